@@ -1,0 +1,856 @@
+using System;
+using System.Collections;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Runtime.InteropServices;
+
+namespace GalriVia
+{
+    public partial class FTComponent : FTObject, IEnumerable
+    {
+        public partial class ComponentGraphics
+        {
+
+            public partial class FTTextBox
+            {
+
+                public enum TextType
+                {
+                    Normal = 0, Dimension = 1, Planing = 2,
+                    TerminalAssignmentDiagram = 3, CableMap = 4, CableList = 5, _e192_ = 6, _e193_ = 7, SwitchingElementsTable = 8, FlexList = 9, _e194_ = 10
+                };
+
+                public enum TextFrameStyle { None = 0, Default = 1, Rect = 2, Ellipse = 3, _e195_ = 4, StadiumShape = 5 }
+
+                public enum _f368d_ { _f661_ = 0, _e196_ = 1, _e197_ = 2, _e198_ = 3, _e199_ = 4, _e19a_ = 5, _e19b_ = 6, Dimension = 7, _e16b_ = 8 }
+
+                public struct _s2b_
+                {
+                    public bool _f2e54_;
+
+                    public SizeF _f141b_;
+
+                    public double[][] _f3675_;
+
+                    public double[] scale;
+
+                    public double w;
+
+                    public double h;
+
+                    public double height;
+
+                    public Bitmap _f3676_;
+                }
+
+                public void Draw(Graphics g, PointD ori_point, _s22_ box_size, double _f247_, double _f248_, double rotation, double zoom, PointF _fe5a_, Color _f22ee_, double _f37d6_, bool _f37d7_)
+                {
+                    if (_f303a_ == null || _f303a_.Length < 1)
+                        return;
+
+                    _ = SharedResources._fed7_;
+                    _ = SharedResources._fedc_;
+
+                    double x0 = ori_point.X;
+                    double y0 = ori_point.Y;
+                    double x = ori_point.X + box_size.Width;
+                    double y = ori_point.Y + box_size.Height;
+                    FTTextBox ftText = this;
+                    double height = ftText.height;
+                    // Bitmap caching is skipped when the caller disallows it or when drawing at
+                    // 200 DPI or more on both axes, as on a printer, so high-resolution output is
+                    // never a rescaled cached image.
+                    bool force_regeneration = !_f37d7_ || ((g.DpiX >= 200) && (g.DpiY >= 200));
+                    // Large boxes are also drawn directly: with a 500 by 300 box at zoom 1 the
+                    // product is 150000, above the 100000 limit, so no cache bitmap of that size
+                    // is made.
+                    if (!force_regeneration && box_size.Width * box_size.Height * zoom > 100000)
+                        force_regeneration = true;
+                    if (_f368b_ >= 0 && SharedResources._f3379_ != null && _f368b_ != SharedResources._f3379_.PageCount)
+                        SharedResources._f337c_ = _f368b_;
+                    if (_f368a_ != null && SharedResources._f3379_ != null)
+                        SharedResources._f337d_ = _f368a_;
+
+                    // render text
+                    if (force_regeneration || !_f367a_(zoom, _f247_, _f248_, rotation, color))
+                    {
+                        if (_fea4_ != null)
+                            _fea4_.Clear(true);
+
+                        // Horizontal scaling is skipped when the factor times _f3600_ truncates to
+                        // exactly 100; otherwise both edges move toward or away from the centre.
+                        // With x0 = 10, x = 30 and a factor of 2 the centre is 20, so the edges
+                        // become 0 and 40.
+                        if (((int)(_f247_ * _f3600_)) != 100)
+                        {
+                            double num = (x0 + x) / 2.0;
+                            x0 = num - ((num - x0) * _f247_);
+                            x = num - ((num - x) * _f247_);
+                        }
+                        if (((int)(_f248_ * _f3600_)) != 100)
+                        {
+                            double num2 = (y0 + y) / 2.0;
+                            y0 = num2 - ((num2 - y0) * _f248_);
+                            y = num2 - ((num2 - y) * _f248_);
+                            // The font height follows the vertical scale only; a horizontal scale
+                            // widens the box but leaves the glyph height unchanged.
+                            height *= _f248_;
+                        }
+
+                        // A transparent override colour means "not set", so the text falls back to
+                        // the box's own colour.
+                        SolidBrush solidBrush = SharedResources._f3469_(!FTCompare._f4085_(_f22ee_, Color.Transparent) ? _f22ee_ : color);
+                        double width = x - x0;
+                        double height2 = y - y0;
+                        double num3 = Math.Abs(width);
+                        double num4 = Math.Abs(height2);
+
+                        bool flipX2 = false, flipY2 = false;
+                        GraphicsState state_after_flip = null;
+
+                        Matrix m = null;
+
+                        // A rotated box, or one with negative width or height, goes through the
+                        // matrix path. num3 and num4 then hold the width and height of the
+                        // axis-aligned box around the four rotated corners, and the text is
+                        // centred in that area.
+                        if (!FTCompare._f3bf1_(rotation, 0.0f) || width < 0.0 || height2 < 0.0)
+                        {
+                            // transform coordinates for non 0 rotation
+                            m = new Matrix();
+
+                            PointD[] rect = FTObject._f3599_(new RectangleD(x0, y0, width, height2), rotation);
+
+                            double min_x = Math.Min(Math.Min(rect[0].X, rect[1].X), Math.Min(rect[2].X, rect[3].X));
+                            num3 = Math.Abs(Math.Max(Math.Max(rect[0].X, rect[1].X), Math.Max(rect[2].X, rect[3].X)) - min_x);
+                            double min_y = Math.Min(Math.Min(rect[0].Y, rect[1].Y), Math.Min(rect[2].Y, rect[3].Y));
+                            num4 = Math.Abs(Math.Max(Math.Max(rect[0].Y, rect[1].Y), Math.Max(rect[2].Y, rect[3].Y)) - min_y);
+                        }
+                        else
+                        {
+                            // This branch is reached only with zero rotation, so a negative extent
+                            // can only come from mirroring. The origin moves to the other edge,
+                            // and the flip flags tell the bitmap path to mirror the finished
+                            // image.
+                            if (width < 0.0)
+                            {
+                                width = -width;
+                                x0 = x;
+                                flipX2 = true;
+                            }
+                            if (height2 < 0.0)
+                            {
+                                height2 = -height2;
+                                y0 = y;
+                                // The height is negated together with the vertical mirror so that
+                                // both keep the same sign.
+                                height = -height;
+                                flipY2 = true;
+                            }
+                        }
+
+                        double r = 0;
+                        double num6 = 0;
+                        bool draw_h_separators = false;
+                        if (_f368f_)
+                        {
+                            r = PartsListSettings._f2639_;
+                            num6 = PartsListSettings._f2638_;
+                            draw_h_separators = PartsListSettings._f2eab_;
+                        }
+
+                        // Terminal diagrams, cable maps, cable lists and switching element tables
+                        // draw neither text nor frame here; they still reach the cache blit and
+                        // the reset at the end of the method.
+                        if (text_type != TextType.TerminalAssignmentDiagram && text_type != TextType.CableMap && text_type != TextType.CableList && text_type != TextType.SwitchingElementsTable)
+                        {
+                            if (force_regeneration)
+                            {
+                                if (m != null)
+                                {
+                                    // The rotation pivot is the box centre in device pixels,
+                                    // including the _f337a_ factor. The matrix then subtracts the
+                                    // shared _f3382_ offset, so the pivot must be computed before
+                                    // that translation.
+                                    if (!FTCompare._f4083_(rotation))
+                                        m.RotateAt((float)(-rotation), new PointF((float)((x0 + (width / 2.0)) * zoom * SharedResources._f337a_ + _fe5a_.X), (float)((y0 + (height2 / 2.0)) * zoom * SharedResources._f337a_ + _fe5a_.Y)), MatrixOrder.Append);
+                                    m.Translate((float)(-SharedResources._f3382_.X), (float)(-SharedResources._f3382_.Y), MatrixOrder.Append);
+
+                                    // The Graphics state is saved before the transform is
+                                    // replaced, so the caller's transform returns after drawing
+                                    // and does not leak into later objects.
+                                    state_after_flip = g.Save();
+                                    g.Transform = m;
+                                }
+
+                                // num11 and num12 place the text inside the enclosing rotated
+                                // area. Centred text sits at the middle, left-aligned text moves
+                                // by half the difference between the area and the box, and
+                                // right-aligned text also moves by the full width.
+                                double num11 = num3 / 2.0;
+                                double num12 = num4 / 2.0 - height2 / 2.0;
+                                if (_f2ff8_ == _f3623_.Left)
+                                {
+                                    num11 = num3 / 2.0 - width / 2.0;
+                                }
+                                else if (_f2ff8_ == _f3623_.Right)
+                                {
+                                    num11 = width + (num3 / 2.0 - width / 2.0);
+                                }
+
+                                if (_f3685_)
+                                {
+                                    if (_f3689_ == null)
+                                    {
+                                        // Cell borders are turned on only when the rich-text
+                                        // source contains the \brdrs\cellx border control word.
+                                        bool b_draw_borders = _f303a_[0].Contains("\\brdrs\\cellx"); // it can come from non frame_text, for example cells etc
+                                        // The rich-text renderer is created once, on first draw,
+                                        // from the first text entry and the unscaled box size, and
+                                        // later calls reuse it.
+                                        _f3689_ = new _c25c_((int)width, (int)height2, b_draw_borders);
+                                        _f3689_._f43d1_(_f303a_[0]);
+                                    }
+                                    // Devices below 96 DPI are printed with a different last flag
+                                    // than screens and printers.
+                                    if (g.DpiY < 96)
+                                    {
+                                        _f3689_.zoom(zoom, false);
+                                        _f3689_.print(g, (int)(((x0 + (width / 2.0)) - (num3 / 2.0) + num11) * zoom + _fe5a_.X), (int)(((y0 + (height2 / 2.0)) - (num4 / 2.0) + num12) * zoom + _fe5a_.Y),
+                                                      false, true);
+                                    }
+                                    else
+                                    {
+                                        // Above 299 DPI the zoom is divided by DPI/96. At 600 DPI
+                                        // and zoom 1 the renderer therefore receives 0.16, so
+                                        // device units are not scaled twice.
+                                        if (g.DpiY > 299)
+                                            _f3689_.zoom(zoom * 96.0 / g.DpiY, true);
+                                        else
+                                            _f3689_.zoom(zoom, false);
+                                        _f3689_.print(g, (int)(((x0 + (width / 2.0)) - (num3 / 2.0) + num11) * zoom + _fe5a_.X), (int)(((y0 + (height2 / 2.0)) - (num4 / 2.0) + num12) * zoom + _fe5a_.Y),
+                                                      false, false);
+                                    }
+                                }
+                                else
+                                if (ellipsis)
+                                { 
+                                    // In ellipsis mode horizontal separators are always drawn, and
+                                    // the column widths are a single column spanning the whole
+                                    // scaled box.
+                                    _c1b2_._s2d_._f3730_(g, m, solidBrush, (((x0 + (width / 2.0)) - (num3 / 2.0) + num11) * zoom + _fe5a_.X), (((y0 + (height2 / 2.0)) - (num4 / 2.0) + num12) * zoom + _fe5a_.Y), width * zoom, height2 * zoom,
+                                        font_name, height * zoom, _f2ff8_, _f2ff7_,
+                                        _f242_, _f303a_, ref _f369c_, false, true, _f3678_,
+                                        r, num6,
+                                        _f368f_ ? (FTCompare._f4086_(_f22ee_) ? PartsListSettings._f263a_ : _f22ee_) : Color.Transparent,
+                                        _f368f_ ? PartsListSettings.header_bg_color : Color.Transparent, _f37d6_, new int[] { (int)(width * zoom) });
+                                }
+                                else 
+                                    _c1b2_._s2d_._f3730_(g,  m, solidBrush, (((x0 + (width / 2.0)) - (num3 / 2.0) + num11) * zoom + _fe5a_.X), (((y0 + (height2 / 2.0)) - (num4 / 2.0) + num12) * zoom + _fe5a_.Y), width * zoom, height2 * zoom,
+                                                      font_name, height * zoom, _f2ff8_, _f2ff7_,
+                                                      _f242_, _f303a_, ref _f369c_, false, draw_h_separators, _f3678_,
+                                                      r, num6,
+                                                      _f368f_ ? (FTCompare._f4086_(_f22ee_) ? PartsListSettings._f263a_ : _f22ee_) : Color.Transparent,
+                                                      _f368f_ ? PartsListSettings.header_bg_color : Color.Transparent, _f37d6_, _f368f_ ? PartsListSettings._f2ea8_ : null);
+
+                                if (state_after_flip != null)
+                                    g.Restore(state_after_flip);
+                            }
+                            else
+                            { // force_regeneration
+                                // The shared drawing cache is cleared before a new bitmap is
+                                // built, so nothing from an earlier object is blitted over this
+                                // one.
+                                SharedResources.global_drawing_cache = null;
+                                // One pixel is added on each axis so that truncating the
+                                // fractional size never cuts off the last row or column. With num3
+                                // = 10.6 at zoom 1 the bitmap is 11 pixels wide.
+                                Bitmap bitmap_storage = new Bitmap((int)(num3 * zoom) + 1, (int)(num4 * zoom) + 1);
+                                using (var gx = Graphics.FromImage(bitmap_storage))
+                                {
+                                    // A transparent clear is required because the bitmap is later
+                                    // composited over the drawing.
+                                    gx.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAliasGridFit;
+
+                                    gx.Clear(Color.Transparent);
+
+                                    if (m != null)
+                                    {
+                                        // Inside the bitmap the pivot is the bitmap's own centre
+                                        // in pixels, not a page coordinate. The _f3382_ offset is
+                                        // not applied, because the placement happens when the
+                                        // bitmap is drawn.
+                                        m.RotateAt((float)(-rotation), new PointF((float)(((num3 / 2.0)) * zoom), (float)((num4 / 2.0) * zoom)), MatrixOrder.Append);
+
+                                        state_after_flip = gx.Save();
+                                        gx.Transform = m;
+                                    }
+
+                                    double num11 = num3 / 2.0;
+                                    double num12 = num4 / 2.0 - height2 / 2.0;
+                                    if (_f2ff8_ == _f3623_.Left)
+                                    {
+                                        num11 = num3 / 2.0 - width / 2.0;
+                                    }
+                                    else if (_f2ff8_ == _f3623_.Right)
+                                    {
+                                        num11 = width + (num3 / 2.0 - width / 2.0);
+                                    }
+
+                                    if (_f368c_) // framed non-framed "Normal" text
+                                    {
+                                        // Without rotation only the box rectangle is filled. With
+                                        // rotation the whole bitmap is cleared to the background
+                                        // colour instead, because the text area no longer lines up
+                                        // with the bitmap axes.
+                                        if (!FTCompare._f4083_(rotation))
+                                        {
+                                            if (!FTCompare._f4086_(_f2e82_))
+                                            {
+                                                gx.FillRectangle(SharedResources._f3469_(_f2e82_), (int)((num3 / 2.0 - width / 2.0) * zoom), (int)((num4 / 2.0 - height2 / 2.0) * zoom), (int)(width * zoom), (int)(height2 * zoom));
+                                            }
+                                            else
+                                            if (_f368c_ && SharedResources._f334e_)
+                                                gx.FillRectangle(SharedResources._f3469_(SharedResources._f3350_), (int)((num3 / 2.0 - width / 2.0) * zoom), (int)((num4 / 2.0 - height2 / 2.0) * zoom), (int)(width * zoom), (int)(height2 * zoom));
+                                        }
+                                        else
+                                        {
+                                            if (!FTCompare._f4086_(_f2e82_))
+                                            {
+                                                gx.Clear(_f2e82_);
+                                            }
+                                            else
+                                            if (_f368c_ && SharedResources._f334e_)
+                                            { 
+                                                gx.Clear(SharedResources._f3350_);
+                                            }
+                                        }
+                                    }
+
+                                    if (_f3685_)
+                                    {
+                                        if (_f3689_ == null)
+                                        {
+                                            bool draw_borders = _f303a_[0].Contains("\\brdrs\\cellx");
+                                            _f3689_ = new _c25c_((int)width, (int)height2, draw_borders);
+                                            _f3689_._f43d1_(_f303a_[0]);
+                                        }
+                                        {
+                                            _f3689_.zoom(zoom, false);
+                                            // The rendered rich-text image is kept in _f43c7_ and
+                                            // reused. It is produced once at the DPI of the first
+                                            // target, with white turned transparent so the
+                                            // background shows through.
+                                            if (_f3689_._f43c7_ != null)
+                                            {
+                                                gx.DrawImage(_f3689_._f43c7_, (int)((num11) * zoom), (int)((num12) * zoom));
+                                            }
+                                            else
+                                            {
+                                                Bitmap bm = _f3689_._f43e0_(g.DpiX, g.DpiY);
+                                                bm.MakeTransparent(Color.White);
+                                                gx.DrawImage(bm, (int)((num11) * zoom), (int)((num12) * zoom));
+                                                _f3689_._f43c7_ = bm;
+                                            }
+                                        }
+                                    }
+                                    else if (ellipsis)
+                                    {
+                                        Color frame_color = Color.Transparent; // no frame, use PartsListSettings on Header and Cell Row
+                                        _c1b2_._s2d_._f3730_(gx, m, solidBrush, num11 * zoom, num12 * zoom, width * zoom, height2 * zoom,
+                                            font_name, height * zoom, _f2ff8_, _f2ff7_,
+                                            _f242_, _f303a_, ref _f369c_, false, true, _f3678_,
+                                            r, num6,
+                                            _f368f_ ? PartsListSettings._f263a_ : frame_color,
+                                            _f368f_ ? (FTCompare._f4086_(_f22ee_) ? PartsListSettings._f263a_ : _f22ee_) : Color.Transparent, _f37d6_, new int[] { (int)(width * zoom) });
+                                    }
+                                    else
+                                    {
+                                        Color frame_color = Color.Transparent; // no frame, use PartsListSettings on Header and Cell Row
+                                        _c1b2_._s2d_._f3730_(gx, m, solidBrush, num11 * zoom, num12 * zoom, width * zoom, height2 * zoom,
+                                                  font_name, height * zoom, _f2ff8_, _f2ff7_,
+                                                  _f242_, _f303a_, ref _f369c_, false, draw_h_separators, _f3678_,
+                                                  r, num6,
+                                                  _f368f_ ? (FTCompare._f4086_(_f22ee_) ? PartsListSettings._f263a_ : _f22ee_) : Color.Transparent,
+                                                  _f368f_ ? PartsListSettings.header_bg_color : frame_color, _f37d6_, _f368f_ ? PartsListSettings._f2ea8_ : null);
+                                    }
+
+                                    if (state_after_flip != null)
+                                        gx.Restore(state_after_flip);
+
+                                    // Mirroring is applied to the finished bitmap after the state
+                                    // is restored. Rotate180FlipX amounts to a vertical flip.
+                                    if (flipX2)
+                                        bitmap_storage.RotateFlip(RotateFlipType.RotateNoneFlipX);
+
+                                    if (flipY2)
+                                        bitmap_storage.RotateFlip(RotateFlipType.Rotate180FlipX);
+
+                                    // When a cache object exists the bitmap goes into it with the
+                                    // parameters that _f367a_ compares later, so a matching zoom,
+                                    // colour, scale and rotation can reuse it. Otherwise the
+                                    // bitmap is drawn once at the device resolution, so DrawImage
+                                    // does not rescale it.
+                                    if (_fea4_ != null)
+                                    {
+                                        _fea4_._f3b1d_(bitmap_storage, (int)(((x0 + (width / 2.0)) - (num3 / 2.0)) * zoom + _fe5a_.X), (int)(((y0 + (height2 / 2.0)) - (num4 / 2.0)) * zoom + _fe5a_.Y));
+                                        _fea4_.zoom = zoom;
+                                        _fea4_.color = color;
+                                        _fea4_._f1518_ = rotation;
+                                        _fea4_._f1519_ = _f247_;
+                                        _fea4_._f151a_ = _f248_;
+                                        _fea4_.reference_x = (int)(ori_point.X * zoom + _fe5a_.X);
+                                        _fea4_.reference_y = (int)(ori_point.Y * zoom + _fe5a_.Y);
+                                    }
+                                    else
+                                    {
+                                        bitmap_storage.SetResolution(g.DpiX, g.DpiY);
+                                        g.DrawImage(bitmap_storage, (int)(((x0 + (width / 2.0)) - (num3 / 2.0)) * zoom + _fe5a_.X), (int)(((y0 + (height2 / 2.0)) - (num4 / 2.0)) * zoom + _fe5a_.Y));
+                                    }
+                                }
+                            } // force_regeneration
+
+                            // A frame is drawn when a frame style is set, or for parts lists whose
+                            // frame colour is not transparent.
+                            if (_f2dd3_ != TextFrameStyle.None || (_f368f_ && !FTCompare._f4085_(PartsListSettings._f263a_, Color.Transparent)))
+                            {
+                                // frame
+                                try
+                                {
+                                    // A negative thickness selects the shared default thickness,
+                                    // and the result is scaled by the zoom.
+                                    double num16 = (_f37d6_ < 0d ? SharedResources._f33a0_ : _f37d6_) * zoom;
+                                    Pen pen;
+                                    if (_f368f_)
+                                        pen = SharedResources.GetPen(zoom, !FTCompare._f4085_(_f22ee_, Color.Transparent) ? _f22ee_ : PartsListSettings._f263a_, num16);
+                                    else
+                                        pen = SharedResources.GetPen(zoom, !FTCompare._f4085_(_f22ee_, Color.Transparent) ? _f22ee_ : color, num16);
+                                    if (!force_regeneration)
+                                        SharedResources.global_drawing_cache = SharedResources._f3377_ ? _fea4_ : null;
+                                    // The frame uses the scale around the box centre, worked out
+                                    // from the original point and size, and is independent of the
+                                    // text's mirrored coordinates.
+                                    double num17 = box_size.Width * _f247_;
+                                    double num18 = box_size.Height * _f248_;
+                                    RectangleD r2 = new RectangleD((ori_point.X + (box_size.Width / 2.0) - (num17 / 2.0)) * zoom + _fe5a_.X, (ori_point.Y + (box_size.Height / 2.0) - (num18 / 2.0)) * zoom + _fe5a_.Y, num17 * zoom, num18 * zoom);
+                                    // The stadium shape needs its long side horizontal. Frames
+                                    // whose stadium option is set but which are taller than wide
+                                    // are drawn as rounded boxes instead.
+                                    bool flag3 = Math.Abs(r2.Width) >= Math.Abs(r2.Height);
+                                    if (_f3698_)
+                                    {
+                                        // Only 0 and 180 degrees are treated as axis-aligned.
+                                        // Other angles go through helpers that return rotated
+                                        // points.
+                                        if ((FTCompare._f3bf1_(rotation % 360.0, 0f)) || (FTCompare._f3bf1_(rotation, 180f)))
+                                            _c1b2_._s2d_.DrawEllipse(g, pen, r2.X, r2.Y, r2.Width, r2.Height);
+                                        else
+                                        {
+                                            PointD[] ellipse_points = _c241_._f41c7_(zoom, r2, _f247_, _f248_, rotation);
+                                            _c1b2_._s2d_.DrawLines(g, pen, ellipse_points);
+                                        }
+                                    }
+                                    else
+                                    if (_f3699_ || (_f369a_ && !flag3))
+                                    {
+                                        RectangleD rounded_rect = r2;
+                                        // _f2c24_ is applied to a copy before the radius is
+                                        // derived, so r2 stays unchanged for the rotated helpers.
+                                        rounded_rect._f2c24_();
+                                        double radius = Math.Min(rounded_rect.Width / 2.0, rounded_rect.Height / 2.0);
+                                        if (_f3699_)
+                                        {
+                                            // Rounded boxes cap the corner radius at 8 units times
+                                            // the zoom. The stadium option alone uses half the
+                                            // shorter side.
+                                            radius = Math.Min(radius, (8.0) * zoom);
+                                        }
+
+                                        if ((FTCompare._f3bf1_(rotation % 360.0, 0f)) || (FTCompare._f3bf1_(rotation, 180f)))
+                                        {
+                                            _c1b2_._s2d_.DrawArc(g, pen, rounded_rect.X, rounded_rect.Y, 2.0 * radius, 2.0 * radius, 180, 90);
+                                            _c1b2_._s2d_.DrawArc(g, pen, rounded_rect.X, rounded_rect.Bottom - 2.0 * radius, 2.0 * radius, 2.0 * radius, 90, 90);
+                                            _c1b2_._s2d_.DrawArc(g, pen, rounded_rect.Right - 2.0 * radius, rounded_rect.Y, 2.0 * radius, 2.0 * radius, 270, 90);
+                                            _c1b2_._s2d_.DrawArc(g, pen, rounded_rect.Right - 2.0 * radius, rounded_rect.Bottom - 2.0 * radius, 2.0 * radius, 2.0 * radius, 0, 90);
+
+                                            _c1b2_._s2d_.DrawLine(g, pen, rounded_rect.X + radius, rounded_rect.Y, rounded_rect.Right - radius, rounded_rect.Y);
+                                            _c1b2_._s2d_.DrawLine(g, pen, rounded_rect.X + radius, rounded_rect.Bottom, rounded_rect.Right - radius, rounded_rect.Bottom);
+                                            _c1b2_._s2d_.DrawLine(g, pen, rounded_rect.X, rounded_rect.Y + radius, rounded_rect.X, rounded_rect.Bottom - radius);
+                                            _c1b2_._s2d_.DrawLine(g, pen, rounded_rect.Right, rounded_rect.Y + radius, rounded_rect.Right, rounded_rect.Bottom - radius);
+                                        }
+                                        else
+                                        {
+                                            PointD[] corner_points = _c241_._f41c6_(r2, rounded_rect, radius, rotation);
+                                            double cx1 = corner_points[0].X;
+                                            double cy1 = corner_points[0].Y;
+                                            double cx2 = corner_points[1].X;
+                                            double cy2 = corner_points[1].Y;
+                                            double cx3 = corner_points[2].X;
+                                            double cy3 = corner_points[2].Y;
+                                            double cx4 = corner_points[3].X;
+                                            double cy4 = corner_points[3].Y;
+
+                                            // Arc start angles are offset by the rotation so that
+                                            // each corner arc stays attached to its rotated
+                                            // corner. Entries 4 to 11 of corner_points are the end
+                                            // points of the four straight edges.
+                                            _c1b2_._s2d_.DrawArc(g, pen, cx1 - radius, cy1 - radius, 2.0 * radius, 2.0 * radius, 180 - rotation, 90);
+                                            _c1b2_._s2d_.DrawArc(g, pen, cx2 - radius, cy2 - radius, 2.0 * radius, 2.0 * radius, 90 - rotation, 90);
+                                            _c1b2_._s2d_.DrawArc(g, pen, cx3 - radius, cy3 - radius, 2.0 * radius, 2.0 * radius, 270 - rotation, 90);
+                                            _c1b2_._s2d_.DrawArc(g, pen, cx4 - radius, cy4 - radius, 2.0 * radius, 2.0 * radius, 0 - rotation, 90);
+
+                                            _c1b2_._s2d_.DrawLine(g, pen, corner_points[0 + 4].X, corner_points[0 + 4].Y, corner_points[1 + 4].X, corner_points[1 + 4].Y);
+                                            _c1b2_._s2d_.DrawLine(g, pen, corner_points[2 + 4].X, corner_points[2 + 4].Y, corner_points[3 + 4].X, corner_points[3 + 4].Y);
+                                            _c1b2_._s2d_.DrawLine(g, pen, corner_points[4 + 4].X, corner_points[4 + 4].Y, corner_points[5 + 4].X, corner_points[5 + 4].Y);
+                                            _c1b2_._s2d_.DrawLine(g, pen, corner_points[6 + 4].X, corner_points[6 + 4].Y, corner_points[7 + 4].X, corner_points[7 + 4].Y);
+                                        }
+                                    }
+                                    else
+                                    if (_f369a_ && flag3)
+                                    {
+                                        RectangleD stadium_rect = r2;
+                                        stadium_rect._f2c24_();
+                                        // The radius is half the height, so the two end arcs each
+                                        // span 180 degrees and meet the top and bottom edges.
+                                        double radius = stadium_rect.Height / 2.0;
+                                        if ((FTCompare._f3bf1_(rotation % 360.0, 0f)) || (FTCompare._f3bf1_(rotation, 180f)))
+                                        {
+                                            _c1b2_._s2d_.DrawArc(g, pen, stadium_rect.X, stadium_rect.Y, 2.0 * radius, 2.0 * radius, 90, 180);
+                                            _c1b2_._s2d_.DrawArc(g, pen, stadium_rect.Right - 2.0 * radius, stadium_rect.Y, 2.0 * radius, 2.0 * radius, 270, 180);
+
+                                            _c1b2_._s2d_.DrawLine(g, pen, stadium_rect.X + radius, stadium_rect.Y, stadium_rect.Right - radius, stadium_rect.Y);
+                                            _c1b2_._s2d_.DrawLine(g, pen, stadium_rect.X + radius, stadium_rect.Bottom, stadium_rect.Right - radius, stadium_rect.Bottom);
+                                        }
+                                        else
+                                        {
+                                            PointD[] stadium_points = _c241_._f41c5_(r2, stadium_rect, radius, rotation);
+                                            double cx1 = stadium_points[0].X;
+                                            double cy1 = stadium_points[0].Y;
+                                            double cx2 = stadium_points[1].X;
+                                            double cy2 = stadium_points[1].Y;
+
+                                            _c1b2_._s2d_.DrawArc(g, pen, cx1 - radius, cy1 - radius, 2.0 * radius, 2.0 * radius, 90 - rotation, 180);
+                                            _c1b2_._s2d_.DrawArc(g, pen, cx2 - radius, cy2 - radius, 2.0 * radius, 2.0 * radius, 270 - rotation, 180);
+
+                                            _c1b2_._s2d_.DrawLine(g, pen, stadium_points[0 + 2].X, stadium_points[0 + 2].Y, stadium_points[1 + 2].X, stadium_points[1 + 2].Y);
+                                            _c1b2_._s2d_.DrawLine(g, pen, stadium_points[2 + 2].X, stadium_points[2 + 2].Y, stadium_points[3 + 2].X, stadium_points[3 + 2].Y);
+                                        }
+                                    }
+                                    else
+                                    if ((FTCompare._f3bf1_(rotation % 360d, 0f)) || (FTCompare._f3bf1_(rotation, 180f)))
+                                        _c1b2_._s2d_.DrawRectangle(g, pen, r2);
+                                    else
+                                    {
+                                        PointD[] rect_points = FTObject._f3599_(r2, rotation);
+                                        // The first corner is repeated so the polyline closes the
+                                        // rectangle.
+                                        PointF[] p = new PointF[5] { rect_points[0]._f332a_(), rect_points[1]._f332a_(), rect_points[2]._f332a_(), rect_points[3]._f332a_(), rect_points[0]._f332a_() };
+                                        _c1b2_._s2d_.DrawLines(g, pen, p);
+                                    }
+
+                                    // The drawing cache is released when there is no page count
+                                    // source and no SVG target. Otherwise it stays set for the
+                                    // blit below.
+                                    if ((SharedResources._f3379_ == null) && (SharedResources.SVG == null))
+                                    {
+                                        SharedResources.global_drawing_cache = null;
+                                    }
+                                }
+                                catch
+                                {
+                                }
+                            }
+                        }
+                    }
+
+                    // A cached bitmap is blitted at the origin in device pixels. The shared cache
+                    // is drawn at 0,0 and cleared without disposal.
+                    if (!force_regeneration && _fea4_ != null)
+                    {
+                        _fea4_.Draw(g, (int)(ori_point.X * zoom + _fe5a_.X), (int)(ori_point.Y * zoom + _fe5a_.Y));
+                    }
+                    else
+                    if (SharedResources.global_drawing_cache != null)
+                    {
+                        SharedResources.global_drawing_cache.Draw(g, 0, 0);
+                        SharedResources.global_drawing_cache.Clear(false);
+                    }
+
+                    // The page overrides set at the start are reset on every path, so they never
+                    // carry over to the next text box.
+                    SharedResources._f337c_ = 0;
+                    SharedResources._f337d_ = null;
+                }
+            }
+
+            public partial class _c1b2_
+            {
+                public _c1b3_ Animations;
+
+                public _c1b4_ Hatching;
+
+                public string name;
+
+                private _s2d_[] _f37ba_;
+
+                public RectangleD _fed0_;
+
+                public FTConnector[] _f37bb_;
+
+                public double reference_x;
+
+                public double reference_y;
+
+                public double _f37be_;
+
+                public double reference_y_before_move;
+
+                private double _f37c0_;
+
+                public double _fde8_;
+
+                public double _fde9_;
+
+                private RectangleD extent;
+
+                private bool _f37c1_;
+
+                private double _f37c2_;
+
+                public bool _f37c5_;
+
+                public override string ToString()
+                {
+                    if (name == null)
+                        return "?";
+                    return name;
+                }
+
+                public FTConnector[] _f37bc_
+                {
+                    get
+                    {
+                        return _f37bb_;
+                    }
+                    set
+                    {
+                        _f37bb_ = value;
+                        if (_f37bb_ != null)
+                            foreach (var con in _f37bb_)
+                                if (con != null)
+                                    con.layer = this;
+                    }
+                }
+
+                public bool _f37bd_(FTConnector con)
+                {
+                    if (_f37bb_ != null)
+                    {
+                        foreach (var connector in _f37bc_)
+                            if (object.ReferenceEquals(connector, con))
+                                return true;
+                    }
+                    return false;
+                }
+
+                public bool _f367a_(double zoom, double _f1519_, double _f151a_, double _f1518_)
+                {
+                    // The cached bitmap is reusable only when caching is enabled and zoom, scale
+                    // and rotation all equal the values it was made with.
+                    return _fea4_ != null && SharedResources._f3377_ && FTCompare._f3bf1_(_fea4_.zoom, zoom) && FTCompare._f3bf1_(_fea4_._f3b09_, _f247_) && FTCompare._f3bf1_(_fea4_.l_scale_y, _f248_) && FTCompare._f3bf1_(_fea4_._f1519_, _f1519_) && FTCompare._f3bf1_(_fea4_._f151a_, _f151a_) && FTCompare._f3bf1_(_fea4_.l_rot, rotation) && FTCompare._f3bf1_(_fea4_._f1518_, _f1518_);
+                }
+
+                public void _f3679_()
+                {
+                    // Any change to the geometry drops the cache and clears _f37c1_, which marks
+                    // the derived state as stale.
+                    if (_fea4_ != null)
+                        _fea4_.Clear(true);
+                    _f37c1_ = false;
+                }
+
+                public int get_prim_count
+                {
+                    get
+                    {
+                        if (_f37ba_ != null)
+                            return _f37ba_.Length;
+                        return 0;
+                    }
+                }
+
+                public int _f37df_
+                {
+                    get
+                    {
+                        if (_f37ba_ == null)
+                            return 0;
+                        // A single primitive always counts as one. Otherwise hatching lines,
+                        // marked by _f36d1_, are not counted.
+                        if (_f37ba_.Length == 1)
+                            return 1;
+                        int c = 0;
+                        foreach (var part in _f37e1_)
+                            if (part._f36d0_ != _s2d_._f36cc_.Line || !part._f36d1_)
+                                ++c;
+                        return c;
+                    }
+                }
+
+                public int _f37e0_
+                {
+                    get
+                    {
+                        if (_f37bc_ != null)
+                            return _f37bc_.Length;
+                        return 0;
+                    }
+                }
+
+                public void _f37c6_(double sx, double sy, double r, double _f53ee_, bool fill_pie)
+                {
+                    // Old hatch lines are removed first, so that regenerating never adds a second
+                    // set on top.
+                    this.RemoveHatchLines();
+                    if (this.Hatching != null)
+                    {
+                        Hatching hatching = new Hatching();
+                        // The hatching generator works on XML, so this layer is cloned into a
+                        // temporary one-component circuit and serialised to XML.
+                        FTCircuit circuit = new FTCircuit(null);
+                        circuit.Components = new FTCircuit._c162_<FTComponent>();
+                        FTComponent e = new FTComponent(FTObject.ObjectType.Component);
+                        e.GraphProps.Layers = new _c1b2_[1];
+                        e.GraphProps.Layers[0] = Clone(true, false);
+                        // When these flags are set, the component's scale and rotation are
+                        // applied, so the hatching follows the shape's transform. The settings
+                        // setter sets them from the inverse of its scale and rotate options.
+                        if (this.Hatching._f1247_)
+                        {
+                            e.GraphProps._f247_ = sx;
+                            e.GraphProps._f248_ = sy;
+                        }
+                        if (this.Hatching._f1248_)
+                        {
+                            e.GraphProps.rotation = r;
+                        }
+                        circuit.Components.Add(e);
+                        System.Collections.ArrayList circuits = new System.Collections.ArrayList(1);
+                        circuits.Add(circuit);
+
+                        GalriVia.XMLInOut xml_io = new GalriVia.XMLInOut(null);
+                        string xml = xml_io._f4a8b_(circuits, true);
+
+                        // Spacing is multiplied by 4 and by _f53ee_. The setter divides by
+                        // _f53ee_, so that factor cancels out.
+                        var lines = hatching.CreateHatching(xml, this.Hatching.angle, this.Hatching.spacing * 4 * _f53ee_, fill_pie);
+                        var cross_lines = this.Hatching._f36ca_ ? hatching.CreateHatching(xml, this.Hatching._f36c6_, this.Hatching._f36c5_ * 4 * _f53ee_, fill_pie) : null;
+
+                        int count = lines.Length;
+                        if (cross_lines != null)
+                            count += cross_lines.Length;
+
+                        // Primary lines fill the first slots and cross lines follow, so the array
+                        // length is the sum of both counts.
+                        _s2d_[] prims = new _s2d_[count];
+                        for (int i = 0; i < lines.Length; i++)
+                        {
+                            prims[i] = new _s2d_();
+                            ref var np = ref prims[i];
+                            np.AddLine(lines[i].p1.X, lines[i].p1.Y, lines[i].p2.X, lines[i].p2.Y, this.Hatching.thickness, this.Hatching.col, this.Hatching.style, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE, true);
+                        }
+                        if (cross_lines != null)
+                        {
+                            for (int i = 0; i < cross_lines.Length; i++)
+                            {
+                                prims[i + lines.Length] = new _s2d_();
+                                ref var np = ref prims[i + lines.Length];
+                                np.AddLine(cross_lines[i].p1.X, cross_lines[i].p1.Y, cross_lines[i].p2.X, cross_lines[i].p2.Y, this.Hatching._f36c9_, this.Hatching._f36c7_, this.Hatching._f36c8_, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE, true);
+                            }
+                        }
+                        _f37e5_(prims);
+                    }
+                    _f3679_();
+                }
+
+                public void _f37c6_(_c230_ new_hatching_settings, double sx, double sy, double r, double _f53ee_, bool fill_pie, bool scale_hatching, bool rotate_hatching)
+                {
+                    // Passing null settings removes the hatching and its lines.
+                    if (new_hatching_settings == null)
+                    {
+                        this.Hatching = null;
+                        RemoveHatchLines();
+                        return;
+                    }
+                    if (this.Hatching == null)
+                        this.Hatching = new _c1b4_();
+                    this.Hatching.angle = new_hatching_settings.Angle;
+                    // Spacing is converted from the setting's unit to internal length and divided
+                    // by _f53ee_, which must not be zero.
+                    this.Hatching.spacing = FTConvert._f40a9_(new_hatching_settings.Spacing, GalriVia.FTConvert.GetFTUnitLength(new_hatching_settings._f3ed5_)) / _f53ee_;
+                    this.Hatching.style = new_hatching_settings.LineStyle;
+                    this.Hatching.thickness = new_hatching_settings._f3ed1_;
+                    this.Hatching.col = new_hatching_settings.LineColor;
+
+                    this.Hatching._f36ca_ = new_hatching_settings._f3ed7_;
+                    this.Hatching._f36c6_ = new_hatching_settings._f3ed3_;
+                    this.Hatching._f36c5_ = FTConvert._f40a9_(new_hatching_settings._f3ed4_, GalriVia.FTConvert.GetFTUnitLength(new_hatching_settings._f3ed6_)) / _f53ee_;
+                    this.Hatching._f36c8_ = new_hatching_settings._f3ed0_;
+                    this.Hatching._f36c9_ = new_hatching_settings._f3ed2_;
+                    this.Hatching._f36c7_ = new_hatching_settings._f3ecf_;
+
+                    this.Hatching._f1247_ = !scale_hatching;
+                    this.Hatching._f1248_ = !rotate_hatching;
+
+                    _f37c6_(sx, sy, r, _f53ee_, fill_pie);
+                }
+
+                public double _f247_
+                {
+                    get
+                    {
+                        return _f37bf_;
+                    }
+                    set
+                    {
+                        _f37bf_ = value;
+                        _f37c1_ = false;
+                    }
+                }
+
+                public double rotation
+                {
+                    get
+                    {
+                        return _f37c0_;
+                    }
+                    set
+                    {
+                        _f37c0_ = value;
+                        // The angle is normalised to 0..360. Exactly 360 is kept, which is why the
+                        // checks use rotation % 360.
+                        while (_f37c0_ < 0)
+                            _f37c0_ = 360 + _f37c0_;
+                        while (_f37c0_ > 360)
+                            _f37c0_ -= 360;
+                        _f37c1_ = false;
+                    }
+                }
+
+                public double _f248_
+                {
+                    get
+                    {
+                        return my_scale_y;
+                    }
+                    set
+                    {
+                        my_scale_y = value;
+
+                        _f37c1_ = false;
+                    }
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,1111 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Drawing.Printing;
+using System.Windows.Forms;
+using ValdeVan.Common;
+using System.Linq;
+
+namespace GalriVia
+{
+	public partial class FTComponent : FTObject, IEnumerable
+	{
+		/// <summary>
+		/// The graphics for a component.
+		/// </summary>
+		public partial class ComponentGraphics
+		{
+			public bool _f37e5_(_c1b2_._s2d_[] _f35e9_, string _f2e46_, int add_count)
+			{
+				// Layer 0 is auto-named "default" with no suffix, so the name "default0" is routed
+				// to index 0 explicitly.
+				if (Layers == null || _f2e46_ == "default0") return _f37e5_(_f35e9_, 0, add_count);
+				for (int count = 0; count < Layers.Length; count++)
+				{
+					if (Layers[count].name == _f2e46_) return _f37e5_(_f35e9_, count, add_count);
+				}
+				// An unknown name goes to _f3646_, and the primitives are then put into the last
+				// layer.
+				_f3646_(_f2e46_);
+				return _f37e5_(_f35e9_, Layers.Length - 1, add_count);
+			}
+
+			public bool _f37e5_(_c1b2_._s2d_[] _f35e9_, int num, int add_count)
+			{
+				// The array grows to hold index num, and existing layers are kept in place.
+				if (Layers == null) Layers = new _c1b2_[num + 1];
+				if (Layers.Length < num + 1)
+				{
+					_c1b2_[] grown = new _c1b2_[num + 1];
+					Layers.CopyTo(grown, 0);
+					Layers = grown;
+				}
+				if (Layers[num] == null) Layers[num] = new _c1b2_();
+				// A layer that already holds primitives is never refilled here; the call returns
+				// false. The _f37e4_ overloads call _f37e3_ on a non-empty layer first.
+				if (Layers[num].get_prim_count > 0) return false;
+				if (Layers[num].name == null)
+				{
+					Layers[num].name = "default";
+					// Auto names run "default", "default1", "default2" and so on, by index.
+					if (num > 0) Layers[num].name += num;
+				}
+				// When the count equals the array length, the whole array goes through the
+				// one-argument overload.
+				if (_f35e9_.Length == add_count)
+				{
+					return Layers[num]._f37e4_(_f35e9_);
+				}
+				return Layers[num]._f37e4_(_f35e9_, add_count);
+			}
+
+			public bool _f37e5_(_c1b2_._s2d_[] _f35e9_, int num)
+			{
+				return _f37e5_(_f35e9_, num, _f35e9_.Length);
+			}
+
+			public bool _f37e4_(_c1b2_._s2d_[] _f35e9_, int num)
+			{
+				if (Layers.Length > num && Layers[num].get_prim_count > 0) Layers[num]._f37e3_();
+				return _f37e5_(_f35e9_, num, _f35e9_.Length);
+			}
+			public bool _f37e4_(_c1b2_._s2d_[] _f35e9_, int num, Color col, double thickness)
+			{
+				List<_c1b2_._s2d_> list = new List<_c1b2_._s2d_>(_f35e9_.Length);
+				foreach (_c1b2_._s2d_ prim in _f35e9_)
+				{
+					_c1b2_._s2d_ copy = prim.Clone();
+					copy.color = col;
+					copy.thickness = thickness;
+					list.Add(copy);
+				}
+				if (Layers.Length > num && Layers[num].get_prim_count > 0) Layers[num]._f37e3_();
+				// add_count is the original length, so the recoloured copies go through the same
+				// full-array path. The source primitives are not modified.
+				return _f37e5_(list.ToArray(), num, _f35e9_.Length);
+			}
+
+			public ComponentGraphics Clone(bool copy_primitives, bool _f5416_)
+			{
+				// MemberwiseClone shares every reference field. The two cached fields are cleared,
+				// and the text box, the layers (only when there is no text box) and _e16e_ are
+				// cloned again.
+				ComponentGraphics componentGraphics = (ComponentGraphics)MemberwiseClone();
+				componentGraphics._f3601_ = null;
+				componentGraphics._f3602_ = null;
+				if (text_box != null)
+				{
+					componentGraphics.text_box = text_box.Clone(copy_primitives);
+				}
+				else if (Layers != null)
+				{
+					componentGraphics.Layers = new _c1b2_[Layers.Length];
+					for (int count = 0; count < Layers.Length; count++)
+					{
+						if (Layers[count] != null)
+						{
+							componentGraphics.Layers[count] = Layers[count].Clone(copy_primitives, _f5416_);
+						}
+					}
+				}
+				if (_e16e_ != null)
+				{
+					componentGraphics._e16e_ = _e16e_.Clone(copy_primitives);
+				}
+				return componentGraphics;
+			}
+
+			public bool _f3812_(Graphics g, _c1b2_ layer, _c1b2_._s2d_ prim, Color color, double zoom, PointF _fe5a_, _c1b2_._c1b6_ options)
+			{
+				if (text_box != null)
+				{
+					this.text_box.Draw(g, origin, new _s22_(extent.Width, extent.Height), _f247_, _f248_, rotation, zoom, _fe5a_, color,
+						options._f37d6_, options._f37d7_);
+				}
+				else
+				{
+					Color color2 = prim._f334b_;
+					// The primitive's _f334b_ is swapped for the requested colour only for this
+					// draw, then restored.
+					prim._f334b_ = color;
+					layer.Draw(g, prim, origin,
+						new PointD(extent.Width / 2.0, extent.Height / 2.0),
+						_f247_, _f248_, rotation, zoom, _fe5a_, options);
+					prim._f334b_ = color2;
+				}
+				return true;
+			}
+
+			public bool _f3813_(Graphics g, _c1b2_ layer, double zoom, PointF _fe5a_, _c1b2_._c1b6_ options)
+			{
+				if (text_box != null)
+				{
+					this.text_box.Draw(g, origin,
+						new _s22_(extent.Width, extent.Height),
+						_f247_, _f248_, rotation, zoom, _fe5a_, color, options._f37d6_, options._f37d7_);
+				}
+				else
+				{
+					layer.Draw(g, origin,
+						new PointD(extent.Width / 2.0, extent.Height / 2.0),
+						_f247_, _f248_, rotation, zoom, _fe5a_, options, color, false);
+				}
+				return true;
+			}
+
+			public bool Draw(Graphics g, double zoom, PointF _fe5a_, _c1b2_._c1b6_ options)
+			{
+				if (!visible) return false;
+				if ((_f3630_ & _f3625_.NoScroll) != 0)
+				{
+					// NoScroll drops the scroll offset, so the object stays fixed on screen.
+					_fe5a_ = default(PointF);
+				}
+				if ((_f3630_ & _f3625_.NoZoom) != 0)
+				{
+					zoom = 1.0;
+					// NoZoom still applies the DPI scale when it exceeds 1.05, so the object keeps
+					// its physical size on high-DPI screens.
+					if (SharedResources.dpi_scale > 1.05) zoom = SharedResources.dpi_scale;
+				}
+				try
+				{
+					Color color = this.color;
+					if (_f3602_ != null &&
+						!FTCompare._f4085_(_f3602_.color, Color.Transparent))
+					{
+						color = _f360b_().color;
+					}
+
+
+					if (text_box != null)
+					{
+						if (!FTCompare._f4086_(text_box._f2e82_))
+						{
+							SolidBrush brush = SharedResources._f3469_(text_box._f2e82_);
+							// The background rectangle is centred on the extent's centre and
+							// scaled by _f247_/_f248_ before zooming. For example, origin X 0,
+							// width 100 and _f247_ 0.5 give X = 50 - 25 = 25 and width 50.
+							RectangleD rectangleD = new RectangleD(
+								origin.X + extent.Width / 2.0 - extent.Width / 2.0 * _f247_,
+								origin.Y + extent.Height / 2.0 - extent.Height / 2.0 * _f248_,
+								extent.Width * _f247_,
+								extent.Height * _f248_) * zoom;
+							rectangleD._f2c24_();
+							rectangleD.Offset(_fe5a_.X, _fe5a_.Y);
+							// Abs is used because a negative scale can give the rectangle a
+							// negative width or height. The result selects the pill shape only
+							// when the box is at least as wide as it is tall.
+							bool flag3 = Math.Abs(rectangleD.Width) >= Math.Abs(rectangleD.Height);
+							if (this.text_box._f3698_)
+							{
+								// Only rotation%360 == 0 or exactly 180 counts as axis-aligned.
+								// 180 is compared without the modulo, so 540 takes the rotated
+								// polygon path.
+								if (FTCompare._f3bf1_(rotation % 360.0, 0f) || FTCompare._f3bf1_(rotation, 180f))
+								{
+									_c1b2_._s2d_.FillEllipse(g, brush,
+										rectangleD.X, rectangleD.Y,
+										rectangleD.Width, rectangleD.Height);
+								}
+								else
+								{
+									PointD[] array = _c241_._f41c7_(zoom, rectangleD, _f247_, _f248_, rotation);
+									_c1b2_._s2d_.FillPolygon(g, brush, array);
+								}
+							}
+							else if (this.text_box._f3699_ || (this.text_box._f369a_ && !flag3))
+							{
+								RectangleD rectangleD2 = rectangleD;
+								// The corner radius is half the shorter side, and _f3699_ caps it
+								// at 8 units times zoom. For example, 100x30 at zoom 2 gives
+								// min(50, 15) = 15, which is below the cap of 16.
+								double num2 = Math.Min(rectangleD2.Width / 2.0, rectangleD2.Height / 2.0);
+								if (this.text_box._f3699_)
+								{
+									num2 = Math.Min(num2, 8.0 * zoom);
+								}
+								if (FTCompare._f3bf1_(rotation % 360.0, 0f) || FTCompare._f3bf1_(rotation, 180f))
+								{
+									// Four quarter pies sit at the corners, and two overlapping
+									// rectangles form a cross that fills the rest.
+									_c1b2_._s2d_.FillPie(g, brush,
+										rectangleD2.X, rectangleD2.Y,
+										2.0 * num2, 2.0 * num2,
+										180.0, 90.0);
+									_c1b2_._s2d_.FillPie(g, brush,
+										rectangleD2.X, rectangleD2.Bottom - 2.0 * num2,
+										2.0 * num2, 2.0 * num2,
+										90.0, 90.0);
+									_c1b2_._s2d_.FillPie(g, brush,
+										rectangleD2.Right - 2.0 * num2, rectangleD2.Y,
+										2.0 * num2, 2.0 * num2,
+										270.0, 90.0);
+									_c1b2_._s2d_.FillPie(g, brush,
+										rectangleD2.Right - 2.0 * num2, rectangleD2.Bottom - 2.0 * num2,
+										2.0 * num2, 2.0 * num2,
+										0.0, 90.0);
+									_c1b2_._s2d_.FillRectangle(g, brush,
+										rectangleD2.X, rectangleD2.Y + num2,
+										rectangleD2.Width, rectangleD2.Height - 2.0 * num2);
+									_c1b2_._s2d_.FillRectangle(g, brush,
+										rectangleD2.X + num2, rectangleD2.Y,
+										rectangleD2.Width - 2.0 * num2, rectangleD2.Height);
+								}
+								else
+								{
+									PointD[] array2 = _c241_._f41c6_(rectangleD, rectangleD2, num2, rotation);
+									double X = array2[0].X;
+									double Y = array2[0].Y;
+									double X2 = array2[1].X;
+									double Y2 = array2[1].Y;
+									double X3 = array2[2].X;
+									double Y3 = array2[2].Y;
+									double X4 = array2[3].X;
+									double Y4 = array2[3].Y;
+									// Each corner arc's start angle is shifted by -rotation so the
+									// arc turns with the box. Points 0 to 3 of array2 are used as
+									// the arc centres.
+									_c1b2_._s2d_.FillPie(g, brush,
+										X - num2, Y - num2,
+										2.0 * num2, 2.0 * num2,
+										180.0 - rotation, 90.0);
+									_c1b2_._s2d_.FillPie(g, brush,
+										X2 - num2, Y2 - num2,
+										2.0 * num2, 2.0 * num2,
+										90.0 - rotation, 90.0);
+									_c1b2_._s2d_.FillPie(g, brush,
+										X3 - num2, Y3 - num2,
+										2.0 * num2, 2.0 * num2,
+										270.0 - rotation, 90.0);
+									_c1b2_._s2d_.FillPie(g, brush,
+										X4 - num2, Y4 - num2,
+										2.0 * num2, 2.0 * num2,
+										0.0 - rotation, 90.0);
+									// The quad points are taken in the order 4,5,7,6 and
+									// 8,9,11,10, not in array order.
+									_c1b2_._s2d_.FillPolygon(g, brush,
+										new PointD[]
+										{
+											array2[4],
+											array2[5],
+											array2[7],
+											array2[6]
+										});
+									_c1b2_._s2d_.FillPolygon(g, brush, new PointD[]
+										{
+											array2[8],
+											array2[9],
+											array2[11],
+											array2[10]
+										});
+								}
+							}
+							else if (this.text_box._f369a_ && flag3)
+							{
+								RectangleD rectangleD3 = rectangleD;
+								// The pill has end caps of radius half its height, made of two
+								// half discs plus a middle rectangle. Boxes taller than wide never
+								// get here; they take the rounded branch with an uncapped radius.
+								double num3 = rectangleD3.Height / 2.0;
+								if (FTCompare._f3bf1_(rotation % 360.0, 0f) || FTCompare._f3bf1_(rotation, 180f))
+								{
+									_c1b2_._s2d_.FillPie(g, brush,
+										rectangleD3.X, rectangleD3.Y,
+										rectangleD3.Height, rectangleD3.Height,
+										90.0, 180.0);
+									_c1b2_._s2d_.FillPie(g, brush,
+										rectangleD3.Right - 2.0 * num3, rectangleD3.Y,
+										rectangleD3.Height, rectangleD3.Height,
+										270.0, 180.0);
+									_c1b2_._s2d_.FillRectangle(g, brush,
+										rectangleD3.X + num3, rectangleD3.Y,
+										rectangleD3.Width - 2.0 * num3, rectangleD3.Height);
+								}
+								else
+								{
+									PointD[] array3 = _c241_._f41c5_(rectangleD, rectangleD3, num3, rotation);
+									double X5 = array3[0].X;
+									double Y5 = array3[0].Y;
+									double X6 = array3[1].X;
+									double Y6 = array3[1].Y;
+									_c1b2_._s2d_.FillPie(g, brush,
+										X5 - num3, Y5 - num3,
+										2.0 * num3, 2.0 * num3,
+										90.0 - rotation, 180.0);
+									_c1b2_._s2d_.FillPie(g, brush,
+										X6 - num3, Y6 - num3,
+										2.0 * num3, 2.0 * num3,
+										270.0 - rotation, 180.0);
+									_c1b2_._s2d_.FillPolygon(g, brush,
+										new PointD[]
+										{
+											array3[2],
+											array3[3],
+											array3[5],
+											array3[4]
+										});
+								}
+							}
+							else if (FTCompare._f4083_(rotation) || FTCompare._f4082_(rotation, 180.0))
+							{
+								_c1b2_._s2d_.FillRectangle(g, brush, rectangleD);
+							}
+							else
+							{
+								PointD[] array4 = FTObject._f3599_(rectangleD, rectangleD.Center, rotation);
+								_c1b2_._s2d_.FillPolygon(g, brush, array4);
+							}
+						}
+						// A non-transparent override colour wins. Otherwise, under _fed1_, black
+						// text is drawn white.
+						if (!FTCompare._f4085_(options._f22ee_, Color.Transparent))
+						{
+							color = options._f22ee_;
+						}
+						else if (options._fed1_ && FTCompare._f4085_(text_box.color, Color.Black))
+						{
+							color = Color.White;
+						}
+						this.text_box.Draw(g, origin,
+							new _s22_(extent.Width, extent.Height),
+							_f247_, _f248_, rotation, zoom, _fe5a_, color,
+							options._f37d6_, options._f37d7_);
+					}
+					else if (Layers != null)
+					{
+						for (int i = 0; i < Layers.Length; i++)
+						{
+							_c1b2_ current = Layers[i];
+							if (current != null && current.visible)
+							{
+								double num4 = _f247_;
+								double num5 = _f248_;
+								double rotation = this.rotation;
+								// options is shared by all layers, so _c1b0_ is overwritten for
+								// each layer. It is set to null when the layer has no mapping, so
+								// no value leaks between layers.
+								if (options.TextMappings != null)
+								{
+									if (options.TextMappings.ContainsKey(current.name))
+									{
+										options._c1b0_ = options.TextMappings[current.name];
+									}
+									else
+									{
+										options._c1b0_ = null;
+									}
+								}
+								PointD pointD = origin;
+								try
+								{
+									// A "CAM" layer with exactly 3 primitives is drawn unscaled
+									// and unrotated. Its origin is shifted by (|scale| - 1) *
+									// reference instead. For example, scale 2 and reference 10
+									// shift it by +10, while scale -1 shifts it by 0.
+									if (current.name == "CAM" && current.get_prim_count == 3)
+									{
+										pointD.X += Math.Abs(num4) * current.reference_x - current.reference_x;
+										pointD.Y += Math.Abs(num5) * current.reference_y - current.reference_y;
+										num5 = (num4 = 1.0);
+										rotation = 0.0;
+									}
+									// This returns true at once, so layers after this one are not
+									// drawn.
+									if (current.name == FTConst._f3fe2_ && current.get_prim_count == 1)
+									{
+										g.FillRectangle(Brushes.LightGray, new RectangleD(pointD * zoom + _fe5a_, extent * zoom)._f332a_());
+										StringFormat format = new StringFormat();
+										format.Alignment = StringAlignment.Center;
+										g.DrawString("Blockly", SharedResources.GetFont(g, SharedResources._f339e_, 16.0 * zoom, FontStyle.Bold), Brushes.DarkSlateBlue, new PointD(pointD.X * zoom + _fe5a_.X + extent.Width * zoom / 2.0, (pointD.Y + 8.0) * zoom + _fe5a_.Y)._f332a_(), format);
+										return true;
+									}
+								}
+								catch
+								{
+									// If the special-case handling throws, the layer is still
+									// drawn at the unshifted origin.
+									pointD = origin;
+								}
+								current.Draw(g, pointD, new PointD(extent.Width / 2.0, extent.Height / 2.0), num4, num5, rotation, zoom, _fe5a_, options, color, options._f37dc_);
+							}
+						}
+					}
+					// The result is false when only a text box is drawn and Layers is null.
+					return this.Layers != null;
+				}
+				catch
+				{
+				}
+				return false;
+			}
+			public bool Draw(Graphics g, double zoom, PointF _fe5a_, double _fecf_, bool _f37db_ = true)
+			{
+				try
+				{
+					// These settings live on a shared static options object. They hold only for
+					// this call and are reset afterwards to 1.0, true and false.
+					if (_f361a_) _c1b2_._f37de_._f37dd_ = true;
+					_c1b2_._f37de_._fecf_ = _fecf_;
+					_c1b2_._f37de_._f37db_ = _f37db_;
+					bool result = Draw(g, zoom, _fe5a_, _c1b2_._f37de_);
+					_c1b2_._f37de_._fecf_ = 1.0;
+					_c1b2_._f37de_._f37db_ = true;
+					_c1b2_._f37de_._f37dd_ = false;
+					return result;
+				}
+				catch
+				{
+				}
+				return false;
+			}
+
+
+			public RectangleD GetRealExtent(_c1b2_._c1b6_ options)
+			{
+				RectangleD result = default(RectangleD);
+
+				// Sentinel bounds. If no layer contributes, num stays at 1e12 and the extent
+				// collapses to zero below.
+				double num = 1.0E+12;
+				double num2 = 1.0E+12;
+				double num3 = -1.0E+12;
+				double num4 = -1.0E+12;
+				if (_f3601_ != null)
+				{
+					foreach (object obj in _f3601_)
+					{
+						ComponentGraphics componentGraphics = (ComponentGraphics)obj;
+						RectangleD realExtent = componentGraphics.GetRealExtent(options);
+						// The first child extent with zero size is replaced rather than combined,
+						// so an empty default rectangle does not pull in the point (0,0).
+						if (FTCompare._f4083_(result.Width) && FTCompare._f4083_(result.Height))
+						{
+							result = realExtent;
+						}
+						else
+						{
+							result.Combine(realExtent);
+						}
+					}
+					return result;
+				}
+				if (text_box != null)
+				{
+
+					double width = extent.Width;
+					double height = extent.Height;
+					// The text box extent is centred on zero and is shifted back to absolute
+					// coordinates at the end.
+					num = -width / 2.0;
+					num2 = -height / 2.0;
+					num3 = num + width;
+					num4 = num2 + height;
+					if (options._f37c9_ && !FTCompare._f4083_(_f247_))
+					{
+						double height2 = text_box.height;
+						// The text height is scaled only for the measurement and restored straight
+						// after. The measured width is then divided by |_f247_| so it is compared
+						// with the unscaled width.
+						text_box.height *= Math.Abs(_f248_);
+						RectangleD rectangleD = text_box._f369e_(new PointD(num, num2));
+						text_box.height = height2;
+
+						rectangleD.Width /= Math.Abs(_f247_);
+						// Narrower text shrinks the extent toward its alignment. For example,
+						// width 100, text 60 and Center trim 20 from each side.
+						if (rectangleD.Width < width)
+						{
+							if (text_box._f2ff8_ == _f3623_.Left)
+							{
+								num3 = num + rectangleD.Width;
+							}
+							else if (text_box._f2ff8_ == _f3623_.Right)
+							{
+								num = num3 - rectangleD.Width;
+							}
+							else if (text_box._f2ff8_ == _f3623_.Center)
+							{
+								double num5 = (width - rectangleD.Width) / 2.0;
+								num += num5;
+								num3 -= num5;
+							}
+						}
+					}
+				}
+				else
+				{
+					if (Layers != null)
+					{
+						// Once any layer has primitives, empty layers are skipped. If every layer
+						// is empty, all visible layers still count.
+						var all_layers_include_face = false;
+						for (int j = 0; j < Layers.Length; j++)
+							if (Layers[j] != null && Layers[j].get_prim_count > 0)
+							{
+								all_layers_include_face = true;
+								break;
+							}
+						for (int i = 0; i < Layers.Length; i++)
+						{
+							_c1b2_ current = Layers[i];
+							if (current != null && current.visible)
+							{
+								if (all_layers_include_face && current.get_prim_count == 0) continue;
+								// "CAM" layers are left out of the extent unless _f37c8_ is set.
+								if (!options._f37c8_ && current.name == "CAM") continue;
+								RectangleD realExtent2 = current.GetRealExtent(options);
+								num = Math.Min(num, realExtent2.X);
+								num2 = Math.Min(num2, realExtent2.Y);
+								num3 = Math.Max(num3, realExtent2.X + realExtent2.Width);
+								num4 = Math.Max(num4, realExtent2.Y + realExtent2.Height);
+							}
+						}
+					}
+					if (num >= 9.99999999999E+11)
+					{
+						double height = 0.0;
+						num4 = height;
+						num2 = height;
+						num3 = height;
+						num = height;
+					}
+				}
+				num *= _f247_;
+				num2 *= _f248_;
+				num3 *= _f247_;
+				num4 *= _f248_;
+				// Rotations below 0.01 degree truncate to 0 and are treated as none.
+				if ((int)(rotation * 100.0) != 0)
+				{
+					// All four corners are rotated and their axis-aligned bounds are taken.
+					double x = FTObject._f3595_(1, rotation, num, num2);
+					double y = FTObject._f3595_(0, rotation, num, num2);
+					double x2 = FTObject._f3595_(1, rotation, num3, num4);
+					double y2 = FTObject._f3595_(0, rotation, num3, num4);
+					double x3 = FTObject._f3595_(1, rotation, num3, num2);
+					double y3 = FTObject._f3595_(0, rotation, num3, num2);
+					double x4 = FTObject._f3595_(1, rotation, num, num4);
+					double y4 = FTObject._f3595_(0, rotation, num, num4);
+					num = Math.Min(Math.Min(x, x2), Math.Min(x3, x4));
+					num3 = Math.Max(Math.Max(x, x2), Math.Max(x3, x4));
+					num2 = Math.Min(Math.Min(y, y2), Math.Min(y3, y4));
+					num4 = Math.Max(Math.Max(y, y2), Math.Max(y3, y4));
+				}
+				else if (_f247_ < 0.0 || _f248_ < 0.0)
+				{
+					// A negative scale flips the bounds, so the min and max are swapped back.
+					double num6 = Math.Min(num, num3);
+					num3 = Math.Max(num, num3);
+					num = num6;
+					double num7 = Math.Min(num2, num4);
+					num4 = Math.Max(num2, num4);
+					num2 = num7;
+				}
+				if (options._f37d8_ && this._f3605_.X > double.MinValue)
+				{
+					// Space of 25 units is reserved above when _f3605_ is set.
+					num2 -= 25.0;
+				}
+				if (options._f37cb_)
+				{
+					num -= _f362b_;
+					num3 += _f362c_;
+					num2 -= _f362d_;
+					num4 += _f362e_;
+				}
+				// The centre-relative bounds are converted back to absolute coordinates.
+				return new RectangleD(num + origin.X + extent.Width / 2.0, num2 + origin.Y + extent.Height / 2.0, num3 - num, num4 - num2);
+			}
+
+			public RectangleD GetRealExtent()
+			{
+				_c1b2_._c1b6_ options = new _c1b2_._c1b6_(true, true, true, true, true, true, true);
+				return GetRealExtent(options);
+			}
+			public RectangleD _f381a_()
+			{
+				_c1b2_._c1b6_ options = new _c1b2_._c1b6_(true, true, true, true, true, true, true);
+				// The same as GetRealExtent(), plus the _f362b_ to _f362e_ margins on each side.
+				options._f37cb_ = true;
+				return GetRealExtent(options);
+			}
+			public class _c1aa_ : object
+			{
+				public string id;
+				public string descr;
+				public _c1ab_[] options;
+				public string _f3609_ = "";
+
+				public class _c1ab_ : object
+				{
+					public string id;
+					public string descr;
+					public string _f3606_;
+					public string _f3607_;
+					public bool _f3608_;
+
+					public override string ToString()
+					{
+						return SharedResources.TransProg(descr);
+					}
+				}
+			}
+
+			public class _c1ac_
+			{
+				internal bool _f3626_;
+				internal double _f3627_;
+				internal double _f3628_;
+				internal double _f3629_;
+				internal double _f362a_;
+			}
+
+			public class _c1ad_
+			{
+				public class _c1ae_
+				{
+					public bool _f3662_;
+					public string _f3664_;
+					public string _f3665_;
+					public FTKB._c1ec_._c21c_ _f3666_;
+					public string _f3667_;
+					public string _f3668_;
+					public long _f3669_;
+					public string _f3663_
+					{
+						get
+						{
+							return _f3664_ + "." + _f3665_;
+						}
+					}
+					public _c1ae_(long s_id, string s_var, string j_dsg, string c_dsg, string
+						c_var, bool input)
+					{
+						_f3669_ = s_id;
+						_f3664_ = c_dsg;
+						_f3665_ = c_var;
+						_f3667_ = j_dsg;
+						_f3668_ = s_var;
+						_f3662_ = input;
+					}
+				}
+
+				public class _c1af_
+				{
+					public string _f3663_;
+					public string description;
+					public string _f3668_;
+					public bool display;
+
+					public _c1af_(string sv, string fs, string descr)
+					{
+						_f3663_ = fs;
+						_f3668_ = sv;
+						description = descr;
+						display = true;
+					}
+				}
+
+				public class _c1b0_
+				{
+					public string _f3663_;
+					public string _f3668_;
+					public bool display;
+					public int _f366a_;
+
+					public _c1b0_(string sv, string fs, int dy)
+					{
+						_f3663_ = fs;
+						_f3668_ = sv;
+						_f366a_ = dy;
+						display = true;
+					}
+				}
+				public class _c1b1_ : object
+				{
+					public Type type;
+					public string description;
+					public string _f3668_;
+					public string _f35a2_;
+					public string value;
+					public _c1b1_(string sv, string _f3da1_, string descr, string style
+						, string val, string _f3ef_, string _f3f0_)
+					{
+						type = Type.String;
+						// The type match ignores case, and any unrecognised name stays String.
+						switch (_f3da1_.ToLower())
+						{
+							case "boolean":
+								type = Type.Boolean;
+								break;
+							case "real":
+								type = Type.Real;
+								break;
+							case "integer":
+								type = Type.Integer;
+								break;
+						}
+						_f3668_ = sv;
+						description = descr;
+						_f35a2_ = style;
+						value = val;
+						// The value becomes "val:a:b" only when both extra parts are non-empty.
+						if (!string.IsNullOrEmpty(_f3ef_) && !string.IsNullOrEmpty(_f3f0_))
+						{
+							value = value + ":" + _f3ef_ + ":" + _f3f0_;
+						}
+					}
+
+					public enum Type
+					{
+						Boolean, Integer, Real, String
+					}
+				}
+			}
+			public partial class FTTextBox
+			{
+				public bool _f3678_;
+				public bool ellipsis;
+				public string _f22fc_;
+				public string[] _f367e_;
+				string[] _f367f_;
+				public string[] _f3680_;
+				public long[] _f3683_;
+				public long[][] _f3684_;
+				public string[] _f1b43_;
+				public bool _f3686_;
+				public FTCircuit._c16b_ _f3687_;
+				public FTCircuit._c176_ PartsListSettings;
+				public FTCircuit._c16d_ TerminalAssignmentDiagram;
+				public FTCircuit._c16e_ CableMap;
+				public FTCircuit._c173_ CableList;
+				public FTCircuit._c174_ ConnectionList;
+				public FTCircuit._c175_ SwitchingElementsTable;
+				public FTCircuit._c16c_ _f3688_;
+				public _c25c_ _f3689_;
+				public string _f368a_;
+				public int _f368b_;
+				public FontStyle _f242_;
+				public bool _f368c_;
+				public TextType text_type;
+				_s2b_ _f369c_;
+
+				public void _f3679_()
+				{
+					_f369c_._f2e54_ = false;
+					// This marks the cached rendering stale and flags _f3687_ for update.
+					if (_f3687_ != null) _f3687_.update = true;
+				}
+
+				public bool _f367a_(double zoom, double _f1519_, double _f151a_, double _f1518_, Color color)
+				{
+					// The cached rendering is reused only while it is valid and the zoom, the
+					// three geometry values and the colour all match.
+					return _fea4_ != null && this._f369c_._f2e54_ &&
+						FTCompare._f3bf1_(_fea4_.zoom, zoom) &&
+						FTCompare._f3bf1_(_fea4_._f1519_, _f1519_) &&
+						FTCompare._f3bf1_(_fea4_._f151a_, _f151a_) &&
+						FTCompare._f4085_(_fea4_.color, color) &&
+						FTCompare._f3bf1_(_fea4_._f1518_, _f1518_);
+				}
+
+				public static string[][] _f367b_(string line, char _f237a_)
+				{
+					try
+					{
+						if (line.Contains(_f237a_))
+						{
+							List<string[]> list = new List<string[]>();
+							foreach (string text in StringHelper.QuotedSplit(line, _f237a_, StringSplitOptions.None))
+							{
+								string text2 = text.TrimStart();
+								// Leading and trailing whitespace are rebuilt as runs of spaces of
+								// the same length. For example, "  ab " gives ["  ", "ab", " "].
+								// Tabs become spaces.
+								string arg = string.Format("{0," + (text.Length - text2.Length) + "}", "");
+								string text3 = text2.TrimEnd();
+								string arg2 = string.Format("{0," + (text2.Length - text3.Length) + "}", "");
+								list.Add(new string[]
+								{
+									arg,
+									text3,
+									arg2
+								});
+							}
+							return list.ToArray();
+						}
+						// Without a separator the line is trimmed of spaces and tabs only, and the
+						// padding is dropped.
+						return new string[][]
+						{
+							new string[]
+							{
+								"",
+								line.Trim(" \t".ToCharArray()),
+								""
+							}
+						};
+					}
+					catch
+					{
+
+					}
+					// On any failure the whole line is returned untouched as a single cell.
+					return new string[][]
+					{
+						new string[]
+						{
+							"",
+							line,
+							""
+						}
+					};
+				}
+
+				public string[] _f303a_
+				{
+					get
+					{
+						return _f367f_;
+					}
+					set
+					{
+						// Re-assigning the same single line is ignored, so the cached rendering is
+						// kept. Any other change disposes it and marks it invalid.
+						if (_f367f_ != null && value != null && _f367f_.Length == value.Length && _f367f_.Length == 1 && _f367f_[0] == value[0])
+						{
+							return;
+						}
+						_f367f_ = value;
+						if (_f369c_._f3676_ != null)
+						{
+							_f369c_._f3676_.Dispose();
+							_f369c_._f3676_ = null;
+						}
+						_f369c_._f2e54_ = false;
+					}
+				}
+				public string[] _f3681_
+				{
+					get
+					{
+						return _f3680_;
+					}
+					set
+					{
+						// The ids are keyed by the old names so they can follow their names into
+						// the new order. With duplicate names, the last one wins.
+						Dictionary<string, long> dictionary = null;
+						try
+						{
+							if (_f3259_ != null && _f3680_ != null && _f3259_.Length == _f3680_.Length)
+							{
+								dictionary = new Dictionary<string, long>(_f3259_.Length);
+								for (int i = 0; i < _f3259_.Length; i++)
+								{
+									dictionary[_f3680_[i]] = _f3259_[i];
+								}
+							}
+						}
+						catch
+						{
+
+						}
+						Dictionary<string, long[]> dictionary2 = null;
+						try
+						{
+							if (_f325a_ != null && _f3680_ != null && _f325a_.Length == _f3680_.Length)
+							{
+								dictionary2 = new Dictionary<string, long[]>(_f325a_.Length);
+								for (int j = 0; j < _f325a_.Length; j++)
+								{
+									dictionary2[_f3680_[j]] = _f325a_[j];
+								}
+							}
+						}
+						catch
+						{
+
+						}
+						_f3680_ = value;
+						try
+						{
+							// A null or empty new array leaves both id arrays unchanged.
+							if (_f3680_ != null && _f3680_.Length != 0)
+							{
+								if (dictionary != null)
+								{
+									_f3259_ = new long[_f3680_.Length];
+									for (int k = 0; k < _f3680_.Length; k++)
+									{
+										string key = _f3680_[k];
+										if (key != null && dictionary.ContainsKey(key))
+										{
+											_f3259_[k] = dictionary[key];
+										}
+										else
+										{
+											// Names not present before get the id -1.
+											_f3259_[k] = -1L;
+										}
+									}
+								}
+								else
+								{
+									_f3259_ = null;
+								}
+								if (dictionary2 != null)
+								{
+									_f325a_ = new long[_f3680_.Length][];
+									for (int l = 0; l < _f3680_.Length; l++)
+									{
+										string key2 = _f3680_[l];
+										if (key2 != null && dictionary2.ContainsKey(key2))
+										{
+											_f325a_[l] = dictionary2[key2];
+										}
+										else
+										{
+											// Names not present before get the single-id list
+											// {-1}.
+											_f325a_[l] = new long[]
+											{
+												-1L
+											};
+										}
+									}
+								}
+								else
+								{
+									_f325a_ = null;
+								}
+							}
+						}
+						catch
+						{
+							// On failure both id arrays are dropped rather than left half-mapped.
+							_f3259_ = null;
+							_f325a_ = null;
+						}
+					}
+				}
+				public long[] _f3259_
+				{
+					get
+					{
+						return _f3683_;
+					}
+					set
+					{
+						_f3683_ = value;
+					}
+				}
+				public long[][] _f325a_
+				{
+					get
+					{
+						// When no jagged ids exist, they are built lazily from the flat ids, one
+						// entry per row.
+						if (_f3684_ == null && _f3259_ != null)
+						{
+							_f3684_ = new long[_f3259_.Length][];
+							for (int i = 0; i < _f3259_.Length; i++)
+							{
+								_f3684_[i] = new long[]
+								{
+									_f3259_[i]
+								};
+							}
+						}
+						return _f3684_;
+					}
+					set
+					{
+						_f3684_ = value;
+					}
+				}
+
+				public bool _f3685_
+				{
+					get
+					{
+						// The text counts as RTF only when it is a single line that starts with
+						// "{\rtf" and ends with "}".
+						try { return _f303a_ != null && _f303a_.Length == 1 && _f303a_[0] != null && _f303a_[0].StartsWith("{\\rtf") && _f303a_[0].EndsWith("}"); } catch { }
+						return false;
+					}
+				}
+				public bool _f368e_
+				{
+					get
+					{
+						return text_type == FTTextBox.TextType._e191_;
+					}
+					set
+					{
+						// Setting false resets the type to Normal, even if another type was
+						// active.
+						if (value)
+						{
+							text_type = FTTextBox.TextType._e191_;
+							return;
+						}
+						text_type = FTTextBox.TextType.Normal;
+					}
+				}
+				public bool _f368f_
+				{
+					get
+					{
+						return text_type == FTTextBox.TextType._ec8_;
+					}
+					set
+					{
+						if (value)
+						{
+							text_type = FTTextBox.TextType._ec8_;
+							return;
+						}
+						text_type = FTTextBox.TextType.Normal;
+					}
+				}
+				public bool _f3690_
+				{
+					get
+					{
+						return text_type == FTTextBox.TextType.TerminalAssignmentDiagram;
+					}
+					set
+					{
+						if (value)
+						{
+							text_type = FTTextBox.TextType.TerminalAssignmentDiagram;
+							return;
+						}
+						text_type = FTTextBox.TextType.Normal;
+					}
+				}
+				public bool _f3691_
+				{
+					get
+					{
+						return text_type == FTTextBox.TextType.FlexList;
+					}
+					set
+					{
+						if (value)
+						{
+							text_type = FTTextBox.TextType.FlexList;
+							return;
+						}
+						text_type = FTTextBox.TextType.Normal;
+					}
+				}
+			}
+		}
+	}
+
+}

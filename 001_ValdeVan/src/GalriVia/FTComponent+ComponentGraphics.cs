@@ -1,0 +1,600 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Linq;
+using System.Text.Json;
+using System.Text.Json.Serialization;
+using GalriVia.Options;
+
+namespace GalriVia
+{
+    public partial class FTComponent
+    {
+        public partial class ComponentGraphics
+        {
+            public partial class FTTextBox
+            {
+                /// <summary>
+                /// The six flag properties below all share one text_type field, so at most one of
+                /// them reads true at a time. Setting any of them to true replaces whatever type
+                /// was current. Setting one to false always resets the type to Normal, even when a
+                /// different type was current.
+                /// </summary>
+                public bool _f3692_
+                {
+                    get
+                    {
+                        return this.text_type == TextType._e194_;
+                    }
+                    set
+                    {
+                        if (value)
+                            this.text_type = TextType._e194_;
+                        else
+                            this.text_type = TextType.Normal;
+                    }
+                }
+                
+                public bool _f3693_
+                {
+                    get
+                    {
+                        return this.text_type == TextType.CableMap;
+                    }
+                    set
+                    {
+                        if (value)
+                            this.text_type = TextType.CableMap;
+                        else
+                            this.text_type = TextType.Normal;
+                    }
+                }
+                
+                public bool _f3694_
+                {
+                    get
+                    {
+                        return this.text_type == TextType.CableList;
+                    }
+                    set
+                    {
+                        if (value)
+                            this.text_type = TextType.CableList;
+                        else
+                            this.text_type = TextType.Normal;
+                    }
+                }
+                
+                public bool _f3695_
+                {
+                    get
+                    {
+                        return this.text_type == TextType._e193_;
+                    }
+                    set
+                    {
+                        if (value)
+                            this.text_type = TextType._e193_;
+                        else
+                            this.text_type = TextType.Normal;
+                    }
+                }
+                
+                public bool _f3696_
+                {
+                    get
+                    {
+                        return this.text_type == TextType._e192_;
+                    }
+                    set
+                    {
+                        if (value)
+                            this.text_type = TextType._e192_;
+                        else
+                            this.text_type = TextType.Normal;
+                    }
+                }
+                
+                public bool _f35ce_
+                {
+                    get
+                    {
+                        return this.text_type == TextType.SwitchingElementsTable;
+                    }
+                    set
+                    {
+                        if (value)
+                            this.text_type = TextType.SwitchingElementsTable;
+                        else
+                            this.text_type = TextType.Normal;
+                    }
+                }
+
+                /// <summary>
+                /// テキストの背景に長方形の枠を付けて表示します。
+                /// </summary>
+                public bool _f3697_
+                {
+                    get
+                    {
+                        return this._f2dd3_ == TextFrameStyle.Rect;
+                    }
+                }
+
+                /// <summary>
+                /// テキストの背景に楕円の枠を付けて表示します。
+                /// </summary>
+                public bool _f3698_
+                {
+                    get
+                    {
+                        return this._f2dd3_ == TextFrameStyle.Ellipse;
+                    }
+                }
+
+                public bool _f3699_
+                {
+                    get
+                    {
+                        return this._f2dd3_ == TextFrameStyle._e195_;
+                    }
+                }
+
+                /// <summary>
+                /// テキストの背景にスタジアム型の枠を付けて表示します。
+                /// </summary>
+                public bool _f369a_
+                {
+                    get
+                    {
+                        return this._f2dd3_ == TextFrameStyle.StadiumShape;
+                    }
+                }
+
+                /// <summary>
+                /// テキストの背景の枠のスタイルを取得または設定します。
+                /// </summary>
+                public TextFrameStyle _f2dd3_
+                {
+                    get;
+                    set;
+                }
+
+                /// <summary>
+                /// 異常、故障を意味するステータス設定フラグを取得または設定します。
+                /// </summary>
+                public bool _f369b_
+                {
+                    get;
+                    set;
+                }
+                
+                public void _f369d_(ADJUSTMENTTYPE adj)
+                {
+                    this._f2ff8_ = _f3635_(adj);
+                }
+
+                /// <summary>
+                /// This is created only when the shared flag is set; otherwise it stays null. Clone
+                /// gives each copy its own fresh instance under the same rule.
+                /// </summary>
+                private _c1d2_ _fea4_ = SharedResources._f3377_ ? new _c1d2_() : null;
+                public bool _f3677_ = true;
+                public string font_name = SharedResources._f339e_;
+                public double height = 12.0;
+                public Color color = Color.Black;
+                public Color _f2e82_ = Color.Transparent;
+                
+                public _f3623_ _f2ff8_ = _f3623_.Left;
+                public _f3624_ _f2ff7_ = _f3624_.Top;
+
+                public FTTextBox()
+                {
+                }
+
+                /// <summary>
+                /// 文字列
+                /// </summary>
+                /// <param name="lines">文字列の配列を指定します。</param>
+                /// <param name="font">フォントの種類を指定します。</param>
+                /// <param name="rot">回転</param>
+                /// <param name="col">文字色</param>
+                /// <param name="hadj">水平方向の整列方法</param>
+                /// <param name="vadj">垂直方向の整列方法</param>
+                public FTTextBox(string[] lines, _f368d_ font, double rot, Color col, _f3623_ hadj, _f3624_ vadj, TextType type) : this(lines, GalriVia.Options._c1e9_.DefaultTextFont.Value, GalriVia.Options._c1e9_.DefaultTextFontSize.Value, (FontStyle)GalriVia.Options._c1e9_.DefaultTextFontStyle.Value, rot, col, hadj, vadj, type)
+                {
+                    // The chained constructor has already applied the default text font, size and
+                    // style. This switch only overrides them for the listed categories, so any
+                    // other category keeps the default.
+                    switch (font)
+                    {
+                        case _f368d_._e197_:
+                            this.font_name = GalriVia.Options._c1e9_.ConnectorIDFont.Value;
+                            this.height = GalriVia.Options._c1e9_.ConnectorIDFontSize.Value;
+                            this._f242_ = (FontStyle)GalriVia.Options._c1e9_.ConnectorIDFontStyle.Value;
+                            break;
+                        case _f368d_._e196_:
+                            this.font_name = GalriVia.Options._c1e9_.LineIDFont.Value;
+                            this.height = GalriVia.Options._c1e9_.LineIDFontSize.Value;
+                            this._f242_ = (FontStyle)GalriVia.Options._c1e9_.LineIDFontStyle.Value;
+                            break;
+                        case _f368d_._f661_:
+                            this.font_name = GalriVia.Options._c1e9_.ComponentIDFont.Value;
+                            this.height = GalriVia.Options._c1e9_.ComponentIDFontSize.Value;
+                            this._f242_ = (FontStyle)GalriVia.Options._c1e9_.ComponentIDFontStyle.Value;
+                            break;
+                        case _f368d_._e198_:
+                            this.font_name = GalriVia.Options._c1e9_.TerminalIDFont.Value;
+                            this.height = GalriVia.Options._c1e9_.TerminalIDFontSize.Value;
+                            this._f242_ = (FontStyle)GalriVia.Options._c1e9_.TerminalIDFontStyle.Value;
+                            break;
+                        case _f368d_._e199_:
+                            this.font_name = GalriVia.Options._c1e9_.AutoInsertFont.Value;
+                            this.height = GalriVia.Options._c1e9_.AutoInsertFontSize.Value;
+                            this._f242_ = (FontStyle)GalriVia.Options._c1e9_.AutoInsertFontStyle.Value;
+                            break;
+                        case _f368d_._e19a_:
+                            this.font_name = GalriVia.Options._c1e9_.DefaultTextFont.Value;
+                            this.height = GalriVia.Options._c1e9_.DefaultTextFontSize.Value;
+                            this._f242_ = (FontStyle)GalriVia.Options._c1e9_.DefaultTextFontStyle.Value;
+                            break;
+                        case _f368d_._e19b_:
+                            this.font_name = GalriVia.Options._c1e9_.CrossReferenceFont.Value;
+                            this.height = GalriVia.Options._c1e9_.CrossReferenceFontSize.Value;
+                            this._f242_ = (FontStyle)GalriVia.Options._c1e9_.CrossReferenceFontStyle.Value;
+                            break;
+                        case _f368d_.Dimension:
+                            this.font_name = GalriVia.Options._c1e9_.DimensionFont.Value;
+                            this.height = GalriVia.Options._c1e9_.DimensionFontSize.Value;
+                            this._f242_ = (FontStyle)GalriVia.Options._c1e9_.DimensionFontStyle.Value;
+                            break;
+                        case _f368d_._e16b_:
+                            this.font_name = GalriVia.Options._c1e9_.CableIDFont.Value;
+                            this.height = GalriVia.Options._c1e9_.CableIDFontSize.Value;
+                            this._f242_ = (FontStyle)GalriVia.Options._c1e9_.CableIDFontStyle.Value;
+                            break;
+                    }
+                }
+
+                /// <summary>
+                /// The chained call passes ADJ_NONE for both alignments, and these two lines then
+                /// overwrite them. The base constructor runs first, so text_type and any
+                /// PartsListSettings are already set when the table objects below are created.
+                /// </summary>
+                public FTTextBox(string[] lines, string fontName, double h, FontStyle style, double rot, Color col, _f3623_ hadj, _f3624_ vadj, TextType type) : this(lines, fontName, h, style, rot, col, ADJUSTMENTTYPE.ADJ_NONE, ADJUSTMENTTYPE.ADJ_NONE, type)
+                {
+                    this._f2ff8_ = hadj;
+                    this._f2ff7_ = vadj;
+                    // Only the table type that matches gets a settings object. The others stay
+                    // null until assigned elsewhere.
+                    if (type == TextType.TerminalAssignmentDiagram)
+                        this.TerminalAssignmentDiagram = new FTCircuit._c16d_();
+                    else if (type == TextType.CableMap)
+                        this.CableMap = new FTCircuit._c16e_();
+                    else if (type == TextType.SwitchingElementsTable)
+                        this.SwitchingElementsTable = new FTCircuit._c175_();
+                }
+                public FTTextBox(string[] lines, string fontName, double h, FontStyle style, double rot, Color col, ADJUSTMENTTYPE hadj, ADJUSTMENTTYPE vadj, TextType type)
+                {
+                    // For any type other than Normal, _f3681_ gets its own array holding the same
+                    // strings. Replacing an entry in one array does not change the other. A null
+                    // or empty input is shared as is, not copied.
+                    this._f303a_ = lines;
+                    if (type != TextType.Normal)
+                    {
+                        if (this._f303a_ != null && this._f303a_.Length != 0)
+                        {
+                            this._f3681_ = new string[this._f303a_.Length];
+                            for (var i = 0; i < this._f303a_.Length; i++)
+                            {
+                                this._f3681_[i] = this._f303a_[i]; 
+                            }
+                        }
+                        else
+                            this._f3681_ = this._f303a_;
+                    }
+                    
+                    this.font_name = fontName;
+                    this.height = h;
+                    this._f242_ = style;
+                    this.color = col;
+                    this._f2ff8_ = _f3635_(hadj);
+                    this._f2ff7_ = _f3636_(vadj);
+                    this.text_type = type;
+                    // Only this type gets a PartsListSettings here. The measuring code for the
+                    // table layout reads it without a null check.
+                    if (type == TextType._ec8_)
+                        this.PartsListSettings = new FTCircuit._c176_();
+                }
+
+                /// <summary>
+                /// MemberwiseClone shares every array and settings object with the source. With
+                /// copy_text_strings false, the two boxes stay linked, and edits through either one
+                /// show in both. With it true, the arrays and table settings are copied one level
+                /// deep. The strings themselves are shared, which is harmless because strings are
+                /// immutable.
+                /// </summary>
+                public FTTextBox Clone(bool copy_text_strings)
+                {
+                    var textbox = (FTTextBox)this.MemberwiseClone();
+                    if (copy_text_strings)
+                    {
+                        // This is cleared rather than copied, so the copy does not keep the
+                        // source's value.
+                        textbox._f3689_ = null;
+                        textbox.font_name = this.font_name;
+                        if (this._f303a_ != null)
+                        {
+                            textbox._f303a_ = new string[this._f303a_.Length];
+                            for (var a = 0; a < this._f303a_.Length; a++)
+                                textbox._f303a_[a] = this._f303a_[a];
+                        }
+                        if (this._f3681_ != null)
+                        {
+                            textbox._f3681_ = new string[this._f3681_.Length];
+                            for (var b = 0; b < this._f3681_.Length; b++)
+                                textbox._f3681_[b] = this._f3681_[b];
+                            // The two long arrays are copied only when _f3681_ is non-null.
+                            // Otherwise the copy keeps sharing the source's arrays. Null rows in
+                            // the jagged array stay null in the copy.
+                            if (this._f3259_ != null)
+                            {
+                                textbox._f3259_ = new long[this._f3259_.Length];
+                                for (var c = 0; c < this._f3259_.Length; c++)
+                                    textbox._f3259_[c] = this._f3259_[c];
+                            }
+                            if (this._f325a_ != null)
+                            {
+                                textbox._f325a_ = new long[this._f325a_.Length][];
+                                for (var d = 0; d < this._f325a_.Length; d++)
+                                {
+                                    if (this._f325a_[d] != null)
+                                    {
+                                        textbox._f325a_[d] = new long[this._f325a_[d].Length];
+                                        for (int e = 0; e < this._f325a_[d].Length; e++)
+                                            textbox._f325a_[d][e] = this._f325a_[d][e];
+                                    }
+                                }
+                            }
+                        }
+                        if (this._f367e_ != null)
+                        {
+                            textbox._f367e_ = new string[this._f367e_.Length];
+                            for (var a = 0; a < this._f367e_.Length; a++)
+                                textbox._f367e_[a] = this._f367e_[a];
+                        }
+                        if (this.PartsListSettings != null)
+                            textbox.PartsListSettings = this.PartsListSettings.Clone();
+                        if (this.TerminalAssignmentDiagram != null)
+                            textbox.TerminalAssignmentDiagram = this.TerminalAssignmentDiagram.Clone();
+                        if (this.CableMap != null)
+                            textbox.CableMap = this.CableMap.Clone();
+                        if (this.CableList != null)
+                            textbox.CableList = this.CableList.Clone();
+                        if (this.ConnectionList != null)
+                            textbox.ConnectionList = this.ConnectionList.Clone();
+                        if (this.SwitchingElementsTable != null)
+                            textbox.SwitchingElementsTable = this.SwitchingElementsTable.Clone();
+                        if (this._f3688_ != null)
+                            textbox._f3688_ = this._f3688_.Clone();
+                        if (this._f3687_ != null)
+                            textbox._f3687_ = this._f3687_.Clone();
+                        // Each copy gets a new instance here rather than the source's, following
+                        // the same shared flag as the field initialiser.
+                        textbox._fea4_ = SharedResources._f3377_ ? new _c1d2_() : null;
+                        textbox._f369c_ = new _s2b_();
+                    }
+                    return textbox;
+                }
+
+                /// <summary>
+                /// この文字列を描画した際のサイズを矩形で返却します。
+                /// </summary>
+                public RectangleD _f369e_(PointD point)
+                {
+                    // A box with no lines measures as an empty rectangle.
+                    if (this._f303a_ == null)
+                        return new RectangleD();
+                    // The fallback bitmap and the reference device are shared by every text box.
+                    // This lock serialises both their creation and the Graphics objects drawn from
+                    // them.
+                    lock (ComponentGraphics._c1b2_._s2d_._f3739_)
+                    {
+                        try
+                        {
+                            // When there is no reference device, a bitmap is created once and kept
+                            // for later calls. It is used only to get a Graphics object for
+                            // measuring, so its size does not limit the text.
+                            if (SharedResources.reference_device == null && SharedResources._f3394_ == null)
+                                SharedResources._f3394_ = new Bitmap(1000, 100);
+                            using (Graphics graphics = SharedResources.reference_device == null ? Graphics.FromImage(SharedResources._f3394_) : SharedResources.reference_device.CreateGraphics())
+                            {
+                                double x = point.X;
+                                double y = point.Y;
+                                // The absolute value is used because a negative height does not
+                                // give a smaller font. Its sign only changes how the rectangle is
+                                // anchored below.
+                                Font font = SharedResources.GetFont(graphics, font_name, Math.Abs(this.height), this._f242_);
+                                // 文字数から幅・高さを求める
+                                double width = 0.0;
+                                double text_height = 0.0;
+                                // If no font can be obtained, width and height stay 0, and the
+                                // result is a zero-size rectangle at the given point.
+                                if (font != null)
+                                {
+                                    var format = new StringFormat();
+                                    if (_f2ff8_ == _f3623_.Left)
+                                        format.Alignment = StringAlignment.Near;
+                                    else if (_f2ff8_ == _f3623_.Right)
+                                        format.Alignment = StringAlignment.Far;
+                                    else
+                                        format.Alignment = StringAlignment.Center;
+                                    if (this._f2ff7_ == _f3624_.Top)
+                                        format.LineAlignment = StringAlignment.Near;
+                                    else if (this._f2ff7_ == _f3624_.Center)
+                                        format.LineAlignment = StringAlignment.Center;
+                                    else if (this._f2ff7_ == _f3624_.Bottom)
+                                        format.LineAlignment = StringAlignment.Far;
+                                    // Here _f368d_ is checked as the table layout: each line is
+                                    // one row, and tabs separate the cells.
+                                    var length = this._f303a_.Length;
+                                    if (this._f368f_)  // 部品表の場合
+                                    {
+                                        // The size of "Wg" serves as the unit for the row and
+                                        // column padding added after measuring.
+                                        var str_size = graphics.MeasureString("Wg", font);
+                                        int columns = 0;
+                                        var lines = new List<string[]>(length);
+                                        for (var i = 0; i < length; i++)
+                                        {
+                                            // Rows may have different cell counts. The column
+                                            // count is the largest count in any row, and a short
+                                            // row adds nothing to the columns it lacks.
+                                            var cols = this._f303a_[i].Split(new char[] { '\t' });
+                                            lines.Add(cols);
+                                            if (cols.Length > columns)
+                                                columns = cols.Length;
+                                        }
+                                        // Each column's width is its widest cell across all rows.
+                                        // Each row's height is its tallest cell, and the text
+                                        // height is the sum of these row heights.
+                                        var cols_width = new float[columns];
+                                        for (var i = 0; i < length; i++)
+                                        {
+                                            double col_height = 0;
+                                            var line = lines[i];
+                                            for (var j = 0; j < line.Length; j++)
+                                            {
+                                                var s = line[j];
+                                                // An empty cell is measured as a single space, so it
+                                                // still gives a non-zero height.
+                                                if (s.Length < 1)
+                                                    s = " ";
+                                                var size2 = graphics.MeasureString(s, font);
+                                                if (size2.Width > cols_width[j])
+                                                    cols_width[j] = size2.Width;
+                                                if (size2.Height > col_height)
+                                                    col_height = size2.Height;
+                                            }
+                                            text_height += col_height;
+                                        }
+                                        // Width overrides apply only when the setting is on, the
+                                        // array length equals the column count, and the entry is
+                                        // above 0. Any other case, including a failure while
+                                        // reading the settings, leaves the measured widths
+                                        // unchanged.
+                                        try
+                                        {
+                                            var text_box_setting = this.PartsListSettings;
+
+                                            if (text_box_setting._f2eab_)
+                                            {
+                                                var parts_list_col_width = text_box_setting._f2ea8_;
+                                                if (parts_list_col_width != null && parts_list_col_width.Length == columns)
+                                                {
+                                                    for (var j = 0; j < columns; j++)
+                                                    {
+                                                        if (parts_list_col_width[j] > 0)
+                                                            cols_width[j] = parts_list_col_width[j];
+                                                    }
+                                                }
+                                            }
+                                        }
+                                        catch { }
+                                        // Padding is added per row and per column in units of the
+                                        // "Wg" size. For example, with 3 rows, a row factor of 0.5
+                                        // and a "Wg" height of 14, the added height is 21. With 4
+                                        // columns, a column factor of 0.25 and a "Wg" width of 20,
+                                        // the added width is 20. A null PartsListSettings here
+                                        // throws, and the outer catch then returns an empty
+                                        // rectangle.
+                                        for (var j = 0; j < columns; j++)
+                                            width += cols_width[j];
+                                        text_height += length * this.PartsListSettings._f2638_ * str_size.Height;
+                                        width += columns * this.PartsListSettings._f2639_ * str_size.Width;
+                                    }
+                                    else
+                                    {
+                                        for (var i = 0; i < length; i++)
+                                        {
+                                            var str = this._f303a_[i];
+                                            // An empty line is measured as a space, so blank lines
+                                            // still add one line height.
+                                            if (string.IsNullOrEmpty(str))
+                                                str = " ";
+                                            double size_k = 1d;
+                                            SizeF size;
+                                            // Text containing _{ or ^{ is measured with the
+                                            // markup-aware measurer only when the shared option is
+                                            // on. Otherwise the markup characters are measured as
+                                            // plain text.
+                                            if (SharedResources._f3354_ && (str.Contains("_{") || str.Contains("^{")))
+                                                size = _c22b_.MeasureString(graphics, str, font);
+                                            else
+                                                size = graphics.MeasureString(str, font);
+                                            // The block width is the widest line, and the height
+                                            // is the sum of all line heights.
+                                            double w = size.Width;
+                                            double h = size.Height * size_k;
+                                            if (w > (double)width)
+                                                width = w;
+                                            text_height += h;
+                                        }
+                                    }
+
+                                    // The rectangle is shifted so that the given point sits at the
+                                    // anchor chosen by the alignment. For example, with point.X =
+                                    // 100 and width 40, Left gives x = 100, Right gives x = 60 and
+                                    // Center gives x = 80.
+                                    double base_x = point.X;
+                                    double base_y = point.Y;
+
+                                    int sign = 1;
+                                    if (height >= 0d && (this._f2ff8_ == _f3623_.Left) || sign < 0 && (this._f2ff8_ == _f3623_.Right))
+                                        x = base_x; // テキストの左端を座標の x に合わせる
+                                    else if (height >= 0d && (this._f2ff8_ == _f3623_.Right) || sign < 0 && (this._f2ff8_ == _f3623_.Left))
+                                        x = base_x - width; // テキストの右端を座標の x に合わせる
+                                    else
+                                        x = base_x - width / 2d; // テキストの横方向中央を座標の x に合わせる
+                                    // A negative height swaps the roles of Top and Bottom, and
+                                    // moves the baseline from 70% to 30% of the height. For
+                                    // example, with point.Y = 50 and a text height of 20, Top
+                                    // gives y = 50, Bottom gives y = 30 and Center gives y = 40.
+                                    // Baseline gives y = 36 for a non-negative height and y = 44
+                                    // for a negative one.
+                                    if (height >= 0d && (this._f2ff7_ == _f3624_.Top) || height < 0d && (this._f2ff7_ == _f3624_.Bottom))
+                                        y = base_y; // テキストの上端を座標の y に合わせる
+                                    else if (height >= 0d && (this._f2ff7_ == _f3624_.Bottom) || height < 0d && (this._f2ff7_ == _f3624_.Top))
+                                        y = base_y - text_height; // テキストの下端を座標の y に合わせる
+                                    else if (height >= 0d && this._f2ff7_ == _f3624_.Baseline)
+                                        y = base_y - text_height * 0.7; // テキストの7割を占めるベースラインを座標の y に合わせる
+                                    else if (height < 0d && this._f2ff7_ == _f3624_.Baseline)
+                                        y = base_y - text_height * 0.3; // テキストの3割を占めるベースラインを座標の y に合わせる
+                                    else
+                                        y = base_y - text_height / 2d; // テキストの縦方向中央を座標の y に合わせる
+                                }
+                                // Any exception inside the lock falls through to the empty
+                                // rectangle below. A zero-size result can therefore mean either no
+                                // text or a failed measurement.
+                                return new RectangleD(x, y, width, text_height);
+                            }
+                        }
+                        catch { }
+                    }
+                    return new RectangleD();
+                }
+
+                /// <summary>
+                /// この文字列を描画する
+                /// </summary>
+                public void Draw(Graphics g, PointD ori_point, _s22_ box_size, double ox, double oy, double rotation, double zoom, PointF point_offset, Color alt_color, bool draw_flag)
+                {
+                    // This overload passes the shared default value for the extra argument of the
+                    // full Draw overload.
+                    this.Draw(g, ori_point, box_size, ox, oy, rotation, zoom, point_offset, alt_color, SharedResources._f33a0_, draw_flag);
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,1133 @@
+using System;
+using System.Collections.Generic;
+using System.Collections;
+
+using System.Drawing;
+using System.Drawing.Drawing2D;
+
+using System.Windows.Forms;
+
+namespace GalriVia
+{
+	/// <summary>
+	/// FTComponent class
+	/// </summary>
+	public partial class FTComponent : FTObject, IEnumerable
+	{
+		public partial class ComponentGraphics
+		{
+			public partial class _c1b2_
+			{
+				public _s2d_[] _f37e1_ { get { return _f37ba_; } }
+
+				/// <summary>
+				/// Swaps prim one place toward the end when dir &gt; 0, or toward the start when
+				/// dir &lt; 0, which changes the drawing order. A prim already at that end is left
+				/// in place. It always returns true, even when prim is not found.
+				/// </summary>
+				public bool _f37e2_(_s2d_ prim, int dir)
+				{
+					if (dir > 0)
+					{
+						for (int i = 0; i < get_prim_count - 1; i++)
+						{
+							if (prim.Equals(_f37ba_[i]))
+							{
+								_f37ba_[i] = _f37ba_[i + 1];
+								_f37ba_[i + 1] = prim;
+								break;
+							}
+						}
+					}
+					else if (dir < 0)
+					{
+						for (int i = 1; i < get_prim_count; i++)
+						{
+							if (prim.Equals(_f37ba_[i]))
+							{
+								_f37ba_[i] = _f37ba_[i - 1];
+								_f37ba_[i - 1] = prim;
+								break;
+							}
+						}
+					}
+					return true;
+				}
+
+				public void _f37e3_()
+				{
+					_f37ba_ = null;
+					_f37c1_ = false;
+				}
+
+				/// <summary>
+				/// Makes a shallow copy of the layer. With copy_primitives, the shapes, the
+				/// hatching and a new cache are copied too. Connectors are always cloned and moved
+				/// onto the copy.
+				/// </summary>
+				public _c1b2_ Clone(bool copy_primitives, bool new_ids)
+				{
+					_c1b2_ cs = (_c1b2_)this.MemberwiseClone();
+					Dictionary<long, int> con_dic = null;
+
+					if (copy_primitives)
+					{
+						cs._fea4_ = SharedResources._f3377_ ? new _c1d2_() : null;
+						if (_f37ba_ != null)
+						{
+							if (new_ids)
+							{
+								con_dic = new Dictionary<long, int>(_f37ba_.Length);
+							}
+							cs._f37ba_ = new _s2d_[_f37ba_.Length];
+							for (int i = 0; i < _f37ba_.Length; i++)
+							{
+								cs._f37ba_[i] = _f37ba_[i].Clone();
+								// With new_ids, remember which Text shape points at which
+								// connector ID, so that once the connectors get new IDs the links
+								// can be pointed at the new IDs. Only the first Text shape for
+								// each ID is relinked.
+								if (con_dic != null && cs._f37ba_[i]._f400_ > 0 && !con_dic.ContainsKey(cs._f37ba_[i]._f400_) && cs._f37ba_[i]._f36d0_ == _s2d_._f36cc_.Text)
+								{
+									con_dic.Add(cs._f37ba_[i]._f400_, i);
+								}
+							}
+						}
+						if (this.Hatching != null)
+						{
+							cs.Hatching = this.Hatching.Clone();
+						}
+					}
+
+					if (_f37bc_ != null && _f37bc_.Length > 0)
+					{
+						FTConnector[] cons = new FTConnector[_f37bc_.Length];
+
+						// The copy must get its own connector array. Without this, MemberwiseClone
+						// would leave both layers sharing one array.
+						cs._f37bc_ = cons;
+
+						int index = 0;
+						foreach (FTConnector con in _f37bc_)
+						{
+							FTConnector p = con.Clone(new_ids);
+							cons[index++] = p;
+							p.layer = cs;
+							// Relinking needs the copied shape array, so it only happens when both
+							// copy_primitives and new_ids are set.
+							if (con_dic != null && con_dic.ContainsKey(con.ID))
+							{
+								int con_index = con_dic[con.ID];
+								cs._f37ba_[con_index]._f400_ = p.ID;
+							}
+						}
+					}
+
+					return cs;
+				}
+
+				/// <summary>
+				/// Copies the first add_count shapes into the array, reusing it when it is big
+				/// enough. Any slots after add_count keep their old entries.
+				/// </summary>
+				public bool _f37e4_(_s2d_[] prims, int add_count)
+				{
+					if (_f37ba_ == null || _f37ba_.Length < add_count)
+					{
+						_f37ba_ = new _s2d_[add_count];
+					}
+
+					for (int i = 0; i < add_count; i++)
+					{
+						_f37ba_[i] = prims[i];
+					}
+
+					_f37c1_ = false;
+
+					return true;
+				}
+
+
+				public bool _f37e4_(_s2d_[] prims)
+				{
+					if (prims != null && prims.Length >= 0)
+					{
+						_f37ba_ = (_s2d_[])prims.Clone();
+						_f37c1_ = false;
+						return true;
+					}
+
+					return false;
+				}
+
+				public bool _f37e4_(List<_s2d_> prim_list)
+				{
+					if (prim_list != null && prim_list.Count >= 0)
+					{
+						_f37ba_ = prim_list.ToArray();
+						_f37c1_ = false;
+						return true;
+					}
+
+					return false;
+				}
+
+				public bool _f37e5_(_s2d_[] prims)
+				{
+					if (_f37ba_ == null || _f37ba_.Length < 1)
+					{
+						return _f37e4_(prims);
+					}
+
+					// prims must not be null here, since Length is read.
+					_s2d_[] new_prims = new _s2d_[_f37ba_.Length + prims.Length];
+
+					_f37ba_.CopyTo(new_prims, 0);
+					prims.CopyTo(new_prims, _f37ba_.Length);
+
+					_f37ba_ = new_prims;
+
+					_f37c1_ = false;
+
+					return true;
+				}
+
+				public bool _f37e6_(_s2d_ prim)
+				{
+					return _f37e5_(new _s2d_[] { prim });
+				}
+
+				/// <summary>
+				/// Inserts new_point after vertex index in the first shape. This is only done when
+				/// that shape is of kind _e19c_. Any exception is swallowed.
+				/// </summary>
+				public void _f37e7_(int index, PointD new_point)
+				{
+					try
+					{
+						if (_f37ba_ != null && _f37ba_[0]._f36d0_ == _s2d_._f36cc_._e19c_)
+						{
+							double[] px = _f37ba_[0]._f36da_;
+							double[] py = _f37ba_[0]._f36db_;
+
+							if (px != null && py != null && index >= 0 && index < px.Length)
+							{
+								_f37ba_[0]._f36da_ = new double[px.Length + 1];
+								_f37ba_[0]._f36db_ = new double[py.Length + 1];
+
+								for (int i = 0; i <= index; i++)
+								{
+									_f37ba_[0]._f36da_[i] = px[i];
+									_f37ba_[0]._f36db_[i] = py[i];
+								}
+								_f37ba_[0]._f36da_[index + 1] = new_point.X;
+								_f37ba_[0]._f36db_[index + 1] = new_point.Y;
+								for (int i = index + 1; i < px.Length; i++)
+								{
+									_f37ba_[0]._f36da_[i + 1] = px[i];
+									_f37ba_[0]._f36db_[i + 1] = py[i];
+								}
+							}
+						}
+					}
+					catch { }
+				}
+
+				public bool _f37e8_(int index)
+				{
+					try
+					{
+						if (_f37ba_ != null && _f37ba_[0]._f36d0_ == _s2d_._f36cc_._e19c_)
+						{
+							double[] px = _f37ba_[0]._f36da_;
+							double[] py = _f37ba_[0]._f36db_;
+
+							// The shape must keep at least two points, so a vertex is removed only
+							// when there are three or more.
+							if (px != null && py != null && index >= 0 && index < px.Length && px.Length > 2)
+							{
+								_f37ba_[0]._f36da_ = new double[px.Length - 1];
+								_f37ba_[0]._f36db_ = new double[py.Length - 1];
+
+								for (int i = 0; i < index; i++)
+								{
+									_f37ba_[0]._f36da_[i] = px[i];
+									_f37ba_[0]._f36db_[i] = py[i];
+								}
+								for (int i = index + 1; i < px.Length; i++)
+								{
+									_f37ba_[0]._f36da_[i - 1] = px[i];
+									_f37ba_[0]._f36db_[i - 1] = py[i];
+								}
+								return true;
+							}
+						}
+					}
+					catch { }
+
+					return false;
+				}
+
+				/// <summary>
+				/// Removes con and detaches it from this layer. An empty list becomes null. If con
+				/// is not found, it still returns true and clears _f37c1_.
+				/// </summary>
+				public bool _f1050_(FTConnector con)
+				{
+					try
+					{
+						if (_f37bc_ != null)
+						{
+							foreach (FTConnector c in _f37bc_)
+							{
+								if (con == c)
+								{
+									con.layer = null;
+									List<FTConnector> l = new List<FTConnector>(_f37bc_.Length);
+									l.AddRange(_f37bc_);
+									l.Remove(con);
+									if (l.Count == 0)
+									{
+										_f37bc_ = null;
+									}
+									else
+									{
+										_f37bc_ = new FTConnector[l.Count];
+										l.CopyTo(_f37bc_);
+									}
+									l = null;
+									return true;
+								}
+							}
+						}
+					}
+					catch { return false; }
+					_f37c1_ = false;
+					return true;
+				}
+
+				public bool AddConnector(FTConnector con)
+				{
+					try
+					{
+						con.layer = this;
+						if (_f37bc_ == null)
+						{
+							_f37bc_ = new FTConnector[1];
+						}
+						else
+						{
+							FTConnector[] cons = new FTConnector[_f37bc_.Length + 1];
+							_f37bc_.CopyTo(cons, 0);
+							_f37bc_ = cons;
+							cons = null;
+						}
+
+						_f37bc_[_f37bc_.Length - 1] = con;
+					}
+					catch { return false; }
+
+					_f37c1_ = false;
+
+					return true;
+				}
+
+				/// <summary>
+				/// Appends cons and ties each one to this layer and to comp. comp's _f3a48_ and
+				/// _f3648_ are cleared first.
+				/// </summary>
+				public bool _f37ea_(FTConnector[] cons, FTComponent comp)
+				{
+					comp._f3a48_ = null;
+					comp._f3648_ = null;
+
+					try
+					{
+						foreach (FTConnector con in cons)
+						{
+							con.layer = this;
+							con.component = comp;
+						}
+
+						if (_f37bc_ == null)
+						{
+							_f37bc_ = (FTConnector[])cons.Clone();
+						}
+						else
+						{
+							FTConnector[] new_cons = new FTConnector[_f37bc_.Length + cons.Length];
+							_f37bc_.CopyTo(new_cons, 0);
+							_f37bc_ = new_cons;
+							// _f37bc_ now points at the grown array, so the old length is the new
+							// length minus cons.Length.
+							cons.CopyTo(new_cons, _f37bc_.Length - cons.Length);
+							new_cons = null;
+						}
+					}
+					catch { return false; }
+
+					_f37c1_ = false;
+
+					return true;
+				}
+
+				/// <summary>
+				/// Replaces the connector array with cons itself, without a copy. The layer of each
+				/// connector is left unchanged.
+				/// </summary>
+				public bool _f37eb_(FTConnector[] cons, FTComponent comp)
+				{
+					try
+					{
+						_f37bc_ = cons;
+						if (_f37bc_ != null)
+						{
+							foreach (FTConnector c in _f37bc_)
+							{
+								if (c != null)
+								{
+									c.component = comp;
+								}
+							}
+						}
+					}
+					catch
+					{
+						return false;
+					}
+
+					_f37c1_ = false;
+
+					return true;
+				}
+
+				/// <summary>
+				/// Draws every shape of the layer. When a colour, thickness, line style or
+				/// inversion override applies, each shape's own colour, fill, thickness and style
+				/// are swapped in only for its draw call and put back right after, so overrides
+				/// never stay on the stored shapes.
+				/// </summary>
+				public bool Draw(
+						Graphics g, PointD ori_point, PointD ref_point,
+						double scale_x, double scale_y, double c_rotation,
+						double zoom, PointF offset, 
+						_c1b6_ options, Color override_color, bool keep_rect_fill = false
+					)
+				{
+					if (_f37ba_ != null)
+					{
+						options._f37d9_ = this.Hatching != null;
+
+						// The cache is rebuilt only when _f367a_ returns false for the current
+						// zoom, scales and rotation. Otherwise the shape loop is skipped and only
+						// the cache below is drawn.
+						if (!_f367a_(zoom, scale_x, scale_y, c_rotation))
+						{
+							if (_fea4_ != null)
+							{
+								_fea4_.Clear(true);
+								_fea4_.reference_x = (int)(ori_point.X * zoom + offset.X);
+								_fea4_.reference_y = (int)(ori_point.Y * zoom + offset.Y);
+								_fea4_._f3b09_ = _f247_;
+								_fea4_.l_scale_y = _f248_;
+								_fea4_._f1519_ = scale_x;
+								_fea4_._f151a_ = scale_y;
+								_fea4_.l_rot = rotation;
+								_fea4_._f1518_ = c_rotation;
+								_fea4_.color = override_color;
+								_fea4_.zoom = zoom;
+							}
+								
+							// The shared cache is only pointed at this layer when neither _f3379_
+							// nor SVG output is set.
+							if (SharedResources._f3379_ == null && SharedResources.SVG == null)
+							{
+								SharedResources.global_drawing_cache = SharedResources._f3377_ ? _fea4_ : null;
+							}
+
+							if (SharedResources._f339d_ && SharedResources.dpi_scale < 1.5)
+							{
+								g.SmoothingMode = SmoothingMode.HighQuality;
+							}
+
+							bool all_drawn = true;
+
+							double thickness_factor = options._f37d6_;
+							LineStyle line_style_factor = options._f22ed_;
+
+							if (!FTCompare._f4085_(options._f22ee_, Color.Transparent))
+							{
+								override_color = options._f22ee_;
+							}
+
+							int index;
+
+							for (index = 0; index < _f37ba_.Length; index++)
+							{
+								bool drawn = false;
+
+								if (
+									(options._f37d1_ || _f37ba_[index]._f36d0_ != _s2d_._f36cc_.Marker)
+								)
+								{
+									if (!FTCompare._f4085_(override_color, Color.Transparent) ||
+										(thickness_factor >= 0) ||
+										line_style_factor != LineStyle.STY_NO_VALUE ||
+										options._fed1_
+									)
+									{
+										Color c = _f37ba_[index].color;
+										Color fill_color = _f37ba_[index]._f2e82_;
+
+										Color tcolor = c, tfill_color = fill_color;
+
+										if (options._fed1_)
+										{
+											if (FTCompare._f4085_(c, Color.Black))
+											{
+												tcolor = Color.White;
+											}
+
+											if (FTCompare._f4085_(fill_color, Color.Black))
+											{
+												tfill_color = Color.White;
+											}
+										}
+										
+										// A shape drawn in transparent keeps its transparency even
+										// when an override colour is set, so invisible outlines
+										// stay invisible.
+										_f37ba_[index].color = (!FTCompare._f4085_(override_color, Color.Transparent) && !FTCompare._f4085_(c, Color.Transparent)) ? override_color : tcolor;
+										// The fill takes the override colour only when the fill is
+										// neither transparent nor white. With keep_rect_fill set,
+										// rectangles keep their own fill whatever the override.
+										_f37ba_[index]._f2e82_ = ((!keep_rect_fill || _f37ba_[index]._f36d0_ != _s2d_._f36cc_.Rectangle) && (!FTCompare._f4085_(tfill_color, Color.Transparent) && !FTCompare._f4085_(tfill_color, Color.White) && !FTCompare._f4085_(override_color, Color.Transparent))) ? override_color : tfill_color;
+										
+										double o_thickn = _f37ba_[index].thickness;
+										LineStyle o_style = _f37ba_[index].style;
+										
+										_f37ba_[index].thickness = thickness_factor >= 0 ? thickness_factor : o_thickn;
+										if (line_style_factor != LineStyle.STY_NO_VALUE)
+										{
+											_f37ba_[index].style = line_style_factor;
+										}
+
+										if (options._f37d0_)
+										{
+											drawn = _f37ba_[index].Draw
+											(
+												g, 
+												new PointD(ori_point.X, ori_point.Y), 
+												ref_point, 
+												new PointD(reference_x + _fde8_, reference_y + _fde9_), 
+												scale_x, _f247_, scale_y, _f248_, c_rotation, rotation, 
+												zoom, offset,																								 
+												options
+											);
+										}
+										else
+										{
+											drawn = _f37ba_[index].Draw
+											(
+												g,
+												new PointD(ori_point.X, ori_point.Y), 
+												ref_point,
+												new PointD(reference_x, reference_y),
+												scale_x, _f247_, scale_y, _f248_, c_rotation, rotation,
+												zoom, offset, 
+												options
+											);
+										}
+
+										// Put back the values saved above. Any new per-draw
+										// override must also be saved and put back here, or it
+										// would stay on the shape.
+										_f37ba_[index].color = c;
+										_f37ba_[index]._f2e82_ = fill_color;
+										_f37ba_[index].thickness = o_thickn;
+										_f37ba_[index].style = o_style;
+									}
+									else
+									{
+										if (options._f37d0_)
+										{
+											drawn = _f37ba_[index].Draw
+											(
+												g,
+												new PointD(ori_point.X, ori_point.Y), ref_point, new PointD(reference_x + _fde8_, reference_y + _fde9_),
+												scale_x, _f247_, scale_y, _f248_,
+												c_rotation, rotation, zoom, offset, 	
+												options
+											);
+										}
+										else
+										{
+											drawn = _f37ba_[index].Draw
+											(
+												g,
+												new PointD(ori_point.X, ori_point.Y), 
+												ref_point,
+												new PointD(reference_x, reference_y),
+												scale_x, _f247_, scale_y,
+												_f248_, c_rotation, rotation,
+												zoom, offset,												
+												options
+											);
+										}
+									}	
+								}
+
+								if (!drawn)
+								{
+									all_drawn = false;
+								}
+							}
+
+							if (SharedResources._f3379_ == null && SharedResources.SVG == null)
+							{
+								if (!all_drawn)
+								{
+									// If a shape failed to draw, zero the cached zoom so the next
+									// draw rebuilds the cache rather than showing an incomplete
+									// one.
+									if (_fea4_ != null) { _fea4_.zoom = 0; }
+								}
+								// The shared cache must be cleared after the loop, or the next
+								// layer's shapes would draw into this layer's cache.
+								SharedResources.global_drawing_cache = null;
+							}
+							else if (SharedResources.global_drawing_cache != null)
+							{
+								SharedResources.global_drawing_cache.Draw(g, 0, 0, new RectangleD());
+								SharedResources.global_drawing_cache.Clear(false);
+							}
+						}
+
+						if (_fea4_ != null && SharedResources._f3379_ == null && SharedResources.SVG == null)
+						{
+							RectangleD ext = new RectangleD();
+
+							if (_fed0_.Width > 0 && _fed0_.Height > 0)
+							{
+								ext = _fed0_;
+								// Turns the clip rectangle _fed0_ into screen pixels. For example,
+								// ori 10, ref 0, reference_x 5, ext.X 2, scale_x 2, zoom 3, offset
+								// 4 gives ((10 + 0 + 10 + 4) * 3) + 4 = 76.
+								ext.Location = new PointD((ori_point.X + (ref_point.X + (reference_x * scale_x) + (ext.X * scale_x))) * zoom + offset.X, (ori_point.Y + (ref_point.Y + (reference_y * scale_y) + (ext.Y * scale_y))) * zoom + offset.Y);
+								ext.Width = ext.Width * scale_x * zoom;
+								ext.Height = ext.Height * scale_y * zoom;
+								// Grow by one pixel on each side so anti-aliased edges are not cut
+								// off.
+								ext.Inflate(1, 1);
+							}
+							_fea4_.Draw(g, (int)(ori_point.X * zoom + offset.X), (int)(ori_point.Y * zoom + offset.Y), ext);
+						}
+					}
+
+					return _f37ba_ != null;
+				}
+
+				public bool Draw(
+					Graphics g, _s2d_ prim, PointD ori_point, PointD ref_point,
+					double scale_x, double scale_y, double c_rotation,
+					double zoom, PointF offset,
+					_c1b6_ options)
+				{
+					if (options._f37d0_)
+					{
+						prim.Draw(g,
+						new PointD(ori_point.X + _fde8_, ori_point.Y + _fde9_), 
+						new PointD(ref_point.X + reference_x, ref_point.Y + reference_y), 
+						scale_x * _f247_, 
+						scale_y * _f248_,
+						c_rotation + rotation, 
+						zoom, 
+						offset,						
+						options);
+					}
+					else
+					{
+						prim.Draw(g, 
+						new PointD(ori_point.X, ori_point.Y), 
+						new PointD(ref_point.X + reference_x, ref_point.Y + reference_y), 
+						scale_x * _f247_, 
+						scale_y * _f248_,
+						c_rotation + rotation, 
+						zoom, 
+						offset, 
+						options);
+					}
+
+					return true;
+				}
+
+				/// <summary>
+				/// Returns the layer's bounds in layer space, moved by reference_x/_fde8_ and
+				/// reference_y/_fde9_. The raw extent is cached and only rebuilt when _f37c1_ is
+				/// false or when the angle or scales differ from the values used last time.
+				/// </summary>
+				public RectangleD GetRealExtent(_c1b6_ options)
+				{
+					double angle = options._f37cf_ ? rotation : 0;
+					double sx = options._f37ce_ ? _f247_ : 1;
+					double sy = options._f37ce_ ? _f248_ : 1;
+					
+					// Any change in angle or scale makes the cached extent out of date.
+					if (angle != _f37c2_ || sx != _f37c3_ || sy != _f37c4_)
+					{
+						_f37c1_ = false;
+					}
+
+					if (!_f37c1_)
+					{
+						// These start values make the first shape's extent win every Min and Max.
+						// If nothing is counted, the width and height stay negative unless the
+						// empty case below resets them.
+						double
+							min_x = 1e+12,
+							min_y = 1e+12,
+							max_x = -1e+12,
+							max_y = -1e+12;
+
+						if (_f37ba_ != null)
+						{
+							for (int i = 0; i < get_prim_count; i++)
+							{
+								// Unless _f3397_ is set, shapes with a positive _f400_ or with
+								// _f36d8_ set are left out of the bounds.
+								if (SharedResources._f3397_ || (_f37ba_[i]._f400_ < 1 && !_f37ba_[i]._f36d8_))
+								{
+									RectangleD prim_ext = _f37ba_[i].GetRealExtent(angle, sx, sy, this.Hatching != null);
+									if (SharedResources._f346f_)
+									{
+										prim_ext.Inflate(_f37ba_[i].thickness, _f37ba_[i].thickness);
+									}
+									min_x = Math.Min(min_x, prim_ext.X);
+									min_y = Math.Min(min_y, prim_ext.Y);
+									max_x = Math.Max(max_x, prim_ext.X + prim_ext.Width);
+									max_y = Math.Max(max_y, prim_ext.Y + prim_ext.Height);
+								}
+							}
+						}
+
+						// With option _f37c7_, the bounds are clipped to _fed0_. This is only done
+						// when _fed0_ has a positive size.
+						if (options._f37c7_ && _fed0_.Width > 0 && _fed0_.Height > 0)
+						{
+							if (min_x < _fed0_.Left) min_x = _fed0_.Left;
+							if (max_x > _fed0_.Right) max_x = _fed0_.Right;
+							if (min_y < _fed0_.Top) min_y = _fed0_.Top;
+							if (max_y > _fed0_.Bottom) max_y = _fed0_.Bottom;
+						}
+
+						if (SharedResources._f3396_ || _f37ba_ == null)
+						{
+							if (_f37bc_ != null)
+							{
+								foreach (FTConnector con in _f37bc_)
+								{
+									// Each connection point adds a 10 by 10 box centred on its
+									// position. For example, a point at (20, 30) widens the bounds
+									// to at least 15..25 by 25..35.
+									min_x = Math.Min(min_x, con.GraphProps._f3a8a_.X - 5);
+									min_y = Math.Min(min_y, con.GraphProps._f3a8a_.Y - 5);
+									max_x = Math.Max(max_x, con.GraphProps._f3a8a_.X + 5);
+									max_y = Math.Max(max_y, con.GraphProps._f3a8a_.Y + 5);
+								}
+							}
+						}
+
+						// A layer with no shapes and no connectors gets a zero-sized extent at the
+						// origin.
+						if (_f37ba_ == null && _f37bc_ == null)
+						{
+							max_y = min_y = max_x = min_x = 0;
+						}
+
+						_f37c1_ = true;
+						_f37c2_ = angle;
+						_f37c3_ = sx;
+						_f37c4_ = sy;
+
+						extent = new RectangleD(min_x, min_y, max_x - min_x, max_y - min_y);
+
+					}
+
+					return new RectangleD(extent.X + reference_x + _fde8_, extent.Y + reference_y + _fde9_, extent.Width, extent.Height);
+				}
+
+				public RectangleD GetRealExtent()
+				{
+					_c1b6_ options = new _c1b6_(true, true, true, true, true, true, true);
+					return GetRealExtent(options);
+				}
+
+				/// <summary>
+				/// Scales the reference, the shapes and the connectors by one factor. A factor of 1
+				/// does nothing and returns false.
+				/// </summary>
+				public bool _f37ed_(double scale, bool scale_line_segments)
+				{
+					if (FTCompare._f3bf1_(scale, 1))
+					{
+						return false;
+					}
+
+					reference_x *= scale;
+					reference_y *= scale;
+					_f37be_ *= scale;
+					reference_y_before_move *= scale;
+
+					for (int i = 0; i < get_prim_count; i++)
+					{
+						_f37ba_[i]._f37a4_(scale);
+					}
+
+					if (_f37bc_ != null)
+					{
+						foreach (FTConnector conn in _f37bc_)
+						{
+							conn.GraphProps._f3a8a_.X *= scale;
+							conn.GraphProps._f3a8a_.Y *= scale;
+
+							conn.GraphProps._f3a8b_.X *= scale;
+							conn.GraphProps._f3a8b_.Y *= scale;
+
+							if (conn.line != null)
+							{
+								if (scale_line_segments && conn.line != null)
+								{
+									conn.line._f354f_(scale);
+								}
+							}
+						}
+					}
+
+					_f37c1_ = false;
+
+					return get_prim_count > 0;
+				}
+
+				public bool _f37ed_(double scale_x, double scale_y, bool scale_reference, bool scale_line_segments)
+				{
+					if (FTCompare._f3bf1_(scale_x, 1) && FTCompare._f3bf1_(scale_y, 1))
+					{
+						return false;
+					}
+
+					if (scale_reference)
+					{
+						reference_x *= scale_x;
+						reference_y *= scale_y;
+					}
+
+					for (int i = 0; i < get_prim_count; i++)
+					{
+						_f37ba_[i]._f37a4_(scale_x, scale_y);
+					}
+
+					if (_f37bc_ != null)
+					{
+						foreach (FTConnector conn in _f37bc_)
+						{
+							conn.GraphProps._f3a8a_.X *= scale_x;
+							conn.GraphProps._f3a8a_.Y *= scale_y;
+							// This overload scales only the connector positions, not _f3a8b_. The
+							// reference is scaled only when scale_reference is set.
+							if (scale_line_segments && conn.line != null)
+							{
+								conn.line._f354f_(scale_x, scale_y);
+							}
+						}
+					}
+
+					_f37c1_ = false;
+
+					return get_prim_count > 0;
+				}
+
+				public bool _f37ee_(double rotation)
+				{
+					// Rotation by 0 or 360 changes nothing, so it returns early.
+					if (FTCompare._f3bf1_(rotation, 0f) || FTCompare._f3bf1_(rotation, 360f))
+					{
+						return false;
+					}
+					for (int i = 0; i < get_prim_count; i++)
+					{
+						_f37ba_[i]._f37a0_(rotation);
+					}
+
+					if (_f37bc_ != null)
+					{
+						foreach (FTConnector conn in _f37bc_)
+						{
+							// Both new coordinates are worked out from the old X and Y before
+							// either one is written. Writing X first would corrupt the Y result.
+							double px = _f3595_(1, rotation, conn.GraphProps._f3a8a_.X, conn.GraphProps._f3a8a_.Y);
+							double py = _f3595_(0, rotation, conn.GraphProps._f3a8a_.X, conn.GraphProps._f3a8a_.Y);
+
+							conn.GraphProps._f3a8a_.X = px;
+							conn.GraphProps._f3a8a_.Y = py;
+						}
+					}
+
+					_f37c1_ = false;
+
+					return get_prim_count > 0;
+				}
+
+				public bool _f37a6_(double offset_x, double offset_y)
+				{
+					for (int i = 0; i < get_prim_count; i++)
+					{
+						_f37ba_[i]._f37a6_(offset_x, offset_y);
+					}
+
+					if (_f37bc_ != null)
+					{
+						foreach (FTConnector conn in _f37bc_)
+						{
+							conn.GraphProps._f3a8a_ += new _s22_(offset_x, offset_y);
+						}
+					}
+
+					_f37c1_ = false;
+
+					return get_prim_count > 0;
+				}
+
+				public FTConnector _f37ef_(_c2f4_ type)
+				{
+					try
+					{
+						if (_f37bc_ != null)
+						{
+							foreach (FTConnector con in _f37bc_)
+							{
+								if (con._f28db_ == type)
+								{
+									return con;
+								}
+							}
+						}
+					}
+					catch { }
+
+					return null;
+				}
+
+				public FTConnector _ff5e_(PointD point, PointD o, out PointD hit_point, double tolerance, _c1b6_ options)
+				{
+					hit_point = new PointD();
+					FTConnector hit_con = null;
+
+					if (_f37bc_ != null && this.visible)
+					{
+						double c_rotation = rotation;
+						double c_sx = _f247_;
+						double c_sy = _f248_;
+						double c_xoff = _fde8_;
+						double c_yoff = _fde9_;
+						
+						// While the hit test runs, the layer's offsets, rotation and scales are
+						// set from options and then put back. An exception in between would leave
+						// them changed.
+						if (!options._f37d0_) _fde8_ = _fde9_ = 0;
+						if (!options._f37cf_) rotation = 0;
+						if (!options._f37ce_) _f247_ = _f248_ = 1;
+
+						foreach (FTConnector con in this._f37bc_)
+						{
+							// A connector is hit at the centre of its extent, measured from its
+							// origin.
+							hit_point = new PointD(con.Origin.X + con.GraphProps.extent.Width / 2, con.Origin.Y + con.GraphProps.extent.Height / 2);
+
+							if (FTCompare._f4084_(hit_point, point, tolerance))
+							{
+								hit_con = con;
+								break;
+							}
+						}
+
+						rotation = c_rotation;
+						_f247_ = c_sx;
+						_f248_ = c_sy;
+						_fde8_ = c_xoff;
+						_fde9_ = c_yoff;
+					}
+
+					return hit_con;
+				}
+
+				public List<FTConnector> _f37f5_(RectangleD rect, PointD o, _c1b6_ options)
+				{
+					List<FTConnector> list = new List<FTConnector>();
+
+					if (_f37bc_ != null && this.visible)
+					{
+						double c_rotation = rotation;
+						double c_sx = _f247_;
+						double c_sy = _f248_;
+						double c_xoff = _fde8_;
+						double c_yoff = _fde9_;
+
+						if (!options._f37d0_) _fde8_ = _fde9_ = 0;
+						if (!options._f37cf_) rotation = 0;
+						if (!options._f37ce_) _f247_ = _f248_ = 1;
+
+						foreach (FTConnector con in this._f37bc_)
+						{
+							PointD pt = new PointD(con.Origin.X + con.GraphProps.extent.Width / 2, con.Origin.Y + con.GraphProps.extent.Height / 2);
+
+							if (pt.X >= rect.X && pt.X <= rect.X + rect.Width && pt.Y >= rect.Y && pt.Y <= rect.Y + rect.Height)
+							{
+								list.Add(con);
+							}
+						}
+
+						rotation = c_rotation;
+						_f247_ = c_sx;
+						_f248_ = c_sy;
+						_fde8_ = c_xoff;
+						_fde9_ = c_yoff;
+					}
+					return list;
+				}
+
+				/// <summary>
+				/// Returns the first shape hit by line, in array order. On a miss, it returns a
+				/// default shape with index 0.
+				/// </summary>
+				public _s2d_ _f364d_(_s20_ line, PointD o, out PointD hit_point, out int index, bool allow_line_crossing, int max_allowed_poly_intersections, double tolerance, _c1b6_ options)
+				{
+					if (_f37ba_ != null && this.visible)
+					{
+						foreach (_s2d_ prim in _f37ba_)
+						{
+							if (prim._f376b_(line, new PointD(o.X + reference_x, o.Y + reference_y), this.rotation, _fde8_, _fde9_, _f247_, _f248_,
+								out hit_point, out index, allow_line_crossing, max_allowed_poly_intersections, tolerance, options
+							))
+							{
+								return prim;
+							}
+						}
+					}
+
+					hit_point = new PointD();
+					index = 0;
+					return new _s2d_();
+				}
+
+				public _s2d_ _f37f6_(_s2d_ prim, PointD point, PointD o, out PointD hit_point, out int index, double tolerance, _c1b6_ options)
+				{
+					if (_f37ba_ != null && this.visible)
+					{
+						bool hit_inside;
+
+						if (
+							prim._f377b_(point, new PointD(o.X + reference_x, o.Y + reference_y), this.rotation, _fde8_, _fde9_, _f247_, _f248_,
+								false, out hit_point, out hit_inside, out index, tolerance, options
+						))
+						{
+							return prim;
+						}
+					}
+
+					hit_point = new PointD();
+					index = 0;
+					return new _s2d_();
+				}
+
+				public _s2d_ _f364d_(PointD point, PointD o, out PointD hit_point, out int index, double tolerance, _c1b6_ options)
+				{
+					if (_f37ba_ != null && this.visible)
+					{
+						foreach (_s2d_ prim in _f37ba_)
+						{
+							bool hit_inside;
+
+							if (
+									prim._f377b_(point, new PointD(o.X + reference_x, o.Y + reference_y), this.rotation, _fde8_, _fde9_, _f247_, _f248_,
+									false, out hit_point, out hit_inside, out index, tolerance, options
+								)
+							)
+							{
+								return prim;
+							}
+						}
+					}
+
+					hit_point = new PointD();
+					index = 0;
+					return new _s2d_();
+				}
+
+				/// <summary>
+				/// Returns the hit shape closest to point. Hits 1e+07 or more away are ignored.
+				/// </summary>
+				public _s2d_ _f364d_(PointD point, PointD o, bool consider_bounding_box, out PointD hit_point, double tolerance, _c1b6_ options)
+				{
+					int index = 0;
+
+					if (_f37ba_ != null && this.visible)
+					{
+						PointD best_hit_point = new PointD();
+						double min_dist = 1e+07;
+						_s2d_ prim_hit = new _s2d_();
+
+						foreach (_s2d_ prim in _f37ba_)
+						{
+							bool hit_inside;
+							if (
+									prim._f377b_(point, new PointD(o.X + reference_x, o.Y + reference_y), this.rotation, _fde8_, _fde9_, _f247_, _f248_,
+									consider_bounding_box, out hit_point, out hit_inside, out index, tolerance, options
+								)
+							)
+							{
+								double dist = FTCompare._f4091_(point, hit_point);
+								if (dist < min_dist)
+								{
+									min_dist = dist;
+									prim_hit = prim;
+									best_hit_point = hit_point;
+								}
+							}
+						}
+						hit_point = best_hit_point;
+						return prim_hit;
+					}
+
+					hit_point = new PointD();
+					return new _s2d_();
+				}
+
+				public List<_s2d_> _f37f7_(Graphics g, RectangleD rect, PointD o, _c1b6_ options)
+				{
+					List<_s2d_> list = new List<_s2d_>();
+
+					if (_f37ba_ != null && this.visible)
+					{
+						foreach (_s2d_ prim in this._f37ba_)
+						{
+							// Shapes are tested by their unrotated and unscaled extent, with no
+							// layer offset added.
+							RectangleD ext = prim.GetRealExtent(0, 1, 1, this.Hatching != null);
+							if (
+									rect.IntersectsWith
+									(
+										new RectangleD(ext.X + _fde8_ * 0, ext.Y + _fde9_ * 0, ext.Width, ext.Height)
+									)
+								)
+							{
+								list.Add(prim);
+							}
+						}
+					}
+
+					return list;
+				}
+			}
+		}
+	}
+}

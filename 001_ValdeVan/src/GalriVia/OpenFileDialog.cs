@@ -1,0 +1,7 @@
+using GalriVia.Controls;
+using GalriVia.OS;
+using System.Windows.Forms;
+
+namespace GalriVia
+{
+}

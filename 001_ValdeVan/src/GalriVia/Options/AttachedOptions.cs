@@ -1,0 +1,301 @@
+using System;
+using FTCircuit;
+using ValdeVan.FluidTools.Config.Base.Options;
+using ValdeVan.FluidTools.Config.Base.IO;
+using System.ComponentModel;
+
+namespace GalriVia.Options;
+
+/// <summary>
+/// A stored setting that holds one display setting per attribute. Unset slots stay null.
+/// </summary>
+public class AutoAttribDisplayOption : GenericOption<AttributeDisplaySetting[]>
+{
+    public static readonly string KEY = "auto-attrib-display";
+
+    public AutoAttribDisplayOption( string ident )
+        : base( ident, new AttributeDisplaySetting[ 1 ], new AttributeDisplaySetting[ 1 ] )
+    {
+        DefaultValueIndicated = true;
+        // The converter is registered globally for the array type, so every property grid and
+        // string conversion of AttributeDisplaySetting[] uses it.
+        TypeDescriptor.AddAttributes( typeof( AttributeDisplaySetting[] ), new TypeConverterAttribute( typeof( AttributeDisplaySettingArrayConverter ) ) );
+    }
+
+
+    protected AutoAttribDisplayOption( AutoAttribDisplayOption copy )
+        : base( copy )
+    {
+    }
+
+    public override IOption CreateCopy()
+    {
+        return new AutoAttribDisplayOption( this );
+    }
+
+    /// <summary>
+    /// Makes a deep copy field by field, so edits to the copy do not touch the source. Null slots
+    /// stay null in the copy.
+    /// </summary>
+    protected override AttributeDisplaySetting[] CreateCopyOf(AttributeDisplaySetting[]? value)
+    {
+        if (value == null)
+            return null;
+
+        var copy = new AttributeDisplaySetting[ value.Length ];
+        for (var index = 0; index < value.Length; ++index)
+        {
+            if (value[ index ] == null)
+                continue;
+                
+            copy[ index ] = new AttributeDisplaySetting
+            {
+                attributeName = value[index]!.attributeName,
+                offsetX = value[index].offsetX,
+                offsetY = value[index].offsetY,
+                pos = value[index].pos,
+                show = value[index].show
+            };
+        }
+        return copy;
+    }
+
+    /// <summary>
+    /// Compares element by element, treating null slots as equal only to null slots, then also
+    /// requires the base comparison to agree. Any exception counts as not equal.
+    /// </summary>
+    public override bool IsEqualTo( IOption other )
+    {
+        try
+        {
+            if (other is not AutoAttribDisplayOption typed)
+                return false;
+            if( ReferenceEquals( typed, this ) )
+                return true;
+
+            if (Value == null && typed.Value != null)
+                return false;
+            if (Value != null && typed.Value == null)
+                return false;
+            if (Value != null && Value.Length != typed.Value!.Length)
+                return false;
+
+            // at this point we know they're the same length
+            if (Value != null)
+            {
+                for (var index = 0; index < typed.Value!.Length; ++index)
+                {
+                    if (Value[index] == null && typed.Value[index] != null)
+                        return false;
+                    if (Value[index] != null && typed.Value[index] == null)
+                        return false;
+                    if (Value[index] != null)
+                    {
+                        if (!string.Equals(Value[index].attributeName, typed.Value[index].attributeName, System.StringComparison.Ordinal))
+                            return false;
+                        if (Value[index].offsetX != typed.Value[index].offsetX)
+                            return false;
+                        if (Value[index].offsetY != typed.Value[index].offsetY)
+                            return false;
+                        if (Value[index].pos != typed.Value[index].pos)
+                            return false;
+                        if (Value[index].show != typed.Value[index].show)
+                            return false;
+                    }
+                }
+            }
+
+            return base.IsEqualTo( typed );
+        }
+        catch( Exception )
+        {
+        }
+
+        return false;
+    }
+        
+    /// <summary>
+    /// Visitors that know this option type get the typed Visit; all others fall back to the generic
+    /// handling.
+    /// </summary>
+    public override void Accept( IOptionVisitor visitor )
+    {
+        if (visitor is IAutoAttribDisplayOptionVisitor typedVisitor)
+        {
+            typedVisitor.Visit( this );
+        }
+        else
+            base.Accept( visitor );
+    }
+
+    /// <summary>
+    /// An empty or null string clears every slot but keeps the array length, instead of parsing
+    /// through the base class.
+    /// </summary>
+    public override bool SetNewValue(string? value)
+    {
+        if( string.IsNullOrEmpty( value ) )
+        {
+            if (Value != null)
+            {
+                for (var index = 0; index < Value.Length; ++index)
+                {
+                    Value[ index ] = null;
+                }
+            }
+
+            return true;
+        }
+            
+        return base.SetNewValue( value );
+    }
+
+    public override string GetKey()
+    {
+        return KEY;
+    }
+}
+
+/// <summary>
+/// A stored setting with a fixed table of 256 drawing layers, indexed by layer number; unset layers
+/// are null.
+/// </summary>
+public class DrawingLayersOption : GenericOption<DrawingLayer[]>
+{
+    public static readonly string KEY = "drawing-layers";
+
+    public DrawingLayersOption( string ident )
+        : base( ident, new DrawingLayer[ 256 ], new DrawingLayer[ 256 ] )
+    {
+        DefaultValueIndicated = true;
+        TypeDescriptor.AddAttributes( typeof( DrawingLayer[] ), new TypeConverterAttribute( typeof( DrawingLayerArrayConverter ) ) );
+    }
+
+    protected DrawingLayersOption( DrawingLayersOption copy )
+        : base( copy )
+    {
+    }
+
+    public override IOption CreateCopy()
+    {
+        return new DrawingLayersOption( this );
+    }
+
+    /// <summary>
+    /// Makes a deep copy of each layer so that copies made for editing do not share objects with
+    /// the stored value.
+    /// </summary>
+    protected override DrawingLayer[] CreateCopyOf(DrawingLayer[]? value)
+    {
+        if (value == null)
+            return null;
+
+        var copy = new DrawingLayer[ value.Length ];
+        for (var index = 0; index < value.Length; ++index)
+        {
+            if (value[ index ] == null)
+                continue;
+                
+            copy[ index ] = new DrawingLayer
+            {
+                description = value[index].description,
+                name = value[index].name,
+                lineStyle = value[index].lineStyle,
+                color = value[index].color,
+                visible = value[index].visible,
+                editable = value[index].editable
+            };
+        }
+        return copy;
+    }
+
+    public override bool IsEqualTo( IOption other )
+    {
+        try
+        {
+            if (other is not DrawingLayersOption typed)
+                return false;
+            if( ReferenceEquals( typed, this ) )
+                return true;
+
+            if (Value == null && typed.Value != null)
+                return false;
+            if (Value != null && typed.Value == null)
+                return false;
+            if (Value != null && Value.Length != typed.Value!.Length)
+                return false;
+
+            // at this point we know they're the same length
+            if (Value != null)
+            {
+                for (var index = 0; index < typed.Value!.Length; ++index)
+                {
+                    if (Value[index] == null && typed.Value[index] != null)
+                        return false;
+                    if (Value[index] != null && typed.Value[index] == null)
+                        return false;
+                    if (Value[index] != null)
+                    {
+                        if (!string.Equals(Value[index].description, typed.Value[index].description, System.StringComparison.Ordinal))
+                            return false;
+                        if (Value[index].name != typed.Value[index].name)
+                            return false;
+                        if (Value[index].lineStyle != typed.Value[index].lineStyle)
+                            return false;
+                        // Colors are compared by ARGB value, so a named color and an equal unnamed
+                        // color count as equal.
+                        if (Value[index].color.ToArgb() != typed.Value[index].color.ToArgb())
+                            return false;
+                        if (Value[index].visible != typed.Value[index].visible)
+                            return false;
+                        if (Value[index].editable != typed.Value[index].editable)
+                            return false;
+                    }
+                }
+            }
+
+            return base.IsEqualTo( typed );
+        }
+        catch( Exception )
+        {
+        }
+
+        return false;
+    }
+        
+    public override void Accept( IOptionVisitor visitor )
+    {
+        if (visitor is IDrawingLayersOptionVisitor typedVisitor)
+        {
+            typedVisitor.Visit( this );
+        }
+        else
+            base.Accept( visitor );
+    }
+
+    /// <summary>
+    /// As with the attribute option, an empty value nulls every layer and keeps all 256 slots.
+    /// </summary>
+    public override bool SetNewValue(string? value)
+    {
+        if( string.IsNullOrEmpty( value ) )
+        {
+            if (Value != null)
+            {
+                for (var index = 0; index < Value.Length; ++index)
+                {
+                    Value[ index ] = null;
+                }
+            }
+
+            return true;
+        }
+            
+        return base.SetNewValue( value );
+    }
+
+    public override string GetKey()
+    {
+        return KEY;
+    }
+}

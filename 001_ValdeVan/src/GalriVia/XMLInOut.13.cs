@@ -1,0 +1,1071 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Text;
+using System.Drawing;
+
+namespace GalriVia
+  {
+    /// <summary>
+    /// Summary description for XMLInOut
+    /// </summary>
+    public partial class XMLInOut
+      {
+		#region Private methods
+		
+		/// <summary>
+		/// Schreibt ein Connector-Element mit Position und Attributen.
+		/// </summary>
+		private void _f4a53_ (FTConnector con, int id, Boolean save_selection_flag)
+		{
+			// The stored attribute is half the width of the graphic extent. Example: a width of 10
+			// gives 5.
+			double la = con.GraphProps.extent.Width / 2;
+
+			_f48db_ (_f4696_);
+			_f48d3_ (_f469d_, con._f28db_);
+			if (con._f28db_ == FTObject._c2f4_.ElectricSinglePole)
+			{
+				output.WriteAttributeString (_f484f_, _f4850_);
+			}
+			// The compiler text is stored on the connector element only when saving from the
+			// symbol editor; other callers keep it in the compiler block written by the component
+			// connector method.
+			if (_f33a5_ == "Symbol Editor" && con._f3a98_ != null && !string.IsNullOrEmpty (con._f3a98_._f13f0_))
+			{
+				_f48d8_ (_f471c_, con._f3a98_._f13f0_);
+			}
+
+			// An id of 0 or less means no id attribute, and then no selection ID is written
+			// either, even if selection saving is on.
+			if (id > 0)
+			{
+				_f48b1_ (_f46f6_, id);
+				if (save_selection_flag)
+				{
+					_f48ca_ (_f46f7_, con.ID);
+				}
+			}
+			if (con.label != null)
+			{
+				_f48d8_ (_f46ab_, con.label);
+			}
+			if (con.designation != null)
+			{
+				_f48d8_ (_f4725_, con.designation);
+			}
+			_f48ad_ (_f4682_, con.GraphProps._f3a8a_.X);
+			_f48ad_ (_f4683_, con.GraphProps._f3a8a_.Y);
+			_f48ad_ (_f4684_, la);
+			// The edge string is written together with the two offset coordinates, so none of them
+			// appears if the edge value is not positive or the edge text is empty.
+			if (con._f3a9e_ > 0)
+			{
+				String edgeStr = _f48a9_(con._f3a9e_);
+				if (!string.IsNullOrEmpty(edgeStr))
+				{
+					_f48d8_(_f485c_, edgeStr);
+					_f48ad_(_f485d_, con._f3a9f_.X);
+					_f48ad_(_f485e_, con._f3a9f_.Y);               
+				}
+			}
+			if (con._f28db_ == FTObject._c2f4_.Pneumatic && con._f3a9d_)
+			{
+				_f48ae_(_f4819_, false);
+			}
+			if (!con.GraphProps.visible)
+			{
+				_f48ae_ (_f4756_, false);    
+			}
+			if (!FTCompare._f4083_(con.GraphProps._f3a8c_))
+			{
+				_f48ad_(_f468b_, con.GraphProps._f3a8c_);
+			}
+			if (save_selection_flag && con.GraphProps.state == FTConnector._c1cc_.State.Selected)
+			{
+				_f48ae_(_f4757_, true);      
+			}
+			if (con._f3a9a_ != null)
+			{
+				output.WriteAttributeString (_f46fa_, "O" + con._f3a9a_.ID.ToString());
+			}
+
+			// Closes the element opened at the start, so every attribute write must stay above
+			// this line.
+			output.WriteEndElement ();
+		}
+		
+		/// <summary>
+		/// Schreibt ein Connector-Element und ggf. die Definition einer Komponente, auf das es verweist.
+		/// </summary>
+		
+		///<param name="mo_mappings">
+		/// Mappings vom eindeutigen Identifier in der Datei (verwendet als Schlüssel für Referenzen entweder auf eine Connectoreingabe oder einen Connectorschreibzugriff)
+		/// zu den Referenzen auf die entsprechenden 'echten' Model-Objekt-Referenzen. Das aktuelle Connector-Element wird Feld mo_mappings hinzugefügt.
+		/// </param>
+		private void _f4a55_(FTConnector con, 
+												int id, 
+												Dictionary<System.String, FTConnector> mo_mappings,
+												Boolean save_selection_flag)
+		{    
+			// Writes nothing at all unless the connector has both a component and a layer, so such
+			// connectors never get a key in mo_mappings.
+			if (con.component != null)
+			{
+				FTComponent.ComponentGraphics._c1b2_ layer = con.layer;
+				
+				if (layer != null)
+				{
+				  _f48db_(_f4696_);
+				
+				  int local_id;
+						
+				  if (string.IsNullOrEmpty(con._f2e1f_))
+				    {
+				      local_id = id;
+					  
+				      // Tries "layer.id", then "layer.id+1" and so on until the key is not yet in
+				      // mo_mappings. Example: with layer "A", id 3 and "A.3" already taken, the
+				      // key becomes "A.4". An empty key is regenerated here, a non-empty one is
+				      // kept.
+				      do
+						{
+							con._f2e1f_ = layer.name + "." + local_id.ToString();
+							local_id++;
+						}
+				      while (mo_mappings.ContainsKey(con._f2e1f_));
+				    }    
+				  // A key that was already set before this call may already be mapped; the first
+				  // connector stored under it is kept and a later duplicate is not added again.
+				  if (! mo_mappings.ContainsKey(con._f2e1f_))
+				    {
+				      mo_mappings.Add(con._f2e1f_, con); 
+				    }
+				  _f48d8_ (_f46f6_, con._f2e1f_);
+
+				  // This second attribute always uses the original id, even when the unique key
+				  // above had to move on to a higher number.
+				  _f48d8_(_f46fb_, layer.name + "." + id.ToString());
+				  
+				  // Bit 1 stands for show_p and bit 2 for show_q, so both flags give 3. The
+				  // attribute is left out when the value is 0.
+				  int p_q = 0;
+				  if (con.show_p)
+						p_q |= 1;
+				  if (con.show_q)
+						p_q |= 2;
+				  if (p_q != 0)
+				    _f48b1_ (_f46d5_, p_q);
+				  
+				  if (con._f3a98_ != null)
+				    {
+						// Sonderfälle, bei denen die Compiler-Teile ausgelassen werden können:
+
+						// 1. Compiler result ist nicht gesetzt
+						// 2. Compiler result ist gesetzt, editable und alle Add.-Bits sind gelöscht
+					  
+				      if (con._f3a98_ ._f13f0_ != null || con._f3a98_ .editable || con._f3a98_ ._f3a79_)
+				        {
+				    		_f48db_(_f4737_);
+							
+							if (con._f3a98_ ._f13f0_ != null)
+				    		  {
+				    		    output.WriteStartElement(_f469d_);
+				    		    _f48d8_(_f4707_, con._f3a98_ ._f13f0_);
+				    		    output.WriteEndElement();
+				    		  }
+								
+							
+							// This element is written when the flag is false, not when it is true;
+							// the flag's default state produces no output.
+							if (!con._f3a98_ ._f3a7e_)
+								{
+									output.WriteStartElement(_f4649_);
+				    				_f48d8_(_f4707_, _f464c_);
+				    				output.WriteEndElement();
+								}
+
+							
+							if (con._f3a98_ .description != null)
+				    		  {
+				    		    output.WriteStartElement(_f4739_);
+				    		    _f48d8_(_f4707_, con._f3a98_ .description);
+				    		    output.WriteEndElement();
+				    		  }
+				    		if (con._f3a98_ .editable)
+				    		  {
+				    		    output.WriteStartElement(_f4755_);
+				    		    _f48ae_(_f4707_, con._f3a98_ .editable);
+				    		    output.WriteEndElement();
+				    		  }
+							if (con._f3a98_ ._f3a79_)
+				    		  {
+				    		    output.WriteStartElement(_f4738_);
+				    		    _f48ae_(_f4707_, con._f3a98_ ._f3a79_);
+				    		    output.WriteEndElement();
+				    		  }
+							// Written only for false, because true is the default that a reader
+							// assumes when the element is missing.
+							if (!con._f3a98_ ._f3257_)
+				    		  {
+				    		    output.WriteStartElement(_f4729_);
+				    		    _f48ae_(_f4707_, con._f3a98_ ._f3257_);
+				    		    output.WriteEndElement();
+				    		  }
+							if (con._f3a98_ ._f3a7a_)
+				    		  {
+				    		    output.WriteStartElement(_f484e_);
+				    		    _f48ae_(_f4707_, con._f3a98_ ._f3a7a_);
+				    		    output.WriteEndElement();
+				    		  }
+
+						   // The inner null check repeats this one, so the value attribute is
+						   // always written inside this element.
+						   if (con._f3a98_ ._f34fa_ != null)
+						   {
+							   output.WriteStartElement(_f47f2_);
+							   if (con._f3a98_._f34fa_ != null)
+							   {
+								   output.WriteAttributeString(_f4707_, con._f3a98_._f34fa_);
+							   }
+							   if (con._f3a98_._f110e_ > 0)
+							   {
+								   _f48ca_(_f47f0_, con._f3a98_._f110e_);
+							   }
+							   if (con._f3a98_._f3a7c_ > 0)
+							   {
+								   _f48d8_(_f47f3_, "O" + con._f3a98_._f3a7c_.ToString());
+							   }
+							   output.WriteEndElement();
+						   }
+						  output.WriteEndElement();
+				        }
+				    }
+				  
+				  output.WriteEndElement();
+				}
+			}
+		}
+		
+		/// <summary>
+		/// Exportiert Leitungen und ihre Attribute.
+		/// </summary>
+		private void _f4a57_(FTConnector con, Boolean save_selection_flag)
+		{
+			// A connection is written only when both ends have a component and this connector has
+			// a layer; otherwise neither the line element nor the connection element is produced.
+			FTComponent lComp = con.component;
+			FTConnector lCon1 = con.connection;                     // Hier enden die (gerichteten) Leitungsknäule immer
+			FTComponent lComp2 = lCon1 != null ? lCon1.component : null;
+			
+			if (lComp != null && lCon1 != null && lComp2 != null && con.layer != null)
+			  {
+			    if (con.line != null)
+			      {
+			        FTLine l_line = con.line;
+			        
+			        _f48db_ (_f4668_);
+			        _f48d8_ (_f46f6_, "O" + l_line.ID.ToString());
+			        
+			        if (l_line._f34d1_ != null && !string.IsNullOrEmpty(l_line._f34d1_.MoName))
+			          {
+			            _f48d8_ (_f46f9_, l_line._f34d1_.MoName);
+			          }
+			        
+			        // This sub-element is written only when at least one flag differs from its
+			        // default: the first flag defaults to false and the other two to true. Only
+			        // the differing values are written.
+			        if (l_line._f34d1_ != null &&
+			            (l_line._f34d1_._f15b6_  ||  ! l_line._f34d1_._f3931_  ||  ! l_line._f34d1_._f15b8_))
+			          {
+			            _f48db_ (_f478e_);
+				            
+			            if (l_line._f34d1_._f15b6_)
+			              {
+			                _f48ae_ (_f4715_, l_line._f34d1_._f15b6_);
+			              }
+			            if (! l_line._f34d1_._f3931_)
+			              {
+			                _f48ae_ (_f47ad_, l_line._f34d1_._f3931_);
+			              }
+			            if (! l_line._f34d1_._f15b8_)
+			              {
+			                _f48ae_ (_f47ac_, l_line._f34d1_._f15b8_);
+			              }
+				            
+			            output.WriteEndElement ();
+			          }
+			        
+			        if (l_line.DKI != null)
+			          {
+			            _f48db_ (_f4721_);
+							
+			            if (!string.IsNullOrEmpty(l_line.DKI.part_nr))
+			              {
+			                output.WriteStartElement (_f4723_);
+			                output.WriteAttributeString (_f4707_, l_line.DKI.part_nr);
+			                output.WriteEndElement ();
+			              }
+							
+			            if (l_line.DKI._f1c96_ != null)
+			              {
+			                output.WriteStartElement (_f46d2_);
+			                output.WriteAttributeString (_f4707_, l_line.DKI._f1c96_);
+			                output.WriteEndElement ();
+			              }
+							
+			            if (l_line.designation != null  ||  l_line._f2fcb_)
+			              {
+			                output.WriteStartElement (_f4725_);
+			                
+			                if (l_line.designation != null)
+			                  {
+			                    output.WriteAttributeString (_f4707_, l_line.designation);
+			                  }
+			                
+			                if (l_line._f34ef_ != null)
+			                  {
+			                    output.WriteAttributeString (_f46fa_, "O" + l_line._f34ef_.ID.ToString());
+			                  }
+			                
+						    // The extended designation attributes are written only when that
+						    // feature is licensed and the text field is set. The check on line 334
+						    // is then always true.
+						    if (SharedResources._f3369_ (SharedResources._f3363_.FluidDrawV7) &&
+						    		l_line._f34d7_ ._f39c9_ != null)
+						      {
+			                    if (l_line._f34d7_ ._f39ce_)
+						          {
+						            _f48ae_ (_f472a_, true);
+						          }
+			                    if (! l_line._f34d7_ ._f3257_)
+						          {
+						            _f48ae_ (_f4729_, false);
+						          }
+						        if (! l_line._f34d7_._f39cb_)
+						          {
+						            // When the flag is cleared, the attribute is always written,
+						            // with an empty value if there is no text, so a reader can
+						            // tell an explicitly empty value from a missing one.
+						            if (!string.IsNullOrEmpty(l_line._f34d7_._f1292_))
+						              {
+						                output.WriteAttributeString (_f472b_, l_line._f34d7_._f1292_);
+						              }
+						            else
+						              {
+						                output.WriteAttributeString (_f472b_, "");
+						              }
+						          }
+						        if (! l_line._f34d7_._f39cd_)
+						          {
+						            if (!string.IsNullOrEmpty(l_line._f34d7_._f1294_))
+						              {
+						                output.WriteAttributeString (_f472c_, l_line._f34d7_ ._f1294_);
+						              }
+						            else
+						              {
+						                output.WriteAttributeString (_f472c_, "");
+						              }
+						          }
+			                    if (l_line._f34d7_ ._f39c9_ != null)
+			                      {
+						            output.WriteAttributeString (_f472d_, l_line._f34d7_ ._f39c9_);
+			                      }
+			                    // A single NUL character marks "not set" and suppresses the
+			                    // attribute; an empty string still gets written.
+			                    if (l_line._f34d7_ ._f39c7_ != "\0")
+			                      {
+						            output.WriteAttributeString (_f4730_, l_line._f34d7_ ._f39c7_);
+			                      }
+			                    if (l_line._f34d7_ ._f39ca_ != "\0")
+			                      {
+						            output.WriteAttributeString (_f4731_, l_line._f34d7_ ._f39ca_);
+			                      }
+			                    if (! l_line._f34d7_ ._f39cc_)
+						          {
+						            if (!string.IsNullOrEmpty(l_line._f34d7_._f1293_))
+						              {
+						                output.WriteAttributeString (_f472e_, l_line._f34d7_._f1293_);
+						              }
+						            else
+						              {
+						                output.WriteAttributeString (_f472e_, "");
+						              }
+						          }
+						        if (l_line._f34d7_ .designating_system != FTComponent.DesignatingSystem._e1a9_)
+						          {
+						            _f48d6_ (_f472f_, l_line._f34d7_ .designating_system);
+						          }
+						      }
+			                    
+			                if (l_line._f2fcb_)
+			                  {
+			                    _f48ae_ (_f4810_, l_line._f2fcb_);
+			                  }
+			                output.WriteEndElement ();
+			              }
+			            
+			            if (!string.IsNullOrEmpty(l_line.DKI.description))
+			              {
+			                output.WriteStartElement (_f4739_);
+			                output.WriteAttributeString (_f4707_, l_line.DKI.description);
+			                output.WriteEndElement ();
+			              }
+			            
+			            foreach (FTComponent.ComponentAttribute attr in l_line.DKI)
+			              {
+			                _f4a5b_ (attr, save_selection_flag);
+			              }
+				            
+			            output.WriteEndElement ();
+			          }
+			        
+			        if (l_line.UserAttributes != null  &&  l_line.UserAttributes.Count > 0)
+			          {
+			            _f48db_ (_f4722_);
+				            
+			            foreach (FTComponent.ComponentAttribute attr in l_line.UserAttributes)
+			              {
+			                _f4a5b_ (attr, save_selection_flag);
+			              }
+				            
+			            output.WriteEndElement ();
+			          }
+			        
+			        if (l_line._f353a_ != null)
+			          {
+			        	//<!-- Inhalt ist obsolet -->
+			            _f48db_ (_f46d0_);
+				            
+			            if (l_line._f353a_.type == FTLine._c1a6_._f3538_.Wire)
+			              {
+			                _f48d8_ (_f469d_, _f46d1_);
+			              }
+			            else if (l_line._f353a_.level != 1)
+			              {
+			                _f48b1_ (_f46a8_, l_line._f353a_.level);
+			              }
+				            
+			            output.WriteEndElement ();
+			          }
+			        
+			        if (l_line.Wire != null)
+			          {
+			            // The wire module is written when the flag is set or when either end has a
+			            // positive ID. An ID that does not resolve still counts.
+			            if (l_line.Wire._f28fd_  || 
+							// Having link area IDs or component IDs (even if not found) is relevant information, so the module
+							// has to be exported if any of them is not NullLID
+							// 
+							l_line.Wire._f34fe_._f110e_ > 0 || l_line.Wire._f34ff_._f110e_ > 0
+							)
+			              {
+			                _f48db_ (_f4785_);
+			                if (l_line.Wire._f28fd_)
+			                  {
+			                    output.WriteStartElement (_f47f4_);
+			                    _f48ae_ (_f4707_, l_line.Wire._f28fd_);
+			                    output.WriteEndElement ();
+			                  }
+
+				            if (l_line.Wire._f34fe_._f110e_ > 0)
+				              {
+				                output.WriteStartElement (_f47f0_);
+				                output.WriteAttributeString (_f46fb_, l_line.Wire._f34fe_._f34fa_);
+				                output.WriteEndElement ();
+				              }
+				            if (l_line.Wire._f34ff_._f110e_ > 0)
+				              {
+				                output.WriteStartElement (_f47f1_);
+				                output.WriteAttributeString (_f46fb_, l_line.Wire._f34ff_._f34fa_);
+				                output.WriteEndElement ();
+				              }
+
+			                output.WriteEndElement ();
+			              }
+			          }        
+			        
+			        if (l_line._f34d1_ != null &&
+			            l_line._f34d1_.Parameter != null)
+			          {
+			            foreach (FTKB._c1ec_._c21c_ val in l_line._f34d1_.Parameter.Values)
+			              {
+			                _f4a59_ (val);
+			              }
+			          }			        
+			        
+			        output.WriteEndElement ();
+			      }
+			    
+			    // The connection element is written even when the connector has no line object;
+			    // only the route data further down depends on it.
+			    _f48db_ (_f46fc_);
+			    
+			    String line_ref;                    
+			    // The reference is "O" plus the component ID, a dot and the connector key.
+			    // Example: component 12 with key "A.3" gives "O12.A.3". The connection ID joins
+			    // both ends with "_", as in "O12.A.3_O15.B.1".
+			    _f48d8_ (_f46fd_, line_ref = "O" + lComp.ID.ToString() + "." + con._f2e1f_);
+			    
+			    String line2_ref;
+			    _f48d8_ (_f46fe_, line2_ref = "O" + lComp2.ID.ToString() + "." + lCon1._f2e1f_);
+			    
+			    _f48d8_ (_f46f6_, line_ref + "_" + line2_ref);
+			    
+			    if (con.line != null && con.line.GraphProps.point.Count > 0)
+			      {
+			        FTLine l_line = con.line;
+			        
+			        _f48d8_ (_f46b6_, "O" + l_line.ID.ToString());
+			        
+			        if (save_selection_flag)
+			          {
+			            _f48ca_ (_f46f7_, l_line.ID);
+			          }
+			        
+			        // Points are written as "x,y" pairs separated by single spaces, using the
+			        // formatting object _f138_. Example: "0,0 10,5". The capacity of 20 characters
+			        // per point is only an initial size.
+			        StringBuilder points_buf = new StringBuilder(l_line.GraphProps.point.Count * 20);
+			        for (int i = 0; i < l_line.GraphProps.point.Count ; i++)
+			          {
+			            PointD line_point = l_line.GraphProps.point[i];
+			            
+			            if (i > 0)
+			              {
+			                points_buf.Append(" ");
+			              }
+			            points_buf.AppendFormat (_f138_, "{0:G},{1:G}", line_point.X, line_point.Y);
+			          }
+			        _f48d8_ (_f468e_, points_buf.ToString());
+			        
+			        if (l_line.GraphProps._f3525_)
+			          {
+			            _f48ae_ (_f47f5_, l_line.GraphProps._f3525_);
+			          }
+			        if (l_line._f127b_)
+			          {
+			            _f48ae_ (_f476c_, l_line._f127b_ );
+			          }
+			        
+			        // This attribute is always written, unlike the attributes around it, which are
+			        // left out when they hold their default value.
+			        _f48ae_ (_f4780_ , l_line.display_in_tube_or_wiring_lists);
+			        
+			        if (l_line.GraphProps.color.ToArgb() != Color.Black.ToArgb())
+			          {
+			            _f48b3_ (_f466f_, l_line.GraphProps.color);
+			          }
+			        
+			        if (l_line.GraphProps.style != LineStyle.STY_STDLINE)
+			          {
+			            _f48b4_ (_f4677_, l_line.GraphProps.style);
+			          }
+			        
+			        if (! FTCompare._f3bf1_ (l_line.GraphProps.thickness, _f33a0_))
+			          {
+			            _f48ad_ (_f467b_, l_line.GraphProps.thickness);
+			          }
+			        
+			        if (l_line.GraphProps.layer != 1)
+			          {
+			            _f48b1_ (_f4754_, l_line.GraphProps.layer);
+			          }
+			        
+			        if (l_line.GraphProps._f351f_)
+			          {
+			            _f48ae_ (_f47f4_, l_line.GraphProps._f351f_);
+			          }
+			        
+			        if (l_line.GraphProps._f3527_ != LineEndCap.CAP_NONE)
+			          {
+			            _f48d4_ (_f4678_, l_line.GraphProps._f3527_);
+			          }
+			        if (l_line.GraphProps._f3528_ != LineEndCap.CAP_NONE)
+			          {
+			            _f48d4_ (_f4679_, l_line.GraphProps._f3528_);
+			          }
+
+			        if (save_selection_flag && 
+			            l_line.GraphProps.state == FTLine._c1a5_.State.Selected)
+			          {
+			            _f48ae_ (_f4757_, true);
+			            // The selected point index is stored only when it lies within the point
+			            // list. A negative or too large index is dropped, while the selected flag
+			            // is still written.
+			            if (l_line.GraphProps._f19bf_ >= 0 && l_line.GraphProps._f19bf_ < l_line.GraphProps.point.Count)
+			              {
+			                _f48b1_ (_f4758_, l_line.GraphProps._f19bf_);
+			              }
+			          }
+			      }
+			    
+			    output.WriteEndElement ();
+			  }
+		}
+		
+        #region Private methods - graphics
+
+		private void _f4a58_(FTComponent.ComponentGraphics._c1b2_._s2d_ prim,
+		                     Dictionary<System.String, System.Int32> bin_ref,
+		                     System.Collections.Hashtable text_refs)
+		  {    
+			switch (prim._f36d0_)
+			  {
+			  case FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Line:
+			  {
+			    _f48db_ (_f4668_);
+			    
+			    // In binary mode the coordinates are not written as attributes; they are written
+			    // as BinHex content after all the attributes instead.
+			    if (! (_f487d_ && _f487f_))
+			      {
+			        _f48ad_ (_f466a_, prim.x1);
+			        _f48ad_ (_f466b_, prim.y1);
+			        
+			        // x2 and y2 are each left out when they equal x1 or y1, so a reader has to
+			        // fall back to the start value.
+			        if (! FTCompare._f3bf1_ (prim.x1, prim.x2))
+			          {
+			            _f48ad_ (_f466c_, prim.x2);
+			          }
+			        if (! FTCompare._f3bf1_ (prim.y1, prim.y2))
+			          {
+			            _f48ad_ (_f466d_, prim.y2);
+			          }
+			      }
+			    if (! FTCompare._f3bf1_ (prim.thickness, _f33a0_))
+			      {
+			        _f48ad_ (_f466e_, prim.thickness);
+			      }
+			    if ((prim._f334b_).ToArgb() != Color.Black.ToArgb())
+			      {
+			        _f48b3_ (_f466f_, prim._f334b_);
+			      }
+			    if (prim.style != LineStyle.STY_STDLINE)
+			      {
+			        _f48b4_ (_f4677_, prim.style);
+			      }
+			    if (prim._f3527_ != LineEndCap.CAP_NONE)
+			      {
+			        _f48d4_ (_f4678_, prim._f3527_);
+			      }
+			    if (prim._f3528_ != LineEndCap.CAP_NONE)
+			      {
+			        _f48d4_ (_f4679_, prim._f3528_);
+			      }
+
+					if( prim._f36d1_ )
+					{
+						_f48ae_( _f4803_, true );
+					}
+
+                
+			    if (_f487d_ && _f487f_)
+			      {
+			        // The order is x1, x2, y1, y2, which differs from the attribute order. Four
+			        // doubles of 8 bytes each give the data size of 32.
+			        double[] coords_tmp = new double[4];
+			        coords_tmp[0] = prim.x1;
+			        coords_tmp[1] = prim.x2;
+			        coords_tmp[2] = prim.y1;
+			        coords_tmp[3] = prim.y2;
+			        int data_size = 32;
+			      
+			        // Content must follow the attributes. That is why the binary write comes after
+			        // all attribute writes and just before the element is closed.
+			        output.WriteBinHex(_f4a4f_(coords_tmp, data_size), 0, data_size);
+			      }
+			    
+			    output.WriteEndElement ();
+			    break;
+			  }
+			  case FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Marker:
+			  {
+			    _f48db_ (_f4681_);
+			    
+					_f48ad_( _f466a_, prim.x1 );
+					_f48ad_( _f466b_, prim.y1 );
+				
+					if( prim._f334b_.ToArgb() != Color.Black.ToArgb() )
+					{
+						_f48b3_( _f466f_, prim._f334b_ );
+					}
+				
+					if( prim.comment != null  &&  prim.comment.Length > 0 )
+					{
+						_f48d8_( _f474b_, prim.comment );
+					}
+				
+					output.WriteEndElement();			    
+					break;			    
+			  }
+			  case FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Rectangle:
+			  {
+			    _f48db_ (_f467a_);
+			    
+			    _f48ad_ (_f466a_, prim.x1);
+			    _f48ad_ (_f466b_, prim.y1);
+			    _f48ad_ (_f467b_, prim.w);
+			    _f48ad_ (_f467c_, prim.h);
+			    
+			    if (!FTCompare._f3bf1_(prim.thickness, _f33a0_))
+			      {
+			        _f48ad_ (_f466e_, prim.thickness);
+			      }
+			    if (prim._f334b_.ToArgb() != System.Drawing.Color.Black.ToArgb())
+			      {
+			        _f48b3_ (_f466f_, prim._f334b_);
+			      }
+			    if (prim._f2e82_.ToArgb() != Color.Transparent.ToArgb())
+			      {
+			        _f48b3_ (_f467d_, prim._f2e82_);
+			      }
+			    // The second background colour is written only when it is not transparent and
+			    // differs from the first. The gradient value on line 673 is likewise written only
+			    // when the two colours differ.
+			    if (prim.bg_color2.ToArgb() != Color.Transparent.ToArgb() &&
+			        prim._f2e82_.ToArgb() != prim.bg_color2.ToArgb())
+			      {
+			        _f48b3_ (_f4823_, prim.bg_color2);
+			      }
+			    
+			    if (prim.style != LineStyle.STY_STDLINE)
+			      {
+			        _f48b4_ (_f4677_, prim.style);
+			      }
+			    if (prim._f36d2_ != 0 &&
+			        prim._f2e82_.ToArgb() != prim.bg_color2.ToArgb())
+			      {
+			        _f48b5_ (_f4821_, prim._f36d2_);
+			      }
+			    
+			    output.WriteEndElement ();
+			    break;
+			  }
+			  case FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_._e19d_:
+			  {
+			    _f48db_ (_f46c3_);
+			    
+			    _f48ad_ (_f466a_, prim.x1);
+			    _f48ad_ (_f466b_, prim.y1);
+			    _f48ad_ (_f467b_, prim.w);
+			    _f48ad_ (_f467c_, prim.h);
+			    
+			    // With this flag set, the image link text itself is stored. Otherwise only a file
+			    // reference from bin_ref is written, and an image missing from bin_ref gets no
+			    // reference at all.
+			    if (prim._f106d_)
+			      {
+			        _f48d8_ (_f46c4_, prim.image_link);           // Kompakt im Text
+			      }
+			    else
+			      {
+			        if (bin_ref != null && bin_ref.ContainsKey(prim.image_link))
+			          {
+			            _f48d8_ (_f47a4_, _f47a7_ + bin_ref[prim.image_link].ToString());    // File-Ref
+			          }
+			        
+			        if (! string.IsNullOrEmpty(prim._f36cf_))
+			          {
+			            _f48d8_ (_f4848_, prim._f36cf_);
+			          }
+			      }
+			    
+			    output.WriteEndElement ();
+			    break;
+			  }
+			  case FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_._e19c_:
+			    // A polyline with fewer than two points in either array is skipped completely,
+			    // with no element written.
+			    if (prim._f36da_.Length > 1 &&
+			        prim._f36db_.Length > 1)
+			      {
+			        _f48db_ (_f468d_);
+			        
+			        if (! (_f487d_ && _f487f_))
+			          {
+			            StringBuilder points_buf = new StringBuilder(prim._f36da_.Length * 20);
+			            for (int i = 0; i < prim._f36da_.Length; i++)
+			              {
+			                if (i > 0)
+			                  {
+			                    points_buf.Append(" ");
+			                  }
+			                points_buf.AppendFormat (_f138_, "{0:G},{1:G}", prim._f36da_[i], prim._f36db_[i]);
+			              }
+			            _f48d8_ (_f468e_, points_buf.ToString());
+			          }
+			        
+			        if (! FTCompare._f3bf1_ (prim.thickness, _f33a0_))
+			          {
+			            _f48ad_ (_f466e_, prim.thickness);
+			          }
+			        if (prim._f334b_.ToArgb() != Color.Black.ToArgb())
+			          {
+			            _f48b3_ (_f466f_, prim._f334b_);
+			          }
+			        if (prim._f2e82_.ToArgb() != Color.Transparent.ToArgb())
+			          {
+			            _f48b3_ (_f467d_, prim._f2e82_);
+			          }
+			        if (prim.style != LineStyle.STY_STDLINE)
+			          {
+			            _f48b4_ (_f4677_, prim.style);
+			          }
+			        if (prim._f3527_ != LineEndCap.CAP_NONE)
+			          {
+			            _f48d4_ (_f4678_, prim._f3527_);
+			          }
+			        if (prim._f3528_ != LineEndCap.CAP_NONE)
+			          {
+			            _f48d4_ (_f4679_, prim._f3528_);
+			          }
+			        
+			        if (_f487d_ && _f487f_)
+			          {
+			            // There are 8 bytes per double. Example: 5 points give 40 bytes for each
+			            // array. The point count is written first so that a reader can split the
+			            // two BinHex blocks that follow.
+			            int data_size = prim._f36da_.Length * 8;
+
+			            _f48b1_ (_f473e_, prim._f36da_.Length);
+			            output.WriteBinHex(_f4a4f_(prim._f36da_, data_size), 0, data_size);
+			            output.WriteBinHex(_f4a4f_(prim._f36db_, data_size), 0, data_size);
+			          }			        
+			        
+			        output.WriteEndElement ();
+			        break;
+			      }
+			    break;
+			  case FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Circle:
+			  {
+			    _f48db_ (_f4680_);
+			    
+			    _f48ad_ (_f4682_, prim.x1);
+			    _f48ad_ (_f4683_, prim.y1);
+			    _f48ad_ (_f4684_, prim.r1);
+			    
+			    if (! FTCompare._f3bf1_ (prim.thickness, _f33a0_))
+			      {
+			        _f48ad_ (_f466e_, prim.thickness);
+			      }
+			    if (prim._f334b_.ToArgb() != Color.Black.ToArgb())
+			      {
+			        _f48b3_ (_f466f_, prim._f334b_);
+			      }
+			    if (prim._f2e82_.ToArgb() != Color.Transparent.ToArgb())
+			      {
+			        _f48b3_ (_f467d_, prim._f2e82_);
+			      }
+			    if (prim.style != LineStyle.STY_STDLINE)
+			      {
+			        _f48b4_ (_f4677_, prim.style);
+			      }
+			    // Written as false when the flag is set, so the stored value is the inverse of the
+			    // in-memory flag.
+			    if (prim._f36d6_)
+			      {
+			        _f48ae_ (_f480a_, false);
+			      }
+			    
+			    output.WriteEndElement ();
+			    break;
+			  }
+			  case FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Arc:
+			  {
+			    _f48db_ (_f4685_);
+			    
+			    _f48ad_ (_f4682_, prim.x1);
+			    _f48ad_ (_f4683_, prim.y1);
+			    _f48ad_ (_f4684_, prim.r1);
+			    _f48ad_ (_f4686_, prim._f2f9c_);
+			    _f48ad_ (_f4687_, prim.end);
+			    
+			    if (! FTCompare._f3bf1_ (prim.thickness, _f33a0_))
+			      {
+			        _f48ad_ (_f466e_, prim.thickness);
+			      }
+			    if (prim._f334b_.ToArgb() != Color.Black.ToArgb())
+			      {
+			        _f48b3_ (_f466f_, prim._f334b_);
+			      }
+			    if (prim._f2e82_.ToArgb() != Color.Transparent.ToArgb())
+			      {
+			        _f48b3_ (_f467d_, prim._f2e82_);
+			      }
+			    if (prim.style != LineStyle.STY_STDLINE)
+			      {
+			        _f48b4_ (_f4677_, prim.style);
+			      }
+			    if (prim._f3527_ != LineEndCap.CAP_NONE)
+			      {
+			        _f48d4_ (_f4678_, prim._f3527_);
+			      }
+			    if (prim._f3528_ != LineEndCap.CAP_NONE)
+			      {
+			        _f48d4_ (_f4679_, prim._f3528_);
+			      }
+			    if (prim._f36d6_)
+			      {
+			        _f48ae_ (_f480a_, false);
+			      }
+
+			    output.WriteEndElement ();
+			    break;
+			  }
+			  case FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Ellipse:
+			  {
+			    _f48db_ (_f4688_);
+			    
+			    _f48ad_ (_f4682_, prim.x1);
+			    _f48ad_ (_f4683_, prim.y1);
+			    _f48ad_ (_f4689_, prim.r1);
+			    _f48ad_ (_f468a_, prim._f36d3_);
+			    // A rotation of 0 is the default and is left out. Scale values on lines 952 and
+			    // 956 are left out at their default of 1.
+			    if (! FTCompare._f3bf1_(prim._f36d5_, 0))
+			      {
+			        _f48ad_ (_f468b_, prim._f36d5_);
+			      }
+			    
+			    if (! FTCompare._f3bf1_ (prim.thickness, _f33a0_))
+			      {
+			        _f48ad_ (_f466e_, prim.thickness);
+			      }
+			    if (prim._f334b_.ToArgb() != Color.Black.ToArgb())
+			      {
+			        _f48b3_ (_f466f_, prim._f334b_);
+			      }
+			    if (prim._f2e82_.ToArgb() != Color.Transparent.ToArgb())
+			      {
+			        _f48b3_ (_f467d_, prim._f2e82_);
+			      }
+			    if (prim.style != LineStyle.STY_STDLINE)
+			      {
+			        _f48b4_ (_f4677_, prim.style);
+			      }
+			    if (prim._f36d6_)
+			      {
+			        _f48ae_ (_f480a_, false);
+			      }
+
+			    output.WriteEndElement ();
+			    break;
+			  }
+			  case FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_._e19e_:
+			  {
+			    _f48db_ (_f468c_);
+			    
+			    _f48ad_ (_f4682_, prim.x1);
+			    _f48ad_ (_f4683_, prim.y1);
+			    _f48ad_ (_f4689_, prim.r1);
+			    _f48ad_ (_f468a_, prim._f36d3_);
+			    _f48ad_ (_f4686_, prim._f2f9c_);
+			    _f48ad_ (_f4687_, prim.end);
+			    if (! FTCompare._f3bf1_ (prim._f36d5_, 0))
+			      {
+			        _f48ad_ (_f468b_, prim._f36d5_);
+			      }
+			    
+			    if (! FTCompare._f3bf1_ (prim.thickness, _f33a0_))
+			      {
+			        _f48ad_ (_f466e_, prim.thickness);
+			      }
+			    if (prim._f334b_.ToArgb() != Color.Black.ToArgb())
+			      {
+			        _f48b3_ (_f466f_, prim._f334b_);
+			      }
+			    if (prim._f2e82_.ToArgb() != Color.Transparent.ToArgb())
+			      {
+			        _f48b3_ (_f467d_, prim._f2e82_);
+			      }
+			    if (prim.style != LineStyle.STY_STDLINE)
+			      {
+			        _f48b4_ (_f4677_, prim.style);
+			      }
+			    if (prim._f3527_ != LineEndCap.CAP_NONE)
+			      {
+			        _f48d4_ (_f4678_, prim._f3527_);
+			      }
+			    if (prim._f3528_ != LineEndCap.CAP_NONE)
+			      {
+			        _f48d4_ (_f4679_, prim._f3528_);
+			      }
+			    if (prim._f36d6_)
+			      {
+			        _f48ae_ (_f480a_, false);
+			      }
+			    
+			    output.WriteEndElement ();
+			    break;
+			  }
+			  case FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Text:
+			  {
+			    _f48db_ (_f468f_);
+			    
+			    _f48ad_ (_f466a_, prim._f119a_);
+			    _f48ad_ (_f466b_, prim._f11a8_);
+			    _f48ad_ (_f467c_, prim._f110c_);
+			    _f48d8_ (_f4691_, prim.font_name);
+			    if (prim._f242_ != 0)
+			      {
+			        _f48ce_ (_f4677_, prim._f242_);
+			      }
+			    if (prim._f2ff8_ != FTComponent.ComponentGraphics._f3623_.Left)
+			      {
+			      _f48d0_ (_f4693_, prim._f2ff8_);
+			    }
+			    if (prim._f2ff7_ != FTComponent.ComponentGraphics._f3624_.Center)
+			      {
+			        _f48d1_ (_f4694_, prim._f2ff7_);
+			      }
+			    
+			    if (!FTCompare._f3bf1_(prim._f36d5_, 0))
+			      {
+			        _f48ad_ (_f468b_, prim._f36d5_);
+			      }
+			    if (!FTCompare._f3bf1_(prim._f36a3_, 1))
+			      {
+			        _f48ad_ (_f4695_, prim._f36a3_);
+			      }
+			    if (!FTCompare._f3bf1_(prim._f36d9_, 1))
+			      {
+			        _f48ad_ (_f482b_, prim._f36d9_);
+			      }
+			    if (prim._f334b_.ToArgb() != Color.Black.ToArgb())
+			      {
+			        _f48b3_ (_f466f_, prim._f334b_);
+			      }
+			    if (prim._f2e82_.ToArgb() != Color.Transparent.ToArgb())
+			      {
+			        _f48b3_ (_f467d_, prim._f2e82_);
+			      }
+			    // The text reference is looked up in the table by the text's ID. A zero ID or an
+			    // ID missing from the table writes no reference.
+			    if (text_refs != null && prim._f400_ > 0 && text_refs.ContainsKey(prim._f400_))
+			      {
+			        _f48d8_ (_f46fb_, (String)text_refs[prim._f400_]);
+			      }
+			    if (prim._f36d8_)
+			      {
+			        _f48ae_ (_f4815_, prim._f36d8_);
+			      }
+			    if (prim._f303a_ != null)
+			      {
+			        _f48da_ (_f468f_, prim._f303a_);
+			      }
+
+			    output.WriteEndElement ();
+			    break;
+			  }
+			  // Primitive types not listed here write nothing.
+			  default:
+			    break;
+		  }
+		}
+		
+        #endregion
+        #endregion
+	  }
+}

@@ -1,0 +1,1114 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+
+namespace GalriVia {
+    public partial class XMLInOut {
+        private void _f4a59_(FTKB._c1ec_._c21c_ param)
+        {
+            // Static parameters never produce an element. Every other kind is written here, unless
+            // the Output check below returns early.
+            if (param._f3da1_ != FTKB._c1ec_._c21c_._f3da0_.Static)
+            {
+                if (param._f3da1_ == FTKB._c1ec_._c21c_._f3da0_.Output)
+                {
+                    // An Output parameter with no OPC link, both texts empty and no unit has
+                    // nothing to store beyond its defaults, so no element is written for it.
+                    if (param._f3dac_ == null && string.IsNullOrEmpty(param._f1657_) && string.IsNullOrEmpty(param.unit.GetUnitString()) && string.IsNullOrEmpty(param._f1653_))
+                    {
+                        return;
+                    }
+                }
+
+                // From here the element is open until the single WriteEndElement at the end. Every
+                // attribute below must be written before any child content.
+                this.output.WriteStartElement(param._f3e01_());
+                this.output.WriteAttributeString(XMLInOut._f46f6_, param.name);
+                // The unit text chosen here is the unit the value and slider limits are written in
+                // further down. The branches below may replace it with a converted unit.
+                string text = param.unit.GetUnitString();
+                // For the listed units, the value in the original unit and the original unit
+                // itself are stored first, under their own attributes. The parameter is then
+                // switched to the unit FTConvert picks from the current setting, and the main
+                // value and unit attributes below use that converted unit.
+                if (text == "cfm" || text == "scfm")
+                {
+                    // ChangeUnit is applied to the object returned by Clone rather than to the
+                    // caller's argument. The parameter passed in keeps its unit after the write.
+                    param = param.Clone();
+                    // Output parameters have no stored value, so only their unit is recorded, both
+                    // here and at the main value below.
+                    if (param._f3da1_ != FTKB._c1ec_._c21c_._f3da0_.Output)
+                    {
+                        this.output.WriteAttributeString(XMLInOut._f4864_, param._f3e15_(-1));
+                    }
+                    // The check holds in this branch because text is one of the matched unit
+                    // names. It is kept so every branch has the same shape.
+                    if (!string.IsNullOrEmpty(text))
+                    {
+                        this.output.WriteAttributeString(XMLInOut._f4865_, text);
+                    }
+                    // Because text is reassigned here, the unit attribute written later holds the
+                    // converted unit, not the one matched above.
+                    text = FTConvert._f40e6_(this._f3493_._ee7_);
+                    param.ChangeUnit(text);
+                }
+                else if (text == "in3" || text == "ft3")
+                {
+                    // Same scheme as the branch above, for the two volume units.
+                    param = param.Clone();
+                    if (param._f3da1_ != FTKB._c1ec_._c21c_._f3da0_.Output)
+                    {
+                        this.output.WriteAttributeString(XMLInOut._f4864_, param._f3e15_(-1));
+                    }
+                    if (!string.IsNullOrEmpty(text))
+                    {
+                        this.output.WriteAttributeString(XMLInOut._f4865_, text);
+                    }
+                    text = FTConvert._f40bc_(this._f3497_._ef8_);
+                    param.ChangeUnit(text);
+                }
+                else if (text == "mmHg")
+                {
+                    // Same scheme as above, with the conversion chosen from one pressure setting.
+                    param = param.Clone();
+                    if (param._f3da1_ != FTKB._c1ec_._c21c_._f3da0_.Output)
+                    {
+                        this.output.WriteAttributeString(XMLInOut._f4864_, param._f3e15_(-1));
+                    }
+                    if (!string.IsNullOrEmpty(text))
+                    {
+                        this.output.WriteAttributeString(XMLInOut._f4865_, text);
+                    }
+                    text = FTConvert._f40e0_(this._f3492_._ee2_);
+                    param.ChangeUnit(text);
+                }
+                else if (text == "inHg")
+                {
+                    // Same scheme as above, with a different member of the same pressure setting.
+                    param = param.Clone();
+                    if (param._f3da1_ != FTKB._c1ec_._c21c_._f3da0_.Output)
+                    {
+                        this.output.WriteAttributeString(XMLInOut._f4864_, param._f3e15_(-1));
+                    }
+                    if (!string.IsNullOrEmpty(text))
+                    {
+                        this.output.WriteAttributeString(XMLInOut._f4865_, text);
+                    }
+                    text = FTConvert._f40e0_(this._f3492_._ee3_);
+                    param.ChangeUnit(text);
+                }
+                else if (text == "rpm")
+                {
+                    // Same scheme as above, for the rotational speed unit.
+                    param = param.Clone();
+                    if (param._f3da1_ != FTKB._c1ec_._c21c_._f3da0_.Output)
+                    {
+                        this.output.WriteAttributeString(XMLInOut._f4864_, param._f3e15_(-1));
+                    }
+                    if (!string.IsNullOrEmpty(text))
+                    {
+                        this.output.WriteAttributeString(XMLInOut._f4865_, text);
+                    }
+                    text = FTConvert._f40ec_(this._f3498_._efc_);
+                    param.ChangeUnit(text);
+                }
+
+                if (param._f3da1_ != FTKB._c1ec_._c21c_._f3da0_.Output)
+                {
+                    // A State parameter holding a real number, named with an "out" prefix and a
+                    // Q-prefixed value in _f66e_, or an "in" prefix and an I-prefixed value, is
+                    // stored as a boolean. Exactly 0.0 becomes "False" and any other value "True".
+                    // If either name is null, the value is written as text instead.
+                    if (param._f3da1_ == FTKB._c1ec_._c21c_._f3da0_.State && param.name != null && param._f66e_ != null && param is FTKB._c1ec_.FTParameterReal)
+                    {
+                        if ((param.name.StartsWith("out") && param._f66e_.StartsWith("Q")) || (param.name.StartsWith("in") && param._f66e_.StartsWith("I")))
+                        {
+                            // Only an exact 0.0 is treated as False. A tiny nonzero result of
+                            // conversion or arithmetic is written as "True".
+                            this.output.WriteAttributeString(XMLInOut._f4707_, param.GetMoUnitValue() == 0.0 ? "False" : "True");
+                        }
+                        else
+                        {
+                            // All other cases write the value as formatted by _f3e15_(-1), in the
+                            // unit that is current after any conversion above.
+                            this.output.WriteAttributeString(XMLInOut._f4707_, param._f3e15_(-1));
+                        }
+                    }
+                    else
+                    {
+                        this.output.WriteAttributeString(XMLInOut._f4707_, param._f3e15_(-1));
+                    }
+                }
+
+                // An empty unit is left out. A parameter without a unit then has no unit attribute
+                // at all.
+                if (!string.IsNullOrEmpty(text))
+                {
+                    this.output.WriteAttributeString(XMLInOut._f47ac_, text);
+                }
+                if (!string.IsNullOrEmpty(param._f1657_))
+                {
+                    this.output.WriteAttributeString(XMLInOut._f46ab_, param._f1657_);
+                }
+                if (!string.IsNullOrEmpty(param._f1653_))
+                {
+                    this.output.WriteAttributeString(XMLInOut._f4710_, param._f1653_);
+                }
+                // NaN marks an unset bound, and unset bounds are not written.
+                if (!double.IsNaN(param._f3db3_))
+                {
+                    this._f48ad_(XMLInOut._f4711_, param._f3db3_);
+                }
+                if (!double.IsNaN(param._f3db4_))
+                {
+                    this._f48ad_(XMLInOut._f4712_, param._f3db4_);
+                }
+                // Only a positive _f3db2_ is recorded, as the boolean true. Zero and negative
+                // values write nothing.
+                if (param._f3db2_ > 0)
+                {
+                    this._f48ae_(XMLInOut._f4818_, true);
+                }
+                // The OPC link attributes are written only when a link object exists. Inside it,
+                // whitespace-only names, URLs and variables count as absent.
+                if (param._f3dac_ != null)
+                {
+                    if (!string.IsNullOrWhiteSpace(param._f3dac_._f66f_))
+                    {
+                        this.output.WriteAttributeString("opc-server-name", param._f3dac_._f66f_);
+                    }
+                    if (!string.IsNullOrWhiteSpace(param._f3dac_._f670_))
+                    {
+                        this.output.WriteAttributeString("opc-server-url", param._f3dac_._f670_);
+                    }
+                    if (!string.IsNullOrWhiteSpace(param._f3dac_._f3db0_))
+                    {
+                        this.output.WriteAttributeString("opc-var", param._f3dac_._f3db0_);
+                    }
+                    // Factor 1.0 and offset 0.0 are the identity mapping and are left out. A link
+                    // with factor 2.0 and offset 0.5 writes both.
+                    if (param._f3dac_.factor != 1.0)
+                    {
+                        this._f48ad_("opc-factor", param._f3dac_.factor);
+                    }
+                    if (param._f3dac_.offset != 0.0)
+                    {
+                        this._f48ad_("opc-offset", param._f3dac_.offset);
+                    }
+                    // Only an inactive link writes the flag, as false. Active is assumed when the
+                    // attribute is missing.
+                    if (!param._f3dac_.active)
+                    {
+                        this._f48ae_("opc-active", false);
+                    }
+                }
+                // This branch runs only when _f3da6_ is true, so the boolean written is always
+                // false.
+                if (param._f3da6_)
+                {
+                    this._f48ae_(XMLInOut._f480d_, !param._f3da6_);
+                    // The recommended value is written only for real-valued parameters. Other
+                    // types carry only the flag.
+                    if (param is FTKB._c1ec_.FTParameterReal)
+                    {
+                        this.output.WriteAttributeString("recommended", ((FTKB._c1ec_.FTParameterReal)param)._f3e14_(-1));
+                    }
+                }
+                // A slider with equal minimum and maximum is treated as having no slider range.
+                // Each slider bound is stored only where it differs from the parameter's own
+                // limit, and in the unit currently in text.
+                if (param.GetSliderMoUnitMinValue() != param.GetSliderMoUnitMaxValue())
+                {
+                    if (param.GetSliderMoUnitMinValue() != param.GetMoUnitMinValue())
+                    {
+                        this.output.WriteAttributeString(XMLInOut._f4713_, param.GetSliderMinString(text, -1));
+                    }
+                    if (param.GetSliderMoUnitMaxValue() != param.GetMoUnitMaxValue())
+                    {
+                        this.output.WriteAttributeString(XMLInOut._f4714_, param.GetSliderMaxString(text, -1));
+                    }
+                }
+                this.output.WriteEndElement();
+            }
+        }
+
+        /// <summary>
+        /// Writes one component event as an element with a type attribute and a target attribute.
+        /// Which target attribute name holds ev.obj depends on the second kind.
+        /// </summary>
+        private void _f4a5a_(FTComponent._c1bc_ ev)
+        {
+            this.output.WriteStartElement(XMLInOut._f4791_);
+            // An event kind outside the five listed cases writes no type attribute. The element is
+            // still written.
+            switch (ev._f396b_)
+            {
+                case FTComponent._c1bc_._f3969_._e19f_:
+                    this.output.WriteAttributeString(XMLInOut._f469d_, XMLInOut._f4792_);
+                    break;
+                case FTComponent._c1bc_._f3969_._e1a0_:
+                    this.output.WriteAttributeString(XMLInOut._f469d_, XMLInOut._f4793_);
+                    break;
+                case FTComponent._c1bc_._f3969_._e1a1_:
+                    this.output.WriteAttributeString(XMLInOut._f469d_, XMLInOut._f4794_);
+                    break;
+                case FTComponent._c1bc_._f3969_._e1a2_:
+                    this.output.WriteAttributeString(XMLInOut._f469d_, XMLInOut._f4795_);
+                    break;
+                case FTComponent._c1bc_._f3969_._e1a3_:
+                    this.output.WriteAttributeString(XMLInOut._f469d_, XMLInOut._f4796_);
+                    break;
+            }
+            // The cases alternate between two attribute names for the target. A kind outside the
+            // five listed cases writes only the element, with no target.
+            switch (ev._f520_)
+            {
+                case FTComponent._c1bc_._f396a_._e1a4_:
+                    this.output.WriteAttributeString(XMLInOut._f47a1_, XMLInOut._f4797_);
+                    this.output.WriteAttributeString(XMLInOut._f46f9_, ev.obj);
+                    break;
+                case FTComponent._c1bc_._f396a_._e1a5_:
+                    this.output.WriteAttributeString(XMLInOut._f47a1_, XMLInOut._f4798_);
+                    this.output.WriteAttributeString(XMLInOut._f479f_, ev.obj);
+                    break;
+                case FTComponent._c1bc_._f396a_._e1a6_:
+                    this.output.WriteAttributeString(XMLInOut._f47a1_, XMLInOut._f4799_);
+                    this.output.WriteAttributeString(XMLInOut._f46f9_, ev.obj);
+                    break;
+                case FTComponent._c1bc_._f396a_._e1a7_:
+                    this.output.WriteAttributeString(XMLInOut._f47a1_, XMLInOut._f479a_);
+                    this.output.WriteAttributeString(XMLInOut._f479f_, ev.obj);
+                    break;
+                case FTComponent._c1bc_._f396a_._e1a8_:
+                    this.output.WriteAttributeString(XMLInOut._f47a1_, XMLInOut._f479b_);
+                    this.output.WriteAttributeString(XMLInOut._f46f9_, ev.obj);
+                    break;
+            }
+            this.output.WriteEndElement();
+        }
+
+        /// <summary>
+        /// An attribute with neither id nor name is skipped entirely. save_selection_flag is not
+        /// read in this method.
+        /// </summary>
+        private void _f4a5b_(FTComponent.ComponentAttribute attrib, bool save_selection_flag)
+        {
+            bool flag = !string.IsNullOrEmpty(attrib.id);
+            bool flag2 = !string.IsNullOrEmpty(attrib.name);
+            // A secondary name is used only together with a primary name. Without a name, _f396d_
+            // is ignored.
+            bool flag3 = flag2 && !string.IsNullOrEmpty(attrib._f396d_);
+            if (flag || flag2)
+            {
+                this.output.WriteStartElement(XMLInOut._f4705_);
+                if (flag)
+                {
+                    this.output.WriteAttributeString(XMLInOut._f46f6_, attrib.id);
+                }
+                if (flag2)
+                {
+                    // With both names present, the name goes under its own attribute and _f396d_
+                    // takes the slot that otherwise holds the name. With only the name, the name
+                    // fills that slot.
+                    if (flag3)
+                    {
+                        this.output.WriteAttributeString(XMLInOut._f46f8_, attrib.name);
+                        this.output.WriteAttributeString(XMLInOut._f4715_, attrib._f396d_);
+                    }
+                    else
+                    {
+                        this.output.WriteAttributeString(XMLInOut._f4715_, attrib.name);
+                    }
+                }
+                if (!string.IsNullOrEmpty(attrib.value))
+                {
+                    this.output.WriteAttributeString(XMLInOut._f4707_, attrib.value);
+                }
+                // Booleans are written only when true, so a missing attribute reads as false.
+                if (attrib._f3971_)
+                {
+                    this._f48ae_(XMLInOut._f474c_, attrib._f3971_);
+                }
+                if (attrib.inherited)
+                {
+                    this._f48ae_(XMLInOut._f474d_, attrib.inherited);
+                }
+                if (!string.IsNullOrEmpty(attrib.comment))
+                {
+                    this.output.WriteAttributeString(XMLInOut._f474b_, attrib.comment);
+                }
+                if (attrib._f3970_ != null)
+                {
+                    // References to other objects are written as "O" followed by the numeric ID.
+                    // The same form is used for form documents below.
+                    this.output.WriteAttributeString(XMLInOut._f46fa_, "O" + attrib._f3970_.ID.ToString());
+                }
+                this._f48ca_(XMLInOut._f46f7_, attrib.ID);
+                this.output.WriteEndElement();
+            }
+        }
+
+        /// <summary>
+        /// Writes parts-list settings only when they differ from a newly constructed instance. If
+        /// nothing differs, no element is written at all. The fresh instance also supplies the
+        /// default font size comparison.
+        /// </summary>
+        private void _f4a5f_(FTCircuit._c176_ parts_list_data, string type_name)
+        {
+            FTCircuit._c176_ obj = new FTCircuit._c176_();
+            // _f4089_ is compared against a default-constructed object. Any field change, even in
+            // a value that is not written below, causes the element to be written.
+            if (!FTCompare._f4089_(obj, parts_list_data))
+            {
+                this._f48db_(XMLInOut._f46c1_);
+                this._f48d8_(XMLInOut._f469d_, type_name);
+                if (parts_list_data._f2eac_)
+                {
+                    this._f48ae_(XMLInOut._f47c4_, parts_list_data._f2eac_);
+                }
+                if (parts_list_data._f2ead_)
+                {
+                    this._f48d8_(XMLInOut._f47c5_, XMLInOut._f47c6_);
+                }
+                if (parts_list_data._f2ea9_ != null)
+                {
+                    this._f48d8_(XMLInOut._f47ca_, parts_list_data._f2ea9_);
+                    // The flag under _f2ea9_ is written only when _f2ea9_ itself is present. It is
+                    // ignored when _f2ea9_ is null.
+                    if (parts_list_data._f2eaa_)
+                    {
+                        this._f48d8_(XMLInOut._f47cb_, XMLInOut._f47cc_);
+                    }
+                }
+                // user_attribs_override_catalog_data defaults to true here, so only false is
+                // written.
+                if (!parts_list_data.user_attribs_override_catalog_data)
+                {
+                    this._f48ae_(XMLInOut._f4814_, parts_list_data.user_attribs_override_catalog_data);
+                }
+                // The stored value is the negation, so this writes true when _f2eaf_ is false.
+                if (!parts_list_data._f2eaf_)
+                {
+                    this._f48ae_(XMLInOut._f484c_, !parts_list_data._f2eaf_);
+                }
+                // _ec2_ writes nothing and _ec3_ writes only the marker attribute. Any other mode
+                // writes the explicit file list, and nothing when that list is empty or null.
+                if (parts_list_data._f2e6c_ != FTCircuit._c176_._f2e6b_._ec2_)
+                {
+                    if (parts_list_data._f2e6c_ == FTCircuit._c176_._f2e6b_._ec3_)
+                    {
+                        this._f48db_(XMLInOut._f473a_);
+                        this._f48d8_(XMLInOut._f4786_, XMLInOut._f4787_);
+                        this.output.WriteEndElement();
+                    }
+                    else if (parts_list_data._f2e70_() > 0 && parts_list_data._f2e6e_ != null)
+                    {
+                        this._f48db_(XMLInOut._f473a_);
+                        int num = 0;
+                        List<long> list = parts_list_data._f2e6d_;
+                        // IDs are paired with names by position, and only when both lists have the
+                        // same length. Otherwise only names are written, so a mismatched ID list
+                        // is dropped rather than misaligned.
+                        bool flag = list != null && list.Count == parts_list_data._f2e6e_.Count;
+                        foreach (string text in parts_list_data._f2e6e_)
+                        {
+                            this._f48db_(XMLInOut._f473d_);
+                            this._f48d8_(XMLInOut._f46c4_, text);
+                            if (flag)
+                            {
+                                this._f48ca_(XMLInOut._f46c0_, list[num++]);
+                            }
+                            this.output.WriteEndElement();
+                        }
+                        this.output.WriteEndElement();
+                    }
+                }
+                this._f48db_(XMLInOut._f4746_);
+                // Defaults for the parts list are hard-coded: the font-name constant, size 10,
+                // regular style, black text, black lines and a light-gray header. Only values that
+                // differ are written.
+                if (parts_list_data.font_name != XMLInOut._f4692_)
+                {
+                    this._f48d8_(XMLInOut._f4691_, parts_list_data.font_name);
+                }
+                if (!FTCompare._f3bf1_(parts_list_data._f241_, 10f))
+                {
+                    this._f48ad_(XMLInOut._f467c_, parts_list_data._f241_);
+                }
+                if (parts_list_data._f242_ != FontStyle.Regular)
+                {
+                    this._f48ce_(XMLInOut._f4677_, parts_list_data._f242_);
+                }
+                if (!FTCompare._f4085_(parts_list_data._f243_, global::System.Drawing.Color.Black))
+                {
+                    this._f48b3_(XMLInOut._f466f_, parts_list_data._f243_);
+                }
+                // _f4083_ decides whether these two numbers are at their default. Only non-default
+                // values are written.
+                if (!FTCompare._f4083_(parts_list_data._f2638_))
+                {
+                    this._f48ad_(XMLInOut._f47cf_, parts_list_data._f2638_);
+                }
+                if (!FTCompare._f4083_(parts_list_data._f2639_))
+                {
+                    this._f48ad_(XMLInOut._f47d0_, parts_list_data._f2639_);
+                }
+                if (!FTCompare._f4085_(parts_list_data._f263a_, global::System.Drawing.Color.Black))
+                {
+                    this._f48b3_(XMLInOut._f4676_, parts_list_data._f263a_);
+                }
+                if (!FTCompare._f4085_(parts_list_data.header_bg_color, global::System.Drawing.Color.LightGray))
+                {
+                    this._f48b3_(XMLInOut._f467f_, parts_list_data.header_bg_color);
+                }
+                if (!parts_list_data._f263c_)
+                {
+                    this._f48ae_(XMLInOut._f47d1_, parts_list_data._f263c_);
+                }
+                if (parts_list_data._f2eab_)
+                {
+                    this._f48ae_(XMLInOut._f47d2_, parts_list_data._f2eab_);
+                }
+                if (parts_list_data._f1227_ != obj._f1227_)
+                {
+                    this._f48b1_(XMLInOut._f470c_, parts_list_data._f1227_);
+                }
+                // Both flags together are written as one comma-separated value of the two names. A
+                // single flag writes its own name, and neither flag writes nothing.
+                if (parts_list_data._f245_ && parts_list_data._f246_)
+                {
+                    this._f48d8_(XMLInOut._f4648_, XMLInOut._f464c_ + ", " + XMLInOut._f464f_);
+                }
+                else if (parts_list_data._f245_)
+                {
+                    this._f48d8_(XMLInOut._f4648_, XMLInOut._f464c_);
+                }
+                else if (parts_list_data._f246_)
+                {
+                    this._f48d8_(XMLInOut._f4648_, XMLInOut._f464f_);
+                }
+                this.output.WriteEndElement();
+                // The column element is needed when a column mode is set or a column list exists.
+                if (parts_list_data._f2ea6_ != FTCircuit._c176_._f2ea5_.None || parts_list_data._f2eb0_() > 0)
+                {
+                    this._f48db_(XMLInOut._f4706_);
+                    // A column list written with mode None still records the None marker, so the
+                    // list is not read as a selection.
+                    if (parts_list_data._f2ea6_ == FTCircuit._c176_._f2ea5_.None)
+                    {
+                        this._f48d8_(XMLInOut._f4786_, XMLInOut._f4787_);
+                    }
+                    else if (parts_list_data._f2ea6_ == FTCircuit._c176_._f2ea5_.ListSelectedAttribs)
+                    {
+                        this._f48d8_(XMLInOut._f4786_, XMLInOut._f4788_);
+                    }
+                    else
+                    {
+                        this._f48d8_(XMLInOut._f4786_, XMLInOut._f4789_);
+                    }
+                    if (parts_list_data._f2eb0_() > 0 || parts_list_data._f2eb1_() > 0)
+                    {
+                        if (parts_list_data._f2eb0_() > 0)
+                        {
+                            foreach (string text2 in parts_list_data._f2ea7_)
+                            {
+                                this._f48db_(XMLInOut._f4705_);
+                                this._f48d8_(XMLInOut._f4715_, text2);
+                                // Column width is optional per column. Missing entries and widths
+                                // of zero or less are left out.
+                                if (parts_list_data.parts_list_column_width != null && parts_list_data.parts_list_column_width.ContainsKey(text2))
+                                {
+                                    int num2 = parts_list_data.parts_list_column_width[text2];
+                                    if (num2 > 0)
+                                    {
+                                        this._f48b1_(XMLInOut._f467b_, num2);
+                                    }
+                                }
+                                this.output.WriteEndElement();
+                            }
+                        }
+                        // Widths stored for columns outside the listed set are kept as extra
+                        // hidden entries (visibility false). This keeps a width the user set even
+                        // though the column is not shown. Only positive widths qualify.
+                        if (parts_list_data._f2eb1_() > 0)
+                        {
+                            foreach (string text3 in parts_list_data.parts_list_column_width.Keys)
+                            {
+                                if (parts_list_data._f2ea7_ == null || !parts_list_data._f2ea7_.Contains(text3))
+                                {
+                                    int num3 = parts_list_data.parts_list_column_width[text3];
+                                    if (num3 > 0)
+                                    {
+                                        this._f48db_(XMLInOut._f4705_);
+                                        this._f48d8_(XMLInOut._f4715_, text3);
+                                        this._f48b1_(XMLInOut._f467b_, num3);
+                                        this._f48ae_(XMLInOut._f4756_, false);
+                                        this.output.WriteEndElement();
+                                    }
+                                }
+                            }
+                        }
+                    }
+                    this.output.WriteEndElement();
+                }
+                if (parts_list_data._f263d_ != null)
+                {
+                    this._f48db_(XMLInOut._f47ce_);
+                    this._f48da_(XMLInOut._f468f_, parts_list_data._f263d_);
+                    this.output.WriteEndElement();
+                }
+                this.output.WriteEndElement();
+            }
+        }
+
+        /// <summary>
+        /// Writes the form settings and every fill-in with its documents. Unlike the list writers,
+        /// colours, font and document number are always written, not only when they differ from a
+        /// default.
+        /// </summary>
+        private void _f4a62_(_c1da_._c1db_ fm)
+        {
+            this._f48db_(XMLInOut._f46c1_);
+            this._f48d8_(XMLInOut._f469d_, XMLInOut._f4a0e_);
+            if (fm.ReadOnly)
+            {
+                this._f48ae_(XMLInOut._f474c_, fm.ReadOnly);
+            }
+            if (!fm._f3bc0_)
+            {
+                this._f48ae_(XMLInOut._f49ea_, fm._f3bc0_);
+            }
+            if (!string.IsNullOrEmpty(fm.Password))
+            {
+                this._f48d8_(XMLInOut._f49e9_, fm.Password);
+            }
+            // The selected entry is written only when the lookup _f3bc2_ still finds it. This
+            // keeps a stale reference out of the file.
+            if (!string.IsNullOrEmpty(fm._f23a6_) && fm._f3bc2_(fm._f23a6_) != null)
+            {
+                this._f48d8_(XMLInOut._f46ac_, fm._f23a6_);
+            }
+            foreach (_c1da_._c1db_._c1dc_ fillins in fm._f3bc1_)
+            {
+                this._f48db_(XMLInOut._f49eb_);
+                this._f48d8_(XMLInOut._f49ed_, fillins.Title);
+                if (!string.IsNullOrEmpty(fillins._f241c_))
+                {
+                    this._f48d8_(XMLInOut._f4739_, fillins._f241c_);
+                }
+                if (!string.IsNullOrEmpty(fillins.Comment))
+                {
+                    this._f48d8_(XMLInOut._f474b_, fillins.Comment);
+                }
+                if (!fillins.Visible)
+                {
+                    this._f48ae_(XMLInOut._f4756_, fillins.Visible);
+                }
+                // Visible and _f3bb2_ default to true, so only false is written.
+                if (!fillins._f3bb2_)
+                {
+                    this._f48ae_(XMLInOut._f49ec_, fillins._f3bb2_);
+                }
+                this._f48b3_(XMLInOut._f49f0_, fillins._f3bb5_);
+                this._f48b3_(XMLInOut._f49f1_, fillins._f3bb4_);
+                this._f48cf_(XMLInOut._f49f2_, fillins._f3bb3_);
+                // A negative value means unset and is skipped. Zero is written.
+                if (fillins._f3bb8_ >= 0)
+                {
+                    this._f48b1_(XMLInOut._f49f3_, fillins._f3bb8_);
+                }
+                if (fillins._f3bb9_ >= 0)
+                {
+                    this._f48b1_(XMLInOut._f49f4_, fillins._f3bb9_);
+                }
+                foreach (_c1da_._c1db_._c1dc_._c1dd_ documents in fillins._f3bbf_)
+                {
+                    this._f48db_(XMLInOut._f49ee_);
+                    this._f48d8_(XMLInOut._f46f6_, "O" + documents.ID.ToString());
+                    this._f48b1_(XMLInOut._f49ef_, documents._f3bbd_);
+                    if (documents._f4b03_ != null && documents._f4b03_.Count > 0)
+                    {
+                        // Document parameters go through the same parameter writer as components,
+                        // so unit conversion and skipping apply to them too.
+                        foreach (FTKB._c1ec_._c21c_ doc_param in documents._f4b03_.Values)
+                        {
+                            this._f4a59_(doc_param);
+                        }
+                    }
+                    this.output.WriteEndElement();
+                }
+                this.output.WriteEndElement();
+            }
+            this.output.WriteEndElement();
+        }
+
+        /// <summary>
+        /// A null or empty list writes nothing. There is no wrapping element, so each entry is
+        /// written directly into the caller's open element.
+        /// </summary>
+        private void _f4a64_(List<FTCircuit._c164_> designations)
+        {
+            if (designations != null)
+            {
+                if (designations.Count > 0)
+                {
+                    // Any exception ends the loop without propagating to the caller.
+                    try
+                    {
+                        foreach (FTCircuit._c164_ designation in designations)
+                        {
+                            // An entry is written when it is shown, or when _f2dd7_ is false. A
+                            // hidden entry with _f2dd7_ set is left out.
+                            if (designation.show || !designation._f2dd7_)
+                            {
+                                this._f48db_(XMLInOut._f4705_);
+                                // _f2dd4_ decides whether the text is stored as a name or as an
+                                // id.
+                                if (designation._f2dd4_)
+                                {
+                                    this._f48d8_(XMLInOut._f4715_, designation._f2e_);
+                                }
+                                else
+                                {
+                                    this._f48d8_(XMLInOut._f46f6_, designation._f2e_);
+                                }
+                                if (designation.show)
+                                {
+                                    this._f48ae_(XMLInOut._f4854_, designation.show);
+                                }
+                                this._f4a6f_(designation._f2dd3_);
+                                // Position S is the default and is not written.
+                                if (designation.pos != DesignationPos.S)
+                                {
+                                    this._f48ac_(XMLInOut._f4735_, designation.pos);
+                                }
+                                this.output.WriteEndElement();
+                            }
+                        }
+                    }
+                    catch
+                    {
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Defaults come from a fresh instance. The style element is always written, even when
+        /// empty.
+        /// </summary>
+        private void _f4a65_(FTCircuit._c16d_ term_assign_data, string type_name)
+        {
+            FTCircuit._c16d_ obj = new FTCircuit._c16d_();
+            this._f48db_(XMLInOut._f46c1_);
+            this._f48d8_(XMLInOut._f469d_, type_name);
+            if (!string.IsNullOrEmpty(term_assign_data._f1288_))
+            {
+                this._f48db_(XMLInOut._f4777_);
+                this._f48d8_(XMLInOut._f4707_, term_assign_data._f1288_);
+                // The ID is written whenever the value text exists, including zero. The cable
+                // writer below writes it only when positive.
+                this._f48ca_(XMLInOut._f46b7_, term_assign_data._f2e68_);
+                this.output.WriteEndElement();
+            }
+            if (!string.IsNullOrEmpty(term_assign_data.template))
+            {
+                this._f48db_(XMLInOut._f473c_);
+                this._f48d8_(XMLInOut._f473b_, term_assign_data.template);
+                this.output.WriteEndElement();
+            }
+            this._f48db_(XMLInOut._f4746_);
+            if (term_assign_data.font_name != obj.font_name)
+            {
+                this._f48d8_(XMLInOut._f4691_, term_assign_data.font_name);
+            }
+            // _f2638_ and _f2639_ are compared with _f4083_ rather than with the fresh instance.
+            if (!FTCompare._f3bf1_(term_assign_data._f241_, obj._f241_))
+            {
+                this._f48ad_(XMLInOut._f467c_, term_assign_data._f241_);
+            }
+            if (term_assign_data._f242_ != obj._f242_)
+            {
+                this._f48ce_(XMLInOut._f4677_, term_assign_data._f242_);
+            }
+            if (!FTCompare._f4085_(term_assign_data._f243_, obj._f243_))
+            {
+                this._f48b3_(XMLInOut._f466f_, term_assign_data._f243_);
+            }
+            if (!FTCompare._f4083_(term_assign_data._f2638_))
+            {
+                this._f48ad_(XMLInOut._f47cf_, term_assign_data._f2638_);
+            }
+            if (!FTCompare._f4083_(term_assign_data._f2639_))
+            {
+                this._f48ad_(XMLInOut._f47d0_, term_assign_data._f2639_);
+            }
+            if (!FTCompare._f4085_(term_assign_data._f263a_, obj._f263a_))
+            {
+                this._f48b3_(XMLInOut._f4676_, term_assign_data._f263a_);
+            }
+            if (!FTCompare._f4085_(term_assign_data.header_bg_color, obj.header_bg_color))
+            {
+                this._f48b3_(XMLInOut._f467f_, term_assign_data.header_bg_color);
+            }
+            if (!term_assign_data._f263c_)
+            {
+                this._f48ae_(XMLInOut._f47d1_, term_assign_data._f263c_);
+            }
+            if (term_assign_data._f1227_ != obj._f1227_)
+            {
+                this._f48b1_(XMLInOut._f470c_, term_assign_data._f1227_);
+            }
+            if (term_assign_data._f245_ && term_assign_data._f246_)
+            {
+                this._f48d8_(XMLInOut._f4648_, XMLInOut._f464c_ + ", " + XMLInOut._f464f_);
+            }
+            else if (term_assign_data._f245_)
+            {
+                this._f48d8_(XMLInOut._f4648_, XMLInOut._f464c_);
+            }
+            else if (term_assign_data._f246_)
+            {
+                this._f48d8_(XMLInOut._f4648_, XMLInOut._f464f_);
+            }
+            this.output.WriteEndElement();
+            this.output.WriteEndElement();
+        }
+
+        private void _f4a66_(FTCircuit._c16e_ cable_map_data, string type_name)
+        {
+            FTCircuit._c16e_ obj = new FTCircuit._c16e_();
+            this._f48db_(XMLInOut._f46c1_);
+            this._f48d8_(XMLInOut._f469d_, type_name);
+            if (!string.IsNullOrEmpty(cable_map_data._f2e69_))
+            {
+                this._f48db_(XMLInOut._f46d1_);
+                this._f48d8_(XMLInOut._f4707_, cable_map_data._f2e69_);
+                // Only a positive ID is written.
+                if (cable_map_data._f2e6a_ > 0L)
+                {
+                    this._f48ca_(XMLInOut._f46b7_, cable_map_data._f2e6a_);
+                }
+                this.output.WriteEndElement();
+            }
+            this._f48db_(XMLInOut._f4746_);
+            if (cable_map_data.font_name != obj.font_name)
+            {
+                this._f48d8_(XMLInOut._f4691_, cable_map_data.font_name);
+            }
+            if (!FTCompare._f3bf1_(cable_map_data._f241_, obj._f241_))
+            {
+                this._f48ad_(XMLInOut._f467c_, cable_map_data._f241_);
+            }
+            if (cable_map_data._f242_ != obj._f242_)
+            {
+                this._f48ce_(XMLInOut._f4677_, cable_map_data._f242_);
+            }
+            if (!FTCompare._f4085_(cable_map_data._f243_, obj._f243_))
+            {
+                this._f48b3_(XMLInOut._f466f_, cable_map_data._f243_);
+            }
+            if (!FTCompare._f4083_(cable_map_data._f2638_))
+            {
+                this._f48ad_(XMLInOut._f47cf_, cable_map_data._f2638_);
+            }
+            if (!FTCompare._f4083_(cable_map_data._f2639_))
+            {
+                this._f48ad_(XMLInOut._f47d0_, cable_map_data._f2639_);
+            }
+            if (!FTCompare._f4085_(cable_map_data._f263a_, obj._f263a_))
+            {
+                this._f48b3_(XMLInOut._f4676_, cable_map_data._f263a_);
+            }
+            if (!FTCompare._f4085_(cable_map_data.header_bg_color, obj.header_bg_color))
+            {
+                this._f48b3_(XMLInOut._f467f_, cable_map_data.header_bg_color);
+            }
+            if (!cable_map_data._f263c_)
+            {
+                this._f48ae_(XMLInOut._f47d1_, cable_map_data._f263c_);
+            }
+            if (cable_map_data._f1227_ != obj._f1227_)
+            {
+                this._f48b1_(XMLInOut._f470c_, cable_map_data._f1227_);
+            }
+            if (cable_map_data._f245_ && cable_map_data._f246_)
+            {
+                this._f48d8_(XMLInOut._f4648_, XMLInOut._f464c_ + ", " + XMLInOut._f464f_);
+            }
+            else if (cable_map_data._f245_)
+            {
+                this._f48d8_(XMLInOut._f4648_, XMLInOut._f464c_);
+            }
+            else if (cable_map_data._f246_)
+            {
+                this._f48d8_(XMLInOut._f4648_, XMLInOut._f464f_);
+            }
+            this.output.WriteEndElement();
+            this.output.WriteEndElement();
+        }
+
+        private void _f4a67_(FTCircuit._c173_ cable_list_data, string type_name)
+        {
+            FTCircuit._c173_ obj = new FTCircuit._c173_();
+            this._f48db_(XMLInOut._f46c1_);
+            this._f48d8_(XMLInOut._f469d_, type_name);
+            // The file list follows the same scheme as the parts list: _ec2_ writes nothing, _ec3_
+            // writes the marker, and other modes write the names.
+            if (cable_list_data._f2ea2_._f2e6c_ != FTCircuit._c16f_._f2e6b_._ec2_)
+            {
+                if (cable_list_data._f2ea2_._f2e6c_ == FTCircuit._c16f_._f2e6b_._ec3_)
+                {
+                    this._f48db_(XMLInOut._f473a_);
+                    this._f48d8_(XMLInOut._f4786_, XMLInOut._f4787_);
+                    this.output.WriteEndElement();
+                }
+                else
+                {
+                    this._f4a68_(cable_list_data._f2ea2_);
+                }
+            }
+            this._f48db_(XMLInOut._f4746_);
+            if (cable_list_data.font_name != obj.font_name)
+            {
+                this._f48d8_(XMLInOut._f4691_, cable_list_data.font_name);
+            }
+            if (!FTCompare._f3bf1_(cable_list_data._f241_, obj._f241_))
+            {
+                this._f48ad_(XMLInOut._f467c_, cable_list_data._f241_);
+            }
+            if (cable_list_data._f242_ != obj._f242_)
+            {
+                this._f48ce_(XMLInOut._f4677_, cable_list_data._f242_);
+            }
+            if (!FTCompare._f4085_(cable_list_data._f243_, obj._f243_))
+            {
+                this._f48b3_(XMLInOut._f466f_, cable_list_data._f243_);
+            }
+            if (!FTCompare._f4083_(cable_list_data._f2638_))
+            {
+                this._f48ad_(XMLInOut._f47cf_, cable_list_data._f2638_);
+            }
+            if (!FTCompare._f4083_(cable_list_data._f2639_))
+            {
+                this._f48ad_(XMLInOut._f47d0_, cable_list_data._f2639_);
+            }
+            if (!FTCompare._f4085_(cable_list_data._f263a_, obj._f263a_))
+            {
+                this._f48b3_(XMLInOut._f4676_, cable_list_data._f263a_);
+            }
+            if (!FTCompare._f4085_(cable_list_data.header_bg_color, obj.header_bg_color))
+            {
+                this._f48b3_(XMLInOut._f467f_, cable_list_data.header_bg_color);
+            }
+            if (!cable_list_data._f263c_)
+            {
+                this._f48ae_(XMLInOut._f47d1_, cable_list_data._f263c_);
+            }
+            if (cable_list_data._f1227_ != obj._f1227_)
+            {
+                this._f48b1_(XMLInOut._f470c_, cable_list_data._f1227_);
+            }
+            if (cable_list_data._f245_ && cable_list_data._f246_)
+            {
+                this._f48d8_(XMLInOut._f4648_, XMLInOut._f464c_ + ", " + XMLInOut._f464f_);
+            }
+            else if (cable_list_data._f245_)
+            {
+                this._f48d8_(XMLInOut._f4648_, XMLInOut._f464c_);
+            }
+            else if (cable_list_data._f246_)
+            {
+                this._f48d8_(XMLInOut._f4648_, XMLInOut._f464f_);
+            }
+            this.output.WriteEndElement();
+            this.output.WriteEndElement();
+        }
+
+        /// <summary>
+        /// Writes the file list only when _f2e70_ reports entries. IDs are paired by position only
+        /// when both lists have equal length.
+        /// </summary>
+        private void _f4a68_(FTCircuit._c16f_ display_file_list)
+        {
+            if (display_file_list._f2e70_() > 0)
+            {
+                this._f48db_(XMLInOut._f473a_);
+                // Any exception while writing entries ends the loop without propagating. The outer
+                // element is still closed after it.
+                try
+                {
+                    int num = 0;
+                    List<long> list = display_file_list._f2e6d_;
+                    bool flag = list != null && list.Count == display_file_list._f2e6e_.Count;
+                    foreach (string text in display_file_list._f2e6e_)
+                    {
+                        this._f48db_(XMLInOut._f473d_);
+                        this._f48d8_(XMLInOut._f46c4_, text);
+                        if (flag)
+                        {
+                            this._f48ca_(XMLInOut._f46c0_, list[num++]);
+                        }
+                        this.output.WriteEndElement();
+                    }
+                }
+                catch
+                {
+                }
+                this.output.WriteEndElement();
+            }
+        }
+
+        private void _f4a69_(FTCircuit._c174_ connection_list_data, string type_name)
+        {
+            FTCircuit._c174_ obj = new FTCircuit._c174_();
+            this._f48db_(XMLInOut._f46c1_);
+            this._f48d8_(XMLInOut._f469d_, type_name);
+            if (!string.IsNullOrEmpty(connection_list_data.template))
+            {
+                this._f48db_(XMLInOut._f473c_);
+                this._f48d8_(XMLInOut._f473b_, connection_list_data.template);
+                this.output.WriteEndElement();
+            }
+            if (connection_list_data._f2ea3_._f2e6c_ != FTCircuit._c16f_._f2e6b_._ec2_)
+            {
+                if (connection_list_data._f2ea3_._f2e6c_ == FTCircuit._c16f_._f2e6b_._ec3_)
+                {
+                    this._f48db_(XMLInOut._f473a_);
+                    this._f48d8_(XMLInOut._f4786_, XMLInOut._f4787_);
+                    this.output.WriteEndElement();
+                }
+                else
+                {
+                    this._f4a68_(connection_list_data._f2ea3_);
+                }
+            }
+            this._f48db_(XMLInOut._f4746_);
+            if (connection_list_data.font_name != obj.font_name)
+            {
+                this._f48d8_(XMLInOut._f4691_, connection_list_data.font_name);
+            }
+            if (!FTCompare._f3bf1_(connection_list_data._f241_, obj._f241_))
+            {
+                this._f48ad_(XMLInOut._f467c_, connection_list_data._f241_);
+            }
+            if (connection_list_data._f242_ != obj._f242_)
+            {
+                this._f48ce_(XMLInOut._f4677_, connection_list_data._f242_);
+            }
+            if (!FTCompare._f4085_(connection_list_data._f243_, obj._f243_))
+            {
+                this._f48b3_(XMLInOut._f466f_, connection_list_data._f243_);
+            }
+            if (!FTCompare._f4083_(connection_list_data._f2638_))
+            {
+                this._f48ad_(XMLInOut._f47cf_, connection_list_data._f2638_);
+            }
+            if (!FTCompare._f4083_(connection_list_data._f2639_))
+            {
+                this._f48ad_(XMLInOut._f47d0_, connection_list_data._f2639_);
+            }
+            if (!FTCompare._f4085_(connection_list_data._f263a_, obj._f263a_))
+            {
+                this._f48b3_(XMLInOut._f4676_, connection_list_data._f263a_);
+            }
+            if (!FTCompare._f4085_(connection_list_data.header_bg_color, obj.header_bg_color))
+            {
+                this._f48b3_(XMLInOut._f467f_, connection_list_data.header_bg_color);
+            }
+            if (!connection_list_data._f263c_)
+            {
+                this._f48ae_(XMLInOut._f47d1_, connection_list_data._f263c_);
+            }
+            if (connection_list_data._f1227_ != obj._f1227_)
+            {
+                this._f48b1_(XMLInOut._f470c_, connection_list_data._f1227_);
+            }
+            if (connection_list_data._f245_ && connection_list_data._f246_)
+            {
+                this._f48d8_(XMLInOut._f4648_, XMLInOut._f464c_ + ", " + XMLInOut._f464f_);
+            }
+            else if (connection_list_data._f245_)
+            {
+                this._f48d8_(XMLInOut._f4648_, XMLInOut._f464c_);
+            }
+            else if (connection_list_data._f246_)
+            {
+                this._f48d8_(XMLInOut._f4648_, XMLInOut._f464f_);
+            }
+            this.output.WriteEndElement();
+            this.output.WriteEndElement();
+        }
+
+        private void _f4a6a_(FTCircuit._c175_ switching_table_data, string type_name)
+        {
+            FTCircuit._c175_ obj = new FTCircuit._c175_();
+            this._f48db_(XMLInOut._f46c1_);
+            this._f48d8_(XMLInOut._f469d_, type_name);
+            this._f48db_(XMLInOut._f4746_);
+            if (switching_table_data.font_name != obj.font_name)
+            {
+                this._f48d8_(XMLInOut._f4691_, switching_table_data.font_name);
+            }
+            if (!FTCompare._f3bf1_(switching_table_data._f241_, obj._f241_))
+            {
+                this._f48ad_(XMLInOut._f467c_, switching_table_data._f241_);
+            }
+            if (switching_table_data._f242_ != obj._f242_)
+            {
+                this._f48ce_(XMLInOut._f4677_, switching_table_data._f242_);
+            }
+            if (!FTCompare._f4085_(switching_table_data._f243_, obj._f243_))
+            {
+                this._f48b3_(XMLInOut._f466f_, switching_table_data._f243_);
+            }
+            // The switching table compares _f244_ with black directly, not with the fresh
+            // instance.
+            if (!FTCompare._f4085_(switching_table_data._f244_, global::System.Drawing.Color.Black))
+            {
+                this._f48b3_(XMLInOut._f4676_, switching_table_data._f244_);
+            }
+            if (switching_table_data._f245_ && switching_table_data._f246_)
+            {
+                this._f48d8_(XMLInOut._f4648_, XMLInOut._f464c_ + ", " + XMLInOut._f464f_);
+            }
+            else if (switching_table_data._f245_)
+            {
+                this._f48d8_(XMLInOut._f4648_, XMLInOut._f464c_);
+            }
+            else if (switching_table_data._f246_)
+            {
+                this._f48d8_(XMLInOut._f4648_, XMLInOut._f464f_);
+            }
+            this.output.WriteEndElement();
+            this.output.WriteEndElement();
+        }
+
+        /// <summary>
+        /// list_name is always written, so the reader can tell several lists of the same type
+        /// apart.
+        /// </summary>
+        private void _f4a6b_(FTCircuit._c16c_ flex_list_data, string list_name, string type_name)
+        {
+            FTCircuit._c16c_ obj = new FTCircuit._c16c_();
+            this._f48db_(XMLInOut._f46c1_);
+            this._f48d8_(XMLInOut._f469d_, type_name);
+            this._f48d8_(XMLInOut._f4827_, list_name);
+            if (flex_list_data._f2e64_._f2e6c_ != FTCircuit._c16f_._f2e6b_._ec2_)
+            {
+                if (flex_list_data._f2e64_._f2e6c_ == FTCircuit._c16f_._f2e6b_._ec3_)
+                {
+                    this._f48db_(XMLInOut._f473a_);
+                    this._f48d8_(XMLInOut._f4786_, XMLInOut._f4787_);
+                    this.output.WriteEndElement();
+                }
+                else
+                {
+                    this._f4a68_(flex_list_data._f2e64_);
+                }
+            }
+            this.output.WriteEndElement();
+        }
+    }
+}

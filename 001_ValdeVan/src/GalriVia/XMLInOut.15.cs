@@ -1,0 +1,20 @@
+namespace GalriVia
+{
+    public partial class XMLInOut
+    {
+        /// <summary>Writes the outer frame style if applicable.</summary>
+        private void WriteFrameStyle(FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle frameStyle)
+        {
+            // None writes nothing, so a frameless text box gets no frame element at all.
+            if (frameStyle != FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.None)
+            {
+                _f48ae_(_f474a_, true);
+                // Rect is the default frame, so frame-type is written only for other styles.
+                if (frameStyle != FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Rect)
+                {
+                    _f48d8_("frame-type", _f4a6e_(frameStyle));
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,1126 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.IO.Compression;
+using System.Runtime;
+using System.Text.RegularExpressions;
+using System.Xml;
+
+namespace GalriVia
+{
+    public partial class XMLInOut
+    {
+        /// <summary>
+        /// Writes the circuit as XML to filename and returns true only when writing finished
+        /// without an exception; a failed open, a read-only target or a failed check ends in false.
+        /// When filename is null nothing opens here, and every write goes to the writer already
+        /// held in output.
+        /// </summary>
+        public bool _f4a70_(string filename, FTCircuit circuit, string reference_directory, bool only_symbol_graphics, bool compress_file, bool save_selection_flag, BackgroundWorker worker, bool check_if_file_exists = true)
+        {
+            bool embed_thumbnail = SharedResources._f33e7_;
+            // The thumbnail is left out for selection saves, background-worker saves, symbol-only
+            // output, when circuit._f2daf_ is set, when filename is null, and when the existence
+            // check is turned off. Turning the check off also skips the verification at the end,
+            // which needs a thumbnail.
+            if (filename == null || save_selection_flag || worker != null || only_symbol_graphics || circuit._f2daf_ || !check_if_file_exists)
+            {
+                embed_thumbnail = false;
+            }
+            // In this mode the written name and version are replaced, the thumbnail is dropped and
+            // only symbol graphics are written. Later sections test _f488c_ again and leave out
+            // the page, table and placement data.
+            if (_f488c_)
+            {
+                _f33a5_ = "FluidTools Drawing Frame Editor";
+                _f1d41_ = "1.3";
+                embed_thumbnail = false;
+                only_symbol_graphics = true;
+            }
+            // Both passes over the components happen before anything opens, so a cancel here
+            // returns false with no file touched.
+            FTCircuit._f32c3_(circuit.Components, worker);
+            if (worker != null && worker.CancellationPending)
+            {
+                return false;
+            }
+            FTCircuit._f32ca_(circuit.Components);
+            if (worker != null && worker.CancellationPending)
+            {
+                return false;
+            }
+            // Rendering the thumbnail asks for a large bitmap. Compacting the large object heap
+            // first gives it a better chance of finding room.
+            if (embed_thumbnail)
+            {
+                GCSettings.LargeObjectHeapCompactionMode = GCLargeObjectHeapCompactionMode.CompactOnce;
+                GC.Collect();
+            }
+            // The second block runs after the first, so when both flags are set _f33c1_ becomes
+            // the password.
+            if (SharedResources._f2da9_ && filename != null && !save_selection_flag)
+            {
+                circuit.password = SharedResources._f33c0_;
+            }
+            if (SharedResources._f2daa_ && filename != null && !save_selection_flag)
+            {
+                circuit.password = SharedResources._f33c1_;
+            }
+            bool using_encryption = false;
+            // A non-empty password always forces compression, because the encrypting stream sits
+            // under the GZip stream. An empty string counts the same as no password.
+            if (filename != null && circuit.password != null && circuit.password.Length > 0)
+            {
+                using_encryption = compress_file = true;
+            }
+            // _f487d_ stays set after this call ends, and the image, symbol and module writers
+            // below read it to pick an encoding.
+            _f487d_ = compress_file;
+            XmlWriterSettings settings = new XmlWriterSettings();
+            settings.Indent = true;
+            try
+            {
+                FileStream fs = null;
+                _c27b_ cse = null;
+                GZipStream gs = null;
+                if (filename != null)
+                {
+                    // A read-only file ends the save with false and is never overwritten. Other
+                    // attributes, such as hidden, are cleared so that FileMode.Create can replace
+                    // the file; a failure here is ignored and shows up when the file is opened.
+                    if (check_if_file_exists && File.Exists(filename))
+                    {
+                        var attrs = File.GetAttributes(filename);
+                        if ((attrs & FileAttributes.ReadOnly) == FileAttributes.ReadOnly)
+                        {
+                            return false;
+                        }
+                        try
+                        {
+                            File.SetAttributes(filename, FileAttributes.Normal);
+                        }
+                        catch { }
+                    }
+                    try
+                    {
+                        if (_f487d_)
+                        {
+                            // The stream order is file, then optional encryption, then GZip, then
+                            // XML. Both GZip streams are opened with leaveOpen, so the inner
+                            // streams must be closed one by one after the writer, as the close
+                            // sequence below does.
+                            fs = new FileStream(filename, FileMode.Create);
+                            if (using_encryption)
+                            {
+                                // These header bytes go out unencrypted, ahead of the encrypted
+                                // data, so a reader can see the file format before it decrypts.
+                                fs.Write(SharedResources._f33a4_, 0/*index*/, SharedResources._f33a4_.Length/*count*/);
+                                cse = _f2da1_(fs, circuit.password);
+                                gs = new GZipStream(cse.cs, CompressionMode.Compress, true/*leave open*/);
+                            }
+                            else
+                            {
+                                gs = new GZipStream(fs, CompressionMode.Compress, true/*leave open*/);
+                            }
+                            output = XmlWriter.Create(gs, settings);
+                        }
+                        else
+                        {
+                            output = XmlWriter.Create(filename, settings);
+                        }
+                    }
+                    catch
+                    {
+                        // If a stream fails to open, any stream already opened above is left
+                        // unclosed, and the method returns false before any XML is written.
+                        return false;
+                    }
+                    output.WriteStartDocument();
+                    // The format number written into the root element name starts at 2. The first
+                    // matching circuit flag raises it, and the chain is ordered from the highest
+                    // number to the lowest.
+                    int xmlns = 2;
+                    if (!_f488c_)
+                    {
+                        if (circuit._f330a_)
+                        {
+                            xmlns = 15;
+                        }
+                        else if (circuit._f2f3b_)
+                        {
+                            xmlns = 14;
+                        }
+                        else if (circuit._f2f3a_)
+                        {
+                            xmlns = 13;
+                        }
+                        else if (circuit._f2f39_)
+                        {
+                            xmlns = 11;
+                        }
+                        else if (circuit._f2f37_ || circuit._f2f38_)
+                        {
+                            xmlns = 10;
+                        }
+                        else if (circuit._f2f3d_ || circuit._f2f3e_)
+                        {
+                            xmlns = 9;
+                        }
+                        else if (circuit._f2f35_ || circuit._f2f34_ || circuit._f2f33_)
+                        {
+                            xmlns = 8;
+                        }
+                        else if (circuit._f2f32_)
+                        {
+                            xmlns = 6;
+                        }
+                        else if (circuit._f2f2e_)
+                        {
+                            xmlns = 5;
+                        }
+                        else if (circuit._f2f29_)
+                        {
+                            xmlns = 4;
+                        }
+                        else if (circuit._f2f28_)
+                        {
+                            xmlns = 3;
+                        }
+                        // The value from _f2f36_ can only raise the number. It never lowers the
+                        // one chosen by the flags.
+                        int pfvs_version = circuit._f2f36_(_f132f_);
+                        if (pfvs_version > xmlns)
+                        {
+                            xmlns = pfvs_version;
+                        }
+                    }
+                    // The root element is the _f46ba_ prefix followed by the number, for example
+                    // prefix plus "13". It is closed by the WriteEndElement just before
+                    // WriteEndDocument.
+                    _f48db_(_f46ba_ + xmlns.ToString());
+                    if (!string.IsNullOrEmpty(_f33a5_))
+                    {
+                        _f48d8_(_f46bd_, _f33a5_);
+                    }
+                    if (!string.IsNullOrEmpty(_f1d41_))
+                    {
+                        _f48d8_(_f46be_, _f1d41_);
+                    }
+                    if (!string.IsNullOrEmpty(SharedResources._f3351_))
+                    {
+                        _f48d8_(_f46bf_, SharedResources._f3351_);
+                    }
+                    // This attribute is written only when SharedResources._f2daa_ is set, which is
+                    // the same flag that chose the _f33c1_ password above.
+                    if (SharedResources._f2daa_)
+                    {
+                        _f48d7_(_f484b_, circuit._f2ed6_);
+                    }
+                    _f48d5_(filename);
+                }
+                // A failure while building the thumbnail must not stop the save. It is swallowed,
+                // and the thumbnail element may be left short.
+                try
+                {
+                    if (embed_thumbnail)
+                    {
+                        _f48db_(_f46c1_);
+                        _f48d8_(_f469d_, _f46aa_);
+                        try
+                        {
+                            // The thumbnail is asked for at 160 by 160 and 16 bits. The format is
+                            // written only when it is not 16, so readers take 16 bits when the
+                            // attribute is missing.
+                            Bitmap thumbnail_image = circuit.GetBitmap(160, 160, 16);
+                            if (thumbnail_image != null && thumbnail_image.Width > 0 && thumbnail_image.Height > 0)
+                            {
+                                byte[] bin = _c1e7_._f3c85_(thumbnail_image);
+                                if (bin != null && bin.Length > 0)
+                                {
+                                    _f48db_(_f47a5_);
+                                    _f48b1_(_f467b_, thumbnail_image.Width);
+                                    _f48b1_(_f467c_, thumbnail_image.Height);
+                                    if (SharedResources._f3439_(thumbnail_image.PixelFormat) != 16)
+                                    {
+                                        _f48b1_(_f467e_, SharedResources._f3439_(thumbnail_image.PixelFormat));
+                                    }
+                                    _f48b1_(_f47a8_, bin.Length);
+                                    // Binary data is Base64 unless compression and _f487f_ are
+                                    // both on. In that case it is BinHex, and an encoding
+                                    // attribute records the choice. The embedded images and
+                                    // modules below follow the same rule.
+                                    if (!_f487d_ || !_f487f_)
+                                    {
+                                        output.WriteBase64(bin, 0/*index - offset within buffer*/, bin.Length/*count - max bytes to write*/);
+                                    }
+                                    else
+                                    {
+                                        _f48d8_(_f469d_, _f47aa_);
+                                        output.WriteBinHex(bin, 0/*index - offset within buffer*/, bin.Length/*count - max bytes to write*/);
+                                    }
+                                    output.WriteEndElement();
+                                }
+                                // The optional PNG copy is always Base64, whatever the compression
+                                // settings.
+                                if (_f4880_)
+                                {
+                                    using (MemoryStream ms = new MemoryStream())
+                                    {
+                                        thumbnail_image.Save(ms, ImageFormat.Png);
+                                        byte[] png_bin = ms.ToArray();
+                                        _f48db_(_f47a6_);
+                                        _f48b1_(_f467b_, thumbnail_image.Width);
+                                        _f48b1_(_f467c_, thumbnail_image.Height);
+                                        _f48b1_(_f47a8_, png_bin.Length);
+                                        output.WriteBase64(png_bin, 0/*index - offset within buffer*/, png_bin.Length/*count - max bytes to write*/);
+                                        output.WriteEndElement();
+                                    }
+                                }
+                                thumbnail_image.Dispose();
+                            }
+                        }
+                        catch
+                        {
+                        }
+                        // This closes the thumbnail container. Because it sits outside the inner
+                        // try, the container is closed even when rendering fails.
+                        output.WriteEndElement();
+                    }
+                }
+                catch
+                {
+                }
+                // Each image file used by text items gets a 1-based number. A path that
+                // FTCompare._f407e_ matches with a path already listed reuses that path's number,
+                // so one file is written only once. Files that do not exist at save time get no
+                // number and are never embedded.
+                Dictionary<string, int> bin_ref = new Dictionary<string, int>();
+                int bins_count = 0;
+                foreach (FTComponent cmp in circuit.Components)
+                {
+                    if (cmp.GraphProps.text_box == null)
+                    {
+                        foreach (FTComponent.ComponentGraphics._c1b2_ lyr in cmp.GraphProps.Layers)
+                        {
+                            if (lyr._f37e1_ != null && lyr._f37e1_.Length > 0)
+                            {
+                                foreach (FTComponent.ComponentGraphics._c1b2_._s2d_ txt in lyr._f37e1_)
+                                {
+                                    if (txt._f36d0_ == FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_._e19d_ && !txt._f106d_)
+                                    {
+                                        string link = txt.image_link;
+                                        if (!bin_ref.ContainsKey(link))
+                                        {
+                                            foreach (string key in bin_ref.Keys)
+                                            {
+                                                if (FTCompare._f407e_(key, link))
+                                                {
+                                                    bin_ref.Add(link, bin_ref[key]);
+                                                    break;
+                                                }
+                                            }
+                                            if (!bin_ref.ContainsKey(link) && link != null && File.Exists(link))
+                                            {
+                                                bins_count++;
+                                                bin_ref.Add(link, bins_count);
+                                            }
+                                        }
+                                    }
+                                }
+                            }
+                        }
+                    }
+                }
+                if (circuit._f2eda_ != null && !string.IsNullOrEmpty(circuit._f2eda_._f348a_))
+                {
+                    try
+                    {
+                        string comment = circuit._f2eda_._f348a_;
+                        if (!string.IsNullOrEmpty(comment))
+                        {
+                            // Inside the stored comment markup, each background-image path on a
+                            // text tag that has a number is swapped for the _f47a7_ prefix plus
+                            // that number, for example prefix plus "2". Paths without a number are
+                            // left as they are.
+                            comment = Regex.Replace(comment, @"(?<pre>\<text.*?background-image="")(?<bin>.*?)""", m =>
+                            {
+                                string src_file_path = m.Groups[@"bin"].Value;
+                                SharedResources._f3474_(@"m.Groups[""bin""].Value: " + src_file_path, false);
+                                if (bin_ref.ContainsKey(src_file_path))
+                                {
+                                    SharedResources._f3474_(@"bin_ref.ContainsKey(bin)", false);
+                                    return m.Groups[@"pre"].Value + _f47a7_ + bin_ref[src_file_path].ToString() + @"""";
+                                }
+                                SharedResources._f3474_(@"!bin_ref.ContainsKey(bin) " + m.Groups[@"pre"].Value + src_file_path + @"""", false);
+                                return m.Groups[@"pre"].Value + src_file_path + @"""";
+                            });
+                        }
+                        // The comment is written as parsed XML. If it is not well formed, the
+                        // exception is swallowed and the comment is left out, but nodes already
+                        // written stay in the output.
+                        XmlReader xr = XmlReader.Create(new StringReader(comment));
+                        output.WriteNode(xr, true);
+                    }
+                    catch
+                    {
+                    }
+                }
+                if (!_f488c_)
+                {
+                    _f48db_(_f46c1_);
+                    _f48d8_(_f469d_, _f4746_);
+                    if (!string.IsNullOrEmpty(circuit._f2dad_))
+                    {
+                        _f48d8_(_f46f9_, circuit._f2dad_);
+                    }
+                    if (!string.IsNullOrEmpty(circuit._f2dae_))
+                    {
+                        _f48d8_(_f4701_, circuit._f2dae_);
+                    }
+                    if (circuit._f2dac_ > 0)
+                    {
+                        _f48ca_(_f46fb_, circuit._f2dac_);
+                    }
+                    // The description is left out when it matches the file name without its
+                    // extension, ignoring case. For example, "Pump" is not written for pump.xml.
+                    if (circuit.description != null)
+                    {
+                        if (filename == null || circuit.description.ToLowerInvariant() != Path.GetFileNameWithoutExtension(filename).ToLowerInvariant())
+                        {
+                            _f48d8_(_f4715_, circuit.description);
+                        }
+                    }
+                    if (!string.IsNullOrEmpty(circuit._f2ed5_))
+                    {
+                        _f48d8_(_f4739_, circuit._f2ed5_);
+                    }
+                    if (!_f4887_)
+                    {
+                        if (!string.IsNullOrEmpty(circuit._f2e30_))
+                        {
+                            _f48d8_(_f47a0_, circuit._f2e30_);
+                        }
+                        if (circuit._f22fb_ != null && circuit._f22fb_.Length > 0)
+                        {
+                            _f48db_(_f47b7_);
+                            _f48d8_(_f46f6_, circuit._f22fb_);
+                            output.WriteEndElement();
+                        }
+                        if (circuit._f22fc_ != null && circuit._f22fc_.Length > 0)
+                        {
+                            _f48db_(_f47b8_);
+                            _f48d8_(_f46f6_, circuit._f22fc_);
+                            output.WriteEndElement();
+                        }
+                        if (!string.IsNullOrEmpty(circuit._f22fd_))
+                        {
+                            _f48db_(_f47b9_);
+                            // A relative path is built from reference_directory, or from the
+                            // circuit's own directory when reference_directory is null.
+                            _f48d8_(_f46c4_, _f4a3c_(circuit._f22fd_, reference_directory != null ? reference_directory : Path.GetDirectoryName(circuit.file_name)));
+                            output.WriteEndElement();
+                        }
+                        if (circuit._f26b1_._f1da9_ > 0 && circuit._f26b1_._f34b3_ > 0)
+                        {
+                            _f48db_(_f47ab_);
+                            _f48ad_(_f467b_, circuit._f26b1_._f1da9_);
+                            _f48ad_(_f467c_, circuit._f26b1_._f34b3_);
+                            _f48bb_(_f47ac_, circuit._f26b1_.unit);
+                            if (circuit._f26b1_._f34b4_)
+                            {
+                                _f48ae_(_f47af_, circuit._f26b1_._f34b4_);
+                            }
+                            if (!circuit._f26b1_._f34b5_)
+                            {
+                                _f48ae_(_f47b0_, circuit._f26b1_._f34b5_);
+                            }
+                            output.WriteEndElement();
+                        }
+                        if (!FTCompare._f4083_(circuit._f2dbd_.left) || !FTCompare._f4083_(circuit._f2dbd_.top) || !FTCompare._f4083_(circuit._f2dbd_.right) || !FTCompare._f4083_(circuit._f2dbd_.bottom))
+                        {
+                            _f48db_(_f4812_);
+                            _f48ad_(_f464a_, circuit._f2dbd_.left);
+                            _f48ad_(_f464d_, circuit._f2dbd_.top);
+                            _f48ad_(_f464c_, circuit._f2dbd_.right);
+                            _f48ad_(_f464f_, circuit._f2dbd_.bottom);
+                            _f48bb_(_f47ac_, circuit._f2dbd_.unit);
+                            output.WriteEndElement();
+                        }
+                        _f48db_(_f47d3_);
+                        // The stored value is 1.5 × _fecf_ converted to the circuit's unit. The
+                        // comment below it records how one stored unit relates to mm and inches.
+                        _f48ad_(_f47d5_, FTConvert._f40aa_(1.5 * circuit._fecf_, circuit._f2eea_));
+                        _f48bb_(_f47ac_, circuit._f2eea_);
+                        if (circuit._f2eeb_)
+                        {
+                            _f48ae_(_f474d_, true);
+                        }
+                        output.WriteEndElement();
+                        output.WriteComment(string.Format(_f138_, "Unit conversion: 1 = {0} M = {1} mm = {2} in", 0.25 / (1.5 * circuit._fecf_), 0.25, 0.0098425197));
+                        // The view settings element is written only when at least one value
+                        // differs from its default, and inside it only the values that differ are
+                        // written.
+                        if (circuit._f2ed9_ != 0 || circuit._f2db2_ || circuit._f2db5_ || circuit._f2db9_ != FTCircuit._f2db8_.Individual ||
+                        circuit._f2dbc_ != 0 || circuit._f2ee6_ != 0 || !circuit._f2ee7_ || !circuit._f2db7_)
+                        {
+                            _f48db_(_f478e_);
+                            if (circuit._f2ed9_ == FTCircuit.DefaultView._ec8_)
+                            {
+                                _f48d8_(_f478f_, _f476c_);
+                            }
+                            if (circuit._f2db2_)
+                            {
+                                _f48ae_(_f479c_, circuit._f2db2_);
+                            }
+                            if (circuit._f2db5_)
+                            {
+                                _f48ae_(_f47fc_, circuit._f2db5_);
+                            }
+                            if (!circuit._f2db7_)
+                            {
+                                _f48ae_(_f4831_, circuit._f2db7_);
+                            }
+                            if (circuit._f2db9_ != FTCircuit._f2db8_.Individual)
+                            {
+                                _f48b7_(_f479d_, circuit._f2db9_);
+                            }
+                            if (circuit._f2ee6_ != 0)
+                            {
+                                _f48b8_(_f4849_, circuit._f2ee6_);
+                            }
+                            if (!circuit._f2ee7_)
+                            {
+                                _f48ae_(_f484a_, circuit._f2ee7_);
+                            }
+                            output.WriteEndElement();
+                        }
+                        if (!circuit._f2dda_ || (circuit._f2dd9_ != null && circuit._f2dd9_.Count > 0))
+                        {
+                            _f48db_(_f4853_);
+                            if (!circuit._f2dda_)
+                            {
+                                _f48ae_(_f474d_, circuit._f2dda_);
+                            }
+                            // The list is written only while _f2dda_ is false, even when it holds
+                            // entries, so the element may hold nothing.
+                            if (!circuit._f2dda_)
+                            {
+                                _f4a64_(circuit._f2dd9_);
+                            }
+                            output.WriteEndElement();
+                        }
+                        if (circuit._f2eda_ != null)
+                        {
+                            if (!string.IsNullOrEmpty(circuit._f2eda_.file_name) || circuit._f2eda_._f348b_)
+                            {
+                                _f48db_(_f4740_);
+                                if (!string.IsNullOrEmpty(circuit._f2eda_.file_name))
+                                {
+                                    _f48d8_(_f46c4_, _f4a3c_(circuit._f2eda_.file_name, reference_directory != null ? reference_directory : Path.GetDirectoryName(circuit.file_name)));
+                                }
+                                if (circuit._f2eda_._f348b_)
+                                {
+                                    _f48ae_(_f474d_, true);
+                                }
+                                output.WriteEndElement();
+                            }
+                        }
+                        try
+                        {
+                            // Page division is left out of selection saves and is written only
+                            // when it differs from a freshly built PageDivisionData.
+                            if (!save_selection_flag && !_f4885_ && circuit._f2edb_ != null && !FTCompare._f4075_(circuit._f2edb_, new PageDivisionData()))
+                            {
+                                _f48db_(_f4741_);
+                                if (circuit._f2edb_._f3476_ != null)
+                                {
+                                    _f48b0_(_f4744_, circuit._f2edb_._f3476_);
+                                }
+                                if (circuit._f2edb_._f3478_ != null)
+                                {
+                                    _f48b0_(_f4742_, circuit._f2edb_._f3478_);
+                                }
+                                if (circuit._f2edb_._f347b_ == PageDivisionData._f347a_._ecf_)
+                                {
+                                    _f48ae_(_f474d_, true);
+                                }
+                                else if (circuit._f2edb_._f347b_ == PageDivisionData._f347a_._ed0_)
+                                {
+                                    _f48ae_(string_inherit_from_current_paths, true);
+                                }
+                                if (circuit._f2edb_._f2a37_ != new PageDivisionData()._f2a37_)
+                                {
+                                    _f48ae_(_f482d_, circuit._f2edb_._f2a37_);
+                                }
+                                if (circuit._f2edb_._f3477_ != null)
+                                {
+                                    _f48db_(_f4745_);
+                                    _f48da_(_f4707_, circuit._f2edb_._f3477_);
+                                    output.WriteEndElement();
+                                }
+                                if (circuit._f2edb_._f3479_ != null)
+                                {
+                                    _f48db_(_f4743_);
+                                    _f48da_(_f4707_, circuit._f2edb_._f3479_);
+                                    output.WriteEndElement();
+                                }
+                                output.WriteEndElement();
+                            }
+                        }
+                        catch
+                        {
+                        }
+                        _f4a84_(circuit._f2dce_);
+                        if (circuit._f1292_ != null || circuit._f1294_ != null || circuit._f1293_ != null)
+                        {
+                            _f48db_(_f472a_);
+                            if (circuit._f1292_ != null)
+                            {
+                                _f48d8_(_f472b_, circuit._f1292_);
+                            }
+                            if (circuit._f1294_ != null)
+                            {
+                                _f48d8_(_f472c_, circuit._f1294_);
+                            }
+                            if (circuit._f1293_ != null)
+                            {
+                                _f48d8_(_f472e_, circuit._f1293_);
+                            }
+                            if (!circuit._f2dd0_)
+                            {
+                                _f48ae_(_f486d_, circuit._f2dd0_);
+                            }
+                            if (circuit._f2dd1_)
+                            {
+                                _f48ae_(_f486e_, circuit._f2dd1_);
+                            }
+                            output.WriteEndElement();
+                        }
+                        if (circuit._f22f9_ != null)
+                        {
+                            _f48db_(_f465c_);
+                            _f48d8_(_f465d_, circuit._f22f9_);
+                            if (circuit._f2585_)
+                            {
+                                _f48ae_(_f4729_, circuit._f2585_);
+                            }
+                            output.WriteEndElement();
+                        }
+                        if (circuit.UserAttributes != null)
+                        {
+                            _f48db_(_f4722_);
+                            foreach (FTComponent.ComponentAttribute ca in circuit.UserAttributes)
+                            {
+                                // Inherited attributes are dropped only when _f2eda_._f348b_ is
+                                // set. This line reads _f2eda_ without a null check.
+                                if (!ca.inherited || !circuit._f2eda_._f348b_)
+                                {
+                                    _f4a5b_(ca, save_selection_flag);
+                                }
+                            }
+                            output.WriteEndElement();
+                        }
+                    }
+                    // This closes the properties container opened under !_f488c_. In _f488c_ mode
+                    // no container was opened there, so this end tag closes the next open element
+                    // instead.
+                    output.WriteEndElement();
+                    _f4a5f_(circuit.PartsListSettings, _f476c_);
+                }
+                {
+                    // Images are written in dictionary key order. Paths that share a number each
+                    // write their own entry under the same id.
+                    if (bins_count > 0)
+                    {
+                        _f48db_(_f46c1_);
+                        _f48d8_(_f469d_, _f47a3_);
+                        foreach (string src_file_path in bin_ref.Keys)
+                        {
+                            try
+                            {
+                                if (File.Exists(src_file_path))
+                                {
+                                    byte[] bin = File.ReadAllBytes(src_file_path);
+                                    if (bin.Length > 0)
+                                    {
+                                        _f48db_(_f47a5_);
+                                        _f48d8_(_f46f6_, _f47a7_ + bin_ref[src_file_path].ToString());
+                                        _f48b1_(_f47a8_, bin.Length);
+                                        if (!_f487d_ || !_f487f_)
+                                        {
+                                            output.WriteBase64(bin, 0/*index - offset within buffer*/, bin.Length/*count - max bytes to write*/);
+                                        }
+                                        else
+                                        {
+                                            _f48d8_(_f469d_, _f47aa_);
+                                            output.WriteBinHex(bin, 0/*index - offset within buffer*/, bin.Length/*count - max bytes to write*/);
+                                        }
+                                        output.WriteEndElement();
+                                    }
+                                }
+                            }
+                            catch
+                            {
+                            }
+                        }
+                        output.WriteEndElement();
+                    }
+                    if (!_f488c_)
+                    {
+                        _f48db_(_f46c1_);
+                        _f48d8_(_f469d_, _f46b4_);
+                        int count = 0;
+                        Dictionary<FTComponent, string> link2sym_dictionary = new Dictionary<FTComponent, string>();
+                        Dictionary<long, int> json_dictionary = new Dictionary<long, int>();
+                        foreach (FTComponent cmp in circuit.Components)
+                        {
+                            // Only components with a symbol get an id, "sym1", "sym2" and so on in
+                            // list order. link2sym_dictionary passes these ids on to the placement
+                            // section.
+                            if (cmp._f358f_ != FTObject.ObjectType._e166_ || cmp._f3a50_ > 0)
+                            {
+                                count++;
+                                _f48db_(_f46c2_);
+                                string symbol_id = @"sym" + count.ToString();
+                                link2sym_dictionary[cmp] = symbol_id;
+                                _f48d8_(_f46f6_, symbol_id);
+                                _f48ad_(_f467b_, cmp.GraphProps.extent.Width);
+                                _f48ad_(_f467c_, cmp.GraphProps.extent.Height);
+                                if (cmp.GraphProps.text_box != null)
+                                {
+                                    FTComponent.ComponentGraphics.FTTextBox tb = cmp.GraphProps.text_box;
+                                    _f48db_(_f46b3_);
+                                    FTComponent.ComponentGraphics._c1b2_._s2d_ xs;
+                                    xs = default(FTComponent.ComponentGraphics._c1b2_._s2d_);
+                                    string[] formula = tb._f303a_;
+                                    if (tb._f368e_)
+                                    {
+                                        formula = tb._f3681_;
+                                    }
+                                    xs.AddText(new PointD(0, 0), tb.font_name, tb._f242_, tb.height, tb._f2ff8_, tb._f2ff7_, 0, 1, 1, tb.color, tb._f2e82_, formula, 0);
+                                    _f4a58_(xs, null, null);
+                                    output.WriteEndElement();
+                                }
+                                else
+                                {
+                                    FTComponent.ComponentGraphics original_gr = null;
+                                    // Connectors flagged _f3a9d_ are recalculated on a clone while
+                                    // tied to the component for a moment. The original graphics
+                                    // object is put back afterwards, so the drawing in memory is
+                                    // not changed.
+                                    if (cmp._f35dc_)
+                                    {
+                                        original_gr = cmp.GraphProps;
+                                        cmp.GraphProps = original_gr.Clone(true, false);
+                                        foreach (FTComponent.ComponentGraphics._c1b2_ lyr in cmp.GraphProps.Layers)
+                                        {
+                                            if (lyr._f37bc_ != null)
+                                            {
+                                                foreach (FTConnector conn in lyr._f37bc_)
+                                                {
+                                                    if (conn._f3a9d_)
+                                                    {
+                                                        conn.component = cmp;
+                                                        conn._f3a97_();
+                                                        conn.component = null;
+                                                        conn._f3a9d_ = true;
+                                                    }
+                                                }
+                                            }
+                                        }
+                                    }
+                                    foreach (FTComponent.ComponentGraphics._c1b2_ lyr in cmp.GraphProps.Layers)
+                                    {
+                                        // json_dictionary is filled here and read again when the
+                                        // parts are placed, so the symbols must be written first.
+                                        _f4a7f_(only_symbol_graphics, save_selection_flag, bin_ref, json_dictionary, lyr);
+                                    }
+                                    try
+                                    {
+                                        if (cmp.GraphProps._f360a_ != null)
+                                        {
+                                            foreach (FTComponent.ComponentGraphics._c1aa_ var in cmp.GraphProps._f360a_)
+                                            {
+                                                _f48db_(@"variant");
+                                                if (!string.IsNullOrEmpty(var.id))
+                                                {
+                                                    _f48d8_(_f46f6_, var.id);
+                                                }
+                                                if (!string.IsNullOrEmpty(var.descr))
+                                                {
+                                                    _f48d8_(_f4715_, var.descr);
+                                                }
+                                                if (!string.IsNullOrEmpty(var._f3609_))
+                                                {
+                                                    _f48d8_(_f4707_, var._f3609_);
+                                                }
+                                                if (var.options != null)
+                                                {
+                                                    foreach (FTComponent.ComponentGraphics._c1aa_._c1ab_ opt in var.options)
+                                                    {
+                                                        _f48db_(@"option");
+                                                        if (!string.IsNullOrEmpty(opt.id))
+                                                        {
+                                                            _f48d8_(_f46f6_, opt.id);
+                                                        }
+                                                        if (!string.IsNullOrEmpty(opt.descr))
+                                                        {
+                                                            _f48d8_(_f4715_, opt.descr);
+                                                        }
+                                                        if (!string.IsNullOrEmpty(opt._f3606_))
+                                                        {
+                                                            _f48d8_(@"show-layers", opt._f3606_);
+                                                        }
+                                                        if (!string.IsNullOrEmpty(opt._f3607_))
+                                                        {
+                                                            _f48d8_(@"hide-layers", opt._f3607_);
+                                                        }
+                                                        if (opt._f3608_)
+                                                        {
+                                                            _f48ae_(@"hide-others", opt._f3608_);
+                                                        }
+                                                        output.WriteEndElement();
+                                                    }
+                                                }
+                                                output.WriteEndElement();
+                                            }
+                                        }
+                                    }
+                                    catch
+                                    {
+                                    }
+                                    // The original graphics are put back even if writing the
+                                    // variants throws, because that exception is swallowed above.
+                                    if (original_gr != null)
+                                    {
+                                        cmp.GraphProps = original_gr;
+                                    }
+                                }
+                                output.WriteEndElement();
+                            }
+                        }
+                        output.WriteEndElement();
+                        Dictionary<FTComponent, string> cmp2mod_tbl_dictionary = new Dictionary<FTComponent, string>();
+                        if (circuit._f2f2c_)
+                        {
+                            _f48db_(_f46c1_);
+                            _f48d8_(_f469d_, _f4825_);
+                            int count2 = 0;
+                            foreach (FTComponent cmp in circuit.Components)
+                            {
+                                if (cmp.GraphProps.text_box != null)
+                                {
+                                    if (cmp.GraphProps.text_box._f3691_ && cmp.GraphProps.text_box._f3688_ != null && cmp.GraphProps.text_box._f3688_._f2e65_ != null)
+                                    {
+                                        count2++;
+                                        cmp2mod_tbl_dictionary[cmp] = @"list" + count2.ToString();
+                                        // The id "listN" is written into the table object itself,
+                                        // so the table keeps it after the save.
+                                        cmp.GraphProps.text_box._f3688_._f2e65_.Ident = cmp2mod_tbl_dictionary[cmp];
+                                        cmp.GraphProps.text_box._f3688_._f2e65_.WriteTo(output);
+                                    }
+                                }
+                            }
+                            output.WriteEndElement();
+                        }
+                        Dictionary<FTComponent, string> cmp2stb_dictionary = new Dictionary<FTComponent, string>();
+                        if (circuit._f2f2d_)
+                        {
+                            _f48db_(_f46c1_);
+                            _f48d8_(_f469d_, _f482e_);
+                            int count2 = 0;
+                            foreach (FTComponent cmp in circuit.Components)
+                            {
+                                if (cmp.GraphProps.text_box != null)
+                                {
+                                    if (cmp.GraphProps.text_box._f3692_ && cmp.GraphProps.text_box._f3687_ != null && cmp.GraphProps.text_box._f3687_._f2e61_ != null)
+                                    {
+                                        count2++;
+                                        cmp2stb_dictionary[cmp] = @"static-table" + count2.ToString();
+                                        cmp.GraphProps.text_box._f3687_._f2e61_.Ident = cmp2stb_dictionary[cmp];
+                                        cmp.GraphProps.text_box._f3687_._f2e61_.WriteTo(output, save_selection_flag);
+                                    }
+                                }
+                            }
+                            output.WriteEndElement();
+                        }
+                        Dictionary<FTComponent, string> cmp2mod_dictionary = new Dictionary<FTComponent, string>();
+                        if (circuit._f2f2b_)
+                        {
+                            _f48db_(_f46c1_);
+                            _f48d8_(_f469d_, _f481a_);
+                            int count2 = 0;
+                            List<byte[]> pf6_bins = new List<byte[]>();
+                            foreach (FTComponent cmp in circuit.Components)
+                            {
+                                if (cmp._f34d1_._f3936_ != null)
+                                {
+                                    int version = 0;
+                                    for (int i = 0; i < pf6_bins.Count; i++)
+                                    {
+                                        // Module binaries that are byte-for-byte the same share
+                                        // one id. version is the 1-based place in pf6_bins, and
+                                        // new binaries take the next count2, so the two numbers
+                                        // always match.
+                                        if (FTCompare._f407d_(cmp._f34d1_._f3936_.binary, pf6_bins[i]))
+                                        {
+                                            version = i + 1;
+                                            cmp2mod_dictionary[cmp] = @"mod" + version.ToString();
+                                            break;
+                                        }
+                                    }
+                                    if (version < 1)
+                                    {
+                                        count2++;
+                                        pf6_bins.Add(cmp._f34d1_._f3936_.binary);
+                                        _f48db_(_f481b_);
+                                        string mod_id = @"mod" + count2.ToString();
+                                        cmp2mod_dictionary[cmp] = mod_id;
+                                        _f48d8_(_f46f6_, mod_id);
+                                        _f48b1_(_f46be_, cmp._f34d1_._f3936_.version);
+                                        _f48b1_(_f47a8_, cmp._f34d1_._f3936_.binary.Length);
+                                        if (!_f487d_ || !_f487f_)
+                                        {
+                                            output.WriteBase64(cmp._f34d1_._f3936_.binary, 0/*index - offset within buffer*/, cmp._f34d1_._f3936_.binary.Length/*count - max bytes to write*/);
+                                        }
+                                        else
+                                        {
+                                            _f48d8_(_f469d_, _f47aa_);
+                                            output.WriteBinHex(cmp._f34d1_._f3936_.binary, 0/*index - offset within buffer*/, cmp._f34d1_._f3936_.binary.Length/*count - max bytes to write*/);
+                                        }
+                                        output.WriteEndElement();
+                                    }
+                                }
+                            }
+                            output.WriteEndElement();
+                        }
+                        if (circuit._f2e48_ != null)
+                        {
+                            _f48db_(_f46c1_);
+                            _f48d8_(_f469d_, _f475e_);
+                            foreach (FTCircuit._c167_ ps in circuit._f2e48_)
+                            {
+                                if (ps._f2e47_ != null)
+                                {
+                                    _f48db_(_f4767_);
+                                    _f48d8_(_f46f6_, ps.description);
+                                    if (!string.IsNullOrEmpty(ps.comment))
+                                    {
+                                        _f48d8_(_f474b_, ps.comment);
+                                    }
+                                    if (!string.IsNullOrEmpty(ps._f2e3d_))
+                                    {
+                                        _f48d8_(_f475c_, ps._f2e3d_);
+                                    }
+                                    if (!ps._f2e3e_)
+                                    {
+                                        _f48ae_(_f475f_, ps._f2e3e_);
+                                        _f48ad_(_f4760_, ps._f2e3f_);
+                                        _f48ad_(_f4761_, ps._f2e40_);
+                                        _f48ad_(_f4762_, ps._f2e41_);
+                                        _f48ad_(_f4763_, ps._f2e42_);
+                                        _f48ad_(_f4764_, ps._f2e43_);
+                                        _f48ad_(_f4765_, ps._f2e44_);
+                                        _f48ad_(_f4766_, ps._f2e45_);
+                                    }
+                                    foreach (FTCircuit._c167_._c168_ lv in ps._f2e47_)
+                                    {
+                                        _f48db_(_f4768_);
+                                        _f48d8_(_f4715_, lv._f2e46_);
+                                        if (!FTCompare._f3bf1_(lv._f247_, 1f))
+                                        {
+                                            _f48ad_(_f46af_, lv._f247_);
+                                        }
+                                        if (!FTCompare._f3bf1_(lv._f248_, 1f))
+                                        {
+                                            _f48ad_(_f46b0_, lv._f248_);
+                                        }
+                                        if (!FTCompare._f3bf1_(lv.rotation, 0f))
+                                        {
+                                            _f48ad_(_f468b_, lv.rotation);
+                                        }
+                                        if (!FTCompare._f3bf1_(lv._fde8_, 0f))
+                                        {
+                                            _f48ad_(_f46b1_, lv._fde8_);
+                                        }
+                                        if (!FTCompare._f3bf1_(lv._fde9_, 0f))
+                                        {
+                                            _f48ad_(_f46b2_, lv._fde9_);
+                                        }
+                                        if (lv._c1b0_ != null && lv._c1b0_.Count > 0)
+                                        {
+                                            foreach (string tag in lv._c1b0_.Keys)
+                                            {
+                                                _f48db_(_f476b_);
+                                                _f48d8_(_f46c4_, tag);
+                                                _f48d8_(_f46c5_, lv._c1b0_[tag]);
+                                                output.WriteEndElement();
+                                            }
+                                        }
+                                        output.WriteEndElement();
+                                    }
+                                    output.WriteEndElement();
+                                }
+                            }
+                            output.WriteEndElement();
+                        }
+                        // A non-short-circuit & is used here, so both sides are always evaluated.
+                        // The result is the same as &&.
+                        if (circuit._f2dbe_ != null & only_symbol_graphics)
+                        {
+                            _f48db_(_f46c1_);
+                            _f48d8_(_f469d_, @"evaluation");
+                            output.WriteRaw(circuit._f2dbe_);
+                            output.WriteEndElement();
+                        }
+                        if (!only_symbol_graphics)
+                        {
+                            if (!_f4887_)
+                            {
+                                _f4a7e_(circuit.DrawingLayers);
+                            }
+                            _f48db_(_f46c1_);
+                            _f48d8_(_f469d_, _f46b8_);
+                            count = 0;
+                            foreach (FTComponent cmp in circuit.Components)
+                            {
+                                // Separated components are skipped here and written afterwards in
+                                // their own section without cross-reference maps. count is raised
+                                // but not used after this point.
+                                if (cmp._f3a52_)
+                                {
+                                    continue;
+                                }
+                                count++;
+                                // Only top-level components are written from here; grouped
+                                // children are left to _f4a6d_.
+                                if (cmp.GroupParent == null)
+                                {
+                                    _f4a6d_(cmp, link2sym_dictionary, cmp2mod_dictionary, cmp2mod_tbl_dictionary, cmp2stb_dictionary, json_dictionary, save_selection_flag);
+                                }
+                            }
+                            try
+                            {
+                                foreach (FTComponent cmp in circuit.Components)
+                                {
+                                    if (cmp.GraphProps != null && cmp.GraphProps.Layers != null && cmp.GraphProps.Layers.Length > 0)
+                                    {
+                                        foreach (FTComponent.ComponentGraphics._c1b2_ lyr in cmp.GraphProps.Layers)
+                                        {
+                                            if (lyr._f37bc_ != null)
+                                            {
+                                                foreach (FTConnector conn in lyr._f37bc_)
+                                                {
+                                                    // Connections are written after every component so
+                                                    // that both ends already exist. Only connectors with
+                                                    // a line that has at least one point are written.
+                                                    if (conn.connection != null && conn.line != null && conn.line.GraphProps.point != null && conn.line.GraphProps.point.Count > 0)
+                                                    {
+                                                        _f4a57_(conn, save_selection_flag);
+                                                    }
+                                                }
+                                            }
+                                        }
+                                    }
+                                }
+                            }
+                            catch
+                            {
+                            }
+                            output.WriteEndElement();
+                            FTCircuit._c162_<FTComponent> separated_components = new FTCircuit._c162_<FTComponent>();
+                            foreach (FTComponent cmp in circuit.Components)
+                            {
+                                if (cmp._f3a52_)
+                                {
+                                    separated_components.Add(cmp);
+                                }
+                            }
+                            if (separated_components != null && separated_components.Count > 0)
+                            {
+                                _f48db_(_f46c1_);
+                                _f48d8_(_f469d_, _f46b9_);
+                                try
+                                {
+                                    foreach (FTComponent cmp in separated_components)
+                                    {
+                                        _f4a6d_(cmp, null, null, null, null, null, false);
+                                    }
+                                }
+                                catch
+                                {
+                                }
+                                output.WriteEndElement();
+                            }
+                        }
+                    }
+                    if (filename != null)
+                    {
+                        output.WriteEndElement();
+                        output.WriteEndDocument();
+                        output.Flush();
+                        output.Close();
+                        // The streams are closed from the inside out: writer, then GZip, then
+                        // encryption, then file. GZip flushes its last block on close, so changing
+                        // this order would cut off the data.
+                        if (_f487d_)
+                        {
+                            if (gs != null)
+                            {
+                                gs.Close();
+                                gs.Dispose();
+                            }
+                            if (cse != null)
+                            {
+                                cse.Close();
+                                cse.Dispose();
+                            }
+                            fs.Close();
+                        }
+                        if (check_if_file_exists && filename != null && File.Exists(filename))
+                        {
+                            // The save time is taken from the file system's UTC write time and
+                            // stored as a FILETIME value.
+                            DateTime save_time = File.GetLastWriteTimeUtc(filename);
+                            circuit._f1e62_ = save_time.ToFileTime();
+                            if (embed_thumbnail && SharedResources.VerifyFileWrite)
+                            {
+                                try
+                                {
+                                    // The check reads the file back and decodes it. Output shorter
+                                    // than 100 bytes, or output whose last byte is not '>', counts
+                                    // as a failed save.
+                                    byte[] dec = _f48a3_(filename, circuit.password);
+                                    if (dec == null || dec.Length < 100)
+                                    {
+                                        return false;
+                                    }
+                                    if (dec[dec.Length - 1] != (byte)'>')
+                                    {
+                                        return false;
+                                    }
+                                }
+                                catch
+                                {
+                                    return false;
+                                }
+                            }
+                        }
+                        // The circuit is renamed and marked as saved only when filename is set. A
+                        // stream save leaves these alone.
+                        circuit.file_name = filename;
+                        circuit._f2f49_ = false;
+                    }
+                    return true;
+                }
+            }
+            catch
+            {
+            }
+            return false;
+        }
+    }
+}

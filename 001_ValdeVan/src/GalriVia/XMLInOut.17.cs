@@ -1,0 +1,1011 @@
+using System;
+using System.IO;
+using System.Text;
+using System.Drawing;
+using System.Xml;
+using System.Xml.Serialization;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Runtime;
+using System.Windows.Forms;
+using System.IO.Compression;
+
+namespace GalriVia
+{
+  /// <summary>
+  /// Export circuit, object or something else as XML data
+  /// </summary>
+  public partial class XMLInOut
+  {
+    /// <summary>
+    /// Writes the drawing-layer block. Only values that differ from a default-constructed layer are
+    /// written, so a reader must apply the same defaults. An exception skips the rest of the layers
+    /// but still closes the element.
+    /// </summary>
+    private void _f4a7e_(FTCircuit._c169_ drawingLayers)
+    {
+      _f48db_(_f46c1_);
+      _f48d8_(_f469d_, _f4752_);
+      try
+      {
+        if (drawingLayers._f2e4a_ != 1)
+        {
+          _f48b1_(_f46ac_, drawingLayers._f2e4a_);
+        }
+        if (!drawingLayers._f2e4b_)
+        {
+          _f48ae_(_f4759_, false);
+        }
+        if (drawingLayers._f1b44_)
+        {
+          _f48ae_(_f476f_, true);
+        }
+        if (!drawingLayers._f2e4c_)
+        {
+          _f48ae_(_f474d_, false);
+        }
+        FTCircuit._c165_ defaults = new FTCircuit._c165_(); /* Default values */
+        // Layers.Length is read before the null check inside the loop. A null Layers array
+        // therefore throws, which the empty catch absorbs.
+        for (int i = 0; i < drawingLayers.Layers.Length; i++)
+        {
+          FTCircuit._c165_ layerSettings = drawingLayers.Layers != null ? drawingLayers.Layers[i] : null;
+          if ((layerSettings != null) && (!FTCompare._f406f_(layerSettings, defaults)))
+          {
+            _f48db_(_f4753_);
+            _f48d8_(_f46f6_, i.ToString());
+            if (!string.IsNullOrEmpty(layerSettings.description))
+            {
+              _f48d8_(_f4715_, layerSettings.description);
+            }
+            if (!layerSettings.editable)
+            {
+              _f48ae_(_f4755_, layerSettings.editable);
+            }
+            if (!layerSettings.visible)
+            {
+              _f48ae_(_f4756_, layerSettings.visible);
+            }
+            if (!FTCompare._f3bf1_(layerSettings._fef7_, -1f))
+            {
+              _f48ad_(_f466e_, layerSettings._fef7_);
+            }
+            if (layerSettings._f986_ != LineStyle.STY_NO_VALUE)
+            {
+              _f48b4_(_f4677_, layerSettings._f986_);
+            }
+            if (!FTCompare._f4085_(layerSettings.color, Color.Transparent))
+            {
+              _f48b3_(_f466f_, layerSettings.color);
+            }
+            output.WriteEndElement();
+          }
+        }
+      }
+      catch
+      {
+      }
+      output.WriteEndElement();
+    }
+
+    /// <summary>
+    /// Writes one graphics layer with its hatching, animations, clipping, shapes and connectors.
+    /// Connectors are numbered from 1 in list order, and connectorIndices maps each connector ID to
+    /// that number for later lookups.
+    /// </summary>
+    private void _f4a7f_(bool only_symbol_graphics, bool save_selection_flag, Dictionary<string, int> bin_ref, Dictionary<long, int> connectorIndices, FTComponent.ComponentGraphics._c1b2_ layer)
+    {
+      _f48db_(_f46b3_);
+      _f48d8_(_f46f6_, layer.name);
+      if (!string.IsNullOrEmpty(layer.description))
+      {
+        _f48d8_(_f4739_, layer.description);
+      }
+      if (layer._f37c5_)
+      {
+        _f48ae_(_f478a_, true);
+      }
+      if (layer.Hatching != null)
+      {
+        _f48ae_(_f4804_, true);
+        FTComponent.ComponentGraphics._c1b2_._c1b4_ defaultHatching = new FTComponent.ComponentGraphics._c1b2_._c1b4_(); // default values
+        if (!FTCompare._f3bf1_(defaultHatching.angle, layer.Hatching.angle))
+        {
+          _f48ad_(_f4805_, layer.Hatching.angle);
+        }
+        if (!FTCompare._f4085_(defaultHatching.col, layer.Hatching.col))
+        {
+          _f48b3_(_f4806_, layer.Hatching.col);
+        }
+        if (!FTCompare._f3bf1_(defaultHatching.spacing, layer.Hatching.spacing))
+        {
+          _f48ad_(_f4807_, layer.Hatching.spacing);
+        }
+        if (defaultHatching.style != layer.Hatching.style)
+        {
+          _f48b4_(_f4808_, layer.Hatching.style);
+        }
+        if (!FTCompare._f3bf1_(defaultHatching.thickness, layer.Hatching.thickness))
+        {
+          _f48ad_(_f4809_, layer.Hatching.thickness);
+        }
+        if (defaultHatching._f1247_ != layer.Hatching._f1247_)
+        {
+          _f48ae_(_f4845_, layer.Hatching._f1247_);
+        }
+        if (defaultHatching._f1248_ != layer.Hatching._f1248_)
+        {
+          _f48ae_(_f4846_, layer.Hatching._f1248_);
+        }
+        if (layer.Hatching._f36ca_)
+        {
+          _f48ae_(_f483f_, true);
+          if (!FTCompare._f3bf1_(defaultHatching._f36c6_, layer.Hatching._f36c6_))
+          {
+            _f48ad_(_f4840_, layer.Hatching._f36c6_);
+          }
+          if (!FTCompare._f4085_(defaultHatching._f36c7_, layer.Hatching._f36c7_))
+          {
+            _f48b3_(_f4841_, layer.Hatching._f36c7_);
+          }
+          if (!FTCompare._f3bf1_(defaultHatching._f36c5_, layer.Hatching._f36c5_))
+          {
+            _f48ad_(_f4842_, layer.Hatching._f36c5_);
+          }
+          if (defaultHatching._f36c8_ != layer.Hatching._f36c8_)
+          {
+            _f48b4_(_f4843_, layer.Hatching._f36c8_);
+          }
+          if (!FTCompare._f3bf1_(defaultHatching._f36c9_, layer.Hatching._f36c9_))
+          {
+            _f48ad_(_f4844_, layer.Hatching._f36c9_);
+          }
+        }
+      }
+      if (layer.Animations != null)
+      {
+        // An animation is written only when it names a variable and its multiplier passes the zero
+        // check, so a zero multiplier drops the whole animation.
+        if (!string.IsNullOrEmpty(layer.Animations.ScaleX._f36c2_) && (!FTCompare._f4083_(layer.Animations.ScaleX.Multiplier)))
+        {
+          _f48d8_("pic-var-sx", layer.Animations.ScaleX._f36c2_);
+          _f48ad_("multiplier-sx", layer.Animations.ScaleX.Multiplier);
+        }
+        if (!string.IsNullOrEmpty(layer.Animations.ScaleY._f36c2_) && (!FTCompare._f4083_(layer.Animations.ScaleY.Multiplier)))
+        {
+          _f48d8_("pic-var-sy", layer.Animations.ScaleY._f36c2_);
+          _f48ad_("multiplier-sy", layer.Animations.ScaleY.Multiplier);
+        }
+        if (!string.IsNullOrEmpty(layer.Animations.Rotation._f36c2_) && (!FTCompare._f4083_(layer.Animations.Rotation.Multiplier)))
+        {
+          _f48d8_("pic-var-rot", layer.Animations.Rotation._f36c2_);
+          _f48ad_("multiplier-rot", layer.Animations.Rotation.Multiplier);
+        }
+        if (!string.IsNullOrEmpty(layer.Animations._f36c3_._f36c2_) && (!FTCompare._f4083_(layer.Animations._f36c3_.Multiplier)))
+        {
+          _f48d8_("pic-var-ox", layer.Animations._f36c3_._f36c2_);
+          _f48ad_("multiplier-ox", layer.Animations._f36c3_.Multiplier);
+        }
+        if (!string.IsNullOrEmpty(layer.Animations._f36c4_._f36c2_) && (!FTCompare._f4083_(layer.Animations._f36c4_.Multiplier)))
+        {
+          _f48d8_("pic-var-oy", layer.Animations._f36c4_._f36c2_);
+          _f48ad_("multiplier-oy", layer.Animations._f36c4_.Multiplier);
+        }
+      }
+      if (!FTCompare._f4083_(layer.reference_x))
+      {
+        _f48ad_(_f46ad_, layer.reference_x);
+      }
+      if (!FTCompare._f4083_(layer.reference_y))
+      {
+        _f48ad_(_f46ae_, layer.reference_y);
+      }
+      if (!layer.visible)
+      {
+        _f48ae_(_f4756_, layer.visible);
+      }
+      // A clipping rectangle is written only if both its width and height are positive. A
+      // rectangle with zero size means no clipping.
+      if ((layer._fed0_.Width > 0) && (layer._fed0_.Height > 0))
+      {
+        _f48ad_("clipping-x", layer._fed0_.X);
+        _f48ad_("clipping-y", layer._fed0_.Y);
+        _f48ad_("clipping-w", layer._fed0_.Width);
+        _f48ad_("clipping-h", layer._fed0_.Height);
+      }
+      if (!only_symbol_graphics)
+      {
+        if (!FTCompare._f3bf1_(layer._f247_, 1f))
+        {
+          _f48ad_(_f46af_, layer._f247_);
+        }
+        if (!FTCompare._f3bf1_(layer._f248_, 1f))
+        {
+          _f48ad_(_f46b0_, layer._f248_);
+        }
+      }
+      else
+      {
+        // For symbol-only output the connectors are renamed "1", "2", ... before the shapes are
+        // written. This changes the live objects, and the shapes then refer to connectors by these
+        // names through the ID table built below.
+        if (layer._f37bc_ != null)
+        {
+          int number = 1;
+          foreach (FTConnector conn in layer._f37bc_)
+          {
+            conn.name = number.ToString();
+            number++;
+          }
+        }
+      }
+      if ((layer._f37e1_ != null) && (layer._f37e1_.Length > 0))
+      {
+        Hashtable connectorNames = null;
+        if (only_symbol_graphics)
+        {
+          if (layer._f37bc_ != null)
+          {
+            connectorNames = new Hashtable(layer._f37bc_.Length);
+            foreach (FTConnector conn in layer._f37bc_)
+            {
+              // Hashtable.Add throws on a duplicate connector ID, and the exception is not caught
+              // in this method.
+              connectorNames.Add(conn.ID, conn.name);
+            }
+          }
+        }
+        foreach (FTComponent.ComponentGraphics._c1b2_._s2d_ shape in layer._f37e1_)
+        {
+          _f4a58_(shape, bin_ref, connectorNames);
+        }
+      }
+      if (layer._f37bc_ != null)
+      {
+        int number = 1;
+        foreach (FTConnector conn in layer._f37bc_)
+        {
+          connectorIndices[conn.ID] = number;
+          _f4a53_(conn, number++, save_selection_flag);
+        }
+      }
+      output.WriteEndElement();
+    }
+
+    /// <summary>
+    /// Writes nothing when the format equals a default-constructed one. Otherwise the inherit flag
+    /// and one further flag are always written, and the remaining flags only when they differ from
+    /// the defaults.
+    /// </summary>
+    private void _f4a84_(DesignationFormat format)
+    {
+      if (!format.Equals(new DesignationFormat()))
+      {
+        _f48db_(_f465b_);
+        _f48ae_(_f474d_, format.inherit);
+        if (!string.IsNullOrEmpty(format.fluidic))
+        {
+          _f48d8_(_f4652_, format.fluidic);
+        }
+        if (!string.IsNullOrEmpty(format.electric))
+        {
+          _f48d8_(_f4653_, format.electric);
+        }
+        if (!string.IsNullOrEmpty(format._f34c8_))
+        {
+          _f48d8_(_f465a_, format._f34c8_);
+        }
+        DesignationFormat defaults = new DesignationFormat(); // default values
+        _f48ae_(_f474e_, format._f404_);
+        if (format._f405_ != defaults._f405_)
+        {
+          _f48ae_(_f474f_, format._f405_);
+        }
+        if (format._f1b45_ != defaults._f1b45_)
+        {
+          _f48ae_(_f4750_, format._f1b45_);
+        }
+        if (format._f1b46_ != defaults._f1b46_)
+        {
+          _f48ae_(_f4751_, format._f1b46_);
+        }
+        if (format._f25d4_ != defaults._f25d4_)
+        {
+          _f48ae_(_f4872_, format._f25d4_);
+        }
+        output.WriteEndElement();
+      }
+    }
+
+    public bool _f4a70_(string filename, FTCircuit circuit, string basePath, bool only_symbol_graphics, bool compress_file)
+    {
+      return _f4a70_(filename, circuit, basePath, only_symbol_graphics, compress_file, false, null, true);
+    }
+
+    /// <summary>
+    /// Writes one project tree node and then, recursively, its child nodes. It returns false if any
+    /// embedded circuit or child node fails. An exception inside the node also returns false, but
+    /// the node's element is then left unclosed.
+    /// </summary>
+    private bool _f4a85_(FTTreeNode tree, string basePath, bool embedCircuits, bool compress_file, _c258_.SetProgressBarValueDelegate set_progress_val, int totalCircuits, ref int count)
+    {
+      bool result = true;
+      try
+      {
+        // In this mode, nodes that fail the tree check are skipped completely and count as
+        // success.
+        if (SharedResources._f3355_ && !FTTreeNode._f4328_(tree))
+        {
+          return true;
+        }
+        _f487d_ = compress_file;
+        _f48db_(_f46c1_);
+        _f48d8_(_f469d_, _f473a_);
+        if (tree.Circuits != null)
+        {
+          output.WriteAttributeString(_f473e_, tree.Circuits.Count.ToString());
+        }
+        if (tree.AllCircuits != null)
+        {
+          output.WriteAttributeString(_f473f_, tree.AllCircuits.Count.ToString());
+        }
+        if (SharedResources._f3355_)
+        {
+          tree.text = SharedResources._f343f_(tree.text, SharedResources.language_program);
+        }
+        output.WriteAttributeString(_f4715_, tree.text);
+        if (!_f4887_)
+        {
+          // Settings are written only when the node is not in this mode. Circuits and child nodes
+          // are written in either mode.
+          if ((tree._f2ee6_ != default(eFollowingUnitType)) || (!tree._f2ee7_))
+          {
+            _f48db_(_f478e_);
+            if ((tree._f2ee6_ != default(eFollowingUnitType)))
+            {
+              _f48b8_(_f4849_, tree._f2ee6_);
+            }
+            if (!tree._f2ee7_)
+            {
+              _f48ae_(_f484a_, tree._f2ee7_);
+            }
+            output.WriteEndElement();
+          }
+          _f48db_(_f47d3_);
+          // The stored value is 1.5 times the node's scale, converted to the node's unit. The
+          // comment written after it records the matching factors: 0.25 mm per unit, and 0.25 /
+          // 25.4 ≈ 0.00984 in.
+          _f48ad_(_f47d5_, FTConvert._f40aa_((1.5 * tree._fecf_), tree._f2eea_));
+          _f48bb_(_f47ac_, tree._f2eea_);
+          if (tree._f2eeb_)
+          {
+            _f48ae_(_f474d_, true);
+          }
+          output.WriteEndElement();
+          output.WriteComment(string.Format(_f138_, "Unit conversion: 1 = {0} M = {1} mm = {2} in",
+            0.25 / (1.5 * tree._fecf_),
+            0.25,
+            0.25 / 25.4));
+          if ((!tree._f2dda_) || ((tree._f2dd9_ != null) && (tree._f2dd9_.Count > 0)))
+          {
+            _f48db_(_f4853_);
+            if (!tree._f2dda_)
+            {
+              _f48ae_(_f474d_, tree._f2dda_);
+            }
+            if (!tree._f2dda_)
+            {
+              _f4a64_(tree._f2dd9_);
+            }
+            output.WriteEndElement();
+          }
+          if (tree._f2eda_ != null)
+          {
+            if ((!string.IsNullOrEmpty(tree._f2eda_.file_name)) || (tree._f2eda_._f348b_))
+            {
+              _f48db_(_f4740_);
+              if (!string.IsNullOrEmpty(tree._f2eda_.file_name))
+              {
+                _f48d8_(_f46c4_, _f4a3c_(tree._f2eda_.file_name, basePath));
+              }
+              if (tree._f2eda_._f348b_)
+              {
+                _f48ae_(_f474d_, true);
+              }
+              output.WriteEndElement();
+            }
+          }
+          _f4a84_(tree._f2dce_);
+          if (((tree._f1292_ != null) || (tree._f1294_ != null)) || (tree._f1293_ != null))
+          {
+            _f48db_(_f472a_);
+            if (tree._f1292_ != null)
+            {
+              _f48d8_(_f472b_, tree._f1292_);
+            }
+            if (tree._f1294_ != null)
+            {
+              _f48d8_(_f472c_, tree._f1294_);
+            }
+            if (tree._f1293_ != null)
+            {
+              _f48d8_(_f472e_, tree._f1293_);
+            }
+            if (!tree._f2dd0_)
+            {
+              _f48ae_(_f486d_, tree._f2dd0_);
+            }
+            if (tree._f2dd1_)
+            {
+              _f48ae_(_f486e_, tree._f2dd1_);
+            }
+            output.WriteEndElement();
+          }
+          if (tree._f22f9_ != null)
+          {
+            _f48db_(_f465c_);
+            _f48d8_(_f465d_, tree._f22f9_);
+            if (tree._f2585_)
+            {
+              _f48ae_(_f4729_, tree._f2585_);
+            }
+            output.WriteEndElement();
+          }
+          _f4a7e_(tree.DrawingLayers);
+
+          if (!string.IsNullOrEmpty(tree._f22fb_))
+          {
+            _f48db_(_f47b7_);
+            _f48d8_(_f46f6_, tree._f22fb_);
+            output.WriteEndElement();
+          }
+          if (!string.IsNullOrEmpty(tree._f22fc_))
+          {
+            _f48db_(_f47b8_);
+            _f48d8_(_f46f6_, tree._f22fc_);
+            output.WriteEndElement();
+          }
+          if (!string.IsNullOrEmpty(tree._f22fd_))
+          {
+            _f48db_(_f47b9_);
+            _f48d8_(_f46c4_, _f4a3c_(tree._f22fd_, basePath));
+            output.WriteEndElement();
+          }
+
+          if (tree.UserAttributes != null)
+          {
+            _f48db_(_f4722_);
+            foreach (FTComponent.ComponentAttribute attr in tree.UserAttributes)
+            {
+              if (!attr.inherited)
+              {
+                _f4a5b_(attr, false);
+              }
+            }
+            output.WriteEndElement();
+          }
+        }
+        if (tree.Circuits != null)
+        {
+          // write own circuits
+          foreach (FTCircuit circuit in tree.Circuits)
+          {
+            if (set_progress_val != null)
+            {
+              // Progress is reported on every tenth circuit, when count is 0, 10, 20 and so on
+              // before the increment. The percent uses the count after the increment: for the
+              // first of 40 circuits it is 1 * 100 / 40 = 2. A total below 1 reports 0, which
+              // avoids a division by zero.
+              if (count++ % 10 == 0) // set progress
+              {
+                int percent = totalCircuits < 1 ? 0 : ((count * 100) / totalCircuits);
+                set_progress_val(percent);
+              }
+            }
+            if (embedCircuits)
+            {
+              // In this mode, circuits flagged as hidden are left out. Otherwise hidden circuits
+              // are written with visible=false.
+              if (!SharedResources._f3355_ || !circuit._f2e50_._f2e4e_)
+              {
+                if (SharedResources._f3355_)
+                {
+                  circuit.description = SharedResources._f343f_(circuit.description, SharedResources.language_program);
+                }
+
+                _f48db_(_f473b_);
+                if (circuit.file_name != null && circuit.file_name.Length > 0)
+                {
+                  if (_f4888_)
+                  {
+                    string name = Path.GetFileName(circuit.file_name);
+                    if (name.Contains("_"))
+                    {
+                      // Removes every underscore that is followed by one digit. "a_1b_2.xml"
+                      // becomes "ab.xml".
+                      name = System.Text.RegularExpressions.Regex.Replace(name, @"_\d", "");
+                    }
+                    output.WriteAttributeString(_f4715_, name);
+                  }
+                  else
+                  {
+                    output.WriteAttributeString(_f4715_, _f4a3c_(circuit.file_name, basePath));
+                  }
+                }
+                _f48ca_(_f46f7_, circuit.ID);
+                if (circuit._f2e50_._f2e4e_)
+                {
+                  _f48ae_(_f4756_, false);
+                }
+                if (!_f4a70_(null, circuit, basePath, false, compress_file))
+                {
+                  result = false;
+                }
+                output.WriteEndElement();
+              }
+            }
+            else if (circuit.file_name != null)
+            {
+              _f48db_(_f473d_);
+              output.WriteAttributeString(_f46c4_, _f4a3c_(circuit.file_name, basePath));
+              if (circuit._f2e50_._f2e4e_)
+              {
+                _f48ae_(_f4756_, false);
+              }
+              output.WriteEndElement();
+            }
+          }
+        }
+        if (tree.TreeNodes != null)
+        {
+          // write childnodes
+          foreach (FTTreeNode childtree in tree.TreeNodes)
+          {
+            if (!_f4a85_(childtree, basePath, embedCircuits, compress_file, set_progress_val, totalCircuits, ref count))
+            {
+              result = false;
+            }
+          }
+        }
+
+        output.WriteEndElement();
+      }
+      catch
+      {
+        result = false;
+      }
+      return result;
+    }
+
+    public bool _f4a87_(string filename, FTProject prj, bool compress_file, _c258_.SetProgressBarValueDelegate set_progress_val)
+    {
+      if (prj == null)
+      {
+        return false;
+      }
+
+      bool embedCircuits = prj._f1e63_;
+      bool encrypt = false;
+
+      // Asks the runtime to compact the large object heap on the next full collection, then forces
+      // that collection before the project is written, so large buffers built while writing find
+      // contiguous memory.
+      GCSettings.LargeObjectHeapCompactionMode = GCLargeObjectHeapCompactionMode.CompactOnce;
+      GC.Collect();
+
+      if (SharedResources._f2da9_ && filename != null)
+      {
+        prj._f4377_.password = SharedResources._f33c0_;
+      }
+
+      if (SharedResources._f2daa_ && filename != null)
+      {
+        prj._f4377_.password = SharedResources._f33c1_;
+      }
+
+      // A non-empty password forces compression as well, because the encrypting stream is only
+      // ever wrapped by the gzip stream. A null filename (the clipboard and embedded paths) never
+      // encrypts.
+      if ((filename != null) && (prj._f4377_.password != null) && (prj._f4377_.password.Length > 0))
+      {
+        encrypt = compress_file = true;
+      }
+
+      _f487d_ = compress_file;
+
+      XmlWriterSettings settings = new XmlWriterSettings();
+      settings.Indent = true;
+
+      FileStream s = null;
+      _c27b_ crypto = null;
+      GZipStream zip = null;
+      bool result = true;
+
+      try
+      {
+        s = null;
+        crypto = null;
+        zip = null;
+        if (filename != null)
+        {
+          if (File.Exists(filename))
+          {
+            // A read-only target is left as it is and the save reports failure. Other attributes
+            // are cleared to Normal, and a failure to clear them is ignored.
+            if ((File.GetAttributes(filename) & FileAttributes.ReadOnly) == FileAttributes.ReadOnly)
+            {
+              return false;
+            }
+            try
+            {
+              File.SetAttributes(filename, FileAttributes.Normal);
+            }
+            catch
+            {
+            }
+          }
+          if (compress_file)
+          {
+            s = new FileStream(filename, FileMode.Create);
+            if (encrypt)
+            {
+              // The header bytes go to the raw file stream before the crypto stream is created, so
+              // they stay unencrypted ahead of the cipher data.
+              s.Write(SharedResources._f33a4_, 0, SharedResources._f33a4_.Length);
+              crypto = _f2da1_(s, prj._f4377_.password);
+              // The gzip stream is opened with leaveOpen true, so closing it does not close the
+              // crypto stream. Each stream is closed on its own below, innermost first: gzip, then
+              // crypto, then file.
+              zip = new GZipStream(crypto.cs, CompressionMode.Compress, true);
+            }
+            else
+            {
+              zip = new GZipStream(s, CompressionMode.Compress, true);
+            }
+          }
+          if (compress_file)
+          {
+            output = XmlWriter.Create(zip, settings);
+          }
+          else
+          {
+            output = XmlWriter.Create(filename, settings);
+          }
+          output.WriteStartDocument();
+          // determine minimal FT version to be written
+          int minVersion;
+          if (prj._f330a_)
+          {
+            minVersion = 15;
+          }
+          else if (prj._f2f3b_)
+          {
+            minVersion = 14;
+          }
+          else if (prj._f2f3a_)
+          {
+            minVersion = 13;
+          }
+          else if (prj._f2f3c_)
+          {
+            minVersion = 12;
+          }
+          else if (prj._f2f39_)
+          {
+            minVersion = 11;
+          }
+          else if ((prj._f439f_) || (prj._f2f38_))
+          {
+            minVersion = 10;
+          }
+          else if ((prj._f2f3d_) || (prj._f2f3e_))
+          {
+            minVersion = 9;
+          }
+          else if ((prj._f2f35_) || (prj._f2f34_) || (prj._f2f33_))
+          {
+            minVersion = 8;
+          }
+          else if (prj._f2f32_)
+          {
+            minVersion = 6;
+          }
+          else if (prj._f2f2e_)
+          {
+            minVersion = 5;
+          }
+          else if (prj._f2f29_)
+          {
+            minVersion = 4;
+          }
+          else if (prj._f2f28_)
+          {
+            minVersion = 3;
+          }
+          else
+          {
+            minVersion = 2;
+          }
+          // The project may report a higher required version of its own, and the larger of the two
+          // values is used.
+          int requiredVersion = prj._f2f36_(_f132f_);
+          if (requiredVersion > minVersion)
+          {
+            minVersion = requiredVersion;
+          }
+          _f48db_(_f46ba_ + minVersion.ToString());
+          if (!string.IsNullOrEmpty(_f33a5_))
+          {
+            _f48d8_(_f46bd_, _f33a5_);
+          }
+          if (!string.IsNullOrEmpty(_f1d41_))
+          {
+            _f48d8_(_f46be_, _f1d41_);
+          }
+          if (!string.IsNullOrEmpty(SharedResources._f3351_))
+          {
+            _f48d8_(_f46bf_, SharedResources._f3351_);
+          }
+          if (prj._f437c_)
+          {
+            _f48ae_(_f4861_, true);
+          }
+          if (prj._fed3_ == 0)
+          {
+            _f48b1_(_f486f_, 0);
+          }
+          if (prj._fed4_ == 1)
+          {
+            _f48b1_(_f4870_, 1);
+          }
+          if (prj._fed5_ == 0)
+          {
+            _f48b1_(_f4871_, 0);
+          }
+          if (prj._f4376_)
+          {
+            _f48ae_(_f4866_, true);
+          }
+          if (SharedResources._f2daa_)
+          {
+            _f48d7_(_f484b_, prj._f2ed6_);
+          }
+          if (prj._f4381_)
+          {
+            _f48d8_(_f4860_, prj._f4380_.ToString());
+          }
+
+          _f48d5_(filename);
+          if ((prj._f4384_ != null) && (!prj._f4384_.HasDefaultSettings()))
+          {
+            try
+            {
+              ValdeVan.FluidTools.FlexList.Base._f4384_.StaticPosNoSerializer ser = new ValdeVan.FluidTools.FlexList.Base._f4384_.StaticPosNoSerializer();
+              ser.WriteTo(prj._f4384_, output);
+            }
+            catch
+            { }
+          }
+
+          if (prj._f4377_ != null)
+          {
+            int totalCircuits = prj._f4377_.AllCircuits != null ? prj._f4377_.AllCircuits.Count : 0;
+            int count = 0;
+            // The circuit counter is shared by reference across the whole tree walk, so progress
+            // counts circuits in all nodes, not per node.
+            if (!_f4a85_(prj._f4377_, Path.GetDirectoryName(filename), embedCircuits, compress_file, set_progress_val, totalCircuits, ref count))
+            {
+              result = false;
+            }
+          }
+          output.WriteEndElement();
+          output.WriteEndDocument();
+          output.Flush();
+          output.Close();
+          // In uncompressed mode the XmlWriter owns the file it created, and closing output has
+          // already released it. Only the compressed path has extra streams to close here.
+          if (compress_file)
+          {
+            if (zip != null)
+            {
+              zip.Close();
+              zip.Dispose();
+            }
+            if (crypto != null)
+            {
+              crypto.Close();
+              crypto.Dispose();
+            }
+            s.Close();
+          }
+          if ((filename != null) && (File.Exists(filename)))
+          {
+            if (SharedResources.VerifyFileWrite)
+            {
+              try
+              {
+                // Optional read-back check. The file is read again with the same password; a
+                // result under 100 bytes fails the save at once. A last byte other than '>' means
+                // the document was cut off.
+                byte[] written = _f48a3_(filename, prj._f4377_.password);
+                if (written == null || written.Length < 100)
+                {
+                  return false;
+                }
+                if (written[written.Length - 1] != 0x3e)
+                {
+                  result = false;
+                }
+              }
+              catch
+              {
+                result = false;
+              }
+            }
+            if (result)
+            {
+              // The last write time is stored as a Windows file time only after a successful save,
+              // so a failed save keeps the old stamp.
+              DateTime lastWrite = File.GetLastWriteTimeUtc(filename);
+              prj._f1e62_ = lastWrite.ToFileTime();
+            }
+          }
+          // A null filename falls through to return false even though nothing failed. The
+          // clipboard writer does not use this path.
+          return result;
+        }
+      }
+      catch
+      {
+        // Any exception closes the writer and reports failure. The file and gzip streams are not
+        // closed on this path.
+        output?.Close();
+      }
+      return false;
+    }
+
+    /// <summary>
+    /// Builds the clipboard XML. On any exception it returns null. write_plain_mode does not change
+    /// the output here.
+    /// </summary>
+    public string _f4a8b_(ArrayList items, bool write_plain_mode)
+    {
+      XmlWriterSettings settings = new XmlWriterSettings();
+      settings.Indent = true;
+
+      try
+      {
+        StringBuilder builder = new StringBuilder();
+        output = XmlWriter.Create(builder, settings);
+        output.WriteStartDocument();
+        _f48db_(_f46ba_);
+        if (_f33a5_ != null)
+        {
+          _f48d8_(_f46bd_, _f33a5_);
+        }
+        if (_f1d41_ != null)
+        {
+          _f48d8_(_f46be_, _f1d41_);
+        }
+        _f48d5_("Clipboard");
+        _f48db_(_f46c1_);
+        _f48d8_(_f469d_, _f487b_);
+        _f48b1_(_f46a9_, SharedResources._f33e5_);
+        if ((items != null) && (items.Count > 0))
+        {
+          // write graphics to Clipboard
+          Hashtable connectorNames = new Hashtable(items.Count);
+          foreach (object graph in items)
+          {
+            if (graph is FTComponent.ComponentGraphics._c1b2_[])
+            {
+              Dictionary<string, int> bin_ref = new Dictionary<string, int>();
+              Dictionary<long, int> connectorIndices = new Dictionary<long, int>();
+              foreach (FTComponent.ComponentGraphics._c1b2_ layer in (FTComponent.ComponentGraphics._c1b2_[])graph)
+              {
+                _f4a7f_(true, false, bin_ref, connectorIndices, layer);
+              }
+            }
+          }
+          foreach (object obj in items)
+          {
+            if (obj is FTComponent.ComponentGraphics._c1b2_)
+            {
+              _f48db_(_f4716_);
+              _f48d8_(_f4715_, ((FTComponent.ComponentGraphics._c1b2_)obj).name);
+              _f48d8_(_f4739_, ((FTComponent.ComponentGraphics._c1b2_)obj).description);
+              _f48ad_(_f46ad_, ((FTComponent.ComponentGraphics._c1b2_)obj).reference_x);
+              _f48ad_(_f46ae_, ((FTComponent.ComponentGraphics._c1b2_)obj).reference_y);
+              output.WriteEndElement();
+              break;
+            }
+          }
+          // Clipboard connectors get the numbers 100000 and up. The counter is reset so that the
+          // index passed when each connector is written matches the name given in the first pass,
+          // as long as the item order does not change.
+          int connectorNumber = 100000;
+          foreach (object obj in items)
+          {
+            if (obj is FTConnector)
+            {
+              FTConnector conn = (FTConnector)obj;
+              conn.name = connectorNumber.ToString();
+              connectorNumber++;
+              connectorNames.Add(conn.ID, conn.name);
+            }
+          }
+          connectorNumber = 100000;
+          foreach (object obj in items)
+          {
+            if (obj is FTComponent.ComponentGraphics._c1b2_._s2d_)
+            {
+              FTComponent.ComponentGraphics._c1b2_._s2d_ shape = (FTComponent.ComponentGraphics._c1b2_._s2d_)obj;
+              _f4a58_(shape, null, connectorNames);
+            }
+            else if (obj is FTConnector)
+            {
+              FTConnector conn = (FTConnector)obj;
+              _f4a53_(conn, connectorNumber++, false);
+            }
+            else if (obj is FTCircuit)
+            {
+              FTCircuit subCircuit = (FTCircuit)obj;
+              _f48db_(_f473b_);
+              if (!string.IsNullOrEmpty(subCircuit.file_name))
+              {
+                _f48d8_(_f4715_, subCircuit.file_name);
+              }
+              _f4a70_(null, subCircuit, null, false, false);
+              output.WriteEndElement();
+            }
+            else if (obj is FTComponent.ComponentAttribute)
+            {
+              FTComponent.ComponentAttribute attribute = (FTComponent.ComponentAttribute)obj;
+              _f4a5b_(attribute, false);
+            }
+          }
+        }
+        // Two closes: the inner element opened after the source name, then the root element.
+        output.WriteEndElement();
+        output.WriteEndElement();
+        output.WriteEndDocument();
+        output.Flush();
+        output.Close();
+        return builder.ToString();
+      }
+      catch
+      {
+      }
+      return null;
+    }
+
+    /// <summary>
+    /// Puts the XML on the data object, as plain text or in the private clipboard format. A null
+    /// XML result is still stored and reported as success; only an exception returns false.
+    /// </summary>
+    public bool _f4a8c_(DataObject DataObj, ArrayList items, bool write_plain_mode)
+    {
+      XmlWriterSettings settings = new XmlWriterSettings();
+      settings.Indent = true;
+
+      try
+      {
+        string xml = _f4a8b_(items, write_plain_mode);
+        if (write_plain_mode)
+        {
+          DataObj.SetData(DataFormats.Text, xml);
+        }
+        else
+        {
+          DataObj.SetData(FTClipBoardDataFormat, xml);
+        }
+        return true;
+      }
+      catch
+      {
+      }
+      return false;
+    }
+  }
+}

@@ -1,0 +1,1170 @@
+namespace GalriVia
+{
+	public partial class XMLInOut
+	{
+
+		#region Write Attributes
+
+		/// <summary>
+		/// Values outside the eight listed directions return _f46ac_.
+		/// </summary>
+		public static string _f48ab_(DesignationPos value)
+		{
+			if (value==DesignationPos.NE) {
+				return "NE";
+			} else if (value==DesignationPos.NW) {
+				return "NW";
+			} else if (value==DesignationPos.SE) {
+				return "SE";
+			} else if (value==DesignationPos.SW) {
+				return "SW";
+			} else if (value==DesignationPos.N) {
+				return "N";
+			} else if (value==DesignationPos.E) {
+				return "E";
+			} else if (value==DesignationPos.S) {
+				return "S";
+			} else if (value==DesignationPos.W) {
+				return "W";
+			}
+			return _f46ac_;
+		}
+		/// <summary>
+		/// Returns false instead of throwing if the writer rejects the attribute. The same contract
+		/// holds for every write helper here.
+		/// </summary>
+		private bool _f48ac_(string internal_name,DesignationPos value)
+		{
+			try {
+				output.WriteStartAttribute(internal_name);
+				output.WriteValue(_f48ab_(value));
+				output.WriteEndAttribute();
+			}
+			catch {return false;}
+			return true;
+		}
+		/// <summary>
+		/// Written through XmlWriter.WriteValue, which uses XML Schema number formatting
+		/// independent of the current culture.
+		/// </summary>
+		private bool _f48ad_(string internal_name,double value)
+		{
+			try {
+				output.WriteStartAttribute(internal_name);
+				output.WriteValue(value);
+				output.WriteEndAttribute();
+			}
+			catch {return false;}
+			return true;
+		}
+
+		/// <summary>
+		/// Writes one of two fixed tokens. _f48dd_ also accepts "true" and "false" as 1 and 0.
+		/// </summary>
+		private bool _f48ae_(string internal_name,bool value)
+		{
+			try {
+				output.WriteAttributeString(internal_name,value ? _f463d_ : _f463e_);
+			}
+			catch {return false;}
+			return true;
+		}
+		/// <summary>
+		/// Writes one entry of a numbered series, e.g. name "x" with num 3 gives attribute "x3".
+		/// The number uses the _f138_ provider so _f48df_ can parse it back.
+		/// </summary>
+		private bool _f48af_(string internal_name,int num,double value)
+		{
+			try {
+				output.WriteAttributeString(internal_name + num.ToString(),string.Format(_f138_,"{0:G}",value));
+			}
+			catch {return false;}
+			return true;
+		}
+		/// <summary>
+		/// Values are space-separated using the _f138_ provider. An empty array writes an empty
+		/// attribute, which _f48e2_ reads back as its default.
+		/// </summary>
+		private bool _f48b0_(string internal_name,double[] values)
+		{
+			try {
+				System.Text.StringBuilder builder=new System.Text.StringBuilder();
+				foreach (double value in values) {
+					builder.Append(string.Format(_f138_,"{0:G}",value) + " ");
+				}
+				output.WriteAttributeString(internal_name,builder.ToString().TrimEnd(' '));
+			}
+			catch {return false;}
+			return true;
+		}
+		private bool _f48b1_(string internal_name,int value)
+		{
+			try {
+				output.WriteAttributeString(internal_name,value.ToString());
+			}
+			catch {return false;}
+			return true;
+		}
+		/// <summary>
+		/// Writes "#" plus 8 hex digits of the whole int.
+		/// </summary>
+		private bool _f48b2_(string internal_name,int value,int digits)
+		{
+			try {
+				output.WriteAttributeString(internal_name,string.Format("#{0:X8}",value));
+			}
+			catch {return false;}
+			return true;
+		}
+		/// <summary>
+		/// Stores the colour as ARGB in one int, e.g. opaque pure red (0xFFFF0000) becomes
+		/// "#FFFF0000".
+		/// </summary>
+		private bool _f48b3_(string internal_name,System.Drawing.Color col)
+		{
+			return _f48b2_(internal_name,col.ToArgb(),8);
+		}
+		/// <summary>
+		/// The flat-end and flat-join flags are written as their own "line-end" and "line-join"
+		/// attributes, before the flags are masked off. Only the remaining STY_BITMASK bits choose
+		/// the pattern. An unrecognised pattern writes no pattern attribute but still returns true.
+		/// </summary>
+		private bool _f48b4_(string internal_name,LineStyle value)
+		{
+			try {
+				if ((value & LineStyle.STY_FLAT_END)== LineStyle.STY_FLAT_END) {
+					output.WriteAttributeString("line-end","flat");
+				}
+				if ((value & LineStyle.STY_FLAT_JOIN)== LineStyle.STY_FLAT_JOIN) {
+					output.WriteAttributeString("line-join","flat");
+				}
+				value &= LineStyle.STY_BITMASK;
+				if (value== LineStyle.STY_STDLINE) {
+					output.WriteAttributeString(internal_name,_f463f_);
+				} else if (value== LineStyle.STY_DOT) {
+					output.WriteAttributeString(internal_name,_f4640_);
+				} else if (value== LineStyle.STY_DASH) {
+					output.WriteAttributeString(internal_name,_f4641_);
+				} else if (value== LineStyle.STY_DASHDOT) {
+					output.WriteAttributeString(internal_name,_f4642_);
+				}
+			}
+			catch {return false;}
+			return true;
+		}
+		/// <summary>
+		/// Stores the direction as degrees counter-clockwise from east in 45-degree steps. An
+		/// unlisted value writes no attribute but returns true.
+		/// </summary>
+		private bool _f48b5_(string internal_name,FTComponent.ComponentGraphics._c1b2_._s2d_.GratientDirection value)
+		{
+			try {
+				if (value== FTComponent.ComponentGraphics._c1b2_._s2d_.GratientDirection.E) {
+					output.WriteAttributeString(internal_name,"0");
+				} else if (value== FTComponent.ComponentGraphics._c1b2_._s2d_.GratientDirection.NE) {
+					output.WriteAttributeString(internal_name,"45");
+				} else if (value== FTComponent.ComponentGraphics._c1b2_._s2d_.GratientDirection.N) {
+					output.WriteAttributeString(internal_name,"90");
+				} else if (value== FTComponent.ComponentGraphics._c1b2_._s2d_.GratientDirection.NW) {
+					output.WriteAttributeString(internal_name,"135");
+				} else if (value== FTComponent.ComponentGraphics._c1b2_._s2d_.GratientDirection.W) {
+					output.WriteAttributeString(internal_name,"180");
+				} else if (value== FTComponent.ComponentGraphics._c1b2_._s2d_.GratientDirection.SW) {
+					output.WriteAttributeString(internal_name,"225");
+				} else if (value== FTComponent.ComponentGraphics._c1b2_._s2d_.GratientDirection.S) {
+					output.WriteAttributeString(internal_name,"270");
+				} else if (value== FTComponent.ComponentGraphics._c1b2_._s2d_.GratientDirection.SE) {
+					output.WriteAttributeString(internal_name,"315");
+				}
+			}
+			catch {return false;}
+			return true;
+		}
+		/// <summary>
+		/// Stores the enum member name in lower case. _f48ef_ matches it back case-insensitively.
+		/// </summary>
+		private bool _f48b6_(string internal_name,FTComponent.ComponentGraphics.TriConStyle style)
+		{
+			try {
+				output.WriteAttributeString(internal_name,style.ToString().ToLower());
+			}
+			catch {return false;}
+			return true;
+		}
+		private bool _f48b7_(string internal_name,FTCircuit._f2db8_ flag)
+		{
+			try {
+				if (flag== FTCircuit._f2db8_.All) {
+					output.WriteAttributeString(internal_name,_f4661_);
+				} else if (flag== FTCircuit._f2db8_.None) {
+					output.WriteAttributeString(internal_name,_f465e_);
+				} else {
+					output.WriteAttributeString(internal_name,_f465f_);
+				}
+			}
+			catch {return false;}
+			return true;
+		}
+		private bool _f48b8_(string internal_name,FTCircuit._f2ee5_ style)
+		{
+			try {
+				if (style== FTCircuit._f2ee5_.Arc) {
+					output.WriteAttributeString(internal_name,_f4685_);
+				} else {
+					output.WriteAttributeString(internal_name,_f465e_);
+				}
+			}
+			catch {return false;}
+			return true;
+		}
+		private bool _f48b9_(string internal_name,FTCircuit._f2dbb_ flag)
+		{
+			try {
+				if (flag== FTCircuit._f2dbb_.Description) {
+					output.WriteAttributeString(internal_name,_f4739_);
+				} else if (flag== FTCircuit._f2dbb_._e9e_) {
+					output.WriteAttributeString(internal_name,_f4660_);
+				} else {
+					output.WriteAttributeString(internal_name,_f465f_);
+				}
+			}
+			catch {return false;}
+			return true;
+		}
+		private bool _f48ba_(string internal_name,FTComponent.ComponentGraphics.ZLocation value)
+		{
+			try {
+				if (value== FTComponent.ComponentGraphics.ZLocation.Foreground) {
+					output.WriteAttributeString(internal_name,_f47c1_);
+				} else if (value== FTComponent.ComponentGraphics.ZLocation.Symbols) {
+					output.WriteAttributeString(internal_name,_f47c3_);
+				} else if (value== FTComponent.ComponentGraphics.ZLocation.Background) {
+					output.WriteAttributeString(internal_name,_f47c2_);
+				}
+			}
+			catch {return false;}
+			return true;
+		}
+		private bool _f48bb_(string internal_name,FTUnitLength value)
+		{
+			try {
+				output.WriteAttributeString(internal_name,FTConvert.GetUnitLengthStr(value));
+			}
+			catch {return false;}
+			return true;
+		}
+		private bool _f48bc_(string internal_name,_f3496_ value)
+		{
+			try {
+				output.WriteAttributeString(internal_name,FTConvert._f40b6_(value));
+			}
+			catch {return false;}
+			return true;
+		}
+		private bool _f48bd_(string internal_name,_f3499_ value)
+		{
+			try {
+				output.WriteAttributeString(internal_name,FTConvert._f40f2_(value));
+			}
+			catch {return false;}
+			return true;
+		}
+		private bool _f48be_(string internal_name,_f349a_ value)
+		{
+			try {
+				output.WriteAttributeString(internal_name,FTConvert._f40f8_(value));
+			}
+			catch {return false;}
+			return true;
+		}
+		private bool _f48bf_(string internal_name,_f349b_ value)
+		{
+			try {
+				output.WriteAttributeString(internal_name,FTConvert._f40fe_(value));
+			}
+			catch {return false;}
+			return true;
+		}
+		private bool _f48c0_(string internal_name,_f349c_ value)
+		{
+			try {
+				output.WriteAttributeString(internal_name,FTConvert._f4104_(value));
+			}
+			catch {return false;}
+			return true;
+		}
+		private bool _f48c1_(string internal_name,_f34a1_ value)
+		{
+			try {
+				output.WriteAttributeString(internal_name,FTConvert._f4110_(value));
+			}
+			catch {return false;}
+			return true;
+		}
+		private bool _f48c2_(string internal_name,_f349e_ value)
+		{
+			try {
+				output.WriteAttributeString(internal_name,FTConvert._f4116_(value));
+			}
+			catch {return false;}
+			return true;
+		}
+		private bool _f48c3_(string internal_name,_f349f_ value)
+		{
+			try {
+				output.WriteAttributeString(internal_name,FTConvert._f411c_(value));
+			}
+			catch {return false;}
+			return true;
+		}
+		private bool _f48c4_(string internal_name,_f34a0_ value)
+		{
+			try {
+				output.WriteAttributeString(internal_name,FTConvert._f4122_(value));
+			}
+			catch {return false;}
+			return true;
+		}
+		private bool _f48c5_(string internal_name,_f34a2_ value)
+		{
+			try {
+				output.WriteAttributeString(internal_name,FTConvert._f412e_(value));
+			}
+			catch {return false;}
+			return true;
+		}
+		private bool _f48c6_(string internal_name,_f3494_ value)
+		{
+			try {
+				output.WriteAttributeString(internal_name,FTConvert._f40b0_(value));
+			}
+			catch {return false;}
+			return true;
+		}
+		private bool _f48c7_(string internal_name,_f34ae_ value)
+		{
+			try {
+				output.WriteAttributeString(internal_name,FTConvert._f4170_(value));
+			}
+			catch {return false;}
+			return true;
+		}
+		private bool _f48c8_(string internal_name,_f34af_ value)
+		{
+			try {
+				output.WriteAttributeString(internal_name,FTConvert._f4176_(value));
+			}
+			catch {return false;}
+			return true;
+		}
+		/// <summary>
+		/// An empty array writes an empty attribute. The trailing space from the loop is trimmed.
+		/// </summary>
+		private bool _f48c9_(string internal_name,int[] values)
+		{
+			try {
+				System.Text.StringBuilder builder=new System.Text.StringBuilder();
+				foreach (int value in values) {
+					builder.Append(value.ToString() + " ");
+				}
+				output.WriteAttributeString(internal_name,builder.ToString().TrimEnd(' '));
+			}
+			catch {return false;}
+			return true;
+		}
+		private bool _f48ca_(string internal_name,long value)
+		{
+			try {
+				output.WriteAttributeString(internal_name,value.ToString());
+			}
+			catch {return false;}
+			return true;
+		}
+		private bool _f48cb_(string internal_name,long[] values)
+		{
+			try {
+				System.Text.StringBuilder builder=new System.Text.StringBuilder();
+				foreach (long value in values) {
+					builder.Append(value.ToString() + " ");
+				}
+				output.WriteAttributeString(internal_name,builder.ToString().TrimEnd(' '));
+			}
+			catch {return false;}
+			return true;
+		}
+		/// <summary>
+		/// Writes each inner array as a bracketed, space-separated group with no separator between
+		/// groups. For example, {{1,2},{3},{}} gives "[1 2][3][]". An empty outer array gives an
+		/// empty attribute.
+		/// </summary>
+		private bool _f48cc_(string internal_name,long[][] val_array)
+		{
+			try {
+				System.Text.StringBuilder builder=new System.Text.StringBuilder();
+				foreach (long[] val in val_array) {
+					builder.Append("[");
+					int m=0;
+					foreach (long value in val) {
+						builder.Append(value.ToString());
+						if (++m < val.Length) {
+							builder.Append(" ");
+						}
+					}
+					builder.Append("]");
+				}
+				output.WriteAttributeString(internal_name,builder.ToString().TrimEnd(' '));
+			}
+			catch {return false;}
+			return true;
+		}
+		/// <summary>
+		/// Regular is 0, so it is tested first and gets its own token. Otherwise the set flags are
+		/// comma-joined, always in the order Bold, Italic, Strikeout, Underline. For example,
+		/// Bold|Underline gives the Bold token, a comma, then the Underline token. An exception
+		/// yields an empty string.
+		/// </summary>
+		public static string _f48cd_(System.Drawing.FontStyle value)
+		{
+			try {
+				System.Text.StringBuilder builder=new System.Text.StringBuilder();
+				if (value==System.Drawing.FontStyle.Regular) {
+					builder.Append(_f4643_);
+				} else {
+					if ((value & System.Drawing.FontStyle.Bold)!=0) {
+						builder.Append(_f4644_);
+					}
+					if ((value & System.Drawing.FontStyle.Italic)!=0) {
+						if (builder.Length>0) {
+							builder.Append(",");
+						}
+						builder.Append(_f4645_);
+					}
+					if ((value & System.Drawing.FontStyle.Strikeout)!=0) {
+						if (builder.Length>0) {
+							builder.Append(",");
+						}
+						builder.Append(_f4646_);
+					}
+					if ((value & System.Drawing.FontStyle.Underline)!=0) {
+						if (builder.Length>0) {
+							builder.Append(",");
+						}
+						builder.Append(_f4647_);
+					}
+				}
+				return builder.ToString();
+			}
+			catch {}
+			return string.Empty;
+		}
+		private bool _f48ce_(string internal_name,System.Drawing.FontStyle value)
+		{
+			try {
+				output.WriteAttributeString(internal_name,_f48cd_(value));
+			}
+			catch {return false;}
+			return true;
+		}
+		/// <summary>
+		/// Values other than the three listed write no attribute but still return true.
+		/// </summary>
+		private bool _f48cf_(string internal_name,_c1da_._c1db_._c1dc_.RepairMode value)
+		{
+			try {
+				if (value== _c1da_._c1db_._c1dc_.RepairMode.All) {
+					output.WriteAttributeString(internal_name,_f465e_);
+				} else if (value== _c1da_._c1db_._c1dc_.RepairMode._e1d3_) {
+					output.WriteAttributeString(internal_name,_f490a_);
+				} else if (value== _c1da_._c1db_._c1dc_.RepairMode._e1d4_) {
+					output.WriteAttributeString(internal_name,_f490b_);
+				}
+			}
+			catch {return false;}
+			return true;
+		}
+		private bool _f48d0_(string internal_name,FTComponent.ComponentGraphics._f3623_ value)
+		{
+			try {
+				if (value== FTComponent.ComponentGraphics._f3623_.Left) {
+					output.WriteAttributeString(internal_name,_f464a_);
+				} else if (value== FTComponent.ComponentGraphics._f3623_.Center) {
+					output.WriteAttributeString(internal_name,_f464b_);
+				} else if (value== FTComponent.ComponentGraphics._f3623_.Right) {
+					output.WriteAttributeString(internal_name,_f464c_);
+				}
+			}
+			catch {return false;}
+			return true;
+		}
+		private bool _f48d1_(string internal_name,FTComponent.ComponentGraphics._f3624_ value)
+		{
+			try {
+				if (value== FTComponent.ComponentGraphics._f3624_.Top) {
+					output.WriteAttributeString(internal_name,_f464d_);
+				} else if (value== FTComponent.ComponentGraphics._f3624_.Center) {
+					output.WriteAttributeString(internal_name,_f464b_);
+				} else if (value== FTComponent.ComponentGraphics._f3624_.Baseline) {
+					output.WriteAttributeString(internal_name,_f464e_);
+				} else if (value== FTComponent.ComponentGraphics._f3624_.Bottom) {
+					output.WriteAttributeString(internal_name,_f464f_);
+				}
+			}
+			catch {return false;}
+			return true;
+		}
+		/// <summary>
+		/// Electric and ElectricSinglePole both map to the same token, and _f3a67_ reads that token
+		/// back as Electric. ElectricSinglePole therefore does not survive a save and reload.
+		/// Unlisted values return null.
+		/// </summary>
+		public static string _f48d2_(FTObject._c2f4_ value)
+		{
+			try {
+				if (value== FTObject._c2f4_.Pneumatic) {
+					return _f4650_;
+				} else if (value== FTObject._c2f4_.Hydraulic) {
+					return _f4651_;
+				} else if (value== FTObject._c2f4_.Electric) {
+					return _f4653_;
+				} else if (value== FTObject._c2f4_.ElectricSinglePole) {
+					return _f4653_;
+				} else if (value== FTObject._c2f4_.ElectricLabel) {
+					return _f4654_;
+				} else if (value== FTObject._c2f4_.PropElectricLabel) {
+					return _f4655_;
+				} else if (value== FTObject._c2f4_.Digital) {
+					return _f4656_;
+				} else if (value== FTObject._c2f4_.Grafcet) {
+					return _f4657_;
+				} else if (value== FTObject._c2f4_.Mechanical) {
+					return _f4658_;
+				} else if (value== FTObject._c2f4_.MechanicalLabel) {
+					return _f4659_;
+				} else if (value== FTObject._c2f4_.Rotational) {
+					return _f4637_;
+				} else if (value== FTObject._c2f4_.RotationalLabel) {
+					return _f4822_;
+				} else if (value== FTObject._c2f4_.ContactConnection) {
+					return _f485b_;
+				} else if (value== FTObject._c2f4_.Mechanical1d) {
+					return _f486c_;
+				}
+			}
+			catch {}
+			return null;
+		}
+		/// <summary>
+		/// A value with no token, or an empty token, writes nothing and returns false. Callers can
+		/// tell that it is missing.
+		/// </summary>
+		private bool _f48d3_(string internal_name,FTObject._c2f4_ value)
+		{
+			try {
+				string att_string=_f48d2_(value);
+				if (!string.IsNullOrEmpty(att_string)) {
+					output.WriteAttributeString(internal_name,att_string);
+				} else {
+					return false;
+				}
+			}
+			catch {return false;}
+			return true;
+		}
+		/// <summary>
+		/// Unlisted cap values write no attribute but still return true.
+		/// </summary>
+		private bool _f48d4_(string internal_name,LineEndCap value)
+		{
+			try {
+				if (value== LineEndCap.CAP_NONE) {
+					output.WriteAttributeString(internal_name,_f465e_);
+				} else if (value== LineEndCap.CAP_ARROW1) {
+					output.WriteAttributeString(internal_name,_f4662_);
+				} else if (value== LineEndCap.CAP_ARROW2) {
+					output.WriteAttributeString(internal_name,_f4663_);
+				} else if (value== LineEndCap.CAP_ARROW3) {
+					output.WriteAttributeString(internal_name,_f4664_);
+				} else if (value== LineEndCap.CAP_ARROW1R) {
+					output.WriteAttributeString(internal_name,_f4836_);
+				} else if (value== LineEndCap.CAP_ARROW2R) {
+					output.WriteAttributeString(internal_name,_f4837_);
+				} else if (value== LineEndCap.CAP_ARROW3R) {
+					output.WriteAttributeString(internal_name,_f4838_);
+				} else if (value== LineEndCap.CAP_BLIND_PLUG0) {
+					output.WriteAttributeString(internal_name,_f4665_);
+				} else if (value== LineEndCap.CAP_BLIND_PLUG1) {
+					output.WriteAttributeString(internal_name,_f4666_);
+				} else if (value== LineEndCap.CAP_BLIND_PLUG2) {
+					output.WriteAttributeString(internal_name,_f4667_);
+				}
+			}
+			catch {return false;}
+			return true;
+		}
+		/// <summary>
+		/// Stamps the file with a 24-character hex identifier: 8 digits of a hash, then 16 digits
+		/// of the current UTC time in DateTime.ToBinary form. The hash comes from
+		/// SharedResources._f1bb0_ when that is non-empty, otherwise from the file name. Nothing is
+		/// written when filename is null or _f488c_ is set. Any failure is swallowed, so saving
+		/// continues without the stamp.
+		/// </summary>
+		private void _f48d5_(string filename)
+		{
+			try {
+				if (filename!=null && !_f488c_) {
+					System.DateTime utc=System.DateTime.UtcNow;
+					long utc_int=utc.ToBinary();
+					int i=SharedResources._f1bb0_!=null && SharedResources._f1bb0_.Length>0 ? SharedResources._f1bb0_.GetHashCode() : filename.GetHashCode();
+					// XOR with int.MaxValue flips the low 31 bits and keeps the sign bit. For
+					// example, a hash of 0 becomes 7FFFFFFF, and -1 becomes 80000000.
+					i^=int.MaxValue;
+					// X8 on a negative int prints its 32-bit two's complement, so this part is
+					// always exactly 8 digits, like the 16-digit time part.
+					_f48d8_(_f46c0_,string.Format("{0:X8}{1:X16}",i,utc_int));
+				}
+			}
+			catch {}
+		}
+		/// <summary>
+		/// Unlisted values write no attribute but still return true.
+		/// </summary>
+		private bool _f48d6_(string internal_name,FTComponent.DesignatingSystem value)
+		{
+			try {
+				if (value== FTComponent.DesignatingSystem._e1a9_) {
+					output.WriteAttributeString(internal_name,_f4652_);
+				} else if (value== FTComponent.DesignatingSystem.Electric) {
+					output.WriteAttributeString(internal_name,_f4653_);
+				} else if (value== FTComponent.DesignatingSystem.UserDefined) {
+					output.WriteAttributeString(internal_name,_f465a_);
+				}
+			}
+			catch {return false;}
+			return true;
+		}
+		/// <summary>
+		/// Stored as the UTC instant in DateTime.ToBinary form, as a plain long. Local times are
+		/// converted first, so a reload gives a Utc-kind value.
+		/// </summary>
+		private bool _f48d7_(string internal_name,System.DateTime value)
+		{
+			try {
+				_f48ca_(internal_name,value.ToUniversalTime().ToBinary());
+			}
+			catch {return false;}
+			return true;
+		}
+		/// <summary>
+		/// Skips only null. An empty string is still written as an empty attribute.
+		/// </summary>
+		private bool _f48d8_(string internal_name,string value)
+		{
+			try {
+				if (value!=null) {
+					output.WriteAttributeString(internal_name,value);
+				}
+			}
+			catch {return false;}
+			return true;
+		}
+		/// <summary>
+		/// Skips null and empty alike, so an empty value produces no attribute and reads back as
+		/// the reader's default.
+		/// </summary>
+		private bool _f48d9_(string internal_name,string value)
+		{
+			try {
+				if (!string.IsNullOrEmpty(value)) {
+					output.WriteAttributeString(internal_name,value);
+				}
+			}
+			catch {return false;}
+			return true;
+		}
+		/// <summary>
+		/// Writes the lines as text content of the current element, not as an attribute, joined by
+		/// '\n'. It must come after all attributes of that element have been written.
+		/// </summary>
+		private bool _f48da_(string internal_name,string[] value)
+		{
+			try {
+				string s=string.Join("\n",value);
+				output.WriteString(s);
+			}
+			catch {return false;}
+			return true;
+		}
+		/// <summary>
+		/// Opens an element that the caller must close.
+		/// </summary>
+		private bool _f48db_(string internal_name)
+		{
+			try {
+				output.WriteStartElement(internal_name);
+			}
+			catch {return false;}
+			return true;
+		}
+		/// <summary>
+		/// Cleans up read values only when _f488e_ is set. Magnitudes below 1e-8 become exactly 0.
+		/// A value with no significant digits between the 7th and 10th decimal place is rounded to
+		/// 9 places, which removes trailing binary noise. For example, 0.12345600000003 rounds to
+		/// 0.123456 at both 6 and 10 places, so it becomes 0.123456. 0.12345678 differs at those
+		/// precisions and is returned unchanged.
+		/// </summary>
+		private double _f48dc_(double x)
+		{
+			if (!_f488e_) {
+				return x;
+			}
+
+			if (System.Math.Abs(x) < 1e-8) return 0;
+
+			if (System.Math.Round(x,6) == System.Math.Round(x,10)) return System.Math.Round(x,9);
+
+			return x;
+		}
+
+		#endregion
+
+
+		#region Read Attributes
+
+
+		/// <summary>
+		/// Parses with the _f138_ format provider, so the file's number format does not depend on
+		/// the current culture. NaN and infinity fall back to default_value. A value that is not a
+		/// number but reads "true" or "false" (any case) gives 1 or 0. Any other unparsable text
+		/// gives default_value.
+		/// </summary>
+		private double _f48dd_(string internal_name,double default_value)
+		{
+			string att_val=input.GetAttribute(internal_name);
+			if (att_val!=null) {
+				try {
+					double value;
+					if (double.TryParse(att_val,System.Globalization.NumberStyles.Float,_f138_,out value)) {
+						if (double.IsNaN(value) || double.IsInfinity(value)) value = default_value;
+						// The cleanup here also applies to a default that replaced NaN or
+						// infinity.
+						return _f48dc_(value);
+					} else {
+						if (att_val.ToLower()=="true") {
+							return 1;
+						} else if (att_val.ToLower()=="false") {
+							return 0;
+						}
+					}
+				}
+				catch {}
+			}
+			return default_value;
+		}
+
+		/// <summary>
+		/// Treats any result with magnitude below 1e-4 as missing and returns 1. For example, a
+		/// stored "0" or "0.00005" reads as 1. A default below that threshold is also replaced by
+		/// 1.
+		/// </summary>
+		private double _f48de_(string internal_name,double default_value)
+		{
+			double val = _f48dd_(internal_name,default_value);
+			if (System.Math.Abs(val) < 1e-4) val = 1;
+			return val;
+		}
+
+		/// <summary>
+		/// Reads one entry of a numbered attribute series (internal_name + num), matching the names
+		/// written by _f48af_. end becomes true when the attribute is missing or cannot be parsed,
+		/// which is how callers find the end of the series. A gap in the numbering ends it early.
+		/// Unlike _f48dd_, no NaN filtering or rounding is applied here.
+		/// </summary>
+		private double _f48df_(string internal_name,int num,out bool end)
+		{
+			end=false;
+			string att_val=input.GetAttribute(internal_name + num.ToString());
+			if (att_val!=null) {
+				try {
+					return double.Parse(att_val,_f138_);
+				}
+				catch {end=true;}
+			} else {
+				end=true;
+			}
+			return 0;
+		}
+
+		/// <summary>
+		/// Each coordinate falls back to its own default independently, so one missing attribute
+		/// does not reset the other.
+		/// </summary>
+		private PointD _f48e0_(string internal_name1,double default_value1,string internal_name2,double default_value2)
+		{
+			return new PointD(_f48dd_(internal_name1,default_value1),_f48dd_(internal_name2,default_value2));
+		}
+
+		private _s22_ _f48e1_(string internal_name1,double default_value1,string internal_name2,double default_value2)
+		{
+			return new _s22_(_f48dd_(internal_name1,default_value1),_f48dd_(internal_name2,default_value2));
+		}
+
+		/// <summary>
+		/// Splits on spaces and tabs, ignoring repeats. One unparsable token discards the whole
+		/// list and returns default_value, as does an attribute that is blank.
+		/// </summary>
+		private double[] _f48e2_(string internal_name,double[] default_value)
+		{
+			string att_val=input.GetAttribute(internal_name);
+			try {
+				if (att_val!=null) {
+					string[] arr=att_val.Split((" \t").ToCharArray(),System.StringSplitOptions.RemoveEmptyEntries);
+					if (arr.Length > 0) {
+						double[] arr2=new double[arr.Length];
+						for (int i=0; i < arr.Length; i++) {
+							arr2[i]=double.Parse(arr[i],_f138_);
+						}
+						return arr2;
+					}
+				}
+			}
+			catch {}
+			return default_value;
+		}
+		private string _f48e3_(string internal_name,string default_value)
+		{
+			string att_val=input.GetAttribute(internal_name);
+			if (att_val!=null) {
+				return att_val;
+			}
+			return default_value;
+		}
+		/// <summary>
+		/// Reads the current element's text content, which advances the reader. It splits on both
+		/// '\n' and '\r', so text saved with "\r\n" line ends produces an empty entry between
+		/// lines. Empty content gives default_value, or an empty array when that is null.
+		/// </summary>
+		private string[] _f48e4_(string internal_name,string[] default_value)
+		{
+			string[] arr=new string[1];
+			string cur2=input.ReadString();
+			if (cur2!=null && cur2.Length > 0) {
+				arr=cur2.Split(new char[] { '\n','\r' });
+				return arr;
+			}
+			if (default_value!=null) {
+				arr=default_value;
+			} else {
+				arr=new string[0];
+			}
+			return arr;
+		}
+		/// <summary>
+		/// Only a missing or empty attribute yields default_value. A present but unknown value
+		/// yields NA via _f3a67_.
+		/// </summary>
+		private FTObject._c2f4_ _f48e5_(string internal_name,FTObject._c2f4_ default_value)
+		{
+			string att_val=input.GetAttribute(internal_name);
+			if (string.IsNullOrEmpty(att_val)) {
+				return default_value;
+			}
+			return _f3a67_(att_val);
+		}
+		/// <summary>
+		/// Unknown strings, including null, give default_value.
+		/// </summary>
+		public static FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle _f48e6_(string value,FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle default_value)
+		{
+			if (value==_f467a_) {
+				return FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Rect;
+			} else if (value==_f4688_) {
+				return FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Ellipse;
+			} else if (value==_f4855_) {
+				return FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle._e195_;
+			} else if (value==_f4856_) {
+				return FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.StadiumShape;
+			} else if (value==_f46ac_) {
+				return FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Default;
+			} else if (value==_f465e_) {
+				return FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.None;
+			}
+			return default_value;
+		}
+		/// <summary>
+		/// A missing or empty attribute and an unknown token both give default_value.
+		/// </summary>
+		public FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle _f48e7_(string internal_name,FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle default_value)
+		{
+			string att_val=input.GetAttribute(internal_name);
+			if (!string.IsNullOrEmpty(att_val)) {
+				return _f48e6_(att_val,default_value);
+			}
+			return default_value;
+		}
+		/// <summary>
+		/// Inverse of _f48d2_. Null or any unknown string gives NA rather than a caller default.
+		/// </summary>
+		public static FTObject._c2f4_ _f3a67_(string value)
+		{
+			if (value!=null) {
+				if (value==_f4650_) {
+					return FTObject._c2f4_.Pneumatic;
+				} else if (value==_f4651_) {
+					return FTObject._c2f4_.Hydraulic;
+				} else if (value==_f4653_) {
+					return FTObject._c2f4_.Electric;
+				} else if (value==_f4654_) {
+					return FTObject._c2f4_.ElectricLabel;
+				} else if (value==_f4655_) {
+					return FTObject._c2f4_.PropElectricLabel;
+				} else if (value==_f4656_) {
+					return FTObject._c2f4_.Digital;
+				} else if (value==_f4657_) {
+					return FTObject._c2f4_.Grafcet;
+				} else if (value==_f4658_) {
+					return FTObject._c2f4_.Mechanical;
+				} else if (value==_f4659_) {
+					return FTObject._c2f4_.MechanicalLabel;
+				} else if (value==_f4637_) {
+					return FTObject._c2f4_.Rotational;
+				} else if (value==_f4822_) {
+					return FTObject._c2f4_.RotationalLabel;
+				} else if (value==_f485b_) {
+					return FTObject._c2f4_.ContactConnection;
+				} else if (value==_f486c_) {
+					return FTObject._c2f4_.Mechanical1d;
+				}
+			}
+			return FTObject._c2f4_.NA;
+		}
+		/// <summary>
+		/// Unknown values give default_value, like a missing attribute.
+		/// </summary>
+		private FTComponent.DesignatingSystem _f48e8_(string internal_name,FTComponent.DesignatingSystem default_value)
+		{
+			string att_val=input.GetAttribute(internal_name);
+			if (att_val!=null) {
+				if (att_val==_f4652_) {
+					return FTComponent.DesignatingSystem._e1a9_;
+				} else if (att_val==_f4653_) {
+					return FTComponent.DesignatingSystem.Electric;
+				} else if (att_val==_f465a_) {
+					return FTComponent.DesignatingSystem.UserDefined;
+				}
+			}
+			return default_value;
+		}
+		/// <summary>
+		/// Any failure, including a stored long that FromBinary rejects, returns default_value.
+		/// </summary>
+		private System.DateTime _f48e9_(string internal_name,System.DateTime default_value)
+		{
+			try {
+				return System.DateTime.FromBinary(_f4901_(internal_name,default_value.ToBinary()));
+			}
+			catch {}
+			return default_value;
+		}
+		/// <summary>
+		/// Rebuilds the flat-end and flat-join flags from "line-end" and "line-join" (exact value
+		/// "flat"), written by _f48b4_. The flags are combined with the parsed pattern and also
+		/// with default_value when the pattern is missing or unknown.
+		/// </summary>
+		private LineStyle _f48ea_(string internal_name,LineStyle default_value)
+		{
+			string att_val=input.GetAttribute(internal_name);
+			string att_val_2=input.GetAttribute("line-end");
+			string att_val_3=input.GetAttribute("line-join");
+			LineStyle val=(att_val_2 != null && att_val_2=="flat" ? LineStyle.STY_FLAT_END : LineStyle.NONE) | ((att_val_3 != null) && (att_val_3=="flat") ? LineStyle.STY_FLAT_JOIN : LineStyle.NONE);
+
+			if (att_val!=null) {
+				if (att_val== _f463f_) {
+					return LineStyle.STY_STDLINE | val;
+				} else if (att_val== _f4640_) {
+					return LineStyle.STY_DOT | val;
+				} else if (att_val== _f4641_) {
+					return LineStyle.STY_DASH | val;
+				} else if (att_val== _f4642_) {
+					return LineStyle.STY_DASHDOT | val;
+				}
+			}
+			return default_value | val;
+		}
+		/// <summary>
+		/// Matches only the exact strings written by _f48b5_. Anything else, e.g. "360" or "45.0",
+		/// gives default_value.
+		/// </summary>
+		private FTComponent.ComponentGraphics._c1b2_._s2d_.GratientDirection _f48ec_(string internal_name,FTComponent.ComponentGraphics._c1b2_._s2d_.GratientDirection default_value)
+		{
+			string att_val=input.GetAttribute(internal_name);
+			if (att_val!=null) {
+				if (att_val== "0") {
+					return FTComponent.ComponentGraphics._c1b2_._s2d_.GratientDirection.E;
+				} else if (att_val== "45") {
+					return FTComponent.ComponentGraphics._c1b2_._s2d_.GratientDirection.NE;
+				} else if (att_val== "90") {
+					return FTComponent.ComponentGraphics._c1b2_._s2d_.GratientDirection.N;
+				} else if (att_val== "135") {
+					return FTComponent.ComponentGraphics._c1b2_._s2d_.GratientDirection.NW;
+				} else if (att_val== "180") {
+					return FTComponent.ComponentGraphics._c1b2_._s2d_.GratientDirection.W;
+				} else if (att_val== "225") {
+					return FTComponent.ComponentGraphics._c1b2_._s2d_.GratientDirection.SW;
+				} else if (att_val== "270") {
+					return FTComponent.ComponentGraphics._c1b2_._s2d_.GratientDirection.S;
+				} else if (att_val== "315") {
+					return FTComponent.ComponentGraphics._c1b2_._s2d_.GratientDirection.SE;
+				}
+			}
+			return default_value;
+		}
+		/// <summary>
+		/// Only a missing attribute gives default_value. Any present value, after lower-casing,
+		/// other than the All or None token reads as Individual. This mirrors _f48b7_, which writes
+		/// a third token for everything else.
+		/// </summary>
+		private FTCircuit._f2db8_ _f48ed_(string internal_name,FTCircuit._f2db8_ default_value)
+		{
+			string att_val=input.GetAttribute(internal_name);
+			if (att_val!=null) {
+				att_val=att_val.ToLower();
+				if (att_val== _f4661_) {
+					return FTCircuit._f2db8_.All;
+				} else if (att_val== _f465e_) {
+					return FTCircuit._f2db8_.None;
+				} else {
+					return FTCircuit._f2db8_.Individual;
+				}
+			}
+			return default_value;
+		}
+		/// <summary>
+		/// Same pattern as _f48ed_: a present but unrecognised value reads as Individual, not
+		/// default_value.
+		/// </summary>
+		private FTCircuit._f2dbb_ _f48ee_(string internal_name,FTCircuit._f2dbb_ default_value)
+		{
+			string att_val=input.GetAttribute(internal_name);
+			if (att_val!=null) {
+				att_val=att_val.ToLower();
+				if (att_val== _f4739_) {
+					return FTCircuit._f2dbb_.Description;
+				} else if (att_val== _f4660_) {
+					return FTCircuit._f2dbb_._e9e_;
+				} else {
+					return FTCircuit._f2dbb_.Individual;
+				}
+			}
+			return default_value;
+		}
+		/// <summary>
+		/// Compares against every TriConStyle member name in lower case, so any casing of a member
+		/// name is accepted. Unknown text gives default_value.
+		/// </summary>
+		private FTComponent.ComponentGraphics.TriConStyle _f48ef_(string internal_name,FTComponent.ComponentGraphics.TriConStyle default_value)
+		{
+			string att_val=input.GetAttribute(internal_name);
+			if (att_val!=null) {
+				att_val=att_val.ToLower();
+				System.Array arr=System.Enum.GetValues(typeof(FTComponent.ComponentGraphics.TriConStyle));
+				foreach (FTComponent.ComponentGraphics.TriConStyle v in arr) {
+					if (v.ToString().ToLower()==att_val) {
+						return v;
+					}
+				}
+			}
+			return default_value;
+		}
+		/// <summary>
+		/// A present value other than the Arc token reads as None, matching _f48b8_, which writes
+		/// the None token for every non-Arc style.
+		/// </summary>
+		private FTCircuit._f2ee5_ _f48f0_(string internal_name,FTCircuit._f2ee5_ default_value)
+		{
+			string att_val=input.GetAttribute(internal_name);
+			if (att_val!=null) {
+				att_val=att_val.ToLower();
+				if (att_val== _f4685_) {
+					return FTCircuit._f2ee5_.Arc;
+				} else {
+					return FTCircuit._f2ee5_.None;
+				}
+			}
+			return default_value;
+		}
+		/// <summary>
+		/// A present value is always passed to the converter, even when empty. Only a missing
+		/// attribute uses default_value.
+		/// </summary>
+		private FTUnitLength _f48f1_(string internal_name,FTUnitLength default_value)
+		{
+			string att_val=input.GetAttribute(internal_name);
+			if (att_val!=null) {
+				return FTConvert.GetFTUnitLength(att_val);
+			}
+			return default_value;
+		}
+		/// <summary>
+		/// As with the other converter-based readers below, only a missing attribute falls back to
+		/// default_value. Any present text is left to FTConvert to interpret.
+		/// </summary>
+		private _f3496_ _f48f2_(string internal_name,_f3496_ default_value)
+		{
+			string att_val=input.GetAttribute(internal_name);
+			if (att_val!=null) {
+				return FTConvert._f40b5_(att_val);
+			}
+			return default_value;
+		}
+		private _f3499_ _f48f3_(string internal_name,_f3499_ default_value)
+		{
+			string att_val=input.GetAttribute(internal_name);
+			if (att_val!=null) {
+				return FTConvert._f40f1_(att_val);
+			}
+			return default_value;
+		}
+		private _f349a_ _f48f4_(string internal_name,_f349a_ default_value)
+		{
+			string att_val=input.GetAttribute(internal_name);
+			if (att_val!=null) {
+				return FTConvert._f40f7_(att_val);
+			}
+			return default_value;
+		}
+		private _f349b_ _f48f5_(string internal_name,_f349b_ default_value)
+		{
+			string att_val=input.GetAttribute(internal_name);
+			if (att_val!=null) {
+				return FTConvert._f40fd_(att_val);
+			}
+			return default_value;
+		}
+		private _f349c_ _f48f6_(string internal_name,_f349c_ default_value)
+		{
+			string att_val=input.GetAttribute(internal_name);
+			if (att_val!=null) {
+				return FTConvert._f4103_(att_val);
+			}
+			return default_value;
+		}
+		private _f34a1_ _f48f7_(string internal_name,_f34a1_ default_value)
+		{
+			string att_val=input.GetAttribute(internal_name);
+			if (att_val!=null) {
+				return FTConvert._f410f_(att_val);
+			}
+			return default_value;
+		}
+		private _f349e_ _f48f8_(string internal_name,_f349e_ default_value)
+		{
+			string att_val=input.GetAttribute(internal_name);
+			if (att_val!=null) {
+				return FTConvert._f4115_(att_val);
+			}
+			return default_value;
+		}
+
+		#endregion
+	}
+}

@@ -1,0 +1,1250 @@
+using System;
+using System.Drawing;
+using System.Collections.Generic;
+using System.Xml;
+using System.Xml.Serialization;
+
+namespace GalriVia
+{
+    public partial class XMLInOut
+    {
+        /// <summary>
+        /// Reads one variant element with its option children into the variants list. An empty
+        /// variant element has no end tag, so reading it would swallow the parent's end tag. The
+        /// caller checks this already and the guard here repeats it.
+        /// </summary>
+        private bool _f4929_(System.Collections.Generic.List<FTComponent.ComponentGraphics._c1aa_> variants)
+        {
+            // Without this guard the loop below would stop on the enclosing element's end tag, and
+            // the caller's loop would lose its own terminator.
+            if (!this.input.IsEmptyElement)
+            {
+                FTComponent.ComponentGraphics._c1aa_ variant = new FTComponent.ComponentGraphics._c1aa_();
+                List<FTComponent.ComponentGraphics._c1aa_._c1ab_> options = new List<FTComponent.ComponentGraphics._c1aa_._c1ab_>();
+
+                // Attributes must be read before the first Read() call, because Read() moves the
+                // reader off the variant element.
+                variant.id = this._f48e3_(_f46f6_, "");
+                variant.descr = this._f48e3_(_f4715_, "");
+                variant._f3609_ = this._f48e3_(_f4707_, "");
+                while (this.input.Read())
+                {
+                    if (this.input.NodeType == System.Xml.XmlNodeType.Element)
+                    {
+                        if (this.input.Name == "option")
+                        {
+                            if (this.input.HasAttributes)
+                            {
+                                // An option element without attributes is not recorded, but its
+                                // content is still consumed below.
+                                FTComponent.ComponentGraphics._c1aa_._c1ab_ option = new FTComponent.ComponentGraphics._c1aa_._c1ab_();
+
+                                option.id = this._f48e3_(_f46f6_, "");
+                                option.descr = this._f48e3_(_f4715_, "");
+                                option._f3606_ = this._f48e3_("show-layers", "");
+                                option._f3607_ = this._f48e3_("hide-layers", "");
+                                option._f3608_ = this._f4908_("hide-others", false);
+
+                                options.Add(option);
+                            }
+                            // Options with child content have that content passed to _f2c27_. The
+                            // EndElement check further down must only ever see the variant's own
+                            // end tag.
+                            if (!this.input.IsEmptyElement)
+                            {
+                                this._f2c27_();
+                            }
+                        }
+                        else
+                        {
+                            // Every element other than option goes to _f2c27_. The first
+                            // EndElement met ends the loop, so nested content has to be consumed
+                            // there.
+                            this._f2c27_();
+                        }
+                    }
+                    else if (this.input.NodeType == System.Xml.XmlNodeType.EndElement)
+                    {
+                        break;
+                    }
+                }
+                // A variant with no usable option is dropped completely, even if it has an id and
+                // a description.
+                if (options.Count > 0)
+                {
+                    variant.options = options.ToArray();
+                    variants.Add(variant);
+                }
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Builds the component graphics from the current element, with its graphics section and
+        /// its variants. Returns null when the element has no attributes or when anything inside
+        /// throws. A partly read element therefore gives null, not a partial object.
+        /// </summary>
+        private FTComponent.ComponentGraphics _f492a_(System.Collections.Generic.List<XMLInOut._s5b_> symbolLinks, System.Collections.Generic.Dictionary<string, string> idMapping, System.Collections.Generic.Dictionary<string, string> old_designation_mapping)
+        {
+            if (this.input.HasAttributes)
+            {
+                try
+                {
+                    // This flag stays set only while the graphics are being read. The finally
+                    // block clears it on every exit, including the return inside the try and a
+                    // swallowed exception.
+                    this._f488e_ = true;
+                    FTComponent.ComponentGraphics compg = new FTComponent.ComponentGraphics();
+                    List<FTComponent.ComponentGraphics._c1aa_> variants = new List<FTComponent.ComponentGraphics._c1aa_>();
+
+                    // A missing width or height gives 0.0, so the extent may be zero-sized.
+                    compg.extent.Width = this._f48dd_(_f467b_, 0.0);
+                    compg.extent.Height = this._f48dd_(_f467c_, 0.0);
+                    while (this.input.Read())
+                    {
+                        if (this.input.NodeType == System.Xml.XmlNodeType.Element)
+                        {
+                            if (this.input.Name == _f46b3_)
+                            {
+                                if (!this.input.IsEmptyElement)
+                                {
+                                    this._f491a_(compg, symbolLinks, idMapping, old_designation_mapping);
+                                }
+                            }
+                            else if (this.input.Name == "variant")
+                            {
+                                if (!this.input.IsEmptyElement)
+                                {
+                                    this._f4929_(variants);
+                                }
+                            }
+                            else
+                            {
+                                this._f2c27_();
+                            }
+                        }
+                        else if (this.input.NodeType == System.Xml.XmlNodeType.EndElement)
+                        {
+                            break;
+                        }
+                    }
+
+                    // _f360a_ is left unchanged when no variant survived, rather than being set to
+                    // an empty array.
+                    if (variants.Count > 0)
+                    {
+                        compg._f360a_ = variants.ToArray();
+                    }
+                    return compg;
+                }
+                catch
+                {
+                }
+                finally
+                {
+                    this._f488e_ = false;
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Collects network references until the enclosing end tag. Every matching element yields
+        /// an entry, even one with all attributes missing, so the order and count follow the file.
+        /// </summary>
+        private FTComponent._c1c2_._c1c3_[] _f492d_()
+        {
+            List<FTComponent._c1c2_._c1c3_> netref_list = new List<FTComponent._c1c2_._c1c3_>();
+            while (this.input.Read())
+            {
+                if (this.input.NodeType == System.Xml.XmlNodeType.Element)
+                {
+                    if (this.input.Name == _f4773_)
+                    {
+                        string netref_url = this._f48e3_(_f4707_, "");
+                        string netref_id = this._f48e3_(_f4774_, "");
+                        string netref_string = this._f48e3_(_f4739_, "");
+                        FTComponent._c1c2_._c1c3_ netref = new FTComponent._c1c2_._c1c3_();
+                        netref._fd58_ = netref_url;
+                        // The id is the text after its first character. For example, "n42" gives
+                        // 42. A one-character id, or a non-numeric one, makes Parse throw and
+                        // stores 0. A missing id leaves the field at its default.
+                        if (netref_id != null &&
+                            netref_id.Length > 0)
+                        {
+                            try
+                            {
+                                netref._fd4a_ = (long)System.Int64.Parse(netref_id.Substring(1));
+                            }
+                            catch
+                            {
+                                netref._fd4a_ = 0;
+                            }
+                        }
+                        netref._f39ee_ = netref_string;
+                        netref_list.Add(netref);
+                    }
+                    else
+                    {
+                        this._f2c27_();
+                    }
+                }
+                else if (this.input.NodeType == System.Xml.XmlNodeType.EndElement)
+                {
+                    break;
+                }
+            }
+            return netref_list.ToArray();
+        }
+        /// <summary>
+        /// Same reading pattern as the network references. Cables keep only the designation and the
+        /// numeric reference, and the list is returned rather than an array.
+        /// </summary>
+        private System.Collections.Generic.List<FTComponent._c1c7_._c1c8_> XMLReadCables()
+        {
+            System.Collections.Generic.List<FTComponent._c1c7_._c1c8_> netref_list = new System.Collections.Generic.List<FTComponent._c1c7_._c1c8_>();
+            while (this.input.Read())
+            {
+                if (this.input.NodeType == System.Xml.XmlNodeType.Element)
+                {
+                    if (this.input.Name == _f46d1_)
+                    {
+                        string cable_designtion = this._f48e3_(_f4707_, "");
+                        string cable_ref = this._f48e3_(_f477b_, "");
+                        FTComponent._c1c7_._c1c8_ cable = new FTComponent._c1c7_._c1c8_();
+                        cable._fd58_ = cable_designtion;
+                        // The first character of the reference is dropped before parsing, so "c7"
+                        // gives 7. Any parse failure stores 0.
+                        if (cable_ref != null &&
+                            cable_ref.Length > 0)
+                        {
+                            try
+                            {
+                                cable._fd4a_ = (long)System.Int64.Parse(cable_ref.Substring(1));
+                            }
+                            catch
+                            {
+                                cable._fd4a_ = 0;
+                            }
+                        }
+                        netref_list.Add(cable);
+                    }
+                    else
+                    {
+                        this._f2c27_();
+                    }
+                }
+                else if (this.input.NodeType == System.Xml.XmlNodeType.EndElement)
+                {
+                    break;
+                }
+            }
+            return netref_list;
+        }
+        /// <summary>
+        /// Reads the line position entries of one circuit entry and replaces SC.entries with them.
+        /// The array is built from scratch on every call.
+        /// </summary>
+        private void _f4930_(FTCircuit._c170_._c171_ SC)
+        {
+            System.Collections.Generic.List<FTCircuit._c170_._c171_._c172_> SC_entry = new System.Collections.Generic.List<FTCircuit._c170_._c171_._c172_>();
+            while (this.input.Read())
+            {
+                if (this.input.NodeType == System.Xml.XmlNodeType.Element)
+                {
+                    if (this.input.Name == _f4702_)
+                    {
+                        if (this.input.HasAttributes)
+                        {
+                            string positionId = this._f48e3_(_f46f6_, "");
+                            FTCircuit._c170_._c171_._c172_ l_p = new FTCircuit._c170_._c171_._c172_();
+                            // The entry is added before its fields are filled. This is harmless
+                            // because the list holds the same object.
+                            SC_entry.Add(l_p);
+
+                            l_p._f52d_ = positionId;
+                            // Defaults when an attribute is missing: black, active, zero
+                            // thickness, standard line style, flag on, range -10.0 to 10.0.
+                            l_p.color = this._f4909_(_f466f_, System.Drawing.Color.Black);
+                            l_p.active = this._f4908_(_f4756_, true);
+                            l_p.thickness = this._f48dd_(_f466e_, 0.0);
+                            l_p.style = this._f48ea_(_f4677_, LineStyle.STY_STDLINE);
+                            l_p._f2e72_ = this._f4908_(_f4878_, true);
+                            l_p._f2e73_ = this._f48dd_(_f4879_, -10.0);
+                            l_p._f2e74_ = this._f48dd_(_f487a_, 10.0);
+                        }
+                    }
+                    else
+                    {
+                        this._f2c27_();
+                    }
+                }
+                else if (this.input.NodeType == System.Xml.XmlNodeType.EndElement)
+                {
+                    break;
+                }
+            }
+            SC.entries = SC_entry.ToArray();
+        }
+        /// <summary>
+        /// Reads the component entries of a circuit and assigns the list itself to SD.components,
+        /// so later changes to that list are visible through SD.
+        /// </summary>
+        private void _f4931_(FTCircuit._c170_ SD)
+        {
+            System.Collections.Generic.List<FTCircuit._c170_._c171_> SD_entry = new System.Collections.Generic.List<FTCircuit._c170_._c171_>();
+            while (this.input.Read())
+            {
+                if (this.input.NodeType == System.Xml.XmlNodeType.Element)
+                {
+                    if (this.input.Name == _f4697_)
+                    {
+                        string designation = this._f48e3_(_f4707_, "");
+                        string linkRef = this._f48e3_(_f46f9_, "");
+                        FTCircuit._c170_._c171_ c_entry = new FTCircuit._c170_._c171_();
+                        c_entry._f106e_ = designation;
+                        // The link reference is parsed after its first character, for example
+                        // "x15" gives 15. Failures store 0.
+                        if (linkRef != null && linkRef.Length > 0)
+                        {
+                            try
+                            {
+                                c_entry._f23d_ = (long)System.Int64.Parse(linkRef.Substring(1));
+                            }
+                            catch
+                            {
+                                c_entry._f23d_ = 0;
+                            }
+                        }
+
+                        // Child positions are read only when the element has content. For an empty
+                        // element, _f4930_ would otherwise read on past this element's end.
+                        if (!this.input.IsEmptyElement)
+                        {
+                            this._f4930_(c_entry);
+                        }
+                        SD_entry.Add(c_entry);
+                    }
+                    else
+                    {
+                        this._f2c27_();
+                    }
+                }
+                else if (this.input.NodeType == System.Xml.XmlNodeType.EndElement)
+                {
+                    break;
+                }
+            }
+            SD.components = SD_entry;
+
+        }
+        /// <summary>
+        /// Resolves "component.connector" text to a connector. Any failure, including an exception,
+        /// returns null.
+        /// </summary>
+        private FTConnector _f4933_(string con_name, System.Collections.Generic.Dictionary<string, FTComponent> componentsByName)
+        {
+            try
+            {
+                if (!string.IsNullOrEmpty(con_name))
+                {
+                    FTConnector connector = null;
+                    if (con_name != null && con_name.Length > 0)
+                    {
+                        string[] nameParts = con_name.Split(new char[] { '.' });
+                        // A name without a dot never resolves.
+                        if (nameParts.Length > 1)
+                        {
+                            FTComponent component = this._f4a09_(componentsByName, nameParts[0]);
+                            if (component != null)
+                            {
+                                // Only the first dot separates the parts. "K1.A.B" looks up
+                                // component "K1" and connector "A.B", while nameParts[0] is still
+                                // "K1".
+                                string connectorName = con_name.Substring(con_name.IndexOf('.') + 1);
+                                // For components of type _e164_, the connector name is ignored and
+                                // the first connector of the first layer is used.
+                                connector = component._f358f_ == FTObject.ObjectType._e164_ ? component.GraphProps.Layers[0]._f37bc_[0] : component._f3a6c_(connectorName);
+                                if (connector != null)
+                                {
+                                    return connector;
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+            catch
+            {
+
+            }
+            return null;
+        }
+        /// <summary>
+        /// Reads measuring settings: the measured quantity, the time value with its unit, the
+        /// connector designations and the variable's value.
+        /// </summary>
+        private void _f4934_(FTComponent._c1ca_ vp, System.Collections.Generic.Dictionary<string, FTComponent> componentsByName)
+        {
+            while (this.input.Read())
+            {
+                if (this.input.NodeType == System.Xml.XmlNodeType.Element)
+                {
+                    if (this.input.Name == _f469d_)
+                    {
+                        string subtype = this._f48e3_(_f4707_, "");
+                        // An unknown subtype keeps the previous _f3a34_. The parameter below is
+                        // still rebuilt from that kept type.
+                        if (FTComponent._c1ca_.MeasuringTypeMapping.ContainsKey(subtype))
+                        {
+                            vp._f3a34_ = FTComponent._c1ca_.MeasuringTypeMapping[subtype];
+                        }
+                        // The parameter is rebuilt before its unit is set. A later VAR element
+                        // then fills in this new parameter.
+                        vp.param._f66e_ = FTComponent._c1ca_._f3a26_(vp._f3a34_);
+                        if (FTComponent._c1ca_.MeasuringMoUnitMapping.ContainsKey(vp._f3a34_))
+                        {
+                            vp.param._f1075_ = FTKB._c1ec_._c1f7_.GetParameterUnit(FTComponent._c1ca_.MeasuringMoUnitMapping[vp._f3a34_]);
+                        }
+                    }
+                    else if (this.input.Name == _f4820_)
+                    {
+                        // The stored unit text defaults to the current one, so a missing unit
+                        // keeps it.
+                        vp._f3a3b_ = this._f48fa_(_f47ac_, vp._f3a3b_);
+                        FTKB._c1ec_._c1f7_._c1f9_ s = new FTKB._c1ec_._c1f7_._c1f9_("s");
+                        s.SetUnit(FTConvert._f40b0_(vp._f3a3b_));
+                        // The value is read in the unit just set and converted to seconds. A
+                        // missing value reuses the current _f3a3a_, which is taken as being in the
+                        // new unit before conversion.
+                        vp._f3a3a_ = s.GetUnitValue(this._f48dd_(_f4707_, vp._f3a3a_), "s");
+                    }
+                    else if (this.input.Name == _f46fb_)
+                    {
+                        string con1 = this._f48e3_("con1", "");
+                        string con2 = this._f48e3_("con2", "");
+                        string con3 = this._f48e3_("con3", "");
+                        //add connector designations
+                        vp._f3a2e_ = new string[] { con1, con2, con3 };
+                    }
+                    else if (this.input.Name == "VAR")
+                    {
+                        string unit = this._f48e3_(_f47ac_, "");
+                        if (!string.IsNullOrEmpty(unit))
+                        {
+                            vp.param.unit = FTKB._c1ec_._c1f7_.GetParameterUnit(unit);
+                        }
+                        // The value is set first in the base unit. A display unit that differs
+                        // from it then sets the value again from the display attribute, so the
+                        // display value takes priority.
+                        vp.param.SetValue(this._f48dd_(_f4707_, 0.0), unit);
+                        string displayUnit = this._f48e3_(_f4865_, unit);
+                        if (displayUnit != unit)
+                        {
+                            vp.param.SetValue(this._f48dd_(_f4864_, 0.0), displayUnit);
+                        }
+                    }
+                    else
+                    {
+                        this._f2c27_();
+                    }
+                }
+                else if (this.input.NodeType == System.Xml.XmlNodeType.EndElement)
+                {
+                    break;
+                }
+            }
+        }
+        private void _f4939_(FTComponent._c1c5_ CD)
+        {
+            System.Collections.Generic.List<FTComponent._c1c5_._c1c6_> CD_entry = new System.Collections.Generic.List<FTComponent._c1c5_._c1c6_>();
+            while (this.input.Read())
+            {
+                if (this.input.NodeType == System.Xml.XmlNodeType.Element)
+                {
+                    if (this.input.Name == _f4782_)
+                    {
+                        string wireRef = this._f48e3_(_f4784_, "");
+                        FTComponent._c1c5_._c1c6_ w_entry = new FTComponent._c1c5_._c1c6_();
+                        if (wireRef != null && wireRef.Length > 0)
+                        {
+                            try
+                            {
+                                w_entry._f19be_ = (long)System.Int64.Parse(wireRef.Substring(1));
+                            }
+                            catch
+                            {
+                                w_entry._f19be_ = 0;
+                            }
+                        }
+                        CD_entry.Add(w_entry);
+                    }
+                    else if (this.input.Name == _f4779_)
+                    {
+                        CD._f39fb_ = this._f48e3_(_f4707_, "");
+                    }
+                    else
+                    {
+                        this._f2c27_();
+                    }
+                }
+                else if (this.input.NodeType == System.Xml.XmlNodeType.EndElement)
+                {
+                    break;
+                }
+            }
+            CD.wires = CD_entry;
+        }
+        /// <summary>
+        /// Reads text-view elements into label and designation lists that are placed later. When
+        /// _f437d_ is false, nothing at all is read here, and the caller's reader position is left
+        /// unchanged.
+        /// </summary>
+        private void _f493f_(FTObject obj, double default_obj_height, double default_con_height)
+        {
+            if (this._f437d_)
+            {
+                while (this.input.Read())
+                {
+                    if (this.input.NodeType == System.Xml.XmlNodeType.Element)
+                    {
+                        if (this.input.Name == "text-view")
+                        {
+                            try
+                            {
+                                string category = this._f48e3_(_f469d_, "");
+                                if (category == "text")
+                                {
+                                    string reference = this._f48e3_(_f4705_, "");
+                                    string direction = this._f48e3_(_f4709_, "");
+                                    double offset = this._f48dd_("offset", 0.0);
+                                    // A frame type is read only when the frame attribute is true.
+                                    // Otherwise the style is _e170_ whatever frame-type says.
+                                    FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle frameStyle = !this._f4908_(_f474a_, false) ? FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle._e170_ : this._f48e7_("frame-type", FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Rect);
+                                    double textbox_height = this._f48dd_(_f467c_, default_obj_height);
+                                    FTComponent.ComponentGraphics._f3623_ anchor = this._f490d_(_f4693_, FTComponent.ComponentGraphics._f3623_.None);
+                                    FTComponent.ComponentGraphics._f3624_ fontOption = this._f490e_(_f4694_, FTComponent.ComponentGraphics._f3624_.None);
+                                    if (!string.IsNullOrEmpty(reference))
+                                    {
+                                        double offsetX = 0.0;
+                                        double offsetY = 0.0;
+                                        // An unknown direction leaves both offsets at 0, so the
+                                        // label sits on the object's reference point.
+                                        if (this.direction_offset.ContainsKey(direction))
+                                        {
+                                            offsetX = this.direction_offset[direction][0];
+                                            offsetY = this.direction_offset[direction][1];
+                                        }
+                                        // For east and west labels, an offset below 1 in magnitude
+                                        // gives no vertical shift. Otherwise the offset is pushed
+                                        // 0.1 further from zero in its own sign. With offset 2 and
+                                        // offsetY 1 the shift is 2.1, and with offset -2 it is
+                                        // -2.1.
+                                        if (direction == "E" || direction == "W")
+                                        {
+                                            if (Math.Abs(offset) < 1.0)
+                                            {
+                                                this._f493d_.Add(new XMLInOut._c27c_(obj, reference, 0.1 * offsetX, 0.0, 0.0, anchor, fontOption, 0.0, 0.0, frameStyle, textbox_height));
+                                            }
+                                            else if (offset > 0.0)
+                                            {
+                                                this._f493d_.Add(new XMLInOut._c27c_(obj, reference, 0.1 * offsetX, (offset + 0.1) * offsetY, 0.0, anchor, fontOption, 0.0, 0.0, frameStyle, textbox_height));
+                                            }
+                                            else
+                                            {
+                                                this._f493d_.Add(new XMLInOut._c27c_(obj, reference, 0.1 * offsetX, (offset - 0.1) * offsetY, 0.0, anchor, fontOption, 0.0, 0.0, frameStyle, textbox_height));
+                                            }
+                                        }
+                                        else
+                                        {
+                                            // Other directions always use offset + 0.1 and also
+                                            // pass the raw direction offsets. With offset 0 and
+                                            // offsetY -1 the shift is -0.1.
+                                            this._f493d_.Add(new XMLInOut._c27c_(obj, reference, 0.1 * offsetX, (offset + 0.1) * offsetY, 0.0, anchor, fontOption, offsetX, offsetY, frameStyle, textbox_height));
+                                        }
+                                    }
+                                }
+                                else if (category == "actuating-label")
+                                {
+                                    string reference = this._f48e3_(_f4705_, "");
+                                    // The direction attribute is read here but not used.
+                                    this._f48e3_(_f4709_, "");
+                                    double actuation = this._f48dd_("actuation", 0.0);
+                                    int order = this._f48ff_("order", 0);
+                                    FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle frameStyle = !this._f4908_(_f474a_, false) ? FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle._e170_ : this._f48e7_("frame-type", FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Rect);
+                                    double textbox_height = this._f48dd_(_f467c_, default_obj_height);
+                                    if (!string.IsNullOrEmpty(reference))
+                                    {
+                                        // The x position grows with the actuation and the order.
+                                        // With actuation 20 and order 1, x = 5 + 2 + 15 = 22. The
+                                        // other values are fixed at -15.0 and 90.0.
+                                        this._f493d_.Add(new XMLInOut._c27c_(obj,
+                                            reference, 5.0 + actuation / 10.0 + order * 15, -15.0, 90.0, FTComponent.ComponentGraphics._f3623_.None, FTComponent.ComponentGraphics._f3624_.None, 0.0, 0.0, frameStyle, textbox_height));
+                                    }
+                                }
+                                else if (category == "connection-designation" && obj is FTComponent)
+                                {
+                                    string connectorName = this._f48e3_(_f46fb_, "");
+                                    string reference = this._f48e3_(_f4707_, "");
+                                    double default_height = this._f48dd_(_f467c_, default_con_height);
+                                    FTConnector connector = (obj as FTComponent)._f3a6c_(connectorName);
+                                    // An unknown connector name drops the designation without any
+                                    // notice.
+                                    if (connector != null)
+                                    {
+                                        this._f493e_.Add(new XMLInOut._c27d_(connector, reference, default_height));
+                                    }
+                                }
+                            }
+                            catch
+                            {
+                            }
+                        }
+                        else
+                        {
+                            this._f2c27_();
+                        }
+                    }
+                    else if (this.input.NodeType == System.Xml.XmlNodeType.EndElement)
+                    {
+                        break;
+                    }
+                }
+            }
+        }
+        /// <summary>
+        /// Sets connector categories from connector elements. Like the text views, it reads nothing
+        /// when _f437d_ is false.
+        /// </summary>
+        private void _f4940_(FTComponent component, System.Collections.Generic.List<XMLInOut._s5c_> pendingReferences)
+        {
+            if (this._f437d_)
+            {
+                while (this.input.Read())
+                {
+                    if (this.input.NodeType == System.Xml.XmlNodeType.Element)
+                    {
+                        if (this.input.Name == "connector")
+                        {
+                            try
+                            {
+                                string connectorName = this._f48e3_(_f46fb_, "");
+                                FTConnector connector = component._f3a6c_(connectorName);
+                                if (connector != null)
+                                {
+                                    string category = this._f48e3_(_f469d_, "");
+                                    // Both the display spelling and the hyphenated spelling are
+                                    // accepted. An unmatched category leaves the connector's
+                                    // current value unchanged.
+                                    if (category == "Blind plug" || category == "blind-plug")
+                                    {
+                                        connector._f3a9c_ = FTConnector._f3a9b_.BlindPlug;
+                                    }
+                                    if (category == "Power Supply" || category == "power-supply")
+                                    {
+                                        connector._f3a9c_ = FTConnector._f3a9b_._f33ae_;
+                                    }
+                                    if (category == "Silencer 1" || category == "silencer1")
+                                    {
+                                        connector._f3a9c_ = FTConnector._f3a9b_._e1cf_;
+                                    }
+                                    if (category == "Silencer 2" || category == "silencer2")
+                                    {
+                                        connector._f3a9c_ = FTConnector._f3a9b_.Silencer;
+                                    }
+                                    if (category == "Silencer 3" || category == "silencer3")
+                                    {
+                                        connector._f3a9c_ = FTConnector._f3a9b_._e1d0_;
+                                    }
+                                    if (category == "Silencer 4" || category == "silencer4")
+                                    {
+                                        connector._f3a9c_ = FTConnector._f3a9b_._e1d1_;
+                                    }
+                                    if (category == "Exhaust 1" || category == "exhaust1")
+                                    {
+                                        connector._f3a9c_ = FTConnector._f3a9b_._e1d2_;
+                                    }
+                                    if (category == "Fitting" || category == "fitting")
+                                    {
+                                        connector._f3a9c_ = FTConnector._f3a9b_.Fitting;
+                                    }
+                                }
+                            }
+                            catch
+                            {
+                            }
+                        }
+                        else
+                        {
+                            this._f2c27_();
+                        }
+                    }
+                    else if (this.input.NodeType == System.Xml.XmlNodeType.EndElement)
+                    {
+                        break;
+                    }
+                }
+            }
+        }
+        /// <summary>
+        /// Reads designation, description and attribute elements of one component. Link URLs are
+        /// collected in pendingReferences so they can be resolved after all components are known.
+        /// </summary>
+        private void _f4941_(FTComponent component, System.Collections.Generic.List<XMLInOut._s5c_> pendingReferences, System.Collections.Generic.Dictionary<string, string> old_designation_mapping)
+        {
+            while (this.input.Read())
+            {
+                if (this.input.NodeType == System.Xml.XmlNodeType.Element)
+                {
+                    if (this.input.Name == _f4723_)
+                    {
+                        component.DKI.part_nr = this._f48e3_(_f4707_, "");
+                    }
+                    else if (this.input.Name == _f4724_)
+                    {
+                        component.DKI.sym_name = this._f48e3_(_f4707_, "");
+                    }
+                    else if (this.input.Name == _f471a_)
+                    {
+                        component.DKI.domain = this._f48e3_(_f4707_, "");
+                    }
+                    else if (this.input.Name == _f4725_)
+                    {
+                        // An empty link leaves no pending reference. A non-empty one is recorded
+                        // against the component with no attribute.
+                        component.designation = this._f48e3_(_f4707_, "");
+
+                        string linkUrl = this._f48e3_(_f46fa_, "");
+                        if (linkUrl != null && linkUrl.Length > 0)
+                        {
+                            XMLInOut._s5c_ reference = new XMLInOut._s5c_(component, null, linkUrl);
+                            pendingReferences.Add(reference);
+                        }
+
+                        component._f34d7_._f39ce_ = this._f4908_(_f472a_, false);
+                        component._f34d7_._f3257_ = this._f4908_(_f4729_, true);
+                        string heightText = this._f48e3_(_f472b_, null);
+                        // Each flag is true only when the attribute is absent. An empty attribute
+                        // clears the flag but keeps the previous text.
+                        component._f34d7_._f39cb_ = heightText == null;
+                        if (heightText != null &&
+                            heightText.Length > 0)
+                        {
+                            component._f34d7_._f1292_ = heightText;
+                        }
+                        string extentText = this._f48e3_(_f472c_, null);
+                        component._f34d7_._f39cd_ = extentText == null;
+                        if (extentText != null &&
+                            extentText.Length > 0)
+                        {
+                            component._f34d7_._f1294_ = extentText;
+                        }
+                        string colorText = this._f48e3_(_f472d_, "");
+                        if (colorText != null &&
+                            colorText.Length > 0)
+                        {
+                            component._f34d7_._f39c9_ = colorText;
+                        }
+                        // Here an empty string counts as present and is stored, unlike height,
+                        // extent and colour.
+                        string shieldBegin = this._f48e3_(_f4730_, null);
+                        if (shieldBegin != null)
+                        {
+                            component._f34d7_._f39c7_ = shieldBegin;
+                        }
+                        string shieldEnd = this._f48e3_(_f4731_, null);
+                        if (shieldEnd != null)
+                        {
+                            component._f34d7_._f39ca_ = shieldEnd;
+                        }
+                        string offsetText = this._f48e3_(_f472e_, null);
+                        component._f34d7_._f39cc_ = offsetText == null;
+                        if (offsetText != null && offsetText.Length > 0)
+                        {
+                            component._f34d7_._f1293_ = offsetText;
+                        }
+                        FTComponent.DesignatingSystem designatingSystem = this._f48e8_(_f472f_, FTComponent.DesignatingSystem._e1a9_);
+                        component._f34d7_.designating_system = designatingSystem;
+                        string fixSystemRef = this._f48e3_(_f46d3_, "");
+                        if (!string.IsNullOrEmpty(fixSystemRef))
+                        {
+                            component._f34d7_._f1d2b_ = fixSystemRef;
+                        }
+                        // The numeric id is read only under either of these two load modes.
+                        // Otherwise it keeps its current value.
+                        if (this._f4881_ || this._f4882_)
+                        {
+                            component._f34d7_._f14d8_ = this._f4901_(_f46d4_, 0L);
+                        }
+                    }
+                    else if (this.input.Name == _f4739_)
+                    {
+                        // For _e165_ components the description text sets the designation of the
+                        // linked part instead.
+                        if (component._f358f_ == FTObject.ObjectType._e165_ &&
+                            component._e165_ != null)
+                        {
+                            component._e165_.designation = this._f48e3_(_f4707_, "");
+                        }
+                        else
+                        {
+                            component.DKI.description = this._f48e3_(_f4707_, "");
+                        }
+                    }
+                    else if (this.input.Name == _f46d2_)
+                    {
+                        component.DKI._f1c96_ = this._f48e3_(_f4707_, null);
+                    }
+                    else if (this.input.Name == _f4777_)
+                    {
+                        // The elements below apply only to _e165_ components with their part
+                        // present. For any other component they are ignored.
+                        if (component._f358f_ == FTObject.ObjectType._e165_ &&
+                            component._e165_ != null)
+                        {
+                            component._e165_._f1080_ = this._f48e3_(_f4707_, "");
+                        }
+                    }
+                    else if (this.input.Name == _f47f0_)
+                    {
+                        if (component._f358f_ == FTObject.ObjectType._e165_ &&
+                            component._e165_ != null)
+                        {
+                            component._e165_._f34fe_._f34fa_ = this._f48e3_(_f46fb_, "");
+                        }
+                    }
+                    else if (this.input.Name == _f47f1_)
+                    {
+                        if (component._f358f_ == FTObject.ObjectType._e165_ &&
+                            component._e165_ != null)
+                        {
+                            component._e165_._f34ff_._f34fa_ = this._f48e3_(_f46fb_, "");
+                        }
+                    }
+                    else if (this.input.Name == _f47f4_)
+                    {
+                        if (component._f358f_ == FTObject.ObjectType._e165_ &&
+                            component._e165_ != null)
+                        {
+                            component._e165_._f28fd_ = this._f4908_(_f4707_, false);
+                        }
+                    }
+                    else if (this.input.Name == _f47f6_)
+                    {
+                        if (component._f358f_ == FTObject.ObjectType._e165_ &&
+                            component._e165_ != null)
+                        {
+                            component._e165_._f1285_ = this._f4908_(_f4707_, true);
+                        }
+                    }
+                    else if (this.input.Name == _f484d_)
+                    {
+                        if (component._f358f_ == FTObject.ObjectType._e165_ &&
+                            component._e165_ != null)
+                        {
+                            component._e165_._f39ec_ = this._f4908_(_f4707_, false);
+                        }
+                    }
+                    else if (this.input.Name == _f46a8_)
+                    {
+                        if (component._f358f_ == FTObject.ObjectType._e165_ &&
+                            component._e165_ != null)
+                        {
+                            // A missing level gives 1.
+                            component._e165_.level = this._f48ff_(_f4707_, 1);
+                        }
+                    }
+                    else if (this.input.Name == _f4705_ && this.input.HasAttributes)
+                    {
+                        string attrName = this._f48e3_(_f46f6_, "");
+                        string attrId = this._f48e3_(_f4715_, "");
+                        string attrDescription = this._f48e3_(_f4707_, "");
+                        string attrType = this._f48e3_(_f474b_, "");
+                        FTComponent.ComponentAttribute attribute = null;
+                        // Named attributes go into the DKI set. Unnamed ones become user
+                        // attributes, unless their id equals _f3ff9_.
+                        if (!string.IsNullOrEmpty(attrName))
+                        {
+                            attribute = component.DKI.SetAttribute(attrName, attrId, attrDescription, attrType);
+                        }
+                        else if (attrId != FTConst._f3ff9_)
+                        {
+                            if (component.UserAttributes == null)
+                            {
+                                component.UserAttributes = new System.Collections.Generic.List<FTComponent.ComponentAttribute>();
+                            }
+                            string linkText = this._f48e3_(_f46f8_, "");
+                            // A link text starting with "~" replaces the id of the user attribute.
+                            if (linkText.StartsWith("~"))
+                            {
+                                attrId = linkText;
+                            }
+                            FTComponent.ComponentAttribute userAttribute = new FTComponent.ComponentAttribute(attrId, attrDescription, attrType);
+                            userAttribute._f3971_ = this._f4908_(_f474c_, false);
+                            component.UserAttributes.Add(userAttribute);
+                            attribute = userAttribute;
+                        }
+                        // In this mode the stored id is replaced. Otherwise the file id is only
+                        // mapped, and only when it is positive, so 0 and -1 are never mapped. A
+                        // repeated id maps to the last attribute read.
+                        if (this._f4881_)
+                        {
+                            attribute.ID = this._f4901_(_f46f7_, attribute.ID);
+                        }
+                        else
+                        {
+                            long mappedId = this._f4901_(_f46f7_, -1L);
+                            if (mappedId > 0)
+                            {
+                                this.attrib_id_mapping[mappedId] = attribute;
+                            }
+                        }
+                        // Each attribute link is queued with its attribute, so it is resolved
+                        // against that attribute and not the component.
+                        string attrLinkUrl = this._f48e3_(_f46fa_, "");
+                        if (attrLinkUrl != null && attrLinkUrl.Length > 0)
+                        {
+                            XMLInOut._s5c_ attrReference = new XMLInOut._s5c_(component, attribute, attrLinkUrl);
+                            pendingReferences.Add(attrReference);
+                        }
+                    }
+                    else
+                    {
+                        this._f2c27_();
+                    }
+                }
+                else if (this.input.NodeType == System.Xml.XmlNodeType.EndElement)
+                {
+                    break;
+                }
+            }
+        }
+        /// <summary>
+        /// Reads lamp entries. Elements without attributes are skipped, and a missing count gives
+        /// 1.
+        /// </summary>
+        private System.Collections.Generic.List<_c225_> _f4947_()
+        {
+            System.Collections.Generic.List<_c225_> lamps = new System.Collections.Generic.List<_c225_>();
+            while (this.input.Read())
+            {
+                if (this.input.NodeType == System.Xml.XmlNodeType.Element)
+                {
+                    if (this.input.Name == _f46a1_)
+                    {
+                        if (this.input.HasAttributes)
+                        {
+                            _c225_ lamp = new XMLInOut._c225_();
+                            lamp._f52a_ = this._f48e3_(_f4736_, null);
+                            lamp.symbol = this._f48e3_(_f4715_, "");
+                            lamp.connector = this._f48e3_(_f4696_, "");
+                            lamp.count = this._f48ff_(_f4698_, 1);
+                            lamp._f3e41_ = this._f48e3_(_f4699_, null);
+                            lamps.Add(lamp);
+                        }
+                    }
+                    else
+                    {
+                        this._f2c27_();
+                    }
+                }
+                else if (this.input.NodeType == System.Xml.XmlNodeType.EndElement)
+                {
+                    break;
+                }
+            }
+            return lamps;
+        }
+        /// <summary>
+        /// Fills lamp settings of the component. Each setting is changed only when its element has
+        /// attributes, so bare elements keep the current values.
+        /// </summary>
+        private void _f4948_(FTComponent component)
+        {
+            while (this.input.Read())
+            {
+                if (this.input.NodeType == System.Xml.XmlNodeType.Element)
+                {
+                    if (this.input.Name == _f469d_)
+                    {
+                        if (this.input.HasAttributes)
+                        {
+                            component._f3a3c_._f52a_ = this._f48e3_(_f4707_, "");
+                        }
+                    }
+                    else if (this.input.Name == _f4733_)
+                    {
+                        if (this.input.HasAttributes)
+                        {
+                            component._f3a3c_._f3965_ = this._f4908_(_f4707_, false);
+                        }
+                    }
+                    else if (this.input.Name == _f4734_)
+                    {
+                        if (this.input.HasAttributes)
+                        {
+                            component._f3a3c_._f3963_ = this._f4908_(_f4707_, false);
+                        }
+                    }
+                    else if (this.input.Name == _f4877_)
+                    {
+                        if (this.input.HasAttributes)
+                        {
+                            component._f3a3c_._f3964_ = this._f4908_(_f4707_, false);
+                        }
+                    }
+                    else if (this.input.Name == _f486b_)
+                    {
+                        // The lamp list is replaced only when the element has content. An empty
+                        // element leaves the old list.
+                        if (!this.input.IsEmptyElement)
+                        {
+                            component._f3a3c_._f3968_ = this._f4947_();
+                        }
+                    }
+                    else
+                    {
+                        this._f2c27_();
+                    }
+                }
+                else if (this.input.NodeType == System.Xml.XmlNodeType.EndElement)
+                {
+                    break;
+                }
+            }
+        }
+        /// <summary>
+        /// Reads connector settings into con._f3a98_. As with the lamps, bare elements leave
+        /// settings unchanged.
+        /// </summary>
+        private void _f4949_(FTConnector con)
+        {
+            while (this.input.Read())
+            {
+                if (this.input.NodeType == System.Xml.XmlNodeType.Element)
+                {
+                    if (this.input.Name == _f469d_)
+                    {
+                        if (this.input.HasAttributes)
+                        {
+                            con._f3a98_._f13f0_ = this._f48e3_(_f4707_, "");
+                        }
+                    }
+                    else if (this.input.Name == _f4649_)
+                    {
+                        if (this.input.HasAttributes)
+                        {
+                            // The flag is false only when the value equals _f464c_. A missing
+                            // value uses _f464a_.
+                            con._f3a98_._f3a7e_ = this._f48e3_(_f4707_, _f464a_) != _f464c_;
+                        }
+                    }
+                    else if (this.input.Name == _f4755_)
+                    {
+                        if (this.input.HasAttributes)
+                        {
+                            con._f3a98_.editable = this._f4908_(_f4707_, false);
+                        }
+                    }
+                    else if (this.input.Name == _f4729_)
+                    {
+                        if (this.input.HasAttributes)
+                        {
+                            con._f3a98_._f3257_ = this._f4908_(_f4707_, true);
+                        }
+                    }
+                    else if (this.input.Name == _f484e_)
+                    {
+                        if (this.input.HasAttributes)
+                        {
+                            con._f3a98_._f3a7a_ = this._f4908_(_f4707_, false);
+                        }
+                    }
+                    else if (this.input.Name == _f4739_)
+                    {
+                        if (this.input.HasAttributes)
+                        {
+                            con._f3a98_.description = this._f48e3_(_f4707_, "");
+                        }
+                    }
+                    else if (this.input.Name == _f4738_)
+                    {
+                        if (this.input.HasAttributes)
+                        {
+                            con._f3a98_._f3a79_ = this._f4908_(_f4707_, false);
+                            // When set, the connector takes its component's designation. A missing
+                            // component is swallowed and the designation stays as it was.
+                            if (con._f3a98_._f3a79_)
+                            {
+                                try
+                                {
+                                    con.designation = con.component.designation;
+                                }
+                                catch
+                                {
+
+                                }
+                            }
+                        }
+                    }
+                    else if (this.input.Name == _f47f2_)
+                    {
+                        string reference = this._f48e3_(_f4707_, "");
+                        con._f3a98_._f34fa_ = reference;
+                        // The numeric reference is read only under these load modes.
+                        if (this._f4881_ || this._f4882_)
+                        {
+                            con._f3a98_._f110e_ = this._f4901_(_f47f0_, 0L);
+                        }
+                        string linkUrl = this._f48e3_(_f47f3_, "");
+                        // The link drops its first character before parsing, for example "w3"
+                        // gives 3. Failures store 0, and an empty link leaves the field unchanged.
+                        if (!string.IsNullOrEmpty(linkUrl))
+                        {
+                            try
+                            {
+                                con._f3a98_._f3a7c_ = (long)Int64.Parse(linkUrl.Substring(1));
+                            }
+                            catch
+                            {
+                                con._f3a98_._f3a7c_ = 0;
+                            }
+                        }
+                    }
+                    else
+                    {
+                        this._f2c27_();
+                    }
+                }
+                else if (this.input.NodeType == System.Xml.XmlNodeType.EndElement)
+                {
+                    break;
+                }
+            }
+        }
+        /// <summary>
+        /// Reads event handler elements. An entry is added only when both the event and the
+        /// modifier are recognised.
+        /// </summary>
+        private void _f494b_(FTComponent component)
+        {
+            while (this.input.Read())
+            {
+                if (this.input.NodeType == System.Xml.XmlNodeType.Element)
+                {
+                    if (this.input.Name == _f4791_)
+                    {
+                        if (this.input.HasAttributes)
+                        {
+                            string eventName = this._f48e3_(_f469d_, null);
+                            string modifier = this._f48e3_(_f47a1_, null);
+                            string handler = this._f48e3_(_f46f9_, null);
+                            // The handler falls back to a second attribute when the first is
+                            // absent.
+                            if (handler == null)
+                            {
+                                handler = this._f48e3_(_f479f_, null);
+                            }
+                            if (eventName != null && modifier != null && handler != null)
+                            {
+                                FTComponent._c1bc_._f3969_ eventType = FTComponent._c1bc_._f3969_.None;
+                                if (eventName == _f4792_)
+                                {
+                                    eventType = FTComponent._c1bc_._f3969_._e19f_;
+                                }
+                                else if (eventName == _f4793_)
+                                {
+                                    eventType = FTComponent._c1bc_._f3969_._e1a0_;
+                                }
+                                else if (eventName == _f4794_)
+                                {
+                                    eventType = FTComponent._c1bc_._f3969_._e1a1_;
+                                }
+                                else if (eventName == _f4795_)
+                                {
+                                    eventType = FTComponent._c1bc_._f3969_._e1a2_;
+                                }
+                                else if (eventName == _f4796_)
+                                {
+                                    eventType = FTComponent._c1bc_._f3969_._e1a3_;
+                                }
+                                FTComponent._c1bc_._f396a_ modifierType = FTComponent._c1bc_._f396a_.None;
+                                if (modifier == _f4797_)
+                                {
+                                    modifierType = FTComponent._c1bc_._f396a_._e1a4_;
+                                }
+                                else if (modifier == _f4798_)
+                                {
+                                    modifierType = FTComponent._c1bc_._f396a_._e1a5_;
+                                }
+                                else if (modifier == _f4799_)
+                                {
+                                    modifierType = FTComponent._c1bc_._f396a_._e1a6_;
+                                }
+                                else if (modifier == _f479a_)
+                                {
+                                    modifierType = FTComponent._c1bc_._f396a_._e1a7_;
+                                }
+                                else if (modifier == _f479b_)
+                                {
+                                    modifierType = FTComponent._c1bc_._f396a_._e1a8_;
+                                }
+                                // Unknown event or modifier names give None and drop the handler
+                                // without notice. The list is created only when a first handler is
+                                // accepted.
+                                if (eventType != FTComponent._c1bc_._f3969_.None &&
+                                    modifierType != FTComponent._c1bc_._f396a_.None &&
+                                    handler != null)
+                                {
+                                    FTComponent._c1bc_ eventHandler = new FTComponent._c1bc_(eventType, handler, modifierType);
+                                    if (component.event_handlers == null)
+                                    {
+                                        component.event_handlers = new List<FTComponent._c1bc_>();
+                                    }
+                                    component.event_handlers.Add(eventHandler);
+                                }
+                            }
+                        }
+                    }
+                    else
+                    {
+                        this._f2c27_();
+                    }
+                }
+                else if (this.input.NodeType == System.Xml.XmlNodeType.EndElement)
+                {
+                    break;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Reads script lines from CDATA sections until the end tag. When there are several CDATA
+        /// sections, the last one wins.
+        /// </summary>
+        private void _f494d_(FTComponent component)
+        {
+            while (this.input.Read())
+            {
+                if (this.input.NodeType == System.Xml.XmlNodeType.CDATA)
+                {
+                    try
+                    {
+                        // Only outer whitespace is trimmed. Splitting on both CR and LF turns
+                        // "a\r\nb" into "a", "" and "b", so empty lines appear between CRLF lines.
+                        List<string> instructions = new List<string>(this.input.Value.Trim("\n\r\t ".ToCharArray()).Split("\n\r".ToCharArray()));
+                        component.GraphProps._f3610_ = instructions;
+                    }
+                    catch
+                    {
+
+                    }
+                }
+                else if (this.input.NodeType == System.Xml.XmlNodeType.EndElement)
+                {
+                    break;
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,1330 @@
+using System;
+using System.Collections.Generic;
+using System.Xml;
+using System.Drawing.Printing;
+using System.Text;
+using System.IO;
+using System.Windows.Forms;
+using System.IO.Compression;
+
+namespace GalriVia
+{
+    public partial class XMLInOut
+    {
+        public bool exportParts(List<DkiDbStruct> partsList, string csvInfo, string filename)
+        {
+            // Always true here, so the file written is gzip-compressed XML. The uncompressed
+            // branch is never taken.
+            bool compressor = true;
+
+            XmlWriterSettings settings = new XmlWriterSettings();
+            settings.Indent = true;
+
+            try
+            {
+                MemoryStream memoryStream = null;
+                GZipStream zip = null;
+
+                if (filename != null)
+                {
+                    if (compressor)
+                    {
+                        memoryStream = new MemoryStream();
+                        // The XML is built in memory first. The target file is created only after
+                        // the whole document has been written without error.
+                        zip = new GZipStream(memoryStream, CompressionMode.Compress, true);
+                    }
+
+                    if (compressor)
+                        output = XmlWriter.Create(zip, settings);
+                    else
+                        output = XmlWriter.Create(filename, settings);
+
+
+                    output.WriteStartDocument();
+
+                    StartElement(FTCATALOG_TOP_ELEMENT_NAME);
+
+                    // A null list still produces a valid file holding only the empty top element.
+                    if (partsList != null)
+                    {
+                        if (applicationName != null) WriteAttrib(FTCATALOG_CREATED_BY, applicationName);
+
+                        if (applicationVersion != null) WriteAttrib(FTCATALOG_VERSION, applicationVersion);
+
+                        // Version text shorter than four characters is left out.
+                        if (csvInfo != null && csvInfo.Length >= 4) WriteAttrib(FTCATALOG_CSV_VERSION, csvInfo);
+
+                        exportXMLCatalogStatements(filename);
+
+                        foreach (DkiDbStruct part in partsList)
+                        {
+                            StartElement(FTCATALOG_TOP_PART_NUMBER);
+
+                            // part_no
+                            WriteAttrib(FTCATALOG_ATTRIB_VALUE, part.partno);
+
+                            if (part.ansi_symbol != null && part.ansi_symbol.Length > 0)
+                                WriteAttrib(FTCOMPONENT_DESIGNATION_ATTRIB_NAME, part.ansi_symbol);
+
+                            if (part.iec_symbol != null && part.iec_symbol.Length > 0)
+                                WriteAttrib(FTCATALOG_SYMBOL_EU_ATTRIB_NAME, part.iec_symbol);
+
+                            // "STK" is the unit assumed when the attribute is absent, so it is
+                            // written only for other units.
+                            if (part.unit != "STK")
+                                WriteAttrib(FTCATALOG_UNIT_ATTRIB_NAME, part.unit);
+
+                            output.WriteEndElement();
+                        }
+                    }
+
+                    output.WriteEndElement();
+
+                    output.WriteEndDocument();
+
+                    output.Flush();
+                    output.Close();
+
+                    if (compressor)
+                    {
+                        zip.Close();
+
+                        // The zip stream has been closed, which flushes the gzip trailer, before
+                        // the memory buffer is written. It was opened with leaveOpen so that
+                        // closing it keeps the memory stream usable.
+                        FileStream fileStream = File.Create(filename, (int)(memoryStream.Length), FileOptions.WriteThrough);
+                        // GetBuffer can be longer than the data. Only the first Length bytes are
+                        // written.
+                        fileStream.Write(memoryStream.GetBuffer(), 0, (int)memoryStream.Length);
+                        fileStream.Flush();
+                        fileStream.Close();
+                    }
+
+                    return true;
+                }
+            }
+            catch
+            {
+            }
+            // Any failure, or a null file name, returns false. A failure during the file write can
+            // leave a partly written file.
+            return false;
+        }
+
+        public string extractPartsFromFTXMLZipFile(string zip_file, string folder_path)
+        {
+            try
+            {
+                // Extraction goes into a folder named after the archive, inside the given folder.
+                // ExtractToDirectory throws if a file to be extracted already exists there, which
+                // makes the method return null.
+                string temp_folder = Path.Combine(folder_path, Path.GetFileNameWithoutExtension(zip_file));
+
+                try
+                {
+                    ZipFile.ExtractToDirectory(zip_file, temp_folder);
+
+                    // Only files directly in the target folder count. An archive containing
+                    // nothing but subfolders returns null.
+                    if (Directory.GetFiles(temp_folder).Length > 0) return temp_folder;
+                }
+                catch { }
+            }
+            catch { }
+
+            return null;
+        }
+
+        public bool importXMLCatalogStatements(string file, bool clear_all)
+        {
+            try
+            {
+                if (file == null) return false;
+
+                if (OpenInput(file))
+                {
+                    // The mapping is cleared before parsing starts. A file that fails part way
+                    // leaves only the entries read before the error.
+                    SharedResources.PartNoRemapping.Clear();
+
+                    return importXMLCatalogStatements();
+                }
+            }
+            catch { }
+
+            return false;
+        }
+
+        private bool importXMLCatalogStatements()
+        {
+            bool success = true;
+            try
+            {
+                while (input.Read())
+                {
+                    if (input.NodeType == XmlNodeType.Element)
+                    {
+                        if (input.Name == "X_PART_NUMBER_MAPPING" && !input.IsEmptyElement)
+                        {
+                            SharedResources.PartnoMapping part = null;
+                            string part_no = null;
+                            string mapped_part_no = null;
+                            string desig_type = null;
+                            bool fixed_desig = false;
+                            bool global_object = false;
+                            string object_id = "1";
+                            string parent_id = "0";
+                            string sortorder = "90";
+                            string domain = "";
+
+                            while (input.Read())
+                            {
+                                if (input.NodeType == XmlNodeType.Element)
+                                {
+                                    if (input.Name == "PART_NUMBER_")
+                                    {
+                                        if (!input.IsEmptyElement) part_no = input.ReadString();
+                                    }
+                                    else if (input.Name == "SYMBOL_NAME_")
+                                    {
+                                        if (!input.IsEmptyElement) mapped_part_no = input.ReadString();
+                                    }
+                                    else if (input.Name == "DESIGNATION_")
+                                    {
+                                        if (!input.IsEmptyElement) desig_type = input.ReadString();
+                                    }
+                                    else if (input.Name == "IS_FIX_DESIGNATION_")
+                                    {
+                                        if (!input.IsEmptyElement) fixed_desig = input.ReadString() == "1";
+                                    }
+                                    else if (input.Name == "OBJECT_ID_")
+                                    {
+                                        if (!input.IsEmptyElement) object_id = input.ReadString();
+                                    }
+                                    else if (input.Name == "PARENT_ID_")
+                                    {
+                                        if (!input.IsEmptyElement) parent_id = input.ReadString();
+                                    }
+                                    else if (input.Name == "SORTORDER_")
+                                    {
+                                        if (!input.IsEmptyElement) sortorder = input.ReadString();
+                                    }
+                                    else if (input.Name == "DOMAIN_")
+                                    {
+                                        if (!input.IsEmptyElement) domain = input.ReadString();
+                                    }
+                                    else if (input.Name == "GLOBAL_OBJECT_")
+                                    {
+                                        if (!input.IsEmptyElement) global_object = input.ReadString() == "1";
+                                    }
+                                    else
+                                    {
+                                        skipUnknownStatement();
+                                    }
+                                }
+                                else if (input.NodeType == XmlNodeType.EndElement)
+                                {
+                                    // The end tag of the mapping element ends this entry. The
+                                    // inner value elements are consumed by ReadString, so their
+                                    // end tags do not reach this point.
+                                    break;
+                                }
+                            }
+
+                            // An entry with no part number or no symbol name is dropped. Its inner
+                            // elements have still been consumed.
+                            if (!string.IsNullOrEmpty(part_no) && !string.IsNullOrEmpty(mapped_part_no))
+                            {
+                                // Repeated entries for the same part number add variants to the
+                                // first mapping created. The symbol name given to the constructor
+                                // comes from the first entry only.
+                                if (SharedResources.PartNoRemapping.ContainsKey(part_no))
+                                    part = SharedResources.PartNoRemapping[part_no];
+                                else
+                                    SharedResources.PartNoRemapping[part_no] = part = new SharedResources.PartnoMapping(mapped_part_no);
+
+                                // Ids, sort order and domain are upper-cased so later comparisons
+                                // do not depend on case. Defaults apply when an element is
+                                // missing: object 1, parent 0, sort order 90, empty domain.
+                                SharedResources.PartnoMapping.SymbolVariant variant = new SharedResources.PartnoMapping.SymbolVariant(mapped_part_no, desig_type, fixed_desig, object_id.ToUpper(), parent_id.ToUpper(), sortorder.ToUpper(), domain.ToUpper(), global_object);
+                                part.addVariant(variant);
+                            }
+                        }
+                    }
+                    else if (input.NodeType == XmlNodeType.EndElement)
+                    {
+                        break;
+                    }
+                }
+
+                // select the variants sharing the first positive sort order of each part mapping
+
+                foreach (var part_map in SharedResources.PartNoRemapping.Values)
+                {
+                    // -1 means no variant of this mapping has been selected yet.
+                    int sortorder = -1;
+
+                    if (part_map.hasMaps)
+                    {
+                        foreach (var variant in part_map._variants)
+                        {
+                            // Only the first run of equal positive sort orders is selected. For
+                            // sort orders 0, 90, 90, 10 the two 90 entries are selected and the
+                            // loop stops at 10. Entries of zero or less are skipped only while
+                            // nothing has been selected yet.
+                            if (sortorder >= 0 && variant.SortOrder != sortorder) break;
+
+                            if (variant.SortOrder > 0)
+                            {
+                                variant.Selected = true;
+                                sortorder = variant.SortOrder;
+                            }
+                        }
+                    }
+                }
+            }
+            catch
+            {
+                success = false;
+            }
+
+            // The reader is closed and released on both success and failure, so the shared field
+            // is null afterwards.
+            input.Close();
+            input = null;
+
+            return success;
+        }
+
+        public Dictionary<string, SymbolFileSpec> XMLReadSymUpdates(string file, Dictionary<string, string> sym_updates, Dictionary<string, Dictionary<string, string>> baseplate_colors)
+        {
+            try
+            {
+                if (file == null) return null;
+
+                // The file is opened read-only and may be read by others at the same time. Any
+                // open or parse failure makes the method return null.
+                using (System.IO.FileStream stream = new System.IO.FileStream(file, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read))
+                {
+                    return XMLReadSymbolSpecs(stream, sym_updates, baseplate_colors);
+                }
+            }
+            catch { }
+
+            return null;
+        }
+
+        public Dictionary<string, SymbolFileSpec> XMLReadSymbolSpecs(Stream stream, Dictionary<string, string> sym_update, Dictionary<string, Dictionary<string, string>> baseplate_colors)
+        {
+            // A null stream returns null before the shared reader is touched.
+            if (stream == null) return null;
+
+            Dictionary<string, SymbolFileSpec> specs = new Dictionary<string, SymbolFileSpec>();
+
+            try
+            {
+                if (stream != null)
+                {
+                    input = XmlReader.Create(stream);
+
+                    if (input == null) return null;
+                }
+
+                try
+                {
+                    HashSet<string> symbols_cleared = new HashSet<string>();
+
+                    while (input.Read())
+                    {
+                        if (input.NodeType == XmlNodeType.Element)
+                        {
+                            // Only a non-empty group element with attributes is read. Other groups
+                            // at this level go to the final branch and are skipped.
+                            if (input.Name == FTCOMPONENT_SYMBOLS_TOP_ELEMENT_NAME && !input.IsEmptyElement && input.HasAttributes)
+                            {
+                                string format = GetStringAttrib(FTCOMPONENT_SYMBOLS_FORMAT_ATTRIB_NAME, "");
+
+                                if (format == FTCOMPONENT_SYMBOLS_NFPAX_FORMAT_ATTRIB_NAME)
+                                {
+                                    while (input.Read())
+                                    {
+                                        if (input.NodeType == XmlNodeType.Element)
+                                        {
+                                            if (input.Name == FTCOMPONENT_SYMBOLS_MAIN_ELEMENT_NAME)
+                                            {
+                                                if (input.HasAttributes)
+                                                {
+                                                    SymbolFileSpec spec = new SymbolFileSpec();
+                                                    spec.name = GetStringAttrib(FTCOMPONENT_NAME_ATTRIB_NAME, "").ToUpper();
+
+                                                    string desig_sys = GetStringAttrib(FTCOMPONENT_DESIG_SYSTEM_ATTRIB_NAME, "");
+                                                    // NFPA_and_LS is the default for a missing or
+                                                    // unrecognised code. The writer omits the attribute
+                                                    // for this value.
+                                                    spec.designating_system = FTComponent.DesignatingSystem.NFPA_and_LS;
+                                                    if (desig_sys == "E") spec.designating_system = FTComponent.DesignatingSystem.Electric;
+                                                    if (desig_sys == "A") spec.designating_system = FTComponent.DesignatingSystem.UserDefined;
+
+                                                    spec.config_params = GetStringAttrib(FTCOMPONENT_CONFIG_PARAMETERS_ATTRIB_NAME, "");
+                                                    spec.designation = spec._designation_1 = GetStringAttrib(FTCOMPONENT_DESIGNATION_ATTRIB_NAME, "");
+                                                    spec._designation_2 = GetStringAttrib("designation_us", "");
+
+                                                    string map_str = GetStringAttrib("rule", "");
+                                                    if (!string.IsNullOrEmpty(map_str))
+                                                    {
+                                                        spec.connector_mapping = new Dictionary<string, string>();
+
+                                                        // The rule is a list of "from:to" pairs separated by
+                                                        // semicolons, such as "1:A;2:B". Pieces without
+                                                        // exactly one colon are ignored.
+                                                        string[] maps = map_str.Split(";".ToCharArray());
+
+                                                        foreach (string map in maps)
+                                                        {
+                                                            string[] parts = map.Split(":".ToCharArray());
+                                                            if (parts.Length == 2) spec.connector_mapping[parts[0]] = parts[1];
+                                                        }
+                                                    }
+
+                                                    spec.baseplate_dependent = GetBoolAttrib(FTCOMPONENT_BASEPLATE_DEPENDENT_ATTRIB_NAME, false);
+                                                    spec.designation_position = GetDesigPosAttrib(FTCOMPONENT_DESIGNATION_POSITION_ATTRIB_NAME, DesignationPos.NW);
+
+                                                    spec.connectors = GetStringAttrib("connectors", "");
+
+                                                    // When a symbol name is repeated, the first
+                                                    // definition is kept.
+                                                    if (!specs.ContainsKey(spec.name))
+                                                    {
+                                                        specs.Add(spec.name, spec);
+                                                    }
+                                                }
+                                            }
+                                            else
+                                            {
+                                                skipUnknownStatement();
+                                            }
+                                        }
+                                        else if (input.NodeType == XmlNodeType.EndElement)
+                                        {
+                                            break;
+                                        }
+                                    }
+                                }
+                                else if (format == FTCOMPONENT_RULES_NFPAX_FORMAT_ATTRIB_NAME)
+                                {
+                                    while (input.Read())
+                                    {
+                                        if (input.NodeType == XmlNodeType.Element)
+                                        {
+                                            if (input.Name == FTCOMPONENT_SYMBOLS_MAIN_ELEMENT_NAME)
+                                            {
+                                                if (input.HasAttributes)
+                                                {
+                                                    string symbol_name = GetStringAttrib(FTCOMPONENT_NAME_ATTRIB_NAME, "").ToUpper();
+
+                                                    // Rules for a symbol not yet read are skipped. This
+                                                    // means the symbols group must come before the rules
+                                                    // group in the file, which is the order
+                                                    // exportNonFTCatalogStatements writes.
+                                                    if (specs.ContainsKey(symbol_name))
+                                                    {
+                                                        SymbolFileSpec spec = specs[symbol_name];
+
+                                                        if (!input.IsEmptyElement)
+                                                        {
+                                                            while (input.Read())
+                                                            {
+                                                                if (input.NodeType == XmlNodeType.Element)
+                                                                {
+                                                                    if (input.Name == FTCOMPONENT_COMPATIBLE_PRODUCT_TOP_ELEMENT_NAME)
+                                                                    {
+                                                                        if (input.HasAttributes)
+                                                                        {
+                                                                            if (spec.requirements == null)
+                                                                            {
+                                                                                spec.requirements = new List<Requirement>();
+                                                                            }
+
+                                                                            Requirement req = new Requirement();
+                                                                            req.symbol = GetStringAttrib(FTCOMPONENT_NAME_ATTRIB_NAME, "").ToUpper();
+                                                                            req.connector = GetStringAttrib(FTCOMPONENT_CONNECTOR_ATTRIB_NAME, "").ToUpper();
+                                                                            // A missing quantity means 1, which is why the
+                                                                            // writer omits it for 1.
+                                                                            req.count = GetIntAttrib(FTCOMPONENT_QUANTITY_ATTRIB_NAME, 1);
+                                                                            // A missing side defaults to "L".
+                                                                            req.side = GetStringAttrib(FTCOMPONENT_SIDE_ATTRIB_NAME, "L");
+
+                                                                            spec.requirements.Add(req);
+                                                                        }
+                                                                    }
+                                                                    else
+                                                                    {
+                                                                        skipUnknownStatement();
+                                                                    }
+                                                                }
+                                                                else if (input.NodeType == XmlNodeType.EndElement)
+                                                                {
+                                                                    break;
+                                                                }
+                                                            }
+                                                        }
+                                                    }
+                                                    else
+                                                    {
+                                                        skipUnknownStatement();
+                                                    }
+                                                }
+                                            }
+                                            else
+                                            {
+                                                skipUnknownStatement();
+                                            }
+                                        }
+                                        else if (input.NodeType == XmlNodeType.EndElement)
+                                        {
+                                            break;
+                                        }
+                                    }
+                                }
+                                else if (format == FTCOMPONENT_COLORS_NFPAX_FORMAT_ATTRIB_NAME)
+                                {
+                                    while (input.Read())
+                                    {
+                                        if (input.NodeType == XmlNodeType.Element)
+                                        {
+                                            if (input.Name == FTCOMPONENT_COLORS_TOP_ELEMENT_NAME)
+                                            {
+                                                if (input.HasAttributes)
+                                                {
+                                                    // Colour groups name their symbol through the format
+                                                    // attribute. The writer emits it in lower case and
+                                                    // it is upper-cased here to match the symbol keys.
+                                                    string symbol_name = GetStringAttrib(FTCOMPONENT_SYMBOLS_FORMAT_ATTRIB_NAME, "").ToUpper();
+
+                                                    if (!input.IsEmptyElement)
+                                                    {
+                                                        SymbolFileSpec spec;
+
+                                                        // A colour group for an unknown symbol creates a
+                                                        // bare spec, so colours can exist without a symbols
+                                                        // entry.
+                                                        if (specs.ContainsKey(symbol_name))
+                                                            spec = specs[symbol_name];
+                                                        else
+                                                        {
+                                                            spec = new SymbolFileSpec();
+                                                            spec.name = symbol_name;
+
+                                                            specs.Add(symbol_name, spec);
+                                                        }
+
+                                                        while (input.Read())
+                                                        {
+                                                            if (input.NodeType == XmlNodeType.Element)
+                                                            {
+                                                                if (input.Name == FTCOMPONENT_COLORS_COLOR_TOP_ELEMENT_NAME)
+                                                                {
+                                                                    if (input.HasAttributes)
+                                                                    {
+                                                                        if (spec.baseplate_color_assignments == null)
+                                                                        {
+                                                                            spec.baseplate_color_assignments = new List<ColorAssignment>();
+                                                                        }
+
+                                                                        ColorAssignment ca = new ColorAssignment();
+                                                                        ca.type = GetStringAttrib(FTCOMPONENT_SYMBOLS_FORMAT_ATTRIB_NAME, "");
+                                                                        ca.pin1 = GetStringAttrib(FTCOMPONENT_COLOR_PIN1_ATTRIB_NAME, "");
+                                                                        ca.pin2 = GetStringAttrib(FTCOMPONENT_COLOR_PIN2_ATTRIB_NAME, "");
+                                                                        ca.pin3 = GetStringAttrib(FTCOMPONENT_COLOR_PIN3_ATTRIB_NAME, "");
+
+                                                                        spec.baseplate_color_assignments.Add(ca);
+                                                                    }
+                                                                }
+                                                                else
+                                                                {
+                                                                    skipUnknownStatement();
+                                                                }
+                                                            }
+                                                            else if (input.NodeType == XmlNodeType.EndElement)
+                                                            {
+                                                                break;
+                                                            }
+                                                        }
+                                                    }
+                                                }
+                                            }
+                                            else
+                                            {
+                                                skipUnknownStatement();
+                                            }
+                                        }
+                                        else if (input.NodeType == XmlNodeType.EndElement)
+                                        {
+                                            break;
+                                        }
+                                    }
+                                }
+                                else if (format == "symbol-files" && sym_update != null)
+                                {
+                                    int depthSymbolFiles = 0;
+
+                                    while (input.Read())
+                                    {
+                                        if (input.NodeType == XmlNodeType.Element)
+                                        {
+                                            if (input.Name == FTCOMPONENT_SYMBOLS_MAIN_ELEMENT_NAME)
+                                            {
+                                                // Counts open symbol elements that have content.
+                                                // Self-closing ones produce no end tag, so they must
+                                                // not be counted.
+                                                if (!input.IsEmptyElement) depthSymbolFiles++;
+
+                                                if (input.HasAttributes)
+                                                {
+                                                    string symbol = GetStringAttrib(FTCOMPONENT_NAME_ATTRIB_NAME, "").ToUpper();
+                                                    string design_system = GetStringAttrib(FTCOMPONENT_DESIGN_SYSTEM_ATTRIB_NAME, "").ToUpper();
+                                                    string path = GetStringAttrib("path", "").ToUpper();
+
+                                                    if (!string.IsNullOrEmpty(symbol) && !string.IsNullOrEmpty(design_system))
+                                                    {
+                                                        // The key is design system and symbol name joined by
+                                                        // a colon, both upper-cased, for example "E:VALVE".
+                                                        // The first path seen for a key wins.
+                                                        string key = design_system + ":" + symbol;
+
+                                                        if (!sym_update.ContainsKey(key))
+                                                        {
+                                                            sym_update.Add(key, path);
+                                                        }
+                                                    }
+                                                }
+                                            }
+                                            else
+                                            {
+                                                skipUnknownStatement();
+                                            }
+                                        }
+                                        else if (input.NodeType == XmlNodeType.EndElement)
+                                        {
+                                            // The counter drops below zero only at the end tag of
+                                            // the enclosing group. For two non-empty symbol
+                                            // elements it goes 1, 0, 1, 0 and then -1 at the group
+                                            // end, which stops the loop.
+                                            if (--depthSymbolFiles < 0)
+                                            {
+                                                break;
+                                            }
+                                        }
+                                    }
+                                }
+                                else if (format == "part-number-mapping")
+                                {
+                                    int countMapping = 0;
+
+                                    while (input.Read())
+                                    {
+                                        if (input.NodeType == XmlNodeType.Element)
+                                        {
+                                            if (input.Name == "mapping")
+                                            {
+                                                if (!input.IsEmptyElement) countMapping++;
+
+                                                if (input.HasAttributes)
+                                                {
+                                                    string part_no = GetStringAttrib(FTCATALOG_ATTRIB_VALUE, "").ToUpper();
+                                                    string symbol_name = GetStringAttrib(FTCATALOG_START_ATTRIB_VALUE, "").ToUpper();
+
+                                                    if (!string.IsNullOrEmpty(part_no))
+                                                    {
+                                                        // The first occurrence of a part number in this file
+                                                        // replaces any mapping already held in memory. Later
+                                                        // occurrences in the same file only update the
+                                                        // symbol name.
+                                                        if (!symbols_cleared.Contains(part_no) && SharedResources.PartNoRemapping.ContainsKey(part_no))
+                                                        {
+                                                            SharedResources.PartNoRemapping.Remove(part_no);
+                                                        }
+
+                                                        // Recording the part number even when it has no
+                                                        // symbol name still removes its old mapping, and
+                                                        // stops any later occurrence from removing it again.
+                                                        symbols_cleared.Add(part_no);
+
+                                                        if (!string.IsNullOrEmpty(symbol_name))
+                                                        {
+                                                            if (SharedResources.PartNoRemapping.ContainsKey(part_no))
+                                                                SharedResources.PartNoRemapping[part_no].SymbolName = symbol_name;
+                                                            else
+                                                                SharedResources.PartNoRemapping[part_no] = new SharedResources.PartnoMapping(symbol_name);
+                                                        }
+                                                    }
+                                                }
+                                            }
+                                            else
+                                            {
+                                                skipUnknownStatement();
+                                            }
+                                        }
+                                        else if (input.NodeType == XmlNodeType.EndElement)
+                                        {
+                                            // Same depth rule as for symbol files: only the
+                                            // group's own end tag drives the counter below zero.
+                                            if (--countMapping < 0)
+                                            {
+                                                break;
+                                            }
+                                        }
+                                    }
+                                }
+                                else if (format == FTCOMPONENT_SYMBOLCOLORS_FORMAT_ATTRIB_NAME && baseplate_colors != null)
+                                {
+                                    int countSymCols = 0;
+
+                                    while (input.Read())
+                                    {
+                                        if (input.NodeType == XmlNodeType.Element)
+                                        {
+                                            if (input.Name == FTCOMPONENT_SYMBOLCOLORS_CHOOSE_TOP_NAME)
+                                            {
+                                                if (!input.IsEmptyElement) countSymCols++;
+
+                                                if (input.HasAttributes)
+                                                {
+                                                    string global_id = GetStringAttrib(FTCOMPONENT_SYMBOLCOLORS_GLOBALID_ATTRIB_NAME, "");
+                                                    Dictionary<string, string> color_spec = new Dictionary<string, string>();
+
+                                                    // A colour group read again for the same global id
+                                                    // replaces the earlier group instead of merging with
+                                                    // it.
+                                                    if (baseplate_colors.ContainsKey(global_id))
+                                                        baseplate_colors.Remove(global_id);
+
+                                                    baseplate_colors.Add(global_id, color_spec);
+
+                                                    // Every attribute except the global id becomes a
+                                                    // name/value entry of the colour set.
+                                                    input.MoveToFirstAttribute();
+
+                                                    do
+                                                    {
+                                                        if (input.Name != FTCOMPONENT_SYMBOLCOLORS_GLOBALID_ATTRIB_NAME && !color_spec.ContainsKey(input.Name))
+                                                            color_spec.Add(input.Name, input.Value);
+                                                    }
+                                                    while (input.MoveToNextAttribute());
+
+                                                    // Moves back to the element so that the
+                                                    // IsEmptyElement and Read calls that follow act on
+                                                    // the element, not on an attribute.
+                                                    input.MoveToElement();
+                                                }
+                                            }
+                                            else
+                                            {
+                                                skipUnknownStatement();
+                                            }
+                                        }
+                                        else if (input.NodeType == XmlNodeType.EndElement)
+                                        {
+                                            // Same depth rule: the group ends when the counter
+                                            // falls below zero.
+                                            if (--countSymCols < 0)
+                                            {
+                                                break;
+                                            }
+                                        }
+                                    }
+                                }
+                                else
+                                {
+                                    skipUnknownStatement();
+                                }
+
+                            }
+                        }
+                        else if (input.NodeType == XmlNodeType.EndElement)
+                        {
+                            break;
+                        }
+                    }
+                }
+                catch
+                {
+                    // On any parse error the result is null. Entries already added to sym_update,
+                    // baseplate_colors or the part number mapping stay in place.
+                    specs = null;
+                }
+            }
+            catch
+            {
+                specs = null;
+            }
+
+            // The reader is closed on every path that gets past creating it, and the shared field
+            // is released.
+            input.Close();
+            input = null;
+
+            return specs;
+        }
+
+        public bool exportNonFTCatalogStatements(string filename)
+        {
+            try
+            {
+                XmlWriterSettings settings = new XmlWriterSettings();
+                settings.Indent = true;
+
+                output = XmlWriter.Create(filename, settings);
+
+                output.WriteStartDocument();
+
+                output.WriteStartElement(FTCOMPONENT_NON_FTCATALOG_TOP_ELEMENT_NAME);
+
+                output.WriteStartElement(FTCOMPONENT_SYMBOLS_TOP_ELEMENT_NAME);
+                WriteAttrib(FTCOMPONENT_SYMBOLS_FORMAT_ATTRIB_NAME, FTCOMPONENT_SYMBOLS_NFPAX_FORMAT_ATTRIB_NAME);
+
+                foreach (string key in SharedResources.SymbolSpecification.Keys)
+                {
+                    output.WriteStartElement(FTCOMPONENT_SYMBOLS_MAIN_ELEMENT_NAME);
+
+                    SymbolFileSpec spec = SharedResources.SymbolSpecification[key];
+
+                    WriteAttrib(FTCOMPONENT_NAME_ATTRIB_NAME, key);
+
+                    // NFPA_and_LS writes no attribute, which matches the reader's default.
+                    if (spec.designating_system == FTComponent.DesignatingSystem.Electric)
+                        WriteOptionalAttrib(FTCOMPONENT_DESIG_SYSTEM_ATTRIB_NAME, "E");
+                    else if (spec.designating_system == FTComponent.DesignatingSystem.UserDefined)
+                        WriteOptionalAttrib(FTCOMPONENT_DESIG_SYSTEM_ATTRIB_NAME, "A");
+
+                    WriteOptionalAttrib(FTCOMPONENT_CONFIG_PARAMETERS_ATTRIB_NAME, spec.config_params);
+                    WriteOptionalAttrib(FTCOMPONENT_DESIGNATION_ATTRIB_NAME, spec.designation);
+
+                    // NW is the reader's default, so it is written only when different.
+                    if (spec.designation_position != DesignationPos.NW)
+                        WriteDesigPosAttrib(FTCOMPONENT_DESIGNATION_POSITION_ATTRIB_NAME, spec.designation_position);
+
+                    WriteOptionalAttrib("connectors", spec.connectors);
+
+                    // False is the reader's default, so the attribute is written only when true.
+                    if (spec.baseplate_dependent)
+                        WriteBoolAttrib(FTCOMPONENT_BASEPLATE_DEPENDENT_ATTRIB_NAME, spec.baseplate_dependent);
+
+                    output.WriteEndElement();
+                }
+
+                output.WriteEndElement();
+
+
+                {
+                    // Rules are written after the symbols group because the reader ignores rules
+                    // for symbols it has not yet seen.
+                    output.WriteStartElement(FTCOMPONENT_SYMBOLS_TOP_ELEMENT_NAME);
+                    WriteAttrib(FTCOMPONENT_SYMBOLS_FORMAT_ATTRIB_NAME, FTCOMPONENT_RULES_NFPAX_FORMAT_ATTRIB_NAME);
+
+                    foreach (var key in SharedResources.SymbolSpecification.Keys)
+                    {
+                        SymbolFileSpec spec = SharedResources.SymbolSpecification[key];
+
+                        if (spec.requirements != null && spec.requirements.Count > 0)
+                        {
+                            output.WriteStartElement(FTCOMPONENT_SYMBOLS_MAIN_ELEMENT_NAME);
+                            WriteAttrib(FTCOMPONENT_NAME_ATTRIB_NAME, key);
+
+                            exportSymbolCompatibilities(spec.requirements);
+
+                            output.WriteEndElement();
+                        }
+                    }
+
+                    output.WriteEndElement();
+                }
+
+
+                {
+                    output.WriteStartElement(FTCOMPONENT_SYMBOLS_TOP_ELEMENT_NAME);
+                    WriteAttrib(FTCOMPONENT_SYMBOLS_FORMAT_ATTRIB_NAME, FTCOMPONENT_COLORS_NFPAX_FORMAT_ATTRIB_NAME);
+
+                    foreach (var key in SharedResources.SymbolSpecification.Keys)
+                    {
+                        SymbolFileSpec spec = SharedResources.SymbolSpecification[key];
+
+                        if (spec.baseplate_color_assignments != null && spec.baseplate_color_assignments.Count > 0)
+                        {
+                            output.WriteStartElement(FTCOMPONENT_COLORS_TOP_ELEMENT_NAME);
+                            // The symbol name is lower-cased here and upper-cased again by the
+                            // reader.
+                            WriteAttrib(FTCOMPONENT_SYMBOLS_FORMAT_ATTRIB_NAME, key.ToLower());
+
+                            foreach (var color_spec in spec.baseplate_color_assignments)
+                            {
+                                output.WriteStartElement(FTCOMPONENT_COLORS_COLOR_TOP_ELEMENT_NAME);
+
+                                WriteAttrib(FTCOMPONENT_SYMBOLS_FORMAT_ATTRIB_NAME, color_spec.type);
+                                WriteOptionalAttrib(FTCOMPONENT_COLOR_PIN1_ATTRIB_NAME, color_spec.pin1);
+                                WriteOptionalAttrib(FTCOMPONENT_COLOR_PIN2_ATTRIB_NAME, color_spec.pin2);
+                                WriteOptionalAttrib(FTCOMPONENT_COLOR_PIN3_ATTRIB_NAME, color_spec.pin3);
+
+                                output.WriteEndElement();
+                            }
+
+                            output.WriteEndElement();
+                        }
+                    }
+
+                    output.WriteEndElement();
+                }
+
+                {
+                    // Only the symbol name of each mapping is written. Variants are not part of
+                    // this group.
+                    output.WriteStartElement(FTCOMPONENT_SYMBOLS_TOP_ELEMENT_NAME);
+                    WriteAttrib(FTCOMPONENT_SYMBOLS_FORMAT_ATTRIB_NAME, "part-number-mapping");
+
+                    foreach (string key in SharedResources.PartNoRemapping.Keys)
+                    {
+                        output.WriteStartElement("mapping");
+
+                        WriteAttrib(FTCATALOG_ATTRIB_VALUE, key);
+                        WriteOptionalAttrib(FTCATALOG_START_ATTRIB_VALUE, SharedResources.PartNoRemapping[key].SymbolName);
+
+                        output.WriteEndElement();
+                    }
+
+                    output.WriteEndElement();
+                }
+
+                output.WriteEndElement();
+
+                output.WriteEndDocument();
+
+                output.Flush();
+                output.Close();
+
+                return true;
+            }
+            catch
+            {
+            }
+            return false;
+        }
+
+        private void exportSymbolCompatibilities(List<Requirement> requirements)
+        {
+            try
+            {
+                if (requirements == null) return;
+
+                foreach (Requirement req in requirements)
+                {
+                    output.WriteStartElement(FTCOMPONENT_COMPATIBLE_PRODUCT_TOP_ELEMENT_NAME);
+
+                    WriteAttrib(FTCOMPONENT_CONFIG_PARAMETERS_ATTRIB_NAME, req.config_params);
+
+                    WriteAttrib(FTCOMPONENT_NAME_ATTRIB_NAME, req.symbol);
+                    WriteAttrib(FTCOMPONENT_CONNECTOR_ATTRIB_NAME, req.connector);
+
+                    // 1 is the reader's default, so it is written only for other counts.
+                    if (req.count != 1)
+                        WriteIntAttrib(FTCOMPONENT_QUANTITY_ATTRIB_NAME, req.count);
+
+                    if (!string.IsNullOrEmpty(req.side))
+                        WriteAttrib(FTCOMPONENT_SIDE_ATTRIB_NAME, req.side);
+
+                    output.WriteEndElement();
+                }
+            }
+            catch { }
+        }
+
+        private FTCircuit.OptionsStruct importOptionsStruct()
+        {
+            List<string> catalogs_order = new List<string>();
+            List<long> catalogs_color = new List<long>();
+            List<string> attribs_selected = new List<string>();
+            Dictionary<string, int> parts_list_column_width = new Dictionary<string, int>();
+            string[] all_designations = null;
+
+            FTCircuit.OptionsStruct options = new FTCircuit.OptionsStruct();
+
+            if (input.HasAttributes)
+            {
+                options._symbolStandard = GetBoolAttrib(FTCATALOG_SYMBOLS_US_EU_ATTRIB_NAME, options._symbolStandard);
+                // Alternate symbols are enabled only by the exact "yes" value. Anything else turns
+                // them off.
+                options._symbolAlternate = GetStringAttrib(FTCATALOG_ALT_US_EU_SYM_ATTRIB_NAME, "") == FTCATALOG_ALT_US_EU_SYM_YES;
+
+                options._symbolAlternate2 = GetStringAttrib(FTCATALOG_SYMBOLS_ALTERNATE_VENDOR_ATTRIB_NAME, options._symbolAlternate2);
+                options._symbolAlternate3 = GetStringAttrib(FTCATALOG_SYMBOLS_ALTERNATE_THIRD_ATTRIB_NAME, "") == FTCATALOG_SYMBOLS_ALTERNATE_THIRD_YES;
+
+                options.user_attribs_override_catalog_data = GetBoolAttrib(FTCATALOG_USE_UA_OVERWRITES_CAT_DATA, options.user_attribs_override_catalog_data);
+                // The attribute stores whether the suffix is used, and the option stores the
+                // opposite. Both the default and the result are inverted.
+                options.hide_desig_suffix = !GetBoolAttrib(FTCATALOG_USE_DESIG_SUFFIX, !options.hide_desig_suffix);
+            }
+
+            if (!input.IsEmptyElement)
+                while (input.Read())
+                {
+                    if (input.NodeType == XmlNodeType.Element)
+                    {
+                        if (input.Name == FTCATALOG_OPTIONS_CATALOGS)
+                        {
+                            // With the catalog sort value the circuit colour mode is set, and the
+                            // catalog list below is not read.
+                            if (input.HasAttributes && GetStringAttrib(FTCOMPONENT_SORT_ATTRIB_NAME, "") == FTCOMPONENT_SORT_CATALOGS)
+                                options._catalogColorsMode = FTCircuit.OptionsStruct.CatalogColorsMode.Circuit;
+
+                            if (!input.IsEmptyElement && options._catalogColorsMode != FTCircuit.OptionsStruct.CatalogColorsMode.Circuit)
+                            {
+                                options._catalogColorsMode = FTCircuit.OptionsStruct.CatalogColorsMode.Default;
+
+                                // Catalog names and colours are gathered into separate lists so
+                                // they can be checked against each other afterwards.
+                                importCatalogListInfo(catalogs_order, catalogs_color);
+                            }
+                        }
+                        else if (input.Name == FTCATALOG_ATTRIBUTES_TOP_ELEMENT_NAME)
+                        {
+                            if (input.HasAttributes)
+                            {
+                                if (GetStringAttrib(FTCOMPONENT_SORT_ATTRIB_NAME, "") == FTCOMPONENT_SORT_SELECTED)
+                                    options.attribs_selected = FTCircuit.OptionsStruct.AttribsSelection.ListSelectedAttribs;
+                                else
+                                    options.attribs_selected = FTCircuit.OptionsStruct.AttribsSelection.ListAllAttribs;
+                            }
+
+                            if (!input.IsEmptyElement)
+                                while (input.Read())
+                                {
+                                    if (input.NodeType == XmlNodeType.Element)
+                                    {
+                                        if (input.Name == FTCATALOG_ATTRIBUTE_TOP_ELEMENT_NAME)
+                                        {
+                                            if (input.HasAttributes)
+                                            {
+                                                string name = GetStringAttrib(FTCOMPONENT_NAME_ATTRIB_NAME, null);
+                                                int chars = GetIntAttrib(FTCATALOG_ATTRIB_CHARS, 0);
+                                                // Attributes count as visible unless the file says
+                                                // otherwise. A width is stored only when it is
+                                                // positive.
+                                                bool selected = GetBoolAttrib(FTCATALOG_ATTRIB_VISIBLE, true);
+
+                                                if (name != null && name.Length > 0)
+                                                {
+                                                    if (selected)
+                                                    {
+                                                        attribs_selected.Add(name);
+                                                    }
+
+                                                    if (chars > 0)
+                                                    {
+                                                        parts_list_column_width.Add(name, chars);
+                                                    }
+                                                }
+                                            }
+                                        }
+                                        else
+                                        {
+                                            skipUnknownStatement();
+                                        }
+                                    }
+                                    else if (input.NodeType == XmlNodeType.EndElement)
+                                    {
+                                        break;
+                                    }
+                                }
+                        }
+                        else if (input.Name == FTCATALOG_ALL_DESIG_TOP_ELEMENT_NAME)
+                        {
+                            all_designations = ReadStrings(FTCOMPONENT_SYMBOLCOLORS_CHOOSE_TOP_NAME, null);
+                        }
+                        else if (input.Name == FTCATALOG_PROJECT_INFO_TOP_ELEMENT_NAME)
+                        {
+                            if (input.HasAttributes)
+                            {
+                                options.font_name = GetStringAttrib(FTCATALOG_FONT, options.font_name);
+                                options.info_font_size = GetFloatAttrib(FTCATALOG_PROJECT_INFO_SIZE_ATTRIB_NAME, options.info_font_size);
+                                options.info_font_style = GetFontStyleAttrib(FTCATALOG_PROJECT_INFO_STYLE_ATTRIB_NAME, options.info_font_style);
+
+                                options.title_bg_color = GetColorAttrib(FTCATALOG_PROJECT_TITLE_BG_COLOR, options.title_bg_color);
+                                options.title_text_color = GetColorAttrib(FTCATALOG_PROJECT_TITLE_COLOR, options.title_text_color);
+                                options.header_bg_color = GetColorAttrib(FTCATALOG_PROJECT_HEADER_BG_COLOR, options.header_bg_color);
+
+                                options.parts_list_font_size = GetFloatAttrib(FTCATALOG_PROJECT_PL_SIZE_ATTRIB_NAME, options.parts_list_font_size);
+                                options.parts_list_font_size_header = GetFloatAttrib(FTCATALOG_PROJECT_PL_HEADER_SIZE_ATTRIB_NAME, options.parts_list_font_size_header);
+
+                                options.bold_connector_wires = GetBoolAttrib(FTCATALOG_PROJECT_BOLD_LINES_ATTRIB_NAME, options.bold_connector_wires);
+                                options.bold_wiring_path = GetBoolAttrib(FTCATALOG_PROJECT_BOLD_WIRING_ATTRIB_NAME, options.bold_wiring_path);
+
+                                options.wire_no_padding = GetIntAttrib(FTCATALOG_WIRE_NO_PADDING, options.wire_no_padding);
+
+                                string list_style = GetStringAttrib(FTCATALOG_PARTS_LIST_CELL_STYLE, "");
+
+                                // The cell style is a combined string. Each flag is switched on
+                                // when its marker appears anywhere in it, and is never switched
+                                // off here.
+                                if (list_style.Contains(FTCATALOG_PARTS_LIST_CELL_THIN_BORDERS))
+                                    options.thin_borders = true;
+
+                                if (list_style.Contains(FTCATALOG_PARTS_LIST_CELL_LEADING_LINES))
+                                    options.leading_lines = true;
+                            }
+                        }
+                        else
+                        {
+                            skipUnknownStatement();
+                        }
+                    }
+                    else if (input.NodeType == XmlNodeType.EndElement)
+                    {
+                        break;
+                    }
+                }
+
+            // An empty list keeps the default catalog order.
+            if (catalogs_order.Count > 0)
+            {
+                options.catalogs_order = catalogs_order;
+            }
+
+            // Colours are taken only when there is exactly one per catalog. When both lists are
+            // empty this assigns an empty list.
+            if (catalogs_color.Count == catalogs_order.Count)
+            {
+                options.catalogs_color = catalogs_color;
+            }
+
+            if (attribs_selected.Count > 0)
+            {
+                options.attribs_list = attribs_selected;
+            }
+
+            if (parts_list_column_width.Count > 0)
+            {
+                options.parts_list_column_width = parts_list_column_width;
+            }
+
+            if (all_designations != null)
+            {
+                options.all_designations = all_designations;
+            }
+
+            // For the two application name and version pairs checked here, user attributes never
+            // override catalog data, whatever the file says.
+            if (applicationName != null && applicationVersion != null)
+            {
+                if (applicationName.ToUpper().Contains("FLUIDDRAW") && FTCompare.VersionCompare(applicationVersion, "5.3.387.0") == 0)
+                {
+                    options.user_attribs_override_catalog_data = false;
+                }
+
+                if (applicationName.ToUpper().Contains("FLUIDSIM") && FTCompare.VersionCompare(applicationVersion, "5.2.1.10") == 0)
+                {
+                    options.user_attribs_override_catalog_data = false;
+                }
+            }
+
+            return options;
+        }
+
+        private SymbolEditor.SymbolCollectionStruct importGlobalSymbols()
+        {
+            SymbolEditor.SymbolCollectionStruct browse_info = new SymbolEditor.SymbolCollectionStruct();
+
+            try
+            {
+                int buffer_size = 0;
+
+                if (input.HasAttributes)
+                {
+                    browse_info.Password = GetStringAttrib(FTCATALOG_SYMBOLS_PW_ATTRIB_NAME, null);
+                    browse_info.ReadOnly = GetBoolAttrib(FTCATALOG_READ_ONLY_ATTRIB_NAME, browse_info.ReadOnly);
+                    browse_info._visible = GetBoolAttrib(FTCATALOG_SYMBOLS_VISIBLE_INFO_ATTRIB_NAME, browse_info._visible);
+                    browse_info._keywords = GetStringAttrib(FTCATALOG_SYMBOLS_KEYWORDS_ATTRIB_NAME, null);
+                    buffer_size = GetIntAttrib(FTCATALOG_SYMBOLS_BUFF_SIZE_ATTRIB_NAME, 0);
+                }
+
+                if (!input.IsEmptyElement)
+                    while (input.Read())
+                    {
+                        if (input.NodeType == XmlNodeType.Text)
+                        {
+                            // Without a positive buffer size attribute, text content is ignored
+                            // entirely.
+                            if (buffer_size > 0)
+                            {
+                                Byte[] buffer = new Byte[buffer_size];
+                                input.ReadContentAsBinHex(buffer, 0, buffer.Length);
+                                // The buffer is decoded as UTF-16 little-endian. The buffer size
+                                // attribute must therefore be a byte count: a 10-character string
+                                // takes 20 bytes.
+                                string xml = System.Text.Encoding.Unicode.GetString(buffer);
+                                XmlReader inputXML = input;
+                                try
+                                {
+                                    // The decoded text is parsed by swapping a new reader into the
+                                    // shared field, so that GetStringAttrib, skipUnknownStatement
+                                    // and the recursive importGlobalSymbols call all read from the
+                                    // embedded document. The finally block puts the outer reader
+                                    // back even if parsing throws.
+                                    input = XmlReader.Create(new StringReader(xml));
+                                    while (input.Read())
+                                    {
+                                        if (input.NodeType == XmlNodeType.Element)
+                                        {
+                                            if (input.Name == FTCOMPONENT_SYMBOLS_TOP_ELEMENT_NAME && (GetStringAttrib(FTCOMPONENT_SYMBOLS_FORMAT_ATTRIB_NAME, "") == FTCOMPONENT_SORT_SYMBOLS_COLLECTION))
+                                            {
+                                                // The embedded document is expected to carry its own
+                                                // complete symbol collection. Its result replaces
+                                                // everything gathered so far, including the
+                                                // attributes read above.
+                                                browse_info = importGlobalSymbols();
+                                            }
+                                            else
+                                            {
+                                                skipUnknownStatement();
+                                            }
+                                        }
+                                        else if (input.NodeType == XmlNodeType.EndElement)
+                                        {
+                                            break;
+                                        }
+                                    }
+                                    input.Close();
+                                    // Once the embedded collection has been read, the outer
+                                    // element is not scanned any further. Any elements after the
+                                    // text node are left unread.
+                                    break;
+                                }
+                                finally
+                                {
+                                    input = inputXML;
+                                }
+                            }
+                        }
+                        else if (input.NodeType == XmlNodeType.Element)
+                        {
+                            if (input.Name == FTCATALOG_SYMBOLS_SET_TOP_ELEMENT_NAME)
+                            {
+                                SymbolEditor.SymbolCollectionStruct.SymbolPage page = new SymbolEditor.SymbolCollectionStruct.SymbolPage("");
+
+                                if (input.HasAttributes)
+                                {
+                                    page.Title = GetStringAttrib(FTCATALOG_NAME_ATTRIB_NAME, "");
+                                    page._symbolEU = GetStringAttrib(FTCATALOG_SYMBOL_EU_ATTRIB_NAME, "");
+                                    page.Comment = GetStringAttrib(FTCATALOG_SYMBOLS_COMMENT_ATTRIB_NAME, "");
+                                    page.Visible = GetBoolAttrib(FTCATALOG_ATTRIB_VISIBLE, true);
+                                    page._runSpeed = GetBoolAttrib(FTCATALOG_SYMBOLS_RUN_SPEED_ATTRIB_NAME, true);
+                                    page._backColor = GetColorAttrib(FTCATALOG_SYMBOLS_BACK_COLOR_ATTRIB_NAME, page._backColor);
+                                    page._textColor = GetColorAttrib(FTCATALOG_SYMBOLS_TEXT_COLOR_ATTRIB_NAME, page._textColor);
+                                    page._noLabels = GetDblAttrib(FTCATALOG_SYMBOLS_NO_LABELS_ATTRIB_NAME, page._noLabels);
+                                    // -1 marks a width that is absent from the file.
+                                    page._avgLabelW = GetIntAttrib(FTCATALOG_SYMBOLS_AVG_LABEL_W_ATTRIB_NAME, -1);
+                                    page._hinW = GetIntAttrib(FTCATALOG_SYMBOLS_HIN_W_ATTRIB_NAME, -1);
+                                }
+
+                                if (!input.IsEmptyElement)
+                                    while (input.Read())
+                                    {
+                                        if (input.NodeType == XmlNodeType.Element)
+                                        {
+                                            if (input.Name == FTCATALOG_PARTNO_TOP_ELEMENT_NAME)
+                                            {
+                                                SymbolEditor.SymbolCollectionStruct.SymbolPage.SymbolItem part_id = new SymbolEditor.SymbolCollectionStruct.SymbolPage.SymbolItem();
+
+                                                if (input.HasAttributes)
+                                                {
+                                                    string valueStr = GetStringAttrib(FTCOMPONENT_SYMBOLCOLORS_GLOBALID_ATTRIB_NAME, "");
+
+                                                    try
+                                                    {
+                                                        // The first character of the global id is dropped
+                                                        // before parsing. A missing, short or non-numeric id
+                                                        // leaves ID at 0.
+                                                        part_id.ID = long.Parse(valueStr.Substring(1));
+                                                    }
+                                                    catch
+                                                    {
+                                                        part_id.ID = 0;
+                                                    }
+
+                                                    part_id._eqPin = GetIntAttrib(FTCATALOG_EQPIN_ATTRIB_NAME, part_id._eqPin);
+
+                                                    // Items whose ID is 0 or less are not added to the
+                                                    // page. Their nested label elements are still
+                                                    // consumed below, but they are attached only to this
+                                                    // discarded item.
+                                                    if (part_id.ID > 0)
+                                                        page._symbols.Add(part_id);
+
+                                                    if (!input.IsEmptyElement)
+                                                    {
+                                                        while (input.Read())
+                                                        {
+                                                            if (input.NodeType == XmlNodeType.Element)
+                                                            {
+                                                                if (input.Name == FTCATALOG_COLUMN_TOP_ELEMENT_NAME)
+                                                                {
+                                                                    string global_id = GetStringAttrib(FTCOMPONENT_SYMBOLCOLORS_GLOBALID_ATTRIB_NAME, "");
+                                                                    string unit = GetStringAttrib(FTCATALOG_UNIT_ATTRIB_NAME, "");
+                                                                    string catalog = GetStringAttrib(FTCATALOG_CATALOG_ATTRIB_NAME, "");
+
+                                                                    // A label is kept only when its global id, unit and
+                                                                    // catalog are all non-empty.
+                                                                    if (!string.IsNullOrEmpty(global_id) && !string.IsNullOrEmpty(unit) && !string.IsNullOrEmpty(catalog))
+                                                                    {
+                                                                        if (part_id.labels == null)
+                                                                        {
+                                                                            part_id.labels = new List<SymbolEditor.SymbolCollectionStruct.SymbolPage.SymbolItem.SymbolLabels>();
+                                                                        }
+
+                                                                        SymbolEditor.SymbolCollectionStruct.SymbolPage.SymbolItem.SymbolLabels label = new SymbolEditor.SymbolCollectionStruct.SymbolPage.SymbolItem.SymbolLabels(global_id, catalog, unit);
+
+                                                                        part_id.labels.Add(label);
+                                                                    }
+                                                                }
+                                                                else
+                                                                {
+                                                                    skipUnknownStatement();
+                                                                }
+                                                            }
+                                                            else if (input.NodeType == XmlNodeType.EndElement)
+                                                            {
+                                                                break;
+                                                            }
+                                                        }
+                                                    }
+                                                }
+                                            }
+                                            else
+                                            {
+                                                skipUnknownStatement();
+                                            }
+                                        }
+                                        else if (input.NodeType == XmlNodeType.EndElement)
+                                        {
+                                            break;
+                                        }
+                                    }
+
+                                browse_info._pages.Add(page);
+                            }
+                            else
+                            {
+                                skipUnknownStatement();
+                            }
+                        }
+                        else if (input.NodeType == XmlNodeType.EndElement)
+                        {
+                            break;
+                        }
+                    }
+            }
+            catch { }
+
+            return browse_info;
+        }
+    }
+}

@@ -1,0 +1,881 @@
+using GalriVia;
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Xml;
+
+namespace GalriVia
+    {
+    public partial class XMLInOut
+        {
+        #region reading
+
+        /// <summary>
+        /// Reads one component label element and returns it. The reader must sit on the label's
+        /// start element. An empty element yields a label with every field at its constructor
+        /// default.
+        /// </summary>
+        FTCircuit._c16d_ ReadComponentLabel(bool read_ids)
+            {
+            FTCircuit._c16d_ r = new FTCircuit._c16d_();
+
+            // An empty element has no matching end element. Entering the loop here would consume
+            // the parent's end tag and the caller would lose its place.
+            if (input.IsEmptyElement == false)
+                {
+                while (input.Read())
+                    {
+                    if (input.NodeType == XmlNodeType.Element)
+                        {
+                        if (input.Name == _f4777_)
+                            {
+                            if (input.HasAttributes)
+                                {
+                                // Each attribute read passes the current field value as its
+                                // default, so a missing attribute leaves the field unchanged.
+                                r._f1288_ = _f48e3_(_f4707_, r._f1288_);
+                                // Ids are read only when the caller asks for them. Otherwise the
+                                // field keeps its constructor value.
+                                if (read_ids)
+                                    {
+                                    r._f2e68_ = _f4901_(_f46b7_, r._f2e68_);
+                                    }
+                                }
+                            }
+                        else if (input.Name == _f473c_)
+                            {
+                            // A missing template attribute sets the template to null, not to its
+                            // earlier value.
+                            r.template = _f48e3_(_f473b_, null);
+                            }
+                        else if (input.Name == _f4746_)
+                            {
+                            if (input.HasAttributes)
+                                {
+                                r.font_name = _f48e3_(_f4691_, r.font_name);
+                                r._f241_ = _f48dd_(_f467c_, r._f241_);
+                                r._f242_ = _f490f_(_f4677_, r._f242_);
+                                r._f243_ = _f4909_(_f466f_, r._f243_);
+                                r._f263a_ = _f4909_(_f4676_, r._f263a_);
+                                r.header_bg_color = _f4909_(_f467f_, r.header_bg_color);
+                                r._f2638_ = _f48dd_(_f47cf_, r._f2638_);
+                                r._f2639_ = _f48dd_(_f47d0_, r._f2639_);
+                                r._f263c_ = _f4908_(_f47d1_, r._f263c_);
+                                // The style attribute is matched by substring. Both flags can be
+                                // set from one value, and neither is ever cleared here.
+                                r._f1227_ = _f48ff_(_f470c_, r._f1227_);
+                                string dummy = _f48e3_(_f4648_, "");
+                                // The flag is only ever switched on. A second font element cannot
+                                // switch it off.
+                                if (dummy.Contains(_f464c_))
+                                    {
+                                    r._f245_ = true;
+                                    }
+                                if (dummy.Contains(_f464f_))
+                                    {
+                                    r._f246_ = true;
+                                    }
+                                }
+                            }
+                        else
+                            _f2c27_();
+                        }
+                    else if (input.NodeType == XmlNodeType.EndElement)
+                        break;
+                    }
+                }
+            return r;
+            }
+
+        /// <summary>
+        /// Same layout as the component label, but with no template element.
+        /// </summary>
+        FTCircuit._c16e_ ReadNamedLabel(bool read_ids)
+            {
+            FTCircuit._c16e_ r = new FTCircuit._c16e_();
+
+            if (input.IsEmptyElement == false)
+                {
+                while (input.Read())
+                    {
+                    if (input.NodeType == XmlNodeType.Element)
+                        {
+                        if (input.Name == _f46d1_)
+                            {
+                            if (input.HasAttributes)
+                                {
+                                r._f2e69_ = _f48e3_(_f4707_, r._f2e69_);
+                                if (read_ids)
+                                    {
+                                    r._f2e6a_ = _f4901_(_f46b7_, r._f2e6a_);
+                                    }
+                                }
+                            }
+                        else if (input.Name == _f4746_)
+                            {
+                            if (input.HasAttributes)
+                                {
+                                r.font_name = _f48e3_(_f4691_, r.font_name);
+                                r._f241_ = _f48dd_(_f467c_, r._f241_);
+                                r._f242_ = _f490f_(_f4677_, r._f242_);
+                                r._f243_ = _f4909_(_f466f_, r._f243_);
+                                r._f263a_ = _f4909_(_f4676_, r._f263a_);
+                                r.header_bg_color = _f4909_(_f467f_, r.header_bg_color);
+                                r._f2638_ = _f48dd_(_f47cf_, r._f2638_);
+                                r._f2639_ = _f48dd_(_f47d0_, r._f2639_);
+                                r._f263c_ = _f4908_(_f47d1_, r._f263c_);
+                                r._f1227_ = _f48ff_(_f470c_, r._f1227_);
+                                string dummy = _f48e3_(_f4648_, "");
+                                if (dummy.Contains(_f464c_))
+                                    {
+                                    r._f245_ = true;
+                                    }
+                                if (dummy.Contains(_f464f_))
+                                    {
+                                    r._f246_ = true;
+                                    }
+                                }
+                            }
+                        else
+                            _f2c27_();
+                        }
+                    else if (input.NodeType == XmlNodeType.EndElement)
+                        break;
+                    }
+                }
+            return r;
+            }
+
+        /// <summary>
+        /// Reads a parameter label. Keys and values are collected across all parameter blocks and
+        /// attached only after the whole element has been read.
+        /// </summary>
+        FTCircuit._c173_ ReadParameterLabel(bool read_ids)
+            {
+            FTCircuit._c173_ r = new FTCircuit._c173_();
+            List<string> keys = new List<string>();
+            List<long> vals = new List<long>();
+
+            if (input.IsEmptyElement == false)
+                {
+                while (input.Read())
+                    {
+                    if (input.NodeType == XmlNodeType.Element)
+                        {
+                        if (input.Name == _f473a_)
+                            {
+                            // A parameter block carrying the _f4787_ marker fixes the mode to
+                            // _ec3_. Its children are then never read, even if it has some.
+                            if (input.HasAttributes && _f48e3_(_f4786_, "") == _f4787_)
+                                {
+                                r._f2ea2_._f2e6c_ = FTCircuit._c16f_._f2e6b_._ec3_;
+                                }
+                            // Once the mode is _ec3_, later blocks in the same label are skipped
+                            // as well, because the mode is checked here before it could be reset.
+                            if (input.IsEmptyElement == false && r._f2ea2_._f2e6c_ != FTCircuit._c16f_._f2e6b_._ec3_)
+                                {
+                                r._f2ea2_._f2e6c_ = FTCircuit._c16f_._f2e6b_._ec4_;
+                                ReadParameters(keys, vals);
+                                }
+                            }
+                        else if (input.Name == _f4746_)
+                            {
+                            if (input.HasAttributes)
+                                {
+                                r.font_name = _f48e3_(_f4691_, r.font_name);
+                                r._f241_ = _f48dd_(_f467c_, r._f241_);
+                                r._f242_ = _f490f_(_f4677_, r._f242_);
+                                r._f243_ = _f4909_(_f466f_, r._f243_);
+                                r._f263a_ = _f4909_(_f4676_, r._f263a_);
+                                r.header_bg_color = _f4909_(_f467f_, r.header_bg_color);
+                                r._f2638_ = _f48dd_(_f47cf_, r._f2638_);
+                                r._f2639_ = _f48dd_(_f47d0_, r._f2639_);
+                                r._f263c_ = _f4908_(_f47d1_, r._f263c_);
+                                r._f1227_ = _f48ff_(_f470c_, r._f1227_);
+                                string dummy = _f48e3_(_f4648_, "");
+                                if (dummy.Contains(_f464c_))
+                                    {
+                                    r._f245_ = true;
+                                    }
+                                if (dummy.Contains(_f464f_))
+                                    {
+                                    r._f246_ = true;
+                                    }
+                                }
+                            }
+                        else
+                            _f2c27_();
+                        }
+                    else if (input.NodeType == XmlNodeType.EndElement)
+                        break;
+                    }
+                }
+            // With no keys, the key list on the label is left as it was, not replaced by an empty
+            // list.
+            if (keys.Count > 0)
+                {
+                r._f2ea2_._f2e6e_ = keys;
+                }
+            // Values attach only if there is exactly one per key. ReadParameters drops
+            // non-positive values, so a single zero value loses all values for the label. For
+            // example, 3 keys and 2 kept values leave the values unset. With no parameters at all,
+            // both counts are 0, so an empty value list is attached.
+            if (vals.Count == keys.Count)
+                {
+                r._f2ea2_._f2e6d_ = vals;
+                }
+            return r;
+            }
+
+        /// <summary>
+        /// Reads a flexible list label. The list body is looked up in flex_list_map by an id
+        /// attribute on the current element.
+        /// </summary>
+        FTCircuit._c16c_ ReadFlexListLabel(Dictionary<string, string> flex_list_map, bool read_ids)
+            {
+            FTCircuit._c16c_ r = new FTCircuit._c16c_();
+
+            // The id attribute is read before the loop, while the reader is still on the label's
+            // start element. Moving this call below the loop would read it from a different node.
+            string id = _f48e3_(_f4827_, "");
+            // An absent, empty or unknown id leaves the definition unset. It is not an error.
+            if (id != null && id.Length > 0 && flex_list_map.ContainsKey(id) == true)
+                {
+                string flex_list = flex_list_map[id];
+                r._f2e65_ = new ValdeVan.FluidTools.FlexList.Base.FlexListDefinition();
+                // The stored list text is loaded as UTF-8 bytes. The stream is disposed straight
+                // after Load.
+                using (MemoryStream m = new MemoryStream(Encoding.UTF8.GetBytes(flex_list)))
+                    {
+                    r._f2e65_.Load(m);
+                    }
+                }
+            List<string> keys = new List<string>();
+            List<long> vals = new List<long>();
+
+            if (input.IsEmptyElement == false)
+                {
+                while (input.Read())
+                    {
+                    if (input.NodeType == XmlNodeType.Element)
+                        {
+                        if (input.Name == _f473a_)
+                            {
+                            // Same mode rules as the parameter label: the _f4787_ marker stops the
+                            // parameters from being read.
+                            if (input.HasAttributes && _f48e3_(_f4786_, "") == _f4787_)
+                                {
+                                r._f2e64_._f2e6c_ = FTCircuit._c16f_._f2e6b_._ec3_;
+                                }
+                            if (input.IsEmptyElement == false && r._f2e64_._f2e6c_ != FTCircuit._c16f_._f2e6b_._ec3_)
+                                {
+                                r._f2e64_._f2e6c_ = FTCircuit._c16f_._f2e6b_._ec4_;
+                                ReadParameters(keys, vals);
+                                }
+                            }
+                        else
+                            _f2c27_();
+                        }
+                    else if (input.NodeType == XmlNodeType.EndElement)
+                        break;
+                    }
+                }
+            // The same key and value pairing rule as the parameter label applies here.
+            if (keys.Count > 0)
+                {
+                r._f2e64_._f2e6e_ = keys;
+                }
+            if (vals.Count == keys.Count)
+                {
+                r._f2e64_._f2e6d_ = vals;
+                }
+            return r;
+            }
+
+        /// <summary>
+        /// Reads a static table label. The table text comes from static_table_map by the id on the
+        /// current element, read before any child nodes.
+        /// </summary>
+        FTCircuit._c16b_ ReadStaticTableLabel(Dictionary<string, string> static_table_map, bool read_ids)
+            {
+            FTCircuit._c16b_ r = new FTCircuit._c16b_();
+
+            string id = _f48e3_(_f4827_, "");
+            if (id != null && id.Length > 0 && static_table_map.ContainsKey(id) == true)
+                {
+                string table = static_table_map[id];
+                r._f2e61_ = new ValdeVan.FluidTools.Table.Base.Table2D();
+                using (MemoryStream m = new MemoryStream(Encoding.UTF8.GetBytes(table)))
+                    {
+                    r._f2e61_.Load(m);
+                    }
+                }
+            if (input.IsEmptyElement == false)
+                {
+                while (input.Read())
+                    {
+                    if (input.NodeType == XmlNodeType.Element)
+                        {
+                        // Only the size and the style flags are taken from the font element here.
+                        // The other font attributes are ignored for tables.
+                        if (input.Name == _f4746_)
+                            {
+                            if (input.HasAttributes)
+                                {
+                                r._f1227_ = _f48ff_(_f470c_, r._f1227_);
+                                string dummy = _f48e3_(_f4648_, "");
+                                if (dummy.Contains(_f464c_))
+                                    {
+                                    r._f245_ = true;
+                                    }
+                                if (dummy.Contains(_f464f_))
+                                    {
+                                    r._f246_ = true;
+                                    }
+                                }
+                            }
+                        else
+                            _f2c27_();
+                        }
+                    else if (input.NodeType == XmlNodeType.EndElement)
+                        break;
+                    }
+                }
+            return r;
+            }
+
+        /// <summary>
+        /// Reads a template parameter label. It combines the parameter rules with the template
+        /// element.
+        /// </summary>
+        FTCircuit._c174_ ReadTemplateParameterLabel(bool read_ids)
+            {
+            FTCircuit._c174_ r = new FTCircuit._c174_();
+            List<string> keys = new List<string>();
+            List<long> vals = new List<long>();
+
+            if (input.IsEmptyElement == false)
+                {
+                while (input.Read())
+                    {
+                    if (input.NodeType == XmlNodeType.Element)
+                        {
+                        if (input.Name == _f473a_)
+                            {
+                            if (input.HasAttributes && _f48e3_(_f4786_, "") == _f4787_)
+                                {
+                                r._f2ea3_._f2e6c_ = FTCircuit._c16f_._f2e6b_._ec3_;
+                                }
+                            // Once the _ec3_ mode is set, later parameter blocks in this label are
+                            // not read.
+                            if (input.IsEmptyElement == false && r._f2ea3_._f2e6c_ != FTCircuit._c16f_._f2e6b_._ec3_)
+                                {
+                                r._f2ea3_._f2e6c_ = FTCircuit._c16f_._f2e6b_._ec4_;
+                                ReadParameters(keys, vals);
+                                }
+                            }
+                        else if (input.Name == _f473c_)
+                            {
+                            r.template = _f48e3_(_f473b_, null);
+                            }
+                        else if (input.Name == _f4746_)
+                            {
+                            if (input.HasAttributes)
+                                {
+                                r.font_name = _f48e3_(_f4691_, r.font_name);
+                                r._f241_ = _f48dd_(_f467c_, r._f241_);
+                                r._f242_ = _f490f_(_f4677_, r._f242_);
+                                r._f243_ = _f4909_(_f466f_, r._f243_);
+                                r._f263a_ = _f4909_(_f4676_, r._f263a_);
+                                r.header_bg_color = _f4909_(_f467f_, r.header_bg_color);
+                                r._f2638_ = _f48dd_(_f47cf_, r._f2638_);
+                                r._f2639_ = _f48dd_(_f47d0_, r._f2639_);
+                                r._f263c_ = _f4908_(_f47d1_, r._f263c_);
+                                r._f1227_ = _f48ff_(_f470c_, r._f1227_);
+                                string dummy = _f48e3_(_f4648_, "");
+                                if (dummy.Contains(_f464c_))
+                                    {
+                                    r._f245_ = true;
+                                    }
+                                if (dummy.Contains(_f464f_))
+                                    {
+                                    r._f246_ = true;
+                                    }
+                                }
+                            }
+                        else
+                            _f2c27_();
+                        }
+                    else if (input.NodeType == XmlNodeType.EndElement)
+                        break;
+                    }
+                }
+            if (keys.Count > 0)
+                {
+                r._f2ea3_._f2e6e_ = keys;
+                }
+            // Values are attached only when their count equals the key count.
+            if (vals.Count == keys.Count)
+                {
+                r._f2ea3_._f2e6d_ = vals;
+                }
+            return r;
+            }
+
+        /// <summary>
+        /// Reads the parameter children until the enclosing end element. The caller must have
+        /// checked that the enclosing element is not empty.
+        /// </summary>
+        void ReadParameters(List<string> keys, List<long> vals)
+            {
+            while (input.Read())
+                {
+                if (input.NodeType == XmlNodeType.Element)
+                    {
+                    if (input.Name == _f473d_)
+                        {
+                        if (input.HasAttributes)
+                            {
+                            // Keys and values are filtered independently. An empty key drops only
+                            // the key and a non-positive value drops only the value, so the two
+                            // lists can drift out of step.
+                            string key = _f48e3_(_f46c4_, null);
+                            if (key != null && key.Length > 0)
+                                {
+                                keys.Add(key);
+                                }
+                            // A missing value attribute reads as 0 and is therefore not added.
+                            long val = _f4901_(_f46c0_, 0L);
+                            if (val > 0L)
+                                {
+                                vals.Add(val);
+                                }
+                            }
+                        }
+                    else
+                        _f2c27_();
+                    }
+                else if (input.NodeType == XmlNodeType.EndElement)
+                    break;
+                }
+            }
+
+        /// <summary>
+        /// Reads a plain font label. Unlike the other labels it stores the fourth colour attribute
+        /// in _f244_.
+        /// </summary>
+        FTCircuit._c175_ ReadFontLabel(bool read_ids)
+            {
+            FTCircuit._c175_ r = new FTCircuit._c175_();
+
+            if (input.IsEmptyElement == false)
+                {
+                while (input.Read())
+                    {
+                    if (input.NodeType == XmlNodeType.Element)
+                        {
+                        // This element is recognised but nothing is read from it. It is not passed
+                        // to _f2c27_.
+                        if (input.Name == _f4777_)
+                            {
+                            }
+                        else if (input.Name == _f4746_)
+                            {
+                            if (input.HasAttributes)
+                                {
+                                r.font_name = _f48e3_(_f4691_, r.font_name);
+                                r._f241_ = _f48dd_(_f467c_, r._f241_);
+                                r._f242_ = _f490f_(_f4677_, r._f242_);
+                                r._f243_ = _f4909_(_f466f_, r._f243_);
+                                r._f244_ = _f4909_(_f4676_, r._f244_);
+                                string dummy = _f48e3_(_f4648_, "");
+                                if (dummy.Contains(_f464c_))
+                                    {
+                                    r._f245_ = true;
+                                    }
+                                if (dummy.Contains(_f464f_))
+                                    {
+                                    r._f246_ = true;
+                                    }
+                                }
+                            }
+                        else
+                            _f2c27_();
+                        }
+                    else if (input.NodeType == XmlNodeType.EndElement)
+                        break;
+                    }
+                }
+            return r;
+            }
+
+        /// <summary>
+        /// Returns the embedded preview image, or null. Either an open reader or an existing file
+        /// is needed. The reader is closed and cleared on every path that reaches the read loop, so
+        /// it cannot be reused afterwards.
+        /// </summary>
+        public Bitmap _f4a07_(string filename)
+            {
+            if (input == null)
+                {
+                if (filename == null || System.IO.File.Exists(filename) == false)
+                    return null;
+                }
+
+            // If the file passes the _f4896_ check and neither _f4897_ check, a fixed lock bitmap
+            // from the assembly resources is returned instead of the preview. If that resource
+            // fails to load, the result is null.
+            if (filename != null && _f4896_(filename) == true && _f4897_(filename, SharedResources._f33c0_) == false && _f4897_(filename, SharedResources._f33c1_) == false)
+                {
+                try
+                    {
+                    return new Bitmap(GetType(), "passwordlock.bmp");
+                    }
+                catch
+                    {
+
+                    }
+                return null;
+                }
+
+            // When no reader is open, _f48a8_ must open the file. A false result ends the call
+            // with null.
+            if (input == null && _f48a8_(filename) == false)
+                {
+                return null;
+                }
+            try
+                {
+                while (input.Read())
+                    {
+                    if (input.NodeType == XmlNodeType.Element)
+                        {
+                        if (input.Name == _f46c1_)
+                            {
+                            // The first _f46c1_ element decides: if its _f469d_ attribute is not
+                            // _f46aa_, the search stops and returns null.
+                            if (_f48e3_(_f469d_, "") != _f46aa_)
+                                {
+                                break;
+                                }
+                            if (input.IsEmptyElement == false)
+                                {
+                                while (input.Read())
+                                    {
+                                    if (input.NodeType == XmlNodeType.Element)
+                                        {
+                                        if (input.Name == _f47a5_)
+                                            {
+                                            // Image elements with no attributes, a non-positive
+                                            // size or no data are skipped, and the search goes on
+                                            // to the next sibling.
+                                            if (input.HasAttributes == false)
+                                                continue;
+                                            int width = _f48ff_(_f467b_, 0);
+                                            int height = _f48ff_(_f467c_, 0);
+                                            // The pixel format defaults to 16 when the attribute
+                                            // is missing. SharedResources maps that number to a
+                                            // format.
+                                            int pixelformat = _f48ff_(_f467e_, 16);
+                                            if (width <= 0 || height <= 0)
+                                                continue;
+                                            byte[] bytes = _f4911_();
+                                            if (bytes == null || bytes.Length == 0)
+                                                continue;
+                                            Bitmap bitmap = _c1e7_.GetBitmap(bytes, width, height, SharedResources._f3438_(pixelformat));
+                                            // The reader is closed before the bitmap is returned,
+                                            // so the caller gets a finished reader state.
+                                            input.Close();
+                                            input = null;
+                                            return bitmap;
+                                            }
+                                        else
+                                            _f2c27_();
+                                        }
+                                    else if (input.NodeType == XmlNodeType.EndElement)
+                                        break;
+                                    }
+                                }
+                            }
+                        else
+                            if (_f4890_() == false)
+                            _f2c27_();
+                        }
+                    else if (input.NodeType == XmlNodeType.EndElement)
+                        break;
+                    }
+                }
+            catch
+                {
+
+                }
+
+            input.Close();
+            input = null;
+            return null;
+            }
+
+        /// <summary>
+        /// Returns the format version taken from the first element whose name starts with _f46ba_.
+        /// It returns -1 for a null or empty name, an unopenable file, an unparsable suffix or any
+        /// read error.
+        /// </summary>
+        public static int _f4a08_(string filename)
+            {
+            XMLInOut xmlinout = new XMLInOut(null);
+            if (string.IsNullOrEmpty(filename))
+                {
+                return -1;
+                }
+            int version = -1;
+            if (xmlinout._f48a8_(filename))
+                {
+                try
+                    {
+                    while (xmlinout.input.Read())
+                        {
+                        if (xmlinout.input.NodeType == XmlNodeType.Element && xmlinout.input.Name.StartsWith(_f46ba_))
+                            {
+                            // A bare prefix counts as version 1. A numeric suffix is the version
+                            // itself, so the prefix followed by "3" gives 3.
+                            if (xmlinout.input.Name == _f46ba_)
+                                {
+                                version = 1;
+                                break;
+                                }
+                            else if (Int32.TryParse(xmlinout.input.Name.Substring(_f46ba_.Length), out version))
+                                {
+                                break;
+                                }
+                            else
+                                {
+                                // TryParse sets version to 0 on failure, so -1 is assigned again
+                                // here.
+                                version = -1;
+                                break;
+                                }
+                            }
+                        }
+                    }
+                catch
+                    {
+                    version = -1;
+                    }
+                // The reader is closed only when _f48a8_ opened it.
+                xmlinout.input.Close();
+                xmlinout.input = null;
+                }
+            return version;
+            }
+
+        /// <summary>
+        /// Returns the header date attribute from a gzip-compressed file, or null. A file that
+        /// fails the _f4aa7_ check returns null before any decompression.
+        /// </summary>
+        public static string XMLGetHeaderDate(string filename)
+            {
+            try
+                {
+                if (filename != null)
+                    {
+                    if (System.IO.File.Exists(filename))
+                        {
+                        System.IO.Compression.GZipStream gzip = null;
+                        using (System.IO.FileStream inputFile = new System.IO.FileStream(filename, System.IO.FileMode.Open, System.IO.FileAccess.Read, FileShare.Read))
+                            {
+                            if (_f4aa7_(inputFile) == false)
+                                return null;
+
+                            using (gzip = new System.IO.Compression.GZipStream(inputFile, System.IO.Compression.CompressionMode.Decompress))
+                                {
+                                XmlReaderSettings xmlss = new XmlReaderSettings();
+                                // CloseInput makes disposing the XML reader also close the gzip
+                                // stream.
+                                xmlss.CloseInput = true;
+                                using (XmlReader r = XmlReader.Create(gzip, xmlss))
+                                    {
+                                    try
+                                        {
+                                        int count = 0;
+                                        while (r.Read())
+                                            {
+                                            // Only the first 101 nodes are examined. If the
+                                            // attribute appears later, the result is null.
+                                            if (count++ > 100)
+                                                {
+                                                return null;
+                                                }
+                                            if (r.GetAttribute(FTConst._f3fb7_) != null)
+                                                {
+                                                // GetAttribute is called twice, so the attribute
+                                                // lookup is repeated on the same node.
+                                                return r.GetAttribute(FTConst._f3fb7_);
+                                                }
+                                            }
+                                        }
+                                    catch
+                                        {
+                                        // A parse error inside the XML returns a fixed fallback
+                                        // date instead of null. Failures outside this inner block
+                                        // return null.
+                                        return "2000-01-01";
+                                        }
+                                    }
+                                }
+                            }
+                        }
+                    }
+                }
+            catch { }
+            return null;
+            }
+
+        /// <summary>
+        /// Lookup that returns null for a missing key. A null key throws inside ContainsKey and is
+        /// swallowed, so it also gives null.
+        /// </summary>
+        static FTComponent FindComponent(Dictionary<string, FTComponent> components, string key)
+            {
+            try
+                {
+                if (components.ContainsKey(key))
+                    {
+                    return components[key];
+                    }
+                }
+            catch { }
+            return null;
+            }
+
+        /// <summary>
+        /// Numeric ids below 1 have no entry. Others map to the string key, so 42 becomes "O42".
+        /// </summary>
+        static FTComponent FindComponent(Dictionary<string, FTComponent> components, long key)
+            {
+            if (key < 1L)
+                {
+                return null;
+                }
+            return FindComponent(components, "O" + key.ToString());
+            }
+
+        static FTLine FindLine(Dictionary<string, FTLine> line_numbers, string key)
+            {
+            try
+                {
+                if (line_numbers.ContainsKey(key))
+                    {
+                    return line_numbers[key];
+                    }
+                }
+            catch { }
+            return null;
+            }
+
+        /// <summary>
+        /// Same numbering rule as FindComponent: 7 looks up "O7", and 0 or below gives null.
+        /// </summary>
+        static FTLine FindLine(Dictionary<string, FTLine> line_numbers, long key)
+            {
+            if (key < 1L)
+                {
+                return null;
+                }
+            return FindLine(line_numbers, "O" + key.ToString());
+            }
+
+        /// <summary>
+        /// Skips the rotation content up to its end element. The value read by _f4941_ is
+        /// discarded, and con is not changed.
+        /// </summary>
+        void ReadConnectorRotation(FTConnector con)
+            {
+            while (input.Read())
+                {
+                if (input.NodeType == XmlNodeType.Element)
+                    {
+                    if (input.Name == _f4705_)
+                        {
+                        _f4941_();
+                        }
+                    else
+                        _f2c27_();
+                    }
+                else if (input.NodeType == XmlNodeType.EndElement)
+                    break;
+                }
+            }
+
+        void ReadConnectorAttributes(FTConnector con, List<XMLInOut._c27c_> displays)
+            {
+            while (input.Read())
+                {
+                if (input.NodeType == XmlNodeType.Element)
+                    {
+                    if (input.Name == _f4722_)
+                        {
+                        // The empty-element check keeps _f4941_ from reading past an element that
+                        // has no content.
+                        if (input.IsEmptyElement == false)
+                            con.UserAttributes = _f4941_();
+                        }
+                    else if (input.Name == "text-display")
+                        {
+                        if (input.IsEmptyElement == false)
+                            {
+                            // The text display is read with both fixed sizes set to 8.
+                            _f493f_(con, 8, 8);
+                            }
+                        }
+                    else
+                        _f2c27_();
+                    }
+                else if (input.NodeType == XmlNodeType.EndElement)
+                    break;
+                }
+            }
+
+        /// <summary>
+        /// Rebuilds a circuit from an XML fragment by wrapping it in a declaration and a single
+        /// root element, so the reader sees one well-formed document. The method has no await and
+        /// runs synchronously.
+        /// </summary>
+        public static async System.Threading.Tasks.Task<FTCircuit> XMLReadCircuitAsync(FTKB kb, string base_path, FTCircuit tmp_circ, string fltext)
+            {
+            fltext = @"<?xml version=""1.0"" encoding=""utf-8""?>" + "\n<fluidtools2 creator=\"FluidDraw\">" + fltext + "</fluidtools2>\n";
+            MemoryStream ms = new MemoryStream(Encoding.UTF8.GetBytes(fltext));
+            XMLInOut xmlinout = new XMLInOut(kb);
+            xmlinout.input = XmlReader.Create(ms);
+            // A null file name makes the reader already set here be used.
+            FTCircuit r = xmlinout._f4a0d_(null, base_path, null, false, null);
+            // File name, template, the _f2e4e_ value and ID are carried over from tmp_circ,
+            // because the fragment does not hold them.
+            r.file_name = tmp_circ.file_name;
+            r.template = tmp_circ.template;
+            r._f2e50_._f2e4e_ = tmp_circ._f2e50_._f2e4e_;
+            r.ID = tmp_circ.ID;
+            // The old circuit's component list is dropped once the new circuit has been built.
+            tmp_circ.Components = null;
+            xmlinout.input.Close();
+            return r;
+            }
+
+        /// <summary>
+        /// Overloads that pass false and null for the two trailing options.
+        /// </summary>
+        public FTCircuit _f4a0d_(string filename, string base_path, Dictionary<string, FTCircuit> sym_lib_graphics)
+            {
+            return _f4a0d_(filename, base_path, sym_lib_graphics, false, null);
+            }
+
+        public FTCircuit _f4a0d_(string filename, string base_path)
+            {
+            return _f4a0d_(filename, base_path, null, false, null);
+            }
+
+        #endregion
+        }
+    }

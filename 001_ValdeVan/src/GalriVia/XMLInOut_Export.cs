@@ -1,0 +1,1136 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Drawing;
+using System;
+using FTKB;
+
+namespace GalriVia
+{
+    public partial class XMLInOut
+    {
+        /// <summary>
+        /// Writes a static table reference: an outer element carrying the name and id, and an inner
+        /// element with the non-default value and the edge flags. Both flags together give a
+        /// comma-separated list, for example "a, b". With neither flag, no such attribute is
+        /// written.
+        /// </summary>
+        private void _f4a6c_(FTCircuit._c16b_ atatic_table_data, string table_id, string element_name)
+        {
+            FTCircuit._c16b_ defaults = new FTCircuit._c16b_();
+            _f48db_(_f46c1_);
+            _f48d8_(_f469d_, element_name);
+            _f48d8_(_f4827_, table_id);
+
+            _f48db_(_f4746_);
+
+            // A new default instance supplies the comparison value, so only a changed setting is
+            // stored.
+            if (atatic_table_data._f1227_ != defaults._f1227_)
+            {
+                _f48b1_(_f470c_, atatic_table_data._f1227_);
+            }
+
+            if (atatic_table_data._f245_ && atatic_table_data._f246_)
+            {
+                _f48d8_(_f4648_, _f464c_ + ", " + _f464f_);
+            }
+            else if (atatic_table_data._f245_)
+            {
+                _f48d8_(_f4648_, _f464c_);
+            }
+            else if (atatic_table_data._f246_)
+            {
+                _f48d8_(_f4648_, _f464f_);
+            }
+
+            // Two closes match the two elements opened above, the inner one first.
+            output.WriteEndElement();
+            output.WriteEndElement();
+        }
+
+        /// <summary>
+        /// Writes one component as an XML element: its type-specific tag, its graphic attributes,
+        /// and then, outside _f4884_ mode, its tables, key data, attributes, connectors and child
+        /// components recursively. Most values are written only when they differ from their
+        /// defaults. The maps supply text, table ids and connector indexes gathered by the caller.
+        /// They may be null only where the code checks for null, so flext_list_map,
+        /// static_table_map and connector_index_map must be present for table objects and
+        /// connectors.
+        /// </summary>
+        private void _f4a6d_(FTComponent component,
+        Dictionary<FTComponent, string> text_map,
+        Dictionary<FTComponent, string> mod_map,
+        Dictionary<FTComponent, string> flext_list_map,
+        Dictionary<FTComponent, string> static_table_map,
+        Dictionary<long, int> connector_index_map,
+        bool save_selection_flag)
+        {
+
+
+            // The element name depends on the object type. The first matching branch wins, and any
+            // type not listed falls through to the generic component element.
+            if (component._f358f_ == FTObject.ObjectType._ec8_)
+            {
+                _f48db_(_f476c_);
+            }
+            else if (component._f358f_ == FTObject.ObjectType.Table)
+            {
+                _f48db_(_f476d_);
+            }
+            else if (component._f358f_ == FTObject.ObjectType._e165_)
+            {
+                _f48db_(_f4773_);
+            }
+            else if (component._f358f_ == FTObject.ObjectType.TerminalStrip)
+            {
+                _f48db_(_f4777_);
+            }
+            else if (component._f358f_ == FTObject.ObjectType._e16b_)
+            {
+                _f48db_(_f4779_);
+            }
+            else if (component._f358f_ == FTObject.ObjectType.Cable)
+            {
+                _f48db_(_f46d1_);
+            }
+            else if (component.GraphProps != null && component.GraphProps.text_box != null)
+            {
+                _f48db_(_f469a_);
+            }
+            else if (component._f358f_ == FTObject.ObjectType._e166_)
+            {
+                if (component._f3993_)
+                {
+                    _f48db_(_f469c_);
+                }
+                else
+                {
+                    _f48db_(_f469b_);
+                }
+
+                if (component._f3997_)
+                {
+                    _f48ae_(_f476e_, true);
+                }
+            }
+            else if (component._f358f_ == FTObject.ObjectType._e16c_)
+            {
+                _f48db_(_f4772_);
+            }
+            else if (component._f358f_ == FTObject.ObjectType._e16d_)
+            {
+                _f48db_(_f4770_);
+            }
+            else if (component._f358f_ == FTObject.ObjectType._e16e_)
+            {
+                _f48db_(_f4771_);
+            }
+            else if (component._f358f_ == FTObject.ObjectType._e16f_)
+            {
+                _f48db_(_f481c_);
+            }
+            else
+            {
+                _f48db_(_f4697_);
+            }
+            try
+            {
+                _f48d8_(_f46f6_, "O" + component.ID.ToString());
+
+                _f48ad_(_f466a_, component.GraphProps.origin.X);
+                _f48ad_(_f466b_, component.GraphProps.origin.Y);
+
+                _f48ad_(_f467b_, component.GraphProps.extent.Width);
+                _f48ad_(_f467c_, component.GraphProps.extent.Height);
+                // When the parent is a connector, visibility comes from _f3617_ instead of the
+                // general visible flag. Visible is the default, so an attribute appears only when
+                // the element is hidden.
+                if (component._f39c4_ != null && component._f39c4_ is FTConnector)
+                {
+                    if (!component.GraphProps._f3617_)
+                    {
+                        _f48ae_(_f4756_, false);
+                    }
+                }
+                else if (!component.GraphProps.visible)
+                {
+                    _f48ae_(_f4756_, false);
+                }
+
+                if (component.GraphProps._f403_)
+                {
+                    _f48ae_(_f4817_, true);
+                }
+
+                if (save_selection_flag)
+                {
+                    // The selection state is kept only when the caller asks for it, so ordinary
+                    // saves never carry selection marks.
+                    if (component.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected)
+                    {
+                        _f48ae_(_f4757_, true);
+                    }
+                }
+
+                // Symbols is the default layer position and Alignment._f3631_ the default
+                // alignment, so both attributes are omitted for them.
+                if (component.GraphProps._f362f_ != FTComponent.ComponentGraphics.ZLocation.Symbols)
+                {
+                    _f48ba_(_f47c0_, component.GraphProps._f362f_);
+                }
+
+                if (component.GraphProps._f3630_ != FTComponent.ComponentGraphics.Alignment._f3631_)
+                {
+                    _f48b1_(_f47fa_, (int)component.GraphProps._f3630_);
+                }
+
+                if (component._f9de_ > 0)
+                {
+                    _f48ca_(_f46d7_, component._f9de_);
+                }
+
+                if (component._f1d2c_ != null && component._f1d2c_.Length > 0)
+                {
+                    _f48d8_(_f46d6_, component._f1d2c_);
+                }
+
+                if (component._f3a4a_ != null)
+                {
+                    // Related objects are stored by id, not by reference. An empty list still
+                    // writes the attribute with no ids, while null writes nothing.
+                    long[] ids = new long[component._f3a4a_.Count];
+                    for (int i = 0; i < ids.Length; i++)
+                    {
+                        ids[i] = component._f3a4a_[i].ID;
+                    }
+                    _f48cb_(_f480f_, ids);
+                }
+
+
+                if (component.is_cross_reference_object)
+                {
+                    // A cross-reference object always gets this attribute, written as an empty
+                    // string when there is no value, so the reader can tell the object is a cross
+                    // reference.
+                    if (!string.IsNullOrEmpty(component._f35c0_))
+                    {
+                        _f48d8_(_f47c7_, component._f35c0_);
+                    }
+                    else
+                    {
+                        _f48d8_(_f47c7_, "");
+                    }
+
+                    if (component._f35c1_)
+                    {
+                        _f48ae_(_f47c8_, component._f35c1_);
+                    }
+                    if (component._f3996_)
+                    {
+                        _f48ae_(_f47c9_, component._f3996_);
+                    }
+                }
+
+                if (!string.IsNullOrEmpty(component._f358e_))
+                {
+                    _f48d8_("fs4-name", component._f358e_);
+                }
+
+                if (component._f34d1_.MoName != null && component._f34d1_.MoName.Length > 0)
+                {
+                    _f48d8_(_f46f9_, component._f34d1_.MoName);
+                }
+
+                // The default scale is 1 and the default rotation 0. Values that compare equal to
+                // these under FTCompare's tolerance are not written.
+                if (!FTCompare._f3bf1_(component.GraphProps._f247_, 1f))
+                {
+                    _f48ad_(_f46af_, component.GraphProps._f247_);
+                }
+
+                if (!FTCompare._f3bf1_(component.GraphProps._f248_, 1f))
+                {
+                    _f48ad_(_f46b0_, component.GraphProps._f248_);
+                }
+
+                if (!FTCompare._f3bf1_(component.GraphProps.rotation, 0f))
+                {
+                    _f48ad_(_f468b_, component.GraphProps.rotation);
+                }
+
+                // These extra scale factors apply only when _f3993_ is set. Otherwise they are
+                // neither written nor expected.
+                if (component._f3993_)
+                {
+                    if (!FTCompare._f3bf1_(component.GraphProps._f3613_, 1f))
+                    {
+                        _f48ad_(_f4875_, component.GraphProps._f3613_);
+                    }
+
+                    if (!FTCompare._f3bf1_(component.GraphProps._f3614_, 1f))
+                    {
+                        _f48ad_(_f4876_, component.GraphProps._f3614_);
+                    }
+                }
+
+                if (component._f397e_ != null)
+                {
+                    _f48ca_(_f46d9_, component._f397e_.ID);
+                }
+
+                // A transparent colour means none was chosen, so it is omitted.
+                if (!FTCompare._f4085_(component.GraphProps.color, Color.Transparent))
+                {
+                    _f48b3_(_f466f_, component.GraphProps.color);
+                }
+
+                // Components of type _e166_ carry text only when _f3993_ is set. For that type
+                // without the flag, all text, text box and cross-type name output is skipped.
+                if (component._f358f_ != FTObject.ObjectType._e166_ || component._f3993_)
+                {
+                    if (text_map != null && text_map.ContainsKey(component))
+                    {
+                        string text = text_map[component];
+                        if (!string.IsNullOrEmpty(text))
+                        {
+                            _f48d8_(_f46b5_, text);
+                        }
+                    }
+
+
+                    if (mod_map != null && mod_map.ContainsKey(component))
+                    {
+                        string text = mod_map[component];
+                        if (!string.IsNullOrEmpty(text))
+                        {
+                            _f48d8_(_f4816_, text);
+                        }
+                    }
+
+                    if (component.GraphProps.text_box != null)
+                    {
+                        if (component.GraphProps.text_box._f368e_)
+                        {
+                            _f48ae_(_f4747_, component.GraphProps.text_box._f368e_);
+                            if (component.GraphProps.text_box._f3259_ != null && component.GraphProps.text_box._f3259_.Length != 0)
+                            {
+                                _f48cb_(_f46b7_, component.GraphProps.text_box._f3259_);
+                            }
+
+                            if (component.GraphProps.text_box._f303a_ != null && component.GraphProps.text_box._f303a_.Length != 0)
+                            {
+                                _f48d8_(_f4707_, string.Join("\n", component.GraphProps.text_box._f303a_));
+                            }
+
+                            if (component.GraphProps.text_box._f325a_ != null && component.GraphProps.text_box._f325a_.Length != 0)
+                            {
+                                _f48cc_(_f485f_, component.GraphProps.text_box._f325a_);
+                            }
+                        }
+
+                        _f4a6f_(component.GraphProps.text_box._f2dd3_);
+                        if (!component.GraphProps.text_box._f3677_)
+                        {
+                            _f48ae_(_f47b0_, component.GraphProps.text_box._f3677_);
+                        }
+                        if (component.GraphProps.text_box._f3678_)
+                        {
+                            _f48ae_(_f47b1_, component.GraphProps.text_box._f3678_);
+                        }
+
+                        if (component._f397a_ > 0)
+                        {
+                            _f48ca_(_f482c_, component._f397a_);
+                        }
+                    }
+
+                    // This is written only in the _f4884_ mode. The same value was already written
+                    // above under the literal "fs4-name", so in that mode it appears twice under
+                    // two names.
+                    if (_f4884_ && component._f358e_ != null && component._f358e_.Length > 0)
+                    {
+                        _f48d8_(_f47cd_, component._f358e_);
+                    }
+                }
+
+                _f48b1_(_f4754_, component.GraphProps.layer);
+
+                // When _f4884_ is set, only the basic graphic attributes are written and no child
+                // blocks or child components follow. Both branches still write the layer line just
+                // above.
+                if (!_f4884_)
+                {
+                    if (!component._f127b_)
+                    {
+                        _f48ae_(_f476c_, component._f127b_);
+                    }
+
+                    if (component._f358f_ == FTObject.ObjectType._e164_ && component.GraphProps._f22f3_ != FTComponent.ComponentGraphics.FTSwitch.SwitchPath.NA)
+                    {
+                        _f48b6_(_f4677_, component.GraphProps._f22f3_);
+                    }
+
+                    if (component._f358f_ == FTObject.ObjectType._ec8_ && component.GraphProps.text_box != null && component.GraphProps.text_box.PartsListSettings != null)
+                    {
+                        _f4a5f_(component.GraphProps.text_box.PartsListSettings, _f4768_);
+                    }
+
+                    if (component._f358f_ == FTObject.ObjectType.Table)
+                    {
+                        if (component.GraphProps.text_box != null && component.GraphProps.text_box.text_type == FTComponent.ComponentGraphics.FTTextBox.TextType.TerminalAssignmentDiagram && component.GraphProps.text_box.TerminalAssignmentDiagram != null)
+                        {
+                            _f4a65_(component.GraphProps.text_box.TerminalAssignmentDiagram, _f4769_);
+                        }
+
+                        if (component.GraphProps.text_box != null && component.GraphProps.text_box.text_type == FTComponent.ComponentGraphics.FTTextBox.TextType.CableMap && component.GraphProps.text_box.CableMap != null)
+                        {
+                            _f4a66_(component.GraphProps.text_box.CableMap, _f477e_);
+                        }
+
+                        if (component.GraphProps.text_box != null && component.GraphProps.text_box.text_type == FTComponent.ComponentGraphics.FTTextBox.TextType.CableList && component.GraphProps.text_box.CableList != null)
+                        {
+                            _f4a67_(component.GraphProps.text_box.CableList, _f477f_);
+                        }
+
+                        if (component.GraphProps.text_box != null && component.GraphProps.text_box.text_type == FTComponent.ComponentGraphics.FTTextBox.TextType.HouseConnectionList && component.GraphProps.text_box.ConnectionList != null)
+                        {
+                            _f4a69_(component.GraphProps.text_box.ConnectionList, _f4780_);
+                        }
+
+                        if (component.GraphProps.text_box != null && component.GraphProps.text_box.text_type == FTComponent.ComponentGraphics.FTTextBox.TextType.ConnectionList && component.GraphProps.text_box.ConnectionList != null)
+                        {
+                            _f4a69_(component.GraphProps.text_box.ConnectionList, _f4781_);
+                        }
+
+                        if (component.GraphProps.text_box != null && component.GraphProps.text_box.text_type == FTComponent.ComponentGraphics.FTTextBox.TextType.SwitchingElementsTable && component.GraphProps.text_box.SwitchingElementsTable != null)
+                        {
+                            _f4a6a_(component.GraphProps.text_box.SwitchingElementsTable, _f476a_);
+                        }
+
+                        if (component.GraphProps.text_box != null && component.GraphProps.text_box._f3691_ && component.GraphProps.text_box._f3688_ != null && flext_list_map.ContainsKey(component))
+                        {
+                            _f4a6b_(component.GraphProps.text_box._f3688_, flext_list_map[component], _f4828_);
+                        }
+
+                        if (component.GraphProps.text_box != null && component.GraphProps.text_box._f3692_ && component.GraphProps.text_box._f3687_ != null && static_table_map.ContainsKey(component))
+                        {
+                            _f4a6c_(component.GraphProps.text_box._f3687_, static_table_map[component], _f482f_);
+                        }
+                    }
+
+                    if (component._f34d1_ != null)
+                    {
+                        if (component._f34d1_._f15b6_ || !component._f34d1_._f3931_ || !component._f34d1_._f15b8_)
+                        {
+                            _f48db_(_f478e_);
+                            if (component._f34d1_._f15b6_)
+                            {
+                                _f48ae_(_f4715_, component._f34d1_._f15b6_);
+                            }
+                            if (!component._f34d1_._f3931_)
+                            {
+                                _f48ae_(_f47ad_, component._f34d1_._f3931_);
+                            }
+                            if (!component._f34d1_._f15b8_)
+                            {
+                                _f48ae_(_f47ac_, component._f34d1_._f15b8_);
+                            }
+                            output.WriteEndElement();
+                        }
+                    }
+
+                    // This dereferences _f34d1_ outside the null check above. A null value throws
+                    // here and the catch skips every remaining block of this element.
+                    if (component._f34d1_.Parameter != null)
+                    {
+                        foreach (FTKB._c1ec_._c21c_ parameter in component._f34d1_.Parameter.Values)
+                        {
+                            _f4a59_(parameter);
+                        }
+                    }
+
+                    // The second text list is written only when it differs from _f303a_. A copy
+                    // identical to the main text is left out to keep the file small.
+                    if (component.GraphProps.text_box != null && component.GraphProps.text_box._f367e_ != null && !FTCompare._f4077_(component.GraphProps.text_box._f303a_, component.GraphProps.text_box._f367e_))
+                    {
+                        _f48db_(_f4690_);
+                        _f48da_(_f468f_, component.GraphProps.text_box._f367e_);
+                        output.WriteEndElement();
+                    }
+
+                    if (component.GraphProps.text_box != null && component.GraphProps.text_box._f22fc_ != null)
+                    {
+                        _f48db_(_f47b8_);
+                        _f48d8_(_f46f6_, component.GraphProps.text_box._f22fc_);
+                        output.WriteEndElement();
+                    }
+
+                    // The key-data block is always written for the listed object types, even with
+                    // no data, so the reader always finds the element for them. Other types get it
+                    // only when at least one of these fields is set.
+                    if (component.designation != null || component.DKI.sym_name != null || component.DKI.domain != null ||
+                            component.DKI.part_nr != null || component.DKI.description != null ||
+                            component.DKI._f3a02_ > 0 ||
+                            component._f358f_ == FTObject.ObjectType._e16c_ || component._f358f_ == FTObject.ObjectType._e165_ || component._f358f_ == FTObject.ObjectType.TerminalStrip ||
+                            component._f358f_ == FTObject.ObjectType.Cable || component._f358f_ == FTObject.ObjectType._e16b_)
+                    {
+                        _f48db_(_f4721_);
+                        if (component.DKI.sym_name != null && component.DKI.sym_name.Length > 0)
+                        {
+                            output.WriteStartElement(_f4724_);
+                            output.WriteAttributeString(_f4707_, component.DKI.sym_name);
+                            output.WriteEndElement();
+                        }
+
+                        if (!string.IsNullOrEmpty(component.DKI.domain))
+                        {
+                            output.WriteStartElement(_f471a_);
+                            output.WriteAttributeString(_f4707_, component.DKI.domain);
+                            output.WriteEndElement();
+                        }
+
+                        if (!string.IsNullOrEmpty(component.DKI.part_nr))
+                        {
+                            output.WriteStartElement(_f4723_);
+                            output.WriteAttributeString(_f4707_, component.DKI.part_nr);
+                            output.WriteEndElement();
+                        }
+
+                        if (component.DKI._f1c96_ != null)
+                        {
+                            output.WriteStartElement(_f46d2_);
+                            output.WriteAttributeString(_f4707_, component.DKI._f1c96_);
+                            output.WriteEndElement();
+                        }
+
+                        if (component.designation != null)
+                        {
+                            output.WriteStartElement(_f4725_);
+                            output.WriteAttributeString(_f4707_, component.designation);
+                            if (component._f34ef_ != null)
+                            {
+                                output.WriteAttributeString(_f46fa_, "O" + component._f34ef_.ID.ToString());
+                            }
+
+                            if (component._f34d7_._f39c9_ != null)
+                            {
+                                if (component._f34d7_._f39ce_)
+                                {
+                                    _f48ae_(_f472a_, component._f34d7_._f39ce_);
+                                }
+
+                                if (!component._f34d7_._f3257_)
+                                {
+                                    _f48ae_(_f4729_, component._f34d7_._f3257_);
+                                }
+
+                                if (!component._f34d7_._f39cb_)
+                                {
+                                    // When the flag is false the attribute is always written, as
+                                    // an empty string if there is no value. This keeps "explicitly
+                                    // empty" distinct from "attribute absent".
+                                    if (!string.IsNullOrEmpty(component._f34d7_._f1292_))
+                                    {
+                                        output.WriteAttributeString(_f472b_, component._f34d7_._f1292_);
+                                    }
+                                    else
+                                    {
+                                        output.WriteAttributeString(_f472b_, "");
+                                    }
+                                }
+
+                                if (!component._f34d7_._f39cd_)
+                                {
+                                    if (!string.IsNullOrEmpty(component._f34d7_._f1294_))
+                                    {
+                                        output.WriteAttributeString(_f472c_, component._f34d7_._f1294_);
+                                    }
+                                    else
+                                    {
+                                        output.WriteAttributeString(_f472c_, "");
+                                    }
+                                }
+
+                                if (component._f34d7_._f39c9_ != null)
+                                {
+                                    output.WriteAttributeString(_f472d_, component._f34d7_._f39c9_);
+                                }
+
+                                // A string holding a single NUL character serves as the "not set"
+                                // value here. An empty string does not count as unset, so it is
+                                // written.
+                                if (component._f34d7_._f39c7_ != "\0")
+                                {
+                                    output.WriteAttributeString(_f4730_, component._f34d7_._f39c7_);
+                                }
+
+                                if (component._f34d7_._f39ca_ != "\0")
+                                {
+                                    output.WriteAttributeString(_f4731_, component._f34d7_._f39ca_);
+                                }
+
+                                if (!component._f34d7_._f39cc_)
+                                {
+                                    if (!string.IsNullOrEmpty(component._f34d7_._f1293_))
+                                    {
+                                        output.WriteAttributeString(_f472e_, component._f34d7_._f1293_);
+                                    }
+                                    else
+                                    {
+                                        output.WriteAttributeString(_f472e_, "");
+                                    }
+                                }
+
+                                if (component._f34d7_.designating_system != FTComponent.DesignatingSystem._e1a9_)
+                                {
+                                    _f48d6_(_f472f_, component._f34d7_.designating_system);
+                                }
+
+                                if (component._f34d7_._f14d8_ > 0)
+                                {
+                                    _f48ca_(_f46d4_, component._f34d7_._f14d8_);
+                                }
+
+                                if (!string.IsNullOrEmpty(component._f34d7_._f1d2b_))
+                                {
+                                    _f48d8_(_f46d3_, component._f34d7_._f1d2b_);
+                                }
+                            }
+
+                            output.WriteEndElement();
+                        }
+
+                        if (component.DKI.description != null && component.DKI.description.Length > 0)
+                        {
+                            if (SharedResources._f3355_)
+                            {
+                                // This overwrites the component's own description with the
+                                // translated text. Saving therefore changes the model in memory,
+                                // not only the file.
+                                component.DKI.description = SharedResources._f343f_(component.DKI.description, SharedResources.language_program);
+                            }
+
+                            output.WriteStartElement(_f4739_);
+                            output.WriteAttributeString(_f4707_, component.DKI.description);
+                            output.WriteEndElement();
+                        }
+
+                        foreach (FTComponent.ComponentAttribute attribute in component.DKI)
+                        {
+                            _f4a5b_(attribute, save_selection_flag);
+                        }
+                        output.WriteEndElement();
+                    }
+
+                    if (component._f3a3c_ != null)
+                    {
+                        _f48db_(_f4732_);
+                        if (component._f3a3c_._f52a_ != null)
+                        {
+                            output.WriteStartElement(_f469d_);
+                            _f48d8_(_f4707_, component._f3a3c_._f52a_);
+                            output.WriteEndElement();
+                        }
+                        if (component._f3a3c_._f3965_)
+                        {
+                            output.WriteStartElement(_f4733_);
+                            _f48ae_(_f4707_, component._f3a3c_._f3965_);
+                            output.WriteEndElement();
+                        }
+                        if (component._f3a3c_._f3963_)
+                        {
+                            output.WriteStartElement(_f4734_);
+                            _f48ae_(_f4707_, component._f3a3c_._f3963_);
+                            output.WriteEndElement();
+                        }
+                        if (component._f3a3c_._f3964_)
+                        {
+                            output.WriteStartElement(_f4877_);
+                            _f48ae_(_f4707_, component._f3a3c_._f3964_);
+                            output.WriteEndElement();
+                        }
+                        if (component._f3a3c_._f3968_ != null && component._f3a3c_._f3968_.Count > 0)
+                        {
+                            output.WriteStartElement(_f486b_);
+                            _f49e1_(component._f3a3c_._f3968_);
+                            output.WriteEndElement();
+                        }
+                        output.WriteEndElement();
+                    }
+
+                    // A measuring block is written only when its kind has an entry in
+                    // MeasuringStringMapping, because that name is written inside the block.
+                    // Unmapped kinds leave no measuring block at all.
+                    if (component._e16f_ != null && component._e16f_.param != null && FTComponent._c1ca_.MeasuringStringMapping.ContainsKey(component._e16f_._f3a34_))
+                    {
+                        _f48db_(_f481d_);
+                        _f48ae_(_f4673_, component._e16f_._f3a32_);
+                        _f48ae_(_f481e_, component._e16f_.ShowUnit);
+                        _f48ae_(_f481f_, component._e16f_._f3a33_);
+                        if (!component._e16f_._f3a38_)
+                        {
+                            _f48ae_(_f4839_, component._e16f_._f3a38_);
+                            if (component._e16f_._f3a37_)
+                            {
+                                _f48ae_(_f483a_, component._e16f_._f3a37_);
+                            }
+                        }
+                        output.WriteStartElement(_f469d_);
+                        _f48d8_(_f4707_, FTComponent._c1ca_.MeasuringStringMapping[component._e16f_._f3a34_]);
+                        output.WriteEndElement();
+                        output.WriteStartElement(_f4820_);
+                        // The converter is built fresh for each measuring point with a fixed "s"
+                        // argument. The value written is the converted number, and the raw unit
+                        // field goes into a separate attribute beside it.
+                        FTKB._c1ec_._c1f7_._c1f9_ unitConverter = new FTKB._c1ec_._c1f7_._c1f9_("s");
+                        _f48ad_(_f4707_, unitConverter.GetUnitValue(component._e16f_._f3a3a_, FTConvert._f40b0_(component._e16f_._f3a3b_)));
+                        _f48c6_(_f47ac_, component._e16f_._f3a3b_);
+                        output.WriteEndElement();
+                        if (component._e16f_._f3a2f_ > 0)
+                        {
+                            output.WriteStartElement(_f46fb_);
+                            // Any failure while resolving connectors is swallowed so the enclosing
+                            // element is still closed. An error part way through leaves only the
+                            // attributes written before it.
+                            try
+                            {
+                                for (int j = 0; j < component._e16f_._f3a2d_.Length; j++)
+                                {
+                                    long connectorId = component._e16f_._f3a2d_[j];
+                                    // Zero or negative ids mark unused slots and are skipped.
+                                    // Their position number is simply not used.
+                                    if (connectorId <= 0)
+                                    {
+                                        continue;
+                                    }
+                                    // Walking every key just tests membership in
+                                    // connector_index_map. A connector id not in the map writes no
+                                    // "con" attribute, and its position j is left out rather than
+                                    // closing the gap.
+                                    foreach (long key in connector_index_map.Keys)
+                                    {
+                                        if (connectorId == key)
+                                        {
+                                            FTConnector connector = null;
+                                            // The connector object is found by scanning every
+                                            // component in text_map. A connector whose owner has
+                                            // no text_map entry is never found, so its attribute
+                                            // is dropped. If text_map is null, the exception is
+                                            // swallowed by the catch below and the element is
+                                            // still closed.
+                                            foreach (FTComponent owner in text_map.Keys)
+                                            {
+                                                foreach (FTConnector candidate in owner.GetAllConnectors())
+                                                {
+                                                    if (candidate.ID == connectorId)
+                                                    {
+                                                        connector = candidate;
+                                                        break;
+                                                    }
+                                                }
+
+                                                if (connector != null)
+                                                {
+                                                    break;
+                                                }
+                                            }
+
+                                            if (connector != null)
+                                            {
+                                                // Attribute names count from one, so the third slot
+                                                // gives "con3". The value is the owner id with an
+                                                // "O" prefix, then a dot and the connector's field,
+                                                // for example "O42.1".
+                                                _f48d8_("con" + (j + 1), "O" + connector.component.ID + "." + connector._f2e1f_);
+                                            }
+
+                                            break;
+                                        }
+                                    }
+                                }
+                            }
+                            catch
+                            {
+                            }
+
+                            output.WriteEndElement();
+                        }
+                        _f4a59_(component._e16f_.param);
+                        output.WriteEndElement();
+                    }
+
+                    if (component._f358f_ == FTObject.ObjectType._e165_ && component._e165_ != null)
+                    {
+                        _f48db_(_f4776_);
+                        if (component._e165_._f28fd_)
+                        {
+                            output.WriteStartElement(_f47f4_);
+                            _f48ae_(_f4707_, component._e165_._f28fd_);
+                            output.WriteEndElement();
+                        }
+
+                        if (!component._e165_._f1285_)
+                        {
+                            output.WriteStartElement(_f47f6_);
+                            _f48ae_(_f4707_, component._e165_._f1285_);
+                            output.WriteEndElement();
+                        }
+
+                        if (component._e165_._f39ec_)
+                        {
+                            output.WriteStartElement(_f484d_);
+                            _f48ae_(_f4707_, component._e165_._f39ec_);
+                            output.WriteEndElement();
+                        }
+
+                        if (!string.IsNullOrEmpty(component._e165_.designation))
+                        {
+                            output.WriteStartElement(_f4739_);
+                            output.WriteAttributeString(_f4707_, component._e165_.designation);
+                            output.WriteEndElement();
+                        }
+
+                        if (component._e165_._f34fe_._f110e_ > 0)
+                        {
+                            output.WriteStartElement(_f47f0_);
+                            output.WriteAttributeString(_f46fb_, component._e165_._f34fe_._f34fa_);
+                            output.WriteEndElement();
+                        }
+
+                        if (component._e165_._f34ff_._f110e_ > 0)
+                        {
+                            output.WriteStartElement(_f47f1_);
+                            output.WriteAttributeString(_f46fb_, component._e165_._f34ff_._f34fa_);
+                            output.WriteEndElement();
+                        }
+
+                        if (!string.IsNullOrEmpty(component._e165_._f1080_))
+                        {
+                            output.WriteStartElement(_f4777_);
+                            output.WriteAttributeString(_f4707_, component._e165_._f1080_);
+                            output.WriteEndElement();
+                        }
+
+                        // Level 1 is the default and is omitted.
+                        if (component._e165_.level != 1)
+                        {
+                            output.WriteStartElement(_f46a8_);
+                            _f48b1_(_f4707_, component._e165_.level);
+                            output.WriteEndElement();
+                        }
+
+                        output.WriteEndElement();
+                    }
+
+                    if (component._f358f_ == FTObject.ObjectType.TerminalStrip && component.TerminalStrip != null)
+                    {
+                        _f48db_(_f4778_);
+                        if (component.TerminalStrip.terminals != null)
+                        {
+                            foreach (FTComponent._c1c2_._c1c3_ terminal in component.TerminalStrip.terminals)
+                            {
+                                output.WriteStartElement(_f4773_);
+                                if (!string.IsNullOrEmpty(terminal._fd58_))
+                                {
+                                    _f48d8_(_f4707_, terminal._fd58_);
+                                }
+
+                                if (terminal._fd4a_ > 0)
+                                {
+                                    _f48d8_(_f4774_, "O" + terminal._fd4a_);
+                                }
+
+                                if (!string.IsNullOrEmpty(terminal._f39ee_))
+                                {
+                                    _f48d8_(_f4739_, terminal._f39ee_);
+                                }
+
+                                output.WriteEndElement();
+                            }
+                        }
+                        output.WriteEndElement();
+                    }
+
+                    if (component._f358f_ == FTObject.ObjectType._e16b_ && component._e16b_ != null)
+                    {
+                        _f48db_(_f477a_);
+                        // A count of 1 or less is the default and is not written.
+                        if (component._e16b_._f24d7_ > 1)
+                        {
+                            _f48b1_(_f4783_, component._e16b_._f24d7_);
+                        }
+
+                        if (component._e16b_.cables != null)
+                        {
+                            foreach (FTComponent._c1c7_._c1c8_ cable in component._e16b_.cables)
+                            {
+                                // Cables with no positive reference are skipped completely, so no
+                                // empty cable element appears.
+                                if (cable._fd4a_ > 0)
+                                {
+                                    output.WriteStartElement(_f46d1_);
+                                    if (!string.IsNullOrEmpty(cable._fd58_))
+                                    {
+                                        _f48d8_(_f4707_, cable._fd58_);
+                                    }
+
+                                    if (cable._fd4a_ > 0)
+                                    {
+                                        _f48d8_(_f477b_, "O" + cable._fd4a_);
+                                    }
+
+                                    output.WriteEndElement();
+                                }
+                            }
+                        }
+
+                        output.WriteEndElement();
+                    }
+
+                    if (component._f358f_ == FTObject.ObjectType.Cable && component.Cable != null)
+                    {
+                        _f48db_(_f477c_);
+                        if (!component.Cable._f39fa_)
+                        {
+                            _f48ae_(_f47f9_, component.Cable._f39fa_);
+                        }
+
+                        if (!string.IsNullOrEmpty(component.Cable._f39fb_))
+                        {
+                            output.WriteStartElement(_f4779_);
+                            output.WriteAttributeString(_f4707_, component.Cable._f39fb_);
+                            output.WriteEndElement();
+                        }
+
+                        if (component.Cable.wires != null)
+                        {
+                            foreach (FTComponent._c1c5_._c1c6_ wire in component.Cable.wires)
+                            {
+                                output.WriteStartElement(_f4782_);
+                                if (wire._f19be_ > 0)
+                                {
+                                    _f48d8_(_f4784_, "O" + wire._f19be_);
+                                }
+
+                                output.WriteEndElement();
+                            }
+                        }
+
+                        output.WriteEndElement();
+                    }
+
+                    if (component._f358f_ == FTObject.ObjectType._e16e_ && component.GraphProps._e16e_ != null)
+                    {
+                        _f48db_(_f477d_);
+                        _f48b3_(_f466f_, component.GraphProps._e16e_.color);
+                        // The second colour is written only when FTCompare does not treat it as
+                        // empty. The first colour is always written.
+                        if (!FTCompare._f4086_(component.GraphProps._e16e_._f2e82_))
+                        {
+                            _f48b3_(_f467d_, component.GraphProps._e16e_._f2e82_);
+                        }
+
+                        _f48ad_(_f4686_, component.GraphProps._e16e_.start);
+                        _f48ad_(_f4687_, component.GraphProps._e16e_.end);
+                        _f48ad_(_f4671_, component.GraphProps._e16e_._f2e83_);
+                        _f48ad_(_f4670_, component.GraphProps._e16e_._f2e88_);
+                        if (component.GraphProps._e16e_._f2e8a_)
+                        {
+                            _f48ae_(_f4824_, component.GraphProps._e16e_._f2e8a_);
+                        }
+
+                        if (component.GraphProps._e16e_._f2e85_)
+                        {
+                            _f48ae_(_f47b2_, component.GraphProps._e16e_._f2e85_);
+                        }
+
+                        if (component.GraphProps._e16e_._f161_)
+                        {
+                            _f48ae_(_f4672_, component.GraphProps._e16e_._f161_);
+                        }
+
+                        if (component.GraphProps._e16e_._f2e8b_)
+                        {
+                            _f48ae_(_f4673_, component.GraphProps._e16e_._f2e8b_);
+                        }
+
+                        if (!component.GraphProps._e16e_._f1414_)
+                        {
+                            _f48ae_(_f4674_, component.GraphProps._e16e_._f1414_);
+                        }
+
+                        if (!component.GraphProps._e16e_._f2e8c_)
+                        {
+                            _f48ae_(_f4675_, component.GraphProps._e16e_._f2e8c_);
+                        }
+
+                        if (!string.IsNullOrEmpty(component.GraphProps._e16e_._f2e86_))
+                        {
+                            _f48d8_(_f473b_, component.GraphProps._e16e_._f2e86_);
+                        }
+
+                        if (component.GraphProps._e16e_.components != null && component.GraphProps._e16e_.components.Count > 0)
+                        {
+                            foreach (FTCircuit._c170_._c171_ legendComponent in component.GraphProps._e16e_.components)
+                            {
+                                _f48db_(_f4697_);
+                                _f48d8_(_f4707_, legendComponent._f106e_);
+                                _f48d8_(_f46f9_, "O" + legendComponent._f23d_);
+                                if (legendComponent.entries != null)
+                                {
+                                    foreach (FTCircuit._c170_._c171_._c172_ entry in legendComponent.entries)
+                                    {
+                                        if (entry != null && !string.IsNullOrEmpty(entry._f52d_))
+                                        {
+                                            _f48db_(_f4702_);
+                                            _f48d8_(_f46f6_, entry._f52d_);
+                                            // Black is the default entry colour and is left out.
+                                            // Position values are always written.
+                                            if (!FTCompare._f4085_(entry.color, Color.Black))
+                                            {
+                                                _f48b3_(_f466f_, entry.color);
+                                            }
+
+                                            if (!entry.active)
+                                            {
+                                                _f48ae_(_f4756_, entry.active);
+                                            }
+
+                                            // The thickness is written only when FTCompare does
+                                            // not treat it as the default value.
+                                            if (!FTCompare._f4083_(entry.thickness))
+                                            {
+                                                _f48ad_(_f466e_, entry.thickness);
+                                            }
+
+                                            if (entry.style != LineStyle.STY_STDLINE)
+                                            {
+                                                _f48b4_(_f4677_, entry.style);
+                                            }
+
+                                            if (!entry._f2e72_)
+                                            {
+                                                _f48ae_(_f4878_, entry._f2e72_);
+                                            }
+
+                                            _f48ad_(_f4879_, entry._f2e73_);
+                                            _f48ad_(_f487a_, entry._f2e74_);
+                                            output.WriteEndElement();
+                                        }
+                                    }
+                                }
+                                output.WriteEndElement();
+                            }
+                        }
+                        output.WriteEndElement();
+                    }
+
+                    if (component.UserAttributes != null)
+                    {
+                        _f48db_(_f4722_);
+                        foreach (FTComponent.ComponentAttribute userAttribute in component.UserAttributes)
+                        {
+                            _f4a5b_(userAttribute, save_selection_flag);
+                        }
+                        output.WriteEndElement();
+                    }
+
+                    if (component.event_handlers != null && component.event_handlers.Count > 0)
+                    {
+                        _f48db_(_f4790_);
+                        foreach (FTComponent._c1bc_ handler in component.event_handlers)
+                        {
+                            _f4a5a_(handler);
+                        }
+                        output.WriteEndElement();
+                    }
+
+                    if (component.GraphProps._f3610_ != null && component.GraphProps._f3610_.Count > 0)
+                    {
+                        _f48db_(_f47a2_);
+                        System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
+                        // AppendLine ends every line with a line break, including the last one. A
+                        // reader that splits on line breaks may see a trailing empty entry.
+                        foreach (string line in component.GraphProps._f3610_)
+                        {
+                            stringBuilder.AppendLine(line);
+                        }
+                        output.WriteCData(stringBuilder.ToString());
+                        output.WriteEndElement();
+                    }
+
+                    {
+                        // The connector writer gets its own copy of the component's connector map,
+                        // so anything it adds or removes during export never changes the component
+                        // itself.
+                        Dictionary<string, FTConnector> connectorMap = new Dictionary<string, FTConnector>(component._f3a50_);
+                        foreach (FTConnector connector in component.GetAllConnectors())
+                        {
+                            // Only connectors listed in connector_index_map are written.
+                            // Connectors the caller did not index, for example ones outside a
+                            // saved selection, are skipped without error.
+                            if (connector_index_map.Keys.Contains(connector.ID))
+                            {
+                                _f4a55_(connector, connector_index_map[connector.ID], connectorMap, save_selection_flag);
+                            }
+                        }
+
+                        if (component._f3977_ != null && component._f3977_.Count > 0)
+                        {
+                            foreach (FTComponent child in component._f3977_)
+                            {
+                                // Children are written recursively inside this element, after the
+                                // connectors, with the same maps and flag. Each child therefore
+                                // nests under its parent in the XML.
+                                _f4a6d_(child, text_map, mod_map, flext_list_map, static_table_map, connector_index_map, save_selection_flag);
+                            }
+                        }
+                    }
+                }
+            }
+            catch
+            {
+            }
+
+            // The element opened by the type dispatch above is always closed here, even when the
+            // body throws and the empty catch swallows the error, so the caller's XML nesting
+            // stays balanced. Any child elements still open at the throw point are not closed by
+            // this line, though.
+            output.WriteEndElement();
+        }
+
+        /// <summary>
+        /// Maps a text frame style to its XML name. Any style not listed falls back to the last
+        /// name returned.
+        /// </summary>
+        public static string _f4a6e_(FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle frame_style)
+        {
+            if (frame_style == FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Rect)
+            {
+                return _f467a_;
+            }
+
+            if (frame_style == FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Ellipse)
+            {
+                return _f4688_;
+            }
+
+            if (frame_style == FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Rhombus)
+            {
+                return _f4855_;
+            }
+
+            if (frame_style == FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.StadiumShape)
+            {
+                return _f4856_;
+            }
+
+            if(frame_style == FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Default)
+            {
+                return _f46ac_;
+            }
+
+            return _f465e_;
+        }
+    }
+}

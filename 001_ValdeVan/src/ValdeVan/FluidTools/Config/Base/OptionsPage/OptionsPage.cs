@@ -1,0 +1,91 @@
+using ValdeVan.FluidTools.Config.Base.OptionsPage.EventDataTypes;
+
+namespace ValdeVan.FluidTools.Config.Base.OptionsPage
+{
+    /// <summary>
+    /// This class represents a basic options page.
+    /// </summary>
+    public class OptionsPage : OptionsDataMixin, IOptionsDataGridCellEvents, IOptionsPageVisibility
+    {
+        /// <summary>
+        /// The unique identifier of the options page. This is a mandatory parameter.
+        /// </summary>
+        public string Ident { get; private set; }
+
+        /// <summary>
+        /// The display name of the options page.
+        /// </summary>
+        public string DisplayName { get; set; }
+
+        /// <summary>
+        /// Identifier for the context help. When there are references available,
+        /// a help button appears within the options page header area.
+        /// </summary>
+        public string HelpLinkRef { get; set; }
+
+        /// <summary>
+        /// The XML definition of the options page
+        /// </summary>
+        public System.Xml.XmlNode XmlNode { get; set; }
+
+        /// <summary>
+        /// Determines whether the options page should be visible or not
+        /// </summary>
+        public bool Visible { get; set; }
+
+        /// <summary>
+        /// Creates a new options page with the specified <paramref name="ident"/>
+        /// </summary>
+        /// <param name="ident">The unique identifier of the options page</param>
+        public OptionsPage(string ident)
+        {
+            // An identifier is not validated here, so Empty can use null.
+            Ident = ident;
+            // New pages start visible. Only the collection's visibility methods or callers switch
+            // them off.
+            Visible = true;
+        }
+
+        /// <summary>
+        /// The <see cref="OptionsPage"/> class is the basic options page component that can be created from the XML definition.
+        /// When you want to modify the visual aspects of an individual options page, you can derive a class from this one and
+        /// override particular methods that will trigger upon the specific events.
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="eventArgs"></param>
+        public virtual void OptionCellCreated(object sender, OptionsDataGridCellEventArgs eventArgs)
+        {
+        }
+
+        /// <summary>
+        /// Handles the option clicked event.
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="eventArgs"></param>
+        public virtual void OptionClicked(object sender, OptionsDataGridCellEventArgs eventArgs)
+        {
+        }
+
+        /// <summary>
+        /// Override hook that is called after an option value has been changed. The base does
+        /// nothing.
+        /// </summary>
+        public virtual void AfterOptionValueChanged(object sender, OptionsDataGridCellEventArgs eventArgs)
+        {
+        }
+
+        /// <summary>
+        /// Override hook for visibility changes of the page. The base does nothing.
+        /// </summary>
+        public virtual void OptionsPageVisibilityChanged(object sender, OptionsDataGridCellEventArgs eventArgs)
+        {
+        }
+
+        /// <summary>
+        /// Provides a special instance that represents an empty options page.
+        /// This can be used by the host application. For instance, when searching an options page for an option identifier,
+        /// then this instance would be a representation of an option page in which the option could not be found.
+        /// </summary>
+        public static readonly OptionsPage Empty = new OptionsPage(null) { Visible = false };
+    }
+}

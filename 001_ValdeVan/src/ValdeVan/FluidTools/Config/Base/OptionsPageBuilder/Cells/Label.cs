@@ -1,0 +1,61 @@
+#region Using Directives
+
+
+#endregion
+
+namespace ValdeVan.FluidTools.Config.Base.OptionsPageBuilder.Cells
+{
+    /// <summary>
+    /// Represents a label element.
+    /// </summary>
+    public class Label : Cell
+    {
+        /// <summary>
+        /// Gets or sets the text that will be shown on the label.
+        /// </summary>
+        /// <value>The text of the label.</value>
+        public string Text
+        {
+            // Stored as the "text" attribute, like the text of Button and CheckBox.
+            get { return GetAttribute(XmlTags.Text); }
+            set { SetAttribute(XmlTags.Text, value); }
+        }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="Label"/> class.
+        /// </summary>
+        /// <param name="option">The option key (and tooltip key).</param>
+        /// <param name="text">The text.</param>
+        /// <param name="colSpan">No of columns to span (<c>leave null for 1</c>).</param>
+        public Label (string option, string text, int colSpan) : base("label", option, colSpan)
+        {
+            // The base constructor has already set the type "label" and the option before the text
+            // is assigned.
+            Text = text;
+        }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="Label"/> class.
+        /// </summary>
+        /// <param name="option">The option key (and tooltip key).</param>
+        /// <param name="text">The text.</param>
+        public Label (string option, string text) : this(option, text, 0)
+        {
+        }
+
+        #region Subclasses
+
+        /// <summary>
+        /// Contains some xml elements and attributes only needed inside this class.
+        /// </summary>
+        protected static class XmlTags
+        {
+            /// <summary>
+            /// Name of attribute (xml-tag) that defines the text that will be shown.
+            /// </summary>
+            public static string Text = "text";
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,599 @@
+using System;
+using System.Collections.Generic;
+
+using System.IO;
+using System.Text;
+using System.Xml;
+using ValdeVan.Common;
+using ValdeVan.Common.Extensions;
+using ValdeVan.Solid;
+using Camos_Basic_Controls;
+
+namespace ValdeVan.FluidTools.FlexList.Base
+{
+    /// <summary>
+    /// Reads and writes the position-number settings of a StaticPosNoProvider as one "section"
+    /// element with type "position-numbers", holding the child elements options, numberer,
+    /// product-criteria, sorting and user-defined-entries.
+    /// </summary>
+    public class StaticPosNoSerializer
+    {
+        #region Deserialization
+
+        /// <summary>
+        /// Returns null for a null stream, a load that fails, a document without a position-numbers
+        /// section, or any exception. Only the first matching section anywhere in the document is
+        /// used.
+        /// </summary>
+        public StaticPosNoProvider LoadFromXmlStream(Stream stream, string defaultAttributeName)
+        {
+            if (stream == null)
+                return null;
+
+            try
+            {
+                var document = new XmlDocument();
+
+                if (!document.Load(stream, out _))
+                    return null;
+
+                // For example, this builds //section[@type='position-numbers'].
+                string query = "//" +
+                    XmlTags.Section +
+                    "[@" + XmlTags.Type + "='" +
+                    XmlTags.PositionNumbers +
+                    "']";
+
+                XmlNode section = document.SelectSingleNode(query);
+
+                if (section != null)
+                {
+                    return LoadFromXmlNode(section, defaultAttributeName);
+                }
+            }
+            catch (Exception)
+            {
+            }
+
+            return null;
+        }
+
+        /// <summary>
+        /// Starts from a provider built with the default attribute name and overlays each part
+        /// found below the node, so missing parts keep the provider's defaults. Any exception
+        /// discards the partly filled provider and returns null.
+        /// </summary>
+        public StaticPosNoProvider LoadFromXmlNode(XmlNode node, string defaultAttributeName)
+        {
+            try
+            {
+                var provider = new StaticPosNoProvider(defaultAttributeName);
+
+                LoadOptions(node, provider);
+
+                LoadNumberer(node, provider);
+                // Criteria load before the user-defined entries, so the cache cell counts copied
+                // at the end of LoadCriteria are set before LoadUserDefined creates entries.
+                LoadCriteria(node, provider);
+                LoadSorting(node, provider);
+                LoadUserDefined(node, provider);
+
+                return provider;
+            }
+            catch (Exception)
+            {
+            }
+
+            return null;
+        }
+        #endregion
+
+        #region Serialization
+
+        public bool WriteToXmlStream(StaticPosNoProvider provider, Stream stream)
+        {
+            return WriteToXmlStream(provider, stream, null);
+        }
+
+        /// <summary>
+        /// A null settings object means XmlWriter defaults. Disposing the writer flushes it, and
+        /// with default settings the caller's stream stays open.
+        /// </summary>
+        public bool WriteToXmlStream(StaticPosNoProvider provider, Stream stream, XmlWriterSettings settings)
+        {
+            if (provider == null)
+                return false;
+
+            if (stream == null)
+                return false;
+
+
+            try
+            {
+                var document = new XmlDocument();
+
+                XmlElement element = CreatePositionNumberSection(document, provider);
+
+                using (XmlWriter writer = XmlWriter.Create(stream, settings))
+                    element.WriteTo(writer);
+
+                return true;
+            }
+            catch (Exception)
+            {
+            }
+
+            return false;
+        }
+
+        /// <summary>
+        /// Unlike WriteToXmlStream, the writer is not checked and not disposed, so the caller owns
+        /// it. A null provider still writes a section that carries only its type attribute and
+        /// returns true, because every Append method returns early on null.
+        /// </summary>
+        public bool WriteTo(StaticPosNoProvider provider, XmlWriter writer)
+        {
+            try
+            {
+                var document = new XmlDocument();
+
+                XmlElement element = CreatePositionNumberSection(document, provider);
+
+                element.WriteTo(writer);
+
+                return true;
+            }
+            catch (Exception)
+            {
+            }
+
+            return false;
+        }
+
+        /// <summary>
+        /// An exception in one Append step skips the steps after it, but the partly built section
+        /// is still returned and written.
+        /// </summary>
+        private XmlElement CreatePositionNumberSection(XmlDocument doc, StaticPosNoProvider provider)
+        {
+            XmlElement section = doc.CreateElement(XmlTags.Section);
+
+            try
+            {
+                section.AddAttribute(XmlTags.Type, XmlTags.PositionNumbers);
+
+                AppendOptions(section, provider);
+                AppendNumberer(section, provider);
+                AppendProductCriteria(section, provider);
+                AppendSorting(section, provider);
+                AppendUserDefinedEntries(section, provider);
+            }
+            catch (Exception)
+            {
+            }
+
+            return section;
+        }
+
+        /// <summary>
+        /// Only non-default values are written. LoadOptions supplies false, NorthWest and Ellipse
+        /// for missing attributes, so both sides must keep the same defaults. A hidden attribute
+        /// name is omitted and loads back as null.
+        /// </summary>
+        private void AppendOptions(XmlNode parentNode, StaticPosNoProvider provider)
+        {
+            if (parentNode == null || provider == null)
+                return;
+
+            XmlElement options = parentNode.OwnerDocument.CreateElement(XmlTags.Options);
+
+            if (provider.Enabled)
+                options.AddAttribute(XmlTags.Enabled, provider.Enabled);
+
+            if (!provider.AttributeHidden)
+                options.AddAttribute(XmlTags.Attribute, provider._attributeName);
+
+            if (provider.AssignAutomatically)
+                options.AddAttribute(XmlTags.AssignAutomatically, provider.AssignAutomatically);
+
+            if (provider.KeepOldNumbers)
+                options.AddAttribute(XmlTags.KeepOldNumbers, provider.KeepOldNumbers);
+
+            if (provider.DoDisplay)
+                options.AddAttribute(XmlTags.DoDisplay, provider.DoDisplay);
+
+            // Alignment and FrameStyle convert to and from string, and LoadOptions reverses the
+            // same casts.
+            if (provider.Alignment != Alignment.NorthWest)
+                options.AddAttribute(XmlTags.Alignment, (string)provider.Alignment);
+
+            if (provider.FrameStyle != FrameStyle.Ellipse)
+                options.AddAttribute(XmlTags.FrameStyle, (string)provider.FrameStyle);
+
+
+            if (options != null)
+                parentNode.AppendChild(options);
+        }
+
+        /// <summary>
+        /// Alphabetic writes only the type. Numeric writes the type plus each value that differs
+        /// from NumericNumberer.Default. Any other numberer leaves the element without a type, and
+        /// LoadNumberer reads that back as a numeric numberer.
+        /// </summary>
+        private void AppendNumberer(XmlNode parentNode, StaticPosNoProvider provider)
+        {
+            if (parentNode == null || provider == null)
+                return;
+
+            XmlElement numberer = parentNode.OwnerDocument.CreateElement(XmlTags.Numberer);
+
+            if (provider.Numberer is AlphabeticNumberer)
+                numberer.AddAttribute(XmlTags.Type, XmlTags.Alphabetic);
+
+            var numericNumberer = provider.Numberer as NumericNumberer;
+
+            if (numericNumberer != null)
+            {
+                numberer.AddAttribute(XmlTags.Type, XmlTags.Numeric);
+
+                if (!string.IsNullOrEmpty(numericNumberer.Prefix))
+                    numberer.AddAttribute(XmlTags.Prefix, numericNumberer.Prefix);
+
+                if (!string.IsNullOrEmpty(numericNumberer.Postfix))
+                    numberer.AddAttribute(XmlTags.Postfix, numericNumberer.Postfix);
+
+                if (numericNumberer.StartNo != NumericNumberer.Default.StartNo)
+                    numberer.AddAttribute(XmlTags.StartNo, numericNumberer.StartNo);
+
+                if (numericNumberer.StepSize != NumericNumberer.Default.StepSize)
+                    numberer.AddAttribute(XmlTags.StepSize, numericNumberer.StepSize);
+
+                if (numericNumberer.NumOfZeros != NumericNumberer.Default.NumOfZeros)
+                    numberer.AddAttribute(XmlTags.NumOfZeros, numericNumberer.NumOfZeros);
+            }
+
+            if (numberer != null)
+                parentNode.AppendChild(numberer);
+        }
+
+        /// <summary>
+        /// Criteria are written in provider order. The order matters because LoadCriteria puts the
+        /// first one into the existing first column and appends the rest.
+        /// </summary>
+        private void AppendProductCriteria(XmlNode parentNode, StaticPosNoProvider provider)
+        {
+            if (parentNode == null || provider == null)
+                return;
+
+            
+            XmlElement criteriaContainer = parentNode.OwnerDocument.CreateElement(XmlTags.ProductCriteria);
+
+            //
+            // Write each product criterion.
+            //
+            foreach (ProductCriterion productCriterion in provider.ProductCriteria)
+            {
+                AppendProductCriterion(criteriaContainer, productCriterion);
+            }
+
+            if (criteriaContainer != null)
+                parentNode.AppendChild(criteriaContainer);
+        }
+
+        private void AppendProductCriterion(XmlElement parentNode, ProductCriterion criterion)
+        {
+            if (parentNode == null || criterion == null)
+                return;
+
+            XmlElement criterionNode = parentNode.OwnerDocument.CreateElement(XmlTags.Criterion);
+
+            if (!string.IsNullOrEmpty(criterion._attributeName))
+                criterionNode.AddAttribute(XmlTags.Attribute, criterion._attributeName);
+
+            // Content is written only for non-conditional criteria, so conditional ones load back
+            // with null content. Required is written only when true, and width is always written.
+            if (!criterion._isConditional)
+                criterionNode.AddAttribute(XmlTags.Content, criterion._content);
+
+            if (criterion._required)
+                criterionNode.AddAttribute(XmlTags.Required, criterion._required);
+
+            criterionNode.AddAttribute(XmlTags.Width, criterion.ColumnWidth);
+
+            if (criterionNode != null)
+                parentNode.AppendChild(criterionNode);
+        }
+
+        private void AppendSorting(XmlElement parentNode, StaticPosNoProvider provider)
+        {
+            if (parentNode == null || provider == null)
+                return;
+
+            FlexListSortCriteriaList sortCriteria = provider.GetSortCriteria();
+            //
+            // Write sort criteria for this position number style.
+            //
+
+            XmlElement sortingNode = parentNode.OwnerDocument.CreateElement(XmlTags.Sorting);
+            sortCriteria.Save(sortingNode);
+
+            if (sortingNode != null)
+                parentNode.AppendChild(sortingNode);
+        }
+
+        /// <summary>
+        /// Only user-defined cache entries are kept. Each becomes one line of cells joined by the
+        /// delimiter and ended with Environment.NewLine. For example, the cells "1", "A" and ""
+        /// become "1;A;".
+        /// </summary>
+        private void AppendUserDefinedEntries(XmlElement parentNode, StaticPosNoProvider provider)
+        {
+            if (parentNode == null || provider == null)
+                return;
+
+            //
+            // Write user-defined entries.
+            //
+            var nodes = parentNode.OwnerDocument.CreateElement(XmlTags.UserDefinedEntries);
+
+            var builder = new StringBuilder();
+
+            foreach (StaticPosNoCacheEntry cacheEntry in provider._cache)
+            {
+                if (cacheEntry.UserDefined)
+                {
+                    builder.Append(DelimitedString.Join(_delimiter, cacheEntry.ToArray()));
+                    builder.Append(Environment.NewLine);
+                }
+            }
+
+            nodes.InnerText = builder.ToString();
+
+            if (nodes != null)
+                parentNode.AppendChild(nodes);
+        }
+        #endregion
+
+        #region Helper Methods
+
+        /// <summary>
+        /// The first options element anywhere below the node is used, and attributes missing from
+        /// it fall back to the same defaults that AppendOptions leaves out.
+        /// </summary>
+        private void LoadOptions(XmlNode node, StaticPosNoProvider provider)
+        {
+            if (node == null || provider == null)
+                return;
+
+            var query = ".//" + XmlTags.Options;
+
+            XmlNode child = node.SelectSingleNode(query);
+
+            if (child != null)
+            {
+                provider.Enabled = child.GetAttributeAsBool(XmlTags.Enabled, false);
+                provider._attributeName = child.GetAttributeAsString(XmlTags.Attribute, null);
+                provider.AssignAutomatically = child.GetAttributeAsBool(XmlTags.AssignAutomatically, false);
+                provider.KeepOldNumbers = child.GetAttributeAsBool(XmlTags.KeepOldNumbers, false);
+                provider.DoDisplay = child.GetAttributeAsBool(XmlTags.DoDisplay, false);
+
+                provider.Alignment = (Alignment)child.GetAttributeAsString(XmlTags.Alignment, (string)Alignment.NorthWest);
+                provider.FrameStyle = (FrameStyle)child.GetAttributeAsString(XmlTags.FrameStyle, (string)FrameStyle.Ellipse);
+            }
+        }
+
+        private void LoadNumberer(XmlNode node, StaticPosNoProvider provider)
+        {
+            if (node == null || provider == null)
+                return;
+
+            var query = ".//" + XmlTags.Numberer;
+            XmlNode child = node.SelectSingleNode(query);
+
+            if (child != null)
+            {
+                NumbererBase numberer;
+               
+                // Anything other than an exact, case-sensitive "alphabetic" type, including a
+                // missing type, becomes a NumericNumberer.
+                if (string.Equals(child.GetAttributeAsString(XmlTags.Type, null), XmlTags.Alphabetic))
+                {
+                    numberer = new AlphabeticNumberer();
+                }
+                else
+                {
+                    numberer = new NumericNumberer
+                    {
+                        Prefix = child.GetAttributeAsString(XmlTags.Prefix, null),
+                        Postfix = child.GetAttributeAsString(XmlTags.Postfix, null),
+                        StartNo = child.GetAttributeAsInt(XmlTags.StartNo, NumericNumberer.Default.StartNo),
+                        StepSize = child.GetAttributeAsInt(XmlTags.StepSize, NumericNumberer.Default.StepSize),
+                        NumOfZeros = child.GetAttributeAsInt(XmlTags.NumOfZeros,
+                            NumericNumberer.Default.NumOfZeros)
+                    };
+                }
+
+                provider.Numberer = numberer;
+            }
+        }
+
+        /// <summary>
+        /// The first stored criterion replaces column 0 and the others are appended. Criteria that
+        /// are not required still get a column while loading, and those columns are removed after
+        /// all criteria are added.
+        /// </summary>
+        private void LoadCriteria(XmlNode node, StaticPosNoProvider provider)
+        {
+            if (node == null || provider == null)
+                return;
+
+            var query = ".//" + XmlTags.ProductCriteria + "/" + XmlTags.Criterion;
+            XmlNodeList children = node.SelectNodes(query);
+
+            // Without any criterion element, the provider's current columns and cache counts stay
+            // as they are.
+            if (children != null && children.Count > 0)
+            {
+                // Cut down to a single column so that column 0 can be reused by
+                // SetProductCriterionAt.
+                while (provider.ProductCriterionColumns.Length > 1)
+                    provider.RemoveProductCriterion(provider.ProductCriterionColumns[provider.ProductCriterionColumns.Length - 1]);
+
+                var columnsToRemove = new List<int>();
+
+                for (int i = 0; i < children.Count; i++)
+                {
+                    XmlNode criterionNode = children[i];
+
+                    var criterion = new ProductCriterion
+                    {
+                        _attributeName = criterionNode.GetAttributeAsString(XmlTags.Attribute, null),
+                        _content = criterionNode.GetAttributeAsString(XmlTags.Content, null),
+                        _required = criterionNode.GetAttributeAsBool(XmlTags.Required, false),
+                        ColumnWidth = criterionNode.GetAttributeAsDouble(XmlTags.Width, StaticPosNoProvider.DefaultColumnWidth)
+                    };
+
+                    bool remove = !criterion._required;
+
+                    if (i == 0)
+                        provider.SetProductCriterionAt(provider.ProductCriterionColumns[0], criterion);
+                    else
+                        provider.AddProductCriterion(criterion);
+
+                    // Records the column just created for this criterion, which is always the last
+                    // one.
+                    if (remove)
+                        columnsToRemove.Add(provider.ProductCriterionColumns[provider.ProductCriterionColumns.Length - 1]);
+                }
+
+                //
+                // Remove the columns of criteria that are not required.
+                //
+                foreach (int columnIndex in columnsToRemove)
+                {
+                    provider.RemoveProductCriterionAt(columnIndex, false);
+                }
+
+                //
+                // Copy the cell counts to the cache.
+                //
+                provider._cache.MinimumCellCount = provider.MinimumCellCount;
+                provider._cache.MinimumCellCountWithoutConditionals = provider.MinimumCellCountWithoutConditionals;
+                provider._cache.ConditionalCellCount = provider.ConditionalCellCount;
+                provider._cache.MinimumCellCountWithoutProductCriteria = provider.MinimumCellCountWithoutProductCriteria;
+            }
+        }
+
+        /// <summary>
+        /// Sort criteria are replaced only when Load reports success. Otherwise the current ones
+        /// are kept.
+        /// </summary>
+        private void LoadSorting(XmlNode node, StaticPosNoProvider provider)
+        {
+            if (node == null || provider == null)
+                return;
+
+
+            var query = ".//" + XmlTags.Sorting;
+            XmlNode child = node.SelectSingleNode(query);
+
+            if (child != null)
+            {
+                var sortCriteria = new FlexListSortCriteriaList();
+
+                if (sortCriteria.Load(child))
+                    provider.SetSortCriteria(sortCriteria);
+            }
+        }
+
+        /// <summary>
+        /// The cache is cleared only when the element has non-empty text, so a missing or empty
+        /// element keeps the current cache.
+        /// </summary>
+        private void LoadUserDefined(XmlNode node, StaticPosNoProvider provider)
+        {
+            if (node == null || provider == null)
+                return;
+
+            var query = ".//" + XmlTags.UserDefinedEntries;
+            XmlNode child = node.SelectSingleNode(query);
+
+            if (child == null)
+                return;
+
+            string content = child.InnerText;
+
+            if (string.IsNullOrEmpty(content))
+                return;
+
+            provider.ClearCache();
+
+            // Trim also strips whitespace from the start of the first cell and the end of the last
+            // cell. Blank lines are dropped.
+            string[] records = content.Trim().Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
+
+            for (int i = 0; i < records.Length; i++)
+            {
+                StaticPosNoCacheEntry cacheEntry = provider._cache.CreateNewEntry();
+
+                // StringSplitOptions.None keeps empty cells, so each item stays at its own index.
+                // For example, "1;A;" gives "1", "A" and "".
+                string[] items = DelimitedString.Split(records[i], _delimiter, StringSplitOptions.None);
+
+                for (int j = 0; j < items.Length; j++)
+                {
+                    cacheEntry.SetAt(j, items[j]);
+                }
+            }
+        }
+        #endregion
+
+        #region Xml Tags
+
+        /// <summary>
+        /// These names are the stored format, so renaming one makes that value unreadable in
+        /// existing data.
+        /// </summary>
+        private static class XmlTags
+        {
+            public static readonly string Section = "section";
+            public static readonly string Type = "type";
+            public static readonly string PositionNumbers = "position-numbers";
+
+            public static readonly string Options = "options";
+            public static readonly string Enabled = "enabled";
+            public static readonly string AssignAutomatically = "auto-assign";
+            public static readonly string KeepOldNumbers = "keep-old-numbers";
+            public static readonly string AssignToExisting = "assign-to-existing";
+            public static readonly string Attribute = "attribute";
+            public static readonly string Numberer = "numberer";
+            public static readonly string Prefix = "prefix";
+            public static readonly string Postfix = "postfix";
+            public static readonly string StartNo = "start-no";
+            public static readonly string StepSize = "step-size";
+            public static readonly string NumOfZeros = "num-of-zeros";
+            public static readonly string Alphabetic = "alphabetic";
+            public static readonly string Numeric = "numeric";
+
+            public static readonly string ProductCriteria = "product-criteria";
+            public static readonly string Criterion = "criterion";
+            public static readonly string Content = "content";
+            public static readonly string Required = "required";
+            public static readonly string Width = "width";
+
+            public static readonly string Sorting = "sorting";
+
+            public static readonly string UserDefinedEntries = "user-defined-entries";
+
+            public static readonly string DoDisplay = "display";
+            public static readonly string Alignment = "alignment";
+            public static readonly string FrameStyle = "frame-style";
+        }
+        #endregion
+
+        /// <summary>
+        /// The cell separator for user-defined entries, shared by writing and reading.
+        /// </summary>
+        private static char _delimiter = ';';
+    }
+}

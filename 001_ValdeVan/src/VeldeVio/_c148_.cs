@@ -1,0 +1,1742 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using GalriVia;
+using System.IO;
+
+using System.Windows.Forms;
+using System.Threading;
+using FTDataBase;
+using System.Text;
+using System.Drawing;
+using System.Drawing.Imaging;
+using ValdeVan.FluidTools.Config.Base.IO;
+
+namespace VeldeVio
+{
+    public partial class _c148_
+    {
+        internal string _f2b93_ => (SharedResources._f3369_(SharedResources._f3363_.FluidDrawV7) ? RegKeyRoot7 : RegKeyRoot6) + @"\Settings\Export";
+        internal string _f2b94_ => (SharedResources._f3369_(SharedResources._f3363_.FluidDrawV7) ? RegKeyRoot7 : RegKeyRoot6) + @"\Settings\Import";
+
+        internal const string RegKeyRoot7 = @"SOFTWARE\ValdeVan\FluidDraw7";
+        internal const string RegKeyRoot6 = @"SOFTWARE\ValdeVan\FluidDraw6";
+        internal const string RegKeyRoot = @"SOFTWARE\ValdeVan\FluidDraw";
+        internal const string RegKeyRootWow = @"SOFTWARE\WOW6432Node\ValdeVan\FluidDraw";
+
+        public static string _f1851_ = System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData), SharedResources._f346c_);
+
+        public static string _f1852_ = "Settings.xml";
+
+        private static _c35a_ settingsReader = new Options._c22a_();     // Set to the base class
+
+        public class _c149_
+        {
+            public int _f2b97_ = 0;
+            public int _f2b98_ = 0;
+            public int _f2b99_ = 0;
+            public int _f2b9a_ = 0;
+            public bool aspect = true;
+            public int scale = 100;
+            public bool _f2b9b_ = true;
+            public bool _f2b9c_ = false;
+            public bool _f2b9d_ = false;
+            public bool _f2b9e_ = false;
+
+            public string filename;
+
+            public bool _f2b9f_ = true;
+            public bool _f2ba0_ = false;
+            public bool _f2ba1_ = false;
+            public bool _f2ba2_ = false;
+
+            public bool _f2ba3_ = true;
+            public Color _f2ba4_ = Color.MediumBlue;
+
+            public bool _fc87_ = false;
+
+            public int _f22b8_ = 24;
+
+            public bool _f2ba5_ = true;
+            public int res = 300;
+
+            public string format = "TIF";
+
+            /// <summary>
+            /// reference width of circuit in pixel
+            /// </summary>
+            public int _f2ba6_ = 0;
+            /// <summary>
+            /// reference height of circuit in pixel
+            /// </summary>
+            public int _f2ba7_ = 0;
+
+            public bool _f2ba8_ = false;
+
+            public _c149_()
+            {
+            }
+
+            public _c149_(int ref_w, int ref_h)
+            {
+                _f2ba6_ = ref_w;
+                _f2ba7_ = ref_h;
+            }
+
+            /// <summary>
+            /// Sets the reference circuit size in px and recalculates the derived sizes. Call this
+            /// per circuit before drawing, because the derived sizes depend on the reference.
+            /// </summary>
+            public void _fa7a_(int w, int h)
+            {
+                _f2ba6_ = w;
+                _f2ba7_ = h;
+                _fa7a_();
+            }
+
+            /// <summary>
+            /// _f2ba6_ = width of circ in  px (pixel)
+            /// _f2ba7_ = height of circ in px (pixel)
+            /// </summary>
+            public void _fa7a_()
+            {
+                if (_f2b9d_)
+                {
+                    if (aspect)
+                        _f2b9a_ = (int)(_f2b99_ * _f2ba7_ / _f2ba6_ + 0.5);
+
+                    // Scale is a percentage of the reference size, where the reference counts 100
+                    // px per inch. For example, 254 mm on a 1000 px reference gives
+                    // 254*10000/25.4/1000 = 100 %.
+                    scale = (int)(_f2b99_ * 10000 / 25.4 / _f2ba6_ + 0.5);
+
+                    // For example, 254 mm at 300 dpi gives 3000 px.
+                    _f2b97_ = (int)(_f2b99_ * res / 25.4 + 0.5); // width (mm) -> width (px)
+                    _f2b98_ = (int)(_f2b9a_ * res / 25.4 + 0.5); // height (mm) -> height (px)
+                }
+                else if (_f2b9c_)
+                {
+                    if (aspect)
+                        _f2b98_ = (int)(_f2b97_ * _f2ba7_ / _f2ba6_ + 0.5);
+
+                    // The inverse of the mm branch. For example, 3000 px at 300 dpi on a 1000 px
+                    // reference gives 3000*10000/300/1000 = 100 %.
+                    scale = (int)(_f2b97_ * 10000 / res / _f2ba6_ + 0.5);
+
+                    _f2b99_ = (int)(_f2b97_ * 25.4 / res + 0.5); // _f2b97_ = width (px) * 25 / res = width (mm)
+                    _f2b9a_ = (int)(_f2b98_ * 25.4 / res + 0.5); // _f2b98_ = height (px) * 25 / res = height (mm)
+                }
+                else
+                {
+                    // When neither mm nor px sizing is chosen, scale drives both sizes and this
+                    // flag is forced back on.
+                    _f2b9b_ = true;
+
+                    // These operands are all int, so the division truncates before the +0.5 is
+                    // added. For example, scale 100, res 300 and reference 1000 give 3000 px.
+                    _f2b97_ = (int)(scale * res * _f2ba6_ / 10000 + 0.5);
+                    _f2b98_ = (int)(scale * res * _f2ba7_ / 10000 + 0.5);
+
+                    // For example, scale 100 on a 1000 px reference gives 254 mm, which is the
+                    // reference at 100 px per inch.
+                    _f2b99_ = (int)(scale * 25.4 * _f2ba6_ / 10000.0 + 0.5);
+                    _f2b9a_ = (int)(scale * 25.4 * _f2ba7_ / 10000.0 + 0.5);
+                }
+            }
+        }
+
+        public delegate object GetSimPropsDelegate(GalriVia.FTCircuit circ);
+
+        public delegate void InvalidateAllViewsDelegate(FTCircuit circ, bool force_refresh);
+
+        public CancellationToken _f2b95_;
+
+        private LantaLix.FTPdfDoc pdfDoc;
+        public string _f1a7e_;
+
+        private _c149_ exportParams;
+        private GalriVia.FTProject Project;
+        private Dictionary<string, System.Collections.Generic.List<GalriVia.XMLInOut.DkiDbStruct>> dkiDbLists;
+        private Form referenceForm;
+        private GetSimPropsDelegate getSimProps;
+        private string AppName;
+        private string appVersion;
+
+        private GalriVia._f229e_ gridStyle;
+        private double gridWidth;
+        private FTUnitLength gridUnit;
+
+        /// <summary>
+        /// Converts the configured grid spacing to inches. Module units use 1.5 times the module
+        /// factor, counted in mm. Unknown units are returned unchanged and treated as inches.
+        /// </summary>
+        private double GridWidthInInches(double moduleFactor)
+        {
+            if (gridUnit == FTUnitLength.Unit_in)
+                return gridWidth;
+            else if (gridUnit == FTUnitLength.Unit_cm)
+                return gridWidth / 2.54;
+            else if (gridUnit == FTUnitLength.Unit_mm)
+                return gridWidth / 25.4;
+            else if (gridUnit == FTUnitLength.Unit_Modul)
+                return gridWidth / 25.4 * moduleFactor * 1.5;
+            return gridWidth;
+        }
+
+        /// <summary>
+        /// Returns the grid spacing in quarter millimetres, rounded to 4 decimals. For example, a 5
+        /// mm grid gives 20 and a 1 in grid gives 101.6.
+        /// </summary>
+        public double _f2306_(double _fecf_)
+        {
+            return Math.Round(GridWidthInInches(_fecf_) * 25.4 * 4, 4);
+        }
+
+        public _c148_(_c149_ ep, GalriVia.FTProject prj, Dictionary<string, List<GalriVia.XMLInOut.DkiDbStruct>> dbl, GalriVia._f229e_ gs, double gw, FTUnitLength gu, System.Windows.Forms.Form rf,
+            string _f3efd_, string app_version, GetSimPropsDelegate gsp)
+        {
+            exportParams = ep;
+
+            Project = prj;
+            dkiDbLists = dbl;
+
+            gridStyle = gs;
+            gridWidth = gw;
+            gridUnit = gu;
+            referenceForm = rf;
+
+            AppName = _f3efd_;
+            appVersion = app_version;
+            getSimProps = gsp;
+        }
+
+        private bool ProcessEvents(ref _c272_ wait_box)
+        {
+            return true;
+        }
+
+        /// <summary>
+        /// Exports every circuit in the list to the target file or files in the chosen format. It
+        /// returns false on cancellation, on any failure, or when an existing target cannot be
+        /// deleted. For non-PDF output, and for PDF when the single-file flag is off, each page
+        /// gets its own file named name_2, name_3 and so on.
+        /// </summary>
+        public bool _f1ff3_(List<FTCircuit._c163_> circs, FTComponent.ComponentGraphics._c1b2_._c1b6_ draw_options, RectangleD rect, string file_name, bool _fc81_, InvalidateAllViewsDelegate InvalidateAllViews,
+            _c258_.SetProgressBarValueDelegateEx _fd01_)
+        {
+            try
+            {
+                List<string> writtenFiles = new List<string>();
+                bool isPdf = exportParams.format == "PDF";
+                int fileIndex = 1;
+                string currentFile = file_name;
+                try
+                {
+                    // The existing target is removed first, so a failed export cannot leave a
+                    // stale file that looks like new output. If it cannot be deleted, nothing is
+                    // written at all.
+                    if (File.Exists(currentFile))
+                        File.Delete(currentFile);
+                }
+                catch
+                {
+                    return false;
+                }
+                // The list must not be empty, because indexing the last element of an empty list
+                // throws and the outer catch then returns false.
+                FTCircuit._c163_ lastCirc = circs[circs.Count - 1];
+
+                if (_fd01_ != null)
+                    _fd01_(0, null);
+
+                int progress = 0;
+                int circCount = circs.Count;
+
+                int passes = 1;
+                bool stopped = false;
+
+                GalriVia.SharedResources._f337e_ = false;
+                SharedResources._f337f_ = 0;
+                SharedResources._f3380_ = Color.Transparent;
+                // Linked PDF export runs twice. The first pass only counts pages (see
+                // FTPDFnewPage) and records which page each circuit lands on in PDFObjectRefPages.
+                // The second pass writes real pages, so cross-references can point to pages that
+                // come later.
+                if (SharedResources._f3369_(SharedResources._f3363_._f500a_) && exportParams.format == "PDF" && circCount > 0 && exportParams._f2b9f_)
+                {
+                    passes = 2;
+                    GalriVia.SharedResources._f337e_ = true;
+                    SharedResources.PDFObjectRefPages = new Dictionary<long, int>();
+                    if (exportParams._f2ba3_)
+                        SharedResources._f3380_ = exportParams._f2ba4_;
+                }
+
+                // In combined mode every sheet is tiled onto one page. The count therefore
+                // includes each circuit's extra pages, and it is used to size the tile grid.
+                int pageCount = circs.Count;
+                var combinePages = exportParams._fc87_;
+                if (combinePages)
+                    foreach (FTCircuit._c163_ c in circs)
+                        pageCount += c.circ._f2e03_();
+
+                // The offsets, scale and first-page flag are reset on each pass, so both passes
+                // lay out tiles the same way.
+                for (int pass = 0; pass < passes; pass++)
+                {
+                    bool firstPage = true;
+                    double xoffs = 0;
+                    double yoffs = 0;
+                    double scale = 1d;
+                    _s22_ sbb = new _s22_(-1, -1);
+
+                    foreach (FTCircuit._c163_ circ in circs)
+                    {
+                        if (_f2b95_.IsCancellationRequested)
+                        {
+                            stopped = true;
+                            break;
+                        }
+
+                        bool[] savedLayers = null;
+
+                        FTCircuit circuit = circ.circ;
+
+                        try
+                        {
+                            long timestamp = circ._fc96_;
+
+                            List<GalriVia.XMLInOut.DkiDbStruct> dkiList = null;
+                            SharedResources._c19f_ contactPoints = null;
+
+                            string dbKey = circuit._f2efc_(Project);
+
+                            if (dkiDbLists != null && dkiDbLists.ContainsKey(dbKey))
+                                dkiList = dkiDbLists[dbKey];
+
+                            contactPoints = SharedResources._f3432_(circuit, Project);
+
+                            if (circuit._f2ed9_ == FTCircuit.R._f2ebd_)
+                            {
+                                // The target sheet size is taken once, from the first drawing
+                                // circuit. It is swapped width for height when the orientation
+                                // flag is set.
+                                if (combinePages && sbb.Width < 0)
+                                {
+                                    sbb = circuit._f26b1_._f34b4_ ? new _s22_(circuit._f26b1_._f187f_, circuit._f26b1_._f187e_) : new _s22_(circuit._f26b1_._f187e_, circuit._f26b1_._f187f_);
+                                    int tiles = 1;
+                                    // Finds the smallest tile count per side with tiles² ≥ pages.
+                                    // For example, 5 pages give 3×3 tiles at scale 1/3.
+                                    while (pageCount / (double)(tiles * tiles) > 1)
+                                        tiles++;
+                                    scale = 1d / tiles;
+                                }
+
+                                // When a layer filter is active, every one of the 256 layers gets
+                                // its visibility saved. Layers the filter hides are forced
+                                // invisible, creating the layer if needed, and listed layers are
+                                // shown. Everything is restored after the circuit is drawn.
+                                if (SharedResources._f3391_ != null)
+                                {
+                                    savedLayers = new bool[256];
+                                    for (int i = 0; i < 256; i++)
+                                    {
+                                        // Layers that do not exist yet count as visible, so
+                                        // restoring them later has no effect on missing entries.
+                                        savedLayers[i] = true;
+                                        if (circuit.DrawingLayers.Layers[i] != null)
+                                            savedLayers[i] = circuit.DrawingLayers.Layers[i].visible;
+
+                                        if (!SharedResources._f3391_[i])
+                                        {
+                                            if (circuit.DrawingLayers.Layers[i] == null)
+                                                circuit.DrawingLayers.Layers[i] = new GalriVia.FTCircuit._c165_();
+
+                                            circuit.DrawingLayers.Layers[i].visible = false;
+                                        }
+                                        else if (circuit.DrawingLayers.Layers[i] != null)
+                                            circuit.DrawingLayers.Layers[i].visible = true;
+                                    }
+                                }
+
+                                // Walks page index 0 through _f2e03_() inclusive. _f2e03_()
+                                // appears to be the count of additional pages. The current page is
+                                // saved so the view can be put back afterwards.
+                                int savedPage = circuit._fc94_;
+                                circuit._fc94_ = 0;
+                                while (circuit._fc94_ <= circuit._f2e03_())
+                                {
+                                    {
+                                        // Links, contact images and text links are refreshed per
+                                        // page before measuring, because they change the drawn
+                                        // extent.
+                                        GalriVia.FTCircuit._f3038_(circuit.Components, circuit, Project, dkiList, contactPoints, dbKey, null);
+                                        bool changed;
+                                        GalriVia.FTCircuit._f3051_(circuit.Components, circuit, Project, null, out changed, dkiDbLists, contactPoints, null, Options._c1e9_.ContactImageFontSize.Value, null, new ValdeVan.FluidTools.FlexList.Adapter._c3b5_());
+
+                                        GalriVia.FTCircuit.UpdateTextLinks(circuit, Project, circuit._f132f_);
+
+                                        draw_options._f37d8_ = circuit._f2db5_;
+                                        rect = circuit.GetRealExtent(timestamp, draw_options);
+                                        // A 4 unit margin keeps strokes on the edge from being
+                                        // clipped. _f22d6_ applies the same margin.
+                                        rect.Inflate(4, 4);
+
+                                        // The reference size must be set before drawing, because
+                                        // it derives the pixel and mm sizes from the extent.
+                                        exportParams._fa7a_((int)rect.Width, (int)rect.Height);
+
+                                        // Pumps a UI update on the owning thread so the form stays
+                                        // responsive between pages.
+                                        if (referenceForm.InvokeRequired)
+                                            referenceForm.Invoke(new System.Action(() => referenceForm.Update()));
+                                        else
+                                            referenceForm.Update();
+
+                                        // The shared PDF document slot is global state used by the
+                                        // drawing code, so assignment, drawing and clearing happen
+                                        // under one lock.
+                                        lock (SharedResources._f3392_)
+                                        {
+                                            SharedResources._f3379_ = pdfDoc;
+
+                                            double sc = scale;
+                                            if (combinePages)
+                                            {
+                                                try
+                                                {
+                                                    _s22_ sba = circuit._f26b1_._f34b4_ ? new _s22_(circuit._f26b1_._f187f_, circuit._f26b1_._f187e_) : new _s22_(circuit._f26b1_._f187e_, circuit._f26b1_._f187f_);
+                                                    // A sheet larger than the first one is shrunk
+                                                    // further, using the tighter of the horizontal and
+                                                    // vertical ratios, so that it still fits its tile.
+                                                    if (sba.Width > sbb.Width || sba.Height > sbb.Height)
+                                                    {
+                                                        double hsc = sbb.Width / sba.Width;
+                                                        double vsc = sbb.Height / sba.Height;
+                                                        if (hsc < vsc)
+                                                            sc *= hsc;
+                                                        else
+                                                            sc *= vsc;
+                                                    }
+                                                }
+                                                catch
+                                                {
+                                                    sc = scale;
+                                                }
+                                            }
+                                            if (!_f22d6_(circuit, timestamp, currentFile, exportParams._f2ba8_ ? Project._f4385_(circuit) : new string[] { circuit._f2ed1_ }, circCount == 1, firstPage, xoffs, yoffs, sc))
+                                            {
+                                                stopped = true;
+                                                break;
+                                            }
+                                            writtenFiles.Add(currentFile);
+                                            if (combinePages)
+                                            {
+                                                firstPage = false;
+                                                // Moves one tile to the right. When another tile
+                                                // would pass the sheet width, with 1 unit of
+                                                // tolerance, the next tile starts a new row. For
+                                                // example, with tiles at 1/3 the row wraps after the
+                                                // third tile.
+                                                xoffs += sbb.Width * scale;
+
+                                                if (((xoffs + sbb.Width * scale) - 1) > sbb.Width)
+                                                {
+                                                    xoffs = 0;
+                                                    yoffs += sbb.Height * scale;
+                                                }
+                                            }
+                                            SharedResources._f3379_ = null;
+                                        }
+
+                                        // Advances to the next numbered file unless everything
+                                        // goes into one PDF.
+                                        if (!exportParams._f2ba5_ || exportParams.format != "PDF")
+                                        {
+                                            fileIndex++;
+                                            currentFile = Path.GetFileNameWithoutExtension(file_name) + "_" + fileIndex;
+                                            currentFile = Path.Combine(Path.GetDirectoryName(file_name), currentFile + Path.GetExtension(file_name));
+                                        }
+                                    }
+                                    circuit._fc94_++;
+                                }
+                                if (stopped)
+                                    break;
+                                // The page index is put back only after all pages have been
+                                // exported.
+                                circuit._fc94_ = savedPage;
+
+                                circuit._f2e58_();
+                                circuit.SetChangedFlag();
+                                if (InvalidateAllViews != null)
+                                    InvalidateAllViews(circuit, true);
+                            }
+                            else if (!combinePages)
+                            {
+                                // Sheets that are not drawings are treated as parts lists and
+                                // skipped in combined mode. They are rendered page by page into a
+                                // bitmap sized to the sheet.
+                                var partsList = new PartsListCtrl._c2b7_();
+                                partsList.Setup(circuit.PartsListSettings, circuit, Project, dkiList, contactPoints);
+                                var currentDir = Directory.GetCurrentDirectory();
+
+                                try
+                                {
+                                    int res = exportParams.res;
+                                    rect = new RectangleD(new GalriVia.PointD(0, 0), circuit._f26b1_._f34bb_());
+                                    // res and exportParams.res are equal here, so the bitmap
+                                    // matches the sheet extent one to one.
+                                    int wi = (int)(rect.Width * res / exportParams.res);
+                                    int hgt = (int)(rect.Height * res / exportParams.res);
+                                    using (var bmp = new Bitmap(wi, hgt))
+                                    {
+                                        bmp.SetResolution(res, res);
+                                        int row = 0;
+                                        int column = 0;
+
+                                        rect.Inflate(4, 4);
+
+                                        double zoom = Math.Min(bmp.Width / rect.Width, bmp.Height / rect.Height);
+
+                                        Rectangle bounds = rect.ToRectangle();
+                                        using (Graphics gx = Graphics.FromImage(bmp))
+                                        {
+                                            // PDF output draws through the global drawing cache.
+                                            // The previous caching flag is restored after the last
+                                            // page.
+                                            bool oldCaching = SharedResources._f3377_;
+                                            if (isPdf)
+                                            {
+                                                SharedResources._f3377_ = true;
+                                                if (SharedResources.global_drawing_cache == null)
+                                                    SharedResources.global_drawing_cache = new _c1d2_();
+                                            }
+
+                                            bool morePages;
+                                            do
+                                            {
+                                                gx.Clear(Color.White);
+
+                                                SharedResources._f3379_ = pdfDoc;
+                                                if (isPdf)
+                                                {
+                                                    // The resolution is swapped in only for page
+                                                    // creation and zoom calculation, then restored.
+                                                    int oldRes = exportParams.res;
+                                                    exportParams.res = res;
+                                                    CreatePdfPage(circuit, exportParams.res, exportParams._f2ba8_ ? Project._f4385_(circuit) : new string[] { circuit.description });
+                                                    // The working directory is switched to the resource
+                                                    // folder, or the install path if that folder is
+                                                    // missing, for drawing. The caller's directory is
+                                                    // restored after the try block.
+                                                    if (Directory.Exists(SharedResources._fa26_))
+                                                        Directory.SetCurrentDirectory(SharedResources._fa26_);
+                                                    else
+                                                        Directory.SetCurrentDirectory(SharedResources.inst_path);
+                                                    double scl = exportParams.scale / 100f;
+                                                    // The zoom follows the export scale. For example,
+                                                    // 300 dpi at 100 % gives 3.0.
+                                                    zoom = (exportParams.res / 100.0) * scl;
+                                                    exportParams.res = oldRes;
+                                                }
+
+                                                // The parts list returns true while rows remain, so
+                                                // one parts list can span several pages or files.
+                                                morePages = partsList._f2ebf_(circuit.PartsListSettings, circuit._f2ed1_, gx, ref row, ref column, bounds, zoom, false);
+
+                                                if (isPdf)
+                                                {
+                                                    // During the counting pass this records the page
+                                                    // number the parts list starts on, for later links.
+                                                    if (SharedResources._f337e_ && SharedResources.PDFObjectRefPages != null && SharedResources._f3379_ != null)
+                                                        SharedResources.PDFObjectRefPages[circuit.ID] = SharedResources._f337f_;
+                                                    circuit._f2e58_();
+                                                    SharedResources.global_drawing_cache._f1519_ = SharedResources.global_drawing_cache._f151a_ = 1;
+                                                    SharedResources._f3383_ = res;
+                                                    using (Graphics g = referenceForm.CreateGraphics())
+                                                        SharedResources.global_drawing_cache.Draw(g, 0, 0, new RectangleD());
+                                                    SharedResources.global_drawing_cache.Clear(true);
+                                                }
+
+                                                var format = ImageFormat.Png;
+                                                // The bitmap is saved only when the format string
+                                                // maps to a GDI+ image format.
+                                                if (_c1e7_._f3c84_(exportParams.format, out format))
+                                                    bmp.Save(currentFile, format);
+
+                                                SharedResources._f3379_ = null;
+                                                if (!exportParams._f2ba5_ || exportParams.format != "PDF")
+                                                {
+                                                    fileIndex++;
+                                                    currentFile = Path.GetFileNameWithoutExtension(file_name) + "_" + fileIndex;
+                                                    currentFile = Path.Combine(Path.GetDirectoryName(file_name), currentFile + Path.GetExtension(file_name));
+                                                }
+
+                                            } while (morePages);
+
+                                            if (isPdf)
+                                            {
+                                                SharedResources._f3377_ = oldCaching;
+                                                SharedResources.global_drawing_cache = null;
+                                            }
+                                        }
+                                    }
+                                }
+                                catch { }
+                                Directory.SetCurrentDirectory(currentDir);
+
+                                circuit._f2e58_();
+                                circuit.SetChangedFlag();
+                                if (InvalidateAllViews != null)
+                                    InvalidateAllViews(circuit, true);
+                            }
+
+                            if (circCount > 0 && _fd01_ != null)
+                                _fd01_(progress++ * 100 / circCount / passes, circuit._f2ed1_);
+                        }
+                        catch { }
+
+                        if (savedLayers != null && SharedResources._f3391_ != null)
+                            for (int i = 0; i < 256; i++)
+                                if (circuit.DrawingLayers.Layers[i] != null)
+                                    circuit.DrawingLayers.Layers[i].visible = savedLayers[i];
+
+                        savedLayers = null;
+                    }
+                    if (stopped)
+                        break;
+                    // The counting mode is switched off after the first pass, so the second pass
+                    // adds real pages.
+                    SharedResources._f337e_ = false;
+                }
+
+                if (!stopped && pdfDoc != null)
+                {
+                    SharedResources._f3379_ = pdfDoc;
+                    // PDF pages were collected in one document, which is written once at the end.
+                    // A write failure becomes an exception, so the method returns false.
+                    if (!SavePdf(file_name))
+                        throw new Exception();
+                }
+
+                if (!stopped && SharedResources.SVG != null)
+                {
+                    if (EndSvg(file_name) == null)
+                        throw new Exception();
+                }
+
+                if (!stopped && (exportParams.format == "TIF" || exportParams.format == "TIFF"))
+                {
+                    // Multi-page TIFF merges the separate page files into one, but only when more
+                    // than one page was written.
+                    if (exportParams._f2b9e_ && writtenFiles.Count > 1)
+                    {
+                        var saveFlag = System.Drawing.Imaging.Encoder.SaveFlag;
+
+                        ImageCodecInfo tiffCodec = ImageCodecInfo.GetImageEncoders().First(i => i.MimeType == "image/tiff");
+                        EncoderParameters encoderParams = new EncoderParameters(1);
+                        encoderParams.Param[0] = new EncoderParameter(saveFlag, (long)EncoderValue.MultiFrame);
+
+                        var targetFile = exportParams.filename;
+                        // Frames are first written to a .tmp file beside the target and moved into
+                        // place only after the flush, so a failed merge leaves no partial target.
+                        var tempFile = Path.ChangeExtension(targetFile, "tmp");
+
+                        try
+                        {
+                            Bitmap multiPage = null;
+                            foreach (var file in writtenFiles)
+                            {
+                                // Merging stops at the first missing page file. Frames written
+                                // before that are still flushed.
+                                if (!File.Exists(file))
+                                    break;
+
+                                var bytes = File.ReadAllBytes(file);
+                                using (MemoryStream tiffStream = new MemoryStream())
+                                using (MemoryStream sourceStream = new MemoryStream(bytes))
+                                {
+                                    // Each page is re-encoded as TIFF in memory, whatever its
+                                    // source format, so all frames share one encoder.
+                                    Image image = Image.FromStream(sourceStream);
+
+                                    image.Save(tiffStream, ImageFormat.Tiff);
+
+                                    if (multiPage == null)
+                                    {
+                                        multiPage = (Bitmap)Image.FromStream(tiffStream);
+                                        // The first frame creates the file with MultiFrame. Later
+                                        // frames need FrameDimensionPage, and the Flush at the end
+                                        // closes the file.
+                                        multiPage.Save(tempFile, tiffCodec, encoderParams);
+                                        encoderParams.Param[0] = new EncoderParameter(saveFlag, (long)EncoderValue.FrameDimensionPage);
+                                    }
+                                    else
+                                    {
+                                        var frame = (Bitmap)Image.FromStream(tiffStream);
+                                        multiPage.SaveAdd(frame, encoderParams);
+                                    }
+                                }
+                            }
+
+                            encoderParams.Param[0] = new EncoderParameter(saveFlag, (long)EncoderValue.Flush);
+                            multiPage.SaveAdd(encoderParams);
+                            foreach (var file in writtenFiles)
+                            {
+                                // Source page files are deleted only after every frame is added,
+                                // so a failure mid-merge keeps them.
+                                File.Delete(file);
+                            }
+
+                            File.Move(tempFile, targetFile);
+                        }
+                        catch { }
+
+                        // Any leftover temp file is removed whether or not the merge succeeded.
+                        try
+                        {
+                            if (File.Exists(tempFile))
+                                File.Delete(tempFile);
+                        }
+                        catch { }
+                    }
+                }
+
+                if (_fd01_ != null)
+                    _fd01_(100, null);
+                return true;
+            }
+            catch
+            {
+            }
+            finally
+            {
+                // Whatever happens, this shared slot is cleared, so later drawing does not reuse
+                // export state.
+                SharedResources._f3378_ = null;
+            }
+            return false;
+        }
+        #region Import / Export to PDF
+
+        /// <summary>
+        /// Creates the shared PDF document with the page size in the units the sheet gives divided
+        /// by 10. It returns false when the PDF feature is disabled or creation fails. The title
+        /// comes from the project, falling back to the first title entry.
+        /// </summary>
+        private bool FTPDFcreatePDF(int dpi, double pageWidth, double pageHeight, string[] title_tree)
+        {
+            if (SharedResources._f3369_(SharedResources._f3363_._f500a_))
+            {
+                try
+                {
+                    string title = null;
+                    if (Project != null && Project._f4377_ != null)
+                        title = Project._f4377_.text;
+                    if (string.IsNullOrEmpty(title) && title_tree != null && title_tree.Length > 0)
+                        title = title_tree[0];
+                    this.pdfDoc = new LantaLix.FTPdfDoc(pageWidth, pageHeight, Options._c1e9_.ExportPDFBookmarks.Value, AppName + " " + appVersion, title, null);
+                    this.pdfDoc.OldDPI = dpi;
+
+                    this.pdfDoc.SetLineCap(System.Drawing.Drawing2D.LineCap.Round);
+
+                    // With no background colour set, an all -1 fill is passed to get a transparent
+                    // PDF background.
+                    if (SharedResources._f3380_ != Color.Transparent)
+                        this.pdfDoc.SetFillColor(SharedResources._f3380_, true);
+                    else
+                        this.pdfDoc.SetFillColor(-1, -1, -1, -1, true); //create transparent PDF
+                    // In the counting pass no page is added; only the page counter advances.
+                    if (SharedResources._f337e_)
+                        SharedResources._f337f_++;
+                    else
+                        this.pdfDoc.AddPage(title_tree);
+                }
+                catch
+                {
+                }
+            }
+
+            return this.pdfDoc != null;
+        }
+
+        /// <summary>
+        /// Adds a page to the shared document. In the counting pass only the page counter is
+        /// incremented.
+        /// </summary>
+        private static void FTPDFnewPage(int dpi, double pageWidth, double pageHeight, string[] title_tree = null)
+        {
+            if (SharedResources._f3369_(SharedResources._f3363_._f500a_))
+            {
+                if (SharedResources._f337e_)
+                {
+                    SharedResources._f337f_++;
+                    return;
+
+                }
+                if (SharedResources._f3379_ != null)
+                {
+                    SharedResources._f3379_.AddPage(pageWidth, pageHeight, title_tree);
+                }
+            }
+        }
+
+        private static void FTPDFdeletePDF()
+        {
+            if (SharedResources._f3369_(SharedResources._f3363_._f500a_) && SharedResources._f3379_ != null)
+            {
+                SharedResources._f3379_ = null;
+            }
+        }
+
+        /// <summary>
+        /// A second argument that is not zero asks the PDF library to open the file after saving.
+        /// Without a document nothing is saved and false is returned.
+        /// </summary>
+        private static bool FTPDFsavePDF(string filename, int openPdf)
+        {
+            if (SharedResources._f3369_(SharedResources._f3363_._f500a_))
+            {
+                if (SharedResources._f3379_ != null)
+                    return SharedResources._f3379_.Save(filename, openPdf != 0);
+                else
+                    filename = Path.ChangeExtension(filename, ".old.pdf");
+            }
+            return false;
+        }
+
+        #endregion
+        /// <summary>
+        /// Draws one circuit page in the configured format. PDF and SVG go through the global
+        /// drawing cache, DXF goes through its own writer, and the rest are rendered to a GDI+
+        /// bitmap or metafile. Offsets and zoom apply only to tiled PDF pages.
+        /// </summary>
+        public bool _f22d6_(FTCircuit circ, long _fdd4_, string file_name, string[] title_tree, bool _f1ff1_, bool _f1ff9_, double pdf_offset_x, double pdf_offset_y, double pdf_zoom)
+        {
+            _f1ff1_ = false;
+            FTComponent.ComponentGraphics._c1b2_._c1b6_ draw_options = new FTComponent.ComponentGraphics._c1b2_._c1b6_(true, true, true, true, true, true, true);
+            draw_options._f37d4_ = true;
+            draw_options._f37c9_ = true;
+            draw_options._fecf_ = circ._fecf_;
+            draw_options._f37d8_ = circ._f2db5_;
+            RectangleD extent = circ.GetRealExtent(_fdd4_, draw_options);
+
+            extent.Inflate(4d, 4d);
+
+            // The export scale is a percentage, so 100 gives 1.0.
+            double scl = exportParams.scale / 100f;
+
+            // POT-Seiten, ggfs. angepasst
+            double wi = Math.Abs(exportParams._f2b97_);
+            double hgt = Math.Abs(exportParams._f2b98_);
+
+            // Device zoom relative to 100 dpi. For example, 300 dpi at 100 % gives 3.0.
+            double res = exportParams.res / 100d * scl;
+            if (exportParams.format == "DXF")
+            {
+                var ff = new _c1e0_(_f2b93_, _f2b94_);
+                if (!ff._f3c1c_(file_name, circ, res, draw_options, _fdd4_, this.exportParams._f2ba2_))
+                    return false;
+                return true;
+            }
+            else if (exportParams.format == "SVG")
+            {
+                try
+                {
+                    // SVG is drawn 10 times larger and written with a 1/10 scale. This keeps
+                    // rounded integer coordinates 10 times finer.
+                    double ch = 10;
+                    scl *= ch;
+                    res = scl;
+                    BeginSvg(circ, res, circ._f2ed1_, 1 / ch);
+                    bool oldCaching = SharedResources._f3377_;
+                    SharedResources._f3377_ = true;
+                    if (SharedResources.global_drawing_cache == null)
+                        SharedResources.global_drawing_cache = new _c1d2_();
+
+                    using (Graphics g = referenceForm.CreateGraphics())
+                    {
+                        circ._f2e58_();
+                        SharedResources.global_drawing_cache._f1519_ = SharedResources.global_drawing_cache._f151a_ = 1;
+                        SharedResources._f3383_ = 100;
+                        SharedResources._f3384_ = res / scl;
+                        SharedResources.global_drawing_cache.zoom = res;
+                        if (exportParams._f2ba1_)
+                            PrintGrid(circ, scl);
+                        circ._f2fe4_(g, _fdd4_, new _s22_(0, 0), SharedResources.global_drawing_cache.zoom, false, true, Project, getSimProps?.Invoke(circ), null);
+                        if (SharedResources.global_drawing_cache != null)
+                            SharedResources.global_drawing_cache.Clear(true);
+                    }
+                    SharedResources._f3377_ = oldCaching;
+                    SharedResources.global_drawing_cache = null;
+                    EndSvg(file_name);
+                }
+                catch
+                {
+                    return false;
+                }
+                return true;
+            }
+            else if (exportParams.format == "PDF")
+            {
+                var currentDir = Directory.GetCurrentDirectory();
+
+                try
+                {
+                    // Only the first page of a tiled sheet opens a new PDF page. Later tiles draw
+                    // onto the same page.
+                    if (_f1ff9_)
+                    {
+                        CreatePdfPage(circ, exportParams.res, exportParams._fc87_ ? new string[] { title_tree != null ? title_tree[0] : null } : title_tree);
+                        SharedResources._f3379_ = pdfDoc;
+                    }
+
+                    if (Directory.Exists(SharedResources._fa26_))
+                        Directory.SetCurrentDirectory(SharedResources._fa26_);
+                    else
+                        Directory.SetCurrentDirectory(SharedResources.inst_path);
+
+                    bool oldCaching = SharedResources._f3377_;
+                    SharedResources._f3377_ = true;
+                    if (SharedResources.global_drawing_cache == null)
+                        SharedResources.global_drawing_cache = new _c1d2_();
+
+                    using (Graphics g = referenceForm.CreateGraphics())
+                    {
+                        circ._f2e58_();
+                        SharedResources.global_drawing_cache._f1519_ = SharedResources.global_drawing_cache._f151a_ = 1;
+                        SharedResources._f3383_ = exportParams.res;
+                        SharedResources._f3384_ = res / scl;
+                        // Zoom is divided by 1.016 and nudged by 0.9999; the inline comment gives
+                        // the measured values behind this. Line 864 applies the inverse to step
+                        // the band offset.
+                        SharedResources.global_drawing_cache.zoom = res * 0.9999 / 1.016; // tweak factor: zoom in: actual value 1.015999999, zoom out: actual value 1.016
+                        // Offsets are divided by the tile zoom, so they are in drawing units once
+                        // the drawing is scaled by pdf_zoom.
+                        _s22_ offset = new _s22_(-pdf_offset_x / pdf_zoom, -pdf_offset_y / pdf_zoom);
+                        if (exportParams._f2ba1_)
+                            PrintGrid(circ, res);
+                        circ._f2fe4_(g, _fdd4_, offset, SharedResources.global_drawing_cache.zoom * pdf_zoom, false, true, Project, getSimProps?.Invoke(circ), null);
+                        if (SharedResources.global_drawing_cache != null)
+                            SharedResources.global_drawing_cache.Clear(true);
+                    }
+                    SharedResources._f3377_ = oldCaching;
+                    SharedResources.global_drawing_cache = null;
+
+                    // When each page is its own file, the document is saved now rather than by the
+                    // caller.
+                    if (!exportParams._f2ba5_)
+                        SavePdf(file_name);
+                }
+                catch
+                {
+                    // The shared and owned document references are dropped on failure, so a broken
+                    // document is not saved later.
+                    SharedResources._f3379_ = null;
+                    pdfDoc = null;
+                    return false;
+                }
+                Directory.SetCurrentDirectory(currentDir);
+                return true;
+            }
+            else
+            {
+                try
+                {
+                    Bitmap bmp = null;
+                    System.Drawing.Imaging.Metafile mf = null;
+                    Graphics g = null;
+
+                    int partHeight = 1;
+                    List<MemoryStream> pngStrems = null;
+
+                    if (exportParams.format == "WMF")
+                    {
+                        using (Graphics g1 = referenceForm.CreateGraphics())
+                        {
+                            // A WMF metafile needs a reference device context. The HDC is released
+                            // right after creation.
+                            mf = new Metafile(file_name, g1.GetHdc());
+                            g1.ReleaseHdc();
+                        }
+                        g = Graphics.FromImage(mf);
+                    }
+                    else
+                    {
+                        var pxf = System.Drawing.Imaging.PixelFormat.Format24bppRgb;
+                        if (exportParams._f22b8_ == 16)
+                            pxf = System.Drawing.Imaging.PixelFormat.Format16bppRgb555;
+
+                        while (true)
+                        {
+                            try
+                            {
+                                // In a 32-bit process, images over 100 million pixels are rendered
+                                // in horizontal bands. The bitmap is 1/64 of the height, and the
+                                // band count grows by a further factor of 64 after each failed
+                                // allocation, stopping at 16 times the height.
+                                if ((!Environment.Is64BitProcess) && (partHeight < 2 && (wi * hgt) > 100000000))
+                                {
+                                    pxf = System.Drawing.Imaging.PixelFormat.Format24bppRgb;
+
+                                    partHeight *= 64;
+                                    if (partHeight < (hgt * 16))
+                                        continue;
+                                }
+
+                                bmp = new Bitmap((int)wi, (int)hgt / partHeight, pxf);
+                                break;
+                            }
+                            catch
+                            {
+                                // A failed allocation falls back to 24-bit colour with narrower
+                                // bands. Once the band count reaches 16 times the height, the loop
+                                // gives up and bmp stays null.
+                                pxf = System.Drawing.Imaging.PixelFormat.Format24bppRgb;
+
+                                partHeight *= 64;
+                                if (partHeight < (hgt * 16))
+                                    continue;
+                                break;
+                            }
+                        }
+                        g = Graphics.FromImage(bmp);
+                    }
+
+                    g.Clear(Color.White);
+
+                    double zoom = res * 0.9999 / 1.016;
+                    double xoff = extent.Left;
+                    double yoff = extent.Top; // Puffer zum oberen und linken Rand
+                    if (bmp != null && partHeight > 1)
+                    {
+                        int part = 0;
+                        pngStrems = new List<MemoryStream>();
+                        // Renders partHeight+1 bands, shifting the drawing up by one band height
+                        // each time. Each band is kept as a PNG stream for SaveBitmap to stitch
+                        // together.
+                        while (part++ <= partHeight)
+                        {
+                            g.Clear(Color.White);
+                            if (exportParams._f2ba1_)
+                            {
+                                PointD origin = new PointD(-xoff * zoom, -yoff * zoom);
+                                Point gridOrigin = origin._f3327_();
+                                _f2bae_(g, circ, zoom, _f2306_(circ._fecf_), gridStyle, gridOrigin, true, false, new Rectangle(0, 0, bmp.Width, bmp.Height));
+                            }
+
+                            circ._f2fe4_(g, _fdd4_, new _s22_(xoff, yoff), zoom, false, false, null, getSimProps?.Invoke(circ), null);
+                            MemoryStream stream = new MemoryStream();
+                            bmp.Save(stream, ImageFormat.Png);
+                            pngStrems.Add(stream);
+                            // Converts the band height in px back to drawing units, the inverse of
+                            // the zoom at line 843.
+                            yoff = yoff + bmp.Height / res / 0.9999 * 1.016;
+                        }
+                        g.Dispose();
+                        g = null;
+                    }
+                    else
+                    {
+                        if (exportParams._f2ba1_)
+                        {
+                            PointD origin = new PointD(-xoff * zoom, -yoff * zoom);
+                            Point gridOrigin = origin._f3327_();
+                            _f2bae_(g, circ, zoom, _f2306_(circ._fecf_), gridStyle, gridOrigin, true, false, new Rectangle(0, 0, bmp.Width, bmp.Height));
+                        }
+
+                        circ._f2fe4_(g, _fdd4_, new _s22_(xoff, yoff), zoom, false, false, null, getSimProps?.Invoke(circ), null);
+                        g.Dispose();
+                        g = null;
+                        if (exportParams.format == "PNG" && exportParams._f2ba0_)
+                        {
+                            try
+                            {
+                                // Transparency uses the bitmap's default colour key, so the white
+                                // background becomes transparent.
+                                bmp.MakeTransparent();
+                            }
+                            catch
+                            { }
+                        }
+                    }
+
+                    if (mf != null)
+                        mf.Dispose();
+
+                    if (bmp != null)
+                    {
+                        // The resolution is written into the file metadata. SaveBitmap also reads
+                        // it as the band resolution.
+                        bmp.SetResolution(exportParams.res, exportParams.res);
+
+                        System.ComponentModel.BackgroundWorker worker = null;
+                        if (!_f1ff1_)
+                            bmp = SaveBitmap(file_name, exportParams.format, bmp, pngStrems, (int)hgt, exportParams._f22b8_, exportParams._f2ba0_, worker);
+
+                        if (bmp != null)
+                            bmp.Dispose();
+                    }
+                }
+                catch
+                {
+                    return false;
+                }
+            }
+
+            return true;
+        }
+
+        /// <summary>
+        /// Adds grid marks to the drawing cache for vector output, covering the extent scaled by
+        /// scale. Spacing comes from _f2306_ multiplied by the cache zoom. Errors are ignored, so a
+        /// failed grid never stops the export.
+        /// </summary>
+        private void PrintGrid(FTCircuit circ, double scale)
+        {
+            try
+            {
+                Point origin = new Point(0, 0);
+
+                RectangleD extent = circ.GetRealExtent();
+
+                double delta = _f2306_(circ._fecf_);
+                double zoom = SharedResources.global_drawing_cache.zoom;
+                double w = extent.Width * scale;
+                double h = extent.Height * scale;
+                double gY = h + origin.Y;
+                double gX = w + origin.X;
+                if (gridStyle == _f229e_.Dot)
+                {
+                    // The loop bound is counted in grid steps. For example, a 1000 unit width at
+                    // zoom 1 with delta 20 gives 51 columns, counting 0 through 50.
+                    for (int gx = 0; gx <= w / zoom / delta; gx++)
+                    {
+                        double x = delta * gx * zoom + origin.X;
+                        if (x >= 0)
+                        {
+                            for (int gy = 0; gy <= h / zoom / delta; gy++)
+                            {
+                                double y = delta * gy * zoom + origin.Y;
+                                if (y >= 0)
+                                    SharedResources.global_drawing_cache._f36e0_(SharedResources.GetPen(Color.LightGray, 2), new RectangleD(x - 1, y - 1, 2.5, 2.5).ToRectangle());
+                            }
+                        }
+                    }
+                }
+                else if (gridStyle == _f229e_.Cross)
+                {
+                    for (int gx = 0; gx <= w / zoom / delta; gx++)
+                    {
+                        double x = delta * gx * zoom + origin.X;
+                        if (x >= 0)
+                        {
+                            for (int gy = 0; gy <= h / zoom / delta; gy++)
+                            {
+                                double y = delta * gy * zoom + origin.Y;
+                                if (y >= 0)
+                                {
+                                    SharedResources.global_drawing_cache.AddLine(SharedResources.GetPen(Color.LightGray, 1), x, y - 3, x, y + 3);
+                                    SharedResources.global_drawing_cache.AddLine(SharedResources.GetPen(Color.LightGray, 1), x - 3, y, x + 3, y);
+                                }
+                            }
+                        }
+                    }
+                }
+                else
+                {
+                    for (int gx = 0; gx <= w / zoom / delta; gx++)
+                    {
+                        double x = delta * gx * zoom + origin.X;
+                        if (x >= 0)
+                        {
+                            SharedResources.global_drawing_cache.AddLine(SharedResources.GetPen(Color.LightGray, 1), (float)x, (float)origin.Y, (float)x, (float)gY);
+                        }
+                    }
+                    for (int gy = 0; gy <= h / zoom / delta; gy++)
+                    {
+                        double y = delta * gy * zoom + origin.Y;
+                        if (y >= 0)
+                        {
+                            SharedResources.global_drawing_cache.AddLine(SharedResources.GetPen(Color.LightGray, 1), (float)origin.X, (float)y, (float)gX, (float)y);
+                        }
+                    }
+                }
+            }
+            catch { }
+        }
+
+        /// <summary>
+        /// Opens a new page in the current PDF, or creates the PDF when none exists yet. Sheet
+        /// sizes are divided by 10 and swapped by orientation. The working directory is switched to
+        /// the resource folder only for this call.
+        /// </summary>
+        private void CreatePdfPage(FTCircuit circ, int res, string[] title_tree)
+        {
+            var currentDir = Directory.GetCurrentDirectory();
+
+            if (Directory.Exists(SharedResources._fa26_))
+                Directory.SetCurrentDirectory(SharedResources._fa26_);
+            else
+                Directory.SetCurrentDirectory(SharedResources.inst_path);
+            try
+            {
+                if (pdfDoc != null)
+                {
+                    if (circ._f26b1_._f34b4_)
+                        FTPDFnewPage(res, circ._f26b1_._f34b9_ / 10.0, circ._f26b1_._f34b7_ / 10.0, title_tree);
+                    else
+                        FTPDFnewPage(res, circ._f26b1_._f34b7_ / 10.0, circ._f26b1_._f34b9_ / 10.0, title_tree);
+                }
+                else
+                {
+                    if (circ._f26b1_._f34b4_)
+                        FTPDFcreatePDF(res, circ._f26b1_._f34b9_ / 10.0, circ._f26b1_._f34b7_ / 10.0, title_tree);
+                    else
+                        FTPDFcreatePDF(res, circ._f26b1_._f34b7_ / 10.0, circ._f26b1_._f34b9_ / 10.0, title_tree);
+                }
+            }
+            catch
+            { }
+            Directory.SetCurrentDirectory(currentDir);
+        }
+
+        /// <summary>
+        /// Writes and then releases the shared document. It returns false on any failure, and the
+        /// shared slot is cleared either way.
+        /// </summary>
+        private static bool SavePdf(string file_name)
+        {
+            try
+            {
+                bool ok = FTPDFsavePDF(file_name, 0);
+                FTPDFdeletePDF();
+                SharedResources._f3379_ = null;
+                if (!ok)
+                    throw new Exception(file_name);
+
+                return true;
+            }
+            catch
+            {
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Starts the shared SVG buffer. The canvas reaches the far corner of the extent, plus 10,
+        /// scaled by scale times svgScale.
+        /// </summary>
+        private void BeginSvg(GalriVia.FTCircuit circ, double scale, string description, double svgScale = 1)
+        {
+            try
+            {
+                RectangleD extent = circ.GetRealExtent();
+
+#pragma warning disable CA1305, 1062
+                SharedResources.SVG = new StringBuilder();
+                SharedResources._f337a_ = svgScale;
+
+                SharedResources.SVG.AppendLine("<?xml version=\"1.0\" standalone=\"no\" ?>");
+                SharedResources.SVG.AppendLine("<!-- Creator: " + AppName + " " + appVersion + " -->");
+                if (!string.IsNullOrEmpty(description))
+                    SharedResources.SVG.AppendLine("<!-- Description: " + description + " -->");
+
+                // The culture in _f138_ controls number formatting in the header.
+                SharedResources.SVG.AppendLine(string.Format(SharedResources._f138_, "<svg width=\"{0:G}\" height=\"{1:G}\" version=\"1.1\" xmlns=\"http://www.w3.org/2000/svg\" xmlns:xlink=\"http://www.w3.org/1999/xlink\">", (int)((extent.X + extent.Width) * scale * SharedResources._f337a_ + 10), (int)((extent.Y + extent.Height) * scale * SharedResources._f337a_ + 10)));
+#pragma warning restore
+            }
+            catch
+            {
+            }
+        }
+
+        /// <summary>
+        /// Closes and writes the SVG. It returns null on failure, and both the buffer and the scale
+        /// are reset on every path.
+        /// </summary>
+        private static string EndSvg(string file_name)
+        {
+            SharedResources._f337a_ = 1;
+            try
+            {
+                SharedResources.SVG.AppendLine("</svg>");
+                string svg = SharedResources.SVG.ToString();
+                SharedResources.SVG = null;
+                if (!string.IsNullOrEmpty(file_name))
+                    File.WriteAllText(file_name, svg);
+                return svg.ToString();
+            }
+            catch
+            {
+            }
+            SharedResources.SVG = null;
+            return null;
+        }
+
+        /// <summary>
+        /// Saves banded PNG streams through _f22ba_, or saves one bitmap in the named format.
+        /// Depths below 16 bits are reduced first. The returned bitmap may be a new instance, and
+        /// the caller disposes it. An unknown format writes nothing.
+        /// </summary>
+        private static Bitmap SaveBitmap(string file_name, string format, Bitmap bmp, List<MemoryStream> pngStreams, int totalHeight, int colorDepth, bool transparent, System.ComponentModel.BackgroundWorker worker)
+        {
+            try
+            {
+                if (pngStreams != null)
+                {
+                    _f22ba_(file_name, pngStreams, totalHeight, (int)bmp.VerticalResolution, colorDepth, format, transparent, worker);
+
+                    if (worker != null && worker.CancellationPending)
+                        File.Delete(file_name);
+                }
+                else if (bmp != null)
+                {
+                    if (colorDepth < 16)
+                    {
+                        try
+                        {
+                            Bitmap reduced = _c1e7_._f3ca4_(bmp, colorDepth);
+                            // The original bitmap is disposed only when reduction returned a
+                            // different instance, and that instance keeps the original dpi.
+                            if (reduced != null && reduced != bmp)
+                            {
+                                reduced.SetResolution(bmp.HorizontalResolution, bmp.VerticalResolution);
+                                bmp.Dispose();
+                                bmp = reduced;
+                            }
+                        }
+                        catch
+                        {
+                        }
+                    }
+
+                    if (worker == null || !worker.CancellationPending)
+                    {
+                        if (format == "BMP")
+                            bmp.Save(file_name, ImageFormat.Bmp);
+                        else if (format == "GIF")
+                            bmp.Save(file_name, ImageFormat.Gif);
+                        else if (format == "PNG")
+                            bmp.Save(file_name, ImageFormat.Png);
+                        else if (format == "TIFF" || format == "TIF")
+                            bmp.Save(file_name, ImageFormat.Tiff);
+                        else if (format == "JPG")
+                            bmp.Save(file_name, ImageFormat.Jpeg);
+                    }
+                }
+            }
+            catch
+            {
+            }
+
+            return bmp;
+        }
+
+        /// <summary>
+        /// Draws the background grid onto g at _fe5a_, covering the sheet size times zoom, swapped
+        /// by orientation. _fe44_ adds a red frame. Spacing below 2 px is drawn as a solid grey
+        /// fill instead.
+        /// </summary>
+        public static void _f2bae_(Graphics g, FTCircuit _fdac_, double zoom, double _f1198_, _f229e_ style, Point _fe5a_, bool _fe45_, bool _fe44_, Rectangle _fed0_)
+        {
+            double width = _fdac_._f26b1_._f187e_ * zoom;
+            double height = _fdac_._f26b1_._f187f_ * zoom;
+
+            double w = _fdac_._f26b1_._f34b4_ ? height : width;
+            double h = _fdac_._f26b1_._f34b4_ ? width : height;
+
+            if (_fe45_)
+            {
+                if (_f1198_ * zoom >= 2)
+                {
+                    if (style == _f229e_.Dot)
+                    {
+                        // Dot and cross grids are drawn once into a tile 1/8 of the sheet in each
+                        // direction, then stamped 8×8 times, which is much cheaper than drawing
+                        // every mark on the full grid.
+                        double gy = w / zoom / _f1198_ / 8;
+                        double gx = h / zoom / _f1198_ / 8;
+                        using (var iii = new Bitmap((int)(w / 8 + 2), (int)(h / 8 + 2)))
+                        {
+                            using (var ggg = Graphics.FromImage(iii))
+                            {
+                                ggg.Clear(Color.Transparent);
+                                List<RectangleF> pointsA = new List<RectangleF>();
+                                int columns = 0;
+                                int rows = 0;
+                                for (int a = 0; a <= gy; a++)
+                                {
+                                    double x = _f1198_ * a * zoom;
+                                    rows = 0;
+                                    for (int b = 0; b <= gx; b++)
+                                    {
+                                        double y = _f1198_ * b * zoom;
+                                        pointsA.Add(new RectangleF((float)Math.Round(x - 0.1), (float)Math.Round(y - 0.1), 0.2f, 0.2f));
+                                        rows++;
+                                    }
+                                    columns++;
+                                }
+                                ggg.DrawRectangles(Pens.Black, pointsA.ToArray());
+
+                                // The stamped tiles overrun the sheet, so drawing is clipped to
+                                // the sheet. The clip is then set to _fed0_ when it is not empty.
+                                g.SetClip(new RectangleF((float)_fe5a_.X, (float)_fe5a_.Y, (float)w, (float)h));
+
+                                for (int x = 0; x < 8; x++)
+                                {
+                                    for (int y = 0; y < 8; y++)
+                                    {
+                                        g.DrawImage(iii, (int)Math.Round(_f1198_ * x * columns * zoom + _fe5a_.X), (int)Math.Round(_f1198_ * y * rows * zoom + _fe5a_.Y));
+                                    }
+                                }
+                            }
+                        }
+                        if (_fed0_.Width > 0 && _fed0_.Height > 0)
+                            g.SetClip(_fed0_);
+                    }
+                    else if (style == _f229e_.Cross)
+                    {
+                        double gy = w / zoom / _f1198_ / 8;
+                        double gx = h / zoom / _f1198_ / 8;
+                        using (var iii = new Bitmap((int)(w / 8 + 2), (int)(h / 8 + 2)))
+                        {
+                            using (var ggg = Graphics.FromImage(iii))
+                            {
+                                ggg.Clear(Color.Transparent);
+                                int columns = 0;
+                                int rows = 0;
+                                for (int a = 0; a <= gy; a++)
+                                {
+                                    double x = _f1198_ * a * zoom;
+                                    rows = 0;
+                                    for (int b = 0; b <= gx; b++)
+                                    {
+                                        double y = _f1198_ * b * zoom;
+                                        // Cross marks are drawn 1 px inside the tile, and the
+                                        // stamp at line 1213 shifts by -1 to line them up.
+                                        ggg.DrawLine(Pens.DarkGray, 1 + (int)Math.Round(x) - 1, 1 + (int)Math.Round(y), 1 + (int)Math.Round(x) + 1, 1 + (int)Math.Round(y));
+                                        ggg.DrawLine(Pens.DarkGray, 1 + (int)Math.Round(x), 1 + (int)Math.Round(y) - 1, 1 + (int)Math.Round(x), 1 + (int)Math.Round(y) + 1);
+                                        rows++;
+                                    }
+                                    columns++;
+                                }
+
+                                g.SetClip(new RectangleF((float)_fe5a_.X, (float)_fe5a_.Y, (float)w, (float)h));
+
+                                for (int x = 0; x < 8; x++)
+                                {
+                                    for (int y = 0; y < 8; y++)
+                                    {
+                                        g.DrawImage(iii, (int)Math.Round(_f1198_ * x * columns * zoom + _fe5a_.X) - 1, (int)Math.Round(_f1198_ * y * rows * zoom + _fe5a_.Y) - 1);
+                                    }
+                                }
+                            }
+                        }
+
+                        if (_fed0_.Width > 0 && _fed0_.Height > 0)
+                            g.SetClip(_fed0_);
+                    }
+                    else
+                    {
+                        double y1 = h + _fe5a_.Y;
+                        for (int gx = 0; gx <= w / zoom / _f1198_; gx++)
+                        {
+                            double x = _f1198_ * gx * zoom + _fe5a_.X;
+                            if (x >= 0)
+                            {
+                                g.DrawLine(Pens.LightGray, (float)x, (float)_fe5a_.Y, (float)x, (float)y1);
+                            }
+                        }
+                        double x1 = w + _fe5a_.X;
+                        for (int gy = 0; gy <= h / zoom / _f1198_; gy++)
+                        {
+                            double y = _f1198_ * gy * zoom + _fe5a_.Y;
+                            if (y >= 0)
+                            {
+                                g.DrawLine(Pens.LightGray, (float)_fe5a_.X, (float)y, (float)x1, (float)y);
+                            }
+                        }
+                    }
+                }
+                else
+                    g.FillRectangle(Brushes.LightGray, (float)_fe5a_.X, (float)_fe5a_.Y, (float)w, (float)h);
+            }
+            if (_fe44_)
+                g.DrawRectangle(Pens.Red, (float)_fe5a_.X, (float)_fe5a_.Y, (float)w, (float)h);
+        }
+        /// <summary>
+        /// Loads global options from Settings.xml in the application data folder. It returns false
+        /// when the file is missing, unreadable or rejected.
+        /// </summary>
+        public static bool LoadFTGlobalOptionsFromXml()
+        {
+            try
+            {
+                string filename = Path.Combine(_f1851_, _f1852_);
+                if (!File.Exists(filename))
+                    return false;
+
+                if (!Options._c1e9_.All.LoadValues(settingsReader.ReadFromXmlFile(filename)))
+                    return false;
+                return true;
+            }
+            catch (Exception)
+            {
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Command line export. Arguments are -in=, -out=, -format= and -res=, which is clamped to
+        /// 50–2400 dpi, default 300. Unknown arguments are ignored, and a malformed -res makes the
+        /// call return false.
+        /// </summary>
+        public static bool _f2bb2_(string[] args, string _f2709_, string _f20e7_, string AppName, string _f1a2e_, out string message)
+        {
+            string inFile = null;
+            string outFile = null;
+            string format = null;
+            bool multiTiff = false;
+            int res = 300;
+            message = null;
+            try
+            {
+                foreach (string arg in args)
+                {
+                    string t;
+                    if (arg.StartsWith(t = "-in="))
+                    {
+                        // Surrounding quotes and '#' characters are stripped from paths.
+                        inFile = arg.Substring(t.Length).Trim("#\"".ToCharArray());
+                    }
+                    else if (arg.StartsWith(t = "-out="))
+                    {
+                        outFile = arg.Substring(t.Length).Trim("#\"".ToCharArray());
+                    }
+                    else if (arg.StartsWith(t = "-format="))
+                    {
+                        format = arg.Substring(t.Length).ToUpper();
+                    }
+                    else if (arg.StartsWith(t = "-res="))
+                    {
+                        res = int.Parse(arg.Substring(t.Length));
+                        res = Math.Max(res, 50);
+                        res = Math.Min(res, 2400);
+                    }
+                }
+            }
+            catch
+            {
+                return false;
+            }
+
+            // MTIF/MTIFF means TIF output with all pages merged into one multi-page file.
+            if (format == "MTIF" || format == "MTIFF")
+            {
+                format = format.Substring(1);
+                multiTiff = true;
+            }
+
+            // Without -out, the output goes beside the input with the format's extension.
+            if (string.IsNullOrEmpty(outFile) && !string.IsNullOrEmpty(inFile))
+            {
+                if (format == "DXF")
+                    outFile = Path.ChangeExtension(inFile, "dxf");
+                else if (format == "PDF")
+                    outFile = Path.ChangeExtension(inFile, "pdf");
+                else if (format == "PNG")
+                    outFile = Path.ChangeExtension(inFile, "png");
+                else if (format == "TIFF" || format == "TIF")
+                    outFile = Path.ChangeExtension(inFile, "tif");
+                else if (format == "SVG")
+                    outFile = Path.ChangeExtension(inFile, "svg");
+            }
+            if (string.IsNullOrEmpty(inFile) || string.IsNullOrEmpty(outFile) || string.IsNullOrEmpty(format))
+                return false;
+
+            if (format != "PDF" && format != "DXF" && format != "TIFF" && format != "TIF" && format != "SVG" && format != "PNG")
+                return false;
+
+            if (!File.Exists(inFile))
+            {
+                if (!Directory.Exists(inFile))
+                    inFile = Path.Combine(Directory.GetCurrentDirectory(), inFile);
+
+                // A folder input exports every *.circ file below it through recursive calls. These
+                // calls pass no -res, so they use 300 dpi. The output extension is the format
+                // name, and individual failures are ignored.
+                if (Directory.Exists(inFile))
+                {
+                    var files = Directory.GetFiles(inFile, "*.circ", SearchOption.AllDirectories);
+                    foreach (var p in files)
+                    {
+                        args = new string[] { "-in=\"" + p + "\"", "-out=\"" + Path.ChangeExtension(p, format) + "\"", "-format=" + format };
+                        _f2bb2_(args, _f2709_, _f20e7_, AppName, _f1a2e_, out message);
+                    }
+                    return true;
+                }
+                else
+                {
+                    message = "File " + inFile + " not found";
+                    return false;
+                }
+            }
+
+            SharedResources.reference_device = new System.Windows.Forms.ScrollableControl();
+            XMLInOut langReader = new XMLInOut(null);
+
+            AdoDb._s15_[] languages = null;
+            SharedResources.inst_path = Directory.GetCurrentDirectory();
+
+            // The install path is found by looking for pic.kb: first in the current directory,
+            // then in the registry path under FluidDraw, then under WOW6432Node. If none has it,
+            // the temp folder is used.
+            var picKb = Path.Combine(SharedResources._fa26_, "pic.kb");
+
+            if (!File.Exists(picKb))
+            {
+                var key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(RegKeyRoot);
+                if (key != null)
+                {
+                    string tmp = (string)key.GetValue("InstallDirP6");
+                    key.Close();
+                    if (!string.IsNullOrEmpty(tmp))
+                    {
+                        SharedResources.inst_path = tmp;
+                        picKb = Path.Combine(SharedResources._fa26_, "pic.kb");
+                    }
+                }
+            }
+
+            if (!File.Exists(picKb))
+            {
+                var key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(RegKeyRootWow);
+                if (key != null)
+                {
+                    string tmp = (string)key.GetValue("InstallDirP6");
+                    key.Close();
+                    if (!string.IsNullOrEmpty(tmp))
+                    {
+                        SharedResources.inst_path = tmp;
+                        picKb = Path.Combine(SharedResources._fa26_, "pic.kb");
+                    }
+                }
+            }
+
+            if (!File.Exists(picKb))
+            {
+                SharedResources.inst_path = System.IO.Path.GetTempPath();
+            }
+
+            if (_f20e7_ == null || !File.Exists(_f20e7_))
+                _f20e7_ = Path.Combine(SharedResources._fa26_, "compat.kb");
+
+            if (_f20e7_ == null || !File.Exists(_f20e7_))
+            {
+                message = "File 'compat.kb' not found";
+                return false;
+            }
+
+            if (_f2709_ == null || !File.Exists(_f2709_))
+                _f2709_ = Path.Combine(SharedResources._f2d65_, "lang.db");
+
+            if (_f2709_ == null || !File.Exists(_f2709_))
+            {
+                message = "File 'lang.db' not found";
+                return false;
+            }
+
+            SharedResources.language_list = langReader._f4998_(_f2709_, out languages);
+
+            XMLInOut reader = new XMLInOut(null);
+
+            FTCircuit firstCirc = null;
+            FTProject project;
+            // A project file loads all its circuits. A single diagram is wrapped in a new project.
+            if (Path.GetExtension(inFile).ToUpper() == ".PRJ" || Path.GetExtension(inFile).ToUpper() == ".FDPRJ")
+                project = reader.XMLReadProject(inFile, new FTCircuit[] { });
+            else
+            {
+                firstCirc = reader._f4a0d_(inFile, (string)null);
+
+                project = new FTProject(new FTTreeNode(null));
+                project._f436c_(firstCirc);
+            }
+            List<FTCircuit._c163_> circuits = new List<FTCircuit._c163_>();
+
+            try
+            {
+                FTKB kb = reader._f4af1_(_f20e7_);
+
+                Dictionary<string, List<GalriVia.XMLInOut.DkiDbStruct>> dbLists = new Dictionary<string, List<GalriVia.XMLInOut.DkiDbStruct>>();
+                FTDataBase._c147_ database = new FTDataBase._c147_(AppName, _f1a2e_, "0", false);
+
+                foreach (FTCircuit circ in project._f4377_)
+                {
+                    // Circuits with either flag set are excluded from export.
+                    if (circ._f2db1_ || circ._f2daf_)
+                        continue;
+
+                    if (firstCirc == null)
+                        firstCirc = circ;
+
+                    circuits.Add(new GalriVia.FTCircuit._c163_(circ, null));
+                    string dbKey = circ._f2efc_(project);
+
+                    // Each database list is read only once per key. The lock guards the dictionary
+                    // against concurrent use.
+                    if (!dbLists.ContainsKey(dbKey))
+                    {
+                        var dkiList = database.ReadDkiDb(dbKey);
+                        if (dkiList != null)
+                        {
+                            lock (dbLists)
+                            {
+                                if (!dbLists.ContainsKey(dbKey))
+                                    dbLists.Add(dbKey, dkiList);
+                            }
+                        }
+                    }
+                }
+
+                project._f1e6c_(kb, dbLists, false, null, null, default(CancellationToken), null, null);
+
+                FTComponent.ComponentGraphics._c1b2_._c1b6_ drawOptions = new FTComponent.ComponentGraphics._c1b2_._c1b6_(true, true, true, true, true, true, true);
+                drawOptions._f37d4_ = true;
+                drawOptions._f37c9_ = true;
+                RectangleD extent = firstCirc.GetRealExtent(drawOptions);
+                extent.Inflate(4d, 4d);
+
+                // The first exported circuit's extent sets the starting reference size. _f1ff3_
+                // resets it per page.
+                _c148_._c149_ ep = new _c148_._c149_((int)extent.Width, (int)extent.Height);
+                ep.format = format;
+                ep._f2b9e_ = multiTiff;
+                ep.res = res;
+                ep._f2ba8_ = true;
+                ep.res = res;
+                ep.filename = outFile;
+                ep._fa7a_();
+
+                // The hidden form provides the graphics context and UI thread that drawing and
+                // invokes need.
+                using (Form form = new DummyForm())
+                {
+                    LoadFTGlobalOptionsFromXml();
+
+                    _c148_ exporter = new _c148_(ep, project, dbLists, FTConvert._f40a8_(Options._c1e9_.GridStyle.Value), Options._c1e9_.GridWidth.Value, FTConvert.GetFTUnitLength( Options._c1e9_.GridUnit.Value), form, AppName, _f1a2e_, null);
+
+                    if (!exporter._f1ff3_(circuits, drawOptions, extent, outFile, false, null, null))
+                    {
+                        message = "Failed to write file " + outFile;
+                        return false;
+                    }
+                }
+
+                return true;
+            }
+            catch { }
+            return false;
+        }
+    }
+}

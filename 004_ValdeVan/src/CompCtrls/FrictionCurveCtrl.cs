@@ -1,0 +1,314 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using Canvas;
+using GalriVia;
+namespace CompCtrls
+{
+	public partial class FrictionCurveCtrl : UserControl
+	{
+		/// <summary>
+		/// Fixed en-US formatting with user overrides ignored, so coordinates always use '.' as the
+		/// decimal separator.
+		/// </summary>
+		public static System.Globalization.NumberFormatInfo nfi = new System.Globalization.CultureInfo("en-US", false).NumberFormat;
+
+		/// <summary>
+		/// Passed unchanged to every FTConvert call and never assigned in this class.
+		/// </summary>
+		public double v_M;
+
+		private bool useDamping = true;
+
+		public FrictionCurveCtrl()
+		{
+			InitializeComponent();
+		}
+
+		private void unitValueEditCtrl_ValueChanged(object sender, EventArgs e)
+		{
+			try
+			{
+				string unitString = unitValueEditCtrlV.Parameter.unit.GetUnitString();
+				double unitValue = unitValueEditCtrlV.Parameter.GetValue(unitString);
+				string unitString2 = unitValueEditCtrlF.Parameter.unit.GetUnitString();
+				double unitValue2 = unitValueEditCtrlF.Parameter.GetValue(unitString2);
+				Canvas._c18_[] array = canvas1._f23a_._f1b2_();
+				// Only a single selected point follows the editors. With no selection or several,
+				// the points stay unchanged.
+				if (array != null && array.Length == 1)
+				{
+					array[0].X = unitValue;
+					array[0].Y = unitValue2;
+					UpdateDamping();
+					canvas1._f23a_._f1b6_();
+				}
+			}
+			catch
+			{
+			}
+		}
+
+		private void unitValueEditCtrlFriction_ValueChanged(object sender, EventArgs e)
+		{
+			try
+			{
+				if (useDamping)
+				{
+					double moUnitValue = unitValueEditCtrlBreakawayFriction.Parameter.GetMoUnitValue();
+					double moUnitMinValue = unitValueEditCtrlMixedFriction.Parameter.GetMoUnitMinValue();
+					// Runs only in damping mode. The mixed-friction editor receives its own
+					// minimum and the breakaway value before damping is recomputed.
+					unitValueEditCtrlMixedFriction._f905_(moUnitMinValue, moUnitValue);
+					UpdateDamping();
+				}
+				canvas1._f23a_._f1b6_();
+			}
+			catch
+			{
+			}
+		}
+
+		private void UpdateDamping()
+		{
+			try
+			{
+				double moUnitValue = unitValueEditCtrlF.Parameter.GetMoUnitValue();
+				double moUnitValue2 = unitValueEditCtrlV.Parameter.GetMoUnitValue();
+				double moUnitValue3 = unitValueEditCtrlMixedFriction.Parameter.GetMoUnitValue();
+				double moUnitValue4 = unitValueEditCtrlBreakawayFriction.Parameter.GetMoUnitValue();
+				if (useDamping)
+				{
+					// Damping is derived from the selected force and velocity plus both friction
+					// values.
+					double num = FTConvert._f333_(moUnitValue, moUnitValue2, moUnitValue4, moUnitValue3, v_M);
+					unitValueEditCtrlDamping._f904_(num);
+				}
+			}
+			catch
+			{
+			}
+		}
+
+		private double GetForceWithDamping(double x, out bool ok)
+		{
+			ok = true;
+			try
+			{
+				double num = unitValueEditCtrlV.Parameter.unit.GetUnitValue(x, unitValueEditCtrlV.Parameter._f1075_.GetUnitString());
+				double moUnitValue = unitValueEditCtrlMixedFriction.Parameter.GetMoUnitValue();
+				double moUnitValue2 = unitValueEditCtrlBreakawayFriction.Parameter.GetMoUnitValue();
+				double moUnitValue3 = unitValueEditCtrlDamping.Parameter.GetMoUnitValue();
+				return FTConvert.Value2Value(FTConvert._f330_(num, moUnitValue2, moUnitValue, moUnitValue3, v_M), FTConvert._f40d3_(unitValueEditCtrlF.Parameter._f1075_.GetUnitString()), unitValueEditCtrlF.Parameter.unit.GetUnitString());
+			}
+			catch
+			{
+			}
+			// Any exception reports failure to the canvas as ok false with force 0.
+			ok = false;
+			return 0.0;
+		}
+
+		private double GetForceWithoutDamping(double x, out bool ok)
+		{
+			ok = true;
+			try
+			{
+				double num = unitValueEditCtrlV.Parameter.unit.GetUnitValue(x, unitValueEditCtrlV.Parameter._f1075_.GetUnitString());
+				double moUnitValue = unitValueEditCtrlMixedFriction.Parameter.GetMoUnitValue();
+				double moUnitValue2 = unitValueEditCtrlBreakawayFriction.Parameter.GetMoUnitValue();
+				double moUnitValue3 = unitValueEditCtrlV.Parameter.GetMoUnitValue();
+				double moUnitValue4 = unitValueEditCtrlF.Parameter.GetMoUnitValue();
+				return FTConvert.Value2Value(FTConvert._f338_(num, moUnitValue3, v_M, moUnitValue2, moUnitValue4, moUnitValue), FTConvert._f40d3_(unitValueEditCtrlF.Parameter._f1075_.GetUnitString()), unitValueEditCtrlF.Parameter.unit.GetUnitString());
+			}
+			catch
+			{
+			}
+			ok = false;
+			return 0.0;
+		}
+
+		public void ClearBearPoints()
+		{
+			// Refreshing the selection afterwards sets _f902_ false on the velocity and force
+			// editors.
+			canvas1._f10c_(new List<_c18_>());
+			UpdateSelectedBearPoint(canvas1._f23a_);
+		}
+
+		private void UpdateSelectedBearPoint(object sender)
+		{
+			try
+			{
+				_c18_[] array = ((Canvas.Canvas)sender)._f1b2_();
+				if (array != null && array.Length == 1)
+				{
+					// Both editors get true only while exactly one point is selected, and false
+					// otherwise.
+					unitValueEditCtrlF._f902_ = (unitValueEditCtrlV._f902_ = true);
+					unitValueEditCtrlV.Update(array[0].X, false);
+					unitValueEditCtrlF.Update(array[0].Y, false);
+					UpdateDamping();
+				}
+				else
+				{
+					unitValueEditCtrlF._f902_ = (unitValueEditCtrlV._f902_ = false);
+				}
+			}
+			catch
+			{
+			}
+		}
+
+		private void canvas1_EventBearPointGetSelection(object sender, Canvas.Canvas._c14_ e)
+		{
+			UpdateSelectedBearPoint(sender);
+		}
+
+		private void canvas1_EventBearPointAdded(object sender, Canvas.Canvas._c14_ e)
+		{
+			// Adding a point replaces the whole list with just that point, so the canvas holds at
+			// most one point.
+			canvas1._f10c_(new List<_c18_> { e._f1d1_ });
+		}
+
+		private void canvas1_EventMouseMove(object sender, Canvas.Canvas._c17_ e)
+		{
+			try
+			{
+				double num = e._f1d9_;
+				double num2 = e._f1da_;
+				// Raw cursor coordinates are shown unless a point is given, in which case its
+				// coordinates are used and fed back to the editors.
+				if (e._f1de_ != null)
+				{
+					num = e._f1de_.X;
+					num2 = e._f1de_.Y;
+					double num3 = unitValueEditCtrlV.Parameter.unit.GetUnitValue(num, unitValueEditCtrlV.Parameter._f1075_.GetUnitString());
+					double num4 = unitValueEditCtrlF.Parameter.unit.GetUnitValue(num2, unitValueEditCtrlF.Parameter._f1075_.GetUnitString());
+					double moUnitValue = unitValueEditCtrlMixedFriction.Parameter.GetMoUnitValue();
+					double moUnitValue2 = unitValueEditCtrlBreakawayFriction.Parameter.GetMoUnitValue();
+					if (useDamping)
+					{
+						double num5 = FTConvert._f333_(num4, num3, moUnitValue2, moUnitValue, v_M);
+						unitValueEditCtrlDamping._f904_(num5);
+					}
+					else
+					{
+						unitValueEditCtrlV._f904_(num3);
+						unitValueEditCtrlF._f904_(num4);
+					}
+				}
+				// Rounded to 4 places, so 1.23456 shows as "1.2346".
+				tbCoordinateX.Text = Math.Round(num, 4).ToString(nfi);
+				tbCoordinateY.Text = Math.Round(num2, 4).ToString(nfi);
+			}
+			catch
+			{
+			}
+		}
+
+		private void canvas1_EventBearPointLostSelection(object sender, Canvas.Canvas._c14_ e)
+		{
+			try
+			{
+				unitValueEditCtrlF._f902_ = (unitValueEditCtrlV._f902_ = false);
+			}
+			catch
+			{
+			}
+		}
+
+		private void unitValueEditCtrlV_UnitChanged(object sender, EventArgs e)
+		{
+			try
+			{
+				string unitString = unitValueEditCtrlV.Parameter.unit.GetUnitString();
+				double num = unitValueEditCtrlV.Parameter._f5a1d_(unitString);
+				double num2 = num / canvas1._f11b_;
+				canvas1._f11b_ = num;
+				canvas1.UpdateImageSections();
+				_c18_[] bearPoints = canvas1.GetBearPoints();
+				foreach (_c18_ obj in bearPoints)
+				{
+					obj.X *= num2;
+				}
+				canvas1._f23a_._f1b6_();
+			}
+			catch
+			{
+			}
+		}
+
+		private void unitValueEditCtrlF_UnitChanged(object sender, EventArgs e)
+		{
+			try
+			{
+				string unitString = unitValueEditCtrlF.Parameter.unit.GetUnitString();
+				double num = unitValueEditCtrlF.Parameter._f5a1d_(unitString);
+				// Same ratio as the velocity axis, applied to Y. Read the old factor before it is
+				// replaced.
+				double num2 = num / canvas1._f11d_;
+				canvas1._f11d_ = num;
+				canvas1.UpdateImageSections();
+				_c18_[] bearPoints = canvas1.GetBearPoints();
+				foreach (_c18_ obj in bearPoints)
+				{
+					obj.Y *= num2;
+				}
+				canvas1._f23a_._f1b6_();
+			}
+			catch
+			{
+			}
+		}
+
+		private void FrictionCurveCtrl_Load(object sender, EventArgs e)
+		{
+			try
+			{
+				if (unitValueEditCtrlDamping.Parameter == null)
+				{
+					unitValueEditCtrlDamping.Visible = false;
+					useDamping = false;
+				}
+				if (useDamping)
+				{
+					canvas1._f23a_._f9d_ = GetForceWithDamping;
+				}
+				else
+				{
+					canvas1._f23a_._f9d_ = GetForceWithoutDamping;
+				}
+				canvas1._f23a_.EventBearPointGetSelection += canvas1_EventBearPointGetSelection;
+				canvas1._f23a_.EventBearPointLostSelection += canvas1_EventBearPointLostSelection;
+				canvas1._f23a_.EventBearPointAdded += canvas1_EventBearPointAdded;
+				canvas1._f23a_.EventMouseMove += canvas1_EventMouseMove;
+				unitValueEditCtrlF.ValueChanged += unitValueEditCtrl_ValueChanged;
+				unitValueEditCtrlV.ValueChanged += unitValueEditCtrl_ValueChanged;
+				unitValueEditCtrlBreakawayFriction.ValueChanged += unitValueEditCtrlFriction_ValueChanged;
+				unitValueEditCtrlMixedFriction.ValueChanged += unitValueEditCtrlFriction_ValueChanged;
+				unitValueEditCtrlF.UnitChanged += unitValueEditCtrlF_UnitChanged;
+				unitValueEditCtrlV.UnitChanged += unitValueEditCtrlV_UnitChanged;
+				unitValueEditCtrlDamping._f902_ = false;
+				if (useDamping)
+				{
+					double moUnitValue = unitValueEditCtrlV.Parameter.GetMoUnitValue();
+					double moUnitValue2 = unitValueEditCtrlMixedFriction.Parameter.GetMoUnitValue();
+					double moUnitValue3 = unitValueEditCtrlBreakawayFriction.Parameter.GetMoUnitValue();
+					double moUnitValue4 = unitValueEditCtrlDamping.Parameter.GetMoUnitValue();
+					// The argument order differs from _f333_: here breakaway comes before mixed,
+					// with velocity first. Damping mode derives the starting force from the other
+					// values.
+					double num = FTConvert._f330_(moUnitValue, moUnitValue3, moUnitValue2, moUnitValue4, v_M);
+					unitValueEditCtrlF._f904_(num);
+				}
+				// Syncs the editors with any point already selected at load.
+				UpdateSelectedBearPoint(canvas1._f23a_);
+			}
+			catch
+			{
+			}
+		}
+	}
+}

@@ -1,0 +1,1012 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Text;
+using System.Windows.Forms;
+using System.IO;
+using System.Runtime.InteropServices;
+using System.Linq;
+using System.Drawing.Imaging;
+using GalriVia;
+using GalriVia.XMLInOut;
+using SVGControls;
+using FTHtmlBrowserLib;
+using System.Threading;
+using System.Diagnostics;
+using Microsoft.Win32;
+using GalriVia.FTGraphics2D;
+using DevExpress.Utils;
+using System.Net.Http;
+using System.Web.Script.Serialization;
+using Microsoft.Web.WebView2.Core;
+using Microsoft.Web.WebView2.WinForms;
+using DevIncomingData;
+using Microsoft.Identity.Client;
+using System.Security.Cryptography;
+
+namespace EvviVan
+{
+    /// <summary>
+    ///  Hauptfenster der Anwendung (Container-Fenster)
+    /// </summary>
+    public partial class MainFrame : System.Windows.Forms.Form
+    {
+        /// <summary>
+        /// Imports the shopping cart chosen in dialog _ccf_ into the current project as a parts
+        /// list. Every failure is swallowed, so the caller never sees an error.
+        /// </summary>
+        private void ImportShoppingCart(bool online, bool offline)
+        {
+            try
+            {
+                // Nothing happens without the ProductCatalog feature. The offline path only shows
+                // an instruction text, and its "|" marks become line breaks.
+                if (!GalriVia.SharedResources._f3369_(GalriVia.SharedResources._f3363_.ProductCatalog)) return;
+                if (offline)
+                {
+                    _fd00_(GalriVia.SharedResources.TransProg("~InstructionOnlineShoppingCartWorkaround").Replace("|",Environment.NewLine), AppName,
+                        MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    return;
+                }
+
+                var _project_guid = _f1aca_._fdac_._f2efc_(_f1456_(_f1aca_._fdac_));
+                var dlg2 = new _ccf_(online, offline, _f14db_, _project_guid, _f1aa9_, RegKeyOptionsProf);
+                if (dlg2.ShowDialog() == DialogResult.OK)
+                {
+                    if (!_f1dd7_(_project_guid)) return;
+
+                    try
+                    {
+                        // The import stops silently if _f229d_ has no entry for this project GUID,
+                        // even after the dialog returned OK.
+                        if (!_f229d_.ContainsKey(_project_guid))
+                        {
+                            return;
+                        }
+                        ArrayList al = dlg2._f18a2_;
+                        if (al != null)
+                        {
+                            if (al.Count > 0)
+                            {
+                                List<_sc_> dt = null;
+                                string temp_file = GalriVia.SharedResources.GetTempFileName();
+                                List<string> lines = new List<string>();
+                                // Each cart item becomes one block of "key;caption;value" lines
+                                // closed by an empty ";;" record. Seen from here, that block is
+                                // the form _f1f35_ reads back as a parts list.
+                                foreach (DkiDbStruct dds in al)
+                                {
+                                    // Any item that fails is skipped, and the loop goes on with
+                                    // the next one.
+                                    try
+                                    {
+                                        lines.Add("PartNo;;" + dds?.partno);
+                                        lines.Add("SymbolID;;" + dds?.sym);
+                                        lines.Add("Benennung;Artikelbe\u00adnennung;" + dds?.label);
+                                        lines.Add("Typ;Typ;" + dds?.type);
+                                        lines.Add("ME;Mengeneinheit;" + dds?.unit);
+                                        lines.Add("Menge;Menge;" + dds?.count);
+                                        lines.Add("XHUB;;" + dds?.iehub_id);
+                                        // Only the first customer part number goes into the list.
+                                        // An empty or missing list gives an empty value. Unlike
+                                        // the other lines, this one reads dds without "?.", so a
+                                        // null entry throws and the empty catch drops that item's
+                                        // remaining lines.
+                                        lines.Add("KTN;Kundenteilenr.;" + (dds.customer_cat_nrs != null && dds.customer_cat_nrs.Count > 0 ? dds.customer_cat_nrs[0]?.cat_nr : ""));
+                                        lines.Add("ID1;Identcode1;" + dds?.ident1);
+                                        lines.Add("ID2;Identcode2;" + dds?.ident2);
+                                        lines.Add("Prod_Txt;;");
+                                        lines.Add(";;");
+                                    }
+                                    catch
+                                    {
+                                    }
+                                }
+                                // The temp file is written as UTF-8 because the item labels can
+                                // hold any characters; a parse with a narrower encoding would
+                                // garble them.
+                                File.WriteAllLines(temp_file, lines.ToArray(), Encoding.UTF8);
+
+                                // The parts list is parsed before the temp file is deleted. A
+                                // failed delete is ignored, so the file may stay in the temp
+                                // folder.
+                                dt = _f1f35_(temp_file);
+                                try
+                                {
+                                    File.Delete(temp_file);
+                                }
+                                catch
+                                { }
+
+                                // Holding Shift while the import runs sets the last argument to
+                                // false. The InsertLegacyValveTerminalSymbols option also sets it
+                                // to false.
+                                if (_f1f47_(dt, _f1aca_, true,
+                                    GalriVia.SharedResources._f3369_(GalriVia.SharedResources._f3363_.FluidDrawV7),
+                                    ((ModifierKeys & Keys.Shift) != Keys.Shift) && !GalriVia.Options._c1e9_.InsertLegacyValveTerminalSymbols.Value))
+                                {
+                                    // This message is shown only when _f1f47_ returns true.
+                                    ShowInsertCountLimitedMessage();
+                                }
+
+                            }
+                        }
+                    }
+                    catch
+                    {
+                    }
+                }
+            }
+            catch
+            {
+            }
+        }
+
+        private void ShowInsertCountLimitedMessage()
+        {
+            string msg = GalriVia.SharedResources.TransProg("~MessageInsertCountLimited");
+            // Each sentence of the message starts on its own line. The #...# placeholders are then
+            // filled with the count limit and with the translated menu and tab names.
+            msg = msg.Replace(". ", ".\n");
+            msg = msg.Replace("#Count#", _f1aa9_._f2359_.ToString());
+            msg = msg.Replace("#MenuItemTools#", GalriVia.SharedResources.TransProg("~MenuItemTools"));
+            msg = msg.Replace("#MenuItemOptions#", GalriVia.SharedResources.TransProg("~MenuItemOptions"));
+            msg = msg.Replace("#TabOptionsDKI#", GalriVia.SharedResources.TransProg("~TabOptionsDKI"));
+            _fd00_(msg, AppName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+        }
+        /// <summary>
+        /// A registered help hook gets the first chance. Only if it is missing or returns false
+        /// does the default help page open.
+        /// </summary>
+        private void OnHelpClick(object sender, EventArgs e)
+        {
+            if (GalriVia.SharedResources._f1fb8_ != null)
+            {
+                if (GalriVia.SharedResources._f1fb8_(this, "first", null, true))
+                {
+                    return;
+                }
+            }
+            GalriVia.SharedResources.OpenHelp(this, 0);
+        }
+
+        public void RemoveHelpWindow(Form form)
+        {
+            try
+            {
+                // The loop breaks right after Remove, so the key collection is never enumerated
+                // after it changes. At most one matching entry is removed per call.
+                var keys = HelpWindows.Keys;
+                foreach (Form f in keys)
+                {
+                    if (HelpWindows[f] == form)
+                    {
+                        HelpWindows.Remove(f);
+                        break;
+                    }
+                }
+            }
+            catch
+            {
+
+            }
+            return;
+        }
+        
+        private void OnHelpWindowClosed(object sender, FormClosedEventArgs e)
+        {
+            try
+            {
+                if (sender is Form)
+                {
+                    Form form = (Form) sender;
+                    if (HelpWindows.ContainsKey(form))
+                    {
+                        HelpWindows.Remove(form);
+                    }
+                }
+            } catch
+            {
+                ;
+            }
+        }
+
+        private void OnDidaWindowClosed(object sender, FormClosedEventArgs e)
+        {
+            try
+            {
+                // Dida windows are keyed by _f6e_ and not by the window itself, so the entry is
+                // looked up through that value.
+                var bb_window = sender as BrowserWindow.ChromiumWnd;
+                if (bb_window != null)
+                {
+                    if (DidaWindows.ContainsKey(bb_window._f6e_))
+                    {
+                        DidaWindows.Remove(bb_window._f6e_);
+                    }
+                }
+            }
+            catch
+            {
+                ;
+            }
+        }
+
+        private void ShowBrowserWindow(Form owner, string page, string sub_page,
+            bool show_books, bool open_default)
+        {
+            try
+            {
+                // The combined "page_sub" key is used only if _f1719_ contains it. Otherwise the
+                // plain page is shown.
+                if (!string.IsNullOrEmpty(sub_page))
+                {
+                    if (GalriVia.SharedResources._f1719_.ContainsKey(page + "_"+ sub_page))
+                    {
+                        page = page + "_" + sub_page;
+                    }
+                }
+                PackedBinary cookies = null;
+                // The window is built on the calling thread. It runs as a modal dialog, so this
+                // thread blocks until the window closes.
+                this._f1fb3_ = new BrowserWindow.ChromiumWnd(AppName, cookies, _f1a53_, null, null,
+                    this.ZoomKey, _f1aa9_._f2595_, show_books, GalriVia.SharedResources.language_program,
+                    page, true);
+                this._f1fb3_.TopMost = true;
+                this._f1fb3_.ShowDialog();
+                this._f1fb3_.Dispose();
+            }
+            catch
+            {
+            }
+            // Cleared in every case, including after an exception. OpenBrowserWindow then sees no
+            // live window and starts a new thread on the next call.
+            this._f1fb3_ = null;
+        }
+
+        public bool OpenBrowserWindow(Form owner, string page, string sub_page,
+            bool show_books, bool open_default)
+        {
+            try
+            {
+                // ChromiumBrowser.CreateBrowserControl is called only once per frame. The working
+                // directory is switched to _fa26_ for that call and then restored.
+                this._f1c5b_();
+                if (!this._f1fb4_)
+                {
+                    string currentdirectory = Directory.GetCurrentDirectory();
+                    Directory.SetCurrentDirectory(GalriVia.SharedResources._fa26_);
+                    ChromiumBrowser.CreateBrowserControl();
+                    Directory.SetCurrentDirectory(currentdirectory);
+                    this._f1fb4_ = true;
+                }
+
+                // A new STA thread is started only if no browser thread is running. Windows Forms
+                // and the Chromium control need STA, so the thread must not run in MTA.
+                if ((this._f1fb2_ == null) || this._f1fb2_.ThreadState != System.Threading.ThreadState.Running)
+                {
+                    this._f1fb2_ = new Thread(new ThreadStart(delegate
+                    {
+                        this.ShowBrowserWindow(owner, page, sub_page,
+                            show_books, open_default);
+                    }));
+                    this._f1fb2_.SetApartmentState(ApartmentState.STA);
+                    this._f1fb2_.Start();
+                }
+                else
+                {
+                    // The browser thread is already running, so the open window is reused and
+                    // navigated. _f1fb3_ may still be null while that thread builds the window,
+                    // and in that case the request is dropped.
+                    if (this._f1fb3_ != null)
+                    {
+                        var full_page = page;
+                        if (!string.IsNullOrEmpty(sub_page)) full_page += "_" + sub_page;
+                        // full_page is empty only when page is empty and sub_page is empty too.
+                        if (!string.IsNullOrEmpty(full_page))
+                        {
+                            this._f1fb3_._f85_(full_page);
+                        }
+                        else
+                        {
+                            this._f1fb3_._f86_(page);
+                        }
+                        // The window belongs to the browser thread. Every UI change is marshalled
+                        // there through Invoke.
+                        this._f1fb3_.Invoke(new Action(() => this._f1fb3_.Visible = true));
+                        this._f1fb3_.Invoke(new Action(() => this._f1fb3_.WindowState = FormWindowState.Normal));
+                        this._f1fb3_.Invoke(new Action(() => this._f1fb3_.Activate()));
+                        this._f1fb3_.Invoke(new Action(() => this._f1fb3_.BringToFront()));
+                    }
+                }
+                return true;
+            }
+            catch { }
+            return false;
+        }
+
+        public bool OpenHelpPage(Form owner, string page, string sub_page, bool open_default)
+        {
+            try
+            {
+                return OpenBrowserWindow(owner, page, sub_page,
+                    false, open_default);
+            }
+            catch { }
+            return false;
+        }
+
+        /// <summary>
+        /// Always returns false.
+        /// </summary>
+        public bool OpenHelpChapter(string domain, string chapter)
+        {
+            return false;
+        }
+
+        public void OpenGrafcetGlossaryDlg(GalriVia.FTCircuit circ,
+            GalriVia.FTComponent comp)
+        {
+            // Single instance per component: if a matching dialog for comp.ID is already open, it
+            // is activated and no second one is created.
+            if (comp == null) return;
+            if (!comp._f35d0_) return;
+            // Single instance: GRAFCET-Glossary-Dialog
+            foreach (Form form in _f1aa3_)
+            {
+                if (form is GrafcetDialogs._c37_)
+                {
+                    if (((GrafcetDialogs._c37_)form)._f23e_ == comp.ID)
+                    {
+                        form.Activate();
+                        return;
+                    }
+                }
+            }
+            // The dialog is added to _f1aa3_ so the single-instance search above finds it next
+            // time. Whether it is shown modeless or modal follows the ModelessDialogs setting.
+            GrafcetDialogs._c37_ dlg = new GrafcetDialogs._c37_(circ, comp.ID,
+                this, InvalidateAllViews, _f24a_);
+            _f1aa3_.Add(dlg);
+            dlg.SetupDialog();
+            if (GalriVia.SharedResources.ModelessDialogs)
+            {
+                dlg.Show();
+            }
+            else
+            {
+                dlg.ShowDialog();
+            }
+        }
+
+        public void OpenGrafcetActionCommentDlg(GalriVia.FTCircuit circ,
+            GalriVia.FTComponent comp)
+        {
+            if (comp == null) return;
+            if (!comp._f35d1_) return;
+            // Single instance: Grafcet action comment dlg
+            foreach (Form form in _f1aa3_)
+            {
+                if (form is GrafcetDialogs._c32_)
+                {
+                    if (((GrafcetDialogs._c32_)form)._f23e_ == comp.ID)
+                    {
+                        form.Activate();
+                        return;
+                    }
+                }
+            }
+            GrafcetDialogs._c32_ dlg = new GrafcetDialogs._c32_(circ,
+                _f1456_(circ), comp.ID, this, _f1aa9_._f516_,
+                InvalidateAllViews, _f24a_);
+            _f1aa3_.Add(dlg);
+            dlg.SetupDialog();
+            if (GalriVia.SharedResources.ModelessDialogs)
+            {
+                dlg.Show();
+            }
+            else
+            {
+                dlg.ShowDialog();
+            }
+        }
+
+        public void OpenGrafcetCodeDlg(GalriVia.FTCircuit circ,
+            GalriVia.FTComponent comp)
+        {
+            if (comp == null) return;
+            if (!comp._f35d2_) return;
+            // Single instance: GRAFCET-Code-Dialog
+            foreach (Form form in _f1aa3_)
+            {
+                if (form is GrafcetDialogs._c39_)
+                {
+                    if (((GrafcetDialogs._c39_)form)._f23e_ == comp.ID)
+                    {
+                        form.Activate();
+                        return;
+                    }
+                }
+            }
+            GrafcetDialogs._c39_ dlg = new GrafcetDialogs._c39_(circ,
+                comp.ID, this, _f1aa9_._f516_,
+                _f1456_(circ), InvalidateAllViews, _f24a_);
+            _f1aa3_.Add(dlg);
+            dlg.SetupDialog();
+            if (GalriVia.SharedResources.ModelessDialogs)
+            {
+                dlg.Show();
+            }
+            else
+            {
+                dlg.ShowDialog();
+            }
+        }
+
+        public void OpenGrafcetActionDlg(GalriVia.FTCircuit circ,
+            GalriVia.FTComponent comp)
+        {
+            if (comp == null) return;
+            if (!comp._f35d4_) return;
+            // Single instance: Grafcet action dlg
+            foreach (Form form in _f1aa3_)
+            {
+                if (form is GrafcetDialogs._c38_)
+                {
+                    if (((GrafcetDialogs._c38_)form)._f23e_ == comp.ID)
+                    {
+                        form.Activate();
+                        return;
+                    }
+                }
+            }
+            GrafcetDialogs._c38_ dlg = new GrafcetDialogs._c38_(circ,
+                comp.ID, this,
+                InvalidateAllViews, _f24a_);
+            _f1aa3_.Add(dlg);
+            dlg.SetupDialog();
+            if (GalriVia.SharedResources.ModelessDialogs)
+            {
+                dlg.Show();
+            }
+            else
+            {
+                dlg.ShowDialog();
+            }
+        }
+
+        public void OpenPositionCommentDlg(GalriVia.FTCircuit circ,
+            GalriVia.FTComponent comp)
+        {
+            if (comp == null) return;
+            if (!comp._f398c_) return;
+            // Single instance: Simple position comment dlg
+            foreach (Form form in _f1aa3_)
+            {
+                if (form is CompCtrls._c27_)
+                {
+                    if (((CompCtrls._c27_)form)._f23e_ == comp.ID)
+                    {
+                        form.Activate();
+                        return;
+                    }
+                }
+            }
+            CompCtrls._c27_ dlg = new CompCtrls._c27_(circ, comp.ID,
+                this, InvalidateAllViews, _f24a_);
+            _f1aa3_.Add(dlg);
+            dlg.SetupDialog();
+            if (GalriVia.SharedResources.ModelessDialogs)
+            {
+                dlg.Show();
+            }
+            else
+            {
+                dlg.ShowDialog();
+            }            
+        }
+
+        public void OpenCompCommentDlg(GalriVia.FTCircuit circ,
+            GalriVia.FTComponent comp)
+        {
+            ;
+        }
+
+        public void OpenConnectorConnectionsDlg(GalriVia.FTCircuit circ, GalriVia.FTConnector con)
+        {
+            if (con == null) return;
+            // No dialog opens for a connector on a _e165_ component or for a GRAFCET connector.
+            if ((con.component._f358f_ == GalriVia.FTObject.ObjectType._e165_)
+                ||
+                con._f28db_ == GalriVia.FTObject._c2f4_.Grafcet)
+                return;
+            // Single instance: Connector connections dlg
+            foreach (Form form in _f1aa3_)
+            {
+                if (form is _cae_)
+                {
+                    if (((_cae_)form)._f23e_ == con.ID)
+                    {
+                        form.Activate();
+                        return;
+                    }
+                }
+            }
+            // Unlike the GRAFCET dialogs, this one is not added to _f1aa3_, so the single-instance
+            // search above will not find it.
+            _cae_ dlg = new _cae_(circ, con.ID, this);
+            dlg.SetupDialog();
+            if (GalriVia.SharedResources.ModelessDialogs)
+            {
+                dlg.Show();
+            }
+            else
+            {
+                dlg.ShowDialog();
+            }            
+        }
+
+        public void OpenCompDetailsDlg(GalriVia.FTCircuit circ, GalriVia.FTComponent c)
+        {
+        }
+
+        public void OpenCableRouteDlg(GalriVia.FTComponent comp)
+        {
+        }
+
+        public void OpenCompPropsDlg(GalriVia.FTCircuit circ,
+            GalriVia.FTComponent c)
+        {
+            OpenCompPropsDlg(circ, c,
+                _caa_._f14ff_._e5b_);
+        }
+        public void OpenCompPropsDlg(GalriVia.FTCircuit circ,
+            GalriVia.FTComponent c, Form caller_dlg)
+        {
+            OpenCompPropsDlg(circ, c,
+                _caa_._f14ff_._e5b_,
+                null,
+                null,
+                caller_dlg);
+        }
+
+        /// <summary>
+        /// Chooses and opens the property dialog that fits component c. The order of the checks
+        /// matters, because the first match returns. A null c does nothing. Every exception is
+        /// swallowed.
+        /// </summary>
+        public void OpenCompPropsDlg(GalriVia.FTCircuit circ,
+            GalriVia.FTComponent c,
+            _caa_._f14ff_ activated_tab, GalriVia.FTCircuit insert_circ = null, GalriVia.FTComponent insert_comp = null,
+            Form caller_dlg = null)
+        {
+            try
+            {
+                GalriVia.SharedResources._f3474_("OpenCompPropsDlg", false);
+
+                if (c != null)
+                {
+                    // Components flagged _f35d3_ and components with Static graphics get no
+                    // dialog.
+                    if (c._f35d3_)
+                    {
+                        return;
+                    }
+                    if ((c.GraphProps._f3630_ & GalriVia.FTComponent.ComponentGraphics._f3625_.Static) != 0)
+                    {
+                        return;
+                    }
+                    // When _f39a2_ is set, c is replaced by the result of _f399d_(), and every
+                    // later check uses that component.
+                    if (c._f39a2_)
+                    {
+                        c = c._f399d_();
+                    }
+                    try
+                    {
+                        if (c._f35fc_)
+                        {
+                            // A reference ID of 0 or less means there is no input component to
+                            // take data from. The lookup runs project-wide when there is a
+                            // project, and only inside circ otherwise.
+                            if (c._f9de_ > 0)
+                            {
+                                FTProject prj = _f1456_(circ);
+                                FTCircuit input_circ;
+                                FTComponent input_comp = prj == null ?
+                                    circ.FindComponent(c._f9de_) :
+                                    prj.FindComponent(c._f9de_, out input_circ);
+                                if (input_comp != null)
+                                {
+                                    c._f35bc_(input_comp, false);
+                                }
+                            }
+                        }
+                    }
+                    catch { }
+                    // Connector-like components go to the connector dialog. The GRAFCET kinds open
+                    // their dialog only when the Grafcet feature is present, but they return in
+                    // either case.
+                    if (c._f3965_ && c._f3a6d_() != null)
+                    {
+                        OpenConnectorConnectionsDlg(circ, c._f3a6d_());
+                        return;
+                    }
+                    else if (c._f35d0_)
+                    {
+                        if (GalriVia.SharedResources._f3369_(GalriVia.SharedResources._f3363_.Grafcet))
+                        {
+                            OpenGrafcetGlossaryDlg(circ, c);
+                        }
+                        return;
+                    }
+                    else if (c._f35d1_)
+                    {
+                        if (GalriVia.SharedResources._f3369_(GalriVia.SharedResources._f3363_.Grafcet))
+                        {
+                            OpenGrafcetActionCommentDlg(circ, c);
+                        }
+                        return;
+                    }
+                    else if (c._f35d2_)
+                    {
+                        if (GalriVia.SharedResources._f3369_(GalriVia.SharedResources._f3363_.Grafcet))
+                        {
+                            OpenGrafcetCodeDlg(circ, c);
+                        }
+                        return;
+                    }
+                    else if (c._f35d4_)
+                    {
+                        if (GalriVia.SharedResources._f3369_(GalriVia.SharedResources._f3363_.Grafcet))
+                        {
+                            OpenGrafcetActionDlg(circ, c);
+                        }
+                        return;
+                    }
+
+                    // If any child component is of type _e16d_, its dialog opens in place of the
+                    // parent's.
+                    if (c._f3993_ && c._f3977_ != null)
+                    {
+                        foreach (GalriVia.FTComponent h in c._f3977_)
+                        {
+                            if (h._f358f_ == GalriVia.FTObject.ObjectType._e16d_)
+                            {
+                                _f1fd7_(circ, h);
+                                return;
+                            }
+                        }
+                    }
+                    if (c._f358f_ == GalriVia.FTObject.ObjectType._e16d_)
+                    {
+                        _f1fd7_(circ, c);
+                        return;
+                    }
+                    else if (c._f358f_ == GalriVia.FTObject.ObjectType._ec8_)
+                    {
+                        _f10f0_(circ, c);
+                        return;
+                    }
+                    else if (c._f358f_ == GalriVia.FTObject.ObjectType.Table)
+                    {
+                        // A table with none of these flags set opens no dialog, because the code
+                        // returns anyway.
+                        if (c.GraphProps.text_box._f3690_)
+                        {
+                            _f1fcc_(circ, c);
+                        }
+                        else
+                        if (c.GraphProps.text_box._f3693_)
+                        {
+                            _f1fcd_(circ, c, activated_tab);
+                        }
+                        else if (c.GraphProps.text_box._f3694_)
+                        {
+                            _f1fce_(circ, c, activated_tab);
+                        }
+                        else
+                        if (c.GraphProps.text_box._f3695_)
+                        {
+                            _f1fcf_(circ, c, activated_tab);    // Kabelverzeichnis
+                        }
+                        else
+                        if (c.GraphProps.text_box._f3696_)
+                        {
+                            _f1fcf_(circ, c, activated_tab);      // KomponentenVerzeichnis
+                        }
+                        else
+                        if (c.GraphProps.text_box._f35ce_)
+                        {
+                            _f1fd0_(circ, c);        // Datei-Revisions-Tabelle
+                        }
+                        else
+                        if (c.GraphProps.text_box._f3691_)
+                        {
+                            _f1fd1_(circ, c);       // Zeichenvorschrift-Tabelle
+                        }
+                        else
+                        if (c.GraphProps.text_box._f3692_)
+                        {
+                            _f1fd3_(circ, c);       // Schema- Tabelle
+                        }
+                        return;
+                    }
+
+                    // Single instance: Component dialogs
+                    foreach (Form form in _f1aa3_)
+                    {
+                        if (form is _caa_)
+                        {
+                            if (((_caa_)form)._f23e_ != c.ID)
+                            {
+                                continue;
+                            }
+                        }
+                        else if (form is _c139_)
+                        {
+                            if (((_c139_)form)._f23e_ != c.ID)
+                            {
+                                continue;
+                            }
+                        }
+                        else if (form is _c92_)
+                        {
+                            if (((_c92_)form)._f23e_ != c.ID)
+                            {
+                                continue;
+                            }
+                        }
+                        else if (form is _cb3_)
+                        {
+                            if (((_cb3_)form)._f23e_ != c.ID)
+                            {
+                                continue;
+                            }
+                        }
+                        else if (form is CompCtrls._c1f_)
+                        {
+                            if (((CompCtrls._c1f_)form)._f23e_ != c.ID)
+                            {
+                                continue;
+                            }
+                        }
+                        else if (form is CompCtrls._c25_)
+                        {
+                            if (((CompCtrls._c25_)form)._f23e_ != c.ID)
+                            {
+                                continue;
+                            }
+                        }
+                        else if (form is _c10e_)
+                        {
+                            if (((_c10e_)form)._f23e_ != c.ID)
+                            {
+                                continue;
+                            }
+                        }
+                        else
+                        {
+                            continue;
+                        }
+                        form.Activate();
+                        return;
+                    }
+                    string mo_name = c._f34d1_.MoName;
+                    {
+                        bool pseudo_cab_comp = false;
+                        // A component with both _f368e_ and _f35fc_ set skips the per-type dialogs
+                        // below and falls through to _cb3_.
+                        if (c._f368e_ && c._f35fc_)
+                        {
+                            pseudo_cab_comp = true;
+                        }
+                        if (!pseudo_cab_comp)
+                        {
+                            // Per-type dialogs open only when _f39c4_ is null or the object is a
+                            // cross reference. Every other case ends in _cb3_.
+                            if (c._f39c4_ == null || c.is_cross_reference_object)
+                            {
+                                if (c._f358f_ == GalriVia.FTObject.ObjectType._e166_
+                                    && c.is_cross_reference_object /* Project-wide cross reference */)
+                                {
+                                    CompCtrls._c1f_ dlg = new CompCtrls._c1f_(circ, _f1456_(circ),
+                                        c.ID, this, InvalidateAllViews, _f2db_, _f2dc_, _f24a_);
+                                    _f1aa3_.Add(dlg);
+                                    dlg.SetupDialog();
+                                    if (GalriVia.SharedResources.ModelessDialogs)
+                                    {
+                                        dlg.Show();
+                                    }
+                                    else
+                                    {
+                                        dlg.ShowDialog();
+                                    }
+                                }
+                                else if (c._f358f_ == FTObject.ObjectType.Text && c.is_cross_reference_object /* Project-wide cross reference */)
+                                {
+                                    CompCtrls._c1f_ dlg = new CompCtrls._c1f_(circ, _f1456_(circ),
+                                        c.ID, this, InvalidateAllViews, _f2db_, _f2dc_, _f24a_);
+                                    _f1aa3_.Add(dlg);
+                                    dlg.SetupDialog();
+                                    if (GalriVia.SharedResources.ModelessDialogs)
+                                    {
+                                        dlg.Show();
+                                    }
+                                    else
+                                    {
+                                        dlg.ShowDialog();
+                                    }
+                                }
+                                else if (c._f358f_ == GalriVia.FTObject.ObjectType._e16c_)
+                                {
+                                    CompCtrls._c25_ dlg = new CompCtrls._c25_(circ, _f1456_(circ),
+                                        c.ID, this, c.GetAttributeValue("~DimensionUnit"), InvalidateAllViews, _f24a_);
+                                    _f1aa3_.Add(dlg);
+                                    dlg.SetupDialog();
+                                    if (GalriVia.SharedResources.ModelessDialogs)
+                                    {
+                                        dlg.Show();
+                                    }
+                                    else
+                                    {
+                                        dlg.ShowDialog();
+                                    }
+                                }
+                                else if (c._f358f_ == GalriVia.FTObject.ObjectType._e165_)
+                                {
+                                    // Connector doesn't need props ID
+                                    _c139_ dlg = new _c139_(circ, c.ID, this);
+                                    dlg.SetupDialog();
+                                    if (GalriVia.SharedResources.ModelessDialogs)
+                                    {
+                                        dlg.Show();
+                                    }
+                                    else
+                                    {
+                                        dlg.ShowDialog();
+                                    }
+                                }
+                                else if (c._f358f_ == GalriVia.FTObject.ObjectType.Cable)
+                                {
+                                    // Cable doesn't need props ID
+                                    _c92_ dlg = new _c92_(_f1456_(circ), circ,
+                                        c.ID, this, activated_tab);
+                                    dlg.SetupDialog();
+                                    if (GalriVia.SharedResources.ModelessDialogs)
+                                    {
+                                        dlg.Show();
+                                    }
+                                    else
+                                    {
+                                        dlg.ShowDialog();
+                                    }
+                                }
+                                else if (c._f358f_ == GalriVia.FTObject.ObjectType._e164_ && c._f35c2_)
+                                {
+                                    _c10e_ dlg = new _c10e_(circ, c.ID, this);
+                                    dlg.SetupDialog();
+                                    if (GalriVia.SharedResources.ModelessDialogs)
+                                    {
+                                        dlg.Show();
+                                    }
+                                    else
+                                    {
+                                        dlg.ShowDialog();
+                                    }
+                                }
+                                else if (c._f358f_ == GalriVia.FTObject.ObjectType._e16e_)
+                                {
+                                    _c133_ dlg = new _c133_(circ, c.ID, this);
+                                    dlg.SetupDialog();
+                                    if (GalriVia.SharedResources.ModelessDialogs)
+                                    {
+                                        dlg.Show();
+                                    }
+                                    else
+                                    {
+                                        dlg.ShowDialog();
+                                    }
+                                }
+                                else
+                                {
+                                    GalriVia.SharedResources._f3474_("ManageProductDataBase", false);
+
+                                    var prod_rec = mo_name == null ? null :
+                                        circ._f132f_._f3e2e_(mo_name);
+
+                                    ManageDataBase.ManageProductDataBase mng_db = null;
+
+                                    GalriVia.SharedResources._c19f_ search_url_data =
+                                        GalriVia.SharedResources._f3432_(c, circ, _f1456_(circ));
+                                    string search_url = search_url_data == null ? null : search_url_data._f342b_;
+                                    mng_db = new ManageDataBase.ManageProductDataBase
+                                    (_f132f_, _f1ab3_, this._f1c5d_, this._f1c5e_, _f14db_._f1352_,
+                                        _f14db_._f1363_, _f14db_._f1351_,
+                                        _f1a5f_, true, _f11f2_, search_url, AppName,
+                                        this._f1a2e_, circ, this._f1aa9_._f2320_, this._f14db_.StandardSymbolTree,
+                                        this._f1aa9_._f147e_, this._f1aa9_._f233b_, this._f1aa9_._f233a_,
+                                        this._f1aa9_._f2338_, this._f1aa9_._f2339_);
+                                    GalriVia.SharedResources._f3454_();
+                                    // The _f3326_ pass runs over every circuit of the current
+                                    // project, or only over circ when _f1a5f_ is null. If
+                                    // LocalAttributeTextBuffer is off, the circuits of all other
+                                    // open projects get the same pass.
+                                    if (this._f1a5f_ != null) /* Multi-project */
+                                    {
+                                        foreach (GalriVia.FTCircuit circuit in this._f1a5f_._f43b0_())
+                                        {
+                                            circuit._f3326_();
+                                        }
+                                    }
+                                    else /* Single project */
+                                    {
+                                        circ._f3326_();
+                                    }
+                                    if (!GalriVia.Options._c1e9_.LocalAttributeTextBuffer.Value)
+                                    {
+                                        if (this.Projects.Count > 0)
+                                        {
+                                            foreach (GalriVia.FTProject prj in this.Projects)
+                                            {
+                                                if (prj != this._f1a5f_)
+                                                {
+                                                    foreach (GalriVia.FTCircuit circuit in prj._f43b0_())
+                                                    {
+                                                        circuit._f3326_();
+                                                    }
+                                                }
+                                            }
+                                        }
+                                    }
+                                    GalriVia.SharedResources._f3474_("SetupDialog start", false);
+                                    // insert_comp is passed by ID, and 0 stands for no component.
+                                    _caa_ dlg = new _caa_(circ, c.ID,
+                                        prod_rec, this._f132f_,
+                                        this, this._f14db_,
+                                        this._f11f2_, activated_tab,
+                                        mng_db, insert_circ, insert_comp == null ? 0 : insert_comp.ID,
+                                        caller_dlg);
+                                    // If SetupDialog(true) fails, the dialog is neither shown nor
+                                    // disposed here.
+                                    if (!dlg.SetupDialog(true))
+                                    {
+                                        return;
+                                    }
+                                    GalriVia.SharedResources._f3474_("ShowDialog", false);
+                                    if (GalriVia.SharedResources.ModelessDialogs)
+                                    {
+                                        dlg.Show();
+                                    }
+                                    else
+                                    {
+                                        dlg.ShowDialog();
+                                    }
+                                }
+                                return;
+                            }
+                        }
+                        _cb3_ dlg2 = new _cb3_(circ, _f1456_(circ), c.ID, this);
+                        dlg2.SetupDialog();
+                        if (GalriVia.SharedResources.ModelessDialogs)
+                        {
+                            dlg2.Show();
+                        }
+                        else
+                        {
+                            dlg2.ShowDialog();
+                        }
+                    }
+                }
+            }
+            catch
+            {
+            }
+        }
+
+        public void OpenLinePropsDlg(GalriVia.FTCircuit circ, GalriVia.FTLine l)
+        {
+            _f10ef_(circ, l, _cdb_._f14ff_._e5b_);
+        }
+    }
+}

@@ -1,0 +1,368 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Windows.Forms;
+using System.Xml.Linq;
+
+namespace FT_FunctionDiagram {
+
+    /* Node object */
+    internal class DsdNode : _c32e_ {
+
+        /* Data Fields **********************************************************/
+        private int stepNo;
+        private int stateNo;
+        /// <summary>
+        /// Shared by all nodes: set only during a single redraw of the diagram, so every node is
+        /// drawn with a fill during that redraw.
+        /// </summary>
+        private static bool _f5680_;	// highlight every time!
+
+        /* Constructors *********************************************************/
+        public DsdNode() {
+        }
+        /// <summary>
+        /// A node is 10 by 10 and is placed by the diagram's grid for its step and state.
+        /// </summary>
+        public DsdNode(int stepNo_, int stateNo_) {
+            SetWidth(10);
+            SetHeight(10);
+            stepNo = stepNo_;
+            stateNo = stateNo_;
+        }
+
+        /* Dynamic Methods ******************************************************/
+        public int _f5681_() {
+            return stepNo;
+        }
+        /// <summary>
+        /// Changing the step or state moves the node to its grid position straight away.
+        /// </summary>
+        public void _f5682_(int n) {
+            stepNo = n;
+            _f55f0_();
+        }
+        public int _f5683_() {
+            return stateNo;
+        }
+        public void _f5684_(int n) {
+            stateNo = n;
+            _f55f0_();
+        }
+        /// <summary>
+        /// Half the width is used as both x and y of the centre, so the node is taken to be square.
+        /// </summary>
+        public double _f5685_() {
+            return GetWidth() / 2;
+        }
+
+        public override void SetMarked(bool flag) {
+            // Only an unmark of a node that was marked triggers a redraw of the diagram.
+            if(!flag && IsMarked()) {
+                GetSuper()._f5822_();		/* GObjects im Diagram wieder fixieren */
+            }
+            base.SetMarked(flag);
+        }
+
+        public override void UpdatePrimitives() {
+            _f37e3_();
+            if(_f5834_(_f57da_)) {
+                return;
+            }
+            // In mode 1 or during the shared highlight every node is filled, white unless marked;
+            // otherwise only a marked node is shown.
+            if(Dsd._f5604_() == 1 || _f5680_) {
+                _f36e2_(0, 0, GetWidth(), GetHeight(), DashStyle.Solid, Color.Black, IsMarked() ? _f585d_(Dsd._f5576_, 255) : Color.White, 1);
+            } else {
+                if(IsMarked()) {
+                    _f36e2_(0, 0, GetWidth(), GetHeight(), DashStyle.Solid, Color.Black, _f585d_(Dsd._f5576_, 255), 1);
+                }
+            }
+        }
+
+        public override int OnMouseDown(double x, double y) {
+            if(!_f5814_(x, y)) { return 0; }
+            int unseen = 0;
+            if(Dsd._f5604_() == 0) {
+                unseen = 1;
+                _f5824_(ref x, ref y);
+                _f5831_(this, x, y);
+                _f5836_();
+                SetMarked(true);
+                // The flag is set only while the diagram redraws, so all nodes show up for that
+                // one pass.
+                _f5680_ = true;
+                GetSuper()._f5822_();
+                _f5680_ = false;
+            } else if(Dsd._f5604_() == 4 && Dsd._f55ee_() == null) {
+                unseen = 1;
+                _c322_ intLin = new _c322_(true);	//TRUE=only Arrow ->no double arrow at end
+                Dsd._f5607_()._f581b_(intLin, 0);
+                Dsd._f55ef_(intLin, true);	//Vorschau-Verbindung, um 2.Zustand zu waehlen
+                double x1 = GetWidth() / 2;
+                double y1 = GetHeight() / 2;
+                _f5825_(ref x1, ref y1, intLin);
+                intLin._f56e4_(x1, y1, _f57d9_);
+                _f5836_();
+                intLin.SetMarked(true);
+                _f5824_(ref x, ref y);
+                _f5831_(this, x, y);
+            } else if(Dsd._f5604_() == 4 && Dsd._f55ee_() != null) {
+                unseen = 1;
+                _c322_ intLin = Dsd._f55ee_();
+                double x1 = GetWidth() / 2;
+                double y1 = GetHeight() / 2;
+                _f5825_(ref x1, ref y1, intLin);
+                intLin._f56e4_(x1, y1, 0);
+                intLin._f56dc_();
+                intLin._f56fc_(true);
+                intLin._f55f0_();
+                _f5836_();
+            }
+            return unseen;
+        }
+
+        public override int OnMouseUp(double x, double y) {
+            if(!_f5814_(x, y)) { return 0; }
+            int unseen = 0;
+            _f5832_(out _c32e_ g, out x, out y);
+            // Releasing the button over a different node ends the preview line with a sidestep.
+            // Two bend points sit 20 units to the side of the middle point, left when the start is
+            // not below the end and right when it is, at a quarter and at three quarters of the
+            // height between them. Example: start at y 0 and end at y 40 gives middle y 20 and
+            // bends at y 10 and 30.
+            if(g != null && g != this && g is DsdNode && Dsd._f5604_() == 4 && Dsd._f55ee_() != null) {
+                _f5831_(null, -1, -1);
+                unseen = 1;
+                _c322_ intLin = Dsd._f55ee_();
+                double xPnt = 0;
+                double yPnt = 0;
+                int n = 0;
+                intLin._f56e9_(0, ref xPnt, ref yPnt, ref n);
+                // The start point is turned into this node's coordinates so it can be compared
+                // with the centre.
+                intLin._f5825_(ref xPnt, ref yPnt, this);	/* Anfangspunkt in Koordinaten dots */
+                double x1 = _f5685_();
+                double y1 = _f5685_();
+                double xm = (xPnt + x1) / 2;
+                double ym = (yPnt + y1) / 2;
+                double xc1 = xm;
+                double xc2 = xm;
+                double yc1 = (yPnt + ym) / 2;
+                double yc2 = (y1 + ym) / 2;
+                if(yPnt <= y1) {
+                    xc1 -= 20;
+                } else {
+                    xc1 += 20;
+                }
+                xc2 = xc1;
+                _f5825_(ref xc1, ref yc1, intLin);
+                intLin._f56e4_(xc1, yc1, 0);
+                _f5825_(ref xc2, ref yc2, intLin);
+                intLin._f56e4_(xc2, yc2, 0);
+                _f5825_(ref x1, ref y1, intLin);
+                intLin._f56e4_(x1, y1, 0);
+                intLin._f56dc_();
+                intLin._f56fc_(true);
+                intLin._f55f0_();
+                _f5836_();
+                Dsd._f5617_();
+            } else if(Dsd._f5604_() == 0) {
+                // In mode 0, dropping a node on another node of the same step swaps their states,
+                // and with that their places.
+                if(g is DsdNode && g != this && ((DsdNode)g)._f5681_() == _f5681_()) {
+                    _f5831_(null, -1, -1);
+                    unseen = 1;
+                    int n = _f5683_();
+                    _f5684_(((DsdNode)g)._f5683_());
+                    ((DsdNode)g)._f5684_(n);
+
+                    GetSuper()._f5822_();		/* GObjects im Diagram wieder fixieren */
+                }
+            }
+            return unseen;
+        }
+
+        public override int OnMouseMove(double x, double y) {
+            int unseen = 0;
+            _f5832_(out _c32e_ g, out double x_ptr, out double y_ptr);
+            /* highlight step */
+            if(g == this) {
+                if(Dsd._f5604_() == 0 || Dsd._f5604_() == 1) {
+                    unseen = 1;
+                    _c320_ diag = (_c320_)GetSuper();
+                    _f5825_(ref x, ref y, diag);
+                    if(diag._f5814_(x, y)) {
+                        Dsd._f5605_(3);
+                        // The cursor is snapped to the nearest grid point and marked there with a
+                        // circle of radius 5.
+                        x_ptr = diag._f56a7_(diag._f56bb_(x));
+                        y_ptr = diag._f56a8_(diag._f56bc_(y));
+                        diag._f5825_(ref x_ptr, ref y_ptr, Dsd._f5607_());
+                        double r = 5;
+                        _f584e_()._f36e2_(x_ptr - r, y_ptr - r, x_ptr + r, y_ptr + r, DashStyle.Solid, _f585d_(Dsd._f5575_, 255), _f585d_(Dsd._f5575_, 100), 1);
+                    } /* mouse in diagram */
+                    else {
+                        // Outside the diagram the cursor shows the cross instead.
+                        Dsd._f5605_(6);
+                    } /* Cross */
+                } /* STATE_EDIT_MODE  */
+            } /* select state */
+            if(g != null && g != this) {
+                if(g is DsdNode) {
+                    if(Dsd._f5604_() == 0 || Dsd._f5604_() == 1) {
+                        if(_f5814_(x, y)) {
+                            unseen = 1;
+                            // Hovering over another node shows the cross unless the mode is 0 and
+                            // both nodes share a step, which is the case where a swap is allowed.
+                            if(!(Dsd._f5604_() == 0 && ((DsdNode)g)._f5681_() == _f5681_())) {
+                                Dsd._f5605_(6);	/* Cross */
+                            }
+                        } /* mouse in state */
+                    } /* STATE_EDIT_MODE  */
+                } /* GN_NODE (label) */
+            } /* select linked label */
+            if(Dsd._f5604_() == 4) {
+                if(_f5814_(x, y)) {
+                    unseen = 1;
+                    Dsd._f5605_(7);
+                    // Over a node this draws the same dotted path with two bends that releasing
+                    // the button would create.
+                    if(g is DsdNode) {
+                        _c322_ intLin = Dsd._f55ee_();
+                        double x1 = 0;
+                        double y1 = 0;
+                        int n = 0;
+                        intLin._f56e9_(0, ref x1, ref y1, ref n);
+                        intLin._f5825_(ref x1, ref y1, this);	/* Anfangspunkt in Koordinaten dots */
+                        double x2 = _f5685_();
+                        double y2 = _f5685_();
+                        double xm = (x1 + x2) / 2;
+                        double ym = (y1 + y2) / 2;
+                        double xc1 = xm;
+                        double xc2 = xm;
+                        double yc1 = (y1 + ym) / 2;
+                        double yc2 = (y2 + ym) / 2;
+                        if(y1 <= y2) {
+                            xc1 -= 20;
+                        } else {
+                            xc1 += 20;
+                        }
+                        xc2 = xc1;
+
+                        _f5825_(ref x1, ref y1, Dsd._f5607_());
+                        _f5825_(ref xc1, ref yc1, Dsd._f5607_());
+                        _f5825_(ref xc2, ref yc2, Dsd._f5607_());
+                        _f5825_(ref x2, ref y2, Dsd._f5607_());
+                        _f584e_().AddLine(x1, y1, xc1, yc1, DashStyle.Dot, Color.Black, 1);
+                        _f584e_().AddLine(xc1, yc1, xc2, yc2, DashStyle.Dot, Color.Black, 1);
+                        _f584e_().AddLine(xc2, yc2, x2, y2, DashStyle.Dot, Color.Black, 1);
+                    } else {
+                        if(Dsd._f55ee_() != null) {
+                            // Over empty space or an object of that type, a dotted line runs from
+                            // the line's last point to the cursor.
+                            if(g == null || g is _c321_) {
+                                _c322_ intLin = Dsd._f55ee_();
+                                double x1 = 0;
+                                double y1 = 0;
+                                int n = 0;
+                                intLin._f56e9_(intLin._f56e8_() - 1, ref x1, ref y1, ref n);
+                                intLin._f5825_(ref x1, ref y1, Dsd._f5607_());	//Anfangspunkt in mousecoords (Bildschirm)
+                                _f5825_(ref x, ref y, Dsd._f5607_());			//Endpunkt in mousecoords(Bildschirm)
+                                _f584e_().AddLine(x1, y1, x, y, DashStyle.Dot, Color.Black, 1);
+                            }
+                        }
+                    }
+                } /* mouse in state */
+            } /* free point in action or state */
+            /* default */
+            if(unseen == 0) {
+                if(_f5814_(x, y)) {
+                    Dsd._f5605_(Dsd._f5604_());
+                    unseen = 1;
+                }
+            }
+            return unseen;
+        }
+
+        /// <summary>
+        /// Always returns 0; the diagram is taken before the delete so it can still be redrawn
+        /// afterwards.
+        /// </summary>
+        public override int OnDeleteKey() {
+            int unseen = 0;
+            if(IsMarked()) {
+                _c32e_ diag = GetSuper();
+                Delete_GObject();
+                diag.UpdatePrimitives();
+                Dsd._f5617_();
+            }
+            return unseen;
+        }
+
+        public void _f55f0_() {
+            _c320_ diag = (_c320_)GetSuper();
+            if(diag != null) {
+                // Both offsets use half the width, which matches because the node is square.
+                SetX(diag._f56a7_(_f5681_()) - GetWidth() / 2);
+                SetY(diag._f56a8_(_f5683_()) - GetWidth() / 2);
+            }
+        }
+
+        /// <summary>
+        /// Reads the base tokens, then the exact pairs stepNo and stateNo in that order.
+        /// </summary>
+        public override bool _f5615_(string[] _f1502_, ref int pos, Dictionary<int, _c32e_> objectOfId) {
+            if(!_f5849_(_f1502_, ref pos, objectOfId)) {
+                return false;
+            }
+            string next;
+            string Token;
+            if((next = _f5844_(_f1502_, ref pos)) != null && (Token = next) == "stepNo") {
+                if((Token = _f5844_(_f1502_, ref pos)) != null) {
+                    stepNo = _f550d_(Token, 1);
+                } else {
+                    return false;
+                }
+            } else {
+                return false;
+            }
+            if((next = _f5844_(_f1502_, ref pos)) != null && (Token = next) == "stateNo") {
+                if((Token = _f5844_(_f1502_, ref pos)) != null) {
+                    stateNo = _f550d_(Token, 1);
+                } else {
+                    return false;
+                }
+            } else {
+                return false;
+            }
+            return true;
+        }
+
+        /* User-Interface Support Methods ***************************************/
+        public int Read(XElement node) {
+            base.Read(node);
+            XAttribute att;
+            /* process step */
+            att = node.Attribute("step");
+            // A missing attribute passes null together with the fallback value 0.
+            stepNo = _f550d_(att?.Value, 0);
+            /* process state */
+            att = node.Attribute("state");
+            stateNo = _f550d_(att?.Value, 0);
+            return 0;
+        }
+
+        /* O3 */
+        public void _f5610_(XElement node, int _f56c5_) {
+
+            base._f5610_(node);
+
+            // The index is given by the caller; it is not a field of the node.
+            node.Add(new XAttribute("node-index", _f56c5_.ToString()));	/* Funktionsrechner intern */
+            node.Add(new XAttribute("step", stepNo.ToString()));
+            node.Add(new XAttribute("state", stateNo.ToString()));
+        }
+    }
+}

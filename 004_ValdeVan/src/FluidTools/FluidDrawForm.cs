@@ -1,0 +1,853 @@
+using PritaTo;
+using GalriVia;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+
+namespace FluidTools
+{
+    public partial class FluidDrawForm : Form
+    {
+        public FTCircuit _f138e_(string _f4a77_, string _f3a00_ = null)
+        {
+            if (_f4a77_ == null || _f4a77_.Length < 1)
+                return null;
+
+            // Tracks projects that were already searched, so the generic pass below does not
+            // search them a second time.
+            var already_processesed_projects = new HashSet<FTProject>();
+            try
+            {
+                // When a project name is given, that open project is searched first. The recursive
+                // call uses the project's own symbol list as the second argument.
+                if (!String.IsNullOrEmpty(_f3a00_))
+                {
+                    // project specific search first, then generic search
+                    foreach (TabPage page in _f14a5_.TabPages)
+                    {
+                        if (page.Tag != null)
+                        {
+                            var proj = page.Tag as FTProject;
+                            if (proj != null && proj._f4375_ == false && !already_processesed_projects.Contains(proj) && proj._f4377_ != null && proj.file_name != null)
+                            {
+                                var file_name_without_extension = Path.GetFileNameWithoutExtension(proj.file_name);
+                                if (file_name_without_extension == _f3a00_)
+                                {
+                                    already_processesed_projects.Add(proj);
+                                    FTCircuit sym = _f138e_(_f4a77_, proj._f4377_);
+                                    if (sym != null)
+                                        return sym;
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+            catch { }
+
+            // Search order after that is the full symbol tree, then the V7 project, then the
+            // standard tree, then the remaining open projects. The first match found is returned.
+            if (FullSymbolTree != null)
+            {
+                already_processesed_projects.Add(FullSymbolTree);
+                FTCircuit sym = _f138e_(_f4a77_, FullSymbolTree._f4377_);
+                if (sym != null)
+                    return sym;
+            }
+
+            if (SharedResources._f3369_(SharedResources._f3363_.FluidDrawV7) && _f12ea_ != null)
+            {
+                FTProject proj = _f12ea_.Tag as FTProject;
+                if (proj != null)
+                {
+                    already_processesed_projects.Add(proj);
+                    FTCircuit sym = _f138e_(_f4a77_, proj._f4377_);
+                    if (sym != null)
+                        return sym;
+                }
+            }
+            if (StandardSymbolTree != null)
+            {
+                already_processesed_projects.Add(StandardSymbolTree);
+                FTCircuit sym = _f138e_(_f4a77_, StandardSymbolTree._f4377_);
+                if (sym != null)
+                    return sym;
+            }
+
+            foreach (TabPage page in _f14a5_.TabPages)
+            {
+                if (page.Tag != null)
+                {
+                    var proj = page.Tag as FTProject;
+                    // wenn die Projektdatei noch nicht existiert, die im Start gezeigte leere Zeichnung ignorieren
+                    if (proj != null && proj._f4375_ == false && !already_processesed_projects.Contains(proj))
+                    {
+                        already_processesed_projects.Add(proj);
+                        if (proj._f4377_ != null)
+                        {
+                            FTCircuit sym = _f138e_(_f4a77_, proj._f4377_);
+                            if (sym != null)
+                                return sym;
+                        }
+                    }
+                }
+            }
+            return null;
+        }
+        private void _f1390_(FTTreeNode tree)
+        {
+            try
+            {
+                if (tree.Circuits != null)
+                {
+                    // Sorts the circuits and child nodes at each level, then recurses. An
+                    // exception at any level quietly stops the sort below that point.
+                    tree.Circuits.Sort(new FTCircuit._c166_());
+                }
+                if (tree.TreeNodes != null)
+                {
+                    tree.TreeNodes.Sort(new FTTreeNode._c259_());
+                    foreach (var subtree in tree.TreeNodes)
+                    {
+                        _f1390_(subtree);
+                    }
+                }
+            }
+            catch { }
+        }
+        /// <summary>
+        /// Returns the first component with a positive _f3a50_. It checks the component itself,
+        /// then its direct children, then searches each child's subtree depth-first. Returns null
+        /// if none is found.
+        /// </summary>
+        private static FTComponent _f13d2_(FTComponent comp_g)
+        {
+            if (comp_g._f3a50_ > 0)
+                return comp_g;
+
+            FTComponent comp = null;
+            if (comp_g._f3977_ != null)
+            {
+                foreach (var subcomp in comp_g._f3977_)
+                {
+                    if (subcomp._f3a50_ > 0)
+                    {
+                        comp = subcomp;
+                        break;
+                    }
+                }
+                if (comp == null)
+                {
+                    foreach (var subcomp in comp_g._f3977_)
+                    {
+                        comp = _f13d2_(subcomp);
+                        if (comp != null)
+                            break;
+                    }
+                }
+            }
+            return comp;
+        }
+        private PritaToCode _f13d7_()
+        {
+            try
+            {
+                string symbol_lib = _f12e6_._f1aa9_._f22fb_;
+                // Returns null if the configured symbol library is not available, or if creating
+                // the identification object fails.
+                if (_f12e6_._f1dd7_(symbol_lib))
+                {
+                    var projects = new List<FTProject>();
+                    if (FullSymbolTree != null)
+                        projects.Add(FullSymbolTree);
+                    if (StandardSymbolTree != null)
+                        projects.Add(StandardSymbolTree);
+                    if (SharedResources._f3369_(SharedResources._f3363_.FluidDrawV7) && _f12eb_ != null)
+                        projects.Add(_f12eb_);
+                    foreach (TabPage page in _f14a5_.TabPages)
+                    {
+                        if (page.Tag != null)
+                        {
+                            var proj = page.Tag as FTProject;
+                            // wenn die Projektdatei noch nicht existiert, die im Start gezeigte leere Zeichnung ignorieren
+                            if (proj != null && proj._f4375_ == false && !projects.Contains(proj))
+                            {
+                                projects.Add(proj);
+                            }
+                        }
+                    }
+                    // The project list goes from full tree to standard tree to the V7 project to
+                    // the open projects, with no duplicates.
+                    PritaToCode ident_code = new PritaToCode(_f12ef_, projects, _f12e6_._f229d_[symbol_lib]
+                       , Options._c1e9_.InsertLegacyValveTerminalSymbols.Value);
+
+                    return ident_code;
+                }
+            }
+            catch { }
+            return null;
+        }
+        private MemoryStream _f13d9_(string file)
+        {
+            try
+            {
+                // Table names are resolved to a ".db" file in _f2d65_. A missing or unreadable
+                // file gives null, which the using statements accept.
+                string db_file = Path.ChangeExtension(Path.Combine(SharedResources._f2d65_, file), "db");
+                if (File.Exists(db_file))
+                {
+                    return new MemoryStream(XMLInOut._f48a3_(db_file, null));
+                }
+            }
+            catch { }
+            return null;
+        }
+
+        public void _f13da_()
+        {
+            try
+            {
+                // The map is built only once, while it is empty. Later sources overwrite earlier
+                // ones for the same lower-case file stem, so open projects take precedence over
+                // the V7 project, which takes precedence over the full tree, which takes
+                // precedence over the standard tree.
+                if (sym_lib_graphics.Count < 1)
+                {
+                    if (StandardSymbolTree != null)
+                    {
+                        foreach (FTCircuit fd3 in StandardSymbolTree._f4377_)
+                        {
+                            try
+                            {
+                                if (!String.IsNullOrWhiteSpace(fd3.file_name))
+                                {
+                                    var key = Path.GetFileNameWithoutExtension(fd3.file_name).ToLower();
+                                    sym_lib_graphics[key] = fd3;
+                                }
+                            }
+                            catch { }
+                        }
+                    }
+                    if (FullSymbolTree != null)
+                    {
+                        foreach (FTCircuit fd3 in FullSymbolTree._f4377_)
+                        {
+                            try
+                            {
+                                if (!String.IsNullOrWhiteSpace(fd3.file_name))
+                                {
+                                    var key = Path.GetFileNameWithoutExtension(fd3.file_name).ToLower();
+                                    sym_lib_graphics[key] = fd3;
+                                }
+                            }
+                            catch { }
+                        }
+                    }
+                    if (SharedResources._f3369_(SharedResources._f3363_.FluidDrawV7))
+                    {
+                        if (_f12eb_ != null)
+                        {
+                            foreach (FTCircuit sym in _f12eb_._f4377_)
+                            {
+                                try
+                                {
+                                    if (!String.IsNullOrWhiteSpace(sym.file_name))
+                                    {
+                                        var key = Path.GetFileNameWithoutExtension(sym.file_name).ToLower();
+                                        sym_lib_graphics[key] = sym;
+                                    }
+                                }
+                                catch { }
+                            }
+                        }
+                    }
+
+                    var wnds = _f1351_();
+                    foreach (FTProject fd in wnds)
+                    {
+                        try
+                        {
+                            // The symbol trees were already added above, and only projects with
+                            // _f4376_ set contribute.
+                            if (fd == StandardSymbolTree || fd == FullSymbolTree) continue;
+                            if (!fd._f4376_) continue;
+                            var syms = fd._f4377_;
+                            foreach (FTCircuit fd13 in syms)
+                            {
+                                try
+                                {
+                                    if (!String.IsNullOrWhiteSpace(fd13.file_name))
+                                    {
+                                        var key = Path.GetFileNameWithoutExtension(fd13.file_name).ToLower();
+                                        sym_lib_graphics[key] = fd13;
+                                    }
+                                }
+                                catch { }
+                            }
+                        }
+                        catch { }
+                    }
+                }
+            }
+            catch { }
+        }
+        public void _f13dd_()
+        {
+            try
+            {
+                // Clears the retry list and deletes every temporary circuit file. After that the
+                // whole cache is dropped, so every code is resolved again next time.
+                _f13dc_.Clear();
+                foreach (var dict in IMXFileCache.Values)
+                {
+                    if (dict != null)
+                    {
+                        foreach (var f in dict.Values)
+                        {
+                            var file_name = f.file_name;
+                            if (file_name != null && File.Exists(file_name))
+                            {
+                                try
+                                {
+                                    File.Delete(file_name);
+                                }
+                                catch { }
+                            }
+                        }
+                    }
+                }
+            }
+            catch { }
+            IMXFileCache.Clear();
+        }
+        bool _f13de_(FTCircuit._c162_<FTComponent> comps)
+        {
+            return PritaToCode._f13de_(comps);
+        }
+        private FTCircuit._c162_<FTComponent> _f13df_(string _f105f_, string domain, string fd_main, int build, int _f13db_, double _f512_, out RectangleD bounding_box)
+        {
+            // Makes sure the symbol lookup map exists before circuit files are turned into
+            // components.
+            _f13da_();
+            return PritaToCode._f13df_(_f12ef_, sym_lib_graphics, _f105f_, domain, fd_main, build, _f13db_, _f512_, out bounding_box);
+        }
+        public async Task<bool> _f28ac_(string _f13e5_, string _f13e6_, string _f13e8_)
+        {
+            var tmp_circ_files = new Dictionary<string, _s8_>();
+            FTCircuit._c162_<FTComponent> components_total = null;
+
+            bool offline = false;
+
+            if (_f13e5_ == null)
+                _f13e5_ = "";
+            if (_f13e6_ == null)
+                _f13e6_ = "";
+            if (!String.IsNullOrWhiteSpace(_f13e5_) || !String.IsNullOrWhiteSpace(_f13e6_))
+            {
+                // The tab-joined pair is the cache key. A null entry in IMXFileCache means an
+                // earlier attempt failed, and the method returns false without asking the service
+                // again.
+                string k = _f13e5_ + "\t" + _f13e6_;
+                // element was resolved before, just return
+                if (IMXFileCache.ContainsKey(k))
+                    return (IMXFileCache[k] != null);
+
+                // This default token can never be cancelled, so the request runs until it
+                // completes or fails.
+                var cancel = new CancellationToken();
+                string working_directory = Directory.GetCurrentDirectory();
+                try
+                {
+                    // perload tables
+                    using (var st1 = _f13d9_("X_CIRCTYPES"))
+                    using (var st2 = _f13d9_("X_CLASS2SYM"))
+                    using (var st3 = _f13d9_("X_MATID2SYM"))
+                    using (var st4 = _f13d9_("X_OBJ2MAIN"))
+                    using (var st5 = _f13d9_("X_SYM2CONN"))
+                    using (var st6 = _f13d9_("X_DOCK"))
+                    using (var st7 = _f13d9_("X_IMXPARTS"))
+                    using (var st8 = _f13d9_("X_SYMGROUPS"))
+                    using (var st9 = new MemoryStream(UTF8Encoding.UTF8.GetBytes(_f1382_())))
+                    using (var st10 = _f13d9_("X_PART_NUMBER_MAPPING"))
+                    {
+                        PritaTo.IMX imx = PritaTo.IMX._f5872_(st1, st2, st3, st4, st5, st6,st7, st8, st9, st10);
+                        var options = new Dictionary<string, string>();
+                        options["caller-name"] = "FluidDraw Professional";
+                        options["caller-version"] = ParentWnd._f1a2e_;
+                        options["db-version"] = SharedResources._f3351_;
+                        options["part-number"] = _f13e8_;
+                        PritaTo.IMX._c332_ ret = null;
+                        if (SharedResources._f3369_(SharedResources._f3363_.FluidDrawV7))
+                        {
+                            // FluidDrawV7 asks for every domain with "ALL". Other configurations
+                            // ask only for "MFS".
+                            ret = await imx.CreateCircuitAsync(_f13e5_ ?? "", _f13e6_ ?? "", "ALL", cancel, options);
+                        }
+                        else
+                        {
+                            ret = await imx.CreateCircuitAsync(_f13e5_ ?? "", _f13e6_ ?? "", "MFS", cancel, options);
+                        }
+                        if (ret != null && ret.Error == PritaTo.IMX._f587b_.NoError && ret.Circuits != null)
+                        {
+                            RectangleD bounding_box = new RectangleD();
+                            foreach (var circuit in ret.Circuits)
+                            {
+                                var domain = circuit.Item1;
+                                var fd_main = circuit.Item2;
+                                var build = circuit.Item3;
+                                var key = domain + fd_main + build;
+
+                                tmp_circ_files[key] = new _s8_(_f12e6_._f1d04_("imx" + key, "circ", Path.GetTempPath(), true, null), circuit.Item1, circuit.Item2, circuit.Item3, circuit.Item4, null);
+
+                                circuit.Item5.Save(tmp_circ_files[key].file_name);
+
+                                if (components_total == null)
+                                    components_total = new FTCircuit._c162_<FTComponent>();
+                                // Unlike the batch path, this call always stacks at the previous
+                                // bounding box bottom plus 144, even when the previous circuit
+                                // returned no components.
+                                var components = _f13df_(tmp_circ_files[key].file_name, circuit.Item1, circuit.Item2, circuit.Item3, circuit.Item4, bounding_box.Bottom + 144, out bounding_box);
+                                components_total.AddRange(components);
+                            }
+                        }
+                    }
+                }
+                catch { }
+                finally
+                {
+                    // Restores the working directory, which the identification calls may change.
+                    Directory.SetCurrentDirectory(working_directory);
+                }
+                // A result is cached only if it produced components and at least one circuit file.
+                // Otherwise the key is cached as null and any temporary files already written are
+                // deleted.
+                if (components_total != null && components_total.Count > 0 && tmp_circ_files.Count > 0)
+                {
+                    IMXFileCache[k] = tmp_circ_files;
+                    return true;
+                }
+                // timeout, no network available or not found
+                if (offline)
+                {
+                    _f13dc_.Add(_f13e8_);
+                }
+                IMXFileCache[k] = null;
+                try
+                {
+                    foreach (var circ in tmp_circ_files.Values)
+                    {
+                        if (circ.file_name != null)
+                            File.Delete(circ.file_name);
+                    }
+                }
+                catch { }
+            }
+            return false;
+        }
+        public FTCircuit._c162_<FTComponent> _f13e2_(string lang, string _f13e5_, string _f13e6_, string _f13e8_, out bool _f13e0_, out bool _f13f3_)
+        {
+            _f13e0_ = false;
+            _f13f3_ = false;
+            try
+            {
+                // The lang parameter is not used here. The program language is passed instead, and
+                // only the first result is returned.
+                var comps = _f13e3_(SharedResources.language_program, new string[] { _f13e5_ }, new string[] { _f13e6_ }, new string[] { _f13e8_ }, out _f13e0_, out _f13f3_);
+                if (comps != null && comps.Length != 0)
+                    return comps[0];
+            }
+            catch { }
+            return null;
+        }
+        public FTCircuit._c162_<FTComponent>[] _f13e3_(string lang, string[] ident_codes1, string[] ident_codes2, string[] part_nos, out bool _f13e0_, out bool _f13f3_)
+        {
+            FTCircuit._c162_<FTComponent>[] ret_comps;
+            HashSet<string> failed_ident_codes;
+            bool retry_later;
+            _f13e0_ = false;
+            _f13f3_ = false;
+            try
+            {
+                retry_later = false;
+                failed_ident_codes = new HashSet<string>();
+                // The result array has one entry per code. ident_codes2 and part_nos must be at
+                // least as long as ident_codes1.
+                ret_comps = new FTCircuit._c162_<FTComponent>[ident_codes1.Length];
+                string working_directory = Directory.GetCurrentDirectory();
+                for (int i = 0; i < ident_codes1.Length; i++)
+                {
+                    string _f13e5_ = ident_codes1[i];
+                    string _f13e6_ = ident_codes2[i];
+                    if (_f13e5_ == null)
+                        _f13e5_ = "";
+                    if (_f13e6_ == null)
+                        _f13e6_ = "";
+                    if (!String.IsNullOrWhiteSpace(_f13e5_) || !String.IsNullOrWhiteSpace(_f13e6_))
+                    {
+                        string k = _f13e5_ + "\t" + _f13e6_;
+                        try
+                        {
+                            FTCircuit._c162_<FTComponent> components_total = null;
+                            // element was resolved before, just return
+                            if (IMXFileCache.ContainsKey(k))
+                            {
+                                ret_comps[i] = null;
+                                // In symbol service mode, cached files are read back as clipboard
+                                // data. Otherwise they are loaded again through _f13df_.
+                                if (SharedResources._f1f1a_)
+                                {
+                                    if (IMXFileCache[k] != null)
+                                    {
+                                        foreach (var sym in IMXFileCache[k].Values)
+                                        {
+                                            var xMLInOut = new XMLInOut(ParentWnd._f132f_);
+                                            xMLInOut._f33a5_ = "FluidDraw Professional";
+                                            string clip_data = File.ReadAllText(sym.file_name);
+                                            var components = xMLInOut._f4b00_(1, clip_data);
+                                            if (components != null && components.TryGetValue(PritaToCode._f3cd3_, out FTCircuit._c162_<FTComponent> comps))
+                                            {
+                                                ret_comps[i] = comps;
+                                            }
+                                        }
+                                    }
+                                }
+                                else
+                                {
+                                    if (IMXFileCache[k] != null)
+                                    {
+                                        RectangleD bounding_box = new RectangleD();
+                                        foreach (var sym in IMXFileCache[k].Values)
+                                        {
+                                            // Cached circuit files are placed again in stored
+                                            // order, each 144 below the previous bottom edge. With
+                                            // the first call starting from an empty rectangle, the
+                                            // first one is placed at its Bottom plus 144.
+                                            var components = _f13df_(sym.file_name, sym.domain, sym.fd_main, sym.build, sym._f13db_, bounding_box.Bottom + 144, out bounding_box);
+                                            if (components != null)
+                                            {
+                                                if (components_total == null)
+                                                    components_total = new FTCircuit._c162_<FTComponent>();
+                                                components_total.AddRange(components);
+                                            }
+                                        }
+                                    }
+                                    if (components_total != null)
+                                    {
+                                        _f13de_(components_total);
+                                        ret_comps[i] = components_total;
+                                    }
+                                    // A part number recorded in _f13dc_ failed earlier in a way
+                                    // that may succeed later, so the caller is told to retry.
+                                    if (_f13dc_.Contains(part_nos[i]))
+                                    {
+                                        retry_later = true;
+                                    }
+                                }
+                            }
+                        }
+                        catch { }
+                    }
+                }
+                try
+                {
+                    {
+                        // The lookup runs with the current directory set to _fa26_. The original
+                        // directory is restored in the finally block below.
+                        Directory.SetCurrentDirectory(SharedResources._fa26_);
+                        Func<ValdeVan.Common.Controls.CancellableProgressDialog, CancellationToken, Task> func = async (ValdeVan.Common.Controls.CancellableProgressDialog dlg, CancellationToken cancel) =>
+                        {
+                            double timeout = 1.0;
+                            try
+                            {
+                                if (SharedResources._f1f1a_)
+                                {
+                                    bool no_errors = true;
+                                    for (int i = 0; i < ident_codes1.Length; i++)
+                                    {
+                                        string _f13e5_ = ident_codes1[i];
+                                        string _f13e6_ = ident_codes2[i];
+                                        string _f13e8_ = part_nos[i];
+                                        dlg._f5963_ = _f13e5_ + "\t" + _f13e6_ + "\t" + _f13e8_;
+                                        (bool success, string failure_reason, var comps, string save_filename, bool cancelled) = await GetSymbolsFromSymbolServiceAsync(PritaToCode._f3cd3_, _f13e5_, _f13e6_, _f13e8_, null, timeout, lang, false, cancel, true);
+                                        if (success)
+                                        {
+                                            ret_comps[i] = PritaToCode._f3d1d_(comps);
+                                            // The first call builds the list and the second call
+                                            // appends to it, so ret_comps[i] holds both result
+                                            // sets in that order.
+                                            ret_comps[i].AddRange(PritaToCode._f3d1c_(comps));
+                                            var _fc43_ = "SymbolService";
+                                            var tmp = new Dictionary<string, _s8_>();
+                                            // The symbol service result is stored under one fixed
+                                            // key, and the component list goes into _s8_ in place
+                                            // of domain, main and build values. The temporary
+                                            // dictionary is not written to IMXFileCache here.
+                                            tmp[_fc43_] = new _s8_(_f12e6_._f1d04_("imx" + _fc43_, "circ", Path.GetTempPath(), true, null), "", "", 0, 0, ret_comps[i]);
+                                            File.Copy(save_filename, tmp[_fc43_].file_name);
+                                        }
+                                        else
+                                        {
+                                            if (!string.IsNullOrEmpty(failure_reason))
+                                            {
+                                                failed_ident_codes.Add(_f13e5_ + ":" + _f13e6_ + " : " + failure_reason);
+                                            }
+                                            // A cancelled request does not count as an error and
+                                            // does not request a retry.
+                                            if (!cancelled)
+                                            {
+                                                no_errors = false;
+                                                retry_later = true;
+                                            }
+                                        }
+                                    }
+                                    // Collected failure messages are only shown if no call failed
+                                    // outright. A failure that was not a cancellation instead sets
+                                    // retry_later.
+                                    if (no_errors)
+                                    {
+                                        if (failed_ident_codes.Count > 0)
+                                        {
+                                            string msg = SharedResources.TransProg("~MessageFailedToResolveIdentCode");
+                                            msg += Environment.NewLine + string.Join(Environment.NewLine + Environment.NewLine, failed_ident_codes);
+                                            ParentWnd.Invoke(new Func<DialogResult>(() =>
+                                            {
+                                                return ParentWnd._f1bbe_(msg);
+                                            }));
+                                        }
+                                    }
+                                    return;
+                                }
+                                using (var st1 = _f13d9_("X_CIRCTYPES"))
+                                using (var st2 = _f13d9_("X_CLASS2SYM"))
+                                using (var st3 = _f13d9_("X_MATID2SYM"))
+                                using (var st4 = _f13d9_("X_OBJ2MAIN"))
+                                using (var st5 = _f13d9_("X_SYM2CONN"))
+                                using (var st6 = _f13d9_("X_DOCK"))
+                                using (var st7 = _f13d9_("X_IMXPARTS"))
+                                using (var st8 = _f13d9_("X_SYMGROUPS"))
+                                using (var st9 = new MemoryStream(UTF8Encoding.UTF8.GetBytes(_f1382_())))
+                                using (var st10 = _f13d9_("X_PART_NUMBER_MAPPING"))
+                                {
+                                    PritaTo.IMX imx = PritaTo.IMX._f5872_(st1, st2, st3, st4, st5, st6, st7, st8, st9, st10);
+                                    var options = new Dictionary<string, string>();
+                                    options["caller-name"] = "FluidDraw Professional";
+                                    options["caller-version"] = ParentWnd._f1a2e_;
+                                    options["db-version"] = SharedResources._f3351_;
+                                    for (int i = 0; i < ident_codes1.Length; i++)
+                                    {
+                                        string _f13e6_ = ident_codes1[i];
+                                        string _f13e5_ = ident_codes2[i];
+                                        string _f13e8_ = part_nos[i];
+                                        // The cache key is built from ident_codes1 first and
+                                        // ident_codes2 second, which is the same order used by the
+                                        // checks before and after the dialog. The locals _f13e6_
+                                        // and _f13e5_ are swapped here, so this key still matches
+                                        // those lookups even though the variable names are
+                                        // reversed.
+                                        string k = _f13e6_ + "\t" + _f13e5_;
+                                        // already resolved IMX?
+                                        if (!IMXFileCache.ContainsKey(k))
+                                        {
+                                            dlg._f5963_ = _f13e6_ + " " + _f13e5_;
+                                            options["part-number"] = _f13e8_;
+                                            FTCircuit._c162_<FTComponent> components_total = null;
+                                            IMX._c332_ ret = null;
+                                            if (SharedResources._f3369_(SharedResources._f3363_.FluidDrawV7))
+                                            {
+                                                // The swapped locals pass ident_codes1[i] first and
+                                                // ident_codes2[i] second, which is the same argument
+                                                // order _f28ac_ uses.
+                                                ret = await imx.CreateCircuitAsync(_f13e6_ ?? "", _f13e5_ ?? "", "ALL", cancel, options);
+                                            }
+                                            else
+                                            {
+                                                ret = await imx.CreateCircuitAsync(_f13e6_ ?? "", _f13e5_ ?? "", "MFS", cancel, options);
+                                            }
+                                            var tmp = new Dictionary<string, _s8_>();
+                                            bool part_not_found_nc = false;
+                                            if (ret != null && ret.Error == IMX._f587b_.NoError && ret.Circuits != null)
+                                            {
+                                                RectangleD bounding_box = new RectangleD();
+                                                double height_so_far = 0;
+                                                foreach (var circuit in ret.Circuits)
+                                                {
+                                                    var domain = circuit.Item1;
+                                                    var fd_main = circuit.Item2;
+                                                    var build = circuit.Item3;
+                                                    var key = domain + fd_main + build;
+                                                    tmp[key] = new _s8_(_f12e6_._f1d04_("imx" + key, "circ", Path.GetTempPath(), true, null), circuit.Item1, circuit.Item2, circuit.Item3, circuit.Item4, null);
+                                                    circuit.Item5.Save(tmp[key].file_name);
+                                                    if (components_total == null)
+                                                        components_total = new FTCircuit._c162_<FTComponent>();
+                                                    // Each circuit is placed 144 units below the lowest
+                                                    // bottom edge accepted so far. height_so_far only
+                                                    // advances when a circuit yields components, so an
+                                                    // empty circuit does not leave a gap. For example,
+                                                    // if the first bottom edge is 300, the next circuit
+                                                    // is requested at 444.
+                                                    var c = _f13df_(tmp[key].file_name, circuit.Item1, circuit.Item2, circuit.Item3, circuit.Item4,height_so_far + 144, out bounding_box);
+                                                    if (c != null && c.Count > 0)
+                                                    {
+                                                        components_total.AddRange(c);
+                                                        // Only circuits that produced components move the
+                                                        // stacking position down.
+                                                        height_so_far = bounding_box.Bottom;
+                                                    }
+                                                }
+                                                ret_comps[i] = components_total;
+                                            }
+                                            else if (ret.Error == IMX._f587b_.NoImxPartNumber || ret.Error == IMX._f587b_.ServerProhibitsImx)
+                                            {
+                                                part_not_found_nc = true;
+                                            }
+                                            else if (ident_codes1.Length == 1)
+                                            {
+                                                string msg = SharedResources.TransProg("~MessageFailedToResolveIdentCode");
+                                                // Unexpected errors are reported as a missing
+                                                // internet connection instead of a failed lookup.
+                                                if (ret.Error == IMX._f587b_.UnexpectedException || ret.Error == IMX._f587b_.UnexpectedError)
+                                                {
+                                                    msg = SharedResources.TransProg("~MessageNoInternetConnectionAvailable");
+                                                }
+                                                if (!String.IsNullOrEmpty(ret._f587c_))
+                                                    msg += Environment.NewLine + "(" + ret._f587c_ + ")";
+
+                                                ParentWnd.Invoke(new Func<DialogResult>(() =>
+                                                {
+                                                    return ParentWnd._f1bbe_(msg);
+                                                }));
+                                            }
+                                            else
+                                            {
+                                                failed_ident_codes.Add(_f13e6_ + ":" + _f13e5_ + " : " + ret._f587c_);
+                                            }
+                                            if (components_total != null && components_total.Count > 0 && tmp.Count > 0)
+                                            {
+                                                IMXFileCache[k] = tmp;
+                                                _f13de_(components_total);
+                                            }
+                                            else
+                                            {
+                                                if (part_not_found_nc)
+                                                {
+                                                    // Only the NoImxPartNumber and ServerProhibitsImx
+                                                    // results mark the part number for a later retry.
+                                                    // Other failures are only reported.
+                                                    retry_later = true;
+                                                    _f13dc_.Add(_f13e8_);
+                                                }
+                                                // A null entry records that this code pair was tried
+                                                // and failed. Later calls then find the key, skip
+                                                // the service, and return nothing for this pair.
+                                                IMXFileCache[k] = null;
+                                                try
+                                                {
+                                                    foreach (var circ in tmp.Values)
+                                                    {
+                                                        if (circ.file_name != null)
+                                                            File.Delete(circ.file_name);
+                                                    }
+                                                }
+                                                catch { }
+                                            }
+                                            components_total = null;
+                                        }
+                                    }
+                                }
+                            }
+                            catch { }
+                        };
+                        // The progress dialog only opens if at least one code pair is missing from
+                        // the cache. If every pair was resolved earlier, even when it failed, no
+                        // service is called.
+                        bool try_offline = false;
+                        for (int i = 0; i < ident_codes1.Length; i++)
+                        {
+                            string _f13e5_ = ident_codes1[i];
+                            string _f13e6_ = ident_codes2[i];
+                            string part_no = part_nos[i];
+
+                            string k = _f13e5_ + "\t" + _f13e6_;
+                            if (!IMXFileCache.ContainsKey(k))
+                            {
+                                try_offline = true;
+                                break;
+                            }
+                        }
+                        if (try_offline)
+                        {
+                            using (var dlg = new ValdeVan.Common.Controls.CancellableProgressDialog(
+                                // title: 
+                                "FluidDraw Professional",
+                                // cancel_button_text
+                                SharedResources.TransProg("~ButtonCancel"),
+                                // action: 
+                                func,
+                                // max_progress: 
+                                100,
+                                // marquee: 
+                                System.Windows.Forms.ProgressBarStyle.Marquee)
+                            )
+
+                            {
+                                if (ident_codes1.Length == 1)
+                                    dlg._f5963_ = ident_codes1[0] + " " + ident_codes2[0];
+                                dlg._f5965_ = SharedResources.TransProg("~TitleWaitWhileLoading");
+                                // The dialog timeout allows 30 seconds per code and is capped at
+                                // 120 seconds. For example, 2 codes give 60 seconds, and 5 or more
+                                // give 120.
+                                dlg._f5967_ = new TimeSpan(0, 0, Math.Min(120, 30 * ident_codes1.Length));
+                                try
+                                {
+                                    // Any result other than OK counts as aborted. The caller gets
+                                    // null and _f13f3_ set to true, and the finally block still
+                                    // restores the working directory and the retry flag.
+                                    if (dlg.ShowDialog(this) != DialogResult.OK)
+                                    // aborted
+                                    {
+                                        _f13f3_ = true;
+                                        return null;
+                                    }
+                                }
+                                catch { }
+                            }
+                        }
+                        if (failed_ident_codes.Count > 0)
+                        {
+                            // Collected failures are shown here only for a single code. With
+                            // several codes, only the dialog action reports them, and only when
+                            // the symbol service finished without errors.
+                            if (ident_codes1 == null || ident_codes1.Length < 2)
+                            {
+                                string msg = SharedResources.TransProg("~MessageFailedToResolveIdentCode");
+                                msg += Environment.NewLine + string.Join(Environment.NewLine + Environment.NewLine, failed_ident_codes);
+                                ParentWnd.Invoke(new Func<DialogResult>(() =>
+                                {
+                                    return ParentWnd._f1bbe_(msg);
+                                }));
+                            }
+                        }
+                        return ret_comps;
+                    }
+                }
+                catch { }
+                finally
+                {
+                    // The retry flag is set in the finally block, so it is passed back even when
+                    // the method exits early or throws.
+                    _f13e0_ = retry_later;
+                    // The working directory is changed to _fa26_ for the lookup, so it has to be
+                    // restored on every exit path.
+                    Directory.SetCurrentDirectory(working_directory);
+                }
+            }
+            catch { }
+            return null;
+        }
+    }
+
+}

@@ -1,0 +1,340 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using ValdeVan.FluidTools.Config.Base.OptionsPage;
+using GalriVia;
+using ValdeVan.FluidTools.Config.Base.IO;
+using ValdeVan.FluidTools.Config.Base.Options;
+using FluidTools;
+using ValdeVan.FluidTools.FlexList.Base;
+using System.IO;
+using ValdeVan.FluidTools.Config.Controls.Templates;
+
+namespace FluidTools
+{
+    /// <summary>
+    /// Counterpart of GlobalOptionsHandling for the template options (_c1eb_.All) stored in
+    /// TemplateSettings.xml. It also shows the template dialogs and saves list definitions.
+    /// </summary>
+    public static class GlobalTemplateOptionsHandling
+    {
+        public delegate bool ProfileAllowsFeatureDelegate(GalriVia.XMLInOut._c27f_._f4967_ setting, bool defaultValue);
+
+
+        /// <summary>
+        /// A field computed once when the type is initialized, unlike the property in
+        /// GlobalOptionsHandling that recomputes on each read. Both point to the same folder.
+        /// </summary>
+        public static string SettingsFolder = System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData), GalriVia.SharedResources._f346c_);
+
+        public static string SettingsFileName = @"TemplateSettings.xml";
+
+        private static IIO _optionsIO = new GalriVia.Options._c22a_();
+
+        /// <summary>
+        /// Passed to tree refreshes and to the template dialog. It is null until set.
+        /// </summary>
+        public static string TemplateDatabaseName 
+        { 
+            get; 
+            set; 
+        }
+
+        public static bool LoadFTGlobalTemplateOptionsFromXml(string appName)
+        {
+            try
+            {
+                string filename = System.IO.Path.Combine(SettingsFolder, SettingsFileName);
+                if (!System.IO.File.Exists(filename))
+                    return false;
+
+                IOData iod = _optionsIO.ReadFromXmlFile(filename);
+                if (iod != null)
+                    iod.AppName = appName;
+
+                // Default directories are filled in only after a successful load.
+                bool loaded = GalriVia.Options._c1eb_.All.LoadValues(iod);
+                if (loaded)
+                {
+                    // Control if the used paths for template trees are available. If not, 
+                    // set the defaults for the trees.
+                    if (GalriVia.Options._c1eb_.DrawingFrames.Value.GetUserTemplateDirectory() == null)
+                    {
+                        GalriVia.Options._c1eb_.DrawingFrames.Value.SetUserTemplateDirectory(
+                            GalriVia.Options._c1e9_.FolderLocationDrawingFrames.Value,
+                            "*" + _c236_._f4043_,
+                            "~LabelUserFrames"
+                            );
+                    }
+                    if (GalriVia.Options._c1eb_.ListTemplates.Value.GetUserTemplateDirectory() == null)
+                    {
+                        GalriVia.Options._c1eb_.ListTemplates.Value.SetUserTemplateDirectory(
+                            GalriVia.Options._c1e9_.FolderLocationListsAndTables.Value,
+                            "*" + _c236_._f404c_,
+                            "~UserDefinedReports"
+                            );
+                    }
+                    if (GalriVia.Options._c1eb_.ProjectTemplates.Value.GetUserTemplateDirectory() == null)
+                    {
+                        GalriVia.Options._c1eb_.ProjectTemplates.Value.SetUserTemplateDirectory(
+                            GalriVia.Options._c1e9_.FolderLocationProjectTemplates.Value,
+                            "*" + _c236_._f4056_,
+                            "~LabelUserTemplates"
+                            );
+                    }
+                }
+                return loaded;
+
+            }
+            catch (Exception) { }
+            return false;
+        }
+
+
+        /// <summary>
+        /// Refreshes every template tree option, checking for cancellation before each one. Returns
+        /// false only when cancellation is pending. An exception ends the loop and still returns
+        /// true otherwise.
+        /// </summary>
+        public static bool RefreshAllTemplateTrees(System.ComponentModel.BackgroundWorker worker)
+        {
+            try
+            {
+                foreach (IOption option in GalriVia.Options._c1eb_.All)
+                {
+                    if (worker != null && worker.CancellationPending)
+                        return false;
+                    TemplateTreeOption ttOption = option as TemplateTreeOption;
+                    if (ttOption != null && ttOption.Value != null)
+                        ttOption.Value.Refresh(GlobalTemplateOptionsHandling.TemplateDatabaseName, worker);
+
+                }
+            }
+            catch (Exception) { }
+            return worker == null || !worker.CancellationPending;
+        }
+
+        public static bool SaveFTGlobalTemplateOptionsToXml(string appName, string appVersion)
+        {
+            try
+            {
+                string filename = System.IO.Path.Combine(SettingsFolder, SettingsFileName);
+
+                if (!System.IO.Directory.Exists(SettingsFolder))
+                    System.IO.Directory.CreateDirectory(SettingsFolder);
+
+                // Compression follows the program option CompressFiles, not a template option.
+                IOData iod = _optionsIO.WriteToXmlFile(filename, GalriVia.Options._c1e9_.CompressFiles.Value);
+                if (iod != null)
+                {
+                    iod.AppName = appName;
+                    iod._f1a2e_ = appVersion;
+                }
+                return GalriVia.Options._c1eb_.All.SaveValues(iod, true);
+            }
+            catch (Exception) { }
+            return false;
+        }
+
+        /// <summary>
+        /// Unlike the program options counterpart, the text is returned as written, without
+        /// reparsing. Returns null on failure.
+        /// </summary>
+        public static string GetFTGlobalTemplateOptionsXmlString(string appName, string appVersion)
+        {
+            try
+            {
+                using (System.IO.MemoryStream st = new MemoryStream())
+                {
+                    IOData iod = _optionsIO.WriteToXmlStream(st);
+                    if (iod != null)
+                    {
+                        iod.AppName = appName;
+                        iod._f1a2e_ = appVersion;
+                    }
+                    if (GalriVia.Options._c1eb_.All.SaveValues(iod))
+                    {
+                        st.Position = 0;
+                        string xmlContent = null;
+                        using (StreamReader sr = new StreamReader(st))
+                        {
+                            xmlContent = sr.ReadToEnd();
+                        }
+                        return xmlContent;
+                    }
+                }
+            }
+            catch (Exception) { }
+            return null;
+        }
+
+        /// <summary>
+        /// Management mode over all template options.
+        /// </summary>
+        public static TemplateManagementDialogResult ShowTemplateManagementDialog(Form parent, Dictionary<string, List<GalriVia.XMLInOut.DkiDbStruct>> zalleviaCatalog, GalriVia.FTProject project, GalriVia.FTCircuit circ,
+            long currentCircuitID,
+            string appName, string appVersion, ProfileAllowsFeatureDelegate featureAllowed, string selected_drawing_frame = null)
+        {
+
+            return ShowTemplateDialog(false, GalriVia.Options._c1eb_.All, parent, zalleviaCatalog, project, circ,
+                currentCircuitID,
+                appName, appVersion, featureAllowed, selected_drawing_frame);
+        }
+
+        /// <summary>
+        /// Selection mode over a single tree option wrapped in a new collection.
+        /// </summary>
+        public static TemplateManagementDialogResult ShowTemplateSelectionDialog(
+            TemplateTreeOption templateTreeOption, 
+            Form parent, 
+            Dictionary<string, List<GalriVia.XMLInOut.DkiDbStruct>> zalleviaCatalog, 
+            GalriVia.FTProject project, 
+            GalriVia.FTCircuit circ,
+            long currentCircuitID,
+            string appName, 
+            string appVersion, 
+            ProfileAllowsFeatureDelegate featureAllowed, 
+            string selected_drawing_frame = null)
+        {
+
+            return ShowTemplateDialog(true, new OptionsCollection() { templateTreeOption }, parent, zalleviaCatalog, project, circ,
+                currentCircuitID,
+                appName, appVersion, featureAllowed, selected_drawing_frame);
+        }
+
+        private static TemplateManagementDialogResult ShowTemplateDialog(bool asSelectionDialog, OptionsCollection options, Form Parent, Dictionary<string, List<GalriVia.XMLInOut.DkiDbStruct>> zalleviaCatalog, GalriVia.FTProject project, GalriVia.FTCircuit circ, long currentCircuitID, string appName, string appVersion, ProfileAllowsFeatureDelegate featureAllowed, string selected_drawing_frame)
+        {
+            // Defaults to Cancel, which is also what the caller gets when anything throws.
+            TemplateManagementDialogResult settings = new TemplateManagementDialogResult();
+            try
+            {
+                System.Drawing.Point dialogLocation = new System.Drawing.Point(int.MinValue, int.MinValue);
+
+
+                IFlexListObject obj = new ValdeVan.FluidTools.FlexList.Adapter._c3b5_().
+                    _f5ee8_(project, circ, zalleviaCatalog);
+
+                using (TemplateManagementDialog dialog = new TemplateManagementDialog(dialogLocation, options, asSelectionDialog, null, obj, currentCircuitID, TemplateDatabaseName))
+                {
+                    dialog.DefaultFileExt = _c236_._f4053_;
+                    dialog.AppName = appName;
+                    dialog._f1a2e_ = appVersion;
+                    dialog.RestoreSelection = true;
+                    dialog._f5ca9_(selected_drawing_frame);
+                    // On OK the values are applied and saved to TemplateSettings.xml before the
+                    // selection fields are filled.
+                    if ((settings.DialogResult = dialog.ShowDialog(Parent)) == DialogResult.OK)
+                    {
+                        GalriVia.Options._c1eb_.All.ApplyNewValues(dialog.Options);
+
+                        SaveFTGlobalTemplateOptionsToXml(appName, appVersion);
+
+                        settings.FileName = dialog.FileName;
+                        settings.SelectionType = dialog._f1862_;
+                        settings.SelectionPath = dialog._f1863_;
+                    }
+                }
+
+            }
+            catch (Exception) { }
+            return settings;
+        }
+
+        /// <summary>
+        /// Saves to fileName if one is given; otherwise asks for a file. After a failed save it
+        /// warns and asks again. Returns false only on Cancel or an exception.
+        /// </summary>
+        public static bool SaveListDefinition(FlexListDefinition listDefinition, string fileName)
+        {
+            try
+            {
+                string targetFile = null;
+
+                if (!string.IsNullOrEmpty(fileName))
+                {
+                    targetFile = fileName;
+                }
+                bool saved = false;
+                do
+                {
+                    if (string.IsNullOrEmpty(targetFile))
+                    {
+                        SaveFileDialog saveDialog = new SaveFileDialog()
+                        {
+                            Title = SharedResources.TransProg("~TitleSaveListTemplate"),
+                            AddExtension = true,
+                            CheckPathExists = true,
+                            DefaultExt = @".xml",
+                            Filter = SharedResources.TransProg("~FileTypeList") + @" (*.lst)|*.lst|" + 
+                                     SharedResources.TransProg("~FileTypeAllFiles") + @" (*.*)|*.*",
+                            ValidateNames = true,
+                            RestoreDirectory = true,
+                        };
+                        if (saveDialog.ShowDialog() == DialogResult.OK)
+                        {
+                            targetFile = saveDialog.FileName;
+                        }
+                        else
+                        {
+                            return false;
+                        }
+                    }
+                    if (!string.IsNullOrEmpty(targetFile))
+                    {
+                        if (listDefinition.Save(targetFile, GalriVia.Options._c1e9_.CompressFiles.Value))
+                        {
+                            saved = true;
+                            return true;
+                        }
+                        else
+                        {
+                            MessageBox.Show(SharedResources.TransProg("~MessageFailedToSaveFile"), "FluidDraw Professional", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            // Clearing the target forces the save dialog on the next pass, even
+                            // when fileName was given.
+                            targetFile = null;
+                        }
+                    }
+                } while (!saved);
+
+            }
+            catch (Exception) { }
+            return false;
+        }
+
+        /// <summary>
+        /// Holds what the template dialog returned. Unless the result is OK, only DialogResult is
+        /// set.
+        /// </summary>
+        public class TemplateManagementDialogResult
+        {
+            public DialogResult DialogResult
+            {
+                get;
+                set;
+            }
+
+            public string FileName
+            {
+                get;
+                set;
+            }
+
+            public TemplateManagementDialog._f5c9d_ SelectionType
+            {
+                get;
+                set;
+            }
+
+            public string SelectionPath
+            {
+                get;
+                set;
+            }
+
+            public TemplateManagementDialogResult()
+            {
+                DialogResult = DialogResult.Cancel;
+            }
+        }
+    }
+}

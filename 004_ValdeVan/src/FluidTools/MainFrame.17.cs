@@ -1,0 +1,579 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq; 
+using System.Security.AccessControl;
+using System.Windows.Forms;
+
+using CefSharp.WinForms;
+
+using GalriVia;
+
+namespace FluidTools
+{
+  public partial class MainFrame : Form
+    {
+    #region FORM EVENT HANDLERS
+
+    private void _f1deb_(object sender, System.Windows.Forms.FormClosingEventArgs e)
+    {
+      try
+      {
+        // This handler is entered with Cancel already true only when something earlier vetoed the
+        // close. The user is asked whether to quit anyway, and any answer other than Yes keeps the
+        // window open.
+        if(e.Cancel)
+        {
+          // the window is closed by the user or by the system (e.g. OS shut-down)
+          if(_fd00_(SharedResources.TransProg("~QuestionQuitProgramAlthoughTaskIsRunning"), AppName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Warning) == DialogResult.Yes)
+          {
+            e.Cancel = false;
+          }
+          else
+            return;
+        }
+
+        // A close that is already running only sets _f1aa4_ and returns, so the save and store
+        // steps below run once.
+        if(_f1aa5_)
+        {
+          _f1aa4_ = true;
+          return;
+        }
+
+        // close browser control
+        try
+        {
+          if (_f1fb3_ != null)
+            _f1fb3_.Invoke(new Action(() => _f1fb3_.Close()));
+        }
+        catch { };
+
+        // get list of modified circuits
+        ArrayList circuits_to_save = new ArrayList();
+        // A circuit shown in several windows is listed once. A circuit is listed on its own only
+        // if it has no project, or its project does not report itself through _f1e63_; the
+        // project-level check below covers the rest.
+        foreach(_c95_ wnd in _f1a42_)
+          if(wnd._fdac_._f2f49_ && !wnd._fdac_._f14_ && !circuits_to_save.Contains(wnd._fdac_))
+          {
+            FTProject prj = _f1456_(wnd._fdac_);
+            if(prj == null || prj._f4377_ == null || !prj._f1e63_)
+              circuits_to_save.Add(wnd._fdac_);
+          };
+
+        // ask to quit
+        bool ok = true;
+        // The quit confirmation is skipped when Program._f2702_ is set, and the close then goes
+        // ahead.
+        if ( Program._f2702_ == null && !_f1dc8_(Projects.ToArray(), circuits_to_save)) ok = false;
+        if(!ok)
+        { 
+          // the closing process is aborted
+          e.Cancel = true;
+          return;
+        }
+
+        // if we arrive here the form will really be closed
+        _f1aa4_ = true;
+
+        // close output window
+        if(_f14db_ != null)
+        {
+          _f14db_._f13dd_();
+          _f14db_._f143b_();
+          _f14db_._f144f_();
+        }
+
+        // close all projects
+        foreach(FTProject prj in Projects)
+        {
+          // Each project's file is registered in the LRU list as it is closed.
+          this._f2162_(prj);
+          _f215c_(prj.file_name);
+        }
+
+        // write 'window.xml'
+        if (_f1aba_ != null)
+        {
+          // write project names
+          _f1aba_._f1ab4_.Clear();
+          // Only projects with a file name and a non-null _f4377_ are reopened next time.
+          foreach (FTProject prj in Projects)
+            if (prj.file_name != null && prj.file_name.Length > 0 && prj._f4377_ != null)
+              _f1aba_._f1ab4_.Add(prj.file_name);
+
+          // write position of each window
+          _f1aba_._f22a0_ = new List<XMLInOut._se_>(_f1a42_.Count);
+          foreach(_c95_ wnd in _f1a42_)
+          {
+            // register the window position in the LRU list
+            if(wnd._fdac_ != null)
+              _f215c_(wnd._fdac_.file_name);
+
+            // save the window position information
+            XMLInOut._se_ ww = new XMLInOut._se_();
+            ww.file = wnd._fdac_.file_name;
+            ww.position = wnd.Location;
+            ww.size = wnd.Size;
+            ww.maximized = wnd.WindowState == FormWindowState.Maximized;
+            ww.minimized = wnd.WindowState == FormWindowState.Minimized;
+            // The zoom is stored as a whole percentage; a factor of 1.25 is stored as 125.
+            ww.zoom = (int)Math.Round(wnd._fdb4_() * 100.0);
+            // The scroll offset is stored negated so that it is saved as a positive position.
+            ww._f1ab7_ = -wnd._fe61_.X; ww._f1ab8_ = -wnd._fe61_.Y;
+            if (wnd == ActiveMdiChild)
+              ww.topmost = true;
+
+            _f1aba_._f22a0_.Add(ww);
+          }
+        }
+
+        // save window positions of tool strips
+        System.Collections.IComparer comp = new _cf5_();
+        // The strips are sorted first because the row/line numbering depends on visiting them in
+        // order. Indexing [0] means _f1aa8_ must not be empty.
+        Array.Sort(_f1aa8_, comp);
+        int row = 1; int line = 1; int y = _f1aa8_[0].Location.Y;
+        foreach (System.Windows.Forms.ToolStrip ts in _f1aa8_)
+        {
+          // A tool strip whose Y lies more than MaxLRUItems below the previous one starts a new
+          // line with row 1; otherwise it is the next row on the same line. With MaxLRUItems = 4,
+          // strips at Y = 0, 2 and 30 get (row 1, line 1), (row 2, line 1) and (row 1, line 2).
+          if (ts.Location.Y > y + MaxLRUItems) { row = 1; line++; } else row++;
+          y = ts.Location.Y;
+          if (ts == _f21c0_) { _f1aa9_._f2360_ = row; _f1aa9_._f2361_ = line; }
+          if (ts == _f21ec_) { _f1aa9_._f2362_ = row; _f1aa9_._f2363_ = line; }
+          if (ts == _f21ed_) { _f1aa9_._f2364_ = row; _f1aa9_._f2365_ = line; }
+          if (ts == _f21ee_) { _f1aa9_._f2366_ = row; _f1aa9_._f2367_ = line; }
+          if (ts == _f2200_) { _f1aa9_._f2368_ = row; _f1aa9_._f2369_ = line; }
+          if (ts == _f2202_) { _f1aa9_._f236e_ = row; _f1aa9_._f236f_ = line; }
+          if (ts == _f2238_) { _f1aa9_._f236c_ = row; _f1aa9_._f236d_ = line; }
+          if (ts == _f227b_) { _f1aa9_._f25d5_ = row; _f1aa9_._f25d6_ = line; }
+          if (ts == _f2235_) { _f1aa9_._f236a_ = row; _f1aa9_._f236b_ = line; }
+          if (ts == _f21ea_) { _f1aa9_._f25d7_ = row; _f1aa9_._f25d8_ = line; }
+        }
+        // Runs after all positions are written into the settings objects above.
+        _f2164_();
+      }
+      catch
+      {
+        // an exception is risen on the closing procedures
+        // ignore all exceptions to be sure that the application closes
+      }
+    }
+
+    private void _f1dec_(object sender, System.EventArgs e)
+    {
+      if (_f1aca_ != null)
+        try
+        {
+          FTCircuit cir = _f1aca_._fdac_;
+          if (cir != null && _f1aca_._fe54_ != null)
+            this._c10c_(cir.PartsListSettings, _f1aca_._fe54_, cir, null, FluidTools._c10c_._f263f_._e82_);
+        }
+        catch { }
+    }
+
+    private void _f1ded_(object sender, System.EventArgs e)
+    {
+      if (_f1aca_ != null)
+      {
+        try
+        {
+          FTCircuit cir = _f1aca_._fdac_;
+          if (cir != null)
+          {
+            FTCircuit.DefaultView old_view = cir._f2ed9_;
+            OpenCircuitProps(cir, _c13c_._f14ff_.TabDrawingFrame);
+            // The view is switched only if the properties dialog changed the default view. Value 0
+            // maps to view 0 and any other value maps to view 1.
+            if (cir._f2ed9_ != old_view)
+              _f1aca_._fe85_((_c95_._fdcd_)((int)cir._f2ed9_ == 0 ? 0 : 1), true);
+          }
+        }
+        catch { }
+      }
+      else if (ActiveMdiChild == _f1a93_)
+      {
+        // the symbol editor is active
+        try
+        {
+          FTCircuit cir = _f1a93_._f244f_;
+          if (cir != null)
+            OpenCircuitProps(cir, _c13c_._f14ff_._e82_);
+        }
+        catch { }
+      }
+    }
+
+    private void _f1dee_(object sender, System.EventArgs e)
+    {
+      try
+      {
+        if (_f1a5f_ != null && _f1a5f_._f4377_ != null)
+          _f1dd6_(_f1a5f_, _f1a5f_._f4377_);
+      }
+      catch { }
+    }
+
+    public void _f1def_(bool force_repaint)
+    {
+      // repaint the overview window
+      try
+      {
+        if (_f1a8a_ != null)
+        {
+          if(force_repaint) _f1a8a_._f242a_ = true;
+          _f1a8a_.Invalidate();
+        }
+      }
+      catch { }
+    }
+    public void _f1def_() { _f1def_(false); }
+
+    private void  _f1df0_(object sender, System.EventArgs e)
+    {
+      // create the overview window if required
+      try
+      {
+        if(_f1a8a_ == null)
+        {
+          _f1a8a_ = new _cfd_(this);
+          _f1a8a_.Show(this);
+        }
+        else if(_f1a8a_.Visible) _f1a8a_.Hide();
+        else _f1a8a_.Show(this);
+      }
+      catch{}
+      // The frame is refreshed even if showing or hiding the window failed.
+      _f1aeb_();
+    }
+
+    public void _f1df1_()
+    {
+      // close the overview window
+      try { _f1a8a_.Dispose(); }
+      catch{}
+      // The field is cleared even if Dispose throws, so the next toggle creates a new window.
+      _f1a8a_ = null;
+      _f1aeb_();
+    }
+
+    private void  _f1df2_(object sender, System.EventArgs e)
+    {
+      if(_f1aca_ != null)
+        try
+        {
+          FTCircuit cir = _f1aca_._fdac_;
+          if(cir != null)
+          {
+            // sheet must be closed for all windows showing the same circuit
+            _c95_[] list = _f1a42_.ToArray();
+            foreach(_c95_ wnd in list)
+            if(wnd._fdac_ == cir) wnd.Close();
+          }
+        }
+        catch{}
+    }
+
+    private void _f10f5_(_c95_._f10f4_ type)
+    {
+      if (_f1aca_ != null)
+      {
+        // deselect elements
+        _f1aca_._f10e3_();
+
+        // undo list
+        _f1aca_._fdac_._f2fb2_();
+        try
+        {
+          if (!_f1aca_._f10f5_(type)) _f1aca_._fdac_._f3012_();
+          _f1aeb_();
+        }
+        catch { _f1aca_._fdac_._f3012_(); }
+      }
+    }
+
+    public void  _f1df3_(object sender, System.EventArgs e) { _f10f5_(_c95_._f10f4_.Left); }
+    public void  _f1df4_(object sender, System.EventArgs e) { _f10f5_(_c95_._f10f4_._e50_); }
+    public void  _f1df5_(object sender, System.EventArgs e) { _f10f5_(_c95_._f10f4_.Right); }
+    public void  _f1df6_(object sender, System.EventArgs e) { _f10f5_(_c95_._f10f4_.Top); }
+    public void  _f1df7_(object sender, System.EventArgs e) { _f10f5_(_c95_._f10f4_._e4f_); }
+    public void  _f1df8_(object sender, System.EventArgs e) { _f10f5_(_c95_._f10f4_.Bottom); }
+
+    public void _f1df9_(object sender, System.EventArgs e)
+    {
+      if (_f1aca_ != null)
+      {
+        // deselect elements
+        _f1aca_._f10e3_();
+
+        // undo list
+        _f1aca_._fdac_._f2fb2_();
+        try
+        {
+          if (!_f1aca_._f10f7_(false, false, false)) _f1aca_._fdac_._f3012_();
+          _f1aeb_();
+        }
+        catch { _f1aca_._fdac_._f3012_(); }
+      }
+    }
+
+    public void _f1dfa_(object sender, System.EventArgs e)
+    {
+      if (_f1aca_ != null)
+      {
+        // deselect elements
+        _f1aca_._f10e3_();
+
+        // undo list
+        _f1aca_._fdac_._f2fb2_();
+        try
+        {
+          if (!_f1aca_._f10f9_(false, true)) _f1aca_._fdac_._f3012_();
+          _f1aeb_();
+        }
+        catch { _f1aca_._fdac_._f3012_(); }
+      }
+    }
+
+    public void _f1dfb_(object sender, System.EventArgs e)
+    {
+      if (_f1aca_ != null)
+      {
+        // deselect elements
+        _f1aca_._f10e3_();
+
+        // undo list
+        _f1aca_._fdac_._f2fb2_();
+        try
+        {
+          if (!_f1aca_._f10f7_(false, true, false)) _f1aca_._fdac_._f3012_();
+          _f1aeb_();
+        }
+        catch { _f1aca_._fdac_._f3012_(); }
+      }
+    }
+
+    public void _f1dfc_(FTProject prj, bool remove_empty_pages)
+    {
+      try
+      {
+        // remove pages for undef-symbols
+        if (prj != null)
+        {
+          // create list of components
+          _f1e6c_(prj, null);
+
+          // remove empty pages
+          try
+          {
+            List<FTCircuit> removed_pages;
+            // Removed pages are reported only when the call returns true and gives back a list.
+            // Each removed page's file name is passed on.
+            if (prj._f1dfc_(remove_empty_pages, out removed_pages) && removed_pages != null)
+              foreach (FTCircuit cir in removed_pages)
+                _f1d56_(cir.file_name);
+          }
+          catch { }
+
+          // renumber pages and repaint frame
+          _f1d74_(prj);
+          _f1aeb_();
+        }
+      }
+      catch { }
+    }
+    public void _f1dfd_(object sender, System.EventArgs e) { _f1dfe_(false); }
+
+    private bool _f1dfe_(bool check_only)
+    {
+      // check if editable symbol
+      try
+      {
+        if (!SharedResources._f3369_(SharedResources._f3363_.FluidDrawV7)) return false;
+        // Symbols on a page flagged _f2f45_ are not configured.
+        if (_f1aca_._fdac_._f2f45_) return false;
+      }
+      catch { }
+
+      // if the drawing could contain symbols that are not combined to groups, we ask to do it
+      // this is required to prevent that symbols are mis-identified, if DKIs are missing
+      if (!check_only && _f1e06_(true))
+      {
+        if (_fd00_(SharedResources.TransProg("~QuestionCombineSymbolsBeforeConfigure").Replace("|", Environment.NewLine), AppName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Warning) != DialogResult.Yes)
+          return false;
+        // If grouping the symbols fails, configuring is aborted.
+        if (!_f1e06_(false)) return false;
+      }
+
+      // get the required information for the valve terminal and update 
+      try
+      {
+        // get project of actual page
+        FTProject prj = _f1456_(_f1aca_._fdac_);
+        if (prj == null) return false;
+
+        // invert the selection of the page
+        if (!check_only) _f1aca_._f10e3_();
+        // Called even when only checking; the finally block at the end always undoes it with
+        // _f2f46_.
+        _f1aca_._fdac_._f2f44_(false);
+
+        // get identification codes from element, group, circuit or project
+        FTCircuit._c162_<FTComponent> list = _f1aca_._fdac_._f3318_(-1);
+        FTComponent cmp = null;
+        FTComponent group = null;
+        FTCircuit vt_container = null;
+
+        // there is only one valve terminal selected
+        if (list.Count == 1) cmp = list[0];
+
+        // check valve terminal companion
+        else if (prj != null && prj._f2e71_(_f1aca_._fdac_))
+        {
+          foreach (FTComponent element in list)
+            if (element.GroupParent != null && element.GroupParent.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected &&
+             element._f3977_ == null && element._f34d7_._f14d8_ > 0)
+            {
+              FTCircuit cir;
+              FTComponent vc = prj.FindComponent(element._f34d7_._f14d8_, out cir);
+              if (vc != null && cir._f2db1_)
+              {
+                // Selected elements linking to two different valve terminals make the result
+                // ambiguous, so the method stops.
+                if (cmp != null && vc != cmp) return false;
+                cmp = vc;
+                group = element._f399d_();
+                vt_container = cir;
+              }
+            }
+        }
+
+        // a symbol with filled DKI is selected
+        if (cmp == null)
+        {
+          vt_container = null;
+          foreach (FTComponent element in list)
+            if (element._f39c4_ == null && element._f358f_ == FTObject.ObjectType.Component && element._f34d7_._f14d8_ < 1)
+            {
+              // A second candidate symbol also makes the choice ambiguous, so the method stops.
+              if (cmp != null && element != cmp) return false;
+              cmp = element;
+              group = element._f399d_();
+            }
+        }
+
+        if (cmp != null)
+        {
+          // select a symbol with filled DKI
+          string curr_dir = Directory.GetCurrentDirectory();
+          try
+          {
+            // get DKI of the symbol
+            string ident_code1 = cmp.DKI.GetAttributeValue(FTConst._f3fd4_);
+            string ident_code2 = cmp.DKI.GetAttributeValue(FTConst._f3fd5_);
+            string part_nr = cmp.DKI.part_nr;
+            // In check mode the method reports only whether a part number and at least one ident
+            // code are present, and changes nothing else.
+            if (check_only) return !String.IsNullOrEmpty(part_nr) && (!String.IsNullOrEmpty(ident_code1) || !String.IsNullOrEmpty(ident_code2));
+
+            _f1aca_._fdac_._ff61_();
+            if (group != null) group._f39af_(FTComponent.ComponentGraphics._f361c_.Selected);
+            else
+              if (cmp != null)
+                if (cmp.GroupParent != null)
+                {
+                  group = cmp._f399d_();
+                  group._f39af_(FTComponent.ComponentGraphics._f361c_.Selected);
+                }
+                else cmp.SelectObject();
+
+            if (vt_container != null) vt_container._f2f44_(false);
+
+            // Loops until the user confirms or cancels the dialog. Each configurator result is not
+            // taken as final: it sets ident_code1, ident_code2 and part_nr, which the next dialog
+            // shows beside the codes stored on the symbol for review.
+            for (; ; )
+            {
+              _cc3_ dlg = new _cc3_();
+              dlg._f17cc_ = cmp.DKI.GetAttributeValue(FTConst._f3fd4_);
+              dlg._f17cd_ = cmp.DKI.GetAttributeValue(FTConst._f3fd5_);
+              dlg._f17ce_ = cmp.DKI.part_nr;
+              dlg._f17cf_ = ident_code1;
+              dlg._f17d0_ = ident_code2;
+              dlg._f17d1_ = part_nr;
+              // Cancelling the dialog returns true without applying anything. The finally block
+              // still restores the working directory and the container selection.
+              if (dlg.ShowDialog() != DialogResult.OK) return true;
+              if (!dlg._f17cb_)
+              {
+                ident_code1 = dlg._f17cf_;
+                ident_code2 = dlg._f17d0_;
+                part_nr = dlg._f17d1_;
+                break;
+              }
+              else
+              {
+                // switch to FluidDraw working directory
+                Directory.SetCurrentDirectory(SharedResources._fa26_);
+
+                // retrieve DKI by call to the Web-Service
+                ValdeVan.FluidTools.Network.CamosRequest request = new ValdeVan.FluidTools.Network.CamosRequest();
+                request.PartNumber = dlg._f17d1_;
+                request.IdentCode1 = dlg._f17cf_;
+                request.IdentCode2 = dlg._f17d0_;
+                // Only the first two characters of the program language are sent, so
+                // language_program must be at least two characters long or Substring throws.
+                request.InterfaceLanguage = SharedResources.language_program.Substring(0, 2);
+                CamosChromiumWebControl web_control = new CamosChromiumWebControl();
+
+                // launch the Camos host dialog
+                using (ValdeVan.FluidTools.Network.CamosHostDialog host_dialog = new ValdeVan.FluidTools.Network.CamosHostDialog(request, web_control, SharedResources.TransProg("~MenuItemConfigureValveTerminal").TrimEnd(new char[] { '.' })))
+                {
+                  host_dialog.StartPosition = FormStartPosition.CenterScreen;
+                  if (host_dialog.ShowDialog() == DialogResult.OK)
+                  {
+                    ident_code1 = host_dialog.CamosResult.IdentCode1;
+                    ident_code2 = host_dialog.CamosResult.IdentCode2;
+                    part_nr = host_dialog.CamosResult.PartNumber;
+                    // The configurator result is shown again in the dialog for confirmation rather
+                    // than applied at once.
+                    continue;
+                  }
+                  else break;
+                }
+              }
+            }
+
+            // process the dialog result
+            if (_f1dff_(_f1aca_._fdac_, prj, cmp, vt_container, group, ident_code1, ident_code2, part_nr))
+              _f1aca_.InvalidateAllViews(false);
+            else
+              _fd00_(SharedResources.TransProg("~MessageOperationAborted"), AppName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+          }
+          catch { }
+          finally
+          {
+            Directory.SetCurrentDirectory(curr_dir);
+            if (vt_container != null) vt_container._f2f46_();
+          }
+
+          // done
+          return true;
+        }
+      }
+      catch { }
+      finally
+      {
+        _f1aca_._fdac_._f2f46_();
+      }
+      return false;
+    }
+
+    #endregion
+  }
+}

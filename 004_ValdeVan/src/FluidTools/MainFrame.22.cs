@@ -1,0 +1,1100 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.IO;
+using System.Drawing;
+using System.Windows.Forms;
+using GalriVia;
+using ManageDataBase;
+using RenlaRix;
+using ValdeVan.FluidTools.Config.Base.Options;
+
+namespace FluidTools
+{
+	public partial class MainFrame : System.Windows.Forms.Form
+	{
+		#region Methods
+		#region OpcComp
+
+		#region common/static methods
+
+		//create a side element and connect it to an interface point
+		private void _f1ec0_(ref double posY, GalriVia.FTCircuit._c162_<GalriVia.FTComponent> all_inserted_comps_and_texts, ref GalriVia.FTComponent global_object, GalriVia.FTComponent id_text, string interfaceName, GalriVia.FTCircuit._c162_<GalriVia.FTComponent> comp_copy, ref double posX, GalriVia.FTCircuit._c162_<GalriVia.FTComponent> interfaceComps)
+		{
+			try
+			{
+				string language = _f1aca_._fdac_._f2efc_(_f1456_(_f1aca_._fdac_));
+				// Captured before anything else because global_object can be set to null further
+				// down, and the loop at the end still needs this id to remap references.
+				long globalObjectId = global_object.ID;
+				List<FTComponent> namedComponents = new List<FTComponent>();
+				foreach (FTComponent comp in comp_copy)
+				{
+					if (comp._f358f_ == FTComponent.ObjectType.Component
+						&& comp._f39c4_ == null
+						&& !string.IsNullOrEmpty(comp.designation))
+					{
+						namedComponents.Add(comp);
+					}
+				}
+
+				// Only acts when the copy has exactly one top-level named component and exactly
+				// one interface component carrying a DKI with _f3a03_ set. Anything else leaves
+				// the copy untouched.
+				if (namedComponents.Count == 1
+					&& interfaceComps.Count == 1
+					&& interfaceComps[0].DKI != null
+					&& interfaceComps[0].DKI._f3a03_ != null)
+				{
+					if (interfaceComps[0]._f34ef_ != null || id_text != null)
+					{
+						namedComponents[0].DKI = interfaceComps[0].DKI.Clone(true);
+						namedComponents[0]._f127b_ = interfaceComps[0]._f127b_;
+						if (interfaceComps[0]._f34ef_ != null)
+						{
+							all_inserted_comps_and_texts.Remove(interfaceComps[0]._f34ef_);
+						}
+						if (id_text != null)
+						{
+							all_inserted_comps_and_texts.Remove(id_text);
+
+							if (id_text.GroupParent != null)
+							{
+								id_text.GroupParent._f3977_.Remove(id_text);
+							}
+
+							if (global_object != null)
+							{
+								// When an id text exists, the global object's DKI replaces the one
+								// copied from the interface component just above.
+								namedComponents[0].DKI = global_object.DKI.Clone(true);
+							}
+							// Cleared through the ref parameter, so the caller no longer sees a
+							// global object after this merge.
+							global_object = null;
+
+							// prevent pre-linking
+							namedComponents[0]._f34d7_._f14d8_ = 0;
+							namedComponents[0]._f34d7_._f1d2b_ = null;
+						}
+						// The interface component is taken out of the list before _f1f52_ runs, so
+						// the interface point is built from the remaining entries only.
+						interfaceComps.Remove(interfaceComps[0]);
+
+						// create interface point
+						_f1f52_(ref posX, ref posY, interfaceComps, namedComponents[0], _f1aca_._fdac_.DrawingLayers._f2e4b_ ? namedComponents[0].GraphProps.layer : _f1aca_._fdac_.DrawingLayers._f2e4a_, interfaceName, language, null);
+
+						// update references 
+						foreach (FTComponent comp in all_inserted_comps_and_texts)
+						{
+							// Anything still pointing at the old global object id is redirected to
+							// the named component that took over its DKI.
+							if (comp._f34d7_._f14d8_ == globalObjectId)
+							{
+								comp._f34d7_._f14d8_ = namedComponents[0].ID;
+							}
+						}
+					}
+				}
+			}
+			catch
+			{
+			}
+		}
+
+		//get the text link for a parts list entry based on the chosen display attribute
+		private string[] _f1ec3_(GalriVia.XMLInOut.DkiDbStruct dbs, GalriVia.FTComponent text_comp)
+		{
+			string value = null;
+			string attribute = _f1aa9_._f2358_;
+			// From here on, type holds ident1 when this flag is set. That includes the fallback
+			// checks at the end of the method.
+			if (SharedResources._f257b_ && !string.IsNullOrEmpty(dbs.ident1))
+			{
+				dbs.type = dbs.ident1;
+			}
+
+			if (attribute == FTConst._f3fca_)
+			{
+				if (dbs._f1733_ != null
+					&& dbs._f1733_.Count > 0
+					&& !string.IsNullOrEmpty(dbs._f1733_[0]._f49a0_))
+				{
+					value = dbs._f1733_[0]._f49a0_;
+				}
+			}
+			else if (attribute == FTConst._f3fc9_)
+			{
+				value = dbs.partno;
+			}
+			else if (attribute == FTConst._f3fc8_)
+			{
+				value = dbs.sym;
+			}
+			else if (attribute == FTConst._f3fd4_)
+			{
+				value = dbs.ident1;
+			}
+			else if (attribute == FTConst._f3fd5_)
+			{
+				value = dbs.ident2;
+			}
+			else
+			{
+				// An unknown display attribute is treated as the type attribute.
+				attribute = FTConst._f3fcb_;
+				value = dbs.type;
+			}
+
+			string[] links = new string[1];
+			links[0] = text_comp.designation + "." + attribute;
+			// The fallbacks run in order and the last one that matches wins. An empty chosen value
+			// falls back to type, and a missing type falls back to partno. For example, with
+			// ident2 chosen, ident2 empty, type "X" and partno "P", the link ends in the type
+			// attribute. With type empty and partno "P", it ends in the partno attribute.
+			if (string.IsNullOrEmpty(value) && !string.IsNullOrEmpty(dbs.type))
+			{
+				links[0] = text_comp.designation + "." + FTConst._f3fcb_;
+			}
+			if (string.IsNullOrEmpty(dbs.type) && !string.IsNullOrEmpty(dbs.partno))
+			{
+				links[0] = text_comp.designation + "." + FTConst._f3fc9_;
+			}
+			return links;
+		}
+
+		//parts search data list of a language plus the additional data sources
+		public List<GalriVia.XMLInOut._c282_> GetDKIDBLists(string lang)
+		{
+			// Returns null for a language that _f1dd7_ rejects. Callers must handle null rather
+			// than an empty list.
+			if (!_f1dd7_(lang))
+			{
+				return null;
+			}
+			List<GalriVia.XMLInOut.DkiDbStruct> partsList = _f229d_[lang];
+			// The capacity is one per extra source plus one. The first entry is always the
+			// language list with a null source; each extra source follows with a null list.
+			List<GalriVia.XMLInOut._c282_> lists = new List<GalriVia.XMLInOut._c282_>(_f1ab3_._f1aaf_.Count + 1);
+			lists.Add(new GalriVia.XMLInOut._c282_(null, partsList));
+			foreach (string source in _f1ab3_._f1aaf_)
+			{
+				lists.Add(new GalriVia.XMLInOut._c282_(source, null));
+			}
+			return lists;
+		}
+
+		//parts search data list of a language
+		public List<GalriVia.XMLInOut.DkiDbStruct> GetDKIDBList(string lang)
+		{
+			if (!_f1dd7_(lang))
+			{
+				return null;
+			}
+			return _f229d_[lang];
+		}
+
+		//add the missing symbol name and empty standard attributes to the comps
+		public void _f1ec5_(GalriVia.FTCircuit._c162_<GalriVia.FTComponent> comps, GalriVia.FTCircuit circ = null)
+		{
+			// Only empty or missing attributes are written, so existing values survive.
+			void SetEmptyAttribute(FTComponent comp, string attributeName)
+			{
+				if (string.IsNullOrEmpty(comp.GetAttributeValue(attributeName)))
+				{
+					comp.SetAttribute(attributeName, "", "");
+				}
+			}
+			try
+			{
+				string language = SharedResources._f3420_;
+				if (circ != null)
+				{
+					language = circ._f2efc_(MainFrame._f1456_(circ));
+				}
+
+				foreach (GalriVia.FTComponent comp in comps)
+				{
+					if (comp._f39c4_ == null && !comp._f39a2_ && !comp._f3995_)
+					{
+						// fill in missing symbol name
+						if (comp.DKI != null 
+							&& !string.IsNullOrEmpty(comp.DKI.sym_name)
+							&& comp.DKI._f3a08_(FTConst._f3fc8_) == null)
+						{
+							comp.DKI.SetAttribute(
+								FTConst._f3fc8_,
+								SharedResources._f343d_(
+									FTConst._f3fc8_,
+									SharedResources._f343d_(FTConst._f3fc8_, language, false),
+									false),
+								comp.DKI.sym_name,
+								null);
+						}
+
+						if (_f229d_ != null)
+						{
+							// if a language specific data id is already set - do nothing
+							foreach (string lang in _f229d_.Keys)
+							{
+								if (!string.IsNullOrEmpty(comp.GetAttributeValue(SharedResources._f343d_(FTConst._f3fc6_, lang, false))))
+								{
+									// This return leaves the whole method, not just this
+									// component. Components after the first one that has a
+									// language-specific data id get no empty attributes.
+									return;
+								}
+							}
+						}
+
+						SetEmptyAttribute(comp, FTConst._f3fc6_);
+						SetEmptyAttribute(comp, FTConst._f3fce_);
+						SetEmptyAttribute(comp, FTConst._f3fc9_);
+						SetEmptyAttribute(comp, FTConst._f3fcb_);
+						SetEmptyAttribute(comp, FTConst._f3fd1_);
+					}
+				}
+			}
+			catch
+			{
+			}
+		}
+
+		//METHOD: search objects and place the result at the mouse position
+		private void _f1ec8_(object sender, System.EventArgs e)
+		{
+			try
+			{
+				if (_f1aca_ != null && _f14db_ != null && _f14db_.StandardSymbolTree != null)
+				{
+					GalriVia.FTProject activeProject = MainFrame._f1456_(_f1aca_._fdac_);
+
+					//SEARCH THROUGH ALL OPEN PROJECTS: Get all top nodes of open projects as start points for search
+					GalriVia.FTProject[] projects = _f14db_._f1351_();
+					// Returns without opening the search when no projects are returned.
+					if (projects == null || projects.Length < 1)
+					{
+						return;
+					}
+					List<GalriVia.FTTreeNode> startNodes = new List<GalriVia.FTTreeNode>(projects.Length);
+					foreach (GalriVia.FTProject project in projects)
+					{
+						if (project._f4377_ != null && !project._f4375_)
+						{
+							startNodes.Add(project._f4377_);
+						}
+					}
+
+					#region call report form for producing search results
+					{
+						string searchText = null;
+						// A search text is passed in only when the event args are a _ce5_. Any
+						// other caller opens an empty search.
+						if (e is _ce5_)
+						{
+							searchText = e.ToString();
+						}
+						bool restrictSearch = false;
+						ManageDataBase._c2ad_ searchDialog = new ManageDataBase._c2ad_(startNodes, _f1aa9_._f147e_, _f1aa9_._f233b_, _f1aa9_._f233a_, _f1aa9_._f2338_, _f1aa9_._f2339_, null, null, searchText, SharedResources._f3432_(_f1aca_._fdac_, MainFrame._f1456_(_f1aca_._fdac_)), restrictSearch);
+						{
+							if (searchDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK
+								&& searchDialog.result != null)
+							{
+								// Place custom object
+								GalriVia.FTCircuit foundCircuit = searchDialog.result;
+
+								if (foundCircuit.Components.Count > 0)
+								{
+									_f1aca_._fdac_._f2fb2_();
+									_f1aca_._ff61_();
+									Point mousePosition = System.Windows.Forms.Cursor.Position;
+									mousePosition = _f1aca_._fe0c_.PointToClient(mousePosition);
+									// The client pixel position is divided by the view factor to
+									// get drawing units. For example, pixel 200 with a factor of 2
+									// gives 100.
+									double mouseX = mousePosition.X / _f1aca_._fdb4_();
+									double mouseY = mousePosition.Y / _f1aca_._fdb4_();
+									double marginX = 10;
+									double marginY = 10;
+									// The search result is cloned, so placing and renumbering
+									// never alter the found circuit.
+									GalriVia.FTCircuit._c162_<FTComponent> comp_copy = foundCircuit.Clone(true, true, true);
+
+									// Place the copy and adapt ID's, etc.
+									GalriVia.FTCircuit._f2f03_(comp_copy, _f1aca_._fdac_._fecf_, false);
+
+									// Place the circuit with its upper left edge at the position of the mouse pointer
+									double minX = 0;
+									double minY = 0;
+									// The minimum is seeded from the first component, not from 0,
+									// so a circuit lying entirely at positive coordinates is still
+									// aligned by its real top-left corner.
+									if (comp_copy != null && comp_copy.Count > 0)
+									{
+										minX = comp_copy[0].GraphProps.origin.X;
+										minY = comp_copy[0].GraphProps.origin.Y;
+									}
+									foreach (GalriVia.FTComponent comp in comp_copy)
+									{
+										if (comp.GraphProps.origin.X < minX)
+										{
+											minX = comp.GraphProps.origin.X;
+										}
+										if (comp.GraphProps.origin.Y < minY)
+										{
+											minY = comp.GraphProps.origin.Y;
+										}
+									}
+									foreach (GalriVia.FTComponent comp in comp_copy)
+									{
+										// This moves the top-left of the group to the mouse
+										// position plus a 10-unit margin. With minX 50 and mouseX
+										// 100, the offset is 60 and a component at 50 lands at
+										// 110.
+										comp.GraphProps.origin.Offset(marginX + mouseX - minX, marginY + mouseY - minY);
+										comp.GraphProps.state = GalriVia.FTComponent.ComponentGraphics._f361c_.Selected;
+
+										// When this layer flag is off, every inserted component is
+										// forced onto the current drawing layer.
+										if (!_f1aca_._fdac_.DrawingLayers._f2e4b_)
+										{
+											comp.GraphProps.layer = _f1aca_._fdac_.DrawingLayers._f2e4a_;
+										}
+									}
+
+									// Missing attributes are filled in before the components are
+									// registered and added, so those later steps already see them.
+									_f1ec5_(comp_copy, _f1aca_._fdac_);
+
+									_f1aca_._fdac_._f2fc1_(comp_copy, true, _f1aa9_._f10a7_, _f1aa9_._f22f8_, true, true, activeProject,
+											true, false);
+
+									_f1aca_._fdac_.Components.AddRange(comp_copy);
+
+									if (activeProject != null)
+									{
+										activeProject._f439b_(comp_copy, new ValdeVan.FluidTools.FlexList.Adapter._c3b5_()._f5ee8_(activeProject));
+									}
+
+									_f1aca_._fdac_._f2fd9_(comp_copy, activeProject, true, true, false, false, null, false);
+
+									FTProject targetProject = null;
+									// targetProject is set through ref. A non-null result means
+									// required circuits were queued, so that project is refreshed
+									// and marked as changed.
+									_f1aca_._f1069_(comp_copy, ref targetProject);
+
+									GalriVia.FTCircuit.UpdateTextLinks(_f1aca_._fdac_, activeProject, _f132f_);
+
+									_f1aca_._fdac_._f3009_("~ActionInsertObjects", true, false, -1, false, false);
+
+									if (targetProject != null)
+									{
+										if (targetProject != null)
+										{
+											_f1aca_._fdac_._f3003_(targetProject, true);
+										}
+
+										if (activeProject != null)
+										{
+											activeProject._f2f49_ = true;
+											_f1d74_(activeProject);
+										}
+									}
+
+									_f1aca_._fdac_.SetChangedFlag();
+									_f1aca_._f1002_(mousePosition);
+
+									InvalidateAllViews(_f1aca_._fdac_, false);
+								}
+							}
+						}
+					}
+					#endregion
+				}
+			}
+			catch
+			{
+			}
+		}
+
+		//METHOD: create the circuits required by the inserted comps as objects to be placed in the project
+		private bool _f1069_(FTProject Project, GalriVia.FTCircuit._c162_<GalriVia.FTComponent> inserted_comps, List<long> insertedIds)
+		{
+			bool result = false;
+
+			List<FTCircuit> newCircuits = new List<FTCircuit>();
+
+			try
+			{
+				//SEARCH THROUGH INSERTED COMPONENTS: Get all components needed for interface points
+				if (Project != null && Project._f4377_ != null)
+				{
+					List<string> usedFileNames = new List<string>();
+
+					//remember all circuits already looked up
+					Dictionary<string, FTCircuit> foundCircuits = new Dictionary<string, FTCircuit>();
+
+					foreach (FTComponent comp in inserted_comps)
+					{
+						if (comp.DKI != null
+							&& !string.IsNullOrEmpty(comp.DKI.sym_name))
+						{
+							// Upper-cased for the FTSymbolSpecs key. requirement.symbol is used as
+							// it stands.
+							string symbolName = comp.DKI.sym_name.ToUpper();
+
+							_c228_ symbolSpec = null;
+
+							// side elements bring their own requirements
+							if (comp._f3a3c_ != null
+								&& comp._f3a3c_._f3968_ != null)
+							{
+								// Requirements carried by a side element take precedence over the
+								// symbol spec table.
+								symbolSpec = new _c228_() { requirements = comp._f3a3c_._f3968_ };
+							}
+							else if (FTSymbolSpecs.ContainsKey(symbolName))
+							{
+								symbolSpec = FTSymbolSpecs[symbolName];
+							}
+
+							if (symbolSpec != null
+								&& symbolSpec.requirements != null
+								&& symbolSpec.requirements.Count > 0)
+							{
+								foreach (_c225_ requirement in symbolSpec.requirements)
+								{
+									FTCircuit requiredCircuit = null;
+									// Lookups are cached per symbol, including null results, so a
+									// symbol that cannot be found is searched for only once per
+									// call.
+									if (foundCircuits.ContainsKey(requirement.symbol))
+									{
+										requiredCircuit = foundCircuits[requirement.symbol];
+									}
+									else
+									{
+										requiredCircuit = _f14db_._f138e_(requirement.symbol);
+										foundCircuits[requirement.symbol] = requiredCircuit;
+									}
+
+									if (requiredCircuit != null)
+									{
+										FTCircuit newCircuit = null;
+
+										if (!string.IsNullOrEmpty(requirement.connector))
+										{
+											FTConnector connector = comp._f3a6c_(requirement.connector);
+											// fall back to the compatibility mapping of older connector names
+											if (connector == null
+												&& _c228_.CompatConnectionMapping.ContainsKey(comp.DKI.sym_name + "." + requirement.connector))
+											{
+												connector = comp._f3a6c_(_c228_.CompatConnectionMapping[comp.DKI.sym_name + "." + requirement.connector]);
+											}
+
+											// A circuit is queued only when the connector or
+											// component id is in insertedIds.
+											if (connector != null
+												&& insertedIds.Contains(connector.ID))
+											{
+												newCircuit = new FTCircuit(_f132f_, requiredCircuit.Clone(true, true, true));
+												newCircuit._f2dac_ = connector.ID;
+												newCircuit._f2dae_ = connector._f2e1f_;
+
+												if (!string.IsNullOrEmpty(requirement._f52a_))
+												{
+													foreach (FTComponent sideComp in newCircuit.Components)
+													{
+														//SIDE ELEMENT: special handling for side elements
+														if (sideComp.DKI != null
+															&& sideComp.DKI.sym_name != null
+															&& sideComp.DKI.sym_name == requirement.symbol)
+														{
+															FTConnector sourceConnector = sideComp._f3a6d_();
+															if (sourceConnector == null)
+															{
+																// use the input connector "E" or create one
+																FTConnector electricConnector = null;
+																// The existing "E" connector is reused only when the
+																// target connector is an ElectricLabel with no
+																// _f3a98_. Otherwise a hidden "E" connector is added
+																// at the origin of the first layer.
+																FTConnector existingConnector = sideComp._f3a6c_("E");
+																if (existingConnector != null
+																	&& connector._f28db_ == FTComponent._c2f4_.ElectricLabel
+																	&& connector._f3a98_ == null)
+																{
+																	electricConnector = existingConnector;
+																}
+																else
+																{
+																	electricConnector = new FTConnector(FTComponent._c2f4_.ElectricLabel);
+																	electricConnector._f2e1f_ = "E";
+																	electricConnector.GraphProps._f3a8a_ = new PointD(0, 0);
+																	sideComp.AddConnector(sideComp.GraphProps.Layers[0], electricConnector);
+																	electricConnector.GraphProps.visible = false;
+																}
+																electricConnector._f3a98_ = new FTConnector._c1cb_();
+																electricConnector._f3a98_._f3a79_ = true;
+																sideComp._f3a3c_._f52a_ = "universal-interface";
+																electricConnector._f3a98_.description = "~ElectricContact";
+																// _f3a6d_ is queried again after marking the
+																// connector, because it returned null before.
+																sourceConnector = sideComp._f3a6d_();
+															}
+															if (sourceConnector != null)
+															{
+																if (connector._f3a98_ == null)
+																{
+																	connector._f3a98_ = new FTConnector._c1cb_();
+																}
+																// The target side is marked so that it pairs with
+																// the side element's "universal-interface" source.
+																connector._f3a98_._f13f0_ = "universal-interface-target";
+															}
+														}
+													}
+												}
+											}
+										}
+										else if (insertedIds.Contains(comp.ID))
+										{
+											newCircuit = new FTCircuit(_f132f_, requiredCircuit.Clone(true, true, true));
+											newCircuit._f2dac_ = comp.ID;
+										}
+
+										if (newCircuit != null)
+										{
+											// usedFileNames keeps the generated names unique
+											// within this batch. A null directory is passed when
+											// _f1e63_ is set.
+											newCircuit.file_name = MainFrame._f1d04_("unplaced", "circ", Project._f1e63_ ? null : System.IO.Path.GetDirectoryName(Project.file_name), true, usedFileNames);
+											usedFileNames.Add(newCircuit.file_name);
+											newCircuit.description = requiredCircuit.description;
+											newCircuit._f2f49_ = true;
+											newCircuits.Add(newCircuit);
+										}
+									}
+								}
+							}
+						}
+					}
+
+					if (newCircuits.Count > 0)
+					{
+						// get or create "objects to be placed" node
+						FTTreeNode unplacedNode = Project._f4377_._f436f_();
+						if (unplacedNode == null)
+						{
+							unplacedNode = new FTTreeNode(Project._f4377_);
+							if (unplacedNode != null)
+							{
+								unplacedNode.text = FTConst._ObjectsToBePlaced;
+								if (Project._f4377_.TreeNodes == null)
+								{
+									Project._f4377_.TreeNodes = new List<FTTreeNode>();
+								}
+								Project._f4377_.TreeNodes.Add(unplacedNode);
+							}
+						}
+
+						// Circuits are attached only for _f1a5f_. For any other project they are
+						// dropped and the method returns false.
+						if (unplacedNode != null && Project == _f1a5f_)
+						{
+							foreach (FTCircuit circuit in newCircuits)
+							{
+								circuit._f2daf_ = true;
+							}
+
+							FTProject activeProject = _f14db_._f135a_();
+							FTProject nodeProject = _f14db_._f1362_(unplacedNode);
+							//only create a new project when not called from another thread
+							if (nodeProject == null && Project._f1ecc_ && !(_f14db_.InvokeRequired))
+							{
+								nodeProject = _f14db_._f1352_(unplacedNode, Project.file_name, true, true);
+							}
+
+							if (nodeProject != null && nodeProject._f4377_ != null)
+							{
+								_f14db_._f1457_(newCircuits, nodeProject._f4377_);
+							}
+							else
+							{
+								if (unplacedNode.Circuits == null)
+								{
+									unplacedNode.Circuits = newCircuits;
+								}
+								else
+								{
+									unplacedNode.Circuits.AddRange(newCircuits);
+								}
+							}
+
+							result = true;
+
+							// The view is refreshed only when running on the UI thread.
+							if (!(_f14db_.InvokeRequired))
+							{
+								_f14db_._f1360_(activeProject);
+							}
+						}
+					}
+				}
+			}
+			catch
+			{
+			}
+			// false is also the result when nothing was required or an exception was swallowed.
+			return result;
+		}
+		//METHOD: create the required circuits and mark the project as changed
+		private void _f1ecd_(FTProject Project, GalriVia.FTCircuit._c162_<FTComponent> comp_copy, List<long> insertedIds)
+		{
+			try
+			{
+				if (Project == null)
+				{
+					return;
+				}
+
+				// The project is marked as changed only when circuits were actually queued.
+				if (_f1069_(Project, comp_copy, insertedIds))
+				{
+					if (Project != null)
+					{
+						Project._f2f49_ = true;
+						_f1d74_(Project);
+					}
+				}
+			}
+			catch
+			{
+			}
+		}
+
+		#endregion
+		#region insert tabular objects from ToolBox
+
+		//METHOD: open the product catalog for all objects
+		private void _f1ecf_(object sender, EventArgs e)
+		{
+			if (SharedResources._f3369_(SharedResources._f3363_.ProductCatalog))
+			{
+				_f1e9d_("*");
+			}
+		}
+
+        //METHOD: open the product catalog
+        private void _f1ed0_(object sender, EventArgs e)
+		{
+			if (SharedResources._f3369_(SharedResources._f3363_.ProductCatalog))
+			{
+				_f1e9d_(null);
+			}
+		}
+		#endregion
+
+
+		#region Options
+		//METHOD: show the options dialog and warn on legacy valve terminal symbols
+		private void _f1ed2_(object sender, EventArgs e)
+		{
+			// Read before the dialog, so a change made inside it can be detected afterwards.
+			bool insertLegacySymbols = GalriVia.Options._c1e9_.InsertLegacyValveTerminalSymbols.Value;
+			_f1f0c_(this, _c104_._f24e9_._e5a_, null);
+			if (insertLegacySymbols != GalriVia.Options._c1e9_.InsertLegacyValveTerminalSymbols.Value)
+			{
+				if (_f1f00_())
+				{
+					// When the user confirms the warning, the options dialog reopens focused on
+					// that option.
+					_f1f0c_(this, _c104_._f24e9_._e5a_, GalriVia.Options._c1e9_.InsertLegacyValveTerminalSymbols);
+				}
+			}
+		}
+
+		//METHOD: background worker: refresh a user template directory
+		private void _f1ed3_(object sender, DoWorkEventArgs e)
+		{
+			try
+			{
+				// The argument layout is [worker, delegate], which matches the arrays built by the
+				// three refresh methods.
+				Object[] arguments = (Object[])e.Argument;
+				BackgroundWorker theWorker = (BackgroundWorker)arguments[0];
+				((RefreshUserTemplateDirectorDelegate)arguments[1]).Invoke(null, theWorker);
+			}
+			catch
+			{
+			}
+		}
+
+		//METHOD: update user drawing frame templates
+		private void _f1ed5_()
+		{
+			try
+			{
+				if (_f1ed4_ == null)
+				{
+					_f1ed4_ = new System.ComponentModel.BackgroundWorker();
+					_f1ed4_.DoWork += new DoWorkEventHandler(_f1ed3_);
+				}
+				// While a refresh is running, a new request is dropped, not queued.
+				if (!(_f1ed4_.IsBusy))
+				{
+					_f1ed4_.RunWorkerAsync(
+						new object[] {
+							_f1ed4_,
+							new RefreshUserTemplateDirectorDelegate(
+								GalriVia.Options._c1eb_.DrawingFrames.Value.RefreshUserTemplateDirectory)
+						});
+				}
+			}
+			catch
+			{
+			}
+		}
+
+		//METHOD: update user list templates
+		private void _f1ed7_()
+		{
+			try
+			{
+				if (_f1ed6_ == null)
+				{
+					_f1ed6_ = new System.ComponentModel.BackgroundWorker();
+					_f1ed6_.DoWork += new DoWorkEventHandler(_f1ed3_);
+				}
+				if (!(_f1ed6_.IsBusy))
+				{
+					_f1ed6_.RunWorkerAsync(
+						new object[] {
+							_f1ed6_,
+							new RefreshUserTemplateDirectorDelegate(GalriVia.Options._c1eb_.ListTemplates.Value
+								.RefreshUserTemplateDirectory)
+						});
+				}
+			}
+			catch
+			{
+			}
+		}
+
+		//METHOD: update user project templates
+		private void _f1ed9_()
+		{
+			try
+			{
+				if (_f1ed8_ == null)
+				{
+					_f1ed8_ = new System.ComponentModel.BackgroundWorker();
+					_f1ed8_.DoWork += new DoWorkEventHandler(_f1ed3_);
+				}
+				if (!(_f1ed8_.IsBusy))
+				{
+					_f1ed8_.RunWorkerAsync(
+						new object[] {
+							_f1ed8_,
+							new RefreshUserTemplateDirectorDelegate(
+								GalriVia.Options._c1eb_.ProjectTemplates.Value.RefreshUserTemplateDirectory)
+						});
+				}
+			}
+			catch
+			{
+			}
+		}
+
+		private void _f1eda_(object sender, RunWorkerCompletedEventArgs e)
+		{
+		}
+
+		private void _f1edf_(object sender, EventArgs e)
+		{
+		}
+		#endregion
+
+		#region User Management
+		private void _f1eea_(object sender, EventArgs e)
+		{
+		}
+
+		private void _f1eeb_(object sender, EventArgs e)
+		{
+		}
+
+		private void _f1eec_(object sender, EventArgs e)
+		{
+		}
+
+		private void _f1eee_(object sender, EventArgs e)
+		{
+		}
+
+		private void _f1ef2_(object sender, EventArgs e)
+		{
+		}
+		#endregion
+		#region Read/Write customization data
+
+		private bool _f1ef5_(string filename, bool ask_for_import)
+		{
+			return false;
+		}
+
+		public bool _f1ef9_()
+		{
+			return false;
+		}
+
+		public bool _f1efa_()
+		{
+			return false;
+		}
+
+		//open help for the customization form
+		public void _f1efc_(string helpId)
+		{
+			if (_f1efb_ != null)
+			{
+				SharedResources.OpenHelp(_f1efb_, helpId);
+			}
+		}
+
+		/// <summary>
+		/// FluidTools ribbon configuration dialog
+		/// </summary>
+		public bool _f1efd_(Form ParentDlg, bool open_ribbon_config)
+		{
+			try
+			{
+				// read the installed ribbon and translations
+				string installedConfig = _f27da_(false);
+
+				if (installedConfig != null)
+				{
+					// first try to get the default ribbon config file edited with our editor
+					string editedConfig = installedConfig;
+					// If the edited file cannot be read, the installed configuration is used as
+					// the edited one.
+					try
+					{
+						editedConfig = _f27da_(true);
+					}
+					catch
+					{
+						// if it doesn't exist
+						editedConfig = installedConfig;
+					}
+
+					//add the shortcuts
+					Dictionary<string, string> translations = GetRibbonTranslations();
+					foreach (string key in SharedResources.language_list[SharedResources.language_program].Keys)
+					{
+						// Dictionary.Add throws on a key already present in the ribbon
+						// translations. The outer catch then returns false without showing the
+						// dialog.
+						translations.Add(key, SharedResources.language_list[SharedResources.language_program][key]);
+					}
+
+					// the customization dialog class
+					RibbonAndStatusBarCustomizationForm customizationForm =
+						new RibbonAndStatusBarCustomizationForm(
+							installedConfig,
+							editedConfig,
+							System.IO.Path.Combine(
+								System.Environment.GetFolderPath(Environment.SpecialFolder.Personal),
+								_f1a2a_,
+								_f1a2a_ + _c236_._f405a_),
+							GalriVia.Options._c1e9_.CompressFiles.Value,
+							GalriVia.Options._c1e9_.ShowImportExportButtons.Value,
+							_f1efc_,
+							translations["~KeyShift"],
+							translations["~KeyControl"],
+							translations["~KeyAlt"])
+							{
+								DefaultFileExt = _c236_._f405a_,
+								DefaultFileType = SharedResources.TransProg("~FileTypeRibbonMenuConfigurationFiles"),
+								DefaultFileName = _f1a2a_
+							};
+
+					// Stored so that _f1efc_ can open help against the open form. The finally
+					// block clears it on every exit.
+					_f1efb_ = customizationForm;
+
+					customizationForm.TranslateForm(translations);
+
+                    // if we open the shortcuts page first
+                    if (!open_ribbon_config)
+					{
+						if (customizationForm.ShowCustomizeShortcutDialog(null, ParentDlg, _f1a29_, LastShortcutConfigSize) == DialogResult.OK)
+						{
+							_f1a29_ = customizationForm.ShortcutDialogLocation;
+							LastShortcutConfigSize = customizationForm.ShortCutDialogSize;
+
+							if (!string.IsNullOrEmpty(customizationForm.RibbonConfig))
+							{
+								try
+								{
+									// write the changed default ribbon and...
+									_f27e4_(customizationForm.RibbonConfig);
+									// ... write the changed ribbon configuration
+									_f1b20_(customizationForm.RibbonConfig);
+								}
+								catch
+								{
+								}
+							}
+						}
+					}
+					// if we open the dialog to edit the ribbon directly
+					else
+					{
+						// Remember the last position of the dialog
+						if (_f1a28_.X < int.MaxValue && _f1a28_.Y < int.MaxValue)
+						{
+							customizationForm.Location = _f1a28_;
+							customizationForm.Size = LastRibbonConfigSize;
+							customizationForm.StartPosition = FormStartPosition.Manual;
+						}
+						else
+						{
+							customizationForm.StartPosition = FormStartPosition.CenterScreen;
+						}
+
+						if (customizationForm.ShowDialog(ParentDlg) == DialogResult.OK)
+						{
+							_f1a28_ = customizationForm.Location;
+							LastRibbonConfigSize = customizationForm.Size;
+							if (!string.IsNullOrEmpty(customizationForm.RibbonConfig))
+							{
+								_f1eff_(customizationForm.RibbonConfig);
+							}
+						}
+					}
+				}
+				return true;
+			}
+			catch
+			{
+			}
+			finally
+			{
+				_f1efb_ = null;
+			}
+			return false;
+		}
+
+		// apply a changed ribbon configuration ...
+		private void _f1eff_(string ribbonConfig)
+		{
+			try
+			{
+				// write the changed default ribbon...
+				_f27e4_(ribbonConfig);
+				// ... write the changed ribbon configuration
+				_f1b20_(ribbonConfig);
+				// totally rebuild the menu
+				if (_f1a54_ != null)
+				{
+					// The handler is unsubscribed and the ribbon removed before disposing, so
+					// _f27d6_ builds a fresh ribbon without duplicate handlers.
+					_f1a54_.RibbonEvent -= new EventHandler<RibbonEventArgs>(_f27e3_);
+					this.Controls.Remove(_f1a54_.Ribbon);
+					_f1a54_.Dispose();
+					_f1a54_ = null;
+				}
+				_f27d6_(); // plus set other values based on newly set ribbon, etc.
+			}
+			catch
+			{
+			}
+		}
+		#endregion
+		#region MessageOptionBox Checks
+
+		/// <summary>
+		/// Show Warning for Legacy Valve Terminal Symbols
+		/// </summary>
+		public bool _f1f00_()
+		{
+			try
+			{
+				// The warning shows only when both options are on. Otherwise, the result is false.
+				if (GalriVia.Options._c1e9_.LegacyValveTerminalSymbolsWarning.Value
+					&& GalriVia.Options._c1e9_.InsertLegacyValveTerminalSymbols.Value)
+				{
+					MessageOptionBox messageBox = new MessageOptionBox(AppName,
+						SharedResources.TransProg("~MessageWarningLegacyValveTerminalSymbols").Replace(@"|", System.Environment.NewLine).Replace("~InsertLegacyValveTerminalSymbols", SharedResources.TransProg("~InsertLegacyValveTerminalSymbols")),
+						MessageBoxIcon.Warning);
+					DialogResult result = messageBox.ShowDialog(this);
+					// Set when the user chose not to see this warning again. That choice persists
+					// even if the answer is No.
+					if (messageBox._f241f_)
+					{
+						GalriVia.Options._c1e9_.LegacyValveTerminalSymbolsWarning.Value = false;
+					}
+
+					if (result == System.Windows.Forms.DialogResult.Yes)
+					{
+						return true;
+					}
+				}
+			}
+			catch
+			{
+			}
+			return false;
+		}
+		#endregion
+		#region DDE Import
+
+		public bool _f450_(Form form)
+		{
+			return _f1f0c_(form, _c104_._f24e9_._e7b_, GalriVia.Options._c1e9_.DDEServerName);
+		}
+
+		public bool _f1f01_(FTKB kb, string name)
+		{
+			return false;
+		}
+
+		public bool _f1f01_(FTKB kb, HashSet<string> add)
+		{
+			return false;
+		}
+		#endregion
+		#region Settings popup dialog box
+		//customize dialog (options)
+		public bool _f1f02_(OptionsCollection options)
+		{
+			try
+			{
+				// A missing options stream returns false without showing the dialog.
+				using (Stream stream = SharedResources._f3426_(Path.Combine(SharedResources._f3412_,
+						GlobalOptionsHandling._f1853_)))
+				{
+					if (stream != null
+						&& new FTCustomize.CustomizeDlg(stream, options).ShowDialog() == DialogResult.OK)
+					{
+						return true;
+					}
+				}
+			}
+			catch
+			{
+			}
+			return false;
+		}
+
+		public void _f1f04_(OptionsCollection options)
+		{
+			_f1f02_(options);
+		}
+		#endregion
+		#endregion
+		#endregion
+	}
+}

@@ -1,0 +1,1259 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Windows.Forms;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.IO;
+using System.Diagnostics;
+using System.Net.Http;
+
+using GalriVia;
+using GalriVia.Controls;
+using TelriBex;
+
+namespace FluidTools
+{
+	public partial class MainFrame : Form
+	{
+		/// <summary>
+		/// Saves the open project as a .lib file, then offers to add the new file to the library
+		/// window. All errors are swallowed.
+		/// </summary>
+		private void SaveProjectAsLibrary(object sender, EventArgs e)
+		{
+			try
+			{
+				FTProject prj = _f1a5f_;
+
+				if (prj == null)
+				{
+					return;
+				}
+
+				_c1e4_ df = new _c1e4_(new XMLInOut(_f132f_)._f3c82_, true, "");
+
+				df._f3c7e_.FileName = Path.Combine(_f1aa9_._f231c_, Path.GetFileNameWithoutExtension(prj.file_name) + ".lib");
+				df._f3c7f_ = GalriVia.Controls._f41e8_.Bottom;
+
+				df._f3c7e_.InitialDirectory = _f1c5d_(".LIB");
+				df._f3c7e_.AddExtension = true;
+				df._f3c7e_.DefaultExt = "lib";
+				df._f3c7e_.Filter = SharedResources.TransProg("~FileTypeLibraryFiles") + " (*.lib)|*.lib|" + SharedResources.TransProg("~FileTypeAllFiles") + "|*.*";
+
+				if (df.ShowDialog(this) == DialogResult.OK)
+				{
+					string new_library_path = df._f3c7e_.FileName;
+
+					df.Dispose();
+					_f1c5e_(new_library_path);
+                    this.Update();
+					_f12f7_ = new _c258_(SharedResources.TransProg("~TitleWaitWhileSaving"), null);
+					_f12f7_.Show(this);
+
+					GalriVia.XMLInOut xmlio = new GalriVia.XMLInOut(_f132f_);
+
+					xmlio._f33a5_ = AppName;
+
+					xmlio._f1d41_ = _f1a2e_;
+					xmlio._f4885_ = true;
+					// The project's _f1e63_ flag is forced to true during the save and restored
+					// afterwards, so exporting leaves the project's flag as it was.
+					bool old_project_changed = prj._f1e63_;
+					prj._f1e63_ = true;
+					bool saved = false;
+
+					try
+					{
+						if (_f1aa9_._f2321_)
+						{
+							GalriVia._c237_._f4061_(prj.file_name);
+						}
+
+						if (SharedResources._f3402_)
+						{
+							xmlio._f4888_ = true;
+						}
+
+						if (!xmlio._f4a87_(new_library_path, prj, _f1abb_, _f12f7_.SetValue))
+						{
+							this._fd00_(new_library_path + "\n" + SharedResources.TransProg("~MessageFailedToSaveFile"), AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+						}
+						else
+						{
+							saved = true;
+						}
+					}
+					catch{}
+
+                    prj._f1e63_ = old_project_changed;
+					_f12f7_.SetValue(100);
+					_f12f7_.Close();
+					_f1aeb_();
+
+					if (saved && this._fd00_(SharedResources.TransProg("~QuestionAddNewLibraryToLibraryWindow"), AppName, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
+					{
+						_f14db_._f1352_(new_library_path);
+					}
+				}
+				else
+				{
+					df.Dispose();
+				}
+			}
+            catch { }
+		}
+
+		/// <summary>
+		/// The three left-side toggle buttons act as radio buttons: checking one unchecks the
+		/// others and shows only its panel form in _f3cd_. Unchecking collapses the panel to width
+		/// 0 and removes the hover handler.
+		/// </summary>
+		private void LeftLibraryButton_CheckedChanged(object sender, EventArgs e)
+		{
+			if (_f21c6_.Checked)
+			{
+				_f2246_.Checked = false;
+				_f2279_.Checked = false;
+
+				foreach (Form frm in _f3cd_.Controls)
+				{
+					if (frm != _f14db_)
+					{
+						frm.Hide();
+					}
+				}
+
+				// Width is kept at least 1, so a panel that was collapsed reopens with a nonzero
+				// width.
+				_f1b6a_ = Math.Max(1, _f1b6a_);
+				_f14db_.Show();
+				_f14db_.Width = _f1b6a_;
+				_f1d01_(_f1b6a_, _f3cd_);
+			}
+			else
+			{
+				try
+				{
+					_f21c6_.MouseHover -= LeftLibraryButton_MouseHover;
+				}
+				catch{}
+
+				_f1d01_(0, _f3cd_);
+			}
+
+			_f1aeb_();
+		}
+
+		private void LeftLibraryButton_MouseHover(object sender, EventArgs e)
+		{
+			if (!_f2246_.Checked && !_f2279_.Checked)
+			{
+				foreach (Form frm in _f3cd_.Controls)
+				{
+					if (frm != _f14db_)
+					{
+						frm.Hide();
+					}
+				}
+
+				_f14db_.Show();
+				_f1d01_(_f1b6a_, _f3cd_);
+			}
+		}
+
+		/// <summary>
+		/// Removing the handler before adding it keeps at most one subscription, so a single hover
+		/// cannot fire the handler twice.
+		/// </summary>
+		private void LeftLibraryButton_AttachHover(object sender, EventArgs e)
+		{
+			try
+			{
+				_f21c6_.MouseHover -= LeftLibraryButton_MouseHover;
+			}
+			catch{}
+
+			_f21c6_.MouseHover += LeftLibraryButton_MouseHover;
+		}
+
+		private void LeftCircuitButton_CheckedChanged(object sender, EventArgs e)
+		{
+			if (_f2246_.Checked)
+			{
+				_f21c6_.Checked = false;
+				_f2279_.Checked = false;
+
+				foreach (Form frm in _f3cd_.Controls)
+				{
+					if (frm != _f1a93_)
+					{
+						frm.Hide();
+					}
+				}
+
+				_f1b6a_ = Math.Max(1, _f1b6a_);
+				_f1a93_.Show();
+				_f1a93_.Width = _f1b6a_;
+				_f1d01_(_f1b6a_, _f3cd_);
+			}
+			else
+			{
+				try
+				{
+					_f2246_.MouseHover -= LeftCircuitButton_MouseHover;
+				}
+				catch{}
+
+				_f1d01_(0, _f3cd_);
+			}
+
+			_f1aeb_();
+		}
+
+		private void LeftCircuitButton_MouseHover(object sender, EventArgs e)
+		{
+			if (!_f21c6_.Checked && !_f2279_.Checked)
+			{
+				foreach (Form frm in _f3cd_.Controls)
+				{
+					if (frm != _f1a93_)
+					{
+						frm.Hide();
+					}
+				}
+
+				_f1a93_.Show();
+				_f1d01_(_f1b6a_, _f3cd_);
+			}
+		}
+
+		private void LeftCircuitButton_AttachHover(object sender, EventArgs e)
+		{
+			try
+			{
+				_f2246_.MouseHover -= LeftCircuitButton_MouseHover;
+			}
+			catch{}
+
+			_f2246_.MouseHover += LeftCircuitButton_MouseHover;
+		}
+
+		private void LeftRlaButton_CheckedChanged(object sender, EventArgs e)
+		{
+			if (_f1a94_ != null)
+			{
+				if (_f2279_.Checked)
+				{
+					_f21c6_.Checked = false;
+					_f2246_.Checked = false;
+
+					foreach (Form frm in _f3cd_.Controls)
+					{
+						if (frm != _f1a94_)
+						{
+							frm.Hide();
+						}
+					}
+
+					_f1b6a_ = Math.Max(1, _f1b6a_);
+					_f1a94_.Show();
+					_f1a94_.Width = _f1b6a_;
+					_f1d01_(_f1b6a_, _f3cd_);
+				}
+				else
+				{
+					try
+					{
+						_f2279_.MouseHover -= LeftRlaButton_MouseHover;
+					}
+					catch{}
+
+					_f1d01_(0, _f3cd_);
+				}
+
+				_f1aeb_();
+			}
+		}
+
+		private void LeftRlaButton_MouseHover(object sender, EventArgs e)
+		{
+			if (_f1a94_ != null && !_f21c6_.Checked && !_f2246_.Checked)
+			{
+				foreach (Form frm in _f3cd_.Controls)
+				{
+					if (frm != _f1a94_)
+					{
+						frm.Hide();
+					}
+				}
+
+				_f1a94_.Show();
+				_f1d01_(_f1b6a_, _f3cd_);
+			}
+		}
+
+		private void LeftRlaButton_AttachHover(object sender, EventArgs e)
+		{
+			if (_f1a94_ != null)
+			{
+				try
+				{
+					_f2279_.MouseHover -= LeftRlaButton_MouseHover;
+				}
+				catch{}
+
+				_f2279_.MouseHover += LeftRlaButton_MouseHover;
+			}
+		}
+
+		private void RightLibraryButton_CheckedChanged(object sender, EventArgs e)
+		{
+			if (_f21f9_.Checked)
+			{
+				_f2245_.Checked = false;
+				_f227a_.Checked = false;
+
+				foreach (Form frm in _fd08_.Controls)
+				{
+					if (frm != _f14db_)
+					{
+						frm.Hide();
+					}
+				}
+
+				_f1b6b_ = Math.Max(1, _f1b6b_);
+				_f14db_.Show();
+				_f14db_.Width = _f1b6b_;
+				_f1d01_(_f1b6b_, _fd08_);
+			}
+			else
+			{
+				try
+				{
+					_f21f9_.MouseHover -= RightLibraryButton_MouseHover;
+				}
+				catch{}
+
+				_f1d01_(0, _fd08_);
+			}
+
+			_f1aeb_();
+		}
+
+		private void RightLibraryButton_MouseHover(object sender, EventArgs e)
+		{
+			if (!_f2245_.Checked && !_f227a_.Checked)
+			{
+				foreach (Form frm in _fd08_.Controls)
+				{
+					if (frm != _f14db_)
+					{
+						frm.Hide();
+					}
+				}
+
+				_f14db_.Show();
+				_f1d01_(_f1b6b_, _fd08_);
+			}
+		}
+
+		private void RightLibraryButton_AttachHover(object sender, EventArgs e)
+		{
+			try
+			{
+				_f21f9_.MouseHover -= RightLibraryButton_MouseHover;
+			}
+			catch{}
+
+			_f21f9_.MouseHover += RightLibraryButton_MouseHover;
+		}
+
+		private void RightCircuitButton_CheckedChanged(object sender, EventArgs e)
+		{
+			if (_f2245_.Checked)
+			{
+				_f21f9_.Checked = false;
+				_f227a_.Checked = false;
+
+				foreach (Form frm in _fd08_.Controls)
+				{
+					if (frm != _f1a93_)
+					{
+						frm.Hide();
+					}
+				}
+
+				_f1b6b_ = Math.Max(1, _f1b6b_);
+				_f1a93_.Show();
+				_f1a93_.Width = _f1b6b_;
+				_f1d01_(_f1b6b_, _fd08_);
+			}
+			else
+			{
+				try
+				{
+					_f2245_.MouseHover -= RightCircuitButton_MouseHover;
+				}
+				catch{}
+
+				_f1d01_(0, _fd08_);
+			}
+
+			_f1aeb_();
+		}
+
+		private void RightCircuitButton_MouseHover(object sender, EventArgs e)
+		{
+			if (!_f21f9_.Checked && !_f227a_.Checked)
+			{
+				foreach (Form frm in _fd08_.Controls)
+				{
+					if (frm != _f1a93_)
+					{
+						frm.Hide();
+					}
+				}
+
+				_f1a93_.Show();
+				_f1d01_(_f1b6b_, _fd08_);
+			}
+		}
+
+		private void RightCircuitButton_AttachHover(object sender, EventArgs e)
+		{
+			try
+			{
+				_f2245_.MouseHover -= RightCircuitButton_MouseHover;
+			}
+			catch{}
+
+			_f2245_.MouseHover += RightCircuitButton_MouseHover;
+		}
+
+		private void OpenHelp(string lang, string topic)
+		{
+			SharedResources.OpenHelp(this, topic);
+		}
+
+		private void ActivationWizardMenu_Click(object sender, EventArgs e)
+		{
+            StartActivationWizard(true);
+		}
+
+		/// <summary>
+		/// With call_dll set, the wizard opens in-process as a modal form; otherwise the named
+		/// executable is started.
+		/// </summary>
+		public bool StartActivationWizard(bool call_dll)
+		{
+			return StartLicenseTool(call_dll, "CodemeterActivationWizard.exe");
+		}
+
+        public bool StartLicenseManager(bool call_dll)
+        {
+            // Tries the standalone licence manager first and falls back to the activation wizard
+            // if that fails to start.
+            return StartLicenseTool(false, "LicenseManager.exe") || StartActivationWizard(call_dll);
+        }
+
+		public bool StartLicenseTool(bool call_dll, string exe_name)
+		{
+			try
+			{
+				if (call_dll)
+				{
+					using (VellaZo.WizardFrame wf = new VellaZo.WizardFrame())
+					{
+						wf.StartLang = SharedResources.language_program;
+						wf.HelpDelegate = OpenHelp;
+
+						wf.StartPosition = FormStartPosition.CenterScreen;
+						wf.TopMost = true;
+						wf.ShowDialog();
+
+						return true;
+					}
+				}
+				else
+				{
+					// The working directory is switched to the tool's folder so the tool starts
+					// there, and is restored afterwards even when the start fails.
+					string current_dir = Directory.GetCurrentDirectory();
+					bool result = false;
+
+					try
+					{
+						// Search order: the application's folder, then the current directory, then
+						// SharedResources._fa26_.
+						string exe_path = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), exe_name);
+
+						if (!File.Exists(exe_path))
+						{
+							exe_path = Path.Combine(Directory.GetCurrentDirectory(), exe_name);
+						}
+
+						if (!File.Exists(exe_path))
+						{
+							exe_path = Path.Combine(SharedResources._fa26_, exe_name);
+						}
+
+						if (File.Exists(exe_path))
+						{
+							Directory.SetCurrentDirectory(Path.GetDirectoryName(exe_path));
+
+							// The program language is passed as the only command-line argument.
+							if (Process.Start(new ProcessStartInfo(exe_path) { Arguments = SharedResources.language_program }).Id > 0)
+							{
+								result = true;
+							}
+						}
+					}
+					catch{}
+
+					Directory.SetCurrentDirectory(current_dir);
+					return result;
+				}
+			}
+			catch{}
+
+			return false;
+		}
+
+		private void RightRlaButton_CheckedChanged(object sender, EventArgs e)
+		{
+			if (_f1a94_ != null)
+			{
+				if (_f227a_.Checked)
+				{
+					_f21f9_.Checked = false;
+					_f2245_.Checked = false;
+
+					foreach (Form frm in _fd08_.Controls)
+					{
+						if (frm != _f1a94_)
+						{
+							frm.Hide();
+						}
+					}
+
+					// This panel alone uses a minimum width of 2, where the other panels use 1.
+					_f1b6b_ = Math.Max(2, _f1b6b_);
+					_f1a94_.Show();
+					_f1a94_.Width = _f1b6b_;
+					_f1d01_(_f1b6b_, _fd08_);
+				}
+				else
+				{
+					try
+					{
+						_f227a_.MouseHover -= RightRlaButton_MouseHover;
+					}
+					catch{}
+
+					_f1d01_(0, _fd08_);
+				}
+
+				_f1aeb_();
+			}
+		}
+
+		private void RightRlaButton_MouseHover(object sender, EventArgs e)
+		{
+			if (_f1a94_ != null && !_f21f9_.Checked && !_f2245_.Checked)
+			{
+				foreach (Form frm in _fd08_.Controls)
+				{
+					if (frm != _f1a94_)
+					{
+						frm.Hide();
+					}
+				}
+
+				_f1a94_.Show();
+				_f1d01_(_f1b6b_, _fd08_);
+			}
+		}
+
+		private void RightRlaButton_AttachHover(object sender, EventArgs e)
+		{
+			if (_f1a94_ != null)
+			{
+				try
+				{
+					_f227a_.MouseHover -= RightRlaButton_MouseHover;
+				}
+				catch{}
+
+				_f227a_.MouseHover += RightRlaButton_MouseHover;
+			}
+		}
+
+		/// <summary>
+		/// A form whose left edge lies more than 5 pixels left of its panel, or whose right edge
+		/// extends past the panel, is undocked. A floating form is docked to whichever side panel's
+		/// screen range it overlaps. The saved location and size for the _ca5_, _c113_ and _c100_
+		/// forms are updated only on the floating path, because the docked branches return early.
+		/// </summary>
+		public void DockToolForm(Form form)
+		{
+			Point pt = form.Location;
+
+			if (form.Parent == _f3cd_)
+			{
+				if (pt.X < -5 || pt.X + form.Width > _f3cd_.Width)
+				{
+					_f1c9a_(form, (Panel)form.Parent);
+					return;
+				}
+				else
+				{
+					_f1c98_(form, _f3cd_);
+					return;
+				}
+			}
+			else if (form.Parent == _fd08_)
+			{
+				if (pt.X < -5 || pt.X + form.Width > _fd08_.Width)
+				{
+					_f1c9a_(form, (Panel)form.Parent);
+					return;
+				}
+				else
+				{
+					_f1c98_(form, _fd08_);
+					return;
+				}
+			}
+			else
+			{
+				if ((pt.X + form.Width) >= (Location.X) &&
+                    pt.X <= (Location.X + _f3cd_.Width))
+				{
+					_f1c98_(form, _f3cd_);
+				}
+				else if ((pt.X + form.Width) >= (Location.X + Size.Width - _fd08_.Width) &&
+                    pt.X <= (Location.X + Size.Width))
+				{
+					_f1c98_(form, _fd08_);
+				}
+				else if (form.Parent is Panel)
+				{
+					_f1c9a_(form, (Panel)form.Parent);
+				}
+			}
+
+			if (form is _ca5_)
+			{
+				_f1aa9_._f233e_ = form.Location;
+				_f1aa9_._f233f_ = form.Size;
+			}
+
+			if (form is _c113_)
+			{
+				_f1aa9_._f2343_ = form.Location;
+				_f1aa9_._f2344_ = form.Size;
+			}
+
+			if (form is _c100_)
+			{
+				_f1aa9_._f25bc_ = form.Location;
+				_f1aa9_._f25bd_ = form.Size;
+			}
+
+			form.Invalidate();
+			form.Update();
+		}
+
+		private void CircuitPaperSize_Click(object sender, EventArgs e)
+		{
+			if (_f1aca_ != null)
+			{
+				try
+				{
+					FTCircuit circ = _f1aca_._fdac_;
+
+					if (circ != null)
+					{
+						FTCircuit.DefaultView dview = circ._f2ed9_;
+
+						OpenCircuitProps(circ, _c13c_._f14ff_.TabPaperSize);
+
+						// When the properties dialog changes the default view, the active view is
+						// switched to match: Standard maps to 0 and any other view maps to 1.
+						if (circ._f2ed9_ != dview)
+						{
+							_f1aca_._fe85_((_c95_._fdcd_)((circ._f2ed9_ == FTCircuit.DefaultView.Standard) ? 0 : 1), false);
+						}
+					}
+				}
+				catch{}
+			}
+
+			else if (ActiveMdiChild == _f1a93_)
+			{
+				try
+				{
+					FTCircuit circ = _f1a93_._f244f_;
+
+					if (circ != null)
+					{
+						OpenCircuitProps(circ, _c13c_._f14ff_.TabPaperSize);
+					}
+				}
+				catch{}
+			}
+		}
+
+		private void CircuitDrawingFrame_Click(object sender, EventArgs e)
+		{
+			if (_f1aca_ != null)
+			{
+				try
+				{
+					FTCircuit circ = _f1aca_._fdac_;
+
+					if (circ != null)
+					{
+						FTCircuit.DefaultView dview = circ._f2ed9_;
+
+						OpenCircuitProps(circ, _c13c_._f14ff_.TabDrawingFrame);
+
+						if (circ._f2ed9_ != dview)
+						{
+							_f1aca_._fe85_((_c95_._fdcd_)((circ._f2ed9_ == FTCircuit.DefaultView.Standard) ? 0 : 1), true);
+						}
+					}
+				}
+				catch{}
+			}
+
+			else if (ActiveMdiChild == _f1a93_)
+			{
+				try
+				{
+					FTCircuit circ = _f1a93_._f244f_;
+
+					if (circ != null)
+					{
+						OpenCircuitProps(circ, _c13c_._f14ff_.TabDrawingFrame);
+					}
+				}
+				catch{}
+			}
+		}
+
+		private void CircuitLanguage_Click(object sender, EventArgs e)
+		{
+			if (_f1aca_ != null)
+			{
+				try
+				{
+					FTCircuit circ = _f1aca_._fdac_;
+
+					if (circ != null)
+					{
+						FTCircuit.DefaultView dview = circ._f2ed9_;
+						OpenCircuitProps(circ, _c13c_._f14ff_.TabLanguage);
+
+						if (circ._f2ed9_ != dview)
+						{
+							_f1aca_._fe85_((_c95_._fdcd_)((circ._f2ed9_ == FTCircuit.DefaultView.Standard) ? 0 : 1), true);
+						}
+					}
+				}
+				catch{}
+			}
+
+			else if (ActiveMdiChild == _f1a93_)
+			{
+				try
+				{
+					FTCircuit circ = _f1a93_._f244f_;
+
+					if (circ != null)
+					{
+						OpenCircuitProps(circ, _c13c_._f14ff_.TabLanguage);
+					}
+				}
+				catch{}
+			}
+		}
+
+		public void ShowProjectRepresentation(FTProject prj)
+		{
+			try
+			{
+				if ((prj != null) && (prj._f4377_ != null))
+				{
+					_f1dd6_(prj, prj._f4377_, null, _c13c_._f14ff_.TabRepresentation, this);
+				}
+			}
+			catch{}
+		}
+
+		private void ProjectDrawingFrame_Click(object sender, EventArgs e)
+		{
+			try
+			{
+				if ((_f1a5f_ != null) && (_f1a5f_._f4377_ != null))
+				{
+					_f1dd6_(_f1a5f_, _f1a5f_._f4377_, null, _c13c_._f14ff_.TabDrawingFrame, this);
+				}
+			}
+			catch{}
+		}
+
+		private void ProjectProperties_Click(object sender, EventArgs e)
+		{
+			try
+			{
+				if (_f1a5f_ != null && _f1a5f_._f4377_ != null)
+				{
+					_f1dd6_(_f1a5f_, _f1a5f_._f4377_, null, _c13c_._f14ff_._e81_, this);
+				}
+			}
+			catch{}
+		}
+
+		private void ProjectLanguage_Click(object sender, EventArgs e)
+		{
+			try
+			{
+				if (_f1a5f_ != null && _f1a5f_._f4377_ != null)
+				{
+					_f1dd6_(_f1a5f_, _f1a5f_._f4377_, null, _c13c_._f14ff_.TabLanguage, this);
+				}
+			}
+			catch{}
+		}
+
+		#region About
+		private void VersionHistory_Click(object sender, EventArgs e)
+		{
+			try
+			{
+				_f20dc_(SharedResources.TransProg("~MenuItemVersionHistory") + " (" + SharedResources.TransProg("~LabelInstalledVersion") + ": " + _c8d_._fce1_() + ")", "", AppName + " " + Application.ProductVersion, MessageBoxButtons.OK, true);
+			}
+			catch{}
+		}
+		#endregion
+
+		#region Thread queries
+
+		private void CheckWorker_DoWork(object sender, DoWorkEventArgs e)
+		{
+			BackgroundWorker bw = sender as BackgroundWorker;
+
+			try
+			{
+				// Argument layout, as built in CheckDrawing: component list, circuit, warning
+				// list, and a project that may be null.
+				object[] args = (object[])e.Argument;
+				FTCircuit._c162_<FTComponent> component_list = (FTCircuit._c162_<FTComponent>)args[0];
+				FTCircuit circuit = (FTCircuit)args[1];
+				_s22_ ds_list = (_s22_)args[2];
+				FTProject prj = (FTProject)args[3];
+
+				FTCircuit._f3268_(component_list, circuit, _f401_, ds_list, prj, new FTCircuit._c198_(), bw);
+			}
+			catch { }
+		}
+
+		private void CheckWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+		{
+			if (e.Cancelled)
+			{
+				return;
+			}
+
+			if (_f1a89_ != null)
+			{
+				_f1a89_.DialogResult = DialogResult.OK;
+				_f1a89_.Close();
+			}
+		}
+
+		#region AddProjectEx
+		/// <summary>
+		/// Runs on a background thread. Args[0] selects the operation and is replaced by its
+		/// result; the remaining slots hold that operation's inputs. A null result from the
+		/// licence-query delegates sets e.Cancel, so the caller sees a cancellation.
+		/// </summary>
+		private void WaitWorker_DoWork(object sender, DoWorkEventArgs e)
+		{
+			BackgroundWorker bw = sender as BackgroundWorker;
+			object[] Args = e.Argument as object[];
+
+			try
+			{
+				if (Args[0] is LoadFileDelegate)
+				{
+					string file_name = Args[1] as string;
+					List<_sc_> only_selected_warnings2 = Args[2] as List<_sc_>;
+					FTCircuit circuit = ((LoadFileDelegate)Args[0])(ref file_name, out only_selected_warnings2);
+
+					// Nothing here sets e.Cancel before this test, so it passes unless the
+					// delegate set it through the worker.
+					if (!e.Cancel)
+					{
+						Args[0] = circuit;
+						Args[1] = file_name;
+						Args[2] = only_selected_warnings2;
+
+						e.Result = Args;
+					}
+				}
+				else if (Args[0] is AddProjectDelegate)
+				{
+					string[] file_names = Args[1] as string[];
+					FTProject prj = Args[2] as FTProject;
+					FTTreeNode node = Args[3] as FTTreeNode;
+					int SPLOT_version = (int)Args[4];
+					bool AdjustTextPosition = (bool)Args[5];
+					bool ret = ((AddProjectDelegate)Args[0])(file_names, prj, node, SPLOT_version, AdjustTextPosition);
+
+					if (!e.Cancel)
+					{
+						Args[0] = ret;
+						e.Result = Args;
+					}
+				}
+				else if (Args[0] is RLA.WaitForRLAInfoDelegate)
+				{
+					string result = ((RLA.WaitForRLAInfoDelegate)Args[0])(bw);
+
+					if (result != null)
+					{
+						Args[0] = result;
+						e.Result = Args;
+					}
+					else
+					{
+						e.Cancel = true;
+					}
+				}
+				else if (Args[0] is WaitForTeldevelDelegate)
+				{
+					int type = (int)Args[1];
+					string code = (string)Args[2];
+					string result = ((WaitForTeldevelDelegate)Args[0])(type, code, bw);
+				
+					if (result != null)
+					{
+						Args[0] = result;
+						e.Result = Args;
+					}
+					else
+					{
+						e.Cancel = true;
+					}
+				}
+				else if (Args[0] is WaitForGetLicenseInfoDelegate)
+				{
+					var safenet_info_changed_dlg = (_c273_._f45f8_)Args[1];
+					var safenet_info_lost_dlg = (_c273_._f45f9_)Args[2];
+					int[] result = ((WaitForGetLicenseInfoDelegate)Args[0])(safenet_info_changed_dlg, safenet_info_lost_dlg, bw);
+
+					if (result != null)
+					{
+						Args[0] = result;
+						e.Result = Args;
+					}
+					else
+					{
+						e.Cancel = true;
+					}
+				}
+				else if (Args[0] is WaitForGetTeldevelInfoDelegate)
+				{
+					_c273_._f45f9_ cm_info_lost_dlg = (_c273_._f45f9_)Args[1];
+					int[] result = ((WaitForGetTeldevelInfoDelegate)Args[0])(cm_info_lost_dlg, bw);
+
+					if (result != null)
+					{
+						Args[0] = result;
+						e.Result = Args;
+					}
+					else
+					{
+						e.Cancel = true;
+					}
+				}
+			}
+			catch { }
+		}
+
+		/// <summary>
+		/// Maps the worker's outcome to the wait dialog's result. RunInBackgroundWithWait treats
+		/// anything other than OK as a cancel.
+		/// </summary>
+		private void WaitWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+		{
+			if (_f1a86_ != null)
+			{
+				if (e.Cancelled)
+				{
+					_f1a86_.DialogResult = DialogResult.Cancel;
+				}
+				else
+				{
+					_f1a86_.DialogResult = DialogResult.OK;
+				}
+				_f1a86_.Close();
+			}
+		}
+
+		/// <summary>
+		/// Starts _f1b36_ with Args and shows a modal wait dialog until
+		/// WaitWorker_RunWorkerCompleted closes it. The DoWork handler overwrites Args[0] with the
+		/// result, so on OK the caller receives that result. Returns null when the worker is
+		/// already busy, on cancel, or on any exception.
+		/// </summary>
+		public object RunInBackgroundWithWait(object[] Args, bool cancel_button, bool topmost, string title)
+		{
+            try
+			{
+				lock (_f1b36_)
+				{
+					if (!_f1b36_.IsBusy)
+					{
+						// The worker starts before the dialog exists. If the worker finishes very
+						// quickly, the completion handler may find _f1a86_ still null and never
+						// close the dialog.
+						_f1b36_.RunWorkerAsync(Args);
+                        _f1a86_ = new _c272_(SharedResources.TransProg(title), topmost, null);
+						_f1a86_._f5b_.Enabled = cancel_button;
+
+						DialogResult dialog_result = _f1a86_.ShowDialog(this);
+						_f1a86_ = null;
+
+						if (dialog_result != DialogResult.OK)
+						{
+							_f1b36_.CancelAsync();
+							return null;
+						}
+						else
+						{
+							return Args[0];
+						}
+					}
+				}
+			}
+			catch
+			{
+			}
+
+			return null;
+		}
+		#endregion
+
+		#endregion
+
+		/// <summary>
+		/// Checks a drawing for warnings and lets the user review them. The return value and the
+		/// cancel flag are described at each exit below.
+		/// </summary>
+		private bool CheckDrawing(FTCircuit circ, bool only_selected_warnings, bool show_no_warning_message, bool only_fatals, out bool cancel)
+		{
+			try
+			{
+				cancel = false;
+
+				if (circ != null)
+				{
+					FTProject prj = _f1456_(circ);
+					bool is_project = (prj != null) && (prj._f4377_ != null);
+                    this.Update();
+
+                    // Drawings with 500 or more components, or projects whose _f4377_._f435e_()
+                    // array holds 500 or more entries, are checked on the _f1b35_ worker behind
+                    // the _f1a89_ wait dialog; smaller drawings are checked inline on the UI
+                    // thread with a fresh _c198_ whose entries are all marked selected.
+                    if (circ.Components.Count >= 500 || ( is_project && prj._f4377_._f435e_() != null && prj._f4377_._f435e_().Length >= 500 ))
+                    {
+                        // A previous check is still running and the wait dialog did not return a
+                        // positive result, so that run is cancelled and the method returns true
+                        // without showing warnings.
+                        if (_f1b35_.IsBusy && !_f1e8a_(ref _f1a89_))
+                        {
+                            _f1b35_.CancelAsync();
+                            return true;
+                        }
+
+                        // _f2f44_(false) runs before the worker starts, and _f2f46_ runs after it
+                        // on both exit paths, so the two calls must stay paired.
+                        circ._f2f44_(false);
+                        _f1b35_.RunWorkerAsync(new object[] { circ.Components, circ, circ._f26b1_._f34bb_(), (is_project ? prj : null) });
+
+                        if (!_f1e8a_(ref _f1a89_))
+                        {
+                            _f1b35_.CancelAsync();
+                            circ._f2f46_();
+                            return true;
+                        }
+
+                        circ._f2f46_();
+                    }
+                    else
+                    {					
+					    FTCircuit._c198_ ds_list = new FTCircuit._c198_();
+
+					    foreach (FTCircuit._c197_ ws in ds_list._f3289_)
+					    {
+						    ws._f326a_ = true;
+					    }
+
+					    FTCircuit._f3268_(circ.Components, circ, _f401_, circ._f26b1_._f34bb_(), (is_project ? prj : null), ds_list, null);
+					}
+
+					InvalidateAllViews(circ, false);
+
+					// Every warning entry in _f1aa9_._f1753_ is recounted from zero: the component
+					// flag, each connector's flag and each connected line's flag add one each.
+					// With only_selected_warnings set, entries whose _f326a_ is false stay at
+					// zero.
+					foreach (FTCircuit._c197_ ws in _f1aa9_._f1753_._f3289_)
+					{
+						ws._f326b_ = 0;
+
+						foreach (FTComponent comp in circ.Components)
+						{
+							if (!only_selected_warnings || ws._f326a_)
+							{
+								if (ws._f326d_ != FTCircuit._f130f_.None && comp.GraphProps._f352d_(ws._f326d_))
+								{
+									ws._f326b_++;
+								}
+							}
+							foreach (FTConnector conn in comp.GetAllConnectors())
+							{
+								if (!only_selected_warnings || ws._f326a_)
+								{
+									if (ws._f326e_ != FTCircuit._f130f_.None && conn.GraphProps._f352d_(ws._f326e_))
+									{
+										ws._f326b_++;
+									}
+								}
+								if (!only_selected_warnings || ws._f326a_)
+								{
+									if (ws._f326f_ != FTCircuit._f130f_.None && conn.line != null && conn.line.GraphProps._f352d_(ws._f326f_))
+									{
+										ws._f326b_++;
+									}
+								}
+							}
+						}
+					}
+
+					bool HasWarnings = false;
+
+					foreach (FTCircuit._c197_ ws in _f1aa9_._f1753_._f3289_)
+					{
+						if (ws._f326b_ > 0)
+						{
+							HasWarnings = true;
+							break;
+						}
+					}
+
+					if (HasWarnings)
+					{
+						// When the checked circuit is not the one in the active view, _f24b_ is
+						// called before the warning dialog opens.
+						if (circ != _f1aca_._fdac_)
+						{
+							_f24b_(circ);
+						}
+						_cb8_ efrm = new _cb8_(_f1aa9_._f1753_);
+
+						if (efrm.ShowDialog() == DialogResult.OK)
+						{
+							if (_f1aa9_._f2300_)
+							{
+								circ.SetChangedFlag();
+							}
+							else
+							{
+								// The _f326d_, _f326e_ and _f326f_ values of the selected entries
+								// are ORed into three masks. Components receive the first mask,
+								// connectors the second and lines the third. For example, values 1
+								// and 4 give a mask of 5.
+								int fatal_mask = 0;
+								int critical_mask = 0;
+								int other_mask = 0;
+
+								foreach (FTCircuit._c197_ ws in _f1aa9_._f1753_._f3289_)
+								{
+									if (ws._f326a_)
+									{
+										fatal_mask |= (int)ws._f326d_;
+										critical_mask |= (int)ws._f326e_;
+										other_mask |= (int)ws._f326f_;
+									}
+								}
+
+								foreach (FTComponent comp in circ.Components)
+								{
+									comp.GraphProps._f3531_(fatal_mask);
+
+									foreach (FTConnector conn in comp.GetAllConnectors())
+									{
+										conn.GraphProps._f3531_(critical_mask);
+
+										if (conn.line != null)
+										{
+											conn.line.GraphProps._f3531_(other_mask);
+										}
+									}
+								}
+							}
+
+							InvalidateAllViews(circ, false);
+						}
+						else
+						{
+							// Closing the warning dialog with anything but OK reports cancel =
+							// true to the caller, while the return value stays true.
+							cancel = true;
+						}
+					}
+					else
+					{
+						if (show_no_warning_message)
+						{
+							this._fd00_(SharedResources.TransProg("~MessageNoDrawingWarning"), AppName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+						}
+						// Returns false only when the check found no warnings; true means warnings
+						// were shown, or circ was null.
+						return false;
+					}
+				}
+				return true;
+			}
+			catch
+			{}
+
+			// Any exception is reported as both cancelled and warning-free.
+			cancel = true;
+			return false;
+		}
+
+		private void CheckDrawingButton_Click(object sender, EventArgs e)
+		{
+			if (_f1aca_ != null)
+			{
+				try
+				{
+					CheckDrawing(_f1aca_._fdac_, false, true, false, out bool cancel);
+				}
+				catch { }
+			}
+		}
+
+		private void CheckDrawingMenu_Click(object sender, EventArgs e)
+		{
+			CheckDrawingButton_Click(sender, e);
+		}
+	}
+}

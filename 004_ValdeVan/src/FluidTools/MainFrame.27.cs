@@ -1,0 +1,977 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using System.Xml.Serialization;
+using System.Security.Cryptography;
+using System.Resources;
+using System.Messaging;
+using DevExpress;
+using GalriVia;
+using DevExpress.XtraEditors.Repository;
+
+namespace FluidTools
+{
+	public partial class MainFrame : System.Windows.Forms.Form
+	{
+		/// <summary>
+		/// Clears every drawing-tool flag and stops the tool state held by _f1e54_; the menu is
+		/// rebuilt only when update_menu is true, so callers that refresh it themselves pass false.
+		/// </summary>
+		public void _f200e_( bool update_menu = false)
+		{
+			_f1a99_ = _f1a98_ = _f1a9c_ = _f1a9a_ = _f1a9b_ = false;
+			_f1a9d_ = false;
+			_f1e54_( false);
+			if ( update_menu) _f1aeb_();
+		}
+		/// <summary>
+		/// Leaves any drawing tool, then lets the active document run _f10e3_ and repaint all its
+		/// views without erasing them before the menu state is refreshed.
+		/// </summary>
+		private void _f200f_(object sender, EventArgs e)
+		{
+			_f200e_( false);
+			if ( _f1aca_ != null)
+                {
+				_f1aca_._f10e3_();
+				_f1aca_.InvalidateAllViews( false);
+				_f1aeb_();
+			}
+		}
+		private void _f2010_(object sender, EventArgs e)
+		{
+			_f200e_(false);
+			_f200d_((ToolStripMenuItem)sender);
+		}
+		private void _f2011_(object sender, EventArgs e)
+		{
+			_f200e_( false);
+			_f200d_((ToolStripMenuItem)sender);
+		}
+		private void _f2012_(object sender, EventArgs e)
+		{
+			_f200e_( false);
+			_f200d_((ToolStripMenuItem)sender);
+		}
+		private void _f2013_(object sender, EventArgs e)
+		{
+			_f200e_( false);
+			_f200d_((ToolStripMenuItem)sender);
+		}
+		private void _f2014_(object sender, EventArgs e)
+		{
+			_f200e_( false);
+			_f200d_((ToolStripMenuItem)sender);
+		}
+		private void _f2015_(object sender, EventArgs e)
+		{
+			_f200e_( false);
+			_f200d_((ToolStripMenuItem)sender);
+		}
+		private void _f2016_(object sender, EventArgs e)
+		{
+			_f200e_( false);
+			_f200d_((ToolStripMenuItem)sender);
+		}
+		private void _f2017_(object sender, EventArgs e)
+		{
+			 _f200e_( false);
+			_f200d_((ToolStripMenuItem)sender);
+		}
+		private void _f2018_(object sender, EventArgs e)
+		{
+			// When _f3369_ reports FlexList for the shared resources, the command goes to _f20c0_
+			// and the normal tool activation below is skipped.
+			if ( SharedResources._f3369_( SharedResources._f3363_.FlexList))
+				{
+				_f20c0_( sender, e);
+				return;
+				}
+
+			_f200e_( false);
+			_f200d_((ToolStripMenuItem)sender);
+		}
+		private void _f2019_(object sender, EventArgs e)
+		{
+			 _f200e_( false);
+			_f200d_((ToolStripMenuItem)sender);
+		}
+		private void _f201a_(object sender, EventArgs e)
+		{
+			 _f200e_( false);
+			_f200d_((ToolStripMenuItem)sender);
+		}
+		private void _f201b_(object sender, EventArgs e)
+		{
+			_f200e_( false);
+			_f200d_((ToolStripMenuItem)sender);
+		}
+		private void _f201c_(object sender, EventArgs e)
+		{
+			 _f200e_( false);
+			_f200d_((ToolStripMenuItem)sender);
+		}
+		private void _f201d_(object sender, EventArgs e)
+		{
+			_f200e_( false);
+			_f200d_((ToolStripMenuItem)sender);
+		}
+		private void _f201e_(object sender, EventArgs e)
+		{
+			// Forwards to the handler of the menu item, not the sender, so _f200d_ always gets the
+			// ToolStripMenuItem cast it expects even when this is raised by a toolbar button.
+			_f2012_( MenuItemDrawConductionLine, e);
+		}
+		private void _f201f_(object sender, EventArgs e)
+		{
+			_f2010_( MenuItemDrawLine, e);
+		}
+		private void _f2020_(object sender, EventArgs e)
+		{
+			_f200e_( false);
+			_f200d_((ToolStripMenuItem)sender);
+		}
+		private void _f2021_(object sender, EventArgs e)
+		{
+			 _f200e_( false);
+			_f200d_((ToolStripMenuItem)sender);
+		}
+		private void _f2022_(object sender, EventArgs e)
+		{
+			// Same FlexList redirect as the list menu command; the insert dialog is not shown at
+			// all in that case.
+			if ( SharedResources._f3369_( SharedResources._f3363_.FlexList))
+				{
+				_f20c0_( MenuItemDrawFlexList, e);
+				return;
+				}
+
+			DrawInputDialog dialog = new DrawInputDialog();
+			// Only Cancel is ignored, so any other result acts on the dialog flags.
+			if ( dialog.ShowDialog() != DialogResult.Cancel)
+				{
+				// Flags are tested in this order and only the first true one runs; _e26_ is
+				// checked before _e25_, so if both were set only the tube-list command would run.
+				if ( dialog._e21_)
+					{
+					_f2018_( MenuItemDrawFlexList, e);
+					}
+				else if ( dialog._e22_)
+					{
+					_f2021_( MenuItemDrawTerminalAssignmentDiagram, e);
+					}
+
+				else if ( dialog._e23_)
+					{
+					_f20c1_( MenuItemDrawCableMap, e);
+					}
+
+				else if ( dialog._e24_)
+					{
+					_f20c2_( MenuItemDrawCableList, e);
+					}
+
+				else if ( dialog._e26_)
+					{
+					_f20c3_( MenuItemDrawTubeList, e);
+					}
+
+				else if ( dialog._e25_)
+					{
+					_f20c4_( MenuItemDrawWiringList, e);
+					}
+				}
+		}
+		private void _f2023_(object sender, EventArgs e)
+		{
+			_f2011_( MenuItemDrawCable, e);
+		}
+		private void _f2024_(object sender, EventArgs e)
+		{
+			_f200e_( false);
+			_f200d_((ToolStripMenuItem)sender);
+		}
+		private void _f2025_(object sender, EventArgs e)
+		{
+			_f2024_( MenuItemDrawTerm, e);
+		}
+		/// <summary>
+		/// Looks up a component by designation in the given circuit first and falls back to the
+		/// whole project only when the circuit has no match, the project has _f4377_ set and
+		/// _f2e71_ accepts the circuit.
+		/// </summary>
+		public FTComponent _f2026_( string designation, ref FTCircuit ref_circ) {
+            try
+                {
+                FTProject prj = _f1456_(ref_circ);
+					FTComponent comp = ref_circ._f2026_( designation, prj);
+					if ( comp == null &&
+						prj != null && prj._f4377_ != null &&
+						prj._f2e71_( ref_circ))
+						{
+						// The project lookup overwrites ref_circ with the circuit the component
+						// came from, so the caller sees where it was found; ref_circ is left
+						// unchanged when the circuit lookup succeeds.
+						comp = prj._f2026_( designation, out ref_circ);
+						}
+
+					return comp;
+                }
+				catch {}
+
+            return null;
+			}
+		/// <summary>
+		/// Same two-stage lookup as _f2026_, using the _f2027_ search on circuit and project.
+		/// </summary>
+		public FTComponent _f2027_( string designation, ref FTCircuit ref_circ) {
+            try
+                {
+                FTProject prj = _f1456_(ref_circ);
+					FTComponent comp = ref_circ._f2027_( designation, prj);
+					if ( comp == null &&
+						prj != null && prj._f4377_ != null &&
+						prj._f2e71_( ref_circ))
+						{
+						comp = prj._f2027_( designation, out ref_circ);
+						}
+
+					return comp;
+                }
+				catch {}
+
+            return null;
+			}
+
+		private void _f202c_(object sender, EventArgs e)
+		{
+			_f200e_( false);
+			_f200d_((ToolStripMenuItem)sender);
+
+			// The terminal dialog opens only when a document with a circuit exists and _f104e_
+			// allows it; otherwise only the tool activation above takes effect.
+			if ( _f1aca_ != null &&
+				 _f1aca_._fdac_ != null &&
+				 _f1aca_._f104e_())
+                {
+				Terminalauswahldialog termsel = new Terminalauswahldialog( _f1aca_._fdac_, this);
+				// The dialog is seeded from the document's last-used values so repeated placements
+				// keep the same settings.
+				termsel._f1285_ = _f1aca_._f100d_;
+				termsel._f28fc_ = _f1aca_._f1009_;
+                // OK with an empty designation reopens the dialog instead of closing it, so
+                // terminals are never placed without a designation.
+                while ( true)
+                    {
+                    if ( termsel.ShowDialog() == DialogResult.OK)
+                        {
+                        if ( !string.IsNullOrEmpty( termsel._f124b_))
+                            {
+                            // _f1004_ runs before _f100f_ receives all dialog values; the menu is
+                            // refreshed and the method returns so the activation after the loop is
+                            // skipped.
+                            _f1aca_._f1004_();
+							    _f1aca_._f100f_( termsel._f124b_,
+								termsel._f28ff_, termsel._f28dd_, termsel._f28fb_,
+								termsel._f28fd_, termsel._f2900_, termsel._f28fe_,
+								termsel._f1285_, termsel._f28fc_, termsel._f2901_);
+                        _f1aeb_();
+                        return;
+                        }
+                        }
+                    else
+                        {
+                        break;
+                        }
+                    }
+					// Reached only when the dialog is cancelled; the tool is activated again for
+					// the menu item.
+					_f200d_((ToolStripMenuItem)sender);
+
+				}
+		}
+
+
+		private void _f202d_(object sender, EventArgs e)
+		{
+			_f202c_( MenuItemDrawTerms, e);
+		}
+
+		private void _f202e_(object sender, EventArgs e)
+		{
+			_f2020_( MenuItemDrawPolyLine, e);
+		}
+
+		private void _f202f_(object sender, EventArgs e)
+		{
+			_f2013_( MenuItemDrawRectangle, e);
+		}
+
+		private void _f2030_(object sender, EventArgs e)
+		{
+			_f2014_( MenuItemDrawCircle, e);
+		}
+		private void _f2031_(object sender, EventArgs e)
+		{
+			_f2015_( MenuItemDrawEllipse, e);
+		}
+		private void _f2032_(object sender, EventArgs e)
+		{
+			_f2016_( MenuItemDrawText, e);
+		}
+		private void _f2033_(object sender, EventArgs e)
+		{
+			_f2017_( MenuItemDrawImage, e);
+		}
+		private void _f2034_(object sender, EventArgs e)
+		{
+			_f2018_( MenuItemDrawFlexList, e);
+		}
+		private void _f2035_(object sender, EventArgs e)
+		{
+			_f2019_( MenuItemDimH, e);
+		}
+		private void _f2036_(object sender, EventArgs e)
+		{
+			_f201a_( MenuItemDimV, e);
+		}
+		private void _f2037_(object sender, EventArgs e)
+		{
+			_f201b_( MenuItemDimD, e);
+		}
+		private void _f2038_(object sender, EventArgs e)
+		{
+			_f201c_( MenuItemDimA, e);
+		}
+		private void _f2039_(object sender, EventArgs e)
+		{
+			_f201d_( MenuItemDimF, e);
+		}
+		/// <summary>
+		/// Returns the thickness shared by the selection, or -1 when the selection is empty or
+		/// thicknesses differ. For example, widths 3.0 and 3.0 give 3.0; 3.0 and 6.0 give -1.
+		/// </summary>
+		private double _f203b_(out FTCircuit._c162_<FTComponent> sel_comps, out List<FTLine> sel_lines) {
+            try
+                {
+                double line_width = -1;
+                sel_lines = new List<FTLine>();
+
+                sel_comps = _f1aca_._fdac_._f330c_();
+                if ( sel_comps.Count > 0)
+                    {
+                    foreach ( FTComponent comp in sel_comps)
+						{
+						// For these four component types only the first shape of layer 0 is read;
+						// other component types do not affect the result.
+						if ( comp._f358f_ == FTObject.ObjectType._e16a_ ||
+							 comp._f358f_ == FTObject.ObjectType._e167_ ||
+							 comp._f358f_ == FTObject.ObjectType._e169_ ||
+							 comp._f358f_ == FTObject.ObjectType._e168_)
+							{
+							FTComponent.ComponentGraphics._c1b2_._s2d_[] shapes =
+								comp.GraphProps.Layers[ 0]._f37e1_;
+							if ( line_width < 0)
+								line_width = shapes[ 0].thickness;
+							else if ( !FTCompare._f3bf1_( line_width, shapes[ 0].thickness))
+								return -1;
+							}
+						}
+					}
+
+					sel_lines = _f1aca_._fdac_._f3307_();
+                if ( sel_lines.Count > 0)
+                    {
+                    foreach ( FTLine line in sel_lines)
+                        {
+                        if ( line_width < 0)
+                            line_width = line.GraphProps.thickness;
+                        else if ( !FTCompare._f3bf1_( line_width, line.GraphProps.thickness))
+                            return -1;
+                        }
+                    }
+
+                return line_width;
+                }
+            catch {}
+
+            // On any failure both out lists are set to empty collections, so callers can always
+            // read their Count.
+            sel_comps = new FTCircuit._c162_<FTComponent>();
+            sel_lines = new List<FTLine>();
+            return -1;
+			}
+		private void _f203c_(object sender, PaintEventArgs e)
+		{
+		// Both coordinates are recalculated from ContentRectangle just below, so the preview
+		// follows the button's content area and dpi scaling.
+		int x1 = (int)(32.0*SharedResources.dpi_scale);
+		int y = ((ToolStripDropDownButton)sender).Height / 2;
+		int x2 = ((ToolStripDropDownButton)sender).Width - 16;
+
+		x1 = ((ToolStripDropDownButton)sender).ContentRectangle.X + (int)(28.0*SharedResources.dpi_scale);
+		x2 = ((ToolStripDropDownButton)sender).ContentRectangle.Width +
+			 ((ToolStripDropDownButton)sender).ContentRectangle.X - 4;
+
+		// The label shows the thickness divided by 6, rounded to two decimals; for example 3.0 is
+		// shown as 0.5. The preview line is drawn at twice the thickness.
+		double th = Math.Round( _f1aa9_._f22ec_/6.0, 2);
+
+		Color color = Color.FromKnownColor( KnownColor.MenuText);
+		Pen pen = SharedResources.GetPen( color, _f1aa9_._f22ec_*2.0);
+		e.Graphics.DrawLine( pen, x1, y, x2, y);
+
+		SolidBrush textBrush = SharedResources._f3469_( color);
+		e.Graphics.DrawString( th.ToString(), Font, textBrush,
+			((ToolStripDropDownButton)sender).ContentRectangle.X, y - Font.Height / 2);
+		}
+		private void _f203e_(object sender, PaintEventArgs e)
+		{
+			try
+			{
+				if ( sender is ToolStripMenuItem)
+				{
+					ToolStripMenuItem item = (ToolStripMenuItem)sender;
+
+					double[] th_list = SharedResources.thickness_list();
+					// Tag holds an index into thickness_list; a negative index is treated as 0. An
+					// index past the end throws and is swallowed by the catch below, so that item
+					// is left unpainted.
+					int index = (int)item.Tag;
+					if ( index < 0)
+						index = 0;
+
+					double th = th_list[ index];
+					double th_val = Math.Round( th/6.0, 2);
+					int y = item.Height / 2;
+
+					// The colour follows the hover state so the sample stays visible on the
+					// highlight background.
+					Color color = Color.FromKnownColor( item.Selected == true ? KnownColor.HighlightText : KnownColor.MenuText);
+	    			Pen pen = SharedResources.GetPen( color, (float)(th*2.0));
+
+					int x1 = (int)(32.0*SharedResources.dpi_scale);
+					e.Graphics.DrawLine( pen, x1, y, item.Width - 4, y);
+
+					SolidBrush textBrush = SharedResources._f3469_( color);
+					e.Graphics.DrawString( th_val.ToString(), Font, textBrush, 2, y - Font.Height / 2);
+				}
+			}
+
+			catch {}
+		}
+		private void _f203f_(object sender, ToolStripItemClickedEventArgs e)
+		{
+			try
+			{
+				double[] th_list = SharedResources.thickness_list();
+				// Same Tag index rule as the painting code; the chosen thickness becomes the
+				// current pen width.
+				int index = (int)e.ClickedItem.Tag;
+				if ( index < 0)
+					index = 0;
+
+				double th = th_list[ index];
+
+				_f1aa9_._f22ec_ = th;
+				// Only marks a pending change; it is applied when the drop-down closes, so a click
+				// applies once.
+				_f203a_ = true;
+			}
+
+			catch {}
+		}
+		private void _f2041_(object sender, EventArgs e)
+		{
+			if ( !_f203a_)
+				return;
+
+			// The flag is cleared before applying, so a second close event without a new click
+			// does nothing.
+			_f203a_ = false;
+
+			_f2042_();
+			toolStripPenWidth.Invalidate();
+		}
+		private void _f2042_() {
+			if ( _f1aca_ == null ||
+				 _f1aca_._fdac_ == null) return;
+
+			double line_width = _f1aa9_._f22ec_;
+
+			// _f2f44_ and _f2f46_ bracket the change; the inner catch makes sure _f2f46_ still
+			// runs if applying fails.
+			_f1aca_._fdac_._f2f44_();
+			try {
+				FTCircuit._c162_<FTComponent> sel_comps;
+				List<FTLine> sel_lines;
+				double prev_line_width = _f203b_( out sel_comps, out sel_lines);
+				// The question is asked only when something is selected and the new width differs
+				// from the common one; a mixed selection (-1) always differs. Only Yes applies it,
+				// so No and Cancel both keep the objects unchanged.
+				if ( sel_comps.Count + sel_lines.Count > 0 &&
+					 !FTCompare._f3bf1_( line_width, prev_line_width) &&
+					 _fd00_( SharedResources.TransProg( "~QuestionAssignPropertiesToSelectedObjects"),
+						AppName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Warning) == DialogResult.Yes)
+					{
+					// _f2fb2_ runs before any object changes and _f3009_ records the action
+					// afterwards, so the edit forms one step named ~ActionEditProperties.
+					_f1aca_._fdac_._f2fb2_( true);
+					foreach ( FTComponent comp in sel_comps)
+						{
+						if ( comp._f358f_ == FTObject.ObjectType._e16a_ ||
+							 comp._f358f_ == FTObject.ObjectType._e167_ ||
+							 comp._f358f_ == FTObject.ObjectType._e169_ ||
+							 comp._f358f_ == FTObject.ObjectType._e168_)
+							{
+							// These four types take the width only on their first shape, matching
+							// how _f203b_ reads them.
+							comp.GraphProps.Layers[ 0]._f37e1_[ 0].thickness = line_width;
+							}
+
+						else if ( comp._f358f_ == FTObject.ObjectType._e16c_ ||
+								  comp._f358f_ == FTObject.ObjectType._e165_ ||
+								  comp._f358f_ == FTObject.ObjectType.Cable)
+							{
+							FTComponent.ComponentGraphics._c1b2_._s2d_[] shapes =
+								comp.GraphProps.Layers[ 0]._f37e1_;
+							for ( int i = 0; i < shapes.Length; i++)
+								{
+								shapes[ i].thickness = line_width;
+								}
+							}
+						}
+
+					foreach ( FTLine line in sel_lines)
+						{
+						line.GraphProps.thickness = line_width;
+						}
+
+					_f1aca_._fdac_._f3009_( "~ActionEditProperties", true);
+					_f1aca_._fdac_._f2e58_();
+					_f1aca_._fdac_.SetChangedFlag();
+					}
+				}
+
+			catch {}
+
+			_f1aca_._fdac_._f2f46_();
+			_f1aeb_();
+			}
+
+		/// <summary>
+		/// Returns the line style shared by the selection, or STY_NO_VALUE when nothing is selected
+		/// or styles differ. It applies the same type rules and failure handling as _f203b_.
+		/// </summary>
+		private LineStyle _f2044_( out FTCircuit._c162_<FTComponent> sel_comps, out List<FTLine> sel_lines)
+		{
+			try
+			{
+				LineStyle line_style = LineStyle.STY_NO_VALUE;
+				sel_lines = new List<FTLine>();
+
+				sel_comps = _f1aca_._fdac_._f330c_();
+				if ( sel_comps.Count > 0)
+				{
+					foreach ( FTComponent comp in sel_comps) {
+                        if ( comp._f358f_ == FTObject.ObjectType._e16a_ ||
+                             comp._f358f_ == FTObject.ObjectType._e167_ ||
+                             comp._f358f_ == FTObject.ObjectType._e169_ ||
+                             comp._f358f_ == FTObject.ObjectType._e168_) {
+							FTComponent.ComponentGraphics._c1b2_._s2d_[] shapes =
+								comp.GraphProps.Layers[ 0]._f37e1_;
+							if ( line_style == LineStyle.STY_NO_VALUE)
+								line_style = shapes[ 0].style;
+							else if ( line_style != shapes[ 0].style)
+								return LineStyle.STY_NO_VALUE;
+							}
+						}
+					}
+
+					sel_lines = _f1aca_._fdac_._f3307_();
+				if ( sel_lines.Count > 0)
+				{
+					foreach ( FTLine line in sel_lines)
+					{
+						if ( line_style == LineStyle.STY_NO_VALUE)
+							line_style = line.GraphProps.style;
+						else if ( line_style != line.GraphProps.style)
+							return LineStyle.STY_NO_VALUE;
+					}
+				}
+
+				return line_style;
+			}
+
+			catch {}
+
+			sel_comps = new FTCircuit._c162_<FTComponent>();
+			sel_lines = new List<FTLine>();
+			return LineStyle.STY_NO_VALUE;
+		}
+		private void _f2045_(object sender, PaintEventArgs e)
+		{
+		int x1 = 4;
+		int y = ((ToolStripDropDownButton)sender).Height / 2;
+		int x2 = ((ToolStripDropDownButton)sender).Width - 16;
+
+		y = ((ToolStripDropDownButton)sender).Height / 2;
+		x1 = ((ToolStripDropDownButton)sender).ContentRectangle.X + 2;
+		x2 = ((ToolStripDropDownButton)sender).ContentRectangle.Width +
+			 ((ToolStripDropDownButton)sender).ContentRectangle.X - 4;
+		{
+		Color color = Color.FromKnownColor( KnownColor.MenuText);
+		// Draws a one-pixel sample of the current style, scaled for dpi, across the button's
+		// content area.
+		Pen pen = SharedResources.GetPen( 1, color, SharedResources.dpi_scale, _f1aa9_._f22ed_);
+
+		e.Graphics.DrawLine( pen, x1, y, x2, y);
+	}
+	}
+		private void _f2046_(object sender, PaintEventArgs e)
+		{
+			try
+			{
+				if (sender is ToolStripMenuItem)
+				{
+					ToolStripMenuItem item = (ToolStripMenuItem)sender;
+
+					int h = item.Height;
+					int w = item.Width;
+
+					// The clip rectangle size replaces the item size, so the line spans the area
+					// being repainted.
+					w = e.ClipRectangle.Width;
+					h = e.ClipRectangle.Height;
+
+					// Items other than the three named ones show a solid line.
+					LineStyle ps = LineStyle.STY_STDLINE;
+					if ( sender == (object)_f2204_)
+						ps = LineStyle.STY_DASH;
+					if ( sender == (object)_f2205_)
+						ps = LineStyle.STY_DOT;
+					if ( sender == (object)_f2206_)
+						ps = LineStyle.STY_DASHDOT;
+
+					Color color = Color.FromKnownColor( item.Selected == true ? KnownColor.HighlightText : KnownColor.MenuText);
+					Pen pen = SharedResources.GetPen( 1, color, SharedResources.dpi_scale, ps);
+
+					{
+						e.Graphics.DrawLine( pen, (int)(4.0*SharedResources.dpi_scale), h / 2, w - (int)(4.0*SharedResources.dpi_scale), h / 2);
+					}
+				}
+			}
+
+			catch {}
+		}
+		private void _f2047_(object sender, ToolStripItemClickedEventArgs e)
+		{
+			try
+			{
+				// Any clicked item that is not one of the four style items also selects the solid
+				// style.
+				LineStyle ps = LineStyle.STY_STDLINE;
+				if ( e.ClickedItem == (object)_f2203_)
+					ps = LineStyle.STY_STDLINE;
+				if ( e.ClickedItem == (object)_f2204_)
+					ps = LineStyle.STY_DASH;
+				if ( e.ClickedItem == (object)_f2205_)
+					ps = LineStyle.STY_DOT;
+				if ( e.ClickedItem == (object)_f2206_)
+					ps = LineStyle.STY_DASHDOT;
+
+				_f1aa9_._f22ed_ = ps;
+				_f203a_ = true;
+			}
+
+			catch {}
+		}
+		private void _f2048_(object sender, EventArgs e)
+		{
+			if ( !_f203a_)
+				return;
+
+			_f203a_ = false;
+
+			_f2049_();
+			toolStripPenStyle.Invalidate();
+			}
+		/// <summary>
+		/// Applies the chosen style to the selection with the same prompt, undo grouping and
+		/// bracketing as the width change; the outer catch also covers failures of the bracket
+		/// calls.
+		/// </summary>
+		private void _f2049_() {
+            try
+                {
+                if ( _f1aca_ == null ||
+                     _f1aca_._fdac_ == null) return;
+
+					LineStyle line_style = _f1aa9_._f22ed_;
+
+					_f1aca_._fdac_._f2f44_();
+                try {
+                    FTCircuit._c162_<FTComponent> sel_comps;
+                    List<FTLine> sel_lines;
+                    LineStyle prev_line_style = _f2044_( out sel_comps, out sel_lines);
+                    if ( sel_comps.Count + sel_lines.Count > 0 &&
+                         line_style != prev_line_style &&
+                         _fd00_( SharedResources.TransProg( "~QuestionAssignPropertiesToSelectedObjects"),
+                            AppName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Warning) == DialogResult.Yes)
+						{
+						_f1aca_._fdac_._f2fb2_( true);
+                        foreach ( FTComponent comp in sel_comps) {
+						if ( comp._f358f_ == FTObject.ObjectType._e16a_ ||
+                             comp._f358f_ == FTObject.ObjectType._e167_ ||
+                             comp._f358f_ == FTObject.ObjectType._e169_ ||
+                             comp._f358f_ == FTObject.ObjectType._e168_)
+							{
+                            // These four types have their component colour reset to Transparent
+                            // while their first shape takes the style.
+                            comp.GraphProps.color = Color.Transparent;
+                            comp.GraphProps.Layers[ 0]._f37e1_[ 0].style = line_style;
+							}
+						else if ( comp._f358f_ == FTObject.ObjectType._e16c_)
+							{
+							FTComponent.ComponentGraphics._c1b2_._s2d_[] shapes =
+								comp.GraphProps.Layers[ 0]._f37e1_;
+							for ( int i = 0; i < shapes.Length; i++)
+								{
+								shapes[ i].style = line_style;
+								}
+							}
+						}
+
+                        foreach ( FTLine line in sel_lines) {
+							line.GraphProps.style = line_style;
+							}
+
+						_f1aca_._fdac_._f3009_( "~ActionEditProperties", true);
+                        _f1aca_._fdac_._f2e58_();
+                        _f1aca_._fdac_.SetChangedFlag();
+                        }
+                    }
+
+                catch {}
+
+                _f1aca_._fdac_._f2f46_();
+                _f1aeb_();
+                }
+
+            catch {}
+			}
+		/// <summary>
+		/// Returns the colour shared by the selection, or Transparent when nothing is selected or
+		/// colours differ. The selection comes from _f330e_ and not from _f330c_ like the width and
+		/// style reads.
+		/// </summary>
+		private Color _f204a_( out FTCircuit._c162_<FTComponent> sel_comps, out List<FTLine> sel_lines) {
+            try
+                {
+                Color line_color = Color.Transparent;
+                sel_lines = new List<FTLine>();
+
+                sel_comps = _f1aca_._fdac_._f330e_();
+                if ( sel_comps.Count > 0)
+                    {
+                    foreach ( FTComponent comp in sel_comps)
+                        {
+                        Color c = comp.GraphProps.color;
+							if ( comp._f358f_ == FTObject.ObjectType._e16a_ ||
+								 comp._f358f_ == FTObject.ObjectType._e167_ ||
+								 comp._f358f_ == FTObject.ObjectType._e169_ ||
+								 comp._f358f_ == FTObject.ObjectType._e168_)
+							{
+								// The colour is read from the first shape for these four types,
+								// from the text box when there is one, and from the component
+								// otherwise.
+								c = comp.GraphProps.Layers[ 0]._f37e1_[ 0].color;
+							}
+							else if ( comp.GraphProps.text_box != null)
+							{
+								c = comp.GraphProps.text_box.color;
+							}
+
+						// _f4086_ on the running value is the "nothing seen yet" test, so the
+						// first colour read starts the comparison.
+						if ( FTCompare._f4086_( line_color))
+                            line_color = c;
+                        else if ( !FTCompare._f4085_( c, line_color))
+                            return Color.Transparent;
+                        }
+					}
+
+					sel_lines = _f1aca_._fdac_._f3307_();
+                if ( sel_lines.Count > 0)
+                    {
+                    foreach ( FTLine line in sel_lines)
+                        {
+                        if ( FTCompare._f4086_( line_color))
+                            line_color = line.GraphProps.color;
+                        else if ( !FTCompare._f4085_( line.GraphProps.color, line_color))
+                            return Color.Transparent;
+                        }
+                    }
+
+                return line_color;
+                }
+
+            catch {}
+
+            sel_comps = new FTCircuit._c162_<FTComponent>();
+            sel_lines = new List<FTLine>();
+            return Color.Transparent;
+			}
+		private void _f204b_(object sender, PaintEventArgs e)
+		{
+			try
+			{
+				if ( sender is ToolStripDropDownButton)
+				{
+					ToolStripDropDownButton item = (ToolStripDropDownButton)sender;
+
+					// Fills the button's content area, inset by one pixel, with the current pen
+					// colour.
+					using ( SolidBrush brush = new SolidBrush( _f1aa9_._f22ee_)) {
+						int w = item.Width;
+						int h = item.Height;
+
+						int x = ((ToolStripDropDownButton)sender).ContentRectangle.X;
+						int wb = ((ToolStripDropDownButton)sender).ContentRectangle.Width;
+
+						Rectangle r = ((ToolStripDropDownButton)sender).ContentRectangle;
+						r.Inflate( -1, -1);
+						e.Graphics.FillRectangle( brush, r);
+						}
+					}
+			}
+
+			catch {}
+		}
+		private void _f204c_(object sender, PaintEventArgs e)
+		{
+			try
+			{
+				if ( sender is ToolStripMenuItem)
+				{
+					ToolStripMenuItem item = (ToolStripMenuItem)sender;
+
+					if ( item.Tag != null)
+					{
+						// Tag holds the swatch Color; items without a Tag are left unpainted and
+						// ignored when clicked.
+						using ( SolidBrush brush = new SolidBrush( (Color)item.Tag)) {
+						e.Graphics.FillRectangle( brush,
+							new Rectangle( (int)(6.0*SharedResources.dpi_scale), (int)(4.0*SharedResources.dpi_scale),
+							item.Width - (int)(10.0*SharedResources.dpi_scale), item.Height - (int)(8.0*SharedResources.dpi_scale)));
+						}
+					}
+				}
+			}
+
+			catch {}
+		}
+		private void _f204d_(object sender, ToolStripItemClickedEventArgs e)
+		{
+			try
+			{
+				if ( ((ToolStripMenuItem)(object)e.ClickedItem).Tag != null)
+				{
+					Color color = (Color)((ToolStripMenuItem)(object)e.ClickedItem).Tag;
+
+					_f1aa9_._f22ee_ = color;
+					_f203a_ = true;
+				}
+			}
+
+			catch {}
+		}
+		private void _f204e_(object sender, EventArgs e)
+		{
+			if ( !_f203a_)
+				return;
+
+			_f203a_ = false;
+
+			_f204f_();
+			toolStripPenColor.Invalidate();
+			}
+		/// <summary>
+		/// Applies the chosen colour to the selection with the same prompt and undo grouping as the
+		/// width change.
+		/// </summary>
+		private void _f204f_() {
+			if ( _f1aca_ == null ||
+				 _f1aca_._fdac_ == null) return;
+
+			Color line_color = _f1aa9_._f22ee_;
+
+			_f1aca_._fdac_._f2f44_();
+			try {
+				FTCircuit._c162_<FTComponent> sel_comps;
+				List<FTLine> sel_lines;
+				Color prev_line_color = _f204a_( out sel_comps, out sel_lines);
+				if ( sel_comps.Count + sel_lines.Count > 0 &&
+					 !FTCompare._f4085_( line_color, prev_line_color) &&
+					 _fd00_( SharedResources.TransProg( "~QuestionAssignPropertiesToSelectedObjects"),
+						AppName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Warning) == DialogResult.Yes)
+					{
+					_f1aca_._fdac_._f2fb2_( true);
+					foreach ( FTComponent comp in sel_comps)
+						{
+						if ( comp._f358f_ == FTObject.ObjectType._e16a_ ||
+							 comp._f358f_ == FTObject.ObjectType._e167_ ||
+							 comp._f358f_ == FTObject.ObjectType._e169_ ||
+							 comp._f358f_ == FTObject.ObjectType._e168_)
+							{
+								// When the colour moves into the first shape or the text box, the
+								// component colour is reset to Transparent, and only components
+								// without either take the colour directly.
+								comp.GraphProps.color = Color.Transparent;
+								comp.GraphProps.Layers[ 0]._f37e1_[ 0].color = line_color;
+							}
+							else if ( comp.GraphProps.text_box != null)
+							{
+								comp.GraphProps.color = Color.Transparent;
+								comp.GraphProps.text_box.color = line_color;
+							}
+							else
+							{
+								comp.GraphProps.color = line_color;
+						}
+						}
+
+					foreach ( FTLine line in sel_lines)
+						{
+						line.GraphProps.color = line_color;
+						}
+
+					_f1aca_._fdac_._f3009_( "~ActionEditProperties", true);
+					_f1aca_._fdac_._f2e58_();
+					_f1aca_._fdac_.SetChangedFlag();
+					}
+				}
+
+			catch {}
+
+			_f1aca_._fdac_._f2f46_();
+			_f1aeb_();
+			}
+
+		/// <summary>
+		/// Draws a line end with unit scale factors, the current dpi scale on both axes and no
+		/// offset, passing the reverse flag through.
+		/// </summary>
+		private void _f2050_( Graphics e, Pen pen, Color color, PointD point,
+			LineEndCap cap, bool reverse)
+		{
+        double dpi_scale = SharedResources.dpi_scale;
+
+				FTComponent.ComponentGraphics._c1b2_._s2d_._f2050_( e, pen, color,
+					point, cap, 1.0, 1.0, 1.0, 1.0,
+					dpi_scale, dpi_scale, 0, 0,
+					0, reverse, true, 1.0);
+		}
+		}
+}

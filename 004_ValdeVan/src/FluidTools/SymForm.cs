@@ -1,0 +1,719 @@
+using System;
+using System.IO;
+using System.IO.Compression;
+
+using System.Net.Http;
+using System.Windows.Forms;
+using System.Drawing;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Web;
+
+using GalriVia;
+
+namespace FluidTools
+{
+    public partial class SymForm : Form
+    {
+        /// <summary>
+        /// Icon size scales with the display; at a DPI scale of 1.5 this is 24 pixels.
+        /// </summary>
+        private int IconSize = (int)(16.0 * SharedResources.dpi_scale);
+        private Pen MissingIconPen = new Pen(Color.FromArgb(128, Color.Red), (float)SharedResources.dpi_scale * 4);
+        private Pen TranslationMissingIconPen = new Pen(Color.FromArgb(128, Color.Green), (float)SharedResources.dpi_scale * 4);
+        private SolidBrush NormalIconBrush = new SolidBrush(Color.FromArgb(128, Color.Black));
+        private Stopwatch m_Stopwatch = new Stopwatch();
+        private int PropertyPanelWidth = 1000;
+        List<FTCircuit> grphs = new List<FTCircuit>();
+        List<FTCircuit> SelectedCircuits = new List<FTCircuit>();
+        Dictionary<FTProject, Point> TreeScrollPositions = new Dictionary<FTProject, Point>();
+        private double zoom = 1;
+        private Rectangle pan_clip = new Rectangle(0, 0, 0, 0);
+        private Point mouse_panning_point = new Point(-1, -1);
+        private double scale = 1;
+        private int scroll_amount = 64;
+        private bool fit_graph_in_edit_view = true;
+        private System.Windows.Forms.Timer TreeRefreshTimer = new System.Windows.Forms.Timer();
+        private Dictionary<TabPage, System.IO.FileSystemWatcher> fwatchers = new Dictionary<TabPage, System.IO.FileSystemWatcher>();
+        private HashSet<string> ReloadLibs = new HashSet<string>();
+        public Dictionary<string, FTCircuit> sym_lib_graphics = new Dictionary<string, FTCircuit>();
+        private Dictionary<string, Dictionary<string, _s8_>> IMXFileCache = new Dictionary<string, Dictionary<string, _s8_>>();
+        private HashSet<string> MissingSymbolNames = new HashSet<string>();
+        private HashSet<string> MissingTranslationNames = new HashSet<string>();
+        private _c26b_ SymbolIndex = new _c26b_();
+
+
+        public SymForm(MainFrame main_frame, Dictionary<string, _c228_> specs)
+        {
+            // Required for Designer support
+            InitializeComponent();
+            SharedResources.TranslateControls(this);
+
+            MissingIconPen.SetLineCap(System.Drawing.Drawing2D.LineCap.Round, System.Drawing.Drawing2D.LineCap.Round, System.Drawing.Drawing2D.DashCap.Round);
+            TranslationMissingIconPen.SetLineCap(System.Drawing.Drawing2D.LineCap.Round, System.Drawing.Drawing2D.LineCap.Round, System.Drawing.Drawing2D.DashCap.Round);
+            if (SharedResources.dpi_scale > 1.05)
+            {
+                // make component toolstrip icons larger at high resolution
+                if (_f14a5_.ItemSize.Height < SharedResources.dpi_scale * 22)
+                    _f14a5_.ItemSize = new _s22_(_f14a5_.ItemSize.Width, _f14a5_.ItemSize.Height * SharedResources.dpi_scale)._f3327_();
+            }
+            // increase vertical size of sym area tool buttons to accomodate larger images
+            _f14a4_.Height = _f14a5_.ItemSize.Height + 3;
+
+            // move filter text panel down below sym area buttons
+            _f14c9_.Top = _f14a4_.Bottom;
+
+            // set filter button size and location
+            _f14cb_.Width = _f14cb_.Height = _f14c7_.Height;
+            // Places the filter button at the right edge of the panel, leaving a 2-pixel gap plus
+            // its right margin; the text box is then sized to end just before it.
+            _f14cb_.Left = _f14c9_.Width - _f14cb_.Margin.Right - _f14cb_.Width - 2;
+            _f14c7_.Width = _f14cb_.Left - _f14c7_.Margin.Left + 1;
+
+            _f12f4_ = new BackgroundWorker();
+            _f12f4_.DoWork += new DoWorkEventHandler(Background_Document_Loader_DoWork); 
+            _f12f4_.RunWorkerCompleted += new RunWorkerCompletedEventHandler(Background_Document_Loader_RunWorkerCompleted); 
+            _f12f5_ = new BackgroundWorker();
+            _f12f5_.DoWork += new DoWorkEventHandler(_f1346_); 
+            _f12f5_.RunWorkerCompleted += new RunWorkerCompletedEventHandler(_f1347_);
+            SymSpecs = specs;
+            _f12e6_ = main_frame;
+            _f12ef_ = _f12e6_._f132f_;
+            language_program = _f12e6_._f1aa9_.language_program;
+
+            // load special components
+            string wvh_file = "wvh";
+            string wv_file = "wv";
+            string wvh_file_cyl = "cylh";
+            string wvh_file_cyl2 = "cyl";
+            // Under FluidDrawV7 the prototype files with the _fd suffix are used instead.
+            if (SharedResources._f3369_(SharedResources._f3363_.FluidDrawV7))
+            {
+                wvh_file = "wvh_fd";
+                wv_file = "wv_fd";
+                wvh_file_cyl = "cylh_fd";
+                wvh_file_cyl2 = "cyl_fd";
+            }
+            // load FluidDraw valve
+            _f1315_(wv_file);
+            if (File.Exists(Path.Combine(SharedResources._f3414_, wv_file + ".sym")))
+            {
+                XMLInOut prt = new XMLInOut(_f12ef_);
+                FTCircuit cir = prt._f4a0d_(Path.Combine(SharedResources._f3414_, wv_file + ".sym"), null);
+
+                // Only a file holding exactly one component is used; otherwise the shared
+                // prototype is left as it was.
+                if ((cir != null) && (cir.Components != null) && (cir.Components.Count == 1))
+                {
+                    FTComponent com = cir.Components[0];
+
+                    // Both valve prototypes get the same symbol name and the directional-valve
+                    // type.
+                    com.DKI.sym_name = "CONFDV";
+                    com._f3a3c_ = new FTComponent._c1bb_();
+                    com._f3a3c_._f52a_ = "directional-valve";
+                    SharedResources._f33a8_ = com;
+                    FTConnector[] cons = com.GetAllConnectors();
+                    // Each connector of the valve prototype is processed once after loading.
+                    for (int g = 0; g < cons.Length; g++) cons[g]._f3aa8_();
+                }
+            }
+            // load zallevia valve
+            _f1315_(wvh_file);
+            if (File.Exists(Path.Combine(SharedResources._f3414_, wvh_file + ".sym")))
+            {
+                XMLInOut prt = new XMLInOut(_f12ef_);
+                FTCircuit cir = prt._f4a0d_(Path.Combine(SharedResources._f3414_, wvh_file + ".sym"), null);
+
+                if ((cir != null) && (cir.Components != null) && (cir.Components.Count == 1))
+                {
+                    FTComponent com = cir.Components[0];
+
+                    com.DKI.sym_name = "CONFDV";
+                    com._f3a3c_ = new FTComponent._c1bb_();
+                    com._f3a3c_._f52a_ = "directional-valve";
+                    SharedResources._f33a9_ = com;
+                    FTConnector[] cons = com.GetAllConnectors();
+                    for (int g = 0; g < cons.Length; g++) cons[g]._f3aa8_();
+                }
+            }
+            // load FluidDraw cylinder valve
+            _f1315_(wvh_file_cyl2);
+            if (File.Exists(Path.Combine(SharedResources._f3414_, wvh_file_cyl2 + ".sym")))
+            {
+                XMLInOut prt = new XMLInOut(_f12ef_);
+                FTCircuit cir = prt._f4a0d_(Path.Combine(SharedResources._f3414_, wvh_file_cyl2 + ".sym"), null);
+
+                if ((cir != null) && (cir.Components != null) && (cir.Components.Count == 1))
+                {
+                    FTComponent com = cir.Components[0];
+
+                    // Both cylinder prototypes get the same symbol name and the cylinder type, but
+                    // their connectors are left as loaded.
+                    com.DKI.sym_name = "CONFCYL";
+                    com._f3a3c_ = new FTComponent._c1bb_();
+                    com._f3a3c_._f52a_ = "cylinder";
+                    SharedResources._f33a6_ = com;
+                }
+            }
+            // load zallevia cylinder valve
+            _f1315_(wvh_file_cyl);
+            if (File.Exists(Path.Combine(SharedResources._f3414_, wvh_file_cyl + ".sym")))
+            {
+                XMLInOut prt = new XMLInOut(_f12ef_);
+                FTCircuit cir = prt._f4a0d_(Path.Combine(SharedResources._f3414_, wvh_file_cyl + ".sym"), null);
+
+                if ((cir != null) && (cir.Components != null) && (cir.Components.Count == 1))
+                {
+                    FTComponent com = cir.Components[0];
+
+                    com.DKI.sym_name = "CONFCYL";
+                    com._f3a3c_ = new FTComponent._c1bb_();
+                    com._f3a3c_._f52a_ = "cylinder";
+                    SharedResources._f33a7_ = com;
+                }
+            }
+
+            // load simulator link
+            _f1315_("sim");
+            if (File.Exists(Path.Combine(SharedResources._f3414_, "sim.sym")))
+            {
+                XMLInOut prt = new XMLInOut(_f12ef_);
+                FTCircuit cir = prt._f4a0d_(Path.Combine(SharedResources._f3414_, "sim.sym"), null);
+
+                if ((cir != null) && (cir.Components != null) && (cir.Components.Count == 1))
+                {
+                    FTComponent com = cir.Components[0];
+                    SharedResources._f33aa_ = com;
+                }
+            }
+
+            // Libraries already loaded by another instance are reused instead of loading again.
+            if ((SharedResources.FullSymbolTree != null) && (SharedResources.StandardSymbolTree != null))
+            {
+                StandardSymbolTree = SharedResources.StandardSymbolTree;
+                FullSymbolTree = SharedResources.FullSymbolTree;
+                _f130e_(language_program);
+            }
+            else
+            {
+                // Blocks behind the wait box until both libraries are loaded, so the trees below
+                // are set.
+                LoadSymbolLibraries(true);
+                _f130e_(language_program);
+            }
+            SharedResources._f33b0_ = StandardSymbolTree;
+            scroll_amount = _f12e6_._f1aa9_._f2340_;
+ 
+            // Frees the temporary data left by loading the libraries before the prototypes below
+            // are built.
+            System.GC.Collect();
+
+            // load empty page arrows
+            SharedResources._f33af_ = SharedResources._f3357_(_f138e_("900002", null));
+            SharedResources._f33ae_ = SharedResources._f3357_(_f138e_("900077", null));
+            SharedResources._f33ab_ = SharedResources._f3357_(_f138e_("900003", null));
+            // Loaded from the same symbol as the previous prototype, then scaled to half size with
+            // its extent halved to match.
+            SharedResources._f33ac_ = SharedResources._f3357_(_f138e_("900003", null));
+            if (SharedResources._f33ac_ != null)
+            {
+                SharedResources._f33ac_.GraphProps.Layers[0]._f37ed_(0.5, false);
+                SharedResources._f33ac_.GraphProps.extent = new _s22_(SharedResources._f33ac_.GraphProps.extent.Width / 2, SharedResources._f33ac_.GraphProps.extent.Height / 2);
+            }
+            SharedResources._f33ad_ = SharedResources._f3357_(_f138e_("900004", null));
+            SharedResources.Fitting = SharedResources._f3357_(_f138e_("900001", null));
+            // the source and target connectors are reversed for some reason, so reverse them back to correct orientation when graphics are loaded
+            if (SharedResources.Fitting != null)
+            {
+                // Swaps the first two connectors of the fitting's first layer.
+                FTConnector t = SharedResources.Fitting.GraphProps.Layers[0]._f37bc_[0];
+                SharedResources.Fitting.GraphProps.Layers[0]._f37bc_[0] = SharedResources.Fitting.GraphProps.Layers[0]._f37bc_[1];
+                SharedResources.Fitting.GraphProps.Layers[0]._f37bc_[1] = t;
+            }
+        }// SymForm
+
+        // ctr for page mode
+        public SymForm(FTKB kb, string lang, Dictionary<string, _c228_> specs)
+        {
+            // Required for Designer support
+            InitializeComponent();
+            _f12ef_ = kb;
+            language_program = lang;
+            // Page mode loads without the wait box, so the libraries are still loading in the
+            // background when the constructor returns.
+            LoadSymbolLibraries(false);
+        } // SymForm
+
+        private void LoadStandardLibrary(Dictionary<string, _c228_> specs)
+        {
+            bool using_settings_lib = true;
+            // Tries the library from the settings first; on any failure it clears the tree and
+            // loops once more with the installed default library, after which errors are swallowed
+            // and the loop ends.
+            while (true)
+            {
+                try
+                {
+                    string lib_doc = MainFrame._f1a31_;
+                    if (!using_settings_lib || string.IsNullOrEmpty(lib_doc) || !File.Exists(lib_doc))
+                    {
+                         lib_doc = System.IO.Path.Combine(SharedResources.inst_path, "sym\\sym_fs.lib");
+                         using_settings_lib = false;
+                    }
+                    FTProject sym_prj = StandardSymbolTree;
+                    // A tree already present is reused rather than reloaded, which is why the
+                    // catch resets it to null before retrying.
+                    if (sym_prj == null)
+                        sym_prj = LoadDoc(lib_doc, false);
+                    sym_prj.file_name = null;
+                    sym_prj._f14_ = true;
+                    sym_prj._f2f49_ = false;
+                    StandardSymbolTree = sym_prj;
+                    ApplySymbolUpdates(StandardSymbolTree, specs);
+                    _f1340_(StandardSymbolTree, specs);
+                    _f130e_(_f12e6_._f1aa9_.language_program);
+                    if (using_settings_lib)
+                    {
+                        // Only done for a library taken from the settings, not for the installed
+                        // default.
+                        _f1426_(sym_prj._f4377_, true);
+                    }
+                    _f1390_(sym_prj._f4377_);
+                }
+                catch
+                {
+                    if (using_settings_lib)
+                    {
+                        StandardSymbolTree = null;
+                        using_settings_lib = false;
+                        continue;
+                    }
+                }
+                break;
+            }// while
+        }// LoadStandardLibrary
+
+        private FTProject LoadDocument(string filename, byte[] ms, bool validate_symbols, bool advance_progress_box, bool translate, CancellationToken token, GalriVia._c258_.SetProgressBarValueDelegate set_progress_val = null, int file_count = 2, int file_index = 0, GalriVia.XMLInOut._c286_ expected_size = null)
+        {
+            try
+            {
+                GalriVia.XMLInOut prt = new GalriVia.XMLInOut(_f12ef_);
+                prt._f2b95_ = token;
+                prt._f4887_ = true;
+
+                FTProject prj = null;
+                // create status box if needed
+                bool created_status_box = false;
+                // A progress box is only created here when none exists and the caller supplied no
+                // progress callback; it is closed again only if created here.
+                if ((_f12f7_ == null) && (set_progress_val == null))
+                {
+                    _f12f7_ = new GalriVia._c258_(GalriVia.SharedResources.TransProg("~TitleWaitWhileLoading"), new GalriVia._c258_.SetProgressBarValueDelegate(Program._fd01_));
+                    _f12f7_.Show(this);
+                    created_status_box = true;
+                }
+
+                // load project
+                if (prj == null)
+                {
+                    if (ms != null)
+                        prt._f48a7_(ms);
+
+                    if (advance_progress_box)
+                        prj = prt.XMLReadProject(filename, null, null, set_progress_val ?? new GalriVia._c258_.SetProgressBarValueDelegate(_fd01_), validate_symbols, file_count, file_index, expected_size);
+                    else
+                        prj = prt.XMLReadProject(filename, null, null, null, validate_symbols, file_count, file_index, null);
+                }
+
+                if ((prj != null) && (prj._f4377_ != null))
+                {
+                    if (translate)
+                        ApplySymbolUpdates(prj, null);
+
+                    // After loading, each circuit is processed with factor 1 and the two strings
+                    // cleared; this runs for every loaded project, translated or not.
+                    prj._f4377_._f431d_ = false;
+                    foreach (FTCircuit cir in prj._f4377_)
+                        cir._f2f03_(1, false);
+                    prj._f4377_._f22fc_ = "";
+                    prj._f4377_._f22fd_ = "";
+
+                    if (validate_symbols)
+                        _f137a_(prj._f4377_);
+
+                    UpdateTextLinks(prj._f4377_);
+                }
+
+                // close status box if created locally
+                if (created_status_box)
+                {
+                    if (advance_progress_box)
+                        _fd01_(100);
+                    _f12f7_.Close();
+                    _f12f7_ = null;
+                }
+
+                return prj;
+            }
+            catch
+            {
+            }
+            // Any exception, including cancellation through the token, yields null, so callers
+            // cannot tell failure from cancellation.
+            return null;
+        }// LoadDocument
+
+        private FTProject LoadDoc(string filename)
+        {
+            try
+            {
+                // Cleared first so a stale result from an earlier load is never returned.
+                _f12f6_ = null;
+                _f12f7_ = new GalriVia._c258_(GalriVia.SharedResources.TransProg("~TitleWaitWhileLoading"), new GalriVia._c258_.SetProgressBarValueDelegate(Program._fd01_));
+
+                byte[] ms = GalriVia.XMLInOut._f48a3_(filename, null);
+
+                // run background worker thread
+                _f12f4_.RunWorkerAsync(new object[] { filename, ms });
+         
+                // wait until either cancel is pressed or the background worker sets the dialog result to OK
+                DialogResult DResult = (_f12f7_.DialogResult == DialogResult.None) ? _f12f7_.ShowDialog(this) : _f12f7_.DialogResult;
+                _f12f7_ = null;
+                // A cancelled or failed load returns null; on OK the result stored by the
+                // completion handler is returned.
+                if (DResult != DialogResult.OK) return null;
+            }
+            catch
+            {
+                _f12f6_ = null;
+            }
+            return _f12f6_;
+        }
+        
+        private FTProject LoadDoc(string filename, bool allow_cancellation)
+        {
+            try
+            {
+                FTProject prj = null;
+
+                Func<ValdeVan.Common.Controls.CancellableProgressDialog, System.Threading.CancellationToken, Task> func = (dlg, token) =>
+                {
+                    try
+                    {
+                        byte[] ms = GalriVia.XMLInOut._f48a3_(filename, null);
+                        // Progress is clamped to 100 because the reader may report more than that.
+                        prj = LoadDocument(filename, ms, false, true, false, token, (n) => { dlg._f5964_ = Math.Min(100, n); });
+                    }
+                    catch { }
+                    return Task.CompletedTask;
+                };
+
+                using (var Dialog = new ValdeVan.Common.Controls.CancellableProgressDialog("FluidDraw Professional", GalriVia.SharedResources.TransProg("~ButtonCancel"), func))
+                {
+                    Dialog._f5963_ = filename;
+                    Dialog._f5965_ = GalriVia.SharedResources.TransProg("~TitleWaitWhileLoading");
+                    Dialog._f5966_ = allow_cancellation;
+                    DialogResult DResult = Dialog.ShowDialog(this);
+                    // Any result other than OK, including cancellation, discards the loaded
+                    // project.
+                    if (DResult != DialogResult.OK) return null;
+                    return prj;
+                }
+            }
+            catch { }
+            return null;
+        }
+
+        private void Background_Document_Loader_DoWork(object sender, DoWorkEventArgs e)
+        {
+            try
+            {
+                string filename = (string)((object[])e.Argument)[0];
+                byte[] sm = (byte[])((object[])e.Argument)[1];
+                bool translate = false;
+                bool validate_symbols = false;
+                e.Result = LoadDocument(filename, sm, validate_symbols, true, translate, default(CancellationToken));
+            }
+            catch
+            {
+                e.Result = null;
+            }
+
+            return;
+        }
+
+        private void Background_Document_Loader_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            // On cancellation no result is stored, leaving the earlier cleared value in place.
+            if (e.Cancelled)
+            {
+                // cancelled button
+                if (_f12f7_ != null)
+                {
+                    _f12f7_.DialogResult = DialogResult.Cancel;
+                    _f12f7_.Close();
+                }
+                return;
+            }
+
+            // Stored before closing the dialog so that the waiting caller sees it once ShowDialog
+            // returns.
+            _f12f6_ = (FTProject)e.Result;
+
+            if (_f12f7_ != null)
+            {
+                _fd01_(100);
+                _f12f7_.DialogResult = DialogResult.OK;
+                _f12f7_.Close();
+            }
+
+        }// Done
+
+        private void LoadSymbolLibraries(bool show_wait_box)
+        {
+            // Both shared trees are cleared first; the background worker fills them, and the first
+            // non-null library file after the full one becomes the standard tree.
+            SharedResources.FullSymbolTree = null;
+            SharedResources.StandardSymbolTree = null;
+            string full_lib = System.IO.Path.Combine(SharedResources.inst_path, "sym\\zallevia.lib");
+            string standard_lib = System.IO.Path.Combine(SharedResources.inst_path, "sym\\sym.lib");
+            string hydraulic_lib = System.IO.Path.Combine(SharedResources.inst_path, "sym\\hyd.lib");
+            try
+            {
+                // Library files in this folder take precedence over the installed ones; if the
+                // lookup throws, all three fall back to the installed paths.
+                if (File.Exists(System.IO.Path.Combine(SharedResources._f3414_, "zallevia.lib")))
+                    full_lib = System.IO.Path.Combine(SharedResources._f3414_, "zallevia.lib");
+                if (File.Exists(System.IO.Path.Combine(SharedResources._f3414_, "sym.lib")))
+                    standard_lib = System.IO.Path.Combine(SharedResources._f3414_, "sym.lib");
+                if (File.Exists(System.IO.Path.Combine(SharedResources._f3414_, "hyd.lib")))
+                    hydraulic_lib = System.IO.Path.Combine(SharedResources._f3414_, "hyd.lib");
+            }
+            catch
+            {
+                full_lib = System.IO.Path.Combine(SharedResources.inst_path, "sym\\zallevia.lib");
+                standard_lib = System.IO.Path.Combine(SharedResources.inst_path, "sym\\sym.lib");
+                hydraulic_lib = System.IO.Path.Combine(SharedResources.inst_path, "sym\\hyd.lib");
+            }
+            _f12f7_ = new GalriVia._c258_(GalriVia.SharedResources.TransProg("~TitleWaitWhileLoading"), new GalriVia._c258_.SetProgressBarValueDelegate(Program._fd01_));
+            _f12f3_ = new BackgroundWorker();
+            _f12f3_.DoWork += new DoWorkEventHandler(bw_DoWork_Standard_Library); 
+            // Without the wait box no completion handler is attached, so the local tree fields are
+            // not set from the shared ones here and the call returns while loading is still
+            // running.
+            if (show_wait_box)
+                _f12f3_.RunWorkerCompleted += new RunWorkerCompletedEventHandler(bw_RunWorkerCompleted_Standard_Library);
+            // The hydraulic library is loaded only under FluidDrawV7.
+            if (SharedResources._f3369_(SharedResources._f3363_.FluidDrawV7))
+                _f12f3_.RunWorkerAsync(new object[] { new string[] { full_lib, standard_lib, hydraulic_lib } });
+            else _f12f3_.RunWorkerAsync(new object[] { new string[] { full_lib, standard_lib } });
+            // wait until either cancel is pressed or the background worker sets the dialog result to OK
+            if (show_wait_box)
+            {
+                // The dialog is only shown if the worker has not already closed it with a result.
+                if (_f12f7_.DialogResult == DialogResult.None)
+                    _f12f7_.ShowDialog(this);
+                _f12f7_ = null;
+            }
+        }// Standard_Library
+
+        private void bw_DoWork_Standard_Library(object sender, DoWorkEventArgs e)
+        {
+            try
+            {
+                string[] lib_files = (string[])((object[])e.Argument)[0];
+                FTProject[] sym_tree = LoadLibraryFiles(lib_files, true);
+                if (sym_tree != null)
+                {
+                    // Updates are applied twice: first with no specification, then with the shared
+                    // symbol specification.
+                    ApplySymbolUpdates(sym_tree, null);
+
+                    ApplySymbolUpdates(sym_tree, SharedResources.SymbolSpecification);
+                    for (int k = 0; k < sym_tree.Length; k++)
+                    {
+                        FTProject sym_prj = sym_tree[k];
+
+                        sym_prj.file_name = null;
+                        sym_prj._f14_ = true;
+
+                        _f1340_(sym_prj, SharedResources.SymbolSpecification);
+
+                        _f130e_(language_program, sym_prj, true);
+                        _f1390_(sym_prj._f4377_);
+
+                        // Index 0 is the full library; the first non-null later entry becomes the
+                        // standard tree, and under FluidDrawV7 any further one (the hydraulic
+                        // library) is grafted under it as a child node.
+                        if (k == 0)
+                        {
+                            SharedResources.FullSymbolTree = sym_prj;
+                        }
+                        else
+                        {
+                            if (SharedResources.StandardSymbolTree == null)
+                            {
+                                SharedResources.StandardSymbolTree = sym_prj;
+                            }
+                            else
+                            {
+                                if (SharedResources._f3369_(SharedResources._f3363_.FluidDrawV7))
+                                {
+                                    // Parent and the flag must be set together with the Add so the
+                                    // grafted tree behaves as a subtree; the whole standard tree
+                                    // is then processed again for the program language.
+                                    SharedResources.StandardSymbolTree._f4377_.TreeNodes.Add(sym_prj._f4377_);
+                                    sym_prj._f4377_.Parent = SharedResources.StandardSymbolTree._f4377_;
+                                    sym_prj._f4377_._f431d_ = true;
+                                    _f130e_(language_program, SharedResources.StandardSymbolTree, true);
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+            catch
+            {
+                e.Result = null;
+            }
+            return;
+        }// Standard_Library
+
+        private void bw_RunWorkerCompleted_Standard_Library(object sender, RunWorkerCompletedEventArgs e)
+        {
+            // close status window
+            if (_f12f7_ != null)
+            {
+                _f12f7_.DialogResult = DialogResult.OK;
+                _f12f7_.Close();
+            }
+            StandardSymbolTree = SharedResources.StandardSymbolTree;
+            FullSymbolTree = SharedResources.FullSymbolTree;
+
+        }// Done
+
+        private FTProject[] LoadLibraryFiles(string[] files, bool advance_progress)
+        {
+            // One slot per file; a file whose bytes could not be read, or whose parts all failed,
+            // leaves its slot null.
+            FTProject[] sym_prj = new FTProject[files.Count()];
+            try
+            {
+                List<_ca7_> ThreadList = new List<_ca7_>();
+                for (int k = 0; k < files.Count(); k++)
+                {
+                    string fn = files[k];
+                    byte[] sm = GalriVia.XMLInOut._f48a3_(fn, null);
+                    GalriVia.XMLInOut prt = new GalriVia.XMLInOut(_f12ef_);
+                    if (sm != null)
+                    {
+                        prt._f48a7_(sm);
+                        int version;
+                        int part_count = prt._f4a3e_(null, out version);
+                        GalriVia.XMLInOut._c286_ expected_size = null;
+                        // Only the first file gets an expected-size object, so only its parts
+                        // advance the progress box; the other files load silently.
+                        if (k == 0) expected_size = new GalriVia.XMLInOut._c286_(version);
+                        for (int i = 0; i < part_count; i++)
+                        {
+                            _ca7_ args = new _ca7_();
+                            args._f1332_ = k;
+                            args._f1330_ = part_count;
+                            args._f1331_ = i;
+                            args.ms = sm;
+                            args.filename = fn;
+                            args.prj = null;
+                            args._f1333_ = expected_size;
+                            ThreadList.Add(args);
+                        }
+                    }
+                }
+                // One handle per queued part; WaitAll blocks until every part has signalled, so
+                // each worker must Set its event even on failure.
+                AutoResetEvent[] resetEvents = new AutoResetEvent[ThreadList.Count];
+                int t = 0;
+                foreach (_ca7_ args in ThreadList)
+                {
+                    ThreadPool.QueueUserWorkItem(BckgroundRethread, args);
+                    resetEvents[t++] = args._f132e_;
+                }
+                try {WaitHandle.WaitAll(resetEvents.ToArray());}
+                catch { }
+                // Parts are merged in queue order: the first part loaded for a file becomes that
+                // file's project and later parts only contribute their tree nodes.
+                for (int k = 0; k < ThreadList.Count; k++)
+                {
+                    if ((ThreadList[k].prj != null) && (ThreadList[k].prj._f4377_ != null) && (ThreadList[k].prj._f4377_.TreeNodes != null))
+                    {
+                        if (sym_prj[ThreadList[k]._f1332_] == null)
+                            sym_prj[ThreadList[k]._f1332_] = ThreadList[k].prj;
+                        else
+                            sym_prj[ThreadList[k]._f1332_]._f4377_.TreeNodes.AddRange(ThreadList[k].prj._f4377_.TreeNodes);
+                    }
+                }
+
+            }
+            catch { }
+            return (sym_prj);
+        }// Done
+
+        private void BckgroundRethread(object TreadArgs)
+        {
+            _ca7_ args = (_ca7_)TreadArgs;
+            try
+            {
+                args.prj = LoadDocument(args.filename, args.ms, true, args._f1333_ != null, args._f1325_, default(CancellationToken), null, args._f1330_, args._f1331_, args._f1333_);
+            }
+            catch
+            {
+                args.prj = null;
+            }
+            // Set runs after the catch so the waiting loader is never left blocked, whatever
+            // LoadDocument did.
+            args._f132e_.Set();
+        }// Done
+
+        private static void ApplySymbolUpdates(FTProject[] projects, Dictionary<string, _c228_> specs)
+        {
+            try
+            {
+                // Updates from the install folder are applied before those from the second folder,
+                // so the latter are applied last.
+                _f1338_(Path.Combine(SharedResources.inst_path, "fdupd"), projects, specs, null);
+                _f1338_(Path.Combine(SharedResources._f33e6_, "fdupd"), projects, specs, null);
+            }
+            catch { }
+        }// Done
+
+        private static void ApplySymbolUpdates(FTProject sym_tree, Dictionary<string, _c228_> specs)
+        {
+            try
+            {
+                _f1338_(Path.Combine(SharedResources.inst_path, "fdupd"), new FTProject[] { sym_tree }, specs, null);
+                _f1338_(Path.Combine(SharedResources._f33e6_, "fdupd"), new FTProject[] { sym_tree }, specs, null);
+            }
+            catch { }
+        }// Done
+
+        public static Dictionary<string, Dictionary<string, string>> LoadSymStringUpdates()
+        {
+            Dictionary<string, Dictionary<string, string>> u = new Dictionary<string, Dictionary<string, string>>();
+            try
+            {
+                // Here the order is reversed from ApplySymbolUpdates: the second folder is read
+                // first, then the install folder. Failures are swallowed and whatever was gathered
+                // is returned, possibly empty.
+                _f1338_(Path.Combine(SharedResources._f33e6_, "fdupd"), null, null, u);
+                _f1338_(Path.Combine(SharedResources.inst_path, "fdupd"), null, null, u);
+            }
+            catch { }
+            return (u);
+        }// Done
+
+    }// SymForm
+}// namespace FluidTools

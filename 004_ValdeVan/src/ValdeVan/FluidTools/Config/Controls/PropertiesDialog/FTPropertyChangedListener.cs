@@ -1,0 +1,30 @@
+using ValdeVan.FluidTools.Config.Base.OptionsPage;
+
+namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
+{
+    /// <summary>
+    /// Listener with empty virtual handlers so subclasses override only the events they need.
+    /// </summary>
+    public class FTPropertyChangedListener : IOptionListener
+    {
+        public virtual void OptionCellCreated(object sender, OptionEventArgs eventArgs)
+        {
+
+        }
+
+        public virtual void AfterOptionValueChanged(object sender, OptionEventArgs eventArgs)
+        {
+
+        }
+
+        public virtual void OptionClicked(object sender, OptionEventArgs eventArgs)
+        {
+
+        }
+
+        public virtual void BeforeOptionValueChanged(object sender, OptionEventArgs eventArgs)
+        {
+
+        }
+    }
+}

@@ -1,0 +1,90 @@
+using System;
+using System.Xml;
+using System.Security.Policy;
+using System.Windows.Forms;
+
+using GalriVia;
+using GalriVia.FTKB;
+using GalriVia.FTKB._c1ec_;
+
+using ValdeVan.FluidTools.Config.Base;
+using ValdeVan.FluidTools.Config.Base.OptionsPage;
+
+
+namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
+{
+    //! A basis class for pages with parameters.
+    public abstract class ParameterPageBase 
+        : _f5a36_, _f5a32_, _f5a34_
+    {
+        //! Ident
+        public string Ident { get; protected set; }
+        //! Display name
+        public string DisplayName { get; set; }
+        //! Page ident
+        public string _f5a33_ { get; set; }
+        //! True if the page is visible.
+        public bool Visible { get; set; }
+
+        //! The xml token of the page.
+        public XmlNode _f5a47_ { get; set; }
+
+        #region IOptionsPageEventHandling
+        //! Event handler that is called after an option value was changed.
+        public virtual void AfterOptionValueChanged( object sender, _c366_ eventArgs )
+        { }
+        //! Event handler that is called before an option value was changed.
+        public virtual void _f5a35_( object sender, _c366_ eventArgs )
+        { }
+        //! Event handler that is called after an option cell was created.
+        public virtual void OptionCellCreated( object sender, _c366_ eventArgs )
+        {
+            // Failures while decorating a cell are swallowed so one cell cannot stop page
+            // creation.
+            try
+            {
+                BrineVio._c42a_ cell = sender as BrineVio._c42a_;
+                // Any option whose ident ends in "Controller" gets the controller icon.
+                if( cell != null && eventArgs.Ident.EndsWith("Controller") == true )
+                    cell.CellControl.Image = Properties.Resources.controller;
+
+                _c379_ selectLinePage = sender as _c379_;
+                if( selectLinePage != null )
+                    selectLinePage.CellControl._f2bd1_ = new LineCtrls.ActivateCallBackDelegate( aez.Invoke );
+                    
+            }
+            catch( Exception )
+            {
+            }
+        }
+        //! Event handler that is called after an option was clicked.
+        public virtual void OptionClicked( object sender, _c366_ eventArgs )
+        { }
+        #endregion IOptionsPageEventHandling
+
+        /// <summary>
+        /// Default display flags for parameter grids; derived pages may change them before building
+        /// cells.
+        /// </summary>
+        protected _f5c0c_ _parameterDisplayConfig = 
+            _f5c0c_.ValueRangeToolTipMinMax |
+            _f5c0c_.ShowDisplayParameterColumn |
+            _f5c0c_._f3d47_ |
+            _f5c0c_._f3d48_ |
+            _f5c0c_._f3d49_;
+
+        protected FTComponent _f5bbe_;
+
+        protected ParameterPageBase() { }
+
+        //! Updates the component with the current values of the page.
+        /*!
+          \param c Updated component.
+        */
+        public virtual void ApplyValuesTo( FTComponent c )
+        { }
+
+        protected FTKB    _ftkb;
+        protected Action<bool> aez;
+    }
+}

@@ -1,0 +1,45 @@
+using System;
+using System.Windows.Forms;
+using System.Xml.Serialization;
+using GalriVia;
+using ValdeVan.FluidTools.Config.Base.Options;
+
+namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
+{
+	/// <summary>
+	/// Groups the shared data links and callbacks that property dialogs use. No member has a
+	/// default or is checked here, so each stays null until whoever builds the context sets it.
+	/// </summary>
+	public class PropertiesDialogContext
+	{
+		//Connections
+		public string AppName { get; set; }
+		/// <summary>
+		/// These are plain references; this class never disposes or closes them.
+		/// </summary>
+		public FTKB ToolKb { get; set; }
+		public TelriBex.DomainDataController DomainDataCtrl { get; set; }
+		public AdoDb.DatabaseConnection[] OpenDatabases { get; set; }
+
+		public ManageDataBase.ManageProductDataBase ProductDatabase { get; set; }
+
+		//Callbacks
+		public Action SetChangedFlag { get; set; }
+		public SetStatusTextDelegate SetStatusText { get; set; }
+		public Action<FTCircuit> SubmitTrace { get; set; }
+		public Action<FTCircuit, FTComponent> OpenCompPropsDlg { get; set; }
+		public Action<FTCircuit, FTLine> OpenLineDlg { get; set; }
+		public Action<FTCircuit, FTConnector> OpenConnectorDlg { get; set; }
+		public Action<FTCircuit.ComponentList<FTComponent>, FTCircuit.Vector3d[], double, bool, bool, long> RedrawString { get; set; }
+		public Func<FTProject[]> GetProjects { get; set; }
+		public Action<Form> SwitchToWorkspace { get; set; }
+		public Action<FTCircuit, bool> InvalidateAllViews { get; set; }
+		public Action<FTProject> NewCircuitAdded { get; set; }
+		public Action<FTComponent, FTCircuit, FTComponent> NewComponentAdded { get; set; }
+		public Action<FTProject, FTTreeNode, string, int, Form> HandleNotePad { get; set; }
+		public Action<FTCircuit, int, string, Form> OpenCircuitProps { get; set; }
+		public Func<Form, int, IOption, bool> AskForOptionsUpdate { get; set; }
+		public Action<FTComponent> OnComponentFlagChanged { get; set; }
+		public Func<Form, bool> OnPreviewToolKbFormSubmit { get; set; }
+	}
+}
