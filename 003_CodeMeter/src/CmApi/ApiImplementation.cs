@@ -53,7 +53,7 @@ namespace CmApi
         /// Creates a result instance for a service call that finished with an error.
         /// The given parameters are unwrapped fields of an ApiResult instance. 
         /// </summary>
-        public static CmApiResult<T> CreateErrorResult(ErrorCode errorCode, string message, string html, string url, string ticketId)
+        public static CmApiResult<T> CreateErrorResult(ErrorCode errorCode, string message = null, string html = null, string url = null, string ticketId = null)
         {
             return new CmApiResult<T>{IsSuccess = false, Url = url, ErrorCode = errorCode, ErrorMessage = message, ErrorResponseHtml = html, TicketId = ticketId};
         }

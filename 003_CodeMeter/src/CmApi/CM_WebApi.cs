@@ -1,5 +1,6 @@
 using VellaZo.EvviVan.Network;
 using System;
+using EvsaZa;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;

@@ -1,4 +1,5 @@
 using System;
+using EvsaZa;
 using System.Collections.Generic;
 using System.Linq;
 

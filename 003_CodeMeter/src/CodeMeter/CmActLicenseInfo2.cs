@@ -84,7 +84,7 @@ namespace CodeMeter
             offset += 5;
             offset += Serializer.SizeOfByte;
             // The count is capped at 2000, the number of slots the layout reserves.
-            ProductDescriptions = new CmActProductDescription[Math.Min(BitConverter.ToUInt16(b, offset), 2000)];
+            ProductDescriptions = new CmActProductDescription[Math.Min((int)BitConverter.ToUInt16(b, offset), 2000)];
             offset += Serializer.SizeOfUShort;
             var desc = new CmActProductDescription();
             int descSize = desc.GetSize();

@@ -199,9 +199,9 @@ namespace CodeMeter
             }
             // The Version line is left out when MajorVersion is 0. The minor part is padded to two
             // digits, so 1.5 is written as "1.05".
-            if (this.profile.Header.MajorVersion != 0)
+            if (this.profile.Header.Major != 0)
             {
-                item = "Version=" + this.profile.Header.MajorVersion.ToString() + "." + this.profile.Header.MinorVersion.ToString("00");
+                item = "Version=" + this.profile.Header.Major.ToString() + "." + this.profile.Header.Minor.ToString("00");
                 list.Add(item);
             }
             // The encoding is always written as UTF-8, whatever encoding was used for the
@@ -321,7 +321,7 @@ namespace CodeMeter
                         // The arguments are minor first and then major, which matches the order
                         // CombineVersion expects.
                         uint id = this.CombineVersion((ushort)num, (ushort)num2);
-                        uint num4 = this.CombineVersion(this.profile.Header.MinorVersion, this.profile.Header.MajorVersion);
+                        uint num4 = this.CombineVersion(this.profile.Header.Minor, this.profile.Header.Major);
                         // A file is rejected when its version is newer than the profile's
                         // MajorVersion.MinorVersion.
                         if (id > num4)

@@ -50,6 +50,7 @@ namespace CodeMeter
 	internal interface ICmGetSet
 	{
 		void Set(byte[] b);
+		byte[] Get();
 		int GetSize();
 	}
 	[ComVisible(true)]
@@ -77,7 +78,7 @@ namespace CodeMeter
 		{
 			return Ini.SectionExists(Section);
 		}
-		public override void SetEntries(IEnumerable<string> lines)
+		public override void WriteLines(IEnumerable<string> lines)
 		{
 			List<KeyValuePair<string, string>> list = new List<KeyValuePair<string, string>>();
 			using (IEnumerator<string> enumerator = lines.GetEnumerator())
@@ -112,7 +113,7 @@ namespace CodeMeter
 		{
 			if (LastValue.Length > 0)
 			{
-				Ini.SerializeEntries(NewSections);
+				Ini.Save(NewSections);
 			}
 			return true;
 		}
@@ -172,7 +173,7 @@ namespace CodeMeter
 			}
 			return array;
 		}
-		public override void SetSection(string name)
+		public override void Delete(string name)
 		{
 			string text;
 			// An empty name selects the "General" section; a null name throws on Length.
@@ -192,9 +193,9 @@ namespace CodeMeter
 				NewSections.Add(Section);
 			}
 		}
-		public override string HexDigitValue(char delimiter)
+		public override string FormatChar(char delimiter)
 		{
-			return Ini.ReadSectionText(Section);
+			return Ini.ReadSection(Section);
 		}
 		public override bool HasKey(string key)
 		{

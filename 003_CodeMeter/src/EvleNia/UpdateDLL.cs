@@ -585,6 +585,18 @@ namespace EvleNia
 				Trace.WriteLine("Exception in ProxyCredentialsDlg.Translate: " + e.Message);
 			}
 		}
+		// Translate the "~" texts of the dialog through the given function
+		public void Translate(Func<string, string> translateTildeText)
+		{
+			Translate(this, translateTildeText);
+		}
+		private void Translate(Control control, Func<string, string> translateTildeText)
+		{
+			if (control.Text != null && control.Text.StartsWith("~"))
+				control.Text = translateTildeText(control.Text);
+			foreach (Control child in control.Controls)
+				Translate(child, translateTildeText);
+		}
 		private void Translate(Control control, Dictionary<string, string> dicTranslation)
 		{
 			if (dicTranslation != null)

@@ -857,7 +857,7 @@ namespace PelmeZa
         /// false. On success newSerial has the "mask-serial" form that CmSerial parses, for example
         /// Mask 3 and Serial 1234567 give "3-1234567".
         /// </summary>
-        private static bool ImportUpdate(string serverIpAddress, string update, out string newSerial)
+        public static bool ImportUpdate(string serverIpAddress, string update, out string newSerial)
         {
             bool retVal = false;
             newSerial = null;
@@ -1235,6 +1235,12 @@ namespace PelmeZa
             }
 
             return -1;
+        }
+
+        public static string[] GetCmContainerList(string serverIpAddress, bool findCmAct, UInt32 firmCode, string cmActId)
+        {
+            // Lists CmAct containers, or dongles when findCmAct is false.
+            return GetCmContainerList(serverIpAddress, findCmAct, !findCmAct, firmCode, cmActId);
         }
 
         /// <summary>

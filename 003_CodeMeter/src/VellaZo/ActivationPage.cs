@@ -234,7 +234,7 @@ namespace VellaZo
         {
             // The other dongle container type is tried first. The old FluidTools firm code is used
             // only if that type does not exist or returned -1000.
-            int oldFluidToolsDongleIndex = WizardFrame.currentLicense.GetFirstContainerTypeIndexWithOldFluidToolsDongleFirmCode();
+            int oldFluidToolsDongleIndex = WizardFrame.currentLicense.GetFirstContainerTypeIndexWithOldEvviVanDongleFirmCode();
             int otherRecommendedDongleContainerTypeIdx = -1;
             if (oldFluidToolsDongleIndex < 0)
             {

@@ -145,7 +145,7 @@ namespace VellaZo
             for (int i = 0; i < chosenLicense.NumOfContainerTypes; i++)
             {
                 containerType = chosenLicense.GetFirmCode(i);
-                uint cmActID = chosenLicense.GetCmActId(i);
+                string cmActID = chosenLicense.GetCmActId(i);
                 if((CmApi.CodeMeterWrapper.IsCmActContainer(serverNetworkName, containerOnServer, containerType, out _)) >= 0)
                 {
                     break;

@@ -142,6 +142,22 @@ namespace VellaZo
             public CmContainer container;
             public int state = -1;
             public ErrorCode errorCode;
+
+            /// <summary>
+            /// The steps of an activation as the activation page reports them in state.
+            /// </summary>
+            public static class State
+            {
+                public const int CreateEmptyContainer = 0, ReadingRac = 1, WritingRau = 2, ImportingRau = 3, UpdatingReceiptOnServer = 4;
+            }
+        }
+
+        /// <summary>
+        /// The steps of a continued activation as its page reports them in ActivationProgressData.state.
+        /// </summary>
+        public static class ActivationState
+        {
+            public const int GetRauFromServerWait = 0, ImportRauWait = 1, SendReceiptWait = 2, SendReceiptConfirm = 3, NothingToDo = 4;
         }
         public static CmContainer currentContainer = null;
 
@@ -803,6 +819,7 @@ namespace VellaZo
             CannotDownloadLif = 1,
             CannotImportLif = 2,
             CannotImportLifInVM = 3,
+            CmActVirtualMachineNotAllowed = CannotImportLifInVM,
             CannotReadRac = 4,
             ActivationOnServerFailed = 5,
             CannotDownloadRau = 6,

@@ -85,7 +85,7 @@ namespace VellaZo.EvviVan.Network
         /// </summary>
         /// <param name="parametersToEncrypt">The list of parameters to encrypt and decrypt.</param>
         /// <returns>The same <see cref="HttpMessageHandlerBuilder"/>.</returns>
-        public HttpMessageHandlerBuilder WithEncryption(Func<string, string> encrypt, Func<string, string> decrypt, string[] parametersToEncrypt)
+        public HttpMessageHandlerBuilder WithEncryption(Func<string, string> encrypt, Func<string, string> decrypt, params string[] parametersToEncrypt)
         {
             // If the handler cannot be built, the chain goes on without encryption and the failure
             // only shows in the trace output.

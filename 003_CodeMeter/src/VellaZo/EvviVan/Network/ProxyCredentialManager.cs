@@ -4,6 +4,7 @@ using System.Net;
 using System.Security.Cryptography;
 using System.Text;
 using System.Windows.Forms;
+using EvleNia;
 
 namespace VellaZo.EvviVan.Network
 {
