@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using GalriVia;
 using TelriBex;
+using sdtclass = TelriBex.DomainTools;
 
 namespace DsgnCtrl
 {
@@ -594,7 +595,7 @@ namespace DsgnCtrl
 					line.detailed_designation.designating_system = detailed_designation_original.designating_system;
 					line.detailed_designation.SuppressPhysPropsInh = checkBoxSuppressIht.Checked;
 					bool ep = false;
-					FTCircuit.UpdateDesignations(circ.Components, circ, prj, ref ep, null);
+					FTCircuit.UpdateDesignations(circ.Components, circ, prj, out ep, null);
 					tag = textBoxFullId.Text = textBoxIResult.Text = line.GetFullTag();
 
 					line.detailed_designation = save;

@@ -1,7 +1,7 @@
 namespace DsgnCtrl
 {
     using GalriVia;
-    using GalriVia.FTComponent;
+    using static GalriVia.FTComponent;
     using System;
     using System.ComponentModel;
     using System.Drawing;

@@ -1226,6 +1226,8 @@ namespace FTSearchListCtrl
 
         #region * Properties * */
 
+        protected DataGridView Grid => dgvResult;
+
         public int[] SearchResult
         {
             get { return _searchResult; }

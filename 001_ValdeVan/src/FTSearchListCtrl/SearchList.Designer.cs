@@ -40,7 +40,7 @@ namespace FTSearchListCtrl
             this.buttonHelp = new System.Windows.Forms.Button();
             this.buttonCancel = new System.Windows.Forms.Button();
             this.buttonSelect = new System.Windows.Forms.Button();
-            this.searchListCtrl = new FTSearchListCtrl.SearchListForFTDB();
+            this.searchListCtrl = new SearchListForFTDB();
             this.buttonEditTB = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 

@@ -1,3 +1,4 @@
+using ConnectCell = FTTable.PinConnection;
 using System;
 using System.Linq;
 using System.Drawing;
@@ -21,6 +22,8 @@ namespace FTTable
         {
             get { return conn; }
         }
+
+        public ConnectCell _f67c3_ => conn;
 
         // ***********************************************************************
         // Constructor

@@ -1,3 +1,4 @@
+using Link = FTTable.LineDefinition;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,3 +1,7 @@
+using _c43e_ = FTTable.TableCell;
+using _c43a_ = FTTable.LineDefinition;
+using _c43b_ = FTTable.PinConnection;
+using _c43d_ = FTTable.ConnectionCell;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -134,6 +138,29 @@ namespace FTTable
             return result;
         }
 
+
+        // The names the renderer (TableRenderer), the link and contact cells and the table export use.
+        public static Table Load(Stream stream) { return _f6777_(stream); }
+        public static Table tableFromStreamWithoutParenting(Stream stream) { return _f6777_(stream); }
+        public int saveAsCircuit(Stream stream, bool outputEmptyText) { return _f6816_(stream, outputEmptyText); }
+        public void setAdditionalRowSpaceFactor(double factor) { _f67a3_(factor); }
+        public void setAdditionalCellSpaceFactor(double factor) { _f67a5_(factor); }
+        public void setFontSizeFactor(double factor) { _f67a7_(factor); }
+        public int Save(Stream stream, bool outputEmptyText) { return _f6816_(stream, outputEmptyText); }
+        public double RelativeWidth => _f676b_;
+        public double RelativeHeight => _f676c_;
+        public double VerticalOffset => _f676d_;
+        public double HorizontalOffset => _f676e_;
+        public void ShiftVertical(double addHeight) { _f67a0_(addHeight); }
+        public void ShiftHorizontal(double addWidth) { _f67a1_(addWidth); }
+        public Cell GetCell(int row, int column) { return _f6787_(row, column) as Cell; }
+        public _c43e_ getCell(int row, int column) { return _f6787_(row, column); }
+        public _c43e_.Style GetStyle(string name) { return _f6779_(name); }
+        public double GetColumnWidth(int column) { return _f6789_(column); }
+        public double GetRowHeight(int row) { return _f6788_(row); }
+        public Table GetConnectionTable() { return _f6778_(); }
+        public int TerminalLinksInTable => _f5fee_;
+        public int WiresInTable => _f677c_;
 
         public Table._f6765_ Type
         {

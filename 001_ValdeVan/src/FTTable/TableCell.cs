@@ -18,7 +18,7 @@ namespace FTTable
 		{
 		}
 
-		protected CellProperties m_properties = new CellProperties();
+		protected _c43f_ m_properties = new _c43f_();
 		public Style m_style;
 		protected RowProperties m_rowproperties = null;
 
@@ -51,7 +51,7 @@ namespace FTTable
 			}
 		}
 
-		public CellProperties Properties
+		public _c43f_ Properties
 		{
 			get { return m_properties; }
 			set { m_properties = value; }
@@ -189,6 +189,19 @@ namespace FTTable
 			set { Properties.ColumnSpan = value; }
 		}
 
+		// The names the table (Table.cs) reads and sets the cell by.
+		public int _f62bf_ { get { return RowSpan; } set { RowSpan = value; } }
+		public int _f62c0_ { get { return ColumnSpan; } set { ColumnSpan = value; } }
+		public double _f362d_ { get { return MarginTop; } set { MarginTop = value; } }
+		public double _f67de_ { get { return MarginLeft; } set { MarginLeft = value; } }
+		public double _f362c_ { get { return MarginRight; } set { MarginRight = value; } }
+		public double _f362e_ { get { return MarginBottom; } set { MarginBottom = value; } }
+		public Style _f67e2_ { get { return EffectiveStyle; } set { EffectiveStyle = value; } }
+		public Style _f670c_ { get { return m_style; } set { m_style = value; } }
+		public RowProperties _f67e9_ { get { return RowProps; } set { RowProps = value; } }
+		public Table _f67ea_ => ParentTable;
+		public void _f67eb_(Style style) { DrawBorders(style); }
+
 		/// <summary>
 		/// Draws each side that has a Border object, in the cell's own coordinates from (0,0) to
 		/// (Width,Height).
@@ -243,7 +256,7 @@ namespace FTTable
 		/// Per-cell settings. Spans default to 1, and margins of -1 mean unset, the same rule
 		/// Style.Merge uses.
 		/// </summary>
-		public class CellProperties
+		public class _c43f_
 		{
 			private int m_row = 0;
 			private int m_column = 0;
@@ -253,14 +266,24 @@ namespace FTTable
 			private double m_marginLeft = -1.0;
 			private double m_marginRight = -1.0;
 			private double m_marginBottom = -1.0;
-			public Border TopBorder = null;
-			public Border BottomBorder = null;
-			public Border LeftBorder = null;
-			public Border RightBorder = null;
+			public Border _f67d9_ = null;
+			public Border _f67da_ = null;
+			public Border _f67db_ = null;
+			public Border _f67dc_ = null;
+			public Border TopBorder { get { return _f67d9_; } set { _f67d9_ = value; } }
+			public Border BottomBorder { get { return _f67da_; } set { _f67da_ = value; } }
+			public Border LeftBorder { get { return _f67db_; } set { _f67db_ = value; } }
+			public Border RightBorder { get { return _f67dc_; } set { _f67dc_ = value; } }
 			/// <summary>
 			/// Starts with both Top and Left set; nothing in this class reads it.
 			/// </summary>
 			public Flags BorderFlags = Flags.All;
+
+			public Flags _f67dd_
+			{
+				get { return BorderFlags; }
+				set { BorderFlags = value; }
+			}
 
 			public int Row
 			{
@@ -316,7 +339,9 @@ namespace FTTable
 		{
 			Top = 0x0001,
 			Left = 0x0002,
-			All = Top | Left
+			All = Top | Left,
+			_f67af_ = Left,
+			_f67b1_ = Top
 		}
 
 		public class RowProperties
@@ -342,6 +367,24 @@ namespace FTTable
 				get { return this.m_visible; }
 				set { this.m_visible = value; }
 			}
+
+			public string _f67e1_
+			{
+				get { return Name; }
+				set { Name = value; }
+			}
+
+			public Style _f67e2_
+			{
+				get { return RowStyle; }
+				set { RowStyle = value; }
+			}
+
+			public bool _f67e3_
+			{
+				get { return Visible; }
+				set { Visible = value; }
+			}
 			}
 
 		/// <summary>
@@ -353,6 +396,12 @@ namespace FTTable
 			private Color m_color = Color.Black;
 
 			public Color LineColor
+			{
+				get { return m_color; }
+				set { m_color = value; }
+			}
+
+			public Color _f675a_
 			{
 				get { return m_color; }
 				set { m_color = value; }
@@ -475,6 +524,17 @@ namespace FTTable
 				set { this.m_fillColor = value; }
 			}
 
+			public double _f362d_ { get { return MarginTop; } set { MarginTop = value; } }
+			public double _f67de_ { get { return MarginLeft; } set { MarginLeft = value; } }
+			public double _f362c_ { get { return MarginRight; } set { MarginRight = value; } }
+			public double _f362e_ { get { return MarginBottom; } set { MarginBottom = value; } }
+			public double _f67e5_ { get { return VerticalSpacing; } set { VerticalSpacing = value; } }
+			public double _f67e6_ { get { return HorizontalSpacing; } set { HorizontalSpacing = value; } }
+			public bool _f671c_ { get { return WordWrap; } set { WordWrap = value; } }
+
+			/// <summary>Whether text is cut at the cell; no table file sets it.</summary>
+			public bool Clip { get; set; }
+
 			/// <summary>
 			/// Copies only the values set in styleToAdd, so merging an empty style changes nothing.
 			/// A null argument is ignored.
@@ -531,7 +591,7 @@ namespace FTTable
 			}
 			}
 
-		public enum ResizeMode
+		public enum _f67e8_
 		{
 			Default = 0,
 			ResizeNextProp = 1,

@@ -109,6 +109,19 @@ namespace FTTable
             set { tbData.Tooltip = value; }
         }
 
+        // The names the table (Table.cs) reads and writes the text cell by.
+        public FTools.FTDrawing.TextBox _f67b8_ => tbData;
+        public string _f671a_ { get { return Text; } set { Text = value; } }
+        public string _f67b6_ { get { return DataKey; } set { DataKey = value; } }
+        public string _f67b7_ { get { return DataValue; } set { DataValue = value; } }
+        public string _f67b9_ { get { return Reference; } set { Reference = value; } }
+        public bool _f671c_ { get { return WordWrap; } set { WordWrap = value; } }
+        public bool _f671d_ { get { return tbData.AutoSize; } set { tbData.AutoSize = value; } }
+        public bool _f62be_ { get { return tbData._f62be_; } set { tbData._f62be_ = value; } }
+        public string _f671e_ { get { return tbData._f671e_; } set { tbData._f671e_ = value; } }
+        /// <summary>The link references of the cell, written as the text box's link-refs attribute.</summary>
+        public string LinkState { get { return tbData._f5fa0_; } set { tbData._f5fa0_ = value; } }
+
         // ***********************************************************************
         // Init
         public string DataKey;

@@ -17,6 +17,10 @@ namespace FTTable {
         /// <param name="InputTable">Memory stream which contains the XML representation of the table</param>
         /// <param name="CreateFiles">exchange the table through files instead of converting it in memory</param>
         /// <returns>the modified XML stream, or null on failure</returns>
+        public MemoryStream _f6754_(MemoryStream InputTable, bool CreateFiles) {
+            return Render(InputTable, CreateFiles);
+        }
+
         public MemoryStream Render(MemoryStream InputTable, bool CreateFiles) {
 
             MemoryStream OutputTable = null;
@@ -150,8 +154,17 @@ namespace FTTable {
 
         public enum Type {
             Level,
-            Cable
+            Cable,
+            Terminal = Level,
+            _f5fc8_ = Level
         }
+
+        // The names the table (Table.cs, links section) and the link cells use.
+        public Type LinkType => _type;
+        public Type _f5fa1_ => _type;
+        public Color Color => _color;
+        public List<int> LinkPath => _positions;
+        public List<int> _f675b_ => _positions;
     }
 
     /// <summary>
@@ -224,10 +237,23 @@ namespace FTTable {
             }
         }
         public enum Type {
-            Connection,
+            Make,
             Break,
-            Jumper
+            ChangeOver,
+            Connection = Make,
+            Jumper = ChangeOver,
+            Contact = Make,
+            Changeover = ChangeOver
         }
+
+        // The names the table (Table.cs, contacts section) and the contact cells use.
+        public Type _f6760_ => _type;
+        public String _f6761_ => _pin1;
+        public String _f6762_ => _pin2;
+        public String _f6763_ => _pin3;
+        public String _f6764_ => _label;
+        public String FirstPin => _pin1;
+        public String SecondPin => _pin2;
 
     }
 }

@@ -26,7 +26,9 @@ namespace FTools
 			Default,
 			Rubberband, // Rubberband mode
 			Move, // Move mode
-			Resize  // Resize mode
+			Resize,  // Resize mode
+			_e223_ = Rubberband,
+			_e225_ = Resize
 		};
 
 		[Flags]
@@ -413,14 +415,23 @@ namespace FTools
 			}
 		}
 
-		public class Shape
+		public class Shape : _c433_
 		{
 			protected int m_symbolLayer = 1;
 
 			public int SymbolLayer { get { return m_symbolLayer; } }
+			public int _f3ec4_ => m_symbolLayer;
+			public void _f66f8_(XmlWriter writer, double offsetX, double offsetY) { WriteXml(writer, offsetX, offsetY); }
 
 			public virtual void WriteXml(XmlWriter writer, double offsetX, double offsetY) { }
 			public virtual void draw(Graphics dc, double offsetX, double offsetY, double zoom, int drawMode) { }
+		}
+
+		/// <summary>A primitive as the table export reads it: its layer and its XML.</summary>
+		public interface _c433_
+		{
+			int _f3ec4_ { get; }
+			void _f66f8_(XmlWriter writer, double offsetX, double offsetY);
 		}
 
 		public class LineShape : Shape

@@ -7,7 +7,6 @@ using GalriVia;
 using System.Drawing;
 using System.Text.RegularExpressions;
 using System.Text;
-using BH.Ports;
 namespace GalriVia
 {
 	public class FrameBase

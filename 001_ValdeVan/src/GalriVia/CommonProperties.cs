@@ -7,6 +7,7 @@ namespace GalriVia
     public enum UnitSystem
     {
         UnitSystemMetricMPa,
+        UnitSystemMetricSI = UnitSystemMetricMPa,
         UnitSystemMetricBar,
         UnitSystemImperialUS,
         UnitSystemImperialUK,
@@ -272,14 +273,14 @@ namespace GalriVia
     /// WBT_NOSAVE, WBT_NOSIM, WBT_NOEDIT and WBT_SWF_FILE each use one bit (0x1 to 0x8) and combine
     /// with bitwise OR; WBT_NONE means no bit is set.
     /// </summary>
-    public enum WebBrowserTabFlags
+    public enum _f34b1_
     {
         WBT_NONE = 0x0,
         WBT_NOSAVE = 0x1,
         WBT_NOSIM = 0x2,
         WBT_NOEDIT = 0x4,
         WBT_SWF_FILE = 0x8,
-        WBT_DARK_BACKGROUND = 0x16
+        WBT_DARK_BACKGROUND = 0x10
     }
 
     /// <summary>

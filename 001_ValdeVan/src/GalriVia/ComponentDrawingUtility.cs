@@ -1,4 +1,3 @@
-using GalriVia.Colors;
 using System.Collections.Generic;
 
 namespace GalriVia

@@ -28,7 +28,7 @@ namespace GalriVia
         /// whole pixels.
         /// </summary>
         public PointD position;
-        public FTComponent.ComponentGraphics.HorizontalAlignment horizontalAlignment;
-        public FTComponent.ComponentGraphics.VerticalAlignment verticalAlignment;
+        public FTComponent.ComponentGraphics._f3623_ horizontalAlignment;
+        public FTComponent.ComponentGraphics._f3624_ verticalAlignment;
     }
 }

@@ -3,7 +3,7 @@ using GalriVia;
 using GalriVia.DocExporters;
 using GalriVia.Options;
 using System.Windows.Forms;
-using XMLInOut;
+using static GalriVia.XMLInOut;
 using GalriVia.ListAndTables;
 
 namespace GalriVia

@@ -8,7 +8,6 @@ using System.Drawing;
 using System.Data.SqlClient;
 using System.Runtime.CompilerServices;
 
-using TBN;
 
 
 namespace GalriVia

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.Collections.Concurrent;
 using System.ComponentModel;
 using System.Text;
-using XMLInOut;
+using static GalriVia.XMLInOut;
 
 namespace GalriVia
 {

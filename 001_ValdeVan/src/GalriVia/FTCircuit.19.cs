@@ -139,7 +139,7 @@ namespace GalriVia {
                 // ThisSchematic scope then limits them again through the selection check.
                 if ((conn_list._f2ea3_._f2e6c_ != 0) || (line_ref_circ == ref_circ)) {
                   if (
-                    (conn_list._f2ea3_._f2e6c_ != FTCircuit._c16f_.ConnectionListScope.ThisSchematic) ||
+                    (conn_list._f2ea3_._f2e6c_ != FTCircuit._c16f_._f2e6b_._ec2_) ||
                     conn_list._f2ea3_._f2e71_(line_ref_circ, prj)
                     ) {
                     Dictionary<string, string> tx_attributes = new Dictionary<string, string>();

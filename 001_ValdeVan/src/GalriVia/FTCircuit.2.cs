@@ -7,7 +7,6 @@ using System.Text.RegularExpressions;
 using System.IO.Compression;
 using System.Collections.Generic;
 using System.Linq;
-using static GalriVia.TelriBex;
 
 namespace GalriVia
 {
@@ -567,7 +566,7 @@ namespace GalriVia
                                 {
                                     if (disp._f2e_ == FTConst._f3ff6_ && !disp._f2dd4_)
                                     {
-                                        if (disp.show && disp.pos != _c165_.none)
+                                        if (disp.show && disp.pos != DesignationPos.Default)
                                             show_other = false;
                                     }
                                 }

@@ -76,7 +76,7 @@ public partial class FTCircuit
 
 	public FTComponent[] GetTerminalStrips()
 	{
-		ItemList<FTComponent> val = new ItemList<FTComponent>();
+		_c162_<FTComponent> val = new _c162_<FTComponent>();
 		foreach (FTComponent component in Components)
 		{
 			if (component.ObjType == FTObject.ObjectType.TerminalStrip)
@@ -189,7 +189,7 @@ public partial class FTCircuit
 
 	public FTComponent[] GetHarnesses()
 	{
-		ItemList<FTComponent> val = new ItemList<FTComponent>();
+		_c162_<FTComponent> val = new _c162_<FTComponent>();
 		foreach (FTComponent component in Components)
 		{
 			if (component.ObjType == FTObject.ObjectType.Harness)
@@ -202,7 +202,7 @@ public partial class FTCircuit
 
 	public FTComponent[] GetCables()
 	{
-		ItemList<FTComponent> val = new ItemList<FTComponent>();
+		_c162_<FTComponent> val = new _c162_<FTComponent>();
 		foreach (FTComponent component in Components)
 		{
 			if (component.ObjType == FTObject.ObjectType.Cable)
@@ -215,7 +215,7 @@ public partial class FTCircuit
 
 	public FTComponent[] GetDevices()
 	{
-		ItemList<FTComponent> val = new ItemList<FTComponent>();
+		_c162_<FTComponent> val = new _c162_<FTComponent>();
 		foreach (FTComponent component in Components)
 		{
 			if (component.IsDevice)
@@ -302,7 +302,7 @@ public partial class FTCircuit
 	/// candidate whose potential occurs on more than one tri-connector is dropped. Returns null on
 	/// failure.
 	/// </summary>
-	public FTComponent[] GetPotentialTriConnectors(FTObject.TriConType type, bool only_free, long exclude_id, FTProject prj)
+	public FTComponent[] GetPotentialTriConnectors(FTObject._c2f4_ type, bool only_free, long exclude_id, FTProject prj)
 	{
 		try
 		{
@@ -319,7 +319,7 @@ public partial class FTCircuit
 			}
 			if (components != null)
 			{
-				ItemList<FTComponent> val = new ItemList<FTComponent>(components.Length, 0d);
+				_c162_<FTComponent> val = new _c162_<FTComponent>(components.Length, 0d);
 				Dictionary<string, int> dictionary = new Dictionary<string, int>(components.Length);
 				string text = string.Empty;
 				FTComponent[] array = components;
@@ -341,7 +341,7 @@ public partial class FTCircuit
 
 					try
 					{
-						if (type == FTObject.TriConType.NA
+						if (type == FTObject._c2f4_.NA
 							|| val3.GetTriConType() == type
 							|| !string.IsNullOrEmpty(text)
 								&& text == val3.GetPropertyValue(FTConst.Potential))
@@ -372,7 +372,7 @@ public partial class FTCircuit
 					}
 				}
 				// With no filter and no type, the count step is skipped entirely.
-				if (!only_free && type == FTObject.TriConType.NA)
+				if (!only_free && type == FTObject._c2f4_.NA)
 				{
 					return val.ToArray();
 				}
@@ -510,7 +510,7 @@ public partial class FTCircuit
 	/// differs from before, ignoring case per FTCompare. Returns the same list; on cancel,
 	/// terminals not yet handled keep their old text.
 	/// </summary>
-	public static ItemList<FTComponent> UpdateTerminalJumpers(ItemList<FTComponent> comps, FTCircuit circ, FTProject prj, FTComponent[] pot_tri_cons, BackgroundWorker worker, out bool changed)
+	public static _c162_<FTComponent> UpdateTerminalJumpers(_c162_<FTComponent> comps, FTCircuit circ, FTProject prj, FTComponent[] pot_tri_cons, BackgroundWorker worker, out bool changed)
 	{
 		changed = false;
 		Hashtable cache = new Hashtable(comps.Count * 5);
@@ -545,7 +545,7 @@ public partial class FTCircuit
 					// Fetched lazily once and then reused for all terminals through the parameter.
 					if (pot_tri_cons == null)
 					{
-						pot_tri_cons = circ.GetPotentialTriConnectors(FTObject.TriConType.NA, false, -1L, prj);
+						pot_tri_cons = circ.GetPotentialTriConnectors(FTObject._c2f4_.NA, false, -1L, prj);
 					}
 					if (pot_tri_cons != null)
 					{
@@ -627,7 +627,7 @@ public partial class FTCircuit
 	/// case; an "_N" symbol name appends "-n" before lookup. Each table is reset to empty before
 	/// filling, so an owner with no match ends with no entries.
 	/// </summary>
-	public static void UpdateSwitchingTables(FTProject prj, FTCircuit ref_circ, ItemList<FTComponent> comps, Dictionary<FTComponent, FTCircuit> switch_comps, Dictionary<long, FTCircuit> all_circuits, ref bool changed, BackgroundWorker worker)
+	public static void UpdateSwitchingTables(FTProject prj, FTCircuit ref_circ, _c162_<FTComponent> comps, Dictionary<FTComponent, FTCircuit> switch_comps, Dictionary<long, FTCircuit> all_circuits, ref bool changed, BackgroundWorker worker)
 	{
 		Dictionary<string, SymbolSpec> specs = SharedResources.SymbolSpecification;
 		if (specs == null)
@@ -636,15 +636,15 @@ public partial class FTCircuit
 		}
 		try
 		{
-			Dictionary<string, ItemList<FTComponent>> byDesignation = new Dictionary<string, ItemList<FTComponent>>();
+			Dictionary<string, _c162_<FTComponent>> byDesignation = new Dictionary<string, _c162_<FTComponent>>();
 			if (switch_comps != null)
 			{
-				byDesignation = new Dictionary<string, ItemList<FTComponent>>(switch_comps.Count);
+				byDesignation = new Dictionary<string, _c162_<FTComponent>>(switch_comps.Count);
 				foreach (FTComponent key in switch_comps.Keys)
 				{
 					if (!byDesignation.ContainsKey(key.designation))
 					{
-						byDesignation.Add(key.designation, new ItemList<FTComponent>());
+						byDesignation.Add(key.designation, new _c162_<FTComponent>());
 					}
 					byDesignation[key.designation].Add(key);
 				}

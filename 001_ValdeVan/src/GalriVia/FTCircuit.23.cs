@@ -6,7 +6,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Runtime.Caching;
 using System.Linq;
-using GalriVia.Net;
 
 namespace GalriVia
 {

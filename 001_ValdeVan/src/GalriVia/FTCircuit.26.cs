@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
 
-using TBNLib;
 
 namespace GalriVia
 {
@@ -71,7 +70,7 @@ namespace GalriVia
         /// bounding boxes in the second pass include that geometry. Cancellation returns null from
         /// either pass.
         /// </summary>
-        public static FTCollection<FTComponent> PreGraph(FTCollection<FTComponent> comps, System.ComponentModel.BackgroundWorker _bw)
+        public static _c162_<FTComponent> PreGraph(_c162_<FTComponent> comps, System.ComponentModel.BackgroundWorker _bw)
         {
             foreach (FTComponent c in comps)
             {
@@ -80,8 +79,8 @@ namespace GalriVia
                 if (_bw != null && _bw.CancellationPending)
                     return null;
             }
-            FTComponent.ComponentGraphics.Layer.CheckRealExtentData data
-                = new FTComponent.ComponentGraphics.Layer.CheckRealExtentData(true, true, true, true, true, true, true);
+            FTComponent.ComponentGraphics._c1b2_._c1b6_ data
+                = new FTComponent.ComponentGraphics._c1b2_._c1b6_(true, true, true, true, true, true, true);
 
             foreach (FTComponent c in comps)
             {
@@ -111,7 +110,7 @@ namespace GalriVia
         /// Adds a 12-unit arrow crossing the center in the direction of an intermediate style; any
         /// other style gives a zero-length line at the origin.
         /// </summary>
-        private static void _create_line(List<FTComponent.ComponentGraphics.Layer.StackablePrimitive2D> prim, FTComponent.ComponentGraphics.TriConStyle style)
+        private static void _create_line(List<FTComponent.ComponentGraphics._c1b2_._s2d_> prim, FTComponent.ComponentGraphics.TriConStyle style)
         {
             double x1 = 0, y1 = 0, x2 = 0, y2 = 0;
             if (style == FTComponent.ComponentGraphics.TriConStyle.INTL)
@@ -123,22 +122,22 @@ namespace GalriVia
             if (style == FTComponent.ComponentGraphics.TriConStyle.INTB)
                 { y1 = -6; y2 = 6; }
 
-            FTComponent.ComponentGraphics.Layer.StackablePrimitive2D s;
+            FTComponent.ComponentGraphics._c1b2_._s2d_ s;
 
-            s = new FTComponent.ComponentGraphics.Layer.StackablePrimitive2D();
+            s = new FTComponent.ComponentGraphics._c1b2_._s2d_();
             s.AddLine(x1, y1, x2, y2, SharedResources.LineWidthThin, Color.Black,
                 LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_ARROW3);
             prim.Add(s);
             return;
         }
 
-        public static FTCollection<FTComponent> Graph(
-            FTCollection<FTComponent> comps, out bool changed,
+        public static _c162_<FTComponent> Graph(
+            _c162_<FTComponent> comps, out bool changed,
             System.ComponentModel.BackgroundWorker _bw)
         {
             changed = false;
-            List<FTComponent.ComponentGraphics.Layer.StackablePrimitive2D> prims
-                = new List<FTComponent.ComponentGraphics.Layer.StackablePrimitive2D>(2);
+            List<FTComponent.ComponentGraphics._c1b2_._s2d_> prims
+                = new List<FTComponent.ComponentGraphics._c1b2_._s2d_>(2);
             try
             {
                 // All component and connector updates run under the project-wide lock; a
@@ -349,8 +348,8 @@ namespace GalriVia
                                         // A stub is drawn only when some endpoint is non-zero.
                                         if (!FTCompare.IsZero(x11) || !FTCompare.IsZero(y11) || !FTCompare.IsZero(x22) || !FTCompare.IsZero(y22))
                                         {
-                                            FTComponent.ComponentGraphics.Layer.StackablePrimitive2D s;
-                                            s = new FTComponent.ComponentGraphics.Layer.StackablePrimitive2D();
+                                            FTComponent.ComponentGraphics._c1b2_._s2d_ s;
+                                            s = new FTComponent.ComponentGraphics._c1b2_._s2d_();
                                             s.AddLine(x11, y11, x22, y22, SharedResources.LineWidthThin, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
                                             prims.Add(s);
                                         }

@@ -16,34 +16,34 @@ namespace GalriVia
 	{
         [XmlType(TypeName = "C")]
         [Serializable]
-        public class ComponentList<T> : List<FTComponent>
+        public class _c162_<T> : List<FTComponent>
         {
             public Dictionary<long, FTComponent> ComponentDic = new Dictionary<long, FTComponent>();
             
             /// <summary>
             /// Scale defaults to 1 and is set only by the capacity constructor or copied from
-            /// another ComponentList.
+            /// another _c162_.
             /// </summary>
             public double Scale = 1;
 
             public List<long> RemovedIDs = new List<long>();
             
-            public ComponentList(int capacity, double bs) : base(capacity)
+            public _c162_(int capacity, double bs) : base(capacity)
             {
                 Scale = bs;
             }
-            public ComponentList()
+            public _c162_()
             {
             }
-            public ComponentList(System.Collections.Generic.IEnumerable<FTComponent> collection)
+            public _c162_(System.Collections.Generic.IEnumerable<FTComponent> collection)
                 : base(collection)
             {
                 // Scale and the ID index are carried over only when the source is another
-                // ComponentList. For any other sequence the list is filled but ComponentDic starts
+                // _c162_. For any other sequence the list is filled but ComponentDic starts
                 // empty, and Contains returns false for those items until they are re-added.
-                if (collection is ComponentList<FTComponent>)
+                if (collection is _c162_<FTComponent>)
                 {
-                    this.Scale = (collection as ComponentList<FTComponent>).Scale;
+                    this.Scale = (collection as _c162_<FTComponent>).Scale;
                     foreach (FTComponent fTComponent in collection)
                     {
                         this.ComponentDic[fTComponent.ID] = fTComponent;
@@ -202,7 +202,7 @@ namespace GalriVia
         /// It returns the input connector when nothing further is found, when a loop is detected or
         /// when anything throws.
         /// </summary>
-        public static FTConnector FollowStackedConnector(FTCircuit.ComponentList<FTComponent> comps, FTConnector con, Dictionary<string, List<FTComponent>> pot_comps, FTProject prj, HashSet<long> visited = null)
+        public static FTConnector FollowStackedConnector(FTCircuit._c162_<FTComponent> comps, FTConnector con, Dictionary<string, List<FTComponent>> pot_comps, FTProject prj, HashSet<long> visited = null)
         {
             // A candidate matches when its component is the target or when the component's _f9de_
             // equals the target ID. Any exception yields null, as if nothing matched.
@@ -320,7 +320,7 @@ namespace GalriVia
             {
                 foreach (FTComponent c in Components)
                 {
-                    // Layer 0 is the non-editable drawing frame layer set up in LayerSettings, so
+                    // Layer 0 is the non-editable drawing frame layer set up in _c169_, so
                     // components on it, or with a negative layer, are left out.
                     if (c.GraphProps.layer <= 0)
                     {
@@ -359,7 +359,7 @@ namespace GalriVia
 
 
         [Serializable]
-        public class CircuitReference
+        public class _c163_
         {
             public FTCircuit circ;
             
@@ -370,7 +370,7 @@ namespace GalriVia
             /// suffix.
             /// </summary>
             public long ModuleID = -1;
-            public CircuitReference(FTCircuit c, FTComponent comp)
+            public _c163_(FTCircuit c, FTComponent comp)
             {
                 this.circ = c;
                 if (comp != null)
@@ -379,7 +379,7 @@ namespace GalriVia
                     this.ModuleDesignation = comp.designation;
                 }
             }
-            public CircuitReference(FTCircuit c, long logo, string designation)
+            public _c163_(FTCircuit c, long logo, string designation)
             {
                 this.circ = c;
                 this.ModuleID = logo;
@@ -407,7 +407,7 @@ namespace GalriVia
 
 
         [Serializable]
-        public class AttributeDisplay
+        public partial class _c164_
         {
             public bool show;
 
@@ -421,28 +421,28 @@ namespace GalriVia
             /// The field defaults to S, which IsDefault treats as the untouched position.
             /// </summary>
             public DesignationPos pos = DesignationPos.S;
-            public static List<FTCircuit.AttributeDisplay> CreateDefaultList()
+            public static List<FTCircuit._c164_> CreateDefaultList()
             {
-                return new List<FTCircuit.AttributeDisplay>
+                return new List<FTCircuit._c164_>
 			    {
-				    new FTCircuit.AttributeDisplay(true, FTConst._f3ff6_, false, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Default, DesignationPos.Default),
-				    new FTCircuit.AttributeDisplay(true, FTConst._f3fcb_, false, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.None, DesignationPos.Default)
+				    new FTCircuit._c164_(true, FTConst._f3ff6_, false, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Default, DesignationPos.Default),
+				    new FTCircuit._c164_(true, FTConst._f3fcb_, false, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.None, DesignationPos.Default)
 			    };
             }
             /// <summary>
             /// All five settings take part, so this can be used to decide whether an entry differs
             /// from a default. A null argument is never equal.
             /// </summary>
-            public bool EqualsSettings(FTCircuit.AttributeDisplay obj)
+            public bool EqualsSettings(FTCircuit._c164_ obj)
             {
                 if (obj != null)
                 {
-                    FTCircuit.AttributeDisplay c = obj;
+                    FTCircuit._c164_ c = obj;
                     return this.show == c.show && this.AttributeName == c.AttributeName && this.FrameStyle == c.FrameStyle && this.IsUserAttribute == c.IsUserAttribute && this.pos == c.pos;
                 }
                 return false;
             }
-            public AttributeDisplay()
+            public _c164_()
             {
                 this.AttributeName = string.Empty;
             }
@@ -455,17 +455,17 @@ namespace GalriVia
             /// This is a shallow copy. All fields are values, enums or strings, so the copy is
             /// independent.
             /// </summary>
-            public AttributeDisplay Clone()
+            public _c164_ Clone()
             {
-                return this.MemberwiseClone() as AttributeDisplay;
+                return this.MemberwiseClone() as _c164_;
             }
 
-            public AttributeDisplay(string _attrib_name, bool _is_user_attrib)
+            public _c164_(string _attrib_name, bool _is_user_attrib)
             {
                 this.AttributeName = _attrib_name;
                 this.IsUserAttribute = _is_user_attrib;
             }
-            public AttributeDisplay(bool _show, string _attrib_name, bool _is_user_attrib, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle _frame_style, DesignationPos _pos)
+            public _c164_(bool _show, string _attrib_name, bool _is_user_attrib, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle _frame_style, DesignationPos _pos)
             {
                 this.show = _show;
                 this.IsUserAttribute = _is_user_attrib;
@@ -500,39 +500,39 @@ namespace GalriVia
             /// two-argument constructor, so they are hidden, use frame style 0 and sit at position
             /// S.
             /// </summary>
-            public static AttributeDisplay[] GetDefaults()
+            public static _c164_[] GetDefaults()
             {
-                return new FTCircuit.AttributeDisplay[]
+                return new FTCircuit._c164_[]
                 {
-                    new FTCircuit.AttributeDisplay(true, FTConst._f3ff6_, false, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Default, DesignationPos.Default),
-                    new FTCircuit.AttributeDisplay(true, FTConst._f3fcb_, false, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.None, DesignationPos.Default),
-                    new FTCircuit.AttributeDisplay(FTConst._f3fd1_, false),
-                    new FTCircuit.AttributeDisplay(FTConst._f3ff2_, false),
-                    new FTCircuit.AttributeDisplay(FTConst._f3ff3_, false),
-                    new FTCircuit.AttributeDisplay(FTConst._f3ff1_, false),
-                    new FTCircuit.AttributeDisplay(FTConst._f3fca_, false),
-                    new FTCircuit.AttributeDisplay(FTConst._f3fce_, false),
-                    new FTCircuit.AttributeDisplay(FTConst._f3fd4_, false),
-                    new FTCircuit.AttributeDisplay(FTConst._f3fd5_, false),
-                    new FTCircuit.AttributeDisplay(FTConst._f3fc9_, false),
-                    new FTCircuit.AttributeDisplay(FTConst._f3fcd_, false),
-                    new FTCircuit.AttributeDisplay(FTConst._f3fc6_, false),
-                    new FTCircuit.AttributeDisplay(FTConst._f3fc8_, false),
-                    new FTCircuit.AttributeDisplay(true, FTConst._f3fc5_, true, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.StadiumShape, DesignationPos.SW),
-                    new FTCircuit.AttributeDisplay(FTConst._f3ff3_, true),
-                    new FTCircuit.AttributeDisplay(FTConst._f3ff1_, true)
+                    new FTCircuit._c164_(true, FTConst._f3ff6_, false, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Default, DesignationPos.Default),
+                    new FTCircuit._c164_(true, FTConst._f3fcb_, false, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.None, DesignationPos.Default),
+                    new FTCircuit._c164_(FTConst._f3fd1_, false),
+                    new FTCircuit._c164_(FTConst._f3ff2_, false),
+                    new FTCircuit._c164_(FTConst._f3ff3_, false),
+                    new FTCircuit._c164_(FTConst._f3ff1_, false),
+                    new FTCircuit._c164_(FTConst._f3fca_, false),
+                    new FTCircuit._c164_(FTConst._f3fce_, false),
+                    new FTCircuit._c164_(FTConst._f3fd4_, false),
+                    new FTCircuit._c164_(FTConst._f3fd5_, false),
+                    new FTCircuit._c164_(FTConst._f3fc9_, false),
+                    new FTCircuit._c164_(FTConst._f3fcd_, false),
+                    new FTCircuit._c164_(FTConst._f3fc6_, false),
+                    new FTCircuit._c164_(FTConst._f3fc8_, false),
+                    new FTCircuit._c164_(true, FTConst._f3fc5_, true, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.StadiumShape, DesignationPos.SW),
+                    new FTCircuit._c164_(FTConst._f3ff3_, true),
+                    new FTCircuit._c164_(FTConst._f3ff1_, true)
                 };
             }
         }
 
 
         [Serializable]
-        public class LayerInfo
+        public partial class _c165_
         {
             public string description;
-            public FTCircuit.LayerInfo Clone()
+            public FTCircuit._c165_ Clone()
             {
-                return this.MemberwiseClone() as FTCircuit.LayerInfo;
+                return this.MemberwiseClone() as FTCircuit._c165_;
             }
 
             public LineStyle lineStyle = LineStyle.STY_NO_VALUE;
@@ -563,7 +563,7 @@ namespace GalriVia
 
         [XmlType(TypeName = "pg")]
         [Serializable]
-        public class PageSetup
+        public class _c167_
         {
             /// <summary>
             /// Fields marked XmlIgnore are not written to the project, so they must be rebuilt
@@ -616,8 +616,8 @@ namespace GalriVia
 
             [XmlArray(ElementName = "sbs")]
             [XmlArrayItem(ElementName = "sb")]
-            public Stamp[] stamps;
-            public PageSetup(string descr)
+            public _c168_[] stamps;
+            public _c167_(string descr)
             {
                 description = descr;
             }
@@ -630,12 +630,12 @@ namespace GalriVia
             /// Stamps are copied one by one so that editing the clone's stamps or their values
             /// leaves this setup untouched. A null entry in stamps would throw here.
             /// </summary>
-            public FTCircuit.PageSetup Clone()
+            public FTCircuit._c167_ Clone()
             {
-                var ret = MemberwiseClone() as FTCircuit.PageSetup;
+                var ret = MemberwiseClone() as FTCircuit._c167_;
                 if (stamps != null)
                 {
-                    var ss = new Stamp[stamps.Length];
+                    var ss = new _c168_[stamps.Length];
                     for (int i = 0; i < stamps.Length; i++)
                     {
                         ss[i] = stamps[i].Clone();
@@ -646,7 +646,7 @@ namespace GalriVia
             }
 
             [Serializable]
-            public class Stamp
+            public class _c168_
             {
                 [XmlAttribute(AttributeName = "n")]
                 public string name;
@@ -665,9 +665,9 @@ namespace GalriVia
                 /// The values dictionary is rebuilt entry by entry. The keys and values are
                 /// strings, so the copy shares nothing mutable with the source.
                 /// </summary>
-                public Stamp Clone()
+                public _c168_ Clone()
                 {
-                    var ret = MemberwiseClone() as Stamp;
+                    var ret = MemberwiseClone() as _c168_;
                     if (values != null)
                     {
                         var kvs = new Dictionary<string, string>(values.Count);
@@ -684,14 +684,14 @@ namespace GalriVia
 
 
         [Serializable]
-        public class LayerSettings
+        public partial class _c169_
         {
             /// <summary>
             /// The array is sized to 256 directly, so changing MaxLayers alone does not resize it.
             /// </summary>
             public const int MaxLayers = 256;
 
-            public FTCircuit.LayerInfo[] Layers = new FTCircuit.LayerInfo[256];
+            public FTCircuit._c165_[] Layers = new FTCircuit._c165_[256];
 
             /// <summary>
             /// Layer 0 is the reserved frame layer, so editing starts on layer 1.
@@ -704,28 +704,28 @@ namespace GalriVia
 
             [NonSerialized]
             public bool modified;
-            public LayerSettings()
+            public _c169_()
             {
                 // Layer 0 is reserved for the drawing frame and is not editable. Every other slot
                 // gets default settings, and drawing starts on layer 1.
-                this.Layers[0] = new FTCircuit.LayerInfo();
+                this.Layers[0] = new FTCircuit._c165_();
                 this.Layers[0].editable = false;
                 this.Layers[0].description = "~LabelDrawingFrame";
                 for (int i = 1; i < this.Layers.Length; i++)
                 {
-                    this.Layers[i] = new FTCircuit.LayerInfo();
+                    this.Layers[i] = new FTCircuit._c165_();
                 }
             }
             /// <summary>
             /// Each layer is cloned so that editing the copy's layer settings leaves this instance
             /// untouched. Null slots stay null.
             /// </summary>
-            public FTCircuit.LayerSettings Clone()
+            public FTCircuit._c169_ Clone()
             {
-                FTCircuit.LayerSettings _c = this.MemberwiseClone() as FTCircuit.LayerSettings;
+                FTCircuit._c169_ _c = this.MemberwiseClone() as FTCircuit._c169_;
                 if (this.Layers != null)
                 {
-                    _c.Layers = new FTCircuit.LayerInfo[this.Layers.Length];
+                    _c.Layers = new FTCircuit._c165_[this.Layers.Length];
                     for (int i = 0; i < this.Layers.Length; i++)
                     {
                         if (this.Layers[i] != null)
@@ -739,7 +739,7 @@ namespace GalriVia
         }
 
 
-        public class PreviewInfo
+        public partial class _c16a_
         {
             public System.Drawing.Rectangle draw_rect;
 
@@ -763,7 +763,7 @@ namespace GalriVia
 
             [NonSerialized]
             public bool rendering;
-            public PreviewInfo()
+            public _c16a_()
             {
             }
             /// <summary>
@@ -771,9 +771,9 @@ namespace GalriVia
             /// copy throws, the clone keeps the reference to the original bitmap it received from
             /// the shallow copy.
             /// </summary>
-            public FTCircuit.PreviewInfo Clone()
+            public FTCircuit._c16a_ Clone()
             {
-                FTCircuit.PreviewInfo _c = this.MemberwiseClone() as FTCircuit.PreviewInfo;
+                FTCircuit._c16a_ _c = this.MemberwiseClone() as FTCircuit._c16a_;
                 try
                 {
                     if (this.bmp != null)
@@ -792,7 +792,7 @@ namespace GalriVia
 
         [XmlType(TypeName = "C")]
         [Serializable]
-        public struct TableCell
+        public partial struct _s18_
         {
             [XmlAttribute("t")]
             public string text;
@@ -816,14 +816,14 @@ namespace GalriVia
         }
         [XmlType(TypeName = "C")]
         [Serializable]
-        public struct TableColumn
+        public partial struct _s19_
         {
             [XmlAttribute]
             public bool isVisible;
 
             [XmlArray("col")]
             [XmlArrayItem("cell")]
-            public FTCircuit.TableCell[] cells;
+            public FTCircuit._s18_[] cells;
 
             [XmlIgnore]
             public FTCircuit._s17_[] lines;
@@ -837,11 +837,11 @@ namespace GalriVia
             }
         }
 
-        public struct LineIndex
+        public partial struct _s1d_
         {
             public FTLine line;
             public int index;
-            public LineIndex(FTLine l, int index)
+            public _s1d_(FTLine l, int index)
             {
                 this.line = l;
                 this.index = index;
@@ -851,7 +851,7 @@ namespace GalriVia
 
         [XmlType(TypeName = "L")]
         [Serializable]
-        public class TableItem
+        public partial class _c16b_
         {
             [XmlAttribute("n")]
             public int number;
@@ -871,15 +871,15 @@ namespace GalriVia
             public int spacing;
 
             public int rows;
-            public TableItem()
+            public _c16b_()
             {
             }
             /// <summary>
             /// The table is deep-copied through CreateCopy, so table must not be null when cloning.
             /// </summary>
-            public FTCircuit.TableItem Clone()
+            public FTCircuit._c16b_ Clone()
             {
-                var ret = MemberwiseClone() as FTCircuit.TableItem;
+                var ret = MemberwiseClone() as FTCircuit._c16b_;
                 ret.table = table.CreateCopy();
                 return ret;
             }
@@ -888,7 +888,7 @@ namespace GalriVia
 
         [XmlType(TypeName = "L")]
         [Serializable]
-        public class FlexListItem
+        public partial class _c16c_
         {
             [XmlElement(IsNullable = false, ElementName = "fl")]
             public ValdeVan.FluidTools.FlexList.Base.FlexListDefinition definition;
@@ -896,14 +896,14 @@ namespace GalriVia
             [XmlIgnore]
             public int index;
 
-            public FTCircuit.ListScope scope = new FTCircuit.ListScope();
+            public FTCircuit._c16f_ scope = new FTCircuit._c16f_();
             /// <summary>
             /// The definition must not be null, because it is always copied. A null scope stays
             /// null in the clone.
             /// </summary>
-            public FTCircuit.FlexListItem Clone()
+            public FTCircuit._c16c_ Clone()
             {
-                var ret = MemberwiseClone() as FTCircuit.FlexListItem;
+                var ret = MemberwiseClone() as FTCircuit._c16c_;
                 ret.definition = definition.CreateCopy();
                 if (this.scope != null)
                 {
@@ -932,11 +932,11 @@ namespace GalriVia
                 // Current restricts evaluation to the reference circuit. All passes null, meaning
                 // no circuit restriction. Selected uses the stored IDs, so circuitIDs must not be
                 // null for that scope.
-                if (scope.type == ListScope.ScopeType.Current)
+                if (scope.type == _c16f_._f2e6b_._ec2_)
                 {
                     ret = FTCircuit._f306f_(definition, prj, ref_circ, dkiDb, new long[] { ref_circ.ID }, flexListAdapterFactory);
                 }
-                else if (scope.type == ListScope.ScopeType.All)
+                else if (scope.type == _c16f_._f2e6b_._ec3_)
                 {
                     ret = FTCircuit._f306f_(definition, prj, ref_circ, dkiDb, null, flexListAdapterFactory);
                 }
@@ -951,7 +951,7 @@ namespace GalriVia
 
         [XmlType(TypeName = "L")]
         [Serializable]
-        public class TextListItem
+        public partial class _c16d_
         {
             [XmlElement(IsNullable = false, ElementName = "ts")]
             public string text;
@@ -999,23 +999,23 @@ namespace GalriVia
 
             [XmlAttribute("rw")]
             public int rows;
-            public TextListItem()
+            public _c16d_()
             {
             }
             /// <summary>
             /// This is a shallow copy. All fields are values, enums or strings, so the copy is
             /// independent.
             /// </summary>
-            public FTCircuit.TextListItem Clone()
+            public FTCircuit._c16d_ Clone()
             {
-                return this.MemberwiseClone() as FTCircuit.TextListItem;
+                return this.MemberwiseClone() as FTCircuit._c16d_;
             }
         }
 
 
         [XmlType(TypeName = "L")]
         [Serializable]
-        public class SymbolListItem
+        public partial class _c16e_
         {
             [XmlElement(IsNullable = false, ElementName = "ts")]
             public string text;
@@ -1061,41 +1061,41 @@ namespace GalriVia
 
             [XmlAttribute("rw")]
             public int rows;
-            public SymbolListItem()
+            public _c16e_()
             {
             }
             /// <summary>
             /// This is a shallow copy. All fields are values, enums or strings, so the copy is
             /// independent.
             /// </summary>
-            public FTCircuit.SymbolListItem Clone()
+            public FTCircuit._c16e_ Clone()
             {
-                return this.MemberwiseClone() as FTCircuit.SymbolListItem;
+                return this.MemberwiseClone() as FTCircuit._c16e_;
             }
         }
 
 
         [XmlType(TypeName = "L")]
         [Serializable]
-        public class ListScope
+        public partial class _c16f_
         {
             /// <summary>
             /// The XmlEnum names are what the project file stores. Renaming the members is
             /// harmless, but changing these names breaks reading existing files.
             /// </summary>
             [XmlType(TypeName = "T")]
-            public enum ScopeType
+            public enum _f2e6b_
             {
                 [XmlEnum(Name = "A")]
-                Current,
+                _ec2_,
                 [XmlEnum(Name = "Sl")]
-                All,
+                _ec3_,
                 [XmlEnum(Name = "Se")]
-                Selected
+                _ec4_
             }
 
             [XmlAttribute(AttributeName = "T")]
-            public FTCircuit.ListScope.ScopeType type;
+            public FTCircuit._c16f_._f2e6b_ type;
 
             [XmlElement("S")]
             public List<long> circuitIDs;
@@ -1106,9 +1106,9 @@ namespace GalriVia
             /// Both lists are copied, so editing the clone's selection leaves the original
             /// unaffected.
             /// </summary>
-            public FTCircuit.ListScope Clone()
+            public FTCircuit._c16f_ Clone()
             {
-                FTCircuit.ListScope ret = this.MemberwiseClone() as FTCircuit.ListScope;
+                FTCircuit._c16f_ ret = this.MemberwiseClone() as FTCircuit._c16f_;
                 if (this.circuitIDs != null)
                 {
                     ret.circuitIDs = new List<long>(this.circuitIDs);
@@ -1168,14 +1168,14 @@ namespace GalriVia
 
         [XmlType(TypeName = "L")]
         [Serializable]
-        public class DiagramSettings
+        public class _c170_
         {
             [XmlType(TypeName = "c")]
             [Serializable]
-            public class DiagramComponent
+            public class _c171_
             {
                 [Serializable]
-                public class DiagramEntry
+                public class _c172_
                 {
                     [XmlAttribute(AttributeName = "si")]
                     public bool active;
@@ -1260,7 +1260,7 @@ namespace GalriVia
                     [XmlElement(IsNullable = false, ElementName = "rc")]
                     public List<RectangleD> rects = new List<RectangleD>();
 
-                    public DiagramEntry()
+                    public _c172_()
                     {
                     }
                     /// <summary>
@@ -1268,9 +1268,9 @@ namespace GalriVia
                     /// this entry. With it, each gets its own lists, although the list elements are
                     /// copied as they are.
                     /// </summary>
-                    public DiagramEntry Clone(bool copy_primitives)
+                    public _c172_ Clone(bool copy_primitives)
                     {
-                        var ret = MemberwiseClone() as DiagramEntry;
+                        var ret = MemberwiseClone() as _c172_;
                         if (copy_primitives)
                         {
                             ret.points = new List<PointD>(points);
@@ -1294,17 +1294,17 @@ namespace GalriVia
                 public string argument;
 
                 [XmlElement(IsNullable = false, ElementName = "e")]
-                public FTCircuit.DiagramSettings.DiagramComponent.DiagramEntry[] entries;
+                public FTCircuit._c170_._c171_._c172_[] entries;
                 /// <summary>
                 /// Entries are always cloned individually. copy_primitives only decides whether
                 /// their point and rectangle lists are shared.
                 /// </summary>
-                public FTCircuit.DiagramSettings.DiagramComponent Clone(bool copy_primitives)
+                public FTCircuit._c170_._c171_ Clone(bool copy_primitives)
                 {
-                    var ret = MemberwiseClone() as FTCircuit.DiagramSettings.DiagramComponent;
+                    var ret = MemberwiseClone() as FTCircuit._c170_._c171_;
                     if (entries != null)
                     {
-                        ret.entries = new DiagramEntry[entries.Length];
+                        ret.entries = new _c172_[entries.Length];
                         for (int i = 0; i < entries.Length; i++)
                         {
                             if (entries[i] != null)
@@ -1397,17 +1397,17 @@ namespace GalriVia
             public long keyID = -1;
 
             [XmlArray(ElementName = "ls")]
-            public List<FTCircuit.DiagramSettings.DiagramComponent> components = new List<FTCircuit.DiagramSettings.DiagramComponent>();
-            public DiagramSettings()
+            public List<FTCircuit._c170_._c171_> components = new List<FTCircuit._c170_._c171_>();
+            public _c170_()
             {
             }
             /// <summary>
             /// The log writer is never shared, so only the original's finalizer closes it. With
             /// copy_primitives the view zoom and offsets are reset instead of copied.
             /// </summary>
-            public FTCircuit.DiagramSettings Clone(bool copy_primitives)
+            public FTCircuit._c170_ Clone(bool copy_primitives)
             {
-                FTCircuit.DiagramSettings _c = this.MemberwiseClone() as FTCircuit.DiagramSettings;
+                FTCircuit._c170_ _c = this.MemberwiseClone() as FTCircuit._c170_;
                 _c.logWriter = null;
                 if (copy_primitives)
                 {
@@ -1416,7 +1416,7 @@ namespace GalriVia
                 }
                 // Null components are dropped from the clone, so its list can be shorter than the
                 // source.
-                _c.components = new List<DiagramComponent>(this.components.Count);
+                _c.components = new List<_c171_>(this.components.Count);
                 foreach (var x in this.components)
                 {
                     if (x != null)
@@ -1431,7 +1431,7 @@ namespace GalriVia
             /// The finalizer flushes and closes the log writer, and any exception is swallowed
             /// because throwing from a finalizer would end the process.
             /// </summary>
-            ~DiagramSettings()
+            ~_c170_()
             {
                 try
                 {
@@ -1455,7 +1455,7 @@ namespace GalriVia
             /// falls into the order range, or when anything throws; in those cases nothing is
             /// added.
             /// </summary>
-            public DiagramComponent GetOrAddComponent(FTComponent comp, bool auto_activate)
+            public _c171_ GetOrAddComponent(FTComponent comp, bool auto_activate)
             {
                 try
                 {
@@ -1482,8 +1482,8 @@ namespace GalriVia
                             }
                         }
 
-                        DiagramComponent ret = null;
-                        List<FTCircuit.DiagramSettings.DiagramComponent.DiagramEntry> list = new List<FTCircuit.DiagramSettings.DiagramComponent.DiagramEntry>();
+                        _c171_ ret = null;
+                        List<FTCircuit._c170_._c171_._c172_> list = new List<FTCircuit._c170_._c171_._c172_>();
                         // Parameters are taken in ascending _f3da7_ order from 0 up to the number
                         // of parameters minus one. A parameter whose order lies outside that range
                         // is never added, and parameters sharing an order keep their dictionary
@@ -1502,12 +1502,12 @@ namespace GalriVia
                                 // parameter matches, which is why ret may remain null.
                                 if (ret == null)
                                 {
-                                    ret = new FTCircuit.DiagramSettings.DiagramComponent();
+                                    ret = new FTCircuit._c170_._c171_();
                                     ret.componentID = comp.ID;
                                     ret.designation = comp.designation;
                                     ret.description = comp.DKI.description;
                                 }
-                                list.Add(new FTCircuit.DiagramSettings.DiagramComponent.DiagramEntry
+                                list.Add(new FTCircuit._c170_._c171_._c172_
                                 {
                                     active = true,
                                     name = xx.name,
@@ -1535,7 +1535,7 @@ namespace GalriVia
 
         [XmlType(TypeName = "L")]
         [Serializable]
-        public class ConnectionListItem
+        public partial class _c173_
         {
             [XmlAttribute("fn")]
             public string font_name = SharedResources._f339e_;
@@ -1577,16 +1577,16 @@ namespace GalriVia
             public int rows;
 
             [XmlElement(IsNullable = false, ElementName = "ar")]
-            public FTCircuit.ListScope scope = new FTCircuit.ListScope();
-            public ConnectionListItem()
+            public FTCircuit._c16f_ scope = new FTCircuit._c16f_();
+            public _c173_()
             {
             }
             /// <summary>
             /// The scope is cloned so list selections are not shared between copies.
             /// </summary>
-            public FTCircuit.ConnectionListItem Clone()
+            public FTCircuit._c173_ Clone()
             {
-                var ret = MemberwiseClone() as FTCircuit.ConnectionListItem;
+                var ret = MemberwiseClone() as FTCircuit._c173_;
                 if (this.scope != null)
                 {
                     ret.scope = scope.Clone();
@@ -1598,13 +1598,13 @@ namespace GalriVia
 
         [XmlType(TypeName = "L")]
         [Serializable]
-        public class TemplateListItem
+        public partial class _c174_
         {
             [XmlElement(IsNullable = false, ElementName = "ts")]
             public string template;
 
             [XmlElement(IsNullable = false, ElementName = "ar")]
-            public FTCircuit.ListScope scope = new FTCircuit.ListScope();
+            public FTCircuit._c16f_ scope = new FTCircuit._c16f_();
 
             [XmlAttribute("fn")]
             public string font_name = SharedResources._f339e_;
@@ -1644,15 +1644,15 @@ namespace GalriVia
 
             [XmlAttribute("rw")]
             public int rows;
-            public TemplateListItem()
+            public _c174_()
             {
             }
             /// <summary>
             /// The scope is cloned so list selections are not shared between copies.
             /// </summary>
-            public FTCircuit.TemplateListItem Clone()
+            public FTCircuit._c174_ Clone()
             {
-                var ret = MemberwiseClone() as FTCircuit.TemplateListItem;
+                var ret = MemberwiseClone() as FTCircuit._c174_;
                 if (this.scope != null)
                 {
                     ret.scope = scope.Clone();
@@ -1664,7 +1664,7 @@ namespace GalriVia
 
         [XmlType(TypeName = "L")]
         [Serializable]
-        public class RelayLabel
+        public partial class _c175_
         {
             [XmlElement(IsNullable = false, ElementName = "r")]
             public string relay;
@@ -1692,16 +1692,16 @@ namespace GalriVia
 
             [XmlAttribute("fm2")]
             public bool frame2;
-            public RelayLabel()
+            public _c175_()
             {
             }
             /// <summary>
             /// This is a shallow copy. All fields are values, enums or strings, so the copy is
             /// independent.
             /// </summary>
-            public FTCircuit.RelayLabel Clone()
+            public FTCircuit._c175_ Clone()
             {
-                return this.MemberwiseClone() as FTCircuit.RelayLabel;
+                return this.MemberwiseClone() as FTCircuit._c175_;
             }
         }
 	}

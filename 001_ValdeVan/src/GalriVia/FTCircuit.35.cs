@@ -12,10 +12,10 @@ namespace GalriVia
     {
         public enum DefaultView { Circuit, HomeFunction };
 
-        public class AutonumberProps
+        public partial class _c176_
         {
-            public FTCircuit.AutonumberProps.ReordObjs object_order;
-            public FTCircuit.AutonumberProps.AnTogether connected_drawings;
+            public FTCircuit._c176_._f2e6b_ object_order;
+            public FTCircuit._c176_._f2ea5_ connected_drawings;
             public List<string> symbol_list;
             public List<long> symbol_profile_id_list;
             public List<string> attrib_list;
@@ -26,13 +26,13 @@ namespace GalriVia
             public FontStyle font_style;
             public double row_height;
             public double header_height;
-            public bool show_header;
+            public bool show_header = true;
             public string[] header_texts;
             public bool wrap_text;
             public bool auto_width;
             public bool prepend_column;
             public bool natural_sort;
-            public int sort_column;
+            public string sort_column;
             public int sort_direction;
             public string font_name = SharedResources._f339e_;
             public double font_size = 10.0;
@@ -44,17 +44,17 @@ namespace GalriVia
             public bool auto_update = true;
             public bool user_attribs_override_catalog_data = true;
 
-            public AutonumberProps()
+            public _c176_()
             {
             }
 
-            public FTCircuit.AutonumberProps Clone()
+            public FTCircuit._c176_ Clone()
             {
                 // MemberwiseClone shares every reference field, so attrib_list and
                 // symbol_profile_id_list are given their own copies. symbol_list,
                 // parts_list_column_width, column_sizes and header_texts stay shared with the
                 // source, so editing them in the clone also changes the original.
-                FTCircuit.AutonumberProps autonumberProps = (FTCircuit.AutonumberProps)this.MemberwiseClone();
+                FTCircuit._c176_ autonumberProps = (FTCircuit._c176_)this.MemberwiseClone();
                 if (this.attrib_list != null)
                     autonumberProps.attrib_list = new List<string>((IEnumerable<string>)this.attrib_list);
                 if (this.symbol_profile_id_list != null)
@@ -127,7 +127,7 @@ namespace GalriVia
                 // Headers are collected across project drawings only when the order is AllDrawings
                 // or SelectedDrawings and the project has a tree. In every other case, including
                 // CurrentDrawing, only ref_circ is used.
-                bool flag = (this.object_order == FTCircuit.AutonumberProps.ReordObjs.AllDrawings || this.object_order == FTCircuit.AutonumberProps.ReordObjs.SelectedDrawings) && project != null && project._f4377_ != null;
+                bool flag = (this.object_order == FTCircuit._c176_._f2e6b_._ec3_ || this.object_order == FTCircuit._c176_._f2e6b_._ec4_) && project != null && project._f4377_ != null;
                 Hashtable hashtable = new Hashtable();
                 if (flag)
                 {
@@ -135,7 +135,7 @@ namespace GalriVia
                     {
                         // With SelectedDrawings, a drawing is included only if its ID is in
                         // symbol_profile_id_list.
-                        if (this.object_order == FTCircuit.AutonumberProps.ReordObjs.AllDrawings || this.IsSymbolProfileSelected(parts_list_component_profile, project))
+                        if (this.object_order == FTCircuit._c176_._f2e6b_._ec3_ || this.IsSymbolProfileSelected(parts_list_component_profile, project))
                         {
                             // A drawing with no text list adds nothing and is also left out of
                             // circs.
@@ -148,7 +148,7 @@ namespace GalriVia
                                     // either its text or its key (_f2d_) matches a selected
                                     // attribute. IsAttribSelected may match through the translated
                                     // name.
-                                    if (this.connected_drawings == FTCircuit.AutonumberProps.AnTogether.ListAllAttribs || this.IsAttribSelected(text.text, lang) || this.IsAttribSelected(text._f2d_, lang))
+                                    if (this.connected_drawings == FTCircuit._c176_._f2ea5_.None || this.IsAttribSelected(text.text, lang) || this.IsAttribSelected(text._f2d_, lang))
                                     {
                                         // The key takes precedence over the text as the header
                                         // name. For example, key "K1" with text "Pressure" gives
@@ -176,7 +176,7 @@ namespace GalriVia
                     circs.Add(ref_circ);
                     foreach (FTCircuit._s18_ text in ref_circ._f2ed7_._f2e55_)
                     {
-                        if (this.connected_drawings == FTCircuit.AutonumberProps.AnTogether.ListAllAttribs || this.IsAttribSelected(text.text, lang) || this.IsAttribSelected(text._f2d_, lang))
+                        if (this.connected_drawings == FTCircuit._c176_._f2ea5_.None || this.IsAttribSelected(text.text, lang) || this.IsAttribSelected(text._f2d_, lang))
                         {
                             string str = text._f2d_ != null ? text._f2d_ : text.text;
                             if (!stringList.Contains(str) && !hashtable.ContainsKey((object)str))
@@ -193,7 +193,7 @@ namespace GalriVia
                 // The fixed columns are added only when some columns are listed: _f3fef_ goes
                 // first and _f3fe5_ goes last. When prepend_column is set, _f3fe8_ goes in front
                 // of both.
-                if (this.AttribCount() > 0 || this.connected_drawings == FTCircuit.AutonumberProps.AnTogether.ListAllAttribs)
+                if (this.AttribCount() > 0 || this.connected_drawings == FTCircuit._c176_._f2ea5_.None)
                 {
                     stringList.Insert(0, FTConst._f3fef_);
                     stringList.Add(FTConst._f3fe5_);
@@ -206,7 +206,7 @@ namespace GalriVia
                 // SortHeaders keeps only the entries named in attrib_list, so those fixed columns
                 // are dropped unless attrib_list names them.
                 if (this.AttribCount() > 0)
-                    stringList = this.SortHeaders(stringList, lang, this.connected_drawings == FTCircuit.AutonumberProps.AnTogether.ListAllAttribs);
+                    stringList = this.SortHeaders(stringList, lang, this.connected_drawings == FTCircuit._c176_._f2ea5_.None);
                 return stringList;
             }
 
@@ -257,14 +257,14 @@ namespace GalriVia
             {
                 try
                 {
-                    if (this.object_order == FTCircuit.AutonumberProps.ReordObjs.CurrentDrawing)
+                    if (this.object_order == FTCircuit._c176_._f2e6b_._ec2_)
                         return ref_circ._f2ee4_;
                     if (prj != null && prj._f4377_ != null)
                     {
                         long num = 0;
                         foreach (FTCircuit parts_list_component_profile in (IEnumerable)prj._f4377_)
                         {
-                            if (this.object_order == FTCircuit.AutonumberProps.ReordObjs.AllDrawings || this.symbol_profile_id_list != null && this.symbol_profile_id_list.Contains(parts_list_component_profile.ID))
+                            if (this.object_order == FTCircuit._c176_._f2e6b_._ec3_ || this.symbol_profile_id_list != null && this.symbol_profile_id_list.Contains(parts_list_component_profile.ID))
                                 num ^= parts_list_component_profile._f2ee4_;
                         }
                         return num;
@@ -278,21 +278,21 @@ namespace GalriVia
                 return 0;
             }
 
-            public enum ReordObjs
+            public enum _f2e6b_
             {
-                CurrentDrawing,
-                AllDrawings,
-                SelectedDrawings
+                _ec2_,
+                _ec3_,
+                _ec4_
             }
 
-            public enum AnTogether
+            public enum _f2ea5_
             {
-                ListAllAttribs,
+                None,
                 ListSelectedAttribs
             }
         }
 
-        public class InsertComponentsArgs
+        public class _c177_
         {
             public FTCircuit._c162_<FTComponent> components;
             public string description;
@@ -306,7 +306,7 @@ namespace GalriVia
             public double scale = 1.0;
             public bool preserve_layer = true;
 
-            public InsertComponentsArgs(
+            public _c177_(
                 FTCircuit._c162_<FTComponent> comps,
                 string description,
                 FTProject prj,
@@ -329,7 +329,7 @@ namespace GalriVia
             }
         }
 
-        private class PasteComponentsArgs
+        private partial class _c178_
         {
             public FTCircuit._c162_<FTComponent> components;
             public string position_no;
@@ -337,7 +337,7 @@ namespace GalriVia
             public double scale = 1.0;
             public bool preserve_layer = true;
 
-            public PasteComponentsArgs(FTCircuit._c162_<FTComponent> comps, double scale, string position_no, bool sw, bool preserve_layer)
+            public _c178_(FTCircuit._c162_<FTComponent> comps, double scale, string position_no, bool sw, bool preserve_layer)
             {
                 this.components = comps;
                 this.scale = scale;
@@ -347,7 +347,7 @@ namespace GalriVia
             }
         }
 
-        public class SymbolProps
+        public class _c179_
         {
             public FTComponent.ComponentGraphics._f3624_ text_alignment
             {
@@ -404,13 +404,13 @@ namespace GalriVia
             }
         }
 
-        public class DeleteSymbolProps
+        public class _c17a_
         {
             public int level { get; }
             public long root_id { get; }
             public FTCircuit circ { get; }
 
-            public DeleteSymbolProps(int l, long rt, FTCircuit c)
+            public _c17a_(int l, long rt, FTCircuit c)
             {
                 this.level = l;
                 this.root_id = rt;
@@ -422,13 +422,13 @@ namespace GalriVia
         /// Sorts table rows, given as string arrays, by column idx. When natural_sort is set, both
         /// cells are first passed through _f418a_.
         /// </summary>
-        public class ZornComparer : IComparer<string[]>
+        public class _c17b_ : IComparer<string[]>
         {
             private int idx;
             private bool descending;
             private bool natural;
 
-            public ZornComparer(int index, bool descending, bool natural_sort)
+            public _c17b_(int index, bool descending, bool natural_sort)
             {
                 this.idx = index;
                 this.descending = descending;
@@ -463,7 +463,7 @@ namespace GalriVia
             }
         }
 
-        public class LeftRightComparer : IComparer<FTCircuit._s21_>
+        public class _c17c_ : IComparer<FTCircuit._s21_>
         {
             /// <summary>
             /// Compares a.Left + a.Right against b.Left + b.Right, which means comparing twice each
@@ -473,7 +473,7 @@ namespace GalriVia
             public int Compare(FTCircuit._s21_ a, FTCircuit._s21_ b) => (int)Math.Round((double)(a.Right + a.Left) - (double)(b.Right + b.Left));
         }
 
-        public class LevelIndex
+        public partial class _c17d_
         {
             public int level;
             public Hashtable keys = new Hashtable();
@@ -509,11 +509,11 @@ namespace GalriVia
             }
         }
 
-        public class ExportTableRowComparer : IComparer<string>
+        public class _c17e_ : IComparer<string>
         {
             private int col;
 
-            public ExportTableRowComparer(int c) => this.col = c;
+            public _c17e_(int c) => this.col = c;
 
             /// <summary>
             /// Rows are tab-separated strings, and they are sorted by column col.
@@ -564,14 +564,14 @@ namespace GalriVia
             }
         }
 
-        internal class ConnectionPath
+        internal class _c17f_
         {
             public FTConnector con1;
             public FTConnector con2;
             public PointD[] points;
         }
 
-        public class ComponentDesignationComparer : IComparer<FTComponent>
+        public class _c180_ : IComparer<FTComponent>
         {
             public int Compare(FTComponent a, FTComponent b)
             {
@@ -630,12 +630,12 @@ namespace GalriVia
             }
         }
 
-        private class DegComparer : IComparer<Point>
+        private class _c18a_ : IComparer<Point>
         {
             private int x_factor;
             private int y_factor;
 
-            public DegComparer(int x, int y)
+            public _c18a_(int x, int y)
             {
                 this.x_factor = x;
                 this.y_factor = y;
@@ -649,12 +649,12 @@ namespace GalriVia
             public int Compare(Point a, Point b) => a.X * this.x_factor - b.X * this.x_factor + (a.Y * this.y_factor - b.Y * this.y_factor);
         }
 
-        private class RadComparer : IComparer<Point>
+        private class _c18b_ : IComparer<Point>
         {
             private int x_factor;
             private int y_factor;
 
-            public RadComparer(int x, int y)
+            public _c18b_(int x, int y)
             {
                 this.x_factor = x;
                 this.y_factor = y;
@@ -663,7 +663,7 @@ namespace GalriVia
             public int Compare(Point a, Point b) => a.Y * this.y_factor - b.Y * this.y_factor + (a.X * this.x_factor - b.X * this.x_factor);
         }
 
-        public class ConnectorRowComparer : IComparer<FTConnector>
+        public class _c18c_ : IComparer<FTConnector>
         {
             public int Compare(FTConnector c1, FTConnector c2)
             {
@@ -682,7 +682,7 @@ namespace GalriVia
             }
         }
 
-        public class ConnectorColumnComparer : IComparer<FTConnector>
+        public class _c18d_ : IComparer<FTConnector>
         {
             public int Compare(FTConnector c1, FTConnector c2)
             {
@@ -697,7 +697,7 @@ namespace GalriVia
             }
         }
 
-        public class ConnectorGridColumnComparer : IComparer<FTConnector>
+        public class _c18e_ : IComparer<FTConnector>
         {
             public int Compare(FTConnector c1, FTConnector c2)
             {
@@ -715,7 +715,7 @@ namespace GalriVia
             }
         }
 
-        public class ConnectorYXComparer : IComparer<FTConnector>
+        public class _c18f_ : IComparer<FTConnector>
         {
             public int Compare(FTConnector c1, FTConnector c2)
             {
@@ -728,45 +728,45 @@ namespace GalriVia
             }
         }
 
-        public class ConnectorXComparer : IComparer<FTConnector>
+        public class _c190_ : IComparer<FTConnector>
         {
             public int Compare(FTConnector c1, FTConnector c2) => (int)Math.Round(c1.Center.X - c2.Center.X);
         }
 
-        public class ConnectorYComparer : IComparer<FTConnector>
+        public class _c191_ : IComparer<FTConnector>
         {
             public int Compare(FTConnector c1, FTConnector c2) => (int)Math.Round(c1.Center.Y - c2.Center.Y);
         }
 
-        public class XLeftComparer : IComparer<RectangleD>
+        public class _c192_ : IComparer<RectangleD>
         {
             public int Compare(RectangleD r1, RectangleD r2) => (int)Math.Round(r1.Left - r2.Left);
         }
 
-        public class XRightComparer : IComparer<RectangleD>
+        public class _c193_ : IComparer<RectangleD>
         {
             /// <summary>
-            /// XRightComparer and YBottomComparer put r2 first, so rectangles sort by decreasing
+            /// _c193_ and _c195_ put r2 first, so rectangles sort by decreasing
             /// right or bottom edge.
             /// </summary>
             public int Compare(RectangleD r1, RectangleD r2) => (int)Math.Round(r2.Right - r1.Right);
         }
 
-        public class YTopComparer : IComparer<RectangleD>
+        public class _c194_ : IComparer<RectangleD>
         {
             public int Compare(RectangleD r1, RectangleD r2) => (int)Math.Round(r1.Top - r2.Top);
         }
 
-        public class YBottomComparer : IComparer<RectangleD>
+        public class _c195_ : IComparer<RectangleD>
         {
             public int Compare(RectangleD r1, RectangleD r2) => (int)Math.Round(r2.Bottom - r1.Bottom);
         }
 
-        public class LineComparer : IComparer<FTLine>
+        public class _c196_ : IComparer<FTLine>
         {
             private bool horizontal;
 
-            public LineComparer(bool hor) => this.horizontal = hor;
+            public _c196_(bool hor) => this.horizontal = hor;
 
             /// <summary>
             /// The parameters are named l2, l1 in that order, so l1 is the first argument. For
@@ -850,7 +850,7 @@ namespace GalriVia
             }
         }
 
-        public class DrawingCheck
+        public partial class _c197_
         {
             public bool enabled;
             public int count;
@@ -861,7 +861,7 @@ namespace GalriVia
 
             public override string ToString() => SharedResources.TransProg(this.text);
 
-            public DrawingCheck(
+            public _c197_(
                 bool check,
                 string text,
                 FTComponent.ComponentGraphics._f3522_ comp_state,
@@ -879,7 +879,7 @@ namespace GalriVia
             /// This form sets only the component state, so the connector and line states keep their
             /// default values.
             /// </summary>
-            public DrawingCheck(bool check, string text, FTComponent.ComponentGraphics._f3522_ comp_state)
+            public _c197_(bool check, string text, FTComponent.ComponentGraphics._f3522_ comp_state)
             {
                 this.enabled = check;
                 this.text = text;
@@ -887,34 +887,34 @@ namespace GalriVia
             }
         }
 
-        public class DrawingChecks
+        public partial class _c198_
         {
-            public FTCircuit.DrawingCheck duplicated_ids = new FTCircuit.DrawingCheck(true, "~MessageDrawingWarningDuplicatedIdentificationLabels", FTComponent.ComponentGraphics._f3522_.DoubleIds, FTConnector._c1cc_._f3522_.DoubleIds, FTLine._c1a5_._f3522_.DoubleIds);
-            public FTCircuit.DrawingCheck duplicated_cross_references = new FTCircuit.DrawingCheck(true, "~MessageDrawingWarningDuplicatedCrossReferenceLabels", FTComponent.ComponentGraphics._f3522_.DoubleReferenceLabels);
-            public FTCircuit.DrawingCheck unresolved_links = new FTCircuit.DrawingCheck(true, "~MessageDrawingWarningUnresolvedObjectLinks", FTComponent.ComponentGraphics._f3522_.LostLink);
-            public FTCircuit.DrawingCheck superimposed_objects = new FTCircuit.DrawingCheck(true, "~MessageDrawingWarningSuperimposedObjects", FTComponent.ComponentGraphics._f3522_.Intersect, FTConnector._c1cc_._f3522_.ConIntersect, FTLine._c1a5_._f3522_.CompIntersect);
-            public FTCircuit.DrawingCheck superimposed_lines = new FTCircuit.DrawingCheck(true, "~MessageDrawingWarningSuperimposedLines", FTComponent.ComponentGraphics._f3522_.None, FTConnector._c1cc_._f3522_.None, FTLine._c1a5_._f3522_._f4095_);
-            public FTCircuit.DrawingCheck lines_through_connectors = new FTCircuit.DrawingCheck(true, "~MessageDrawingWarningLinesThroughConnectors", FTComponent.ComponentGraphics._f3522_.None, FTConnector._c1cc_._f3522_._f4095_, FTLine._c1a5_._f3522_.ConIntersect);
-            public FTCircuit.DrawingCheck open_pneumatic_connectors = new FTCircuit.DrawingCheck(true, "~MessageDrawingWarningOpenPneumaticConnectors", FTComponent.ComponentGraphics._f3522_.None, FTConnector._c1cc_._f3522_.OpenPneumatic, FTLine._c1a5_._f3522_.None);
-            public FTCircuit.DrawingCheck open_hydraulic_connectors = new FTCircuit.DrawingCheck(true, "~MessageDrawingWarningOpenHydraulicConnectors", FTComponent.ComponentGraphics._f3522_.None, FTConnector._c1cc_._f3522_.OpenHydraulic, FTLine._c1a5_._f3522_.None);
+            public FTCircuit._c197_ duplicated_ids = new FTCircuit._c197_(true, "~MessageDrawingWarningDuplicatedIdentificationLabels", FTComponent.ComponentGraphics._f3522_.DoubleIds, FTConnector._c1cc_._f3522_.DoubleIds, FTLine._c1a5_._f3522_.DoubleIds);
+            public FTCircuit._c197_ duplicated_cross_references = new FTCircuit._c197_(true, "~MessageDrawingWarningDuplicatedCrossReferenceLabels", FTComponent.ComponentGraphics._f3522_.DoubleReferenceLabels);
+            public FTCircuit._c197_ unresolved_links = new FTCircuit._c197_(true, "~MessageDrawingWarningUnresolvedObjectLinks", FTComponent.ComponentGraphics._f3522_.LostLink);
+            public FTCircuit._c197_ superimposed_objects = new FTCircuit._c197_(true, "~MessageDrawingWarningSuperimposedObjects", FTComponent.ComponentGraphics._f3522_.Intersect, FTConnector._c1cc_._f3522_.ConIntersect, FTLine._c1a5_._f3522_.CompIntersect);
+            public FTCircuit._c197_ superimposed_lines = new FTCircuit._c197_(true, "~MessageDrawingWarningSuperimposedLines", FTComponent.ComponentGraphics._f3522_.None, FTConnector._c1cc_._f3522_.None, FTLine._c1a5_._f3522_._f4095_);
+            public FTCircuit._c197_ lines_through_connectors = new FTCircuit._c197_(true, "~MessageDrawingWarningLinesThroughConnectors", FTComponent.ComponentGraphics._f3522_.None, FTConnector._c1cc_._f3522_._f4095_, FTLine._c1a5_._f3522_.ConIntersect);
+            public FTCircuit._c197_ open_pneumatic_connectors = new FTCircuit._c197_(true, "~MessageDrawingWarningOpenPneumaticConnectors", FTComponent.ComponentGraphics._f3522_.None, FTConnector._c1cc_._f3522_.OpenPneumatic, FTLine._c1a5_._f3522_.None);
+            public FTCircuit._c197_ open_hydraulic_connectors = new FTCircuit._c197_(true, "~MessageDrawingWarningOpenHydraulicConnectors", FTComponent.ComponentGraphics._f3522_.None, FTConnector._c1cc_._f3522_.OpenHydraulic, FTLine._c1a5_._f3522_.None);
             /// <summary>
             /// The electric and digital open-connector checks start disabled. All other checks
             /// start enabled.
             /// </summary>
-            public FTCircuit.DrawingCheck open_electric_connectors = new FTCircuit.DrawingCheck(false, "~MessageDrawingWarningOpenElectricConnectors", FTComponent.ComponentGraphics._f3522_.None, FTConnector._c1cc_._f3522_.OpenElectric, FTLine._c1a5_._f3522_.None);
-            public FTCircuit.DrawingCheck open_digital_connectors = new FTCircuit.DrawingCheck(false, "~MessageDrawingWarningOpenDigitalConnectors", FTComponent.ComponentGraphics._f3522_.None, FTConnector._c1cc_._f3522_.OpenDigital, FTLine._c1a5_._f3522_.None);
-            public FTCircuit.DrawingCheck objects_outside = new FTCircuit.DrawingCheck(true, "~MessageDrawingWarningObjectsOutsideDrawingArea", FTComponent.ComponentGraphics._f3522_.Outside);
-            public FTCircuit.DrawingCheck cyclic_references = new FTCircuit.DrawingCheck(true, "~MessageDrawingWarningCyclicObjectReferences", FTComponent.ComponentGraphics._f3522_.CyclicObjectReferences);
-            public FTCircuit.DrawingCheck incompatible_connections = new FTCircuit.DrawingCheck(true, "~MessageDrawingWarningIncompatibleConnections", FTComponent.ComponentGraphics._f3522_.None, FTConnector._c1cc_._f3522_.IncompatibleConnection, FTLine._c1a5_._f3522_.IncompatibleConnection);
-            public FTCircuit.DrawingCheck ambiguous_terminal_references = new FTCircuit.DrawingCheck(true, "~MessageDrawingWarningAmbiguousTerminalStripReferences", FTComponent.ComponentGraphics._f3522_.DoubleTerminalReferences);
-            public FTCircuit.DrawingCheck unassigned_terminals = new FTCircuit.DrawingCheck(true, "~MessageDrawingWarningUnassignedTerminals", FTComponent.ComponentGraphics._f3522_.UnassignedTerminal);
-            public FTCircuit.DrawingCheck unassigned_cables = new FTCircuit.DrawingCheck(true, "~MessageDrawingWarningUnassignedCables", FTComponent.ComponentGraphics._f3522_.UnassignedCable);
-            public FTCircuit.DrawingCheck missing_translations = new FTCircuit.DrawingCheck(true, "~MessageDrawingWarningMissingTranslationTexts", FTComponent.ComponentGraphics._f3522_.MissingTranslation);
-            public FTCircuit.DrawingCheck translated_numbers = new FTCircuit.DrawingCheck(true, "~MessageDrawingWarningTranslatedNumbers", FTComponent.ComponentGraphics._f3522_.TranslatedNumbers);
-            public FTCircuit.DrawingCheck ambiguous_label_links = new FTCircuit.DrawingCheck(true, "~MessageDrawingWarningAmbiguousLabelLinks", FTComponent.ComponentGraphics._f3522_.DoubleObjectReferences, FTConnector._c1cc_._f3522_.DoubleObjectReferences, FTLine._c1a5_._f3522_.None);
-            public List<FTCircuit.DrawingCheck> all = new List<FTCircuit.DrawingCheck>();
+            public FTCircuit._c197_ open_electric_connectors = new FTCircuit._c197_(false, "~MessageDrawingWarningOpenElectricConnectors", FTComponent.ComponentGraphics._f3522_.None, FTConnector._c1cc_._f3522_.OpenElectric, FTLine._c1a5_._f3522_.None);
+            public FTCircuit._c197_ open_digital_connectors = new FTCircuit._c197_(false, "~MessageDrawingWarningOpenDigitalConnectors", FTComponent.ComponentGraphics._f3522_.None, FTConnector._c1cc_._f3522_.OpenDigital, FTLine._c1a5_._f3522_.None);
+            public FTCircuit._c197_ objects_outside = new FTCircuit._c197_(true, "~MessageDrawingWarningObjectsOutsideDrawingArea", FTComponent.ComponentGraphics._f3522_.Outside);
+            public FTCircuit._c197_ cyclic_references = new FTCircuit._c197_(true, "~MessageDrawingWarningCyclicObjectReferences", FTComponent.ComponentGraphics._f3522_.CyclicObjectReferences);
+            public FTCircuit._c197_ incompatible_connections = new FTCircuit._c197_(true, "~MessageDrawingWarningIncompatibleConnections", FTComponent.ComponentGraphics._f3522_.None, FTConnector._c1cc_._f3522_.IncompatibleConnection, FTLine._c1a5_._f3522_.IncompatibleConnection);
+            public FTCircuit._c197_ ambiguous_terminal_references = new FTCircuit._c197_(true, "~MessageDrawingWarningAmbiguousTerminalStripReferences", FTComponent.ComponentGraphics._f3522_.DoubleTerminalReferences);
+            public FTCircuit._c197_ unassigned_terminals = new FTCircuit._c197_(true, "~MessageDrawingWarningUnassignedTerminals", FTComponent.ComponentGraphics._f3522_.UnassignedTerminal);
+            public FTCircuit._c197_ unassigned_cables = new FTCircuit._c197_(true, "~MessageDrawingWarningUnassignedCables", FTComponent.ComponentGraphics._f3522_.UnassignedCable);
+            public FTCircuit._c197_ missing_translations = new FTCircuit._c197_(true, "~MessageDrawingWarningMissingTranslationTexts", FTComponent.ComponentGraphics._f3522_.MissingTranslation);
+            public FTCircuit._c197_ translated_numbers = new FTCircuit._c197_(true, "~MessageDrawingWarningTranslatedNumbers", FTComponent.ComponentGraphics._f3522_.TranslatedNumbers);
+            public FTCircuit._c197_ ambiguous_label_links = new FTCircuit._c197_(true, "~MessageDrawingWarningAmbiguousLabelLinks", FTComponent.ComponentGraphics._f3522_.DoubleObjectReferences, FTConnector._c1cc_._f3522_.DoubleObjectReferences, FTLine._c1a5_._f3522_.None);
+            public List<FTCircuit._c197_> all = new List<FTCircuit._c197_>();
 
-            public DrawingChecks()
+            public _c198_()
             {
                 // open_digital_connectors is not added to all, so any code that iterates all never
                 // sees it.
@@ -939,37 +939,38 @@ namespace GalriVia
             }
         }
 
-        public class ConnectorDistance
+        public class _c199_
         {
             public FTConnector con;
             public double dist;
 
-            public ConnectorDistance(FTConnector c, double d)
+            public _c199_(FTConnector c, double d)
             {
                 this.con = c;
                 this.dist = d;
             }
         }
 
-        public enum ApplyMode
+        public enum _f2db8_
         {
             None,
             Individual,
             All
         }
 
-        public enum GroupingMode
+        public enum _f2dbb_
         {
             Individual,
             Description,
-            Designation
+            Designation,
+            _e9e_ = Designation
         }
 
         /// <summary>
         /// The values are single bits, so modes can be combined with | even though the enum has no
         /// [Flags] attribute.
         /// </summary>
-        public enum SnapMode
+        public enum _f2dc9_
         {
             None = 0,
             Grid = 1,
@@ -980,7 +981,7 @@ namespace GalriVia
             Connector = 32, // 0x00000020
         }
 
-        public enum ObjectFilter
+        public enum _f2dca_
         {
             None = 0,
             MainComponents = 1,
@@ -1013,6 +1014,7 @@ namespace GalriVia
             /// more filters below bit 28.
             /// </summary>
             All = 268435455, // 0x0FFFFFFF
+            _e16c_ = CADArcs,
         }
 
         public enum StepType
@@ -1028,14 +1030,14 @@ namespace GalriVia
             Jump,
         }
 
-        public enum LineShape
+        public enum _f2ee5_
         {
             None,
             Arc,
         }
 
         [Flags]
-        public enum CopyPropsFlags
+        public enum _f2ff1_
         {
             None = 0,
             Designation_props = 1,
@@ -1046,7 +1048,7 @@ namespace GalriVia
             Attrib_texts = 32, // 0x00000020
         }
 
-        public struct ExportRow
+        public partial struct _s17_
         {
             public FTObject obj;
             public string[] columns;
@@ -1066,10 +1068,10 @@ namespace GalriVia
             public bool used;
         }
 
-        public struct ExportTable
+        public struct _s1c_
         {
             /// <summary>
-            /// valid marks the table as filled. In a default-initialised ExportTable it is false
+            /// valid marks the table as filled. In a default-initialised _s1c_ it is false
             /// and both arrays are null.
             /// </summary>
             public bool valid;

@@ -2,7 +2,7 @@ namespace GalriVia
 {
 	public partial class FTCircuit
 	{
-		public struct ConnectorLink
+		public struct _s1e_
 		{
 			public FTConnector con1;
 			public FTConnector con2;
@@ -13,10 +13,10 @@ namespace GalriVia
 		/// Snapshot of a circuit's per-circuit settings; the valid flag tells whether the stored
 		/// values have been filled in.
 		/// </summary>
-		private struct CircuitState
+		private partial struct _s1f_
 		{
 			public bool valid;
-			public ComponentList<FTComponent> Components;
+			public _c162_<FTComponent> Components;
 			public FTProject project;
 			public double scale;
 			public string name;

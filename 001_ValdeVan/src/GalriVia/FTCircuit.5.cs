@@ -8,7 +8,6 @@ using System.Text;
 using System.Xml;
 using System.Windows.Forms;
 using System.Linq;
-using TBNode;
 
 namespace GalriVia
 {

@@ -330,7 +330,7 @@ namespace GalriVia {
         /// keep_animated, an animated highlight is put back after Deselect, so animation survives
         /// deselection.
         /// </summary>
-        public static void DeselectComps(ObjectList<FTComponent> comps, bool keep_animated = true) {
+        public static void DeselectComps(_c162_<FTComponent> comps, bool keep_animated = true) {
             List<FTConnector> conlist = new List<FTConnector>();
 
             foreach (FTComponent thisComp in comps) {
@@ -451,8 +451,8 @@ namespace GalriVia {
         /// or copied. Every link that points outside the selection is cleared. Returns null when
         /// nothing is selected.
         /// </summary>
-        public ObjectList<FTComponent> duplicate_selection(bool combine_tri_lines, bool keep_lines, bool include_logo_box_comps) {
-            ObjectList<FTComponent> dupl_comps = Components_GetSelected();
+        public _c162_<FTComponent> duplicate_selection(bool combine_tri_lines, bool keep_lines, bool include_logo_box_comps) {
+            _c162_<FTComponent> dupl_comps = Components_GetSelected();
             if (dupl_comps.Count < 1) {
                 return null;
             }
@@ -688,9 +688,9 @@ namespace GalriVia {
         /// Detaches the selection and then removes it from Components, together with each cable's
         /// master-line parent. Returns null when nothing was selected or an exception occurred.
         /// </summary>
-        public ObjectList<FTComponent> duplicate_selection(bool include_logo_box_comps, bool keep_lines) {
+        public _c162_<FTComponent> duplicate_selection(bool include_logo_box_comps, bool keep_lines) {
             try {
-                ObjectList<FTComponent> dupl_comps = duplicate_selection(true, keep_lines, include_logo_box_comps);
+                _c162_<FTComponent> dupl_comps = duplicate_selection(true, keep_lines, include_logo_box_comps);
                 if (dupl_comps != null) {
                     // Selected IDs are collected first, so that a component is only taken out of a
                     // group when the group itself is not being removed.

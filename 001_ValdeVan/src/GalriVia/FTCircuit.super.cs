@@ -4,7 +4,6 @@ using System.IO;
 using System.Xml.Serialization;
 using System.Collections.Generic;
 using System.Collections;
-using FTDraw;
 namespace GalriVia
 {
     public partial class FTCircuit

@@ -237,7 +237,7 @@ namespace GalriVia
 	    return false;
 	}
 
-	public static bool SymbolLayerEqual(FTCircuit.ComponentGraphicsLayer l1, FTCircuit.ComponentGraphicsLayer l2)
+	public static bool SymbolLayerEqual(FTCircuit._c165_ l1, FTCircuit._c165_ l2)
 	{
 	    if (l1 == l2)
 		return true;
@@ -277,7 +277,7 @@ namespace GalriVia
 	    return false;
 	}
 
-	public static bool SymbolGraphPropsEqual(FTCircuit.ComponentGraphicsProperties p1, FTCircuit.ComponentGraphicsProperties p2, bool compare_inherit, bool compare_default_layer)
+	public static bool SymbolGraphPropsEqual(FTCircuit._c169_ p1, FTCircuit._c169_ p2, bool compare_inherit, bool compare_default_layer)
 	{
 	    if (p1 == p2)
 		return true;
@@ -304,7 +304,7 @@ namespace GalriVia
 			return false;
 		    for (int i = 0; i < p1.Layers.Length; i++)
 		    {
-			FTCircuit.ComponentGraphicsLayer l1, l2;
+			FTCircuit._c165_ l1, l2;
 			l1 = p1.Layers[i];
 			l2 = p2.Layers[i];
 			if (!SymbolLayerEqual(l1, l2))
@@ -333,7 +333,7 @@ namespace GalriVia
 	    return false;
 	}
 
-	public static bool ParameterLabelsEqual(FTComponent.ParameterLabel v1, FTComponent.ParameterLabel v2)
+	public static bool ParameterLabelsEqual(FTComponent._c1ca_ v1, FTComponent._c1ca_ v2)
 	{
 	    try
 	    {
@@ -359,7 +359,7 @@ namespace GalriVia
 	    { }
 	    return false;
 	}
-	public static bool FillPatternsEqual(FTComponent.ComponentGraphics.Layer.FillPattern c1, FTComponent.ComponentGraphics.Layer.FillPattern c2)
+	public static bool FillPatternsEqual(FTComponent.ComponentGraphics._c1b2_._c1b4_ c1, FTComponent.ComponentGraphics._c1b2_._c1b4_ c2)
 	{
 	    if (c1 == c2)
 		return true;
@@ -390,7 +390,7 @@ namespace GalriVia
 	    return false;
 	}
 
-	public static bool SymbolComponentsEqual(FTComponent.ComponentGraphics.Layer.PrimitiveComponent p1, FTComponent.ComponentGraphics.Layer.PrimitiveComponent p2)
+	public static bool SymbolComponentsEqual(FTComponent.ComponentGraphics._c1b2_._s2d_ p1, FTComponent.ComponentGraphics._c1b2_._s2d_ p2)
 	{
 	    try
 	    {
@@ -468,7 +468,7 @@ namespace GalriVia
 	    return false;
 	}
 
-	public static bool SymbolComponentArraysEqual(FTComponent.ComponentGraphics.Layer.PrimitiveComponent[] p1s, FTComponent.ComponentGraphics.Layer.PrimitiveComponent[] p2s)
+	public static bool SymbolComponentArraysEqual(FTComponent.ComponentGraphics._c1b2_._s2d_[] p1s, FTComponent.ComponentGraphics._c1b2_._s2d_[] p2s)
 	{
 	    try
 	    {
@@ -1075,7 +1075,7 @@ namespace GalriVia
 
 
 
-	public static bool DKIEqual(FTComponent.DeviceKnowledgeInfo dki1, FTComponent.DeviceKnowledgeInfo dki2)
+	public static bool DKIEqual(FTComponent._c1c9_ dki1, FTComponent._c1c9_ dki2)
 	{
 	    try
 	    {
@@ -1215,7 +1215,7 @@ namespace GalriVia
 		{
 		    if (t1.GraphProps.Layers[l].get_prim_count != t2.GraphProps.Layers[l].get_prim_count)
 			return false;
-		    FTComponent.ComponentGraphics.Layer.PrimitiveComponent[] components1, components2;
+		    FTComponent.ComponentGraphics._c1b2_._s2d_[] components1, components2;
 		    components1 = t1.GraphProps.Layers[l].components;
 		    components2 = t2.GraphProps.Layers[l].components;
 

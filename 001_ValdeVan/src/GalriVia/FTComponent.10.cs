@@ -1104,7 +1104,7 @@ namespace GalriVia
         /// connected dimension and connector text components
         /// </summary>
         /// <param name="new_state"></param>
-        public void SetState(ComponentGraphics._f361c_ new_state,
+        public void SetInternalState(ComponentGraphics._f361c_ new_state,
             FTCircuit._f2dca_ sel_types, bool selection_active_layer_only,
             int layer_index, bool select_objects_of_anchored = false)
         {

@@ -48,7 +48,7 @@ namespace GalriVia
       {
 				// Starts with no layers rather than null, so loops over Layers do not have to
 				// check for null.
-				Layers = new ComponentGraphics.LayerInfo[0];
+				Layers = new ComponentGraphics._c1b2_[0];
 			}
 
 			/// <summary>
@@ -255,7 +255,7 @@ namespace GalriVia
 			/// </summary>
 			/// <param name="state"></param>
 			/// <returns></returns>
-			public bool IsSetToBeUpdated(ComponentGraphics.ToBeUpdatedStates state)
+			public bool IsSetToBeUpdated(ComponentGraphics._f3522_ state)
 			{
 				// True only when every bit of state is set in the flag mask.
 				return (((int)_f3529_ & (int)state) == (int)state);
@@ -270,10 +270,10 @@ namespace GalriVia
 			/// </summary>
 			/// <param name="states"></param>
 			/// <returns></returns>
-			public bool IsSetToBeUpdated(ComponentGraphics.ToBeUpdatedStates[] states)
+			public bool IsSetToBeUpdated(ComponentGraphics._f3522_[] states)
 			{
 				// An empty array gives false.
-				foreach (ComponentGraphics.ToBeUpdatedStates state in states)
+				foreach (ComponentGraphics._f3522_ state in states)
 				{
 					if (IsSetToBeUpdated(state) == true)
 						return true;
@@ -284,7 +284,7 @@ namespace GalriVia
 			/// set the indicated but if it not currently on
 			/// </summary>
 			/// <param name="state"></param>
-			public void SetToBeUpdated(ComponentGraphics.ToBeUpdatedStates state)
+			public void SetToBeUpdated(ComponentGraphics._f3522_ state)
 			{
 				_f3529_ |= (int)state;
 			}
@@ -309,7 +309,7 @@ namespace GalriVia
 			/// set the indicated but if it not currently on
 			/// </summary>
 			/// <param name="state"></param>
-			public void SetToBeUpdated(ComponentGraphics.ToBeUpdatedStates state, long index)
+			public void SetToBeUpdated(ComponentGraphics._f3522_ state, long index)
 			{
 				// An index of 0 sets nothing, neither the bit nor mIndex.
 				if (index != 0)
@@ -323,7 +323,7 @@ namespace GalriVia
 			/// set the indicated but to be false if it currently on (ie is true)
 			/// </summary>
 			/// <param name="state"></param>
-			public void ClearToBeUpdated(ComponentGraphics.ToBeUpdatedStates state)
+			public void ClearToBeUpdated(ComponentGraphics._f3522_ state)
 			{
 				_f3529_ &= (~(int)state);
 			}
@@ -359,18 +359,18 @@ namespace GalriVia
           // throws, because the catch below swallows every exception. Layer 0 must exist.
           PointD mypoint = con.GraphProps.NonInverted_Connect_To_Graphical_Point;		// This is the point of the connector (in its inverted state, i.e. positioned on the symbol, so no need to transform this!)
 
-          List<ComponentGraphics.LayerInfo.s2DPRIM> prim_found = new List<ComponentGraphics.LayerInfo.s2DPRIM>();
+          List<ComponentGraphics._c1b2_._s2d_> prim_found = new List<ComponentGraphics._c1b2_._s2d_>();
 
           // The scan stops at the first index that found anything, so at most one blind plug group
           // is removed per call. A single line can be added twice when it passes both the X and
           // the Y test.
-          for (int i = 0; i < this.Layers[0].prim_count; i++)
+          for (int i = 0; i < this.Layers[0].get_prim_count; i++)
           {
             if (prim_found.Count > 0)
               break;
 
-            ComponentGraphics.LayerInfo.s2DPRIM t = this.Layers[0].dwg_primitives[i];
-            if (t.primitive == ComponentGraphics.LayerInfo.s2DPRIM.PRIM.Line)
+            ComponentGraphics._c1b2_._s2d_ t = this.Layers[0].dwg_primitives[i];
+            if (t.primitive == ComponentGraphics._c1b2_._s2d_._f36cc_.Line)
             {
               if (t.ep1 == LineEndCap.CAP_BLIND_PLUG0 || t.ep1 == LineEndCap.CAP_BLIND_PLUG1)
               {
@@ -404,7 +404,7 @@ namespace GalriVia
             }
 
             // don't go too far at the end of the array
-            if (i >= this.Layers[0].prim_count - 5)
+            if (i >= this.Layers[0].get_prim_count - 5)
               continue;
 
             // A multiline followed by three lines and an 18 by 9 rectangle is one blind plug
@@ -412,11 +412,11 @@ namespace GalriVia
             // multiline point and inside the rectangle grown by 2 on each side. With a rectangle
             // at (0,0) that is 18 wide and 9 high, the test area runs from -2 to 20 in X and from
             // -2 to 11 in Y.
-            if (t.primitive == ComponentGraphics.LayerInfo.s2DPRIM.PRIM.MULTILINE &&
-                this.Layers[0].dwg_primitives[i + 1].primitive == ComponentGraphics.LayerInfo.s2DPRIM.PRIM.Line &&
-                this.Layers[0].dwg_primitives[i + 2].primitive == ComponentGraphics.LayerInfo.s2DPRIM.PRIM.Line &&
-                this.Layers[0].dwg_primitives[i + 3].primitive == ComponentGraphics.LayerInfo.s2DPRIM.PRIM.Line &&
-                this.Layers[0].dwg_primitives[i + 4].primitive == ComponentGraphics.LayerInfo.s2DPRIM.PRIM.Rectangle &&
+            if (t.primitive == ComponentGraphics._c1b2_._s2d_._f36cc_._e19c_ &&
+                this.Layers[0].dwg_primitives[i + 1].primitive == ComponentGraphics._c1b2_._s2d_._f36cc_.Line &&
+                this.Layers[0].dwg_primitives[i + 2].primitive == ComponentGraphics._c1b2_._s2d_._f36cc_.Line &&
+                this.Layers[0].dwg_primitives[i + 3].primitive == ComponentGraphics._c1b2_._s2d_._f36cc_.Line &&
+                this.Layers[0].dwg_primitives[i + 4].primitive == ComponentGraphics._c1b2_._s2d_._f36cc_.Rectangle &&
                 Math.Abs(this.Layers[0].dwg_primitives[i + 4].w - 18) < 0.0001 &&
                 Math.Abs(this.Layers[0].dwg_primitives[i + 4].h - 9) < 0.0001 &&
                 t.PointArrayX.Length > 1)
@@ -437,11 +437,11 @@ namespace GalriVia
             }
 
             // LVLO plug
-            if (t.primitive == ComponentGraphics.LayerInfo.s2DPRIM.PRIM.MULTILINE &&
-                this.Layers[0].dwg_primitives[i + 1].primitive == ComponentGraphics.LayerInfo.s2DPRIM.PRIM.Line &&
-                this.Layers[0].dwg_primitives[i + 2].primitive == ComponentGraphics.LayerInfo.s2DPRIM.PRIM.Line &&
-                this.Layers[0].dwg_primitives[i + 3].primitive == ComponentGraphics.LayerInfo.s2DPRIM.PRIM.Line &&
-                this.Layers[0].dwg_primitives[i + 4].primitive == ComponentGraphics.LayerInfo.s2DPRIM.PRIM.Rectangle &&
+            if (t.primitive == ComponentGraphics._c1b2_._s2d_._f36cc_._e19c_ &&
+                this.Layers[0].dwg_primitives[i + 1].primitive == ComponentGraphics._c1b2_._s2d_._f36cc_.Line &&
+                this.Layers[0].dwg_primitives[i + 2].primitive == ComponentGraphics._c1b2_._s2d_._f36cc_.Line &&
+                this.Layers[0].dwg_primitives[i + 3].primitive == ComponentGraphics._c1b2_._s2d_._f36cc_.Line &&
+                this.Layers[0].dwg_primitives[i + 4].primitive == ComponentGraphics._c1b2_._s2d_._f36cc_.Rectangle &&
                 Math.Abs(this.Layers[0].dwg_primitives[i + 4].w - 16) < 0.0001 &&
                 Math.Abs(this.Layers[0].dwg_primitives[i + 4].h - 32) < 0.0001 &&
                 t.PointArrayX.Length > 1)
@@ -462,13 +462,13 @@ namespace GalriVia
             }
 
             // style RVLO
-            if (t.primitive == ComponentGraphics.LayerInfo.s2DPRIM.PRIM.MULTILINE &&
-                this.Layers[0].dwg_primitives[i + 1].primitive == ComponentGraphics.LayerInfo.s2DPRIM.PRIM.Line &&
-                this.Layers[0].dwg_primitives[i + 2].primitive == ComponentGraphics.LayerInfo.s2DPRIM.PRIM.Line &&
-                this.Layers[0].dwg_primitives[i + 3].primitive == ComponentGraphics.LayerInfo.s2DPRIM.PRIM.Line &&
-                this.Layers[0].dwg_primitives[i + 4].primitive == ComponentGraphics.LayerInfo.s2DPRIM.PRIM.MULTILINE)
+            if (t.primitive == ComponentGraphics._c1b2_._s2d_._f36cc_._e19c_ &&
+                this.Layers[0].dwg_primitives[i + 1].primitive == ComponentGraphics._c1b2_._s2d_._f36cc_.Line &&
+                this.Layers[0].dwg_primitives[i + 2].primitive == ComponentGraphics._c1b2_._s2d_._f36cc_.Line &&
+                this.Layers[0].dwg_primitives[i + 3].primitive == ComponentGraphics._c1b2_._s2d_._f36cc_.Line &&
+                this.Layers[0].dwg_primitives[i + 4].primitive == ComponentGraphics._c1b2_._s2d_._f36cc_._e19c_)
             {
-              ComponentGraphics.LayerInfo.s2DPRIM plug = this.Layers[0].dwg_primitives[i + 4];
+              ComponentGraphics._c1b2_._s2d_ plug = this.Layers[0].dwg_primitives[i + 4];
               // The plug multiline needs at least 5 points, because its first three points are
               // measured against the 9/18 and 12/24 side pairs. Those pairs accept the plug drawn
               // either horizontally or vertically.
@@ -523,15 +523,15 @@ namespace GalriVia
             }
 
             // style LVRO
-            if (t.primitive == ComponentGraphics.LayerInfo.s2DPRIM.PRIM.Line &&
-                this.Layers[0].dwg_primitives[i + 1].primitive == ComponentGraphics.LayerInfo.s2DPRIM.PRIM.Line &&
-                this.Layers[0].dwg_primitives[i + 2].primitive == ComponentGraphics.LayerInfo.s2DPRIM.PRIM.Line &&
-                this.Layers[0].dwg_primitives[i + 3].primitive == ComponentGraphics.LayerInfo.s2DPRIM.PRIM.MULTILINE &&
-                this.Layers[0].dwg_primitives[i + 4].primitive == ComponentGraphics.LayerInfo.s2DPRIM.PRIM.MULTILINE &&
+            if (t.primitive == ComponentGraphics._c1b2_._s2d_._f36cc_.Line &&
+                this.Layers[0].dwg_primitives[i + 1].primitive == ComponentGraphics._c1b2_._s2d_._f36cc_.Line &&
+                this.Layers[0].dwg_primitives[i + 2].primitive == ComponentGraphics._c1b2_._s2d_._f36cc_.Line &&
+                this.Layers[0].dwg_primitives[i + 3].primitive == ComponentGraphics._c1b2_._s2d_._f36cc_._e19c_ &&
+                this.Layers[0].dwg_primitives[i + 4].primitive == ComponentGraphics._c1b2_._s2d_._f36cc_._e19c_ &&
                 Math.Abs(this.Layers[0].dwg_primitives[i + 1].y1 - this.Layers[0].dwg_primitives[i + 1].y2) - 6 < 0.0001)
             {
-              ComponentGraphics.LayerInfo.s2DPRIM plug = this.Layers[0].dwg_primitives[i + 3];
-              ComponentGraphics.LayerInfo.s2DPRIM l = this.Layers[0].dwg_primitives[i + 4];
+              ComponentGraphics._c1b2_._s2d_ plug = this.Layers[0].dwg_primitives[i + 3];
+              ComponentGraphics._c1b2_._s2d_ l = this.Layers[0].dwg_primitives[i + 4];
 
               if (plug.PointArrayY.Length > 1 && l.PointArrayX.Length > 3)
               {
@@ -554,15 +554,15 @@ namespace GalriVia
               }
             }
             // style LVRO direct text
-            if (t.primitive == ComponentGraphics.LayerInfo.s2DPRIM.PRIM.MULTILINE &&
-                this.Layers[0].dwg_primitives[i + 1].primitive == ComponentGraphics.LayerInfo.s2DPRIM.PRIM.Line &&
-                this.Layers[0].dwg_primitives[i + 2].primitive == ComponentGraphics.LayerInfo.s2DPRIM.PRIM.Line &&
-                this.Layers[0].dwg_primitives[i + 3].primitive == ComponentGraphics.LayerInfo.s2DPRIM.PRIM.Line &&
-                this.Layers[0].dwg_primitives[i + 4].primitive == ComponentGraphics.LayerInfo.s2DPRIM.PRIM.MULTILINE &&
+            if (t.primitive == ComponentGraphics._c1b2_._s2d_._f36cc_._e19c_ &&
+                this.Layers[0].dwg_primitives[i + 1].primitive == ComponentGraphics._c1b2_._s2d_._f36cc_.Line &&
+                this.Layers[0].dwg_primitives[i + 2].primitive == ComponentGraphics._c1b2_._s2d_._f36cc_.Line &&
+                this.Layers[0].dwg_primitives[i + 3].primitive == ComponentGraphics._c1b2_._s2d_._f36cc_.Line &&
+                this.Layers[0].dwg_primitives[i + 4].primitive == ComponentGraphics._c1b2_._s2d_._f36cc_._e19c_ &&
                 Math.Abs(this.Layers[0].dwg_primitives[i + 2].y1 - this.Layers[0].dwg_primitives[i + 2].y2) - 6 < 0.0001)
             {
-              ComponentGraphics.LayerInfo.s2DPRIM plug = t;
-              ComponentGraphics.LayerInfo.s2DPRIM l = this.Layers[0].dwg_primitives[i + 4];
+              ComponentGraphics._c1b2_._s2d_ plug = t;
+              ComponentGraphics._c1b2_._s2d_ l = this.Layers[0].dwg_primitives[i + 4];
 
               if (plug.PointArrayY.Length > 1 && l.PointArrayX.Length > 3)
               {
@@ -621,7 +621,7 @@ namespace GalriVia
           if (parent == null)
             parent = this.Layers[0];
 
-          List<ComponentGraphics.LayerInfo.s2DPRIM> moved = new List<ComponentGraphics.LayerInfo.s2DPRIM>();
+          List<ComponentGraphics._c1b2_._s2d_> moved = new List<ComponentGraphics._c1b2_._s2d_>();
           List<FTConnector> moved_cons = new List<FTConnector>();
 
           foreach (LayerInfo l in this.Layers)
@@ -630,7 +630,7 @@ namespace GalriVia
             // primitives end up in the target's coordinates. For the target itself that difference
             // is 0.
             l.MovePrimitivesX(l.reference_x - parent.reference_x, l.reference_y - parent.reference_y);
-            if (l.prim_count > 0)
+            if (l.get_prim_count > 0)
             {
               moved.AddRange(l.dwg_primitives);
             }
@@ -785,17 +785,17 @@ namespace GalriVia
           {
             // The copy array is sized by prim_count while the loop runs over dwg_primitives. The
             // two must agree in length.
-            FTComponent.ComponentGraphics.LayerInfo.s2DPRIM[] p = new FTComponent.ComponentGraphics.LayerInfo.s2DPRIM[l.prim_count];
+            FTComponent.ComponentGraphics._c1b2_._s2d_[] p = new FTComponent.ComponentGraphics._c1b2_._s2d_[l.get_prim_count];
             int k = 0;
 
-            foreach (FTComponent.ComponentGraphics.LayerInfo.s2DPRIM t in l.dwg_primitives)
+            foreach (FTComponent.ComponentGraphics._c1b2_._s2d_ t in l.dwg_primitives)
             {
               // The primitives are cloned so the originals stay untouched until ReplacePrimitives
               // swaps in the whole set.
               p[k] = t.Clone();
               switch (t.primitive)
               {
-                case FTComponent.ComponentGraphics.LayerInfo.s2DPRIM.PRIM.Line:
+                case FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Line:
                   p[k].x1 += xoffset;
                   if (use_ForceTop == true)
                     p[k].y1 = -p[k].y1 - yoffset;
@@ -807,7 +807,7 @@ namespace GalriVia
                   else
                     p[k].y2 += yoffset;
                   break;
-                case FTComponent.ComponentGraphics.LayerInfo.s2DPRIM.PRIM.Text:
+                case FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Text:
                   p[k].x1 += xoffset;
                   if (use_ForceTop == true)
                   {
@@ -822,20 +822,20 @@ namespace GalriVia
                   else
                     p[k].y1 += yoffset;
                   break;
-                case FTComponent.ComponentGraphics.LayerInfo.s2DPRIM.PRIM.Rectangle:
-                case FTComponent.ComponentGraphics.LayerInfo.s2DPRIM.PRIM.ROUNDED_RECTANGLE:
-                case FTComponent.ComponentGraphics.LayerInfo.s2DPRIM.PRIM.Circle:
-                case FTComponent.ComponentGraphics.LayerInfo.s2DPRIM.PRIM.Arc:
-                case FTComponent.ComponentGraphics.LayerInfo.s2DPRIM.PRIM.Ellipse:
-                case FTComponent.ComponentGraphics.LayerInfo.s2DPRIM.PRIM.RoundedRectangle:
-                case FTComponent.ComponentGraphics.LayerInfo.s2DPRIM.PRIM.Marker:
+                case FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Rectangle:
+                case FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_._e19d_:
+                case FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Circle:
+                case FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Arc:
+                case FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Ellipse:
+                case FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_._e19e_:
+                case FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Marker:
                   p[k].x1 += xoffset;
                   if (use_ForceTop == true)
                     p[k].y1 = -p[k].y1 - yoffset;
                   else
                     p[k].y1 += yoffset;
                   break;
-                case FTComponent.ComponentGraphics.LayerInfo.s2DPRIM.PRIM.MULTILINE:
+                case FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_._e19c_:
                   for (int i = 0; i < p[k].PointArrayX.Length; i++)
                   {
                     p[k].PointArrayX[i] += xoffset;
@@ -911,7 +911,7 @@ namespace GalriVia
 			public RectangleD GetRealRect()
 			{
 				// Every output option is enabled, and the result is cached in _f360f_.
-				FTComponent.ComponentGraphics.LayerInfo.OutputOption opts = new FTComponent.ComponentGraphics.LayerInfo.OutputOption(true, true, true, true, true, true, true);
+				FTComponent.ComponentGraphics._c1b2_._c1b6_ opts = new FTComponent.ComponentGraphics._c1b2_._c1b6_(true, true, true, true, true, true, true);
 				_f360f_ = GetRealExtent(opts);
 				return _f360f_;
 			}
@@ -920,7 +920,7 @@ namespace GalriVia
 			{
 				RectangleD prev;
 				// These options are not used here. GetRealRect() builds its own set.
-				FTComponent.ComponentGraphics.LayerInfo.OutputOption opts = new FTComponent.ComponentGraphics.LayerInfo.OutputOption(true, true, true, true, true, true, true);
+				FTComponent.ComponentGraphics._c1b2_._c1b6_ opts = new FTComponent.ComponentGraphics._c1b2_._c1b6_(true, true, true, true, true, true, true);
 
 				prev = GetRealRect();
 				return new RectangleD(prev.Left * zoom + xoffset, prev.Top * zoom + yoffset, prev.Width * zoom, prev.Height * zoom);

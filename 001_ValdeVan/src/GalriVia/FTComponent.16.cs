@@ -5,7 +5,6 @@ using System.Drawing.Drawing2D;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Linq;
-using TbnnDrawingLib;
 using static GalriVia.FTComponent.ComponentGraphics._c1b2_;
 using static GalriVia.FTObject;
 

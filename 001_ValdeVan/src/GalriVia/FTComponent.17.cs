@@ -8,7 +8,6 @@ using System.Runtime.InteropServices;
 using System.Security.Cryptography;
 using System.Windows.Forms;
 using System.Xml.Linq;
-using TBN;
 using System.Web;
 using System.Net.Http;
 using System.Runtime.Caching;

@@ -4,15 +4,9 @@ using System.Text;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Collections.Generic;
-using SKIA;
 using GalriVia;
 using LantaLix;
-using _275d_;
-using _275c_;
-using GrafcetWebLib;
 using System.Text.RegularExpressions;
-using GalriVia.mx_FungerCangurou;
-using TBN;
 using System.Runtime.InteropServices;
 using System.Numerics;
 using System.Net.Http.Headers;
@@ -24,36 +18,18 @@ using System.Runtime.CompilerServices;
 
 using PDFCanvas = System.Object;
 using PDFFont = System.Object;
-using SKCanvas = SKIA.RenderCanvas;
-using SKPaint = SKIA.RenderPaint;
-using SKFontManager = SKIA.RenderFontManager;
-using SKRect = SKIA.RenderRect;
-using SKMatrix = SKIA.RenderMatrix;
-using SKSize = SKIA.RenderSize;
-using SKPoint = SKIA.RenderPoint;
-using SKTypeface = SKIA.RenderTypeface;
 
 namespace GalriVia
 {
-    public class FTComponent : FTObject, System.Collections.IEnumerable
+    public partial class FTComponent : FTObject, System.Collections.IEnumerable
     {
 
-        public class ComponentGraphics
+        public partial class ComponentGraphics
         {
-            public class _c1b2_
+            public partial class _c1b2_
             {
-                public struct _s2d_
+                public partial struct _s2d_
                 {
-                    public string text { get; set; }
-
-                    public double x1 { get; set; }
-
-                    public double y1 { get; set; }
-
-                    public double x2 { get; set; }
-
-                    public double y2 { get; set; }
-
                     /// <summary>
                     /// Draws one label into an SVG buffer, a PDF document or both; either target
                     /// may be null and is then skipped. Any exception is swallowed, so a failed

@@ -1,5 +1,3 @@
-using Common;
-using FdbExport;
 using System;
 using System.Collections.Generic;
 

@@ -1,5 +1,4 @@
 using GalriVia;
-using GalriVia._c2b_;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -216,9 +216,9 @@ namespace GalriVia
 			public bool Show = true;
 		}
 
-		public class PinAssignment
+		public class _c1be_
 		{
-			public class PinEntry
+			public class _c1bf_
 			{
 				public string pin1;
 
@@ -233,12 +233,12 @@ namespace GalriVia
 				public long Id;
 			}
 
-			public FTComponent.PinAssignment.PinEntry[] Entries = new FTComponent.PinAssignment.PinEntry[0];
+			public FTComponent._c1be_._c1bf_[] Entries = new FTComponent._c1be_._c1bf_[0];
 		}
 
-		public class TerminalDesignation
+		public class _c1c0_
 		{
-			public class ConnectionEnd
+			public class _c1c1_
 			{
 				public string target;
 
@@ -252,11 +252,11 @@ namespace GalriVia
 
 				public long[] Ids;
 
-				public FTComponent.TerminalDesignation.ConnectionEnd Clone()
+				public FTComponent._c1c0_._c1c1_ Clone()
 				{
 					// MemberwiseClone shares arrays, so Ids is copied to keep the copy's ID list
 					// independent.
-					FTComponent.TerminalDesignation.ConnectionEnd copy = (FTComponent.TerminalDesignation.ConnectionEnd)MemberwiseClone();
+					FTComponent._c1c0_._c1c1_ copy = (FTComponent._c1c0_._c1c1_)MemberwiseClone();
 					if(Ids != null)
 					{
 						copy.Ids = (long[])Ids.Clone();
@@ -275,9 +275,9 @@ namespace GalriVia
 
 			public int level = 1;
 
-			public ConnectionEnd Source = new ConnectionEnd();
+			public _c1c1_ Source = new _c1c1_();
 
-			public ConnectionEnd Destination = new ConnectionEnd();
+			public _c1c1_ Destination = new _c1c1_();
 
 			public bool IsLocked;
 
@@ -325,20 +325,20 @@ namespace GalriVia
 				}
 			}
 
-			public FTComponent.TerminalDesignation Clone()
+			public FTComponent._c1c0_ Clone()
 			{
 				// Source and Destination are cloned so that edits to a copy's connection ends do
 				// not affect the original.
-				FTComponent.TerminalDesignation copy = (FTComponent.TerminalDesignation)MemberwiseClone();
+				FTComponent._c1c0_ copy = (FTComponent._c1c0_)MemberwiseClone();
 				copy.Source = Source.Clone();
 				copy.Destination = Destination.Clone();
 				return copy;
 			}
 		}
 
-		public class TerminalStrip
+		public class _c1c2_
 		{
-			public class Terminal
+			public class _c1c3_
 			{
 				public string Name;
 
@@ -348,20 +348,20 @@ namespace GalriVia
 
 				public string Label;
 
-				public FTComponent.TerminalStrip.Terminal Clone()
+				public FTComponent._c1c2_._c1c3_ Clone()
 				{
-					return (FTComponent.TerminalStrip.Terminal)MemberwiseClone();
+					return (FTComponent._c1c2_._c1c3_)MemberwiseClone();
 				}
 			}
 
-			public FTComponent.TerminalStrip.Terminal[] terminals = new FTComponent.TerminalStrip.Terminal[0];
+			public FTComponent._c1c2_._c1c3_[] terminals = new FTComponent._c1c2_._c1c3_[0];
 
-			public FTComponent.TerminalStrip Clone()
+			public FTComponent._c1c2_ Clone()
 			{
-				FTComponent.TerminalStrip copy = (FTComponent.TerminalStrip)MemberwiseClone();
+				FTComponent._c1c2_ copy = (FTComponent._c1c2_)MemberwiseClone();
 				if(terminals != null)
 				{
-					copy.terminals = new FTComponent.TerminalStrip.Terminal[terminals.Length];
+					copy.terminals = new FTComponent._c1c2_._c1c3_[terminals.Length];
 					for(int i = 0; i < terminals.Length; i++)
 					{
 						copy.terminals[i] = terminals[i].Clone();
@@ -379,7 +379,7 @@ namespace GalriVia
 				try
 				{
 					int num = 1;
-					foreach(FTComponent.TerminalStrip.Terminal terminal in terminals)
+					foreach(FTComponent._c1c2_._c1c3_ terminal in terminals)
 					{
 						if(terminal.Id == t_id)
 						{
@@ -399,7 +399,7 @@ namespace GalriVia
 			/// 1-based position, then a free terminal whose Name equals the designation, then the
 			/// first free terminal. Returns -1 when none is free.
 			/// </summary>
-			public int FindTerminalIndex(FTComponent.TerminalDesignation td)
+			public int FindTerminalIndex(FTComponent._c1c0_ td)
 			{
 				try
 				{
@@ -471,16 +471,16 @@ namespace GalriVia
 			}
 		}
 
-		public class ImageItem
+		public class _c1c4_
 		{
 			public string text;
 
 			public Bitmap bmp;
 		}
 
-		public class WireSet
+		public class _c1c5_
 		{
-			public class Wire
+			public class _c1c6_
 			{
 				public string Name;
 
@@ -490,15 +490,15 @@ namespace GalriVia
 
 				public long EndId = -1L;
 
-				public FTComponent.WireSet.Wire Clone()
+				public FTComponent._c1c5_._c1c6_ Clone()
 				{
-					return (FTComponent.WireSet.Wire)MemberwiseClone();
+					return (FTComponent._c1c5_._c1c6_)MemberwiseClone();
 				}
 			}
 
-			public List<FTComponent.WireSet.Wire> wires = new List<FTComponent.WireSet.Wire>();
+			public List<FTComponent._c1c5_._c1c6_> wires = new List<FTComponent._c1c5_._c1c6_>();
 
-			public FTComponent.WireSet.Wire MainWire;
+			public FTComponent._c1c5_._c1c6_ MainWire;
 
 			public bool IsBundled;
 
@@ -526,14 +526,14 @@ namespace GalriVia
 				}
 			}
 
-			public FTComponent.WireSet Clone()
+			public FTComponent._c1c5_ Clone()
 			{
 				// The wire list and MainWire are copied separately. MainWire becomes its own
 				// object even if it was one of the listed wires.
-				FTComponent.WireSet copy = (FTComponent.WireSet)MemberwiseClone();
+				FTComponent._c1c5_ copy = (FTComponent._c1c5_)MemberwiseClone();
 				if(wires != null)
 				{
-					copy.wires = new List<FTComponent.WireSet.Wire>(wires.Count);
+					copy.wires = new List<FTComponent._c1c5_._c1c6_>(wires.Count);
 					for(int i = 0; i < wires.Count; i++)
 					{
 						copy.wires.Add(wires[i].Clone());
@@ -547,19 +547,19 @@ namespace GalriVia
 			}
 		}
 
-		public class CableSet
+		public class _c1c7_
 		{
-			public class Cable
+			public class _c1c8_
 			{
 				public long Id;
 
 				public string Name;
 
-				public FTComponent.CableSet.Cable Clone()
+				public FTComponent._c1c7_._c1c8_ Clone()
 				{
 					// A field-by-field copy. The result is equivalent to MemberwiseClone for these
 					// two fields.
-					return new FTComponent.CableSet.Cable
+					return new FTComponent._c1c7_._c1c8_
 					{
 						Id = Id,
 						Name = Name
@@ -567,16 +567,16 @@ namespace GalriVia
 				}
 			}
 
-			public List<FTComponent.CableSet.Cable> cables = new List<FTComponent.CableSet.Cable>();
+			public List<FTComponent._c1c7_._c1c8_> cables = new List<FTComponent._c1c7_._c1c8_>();
 
 			public int Count = 1;
 
-			public FTComponent.CableSet Clone()
+			public FTComponent._c1c7_ Clone()
 			{
-				FTComponent.CableSet copy = (FTComponent.CableSet)MemberwiseClone();
+				FTComponent._c1c7_ copy = (FTComponent._c1c7_)MemberwiseClone();
 				if(cables != null)
 				{
-					copy.cables = new List<FTComponent.CableSet.Cable>(cables.Count);
+					copy.cables = new List<FTComponent._c1c7_._c1c8_>(cables.Count);
 					for(int i = 0; i < cables.Count; i++)
 					{
 						copy.cables.Add(cables[i].Clone());
@@ -586,7 +586,7 @@ namespace GalriVia
 			}
 		}
 
-		public class PartInfo : System.Collections.IEnumerable
+		public class _c1c9_ : System.Collections.IEnumerable
 		{
 			private string partNr;
 
@@ -676,11 +676,11 @@ namespace GalriVia
 				}
 			}
 
-			public FTComponent.PartInfo Clone(bool deep_copy)
+			public FTComponent._c1c9_ Clone(bool deep_copy)
 			{
 				// Each attribute is cloned, with deep_copy passed on to the ComponentAttribute
 				// clone.
-				FTComponent.PartInfo copy = (FTComponent.PartInfo)MemberwiseClone();
+				FTComponent._c1c9_ copy = (FTComponent._c1c9_)MemberwiseClone();
 				if(Attributes != null)
 				{
 					copy.Attributes = new List<FTComponent.ComponentAttribute>(Attributes.Count);

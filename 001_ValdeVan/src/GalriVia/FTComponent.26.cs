@@ -1,4 +1,3 @@
-using ProgressIndicatorExample;
 using System.Collections;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
@@ -9,7 +8,7 @@ namespace GalriVia
 {
 	public partial class FTComponent : FTObject, IEnumerable
 	{
-		public partial class MeasuringChannelInfo
+		public partial class _c1ca_
 		{
 			/**
 			 * IDs of the measuring channels
@@ -259,7 +258,7 @@ namespace GalriVia
 		/// Value type, so assigning or passing one copies all five fields. Only the type of the
 		/// unit field sets it apart from the trigger and pressure designations.
 		/// </summary>
-		public struct ConnectorValueDesignation
+		public struct MotorInfo
 		{
 			public int number;
 
@@ -273,9 +272,9 @@ namespace GalriVia
 		}
 
 		/// <summary>
-		/// Same layout as ConnectorPressureDesignation, both with a length unit.
+		/// Same layout as _s30_, both with a length unit.
 		/// </summary>
-		public struct ConnectorTriggerDesignation
+		public struct CylinderInfo
 		{
 			public int number;
 
@@ -288,7 +287,7 @@ namespace GalriVia
 			public FTUnitLength unit;
 		}
 
-		public struct ConnectorPressureDesignation
+		public struct _s30_
 		{
 			public int number;
 

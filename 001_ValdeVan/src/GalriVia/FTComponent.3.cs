@@ -1,4 +1,3 @@
-using GalriVia.Xml;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using static GalriVia.FTObject;
-using static GalriVia._c2c5_;
-using static GalriVia.FTConstant;
 
 namespace GalriVia
 {

@@ -892,7 +892,7 @@ namespace GalriVia
 
         public PointD _f353c_()
         {
-            return this._f353c_(FTComponent.DesignationPos.S);
+            return this._f353c_(DesignationPos.S);
         }
 
         /// <summary>
@@ -939,12 +939,12 @@ namespace GalriVia
                 int balance = CountConnectorBalance(extent.Top, extent.Bottom);
                 if (balance < 0)
                 {
-                    pos = this._f353c_(FTComponent.DesignationPos.N);
+                    pos = this._f353c_(DesignationPos.N);
                     pos.Offset(0, -16);
                 }
                 else
                 {
-                    pos = this._f353c_(FTComponent.DesignationPos.S);
+                    pos = this._f353c_(DesignationPos.S);
                     pos.Offset(0, 16);
                 }
                 return pos;
@@ -952,32 +952,32 @@ namespace GalriVia
             catch 
             {
             }
-            return this._f353c_(FTComponent.DesignationPos.S);
+            return this._f353c_(DesignationPos.S);
         }
 
-        public PointD _f353c_(FTComponent.DesignationPos pos)
+        public PointD _f353c_(DesignationPos pos)
         {
             FTComponent.ComponentGraphics._f3623_ horAlign;
             FTComponent.ComponentGraphics._f3624_ verAlign;
             return this._f353c_(pos, out horAlign, out verAlign);
         }
-        public PointD _f353c_(FTComponent.DesignationPos pos, out FTComponent.ComponentGraphics._f3623_ horAlign, out FTComponent.ComponentGraphics._f3624_ verAlign)
+        public PointD _f353c_(DesignationPos pos, out FTComponent.ComponentGraphics._f3623_ horAlign, out FTComponent.ComponentGraphics._f3624_ verAlign)
         {
             horAlign = FTComponent.ComponentGraphics._f3623_.Center;
             verAlign = FTComponent.ComponentGraphics._f3624_.Center;
-            if ((pos == FTComponent.DesignationPos.E) || (pos == FTComponent.DesignationPos.NE) || (pos == FTComponent.DesignationPos.SE))
+            if ((pos == DesignationPos.E) || (pos == DesignationPos.NE) || (pos == DesignationPos.SE))
             {
                 horAlign = FTComponent.ComponentGraphics._f3623_.Left;
             }
-            if ((pos == FTComponent.DesignationPos.W) || (pos == FTComponent.DesignationPos.NW) || (pos == FTComponent.DesignationPos.SW))
+            if ((pos == DesignationPos.W) || (pos == DesignationPos.NW) || (pos == DesignationPos.SW))
             {
                 horAlign = FTComponent.ComponentGraphics._f3623_.Right;
             }
-            if ((pos == FTComponent.DesignationPos.NE) || (pos == FTComponent.DesignationPos.NW) || (pos == FTComponent.DesignationPos.N))
+            if ((pos == DesignationPos.NE) || (pos == DesignationPos.NW) || (pos == DesignationPos.N))
             {
                 verAlign = FTComponent.ComponentGraphics._f3624_.Bottom;
             }
-            if ((pos == FTComponent.DesignationPos.SE) || (pos == FTComponent.DesignationPos.SW) || (pos == FTComponent.DesignationPos.S))
+            if ((pos == DesignationPos.SE) || (pos == DesignationPos.SW) || (pos == DesignationPos.S))
             {
                 verAlign = FTComponent.ComponentGraphics._f3624_.Top;
             }
@@ -985,31 +985,31 @@ namespace GalriVia
             // collision, the direction of that shift and the starting offset. N starts 10 above
             // the top but moves by only the gap after a collision.
             double gap = 4f;
-            if (pos == FTComponent.DesignationPos.NW)
+            if (pos == DesignationPos.NW)
             {
                 return this._f353c_(0, 0, -5, -gap, 0, -1, -5, 5);
             }
-            if (pos == FTComponent.DesignationPos.SW)
+            if (pos == DesignationPos.SW)
             {
                 return this._f353c_(0, 1, -5, gap, 0, 1, -5, -5);
             }
-            if (pos == FTComponent.DesignationPos.NE)
+            if (pos == DesignationPos.NE)
             {
                 return this._f353c_(1, 0, 5, -gap, 0, -1, 5, 5);
             }
-            if (pos == FTComponent.DesignationPos.SE)
+            if (pos == DesignationPos.SE)
             {
                 return this._f353c_(1, 1, 5, gap, 0, 1, 5, -5);
             }
-            if (pos == FTComponent.DesignationPos.N)
+            if (pos == DesignationPos.N)
             {
                 return this._f353c_(0.5, 0, 0, -gap, 0, -1, 0, -10);
             }
-            if (pos == FTComponent.DesignationPos.S)
+            if (pos == DesignationPos.S)
             {
                 return this._f353c_(0.5, 1, 0, gap, 0, 1, 0, gap);
             }
-            if (pos == FTComponent.DesignationPos.W)
+            if (pos == DesignationPos.W)
             {
                 return this._f353c_(0, 0.5, -5, gap + 10f, 0, 1, -5, 0);
             }

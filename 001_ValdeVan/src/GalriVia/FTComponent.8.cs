@@ -6,7 +6,7 @@ using System.Text.RegularExpressions;
 using System.Diagnostics;
 using System.Runtime.Caching;
 using System.Linq;
-using DomainTools = GalriVia.TelriBex.TelriBexLib;
+using DomainTools = TelriBex._c313_;
 
 namespace GalriVia
 {
@@ -45,11 +45,11 @@ namespace GalriVia
             }
         }
 
-        public PointD GetNotificationPoint(FTKB kb, FTConnector con, out FTComponent.ComponentGraphics.TextAlignment h_align, out FTComponent.ComponentGraphics.TextVAlignment v_align, ref string notification_pin_name, bool consider_exceptions, double scale)
+        public PointD GetNotificationPoint(FTKB kb, FTConnector con, out FTComponent.ComponentGraphics._f3623_ h_align, out FTComponent.ComponentGraphics._f3624_ v_align, ref string notification_pin_name, bool consider_exceptions, double scale)
         {
             FTComponent comp = this;
-            h_align = FTComponent.ComponentGraphics.TextAlignment.Center;
-            v_align = FTComponent.ComponentGraphics.TextVAlignment.Center;
+            h_align = FTComponent.ComponentGraphics._f3623_.Center;
+            v_align = FTComponent.ComponentGraphics._f3624_.Center;
             DomainTools.FTComponent dt_comp;
             List<DomainTools.FTConnector> connectors;
             DomainTools.FTConnector connector;
@@ -91,7 +91,7 @@ namespace GalriVia
                 if (con != null)
                 {
                     connectors = new List<DomainTools.FTConnector>();
-                    foreach (FTComponent.ComponentGraphics.FTLayer layer in GraphProps.Layers)
+                    foreach (FTComponent.ComponentGraphics._c1b2_ layer in GraphProps.Layers)
                     {
                         if (layer.Connectors != null)
                         {
@@ -312,33 +312,33 @@ namespace GalriVia
                         // centred text.
                         if ((signal.alignment & DomainTools.Alignment.Left) == DomainTools.Alignment.Left)
                         {
-                            h_align = FTComponent.ComponentGraphics.TextAlignment.Left;
+                            h_align = FTComponent.ComponentGraphics._f3623_.Left;
                         }
                         else if ((signal.alignment & DomainTools.Alignment.Right) == DomainTools.Alignment.Right)
                         {
                             pos_x = pos_x - 12;
-                            h_align = FTComponent.ComponentGraphics.TextAlignment.Right;
+                            h_align = FTComponent.ComponentGraphics._f3623_.Right;
                         }
                         else
                         {
                             pos_x = pos_x - 6;
-                            h_align = FTComponent.ComponentGraphics.TextAlignment.Center;
+                            h_align = FTComponent.ComponentGraphics._f3623_.Center;
                         }
                         // Top needs no shift because the label hangs below the point. Bottom and
                         // centred text are moved up by 10 and 5.
                         if ((signal.alignment & DomainTools.Alignment.Top) == DomainTools.Alignment.Top)
                         {
-                            v_align = FTComponent.ComponentGraphics.TextVAlignment.Top;
+                            v_align = FTComponent.ComponentGraphics._f3624_.Top;
                         }
                         else if ((signal.alignment & DomainTools.Alignment.Bottom) == DomainTools.Alignment.Bottom)
                         {
                             pos_y = pos_y - 10;
-                            v_align = FTComponent.ComponentGraphics.TextVAlignment.Bottom;
+                            v_align = FTComponent.ComponentGraphics._f3624_.Bottom;
                         }
                         else
                         {
                             pos_y = pos_y - 5;
-                            v_align = FTComponent.ComponentGraphics.TextVAlignment.Center;
+                            v_align = FTComponent.ComponentGraphics._f3624_.Center;
                         }
 
                         // notification_pin_name is replaced only when the lookup supplied a name.
@@ -449,9 +449,9 @@ namespace GalriVia
         /// dictionary keys label0.., pos0.., pos_l_0.., pos_r_0... Only position sensors return
         /// anything.
         /// </summary>
-        public FTComponent.SlotInfo[] GetSlotInfos(bool use_mo_unit)
+        public FTComponent._s30_[] GetSlotInfos(bool use_mo_unit)
         {
-            List<FTComponent.SlotInfo> temp_slots = new List<SlotInfo>();
+            List<FTComponent._s30_> temp_slots = new List<_s30_>();
             if (!this.is_position_sensor)
             {
                 return temp_slots.ToArray();
@@ -470,25 +470,25 @@ namespace GalriVia
                         string x2 = "x" + i + "2";
                         double left = 0, right = 0;
                         FTUnitLength unit = FTUnitLength.Unit_mm;
-                        FTKB.KBParameters.IParameter p1 = _f34d1_.GetParameterByName(x1);
-                        if (p1 != null && p1 is FTKB.KBParameters.FTParameterReal)
+                        FTKB._c1ec_._c21c_ p1 = _f34d1_.GetParameterByName(x1);
+                        if (p1 != null && p1 is FTKB._c1ec_.FTParameterReal)
                         {
                             if (use_mo_unit)
                             {
-                                left = ((FTKB.KBParameters.FTParameterReal)p1).GetMoUnitValue();
+                                left = ((FTKB._c1ec_.FTParameterReal)p1).GetMoUnitValue();
                                 // The left value fixes the unit. The right value is read in that
                                 // same unit, so both ends are comparable.
                                 unit = FTConvert.GetFTUnitLength(p1.mo_unit.GetUnitString());
                             }
                             else
                             {
-                                left = ((FTKB.KBParameters.FTParameterReal)p1).GetValue(p1.unit.GetUnitString());
+                                left = ((FTKB._c1ec_.FTParameterReal)p1).GetValue(p1.unit.GetUnitString());
                                 unit = FTConvert.GetFTUnitLength(p1.unit.GetUnitString());
                             }
-                            FTKB.KBParameters.IParameter p2 = _f34d1_.GetParameterByName(x2);
-                            if (p2 != null && p2 is FTKB.KBParameters.FTParameterReal)
+                            FTKB._c1ec_._c21c_ p2 = _f34d1_.GetParameterByName(x2);
+                            if (p2 != null && p2 is FTKB._c1ec_.FTParameterReal)
                             {
-                                right = ((FTKB.KBParameters.FTParameterReal)p2).GetValue(FTConvert.GetUnitLengthStr(unit));
+                                right = ((FTKB._c1ec_.FTParameterReal)p2).GetValue(FTConvert.GetUnitLengthStr(unit));
 
                                 // Ends are swapped only when both are non-negative. A negative
                                 // value marks an unset end and keeps its place.
@@ -499,7 +499,7 @@ namespace GalriVia
                                     left = temp;
                                 }
 
-                                SlotInfo info = new SlotInfo()
+                                _s30_ info = new _s30_()
                                  {
                                      number = i,
                                      label = label_str,
@@ -571,7 +571,7 @@ namespace GalriVia
                                     pr = pl;
                                     pl = temp;
                                 }
-                                SlotInfo new_info = new SlotInfo()
+                                _s30_ new_info = new _s30_()
                                  {
                                      number = count,
                                      label = u_name,
@@ -593,7 +593,7 @@ namespace GalriVia
                 catch { }
             }
             var sorted = temp_slots.ToArray();
-            Array.Sort(sorted, new FTComponent.SlotInfoComparer());
+            Array.Sort(sorted, new FTComponent._c1b8_());
             return sorted;
         }
 
@@ -647,23 +647,23 @@ namespace GalriVia
                         string x2 = "x" + index + "2";
                         double left = 0, right = 0;
                         FTUnitAngle unit = FTUnitAngle.Unit_deg;
-                        FTKB.KBParameters.IParameter p1 = _f34d1_.GetParameterByName(x1);
-                        if (p1 != null && p1 is FTKB.KBParameters.FTParameterReal)
+                        FTKB._c1ec_._c21c_ p1 = _f34d1_.GetParameterByName(x1);
+                        if (p1 != null && p1 is FTKB._c1ec_.FTParameterReal)
                         {
                             if (use_mo_unit)
                             {
-                                left = ((FTKB.KBParameters.FTParameterReal)p1).GetMoUnitValue();
+                                left = ((FTKB._c1ec_.FTParameterReal)p1).GetMoUnitValue();
                                 unit = FTConvert.GetFTUnitAngle(p1.mo_unit.GetUnitString());
                             }
                             else
                             {
-                                left = ((FTKB.KBParameters.FTParameterReal)p1).GetValue(p1.unit.GetUnitString());
+                                left = ((FTKB._c1ec_.FTParameterReal)p1).GetValue(p1.unit.GetUnitString());
                                 unit = FTConvert.GetFTUnitAngle(p1.unit.GetUnitString());
                             }
-                            FTKB.KBParameters.IParameter p2 = _f34d1_.GetParameterByName(x2);
-                            if (p2 != null && p2 is FTKB.KBParameters.FTParameterReal)
+                            FTKB._c1ec_._c21c_ p2 = _f34d1_.GetParameterByName(x2);
+                            if (p2 != null && p2 is FTKB._c1ec_.FTParameterReal)
                             {
-                                right = ((FTKB.KBParameters.FTParameterReal)p2).GetValue(FTConvert.GetUnitAngleStr(unit));
+                                right = ((FTKB._c1ec_.FTParameterReal)p2).GetValue(FTConvert.GetUnitAngleStr(unit));
                                 if (left >= 0 && right >= 0 && right < left)
                                 {
                                     double temp = right;
@@ -707,23 +707,23 @@ namespace GalriVia
                         string x2 = "x" + index + "2";
                         double left = 0, right = 0;
                         FTUnitLength unit = FTUnitLength.Unit_mm;
-                        FTKB.KBParameters.IParameter p1 = _f34d1_.GetParameterByName(x1);
-                        if (p1 != null && p1 is FTKB.KBParameters.FTParameterReal)
+                        FTKB._c1ec_._c21c_ p1 = _f34d1_.GetParameterByName(x1);
+                        if (p1 != null && p1 is FTKB._c1ec_.FTParameterReal)
                         {
                             if (use_mo_unit)
                             {
-                                left = ((FTKB.KBParameters.FTParameterReal)p1).GetMoUnitValue();
+                                left = ((FTKB._c1ec_.FTParameterReal)p1).GetMoUnitValue();
                                 unit = FTConvert.GetFTUnitLength(p1.mo_unit.GetUnitString());
                             }
                             else
                             {
-                                left = ((FTKB.KBParameters.FTParameterReal)p1).GetValue(p1.unit.GetUnitString());
+                                left = ((FTKB._c1ec_.FTParameterReal)p1).GetValue(p1.unit.GetUnitString());
                                 unit = FTConvert.GetFTUnitLength(p1.unit.GetUnitString());
                             }
-                            FTKB.KBParameters.IParameter p2 = _f34d1_.GetParameterByName(x2);
-                            if (p2 != null && p2 is FTKB.KBParameters.FTParameterReal)
+                            FTKB._c1ec_._c21c_ p2 = _f34d1_.GetParameterByName(x2);
+                            if (p2 != null && p2 is FTKB._c1ec_.FTParameterReal)
                             {
-                                right = ((FTKB.KBParameters.FTParameterReal)p2).GetValue(FTConvert.GetUnitLengthStr(unit));
+                                right = ((FTKB._c1ec_.FTParameterReal)p2).GetValue(FTConvert.GetUnitLengthStr(unit));
                                 if (left >= 0 && right >= 0 && right < left)
                                 {
                                     double temp = right;
@@ -1064,7 +1064,7 @@ namespace GalriVia
             return GetParentMostComponentSpecial(this);
         }
 
-        public bool HasEditableLayer(FTCircuit.Layer[] layers)
+        public bool HasEditableLayer(FTCircuit._c165_[] layers)
         {
             // Only unpacked groups with children are checked. Any other component counts as
             // editable.

@@ -5,7 +5,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Drawing.Drawing2D;
 using System.Linq;
-using TBSharpSerializer;
 using System.Xml.Serialization;
 using GalriVia;
 using System.Security.Cryptography;
@@ -33,8 +32,8 @@ namespace GalriVia {
 					// centre.
 					Rotate(-a, x, y, true);
 				}
-				ComponentGraphics.ComponentGraphicsParts p;
-				p = new ComponentGraphics.ComponentGraphicsParts(true, true, true, true, true, true, true);
+				ComponentGraphics._c1b2_._c1b6_ p;
+				p = new ComponentGraphics._c1b2_._c1b6_(true, true, true, true, true, true, true);
 				RectangleD r = GraphProps.GetRealExtent(p);
 				GraphProps.origin = new PointD(r.X, r.Y);
 				GraphProps.extent = new FTSize(r.Width, r.Height);
@@ -86,12 +85,12 @@ namespace GalriVia {
 		/// cross-select is dropped for a component that the selection filter rejects. Otherwise the
 		/// state is passed on to connectors, group members or the table, and linked components.
 		/// </summary>
-		public void SetState(ComponentGraphics.ComponentStates state, FTCircuit.SelectionTypes sel_types, bool selection_active_layer_only, int selection_active_layer_pos, bool select_objects_of_anchored = false) {
-			if ((GraphProps.selection_mode & ComponentGraphics.ComponentSelectionMode.Static) != 0) {
+		public void SetState(ComponentGraphics._f361c_ state, FTCircuit._f2dca_ sel_types, bool selection_active_layer_only, int selection_active_layer_pos, bool select_objects_of_anchored = false) {
+			if ((GraphProps.selection_mode & ComponentGraphics._f3625_.Static) != 0) {
 				return;
 			}
 				if (SharedResources.GetFeatureMode(SharedResources.FeatureModes.FluidDrawV6)) {
-					if (state == ComponentGraphics.ComponentStates.Selected || state == ComponentGraphics.ComponentStates.cross_selected) {
+					if (state == ComponentGraphics._f361c_.Selected || state == ComponentGraphics._f361c_._f12df_) {
 
 						if (!FTCircuit.IsComponentAllowedInSelectionResult(this, sel_types, false, 0)) {
 							return;
@@ -100,16 +99,16 @@ namespace GalriVia {
 				}
 
 				GraphProps.state = state;
-				if (state == ComponentGraphics.ComponentStates.Normal) {
+				if (state == ComponentGraphics._f361c_.Normal) {
 					// Only Normal and show_source_of_link are copied onto connectors. Other states
 					// leave connector states unchanged.
 					foreach (FTConnector c in GetAllConnectors()) {
-						c.GraphProps.state = FTConnector.ConnectorGraphics.State.Normal;
+						c.GraphProps.state = FTConnector._c1cc_.State.Normal;
 					}
 				}
-				if (state == ComponentGraphics.ComponentStates.show_source_of_link) {
+				if (state == ComponentGraphics._f361c_._f12e0_) {
 					foreach (FTConnector c in GetAllConnectors()) {
-						c.GraphProps.state = FTConnector.ConnectorGraphics.State.show_source_of_link;
+						c.GraphProps.state = FTConnector._c1cc_.State._f12e0_;
 					}
 				}
 				
@@ -136,7 +135,7 @@ namespace GalriVia {
 		}
 
 		/*! set the highlight mode */
-		public void SetStateNoRecursion(ComponentGraphics.ComponentStates state) {
+		public void SetStateNoRecursion(ComponentGraphics._f361c_ state) {
 			// Group members and the table get the plain state with no filtering. Linked components
 			// still go through the full SetState with the All filter, and only when the state is
 			// not Normal.
@@ -149,9 +148,9 @@ namespace GalriVia {
 			else if (_ftObjType == ObjectType.Table && Table != null) {
 				Table.SetStateNoRecursion(state);
 			}
-			if (connections != null && state != ComponentGraphics.ComponentStates.Normal) {
+			if (connections != null && state != ComponentGraphics._f361c_.Normal) {
 				foreach (FTComponent comp in connections) {
-					comp.SetState(state, FTCircuit.SelectionTypes.All, false, 0);
+					comp.SetState(state, FTCircuit._f2dca_.All, false, 0);
 				}
 			}
 		}
@@ -162,7 +161,7 @@ namespace GalriVia {
 		/// attribute label layers, and linked text objects. Each block swallows its own errors, so
 		/// a failure in one does not stop the others.
 		/// </summary>
-		public void UpdateComponentTransform(double new_x_flip, double new_y_flip, double new_rot, double new_locked_x, double new_locked_y, FTCircuit.AbstractList<FTComponent> comps) {
+		public void UpdateComponentTransform(double new_x_flip, double new_y_flip, double new_rot, double new_locked_x, double new_locked_y, FTCircuit._c162_<FTComponent> comps) {
 			if (page_next != null) {
 				page_next.UpdateGroupTransform(this, new_x_flip, new_y_flip, new_rot, new_locked_x, new_locked_y, false, false);
 			}
@@ -286,7 +285,7 @@ namespace GalriVia {
 		}
 
 		/*! updates all transformation-based positions */
-		public void UpdatePositionSel(double new_x_flip, double new_y_flip, double new_rot, FTCircuit.AbstractList<FTComponent> comps) {
+		public void UpdatePositionSel(double new_x_flip, double new_y_flip, double new_rot, FTCircuit._c162_<FTComponent> comps) {
 			// The pivot uses m_origin, the stored origin, and not the current one. This keeps the
 			// centre the same across repeated transform updates during an edit.
 			double x = GraphProps.m_origin.X + GraphProps.extent.Width / 2;
@@ -344,7 +343,7 @@ namespace GalriVia {
 		/// that shares a point with an earlier one is returned, together with that earlier one.
 		/// Line objects and hidden connectors are left out. Null or empty input gives an empty set.
 		/// </summary>
-		public static HashSet<FTConnector> GetMatchingConnectorsInComponentList(FTCircuit.AbstractList<FTComponent> comps) {
+		public static HashSet<FTConnector> GetMatchingConnectorsInComponentList(FTCircuit._c162_<FTComponent> comps) {
 			HashSet<FTConnector> visited = new HashSet<FTConnector>();
 			try {
 				if (comps != null && comps.Count > 0) {
@@ -1010,8 +1009,8 @@ namespace GalriVia {
 		}
 
 		/*! get all components in struct_element */
-		public FTCircuit.AbstractList<FTComponent> GetAllSubComponents() {
-			FTCircuit.AbstractList<FTComponent> local_comps = new FTCircuit.AbstractList<FTComponent>();
+		public FTCircuit._c162_<FTComponent> GetAllSubComponents() {
+			FTCircuit._c162_<FTComponent> local_comps = new FTCircuit._c162_<FTComponent>();
 			try {
 				if (components != null) {
 					foreach (FTComponent comp in components) {

@@ -28,8 +28,8 @@ namespace GalriVia
     private string designationUnique;
     public string Function;
     public const double connectionThruertWidth = 1.0;
-    public FTConnector.FTConnectorGraphics GraphProps = new FTConnector.FTConnectorGraphics();
-    public FTConnector.FittingType fitting_type = FTConnector.FittingType.None;
+    public FTConnector._c1cc_ GraphProps = new FTConnector._c1cc_();
+    public FTConnector._f3a9b_ fitting_type = FTConnector._f3a9b_.None;
 
     public override string ToString()
     {
@@ -59,7 +59,7 @@ namespace GalriVia
             {
               foreach (FTConnector ftConnector in ftConnectorList)
               {
-                if (ftConnector.GraphProps.state == FTConnector.FTConnectorGraphics.State.Selected)
+                if (ftConnector.GraphProps.state == FTConnector._c1cc_.State.Selected)
                 {
                   flag = true;
                   break;
@@ -481,7 +481,7 @@ namespace GalriVia
                       {
                         if ((p5._f36d0_ == FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Line || p5._f36d0_ == FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Rectangle) && this.IsOnEdge(p5, new PointD(bx, by), outerLayer.reference_x - innerLayer.reference_x, outerLayer.reference_y - innerLayer.reference_y, vertical, scale))
                         {
-                          this.fitting_type = FTConnector.FittingType.None;
+                          this.fitting_type = FTConnector._f3a9b_.None;
                           this.hasPreviewLine = true;
                           this.GraphProps.savedPosition = this.GraphProps.position;
                           flag = true;
@@ -550,7 +550,7 @@ namespace GalriVia
         if (this.hasPreviewLine)
         {
           this.hasPreviewLine = false;
-          this.fitting_type = FTConnector.FittingType.None;
+          this.fitting_type = FTConnector._f3a9b_.None;
           foreach (FTComponent.ComponentGraphics._c1b2_ graphicsLayer in this.component.GraphProps.Layers)
           {
             List<FTComponent.ComponentGraphics._c1b2_._s2d_> primitives = new List<FTComponent.ComponentGraphics._c1b2_._s2d_>();
@@ -598,7 +598,7 @@ namespace GalriVia
 
     public void SelectObject()
     {
-      this.GraphProps.state = FTConnector.FTConnectorGraphics.State.Selected;
+      this.GraphProps.state = FTConnector._c1cc_.State.Selected;
     }
 
     public FTLine line
@@ -671,7 +671,7 @@ namespace GalriVia
     /// Free means no connection, no fitting and no marker, and either visible or a contact
     /// connection. Connect requires this of the drop target.
     /// </summary>
-    public bool is_unattached => this.connection == null && this.fitting_type == FTConnector.FittingType.None && !this.hasPreviewLine && (this.GraphProps.visible || this.conType == FTObject._c2f4_.ContactConnection);
+    public bool is_unattached => this.connection == null && this.fitting_type == FTConnector._f3a9b_.None && !this.hasPreviewLine && (this.GraphProps.visible || this.conType == FTObject._c2f4_.ContactConnection);
 
     /// <summary>
     /// Gives the terminal a designation unique among the designations of the components attached to
@@ -3410,18 +3410,18 @@ namespace GalriVia
       public bool targetLineVisible = true;
     }
 
-    public class FTConnectorGraphics
+    public partial class _c1cc_
     {
       public PointD position;
       public PointD savedPosition;
       public _s22_ extent;
       public double weight;
       public int Layer;
-      public FTConnector.FTConnectorGraphics.State currentState;
-      public FTConnector.FTConnectorGraphics.State previousState;
+      public FTConnector._c1cc_.State currentState;
+      public FTConnector._c1cc_.State previousState;
       private int specialStates;
 
-      public FTConnector.FTConnectorGraphics.State state
+      public FTConnector._c1cc_.State state
       {
         get => this.currentState;
         set => this.currentState = value;
@@ -3430,14 +3430,14 @@ namespace GalriVia
       /// <summary>
       /// All bits of the given state must be set. Passing None is always true.
       /// </summary>
-      public bool HasSpecialState(FTConnector.FTConnectorGraphics.SpecialState state)
+      public bool HasSpecialState(FTConnector._c1cc_._f3522_ state)
       {
         return (this.specialStates & (int) state) == (int) state;
       }
 
-      public bool HasSpecialState(FTConnector.FTConnectorGraphics.SpecialState[] states)
+      public bool HasSpecialState(FTConnector._c1cc_._f3522_[] states)
       {
-        foreach (FTConnector.FTConnectorGraphics.SpecialState state in states)
+        foreach (FTConnector._c1cc_._f3522_ state in states)
         {
           if (this.HasSpecialState(state))
             return true;
@@ -3450,12 +3450,12 @@ namespace GalriVia
         get => this.specialStates == 0;
       }
 
-      public void SetSpecialState(FTConnector.FTConnectorGraphics.SpecialState state)
+      public void SetSpecialState(FTConnector._c1cc_._f3522_ state)
       {
         this.specialStates |= (int) state;
       }
 
-      public void ClearSpecialState(FTConnector.FTConnectorGraphics.SpecialState state)
+      public void ClearSpecialState(FTConnector._c1cc_._f3522_ state)
       {
         this.specialStates &= ~(int) state;
       }
@@ -3467,9 +3467,9 @@ namespace GalriVia
 
       public void ResetSpecialStates() => this.specialStates = 0;
 
-      public FTConnector.FTConnectorGraphics Clone()
+      public FTConnector._c1cc_ Clone()
       {
-        return (FTConnector.FTConnectorGraphics) this.MemberwiseClone();
+        return (FTConnector._c1cc_) this.MemberwiseClone();
       }
 
       public bool visible = true;
@@ -3478,11 +3478,11 @@ namespace GalriVia
       {
         Normal,
         Selected,
-        AttachedConnection,
-        AutoCornerConnection,
+        _f12e0_,
+        _f12df_,
       }
 
-      public enum SpecialState
+      public enum _f3522_
       {
         None = 0,
         OpenPneumatic = 1,
@@ -3497,6 +3497,7 @@ namespace GalriVia
         OpenDigital = 512, // 0x00000200
         AnimatedHighlighted = 1024, // 0x00000400
         DoubleObjectReferences = 2048, // 0x00000800
+        _f4095_ = 4096,
       }
     }
 
@@ -3577,19 +3578,19 @@ namespace GalriVia
       Auto,
     }
 
-    public enum FittingType
+    public enum _f3a9b_
     {
       NA,
       None,
       BlindPlug,
-      Cap,
-      Coupling,
+      _e1ce_,
+      _e1cf_,
       Silencer,
-      Throttle,
-      Filter,
-      Reducer,
+      _e1d0_,
+      _e1d1_,
+      _e1d2_,
       Fitting,
-      Other,
+      _f33ae_,
     }
   }
 }

@@ -6,7 +6,7 @@ namespace GalriVia
     /// <summary>
     /// textual constants for project/simulation/text files
     /// </summary>
-    public static class FTConst
+    public static partial class FTConst
     {
         public const float Zero = 0;            // zero value
 

@@ -1,4 +1,4 @@
-using FTComponent;
+using static GalriVia.FTComponent;
 using FTGauge;
 using System;
 using System.Collections.Generic;
@@ -8,6 +8,8 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Text.RegularExpressions;
 
+using LDataType = GalriVia._f229e_;
+
 namespace GalriVia
 {
     /// <summary>
@@ -16,7 +18,7 @@ namespace GalriVia
     /// encoding helpers. Every member is static and the class holds no instance state. The only
     /// mutable state is the cached native delegates.
     /// </summary>
-    public static class FTConvert
+    public static partial class FTConvert
     {
         /// <summary>
         /// Lower bound applied by ConvertCompareValueToRad when clamping is requested. Any input at
@@ -4559,21 +4561,21 @@ namespace GalriVia
         /// <summary>
         /// Near and Far map to left and right. Center and any other value map to centred.
         /// </summary>
-        internal static ComponentGraphics.HorAlignment TextHorAlignment(StringAlignment alignment)
+        internal static ComponentGraphics._f3623_ TextHorAlignment(StringAlignment alignment)
         {
-            if (alignment == StringAlignment.Near) return ComponentGraphics.HorAlignment.Left;
-            if (alignment == StringAlignment.Far) return ComponentGraphics.HorAlignment.Right;
-            return ComponentGraphics.HorAlignment.Center;
+            if (alignment == StringAlignment.Near) return ComponentGraphics._f3623_.Left;
+            if (alignment == StringAlignment.Far) return ComponentGraphics._f3623_.Right;
+            return ComponentGraphics._f3623_.Center;
         }
 
         /// <summary>
         /// Near and Far map to top and bottom. Everything else maps to centred.
         /// </summary>
-        internal static ComponentGraphics.VerAlignment TextVerAlignment(StringAlignment alignment)
+        internal static ComponentGraphics._f3624_ TextVerAlignment(StringAlignment alignment)
         {
-            if (alignment == StringAlignment.Near) return ComponentGraphics.VerAlignment.Top;
-            if (alignment == StringAlignment.Far) return ComponentGraphics.VerAlignment.Bottom;
-            return ComponentGraphics.VerAlignment.Center;
+            if (alignment == StringAlignment.Near) return ComponentGraphics._f3624_.Top;
+            if (alignment == StringAlignment.Far) return ComponentGraphics._f3624_.Bottom;
+            return ComponentGraphics._f3624_.Center;
         }
 
         /// <summary>

@@ -103,7 +103,7 @@ namespace GalriVia
 
         #region Public methods
 
-        public override _s10_ _f2c03_()
+        public override _s10_ GetCenter()
         {
             return GetPointAtAngle(_f2c0c_);
         }

@@ -117,7 +117,7 @@ namespace GalriVia
             return new _s10_();
         }
 
-        public override _s10_ _f2c03_()
+        public override _s10_ GetCenter()
         {
             if (_points != null && _points.Count > 0)
             {

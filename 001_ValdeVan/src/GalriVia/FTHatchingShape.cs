@@ -17,6 +17,8 @@ namespace GalriVia
         /// </summary>
         public abstract Vector GetCenter();
 
+        public Vector _f2c03_() { return GetCenter(); }
+
         public abstract XmlElement ToXmlElement(XmlDocument doc);
 
         public abstract CalculateIntersectionPointsReturnValue CalculateIntersectionPoints(FTHatchingLine line, List <Vector> intersectionList);

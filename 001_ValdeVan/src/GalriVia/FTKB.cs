@@ -16,26 +16,26 @@ namespace GalriVia
 
 		public List<KBHint> Hints = new List<KBHint>();
 
-		public KBClass root = new KBClass("root", null);
+		public _c1ec_ root = new _c1ec_("root", null);
 
-		private Dictionary<string, KBClass> Classes = new Dictionary<string, KBClass>();
+		private Dictionary<string, _c1ec_> Classes = new Dictionary<string, _c1ec_>();
 
-		private Dictionary<string, KBClass> Aliases = new Dictionary<string, KBClass>();
+		private Dictionary<string, _c1ec_> Aliases = new Dictionary<string, _c1ec_>();
 
-		public KBClass[] AllClasses
+		public _c1ec_[] AllClasses
 		{
 			get
 			{
 				try
 				{
-					KBClass[] array = new KBClass[Classes.Count];
+					_c1ec_[] array = new _c1ec_[Classes.Count];
 					Classes.Values.CopyTo(array, 0);
 					return array;
 				}
 				catch
 				{
 				}
-				return new KBClass[0];
+				return new _c1ec_[0];
 			}
 		}
 
@@ -52,21 +52,21 @@ namespace GalriVia
 		/// create, a new class replaces it under the same key. Children of "root" are keyed by
 		/// their bare ident, all others by the father's dotted name.
 		/// </summary>
-		public KBClass GetClass(string ident, KBClass father, int version, bool create)
+		public _c1ec_ GetClass(string ident, _c1ec_ father, int version, bool create)
 		{
 			try
 			{
-				// Mirrors the naming in the KBClass constructor, so a class is found under the key
+				// Mirrors the naming in the _c1ec_ constructor, so a class is found under the key
 				// that matches its own name.
 				string key = father.ident != "root" ? father.name + "." + ident : ident;
-				KBClass kbClass = Classes.ContainsKey(key) ? Classes[key] : null;
+				_c1ec_ kbClass = Classes.ContainsKey(key) ? Classes[key] : null;
 				if (kbClass != null && kbClass.version >= version)
 				{
 					return kbClass;
 				}
 				if (create)
 				{
-					kbClass = new KBClass(ident, father);
+					kbClass = new _c1ec_(ident, father);
 					kbClass.version = version;
 					Classes[key] = kbClass;
 					return kbClass;
@@ -78,7 +78,7 @@ namespace GalriVia
 			return null;
 		}
 
-		public KBClass GetClass(string name)
+		public _c1ec_ GetClass(string name)
 		{
 			if (name == null || !Classes.ContainsKey(name))
 			{
@@ -91,7 +91,7 @@ namespace GalriVia
 		{
 			try
 			{
-				KBClass kbClass = GetClass(name);
+				_c1ec_ kbClass = GetClass(name);
 				if (kbClass != null)
 				{
 					if (kbClass.display_names.ContainsKey(SharedResources.language_program))
@@ -141,7 +141,7 @@ namespace GalriVia
 		/// Exact alias match first, then any space-separated word of an alias. Both hits and misses
 		/// are cached, so a class added later is not found under an alias that missed before.
 		/// </summary>
-		public KBClass GetClassByAlias(string alias)
+		public _c1ec_ GetClassByAlias(string alias)
 		{
 			try
 			{
@@ -153,7 +153,7 @@ namespace GalriVia
 				{
 					return Aliases[alias];
 				}
-				foreach (KBClass kbClass in Classes.Values)
+				foreach (_c1ec_ kbClass in Classes.Values)
 				{
 					if (kbClass.Alias == alias)
 					{
@@ -161,7 +161,7 @@ namespace GalriVia
 						return kbClass;
 					}
 				}
-				foreach (KBClass kbClass in Classes.Values)
+				foreach (_c1ec_ kbClass in Classes.Values)
 				{
 					if (kbClass.Alias != null)
 					{
@@ -183,7 +183,7 @@ namespace GalriVia
 			return null;
 		}
 
-		public KBClass GetClass(FTComponent comp)
+		public _c1ec_ GetClass(FTComponent comp)
 		{
 			try
 			{
@@ -197,7 +197,7 @@ namespace GalriVia
 			return null;
 		}
 
-		public KBClass GetClass(FTLine line)
+		public _c1ec_ GetClass(FTLine line)
 		{
 			try
 			{
@@ -212,7 +212,7 @@ namespace GalriVia
 			return null;
 		}
 
-		public class KBClass
+		public class _c1ec_
 		{
 			public string ident;
 
@@ -242,9 +242,9 @@ namespace GalriVia
 
 			public string Help;
 
-			public KBClass Father;
+			public _c1ec_ Father;
 
-			public List<KBClass> Children;
+			public List<_c1ec_> Children;
 
 			public int version = 100;
 
@@ -258,15 +258,15 @@ namespace GalriVia
 
 			public Dictionary<string, KBSlot> Slot = new Dictionary<string, KBSlot>();
 
-			public Dictionary<string, FTParameter> Parameter = new Dictionary<string, FTParameter>();
+			public Dictionary<string, _c21c_> Parameter = new Dictionary<string, _c21c_>();
 
-			public static Dictionary<FTParameter, bool> GlobalAllParameters = new Dictionary<FTParameter, bool>();
+			public static Dictionary<_c21c_, bool> GlobalAllParameters = new Dictionary<_c21c_, bool>();
 
 			/// <summary>
 			/// Registers itself in the father's Children list; a class under "root" is named by its
 			/// ident only.
 			/// </summary>
-			public KBClass(string id, KBClass father)
+			public _c1ec_(string id, _c1ec_ father)
 			{
 				ident = id;
 				Father = father;
@@ -275,7 +275,7 @@ namespace GalriVia
 				{
 					if (father.Children == null)
 					{
-						father.Children = new List<KBClass>();
+						father.Children = new List<_c1ec_>();
 					}
 					father.Children.Add(this);
 				}
@@ -285,7 +285,7 @@ namespace GalriVia
 			{
 				try
 				{
-					FTParameter parameter = Parameter[param_name];
+					_c21c_ parameter = Parameter[param_name];
 					if (parameter != null)
 					{
 						parameter.mo_value_mapping = mo_value_mapping;
@@ -300,7 +300,7 @@ namespace GalriVia
 			{
 				try
 				{
-					FTParameter parameter = Parameter[param_name];
+					_c21c_ parameter = Parameter[param_name];
 					if (parameter != null)
 					{
 						parameter.SetKind(tag_str);
@@ -319,7 +319,7 @@ namespace GalriVia
 			{
 				try
 				{
-					FTParameter parameter = Parameter[param_name];
+					_c21c_ parameter = Parameter[param_name];
 					if (parameter != null)
 					{
 						parameter.Index = index;
@@ -336,7 +336,7 @@ namespace GalriVia
 			{
 				try
 				{
-					FTParameter parameter = Parameter[param_name];
+					_c21c_ parameter = Parameter[param_name];
 					if (parameter != null && parameter is FTParameterReal)
 					{
 						((FTParameterReal)parameter).latency_ms = (int)(latency * 1000.0);
@@ -353,7 +353,7 @@ namespace GalriVia
 			{
 				try
 				{
-					FTParameter parameter = Parameter[param_name];
+					_c21c_ parameter = Parameter[param_name];
 					if (parameter != null)
 					{
 						parameter.Marked = true;
@@ -370,7 +370,7 @@ namespace GalriVia
 			{
 				try
 				{
-					FTParameter parameter = Parameter[param_name];
+					_c21c_ parameter = Parameter[param_name];
 					if (parameter != null && parameter is FTParameterReal)
 					{
 						((FTParameterReal)parameter).Factor = factor;
@@ -484,11 +484,11 @@ namespace GalriVia
 			/// Child parameters are added first, so a child's entry hides one of the same name in a
 			/// father.
 			/// </summary>
-			private Dictionary<string, FTParameter> CollectParams(Dictionary<string, FTParameter> param_list)
+			private Dictionary<string, _c21c_> CollectParams(Dictionary<string, _c21c_> param_list)
 			{
 				if (Parameter.Count > 0)
 				{
-					foreach (FTParameter parameter in Parameter.Values)
+					foreach (_c21c_ parameter in Parameter.Values)
 					{
 						if (!param_list.ContainsKey(parameter.name))
 						{
@@ -507,14 +507,14 @@ namespace GalriVia
 			/// Every parameter in the inheritance chain is cloned, so an instance can change its
 			/// values without touching the class definitions.
 			/// </summary>
-			public Dictionary<string, FTParameter> CopyParamList()
+			public Dictionary<string, _c21c_> CopyParamList()
 			{
-				Dictionary<string, FTParameter> collected = new Dictionary<string, FTParameter>();
+				Dictionary<string, _c21c_> collected = new Dictionary<string, _c21c_>();
 				CollectParams(collected);
-				Dictionary<string, FTParameter> copy = new Dictionary<string, FTParameter>(collected.Count);
+				Dictionary<string, _c21c_> copy = new Dictionary<string, _c21c_>(collected.Count);
 				foreach (string key in collected.Keys)
 				{
-					FTParameter parameter = collected[key].Clone();
+					_c21c_ parameter = collected[key].Clone();
 					copy.Add(key, parameter);
 				}
 				return copy;
@@ -2194,7 +2194,7 @@ namespace GalriVia
 				}
 			}
 
-			public abstract class FTParameter
+			public abstract class _c21c_
 			{
 				public class OpcBinding
 				{
@@ -2230,11 +2230,11 @@ namespace GalriVia
 					}
 				}
 
-				public class ControllerSettings
+				public class _c21e_
 				{
-					public ControllerSettings Clone()
+					public _c21e_ Clone()
 					{
-						return (ControllerSettings)MemberwiseClone();
+						return (_c21e_)MemberwiseClone();
 					}
 
 					public string Device;
@@ -3070,17 +3070,18 @@ namespace GalriVia
 					}
 				}
 
-				public enum ParameterKind
+				public enum _f3da0_
 				{
 					Variable,
 					Parameter,
 					Const,
 					Static,
 					State,
-					Output
+					Output,
+					_e1e5_ = Parameter
 				}
 
-				public ParameterKind Kind;
+				public _f3da0_ Kind;
 
 				public string name;
 
@@ -3102,7 +3103,7 @@ namespace GalriVia
 
 				public string switch_sound;
 
-				public ControllerSettings controller;
+				public _c21e_ controller;
 
 				public OpcBinding opc;
 
@@ -3125,7 +3126,7 @@ namespace GalriVia
 				/// </summary>
 				private short flags = 2;
 
-				protected FTParameter()
+				protected _c21c_()
 				{
 				}
 
@@ -3269,7 +3270,7 @@ namespace GalriVia
 					get
 					{
 						// A popup is offered when one is named, or for Parameter and State kinds.
-						return !(!string.IsNullOrEmpty(popup) || Kind == ParameterKind.Parameter || Kind == ParameterKind.State);
+						return !(!string.IsNullOrEmpty(popup) || Kind == _f3da0_.Parameter || Kind == _f3da0_.State);
 					}
 				}
 
@@ -3279,7 +3280,7 @@ namespace GalriVia
 					{
 						// Only real, int and bool values of output, state, parameter or const kind
 						// can be measured, and only when they have a display name.
-						return (Kind == ParameterKind.Output || Kind == ParameterKind.State || Kind == ParameterKind.Parameter || Kind == ParameterKind.Const) && ((this is FTParameterReal || this is FTParameterInt || this is FTParameterBool) && display_name != null);
+						return (Kind == _f3da0_.Output || Kind == _f3da0_.State || Kind == _f3da0_.Parameter || Kind == _f3da0_.Const) && ((this is FTParameterReal || this is FTParameterInt || this is FTParameterBool) && display_name != null);
 					}
 				}
 
@@ -3302,7 +3303,7 @@ namespace GalriVia
 					{
 						if (controller == null)
 						{
-							controller = new ControllerSettings();
+							controller = new _c21e_();
 						}
 						controller.Channel = value;
 					}
@@ -3322,7 +3323,7 @@ namespace GalriVia
 					{
 						if (controller == null)
 						{
-							controller = new ControllerSettings();
+							controller = new _c21e_();
 						}
 						controller.Device = value;
 					}
@@ -3348,7 +3349,7 @@ namespace GalriVia
 							{
 								return;
 							}
-							controller = new ControllerSettings();
+							controller = new _c21e_();
 						}
 						controller.Label = value;
 					}
@@ -3372,7 +3373,7 @@ namespace GalriVia
 							{
 								return;
 							}
-							controller = new ControllerSettings();
+							controller = new _c21e_();
 						}
 						controller.Index = value;
 					}
@@ -3396,7 +3397,7 @@ namespace GalriVia
 							{
 								return;
 							}
-							controller = new ControllerSettings();
+							controller = new _c21e_();
 						}
 						controller.Minimum = value;
 					}
@@ -3420,11 +3421,13 @@ namespace GalriVia
 							{
 								return;
 							}
-							controller = new ControllerSettings();
+							controller = new _c21e_();
 						}
 						controller.Maximum = value;
 					}
 				}
+
+				public ValueRecorder _f2e75_ { get { return Recorder; } }
 
 				public ValueRecorder Recorder
 				{
@@ -3469,9 +3472,9 @@ namespace GalriVia
 				/// Shallow copy: the unit is copied so unit changes stay local, but the recorder is
 				/// shared and its reference count raised. mo_unit, controller and opc stay shared.
 				/// </summary>
-				public FTParameter Clone()
+				public _c21c_ Clone()
 				{
-					FTParameter parameter = (FTParameter)MemberwiseClone();
+					_c21c_ parameter = (_c21c_)MemberwiseClone();
 					parameter.unit = unit.Clone();
 					if (parameter.Recorder != null)
 					{
@@ -3484,7 +3487,7 @@ namespace GalriVia
 				/// Drops this parameter's reference to the recorder and disposes it when no
 				/// reference is left.
 				/// </summary>
-				~FTParameter()
+				~_c21c_()
 				{
 					try
 					{
@@ -3526,7 +3529,7 @@ namespace GalriVia
 				/// </summary>
 				private void ApplyMetricUnits(_f348d_ unit_system)
 				{
-					FTParameter parameter = this;
+					_c21c_ parameter = this;
 					if (parameter.unit is ParameterUnit.PressureUnit)
 					{
 						if (unit_system == _f348d_.UnitSystemMetricBar)
@@ -3613,7 +3616,7 @@ namespace GalriVia
 				/// </summary>
 				private void ApplyImperialUnits(_f348d_ unit_system, bool pneumatic)
 				{
-					FTParameter parameter = this;
+					_c21c_ parameter = this;
 					if (parameter.unit is ParameterUnit.Quantity27Unit)
 					{
 						if (unit_system == _f348d_.UnitSystemImperialUS)
@@ -3708,51 +3711,51 @@ namespace GalriVia
 				{
 					if (tag_str == "output")
 					{
-						Kind = ParameterKind.Output;
+						Kind = _f3da0_.Output;
 						return;
 					}
 					if (tag_str == "const")
 					{
-						Kind = ParameterKind.Const;
+						Kind = _f3da0_.Const;
 						return;
 					}
 					if (tag_str == "static")
 					{
-						Kind = ParameterKind.Static;
+						Kind = _f3da0_.Static;
 						return;
 					}
 					if (tag_str == "parameter")
 					{
-						Kind = ParameterKind.Parameter;
+						Kind = _f3da0_.Parameter;
 						return;
 					}
 					if (tag_str == "state")
 					{
-						Kind = ParameterKind.State;
+						Kind = _f3da0_.State;
 						return;
 					}
-					Kind = ParameterKind.Variable;
+					Kind = _f3da0_.Variable;
 				}
 
 				public string GetKindTag()
 				{
-					if (Kind == ParameterKind.Output)
+					if (Kind == _f3da0_.Output)
 					{
 						return "output";
 					}
-					if (Kind == ParameterKind.Const)
+					if (Kind == _f3da0_.Const)
 					{
 						return "const";
 					}
-					if (Kind == ParameterKind.Static)
+					if (Kind == _f3da0_.Static)
 					{
 						return "static";
 					}
-					if (Kind == ParameterKind.Parameter)
+					if (Kind == _f3da0_.Parameter)
 					{
 						return "parameter";
 					}
-					if (Kind == ParameterKind.State)
+					if (Kind == _f3da0_.State)
 					{
 						return "state";
 					}
@@ -3790,12 +3793,12 @@ namespace GalriVia
 				{
 				}
 
-				public virtual bool ValueEqual(FTParameter p)
+				public virtual bool ValueEqual(_c21c_ p)
 				{
 					return false;
 				}
 
-				public virtual bool SetValue(FTParameter p)
+				public virtual bool SetValue(_c21c_ p)
 				{
 					return false;
 				}
@@ -4055,7 +4058,7 @@ namespace GalriVia
 
 			public class ParameterChoice
 			{
-				public FTParameter param;
+				public _c21c_ param;
 
 				public int[] values;
 
@@ -4073,7 +4076,7 @@ namespace GalriVia
 					style = ChoiceStyle.Slider;
 				}
 
-				public ParameterChoice(FTParameter p, int[] r, string[] n, string[] enable, string[] disable, string s)
+				public ParameterChoice(_c21c_ p, int[] r, string[] n, string[] enable, string[] disable, string s)
 				{
 					param = p;
 					values = r;
@@ -4141,7 +4144,7 @@ namespace GalriVia
 				}
 			}
 
-			public class FTParameterReal : FTParameter
+			public class FTParameterReal : _c21c_
 			{
 				/// <summary>
 				/// Creating through this overload marks the start value as set; min and max also
@@ -4197,7 +4200,7 @@ namespace GalriVia
 					}
 				}
 
-				public override bool ValueEqual(FTParameter p)
+				public override bool ValueEqual(_c21c_ p)
 				{
 					try
 					{
@@ -4217,7 +4220,7 @@ namespace GalriVia
 					return false;
 				}
 
-				public override bool SetValue(FTParameter p)
+				public override bool SetValue(_c21c_ p)
 				{
 					try
 					{
@@ -5040,7 +5043,7 @@ namespace GalriVia
 				public static NumberFormatInfo NumberFormat = new CultureInfo("en-US", false).NumberFormat;
 			}
 
-			public class FTParameterInt : FTParameter
+			public class FTParameterInt : _c21c_
 			{
 				public FTParameterInt(string slot_name, string old_slot_name, int val, int min_val, int max_val, int start_val)
 				{
@@ -5109,7 +5112,7 @@ namespace GalriVia
 					}
 				}
 
-				public override bool ValueEqual(FTParameter p)
+				public override bool ValueEqual(_c21c_ p)
 				{
 					try
 					{
@@ -5129,7 +5132,7 @@ namespace GalriVia
 					return false;
 				}
 
-				public override bool SetValue(FTParameter p)
+				public override bool SetValue(_c21c_ p)
 				{
 					try
 					{
@@ -5335,7 +5338,7 @@ namespace GalriVia
 				public bool changed_pending;
 			}
 
-			public class FTParameterString : FTParameter
+			public class FTParameterString : _c21c_
 			{
 				public FTParameterString(string slot_name, string old_slot_name, string val)
 				{
@@ -5434,7 +5437,7 @@ namespace GalriVia
 				public string string_start_val;
 			}
 
-			public class FTParameterBool : FTParameter
+			public class FTParameterBool : _c21c_
 			{
 				public FTParameterBool(string slot_name, string old_slot_name, bool val)
 				{
@@ -5593,11 +5596,11 @@ namespace GalriVia
 					}
 				}
 
-				public KBClass ObjectValue
+				public _c1ec_ ObjectValue
 				{
 					get
 					{
-						return (KBClass)values[0];
+						return (_c1ec_)values[0];
 					}
 					set
 					{
@@ -5641,7 +5644,7 @@ namespace GalriVia
 
 			public int Order;
 
-			public ParameterEntry(string key, KBClass.FTParameter p, KBClass kb_class, string dialog_group, bool visible)
+			public ParameterEntry(string key, _c1ec_._c21c_ p, _c1ec_ kb_class, string dialog_group, bool visible)
 			{
 				Key = key;
 				ClassTitle = kb_class.Title;

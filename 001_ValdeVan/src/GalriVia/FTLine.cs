@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Runtime.InteropServices.ComTypes;
 using GalriVia;
-using Info = GalriVia.AppPlugIn._fa1c_<GalriVia.FTKB>;
 using TBN48;
 
 

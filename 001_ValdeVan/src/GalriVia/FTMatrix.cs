@@ -26,7 +26,7 @@ namespace GalriVia
 		/// Translation is applied in the matrix's local axes, so an earlier rotation or scale
 		/// affects the offset. Offset, in contrast, moves in world axes.
 		/// </summary>
-		public void Translate(double offsetX, double offsetY)
+		public void _f3335_(double offsetX, double offsetY)
 		{
 			x0 += xx*offsetX + yx*offsetY;
 			y0 += xy*offsetX + yy*offsetY;
@@ -42,7 +42,7 @@ namespace GalriVia
 		/// Angle is in degrees. This rotates the local axes before the existing transform, leaving
 		/// the translation alone.
 		/// </summary>
-		public void Rotate(double angle)
+		public void _f3337_(double angle)
 		{
 			double r = angle*Math.PI/180.0;
 			double sinr = Math.Sin(r);
@@ -82,7 +82,7 @@ namespace GalriVia
 		/// <summary>
 		/// Scales the local axes before the existing transform; the translation is left unchanged.
 		/// </summary>
-		public void Scale(double scaleX, double scaleY)
+		public void _f333d_(double scaleX, double scaleY)
 		{
 			xx = xx*scaleX;
 			xy = xy*scaleX;
@@ -94,7 +94,7 @@ namespace GalriVia
 		/// Scales after the existing transform, translation included; a zero factor collapses that
 		/// axis.
 		/// </summary>
-		public void Scale2(double scaleX, double scaleY)
+		public void _f333e_(double scaleX, double scaleY)
 		{
 			xx = xx*scaleX;
 			xy = xy*scaleY;

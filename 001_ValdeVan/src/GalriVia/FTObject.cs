@@ -5,7 +5,7 @@ using System.Text.Json.Serialization;
 
 namespace GalriVia
 {
-    public abstract class FTObject
+    public abstract partial class FTObject
     {
         public long ID;
 
@@ -24,10 +24,12 @@ namespace GalriVia
             MultiPin, Port, TerminalStrip, SubPlan, SubPlanEnd, LineEnd,
             Text, ReportCommon, ReportColumn, Macro,
             Wire, Cable, Cubicle, Enclosure, Bitmap, Note, Pane,
-            Table, TableColumn, TaggedValue, Blockly
+            Table, TableColumn, TaggedValue, Blockly,
+            _e164_, _e165_, _e166_, _e167_, _e168_, _e169_, _e16a_, _e16b_, _e16c_, _e16d_, _e16e_, _e16f_, _e170_,
+            Terminal = _e165_, StructElement = _e166_, CableBundle = _e16b_
         };
 
-        public enum DOMAIN {
+        public enum _c2f4_ {
             NA,
             Pneumatic,
             Hydraulic,
@@ -44,7 +46,8 @@ namespace GalriVia
             Rotational,
             RotationalLabel,
             ContactConnection,
-            Mechanical1d
+            Mechanical1d,
+            Unknown
         };
 
         public bool IsWire
@@ -150,19 +153,19 @@ namespace GalriVia
         }
 
         // returns the multi-pin symbol name for a multi-pin object of the given domain
-        public static string GetEplanMultiPinName(GalriVia.FTObject.ObjectType objStructType, GalriVia.FTObject.DOMAIN domain)
+        public static string GetEplanMultiPinName(GalriVia.FTObject.ObjectType objStructType, GalriVia.FTObject._c2f4_ domain)
         {
             if(objStructType == ObjectType.MultiPin)
             {
                 switch(domain)
                 {
-                    case DOMAIN.Digital:               return "Digital.MultiPin";
-                    case DOMAIN.Electric:              return "ET.Interface.MultiPin";
-                    case DOMAIN.ElectricSinglePole:    return "ET.Interface.MultiPin";
-                    case DOMAIN.Pneumatic:             return "Pneu.Interface.MultiPin";
-                    case DOMAIN.Hydraulic:             return "Hyd.Interface.MultiPin";
-                    case DOMAIN.MechanicalLabel:       return "Mech.Interface.MultiPin";
-                    case DOMAIN.Grafcet:               return "Grafcet.MultiPin";
+                    case _c2f4_.Digital:               return "Digital.MultiPin";
+                    case _c2f4_.Electric:              return "ET.Interface.MultiPin";
+                    case _c2f4_.ElectricSinglePole:    return "ET.Interface.MultiPin";
+                    case _c2f4_.Pneumatic:             return "Pneu.Interface.MultiPin";
+                    case _c2f4_.Hydraulic:             return "Hyd.Interface.MultiPin";
+                    case _c2f4_.MechanicalLabel:       return "Mech.Interface.MultiPin";
+                    case _c2f4_.Grafcet:               return "Grafcet.MultiPin";
                 }
             }
 
@@ -396,12 +399,12 @@ namespace GalriVia
             };
         }
 
-        public struct RefItem
+        public struct _s2a_
         {
             public long id;
             public string text;
 
-            public RefItem(long id, string txt)
+            public _s2a_(long id, string txt)
             {
                 this.id = id;
                 text = txt;
@@ -414,12 +417,12 @@ namespace GalriVia
         }
 
         /// <summary>
-        /// A key holds either a single RefItem or, once a second item arrives, a Dictionary from id
+        /// A key holds either a single _s2a_ or, once a second item arrives, a Dictionary from id
         /// to text; readers must handle both forms.
         /// </summary>
-        public class RefItemDictionary : Dictionary<string, object>
+        public class _c1a8_ : Dictionary<string, object>
         {
-            public void Add(string key, RefItem ri)
+            public void Add(string key, _s2a_ ri)
             {
                 if (ContainsKey(key))
                 {
@@ -435,11 +438,11 @@ namespace GalriVia
 
                     object existing = base[key];
 
-                    // The second item under a key turns the single RefItem into a two-entry
+                    // The second item under a key turns the single _s2a_ into a two-entry
                     // dictionary.
-                    if (existing is RefItem)
+                    if (existing is _s2a_)
                     {
-                        RefItem first = (RefItem)existing;
+                        _s2a_ first = (_s2a_)existing;
                         values = new Dictionary<long, string>(2);
                         values[first.id] = first.text;
                         values[ri.id] = ri.text;
@@ -449,7 +452,7 @@ namespace GalriVia
                 }
                 else
                 {
-                    // The first item under a key is stored as a bare RefItem to avoid a dictionary
+                    // The first item under a key is stored as a bare _s2a_ to avoid a dictionary
                     // per key.
                     base.Add(key, ri);
                 }
@@ -465,7 +468,7 @@ namespace GalriVia
             }
 
             /// <summary>
-            /// Returns null for an unknown key; a single RefItem is converted in place to a
+            /// Returns null for an unknown key; a single _s2a_ is converted in place to a
             /// one-entry dictionary, so reading changes what is stored.
             /// </summary>
             public Dictionary<long, string> GetValue(string key)
@@ -481,9 +484,9 @@ namespace GalriVia
 
                     object existing = base[key];
 
-                    if (existing is RefItem)
+                    if (existing is _s2a_)
                     {
-                        RefItem first = (RefItem)existing;
+                        _s2a_ first = (_s2a_)existing;
                         values = new Dictionary<long, string>(1);
                         values[first.id] = first.text;
                         base[key] = values;

@@ -21,7 +21,7 @@ namespace GalriVia
 		public Point p2 { get { return _p2; } set { _p2 = value; } }
 	}
 
-	public struct PointD
+	public partial struct PointD
 	{
 		private double x;
 		private double y;
@@ -204,7 +204,7 @@ namespace GalriVia
 		}
 	}
 	
-	public struct SegmentD
+	public partial struct SegmentD
 	{
 		private PointD start;
 		private PointD end;
@@ -349,7 +349,7 @@ namespace GalriVia
 		{ l = left; r = right; }
 	}
 
-	public struct SizeD
+	public partial struct SizeD
 	{
 		private double w;
 		private double h;
@@ -396,7 +396,7 @@ namespace GalriVia
 		}
 	}
 
-	public struct RectangleD
+	public partial struct RectangleD
 	{
 		private double x;
 		private double y;

@@ -9,7 +9,7 @@ using System.Windows.Forms;
 
 namespace GalriVia
 {
-	public static class ImageUtils
+	public static partial class _c1e7_
 	{
 		private static Dictionary<int,byte> color_map;
 		private static int bitCount = 0;

@@ -50,6 +50,21 @@ namespace GalriVia
 			return new _s22_(WidthPx, HeightPx);
 		}
 
+		// The names the drawing code, reader and writer use for these members.
+		public double _f1da9_ { get { return paperWidth; } set { paperWidth = value; } }
+		public double _f34b3_ { get { return paperHeight; } set { paperHeight = value; } }
+		public bool _f34b4_ { get { return landscape; } set { landscape = value; } }
+		public bool _f34b5_ { get { return foldingMarks; } set { foldingMarks = value; } }
+		public _f34b1_ _f34b6_ { get { return pageFormat; } set { pageFormat = value; } }
+		public double _f34b7_ { get { return WidthValue; } set { WidthValue = value; } }
+		public double _f34b8_ { get { return WidthInch; } }
+		public double _f187e_ { get { return WidthPx; } }
+		public double _f34b9_ { get { return HeightValue; } set { HeightValue = value; } }
+		public double _f34ba_ { get { return HeightInch; } }
+		public double _f187f_ { get { return HeightPx; } }
+		public _s22_ _f34bb_() { return GetPageSize(); }
+		public void _f34bc_() { SetDefaults(); }
+
 		public void SetDefaults()
 		{
 			drawingAreaLeft = 10d;
@@ -94,6 +109,8 @@ namespace GalriVia
 		public double BottomValue { get { return FTConvert._f40a9_(bottom, unit); } set { bottom = FTConvert._f40aa_(value, unit); } }
 		public double BottomInch { get { return FTConvert._f40ab_(bottom, unit); } }
 		public double BottomPx { get { return bottom * 25.4d * 4d; } }
+
+		public void _f34c7_() { Reset(); }
 
 		public void Reset()
 		{

@@ -12,29 +12,35 @@ namespace GalriVia
     /// <summary>
     /// Holds project settings; only the standard settings are shown here.
     /// </summary>
-    public class Project
+    public class _c1da_
     {
-        public class StandardSettings
+        public class _c1db_
         {
-            public StandardSettings()
+            public _c1db_()
             {
             }
 
             public bool Enabled = true;
-            public List<Standard> Standards = new List<Standard>(); // Standards with repair modes...
+            public List<_c1dc_> Standards = new List<_c1dc_>(); // Standards with repair modes...
             public string Info = "";
             public string Password;
             public bool ReadOnly = false;
+
+            // The names the file reader and writer use for these settings.
+            public bool _f3bc0_ { get { return Enabled; } set { Enabled = value; } }
+            public List<_c1dc_> _f3bc1_ { get { return Standards; } set { Standards = value; } }
+            public string _f23a6_ { get { return Info; } set { Info = value; } }
+            public _c1dc_ _f3bc2_(string title) { return FindStandard(title); }
 
             /// <summary>
             /// A memberwise copy alone would share the Standards list; it is rebuilt with copied
             /// standards so edits to the copy stay separate.
             /// </summary>
-            public StandardSettings Clone()
+            public _c1db_ Clone()
             {
-                StandardSettings result = (StandardSettings)this.MemberwiseClone();
-                result.Standards = new List<StandardSettings.Standard>(Standards.Count);
-                foreach (Standard standard in Standards)
+                _c1db_ result = (_c1db_)this.MemberwiseClone();
+                result.Standards = new List<_c1db_._c1dc_>(Standards.Count);
+                foreach (_c1dc_ standard in Standards)
                 {
                     result.Standards.Add(standard.Clone());
                 }
@@ -45,11 +51,11 @@ namespace GalriVia
             /// Returns the first standard whose title matches exactly, or null when there is none,
             /// so duplicate titles hide later entries.
             /// </summary>
-            public Standard FindStandard(string title)
+            public _c1dc_ FindStandard(string title)
             {
                 try
                 {
-                    foreach (StandardSettings.Standard std in Standards)
+                    foreach (_c1db_._c1dc_ std in Standards)
                         if (std.Title == title)
                             return std;
                 }
@@ -59,9 +65,9 @@ namespace GalriVia
                 return null;
             }
 
-            public class Standard
+            public class _c1dc_
             {
-                public enum RepairMode { None = 0, Manual = 1, Automatic = 2 }
+                public enum RepairMode { None = 0, Manual = 1, Automatic = 2, All = None, _e1d3_ = Manual, _e1d4_ = Automatic }
 
                 public const int DefaultDelay = 5;
 
@@ -126,14 +132,24 @@ namespace GalriVia
                 /// </summary>
                 public int FirstDelaySeconds = -1;
                 public int SecondDelaySeconds = 5;
-                public List<Component> Components = new List<Component>();
+                public List<_c1dd_> Components = new List<_c1dd_>();
 
-                public Standard(string title = "")
+                // The names the file reader and writer use for these fields.
+                public string _f241c_ { get { return Abbreviation; } set { Abbreviation = value; } }
+                public bool _f3bb2_ { get { return Active; } set { Active = value; } }
+                public RepairMode _f3bb3_ { get { return Mode; } set { Mode = value; } }
+                public System.Drawing.Color _f3bb4_ { get { return PendingColor; } set { PendingColor = value; } }
+                public System.Drawing.Color _f3bb5_ { get { return RepairedColor; } set { RepairedColor = value; } }
+                public int _f3bb8_ { get { return FirstDelaySeconds; } set { FirstDelaySeconds = value; } }
+                public int _f3bb9_ { get { return SecondDelaySeconds; } set { SecondDelaySeconds = value; } }
+                public List<_c1dd_> _f3bbf_ { get { return Components; } set { Components = value; } }
+
+                public _c1dc_(string title = "")
                 {
                     Title = title;
                 }
 
-                public class Component
+                public class _c1dd_
                 {
                     public long ID;
                     public string Kind;
@@ -143,13 +159,18 @@ namespace GalriVia
                     public int Quantity;
 
                     public Dictionary<string, FTKB._c1ec_._c21c_> KnowledgeBaseEntries;
-                    public List<Component.ComponentProperty> Properties;
+                    public List<_c1dd_._c1de_> Properties;
 
-                    public Project.StandardSettings.Standard.Component Clone()
+                    // The names the file reader and writer use for these fields.
+                    public int _f3bbd_ { get { return Quantity; } set { Quantity = value; } }
+                    public List<_c1de_> _f3bbe_ { get { return Properties; } set { Properties = value; } }
+                    public Dictionary<string, FTKB._c1ec_._c21c_> _f4b03_ { get { return KnowledgeBaseEntries; } set { KnowledgeBaseEntries = value; } }
+
+                    public _c1da_._c1db_._c1dc_._c1dd_ Clone()
                     {
                         // Properties is not rebuilt here, so a copy shares its property list with
                         // the source.
-                        Project.StandardSettings.Standard.Component result = (Project.StandardSettings.Standard.Component)this.MemberwiseClone();
+                        _c1da_._c1db_._c1dc_._c1dd_ result = (_c1da_._c1db_._c1dc_._c1dd_)this.MemberwiseClone();
                         if (KnowledgeBaseEntries != null)
                         {
                             result.KnowledgeBaseEntries = new Dictionary<string, FTKB._c1ec_._c21c_>(KnowledgeBaseEntries.Count);
@@ -163,9 +184,9 @@ namespace GalriVia
                         return result;
                     }
 
-                    public class ComponentProperty
+                    public class _c1de_
                     {
-                        public ComponentProperty(string i, string v, string u)
+                        public _c1de_(string i, string v, string u)
                         {
                             ident = i;
                             value = v;
@@ -180,13 +201,13 @@ namespace GalriVia
                 /// <summary>
                 /// Copies the standard together with its list of components.
                 /// </summary>
-                public Project.StandardSettings.Standard Clone()
+                public _c1da_._c1db_._c1dc_ Clone()
                 {
                     // A memberwise copy alone would share the Components list; it is rebuilt with
                     // copied components.
-                    Project.StandardSettings.Standard result = (Project.StandardSettings.Standard)this.MemberwiseClone();
-                    result.Components = new List<Project.StandardSettings.Standard.Component>(Components.Count);
-                    foreach (Project.StandardSettings.Standard.Component comp in Components)
+                    _c1da_._c1db_._c1dc_ result = (_c1da_._c1db_._c1dc_)this.MemberwiseClone();
+                    result.Components = new List<_c1da_._c1db_._c1dc_._c1dd_>(Components.Count);
+                    foreach (_c1da_._c1db_._c1dc_._c1dd_ comp in Components)
                     {
                         result.Components.Add(comp.Clone());
                     }

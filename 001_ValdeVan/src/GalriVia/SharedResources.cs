@@ -15,7 +15,7 @@ using System.Drawing.Imaging;
 
 namespace GalriVia
 {
-    public static class SharedResources
+    public static partial class SharedResources
     {
         public static object _f334c_ = new object();
         public static bool _f334e_ = false;
@@ -364,12 +364,16 @@ namespace GalriVia
         }
 
         /// <summary>
-        /// AmericanDesignation is always reported as off. DrawingFrameEditor,
+        /// Nothing is on that the licence runtime does not grant (see LicenseRuntime). Of what it
+        /// grants, AmericanDesignation is always reported as off, DrawingFrameEditor,
         /// NewFunctionalDiagramEditor, RenumberProjectDesignations, FlexList, ObjectBrowser and
-        /// FluidDrawV6 are always on. Every other flag is tested against the default set _f336f_.
+        /// FluidDrawV6 are on, and every other flag is tested against the default set _f336f_.
         /// </summary>
         public static bool _f3369_(_f3363_ f)
         {
+            if (!_f336b_(f))
+                return false;
+
             // The test (f & X) == f holds only when f is X itself or None. Passing a combination
             // of several flags therefore falls through to the final check, which needs every flag
             // in the combination to be in _f336f_.
@@ -1555,6 +1559,13 @@ namespace GalriVia
 
             public Dictionary<string, string> _f24f0_;
 
+            // The names the translators and list controls use for the file and the id -> text map.
+            public string file { get { return _f342b_; } }
+            public string Filename { get { return _f342b_; } }
+            public Dictionary<string, string> map { get { return _f24f0_; } }
+            public Dictionary<string, string> Entries { get { return _f24f0_; } }
+            public Dictionary<string, string> ReverseLookup { get { return _f24f0_; } }
+
             public _c19f_()
             {
                 _f24f0_ = new Dictionary<string, string>();
@@ -1569,6 +1580,7 @@ namespace GalriVia
         {
             public string _f342b_;
             public List<string> ids;
+            public string Filename { get { return _f342b_; } }
             public _c1a0_()
             {
                 ids = new List<string>();

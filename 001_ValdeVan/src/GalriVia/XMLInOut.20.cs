@@ -65,7 +65,7 @@ namespace GalriVia
 
                     // The project fallback exists only when the FluidDrawV6 feature is present and
                     // no circuit could be read.
-                    if (SharedResources.Has(SharedResources.FeatureID.FluidDrawV6)) if (c == null)
+                    if (SharedResources.Has(SharedResources._f3363_.FluidDrawV6)) if (c == null)
                         {
                             if (bytes != null) if (!IsELStream(bytes)) return null;
                             // With only a byte buffer there is no file name, so the extension
@@ -537,11 +537,11 @@ namespace GalriVia
         /// call Clear on the cipher once, then null it, so repeated calls are harmless. Errors from
         /// closing the stream are swallowed.
         /// </summary>
-        public class CryptoStreamWrapper : IDisposable
+        public class _c27b_ : IDisposable
         {
             private RijndaelManaged aesAlg;
             public CryptoStream cs;
-            public CryptoStreamWrapper(Stream stream, ICryptoTransform transform, CryptoStreamMode mode, RijndaelManaged _aesAlg)
+            public _c27b_(Stream stream, ICryptoTransform transform, CryptoStreamMode mode, RijndaelManaged _aesAlg)
             {
                 aesAlg = _aesAlg;
                 cs = new CryptoStream(stream, transform, mode);
@@ -550,7 +550,7 @@ namespace GalriVia
             /// Fallback for when Dispose or Close is never called: the cipher's key material still
             /// gets cleared on finalization.
             /// </summary>
-            ~CryptoStreamWrapper()
+            ~_c27b_()
             {
                 if (aesAlg != null)
                 {
@@ -578,25 +578,29 @@ namespace GalriVia
             }
         }
 
-        private struct ConnectorRef
+        internal struct _s5b_
         {
             public FTConnector con;
             public string id;
 
-            public ConnectorRef(FTConnector c, string _id)
+            public string _f492b_ { get { return id; } }
+
+            public _s5b_(FTConnector c, string _id)
             {
                 con = c;
                 id = _id;
             }
         }
 
-        private struct AttributeRef
+        private struct _s5c_
         {
             public FTComponent comp;
             public FTComponent.ComponentAttribute attrib;
             public string id;
 
-            public AttributeRef(FTComponent c, FTComponent.ComponentAttribute a, string _id)
+            public string _f492b_ { get { return id; } }
+
+            public _s5c_(FTComponent c, FTComponent.ComponentAttribute a, string _id)
             {
                 comp = c;
                 attrib = a;
@@ -604,26 +608,31 @@ namespace GalriVia
             }
         }
 
-        private struct ComponentRef
+        private struct _s5d_
         {
             public FTComponent comp;
             public long id;
 
-            public ComponentRef(FTComponent c, long _id)
+            public long _f492b_ { get { return id; } }
+
+            public _s5d_(FTComponent c, long _id)
             {
                 comp = c;
                 id = _id;
             }
         }
 
-        private struct LineValueRef
+        private struct _s5e_
         {
             public string value_ref;
             public FTLine line;
             public FTComponent.ComponentAttribute attrib;
             public string id;
 
-            public LineValueRef(FTLine l, string r, FTComponent.ComponentAttribute a, string _id)
+            public string _f492b_ { get { return id; } }
+            public string _f492c_ { get { return value_ref; } }
+
+            public _s5e_(FTLine l, string r, FTComponent.ComponentAttribute a, string _id)
             {
                 line = l;
                 value_ref = r;
@@ -632,7 +641,7 @@ namespace GalriVia
             }
         }
 
-        public class TextPlacement
+        public class _c27c_
         {
             public FTObject obj;
             public string attrib;
@@ -640,8 +649,8 @@ namespace GalriVia
             public double x_offset;
             public double y_offset;
             public double rotation;
-            public FTComponent.ComponentGraphics.__ref halign;
-            public FTComponent.ComponentGraphics.__refVa valign;
+            public FTComponent.ComponentGraphics._f3623_ halign;
+            public FTComponent.ComponentGraphics._f3624_ valign;
             public double height;
             public FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle text_frame_style;
             public double x_insert;
@@ -655,7 +664,7 @@ namespace GalriVia
             public FTLine line { get { if (!(obj is FTLine)) return null; return (FTLine)obj; } }
             public FTConnector con { get { if (!(obj is FTConnector)) return null; return (FTConnector)obj; } }
 
-            public TextPlacement(FTObject c, string a, double _x_offset, double _y_offset, double r, FTComponent.ComponentGraphics.__ref _halign, FTComponent.ComponentGraphics.__refVa va,
+            public _c27c_(FTObject c, string a, double _x_offset, double _y_offset, double r, FTComponent.ComponentGraphics._f3623_ _halign, FTComponent.ComponentGraphics._f3624_ va,
                     double x_ins, double y_ins, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle fs, double h)
             {
                 obj = c;
@@ -672,13 +681,13 @@ namespace GalriVia
             }
         }
 
-        public class ConnectorDesignation
+        public class _c27d_
         {
             public FTConnector con;
             public string designation;
             public double height;
 
-            public ConnectorDesignation(FTConnector c, string d, double h)
+            public _c27d_(FTConnector c, string d, double h)
             {
                 con = c;
                 designation = d;
@@ -686,14 +695,14 @@ namespace GalriVia
             }
         }
 
-        private class ComponentConnection
+        private class _c27e_
         {
             public FTComponent comp1;
             public FTComponent comp2;
             public FTConnector con1;
             public FTConnector con2;
 
-            public ComponentConnection(FTComponent _comp1, FTComponent _comp2, FTConnector _con1, FTConnector _con2)
+            public _c27e_(FTComponent _comp1, FTComponent _comp2, FTConnector _con1, FTConnector _con2)
             {
                 comp1 = _comp1;
                 comp2 = _comp2;
@@ -856,7 +865,7 @@ namespace GalriVia
             string part_no;
             string partno_upper;
             string partno_compact;
-            public List<XMLInOut.DkiDbStruct.Entry> entries;
+            public List<XMLInOut.DkiDbStruct._c283_> entries;
             string alt_sym;
             string alt_sym_upper;
             string sym_name;

@@ -782,25 +782,25 @@ namespace GalriVia
 
 		public delegate string AskForPasswordDelegate(XMLInOut xml, string filename);
 
-		public class XMLComponentEntry
+		public class _c284_
 		{
 			public DkiDbStruct DkiDbStruct;
 			public uint count;
-			public List<Symbol> Symbols = new List<Symbol>();
+			public List<_c285_> Symbols = new List<_c285_>();
 
-			public XMLComponentEntry(DkiDbStruct dki_db_struct,
-									 SharedResources.PartMapStruct part_map_x = null,
-									 FTCircuit<FTComponent> circuit = null)
+			public _c284_(DkiDbStruct dki_db_struct,
+									 SharedResources._c19c_._c19d_ part_map_x = null,
+									 FTCircuit._c162_<FTComponent> circuit = null)
 			{
 				this.DkiDbStruct = dki_db_struct;
 				if (part_map_x != null && circuit != null)
 				{
-					Symbols.Add(new Symbol(part_map_x, circuit));
+					Symbols.Add(new _c285_(part_map_x, circuit));
 				}
 				count = 1;
 			}
 
-			public XMLComponentEntry(DkiDbStruct dki_db_struct, List<Symbol> symbols)
+			public _c284_(DkiDbStruct dki_db_struct, List<_c285_> symbols)
 			{
 				this.DkiDbStruct = dki_db_struct;
 				this.Symbols = symbols;
@@ -816,16 +816,16 @@ namespace GalriVia
 				}
 				return base.ToString();
 			}
-			public XMLComponentEntry Clone()
+			public _c284_ Clone()
 			{
 				// A memberwise copy followed by deep copies of the symbol list and DkiDbStruct, so
 				// editing the clone's symbols or part data leaves the original unchanged.
-				XMLComponentEntry clone = (XMLComponentEntry)this.MemberwiseClone();
+				_c284_ clone = (_c284_)this.MemberwiseClone();
 
 				if (this.Symbols != null)
 				{
-					clone.Symbols = new List<Symbol>(this.Symbols.Count);
-					foreach (Symbol symbol in this.Symbols)
+					clone.Symbols = new List<_c285_>(this.Symbols.Count);
+					foreach (_c285_ symbol in this.Symbols)
 					{
 						clone.Symbols.Add(symbol.Clone());
 					}
@@ -838,27 +838,27 @@ namespace GalriVia
 				return clone;
 			}
 
-			public class Symbol
+			public class _c285_
 			{
-				public FTCircuit<FTComponent> circuit;
-				public SharedResources.PartMapStruct part_map;
+				public FTCircuit._c162_<FTComponent> circuit;
+				public SharedResources._c19c_._c19d_ part_map;
 
-				public Symbol(SharedResources.PartMapStruct part_map_x,
-							  FTCircuit<FTComponent> circuit = null)
+				public _c285_(SharedResources._c19c_._c19d_ part_map_x,
+							  FTCircuit._c162_<FTComponent> circuit = null)
 				{
 					part_map = part_map_x;
 					this.circuit = circuit;
 				}
 
-				internal Symbol Clone()
+				internal _c285_ Clone()
 				{
-					Symbol clone = (Symbol)this.MemberwiseClone();
+					_c285_ clone = (_c285_)this.MemberwiseClone();
 
 					if (this.circuit != null)
 					{
 						// The clone gets a new circuit list holding the same component objects;
 						// the components themselves are shared.
-						clone.circuit = new FTCircuit<FTComponent>();
+						clone.circuit = new FTCircuit._c162_<FTComponent>();
 						foreach (FTComponent comp in this.circuit)
 						{
 							clone.circuit.Add(comp);
@@ -923,18 +923,18 @@ namespace GalriVia
 				return (DkiDbStruct)this.MemberwiseClone();
 			}
 
-			public class Alternative
+			public class _c283_
 			{
 				public string code;
 				public string text;
 				public string ident1;
 				public string ident2;
 
-				public Alternative()
+				public _c283_()
 				{
 				}
 
-				public Alternative(string code, string text, string ident1, string ident2)
+				public _c283_(string code, string text, string ident1, string ident2)
 				{
 					this.code = code;
 					this.text = text;
@@ -947,20 +947,20 @@ namespace GalriVia
 					return text;
 				}
 
-				public Alternative Clone()
+				public _c283_ Clone()
 				{
-					return (Alternative)this.MemberwiseClone();
+					return (_c283_)this.MemberwiseClone();
 				}
 			}
 		}
 
-		public class ProgressCounter
+		public class _c286_
 		{
 			public int total;
 			public int done;
 			public int percent;
 
-			public ProgressCounter(int total)
+			public _c286_(int total)
 			{
 				this.total = total;
 			}

@@ -10,7 +10,7 @@ namespace GalriVia
 	{
    
 
-		private FTComponent ReadXmlComponent(Dictionary<string, FTComponent.ComponentGraphics> prototype_graphs, Dictionary<string, string> flex_list_map, Dictionary<string, string> static_table_map, Dictionary<string, FTComponent.ComponentExtensions.ModuleDef> mod_map, Dictionary<string, FTComponent> _comp_map, FTCircuit.FTCircuitComponentList<FTComponent> components, List<FTulcComponent> _ulc, List<XmlLink> links, Dictionary<long, long> logo_box_refs, Dictionary<string, FTCircuit> sym_lib_graphics, Dictionary<string, string> ULC_map, Dictionary<string,string> old_designation_mapping)
+		private FTComponent ReadXmlComponent(Dictionary<string, FTComponent.ComponentGraphics> prototype_graphs, Dictionary<string, string> flex_list_map, Dictionary<string, string> static_table_map, Dictionary<string, FTComponent.ComponentExtensions.ModuleDef> mod_map, Dictionary<string, FTComponent> _comp_map, FTCircuit._c162_<FTComponent> components, List<FTulcComponent> _ulc, List<XmlLink> links, Dictionary<long, long> logo_box_refs, Dictionary<string, FTCircuit> sym_lib_graphics, Dictionary<string, string> ULC_map, Dictionary<string,string> old_designation_mapping)
 		{
 			if (input.HasAttributes)
 			{
@@ -24,7 +24,7 @@ namespace GalriVia
 				FTCircuit.FTCircuitSwitchingElementsTableSettings switchingElementsTable = null;
 				FTCircuit.FTCircuitFlexListSettings flexListSettings = null;
 				FTCircuit.FTCircuitStatusListSettings statusListSettings = null;
-				FTKB.ParameterList pkb = null;
+				FTKB._c1ec_ pkb = null;
 				string[] layout = null;
 				string refID = null;
 				bool is_legacy_intf = false;
@@ -198,7 +198,7 @@ namespace GalriVia
 								// The library key is looked up in lower case. Clone() gives a
 								// fresh copy for each placement, and all cloned parts join
 								// components before one of them is picked as the shape.
-								FTCircuit.FTCircuitComponentList<FTComponent> l = sym_lib_graphics[symbolShapeId.ToLower()].Clone(true, true, true);
+								FTCircuit._c162_<FTComponent> l = sym_lib_graphics[symbolShapeId.ToLower()].Clone(true, true, true);
 								components.AddRange(l);
 								FTComponent symbolShape = null;
 
@@ -829,7 +829,7 @@ namespace GalriVia
 								ParameterListEnsureAvailability(comp);
 
 								string opctag = attribute_get(REF_GUID_ATTR, "");
-								FTKB.ParameterList.ParameterItem parameterItem = comp._compExtProps.GetParameterItem(opctag);
+								FTKB._c1ec_.ParameterItem parameterItem = comp._compExtProps.GetParameterItem(opctag);
 
 								if (parameterItem != null)
 								{
@@ -840,7 +840,7 @@ namespace GalriVia
 									// is given. Factor 1 and offset 0 are the identity defaults.
 									if (!string.IsNullOrWhiteSpace(opcServerName) || !string.IsNullOrWhiteSpace(opcServerItem))
 									{
-										FTKB.ParameterList.ParameterItem.FTParameterOPCData OPC = new FTKB.ParameterList.ParameterItem.FTParameterOPCData();
+										FTKB._c1ec_.ParameterItem.FTParameterOPCData OPC = new FTKB._c1ec_.ParameterItem.FTParameterOPCData();
 										OPC.opcServerName = opcServerName;
 										OPC.opcServerItem = opcServerItem;
 										OPC.opc_variable_name = attribute_get("opc-var", null);
@@ -872,12 +872,12 @@ namespace GalriVia
 									parameterItem.excludeFromEvaluation = !bool_get(EVALUATE_ATTR, true);
 
 									string reporting_unit = attribute_get(REPORTING_UOM_ATTR, "");
-									if (parameterItem is FTKB.ParameterList.FTParameterReal)
+									if (parameterItem is FTKB._c1ec_.FTParameterReal)
 									{
 										parameterItem.SetValue(double_get(VALUE_ATTR, 0), reporting_unit);
 										parameterItem.SetSliderMinValue(double_get(SLIDER_MIN_ATTR, parameterItem.DefaultMin(reporting_unit)), reporting_unit);
 										parameterItem.SetSliderMaxValue(double_get(SLIDER_MAX_ATTR, parameterItem.DefaultMax(reporting_unit)), reporting_unit);
-										((FTKB.ParameterList.FTParameterReal)parameterItem).SetRecommendValue(double_get("recommended", 0), reporting_unit);
+										((FTKB._c1ec_.FTParameterReal)parameterItem).SetRecommendValue(double_get("recommended", 0), reporting_unit);
 
 										string reporting_unit2 = attribute_get(REPORTING_UOM_ATTR_2, reporting_unit);
 
@@ -890,17 +890,17 @@ namespace GalriVia
 										}
 									}
 
-									if (parameterItem is FTKB.ParameterList.FTParameterInt)
+									if (parameterItem is FTKB._c1ec_.FTParameterInt)
 									{
 										parameterItem.SetValue(int_get(VALUE_ATTR, 0), reporting_unit);
 									}
 
-									if (parameterItem is FTKB.ParameterList.FTParameterBool)
+									if (parameterItem is FTKB._c1ec_.FTParameterBool)
 									{
 										parameterItem.SetValue(bool_get(VALUE_ATTR, false));
 									}
 
-									if (parameterItem is FTKB.ParameterList.FTParameterString)
+									if (parameterItem is FTKB._c1ec_.FTParameterString)
 									{
 										string val = attribute_get(VALUE_ATTR, "");
 										parameterItem.SetValue(val);
@@ -1102,7 +1102,7 @@ namespace GalriVia
 										FTComponent temp = ReadXmlComponent(prototype_graphs, flex_list_map, static_table_map, mod_map, _comp_map, components, _ulc, links, logo_box_refs, sym_lib_graphics, ULC_map, old_designation_mapping);
 										if (comp._embCircuits == null)
 										{
-											comp._embCircuits = new FTCircuit.FTCircuitComponentList<FTComponent>();
+											comp._embCircuits = new FTCircuit._c162_<FTComponent>();
 										}
 										comp._embCircuits.Add(temp);
 									}

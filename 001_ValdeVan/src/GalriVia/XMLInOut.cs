@@ -104,12 +104,6 @@ namespace GalriVia
         /// Starts as null and is kept private to this instance.
         /// </summary>
         private FTKB sn_ftkb = null;
-        /// <summary>
-        /// Callback for showing validation messages. end_of_validation tells the handler whether
-        /// this is the final call of a validation pass or an intermediate one, so it can decide
-        /// whether to close or finish its display.
-        /// </summary>
-        public delegate void ShowValidationMessagesDelegate( XMLInOut xio, bool end_of_validation );
 
         /// <summary>
         /// Each str_ accessor returns one fixed slot of the shared stat_str table. The index is the

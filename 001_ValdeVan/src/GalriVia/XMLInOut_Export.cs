@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Drawing;
 using System;
-using FTKB;
+using static GalriVia.FTKB;
 
 namespace GalriVia
 {
@@ -682,7 +682,7 @@ namespace GalriVia
                         // The converter is built fresh for each measuring point with a fixed "s"
                         // argument. The value written is the converted number, and the raw unit
                         // field goes into a separate attribute beside it.
-                        FTKB._c1ec_._c1f7_._c1f9_ unitConverter = new FTKB._c1ec_._c1f7_._c1f9_("s");
+                        FTKB._c1ec_.ParameterUnit.Quantity02Unit unitConverter = new FTKB._c1ec_.ParameterUnit.Quantity02Unit("s");
                         _f48ad_(_f4707_, unitConverter.GetUnitValue(component._e16f_._f3a3a_, FTConvert._f40b0_(component._e16f_._f3a3b_)));
                         _f48c6_(_f47ac_, component._e16f_._f3a3b_);
                         output.WriteEndElement();

@@ -1,4 +1,3 @@
-using FT_Lib;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -9,7 +8,6 @@ using System.IO;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using TBN.Geometry;
 
 namespace GalriVia
 {
@@ -602,7 +600,7 @@ namespace GalriVia
 				WriteSolid(solid, layer, pen, 0.0, 0.0, 2, 3, 0);
 				break;
 			}
-			case FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Polygon:
+			case FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_._e19c_:
 			{
 				if (unfilled)
 				{
@@ -1572,7 +1570,7 @@ namespace GalriVia
 									AddThickLine(outlinePolygons, thickness, arc, prim.style, capScale);
 									break;
 								}
-								case FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Polygon:
+								case FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_._e19c_:
 								{
 									bool filled = !prim._f2e82_.Equals(Color.Transparent) && !prim._f2e82_.Equals(Color.White);
 									List<PointD> polygon = new List<PointD>(prim._f36da_.Length);

@@ -2,8 +2,6 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using System.Drawing;
-using FTCommonWindowsLibrary;
-using FTSystem;
 namespace GalriVia
 {
     public partial class _c231_

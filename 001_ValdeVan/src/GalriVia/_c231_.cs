@@ -4,7 +4,6 @@ using System.IO;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Text;
-using TBN;
 
 namespace GalriVia {
   public partial class _c231_ {

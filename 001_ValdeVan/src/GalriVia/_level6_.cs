@@ -6,7 +6,6 @@ using System.Security.Principal;
 using System.Windows.Forms;
 using GalriVia.OS;
 using Microsoft.Win32;
-using RC;
 
 namespace GalriVia
 {

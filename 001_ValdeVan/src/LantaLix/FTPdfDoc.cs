@@ -11,6 +11,7 @@ using System.Text.RegularExpressions;
 using PdfSharp.Pdf;
 using PdfSharp.Fonts;
 using PdfSharp.Drawing;
+using XFontStyle = PdfSharp.Drawing.XFontStyleEx;
 
 using System.Diagnostics;
 using System.Globalization;
@@ -480,7 +481,7 @@ namespace LantaLix
         /// <param name="color">Stroke color</param>
         public void SetStrokeColor(Color color)
         {
-            CurrentPen.Color = color;
+            CurrentPen.Color = XColor.FromArgb(color.ToArgb());
         }
 
         /// <summary>
@@ -515,7 +516,7 @@ namespace LantaLix
             try
             {
                 XColor c = CreateColor(r, g, b, a);
-                SetFillColor(c.ToGdiColor(), useForLink);
+                SetFillColor(Color.FromArgb((int)Math.Round(c.A * 255), c.R, c.G, c.B), useForLink);
             }
             catch
             {
@@ -558,7 +559,7 @@ namespace LantaLix
             try
             {
                 XColor c = CreateColor(r, g, b, a);
-                SetFillColor(c.ToGdiColor(), useForLink);
+                SetFillColor(Color.FromArgb((int)Math.Round(c.A * 255), c.R, c.G, c.B), useForLink);
             }
             catch
             {
@@ -592,17 +593,17 @@ namespace LantaLix
                 // The link brush is created on first use, and after that only its colour changes.
                 // Setting a link colour always enables it for linked text.
                 if(currentLinkBrush == null)
-                    currentLinkBrush = new XSolidBrush((XColor)color);
+                    currentLinkBrush = new XSolidBrush(XColor.FromArgb(color.ToArgb()));
 
-                currentLinkBrush.Color = XColor.FromArgb(color);
+                currentLinkBrush.Color = XColor.FromArgb(color.ToArgb());
                 useLinkFillColor = true;
                 return;
             }
 
             if (currentBrush == null)
-                currentBrush = new XSolidBrush(color);
+                currentBrush = new XSolidBrush(XColor.FromArgb(color.ToArgb()));
             
-            currentBrush.Color = color;
+            currentBrush.Color = XColor.FromArgb(color.ToArgb());
         }
 
         private XColor CreateColor(byte r, byte g, byte b, double a)
@@ -992,7 +993,7 @@ namespace LantaLix
             {
                 // The start angle and sweep go directly to PDFsharp, which reads the last argument
                 // as the sweep angle in degrees.
-                xGr.DrawArc(CurrentPen, new System.Drawing.RectangleF((float)(x * 72.0 / OldDPI),
+                xGr.DrawArc(CurrentPen, new XRect((float)(x * 72.0 / OldDPI),
                     (float)(y * 72.0 / OldDPI), (float)((right - x) * 72.0 / OldDPI), (float)((bottom - y) * 72.0 / OldDPI)), start_ang, end_ang);
             }
             finally
@@ -1244,7 +1245,7 @@ namespace LantaLix
                 // A clone is drawn instead of the caller's image, so the caller keeps ownership of
                 // the original.
                 image = (System.Drawing.Image) image.Clone();
-                using (XImage xImage = XImage.FromGdiPlusImage(image))
+                using (XImage xImage = FromGdiPlusImage(image))
                     return DrawImage(xImage, x, y, width, height);
             }
             catch (Exception)
@@ -1387,7 +1388,7 @@ namespace LantaLix
             XGraphics xGr = getXGraphics(out gs);
             try
             {
-                using (XImage xImage = XImage.FromGdiPlusImage(bitmap))
+                using (XImage xImage = FromGdiPlusImage(bitmap))
                     xGr.DrawImage(xImage, x, y, num1, num2);
             }
             finally
@@ -1631,6 +1632,15 @@ namespace LantaLix
         /// The default font is the system UI font, with Unicode encoding so that non-Latin text can
         /// be embedded.
         /// </summary>
+        private static XImage FromGdiPlusImage(System.Drawing.Image image)
+        {
+            // PDFsharp's core build takes images as streams; a GDI+ image goes in as PNG.
+            var stream = new MemoryStream();
+            image.Save(stream, ImageFormat.Png);
+            stream.Position = 0;
+            return XImage.FromStream(stream);
+        }
+
         private static XFont MakeDefaultFont()
         {
             var font = SystemFonts.DefaultFont;

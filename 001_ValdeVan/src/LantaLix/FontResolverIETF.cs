@@ -121,7 +121,8 @@ namespace LantaLix
 				using (var process = Process.Start(start_info))
 				{
 					// Wait for the child procees to obtain the entry mutex.
-					while (!Mutex.TryOpenExisting(makeFontDataEntryMutexName, out var mutex))
+					Mutex mutex;
+					while (!Mutex.TryOpenExisting(makeFontDataEntryMutexName, out mutex))
 					{
 						if (process.HasExited)
 						{

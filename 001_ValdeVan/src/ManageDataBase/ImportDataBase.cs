@@ -8,7 +8,7 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using GalriVia;
-using GalriVia.AdoDb;
+using static GalriVia.AdoDb;
 
 namespace ManageDataBase
 {

@@ -16,12 +16,12 @@ namespace PartsListCtrl
 {
     #region PartsListCtrl
     //---------------------------------------------------------------
-    public class PartsListCtrl : UserControl
+    public class _c2b7_ : UserControl
     //---------------------------------------------------------------
     {
         //-----------------------------------------------------------
         private FTCircuit ref_circ;
-        private FTCircuit.DrawPartsList dpl;
+        private FTCircuit._c176_ dpl;
         private FTProject prj;
         private PartsListPropsCallBackDelegate doPropsCallBack;
         private PartsListExportCallBackDelegate doExportCallBack;
@@ -53,7 +53,7 @@ namespace PartsListCtrl
         private ToolStripSeparator toolStripSeparator4;
         private ToolStripSeparator toolStripSeparator3;
         //-----------------------------------------------------------
-        public PartsListCtrl()
+        public _c2b7_()
         {
             InitializeComponent();
 
@@ -63,7 +63,7 @@ namespace PartsListCtrl
             this.toolStripButtonTransTable.Enabled = false;
         }
         //-----------------------------------------------------------
-        public PartsListCtrl(GotoCrossReferenceCompDelegate _GCRefCallBack, 
+        public _c2b7_(GotoCrossReferenceCompDelegate _GCRefCallBack, 
             UpdateMenuCallBackDelegate MCallBack, RefreshCallBackDelegate RCallBack,
             PartsListPropsCallBackDelegate PCallBack, PartsListExportCallBackDelegate ECallBack, SetCircuitViewCallBackDelegate VCallBack,
             ResetAllPartsListsDelegate PlCallBack,
@@ -109,7 +109,7 @@ namespace PartsListCtrl
             Dictionary<DataGridViewRow, bool> selected,
             bool group_components,
             bool user_attribs_override_catalog_data,
-            SharedResources.AttributeTranslations translations,
+            SharedResources._c19f_ translations,
             bool abort_on_double_entries,
             Dictionary<string, bool> conflict_columns, bool visible,
             HashSet<long> added_components)
@@ -530,8 +530,8 @@ namespace PartsListCtrl
 		///  Initialise Partlist
 		/// </summary>
         //-----------------------------------------------------------
-        public int Setup(FTCircuit.DrawPartsList dpl, FTCircuit circuit, FTProject project, 
-            List<XMLInOut.DkiDbStruct> dki_db, SharedResources.AttributeTranslations translations)
+        public int Setup(FTCircuit._c176_ dpl, FTCircuit circuit, FTProject project, 
+            List<XMLInOut.DkiDbStruct> dki_db, SharedResources._c19f_ translations)
         //-----------------------------------------------------------
         {
             try
@@ -1184,9 +1184,9 @@ namespace PartsListCtrl
                                             // Changed a not-yet existing attribute cell, then the | ~... should be set instead
                                             try
                                             {
-                                                if (this.dpl.user_attribs_override_catalog_data && attrib == null && this.dataGridView1.Tag != null && this.dataGridView1.Tag is SharedResources.AttributeTranslations)
+                                                if (this.dpl.user_attribs_override_catalog_data && attrib == null && this.dataGridView1.Tag != null && this.dataGridView1.Tag is SharedResources._c19f_)
                                                 {
-                                                    SharedResources.AttributeTranslations translations = (SharedResources.AttributeTranslations)this.dataGridView1.Tag;
+                                                    SharedResources._c19f_ translations = (SharedResources._c19f_)this.dataGridView1.Tag;
                                                     if (translations != null && comp.UserAttributes != null)
                                                     {
                                                         foreach (FTComponent.ComponentAttribute tag in comp.UserAttributes)
@@ -2630,8 +2630,14 @@ namespace PartsListCtrl
 
 
         #region parts lists graphics and prints
+        /// <summary>The stepwise drawing under the name the exporter calls it by.</summary>
+        public bool _f2ebf_(FTCircuit._c176_ dpl, string title, Graphics g, ref int colNum, ref int rowNum, Rectangle bounds, double scaling, bool invisible)
+        {
+            return DrawGraphicsStepwise(dpl, title, g, ref colNum, ref rowNum, bounds, scaling, invisible);
+        }
+
         //-----------------------------------------------------------
-        public bool DrawGraphicsStepwise(FTCircuit.DrawPartsList dpl, string title,
+        public bool DrawGraphicsStepwise(FTCircuit._c176_ dpl, string title,
             Graphics g, ref int colNum, ref int rowNum, Rectangle bounds,
             double scaling, bool invisible)
         //-----------------------------------------------------------
@@ -3050,9 +3056,9 @@ namespace PartsListCtrl
                     this.dataGridView1.Rows[e.RowIndex].Cells[col_idx].Tag = this.dataGridView1.Rows[e.RowIndex].Cells[col_idx].Value;
 
                     // translation only for non creator fields
-                    if (this.dataGridView1.Tag != null && this.dataGridView1.Tag is SharedResources.AttributeTranslations)
+                    if (this.dataGridView1.Tag != null && this.dataGridView1.Tag is SharedResources._c19f_)
                     {
-                        SharedResources.AttributeTranslations translations = (SharedResources.AttributeTranslations)this.dataGridView1.Tag;
+                        SharedResources._c19f_ translations = (SharedResources._c19f_)this.dataGridView1.Tag;
                         if (translations != null)
                         {
                             string text = (string)this.dataGridView1.Rows[e.RowIndex].Cells[col_idx].Value;
@@ -3091,7 +3097,7 @@ namespace PartsListCtrl
             {
                 FTSearchListCtrl.TransTableDlg dlg = null;
 
-                SharedResources.AttributeTranslations _transtable = SharedResources.GetTranslations(this.ref_circ, this.prj);
+                SharedResources._c19f_ _transtable = SharedResources.GetTranslations(this.ref_circ, this.prj);
                 if (_transtable != null)
                 {
                     dlg = new FTSearchListCtrl.TransTableDlg(_transtable, this.lang, this.lib_dlg);
@@ -3137,7 +3143,7 @@ namespace PartsListCtrl
         //-----------------------------------------------------------
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(PartsListCtrl));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(_c2b7_));
             this.dataGridView1 = new System.Windows.Forms.DataGridView();
             this.Column1 = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.toolStrip1 = new System.Windows.Forms.ToolStrip();

@@ -37,6 +37,28 @@ namespace TelriBex
       set { this.designation = value; }
     }
 
+    // The names the knowledge base (ComponentSet) reads the same values by.
+    public long Id
+    {
+      get { return this.internalID; }
+    }
+
+    public string Type
+    {
+      get { return this.typeName; }
+    }
+
+    public bool IsSecondary
+    {
+      get { return this.isSubComponent; }
+      set { this.isSubComponent = value; }
+    }
+
+    public void AddConnector(Connector conn)
+    {
+      RegisterConnector(conn);
+    }
+
     public Component(string typeName, long internalID)
     {
       this.typeName = typeName;
@@ -106,6 +128,21 @@ namespace TelriBex
     {
       get { return this.index;}
     }
+
+    // Names and rule values of the knowledge base (Connections, ComponentSet).
+    public long Id
+    {
+      get { return this.internalID; }
+      set { this.internalID = value; }
+    }
+    public string Type
+    {
+      get { return this.typeName; }
+    }
+    /// <summary>How often a rule connector may be used in one connection; one unless the rule says max-num.</summary>
+    public int MaxNum = 1;
+    public string InstanceAttribute;
+    public bool IsSource;
     #endregion
 
     int index = -1;
@@ -155,6 +192,11 @@ namespace TelriBex
     public int Index {
       get { return this.index; }
     }
+
+    public int ConnectorCount
+    {
+      get { return Degree; }
+    }
     #endregion
 
     int index = -1;
@@ -170,6 +212,11 @@ namespace TelriBex
     {
       connectors.Sort();
       this.connectors = connectors.ToArray();
+    }
+
+    public void SetConnectors(List<Connector> connectors)
+    {
+      FixConnectors(connectors);
     }
   }
 }

@@ -18,7 +18,7 @@ namespace TelriBex
     /// </summary>
     public static string ErrorMessages = "";
 
-    public enum Domain {P, H, E, Other}
+    public enum FTDomain {P, H, E, Other, Z = Other}
 
     public class FTComponent
     {
@@ -28,7 +28,7 @@ namespace TelriBex
       public double height; // Pixels.
       public string fts_componentType;
       public string fts_compAttr;
-      public Domain domain;
+      public FTDomain domain;
       public FTConnector[] connectors;
     }
 
@@ -37,7 +37,7 @@ namespace TelriBex
       public long ID;
       public double x; // Pixels. x pos of conn, relative to component top-left.
       public double y; // Pixels.
-      public Domain domain;
+      public FTDomain domain;
       public string MoGateMapping;
 
       public override string ToString()
@@ -46,7 +46,7 @@ namespace TelriBex
       }
     }
 
-    public class FTTextPosition
+    public class FTSignalUsage
     {
       public long ID; // Object ID. Can be a component or a connector.
       public double x; // Text pos in pixels, relative to object top-left.
@@ -121,9 +121,9 @@ namespace TelriBex
     /// Returns one position for the component followed by one per connector, or null if any step
     /// throws. The font scale is stored on the instance and multiplies every later offset.
     /// </summary>
-    public FTTextPosition[] determineTextPositions(FTComponent component, double fontScaleFactor, bool useDomainKB)
+    public FTSignalUsage[] determineTextPositions(FTComponent component, double fontScaleFactor, bool useDomainKB)
     {
-      FTTextPosition[] textPositions = null;
+      FTSignalUsage[] textPositions = null;
       this.GlobalFontScaleFactor = fontScaleFactor;
 
       string originalSymbolName = component.symbolName;
@@ -151,10 +151,10 @@ namespace TelriBex
         }
         else
         {
-          textPositions = new FTTextPosition[component.connectors.Length + 1];
+          textPositions = new FTSignalUsage[component.connectors.Length + 1];
           for (int i = 0; i < textPositions.Length; i++)
           {
-            textPositions[i] = new DomainKB.FTTextPosition();
+            textPositions[i] = new DomainKB.FTSignalUsage();
           }
 
           // Rules are used only if they cover exactly the component plus every connector; any
@@ -201,13 +201,13 @@ namespace TelriBex
     /// Default designation: for E components to the right of the shape, vertically centred;
     /// otherwise just above the top-left corner, anchored bottom-right.
     /// </summary>
-    void determineComponentTextPosition(FTComponent component, FTTextPosition textPosition)
+    void determineComponentTextPosition(FTComponent component, FTSignalUsage textPosition)
     {
       textPosition.ID = component.ID;
       double w = component.width;
       double h = component.height;
 
-      if (component.domain == Domain.E)
+      if (component.domain == FTDomain.E)
       {
         textPosition.x = w + offset(3);
         textPosition.y = 0.5 * h;
@@ -226,10 +226,10 @@ namespace TelriBex
     /// Used for components without connectors; a single rule entry is enough here, unlike the
     /// connector case, which needs an exact count.
     /// </summary>
-    FTTextPosition[] determineOnlyIdTextPosition(FTComponent component, bool useDomainKB)
+    FTSignalUsage[] determineOnlyIdTextPosition(FTComponent component, bool useDomainKB)
     {
-      FTTextPosition[] textPositions = new FTTextPosition[1];
-      textPositions[0] = new DomainKB.FTTextPosition();
+      FTSignalUsage[] textPositions = new FTSignalUsage[1];
+      textPositions[0] = new DomainKB.FTSignalUsage();
 
       UserDefinedTextPosition[] userDefinedTextPositions;
       if (useDomainKB &&
@@ -249,7 +249,7 @@ namespace TelriBex
     /// Default label for one connector. CONFDV connectors are placed by their mapping name; an
     /// unknown mapping falls through to the domain defaults below.
     /// </summary>
-    void determineConnectorTextPosition(FTComponent component, int connIndex, FTTextPosition textPosition)
+    void determineConnectorTextPosition(FTComponent component, int connIndex, FTSignalUsage textPosition)
     {
       FTConnector conn = component.connectors[connIndex];
       textPosition.ID = conn.ID;
@@ -267,52 +267,52 @@ namespace TelriBex
         // so no error is raised.
         if (conn.MoGateMapping == "PL")
         {
-          defineTextPositionOfConnector("dummy", DomainKB.Domain.P, "s", true, ref vAlign, out offsetX, out offsetY, out dummy);
+          defineTextPositionOfConnector("dummy", DomainKB.FTDomain.P, "s", true, ref vAlign, out offsetX, out offsetY, out dummy);
           textPosition.alignment = Alignment.CenterH | Alignment.Top;
         }
         else if (conn.MoGateMapping == "PR")
         {
-          defineTextPositionOfConnector("dummy", DomainKB.Domain.P, "s", true, ref vAlign, out offsetX, out offsetY, out dummy);
+          defineTextPositionOfConnector("dummy", DomainKB.FTDomain.P, "s", true, ref vAlign, out offsetX, out offsetY, out dummy);
           textPosition.alignment = Alignment.CenterH | Alignment.Top;
         }
         else if (conn.MoGateMapping == "SEL")
         {
-          defineTextPositionOfConnector("dummy", DomainKB.Domain.P, "sw", true, ref vAlign, out offsetX, out offsetY, out dummy);
+          defineTextPositionOfConnector("dummy", DomainKB.FTDomain.P, "sw", true, ref vAlign, out offsetX, out offsetY, out dummy);
           textPosition.alignment = Alignment.Right | Alignment.Top;
         }
         else if (conn.MoGateMapping == "PLE")
         {
-          defineTextPositionOfConnector("dummy", DomainKB.Domain.P, "sw", true, ref vAlign, out offsetX, out offsetY, out dummy);
+          defineTextPositionOfConnector("dummy", DomainKB.FTDomain.P, "sw", true, ref vAlign, out offsetX, out offsetY, out dummy);
           textPosition.alignment = Alignment.Right | Alignment.Top;
         }
         else if (conn.MoGateMapping == "SER")
         {
-          defineTextPositionOfConnector("dummy", DomainKB.Domain.P, "se", true, ref vAlign, out offsetX, out offsetY, out dummy);
+          defineTextPositionOfConnector("dummy", DomainKB.FTDomain.P, "se", true, ref vAlign, out offsetX, out offsetY, out dummy);
           textPosition.alignment = Alignment.Left | Alignment.Top;
         }
         else if (conn.MoGateMapping == "PRE")
         {
-          defineTextPositionOfConnector("dummy", DomainKB.Domain.P, "sw", true, ref vAlign, out offsetX, out offsetY, out dummy);
+          defineTextPositionOfConnector("dummy", DomainKB.FTDomain.P, "sw", true, ref vAlign, out offsetX, out offsetY, out dummy);
           textPosition.alignment = Alignment.Left | Alignment.Top;
         }
         else if (conn.MoGateMapping == "HL")
         {
-          defineTextPositionOfConnector("dummy", DomainKB.Domain.H, "s", true, ref vAlign, out offsetX, out offsetY, out dummy);
+          defineTextPositionOfConnector("dummy", DomainKB.FTDomain.H, "s", true, ref vAlign, out offsetX, out offsetY, out dummy);
           textPosition.alignment = Alignment.CenterH | Alignment.Top;
         }
         else if (conn.MoGateMapping == "HR")
         {
-          defineTextPositionOfConnector("dummy", DomainKB.Domain.H, "s", true, ref vAlign, out offsetX, out offsetY, out dummy);
+          defineTextPositionOfConnector("dummy", DomainKB.FTDomain.H, "s", true, ref vAlign, out offsetX, out offsetY, out dummy);
           textPosition.alignment = Alignment.CenterH | Alignment.Top;
         }
         else if (conn.MoGateMapping == "ML" || conn.MoGateMapping == "Y1")
         {
-          defineTextPositionOfConnector("dummy", DomainKB.Domain.Other, "w", true, ref vAlign, out offsetX, out offsetY, out dummy);
+          defineTextPositionOfConnector("dummy", DomainKB.FTDomain.Other, "w", true, ref vAlign, out offsetX, out offsetY, out dummy);
           textPosition.alignment = Alignment.Right | Alignment.CenterV;
         }
         else if (conn.MoGateMapping == "MR" || conn.MoGateMapping == "Y2")
         {
-          defineTextPositionOfConnector("dummy", DomainKB.Domain.Other, "e", true, ref vAlign, out offsetX, out offsetY, out dummy);
+          defineTextPositionOfConnector("dummy", DomainKB.FTDomain.Other, "e", true, ref vAlign, out offsetX, out offsetY, out dummy);
           textPosition.alignment = Alignment.Left | Alignment.CenterV;
         }
         else if (conn.MoGateMapping == "CON2.1")
@@ -416,13 +416,13 @@ namespace TelriBex
       }
 
       // default:
-      if (conn.domain == Domain.E)
+      if (conn.domain == FTDomain.E)
       {
         textPosition.x = conn.x + offset(connectorOffset);
         textPosition.y = conn.y;
         textPosition.alignment = Alignment.Left | Alignment.CenterV;
       }
-      else if (conn.domain == Domain.Other)
+      else if (conn.domain == FTDomain.Other)
       {
         textPosition.alignment = Alignment.CenterV;
         textPosition.y = conn.y;
@@ -503,7 +503,7 @@ namespace TelriBex
     /// Applies the rule entries: entry 0 to the designation, entry i+1 to the i-th connector after
     /// sorting.
     /// </summary>
-    FTTextPosition[] determineTextPositions(FTComponent component, FTTextPosition[] textPositions, UserDefinedTextPosition[] userDefinedTextPositions)
+    FTSignalUsage[] determineTextPositions(FTComponent component, FTSignalUsage[] textPositions, UserDefinedTextPosition[] userDefinedTextPositions)
     {
       // First, determine the component designation's text position.
       double offsetX = this.offset(userDefinedTextPositions[0].x);
@@ -590,7 +590,7 @@ namespace TelriBex
         else
         {
           UserDefinedTextPosition ldef = userDefinedTextPositions[i + 1];
-          FTTextPosition tpos = textPositions[i + 1];
+          FTSignalUsage tpos = textPositions[i + 1];
           FTConnector conn = sortedConns[i];
           tpos.ID = conn.ID;
           tpos.alignment = alignmentFromOffset(ldef.x, ldef.y);
@@ -646,7 +646,7 @@ namespace TelriBex
       string symbolName = symbolNode.GetAttribute("name");
       List<UserDefinedTextPosition> allTextPositions = new List<UserDefinedTextPosition>();
       UserDefinedTextPosition componentPos = new UserDefinedTextPosition();
-      Domain domain = this.parseDomain(symbolNode.GetAttribute("domain"));
+      FTDomain domain = this.parseDomain(symbolNode.GetAttribute("domain"));
       // A missing designation-pos attribute reads as empty, so the domain default is used: west
       // for E, north-west for others.
       defineTextPositionOfConnector(symbolName, domain, symbolNode.GetAttribute("designation-pos"), false, ref DomainKB.ErrorMessages, out componentPos.x, out componentPos.y, out componentPos.relative);
@@ -667,7 +667,7 @@ namespace TelriBex
     }
 
     void defineUserTextPositionsForSymbol(string symbolName,
-                                          Domain domain,
+                                          FTDomain domain,
                                           string componentDesignationTextPosition,
                                           string componentDesignation,
                                           string fts_componentType,
@@ -715,29 +715,29 @@ namespace TelriBex
         connectorDef.displayText = sTmp1[0];
         bool dummy;
         // Parsed as a connector with domain E, so an empty position means east.
-        defineTextPositionOfConnector(symbolName, Domain.E, sTmp1[1], true, ref DomainKB.ErrorMessages, out connectorDef.x, out connectorDef.y, out dummy);
+        defineTextPositionOfConnector(symbolName, FTDomain.E, sTmp1[1], true, ref DomainKB.ErrorMessages, out connectorDef.x, out connectorDef.y, out dummy);
         newTextPositions.Add(connectorDef);
       }
     }
 
-    Domain parseDomain(string domain)
+    FTDomain parseDomain(string domain)
     {
       domain = domain.ToLowerInvariant();
       if (domain == "p")
       {
-        return Domain.P;
+        return FTDomain.P;
       }
       else if (domain == "h")
       {
-        return Domain.H;
+        return FTDomain.H;
       }
       else if (domain == "e")
       {
-        return Domain.E;
+        return FTDomain.E;
       }
       else
       {
-        return Domain.Other;
+        return FTDomain.Other;
       }
     }
 
@@ -751,7 +751,7 @@ namespace TelriBex
     /// are marked relative. Explicit "x/y" values are absolute and scaled by 0.75; e.g. "8/-4"
     /// gives (6,-3).
     /// </summary>
-    static void defineTextPositionOfConnector(string symbolName, Domain domain, string posStr, bool isConnector, ref string ErrorMessages, out double x, out double y, out bool relativePos)
+    static void defineTextPositionOfConnector(string symbolName, FTDomain domain, string posStr, bool isConnector, ref string ErrorMessages, out double x, out double y, out bool relativePos)
     {
       x = y = double.NaN;
       relativePos = !isConnector;
@@ -760,7 +760,7 @@ namespace TelriBex
       posStr = posStr.Trim().ToLowerInvariant();
       if (string.IsNullOrEmpty(posStr))
       {
-        if (domain == Domain.E)
+        if (domain == FTDomain.E)
         {
           posStr = (isConnector ? "e" : "w");
         }

@@ -292,6 +292,16 @@ namespace TelriBex
       return intString;
     }
 
+    public static int ParseInt(string str)
+    {
+      return String2Int(str);
+    }
+
+    public static long ParseLong(string str)
+    {
+      return StringToLong(str);
+    }
+
     public static long StringToLong(string str)
     {
       long longValue;

@@ -9,7 +9,7 @@ namespace BrineVio
     /// <summary>
     /// Defines the styling of cells
     /// </summary>
-    public class CellStyle
+    public partial class CellStyle
     {
         /// <summary>
         /// Defines the scalable factor to upscale a DrawDialog into a visualization which is better (HiDPI) readable. A value of 1, 2, or 3 indicates

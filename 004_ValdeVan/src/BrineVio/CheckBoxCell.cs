@@ -157,7 +157,7 @@ namespace BrineVio
             {
                 // Reads Value here, which syncs the stored value from the checkbox before the
                 // event is raised.
-                this.OnValueChanged(this, new OptionValueChangedEventArgs(_ident, this.Value, this.Indeterminate));
+                this.OnValueChanged(this, new FSOptionEventArgs(_ident, this.Value, this.Indeterminate));
             }
         }
 

@@ -9,7 +9,7 @@ namespace BrineVio
     /// Base for one option cell: it owns one WinForms control, places it inside its rectangle after
     /// margin, border and padding, and raises click and value events.
     /// </summary>
-    public class OptionCell : IDisposable
+    public partial class OptionCell : IDisposable
     {
         #region Events
 
@@ -265,7 +265,7 @@ namespace BrineVio
                 // The height limit is unbounded, so only the width constrains the preferred size
                 // and text can wrap to as many lines as it needs.
                 Size constrainedSize = new Size(controlWidth, int.MaxValue);
-                return CellControl.GetPreferredSize(constrainedSize);
+                return ApplyPreferredSize(CellControl.GetPreferredSize(constrainedSize));
             }
             // A cell without a control has no size of its own.
             return default(Size);

@@ -93,7 +93,7 @@ namespace BrineVio
                 case CellType.ButtonCell:
                     return new ButtonCell(option, text);
                 case CellType.SpinCell:
-                    return new SpinCell(option, value);
+                    return new OptionCellSpin(option) { Value = value };
                 case CellType.RadioButtonCell:
                     return new RadioButtonCell(option, value, range, names, indeterminate);
                 case CellType.PlaceHolderCell:

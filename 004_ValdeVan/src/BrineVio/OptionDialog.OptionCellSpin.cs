@@ -118,7 +118,7 @@ namespace BrineVio
 		}
 		#endregion
 
-		public OptionCellSpin(string option) : base(eOptionCellType.SpinCell)
+		public OptionCellSpin(string option) : base(CellType.SpinCell)
 		{
 			this._ident = option;
 			this.CellControl = new ValdeVan.Common.Controls.SpinEditEx();
@@ -157,7 +157,7 @@ namespace BrineVio
 				return;
 			}
 
-			base.OnValueChanged(this, new OptionValueChangedEventArgs(this._ident, this.Value));
+			base.OnValueChanged(this, new FSOptionEventArgs(this._ident, this.Value));
 		}
 		#endregion
 		#endregion

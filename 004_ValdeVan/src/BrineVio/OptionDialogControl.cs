@@ -10,17 +10,17 @@ namespace BrineVio {
 	/// <summary>
 	/// Option-Dialog Control
 	/// </summary>
-	public class OptionDialogControl : UserControl {
+	public partial class OptionDialogControl : UserControl {
 		/// <summary>
 		/// Fires, if the value of a cell has changed.
 		/// </summary>
-		public event EventHandler<OptionCellValueChangedEventArgs> CellValueChanged;
+		public event EventHandler<FSOptionEventArgs> CellValueChanged;
 		/// <summary>
 		/// Raises the <see cref="BrineVio.OptionDialogControl.CellValueChanged"/> event.
 		/// </summary>
 		/// <param name="sender">The cell that raises the event.</param>
-		/// <param name="e">An <see cref="BrineVio.OptionCellValueChangedEventArgs"/> that contains the event data. </param>
-		public virtual void OnCellValueChanged(object sender, OptionCellValueChangedEventArgs e) {
+		/// <param name="e">An <see cref="BrineVio.FSOptionEventArgs"/> that contains the event data. </param>
+		public virtual void OnCellValueChanged(object sender, FSOptionEventArgs e) {
 			// Copied to a local so a handler removed between the check and the call cannot cause a
 			// null call.
 			var ev = this.CellValueChanged;
@@ -30,13 +30,13 @@ namespace BrineVio {
 		/// <summary>
 		/// Fires, if a cell has been clicked.
 		/// </summary>
-		public event EventHandler<OptionCellEventArgs> CellClicked;
+		public event EventHandler<OptionClickedEventArgs> CellClicked;
 		/// <summary>
 		/// Raises the <see cref="BrineVio.OptionDialogControl.CellClicked"/> event.
 		/// </summary>
 		/// <param name="sender">The cell that raises the event.</param>
-		/// <param name="e">An <see cref="BrineVio.OptionCellEventArgs"/> that contains the event data. </param>
-		public virtual void OnCellClicked(object sender, OptionCellEventArgs e) {
+		/// <param name="e">An <see cref="BrineVio.OptionClickedEventArgs"/> that contains the event data. </param>
+		public virtual void OnCellClicked(object sender, OptionClickedEventArgs e) {
 			var ev = this.CellClicked;
 			if (ev != null) ev(sender, e);
 		}
@@ -44,13 +44,13 @@ namespace BrineVio {
 		/// <summary>
 		/// Fires, if a new cell has been created.
 		/// </summary>
-		public event EventHandler<OptionCellEventArgs> CellCreated;
+		public event EventHandler<OptionClickedEventArgs> CellCreated;
 		/// <summary>
 		/// Raises the <see cref="BrineVio.OptionDialogControl.CellCreated"/> event.
 		/// </summary>
 		/// <param name="sender">The cell that raises the event.</param>
-		/// <param name="e">An <see cref="BrineVio.OptionCellEventArgs"/> that contains the event data. </param>
-		protected virtual void OnCellCreated(OptionCell sender, OptionCellEventArgs e) {
+		/// <param name="e">An <see cref="BrineVio.OptionClickedEventArgs"/> that contains the event data. </param>
+		protected virtual void OnCellCreated(OptionCell sender, OptionClickedEventArgs e) {
 			var ev = this.CellCreated;
 			if (ev != null) ev(sender, e);
 		}
@@ -58,13 +58,13 @@ namespace BrineVio {
 		/// <summary>
 		/// Fires, before a cell is disposed, or its control is removed from its parent.
 		/// </summary>
-		public event EventHandler<OptionCellEventArgs> BeforeCellRemoved;
+		public event EventHandler<OptionClickedEventArgs> BeforeCellRemoved;
 		/// <summary>
 		/// Raises the <see cref="BrineVio.OptionDialogControl.BeforeCellRemoved"/> event.
 		/// </summary>
 		/// <param name="sender">The cell that raises the event.</param>
-		/// <param name="e">An <see cref="BrineVio.OptionCellEventArgs"/> that contains the event data. </param>
-		protected virtual void OnBeforeCellRemoved(OptionCell sender, OptionCellEventArgs e) {
+		/// <param name="e">An <see cref="BrineVio.OptionClickedEventArgs"/> that contains the event data. </param>
+		protected virtual void OnBeforeCellRemoved(OptionCell sender, OptionClickedEventArgs e) {
 			var ev = this.BeforeCellRemoved;
 			if (ev != null) ev(sender, e);
 		}
@@ -249,7 +249,7 @@ namespace BrineVio {
 				// CellCreated is raised for header, body and footer cells in that order, before
 				// the value and click handlers are wired and before layout.
 				foreach (var cell in this.AllCells) {
-					this.OnCellCreated(cell, new OptionCellEventArgs(cell.Ident));
+					this.OnCellCreated(cell, new OptionClickedEventArgs(cell.Ident));
 				}
 			
 				if (this._header != null) {
@@ -331,7 +331,7 @@ namespace BrineVio {
 			foreach (var cell in this.AllCells) {
 				// Listeners are told before the control leaves its parent, so they still see the
 				// cell as it was.
-				this.OnBeforeCellRemoved(cell, new OptionCellEventArgs(cell.Ident));
+				this.OnBeforeCellRemoved(cell, new OptionClickedEventArgs(cell.Ident));
 
 				var cell2 = cell as ControlCell;
 				// Only controls of ControlCells marked as belonging to the dialog are detached;
@@ -454,11 +454,11 @@ namespace BrineVio {
 		}
 
 		// Control-Events
-		private void cell_Clicked(object sender, OptionCellEventArgs e) {
+		private void cell_Clicked(object sender, OptionClickedEventArgs e) {
 			this.OnCellClicked(sender, e);
 		}
 
-		private void cell_ValueChanged(object sender, OptionCellValueChangedEventArgs e) {
+		private void cell_ValueChanged(object sender, FSOptionEventArgs e) {
 			this.OnCellValueChanged(sender, e);
 		}
 
@@ -513,7 +513,7 @@ namespace BrineVio {
 		private void ParentForm_FormClosing(object sender, FormClosingEventArgs e) {
 			// Only notifies; the cells and their controls are not removed here.
 			foreach (var cell in this.AllCells) {
-				this.OnBeforeCellRemoved(cell, new OptionCellEventArgs(cell.Ident));
+				this.OnBeforeCellRemoved(cell, new OptionClickedEventArgs(cell.Ident));
 			}
 		}
 

@@ -7,7 +7,7 @@ using System.Xml;
 
 namespace BrineVio
 {
-  internal class OptionTable : IDisposable
+  internal partial class OptionTable : IDisposable
   {
     private List<OptionRow> _rows = new List<OptionRow>();
     private Dictionary<string, List<OptionCell>> _cellDic = new Dictionary<string, List<OptionCell>>();
@@ -87,21 +87,21 @@ namespace BrineVio
       }
     }
 
-    public event EventHandler<CellValueChangedEventArgs> CellValueChanged;
+    public event EventHandler<FSOptionEventArgs> CellValueChanged;
 
-    public virtual void OnCellValueChanged(object sender, CellValueChangedEventArgs e)
+    public virtual void OnCellValueChanged(object sender, FSOptionEventArgs e)
     {
-      EventHandler<CellValueChangedEventArgs> cellValueChanged = this.CellValueChanged;
+      EventHandler<FSOptionEventArgs> cellValueChanged = this.CellValueChanged;
       if (cellValueChanged == null)
         return;
       cellValueChanged(sender, e);
     }
 
-    public event EventHandler<CellClickedEventArgs> CellClicked;
+    public event EventHandler<OptionClickedEventArgs> CellClicked;
 
-    public virtual void OnCellClicked(object sender, CellClickedEventArgs e)
+    public virtual void OnCellClicked(object sender, OptionClickedEventArgs e)
     {
-      EventHandler<CellClickedEventArgs> cellClicked = this.CellClicked;
+      EventHandler<OptionClickedEventArgs> cellClicked = this.CellClicked;
       if (cellClicked == null)
         return;
       cellClicked(sender, e);
@@ -136,8 +136,8 @@ namespace BrineVio
                 cellDic.Add(ident, new List<OptionCell>());
               cellDic[ident].Add(cell);
             }
-            cell.ValueChanged += new EventHandler<CellValueChangedEventArgs>(optionTable.Cell_ValueChanged);
-            cell.OptionClicked += new EventHandler<CellClickedEventArgs>(optionTable.Cell_OptionClicked);
+            cell.ValueChanged += new EventHandler<FSOptionEventArgs>(optionTable.Cell_ValueChanged);
+            cell.OptionClicked += new EventHandler<OptionClickedEventArgs>(optionTable.Cell_OptionClicked);
           }
         }
         return optionTable;
@@ -198,9 +198,9 @@ namespace BrineVio
       return rowIndex;
     }
 
-    private void Cell_OptionClicked(object sender, CellClickedEventArgs e) => this.OnCellClicked(sender, e);
+    private void Cell_OptionClicked(object sender, OptionClickedEventArgs e) => this.OnCellClicked(sender, e);
 
-    private void Cell_ValueChanged(object sender, CellValueChangedEventArgs e) => this.OnCellValueChanged(sender, e);
+    private void Cell_ValueChanged(object sender, FSOptionEventArgs e) => this.OnCellValueChanged(sender, e);
 
     public void DrawBackground(Graphics g)
     {

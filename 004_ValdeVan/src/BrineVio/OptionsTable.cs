@@ -80,7 +80,7 @@ namespace BrineVio
         /// values supply the tags and valueNames their display texts; either may be null.
         /// </summary>
         public ComboBoxCell(string option, string value, string[] values, string[] valueNames, bool indeterminate)
-            : base(Descriptors.ComboBoxCell)
+            : base(CellType.ComboBoxCell)
         {
             this._ident = option;
             CellControl = new ComboBox();
@@ -188,7 +188,7 @@ namespace BrineVio
             ListBoxItem comboBoxItem = CellControl.SelectedItem as ListBoxItem;
             if (comboBoxItem != null)
             {
-                OnValueChanged(this, new ValueChangedEventArgs(_ident, Value, Indeterminate));
+                OnValueChanged(this, new FSOptionEventArgs(_ident, Value, Indeterminate));
             }
         }
 
@@ -355,6 +355,7 @@ namespace BrineVio
             set { _readOnly = CellControl.ReadOnly = value; }
         }
         public virtual string ErrorMessage { get; set; }
+        public string CueBanner { get { return PlaceholderText; } set { PlaceholderText = value; } }
         public string PlaceholderText
         {
             get
@@ -370,7 +371,7 @@ namespace BrineVio
             }
         }
 
-        public TextBoxCell(string option, string value, bool indeterminate) : base(Descriptors.TextBoxCell)
+        public TextBoxCell(string option, string value, bool indeterminate) : base(CellType.TextBoxCell)
         {
             Ident = option;
             CellControl = new PlaceholderTextBox();
@@ -421,7 +422,7 @@ namespace BrineVio
         private void m_Timer_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
         {
             m_Timer.Stop();
-            ValueChangedEventArgs valueChangedArgs = new ValueChangedEventArgs(Ident, Value, Indeterminate);
+            FSOptionEventArgs valueChangedArgs = new FSOptionEventArgs(Ident, Value, Indeterminate);
             OnValueChanged(this, valueChangedArgs);
             m_ValidInput = Validate(valueChangedArgs);
             SetControlForeColor();
@@ -430,7 +431,7 @@ namespace BrineVio
         {
             if (m_Updating) return;
             if (m_Delayed) { m_Timer.Stop(); m_Timer.Start(); return; }
-            ValueChangedEventArgs valueChangedArgs = new ValueChangedEventArgs(Ident, Value, Indeterminate);
+            FSOptionEventArgs valueChangedArgs = new FSOptionEventArgs(Ident, Value, Indeterminate);
             // ValueChanged goes out before validation so handlers can mark the arguments invalid;
             // Validate then reads that result.
             OnValueChanged(this, valueChangedArgs);
@@ -457,7 +458,7 @@ namespace BrineVio
         /// <summary>
         /// Meant for overriding. Null arguments count as valid.
         /// </summary>
-        protected internal virtual bool Validate(ValueChangedEventArgs valueChangedArgs)
+        protected internal virtual bool Validate(FSOptionEventArgs valueChangedArgs)
         {
             if (valueChangedArgs == null) return true;
             return valueChangedArgs.Valid;

@@ -243,7 +243,7 @@ namespace BrineVio
             if (rb.Checked)
             {
                 _value = rb.Tag as string;
-                this.OnValueChanged(this, new OptionValueChangedEventArgs(this.Ident, _value, Indeterminate));
+                this.OnValueChanged(this, new FSOptionEventArgs(this.Ident, _value, Indeterminate));
             }
         }
 

@@ -381,7 +381,7 @@ namespace BrineVio
 
 	}
 
-	public class OptionRow : IDisposable
+	public partial class OptionRow : IDisposable
 	{
 		public OptionRow(int _columns)
 		{

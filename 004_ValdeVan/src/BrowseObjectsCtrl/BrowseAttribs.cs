@@ -13,7 +13,7 @@ namespace BrowseObjectsCtrl
 	/// <summary>
 	/// Dialog for browsing objects and attributes of a circuit
 	/// </summary>
-	public class BrowseAttribs : System.Windows.Forms.Form 
+	public partial class BrowseAttribs : System.Windows.Forms.Form 
 	{
 		private GalriVia.FTProject prj;
 

@@ -10,7 +10,7 @@ using System.Windows.Forms;
 
 namespace Canvas
 {
-    public class Canvas : UserControl
+    public partial class Canvas : UserControl
     {
         #region [PUBLIC] DELEGTES
 
@@ -228,7 +228,7 @@ namespace Canvas
 
         private IContainer components;
 
-        private CanvasPanel m_panel;
+        private RepainterPanel m_panel;
 
         /// <summary>
         /// Point.Empty means not set; a rectangle exists only while both marking points are set.
@@ -3471,7 +3471,7 @@ namespace Canvas
 
         private void InitializeComponent()
         {
-            this.m_panel = new CanvasPanel();
+            this.m_panel = new RepainterPanel();
             this.SuspendLayout();
             //
             // m_panel
@@ -3633,6 +3633,8 @@ namespace Canvas
         public class OnGetBearPointEventArgs : EventArgs
         {
             public BearPoint BearPoint;
+
+            public BearPoint _f1d1_ { get { return BearPoint; } }
 
             public OnGetBearPointEventArgs(BearPoint _BearPoint)
             {

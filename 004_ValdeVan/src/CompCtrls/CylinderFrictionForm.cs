@@ -37,7 +37,7 @@ namespace CompCtrls {
 				double velocity = this.velocityEdit.Parameter.GetValue(velocityUnit);
 				string forceUnit = this.forceEdit.Parameter.unit.GetUnitString();
 				double force = this.forceEdit.Parameter.GetValue(forceUnit);
-				Canvas._c18_ [] selectedPoints = this.frictionCanvas._f23a_._f1b2_();
+				Canvas.BearPoint [] selectedPoints = this.frictionCanvas._f23a_._f1b2_();
 				if(selectedPoints != null && selectedPoints.Length == 1) {
 					selectedPoints[0].X = velocity;
 					selectedPoints[0].Y = force;
@@ -119,7 +119,7 @@ namespace CompCtrls {
 		/// An empty list removes every point, so the refresh locks the point fields.
 		/// </summary>
 		public void ClearBearPoints() {
-			this.frictionCanvas._f10c_(new List<Canvas._c18_>());
+			this.frictionCanvas._f10c_(new List<Canvas.BearPoint>());
 			this.UpdateSelectedBearPoint(this.frictionCanvas._f23a_);
 		}
 		/// <summary>
@@ -128,7 +128,7 @@ namespace CompCtrls {
 		/// </summary>
 		private void UpdateSelectedBearPoint(object sender) {
 			try {
-				Canvas._c18_ [] lp = ((Canvas.Canvas)sender)._f1b2_();
+				Canvas.BearPoint [] lp = ((Canvas.Canvas)sender)._f1b2_();
 				if(lp != null && lp.Length == 1) {
 					this.forceEdit._f902_ = this.velocityEdit._f902_ = true;
 					this.velocityEdit.Update(lp[0].X, false);
@@ -139,24 +139,24 @@ namespace CompCtrls {
 				}
 			} catch { }
 		}
-		private void canvas_EventBearPointGetSelection(object sender, Canvas.Canvas._c14_ e) {
+		private void canvas_EventBearPointGetSelection(object sender, Canvas.Canvas.OnGetBearPointEventArgs e) {
 			this.UpdateSelectedBearPoint(sender);
 		}
-		private void canvas_EventBearPointAdded(object sender, Canvas.Canvas._c14_ e) {
+		private void canvas_EventBearPointAdded(object sender, Canvas.Canvas.OnGetBearPointEventArgs e) {
 			// The new point replaces all others, so the chart holds at most one point.
-			this.frictionCanvas._f10c_(new List<Canvas._c18_>() { e._f1d1_ });
+			this.frictionCanvas._f10c_(new List<Canvas.BearPoint>() { e._f1d1_ });
 		}
 		/// <summary>
 		/// The readout shows coordinates rounded to four decimals, e.g. 0.123456 -&gt; 0.1235.
 		/// </summary>
-		private void canvas_EventMouseMove(object sender, Canvas.Canvas._c17_ e) {
+		private void canvas_EventMouseMove(object sender, Canvas.Canvas.OnMouseMoveEventArgs e) {
 			try {
-				double mouseX = e._f1d9_, mouseY = e._f1da_;
+				double mouseX = e.PosXreal, mouseY = e.PosYreal;
 				// With a hit point, damping mode recomputes damping live. Otherwise the point
 				// fields follow the cursor.
-				if(e._f1de_ != null) {
-					mouseX = e._f1de_.X;
-					mouseY = e._f1de_.Y;
+				if(e.MovedBearPoint != null) {
+					mouseX = e.MovedBearPoint.X;
+					mouseY = e.MovedBearPoint.Y;
 					double velocity = velocityEdit.Parameter.unit.GetUnitValue(mouseX, velocityEdit.Parameter._f1075_.GetUnitString());
 					double force = forceEdit.Parameter.unit.GetUnitValue(mouseY, forceEdit.Parameter._f1075_.GetUnitString());
 					double mixed = mixedFrictionEdit.Parameter.GetMoUnitValue();
@@ -173,7 +173,7 @@ namespace CompCtrls {
 				textBoxForce.Text = Math.Round(mouseY, 4).ToString(UsNumberFormat);
 			} catch { }
 		}
-		private void canvas1_EventBearPointLostSelection(object sender, Canvas.Canvas._c14_ e) {
+		private void canvas1_EventBearPointLostSelection(object sender, Canvas.Canvas.OnGetBearPointEventArgs e) {
 			try {
 				forceEdit._f902_ = velocityEdit._f902_ = false;
 			} catch { }
@@ -190,7 +190,7 @@ namespace CompCtrls {
 				double scale = unitFactor / this.frictionCanvas._f11b_;
 				this.frictionCanvas._f11b_ = unitFactor;
 				this.frictionCanvas.UpdateImageSections();
-				foreach(Canvas._c18_ p in this.frictionCanvas.GetBearPoints()) {
+				foreach(Canvas.BearPoint p in this.frictionCanvas.GetBearPoints()) {
 					p.X *= scale;
 				}
 				this.frictionCanvas._f23a_._f1b6_();
@@ -206,7 +206,7 @@ namespace CompCtrls {
 				double scale = unitFactor / this.frictionCanvas._f11d_;
 				this.frictionCanvas._f11d_ = unitFactor;
 				this.frictionCanvas.UpdateImageSections();
-				foreach(Canvas._c18_ p in this.frictionCanvas.GetBearPoints()) {
+				foreach(Canvas.BearPoint p in this.frictionCanvas.GetBearPoints()) {
 					p.Y *= scale;
 				}
 				this.frictionCanvas._f23a_._f1b6_();
@@ -228,10 +228,10 @@ namespace CompCtrls {
 				} else {
 					this.frictionCanvas._f23a_._f9d_ = new Canvas.Canvas.delegate_GetYval(GetForceFromPoint);
 				}
-				this.frictionCanvas._f23a_.EventBearPointGetSelection += new EventHandler<Canvas.Canvas._c14_>(this.canvas_EventBearPointGetSelection);
-				this.frictionCanvas._f23a_.EventBearPointLostSelection += new EventHandler<Canvas.Canvas._c14_>(this.canvas1_EventBearPointLostSelection);
-				this.frictionCanvas._f23a_.EventBearPointAdded += new EventHandler<Canvas.Canvas._c14_>(this.canvas_EventBearPointAdded);
-				this.frictionCanvas._f23a_.EventMouseMove += new EventHandler<Canvas.Canvas._c17_>(this.canvas_EventMouseMove);
+				this.frictionCanvas._f23a_.EventBearPointGetSelection += new EventHandler<Canvas.Canvas.OnGetBearPointEventArgs>(this.canvas_EventBearPointGetSelection);
+				this.frictionCanvas._f23a_.EventBearPointLostSelection += new EventHandler<Canvas.Canvas.OnGetBearPointEventArgs>(this.canvas1_EventBearPointLostSelection);
+				this.frictionCanvas._f23a_.EventBearPointAdded += new EventHandler<Canvas.Canvas.OnGetBearPointEventArgs>(this.canvas_EventBearPointAdded);
+				this.frictionCanvas._f23a_.EventMouseMove += new EventHandler<Canvas.Canvas.OnMouseMoveEventArgs>(this.canvas_EventMouseMove);
 				this.forceEdit.ValueChanged += new EventHandler(unitValueEditCtrl_ValueChanged);
 				this.velocityEdit.ValueChanged += new EventHandler(unitValueEditCtrl_ValueChanged);
 				this.breakawayFrictionEdit.ValueChanged += new EventHandler(this.frictionEdit_ValueChanged);

@@ -1,7 +1,7 @@
 namespace CompCtrls
 {
     using GalriVia;
-    using GalriVia.FTKB;
+    using static GalriVia.FTKB;
     using SteeringWheelCtrl;
     using System;
     using System.ComponentModel;

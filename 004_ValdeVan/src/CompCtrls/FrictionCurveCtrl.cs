@@ -33,7 +33,7 @@ namespace CompCtrls
 				double unitValue = unitValueEditCtrlV.Parameter.GetValue(unitString);
 				string unitString2 = unitValueEditCtrlF.Parameter.unit.GetUnitString();
 				double unitValue2 = unitValueEditCtrlF.Parameter.GetValue(unitString2);
-				Canvas._c18_[] array = canvas1._f23a_._f1b2_();
+				Canvas.BearPoint[] array = canvas1._f23a_._f1b2_();
 				// Only a single selected point follows the editors. With no selection or several,
 				// the points stay unchanged.
 				if (array != null && array.Length == 1)
@@ -132,7 +132,7 @@ namespace CompCtrls
 		{
 			// Refreshing the selection afterwards sets _f902_ false on the velocity and force
 			// editors.
-			canvas1._f10c_(new List<_c18_>());
+			canvas1._f10c_(new List<BearPoint>());
 			UpdateSelectedBearPoint(canvas1._f23a_);
 		}
 
@@ -140,7 +140,7 @@ namespace CompCtrls
 		{
 			try
 			{
-				_c18_[] array = ((Canvas.Canvas)sender)._f1b2_();
+				BearPoint[] array = ((Canvas.Canvas)sender)._f1b2_();
 				if (array != null && array.Length == 1)
 				{
 					// Both editors get true only while exactly one point is selected, and false
@@ -160,30 +160,30 @@ namespace CompCtrls
 			}
 		}
 
-		private void canvas1_EventBearPointGetSelection(object sender, Canvas.Canvas._c14_ e)
+		private void canvas1_EventBearPointGetSelection(object sender, Canvas.Canvas.OnGetBearPointEventArgs e)
 		{
 			UpdateSelectedBearPoint(sender);
 		}
 
-		private void canvas1_EventBearPointAdded(object sender, Canvas.Canvas._c14_ e)
+		private void canvas1_EventBearPointAdded(object sender, Canvas.Canvas.OnGetBearPointEventArgs e)
 		{
 			// Adding a point replaces the whole list with just that point, so the canvas holds at
 			// most one point.
-			canvas1._f10c_(new List<_c18_> { e._f1d1_ });
+			canvas1._f10c_(new List<BearPoint> { e._f1d1_ });
 		}
 
-		private void canvas1_EventMouseMove(object sender, Canvas.Canvas._c17_ e)
+		private void canvas1_EventMouseMove(object sender, Canvas.Canvas.OnMouseMoveEventArgs e)
 		{
 			try
 			{
-				double num = e._f1d9_;
-				double num2 = e._f1da_;
+				double num = e.PosXreal;
+				double num2 = e.PosYreal;
 				// Raw cursor coordinates are shown unless a point is given, in which case its
 				// coordinates are used and fed back to the editors.
-				if (e._f1de_ != null)
+				if (e.MovedBearPoint != null)
 				{
-					num = e._f1de_.X;
-					num2 = e._f1de_.Y;
+					num = e.MovedBearPoint.X;
+					num2 = e.MovedBearPoint.Y;
 					double num3 = unitValueEditCtrlV.Parameter.unit.GetUnitValue(num, unitValueEditCtrlV.Parameter._f1075_.GetUnitString());
 					double num4 = unitValueEditCtrlF.Parameter.unit.GetUnitValue(num2, unitValueEditCtrlF.Parameter._f1075_.GetUnitString());
 					double moUnitValue = unitValueEditCtrlMixedFriction.Parameter.GetMoUnitValue();
@@ -208,7 +208,7 @@ namespace CompCtrls
 			}
 		}
 
-		private void canvas1_EventBearPointLostSelection(object sender, Canvas.Canvas._c14_ e)
+		private void canvas1_EventBearPointLostSelection(object sender, Canvas.Canvas.OnGetBearPointEventArgs e)
 		{
 			try
 			{
@@ -228,8 +228,8 @@ namespace CompCtrls
 				double num2 = num / canvas1._f11b_;
 				canvas1._f11b_ = num;
 				canvas1.UpdateImageSections();
-				_c18_[] bearPoints = canvas1.GetBearPoints();
-				foreach (_c18_ obj in bearPoints)
+				BearPoint[] bearPoints = canvas1.GetBearPoints();
+				foreach (BearPoint obj in bearPoints)
 				{
 					obj.X *= num2;
 				}
@@ -251,8 +251,8 @@ namespace CompCtrls
 				double num2 = num / canvas1._f11d_;
 				canvas1._f11d_ = num;
 				canvas1.UpdateImageSections();
-				_c18_[] bearPoints = canvas1.GetBearPoints();
-				foreach (_c18_ obj in bearPoints)
+				BearPoint[] bearPoints = canvas1.GetBearPoints();
+				foreach (BearPoint obj in bearPoints)
 				{
 					obj.Y *= num2;
 				}

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Drawing;
-using GalriVia.FTComponent.ComponentGraphics;
+using static GalriVia.FTComponent.ComponentGraphics;
 
 namespace CompCtrls
 {

@@ -8,7 +8,7 @@ using System.Runtime.InteropServices;
 using System.Linq;
 using System.Drawing.Imaging;
 using GalriVia;
-using GalriVia.XMLInOut;
+using static GalriVia.XMLInOut;
 using SVGControls;
 using FTHtmlBrowserLib;
 using System.Threading;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using GalriVia;
-using GalriVia.XMLInOut;
+using static GalriVia.XMLInOut;
 using System.Windows.Forms;
 
 namespace EvviVan

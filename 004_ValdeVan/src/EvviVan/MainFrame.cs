@@ -14,8 +14,8 @@ using DevExpress.XtraGrid.Views.BandedGrid;
 using SharpCircuit;
 using BrowserWindow;
 
-using GalriVia.XMLInOut;
-using GalriVia.FTComponent.ComponentGraphics;
+using static GalriVia.XMLInOut;
+using static GalriVia.FTComponent.ComponentGraphics;
 using System.Windows.Forms;
 
 namespace EvviVan

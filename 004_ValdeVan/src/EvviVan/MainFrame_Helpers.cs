@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using GalriVia.FTComponent;
+using static GalriVia.FTComponent;
 
 namespace EvviVan
 {

@@ -1,5 +1,5 @@
 using GalriVia;
-using GalriVia.FTComponent.ComponentGraphics;
+using static GalriVia.FTComponent.ComponentGraphics;
 using System;
 using System.Drawing;
 using System.Drawing.Text;

@@ -9,7 +9,6 @@ using ManageDataBase;
 using DevExpress.XtraEditors;
 using BrowseDB;
 using ComponentPropertiesDialog;
-using Option;
 using System.Linq;
 
 

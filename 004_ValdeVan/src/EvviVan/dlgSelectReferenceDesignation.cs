@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 
 using GalriVia;
-using GalriVia.FTKB;
+using static GalriVia.FTKB;
 
 namespace EvviVan
 {

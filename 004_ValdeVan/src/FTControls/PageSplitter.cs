@@ -12,7 +12,7 @@ namespace FTControls
     /// Bar of stop positions with + and - buttons that add or remove a stop and rescale the rest to
     /// the same end position.
     /// </summary>
-    public class PageSplitter: UserControl
+    public partial class PageSplitter: UserControl
     {
         public delegate void StopsChangedCallbackDelegate(object sender, double[] tab_stops);
         /// <summary>

@@ -1,5 +1,5 @@
 using GalriVia;
-using GalriVia.FTComponent.ComponentGraphics;
+using static GalriVia.FTComponent.ComponentGraphics;
 using FunctionDiagramGUI;
 using System;
 using System.Collections.Generic;

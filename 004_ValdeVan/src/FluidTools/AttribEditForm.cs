@@ -550,6 +550,7 @@ namespace FluidTools
 		}
 
 
+		private bool _f240_;
 	}
 
 }

@@ -985,5 +985,9 @@ namespace FluidTools
             }
             catch { }
         }
+        public bool changes_made_by_circuit_properties_dialog;
+        public bool embedded_drawing_frame_template_needed;
+        private string temp_drawing_frame_file_path;
+        public bool using_drawing_frame_template;
     }
 }

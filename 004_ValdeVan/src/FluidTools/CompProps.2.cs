@@ -1159,5 +1159,8 @@ namespace FluidTools
             }
             catch { };
         }
+        private bool _updateFromUI;
+        private int compFlasherId;
+        private bool dragging;
     }
 }

@@ -809,5 +809,8 @@ namespace FluidTools
             catch { }
         }
         #endregion
+        private bool error;
+        private bool first_activate;
+        private bool internal_changes_flag;
     }
 }

@@ -1372,5 +1372,11 @@ namespace FluidTools
 
 			return false;
 		}
+		private bool _fdb7_;
+		private System.Drawing.Rectangle _fdbb_;
+		private bool _fdc0_;
+		private long _fdc5_;
+		private bool _fdcc_;
+		private bool _fe53_;
 	}
 }

@@ -747,5 +747,18 @@ namespace FluidTools
             }
             return false;
         }
+        private string _f1005_;
+        private string _f1006_;
+        private bool _f1007_;
+        private bool _f1008_;
+        private bool _f1009_;
+        private bool _f100a_;
+        private int _f100b_;
+        private bool _f100c_;
+        private bool _f100d_;
+        private int _f100e_;
+        private bool _fdb3_;
+        private FTObject._c2f4_ _fdc2_;
+        private ValdeVan.FluidTools.FlexList.Base.FlexListDefinition _fdca_;
     }
 }

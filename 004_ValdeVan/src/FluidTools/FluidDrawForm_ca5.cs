@@ -943,5 +943,6 @@ namespace FluidTools
 			catch{}
 			return null;
 		}
+		private bool _fdb7_;
 	}
 }

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Printing;
 using GalriVia;
-using GalriVia.FTComponent.ComponentGraphics;
+using static GalriVia.FTComponent.ComponentGraphics;
 
 namespace FluidTools
 {

@@ -1,12 +1,12 @@
 using System.ComponentModel;
 using System.Windows.Forms;
 using GalriVia;
-using MainFrame;
+using static FluidTools.MainFrame;
 using System;
 using System.Drawing;
 using System.Collections.Generic;
 using ValdeVan.FluidTools.Properties;
-using GalriVia.FTComponent;
+using static GalriVia.FTComponent;
 using GalriVia.UserControls;
 using GalriVia.FluidLib;
 

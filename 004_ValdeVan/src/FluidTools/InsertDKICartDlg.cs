@@ -6,7 +6,7 @@ namespace FluidTools
     using ValdeVan.FluidTools.ProductDataProvider;
     using CompCtrls;
     using GalriVia;
-    using GalriVia.XMLInOut;
+    using static GalriVia.XMLInOut;
     using System;
     using System.Collections;
     using System.Collections.Generic;
@@ -17,7 +17,7 @@ namespace FluidTools
     using System.Threading;
     using System.Threading.Tasks;
     using System.Windows.Forms;
-    using MainFrame;
+    using static MainFrame;
     using PritaTo;
 
     public class InsertDKICartDlg : Form

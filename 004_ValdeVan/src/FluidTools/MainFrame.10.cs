@@ -1175,5 +1175,10 @@ namespace FluidTools
       }
       return false;
     }
+    private long _f1a8c_;
+    public int _f1b6a_;
+    public int _f1b6b_;
+    private bool _f1d00_;
+    private bool _fdb7_;
   }
 }

@@ -946,6 +946,8 @@ namespace FluidTools {
             return new int[] { ret, n, max };
         }
         #endregion
+        public _c258_ _f12f7_;
+        public bool _f240_;
     }
 
 }

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using GalriVia;
+using MessageTextBox = EvviVan.MessageTextBox;
 
 namespace FluidTools {
     public partial class MainFrame : System.Windows.Forms.Form {

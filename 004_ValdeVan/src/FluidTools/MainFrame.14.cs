@@ -699,5 +699,6 @@ namespace FluidTools
         }
 
         #endregion
+        public FTProject _f12f6_;
     }
 }

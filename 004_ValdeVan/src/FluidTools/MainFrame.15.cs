@@ -845,5 +845,6 @@ namespace FluidTools
 			// project needs no prompt.
 			return _f1dc8_(new GalriVia.FTProject[] { Project }, circuitList);
 		}
+		private bool _f1a92_;
 	}
 }

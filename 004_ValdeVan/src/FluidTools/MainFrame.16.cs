@@ -1016,5 +1016,6 @@ namespace FluidTools
         #endregion
 
         #endregion
+        public bool _f1aa6_;
     }
 }

@@ -575,5 +575,7 @@ namespace FluidTools
     }
 
     #endregion
+    private _cfd_ _f1a8a_;
+    public bool _f1aa4_;
   }
 }

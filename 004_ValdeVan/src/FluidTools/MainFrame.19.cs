@@ -974,5 +974,13 @@ namespace FluidTools
 				return _f1e6e_;
 			}
 		}
+		public bool _f1a99_;
+		public bool _f1a9a_;
+		public bool _f1a9b_;
+		public bool _f1a9c_;
+		private bool _f1aea_;
+		private _c111_ _f1e67_;
+		private CancellationToken _f1e70_;
+		private int _f1e73_;
 	}
 }

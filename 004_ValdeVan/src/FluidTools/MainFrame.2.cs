@@ -990,5 +990,11 @@ namespace FluidTools
             }
             catch { }
         }
+        public AlroVor _f1a73_;
+        private BackgroundWorker _f1a7b_;
+        private _c272_ _f1a87_;
+        private UpdateProgressToolWnd _f1a8b_;
+        private bool _f1a91_;
+        public bool _f1aa7_;
     }
 }

@@ -8,6 +8,7 @@ using GalriVia;
 using ManageDataBase;
 using RenlaRix;
 using ValdeVan.FluidTools.Config.Base.Options;
+using MessageOptionBox = EvviVan.MessageOptionBox;
 
 namespace FluidTools
 {
@@ -1096,5 +1097,13 @@ namespace FluidTools
 		#endregion
 		#endregion
 		#endregion
+		private Size LastRibbonConfigSize;
+		private Size LastShortcutConfigSize;
+		private Point _f1a28_;
+		private Point _f1a29_;
+		private BackgroundWorker _f1ed4_;
+		private BackgroundWorker _f1ed6_;
+		private BackgroundWorker _f1ed8_;
+		private RibbonAndStatusBarCustomizationForm _f1efb_;
 	}
 }

@@ -1255,5 +1255,6 @@ namespace FluidTools
 		{
 			CheckDrawingButton_Click(sender, e);
 		}
+		private _c272_ _f1a86_;
 	}
 }

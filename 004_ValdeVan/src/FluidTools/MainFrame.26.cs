@@ -1102,5 +1102,6 @@ namespace FluidTools
                 _f1aeb_();
             }
         }
+        private FunctionDiagramGUI.FunctionDiagramGUI functionDiagramGUI;
     }
 }

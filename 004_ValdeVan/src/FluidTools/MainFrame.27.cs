@@ -973,5 +973,7 @@ namespace FluidTools
 					dpi_scale, dpi_scale, 0, 0,
 					0, reverse, true, 1.0);
 		}
+			public bool _f1a9d_;
+			private bool _f203a_;
 		}
 }

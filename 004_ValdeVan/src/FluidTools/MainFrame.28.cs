@@ -772,5 +772,6 @@ namespace FluidTools
       {
       }
     }
+    public bool _f1a56_;
   }
 }

@@ -429,5 +429,6 @@ namespace FluidTools
 
 		// update screen after a layer change
 		public void _f1aeb_() { _f1aeb_(false); }
+		private DateTime _f1a55_;
 	}
 }

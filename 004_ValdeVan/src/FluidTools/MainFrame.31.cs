@@ -28,7 +28,7 @@ using ValdeVan.FluidTools.Sensors.Controls.CylinderAndValveConnection;
 using CefSharp;
 using GalriVia;
 using GalriVia.Options;
-using GalriVia.XMLInOut;
+using static GalriVia.XMLInOut;
 using PixelLab.Common;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views;

@@ -736,6 +736,19 @@ namespace FluidTools
                 }
                 regKey.SetValue(RegString, val.ToArgb());
             }
+            private bool autoInsertTypeString;
+            private int automaticUpdates;
+            private FontStyle defaultTextFontStyle;
+            private Size dialogSize;
+            private GalriVia.FTUnitLength dimensionUnit;
+            private double dpi_scale;
+            private bool forceFolderLocations;
+            private GalriVia.FTUnitLength gridUnit;
+            private List<string> insertBoxSearchColumns;
+            private string language_program;
+            public MainFrame parent;
+            private bool setTypeAttribAsIdentCode;
+            private bool verifyFileWrite;
         }
 
     }

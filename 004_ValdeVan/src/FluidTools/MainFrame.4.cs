@@ -12,7 +12,7 @@ namespace FluidTools
     using GalriVia.FTDataSet;
     using GalriVia.Options;
     using GalriVia.UAClient;
-    using GalriVia.XMLInOut;
+    using static GalriVia.XMLInOut;
     using Microsoft.Identity.Client;
     using Microsoft.Win32;
     using OPCDAItemSearchControl;
@@ -879,5 +879,7 @@ namespace FluidTools
             }
             catch { }
         }
+        private int _f1b56_;
+        private DateTime _f1cd3_;
     }
 }

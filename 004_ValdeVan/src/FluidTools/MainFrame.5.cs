@@ -1977,5 +1977,25 @@ namespace FluidTools
         }
       }
     }
+    public AdoDb._s15_[] _f11f2_;
+    private bool _f1a2d_;
+    private bool _f1a3b_;
+    private uint _f1a3c_;
+    private bool _f1a43_;
+    public _c113_ _f1a93_;
+    public _c100_ _f1a94_;
+    public bool _f1aa2_;
+    public _ce6_ _f1aae_;
+    public MainFrame.WindowLayout _f1aba_;
+    private BackgroundWorker _f1b32_;
+    public BackgroundWorker _f1b33_;
+    private BackgroundWorker _f1b34_;
+    private BackgroundWorker _f1b35_;
+    private BackgroundWorker _f1b36_;
+    private bool _f1bba_;
+    private BackgroundWorker _f1c24_;
+    private BackgroundWorker _f1d98_;
+    private BackgroundWorker _f1d9b_;
+    public _c31a_ _f401_;
   }
 }

@@ -1280,5 +1280,7 @@ namespace FluidTools
                 _f1aeb_();
             }
         }
+        public _ca5_ _f14db_;
+        private BackgroundWorker _f1c35_;
     }
 }

@@ -1231,5 +1231,9 @@ namespace FluidTools
 
         #endregion
 
+        public int _f1a96_;
+        private Bitmap _f1c7d_;
+        private Point _f1c7e_;
+        private bool _f1c8d_;
     }
 }

@@ -713,6 +713,7 @@ namespace FluidTools
             _f1cef_(circ, level, _f1cec_.Redo);
         }
 
+        private FTCircuit _f1cd9_;
     }
 
 }

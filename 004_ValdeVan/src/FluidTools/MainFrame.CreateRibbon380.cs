@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using Resources;
 using RenlaRix;
 
 using TBN45;
@@ -495,5 +494,6 @@ namespace FluidTools
         #endregion
 
         #endregion
+        private bool _f27c1_;
     }
 }

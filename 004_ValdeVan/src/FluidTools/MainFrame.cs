@@ -718,8 +718,6 @@ namespace FluidTools
 		private System.Windows.Forms.ToolStripSeparator toolStripSeparator8;
 		private System.Windows.Forms.ToolStripButton ToolStripButtonHelp;
 		private System.Windows.Forms.ToolStrip toolStripFileEdit;
-		private BackgroundWorker backgroundWorker1;
-		private BackgroundWorker backgroundWorker2;
 		private System.Windows.Forms.ToolStripSeparator toolStripSeparator12;
 		private System.Windows.Forms.ToolStripSplitButton ToolStripSplitButtonUndo;
 		private System.Windows.Forms.ToolStripSplitButton ToolStripSplitButtonRedo;

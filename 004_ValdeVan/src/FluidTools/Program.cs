@@ -18,6 +18,8 @@ namespace FluidTools
   {
     static System.ComponentModel.BackgroundWorker _SplashScreenThread = null;
     public static AboutBoxFluidDraw6 _SplashScreen = null;
+    // the main window reaches the splash screen under this name
+    public static AboutBoxFluidDraw6 _f2702_ { get { return _SplashScreen; } }
     public static string loadthis = "";
     public static bool force_new_instance = false;
 

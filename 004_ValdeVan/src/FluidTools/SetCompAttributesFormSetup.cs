@@ -1517,5 +1517,17 @@ namespace FluidTools
             catch { }
             return false;
         }
+        private TabPage TabPageSymbolVariants;
+        private bool comp_name_edited;
+        private bool enable_stage_state;
+        private LinkLabel linklabel_delim;
+        private string obj_name;
+        private double old_height;
+        private double old_top_cx;
+        private double old_top_cy;
+        private double old_width;
+        private bool ownerisset;
+        private ctrlSymbolVariants symbolVariantsCtrl;
+        private int valve_pin_count;
     }
 }

@@ -1,4 +1,3 @@
-using FluidTools.IMX;
 using GalriVia;
 using System;
 using System.Windows.Forms;

@@ -715,5 +715,16 @@ namespace FluidTools
             return (u);
         }// Done
 
+        private FTProject FullSymbolTree;
+        private FTProject StandardSymbolTree;
+        private Dictionary<string, _c228_> SymSpecs;
+        private MainFrame _f12e6_;
+        private FTKB _f12ef_;
+        private BackgroundWorker _f12f3_;
+        private BackgroundWorker _f12f4_;
+        private BackgroundWorker _f12f5_;
+        private FTProject _f12f6_;
+        private GalriVia._c258_ _f12f7_;
+        private string language_program;
     }// SymForm
 }// namespace FluidTools

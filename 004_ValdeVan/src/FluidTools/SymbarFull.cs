@@ -1032,5 +1032,9 @@ namespace FluidTools
             }
             catch { }
         }
+        private double dpi_scale;
+        private int m_ExtentHeight;
+        private Point m_PreviewPoint;
+        private bool m_SymbolFileCopying;
     }
 }

@@ -690,5 +690,6 @@ namespace FluidTools
             }
             catch { }
         }
+        private int r_size_history;
     }
 }

@@ -1112,5 +1112,14 @@ namespace FluidTools
 			}
 			return null;
 		}
+		public ToolTipWnd _f12e1_;
+		public TabPage _f12ea_;
+		public GalriVia.FTProject _f12f6_;
+		public GalriVia.ProgressBarDialog _f12f7_;
+		public BackgroundWorker _f12f8_;
+		private Cursor _fe2f_;
+		private Cursor _fe30_;
+		private Cursor _fe33_;
+		public ImageList imageList1;
 	}
 }

@@ -21,7 +21,7 @@ using DevExpress.XtraGrid.Views.Card;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using GalriVia;
-using GalriVia.FTComponent;
+using static GalriVia.FTComponent;
 using GalriVia.FTFitting;
 using GalriVia.FTPipe;
 using GalriVia.FTValve;
@@ -1090,4 +1090,11 @@ public partial class _c13c_ : System.Windows.Forms.Form
     {
     }
 }
+    private int _f25ff_;
+    private PageDivisionData.DividerCountMode _f2600_;
+    private int _f2602_;
+    private PageDivisionData.DividerCountMode _f2603_;
+    private string _f263e_;
+    private string _f29e7_;
+    private string _f29e8_;
 }

@@ -1670,5 +1670,8 @@ namespace FluidTools
       {
       }
     }
+    private double arcStartAngle;
+    private double arcSweepAngle;
+    public Rectangle selectionScreenRect;
   } // _c95_
 }

@@ -13,7 +13,7 @@ using ValdeVan.FluidTools.Config.Controls;
 
 using GalriVia;
 using FTFontDialog;
-using GalriVia.XMLInOut;
+using static GalriVia.XMLInOut;
 using static ValdeVan.FluidTools.Config.Base.OptionsPage;
 using ValdeVan.FluidTools.Config.Base;
 using static GalriVia.FTConst;

@@ -609,5 +609,7 @@ namespace FluidTools
 				components.Dispose();
 			base.Dispose(disposing);
 		}
+		private bool _f1494_;
+		private Point _f1495_;
 	}
 }

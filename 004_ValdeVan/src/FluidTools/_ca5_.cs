@@ -1025,5 +1025,14 @@ namespace FluidTools
             if (changed)
                 _fe66_(false);
         }
+        private ToolTipWnd _f12e1_;
+        private FTTreeNode _f12ec_;
+        private List<FTCircuit> _f12ed_;
+        private Rectangle _f12ee_;
+        private FTCircuit _f1370_;
+        private FTTreeNode _f1371_;
+        private bool _fdb7_;
+        private _ca5_.EditMode _fdbf_;
+        private Point _fe74_;
     }
 }

@@ -1660,5 +1660,7 @@ namespace FluidTools
             {
             }
         }
+        private bool _f38d_;
+        private bool dialog_displayed;
     }
 }

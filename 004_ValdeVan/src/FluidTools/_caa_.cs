@@ -883,5 +883,6 @@ namespace FluidTools
 				}
 			}
 		}
+		public bool _f240_;
 	}
 }

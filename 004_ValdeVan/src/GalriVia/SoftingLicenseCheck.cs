@@ -9,9 +9,9 @@ namespace GalriVia
 	/// Every native call goes through a wrapper that picks the ftprof64 or ftprof32 entry point by
 	/// process bitness, because only the DLL matching the process bitness can be loaded.
 	/// </summary>
-	public static class SoftingLicenseCheck
+	public static partial class _c273_
 	{
-		public enum LicenseFlag
+		public enum _f45f8_
 		{
 			LIC_OA_FLUIDDRAW_P5 = 1 << 0,
 			LIC_OA_FLUIDSIM5_PRO = 1 << 1,
@@ -45,7 +45,7 @@ namespace GalriVia
 			LIC_HU_FLUIDSIM_MECLAB = 1 << 25
 		}
 
-		public enum ProductType
+		public enum _f45f9_
 		{
 			None = 0,
 			PRODUCT_TYPE_365_UFC = 306,

@@ -5,7 +5,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Globalization;
 using GalriVia;
-using GalriVia.FTKB;
+using static GalriVia.FTKB;
 
 namespace ParamSliderCtrl
 {

@@ -21,6 +21,8 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Tile;
 using RenlaRix.Extensions;
+using RibbonButtonStyle = DevExpress.XtraBars.BarButtonStyle;
+using BarItemAlignment = DevExpress.XtraBars.BarItemLinkAlignment;
 
 namespace RenlaRix
 {

@@ -19,6 +19,7 @@ using RenlaRix;
 using RenlaRix.Extensions;
 using DevExpress.Utils.Design;
 using DevExpress.Data.Mask;
+using RibbonStyle = DevExpress.XtraBars.Ribbon.RibbonItemStyles;
 
 namespace RenlaRix
 {

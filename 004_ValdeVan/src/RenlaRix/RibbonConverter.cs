@@ -10,6 +10,9 @@ using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraEditors.Repository;
 using System.Data;
 using DevExpress.Utils.Svg;
+using RibbonStyle = DevExpress.XtraBars.Ribbon.RibbonItemStyles;
+using RibbonButtonStyle = DevExpress.XtraBars.BarButtonStyle;
+using BarItemAlignment = DevExpress.XtraBars.BarItemLinkAlignment;
 
 ///<summary>
 ///Contains methods for converting a custom ribbon (CustomRibbonControl) to xml data and xml data to a custom ribbon.

@@ -2,6 +2,8 @@ using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using System;
 using System.Collections.Generic;
+using RibbonStyle = DevExpress.XtraBars.Ribbon.RibbonItemStyles;
+using RibbonButtonStyle = DevExpress.XtraBars.BarButtonStyle;
 
 namespace RenlaRix
 {

@@ -11,7 +11,7 @@ namespace SymCtrl
     /// Owner-drawn drop-down of symbols. Each entry's graphic is drawn centred and scaled into its
     /// row, with the translated description beside it when the row is wider than the control.
     /// </summary>
-    public class SymbolComboBox : UserControl
+    public class _c2bb_ : UserControl
     {
         private GalriVia.FTComponent symbol;
 
@@ -42,12 +42,14 @@ namespace SymCtrl
         public System.Collections.ArrayList items;
         private bool ignoreSelectIndexChange;
         public CallBackDelegate Index_changed;
+        public FTComponent _f108c_ { get { return SymDraw; } set { SymDraw = value; } }
+        public CallBackDelegate _f8d0_ { get { return Index_changed; } set { Index_changed = value; } }
 
         private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.ComboBox comboBox1;
         private System.Windows.Forms.ToolTip toolTip1;
 
-        public SymbolComboBox()
+        public _c2bb_()
         {
             InitializeComponent();
             // Above about 105% scaling the row height follows the drop-down width: a width of 68

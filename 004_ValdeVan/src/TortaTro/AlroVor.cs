@@ -12,7 +12,7 @@ using System.Security.Cryptography;
 
 namespace TortaTro
 {
-    public class AlroVor
+    public partial class AlroVor
     {
         #region sub Klasse
         public class UpdateDownloadCompletedEventArgs : EventArgs

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 namespace _f356_
 {
-    public class CanvasProvider : UserControl
+    public partial class CanvasProvider : UserControl
     {
         /// <summary>
         /// A point in data units, not pixels.
@@ -174,9 +174,9 @@ namespace _f356_
                 }
             }
         }
-        public Canvas._c18_[] GetBearPoints()
+        public Canvas.BearPoint[] GetBearPoints()
         {
-            Canvas._c18_[] bps = canvas.GetBearPoints();
+            Canvas.BearPoint[] bps = canvas.GetBearPoints();
             if (bps != null)
             {
                 return bps;
@@ -184,11 +184,11 @@ namespace _f356_
             else
             {
                 // Never returns null; returns an empty array when the canvas gives none.
-                return new Canvas._c18_[0];
+                return new Canvas.BearPoint[0];
             }
         }
 
-        public void SetBearPoints(List<Canvas._c18_> bearPoints)
+        public void SetBearPoints(List<Canvas.BearPoint> bearPoints)
         {
             canvas._f10c_(bearPoints);
         }
@@ -1016,13 +1016,13 @@ namespace _f356_
             }
         }
         //genarate custom image - zoom in
-        private void canvas_EventZoomByDrawedRectangle(object sender, Canvas.Canvas._c15_ e)
+        private void canvas_EventZoomByDrawedRectangle(object sender, Canvas.Canvas.OnUserZoomedByDrawingSquare e)
         {
             try
             {
                 zoomFactorIsInit = true;
                 // Converts the dragged rectangle's corners into track bar and scroll bar values.
-                SetSection(e._f1d3_, e._f1d4_, e._f1d5_, e._f1d6_);
+                SetSection(e.NewSectionXMin, e.NewSectionXMax, e.NewSectionYMin, e.NewSectionYMax);
             }
             catch (Exception ex)
             {

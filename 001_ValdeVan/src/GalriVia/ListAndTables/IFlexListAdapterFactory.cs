@@ -1,6 +1,6 @@
 using ValdeVan.FluidTools.FlexList.Base;
 using System.Collections.Generic;
-using XMLInOut;
+using static GalriVia.XMLInOut;
 
 namespace GalriVia.ListAndTables
 {

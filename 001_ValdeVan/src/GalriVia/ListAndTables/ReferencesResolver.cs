@@ -10,7 +10,7 @@ namespace GalriVia.ListAndTables
 {
     public class ReferencesResolver  : IReferencesResolver
     {
-        FTObject.ReferenceHashtable m_ReferenceHashtable;
+        FTObject._c1a8_ m_ReferenceHashtable;
         FTProject.ReferenceTree m_ReferenceTree;
         Dictionary<long, FTCircuit> m_ComponentCircuits;
         FTProject m_CurrentProject;

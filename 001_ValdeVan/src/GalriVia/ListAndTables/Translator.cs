@@ -18,7 +18,7 @@ namespace GalriVia.ListAndTables
         /// <summary>
         /// The currently loaded translation table.
         /// </summary>
-        protected SharedResources.TranslationTable m_TranslationTable;
+        protected SharedResources._c19f_ m_TranslationTable;
 
         /// <summary>
         /// The Try Name in PRG file.

@@ -33,7 +33,7 @@ namespace GalriVia.OS
         CDM_SETDEFEXT = 1130
     }
 
-    public enum FolderViewMode
+    public enum _f3c72_
     {
         /// <summary>
         /// Later members count up by one, so Icon is 28713 and Thumbstrip 28719.
@@ -212,5 +212,24 @@ namespace GalriVia.OS
         public IntPtr lpOFN;
 
         public IntPtr pszFile;
+    }
+
+    /// <summary>
+    /// The SWP_* flags of the Win32 SetWindowPos and DeferWindowPos calls.
+    /// </summary>
+    [Flags]
+    public enum WindowPosFlags : uint
+    {
+        SWP_NOSIZE = 0x0001,
+        SWP_NOMOVE = 0x0002,
+        SWP_NOZORDER = 0x0004,
+        SWP_NOREDRAW = 0x0008,
+        SWP_NOACTIVATE = 0x0010,
+        SWP_FRAMECHANGED = 0x0020,
+        SWP_SHOWWINDOW = 0x0040,
+        SWP_HIDEWINDOW = 0x0080,
+        SWP_NOCOPYBITS = 0x0100,
+        SWP_NOOWNERZORDER = 0x0200,
+        SWP_NOSENDCHANGING = 0x0400
     }
 }

@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Text;
 using GalriVia.GUI;
+using WindowFromPointFlags = GalriVia.OS.ChildWindowFromPointFlags;
 
 namespace GalriVia.OS;
 

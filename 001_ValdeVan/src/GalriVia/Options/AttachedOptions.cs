@@ -1,5 +1,5 @@
 using System;
-using FTCircuit;
+using static GalriVia.FTCircuit;
 using ValdeVan.FluidTools.Config.Base.Options;
 using ValdeVan.FluidTools.Config.Base.IO;
 using System.ComponentModel;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Reflection.Emit;
 using System.Xml.Serialization;
-using FTCircuit;
+using static GalriVia.FTCircuit;
 using GalriVia.Properties;
 using TBN48;
 

@@ -25,6 +25,10 @@ namespace ValdeVan.Common
 
         #region IContentTranslator Members
 
+        public bool IsReady { get { return false; } }
+
+        public string DkiLanguage { get { return null; } }
+
         public bool IgnoreEntireLine { get { return false; } }
 
         public string LanguagePath { get { return null; } }
@@ -38,6 +42,8 @@ namespace ValdeVan.Common
         public string Translate(string text) { return text; }
 
         public void ReleaseTranslation() { }
+
+        public void LoadTranslationTableNow() { }
 
         #endregion
     }

@@ -3,7 +3,7 @@ namespace ValdeVan.Common
     /// <summary>
     /// Schnittstelle für eine Wrapper-Klasse, die die Schnittstelle zwischen den Fluid Tools und FTKernel.dll darstellt.
     /// </summary>
-    public interface IAttributeLinkResolver
+    public interface IReferencesResolver
     {
         /// <summary>
         /// Erzeugt den Text wie vom Verweis in attributeLink beschrieben. Der Text darf HTML-Codierungen beinhalten.

@@ -7,15 +7,14 @@ namespace ValdeVan.Common
     public interface IContentTranslator
     {
         /// <summary>
-        /// Liefert true, wenn bei Übersetzungen ungültige Zeichen (z.B. deutsche Umlaute) verwendet werden, sonst false.
+        /// True once the translation table has been loaded.
         /// </summary>
-        bool UsesInvalidCharacters { get; }
+        bool IsReady { get; }
 
         /// <summary>
-        /// Liefert einen String, der sich aus den in der Datei mit ungültigen Zeichen stehenden Begründungen für ungültige Zeichen zusammensetzt und der z.B. als 
-        /// Tooltip angezeigt werden kann.
+        /// The language name of the translation table in the PRG file.
         /// </summary>
-        string InvalidCharacterReasons { get; }
+        string DkiLanguage { get; }
 
         /// <summary>
         /// Of the lookups below, only ResolveTextId expects a bare id. The other two take display
@@ -40,8 +39,8 @@ namespace ValdeVan.Common
         string Translate(string text);
 
         /// <summary>
-        /// Löscht die Caches mit Übersetzungen wegen ungültiger Zeichen. Relevant, wenn man dieses Objekt mehrfach verwendet und die gespeicherten Informationen pro Anwendung neu ermitteln will.
+        /// Loads the translation table at once rather than on first use.
         /// </summary>
-        void ClearInvalidCharacterCaches();
+        void LoadTranslationTableNow();
     }
 }

@@ -9,6 +9,8 @@ namespace System.Runtime.CompilerServices
     [AttributeUsage(AttributeTargets.Module, AllowMultiple = false, Inherited = false)]
     internal sealed partial class NullablePublicOnlyAttribute : Attribute
     {
+        public readonly bool IncludesInternals;
+
         public NullablePublicOnlyAttribute(bool a)
         {
             // True means internal members carry nullable data as well as public ones.

@@ -9,6 +9,8 @@ namespace System.Runtime.CompilerServices
 	[AttributeUsage(AttributeTargets.Module, AllowMultiple = false, Inherited = false)]
 	internal sealed partial class RefSafetyRulesAttribute : Attribute
 	{
+		public readonly int Version;
+
 		public RefSafetyRulesAttribute(int a)
 		{
 			// The number is stored as given, with no range check.

@@ -138,6 +138,14 @@ namespace ValdeVan.Common.Extensions
             return defaultvalue;
         }
 
+        /// <summary>
+        /// The attribute's text, or null when it is missing.
+        /// </summary>
+        public static String GetAttributeAsString(this XmlNode node, String attribute)
+        {
+            return GetAttributeAsString(node, attribute, null);
+        }
+
         public static double GetAttributeAsDouble(this XmlNode node, String attribute, double defaultvalue)
         {
             try
@@ -172,6 +180,14 @@ namespace ValdeVan.Common.Extensions
             catch (Exception)
             { }
             return defaultvalue;
+        }
+
+        /// <summary>
+        /// A missing or unreadable attribute reads as false.
+        /// </summary>
+        public static bool GetAttributeAsBool(this XmlNode node, String attribute)
+        {
+            return GetAttributeAsBool(node, attribute, false);
         }
 
         public static bool GetAttributeAsBool(this XmlNode node, String attribute, bool defaultvalue)

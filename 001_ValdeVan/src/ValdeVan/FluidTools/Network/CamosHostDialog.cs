@@ -5,7 +5,6 @@ using System.Drawing;
 
 using System.Net.Http;
 
-using Camos_Basic_Controls;
 using System.Xml;
 using System.Text;
 

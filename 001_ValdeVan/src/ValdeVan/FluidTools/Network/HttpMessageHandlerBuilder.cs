@@ -97,7 +97,7 @@ namespace ValdeVan.FluidTools.Network
         /// <param name="encrypt">Function to encrypt a given HTTP parameter.</param>
         /// <param name="decrypt">Function to decrypt a given HTTP parameter.</param>
         /// <param name="parametersToEncrypt">List of HTTP parameters to encrypt before transferring and decrypt on your server side.</param>
-        public HttpMessageHandlerBuilder WithEncryption(Func<string, string> encrypt, Func<string, string> decrypt, string[] parametersToEncrypt)
+        public HttpMessageHandlerBuilder WithEncryption(Func<string, string> encrypt, Func<string, string> decrypt, params string[] parametersToEncrypt)
         {
             try
             {

@@ -8,7 +8,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Web.Script.Serialization;
 
-using NetworkRetry = ValdeVan.FluidTools.Network.RetryHttpMessageHandlerExtension;
 
 namespace ValdeVan.FluidTools.Network
 {

@@ -5,7 +5,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Xml;
 
-using NetworkRetry = ValdeVan.FluidTools.Network.RetryHttpMessageHandlerExtension;
 
 namespace ValdeVan.FluidTools.Network
 {

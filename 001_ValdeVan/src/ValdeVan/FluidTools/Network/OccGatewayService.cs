@@ -7,7 +7,6 @@ using System.Threading.Tasks;
 using System.Web.Script.Serialization;
 
 
-using NetworkRetry = ValdeVan.FluidTools.Network.RetryHttpMessageHandlerExtension;
 
 namespace ValdeVan.FluidTools.Network
 {

@@ -13,7 +13,7 @@ namespace ValdeVan.Common.Controls
     /// OK only if the job finished without an exception and without a cancel request. Otherwise it
     /// closes with Cancel. Every close is refused until canClose is set.
     /// </summary>
-    public class CancellableProgressDialog : Form
+    public partial class CancellableProgressDialog : Form
     {
         private Func<CancellableProgressDialog, CancellationToken, Task> taskToPerform;
 
@@ -345,5 +345,25 @@ namespace ValdeVan.Common.Controls
             headerPanel.PerformLayout();
             ResumeLayout(false);
         }
+    }
+}
+
+namespace ValdeVan.Common.Controls
+{
+    // The dialog's properties under the names the main window and the library form use.
+    public partial class CancellableProgressDialog
+    {
+        public string _f5963_ { set { OperationText = value; } }
+        public int _f5964_ { set { ProgressValue = value; } }
+        public string _f5965_ { set { ProgressInfo = value; } }
+        public bool _f5966_ { set { CanCancel = value; } }
+        public TimeSpan _f5967_ { get { return CancelTimeout; } set { CancelTimeout = value; } }
+        public string Message { set { OperationText = value; } }
+        public string FormTitle { set { ProgressInfo = value; } }
+
+        /// <summary>
+        /// True once the user asked to cancel the running job.
+        /// </summary>
+        public bool _canceled { get { return cancellationSource != null && cancellationSource.IsCancellationRequested; } }
     }
 }

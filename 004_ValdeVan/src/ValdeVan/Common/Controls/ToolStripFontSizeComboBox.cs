@@ -136,9 +136,7 @@ namespace ValdeVan.Common.Controls
 }
 namespace System.Runtime.CompilerServices
 {
-    [AttributeUsage(AttributeTargets.Class |
-                    AttributeTargets.Method |
-                    AttributeTargets.Assembly)]
+    [AttributeUsage(AttributeTargets.Parameter, Inherited = false)]
     public class CallerMemberNameAttribute : Attribute
     {
     }

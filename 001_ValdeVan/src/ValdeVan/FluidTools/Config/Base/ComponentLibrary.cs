@@ -83,7 +83,7 @@ namespace ValdeVan.FluidTools.Config.Base
     /// '|', and within an entry the file name and filters by ';'. E.g. a.lib with filter x, then
     /// b.lib with none, gives "a.lib;x|b.lib;".
     /// </summary>
-    public class ComponentLibraryListTypeConverter : TypeConverter
+    public class ComponentLibraryStateListTypeConverter : TypeConverter
     {
         private static char SeparatorLevel1 = ';';
         private static char SeparatorLevel0 = '|';

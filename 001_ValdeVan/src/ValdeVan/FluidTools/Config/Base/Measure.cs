@@ -25,7 +25,7 @@ namespace ValdeVan.FluidTools.Config.Base
                 {
                     if (value == null) return;
                     if (string.Equals(value, m_Unit, StringComparison.OrdinalIgnoreCase)) { return; }
-                    if (UnitConverter != null && !UnitConverter.SupportsUnit(value)) return;
+                    if (UnitConverter != null && !UnitConverter.IsValidUnit(value)) return;
                     if (UnitConverter != null && m_Unit != null)
                     {
                         double v = UnitConverter.Convert(Value, m_Unit, value);
@@ -108,9 +108,9 @@ namespace ValdeVan.FluidTools.Config.Base
                 // comma decimal fails.
                 if (double.TryParse(nV, NumberStyles.Number, CultureInfo.InvariantCulture, out dV)) { Value = dV; return true; }
                 if (UnitConverter == null) return false;
-                if (UnitConverter.SupportsUnit(nV)) { Unit = nV; return true; } else
+                if (UnitConverter.IsValidUnit(nV)) { Unit = nV; return true; } else
                 {
-                    foreach (string supportedUnit in UnitConverter.GetSupportedUnits())
+                    foreach (string supportedUnit in UnitConverter.SupportedUnits())
                     {
                         // The first supported unit found inside the text is tried, so a shorter
                         // unit that is contained in a longer one may be matched first.

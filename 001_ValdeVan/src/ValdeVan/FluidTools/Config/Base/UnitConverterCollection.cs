@@ -11,14 +11,14 @@ namespace ValdeVan.FluidTools.Config.Base
         /// Reports no units as supported, so a Measure using it never changes unit through the
         /// setter, and Convert returns the value unchanged.
         /// </summary>
-        public bool SupportsUnit(string unit) { return false; }
+        public bool IsValidUnit(string unit) { return false; }
 
         public double Convert(double value, string sourceUnit, string targetUnit)
         {
             return value;
         }
 
-        public string[] GetSupportedUnits() { return new string[0]; }
+        public string[] SupportedUnits() { return new string[0]; }
 
     }
 
@@ -45,7 +45,7 @@ namespace ValdeVan.FluidTools.Config.Base
             {
                 foreach (IUnitConverter Converter in m_ConverterList)
                 {
-                    if (Converter.SupportsUnit(unit)) return Converter;
+                    if (Converter.IsValidUnit(unit)) return Converter;
                 }
             }
             catch (Exception) { }

@@ -14,6 +14,11 @@ namespace ValdeVan.FluidTools.Config.Base {
 
         public Point ViewportLocation { get; set; }
 
+        /// <summary>
+        /// The settings files name the scroll position of the view so.
+        /// </summary>
+        public Point ScrollPosition { get { return ViewportLocation; } set { ViewportLocation = value; } }
+
         public bool Minimized { get; set; }
 
         public bool Maximized { get; set; }

@@ -13,7 +13,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
         /// <summary>
         /// See: IFlexListObject.ObjectClass
         /// </summary>
-        public override FlexListObjectClass ObjectClass => ObjectClasses.CableConnectedComponent;
+        public override FlexListObjectClass ObjectClass => DefaultObjectClasses.CableConnectedComponent;
         /// <summary>
         /// See: IFlexListObject.WrappedObject
         /// </summary>
@@ -60,7 +60,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
                         // Each wire's PropertyValue must enumerate as longs. Any other content
                         // throws here and ends in PropertyNotFound.
-                        foreach (long conductorId in wireCompPropertyValue.PropertyValue)
+                        foreach (long conductorId in wireCompPropertyValue.ObjectIDs)
                         {
                             // Deduplication keeps first-seen order. For example, wires returning
                             // {1, 2} and {2, 3} give {1, 2, 3}.
@@ -74,7 +74,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                     // last wire only.
                     if(wireCompPropertyValue != null)
                     {
-                        wireCompPropertyValue.PropertyValue = conductorIds.ToArray();
+                        wireCompPropertyValue.ObjectIDs = conductorIds.ToArray();
                         return wireCompPropertyValue;
                     }
                 }
@@ -113,7 +113,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 yield break;
             if (string.IsNullOrEmpty(selectParam.ObjectClass))
                 yield break;
-            if (selectParam.ObjectClass.Equals(ObjectClasses.CableWire.Name, StringComparison.OrdinalIgnoreCase))
+            if (selectParam.ObjectClass.Equals(DefaultObjectClasses.CableWire.Name, StringComparison.OrdinalIgnoreCase))
             {
                 // The typed foreach casts each entry, so an entry of another adapter type throws
                 // InvalidCastException when this point is enumerated.
@@ -124,7 +124,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
             }
             // This check is independent of the cable-wire one, and a class name can match at most
             // one of them.
-            if (selectParam.ObjectClass.Equals(ObjectClasses.SinglePoleCableWire.Name, StringComparison.OrdinalIgnoreCase))
+            if (selectParam.ObjectClass.Equals(DefaultObjectClasses.SinglePoleCableWire.Name, StringComparison.OrdinalIgnoreCase))
             {
                 foreach (SinglePoleCableWireToFlexListAdapter item in wireList)
                 {
@@ -139,8 +139,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
         /// <returns></returns>
         public override IEnumerable<FlexListObjectClass> GetSupportedSubClasses()
         {
-            yield return ObjectClasses.CableWire;
-            yield return ObjectClasses.SinglePoleCableWire;
+            yield return DefaultObjectClasses.CableWire;
+            yield return DefaultObjectClasses.SinglePoleCableWire;
         }
     }
 }

@@ -16,7 +16,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
         /// </summary>
         public override FlexListObjectClass ObjectClass
         {
-            get { return ObjectClasses.Cable; }
+            get { return DefaultObjectClasses.Cable; }
         }
 
         /// <summary>
@@ -228,7 +228,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 yield break;
             }
 
-            if (selectParam.ObjectClass.Equals(ObjectClasses.CableWire.Name, StringComparison.OrdinalIgnoreCase))
+            if (selectParam.ObjectClass.Equals(DefaultObjectClasses.CableWire.Name, StringComparison.OrdinalIgnoreCase))
             {
                 if (Component.CableDefinition != null && Component.CableDefinition.cables != null)
                 {
@@ -276,7 +276,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                     }
                 }
             }
-            else if (selectParam.ObjectClass.Equals(ObjectClasses.SinglePoleCableWire.Name, StringComparison.OrdinalIgnoreCase))
+            else if (selectParam.ObjectClass.Equals(DefaultObjectClasses.SinglePoleCableWire.Name, StringComparison.OrdinalIgnoreCase))
             {
                 if (Component.CableDefinition != null && Component.CableDefinition.cables != null)
                 {
@@ -318,13 +318,13 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                     }
                 }
             }
-            else if (selectParam.ObjectClass.Equals(ObjectClasses.CableConnectedComponent.Name, StringComparison.OrdinalIgnoreCase))
+            else if (selectParam.ObjectClass.Equals(DefaultObjectClasses.CableConnectedComponent.Name, StringComparison.OrdinalIgnoreCase))
             {
                 List<IFlexListObject> allWires = new List<IFlexListObject>();
                 // This recurses into the two branches above, which reuses the same symbol and line
                 // resolution.
-                allWires.AddRange(GetAllSubObjectsOf(new FlexListSelectParam(ObjectClasses.CableWire.Name)));
-                allWires.AddRange(GetAllSubObjectsOf(new FlexListSelectParam(ObjectClasses.SinglePoleCableWire.Name)));
+                allWires.AddRange(GetAllSubObjectsOf(new FlexListSelectParam(DefaultObjectClasses.CableWire.Name)));
+                allWires.AddRange(GetAllSubObjectsOf(new FlexListSelectParam(DefaultObjectClasses.SinglePoleCableWire.Name)));
 
                 Dictionary<string, List<IFlexListObject>> cableConnections = new Dictionary<string, List<IFlexListObject>>();
                 foreach (IFlexListObject wire in allWires)
@@ -356,9 +356,9 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
         /// </summary>
         public override IEnumerable<FlexListObjectClass> GetSupportedSubClasses()
         {
-            yield return ObjectClasses.CableWire;
-            yield return ObjectClasses.SinglePoleCableWire;
-            yield return ObjectClasses.CableConnectedComponent;
+            yield return DefaultObjectClasses.CableWire;
+            yield return DefaultObjectClasses.SinglePoleCableWire;
+            yield return DefaultObjectClasses.CableConnectedComponent;
         }
 
         /// <summary>
@@ -456,7 +456,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                                 IList<string> objectClasses = component.GraphProps.text_box.Code.Definition.query.GetDistinctListOfObjectClasses();
                                 // A table counts as a cable map when its query selects the cable
                                 // class.
-                                if (objectClasses != null && objectClasses.Contains(ObjectClasses.Cable.Name))
+                                if (objectClasses != null && objectClasses.Contains(DefaultObjectClasses.Cable.Name))
                                 {
                                     Cache.CableMaps.Add(component.ID, component);
                                 }

@@ -12,7 +12,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 	{
 		public override ValdeVan.FluidTools.FlexList.Base.FlexListObjectClass ObjectClass
 		{
-			get { return FlexListObjectClass.CableWire; }
+			get { return DefaultObjectClasses.CableWire; }
 		}
 		public CableWireToFlexListAdapter(FTProject parentProject, FTCircuit parentCircuit, FTLine line, EvaluationCache cache)
 			: base(parentProject, parentCircuit, line, cache)

@@ -1,6 +1,4 @@
-using ValdeVan.Assemblies.Tools;
 using ValdeVan.FluidTools.FlexList.Base;
-using FlexListFieldNaming;
 using GalriVia;
 using System;
 using System.Collections.Generic;
@@ -15,7 +13,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
     {
         #region Properties
 
-        public override FlexListObjectClass ObjectClass { get { return FlexListAdapterBase.Class.CrossReference; } }
+        public override FlexListObjectClass ObjectClass { get { return FlexListAdapterBase.DefaultObjectClasses.CrossReference; } }
         #endregion
 
         #region Constructor
@@ -72,7 +70,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                         // through the project; the circuit is passed on only when no project
                         // exists.
                         GalriVia.FTCircuit circuit = ParentProject == null ? ParentCircuit : null;
-                        FTComponentToFlexListAdapter adapter = new FTComponentToFlexListAdapter(ParentProject, circuit, targetComponent, _cache);
+                        FTComponentToFlexListAdapter adapter = new FTComponentToFlexListAdapter(ParentProject, circuit, targetComponent, Cache);
                         // The location comes from an adapter built for the target object, so it
                         // reports where the referenced object sits, not where the cross-reference
                         // sits.

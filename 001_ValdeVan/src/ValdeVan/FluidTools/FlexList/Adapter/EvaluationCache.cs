@@ -2,9 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using CPGEditorLib;
 using GalriVia;
-using GalriVia.XMLInOut;
+using static GalriVia.XMLInOut;
 using ValdeVan.FluidTools.FlexList.Base;
 using ValdeVan.Common;
 
@@ -56,6 +55,21 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
         public Dictionary<long, _EvaluationCache> SubComponents { get; set; }
         public Dictionary<long, _EvaluationCache> SecondarySymbols { get; set; }
 
+        /// <summary>
+        /// Ids of the main components already listed for a page, shared across the pages.
+        /// </summary>
+        public List<long> MainComponentsList { get; set; }
+
+        /// <summary>
+        /// Ids of the global objects (components of hidden pages) of the project.
+        /// </summary>
+        public List<long> GlobalObjects { get; set; }
+
+        /// <summary>
+        /// Resolves the attribute links of text objects; without one, text objects give no value.
+        /// </summary>
+        public ValdeVan.Common.IReferencesResolver AttributeResolver { get; set; }
+
         public Dictionary<string, List<DkiDbStruct>> ZalleviaCatalog
         {
             get
@@ -91,6 +105,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
             CableBundlesAndCableSymbols = null;
             SubComponents = null;
             SecondarySymbols = null;
+            MainComponentsList = null;
+            GlobalObjects = null;
         }
 
         /// <summary>
@@ -256,6 +272,14 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
         }
 
         #region Internal classes
+
+        /// <summary>
+        /// Stand-in for the hierarchy object of the outside schematic editor library, which the
+        /// cache can hold; no code of this program sets or reads it.
+        /// </summary>
+        public interface _Hierarchy
+        {
+        }
 
         public class _EvaluationCache
         {

@@ -11,7 +11,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
         public override FlexListObjectClass ObjectClass
         {
-            get { return ObjectClasses.Page; }
+            get { return DefaultObjectClasses.Page; }
         }
         public override object WrappedObject
         {
@@ -29,7 +29,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
         {
             Circuit = circuit;
             ParentProject = parentProject;
-            m_Cache = cache;
+            Cache = cache;
         }
 
         #endregion
@@ -140,7 +140,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
             if (String.IsNullOrEmpty(selectParam.ObjectClass)) yield break;
 
             // Asking a page for pages yields the adapter itself.
-            if (selectParam.ObjectClass.Equals(ObjectClasses.Page.Name, StringComparison.OrdinalIgnoreCase))
+            if (selectParam.ObjectClass.Equals(DefaultObjectClasses.Page.Name, StringComparison.OrdinalIgnoreCase))
             {
                 yield return this;
                 yield break;
@@ -148,7 +148,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
             // Computed once for every class except Page; a null list means no layer is excluded.
             List<int> drawingLayersToExclude = GetListOfDrawingLayersToExclude(Circuit);
 
-            if (selectParam.ObjectClass.Equals(ObjectClasses.MainComponent.Name, StringComparison.OrdinalIgnoreCase))
+            if (selectParam.ObjectClass.Equals(DefaultObjectClasses.MainComponent.Name, StringComparison.OrdinalIgnoreCase))
             {
                 foreach (GalriVia.FTComponent mainComp in Circuit.GetComponents(GalriVia.TGetComponents.MainComponents))
                 {
@@ -157,7 +157,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                     if (drawingLayersToExclude != null && mainComp.GraphProps != null && drawingLayersToExclude.Contains(mainComp.GraphProps.layer)) // Skip if on excluded drawing layer
                         continue;
 
-                    yield return new MainComponentToFlexListAdapter(ParentProject, Circuit, mainComp, m_Cache);
+                    yield return new MainComponentToFlexListAdapter(ParentProject, Circuit, mainComp, Cache);
                 }
 
                 if (selectParam.ExcludeGlobalObjects)
@@ -180,16 +180,16 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                         // MainComponentsList is shared through the cache across all pages, so a
                         // global object shown on several pages is yielded only on the first page
                         // that lists it.
-                        if (m_Cache == null) Initialize();
-                        if (m_Cache.MainComponentsList == null)
-                            m_Cache.MainComponentsList = new List<long>();
-                        if (m_Cache.MainComponentsList.Contains(mainComp.ID))
+                        if (Cache == null) Initialize();
+                        if (Cache.MainComponentsList == null)
+                            Cache.MainComponentsList = new List<long>();
+                        if (Cache.MainComponentsList.Contains(mainComp.ID))
                             continue;
 
-                        m_Cache.MainComponentsList.Add(mainComp.ID);
+                        Cache.MainComponentsList.Add(mainComp.ID);
                         // A null circuit is passed because the global object does not belong to
                         // this page.
-                        MainComponentToFlexListAdapter nextGlobalObject = new MainComponentToFlexListAdapter(ParentProject, null, mainComp, m_Cache);
+                        MainComponentToFlexListAdapter nextGlobalObject = new MainComponentToFlexListAdapter(ParentProject, null, mainComp, Cache);
                         yield return nextGlobalObject;
                     }
                 }
@@ -198,35 +198,35 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
             // Sub-components
 
-            if (selectParam.ObjectClass.Equals(ObjectClasses.SubComponent.Name, StringComparison.OrdinalIgnoreCase))
+            if (selectParam.ObjectClass.Equals(DefaultObjectClasses.SubComponent.Name, StringComparison.OrdinalIgnoreCase))
             {
                 foreach (GalriVia.FTComponent subComp in Circuit.GetComponents(GalriVia.TGetComponents.SubComponents))
                 {
                     if (drawingLayersToExclude != null && subComp.GraphProps != null && drawingLayersToExclude.Contains(subComp.GraphProps.layer)) // Skip if on excluded drawing layer
                         continue;
 
-                    yield return new SubComponentToFlexListAdapter(ParentProject, Circuit, subComp, m_Cache);
+                    yield return new SubComponentToFlexListAdapter(ParentProject, Circuit, subComp, Cache);
                 }
                 yield break;
             }
 
             // Secondary symbols
 
-            if (selectParam.ObjectClass.Equals(FlexListAdapterBase.ObjectClasses.SecondarySymbol.Name, StringComparison.OrdinalIgnoreCase))
+            if (selectParam.ObjectClass.Equals(FlexListAdapterBase.DefaultObjectClasses.SecondarySymbol.Name, StringComparison.OrdinalIgnoreCase))
             {
                 foreach (GalriVia.FTComponent secondarySymbol in Circuit.GetComponents(GalriVia.TGetComponents.SecondarySymbols))
                 {
                     if (drawingLayersToExclude != null && secondarySymbol.GraphProps != null && drawingLayersToExclude.Contains(secondarySymbol.GraphProps.layer)) // Skip if on excluded drawing layer
                         continue;
 
-                    yield return new SecondarySymbolToFlexListAdapter(ParentProject, Circuit, secondarySymbol, m_Cache);
+                    yield return new SecondarySymbolToFlexListAdapter(ParentProject, Circuit, secondarySymbol, Cache);
                 }
                 yield break;
             }
 
             // Connectors
 
-            if (selectParam.ObjectClass.Equals(FlexListAdapterBase.ObjectClasses.Connector.Name, StringComparison.OrdinalIgnoreCase))
+            if (selectParam.ObjectClass.Equals(FlexListAdapterBase.DefaultObjectClasses.Connector.Name, StringComparison.OrdinalIgnoreCase))
             {
                 // Connectors are collected by asking each component's adapter for them, using the
                 // same select parameter.
@@ -235,7 +235,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                     if (drawingLayersToExclude != null && mainComp.GraphProps != null && drawingLayersToExclude.Contains(mainComp.GraphProps.layer)) // Skip if on excluded drawing layer
                         continue;
 
-                    ComponentToFlexListAdapter mainCompFlex = new ComponentToFlexListAdapter(ParentProject, Circuit, mainComp, m_Cache);
+                    ComponentToFlexListAdapter mainCompFlex = new ComponentToFlexListAdapter(ParentProject, Circuit, mainComp, Cache);
                     foreach (IFlexListObject obj in mainCompFlex.GetAllSubObjectsOf(selectParam))
                     {
                         yield return obj;
@@ -246,40 +246,40 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
             // Interruptions
 
-            if (selectParam.ObjectClass.Equals(FlexListAdapterBase.ObjectClasses.Interruption.Name, StringComparison.OrdinalIgnoreCase))
+            if (selectParam.ObjectClass.Equals(FlexListAdapterBase.DefaultObjectClasses.Interruption.Name, StringComparison.OrdinalIgnoreCase))
             {
                 foreach (GalriVia.FTComponent interruption in Circuit.GetComponents(GalriVia.TGetComponents.Interruptions))
                 {
                     if (drawingLayersToExclude != null && interruption.GraphProps != null && drawingLayersToExclude.Contains(interruption.GraphProps.layer)) // Skip if on excluded drawing layer
                         continue;
 
-                    yield return new InterruptionToFlexListAdapter(ParentProject, Circuit, interruption, m_Cache);
+                    yield return new InterruptionToFlexListAdapter(ParentProject, Circuit, interruption, Cache);
                 }
                 yield break;
             }
 
             // Cross References
 
-            if (selectParam.ObjectClass.Equals(FlexListAdapterBase.ObjectClasses.CrossReference.Name, StringComparison.OrdinalIgnoreCase))
+            if (selectParam.ObjectClass.Equals(FlexListAdapterBase.DefaultObjectClasses.CrossReference.Name, StringComparison.OrdinalIgnoreCase))
             {
                 foreach (GalriVia.FTComponent crossReference in Circuit.GetComponents(GalriVia.TGetComponents.CrossReferences))
                 {
                     if (drawingLayersToExclude != null && crossReference.GraphProps != null && drawingLayersToExclude.Contains(crossReference.GraphProps.layer)) // Skip if on excluded drawing layer
                         continue;
 
-                    yield return new CrossReferenceToFlexListAdapter(ParentProject, Circuit, crossReference, m_Cache);
+                    yield return new CrossReferenceToFlexListAdapter(ParentProject, Circuit, crossReference, Cache);
                 }
                 yield break;
             }
 
             // Terminal Strips
 
-            if (selectParam.ObjectClass.Equals(FlexListAdapterBase.ObjectClasses.TerminalStrip.Name, StringComparison.OrdinalIgnoreCase))
+            if (selectParam.ObjectClass.Equals(FlexListAdapterBase.DefaultObjectClasses.TerminalStrip.Name, StringComparison.OrdinalIgnoreCase))
             {
                 // If we can add objects from other pages we add based on all terminal strips in the project
                 if (ParentProject != null)
                 {
-                    FTProjectToFlexListAdapter projectAdapter = new FTProjectToFlexListAdapter(ParentProject, m_Cache);
+                    FTProjectToFlexListAdapter projectAdapter = new FTProjectToFlexListAdapter(ParentProject, Cache);
                     foreach (IFlexListObject obj in projectAdapter.GetAllSubObjectsOf(selectParam))
                     {
                         yield return obj;
@@ -289,7 +289,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     foreach (GalriVia.FTComponent terminalStrip in Circuit.GetComponents(GalriVia.TGetComponents.TerminalStrips))
                     {
-                        yield return new TerminalStripToFlexListAdapter(ParentProject, Circuit, terminalStrip, m_Cache);
+                        yield return new TerminalStripToFlexListAdapter(ParentProject, Circuit, terminalStrip, Cache);
                     }
                 }
                 yield break;
@@ -297,7 +297,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
             // Terminals
 
-            if (selectParam.ObjectClass.Equals(ObjectClasses.Terminal.Name, StringComparison.OrdinalIgnoreCase))
+            if (selectParam.ObjectClass.Equals(DefaultObjectClasses.Terminal.Name, StringComparison.OrdinalIgnoreCase))
             {
                 foreach (GalriVia.FTComponent terminal in Circuit.GetComponents(GalriVia.TGetComponents.Terminals))
                 {
@@ -305,19 +305,19 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                         continue;
 
                     // Terminals are listed without an owning strip and with index 0.
-                    yield return new TerminalToFlexListAdapter(ParentProject, Circuit, null, terminal, 0, m_Cache);
+                    yield return new TerminalToFlexListAdapter(ParentProject, Circuit, null, terminal, 0, Cache);
                 }
                 yield break;
             }
 
             // Cables
 
-            if (selectParam.ObjectClass.Equals(ObjectClasses.Cable.Name, StringComparison.OrdinalIgnoreCase))
+            if (selectParam.ObjectClass.Equals(DefaultObjectClasses.Cable.Name, StringComparison.OrdinalIgnoreCase))
             {
                 // If we can add objects from other pages we add based on all cables in the project
                 if (ParentProject != null)
                 {
-                    FTProjectToFlexListAdapter projectAdapter = new FTProjectToFlexListAdapter(ParentProject, m_Cache);
+                    FTProjectToFlexListAdapter projectAdapter = new FTProjectToFlexListAdapter(ParentProject, Cache);
                     foreach (IFlexListObject obj in projectAdapter.GetAllSubObjectsOf(selectParam))
                     {
                         yield return obj;
@@ -330,15 +330,15 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                         if (drawingLayersToExclude != null && bundle.GraphProps != null && drawingLayersToExclude.Contains(bundle.GraphProps.layer)) // Skip if on excluded drawing layer
                             continue;
 
-                        yield return new CableToFlexListAdapter(ParentProject, Circuit, bundle, m_Cache);
+                        yield return new CableToFlexListAdapter(ParentProject, Circuit, bundle, Cache);
                     }
                 }
                 yield break;
             }
 
-            bool addPneumaticLines = selectParam.ObjectClass.Equals(ObjectClasses.PneumaticLine.Name, StringComparison.OrdinalIgnoreCase);
-            bool addHydraulicLines = selectParam.ObjectClass.Equals(ObjectClasses.HydraulicLine.Name, StringComparison.OrdinalIgnoreCase);
-            bool addElectricalLines = selectParam.ObjectClass.Equals(ObjectClasses.ElectricalLine.Name, StringComparison.OrdinalIgnoreCase);
+            bool addPneumaticLines = selectParam.ObjectClass.Equals(DefaultObjectClasses.PneumaticLine.Name, StringComparison.OrdinalIgnoreCase);
+            bool addHydraulicLines = selectParam.ObjectClass.Equals(DefaultObjectClasses.HydraulicLine.Name, StringComparison.OrdinalIgnoreCase);
+            bool addElectricalLines = selectParam.ObjectClass.Equals(DefaultObjectClasses.ElectricalLine.Name, StringComparison.OrdinalIgnoreCase);
             if (addPneumaticLines || addHydraulicLines || addElectricalLines)
             {
                 // Do not add the same line twice (for instance a line in a mutli-connection symbol, there can be a line between 
@@ -376,16 +376,16 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                     // only lines of the requested type are in the dictionary, so this yields the
                     // matching adapter.
                     if (line.isPneumatic)
-                        yield return new PneumaticLineToFlexListAdapter(ParentProject, Circuit, line, m_Cache);
+                        yield return new PneumaticLineToFlexListAdapter(ParentProject, Circuit, line, Cache);
                     if (line.isHydraulic)
-                        yield return new HydraulicLineToFlexListAdapter(ParentProject, Circuit, line, m_Cache);
+                        yield return new HydraulicLineToFlexListAdapter(ParentProject, Circuit, line, Cache);
                     if (line.isElectric)
-                        yield return new ElectricalLineToFlexListAdapter(ParentProject, Circuit, line, m_Cache);
+                        yield return new ElectricalLineToFlexListAdapter(ParentProject, Circuit, line, Cache);
                 }
                 yield break;
             }
 
-            if (selectParam.ObjectClass.Equals(ObjectClasses.ConductionLine.Name, StringComparison.OrdinalIgnoreCase))
+            if (selectParam.ObjectClass.Equals(DefaultObjectClasses.ConductionLine.Name, StringComparison.OrdinalIgnoreCase))
             {
                 // Do not add the same line twice (for instance a line in a mutli-connection symbol, thire can be a line
                 // between three or more terminals
@@ -407,7 +407,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                         continue;
 
                     // Conduction lines include every line, whatever its medium.
-                    yield return new FTLineToFlexListAdapter(ParentProject, Circuit, line, m_Cache);
+                    yield return new FTLineToFlexListAdapter(ParentProject, Circuit, line, Cache);
                 }
                 yield break;
             }
@@ -419,15 +419,15 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
         /// </summary>
         public override IEnumerable<FlexListObjectClass> GetSupportedSubClasses()
         {
-            yield return ObjectClasses.MainComponent;
-            yield return ObjectClasses.SubComponent;
-            yield return ObjectClasses.Connector;
-            yield return ObjectClasses.PneumaticLine;
-            yield return ObjectClasses.HydraulicLine;
-            yield return ObjectClasses.ElectricalLine;
-            yield return ObjectClasses.Terminal;
-            yield return ObjectClasses.Interruption;
-            yield return ObjectClasses.CrossReference;
+            yield return DefaultObjectClasses.MainComponent;
+            yield return DefaultObjectClasses.SubComponent;
+            yield return DefaultObjectClasses.Connector;
+            yield return DefaultObjectClasses.PneumaticLine;
+            yield return DefaultObjectClasses.HydraulicLine;
+            yield return DefaultObjectClasses.ElectricalLine;
+            yield return DefaultObjectClasses.Terminal;
+            yield return DefaultObjectClasses.Interruption;
+            yield return DefaultObjectClasses.CrossReference;
         }
 
         #endregion
@@ -445,11 +445,11 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
         {
             try
             {
-                if (m_Cache == null) Initialize();
-                if (m_Cache.GlobalObjectsThatAreRepresentedOnPages != null)
-                    return m_Cache.GlobalObjectsThatAreRepresentedOnPages;
+                if (Cache == null) Initialize();
+                if (Cache.GlobalObjectsThatAreRepresentedOnPages != null)
+                    return Cache.GlobalObjectsThatAreRepresentedOnPages;
 
-                m_Cache.GlobalObjectsThatAreRepresentedOnPages = new Dictionary<long, List<GalriVia.FTComponent>>();
+                Cache.GlobalObjectsThatAreRepresentedOnPages = new Dictionary<long, List<GalriVia.FTComponent>>();
 
                 // Build list with all circuits
                 List<GalriVia.FTCircuit> allCircuits = new List<GalriVia.FTCircuit>();
@@ -493,13 +493,13 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                     // Pages without global objects get no key, so callers must treat a missing key
                     // as an empty list.
                     if (props.Count > 0)
-                        m_Cache.GlobalObjectsThatAreRepresentedOnPages[nextCircuit.ID] = props;
+                        Cache.GlobalObjectsThatAreRepresentedOnPages[nextCircuit.ID] = props;
                 }
             }
             catch (Exception)
             { }
 
-            return m_Cache.GlobalObjectsThatAreRepresentedOnPages;
+            return Cache.GlobalObjectsThatAreRepresentedOnPages;
         }
 
         /// <summary>
@@ -510,26 +510,26 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
         {
             try
             {
-                if (m_Cache == null) Initialize();
-                if (m_Cache.GlobalObjects != null)
-                    return m_Cache.GlobalObjects;
+                if (Cache == null) Initialize();
+                if (Cache.GlobalObjects != null)
+                    return Cache.GlobalObjects;
 
                 // Set before filling for the same reason as above: later calls return this list
                 // even if filling failed partway.
-                m_Cache.GlobalObjects = new List<Int64>();
+                Cache.GlobalObjects = new List<Int64>();
                 if (ParentProject != null)
                 {
                     GalriVia.FTCircuit extSymbolsPage = ParentProject.GetExternalSymbolsPage(false);
                     if (extSymbolsPage != null)
                     {
                         foreach (GalriVia.FTComponent mainComp in extSymbolsPage.GetComponents(GalriVia.TGetComponents.MainComponents))
-                            m_Cache.GlobalObjects.Add(mainComp.ID);
+                            Cache.GlobalObjects.Add(mainComp.ID);
                     }
                 }
             }
             catch (Exception)
             { }
-            return m_Cache.GlobalObjects;
+            return Cache.GlobalObjects;
         }
 
         private GalriVia.FTComponent GetUpperParentComponentIfRefersToRemote(GalriVia.FTComponent component, int depth)

@@ -21,12 +21,12 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
             Component = component;
             ParentProject = parentProject;
             mParentCircuit = parentCircuit;
-            mCache = cache;
+            Cache = cache;
         }
 
         public override FlexListObjectClass ObjectClass
         {
-            get { return ObjectClasses.Component; }
+            get { return DefaultObjectClasses.Component; }
         }
         public override object WrappedObject
         {
@@ -86,7 +86,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     // The adjusted form is measured against the cache's project circuit when there
                     // is one, otherwise against the component's own circuit.
-                    return FlexListPropertyValue.Create(Component.GetAdjustedDesignation(ParentCircuit, mCache?.ProjectCircuit ?? ParentCircuit, ParentProject), Component.ID, Properties.Designation.Name);
+                    return FlexListPropertyValue.Create(Component.GetAdjustedDesignation(ParentCircuit, Cache?.ReferenceCircuit ?? ParentCircuit, ParentProject), Component.ID, Properties.Designation.Name);
                 }
 
                 if (propertyName.StartsWith(Properties.Designation.Name, StringComparison.OrdinalIgnoreCase))
@@ -128,9 +128,9 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                     string attributeValue = null;
 
                     // Check if the dki file is a Zallevia product
-                    if (Component.DKI?.pnt_guid == null && mCache != null)
+                    if (Component.DKI?.pnt_guid == null && Cache != null)
                     {
-                        attributeValue = mCache.GetAttributeValueFromZalleviaCatalog(attributeName, Component.DKI?.part_nr, dkiLanguage);
+                        attributeValue = Cache.GetAttributeValueFromZalleviaCatalog(attributeName, Component.DKI?.part_nr, dkiLanguage);
                     }
 
                     if (string.IsNullOrEmpty(attributeValue))
@@ -166,7 +166,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 if (propertyName.StartsWith(Properties.TextObject.Name, StringComparison.OrdinalIgnoreCase))
                 {
                     // Get all attributes that are linked to the category "Text" and are visible
-                    if (Component?.GraphProps?.text_box?.link_texts != null && mCache != null && mCache.AttributeResolver != null)
+                    if (Component?.GraphProps?.text_box?.link_texts != null && Cache != null && Cache.AttributeResolver != null)
                     {
                         var visibleValues = new List<string>(Component.GraphProps.text_box.link_texts.Length);
 
@@ -178,7 +178,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                             var actualValue = Component.GraphProps.text_box.link_ids[i];
                             // A link that resolves to null gives an empty line, which keeps one
                             // output line per text slot.
-                            var attributeValue = mCache.AttributeResolver.ResolveAttributeLink(textbox, actualValue, out _) ?? string.Empty;
+                            var attributeValue = Cache.AttributeResolver.ResolveAttributeLink(textbox, actualValue, out _) ?? string.Empty;
                             // just append text, even if it's empty. This enables people to clear the text field to overwrite DKI-Field or a part link attribute
                             visibleValues.Add(attributeValue);
                     }
@@ -207,13 +207,13 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                     // Exact length means nothing follows the prefix.
                     if (propertyName.Length == Properties.Page.Name.Length)
                     {
-                        var circuitAdapter = new FTCircuitToFlexListAdapter(ParentProject, ParentCircuit, mCache);
+                        var circuitAdapter = new FTCircuitToFlexListAdapter(ParentProject, ParentCircuit, Cache);
                         return circuitAdapter.GetPropertyValue(Properties.FullDescription.Name, dkiLanguage);
                     }
                     else
                     {
                         var attributeName = propertyName.Substring(Properties.Page.Name.Length);
-                        var circuitAdapter = new FTCircuitToFlexListAdapter(ParentProject, ParentCircuit, mCache);
+                        var circuitAdapter = new FTCircuitToFlexListAdapter(ParentProject, ParentCircuit, Cache);
                         return circuitAdapter.GetPropertyValue(attributeName, dkiLanguage);
                     }
                 }
@@ -382,7 +382,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
             }
 
             // Check if the currently selected subobject-class is connector
-            if (!selectParam.ObjectClass.Equals(ObjectClasses.Connector.Name, StringComparison.OrdinalIgnoreCase))
+            if (!selectParam.ObjectClass.Equals(DefaultObjectClasses.Connector.Name, StringComparison.OrdinalIgnoreCase))
             {
                 yield break;
             }
@@ -406,7 +406,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
                 // Each connector adapter shares this component's project, circuit and cache, so
                 // its lookups match the parent's.
-                yield return new FTConnectorToFlexListAdapter(ParentProject, ParentCircuit, connector, mCache);
+                yield return new FTConnectorToFlexListAdapter(ParentProject, ParentCircuit, connector, Cache);
             }
         }
 
@@ -415,7 +415,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
         /// </summary>
         public override IEnumerable<FlexListObjectClass> GetSupportedSubClasses()
         {
-            yield return ObjectClasses.Connector;
+            yield return DefaultObjectClasses.Connector;
         }
     }
 }

@@ -10,12 +10,12 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
             get
             {
                 if (Connector == null)
-                    return _c3b2_.Connector;
+                    return DefaultObjectClasses.Connector;
 
                 // The shared class definition is copied before its display name is changed, so
                 // each connector type gets its own label, e.g. "Connector (~Hydraulic)", and the
                 // shared instance stays untouched.
-                var objectClass = _c3b2_.Connector.CreateCopy();
+                var objectClass = DefaultObjectClasses.Connector.CreateCopy();
 
                 // Get connector type and append to class name
                 string typeDisplay = GetConnectorTypeDisplayString();
@@ -40,7 +40,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
             ParentProject = parentProject;
             ParentCircuit = parentCircuit;
             this.Connector = connector;
-            this._f5ee1_ = cache;
+            this.Cache = cache;
         }
 
         public override ValdeVan.FluidTools.FlexList.Base.IPropertyValue GetPropertyValue(string propertyName, string dkiLanguage)
@@ -75,7 +75,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                     return ValdeVan.FluidTools.FlexList.Base.FlexListPropertyValue.Create(GalriVia.FTCircuit._f3241_(ParentProject, ParentCircuit, Connector.component, false, null), Connector.ID);
                 }
 
-                if (propertyName.StartsWith(Properties._c2f4_.Name, StringComparison.OrdinalIgnoreCase))
+                if (propertyName.StartsWith(Properties.ConnectorType.Name, StringComparison.OrdinalIgnoreCase))
                 {
                     return ValdeVan.FluidTools.FlexList.Base.FlexListPropertyValue.Create(GetConnectorTypeDisplayString(), Connector.ID);
                 }
@@ -110,12 +110,12 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
                     // Are we asking for the Complete Description? Simple
                     if (propertyName.Length == Properties.Page.Name.Length)
-                        return new FTCircuitToFlexListAdapter(ParentProject, ParentCircuit, _f5ee1_).GetPropertyValue(Properties.FullDescription.Name, dkiLanguage);
+                        return new FTCircuitToFlexListAdapter(ParentProject, ParentCircuit, Cache).GetPropertyValue(Properties.FullDescription.Name, dkiLanguage);
                     else
                     {
                         // Map into the Circuit page.
                         var suffix = propertyName.Substring(Properties.Page.Name.Length);
-                        return new FTCircuitToFlexListAdapter(ParentProject, ParentCircuit, _f5ee1_).GetPropertyValue(suffix, dkiLanguage);
+                        return new FTCircuitToFlexListAdapter(ParentProject, ParentCircuit, Cache).GetPropertyValue(suffix, dkiLanguage);
                     }
                 }
             }
@@ -136,7 +136,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
             yield return Properties.ConnectorDesignation;
             yield return Properties.Location;
             yield return Properties.Page;
-            yield return Properties._c2f4_;
+            yield return Properties.ConnectorType;
 
             if (Connector != null && Connector.UserAttributes != null)
             {

@@ -20,7 +20,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
         public override FlexListObjectClass ObjectClass
         {
-            get { return ObjectClasses.ConductionLine; }
+            get { return DefaultObjectClasses.ConductionLine; }
         }
 
         public override object WrappedObject
@@ -79,7 +79,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
             Line = line;
             ParentProject = parentProject;
             ParentCircuit = parentCircuit;
-            m_Cache = cache;
+            Cache = cache;
         }
 
         /// <summary>
@@ -116,7 +116,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     // The cache's relevant circuit, when present, is the reference the designation
                     // is adjusted against; without a cache the line's own circuit is used.
-                    return FlexListPropertyValue.Create(Line.AdjustedShortDesignation(ParentCircuit, m_Cache?.RelevantCircuit ?? ParentCircuit, ParentProject), Line.ID, Properties.Designation.Name);
+                    return FlexListPropertyValue.Create(Line.AdjustedShortDesignation(ParentCircuit, Cache?.ReferenceCircuit ?? ParentCircuit, ParentProject), Line.ID, Properties.Designation.Name);
                 }
 
                 if (propertyName.StartsWith(Properties.Designation.Name, StringComparison.OrdinalIgnoreCase))
@@ -170,9 +170,9 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                     // Catalog values are looked up only for DKIs without a user-defined part; the
                     // local DKI attribute is the fallback when the catalog gives nothing or the
                     // DKI is user-defined.
-                    if (Line.DKI._userDefinedDKI == null && m_Cache != null)
+                    if (Line.DKI._userDefinedDKI == null && Cache != null)
                     {
-                        strRetVal = m_Cache.GetAttributeValueFromZalleviaCatalog(attributeName, Line.DKI.part_nr, dkiLanguage);
+                        strRetVal = Cache.GetAttributeValueFromZalleviaCatalog(attributeName, Line.DKI.part_nr, dkiLanguage);
                     }
                     if (string.IsNullOrEmpty(strRetVal))
                     {
@@ -224,11 +224,11 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                             // component, so the properties come from that component.
                             if (SourceConnector.component.IsPowerSupplyOrGround)
                             {
-                                return new FTComponentToFlexListAdapter(ParentProject, ParentCircuitDependentOnProject, SourceConnector.component.GetInternalComponent(), m_Cache).GetPropertyValue(propName, dkiLanguage);
+                                return new FTComponentToFlexListAdapter(ParentProject, ParentCircuitDependentOnProject, SourceConnector.component.GetInternalComponent(), Cache).GetPropertyValue(propName, dkiLanguage);
                             }
                             else
                             {
-                                return new FTComponentToFlexListAdapter(ParentProject, ParentCircuitDependentOnProject, SourceConnector.component, m_Cache).GetPropertyValue(propName, dkiLanguage);
+                                return new FTComponentToFlexListAdapter(ParentProject, ParentCircuitDependentOnProject, SourceConnector.component, Cache).GetPropertyValue(propName, dkiLanguage);
                             }
                         }
                     }
@@ -249,11 +249,11 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                             GalriVia.FTCircuit ParentCircuitDependentOnProject = (ParentProject == null) ? ParentCircuit : null;
                             if (TargetConnector.component.IsPowerSupplyOrGround)
                             {
-                                return new FTComponentToFlexListAdapter(ParentProject, ParentCircuitDependentOnProject, TargetConnector.component.GetInternalComponent(), m_Cache).GetPropertyValue(propName, dkiLanguage);
+                                return new FTComponentToFlexListAdapter(ParentProject, ParentCircuitDependentOnProject, TargetConnector.component.GetInternalComponent(), Cache).GetPropertyValue(propName, dkiLanguage);
                             }
                             else
                             {
-                                return new FTComponentToFlexListAdapter(ParentProject, ParentCircuitDependentOnProject, TargetConnector.component, m_Cache).GetPropertyValue(propName, dkiLanguage);
+                                return new FTComponentToFlexListAdapter(ParentProject, ParentCircuitDependentOnProject, TargetConnector.component, Cache).GetPropertyValue(propName, dkiLanguage);
                             }
                         }
                     }
@@ -271,7 +271,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                         else
                         {
                             var propName = propertyName.Substring(Properties.SourceConnector.Name.Length);
-                            return new FTConnectorToFlexListAdapter(ParentProject, ParentCircuit, SourceConnector, m_Cache).GetPropertyValue(propName, dkiLanguage);
+                            return new FTConnectorToFlexListAdapter(ParentProject, ParentCircuit, SourceConnector, Cache).GetPropertyValue(propName, dkiLanguage);
                         }
                     }
                 }
@@ -288,7 +288,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                         else
                         {
                             var propName = propertyName.Substring(Properties.TargetConnector.Name.Length);
-                            return new FTConnectorToFlexListAdapter(ParentProject, ParentCircuit, TargetConnector, m_Cache).GetPropertyValue(propName, dkiLanguage);
+                            return new FTConnectorToFlexListAdapter(ParentProject, ParentCircuit, TargetConnector, Cache).GetPropertyValue(propName, dkiLanguage);
                         }
                     }
                 }
@@ -301,11 +301,11 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                     string strRetVal = "";
                     if (SourceConnector != null)
                     {
-                        strRetVal = new FTConnectorToFlexListAdapter(ParentProject, ParentCircuit, SourceConnector, m_Cache).GetPropertyValue(Properties.Location.Name, dkiLanguage).GetValue();
+                        strRetVal = new FTConnectorToFlexListAdapter(ParentProject, ParentCircuit, SourceConnector, Cache).GetPropertyValue(Properties.Location.Name, dkiLanguage).GetValue();
                     }
                     if (TargetConnector != null)
                     {
-                        var targetValue = new FTConnectorToFlexListAdapter(ParentProject, ParentCircuit, TargetConnector, m_Cache).GetPropertyValue(Properties.Location.Name, dkiLanguage);
+                        var targetValue = new FTConnectorToFlexListAdapter(ParentProject, ParentCircuit, TargetConnector, Cache).GetPropertyValue(Properties.Location.Name, dkiLanguage);
                         if (!string.IsNullOrEmpty(strRetVal))
                         {
                             strRetVal += "-";
@@ -328,7 +328,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                     {
                         strRetVal += ":" + value2.GetValue();
                     }
-                    return FlexListPropertyValue.Create(strRetVal, (long)value1.ObjectID);
+                    return FlexListPropertyValue.Create(strRetVal, (value1.ObjectIDs.Length > 0 ? value1.ObjectIDs[0] : 0));
                 }
 
                 if (propertyName.StartsWith(Properties.TargetIdTo.Name, StringComparison.OrdinalIgnoreCase))
@@ -341,7 +341,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                     {
                         strRetVal += ":" + value2.GetValue();
                     }
-                    return FlexListPropertyValue.Create(strRetVal, (long)value1.ObjectID);
+                    return FlexListPropertyValue.Create(strRetVal, (value1.ObjectIDs.Length > 0 ? value1.ObjectIDs[0] : 0));
                 }
 
                 if (propertyName.StartsWith(Properties.Page.Name, StringComparison.OrdinalIgnoreCase))
@@ -357,12 +357,12 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                     // passed on to the circuit adapter as its own property name.
                     if (propertyName.Length == Properties.Page.Name.Length)
                     {
-                        return new FTCircuitToFlexListAdapter(ParentProject, ParentCircuit, m_Cache).GetPropertyValue(Properties.FullDescription.Name, dkiLanguage);
+                        return new FTCircuitToFlexListAdapter(ParentProject, ParentCircuit, Cache).GetPropertyValue(Properties.FullDescription.Name, dkiLanguage);
                     }
                     else
                     {
                         var propName = propertyName.Substring(Properties.Page.Name.Length);
-                        return new FTCircuitToFlexListAdapter(ParentProject, ParentCircuit, m_Cache).GetPropertyValue(propName, dkiLanguage);
+                        return new FTCircuitToFlexListAdapter(ParentProject, ParentCircuit, Cache).GetPropertyValue(propName, dkiLanguage);
                     }
                 }
 
@@ -486,7 +486,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
         /// </summary>
         /// <param name="selectParam">A selection parameter specifying the type of object that should be returned.</param>
         /// <returns>All objects that match the given selection parameter.</returns>
-        public override IEnumerable<IFlexListObject> GetAllSubObjectsOf(Base.IFlexListSelectParam selectParam)
+        public override IEnumerable<IFlexListObject> GetAllSubObjectsOf(FlexListSelectParam selectParam)
         {
             if (Line == null)
                 yield break;
@@ -495,15 +495,15 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
             if (string.IsNullOrEmpty(selectParam.ObjectClass))
                 yield break;
 
-            if (selectParam.ObjectClass.Equals(ObjectClasses.Connector.Name, StringComparison.OrdinalIgnoreCase))
+            if (selectParam.ObjectClass.Equals(DefaultObjectClasses.Connector.Name, StringComparison.OrdinalIgnoreCase))
             {
                 if (SourceConnector != null)
                 {
-                    yield return new FTConnectorToFlexListAdapter(ParentProject, ParentCircuit, SourceConnector, m_Cache);
+                    yield return new FTConnectorToFlexListAdapter(ParentProject, ParentCircuit, SourceConnector, Cache);
                 }
                 if (TargetConnector != null)
                 {
-                    yield return new FTConnectorToFlexListAdapter(ParentProject, ParentCircuit, TargetConnector, m_Cache);
+                    yield return new FTConnectorToFlexListAdapter(ParentProject, ParentCircuit, TargetConnector, Cache);
                 }
             }
         }
@@ -514,7 +514,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
         /// <returns>All supported child objects of the adapted Line</returns>
         public override IEnumerable<FlexListObjectClass> GetSupportedSubClasses()
         {
-            yield return ObjectClasses.Connector;
+            yield return DefaultObjectClasses.Connector;
         }
         
         #endregion Public Interface

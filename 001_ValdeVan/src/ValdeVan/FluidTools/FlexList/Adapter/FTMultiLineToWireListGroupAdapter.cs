@@ -15,7 +15,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
         /// The group reports itself as one signal path while its member lines stay reachable as
         /// electrical line sub-objects.
         /// </summary>
-        public override FlexListObjectClass ObjectClass => ObjectClasses.SignalPath;
+        public override FlexListObjectClass ObjectClass => DefaultObjectClasses.SignalPath;
         public override object WrappedObject => SLines;
         public List<FTLineToWireListAdapter> SLines { get; private set; }
         /// <summary>
@@ -101,7 +101,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                     foreach (var line in SLines)
                     {
                         var value = line.GetPropertyValue(propertyName, dkiLanguage);
-                        foreach (Int64 id in value.IdList)
+                        foreach (Int64 id in value.ObjectIDs)
                         {
                             if (!propertyIdList.Contains(id))
                                 propertyIdList.Add(id);
@@ -174,7 +174,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
         {
             if (SLines != null && selectParam != null && !String.IsNullOrEmpty(selectParam.ObjectClass))
             {
-                if (selectParam.ObjectClass.Equals(ObjectClasses.ElectricalLine.Name, StringComparison.OrdinalIgnoreCase))
+                if (selectParam.ObjectClass.Equals(DefaultObjectClasses.ElectricalLine.Name, StringComparison.OrdinalIgnoreCase))
                 {
                     // Each member is yielded as a sub-object only when the requested class is an
                     // electrical line; other classes yield nothing.
@@ -196,7 +196,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
             if (SLines == null || SLines.Count == 0)
             {
-                var e = ObjectClasses.ElectricalLine.CreateInstance();
+                var e = DefaultObjectClasses.ElectricalLine.CreateDummyObject();
                 foreach (var p in e.GetSupportedProperties())
                 {
                     yield return p;
@@ -216,7 +216,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
         public override IEnumerable<FlexListObjectClass> GetSupportedSubClasses()
         {
-            yield return ObjectClasses.ElectricalLine;
+            yield return DefaultObjectClasses.ElectricalLine;
         }
     }
 }

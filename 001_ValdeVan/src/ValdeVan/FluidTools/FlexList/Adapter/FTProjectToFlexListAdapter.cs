@@ -17,7 +17,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 		/// <summary>
 		/// Returns the <see cref="FlexListObjectClass"/> this adapter implements.
 		/// </summary>
-		public override FlexListObjectClass ObjectClass => Classes.Project;
+		public override FlexListObjectClass ObjectClass => DefaultObjectClasses.Project;
 
 		/// <summary>
 		/// Returns the wrapped object of this adapter; it returns the <see cref="FTProject"/> passed into the constructor.
@@ -38,7 +38,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 		{
 			Project = project;
 			ParentProject = project;
-			evaluationCache = cache;
+			Cache = cache;
 		}
 
 		/// <summary>
@@ -127,7 +127,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 			if (string.IsNullOrEmpty(selectParam.ObjectClass))
 				yield break;
 
-			if (selectParam.ObjectClass.Equals(Classes.Page.Name, StringComparison.OrdinalIgnoreCase))
+			if (selectParam.ObjectClass.Equals(DefaultObjectClasses.Page.Name, StringComparison.OrdinalIgnoreCase))
 			{
 				if (Project != null)
 				{
@@ -142,12 +142,12 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 							(selectParam.CircuitIDs != null && selectParam.CircuitIDs.Count > 0 && !selectParam.CircuitIDs.Contains(circuit.ID)))
 							continue;
 
-						yield return (new FTCircuitToFlexListAdapter(Project, circuit, evaluationCache));
+						yield return (new FTCircuitToFlexListAdapter(Project, circuit, Cache));
 					}
 				}
 				yield break;
 			}
-			if (selectParam.ObjectClass.Equals(Classes.TerminalStrip.Name, StringComparison.OrdinalIgnoreCase))
+			if (selectParam.ObjectClass.Equals(DefaultObjectClasses.TerminalStrip.Name, StringComparison.OrdinalIgnoreCase))
 			{
 				// Terminal strips and cables are treated as global objects, so this option removes
 				// them completely.
@@ -196,18 +196,18 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 								// selected will include the strip.
 								if (!circuitFilterMatches) continue;
 
-								yield return (new TerminalStripToFlexListAdapter(Project, circuit, sm, evaluationCache));
+								yield return (new TerminalStripToFlexListAdapter(Project, circuit, sm, Cache));
 							}
 							else
 							{
-								yield return new TerminalStripToFlexListAdapter(Project, circuit, sm, evaluationCache);
+								yield return new TerminalStripToFlexListAdapter(Project, circuit, sm, Cache);
 							}
 						}
 					}
 				}
 				yield break;
 			}
-			if (selectParam.ObjectClass.Equals(Classes.Cable.Name, StringComparison.OrdinalIgnoreCase))
+			if (selectParam.ObjectClass.Equals(DefaultObjectClasses.Cable.Name, StringComparison.OrdinalIgnoreCase))
 			{
 				if (selectParam.ExcludeGlobalObjects)
 					yield break;
@@ -246,11 +246,11 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 								}
 								if (!circuitFilterMatches) continue;
 
-								yield return new CableToFlexListAdapter(Project, circuit, currentCable, evaluationCache);
+								yield return new CableToFlexListAdapter(Project, circuit, currentCable, Cache);
 							}
 							else
 							{
-								yield return new CableToFlexListAdapter(Project, circuit, currentCable, evaluationCache);
+								yield return new CableToFlexListAdapter(Project, circuit, currentCable, Cache);
 							}
 						}
 					}
@@ -259,7 +259,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 				yield break;
 			}
 
-			if (selectParam.ObjectClass.Equals(Classes.SignalPath.Name, StringComparison.OrdinalIgnoreCase))
+			if (selectParam.ObjectClass.Equals(DefaultObjectClasses.SignalPath.Name, StringComparison.OrdinalIgnoreCase))
 			{
 				var signalPaths = DetermineSignalPaths(selectParam);
 				if (signalPaths != null && signalPaths.Count > 0)
@@ -276,7 +276,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 			// Any remaining class is taken to be a page child. Each page that passes the filters
 			// enumerates it through its own adapter. Unlike the page list above, hidden circuits
 			// are only skipped when global objects are excluded.
-			foreach (var entityClass in Classes.Page.CreateAdapter().GetSupportedSubClasses())
+			foreach (var entityClass in DefaultObjectClasses.Page.CreateDummyObject().GetSupportedSubClasses())
 			{
 				if (!selectParam.ObjectClass.Equals(entityClass.Name, StringComparison.OrdinalIgnoreCase)) continue;
 
@@ -290,7 +290,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 						(selectParam.ExcludeGlobalObjects && circuit.hidden))
 						continue;
 
-					var circuitAdapter = new FTCircuitToFlexListAdapter(Project, circuit, evaluationCache);
+					var circuitAdapter = new FTCircuitToFlexListAdapter(Project, circuit, Cache);
 
 					foreach (var flxObj in circuitAdapter.GetAllSubObjectsOf(selectParam))
 					{
@@ -308,14 +308,14 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 		{
 			// The order here sets the order of classes offered: pages first, then page children,
 			// then the global classes.
-			yield return Classes.Page;
-			foreach (var pageChildObjects in Classes.Page.CreateAdapter().GetSupportedSubClasses())
+			yield return DefaultObjectClasses.Page;
+			foreach (var pageChildObjects in DefaultObjectClasses.Page.CreateDummyObject().GetSupportedSubClasses())
 			{
 				yield return pageChildObjects;
 			}
-			yield return Classes.TerminalStrip;
-			yield return Classes.Cable;
-			yield return Classes.SignalPath;
+			yield return DefaultObjectClasses.TerminalStrip;
+			yield return DefaultObjectClasses.Cable;
+			yield return DefaultObjectClasses.SignalPath;
 		}
 
 		/// <summary>
@@ -329,18 +329,18 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 			{
 				// Initialize is expected to create the cache. The result is memoized in the cache,
 				// so later calls return the same dictionary.
-				if (evaluationCache == null)
+				if (Cache == null)
 				{
 					Initialize();
 				}
-				if (evaluationCache.PageOfCableSymbolOrTerminal != null)
+				if (Cache.PageOfCableSymbolOrTerminal != null)
 				{
-					return evaluationCache.PageOfCableSymbolOrTerminal;
+					return Cache.PageOfCableSymbolOrTerminal;
 				}
 
 				// The dictionary is assigned before it is filled, so if an exception occurs it
 				// stays partly filled and is still returned on later calls.
-				evaluationCache.PageOfCableSymbolOrTerminal = new Dictionary<long, long>();
+				Cache.PageOfCableSymbolOrTerminal = new Dictionary<long, long>();
 
 				var allCircuits = new List<FTCircuit>();
 				if (Project != null)
@@ -362,7 +362,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 						{
 							// Add throws if an ID occurs twice. The catch then ends the fill, and
 							// components after that point are left out.
-							evaluationCache.PageOfCableSymbolOrTerminal.Add(component.ID, circuit.ID);
+							Cache.PageOfCableSymbolOrTerminal.Add(component.ID, circuit.ID);
 						}
 					}
 				}
@@ -371,7 +371,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 			catch (Exception)
 			{ }
 
-			return evaluationCache.PageOfCableSymbolOrTerminal;
+			return Cache.PageOfCableSymbolOrTerminal;
 		}
 
 		/// <summary>
@@ -427,14 +427,14 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
 							if (!allSignalPaths.ContainsKey(currentKey) && !allSignalPaths.ContainsKey(keyWithSwappedConnectors))
 							{
-								if (evaluationCache == null)
+								if (Cache == null)
 								{
 									Initialize();
 								}
 								// Maps a line ID to an entry whose Item2 is the circuit owning
 								// that line. If the line is missing, the signal is created with a
 								// null circuit.
-								var allLines = evaluationCache.GetAllLines(Project, null);
+								var allLines = Cache.GetAllLines(Project, null);
 
 								List<FTSignalToFlexListAdapter> signalsForPath = new List<FTSignalToFlexListAdapter>();
 								// A line can be reached through the connector on either of its
@@ -450,7 +450,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 										{
 											lineCircuit = lineEntry.Item2;
 										}
-										signalsForPath.Add(new FTSignalToFlexListAdapter(Project, lineCircuit, connector.line, evaluationCache));
+										signalsForPath.Add(new FTSignalToFlexListAdapter(Project, lineCircuit, connector.line, Cache));
 										visitedLinesLocal.Add(connector.line.ID);
 									}
 									
@@ -461,7 +461,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 										{
 											connectionCircuit = connectionEntry.Item2;
 										}
-										signalsForPath.Add(new FTSignalToFlexListAdapter(Project, connectionCircuit, connector.connection.line, evaluationCache));
+										signalsForPath.Add(new FTSignalToFlexListAdapter(Project, connectionCircuit, connector.connection.line, Cache));
 										visitedLinesLocal.Add(connector.connection.line.ID);
 									}
 								}
@@ -477,7 +477,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 				var signalPaths = new List<FTSignalPathToFlexListAdapter>();
 				foreach (var signalPath in allSignalPaths)
 				{
-					signalPaths.Add(new FTSignalPathToFlexListAdapter(Project, signalPath.Value, evaluationCache));
+					signalPaths.Add(new FTSignalPathToFlexListAdapter(Project, signalPath.Value, Cache));
 				}
 				return signalPaths;
 

@@ -35,8 +35,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "designation",
                     DisplayName = "~ObjectID (~LabelLong)",
-                    Type = FlexListProperty.PropertyType.Simple,
-                    DataType = FlexListProperty.DataTypes.String
+                    PropertyDataType = FlexListProperty.PropertyType.Simple,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.String
                 };
 
             public static readonly FlexListProperty ShortDesignation =
@@ -44,8 +44,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "designation.short",
                     DisplayName = "~ObjectID (~LabelShort)",
-                    Type = FlexListProperty.PropertyType.Simple,
-                    DataType = FlexListProperty.DataTypes.String
+                    PropertyDataType = FlexListProperty.PropertyType.Simple,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.String
                 };
 
             public static readonly FlexListProperty AdjustedDesignation =
@@ -53,8 +53,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "designation.adjusted",
                     DisplayName = "~ObjectID (~LabelAdjusted)",
-                    Type = FlexListProperty.PropertyType.Simple,
-                    DataType = FlexListProperty.DataTypes.String
+                    PropertyDataType = FlexListProperty.PropertyType.Simple,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.String
                 };
 
             public static readonly FlexListProperty ConnectorDesignation =
@@ -62,8 +62,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "connector-designation",
                     DisplayName = "~ConnectorIdentification",
-                    Type = FlexListProperty.PropertyType.Simple,
-                    DataType = FlexListProperty.DataTypes.String
+                    PropertyDataType = FlexListProperty.PropertyType.Simple,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.String
                 };
 
             public static readonly FlexListProperty Description =
@@ -71,8 +71,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "description",
                     DisplayName = "~LabelDescription",
-                    Type = FlexListProperty.PropertyType.Simple,
-                    DataType = FlexListProperty.DataTypes.String
+                    PropertyDataType = FlexListProperty.PropertyType.Simple,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.String
                 };
 
             public static readonly FlexListProperty FullDescription =
@@ -80,8 +80,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "full-description",
                     DisplayName = "~LabelFullDescription",
-                    Type = FlexListProperty.PropertyType.Simple,
-                    DataType = FlexListProperty.DataTypes.String
+                    PropertyDataType = FlexListProperty.PropertyType.Simple,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.String
                 };
 
             public static readonly FlexListProperty Number =
@@ -89,8 +89,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "number",
                     DisplayName = "~PageNumber",
-                    Type = FlexListProperty.PropertyType.Simple,
-                    DataType = FlexListProperty.DataTypes.String
+                    PropertyDataType = FlexListProperty.PropertyType.Simple,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.String
                 };
 
             /// <summary>
@@ -102,8 +102,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "dki-attribute",
                     DisplayName = "~LabelCatalogueProperties",
-                    Type = FlexListProperty.PropertyType.ObjectGroup,
-                    DataType = FlexListProperty.DataTypes.String,
+                    PropertyDataType = FlexListProperty.PropertyType.ObjectGroup,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.String,
                     ObjectClass = "attributes"
                 };
 
@@ -112,8 +112,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "user-attribute",
                     DisplayName = "~LabelUserDefinedProperties",
-                    Type = FlexListProperty.PropertyType.ObjectGroup,
-                    DataType = FlexListProperty.DataTypes.String,
+                    PropertyDataType = FlexListProperty.PropertyType.ObjectGroup,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.String,
                     ObjectClass = "attributes"
                 };
 
@@ -122,8 +122,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "link",
                     DisplayName = "~DataTypeFileLink",
-                    Type = FlexListProperty.PropertyType.Simple,
-                    DataType = FlexListProperty.DataTypes.String
+                    PropertyDataType = FlexListProperty.PropertyType.Simple,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.String
                 };
 
             public static readonly FlexListProperty FileName =
@@ -131,8 +131,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "file-name",
                     DisplayName = "~LabelFileName",
-                    Type = FlexListProperty.PropertyType.Simple,
-                    DataType = FlexListProperty.DataTypes.String
+                    PropertyDataType = FlexListProperty.PropertyType.Simple,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.String
                 };
 
             public static readonly FlexListProperty Location =
@@ -140,8 +140,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "location",
                     DisplayName = "~TitleLocation",
-                    Type = FlexListProperty.PropertyType.Simple,
-                    DataType = FlexListProperty.DataTypes.String
+                    PropertyDataType = FlexListProperty.PropertyType.Simple,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.String
                 };
 
             public static readonly FlexListProperty LineType =
@@ -149,8 +149,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "line-type",
                     DisplayName = "~LabelConnectionLineType",
-                    Type = FlexListProperty.PropertyType.Simple,
-                    DataType = FlexListProperty.DataTypes.String
+                    PropertyDataType = FlexListProperty.PropertyType.Simple,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.String
                 };
 
             public static readonly FlexListProperty ConnectorType =
@@ -158,8 +158,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "connector-type",
                     DisplayName = "~LabelConnectorType",
-                    Type = FlexListProperty.PropertyType.Simple,
-                    DataType = FlexListProperty.DataTypes.String
+                    PropertyDataType = FlexListProperty.PropertyType.Simple,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.String
                 };
 
             /// <summary>
@@ -171,8 +171,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "source-component",
                     DisplayName = "~SourceComponent",
-                    Type = FlexListProperty.PropertyType.Object,
-                    DataType = FlexListProperty.DataTypes.String,
+                    PropertyDataType = FlexListProperty.PropertyType.Object,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.String,
                 };
 
             public static readonly FlexListProperty SourceComponentDesignation =
@@ -180,8 +180,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "source-component.designation",
                     DisplayName = "~SourceComponent (~LabelLong)",
-                    Type = FlexListProperty.PropertyType.Simple,
-                    DataType = FlexListProperty.DataTypes.String,
+                    PropertyDataType = FlexListProperty.PropertyType.Simple,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.String,
                 };
 
             public static readonly FlexListProperty ShortSourceComponentDesignation =
@@ -189,8 +189,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "source-component.designation.short",
                     DisplayName = "~SourceComponent (~LabelShort)",
-                    Type = FlexListProperty.PropertyType.Simple,
-                    DataType = FlexListProperty.DataTypes.String,
+                    PropertyDataType = FlexListProperty.PropertyType.Simple,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.String,
                 };
 
             public static readonly FlexListProperty AdjustedSourceComponentDesignation =
@@ -198,8 +198,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "source-component.designation.adjusted",
                     DisplayName = "~SourceComponent (~LabelAdjusted)",
-                    Type = FlexListProperty.PropertyType.Simple,
-                    DataType = FlexListProperty.DataTypes.String,
+                    PropertyDataType = FlexListProperty.PropertyType.Simple,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.String,
                 };
 
             public static readonly FlexListProperty SourceConnector =
@@ -207,8 +207,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "source-connector",
                     DisplayName = "~SourceConnector",
-                    Type = FlexListProperty.PropertyType.Object,
-                    DataType = FlexListProperty.DataTypes.String,
+                    PropertyDataType = FlexListProperty.PropertyType.Object,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.String,
                 };
 
             /// <summary>
@@ -220,8 +220,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "source-id",
                     DisplayName = "~TargetIDFrom",
-                    Type = FlexListProperty.PropertyType.Simple,
-                    DataType = FlexListProperty.DataTypes.String
+                    PropertyDataType = FlexListProperty.PropertyType.Simple,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.String
                 };
 
             public static readonly FlexListProperty TargetComponent =
@@ -229,8 +229,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "target-component",
                     DisplayName = "~TargetComponent",
-                    Type = FlexListProperty.PropertyType.Object,
-                    DataType = FlexListProperty.DataTypes.String,
+                    PropertyDataType = FlexListProperty.PropertyType.Object,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.String,
                 };
 
             public static readonly FlexListProperty TargetComponentDesignation =
@@ -238,8 +238,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "target-component.designation",
                     DisplayName = "~TargetComponent (~LabelLong)",
-                    Type = FlexListProperty.PropertyType.Simple,
-                    DataType = FlexListProperty.DataTypes.String,
+                    PropertyDataType = FlexListProperty.PropertyType.Simple,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.String,
                 };
 
             public static readonly FlexListProperty ShortTargetComponentDesignation =
@@ -247,8 +247,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "target-component.designation.short",
                     DisplayName = "~TargetComponent (~LabelShort)",
-                    Type = FlexListProperty.PropertyType.Simple,
-                    DataType = FlexListProperty.DataTypes.String,
+                    PropertyDataType = FlexListProperty.PropertyType.Simple,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.String,
                 };
 
             public static readonly FlexListProperty AdjustedTargetComponentDesignation =
@@ -256,8 +256,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "target-component.designation.adjusted",
                     DisplayName = "~TargetComponent (~LabelAdjusted)",
-                    Type = FlexListProperty.PropertyType.Simple,
-                    DataType = FlexListProperty.DataTypes.String,
+                    PropertyDataType = FlexListProperty.PropertyType.Simple,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.String,
                 };
 
             public static readonly FlexListProperty TargetConnector =
@@ -265,8 +265,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "target-connector",
                     DisplayName = "~LabelTargetConnector",
-                    Type = FlexListProperty.PropertyType.Object,
-                    DataType = FlexListProperty.DataTypes.String
+                    PropertyDataType = FlexListProperty.PropertyType.Object,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.String
                 };
 
             public static readonly FlexListProperty TargetIdTo =
@@ -274,8 +274,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "target-id",
                     DisplayName = "~TargetIDTo",
-                    Type = FlexListProperty.PropertyType.Simple,
-                    DataType = FlexListProperty.DataTypes.String
+                    PropertyDataType = FlexListProperty.PropertyType.Simple,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.String
                 };
 
             public static readonly FlexListProperty Page =
@@ -283,8 +283,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "page",
                     DisplayName = "~TitlePage",
-                    Type = FlexListProperty.PropertyType.Object,
-                    DataType = FlexListProperty.DataTypes.String,
+                    PropertyDataType = FlexListProperty.PropertyType.Object,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.String,
                 };
 
             public static readonly FlexListProperty Position =
@@ -292,8 +292,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "position",
                     DisplayName = "~LabelPosition",
-                    Type = FlexListProperty.PropertyType.Simple,
-                    DataType = FlexListProperty.DataTypes.Int,
+                    PropertyDataType = FlexListProperty.PropertyType.Simple,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.Int,
                 };
 
             public static readonly FlexListProperty Level =
@@ -301,8 +301,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "level",
                     DisplayName = "~LabelLevel",
-                    Type = FlexListProperty.PropertyType.Simple,
-                    DataType = FlexListProperty.DataTypes.Int,
+                    PropertyDataType = FlexListProperty.PropertyType.Simple,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.Int,
                 };
 
             public static readonly FlexListProperty TerminalStrip =
@@ -310,8 +310,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "terminal-strip",
                     DisplayName = "~TitleTerminalStrip",
-                    Type = FlexListProperty.PropertyType.Object,
-                    DataType = FlexListProperty.DataTypes.String,
+                    PropertyDataType = FlexListProperty.PropertyType.Object,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.String,
                 };
 
             public static readonly FlexListProperty ExternalComponent =
@@ -319,8 +319,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "external-component",
                     DisplayName = "~ColumnHeaderExternalTarget : ~TitleComponent",
-                    Type = FlexListProperty.PropertyType.Object,
-                    DataType = FlexListProperty.DataTypes.String,
+                    PropertyDataType = FlexListProperty.PropertyType.Object,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.String,
                 };
 
             public static readonly FlexListProperty ExternalComponentDesignation =
@@ -328,8 +328,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "external-component.designation",
                     DisplayName = "~ColumnHeaderExternalTarget : ~TitleComponent (~LabelLong)",
-                    Type = FlexListProperty.PropertyType.Simple,
-                    DataType = FlexListProperty.DataTypes.String,
+                    PropertyDataType = FlexListProperty.PropertyType.Simple,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.String,
                 };
 
             public static readonly FlexListProperty ShortExternalComponentDesignation =
@@ -337,8 +337,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "external-component.designation.short",
                     DisplayName = "~ColumnHeaderExternalTarget : ~TitleComponent (~LabelShort)",
-                    Type = FlexListProperty.PropertyType.Simple,
-                    DataType = FlexListProperty.DataTypes.String,
+                    PropertyDataType = FlexListProperty.PropertyType.Simple,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.String,
                 };
 
             public static readonly FlexListProperty AdjustedExternalComponentDesignation =
@@ -346,8 +346,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "external-component.designation.adjusted",
                     DisplayName = "~ColumnHeaderExternalTarget : ~TitleComponent (~LabelAdjusted)",
-                    Type = FlexListProperty.PropertyType.Simple,
-                    DataType = FlexListProperty.DataTypes.String,
+                    PropertyDataType = FlexListProperty.PropertyType.Simple,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.String,
                 };
 
             public static readonly FlexListProperty ExternalConnector =
@@ -355,8 +355,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "external-connector",
                     DisplayName = "~ColumnHeaderExternalTarget : ~TitleConnector",
-                    Type = FlexListProperty.PropertyType.Object,
-                    DataType = FlexListProperty.DataTypes.String,
+                    PropertyDataType = FlexListProperty.PropertyType.Object,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.String,
                 };
 
             public static readonly FlexListProperty InternalComponent =
@@ -364,8 +364,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "internal-component",
                     DisplayName = "~ColumnHeaderInternalTarget : ~TitleComponent",
-                    Type = FlexListProperty.PropertyType.Object,
-                    DataType = FlexListProperty.DataTypes.String,
+                    PropertyDataType = FlexListProperty.PropertyType.Object,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.String,
                 };
 
             public static readonly FlexListProperty InternalComponentDesignation =
@@ -373,8 +373,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "internal-component.designation",
                     DisplayName = "~ColumnHeaderInternalTarget : ~TitleComponent (~LabelLong)",
-                    Type = FlexListProperty.PropertyType.Simple,
-                    DataType = FlexListProperty.DataTypes.String,
+                    PropertyDataType = FlexListProperty.PropertyType.Simple,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.String,
                 };
 
             public static readonly FlexListProperty ShortInternalComponentDesignation =
@@ -382,8 +382,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "internal-component.designation.short",
                     DisplayName = "~ColumnHeaderInternalTarget : ~TitleComponent (~LabelShort)",
-                    Type = FlexListProperty.PropertyType.Simple,
-                    DataType = FlexListProperty.DataTypes.String,
+                    PropertyDataType = FlexListProperty.PropertyType.Simple,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.String,
                 };
 
             public static readonly FlexListProperty AdjustedInternalComponentDesignation =
@@ -391,8 +391,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "internal-component.designation.adjusted",
                     DisplayName = "~ColumnHeaderInternalTarget : ~TitleComponent (~LabelAdjusted)",
-                    Type = FlexListProperty.PropertyType.Simple,
-                    DataType = FlexListProperty.DataTypes.String,
+                    PropertyDataType = FlexListProperty.PropertyType.Simple,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.String,
                 };
 
             public static readonly FlexListProperty InternalConnector =
@@ -400,8 +400,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "internal-connector",
                     DisplayName = "~ColumnHeaderInternalTarget : ~TitleConnector",
-                    Type = FlexListProperty.PropertyType.Object,
-                    DataType = FlexListProperty.DataTypes.String,
+                    PropertyDataType = FlexListProperty.PropertyType.Object,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.String,
                 };
 
             public static readonly FlexListProperty WireCount =
@@ -409,8 +409,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "wire-count",
                     DisplayName = "~LabelNumberOfWires",
-                    Type = FlexListProperty.PropertyType.Simple,
-                    DataType = FlexListProperty.DataTypes.Int,
+                    PropertyDataType = FlexListProperty.PropertyType.Simple,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.Int,
                 };
 
             // Electrical specific
@@ -420,8 +420,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "used-wire-count",
                     DisplayName = "~NumberOfUsedWires",
-                    Type = FlexListProperty.PropertyType.Simple,
-                    DataType = FlexListProperty.DataTypes.Int,
+                    PropertyDataType = FlexListProperty.PropertyType.Simple,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.Int,
                 };
 
             public static readonly FlexListProperty DisplayInTubeList =
@@ -429,8 +429,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "display-in-tube-list",
                     DisplayName = "~OptionDoDisplayInTubeLists",
-                    Type = FlexListProperty.PropertyType.Simple,
-                    DataType = FlexListProperty.DataTypes.Bool,
+                    PropertyDataType = FlexListProperty.PropertyType.Simple,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.Bool,
                 };
 
             public static readonly FlexListProperty DisplayInWireList =
@@ -438,8 +438,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "display-in-wire-list",
                     DisplayName = "~OptionDoDisplayInWiringLists",
-                    Type = FlexListProperty.PropertyType.Simple,
-                    DataType = FlexListProperty.DataTypes.Bool,
+                    PropertyDataType = FlexListProperty.PropertyType.Simple,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.Bool,
                 };
 
             public static readonly FlexListProperty DisplayInPartsList =
@@ -447,8 +447,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "display-in-parts-list",
                     DisplayName = "~OptionDoDisplayInPartsLists",
-                    Type = FlexListProperty.PropertyType.Simple,
-                    DataType = FlexListProperty.DataTypes.Bool,
+                    PropertyDataType = FlexListProperty.PropertyType.Simple,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.Bool,
                 };
 
             public static readonly FlexListProperty LinkPlug =
@@ -456,8 +456,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "link-plug",
                     DisplayName = "~ElectricalLinkPlug",
-                    Type = FlexListProperty.PropertyType.Simple,
-                    DataType = FlexListProperty.DataTypes.Bool,
+                    PropertyDataType = FlexListProperty.PropertyType.Simple,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.Bool,
                 };
 
             public static readonly FlexListProperty WireLink =
@@ -465,8 +465,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "wire-link",
                     DisplayName = "~ElectricalWireLink",
-                    Type = FlexListProperty.PropertyType.Simple,
-                    DataType = FlexListProperty.DataTypes.Bool,
+                    PropertyDataType = FlexListProperty.PropertyType.Simple,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.Bool,
                 };
 
             public static readonly FlexListProperty IsVirtualPage =
@@ -474,8 +474,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "virtual-page",
                     DisplayName = "~OptionIsVirtualPage",
-                    Type = FlexListProperty.PropertyType.Simple,
-                    DataType = FlexListProperty.DataTypes.Bool,
+                    PropertyDataType = FlexListProperty.PropertyType.Simple,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.Bool,
                 };
 
             public static readonly FlexListProperty CableMapPageNumber =
@@ -483,8 +483,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "cable-map",
                     DisplayName = "~ElectricCableMap",
-                    Type = FlexListProperty.PropertyType.Simple,
-                    DataType = FlexListProperty.DataTypes.String,
+                    PropertyDataType = FlexListProperty.PropertyType.Simple,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.String,
                 };
 
             public static readonly FlexListProperty Cable =
@@ -492,8 +492,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "cable",
                     DisplayName = "~TitleElectricCable",
-                    Type = FlexListProperty.PropertyType.Object,
-                    DataType = FlexListProperty.DataTypes.String,
+                    PropertyDataType = FlexListProperty.PropertyType.Object,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.String,
                 };
 
             public static readonly FlexListProperty Wiring =
@@ -501,8 +501,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "wiring",
                     DisplayName = "~TitleWiring",
-                    Type = FlexListProperty.PropertyType.Simple,
-                    DataType = FlexListProperty.DataTypes.String,
+                    PropertyDataType = FlexListProperty.PropertyType.Simple,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.String,
                 };
 
             public static readonly FlexListProperty ConnectionLabels =
@@ -510,8 +510,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "connection-labels",
                     DisplayName = "~ConnectionLabels",
-                    Type = FlexListProperty.PropertyType.Simple,
-                    DataType = FlexListProperty.DataTypes.String,
+                    PropertyDataType = FlexListProperty.PropertyType.Simple,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.String,
                 };
 
             public static readonly FlexListProperty DrawingLayer =
@@ -519,8 +519,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "drawing-layer",
                     DisplayName = "~LabelLayer",
-                    Type = FlexListProperty.PropertyType.Simple,
-                    DataType = FlexListProperty.DataTypes.Int,
+                    PropertyDataType = FlexListProperty.PropertyType.Simple,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.Int,
                 };
 
             public static readonly FlexListProperty Installation =
@@ -528,8 +528,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "installation",
                     DisplayName = "~TitleInstallation",
-                    Type = FlexListProperty.PropertyType.Simple,
-                    DataType = FlexListProperty.DataTypes.String,
+                    PropertyDataType = FlexListProperty.PropertyType.Simple,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.String,
                 };
 
             public static readonly FlexListProperty Circuit =
@@ -537,8 +537,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "circuit",
                     DisplayName = "~TitleCircuit",
-                    Type = FlexListProperty.PropertyType.Simple,
-                    DataType = FlexListProperty.DataTypes.String,
+                    PropertyDataType = FlexListProperty.PropertyType.Simple,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.String,
                 };
 
             public static readonly FlexListProperty SymbolName =
@@ -546,8 +546,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "symbol-name",
                     DisplayName = "~LabelSymbolName",
-                    Type = FlexListProperty.PropertyType.Simple,
-                    DataType = FlexListProperty.DataTypes.String,
+                    PropertyDataType = FlexListProperty.PropertyType.Simple,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.String,
                 };
 
             public static readonly FlexListProperty TextObject =
@@ -555,8 +555,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "text",
                     DisplayName = "~LabelText",
-                    Type = FlexListProperty.PropertyType.Simple,
-                    DataType = FlexListProperty.DataTypes.String,
+                    PropertyDataType = FlexListProperty.PropertyType.Simple,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.String,
                 };
 
             public static readonly FlexListProperty ReferenceLabel =
@@ -564,8 +564,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "reference-label",
                     DisplayName = "~LabelReferenceLabel",
-                    Type = FlexListProperty.PropertyType.Simple,
-                    DataType = FlexListProperty.DataTypes.String,
+                    PropertyDataType = FlexListProperty.PropertyType.Simple,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.String,
                 };
 
             public static readonly FlexListProperty TargetLocation =
@@ -573,8 +573,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "target-location",
                     DisplayName = "~LabelTarget",
-                    Type = FlexListProperty.PropertyType.Simple,
-                    DataType = FlexListProperty.DataTypes.String,
+                    PropertyDataType = FlexListProperty.PropertyType.Simple,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.String,
                 };
 
             public static readonly FlexListProperty ParentDescription =
@@ -582,8 +582,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "parent-description",
                     DisplayName = "~ParentDescription",
-                    Type = FlexListProperty.PropertyType.Simple,
-                    DataType = FlexListProperty.DataTypes.String,
+                    PropertyDataType = FlexListProperty.PropertyType.Simple,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.String,
                 };
 
             public static readonly FlexListProperty RefInstallation =
@@ -591,8 +591,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "ref-installation",
                     DisplayName = "~TitleInstallation (~ObjectID)",
-                    Type = FlexListProperty.PropertyType.Simple,
-                    DataType = FlexListProperty.DataTypes.String,
+                    PropertyDataType = FlexListProperty.PropertyType.Simple,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.String,
                 };
 
             public static readonly FlexListProperty RefLocation =
@@ -600,8 +600,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "ref-location",
                     DisplayName = "~TitleLocation (~ObjectID)",
-                    Type = FlexListProperty.PropertyType.Simple,
-                    DataType = FlexListProperty.DataTypes.String,
+                    PropertyDataType = FlexListProperty.PropertyType.Simple,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.String,
                 };
 
             public static readonly FlexListProperty RefCircuit =
@@ -609,8 +609,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     Name = "ref-circuit",
                     DisplayName = "~TitleCircuit (~ObjectID)",
-                    Type = FlexListProperty.PropertyType.Simple,
-                    DataType = FlexListProperty.DataTypes.String,
+                    PropertyDataType = FlexListProperty.PropertyType.Simple,
+                    SimplePropertyDataType = FlexListProperty.SimplePropertiesType.String,
                 };
         }
 
@@ -928,7 +928,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
         /// Returns true, if the attribute should be internal.
         /// </summary>
         public static bool IsInternalAttribute(
-            string attributeName, string attributeComment, bool isDkiAttribute)
+            string attributeName, string attributeComment, bool isDkiAttribute = false)
         {
             try
             {
@@ -971,6 +971,41 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
             }
 
             return false;
+        }
+
+        /// <summary>
+        /// The link attributes that a component of the parts provider offers whether or not the
+        /// user set them (see FTComponentToFlexListAdapter.GetSupportedProperties).
+        /// </summary>
+        protected static bool IsPartLink(string linkName)
+        {
+            return Array.IndexOf(new[] { FTConst.CATTR_SWAP, FTConst.CATTR_LINK_DATASHEET, FTConst.CATTR_LINK_CAD, FTConst.CATTR_LINK_IMAGE, FTConst.CATTR_LINK_PRODUCT, FTConst.CATTR_LINK_ACCESSORIES }, linkName) >= 0;
+        }
+
+        /// <summary>
+        /// The link attributes that a line of the parts provider's configurator offers (see
+        /// FTLineToFlexListAdapter.GetSupportedProperties).
+        /// </summary>
+        protected static bool IsSpecialLinkProperty(string attributeName)
+        {
+            return Array.IndexOf(new[] { FTConst.AttributeNameMacMarkingGroup, FTConst.AttributeNameMacMarkingNumber, FTConst.AttributeNameMacMarkingText, FTConst.AttributeNameMacMarkingComhandle, FTConst.AttributeNameLinkExtension, FTConst.AttributeNameLinkPrint, FTConst.AttributeNameLinkFile, FTConst.AttributeNameLinkMarkingStyle }, attributeName) >= 0;
+        }
+
+        /// <summary>
+        /// A product of the parts provider's catalogue: its catalogue record has a part number, or
+        /// it is part of a configured wire bus.
+        /// </summary>
+        protected static bool IsZalleviaProduct(FTComponent._c1c9_ dki, string wireBusId)
+        {
+            return (dki != null && !String.IsNullOrWhiteSpace(dki.part_nr)) || !String.IsNullOrWhiteSpace(wireBusId);
+        }
+
+        /// <summary>
+        /// A line made by the parts provider's configurator, which tags it with its user tag.
+        /// </summary>
+        protected static bool IsZalleviaConfigurator(object dki, string macUserTag)
+        {
+            return !String.IsNullOrWhiteSpace(macUserTag);
         }
 
         /// <summary>
@@ -1019,7 +1054,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
         /// Returns true, if a component should be treated as parts provider in flex.list exports. This requires
         /// the part number to be set correctly and the component must have a valid supplier.
         /// </summary>
-        public static bool IsPartsProviderComponentForExport(FTComponent.PdrConfig pdrConfig, string supplier)
+        public static bool IsPartsProviderComponentForExport(FTComponent._c1c9_ pdrConfig, string supplier)
         {
             if (pdrConfig == null)
             {
@@ -1099,7 +1134,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
         /// Searches recursivley for the final target connector by following connections, follow trough components (with own script or macro) to find the deepest connector.
         /// Detect connectors already visited with seenConnectors
         /// </summary>
-        protected FTConnector FindRealTargetConnector(FTConnector start, List<FTConnector> seenConnectors)
+        protected FTConnector FindRealTargetConnector(FTConnector start, List<FTConnector> seenConnectors = null)
         {
             try
             {

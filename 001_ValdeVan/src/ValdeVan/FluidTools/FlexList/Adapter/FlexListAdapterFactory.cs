@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-using GalriVia.XMLInOut;
+using static GalriVia.XMLInOut;
 using ValdeVan.FluidTools.FlexList.Base;
 using GalriVia;
 
@@ -45,6 +45,26 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
         public IFlexListObject CreateFrom(FTCircuit circuit)
         {
             return CreateFrom(circuit, null, null);
+        }
+
+        IFlexListObject GalriVia.ListAndTables.IFlexListAdapterFactory.CreateProjectAdapter(FTProject project, FTCircuit circuit, Dictionary<string, List<DkiDbStruct>> zalleviaCatalog)
+        {
+            return CreateFrom(project, circuit, zalleviaCatalog);
+        }
+
+        IFlexListObject GalriVia.ListAndTables.IFlexListAdapterFactory.CreateProjectAdapter(FTProject project)
+        {
+            return CreateFrom(project);
+        }
+
+        IFlexListObject GalriVia.ListAndTables.IFlexListAdapterFactory.CreateCircuitAdapter(FTCircuit circuit, FTProject parentProject, Dictionary<string, List<DkiDbStruct>> zalleviaCatalog)
+        {
+            return CreateFrom(circuit, parentProject, zalleviaCatalog);
+        }
+
+        IFlexListObject GalriVia.ListAndTables.IFlexListAdapterFactory.CreateCircuitAdapter(FTCircuit circuit)
+        {
+            return CreateFrom(circuit);
         }
     }
 }

@@ -8,7 +8,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 {
     public class InterruptionToFlexListAdapter : ComponentWithPropertiesToFlexListAdapter
     {
-        public override FlexListObjectClass ObjectClass { get { return FlexListAdapterBase._FlexListObjectClass.Interruption; } }
+        public override FlexListObjectClass ObjectClass { get { return FlexListAdapterBase.DefaultObjectClasses.Interruption; } }
 
         public InterruptionToFlexListAdapter(FTProject parentProject, FTCircuit parentCircuit, FTComponent component, EvaluationCache cache)
             : base(parentProject, parentCircuit, component, cache)

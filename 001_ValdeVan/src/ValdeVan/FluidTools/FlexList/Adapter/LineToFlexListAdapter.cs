@@ -1,6 +1,4 @@
-using ValdeVan.Assemblies.Tools;
 using ValdeVan.FluidTools.FlexList.Base;
-using FlexListFieldNaming;
 using GalriVia;
 using System;
 using System.Collections.Generic;
@@ -11,7 +9,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
     public class LineToFlexListAdapter : FTLineToFlexListAdapter
     {
         #region Properties
-        public override FlexListObjectClass ObjectClass { get { return FlexListAdapterBase.Class.ElectricalLine; } }
+        public override FlexListObjectClass ObjectClass { get { return FlexListAdapterBase.DefaultObjectClasses.ElectricalLine; } }
         /// <summary>
         /// Resolved once and cached; the searched flag keeps a null result from triggering a new
         /// search.
@@ -28,9 +26,9 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                     if (Line.Wire != null && Line.Wire._tilter != null && Line.Wire._tilter._link_id > 0)
                     {
                         // The cache is created lazily before the first map lookup.
-                        if (_cache == null) { Initialize(); }
+                        if (Cache == null) { Initialize(); }
 
-                        Dictionary<long, Tuple<FTConnector, FTCircuit>> allCon = _cache.GetAllConnectors(ParentProject, ParentCircuit);
+                        Dictionary<long, Tuple<FTConnector, FTCircuit>> allCon = Cache.GetAllConnectors(ParentProject, ParentCircuit);
                         Tuple<FTConnector, FTCircuit> sourceCon;
                         if (allCon != null && allCon.TryGetValue(Line.Wire._tilter._link_id, out sourceCon))
                         {
@@ -59,9 +57,9 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     if (Line.Wire != null && Line.Wire._thead != null && Line.Wire._thead._link_id > 0)
                     {
-                        if (_cache == null) { Initialize(); }
+                        if (Cache == null) { Initialize(); }
 
-                        Dictionary<long, Tuple<FTConnector, FTCircuit>> allCon = _cache.GetAllConnectors(ParentProject, ParentCircuit);
+                        Dictionary<long, Tuple<FTConnector, FTCircuit>> allCon = Cache.GetAllConnectors(ParentProject, ParentCircuit);
                         Tuple<FTConnector, FTCircuit> targetCon;
                         if (allCon != null && allCon.TryGetValue(Line.Wire._thead._link_id, out targetCon))
                         {
@@ -145,7 +143,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
                                                 // Return the cable properties
                                                 string subName = name.Substring(FlexListAdapterBase.Properties.Cable.Name.Length);
-                                                CableToFlexListAdapter cableAdapter = new CableToFlexListAdapter(ParentProject, ParentCircuit, cableBundle, _cache);
+                                                CableToFlexListAdapter cableAdapter = new CableToFlexListAdapter(ParentProject, ParentCircuit, cableBundle, Cache);
                                                 return cableAdapter.GetPropertyValue(subName, dkiLanguage);
                                             }
                                         }
@@ -208,16 +206,16 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
         {
             try
             {
-                if (_cache == null)
+                if (Cache == null)
                     Initialize();
 
-                if (_cache.CableBundlesAndCableSymbols != null)
-                    return _cache.CableBundlesAndCableSymbols;
+                if (Cache.CableBundlesAndCableSymbols != null)
+                    return Cache.CableBundlesAndCableSymbols;
                 else
                 {
                     // The map is stored before it is filled, so if filling throws, later calls
                     // return the partly filled map without rebuilding it.
-                    _cache.CableBundlesAndCableSymbols = new Dictionary<long, FTComponent>();
+                    Cache.CableBundlesAndCableSymbols = new Dictionary<long, FTComponent>();
                     List<FTCircuit> sheets = new List<FTCircuit>();
 
                     // With a project, every circuit is scanned; without one, only the parent
@@ -235,14 +233,14 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                     {
                         foreach (FTComponent cableBundle in circuit.GetComponentsByComponentID(ComponentID.CABLE))
                         {
-                            _cache.CableBundlesAndCableSymbols.Add(cableBundle.ID, cableBundle);
+                            Cache.CableBundlesAndCableSymbols.Add(cableBundle.ID, cableBundle);
                         }
                     }
                 }
             }
             catch (Exception)
             { }
-            return _cache.CableBundlesAndCableSymbols;
+            return Cache.CableBundlesAndCableSymbols;
         }
 
         #endregion

@@ -14,7 +14,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 	{
 		public override ValdeVan.FluidTools.FlexList.Base.FlexListObjectClass ObjectClass
 		{
-			get { return FlexListObjectClass.MainComponent; }
+			get { return DefaultObjectClasses.MainComponent; }
 		}
 		public MainComponentToFlexListAdapter(FTProject parentProject, FTCircuit parentCircuit, FTComponent component, EvaluationCache cache)
 			: base(parentProject, parentCircuit, component, cache)
@@ -45,7 +45,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 					// Only sub-components whose cross-reference target is this component are
 					// returned, so other global components' parts never contribute.
 					IEnumerable<IFlexListObject> subComponents =
-						GetAllSubObjectsOf(new SelectParameterSet(FlexListAdapterBase.FlexListObjectClass.SubComponent.Name));
+						GetAllSubObjectsOf(new FlexListSelectParam(FlexListAdapterBase.DefaultObjectClasses.SubComponent.Name));
 					List<IFlexListObject> eligibleObjects = DetermineLocationRepresentativesForGlobalObject(subComponents);
 					List<string> locationStrings = new List<string>();
 					foreach (IFlexListObject _representative in eligibleObjects)
@@ -71,7 +71,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 					&& ParentCircuit != null && ParentCircuit.IsGlobalCircuit)
 				{
 					IEnumerable<IFlexListObject> subComponents =
-						GetAllSubObjectsOf(new SelectParameterSet(FlexListAdapterBase.FlexListObjectClass.SubComponent.Name));
+						GetAllSubObjectsOf(new FlexListSelectParam(FlexListAdapterBase.DefaultObjectClasses.SubComponent.Name));
 					List<IFlexListObject> eligibleObjects = DetermineLocationRepresentativesForGlobalObject(subComponents);
 					List<string> pageStrings = new List<string>();
 					foreach (IFlexListObject _representative in eligibleObjects)
@@ -106,18 +106,18 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 			return FlexListPropertyValue.PropertyNotFound;
 		}
 
-		public override IEnumerable<IFlexListObject> GetAllSubObjectsOf(ValdeVan.FluidTools.FlexList.Base.SelectParameterSet selectParam)
+		public override IEnumerable<IFlexListObject> GetAllSubObjectsOf(FlexListSelectParam selectParam)
 		{
 			// Iterator method: these checks run only when the caller enumerates, not at the call.
 			if (Component == null) yield break;
 			if (selectParam == null) yield break;
 			if (string.IsNullOrEmpty(selectParam.ObjectClass)) yield break;
-			if (selectParam.ObjectClass.Equals(FlexListAdapterBase.FlexListObjectClass.SubComponent.Name, StringComparison.OrdinalIgnoreCase))
+			if (selectParam.ObjectClass.Equals(FlexListAdapterBase.DefaultObjectClasses.SubComponent.Name, StringComparison.OrdinalIgnoreCase))
 			{
-				Dictionary<long, EvaluationCache.ObjectData> _subs = GetSubComponents();
+				Dictionary<long, EvaluationCache._EvaluationCache> _subs = GetSubComponents();
 				if (_subs != null)
 				{
-					foreach (EvaluationCache.ObjectData _subRef in _subs.Values)
+					foreach (EvaluationCache._EvaluationCache _subRef in _subs.Values)
 					{
 						// A sub-component without a cross-reference target is skipped instead of
 						// causing an exception.
@@ -127,19 +127,19 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 								ParentProject,
 								_subRef.Circuit,
 								_subRef.Component,
-								m_Cache);
+								Cache);
 						}
 					}
 				}
 				yield break;
 			}
 			else
-			if (selectParam.ObjectClass.Equals(FlexListAdapterBase.FlexListObjectClass.SecondarySymbol.Name, StringComparison.OrdinalIgnoreCase))
+			if (selectParam.ObjectClass.Equals(FlexListAdapterBase.DefaultObjectClasses.SecondarySymbol.Name, StringComparison.OrdinalIgnoreCase))
 			{
-				Dictionary<long, EvaluationCache.ObjectData> _subs = GetSecondarySymbols();
+				Dictionary<long, EvaluationCache._EvaluationCache> _subs = GetSecondarySymbols();
 				if (_subs != null)
 				{
-					foreach (EvaluationCache.ObjectData _subRef in _subs.Values)
+					foreach (EvaluationCache._EvaluationCache _subRef in _subs.Values)
 					{
 						if (_subRef.Component.m_ReferenceId == Component.ID)
 						{
@@ -147,7 +147,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 								ParentProject,
 								_subRef.Circuit,
 								_subRef.Component,
-								m_Cache);
+								Cache);
 						}
 					}
 				}
@@ -166,9 +166,9 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 		/// </summary>
 		public override IEnumerable<ValdeVan.FluidTools.FlexList.Base.FlexListObjectClass> GetSupportedSubClasses()
 		{
-			yield return FlexListObjectClass.Connector;
-			yield return FlexListObjectClass.SubComponent;
-			yield return FlexListObjectClass.SecondarySymbol;
+			yield return DefaultObjectClasses.Connector;
+			yield return DefaultObjectClasses.SubComponent;
+			yield return DefaultObjectClasses.SecondarySymbol;
 			yield break;
 		}
 
@@ -181,20 +181,20 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 		/// <summary>
 		/// Get all sub components of all circuits of the parent project, or of the parent circuit if there is no project.
 		/// </summary>
-		protected Dictionary<long, EvaluationCache.ObjectData> GetSubComponents()
+		protected Dictionary<long, EvaluationCache._EvaluationCache> GetSubComponents()
 		{
 			try
 			{
 				// Results are stored on the shared cache, so every adapter using the same cache
 				// scans the circuits only once.
-				if (m_Cache == null) { Initialize(); }
-				if (m_Cache.SubComponents != null)
+				if (Cache == null) { Initialize(); }
+				if (Cache.SubComponents != null)
 				{
-					return m_Cache.SubComponents;
+					return Cache.SubComponents;
 				}
 				// The empty dictionary is stored before scanning, so if the scan throws, later
 				// calls get the partial result and never rescan.
-				m_Cache.SubComponents = new Dictionary<long, EvaluationCache.ObjectData>();
+				Cache.SubComponents = new Dictionary<long, EvaluationCache._EvaluationCache>();
 				List<FTCircuit> _circuits = new List<FTCircuit>();
 				if (ParentProject != null)
 				{
@@ -210,32 +210,32 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 					{
 						// The first circuit that yields an ID wins; later duplicates of the same
 						// ID are ignored.
-						if (!m_Cache.SubComponents.ContainsKey(component.ID))
+						if (!Cache.SubComponents.ContainsKey(component.ID))
 						{
-							m_Cache.SubComponents.Add(component.ID, new EvaluationCache.ObjectData() { Circuit = _circuit, Component = component });
+							Cache.SubComponents.Add(component.ID, new EvaluationCache._EvaluationCache() { Circuit = _circuit, Component = component });
 						}
 					}
 				}
 			}
 			catch (Exception) { }
-			return m_Cache.SubComponents;
+			return Cache.SubComponents;
 		}
 
 		/// <summary>
 		/// Get all secondary symbols of all circuits of the parent project, or of the parent circuit if there is no project.
 		/// </summary>
-		protected Dictionary<long, EvaluationCache.ObjectData> GetSecondarySymbols()
+		protected Dictionary<long, EvaluationCache._EvaluationCache> GetSecondarySymbols()
 		{
 			try
 			{
-				if (m_Cache == null) { Initialize(); }
-				if (m_Cache.SecondarySymbols != null)
+				if (Cache == null) { Initialize(); }
+				if (Cache.SecondarySymbols != null)
 				{
-					return m_Cache.SecondarySymbols;
+					return Cache.SecondarySymbols;
 				}
 				// Same caching rule as for sub-components: set once, never refreshed for the life
 				// of the cache.
-				m_Cache.SecondarySymbols = new Dictionary<long, EvaluationCache.ObjectData>();
+				Cache.SecondarySymbols = new Dictionary<long, EvaluationCache._EvaluationCache>();
 				List<FTCircuit> _circuits = new List<FTCircuit>();
 				if (ParentProject != null)
 				{
@@ -249,15 +249,15 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 				{
 					foreach (FTComponent component in _circuit.FilterComponents(GalriVia.ComponentFilter.SecondarySymbols))
 					{
-						if (!m_Cache.SecondarySymbols.ContainsKey(component.ID))
+						if (!Cache.SecondarySymbols.ContainsKey(component.ID))
 						{
-							m_Cache.SecondarySymbols.Add(component.ID, new EvaluationCache.ObjectData() { Circuit = _circuit, Component = component });
+							Cache.SecondarySymbols.Add(component.ID, new EvaluationCache._EvaluationCache() { Circuit = _circuit, Component = component });
 						}
 					}
 				}
 			}
 			catch (Exception) { }
-			return m_Cache.SecondarySymbols;
+			return Cache.SecondarySymbols;
 		}
 
 		#endregion
@@ -356,7 +356,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 				{
 					// The representative gets a null parent circuit, so its own location and page
 					// lookups skip the global-circuit branch above.
-					return new FlexListAdapterForMainComponent(ParentProject, null, _best, m_Cache);
+					return new FlexListAdapterForMainComponent(ParentProject, null, _best, Cache);
 				}
 			}
 			catch (Exception) { }

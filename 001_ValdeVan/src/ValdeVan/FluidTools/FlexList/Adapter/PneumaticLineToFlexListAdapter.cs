@@ -17,7 +17,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
         /// </summary>
         public override FlexListObjectClass ObjectClass
         {
-            get { return ObjectClasses.PneumaticLine; }
+            get { return DefaultObjectClasses.PneumaticLine; }
         }
 
         /// <summary>

@@ -18,7 +18,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
             // Only the object class differs from the base component adapter; all property lookup
             // and the supported list are inherited unchanged, so secondary symbols expose exactly
             // the component properties.
-            get { return ObjectClasses.SecondarySymbol; }
+            get { return DefaultObjectClasses.SecondarySymbol; }
         }
 
         /// <summary>

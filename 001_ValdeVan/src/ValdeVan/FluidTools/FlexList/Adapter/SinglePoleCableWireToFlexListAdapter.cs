@@ -12,7 +12,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
         /// <summary>
         /// Only the object class and the component lookups differ from the base line adapter.
         /// </summary>
-        public override FlexListObjectClass ObjectClass => ObjectClasses.SinglePoleCableWire;
+        public override FlexListObjectClass ObjectClass => DefaultObjectClasses.SinglePoleCableWire;
 
         public SinglePoleCableWireToFlexListAdapter(FTProject parentProject, FTCircuit parentCircuit, FTLine line, EvaluationCache cache)
             : base(parentProject, parentCircuit, line, cache)

@@ -17,7 +17,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
         {
             // Only the object class is overridden; sub-components inherit every property lookup
             // and the supported property list from the component adapter unchanged.
-            get { return ObjectClasses.SubComponent; }
+            get { return DefaultObjectClasses.SubComponent; }
         }
 
         /// <summary>

@@ -4,18 +4,17 @@ using System.Linq;
 using GalriVia;
 
 using ValdeVan.FluidTools.FlexList.Base;
-using ValdeVan.FluidTools.FlexList.Services;
 
 
 namespace ValdeVan.FluidTools.FlexList.Adapter
 {
-    public class TerminalStripToFlexListAdapter : FlexListAdapterBase
+    public class TerminalStripToFlexListAdapter : FTComponentToFlexListAdapter
     {
         #region Object Properties
 
         public override FlexListObjectClass ObjectClass
         {
-            get { return FlexListAdapterBase.FlexListObjectClasses.TerminalStrip; }
+            get { return FlexListAdapterBase.DefaultObjectClasses.TerminalStrip; }
         }
 
         #endregion
@@ -45,7 +44,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 if (property.StartsWith(FlexListAdapterBase.Properties.Location.Name, StringComparison.OrdinalIgnoreCase))
                 {
                     // Location specified
-                    var terminals = this.GetAllSubObjectsOf(new FlexListSelectParam(FlexListAdapterBase.FlexListObjectClasses.Terminal.Name));
+                    var terminals = this.GetAllSubObjectsOf(new FlexListSelectParam(FlexListAdapterBase.DefaultObjectClasses.Terminal.Name));
                     string result = string.Empty;
                     foreach (var terminal in terminals)
                     {
@@ -103,7 +102,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
             if (this.Component == null) { yield break; }
             if (selectParam == null) { yield break; }
             if (string.IsNullOrEmpty(selectParam.ObjectClass)) { yield break; }
-            if (!selectParam.ObjectClass.Equals(FlexListAdapterBase.FlexListObjectClasses.Terminal.Name, StringComparison.OrdinalIgnoreCase)) { yield break; }
+            if (!selectParam.ObjectClass.Equals(FlexListAdapterBase.DefaultObjectClasses.Terminal.Name, StringComparison.OrdinalIgnoreCase)) { yield break; }
             if (this.Component.TerminalStrip == null) { yield break; }
             if (this.Component.TerminalStrip.terminals == null) { yield break; }
 
@@ -115,7 +114,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 var terminal = this.Component.TerminalStrip.terminals[i];
                 if (terminal == null) { continue; }
 
-                EvaluationCache.UsedLibraryItem libraryItem;
+                EvaluationCache._EvaluationCache libraryItem;
                 if (cachedTerminals.TryGetValue(terminal.libraryItemId, out libraryItem))
                 {
                     // The position passed is one-based and counts null slots in the strip. If the
@@ -133,13 +132,13 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
         public override IEnumerable<FlexListObjectClass> GetSupportedSubClasses()
         {
-            yield return FlexListAdapterBase.FlexListObjectClasses.Terminal;
+            yield return FlexListAdapterBase.DefaultObjectClasses.Terminal;
         }
         #endregion
 
 
         #region Specific Methods
-        protected Dictionary<long, EvaluationCache.UsedLibraryItem> GetTerminals()
+        protected Dictionary<long, EvaluationCache._EvaluationCache> GetTerminals()
         {
             try
             {
@@ -156,7 +155,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
                 // The map is stored in the cache before it is filled, so an exception partway
                 // through leaves a partly filled map that later calls return as it stands.
-                this.Cache.Terminals = new Dictionary<long, EvaluationCache.UsedLibraryItem>();
+                this.Cache.Terminals = new Dictionary<long, EvaluationCache._EvaluationCache>();
                 List<FTCircuit> circuitsToInspect = new List<FTCircuit>();
                 // A parent project takes precedence, and the parent circuit is inspected only when
                 // there is no project.
@@ -177,7 +176,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                         // inspection order is kept.
                         if (!this.Cache.Terminals.ContainsKey(component.ID))
                         {
-                            this.Cache.Terminals.Add(component.ID, new EvaluationCache.UsedLibraryItem { Circuit = circuit, Component = component });
+                            this.Cache.Terminals.Add(component.ID, new EvaluationCache._EvaluationCache { Circuit = circuit, Component = component });
                         }
                     }
                 }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using ValdeVan.FluidTools.FlexList.Base;
 using GalriVia;
-using TBNetz;
 
 namespace ValdeVan.FluidTools.FlexList.Adapter
 {
@@ -34,7 +33,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
         /// </summary>
         public override FlexListObjectClass ObjectClass
         {
-            get { return FlexListObjectClass.Terminal; }
+            get { return DefaultObjectClasses.Terminal; }
         }
 
         /// <summary>
@@ -124,7 +123,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                         {
                             // The cache is created on demand because the connector lookup below
                             // relies on it.
-                            if (m_ParentCache == null)
+                            if (Cache == null)
                             {
                                 this.Initialize();
                             }
@@ -132,7 +131,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                             m_InternalConnector = null;
 
                             Dictionary<long, Tuple<FTConnector, FTCircuit>> allConnectors =
-                                m_ParentCache.GetAllConnectors(this.ParentProject, this.ParentCircuit);
+                                Cache.GetAllConnectors(this.ParentProject, this.ParentCircuit);
 
                             Tuple<FTConnector, FTCircuit> foundConnector;
                             // An ID missing from the cache leaves the connector null, the same as
@@ -193,7 +192,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                         {
                             // The cache is created on demand because the connector lookup below
                             // relies on it.
-                            if (m_ParentCache == null)
+                            if (Cache == null)
                             {
                                 this.Initialize();
                             }
@@ -201,7 +200,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                             m_ExternalConnector = null;
 
                             Dictionary<long, Tuple<FTConnector, FTCircuit>> allConnectors =
-                                m_ParentCache.GetAllConnectors(this.ParentProject, this.ParentCircuit);
+                                Cache.GetAllConnectors(this.ParentProject, this.ParentCircuit);
 
                             Tuple<FTConnector, FTCircuit> foundConnector;
                             if (allConnectors != null &&
@@ -351,7 +350,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                         // With a project present, the parent circuit is dropped so the nested
                         // adapter resolves through the project.
                         FTCircuit tmpCircuit = ParentProject != null ? null : ParentCircuit;
-                        TerminalStripToFlexListAdapter adapter = new TerminalStripToFlexListAdapter(ParentProject, tmpCircuit, TerminalStrip, m_ParentCache);
+                        TerminalStripToFlexListAdapter adapter = new TerminalStripToFlexListAdapter(ParentProject, tmpCircuit, TerminalStrip, Cache);
                         return adapter.GetPropertyValue(subName, language);
                     }
                 }
@@ -375,12 +374,12 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                         // properties.
                         if (ExternalConnector.component.isLibrary)
                         {
-                            ComponentToFlexListAdapter adapter = new ComponentToFlexListAdapter(ParentProject, tmpCircuit, ExternalConnector.component.GetFirstComponent(), m_ParentCache);
+                            ComponentToFlexListAdapter adapter = new ComponentToFlexListAdapter(ParentProject, tmpCircuit, ExternalConnector.component.GetFirstComponent(), Cache);
                             return adapter.GetPropertyValue(subName, language);
                         }
                         else
                         {
-                            ComponentToFlexListAdapter adapter = new ComponentToFlexListAdapter(ParentProject, tmpCircuit, ExternalConnector.component, m_ParentCache);
+                            ComponentToFlexListAdapter adapter = new ComponentToFlexListAdapter(ParentProject, tmpCircuit, ExternalConnector.component, Cache);
                             return adapter.GetPropertyValue(subName, language);
                         }
                     }
@@ -409,7 +408,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                     else
                     {
                         string subName = name.Substring(Properties.ExternalConnector.Name.Length);
-                        FTConnectorToFlexListAdapter adapter = new FTConnectorToFlexListAdapter(ParentProject, ParentCircuit, ExternalConnector, m_ParentCache);
+                        FTConnectorToFlexListAdapter adapter = new FTConnectorToFlexListAdapter(ParentProject, ParentCircuit, ExternalConnector, Cache);
                         return adapter.GetPropertyValue(subName, language);
                     }
                 }
@@ -431,12 +430,12 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                         // properties.
                         if (InternalConnector.component.isLibrary)
                         {
-                            ComponentToFlexListAdapter adapter = new ComponentToFlexListAdapter(ParentProject, tmpCircuit, InternalConnector.component.GetFirstComponent(), m_ParentCache);
+                            ComponentToFlexListAdapter adapter = new ComponentToFlexListAdapter(ParentProject, tmpCircuit, InternalConnector.component.GetFirstComponent(), Cache);
                             return adapter.GetPropertyValue(subName, language);
                         }
                         else
                         {
-                            ComponentToFlexListAdapter adapter = new ComponentToFlexListAdapter(ParentProject, tmpCircuit, InternalConnector.component, m_ParentCache);
+                            ComponentToFlexListAdapter adapter = new ComponentToFlexListAdapter(ParentProject, tmpCircuit, InternalConnector.component, Cache);
                             return adapter.GetPropertyValue(subName, language);
                         }
                     }
@@ -462,7 +461,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                     else
                     {
                         string subName = name.Substring(Properties.InternalConnector.Name.Length);
-                        FTConnectorToFlexListAdapter adapter = new FTConnectorToFlexListAdapter(ParentProject, ParentCircuit, InternalConnector, m_ParentCache);
+                        FTConnectorToFlexListAdapter adapter = new FTConnectorToFlexListAdapter(ParentProject, ParentCircuit, InternalConnector, Cache);
                         return adapter.GetPropertyValue(subName, language);
                     }
                 }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using ValdeVan.FluidTools.FlexList.Base.Criteria;
 
 namespace ValdeVan.FluidTools.FlexList.Base
 {
@@ -25,6 +24,14 @@ namespace ValdeVan.FluidTools.FlexList.Base
         m_Logic = value;
         UpdateEffectiveCriteria();
       }
+    }
+    /// <summary>
+    /// The logic expression under the name the selection's xml uses.
+    /// </summary>
+    public string LogicOperation
+    {
+      get { return Logic; }
+      set { Logic = value; }
     }
     public List<FlexListFilterCriterion> Criteria
     {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using ValdeVan.FluidTools.FlexList.Base.Criteria;
 
 namespace ValdeVan.FluidTools.FlexList.Base
 {

@@ -18,7 +18,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
         /// Wendet die ValueFragments auf die Daten der aktuellen Zeile an, um Ziel-Zeilen-Informationen zu berechnen.
         /// </summary>
         public static FlexListIntermediateResultRow ReplacePropertyNamesWithValues(
-            FlexListIntermediatePositionCache.CellContentFragment[] positionRowCellFragments, IFlexListObject[] currentRowObjectList, int currentObjectIndex, ColumnCollection viewColumns, bool replaceUnknownPropertiesWithEmptyString, IContentTranslator translator, string dkiLanguage)
+            IFlexListCellFragment[] positionRowCellFragments, IFlexListObject[] currentRowObjectList, int currentObjectIndex, ColumnCollection viewColumns, bool replaceUnknownPropertiesWithEmptyString, IContentTranslator translator, string dkiLanguage)
         {
             FlexListIntermediateResultRow resultRow;
             resultRow = null;
@@ -44,8 +44,8 @@ namespace ValdeVan.FluidTools.FlexList.Base
                                    Objects = currentRowObjectList,
                                    CurrentObjectIndex = currentObjectIndex,
                                    ViewColumns = viewColumns,
-                                   ReplaceUnknownPropertiesWithEmptyString = replaceUnknownPropertiesWithEmptyString,
-                                   Language = dkiLanguage
+                                   HideUnknownProperties = replaceUnknownPropertiesWithEmptyString,
+                                   DkiLanguage = dkiLanguage
                                };
 
                 for (int position = 0; position < positionRowCellFragments.Length; position++)

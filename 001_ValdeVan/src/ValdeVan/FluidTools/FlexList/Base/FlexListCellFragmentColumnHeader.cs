@@ -22,7 +22,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
         return FlexListPropertyValue.Empty;
       // An index out of range, including -1 from a header that could not be read, gives an empty
       // value.
-      if (viewColumns == null || !viewColumns.ContainsIndex(ColumnIndex))
+      if (viewColumns == null || !viewColumns.IsValidIndex(ColumnIndex))
         return FlexListPropertyValue.Empty;
       try
       {

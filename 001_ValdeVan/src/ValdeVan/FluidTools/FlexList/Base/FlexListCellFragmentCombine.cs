@@ -15,7 +15,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
     /// result is appended to the existing result. If every fragment is empty, the result is left
     /// unchanged.
     /// </summary>
-    public override void Evaluate(CellFragmentParameter param, ref FlexListCellFragmentEvaluationResult result)
+    public override void Evaluate(FlexListRowEvaluationContext param, ref FlexListCellFragmentEvaluationResult result)
     {
       try
       {
@@ -35,7 +35,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
       }
       catch (Exception) { }
     }
-    public override IEnumerable<ICellFragment> TextFragments
+    public override IEnumerable<ICellFragment> ChildFragments
     {
       get
       {

@@ -10,7 +10,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
    /// </summary>
    internal class FlexListCellFragmentConcat : FlexListCellFragmentList
     {
-        public FlexListCellFragmentConcat(IEnumerable<Definitions.Fragment> fragments) : base(fragments)
+        public FlexListCellFragmentConcat(IEnumerable<IFlexListCellFragment> fragments) : base(fragments)
         { }
         public override void Evaluate(ItemProperties param, ref FlexListCellFragmentEvaluationResult result)
         {
@@ -18,7 +18,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
             {
                 if (m_Fragments != null && m_Fragments.Count > 0)
                 {
-                    foreach (Definitions.Fragment _fragment in m_Fragments)
+                    foreach (IFlexListCellFragment _fragment in m_Fragments)
                     {
                         // Each child gets a fresh result so its emptiness can be tested before
                         // anything is appended.
@@ -38,7 +38,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
         /// Reports only itself, so callers walking fragments do not descend into the children
         /// through this member.
         /// </summary>
-        public override IEnumerable<Definitions.Fragment> AllFragments
+        public override IEnumerable<IFlexListCellFragment> ChildFragments
         {
             get
             {
@@ -56,7 +56,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
     /// Fragment that always contributes the value 1 for each item, so summing cells gives a count
     /// of items.
     /// </summary>
-    internal class FlexListCellFragmentQuantity : Definitions.Fragment
+    internal class FlexListCellFragmentQuantity : IFlexListCellFragment
     {
         public void Evaluate(ItemProperties param, ref FlexListCellFragmentEvaluationResult result)
         {
@@ -73,7 +73,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
             catch (Exception) { }
         }
 
-        public IEnumerable<Definitions.Fragment> AllFragments
+        public IEnumerable<IFlexListCellFragment> ChildFragments
         {
             get
             {

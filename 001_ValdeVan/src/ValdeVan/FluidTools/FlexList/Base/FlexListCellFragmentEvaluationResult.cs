@@ -64,6 +64,16 @@ namespace ValdeVan.FluidTools.FlexList.Base
 		public FlexListCellFragmentEvaluationResult() { PropertyValues = new List<IPropertyValue>(1); }
 
 		/// <summary>
+		/// The ids of the objects read, as the row's read references.
+		/// </summary>
+		public List<long> ReadReferences { get { return ObjectIDs; } }
+
+		/// <summary>
+		/// The property values the text is made of, as a template's text parameters.
+		/// </summary>
+		public List<IPropertyValue> TextParamaters { get { return PropertyValues; } }
+
+		/// <summary>
 		/// Gets the text with all strings from all PropertyValues...
 		/// </summary>
 		public string GetText()

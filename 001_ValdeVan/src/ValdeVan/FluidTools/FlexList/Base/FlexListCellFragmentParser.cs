@@ -15,7 +15,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
     protected abstract Regex GetRegex();
     protected abstract ICellFragment CreateFragmentForMatch(Match match);
 
-    public FlexListCellFragmentParser AddNext(FlexListCellFragmentParser next)
+    public FlexListCellFragmentParser SetNext(FlexListCellFragmentParser next)
     {
       Next = next;
       return next;
@@ -29,7 +29,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
       if (Next != null)
         Next.SetRoot(root);
     }
-    public virtual ICellFragment ParseExpression(string input)
+    public virtual ICellFragment CreateFragment(string input)
     {
       if (string.IsNullOrEmpty(input))
         return NullFragment.Empty;
@@ -49,8 +49,8 @@ namespace ValdeVan.FluidTools.FlexList.Base
         if (match.Index > 0 && Root != null)
         {
           var partialLeftExpr = input.Substring(0, match.Index);
-          var leftList = Root.ParseExpression(partialLeftExpr);
-          foreach (var t in leftList.TextFragments)
+          var leftList = Root.CreateFragment(partialLeftExpr);
+          foreach (var t in leftList.ChildFragments)
             scannedTokens.Add(t);
         }
 
@@ -59,8 +59,8 @@ namespace ValdeVan.FluidTools.FlexList.Base
         if (match.Index + match.Length < input.Length && Root != null)
         {
           var partialRightExpr = input.Substring(match.Index + match.Length);
-          var rightList = Root.ParseExpression(partialRightExpr);
-          foreach (var t in rightList.TextFragments)
+          var rightList = Root.CreateFragment(partialRightExpr);
+          foreach (var t in rightList.ChildFragments)
             scannedTokens.Add(t);
         }
 
@@ -76,7 +76,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
       // When nothing matches, the input goes to the next parser. The end of the chain gives
       // NullFragment.Empty.
       if (Next != null)
-        return Next.ParseExpression(input);
+        return Next.CreateFragment(input);
 
       return NullFragment.Empty;
     }

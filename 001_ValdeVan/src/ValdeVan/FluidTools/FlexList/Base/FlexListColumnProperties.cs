@@ -36,6 +36,16 @@ namespace ValdeVan.FluidTools.FlexList.Base
         /// </summary>
         public bool AutoWrap { get; set; }
 
+        /// <summary>
+        /// AutoWrap under the program's short name.
+        /// </summary>
+        public bool _f5f16_ { get { return AutoWrap; } set { AutoWrap = value; } }
+
+        /// <summary>
+        /// GroupFunction under the program's short name.
+        /// </summary>
+        public string _f5f15_ { get { return GroupFunction; } set { GroupFunction = value; } }
+
         public FlexListColumnProperties() : base()
         {
             // Standard values initialized in properties

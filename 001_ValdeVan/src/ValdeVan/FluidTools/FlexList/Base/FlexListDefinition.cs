@@ -332,6 +332,17 @@ namespace ValdeVan.FluidTools.FlexList.Base
 
         public bool ExcludeGlobalObjects { get; set; }
 
+        /// <summary>
+        /// Kept for the lists that are built in code (e.g. the internal list of the position
+        /// numbers): the rows of branched objects stay visible.
+        /// </summary>
+        public bool AlwaysVisibleForked { get; set; }
+
+        /// <summary>
+        /// Kept for the lists that are built in code: the rows of single objects stay visible.
+        /// </summary>
+        public bool AlwaysVisibleSingularized { get; set; }
+
         #endregion Properties
 
 
@@ -961,7 +972,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
             return this.View.MoveRowDivider(point, epsilon, index, maintainHeightOfHeader);
         }
 
-        public bool ApplyUniformStyle(ValdeVan.FluidTools.Table.Base.StyleChangeParams styleChangeParams)
+        public bool ApplyUniformStyle(ValdeVan.FluidTools.Table.Base.TableStyleChangeParams styleChangeParams)
         {
             if (this.View == null)
             {

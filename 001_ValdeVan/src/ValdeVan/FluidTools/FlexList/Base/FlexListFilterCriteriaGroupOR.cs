@@ -9,7 +9,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
 	/// </summary>
 	public class FlexListFilterCriteriaGroupOR : FlexListFilterCriteriaGroup
 	{
-		public static string XmlTag = "or";
+		public static string XmlTagName = "or";
 
 		public FlexListFilterCriteriaGroupOR() : base()
 		{}
@@ -25,7 +25,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
 		{
 			try
 			{
-				foreach (IFlexListFilterCriteria filterCriteria in m_FilterGroup)
+				foreach (IFlexListFilterCriteria filterCriteria in Criteria)
 				{
 					if (filterCriteria.MeetsCriteria(testSubject))	// if any of our sub-criteria returns true, we return true
 					{
@@ -42,11 +42,11 @@ namespace ValdeVan.FluidTools.FlexList.Base
 		/// criteriaCounter is passed through by reference so each sub-criterion can take the next
 		/// number in turn. With two children the result is "(A OR B)", and with none it is "()".
 		/// </summary>
-		public override string GetSqlWhereClause(ref int criteriaCounter)
+		public override string GetWhereExpression(ref int criteriaCounter)
 		{
 			string sSqlWhereClause = "(";
 
-			foreach (IFlexListFilterCriteria filterCriteria in m_FilterGroup)
+			foreach (IFlexListFilterCriteria filterCriteria in Criteria)
 			{
 				// The string starts as "(", so a length above one means a clause has already been
 				// added and a separator is needed.
@@ -54,7 +54,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
 				{
 					sSqlWhereClause += " OR ";
 				}
-				sSqlWhereClause += filterCriteria.GetSqlWhereClause(ref criteriaCounter);
+				sSqlWhereClause += filterCriteria.GetWhereExpression(ref criteriaCounter);
 			}
 
 			sSqlWhereClause += ")";
@@ -68,7 +68,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
 
 		public override XmlElement Save(XmlDocument doc)
 		{
-			return SaveCriteria(doc, FlexListFilterCriteriaGroupOR.XmlTag);
+			return SaveCriteria(doc, FlexListFilterCriteriaGroupOR.XmlTagName);
 		}
 
 		public override bool IsEqualTo(IFlexListFilterCriteria other)

@@ -68,6 +68,27 @@ namespace ValdeVan.FluidTools.FlexList.Base
         /// </summary>
         public bool LockedOperators { get; set; }
 
+        /// <summary>
+        /// The first operator under its short name.
+        /// </summary>
+        public FlexListFilterOperator Operator { get { return Operator1; } set { Operator1 = value; } }
+
+        /// <summary>
+        /// The first comparison value under its short name.
+        /// </summary>
+        public string Value { get { return Value1; } set { Value1 = value; } }
+
+        /// <summary>
+        /// A criterion that can be changed quickly is offered among the additional filters,
+        /// together with the values found in the selection.
+        /// </summary>
+        public bool IsVisibleForAdditionalFilters { get { return FastChangeable; } }
+
+        /// <summary>
+        /// True when the criterion compares its property with a single value for equality.
+        /// </summary>
+        public bool IsComparison { get { return Operator1 == FlexListFilterOperator.EQ && Operator2 == FlexListFilterOperator.Undefined; } }
+
         public FlexListFilterCriterion() : base()
         {
             Ident               = "";
@@ -155,11 +176,11 @@ namespace ValdeVan.FluidTools.FlexList.Base
         {
             try
             {
-                if (this.Operator1.DoIntegerComparison( criterion.Value, Value1 ) == true)
+                if (this.Operator1.DoIntStringComparison( criterion.Value, Value1 ) == true)
                 {
                     if (this.Operator2 != FlexListFilterOperator.Undefined)
                     {
-                        if (this.Operator2.DoIntegerComparison( criterion.Value, Value2 ) == true)
+                        if (this.Operator2.DoIntStringComparison( criterion.Value, Value2 ) == true)
                         {
                             return true;
                         }
@@ -180,11 +201,11 @@ namespace ValdeVan.FluidTools.FlexList.Base
         {
             try
             {
-                if (this.Operator1.DoDoubleComparison( criterion.Value, Value1) == true)
+                if (this.Operator1.DoDoubleStringComparison( criterion.Value, Value1) == true)
                 {
                     if (this.Operator2 != FlexListFilterOperator.Undefined)
                     {
-                        if (this.Operator2.DoDoubleComparison( criterion.Value, Value2 ) == true)
+                        if (this.Operator2.DoDoubleStringComparison( criterion.Value, Value2 ) == true)
                         {
                             return true;
                         }

@@ -1,6 +1,4 @@
 using ValdeVan.Common;
-using ValdeVan.FluidTools.ApplicationLibrary;
-using ValdeVan.FluidTools.DataAccess;
 using System;
 using System.Collections.Generic;
 
@@ -29,33 +27,33 @@ namespace ValdeVan.FluidTools.FlexList.Base
 		{
 			new FlexListProperty()
 			{
-				Name = "row-id", DisplayName = "~ColumnHeaderItemPos", PropertyValueType = FlexListProperty.PropertyType.Simple, BaseValueType = FlexListProperty.ValueType.Int
+				Name = "row-id", DisplayName = "~ColumnHeaderItemPos", PropertyDataType = FlexListProperty.PropertyType.Simple, SimplePropertyDataType = FlexListProperty.SimplePropertiesType.Int
 			},
 			new FlexListProperty()
 			{
-				Name = "quantity", DisplayName = "~ColumnHeaderNumberOfItems", PropertyValueType = FlexListProperty.PropertyType.Simple, BaseValueType = FlexListProperty.ValueType.Int
+				Name = "quantity", DisplayName = "~ColumnHeaderNumberOfItems", PropertyDataType = FlexListProperty.PropertyType.Simple, SimplePropertyDataType = FlexListProperty.SimplePropertiesType.Int
 			},
 			new FlexListProperty()
 			{
-				Name = "object-type", DisplayName = "~ObjectType", PropertyValueType = FlexListProperty.PropertyType.Simple, BaseValueType = FlexListProperty.ValueType.String
+				Name = "object-type", DisplayName = "~ObjectType", PropertyDataType = FlexListProperty.PropertyType.Simple, SimplePropertyDataType = FlexListProperty.SimplePropertiesType.String
 			}
 		};
 
-		public IEnumerable<FlexListObjectClass> GetAllObjectClasses()
+		public IEnumerable<FlexListObjectClass> GetObjectClasses()
 		{
 			// The general class always comes first, before any class of the wrapped source.
 			yield return _generalObjectClass;
 
 			if (m_OriginalCollection != null)
 			{
-				foreach (var item in m_OriginalCollection.GetAllObjectClasses())
+				foreach (var item in m_OriginalCollection.GetObjectClasses())
 				{
 					yield return item;
 				}
 			}
 		}
 
-		public IEnumerable<FlexListProperty> GetAllPropertiesForObjectClass(string objectClassName)
+		public IEnumerable<FlexListProperty> GetProperties(string objectClassName)
 		{
 			// Case-insensitive match, so "General" also selects the built-in properties.
 			if (string.Equals(_generalObjectClass.Name, objectClassName, StringComparison.OrdinalIgnoreCase))
@@ -71,7 +69,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
 				// there is none.
 				if (m_OriginalCollection != null)
 				{
-					foreach (var item in m_OriginalCollection.GetAllPropertiesForObjectClass(objectClassName))
+					foreach (var item in m_OriginalCollection.GetProperties(objectClassName))
 					{
 						yield return item;
 					}

@@ -33,6 +33,24 @@ namespace ValdeVan.FluidTools.FlexList.Base
 
         internal FlexListCellFragmentEvaluationResult[] EvaluationResults { get; set; }
 
+        // The grouping names the same per-cell data so: the content infos are the cells' extra
+        // data, the read references their object ids, the evaluation results their templates.
+        public string[] ExtraDatas { get { return ContentInfos; } set { ContentInfos = value; } }
+
+        public long[][] ObjectIDs { get { return ReadReferences; } set { ReadReferences = value; } }
+
+        internal FlexListCellFragmentEvaluationResult[] Templates { get { return EvaluationResults; } set { EvaluationResults = value; } }
+
+        public string GetExtraData(int index)
+        {
+            return GetContentInfo(index);
+        }
+
+        public long[] GetObjectIDs(int index)
+        {
+            return GetReadReferences(index);
+        }
+
         public FlexListIntermediateResultRow()
         {
         }

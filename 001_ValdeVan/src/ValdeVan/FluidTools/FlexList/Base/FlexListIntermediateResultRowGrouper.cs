@@ -1,5 +1,4 @@
 using ValdeVan.Common;
-using ValdeVan.FluidTools.ApplicationLibrary;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,3 @@
-using ValdeVan.Common.Data;
 using System;
 
 namespace ValdeVan.FluidTools.FlexList.Base

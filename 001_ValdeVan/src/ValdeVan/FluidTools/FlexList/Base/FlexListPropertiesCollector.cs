@@ -34,7 +34,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
 			{}
 		}
 
-		public IEnumerable<FlexListObjectClass> GetObjectClasseses()
+		public IEnumerable<FlexListObjectClass> GetObjectClasses()
 		{
 			if (m_ObjectClassProperties != null)
 			{

@@ -13,14 +13,14 @@ namespace ValdeVan.FluidTools.FlexList.Base
 		/// Factory that picks the value class from the argument type. Overloads without IDs or
 		/// contentType pass null.
 		/// </summary>
-		public static IPropertyValue Create(string value, long[] ftObjectIDs, string contentType)
+		public static IPropertyValue Create(string value, long[] ftObjectIDs, string propertyName)
 		{
-			return new StringPropertyValue(value, ftObjectIDs, contentType);
+			return new StringPropertyValue(value, ftObjectIDs, propertyName);
 		}
 
-		public static IPropertyValue Create(string value, long ftObjectID, string contentType)
+		public static IPropertyValue Create(string value, long ftObjectID, string propertyName)
 		{
-			return new StringPropertyValue(value, ftObjectID, contentType);
+			return new StringPropertyValue(value, ftObjectID, propertyName);
 		}
 
 		public static IPropertyValue Create(string value, long[] ftObjectIDs)
@@ -42,19 +42,19 @@ namespace ValdeVan.FluidTools.FlexList.Base
 		/// <summary>
 		/// A link value carries an address instead of object IDs.
 		/// </summary>
-		public static IPropertyValue CreateLinkValue(string linkAddress, string contentType)
+		public static IPropertyValue CreateLinkValue(string linkAddress, string propertyName)
 		{
-			return new LinkPropertyValue(linkAddress, contentType);
+			return new LinkPropertyValue(linkAddress, propertyName);
 		}
 
-		public static IPropertyValue Create(int value, long[] ftObjectIDs, string contentType)
+		public static IPropertyValue Create(int value, long[] ftObjectIDs, string propertyName)
 		{
-			return new IntegerPropertyValue(value, ftObjectIDs, contentType);
+			return new IntegerPropertyValue(value, ftObjectIDs, propertyName);
 		}
 
-		public static IPropertyValue Create(int value, long ftObjectID, string contentType)
+		public static IPropertyValue Create(int value, long ftObjectID, string propertyName)
 		{
-			return new IntegerPropertyValue(value, ftObjectID, contentType);
+			return new IntegerPropertyValue(value, ftObjectID, propertyName);
 		}
 
 		public static IPropertyValue Create(int value, long[] ftObjectIDs)
@@ -72,14 +72,14 @@ namespace ValdeVan.FluidTools.FlexList.Base
 			return Create(value, null, null);
 		}
 
-		public static IPropertyValue Create(double value, long[] ftObjectIDs, string contentType)
+		public static IPropertyValue Create(double value, long[] ftObjectIDs, string propertyName)
 		{
-			return new DoublePropertyValue(value, ftObjectIDs, contentType);
+			return new DoublePropertyValue(value, ftObjectIDs, propertyName);
 		}
 
-		public static IPropertyValue Create(double value, long ftObjectID, string contentType)
+		public static IPropertyValue Create(double value, long ftObjectID, string propertyName)
 		{
-			return new DoublePropertyValue(value, ftObjectID, contentType);
+			return new DoublePropertyValue(value, ftObjectID, propertyName);
 		}
 
 		public static IPropertyValue Create(double value, long[] ftObjectIDs)
@@ -97,14 +97,14 @@ namespace ValdeVan.FluidTools.FlexList.Base
 			return Create(value, null, null);
 		}
 
-		public static IPropertyValue Create(bool value, long[] ftObjectIDs, string contentType)
+		public static IPropertyValue Create(bool value, long[] ftObjectIDs, string propertyName)
 		{
-			return new BooleanPropertyValue(value, ftObjectIDs, contentType);
+			return new BooleanPropertyValue(value, ftObjectIDs, propertyName);
 		}
 
-		public static IPropertyValue Create(bool value, long ftObjectID, string contentType)
+		public static IPropertyValue Create(bool value, long ftObjectID, string propertyName)
 		{
-			return new BooleanPropertyValue(value, ftObjectID, contentType);
+			return new BooleanPropertyValue(value, ftObjectID, propertyName);
 		}
 
 		public static IPropertyValue Create(bool value, long[] ftObjectIDs)

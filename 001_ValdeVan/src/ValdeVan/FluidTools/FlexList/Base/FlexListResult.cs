@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using ValdeVan.Common;
-using ValdeVan.FluidTools.Diagnostics;
 using ValdeVan.FluidTools.Table.Base;
 using ValdeVan.FluidTools.FlexList.Base;
-using ValdeVan.FluidTools.Table.Base.Features;
 
 
 namespace ValdeVan.FluidTools.FlexList.Base
@@ -79,7 +77,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
                     //Die Angabe der Anzahl der KopfZeilen ist wichtig. 
                     //Für zuviel wird auch eine CIRC erzeugt, die für alle Tags von diesem Typ leer bleibt
                     //Für zuwenig werden die Überschriften mit als Daten behandelt
-                    Table._flexDestopLocalSketch._numberOfHeaderRows = this.Table.GetNumberOfHeaderRows();
+                    Table.DisplayProperties.RepeatRows = this.Table.GetNumberOfHeaderRows();
                     return this.Table.ToCirc(ref exportParams);
                 }
             }
@@ -100,7 +98,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
             {
                 return new int[] { };
             }
-            this.Table._flexDestopLocalSketch._numberOfHeaderRows = this.Table.GetNumberOfHeaderRows();
+            this.Table.DisplayProperties.RepeatRows = this.Table.GetNumberOfHeaderRows();
             return this.Table.CalculateStartRowsForExportOf(maxNumberOfProductiveLabels);
         }
         #endregion

@@ -6,11 +6,8 @@ namespace ValdeVan.FluidTools.FlexList.Base
 	using System.Xml;
 
 	using ValdeVan.Common.Extensions;
-	using ValdeVan.FluidTools.Export2D.Base;
-	using ValdeVan.FluidTools.ProjectManagement;
 
 	using ValdeVan.FluidTools.Table.Base;
-	using ValdeVan.FluidTools.Table.Formatting;
 
 	/// <summary>
 	/// Represents a FlexList. Derived from Table2D (i.e. a Table with 2 dimensions).
@@ -767,7 +764,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
 			{ }
 		}
 
-		public override bool ToCsv(_c414_ exportParams)
+		public override bool ToCsv(CsvExportParams exportParams)
 		{
 			try
 			{

@@ -32,7 +32,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
 		/// of the result table.
 		/// The result is dependent whether or not to include the header
 		/// from the parameters (as headers are rows with a specific cell-style)</returns>
-		protected override int DetermineStartRowForCsvExport(_c414_ parameters)
+		protected override int DetermineStartRowForCsvExport(CsvExportParams parameters)
 		{
 			if (this.FlexListView == null)
 			{

@@ -117,6 +117,17 @@ namespace ValdeVan.FluidTools.FlexList.Base
             }
             cell.Content = value;
         }
+        /// <summary>
+        /// The cache entries read and write the cells' text under these names.
+        /// </summary>
+        public string GetCellText(int column)
+        {
+            return GetCellValue(column);
+        }
+        public void SetCellText(int column, string value)
+        {
+            SetCellValue(column, value);
+        }
         public string[] GetCellValues()
         {
             if (null == this.m_Cells)
@@ -164,9 +175,9 @@ namespace ValdeVan.FluidTools.FlexList.Base
                 FlexListResultCell flr_cell = cell as FlexListResultCell;
                 if (flr_cell != null)
                 {
-                    if ((flr_cell.FTObjectIDs != null) && (flr_cell.FTObjectIDs.Length > 0))
+                    if ((flr_cell.FlexListObjectIDs != null) && (flr_cell.FlexListObjectIDs.Length > 0))
                     {
-                        foreach (long value in flr_cell.FTObjectIDs)
+                        foreach (long value in flr_cell.FlexListObjectIDs)
                         {
                             if (!result.Contains(value))
                             {
@@ -191,9 +202,9 @@ namespace ValdeVan.FluidTools.FlexList.Base
                 FlexListResultCell flr_cell = cell as FlexListResultCell;
                 if (flr_cell != null)
                 {
-                    if ((flr_cell.FTObjectIDs != null) && (flr_cell.FTObjectIDs.Length > 0))
+                    if ((flr_cell.FlexListObjectIDs != null) && (flr_cell.FlexListObjectIDs.Length > 0))
                     {
-                        flr_cell.FTObjectIDs = new long[0];
+                        flr_cell.FlexListObjectIDs = new long[0];
                     }
 
                 }

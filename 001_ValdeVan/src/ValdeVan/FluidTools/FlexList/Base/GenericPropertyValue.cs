@@ -19,7 +19,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
             set;
         }
 
-        public long[] FTObjectIDs
+        public long[] ObjectIDs
         {
             get
             {
@@ -49,7 +49,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
             this.Value = value;
             if(0 < ftObjectID)
             {
-                this.FTObjectIDs = new long[] { ftObjectID};
+                this.ObjectIDs = new long[] { ftObjectID};
             }
             this.PropertyName = propertyName;
 
@@ -72,7 +72,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
                 }
                 if (filtered.Count > 0)
                 {
-                    this.FTObjectIDs = filtered.ToArray();
+                    this.ObjectIDs = filtered.ToArray();
                 }
             }
             this.PropertyName = propertyName;
@@ -82,7 +82,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
         {
             this.Value = CreateCopyOf(copy.Value);
             // The ID array is shared with the source, not copied.
-            FTObjectIDs = copy.FTObjectIDs;
+            ObjectIDs = copy.ObjectIDs;
             PropertyName = copy.PropertyName;
         }
         public abstract IPropertyValue CreateCopy();
@@ -90,6 +90,14 @@ namespace ValdeVan.FluidTools.FlexList.Base
         protected abstract T CreateCopyOf(T value);
 
         public abstract string GetValue();
+
+        /// <summary>
+        /// The text shown for the value, the same as GetValue.
+        /// </summary>
+        public virtual string GetDisplayValue()
+        {
+            return GetValue();
+        }
 
         /// <summary>
         /// With objects it returns a reference, e.g. "O12.Length" or "[O3;O4].Length"; without
@@ -100,7 +108,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
         {
             try
             {
-                if (this.FTObjectIDs.Length > 0)
+                if (this.ObjectIDs.Length > 0)
                 {
                     return string.Format("{0}{1}{2}", this.GetFluidToolsObjectIdInfo(), (string.IsNullOrEmpty(this.PropertyName) ? "" : "."), this.PropertyName);
                 }
@@ -125,17 +133,17 @@ namespace ValdeVan.FluidTools.FlexList.Base
         /// </summary>
         public string GetFluidToolsObjectIdInfo()
         {
-            if (this.FTObjectIDs.Length == 0)
+            if (this.ObjectIDs.Length == 0)
             {
                 return string.Empty;
             }
-            if (this.FTObjectIDs.Length == 1)
+            if (this.ObjectIDs.Length == 1)
             {
-                return string.Format("O{0}", this.FTObjectIDs[0]);
+                return string.Format("O{0}", this.ObjectIDs[0]);
             }
             else
             {
-                return "[O" + string.Join(";O", Array.ConvertAll(this.FTObjectIDs, item => item.ToString())) + "]";
+                return "[O" + string.Join(";O", Array.ConvertAll(this.ObjectIDs, item => item.ToString())) + "]";
             }
 
         }

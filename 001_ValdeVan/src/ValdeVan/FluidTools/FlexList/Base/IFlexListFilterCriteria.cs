@@ -13,7 +13,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
 		/// criteriaCounter is passed by ref, so the method can advance it and the caller sees the
 		/// new count.
 		/// </summary>
-		string CreateDescription( ref int criteriaCounter );
+		string GetWhereExpression( ref int criteriaCounter );
 		XmlElement Save( XmlDocument doc );
 		IFlexListFilterCriteria CreateCopy();
 		bool IsEqualTo( IFlexListFilterCriteria other );

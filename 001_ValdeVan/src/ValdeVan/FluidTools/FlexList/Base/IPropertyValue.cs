@@ -11,7 +11,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
 		/// <summary>
 		/// This is an array, so one property value can refer to several objects.
 		/// </summary>
-		long[] ObjectIds { get; set; }
+		long[] ObjectIDs { get; set; }
 		string PropertyName { get; set; }
 		#endregion
 

@@ -1,15 +1,9 @@
 using System;
 using System.Xml.Serialization;
-using ValdeVan.FluidTools.AspenDoc.Base;
-using ValdeVan.FluidTools.Base;
-using ValdeVan.FluidTools.Collections.Base;
-using ValdeVan.FluidTools.Data.Base;
-using ValdeVan.FluidTools.Persistence.Base;
-using ValdeVan.FluidTools.Serialization.Base;
 using ValdeVan.FluidTools.Table.Base;
 
 
-namespace ValdeVan.FluidTools.FlexList.Base
+namespace ValdeVan.FluidTools.FlexList.Base._f4384_
 {
     /// <summary>
     /// Describes one product criterion column: its attribute, width, required flag and the formula

@@ -4,27 +4,10 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Security.Permissions;
-using ValdeVan.FluidTools.AspenDoc.Base;
-using ValdeVan.FluidTools.AspenDoc.Base.LDB;
-using ValdeVan.FluidTools.Base;
-using ValdeVan.FluidTools.Base.Object;
-using ValdeVan.FluidTools.Data.Base;
-using ValdeVan.FluidTools.DbImport.Base;
-using ValdeVan.FluidTools.Documents.Base;
-using ValdeVan.FluidTools.Excel.Base.Export;
-using ValdeVan.FluidTools.FlexCalc.Base.Old;
-using ValdeVan.FluidTools.FlexCalc.Controls.Old;
-using ValdeVan.FluidTools.FlexCalc.Controls.Utilities.Export;
-using ValdeVan.FluidTools.FlexList.Controls;
-using ValdeVan.FluidTools.Persistence.Base;
-using ValdeVan.FluidTools.Serialization.Base;
 using ValdeVan.FluidTools.Table.Base;
-using ValdeVan.FluidTools.Web.Base.SDK;
-using ValdeVan.FluidTools.Web.Base.SDK.Base;
-using PCSUtilities;
 
 
-namespace ValdeVan.FluidTools.FlexList.Base
+namespace ValdeVan.FluidTools.FlexList.Base._f4384_
 {
     /// <summary>
     /// Cache of position-number entries held as rows of a FlexListView; the column indexes for the
@@ -276,7 +259,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
                             {
                                 // Cell accesses and formula columns are cleared so the carried
                                 // entry counts as unused and keeps only cache columns.
-                                currentlyCachedEntry.EraseCellAccesses();
+                                currentlyCachedEntry.ClearCellTags();
                                 currentlyCachedEntry.EraseCompleteFormulaPartOfCells();
 
                                 // The entry is appended at the end, which is why the later sort is
@@ -380,7 +363,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
 
                 // Rows from another view are ignored, so removal never hits a row index that
                 // belongs to a different table.
-                if (!cacheEntry.BelongsToView(m_CacheContent))
+                if (!cacheEntry.BelongsTo(m_CacheContent))
                 {
                     return;
                 }
@@ -449,7 +432,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
             }
 
             // Appends new cacheEntry and writes default data to cache
-            m_CacheContent.Rows.SafeAddRow();
+            m_CacheContent.Rows.Add();
             int entryRowIndex = m_CacheContent.Rows.Count - 1;
             for (int i = 0; i < m_CacheContent.Columns.Count; i++)
             {
@@ -493,7 +476,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
                     // from several entries are kept.
                     if (cacheEntry.UsesArtsObject == true)
                     {
-                        returnValue.AddRange(cacheEntry.GetProductIds());
+                        returnValue.AddRange(cacheEntry.GetCellTags());
                     }
                 }
                 return returnValue;
@@ -531,7 +514,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
                     for (int r = 0; r < preservedColumnContent.Count; r++)
                     {
                         // Avoids accessing invalid rows of the *target column*!
-                        if (!m_CacheContent.Rows.CheckRowIndex(r)) { break; }
+                        if (!m_CacheContent.Rows.IsValidIndex(r)) { break; }
 
                         // Preserved values go in by absolute row index, header rows included.
                         m_CacheContent.GetMainCell(r, insertionIndex).Content = preservedColumnContent[r]; 
@@ -665,7 +648,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
                     // Header rows are kept in their place; only rows below them are reordered.
                     for (row = 0; row < m_CacheContent.GetNumberOfHeaderRows(); row++)
                     {
-                        newCacheContent.Rows[row].CellStyle = this.m_CacheContent.CreateCellStyle();
+                        newCacheContent.Rows[row].CellStyle = this.m_CacheContent.CreateHeaderRowCellStyle();
 
                         for (int column = 0; column < m_CacheContent.Columns.Count; column++)
                         {
@@ -682,7 +665,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
                     {
                         for(int column = 0; column < m_CacheContent.Columns.Count; column++)
                         {
-                            newCacheContent.SetCell(writerRow, column, cacheEntriesList[readerRow].GetMainCell(column));
+                            newCacheContent.SetCell(writerRow, column, cacheEntriesList[readerRow].GetCell(column));
                         }
 
                         writerRow++;
@@ -705,14 +688,14 @@ namespace ValdeVan.FluidTools.FlexList.Base
                 return;
             }
 
-            m_CacheContent.Rows.SafeAddRow();
+            m_CacheContent.Rows.Add();
             int entryRowIndex = m_CacheContent.Rows.Count - 1;
 
             for (int i = 0; i < m_CacheContent.Columns.Count; i++)
             {
                 // Cells are placed by reference from the item, and all columns are copied, so the
                 // item must have the same shape as this view.
-                m_CacheContent.SetCell(entryRowIndex, i, item.GetMainCell(i));
+                m_CacheContent.SetCell(entryRowIndex, i, item.GetCell(i));
             }
         }
 
@@ -737,7 +720,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
                     // to any product through cell accesses.
                     if (entry.UserDefined || !entry.UsesArtsObject)
                     {
-                        string stringRep = entry.CreateStringRepresentation();
+                        string stringRep = entry.GetCellValuesAsString();
                         stringReps.Add(stringRep);
                     }
                 }

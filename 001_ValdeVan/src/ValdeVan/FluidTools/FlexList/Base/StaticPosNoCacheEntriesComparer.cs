@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
-using ValdeVan.FluidTools.Base;
-using ValdeVan.FluidTools.Base.Object;
 using ValdeVan.FluidTools.Table.Base;
 
 
-namespace ValdeVan.FluidTools.FlexList.Base
+namespace ValdeVan.FluidTools.FlexList.Base._f4384_
 {
     // NOTE: Comparing null values always reports them as "less" than any value!!
     internal class StaticPosNoCacheEntriesComparer : IComparer<StaticPosNoCacheEntry>

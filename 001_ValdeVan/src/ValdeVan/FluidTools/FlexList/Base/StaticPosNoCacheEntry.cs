@@ -1,11 +1,9 @@
 using System;
-using ValdeVan.FluidTools.Base;
-using ValdeVan.FluidTools.Base.Object;
+using System.Collections.Generic;
 using ValdeVan.FluidTools.Table.Base;
-using PCSUtilities;
 
 
-namespace ValdeVan.FluidTools.FlexList.Base
+namespace ValdeVan.FluidTools.FlexList.Base._f4384_
 {
     // Represents a conceptual item within a StaticPosNoCache
     public class StaticPosNoCacheEntry : CachedTableViewRow
@@ -62,7 +60,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
                     FlexListResultCell flResultCell = cell as FlexListResultCell;
                     if (flResultCell != null)
                     {
-                        if (flResultCell.CellAccesses != null && flResultCell.CellAccesses.Length > 0)
+                        if (flResultCell.FlexListObjectIDs != null && flResultCell.FlexListObjectIDs.Length > 0)
                         {
                             // First celladdress (validation: at least 1 present) contains anchorpoint within shape object,
                             // e.g. HVAC.HVAC.SOLUTIONS
@@ -204,6 +202,31 @@ namespace ValdeVan.FluidTools.FlexList.Base
 
             // If both index arrays are null, every entry matches.
             return true;    // fallback
+        }
+
+        /// <summary>
+        /// The entry as the user sees it: the position number followed by the texts of the
+        /// criteria columns that are not empty, e.g. "3: 1234-5, Supplier".
+        /// </summary>
+        public string GetDisplayString()
+        {
+            List<string> criteria = new List<string>();
+            foreach (int[] indexes in new int[][] { m_MandatoryCriteriaIndexes, m_OptionalCriteriaIndexes })
+            {
+                if (indexes == null)
+                {
+                    continue;
+                }
+                foreach (int index in indexes)
+                {
+                    string text = GetCellText(index);
+                    if (!String.IsNullOrEmpty(text))
+                    {
+                        criteria.Add(text);
+                    }
+                }
+            }
+            return PosNo + ": " + String.Join(", ", criteria);
         }
 
         public override string ToString()

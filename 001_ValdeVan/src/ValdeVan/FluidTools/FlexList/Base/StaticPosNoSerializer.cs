@@ -6,10 +6,9 @@ using System.Text;
 using System.Xml;
 using ValdeVan.Common;
 using ValdeVan.Common.Extensions;
-using ValdeVan.Solid;
-using Camos_Basic_Controls;
+using ValdeVan.FluidTools.FlexList.Base.ListSupport;
 
-namespace ValdeVan.FluidTools.FlexList.Base
+namespace ValdeVan.FluidTools.FlexList.Base._f4384_
 {
     /// <summary>
     /// Reads and writes the position-number settings of a StaticPosNoProvider as one "section"
@@ -187,11 +186,11 @@ namespace ValdeVan.FluidTools.FlexList.Base
 
             XmlElement options = parentNode.OwnerDocument.CreateElement(XmlTags.Options);
 
-            if (provider.Enabled)
-                options.AddAttribute(XmlTags.Enabled, provider.Enabled);
+            if (provider.EvaluatePosNo)
+                options.AddAttribute(XmlTags.Enabled, provider.EvaluatePosNo);
 
-            if (!provider.AttributeHidden)
-                options.AddAttribute(XmlTags.Attribute, provider._attributeName);
+            if (!provider.HasDefaultAttributeName)
+                options.AddAttribute(XmlTags.Attribute, provider.AttributeName);
 
             if (provider.AssignAutomatically)
                 options.AddAttribute(XmlTags.AssignAutomatically, provider.AssignAutomatically);
@@ -204,11 +203,11 @@ namespace ValdeVan.FluidTools.FlexList.Base
 
             // Alignment and FrameStyle convert to and from string, and LoadOptions reverses the
             // same casts.
-            if (provider.Alignment != Alignment.NorthWest)
-                options.AddAttribute(XmlTags.Alignment, (string)provider.Alignment);
+            if (provider.TextAlignment != Alignment.NorthWest)
+                options.AddAttribute(XmlTags.Alignment, (string)provider.TextAlignment);
 
-            if (provider.FrameStyle != FrameStyle.Ellipse)
-                options.AddAttribute(XmlTags.FrameStyle, (string)provider.FrameStyle);
+            if (provider.DataSheetEntryFrame != FrameStyle.Ellipse)
+                options.AddAttribute(XmlTags.FrameStyle, (string)provider.DataSheetEntryFrame);
 
 
             if (options != null)
@@ -217,7 +216,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
 
         /// <summary>
         /// Alphabetic writes only the type. Numeric writes the type plus each value that differs
-        /// from NumericNumberer.Default. Any other numberer leaves the element without a type, and
+        /// from SimpleNumberer.Default. Any other numberer leaves the element without a type, and
         /// LoadNumberer reads that back as a numeric numberer.
         /// </summary>
         private void AppendNumberer(XmlNode parentNode, StaticPosNoProvider provider)
@@ -227,10 +226,10 @@ namespace ValdeVan.FluidTools.FlexList.Base
 
             XmlElement numberer = parentNode.OwnerDocument.CreateElement(XmlTags.Numberer);
 
-            if (provider.Numberer is AlphabeticNumberer)
+            if (provider.PosNoFactory is AlphabeticNumberer)
                 numberer.AddAttribute(XmlTags.Type, XmlTags.Alphabetic);
 
-            var numericNumberer = provider.Numberer as NumericNumberer;
+            var numericNumberer = provider.PosNoFactory as SimpleNumberer;
 
             if (numericNumberer != null)
             {
@@ -242,14 +241,14 @@ namespace ValdeVan.FluidTools.FlexList.Base
                 if (!string.IsNullOrEmpty(numericNumberer.Postfix))
                     numberer.AddAttribute(XmlTags.Postfix, numericNumberer.Postfix);
 
-                if (numericNumberer.StartNo != NumericNumberer.Default.StartNo)
-                    numberer.AddAttribute(XmlTags.StartNo, numericNumberer.StartNo);
+                if (numericNumberer.IntegerOffset != SimpleNumberer.Default.IntegerOffset)
+                    numberer.AddAttribute(XmlTags.IntegerOffset, numericNumberer.IntegerOffset);
 
-                if (numericNumberer.StepSize != NumericNumberer.Default.StepSize)
-                    numberer.AddAttribute(XmlTags.StepSize, numericNumberer.StepSize);
+                if (numericNumberer.IntegerIncrement != SimpleNumberer.Default.IntegerIncrement)
+                    numberer.AddAttribute(XmlTags.IntegerIncrement, numericNumberer.IntegerIncrement);
 
-                if (numericNumberer.NumOfZeros != NumericNumberer.Default.NumOfZeros)
-                    numberer.AddAttribute(XmlTags.NumOfZeros, numericNumberer.NumOfZeros);
+                if (numericNumberer.IntegerMinimumWidth != SimpleNumberer.Default.IntegerMinimumWidth)
+                    numberer.AddAttribute(XmlTags.IntegerMinimumWidth, numericNumberer.IntegerMinimumWidth);
             }
 
             if (numberer != null)
@@ -287,16 +286,16 @@ namespace ValdeVan.FluidTools.FlexList.Base
 
             XmlElement criterionNode = parentNode.OwnerDocument.CreateElement(XmlTags.Criterion);
 
-            if (!string.IsNullOrEmpty(criterion._attributeName))
-                criterionNode.AddAttribute(XmlTags.Attribute, criterion._attributeName);
+            if (!string.IsNullOrEmpty(criterion.Attribute))
+                criterionNode.AddAttribute(XmlTags.Attribute, criterion.Attribute);
 
             // Content is written only for non-conditional criteria, so conditional ones load back
             // with null content. Required is written only when true, and width is always written.
-            if (!criterion._isConditional)
-                criterionNode.AddAttribute(XmlTags.Content, criterion._content);
+            if (!criterion.IsSimpleAttributeAccessor)
+                criterionNode.AddAttribute(XmlTags.Content, criterion.DefaultValueFormula);
 
-            if (criterion._required)
-                criterionNode.AddAttribute(XmlTags.Required, criterion._required);
+            if (criterion.Required)
+                criterionNode.AddAttribute(XmlTags.Required, criterion.Required);
 
             criterionNode.AddAttribute(XmlTags.Width, criterion.ColumnWidth);
 
@@ -338,11 +337,11 @@ namespace ValdeVan.FluidTools.FlexList.Base
 
             var builder = new StringBuilder();
 
-            foreach (StaticPosNoCacheEntry cacheEntry in provider._cache)
+            foreach (StaticPosNoCacheEntry cacheEntry in provider.StaticPosNoCache)
             {
                 if (cacheEntry.UserDefined)
                 {
-                    builder.Append(DelimitedString.Join(_delimiter, cacheEntry.ToArray()));
+                    builder.Append(DelimitedString.Join(_delimiter, cacheEntry.GetCellValues()));
                     builder.Append(Environment.NewLine);
                 }
             }
@@ -371,14 +370,14 @@ namespace ValdeVan.FluidTools.FlexList.Base
 
             if (child != null)
             {
-                provider.Enabled = child.GetAttributeAsBool(XmlTags.Enabled, false);
-                provider._attributeName = child.GetAttributeAsString(XmlTags.Attribute, null);
+                provider.EvaluatePosNo = child.GetAttributeAsBool(XmlTags.Enabled, false);
+                provider.AttributeName = child.GetAttributeAsString(XmlTags.Attribute, null);
                 provider.AssignAutomatically = child.GetAttributeAsBool(XmlTags.AssignAutomatically, false);
                 provider.KeepOldNumbers = child.GetAttributeAsBool(XmlTags.KeepOldNumbers, false);
                 provider.DoDisplay = child.GetAttributeAsBool(XmlTags.DoDisplay, false);
 
-                provider.Alignment = (Alignment)child.GetAttributeAsString(XmlTags.Alignment, (string)Alignment.NorthWest);
-                provider.FrameStyle = (FrameStyle)child.GetAttributeAsString(XmlTags.FrameStyle, (string)FrameStyle.Ellipse);
+                provider.TextAlignment = (Alignment)child.GetAttributeAsString(XmlTags.Alignment, (string)Alignment.NorthWest);
+                provider.DataSheetEntryFrame = (FrameStyle)child.GetAttributeAsString(XmlTags.FrameStyle, (string)FrameStyle.Ellipse);
             }
         }
 
@@ -392,28 +391,28 @@ namespace ValdeVan.FluidTools.FlexList.Base
 
             if (child != null)
             {
-                NumbererBase numberer;
+                IFlexListNumberer numberer;
                
                 // Anything other than an exact, case-sensitive "alphabetic" type, including a
-                // missing type, becomes a NumericNumberer.
+                // missing type, becomes a SimpleNumberer.
                 if (string.Equals(child.GetAttributeAsString(XmlTags.Type, null), XmlTags.Alphabetic))
                 {
                     numberer = new AlphabeticNumberer();
                 }
                 else
                 {
-                    numberer = new NumericNumberer
+                    numberer = new SimpleNumberer
                     {
                         Prefix = child.GetAttributeAsString(XmlTags.Prefix, null),
                         Postfix = child.GetAttributeAsString(XmlTags.Postfix, null),
-                        StartNo = child.GetAttributeAsInt(XmlTags.StartNo, NumericNumberer.Default.StartNo),
-                        StepSize = child.GetAttributeAsInt(XmlTags.StepSize, NumericNumberer.Default.StepSize),
-                        NumOfZeros = child.GetAttributeAsInt(XmlTags.NumOfZeros,
-                            NumericNumberer.Default.NumOfZeros)
+                        IntegerOffset = child.GetAttributeAsInt(XmlTags.IntegerOffset, SimpleNumberer.Default.IntegerOffset),
+                        IntegerIncrement = child.GetAttributeAsInt(XmlTags.IntegerIncrement, SimpleNumberer.Default.IntegerIncrement),
+                        IntegerMinimumWidth = child.GetAttributeAsInt(XmlTags.IntegerMinimumWidth,
+                            SimpleNumberer.Default.IntegerMinimumWidth)
                     };
                 }
 
-                provider.Numberer = numberer;
+                provider.PosNoFactory = numberer;
             }
         }
 
@@ -437,7 +436,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
                 // Cut down to a single column so that column 0 can be reused by
                 // SetProductCriterionAt.
                 while (provider.ProductCriterionColumns.Length > 1)
-                    provider.RemoveProductCriterion(provider.ProductCriterionColumns[provider.ProductCriterionColumns.Length - 1]);
+                    provider.RemoveProductCriterionColumn(provider.ProductCriterionColumns[provider.ProductCriterionColumns.Length - 1]);
 
                 var columnsToRemove = new List<int>();
 
@@ -447,18 +446,18 @@ namespace ValdeVan.FluidTools.FlexList.Base
 
                     var criterion = new ProductCriterion
                     {
-                        _attributeName = criterionNode.GetAttributeAsString(XmlTags.Attribute, null),
-                        _content = criterionNode.GetAttributeAsString(XmlTags.Content, null),
-                        _required = criterionNode.GetAttributeAsBool(XmlTags.Required, false),
-                        ColumnWidth = criterionNode.GetAttributeAsDouble(XmlTags.Width, StaticPosNoProvider.DefaultColumnWidth)
+                        Attribute = criterionNode.GetAttributeAsString(XmlTags.Attribute, null),
+                        DefaultValueFormula = criterionNode.GetAttributeAsString(XmlTags.Content, null),
+                        Required = criterionNode.GetAttributeAsBool(XmlTags.Required, false),
+                        ColumnWidth = criterionNode.GetAttributeAsDouble(XmlTags.Width, StaticPosNoProvider.DefaultAttributeColumnWidth)
                     };
 
                     bool remove = !criterion._required;
 
                     if (i == 0)
-                        provider.SetProductCriterionAt(provider.ProductCriterionColumns[0], criterion);
+                        provider.ChangeProductCriterionColumn(provider.ProductCriterionColumns[0], criterion);
                     else
-                        provider.AddProductCriterion(criterion);
+                        provider.InsertProductCriterionColumn(criterion);
 
                     // Records the column just created for this criterion, which is always the last
                     // one.
@@ -534,7 +533,11 @@ namespace ValdeVan.FluidTools.FlexList.Base
 
             for (int i = 0; i < records.Length; i++)
             {
-                StaticPosNoCacheEntry cacheEntry = provider._cache.CreateNewEntry();
+                StaticPosNoCacheEntry cacheEntry = provider.StaticPosNoCache.AppendEmptyEntry();
+                if (cacheEntry == null)
+                {
+                    break;
+                }
 
                 // StringSplitOptions.None keeps empty cells, so each item stays at its own index.
                 // For example, "1;A;" gives "1", "A" and "".
@@ -542,7 +545,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
 
                 for (int j = 0; j < items.Length; j++)
                 {
-                    cacheEntry.SetAt(j, items[j]);
+                    cacheEntry.SetCellText(j, items[j]);
                 }
             }
         }
@@ -569,9 +572,9 @@ namespace ValdeVan.FluidTools.FlexList.Base
             public static readonly string Numberer = "numberer";
             public static readonly string Prefix = "prefix";
             public static readonly string Postfix = "postfix";
-            public static readonly string StartNo = "start-no";
-            public static readonly string StepSize = "step-size";
-            public static readonly string NumOfZeros = "num-of-zeros";
+            public static readonly string IntegerOffset = "start-no";
+            public static readonly string IntegerIncrement = "step-size";
+            public static readonly string IntegerMinimumWidth = "num-of-zeros";
             public static readonly string Alphabetic = "alphabetic";
             public static readonly string Numeric = "numeric";
 

@@ -136,7 +136,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
 
                 foreach (Position position in View.VisiblePositions)
                 {
-                    FlexListCell cell = View.GetMainCell(position) as FlexListCell;
+                    FlexListResultCell_Link cell = View.GetMainCell(position) as FlexListResultCell_Link;
                     if (cell == null)
                     {
                         continue;
@@ -148,11 +148,11 @@ namespace ValdeVan.FluidTools.FlexList.Base
                     int xlPos = position.Row - ExportRowOffset + 1;
                     terminalPositions[key] = xlPos;
 
-                    // The loop is inclusive, so cell.TerminalLinks must hold at least
+                    // The loop is inclusive, so cell.EmbeddedLinks must hold at least
                     // m_MaxLinkLevel + 1 entries.
                     for (int i = 0; i <= m_MaxLinkLevel; i++)
                     {
-                        string linkPos = cell.TerminalLinks[i];
+                        string linkPos = cell.EmbeddedLinks[i];
                         if (!string.IsNullOrEmpty(linkPos))
                         {
                             string linkKey = string.Format("{0}:{1}", cell.TerminalStrip, linkPos);
@@ -232,6 +232,11 @@ namespace ValdeVan.FluidTools.FlexList.Base
         /// rows lie before linkEndRow, or, when linkStartRow is above 0, when all its rows lie
         /// after linkStartRow. Returns null if doc is null or on any exception.
         /// </summary>
+        public XmlNode _f5ff9_(XmlDocument doc, int linkEndRow, int linkStartRow)
+        {
+            return CreateLinkNode(doc, linkEndRow, linkStartRow);
+        }
+
         public XmlNode CreateLinkNode(XmlDocument doc, int linkEndRow, int linkStartRow)
         {
             try
@@ -333,7 +338,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
         }
 
         /// <summary>
-        /// Returns the first row at or after exportStartRowIndex that holds a FlexListCell in any
+        /// Returns the first row at or after exportStartRowIndex that holds a link cell in any
         /// column. Returns 0 when there is no view or no such row.
         /// </summary>
         private int FindStartRowIndex(int exportStartRowIndex)
@@ -347,7 +352,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
             {
                 for (int j = 0; j < View.Columns.Count; j++)
                 {
-                    if (View.GetMainCell(i, j) as FlexListCell != null)
+                    if (View.GetMainCell(i, j) as FlexListResultCell_Link != null)
                     {
                         return i;
                     }

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using static ValdeVan.FluidTools.Network.InternalExtensionMethods;
 
 
 namespace ValdeVan.FluidTools.Network.Rla

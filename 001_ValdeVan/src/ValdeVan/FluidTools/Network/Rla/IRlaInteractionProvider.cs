@@ -12,7 +12,7 @@ namespace ValdeVan.FluidTools.Network.Rla
         Action<Form> TranslateControls { get; }
         Func<string, string> TranslateText { get; }
 
-        (RlaLicenses, bool) Login(IWin32Window owner, IRlaWebAccess rlaWebAccess);
+        (RlaLicenses availableLicenses, bool switchToOfflineLicensing) Login(IWin32Window owner, IRlaWebAccess rlaWebAccess);
         List<string> SelectProductsToStart(RlaLicenses availableLicenses);
     }
 }

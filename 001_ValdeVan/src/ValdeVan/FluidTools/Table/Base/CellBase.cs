@@ -5,8 +5,6 @@ using System.Linq;
 using System.Xml;
 using ValdeVan.Common;
 using ValdeVan.Common.Extensions;
-using ValdeVan.FluidTools.Document;
-using ValdeVan.FluidTools.Services;
 
 namespace ValdeVan.FluidTools.Table.Base
 {
@@ -41,6 +39,11 @@ namespace ValdeVan.FluidTools.Table.Base
         /// Gets/sets the parent table of the cell.
         /// </summary>
         public Table2D Table { get; set; }
+
+        /// <summary>
+        /// The table the cell belongs to, the same as Table.
+        /// </summary>
+        public Table2D OwnerTable { get { return Table; } set { Table = value; } }
 
         /// <summary>
         /// Gets the row and column index of the cell.
@@ -152,13 +155,13 @@ namespace ValdeVan.FluidTools.Table.Base
         /// Gets/sets the horizontal alignment of the cell content, if the
         /// cell is wider than the content.
         /// </summary>
-        public HAlign HorizontalAlignment { get; set; }
+        public HorizontalAlignment HorizontalAlignment { get; set; }
 
         /// <summary>
         /// Gets/sets the vertical alignment of the cell content, if the
         /// cell is higher/taller than the content.
         /// </summary>
-        public VAlign VerticalAlignment { get; set; }
+        public VerticalAlignment VerticalAlignment { get; set; }
 
         /// <summary>
         /// Gets/sets a value indicating whether the cell is a URL link.
@@ -211,8 +214,8 @@ namespace ValdeVan.FluidTools.Table.Base
             RowSpan = 1;
             ColSpan = 1;
             Content = null;
-            HorizontalAlignment = HAlign.Left;
-            VerticalAlignment = VAlign.Middle;
+            HorizontalAlignment = HorizontalAlignment.Left;
+            VerticalAlignment = VerticalAlignment.Middle;
         }
 
         /// <summary>
@@ -530,12 +533,12 @@ namespace ValdeVan.FluidTools.Table.Base
                     _style.Save(node);
                 }
 
-                if (HorizontalAlignment != HAlign.Left)
+                if (HorizontalAlignment != HorizontalAlignment.Left)
                 {
                     node.AddAttribute(XmlTags.HAlign, (string) HorizontalAlignment);
                 }
 
-                if (VerticalAlignment != VAlign.Middle)
+                if (VerticalAlignment != VerticalAlignment.Middle)
                 {
                     node.AddAttribute(XmlTags.VAlign, (string) VerticalAlignment);
                 }
@@ -591,8 +594,8 @@ namespace ValdeVan.FluidTools.Table.Base
                     _style = style;
                 }
 
-                HorizontalAlignment = (HAlign) node.GetAttributeAsString(XmlTags.HAlign, (string) HAlign.Left);
-                VerticalAlignment = (VAlign) node.GetAttributeAsString(XmlTags.VAlign, (string) VAlign.Middle);
+                HorizontalAlignment = (HorizontalAlignment) node.GetAttributeAsString(XmlTags.HAlign, (string) HorizontalAlignment.Left);
+                VerticalAlignment = (VerticalAlignment) node.GetAttributeAsString(XmlTags.VAlign, (string) VerticalAlignment.Middle);
                 IsLink = node.GetAttributeAsBool(XmlTags.IsLink, false);
                 LoadBackgroundImage(node);
             }
@@ -685,7 +688,7 @@ namespace ValdeVan.FluidTools.Table.Base
         /// Accepts the specified visitor.
         /// </summary>
         /// <param name="visitor">The visitor.</param>
-        public abstract void Accept(TableVisitor visitor);
+        public abstract void Accept(ITableVisitor visitor);
 
         #endregion
 

@@ -27,6 +27,21 @@ namespace ValdeVan.FluidTools.Table.Base
 
         public ZoneImageSizeMode SizeMode { get; set; }
 
+        /// <summary>
+        /// True when the image is embedded in the table (binary data) rather than referenced by file.
+        /// </summary>
+        public bool IsEmbedded { get { return IsBinaryData; } set { IsBinaryData = value; } }
+
+        /// <summary>
+        /// The image file, which an embedded image was taken from.
+        /// </summary>
+        public string SourcePath { get { return FileName; } set { FileName = value; } }
+
+        /// <summary>
+        /// The name of the embedded image in the table's image manager.
+        /// </summary>
+        public string Name { get { return BinaryIdentifier; } set { BinaryIdentifier = value; } }
+
         public CellImage()
         {
         }

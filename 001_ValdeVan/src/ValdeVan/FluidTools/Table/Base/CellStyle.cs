@@ -51,6 +51,11 @@ namespace ValdeVan.FluidTools.Table.Base
         public bool IsWordwrapping { get; set; }
 
         /// <summary>
+        /// Word wrapping under the program's short name.
+        /// </summary>
+        public bool _f5f16_ { get { return IsWordwrapping; } set { IsWordwrapping = value; } }
+
+        /// <summary>
         /// Font name.
         /// </summary>
         public string FontFamily
@@ -65,6 +70,11 @@ namespace ValdeVan.FluidTools.Table.Base
         /// Font height (in units).
         /// </summary>
         public double FontHeight { get; set; }
+
+        /// <summary>
+        /// The font size, the same as FontHeight.
+        /// </summary>
+        public double FontSize { get { return FontHeight; } set { FontHeight = value; } }
 
         /// <summary>
         /// Font style.

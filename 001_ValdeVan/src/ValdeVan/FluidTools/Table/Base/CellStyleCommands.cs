@@ -222,7 +222,7 @@ namespace ValdeVan.FluidTools.Table.Base
             {
                 // The anchor cell is required because its style decides whether bold is added or
                 // removed.
-                if ((table != null) && !table.Selection.IsEmpty && (table.Selection.AnchorCell != null))
+                if ((table != null) && !table.Selection.IsEmpty && (table.Selection.FocusedCell != null))
                 {
                     return new BoldCommand(table);
                 }
@@ -238,7 +238,7 @@ namespace ValdeVan.FluidTools.Table.Base
             this.table = table;
 
             // Anchor bold means remove bold everywhere. Anchor not bold means add bold everywhere.
-            if ((table.Selection.AnchorCell.CellStyle.FontStyle & FontStyle.Bold) == FontStyle.Bold)
+            if ((table.Selection.FocusedCell.CellStyle.FontStyle & FontStyle.Bold) == FontStyle.Bold)
             {
                 m_MakeBold = false;
             }
@@ -322,7 +322,7 @@ namespace ValdeVan.FluidTools.Table.Base
         {
             try
             {
-                if ((table != null) && !table.Selection.IsEmpty && (table.Selection.AnchorCell != null))
+                if ((table != null) && !table.Selection.IsEmpty && (table.Selection.FocusedCell != null))
                 {
                     return new ItalicCommand(table);
                 }
@@ -338,7 +338,7 @@ namespace ValdeVan.FluidTools.Table.Base
             this.table = table;
 
             // The anchor cell's italic flag decides the direction for every selected cell.
-            if ((table.Selection.AnchorCell.CellStyle.FontStyle & FontStyle.Italic) == FontStyle.Italic)
+            if ((table.Selection.FocusedCell.CellStyle.FontStyle & FontStyle.Italic) == FontStyle.Italic)
             {
                 m_MakeItalic = false;
             }
@@ -416,7 +416,7 @@ namespace ValdeVan.FluidTools.Table.Base
         {
             try
             {
-                if ((table != null) && !table.Selection.IsEmpty && (table.Selection.AnchorCell != null))
+                if ((table != null) && !table.Selection.IsEmpty && (table.Selection.FocusedCell != null))
                 {
                     return new UnderlineCommand(table);
                 }
@@ -432,7 +432,7 @@ namespace ValdeVan.FluidTools.Table.Base
             this.table = table;
 
             // The anchor cell's underline flag decides the direction for every selected cell.
-            if ((table.Selection.AnchorCell.CellStyle.FontStyle & FontStyle.Underline) == FontStyle.Underline)
+            if ((table.Selection.FocusedCell.CellStyle.FontStyle & FontStyle.Underline) == FontStyle.Underline)
             {
                 m_MakeUnderline = false;
             }
@@ -510,7 +510,7 @@ namespace ValdeVan.FluidTools.Table.Base
         {
             try
             {
-                if ((table != null) && !table.Selection.IsEmpty && (table.Selection.AnchorCell != null))
+                if ((table != null) && !table.Selection.IsEmpty && (table.Selection.FocusedCell != null))
                 {
                     return new StrikeoutCommand(table);
                 }
@@ -526,7 +526,7 @@ namespace ValdeVan.FluidTools.Table.Base
             this.table = table;
 
             // The anchor cell's strikeout flag decides the direction for every selected cell.
-            if ((table.Selection.AnchorCell.CellStyle.FontStyle & FontStyle.Strikeout) == FontStyle.Strikeout)
+            if ((table.Selection.FocusedCell.CellStyle.FontStyle & FontStyle.Strikeout) == FontStyle.Strikeout)
             {
                 m_MakeStrikeout = false;
             }
@@ -1115,19 +1115,19 @@ namespace ValdeVan.FluidTools.Table.Base
             }
 
             // Every entry in cells is visited, merged subcells included, not only main cells.
-            foreach (CellBase cell in table.cells)
+            foreach (CellBase cell in table.AllMainCells)
             {
                 if (cell.HasCellStyle  && cell.CellStyle.BorderColor != CellStyle.DefaultStyle.BorderColor)
                 {
                     m_PreviousCellStyle.Add(new CellValue(cell.Row, cell.Column, cell.CellStyle.BorderColor.ToArgb()));
                 }
 
-                if (cell.BorderStyle.HasIndividualLeft || cell.BorderStyle.HasIndividualRight ||
-                    cell.BorderStyle.HasIndividualTop || cell.BorderStyle.HasIndividualBottom)
+                if (cell.Borders.HasLeftBorder || cell.Borders.HasRightBorder ||
+                    cell.Borders.HasTopBorder || cell.Borders.HasBottomBorder)
                 {
                     // A copy is stored so that later edits to the live border cannot change the
                     // saved state.
-                    m_PreviousCellBorder.Add(new CellValue(cell.Row, cell.Column, cell.BorderStyle.CreateCopy()));
+                    m_PreviousCellBorder.Add(new CellValue(cell.Row, cell.Column, cell.Borders.CreateCopy()));
                 }
             }
         }
@@ -1187,21 +1187,21 @@ namespace ValdeVan.FluidTools.Table.Base
                         {
                             // Only the sides that were individual when recorded are restored, each
                             // from a fresh copy so the saved state stays untouched.
-                            if (border.HasIndividualLeft)
+                            if (border.HasLeftBorder)
                             {
-                                cell.BorderStyle.Left = border.Left.CreateCopy();
+                                cell.Borders.Left = border.Left.CreateCopy();
                             }
-                            if (border.HasIndividualRight)
+                            if (border.HasRightBorder)
                             {
-                                cell.BorderStyle.Right = border.Right.CreateCopy();
+                                cell.Borders.Right = border.Right.CreateCopy();
                             }
-                            if (border.HasIndividualTop)
+                            if (border.HasTopBorder)
                             {
-                                cell.BorderStyle.Top = border.Top.CreateCopy();
+                                cell.Borders.Top = border.Top.CreateCopy();
                             }
-                            if (border.HasIndividualBottom)
+                            if (border.HasBottomBorder)
                             {
-                                cell.BorderStyle.Bottom = border.Bottom.CreateCopy();
+                                cell.Borders.Bottom = border.Bottom.CreateCopy();
                             }
                         }
                     }

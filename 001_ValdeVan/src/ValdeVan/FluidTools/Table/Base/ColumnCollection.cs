@@ -59,6 +59,39 @@ namespace ValdeVan.FluidTools.Table.Base
 
         /// <summary>Returns true iff index is a valid column index.</summary>
         /// <param name="index">index to check</param>
+        public bool IsValidIndex(int index)
+        {
+            return IsValid(index);
+        }
+
+        /// <summary>
+        /// The index check under the program's short name.
+        /// </summary>
+        public bool _f62de_(int index)
+        {
+            return IsValidIndex(index);
+        }
+
+        /// <summary>
+        /// Appends a new column, under the program's short name.
+        /// </summary>
+        public IColumnProperties _f62e0_()
+        {
+            return Insert();
+        }
+
+        /// <summary>Inserts a new column at the end of the table.</summary>
+        public IColumnProperties Add()
+        {
+            return Insert();
+        }
+
+        /// <summary>Inserts a new column with default properties at a specified index.</summary>
+        public IColumnProperties Insert(int index)
+        {
+            return Insert(index, (IColumnProperties)null, null);
+        }
+
         public bool IsValid(int index)
         {
             return index >= 0 && index < m_Columns.Count;

@@ -1,4 +1,3 @@
-using ValdeVan.FluidTools.Table.Visitors;
 
 using System.Text;
 
@@ -15,6 +14,11 @@ namespace ValdeVan.FluidTools.Table.Base
         public bool ExportHeaderNames { get; set; }
 
         public string Delimiter { get; set; }
+
+        /// <summary>
+        /// Each field is put in double quotes, with its quotes doubled.
+        /// </summary>
+        public bool UseTextQualifier { get; set; }
 
         public Encoding Encoding { get; set; }
 

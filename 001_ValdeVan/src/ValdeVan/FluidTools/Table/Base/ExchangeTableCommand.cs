@@ -29,8 +29,8 @@ namespace ValdeVan.FluidTools.Table.Base
 			m_Table = table;
 			// Both tables are serialized up front, so later edits to newTable do not affect
 			// Execute, and Undo restores the state from creation time.
-			m_TableDoc = table.ToXml();
-			m_NewTableDoc = newTable.ToXml();
+			m_TableDoc = table.CreateXml();
+			m_NewTableDoc = newTable.CreateXml();
 		}
 
 		public bool Execute()

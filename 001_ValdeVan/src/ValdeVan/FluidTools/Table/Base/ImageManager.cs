@@ -11,7 +11,7 @@ namespace ValdeVan.FluidTools.Table.Base
     public class ImageManager
     {
         /// <summary>
-        /// Upper bound used when embedding from a file. Larger pictures are scaled with _c40f_.Zoom
+        /// Upper bound used when embedding from a file. Larger pictures are scaled with ZoneImageSizeMode.Zoom
         /// before the format test. Pictures within it keep their own size.
         /// </summary>
         private readonly Size m_MaximumSizeForEmbeddedImages = new Size(1000, 1000);
@@ -126,12 +126,12 @@ namespace ValdeVan.FluidTools.Table.Base
                     return null;
 
                 // When _f62d6_ is set, _f62d8_ is the lookup key and _f62d7_ is not consulted.
-                if (cellImage._f62d6_)
-                    return (Image)this.GetEmbeddedImage(cellImage._f62d8_).Clone();
+                if (cellImage.IsEmbedded)
+                    return (Image)this.GetEmbeddedImage(cellImage.Name).Clone();
 
                 // Image.FromFile keeps the file locked until the returned image is disposed.
-                if (File.Exists(cellImage._f62d7_))
-                    return Image.FromFile(cellImage._f62d7_);
+                if (File.Exists(cellImage.SourcePath))
+                    return Image.FromFile(cellImage.SourcePath);
             }
             catch (Exception) { }
 
@@ -171,9 +171,9 @@ namespace ValdeVan.FluidTools.Table.Base
 
                 #region [ Embedded?                        ]/*======================================*/
 
-                if (cellImage._f62d6_)
+                if (cellImage.IsEmbedded)
                 {
-                    Image originalImage = this.GetEmbeddedImage(cellImage._f62d8_);
+                    Image originalImage = this.GetEmbeddedImage(cellImage.Name);
                     if (originalImage == null)
                         return this.GetErrorImage(maxSize);
 
@@ -184,10 +184,10 @@ namespace ValdeVan.FluidTools.Table.Base
 
                 #region [ File reference?                  ]/*======================================*/
 
-                if (File.Exists(cellImage._f62d7_))
+                if (File.Exists(cellImage.SourcePath))
                 {
                     // Only the resized Bitmap outlives this block, so the file lock ends here.
-                    using (Image originalImage = Image.FromFile(cellImage._f62d7_))
+                    using (Image originalImage = Image.FromFile(cellImage.SourcePath))
                         return this.m_GetReducedImage(cellImage, originalImage, maxSize, cellImage.SizeMode);
                 }
 
@@ -219,9 +219,9 @@ namespace ValdeVan.FluidTools.Table.Base
                     return false;
                 // A cell that is already embedded counts as success. Without a path there is
                 // nothing to embed.
-                if (cellImage._f62d6_)
+                if (cellImage.IsEmbedded)
                     return true;
-                if (string.IsNullOrEmpty(cellImage._f62d7_))
+                if (string.IsNullOrEmpty(cellImage.SourcePath))
                     return false;
 
                 #endregion
@@ -232,10 +232,10 @@ namespace ValdeVan.FluidTools.Table.Base
                 // reused, so cells naming one file share one stored picture.
                 foreach (KeyValuePair<string, EmbeddedImageEntry> kvp in this.m_EmbeddedImages)
                 {
-                    if (string.Equals(cellImage._f62d7_, kvp.Value.OldFileReference))
+                    if (string.Equals(cellImage.SourcePath, kvp.Value.OldFileReference))
                     {
-                        cellImage._f62d8_ = kvp.Key;
-                        cellImage._f62d6_ = true;
+                        cellImage.Name = kvp.Key;
+                        cellImage.IsEmbedded = true;
                         return true;
                     }
                 }
@@ -246,7 +246,7 @@ namespace ValdeVan.FluidTools.Table.Base
 
                 // This check comes after the reuse loop, so a cell can switch to an earlier
                 // embedded copy even if its file is gone.
-                if (!File.Exists(cellImage._f62d7_))
+                if (!File.Exists(cellImage.SourcePath))
                     return false;
 
                 #endregion
@@ -257,15 +257,15 @@ namespace ValdeVan.FluidTools.Table.Base
                     string internalIdentifier = m_GetNewIdentifier();
 
                     {
-                        long fileLength = new FileInfo(cellImage._f62d7_).Length;
-                        using (Image fileImage = Image.FromFile(cellImage._f62d7_))
+                        long fileLength = new FileInfo(cellImage.SourcePath).Length;
+                        using (Image fileImage = Image.FromFile(cellImage.SourcePath))
                         {
                             // The m_GetReducedImage call also stores a resized copy in the cache
                             // under the cell's current key, which is the file path.
                             Image embeddedImage = fileImage.Size.Width <= this.m_MaximumSizeForEmbeddedImages.Width &&
                                                   fileImage.Size.Height <= this.m_MaximumSizeForEmbeddedImages.Height
                                 ? (Image)fileImage.Clone()
-                                : this.m_GetReducedImage(cellImage, fileImage, this.m_MaximumSizeForEmbeddedImages, _c40f_.Zoom);
+                                : this.m_GetReducedImage(cellImage, fileImage, this.m_MaximumSizeForEmbeddedImages, ZoneImageSizeMode.Zoom);
 
                             #region >   Save Test                  <<</*======================================*/
 
@@ -282,15 +282,15 @@ namespace ValdeVan.FluidTools.Table.Base
                             // When the file length wins, the clone is of fileImage at its own
                             // size, not of the scaled picture.
                             Image destImage = m_GetOptimalImage(fileImage, fileLength, jpegFile, jpegLength, pngFile, pngLength);
-                            this.InsertEmbeddedImage(destImage, internalIdentifier, cellImage._f62d7_);
+                            this.InsertEmbeddedImage(destImage, internalIdentifier, cellImage.SourcePath);
 
                             #endregion
                         }
 
                         // These are set only after the insert, so a failure above leaves the cell
                         // on its file.
-                        cellImage._f62d8_ = internalIdentifier;
-                        cellImage._f62d6_ = true;
+                        cellImage.Name = internalIdentifier;
+                        cellImage.IsEmbedded = true;
                         return true;
                     }
                 }
@@ -426,12 +426,12 @@ namespace ValdeVan.FluidTools.Table.Base
                     return false;
                 // Only the flag is reset. _f62d8_ and the stored picture stay, so switching back
                 // reuses them.
-                if (!cellImage._f62d6_)
+                if (!cellImage.IsEmbedded)
                     return true;
-                if (string.IsNullOrEmpty(cellImage._f62d7_))
+                if (string.IsNullOrEmpty(cellImage.SourcePath))
                     return false;
 
-                cellImage._f62d6_ = false;
+                cellImage.IsEmbedded = false;
                 return true;
             }
             catch (Exception) { }
@@ -547,7 +547,7 @@ namespace ValdeVan.FluidTools.Table.Base
         /// An embedded picture takes precedence over a cache entry with the same key. An empty or
         /// unknown key gives an empty Size.
         /// </summary>
-        public Size CalculateEffectiveImageSize(string imageIdentifier, Size maxSize, _c40f_ sizeMode)
+        public Size CalculateEffectiveImageSize(string imageIdentifier, Size maxSize, ZoneImageSizeMode sizeMode)
         {
             try
             {
@@ -706,7 +706,7 @@ namespace ValdeVan.FluidTools.Table.Base
         /// Caches the resized bitmap under the cell's key, disposing any older copy for that key.
         /// The caller gets a clone it owns.
         /// </summary>
-        private Image m_GetReducedImage(CellImage cellImage, Image originalImage, Size maxSize, _c40f_ sizeMode)
+        private Image m_GetReducedImage(CellImage cellImage, Image originalImage, Size maxSize, ZoneImageSizeMode sizeMode)
         {
             Size   originalSize  = originalImage.Size;
             Size   effectiveSize = sizeMode.CalculateImageSize(originalSize, maxSize);
@@ -739,10 +739,10 @@ namespace ValdeVan.FluidTools.Table.Base
         {
             string resultIdentifier;
 
-            if (cellImage._f62d6_)
-                resultIdentifier = cellImage._f62d8_;
+            if (cellImage.IsEmbedded)
+                resultIdentifier = cellImage.Name;
             else
-                resultIdentifier = cellImage._f62d7_;
+                resultIdentifier = cellImage.SourcePath;
 
             return resultIdentifier;
         }

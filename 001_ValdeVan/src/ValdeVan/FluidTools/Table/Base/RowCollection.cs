@@ -10,7 +10,7 @@ namespace ValdeVan.FluidTools.Table.Base
 	/// Only the row properties live here; the cells stay in the owner table. Inserting or removing
 	/// a row therefore has to shift those cells too.
 	/// </summary>
-	public class RowCollection : IList<IRow>
+	public class RowCollection : IList<IRowProperties>
 	{
 		#region Fields
 		private static class XmlTags
@@ -20,12 +20,12 @@ namespace ValdeVan.FluidTools.Table.Base
 		}
 
 		private readonly Table2D m_OwnerTable;
-		private readonly List<IRow> m_Rows = new List<IRow>();
-		private readonly IRow m_RowPropertiesImplementation;
+		private readonly List<IRowProperties> m_Rows = new List<IRowProperties>();
+		private readonly IRowProperties m_RowPropertiesImplementation;
 		#endregion
 
 		#region Constructor
-		public RowCollection(Table2D ownerTable, IRow rowPropertiesImplementation, int initialSize)
+		public RowCollection(Table2D ownerTable, IRowProperties rowPropertiesImplementation, int initialSize)
 		{			
 			this.m_OwnerTable = ownerTable;
 			m_RowPropertiesImplementation = rowPropertiesImplementation ?? new RowProperties(ownerTable);
@@ -45,7 +45,7 @@ namespace ValdeVan.FluidTools.Table.Base
 			{
 				double height = 0;
 
-				foreach (IRow row in this.m_Rows)
+				foreach (IRowProperties row in this.m_Rows)
 				{
 					height += row.Height;
 				}
@@ -54,24 +54,45 @@ namespace ValdeVan.FluidTools.Table.Base
 			}
 		}
 
+		public bool IsValidIndex(int index)
+		{
+			return ValidIndex(index);
+		}
+
+		/// <summary>
+		/// The index check under the program's short name.
+		/// </summary>
+		public bool _f6312_(int index)
+		{
+			return ValidIndex(index);
+		}
+
+		/// <summary>
+		/// The row whose bottom border lies at the point, under the program's short name.
+		/// </summary>
+		public int _f5f3f_(Point point, int epsilon)
+		{
+			return GetRowAtPosition(point, epsilon);
+		}
+
 		public bool ValidIndex(int index)
 		{
 			return (index >= 0 && index < m_Rows.Count);
 		}
 
-		#region IList<IRow> implementation
-		public int IndexOf(IRow item)
+		#region IList<IRowProperties> implementation
+		public int IndexOf(IRowProperties item)
 		{
 			return this.m_Rows.IndexOf(item);
 		}
 
-		public bool Contains(IRow item)
+		public bool Contains(IRowProperties item)
 		{
 			return this.m_Rows.Contains(item);
 		}
 		#endregion
 
-		#region ICollection<IRow> Members
+		#region ICollection<IRowProperties> Members
 		#region Properties
 		public int Count
 		{
@@ -149,12 +170,12 @@ namespace ValdeVan.FluidTools.Table.Base
 			this.Insert(this.m_Rows.Count, null);
 		}
 
-		public void Add(IRow item)
+		public void Add(IRowProperties item)
 		{
 			this.Insert(this.m_Rows.Count, item);
 		}
 
-		public void Insert(int index, IRow item)
+		public void Insert(int index, IRowProperties item)
 		{
 			Insert(index, item, null);
 		}
@@ -164,11 +185,11 @@ namespace ValdeVan.FluidTools.Table.Base
 		/// then shift down, merged cells spanning the gap grow, and the new row's cells are filled
 		/// last.
 		/// </summary>
-		public void Insert(int index, IRow rowProperties, Dictionary<Position, CellBase> preservedCells)
+		public void Insert(int index, IRowProperties rowProperties, Dictionary<Position, CellBase> preservedCells)
 		{
 			try
 			{
-				IRow row = GetRow(index, rowProperties);
+				IRowProperties row = GetRow(index, rowProperties);
 				row.OwnerTable = this.m_OwnerTable;
 				this.m_Rows.Insert(index, row);
 				MoveRightExistingCells(index);
@@ -184,9 +205,9 @@ namespace ValdeVan.FluidTools.Table.Base
 		/// Without given properties, the new row takes its height from the row it pushes down, or
 		/// from the previous row when appending.
 		/// </summary>
-		private IRow GetRow(int index, IRow rowProperties)
+		private IRowProperties GetRow(int index, IRowProperties rowProperties)
 		{
-			IRow row;
+			IRowProperties row;
 			if (rowProperties != null)
 			{
 				row = rowProperties.CreateCopy();
@@ -265,7 +286,7 @@ namespace ValdeVan.FluidTools.Table.Base
 			{
 				for (int j = 0; j < this.m_OwnerTable.Columns.Count; j++)
 				{
-					this.m_OwnerTable.MoveCell(i - 1, j, i, j);
+					this.m_OwnerTable.HandleCellSplitOnCellRowsInsertion(i - 1, j, i, j);
 				}
 			}
 		}
@@ -302,7 +323,7 @@ namespace ValdeVan.FluidTools.Table.Base
 			while (j < this.m_OwnerTable.Columns.Count);
 		}
 
-		public bool Remove(IRow item)
+		public bool Remove(IRowProperties item)
 		{
 			int index = this.IndexOf(item);
 			if (index == -1)
@@ -403,7 +424,7 @@ namespace ValdeVan.FluidTools.Table.Base
 			{
 				for (int j = 0; j < this.m_OwnerTable.Columns.Count; j++)
 				{
-					this.m_OwnerTable.MoveCell(i + 1, j, i, j);
+					this.m_OwnerTable.HandleCellSplitOnCellRowsInsertion(i + 1, j, i, j);
 				}
 			}
 		}
@@ -417,7 +438,7 @@ namespace ValdeVan.FluidTools.Table.Base
 			this.m_Rows.Clear();
 		}
 
-		public IRow this[int index]
+		public IRowProperties this[int index]
 		{
 			get
 			{
@@ -433,17 +454,17 @@ namespace ValdeVan.FluidTools.Table.Base
 			}
 		}
 
-		#region ICollection<IRow> Members
-		public void CopyTo(IRow[] array, int arrayIndex)
+		#region ICollection<IRowProperties> Members
+		public void CopyTo(IRowProperties[] array, int arrayIndex)
 		{
 			this.m_Rows.CopyTo(array, arrayIndex);
 		}
 		#endregion
 		#endregion
 
-		#region IEnumerable<IRow> Members
+		#region IEnumerable<IRowProperties> Members
 
-		public IEnumerator<IRow> GetEnumerator()
+		public IEnumerator<IRowProperties> GetEnumerator()
 		{
 			return this.m_Rows.GetEnumerator();
 		}
@@ -510,7 +531,7 @@ namespace ValdeVan.FluidTools.Table.Base
 					for (int i = 0; i < rowNodes.Count; i++)
 					{
 						XmlNode rowNode = rowNodes[i];
-						IRow row = m_RowPropertiesImplementation.Create(m_OwnerTable);
+						IRowProperties row = m_RowPropertiesImplementation.Create(m_OwnerTable);
 						if (row.Load(rowNode))
 						{
 							this.Add(row);

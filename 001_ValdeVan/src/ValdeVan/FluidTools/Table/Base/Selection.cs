@@ -73,7 +73,7 @@ namespace ValdeVan.FluidTools.Table.Base
                     {
                         Range range = m_Ranges[idx1];
                         // Check main cell
-                        foreach (Position p in range.AllCells)
+                        foreach (Position p in range.Positions)
                         {
                             // Check if this cell is covered by others
                             for (int idx2 = idx1 + 1; idx2 < m_Ranges.Count; idx2++)
@@ -153,7 +153,7 @@ namespace ValdeVan.FluidTools.Table.Base
             get
             {
                     foreach (Range range in m_Ranges)
-                        foreach (Position position in range.AllCells)
+                        foreach (Position position in range.Positions)
                             yield return position;
             }
         }
@@ -175,7 +175,7 @@ namespace ValdeVan.FluidTools.Table.Base
                 {
                     return;
                 }
-                if (!m_OwnerTable.IsRangeValid(startRow, startColumn, endRow, endColumn))
+                if (!m_OwnerTable.IsValidRange(startRow, startColumn, endRow, endColumn))
                 {
                     return;
                 }
@@ -279,7 +279,7 @@ namespace ValdeVan.FluidTools.Table.Base
             try
             {
                 // Is table empty or is is a "double click" gone "wrong", we return
-                if (m_OwnerTable != null && m_OwnerTable.IsRangeValid(startRow, startColumn, endRow, endColumn))
+                if (m_OwnerTable != null && m_OwnerTable.IsValidRange(startRow, startColumn, endRow, endColumn))
                 {
                     // Remove last selection
                     if (m_Ranges != null && m_Ranges.Count > 0)
@@ -311,7 +311,7 @@ namespace ValdeVan.FluidTools.Table.Base
                 do // Tolerate invalid table of positions
                 {
                     if (m_OwnerTable != null 
-                        && m_OwnerTable.IsRangeValid(m_Ranges[rangeIdx]))
+                        && m_OwnerTable.IsValidRange(m_Ranges[rangeIdx]))
                     {
                         rangeIdx++;
                     }

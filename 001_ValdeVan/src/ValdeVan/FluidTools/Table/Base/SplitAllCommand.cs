@@ -910,7 +910,7 @@ namespace ValdeVan.FluidTools.Table.Base
 					commandList.Add(SwitchIsLinkCommand.Create(table, position));
 				}
 			}
-			IUndoable[] commands = commandList.ToArray();
+			ICommand[] commands = commandList.ToArray();
 			m_ChangeContentCommandMacro = MacroCommand.Create(commands);
 		}
 
@@ -925,7 +925,7 @@ namespace ValdeVan.FluidTools.Table.Base
 					commandList.Add(SwitchIsLinkCommand.Create(table, position));
 				}
 			}
-			IUndoable[] commands = commandList.ToArray();
+			ICommand[] commands = commandList.ToArray();
 			m_ChangeContentCommandMacro = MacroCommand.Create(commands);
 		}
 
@@ -1049,7 +1049,7 @@ namespace ValdeVan.FluidTools.Table.Base
 			m_Table = table;
 			m_CellPosition = cellPosition;
 			m_NewLinkReferences = newLinkReferences;
-			m_OldLinkReferences = ((TextCell)table.GetMainCell(cellPosition)).GetLinkReferences();
+			m_OldLinkReferences = ((TextCell)table.GetMainCell(cellPosition)).GetOptionalLinkReferences();
 		}
 
 		public bool Execute()
@@ -1061,7 +1061,7 @@ namespace ValdeVan.FluidTools.Table.Base
 					// The cell's references are cleared first and then set from index 0 upward, so
 					// the result has exactly the new array's entries. A null or empty array leaves
 					// the cell with none.
-					textCell.RemoveAllLinkReferences();
+					textCell.ClearLinkReferences();
 					if (m_NewLinkReferences != null && m_NewLinkReferences.Length != 0)
 					{
 						for (int i = 0; i < m_NewLinkReferences.Length; i++)
@@ -1084,7 +1084,7 @@ namespace ValdeVan.FluidTools.Table.Base
 			{
 				if (m_Table.GetMainCell(m_CellPosition) is TextCell textCell)
 				{
-					textCell.RemoveAllLinkReferences();
+					textCell.ClearLinkReferences();
 					if (m_OldLinkReferences != null && m_OldLinkReferences.Length != 0)
 					{
 						for (int i = 0; i < m_OldLinkReferences.Length; i++)

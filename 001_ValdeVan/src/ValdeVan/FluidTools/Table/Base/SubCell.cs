@@ -84,7 +84,7 @@ namespace ValdeVan.FluidTools.Table.Base
 		}
 		#endregion
 
-		public override void Accept(ITableCellVisitor visitor)
+		public override void Accept(ITableVisitor visitor)
 		{
 			visitor.Visit(this);
 		}

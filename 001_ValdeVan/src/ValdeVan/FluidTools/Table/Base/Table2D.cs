@@ -106,7 +106,7 @@ namespace ValdeVan.FluidTools.Table.Base
         /// <summary>
         /// Gesamthöhe der Tabelle [in mm]
         /// </summary>
-        public double Height => Rows.TotalHeight;
+        public double Height => Rows.Height;
 
         /// <summary>
         /// Gibt die Spalten der Tabelle zurück
@@ -206,6 +206,27 @@ namespace ValdeVan.FluidTools.Table.Base
         }
 
         /// <summary>
+        /// Positions of all main cells that span at least one visible column, row by row and
+        /// left to right within a row.
+        /// </summary>
+        public IEnumerable<Position> VisiblePositions
+        {
+            get
+            {
+                List<Position> positions = new List<Position>();
+                foreach (KeyValuePair<Position, CellBase> kvp in m_Cells)
+                {
+                    if (IsValidPosition(kvp.Key) && !(kvp.Value is SubCell) && IsVisibleCell(kvp.Value))
+                    {
+                        positions.Add(kvp.Key);
+                    }
+                }
+                positions.Sort((a, b) => a.Row != b.Row ? a.Row.CompareTo(b.Row) : a.Column.CompareTo(b.Column));
+                return positions;
+            }
+        }
+
+        /// <summary>
         /// All main cells that span at least one visible column
         /// </summary>
         public IEnumerable<CellBase> AllVisibleCells
@@ -223,6 +244,16 @@ namespace ValdeVan.FluidTools.Table.Base
         }
 
         public TableDisplayProperties DisplayProperties { get; protected set; } = new TableDisplayProperties();
+
+        /// <summary>
+        /// The display properties under the program's short name.
+        /// </summary>
+        public TableDisplayProperties _f5f1e_ => DisplayProperties;
+
+        /// <summary>
+        /// All main cells (sub cells excluded).
+        /// </summary>
+        public IEnumerable<CellBase> Cells => AllMainCells;
         #endregion
 
         #region puplic constructors
@@ -692,6 +723,24 @@ namespace ValdeVan.FluidTools.Table.Base
         {
         }
 
+        /// <summary>
+        /// Exchanges the cells at two positions; a position without a cell moves as a gap. Used to
+        /// shift the cells when a column is inserted or removed.
+        /// </summary>
+        internal void SwapCells(int row1, int column1, int row2, int column2)
+        {
+            Position first = new Position(row1, column1);
+            Position second = new Position(row2, column2);
+            if (!IsValidPosition(first) || !IsValidPosition(second)) return;
+
+            m_Cells.TryGetValue(first, out CellBase firstCell);
+            m_Cells.TryGetValue(second, out CellBase secondCell);
+            m_Cells.Remove(first);
+            m_Cells.Remove(second);
+            if (secondCell != null) AssignCellToArray(first, secondCell);
+            if (firstCell != null) AssignCellToArray(second, firstCell);
+        }
+
         internal void HandleCellSplitOnCellRowsInsertion(int sourceRow, int sourceColumn, int targetRow, int targetColumn)
         {
             Position source = new Position(sourceRow, sourceColumn);
@@ -736,7 +785,7 @@ namespace ValdeVan.FluidTools.Table.Base
                 Dictionary<string, int> texts = new Dictionary<string, int>();
                 foreach (CellBase cell in AllVisibleCells)
                 {
-                    if (cell.IsLinkRepresentative)
+                    if (cell.IsLink)
                     {
                         continue;
                     }
@@ -778,7 +827,7 @@ namespace ValdeVan.FluidTools.Table.Base
             {
                 foreach (CellBase cell in AllVisibleCells)
                 {
-                    if (!cell.IsLinkRepresentative)
+                    if (!cell.IsLink)
                     {
                         continue;
                     }
@@ -786,7 +835,7 @@ namespace ValdeVan.FluidTools.Table.Base
                     string text = cell.Content as string;
                     if (text == null || string.IsNullOrEmpty(text.Trim()))
                     {
-                        cell.IsLinkRepresentative = false;
+                        cell.IsLink = false;
                     }
                 }
             }
@@ -815,7 +864,7 @@ namespace ValdeVan.FluidTools.Table.Base
                 //for each link cell:
                 foreach (CellBase cell in AllMainCells)
                 {
-                    if (!cell.IsLinkRepresentative) 
+                    if (!cell.IsLink) 
                     { 
                         continue; 
                     }
@@ -957,7 +1006,7 @@ namespace ValdeVan.FluidTools.Table.Base
                                 CellBase source = subTable.GetMainCell(localInsertPosition);
                                 CellBase target = this.GetMainCell(insertionPosition.Offset(localInsertPosition));
                                 target.Content = source.CopyContent();
-                                target.IsLinkRepresentative = source.IsLinkRepresentative;
+                                target.IsLink = source.IsLink;
                                 target.BackgroundImage = source.BackgroundImage;
                             }
                         }
@@ -1085,7 +1134,7 @@ namespace ValdeVan.FluidTools.Table.Base
         /// </summary>
         private void CopyMainCellsFromTable(Range subTableRange, Table2D subTable)
         {
-            foreach (Position positionToCopy in subTableRange.AllInsidePositions)
+            foreach (Position positionToCopy in subTableRange.Positions)
             {
                 // SubCells are skipped, because SetCell recreates them from the merged root it
                 // copies.
@@ -1129,7 +1178,7 @@ namespace ValdeVan.FluidTools.Table.Base
                 // Widening the range can take in a merged cell that reaches further, so the method
                 // calls itself until the range stops changing. The bounds only ever grow and stay
                 // within the cells of the table, so the recursion ends.
-                foreach (Position position in range.AllInsidePositions)
+                foreach (Position position in range.Positions)
                 {
                     // GetMainCell resolves SubCells to their root, so a position inside a merged
                     // cell contributes the root's full extent. For example, range (1,1)-(1,1)
@@ -1505,7 +1554,7 @@ namespace ValdeVan.FluidTools.Table.Base
 
                     // Border changes count through whatever cell.Borders.BorderFormatChanged
                     // reports.
-                    if (styleChangeParams.ApplyBorderColor && cell.Borders.BorderFormatChanged())
+                    if (styleChangeParams.ApplyBorderColor && cell.Borders.ApplyDefaultBordersColor())
                     {
                         styleChanged = true;
                     }
@@ -1759,7 +1808,7 @@ namespace ValdeVan.FluidTools.Table.Base
 
             // Despite the variable's name, the flag means a top border was found that differs from
             // the root's. The other three edge checks work the same way.
-            foreach (Position position in range.AllTopPositions)
+            foreach (Position position in range.FirstRowPositions)
             {
                 CellBase cell = GetMainCell(position);
                 if (cell != null && !cell.Borders.Top.IsEqualTo(topBorder))
@@ -1793,7 +1842,7 @@ namespace ValdeVan.FluidTools.Table.Base
             CellBorder borderLeft = rootCell.Borders.Left;
             bool rowSpanAllowed = false;
 
-            foreach (Position position in range.AllLeftPositions)
+            foreach (Position position in range.FirstColumnPositions)
             {
                 CellBase cell = GetMainCell(position);
                 if (cell != null && !cell.Borders.Left.IsEqualTo(borderLeft))
@@ -1827,7 +1876,7 @@ namespace ValdeVan.FluidTools.Table.Base
             CellBorder borderBottom = cell1.Borders.Bottom;
             bool colSpanAllowed = false;
 
-            foreach (Position position in range.AllBottomPositions)
+            foreach (Position position in range.LastRowPositions)
             {
                 CellBase cell = GetMainCell(position);
                 if (cell != null && !cell.Borders.Bottom.IsEqualTo(borderBottom))
@@ -1861,7 +1910,7 @@ namespace ValdeVan.FluidTools.Table.Base
             CellBorder borderRight = cell1.Borders.Right;
             bool colSpanAllowed = false;
 
-            foreach (Position position in range.AllRightPositions)
+            foreach (Position position in range.LastColumnPositions)
             {
                 CellBase cell = GetMainCell(position);
                 if (cell != null && !cell.Borders.Right.IsEqualTo(borderRight))
@@ -1877,7 +1926,7 @@ namespace ValdeVan.FluidTools.Table.Base
         private void AssignSubcellsToArray(CellBase mergedCell, Dictionary<Position, CellBase> preservedCells)
         {            
             Range rangeToSubcell = new Range(mergedCell.Row, mergedCell.Column, mergedCell.Row + mergedCell.RowSpan - 1, mergedCell.Column + mergedCell.ColSpan - 1); //Bereich ohne Cell                        
-            foreach (Position subCellPosition in rangeToSubcell.AllInsidePositions)
+            foreach (Position subCellPosition in rangeToSubcell.Positions)
             {
                 // The start position keeps the merged cell itself; only the other covered
                 // positions become SubCells.
@@ -1917,7 +1966,7 @@ namespace ValdeVan.FluidTools.Table.Base
                 // longer reports its former RowSpan and ColSpan.
                 Range mergedFullRange = new Range(rootCell.Row, rootCell.Column, rootCell.Row + rootCell.RowSpan - 1, rootCell.Column + rootCell.ColSpan - 1);
 
-                List<Position> subcellPositions = new List<Position>(mergedFullRange.AllInsidePositions);
+                List<Position> subcellPositions = new List<Position>(mergedFullRange.Positions);
                 subcellPositions.Remove(position);
                 // The root shrinks before the loop, so the positions it gave up are no longer part
                 // of its span when they get their own cells.
@@ -1945,19 +1994,19 @@ namespace ValdeVan.FluidTools.Table.Base
                     {
                         newMainCell.BackgroundColor = rootCell.BackgroundColor;
 
-                        if (subPosition.Column == mergedFullRange.Start.Column && rootCell.Borders.IsLeftBorderSet)
+                        if (subPosition.Column == mergedFullRange.Start.Column && rootCell.Borders.HasLeftBorder)
                         {
                             newMainCell.Borders.Left = rootCell.Borders.Left;
                         }
-                        if (subPosition.Column == mergedFullRange.End.Column && rootCell.Borders.IsRightBorderSet)
+                        if (subPosition.Column == mergedFullRange.End.Column && rootCell.Borders.HasRightBorder)
                         {
                             newMainCell.Borders.Right = rootCell.Borders.Right;
                         }
-                        if (subPosition.Row == mergedFullRange.Start.Row && rootCell.Borders.IsTopBorderSet)
+                        if (subPosition.Row == mergedFullRange.Start.Row && rootCell.Borders.HasTopBorder)
                         {
                             newMainCell.Borders.Top = rootCell.Borders.Top;
                         }
-                        if (subPosition.Row == mergedFullRange.End.Row && rootCell.Borders.IsBottomBorderSet)
+                        if (subPosition.Row == mergedFullRange.End.Row && rootCell.Borders.HasBottomBorder)
                         {
                             newMainCell.Borders.Bottom = rootCell.Borders.Bottom;
                         }
@@ -2019,12 +2068,12 @@ namespace ValdeVan.FluidTools.Table.Base
                 }
 
                 PointOnEdgeResult result = PointOnEdgeResult.None;
-                if (Columns.GetNearVerticalDividerIndex(point, epsilon) != -1)
+                if (Columns.GetColumnIndexAtPoint(point, epsilon) != -1)
                 {
                     result = PointOnEdgeResult.NearVerticalEdge;
                 }
 
-                if (Rows.GetNearHorizontalDividerIndex(point, epsilon) != -1)
+                if (Rows.GetRowAtPosition(point, epsilon) != -1)
                 {
                     // Both flags can be set at once when the point is near a corner of two
                     // dividers.
@@ -2050,7 +2099,7 @@ namespace ValdeVan.FluidTools.Table.Base
         {
             try
             {
-                int columnIndex = Columns.GetNearVerticalDividerIndex(point, epsilon);
+                int columnIndex = Columns.GetColumnIndexAtPoint(point, epsilon);
                 if (columnIndex == -1)
                 {
                     return false;
@@ -2116,7 +2165,7 @@ namespace ValdeVan.FluidTools.Table.Base
         {
             try
             {
-                int rowIndex = Rows.GetNearHorizontalDividerIndex(point, epsilon);
+                int rowIndex = Rows.GetRowAtPosition(point, epsilon);
                 if (rowIndex == -1)
                 {
                     return false;
@@ -2124,7 +2173,7 @@ namespace ValdeVan.FluidTools.Table.Base
 
                 IRowProperties row = Rows[rowIndex];
                 double rowHeight = row.Height;
-                if (rowHeight + height <= RowProperties.MinimumHeight)
+                if (rowHeight + height <= RowProperties.MinRowHeight)
                 {
                     return false;
                 }
@@ -2145,7 +2194,7 @@ namespace ValdeVan.FluidTools.Table.Base
                 {
                     IRowProperties nextRow = Rows[nextVisibleRow];
                     double nextHeight = nextRow.Height;
-                    if (nextHeight - height >= RowProperties.MinimumHeight)
+                    if (nextHeight - height >= RowProperties.MinRowHeight)
                     {
                         row.Height = rowHeight + height;
                         nextRow.Height = nextHeight - height;
@@ -2206,7 +2255,7 @@ namespace ValdeVan.FluidTools.Table.Base
             CellStyle.FontFamily = "Arial";
             CellStyle.FontSize = 10.0;
             CellStyle.FontStyle = FontStyle.Regular;
-            CellStyle.AutoBreakLinesOnExceedingCellBorders = false;
+            CellStyle.IsWordwrapping = false;
         }
 
         #endregion
@@ -2263,7 +2312,7 @@ namespace ValdeVan.FluidTools.Table.Base
             foreach (UpdatedAttributeLinkInfo entry in matchingEntries)
             {
                 //note: returns true if token is equal.
-                if (tokenTrimmedFromStartEnd.EndsWith(entry.TokenMatchingRule) && !string.IsNullOrEmpty(entry.NewContent))
+                if (tokenTrimmedFromStartEnd.EndsWith(entry.OldTextualLink) && !string.IsNullOrEmpty(entry.NewTextualLink))
                 {
                     updatedInfo = entry;
                     break;
@@ -2275,7 +2324,7 @@ namespace ValdeVan.FluidTools.Table.Base
                 return token;
             }
 
-            string newContent = updatedInfo.NewContent;
+            string newContent = updatedInfo.NewTextualLink;
             // The caller's reference is replaced by the matched entry's ObjectID, so later updates
             // of this token go by ID.
             objID = updatedInfo.ObjectID;
@@ -3258,7 +3307,7 @@ namespace ValdeVan.FluidTools.Table.Base
             return false;
         }
 
-        public void Accept(IVisitTableVisitor visitor)
+        public void Accept(ITableVisitor visitor)
         {
             visitor.Visit(this);
         }
@@ -3284,7 +3333,7 @@ namespace ValdeVan.FluidTools.Table.Base
         /// <summary>
         /// Exports the circuit-scheme as CSV-datafile
         /// </summary>
-        public virtual bool ToCsv(TableExport.TableExportParams exportParams)
+        public virtual bool ToCsv(CsvExportParams exportParams)
         {
             try
             {

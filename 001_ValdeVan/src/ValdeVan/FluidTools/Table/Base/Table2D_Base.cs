@@ -23,6 +23,18 @@ namespace ValdeVan.FluidTools.Table.Base
 	}
 
 	/// <summary>
+	/// The border side a border command changes; None where no side applies.
+	/// </summary>
+	public enum RightSide : int
+	{
+		None = -1,
+		Left = 0,
+		Top = 1,
+		Right = 2,
+		Bottom = 3
+	}
+
+	/// <summary>
 	/// Bit flags that can be combined, for example Left|Right = 5, all four outer sides = 15, and
 	/// all six borders = 63.
 	/// </summary>
@@ -40,7 +52,7 @@ namespace ValdeVan.FluidTools.Table.Base
 	/// <summary>
 	/// Success is zero. Any non-zero value names why the operation was refused.
 	/// </summary>
-	public enum TableOperationResult : int
+	public enum SubTableInsertionResult : int
 	{
 		Success = 0,
 		InvalidArguments = 1,
@@ -64,30 +76,28 @@ namespace ValdeVan.FluidTools.Table.Base
 	/// <summary>
 	/// Interface for a commadn object for execute/undo/redo functionality.
 	/// </summary>
-	public interface ITableCommand
+	public interface ICommand
 	{
 		bool Execute();
+		void Undo();
 	}
 
 	/// <summary>
 	/// Interface for a commadn object for execute/undo/redo functionality with undo support.
+	/// Only commands that implement this interface are recorded for undo.
 	/// </summary>
-	public interface IUndoableTableCommand : ITableCommand
+	public interface IUndoCommand : ICommand
 	{
-		/// <summary>
-		/// Only commands that implement this interface can be undone.
-		/// </summary>
-		void Undo();
 	}
 
 	/// <summary>
 	/// Interface provider for command processing utilities (eg execute/undo/redo functionality).
 	/// </summary>
-	public interface ICommandProcessor
+	public interface ICommandManager
 	{
 		event EventHandler CommandExecuted;
 
-		void ExecuteCommand( ITableCommand command );
+		void ExecuteCommand( ICommand command );
 		void Undo();
 		void Redo();
 		bool CanUndo();

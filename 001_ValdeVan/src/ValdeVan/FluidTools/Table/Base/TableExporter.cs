@@ -198,7 +198,7 @@ namespace ValdeVan.FluidTools.Table.Base
 				int numberOfExportedRows;
 				// ToXml reports how many rows it actually wrote, including header rows, and that
 				// count is written back so later steps use the same range.
-				XmlDocument tableDoc = table.ToXml(true, true, exportParams.StartRow, table.Settings.MaxRowCount, table.Settings.HeaderRowCount, out numberOfExportedRows, false);
+				XmlDocument tableDoc = table.CreateXml(true, true, exportParams.StartRow, table.DisplayProperties.NumberOfRows, table.DisplayProperties.RepeatRows, out numberOfExportedRows, false);
 				exportParams.NumberOfExportedRows = numberOfExportedRows;
 				// xml doc does not contain an encoding attribute but this is not a problem because the encoding is utf8 by default
 				tableDoc.Save(tableMs);
@@ -216,7 +216,7 @@ namespace ValdeVan.FluidTools.Table.Base
 			{
 				// The last row is StartRow + NumberOfExportedRows - 1 - HeaderRowCount. For
 				// example, start 10, 7 exported and 2 header rows give rows 10 to 14.
-				Range range2D = new Range(exportParams.StartRow, 0, exportParams.StartRow + exportParams.NumberOfExportedRows - 1 - table.Settings.HeaderRowCount, table.Columns.Count - 1);
+				Range range2D = new Range(exportParams.StartRow, 0, exportParams.StartRow + exportParams.NumberOfExportedRows - 1 - table.DisplayProperties.RepeatRows, table.Columns.Count - 1);
 				// A range that falls outside the table skips all link references without raising
 				// an error.
 				if (!table.IsValidRange(range2D))
@@ -225,14 +225,14 @@ namespace ValdeVan.FluidTools.Table.Base
 				{
 					TextCell textCell = table.GetMainCell(p) as TextCell;
 					Position tableCellPosition;
-					if (textCell != null && textCell.IsLink && textCell.HasChainedTableReferences && table.GetCellPosition(textCell, out tableCellPosition))
+					if (textCell != null && textCell.IsLink && textCell.ContainsValueReferences && table.GetCellPosition(textCell, out tableCellPosition))
 					{
 						// The converted table has no hidden columns, so the column is shifted left
 						// by the number of hidden columns before it.
 						int nHiddenColumnsBeforeCell = -1 * table.Columns.GetNumberOfHiddenColumnsBetween(0, tableCellPosition.Column);
 						// Data row StartRow maps to row HeaderRowCount of the converted table. For
 						// example, start 10 and 2 headers map row 12 to row 4.
-						Position adjustedPositionInMarcusTable = tableCellPosition.Offset(-1 * exportParams.StartRow + table.Settings.HeaderRowCount, nHiddenColumnsBeforeCell);
+						Position adjustedPositionInMarcusTable = tableCellPosition.Offset(-1 * exportParams.StartRow + table.DisplayProperties.RepeatRows, nHiddenColumnsBeforeCell);
 						FTTable.TextBoxCell marcusTextBoxCell = marcusTable.getCell(adjustedPositionInMarcusTable.Row, adjustedPositionInMarcusTable.Column) as FTTable.TextBoxCell;
 						if (marcusTextBoxCell != null)
 							marcusTextBoxCell.LinkState = textCell.GetLinkReferencesAsString();
@@ -247,29 +247,29 @@ namespace ValdeVan.FluidTools.Table.Base
 		{
 			bool updateTable = false;
 			// Math.Abs is used, so a negative scale is exported as its size only.
-			if (Math.Abs(Table.Settings.ScaleX) != 1.0)
+			if (Math.Abs(Table.DisplayProperties.ScaleX) != 1.0)
 			{
-				marcusTable.setTableWidthRel(Math.Abs(Table.Settings.ScaleX), false);
+				marcusTable.setTableWidthRel(Math.Abs(Table.DisplayProperties.ScaleX), false);
 				updateTable = true;
 			}
-			if (Math.Abs(Table.Settings.ScaleY) != 1.0)
+			if (Math.Abs(Table.DisplayProperties.ScaleY) != 1.0)
 			{
-				marcusTable.setTableHeightRel(Math.Abs(Table.Settings.ScaleY), false);
+				marcusTable.setTableHeightRel(Math.Abs(Table.DisplayProperties.ScaleY), false);
 				updateTable = true;
 			}
-			if (Table.Settings.AdditionalLineSpaceFactor != 0)
+			if (Table.DisplayProperties.AdditionalLineSpaceFactor != 0)
 			{
-				marcusTable.setAdditionalRowSpaceFactor(Table.Settings.AdditionalLineSpaceFactor);
+				marcusTable.setAdditionalRowSpaceFactor(Table.DisplayProperties.AdditionalLineSpaceFactor);
 				updateTable = true;
 			}
-			if (Table.Settings.AdditionalCellSpaceFactor != 0)
+			if (Table.DisplayProperties.AdditionalCellSpaceFactor != 0)
 			{
-				marcusTable.setAdditionalCellSpaceFactor(Table.Settings.AdditionalCellSpaceFactor);
+				marcusTable.setAdditionalCellSpaceFactor(Table.DisplayProperties.AdditionalCellSpaceFactor);
 				updateTable = true;
 			}
-			if (Table.Settings.FontSizeFactor != 1)
+			if (Table.DisplayProperties.FontSizeFactor != 1)
 			{
-				marcusTable.setFontSizeFactor(Table.Settings.FontSizeFactor);
+				marcusTable.setFontSizeFactor(Table.DisplayProperties.FontSizeFactor);
 				updateTable = true;
 			}
 			// The table is recomputed once, only if some override was applied.
@@ -334,7 +334,7 @@ namespace ValdeVan.FluidTools.Table.Base
 				// retrieve all relevant data
 				string bgImageIdent = newComponentNode.GetAttributeAsString(XmlTags.BackgroundImage, "");
 				string symbolRef = newComponentNode.GetAttributeAsString(XmlTags.SymbolRef, "");
-				CellImage.DisplayMode bgImageSizeMode = (CellImage.DisplayMode)newComponentNode.GetAttributeAsString(XmlTags.BackgroundImageSizeMode, (string)CellImage.DisplayMode.Zoom);
+				ZoneImageSizeMode bgImageSizeMode = (ZoneImageSizeMode)newComponentNode.GetAttributeAsString(XmlTags.BackgroundImageSizeMode, (string)ZoneImageSizeMode.Zoom);
 
 				// remove component child attributes that are not supported by the new component
 				newComponentNode.Attributes.RemoveNamedItem(XmlTags.AutoSize);
@@ -359,9 +359,9 @@ namespace ValdeVan.FluidTools.Table.Base
 					img.IsEmbedded = bgImageIdent.StartsWith("bin");
 					img.SizeMode = bgImageSizeMode;
 					if (img.IsEmbedded)
-						img.EmbeddedImageIdent = bgImageIdent;
+						img.Name = bgImageIdent;
 					else
-						img.FilePath = bgImageIdent;
+						img.SourcePath = bgImageIdent;
 
 					Size imageSize;
 					// The image is requested at the symbol's size, and its returned size is used,
@@ -402,18 +402,18 @@ namespace ValdeVan.FluidTools.Table.Base
 				List<Range> ranges = new List<Range>();
 				// Header rows are always included, because the export repeats them before the data
 				// rows.
-				if (table.Settings.HeaderRowCount > 0)
-					ranges.Add(new Range(0, 0, table.Settings.HeaderRowCount - 1, table.Columns.Count - 1));
-				ranges.Add(new Range(startRow, 0, startRow + numberOfExportedRows - 1 - table.Settings.HeaderRowCount, table.Columns.Count - 1));
+				if (table.DisplayProperties.RepeatRows > 0)
+					ranges.Add(new Range(0, 0, table.DisplayProperties.RepeatRows - 1, table.Columns.Count - 1));
+				ranges.Add(new Range(startRow, 0, startRow + numberOfExportedRows - 1 - table.DisplayProperties.RepeatRows, table.Columns.Count - 1));
 
 				foreach (Range range in ranges)
 				{
 					// Every cell is checked against each range, and the idents are not
 					// de-duplicated, so an image used in several cells is passed more than once.
-					foreach (CellBase cell in table.Cells)
+					foreach (CellBase cell in table.AllMainCells)
 					{
 						if (cell.BackgroundImage != null && cell.BackgroundImage.IsEmbedded && range.Contains(cell.Position))
-							imageIdents.Add(cell.BackgroundImage.EmbeddedImageIdent);
+							imageIdents.Add(cell.BackgroundImage.Name);
 					}
 				}
 				// The binary section is left out when no embedded image is used.
@@ -472,7 +472,7 @@ namespace ValdeVan.FluidTools.Table.Base
 		{
 			int result = 0;
 			// Skipping the header drops only row 0, even when HeaderRowCount is larger.
-			if (!parameters.AddHeaderCellsToExport)
+			if (!parameters.ExportHeaderNames)
 				result++;
 			return result;
 		}

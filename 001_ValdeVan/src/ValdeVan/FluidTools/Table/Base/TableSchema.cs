@@ -1,10 +1,9 @@
 using System;
-using ValdeVan.Common.Utilities;
 
 
 namespace ValdeVan.FluidTools.Table.Base
 {
-    public class TableSchema
+    public class TableDisplayProperties
     {
         private int _storageLayer;
         private int _additionalCellSpacerPixels;
@@ -37,6 +36,27 @@ namespace ValdeVan.FluidTools.Table.Base
 
         public double BaselineShift { get; set; }
 
+        public bool AnchorRight { get; set; }
+
+        public bool AnchorBottom { get; set; }
+
+        public double Rotation { get; set; }
+
+        /// <summary>
+        /// Rows shown of the table; 0 shows all.
+        /// </summary>
+        public int NumberOfRows { get; set; }
+
+        /// <summary>
+        /// Row height used when the table is exported; 0 keeps the rows' own heights.
+        /// </summary>
+        public double RowHeigthForExport { get; set; }
+
+        /// <summary>
+        /// Header rows repeated at the top of each exported part of a split table.
+        /// </summary>
+        public int RepeatRows { get; set; }
+
         public int PageNumberOffset { get; set; }
 
         public double FontSizeFactor
@@ -60,7 +80,7 @@ namespace ValdeVan.FluidTools.Table.Base
         }
 
         /// <summary>Constructor.</summary>
-        public TableSchema()
+        public TableDisplayProperties()
         {
             DrawingLayer = 1;
             ScaleX = ScaleY = 1.000000;
@@ -72,7 +92,7 @@ namespace ValdeVan.FluidTools.Table.Base
             BaselineShift = 0;
         }
 
-        protected TableSchema(TableSchema copy)
+        protected TableDisplayProperties(TableDisplayProperties copy)
         {
             // Goes through the setters, so the copied values are clamped again with the same
             // result.
@@ -88,16 +108,22 @@ namespace ValdeVan.FluidTools.Table.Base
             AdditionalCellSpaceFactor = copy.AdditionalCellSpaceFactor;
             FontSizeFactor = copy.FontSizeFactor;
             BaselineShift = copy.BaselineShift;
+            AnchorRight = copy.AnchorRight;
+            AnchorBottom = copy.AnchorBottom;
+            Rotation = copy.Rotation;
+            NumberOfRows = copy.NumberOfRows;
+            RowHeigthForExport = copy.RowHeigthForExport;
+            RepeatRows = copy.RepeatRows;
         }
 
-        public TableSchema CreateCopy()
+        public TableDisplayProperties CreateCopy()
         {
-            return new TableSchema(this);
+            return new TableDisplayProperties(this);
         }
 
         /// <summary>Returns true iff instance is equal to "other".</summary>
         /// <param name="other">other instance</param>
-        public bool IsEqualTo(TableSchema other)
+        public bool IsEqualTo(TableDisplayProperties other)
         {
             try
             {
@@ -117,6 +143,10 @@ namespace ValdeVan.FluidTools.Table.Base
                 if (Math.Abs(AdditionalCellSpaceFactor - other.AdditionalCellSpaceFactor) > 0.001) return false;
                 if (Math.Abs(FontSizeFactor - other.FontSizeFactor) > 0.001) return false;
                 if (Math.Abs(BaselineShift - other.BaselineShift) > 0.001) return false;
+                if (AnchorRight != other.AnchorRight || AnchorBottom != other.AnchorBottom) return false;
+                if (Math.Abs(Rotation - other.Rotation) > 0.001) return false;
+                if (NumberOfRows != other.NumberOfRows || RepeatRows != other.RepeatRows) return false;
+                if (Math.Abs(RowHeigthForExport - other.RowHeigthForExport) > 0.001) return false;
 
                 return true;
             }
@@ -128,6 +158,6 @@ namespace ValdeVan.FluidTools.Table.Base
         }
 
         /// <summary>Default table schema.</summary>
-        public static readonly TableSchema Default = new TableSchema();
+        public static readonly TableDisplayProperties Default = new TableDisplayProperties();
     }
 }

@@ -442,7 +442,7 @@ namespace ValdeVan.FluidTools.Table.Base
                     {
                         // For link cells each non-empty line is resolved through the resolver;
                         // empty lines pass through unchanged.
-                        if (this.IsValueReference)
+                        if (this.IsLink)
                         {
                             if (referencesResolver != null)
                             {
@@ -531,7 +531,7 @@ namespace ValdeVan.FluidTools.Table.Base
 
                 string[] lines = cellText.Split(new string[] { Environment.NewLine }, StringSplitOptions.None);
 
-                if ((lines != null) && (lines.Length == 1) && !style.TextWrap)
+                if ((lines != null) && (lines.Length == 1) && !style.IsWordwrapping)
                 {
                     return 1;
                 }
@@ -564,7 +564,7 @@ namespace ValdeVan.FluidTools.Table.Base
 
                                 lineHeight = Math.Max(lineHeight, (int)Math.Ceiling(textSize.Height));
 
-                                if (style.TextWrap)
+                                if (style.IsWordwrapping)
                                 {
                                     if (textSize.Width < Math.Abs(availableWidth))
                                     {
@@ -660,7 +660,7 @@ namespace ValdeVan.FluidTools.Table.Base
 
                             // An empty link cell is written without the is-link attribute, so it
                             // loads as plain text.
-                            if (String.IsNullOrEmpty(textToStore) && this.IsValueReference)
+                            if (String.IsNullOrEmpty(textToStore) && this.IsLink)
                             {
                                 xmlTextNode.Attributes.RemoveNamedItem(Base.TextCell.XmlTags.isLink);
                             }
@@ -735,7 +735,7 @@ namespace ValdeVan.FluidTools.Table.Base
 
         private void LoadInternalLinkReferences(XmlNode node)
         {
-            if (!this.IsValueReference)
+            if (!this.IsLink)
             {
                 return;
             }
@@ -882,7 +882,7 @@ namespace ValdeVan.FluidTools.Table.Base
 
         // ---
 
-        public override void Accept(ValdeVan.FluidTools.Table.Visitors.IVisitor visitor)
+        public override void Accept(ITableVisitor visitor)
         {
             visitor.Visit(this);
         }

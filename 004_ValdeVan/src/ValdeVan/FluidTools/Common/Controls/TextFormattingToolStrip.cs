@@ -1,6 +1,6 @@
 using ValdeVan.Common.Controls;
 using GalriVia;
-using GalriVia.FTComponent.ComponentGraphics;
+using static GalriVia.FTComponent.ComponentGraphics;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -96,7 +96,7 @@ namespace ValdeVan.FluidTools.Config.Controls
         /// </summary>
         /// <param name="ident">The identifier string.</param>
         /// <param name="value">The value string.</param>
-        public DesignationFormatOptionCell(string ident, string value, string[] itemLabels, string[] itemValues) : base(BrineVio.OptionCellType.UserControlCell)
+        public DesignationFormatOptionCell(string ident, string value, string[] itemLabels, string[] itemValues) : base(BrineVio.CellType.UserControlCell)
         {
             this.Ident = ident;
 
@@ -166,7 +166,7 @@ namespace ValdeVan.FluidTools.Config.Controls
                 return;
             }
 
-            this.OnValueChanged(this, new BrineVio.OptionCellValueEventArgs(this.Ident, this.Value));
+            this.OnValueChanged(this, new BrineVio.FSOptionEventArgs(this.Ident, this.Value));
         }
         #endregion private methods
     }

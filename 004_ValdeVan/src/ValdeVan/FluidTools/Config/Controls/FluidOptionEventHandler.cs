@@ -1,3 +1,4 @@
+using ValdeVan.FluidTools.Config.Base.OptionsPage.EventDataTypes;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -28,7 +29,7 @@ namespace ValdeVan.FluidTools.Config.Controls
 		/// Runs once per cell as the options view builds it. The checks below are independent ifs,
 		/// so one cell can pick up an error message, a preset state and an image in a single call.
 		/// </summary>
-		public virtual void OptionCellCreated(object sender, ValdeVan.FluidTools.Config.Base.OptionsPage.OptionEventArgs eventArgs)
+		public virtual void OptionCellCreated(object sender, ValdeVan.FluidTools.Config.Base.OptionsPage.EventDataTypes.OptionsDataGridCellEventArgs eventArgs)
 		{
 			OptionCell optionCell = sender as OptionCell;
 			// Every branch below treats the sender as an OptionCell, so senders of any other type
@@ -141,7 +142,7 @@ namespace ValdeVan.FluidTools.Config.Controls
 			}
 		}
 
-		public virtual void OptionClicked(object sender, ValdeVan.FluidTools.Config.Base.OptionsPage.OptionEventArgs eventArgs)
+		public virtual void OptionClicked(object sender, ValdeVan.FluidTools.Config.Base.OptionsPage.EventDataTypes.OptionsDataGridCellEventArgs eventArgs)
 		{
 		}
 
@@ -150,7 +151,7 @@ namespace ValdeVan.FluidTools.Config.Controls
 		/// then repaints that control. Values that fail to parse leave the preview property
 		/// unchanged but still trigger a refresh.
 		/// </summary>
-		public virtual void AfterOptionValueChanged(object sender, ValdeVan.FluidTools.Config.Base.OptionsPage.OptionEventArgs eventArgs)
+		public virtual void AfterOptionValueChanged(object sender, ValdeVan.FluidTools.Config.Base.OptionsPage.EventDataTypes.OptionsDataGridCellEventArgs eventArgs)
 		{
 			// Update the FontControl with all font/size related Options
 			string fontControlIdent = "Internal.FontSizePreview";
@@ -570,7 +571,7 @@ namespace ValdeVan.FluidTools.Config.Controls
 			}
 		}
 
-		public virtual void OptionUserInput(object sender, ValdeVan.FluidTools.Config.Base.OptionsPage.OptionEventArgs eventArgs)
+		public virtual void OptionUserInput(object sender, ValdeVan.FluidTools.Config.Base.OptionsPage.EventDataTypes.OptionsDataGridCellEventArgs eventArgs)
 		{
 		}
 

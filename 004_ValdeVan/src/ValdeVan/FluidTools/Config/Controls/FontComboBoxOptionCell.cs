@@ -89,7 +89,7 @@ namespace ValdeVan.FluidTools.Config.Controls
         /// <param name="ident">The identifier string.</param>
         /// <param name="value">The value string.</param>
         /// <param name="indeterminate">If both multiple files are selected the value is shown as indeterminate.</param>
-        public FontComboBoxOptionCell(string ident, string value, bool indeterminate) : base(BrineVio.OptionCellType.ComboBoxCell)
+        public FontComboBoxOptionCell(string ident, string value, bool indeterminate) : base(BrineVio.CellType.ComboBoxCell)
         {
             this.Ident = ident;
 
@@ -199,7 +199,7 @@ namespace ValdeVan.FluidTools.Config.Controls
             }
 
             // A blank value counts as indeterminate only for nullable cells.
-            this.OnValueChanged(this, new BrineVio.OptionCellValueEventArgs(this.Ident, this.Value, this.__isNullable && this.Value == string.Empty));
+            this.OnValueChanged(this, new BrineVio.FSOptionEventArgs(this.Ident, this.Value, this.__isNullable && this.Value == string.Empty));
         }
         #endregion private methods
     }

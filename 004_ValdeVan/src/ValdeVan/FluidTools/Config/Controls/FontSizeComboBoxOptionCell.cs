@@ -10,7 +10,7 @@ namespace ValdeVan.FluidTools.Config.Controls
     /// <summary>
     /// A combo box with integer values used for font size.
     /// </summary>
-    public class FontSizeComboBoxOptionCell : BrineVio.OptionCell, BrineVio.IIndeterminate
+    public class FontSizeComboBoxOptionCell : BrineVio.OptionCell, BrineVio.IIndeterminateCell
     {
         #region fields
         /// <summary>
@@ -200,7 +200,7 @@ namespace ValdeVan.FluidTools.Config.Controls
         /// <param name="value">The value string.</param>
         /// <param name="itemLabels">The labels for the list items.</param>
         /// <param name="indeterminate">If both multiple files are selected the value is shown as indeterminate.</param>
-        public FontSizeComboBoxOptionCell(string ident, string value, string[] itemLabels, bool indeterminate) : base(BrineVio.OptionCellType.ComboBoxCell)
+        public FontSizeComboBoxOptionCell(string ident, string value, string[] itemLabels, bool indeterminate) : base(BrineVio.CellType.ComboBoxCell)
         {
             this.Ident = ident;
 
@@ -335,7 +335,7 @@ namespace ValdeVan.FluidTools.Config.Controls
 
             // Indeterminate is passed along so subscribers can tell a blank value from a real
             // size.
-            this.OnValueChanged(this, new BrineVio.OptionCellValueEventArgs(this.Ident, this.Value, this.Indeterminate));
+            this.OnValueChanged(this, new BrineVio.FSOptionEventArgs(this.Ident, this.Value, this.Indeterminate));
         }
         #endregion private methods
     }

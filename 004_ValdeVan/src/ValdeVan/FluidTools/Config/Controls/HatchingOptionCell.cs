@@ -102,7 +102,7 @@ namespace ValdeVan.FluidTools.Config.Controls
         /// </summary>
         /// <param name="ident">The identifier string.</param>
         /// <param name="value">The value string.</param>
-        public HatchingOptionCell(string ident, string value) : base(BrineVio.OptionCellType.UserControlCell)
+        public HatchingOptionCell(string ident, string value) : base(BrineVio.CellType.UserControlCell)
         {
             // The size is taken from the freshly created control, before any settings are applied.
             this.Ident = ident;
@@ -167,7 +167,7 @@ namespace ValdeVan.FluidTools.Config.Controls
             }
 
             // Subscribers receive the settings re-read from the control as an invariant string.
-            this.OnValueChanged(this, new BrineVio.OptionCellValueEventArgs(this.Ident, this.Value));
+            this.OnValueChanged(this, new BrineVio.FSOptionEventArgs(this.Ident, this.Value));
         }
         #endregion private methods
     }

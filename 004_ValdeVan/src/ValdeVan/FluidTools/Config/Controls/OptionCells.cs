@@ -230,7 +230,7 @@ namespace ValdeVan.FluidTools.Config.Controls
 		/// Value is assigned before the ValueChanged handler is attached, so setting the initial
 		/// colour raises no change event.
 		/// </summary>
-		public ColorPickerOptionCell(string ident, string value) : base(_f831_.UserControlCell)
+		public ColorPickerOptionCell(string ident, string value) : base(CellType.UserControlCell)
 		{
 			this.Ident = ident;
 
@@ -258,7 +258,7 @@ namespace ValdeVan.FluidTools.Config.Controls
 		{
 			if(m_Updating)
 				return;
-			OnValueChanged(this, new _c426_(Ident, this.Value));
+			OnValueChanged(this, new FSOptionEventArgs(Ident, this.Value));
 		}
 	}
 
@@ -322,7 +322,7 @@ namespace ValdeVan.FluidTools.Config.Controls
 
 		private bool m_Updating;
 		private Size m_InitialControlSize;
-		public LineCapOptionCell(string ident, string value) : base(_f831_.UserControlCell)
+		public LineCapOptionCell(string ident, string value) : base(CellType.UserControlCell)
 		{
 			this.Ident = ident;
 
@@ -349,7 +349,7 @@ namespace ValdeVan.FluidTools.Config.Controls
 		{
 			if(m_Updating)
 				return;
-			OnValueChanged(this, new _c426_(Ident, Value));
+			OnValueChanged(this, new FSOptionEventArgs(Ident, Value));
 		}
 	}
 
@@ -397,7 +397,7 @@ namespace ValdeVan.FluidTools.Config.Controls
 
 		private bool m_Updating;
 		private Size m_InitialControlSize;
-		public LineStyleOptionCell(string ident, string value) : base(_f831_.UserControlCell)
+		public LineStyleOptionCell(string ident, string value) : base(CellType.UserControlCell)
 		{
 			this.Ident = ident;
 
@@ -422,7 +422,7 @@ namespace ValdeVan.FluidTools.Config.Controls
 		{
 			if(m_Updating)
 				return;
-			OnValueChanged(this, new _c426_(Ident, Value));
+			OnValueChanged(this, new FSOptionEventArgs(Ident, Value));
 		}
 
 		/// <summary>
@@ -514,7 +514,7 @@ namespace ValdeVan.FluidTools.Config.Controls
 
 		private bool m_Updating;
 		private Size m_InitialControlSize;
-		public LineWidthOptionCell(string ident, string value) : base(_f831_.UserControlCell)
+		public LineWidthOptionCell(string ident, string value) : base(CellType.UserControlCell)
 		{
 			this.Ident = ident;
 
@@ -542,7 +542,7 @@ namespace ValdeVan.FluidTools.Config.Controls
 		{
 			if(m_Updating)
 				return;
-			OnValueChanged(this, new _c426_(Ident, Value));
+			OnValueChanged(this, new FSOptionEventArgs(Ident, Value));
 		}
 	}
 		
@@ -599,7 +599,7 @@ namespace ValdeVan.FluidTools.Config.Controls
 		private bool m_Updating;
 		
 		private Size m_InitialControlSize;
-		public ColorOptionCell(string ident, string value) : base(_f831_.UserControlCell)
+		public ColorOptionCell(string ident, string value) : base(CellType.UserControlCell)
 		{
 			this.Ident = ident;
 			CellControl = new LineCtrls.ColorControl();
@@ -623,7 +623,7 @@ namespace ValdeVan.FluidTools.Config.Controls
 		{
 			if(m_Updating)
 				return;
-			OnValueChanged(this, new _c426_(Ident, Value));
+			OnValueChanged(this, new FSOptionEventArgs(Ident, Value));
 		}
 	}
 
@@ -682,7 +682,7 @@ namespace ValdeVan.FluidTools.Config.Controls
 		/// </summary>
 		public int ControlHeight { get; set; }
 		
-		public DrawingLayerOptionCell(string ident, string value) : base(_f831_.UserControlCell)
+		public DrawingLayerOptionCell(string ident, string value) : base(CellType.UserControlCell)
 		{
 			this.Ident = ident;
 			CellControl = new DrawingLayerCtrl._c64_();
@@ -710,7 +710,7 @@ namespace ValdeVan.FluidTools.Config.Controls
 		{
 			if(m_Updating)
 				return;
-			OnValueChanged(this, new _c426_(Ident, Value));
+			OnValueChanged(this, new FSOptionEventArgs(Ident, Value));
 		}			
 	}
 			
@@ -733,7 +733,7 @@ namespace ValdeVan.FluidTools.Config.Controls
 
 		public int ControlHeight { get; set; }
 
-		public PreviewOptionCell(string ident) : base(_f831_.UserControlCell)
+		public PreviewOptionCell(string ident) : base(CellType.UserControlCell)
 		{
 			this.Ident = ident;
 

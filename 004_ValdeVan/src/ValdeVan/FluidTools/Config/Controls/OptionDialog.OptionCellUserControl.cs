@@ -1,4 +1,4 @@
-using GalriVia.FTCircuit;
+using static GalriVia.FTCircuit;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -67,7 +67,7 @@ namespace ValdeVan.FluidTools.Config.Controls
         /// </summary>
         private GalriVia.AutoDisplayAttributesConverter Converter = new GalriVia.AutoDisplayAttributesConverter();
 
-        public FTPreviewOptionCellModernAttribut(string ident, string value) : base(BrineVio.eOptionCellType.UserControlCell)
+        public FTPreviewOptionCellModernAttribut(string ident, string value) : base(BrineVio.CellType.UserControlCell)
         {
             this.Ident = ident;
             this.CellControl = new AutoDisplayAttributesCtrl.AutoDisplayAttributesControl();
@@ -99,7 +99,7 @@ namespace ValdeVan.FluidTools.Config.Controls
 				return;
 			}
 
-			base.OnValueChanged(this, new BrineVio.OptionValueChangedEventArgs(this.Ident, this.Value));
+			base.OnValueChanged(this, new BrineVio.FSOptionEventArgs(this.Ident, this.Value));
 		}
 	}
 

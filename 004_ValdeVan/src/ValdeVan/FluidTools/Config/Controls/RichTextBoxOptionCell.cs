@@ -134,7 +134,7 @@ namespace ValdeVan.FluidTools.Config.Controls
         /// <param name="ident">The identifier string.</param>
         /// <param name="value">The value string.</param>
         public RichTextBoxOptionCell(string ident, string value)
-            : base(BrineVio.OptionCellType.UserControlCell)
+            : base(BrineVio.CellType.UserControlCell)
         {
             this.Ident = ident;
 
@@ -212,7 +212,7 @@ namespace ValdeVan.FluidTools.Config.Controls
             }
 
             // Value re-reads the lines, so subscribers get the text as it is after the edit.
-            this.OnValueChanged(this, new BrineVio.OptionCellValueEventArgs(this.Ident, this.Value));
+            this.OnValueChanged(this, new BrineVio.FSOptionEventArgs(this.Ident, this.Value));
         }
 
         /// <summary>

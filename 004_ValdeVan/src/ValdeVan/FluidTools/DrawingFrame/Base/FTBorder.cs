@@ -7,7 +7,7 @@ using System.Xml;
 
 namespace ValdeVan.FluidTools.DrawingFrame.Base
 {
-    public class FTBorder : _c3ab_
+    public class FTBorder : NotifyPropertyChangedBase
     {
         /// <summary>
         /// This default instance is the reference for the defaults: Save omits matching values, and

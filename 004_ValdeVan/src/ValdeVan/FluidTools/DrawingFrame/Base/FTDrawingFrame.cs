@@ -10,10 +10,7 @@ namespace ValdeVan.FluidTools.DrawingFrame.Base
     using ValdeVan.Common.Extensions;
 
     using Common;
-    using Data.Base;
-    using DrawingFrame.Base.Resources.Images;
     using GalriVia;
-    using Symbol.App;
     using Table.Base;
 
     /// <summary>
@@ -22,7 +19,7 @@ namespace ValdeVan.FluidTools.DrawingFrame.Base
     /// elements. All sheet coordinates are in millimetres, with the origin at the top-left page
     /// corner.
     /// </summary>
-    public class FTDrawingFrame : NotifyPropertyChangedBase
+    public partial class FTDrawingFrame : NotifyPropertyChangedBase
     {
         #region Enums
         
@@ -279,7 +276,7 @@ namespace ValdeVan.FluidTools.DrawingFrame.Base
                 
                 // The default grid has 6 rows lettered from "A" in upper case and 8 columns
                 // numbered from "1". Both use Arial at "66%".
-                this.RowPageDivision.Init(50.0, GalriVia.FTUnitLength.Unit_mm,
+                this.RowPageDivision.Set(50.0, GalriVia.FTUnitLength.Unit_mm,
                                                  6,
                                                  GalriVia.PageDivisionData.DividerCountMode.LetterUpper,
                                                  "A",
@@ -287,7 +284,7 @@ namespace ValdeVan.FluidTools.DrawingFrame.Base
                                                  null,
                                                  "Arial",
                                                  "66%");
-                this.ColumnPageDivision.Init(50.0, GalriVia.FTUnitLength.Unit_mm,
+                this.ColumnPageDivision.Set(50.0, GalriVia.FTUnitLength.Unit_mm,
                                                     8,
                                                     GalriVia.PageDivisionData.DividerCountMode.Number,
                                                     "1",
@@ -298,8 +295,8 @@ namespace ValdeVan.FluidTools.DrawingFrame.Base
 
                 this.OuterBorder.Clear();
                 this.InnerBorder.Clear();
-                this.OuterMargin.Init(15, 5, 5, 5, GalriVia.FTUnitLength.Unit_mm);
-                this.InnerMargin.Init(5, 5, 5, 5, GalriVia.FTUnitLength.Unit_mm);
+                this.OuterMargin.SetMargins(15, 5, 5, 5, GalriVia.FTUnitLength.Unit_mm);
+                this.InnerMargin.SetMargins(5, 5, 5, 5, GalriVia.FTUnitLength.Unit_mm);
 
                 this.TitleBlock.Clear();
 
@@ -1331,8 +1328,8 @@ namespace ValdeVan.FluidTools.DrawingFrame.Base
                 this.UpdateColumnDivisionTabStops();
 
                 // add tab stops and skipI/O
-                string rowTabStops = this.RowPageDivision.GetTabStopsString(0.0);
-                string colTabStops = this.ColumnPageDivision.GetTabStopsString(0.0);
+                string rowTabStops = this.RowPageDivision.GetTabStopsInSpaceDelimitedString(0.0);
+                string colTabStops = this.ColumnPageDivision.GetTabStopsInSpaceDelimitedString(0.0);
 
                 node.SetAttributeNode(FTXMLHelper.CreateAttribute(circDoc, XmlTags.row_tab_stops, rowTabStops));
                 node.SetAttributeNode(FTXMLHelper.CreateAttribute(circDoc, XmlTags.col_tab_stops, colTabStops));

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Xml;
 using ValdeVan.Common.Extensions;
-using FluidDraw.UI;
 
 namespace ValdeVan.FluidTools.DrawingFrame.Base
 {
@@ -11,7 +10,7 @@ namespace ValdeVan.FluidTools.DrawingFrame.Base
     /// Holds the sheet size in its own unit; the pixel values derived from it decide whether
     /// folding marks apply.
     /// </summary>
-    public class FTDrawingSize : NotifyPropertyChangedBase
+    public partial class FTDrawingSize : NotifyPropertyChangedBase
     {
         /// <summary>
         /// This struct defines a 'folding mark' that is drawn into the vector drawing on

@@ -2,7 +2,6 @@ using System;
 using GalriVia;
 using System.Xml;
 using ValdeVan.Common.Extensions;
-using FluidDraw.UI;
 
 namespace ValdeVan.FluidTools.DrawingFrame.Base
 {

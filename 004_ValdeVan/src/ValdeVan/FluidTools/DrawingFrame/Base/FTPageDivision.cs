@@ -11,7 +11,7 @@ namespace ValdeVan.FluidTools.DrawingFrame.Base
     /// Border-division settings: either a fixed count of sections or a section size in Unit, plus
     /// the label style and the division positions (TabStops) derived from them.
     /// </summary>
-    public class FTPageDivision : NotifyPropertyChangedBase
+    public partial class FTPageDivision : NotifyPropertyChangedBase
     {
         /// <summary>
         /// Fallback values for Load; the instance is shared, so changing it changes the defaults of

@@ -16,7 +16,7 @@ namespace ValdeVan.FluidTools.DrawingFrame.Base
     /// <summary>
     /// the title block data and methods related to the title block
     /// </summary>
-    public class FTTitleBlock : FTBase
+    public class FTTitleBlock : NotifyPropertyChangedBase
     {
         #region Xml tags
 
@@ -56,12 +56,12 @@ namespace ValdeVan.FluidTools.DrawingFrame.Base
 
         #region Data
 
-        private Common.HorizontalAlign m_HAlign = HorizontalAlign.Right;
+        private HorizontalAlign m_HAlign = HorizontalAlign.Right;
 
-        public Common.HorizontalAlign HAlign
+        public HorizontalAlign HAlign
         {
             get { return m_HAlign; }
-            set { SetField<Common.HorizontalAlign>(ref m_HAlign, value, "HAlign"); }
+            set { SetField<HorizontalAlign>(ref m_HAlign, value, "HAlign"); }
         }
 
         private VerticalAlign m_VAlign = VerticalAlign.Bottom;

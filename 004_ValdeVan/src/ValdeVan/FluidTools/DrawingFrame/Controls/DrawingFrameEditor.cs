@@ -48,7 +48,7 @@ namespace ValdeVan.FluidTools.DrawingFrame.Controls
         private string _currentOpenFileName;
 
         // for preview:
-        private TitleBlockPreviewForm _titleBlockPreviewForm;
+        private DrawingFramePreviewForm _titleBlockPreviewForm;
 
         // defined by subsequent application and used by individual controls
         private List<DrawingFrameAttribute> _standardAttributes;
@@ -60,11 +60,11 @@ namespace ValdeVan.FluidTools.DrawingFrame.Controls
         private bool _showExistingFileNameOnExit;
 
         // for combobox built-in titleblocks:
-        List<TBItem> _builtInTitleBlocks = new List<TBItem>();
-        TBItem _builtInDefaultTitleBlock = null;
+        List<TitleBlockTemplate> _builtInTitleBlocks = new List<TitleBlockTemplate>();
+        TitleBlockTemplate _builtInDefaultTitleBlock = null;
 
         // for list of templates:
-        List<TBItem> _builtInTemplates = new List<TBItem>();
+        List<TitleBlockTemplate> _builtInTemplates = new List<TitleBlockTemplate>();
         System.Windows.Forms.Keys _zoomKey = System.Windows.Forms.Keys.None;
 
         private bool _isClosed;
@@ -197,7 +197,7 @@ namespace ValdeVan.FluidTools.DrawingFrame.Controls
 
             _handlesCreated = false;
 
-            _titleBlockPreviewForm = new TitleBlockPreviewForm();
+            _titleBlockPreviewForm = new DrawingFramePreviewForm();
             fillBuiltInTemplates();
 
             CompressFiles = false;
@@ -287,8 +287,8 @@ namespace ValdeVan.FluidTools.DrawingFrame.Controls
             _currentFTDrawingFrame.RectangleLine.PropertyChanged += new PropertyChangedEventHandler(_currentFTDrawingFrame_PropertyChanged);
             _currentFTDrawingFrame.RowDividers.PropertyChanged += new PropertyChangedEventHandler(_currentFTDrawingFrame_PropertyChanged);
             _currentFTDrawingFrame.ColumnDividers.PropertyChanged += new PropertyChangedEventHandler(_currentFTDrawingFrame_PropertyChanged);
-            _currentFTDrawingFrame.FramePosition.PropertyChanged += new PropertyChangedEventHandler(_currentFTDrawingFrame_PropertyChanged);
-            _currentFTDrawingFrame.DrawingScale.PropertyChanged += new PropertyChangedEventHandler(_currentFTDrawingFrame_PropertyChanged);
+            _currentFTDrawingFrame.OuterMargin.PropertyChanged += new PropertyChangedEventHandler(_currentFTDrawingFrame_PropertyChanged);
+            _currentFTDrawingFrame.InnerMargin.PropertyChanged += new PropertyChangedEventHandler(_currentFTDrawingFrame_PropertyChanged);
             _currentFTDrawingFrame.ROWItemline.PropertyChanged += new PropertyChangedEventHandler(_currentFTDrawingFrame_PropertyChanged);
             _currentFTDrawingFrame.COLItemline.PropertyChanged += new PropertyChangedEventHandler(_currentFTDrawingFrame_PropertyChanged);
             _currentFTDrawingFrame.TitleBlock.PropertyChanged += new PropertyChangedEventHandler(_currentFTDrawingFrame_PropertyChanged);
@@ -901,7 +901,7 @@ namespace ValdeVan.FluidTools.DrawingFrame.Controls
                         // All previews and the preview form share this one bitmap, which
                         // FormClosed disposes.
                         _drawingFramePreview.BackgroundBitmap = _backgroundBitmap;
-                        _titleBlockPreviewForm.BackgroundBitmap = _backgroundBitmap;
+                        _titleBlockPreviewForm.PreviewBitmap = _backgroundBitmap;
                     }
                 }
             }
@@ -1205,7 +1205,7 @@ namespace ValdeVan.FluidTools.DrawingFrame.Controls
 
                 foreach (TemplateFile f in frames)
                 {
-                    TBItem tbi = new TBItem(f.FileName, f.DisplayName);
+                    TitleBlockTemplate tbi = new TitleBlockTemplate(f.FileName, f.DisplayName);
                     _builtInTemplates.Add(tbi);
                 }
             }
@@ -1240,7 +1240,7 @@ namespace ValdeVan.FluidTools.DrawingFrame.Controls
                     // templates that loaded.
                     if (ftdf.Load(template))
                     {
-                        TBItem tbi = new TBItem(template, ftdf.Name);
+                        TitleBlockTemplate tbi = new TitleBlockTemplate(template, ftdf.Name);
                         _builtInTemplates.Add(tbi);
                         // In our system a file name still contains a file path as well.
                         if (template.Equals(defaultTemplate, StringComparison.OrdinalIgnoreCase))
@@ -1290,7 +1290,7 @@ namespace ValdeVan.FluidTools.DrawingFrame.Controls
                     // Title blocks without a name are left out.
                     if (!string.IsNullOrEmpty(tb.Name))
                     {
-                        TBItem tbi = new TBItem(tblock, tb.Name);
+                        TitleBlockTemplate tbi = new TitleBlockTemplate(tblock, tb.Name);
                         _builtInTitleBlocks.Add(tbi);
                         // In our system a file name still contains a file path as well.
                         if (tblock.Equals(defaultTemplate, StringComparison.OrdinalIgnoreCase))
@@ -1707,7 +1707,7 @@ namespace ValdeVan.FluidTools.DrawingFrame.Controls
                 }
                 
                 // Return true if file name (with full path) possesses any of Title Blocks originated from FluidDraw.
-                foreach (TBItem tempParamCurr in _builtInTemplates)
+                foreach (TitleBlockTemplate tempParamCurr in _builtInTemplates)
                 {
                     // Full paths are compared without case.
                     if (fileName.Equals(tempParamCurr.FullPath, StringComparison.OrdinalIgnoreCase))

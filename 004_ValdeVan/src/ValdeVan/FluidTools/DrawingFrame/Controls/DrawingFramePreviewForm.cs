@@ -5,7 +5,6 @@ using System.Runtime.InteropServices;
 using System;
 
 using ValdeVan.Common;
-using ValdeVan.FluidTools.Common.AboutBoxUtilities;
 using ValdeVan.FluidTools.Common.Controls;
 
 namespace ValdeVan.FluidTools.DrawingFrame.Controls

@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 
 using ValdeVan.Common;
-using ValdeVan.FluidTools.Common.AboutBoxUtilities;
 
 namespace ValdeVan.FluidTools.DrawingFrame.Controls
 {

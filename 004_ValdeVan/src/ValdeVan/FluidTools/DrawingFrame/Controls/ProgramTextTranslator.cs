@@ -34,6 +34,10 @@ namespace ValdeVan.FluidTools.DrawingFrame.Controls
 		/// <summary>
 		/// Returning null means no text id is resolved by this translator.
 		/// </summary>
+		bool ValdeVan.Common.IContentTranslator.IsReady { get { return _f4b0b_; } }
+		string ValdeVan.Common.IContentTranslator.DkiLanguage { get { return _f4b0c_; } }
+		void ValdeVan.Common.IContentTranslator.LoadTranslationTableNow() { _f4b0d_(); }
+
 		public string ResolveTextId( string textId )
 		{
 			return null;

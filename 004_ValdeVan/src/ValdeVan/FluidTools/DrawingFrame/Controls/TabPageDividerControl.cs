@@ -1,6 +1,6 @@
 using ValdeVan.FluidTools.DrawingFrame.Base;
 using GalriVia;
-using GalriVia.PageDivisionData;
+using static GalriVia.PageDivisionData;
 using System;
 using System.Drawing;
 using System.Windows.Forms;

@@ -1,5 +1,5 @@
 namespace ValdeVan.FluidTools.DrawingFrame.Controls {
-    public class TabTemplateControl : System.Windows.Forms.UserControl {
+    public partial class TabTemplateControl : System.Windows.Forms.UserControl {
         private bool _isUpdating;
 
         private string _lastDirectory;
@@ -161,7 +161,7 @@ namespace ValdeVan.FluidTools.DrawingFrame.Controls {
                 UseBuiltIn = optionUseBuiltInDrawingFrame.Checked;
                 // With no item selected, TemplatePath keeps its previous value.
                 if(UseBuiltIn && comboBoxDrawingFrameTypes.SelectedItem != null) {
-                    TemplatePath = ((BuiltInTemplate)comboBoxDrawingFrameTypes.SelectedItem).FileName;
+                    TemplatePath = ((TitleBlockTemplate)comboBoxDrawingFrameTypes.SelectedItem).FileName;
                 }
                 if(!CreateNew && !UseBuiltIn) {
                     TemplatePath = textBoxExistingDrawingFrame.Text;
@@ -175,14 +175,14 @@ namespace ValdeVan.FluidTools.DrawingFrame.Controls {
             catch(System.Exception) { }
         }
 
-        public void DefineBuiltInTemplates(System.Collections.Generic.List<BuiltInTemplate> templates,int selectedIndex) {
+        public void DefineBuiltInTemplates(System.Collections.Generic.List<TitleBlockTemplate> templates,int selectedIndex) {
             try { 
                 // Suppresses OnOptionChanged from the combo's SelectedIndexChanged while the list
                 // is rebuilt.
                 _isUpdating = true;
                 comboBoxDrawingFrameTypes.Items.Clear();
                 if(templates != null) {
-                    foreach(BuiltInTemplate template in templates) {
+                    foreach(TitleBlockTemplate template in templates) {
                         comboBoxDrawingFrameTypes.Items.Add(template);
                     }
                 }

@@ -501,6 +501,7 @@ namespace ValdeVan.FluidTools.DrawingFrame.Controls
 
         public string FileName { get; private set; }
         public string Name { get; private set; }
+        public string FullPath => FileName;
 
         /// <summary>
         /// The combo box shows this text, so items appear under their translated Name and FileName

@@ -16,6 +16,8 @@ using System.Diagnostics;
 using ValdeVan.FluidTools.FlexList.Base;
 using ValdeVan.FluidTools.Table.Base;
 using ValdeVan.Common;
+using Position = SourceGrid.Position;
+using Range = SourceGrid.Range;
 
 namespace ValdeVan.FluidTools.FlexList.Controls
 {

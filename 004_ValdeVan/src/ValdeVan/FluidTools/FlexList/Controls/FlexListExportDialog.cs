@@ -14,7 +14,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls
 	/// Collects export options and the column choice, then writes the evaluated list table to a
 	/// delimited file when OK is pressed.
 	/// </summary>
-	public class FlexListExportDialog : Form
+	public partial class FlexListExportDialog : Form
 	{
 		private FlexListEvaluationParams m_ListEvalParams;
 

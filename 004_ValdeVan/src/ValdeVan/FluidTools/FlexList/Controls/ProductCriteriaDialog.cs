@@ -7,7 +7,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls
 
     using ValdeVan.FluidTools.FlexList.Base;
     using ValdeVan.Common;
-    using DevAge.ComponentModel.Validator;
+    using static DevAge.ComponentModel.Validator;
     using SourceGrid;
     using SourceGrid.Cells;
     using SourceGrid.Cells.Controllers;

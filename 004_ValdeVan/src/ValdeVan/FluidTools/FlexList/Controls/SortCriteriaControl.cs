@@ -632,6 +632,10 @@ namespace ValdeVan.FluidTools.FlexList.Controls
                 get { return null; }
             }
 
+            bool ValdeVan.Common.IContentTranslator.IsReady { get { return HasCustomTranslations; } }
+            string ValdeVan.Common.IContentTranslator.DkiLanguage { get { return ProgramLanguage; } }
+            void ValdeVan.Common.IContentTranslator.LoadTranslationTableNow() { Reload(); }
+
             public string ResolveTextId(string textId)
             {
                 return null;

@@ -45,7 +45,7 @@ namespace ValdeVan.FluidTools.Table.Controls
             this.tableView._f6492_ = true;
             this.tableView.ReferencesResolver = GalriVia.ListAndTables._c28b_._f4b17_(this.currentProject, this.currentCircuit);
             this.translator = new ContentTranslatorWrapper(GalriVia.ListAndTables.ContentTranslatorFactory.GetTranslator(this.currentCircuit, this.currentProject));
-            if (translator != null) this.translationTableAvailable = translator._f4b0b_;
+            if (translator != null) this.translationTableAvailable = translator.IsReady;
 
             // Initialize views
             geometricPropertiesControl.Table = this.Table;
@@ -359,7 +359,7 @@ namespace ValdeVan.FluidTools.Table.Controls
         {
             if (translator != null)
             {
-                translator._f4b0d_();
+                translator.LoadTranslationTableNow();
                 tableView.Translator = translator;
             }
         }
@@ -867,14 +867,14 @@ namespace ValdeVan.FluidTools.Table.Controls
             {
                 this._baseTranslator = baseTranslator;
             }
-            public bool _f4b0b_
+            public bool IsReady
             {
                 get
                 {
-                    return _baseTranslator._f4b0b_;
+                    return _baseTranslator.IsReady;
                 }
             }
-            public string _f4b0c_
+            public string DkiLanguage
             {
                 get
                 {
@@ -905,9 +905,9 @@ namespace ValdeVan.FluidTools.Table.Controls
                 return text;
             }
 
-            public void _f4b0d_()
+            public void LoadTranslationTableNow()
             {
-                _baseTranslator._f4b0d_();
+                _baseTranslator.LoadTranslationTableNow();
             }
         }
     }

@@ -10,7 +10,7 @@ using GalriVia.ListAndTables;
 
 namespace ValdeVan.FluidTools.Table.Controls
 {
-    public class ExportTableDialog : Form
+    public partial class ExportTableDialog : Form
     {
         #region class members
         protected Table2D m_Table;

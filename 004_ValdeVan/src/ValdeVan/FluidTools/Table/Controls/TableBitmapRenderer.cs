@@ -4,7 +4,7 @@ using System.Drawing;
 using ValdeVan.Common;
 using ValdeVan.FluidTools.Table.Base;
 using GalriVia;
-using GalriVia.FTComponent.ComponentGraphics;
+using static GalriVia.FTComponent.ComponentGraphics;
 
 namespace ValdeVan.FluidTools.Table.Controls
 {

@@ -16,6 +16,19 @@ namespace ValdeVan.FluidTools.Config.Base.IO
 		}
 
 		/// <summary>
+		/// The application key the older layout's branches are below.
+		/// </summary>
+		private string applicationSubKey
+		{
+			get { return m_RegistryPathWithinHKCU; }
+		}
+
+		private static class RegistryValueNames
+		{
+			public static readonly string FileName = RegistrySettingsIOBase.FileName;
+		}
+
+		/// <summary>
 		/// Maps each option name to the branch of the application key where the older layout stored
 		/// it, which is mostly Default and sometimes Professional, ComponentLibrary or DataBase.
 		/// Most names are kept as they are. The result is the raw stored object, or null when the
@@ -757,7 +770,7 @@ namespace ValdeVan.FluidTools.Config.Base.IO
 													object folderName = folderExpanded.GetValue(@"Folder" + (folderIndex + 1));
 													if(folderName != null)
 													{
-														librState.ExpandedFolders.Add(folderName.ToString());
+														librState.Filter.Add(folderName.ToString());
 													}
 												}
 											}

@@ -317,7 +317,7 @@ namespace ValdeVan.FluidTools.Config.Base.IO
                                 object o = objSubKey.GetValue(ExpandedFolder(j));
                                 if (o != null)
                                 {
-                                    clState.ExpandedFolders.Add(o.ToString());
+                                    clState.Filter.Add(o.ToString());
                                 }
                             }
 

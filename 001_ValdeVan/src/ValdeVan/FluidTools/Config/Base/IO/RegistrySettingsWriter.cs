@@ -48,6 +48,11 @@ namespace ValdeVan.FluidTools.Config.Base.IO
             get; set;
         }
 
+        public bool SaveOnlyOptionsWithoutDefaultValue
+        {
+            get; set;
+        }
+
 
         public virtual bool SaveValuesFrom(System.Collections.Generic.IEnumerable<IOption> options)
         {
@@ -259,13 +264,13 @@ namespace ValdeVan.FluidTools.Config.Base.IO
                     // Null file names are stored as "" so that SetValue does not reject the value.
                     stateNode.SetValue(FileName, clState.FileName ?? "");
 
-                    if (clState.ExpandedFolders != null)
+                    if (clState.Filter != null)
                     {
                         // Empty folders are skipped, and a separate counter keeps the names
                         // contiguous, for example ExpandedFolder1 and ExpandedFolder2, because the
                         // reader stops searching at ValueCount.
                         int numberOfFolders = 0;
-                        foreach (var folder in clState.ExpandedFolders)
+                        foreach (var folder in clState.Filter)
                         {
                             if (String.IsNullOrEmpty(folder))
                                 continue;

@@ -4,11 +4,11 @@ namespace ValdeVan.FluidTools.Config.Base.IO
 	/// Base class for the XML form of the options. It holds the tag and attribute names shared by
 	/// the XML reader and writer.
 	/// </summary>
-	public abstract class XmlSettingsAbstraction
+	public abstract class XmlSettingsTags
 	{
 		#region Constructors
 
-		protected XmlSettingsAbstraction()
+		protected XmlSettingsTags()
 		{}
 
 		#endregion
@@ -25,6 +25,13 @@ namespace ValdeVan.FluidTools.Config.Base.IO
 			public static string	Section						= "section";
 			public static string	Type						= "type";
             public static string    OptionValues                = "option-values";
+			/// <summary>
+			/// The type of the section that holds the option values; the writer's default section is
+			/// the one the reader looks in.
+			/// </summary>
+			public static string	SectionType					= OptionValues;
+			public static string	DefaultSectionType			= SectionType;
+			public static string	Domain						= "domain";
 			public static string	Creator						= "creator";
 			public static string	CreatorVersion				= "creator-version";
 			public static string	Version						= "version";
@@ -78,6 +85,14 @@ namespace ValdeVan.FluidTools.Config.Base.IO
 			internal static readonly string InstDirectory		= "inst-directory";
 			internal static readonly string UserDirectory		= "user-directory";
 			internal static readonly string Project				= "project";
+			internal static readonly string RootIdent			= "root-ident";
+			internal static readonly string RootPath			= "root-path";
+			internal static readonly string SearchPattern		= "search-pattern";
+			internal static readonly string Recursive			= "recursive";
+			internal static readonly string Src					= "src";
+			internal static readonly string SrcAbsolute			= "src-absolute";
+			internal static readonly string DefaultDirBase		= RootPath;
+			internal static readonly string DefaultDirBaseAvailable	= "default-dir-base-available";
 			
 			internal static readonly string FilePattern			= "file-pattern";
 			internal static readonly string IncludeSubDirs		= "include-sub-dirs";

@@ -17,7 +17,14 @@ using ValdeVan.FluidTools.Config.Base.Templates;
 
 namespace ValdeVan.FluidTools.Config.Base.IO
 {
-    public class XmlSettingsReader : XmlSettingsTags, ISettingsReader, IOptionVisitor
+    public class XmlSettingsReader : XmlSettingsTags, ISettingsReader, IOptionVisitor,
+        IGenericOptionVisitor,
+        IOptionVisitor<WindowStateListOption>,
+        IOptionVisitor<ComponentLibraryStateListOption>,
+        IOptionVisitor<DatabaseStateListOption>,
+        IOptionVisitor<TranslationTableStateListOption>,
+        IOptionVisitor<StringDictionaryOption>,
+        IOptionVisitor<TemplateTreeOption>
     {
         #region Properties
 
@@ -260,7 +267,7 @@ namespace ValdeVan.FluidTools.Config.Base.IO
                             string val = folderNode.InnerText;
                             if (!string.IsNullOrEmpty(val))
                             {
-                                libraryState.Folders.Add(val);
+                                libraryState.Filter.Add(val);
                             }
                         }
                     }
@@ -534,7 +541,7 @@ namespace ValdeVan.FluidTools.Config.Base.IO
                         templateDirectory = new TemplateDirectory(filePath, searchPattern);
                     }
 
-                    templateDirectory.Recursive = recursive;
+                    templateDirectory.IncludeSubdirectories = recursive;
                     templateDirectory.DisplayName = displayName;
                     templateDirectory.Expanded = expanded;
                     templateDirectory.Available = available;

@@ -15,7 +15,7 @@ namespace ValdeVan.FluidTools.Config.Base.IO
     /// comment describing it, followed by its Option element. All of them go under a single default
     /// Section below the Root element.
     /// </summary>
-    public class XmlSettingsWriter : IXmlSettingsWriter
+    public class XmlSettingsWriter : XmlSettingsTags, IXmlSettingsWriter
     {
         #region Fields
 
@@ -49,6 +49,8 @@ namespace ValdeVan.FluidTools.Config.Base.IO
         public String FileVersion { get; set; }
 
         public bool SaveCompressedIfSupported { get; set; }
+
+        public bool SaveOnlyOptionsWithoutDefaultValue { get; set; }
 
         #endregion
 
@@ -423,8 +425,8 @@ namespace ValdeVan.FluidTools.Config.Base.IO
                     item.AddAttribute(XmlTags.Y, ws.Location.Y);
                     item.AddAttribute(XmlTags.Width, ws.Size.Width);
                     item.AddAttribute(XmlTags.Height, ws.Size.Height);
-                    item.AddAttribute(XmlTags.ScrollX, ws.AutoScrollPosition.X);
-                    item.AddAttribute(XmlTags.ScrollY, ws.AutoScrollPosition.Y);
+                    item.AddAttribute(XmlTags.ScrollX, ws.ScrollPosition.X);
+                    item.AddAttribute(XmlTags.ScrollY, ws.ScrollPosition.Y);
                     item.AddAttribute(XmlTags.Minimized, ws.Minimized);
                     item.AddAttribute(XmlTags.Maximized, ws.Maximized);
                     item.AddAttribute(XmlTags.Zoom, ws.Zoom);
@@ -463,9 +465,9 @@ namespace ValdeVan.FluidTools.Config.Base.IO
 
                     // Null or empty search paths are skipped. An Item with no valid paths is still
                     // written, holding only its file name.
-                    if (cl.AdditionalSearchPaths != null)
+                    if (cl.Filter != null)
                     {
-                        foreach (var path in cl.AdditionalSearchPaths)
+                        foreach (var path in cl.Filter)
                         {
                             if (!String.IsNullOrEmpty(path))
                             {
@@ -681,7 +683,7 @@ namespace ValdeVan.FluidTools.Config.Base.IO
                     xFile = optionNode.OwnerDocument.CreateElement(XmlTags.File);
                 }
 
-                xFile.AddAttribute(XmlTags.Path, file.GetName());
+                xFile.AddAttribute(XmlTags.Path, file.FileName);
                 xFile.AddAttribute(XmlTags.DisplayName, file.DisplayName);
 
                 // Available is written only when the caller asks for it and the file is actually
@@ -737,7 +739,7 @@ namespace ValdeVan.FluidTools.Config.Base.IO
                     xDirectory = optionNode.OwnerDocument.CreateElement(XmlTags.Directory);
                 }
 
-                xDirectory.AddAttribute(XmlTags.Path, directory.GetName());
+                xDirectory.AddAttribute(XmlTags.Path, directory.Path);
                 xDirectory.AddAttribute(XmlTags.Src, directory.Src);
                 if (directory.SrcAbsolute)
                 {

@@ -14,8 +14,11 @@ namespace ValdeVan.FluidTools.Config.Base.IO
 	public interface IOptionsWriter
 	{
 		string AppName { get; set; }
-		string FileName { get; set; }
-		bool WriteAllValues { get; set; }
+		/// <summary>
+		/// Set by OptionsCollection.SaveValues; the collection itself leaves out the options
+		/// that hold their default.
+		/// </summary>
+		bool SaveOnlyOptionsWithoutDefaultValue { get; set; }
 		bool SaveValuesFrom( IEnumerable<IOption> options );
 	}
 
@@ -27,7 +30,7 @@ namespace ValdeVan.FluidTools.Config.Base.IO
 	/// Every visitor below inherits Visit&lt;T&gt;, so each implementation must handle generic
 	/// options as well as its own specific option type.
 	/// </summary>
-	public interface IGenericOptionVisitor : _f59e2_
+	public interface IGenericOptionVisitor : IOptionVisitor
 	{
 		void Visit<T>( GenericOption<T> option );
 	}

@@ -219,6 +219,7 @@ namespace ValdeVan.FluidTools.Config.Base.Options {
     public class FileOption : GenericOption<string> {
         #region public interface
         public static readonly string CONST_FILEOPTION = "file";
+        public static readonly string Xml_option_type = CONST_FILEOPTION;
 
         /// <summary>
         /// Title of file dialog.

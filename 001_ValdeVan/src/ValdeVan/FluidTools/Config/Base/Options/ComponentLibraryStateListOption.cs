@@ -82,7 +82,7 @@ namespace ValdeVan.FluidTools.Config.Base.Options
 
     public override void Accept(IOptionVisitor visitor)
     {
-      if (visitor is IOptionVisitorComponentLibraryStateList asComponentLibraryStateList)
+      if (visitor is IOptionVisitor<ComponentLibraryStateListOption> asComponentLibraryStateList)
         asComponentLibraryStateList.Visit(this);
       else
         base.Accept(visitor);

@@ -29,6 +29,36 @@ namespace ValdeVan.FluidTools.Config.Base.Options
 
     public abstract double BoundSmallSteps();
 
+    // The typed options (IntegerOption, DoubleOption, MeasureOption) name their bounds in their
+    // own words; these defaults tie those names to the bounds above.
+    public virtual bool HasMinValue() { return IsMinBoundEnabled(); }
+
+    public virtual bool HasMaxValue() { return IsMaxBoundEnabled(); }
+
+    public virtual bool HasValueAMinimum() { return HasMinValue(); }
+
+    public virtual bool HasValueAMaximum() { return HasMaxValue(); }
+
+    public virtual double GetMinValue() { return GetValueMinimum(); }
+
+    public virtual double GetMaxValue() { return GetValueMaximum(); }
+
+    public virtual double GetValueMinimum() { return double.MinValue; }
+
+    public virtual double GetValueMaximum() { return double.MaxValue; }
+
+    public virtual string GetValueMinimumRepr() { return MinValueAsString(); }
+
+    public virtual string GetValueMaximumRepr() { return MaxValueAsString(); }
+
+    public virtual bool HasMin() { return IsMinBoundEnabled(); }
+
+    public virtual bool HasMax() { return IsMaxBoundEnabled(); }
+
+    public virtual string GetMin() { return MinValueAsString(); }
+
+    public virtual string GetMax() { return MaxValueAsString(); }
+
     public ConstrainedGenericOption(string ident, T value, T defaultValue, T minValue, T maxValue)
       : base(ident, value, defaultValue)
     {
@@ -72,7 +102,7 @@ namespace ValdeVan.FluidTools.Config.Base.Options
 
     public override void Accept(IOptionVisitor visitor)
     {
-      if (visitor is IOptionVisitorConstrainedGeneric asConstrainedGeneric)
+      if (visitor is IConstrainedGenericOptionVisitor asConstrainedGeneric)
         asConstrainedGeneric.Visit<T>(this);
       else
         base.Accept(visitor);

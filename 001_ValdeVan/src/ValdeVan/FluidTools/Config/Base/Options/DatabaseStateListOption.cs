@@ -81,7 +81,7 @@ namespace ValdeVan.FluidTools.Config.Base.Options
 
     public override void Accept(IOptionVisitor visitor)
     {
-      if (visitor is IOptionVisitorDatabaseStateList asDatabaseStateList)
+      if (visitor is IOptionVisitor<DatabaseStateListOption> asDatabaseStateList)
         asDatabaseStateList.Visit(this);
       else
         base.Accept(visitor);

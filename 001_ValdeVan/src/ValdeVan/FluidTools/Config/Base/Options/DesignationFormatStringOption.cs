@@ -108,7 +108,7 @@ namespace ValdeVan.FluidTools.Config.Base.Options
         if (detail.Contains(str5))
         {
           string str6 = "";
-          foreach (DesignationFormatString.Line line in Value.Lines)
+          foreach (DesignationFormatString.FormatStringLine line in Value.Lines)
           {
             if (!string.IsNullOrEmpty(line.Prefix))
               str6 += line.Prefix;
@@ -134,7 +134,7 @@ namespace ValdeVan.FluidTools.Config.Base.Options
 
     protected override string ConvertToInvariantString(DesignationFormatString valueToConvert)
     {
-      return valueToConvert.InternalString;
+      return valueToConvert.Format;
     }
 
     /// <summary>
@@ -189,7 +189,7 @@ namespace ValdeVan.FluidTools.Config.Base.Options
         }
         return false;
       }
-      valueInT.InternalString = valueToConvert;
+      valueInT.Format = valueToConvert;
       return true;
     }
   }

@@ -65,9 +65,9 @@ namespace ValdeVan.FluidTools.Config.Base.Options
         }
         public override void Accept(IOptionVisitor visitor)
         {
-            if (visitor is IDoubleXMLOptionVisitor)
+            if (visitor is IDoubleOptionVisitor)
             {
-                ((IDoubleXMLOptionVisitor)visitor).Visit(this);
+                ((IDoubleOptionVisitor)visitor).Visit(this);
             }
             else
             {
@@ -151,6 +151,29 @@ namespace ValdeVan.FluidTools.Config.Base.Options
         public override double GetValueMaximum()
         {
             return MaxValue;
+        }
+
+        public override bool IsMinBoundEnabled()
+        {
+            return HasValueAMinimum();
+        }
+
+        public override bool IsMaxBoundEnabled()
+        {
+            return HasValueAMaximum();
+        }
+
+        public override double BoundSteps()
+        {
+            return 1.0;
+        }
+
+        /// <summary>
+        /// One unit of the last decimal place kept, or a tenth when the value is not rounded.
+        /// </summary>
+        public override double BoundSmallSteps()
+        {
+            return DecimalPlaces < 0 ? 0.1 : Math.Pow(10.0, -DecimalPlaces);
         }
         public override string GetOptionType()
         {

@@ -12,7 +12,7 @@ namespace ValdeVan.FluidTools.Config.Base.Options
     /// allowed values and display names, and converts T to and from invariant text through its
     /// TypeConverter.
     /// </summary>
-    public abstract class GenericOption<T> : IOption
+    public abstract class GenericOption<T> : IOption, IValueRangeProvider
     {
                 
         public abstract IOption CreateCopy();
@@ -51,6 +51,15 @@ namespace ValdeVan.FluidTools.Config.Base.Options
         public List<string> ValueNames { get; set; }
 
         public bool Indeterminate { get; set; }
+
+        public bool Modified { get; set; }
+
+        public bool Saveable { get; set; }
+
+        /// <summary>
+        /// True where the user may add and remove entries (list and table options).
+        /// </summary>
+        public bool Editable { get; set; }
 
         /// <summary>
         /// DefaultValue is assigned before Value so overridden setters in derived types see the
@@ -242,9 +251,9 @@ namespace ValdeVan.FluidTools.Config.Base.Options
         /// </summary>
         public virtual void Accept(IOptionVisitor visitor)
         {
-            if (visitor is IGenericXMLOptionVisitor)
+            if (visitor is IGenericOptionVisitor)
             {
-                ((IGenericXMLOptionVisitor)visitor).Visit<T>(this);
+                ((IGenericOptionVisitor)visitor).Visit<T>(this);
             }
         }
 
@@ -472,6 +481,74 @@ namespace ValdeVan.FluidTools.Config.Base.Options
         }
 
         #endregion
+
+        /// <summary>
+        /// Reads the value stored as the node's text.
+        /// </summary>
+        public virtual void LoadValue(XmlNode xmlNode)
+        {
+            if (xmlNode != null)
+            {
+                SetNewValue(xmlNode.InnerText);
+            }
+        }
+
+        /// <summary>
+        /// The product's own default replaces the option's default, and the value with it.
+        /// </summary>
+        public virtual void SetProductSpecificDefaultValue(XmlNode xmlNode)
+        {
+            if (xmlNode != null)
+            {
+                LoadDefaultValue(xmlNode);
+            }
+        }
+
+        public virtual string GetDefaultValueAsString(string detail)
+        {
+            return GetDefaultValue(detail);
+        }
+
+        public virtual bool IsDefault()
+        {
+            return IsDefaultValue();
+        }
+
+        /// <summary>
+        /// The typed options compare their values here; by default the invariant texts are compared.
+        /// </summary>
+        public virtual bool IsDefaultValue()
+        {
+            return IsValueDefault();
+        }
+
+        public virtual bool HasDefaultValue()
+        {
+            return IsDefaultValue();
+        }
+
+        public virtual string GetDescription()
+        {
+            return ToString();
+        }
+
+        /// <summary>
+        /// The type name the options file gives this option; the typed options return their own.
+        /// </summary>
+        public virtual string OptionTypeName()
+        {
+            return GetOptionType();
+        }
+
+        public virtual string PersistenceKeyWord()
+        {
+            return OptionTypeName();
+        }
+
+        public virtual string GetPositionInGeneralOptions()
+        {
+            return OptionTypeName();
+        }
 
         #region Debug Overrides
         public override string ToString()

@@ -8,7 +8,7 @@ namespace ValdeVan.FluidTools.Config.Base.Options
 	/// </summary>
 	public interface IVisitable
 	{
-		void Accept( _f59e2_ visitor );
+		void Accept( IOptionVisitor visitor );
 	}
 
 	/// <summary>
@@ -24,6 +24,11 @@ namespace ValdeVan.FluidTools.Config.Base.Options
 		bool Modified { get; set; }
 		bool Visible { get; set; }
 		bool Indeterminate { get; set; }
+		bool CanHaveRange { get; }
+		/// <summary>
+		/// Set for the options the product's option dialog offers (OptionsCollection.LoadProductformation).
+		/// </summary>
+		bool Saveable { get; set; }
 		#endregion
 
 
@@ -32,6 +37,7 @@ namespace ValdeVan.FluidTools.Config.Base.Options
 		bool IsEqualTo( IOption other );
 		void LoadDefinition( XmlNode xmlNode );
 		void LoadValue( XmlNode xmlNode );
+		void LoadDefaultValue( XmlNode xmlNode );
 		bool SetNewValue( string newValue );
 		string GetValue();
 		string GetValue( string detail );
@@ -40,6 +46,9 @@ namespace ValdeVan.FluidTools.Config.Base.Options
 		bool IsDefault();
 		void Reset();
 		string GetDescription();
+		string GetOptionType();
+		string GetDefaultValueAsString( string detail );
+		void SetProductSpecificDefaultValue( XmlNode xmlNode );
 		#endregion
 	}
 }

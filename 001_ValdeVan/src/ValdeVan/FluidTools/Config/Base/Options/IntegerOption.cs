@@ -11,6 +11,7 @@ namespace ValdeVan.FluidTools.Config.Base.Options
     {
         // Definition type identifier.
         public static readonly string TypeIdent = "int";
+        public static readonly string Xml_option_type = TypeIdent;
 
         #region Construction
         public IntegerOption(string ident, Int32 value, Int32 minValue, Int32 maxValue) 
@@ -105,6 +106,26 @@ namespace ValdeVan.FluidTools.Config.Base.Options
         public override string GetPositionInGeneralOptions()
         {
             return "int";
+        }
+
+        public override bool IsMinBoundEnabled()
+        {
+            return HasMinValue();
+        }
+
+        public override bool IsMaxBoundEnabled()
+        {
+            return HasMaxValue();
+        }
+
+        public override double BoundSteps()
+        {
+            return 1.0;
+        }
+
+        public override double BoundSmallSteps()
+        {
+            return 1.0;
         }
         #endregion
     }

@@ -53,9 +53,9 @@ namespace ValdeVan.FluidTools.Config.Base.Options
         #region Extended Analyser
         public override void Accept(IOptionVisitor visitor)
         {
-            if (visitor is IMeasureXMLOptionVisitor)
+            if (visitor is IOptionVisitor<MeasureOption>)
             {
-                ((IMeasureXMLOptionVisitor)visitor).Visit(this);
+                ((IOptionVisitor<MeasureOption>)visitor).Visit(this);
             }
             else
             {
@@ -197,6 +197,29 @@ namespace ValdeVan.FluidTools.Config.Base.Options
             return MaxValue.Value;
         }
 
+        public override bool IsMinBoundEnabled()
+        {
+            return HasValueAMinimum();
+        }
+
+        public override bool IsMaxBoundEnabled()
+        {
+            return HasValueAMaximum();
+        }
+
+        public override double BoundSteps()
+        {
+            return 1.0;
+        }
+
+        /// <summary>
+        /// One unit of the last decimal place kept, or a tenth when the value is not rounded.
+        /// </summary>
+        public override double BoundSmallSteps()
+        {
+            return 0.1;
+        }
+
         public override string GetValueMinimumRepr()
         {
             Measure tmpMeasure = MinValue.CreateCopy();
@@ -226,9 +249,9 @@ namespace ValdeVan.FluidTools.Config.Base.Options
             List<string> result = new List<string>();
             try
             {
-                if (Value != null && Value.AvailableUnits != null)
+                if (Value != null && Value.UnitConverter != null)
                 {
-                    result.AddRange(Value.AvailableUnits.GetNames());
+                    result.AddRange(Value.UnitConverter.SupportedUnits());
                 }
             }
             catch (Exception)
@@ -240,9 +263,9 @@ namespace ValdeVan.FluidTools.Config.Base.Options
         {
             try
             {
-                if (Value != null && Value.AvailableUnits != null)
+                if (Value != null && Value.UnitConverter != null)
                 {
-                    return string.Join(",", Value.AvailableUnits.GetNames());
+                    return string.Join(",", Value.UnitConverter.SupportedUnits());
                 }
             }
             catch (Exception)

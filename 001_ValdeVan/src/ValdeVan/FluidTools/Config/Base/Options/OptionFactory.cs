@@ -1,5 +1,4 @@
 using ValdeVan.Common.Extensions;
-using ValdeVan.FluidTools.MostUsed.Commands;
 using System;
 using System.Xml;
 
@@ -82,7 +81,7 @@ namespace ValdeVan.FluidTools.Config.Base.Options
                     UnitConverter converter = null;
                     if (!string.IsNullOrEmpty(unit) && unitConverterCollection != null)
                     {
-                        converter = unitConverterCollection.FindConverterFor(unit);
+                        converter = unitConverterCollection.FindConverterFor(unit) as UnitConverter;
                     }
                     if (converter != null)
                     {

@@ -83,9 +83,9 @@ namespace ValdeVan.FluidTools.Config.Base.Options
         
         public override void Accept(IOptionVisitor visitor)
         {
-            if (visitor is IPathXMLOptionVisitor)
+            if (visitor is IPathOptionVisitor)
             {
-                ((IPathXMLOptionVisitor)visitor).Visit(this);
+                ((IPathOptionVisitor)visitor).Visit(this);
             }
             else
             {

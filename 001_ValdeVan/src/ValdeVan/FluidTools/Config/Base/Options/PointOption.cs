@@ -46,9 +46,9 @@ namespace ValdeVan.FluidTools.Config.Base.Options
         }
         public override void Accept(IOptionVisitor visitor)
         {
-            if (visitor is IPointXMLOptionVisitor)
+            if (visitor is IOptionVisitor<PointOption>)
             {
-                ((IPointXMLOptionVisitor)visitor).Visit(this);
+                ((IOptionVisitor<PointOption>)visitor).Visit(this);
             }
             else
             {

@@ -6,7 +6,7 @@ namespace ValdeVan.FluidTools.Config.Base.Options
   /// <summary>
   /// Option holding a rectangle; Rectangle is a value type, so copies are plain assignments.
   /// </summary>
-  public class RectangleOption : GenericOption<Rectangle>
+  public partial class RectangleOption : GenericOption<Rectangle>
   {
     public static readonly string TYPE_NAME = "rectangle";
 
@@ -48,7 +48,7 @@ namespace ValdeVan.FluidTools.Config.Base.Options
 
     public override void Accept(IOptionVisitor visitor)
     {
-      if (visitor is IOptionVisitorRectangle asRectangle)
+      if (visitor is IOptionVisitor<RectangleOption> asRectangle)
         asRectangle.Visit(this);
       else
         base.Accept(visitor);

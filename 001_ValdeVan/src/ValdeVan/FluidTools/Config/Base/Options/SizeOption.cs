@@ -9,6 +9,7 @@ namespace ValdeVan.FluidTools.Config.Base.Options
   public class SizeOption : GenericOption<Size>
   {
     public static readonly string TYPE_NAME = "size";
+    public static readonly string Xml_option_type = TYPE_NAME;
 
     public SizeOption(string ident, Size value)
       : base(ident, value, value)
@@ -45,7 +46,7 @@ namespace ValdeVan.FluidTools.Config.Base.Options
 
     public override void Accept(IOptionVisitor visitor)
     {
-      if (visitor is IOptionVisitorSize asSize)
+      if (visitor is IOptionVisitor<SizeOption> asSize)
         asSize.Visit(this);
       else
         base.Accept(visitor);

@@ -83,7 +83,7 @@ namespace ValdeVan.FluidTools.Config.Base.Options
 
     public override void Accept(IOptionVisitor visitor)
     {
-      if (visitor is IOptionVisitorStringDictionary asStringDictionary)
+      if (visitor is IOptionVisitor<StringDictionaryOption> asStringDictionary)
         asStringDictionary.Visit(this);
       else
         base.Accept(visitor);

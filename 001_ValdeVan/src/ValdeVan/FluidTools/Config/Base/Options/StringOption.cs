@@ -10,6 +10,7 @@ namespace ValdeVan.FluidTools.Config.Base.Options
     {
         // Definition type identifier.
         public static readonly string TypeIdent = "string";
+        public static readonly string Xml_option_type = TypeIdent;
 
         #region Construction
         public StringOption(string ident, String value) 

@@ -66,7 +66,7 @@ namespace ValdeVan.FluidTools.Config.Base.Options
 
     public override void Accept(IOptionVisitor visitor)
     {
-      if (visitor is IOptionVisitorTemplateTree asTemplateTree)
+      if (visitor is IOptionVisitor<TemplateTreeOption> asTemplateTree)
         asTemplateTree.Visit(this);
       else
         base.Accept(visitor);
@@ -77,14 +77,14 @@ namespace ValdeVan.FluidTools.Config.Base.Options
       // The template item service is taken from the current tree before parsing, because the base
       // parse replaces the tree and the new one would lack it.
       ITemplateItemService templateItemService = null;
-      if (Value != null && Value.HasTemplateItemService)
-        templateItemService = Value.TemplateItemService;
+      if (Value != null && Value.HasItemService)
+        templateItemService = Value.ItemService;
       if (base.SetNewValue(newValue))
       {
         // The saved service is put back onto the new tree; it stays null when the old tree had no
         // service.
         if (Value != null)
-          Value.TemplateItemService = templateItemService;
+          Value.ItemService = templateItemService;
         return true;
       }
       return false;

@@ -85,7 +85,7 @@ namespace ValdeVan.FluidTools.Config.Base.Options
 
     public override void Accept(IOptionVisitor visitor)
     {
-      if (visitor is IOptionVisitorTranslationTableStateList asTranslationTableStateList)
+      if (visitor is IOptionVisitor<TranslationTableStateListOption> asTranslationTableStateList)
         asTranslationTableStateList.Visit(this);
       else
         base.Accept(visitor);

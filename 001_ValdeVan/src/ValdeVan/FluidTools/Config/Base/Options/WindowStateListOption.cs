@@ -108,9 +108,9 @@ namespace ValdeVan.FluidTools.Config.Base.Options
 
         public override void Accept(IOptionVisitor visitor)
         {
-            if (visitor is IWindowStateListOptionVisitor)
+            if (visitor is IOptionVisitor<WindowStateListOption>)
             {
-                ((IWindowStateListOptionVisitor)visitor).Visit(this);
+                ((IOptionVisitor<WindowStateListOption>)visitor).Visit(this);
             }
             else
             {

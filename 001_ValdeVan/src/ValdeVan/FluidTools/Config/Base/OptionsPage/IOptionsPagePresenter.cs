@@ -9,9 +9,9 @@ namespace ValdeVan.FluidTools.Config.Base.OptionsPage
 		/// All four members have event-handler signatures and can be attached directly to matching
 		/// events.
 		/// </summary>
-		void OptionCellCreated( object sender, _c366_ eventArgs );
-		void OptionClicked( object sender, _c366_ eventArgs );
-		void AfterOptionValueChanged( object sender, _c366_ eventArgs );
-		void BeforeOptionValueChanged( object sender, _c366_ eventArgs );
+		void OptionCellCreated( object sender, EventDataTypes.OptionsDataGridCellEventArgs eventArgs );
+		void OptionClicked( object sender, EventDataTypes.OptionsDataGridCellEventArgs eventArgs );
+		void AfterOptionValueChanged( object sender, EventDataTypes.OptionsDataGridCellEventArgs eventArgs );
+		void BeforeOptionValueChanged( object sender, EventDataTypes.OptionsDataGridCellEventArgs eventArgs );
 	}
 }

@@ -243,7 +243,7 @@ namespace ValdeVan.FluidTools.Config.Base.OptionsPage
             {
                 // The root sentinel and invisible pages are skipped. Whether this walk includes
                 // subpages depends on how the root node enumerates.
-                if ((node.IsRootNode == false) && (node.Data != null) && (node.Data.Visible))
+                if ((node.IsRoot == false) && (node.Data != null) && (node.Data.Visible))
                 {
                     yield return node;
                 }

@@ -341,6 +341,22 @@ namespace ValdeVan.FluidTools.Config.Base.OptionsPage
             return result;
         }
 
+        /// <summary>
+        /// The value detail an ident in a page definition asks of its option, e.g. "Negate" for
+        /// "Grid.Show.Negate" (the option collection resolves the ident to "Grid.Show"). An ident
+        /// without such a last part gives an empty detail, i.e. the option's value itself.
+        /// </summary>
+        public static string GetValueRange(string optionIdent)
+        {
+            string lastPart = GetLastPartFromIdent(optionIdent);
+            return Array.IndexOf(ValueDetails, lastPart) >= 0 ? lastPart : string.Empty;
+        }
+
+        /// <summary>
+        /// The details the options' GetValue(detail) understands.
+        /// </summary>
+        private static readonly string[] ValueDetails = { "Negate", "Min", "Max", "MinMax", "Unit", "Value", "Variable" };
+
         #endregion
 
         #region private static methods

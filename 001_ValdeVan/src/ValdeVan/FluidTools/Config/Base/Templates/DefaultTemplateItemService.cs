@@ -54,6 +54,11 @@ namespace ValdeVan.FluidTools.Config.Base.Templates
             return false;
         }
 
+        public bool CanCreateNewTemplate()
+        {
+            return false;
+        }
+
         public TemplateFile CreateNewTemplate()
         {
             return null;

@@ -53,6 +53,13 @@ namespace ValdeVan.FluidTools.Config.Base.Templates
 
         public bool IncludeSubdirectories { get; set; }
 
+        /// <summary>
+        /// Where the directory's templates come from, written with the tree.
+        /// </summary>
+        public string Src { get; set; }
+
+        public bool SrcAbsolute { get; set; }
+
         public bool Available { get; set; }
 
         public bool Expanded { get; set; }
@@ -256,7 +263,7 @@ namespace ValdeVan.FluidTools.Config.Base.Templates
                                     SimpleTreeNode<ITemplateItem> subResult = new SimpleTreeNode<ITemplateItem>(new TemplateSubDirectory(subDirectory.FullName, pattern) { Available = true });
                                     foreach (SimpleTreeNode<ITemplateItem> Item in subFoundItems)
                                     {
-                                        subResult.Items.Add(Item);
+                                        subResult.Children.Add(Item);
                                         // The parent link is set here because adding to Items does
                                         // not set it.
                                         Item.Parent = subResult;

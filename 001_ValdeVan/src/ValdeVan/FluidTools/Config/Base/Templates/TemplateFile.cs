@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.IO;
 using ValdeVan.Common;
 using ValdeVan.Common.Extensions;
-using ValdeVan.Fluid;
 
 namespace ValdeVan.FluidTools.Config.Base.Templates
 {

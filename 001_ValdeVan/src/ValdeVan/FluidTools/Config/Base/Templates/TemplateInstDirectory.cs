@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using ValdeVan.Common;
-using ValdeVan.Fluid;
 
 namespace ValdeVan.FluidTools.Config.Base.Templates
 {

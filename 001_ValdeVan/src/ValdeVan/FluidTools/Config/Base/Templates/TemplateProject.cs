@@ -6,7 +6,6 @@ using System.IO.Compression;
 using System.Xml;
 using ValdeVan.Common;
 using ValdeVan.Common.Extensions;
-using ValdeVan.Fluid;
 
 namespace ValdeVan.FluidTools.Config.Base.Templates
 {

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using ValdeVan.Common;
 using ValdeVan.Common.Extensions;
-using ValdeVan.Fluid;
 
 namespace ValdeVan.FluidTools.Config.Base.Templates
 {
@@ -14,6 +13,28 @@ namespace ValdeVan.FluidTools.Config.Base.Templates
     {
         public string ExtensionName { get; set; }
         public string Version { get; set; }
+
+        /// <summary>
+        /// The default extension of the tree's templates ("*.xml"), given as the extension name.
+        /// </summary>
+        public string DefExt { get { return ExtensionName; } set { ExtensionName = value; } }
+
+        /// <summary>
+        /// Further file types ("name|pattern" pairs joined by '#'), given as the third argument.
+        /// </summary>
+        public string OtherFileTypes { get { return Version; } set { Version = value; } }
+
+        /// <summary>
+        /// The directory the tree's relative paths start from.
+        /// </summary>
+        public string RootPath { get; set; }
+
+        public string DefaultDirBase { get { return RootPath; } set { RootPath = value; } }
+
+        /// <summary>
+        /// Whether the base directory was found, as written with the tree.
+        /// </summary>
+        public string DefaultDirBaseAvailable { get; set; }
         public override bool Fixed
         {
             get

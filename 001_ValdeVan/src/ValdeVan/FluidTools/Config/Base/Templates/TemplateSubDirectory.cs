@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using ValdeVan.Common;
 using ValdeVan.Common.Extensions;
-using ValdeVan.Fluid;
 
 namespace ValdeVan.FluidTools.Config.Base.Templates
 {

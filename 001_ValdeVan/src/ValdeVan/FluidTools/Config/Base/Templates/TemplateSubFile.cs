@@ -1,7 +1,6 @@
 using System;
 using ValdeVan.Common;
 using ValdeVan.Common.Extensions;
-using ValdeVan.Fluid;
 
 namespace ValdeVan.FluidTools.Config.Base.Templates
 {

@@ -804,7 +804,7 @@ namespace ValdeVan.FluidTools.Config.Base.Templates {
         private static XmlDocument ConvertTemplateTreeToXmlDocument(TemplateTree templateTree) {
             var doc             = new XmlDocument();
             var elTemplateTree  = doc.CreateElement("template-tree");
-            XmlSettingsWriter.SetNodeContentFromTemplateTreeRoot(elTemplateTree, templateTree.Root, true, true);
+            XmlSettingsWriter.AppendTemplateItem(elTemplateTree, templateTree.Root, true, true);
             doc.AppendChild(elTemplateTree);
             return doc;
             }

@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using ValdeVan.Common;
-using ValdeVan.Fluid;
 
 namespace ValdeVan.FluidTools.Config.Base.Templates
 {
@@ -28,6 +27,11 @@ namespace ValdeVan.FluidTools.Config.Base.Templates
             {
             }
         }
+        /// <summary>
+        /// The file type of the templates the user directory holds, its search pattern.
+        /// </summary>
+        public string CacheFileType { get { return Pattern; } set { Pattern = value; } }
+
         public TemplateUserDirectory(string path, string displayName)
             : base(path, displayName)
         {

@@ -23,9 +23,9 @@ namespace ValdeVan.FluidTools.FlexList.Base.ListSupport
             // Keyed by property name, so the first class that defines a name wins and later
             // duplicates are ignored.
             Dictionary<string, FlexListProperty> m_AllFlexListProperties = new Dictionary<string, FlexListProperty>();
-            foreach (FlexListObjectClass objectClass in m_Collector.GetAllObjectClasses())
+            foreach (FlexListObjectClass objectClass in m_Collector.GetObjectClasses())
             {
-                foreach (var flexListProperty in m_Collector.GetAllFlexListProperties(objectClass.Name))
+                foreach (var flexListProperty in m_Collector.GetProperties(objectClass.Name))
                 {
                     if (flexListProperty != null && !string.IsNullOrEmpty(flexListProperty.Name))
                     {
@@ -66,16 +66,16 @@ namespace ValdeVan.FluidTools.FlexList.Base.ListSupport
 
         #region Operations
 
-        /// <seealso cref="FlexListDatabaseReader.GetAllObjectClasses"/>
-        public IEnumerable<FlexListObjectClass> GetAllObjectClasses()
+        /// <seealso cref="FlexListDatabaseReader.GetObjectClasses"/>
+        public IEnumerable<FlexListObjectClass> GetObjectClasses()
         {
-            return m_Collector.GetAllObjectClasses();
+            return m_Collector.GetObjectClasses();
         }
 
-        /// <seealso cref="FlexListDatabaseReader.GetAllFlexListProperties(string)"/>
-        public IEnumerable<FlexListProperty> GetAllFlexListProperties(string objectClassName)
+        /// <seealso cref="FlexListDatabaseReader.GetProperties(string)"/>
+        public IEnumerable<FlexListProperty> GetProperties(string objectClassName)
         {
-            return m_Collector.GetAllFlexListProperties(objectClassName);
+            return m_Collector.GetProperties(objectClassName);
         }
 
         #endregion

@@ -13,7 +13,7 @@ using System.Windows.Forms;
 
 namespace ValdeVan.FluidTools.Config.Controls.OptionsDialog
 {
-	public class OptionsDialog : Form
+	public partial class OptionsDialog : Form
 	{
 		public OptionsCollection Options
 		{

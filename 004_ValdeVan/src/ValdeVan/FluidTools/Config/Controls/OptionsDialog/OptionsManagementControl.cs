@@ -1,3 +1,4 @@
+using ValdeVan.FluidTools.Config.Base.OptionsPage.EventDataTypes;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -17,7 +18,7 @@ using GalriVia;
 namespace ValdeVan.FluidTools.Config.Controls.OptionsDialog
 {
     #region Public interfaces/classes/structs/enums...
-    public class OptionsManagementControl : UserControl, IOptionsManagement
+    public partial class OptionsManagementControl : OptionsPageControlBase, IOptionsManagement
     {
         /// <summary>
         /// This translates only through SharedResources.TransProg. There is no custom language, and
@@ -48,6 +49,10 @@ namespace ValdeVan.FluidTools.Config.Controls.OptionsDialog
                     return null;
                 }
             }
+
+            bool ValdeVan.Common.IContentTranslator.IsReady { get { return UsesCustomLanguage; } }
+            string ValdeVan.Common.IContentTranslator.DkiLanguage { get { return ProgramLanguage; } }
+            void ValdeVan.Common.IContentTranslator.LoadTranslationTableNow() { Reload(); }
 
             public string ResolveTextId(string textId)
             {
@@ -120,11 +125,11 @@ namespace ValdeVan.FluidTools.Config.Controls.OptionsDialog
             }
         }
         
-        private ISimpleTreeNode<IOptionsPage> m_currentPage;
+        private ISimpleTreeNode<OptionsDataMixin> m_currentPage;
 
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public IOptionsPage CurrentPage
+        public OptionsDataMixin CurrentPage
         {
             get
             {
@@ -146,7 +151,7 @@ namespace ValdeVan.FluidTools.Config.Controls.OptionsDialog
         {
             get;
             set;
-        } = new ExtendedOptionCellFactory();
+        } = new ConfigOptionCellFactory();
 
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
@@ -181,7 +186,7 @@ namespace ValdeVan.FluidTools.Config.Controls.OptionsDialog
 
         public event Action<string> CellClickStart;
         
-        protected virtual void OnCellClickedStart(OptionCellClickedEventArgs e)
+        protected virtual void OnCellClickedStart(OptionClickedEventArgs e)
         {
             try
             {
@@ -194,7 +199,7 @@ namespace ValdeVan.FluidTools.Config.Controls.OptionsDialog
 
         public event Action<string> CellClickEnd;
         
-        protected virtual void OnCellClickedEnd(OptionCellClickedEventArgs e)
+        protected virtual void OnCellClickedEnd(OptionClickedEventArgs e)
         {
             try
             {
@@ -475,7 +480,7 @@ namespace ValdeVan.FluidTools.Config.Controls.OptionsDialog
                 if (m_Pages == null)
                     return false;
 
-                ISimpleTreeNode<IOptionsPage> node = m_Pages.FindFirstPageWith(optionToShowInDialog);
+                ISimpleTreeNode<OptionsDataMixin> node = m_Pages.FindFirstPageWith(optionToShowInDialog);
 
                 // A page that is not visible cannot be selected. A failed lookup ends in the catch
                 // and returns false.
@@ -507,7 +512,7 @@ namespace ValdeVan.FluidTools.Config.Controls.OptionsDialog
                 if (m_Pages == null)
                     return false;
 
-                ISimpleTreeNode<IOptionsPage> node = m_Pages[ident];
+                ISimpleTreeNode<OptionsDataMixin> node = m_Pages[ident];
 
                 if ((node.Data != null) && (node.Data.Visible))
                 {
@@ -733,7 +738,7 @@ namespace ValdeVan.FluidTools.Config.Controls.OptionsDialog
         /// activation info and mappings, then hidden-source mappings for this cell. Page handlers
         /// and Controller are told last, so they see that state already applied.
         /// </summary>
-        private void OptionDialogControl_CellCreated(object sender, OptionCellClickedEventArgs e)
+        private void OptionDialogControl_CellCreated(object sender, OptionClickedEventArgs e)
         {
             try
             {
@@ -758,7 +763,7 @@ namespace ValdeVan.FluidTools.Config.Controls.OptionsDialog
                 ApplyInvisibleOptionMapping(sender as OptionCell);
 
                 // Also notify potential controllers
-                OptionPageEventArgs eventArgs = StateProvider.Create(e.Option, Options[e.Option], Options, this);
+                OptionsDataGridCellEventArgs eventArgs = StateProvider.Create(e.Option, Options[e.Option], Options, this);
                 NotifyOptionCellCreated(m_currentPage, sender, eventArgs);
             }
             catch (Exception)
@@ -771,7 +776,7 @@ namespace ValdeVan.FluidTools.Config.Controls.OptionsDialog
         /// the event. Controller is called once, after the root (a node with no Parent), or
         /// directly when there is no current page. The other Notify methods follow the same order.
         /// </summary>
-        private void NotifyOptionCellCreated(ISimpleTreeNode<IOptionsPage> page, object sender, OptionPageEventArgs eventArgs)
+        private void NotifyOptionCellCreated(ISimpleTreeNode<OptionsDataMixin> page, object sender, OptionsDataGridCellEventArgs eventArgs)
         {
             // Check if we are still at the root page; otherwise the page or page group
             // should handle the event.
@@ -796,7 +801,7 @@ namespace ValdeVan.FluidTools.Config.Controls.OptionsDialog
             }
         }
 
-        private void OptionDialogControl_CellValueChanged(object sender, OptionCellChangedEventArgs e)
+        private void OptionDialogControl_CellValueChanged(object sender, FSOptionEventArgs e)
         {
             try
             {
@@ -824,7 +829,7 @@ namespace ValdeVan.FluidTools.Config.Controls.OptionsDialog
                 int numVisibleOptions = Options.NumberOfVisibleOptions;
 
                 // Notify potential controllers first
-                OptionPageEventArgs eventArgs = StateProvider.Create(e.Option, Options[e.Option], Options, this);
+                OptionsDataGridCellEventArgs eventArgs = StateProvider.Create(e.Option, Options[e.Option], Options, this);
                 NotifyAfterOptionValueChanged(m_currentPage, sender, eventArgs);
 
                 // Only update the complete view if one option has been hidden/shown. This is necessary 
@@ -855,7 +860,7 @@ namespace ValdeVan.FluidTools.Config.Controls.OptionsDialog
         /// This uses the same chain as NotifyOptionCellCreated: each page from the current one up
         /// to the root, then Controller once.
         /// </summary>
-        private void NotifyAfterOptionValueChanged(ISimpleTreeNode<IOptionsPage> page, object sender, OptionPageEventArgs eventArgs)
+        private void NotifyAfterOptionValueChanged(ISimpleTreeNode<OptionsDataMixin> page, object sender, OptionsDataGridCellEventArgs eventArgs)
         {
             // Check if we are still at the root page; otherwise the page or page group
             // should handle the event.
@@ -880,7 +885,7 @@ namespace ValdeVan.FluidTools.Config.Controls.OptionsDialog
             }
         }
 
-        protected virtual void OptionDialogControl_CellClicked(object sender, OptionCellClickedEventArgs e)
+        protected virtual void OptionDialogControl_CellClicked(object sender, OptionClickedEventArgs e)
         {
             // Start and End are outside the try. End is raised even when handling the click
             // throws.
@@ -911,7 +916,7 @@ namespace ValdeVan.FluidTools.Config.Controls.OptionsDialog
                             UpdateOptionsView(po.Ident);
 
                             // Notify potential controllers
-                            OptionPageEventArgs eventArgs = StateProvider.Create(e.Option, Options[e.Option], Options, this);
+                            OptionsDataGridCellEventArgs eventArgs = StateProvider.Create(e.Option, Options[e.Option], Options, this);
                             NotifyAfterOptionValueChanged(m_currentPage, sender, eventArgs);
                         }
 
@@ -943,7 +948,7 @@ namespace ValdeVan.FluidTools.Config.Controls.OptionsDialog
                             UpdateOptionsView(fo.Ident);
 
                             // Notify potential controllers
-                            OptionPageEventArgs eventArgs = StateProvider.Create(fo.Ident, fo, Options, this);
+                            OptionsDataGridCellEventArgs eventArgs = StateProvider.Create(fo.Ident, fo, Options, this);
                             NotifyAfterOptionValueChanged(m_currentPage, sender, eventArgs);
                         }
 
@@ -977,7 +982,7 @@ namespace ValdeVan.FluidTools.Config.Controls.OptionsDialog
                 }
 
                 // Notify potential controllers
-                OptionPageEventArgs clickEventArgs = StateProvider.Create(e.Option, Options[e.Option], Options, this);
+                OptionsDataGridCellEventArgs clickEventArgs = StateProvider.Create(e.Option, Options[e.Option], Options, this);
                 NotifyOptionClicked(m_currentPage, sender, clickEventArgs);
 
                 // The global designations are copied after the clicked-option notification.
@@ -1001,7 +1006,7 @@ namespace ValdeVan.FluidTools.Config.Controls.OptionsDialog
         /// <summary>
         /// This uses the same chain: pages from the current one to the root, then Controller.
         /// </summary>
-        private void NotifyOptionClicked(ISimpleTreeNode<IOptionsPage> page, object sender, OptionPageEventArgs eventArgs)
+        private void NotifyOptionClicked(ISimpleTreeNode<OptionsDataMixin> page, object sender, OptionsDataGridCellEventArgs eventArgs)
         {
             // Check if we are still at the root page; otherwise the page or page group
             // should handle the event.
@@ -1023,12 +1028,12 @@ namespace ValdeVan.FluidTools.Config.Controls.OptionsDialog
             }
         }
 
-        private void OptionDialogControl_BeforeCellRemoved(object sender, OptionCellClickedEventArgs e)
+        private void OptionDialogControl_BeforeCellRemoved(object sender, OptionClickedEventArgs e)
         {
             try
             {
                 // Notify potential controllers
-                OptionPageEventArgs eventArgs = StateProvider.Create(e.Option, Options[e.Option], Options, this);
+                OptionsDataGridCellEventArgs eventArgs = StateProvider.Create(e.Option, Options[e.Option], Options, this);
                 NotifyBeforeOptionCellRemoved(m_currentPage, sender, eventArgs);
             }
             catch (Exception)
@@ -1040,7 +1045,7 @@ namespace ValdeVan.FluidTools.Config.Controls.OptionsDialog
         /// This uses the same chain: pages from the current one to the root, then Controller. It is
         /// raised before the cell is removed, so handlers can still reach it.
         /// </summary>
-        private void NotifyBeforeOptionCellRemoved(ISimpleTreeNode<IOptionsPage> page, object sender, OptionPageEventArgs eventArgs)
+        private void NotifyBeforeOptionCellRemoved(ISimpleTreeNode<OptionsDataMixin> page, object sender, OptionsDataGridCellEventArgs eventArgs)
         {
             // Check if we are still at the root page; otherwise the page or page group
             // should handle the event.
@@ -1145,7 +1150,7 @@ namespace ValdeVan.FluidTools.Config.Controls.OptionsDialog
 
             try
             {
-                IMinMaxValueCell maxValSupporter = cell as IMinMaxValueCell;
+                IMinMaxCell maxValSupporter = cell as IMinMaxCell;
 
                 if (maxValSupporter == null)
                     return;

@@ -3,7 +3,7 @@ using System.Drawing;
 using ValdeVan.FluidTools.Config.Base;
 using ValdeVan.FluidTools.Config.Base.Options;
 using GalriVia;
-using GalriVia.FTKB;
+using static GalriVia.FTKB;
 
 namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
 {

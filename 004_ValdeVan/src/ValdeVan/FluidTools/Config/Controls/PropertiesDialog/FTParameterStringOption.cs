@@ -1,7 +1,7 @@
 using ValdeVan.FluidTools.Config.Base;
 using ValdeVan.FluidTools.Config.Base.Options;
 using GalriVia;
-using GalriVia.FTKB;
+using static GalriVia.FTKB;
 using System;
 
 namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog

@@ -1,3 +1,4 @@
+using ValdeVan.FluidTools.Config.Base.OptionsPage.EventDataTypes;
 using ValdeVan.FluidTools.Config.Base.OptionsPage;
 
 namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
@@ -7,22 +8,22 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
     /// </summary>
     public class FTPropertyChangedListener : IOptionListener
     {
-        public virtual void OptionCellCreated(object sender, OptionEventArgs eventArgs)
+        public virtual void OptionCellCreated(object sender, OptionsDataGridCellEventArgs eventArgs)
         {
 
         }
 
-        public virtual void AfterOptionValueChanged(object sender, OptionEventArgs eventArgs)
+        public virtual void AfterOptionValueChanged(object sender, OptionsDataGridCellEventArgs eventArgs)
         {
 
         }
 
-        public virtual void OptionClicked(object sender, OptionEventArgs eventArgs)
+        public virtual void OptionClicked(object sender, OptionsDataGridCellEventArgs eventArgs)
         {
 
         }
 
-        public virtual void BeforeOptionValueChanged(object sender, OptionEventArgs eventArgs)
+        public virtual void BeforeOptionValueChanged(object sender, OptionsDataGridCellEventArgs eventArgs)
         {
 
         }

@@ -260,6 +260,12 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
 			return true;
 		}
 
+		// A new drawing frame is made in the frame editor.
+		public bool CanCreateNewTemplate()
+		{
+			return true;
+		}
+
 		public TemplateFile CreateNewTemplate()
 		{
 			try

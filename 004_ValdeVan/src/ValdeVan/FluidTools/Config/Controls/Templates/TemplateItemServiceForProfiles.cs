@@ -164,6 +164,11 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
             return false;
         }
 
+        public bool CanCreateNewTemplate()
+        {
+            return IsUserManageable();
+        }
+
         public TemplateFile CreateNewTemplate()
         {
             return null;

@@ -195,6 +195,11 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
 			return false;
 		}
 
+		public bool CanCreateNewTemplate()
+		{
+			return false;
+		}
+
 		public TemplateFile CreateNewTemplate()
 		{
 			return null;

@@ -178,6 +178,11 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
 			return (_alternativeTemplateItemService != null) && _alternativeTemplateItemService.SupportsNewTemplates();
 		}
 
+		public bool CanCreateNewTemplate()
+		{
+			return _alternativeTemplateItemService != null && _alternativeTemplateItemService.CanCreateNewTemplate();
+		}
+
 		public TemplateFile CreateNewTemplate()
 		{
 			if (_alternativeTemplateItemService != null)

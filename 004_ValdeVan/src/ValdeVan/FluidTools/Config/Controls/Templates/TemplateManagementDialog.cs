@@ -18,7 +18,7 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
     /// <summary>
     /// Allows for the presentation and management of templates within a given OptionsCollection.
     /// </summary>
-    public class TemplateManagementDialog : Form
+    public partial class TemplateManagementDialog : Form
     {
         /// <summary>
         /// Collection of all options which are also of type TemplateTreeOption.
@@ -829,7 +829,7 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
             /// </summary>
             private TemplateManagementDialog m_Dialog;
 
-            public OptionCellFactory CellFactory { get; set; } = new TemplateOptionCellFactory();
+            public OptionCellFactory CellFactory { get; set; } = new ConfigOptionCellFactory();
 
             public OptionsPageFormController(TemplateManagementDialog templateManagementDialog)
             {
@@ -875,6 +875,10 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
             public void BeforeOptionValueChanged(object sender, OptionsPageEventArgs eventArgs)
             {
             }
+
+            public void BeforeOptionCellRemoved(object sender, OptionsPageEventArgs eventArgs)
+            {
+            }
         }
 
         /// <summary>
@@ -906,6 +910,10 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
                     return null;
                 }
             }
+
+            bool ValdeVan.Common.IContentTranslator.IsReady { get { return IsUserTranslator; } }
+            string ValdeVan.Common.IContentTranslator.DkiLanguage { get { return CurrentLanguageKey; } }
+            void ValdeVan.Common.IContentTranslator.LoadTranslationTableNow() { Refresh(); }
 
             public string ResolveTextId(string textId)
             {

@@ -1119,6 +1119,10 @@ namespace ValdeVan.FluidTools.FlexList.Controls._f4384_
             {
                 get { return null; }
             }
+            bool ValdeVan.Common.IContentTranslator.IsReady { get { return _f4b0b_; } }
+            string ValdeVan.Common.IContentTranslator.DkiLanguage { get { return _f4b0c_; } }
+            void ValdeVan.Common.IContentTranslator.LoadTranslationTableNow() { _f4b0d_(); }
+
             public string ResolveTextId( string textId )
             {
                 return null;

@@ -16,7 +16,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls._f4384_
     /// Modal editor for fixed position numbers. The provider and root object live on posNoControl,
     /// and the properties below read them back from it.
     /// </summary>
-    public class StaticPosNoDialog : Form
+    public partial class StaticPosNoDialog : Form
     {
         private System.ComponentModel.IContainer components;
 

@@ -2,7 +2,7 @@ using ValdeVan.FluidTools.Config.Base.OptionsPageBuilder.Cells;
 
 namespace ValdeVan.FluidTools.Config.Controls.OptionsPageBuilder.Cells
 {
-    public class ColorCell : _c36d_
+    public class ColorCell : Base.OptionsPageBuilder.Cells.Cell
     {
         /// <summary>
         /// A general color cell has type "color"; line colors use LineColorCell instead.

@@ -3,7 +3,7 @@ using ValdeVan.FluidTools.Config.Base.OptionsPageBuilder.Cells;
 
 namespace ValdeVan.FluidTools.Config.Controls.OptionsPageBuilder.Cells
 {
-    public class FontCell : _c36d_
+    public class FontCell : Base.OptionsPageBuilder.Cells.Cell
     {
         #region Structors
 

@@ -3,7 +3,7 @@ using ValdeVan.FluidTools.Config.Base.OptionsPageBuilder.Cells;
 
 namespace ValdeVan.FluidTools.Config.Controls.OptionsPageBuilder.Cells
 {
-    public class FontSizeComboCell : _c36d_
+    public class FontSizeComboCell : Base.OptionsPageBuilder.Cells.Cell
     {
         #region Structors
 

@@ -3,7 +3,7 @@ using ValdeVan.FluidTools.Config.Base.OptionsPageBuilder.Cells;
 
 namespace ValdeVan.FluidTools.Config.Controls.OptionsPageBuilder.Cells
 {
-    public class HatchingCell : _c36d_
+    public class HatchingCell : Base.OptionsPageBuilder.Cells.Cell
     {
         #region Structors
 

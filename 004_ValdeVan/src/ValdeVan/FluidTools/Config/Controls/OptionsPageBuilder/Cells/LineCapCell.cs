@@ -6,7 +6,7 @@ namespace ValdeVan.FluidTools.Config.Controls.OptionsPageBuilder.Cells
     /// <summary>
     /// A line cap cell has type "line-cap" and an optional Reverse flag stored as an attribute.
     /// </summary>
-    public class LineCapCell : _c36d_
+    public class LineCapCell : Base.OptionsPageBuilder.Cells.Cell
     {
         public bool Reverse
         {

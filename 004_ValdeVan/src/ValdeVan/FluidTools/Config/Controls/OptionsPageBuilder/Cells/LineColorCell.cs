@@ -2,7 +2,7 @@ using ValdeVan.FluidTools.Config.Base.OptionsPageBuilder.Cells;
 
 namespace ValdeVan.FluidTools.Config.Controls.OptionsPageBuilder.Cells
 {
-    public class LineColorCell : _c36d_
+    public class LineColorCell : Base.OptionsPageBuilder.Cells.Cell
     {
         /// <summary>
         /// A line color cell has type "line-color"; it is separate from the general "color" cell.

@@ -2,7 +2,7 @@ using ValdeVan.FluidTools.Config.Base.OptionsPageBuilder.Cells;
 
 namespace ValdeVan.FluidTools.Config.Controls.OptionsPageBuilder.Cells
 {
-    public class LineStyleCell : _c36d_
+    public class LineStyleCell : Base.OptionsPageBuilder.Cells.Cell
     {
         /// <summary>
         /// A line style cell has type "line-style", with column 0 unless one is given.

@@ -1,7 +1,7 @@
 using ValdeVan.FluidTools.Config.Base.OptionsPageBuilder.Cells;
 namespace ValdeVan.FluidTools.Config.Controls.OptionsPageBuilder.Cells
 {
-    public class LineWidthCell : _c36d_
+    public class LineWidthCell : Base.OptionsPageBuilder.Cells.Cell
     {
         /// <summary>
         /// A line width cell has type "line-width", with column 0 unless one is given.

@@ -7,7 +7,7 @@ namespace ValdeVan.FluidTools.Config.Controls.OptionsPageBuilder.Cells
     /// <summary>
     /// A cell of type "rich-textbox"; its extra settings are kept as XML attributes on the cell.
     /// </summary>
-    public class RichTextBoxCell : _c36d_
+    public class RichTextBoxCell : Base.OptionsPageBuilder.Cells.Cell
     {
         private int minHeight;
 

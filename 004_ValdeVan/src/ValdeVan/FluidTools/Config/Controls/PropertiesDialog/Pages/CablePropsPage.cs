@@ -243,7 +243,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 
             _optionsPageControls = eventArgs.OptionsPageControls;
 
-            BrineVio.CellControl cell = sender as BrineVio.CellControl;
+            BrineVio.CustomCell cell = sender as BrineVio.CustomCell;
             if (cell != null && cell.Ident == "DataGridViewCables")
             {
                 // The grid is created by this page, not by the dialog, so the cell is marked as
@@ -251,7 +251,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 cell.CellControl = _dataGridViewCables;
                 cell.CellControlExtern = true;
             }
-            BrineVio.IntCell c = sender as BrineVio.IntCell;
+            BrineVio.NumberCell c = sender as BrineVio.NumberCell;
             if (c != null && c.Ident == NumberOfWires.Ident)
             {
                 if (_component?.CableBundle != null)

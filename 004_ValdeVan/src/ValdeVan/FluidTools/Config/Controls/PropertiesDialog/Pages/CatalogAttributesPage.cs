@@ -37,7 +37,7 @@ public class CatalogAttributesPage : BaseClassForAttributePages
     /// Returns a catalogue attribute page for a component
     /// </summary>
     public static CatalogAttributesPage Create
-        (List<OptionsPageBuilder.Style> pageStyles, FTComponent c, FTCircuit circ, FTProject prj,
+        (List<Base.OptionsPageBuilder.Style> pageStyles, FTComponent c, FTCircuit circ, FTProject prj,
             PropertiesDialogContext context,
             ComponentAttributeGridViews componentAttributeGridViews, Action<bool> lockDialog, Func<bool> isDialogLocked)
     {
@@ -77,7 +77,7 @@ public class CatalogAttributesPage : BaseClassForAttributePages
     /// construcotr
     /// </summary>
     protected CatalogAttributesPage
-        (List<OptionsPageBuilder.Style> pageStyles, FTComponent c, FTCircuit circ, FTProject prj, PropertiesDialogContext context,
+        (List<Base.OptionsPageBuilder.Style> pageStyles, FTComponent c, FTCircuit circ, FTProject prj, PropertiesDialogContext context,
             ComponentAttributeGridViews componentAttributeGridViews, Action<bool> lockDialog,
             Func<bool> isDialogLocked) : base("dki-data", c, circ, prj, context, null, lockDialog, isDialogLocked)
     {
@@ -90,12 +90,12 @@ public class CatalogAttributesPage : BaseClassForAttributePages
         SetOptionValues();
     }
 
-    private void CreatePageXml(List<OptionsPageBuilder.Style> pageStyles, FTComponent c)
+    private void CreatePageXml(List<Base.OptionsPageBuilder.Style> pageStyles, FTComponent c)
     {
         // The page has a toolbar row and a grid row; the idents "DkiData.ToolStrip" and
         // "DkiData.Grid" must match those checked in OptionCellCreated, which fills each cell with
         // its control.
-        var page = new OptionsPageBuilder.Page(Ident)
+        var page = new Base.OptionsPageBuilder.Page(Ident)
         {
             DisplayName = DisplayName,
             PartIdentifier = _optionsPagePartIdentifier,
@@ -162,7 +162,7 @@ public class CatalogAttributesPage : BaseClassForAttributePages
     public override void OptionCellCreated(object sender, ValdeVan.FluidTools.Config.Base.OptionsPage.BrowserSheetCellEventArgs eventArgs)
     {
         base.OptionCellCreated(sender, eventArgs);
-        if (sender is BrineVio.Cell cell)
+        if (sender is BrineVio.CustomCell cell)
         {
             if (cell.Ident == "DkiData.ToolStrip")
             {

@@ -1,3 +1,4 @@
+using ValdeVan.FluidTools.Config.Base.OptionsPage.EventDataTypes;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -325,11 +326,11 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         }
 
         // PPB-15202
-        public override void OptionCellCreated(object sender, OptionEventArgs eventArgs)
+        public override void OptionCellCreated(object sender, OptionsDataGridCellEventArgs eventArgs)
         {
             base.OptionCellCreated(sender, eventArgs);
 
-            if (sender is BrineVio.CustomOptionCell option)
+            if (sender is BrineVio.CustomCell option)
             {
                 if (option.Ident == SelectLabelL1.Ident)
                 {
@@ -382,7 +383,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             }
 
             // StudioDC-1044
-            if (sender is BrineVio.CustomButtonCell button)
+            if (sender is BrineVio.ButtonCell button)
             {
                 // The copy button stays disabled until a preview picture is selected; the click
                 // handler enables it.
@@ -395,7 +396,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         }
 
         // StudioDC-1044
-        public override void OptionClicked(object sender, OptionEventArgs eventArgs)
+        public override void OptionClicked(object sender, OptionsDataGridCellEventArgs eventArgs)
         {
             base.OptionClicked(sender, eventArgs);
 

@@ -131,7 +131,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 
             _optionsPageControls = eventArgs.OptionsPageControls;
 
-            BrineVio.CellControl cell = sender as BrineVio.CellControl;
+            BrineVio.CustomCell cell = sender as BrineVio.CustomCell;
             if (cell != null)
             {
                 if (cell.Ident == "MainControl")
@@ -190,7 +190,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             p?.UpdateOptionsView(_optPositionSensorValue.Ident);
 
             // The description cell follows the same enabled state as the display value.
-            var d = p?.GetOptionCell(_optPositionSensorValue.Ident + ".DisplayDescription") as BrineVio.EditCell;
+            var d = p?.GetOptionCell(_optPositionSensorValue.Ident + ".DisplayDescription") as BrineVio.TextBoxCell;
             if (d != null)
                 d.CellControl.Enabled = optEnabled;
 

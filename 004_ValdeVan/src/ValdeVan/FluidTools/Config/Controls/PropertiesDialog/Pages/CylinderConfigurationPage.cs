@@ -1,3 +1,4 @@
+using ValdeVan.FluidTools.Config.Base.OptionsPage.EventDataTypes;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -7,7 +8,7 @@ using ValdeVan.FluidTools.Config.Base.OptionsPageBuilder;
 using ValdeVan.FluidTools.Config.Controls.Properties;
 using GalriVia;
 using ValdeVan.FluidTools.Config.Base;
-using GalriVia.FTKB._c1ec_;
+using static GalriVia.FTKB._c1ec_;
 
 
 namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
@@ -103,11 +104,11 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         #region eventhandler for option creation
 
         //! Event handler that is called when an option cell is created.
-        public override void OptionCellCreated( object sender, _c366_ eventArgs )
+        public override void OptionCellCreated( object sender, OptionsDataGridCellEventArgs eventArgs )
         {
             base.OptionCellCreated( sender, eventArgs );
 
-            BrineVio._c42c_ cell = sender as BrineVio._c42c_;
+            BrineVio.CustomCell cell = sender as BrineVio.CustomCell;
             if( cell == null || cell.Ident != "CylinderConfiguration" )
                 return;
 

@@ -1,3 +1,4 @@
+using ValdeVan.FluidTools.Config.Base.OptionsPage.EventDataTypes;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -9,7 +10,6 @@ using ValdeVan.FluidTools.Config.Base.OptionsPage;
 using ValdeVan.FluidTools.Config.Base.OptionsPageBuilder;
 
 using GalriVia;
-using _c366_ = ValdeVan.FluidTools.Config.Base.OptionsPage._c366_;
 
 
 namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
@@ -91,11 +91,11 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         #region eventhandler for option creation
 
         //! Event handler that is called when an option cell is created.
-        public override void OptionCellCreated( object sender, _c366_ eventArgs )
+        public override void OptionCellCreated( object sender, OptionsDataGridCellEventArgs eventArgs )
         {
             base.OptionCellCreated( sender, eventArgs );
 
-            BrineVio._c42c_ cell = sender as BrineVio._c42c_;
+            BrineVio.CustomCell cell = sender as BrineVio.CustomCell;
             if( cell == null || cell.Ident != "ForceProfile" )
                 return;
 
@@ -173,10 +173,10 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 _profileForceParameter = (GalriVia.FTKB._c1ec_.FTParameterReal)c._f34d1_._f1641_("F_extern_const").Clone();
 
                 double reExMin, reExMax;
-                List<Canvas._c18_> rePointsExt = GetCylinderForceProfile( c, "F_var_ex", out reExMin, out reExMax );
+                List<Canvas.BearPoint> rePointsExt = GetCylinderForceProfile( c, "F_var_ex", out reExMin, out reExMax );
 
                 double reMin, reMax;
-                List<Canvas._c18_> rePoints = GetCylinderForceProfile( c, "F_var_re", out reMin, out reMax );
+                List<Canvas.BearPoint> rePoints = GetCylinderForceProfile( c, "F_var_re", out reMin, out reMax );
 
                 double F_extern_const = 0;
                 c._f34d1_._f395e_( "F_extern_const", out F_extern_const );
@@ -191,8 +191,8 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 // xMax, so the canvas always has two points.
                 if( rePointsExt.Count < 2 )
                 {
-                    rePointsExt.Add( new Canvas._c18_( 0, F_extern_const ) );
-                    rePointsExt.Add( new Canvas._c18_( xMax, F_extern_const ) );
+                    rePointsExt.Add( new Canvas.BearPoint( 0, F_extern_const ) );
+                    rePointsExt.Add( new Canvas.BearPoint( xMax, F_extern_const ) );
                 }
 
                 _forceProfileCtrl._f4f0_._f10c_( rePointsExt );
@@ -202,8 +202,8 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 // profile.
                 if( rePoints.Count < 2 )
                 {
-                    rePoints.Add( new Canvas._c18_( 0, F_extern_const ) );
-                    rePoints.Add( new Canvas._c18_( xMax, F_extern_const ) );
+                    rePoints.Add( new Canvas.BearPoint( 0, F_extern_const ) );
+                    rePoints.Add( new Canvas.BearPoint( xMax, F_extern_const ) );
                 }
 
                 _forceProfileCtrl._f4f1_._f10c_( rePoints );
@@ -301,7 +301,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         }
 
 
-        private _f356_._c1a_ ActiveCanvasProvider
+        private _f356_.CanvasProvider ActiveCanvasProvider
         {
             get 
             {
@@ -322,12 +322,12 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             {
                 // Starting at (0,0) means a first point at x=0 is skipped by the X inequality test
                 // rather than dividing by zero.
-                Canvas._c18_ prevPoint = new Canvas._c18_( 0, 0 );
+                Canvas.BearPoint prevPoint = new Canvas.BearPoint( 0, 0 );
 
                 if( ActiveCanvasProvider.GetBearPoints().Length != 0 && x <= ActiveCanvasProvider.GetBearPoints()[ 0 ].X)
                     return ActiveCanvasProvider.GetBearPoints()[ 0 ].Y;
 
-                foreach( Canvas._c18_ point in ActiveCanvasProvider.GetBearPoints() )
+                foreach( Canvas.BearPoint point in ActiveCanvasProvider.GetBearPoints() )
                 {
                     if( point.X >= x && point.X != prevPoint.X )
                     {
@@ -350,7 +350,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 
         #region Event handler canvas
 
-        private void canvas_EventBearPointGetSelection( object sender, Canvas.Canvas._c14_ e )
+        private void canvas_EventBearPointGetSelection( object sender, Canvas.Canvas.OnGetBearPointEventArgs e )
         {
             UpdateSelectedBearPoint(sender);
         }
@@ -359,7 +359,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         { 
             try
             {
-                Canvas._c18_[] selectedBearPoint = ((Canvas.Canvas)sender)._f1b2_();
+                Canvas.BearPoint[] selectedBearPoint = ((Canvas.Canvas)sender)._f1b2_();
 
                 // The numeric editors follow a point only when exactly one point is selected.
                 if( selectedBearPoint != null && selectedBearPoint.Length == 1 )
@@ -384,18 +384,18 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             }
         }
 
-        private void canvas_EventMouseMove( object sender, Canvas.Canvas._c17_ e )
+        private void canvas_EventMouseMove( object sender, Canvas.Canvas.OnMouseMoveEventArgs e )
         {
             if( _forceProfileCtrl != null )
             {
                 // Invariant culture and four decimals keep the coordinate readout independent of
                 // the user's locale.
-                _forceProfileCtrl._f351_.Text = Math.Round( (decimal)e._f1d9_, 4 ).ToString( _f138_ );
-                _forceProfileCtrl._f350_.Text = Math.Round( (decimal)e._f1da_, 4 ).ToString( _f138_ );
+                _forceProfileCtrl._f351_.Text = Math.Round( (decimal)e.PosXreal, 4 ).ToString( _f138_ );
+                _forceProfileCtrl._f350_.Text = Math.Round( (decimal)e.PosYreal, 4 ).ToString( _f138_ );
             }
         }
 
-        private void canvas1_EventBearPointLostSelection( object sender, Canvas.Canvas._c14_ e )
+        private void canvas1_EventBearPointLostSelection( object sender, Canvas.Canvas.OnGetBearPointEventArgs e )
         {
             try
             {
@@ -435,7 +435,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                     string forceValueUnitted = _forceProfileCtrl._f353_.Parameter.unit.GetUnitString();
                     double forceValue = _forceProfileCtrl._f353_.Parameter.GetValue( forceValueUnitted );
 
-                    Canvas._c18_[] selectedBearPoint = ActiveCanvasProvider._f23a_._f1b2_();
+                    Canvas.BearPoint[] selectedBearPoint = ActiveCanvasProvider._f23a_._f1b2_();
                     if( selectedBearPoint != null && selectedBearPoint.Length == 1 )
                     {
                         selectedBearPoint[ 0 ].X = xStart;
@@ -472,9 +472,9 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                     _forceProfileCtrl._f4f0_.UpdateImageSections();
                     _forceProfileCtrl._f4f1_._f11b_ = xMaxS;
                     _forceProfileCtrl._f4f1_.UpdateImageSections();
-                    foreach( Canvas._c18_ point in _forceProfileCtrl._f4f0_.GetBearPoints() )
+                    foreach( Canvas.BearPoint point in _forceProfileCtrl._f4f0_.GetBearPoints() )
                         point.X *= scale;
-                    foreach( Canvas._c18_ point in _forceProfileCtrl._f4f1_.GetBearPoints() )
+                    foreach( Canvas.BearPoint point in _forceProfileCtrl._f4f1_.GetBearPoints() )
                         point.X *= scale;
                 }
                 ActiveCanvasProvider._f23a_._f1b6_();
@@ -509,9 +509,9 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                     _forceProfileCtrl._f4f1_._f11c_ = renge0;
                     _forceProfileCtrl._f4f1_._f11d_ = range1;
                     _forceProfileCtrl._f4f1_.UpdateImageSections();
-                    foreach( Canvas._c18_ point in _forceProfileCtrl._f4f0_.GetBearPoints() )
+                    foreach( Canvas.BearPoint point in _forceProfileCtrl._f4f0_.GetBearPoints() )
                         point.Y *= scale;
-                    foreach( Canvas._c18_ point in _forceProfileCtrl._f4f1_.GetBearPoints() )
+                    foreach( Canvas.BearPoint point in _forceProfileCtrl._f4f1_.GetBearPoints() )
                         point.Y *= scale;
                 }
                 ActiveCanvasProvider._f23a_._f1b6_();
@@ -554,7 +554,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                     // Suppresses the value-changed handler while the force parameter is swapped.
                     _updating = true;
                     try {
-                        Canvas._c18_[] selectedBearPoint = ActiveCanvasProvider._f23a_._f1b2_();
+                        Canvas.BearPoint[] selectedBearPoint = ActiveCanvasProvider._f23a_._f1b2_();
                         _forceProfileCtrl._f353_.Parameter = _profileForceParameter;
                         if( selectedBearPoint != null && selectedBearPoint.Length == 1 )
                         {
@@ -584,14 +584,14 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 
         #endregion Event handler comp ctrl
 
-        private List<Canvas._c18_> GetCylinderForceProfile( FTComponent c, string profileName, out double yMin, out double yMax )
+        private List<Canvas.BearPoint> GetCylinderForceProfile( FTComponent c, string profileName, out double yMin, out double yMax )
         {
             // Start values are placed outside any real force so the first parsed point replaces
             // both.
             yMin = 10000000000;
             yMax = -10000000000;
 
-            List<Canvas._c18_> result = new List<Canvas._c18_>();
+            List<Canvas.BearPoint> result = new List<Canvas.BearPoint>();
             try
             {
                 string unit = c._f34d1_._f1641_( "F_extern_const" ).unit.GetUnitString();
@@ -621,7 +621,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                                 if( force > yMax )
                                     yMax = force;
 
-                                result.Add( new Canvas._c18_( pos, force ) );
+                                result.Add( new Canvas.BearPoint( pos, force ) );
                             }
                         }
                     }
@@ -646,16 +646,16 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             return result;
         }
 
-        private void SetForceProfile( FTComponent c, string profileName, _f356_._c1a_ canvasProvider )
+        private void SetForceProfile( FTComponent c, string profileName, _f356_.CanvasProvider canvasProvider )
         {
             string sValues = "{";
 
             try
             {
-                Canvas._c18_[] points = canvasProvider.GetBearPoints();
+                Canvas.BearPoint[] points = canvasProvider.GetBearPoints();
                 if( points != null && points.Length > 0 )
                 {
-                    List<Canvas._c18_> list = new List<Canvas._c18_>( points );
+                    List<Canvas.BearPoint> list = new List<Canvas.BearPoint>( points );
                     string xUnit = _forceProfileCtrl._f4ef_.Parameter.unit.GetUnitString();
                     string forceUnit = _forceProfileCtrl._f353_.Parameter.unit.GetUnitString();
 
@@ -664,17 +664,17 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                     if( list[ 0 ].X < 0 )
                         list[ 0 ].X = 0;
                     if( list[ 0 ].X > 0 )
-                        list.Insert( 0, new Canvas._c18_( 0, list[ 0 ].Y ) );
+                        list.Insert( 0, new Canvas.BearPoint( 0, list[ 0 ].Y ) );
 
                     int last = list.Count - 1;
                     // Extends the curve flat to the canvas maximum so the whole stroke is covered.
                     if( list[ last ].X < canvasProvider._f11b_ )
-                        list.Add( new Canvas._c18_( canvasProvider._f11b_, list[ last ].Y ) );
+                        list.Add( new Canvas.BearPoint( canvasProvider._f11b_, list[ last ].Y ) );
 
                     // Points closer than 1e-5 in stored position to the previous kept point are
                     // dropped, so x stays unique.
                     double prev = -1000;
-                    foreach( Canvas._c18_ point in list )
+                    foreach( Canvas.BearPoint point in list )
                     {
                         double pos = FTConvert._f40a9_(point.X, FTConvert.GetFTUnitLength(xUnit));
                         if( Math.Abs( prev - pos ) < 0.00001 )

@@ -1,3 +1,4 @@
+using ValdeVan.FluidTools.Config.Base.OptionsPage.EventDataTypes;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -585,7 +586,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         /// Attaches the page's own controls to layout cells by ident; the cells named here must
         /// match the idents used in CreatePageXml.
         /// </summary>
-        public override void OptionCellCreated(object sender, OptionCellCreatedEventArgs eventArgs)
+        public override void OptionCellCreated(object sender, OptionsDataGridCellEventArgs eventArgs)
         {
             base.OptionCellCreated(sender, eventArgs);
 
@@ -626,7 +627,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 
             }
 
-            if (sender is _c42a_ buttonCellViewer)
+            if (sender is ButtonCell buttonCellViewer)
             {
                 if (eventArgs.Ident == "RelatedObjectType.ButtonFindParentOrPrimarySymbol")
                 {
@@ -668,7 +669,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 
         }
 
-        public override void AfterOptionValueChanged(object sender, OptionCellCreatedEventArgs eventArgs)
+        public override void AfterOptionValueChanged(object sender, OptionsDataGridCellEventArgs eventArgs)
         {
             base.AfterOptionValueChanged(sender, eventArgs);
 
@@ -679,7 +680,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             }
         }
 
-        public override void OptionClicked(object sender, OptionCellCreatedEventArgs eventArgs)
+        public override void OptionClicked(object sender, OptionsDataGridCellEventArgs eventArgs)
         {
             base.OptionClicked(sender, eventArgs);
 

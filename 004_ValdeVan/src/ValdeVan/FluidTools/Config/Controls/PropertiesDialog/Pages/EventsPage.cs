@@ -1,3 +1,4 @@
+using ValdeVan.FluidTools.Config.Base.OptionsPage.EventDataTypes;
 using System;
 using System.Collections.Generic;
 using ValdeVan.FluidTools.Config.Base.OptionsPage;
@@ -15,7 +16,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
     {
         private FTComponent _component;
 
-        public static EventsPage Create(List<OptionsPageBuilder.Style> pageStyles, FTComponent component)
+        public static EventsPage Create(List<Base.OptionsPageBuilder.Style> pageStyles, FTComponent component)
         {
             // Any exception from construction is swallowed, so callers get null both for a null
             // component and for a failed build.
@@ -30,12 +31,12 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             return null;
         }
 
-        protected EventsPage(List<OptionsPageBuilder.Style> pageStyles, FTComponent component) : base("events")
+        protected EventsPage(List<Base.OptionsPageBuilder.Style> pageStyles, FTComponent component) : base("events")
         {
             _component = component;
             DisplayName = "~TabEventHandlers";
             Image = "dialog-comp-props-tab-events";
-            var mainPage = new OptionsPageBuilder.Page(Ident) {DisplayName = DisplayName, Image = Image, Columns = 6};
+            var mainPage = new Base.OptionsPageBuilder.Page(Ident) {DisplayName = DisplayName, Image = Image, Columns = 6};
             if (pageStyles != null)
             {
                 foreach (var style in pageStyles)
@@ -52,12 +53,12 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             XmlNode = mainPage.CreateXmlNode(false);
         }
 
-        public override void OptionCellCreated(object sender, OptionsPageCellCreatedEventArgs eventArgs)
+        public override void OptionCellCreated(object sender, OptionsDataGridCellEventArgs eventArgs)
         {
             // Base handling runs first, so the double-click flag is set on top of whatever the
             // base configures.
             base.OptionCellCreated(sender, eventArgs);
-            var control = sender as BrineVio.FSOptionCellControl;
+            var control = sender as BrineVio.CustomCell;
             if (control != null && control.Ident == "Events")
             {
                 control.EnableDoubleClick = true;

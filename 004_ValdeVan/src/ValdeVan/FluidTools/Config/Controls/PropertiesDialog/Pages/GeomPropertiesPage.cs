@@ -1,3 +1,4 @@
+using ValdeVan.FluidTools.Config.Base.OptionsPage.EventDataTypes;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -424,16 +425,16 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                             dataRow.Style.Padding.Bottom = 0;
 
                             var lineColorControl = Controls.OptionsPageBuilder
-                                .CellFactory.ColorCell(dataRow, Color.Ident);
+                                .RowExtensions.AddColor(dataRow, Color.Ident);
                             lineColorControl.VisibleWith = Color.Ident;
                             lineColorControl.Enabled = OverrideColor.Ident;
                             var colorControl = Controls.OptionsPageBuilder
-                                .CellFactory.ColorCell(dataRow, FillColor.Ident);
+                                .RowExtensions.AddColor(dataRow, FillColor.Ident);
                             colorControl.VisibleWith = FillArea.Ident;
                             colorControl.Enabled = FillArea.Ident;
                             dataRow.AddSpacing(Hatching.Ident + ".Spacing", 1);
                             var cellHatching = Controls.OptionsPageBuilder
-                                .CellFactory.HatchingCell(dataRow, HatchingSettings.Ident);
+                                .RowExtensions.AddHatching(dataRow, HatchingSettings.Ident);
                             cellHatching.VisibleWith = Hatching.Ident;
                             cellHatching.Enabled = Hatching.Ident;
                             dataRow.AddSpacing(EllipseFillMode.Ident + ".Spacing", 1);
@@ -468,13 +469,13 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                             var row = group3.AddRow();
                             row.AddLabel(LineStyle.Ident + ".Label", "~LabelLineStyle")
                                 .VisibleWith = LineStyle.Ident;
-                            Controls.OptionsPageBuilder.CellFactory.LineStyleCell(row,
+                            Controls.OptionsPageBuilder.RowExtensions.AddLineStyle(row,
                                 LineStyle.Ident);
                             row.AddSpacing(LineStartCap.Ident + ".Spacing", 1);
                             row.AddLabel(LineStartCap.Ident + ".Label", "~LabelLineStartCap")
                                 .VisibleWith = LineStartCap.Ident;
                             var myControl22 =
-                                Controls.OptionsPageBuilder.CellFactory.LineCapCell(row,
+                                Controls.OptionsPageBuilder.RowExtensions.AddLineCap(row,
                                 LineStartCap.Ident);
                             // The start cap picker is mirrored so the cap is shown at the start
                             // end of the line.
@@ -485,12 +486,12 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                             var row = group3.AddRow();
                             row.AddLabel(LineWidth.Ident + ".Label", "~LabelLineWidth")
                                 .VisibleWith = LineStyle.Ident;
-                            Controls.OptionsPageBuilder.CellFactory.LineWidthCell(row,
+                            Controls.OptionsPageBuilder.RowExtensions.AddLineWidth(row,
                                 LineWidth.Ident);
                             row.AddSpacing(LineEndCap.Ident + ".Spacing", 1);
                             row.AddLabel(LineEndCap.Ident + ".Label", "~LabelLineEndCap")
                                 .VisibleWith = LineStartCap.Ident;
-                            Controls.OptionsPageBuilder.CellFactory.LineCapCell(row,
+                            Controls.OptionsPageBuilder.RowExtensions.AddLineCap(row,
                                 LineEndCap.Ident);
                         }
                     }
@@ -1683,7 +1684,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         /// Gives the fill-mode buttons their images and size. Line and hatching controls are wired
         /// so that opening their pickers can lock the dialog through _lockDialog.
         /// </summary>
-        public override void OptionCellCreated(object sender, ValdeVan.FluidTools.Config.Base.OptionsPage.OptionPageEventArgs eventArgs)
+        public override void OptionCellCreated(object sender, ValdeVan.FluidTools.Config.Base.OptionsPage.EventDataTypes.OptionsDataGridCellEventArgs eventArgs)
         {
             base.OptionCellCreated(sender, eventArgs);
             if (eventArgs.Ident == EllipseFillMode.Ident)
@@ -1716,7 +1717,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         /// Reset restores the defaults and applies them with a null circuit, so no backup is taken.
         /// Position, size and drawing order are not reset.
         /// </summary>
-        public override void OptionClicked(object sender, ValdeVan.FluidTools.Config.Base.OptionsPage.OptionPageEventArgs eventArgs)
+        public override void OptionClicked(object sender, ValdeVan.FluidTools.Config.Base.OptionsPage.EventDataTypes.OptionsDataGridCellEventArgs eventArgs)
         {
             base.OptionClicked(sender, eventArgs);
             if (eventArgs.Ident == "Internal.Reset")
@@ -1758,7 +1759,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         /// off, the fill colour follows the line colour, so turning fill on starts from the outline
         /// colour.
         /// </summary>
-        public override void AfterOptionValueChanged(object sender, ValdeVan.FluidTools.Config.Base.OptionsPage.OptionPageEventArgs eventArgs)
+        public override void AfterOptionValueChanged(object sender, ValdeVan.FluidTools.Config.Base.OptionsPage.EventDataTypes.OptionsDataGridCellEventArgs eventArgs)
         {
             base.AfterOptionValueChanged(sender, eventArgs);
             if (eventArgs.Option.Ident == Color.Ident)
@@ -1781,7 +1782,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         /// both end points around the midpoint at the same length. Changing any end point
         /// recomputes the rotation.
         /// </summary>
-        private void HandleCADLineChange(ValdeVan.FluidTools.Config.Base.OptionsPage.OptionPageEventArgs eventArgs)
+        private void HandleCADLineChange(ValdeVan.FluidTools.Config.Base.OptionsPage.EventDataTypes.OptionsDataGridCellEventArgs eventArgs)
         {
             if (_component == null)
             {

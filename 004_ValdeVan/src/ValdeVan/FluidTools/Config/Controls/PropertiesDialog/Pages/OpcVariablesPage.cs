@@ -102,7 +102,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         {
             base.OptionCellCreated(sender, eventArgs);
 
-            BrineVio.CellControl cell = sender as BrineVio.CellControl;
+            BrineVio.CustomCell cell = sender as BrineVio.CustomCell;
             if (cell != null && cell.Ident == "OpcVariables")
             {
                 cell.CellControl = _opcQualityControl;

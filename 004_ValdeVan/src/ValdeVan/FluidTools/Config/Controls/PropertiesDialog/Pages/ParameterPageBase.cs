@@ -1,11 +1,12 @@
+using ValdeVan.FluidTools.Config.Base.OptionsPage.EventDataTypes;
 using System;
 using System.Xml;
 using System.Security.Policy;
 using System.Windows.Forms;
 
 using GalriVia;
-using GalriVia.FTKB;
-using GalriVia.FTKB._c1ec_;
+using static GalriVia.FTKB;
+using static GalriVia.FTKB._c1ec_;
 
 using ValdeVan.FluidTools.Config.Base;
 using ValdeVan.FluidTools.Config.Base.OptionsPage;
@@ -31,19 +32,19 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 
         #region IOptionsPageEventHandling
         //! Event handler that is called after an option value was changed.
-        public virtual void AfterOptionValueChanged( object sender, _c366_ eventArgs )
+        public virtual void AfterOptionValueChanged( object sender, OptionsDataGridCellEventArgs eventArgs )
         { }
         //! Event handler that is called before an option value was changed.
-        public virtual void _f5a35_( object sender, _c366_ eventArgs )
+        public virtual void _f5a35_( object sender, OptionsDataGridCellEventArgs eventArgs )
         { }
         //! Event handler that is called after an option cell was created.
-        public virtual void OptionCellCreated( object sender, _c366_ eventArgs )
+        public virtual void OptionCellCreated( object sender, OptionsDataGridCellEventArgs eventArgs )
         {
             // Failures while decorating a cell are swallowed so one cell cannot stop page
             // creation.
             try
             {
-                BrineVio._c42a_ cell = sender as BrineVio._c42a_;
+                BrineVio.ButtonCell cell = sender as BrineVio.ButtonCell;
                 // Any option whose ident ends in "Controller" gets the controller icon.
                 if( cell != null && eventArgs.Ident.EndsWith("Controller") == true )
                     cell.CellControl.Image = Properties.Resources.controller;
@@ -58,7 +59,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             }
         }
         //! Event handler that is called after an option was clicked.
-        public virtual void OptionClicked( object sender, _c366_ eventArgs )
+        public virtual void OptionClicked( object sender, OptionsDataGridCellEventArgs eventArgs )
         { }
         #endregion IOptionsPageEventHandling
 

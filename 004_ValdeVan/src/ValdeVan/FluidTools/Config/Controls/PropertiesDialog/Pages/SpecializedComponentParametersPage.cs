@@ -1,5 +1,6 @@
 #region using statements
 
+using ValdeVan.FluidTools.Config.Base.OptionsPage.EventDataTypes;
 using System;
 using System.Collections.Generic;
 using GalriVia;
@@ -44,7 +45,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         /// <param name="closeDialog">The close dialog.</param>
         /// <param name="lockDialog">The lock dialog.</param>
         /// <returns></returns>
-        public static SpecializedComponentParametersPage Create(List<OptionsPageBuilder.Style> pageStyles,
+        public static SpecializedComponentParametersPage Create(List<Base.OptionsPageBuilder.Style> pageStyles,
             FTComponent component, FTCircuit circuit, FTProject project, IComponentDialogContext context,
             Action updatePreview, EventHandler buttonApplyClick, Action closeDialog, Action<bool> lockDialog)
         {
@@ -61,7 +62,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             return null;
         }
 
-        protected SpecializedComponentParametersPage(List<OptionsPageBuilder.Style> pageStyles, 
+        protected SpecializedComponentParametersPage(List<Base.OptionsPageBuilder.Style> pageStyles, 
             FTComponent component, FTCircuit circuit, FTProject project, 
             Control mainControl, string displayName, IComponentDialogContext context, 
             Action updatePreview, EventHandler buttonApplyClick, Action closeDialog, Action<bool> lockDialog)
@@ -85,9 +86,9 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             SetupControl(component, circuit, project);
         }
 
-        private void CreatePageXml(List<OptionsPageBuilder.Style> pageStyles)
+        private void CreatePageXml(List<Base.OptionsPageBuilder.Style> pageStyles)
         {
-            var page = new OptionsPageBuilder.Page(Ident)
+            var page = new Base.OptionsPageBuilder.Page(Ident)
             {
                 DisplayName = DisplayName,
                 _translatePrefix = _translatePrefix,
@@ -124,7 +125,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         /// </summary>
         /// <param name="sender">The OptionCell requesting the control.</param>
         /// <param name="eventArgs">The ControlCreatedArgs.</param>
-        public override void OptionCellCreated(object sender, OptionCellEventArgs eventArgs)
+        public override void OptionCellCreated(object sender, OptionsDataGridCellEventArgs eventArgs)
         {
             base.OptionCellCreated(sender, eventArgs);
 

@@ -1,3 +1,4 @@
+using ValdeVan.FluidTools.Config.Base.OptionsPage.EventDataTypes;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -38,7 +39,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         /// Returns null when the component is missing or is not a terminal strip, and also when
         /// construction throws, so callers must check for null before adding the page.
         /// </summary>
-        public static TerminalStripPropsPage Create(List<OptionsPageBuilder.Style> pageStyles, FTComponent component, FTCircuit circuit, FTProject project, FluidDrawPresenter context, Action<long, FTObject.ObjectType, bool> highlightComponent, Action<FTCircuit, string> saveChangedAndUndo, EventHandler buttonApplyClick)
+        public static TerminalStripPropsPage Create(List<Base.OptionsPageBuilder.Style> pageStyles, FTComponent component, FTCircuit circuit, FTProject project, FluidDrawPresenter context, Action<long, FTObject.ObjectType, bool> highlightComponent, Action<FTCircuit, string> saveChangedAndUndo, EventHandler buttonApplyClick)
         {
             try
             {
@@ -64,7 +65,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         /// The grid must exist before SetupTerminalStrip runs, because that method fills it and
         /// reads its selection.
         /// </summary>
-        protected TerminalStripPropsPage(List<OptionsPageBuilder.Style> pageStyles, FTComponent component, FTCircuit circuit, FTProject project, FluidDrawPresenter context, Action<long, FTObject.ObjectType, bool> highlightComponent, Action<FTCircuit, string> saveChangedAndUndo, EventHandler buttonApplyClick) : base("terminal-strip")
+        protected TerminalStripPropsPage(List<Base.OptionsPageBuilder.Style> pageStyles, FTComponent component, FTCircuit circuit, FTProject project, FluidDrawPresenter context, Action<long, FTObject.ObjectType, bool> highlightComponent, Action<FTCircuit, string> saveChangedAndUndo, EventHandler buttonApplyClick) : base("terminal-strip")
         {
             _circuit = circuit;
             _project = project;
@@ -82,9 +83,9 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             SetupTerminalStrip(component);
         }
 
-        private void CreatePageXml(List<OptionsPageBuilder.Style> pageStyles)
+        private void CreatePageXml(List<Base.OptionsPageBuilder.Style> pageStyles)
         {
-            OptionsPageBuilder.Page page = new OptionsPageBuilder.Page(Ident)
+            Base.OptionsPageBuilder.Page page = new Base.OptionsPageBuilder.Page(Ident)
             {
                 DisplayName = DisplayName,
                 DialogIdent = _dialogIdent,
@@ -104,7 +105,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             page.Body.Style.Ident = "header";
 
             // First row
-            OptionsPageBuilder.Row row = page.Body.AddRow();
+            Base.OptionsPageBuilder.Row row = page.Body.AddRow();
             // The tool strip takes 6 of the page's 10 columns, and the count label, editor and
             // min/max share the rest.
             row.AddControlCell("Terminals.ToolStrip").ColSpan = 6;
@@ -196,7 +197,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             _gridTerminals.UserDeletingRow += gridTerminals_UserDeletingRow;
         }
 
-        public override void OptionCellCreated(object sender, OptionCellCreatedEventArgs eventArgs)
+        public override void OptionCellCreated(object sender, OptionsDataGridCellEventArgs eventArgs)
         {
             base.OptionCellCreated(sender, eventArgs);
             _optionsPageView = eventArgs.OptionsPageView;
@@ -288,12 +289,12 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             }
         }
 
-        public override void OptionClicked(object sender, OptionCellCreatedEventArgs eventArgs)
+        public override void OptionClicked(object sender, OptionsDataGridCellEventArgs eventArgs)
         {
             base.OptionClicked(sender, eventArgs);
         }
 
-        public override void AfterOptionValueChanged(object sender, OptionCellCreatedEventArgs eventArgs)
+        public override void AfterOptionValueChanged(object sender, OptionsDataGridCellEventArgs eventArgs)
         {
             base.AfterOptionValueChanged(sender, eventArgs);
 

@@ -1,3 +1,4 @@
+using ValdeVan.FluidTools.Config.Base.OptionsPage.EventDataTypes;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -11,7 +12,6 @@ using BrowseObjectsCtrl;
 using GalriVia;
 using GalriVia.AdoDb;
 using FTSearchListCtrl;
-using CompCtrls = BrineVio.CompCtrls;
 
 namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 {
@@ -565,7 +565,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 			}
 		}
 
-		public override void OptionCellCreated(object sender, OptionEventArgs eventArgs)
+		public override void OptionCellCreated(object sender, OptionsDataGridCellEventArgs eventArgs)
 		{
 			base.OptionCellCreated(sender, eventArgs);
 
@@ -577,7 +577,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 					SetTextArea();
 			}
 
-			var formatTextCell = sender as BrineVio.FormatTextOptionCell;
+			var formatTextCell = sender as BrineVio.CustomCell;
 			if (formatTextCell != null && eventArgs.Ident == Lines.Ident + ".Format")
 			{
 				formatTextCell.CellControl = formatPanel;
@@ -585,7 +585,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 			}
         }
 
-		public override void AfterOptionValueChanged(object sender, OptionEventArgs eventArgs)
+		public override void AfterOptionValueChanged(object sender, OptionsDataGridCellEventArgs eventArgs)
 		{
 			base.AfterOptionValueChanged(sender, eventArgs);
 
@@ -601,7 +601,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 			if (eventArgs.Ident == InheritLanguage.Ident && InheritLanguage.Value == true)
 				eventArgs.Context.UpdateOptionsView(CustomLanguage.Ident);
 
-			var cell = eventArgs.Context.GetOptionCell(FindAttributeLinkTargetButton) as BrineVio.ButtonOptionCell;
+			var cell = eventArgs.Context.GetOptionCell(FindAttributeLinkTargetButton) as BrineVio.ButtonCell;
 			if (cell != null)
 				cell.CellControl.Enabled = HasValidAttributeLinkTarget(_c);
 		}
@@ -621,7 +621,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             return (component.GraphProps.text_box.attrib_link_object_ids[0] > 0);
         }
 
-        public override void OptionClicked(object sender, OptionEventArgs eventArgs)
+        public override void OptionClicked(object sender, OptionsDataGridCellEventArgs eventArgs)
         {
             base.OptionClicked(sender, eventArgs);
 
@@ -651,7 +651,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 				ButtonTransTable_Click(sender, eventArgs);
         }
 
-        void ButtonBrowse_Click(object sender, OptionEventArgs e)
+        void ButtonBrowse_Click(object sender, OptionsDataGridCellEventArgs e)
         {
             // The dialog stays locked while the modal browser is open, and it is unlocked again on
             // every path that does not throw.
@@ -696,7 +696,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             lockDialog?.Invoke(false);
         }
 
-        void ButtonFindAttributeLinkTarget_Click(object sender, OptionEventArgs eventArgs)
+        void ButtonFindAttributeLinkTarget_Click(object sender, OptionsDataGridCellEventArgs eventArgs)
 		{
             try
             {
@@ -728,7 +728,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             {
                 var oldStart = textBox.SelectionStart;
                 var oldLen = textBox.SelectionLength;
-                var charmap = new CompCtrls.CharMapDialog(textBox.Font);
+                var charmap = new CompCtrls.CharMap(textBox.Font);
                 var res = charmap.ShowDialog();
                 // The selection is restored after the modal dialog because showing it can move the
                 // caret.

@@ -1,5 +1,6 @@
 #region using statements
 
+using ValdeVan.FluidTools.Config.Base.OptionsPage.EventDataTypes;
 using System;
 using System.Collections.Generic;
 using OptionsPageBuilder = ValdeVan.FluidTools.Config.Base.OptionsPageBuilder;
@@ -52,7 +53,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         /// <param name="circuit">The circuit.</param>
         /// <param name="updatePreview">Action to update the preview image.</param>
         /// <returns></returns>
-        public static TriConStylePage Create(List<OptionsPageBuilder.Style> pageStyles, long idTriCon, FTComponent component, FTCircuit circuit, Action updatePreview)
+        public static TriConStylePage Create(List<Base.OptionsPageBuilder.Style> pageStyles, long idTriCon, FTComponent component, FTCircuit circuit, Action updatePreview)
         {
             try
             {
@@ -70,7 +71,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             return null;
         }
 
-        protected TriConStylePage(List<OptionsPageBuilder.Style> pageStyles, long idTriCon, 
+        protected TriConStylePage(List<Base.OptionsPageBuilder.Style> pageStyles, long idTriCon, 
             FTComponent component, FTCircuit circuit, Action updatePreview)
         : base("tri-con-style")
         {
@@ -84,9 +85,9 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             SetupTriConControl(idTriCon, component, circuit);
         }
 
-        private void CreatePageXml(List<OptionsPageBuilder.Style> pageStyles)
+        private void CreatePageXml(List<Base.OptionsPageBuilder.Style> pageStyles)
         {
-            var page = new OptionsPageBuilder.Page(Ident)
+            var page = new Base.OptionsPageBuilder.Page(Ident)
             {
                 DisplayName = DisplayName,
                 _translatePrefix = _translatePrefix,
@@ -117,7 +118,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         /// </summary>
         /// <param name="sender">The OptionCell requesting the control.</param>
         /// <param name="eventArgs">The ControlCreatedArgs.</param>
-        public override void OptionCellCreated(object sender, OptionCellEventArgs eventArgs)
+        public override void OptionCellCreated(object sender, OptionsDataGridCellEventArgs eventArgs)
         {
             base.OptionCellCreated(sender, eventArgs);
 

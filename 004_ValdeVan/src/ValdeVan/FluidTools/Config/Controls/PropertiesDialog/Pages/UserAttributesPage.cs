@@ -1,3 +1,4 @@
+using ValdeVan.FluidTools.Config.Base.OptionsPage.EventDataTypes;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -51,7 +52,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 
 
         #region C'cyrador
-        public static UserAttributesPage Create(List<OptionsPageBuilder.Style> pageStyles, FTComponent c, FTCircuit circ, FTProject prj,
+        public static UserAttributesPage Create(List<Base.OptionsPageBuilder.Style> pageStyles, FTComponent c, FTCircuit circ, FTProject prj,
             UIChipListControlDataContext context, ComponentAttributeGridViews componentAttributeGridViews,
             Action updateQuickAccessControls, Action<bool> lockDialog, Func<bool> isDialogLocked)
         {
@@ -65,7 +66,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             return null;
         }
 
-        protected UserAttributesPage(List<OptionsPageBuilder.Style> pageStyles, FTComponent c, FTCircuit circ, FTProject prj,
+        protected UserAttributesPage(List<Base.OptionsPageBuilder.Style> pageStyles, FTComponent c, FTCircuit circ, FTProject prj,
             UIChipListControlDataContext context, ComponentAttributeGridViews componentAttributeGridViews,
             Action updateQuickAccessControls, Action<bool> lockDialog, Func<bool> isDialogLocked) : base("user-data",
                 c, circ, prj, context, updateQuickAccessControls, lockDialog, isDialogLocked)
@@ -78,17 +79,17 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             SetOptionValues(); 
         }
 
-        private void CreatePageXml(List<OptionsPageBuilder.Style> pageStyles, FTComponent c)
+        private void CreatePageXml(List<Base.OptionsPageBuilder.Style> pageStyles, FTComponent c)
         {
             //Form neu aufbauen
-            OptionsPageBuilder.Page page = new OptionsPageBuilder.Page(Ident)
+            Base.OptionsPageBuilder.Page page = new Base.OptionsPageBuilder.Page(Ident)
             {
                 DisplayName = DisplayName,
                 ScrollViewIdent = ScrollViewIdent,
                 Columns = 6
             };
             if (pageStyles != null)
-                foreach (OptionsPageBuilder.Style s in pageStyles)
+                foreach (Base.OptionsPageBuilder.Style s in pageStyles)
                     page.AddStyle(s);
 
             //Ueberschrift
@@ -97,10 +98,10 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 
             page.Body.AddRow().AddCell("UserData.ToolStrip");
 
-            OptionsPageBuilder.Row row = page.Body.AddRow();
+            Base.OptionsPageBuilder.Row row = page.Body.AddRow();
             row.Height = 1;
 
-            OptionsPageBuilder.Cells.Cell c_padding = row.AddCell("UserData.Grid");
+            Base.OptionsPageBuilder.Cells.Cell c_padding = row.AddCell("UserData.Grid");
             c_padding.Style.ContentAlignment = ContentAlignment.TopLeft;
             c_padding.Style.Margin.Bottom = 30;
 
@@ -130,7 +131,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         public int MinimumQuantity { get; set; } = 1;
         public int MaximumQuantity { get; set; } = 100;
 
-        public override void OptionCellCreated(object sender, ValdeVan.FluidTools.Config.Base.OptionsPage.OptionCellCreatedEventArgs eventArgs)
+        public override void OptionCellCreated(object sender, ValdeVan.FluidTools.Config.Base.OptionsPage.EventDataTypes.OptionsDataGridCellEventArgs eventArgs)
         {
             base.OptionCellCreated(sender, eventArgs);
 

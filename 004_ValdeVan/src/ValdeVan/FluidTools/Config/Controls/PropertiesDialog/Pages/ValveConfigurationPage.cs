@@ -1,3 +1,4 @@
+using ValdeVan.FluidTools.Config.Base.OptionsPage.EventDataTypes;
 using GalriVia;
 using BrineVio;
 using CompCtrls;
@@ -140,7 +141,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         //----------------------------------------
         // 02/06/2022 Création
         //----------------------------------------
-        public override void OptionCellCreated(object sender, OptionCellCreatedEventArgs eventArgs)
+        public override void OptionCellCreated(object sender, OptionsDataGridCellEventArgs eventArgs)
         {
             base.OptionCellCreated(sender, eventArgs);
 

@@ -1,3 +1,4 @@
+using ValdeVan.FluidTools.Config.Base.OptionsPage.EventDataTypes;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -92,11 +93,11 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 			m_xmlCreator = page.CreateXmlNode(false);
 		}
 
-		public override void OptionCellCreated(object sender, OptionCellCreatedEventArgs eventArgs)
+		public override void OptionCellCreated(object sender, OptionsDataGridCellEventArgs eventArgs)
 		{
 			base.OptionCellCreated(sender, eventArgs);
 
-			BrineVio.OptionCellDefinition ocd = sender as BrineVio.OptionCellDefinition;
+			BrineVio.CustomCell ocd = sender as BrineVio.CustomCell;
 			if (ocd != null && ocd.Ident == "VoltageProfile")
 			{
 				ocd.CellControl = m_VoltageProfileControl;

@@ -5,8 +5,9 @@ using System.Linq;
 using ValdeVan.Common;
 using ValdeVan.FluidTools.FlexList.Base;
 using ValdeVan.FluidTools.Table.Base;
+using ValdeVan.FluidTools.FlexList.Base.ListSupport;
 
-namespace ValdeVan.FluidTools.FlexList.Base.DigiKat.Enovia.PartsListExportToXml
+namespace ValdeVan.FluidTools.FlexList.Base._f4384_
 {
 	/// <summary>
 	/// Provides position numbers for parts list entries based on an internal list definition
@@ -134,7 +135,7 @@ namespace ValdeVan.FluidTools.FlexList.Base.DigiKat.Enovia.PartsListExportToXml
 				{
 					// Default factory: no prefix or postfix, starting at 0, so the first number
 					// generated is 1.
-					m_PosNoFactory = new PosNoInitialIndex() { Prefix="", Postfix="", PostfixWithNumeralIndices=10, PrefixWithNumeralIndices=10, InitialIndex = 0 };
+					m_PosNoFactory = new SimpleNumberer() { Prefix="", Postfix="" };
 				}
 
 				return m_PosNoFactory;
@@ -278,7 +279,7 @@ namespace ValdeVan.FluidTools.FlexList.Base.DigiKat.Enovia.PartsListExportToXml
 					// reset the borders of all cells
 					foreach (CellBase cell in definition.View.Cells)
 					{
-						cell.Border.SetBorderType(CellBorder.Default);
+						cell.Borders.ApplyEntireBorder(CellBorder.Default.CreateCopy());
 					}
 
 					definition.View.CellStyle.FontSize = 8.0f;
@@ -335,6 +336,39 @@ namespace ValdeVan.FluidTools.FlexList.Base.DigiKat.Enovia.PartsListExportToXml
 		/// </summary>
 		public bool StorePositionNumbers { get; set; } = true;
 
+		/// <summary>
+		/// Indicates whether the position numbers are shown at the objects in the drawing.
+		/// </summary>
+		public bool DoDisplay { get; set; }
+
+		/// <summary>
+		/// Indicates whether new objects get their position number without being asked for.
+		/// </summary>
+		public bool AssignAutomatically { get; set; }
+
+		/// <summary>
+		/// Indicates whether numbers already given are kept when the list is numbered again.
+		/// </summary>
+		public bool KeepOldNumbers { get; set; }
+
+		/// <summary>
+		/// Empties the cache: it keeps the header rows of the internal list and no entry.
+		/// </summary>
+		public void ClearCache()
+		{
+			FlexListView content = null;
+			if (m_ListDefinitionForPosNoGeneration != null && m_ListDefinitionForPosNoGeneration.View != null)
+			{
+				content = m_ListDefinitionForPosNoGeneration.View.CreateCopy();
+				int headerRows = content.GetNumberOfHeaderRows();
+				while (content.Rows.Count > headerRows)
+				{
+					content.Rows.RemoveAt(content.Rows.Count - 1);
+				}
+			}
+			StaticPosNoCache = new StaticPosNoCache(content, PosNoAttributeColumn, MandatoryProductCriterionColumns, OptionalProductCriterionColumns, GenerationExclusionIndicatorColumn);
+		}
+
 
 		public StaticPosNoProvider(string defaultAttributeName) : base()
 		{
@@ -362,6 +396,9 @@ namespace ValdeVan.FluidTools.FlexList.Base.DigiKat.Enovia.PartsListExportToXml
 				ConsiderMaximumPosNoOfEntriesNotIdentifiable = copy.ConsiderMaximumPosNoOfEntriesNotIdentifiable;
 				TextAlignment = copy.TextAlignment;
 				DataSheetEntryFrame = copy.DataSheetEntryFrame;
+				DoDisplay = copy.DoDisplay;
+				AssignAutomatically = copy.AssignAutomatically;
+				KeepOldNumbers = copy.KeepOldNumbers;
 
 				// The copy stops at the first failure, so a provider built from an incomplete
 				// source may keep default or null members.
@@ -395,13 +432,13 @@ namespace ValdeVan.FluidTools.FlexList.Base.DigiKat.Enovia.PartsListExportToXml
 
 				// select objects that are displayed in parts lists
 				List<FlexListFilterCriterion> criteria = new List<FlexListFilterCriterion>(1) { new FlexListFilterCriterion() { Property = "display-in-parts-list", Operator = FilterOperator.EQ, Value = "true" } };
-				definition.ObjectSelections.Add(new FlexListObjectSelection("main-component") { Filter = new Filter("", criteria) });
-				definition.ObjectSelections.Add(new FlexListObjectSelection("sub-component") { Filter = new Filter("", criteria) });
-				definition.ObjectSelections.Add(new FlexListObjectSelection("pneumatic-line") { Filter = new Filter("", criteria) });
-				definition.ObjectSelections.Add(new FlexListObjectSelection("hydraulic-line") { Filter = new Filter("", criteria) });
-				definition.ObjectSelections.Add(new FlexListObjectSelection("electrical-line") { Filter = new Filter("", criteria) });
-				definition.ObjectSelections.Add(new FlexListObjectSelection("terminal-strip") { Filter = new Filter("", criteria) });
-				definition.ObjectSelections.Add(new FlexListObjectSelection("cable") { Filter = new Filter("", criteria) });
+				definition.ObjectSelection.Add(new FlexListObjectSelection("main-component") { Filter = new Filter("", criteria) });
+				definition.ObjectSelection.Add(new FlexListObjectSelection("sub-component") { Filter = new Filter("", criteria) });
+				definition.ObjectSelection.Add(new FlexListObjectSelection("pneumatic-line") { Filter = new Filter("", criteria) });
+				definition.ObjectSelection.Add(new FlexListObjectSelection("hydraulic-line") { Filter = new Filter("", criteria) });
+				definition.ObjectSelection.Add(new FlexListObjectSelection("electrical-line") { Filter = new Filter("", criteria) });
+				definition.ObjectSelection.Add(new FlexListObjectSelection("terminal-strip") { Filter = new Filter("", criteria) });
+				definition.ObjectSelection.Add(new FlexListObjectSelection("cable") { Filter = new Filter("", criteria) });
 
 				// select criteria columns (preset content and header)
 
@@ -410,13 +447,13 @@ namespace ValdeVan.FluidTools.FlexList.Base.DigiKat.Enovia.PartsListExportToXml
 				// AttributeName is read here; in the constructor it already reflects the default
 				// name passed in.
 				posNoColumn.Heading = AttributeName;
-				posNoColumn.Aggregation = "min";
+				posNoColumn.GroupFunction = "min";
 				posNoColumn.Width = DefaultAttributeColumnWidth * 0.75;
 				definition.View.SetColumnContent(0, "user-attribute[" + AttributeName + "]");
 
-				FlexListColumnProperties userDefinedColumn = (FlexListColumnProperties)definition.View.Columns.Add();
+				FlexListColumnProperties userDefinedColumn = (FlexListColumnProperties)definition.View.Columns.Insert();
 				userDefinedColumn.Heading = UserDefinedHeader;
-				userDefinedColumn.Aggregation = "min";
+				userDefinedColumn.GroupFunction = "min";
 				userDefinedColumn.Width = DefaultAttributeColumnWidth / 4;
 				// Empty content: the hidden column holds no attribute and only marks user-defined
 				// entries in the cache.
@@ -428,21 +465,21 @@ namespace ValdeVan.FluidTools.FlexList.Base.DigiKat.Enovia.PartsListExportToXml
 				AddDefaultCriterionColumn(definition, "~DKIIdentCode2", false, DefaultAttributeColumnWidth);
 				AddDefaultCriterionColumn(definition, "~DKICustomPartNumber", false, DefaultAttributeColumnWidth * 1.1);
 
-				FlexListColumnProperties totalQuantityColumn = (FlexListColumnProperties)definition.View.Columns.Add();
+				FlexListColumnProperties totalQuantityColumn = (FlexListColumnProperties)definition.View.Columns.Insert();
 				totalQuantityColumn.Heading = "~ColumnHeaderNumberOfItems";
-				totalQuantityColumn.Aggregation = "sum";
+				totalQuantityColumn.GroupFunction = "sum";
 				totalQuantityColumn.Width = DefaultAttributeColumnWidth / 2;
 				definition.View.SetColumnContent(definition.View.Columns.Count - 1, "quantity");
 
-				FlexListColumnProperties designationColumn = (FlexListColumnProperties)definition.View.Columns.Add();
+				FlexListColumnProperties designationColumn = (FlexListColumnProperties)definition.View.Columns.Insert();
 				designationColumn.Heading = "~ObjectID";
-				designationColumn.Aggregation = "list";
+				designationColumn.GroupFunction = "list";
 				designationColumn.Width = DefaultAttributeColumnWidth * 1.25;
 				definition.View.SetColumnContent(definition.View.Columns.Count - 1, "designation");
 
-				FlexListColumnProperties locationColumn = (FlexListColumnProperties)definition.View.Columns.Add();
+				FlexListColumnProperties locationColumn = (FlexListColumnProperties)definition.View.Columns.Insert();
 				locationColumn.Heading = "~TitleLocation";
-				locationColumn.Aggregation = "list";
+				locationColumn.GroupFunction = "list";
 				locationColumn.Width = DefaultAttributeColumnWidth;
 				definition.View.SetColumnContent(definition.View.Columns.Count - 1, "location");
 
@@ -458,15 +495,15 @@ namespace ValdeVan.FluidTools.FlexList.Base.DigiKat.Enovia.PartsListExportToXml
 
 		private void AddDefaultCriterionColumn(FlexListDefinition flexListDefinition, string heading, bool isMandatoryCriterion, double width)
 		{
-			ProductCriterion criterion = new ProductCriterion() { Name=heading, IsMandatoryCriterion=isMandatoryCriterion, ColumnWidth=width };
-			FlexListColumnProperties column = (FlexListColumnProperties)flexListDefinition.View.Columns.Add();
-			column.Heading = criterion.Name;
-			column.Aggregation = "group";
+			ProductCriterion criterion = new ProductCriterion() { Attribute=heading, Required=isMandatoryCriterion, ColumnWidth=width };
+			FlexListColumnProperties column = (FlexListColumnProperties)flexListDefinition.View.Columns.Insert();
+			column.Heading = criterion.Attribute;
+			column.GroupFunction = "group";
 			column.Width = criterion.ColumnWidth;
-			column.Tag = criterion.IsMandatoryCriterion;
+			column.Tag = criterion.Required;
 			// The mandatory flag goes in the column Tag, which IsRequiredProductCriterion reads
 			// back.
-			flexListDefinition.View.SetColumnContent(flexListDefinition.View.Columns.Count - 1, criterion.ContentExpression);
+			flexListDefinition.View.SetColumnContent(flexListDefinition.View.Columns.Count - 1, criterion.DefaultValueFormula);
 		}
 
 		/// <summary>
@@ -514,6 +551,11 @@ namespace ValdeVan.FluidTools.FlexList.Base.DigiKat.Enovia.PartsListExportToXml
 				}
 
 				if (StorePositionNumbers != other.StorePositionNumbers)
+				{
+					return false;
+				}
+
+				if (DoDisplay != other.DoDisplay || AssignAutomatically != other.AssignAutomatically || KeepOldNumbers != other.KeepOldNumbers)
 				{
 					return false;
 				}
@@ -591,7 +633,7 @@ namespace ValdeVan.FluidTools.FlexList.Base.DigiKat.Enovia.PartsListExportToXml
 				Dictionary<long, PosNoValue> posNos = new Dictionary<long, PosNoValue>();
 				foreach (StaticPosNoCacheEntry cachedItem in StaticPosNoCache)
 				{
-					List<long> ftIDs = cachedItem.GetFtObjectIDs();
+					List<long> ftIDs = cachedItem.GetCellTags();
 
 					if (ftIDs == null || ftIDs.Count == 0)
 					{
@@ -606,7 +648,7 @@ namespace ValdeVan.FluidTools.FlexList.Base.DigiKat.Enovia.PartsListExportToXml
 						continue;	// no position numbers are generated for fallback entries
 					}
 
-					string posNo = cachedItem.PositionNumber;
+					string posNo = cachedItem.PosNo;
 					bool positionNumberEvaluated = false;
 
 					foreach (long ftObjectID in ftObjectIDs)
@@ -622,7 +664,7 @@ namespace ValdeVan.FluidTools.FlexList.Base.DigiKat.Enovia.PartsListExportToXml
 						{
 							posNo = GetNextPosNo(ref posNoFactoryInitialIndex);
 							positionNumberEvaluated = true;
-							cachedItem.PositionNumber = posNo;
+							cachedItem.PosNo = posNo;
 						}
 
 						// Each requested ID is expected in only one entry; a duplicate makes Add
@@ -695,7 +737,7 @@ namespace ValdeVan.FluidTools.FlexList.Base.DigiKat.Enovia.PartsListExportToXml
 						continue;
 					}
 
-					if (settings.ExcludeNumbersOfIdentifiable && !String.IsNullOrEmpty(cachedItem.PositionNumber))
+					if (settings.ExcludeNumbersOfIdentifiable && !String.IsNullOrEmpty(cachedItem.PosNo))
 					{
 						continue;
 					}
@@ -725,8 +767,8 @@ namespace ValdeVan.FluidTools.FlexList.Base.DigiKat.Enovia.PartsListExportToXml
 						criterionOfFallbackSolution = true;
 					}
 
-					cachedItem.PositionNumber = posNo;
-					foreach (long ftID in cachedItem.GetFtObjectIDs())
+					cachedItem.PosNo = posNo;
+					foreach (long ftID in cachedItem.GetCellTags())
 					{
 						// Add throws on a duplicate ID; the exception ends in the catch and the
 						// whole result becomes null.
@@ -762,7 +804,7 @@ namespace ValdeVan.FluidTools.FlexList.Base.DigiKat.Enovia.PartsListExportToXml
 				Dictionary<long, PosNoValue> posNos = new Dictionary<long, PosNoValue>();
 				foreach (StaticPosNoCacheEntry cachedItem in StaticPosNoCache)
 				{
-					List<long> ftIDs = cachedItem.GetFtObjectIDs();
+					List<long> ftIDs = cachedItem.GetCellTags();
 
 					if (ftIDs == null || ftIDs.Count == 0 || !ftIDs.Contains(referenceFtObjectID))
 					{
@@ -779,7 +821,7 @@ namespace ValdeVan.FluidTools.FlexList.Base.DigiKat.Enovia.PartsListExportToXml
 					// Marked as user-defined so that Renumber skips it unless ResetUserDefined is
 					// set.
 					cachedItem.UserDefined = true;
-					cachedItem.PositionNumber = posNo;
+					cachedItem.PosNo = posNo;
 					foreach (long ftID in ftIDs)
 					{
 						posNos.Add(ftID, new PosNoValue(AttributeName, posNo, DefaultAlternativeName));
@@ -821,7 +863,7 @@ namespace ValdeVan.FluidTools.FlexList.Base.DigiKat.Enovia.PartsListExportToXml
 				// To be able to correctly evaluate product criteria, a copy of the listdefinition is required.
 				FlexListDefinition customListDefinition = m_ListDefinitionForPosNoGeneration.CreateCopy();
 				
-				(customListDefinition.View.Columns[PosNoAttributeColumn] as FlexListColumnProperties).Aggregation = "group";
+				(customListDefinition.View.Columns[PosNoAttributeColumn] as FlexListColumnProperties).GroupFunction = "group";
 				StaticPosNoCache list = StaticPosNoCache.EvaluateList(customListDefinition, rootObject);
 
 				Dictionary<long, PosNoValue> posNos = new Dictionary<long, PosNoValue>();
@@ -833,11 +875,11 @@ namespace ValdeVan.FluidTools.FlexList.Base.DigiKat.Enovia.PartsListExportToXml
 					{
 						// Differing rows map all their objects to the cached number, and the
 						// entry's display string is reported.
-						if (!String.Equals(item.PositionNumber, entry.PositionNumber, StringComparison.Ordinal))
+						if (!String.Equals(item.PosNo, entry.PosNo, StringComparison.Ordinal))
 						{
-							foreach (long ftID in item.GetFtObjectIDs())
+							foreach (long ftID in item.GetCellTags())
 							{
-								posNos.Add(ftID, new PosNoValue(AttributeName, entry.PositionNumber, DefaultAlternativeName));
+								posNos.Add(ftID, new PosNoValue(AttributeName, entry.PosNo, DefaultAlternativeName));
 							}
 							changedEntries.Add(entry.GetDisplayString());
 						}
@@ -964,7 +1006,7 @@ namespace ValdeVan.FluidTools.FlexList.Base.DigiKat.Enovia.PartsListExportToXml
 
 						// Only group, list or unaggregated columns remain; aggregated ones such as
 						// "sum" are dropped.
-						if (String.IsNullOrEmpty(colProps.Aggregation) || colProps.Aggregation == "group" || colProps.Aggregation == "list")
+						if (String.IsNullOrEmpty(colProps.GroupFunction) || colProps.GroupFunction == "group" || colProps.GroupFunction == "list")
 						{
 							c++;
 							continue;
@@ -1023,7 +1065,7 @@ namespace ValdeVan.FluidTools.FlexList.Base.DigiKat.Enovia.PartsListExportToXml
 				List<string> attributeNames = new List<string>();
 				if (rootObject != null)
 				{
-					FlexListPropertyCollection flexListPropertyCollection = new FlexListPropertyCollection(new FlexListPropertiesCollector(this.m_ListDefinitionForPosNoGeneration.ObjectSelections, rootObject));
+					FlexListPropertyCollection flexListPropertyCollection = new FlexListPropertyCollection(new FlexListPropertiesCollector(this.m_ListDefinitionForPosNoGeneration.ObjectSelection, rootObject));
 
 					// exclude standard properties currently used as criteria ("~DKI...<XYZ>" obviously)
 					foreach (string displayName in flexListPropertyCollection.GetDisplayNames())
@@ -1104,7 +1146,7 @@ namespace ValdeVan.FluidTools.FlexList.Base.DigiKat.Enovia.PartsListExportToXml
 				// add all other properties to the proposal
 				if (rootObject != null)
 				{
-					FlexListPropertyCollection propertyCollector = new FlexListPropertyCollection(new FlexListPropertiesCollector(this.m_ListDefinitionForPosNoGeneration.ObjectSelections, rootObject));
+					FlexListPropertyCollection propertyCollector = new FlexListPropertyCollection(new FlexListPropertiesCollector(this.m_ListDefinitionForPosNoGeneration.ObjectSelection, rootObject));
 
 					foreach (FlexListProperty flexListProperty in propertyCollector.AsEnumerable())
 					{
@@ -1152,7 +1194,7 @@ namespace ValdeVan.FluidTools.FlexList.Base.DigiKat.Enovia.PartsListExportToXml
 
 				foreach (string standardProperty in standardProperties)
 				{
-					criteria.Add(new ProductCriterion() { Name = standardProperty });
+					criteria.Add(new ProductCriterion() { Attribute = standardProperty });
 				}
 
 				foreach (int productCriterionColumn in this.ProductCriterionColumns)
@@ -1171,8 +1213,8 @@ namespace ValdeVan.FluidTools.FlexList.Base.DigiKat.Enovia.PartsListExportToXml
 					// perform a sort by display name
 					criteria.Sort(delegate(ProductCriterion p1, ProductCriterion p2)
 								  {
-										string name1 = translator.Translate(p1.Name);
-										string name2 = translator.Translate(p2.Name);
+										string name1 = translator.Translate(p1.Attribute);
+										string name2 = translator.Translate(p2.Attribute);
 										// Null translations sort before non-null ones.
 										if (name1 != null)
 										{
@@ -1217,9 +1259,9 @@ namespace ValdeVan.FluidTools.FlexList.Base.DigiKat.Enovia.PartsListExportToXml
 					return null;
 				}
 
-				return new ProductCriterion() { Name = m_ListDefinitionForPosNoGeneration.View.GetColumnHeading(column),
-												ContentExpression = m_ListDefinitionForPosNoGeneration.View.GetColumnContent(column),
-												IsMandatoryCriterion = this.IsRequiredProductCriterion(column),
+				return new ProductCriterion() { Attribute = m_ListDefinitionForPosNoGeneration.View.GetColumnHeading(column),
+												DefaultValueFormula = m_ListDefinitionForPosNoGeneration.View.GetColumnContent(column),
+												Required = this.IsRequiredProductCriterion(column),
 												ColumnWidth = m_ListDefinitionForPosNoGeneration.View.Columns[column].Width
 				};
 			}
@@ -1236,7 +1278,7 @@ namespace ValdeVan.FluidTools.FlexList.Base.DigiKat.Enovia.PartsListExportToXml
 		/// <returns></returns>
 		internal int InsertProductCriterionColumn(ProductCriterion criterion)
 		{
-			return InsertProductCriterionColumn(criterion.Name, criterion.ContentExpression, criterion.IsMandatoryCriterion, criterion.ColumnWidth);
+			return InsertProductCriterionColumn(criterion.Attribute, criterion.DefaultValueFormula, criterion.Required, criterion.ColumnWidth);
 		}
 
 		public int InsertProductCriterionColumn(string heading, string content, bool mandatory, double columnWidth)
@@ -1264,7 +1306,7 @@ namespace ValdeVan.FluidTools.FlexList.Base.DigiKat.Enovia.PartsListExportToXml
 				{
 					FlexListColumnProperties criterionColumn = (FlexListColumnProperties)m_ListDefinitionForPosNoGeneration.View.Columns.Insert(column);
 					criterionColumn.Heading = heading;
-					criterionColumn.Aggregation = "group";
+					criterionColumn.GroupFunction = "group";
 					criterionColumn.Tag = mandatory;
 					criterionColumn.Width = columnWidth;
 					m_ListDefinitionForPosNoGeneration.View.SetColumnContent(column, content);
@@ -1279,13 +1321,13 @@ namespace ValdeVan.FluidTools.FlexList.Base.DigiKat.Enovia.PartsListExportToXml
 						preservedCriteriaValuesCache = m_PreservedCriteriaColumnContentsCache[key];
 					}
 
-					StaticPosNoCache.InsertProductCriterionColumn(column, preservedCriteriaValuesCache);
+					StaticPosNoCache.InsertColumnAt(column, preservedCriteriaValuesCache);
 
 					// ensure that values of following columns are still valid
-					StaticPosNoCache.posNoColumn = PosNoAttributeColumn;
-					StaticPosNoCache.userDefinedColumn = GenerationExclusionIndicatorColumn;
-					StaticPosNoCache.mandatoryProductCriterionColumns = MandatoryProductCriterionColumns;
-					StaticPosNoCache.optionalProductCriterionColumns = OptionalProductCriterionColumns;
+					StaticPosNoCache.PosNoCriteria = PosNoAttributeColumn;
+					StaticPosNoCache.UserDefined = GenerationExclusionIndicatorColumn;
+					StaticPosNoCache.MandatoryCriteria = MandatoryProductCriterionColumns;
+					StaticPosNoCache.OptionalCriteria = OptionalProductCriterionColumns;
 				}
 			}
 			catch (Exception exc)
@@ -1321,10 +1363,10 @@ namespace ValdeVan.FluidTools.FlexList.Base.DigiKat.Enovia.PartsListExportToXml
 				}
 				
 				// ensure that values of following columns are still valid
-				StaticPosNoCache.posNoColumn = PosNoAttributeColumn;
-				StaticPosNoCache.userDefinedColumn = GenerationExclusionIndicatorColumn;
-				StaticPosNoCache.mandatoryProductCriterionColumns = MandatoryProductCriterionColumns;
-				StaticPosNoCache.optionalProductCriterionColumns = OptionalProductCriterionColumns;
+				StaticPosNoCache.PosNoCriteria = PosNoAttributeColumn;
+				StaticPosNoCache.UserDefined = GenerationExclusionIndicatorColumn;
+				StaticPosNoCache.MandatoryCriteria = MandatoryProductCriterionColumns;
+				StaticPosNoCache.OptionalCriteria = OptionalProductCriterionColumns;
 
 				// The removed column's cached values are kept under its heading+content key so a
 				// later insert of an identical column can restore them. Identical columns share a
@@ -1347,7 +1389,7 @@ namespace ValdeVan.FluidTools.FlexList.Base.DigiKat.Enovia.PartsListExportToXml
 
 		public void ChangeProductCriterionColumn(int column, ProductCriterion criterion)
 		{
-			ChangeProductCriterionColumn(column, criterion.Name, criterion.ContentExpression, criterion.IsMandatoryCriterion, criterion.ColumnWidth);
+			ChangeProductCriterionColumn(column, criterion.Attribute, criterion.DefaultValueFormula, criterion.Required, criterion.ColumnWidth);
 		}
 
 		public void ChangeProductCriterionColumn(int column, string heading, string content, bool mandatory, double columnWidth)
@@ -1397,10 +1439,10 @@ namespace ValdeVan.FluidTools.FlexList.Base.DigiKat.Enovia.PartsListExportToXml
 
 				m_ListDefinitionForPosNoGeneration.View.ExchangeColumns(columnIndexA, columnIndexB);
 
-				StaticPosNoCache.ExchangeColumnContentAt(columnIndexA, columnIndexB);
+				StaticPosNoCache.ExchangeCriteria(columnIndexA, columnIndexB);
 				// update the indices of mandatory and optional columns
-				StaticPosNoCache.mandatoryProductCriterionColumns = MandatoryProductCriterionColumns;
-				StaticPosNoCache.optionalProductCriterionColumns = OptionalProductCriterionColumns;
+				StaticPosNoCache.MandatoryCriteria = MandatoryProductCriterionColumns;
+				StaticPosNoCache.OptionalCriteria = OptionalProductCriterionColumns;
 			}
 			catch (Exception exc)
 			{}
@@ -1425,8 +1467,8 @@ namespace ValdeVan.FluidTools.FlexList.Base.DigiKat.Enovia.PartsListExportToXml
 				m_ListDefinitionForPosNoGeneration.View.Columns[column].Tag = mandatory;
 
 				// evaluate indices of optional and mandatory columns
-				StaticPosNoCache.mandatoryProductCriterionColumns = MandatoryProductCriterionColumns;
-				StaticPosNoCache.optionalProductCriterionColumns = OptionalProductCriterionColumns;
+				StaticPosNoCache.MandatoryCriteria = MandatoryProductCriterionColumns;
+				StaticPosNoCache.OptionalCriteria = OptionalProductCriterionColumns;
 				return true;
 			}
 			catch (Exception exc)
@@ -1462,7 +1504,7 @@ namespace ValdeVan.FluidTools.FlexList.Base.DigiKat.Enovia.PartsListExportToXml
 
 			foreach (StaticPosNoCacheEntry entry in this.StaticPosNoCache)
 			{
-				string posNo = entry.GetValueAtColumn(this.PosNoAttributeColumn);
+				string posNo = entry.GetCellText(this.PosNoAttributeColumn);
 				if (!String.IsNullOrEmpty(posNo))
 				{
 					// Only the integer part known to the factory counts, so the maximum depends on
@@ -1504,7 +1546,7 @@ namespace ValdeVan.FluidTools.FlexList.Base.DigiKat.Enovia.PartsListExportToXml
 				return false;
 			}
 
-			string aggregation = ((FlexListColumnProperties)this.m_ListDefinitionForPosNoGeneration.View.Columns[column]).Aggregation;
+			string aggregation = ((FlexListColumnProperties)this.m_ListDefinitionForPosNoGeneration.View.Columns[column]).GroupFunction;
 			// Only columns aggregated with "group" are criteria; quantity ("sum") and "list"
 			// columns are never criteria.
 			return String.Equals("group", aggregation, StringComparison.Ordinal);
@@ -1553,14 +1595,14 @@ namespace ValdeVan.FluidTools.FlexList.Base.DigiKat.Enovia.PartsListExportToXml
 
 			foreach (StaticPosNoCacheEntry item in this.StaticPosNoCache)
 			{
-				if (item.UserDefined && !settings.ResetUserDefined && !String.IsNullOrEmpty(item.PositionNumber))
+				if (item.UserDefined && !settings.ResetUserDefined && !String.IsNullOrEmpty(item.PosNo))
 				{
-					posNos.Add(item.PositionNumber);
+					posNos.Add(item.PosNo);
 				}
 
-				if (settings.ExcludeNumbersOfIdentifiable && !String.IsNullOrEmpty(item.PositionNumber) && !String.IsNullOrEmpty(item.PositionNumber))
+				if (settings.ExcludeNumbersOfIdentifiable && !String.IsNullOrEmpty(item.PosNo) && !String.IsNullOrEmpty(item.PosNo))
 				{
-					posNos.Add(item.PositionNumber);
+					posNos.Add(item.PosNo);
 				}
 			}
 

@@ -1,0 +1,39 @@
+using GalriVia;
+
+namespace FTSearchListCtrl
+{
+    /// <summary>
+    /// The translation table search dialog under the name the parts list opens it by; changed
+    /// tells that the table was edited.
+    /// </summary>
+    public class TransTableDlg : SearchList
+    {
+        public TransTableDlg(SharedResources._c19f_ tb_ado, string lang, ManageDataBase.ManageProductDataBase Dlg)
+            : base(tb_ado, lang, Dlg)
+        {
+        }
+
+        public TransTableDlg(SharedResources._c1a0_ idList, ManageDataBase.ManageProductDataBase Dlg, string columnTitle)
+            : base(idList, Dlg, columnTitle)
+        {
+        }
+
+        public bool changed => modified;
+    }
+
+    /// <summary>
+    /// The same search dialog under the name the drawing program's dialogs open it by.
+    /// </summary>
+    public class _c2ea_ : SearchList
+    {
+        public _c2ea_(SharedResources._c19f_ tb_ado, string lang, ManageDataBase.ManageProductDataBase Dlg)
+            : base(tb_ado, lang, Dlg)
+        {
+        }
+
+        public _c2ea_(SharedResources._c1a0_ idList, ManageDataBase.ManageProductDataBase Dlg, string columnTitle)
+            : base(idList, Dlg, columnTitle)
+        {
+        }
+    }
+}

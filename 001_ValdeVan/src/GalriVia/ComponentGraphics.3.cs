@@ -1,0 +1,161 @@
+namespace GalriVia
+{
+    // The names under which callers use members of ComponentGraphics and its layers, primitives and
+    // text boxes that the files declare under another name (matched by type, declaration order and
+    // use), and the few values no file holds.
+    public partial class FTComponent
+    {
+        public partial class ComponentGraphics
+        {
+            public static double _f35ff_ { get { return kMinZoom; } }
+            public static double _f3600_ { get { return kMaxZoom; } }
+            public static ComponentGraphics._f3623_ _f3635_(ADJUSTMENTTYPE adj) { return ToHorizontalAlignment(adj); }
+            public static ComponentGraphics._f3624_ _f3636_(ADJUSTMENTTYPE adj) { return ToVerticalAlignment(adj); }
+            public double _f247_ { get { return scale_width; } set { scale_width = value; } }
+            public double _f248_ { get { return scale_height; } set { scale_height = value; } }
+            public double scale_x { get { return scale_width; } set { scale_width = value; } }
+            public double scale_y { get { return scale_height; } set { scale_height = value; } }
+            public ComponentGraphics.TriConStyle _f22f3_ { get { return triConStyle; } set { triConStyle = value; } }
+            public FTCircuit._c170_ _e16e_ { get { return circuitData; } set { circuitData = value; } }
+            public void _f352f_(ComponentGraphics._f3522_ state) { SetToBeUpdated(state); }
+            public void _f352f_(ComponentGraphics._f3522_ state, long index) { SetToBeUpdated(state, index); }
+            public bool _f352d_(ComponentGraphics._f3522_ state) { return IsSetToBeUpdated(state); }
+            public bool _f352d_(ComponentGraphics._f3522_[] states) { return IsSetToBeUpdated(states); }
+            public void _f3530_(ComponentGraphics._f3522_ state) { ClearToBeUpdated(state); }
+            public void _f3530_(int antimask) { ClearToBeUpdated(antimask); }
+            public void _f3530_() { ClearToBeUpdated(); }
+            public void _f3532_() { ClearToBeUpdated(); }
+            public _c1b2_ _f3646_(string name) { return AddLayer(name); }
+            public _c1b2_ _f364b_(string name) { return GetLayer(name); }
+            public _c1b2_ _f364b_(long conID) { return GetLayer(conID); }
+            public bool _f3647_(FTConnector con, bool check_only) { return SymbolConnectsToBlindPlug(con, check_only); }
+            public void _f3649_(double scale, bool scale_font_size, bool scale_line_segments) { Rescale(scale, scale_font_size, scale_line_segments); }
+            public void _f364a_(double xoffset, double yoffset) { MoveOrigin(xoffset, yoffset); }
+            public void _f364e_(double xoffset, double yoffset, bool use_ForceTop) { OffsetPrimitives(xoffset, yoffset, use_ForceTop); }
+            public RectangleD _f364f_(double xoffset, double yoffset, double zoom) { return GetRect(xoffset, yoffset, zoom); }
+            public RectangleD _f364f_() { return GetRect(); }
+            public System.Drawing.Rectangle _f3650_(double xoffset, double yoffset, double zoom) { return GetRectangle(xoffset, yoffset, zoom); }
+            public System.Drawing.Rectangle _f3650_() { return GetRectangle(); }
+            public RectangleD _f3651_(double xoffset, double yoffset, double zoom) { return GetMarkerRect(xoffset, yoffset, zoom); }
+            public RectangleD _f3652_() { return GetRealRect(); }
+            public RectangleD _f3652_(double xoffset, double yoffset, double zoom) { return GetRealRect(xoffset, yoffset, zoom); }
+            public RectangleD _f3645_(RectangleD text_rect) { return AlignTextTo(text_rect); }
+            public void _f3641_() { ResetRects(); }
+            public ref SizeD _f3604_ => ref extent;
+            public ref PointD _f3603_ => ref origin;
+            public ref PointD _f3605_ => ref reference_origin;
+            public ComponentGraphics _f3602_ { get { return parent; } set { parent = value; } }
+            public ComponentGraphics component_object { get { return parent; } set { parent = value; } }
+            public System.Collections.ArrayList _f3601_ { get { return parameterList; } set { parameterList = value; } }
+            public System.Collections.ArrayList components { get { return parameterList; } set { parameterList = value; } }
+            public ComponentGraphics._c1aa_[] _f360a_ { get { return elements; } set { elements = value; } }
+            public ComponentGraphics _f360b_() { return GetRoot(); }
+            public PointD _f360c_ { get { return center; } }
+            public void _f360d_() { SaveStateBeforeMove(); }
+            public ref RectangleD _f360f_ => ref cachedBounds;
+            public System.Collections.Generic.List<string> _f3610_ { get { return tags; } set { tags = value; } }
+            public double _f3613_ { get { return marker_scale_width; } set { marker_scale_width = value; } }
+            public double _f3614_ { get { return marker_scale_height; } set { marker_scale_height = value; } }
+            public double _f3615_ { get { return rotation; } set { rotation = value; } }
+            public double _f3616_ { get { return rotation_before_move; } set { rotation_before_move = value; } }
+            public double m_rotation { get { return rotation_before_move; } set { rotation_before_move = value; } }
+            public double original_rotation { get { return rotation_before_move; } set { rotation_before_move = value; } }
+            public ref PointD m_origin => ref origin_before_move;
+            public ref PointD original_origin => ref origin_before_move;
+            public ref SizeD pre_edit_extent => ref extent_before_move;
+            public bool _f3617_ { get { return flag1; } set { flag1 = value; } }
+            public bool _f3619_ { get { return flag3; } set { flag3 = value; } }
+            public bool _f361a_ { get { return flag4; } set { flag4 = value; } }
+            public bool _f361b_ { get { return flag5; } set { flag5 = value; } }
+            public ComponentGraphics._f361f_ _f3621_ { get { return mode; } set { mode = value; } }
+            public double _f362b_ { get { return padding_left; } set { padding_left = value; } }
+            public double _f362c_ { get { return padding_top; } set { padding_top = value; } }
+            public double _f362d_ { get { return padding_right; } set { padding_right = value; } }
+            public double _f362e_ { get { return padding_bottom; } set { padding_bottom = value; } }
+            public ComponentGraphics.ZLocation _f362f_ { get { return zLocation; } set { zLocation = value; } }
+            public ComponentGraphics._f3625_ _f3630_ { get { return styleFlags; } set { styleFlags = value; } }
+            public ComponentGraphics._f3625_ selection_mode { get { return styleFlags; } set { styleFlags = value; } }
+            public ref PointD absolute_origin => ref origin;
+
+            /// <summary>Bits of the graphics that are to be updated (_f3522_ values).</summary>
+            int _f3529_;
+            /// <summary>Horizontal and vertical scale saved by SaveStateBeforeMove.</summary>
+            public double _f3611_ = 1.0, _f3612_ = 1.0;
+            public double pre_edit_scale_x { get { return _f3611_; } set { _f3611_ = value; } }
+            public double pre_edit_scale_y { get { return _f3612_; } set { _f3612_ = value; } }
+            public double original_scale_x { get { return _f3611_; } set { _f3611_ = value; } }
+            public double original_scale_y { get { return _f3612_; } set { _f3612_ = value; } }
+
+            public partial class FTTextBox
+            {
+                public string[] lines { get { return _f303a_; } set { _f303a_ = value; } }
+                public string[] contents { get { return _f303a_; } set { _f303a_ = value; } }
+                public string[] Text { get { return _f303a_; } set { _f303a_ = value; } }
+                public string[] labels { get { return _f3681_; } set { _f3681_ = value; } }
+                public string[] link_texts { get { return _f3681_; } set { _f3681_ = value; } }
+                public long[] ref_ids { get { return _f3259_; } set { _f3259_ = value; } }
+                public long[] link_ids { get { return _f3259_; } set { _f3259_ = value; } }
+                public long[][] ref_id_parts { get { return _f325a_; } set { _f325a_ = value; } }
+                public string[] raw_lines { get { return _f367e_; } set { _f367e_ = value; } }
+            }
+
+            public partial class _c1b2_
+            {
+                public _s2d_[] dwg_primitives { get { return _f37e1_; } }
+                public _s2d_[] components { get { return _f37e1_; } }
+                public FTConnector[] my_connectors { get { return _f37bc_; } set { _f37bc_ = value; } }
+                public FTConnector[] connectors { get { return _f37bc_; } set { _f37bc_ = value; } }
+                public FTConnector[] Connectors { get { return _f37bc_; } set { _f37bc_ = value; } }
+                public FTConnector[] connections { get { return _f37bc_; } set { _f37bc_ = value; } }
+                public FTConnector[] Connections { get { return _f37bc_; } set { _f37bc_ = value; } }
+
+                public partial struct _s2d_
+                {
+                    public bool _f36d1_ { get { return is_hatch_line; } set { is_hatch_line = value; } }
+                    public _s2d_.GratientDirection _f36d2_ { get { return gradient_direction; } set { gradient_direction = value; } }
+                    public double _f36d3_ { get { return r1; } set { r1 = value; } }
+                    public bool _f36d4_ { get { return is_flagged; } set { is_flagged = value; } }
+                    public double _f36d5_ { get { return rotation; } set { rotation = value; } }
+                    public bool _f36d8_ { get { return is_linked; } set { is_linked = value; } }
+                    public double _f36d9_ { get { return line_stretch; } set { line_stretch = value; } }
+                    public double[] _f36da_ { get { return x_values; } set { x_values = value; } }
+                    public double[] _f36db_ { get { return y_values; } set { y_values = value; } }
+                    public static PointD _f36dc_(double rx, double ry, double begin, double end) { return EllipseAngles(rx, ry, begin, end); }
+                    public bool _f36df_(PointD[] points, double line_width, System.Drawing.Color line_color, System.Drawing.Color fill_color, LineStyle line_style, LineEndCap start, LineEndCap end) { return AddPolyline(points, line_width, line_color, fill_color, line_style, start, end); }
+                    public bool _f36df_(double[] x, double[] y, double line_width, System.Drawing.Color line_color, System.Drawing.Color fill_color, LineStyle line_style, LineEndCap start, LineEndCap end) { return AddPolyline(x, y, line_width, line_color, fill_color, line_style, start, end); }
+                    public bool _f36e0_(PointD p, SizeD s, double line_width, System.Drawing.Color line_color, System.Drawing.Color fill_color, LineStyle line_style) { return AddRectangle(p, s, line_width, line_color, fill_color, line_style); }
+                    public bool _f36e0_(PointD p, SizeD s, double line_width, System.Drawing.Color line_color, System.Drawing.Color fill_color, System.Drawing.Color bg_col2, LineStyle line_style, _s2d_.GratientDirection lin_grad = (_s2d_.GratientDirection)0) { return AddRectangle(p, s, line_width, line_color, fill_color, bg_col2, line_style, lin_grad); }
+                    public bool _f36e0_(PointD p1, PointD p2, double line_width, System.Drawing.Color line_color, System.Drawing.Color fill_color, LineStyle line_style) { return AddRectangle(p1, p2, line_width, line_color, fill_color, line_style); }
+                    public bool _f36e0_(RectangleD r, double line_width, System.Drawing.Color line_color, System.Drawing.Color fill_color, LineStyle line_style) { return AddRectangle(r, line_width, line_color, fill_color, line_style); }
+                    public bool _f36e1_(PointD p, double rad, double line_width, System.Drawing.Color line_color, System.Drawing.Color fill_color, LineStyle line_style, bool closed = true) { return AddCircle(p, rad, line_width, line_color, fill_color, line_style, closed); }
+                    public bool _f36e2_(PointD p, double rad1, double rad2, double rot_ang, double line_width, System.Drawing.Color line_color, System.Drawing.Color fill_color, LineStyle line_style, bool closed = true) { return AddEllipse(p, rad1, rad2, rot_ang, line_width, line_color, fill_color, line_style, closed); }
+                    public bool _f36e3_(PointD p, double rad, double start_angle, double end_angle, double line_width, System.Drawing.Color line_color, System.Drawing.Color fill_color, LineStyle line_style, LineEndCap start, LineEndCap end_c, bool closed = true) { return AddArc(p, rad, start_angle, end_angle, line_width, line_color, fill_color, line_style, start, end_c, closed); }
+                    public bool _f36e4_(PointD p, double rad1, double rad2, double start_angle, double end_angle, double rot_ang, double line_width, System.Drawing.Color line_color, System.Drawing.Color fill_color, LineStyle line_style, LineEndCap start, LineEndCap end_c, bool closed = true) { return AddEllipseArc(p, rad1, rad2, start_angle, end_angle, rot_ang, line_width, line_color, fill_color, line_style, start, end_c, closed); }
+                    public bool _f36e5_(PointD p, System.Drawing.Color col, string str) { return AddMarker(p, col, str); }
+                    public double _f36a3_ { get { return text_stretch; } set { text_stretch = value; } }
+                    public double _f110c_ { get { return text_height; } set { text_height = value; } }
+                    public double _f2f9c_ { get { return begin; } set { begin = value; } }
+                    public PointD _f3761_(double angle, double zoom_x, double zoom_y) { return GetRayPoint(angle, zoom_x, zoom_y); }
+                    public PointD _f3761_(double angle, double zoom_x, double zoom_y, bool consider_axis_rot) { return GetRayPoint(angle, zoom_x, zoom_y, consider_axis_rot); }
+                    public PointD _f376a_(double angle, double zoom_x, double zoom_y) { return GetAnglePoint(angle, zoom_x, zoom_y); }
+                    public static double _f36fe_(System.Drawing.Graphics e, double w, ComponentGraphics._f3623_ align, string text, System.Drawing.Font drawFont, System.Drawing.StringFormat format, System.Drawing.SizeF layoutSize, double scaleX, out double[] charWidths) { return MeasureCharacterWidths(e, w, align, text, drawFont, format, layoutSize, scaleX, out charWidths); }
+                    public static void _f3704_(System.Drawing.Graphics e, System.Drawing.SolidBrush brush, double x1, double y1, double box_w, double w, ComponentGraphics._f3623_ align, string text, System.Drawing.Font drawFont, System.Drawing.StringFormat format, double[] charWidths, double scale) { DrawSpacedText(e, brush, x1, y1, box_w, w, align, text, drawFont, format, charWidths, scale); }
+                    public bool _f376b_(SegmentD line, PointD pref, double rotation, double dx, double dy, double zoom_x, double zoom_y, out PointD hit_point, out int index, bool allow_line_crossing, int max_allowed_poly_intersections, double tolerance, _c1b6_ options) { return HitTest(line, pref, rotation, dx, dy, zoom_x, zoom_y, out hit_point, out index, allow_line_crossing, max_allowed_poly_intersections, tolerance, options); }
+                    public bool _f3793_(PointD point, PointD from, PointD pref, double rotation, double offsetX, double offsetY, double scaleX, double scaleY, bool check_outside, out PointD hit_point, System.Collections.Generic.List<PointD> candidates, int index, double tolerance, _c1b6_ options) { return GetTangentPoint(point, from, pref, rotation, offsetX, offsetY, scaleX, scaleY, check_outside, out hit_point, candidates, index, tolerance, options); }
+                    public double[] PointArrayX { get { return x_values; } set { x_values = value; } }
+                    public double[] PointArrayY { get { return y_values; } set { y_values = value; } }
+                    public double[] poly_x { get { return x_values; } set { x_values = value; } }
+                    public double[] poly_y { get { return y_values; } set { y_values = value; } }
+                    public _s2d_._f36cc_ primitive { get { return _f36d0_; } }
+                    public ComponentGraphics._f3623_ TexthAlign { get { return _f2ff8_; } set { _f2ff8_ = value; } }
+                    public LineEndCap ep0 { get { return _f3527_; } set { _f3527_ = value; } }
+                    public LineEndCap ep1 { get { return _f3528_; } set { _f3528_ = value; } }
+                    public double start { get { return begin; } set { begin = value; } }
+
+                    /// <summary>The image of a bitmap primitive is stored as a link in the text slots.</summary>
+                    public bool _f106d_;
+                }
+            }
+        }
+    }
+}

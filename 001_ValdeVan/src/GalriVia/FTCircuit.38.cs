@@ -1,0 +1,325 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Xml.Serialization;
+
+namespace GalriVia
+{
+    // The names under which callers use the members of FTCircuit's list and label settings
+    // (FTCircuit.34.cs, FTCircuit.35.cs); each property forwards to the member declared there at
+    // the same place, and the fields hold what callers keep that no piece declared.
+    public partial class FTCircuit
+    {
+        public partial class _c16f_
+        {
+            public _f2e6b_ _f2e6c_ { get { return type; } set { type = value; } }
+            public List<long> _f2e6d_ { get { return circuitIDs; } set { circuitIDs = value; } }
+            public List<string> _f2e6e_ { get { return designations; } set { designations = value; } }
+            public void _f2e6f_() { Clear(); }
+            public int _f2e70_() { return DesignationCount(); }
+            public bool _f2e71_(FTCircuit circ, FTProject prj) { return ContainsCircuit(circ, prj); }
+        }
+
+        public partial class _c16b_
+        {
+            /// <summary>Rows the table has after the last update (runtime).</summary>
+            [XmlIgnore]
+            public int _f2e63_;
+
+            public int _f2e60_ { get { return number; } set { number = value; } }
+            public ValdeVan.FluidTools.Table.Base.Table2D _f2e61_ { get { return table; } set { table = value; } }
+            public int _f1227_ { get { return rows; } set { rows = value; } }
+        }
+
+        public partial class _c16c_
+        {
+            public ValdeVan.FluidTools.FlexList.Base.FlexListDefinition _f2e65_ { get { return definition; } set { definition = value; } }
+            public int _f5_ { get { return index; } set { index = value; } }
+            public _c16f_ _f2e64_ { get { return scope; } set { scope = value; } }
+
+            public ValdeVan.FluidTools.FlexList.Base.FlexListResult _f2e66_(FTCircuit ref_circ, FTProject prj, Dictionary<string, List<XMLInOut.DkiDbStruct>> dkiDb, GalriVia.ListAndTables.IFlexListAdapterFactory flexListAdapterFactory)
+            {
+                return Evaluate(ref_circ, prj, dkiDb, flexListAdapterFactory);
+            }
+        }
+
+        public partial class _c16d_
+        {
+            /// <summary>Rows the list has after the last update (runtime).</summary>
+            [XmlIgnore]
+            public int _f2e63_;
+            /// <summary>Text anchored right (_f245_) and at the bottom (_f246_).</summary>
+            public bool _f245_;
+            public bool _f246_;
+            public double _f2638_;
+            public double _f2639_;
+
+            public string _f1288_ { get { return text; } set { text = value; } }
+            public long _f2e68_ { get { return componentID; } set { componentID = value; } }
+            public double _f241_ { get { return font_size; } set { font_size = value; } }
+            public FontStyle _f242_ { get { return font_style; } set { font_style = value; } }
+            public Color _f243_ { get { return font_color; } set { font_color = value; } }
+            public Color _f263a_ { get { return header_font_color; } set { header_font_color = value; } }
+            public bool _f263c_ { get { return show_header; } set { show_header = value; } }
+            public int _f1227_ { get { return rows; } set { rows = value; } }
+        }
+
+        public partial class _c16e_
+        {
+            [XmlIgnore]
+            public int _f2e63_;
+            public bool _f245_;
+            public bool _f246_;
+            public double _f2638_;
+            public double _f2639_;
+
+            public string _f2e69_ { get { return text; } set { text = value; } }
+            public long _f2e6a_ { get { return componentID; } set { componentID = value; } }
+            public double _f241_ { get { return font_size; } set { font_size = value; } }
+            public FontStyle _f242_ { get { return font_style; } set { font_style = value; } }
+            public Color _f243_ { get { return font_color; } set { font_color = value; } }
+            public Color _f263a_ { get { return header_font_color; } set { header_font_color = value; } }
+            public bool _f263c_ { get { return show_header; } set { show_header = value; } }
+            public int _f1227_ { get { return rows; } set { rows = value; } }
+        }
+
+        public partial class _c173_
+        {
+            [XmlIgnore]
+            public int _f2e63_;
+            public bool _f245_;
+            public bool _f246_;
+            public double _f2638_;
+            public double _f2639_;
+
+            public _c16f_ _f2ea2_ { get { return scope; } set { scope = value; } }
+            public double _f241_ { get { return font_size; } set { font_size = value; } }
+            public FontStyle _f242_ { get { return font_style; } set { font_style = value; } }
+            public Color _f243_ { get { return font_color; } set { font_color = value; } }
+            public Color _f263a_ { get { return header_font_color; } set { header_font_color = value; } }
+            public bool _f263c_ { get { return show_header; } set { show_header = value; } }
+            public int _f1227_ { get { return rows; } set { rows = value; } }
+        }
+
+        public partial class _c174_
+        {
+            [XmlIgnore]
+            public int _f2e63_;
+            public bool _f245_;
+            public bool _f246_;
+            public double _f2638_;
+            public double _f2639_;
+
+            public _c16f_ _f2ea3_ { get { return scope; } set { scope = value; } }
+            public double _f241_ { get { return font_size; } set { font_size = value; } }
+            public FontStyle _f242_ { get { return font_style; } set { font_style = value; } }
+            public Color _f243_ { get { return font_color; } set { font_color = value; } }
+            public Color _f263a_ { get { return header_font_color; } set { header_font_color = value; } }
+            public bool _f263c_ { get { return show_header; } set { show_header = value; } }
+            public int _f1227_ { get { return rows; } set { rows = value; } }
+        }
+
+        public partial class _c175_
+        {
+            public bool _f245_;
+            public bool _f246_;
+
+            public double _f241_ { get { return font_size; } set { font_size = value; } }
+            public FontStyle _f242_ { get { return font_style; } set { font_style = value; } }
+            public Color _f243_ { get { return font_color; } set { font_color = value; } }
+            public Color _f244_ { get { return border_color; } set { border_color = value; } }
+        }
+
+        public partial class _c176_
+        {
+            /// <summary>Rows of the parts list after the last update (runtime).</summary>
+            public int _f2e63_;
+            public bool _f245_;
+            public bool _f246_;
+            public double _f2639_;
+            /// <summary>Horizontal lines drawn between the rows.</summary>
+            public bool _f2eab_;
+            /// <summary>Rows per page; 0 or less: one page.</summary>
+            public int _f1227_;
+            public bool group_components;
+            public bool visible = true;
+            public bool descending;
+            public bool _f2ead_ { get { return natural_sort; } set { natural_sort = value; } }
+            public double alignment;
+            public double galignment;
+            public string[] title_lines;
+
+            public _f2e6b_ _f2e6c_ { get { return object_order; } set { object_order = value; } }
+            public List<long> _f2e6d_ { get { return symbol_profile_id_list; } set { symbol_profile_id_list = value; } }
+            public List<string> _f2e6e_ { get { return symbol_list; } set { symbol_list = value; } }
+            public int _f2e70_() { return SymbolCount(); }
+            public bool _f2e71_(FTCircuit circ, FTProject prj) { return IsSymbolProfileSelected(circ, prj); }
+            public _f2ea5_ _f2ea6_ { get { return connected_drawings; } set { connected_drawings = value; } }
+            public List<string> _f2ea7_ { get { return attrib_list; } set { attrib_list = value; } }
+            public int[] _f2ea8_ { get { return column_sizes; } set { column_sizes = value; } }
+            public string _f2ea9_ { get { return sort_column; } set { sort_column = value; } }
+            public bool _f2eaa_ { get { return descending; } set { descending = value; } }
+            public bool _f2eac_ { get { return group_components; } set { group_components = value; } }
+            public bool _f2eaf_ { get { return visible; } set { visible = value; } }
+            public int _f2eb0_() { return AttribCount(); }
+            public int _f2eb1_() { return ColumnWidthCount(); }
+            public double _f241_ { get { return font_size; } set { font_size = value; } }
+            public FontStyle _f242_ { get { return font_style; } set { font_style = value; } }
+            public Color _f243_ { get { return font_color; } set { font_color = value; } }
+            public Color _f263a_ { get { return line_color; } set { line_color = value; } }
+            public bool _f263c_ { get { return show_header; } set { show_header = value; } }
+            public double _f2638_ { get { return row_height; } set { row_height = value; } }
+            public string _f263d_ { get { return title; } set { title = value; } }
+            public bool header { get { return show_header; } set { show_header = value; } }
+            public Color text_color { get { return font_color; } set { font_color = value; } }
+            public bool numeric_sort { get { return natural_sort; } set { natural_sort = value; } }
+            public List<string> partslist_columns { get { return attrib_list; } set { attrib_list = value; } }
+
+            public List<string> _f2eb4_(FTCircuit ref_circ, FTProject project, string lang, out List<FTCircuit> circs)
+            {
+                return GetHeaders(ref_circ, project, lang, out circs);
+            }
+
+            public List<string> GetHeader(FTCircuit ref_circ, FTProject project, string lang, out List<FTCircuit> circs)
+            {
+                return GetHeaders(ref_circ, project, lang, out circs);
+            }
+
+            /// <summary>Number of drawings the list is limited to (0 when it lists the current or all).</summary>
+            public int GetObjectCount()
+            {
+                return symbol_profile_id_list != null ? symbol_profile_id_list.Count : 0;
+            }
+        }
+    }
+}
+
+namespace GalriVia
+{
+    public partial class FTCircuit
+    {
+        public partial class _c164_
+        {
+            public string _f2e_ { get { return AttributeName; } set { AttributeName = value; } }
+            public FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle _f2dd3_ { get { return FrameStyle; } set { FrameStyle = value; } }
+            public bool _f2dd4_ { get { return IsUserAttribute; } set { IsUserAttribute = value; } }
+            public static List<_c164_> _f2dd5_() { return CreateDefaultList(); }
+            public bool _f2dd6_(_c164_ obj) { return EqualsSettings(obj); }
+            public bool _f2dd7_ { get { return IsDefault; } }
+            public static _c164_[] _f2dd8_() { return GetDefaults(); }
+        }
+
+        public partial class _c165_
+        {
+            public LineStyle _f986_ { get { return lineStyle; } set { lineStyle = value; } }
+            public double _fef7_ { get { return lineWidth; } set { lineWidth = value; } }
+        }
+
+        public partial class _c169_
+        {
+            public int _f2e4a_ { get { return currentLayer; } set { currentLayer = value; } }
+            public bool _f2e4b_ { get { return showLayers; } set { showLayers = value; } }
+            public bool _f2e4c_ { get { return useLayerColors; } set { useLayerColors = value; } }
+        }
+
+        public partial class _c16a_
+        {
+            public Rectangle _f2e4d_ { get { return screen_rect; } set { screen_rect = value; } }
+            public bool _f2e4e_ { get { return invalid; } set { invalid = value; } }
+            public bool _f2e4f_ { get { return rendering; } set { rendering = value; } }
+        }
+
+        private partial class _c178_
+        {
+            public string _f2ee8_;
+            public bool _f2f18_;
+            public bool _f2e4b_;
+
+            public _c162_<FTComponent> _f2fb1_ { get { return components; } set { components = value; } }
+            public double _fecf_ { get { return scale; } set { scale = value; } }
+        }
+
+        public partial class _c17d_
+        {
+            public Hashtable _f3043_ { get { return keys; } set { keys = value; } }
+            public int _f3044_ { get { return MinKey; } }
+            public int _f2e12_ { get { return MaxKey; } }
+        }
+
+        public partial class _c197_
+        {
+            public bool _f326a_ { get { return enabled; } set { enabled = value; } }
+            public int _f326b_ { get { return count; } set { count = value; } }
+            public string _f326c_ { get { return text; } set { text = value; } }
+            public FTComponent.ComponentGraphics._f3522_ _f326d_ { get { return comp_state; } set { comp_state = value; } }
+            public FTConnector._c1cc_._f3522_ _f326e_ { get { return con_state; } set { con_state = value; } }
+            public FTLine._c1a5_._f3522_ _f326f_ { get { return line_state; } set { line_state = value; } }
+        }
+
+        public partial class _c198_
+        {
+            public _c197_ _f3270_ { get { return duplicated_ids; } }
+            public _c197_ _f3271_ { get { return duplicated_cross_references; } }
+            public _c197_ _f3272_ { get { return unresolved_links; } }
+            public _c197_ _f3273_ { get { return superimposed_objects; } }
+            public _c197_ _f3274_ { get { return superimposed_lines; } }
+            public _c197_ _f3275_ { get { return lines_through_connectors; } }
+            public _c197_ _f3276_ { get { return open_pneumatic_connectors; } }
+            public _c197_ _f3277_ { get { return open_hydraulic_connectors; } }
+            public _c197_ _f3278_ { get { return open_electric_connectors; } }
+            public _c197_ _f3279_ { get { return open_digital_connectors; } }
+            public _c197_ _f327a_ { get { return objects_outside; } }
+            public _c197_ _f327b_ { get { return cyclic_references; } }
+            public _c197_ _f327c_ { get { return incompatible_connections; } }
+            public _c197_ _f327d_ { get { return ambiguous_terminal_references; } }
+            public _c197_ _f327e_ { get { return unassigned_terminals; } }
+            public _c197_ _f327f_ { get { return unassigned_cables; } }
+            public _c197_ _f3280_ { get { return missing_translations; } }
+            public _c197_ _f3281_ { get { return translated_numbers; } }
+            public _c197_ _f3282_ { get { return ambiguous_label_links; } }
+            public List<_c197_> _f3289_ { get { return all; } }
+        }
+
+        public partial struct _s17_
+        {
+            public FTComponent _f2e51_ { get { return obj as FTComponent; } set { obj = value; } }
+            public bool _f2e52_ { get { return selected; } set { selected = value; } }
+        }
+
+        public partial struct _s18_
+        {
+            public string _f2d_ { get { return displayText; } set { displayText = value; } }
+            public bool _f2e53_ { get { return isHeader; } set { isHeader = value; } }
+        }
+
+        public partial struct _s19_
+        {
+            public bool _f2e54_ { get { return isVisible; } set { isVisible = value; } }
+            public _s18_[] _f2e55_ { get { return cells; } set { cells = value; } }
+            public static bool _f2e56_(Dictionary<string, bool> added_headers, string text) { return IsHeaderAdded(added_headers, text); }
+        }
+
+        public partial struct _s1d_
+        {
+            public int _fe11_ { get { return index; } set { index = value; } }
+        }
+
+        private partial struct _s1f_
+        {
+            public string _f2ee8_;
+            public bool _f2f18_;
+            public bool _f2e4b_;
+            public string _f2f15_;
+            public bool _f2f16_;
+            public bool _f20d4_;
+            public bool _f1cf1_;
+            public bool _f1cf2_;
+            public string _f1b41_;
+            public string _f1b42_;
+
+            public FTProject _f2f14_ { get { return project; } set { project = value; } }
+            public double _fecf_ { get { return scale; } set { scale = value; } }
+            public long _f2f17_ { get { return file_timestamp; } set { file_timestamp = value; } }
+        }
+    }
+}

@@ -1,0 +1,132 @@
+using System;
+using System.Collections;
+using System.Drawing;
+using System.Reflection;
+
+namespace GalriVia
+{
+    // The names under which callers use the helpers of FTCompare.cs; each forwards to the helper
+    // declared at the same place of FTCompare.cs.
+    public static partial class FTCompare
+    {
+        public static int _f4063_(string v1, string v2) { return CompareVersionString(v1, v2); }
+        public static bool _f4068_(string str) { return SkipComponentForComparison(str); }
+        public static string _f4069_(string label) { return CreateUniqueLabel(label); }
+        public static bool _f4075_(PageDivisionData pd1, PageDivisionData pd2) { return SymbolPageFramesEqual(pd1, pd2); }
+        public static bool _f4076_(string a, string b, bool null_eq_empty = false) { return StringsEqual(a, b, null_eq_empty); }
+        public static bool _f4077_(string[] a, string[] b) { return StringArrayEqual(a, b); }
+        public static bool _f407e_(string fullname1, string fullname2) { return FileArrayEqual(fullname1, fullname2); }
+
+        public static bool _f3bf1_(double x, double y) { return SymbolDoublesEqual(x, y); }
+        public static bool _f3bf1_(float x, float y) { return SymbolDoublesEqual(x, y); }
+        public static bool _f3bf1_(double x, float y) { return SymbolDoublesEqual(x, y); }
+        public static bool _f3bf1_(float x, double y) { return SymbolDoublesEqual(x, y); }
+        public static bool _f3bf1_(PointD a, PointD b) { return SymbolDoublesEqual(a, b); }
+        public static bool _f3bf1_(SizeD a, SizeD b) { return SymbolDoublesEqual(a, b); }
+        public static bool _f4082_(double x, double y) { return SymbolDoublesEqual(x, y); }
+        public static bool _f4082_(PointD a, PointD b) { return SymbolDoublesEqual(a, b); }
+        public static bool _f4083_(double x) { return SymbolDoubleIsZero(x); }
+        public static bool _f4083_(float x) { return SymbolDoubleIsZero(x); }
+        public static bool _f4083_(SizeD s) { return SymbolDoubleIsZero(s); }
+        public static bool _f4083_(PointD p) { return SymbolDoubleIsZero(p); }
+        public static bool _f4084_(double x, double y, double eps) { return SymbolDoublesNear(x, y, eps); }
+        public static bool _f4084_(PointD a, PointD b, double eps) { return SymbolDoublesNear(a, b, eps); }
+        public static bool _f4084_(SizeD a, SizeD b, double eps) { return SymbolDoublesNear(a, b, eps); }
+        public static bool _f4085_(Color col1, Color col2) { return AreColorsSame(col1, col2); }
+        public static bool _f4086_(Color col) { return ColorIsTransparent(col); }
+        public static bool _f4087_(Color col) { return ColorIsBlack(col); }
+        public static bool _f4088_(double x, double y) { return SymbolAngleEquals(x, y); }
+        public static bool _f408e_(FTComponent._c1c9_ dki1, FTComponent._c1c9_ dki2) { return DKIEqual(dki1, dki2); }
+        public static bool _f408f_(FTComponent c1, FTComponent c2, string exclude_attrib = null) { return FTComponentEqual(c1, c2, exclude_attrib); }
+        public static bool _f4090_(FTComponent t1, FTComponent t2) { return LabelEqual(t1, t2); }
+        public static double _f4091_(PointD p1, PointD p2) { return Distance(p1, p2); }
+        public static double _f4091_(Point p1, Point p2) { return Distance(p1, p2); }
+        public static double _f4091_(PointF p1, PointF p2) { return Distance(p1, p2); }
+        public static double _f4092_(PointD p1, PointD p2) { return Distance2(p1, p2); }
+        public static double _f4093_(PointD p, LineD l) { return Distance(p, l); }
+        public static double _f4094_(PointD p, LineD l) { return SegmentDistance(p, l); }
+        public static bool _f409d_(PointD[] p1, PointD[] p2) { return RectangleIntersectsRect(p1, p2); }
+        public static bool _f409d_(PointD[] p, RectangleD r) { return PolygonIntersectsRect(p, r); }
+
+        /// <summary>
+        /// Whether two objects of one class hold equal values: public fields and readable
+        /// properties are compared one by one, lists and dictionaries element by element. Two nulls
+        /// are equal; objects of different classes are not.
+        /// </summary>
+        public static bool _f4089_(object o1, object o2)
+        {
+            return ValuesEqual(o1, o2, 0);
+        }
+
+        private static bool ValuesEqual(object o1, object o2, int depth)
+        {
+            if (ReferenceEquals(o1, o2))
+                return true;
+            if (o1 == null || o2 == null || o1.GetType() != o2.GetType())
+                return false;
+            Type t = o1.GetType();
+            if (t.IsPrimitive || t.IsEnum || o1 is string || o1 is decimal || o1 is DateTime)
+                return o1.Equals(o2);
+            if (o1 is Color)
+                return AreColorsSame((Color)o1, (Color)o2);
+            if (o1 is IDictionary)
+            {
+                IDictionary d1 = (IDictionary)o1, d2 = (IDictionary)o2;
+                if (d1.Count != d2.Count)
+                    return false;
+                foreach (object key in d1.Keys)
+                {
+                    if (!d2.Contains(key) || !ValuesEqual(d1[key], d2[key], depth + 1))
+                        return false;
+                }
+                return true;
+            }
+            if (o1 is IEnumerable)
+            {
+                IEnumerator e1 = ((IEnumerable)o1).GetEnumerator(), e2 = ((IEnumerable)o2).GetEnumerator();
+                while (true)
+                {
+                    bool m1 = e1.MoveNext(), m2 = e2.MoveNext();
+                    if (m1 != m2)
+                        return false;
+                    if (!m1)
+                        return true;
+                    if (!ValuesEqual(e1.Current, e2.Current, depth + 1))
+                        return false;
+                }
+            }
+            if (depth > 8)
+                return o1.Equals(o2);
+            foreach (FieldInfo f in t.GetFields(BindingFlags.Public | BindingFlags.Instance))
+            {
+                if (!ValuesEqual(f.GetValue(o1), f.GetValue(o2), depth + 1))
+                    return false;
+            }
+            foreach (PropertyInfo p in t.GetProperties(BindingFlags.Public | BindingFlags.Instance))
+            {
+                if (!p.CanRead || p.GetIndexParameters().Length > 0)
+                    continue;
+                if (!ValuesEqual(p.GetValue(o1, null), p.GetValue(o2, null), depth + 1))
+                    return false;
+            }
+            return true;
+        }
+    }
+}
+
+namespace GalriVia
+{
+    // Further names under which the pieces FTCircuit.6/7/9/26.cs, FTShapes.cs and FTCircuit.20.cs
+    // call the same helpers.
+    public static partial class FTCompare
+    {
+        public static bool AreEqual(double x, double y) { return SymbolDoublesEqual(x, y); }
+        public static bool AreEqual(PointD a, PointD b) { return SymbolDoublesEqual(a, b); }
+        public static bool FuzzyComp(double x, double y) { return SymbolDoublesEqual(x, y); }
+        public static bool equal(double x, double y) { return SymbolDoublesEqual(x, y); }
+        public static bool IsZero(double x) { return SymbolDoubleIsZero(x); }
+        public static bool Intersect(PointD p1a, PointD p1b, PointD p2a, PointD p2b) { return XYIntersect(p1a, p1b, p2a, p2b); }
+        public static double Distance2Line(PointD p, LineD l) { return SegmentDistance(p, l); }
+        public static bool StringEquals(string a, string b, bool null_eq_empty = false) { return StringsEqual(a, b, null_eq_empty); }
+    }
+}

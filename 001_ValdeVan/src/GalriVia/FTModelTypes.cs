@@ -1,0 +1,233 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+
+namespace GalriVia
+{
+    /// <summary>
+    /// Kinds of objects FTCircuit.GetComponentsByType collects; single bits, combined with |.
+    /// </summary>
+    [Flags]
+    public enum _f34cc_
+    {
+        None = 0,
+        MainComponents = 1,
+        SecondarySymbols = 2,
+        SubComponents = 4,
+        _f122c_ = 8,
+        Terminals = 16,
+        CableBundles = 32,
+        CableSymbols = 64,
+        CrossReferences = 128,
+        Interruptions = 256,
+        AttributeLinks = 512,
+        Connectors = 1024,
+        Lines = 2048,
+        Tubes = 4096,
+        Wires = 8192
+    }
+
+    /// <summary>
+    /// What the symbol library (sym5.xml) says about one symbol: its designation, designating
+    /// system, the symbols it requires, connector mappings and where connector texts go.
+    /// </summary>
+    public class SymbolSpec
+    {
+        /// <summary>Old "symbol.connector" names mapped to the connector names used now.</summary>
+        public static Dictionary<string, string> CompatConnectionMapping = new Dictionary<string, string>();
+
+        public string name;
+        public FTComponent.DesignatingSystem designating_system;
+        public string config_params;
+        public string designation;
+        public string _designation_1;
+        public string _designation_2;
+        public Dictionary<string, string> connector_mapping;
+        public bool baseplate_dependent;
+        public DesignationPos designation_position;
+        public string connectors;
+        public List<Requirement> requirements;
+        public List<ColorAssignment> baseplate_color_assignments;
+        public Dictionary<string, _c227_> con_descr_pos;
+
+        public DesignationPos _f3a44_
+        {
+            get { return designation_position; }
+            set { designation_position = value; }
+        }
+    }
+
+    /// <summary>A symbol that another symbol requires at one of its connectors.</summary>
+    public class Requirement
+    {
+        public string _f52a_;
+        public string symbol;
+        public string connector;
+        public int count = 1;
+        public string _f3e41_;
+        public string side;
+        public string config_params;
+    }
+
+    /// <summary>The colour a baseplate pin gets for one symbol format.</summary>
+    public class ColorAssignment
+    {
+        public string type;
+        public string pin1;
+        public string pin2;
+        public string pin3;
+    }
+
+    /// <summary>Where the text of one connector of a symbol goes: anchor alignment and offset.</summary>
+    public class _c227_
+    {
+        public FTComponent.ComponentGraphics._f3623_ _f2ff8_;
+        public FTComponent.ComponentGraphics._f3624_ _f2ff7_;
+        public PointD _f3e42_;
+    }
+
+    public partial class _c231_
+    {
+        /// <summary>The header of a legacy circuit file: its three description lines.</summary>
+        public struct _s42_
+        {
+            public string _f3eff_;
+            public string descr2;
+            public string descr3;
+        }
+    }
+}
+
+namespace GalriVia
+{
+    /// <summary>Reads one axis of a game controller (ControllerAxisParameters.getVal).</summary>
+    internal delegate bool GetVal(int controllerNumber, int axis, out double val);
+
+    /// <summary>Reads a wheel made of two axes of a game controller (ControllerAxisParameters.getWheel).</summary>
+    internal delegate bool GetWheel(int controllerNumber, int axis1, int axis2, out double val);
+
+    /// <summary>Holder of the text entries a cached drawing hands to SharedResources._f3381_.</summary>
+    public static class ComponentDrawingUtility
+    {
+        public class CachedText
+        {
+        }
+    }
+
+    /// <summary>
+    /// An integer polygon vertex for the polygon union of the DXF export (coordinates scaled to
+    /// integers so the union is exact).
+    /// </summary>
+    public struct _s45_
+    {
+        public long X;
+        public long Y;
+
+        public _s45_(long x, long y)
+        {
+            X = x;
+            Y = y;
+        }
+
+        public _s45_(double x, double y)
+        {
+            X = (long)Math.Round(x);
+            Y = (long)Math.Round(y);
+        }
+    }
+
+    /// <summary>How the polygon union decides what is inside.</summary>
+    public enum _f4243_ { EvenOdd, _e1f8_, Positive, Negative }
+
+    /// <summary>Corner style of an offset polygon.</summary>
+    public enum _f4244_ { Square, Round, Miter }
+
+    /// <summary>End style of an offset polygon.</summary>
+    public enum _f4245_ { ClosedPolygon, ClosedLine, OpenButt, OpenSquare, OpenRound }
+}
+
+namespace GalriVia
+{
+    /// <summary>
+    /// Renders the rich text (RTF) of a text box of width x height pixels: _f43d1_ sets the
+    /// text once, zoom sets the scale, print draws it at a position and _f43e0_ renders it into a
+    /// bitmap that the caller may keep in _f43c7_. _f43ca_ lists the links found in the text.
+    /// </summary>
+    public class _c25c_
+    {
+        private readonly int width;
+        private readonly int height;
+        private readonly bool draw_borders;
+        private double scale = 1.0;
+        private bool printer;
+        private SpanRichTextBox box;
+
+        public Bitmap _f43c7_;
+
+        public _c25c_(int width, int height, bool draw_borders)
+        {
+            this.width = Math.Max(1, width);
+            this.height = Math.Max(1, height);
+            this.draw_borders = draw_borders;
+        }
+
+        public List<TextLink> _f43ca_
+        {
+            get { return box != null ? box.links : new List<TextLink>(); }
+        }
+
+        /// <summary>Sets the rich text; text that is no RTF is shown as plain text.</summary>
+        public void _f43d1_(string rtf)
+        {
+            try
+            {
+                if (box == null)
+                    box = new SpanRichTextBox(true) { Width = width, Height = height, BorderStyle = System.Windows.Forms.BorderStyle.None };
+                if (rtf != null && rtf.TrimStart().StartsWith("{\\rtf"))
+                    box.Rtf = rtf;
+                else
+                    box.Text = rtf ?? "";
+            }
+            catch
+            {
+            }
+        }
+
+        /// <summary>Scale for the next print; printer marks a device whose units must not be scaled again.</summary>
+        public void zoom(double z, bool printer)
+        {
+            scale = z > 0 ? z : 1.0;
+            this.printer = printer;
+            try
+            {
+                if (box != null)
+                    box.ZoomFactor = (float)Math.Max(0.016, Math.Min(63.0, scale));
+            }
+            catch
+            {
+            }
+        }
+
+        /// <summary>Draws the text with its top-left corner at (x, y).</summary>
+        public void print(Graphics g, int x, int y, bool printermode, bool recalculate_offset)
+        {
+            if (g == null || box == null)
+                return;
+            int w = (int)Math.Round(width * scale), h = (int)Math.Round(height * scale);
+            box.Render(g, w, h, x, y, printermode || printer, recalculate_offset);
+            if (draw_borders)
+                g.DrawRectangle(Pens.Black, x, y, w, h);
+        }
+
+        /// <summary>The text rendered into a new bitmap of the scaled box size at the given resolution.</summary>
+        public Bitmap _f43e0_(float dpiX, float dpiY)
+        {
+            int w = Math.Max(1, (int)Math.Round(width * scale)), h = Math.Max(1, (int)Math.Round(height * scale));
+            Bitmap bmp = new Bitmap(w, h);
+            bmp.SetResolution(dpiX, dpiY);
+            using (Graphics g = Graphics.FromImage(bmp))
+                print(g, 0, 0, false, false);
+            return bmp;
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.Threading;
+
+namespace GalriVia
+{
+    // The names callers use for the image helpers of ImageUtils.cs.
+    public static partial class _c1e7_
+    {
+        public static bool _f3c84_(string ext, out ImageFormat format) { return TryGetImageFormat(ext, out format); }
+        public static byte[] _f3c85_(Bitmap srcImage) { return GetPixelData(srcImage); }
+        public static Bitmap _f3ca4_(Bitmap srcImage, int destDepth) { return ReduceColorDepth(srcImage, destDepth); }
+        public static bool _f191d_(string[] files, float ww, float hh, _c258_.SetProgressBarValueDelegate set_progress_val, CancellationToken cancellationToken) { return ShrinkImages(files, ww, hh, set_progress_val, cancellationToken); }
+    }
+}

@@ -1,0 +1,17 @@
+namespace GalriVia
+{
+    /// <summary>
+    /// The drawing frame of a page or of a tree node: the frame file, the frame section as read
+    /// from the drawing (outer XML), and whether pages below inherit it.
+    /// </summary>
+    public class _c1a2_
+    {
+        public string file_name;
+        public string _f348a_;
+        public bool _f348b_;
+        public bool _f348c_;
+        public string _sourceXml;
+
+        public string _f3488_ { get { return file_name; } }
+    }
+}

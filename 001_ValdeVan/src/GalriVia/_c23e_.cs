@@ -1,0 +1,15 @@
+using System;
+
+namespace GalriVia
+{
+    /// <summary>
+    /// What the loaders ask about the machine: the number of processors (to size worker pools) and
+    /// the total physical memory in bytes (-1 when it cannot be read).
+    /// </summary>
+    public static class _c23e_
+    {
+        public static int _f4198_() { return Environment.ProcessorCount; }
+
+        public static long _f419b_() { return OS.Win32InteropSystemStats.GetTotalPhysicalMemory(); }
+    }
+}

@@ -1,0 +1,37 @@
+using ValdeVan.FluidTools.Config.Base.Options;
+
+namespace ValdeVan.FluidTools.Config.Base.IO
+{
+	/// <summary>
+	/// Reads option values from a store (XML file or stream, registry); made by Settings.
+	/// </summary>
+	public interface ISettingsReader : IOptionsReader
+	{
+	}
+
+	/// <summary>
+	/// Writes option values to a store (XML file or stream, registry); made by Settings.
+	/// </summary>
+	public interface ISettingsWriter : IOptionsWriter
+	{
+	}
+
+	/// <summary>
+	/// The XML writer: writes every option type it has a Visit for in its own form.
+	/// </summary>
+	public interface IXmlSettingsWriter : ISettingsWriter,
+		IIntegerOptionVisitor,
+		IDoubleOptionVisitor,
+		IPathOptionVisitor,
+		IOptionVisitor<MeasureOption>,
+		IOptionVisitor<WindowStateListOption>,
+		IOptionVisitor<ComponentLibraryStateListOption>,
+		IOptionVisitor<DatabaseStateListOption>,
+		IOptionVisitor<TranslationTableStateListOption>,
+		IOptionVisitor<StringDictionaryOption>,
+		IOptionVisitor<TemplateTreeOption>
+	{
+		string Domain { get; set; }
+		string FileVersion { get; set; }
+	}
+}
