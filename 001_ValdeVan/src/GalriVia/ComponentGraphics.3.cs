@@ -36,13 +36,15 @@ namespace GalriVia
             public RectangleD _f364f_() { return GetRect(); }
             public System.Drawing.Rectangle _f3650_(double xoffset, double yoffset, double zoom) { return GetRectangle(xoffset, yoffset, zoom); }
             public System.Drawing.Rectangle _f3650_() { return GetRectangle(); }
+            public System.Drawing.Rectangle _f3653_(System.Drawing.Graphics g) { return GetRealRectangle(g); }
+            public System.Drawing.Rectangle _f3653_(double xoffset, double yoffset, double zoom) { return GetRealRectangle(xoffset, yoffset, zoom); }
             public RectangleD _f3651_(double xoffset, double yoffset, double zoom) { return GetMarkerRect(xoffset, yoffset, zoom); }
             public RectangleD _f3652_() { return GetRealRect(); }
             public RectangleD _f3652_(double xoffset, double yoffset, double zoom) { return GetRealRect(xoffset, yoffset, zoom); }
             public RectangleD _f3645_(RectangleD text_rect) { return AlignTextTo(text_rect); }
             public void _f3641_() { ResetRects(); }
-            public ref SizeD _f3604_ => ref extent;
-            public ref PointD _f3603_ => ref origin;
+            public ref SizeD _f3604_ => ref extent_before_move;
+            public ref PointD _f3603_ => ref origin_before_move;
             public ref PointD _f3605_ => ref reference_origin;
             public ComponentGraphics _f3602_ { get { return parent; } set { parent = value; } }
             public ComponentGraphics component_object { get { return parent; } set { parent = value; } }
@@ -97,6 +99,16 @@ namespace GalriVia
                 public long[] link_ids { get { return _f3259_; } set { _f3259_ = value; } }
                 public long[][] ref_id_parts { get { return _f325a_; } set { _f325a_ = value; } }
                 public string[] raw_lines { get { return _f367e_; } set { _f367e_ = value; } }
+                public string[] Lines { get { return _f303a_; } set { _f303a_ = value; } }
+                public ComponentGraphics.FTTextBox.TextFrameStyle frame_style { get { return _f2dd3_; } set { _f2dd3_ = value; } }
+                public ComponentGraphics.FTTextBox.TextFrameStyle textframestyle { get { return _f2dd3_; } set { _f2dd3_ = value; } }
+                public System.Drawing.FontStyle font_style { get { return _f242_; } set { _f242_ = value; } }
+                public ComponentGraphics._f3623_ align_hor { get { return _f2ff8_; } set { _f2ff8_ = value; } }
+                public ComponentGraphics._f3624_ align_ver { get { return _f2ff7_; } set { _f2ff7_ = value; } }
+                public ComponentGraphics._f3623_ text_align_hor { get { return _f2ff8_; } set { _f2ff8_ = value; } }
+                public ComponentGraphics._f3624_ text_align_vert { get { return _f2ff7_; } set { _f2ff7_ = value; } }
+                public ComponentGraphics._f3623_ alignmentHorz { get { return _f2ff8_; } set { _f2ff8_ = value; } }
+                public ComponentGraphics._f3624_ alignmentVert { get { return _f2ff7_; } set { _f2ff7_ = value; } }
             }
 
             public partial class _c1b2_
@@ -113,10 +125,12 @@ namespace GalriVia
                 {
                     public bool _f36d1_ { get { return is_hatch_line; } set { is_hatch_line = value; } }
                     public _s2d_.GratientDirection _f36d2_ { get { return gradient_direction; } set { gradient_direction = value; } }
-                    public double _f36d3_ { get { return r1; } set { r1 = value; } }
-                    public bool _f36d4_ { get { return is_flagged; } set { is_flagged = value; } }
+                    public double _f36d3_ { get { return r2; } set { r2 = value; } }
+                    public bool _f36d4_ { get { return is_line_option; } set { is_line_option = value; } }
                     public double _f36d5_ { get { return rotation; } set { rotation = value; } }
-                    public bool _f36d8_ { get { return is_linked; } set { is_linked = value; } }
+                    public bool _f36d8_ { get { return is_flagged; } set { is_flagged = value; } }
+                    public bool _f106d_ { get { return is_linked; } set { is_linked = value; } }
+                    public double _f36d7_ { get { return rotation_raw; } set { rotation_raw = value; } }
                     public double _f36d9_ { get { return line_stretch; } set { line_stretch = value; } }
                     public double[] _f36da_ { get { return x_values; } set { x_values = value; } }
                     public double[] _f36db_ { get { return y_values; } set { y_values = value; } }
@@ -147,13 +161,10 @@ namespace GalriVia
                     public double[] poly_x { get { return x_values; } set { x_values = value; } }
                     public double[] poly_y { get { return y_values; } set { y_values = value; } }
                     public _s2d_._f36cc_ primitive { get { return _f36d0_; } }
-                    public ComponentGraphics._f3623_ TexthAlign { get { return _f2ff8_; } set { _f2ff8_ = value; } }
+                    public ComponentGraphics._f3624_ TexthAlign { get { return _f2ff7_; } set { _f2ff7_ = value; } }
                     public LineEndCap ep0 { get { return _f3527_; } set { _f3527_ = value; } }
                     public LineEndCap ep1 { get { return _f3528_; } set { _f3528_ = value; } }
                     public double start { get { return begin; } set { begin = value; } }
-
-                    /// <summary>The image of a bitmap primitive is stored as a link in the text slots.</summary>
-                    public bool _f106d_;
                 }
             }
         }

@@ -408,7 +408,7 @@ namespace GalriVia
                                 // Primitives are replaced only when their count or contents differ
                                 // from layer 0, which avoids needless region updates when nothing
                                 // moved.
-                                if (prims.Count != c.GraphProps.Layers[0].prim_count)
+                                if (prims.Count != c.GraphProps.Layers[0].get_prim_count)
                                 {
                                     changed2 = true;
                                 }

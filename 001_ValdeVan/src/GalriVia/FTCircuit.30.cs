@@ -109,28 +109,28 @@ namespace GalriVia
 								  fx = prim.x1;
 								  fy = prim.y1;
 								  
-								  FTComponent.ComponentGraphics.HorizontalTextAlign hal;
-								  FTComponent.ComponentGraphics.VerticalTextAlign val;
+								  FTComponent.ComponentGraphics._f3623_ hal;
+								  FTComponent.ComponentGraphics._f3624_ val;
 								  hal = prim._f2ff8_;
 								  val = prim._f2ff7_;
 
 								  //left default
-								  if( hal == FTComponent.ComponentGraphics.HorizontalTextAlign.Right )
+								  if( hal == FTComponent.ComponentGraphics._f3623_.Right )
 								  {
 									  fx = prim.x2;
 								  }
 
-								  if( hal == FTComponent.ComponentGraphics.HorizontalTextAlign.Center )
+								  if( hal == FTComponent.ComponentGraphics._f3623_.Center )
 								  {
 									  fx = ( fx + prim.x2 ) / 2;
 								  }
 								  //top default
-								  if( val == FTComponent.ComponentGraphics.VerticalTextAlign.Bottom )
+								  if( val == FTComponent.ComponentGraphics._f3624_.Bottom )
 								  {
 									  fy = prim.y2;
 								  }
 
-								  if( val == FTComponent.ComponentGraphics.VerticalTextAlign.Center )
+								  if( val == FTComponent.ComponentGraphics._f3624_.Center )
 								  {
 									  fy = ( fy + prim.y2 ) / 2;
 								  }
@@ -153,13 +153,13 @@ namespace GalriVia
 										  //calculate connector orientation
 										  try{
 
-											  if( prim._f2ff8_ == FTComponent.ComponentGraphics.HorizontalTextAlign.Left )
+											  if( prim._f2ff8_ == FTComponent.ComponentGraphics._f3623_.Left )
 											  {
-												  if( prim._f2ff7_ == FTComponent.ComponentGraphics.VerticalTextAlign.Top )
+												  if( prim._f2ff7_ == FTComponent.ComponentGraphics._f3624_.Top )
 												  {
 													  con._f3a9e_ = 7;
 												  }
-												  else if( prim._f2ff7_ == FTComponent.ComponentGraphics.VerticalTextAlign.Bottom )
+												  else if( prim._f2ff7_ == FTComponent.ComponentGraphics._f3624_.Bottom )
 												  {
 													  con._f3a9e_ = 1;
 												  }
@@ -168,13 +168,13 @@ namespace GalriVia
 													  con._f3a9e_ = 4;
 												  }
 											  }
-											  else if( prim._f2ff8_ == FTComponent.ComponentGraphics.HorizontalTextAlign.Right )
+											  else if( prim._f2ff8_ == FTComponent.ComponentGraphics._f3623_.Right )
 											  {
-												  if( prim._f2ff7_ == FTComponent.ComponentGraphics.VerticalTextAlign.Top )
+												  if( prim._f2ff7_ == FTComponent.ComponentGraphics._f3624_.Top )
 												  {
 													  con._f3a9e_ = 9;
 												  }
-												  else if( prim._f2ff7_ == FTComponent.ComponentGraphics.VerticalTextAlign.Bottom )
+												  else if( prim._f2ff7_ == FTComponent.ComponentGraphics._f3624_.Bottom )
 												  {
 													  con._f3a9e_ = 3;
 												  }
@@ -185,11 +185,11 @@ namespace GalriVia
 											  }
 											  else //Middle
 											  {
-												  if( prim._f2ff7_ == FTComponent.ComponentGraphics.VerticalTextAlign.Top )
+												  if( prim._f2ff7_ == FTComponent.ComponentGraphics._f3624_.Top )
 												  {
 													  con._f3a9e_ = 8;
 												  }
-												  else if( prim._f2ff7_ == FTComponent.ComponentGraphics.VerticalTextAlign.Bottom )
+												  else if( prim._f2ff7_ == FTComponent.ComponentGraphics._f3624_.Bottom )
 												  {
 													  con._f3a9e_ = 2;
 												  }
@@ -272,10 +272,10 @@ namespace GalriVia
 
 						 if( p._f36d0_ == FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Text 
 							 && p.text == "1"
-							 && p._f2ff8_ == FTComponent.ComponentGraphics.HorizontalTextAlign.Left
+							 && p._f2ff8_ == FTComponent.ComponentGraphics._f3623_.Left
 							 )
 						 {
-							 p._f2ff8_ = FTComponent.ComponentGraphics.HorizontalTextAlign.Right;
+							 p._f2ff8_ = FTComponent.ComponentGraphics._f3623_.Right;
 						 }
 
 
@@ -518,8 +518,8 @@ namespace GalriVia
 											  //create a tag text for the connector
 									           
 										     FTComponent tag = new FTComponent( FTObject.ObjectType.Text , comp._f397e_ , true );
-                                             FTComponent.ComponentGraphics.HorizontalTextAlign hal;
-								             FTComponent.ComponentGraphics.VerticalTextAlign val;
+                                             FTComponent.ComponentGraphics._f3623_ hal;
+								             FTComponent.ComponentGraphics._f3624_ val;
 								             hal = img_prims2[ ti ]._f2ff8_;
 								             val = img_prims2[ ti ]._f2ff7_;
 
@@ -665,8 +665,8 @@ namespace GalriVia
 								 FTComponent tag = new FTComponent( FTObject.ObjectType.Text , comp._f397e_ , true );
 
 
-                                 FTComponent.ComponentGraphics.HorizontalTextAlign hal;
-								 FTComponent.ComponentGraphics.VerticalTextAlign val;
+                                 FTComponent.ComponentGraphics._f3623_ hal;
+								 FTComponent.ComponentGraphics._f3624_ val;
 								 hal = img_prims2[ ti ]._f2ff8_;
 								 val = img_prims2[ ti ]._f2ff7_;
 

@@ -16,7 +16,7 @@ namespace GalriVia
 	{
         [XmlType(TypeName = "C")]
         [Serializable]
-        public class _c162_<T> : List<FTComponent>
+        public partial class _c162_<T> : List<FTComponent>
         {
             public Dictionary<long, FTComponent> ComponentDic = new Dictionary<long, FTComponent>();
             
@@ -1168,7 +1168,7 @@ namespace GalriVia
 
         [XmlType(TypeName = "L")]
         [Serializable]
-        public class _c170_
+        public partial class _c170_
         {
             [XmlType(TypeName = "c")]
             [Serializable]
@@ -1185,7 +1185,7 @@ namespace GalriVia
                     public FTKB._c1ec_._c21c_ param;
 
                     [XmlIgnore]
-                    public FTKB._c1ec_._c21c_._c21f_ ParamType
+                    public FTKB._c1ec_._c21c_.ValueRecorder ParamType
                     {
                         get
                         {

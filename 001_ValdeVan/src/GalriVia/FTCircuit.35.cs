@@ -10,7 +10,8 @@ namespace GalriVia
 {
     public partial class FTCircuit
     {
-        public enum DefaultView { Circuit, HomeFunction };
+        // The second view is named _ec8_ by XMLInOut.10/16.cs; 004 calls the two Standard and Layout.
+        public enum DefaultView { Circuit, _ec8_, HomeFunction = _ec8_, Standard = Circuit, Layout = _ec8_ };
 
         public partial class _c176_
         {
@@ -347,7 +348,7 @@ namespace GalriVia
             }
         }
 
-        public class _c179_
+        public partial class _c179_
         {
             public FTComponent.ComponentGraphics._f3624_ text_alignment
             {

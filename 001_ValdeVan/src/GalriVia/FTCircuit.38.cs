@@ -231,12 +231,11 @@ namespace GalriVia
 
         private partial class _c178_
         {
-            public string _f2ee8_;
-            public bool _f2f18_;
-            public bool _f2e4b_;
-
             public _c162_<FTComponent> _f2fb1_ { get { return components; } set { components = value; } }
             public double _fecf_ { get { return scale; } set { scale = value; } }
+            public string _f2ee8_ { get { return position_no; } set { position_no = value; } }
+            public bool _f2f18_ { get { return sw; } set { sw = value; } }
+            public bool _f2e4b_ { get { return preserve_layer; } set { preserve_layer = value; } }
         }
 
         public partial class _c17d_

@@ -313,10 +313,10 @@ namespace GalriVia {
         /// </summary>
         public void PushUndo(bool deep_copy) {
             try {
-                if (_f2dcc_ != ScreenType.kMain) {
+                if (_f2dcc_ != _f2dcb_.File) {
                     return;
                 }
-                pending_undo_data = new UndoData(Clone(deep_copy, false, true), _fecf_, _f2ee8_, _f2db2_, _f2db3_);
+                pending_undo_data = new _c178_(Clone(deep_copy, false, true), _fecf_, _f2ee8_, _f2db2_, _f2db3_);
             } catch {
             }
         }

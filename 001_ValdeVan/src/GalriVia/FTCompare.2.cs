@@ -36,14 +36,15 @@ namespace GalriVia
         public static bool _f4086_(Color col) { return ColorIsTransparent(col); }
         public static bool _f4087_(Color col) { return ColorIsBlack(col); }
         public static bool _f4088_(double x, double y) { return SymbolAngleEquals(x, y); }
+        public static bool _f408d_(FTConnector c1, FTConnector c2) { return FTConnectorEqual(c1, c2); }
         public static bool _f408e_(FTComponent._c1c9_ dki1, FTComponent._c1c9_ dki2) { return DKIEqual(dki1, dki2); }
         public static bool _f408f_(FTComponent c1, FTComponent c2, string exclude_attrib = null) { return FTComponentEqual(c1, c2, exclude_attrib); }
         public static bool _f4090_(FTComponent t1, FTComponent t2) { return LabelEqual(t1, t2); }
         public static double _f4091_(PointD p1, PointD p2) { return Distance(p1, p2); }
         public static double _f4091_(Point p1, Point p2) { return Distance(p1, p2); }
         public static double _f4091_(PointF p1, PointF p2) { return Distance(p1, p2); }
+        public static double _f4091_(PointD p, LineD l) { return Distance(p, l); }
         public static double _f4092_(PointD p1, PointD p2) { return Distance2(p1, p2); }
-        public static double _f4093_(PointD p, LineD l) { return Distance(p, l); }
         public static double _f4094_(PointD p, LineD l) { return SegmentDistance(p, l); }
         public static bool _f409d_(PointD[] p1, PointD[] p2) { return RectangleIntersectsRect(p1, p2); }
         public static bool _f409d_(PointD[] p, RectangleD r) { return PolygonIntersectsRect(p, r); }
@@ -128,5 +129,15 @@ namespace GalriVia
         public static bool Intersect(PointD p1a, PointD p1b, PointD p2a, PointD p2b) { return XYIntersect(p1a, p1b, p2a, p2b); }
         public static double Distance2Line(PointD p, LineD l) { return SegmentDistance(p, l); }
         public static bool StringEquals(string a, string b, bool null_eq_empty = false) { return StringsEqual(a, b, null_eq_empty); }
+        // FTComponent.8/9/12.cs, XMLInOut.6.cs and FTConvert.cs use these names for the same tolerance tests.
+        public static bool Equal(double x, double y) { return SymbolDoublesEqual(x, y); }
+        public static bool Equal(float x, float y) { return SymbolDoublesEqual(x, y); }
+        public static bool Equal(PointD a, PointD b) { return SymbolDoublesEqual(a, b); }
+        public static bool Equal(SizeD a, SizeD b) { return SymbolDoublesEqual(a, b); }
+        public static bool EqualOrNull(double x) { return SymbolDoubleIsZero(x); }
+        public static bool EQ(double x, double y) { return SymbolDoublesEqual(x, y); }
+        public static bool EQ(PointD a, PointD b) { return SymbolDoublesEqual(a, b); }
+        public static bool IsEqual(double x, double y) { return SymbolDoublesEqual(x, y); }
+        public static bool FuzzyZero(double x, double y) { return SymbolDoublesEqual(x, y); }
     }
 }

@@ -265,9 +265,9 @@ namespace GalriVia
 		    }
 		    if (l1.editable != l2.editable)
 			return false;
-		    if (l1.locked != l2.locked)
+		    if (l1.lineStyle != l2.lineStyle)
 			return false;
-		    if (!SymbolDoublesEqual(l1.line_width, l2.line_width))
+		    if (!SymbolDoublesEqual(l1.lineWidth, l2.lineWidth))
 			return false;
 		}
 		return true;
@@ -284,15 +284,12 @@ namespace GalriVia
 
 	    try
 	    {
-		// extent and default_layer are compared only when compare_default_layer is set, and
-		// inherit only when compare_inherit is set. Layers are compared in order.
-		if (compare_default_layer && p1.extent != p2.extent)
+		// The current (default) layer is compared only when compare_default_layer is set.
+		// The layer settings of a page hold no extent and no inherit flag, so compare_inherit
+		// has nothing to compare. Layers are compared in order.
+		if (compare_default_layer && p1.currentLayer != p2.currentLayer)
 		    return false;
-		if (compare_default_layer && p1.default_layer != p2.default_layer)
-		    return false;
-		if (p1.extent_set != p2.extent_set)
-		    return false;
-		if (compare_inherit && p1.inherit != p2.inherit)
+		if (p1.showLayers != p2.showLayers || p1.useLayerColors != p2.useLayerColors)
 		    return false;
 		if (p1.Layers != null && p2.Layers == null)
 		    return false;

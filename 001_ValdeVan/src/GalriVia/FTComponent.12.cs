@@ -814,10 +814,10 @@ namespace GalriVia
                     // A mirrored text box keeps its top-left anchor by also subtracting its
                     // height, and its vertical alignment is swapped to match.
                     p[k].y1 = -p[k].y1 - p[k].h - yoffset;
-                    if (p[k].TexthAlign == FTComponent.ComponentGraphics.TEXT_ALLIGN.Top)
-                      p[k].TexthAlign = FTComponent.ComponentGraphics.TEXT_ALLIGN.Bottom;
-                    else if (p[k].TexthAlign == FTComponent.ComponentGraphics.TEXT_ALLIGN.Bottom)
-                      p[k].TexthAlign = FTComponent.ComponentGraphics.TEXT_ALLIGN.Top;
+                    if (p[k].TexthAlign == FTComponent.ComponentGraphics._f3624_.Top)
+                      p[k].TexthAlign = FTComponent.ComponentGraphics._f3624_.Bottom;
+                    else if (p[k].TexthAlign == FTComponent.ComponentGraphics._f3624_.Bottom)
+                      p[k].TexthAlign = FTComponent.ComponentGraphics._f3624_.Top;
                   }
                   else
                     p[k].y1 += yoffset;

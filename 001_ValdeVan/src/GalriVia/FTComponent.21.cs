@@ -378,18 +378,18 @@ namespace GalriVia {
                 mx = rot_x;
                 my = rot_y;
               }
-              PointD p1 = new PointD(mx + fx0, my + fy0);
+              PointD axis_p1 = new PointD(mx + fx0, my + fy0);
               bool inside;
               int jside;
               PointD check_point;
-              // An axis point is kept only if _f377b_ reports a hit and its check point equals p1.
+              // An axis point is kept only if _f377b_ reports a hit and its check point equals axis_p1.
               // Presumably this drops axis points that fall outside an arc's sweep.
-              if (_f377b_(p1, pref, rotation, offset_x, offset_y, scale_x, scale_y, check_outside, out check_point, out inside, out jside, tolerance, options)) {
-                if (FTCompare._f3bf1_(check_point, p1)) {
-                  snap_points.Add(p1);
-                  // This compares the original, untransformed point with p1, which is in rotated
+              if (_f377b_(axis_p1, pref, rotation, offset_x, offset_y, scale_x, scale_y, check_outside, out check_point, out inside, out jside, tolerance, options)) {
+                if (FTCompare._f3bf1_(check_point, axis_p1)) {
+                  snap_points.Add(axis_p1);
+                  // This compares the original, untransformed point with axis_p1, which is in rotated
                   // element space, while the centre test above uses the back-rotated cursor.
-                  if (FTCompare._f4091_(point, p1) < tolerance) {
+                  if (FTCompare._f4091_(point, axis_p1) < tolerance) {
                     hit_dx = mx;
                     hit_dy = my;
                     found = true;

@@ -31,7 +31,8 @@ namespace GalriVia {
             _e19e_,
             Text,
             Marker,
-            Blockly
+            Blockly,
+            Polygon = _e19c_, Bitmap = _e19d_, Pie = _e19e_, SectorEllipse = _e19e_
           }
           public enum GratientDirection {
             None,

@@ -216,9 +216,9 @@ namespace GalriVia
 			public bool Show = true;
 		}
 
-		public class _c1be_
+		public partial class _c1be_
 		{
-			public class _c1bf_
+			public partial class _c1bf_
 			{
 				public string pin1;
 
@@ -236,9 +236,9 @@ namespace GalriVia
 			public FTComponent._c1be_._c1bf_[] Entries = new FTComponent._c1be_._c1bf_[0];
 		}
 
-		public class _c1c0_
+		public partial class _c1c0_
 		{
-			public class _c1c1_
+			public partial class _c1c1_
 			{
 				public string target;
 
@@ -336,9 +336,9 @@ namespace GalriVia
 			}
 		}
 
-		public class _c1c2_
+		public partial class _c1c2_
 		{
-			public class _c1c3_
+			public partial class _c1c3_
 			{
 				public string Name;
 
@@ -478,9 +478,9 @@ namespace GalriVia
 			public Bitmap bmp;
 		}
 
-		public class _c1c5_
+		public partial class _c1c5_
 		{
-			public class _c1c6_
+			public partial class _c1c6_
 			{
 				public string Name;
 
@@ -547,9 +547,9 @@ namespace GalriVia
 			}
 		}
 
-		public class _c1c7_
+		public partial class _c1c7_
 		{
-			public class _c1c8_
+			public partial class _c1c8_
 			{
 				public long Id;
 
@@ -586,7 +586,7 @@ namespace GalriVia
 			}
 		}
 
-		public class _c1c9_ : System.Collections.IEnumerable
+		public partial class _c1c9_ : System.Collections.IEnumerable
 		{
 			private string partNr;
 

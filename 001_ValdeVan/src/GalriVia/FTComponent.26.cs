@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.Security.Cryptography;
 using System.Windows.Forms;
+using MeasuringChannels = GalriVia.FTComponent._c1ca_._c142_;
 
 namespace GalriVia
 {
@@ -13,7 +14,7 @@ namespace GalriVia
 			/**
 			 * IDs of the measuring channels
 			 */
-			public enum MeasuringChannels
+			public enum _c142_
 			{
 				/// <summary>
 				/// Members after None are numbered implicitly from 1, so inserting one shifts the
@@ -308,7 +309,8 @@ namespace GalriVia
 			None,
 			Fluidic,
 			Electric,
-			UserDefined
+			UserDefined,
+			_e1a9_ = Fluidic, FluidicCircuits = Fluidic
 		}
 
 		/// <summary>

@@ -54,7 +54,7 @@ namespace GalriVia
         public void _f39af_(ComponentGraphics._f361c_ state) { SetStateNoRecursion(state); }
         public bool _f39b6_(FTComponent comp, List<FTConnector> connectors) { return CanParentTheseComponents(comp, connectors); }
         public bool _f397d_(FTComponent group) { return IsMemberOfLabelGroup(group); }
-        private static void _f391d_(double x_offset, double y_offset, int x_dir, int y_dir, ref double x, ref double y, ref bool ok, RectangleD rect, FTComponent attrib_text) { SetPosition(x_offset, y_offset, x_dir, y_dir, ref x, ref y, ref ok, rect, attrib_text); }
+        private void _f391d_(double x_offset, double y_offset, int x_dir, int y_dir, ref double x, ref double y, ref bool ok, RectangleD rect, FTComponent attrib_text) { SetPosition(x_offset, y_offset, x_dir, y_dir, ref x, ref y, ref ok, rect, attrib_text); }
         private static object _f391e_ { get { return idLock; } }
         public FTComponent _f3920_() { return GetFirstComponentHavingElement(); }
         public FTComponent _f3921_() { return GetComponentHavingTarget(); }

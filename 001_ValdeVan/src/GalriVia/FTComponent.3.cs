@@ -124,7 +124,7 @@ namespace GalriVia
 							}
 							if (!string.IsNullOrEmpty(condition))
 							{
-								_f381d_(g, renderer, zoom, scale, offset, condition, new PointD((0.0 - GraphProps.extent.Width) / 2.0 + 10.0 / Math.Abs(scaleX), (0.0 - GraphProps.extent.Height) / 2.0 - 4.0 / Math.Abs(scaleY)), ComponentGraphics._f3623_.Left, ComponentGraphics._f3624_.Bottom, Color.Transparent, isTransition: false, isCondition: true);
+								_f381d_(g, renderer, zoom, scale, offset, condition, new PointD((0.0 - GraphProps.extent.Width) / 2.0 + 10.0 / Math.Abs(scaleX), (0.0 - GraphProps.extent.Height) / 2.0 - 4.0 / Math.Abs(scaleY)), ComponentGraphics._f3623_.Left, ComponentGraphics._f3624_.Bottom, Color.Transparent, false, true);
 							}
 						}
 						string label = _f34d1_._f3960_("allocation");
@@ -173,7 +173,7 @@ namespace GalriVia
 						}
 						if (!string.IsNullOrEmpty(label))
 						{
-							_f381d_(g, renderer, zoom, scale, offset, label, new PointD((double)(0 - GraphProps.extent.Width) / 2.0 + 4.0 / Math.Abs(scaleX), 0.0), ComponentGraphics._f3623_.Left, ComponentGraphics._f3624_.Center, Color.Transparent, isTransition: false, isCondition: true);
+							_f381d_(g, renderer, zoom, scale, offset, label, new PointD((double)(0 - GraphProps.extent.Width) / 2.0 + 4.0 / Math.Abs(scaleX), 0.0), ComponentGraphics._f3623_.Left, ComponentGraphics._f3624_.Center, Color.Transparent, false, true);
 						}
 					}
 					if (_f35d0_)
@@ -271,7 +271,7 @@ namespace GalriVia
 							// Existing parentheses are trimmed before wrapping, so "(T1)" and "T1"
 							// both show as "(T1)".
 							name = name.Trim("()".ToCharArray());
-							_f381d_(g, renderer, zoom, scale, offset, "(" + name + ")", new PointD(0f - GraphProps.extent.Width / 2 - 4, 0.0), ComponentGraphics._f3623_.Right, ComponentGraphics._f3624_.Center, Color.Transparent, isTransition: true);
+							_f381d_(g, renderer, zoom, scale, offset, "(" + name + ")", new PointD(0f - GraphProps.extent.Width / 2 - 4, 0.0), ComponentGraphics._f3623_.Right, ComponentGraphics._f3624_.Center, Color.Transparent, true, false);
 						}
 						string transitionCondition = _f34d1_._f3960_("condition");
 						// This uses the same description rule as the action label. A forced
@@ -287,7 +287,7 @@ namespace GalriVia
 						}
 						if (!string.IsNullOrEmpty(transitionCondition))
 						{
-							_f381d_(g, renderer, zoom, scale, offset, transitionCondition, new PointD(GraphProps.extent.Width / 2 + 4, 0.0), ComponentGraphics._f3623_.Left, ComponentGraphics._f3624_.Center, Color.Transparent, isTransition: true, isCondition: true);
+							_f381d_(g, renderer, zoom, scale, offset, transitionCondition, new PointD(GraphProps.extent.Width / 2 + 4, 0.0), ComponentGraphics._f3623_.Left, ComponentGraphics._f3624_.Center, Color.Transparent, true, true);
 						}
 						string targetInfo = _f34d1_._f3960_("target-info");
 						if (!string.IsNullOrEmpty(targetInfo))
@@ -500,7 +500,7 @@ namespace GalriVia
 									ComponentGraphics._c1b2_ sampleTriangle = sample.GraphProps._f364b_("TRI");
 									if (sampleTriangle != null)
 									{
-										triangle._f37e4_(sampleTriangle.Clone(deep: true, deepSub: true)._f37e1_);
+										triangle._f37e4_(sampleTriangle.Clone(true, true)._f37e1_);
 									}
 								}
 								triangle.reference_x = -4.0;
@@ -515,7 +515,7 @@ namespace GalriVia
 									ComponentGraphics._c1b2_ sampleBar = flowSample.GraphProps._f364b_("VOLM");
 									if (sampleBar != null)
 									{
-										volumeBar._f37e4_(sampleBar.Clone(deep: true, deepSub: true)._f37e1_);
+										volumeBar._f37e4_(sampleBar.Clone(true, true)._f37e1_);
 									}
 								}
 								string measureVol = _f3a3d_("MEASURE_VOL");
@@ -543,7 +543,7 @@ namespace GalriVia
 								if (!FTCompare._f3bf1_(scale, 1.0))
 								{
 									// Only the x axis is scaled.
-									symbol.GraphProps._f3649_(scale, xScale: true, yScale: false);
+									symbol.GraphProps._f3649_(scale, true, false);
 								}
 								double offsetX = (symbol.GraphProps.extent.Width - GraphProps.extent.Width) / 2.0;
 								double offsetY = (symbol.GraphProps.extent.Height - GraphProps.extent.Height) / 2.0;
@@ -586,7 +586,7 @@ namespace GalriVia
 								ComponentGraphics._c1b2_ sampleLayer = camSample.GraphProps._f364b_(elementName);
 								if (sampleLayer != null)
 								{
-									camera._f37e4_(sampleLayer.Clone(deep: true, deepSub: true)._f37e1_);
+									camera._f37e4_(sampleLayer.Clone(true, true)._f37e1_);
 								}
 							}
 							// The helper sits left of the component with half its width

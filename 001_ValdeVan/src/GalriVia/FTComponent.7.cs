@@ -291,7 +291,7 @@ namespace GalriVia
                 optimized = prims;
             }
             // The absolute values guard against a negative width or height from a mirrored extent.
-            component.GraphProps.extent = new GalriVia._s22_(Math.Abs(realExtent.Extent.Width), Math.Abs(realExtent.Extent.Height));
+            component.GraphProps.extent = new _s22_(Math.Abs(realExtent.Extent.Width), Math.Abs(realExtent.Extent.Height));
             // Clearing the layers and then creating "default" leaves exactly one layer at index 0.
             // The merged primitives and all collected connectors are then placed in it.
             component.GraphProps.Layers = null;

@@ -103,21 +103,21 @@ namespace GalriVia
                                 {
                                     connector = new DomainTools.FTConnector();
                                     connector.ID = fcon.ID;
-                                    if (fcon.domain == FTObject.ConnectorDomain.Electric)
+                                    if (fcon.domain == FTObject._c2f4_.Electric)
                                     {
                                         connector.domain = DomainTools.FTDomain.E;
                                     }
-                                    else if (fcon.domain == FTObject.ConnectorDomain.ElectricLabel)
+                                    else if (fcon.domain == FTObject._c2f4_.ElectricLabel)
                                     {
                                         // ElectricLabel and PropElectricLabel both map to Z. Every
                                         // domain not listed falls through to P.
                                         connector.domain = DomainTools.FTDomain.Z;
                                     }
-                                    else if (fcon.domain == FTObject.ConnectorDomain.PropElectricLabel)
+                                    else if (fcon.domain == FTObject._c2f4_.PropElectricLabel)
                                     {
                                         connector.domain = DomainTools.FTDomain.Z;
                                     }
-                                    else if (fcon.domain == FTObject.ConnectorDomain.Hydraulic)
+                                    else if (fcon.domain == FTObject._c2f4_.Hydraulic)
                                     {
                                         connector.domain = DomainTools.FTDomain.H;
                                     }

@@ -9,6 +9,8 @@ using System.Xml.Serialization;
 using GalriVia;
 using System.Security.Cryptography;
 using System.Security.AccessControl;
+using SymbolType = GalriVia.FTObject._c2f4_;
+using FTSize = GalriVia.SizeD;
 
 
 namespace GalriVia {

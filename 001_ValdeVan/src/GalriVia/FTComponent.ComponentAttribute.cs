@@ -13,7 +13,7 @@ namespace GalriVia
     public partial class FTComponent
     {    
         //Stores name/value pairs representing the data loaded for a component from the file.
-        public class ComponentAttribute
+        public partial class ComponentAttribute
         {
             public string name;
             private string _f1503_ = null;

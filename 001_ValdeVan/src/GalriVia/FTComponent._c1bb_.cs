@@ -14,7 +14,7 @@ namespace GalriVia
         /// Symbol-related settings for a component. _f52a_ is a symbol name looked up
         /// case-insensitively by upper-casing it.
         /// </summary>
-        public class _c1bb_
+        public partial class _c1bb_
         {
             public string _f52a_;
             public bool _f3963_;

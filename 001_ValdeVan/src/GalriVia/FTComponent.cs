@@ -62,6 +62,8 @@ namespace GalriVia
         public FTComponent(FTObject.ObjectType _f240a_, FTComponent _f4529_, bool display_in_lists = true)
         {
             _f358f_ = _f240a_;
+            // The new object sits in the same box (_f397e_) as the object it is made for.
+            _f397c_ = _f4529_;
             // display_in_lists feeds _f127b_, which decides list visibility in _f35a9_.
             _f127b_ = display_in_lists;
             designation = "?" + ID.ToString();

@@ -31,6 +31,7 @@ namespace GalriVia
         public partial class _c1cc_
         {
             public ref PointD offset => ref position;
+            public PointD NonInverted_Connect_To_Graphical_Point { get { return position; } }
         }
     }
 }

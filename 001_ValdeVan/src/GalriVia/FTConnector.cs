@@ -3576,6 +3576,7 @@ namespace GalriVia
       Center,
       Unknown,
       Auto,
+      _f3a9d_ = Left,
     }
 
     public enum _f3a9b_

@@ -115,5 +115,12 @@ namespace GalriVia
         public static string _f4033_ { get { return PlaceholderUserName; } }
         public static string IDColumnName { get { return TextID; } }
         public static bool _f3fe4_(string uri) { return IsApplicationUri(uri); }
+
+        // The web-link attribute names under the names ExportLinks uses.
+        public static string ExtWebLink_Documentation { get { return DKIWebDocuments; } }
+        public static string ExtWebLink_Datasheet { get { return DKIWebDataSheet; } }
+        public static string ExtWebLink_Accessories { get { return DKIWebAccessories; } }
+        public static string ExtWebLink_CAD { get { return DKIWebCAD; } }
+        public static string ExtWebLink_Spareparts { get { return DKIWebSpareParts; } }
     }
 }

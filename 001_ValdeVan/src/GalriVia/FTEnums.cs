@@ -1,9 +1,5 @@
 namespace GalriVia
 {
-    /// <summary>
-    /// Outcome of FTHatchingShape.CalculateIntersectionPoints.
-    /// </summary>
-    public enum CalculateIntersectionPointsReturnValue { OK, InvalidArguments, UnlimitedIntersections, ExceptionOccurred }
 
     /// <summary>
     /// Where a designation text sits around its object (compass directions); stored by name.

@@ -10,7 +10,7 @@ namespace GalriVia
     /// An arc of a circle running counter-clockwise from startRads to endRads; the XML stores the
     /// angles in degrees.
     /// </summary>
-    public class FTHatchingArc : FTHatchingShape
+    public partial class FTHatchingArc : FTHatchingShape
     {
         public Vector Center
         {

@@ -10,7 +10,7 @@ namespace GalriVia
     /// Elliptical arc shape with axis-aligned radii and start and end angles held in radians. In
     /// XML, cy is stored negated and the angles are stored in degrees.
     /// </summary>
-    public class FTHatchingEllipseArc : FTHatchingShape
+    public partial class FTHatchingEllipseArc : FTHatchingShape
     {
         #region Attributes
 

@@ -10,7 +10,7 @@ namespace GalriVia
     /// An endless line through start along direction; direction has length 1 because it is built
     /// from a cosine and sine.
     /// </summary>
-    public class FTHatchingLine : FTHatchingShape
+    public partial class FTHatchingLine : FTHatchingShape
     {
 
         public Vector start

@@ -9,7 +9,7 @@ namespace GalriVia
     /// Polyline hatching shape. Points are kept in engine coordinates, with Y negated relative to
     /// the XML "points" attribute on both read and write.
     /// </summary>
-    public class FTHatchingPolyline : FTHatchingShape
+    public partial class FTHatchingPolyline : FTHatchingShape
     {
         #region Attributes
 

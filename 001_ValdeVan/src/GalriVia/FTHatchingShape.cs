@@ -10,7 +10,7 @@ namespace GalriVia
     /// Base for every outline a hatch line can cross; each subclass finds crossings with an endless
     /// hatch line and writes itself as one XML element with Y negated.
     /// </summary>
-    public abstract class FTHatchingShape
+    public abstract partial class FTHatchingShape
     {
         /// <summary>
         /// Expected to return the center of the shape, even if it's an arc or a line

@@ -8,7 +8,7 @@ using GalriVia;
 
 namespace GalriVia
 {
-	public class FTKB
+	public partial class FTKB
 	{
 		public Dictionary<string, FTComponent> Components;
 
@@ -212,7 +212,7 @@ namespace GalriVia
 			return null;
 		}
 
-		public class _c1ec_
+		public partial class _c1ec_
 		{
 			public string ident;
 
@@ -2194,9 +2194,9 @@ namespace GalriVia
 				}
 			}
 
-			public abstract class _c21c_
+			public abstract partial class _c21c_
 			{
-				public class OpcBinding
+				public partial class OpcBinding
 				{
 					public OpcBinding()
 					{
@@ -4144,7 +4144,7 @@ namespace GalriVia
 				}
 			}
 
-			public class FTParameterReal : _c21c_
+			public partial class FTParameterReal : _c21c_
 			{
 				/// <summary>
 				/// Creating through this overload marks the start value as set; min and max also
@@ -5043,7 +5043,7 @@ namespace GalriVia
 				public static NumberFormatInfo NumberFormat = new CultureInfo("en-US", false).NumberFormat;
 			}
 
-			public class FTParameterInt : _c21c_
+			public partial class FTParameterInt : _c21c_
 			{
 				public FTParameterInt(string slot_name, string old_slot_name, int val, int min_val, int max_val, int start_val)
 				{
@@ -5338,7 +5338,7 @@ namespace GalriVia
 				public bool changed_pending;
 			}
 
-			public class FTParameterString : _c21c_
+			public partial class FTParameterString : _c21c_
 			{
 				public FTParameterString(string slot_name, string old_slot_name, string val)
 				{
@@ -5437,7 +5437,7 @@ namespace GalriVia
 				public string string_start_val;
 			}
 
-			public class FTParameterBool : _c21c_
+			public partial class FTParameterBool : _c21c_
 			{
 				public FTParameterBool(string slot_name, string old_slot_name, bool val)
 				{

@@ -11,7 +11,7 @@ using TBN48;
 
 namespace GalriVia
 {
-    public class FTLine : FTObject, IEnumerable
+    public partial class FTLine : FTObject, IEnumerable
     {
         public class _c1a3_
         {

@@ -2,7 +2,7 @@ using System;
 
 namespace GalriVia
 {
-	public class FTMath
+	public partial class FTMath
 	{
 		/// <summary>
 		/// Halves epsilon until adding it to 1.0 no longer changes 1.0, then doubles back to the

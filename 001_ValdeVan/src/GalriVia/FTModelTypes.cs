@@ -231,3 +231,95 @@ namespace GalriVia
         }
     }
 }
+
+namespace GalriVia
+{
+    /// <summary>A project's pages and their connectors as FTCompare.ProjectDataEqual compares them.</summary>
+    public class ProjectFile
+    {
+        public class ProjectData
+        {
+            public bool ReadOnly;
+            public string Password;
+            public string Author;
+            public string UserAttrib;
+            public List<SubSheet> SubSheets = new List<SubSheet>();
+
+            public class SubSheet
+            {
+                public string Title;
+                public string PageTitle;
+                public string Designation;
+                public string Comment;
+                public bool Visible;
+                public bool VisibleOnReport;
+                public bool LocalCache;
+                public bool Locked;
+                public Color DescriptionColor;
+                public Color HeaderBgColor;
+                public List<Connector> Connectors = new List<Connector>();
+
+                public class Connector
+                {
+                    public long ID;
+                    public string Group;
+                    public string Designation;
+                    public string Description;
+                    public string Type;
+                    public Dictionary<string, FTKB.ElementDescription.ConnectorField> Attributes;
+                }
+            }
+        }
+    }
+}
+
+namespace GalriVia
+{
+    /// <summary>
+    /// Polygon operations of the DXF export on integer polygons (_s45_), done by the Clipper2
+    /// library: union of overlapping outlines, orientation and cleaning of near-duplicate vertices.
+    /// </summary>
+    public static class _c255_
+    {
+        private static Clipper2Lib.Path64 ToPath(List<_s45_> polygon)
+        {
+            Clipper2Lib.Path64 path = new Clipper2Lib.Path64(polygon.Count);
+            foreach (_s45_ p in polygon)
+                path.Add(new Clipper2Lib.Point64(p.X, p.Y));
+            return path;
+        }
+
+        private static List<_s45_> FromPath(Clipper2Lib.Path64 path)
+        {
+            List<_s45_> polygon = new List<_s45_>(path.Count);
+            foreach (Clipper2Lib.Point64 p in path)
+                polygon.Add(new _s45_(p.X, p.Y));
+            return polygon;
+        }
+
+        /// <summary>The union of the polygons, with insides decided by the fill rule.</summary>
+        public static List<List<_s45_>> _f42f1_(List<List<_s45_>> polygons, _f4243_ fill)
+        {
+            Clipper2Lib.Paths64 paths = new Clipper2Lib.Paths64(polygons.Count);
+            foreach (List<_s45_> polygon in polygons)
+                paths.Add(ToPath(polygon));
+            Clipper2Lib.Paths64 union = Clipper2Lib.Clipper.Union(paths, (Clipper2Lib.FillRule)(int)fill);
+            List<List<_s45_>> result = new List<List<_s45_>>(union.Count);
+            foreach (Clipper2Lib.Path64 path in union)
+                result.Add(FromPath(path));
+            return result;
+        }
+
+        /// <summary>True for a polygon with positive (counter-clockwise in y-up) orientation.</summary>
+        public static bool Orientation(List<_s45_> polygon)
+        {
+            return Clipper2Lib.Clipper.IsPositive(ToPath(polygon));
+        }
+
+        /// <summary>The polygon without vertices closer than distance to their neighbours or to the edge between them.</summary>
+        public static List<_s45_> _f42f7_(List<_s45_> polygon, double distance)
+        {
+            return FromPath(Clipper2Lib.Clipper.SimplifyPath(ToPath(polygon), distance, true));
+        }
+    }
+}

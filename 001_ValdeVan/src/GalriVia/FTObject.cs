@@ -26,7 +26,13 @@ namespace GalriVia
             Wire, Cable, Cubicle, Enclosure, Bitmap, Note, Pane,
             Table, TableColumn, TaggedValue, Blockly,
             _e164_, _e165_, _e166_, _e167_, _e168_, _e169_, _e16a_, _e16b_, _e16c_, _e16d_, _e16e_, _e16f_, _e170_,
-            Terminal = _e165_, StructElement = _e166_, CableBundle = _e16b_
+            // _ec8_ is named only by comparisons (FTCircuit.2/13.cs, XMLInOut.12.cs, XMLInOut_Export.cs:
+            // a component whose text box carries parts-list settings); it stands after the others.
+            _ec8_,
+            Terminal = _e165_, StructElement = _e166_, CableBundle = _e16b_, Unspecified = NA,
+            // FTComponent.8.cs tests "Parameter && _e165_ != null" and FTCircuit.20.cs "Harness && Harness != null":
+            // the same pairing of type and field that FTCircuit.27.cs and XMLInOut.10.cs write as _e165_ / _e16b_.
+            Parameter = _e165_, Harness = _e16b_
         };
 
         public enum _c2f4_ {
@@ -47,7 +53,10 @@ namespace GalriVia
             RotationalLabel,
             ContactConnection,
             Mechanical1d,
-            Unknown
+            Unknown,
+            // the fluidic domain (pneumatic or hydraulic), FTComponent.25.cs
+            _e1a9_,
+            Unspecified = NA
         };
 
         public bool IsWire

@@ -15,6 +15,7 @@ namespace GalriVia
         public bool _f4375_;
         public bool _f4376_;
         public FTTreeNode _f4377_;
+        public FTTreeNode __circuits__ { get { return _f4377_; } }
 
         /// <summary>
         /// Has the project changed since the last save - only used internally
@@ -100,11 +101,12 @@ namespace GalriVia
         }
 
         /// <summary>
-        /// Backup extension for .proj files
+        /// The character that splits a linked text of this project into its tokens (the project
+        /// setting "character is used as delimiter"), or '\0' when the project uses none.
         /// </summary>
         /// <returns></returns>
         public char _f4382_() {
-            // This returns the suffix character only when _f4381_ is set. Otherwise it returns
+            // This returns the delimiter only when _f4381_ is set. Otherwise it returns
             // '\0'.
             if (_f4381_)
                 return _f4380_;
@@ -124,7 +126,7 @@ namespace GalriVia
         public int _f1dc6_ = -1;
 
         /// <summary>
-        /// Suffix character for versioned backup files
+        /// Delimiter character of linked texts; it applies only while _f4381_ is set.
         /// </summary>
         public char _f4380_ = FTConst._f3fb9_;
 

@@ -11,6 +11,26 @@ namespace GalriVia
         public void _f332b_(PointD c, double angle) { RotateAt(c, angle); }
         public void _f332b_(PointD c, double angle, double sx, double sy) { RotateAt(c, angle, sx, sy); }
         public void _f332c_(PointD c, double angle, double sx, double sy) { RotateAt_IncludeScale(c, angle, sx, sy); }
+
+        /// <summary>Length of the point taken as a vector from the origin.</summary>
+        public double Length { get { return System.Math.Sqrt(X * X + Y * Y); } }
+
+        /// <summary>Scales the point, taken as a vector, to length 1 (a zero vector stays zero).</summary>
+        public void Normalize()
+        {
+            double l = Length;
+            if (l > 0)
+            {
+                X /= l;
+                Y /= l;
+            }
+        }
+
+        /// <summary>Multiplies both coordinates by f.</summary>
+        public void Scale(double f) { X *= f; Y *= f; }
+
+        public static implicit operator System.Windows.Vector(PointD p) { return new System.Windows.Vector(p.X, p.Y); }
+        public static implicit operator PointD(System.Windows.Vector v) { return new PointD(v.X, v.Y); }
     }
 
     public partial struct SegmentD
@@ -28,5 +48,7 @@ namespace GalriVia
     {
         public RectangleF _f332a_() { return ToRectangleF(); }
         public Rectangle _f3327_() { return ToRectangle(); }
+        public void _f2c24_() { Normalize(); }
+        public RectangleF _f332e_() { return ToRectangleF(); }
     }
 }

@@ -7,6 +7,9 @@ namespace GalriVia
 {
     public static class HashHelper
     {
+        /// <summary>The name a profile credential stores for a password: its MD5 hex.</summary>
+        public static string Name(string password) { return ToMd5Hex(password); }
+
         public static string ToMd5Hex(string str)
         {
             try

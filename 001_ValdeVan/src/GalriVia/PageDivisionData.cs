@@ -18,14 +18,26 @@ namespace GalriVia
 			LetterLower
 		}
 
-		public enum DivisionMode
+		public enum _f347a_
 		{
 			Manual,
 			Auto_Y,
-			Auto_X
+			Auto_X,
+			_ece_ = Manual,
+			_ecf_ = Auto_Y,
+			_ed0_ = Auto_X
 		}
 
-		public DivisionMode divisionMode;
+		public _f347a_ divisionMode;
+
+		// The names the reader, writer and drawing code use for these members.
+		public double[] _f3476_ { get { return vScale; } set { vScale = value; } }
+		public string[] _f3477_ { get { return vDesc; } set { vDesc = value; } }
+		public double[] _f3478_ { get { return hScale; } set { hScale = value; } }
+		public string[] _f3479_ { get { return hDesc; } set { hDesc = value; } }
+		public _f347a_ _f347b_ { get { return divisionMode; } set { divisionMode = value; } }
+		public bool _f2a37_ { get { return skipLettersIAndO; } set { skipLettersIAndO = value; } }
+		public void _f347d_(double wpx, double hpx, bool landscape) { ResetScaleValues(wpx, hpx, landscape); }
 
 		public bool skipLettersIAndO;
 		public static string GetModeName(DividerCountMode mode)

@@ -139,6 +139,14 @@ namespace GalriVia
 
 		public bool numberByCircuit;
 
+		// The names the reader and writer use for these members.
+		public string _f34c8_ { get { return general; } set { general = value; } }
+		public bool _f404_ { get { return fluidicFlag; } set { fluidicFlag = value; } }
+		public bool _f405_ { get { return electricFlag; } set { electricFlag = value; } }
+		public bool _f1b45_ { get { return generalFlag; } set { generalFlag = value; } }
+		public bool _f1b46_ { get { return freeFlag; } set { freeFlag = value; } }
+		public bool _f25d4_ { get { return numberByCircuit; } set { numberByCircuit = value; } }
+
 		public DesignationFormat Clone()
 		{
 			return (DesignationFormat)this.MemberwiseClone();

@@ -4,7 +4,7 @@ using System.Globalization;
 
 namespace GalriVia
 {
-  public struct Point2D
+  public partial struct Point2D
   {
     public double X;
 

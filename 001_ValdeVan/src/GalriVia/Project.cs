@@ -264,7 +264,7 @@ namespace GalriVia
                 string[] fields = DelimitedString.Split(items[r], groupSeparator, StringSplitOptions.None);
 
                 result[r].description = fields[0];
-                result[r].OverrideLineStyle = LineStyleCode.Parse(fields[1], result[r].OverrideLineStyle);
+                result[r].lineStyle = LineStyleCode.Parse(fields[1], result[r].lineStyle);
                 // The colour is written as "#AARRGGBB"; the '#' is removed and the rest is read as
                 // ARGB in hex, and a value that fails to parse keeps the default colour.
                 if (int.TryParse(fields[2].Replace("#", ""), System.Globalization.NumberStyles.HexNumber, CultureInfo.InvariantCulture, out int colorF))
@@ -272,7 +272,7 @@ namespace GalriVia
                 // Invariant culture keeps "1.5" readable on systems that use a decimal comma,
                 // matching how ConvertTo writes the value.
                 if (double.TryParse(fields[3], System.Globalization.NumberStyles.Number, CultureInfo.InvariantCulture, out double widthF))
-                    result[r].LineWidthMultiplier = widthF;
+                    result[r].lineWidth = widthF;
                 if (bool.TryParse(fields[4], out bool editF))
                     result[r].editable = editF;
                 if (bool.TryParse(fields[5], out bool showF))
@@ -295,13 +295,13 @@ namespace GalriVia
                 else
                     items.Add(DelimitedString.Join(groupSeparator, new[] {
                         (cons[i].description ?? string.Empty),
-                LineStyleCode.Format(cons[i].OverrideLineStyle),
+                LineStyleCode.Format(cons[i].lineStyle),
                 string.Format("#{0:X2}{1:X2}{2:X2}{3:X2}",
                     cons[i].color.A,
                     cons[i].color.R,
                     cons[i].color.G,
                     cons[i].color.B),
-                cons[i].LineWidthMultiplier.ToString(CultureInfo.InvariantCulture),
+                cons[i].lineWidth.ToString(CultureInfo.InvariantCulture),
                 cons[i].editable.ToString(),
                 cons[i].visible.ToString() }));
             }

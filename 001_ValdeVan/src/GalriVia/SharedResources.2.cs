@@ -29,5 +29,35 @@ namespace GalriVia
         public static bool IsFeatureEnabled(_f3363_ f) { return _f3369_(f); }
         public static bool checkLicense(_f3363_ f) { return _f3369_(f); }
         public static bool Has(_f3363_ f) { return _f3369_(f); }
+
+        /// <summary>Folder of the native simulation core; native lookups run with it as the current directory.</summary>
+        public static string ASdir { get { return _fa26_; } }
+
+        /// <summary>The default factor of export scales and line thickness (1.0).</summary>
+        public const double DefaultFactor = _f339a_;
+
+        /// <summary>The user's own data folder (application data plus the product folder), where
+        /// the template trees look for the user's frames, reports and project templates.</summary>
+        public static string UserDataSubDirEnglish { get { return _f33f4_; } }
+
+        /// <summary>A pen of the standard line style, scaled by the zoom.</summary>
+        public static System.Drawing.Pen GetPen(double zoom, System.Drawing.Color color, double line_width)
+        {
+            return GetPen(zoom, color, line_width, LineStyle.STY_STDLINE);
+        }
+
+        /// <summary>Symbol specifications are used once the main window has loaded them.</summary>
+        public static bool UseSymbolSpecification { get { return SymbolSpecification != null; } }
+
+        public partial class _c19c_
+        {
+            public partial class _c19d_
+            {
+                /// <summary>The mapping's export flag (the constructor's export argument).</summary>
+                public bool _f33b1_ { get { return Export_x; } set { Export_x = value; } }
+                /// <summary>The number in the mapping's object id.</summary>
+                public int _f33b2_ { get { return ObjectID_Value; } set { ObjectID_Value = value; } }
+            }
+        }
     }
 }

@@ -1355,8 +1355,8 @@ namespace GalriVia
         public static FTProject StandardSymbolTree  = null;
         public static FTProject FullSymbolTree = null;
 
-        public class _c19c_ {
-            public class _c19d_ {
+        public partial class _c19c_ {
+            public partial class _c19d_ {
                 public string SymbolName;
                 public string Designation;
                 public bool Export_x;

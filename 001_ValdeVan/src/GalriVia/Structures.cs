@@ -633,14 +633,26 @@ namespace GalriVia
         public string SpacingUnit2 { get; set; }
         public bool CrossHatching { get; set; }
 
+        // The names under which ComponentGraphics.2.cs and FTComponent.14.cs use the second-line
+        // settings (in declaration order; the first line keeps its readable names).
+        [System.Xml.Serialization.XmlIgnore] public System.Drawing.Color _f3ecf_ { get { return LineColor2; } set { LineColor2 = value; } }
+        [System.Xml.Serialization.XmlIgnore] public LineStyle _f3ed0_ { get { return LineStyle2; } set { LineStyle2 = value; } }
+        [System.Xml.Serialization.XmlIgnore] public double _f3ed1_ { get { return LineWidth; } set { LineWidth = value; } }
+        [System.Xml.Serialization.XmlIgnore] public double _f3ed2_ { get { return LineWidth2; } set { LineWidth2 = value; } }
+        [System.Xml.Serialization.XmlIgnore] public double _f3ed3_ { get { return Angle2; } set { Angle2 = value; } }
+        [System.Xml.Serialization.XmlIgnore] public double _f3ed4_ { get { return Spacing2; } set { Spacing2 = value; } }
+        [System.Xml.Serialization.XmlIgnore] public string _f3ed5_ { get { return SpacingUnit; } set { SpacingUnit = value; } }
+        [System.Xml.Serialization.XmlIgnore] public string _f3ed6_ { get { return SpacingUnit2; } set { SpacingUnit2 = value; } }
+        [System.Xml.Serialization.XmlIgnore] public bool _f3ed7_ { get { return CrossHatching; } set { CrossHatching = value; } }
+
         public HatchingParameters()
         {
             this.LineColor = System.Drawing.Color.Black;
             this.LineColor2 = System.Drawing.Color.Black;
             this.LineStyle = LineStyle.STY_STDLINE;
             this.LineStyle2 = LineStyle.STY_STDLINE;
-            this.LineWidth = SharedResources.DefaultLineWidth;
-            this.LineWidth2 = SharedResources.DefaultLineWidth;
+            this.LineWidth = SharedResources._f33a0_;
+            this.LineWidth2 = SharedResources._f33a0_;
             this.Angle = 45.0;
             this.Angle2 = -45.0;
             this.Spacing = 5.0;
@@ -659,8 +671,8 @@ namespace GalriVia
         /// <summary>
         /// Spacing is converted to millimetres and multiplied by 4; e.g. 5 mm gives 20.
         /// </summary>
-        public double SpacingScaled { get { return ((FTConvert.ToMillimeter(this.Spacing, FTConvert.GetFTUnitLength(this.SpacingUnit)))) * 4.0; } }
-        public double Spacing2Scaled { get { return ((FTConvert.ToMillimeter(this.Spacing2, FTConvert.GetFTUnitLength(this.SpacingUnit2)))) * 4.0; } }
+        public double SpacingScaled { get { return ((FTConvert.UnitLengthToMM(this.Spacing, FTConvert.GetFTUnitLength(this.SpacingUnit)))) * 4.0; } }
+        public double Spacing2Scaled { get { return ((FTConvert.UnitLengthToMM(this.Spacing2, FTConvert.GetFTUnitLength(this.SpacingUnit2)))) * 4.0; } }
     }
 
     #endregion

@@ -14,7 +14,6 @@ using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
 using System.Xml;
-using static GalriVia._c28d_._c2d3_;
 using static GalriVia.XMLInOut;
 using static GalriVia.XMLInOut._s5b_;
 
@@ -122,7 +121,7 @@ namespace GalriVia
                                             var value = input.ReadOuterXml();
                                             using (var xmlStream = new MemoryStream(Encoding.UTF8.GetBytes(value)))
                                             {
-                                                Base._f4384_.StaticPosNoSerializer serializer = new Base._f4384_.StaticPosNoSerializer();
+                                                ValdeVan.FluidTools.FlexList.Base._f4384_.StaticPosNoSerializer serializer = new ValdeVan.FluidTools.FlexList.Base._f4384_.StaticPosNoSerializer();
                                                 project._f4384_ = serializer.LoadFromXmlStream(xmlStream, FTConst._f3fc5_);
                                             }
                                         }

@@ -359,10 +359,10 @@ namespace GalriVia
         {
           // Settings are written only when the node is not in this mode. Circuits and child nodes
           // are written in either mode.
-          if ((tree._f2ee6_ != default(eFollowingUnitType)) || (!tree._f2ee7_))
+          if ((tree._f2ee6_ != default(FTCircuit._f2ee5_)) || (!tree._f2ee7_))
           {
             _f48db_(_f478e_);
-            if ((tree._f2ee6_ != default(eFollowingUnitType)))
+            if ((tree._f2ee6_ != default(FTCircuit._f2ee5_)))
             {
               _f48b8_(_f4849_, tree._f2ee6_);
             }

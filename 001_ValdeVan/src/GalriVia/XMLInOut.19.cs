@@ -877,7 +877,7 @@ public partial class XMLInOut
 													    // mo-names is split on space, comma and semicolon
 													    // without dropping empties, so "a, b" gives an empty
 													    // entry.
-													    FTKB.ExistenceCondition _con = new FTKB.ExistenceCondition(comp_type, new List<string>(mo_names.Split(" ,;".ToCharArray())), action, condition);
+													    FTKB.KBHint _con = new FTKB.KBHint(comp_type, new List<string>(mo_names.Split(" ,;".ToCharArray())), action, condition);
 													    _f132f_.Conditions.Add(_con);
 												    }
 											    }

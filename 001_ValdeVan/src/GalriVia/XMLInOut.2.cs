@@ -618,8 +618,8 @@ namespace GalriVia
 
         private List<FTComponent.ComponentGraphics._c1b2_._s2d_> _f488f_ = new List<FTComponent.ComponentGraphics._c1b2_._s2d_>();
 
-        private string _f490a_ = "entire-component";
-        private string _f490b_ = "specific-failure";
+        private static string _f490a_ = "entire-component";
+        private static string _f490b_ = "specific-failure";
 
         private static string _f2dde_(string label) {
             if (SharedResources._f33a1_) return label.ToUpper();
@@ -639,19 +639,19 @@ namespace GalriVia
             { "SE", new int[] { 15, 15 } }
         };
 
-        private string _f49e9_ = "password";
-        private string _f49ea_ = "allow-intact-simulation";
-        private string _f49eb_ = "failure-configuration";
-        private string _f49ec_ = "suppress-line-animation";
-        private string _f49ed_ = "title";
-        private string _f49ee_ = "component-failure";
-        private string _f49ef_ = "failure-case";
-        private string _f49f0_ = "intact-col";
-        private string _f49f1_ = "defect-col";
-        private string _f49f2_ = "repair-mode";
-        private string _f49f3_ = "display-repaired-duration";
-        private string _f49f4_ = "display-false-diag-duration";
-        private string _f4a0e_ = "failure-models";
+        private static string _f49e9_ = "password";
+        private static string _f49ea_ = "allow-intact-simulation";
+        private static string _f49eb_ = "failure-configuration";
+        private static string _f49ec_ = "suppress-line-animation";
+        private static string _f49ed_ = "title";
+        private static string _f49ee_ = "component-failure";
+        private static string _f49ef_ = "failure-case";
+        private static string _f49f0_ = "intact-col";
+        private static string _f49f1_ = "defect-col";
+        private static string _f49f2_ = "repair-mode";
+        private static string _f49f3_ = "display-repaired-duration";
+        private static string _f49f4_ = "display-false-diag-duration";
+        private static string _f4a0e_ = "failure-models";
 
         public XMLInOut(FTKB kb) {
             _f132f_ = kb;

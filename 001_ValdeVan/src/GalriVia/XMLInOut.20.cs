@@ -11,6 +11,8 @@ using System.Globalization;
 using System.Security.Cryptography;
 using System.Web;
 using System.Web.UI;
+using TextCrypt = GalriVia.AesCrypt;
+using PasswordHash = GalriVia.HashHelper;
 
 namespace GalriVia
 {
@@ -90,8 +92,8 @@ namespace GalriVia
                         // yields nothing.
                         if (filename != null) if (Path.GetExtension(filename).ToLowerInvariant() == ".dxf")
                             {
-                                comp_lib_import_dxf cib = new comp_lib_import_dxf(null, null);
-                                c = cib.CircuitFromDXF(filename, _f132f_, 4.00, true, true, false);
+                                _c1e0_ cib = new _c1e0_(null, null);
+                                c = cib._f3c63_(filename, _f132f_, 4.00, true, true, false);
                             }
                         if (c == null && filename != null) c = new FTCircuit(filename, _f132f_);
                     }

@@ -934,6 +934,9 @@ namespace GalriVia
 				{
 				}
 
+				public string _f499f_ { get { return code; } set { code = value; } }
+				public string _f49a0_ { get { return text; } set { text = value; } }
+
 				public _c283_(string code, string text, string ident1, string ident2)
 				{
 					this.code = code;

@@ -333,6 +333,28 @@ namespace GalriVia
             items.Add(g => g.FillPolygon(b, pts));
         }
 
+        public void _f3b16_(Brush brush, PointD[] points)
+        {
+            if (points == null || points.Length < 3)
+                return;
+            PointF[] pts = new PointF[points.Length];
+            for (int i = 0; i < points.Length; i++)
+                pts[i] = new PointF((float)points[i].X, (float)points[i].Y);
+            _f3b16_(brush, pts);
+        }
+
+        /// <summary>Filled polygon given as separate x and y coordinate arrays.</summary>
+        public void _f3b16_(Brush brush, double[] x, double[] y)
+        {
+            if (x == null || y == null)
+                return;
+            int n = Math.Min(x.Length, y.Length);
+            PointF[] pts = new PointF[n];
+            for (int i = 0; i < n; i++)
+                pts[i] = new PointF((float)x[i], (float)y[i]);
+            _f3b16_(brush, pts);
+        }
+
         /// <summary>Filled ellipse in the box (x, y, width, height).</summary>
         public void _f3b1a_(Brush brush, double x, double y, double width, double height)
         {

@@ -95,7 +95,7 @@ namespace PartsListCtrl
             lib_dlg = Dlg;
 
             this.toolStripButtonTransTable.Enabled = false;
-            if (!SharedResources.FeatureSupported(SharedResources.FeatureName.CustomLanguages))
+            if (!SharedResources._f3369_(SharedResources._f3363_.CustomLanguages))
             {
                 this.toolStripButtonTransTable.Visible = toolStripSeparator4.Visible = false;
             }
@@ -116,7 +116,7 @@ namespace PartsListCtrl
         //-----------------------------------------------------------
         {
             // Circuits without a parts list add nothing and still count as success.
-            if (circ.global_pl.lines != null)
+            if (circ._f2ed7_.lines != null)
             { 
                 try
                 {
@@ -134,19 +134,19 @@ namespace PartsListCtrl
                     { 
                         foreach (string val in lookup.Keys)
                         {
-                            col_lookup[SharedResources.GetLangText(val, this.lang, false)] = lookup[val];
+                            col_lookup[SharedResources._f343d_(val, this.lang, false)] = lookup[val];
                         }
                     }
 
-                    foreach (FTCircuit.PartsListLine l in circ.global_pl.lines)
+                    foreach (FTCircuit._s17_ l in circ._f2ed7_.lines)
                     {
-                        if (visible || !l.hidden)
+                        if (visible || !l._f2e52_)
                         {
                             // Each object is added once across all connected circuits; the set is
                             // shared by the caller for a whole build.
-                            if (!added_components.Contains(l._object.ID))
+                            if (!added_components.Contains(l.obj.ID))
                             {
-                                added_components.Add(l._object.ID);
+                                added_components.Add(l.obj.ID);
 
                                 //new
                                 DataGridViewCell[] values = new DataGridViewCell[header_count];
@@ -157,8 +157,8 @@ namespace PartsListCtrl
                                 }
                                 // Setup action cell for button column for view in
                                 // different library variant
-                                if (lookup.ContainsKey(FTConst.AttribVariations))
-                                    values[lookup[FTConst.AttribVariations]] = new DataGridViewButtonCell();
+                                if (lookup.ContainsKey(FTConst.ColumnHeaderFindTarget))
+                                    values[lookup[FTConst.ColumnHeaderFindTarget]] = new DataGridViewButtonCell();
 
                                 DataGridViewRow row = new DataGridViewRow();
                                 row.Cells.AddRange(values);
@@ -176,8 +176,8 @@ namespace PartsListCtrl
                                     int idx = -1;
                                     // The column mapping is indexed in step with l.columns; both
                                     // must have the same order and length.
-                                    string type = circ.global_pl.gpl_column_mapping[lc]._type;
-                                    string text = circ.global_pl.gpl_column_mapping[lc].text;
+                                    string type = circ._f2ed7_._f2e55_[lc]._f2d_;
+                                    string text = circ._f2ed7_._f2e55_[lc].text;
 
                                     if (text != null && lookup.ContainsKey(text))
                                     {
@@ -230,7 +230,7 @@ namespace PartsListCtrl
                                             cell.Tag = _val_;
 
                                             // if is a translated back attribute try to replace value with database value
-                                            if (type != FTConst.AttribUsbearbeitung && !string.IsNullOrEmpty(attrib_value))
+                                            if (type != FTConst.ObjectID && !string.IsNullOrEmpty(attrib_value))
                                             {
                                                 // if it is a context attribute and not a topic analysis mask or a pathway
                                                 // then replace with database designation
@@ -263,21 +263,21 @@ namespace PartsListCtrl
                                                 {
                                                     string part_nr = "";
                                                     string db_val = null;
-                                                    if (l._object is FTComponent)
+                                                    if (l.obj is FTComponent)
                                                     {
-                                                        part_nr = ((FTComponent)l._object).DKI.part_nr;
-                                                        if (((FTComponent)l._object).DKI.DBObjectFields == null)
+                                                        part_nr = ((FTComponent)l.obj).DKI.part_nr;
+                                                        if (((FTComponent)l.obj).DKI._f1c96_ == null)
                                                         {
-                                                            db_val = FTCircuit.GetUseSubstDentForDesignation(type, part_nr, this.part_nr_mapping);
+                                                            db_val = FTCircuit._f301c_(type, part_nr, this.part_nr_mapping);
                                                         }
 
                                                     }
-                                                    else if (l._object is FTLine)
+                                                    else if (l.obj is FTLine)
                                                     {
-                                                        part_nr = ((FTLine)l._object).DKI.part_nr;
-                                                        if (((FTLine)l._object).DKI.DBObjectFields == null)
+                                                        part_nr = ((FTLine)l.obj).DKI.part_nr;
+                                                        if (((FTLine)l.obj).DKI._f1c96_ == null)
                                                         {
-                                                            db_val = FTCircuit.GetUseSubstDentForDesignation(type, part_nr, this.part_nr_mapping);
+                                                            db_val = FTCircuit._f301c_(type, part_nr, this.part_nr_mapping);
                                                         }
                                                     }
 
@@ -315,7 +315,7 @@ namespace PartsListCtrl
                                                         return false;
 
                                                     // only leave old value in cell if this column setting allows it
-                                                    if (circ.global_pl.gpl_column_mapping[lc].double_entry_tolerant)
+                                                    if (circ._f2ed7_._f2e55_[lc]._f2e53_)
                                                     {
                                                         cell.Value = old_value;
                                                         cell.Style = style;
@@ -344,7 +344,7 @@ namespace PartsListCtrl
                                                     string tt = type != null ? type : text;
                                                     if (tt != null)
                                                     {
-                                                        if (tt == FTConst.AttribUsbearbeitung)
+                                                        if (tt == FTConst.ObjectID)
                                                         {
                                                             // Designation and title location only remember their
                                                             // source column; they are appended to the group row
@@ -359,7 +359,7 @@ namespace PartsListCtrl
                                                         {
                                                             // Keys starting with "~" are translated, so the same
                                                             // attribute in different languages groups together.
-                                                            grouping_attribs[idx] = (tt.StartsWith("~") ? SharedResources.GetLangText(tt, this.lang, false) : tt) + attrib_value;
+                                                            grouping_attribs[idx] = (tt.StartsWith("~") ? SharedResources._f343d_(tt, this.lang, false) : tt) + attrib_value;
                                                         }
                                                     }
                                                 }
@@ -386,12 +386,12 @@ namespace PartsListCtrl
                                     List<GridObjectConnector> lTagCells = (List<GridObjectConnector>)rowdb.Tag;
 
                                     // Add new designation in tag
-                                    lTagCells.Add(new GridObjectConnector(l._object.ID, circ));
+                                    lTagCells.Add(new GridObjectConnector(l.obj.ID, circ));
 
                                     // Set count in quantity
-                                    if (lookup.ContainsKey(FTConst.AttribBestellmenge))
+                                    if (lookup.ContainsKey(FTConst.ColumnHeaderNumberOfItems))
                                     {
-                                        int idx = lookup[FTConst.AttribBestellmenge];
+                                        int idx = lookup[FTConst.ColumnHeaderNumberOfItems];
                                         if(idx >= 0 && idx < header_count)
                                         {
                                             // Set number of same component
@@ -401,9 +401,9 @@ namespace PartsListCtrl
                                     }
 
                                     // Append different designations to designation column
-                                    if (lookup.ContainsKey(FTConst.AttribUsbearbeitung) && (location_idx >= 0 && location_idx < l.columns.Length))
+                                    if (lookup.ContainsKey(FTConst.ObjectID) && (location_idx >= 0 && location_idx < l.columns.Length))
                                     {
-                                        int designation_idx = lookup[FTConst.AttribUsbearbeitung];
+                                        int designation_idx = lookup[FTConst.ObjectID];
                                         string variation = l.columns[location_idx];
                                         DataGridViewTextBoxCell cell = (DataGridViewTextBoxCell)rowdb.Cells[designation_idx];
                                         string db_val = cell.Value.ToString();
@@ -432,30 +432,30 @@ namespace PartsListCtrl
                                 }
 
                                 else if (count_columns > 0 ||
-                                    lookup.ContainsKey(FTConst.AttribVariations))
+                                    lookup.ContainsKey(FTConst.ColumnHeaderFindTarget))
                                 {
 
                                     //non group ouput is default
 
                                     // Replace button cell content with localized verions for 'find' 
                                     // in variation button
-                                    if (lookup.ContainsKey(FTConst.AttribVariations))
+                                    if (lookup.ContainsKey(FTConst.ColumnHeaderFindTarget))
                                     {
-                                        int variations_column_idx = lookup[FTConst.AttribVariations];
+                                        int variations_column_idx = lookup[FTConst.ColumnHeaderFindTarget];
                                         ((DataGridViewButtonCell)row.Cells[variations_column_idx]).Value = SharedResources.TransProg("~ButtonFind");
                                     }
 
 
                                     List<GridObjectConnector> gridpass = new List<GridObjectConnector>(1);
-                                    gridpass.Add(new GridObjectConnector(l._object.ID, circ));
+                                    gridpass.Add(new GridObjectConnector(l.obj.ID, circ));
                                     row.Tag = gridpass;
 
 
 
                                     //quantity
-                                    if (lookup.ContainsKey(FTConst.AttribBestellmenge))
+                                    if (lookup.ContainsKey(FTConst.ColumnHeaderNumberOfItems))
                                     {
-                                        int column_idx = lookup[FTConst.AttribBestellmenge];
+                                        int column_idx = lookup[FTConst.ColumnHeaderNumberOfItems];
                                         if(column_idx >= 0 && column_idx < header_count)
                                         {
                                             DataGridViewTextBoxCell cell = (DataGridViewTextBoxCell)row.Cells[column_idx];
@@ -471,9 +471,9 @@ namespace PartsListCtrl
                                     db[grouping_attribs_string] = row;
 
                                     //number
-                                    if (lookup.ContainsKey(FTConst.AttribSymbolNr))
+                                    if (lookup.ContainsKey(FTConst.ColumnHeaderItemPos))
                                     {
-                                        int column_idx = lookup[FTConst.AttribSymbolNr];
+                                        int column_idx = lookup[FTConst.ColumnHeaderItemPos];
                                         if(column_idx >= 0 && column_idx < header_count)
                                         {
                                             DataGridViewTextBoxCell cell = (DataGridViewTextBoxCell)row.Cells[column_idx];
@@ -487,11 +487,11 @@ namespace PartsListCtrl
 
                                     // The grid row starts selected when the part or line is
                                     // selected in the drawing.
-                                    if (l._object is FTComponent && ((FTComponent)l._object).GraphProps.state == FTComponent.ComponentGraphics.States.Selected)
+                                    if (l.obj is FTComponent && ((FTComponent)l.obj).GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected)
                                     {
                                         selected[row] = true;
                                     }
-                                    else if (l._object is FTLine && ((FTLine)l._object).GraphProps.state == FTLine.FTLineGraphics.State.Selected)
+                                    else if (l.obj is FTLine && ((FTLine)l.obj).GraphProps.state == FTLine._c1a5_.State.Selected)
                                     {
                                         selected[row] = true;
                                     }
@@ -557,7 +557,7 @@ namespace PartsListCtrl
 
                 // The circuit stays locked from here until the release below, so drawing events
                 // cannot change it during the build.
-                this.ref_circ.GetUndoLockForBlockingAction(false);
+                this.ref_circ._f2f44_(false);
 
                 // remember scroll positions
                 Point scroll_pos = new Point(dataGridView1.HorizontalScrollingOffset,
@@ -580,7 +580,7 @@ namespace PartsListCtrl
                 try
                 {
 
-                    this.lang = this.ref_circ.MakeSureCircuitMatchesProjectLanguage(this.prj);
+                    this.lang = this.ref_circ._f2efc_(this.prj);
 
                     dataGridView1.SuspendLayout();
 
@@ -643,7 +643,7 @@ namespace PartsListCtrl
                                 }
                                 else
                                 {
-                                    if (header == FTConst.AttribVariations)
+                                    if (header == FTConst.ColumnHeaderFindTarget)
                                     {
                                         DataGridViewButtonColumn col_variations = new DataGridViewButtonColumn();
                                         col_variations.HeaderText = SharedResources.TransProg(header);
@@ -655,12 +655,12 @@ namespace PartsListCtrl
 
                                         // The variants column is found by both its key and its
                                         // translated name.
-                                        lookup[SharedResources.GetLangText(header, this.lang, false)] = column_count;
+                                        lookup[SharedResources._f343d_(header, this.lang, false)] = column_count;
                                         lookup[header] = column_count++;
                                     }
                                     else
                                     {
-                                        string _h = SharedResources.GetLangText(header, this.lang, false);
+                                        string _h = SharedResources._f343d_(header, this.lang, false);
                                         // try to substitute with translated name 
                                         if (translations != null && translations.ReverseLookup.ContainsKey(header))
                                         {
@@ -789,7 +789,7 @@ namespace PartsListCtrl
                                 {
                                     // The running number column is found by counting only tagged
                                     // columns.
-                                    if (((List<string>)_col.Tag).Contains(FTConst.AttribSymbolNr))
+                                    if (((List<string>)_col.Tag).Contains(FTConst.ColumnHeaderItemPos))
                                     {
                                         symbolNumberColIdx = _j;
                                         break;
@@ -1021,14 +1021,14 @@ namespace PartsListCtrl
                                         if (comp != null)
                                         {
                                             if (comp.GraphProps.visible)
-                                                comp.GraphProps.SetUnderlayState(FTComponent.ComponentGraphics.UnderlayStates.AnimatedHighlighted);
+                                                comp.GraphProps._f352f_(FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted);
                                         }
                                         else
                                         {
-                                            FTLine line = circ.FindLine(gpc.id);
+                                            FTLine line = circ._ff5a_(gpc.id);
                                             if (line != null)
                                             {
-                                                line.GraphProps.SetUnderlayState(FTLine.FTLineGraphics.UnderlayState.AnimatedHighlighted);
+                                                line.GraphProps._f352f_(FTLine._c1a5_._f3522_.AnimatedHighlighted);
                                             }
                                         }
                                     }
@@ -1046,12 +1046,12 @@ namespace PartsListCtrl
                 {
                 }
 
-                SharedResources.DrawingCacheSettings cache_settings = SharedResources.GetDrawingCacheSettings(this.ref_circ, this.prj);
+                SharedResources._c1a0_ cache_settings = SharedResources._f3433_(this.ref_circ, this.prj);
                 this.bPartsListSettingsFile = cache_settings != null;
 
                 // Runs even when the inner build failed, so the circuit lock and locked flag are
                 // always reset if execution gets here.
-                this.ref_circ.ReleaseUndoLockFromBlockingAction();
+                this.ref_circ._f2f46_();
                 this.locked = false;
 
                 return this.dataGridView1.Rows.Count;
@@ -1075,7 +1075,7 @@ namespace PartsListCtrl
         private void PartsListCtrl_Load(object sender, EventArgs e)
         //-----------------------------------------------------------
         {
-            if (!SharedResources.FeatureSupported(SharedResources.FeatureName.ProductCatalog))
+            if (!SharedResources._f3369_(SharedResources._f3363_.ProductCatalog))
             {
                 this.toolStripButtonAddToBasket.Visible = false;
             }
@@ -1139,7 +1139,7 @@ namespace PartsListCtrl
                         // A circuit already locked by someone else is skipped, unless this edit
                         // locked it itself, so an edit never writes into a circuit during another
                         // blocking action.
-                        if (!circ.HasUndoLockForBlockingAction || _modified_circs.Contains(circ))
+                        if (!circ._f2f45_ || _modified_circs.Contains(circ))
                         {
                             try
                             {
@@ -1167,7 +1167,7 @@ namespace PartsListCtrl
                                     {
                                         string attrib = null;
 
-                                        if (_header_ == FTConst.AttribUsbearbeitung)
+                                        if (_header_ == FTConst.ObjectID)
                                             attrib = _header_;
                                         else
                                         {
@@ -1191,7 +1191,7 @@ namespace PartsListCtrl
                                                     {
                                                         foreach (FTComponent.ComponentAttribute tag in comp.UserAttributes)
                                                         {
-                                                            if (translations.ReverseLookup.ContainsKey(tag.name) && translations.ReverseLookup[tag.name] == SharedResources.GetLangText(_header_, this.lang, false))
+                                                            if (translations.ReverseLookup.ContainsKey(tag.name) && translations.ReverseLookup[tag.name] == SharedResources._f343d_(_header_, this.lang, false))
                                                             {
                                                                 found_var = true;
                                                                 attrib = tag.name;
@@ -1232,9 +1232,9 @@ namespace PartsListCtrl
 
                                         // handle translated back attributes with '~'.
                                         // if no attribute value was found then try with translated name
-                                        if (string.IsNullOrEmpty(db_val) && attrib.StartsWith("~") && attrib != FTConst.AttribUsbearbeitung)
+                                        if (string.IsNullOrEmpty(db_val) && attrib.StartsWith("~") && attrib != FTConst.ObjectID)
                                         {
-                                            string translated_attrib = SharedResources.GetLangText(attrib, this.lang, false);
+                                            string translated_attrib = SharedResources._f343d_(attrib, this.lang, false);
                                             db_val = comp.GetAttributeValue(translated_attrib);
                                             if (!string.IsNullOrEmpty(db_val))
                                             {
@@ -1243,7 +1243,7 @@ namespace PartsListCtrl
                                         }
 
                                         // if no value was found and is not standard data field, then take the standard field content from designation
-                                        if (db_val == null && attrib_name == FTConst.AttribUsbearbeitung)
+                                        if (db_val == null && attrib_name == FTConst.ObjectID)
                                         {
                                             db_val = comp.designation;
                                             if (new_val_db == null || new_val_db.Length < 1)
@@ -1258,18 +1258,18 @@ namespace PartsListCtrl
                                         {
                                             if (!_modified_circs.Contains(circ))
                                             {
-                                                circ.GetUndoLockForBlockingAction(false);
+                                                circ._f2f44_(false);
                                                 // The undo state is taken once per circuit, before
                                                 // the first change, so all edits of one cell become
                                                 // one undo step.
-                                                circ.SetUndoState(db_val == null);
+                                                circ._f2fb2_(db_val == null);
                                                 _modified_circs.Add(circ);
                                             }
 
                                             // The designation is only changed when the stored
                                             // value still equals it, so designation edits always
                                             // go through the duplicate check and pathway handling.
-                                            if (db_val == comp.designation && attrib_name == FTConst.AttribUsbearbeitung)
+                                            if (db_val == comp.designation && attrib_name == FTConst.ObjectID)
                                             {
                                                 //make sure dublicates are checked
                                                 foreach (FTComponent comp2 in circ.Components)
@@ -1308,7 +1308,7 @@ namespace PartsListCtrl
                                                         // the old one; it is set again only on success or if
                                                         // the dialog is cancelled.
                                                         comp.detailed_designation._bDesignationModified = false; // don't perform undo with reset of detailed designation
-                                                        FTComponent.DetailedDesignation detdes = FTComponent.DetailedDesignation.MakeDetailedDesignation(new_val_db, this.prj, circ, comp.detailed_designation, false);
+                                                        FTComponent.DetailedDesignation detdes = FTComponent.DetailedDesignation.Parse(new_val_db, this.prj, circ, comp.detailed_designation, false);
                                                         if (detdes != null)
                                                         {
                                                             comp.detailed_designation = detdes;
@@ -1349,12 +1349,12 @@ namespace PartsListCtrl
                                                 // For a visible circuit the same renaming runs
                                                 // across the project, using the circuit's container
                                                 // ID as prefix.
-                                                if (prj != null && prj.circuit_container != null && prj.IsVisibleCircuit(circ))
+                                                if (prj != null && prj._f4377_ != null && prj._f4377_._f2e71_(circ))
                                                 {
-                                                    string sibling_prj_identifier = prj.circuit_container.GetCircuitId(circ);
+                                                    string sibling_prj_identifier = prj._f4377_._f4358_(circ);
                                                     if (sibling_prj_identifier != null)
                                                     {
-                                                        prj.circuit_container.PathWayLastWordOnlyToIdntLabel(sibling_prj_identifier + "." + db_val, sibling_prj_identifier + "." + comp.designation);
+                                                        prj._f4377_.PathWayLastWordOnlyToIdntLabel(sibling_prj_identifier + "." + db_val, sibling_prj_identifier + "." + comp.designation);
                                                     }
                                                 }
 
@@ -1362,16 +1362,16 @@ namespace PartsListCtrl
                                             else
                                             {
                                                 // keep catalog data of the component in sync
-                                                if (attrib_name == FTConst.AttribBestellnr)
+                                                if (attrib_name == FTConst.DKIPartNumber)
                                                 {
                                                     comp.DKI.part_nr = new_val_db;
                                                 }
-                                                else if (attrib_name == FTConst.AttribBenennung)
+                                                else if (attrib_name == FTConst.DKIDescription)
                                                 {
                                                     comp.DKI.description = new_val_db;
                                                 }
 
-                                                string cur_val = comp._getCircRef(attrib_name);
+                                                string cur_val = comp._f3519_(attrib_name);
                                                 if (cur_val == null)
                                                     cur_val = "";
 
@@ -1393,7 +1393,7 @@ namespace PartsListCtrl
                                                     // attributes with keys starting with "~" are kept
                                                     // and set to empty.
                                                     if (!attrib_name.StartsWith("~") && (new_val_db == null || new_val_db.Length < 1))
-                                                        comp._deleteCircRef(attrib_name);
+                                                        comp._f3516_(attrib_name);
                                                     else
                                                         comp.SetAttribute(attrib_name, new_val_db, cur_val);
                                                     if (prj != null)
@@ -1407,7 +1407,7 @@ namespace PartsListCtrl
                                 }
                                 else
                                 {
-                                    FTLine line = circ.FindLine(gpc.id);
+                                    FTLine line = circ._ff5a_(gpc.id);
                                     if (line != null)
                                     {
                                         foreach (string _header_ in headers)
@@ -1441,9 +1441,9 @@ namespace PartsListCtrl
 
                                             // handle translated back attributes with '~'.
                                             // if no attribute value was found then try with translated name
-                                            if (string.IsNullOrEmpty(db_val) && attrib.StartsWith("~") && attrib != FTConst.AttribUsbearbeitung)
+                                            if (string.IsNullOrEmpty(db_val) && attrib.StartsWith("~") && attrib != FTConst.ObjectID)
                                             {
-                                                string translated_attrib = SharedResources.GetLangText(attrib, this.lang, false);
+                                                string translated_attrib = SharedResources._f343d_(attrib, this.lang, false);
                                                 db_val = line.GetAttributeValue(translated_attrib);
                                                 if (!string.IsNullOrEmpty(db_val))
                                                 {
@@ -1452,7 +1452,7 @@ namespace PartsListCtrl
                                             }
 
                                             // if no value was found and is not standard data field, then take the standard field content from designation
-                                            if (db_val == null && attrib_name == FTConst.AttribUsbearbeitung)
+                                            if (db_val == null && attrib_name == FTConst.ObjectID)
                                             {
                                                 db_val = line.designation;
                                                 if (new_val_db == null || new_val_db.Length < 1)
@@ -1470,12 +1470,12 @@ namespace PartsListCtrl
                                             {
                                                 if (!_modified_circs.Contains(circ))
                                                 {
-                                                    circ.GetUndoLockForBlockingAction(false);
-                                                    circ.SetUndoState(db_val == null);
+                                                    circ._f2f44_(false);
+                                                    circ._f2fb2_(db_val == null);
                                                     _modified_circs.Add(circ);
                                                 }
 
-                                                if (db_val == line.designation && attrib_name == FTConst.AttribUsbearbeitung)
+                                                if (db_val == line.designation && attrib_name == FTConst.ObjectID)
                                                 {
                                                     db_val = line.designation;
                                                     line.designation = new_val_db;
@@ -1483,16 +1483,16 @@ namespace PartsListCtrl
                                                 else
                                                 {
                                                     // keep catalog data of the line in sync
-                                                    if (attrib_name == FTConst.AttribBestellnr)
+                                                    if (attrib_name == FTConst.DKIPartNumber)
                                                     {
                                                         line.DKI.part_nr = new_val_db;
                                                     }
-                                                    else if (attrib_name == FTConst.AttribBenennung)
+                                                    else if (attrib_name == FTConst.DKIDescription)
                                                     {
                                                         line.DKI.description = new_val_db;
                                                     }
 
-                                                    string cur_val = line._getCircRef(attrib_name);
+                                                    string cur_val = line._f3519_(attrib_name);
                                                     if (cur_val == null)
                                                         cur_val = "";
 
@@ -1508,7 +1508,7 @@ namespace PartsListCtrl
                                                     if (do_localisation_change)
                                                     {
                                                         if (!attrib_name.StartsWith("~") && (new_val_db == null || new_val_db.Length < 1))
-                                                            line._deleteCircRef(attrib_name);
+                                                            line._f3516_(attrib_name);
                                                         else
                                                             line.SetAttribute(attrib_name, new_val_db, cur_val);
                                                         if (prj != null)
@@ -1543,27 +1543,27 @@ namespace PartsListCtrl
 
                 foreach (FTCircuit circ in _modified_circs)
                 {
-                    if (prj != null && prj.circuit_container != null && prj.IsVisibleCircuit(circ))
+                    if (prj != null && prj._f4377_ != null && prj._f4377_._f2e71_(circ))
                         prj_changed = true;
 
                     // The first modified circuit starts a new undo group; the others join it
                     // through its undo ID, so one undo reverts the edit in every circuit.
                     if (last_circ == null)
                     {
-                        circ.AddUndoState("~ActionEditComponentProperties", true, false, -1L, false, false);
+                        circ._f3009_("~ActionEditComponentProperties", true, false, -1L, false, false);
                         last_circ = circ;
                     }
                     else
                     {
                         //group multiple consecutive calls together
-                        circ.AddUndoState("~ActionEditComponentProperties", true, false, last_circ.current_undo_id, false, false);
+                        circ._f3009_("~ActionEditComponentProperties", true, false, last_circ._f3005_, false, false);
                     }
 
                     circ.SetChangedFlag();
 
                     // The circuit's parts list is built anew before the refresh, so the grid shows
                     // the values just written.
-                    circ.global_pl = FTCircuit.GetPartsListLines(circ.Components, circ, prj, circ.DrawingLayers.Layers, circ.DrawingLayers.MirrorLib, null);
+                    circ._f2ed7_ = FTCircuit._f32c4_(circ.Components, circ, prj, circ.DrawingLayers.Layers, circ.DrawingLayers._f1b44_, null);
                     refreshCallBack(circ, true);
                 }
 
@@ -1584,12 +1584,12 @@ namespace PartsListCtrl
                             {
                                 FTComponent comp = o as FTComponent;
                                 if (comp != null)
-                                    comp.SetAttribute(prop_id, localise_val, comp._getCircRef(prop_id));
+                                    comp.SetAttribute(prop_id, localise_val, comp._f3519_(prop_id));
                                 else
                                 { 
                                     FTLine line = o as FTLine;
                                     if (line != null)
-                                        line.SetAttribute(prop_id, localise_val, line._getCircRef(prop_id));
+                                        line.SetAttribute(prop_id, localise_val, line._f3519_(prop_id));
                                 }
                             }
                         }
@@ -1608,7 +1608,7 @@ namespace PartsListCtrl
                 // action can get between them.
                 foreach (FTCircuit circ in _modified_circs)
                 {
-                    circ.ReleaseUndoLockFromBlockingAction();
+                    circ._f2f46_();
                 }
             }
 
@@ -1667,7 +1667,7 @@ namespace PartsListCtrl
                         if (!_locked_circs.Contains(c))
                         {
                             _locked_circs.Add(c);
-                            c.GetUndoLockForBlockingAction(false);
+                            c._f2f44_(false);
 
                             foreach (FTComponent comp in c.Components)
                             {
@@ -1690,23 +1690,23 @@ namespace PartsListCtrl
                     foreach (DataGridViewRow row in this.dataGridView1.Rows)
                     {
                         List<GridObjectConnector> gpc = (List<GridObjectConnector>)row.Tag;
-                        FTComponent.ComponentGraphics.States state = ((row.State & DataGridViewElementStates.Selected) != 0) ? FTComponent.ComponentGraphics.States.Selected : FTComponent.ComponentGraphics.States.None;
+                        FTComponent.ComponentGraphics._f361c_ state = ((row.State & DataGridViewElementStates.Selected) != 0) ? FTComponent.ComponentGraphics._f361c_.Selected : FTComponent.ComponentGraphics._f361c_.Normal;
                         // Rows that are not fully selected but have at least one selected cell
                         // show their parts with an animated underlay instead of the selection
                         // state.
-                        FTComponent.ComponentGraphics.UnderlayStates underlay_state = FTComponent.ComponentGraphics.UnderlayStates.None;
-                        FTLine.FTLineGraphics.State stateLine = ((row.State & DataGridViewElementStates.Selected) != 0) ? FTLine.FTLineGraphics.State.Selected : FTLine.FTLineGraphics.State.None;
-                        FTLine.FTLineGraphics.UnderlayState underlay_stateLine = FTLine.FTLineGraphics.UnderlayState.None;
+                        FTComponent.ComponentGraphics._f3522_ underlay_state = FTComponent.ComponentGraphics._f3522_.None;
+                        FTLine._c1a5_.State stateLine = ((row.State & DataGridViewElementStates.Selected) != 0) ? FTLine._c1a5_.State.Selected : FTLine._c1a5_.State.Normal;
+                        FTLine._c1a5_._f3522_ underlay_stateLine = FTLine._c1a5_._f3522_.None;
 
-                        if (state != FTComponent.ComponentGraphics.States.Selected)
+                        if (state != FTComponent.ComponentGraphics._f361c_.Selected)
                         {
                             //if at least one cell in the row is selected, then display as yellow underlay
                             foreach (DataGridViewCell cell in row.Cells)
                             {
                                 if (cell.Selected)
                                 {
-                                    underlay_state = FTComponent.ComponentGraphics.UnderlayStates.AnimatedHighlighted;
-                                    underlay_stateLine = FTLine.FTLineGraphics.UnderlayState.AnimatedHighlighted;
+                                    underlay_state = FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted;
+                                    underlay_stateLine = FTLine._c1a5_._f3522_.AnimatedHighlighted;
                                     break;
                                 }
                             }
@@ -1723,7 +1723,7 @@ namespace PartsListCtrl
                                 {
                                     comp = c.FindComponent(gp.id);
                                     if (comp == null)
-                                        line = c.FindLine(gp.id);
+                                        line = c._ff5a_(gp.id);
                                 }
 
                                 if (comp != null)
@@ -1735,18 +1735,18 @@ namespace PartsListCtrl
                                         // makes one undo step.
                                         if (!_undo_circs.Contains(c))
                                         {
-                                            c.SetUndoState();
+                                            c._f2fb2_();
                                             _undo_circs.Add(c);
                                         }
                                         comp.GraphProps.state = state;
-                                        comp.SetState(comp.GraphProps.state, FTCircuit.Spread.All, false, 0, false);
+                                        comp.SetState(comp.GraphProps.state, FTCircuit._f2dca_.All, false, 0, false);
                                     }
 
-                                    if (comp.GraphProps.HasUnderlayState(FTComponent.ComponentGraphics.UnderlayStates.AnimatedHighlighted) && underlay_state != FTComponent.ComponentGraphics.UnderlayStates.AnimatedHighlighted ||
-                                        !comp.GraphProps.HasUnderlayState(FTComponent.ComponentGraphics.UnderlayStates.AnimatedHighlighted) && underlay_state == FTComponent.ComponentGraphics.UnderlayStates.AnimatedHighlighted)
+                                    if (comp.GraphProps._f352d_(FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted) && underlay_state != FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted ||
+                                        !comp.GraphProps._f352d_(FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted) && underlay_state == FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted)
                                     {
-                                        comp.GraphProps.ResetUnderlayState(FTComponent.ComponentGraphics.UnderlayStates.AnimatedHighlighted);
-                                        comp.GraphProps.SetUnderlayState(underlay_state);
+                                        comp.GraphProps._f3530_(FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted);
+                                        comp.GraphProps._f352f_(underlay_state);
                                         // Underlay changes alone do not make an undo step; those
                                         // circuits are only redrawn, and only if no undo step
                                         // already redraws them.
@@ -1760,18 +1760,18 @@ namespace PartsListCtrl
                                     {
                                         if (!_undo_circs.Contains(c))
                                         {
-                                            c.SetUndoState();
+                                            c._f2fb2_();
                                             _undo_circs.Add(c);
                                         }
                                         line.GraphProps.state = stateLine;
-                                        line.SetState(line.GraphProps.state);
+                                        line._f353b_(line.GraphProps.state);
                                     }
 
-                                    if (line.GraphProps.HasUnderlayState(FTLine.FTLineGraphics.UnderlayState.AnimatedHighlighted) && underlay_stateLine != FTLine.FTLineGraphics.UnderlayState.AnimatedHighlighted ||
-                                        !line.GraphProps.HasUnderlayState(FTLine.FTLineGraphics.UnderlayState.AnimatedHighlighted) && underlay_stateLine == FTLine.FTLineGraphics.UnderlayState.AnimatedHighlighted)
+                                    if (line.GraphProps._f352d_(FTLine._c1a5_._f3522_.AnimatedHighlighted) && underlay_stateLine != FTLine._c1a5_._f3522_.AnimatedHighlighted ||
+                                        !line.GraphProps._f352d_(FTLine._c1a5_._f3522_.AnimatedHighlighted) && underlay_stateLine == FTLine._c1a5_._f3522_.AnimatedHighlighted)
                                     {
-                                        line.GraphProps.ResetUnderlayState(FTLine.FTLineGraphics.UnderlayState.AnimatedHighlighted);
-                                        line.GraphProps.SetUnderlayState(underlay_stateLine);
+                                        line.GraphProps._f3530_(FTLine._c1a5_._f3522_.AnimatedHighlighted);
+                                        line.GraphProps._f352f_(underlay_stateLine);
                                         if (!_undo_circs.Contains(c) && !_refresh_circs.Contains(c))
                                             _refresh_circs.Add(c);
                                     }
@@ -1789,7 +1789,7 @@ namespace PartsListCtrl
                 // them to avoid a second redraw.
                 foreach (FTCircuit c in _undo_circs)
                 {
-                    c.AddUndoState("~ActionSelectObjects", false, false, -1L, false, false);
+                    c._f3009_("~ActionSelectObjects", false, false, -1L, false, false);
                     this.refreshCallBack(c, false);
                 }
 
@@ -1803,7 +1803,7 @@ namespace PartsListCtrl
                 // changes, so the lock count stays balanced.
                 foreach (FTCircuit c in _locked_circs)
                 {
-                    c.ReleaseUndoLockFromBlockingAction();
+                    c._f2f46_();
                 }
             }
             catch
@@ -1840,20 +1840,20 @@ namespace PartsListCtrl
                             FTComponent comp = circ.FindComponent(gpc.id);
                             if (comp != null)
                             {
-                                if (comp.GraphProps.state == FTComponent.ComponentGraphics.States.Selected)
+                                if (comp.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected)
                                 {
                                     // this state never changes, so just make sure underlays are resetted
                                     foreach (FTComponent compLine in circ.Components)
                                     {
                                         if (compLine != comp)
                                         {
-                                            compLine.GraphProps.ResetUnderlayState(FTComponent.ComponentGraphics.UnderlayStates.AnimatedHighlighted);
+                                            compLine.GraphProps._f3530_(FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted);
                                         }
                                         foreach (FTConnector conn in compLine.GetAllConnectors())
                                         {
                                             if (conn.line != null)
                                             {
-                                                conn.line.GraphProps.ResetUnderlayState(FTLine.FTLineGraphics.UnderlayState.AnimatedHighlighted);
+                                                conn.line.GraphProps._f3530_(FTLine._c1a5_._f3522_.AnimatedHighlighted);
                                             }
                                         }
                                     }
@@ -1862,20 +1862,20 @@ namespace PartsListCtrl
                             }
                             else
                             {
-                                FTLine line = circ.FindLine(gpc.id);
+                                FTLine line = circ._ff5a_(gpc.id);
                                 if (line != null)
                                 {
-                                    if (line.GraphProps.state == FTLine.FTLineGraphics.State.Selected)
+                                    if (line.GraphProps.state == FTLine._c1a5_.State.Selected)
                                     {
                                         // this state never changes, so just make sure underlays are resetted
                                         foreach (FTComponent compLine in circ.Components)
                                         {
-                                            compLine.GraphProps.ResetUnderlayState(FTComponent.ComponentGraphics.UnderlayStates.AnimatedHighlighted);
+                                            compLine.GraphProps._f3530_(FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted);
                                             foreach (FTConnector conn in compLine.GetAllConnectors())
                                             {
                                                 if (conn.line != null && conn.line != line)
                                                 {
-                                                    conn.line.GraphProps.ResetUnderlayState(FTLine.FTLineGraphics.UnderlayState.AnimatedHighlighted);
+                                                    conn.line.GraphProps._f3530_(FTLine._c1a5_._f3522_.AnimatedHighlighted);
                                                 }
                                             }
                                         }
@@ -1916,11 +1916,11 @@ namespace PartsListCtrl
                     FTCircuit circ = gpc.circ;
                     if (circ != null)
                     {
-                        if (!circ.HasUndoLockForBlockingAction || hashCircuit.Contains(circ))
+                        if (!circ._f2f45_ || hashCircuit.Contains(circ))
                         {
                             if (!hashCircuit.Contains(circ))
                             {
-                                circ.GetUndoLockForBlockingAction(false);
+                                circ._f2f44_(false);
                                 hashCircuit.Add(circ);
                             }
 
@@ -1929,13 +1929,13 @@ namespace PartsListCtrl
                                 // clear high lighting
                                 foreach (FTComponent comp in circ.Components)
                                 {
-                                    comp.GraphProps.ResetUnderlayState(FTComponent.ComponentGraphics.UnderlayStates.AnimatedHighlighted);
+                                    comp.GraphProps._f3530_(FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted);
 
                                     foreach (FTConnector conn in comp.GetAllConnectors())
                                     {
                                         if (conn.line != null)
                                         {
-                                            conn.line.GraphProps.ResetUnderlayState(FTLine.FTLineGraphics.UnderlayState.AnimatedHighlighted);
+                                            conn.line.GraphProps._f3530_(FTLine._c1a5_._f3522_.AnimatedHighlighted);
                                         }
                                     }
                                 }
@@ -1958,7 +1958,7 @@ namespace PartsListCtrl
                                             // Every lock taken so far is released before the early
                                             // return.
                                             foreach (FTCircuit c in hashCircuit)
-                                                c.ReleaseUndoLockFromBlockingAction();
+                                                c._f2f46_();
                                             if (this.gotoCrossReference != null)
                                                 this.gotoCrossReference(component);
                                             return;
@@ -1969,14 +1969,14 @@ namespace PartsListCtrl
                                 if (component != null)
                                 {
                                     if ( component.GraphProps.visible )
-                                        component.GraphProps.SetUnderlayState(FTComponent.ComponentGraphics.UnderlayStates.AnimatedHighlighted);
+                                        component.GraphProps._f352f_(FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted);
                                 }
                                 else
                                 {
-                                    FTLine line = circ.FindLine(gpc.id);
+                                    FTLine line = circ._ff5a_(gpc.id);
                                     if (line != null)
                                     {
-                                        line.GraphProps.SetUnderlayState(FTLine.FTLineGraphics.UnderlayState.AnimatedHighlighted);
+                                        line.GraphProps._f352f_(FTLine._c1a5_._f3522_.AnimatedHighlighted);
                                     }
                                 }
                             }
@@ -1994,7 +1994,7 @@ namespace PartsListCtrl
                     // row.
                     if (dataGridView1.Rows[rowIndex].Cells[colIndex] is DataGridViewButtonCell)
                         this.setViewCallBack(circ);
-                    circ.ReleaseUndoLockFromBlockingAction();
+                    circ._f2f46_();
                 }
 
             }
@@ -2023,7 +2023,7 @@ namespace PartsListCtrl
                             if (col is DataGridViewButtonColumn)
                             {
                                 // translated button
-                                col_order.Add(FTConst.AttribVariations);
+                                col_order.Add(FTConst.ColumnHeaderFindTarget);
                             }
                             else
                             {
@@ -2110,7 +2110,7 @@ namespace PartsListCtrl
         private void toolStripButtonAddToBasket_Click(object sender, EventArgs e)
         //-----------------------------------------------------------
         {
-            if (!SharedResources.FeatureSupported(SharedResources.FeatureName.ProductCatalog))
+            if (!SharedResources._f3369_(SharedResources._f3363_.ProductCatalog))
                 return;
 
             try
@@ -2142,7 +2142,7 @@ namespace PartsListCtrl
                 // Only the header and rows of catalog products are collected.
                 int col_part_number = GetAllLines(out lines, out col_qty, out col_sap, out col_number, false, true);
                 if (lines != null && 
-                    xml.ZalleviaProducts(
+                    xml.OutputXMLToHTML(
                         "basket.htm",
                         lines,
                         col_part_number, 
@@ -2207,11 +2207,11 @@ namespace PartsListCtrl
                         int disp_idx = dataGridView1.Columns[cc].DisplayIndex;
                         // Checks the header cell's Tag for null but reads the column Tag; columns
                         // whose header cell has no Tag fall back to the header text test.
-                        if (dataGridView1.Columns[cc].HeaderCell.Tag != null && ((List<string>)dataGridView1.Columns[cc].Tag).Contains(FTConst.AttribVariations))
+                        if (dataGridView1.Columns[cc].HeaderCell.Tag != null && ((List<string>)dataGridView1.Columns[cc].Tag).Contains(FTConst.ColumnHeaderFindTarget))
                         {
                             col_button = disp_idx;
                         }
-                        else if (dataGridView1.Columns[cc].HeaderText != null && dataGridView1.Columns[cc].HeaderText == SharedResources.TransProg(FTConst.AttribVariations))
+                        else if (dataGridView1.Columns[cc].HeaderText != null && dataGridView1.Columns[cc].HeaderText == SharedResources.TransProg(FTConst.ColumnHeaderFindTarget))
                         { 
                             // translated column text
                             col_button = disp_idx;
@@ -2235,50 +2235,50 @@ namespace PartsListCtrl
 
                             if (dataGridView1.Columns[cc].HeaderText != null)
                             {
-                                if (dataGridView1.Columns[cc].Tag != null && ((List<string>)dataGridView1.Columns[cc].Tag).Contains(FTConst.AttribBestellnr))
+                                if (dataGridView1.Columns[cc].Tag != null && ((List<string>)dataGridView1.Columns[cc].Tag).Contains(FTConst.DKIPartNumber))
                                 {
                                     col_part_number = disp_idx;
                                 }
-                                else if (dataGridView1.Columns[cc].HeaderText == SharedResources.GetLangText(FTConst.AttribBestellnr, "DE"))
+                                else if (dataGridView1.Columns[cc].HeaderText == SharedResources._f343d_(FTConst.DKIPartNumber, "DE"))
                                 {
                                     col_part_number = disp_idx;
                                 }
-                                else if (dataGridView1.Columns[cc].HeaderText == SharedResources.GetLangText(FTConst.AttribBestellnr, "ENUS"))
+                                else if (dataGridView1.Columns[cc].HeaderText == SharedResources._f343d_(FTConst.DKIPartNumber, "ENUS"))
                                 {
                                     col_part_number = disp_idx;
                                 }
 
-                                if (dataGridView1.Columns[cc].Tag != null && ((List<string>)dataGridView1.Columns[cc].Tag).Contains(FTConst.AttribBestellmenge))
+                                if (dataGridView1.Columns[cc].Tag != null && ((List<string>)dataGridView1.Columns[cc].Tag).Contains(FTConst.ColumnHeaderNumberOfItems))
                                 {
                                     col_qty = disp_idx;
                                 }
-                                else if (dataGridView1.Columns[cc].HeaderText == SharedResources.GetLangText(FTConst.AttribBestellmenge, "DE"))
+                                else if (dataGridView1.Columns[cc].HeaderText == SharedResources._f343d_(FTConst.ColumnHeaderNumberOfItems, "DE"))
                                 {
                                     col_qty = disp_idx;
                                 }
-                                else if (dataGridView1.Columns[cc].HeaderText == SharedResources.GetLangText(FTConst.AttribBestellmenge, "ENUS"))
+                                else if (dataGridView1.Columns[cc].HeaderText == SharedResources._f343d_(FTConst.ColumnHeaderNumberOfItems, "ENUS"))
                                 {
                                     col_qty = disp_idx;
                                 }
 
 
-                                if (dataGridView1.Columns[cc].Tag != null && ((List<string>)dataGridView1.Columns[cc].Tag).Contains(FTConst.AttribHersteller_))
+                                if (dataGridView1.Columns[cc].Tag != null && ((List<string>)dataGridView1.Columns[cc].Tag).Contains(FTConst.DKISupplier))
                                 {
                                     col_manufacturer = disp_idx;
                                 }
-                                else if (dataGridView1.Columns[cc].HeaderText == SharedResources.GetLangText(FTConst.AttribHersteller_, "DE"))
+                                else if (dataGridView1.Columns[cc].HeaderText == SharedResources._f343d_(FTConst.DKISupplier, "DE"))
                                 {
                                     col_manufacturer = disp_idx;
                                 }
-                                else if (dataGridView1.Columns[cc].HeaderText == SharedResources.GetLangText(FTConst.AttribHersteller_, "ENUS"))
+                                else if (dataGridView1.Columns[cc].HeaderText == SharedResources._f343d_(FTConst.DKISupplier, "ENUS"))
                                 {
                                     col_manufacturer = disp_idx;
                                 }
-                                else if (dataGridView1.Columns[cc].Tag != null && ((List<string>)dataGridView1.Columns[cc].Tag).Contains(FTConst.AttribSAP))
+                                else if (dataGridView1.Columns[cc].Tag != null && ((List<string>)dataGridView1.Columns[cc].Tag).Contains(FTConst.DKIIdentCode1))
                                 {
                                     col_sap = disp_idx;
                                 }
-                                else if (dataGridView1.Columns[cc].Tag != null && ((List<string>)dataGridView1.Columns[cc].Tag).Contains(FTConst.AttribExternalId))
+                                else if (dataGridView1.Columns[cc].Tag != null && ((List<string>)dataGridView1.Columns[cc].Tag).Contains(FTConst.DKIIdentCode2))
                                 {
                                     col_number = disp_idx;
                                 }
@@ -2347,17 +2347,17 @@ namespace PartsListCtrl
                                                         if (pagrecs.Count > 0)
                                                         {
                                                             GridObjectConnector pagrec = pagrecs[0];
-                                                            FTObject obj = pagrec.circ._GetObjectById(pagrec.id);
+                                                            FTObject obj = pagrec.circ._f2fe1_(pagrec.id);
                                                             if (obj is FTComponent)
                                                             {
                                                                 FTComponent comp = (FTComponent)obj;
-                                                                string manufacturer = comp.GetAttributeValue(FTConst.AttribHersteller_);
+                                                                string manufacturer = comp.GetAttributeValue(FTConst.DKISupplier);
                                                                 if (string.IsNullOrEmpty(manufacturer))
-                                                                    manufacturer = comp.GetAttributeValue(SharedResources.GetLangText(FTConst.AttribHersteller_, SharedResources.language_program));
+                                                                    manufacturer = comp.GetAttributeValue(SharedResources._f343d_(FTConst.DKISupplier, SharedResources.language_program));
                                                                 if (string.IsNullOrEmpty(manufacturer))
-                                                                    manufacturer = comp.GetAttributeValue(SharedResources.GetLangText(FTConst.AttribHersteller_, "DE"));
+                                                                    manufacturer = comp.GetAttributeValue(SharedResources._f343d_(FTConst.DKISupplier, "DE"));
                                                                 if (string.IsNullOrEmpty(manufacturer))
-                                                                    manufacturer = comp.GetAttributeValue(SharedResources.GetLangText(FTConst.AttribHersteller_, "ENUS"));
+                                                                    manufacturer = comp.GetAttributeValue(SharedResources._f343d_(FTConst.DKISupplier, "ENUS"));
                                                                 if (string.IsNullOrEmpty(manufacturer))
                                                                     isempty = true;
                                                                 else if (manufacturer.ToLower().Contains("zallevia"))
@@ -2440,7 +2440,7 @@ namespace PartsListCtrl
 
                     // Sorting by the running number column is not stored, because that column is
                     // renumbered after every sort and would only sort itself.
-                    if (this.dpl.sort_column == FTConst.AttribSymbolNr)
+                    if (this.dpl.sort_column == FTConst.ColumnHeaderItemPos)
                     {
                         // remove if sorting column is has same name as parts list numbering column
                         this.dpl.sort_column = null;
@@ -2463,7 +2463,7 @@ namespace PartsListCtrl
             {
                 if (_col.Tag != null)
                 {
-                    if (((List<string>)_col.Tag).Contains(FTConst.AttribSymbolNr))
+                    if (((List<string>)_col.Tag).Contains(FTConst.ColumnHeaderItemPos))
                     {
                         symbolNumberColIdx = col_idx;
                         break;
@@ -2658,7 +2658,7 @@ namespace PartsListCtrl
 
 
             Pen pen = line ? SharedResources.GetPen(dpl.line_color, scaling) : null;
-            SolidBrush brushBackgroundHeader = SharedResources.GetBrush(dpl.header_bg_color);
+            SolidBrush brushBackgroundHeader = SharedResources._f3469_(dpl.header_bg_color);
 
             try
             {
@@ -2674,7 +2674,7 @@ namespace PartsListCtrl
                 strFormat.Alignment = StringAlignment.Near;
                 strFormat.LineAlignment = StringAlignment.Near;
 
-                SolidBrush brush = SharedResources.GetBrush(dpl.text_color);
+                SolidBrush brush = SharedResources._f3469_(dpl.text_color);
 
                 //get lines
                 List<string[]> lines = null;
@@ -3032,7 +3032,7 @@ namespace PartsListCtrl
                 string sAttrib = this.dataGridView1.Columns[col_idx].Tag == null ? this.dataGridView1.Columns[col_idx].HeaderText : ((List<string>)this.dataGridView1.Columns[col_idx].Tag)[0];
                 // Designation and multilanguage columns only unlock here and are not written back,
                 // unlike other columns.
-                if (sAttrib == FTConst.AttribUsbearbeitung)
+                if (sAttrib == FTConst.ObjectID)
                 {
                     this.locked = false;
                     return;
@@ -3097,14 +3097,14 @@ namespace PartsListCtrl
             {
                 FTSearchListCtrl.TransTableDlg dlg = null;
 
-                SharedResources._c19f_ _transtable = SharedResources.GetTranslations(this.ref_circ, this.prj);
+                SharedResources._c19f_ _transtable = SharedResources._f3432_(this.ref_circ, this.prj);
                 if (_transtable != null)
                 {
                     dlg = new FTSearchListCtrl.TransTableDlg(_transtable, this.lang, this.lib_dlg);
                 }
                 else
                 {
-                    SharedResources.DrawingCacheSettings cache_settings = SharedResources.GetDrawingCacheSettings(this.ref_circ, this.prj);
+                    SharedResources._c1a0_ cache_settings = SharedResources._f3433_(this.ref_circ, this.prj);
                     if (cache_settings != null)
                     {
                         dlg = new FTSearchListCtrl.TransTableDlg(cache_settings, this.lib_dlg, null);

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 using GalriVia.FTKB._c1ec_;
 
-namespace EvviVan
+namespace FluidTools
 {
   public class AniTestPopUpDlg : Form
   {

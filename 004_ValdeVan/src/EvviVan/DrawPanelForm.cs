@@ -12,7 +12,7 @@ using System.ComponentModel;
 using CefSharp;
 
 
-namespace EvviVan
+namespace FluidTools
 {
     public partial class DrawPanelForm : System.Windows.Forms.Form
     {

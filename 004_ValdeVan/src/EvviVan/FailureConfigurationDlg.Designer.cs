@@ -1,4 +1,4 @@
-namespace EvviVan
+namespace FluidTools
 {
     partial class FailureConfigurationDlg
     {

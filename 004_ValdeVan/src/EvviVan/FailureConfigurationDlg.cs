@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using GalriVia;
 
-namespace EvviVan
+namespace FluidTools
 {
     public partial class FailureConfigurationDlg : Form
     {

@@ -14,7 +14,7 @@ using System.Data.OleDb;
 using System.Data;
 
 using System.Security.Cryptography;
-namespace EvviVan
+namespace FluidTools
 {
 	/// <summary>
 	/// Summary description for Form1.

@@ -8,7 +8,7 @@ using System.Text;
 using System.Windows.Forms;
 using GalriVia;
 
-namespace EvviVan
+namespace FluidTools
 {
     public class InsertFromDkiDlg : Form
     {

@@ -39,7 +39,7 @@ using CefSharp.WinForms;
 using OPCDAItemSearchControl;
 using OPCDAServerSearchControl;
 
-namespace EvviVan
+namespace FluidTools
 {
 	public partial class MainFrame : Form
 	{

@@ -24,7 +24,7 @@ using DevIncomingData;
 using Microsoft.Identity.Client;
 using System.Security.Cryptography;
 
-namespace EvviVan
+namespace FluidTools
 {
     /// <summary>
     ///  Hauptfenster der Anwendung (Container-Fenster)

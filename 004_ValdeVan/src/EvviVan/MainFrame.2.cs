@@ -5,7 +5,7 @@ using System.Drawing.Printing;
 using GalriVia;
 using RenlaRix;
 
-namespace EvviVan
+namespace FluidTools
 {
     public partial class MainFrame : Form
     {

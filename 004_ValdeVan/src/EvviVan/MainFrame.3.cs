@@ -15,7 +15,7 @@ using SymbolServiceDataDownloader;
 using Softing.OPCToolbox.Server;
 using Softing.OPCToolbox;
 
-namespace EvviVan
+namespace FluidTools
 {
 	/// <summary>
 	/// Summary description for MainFrame.

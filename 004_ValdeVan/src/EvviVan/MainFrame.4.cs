@@ -11,7 +11,7 @@ using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 
 
-namespace EvviVan
+namespace FluidTools
 {
     public partial class MainFrame : System.Windows.Forms.Form
     {

@@ -6,7 +6,7 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using GalriVia;
 
-namespace EvviVan
+namespace FluidTools
 {
     public partial class MainFrame : System.Windows.Forms.Form
     {

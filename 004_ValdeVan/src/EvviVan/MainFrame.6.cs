@@ -11,7 +11,7 @@ using DKIDBCtrl;
 using System.Xml.Linq;
 using System.Windows.Forms;
 
-namespace EvviVan
+namespace FluidTools
 { 
     public partial class MainFrame : Form
     {

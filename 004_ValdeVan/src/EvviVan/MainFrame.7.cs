@@ -4,11 +4,10 @@ using GalriVia;
 using static GalriVia.XMLInOut;
 using System.Windows.Forms;
 
-namespace EvviVan
+namespace FluidTools
 {
     public partial class MainFrame : Form
     {
-        internal const int MaxLRUItems = 10;
         public FTKB KnowledgeBase;
         public _c95_ PartCatalog { get; }
 

@@ -6,7 +6,7 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 
-namespace EvviVan
+namespace FluidTools
 {
     /// <summary>
     /// Summary description for MainFrame.

@@ -10,7 +10,7 @@ using System.Xml;
 using ValdeVan.Common.Controls;
 using GalriVia;
 
-namespace EvviVan
+namespace FluidTools
 {
 public partial class MainFrame : Form
 {

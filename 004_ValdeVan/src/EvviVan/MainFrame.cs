@@ -18,7 +18,7 @@ using static GalriVia.XMLInOut;
 using static GalriVia.FTComponent.ComponentGraphics;
 using System.Windows.Forms;
 
-namespace EvviVan
+namespace FluidTools
 {
     public partial class MainFrame : System.Windows.Forms.Form
     {

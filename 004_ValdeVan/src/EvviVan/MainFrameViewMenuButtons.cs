@@ -10,7 +10,7 @@ using GalriVia.RegistryBase;
 using CompCtrls;
 using CompCtrls.DynamicGauge;
 
-namespace EvviVan
+namespace FluidTools
 {
   public partial class MainFrame
   {
@@ -566,8 +566,6 @@ namespace EvviVan
       sel_comps = new FTCircuit._c162_<FTComponent>();
       return FTComponent.ComponentGraphics.TriConStyle.Undefined;
     }
-    Dictionary<FTComponent.ComponentGraphics.TriConStyle, Bitmap> tri_con_bitmaps_norm = null;
-    Dictionary<FTComponent.ComponentGraphics.TriConStyle, Bitmap> tri_con_bitmaps_sel = null;
     /// <summary>
     /// Stores a copy of ori_bmp under style, with pure-black pixels recoloured to col and a
     /// 10-pixel border cut from every side. For example, a 48×48 source becomes 28×28. If any step

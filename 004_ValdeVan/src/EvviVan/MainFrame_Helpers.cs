@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using static GalriVia.FTComponent;
 
-namespace EvviVan
+namespace FluidTools
 {
     public partial class MainFrame
     {

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace EvviVan
+namespace FluidTools
 {
     public class MessageOptionBox : Form
     {

@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Drawing.Text;
 using System.Windows.Forms;
 
-namespace EvviVan
+namespace FluidTools
 {
     /// <summary>
     /// Tool window that draws the whole diagram scaled into its client area, plus a box for the

@@ -7,7 +7,7 @@ using System.Globalization;
 using System.Windows.Forms;
 using GalriVia;
 
-namespace EvviVan
+namespace FluidTools
 {
     /// <summary>
     /// Settings dialog for a parts list. Only user_attribs_override_catalog_data and _f2eaf_ are

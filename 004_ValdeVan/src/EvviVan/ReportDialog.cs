@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using System.IO;
 using GalriVia;
 
-namespace EvviVan
+namespace FluidTools
 {
 	public partial class ReportDialog : System.Windows.Forms.Form
 	{

@@ -13,7 +13,7 @@ using FTNGXML;
 using Softing.OPCToolbox;
 using Softing.OPCToolbox.Client;
 
-namespace EvviVan
+namespace FluidTools
 {
 	/// <summary>
 	/// PropertyBar

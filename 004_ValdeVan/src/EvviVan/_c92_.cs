@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using GalriVia;
 
-namespace EvviVan
+namespace FluidTools
 {
     public class _c92_ : Form
     {

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using GalriVia;
 
 
-namespace EvviVan
+namespace FluidTools
 {
     public partial class _c95_ : System.Windows.Forms.Form
     {

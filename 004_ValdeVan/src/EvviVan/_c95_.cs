@@ -4,7 +4,7 @@ using System.IO;
 using System.Windows.Forms;
 using GalriVia;
 
-namespace EvviVan
+namespace FluidTools
 {
     public partial class _c95_ : Form
     {

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 using GalriVia;
 
-namespace EvviVan
+namespace FluidTools
 {
 	public partial class _caa_ : Form
 	{

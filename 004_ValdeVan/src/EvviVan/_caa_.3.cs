@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-namespace EvviVan
+namespace FluidTools
 {
 	/// <summary>
 	/// Summary description for _caa_.

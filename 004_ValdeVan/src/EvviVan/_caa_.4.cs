@@ -12,7 +12,7 @@ using ComponentPropertiesDialog;
 using System.Linq;
 
 
-namespace EvviVan
+namespace FluidTools
 {
     public partial class _caa_ : System.Windows.Forms.Form
     {

@@ -1,4 +1,4 @@
-namespace EvviVan {
+namespace FluidTools {
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;

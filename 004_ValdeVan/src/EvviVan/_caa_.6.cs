@@ -1,6 +1,6 @@
 using System;
 
-namespace EvviVan
+namespace FluidTools
 {
 	public partial class _caa_
     {
@@ -82,7 +82,7 @@ namespace EvviVan
     }
 }
 
-namespace EvviVan
+namespace FluidTools
 {
     public partial class _caa_
     {

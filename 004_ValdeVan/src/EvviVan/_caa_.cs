@@ -1,4 +1,4 @@
-namespace EvviVan
+namespace FluidTools
 {
     using CompCtrls;
     using DsgnCtrl;
@@ -146,7 +146,6 @@ namespace EvviVan
         private long _f161f_;
         private int _fd45_;
         private ComboBox combo;
-        private IContainer components;
         public Button ButtonCancel;
         public Button ButtonOK;
         public DataGridView _f1663_;

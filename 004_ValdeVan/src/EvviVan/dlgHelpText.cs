@@ -2,7 +2,7 @@ using System.Windows.Forms;
 
 using GalriVia;
 
-namespace EvviVan
+namespace FluidTools
 {
   /// <summary>
   /// Options dialog. After it closes, the caller reads AddText, DeleteText and KeepPositions.

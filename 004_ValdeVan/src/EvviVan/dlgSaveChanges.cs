@@ -3,7 +3,7 @@ using GalriVia;
 using System.Collections;
 using System.Windows.Forms;
 
-namespace EvviVan
+namespace FluidTools
 {
   /// <summary>
   /// Lists changed circuits and projects, all checked. The caller's ArrayList is edited in place:

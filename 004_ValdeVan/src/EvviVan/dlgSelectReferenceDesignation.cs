@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using GalriVia;
 using static GalriVia.FTKB;
 
-namespace EvviVan
+namespace FluidTools
 {
   /// <summary>
   /// Three paths end in DialogResult.OK: a typed designation, reset or manage. The reset and manage

@@ -1003,10 +1003,8 @@ namespace FluidTools
             }
         }
         private DataGridViewRow[] _f1965_;
-        private SizeD _f1e5b_;
         private int _f1e5c_;
         private int _f1e5d_;
-        public double _f1e5e_;
         private BackgroundWorker _f1e90_;
         private List<_c163_> _f2383_;
     }

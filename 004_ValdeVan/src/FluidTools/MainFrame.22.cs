@@ -1097,10 +1097,6 @@ namespace FluidTools
 		#endregion
 		#endregion
 		#endregion
-		private Size LastRibbonConfigSize;
-		private Size LastShortcutConfigSize;
-		private Point _f1a28_;
-		private Point _f1a29_;
 		private BackgroundWorker _f1ed4_;
 		private BackgroundWorker _f1ed6_;
 		private BackgroundWorker _f1ed8_;

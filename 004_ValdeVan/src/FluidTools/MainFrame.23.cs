@@ -733,6 +733,5 @@ namespace FluidTools
 		public ToolStripButton displayModeAltButton;
 		public MainFrame._cfa_ _f1aa9_;
 		public ManageDataBase._ce8_ _f1ab3_;
-		public Dictionary<string, List<DkiDbStruct>> _f229d_;
 	}
 }

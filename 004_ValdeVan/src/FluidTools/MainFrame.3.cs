@@ -429,6 +429,5 @@ namespace FluidTools
 
 		// update screen after a layer change
 		public void _f1aeb_() { _f1aeb_(false); }
-		private DateTime _f1a55_;
 	}
 }

@@ -880,6 +880,5 @@ namespace FluidTools
             catch { }
         }
         private int _f1b56_;
-        private DateTime _f1cd3_;
     }
 }

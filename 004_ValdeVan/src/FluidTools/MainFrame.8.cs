@@ -1172,7 +1172,6 @@ namespace FluidTools
         #endregion
         private bool _f1a41_;
         private bool _f1cb7_;
-        private DateTime _f1cd4_;
         private bool _f1cda_;
     }
 }

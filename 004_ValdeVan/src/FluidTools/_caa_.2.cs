@@ -1660,7 +1660,6 @@ namespace FluidTools
             {
             }
         }
-        private bool _f38d_;
         private bool dialog_displayed;
     }
 }

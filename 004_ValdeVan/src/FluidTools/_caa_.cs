@@ -883,6 +883,5 @@ namespace FluidTools
 				}
 			}
 		}
-		public bool _f240_;
 	}
 }

@@ -71,6 +71,16 @@ namespace FunctionDiagramGUI
             get { return this.layerComboBox.SelectedIndex; }
         }
 
+        public int _f5627_
+        {
+            get { return SelectedLayerIndex; }
+        }
+
+        public static void _f5638_(Control control)
+        {
+            TranslateTildeTexts(control);
+        }
+
         /// <summary>
         /// The property is set only when it would change, and changesDone reports whether it did.
         /// Objects that are neither ToolStripItem nor Control are ignored.

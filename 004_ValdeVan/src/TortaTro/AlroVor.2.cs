@@ -5,6 +5,8 @@ namespace TortaTro
     {
         public static string _f4b63_ { get { return _parentFormDate; } set { _parentFormDate = value; } }
         public bool _f4b7d_ { get { return WebClientIsBusy; } }
+
+        public bool IsDownloading { get { return WebClientIsBusy; } }
         public object _f4b5e_ { get { return LockObjectOfUpdater; } }
         public bool _f4b78_(string url_template, string returnValues_template, out bool downloadLinkExe, out bool failed)
         {

@@ -6,23 +6,14 @@ using System.Drawing.Design;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using GalriVia.OS;
-using Win32Functions = GalriVia.OS.Win32Interop;
+using Win32Functions = GalriVia.OS._c274_;
 using SetWindowPosFlags = GalriVia.OS.WindowPosFlags;
 using FileDialogExViewMode = GalriVia.OS._f3c72_;
 using GalriViaDockStyle = GalriVia.Controls._f41e8_;
+using ControlIdentifier = GalriVia.Controls.FileDialogControlId;
 
 namespace GalriVia.Controls
 {
-    /// <summary>
-    /// Where the user option control of FileDialogEx sits in the common dialog.
-    /// </summary>
-    public enum _f41e8_
-    {
-        None,
-        Right,
-        Bottom
-    }
-
     /// <summary>
     /// Represents the common dialog window with additional user option control.
     /// </summary>

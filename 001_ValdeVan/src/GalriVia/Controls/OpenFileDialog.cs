@@ -3,7 +3,8 @@ using System.Windows.Forms;
 
 namespace GalriVia.Controls
 {
-    public enum ControlPlacement
+    /// <summary>Where the user option control of FileDialogEx sits in the common dialog.</summary>
+    public enum _f41e8_
     {
         None,
         Right,

@@ -22,7 +22,7 @@ namespace GalriVia.ListAndTables
             char tokenDelimiter = '\0';
             if (project != null)
             {
-                tokenDelimiter = project.GetProjectNameSplitCharacter();
+                tokenDelimiter = project._f4382_();
             }
 
             return new MultiTokenContentTranslator(new ProjectContentTranslator(project), tokenDelimiter);
@@ -39,7 +39,7 @@ namespace GalriVia.ListAndTables
             char tokenDelimiter = '\0';
             if (parentProject != null)
             {
-                tokenDelimiter = parentProject.GetProjectNameSplitCharacter();
+                tokenDelimiter = parentProject._f4382_();
             }
 
             // The circuit translator is created even when parentProject is null; the delimiter
@@ -66,13 +66,13 @@ namespace GalriVia.ListAndTables
         public static IContentTranslator GetTranslator(object rootObject, long circuitID)
         {
             // Never returns null: a null root, a root that is neither project nor circuit, or any
-            // exception gives NopContentTranslator.Instance.
+            // exception gives EmptyContentTranslator.Instance.
             IContentTranslator translator = null;
             try
             {
                 if (rootObject == null)
                 {
-                    translator = NopContentTranslator.Instance;
+                    translator = EmptyContentTranslator.Instance;
                     return translator;
                 }
 
@@ -84,7 +84,7 @@ namespace GalriVia.ListAndTables
                     {
                         // The first circuit with a matching ID at any level wins; when none
                         // matches, the project translator is used.
-                        foreach (FTCircuit circ in project.GetEditableCircuitAndNetForestAllLevels())
+                        foreach (FTCircuit circ in project._f43b0_())
                         {
                             if (circ.ID == circuitID)
                             {
@@ -109,7 +109,7 @@ namespace GalriVia.ListAndTables
             {
             }
 
-            return NopContentTranslator.Instance;
+            return EmptyContentTranslator.Instance;
         }
     }
 }

@@ -105,7 +105,7 @@ namespace GalriVia.ListAndTables
                 string output = string.Empty;
                 // Delimiters are not copied to the output and empty entries are dropped, e.g.
                 // "A|B" with '|' gives Translate("A") + Translate("B") with no separator.
-                foreach (string token in input.QuotedSplit(_delimiter, StringSplitOptions.RemoveEmptyEntries))
+                foreach (string token in ValdeVan.Common.StringHelper.QuotedSplit(input, _delimiter, StringSplitOptions.RemoveEmptyEntries))
                 {
                     string translation = TranslateToken(token, translationFunc);
                     output += translation;

@@ -7,9 +7,9 @@ namespace GalriVia.ListAndTables;
 /// kept as literal text and any other token goes to the base resolver.
 /// </summary>
 public class ReferenceWithQuotedTextResolver(
-    ValdeVan.Common.IReferenceResolver baseResolver, char delimiter) : ValdeVan.Common.IReferenceResolver
+    ValdeVan.Common.IReferencesResolver baseResolver, char delimiter) : ValdeVan.Common.IReferencesResolver
 {
-    private readonly ValdeVan.Common.IReferenceResolver _baseResolver = baseResolver;
+    private readonly ValdeVan.Common.IReferencesResolver _baseResolver = baseResolver;
     private readonly char _delimiter = delimiter;
 
     public string? ResolveAttributeLink(string attributeLinkWithFixedTexts, long index)

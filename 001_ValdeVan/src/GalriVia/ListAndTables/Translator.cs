@@ -110,7 +110,7 @@ namespace GalriVia.ListAndTables
                         // ~word, e.g. "(~Open)" keeps both brackets.
                         string translation = Regex.Replace(text,
                                                            @"(?<l>[\t \(]{0,1})(?<m>~\w+)(?<r>[\t \)]{0,1})",
-                                                           ((m) => m.Groups["l"].Value + SharedResources.TranslateTildeText(m.Groups["m"].Value, m_DkiLanguage, false) + m.Groups["r"].Value));
+                                                           ((m) => m.Groups["l"].Value + SharedResources._f343d_(m.Groups["m"].Value, m_DkiLanguage, false) + m.Groups["r"].Value));
 
                         return translation;
                     }
@@ -206,7 +206,7 @@ namespace GalriVia.ListAndTables
 
                 if (m_Circuit != null)
                 {
-                    SharedResources.TranslationTable table = SharedResources.GetTranslationTable(m_Circuit, m_ParentProject);
+                    SharedResources._c19f_ table = SharedResources._f3432_(m_Circuit, m_ParentProject);
 
                     if (table != null)
                     {
@@ -218,7 +218,7 @@ namespace GalriVia.ListAndTables
                     {
                         // Ready without a table: ResolveTextId then always returns null and only
                         // tilde translation applies.
-                        if (SharedResources.GetPRGFile(m_Circuit, m_ParentProject) != null)
+                        if (SharedResources._f3433_(m_Circuit, m_ParentProject) != null)
                         {
                             // Table not located but directory exists:
                             IsReady = true;
@@ -237,11 +237,11 @@ namespace GalriVia.ListAndTables
             {
                 if (m_Circuit == null)
                 {
-                    m_DkiLanguage = SharedResources.TryNameDefaultWhenCircuitIsNull;
+                    m_DkiLanguage = SharedResources._f3422_;
                 }
                 else
                 {
-                    m_DkiLanguage = m_Circuit.GetProgramDesignTryNameChopAllocation(m_ParentProject);
+                    m_DkiLanguage = m_Circuit._f2efb_(m_ParentProject);
                 }
             }
             catch (Exception)
@@ -277,7 +277,8 @@ namespace GalriVia.ListAndTables
 
                 if (m_Project != null)
                 {
-                    SharedResources.TranslationTable table = SharedResources.GetTranslationTable(m_Project.ProjectCircuit, m_Project);
+                    // The project's table and language are those of its root tree node.
+                    SharedResources._c19f_ table = SharedResources._f3432_(m_Project._f4377_, m_Project);
 
                     if (table != null)
                     {
@@ -287,7 +288,7 @@ namespace GalriVia.ListAndTables
                     }
                     else
                     {
-                        if (SharedResources.GetPRGFile(m_Project.ProjectCircuit, m_Project) != null)
+                        if (SharedResources._f3433_(m_Project._f4377_, m_Project) != null)
                         {
                             // Table not located but directory exists:
                             IsReady = true;
@@ -306,12 +307,12 @@ namespace GalriVia.ListAndTables
             {
                 if (m_Project == null)
                 {
-                    m_DkiLanguage = SharedResources.TryNameDefaultWhenCircuitIsNull;
+                    m_DkiLanguage = SharedResources._f3422_;
                 }
                 else
                 {
-                    // A null ProjectCircuit throws here and is caught, leaving the language null.
-                    m_DkiLanguage = m_Project.ProjectCircuit.GetProgramDesignTryNameChopAllocation();
+                    // A project without a tree throws here and is caught, leaving the language null.
+                    m_DkiLanguage = m_Project._f4377_._f4349_();
                 }
             }
             catch (Exception)

@@ -7,7 +7,7 @@ using WindowFromPointFlags = GalriVia.OS.ChildWindowFromPointFlags;
 
 namespace GalriVia.OS;
 
-public static class Win32Interop
+public static partial class _c274_
 {
     // https://learn.microsoft.com/en-us/dotnet/standard/native-interop/best-practices
 

@@ -75,7 +75,7 @@ public struct WINDOWPOS
 
     public override string ToString()
     {
-        // flags is shown through the WindowStyles3 enum so that named bits print.
-        return x + ":" + y + ":" + cx + ":" + cy + ":" + (WindowStyles3)flags;
+        // flags is shown through the WindowPosFlags enum (SWP_*) so that named bits print.
+        return x + ":" + y + ":" + cx + ":" + cy + ":" + (WindowPosFlags)flags;
     }
 };

@@ -3,6 +3,9 @@ using static GalriVia.FTCircuit;
 using ValdeVan.FluidTools.Config.Base.Options;
 using ValdeVan.FluidTools.Config.Base.IO;
 using System.ComponentModel;
+using AttributeDisplaySetting = GalriVia.FTCircuit._c164_;
+using DrawingLayer = GalriVia.FTCircuit._c165_;
+using DrawingLayerArrayConverter = GalriVia.CircuitStyleArrayConverter;
 
 namespace GalriVia.Options;
 
@@ -48,14 +51,9 @@ public class AutoAttribDisplayOption : GenericOption<AttributeDisplaySetting[]>
             if (value[ index ] == null)
                 continue;
                 
-            copy[ index ] = new AttributeDisplaySetting
-            {
-                attributeName = value[index]!.attributeName,
-                offsetX = value[index].offsetX,
-                offsetY = value[index].offsetY,
-                pos = value[index].pos,
-                show = value[index].show
-            };
+            // Every field of the setting is a value, enum or string, so the member-wise clone
+            // is independent of the source.
+            copy[ index ] = value[index]!.Clone();
         }
         return copy;
     }
@@ -91,15 +89,10 @@ public class AutoAttribDisplayOption : GenericOption<AttributeDisplaySetting[]>
                         return false;
                     if (Value[index] != null)
                     {
-                        if (!string.Equals(Value[index].attributeName, typed.Value[index].attributeName, System.StringComparison.Ordinal))
+                        if (!string.Equals(Value[index].AttributeName, typed.Value[index].AttributeName, System.StringComparison.Ordinal))
                             return false;
-                        if (Value[index].offsetX != typed.Value[index].offsetX)
-                            return false;
-                        if (Value[index].offsetY != typed.Value[index].offsetY)
-                            return false;
-                        if (Value[index].pos != typed.Value[index].pos)
-                            return false;
-                        if (Value[index].show != typed.Value[index].show)
+                        // Show flag, frame style, user-attribute flag and position.
+                        if (!Value[index].EqualsSettings(typed.Value[index]))
                             return false;
                     }
                 }
@@ -150,7 +143,7 @@ public class AutoAttribDisplayOption : GenericOption<AttributeDisplaySetting[]>
         return base.SetNewValue( value );
     }
 
-    public override string GetKey()
+    public override string GetOptionType()
     {
         return KEY;
     }
@@ -196,15 +189,8 @@ public class DrawingLayersOption : GenericOption<DrawingLayer[]>
             if (value[ index ] == null)
                 continue;
                 
-            copy[ index ] = new DrawingLayer
-            {
-                description = value[index].description,
-                name = value[index].name,
-                lineStyle = value[index].lineStyle,
-                color = value[index].color,
-                visible = value[index].visible,
-                editable = value[index].editable
-            };
+            // All fields of a layer are values or strings, so the member-wise clone is independent.
+            copy[ index ] = value[index].Clone();
         }
         return copy;
     }
@@ -238,7 +224,7 @@ public class DrawingLayersOption : GenericOption<DrawingLayer[]>
                     {
                         if (!string.Equals(Value[index].description, typed.Value[index].description, System.StringComparison.Ordinal))
                             return false;
-                        if (Value[index].name != typed.Value[index].name)
+                        if (Value[index].lineWidth != typed.Value[index].lineWidth)
                             return false;
                         if (Value[index].lineStyle != typed.Value[index].lineStyle)
                             return false;
@@ -294,7 +280,7 @@ public class DrawingLayersOption : GenericOption<DrawingLayer[]>
         return base.SetNewValue( value );
     }
 
-    public override string GetKey()
+    public override string GetOptionType()
     {
         return KEY;
     }

@@ -51,6 +51,17 @@ namespace GalriVia.Options
     public abstract class DrawingOptions
     {
         /// <summary>
+        /// The file extensions the template trees below filter on, as FileExtensions names them:
+        /// projects (without dot), report templates and project templates (with dot).
+        /// </summary>
+        private static class Constants
+        {
+            public static readonly string FLUIDDRAW_EXTENSION = FileExtensions.fdprj;
+            public static readonly string LIST_EXTENSION = FileExtensions.DotRpt;
+            public static readonly string PROJECT_EXTENSION = FileExtensions.DotPjt;
+        }
+
+        /// <summary>
         /// Builds the frame search tree: the read-only install folder is added before the user
         /// folder, and that child order is the disk search order.
         /// </summary>
@@ -59,7 +70,7 @@ namespace GalriVia.Options
             TemplateTree root = new TemplateTree("~LabelDrawingFrames", "*.frm");
             // Entries are separated by '#', each being "label|patterns" with ';' between patterns,
             // so project and drawing files are also offered next to *.frm.
-            root.RootData.AdditionalFileTypeFilters = "~FileTypeProjectFiles|*."+Constants.FLUIDDRAW_EXTENSION+";*.prj" 
+            root.RootData.OtherFileTypes = "~FileTypeProjectFiles|*."+Constants.FLUIDDRAW_EXTENSION+";*.prj" 
                 + "#~FileTypeFluidDrawFiles (~FluidDrawVersion 5)|*.circ" ;
             root.RootData.Expanded = true;
 

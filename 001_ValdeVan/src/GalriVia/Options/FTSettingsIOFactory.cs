@@ -5,7 +5,7 @@ using ValdeVan.FluidTools.Config.Base.IO;
 
 namespace GalriVia.Options
 {
-	public class FTSettingsIOFactory : ValdeVan.FluidTools.Config.Base.IO.SettingsIOFactory
+	public class FTSettingsIOFactory : ValdeVan.FluidTools.Config.Base.IO.Settings
 	{
 		public override ISettingsReader ReadFromXmlFile( string fileName )
 		{

@@ -11,9 +11,10 @@ namespace GalriVia.Options
 
     /// <summary>
     /// Picks the FluidTools reader or writer for XML or registry; the FT types add handling of
-    /// DrawingLayersOption.
+    /// DrawingLayersOption and AutoAttribDisplayOption. The options handling of the main program
+    /// and of VeldeVio create it as Options._c22a_.
     /// </summary>
-    public class FTSettingsReaderWriterFactory : SettingsReaderWriterFactory
+    public class _c22a_ : SettingsReaderWriterFactory
     {
         public override ISettingsReader ReadFromXmlFile(string fileName)
         {
@@ -26,7 +27,7 @@ namespace GalriVia.Options
         }
 
         /// <summary>
-        /// The caller's XmlWriterSettings are passed through as given; diff is off.
+        /// The caller's XmlWriterSettings are passed through as given; not compressed.
         /// </summary>
         public override ISettingsWriter WriteToXmlStream(Stream stream, XmlWriterSettings settings)
         {
@@ -34,7 +35,7 @@ namespace GalriVia.Options
         }
 
         /// <summary>
-        /// Without settings, output is indented; diff is off.
+        /// Without settings, output is indented; not compressed.
         /// </summary>
         public override ISettingsWriter WriteToXmlStream(Stream stream)
         {
@@ -49,12 +50,12 @@ namespace GalriVia.Options
         }
 
         /// <summary>
-        /// Only the file writer takes the diff flag; the stream and XmlWriter variants always write
-        /// full values.
+        /// Only the file writer takes the flag (the XML writer's save-compressed flag); the stream
+        /// and XmlWriter variants pass false.
         /// </summary>
-        public override ISettingsWriter WriteToXmlFile(String fileName, bool diff)
+        public override ISettingsWriter WriteToXmlFile(String fileName, bool compressed)
         {
-            return new FTXmlSettingsWriter(fileName, null, null, null, diff);
+            return new FTXmlSettingsWriter(fileName, null, null, null, compressed);
         }
 
         /// <summary>

@@ -12,7 +12,7 @@ namespace GalriVia.Options
     /// Reads the drawing-layer and automatic label display options back from XML; every failure
     /// inside a visit is swallowed, leaving the option as far as it got.
     /// </summary>
-    internal class FTXmlSettingsReader : ValdeVan.FluidTools.Config.Base.IO.XmlSettingsReader, _f3edb_, ValdeVan.FluidTools.Config.Base.IO._f59e3_, ValdeVan.FluidTools.Config.Base.IO._f59e2_, _f3edc_
+    internal class FTXmlSettingsReader : ValdeVan.FluidTools.Config.Base.IO.XmlSettingsReader, IDrawingLayersOptionVisitor, IAutoAttribDisplayOptionVisitor
     {
         protected internal FTXmlSettingsReader(string fileName, System.IO.Stream stream) : base(fileName, stream)
         {
@@ -26,7 +26,7 @@ namespace GalriVia.Options
                 System.Xml.XmlNode optionNode = FindValueNode(option);
                 if (optionNode == null) return;
 
-                bool visible = ValdeVan.Common.Extensions.XmlNodeExtensions.GetAttributeAsBool(optionNode, ValdeVan.FluidTools.Config.Base.IO._c35b_.XmlTags.Visible, true);
+                bool visible = ValdeVan.Common.Extensions.XmlNodeExtensions.GetAttributeAsBool(optionNode, XmlTags.Visible, true);
                 option.Visible = visible;
                 
                 // Reset runs after Visible is read and before the layers are applied, so
@@ -87,7 +87,7 @@ namespace GalriVia.Options
                 System.Xml.XmlNode optionNode = FindValueNode(option);
                 if (optionNode == null) return;
 
-                bool visible = ValdeVan.Common.Extensions.XmlNodeExtensions.GetAttributeAsBool(optionNode, ValdeVan.FluidTools.Config.Base.IO._c35b_.XmlTags.Visible, true);
+                bool visible = ValdeVan.Common.Extensions.XmlNodeExtensions.GetAttributeAsBool(optionNode, XmlTags.Visible, true);
                 option.Visible = visible;
 
                 option.Reset();
@@ -113,8 +113,8 @@ namespace GalriVia.Options
                         item._f2e_ = ValdeVan.Common.Extensions.XmlNodeExtensions.GetAttribute(node, FTSettingsReaderWriterConsts.XmlTags.Name, item._f2e_);
                         item._f2dd4_ = true;
                     }
-                    item._f2dd3_ = XMLInOut._f48e6_(ValdeVan.Common.Extensions.XmlNodeExtensions.GetAttribute(node, FTSettingsReaderWriterConsts.XmlTags._f3e50_, ""), item._f2dd3_);
-                    item.pos = XMLInOut._f4906_(ValdeVan.Common.Extensions.XmlNodeExtensions.GetAttribute(node, FTSettingsReaderWriterConsts.XmlTags.DesignationPos, ""), item.pos);
+                    item._f2dd3_ = XMLInOut._f48e6_(ValdeVan.Common.Extensions.XmlNodeExtensions.GetAttribute(node, FTSettingsReaderWriterConsts.XmlTags.FrameType, ""), item._f2dd3_);
+                    item.pos = XMLInOut.StringToPos(ValdeVan.Common.Extensions.XmlNodeExtensions.GetAttribute(node, FTSettingsReaderWriterConsts.XmlTags.DesignationPos, ""), item.pos);
                     item.show = ValdeVan.Common.Extensions.XmlNodeExtensions.GetAttributeAsBool(node, FTSettingsReaderWriterConsts.XmlTags.Show, item.show);
                     // File items replace matching default entries and add new ones; defaults
                     // absent from the file are kept.
@@ -139,7 +139,7 @@ namespace GalriVia.Options
     /// <summary>
     /// Writes the same two options as XML, in the form the reader above parses.
     /// </summary>
-    internal class FTXmlSettingsWriter : ValdeVan.FluidTools.Config.Base.IO.XmlSettingsWriter, _f3edb_, ValdeVan.FluidTools.Config.Base.IO._f59e3_, ValdeVan.FluidTools.Config.Base.IO._f59e2_, _f3edc_
+    internal class FTXmlSettingsWriter : ValdeVan.FluidTools.Config.Base.IO.XmlSettingsWriter, IDrawingLayersOptionVisitor, IAutoAttribDisplayOptionVisitor
     {
         protected internal FTXmlSettingsWriter(string fileName, System.IO.Stream stream, System.Xml.XmlWriter xmlWriter, System.Xml.XmlWriterSettings xmlWriterSettings, bool _f1ef4_) : base(fileName, stream, xmlWriter, xmlWriterSettings, _f1ef4_)
         {
@@ -167,27 +167,27 @@ namespace GalriVia.Options
                     var layer = option.Value[a];
                     // Layers equal to a freshly made default layer are left out; on reading, a
                     // missing layer number is not filled in from the file.
-                    if (layer != null && !FTCompare._f406f_(layer, defLayer))
+                    if (layer != null && !FTCompare.SymbolLayerEqual(layer, defLayer))
                     {
-                        var child = m_OutputRootNode.OwnerDocument.CreateElement(ValdeVan.FluidTools.Config.Base.IO._c35b_.XmlTags.Item);
+                        var child = m_OutputRootNode.OwnerDocument.CreateElement(XmlTags.Item);
                         // The array index is written as the Layer attribute, which the reader uses
                         // to put the layer back in the same slot.
                         ValdeVan.Common.Extensions.XmlNodeExtensions.AddAttribute(child, FTSettingsReaderWriterConsts.XmlTags.Layer, a);
                         // When the flag is false every attribute is written; when it is true only
                         // attributes that differ from the default layer are written, which the
                         // reader fills from its defaults.
-                        if (!_f59f2_ || !string.IsNullOrEmpty(layer.description))
+                        if (!SaveOnlyOptionsWithoutDefaultValue || !string.IsNullOrEmpty(layer.description))
                             ValdeVan.Common.Extensions.XmlNodeExtensions.AddAttribute(child, FTSettingsReaderWriterConsts.XmlTags.Description, layer.description);
                         // Colors are compared by ARGB value.
-                        if (!_f59f2_ || layer.color.ToArgb() != defLayer.color.ToArgb())
+                        if (!SaveOnlyOptionsWithoutDefaultValue || layer.color.ToArgb() != defLayer.color.ToArgb())
                             ValdeVan.Common.Extensions.XmlNodeExtensions.AddAttribute(child, FTSettingsReaderWriterConsts.XmlTags.Color, layer.color);
-                        if (!_f59f2_ || layer._f986_ != defLayer._f986_)
+                        if (!SaveOnlyOptionsWithoutDefaultValue || layer._f986_ != defLayer._f986_)
                             ValdeVan.Common.Extensions.XmlNodeExtensions.AddAttribute(child, FTSettingsReaderWriterConsts.XmlTags.LineStyle, _c231_._f3ef0_(layer._f986_));
-                        if (!_f59f2_ || layer._fef7_ != defLayer._fef7_)
+                        if (!SaveOnlyOptionsWithoutDefaultValue || layer._fef7_ != defLayer._fef7_)
                             ValdeVan.Common.Extensions.XmlNodeExtensions.AddAttribute(child, FTSettingsReaderWriterConsts.XmlTags.PenWidth, layer._fef7_);
-                        if (!_f59f2_ || layer.visible != defLayer.visible)
+                        if (!SaveOnlyOptionsWithoutDefaultValue || layer.visible != defLayer.visible)
                             ValdeVan.Common.Extensions.XmlNodeExtensions.AddAttribute(child, FTSettingsReaderWriterConsts.XmlTags.Visible, layer.visible);
-                        if (!_f59f2_ || layer.editable != defLayer.editable)
+                        if (!SaveOnlyOptionsWithoutDefaultValue || layer.editable != defLayer.editable)
                             ValdeVan.Common.Extensions.XmlNodeExtensions.AddAttribute(child, FTSettingsReaderWriterConsts.XmlTags.Editable, layer.editable);
                         optionNode.AppendChild(child);
                     }
@@ -217,19 +217,19 @@ namespace GalriVia.Options
                     // Items with an empty name, or with the other flag set, are never written.
                     if (item != null && !string.IsNullOrEmpty(item._f2e_) && !item._f2dd7_)
                     {
-                        var child = m_OutputRootNode.OwnerDocument.CreateElement(ValdeVan.FluidTools.Config.Base.IO._c35b_.XmlTags.Item);
+                        var child = m_OutputRootNode.OwnerDocument.CreateElement(XmlTags.Item);
                         
-                        if (!_f59f2_ || item._f2dd3_ != defItem._f2dd3_)
-                            ValdeVan.Common.Extensions.XmlNodeExtensions.AddAttribute(child, FTSettingsReaderWriterConsts.XmlTags._f3e50_, XMLInOut._f4a6e_(item._f2dd3_));
+                        if (!SaveOnlyOptionsWithoutDefaultValue || item._f2dd3_ != defItem._f2dd3_)
+                            ValdeVan.Common.Extensions.XmlNodeExtensions.AddAttribute(child, FTSettingsReaderWriterConsts.XmlTags.FrameType, XMLInOut._f4a6e_(item._f2dd3_));
                         // The name attribute is always written, as Name or Ident depending on the
                         // flag, because the reader keys items on it.
                         if (item._f2dd4_)
                             ValdeVan.Common.Extensions.XmlNodeExtensions.AddAttribute(child, FTSettingsReaderWriterConsts.XmlTags.Name, item._f2e_);
                         else
                             ValdeVan.Common.Extensions.XmlNodeExtensions.AddAttribute(child, FTSettingsReaderWriterConsts.XmlTags.Ident, item._f2e_);
-                        if (!_f59f2_ || item.pos != defItem.pos)
+                        if (!SaveOnlyOptionsWithoutDefaultValue || item.pos != defItem.pos)
                             ValdeVan.Common.Extensions.XmlNodeExtensions.AddAttribute(child, FTSettingsReaderWriterConsts.XmlTags.DesignationPos, XMLInOut._f48ab_(item.pos));
-                        if (!_f59f2_ || item.show != defItem.show)
+                        if (!SaveOnlyOptionsWithoutDefaultValue || item.show != defItem.show)
                             ValdeVan.Common.Extensions.XmlNodeExtensions.AddAttribute(child, FTSettingsReaderWriterConsts.XmlTags.Show, item.show);
                         optionNode.AppendChild(child);
                     }

@@ -17,10 +17,10 @@ namespace GalriVia.Options
     /// Restores per-layer drawing settings written by FTRegistrySettingsWriter; value names carry
     /// the layer index as digits.
     /// </summary>
-    internal class FTRegistrySettingsReader : RegistrySettingsReader, IVisitor_FluidTools
+    internal class FTRegistrySettingsReader : RegistrySettingsReader, IDrawingLayersOptionVisitor
     {
         /// <summary>
-        /// The first run of digits in a value name is taken as the layer index, so "ModuleX12Color"
+        /// The first run of digits in a value name is taken as the layer index, so "Layer12Color"
         /// gives 12.
         /// </summary>
         private Regex m_DigitContainingValueName = new Regex(@"\d+", RegexOptions.Compiled);
@@ -39,13 +39,13 @@ namespace GalriVia.Options
                 option.Reset();
 
                 // A missing key means nothing was saved; the option stays at its reset value.
-                using (RegistryKey restoreKey = OpenSubKeyForReading(DrawingOpenSave, option.Ident))
+                using (RegistryKey restoreKey = OpenSubKeyForReading(m_RegistryPathWithinHKCU, option.Ident))
                 {
                     if (restoreKey == null)
                         return;
 
                     // parsed layer info from registry into dictionary indexed by the layer-index
-                    Dictionary<int, FTCircuit.LayerInfoFT> moduleSettings = new Dictionary<int, FTCircuit.LayerInfoFT>();
+                    Dictionary<int, FTCircuit._c165_> moduleSettings = new Dictionary<int, FTCircuit._c165_>();
                     foreach (String valueName in restoreKey.GetValueNames())
                     {
                         int layerIndex;
@@ -53,35 +53,35 @@ namespace GalriVia.Options
                         // layer gets one fresh default entry.
                         if (!String.IsNullOrEmpty(valueName) && int.TryParse(m_DigitContainingValueName.Match(valueName).Value, out layerIndex))
                             if (!moduleSettings.ContainsKey(layerIndex))
-                                moduleSettings.Add(layerIndex, new FTCircuit.LayerInfoFT());
+                                moduleSettings.Add(layerIndex, new FTCircuit._c165_());
                     }
 
-                    foreach (KeyValuePair<int, FTCircuit.LayerInfoFT> mss in moduleSettings)
+                    foreach (KeyValuePair<int, FTCircuit._c165_> mss in moduleSettings)
                     {
-                        FTCircuit.LayerInfoFT moduleLayerInfo = mss.Value; // alias for better readability of following lines
+                        FTCircuit._c165_ moduleLayerInfo = mss.Value; // alias for better readability of following lines
 
                         // The plain prefix plus index names the description value; each other
                         // field adds its suffix to this prefix.
-                        String layerPathBegin = FTSettingsReaderWriterConsts.LayerTemplate.ModuleEntry + mss.Key;
+                        String layerPathBegin = FTSettingsReaderWriterConsts.SettingNames.Layer + mss.Key;
 
                         Object layerDesciption = restoreKey.GetValue(layerPathBegin);
                         if (layerDesciption != null)
                             moduleLayerInfo.description = layerDesciption.ToString();
 
-                        Object isLPLM = restoreKey.GetValue(layerPathBegin + FTSettingsReaderWriterConsts.LayerTemplate.ModuleIsLPLMEntry);
-                        if (isLPLM != null)
-                            moduleLayerInfo.pipetype = PipeType.Parse(isLPLM.ToString(), moduleLayerInfo.pipetype);
+                        Object lineStyle = restoreKey.GetValue(layerPathBegin + FTSettingsReaderWriterConsts.SettingNames.LineStyle);
+                        if (lineStyle != null)
+                            moduleLayerInfo.lineStyle = _c231_._f3eef_(lineStyle.ToString(), moduleLayerInfo.lineStyle);
 
-                        Object moduleThrougput = restoreKey.GetValue(layerPathBegin + FTSettingsReaderWriterConsts.LayerTemplate.ModuleThroughputEntry);
-                        double layerFlow;
-                        // Flow is parsed with the invariant culture to match the writer, so "1.5"
-                        // reads the same on any locale.
-                        if (moduleThrougput != null && double.TryParse(moduleThrougput.ToString(),
-                                        NumberStyles.Number, CultureInfo.InvariantCulture, out layerFlow)
+                        Object penWidth = restoreKey.GetValue(layerPathBegin + FTSettingsReaderWriterConsts.SettingNames.PenWidth);
+                        double layerWidth;
+                        // The width is parsed with the invariant culture to match the writer, so
+                        // "1.5" reads the same on any locale.
+                        if (penWidth != null && double.TryParse(penWidth.ToString(),
+                                        NumberStyles.Number, CultureInfo.InvariantCulture, out layerWidth)
                            )
-                            moduleLayerInfo.moduleFlow = layerFlow;
+                            moduleLayerInfo.lineWidth = layerWidth;
 
-                        Object moduleColor = restoreKey.GetValue(layerPathBegin + FTSettingsReaderWriterConsts.LayerTemplate.ModuleColorEntry);
+                        Object moduleColor = restoreKey.GetValue(layerPathBegin + FTSettingsReaderWriterConsts.SettingNames.Color);
                         int colorArgb;
                         // Colour is stored as "#AARRGGBB"; the '#' is dropped and the rest read as
                         // hex, so "#FF0000FF" gives opaque blue.
@@ -90,12 +90,12 @@ namespace GalriVia.Options
                            )
                             moduleLayerInfo.color = Color.FromArgb(colorArgb);
 
-                        Object isVisible = restoreKey.GetValue(layerPathBegin + FTSettingsReaderWriterConsts.LayerTemplate.ModuleVisibleEntry);
+                        Object isVisible = restoreKey.GetValue(layerPathBegin + FTSettingsReaderWriterConsts.SettingNames.Visible);
                         bool visible;
                         if (isVisible != null && bool.TryParse(isVisible.ToString(), out visible))
                             moduleLayerInfo.visible = visible;
 
-                        Object isEditable = restoreKey.GetValue(layerPathBegin + FTSettingsReaderWriterConsts.LayerTemplate.ModuleEditableEntry);
+                        Object isEditable = restoreKey.GetValue(layerPathBegin + FTSettingsReaderWriterConsts.SettingNames.Editable);
                         bool editable;
                         if (isEditable != null && bool.TryParse(isEditable.ToString(), out editable))
                             moduleLayerInfo.editable = editable;
@@ -106,15 +106,15 @@ namespace GalriVia.Options
                         // The array keeps at least 256 slots (0..255); a higher stored index, say
                         // 300, grows it to 301.
                         int maxLayerWithModuleSettings = 255; // 0..255 is the sane minimum for layer indexing
-                        foreach (KeyValuePair<int, FTCircuit.LayerInfoFT> mss in moduleSettings)
+                        foreach (KeyValuePair<int, FTCircuit._c165_> mss in moduleSettings)
                             if (mss.Key > maxLayerWithModuleSettings) maxLayerWithModuleSettings = mss.Key;
 
                         // The array is only replaced when too short, and replacing it drops any
                         // other entries; a negative index would throw and be ignored by the catch.
                         if (maxLayerWithModuleSettings >= option.Value.Length)
-                            option.Value = new FTCircuit.LayerInfoFT[maxLayerWithModuleSettings + 1];
+                            option.Value = new FTCircuit._c165_[maxLayerWithModuleSettings + 1];
 
-                        foreach (KeyValuePair<int, FTCircuit.LayerInfoFT> mss in moduleSettings)
+                        foreach (KeyValuePair<int, FTCircuit._c165_> mss in moduleSettings)
                             option.Value[mss.Key] = mss.Value;
                     }
                 }
@@ -128,7 +128,7 @@ namespace GalriVia.Options
 
     #region Registry Writer
 
-    internal class FTRegistrySettingsWriter : RegistrySettingsWriter, IVisitor_FluidTools
+    internal class FTRegistrySettingsWriter : RegistrySettingsWriter, IDrawingLayersOptionVisitor
     {
         protected internal FTRegistrySettingsWriter(String registryPathWithinHKCU) : base(registryPathWithinHKCU) { }
 
@@ -155,40 +155,40 @@ namespace GalriVia.Options
                 if (option.Value == null)
                     return;
 
-                FTCircuit.LayerInfoFT default_mls = new FTCircuit.LayerInfoFT();
+                FTCircuit._c165_ default_mls = new FTCircuit._c165_();
                 for (int i = 0; i < option.Value.Length; ++i)
                 {
-                    FTCircuit.LayerInfoFT layerInfo = option.Value[i];
+                    FTCircuit._c165_ layerInfo = option.Value[i];
 
-                    // Layers equal to a default LayerInfoFT are not written at all, keeping the
+                    // Layers equal to a default layer are not written at all, keeping the
                     // key small.
-                    if ((layerInfo == null) || (FTCompare.Moduleinfo(layerInfo, default_mls)) )
+                    if ((layerInfo == null) || (FTCompare.SymbolLayerEqual(layerInfo, default_mls)) )
                         continue;
 
-                    String layerPathBegin = FTSettingsReaderWriterConsts.LayerTemplate.ModuleEntry + i;
+                    String layerPathBegin = FTSettingsReaderWriterConsts.SettingNames.Layer + i;
 
-                    // In diff mode only fields that differ from the default are written; otherwise
+                    // When only non-default values are saved, only fields that differ from the default are written; otherwise
                     // every field of a non-default layer is.
-                    if (!this.m_Diff || !string.IsNullOrEmpty(layerInfo.description))
+                    if (!SaveOnlyOptionsWithoutDefaultValue || !string.IsNullOrEmpty(layerInfo.description))
                         allLayerSettingsRootKey.SetValue(layerPathBegin, layerInfo.description);
 
                     // Written as "#AARRGGBB" with two hex digits each, the form the reader parses
                     // back.
-                    if (!this.m_Diff || layerInfo.color.ToArgb() != default_mls.color.ToArgb())
-                        allLayerSettingsRootKey.SetValue(layerPathBegin + FTSettingsReaderWriterConsts.LayerTemplate.ModuleColorEntry, String.Format("#{0:X2}{1:X2}{2:X2}{3:X2}", layerInfo.color.A, layerInfo.color.R, layerInfo.color.G, layerInfo.color.B));
+                    if (!SaveOnlyOptionsWithoutDefaultValue || layerInfo.color.ToArgb() != default_mls.color.ToArgb())
+                        allLayerSettingsRootKey.SetValue(layerPathBegin + FTSettingsReaderWriterConsts.SettingNames.Color, String.Format("#{0:X2}{1:X2}{2:X2}{3:X2}", layerInfo.color.A, layerInfo.color.R, layerInfo.color.G, layerInfo.color.B));
 
-                    if (!this.m_Diff || layerInfo.pipetype != default_mls.pipetype)
-                        allLayerSettingsRootKey.SetValue(layerPathBegin + FTSettingsReaderWriterConsts.LayerTemplate.ModuleIsLPLMEntry, PipeType.ToString(layerInfo.pipetype));
+                    if (!SaveOnlyOptionsWithoutDefaultValue || layerInfo.lineStyle != default_mls.lineStyle)
+                        allLayerSettingsRootKey.SetValue(layerPathBegin + FTSettingsReaderWriterConsts.SettingNames.LineStyle, _c231_._f3ef0_(layerInfo.lineStyle));
 
                     // Invariant culture so the reader parses the same decimal separator.
-                    if (!this.m_Diff || layerInfo.moduleFlow != default_mls.moduleFlow)
-                        allLayerSettingsRootKey.SetValue(layerPathBegin + FTSettingsReaderWriterConsts.LayerTemplate.ModuleThroughputEntry, layerInfo.moduleFlow.ToString(CultureInfo.InvariantCulture));
+                    if (!SaveOnlyOptionsWithoutDefaultValue || layerInfo.lineWidth != default_mls.lineWidth)
+                        allLayerSettingsRootKey.SetValue(layerPathBegin + FTSettingsReaderWriterConsts.SettingNames.PenWidth, layerInfo.lineWidth.ToString(CultureInfo.InvariantCulture));
 
-                    if (!this.m_Diff || layerInfo.visible != default_mls.visible)
-                        allLayerSettingsRootKey.SetValue(layerPathBegin + FTSettingsReaderWriterConsts.LayerTemplate.ModuleVisibleEntry, layerInfo.visible);
+                    if (!SaveOnlyOptionsWithoutDefaultValue || layerInfo.visible != default_mls.visible)
+                        allLayerSettingsRootKey.SetValue(layerPathBegin + FTSettingsReaderWriterConsts.SettingNames.Visible, layerInfo.visible);
 
-                    if (!this.m_Diff || layerInfo.editable != default_mls.editable)
-                        allLayerSettingsRootKey.SetValue(layerPathBegin + FTSettingsReaderWriterConsts.LayerTemplate.ModuleEditableEntry, layerInfo.editable);
+                    if (!SaveOnlyOptionsWithoutDefaultValue || layerInfo.editable != default_mls.editable)
+                        allLayerSettingsRootKey.SetValue(layerPathBegin + FTSettingsReaderWriterConsts.SettingNames.Editable, layerInfo.editable);
                 }
             }
             catch (System.Exception)

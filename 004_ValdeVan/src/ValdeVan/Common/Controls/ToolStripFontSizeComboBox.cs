@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Globalization;
 
-using ValdeVan.Common.Helpers;
+using DPIHelper = ValdeVan.Common.Controls.UserFontSize;
 
 
 namespace ValdeVan.Common.Controls

@@ -10,4 +10,4 @@ global using FTSignalPathToFlexListAdapter = ValdeVan.FluidTools.FlexList.Adapte
 global using WireFunctionComponentToFlexListAdapter = ValdeVan.FluidTools.FlexList.Adapter.SecondarySymbolToFlexListAdapter;
 global using ElectricalLineToFlexListAdapter = ValdeVan.FluidTools.FlexList.Adapter.LineToFlexListAdapter;
 global using SignalPathToFlexListAdapter = ValdeVan.FluidTools.FlexList.Adapter.FTMultiLineToWireListGroupAdapter;
-global using FTSignalToFlexListAdapter = ValdeVan.FluidTools.FlexList.Adapter.FTMultiLineToWireListGroupAdapter;
+global using FTSignalToFlexListAdapter = ValdeVan.FluidTools.FlexList.Adapter.FTLineToFlexListAdapter;

@@ -180,7 +180,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
                 // Two or more attributes mark a cross-reference symbol with its own origin and
                 // target; otherwise an object with a text box is treated as its own jump object.
-                if (c.attributes != null && c.attributes.Count >= 2)
+                if (c.attributes != null && c.attributes.Length >= 2)
                 {
                     Cross_Reference_original_component = c.GetOriginSymbol();
                     Cross_Reference_Jump_object = c.GetOriginTargetSymbol();

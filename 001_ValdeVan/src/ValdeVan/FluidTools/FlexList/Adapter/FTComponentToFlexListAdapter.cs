@@ -178,7 +178,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                             var actualValue = Component.GraphProps.text_box.link_ids[i];
                             // A link that resolves to null gives an empty line, which keeps one
                             // output line per text slot.
-                            var attributeValue = Cache.AttributeResolver.ResolveAttributeLink(textbox, actualValue, out _) ?? string.Empty;
+                            var attributeValue = Cache.AttributeResolver.ResolveAttributeLink(textbox, new long[] { actualValue }, out _) ?? string.Empty;
                             // just append text, even if it's empty. This enables people to clear the text field to overwrite DKI-Field or a part link attribute
                             visibleValues.Add(attributeValue);
                     }

@@ -377,7 +377,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
                 // These reference properties are evaluated only under this license, matching the
                 // list returned by GetSupportedProperties.
-                if (GalriVia.SharedResources.checkLicense(GalriVia.SharedResources.License.FluidDrawV7))
+                if (GalriVia.SharedResources.checkLicense(GalriVia.SharedResources._f3363_.FluidDrawV7))
                 {
                     if (propertyName.StartsWith(Properties.RefInstallation.Name, StringComparison.OrdinalIgnoreCase))
                     {
@@ -425,7 +425,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
             yield return Properties.AdjustedTargetComponentDesignation;
             yield return Properties.TargetConnector;
             yield return Properties.TargetIdTo;
-            if (GalriVia.SharedResources.checkLicense(GalriVia.SharedResources.License.FluidDrawV7))
+            if (GalriVia.SharedResources.checkLicense(GalriVia.SharedResources._f3363_.FluidDrawV7))
             {
                 yield return Properties.RefInstallation;
                 yield return Properties.RefLocation;

@@ -244,7 +244,8 @@ namespace ValdeVan.FluidTools.FlexList.Base
                     return null;
                 }
 
-                return this.View.Table2D;
+                // The view is the table itself.
+                return this.View;
             }
         }
 
@@ -331,6 +332,19 @@ namespace ValdeVan.FluidTools.FlexList.Base
         public bool ShowAllFiles { get; set; }
 
         public bool ExcludeGlobalObjects { get; set; }
+
+        /// <summary>
+        /// The settings above under the names the list dialogs use.
+        /// </summary>
+        public bool AllowIncompleteSubSelection { get { return IncompleteSubSelections; } set { IncompleteSubSelections = value; } }
+        public bool SimpleQuickFilter { get { return SimplifiedQuickFilter; } set { SimplifiedQuickFilter = value; } }
+        public bool IsGrouped { get { return GroupResult; } set { GroupResult = value; } }
+        public FlexListObjectSelectionCollection ListContext { get { return ObjectSelection; } }
+
+        /// <summary>
+        /// The display metrics (font size, line and cell spacing, lines per page) of the view.
+        /// </summary>
+        public TableDisplayProperties TableMetrics { get { return View == null ? null : View.DisplayProperties; } }
 
         /// <summary>
         /// Kept for the lists that are built in code (e.g. the internal list of the position
@@ -1043,15 +1057,13 @@ namespace ValdeVan.FluidTools.FlexList.Base
                 var set = new System.Collections.Generic.HashSet<string>();
                 foreach (var node in selectedNodes)
                 {
-                    if (node.IsReference == false)
+                    // The root node holds the list's root object, not a selected one.
+                    if (!node.IsRoot)
                     {
-                        if (node.IsNew)
+                        string value = node.Data[0].GetPropertyValue(propertyName, null).GetValue();
+                        if (string.IsNullOrEmpty(value) == false && !set.Contains(value))
                         {
-                            string value = node.Data[0].GetPropertyValue(propertyName, null).GetValue();
-                            if (string.IsNullOrEmpty(value) == false && !set.Contains(value))
-                            {
-                                set.Add(value);
-                            }
+                            set.Add(value);
                         }
                     }
                 }

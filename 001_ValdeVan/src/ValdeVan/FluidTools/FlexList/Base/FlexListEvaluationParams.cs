@@ -13,5 +13,19 @@ namespace ValdeVan.FluidTools.FlexList.Base
 		public long[] circuitIDs { get; set; }
 		public IContentTranslator ContentTranslator { get; set; }
 		public string ObjectDataBase { get; set; }
+
+		/// <summary>
+		/// The translator under the names the callers use.
+		/// </summary>
+		public IContentTranslator Translator { get { return ContentTranslator; } set { ContentTranslator = value; } }
+		public IContentTranslator _translator { get { return ContentTranslator; } set { ContentTranslator = value; } }
+		public IContentTranslator _f5f44_ { get { return ContentTranslator; } set { ContentTranslator = value; } }
+
+		/// <summary>
+		/// The language of the object data base texts (ObjectDataBase) under the names the callers
+		/// use.
+		/// </summary>
+		public string DKILanguage { get { return ObjectDataBase; } set { ObjectDataBase = value; } }
+		public string _f5f45_ { get { return ObjectDataBase; } set { ObjectDataBase = value; } }
 	}	
 }

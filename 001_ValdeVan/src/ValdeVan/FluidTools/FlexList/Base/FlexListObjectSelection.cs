@@ -179,6 +179,14 @@ namespace ValdeVan.FluidTools.FlexList.Base
 			return null;
 		}
 
+		/// <summary>
+		/// The object class tree of this selection (see GetObjectClassDefinitions).
+		/// </summary>
+		public ISimpleTreeNode<FlexListObjectClass> FindObjectClass(IFlexListObject rootObject, bool includeSubSelections)
+		{
+			return GetObjectClassDefinitions(rootObject, includeSubSelections);
+		}
+
 		private FlexListObjectClass GetObjectClassDefinitions(IFlexListObject rootObject)
 		{
 			try
@@ -250,9 +258,9 @@ namespace ValdeVan.FluidTools.FlexList.Base
 							{
 								// We need to go through all the navigation levels that we have selected, so we need to
 								// navigate the whole tree.
-								if (!objectTree.IsRootNode && objectTree.IsLeafNode)
+								if (!objectTree.IsRoot && objectTree.IsLeaf)
 								{
-									string value = objectTree.Data[0].GetPropertyValue(filterCriterion.Property).GetValue();
+									string value = objectTree.Data[0].GetPropertyValue(filterCriterion.Property, null).GetValue();
 									// Null and empty values are never offered, and the set keeps
 									// each value once.
 									if (!string.IsNullOrEmpty(value) && !values.Contains(value))
@@ -285,6 +293,152 @@ namespace ValdeVan.FluidTools.FlexList.Base
 					yield return pair;
 				}
 			}
+		}
+
+		/// <summary>
+		/// One filter criterion of a selection together with the values of its property that the
+		/// objects of the selection's class hold.
+		/// </summary>
+		public class SelectionData
+		{
+			public FlexListFilterCriterion FilterCriterion { get; set; }
+			public List<string> AcceptedObjects { get; set; }
+		}
+
+		/// <summary>
+		/// Per criterion of this selection's filter, the distinct non-empty values of the
+		/// criterion's property among the objects of the selection's class below rootObject,
+		/// sorted. The filter itself is not applied, so the values show what the criterion could
+		/// select. Without a root or filter nothing is returned.
+		/// </summary>
+		public IEnumerable<SelectionData> SelectObjectsPublic(IFlexListObject rootObject, long[] circuitIDs)
+		{
+			List<SelectionData> result = new List<SelectionData>();
+			if (rootObject == null || Filter == null || Filter.Criteria == null)
+			{
+				return result;
+			}
+
+			List<IFlexListObject> objects = new List<IFlexListObject>();
+			try
+			{
+				foreach (IFlexListObject subObject in rootObject.GetAllSubObjectsOf(new FlexListObjectSelectionCriteria(ObjectClass, circuitIDs, false)))
+				{
+					if (subObject != null)
+					{
+						objects.Add(subObject);
+					}
+				}
+			}
+			catch (Exception) { }
+
+			foreach (FlexListFilterCriterion criterion in Filter.Criteria)
+			{
+				HashSet<string> values = new HashSet<string>();
+				foreach (IFlexListObject subObject in objects)
+				{
+					try
+					{
+						IPropertyValue propertyValue = subObject.GetPropertyValue(criterion.Property, null);
+						string value = propertyValue == null ? null : propertyValue.GetValue();
+						if (!string.IsNullOrEmpty(value))
+						{
+							values.Add(value);
+						}
+					}
+					catch (Exception) { }
+				}
+				List<string> accepted = values.ToList();
+				accepted.Sort((a, b) => NaturalComparer.Compare(a, b, StringComparison.CurrentCultureIgnoreCase));
+				result.Add(new SelectionData { FilterCriterion = criterion, AcceptedObjects = accepted });
+			}
+			return result;
+		}
+
+		/// <summary>
+		/// A condition of a selection path: the property a filter criterion tests and the value an
+		/// equality fixes it to (null for the other operators, which fix no single value).
+		/// </summary>
+		public class SelectionCondition
+		{
+			public string Property { get; set; }
+			public FlexListFilterOperator Operator { get; set; }
+			public string StringValue { get; set; }
+
+			public SelectionCondition(FlexListFilterCriterion criterion)
+			{
+				Property = criterion.Property;
+				Operator = criterion.Operator1;
+				StringValue = criterion.Operator1 == FlexListFilterOperator.EQ ? criterion.Value1 : null;
+			}
+		}
+
+		/// <summary>
+		/// One condition on the way from the top selection down to a selection: the object classes
+		/// passed, joined by "/", and the condition met there.
+		/// </summary>
+		public class SelectionPath
+		{
+			public string Path { get; set; }
+			public SelectionCondition Condition { get; set; }
+		}
+
+		/// <summary>
+		/// The conditions of this selection and its sub-selections, each with the path of object
+		/// classes leading to it. A selection without criteria passes on the condition it was
+		/// reached with. Called with nulls for the top selection.
+		/// </summary>
+		public IEnumerable<SelectionPath> GetPaths(string parentPath, SelectionCondition parentCondition)
+		{
+			string path = string.IsNullOrEmpty(parentPath) ? ObjectClass : parentPath + "/" + ObjectClass;
+			List<SelectionPath> paths = new List<SelectionPath>();
+			bool hasCriteria = false;
+			if (Filter != null && Filter.Criteria != null)
+			{
+				foreach (FlexListFilterCriterion criterion in Filter.Criteria)
+				{
+					if (criterion == null)
+					{
+						continue;
+					}
+					hasCriteria = true;
+					paths.Add(new SelectionPath { Path = path, Condition = new SelectionCondition(criterion) });
+				}
+			}
+			if (!hasCriteria && parentCondition != null)
+			{
+				paths.Add(new SelectionPath { Path = path, Condition = parentCondition });
+			}
+			foreach (FlexListObjectSelection subSelection in SubSelections)
+			{
+				paths.AddRange(subSelection.GetPaths(path, parentCondition));
+			}
+			return paths;
+		}
+
+		/// <summary>
+		/// This selection or the first one in its sub-selection tree (depth first) that is the
+		/// given selection or is defined identically to it; null if there is none.
+		/// </summary>
+		internal FlexListObjectSelection FindObjectSelectionInSelectionSubTree(FlexListObjectSelection selectionToSearch)
+		{
+			if (selectionToSearch == null)
+			{
+				return null;
+			}
+			if (ReferenceEquals(this, selectionToSearch) || IsEqualTo(selectionToSearch))
+			{
+				return this;
+			}
+			foreach (FlexListObjectSelection subSelection in SubSelections)
+			{
+				FlexListObjectSelection found = subSelection.FindObjectSelectionInSelectionSubTree(selectionToSearch);
+				if (found != null)
+				{
+					return found;
+				}
+			}
+			return null;
 		}
 
 		/// <summary>
@@ -410,7 +564,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
 		private bool HasNoMatchesInSubSelection(ISimpleTreeNode<IFlexListObject[]> subSelectionResult)
 		{
 			// A missing result and a root without children both count as no match.
-			return subSelectionResult == null || subSelectionResult.IsLeafNode;
+			return subSelectionResult == null || subSelectionResult.IsLeaf;
 		}
 
 		public XmlElement Save(XmlDocument doc)

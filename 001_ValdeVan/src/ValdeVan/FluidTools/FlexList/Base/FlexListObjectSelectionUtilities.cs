@@ -58,7 +58,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
 			{
 				foreach (ISimpleTreeNode<IFlexListObject[]> tree in m_FlexListObjectTree)
 				{
-					if (!tree.IsRootNode && tree.IsLeafNode)
+					if (!tree.IsRoot && tree.IsLeaf)
 					{
 						List<IFlexListObject> retVal = new List<IFlexListObject>();
 						var currentNode = tree;
@@ -66,7 +66,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
 						{
 							retVal.Insert(0, currentNode.Data[0]);
 							currentNode = currentNode.Parent;
-						} while (currentNode != null && currentNode.IsRootNode == false);
+						} while (currentNode != null && currentNode.IsRoot == false);
 
 						yield return new SimpleTreeNode<IFlexListObject[]>(retVal.ToArray());
 					}
@@ -108,7 +108,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
 		/// match, so "product.reference St.reference" yields two properties. A trailing dot becomes
 		/// part of the match.
 		/// </summary>
-		const string PropertyPattern =
+		internal const string PropertyPattern =
 @"(
 					[a-zA-Z0-9-]+		  # Property consisting of characters, numbers and minus sign
 					(

@@ -131,6 +131,14 @@ namespace ValdeVan.FluidTools.FlexList.Base
 		/// <summary>
 		/// Creates a new instance of a header row cell style.
 		/// </summary>
+		/// <summary>
+		/// The style of a new header row.
+		/// </summary>
+		public CellStyle CreateDefaultHeaderStyle()
+		{
+			return CreateHeaderRowCellStyle();
+		}
+
 		public CellStyle CreateHeaderRowCellStyle()
 		{
 			return new CellStyle(this.HeaderStyleName)

@@ -128,6 +128,11 @@ namespace ValdeVan.FluidTools.FlexList.Base
         }
 
 
+        public string CreateString()
+        {
+            return GetFluidToolsObjectIdInfo();
+        }
+
         /// <summary>
         /// For example one ID gives "O5", two IDs give "[O5;O9]", and none gives an empty string.
         /// </summary>

@@ -20,6 +20,11 @@ namespace ValdeVan.FluidTools.FlexList.Base
 		bool MeetsCriteria( FlexListFilterCriterion flexListFilterCriterion );
 		string CreateContentInfo( IContentTranslator translator );
 		string GetDisplayValue();
+		/// <summary>
+		/// The object reference part of the content info, e.g. "O12" or "[O3;O4]"; empty without
+		/// objects.
+		/// </summary>
+		string CreateString();
 		#endregion
 	}
 }

@@ -296,7 +296,7 @@ namespace ValdeVan.FluidTools.FlexList.Base._f4384_
                     RootObject = rootObject
                 };
 
-                FlexListEvaluationResult result = FlexListEvaluator.Evaluate(evalParams);
+                FlexListResult result = FlexListEvaluator.Evaluate(evalParams);
 
                 FlexListView staticPosNoCacheContent = result.Table;
 
@@ -445,6 +445,22 @@ namespace ValdeVan.FluidTools.FlexList.Base._f4384_
             StaticPosNoCacheEntry cacheEntry = StaticPosNoCacheEntry.Create(m_CacheContent, entryRowIndex, PosNoCriteria, MandatoryCriteria, OptionalCriteria, UserDefined);
             cacheEntry.UserDefined = true;
             return cacheEntry;
+        }
+
+        /// <summary>
+        /// AppendEmptyEntry under the program's short name.
+        /// </summary>
+        public StaticPosNoCacheEntry _f6040_()
+        {
+            return AppendEmptyEntry();
+        }
+
+        /// <summary>
+        /// CollectCurrentlyLinkedProductIds under the program's short name.
+        /// </summary>
+        public List<long> _f6041_()
+        {
+            return CollectCurrentlyLinkedProductIds();
         }
 
         // Nbr entries contained in the cache (rows below the header rows)

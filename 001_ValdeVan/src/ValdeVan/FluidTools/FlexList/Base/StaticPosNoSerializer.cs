@@ -417,9 +417,10 @@ namespace ValdeVan.FluidTools.FlexList.Base._f4384_
         }
 
         /// <summary>
-        /// The first stored criterion replaces column 0 and the others are appended. Criteria that
-        /// are not required still get a column while loading, and those columns are removed after
-        /// all criteria are added.
+        /// The first stored criterion replaces the first criterion column and the others are
+        /// appended. A criterion that is not required becomes an optional criterion column, so it
+        /// takes part in the matching only where it has a value. The provider keeps its cache
+        /// columns in step with every change of a criterion column.
         /// </summary>
         private void LoadCriteria(XmlNode node, StaticPosNoProvider provider)
         {
@@ -429,16 +430,15 @@ namespace ValdeVan.FluidTools.FlexList.Base._f4384_
             var query = ".//" + XmlTags.ProductCriteria + "/" + XmlTags.Criterion;
             XmlNodeList children = node.SelectNodes(query);
 
-            // Without any criterion element, the provider's current columns and cache counts stay
-            // as they are.
+            // Without any criterion element, the provider's current columns stay as they are.
             if (children != null && children.Count > 0)
             {
-                // Cut down to a single column so that column 0 can be reused by
-                // SetProductCriterionAt.
+                // Cut down to a single column so that the first criterion column can be reused.
                 while (provider.ProductCriterionColumns.Length > 1)
-                    provider.RemoveProductCriterionColumn(provider.ProductCriterionColumns[provider.ProductCriterionColumns.Length - 1]);
-
-                var columnsToRemove = new List<int>();
+                {
+                    if (!provider.RemoveProductCriterionColumn(provider.ProductCriterionColumns[provider.ProductCriterionColumns.Length - 1]))
+                        break;
+                }
 
                 for (int i = 0; i < children.Count; i++)
                 {
@@ -452,34 +452,20 @@ namespace ValdeVan.FluidTools.FlexList.Base._f4384_
                         ColumnWidth = criterionNode.GetAttributeAsDouble(XmlTags.Width, StaticPosNoProvider.DefaultAttributeColumnWidth)
                     };
 
-                    bool remove = !criterion._required;
-
                     if (i == 0)
                         provider.ChangeProductCriterionColumn(provider.ProductCriterionColumns[0], criterion);
                     else
                         provider.InsertProductCriterionColumn(criterion);
-
-                    // Records the column just created for this criterion, which is always the last
-                    // one.
-                    if (remove)
-                        columnsToRemove.Add(provider.ProductCriterionColumns[provider.ProductCriterionColumns.Length - 1]);
                 }
 
-                //
-                // Remove the columns of criteria that are not required.
-                //
-                foreach (int columnIndex in columnsToRemove)
+                // The first column was changed in place while it was the only one and so kept its
+                // former flag; the stored flag is applied now that all columns exist.
+                int[] columns = provider.ProductCriterionColumns;
+                if (columns.Length > 0)
                 {
-                    provider.RemoveProductCriterionAt(columnIndex, false);
+                    bool firstRequired = children[0].GetAttributeAsBool(XmlTags.Required, false);
+                    provider.SetProductCriterionColumnMandatoryOption(columns[0], firstRequired);
                 }
-
-                //
-                // Copy the cell counts to the cache.
-                //
-                provider._cache.MinimumCellCount = provider.MinimumCellCount;
-                provider._cache.MinimumCellCountWithoutConditionals = provider.MinimumCellCountWithoutConditionals;
-                provider._cache.ConditionalCellCount = provider.ConditionalCellCount;
-                provider._cache.MinimumCellCountWithoutProductCriteria = provider.MinimumCellCountWithoutProductCriteria;
             }
         }
 

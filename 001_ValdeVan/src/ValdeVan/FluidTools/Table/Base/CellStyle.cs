@@ -77,6 +77,11 @@ namespace ValdeVan.FluidTools.Table.Base
         public double FontSize { get { return FontHeight; } set { FontHeight = value; } }
 
         /// <summary>
+        /// FontHeight under the program's short name.
+        /// </summary>
+        public double _f62db_ { get { return FontHeight; } set { FontHeight = value; } }
+
+        /// <summary>
         /// Font style.
         /// </summary>
         public FontStyle FontStyle { get; set; }

@@ -254,6 +254,11 @@ namespace ValdeVan.FluidTools.Table.Base
         /// All main cells (sub cells excluded).
         /// </summary>
         public IEnumerable<CellBase> Cells => AllMainCells;
+
+        /// <summary>
+        /// All main cells (sub cells excluded).
+        /// </summary>
+        public IEnumerable<CellBase> MainCells => AllMainCells;
         #endregion
 
         #region puplic constructors

@@ -8,7 +8,6 @@ using FluidTermCO.Controls;
 using ValdeVan.Common.Extensions;
 using ValdeVan.Common.Forms;
 using FluidTerm46.Controls.Properties;
-using Clipboard;
 using CircLib;
 using FluidTermCO.Utility;
 using FluidTerm46.Controls;

@@ -14,7 +14,6 @@ using FluidTerm46;
 using CircLib;
 using FluidTermCO;
 using FluidTermCO.Controls;
-using Clipboard;
 
 namespace ValdeVan.FluidTools.Config.Controls
 {

@@ -129,6 +129,8 @@ namespace ValdeVan.FluidTools.Config.Controls
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public bool IsValid => GalriVia.DesignationFormat.IsValidDesignationFormat(DesignationFormat);
+
+        public bool HasValidInput => IsValid;
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public string ErrorMessage => GalriVia.DesignationFormat.DesignationFormatErrorMessage;

@@ -197,7 +197,7 @@ namespace ValdeVan.FluidTools.Config.Controls
             }
 
             /// <summary>Gets or sets a node in tree to refresh and expand.</summary>
-            public Common.ISimpleTreeNode<Base.Templates.ITemplateItem> Node
+            public ValdeVan.Common.ISimpleTreeNode<Base.Templates.ITemplateItem> Node
             {
                 get;
                 set;

@@ -2,6 +2,7 @@ using ValdeVan.Common;
 using ValdeVan.Common.Extensions;
 using GalriVia;
 using System;
+using IAttributeLinkResolver2 = ValdeVan.Common.IReferencesResolver;
 
 namespace ValdeVan.FluidTools.DrawingFrame.Base
 {

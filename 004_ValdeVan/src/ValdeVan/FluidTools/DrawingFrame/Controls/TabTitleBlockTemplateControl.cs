@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using ValdeVan.FluidTools.DrawingFrame.Base;
 using GalriVia;
+using TableTranslator = ValdeVan.FluidTools.DrawingFrame.Controls.ProgramTextTranslator;
 
 namespace ValdeVan.FluidTools.DrawingFrame.Controls
 {

@@ -1177,6 +1177,11 @@ namespace ValdeVan.FluidTools.FlexList.Controls
         {
             buttonRemoveSelectedColumns_Click(null, null);
         }
+
+        public void RemoveExistingColumn()
+        {
+            RemoveSelectedColumns();
+        }
         #endregion Public methods
 
         #region Helper methods

@@ -7,6 +7,8 @@ using System.Drawing;
 using ValdeVan.FluidTools.FlexList.Base;
 using ValdeVan.FluidTools.Table.Base;
 using ValdeVan.FluidTools.Table.Controls;
+using TableRow = ValdeVan.FluidTools.Table.Base.IRowProperties;
+using CommandBase = ValdeVan.FluidTools.Table.Base.ICommand;
 
 namespace ValdeVan.FluidTools.FlexList.Controls
 {

@@ -234,7 +234,7 @@ namespace ValdeVan.FluidTools.Table.Controls
         {
             // Event handlers
             geometricPropertiesControl.Changed += new EventHandler(GeometricPropertiesControl_Changed);
-            this.tableView.FocusCellChanged += new TableView._f6497_(TableView_FocusCellChanged);
+            this.tableView.FocusCellChanged += new TableView.FocusCellChangedHandler(TableView_FocusCellChanged);
             this.tableView.BeforeUpdateTableBitmap += new EventHandler(TableView_BeforeUpdateTableBitmap);
 
             if (this.tableView.CommandManager != null)

@@ -5,6 +5,9 @@ using ValdeVan.Common;
 using ValdeVan.FluidTools.Table.Base;
 using GalriVia;
 using static GalriVia.FTComponent.ComponentGraphics;
+using _f424a_ = ValdeVan.FluidTools.Table.Base.Side;
+using _f4b18_ = ValdeVan.Common.IReferencesResolver;
+using _c341_ = ValdeVan.Common.EmptyContentTranslator;
 
 namespace ValdeVan.FluidTools.Table.Controls
 {
@@ -69,7 +72,7 @@ namespace ValdeVan.FluidTools.Table.Controls
 
         protected bool m_ClipRangeSpecified;
 
-        protected Range m_RangeToDraw = null, m_CellClipRange = null;
+        protected Range m_RangeToDraw = default, m_CellClipRange = default;
 
         private bool m_ClipRectangleSpecified;
 
@@ -189,6 +192,12 @@ namespace ValdeVan.FluidTools.Table.Controls
         public bool DrawSelection { get; set; }
 
         public bool DrawGrid { get; set; }
+
+        /// <summary>
+        /// Whether hidden rows and columns are drawn. The table gives hidden rows and columns no size, so they are left
+        /// out of the picture either way.
+        /// </summary>
+        public bool AlsoRenderHidden { get; set; }
 
         public Range CellClipRange
         {

@@ -377,6 +377,8 @@ namespace ValdeVan.FluidTools.Config.Base.Options
         /// <summary>
         /// Gets the number of visible options contained in the collection.
         /// </summary>
+        public int NumberOfVisibleOptions => VisibleCount;
+
         public int VisibleCount
         {
             get

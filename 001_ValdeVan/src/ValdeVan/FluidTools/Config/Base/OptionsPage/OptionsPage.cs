@@ -77,6 +77,15 @@ namespace ValdeVan.FluidTools.Config.Base.OptionsPage
         /// <summary>
         /// Override hook for visibility changes of the page. The base does nothing.
         /// </summary>
+        public virtual void BeforeOptionCellRemoved(object sender, OptionsDataGridCellEventArgs eventArgs)
+        {
+        }
+
+        /// <summary>
+        /// The XML definition of the page.
+        /// </summary>
+        public System.Xml.XmlNode PageDefinition { get { return XmlNode; } }
+
         public virtual void OptionsPageVisibilityChanged(object sender, OptionsDataGridCellEventArgs eventArgs)
         {
         }

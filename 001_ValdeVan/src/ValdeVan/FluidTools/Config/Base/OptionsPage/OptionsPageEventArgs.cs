@@ -42,6 +42,15 @@ namespace ValdeVan.FluidTools.Config.Base.OptionsPage
             protected set;
         }
 
+        /// <summary>
+        /// The options dialog control under the names the pages use.
+        /// </summary>
+        public OptionsPageControlBase OptionsView { get { return OptionsDialogControl; } }
+        public OptionsPageControlBase OptionPage { get { return OptionsDialogControl; } }
+        public OptionsPageControlBase Context { get { return OptionsDialogControl; } }
+        public OptionsPageControlBase OptionsPageView { get { return OptionsDialogControl; } }
+        public OptionsPageControlBase _f5a46_ { get { return OptionsDialogControl; } }
+
         public OptionsPageEventArgs(string ident, IOption option, OptionsCollection options, OptionsPageControlBase optionsDialogControl)
         {
             Ident = ident;

@@ -81,6 +81,11 @@ namespace ValdeVan.FluidTools.Config.Base.OptionsPage
         /// </summary>
         /// <param name="ident">The option or style identifier to split</param>
         /// <returns>Returns the last part after the last '.'. If there is no '.' in the identifier, an empty string is returned!</returns>
+        public static string GetIdentPostfix(string ident)
+        {
+            return GetLastPartFromIdent(ident);
+        }
+
         public static string GetLastPartFromIdent(string ident)
         {
             // Unlike the enabled and visible mappings, which key by the part before the last dot,
@@ -266,11 +271,11 @@ namespace ValdeVan.FluidTools.Config.Base.OptionsPage
         /// - value.OptionsToDisable = list of identifiers of the options which should be disabled,
         ///   or <see langword="null"/> if there are no options to diable.
         /// </returns>
-        public static Dictionary<string, ActivationOptionMapping> DetermineActivationOptionMapping(System.Xml.XmlNode pageXmlNode)
+        public static Dictionary<string, ActivationInfo> DetermineActivationOptionMapping(System.Xml.XmlNode pageXmlNode)
         {
             // The map stays null, not empty, until a cell yields at least one parsed mapping, so
             // callers must check for null.
-            Dictionary<string, ActivationOptionMapping> _activationMap = null;
+            Dictionary<string, ActivationInfo> _activationMap = null;
 
             try
             {
@@ -291,9 +296,9 @@ namespace ValdeVan.FluidTools.Config.Base.OptionsPage
 
                         if ((enablementMapping != null) || (disablementMapping != null))
                         {
-                            if (_activationMap == null) _activationMap = new Dictionary<string, ActivationOptionMapping>();
+                            if (_activationMap == null) _activationMap = new Dictionary<string, ActivationInfo>();
                             // When several cells name the same option, the last one wins.
-                            _activationMap[option] = new ActivationOptionMapping { OptionsToEnable = enablementMapping, OptionsToDisable = disablementMapping };
+                            _activationMap[option] = new ActivationInfo { OptionsToEnable = enablementMapping, OptionsToDisable = disablementMapping };
                         }
                     }
                 }
@@ -419,7 +424,7 @@ namespace ValdeVan.FluidTools.Config.Base.OptionsPage
         /// <summary>
         /// Either dictionary may be null when its attribute was missing or had no parsable part.
         /// </summary>
-        public class ActivationOptionMapping
+        public class ActivationInfo
         {
             public Dictionary<string, List<string>> OptionsToEnable { get; set; }
             public Dictionary<string, List<string>> OptionsToDisable { get; set; }

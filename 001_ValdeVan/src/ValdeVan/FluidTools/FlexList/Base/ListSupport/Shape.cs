@@ -1,11 +1,15 @@
 using System.Collections.Generic;
-namespace ValdeVan.FluidTools.FlexList.Base.ListSupport
+namespace ValdeVan.FluidTools.FlexList.Base._f4384_
 {
     /// <summary>
     /// Defines the Shape of an Item in a Table so that the XML is standardardized
     /// This is a Base-Class and shouldn't be used to declare a Shape.
     /// </summary>
-    public class Shape
+    /// <summary>
+    /// The program names this frame style _c3f7_; the position numbers call it FrameStyle and
+    /// DataSheetEntryFrame.
+    /// </summary>
+    public class _c3f7_
     {
         #region Constructor
 
@@ -13,7 +17,7 @@ namespace ValdeVan.FluidTools.FlexList.Base.ListSupport
         /// Private, so the nested shape classes define the only instances. Each adds itself to
         /// m_All, which Parse searches.
         /// </summary>
-        private Shape(string name)
+        private _c3f7_(string name)
         {
             _name = name;
             m_All.Add(this);
@@ -28,11 +32,11 @@ namespace ValdeVan.FluidTools.FlexList.Base.ListSupport
         /// </summary>
         /// <param name="input">the string that defines a shape</param>
         /// <returns>The Shape that was defined in the input string, None if nothing was defined in the input-string</returns>
-        public static Shape Parse(string input)
+        public static _c3f7_ Parse(string input)
         {
             // Case-insensitive match on the XML name, such as "rounded-rect". Unknown input or
             // null gives None.
-            foreach (Shape shape in m_All)
+            foreach (_c3f7_ shape in m_All)
             {
                 if (string.Equals(input, shape._name, System.StringComparison.OrdinalIgnoreCase))
                 {
@@ -55,7 +59,7 @@ namespace ValdeVan.FluidTools.FlexList.Base.ListSupport
         /// <summary>
         /// Returns the according string to a shape
         /// </summary>
-        public static implicit operator string(Shape shape)
+        public static implicit operator string(_c3f7_ shape)
         {
             // Converting a null Shape throws, because ToString is called on the reference.
             return shape.ToString();
@@ -65,7 +69,7 @@ namespace ValdeVan.FluidTools.FlexList.Base.ListSupport
         /// Declares a shape as a string
         /// </summary>
         /// <param name="input">The string to be declared</param>
-        public static implicit operator Shape(string input)
+        public static implicit operator _c3f7_(string input)
         {
             return Parse(input);
         }
@@ -78,25 +82,25 @@ namespace ValdeVan.FluidTools.FlexList.Base.ListSupport
         /// Declared before the shape instances, because static initialisers run in textual order
         /// and each constructor appends here.
         /// </summary>
-        private static List<Shape> m_All = new List<Shape>();
+        private static List<_c3f7_> m_All = new List<_c3f7_>();
 
         /// <summary>
         /// Shape: None
         /// Is used to draw no Shape around a Item in a Table
         /// </summary>
-        public static readonly Shape None = new ShapeNone();
+        public static readonly _c3f7_ None = new ShapeNone();
 
         /// <summary>
         /// Shape: Rectangle
         /// Is used to draw a Rectangular Shape arounnd an Item in a Table
         /// </summary>
-        public static readonly Shape Rectangle = new ShapeRectangle();
+        public static readonly _c3f7_ Rectangle = new ShapeRectangle();
         
         /// <summary>
         /// Shape: Rounded Rectangle
         /// Is used to draw a Rectangular Shape with rounded edges around an Item in a Table
         /// </summary>
-        public static readonly Shape RoundedRectangle = new ShapeRoundedRectangle();
+        public static readonly _c3f7_ RoundedRectangle = new ShapeRoundedRectangle();
 
         /// <summary>
         /// Shape: Stadium
@@ -105,13 +109,13 @@ namespace ValdeVan.FluidTools.FlexList.Base.ListSupport
         /// it's width, the Stadion shape will be vertical, if the height is not greater than the width, it will draw a 
         /// horizontal Stadium. 
         /// </summary>
-        public static readonly Shape Stadium = new ShapeStadium();
+        public static readonly _c3f7_ Stadium = new ShapeStadium();
 
         /// <summary>
         /// Shape: Ellipse
         /// Is used to draw an ellipsoid Shape around an Item in a Table
         /// </summary>
-        public static readonly Shape Ellipse = new ShapeEllipse();
+        public static readonly _c3f7_ Ellipse = new ShapeEllipse();
 
         #endregion
 
@@ -127,7 +131,7 @@ namespace ValdeVan.FluidTools.FlexList.Base.ListSupport
         /// Shape: None
         /// Is used to draw no Shape around a Item in a Table
         /// </summary>
-        private class ShapeNone : Shape
+        private class ShapeNone : _c3f7_
         {
             internal ShapeNone() : base("none") { }
         }
@@ -135,7 +139,7 @@ namespace ValdeVan.FluidTools.FlexList.Base.ListSupport
         /// Shape: Rectangle
         /// Is used to draw a Rectangular Shape arounnd an Item in a Table
         /// </summary>
-        private class ShapeRectangle : Shape
+        private class ShapeRectangle : _c3f7_
         {
             internal ShapeRectangle() : base("rect") { }
         }
@@ -143,7 +147,7 @@ namespace ValdeVan.FluidTools.FlexList.Base.ListSupport
         /// Shape: Rounded Rectangle
         /// Is used to draw a Rectangular Shape with rounded edges around an Item in a Table
         /// </summary>
-        private class ShapeRoundedRectangle : Shape
+        private class ShapeRoundedRectangle : _c3f7_
         {
             internal ShapeRoundedRectangle() : base("rounded-rect") { }
         }
@@ -154,7 +158,7 @@ namespace ValdeVan.FluidTools.FlexList.Base.ListSupport
         /// it's width, the Stadion shape will be vertical, if the height is not greater than the width, it will draw a 
         /// horizontal Stadium. 
         /// </summary>
-        private class ShapeStadium : Shape
+        private class ShapeStadium : _c3f7_
         {
             internal ShapeStadium() : base("stadium") { }
         }
@@ -162,7 +166,7 @@ namespace ValdeVan.FluidTools.FlexList.Base.ListSupport
         /// Shape: Ellipse
         /// Is used to draw an ellipsoid Shape around an Item in a Table
         /// </summary>
-        private class ShapeEllipse : Shape
+        private class ShapeEllipse : _c3f7_
         {
             internal ShapeEllipse() : base("ellipse") { }
         }

@@ -23,29 +23,29 @@ namespace ValdeVan.FluidTools.FlexList.Base._f4384_
 
 		// ========================================
 
-		public class PosNoValue
+		public class _c400_
 		{
 			public string Name { get; set; }
 			public string Value { get; set; }
 			public string Comment { get; set; }
 
-			public PosNoValue(string name, string value, string comment)
+			public _c400_(string name, string value, string comment)
 			{
 				Name = name;
 				Value = value;
 				Comment = comment;
 			}
 
-			protected PosNoValue(PosNoValue copy)
+			protected _c400_(_c400_ copy)
 			{
 				Name = copy.Name;
 				Value = copy.Value;
 				Comment = copy.Comment;
 			}
 
-			public PosNoValue CreateCopy()
+			public _c400_ CreateCopy()
 			{
-				return new PosNoValue(this);
+				return new _c400_(this);
 			}
 
 			override public string ToString()
@@ -54,23 +54,23 @@ namespace ValdeVan.FluidTools.FlexList.Base._f4384_
 			}
 		}
 
-		public class PosNoGenerationSettings
+		public class _c401_
 		{
 			public bool ResetUserDefined { get; set; }
 			public bool ExcludeNumbersOfIdentifiable { get; set; }
 
-			public PosNoGenerationSettings()
+			public _c401_()
 			{}
 
-			protected PosNoGenerationSettings(PosNoGenerationSettings copy)
+			protected _c401_(_c401_ copy)
 			{
 				ResetUserDefined = copy.ResetUserDefined;
 				ExcludeNumbersOfIdentifiable = copy.ExcludeNumbersOfIdentifiable;
 			}
 
-			public PosNoGenerationSettings CreateCopy()
+			public _c401_ CreateCopy()
 			{
-				return new PosNoGenerationSettings(this);
+				return new _c401_(this);
 			}
 		}
 
@@ -370,6 +370,21 @@ namespace ValdeVan.FluidTools.FlexList.Base._f4384_
 		}
 
 
+		#region The members under the program's short names
+		public string _f5dcb_ { get { return AttributeName; } set { AttributeName = value; } }
+		public bool _f6054_ { get { return EvaluatePosNo; } set { EvaluatePosNo = value; } }
+		public bool _f6055_ { get { return DoDisplay; } set { DoDisplay = value; } }
+		public Alignment _f6056_ { get { return TextAlignment; } set { TextAlignment = value; } }
+		public _c3f7_ _f6057_ { get { return DataSheetEntryFrame; } set { DataSheetEntryFrame = value; } }
+		public string _f6052_ { get { return DefaultAlternativeName; } }
+		public int _f603b_ { get { return PosNoAttributeColumn; } }
+		public StaticPosNoCache _f5ee1_ { get { return StaticPosNoCache; } }
+		public IPosNoInitialIndexFactory _f605a_ { get { return PosNoFactory; } set { PosNoFactory = value; } }
+		public void _f6064_(IFlexListObject rootObject) { NotifyPosNoCacheToUpdate(rootObject); }
+		public List<int> _f606b_(out FlexListView flexListView) { return GetNonCriterionColumns(out flexListView); }
+		public void _f606c_(FlexListSortCriteriaList flexListSortCriteriaList) { SetSortCriteria(flexListSortCriteriaList); }
+		#endregion
+
 		public StaticPosNoProvider(string defaultAttributeName) : base()
 		{
 			if (!String.IsNullOrEmpty(defaultAttributeName))
@@ -601,7 +616,7 @@ namespace ValdeVan.FluidTools.FlexList.Base._f4384_
 		/// <param name="ftObjectIDs">Provides the search criterion; if empty, null is returned.</param>
 		/// <param name="rootObject">May be the root of the assembly or parts list whose items are to be evaluated.</param>
 		/// <returns></returns>
-		public Dictionary<long, PosNoValue> DeterminePositionNumbersFor(long[] ftObjectIDs, IFlexListObject rootObject)
+		public Dictionary<long, _c400_> DeterminePositionNumbersFor(long[] ftObjectIDs, IFlexListObject rootObject)
 		{
 			// Null means nothing is evaluated: no IDs, no root, evaluation off, or numbers not
 			// stored.
@@ -630,7 +645,7 @@ namespace ValdeVan.FluidTools.FlexList.Base._f4384_
 				// give 8 as the next number.
 				int posNoFactoryInitialIndex = EvaluateMaximumPosNo();
 
-				Dictionary<long, PosNoValue> posNos = new Dictionary<long, PosNoValue>();
+				Dictionary<long, _c400_> posNos = new Dictionary<long, _c400_>();
 				foreach (StaticPosNoCacheEntry cachedItem in StaticPosNoCache)
 				{
 					List<long> ftIDs = cachedItem.GetCellTags();
@@ -669,7 +684,7 @@ namespace ValdeVan.FluidTools.FlexList.Base._f4384_
 
 						// Each requested ID is expected in only one entry; a duplicate makes Add
 						// throw and the result becomes null.
-						posNos.Add(ftObjectID, new PosNoValue(AttributeName, posNo, DefaultAlternativeName));
+						posNos.Add(ftObjectID, new _c400_(AttributeName, posNo, DefaultAlternativeName));
 					}
 
 					// When a new number was assigned, every other object of the same entry is also
@@ -680,7 +695,7 @@ namespace ValdeVan.FluidTools.FlexList.Base._f4384_
 						{
 							if (!posNos.ContainsKey(ftObjectID))
 							{
-								posNos.Add(ftObjectID, new PosNoValue(AttributeName, posNo, DefaultAlternativeName));
+								posNos.Add(ftObjectID, new _c400_(AttributeName, posNo, DefaultAlternativeName));
 							}
 						}
 					}
@@ -698,7 +713,7 @@ namespace ValdeVan.FluidTools.FlexList.Base._f4384_
 		/// </summary>
 		/// <param name="settings"></param>
 		/// <returns></returns>
-		public Dictionary<long, PosNoValue> Renumber(IFlexListObject rootObject, PosNoGenerationSettings settings)
+		public Dictionary<long, _c400_> Renumber(IFlexListObject rootObject, _c401_ settings)
 		{
 			if (rootObject == null)
 			{
@@ -715,7 +730,7 @@ namespace ValdeVan.FluidTools.FlexList.Base._f4384_
 
 			if (settings == null)
 			{
-				settings = new PosNoGenerationSettings();
+				settings = new _c401_();
 			}
 
 			try
@@ -728,7 +743,7 @@ namespace ValdeVan.FluidTools.FlexList.Base._f4384_
 				int posNoFactoryInitialIndex = 0;
 				List<string> userPosNos = EvaluateAllPresetPosNos(settings);
 
-				Dictionary<long, PosNoValue> posNos = new Dictionary<long, PosNoValue>();
+				Dictionary<long, _c400_> posNos = new Dictionary<long, _c400_>();
 				foreach (StaticPosNoCacheEntry cachedItem in StaticPosNoCache)
 				{
 					// User-defined entries keep their number unless the settings ask for a reset.
@@ -772,7 +787,7 @@ namespace ValdeVan.FluidTools.FlexList.Base._f4384_
 					{
 						// Add throws on a duplicate ID; the exception ends in the catch and the
 						// whole result becomes null.
-						posNos.Add(ftID, new PosNoValue(AttributeName, posNo, DefaultAlternativeName));
+						posNos.Add(ftID, new _c400_(AttributeName, posNo, DefaultAlternativeName));
 					}
 				}
 
@@ -783,7 +798,7 @@ namespace ValdeVan.FluidTools.FlexList.Base._f4384_
 			return null;
 		}
 
-		public Dictionary<long, PosNoValue> IdentifySameProductsToSetUserDefinedPosNo(long referenceFtObjectID, string posNo, IFlexListObject rootObject)
+		public Dictionary<long, _c400_> IdentifySameProductsToSetUserDefinedPosNo(long referenceFtObjectID, string posNo, IFlexListObject rootObject)
 		{
 			if (rootObject == null)
 			{
@@ -801,7 +816,7 @@ namespace ValdeVan.FluidTools.FlexList.Base._f4384_
 
 				NotifyPosNoCacheToUpdate(rootObject);
 
-				Dictionary<long, PosNoValue> posNos = new Dictionary<long, PosNoValue>();
+				Dictionary<long, _c400_> posNos = new Dictionary<long, _c400_>();
 				foreach (StaticPosNoCacheEntry cachedItem in StaticPosNoCache)
 				{
 					List<long> ftIDs = cachedItem.GetCellTags();
@@ -824,7 +839,7 @@ namespace ValdeVan.FluidTools.FlexList.Base._f4384_
 					cachedItem.PosNo = posNo;
 					foreach (long ftID in ftIDs)
 					{
-						posNos.Add(ftID, new PosNoValue(AttributeName, posNo, DefaultAlternativeName));
+						posNos.Add(ftID, new _c400_(AttributeName, posNo, DefaultAlternativeName));
 					}
 
 					// Only the first entry containing the reference ID is changed.
@@ -838,7 +853,7 @@ namespace ValdeVan.FluidTools.FlexList.Base._f4384_
 			return null;
 		}
 
-		public Dictionary<long, PosNoValue> IdentifyChangesNeededToReachConsistenPositionNumbers(IFlexListObject rootObject, out List<string> changedEntries)
+		public Dictionary<long, _c400_> IdentifyChangesNeededToReachConsistenPositionNumbers(IFlexListObject rootObject, out List<string> changedEntries)
 		{
 			changedEntries = new List<string>(0);
 
@@ -866,7 +881,7 @@ namespace ValdeVan.FluidTools.FlexList.Base._f4384_
 				(customListDefinition.View.Columns[PosNoAttributeColumn] as FlexListColumnProperties).GroupFunction = "group";
 				StaticPosNoCache list = StaticPosNoCache.EvaluateList(customListDefinition, rootObject);
 
-				Dictionary<long, PosNoValue> posNos = new Dictionary<long, PosNoValue>();
+				Dictionary<long, _c400_> posNos = new Dictionary<long, _c400_>();
 				foreach (StaticPosNoCacheEntry item in list)
 				{
 					StaticPosNoCacheEntry entry;
@@ -879,7 +894,7 @@ namespace ValdeVan.FluidTools.FlexList.Base._f4384_
 						{
 							foreach (long ftID in item.GetCellTags())
 							{
-								posNos.Add(ftID, new PosNoValue(AttributeName, entry.PosNo, DefaultAlternativeName));
+								posNos.Add(ftID, new _c400_(AttributeName, entry.PosNo, DefaultAlternativeName));
 							}
 							changedEntries.Add(entry.GetDisplayString());
 						}
@@ -1584,7 +1599,7 @@ namespace ValdeVan.FluidTools.FlexList.Base._f4384_
 		/// Evaluates all preset position number entries of the cache that are kept.
 		/// </summary>
 		/// <returns></returns>
-		private List<string> EvaluateAllPresetPosNos(PosNoGenerationSettings settings)
+		private List<string> EvaluateAllPresetPosNos(_c401_ settings)
 		{
 			List<string> posNos = new List<string>(0);
 

@@ -1,0 +1,81 @@
+using System.Collections.Generic;
+
+namespace GalriVia
+{
+    // The names under which callers use members of FTCircuit that its pieces declare under
+    // another name (matched by declaration order, signature and use); each forwards to that
+    // member. Plus plain data of a page that callers keep and no piece declared.
+    public partial class FTCircuit
+    {
+        public partial class _c162_<T>
+        {
+            public double _fecf_ { get { return Scale; } set { Scale = value; } }
+            public List<long> _f2dab_ { get { return RemovedIDs; } set { RemovedIDs = value; } }
+        }
+
+        /// <summary>Function designation of the page ("=" part of a reference designation).</summary>
+        public string _f2ed1_;
+
+        /// <summary>Block designator of the page, put before designations made on it.</summary>
+        public string _f2ed2_;
+
+        /// <summary>Whether page texts and prefixes not set here are taken from the project tree.</summary>
+        public bool _f2ee9_ = true;
+
+        /// <summary>Undo level at which the page was last saved (modified when the level differs).</summary>
+        public int _f2f1a_;
+
+        /// <summary>Number of undo levels that can be redone up to.</summary>
+        public int _f2f1b_;
+
+        /// <summary>Line properties copied by the format brush (_f2ff5_) for the next lines.</summary>
+        public static FTLine _f2ff2_;
+        public static FTObject._c2f4_ _f2ff3_;
+        public static bool _f2ff4_;
+        public static FTCircuit._f2ff1_ _f88a_;
+
+        /// <summary>When set, parts-list rows also rewrite the first column with a matching id by a linear scan.</summary>
+        public static bool _f2da7_;
+
+        /// <summary>Closure parts (blind plug, coupling, silencer, ...) built once by _f32d2_ to recognise port closures.</summary>
+        private static FTComponent _f32cb_, _f32cc_, _f32cd_, _f32ce_, _f32cf_, _f32d0_, _f32d1_;
+
+        // FTCircuit.9.cs declares these in this order: PushUndo, DeselectComps, ResetAllCompPositions,
+        // AlignAllCompsToGrid, convert_line_to_end, duplicate_selection (checked against the callers:
+        // _f2fb3_(comps, true) is static, _f2fb6_(line, con, syncid) returns the new end component,
+        // _f2fb7_ may return null (nothing selected), _f2fbd_(true, true) returns the cut components).
+        public void _f2fb2_(bool deep_copy = false) { PushUndo(deep_copy); }
+        public static void _f2fb3_(_c162_<FTComponent> comps, bool keep_animated = true) { DeselectComps(comps, keep_animated); }
+        public void _f2fb3_(bool keep_animated = true) { DeselectComps(keep_animated); }
+        public void _f2fb4_() { ResetAllCompPositions(); }
+        public void _f2fb5_() { AlignAllCompsToGrid(); }
+        public FTComponent _f2fb6_(FTLine l, FTConnector con, long syncid) { return convert_line_to_end(l, con, syncid); }
+        public _c162_<FTComponent> _f2fb7_(bool combine_tri_lines, bool keep_lines, bool include_logo_box_comps) { return duplicate_selection(combine_tri_lines, keep_lines, include_logo_box_comps); }
+        public void _f2fbb_() { ClearHighlighting(); }
+        public void _f2fbc_() { DeleteLocked(); }
+        public _c162_<FTComponent> _f2fbd_(bool include_logo_box_comps, bool keep_lines) { return duplicate_selection(include_logo_box_comps, keep_lines); }
+        private FTCircuit._c162_<FTComponent> Components_GetSelected() { return _f330c_(); }
+
+        public static void _f2ef2_(FTCircuit._c162_<FTComponent> comps, ref Dictionary<int, List<FTConnector>> con_cols, ref Dictionary<FTConnector, PointD> con_origins)
+        {
+            CollectConnectorColumns(comps, ref con_cols, ref con_origins);
+        }
+
+        public FTCircuit._c169_ _f2ef3_(FTProject prj) { return GetDrawingLayers(prj); }
+        public string _f2ef4_(FTProject prj) { return GetDrawingLayerName(prj); }
+        public bool _f2ef5_(FTProject prj) { return GetPartNumbersVisible(prj); }
+        public string _f2ef6_(FTProject prj, FTComponent.DesignatingSystem system) { return GetDesignationFormatString(prj, system); }
+        public FTTreeNode _f2ef7_(FTProject prj) { return GetInheritedFormatPage(prj); }
+        public DesignationFormat _f2ef8_(FTProject prj) { return GetDesignationFormat(prj); }
+        public bool _f2ecd_(SharedResources._c19f_ translations, FTProject prj) { return UpdateTranslation(translations, prj); }
+        public FTComponent[] _f19c6_(FTObject._c2f4_ type, bool only_free, long exclude_id, FTProject prj) { return GetPotentialTriConnectors(type, only_free, exclude_id, prj); }
+        public FTComponent[] _f30a7_() { return GetTerminalStrips(); }
+        public FTComponent[] _f30a8_() { return GetCables(); }
+        public static FTConnector[] _f2e1b_(FTComponent[] comps, long connector_id, TelriBex._c31a_ kb) { return FindConnectedConnectors(comps, connector_id, kb); }
+
+        private static void _f32c6_(FTCircuit._s18_ id_header_entry, List<FTCircuit._s18_> header_entries, Dictionary<string, bool> added_header_strings)
+        {
+            AddHeaderEntry(id_header_entry, header_entries, added_header_strings);
+        }
+    }
+}

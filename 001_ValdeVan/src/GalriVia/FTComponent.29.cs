@@ -1,0 +1,139 @@
+namespace GalriVia
+{
+    // The names under which callers use members of the nested parts of FTComponent (terminal,
+    // terminal strip, cable, cable bundle, DKI data, measuring, model, attributes, detailed
+    // designation) that the files declare under another name, and the fields no file held.
+    public partial class FTComponent
+    {
+        public partial class _c1c0_
+        {
+            public _c1c0_._c1c1_ _f34fe_ { get { return Source; } set { Source = value; } }
+            public _c1c0_._c1c1_ _f34ff_ { get { return Destination; } set { Destination = value; } }
+            public string _f1080_, _f39ea_, _f39eb_, _f39ed_, _f34ce_, GroupMemberships;
+            public _c1c1_ internalConnection { get { return Source; } set { Source = value; } }
+            public _c1c1_ externalConnection { get { return Destination; } set { Destination = value; } }
+            public string strip { get { return _f1080_; } set { _f1080_ = value; } }
+            public bool _f28fd_, _f1285_, _f39ec_;
+
+            public partial class _c1c1_
+            {
+                public long _f110e_ { get { return TargetId; } set { TargetId = value; } }
+                public string _f34f8_ { get { return TargetName; } set { TargetName = value; } }
+                public string _f34f9_ { get { return ComponentName; } set { ComponentName = value; } }
+                public string _f34fa_ { get { return ConnectorName; } set { ConnectorName = value; } }
+                public long[] _f34fb_ { get { return Ids; } set { Ids = value; } }
+            }
+        }
+        public partial class _c1c2_
+        {
+            public int _f39f0_(long t_id) { return GetTerminalNumber(t_id); }
+            public int _f39f1_(_c1c0_ td) { return FindTerminalIndex(td); }
+
+            public partial class _c1c3_
+            {
+                public long _fd4a_ { get { return Id; } set { Id = value; } }
+                public long iD { get { return Id; } set { Id = value; } }
+                public string _fd58_ { get { return Name; } set { Name = value; } }
+                public string _f39ee_ { get { return Label; } set { Label = value; } }
+                public bool _f39ef_ { get { return IsFree; } set { IsFree = value; } }
+            }
+        }
+        public partial class _c1c5_
+        {
+            public _c1c5_._c1c6_ _f39f7_ { get { return MainWire; } set { MainWire = value; } }
+            public bool _f39f8_ { get { return IsBundled; } set { IsBundled = value; } }
+            public int _f39f9_ { get { return Count; } set { Count = value; } }
+            public bool _f39fa_ { get { return Visible; } set { Visible = value; } }
+            public string _f39fb_ { get { return DefaultText; } set { DefaultText = value; } }
+            public string _f39fd_ { get { return Text; } set { Text = value; } }
+
+            public partial class _c1c6_
+            {
+                public long _f19be_ { get { return Id; } set { Id = value; } }
+                public long _f39f4_ { get { return StartId; } set { StartId = value; } }
+                public long _f39f5_ { get { return EndId; } set { EndId = value; } }
+                public string _f39f6_ { get { return Name; } set { Name = value; } }
+            }
+        }
+        public partial class _c1c7_
+        {
+            public int _f24d7_ { get { return Count; } set { Count = value; } }
+
+            public partial class _c1c8_
+            {
+                public long _fd4a_ { get { return Id; } set { Id = value; } }
+                public string _fd58_ { get { return Name; } set { Name = value; } }
+            }
+        }
+        public partial class _c1be_
+        {
+            public _c1be_._c1bf_[] _f39e8_ { get { return Entries; } set { Entries = value; } }
+
+            public partial class _c1bf_
+            {
+                public long _fd4a_ { get { return Id; } set { Id = value; } }
+                public string _f39e7_, _f406_;
+            }
+        }
+        public partial class _c1c9_
+        {
+            public string _f3a01_(SharedResources._c19f_ translations) { return GetDescription(translations); }
+            public int _f3a02_ { get { return AttributeCount; } }
+            public ComponentAttribute _f3a04_(string id_str, string name_str, string value_str, string comment_str) { return SetAttribute(id_str, name_str, value_str, comment_str); }
+            public ComponentAttribute _f3a05_(string id_str, string name_str) { return RenameAttribute(id_str, name_str); }
+            public bool _f3a06_(string id_str) { return RemoveAttribute(id_str); }
+            public ComponentAttribute _f3a07_(string name) { return GetAttributeByName(name); }
+            public ComponentAttribute _f3a08_(string id_str) { return GetAttribute(id_str); }
+            public void _f3a09_() { ClearAttributes(); }
+            public bool _f3a0b_ { get { return IsLocal; } set { IsLocal = value; } }
+            public ComponentAttribute _f3a0c_(long id) { return GetAttributeById(id); }
+            public System.Collections.Generic.List<ComponentAttribute> _f3a03_ { get { return Attributes; } set { Attributes = value; } }
+            public System.Collections.Generic.List<ComponentAttribute> attributes { get { return Attributes; } set { Attributes = value; } }
+            public System.Collections.Generic.List<ComponentAttribute> attribs { get { return Attributes; } set { Attributes = value; } }
+            public string _f1c96_, _f2ed4_;
+        }
+        public partial class _c1ca_
+        {
+            public static string _f3a26_(_c1ca_._c142_ type) { return GetMeasuringName(type); }
+            public long[] _f3a2d_ { get { return ConnectorIDs; } set { ConnectorIDs = value; } }
+            public string[] _f3a2e_ { get { return ConnectorNames; } set { ConnectorNames = value; } }
+            public int _f3a2f_ { get { return Digits; } set { Digits = value; } }
+            public bool _f3a30_ { get { return ShowUnit; } set { ShowUnit = value; } }
+            public bool _f3a31_ { get { return ShowName; } set { ShowName = value; } }
+            public bool _f3a32_ { get { return ShowValue; } set { ShowValue = value; } }
+            public _c1ca_._c142_ _f3a34_ { get { return MeasuringKind; } set { MeasuringKind = value; } }
+            public string _f3a35_ { get { return ErrorText; } set { ErrorText = value; } }
+            public bool _f3a36_ { get { return Recording; } set { Recording = value; } }
+            public bool _f3a37_ { get { return Selected; } set { Selected = value; } }
+            public bool _f3a38_ { get { return AutoScale; } set { AutoScale = value; } }
+            public double _f3a3a_ { get { return Resolution; } set { Resolution = value; } }
+            public FTUnitTime _f3a3b_ { get { return Format; } set { Format = value; } }
+            public bool _f3a33_;
+        }
+        public partial class _c1b9_
+        {
+            public FTKB._c1ec_._c21c_ GetParameterByName(string name) { return _f1641_(name); }
+            public string GetAttributeValue(string name) { return _f3960_(name); }
+            public FTKB._c1ec_._c21c_ SetAttributeValue(string name, bool val) { return _f3962_(name, val); }
+            public FTKB._c1ec_._c21c_ SetAttributeValue(string name, int val) { return _f3962_(name, val); }
+            public FTKB._c1ec_._c21c_ SetAttributeValue(string name, double val) { return _f3962_(name, val); }
+            public FTKB._c1ec_._c21c_ SetAttributeValue(string name, string val) { return _f3962_(name, val); }
+        }
+        public partial class _c1bb_
+        {
+            public string sym_type { get { return _f52a_; } set { _f52a_ = value; } }
+            public bool is_cross_reference { get { return _f3964_; } set { _f3964_ = value; } }
+        }
+        public partial class ComponentAttribute
+        {
+            public FTComponent component { get { return _f3970_; } set { _f3970_ = value; } }
+            public FTComponent layer { get { return _f3970_; } set { _f3970_ = value; } }
+        }
+        public partial class DetailedDesignation
+        {
+            public bool _f3257_ { get { return Show; } set { Show = value; } }
+            public string _f39c7_, _f39ca_;
+            public bool _f39cb_, _f39cc_;
+        }
+    }
+}

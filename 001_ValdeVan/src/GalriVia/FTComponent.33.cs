@@ -1,0 +1,58 @@
+namespace GalriVia
+{
+    // Names under which part 004 uses members of FTComponent, its graphics and FTConnector that
+    // the files declare under another name (matched by type, declaration order and use).
+    public partial class FTComponent
+    {
+        public FTCircuit._c162_<FTComponent> _f351d_(bool remove_relation = false) { return GetRelatedComponents(remove_relation); }
+        public bool _f399f_(FTCircuit._c165_[] layers) { return HasEditableLayer(layers); }
+        public FTComponent _f3a4e_() { return GetDimensionValueTextComponent(); }
+        public void _f3a17_() { ResizeDimension(); }
+        public void _f3a14_(bool update_dim_text) { UpdateDimensionValue(update_dim_text); }
+        public void _f39b3_(double diff_x, double diff_y) { UpdatePositionOfAttributesAndConnections(diff_x, diff_y); }
+        public bool _f3517_() { return RemoveConfigDataAttributes(); }
+        public ComponentAttribute _f3a77_(long id) { return GetAttribute(id); }
+        public System.Collections.Generic.List<FTComponent> _f3a69_() { return CollectLinkedComponents(); }
+        public System.Collections.Generic.HashSet<long> _f3a5e_() { return GetMarkedConnectorIds(); }
+        public int _f3a58_(FTObject._c2f4_ connector_type) { return CountConnectors(connector_type); }
+        public ComponentAttribute _f34eb_(string name_str) { return GetAttributeOrDefault(name_str); }
+        public ComponentAttribute[] attributes { get { return _aAllAttributes; } }
+        public ComponentAttribute[] Attributes { get { return _aAllAttributes; } }
+        public ComponentAttribute[] ComponentAttributes { get { return _aAllAttributes; } }
+
+        public partial class ComponentGraphics
+        {
+            public int _f3622_ { get { return sortIndex; } set { sortIndex = value; } }
+            public ComponentGraphics._f361c_ _f3521_ { get { return state_before_move; } set { state_before_move = value; } }
+            public void _f3655_() { ResetRects(); }
+            public void _f3654_(RectangleD rect) { SetRealRect(rect); }
+            public bool _f3626_ { get { return padding_enabled; } set { padding_enabled = value; } }
+            public bool _f3618_ { get { return flag2; } set { flag2 = value; } }
+            public void _f3531_(ComponentGraphics._f3522_ state) { ClearToBeUpdated(state); }
+            public void _f3531_(int antimask) { ClearToBeUpdated(antimask); }
+            public bool _f352e_ { get { return NothingToBeUpdated; } }
+            public long _f352a_ { get { return mIndex; } set { mIndex = value; } }
+        }
+
+        public partial class _c1ca_
+        {
+            public static bool _f3a28_(_c1ca_._c142_ type) { return IsFluidMeasuring(type); }
+            public static bool _f3a29_(_c1ca_._c142_ type) { return IsElectricMeasuring(type); }
+            public static bool _f3a2a_(_c1ca_._c142_ type) { return IsPotentialMeasuring(type); }
+            public static bool _f3a2b_(_c1ca_._c142_ type, long con1ID, long con2ID, long con3ID) { return LacksConnectors(type, con1ID, con2ID, con3ID); }
+            public FTObject._c2f4_ _c2f4_ { get { return Domain; } }
+        }
+
+        public partial class DetailedDesignation
+        {
+            public static DetailedDesignation _f39db_(string new_value, FTProject prj, FTCircuit circ, DetailedDesignation ori_dsg, bool set_to_default) { return Parse(new_value, prj, circ, ori_dsg, set_to_default); }
+        }
+    }
+
+    public partial class FTConnector
+    {
+        public bool _f3a83_ { get { return is_unattached; } }
+        public bool _f3a80_(FTCircuit._c162_<FTComponent> comps) { return IsConnectionWithoutSysoptThere(comps); }
+        public bool _f3a80_(System.Collections.Generic.Dictionary<FTConnector, FTComponent> connectors, System.Collections.Generic.Dictionary<FTConnector, PointD> origins_list) { return IsConnectionWithoutSysoptThere(connectors, origins_list); }
+    }
+}

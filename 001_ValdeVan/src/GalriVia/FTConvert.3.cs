@@ -1,0 +1,52 @@
+namespace GalriVia
+{
+    // The unit lists, checks and parsers of FTConvert under the names the unit converters of
+    // Options/ftunitconverter.cs (the converters MeasureOption works with) call them.
+    public static partial class FTConvert
+    {
+        public static bool isShortLengthUnit(string unit) { return UnitLengthCheck(unit); }
+        public static string[] ListOfShortLengthUnits() { return GetUnitLengthList(); }
+        public static bool IsTemperatureUnit(string unit) { return UnitTempCheck(unit); }
+        public static string[] ListOfTemperatureUnits() { return GetUnitTempList(); }
+        public static FTUnitTemp GetFTUnitTemperature(string unit_str) { return GetFTUnitTemp(unit_str); }
+        public static bool IsPressureUnit(string unit) { return UnitPressCheck(unit); }
+        public static string[] ListOfPressureUnits() { return GetUnitPressList(); }
+        public static FTUnitPress GetFTUnitPressure(string unit_str) { return GetFTUnitPress(unit_str); }
+        public static bool IsDensityUnit(string unit) { return UnitDensityCheck(unit); }
+        public static string[] ListOfDensityUnits() { return GetUnitDensityList(); }
+        public static bool isKinematicViscosityUnit(string unit) { return UnitViscosityDynCheck(unit); }
+        public static string[] ListOfKinematicViscosityUnits() { return GetUnitViscosityDynList(); }
+        public static FTUnitViscosityDyn GetFTUnitKinematicViscosity(string unit_str) { return GetFTUnitViscosityDyn(unit_str); }
+        public static bool IsSpecificHeatUnit(string unit) { return UnitSpecSpeedCheck(unit); }
+        public static string[] ListOfSpecificHeatUnits() { return GetUnitSpecSpeedList(); }
+        public static FTUnitSpecSpeed GetFTUnitSpecificHeat(string unit_str) { return GetFTUnitSpecSpeed(unit_str); }
+        public static bool isAccelerationUnit(string unit) { return UnitAccelerationCheck(unit); }
+        public static string[] ListOfAccelerationUnits() { return GetUnitAccelerationList(); }
+        public static bool isVelocityUnit(string unit) { return UnitVelocityCheck(unit); }
+        public static string[] ListOfVelocityUnits() { return GetUnitVelocityList(); }
+        public static bool IsForceUnit(string unit) { return UnitForceCheck(unit); }
+        public static string[] ListOfForceUnits() { return GetUnitForceList(); }
+        public static bool IsCurrentUnit(string unit) { return UnitCurrentCheck(unit); }
+        public static string[] ListOfCurrentUnits() { return GetUnitCurrentList(); }
+        public static bool IsVoltageUnit(string unit) { return UnitVoltageCheck(unit); }
+        public static string[] ListOfVoltageUnits() { return GetUnitVoltageList(); }
+        public static bool IsMassUnit(string unit) { return UnitMassCheck(unit); }
+        public static string[] ListOfMassUnits() { return GetUnitMassList(); }
+        public static bool isVolumeUnit(string unit) { return UnitVolumeCheck(unit); }
+        public static string[] ListOfVolumeUnits() { return GetUnitVolumeList(); }
+        public static bool IsFlowRateUnit(string unit) { return UnitFlowCheck(unit); }
+        public static string[] ListOfFlowRateUnits(bool pneu_units) { return GetUnitFlowList(pneu_units); }
+        public static FTUnitFlow GetFTUnitFlowRate(string unit_str) { return GetFTUnitFlow(unit_str); }
+        public static bool IsPercentUnit(string unit) { return UnitPercCheck(unit); }
+        public static string[] ListOfPercentUnits() { return GetUnitPercList(); }
+        public static FTUnitPerc GetFTUnitPercent(string unit_str) { return GetFTUnitPerc(unit_str); }
+        public static bool IsRpmUnit(string unit) { return UnitRotSpeedCheck(unit); }
+        public static string[] ListOfRpmUnits() { return GetUnitRotSpeedList(); }
+        public static FTUnitRotSpeed GetFTUnitRpm(string unit_str) { return GetFTUnitRotSpeed(unit_str); }
+        public static bool IsTimeUnit(string unit) { return UnitTimeCheck(unit); }
+        public static string[] ListOfTimeUnits() { return GetUnitTimeList(); }
+
+        /// <summary>Profile tokens are stored as the hex of their UTF-8 text.</summary>
+        public static string S2T(string hex) { return HexToString(hex); }
+    }
+}

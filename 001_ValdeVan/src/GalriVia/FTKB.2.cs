@@ -1,0 +1,151 @@
+using System.Collections.Generic;
+
+namespace GalriVia
+{
+    // The names the readers, writers and drawing code use for members of the knowledge base.
+    public partial class FTKB
+    {
+        public Dictionary<string, FTComponent> _f22ea_ { get { return Components; } set { Components = value; } }
+        public bool _f3e3b_ { get { return HasClasses; } }
+        public _c1ec_ _f3e2e_(string mo_name) { return GetClass(mo_name); }
+        public _c1ec_ _f3e2e_(FTComponent comp) { return GetClass(comp); }
+        public _c1ec_ _f3e3d_(string alias) { return GetClassByAlias(alias); }
+
+        // The knowledge-base reader (XMLInOut.19.cs) adds classes and the grafcet existence
+        // conditions under these names.
+        public _c1ec_ AddClass(string ident, _c1ec_ father, int version, bool create) { return GetClass(ident, father, version, create); }
+        public List<KBHint> Conditions { get { return Hints; } }
+
+        /// <summary>
+        /// Description of an element's fields as a project file lists them
+        /// (ProjectFile.ProjectData.SubSheet.Connector.Attributes); only the connector field is
+        /// used, and only by the comparison FTCompare.ConnectorEqual.
+        /// </summary>
+        public static class ElementDescription
+        {
+            public class ConnectorField
+            {
+                /// <summary>Name of the field, the key it is listed under.</summary>
+                public string name;
+                /// <summary>The connector type the field stands for.</summary>
+                public string connector_type;
+
+                public string GetConnectorType() { return connector_type; }
+            }
+        }
+
+        public partial class _c1ec_
+        {
+            public int _f3d29_ { get { return version; } set { version = value; } }
+            /// <summary>The picture a class maps a model's picture to (the class found by the picture's alias).</summary>
+            public string _f3d27_ { get { return Picture; } set { Picture = value; } }
+            public List<_c1ec_> classes { get { return Children ?? new List<_c1ec_>(); } }
+
+            // Class properties the knowledge-base reader (XMLInOut.19.cs) sets.
+            public string Label;
+            public bool exclude_from_release_version;
+            public string _use_random_control;
+            public string _help_id;
+            public string Opened;
+            public bool one_per_file;
+            public bool is_fixed;
+            public int file_version;
+            public string help_resource_id;
+
+            /// <summary>Extras and variables of a class are its slots; GetSlotString(name, n) reads the n-th extra back.</summary>
+            public void AddExtra(string slot_name, string value) { AddSlotString(slot_name, value); }
+            public void SetStringVar(string slot_name, string value) { SetSlotString(slot_name, value); }
+            public void SetIntVar(string slot_name, int value) { SetSlotInt(slot_name, value); }
+            public void SetBoolVar(string slot_name, bool value) { SetSlotBool(slot_name, value); }
+            public string _f25de_(string slot_name) { return GetSlotString(slot_name); }
+            public string _f25de_(string slot_name, int n) { return GetSlotString(slot_name, n); }
+
+            // A parameter element of the knowledge base: ident, label ("name"), unit, model unit ("mo-unit"), value, range, start value.
+            public FTParameterReal AddSlot(string name, string label, string unit_str, string mo_unit_str, double value, double min, double max) { return Labeled(AddParameter(name, null, unit_str, mo_unit_str, value, min, max), label); }
+            public FTParameterReal AddSlot(string name, string label, string unit_str, string mo_unit_str, double value, double min, double max, double start_value) { return Labeled(AddParameter(name, null, unit_str, mo_unit_str, value, min, max, start_value), label); }
+            public FTParameterInt AddSlot(string name, string label, int value, int min, int max) { return Labeled(AddParameter(name, null, value, min, max), label); }
+            public FTParameterInt AddSlot(string name, string label, int value, int min, int max, int start_value) { return Labeled(AddParameter(name, null, value, min, max, start_value), label); }
+            public FTParameterString AddSlot(string name, string label, string value) { return Labeled(AddParameter(name, null, value), label); }
+            public FTParameterString AddSlot(string name, string label, string value, string start_value) { return Labeled(AddParameter(name, null, value, start_value), label); }
+            public FTParameterBool AddSlot(string name, string label, bool value) { return Labeled(AddParameter(name, null, value), label); }
+            public FTParameterBool AddSlot(string name, string label, bool value, bool start_value) { return Labeled(AddParameter(name, null, value, start_value), label); }
+
+            private static T Labeled<T>(T parameter, string label) where T : _c21c_
+            {
+                if (parameter != null && !string.IsNullOrEmpty(label))
+                    parameter.label = label;
+                return parameter;
+            }
+
+            // Per-parameter settings of the knowledge base under the reader's names.
+            public bool AddDomainList(string param_name, Dictionary<string, int> domain_values) { SetValueMapping(param_name, domain_values); return true; }
+            public bool AddEveryDomainAccess(string param_name, string tag_str, bool sim_var, bool is_link) { return SetParameterKind(param_name, tag_str, sim_var, is_link); }
+            public bool AddValidityIndex(string param_name, int index) { return SetParameterIndex(param_name, index); }
+            public bool AddPeriodicity(string param_name, double latency) { return SetParameterLatency(param_name, latency); }
+            public bool AddOffsetIdentifier(string param_name, double factor) { return SetParameterFactor(param_name, factor); }
+            public bool AddUseRandomControl(string param_name) { return MarkParameter(param_name); }
+
+            public abstract partial class _c21c_
+            {
+                public _f3da0_ _f3da1_ { get { return Kind; } set { Kind = value; } }
+                /// <summary>The parameter's own name (the key it is usually stored under).</summary>
+                public string _f1d35_ { get { return name; } set { name = value; } }
+                /// <summary>Caption and alias of the parameter.</summary>
+                public string _f66e_ { get { return label; } set { label = value; } }
+                public string _f1653_ { get { return display_name; } set { display_name = value; } }
+                public int _f1574_ { get { return order; } set { order = value; } }
+                /// <summary>The control a game controller works the parameter with: label, step-wise flag (index), range.</summary>
+                public string _f1657_ { get { return ControllerLabel; } set { ControllerLabel = value; } }
+                public int _f3db2_ { get { return ControllerIndex; } set { ControllerIndex = value; } }
+                public double _f3db3_ { get { return ControllerMin; } set { ControllerMin = value; } }
+                public double _f3db4_ { get { return ControllerMax; } set { ControllerMax = value; } }
+                public OpcBinding _f3dac_ { get { return opc; } set { opc = value; } }
+                /// <summary>Set when the value is not valid and the alternate (recommended) value applies.</summary>
+                public bool _f3da6_ { get { return UseAlternateValue; } set { UseAlternateValue = value; } }
+
+                public ParameterUnit _f1075_ { get { return mo_unit; } set { mo_unit = value; } }
+                public int min_tag_level { get { return order; } set { order = value; } }
+                // Further texts and controller settings of the knowledge base.
+                public string info;
+                public string hint;
+                public bool customizable;
+                public string controller_sync_download;
+                public string controller_offline_default;
+
+                public string _f3e01_() { return GetKindTag(); }
+                public string _f3e15_(int decimals) { return GetValueString(decimals); }
+                public double _f5a1c_(string unit_str) { return GetMinValue(unit_str); }
+                public double _f5a1d_(string unit_str) { return GetMaxValue(unit_str); }
+
+                public partial class OpcBinding
+                {
+                    public string _f66f_ { get { return server_name; } set { server_name = value; } }
+                    public string _f670_ { get { return server_url; } set { server_url = value; } }
+                    public string _f3db0_ { get { return variable; } set { variable = value; } }
+                }
+            }
+
+            public partial class FTParameterReal
+            {
+                public string _f3e14_(int decimals) { return GetAlternateValueString(decimals); }
+                /// <summary>Sets the alternate (recommended) value, in the parameter's unit.</summary>
+                public void _f3e12_(double val) { SetAlternateValue(val); }
+            }
+
+            public partial class FTParameterInt
+            {
+                public int _fa87_ { get { return int_val; } set { int_val = value; } }
+            }
+
+            public partial class FTParameterString
+            {
+                public string _f3e1e_ { get { return string_val; } set { string_val = value; } }
+            }
+
+            public partial class FTParameterBool
+            {
+                public bool _f3e09_ { get { return bool_val; } set { bool_val = value; } }
+            }
+        }
+    }
+}

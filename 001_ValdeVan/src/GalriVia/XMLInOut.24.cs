@@ -1,0 +1,224 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.IO;
+
+namespace GalriVia
+{
+    // Reader and writer helpers that the XMLInOut pieces call under one name and declare under
+    // another (or not at all): lookups by XML id, the binary coordinate blocks, and the entry points
+    // the host programs use.
+    public partial class XMLInOut
+    {
+        /// <summary>Component of a drawing by its XML id ("O" + number as the writer stores it), or null.</summary>
+        private FTComponent _f4a09_(Dictionary<string, FTComponent> components_by_xml_id, string xml_id)
+        {
+            FTComponent component;
+            if (xml_id != null && components_by_xml_id != null && components_by_xml_id.TryGetValue(xml_id, out component))
+                return component;
+            return null;
+        }
+
+        private FTComponent _f4a09_(Dictionary<string, FTComponent> components_by_xml_id, long id)
+        {
+            return _f4a09_(components_by_xml_id, "O" + id.ToString());
+        }
+
+        /// <summary>Line of a drawing by the number of its XML id ("O" + number), or null.</summary>
+        private static FTLine _f4a0a_(Dictionary<string, FTLine> lines_by_xml_ids, long id)
+        {
+            FTLine line;
+            if (lines_by_xml_ids != null && lines_by_xml_ids.TryGetValue("O" + id.ToString(), out line))
+                return line;
+            return null;
+        }
+
+        /// <summary>
+        /// The binary coordinate block of shapes: the doubles in machine byte order, 8 bytes each.
+        /// _f4a50_ reads count values starting at value index offset.
+        /// </summary>
+        private static byte[] _f4a4f_(double[] values, int data_size)
+        {
+            byte[] data = new byte[data_size];
+            for (int i = 0; i < values.Length && (i + 1) * 8 <= data_size; i++)
+                Buffer.BlockCopy(BitConverter.GetBytes(values[i]), 0, data, i * 8, 8);
+            return data;
+        }
+
+        private static double[] _f4a50_(byte[] data, int count, int offset)
+        {
+            double[] values = new double[count];
+            for (int i = 0; i < count; i++)
+                values[i] = BitConverter.ToDouble(data, (offset + i) * 8);
+            return values;
+        }
+
+        private void _f4a0c_(FTConnector con, List<_c27c_> displays) { ReadConnectorAttributes(con, displays); }
+
+        private void _f4a45_(FTCircuit circ) { RemapLinkedIds(circ); }
+
+        private void _f4a6f_(FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle frameStyle) { WriteFrameStyle(frameStyle); }
+
+        /// <summary>Writes the required symbols of a component as the reader _f4947_ reads them back.</summary>
+        private void _f49e1_(List<_c225_> requirements)
+        {
+            foreach (_c225_ requirement in requirements)
+            {
+                _f48db_(_f46a1_);
+                if (!string.IsNullOrEmpty(requirement._f52a_))
+                    _f48d8_(_f4736_, requirement._f52a_);
+                _f48d8_(_f4715_, requirement.symbol ?? "");
+                _f48d8_(_f4696_, requirement.connector ?? "");
+                if (requirement.count != 1)
+                    _f48b1_(_f4698_, requirement.count);
+                if (!string.IsNullOrEmpty(requirement._f3e41_))
+                    _f48d8_(_f4699_, requirement._f3e41_);
+                output.WriteEndElement();
+            }
+        }
+
+        /// <summary>Texts of the language tables keep a line break as the two characters \n.</summary>
+        private static string _f499a_(string text)
+        {
+            return text.Replace("\\n", "\n");
+        }
+
+        /// <summary>The language part of a catalogue that is split into a common and a language file: the full catalogue.</summary>
+        private bool _f49d7_(List<DkiDbStruct> dki_list, string dki_version, string filename)
+        {
+            return _f49d3_(dki_list, dki_version, filename, false);
+        }
+
+        /// <summary>Reads a language table (lang.db): texts per language code and string id, and the languages it holds.</summary>
+        public Dictionary<string, SharedResources._c19e_> _f4998_(string filename, out AdoDb._s15_[] lang_defs)
+        {
+            List<string> prog_ids, sym_ids, lang_ids;
+            string[] prog_langs, sym_langs, lang_langs;
+            return ReadLanguageStrings(filename, new Dictionary<string, SharedResources._c19e_>(), out lang_defs, out prog_ids, out prog_langs, out sym_ids, out sym_langs, out lang_ids, out lang_langs, false, false, null);
+        }
+
+        /// <summary>Same, also collecting the string ids and languages of each table of the file.</summary>
+        public Dictionary<string, SharedResources._c19e_> _f4998_(string filename, out List<string> prog_string_ids, out string[] prog_string_langs, out List<string> sym_string_ids, out string[] sym_string_langs, out List<string> lang_string_ids, out string[] lang_string_langs, string forced_langs, out AdoDb._s15_[] lang_defs)
+        {
+            return ReadLanguageStrings(filename, new Dictionary<string, SharedResources._c19e_>(), out lang_defs, out prog_string_ids, out prog_string_langs, out sym_string_ids, out sym_string_langs, out lang_string_ids, out lang_string_langs, true, false, forced_langs);
+        }
+
+        /// <summary>Reads the knowledge base of component types (compat.kb).</summary>
+        public FTKB _f4af1_(string filename) { return InputXMLDB(filename); }
+
+        private bool OpenXMLDB(string filename) { return _f48a8_(filename); }
+        private bool OpenXMLDB(MemoryStream ms) { return _f48a7_(ms.ToArray()); }
+
+        // The attribute helpers under the names the knowledge-base reader (XMLInOut.19.cs) uses.
+        private string GetStringAtr(string internal_name, string default_value) { return _f48e3_(internal_name, default_value); }
+        private int GetIntAtr(string internal_name, int default_value) { return _f48ff_(internal_name, default_value); }
+        private bool GetBoolAtr(string internal_name, bool default_value) { return _f4908_(internal_name, default_value); }
+        private double GetDoubleAtr(string internal_name, double default_value) { return _f48dd_(internal_name, default_value); }
+        private bool StartElement(string internal_name) { return _f48db_(internal_name); }
+        private bool WriteAttribute(string internal_name, string value) { return _f48d8_(internal_name, value); }
+        private void UnknownTag() { _f2c27_(); }
+
+        /// <summary>The main circuit reader (ReadFromFile) under the names its callers use.</summary>
+        public FTCircuit _f4a0d_(string filename, string tbn_folder_path, Dictionary<string, FTCircuit> sym_lib_graphics, bool sym_part_list_only, BackgroundWorker worker)
+        {
+            return ReadFromFile(filename, tbn_folder_path, sym_lib_graphics, sym_part_list_only, worker);
+        }
+
+        public FTCircuit ReadCircuit(string filename, string tbn_folder_path, Dictionary<string, FTCircuit> sym_lib_graphics, bool sym_part_list_only, BackgroundWorker worker)
+        {
+            return ReadFromFile(filename, tbn_folder_path, sym_lib_graphics, sym_part_list_only, worker);
+        }
+
+        public Bitmap ReadPreview(string filename) { return _f4a07_(filename); }
+
+        // Points as text the way the writer stores coordinates: "x,y" in invariant form, and point
+        // lists as such pairs separated by blanks. Text that does not parse gives the default.
+        public static string PointFToString(PointF p)
+        {
+            return string.Format(nfi, "{0:G},{1:G}", p.X, p.Y);
+        }
+
+        public static PointF StringToPointF(string text, PointF default_value)
+        {
+            try
+            {
+                string[] xy = text.Split(',');
+                if (xy.Length == 2)
+                    return new PointF(float.Parse(xy[0], nfi), float.Parse(xy[1], nfi));
+            }
+            catch
+            {
+            }
+            return default_value;
+        }
+
+        public static string PointFArrayToString(PointF[] points)
+        {
+            if (points == null)
+                return string.Empty;
+            string[] items = new string[points.Length];
+            for (int i = 0; i < points.Length; i++)
+                items[i] = PointFToString(points[i]);
+            return string.Join(" ", items);
+        }
+
+        public static PointF[] StringToPointFArray(string text, PointF[] default_value)
+        {
+            try
+            {
+                string[] items = text.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                PointF[] points = new PointF[items.Length];
+                for (int i = 0; i < items.Length; i++)
+                {
+                    string[] xy = items[i].Split(',');
+                    points[i] = new PointF(float.Parse(xy[0], nfi), float.Parse(xy[1], nfi));
+                }
+                return points;
+            }
+            catch
+            {
+            }
+            return default_value;
+        }
+
+        public FTProject XMLReadProject(string filename) { return XMLReadProject(filename, (FTCircuit[])null); }
+
+        /// <summary>The thumbnail entry points under the names and forms their callers use.</summary>
+        public Bitmap MakeThumb(string filename, Graphics g, int w, int h, bool force_width, BackgroundWorker bw)
+        {
+            FTProject preview_prj;
+            return MakeThumb(filename, g, w, h, force_width, out preview_prj, bw);
+        }
+
+        public Bitmap OpenXMLInProject(string filename, Graphics g, int w, int h, bool force_width, out FTProject preview_prj, BackgroundWorker bw, byte[] bytes)
+        {
+            return MakeThumb(filename, g, w, h, force_width, out preview_prj, bw, bytes);
+        }
+
+        /// <summary>Whether a buffer holds a drawing the readers take: XML text, or gzip-packed or encrypted XML.</summary>
+        private static bool IsELStream(byte[] bytes)
+        {
+            if (bytes == null || bytes.Length < 2)
+                return false;
+            if (bytes[0] == 0x1f && bytes[1] == 0x8b)
+                return true;
+            byte[] header = SharedResources._f33a4_;
+            if (header != null && bytes.Length >= header.Length)
+            {
+                bool encrypted = true;
+                for (int i = 0; i < header.Length && encrypted; i++)
+                    encrypted = bytes[i] == header[i];
+                if (encrypted)
+                    return true;
+            }
+            string text = System.Text.Encoding.UTF8.GetString(bytes, 0, Math.Min(bytes.Length, 64)).TrimStart('\uFEFF', ' ', '\r', '\n', '\t');
+            return text.StartsWith("<");
+        }
+
+        // The element names of the settings documents of a profile.
+        private static string xml_menu_name { get { return _f4858_; } }
+        private static string xml_options_name { get { return _f4859_; } }
+        private static string xml_comp_lib_name { get { return _f485a_; } }
+    }
+}

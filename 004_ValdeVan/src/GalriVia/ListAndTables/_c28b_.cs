@@ -1,0 +1,15 @@
+using ValdeVan.Common;
+
+namespace GalriVia.ListAndTables
+{
+    /// <summary>
+    /// The factory of reference resolvers (ReferenceWithQuotedTextResolverFactory) under the name the table dialogs use.
+    /// </summary>
+    public abstract class _c28b_ : ReferenceWithQuotedTextResolverFactory
+    {
+        public static IReferencesResolver _f4b17_(FTProject project, FTCircuit circuit)
+        {
+            return CreateReferenceResolver(project, circuit);
+        }
+    }
+}

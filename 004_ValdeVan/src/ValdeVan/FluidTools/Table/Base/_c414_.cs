@@ -1,0 +1,13 @@
+namespace ValdeVan.FluidTools.Table.Base
+{
+    /// <summary>
+    /// The CSV export options (CsvExportParams) under the name the export dialog uses.
+    /// </summary>
+    public class _c414_ : CsvExportParams
+    {
+        /// <summary>
+        /// Each field is put in double quotes (UseTextQualifier).
+        /// </summary>
+        public bool _f63c1_ { get { return UseTextQualifier; } set { UseTextQualifier = value; } }
+    }
+}

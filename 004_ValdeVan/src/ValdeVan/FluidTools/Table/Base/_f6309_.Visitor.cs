@@ -1,0 +1,9 @@
+namespace ValdeVan.FluidTools.Table.Base
+{
+    /// <summary>
+    /// A visitor of a table's objects (ITableVisitor) under the name the table renderers use.
+    /// </summary>
+    public interface _f6309_ : ITableVisitor
+    {
+    }
+}

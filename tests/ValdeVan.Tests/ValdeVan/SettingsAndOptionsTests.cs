@@ -1,0 +1,56 @@
+using System.IO;
+using System.Collections.Generic;
+using ValdeVan.FluidTools.Config.Base.IO;
+using ValdeVan.FluidTools.Config.Base.Options;
+using Xunit;
+
+namespace ValdeVan.Tests.ValdeVan
+{
+    public class SettingsAndOptionsTests
+    {
+        private static OptionsCollection CreateOptions()
+        {
+            var options = new OptionsCollection();
+            options.Add(new IntegerOption("grid", 5, 0, 100));
+            options.Add(new StringOption("user", "nobody"));
+            options.Add(new BoolOption("snap", false));
+            return options;
+        }
+
+        [Fact]
+        public void OptionValuesWrittenAsXmlAreReadBack()
+        {
+            var saved = CreateOptions();
+            Assert.True(saved["grid"].SetNewValue("42"));
+            Assert.True(saved["user"].SetNewValue("Jane Doe"));
+            Assert.True(saved["snap"].SetNewValue("True"));
+
+            var stream = new MemoryStream();
+            Assert.True(saved.SaveValues(new Settings().WriteToXmlStream(stream)));
+
+            var loaded = CreateOptions();
+            stream.Position = 0;
+            Assert.True(loaded.LoadValues(new Settings().ReadFromXmlStream(stream)));
+
+            Assert.Equal(42, ((IntegerOption)loaded["grid"]).Value);
+            Assert.Equal("Jane Doe", ((StringOption)loaded["user"]).Value);
+            Assert.True(((BoolOption)loaded["snap"]).Value);
+        }
+
+        [Fact]
+        public void OptionsOnlyTakeAllowedValues()
+        {
+            var mode = new IntegerOption("mode", 1) { ValueRange = new List<int> { 1, 2, 3 } };
+            Assert.False(mode.SetNewValue("4"));
+            Assert.False(mode.SetNewValue("two"));
+            Assert.Equal(1, mode.Value);
+            Assert.True(mode.SetNewValue("3"));
+            Assert.Equal(3, mode.Value);
+
+            // A decimal comma is read as a point and the value keeps the option's decimal places.
+            var width = new DoubleOption("width", 1.0, 1);
+            Assert.True(width.SetNewValue("2,46"));
+            Assert.Equal(2.5, width.Value);
+        }
+    }
+}
