@@ -19,11 +19,9 @@ namespace TFOptions { }
 namespace ValdeVan.Common.Forms { }
 namespace ValdeVan.Common.Generics { }
 namespace ValdeVan.FluidDrawing.Controls { }
-namespace ValdeVan.FluidTools.Base { }
 namespace ValdeVan.FluidTools.Common.Information { }
 namespace ValdeVan.FluidTools.Config.Base.DocMgmt { }
 namespace ValdeVan.FluidTools.Config.Base.Options.OptionList { }
-namespace ValdeVan.FluidTools.Config.Common { }
 namespace ValdeVan.FluidTools.Config.Controls.Generic { }
 namespace ValdeVan.FluidTools.Config.Controls.Interfaces { }
 namespace ValdeVan.FluidTools.Config.Controls.Utilities.ComponentAttributes.Features { }
@@ -32,5 +30,4 @@ namespace ValdeVan.FluidTools.Config.Information { }
 namespace ValdeVan.FluidTools.Config.Utilities { }
 namespace ValdeVan.FluidTools.Config.Utils { }
 namespace ValdeVan.FluidTools.FlexList.Base.Drawing.Frames { }
-namespace ValdeVan.FluidTools.FlexList.Base.StaticPositionNumbers { }
 namespace ValdeVan.FluidTools.Table.Properties { }

@@ -103,11 +103,11 @@ namespace DsgnCtrl
            
             // Every attribute name used on any component in the project is collected first,
             // because the RowsAdded handler reads this set when it fills the aspect lists.
-            foreach (FTCircuit circuit in project.circuits)
+            foreach (FTCircuit circuit in project._f43b0_())
             {
                 foreach (FTComponent comp in circuit.Components)
                 {
-                    foreach (FTComponent.ComponentAttribute attr in comp.ComponentAttributes)
+                    foreach (FTComponent.ComponentAttribute attr in comp._f351c_)
                     {
                         attribs.Add(attr.name);
                     }

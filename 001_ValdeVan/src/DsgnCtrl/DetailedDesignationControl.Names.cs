@@ -16,5 +16,29 @@ namespace DsgnCtrl
 		public TextBox _fa0e_ => textBoxPrefix;
 		public TextBox _fa0f_ => textBoxPostfix;
 		public CheckBox _fa10_ => checkBoxDefaultPrefixPostfix;
+
+		// The suppress box, the free-text box (the tag typed in Free mode), the computed full tag, the
+		// read-only tag, the parent and primary symbol IDs, the line-enumeration mode and the
+		// toggle-only setup of multiple selections.
+		public CheckBox _f415_ => checkBoxSuppressIht;
+		public TextBox _f9e1_ => textBoxPostInstallation;
+		public string _f9df_ => full_tag;
+		public string _f9e7_ { set { tagset = value; } }
+		public long _f9e8_ { set { _id_of_container_ = value; } }
+		public long _f9e9_ { set { container_module_id = value; } }
+		public bool _f9ee_ { get { return toggle_only; } set { toggle_only = value; } }
+		public void _f9ef_() { set_as_toggle_only(); }
+
+		// The same fields under the names of the detailed designation dialog: plant = installation,
+		// function = circuit part, object ID = the free-text box with the suppress box.
+		public string Designation => full_tag;
+		public TextBox textBoxPlant => textBoxIInst;
+		public TextBox textBoxLocation => textBoxIPlc;
+		public TextBox textBoxFunction => textBoxIPid;
+		public TextBox textBoxObjectID => textBoxPostInstallation;
+		public CheckBox checkBoxPlant => checkBoxIIns;
+		public CheckBox checkBoxLocation => checkBoxIPlc;
+		public CheckBox checkBoxFunction => checkBoxIPid;
+		public CheckBox checkBoxObjectID => checkBoxSuppressIht;
 	}
 }

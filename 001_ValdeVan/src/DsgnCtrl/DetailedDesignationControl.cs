@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using GalriVia;
 using TelriBex;
-using sdtclass = TelriBex.DomainTools;
+using sdtclass = TelriBex.LongKeyboard;
 
 namespace DsgnCtrl
 {
@@ -97,7 +97,7 @@ namespace DsgnCtrl
 				}
 				else
 				{
-					if (circ.ProjectIsOrigin)
+					if (prj != null && prj._f2e71_(circ))
 					{
 						checkBoxIPid.Text = SharedResources.TransProg("~OptionInheritFromProject");
 						checkBoxIPlc.Text = SharedResources.TransProg("~OptionInheritFromProject");
@@ -123,7 +123,7 @@ namespace DsgnCtrl
 			{
 				// Before Setup there is no designation, so the value is dropped.
 				if (detailed_designation_original == null) return;
-				detailed_designation_original.designation_prefix_from_module_id = value;
+				detailed_designation_original._f14d8_ = value;
 				OnModuleSettingsChanged();
 				UpdateFullComponentIDPreview();
 			}
@@ -247,7 +247,7 @@ namespace DsgnCtrl
 			// Combo layout depends on this flag. When it is false the entries are 0 Free, 1
 			// Fluidics, 2 Electric, 3 UserDefined. When it is true they are 0 Free, 1 UserDefined.
 			// A toggle-only blank entry is always last.
-			_hide_fluidics_and_electrics_if_common = hide_fluidics_and_electrics_if_common && circuit.GetCurrentDesignationFormat(project).common_system;
+			_hide_fluidics_and_electrics_if_common = hide_fluidics_and_electrics_if_common && circuit._f2ef8_(project).IsUniform;
 
 			// The panel edits this clone, so c_dsg is left unchanged.
 			detailed_designation_original = c_dsg.Clone();
@@ -264,7 +264,7 @@ namespace DsgnCtrl
 
 			comboBoxDsgSys.Items.Add(SharedResources.TransProg("~OptionUserDefined"));
 
-			if (detailed_designation_original.supports_custom_tag)
+			if (detailed_designation_original._f39ce_)
 			{
 				if (!_hide_fluidics_and_electrics_if_common && detailed_designation_original.designating_system == FTComponent.DesignatingSystem.FluidicCircuits)
 				{
@@ -292,15 +292,15 @@ namespace DsgnCtrl
 				}
 				// The value "\0" for both prefix and postfix means the default prefix and postfix
 				// are used. If either one holds real text, the default box starts unchecked.
-				checkBoxDefaultPrefixPostfix.Checked = detailed_designation_original.user_defined_prefix == "\0" && detailed_designation_original.user_defined_postfix == "\0";
-				if (detailed_designation_original.user_defined_prefix !=  "\0")
+				checkBoxDefaultPrefixPostfix.Checked = detailed_designation_original._f39c7_ == "\0" && detailed_designation_original._f39ca_ == "\0";
+				if (detailed_designation_original._f39c7_ !=  "\0")
 				{
-					textBoxPrefix.Text = detailed_designation_original.user_defined_prefix;
+					textBoxPrefix.Text = detailed_designation_original._f39c7_;
 
 				}
-				if (detailed_designation_original.user_defined_postfix != "\0")
+				if (detailed_designation_original._f39ca_ != "\0")
 				{
-					textBoxPostfix.Text = detailed_designation_original.user_defined_postfix;
+					textBoxPostfix.Text = detailed_designation_original._f39ca_;
 				}
 				
 
@@ -311,13 +311,13 @@ namespace DsgnCtrl
 				comboBoxDsgSys.SelectedIndex = 0;
 				checkBoxDefaultPrefixPostfix.Checked = true;
 			}
-			textBoxIInst.Text = detailed_designation_original.fixed_post_installation;
-			textBoxIPid.Text = detailed_designation_original.fixed_installation;
+			textBoxIInst.Text = detailed_designation_original._f1292_;
+			textBoxIPid.Text = detailed_designation_original._f1294_;
 			if (textBoxPostInstallation!=null)
 			{
-				if (detailed_designation_original.supports_custom_tag)
+				if (detailed_designation_original._f39ce_)
 				{
-					textBoxPostInstallation.Text = detailed_designation_original.user_defined_full_tag;
+					textBoxPostInstallation.Text = detailed_designation_original._f39c9_;
 				}
 				else
 				{
@@ -327,15 +327,15 @@ namespace DsgnCtrl
 			}
 			if (textBoxIPlc !=  null)
 			{
-				textBoxIPlc.Text = detailed_designation_original.fixed_location;
+				textBoxIPlc.Text = detailed_designation_original._f1293_;
 			}
 			  
 			// Changing these Checked values fires checkBoxIPlc_CheckedChanged, which
 			// _preventchanging_ does not guard.
-			checkBoxIIns.Checked = detailed_designation_original.inherit_post_installation;
-			checkBoxIPid.Checked = detailed_designation_original.inherit_installation;
-			checkBoxIPlc.Checked = detailed_designation_original.inherit_location;
-			checkBoxSuppressIht.Checked = detailed_designation_original.SuppressPhysPropsInh;
+			checkBoxIIns.Checked = detailed_designation_original._f39cb_;
+			checkBoxIPid.Checked = detailed_designation_original._f39cd_;
+			checkBoxIPlc.Checked = detailed_designation_original._f39cc_;
+			checkBoxSuppressIht.Checked = detailed_designation_original._f3257_;
 			if (OpenDesgOptsCallBack == null)
 			{
 				buttonDesignationOptions.Visible = false;
@@ -399,21 +399,21 @@ namespace DsgnCtrl
 
 			if (not_changeable)
 			{
-				string inherited_platf = circ.GetInheritedPlantTag(prj);
-				string inherited_process = circ.GetInheritedProcessTag(prj);
-				string inherited_location = circ.GetInheritedLocationTag(prj);
+				string inherited_platf = circ._f2eff_(prj);
+				string inherited_process = circ._f2f00_(prj);
+				string inherited_location = circ._f2f01_(prj);
 
 				// A containing module's parts replace the circuit's. When
 				// container_module_id_original is also set, it is applied later and wins. Each
 				// lookup tries the circuit first and then the project, which also yields the
 				// owning circuit.
-				if (detailed_designation_original.designation_prefix_from_module_id > 0)
+				if (detailed_designation_original._f14d8_ > 0)
 				{
 					FTCircuit container = circ;
-					FTComponent container_cmp = circ.FindComponent(detailed_designation_original.designation_prefix_from_module_id);
+					FTComponent container_cmp = circ.FindComponent(detailed_designation_original._f14d8_);
 					if (container_cmp == null && prj != null)
 					{
-						container_cmp = prj.FindComponent(detailed_designation_original.designation_prefix_from_module_id, out container);
+						container_cmp = prj.FindComponent(detailed_designation_original._f14d8_, out container);
 					}
 					if (container_cmp != null)
 					{
@@ -439,7 +439,7 @@ namespace DsgnCtrl
 				}
 
 				// ResetIEPW is called afterwards only when SetIEPW returned false here.
-				bool saved_iepw = circ.SetIEPW(false);
+				bool saved_iepw = circ._f2f44_(false);
 				if (checkBoxIIns.Checked)
 				{
 					textBoxIInst.Text = inherited_platf;
@@ -453,7 +453,7 @@ namespace DsgnCtrl
 					textBoxIPlc.Text = inherited_location;
 				}
 
-				DesignationFormat frm = circ.GetCurrentDesignationFormat(prj);
+				DesignationFormat frm = circ._f2ef8_(prj);
 				if (!_hide_fluidics_and_electrics_if_common && comboBoxDsgSys.SelectedIndex == 1)
 				{
 					extraprefix = frm.fluidic;
@@ -464,15 +464,15 @@ namespace DsgnCtrl
 				}
 				else if (!_hide_fluidics_and_electrics_if_common && comboBoxDsgSys.SelectedIndex == 3)
 				{
-					extraprefix = frm.userdefined;
+					extraprefix = frm.general;
 				}
 				else if (_hide_fluidics_and_electrics_if_common && comboBoxDsgSys.SelectedIndex == 1)
 				{
-					extraprefix = frm.userdefined;
+					extraprefix = frm.general;
 				}
 				if (!saved_iepw)
 				{
-					circ.ResetIEPW();
+					circ._f2f46_();
 				}
 				
 				// A part can be typed only when it is not inherited. The prefix and postfix can be
@@ -520,7 +520,7 @@ namespace DsgnCtrl
 				if (comboBoxDsgSys.SelectedIndex > 0)
 				{
 					string extraprefix="";
-					DesignationFormat frm = circ.GetCurrentDesignationFormat(prj);
+					DesignationFormat frm = circ._f2ef8_(prj);
 					if (!_hide_fluidics_and_electrics_if_common && comboBoxDsgSys.SelectedIndex == 1)
 					{
 						extraprefix = frm.fluidic;
@@ -531,11 +531,11 @@ namespace DsgnCtrl
 					}
 					else if (!_hide_fluidics_and_electrics_if_common && comboBoxDsgSys.SelectedIndex == 3)
 					{
-						extraprefix = frm.userdefined;
+						extraprefix = frm.general;
 					}
 					else if (_hide_fluidics_and_electrics_if_common && comboBoxDsgSys.SelectedIndex == 1)
 					{
-						extraprefix = frm.userdefined;
+						extraprefix = frm.general;
 					}
 
 					textBoxTag.Text = tag = textBoxPostInstallation.Text;
@@ -553,52 +553,52 @@ namespace DsgnCtrl
 					// circuit stay untouched. AssignDesignations sees a collection holding only
 					// this one component.
 					GalriVia.FTComponent _cmp_ = new GalriVia.FTComponent(FTObject.ObjectType.Component);
-					_cmp_.detailed_designation.supports_custom_tag = true;
+					_cmp_.detailed_designation._f39ce_ = true;
 
 					_cmp_.detailed_designation.designating_system = detailed_designation_original.designating_system;
-					_cmp_.detailed_designation.user_defined_full_tag = up;
-					_cmp_.detailed_designation.user_defined_prefix = pfx;
-					_cmp_.detailed_designation.user_defined_postfix = pfy;
-					_cmp_.container_module_id = container_module_id_original;
-					_cmp_.detailed_designation.designation_prefix_from_module_id = detailed_designation_original.designation_prefix_from_module_id;
-					_cmp_.detailed_designation.fixed_location = textBoxIPlc.Text;
-					_cmp_.detailed_designation.fixed_installation = textBoxIPid.Text;
-					_cmp_.detailed_designation.fixed_post_installation = textBoxIInst.Text;
-					_cmp_.detailed_designation.inherit_post_installation = checkBoxIIns.Checked;
-					_cmp_.detailed_designation.inherit_location = checkBoxIPlc.Checked;
-					_cmp_.detailed_designation.inherit_installation = checkBoxIPid.Checked;
-					_cmp_.detailed_designation.SuppressPhysPropsInh = checkBoxSuppressIht.Checked;
+					_cmp_.detailed_designation._f39c9_ = up;
+					_cmp_.detailed_designation._f39c7_ = pfx;
+					_cmp_.detailed_designation._f39ca_ = pfy;
+					_cmp_._f9de_ = container_module_id_original;
+					_cmp_.detailed_designation._f14d8_ = detailed_designation_original._f14d8_;
+					_cmp_.detailed_designation._f1293_ = textBoxIPlc.Text;
+					_cmp_.detailed_designation._f1294_ = textBoxIPid.Text;
+					_cmp_.detailed_designation._f1292_ = textBoxIInst.Text;
+					_cmp_.detailed_designation._f39cb_ = checkBoxIIns.Checked;
+					_cmp_.detailed_designation._f39cc_ = checkBoxIPlc.Checked;
+					_cmp_.detailed_designation._f39cd_ = checkBoxIPid.Checked;
+					_cmp_.detailed_designation._f3257_ = checkBoxSuppressIht.Checked;
 
 
 					bool needreset;
-					FTCircuit.AssignDesignations(new FTCircuit.ComponentCollection<FTComponent>(new GalriVia.FTComponent[] { _cmp_ }), circ, prj, out needreset, null);
+					FTCircuit.UpdateDesignations(new FTCircuit._c162_<FTComponent>(new GalriVia.FTComponent[] { _cmp_ }), circ, prj, out needreset, null);
 
 					bool pwi;
 					// full_tag is always built with suppression off. The displayed text on the
 					// next line honours SuppressPhysPropsInh, so the two can differ.
 					full_tag = _cmp_.GetFullTag(false,circ, circ, prj, out pwi);
-					tag = textBoxFullId.Text = textBoxIResult.Text = _cmp_.GetFullTag(_cmp_.detailed_designation.SuppressPhysPropsInh, circ, circ, prj, out pwi);
+					tag = textBoxFullId.Text = textBoxIResult.Text = _cmp_.GetFullTag(_cmp_.detailed_designation._f3257_, circ, circ, prj, out pwi);
 				}
 				else if (line!=null && toggle_only)
 				{
 					// The line is fetched again by ID, so the change applies to the instance the
 					// circuit holds rather than to the copy passed to Setup.
-					line = circ.FindLine(line.ID);
+					line = circ._ff5a_(line.ID);
 					
 					// The line's designation is cloned, changed for the preview, used to recompute
 					// designations across the whole circuit, and then restored. The tag must be
 					// read before the restore at the assignment below.
-					FTComponent.DetailedDesignation save = line.detailed_designation.Clone();
+					FTComponent.DetailedDesignation save = line._f34d7_.Clone();
 					
-					line.detailed_designation.supports_custom_tag = true;
+					line._f34d7_._f39ce_ = true;
 
-					line.detailed_designation.designating_system = detailed_designation_original.designating_system;
-					line.detailed_designation.SuppressPhysPropsInh = checkBoxSuppressIht.Checked;
+					line._f34d7_.designating_system = detailed_designation_original.designating_system;
+					line._f34d7_._f3257_ = checkBoxSuppressIht.Checked;
 					bool ep = false;
 					FTCircuit.UpdateDesignations(circ.Components, circ, prj, out ep, null);
 					tag = textBoxFullId.Text = textBoxIResult.Text = line.GetFullTag();
 
-					line.detailed_designation = save;
+					line._f34d7_ = save;
 				}
 				else if (textBoxFullId!=null && textBoxIResult!=null && textBoxPostInstallation != null)
 				{
@@ -640,21 +640,21 @@ namespace DsgnCtrl
 				if (!checkBoxIIns.Checked)
 				{
 					// Unchecking restores the stored fixed value, with null shown as an empty box.
-					textBoxIInst.Text = detailed_designation_original.fixed_post_installation == null ? "" : detailed_designation_original.fixed_post_installation;
+					textBoxIInst.Text = detailed_designation_original._f1292_ == null ? "" : detailed_designation_original._f1292_;
 				}
 			}
 			else if (sender == checkBoxIPid)
 			{
 				if (!checkBoxIPid.Checked)
 				{
-					textBoxIPid.Text = detailed_designation_original.fixed_installation == null ? "" : detailed_designation_original.fixed_installation;
+					textBoxIPid.Text = detailed_designation_original._f1294_ == null ? "" : detailed_designation_original._f1294_;
 				}
 			}
 			else if (sender == checkBoxIPlc)
 			{
 				if (!checkBoxIPlc.Checked)
 				{
-					textBoxIPlc.Text = detailed_designation_original.fixed_location == null ? "" : detailed_designation_original.fixed_location;
+					textBoxIPlc.Text = detailed_designation_original._f1293_ == null ? "" : detailed_designation_original._f1293_;
 				}
 			}
 			OnModuleSettingsChanged();
@@ -703,17 +703,17 @@ namespace DsgnCtrl
 			{
 
 
-				string inherited_platf = circ.GetInheritedPlantTag(prj);
-				string inherited_process = circ.GetInheritedProcessTag(prj);
-				string inherited_location = circ.GetInheritedLocationTag(prj);
+				string inherited_platf = circ._f2eff_(prj);
+				string inherited_process = circ._f2f00_(prj);
+				string inherited_location = circ._f2f01_(prj);
 
-				if (detailed_designation_original.designation_prefix_from_module_id > 0)
+				if (detailed_designation_original._f14d8_ > 0)
 				{
 					FTCircuit container = circ;
-					FTComponent container_cmp = circ.FindComponent(detailed_designation_original.designation_prefix_from_module_id);
+					FTComponent container_cmp = circ.FindComponent(detailed_designation_original._f14d8_);
 					if (container_cmp == null && prj != null)
 					{
-						container_cmp = prj.FindComponent(detailed_designation_original.designation_prefix_from_module_id, out container);
+						container_cmp = prj.FindComponent(detailed_designation_original._f14d8_, out container);
 					}
 					if (container_cmp != null)
 					{
@@ -724,22 +724,22 @@ namespace DsgnCtrl
 				}
 				if (checkBoxIIns.Checked)
 				{
-					textBoxIInst.Text = detailed_designation_original.fixed_post_installation = inherited_platf;
+					textBoxIInst.Text = detailed_designation_original._f1292_ = inherited_platf;
 				}
 				if (checkBoxIPid.Checked)
 				{
-					textBoxIPid.Text = detailed_designation_original.fixed_installation = inherited_process;
+					textBoxIPid.Text = detailed_designation_original._f1294_ = inherited_process;
 				}
 				if (checkBoxIPlc.Checked)
 				{
-					textBoxIPlc.Text = detailed_designation_original.fixed_location = inherited_location;
+					textBoxIPlc.Text = detailed_designation_original._f1293_ = inherited_location;
 				}
 
 
 				// The free tag is parsed only for components, not for lines.
 				if (line == null)
 				{
-					FTComponent.DetailedDesignation parsed = FTComponent.DetailedDesignation.FromTag(textBoxPostInstallation.Text, prj, circ, detailed_designation_original, false);
+					FTComponent.DetailedDesignation parsed = FTComponent.DetailedDesignation.Parse(textBoxPostInstallation.Text, prj, circ, detailed_designation_original, false);
 					if (parsed != null)
 					{
 						detailed_designation_original = parsed;
@@ -747,7 +747,7 @@ namespace DsgnCtrl
 						// An inherit box that was checked is cleared when its inherited value
 						// differs from the parsed part. Every other box is set. Each change
 						// refreshes through checkBoxIPlc_CheckedChanged.
-						if (textBoxIInst.Text != parsed.fixed_post_installation && checkBoxIIns.Checked)
+						if (textBoxIInst.Text != parsed._f1292_ && checkBoxIIns.Checked)
 						{
 							checkBoxIIns.Checked = false;
 						}
@@ -755,7 +755,7 @@ namespace DsgnCtrl
 						{
 							checkBoxIIns.Checked = true;
 						}
-						if (textBoxIPid.Text != parsed.fixed_installation && checkBoxIPid.Checked)
+						if (textBoxIPid.Text != parsed._f1294_ && checkBoxIPid.Checked)
 						{
 							checkBoxIPid.Checked = false;
 						}
@@ -763,7 +763,7 @@ namespace DsgnCtrl
 						{
 							checkBoxIPid.Checked = true;
 						}
-						if (textBoxIPlc.Text != parsed.fixed_location && checkBoxIPlc.Checked)
+						if (textBoxIPlc.Text != parsed._f1293_ && checkBoxIPlc.Checked)
 						{
 							checkBoxIPlc.Checked = false;
 						}
@@ -771,13 +771,13 @@ namespace DsgnCtrl
 						{
 							checkBoxIPlc.Checked = true;
 						}
-						textBoxIInst.Text = parsed.fixed_post_installation;
-						textBoxIPid.Text = parsed.fixed_installation;
+						textBoxIInst.Text = parsed._f1292_;
+						textBoxIPid.Text = parsed._f1294_;
 						if (comboBoxDsgSys.SelectedIndex > 0)
 						{
-							textBoxPostInstallation.Text = parsed.user_defined_full_tag;
+							textBoxPostInstallation.Text = parsed._f39c9_;
 						}
-						textBoxIPlc.Text = parsed.fixed_location;								
+						textBoxIPlc.Text = parsed._f1293_;								
 
 					}
 				}

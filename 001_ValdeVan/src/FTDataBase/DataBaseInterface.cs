@@ -71,7 +71,7 @@ namespace FTDataBase
         /// </summary>
         public List<DkiDbStruct> ReadDkiDb(string lang, string dest_path, bool save_lang_common_data = false)
         {
-            if (!IsModuleEnabled(Modules.ProductCatalog))
+            if (!_f3369_(_f3363_.ProductCatalog))
             {
                 return null;
             }
@@ -103,7 +103,7 @@ namespace FTDataBase
                 Dictionary<string, DkiDbStruct> dki_db_lookup = null;
 
                 // Add-In-Entries: Part numbers for allocation to the product ID
-                if (IsModuleEnabled(Modules.FluidDrawV7))
+                if (_f3369_(_f3363_.FluidDrawV7))
                 {
                     try
                     {

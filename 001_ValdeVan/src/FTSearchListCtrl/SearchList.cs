@@ -222,7 +222,7 @@ namespace FTSearchListCtrl
                     // list, the ID list is loaded from the same file instead.
                     if (tb_ado != null)
                     {
-                        tb_ado = SharedResources.LoadTranslationTable(tbFilepath, lang, null);
+                        tb_ado = SharedResources._f3432_(tbFilepath, lang, null);
                         if (tb_ado != null)
                             FillSearchList(tb_ado);
                     }

@@ -31,9 +31,11 @@ namespace FTSearchListCtrl
         {
         }
 
-        public _c2ea_(SharedResources._c1a0_ idList, ManageDataBase.ManageProductDataBase Dlg, string columnTitle)
+        public _c2ea_(SharedResources._c1a0_ idList, ManageDataBase.ManageProductDataBase Dlg, string columnTitle = null)
             : base(idList, Dlg, columnTitle)
         {
         }
+
+        public bool _f52d2_ => modified;
     }
 }

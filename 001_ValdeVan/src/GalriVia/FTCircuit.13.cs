@@ -286,7 +286,7 @@ namespace GalriVia
                                     // Snapped components and Blockly objects are not drawn on
                                     // their own here, and _feca_ decides whether the component
                                     // belongs to the given _fdd4_.
-                                    if (wp.GraphProps.snap_top == 0 && wp.GraphProps.snap_bottom == 0 && wp._f358f_ != GalriVia.FTObject.ObjectType.Blockly && this._feca_(wp, _fdd4_))
+                                    if (wp.GraphProps.snap_top == 0 && wp.GraphProps.snap_bottom == 0 && wp._f358f_ != GalriVia.FTObject.ObjectType.Blockly && _feca_(wp, _fdd4_))
                                     {
                                         // Cancellation is only checked before each drawn
                                         // component; the cache flag and _f2e58_ cleanup run before

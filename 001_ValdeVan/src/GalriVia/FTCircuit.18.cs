@@ -121,12 +121,12 @@ namespace GalriVia
                 ValdeVan.FluidTools.FlexList.Base.IFlexListObject flo;
                 if (prj != null)
                 {
-                    flo = flexListAdapterFactory._f5ee8_(prj, list_circ, dkiData);
+                    flo = flexListAdapterFactory.CreateProjectAdapter(prj, list_circ, dkiData);
                     flexParams._f5f44_ = GalriVia.ListAndTables.ContentTranslatorFactory.GetTranslator(list_circ, prj);
                 }
                 else
                 {
-                    flo = flexListAdapterFactory._f5ee9_(list_circ, null, dkiData);
+                    flo = flexListAdapterFactory.CreateCircuitAdapter(list_circ, null, dkiData);
                     flexParams._f5f44_ = GalriVia.ListAndTables.ContentTranslatorFactory.GetTranslator(list_circ);
                 }
                 flexParams.RootObject = flo;

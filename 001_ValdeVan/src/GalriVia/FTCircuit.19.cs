@@ -27,8 +27,8 @@ namespace GalriVia {
           // belongs to it, and from this drawing alone otherwise. Any failure here leaves wireHash
           // empty.
           if (cables == null) {
-            if ((prj != null) && (prj.Circuits != null) && prj.circuitContainsObject(ref_circ))
-              cables = prj.Circuits.getCables(null, true);
+            if ((prj != null) && (prj._f4377_ != null) && prj._f2e71_(ref_circ))
+              cables = prj._f4377_._f30a8_(null, true);
             else
               cables = ref_circ.getCables();
           }
@@ -38,8 +38,8 @@ namespace GalriVia {
                 foreach (FTComponent._c1c5_._c1c6_ wire_pair in cable.Cable.wires) {
                   // A wire that appears in several cables is mapped to the first cable that lists
                   // it.
-                  if (!wireHash.ContainsKey(wire_pair.wire_ext))
-                    wireHash.Add(wire_pair.wire_ext, cable.ID);
+                  if (!wireHash.ContainsKey(wire_pair.Id))
+                    wireHash.Add(wire_pair.Id, cable.ID);
                 }
               }
             }
@@ -49,8 +49,8 @@ namespace GalriVia {
 
         // The other drawings are gathered first and this drawing last, so entries for this drawing
         // are added after all the others.
-        if ((prj != null) && (prj.Circuits != null) && prj.circuitContainsObject(ref_circ)) {
-          foreach (FTCircuit circ in prj.Circuits) {
+        if ((prj != null) && (prj._f4377_ != null) && prj._f2e71_(ref_circ)) {
+          foreach (FTCircuit circ in prj._f4377_) {
             if (circ != ref_circ) {
               _f30a4_(refkeyHash, idHash, wireHash, comHash, conHash, circ);
             }
@@ -80,11 +80,11 @@ namespace GalriVia {
                   comp.GraphProps.text_box.ConnectionList._f2ea3_._f2e6e_ = new List<string>();
                 else
                   comp.GraphProps.text_box.ConnectionList._f2ea3_._f2e6e_.Clear();
-                if ((prj != null) && (prj.Circuits != null)) {
-                  foreach (FTCircuit circ in prj.Circuits) {
+                if ((prj != null) && (prj._f4377_ != null)) {
+                  foreach (FTCircuit circ in prj._f4377_) {
                     try {
                       if (comp.GraphProps.text_box.ConnectionList._f2ea3_._f2e6d_.Contains(circ.ID)) {
-                        comp.GraphProps.text_box.ConnectionList._f2ea3_._f2e6e_.Add(prj.Circuits.getRefKey(circ));
+                        comp.GraphProps.text_box.ConnectionList._f2ea3_._f2e6e_.Add(prj._f4377_._f4358_(circ));
                       }
                     } catch {
                     }
@@ -93,7 +93,7 @@ namespace GalriVia {
                 try {
                   // A drawing that is not part of the project is checked on its own, because the
                   // project loop above never reaches it.
-                  if ((prj == null) || (prj.Circuits == null) || !prj.circuitContainsObject(ref_circ)) {
+                  if ((prj == null) || (prj._f4377_ == null) || !prj._f2e71_(ref_circ)) {
                     if (comp.GraphProps.text_box.ConnectionList._f2ea3_._f2e6d_.Contains(ref_circ.ID))
                       comp.GraphProps.text_box.ConnectionList._f2ea3_._f2e6e_.Add(ref_circ._f2ed1_);
                   }
@@ -103,12 +103,12 @@ namespace GalriVia {
 
               } else if (comp.GraphProps.text_box.ConnectionList._f2ea3_._f2e6e_ != null) {
                 comp.GraphProps.text_box.ConnectionList._f2ea3_._f2e6d_ = new List<long>();
-                if ((prj != null) && (prj.Circuits != null)) {
-                  foreach (FTCircuit circ in prj.Circuits) {
+                if ((prj != null) && (prj._f4377_ != null)) {
+                  foreach (FTCircuit circ in prj._f4377_) {
                     try {
-                      if (comp.GraphProps.text_box.ConnectionList._f2ea3_._f2e6e_.Contains(prj.Circuits.getRefKey(circ))) {
+                      if (comp.GraphProps.text_box.ConnectionList._f2ea3_._f2e6e_.Contains(prj._f4377_._f4358_(circ))) {
                         comp.GraphProps.text_box.ConnectionList._f2ea3_._f2e6d_.Add(circ.ID);
-                      } else if (comp.GraphProps.text_box.ConnectionList._f2ea3_._f2e6e_.Contains(prj.Circuits._f4359_(circ))) {
+                      } else if (comp.GraphProps.text_box.ConnectionList._f2ea3_._f2e6e_.Contains(prj._f4377_._f4359_(circ))) {
                         comp.GraphProps.text_box.ConnectionList._f2ea3_._f2e6d_.Add(circ.ID);
                       }
                     } catch {
@@ -116,7 +116,7 @@ namespace GalriVia {
                   }
                 }
                 try {
-                  if ((prj == null) || (prj.Circuits == null) || !prj.circuitContainsObject(ref_circ)) {
+                  if ((prj == null) || (prj._f4377_ == null) || !prj._f2e71_(ref_circ)) {
                     if (comp.GraphProps.text_box.ConnectionList._f2ea3_._f2e6e_.Contains(ref_circ._f2ed1_) ||
                       comp.GraphProps.text_box.ConnectionList._f2ea3_._f2e6e_.Contains(ref_circ.description))
                       comp.GraphProps.text_box.ConnectionList._f2ea3_._f2e6d_.Add(ref_circ.ID);
@@ -125,7 +125,7 @@ namespace GalriVia {
                 }
               }
 
-              FTCircuit.ConnectionList conn_list = comp.GraphProps.text_box.ConnectionList;
+              FTCircuit._c174_ conn_list = comp.GraphProps.text_box.ConnectionList;
               bool wire_mode = comp.GraphProps.text_box._f3695_;
 
               List<string> temp_list = new List<string>();
@@ -144,7 +144,7 @@ namespace GalriVia {
                     ) {
                     Dictionary<string, string> tx_attributes = new Dictionary<string, string>();
                     if (line.designation != null) {
-                      foreach (FTComponent.ComponentAttribute attr in line.ComponentAttributes) {
+                      foreach (FTComponent.ComponentAttribute attr in line._f351c_) {
                         if (attr.id != null) {
                           if (!tx_attributes.ContainsKey(attr.id))
                             tx_attributes.Add(attr.id, attr.value);
@@ -603,7 +603,7 @@ namespace GalriVia {
                     XMLInOut xmlio_table = new XMLInOut(null);
                     xmlio_table._f4886_ = true;
                     if (xmlio_table._f48a7_(outstream)) {
-                      tab_circ = xmlio_table._f4a0d_(null);
+                      tab_circ = xmlio_table._f4a0d_(null, null);
                     }
                   }
                 }
@@ -624,8 +624,8 @@ namespace GalriVia {
                 }
                 hdr_str.Append("\n");
               }
-              comp.SetAttribute("~TableHeader", hdr_str.ToString());
-              comp.SetAttribute("~TableRows", lines.ToString());
+              comp.SetAttribute("~TableHeader", hdr_str.ToString(), "");
+              comp.SetAttribute("~TableRows", lines.ToString(), "");
 
               if (tab_circ != null) {
                 // When a later sheet has no rows left, the table gets a dummy component and a

@@ -842,7 +842,7 @@ namespace GalriVia
 
                     stream.Position = 0;
 
-                    _c31b_ probingLib = new _c31b_();
+                    TelriBex._c31b_ probingLib = new TelriBex._c31b_();
                     // Zero means it loaded; any other value gives null.
                     if (probingLib.intitialize(stream) == 0)
                     {

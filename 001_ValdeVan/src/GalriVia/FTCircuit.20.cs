@@ -133,7 +133,7 @@ public partial class FTCircuit
 				{
 					return;
 				}
-				if (val.Terminal.strip_designation != null)
+				if (val.Terminal._f1080_ != null)
 				{
 					foreach (FTComponent val2 in strips)
 					{
@@ -160,7 +160,7 @@ public partial class FTCircuit
 					{
 						foreach (FTComponent val4 in strips)
 						{
-							if (val4.ObjType == FTObject.ObjectType.TerminalStrip && val4.designation == val.Terminal.strip_designation)
+							if (val4.ObjType == FTObject.ObjectType.TerminalStrip && val4.designation == val.Terminal._f1080_)
 							{
 								num = val4.ID;
 								break;
@@ -248,11 +248,11 @@ public partial class FTCircuit
 				{
 					foreach (FTComponent val2 in harnesses)
 					{
-						if (val2.ObjType == FTObject.ObjectType.Harness && val2.Harness != null && val2.Harness.cables != null)
+						if (val2.ObjType == FTObject.ObjectType.Harness && val2._e16b_ != null && val2._e16b_.cables != null)
 						{
-							foreach (FTComponent.HarnessProps.CableRef val3 in val2.Harness.cables)
+							foreach (FTComponent._c1c7_._c1c8_ val3 in val2._e16b_.cables)
 							{
-								if (val3.item_id == val.ID)
+								if (val3.Id == val.ID)
 								{
 									num = val2.ID;
 									break;
@@ -486,7 +486,7 @@ public partial class FTCircuit
 							}
 						}
 					}
-					else if (con.connection.component.ObjType == FTObject.ObjectType.Terminal && con.connection.component.Terminal != null && con.connection.component.Terminal.strip_designation == term_stip && found_level >= 0)
+					else if (con.connection.component.ObjType == FTObject.ObjectType.Terminal && con.connection.component.Terminal != null && con.connection.component.Terminal._f1080_ == term_stip && found_level >= 0)
 					{
 						list.Add(con.connection);
 					}
@@ -570,7 +570,7 @@ public partial class FTCircuit
 					}
 					// A fresh visited table per connector, but the shared cache means paths
 					// already resolved for the same key are not walked again.
-					List<FTConnector> found = FindConnectedTerminals(con, cache, visited, comp.Terminal.strip_designation, num, -1, potentials);
+					List<FTConnector> found = FindConnectedTerminals(con, cache, visited, comp.Terminal._f1080_, num, -1, potentials);
 					foreach (FTConnector item in found)
 					{
 						if (item.component != null && item.component.Terminal != null && !dictionary.ContainsKey(item.component))
@@ -795,7 +795,7 @@ public partial class FTCircuit
 					list.AddRange(second);
 				}
 			}
-			switch (tri.GraphProps.tri_con_style)
+			switch (tri.GraphProps._f22f3_)
 			{
 			case FTComponent.ComponentGraphics.TriConStyle.SNW:
 				Route(list5, list4, list2);

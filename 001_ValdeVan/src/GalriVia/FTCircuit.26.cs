@@ -61,7 +61,7 @@ namespace GalriVia
         private static string label_prefix(FTCircuit ref_circ, FTProject prj, FTComponent c, FTCircuit c_circ, string label)
         {
             if (c_circ == null || (object)c_circ == (object)ref_circ) return label;
-            return prj.circuits.IndexOf(c_circ) + "." + label;
+            return System.Array.IndexOf(prj._f43b0_(), c_circ) + "." + label;
         }
         #endregion
 
@@ -142,7 +142,7 @@ namespace GalriVia
             {
                 // All component and connector updates run under the project-wide lock; a
                 // cancellation returns null from inside it.
-                lock (FTProject.GLOBAL_LOCK)
+                lock (FTProject._f3739_)
                 {
                     List<FTConnector> relations = new List<FTConnector>();
                     foreach (FTComponent c in comps)

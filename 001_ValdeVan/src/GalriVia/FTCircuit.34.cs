@@ -359,7 +359,7 @@ namespace GalriVia
 
 
         [Serializable]
-        public class _c163_
+        public partial class _c163_
         {
             public FTCircuit circ;
             
@@ -548,7 +548,7 @@ namespace GalriVia
 
 
         [Serializable]
-        public class CircuitNameComparer : IComparer<FTCircuit>
+        public class _c166_ : IComparer<FTCircuit>
         {
             /// <summary>
             /// Circuits are ordered by display text without regard to case, so names differing only
@@ -563,7 +563,7 @@ namespace GalriVia
 
         [XmlType(TypeName = "pg")]
         [Serializable]
-        public class _c167_
+        public partial class _c167_
         {
             /// <summary>
             /// Fields marked XmlIgnore are not written to the project, so they must be rebuilt
@@ -646,7 +646,7 @@ namespace GalriVia
             }
 
             [Serializable]
-            public class _c168_
+            public partial class _c168_
             {
                 [XmlAttribute(AttributeName = "n")]
                 public string name;
@@ -1172,10 +1172,10 @@ namespace GalriVia
         {
             [XmlType(TypeName = "c")]
             [Serializable]
-            public class _c171_
+            public partial class _c171_
             {
                 [Serializable]
-                public class _c172_
+                public partial class _c172_
                 {
                     [XmlAttribute(AttributeName = "si")]
                     public bool active;

@@ -29,6 +29,9 @@ namespace GalriVia
             public int _f2e60_ { get { return number; } set { number = value; } }
             public ValdeVan.FluidTools.Table.Base.Table2D _f2e61_ { get { return table; } set { table = value; } }
             public int _f1227_ { get { return rows; } set { rows = value; } }
+            /// <summary>Text anchored right (_f245_) and at the bottom (_f246_), as for the other tables.</summary>
+            public bool _f245_;
+            public bool _f246_;
         }
 
         public partial class _c16c_
@@ -169,7 +172,7 @@ namespace GalriVia
             public Color _f263a_ { get { return line_color; } set { line_color = value; } }
             public bool _f263c_ { get { return show_header; } set { show_header = value; } }
             public double _f2638_ { get { return row_height; } set { row_height = value; } }
-            public string _f263d_ { get { return title; } set { title = value; } }
+            public string[] _f263d_ { get { return title_lines; } set { title_lines = value; } }
             public bool header { get { return show_header; } set { show_header = value; } }
             public Color text_color { get { return font_color; } set { font_color = value; } }
             public bool numeric_sort { get { return natural_sort; } set { natural_sort = value; } }
@@ -281,7 +284,7 @@ namespace GalriVia
 
         public partial struct _s17_
         {
-            public FTComponent _f2e51_ { get { return obj as FTComponent; } set { obj = value; } }
+            public FTObject _f2e51_ { get { return obj; } set { obj = value; } }
             public bool _f2e52_ { get { return selected; } set { selected = value; } }
         }
 

@@ -18,6 +18,8 @@ namespace GalriVia
         public string GetComponentFunction(FTProject prj) { return _f2eff_(prj); }
         public string GetComponentArticleID(FTProject prj) { return _f2f00_(prj); }
         public string GetComponentLocation(FTProject prj) { return _f2f01_(prj); }
+        /// <summary>The reference text of comp as seen from display_circ (FTCircuit.20.cs names FormatReferenceText so).</summary>
+        public static string GetComponentLocation(FTProject prj, FTCircuit display_circ, FTComponent comp, bool checkPageSuppression, Dictionary<long, FTCircuit> componentCircuits) { return FormatReferenceText(prj, display_circ, comp, checkPageSuppression, componentCircuits); }
         /// <summary>The page's own sheet name, which FTLine.cs passes as the source sheet.</summary>
         public string source_id { get { return _f2e30_; } set { _f2e30_ = value; } }
         public FTComponent _f2e20_(FTObject._c2f4_ connector_type, double dx, double dy, double rot, double line_width, Color color, FTComponent parent) { return AddTerminalPin(connector_type, dx, dy, rot, line_width, color, parent); }
@@ -44,6 +46,9 @@ namespace GalriVia
         // the knowledge base), RemoveInvisibleObjects _f32c3_, ConvertToXmlCircuit _f32c4_ (its
         // 9-argument overload is in FTCircuit.29.cs)).
         private static string _f3260_(FTCircuit ref_circ, FTProject prj, FTComponent c, FTCircuit c_circ, string label) { return label_prefix(ref_circ, prj, c, c_circ, label); }
+        // 004's MainFrame.9 runs _f328b_(comps, out changed, worker) right after _f3261_ (PreGraph); FTCircuit.26's
+        // Graph is the step with that argument list that follows PreGraph.
+        public static _c162_<FTComponent> _f328b_(_c162_<FTComponent> comps, out bool changed, System.ComponentModel.BackgroundWorker worker) { return Graph(comps, out changed, worker); }
         public static _c162_<FTComponent> _f3261_(_c162_<FTComponent> comps, System.ComponentModel.BackgroundWorker worker) { return PreGraph(comps, worker); }
         private static bool _f3263_(double p1, double p2, double q1, double q2) { return intersects(p1, p2, q1, q2); }
         public static _c162_<FTComponent> _f32be_(_c162_<FTComponent> comps, System.ComponentModel.BackgroundWorker worker) { return RemoveOuterConnectors(comps, worker); }
@@ -73,6 +78,91 @@ namespace GalriVia
 
         public void _f2eec_(List<RectangleD> rects, SetStatusTextDelegate set_status, FTComponent comp) { StretchConnectionLines(rects, set_status, comp); }
 
+        /// <summary>Deselects every component of the page (004 calls it before selecting one).</summary>
+        public void _ff61_() { DeselectComps(); }
+        public void DeselectAll() { DeselectComps(); }
+
+        // Helpers the obfuscated pieces call by id; the readable pieces declare them under these
+        // names with the same argument lists (FTCircuit.3/5/6/20/22/28/34.cs).
+        private static PointD _f2e21_(_c162_<FTComponent> comps, FTComponent c, double scale, double spacing, double x_offset, double y_offset, int row, int column) { return GetLabelLocation(comps, c, scale, spacing, x_offset, y_offset, row, column); }
+        private static void _f30a4_(Dictionary<long, FTCircuit> all_tubes, Dictionary<long, FTCircuit> all_wires, Dictionary<long, long> all_wire_ids, Dictionary<string, List<FTComponent>> all_potentials, List<FTConnector> buffer, FTCircuit circ) { CollectTubesWiresAndPotentials(all_tubes, all_wires, all_wire_ids, all_potentials, buffer, circ); }
+        private static List<FTConnector> _f30bc_(FTComponent tri, FTConnector src_con, List<FTConnector> cons) { return SortTriConnectorOutputs(tri, src_con, cons); }
+        private static string _f30c2_(FTComponent comp, List<FTConnector> cons) { return BuildConnectionKey(comp, cons); }
+        private static FTConnector _f320a_(_c162_<FTComponent> comps, Dictionary<string, List<FTComponent>> pot_comps, FTConnector con, FTProject prj) { return FollowPotentialTarget(comps, pot_comps, con, prj); }
+        private static FTConnector _f3325_(_c162_<FTComponent> comps, FTConnector con, Dictionary<string, List<FTComponent>> pot_comps, FTProject prj, HashSet<long> visited) { return FollowStackedConnector(comps, con, pot_comps, prj, visited); }
+        private static void _f32b9_(FTComponent comp, Dictionary<string, List<FTLine>> designations, List<FTConnector> connector_buffer, HashSet<long> circ_lines) { AddLineDesignations(comp, designations, connector_buffer, circ_lines); }
+        private static bool _f32ba_(FTComponent tri, FTComponent comp) { return IntersectsComponent(tri, comp); }
+        private static bool _f32ba_(_s20_ l, FTComponent comp) { return IntersectsComponent(l, comp); }
+        private static void _f32bc_(Dictionary<string, _c162_<FTComponent>> designations, Dictionary<long, _c162_<FTComponent>> terminal_references, FTComponent comp) { CollectDesignations(designations, terminal_references, comp); }
+        private static string _f32c5_(FTComponent c) { return JoinConnectorDesignations(c); }
+        private static System.Xml.XmlElement _f2f65_(System.Xml.XmlDocument xml, string elem_name, string height_text, string[] descriptions, bool IsDescendingOrder, double[] tabs) { return CreateNumberingElement(xml, elem_name, height_text, descriptions, IsDescendingOrder, tabs); }
+
+        /// <summary>Updates the drawing frame borders of the page (FTCircuit.6.cs UpdatePageBorder) and returns the list.</summary>
+        public static _c162_<FTComponent> _f1ba0_(_c162_<FTComponent> comps, FTCircuit ref_circ) { return (UpdatePageBorder(comps, ref_circ) as _c162_<FTComponent>) ?? comps; }
+
+        /// <summary>Adds the ids of every object of the page (the keys CollectObjectIDs collects) to ids.</summary>
+        public HashSet<long> _f3324_(HashSet<long> ids)
+        {
+            foreach (object key in CollectObjectIDs().Keys)
+            {
+                if (key is long) ids.Add((long)key);
+            }
+            return ids;
+        }
+
+        public FTComponent[] getCables() { return GetCables(); }
+
+        /// <summary>The page language (FTCircuit.19.cs resolves header variables with it).</summary>
+        public string refKey(FTProject prj) { return _f2efc_(prj); }
+
+        /// <summary>A cell of the tab-separated connection list: null becomes empty, tabs and line breaks become blanks.</summary>
+        private static string getTabString(string text)
+        {
+            if (text == null) return "";
+            return text.Replace('\t', ' ').Replace('\r', ' ').Replace('\n', ' ');
+        }
+
+        // FTCircuit.3.cs / FTCircuit.6.cs members 004 calls by id (argument lists match; order in FTCircuit.3:
+        // RefreshComponents _f2e58_, JoinSelectedComponents _f2e5a_, JoinTerminalStrip _f2e5d_, MoveTriangle _f2e5f_).
+        public bool _f2e3c_(FTProject prj) { return UpdateDesignations(prj); }
+        public bool _f2e5a_(Color color, double thickness, LineStyle style, out List<_s1e_> cons) { return JoinSelectedComponents(color, thickness, style, out cons); }
+        public bool _f2e5d_(FTComponent term) { return JoinTerminalStrip(term); }
+        public bool _f2e5f_(FTComponent tri, PointD new_center, FTLine line, int segment) { return MoveTriangle(tri, new_center, line, segment); }
+        public static PointD _f2f97_(FTComponent comp, double x, double y, double xy_offset) { return GetConnectionPoint(comp, x, y, xy_offset); }
+
+        public partial class _c163_
+        {
+            /// <summary>The module the print entry refers to (004 builds entries with (circ, _fc96_, _f2dd2_)).</summary>
+            public long _fc96_ { get { return ModuleID; } set { ModuleID = value; } }
+            public string _f2dd2_ { get { return ModuleDesignation; } set { ModuleDesignation = value; } }
+        }
+
+        // Page setup (XMLInOut.10 reads, XMLInOut.16 writes these with exactly the initializers of
+        // FTCircuit.34.cs, in declaration order).
+        public partial class _c167_
+        {
+            public string _f2e3d_ { get { return paperName; } set { paperName = value; } }
+            public bool _f2e3e_ { get { return portrait; } set { portrait = value; } }
+            public double _f2e3f_ { get { return width; } set { width = value; } }
+            public double _f2e40_ { get { return height; } set { height = value; } }
+            public double _f2e41_ { get { return marginLeft; } set { marginLeft = value; } }
+            public double _f2e42_ { get { return marginTop; } set { marginTop = value; } }
+            public double _f2e43_ { get { return marginRight; } set { marginRight = value; } }
+            public double _f2e44_ { get { return marginBottom; } set { marginBottom = value; } }
+            public double _f2e45_ { get { return headerOffset; } set { headerOffset = value; } }
+            public _c168_[] _f2e47_ { get { return stamps; } set { stamps = value; } }
+
+            public partial class _c168_
+            {
+                public string _f2e46_ { get { return name; } set { name = value; } }
+                public double _f247_ { get { return width; } set { width = value; } }
+                public double _f248_ { get { return height; } set { height = value; } }
+                public double _fde8_ { get { return x; } set { x = value; } }
+                public double _fde9_ { get { return y; } set { y = value; } }
+                public Dictionary<string, string> _c1b0_ { get { return values; } set { values = value; } }
+            }
+        }
+
         public partial class _c179_
         {
             public FTComponent.ComponentGraphics._f3624_ _f2ff7_ { get { return text_alignment; } set { text_alignment = value; } }
@@ -82,8 +172,46 @@ namespace GalriVia
             public Color _f2e82_ { get { return background_color; } set { background_color = value; } }
         }
 
+        public partial class _c169_
+        {
+            /// <summary>Whether hidden objects are drawn (004's layer options dialog sets and reads it).</summary>
+            [XmlIgnore] public bool _f1b44_;
+        }
+
         public partial class _c170_
         {
+            public partial class _c171_
+            {
+                public string _f106e_ { get { return designation; } set { designation = value; } }
+                public long _f23d_ { get { return componentID; } set { componentID = value; } }
+
+                public partial class _c172_
+                {
+                    public string _f52d_ { get { return key; } set { key = value; } }
+                    public bool _f2e72_ { get { return autoScale; } set { autoScale = value; } }
+                    public double _f2e73_ { get { return minValue; } set { minValue = value; } }
+                    public double _f2e74_ { get { return maxValue; } set { maxValue = value; } }
+                }
+            }
+
+            [XmlIgnore] public double _f2e88_ { get { return step; } set { step = value; } }
+            // Diagram options the drawing file carries (XMLInOut.26 reads, XMLInOut_Export writes;
+            // attribute names in brackets) that this class had no field for.
+            /// <summary>Shown time range ("range").</summary>
+            [XmlIgnore] public double _f2e83_;
+            /// <summary>Values use the regional decimal separator ("regional-decimal-separator").</summary>
+            [XmlIgnore] public bool _f2e8a_;
+            /// <summary>The view follows new values ("auto-scroll").</summary>
+            [XmlIgnore] public bool _f2e85_;
+            /// <summary>The diagram is skipped ("skip").</summary>
+            [XmlIgnore] public bool _f161_;
+            /// <summary>Descriptions are displayed ("display-descr").</summary>
+            [XmlIgnore] public bool _f2e8b_;
+            /// <summary>Identifiers are displayed ("display-id").</summary>
+            [XmlIgnore] public bool _f1414_ = true;
+            /// <summary>Quantity values are displayed ("display-qv").</summary>
+            [XmlIgnore] public bool _f2e8c_ = true;
+
             [XmlIgnore] public Color _f2e82_ { get { return fillColor; } set { fillColor = value; } }
             [XmlIgnore] public string _f2e86_ { get { return simInfo; } set { simInfo = value; } }
             /// <summary>The view zoom; 0 lets the next paint fit the diagram again (as Clone does).</summary>

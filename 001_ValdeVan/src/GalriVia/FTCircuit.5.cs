@@ -414,7 +414,7 @@ namespace GalriVia
 			_f2edb_._f347d_(_f26b1_._f187e_, _f26b1_._f187f_, _f26b1_._f34b4_);
 			Components = new FTCircuit._c162_ <FTComponent>(100, 1);
 			file_name = "";
-			long id_counter = SharedResources._f346e_;
+			bool id_counter = SharedResources._f346e_;
 		}
 		public FTCircuit(FTKB Kb, FTCircuit._c162_ <FTComponent> comps)
 		{
@@ -424,7 +424,7 @@ namespace GalriVia
 			_f2edb_._f347d_(_f26b1_._f187e_, _f26b1_._f187f_, _f26b1_._f34b4_);
 			Components = comps;
 			file_name = "";
-			long id_counter = SharedResources._f346e_;
+			bool id_counter = SharedResources._f346e_;
 		}
 		~FTCircuit()
 		{

@@ -165,7 +165,7 @@ namespace GalriVia
                                 // Primitive offsets are only added as plain coordinates, so only
                                 // unrotated components with a scale of 1 are searched for inner
                                 // lines.
-                                if (FTCompare._f4083_(c.GraphProps.rotation) && FTCompare.FuzzyComp(c.GraphProps.xScale, 1) && FTCompare.FuzzyComp(c.GraphProps.yScale, 1))
+                                if (FTCompare._f4083_(c.GraphProps.rotation) && FTCompare.FuzzyComp(c.GraphProps._f247_, 1) && FTCompare.FuzzyComp(c.GraphProps._f248_, 1))
                                 {
                                     foreach (FTComponent.ComponentGraphics._c1b2_ layer in c.GraphProps.Layers)
                                     {
@@ -203,7 +203,7 @@ namespace GalriVia
                                     inner_frame_right = rect.Right;
                                 }
 
-                                if (FTCompare._f4083_(c.GraphProps.rotation) && FTCompare.FuzzyComp(c.GraphProps.xScale, 1) && FTCompare.FuzzyComp(c.GraphProps.yScale, 1))
+                                if (FTCompare._f4083_(c.GraphProps.rotation) && FTCompare.FuzzyComp(c.GraphProps._f247_, 1) && FTCompare.FuzzyComp(c.GraphProps._f248_, 1))
                                 {
                                     foreach (FTComponent.ComponentGraphics._c1b2_ layer in c.GraphProps.Layers)
                                     {
@@ -295,8 +295,8 @@ namespace GalriVia
                                             }
                                         }
                                         else if (FTCompare._f4083_(c.GraphProps.rotation)
-                                            && FTCompare.FuzzyComp(c.GraphProps.xScale, 1)
-                                            && FTCompare.FuzzyComp(c.GraphProps.yScale, 1))
+                                            && FTCompare.FuzzyComp(c.GraphProps._f247_, 1)
+                                            && FTCompare.FuzzyComp(c.GraphProps._f248_, 1))
                                         {
                                             // text info
                                             foreach (FTComponent.ComponentGraphics._c1b2_ layer in c.GraphProps.Layers)
@@ -437,8 +437,8 @@ namespace GalriVia
                                 string ds_height = sl[0].Attributes["height"].Value;
                                 string ds_unit = sl[0].Attributes["unit"].Value;
                                 string landscape = sl[0].Attributes["landscape"].Value;
-                                double ds_pagew = FTConvert.To_mm(double.Parse(ds_width, SharedResources._f138_), FTConvert.GetFTUnitLength(ds_unit));
-                                double ds_pageh = FTConvert.To_mm(double.Parse(ds_height, SharedResources._f138_), FTConvert.GetFTUnitLength(ds_unit));
+                                double ds_pagew = FTConvert.UnitLengthToMM(double.Parse(ds_width, SharedResources._f138_), FTConvert.GetFTUnitLength(ds_unit));
+                                double ds_pageh = FTConvert.UnitLengthToMM(double.Parse(ds_height, SharedResources._f138_), FTConvert.GetFTUnitLength(ds_unit));
                                 // In landscape the page width and height are swapped before the
                                 // margins are computed.
                                 if (landscape.ToUpper() == "TRUE")
@@ -536,7 +536,7 @@ namespace GalriVia
                             // The stored "outer:inner" format is what ReadBorderExtents parses
                             // back, and the same format provider is used both ways. Sides without
                             // a ruler lose their attribute.
-                            pd_comp.SetAttribute("pd-top", string.Format(SharedResources._f138_, "{0}:{1}", frame_top, inner_frame_top));
+                            pd_comp.SetAttribute("pd-top", string.Format(SharedResources._f138_, "{0}:{1}", frame_top, inner_frame_top), "");
                         }
                         else
                         {
@@ -544,7 +544,7 @@ namespace GalriVia
                         }
                         if (skip_pd_left)
                         {
-                            pd_comp.SetAttribute("pd-left", string.Format(SharedResources._f138_, "{0}:{1}", frame_left, inner_frame_left));
+                            pd_comp.SetAttribute("pd-left", string.Format(SharedResources._f138_, "{0}:{1}", frame_left, inner_frame_left), "");
                         }
                         else
                         {
@@ -552,7 +552,7 @@ namespace GalriVia
                         }
                         if (skip_pd_bottom)
                         {
-                            pd_comp.SetAttribute("pd-bottom", string.Format(SharedResources._f138_, "{0}:{1}", frame_bottom, inner_frame_bottom));
+                            pd_comp.SetAttribute("pd-bottom", string.Format(SharedResources._f138_, "{0}:{1}", frame_bottom, inner_frame_bottom), "");
                         }
                         else
                         {
@@ -560,7 +560,7 @@ namespace GalriVia
                         }
                         if (skip_pd_right)
                         {
-                            pd_comp.SetAttribute("pd-right", string.Format(SharedResources._f138_, "{0}:{1}", frame_right, inner_frame_right));
+                            pd_comp.SetAttribute("pd-right", string.Format(SharedResources._f138_, "{0}:{1}", frame_right, inner_frame_right), "");
                         }
                         else
                         {
@@ -631,7 +631,7 @@ namespace GalriVia
                     }
                     FTComponent.ComponentGraphics._c1b2_._s2d_ txt_pr = new FTComponent.ComponentGraphics._c1b2_._s2d_();
                     txt_pr.AddText(new PointD(x + (ext2 - ext1) / 2, txt_y), SharedResources._f339e_, FontStyle.Regular, font_size, ADJUSTMENTTYPE.ADJ_CENTER,
-                        ADJUSTMENTTYPE.ADJ_CENTER, 0.0, Color.Black, Color.Transparent, pd._f3477_[j]);
+                        ADJUSTMENTTYPE.ADJ_CENTER, 0.0, Color.Black, Color.Transparent, new string[] { pd._f3477_[j] });
                     prims.Add(txt_pr);
                 }
             }
@@ -659,7 +659,7 @@ namespace GalriVia
 
                     FTComponent.ComponentGraphics._c1b2_._s2d_ txt_pr = new FTComponent.ComponentGraphics._c1b2_._s2d_();
                     txt_pr.AddText(new PointD(txt_x, y + (ext2 - ext1) / 2), SharedResources._f339e_, FontStyle.Regular, font_size, ADJUSTMENTTYPE.ADJ_CENTER,
-                        ADJUSTMENTTYPE.ADJ_CENTER, 0.0, Color.Black, Color.Transparent, pd._f3479_[j]);
+                        ADJUSTMENTTYPE.ADJ_CENTER, 0.0, Color.Black, Color.Transparent, new string[] { pd._f3479_[j] });
                     prims.Add(txt_pr);
                 }
             }
@@ -767,8 +767,8 @@ namespace GalriVia
         }
         public static PointD GetConnectionPoint(FTComponent comp, double x, double y, double xy_offset)
         {
-            double scaled_x = x * comp.GraphProps.xScale;
-            double scaled_y = y * comp.GraphProps.yScale;
+            double scaled_x = x * comp.GraphProps._f247_;
+            double scaled_y = y * comp.GraphProps._f248_;
 
             double X_new = FTObject._f3595_(1, comp.GraphProps.rotation, scaled_x, scaled_y);
             double Y_new = FTObject._f3595_(0, comp.GraphProps.rotation, scaled_x, scaled_y);

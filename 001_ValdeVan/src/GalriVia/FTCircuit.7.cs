@@ -69,7 +69,7 @@ namespace GalriVia
                 l2_x += l.reference_x;
                 l2_y += l.reference_y;
             }
-            switch (prim.type)
+            switch (prim._f36d0_)
             {
                 case FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Line:
                     if ((snapMode & SnapMode.Intersection) != 0)
@@ -147,15 +147,15 @@ namespace GalriVia
                                 // otherwise its ends are taken on the ellipse.
                                 if (FTCompare.AreEqual(prim.r1 * c.GraphProps.scale_x, prim.r2 * c.GraphProps.scale_y))
                                 {
-                                    PointD p1 = prim.CirclePoint(prim.start, 1, 1);
-                                    PointD p2 = prim.CirclePoint(prim.end, 1, 1);
+                                    PointD p1 = prim.GetAnglePoint(prim.start, 1, 1);
+                                    PointD p2 = prim.GetAnglePoint(prim.end, 1, 1);
                                     AddSnapPoint(c, l1_x + p1.X, l1_y + p1.Y, snapX, snapY, static_comp_points);
                                     AddSnapPoint(c, l1_x + p2.X, l1_y + p2.Y, snapX, snapY, static_comp_points);
                                 }
                                 else
                                 {
-                                    PointD p1 = prim.EllipsePoint(prim.start, 1, 1, true);
-                                    PointD p2 = prim.EllipsePoint(prim.end, 1, 1, true);
+                                    PointD p1 = prim.GetRayPoint(prim.start, 1, 1, true);
+                                    PointD p2 = prim.GetRayPoint(prim.end, 1, 1, true);
                                     AddSnapPoint(c, l1_x + p1.X, l1_y + p1.Y, snapX, snapY, static_comp_points);
                                     AddSnapPoint(c, l1_x + p2.X, l1_y + p2.Y, snapX, snapY, static_comp_points);
                                 }
@@ -186,12 +186,12 @@ namespace GalriVia
                                 // circle; any other span gives an arc.
                                 if ((FTCompare.AreEqual(prim.end - prim.start, 360)) || (FTCompare.AreEqual(prim.end, prim.start)))
                                 {
-                                    shape.SetCircle(p, prim.r1 * c.GraphProps.scale_x, 1,
+                                    shape.AddCircle(p, prim.r1 * c.GraphProps.scale_x, 1,
                                         Color.Black, Color.Black, LineStyle.STY_STDLINE, true);
                                 }
                                 else
                                 {
-                                    shape.SetArc(p, prim.r1 * c.GraphProps.scale_x, prim.start, prim.end, 1,
+                                    shape.AddArc(p, prim.r1 * c.GraphProps.scale_x, prim.start, prim.end, 1,
                                         Color.Black, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE, true);
                                 }
                             }
@@ -201,8 +201,8 @@ namespace GalriVia
                                 {
                                     // For the ellipse outline, the element rotation is added to
                                     // the primitive's own angle.
-                                    shape.SetEllipse(p, prim.r1 * c.GraphProps.scale_x, prim.r2 * c.GraphProps.scale_y,
-                                        prim.angle + c.GraphProps.rotation, 1,
+                                    shape.AddEllipse(p, prim.r1 * c.GraphProps.scale_x, prim.r2 * c.GraphProps.scale_y,
+                                        prim._f36d5_ + c.GraphProps.rotation, 1,
                                         Color.Black, Color.Black, LineStyle.STY_STDLINE, true);
                                 }
                                 else
@@ -210,11 +210,11 @@ namespace GalriVia
                                     // On an ellipse scaled unevenly, the start and end angles are
                                     // mapped through the absolute x and y scales, so the arc ends
                                     // stay on the same parts of the outline.
-                                    double new_start = Geometry.ScaleAngle(prim.start, Math.Abs(c.GraphProps.scale_x), Math.Abs(c.GraphProps.scale_y));
-                                    double new_end = Geometry.ScaleAngle(prim.end, Math.Abs(c.GraphProps.scale_x), Math.Abs(c.GraphProps.scale_y));
-                                    shape.SetEllipticArc(p, prim.r1 * c.GraphProps.scale_x, prim.r2 * c.GraphProps.scale_y,
+                                    double new_start = FTMath.EllipseAngle(prim.start, Math.Abs(c.GraphProps.scale_x), Math.Abs(c.GraphProps.scale_y));
+                                    double new_end = FTMath.EllipseAngle(prim.end, Math.Abs(c.GraphProps.scale_x), Math.Abs(c.GraphProps.scale_y));
+                                    shape.AddEllipseArc(p, prim.r1 * c.GraphProps.scale_x, prim.r2 * c.GraphProps.scale_y,
                                         new_start, new_end,
-                                        prim.angle + c.GraphProps.rotation, 1,
+                                        prim._f36d5_ + c.GraphProps.rotation, 1,
                                         Color.Black, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE, true);
                                 }
                             }

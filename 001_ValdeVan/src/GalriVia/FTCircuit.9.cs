@@ -277,9 +277,9 @@ namespace GalriVia {
             // would give infinite coordinates.
             PointD pt = new PointD(x / zoom, y / zoom);
             FTComponent smallcomp = new FTComponent(FTObject.ObjectType.NA);
-            smallcomp.GraphProps.setDefaultLayer("default");
+            smallcomp.GraphProps._f3646_("default");
             smallcomp.GraphProps.Layers[0].connector = new FTConnector[1];
-            FTConnector con = smallcomp.GraphProps.Layers[0].connector[0] = new FTConnector(FTObject.ConnectorType.NA);
+            FTConnector con = smallcomp.GraphProps.Layers[0].connector[0] = new FTConnector(FTObject._c2f4_.NA);
             con.component = smallcomp;
             con.layer = smallcomp.GraphProps.Layers[0];
             con.GraphProps.cOrigin = new PointD(0, 0);
@@ -326,34 +326,28 @@ namespace GalriVia {
         }
 
         /// <summary>
-        /// Clears selection on the components, their connectors and the connectors' lines. With
-        /// keep_animated, an animated highlight is put back after Deselect, so animation survives
-        /// deselection.
+        /// Returns the components, their connectors and the connectors' lines to the normal
+        /// (unselected) state. The animated highlight flag is kept with keep_animated and cleared
+        /// otherwise.
         /// </summary>
         public static void DeselectComps(_c162_<FTComponent> comps, bool keep_animated = true) {
             List<FTConnector> conlist = new List<FTConnector>();
 
             foreach (FTComponent thisComp in comps) {
-                if (keep_animated && thisComp.GraphProps.HasHighlight(FTComponent.ComponentGraphics.Highlight.AnimatedHighlighted)) {
-                    thisComp.GraphProps.Deselect();
-                    thisComp.GraphProps.SetHighlight(FTComponent.ComponentGraphics.Highlight.AnimatedHighlighted);
-                } else {
-                    thisComp.GraphProps.Deselect();
+                thisComp.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Normal;
+                if (!keep_animated) {
+                    thisComp.GraphProps._f3530_(FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted);
                 }
                 foreach (FTConnector thisConn in thisComp.GetAllConnectors(conlist)) {
                     if (thisConn.line != null) {
-                        if (keep_animated && thisConn.line.GraphProps.HasHighlight(FTLine.LineGraphics.Highlight.AnimatedHighlighted)) {
-                            thisConn.line.GraphProps.Deselect();
-                            thisConn.line.GraphProps.SetHighlight(FTLine.LineGraphics.Highlight.AnimatedHighlighted);
-                        } else {
-                            thisConn.line.GraphProps.Deselect();
+                        thisConn.line.GraphProps.state = FTLine._c1a5_.State.Normal;
+                        if (!keep_animated) {
+                            thisConn.line.GraphProps._f3530_(FTLine._c1a5_._f3522_.AnimatedHighlighted);
                         }
                     }
-                    if (keep_animated && thisConn.GraphProps.HasHighlight(FTConnector.ConnectorGraphics.Highlight.AnimatedHighlighted)) {
-                        thisConn.GraphProps.Deselect();
-                        thisConn.GraphProps.SetHighlight(FTConnector.ConnectorGraphics.Highlight.AnimatedHighlighted);
-                    } else {
-                        thisConn.GraphProps.Deselect();
+                    thisConn.GraphProps.state = FTConnector._c1cc_.State.Normal;
+                    if (!keep_animated) {
+                        thisConn.GraphProps._f3530_(FTConnector._c1cc_._f3522_.AnimatedHighlighted);
                     }
                 }
             }
@@ -425,7 +419,7 @@ namespace GalriVia {
                 FTConnector lcon = new FTConnector(con.connType);
                 FTConnector rcon = new FTConnector(con.connType);
                 if (lineend.GraphProps.Layers.Length < 1) {
-                    lineend.GraphProps.setDefaultLayer("connectors");
+                    lineend.GraphProps._f3646_("connectors");
                 }
 
                 lineend.AddConnector(lineend.GraphProps.Layers[0], lcon);
@@ -472,11 +466,11 @@ namespace GalriVia {
                 }
             }
             try {
-                if (SharedResources.Ver(SharedResources.CurVer.FluidDrawV7)) {
+                if (SharedResources._f3369_(SharedResources._f3363_.FluidDrawV7)) {
                     // The keep-lines option applies only in V7 mode with the shared option turned
                     // on. A line to a component outside the selection is kept, and its free end
                     // becomes a LineEnd.
-                    if (keep_lines && Options.SharedOptions.KeepLinesOnDeleteComponentV7.Value) {
+                    if (keep_lines && Options._c1e9_.KeepLinesOnDeleteComponentV7.Value) {
                         foreach (FTComponent thisComp in dupl_comps) {
                             if (thisComp.cType == FTObject.ObjectType.Component) {
                                 foreach (FTConnector thisConn in thisComp.connectors()) {
@@ -642,11 +636,11 @@ namespace GalriVia {
         public void ClearHighlighting() {
             List<FTConnector> conlist = new List<FTConnector>();
             foreach (FTComponent thisComp in this.Components) {
-                thisComp.GraphProps.state = FTComponent.ComponentGraphics.State.Normal;
+                thisComp.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Normal;
                 foreach (FTConnector thisConn in thisComp.GetAllConnectors(conlist)) {
-                    thisConn.GraphProps.state = FTConnector.ConnectorGraphics.State.Normal;
+                    thisConn.GraphProps.state = FTConnector._c1cc_.State.Normal;
                     if (thisConn.line != null) {
-                        thisConn.line.GraphProps.state = FTLine.LineGraphics.State.Normal;
+                        thisConn.line.GraphProps.state = FTLine._c1a5_.State.Normal;
                         thisConn.line.GraphProps.previousHighlighted = -1;
                     }
                 }
@@ -668,16 +662,16 @@ namespace GalriVia {
                 if (layer < 0 || layer > 0xff || (DrawingLayers.Layers[layer] != null && !DrawingLayers.Layers[layer].editable)) {
                     remove = true;
                 }
-                if (thisComp.comps != null && thisComp.comps.Count > 0 && !thisComp.IsSelectable(DrawingLayers.Layers)) {
+                if (thisComp._f3977_ != null && thisComp._f3977_.Count > 0 && !thisComp.IsSelectable(DrawingLayers.Layers)) {
                     remove = true;
                 }
                 if (remove) {
-                    thisComp.GraphProps.state = FTComponent.ComponentGraphics.State.Normal;
+                    thisComp.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Normal;
 
                     foreach (FTConnector thisConn in thisComp.GetAllConnectors(conlist)) {
-                        thisConn.GraphProps.state = FTConnector.ConnectorGraphics.State.Normal;
+                        thisConn.GraphProps.state = FTConnector._c1cc_.State.Normal;
                         if (thisConn.line != null) {
-                            thisConn.line.GraphProps.state = FTLine.LineGraphics.State.Normal;
+                            thisConn.line.GraphProps.state = FTLine._c1a5_.State.Normal;
                         }
                     }
                 }
@@ -706,11 +700,11 @@ namespace GalriVia {
                             foreach (FTComponent comp in dupl_comps) {
                                 try {
                                     if (comp.Cable != null) {
-                                        foreach (FTComponent.ComponentCable.Wire wire in comp.Cable.wires) {
-                                            if (wire.master_line_id > 0 && allObjectIDs.ContainsKey(wire.master_line_id) && allObjectIDs[wire.master_line_id] is FTLine) {
-                                                FTLine line = (FTLine)allObjectIDs[wire.master_line_id];
-                                                if (line.parent != null) {
-                                                    extralines.Add(line.parent);
+                                        foreach (FTComponent._c1c5_._c1c6_ wire in comp.Cable.wires) {
+                                            if (wire.Id > 0 && allObjectIDs.ContainsKey(wire.Id) && allObjectIDs[wire.Id] is FTLine) {
+                                                FTLine line = (FTLine)allObjectIDs[wire.Id];
+                                                if (line.parent is FTComponent) {
+                                                    extralines.Add((FTComponent)line.parent);
                                                 }
                                             }
                                         }
@@ -721,8 +715,8 @@ namespace GalriVia {
                                 // stay complete.
                                 Components.Remove(comp);
                                 try {
-                                    if (comp.GroupParent != null && comp.GroupParent.comps != null && !Ids.Contains(comp.GroupParent.ID) && comp.GroupParent.comps.Contains(comp)) {
-                                        comp.GroupParent.comps.Remove(comp);
+                                    if (comp.GroupParent != null && comp.GroupParent._f3977_ != null && !Ids.Contains(comp.GroupParent.ID) && comp.GroupParent._f3977_.Contains(comp)) {
+                                        comp.GroupParent._f3977_.Remove(comp);
                                     }
                                 } catch { }
                             }

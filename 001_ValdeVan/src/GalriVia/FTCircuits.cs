@@ -33,18 +33,18 @@ namespace GalriVia
 			
 			string prj_de_pa_suffix = null;
 			string prj_de_label_suffix = null;
-			if (prj != null && prj.circuits != null)
+			if (prj != null && prj._f4377_ != null)
 			{
 				// These strings stay null when there is no project; FormatContents receives them
 				// as they are.
-				prj_de_pa_suffix = prj.circuits.GetDesignationPrefix(ref_circ) + ".";
-				prj_de_label_suffix = prj.circuits.GetLabelPrefix(ref_circ) + ".";
+				prj_de_pa_suffix = prj._f4377_.GetDesignationPrefix(ref_circ) + ".";
+				prj_de_label_suffix = prj._f4377_.GetLabelPrefix(ref_circ) + ".";
 			}
 			
 			////////////////////////////////////////////
 			// update formulas that refer to dimension values
 			////////////////////////////////////////////
-            SharedResources.TraceStep("update dimension values");
+            SharedResources._f3474_("update dimension values");
 			foreach (FTComponent comp in comps)
             {
 				if (bgw != null && bgw.CancellationPending) return null;
@@ -60,7 +60,7 @@ namespace GalriVia
 			////////////////////////////////////////////
 			// update Grafcet text display attributes
 			////////////////////////////////////////////
-            SharedResources.TraceStep("update parameter text display attributes");
+            SharedResources._f3474_("update parameter text display attributes");
 			// Grafcet pass: every step named in an enclosing Grafcet's enclosedSubs gets the names
 			// of all enclosing Grafcets in its ActivatedByStep slot.
 			if (SharedResources.IsFeatureEnabled(SharedResources._f3363_.Grafcet))
@@ -181,8 +181,8 @@ namespace GalriVia
             // ref_circ belongs to prj.
             if (component_circs == null)
             {
-                SharedResources.TraceStep("GetComponentCircuits");
-                if (prj != null && prj.circuits != null && prj.ContainsCircuit(ref_circ))
+                SharedResources._f3474_("GetComponentCircuits");
+                if (prj != null && prj._f4377_ != null && prj._f2e71_(ref_circ))
                 {
                     component_circs = prj.GetComponentCircuits();
                 }
@@ -190,16 +190,16 @@ namespace GalriVia
 			
 			// Reference data from the caller is reused only when both object_table and references
 			// were given; otherwise both are rebuilt together so they match.
-			if (prj != null && prj.circuits != null && prj.ContainsCircuit(ref_circ))
+			if (prj != null && prj._f4377_ != null && prj._f2e71_(ref_circ))
 			{
 				if (object_table == null || references == null)
                 {
-                    SharedResources.TraceStep("CollectReferences start");
+                    SharedResources._f3474_("CollectReferences start");
 					prj.CollectReferences(ref_circ, out ref_tree, out references, true, true, true, true, true, false, false, true);
-                    SharedResources.TraceStep("CollectReferences end");
-                    SharedResources.TraceStep("CollectObjectIDs start");
+                    SharedResources._f3474_("CollectReferences end");
+                    SharedResources._f3474_("CollectObjectIDs start");
 					object_table = prj.CollectObjectIDs(ref_circ);
-                    SharedResources.TraceStep("CollectObjectIDs end");
+                    SharedResources._f3474_("CollectObjectIDs end");
                 }
 			}
 			else
@@ -224,14 +224,14 @@ namespace GalriVia
 			////////////////////////////////////////////
 			// fill the cables array
 			////////////////////////////////////////////
-            SharedResources.TraceStep("cables");
-            SharedResources.TraceStep("switches");
+            SharedResources._f3474_("cables");
+            SharedResources._f3474_("switches");
 			Dictionary<FTComponent, FTCircuit> switch_comps;
-			if (prj != null && prj.ContainsCircuit(ref_circ))
+			if (prj != null && prj._f2e71_(ref_circ))
             {
 				// Switch components are gathered project wide when ref_circ is part of prj;
 				// otherwise only switched-on components of this circuit count.
-				switch_comps = prj.circuits.GetSwitchComps(bgw != null);
+				switch_comps = prj._f4377_.GetSwitchComps(bgw != null);
 			}
 			else
 			{
@@ -249,7 +249,7 @@ namespace GalriVia
             ////////////////////////////////////////////
             // update cable references
             ////////////////////////////////////////////
-            SharedResources.TraceStep("cables");
+            SharedResources._f3474_("cables");
             // cableref maps a cable bundle ID to a Hashtable of cable ID to cable component,
             // filled by CollectCables.
             Hashtable cableref = new Hashtable(comps.Count);
@@ -276,9 +276,9 @@ namespace GalriVia
 			CollectCables(cables_of_ref_circ.ToArray(), cable_bundles.ToArray(), 
 				object_table, cableref, sde_variant, ref_prefix, pge_prefix, pge_suffix, bgw);
 			FTComponent[] cbcbs;
-			if (prj != null && prj.circuits != null && prj.ContainsCircuit(ref_circ))
+			if (prj != null && prj._f4377_ != null && prj._f2e71_(ref_circ))
             {
-				cbcbs = prj.circuits.GetCableComponents(null, bgw != null);
+				cbcbs = prj._f4377_.GetCableComponents(null, bgw != null);
 				if (cbcbs != null && cbcbs.Length > 0)
                 {
 					CollectCables(cbcbs, cable_bundles.ToArray(),
@@ -409,7 +409,7 @@ namespace GalriVia
             ////////////////////////////////////////////
             // fill the terminals array
             ////////////////////////////////////////////
-            SharedResources.TraceStep("terminals");
+            SharedResources._f3474_("terminals");
             // terminalref maps a terminal strip ID to its terminals keyed by terminal ID, filled
             // by CollectTerminals.
             Dictionary<long, Dictionary<long, FTComponent>> terminalref = new Dictionary<long, Dictionary<long, FTComponent>>(comps.Count);
@@ -437,9 +437,9 @@ namespace GalriVia
 				object_table, terminalref, sde_variant, ref_prefix, pge_prefix, pge_suffix, bgw);
 			
             FTComponent[] tec;
-			if (prj != null && prj.circuits != null && prj.ContainsCircuit(ref_circ))
+			if (prj != null && prj._f4377_ != null && prj._f2e71_(ref_circ))
             {
-				tec = prj.circuits.GetTerminalComponents(null, bgw != null);
+				tec = prj._f4377_.GetTerminalComponents(null, bgw != null);
                 if (tec != null && tec.Length > 0)
                 {
 					CollectTerminals(tec, tstrips.ToArray(),
@@ -569,11 +569,11 @@ namespace GalriVia
             ////////////////////////////////////////////
 			UpdateTerminalPotentials(terminals.ToArray(), ref_circ, prj, bgw);
 			
-            SharedResources.TraceStep("potentials");
+            SharedResources._f3474_("potentials");
             FTComponent[] bieds = null;
-			if (prj != null && prj.circuits != null && prj.ContainsCircuit(ref_circ))
+			if (prj != null && prj._f4377_ != null && prj._f2e71_(ref_circ))
             {
-				bieds = prj.circuits.GetPotentialComponents(bgw != null);
+				bieds = prj._f4377_.GetPotentialComponents(bgw != null);
             }
 			else
 			{
@@ -643,11 +643,11 @@ namespace GalriVia
 			////////////////////////////////////////////
 			// update cross references
 			////////////////////////////////////////////
-			SharedResources.TraceStep("ross references");
+			SharedResources._f3474_("ross references");
 			FTComponent[] cross_ref_comps = null;
-			if (prj != null && prj.circuits != null && prj.ContainsCircuit(ref_circ))
+			if (prj != null && prj._f4377_ != null && prj._f2e71_(ref_circ))
 			{
-				cross_ref_comps = prj.circuits.GetCrossReferenceComponents(bgw != null);
+				cross_ref_comps = prj._f4377_.GetCrossReferenceComponents(bgw != null);
 			}
 			else
 			{
@@ -806,7 +806,7 @@ namespace GalriVia
 			////////////////////////////////////////////
 			// update connectors
 			////////////////////////////////////////////
-            SharedResources.TraceStep("connectors");
+            SharedResources._f3474_("connectors");
             List<FTConnector> tempcons = new List<FTConnector>();
 
 			Dictionary<long, FTConnector> connectors = new Dictionary<long, FTConnector>();
@@ -902,7 +902,7 @@ namespace GalriVia
                                     {
                                         de_pa = other.component.designation + "." + other.designation;
                                     }
-									if (prj != null && prj.circuits != null && prj.ContainsCircuit(ref_circ))
+									if (prj != null && prj._f4377_ != null && prj._f2e71_(ref_circ))
 									{
 										// Within a project the partner's circuit is looked up, so
 										// designation2 is made relative to ref_circ.
@@ -990,9 +990,9 @@ namespace GalriVia
 			// Second pass over all project circuits: a connector pointing at a remote connector in
 			// comps gives that remote connector a back link, but only if the remote has no valid
 			// partner yet.
-			if (prj != null && prj.circuits != null)
+			if (prj != null && prj._f4377_ != null)
             {
-				foreach (FTCircuit circ in prj.circuits)
+				foreach (FTCircuit circ in prj._f4377_)
                 {
 					foreach (FTComponent comp in circ.Components)
 					{
@@ -1036,20 +1036,20 @@ namespace GalriVia
             ////////////////////////////////////////////
             // update parent object references
             ////////////////////////////////////////////
-            SharedResources.TraceStep("parent object");
+            SharedResources._f3474_("parent object");
             // Parent and object references are updated after the connectors, so they see connector
             // IDs that are already relinked.
             UpdateParentObjectReferences(comps, ref_circ, prj, object_table, references, ref changed, bgw);
             ////////////////////////////////////////////
             // update references
             ////////////////////////////////////////////
-			SharedResources.TraceStep("references");
+			SharedResources._f3474_("references");
 			UpdateObjectReferences(comps, ref_circ, prj, object_table, references, ref changed, bgw);
 
 			////////////////////////////////////////////
 			// fill/update static tables
 			////////////////////////////////////////////
-			SharedResources.TraceStep("static tables");
+			SharedResources._f3474_("static tables");
 			// Maps a table group ID to the link info of its static table, so member texts can
 			// report changed link designations to that table.
 			Dictionary<long, TableLinkInfo> tx_ctrls = new Dictionary<long, TableLinkInfo>();
@@ -1075,7 +1075,7 @@ namespace GalriVia
 			// their labels are never split at the separator.
 			char ref_file_sep = ref_circ.GetFileSeparator(prj);
 			
-			SharedResources.TraceStep("text references");
+			SharedResources._f3474_("text references");
             foreach (FTComponent comp in comps)
             {
 				char c_file_sep = ref_file_sep;
@@ -1363,7 +1363,7 @@ namespace GalriVia
 																}
                                                                 else
                                                                 {
-																	string r4 = prj.circuits.GetDesignationPrefix(sbg);
+																	string r4 = prj._f4377_.GetDesignationPrefix(sbg);
 																	if (!string.IsNullOrEmpty(r4))
 																	{
 																		rs22 = r4 + "." + r5;
@@ -1373,7 +1373,7 @@ namespace GalriVia
 															else if (r2a is FTTreeNode)
 															{
 																FTTreeNode r3d = (FTTreeNode)r2a;
-																string r7 = prj.circuits.GetDesignationPrefix(r3d);
+																string r7 = prj._f4377_.GetDesignationPrefix(r3d);
 																if (!string.IsNullOrEmpty(r7))
 																{
 																	rs22 = r7 + "." + r5;
@@ -1466,11 +1466,11 @@ namespace GalriVia
 															}
 															else if (rs2.Contains("."))
 															{
-																rs22 = Regex.Replace(rs2, "^(.*?)\\.(?<a>.*?)$", prj.circuits.GetDesignationPrefix(r3) + ".${a}", RegexOptions.RightToLeft);
+																rs22 = Regex.Replace(rs2, "^(.*?)\\.(?<a>.*?)$", prj._f4377_.GetDesignationPrefix(r3) + ".${a}", RegexOptions.RightToLeft);
 															}
 															else
 															{
-																rs22 = prj.circuits.GetDesignationPrefix(r3) + "." + rs2;
+																rs22 = prj._f4377_.GetDesignationPrefix(r3) + "." + rs2;
 															}
 														}
 														else if (r1 is FTTreeNode)
@@ -1478,7 +1478,7 @@ namespace GalriVia
 															FTTreeNode r3 = (FTTreeNode)r1;
 															if (r3 != null)
 															{
-																rs22 = Regex.Replace(rs2, "^(.*?)(?<a>\\..*?)$", prj.circuits.GetDesignationPrefix(r3) + "${a}", RegexOptions.RightToLeft);
+																rs22 = Regex.Replace(rs2, "^(.*?)(?<a>\\..*?)$", prj._f4377_.GetDesignationPrefix(r3) + "${a}", RegexOptions.RightToLeft);
 															}
 														}
 													}

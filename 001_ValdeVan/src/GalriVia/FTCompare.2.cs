@@ -46,7 +46,7 @@ namespace GalriVia
         public static double _f4091_(PointD p, LineD l) { return Distance(p, l); }
         public static double _f4092_(PointD p1, PointD p2) { return Distance2(p1, p2); }
         public static double _f4094_(PointD p, LineD l) { return SegmentDistance(p, l); }
-        public static bool _f409d_(PointD[] p1, PointD[] p2) { return RectangleIntersectsRect(p1, p2); }
+        public static bool _f4097_(PointD[] p1, PointD[] p2) { return RectangleIntersectsRect(p1, p2); }
         public static bool _f409d_(PointD[] p, RectangleD r) { return PolygonIntersectsRect(p, r); }
 
         /// <summary>
@@ -125,6 +125,7 @@ namespace GalriVia
         public static bool AreEqual(PointD a, PointD b) { return SymbolDoublesEqual(a, b); }
         public static bool FuzzyComp(double x, double y) { return SymbolDoublesEqual(x, y); }
         public static bool equal(double x, double y) { return SymbolDoublesEqual(x, y); }
+        public static bool equal(PointD a, PointD b) { return SymbolDoublesEqual(a, b); }
         public static bool IsZero(double x) { return SymbolDoubleIsZero(x); }
         public static bool Intersect(PointD p1a, PointD p1b, PointD p2a, PointD p2b) { return XYIntersect(p1a, p1b, p2a, p2b); }
         public static double Distance2Line(PointD p, LineD l) { return SegmentDistance(p, l); }
@@ -139,5 +140,28 @@ namespace GalriVia
         public static bool EQ(PointD a, PointD b) { return SymbolDoublesEqual(a, b); }
         public static bool IsEqual(double x, double y) { return SymbolDoublesEqual(x, y); }
         public static bool FuzzyZero(double x, double y) { return SymbolDoublesEqual(x, y); }
+        /// <summary>True when both buffers are null, or both hold the same bytes.</summary>
+        public static bool BufferEqual64(byte[] a, byte[] b)
+        {
+            if (a == b) return true;
+            if (a == null || b == null || a.Length != b.Length) return false;
+            // Eight bytes are compared at a time, the rest one by one.
+            int n = a.Length / 8;
+            for (int i = 0; i < n; i++)
+            {
+                if (BitConverter.ToInt64(a, i * 8) != BitConverter.ToInt64(b, i * 8)) return false;
+            }
+            for (int i = n * 8; i < a.Length; i++)
+            {
+                if (a[i] != b[i]) return false;
+            }
+            return true;
+        }
+        public static bool SameColor(Color col1, Color col2) { return AreColorsSame(col1, col2); }
+        public static bool DoubleEquals(double x, double y) { return SymbolDoublesEqual(x, y); }
+        public static bool DoubleZero(double x) { return SymbolDoubleIsZero(x); }
+        public static int VersionCompare(string v1, string v2) { return CompareVersionString(v1, v2); }
+        public static bool IsColorEqual(Color col1, Color col2) { return AreColorsSame(col1, col2); }
+        public static bool IsEqualColors(Color col1, Color col2) { return AreColorsSame(col1, col2); }
     }
 }

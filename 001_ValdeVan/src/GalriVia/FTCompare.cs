@@ -218,19 +218,10 @@ namespace GalriVia
 	{
 	    try
 	    {
-		if (df1.fluidic != df2.fluidic)
-		    return false;
-		if (df1.electric != df2.electric)
-		    return false;
-		if (df1.sub_design != df2.sub_design)
-		    return false;
-		if (df1.mechanical != df2.mechanical)
-		    return false;
-		if (df1.pneumatic != df2.pneumatic)
-		    return false;
-		if (df1.use_pages != df2.use_pages)
-		    return false;
-		return true;
+		// The format compares its own settings (DesignationFormat.Equals).
+		if (df1 == df2)
+		    return true;
+		return df1 != null && df1.Equals(df2);
 	    }
 	    catch
 	    { }
@@ -334,21 +325,12 @@ namespace GalriVia
 	{
 	    try
 	    {
-		if (v1.smoothing != v2.smoothing)
-		    return false;
-		if (v1.extent[0] != v2.extent[0] || v1.extent[1] != v2.extent[1] || v1.extent[2] != v2.extent[2])
-		    return false;
-		if (v1.font != v2.font || v1.font_size != v2.font_size)
-		    return false;
-		if (!FTCompare.SymbolDoublesEqual(v1.angle, v2.angle))
+		// What a measuring label shows: kind, digits, the name/unit/value switches and the unit.
+		if (v1.MeasuringKind != v2.MeasuringKind || v1.Digits != v2.Digits)
 		    return false;
 		if (v1.ShowName != v2.ShowName || v1.ShowUnit != v2.ShowUnit || v1.ShowValue != v2.ShowValue)
 		    return false;
 		if (v1.param.unit.GetUnitString() != v2.param.unit.GetUnitString())
-		    return false;
-		if (v1.description != v2.description)
-		    return false;
-		if (v1.editable != v2.editable)
 		    return false;
 		return true;
 	    }
@@ -376,9 +358,13 @@ namespace GalriVia
 		    return false;
 		if (!SymbolDoublesEqual(c1.thickness, c2.thickness))
 		    return false;
-		if (c1.x != c2.x)
+		if (c1._f1247_ != c2._f1247_)
 		    return false;
-		if (c1.y != c2.y)
+		if (c1._f1248_ != c2._f1248_)
+		    return false;
+		// the second (cross) hatching
+		if (c1._f36ca_ != c2._f36ca_ || !SymbolDoublesEqual(c1._f36c5_, c2._f36c5_) || !SymbolDoublesEqual(c1._f36c6_, c2._f36c6_)
+		    || !AreColorsSame(c1._f36c7_, c2._f36c7_) || c1._f36c8_ != c2._f36c8_ || !SymbolDoublesEqual(c1._f36c9_, c2._f36c9_))
 		    return false;
 		return true;
 	    }
@@ -391,15 +377,13 @@ namespace GalriVia
 	{
 	    try
 	    {
-		if (p1.operatorr != p2.operatorr)
-		    return false;
-		if (p1.n1 != p2.n1)
-		    return false;
-		if (p1.n2 != p2.n2)
+		// Kind of primitive, colours, geometry, line width, end caps and the point lists of
+		// polylines.
+		if (p1._f36d0_ != p2._f36d0_)
 		    return false;
 		if (!AreColorsSame(p1.color, p2.color))
 		    return false;
-		if (!AreColorsSame(p1.col, p2.col))
+		if (!AreColorsSame(p1._f2e82_, p2._f2e82_))
 		    return false;
 		if (!AreColorsSame(p1.bg_color2, p2.bg_color2))
 		    return false;
@@ -415,54 +399,29 @@ namespace GalriVia
 		    return false;
 		if (!SymbolDoublesEqual(p1.thickness, p2.thickness))
 		    return false;
-		if (!SymbolDoublesEqual(p1.x, p2.x))
+		if (p1._f3527_ != p2._f3527_ || p1._f3528_ != p2._f3528_)
 		    return false;
-		if (!SymbolDoublesEqual(p1.y, p2.y))
+		if (!DoubleArraysEqual(p1.x_values, p2.x_values) || !DoubleArraysEqual(p1.y_values, p2.y_values))
 		    return false;
-		if (p1.arrow_draw != p2.arrow_draw)
-		    return false;
-		if (p1.color_pattern != null && p2.color_pattern == null)
-		    return false;
-		if (p1.color_pattern == null && p2.color_pattern != null)
-		    return false;
-		if (p1.color_pattern != null && p2.color_pattern != null)
-		{
-		    if (p1.color_pattern.Length != p2.color_pattern.Length)
-			return false;
-		    for (int i = 0; i < p1.color_pattern.Length; i++)
-			if (!SymbolDoublesEqual(p1.color_pattern[i], p2.color_pattern[i]))
-			    return false;
-		}
-		if (p1.dash_pattern != null && p2.dash_pattern == null)
-		    return false;
-		if (p1.dash_pattern == null && p2.dash_pattern != null)
-		    return false;
-		if (p1.dash_pattern != null && p2.dash_pattern != null)
-		{
-		    if (p1.dash_pattern.Length != p2.dash_pattern.Length)
-			return false;
-		    for (int i = 0; i < p1.dash_pattern.Length; i++)
-			if (!SymbolDoublesEqual(p1.dash_pattern[i], p2.dash_pattern[i]))
-			    return false;
-		}
-		if (p1.points != null && p2.points == null)
-		    return false;
-		if (p1.points == null && p2.points != null)
-		    return false;
-		if (p1.points != null && p2.points != null)
-		{
-		    if (p1.points.Length != p2.points.Length)
-			return false;
-		    for (int i = 0; i < p1.points.Length; i++)
-			if (p1.points[i] != p2.points[i])
-			    return false;
-		}
 
 		return true;
 	    }
 	    catch
 	    { }
 	    return false;
+	}
+
+	// Two point lists are equal when both are null or hold the same values.
+	private static bool DoubleArraysEqual(double[] a, double[] b)
+	{
+	    if (a == null || b == null)
+		return a == b;
+	    if (a.Length != b.Length)
+		return false;
+	    for (int i = 0; i < a.Length; i++)
+		if (!SymbolDoublesEqual(a[i], b[i]))
+		    return false;
+	    return true;
 	}
 
 	public static bool SymbolComponentArraysEqual(FTComponent.ComponentGraphics._c1b2_._s2d_[] p1s, FTComponent.ComponentGraphics._c1b2_._s2d_[] p2s)
@@ -497,42 +456,44 @@ namespace GalriVia
 	{
 	    try
 	    {
-		if (pd1.frame_cols != pd2.frame_cols)
+		// The division of this version: mode, the I/O skipping flag, the row (v) and column (h)
+		// labels and the row and column scale marks.
+		if (pd1.divisionMode != pd2.divisionMode)
 		    return false;
-		if (pd1.frame_rows != pd2.frame_rows)
+		if (pd1.skipLettersIAndO != pd2.skipLettersIAndO)
 		    return false;
 		// Arrays are compared only when both sides are present. If one side is null, that array is
 		// treated as matching.
-		if (pd1.page_colnums != null && pd2.page_colnums != null)
+		if (pd1.hDesc != null && pd2.hDesc != null)
 		{
-		    if (pd1.page_colnums.Length != pd2.page_colnums.Length)
+		    if (pd1.hDesc.Length != pd2.hDesc.Length)
 			return false;
-		    for (int i = 0; i < pd1.page_colnums.Length; i++)
-			if (pd1.page_colnums[i] != pd2.page_colnums[i])
+		    for (int i = 0; i < pd1.hDesc.Length; i++)
+			if (pd1.hDesc[i] != pd2.hDesc[i])
 			    return false;
 		}
-		if (pd1.page_rownums != null && pd2.page_rownums != null)
+		if (pd1.vDesc != null && pd2.vDesc != null)
 		{
-		    if (pd1.page_rownums.Length != pd2.page_rownums.Length)
+		    if (pd1.vDesc.Length != pd2.vDesc.Length)
 			return false;
-		    for (int i = 0; i < pd1.page_rownums.Length; i++)
-			if (pd1.page_rownums[i] != pd2.page_rownums[i])
+		    for (int i = 0; i < pd1.vDesc.Length; i++)
+			if (pd1.vDesc[i] != pd2.vDesc[i])
 			    return false;
 		}
-		if (pd1.page_row_sizes != null && pd2.page_row_sizes != null)
+		if (pd1.vScale != null && pd2.vScale != null)
 		{
-		    if (pd1.page_row_sizes.Length != pd2.page_row_sizes.Length)
+		    if (pd1.vScale.Length != pd2.vScale.Length)
 			return false;
-		    for (int i = 0; i < pd1.page_row_sizes.Length; i++)
-			if (!SymbolDoublesEqual(pd1.page_row_sizes[i], pd2.page_row_sizes[i]))
+		    for (int i = 0; i < pd1.vScale.Length; i++)
+			if (!SymbolDoublesEqual(pd1.vScale[i], pd2.vScale[i]))
 			    return false;
 		}
-		if (pd1.page_col_sizes != null && pd2.page_col_sizes != null)
+		if (pd1.hScale != null && pd2.hScale != null)
 		{
-		    if (pd1.page_col_sizes.Length != pd2.page_col_sizes.Length)
+		    if (pd1.hScale.Length != pd2.hScale.Length)
 			return false;
-		    for (int i = 0; i < pd1.page_col_sizes.Length; i++)
-			if (!SymbolDoublesEqual(pd1.page_col_sizes[i], pd2.page_col_sizes[i]))
+		    for (int i = 0; i < pd1.hScale.Length; i++)
+			if (!SymbolDoublesEqual(pd1.hScale[i], pd2.hScale[i]))
 			    return false;
 		}
 		return true;
@@ -1036,18 +997,18 @@ namespace GalriVia
 	    try
 	    {
 		// do shallow compare to get around null pointer errors
-		if (c1.custom_draw == null && c2.custom_draw != null)
+		if (c1._f3a98_ == null && c2._f3a98_ != null)
 		    return false;
-		if (c1.custom_draw != null && c2.custom_draw == null)
+		if (c1._f3a98_ != null && c2._f3a98_ == null)
 		    return false;
-		if (c1.custom_draw != null && c2.custom_draw != null)
+		if (c1._f3a98_ != null && c2._f3a98_ != null)
 		{
-		    FTConnector.PlainConnectorDrawParams c1dp = c1.custom_draw;
-		    FTConnector.PlainConnectorDrawParams c2dp = c2.custom_draw;
-		    // Every public field of PlainConnectorDrawParams is compared through Equals, so fields
+		    FTConnector._c1cb_ c1dp = c1._f3a98_;
+		    FTConnector._c1cb_ c2dp = c2._f3a98_;
+		    // Every public field of _c1cb_ is compared through Equals, so fields
 		    // added later are included automatically. Only custom_draw takes part in this
 		    // comparison.
-		    System.Reflection.FieldInfo[] fields = typeof(FTConnector.PlainConnectorDrawParams).GetFields();
+		    System.Reflection.FieldInfo[] fields = typeof(FTConnector._c1cb_).GetFields();
 		    foreach (System.Reflection.FieldInfo k in fields)
 		    {
 			object v1 = k.GetValue(c1dp);

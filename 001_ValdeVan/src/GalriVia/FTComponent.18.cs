@@ -222,7 +222,7 @@ namespace GalriVia
 
                                                 if (pdf != null)
                                                 {
-                                                    pdf_font_name = pdf.CurrentFont.Name;
+                                                    pdf_font_name = pdf.CurrentFont.FontFamily.Name;
                                                     pdf_font_size = pdf.CurrentFont.Size;
                                                 }
 

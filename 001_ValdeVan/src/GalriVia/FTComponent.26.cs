@@ -310,6 +310,7 @@ namespace GalriVia
 			Fluidic,
 			Electric,
 			UserDefined,
+			NFPA_and_LS,
 			_e1a9_ = Fluidic, FluidicCircuits = Fluidic
 		}
 

@@ -29,7 +29,9 @@ namespace GalriVia
         public string _f34e3_(FTCircuit circ, FTProject prj) { return getLocationName(circ, prj); }
         public string _f34e4_(FTCircuit circ, FTProject prj) { return getArticleName(circ, prj); }
         public ComponentAttribute _f34ec_(string name_str) { return GetUserAttribute(name_str); }
-        public bool _f39c2_ { get { return is_pneumatic_or_hydraulic_or_electric; } }
+        public bool _f39c2_ { get { return AnyConnections; } }
+        public bool _f3980_ { get { return is_pneumatic_or_hydraulic_or_electric; } }
+        public bool _f397f_ { get { return is_multi_pin; } }
         public void _f39a6_(FTComponent comp, double fx, double fy, double r, double tx, double ty, bool scale_object, bool rotate_object) { MoveObject(comp, fx, fy, r, tx, ty, scale_object, rotate_object); }
         public FTComponent _f351a_(string name_str) { return GetAttributeTextComponent(name_str); }
         public void _f39b4_(double diff_x, double diff_y) { UpdatePosition(diff_x, diff_y); }
@@ -39,16 +41,34 @@ namespace GalriVia
         public bool _f3516_(string name_str) { return RemoveAttribute(name_str); }
         public bool _f39b8_ { get { return IsUserComponent; } }
         public void _f32ca_() { UpdateBackStructure(); }
-        public bool _f3984_ { get { return is_hydraulic_cylinder; } }
-        public bool _f3987_ { get { return is_pneumatic_cylinder; } }
-        public bool _f3989_ { get { return is_pneumatic_cylinder_or_3_4_position_cylinder; } }
-        public bool _f398a_ { get { return is_directional_valve_hyd; } }
-        public bool _f398b_ { get { return is_directional_valve_pneu; } }
-        public bool _f3983_ { get { return is_position_sensor; } }
-        public bool _f398c_ { get { return is_position_sensor_target; } }
+        public bool _f3981_ { get { return is_fluidic_muscle; } }
+        public bool _f3984_ { get { return is_pneumatic_cylinder; } }
+        public bool _f3985_ { get { return is_pneumatic_cylinder_or_3_4_position_cylinder; } }
+        public bool _f3986_ { get { return is_3_4_position_cylinder; } }
+        public bool _f3987_ { get { return is_hydraulic_cylinder; } }
+        public bool _f3988_ { get { return is_hydraulic_dual_function_cylinder; } }
+        public bool _f3989_ { get { return is_hydraulic_cylinder_or_loading_unit; } }
+        public bool _f398a_ { get { return is_directional_valve_pneu; } }
+        public bool _f398b_ { get { return is_directional_valve_hyd; } }
+        public bool _f3982_ { get { return has_motor; } }
+        public bool _f3983_ { get { return has_semi_rotary_motor_fluidic_muscle; } }
+        public bool _f398c_ { get { return is_position_sensor; } }
+        public bool _f398d_ { get { return is_position_sensor_target; } }
+        public bool _f398e_ { get { return is_waveform_generator; } }
+        public bool _f398f_ { get { return is_pressure_sensor; } }
         public void _f39ac_() { RefreshLayerList(); }
         public bool _f3a59_(FTConnector con) { return RemoveConnector(con); }
-        public bool _f39ba_ { get { return AnyConnections; } }
+        public bool _f39b9_ { get { return HasElectricConnectors; } }
+        public bool _f39ba_ { get { return HasRotationalConnectors; } }
+        public bool _f39bb_ { get { return HasHydraulicConnectors; } }
+        public bool _f39bc_ { get { return HasPneumaticConnectors; } }
+        public bool _f39bd_ { get { return HasPneumaticHydraulicConnectors; } }
+        public bool _f39be_ { get { return HasOnlyPneumaticHydraulicComponents; } }
+        public bool _f39bf_ { get { return HasDigitalConnectors; } }
+        public bool _f39c0_ { get { return HasGrafcetConnectors; } }
+        public bool _f39c1_ { get { return HasConnectorsRecursive; } }
+        public _s30_[] _f3922_(bool use_mo_unit) { return GetSlotInfos(use_mo_unit); }
+        public int _f3928_() { return GetNumberOfSlots(); }
         public bool _f39e0_(FTCircuit circ, FTProject prj) { return checkRecursionDeep(circ, prj); }
         public bool _f39e1_(FTCircuit circ, FTProject prj) { return checkRecursionDeepCR(circ, prj); }
         public void _f39af_(ComponentGraphics._f361c_ state) { SetStateNoRecursion(state); }
@@ -96,10 +116,7 @@ namespace GalriVia
 
         /// <summary>A group that holds members.</summary>
         public bool HasGroupMembers { get { return _f3977_ != null && _f3977_.Count > 0; } }
-        public bool _f3982_ { get { return HasGroupMembers; } }
 
-        /// <summary>A fluidic (pneumatic or hydraulic) model, designated by the fluidic system.</summary>
-        public bool _f39be_ { get { return _f34d1_ != null && _f34d1_.MoName != null && (_f34d1_.MoName.StartsWith("Pneu") || _f34d1_.MoName.StartsWith("Hyd")); } }
 
         /// <summary>
         /// The designation is not set yet: empty or a placeholder starting with "?" (the detailed

@@ -132,7 +132,9 @@ namespace GalriVia
         public partial class DetailedDesignation
         {
             public bool _f3257_ { get { return Show; } set { Show = value; } }
-            public string _f39c7_, _f39ca_;
+            // Prefix and postfix around the designation; "\0" means the text the format gives.
+            public string _f39c7_ { get { return PrefixText; } set { PrefixText = value; } }
+            public string _f39ca_ { get { return SuffixText; } set { SuffixText = value; } }
             public bool _f39cb_, _f39cc_;
         }
     }

@@ -40,6 +40,15 @@ namespace GalriVia
         public _c1c0_ terminal { get { return _e165_; } set { _e165_ = value; } }
         public _c1c7_ CableBundle { get { return _e16b_; } set { _e16b_ = value; } }
         public FTComponent GetTopParent() { return GetParentMostComponent(); }
+        public _c1c7_ Harness { get { return _e16b_; } set { _e16b_ = value; } }
+        /// <summary>An attribute whose comment is the default-text keyword is read from the component's own attributes.</summary>
+        public string eplanKeyInformation(string key) { return GetAttributeComment(key); }
+        /// <summary>The component's only connector; null when it has none or several.</summary>
+        public FTConnector GetSingleConnector() { FTConnector[] cons = GetAllConnectors(); return cons != null && cons.Length == 1 ? cons[0] : null; }
+        public string GetPlantTag(FTCircuit container, FTProject prj) { return getFunctionName(container, prj); }
+        public string GetProcessTag(FTCircuit container, FTProject prj) { return getArticleName(container, prj); }
+        public string GetLocationTag(FTCircuit container, FTProject prj) { return getLocationName(container, prj); }
+        public string GetFullTag(bool suppress_inherited, FTCircuit circ, FTCircuit ref_circ, FTProject prj, out bool has_hidden_location) { return getFullDesignation(suppress_inherited, circ, ref_circ, prj, out has_hidden_location); }
         public System.Collections.Generic.List<FTConnector> connectors() { return new System.Collections.Generic.List<FTConnector>(GetAllConnectors()); }
         public FTConnector[] GetConnectors(System.Collections.Generic.List<FTConnector> list) { return GetAllConnectors(list); }
         public PointD GetProposedNotification() { return _f353c_(); }
@@ -53,6 +62,9 @@ namespace GalriVia
         public PointD OldScaleToNewScale(double x, double y, double fx, double fy) { return new PointD(x, y); }
         /// <summary>The equipment entry of the symbol specification for this symbol, or null.</summary>
         public object GetALIsPressureSensorEquipmentInfo() { return _f3a3c_ != null && _f3a3c_._f3966_ ? SharedResources.SymbolSpecification[_f3a3c_._f52a_.ToUpper()] : null; }
+
+        /// <summary>Release state of a drawing (FTCircuit.Status); the preview of a project shows approved pages.</summary>
+        public enum ObjectStatus { None, Approved }
 
         private string m_designation;
         private bool _connected;
@@ -85,6 +97,10 @@ namespace GalriVia
         public partial class ComponentGraphics
         {
             public void MoveAbsolute(double xoffset, double yoffset) { MoveOrigin(xoffset, yoffset); }
+            public double xScale { get { return scale_width; } set { scale_width = value; } }
+            /// <summary>Show the contact numbers of the symbol (file attribute "show-contact-number").</summary>
+            public bool _f403_;
+            public double yScale { get { return scale_height; } set { scale_height = value; } }
             /// <summary>Mirroring folded out of the scale when a group is refit (1 or -1).</summary>
             public double flip_x = 1.0, flip_y = 1.0;
 
@@ -131,6 +147,9 @@ namespace GalriVia
     {
         public FTObject._c2f4_ domain { get { return conType; } set { conType = value; } }
         public FTObject._c2f4_ connType { get { return conType; } set { conType = value; } }
+        public _c1cb_ custom_draw { get { return _f3a98_; } set { _f3a98_ = value; } }
+        public int GetDirection() { return GetLineDirection(); }
+        public bool IsHidden { get { return !GraphProps.visible; } }
         public bool IsTube { get { return IsFluid; } }
         public string proper_name { get { return label; } set { label = value; } }
         public PointD Offset { get { return _f3a9f_; } set { _f3a9f_ = value; } }

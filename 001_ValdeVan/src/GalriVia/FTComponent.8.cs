@@ -64,14 +64,14 @@ namespace GalriVia
                 // from creating the helper at once or moving the stream position under each other.
                 lock (_f391e_)
                 {
-                    if (SharedResources.CircuitBookDll != null)
-                        SharedResources.CircuitBookDll.Position = 0;
+                    if (SharedResources._f3428_ != null)
+                        SharedResources._f3428_.Position = 0;
                     if (idp == null)
                     {
-                        idp = new DomainTools(SharedResources.CircuitBookDll);
+                        idp = new DomainTools(SharedResources._f3428_);
                     }
-                    if (SharedResources.CircuitBookDll != null)
-                        SharedResources.CircuitBookDll.Position = 0;
+                    if (SharedResources._f3428_ != null)
+                        SharedResources._f3428_.Position = 0;
                 }
                 dt_comp = new DomainTools.FTComponent();
                 // The component is treated as electric only when an active designating system says
@@ -351,7 +351,7 @@ namespace GalriVia
                             {
                                 if (SharedResources.UseSymbolSpecification && !string.IsNullOrEmpty(notification_pin_name) && _f3a49_ != null)
                                 {
-                                    CircuitBookModel.CB_Symbol symbol_info;
+                                    SymbolSpec symbol_info;
                                     if (SharedResources.SymbolSpecification.TryGetValue(_f3a49_, out symbol_info) && symbol_info.connector_mapping != null)
                                     {
                                         string new_name;
@@ -394,7 +394,7 @@ namespace GalriVia
             {
                 if (get_target)
                 {
-                    if (GraphProps.text_box.lines[0] == "Target" || GraphProps.text_box.lines[0].EndsWith(FTConst.fc_signal_cross_ref_lwr) || GraphProps.text_box.lines[0].EndsWith(FTConst.fc_signal_cross_ref_upr))
+                    if (GraphProps.text_box.lines[0] == "Target" || GraphProps.text_box.lines[0].EndsWith(FTConst._f4007_) || GraphProps.text_box.lines[0].EndsWith(FTConst._f4008_))
                     {
                         return this;
                     }
@@ -987,7 +987,7 @@ namespace GalriVia
                 {
                     foreach (FTComponent comp in _f3977_)
                     {
-                        if (comp.object_type == FTObject.ObjectType.CrossRef)
+                        if (comp.object_type == FTObject.ObjectType._e16c_)
                         {
                             return true;
                         }
@@ -1010,7 +1010,7 @@ namespace GalriVia
                 }
                 if (_f35c2_)
                 {
-                    return GetAttributeValue(FTConst.fc_designationcrossref) == null ? "" : GetAttributeValue(FTConst.fc_designationcrossref);
+                    return GetAttributeValue(FTConst._f4005_) == null ? "" : GetAttributeValue(FTConst._f4005_);
                 }
                 // Uses the outermost move-packed ancestor, or this component if it has none.
                 FTComponent comp = GetParentMostComponentSpecial();

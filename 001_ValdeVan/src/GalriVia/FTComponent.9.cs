@@ -91,7 +91,7 @@ namespace GalriVia {
 			if ((GraphProps.selection_mode & ComponentGraphics._f3625_.Static) != 0) {
 				return;
 			}
-				if (SharedResources.GetFeatureMode(SharedResources.FeatureModes.FluidDrawV6)) {
+				if (SharedResources.Has(SharedResources._f3363_.FluidDrawV6)) {
 					if (state == ComponentGraphics._f361c_.Selected || state == ComponentGraphics._f361c_._f12df_) {
 
 						if (!FTCircuit.IsComponentAllowedInSelectionResult(this, sel_types, false, 0)) {

@@ -48,5 +48,22 @@ namespace GalriVia
 
         /// <summary>Profile tokens are stored as the hex of their UTF-8 text.</summary>
         public static string S2T(string hex) { return HexToString(hex); }
+
+        /// <summary>
+        /// Only the digit characters of a text, in their order ("A12-3" gives "123"); null gives
+        /// null. Lists compare the results as text, so "9" sorts after "10".
+        /// </summary>
+        public static string StringToDigits(string text)
+        {
+            if (text == null)
+                return null;
+            System.Text.StringBuilder digits = new System.Text.StringBuilder(text.Length);
+            foreach (char c in text)
+            {
+                if (c >= '0' && c <= '9')
+                    digits.Append(c);
+            }
+            return digits.ToString();
+        }
     }
 }

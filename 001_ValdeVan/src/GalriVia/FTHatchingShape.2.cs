@@ -95,3 +95,25 @@ namespace GalriVia
         }
     }
 }
+
+namespace GalriVia
+{
+    /// <summary>
+    /// Orders vectors like PointDoubleComparer: by X, then Y, after rounding to the given number
+    /// of decimals, so points closer than that compare equal (FTHatchingPolyline uses 3).
+    /// </summary>
+    public class _c14b_ : System.Collections.Generic.IComparer<System.Windows.Vector>
+    {
+        private readonly PointDoubleComparer comparer;
+
+        public _c14b_(int decimals)
+        {
+            comparer = new PointDoubleComparer(decimals);
+        }
+
+        public int Compare(System.Windows.Vector a, System.Windows.Vector b)
+        {
+            return comparer.Compare(new PointDouble(a.X, a.Y), new PointDouble(b.X, b.Y));
+        }
+    }
+}

@@ -55,6 +55,16 @@ namespace GalriVia
             get { return designation_position; }
             set { designation_position = value; }
         }
+
+        /// <summary>
+        /// The connector list of the entry (attribute "connectors"); a symbol whose entry has one
+        /// is treated like a relay with listed contacts (FTComponent._c1bb_._f3966_).
+        /// </summary>
+        public string _f3e45_
+        {
+            get { return connectors; }
+            set { connectors = value; }
+        }
     }
 
     /// <summary>A symbol that another symbol requires at one of its connectors.</summary>

@@ -44,6 +44,8 @@ namespace GalriVia
         public static double Rotate(int which, double rot, double x, double y) { return RotX(which, rot, x, y); }
         public static double TransPointCoord(int which, double rot, double x, double y) { return RotX(which, rot, x, y); }
         public static double CalcUx(int which, double rot, double x, double y) { return RotX(which, rot, x, y); }
+        public static double rotate_x_or_y(int which, double rot, double x, double y) { return RotX(which, rot, x, y); }
+        public static double rotate_point(int which, double rot, double x, double y) { return RotX(which, rot, x, y); }
         public static PointD[] RotatePoints(PointD[] srcPoints, PointD center_point, double rot) { return RotX(srcPoints, center_point, rot); }
         public static PointD[] _f359a_(PointD p1, PointD p2, double rot) { return RotX(p1, p2, rot); }
         public static PointD[] _f359a_(PointD p1, PointD p2, PointD center_point, double rot) { return RotX(p1, p2, center_point, rot); }

@@ -32,7 +32,11 @@ namespace GalriVia
             Terminal = _e165_, StructElement = _e166_, CableBundle = _e16b_, Unspecified = NA,
             // FTComponent.8.cs tests "Parameter && _e165_ != null" and FTCircuit.20.cs "Harness && Harness != null":
             // the same pairing of type and field that FTCircuit.27.cs and XMLInOut.10.cs write as _e165_ / _e16b_.
-            Parameter = _e165_, Harness = _e16b_
+            Parameter = _e165_, Harness = _e16b_,
+            // FTCircuit.33.cs CreateTriConComp makes its tri connectors as _e164_.
+            TriConnector = _e164_, COMP_TRICON = _e164_,
+            // _c1e0_/FTConnector/FTCircuit.17 make groups as _e166_.
+            ComponentGroup = _e166_
         };
 
         public enum _c2f4_ {
@@ -70,7 +74,7 @@ namespace GalriVia
         public FTObject()
         {
             // Each instance takes a fresh ID when constructed.
-            ID = SharedResources.NextObjectID;
+            ID = SharedResources._f3447_;
         }
 
         ~FTObject()

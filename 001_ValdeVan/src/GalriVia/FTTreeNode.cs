@@ -295,7 +295,7 @@ namespace GalriVia
                 }
                 // At the root a new default format is returned on every call, not a shared
                 // instance.
-                return new DesignationFormat(overall_default: true);
+                return new DesignationFormat(true);
             }
         }
 
@@ -345,7 +345,7 @@ namespace GalriVia
                 {
                     // The fields below are carried over explicitly after the page copy. Four
                     // settings objects are cloned so that the copy can change them independently.
-                    FTCircuit circuitCopy = circuit._f32f4_(_f10a0_: true, _f5416_, _f10a2_: true);
+                    FTCircuit circuitCopy = circuit._f32f4_(true, _f5416_, true);
                     circuitCopy.description = circuit.description;
                     circuitCopy._f2e30_ = circuit._f2e30_;
                     circuitCopy.file_name = circuit.file_name;
@@ -893,7 +893,7 @@ namespace GalriVia
         /// </summary>
         public FTProject.ReferenceTree AddReferences(FTCircuit ref_circ, FTProject prj, string name_path, FTObject._c1a8_ references, out bool includes_ref_circ, bool _f32_, bool _f33_, bool _f34_, bool _f35_, bool add_attrib_links, bool add_labels, bool hierarchial_component_view, bool add_local_references, bool _f31_ = false)
         {
-            SharedResources._f3474_("FTProject.ReferenceTree AddReferences " + name_path, debug_only: false);
+            SharedResources._f3474_("FTProject.ReferenceTree AddReferences " + name_path);
             includes_ref_circ = false;
             FTProject.ReferenceTree referenceTree = new FTProject.ReferenceTree(text, 0L, null, _f434a_());
             if (!string.IsNullOrEmpty(_f3023_))
@@ -903,7 +903,7 @@ namespace GalriVia
             HashSet<string> ownNames = new HashSet<string>();
             Dictionary<string, FTComponent.ComponentAttribute> inheritedByName = new Dictionary<string, FTComponent.ComponentAttribute>();
             HashSet<FTComponent.ComponentAttribute> usedInherited = new HashSet<FTComponent.ComponentAttribute>();
-            SharedResources._f3474_("UserAttributes", debug_only: false);
+            SharedResources._f3474_("UserAttributes");
             if (_f35_ && UserAttributes != null)
             {
                 // Own attributes shadow the parent's attributes of the same name. Inherited copies
@@ -930,7 +930,7 @@ namespace GalriVia
                     }
                 }
             }
-            SharedResources._f3474_("Parent.UserAttributes", debug_only: false);
+            SharedResources._f3474_("Parent.UserAttributes");
             if (_f35_ && Parent != null && Parent.UserAttributes != null)
             {
                 foreach (FTComponent.ComponentAttribute parentAttribute in Parent.UserAttributes)
@@ -945,7 +945,7 @@ namespace GalriVia
                     // from the parent.
                     if (!inheritedByName.ContainsKey(parentAttribute.name))
                     {
-                        componentAttribute = parentAttribute.Clone(_f33798_: true);
+                        componentAttribute = parentAttribute.Clone(true);
                         inheritedByName.Add(componentAttribute.name, componentAttribute);
                         componentAttribute.inherited = true;
                         if (UserAttributes == null)
@@ -990,7 +990,7 @@ namespace GalriVia
                     }
                 }
             }
-            SharedResources._f3474_("TreeNodes", debug_only: false);
+            SharedResources._f3474_("TreeNodes");
             if (TreeNodes != null)
             {
                 foreach (FTTreeNode treeNode in TreeNodes)
@@ -1031,7 +1031,7 @@ namespace GalriVia
 
         internal static FTProject.ReferenceTree AddCircuitReferences(FTCircuit circ, FTProject prj, string name_path, FTObject._c1a8_ references, FTProject.ReferenceTree tree, bool includes_ref_circ, bool _f32_, bool _f33_, bool _f34_, bool _f35_, bool add_attrib_links, bool add_labels, bool hierarchial_component_view, List<FTComponent.ComponentAttribute> parent_attribs, bool _f31_ = false)
         {
-            SharedResources._f3474_("FTProject.ReferenceTree AddCircuitReferences " + name_path, debug_only: false);
+            SharedResources._f3474_("FTProject.ReferenceTree AddCircuitReferences " + name_path);
             // Counts as inside the project when there is no project or no project tree, so
             // unqualified keys are still added in those cases.
             bool inProject = prj == null || prj._f4377_ == null || prj._f2e71_(circ);
@@ -1063,7 +1063,7 @@ namespace GalriVia
             }
             else
             {
-                SharedResources._f3474_("page variables", debug_only: false);
+                SharedResources._f3474_("page variables");
                 try
                 {
                     string valueIN = circ._f2eff_(prj) ?? "";
@@ -1357,7 +1357,7 @@ namespace GalriVia
                     }
                     if (!string.IsNullOrEmpty(dateSource) && File.Exists(dateSource))
                     {
-                        SharedResources._f3474_("GetLastWriteTime start " + dateSource, debug_only: false);
+                        SharedResources._f3474_("GetLastWriteTime start " + dateSource);
                         DateTime lastWriteTime = File.GetLastWriteTime(dateSource);
                         string value = lastWriteTime.ToString();
                         string dateKey = prefix + FTConst._f402a_;
@@ -1392,13 +1392,13 @@ namespace GalriVia
                         {
                             AddPredefinedVariable(circTree, circ.ID, FTConst._f402f_, value);
                         }
-                        SharedResources._f3474_("GetLastWriteTime end", debug_only: false);
+                        SharedResources._f3474_("GetLastWriteTime end");
                     }
                 }
                 catch
                 {
                 }
-                SharedResources._f3474_("UserAttributes", debug_only: false);
+                SharedResources._f3474_("UserAttributes");
                 if (_f35_ && circ.UserAttributes != null)
                 {
                     // Same shadowing and refresh rules as for folder attributes in AddReferences,
@@ -1425,7 +1425,7 @@ namespace GalriVia
                         }
                     }
                 }
-                SharedResources._f3474_("inherited UserAttributes", debug_only: false);
+                SharedResources._f3474_("inherited UserAttributes");
                 if (_f35_ && parent_attribs != null)
                 {
                     foreach (FTComponent.ComponentAttribute parentAttribute in parent_attribs)
@@ -1437,7 +1437,7 @@ namespace GalriVia
                         FTComponent.ComponentAttribute componentAttribute;
                         if (!inheritedByName.ContainsKey(parentAttribute.name))
                         {
-                            componentAttribute = parentAttribute.Clone(_f33798_: true);
+                            componentAttribute = parentAttribute.Clone(true);
                             inheritedByName.Add(componentAttribute.name, componentAttribute);
                             componentAttribute.inherited = true;
                             if (circ.UserAttributes == null)
@@ -1482,7 +1482,7 @@ namespace GalriVia
                     }
                 }
             }
-            SharedResources._f3474_("Components", debug_only: false);
+            SharedResources._f3474_("Components");
             if (_f32_)
             {
                 Dictionary<long, FTProject.ReferenceTree> componentTrees = new Dictionary<long, FTProject.ReferenceTree>();
@@ -1668,7 +1668,7 @@ namespace GalriVia
             }
             if (_f34_)
             {
-                SharedResources._f3474_("Lines", debug_only: false);
+                SharedResources._f3474_("Lines");
                 List<FTConnector> lineBuffer = new List<FTConnector>();
                 foreach (FTComponent lineComponent in circ.Components)
                 {

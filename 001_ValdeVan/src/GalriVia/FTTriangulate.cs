@@ -29,6 +29,10 @@ namespace GalriVia
             Set(x, y);
         }
 
+        // The names _c1e0_.cs calls GetX and GetY by.
+        public double _f45bd_() { return GetX(); }
+        public double _f45be_() { return GetY(); }
+
         /// <summary>
         ///  X座標取得
         /// </summary>

@@ -46,6 +46,28 @@ namespace GalriVia
             return GetPen(zoom, color, line_width, LineStyle.STY_STDLINE);
         }
 
+        /// <summary>
+        /// The viewer a drawing is rendered for when it is rendered for the cloud (web) viewer;
+        /// null in the program itself. Lists use smaller header fonts when it is set.
+        /// </summary>
+        public static object fromCloud = null;
+
+        /// <summary>The folder of the product databases (xdki_*.db, xdkiacc.db): _f2d65_.</summary>
+        public static string ProgramDataPath { get { return _f2d65_; } }
+        public static string DatabaseFolder { get { return _f2d65_; } }
+
+        /// <summary>The process id the program was started from (stored by the start).</summary>
+        public static int callers_process_id = 0;
+
+        /// <summary>Licence features under the name the start asks with; the values are those of _f3363_.</summary>
+        public enum _lic : long
+        {
+            FluidDrawV7 = _f3363_.FluidDrawV7,
+        }
+
+        /// <summary>A licence question (see _f3369_): "not licensed" unless the licence runtime grants it.</summary>
+        public static bool GetLic(_lic feature) { return _f3369_((_f3363_)(long)feature); }
+
         /// <summary>Symbol specifications are used once the main window has loaded them.</summary>
         public static bool UseSymbolSpecification { get { return SymbolSpecification != null; } }
 

@@ -7,8 +7,9 @@ using System.ComponentModel;
 
 namespace GalriVia
 {
-    /// SimSearch Dictionary 検索ライブラリ
-    public partial class SimSearch : IDisposable
+    /// SimSearch Dictionary 検索ライブラリ (the fuzzy word matcher the symbol and catalogue searches
+    /// create as _c26b_)
+    public partial class _c26b_ : IDisposable
     {
         //==================================================================================================================================
         #region 構造体及びグローバル変数
@@ -76,7 +77,7 @@ namespace GalriVia
         BackgroundWorker bw;
         cval[] cv;
 
-        public SimSearch()
+        public _c26b_()
         {
             Initialize();
         }
@@ -106,7 +107,7 @@ namespace GalriVia
 
         }
 
-        ~SimSearch()
+        ~_c26b_()
         {
             // Dispose clears the shared static Nogoods dictionary, not a private copy.
             Dispose();
@@ -328,7 +329,7 @@ namespace GalriVia
             /// <summary>
             /// 類似単語検索スレットデータ
             /// </summary>
-            private SimSearch sss;
+            private _c26b_ sss;
 
             /// <summary>
             /// ハッシュ生成用データ
@@ -368,7 +369,7 @@ namespace GalriVia
             /// <summary>
             /// 比較対象データコンストラクタ
             /// </summary>
-            public searchdata(SimSearch s, int st, int en)
+            public searchdata(_c26b_ s, int st, int en)
             {
                 sss = s;
                 start = st;
@@ -691,9 +692,8 @@ namespace GalriVia
                                 // half the search word.
                                 if (si_org.Length <= (str.Length * (SIs_BIN_MAX / 2)))
                                 {
-                                    // The two-argument Compare belongs to this class but is not
-                                    // shown here, and it decides the scale of the value tested
-                                    // against SIM_RATE.
+                                    // The two-argument Compare gives the match on the 0..100
+                                    // scale SIM_RATE uses.
                                     float val = Compare(si_org, str) - Math.Abs(str.Length - si_org.Length) / 5.0f;
                                     if (val >= sss.SIM_RATE)
                                     {
@@ -734,7 +734,7 @@ namespace GalriVia
             /// <summary>
             /// SimSearchクラス
             /// </summary>
-            public SimSearch sss;
+            public _c26b_ sss;
 
             /// <summary>
             /// スレッド終了通知用のオブジェクト

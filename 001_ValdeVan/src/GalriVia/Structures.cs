@@ -51,6 +51,9 @@ namespace GalriVia
         /// </summary>
         public int MaxIterations { get; set; }
 
+        /// <summary>The iteration cap under the name FTTriangulate uses (it doubles it for difficult outlines).</summary>
+        public int m_GenerateMaximum { get { return MaxIterations; } set { MaxIterations = value; } }
+
         /// <summary>
         /// if too much line segments in a row are not located inside the symbol, iterating will be stopped, default = 5
         /// </summary>

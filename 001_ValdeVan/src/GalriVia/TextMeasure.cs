@@ -58,6 +58,7 @@ namespace GalriVia
         /// <returns>Positions of each string and position of transformed text</returns>
         // The name under which FTComponent.17/18.cs call FmtLabels.
         public static _c22d_[] _f3e59_(string txt, Font font, out bool haveFmtLabels) { return FmtLabels(txt, font, out haveFmtLabels); }
+        public static _c22d_[] _f3e59_(Graphics g, string txt, Font font, out bool haveFmtLabels) { return FmtLabels(g, txt, font, out haveFmtLabels); }
 
         public static _c22d_[] FmtLabels(string txt, Font font, out bool haveFmtLabels)
         {

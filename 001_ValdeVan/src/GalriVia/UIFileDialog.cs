@@ -11,7 +11,7 @@ namespace GalriVia
 	/// <summary>
 	/// Holds exactly one open or save dialog and owns it until Dispose.
 	/// </summary>
-	public class UIFileDialog : IDisposable
+	public class _c1e4_ : IDisposable
 	{
 		public class OpenFileWrapper
 		{
@@ -126,6 +126,13 @@ namespace GalriVia
 		public _f41e8_ PreviewControl		{ get; set; }
 		public _f3c72_ Platform		{ get; set; }
 
+		// The names the callers (database manager, main window, dialogs) use: the open and save
+		// wrappers, the preview placement and the view mode.
+		public OpenFileWrapper _f3c7d_ { get { return OpenFile; } }
+		public SaveFileWrapper _f3c7e_ { get { return SaveFile; } }
+		public _f41e8_ _f3c7f_ { get { return PreviewControl; } set { PreviewControl = value; } }
+		public _f3c72_ _f3c80_ { get { return Platform; } set { Platform = value; } }
+
 		public DialogResult ShowDialog(Control parent)
 		{
 			// Only one wrapper is ever set by the constructor, so open is checked first and save
@@ -187,7 +194,7 @@ namespace GalriVia
 		/// is_save_box picks which single dialog is made. An empty title keeps the dialog's
 		/// default. A construction failure is swallowed, leaving both wrappers null.
 		/// </summary>
-		public UIFileDialog(XMLInOut.GetBitmapFromFileDelegate PreviewCallback, bool is_save_box, String title= "")
+		public _c1e4_(XMLInOut.GetBitmapFromFileDelegate PreviewCallback, bool is_save_box, String title= "")
 		{
 			try {
 				if(is_save_box)	{

@@ -1637,7 +1637,7 @@ namespace GalriVia
 							// from the text object bound to it.
 							if (FTCompare._f4083_(component_size) && FTCompare._f4083_(con.GraphProps._f3a8c_) && con._f3a9a_ != null && con._f3a9a_ != null)
 							{
-								FTObject txt = con._f3a9a_;
+								FTComponent txt = con._f3a9a_;
 
 								if (txt._f358f_ == FTObject.ObjectType.Text)
 								{

@@ -338,7 +338,7 @@ namespace GalriVia
                             text_style = _f4908_(_f474a_, false)
                                          ? (FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle)
                                          _f48e7_("frame-type", FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Rect)
-                                         : FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.NoFrame;
+                                         : FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.None;
                             // read userattribute display settings
                             var p_visi = _f4907_(_f4735_, DesignationPos.S);
                             if (!string.IsNullOrEmpty(idx))

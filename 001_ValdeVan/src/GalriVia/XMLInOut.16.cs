@@ -865,7 +865,7 @@ namespace GalriVia
                                         // one id. version is the 1-based place in pf6_bins, and
                                         // new binaries take the next count2, so the two numbers
                                         // always match.
-                                        if (FTCompare._f407d_(cmp._f34d1_._f3936_.binary, pf6_bins[i]))
+                                        if (FTCompare.ArrayEqual(cmp._f34d1_._f3936_.binary, pf6_bins[i]))
                                         {
                                             version = i + 1;
                                             cmp2mod_dictionary[cmp] = @"mod" + version.ToString();

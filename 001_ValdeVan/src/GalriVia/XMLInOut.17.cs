@@ -51,7 +51,7 @@ namespace GalriVia
         for (int i = 0; i < drawingLayers.Layers.Length; i++)
         {
           FTCircuit._c165_ layerSettings = drawingLayers.Layers != null ? drawingLayers.Layers[i] : null;
-          if ((layerSettings != null) && (!FTCompare._f406f_(layerSettings, defaults)))
+          if ((layerSettings != null) && (!FTCompare.SymbolLayerEqual(layerSettings, defaults)))
           {
             _f48db_(_f4753_);
             _f48d8_(_f46f6_, i.ToString());

@@ -518,7 +518,7 @@ namespace GalriVia
         public static System.Collections.Generic.Dictionary<string, Dictionary<string, int>> enumerations = new Dictionary<string, Dictionary<string, int>>();
         public static System.Collections.Generic.Dictionary<string, Dictionary<string, string>> aliases = new Dictionary<string, Dictionary<string, string>>();
 
-        public class StartupEntry
+        public class _se_
         {
             public string file;
             public int line;
@@ -531,7 +531,10 @@ namespace GalriVia
             public int xoffset;
             public int yoffset;
 
-            public StartupEntry() { }
+            public int _f1ab7_ { get { return xoffset; } set { xoffset = value; } }
+            public int _f1ab8_ { get { return yoffset; } set { yoffset = value; } }
+
+            public _se_() { }
         }
 
         /// <summary>
@@ -665,6 +668,9 @@ namespace GalriVia
             public FTComponent comp { get { if (!(obj is FTComponent)) return null; return (FTComponent)obj; } }
             public FTLine line { get { if (!(obj is FTLine)) return null; return (FTLine)obj; } }
             public FTConnector con { get { if (!(obj is FTConnector)) return null; return (FTConnector)obj; } }
+            public double _f512_ { get { return y_offset; } set { y_offset = value; } }
+            public double _f493c_ { get { return y_insert; } set { y_insert = value; } }
+            public FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle _f2dd3_ { get { return text_frame_style; } set { text_frame_style = value; } }
 
             public _c27c_(FTObject c, string a, double _x_offset, double _y_offset, double r, FTComponent.ComponentGraphics._f3623_ _halign, FTComponent.ComponentGraphics._f3624_ va,
                     double x_ins, double y_ins, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle fs, double h)
@@ -760,7 +766,7 @@ namespace GalriVia
                 /// Counts as changed only when both values are non-blank and FTCompare says they
                 /// differ. A blank on either side never reports a change.
                 /// </summary>
-                public bool changed { get { return !string.IsNullOrWhiteSpace(initial_setting) && !string.IsNullOrWhiteSpace(runtime_setting) && !FTCompare.Cmp(initial_setting, runtime_setting); } }
+                public bool changed { get { return !string.IsNullOrWhiteSpace(initial_setting) && !string.IsNullOrWhiteSpace(runtime_setting) && !FTCompare.StringsEqual(initial_setting, runtime_setting); } }
                 public bool save = true;
                 public bool os_sub_dir_created = true;
 
@@ -839,12 +845,12 @@ namespace GalriVia
         }
 
 
-        public class ProductCatalogue
+        public class _c282_
         {
             public string file_name;
             public List<DkiDbStruct> list;
 
-            public ProductCatalogue(string file, List<XMLInOut.DkiDbStruct> l)
+            public _c282_(string file, List<XMLInOut.DkiDbStruct> l)
             {
                 file_name = file;
                 list = l;

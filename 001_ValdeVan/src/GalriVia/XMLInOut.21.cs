@@ -843,6 +843,9 @@ namespace GalriVia
 				public FTCircuit._c162_<FTComponent> circuit;
 				public SharedResources._c19c_._c19d_ part_map;
 
+				public SharedResources._c19c_._c19d_ _c19d_ { get { return part_map; } set { part_map = value; } }
+				public FTCircuit._c162_<FTComponent> _f49cd_ { get { return circuit; } set { circuit = value; } }
+
 				public _c285_(SharedResources._c19c_._c19d_ part_map_x,
 							  FTCircuit._c162_<FTComponent> circuit = null)
 				{

@@ -103,8 +103,9 @@ namespace GalriVia
             public List<int> _f49cb_;
             public string _f49cc_;
             public string _f3a00_;
-            // Article number with its upper-case and stripped forms (see article_no) and the info text.
-            private string _f49c0_;
+            // The code in compact form (see Code), and the article number with its upper-case and
+            // stripped forms (see article_no).
+            private string _f49c0_ { get { return code_compact; } }
             private string _f49c2_;
             private string _f49c3_;
             private string _f49c5_;

@@ -11,48 +11,14 @@ namespace GalriVia
     // the host programs use.
     public partial class XMLInOut
     {
-        /// <summary>Component of a drawing by its XML id ("O" + number as the writer stores it), or null.</summary>
-        private FTComponent _f4a09_(Dictionary<string, FTComponent> components_by_xml_id, string xml_id)
-        {
-            FTComponent component;
-            if (xml_id != null && components_by_xml_id != null && components_by_xml_id.TryGetValue(xml_id, out component))
-                return component;
-            return null;
-        }
+        // Objects and lines of a drawing by their XML id ("O" + number), or null (XMLInOut.9.cs).
+        private FTComponent _f4a09_(Dictionary<string, FTComponent> components_by_xml_id, string xml_id) { return FindComponent(components_by_xml_id, xml_id); }
+        private FTComponent _f4a09_(Dictionary<string, FTComponent> components_by_xml_id, long id) { return FindComponent(components_by_xml_id, id); }
+        private static FTLine _f4a0a_(Dictionary<string, FTLine> lines_by_xml_ids, long id) { return FindLine(lines_by_xml_ids, id); }
 
-        private FTComponent _f4a09_(Dictionary<string, FTComponent> components_by_xml_id, long id)
-        {
-            return _f4a09_(components_by_xml_id, "O" + id.ToString());
-        }
-
-        /// <summary>Line of a drawing by the number of its XML id ("O" + number), or null.</summary>
-        private static FTLine _f4a0a_(Dictionary<string, FTLine> lines_by_xml_ids, long id)
-        {
-            FTLine line;
-            if (lines_by_xml_ids != null && lines_by_xml_ids.TryGetValue("O" + id.ToString(), out line))
-                return line;
-            return null;
-        }
-
-        /// <summary>
-        /// The binary coordinate block of shapes: the doubles in machine byte order, 8 bytes each.
-        /// _f4a50_ reads count values starting at value index offset.
-        /// </summary>
-        private static byte[] _f4a4f_(double[] values, int data_size)
-        {
-            byte[] data = new byte[data_size];
-            for (int i = 0; i < values.Length && (i + 1) * 8 <= data_size; i++)
-                Buffer.BlockCopy(BitConverter.GetBytes(values[i]), 0, data, i * 8, 8);
-            return data;
-        }
-
-        private static double[] _f4a50_(byte[] data, int count, int offset)
-        {
-            double[] values = new double[count];
-            for (int i = 0; i < count; i++)
-                values[i] = BitConverter.ToDouble(data, (offset + i) * 8);
-            return values;
-        }
+        // The binary coordinate blocks of shapes (XMLInOut.12.cs).
+        private byte[] _f4a4f_(double[] values, int data_size) { return DoublesToBytes(values, data_size); }
+        private double[] _f4a50_(byte[] data, int count, int offset) { return BytesToDoubles(data, count, offset); }
 
         private void _f4a0c_(FTConnector con, List<_c27c_> displays) { ReadConnectorAttributes(con, displays); }
 

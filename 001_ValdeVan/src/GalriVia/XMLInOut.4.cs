@@ -949,7 +949,7 @@ namespace GalriVia
                     }
                     // A primitive is stored only when one of the Add calls above gave it a shape.
                     // Elements that were skipped, and connectors, leave it NULL.
-                    if (new_prim._f36d0_ != FTComponent.ComponentGraphics._c1b2_._s2d_.Shape.NULL)
+                    if (new_prim._f36d0_ != FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.None)
                     {
                         _f488f_.Add(new_prim);
                     }

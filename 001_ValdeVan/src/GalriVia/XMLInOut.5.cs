@@ -520,7 +520,7 @@ namespace GalriVia
                                     double offset = this._f48dd_("offset", 0.0);
                                     // A frame type is read only when the frame attribute is true.
                                     // Otherwise the style is _e170_ whatever frame-type says.
-                                    FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle frameStyle = !this._f4908_(_f474a_, false) ? FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle._e170_ : this._f48e7_("frame-type", FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Rect);
+                                    FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle frameStyle = !this._f4908_(_f474a_, false) ? FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.None : this._f48e7_("frame-type", FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Rect);
                                     double textbox_height = this._f48dd_(_f467c_, default_obj_height);
                                     FTComponent.ComponentGraphics._f3623_ anchor = this._f490d_(_f4693_, FTComponent.ComponentGraphics._f3623_.None);
                                     FTComponent.ComponentGraphics._f3624_ fontOption = this._f490e_(_f4694_, FTComponent.ComponentGraphics._f3624_.None);
@@ -571,7 +571,7 @@ namespace GalriVia
                                     this._f48e3_(_f4709_, "");
                                     double actuation = this._f48dd_("actuation", 0.0);
                                     int order = this._f48ff_("order", 0);
-                                    FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle frameStyle = !this._f4908_(_f474a_, false) ? FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle._e170_ : this._f48e7_("frame-type", FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Rect);
+                                    FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle frameStyle = !this._f4908_(_f474a_, false) ? FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.None : this._f48e7_("frame-type", FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Rect);
                                     double textbox_height = this._f48dd_(_f467c_, default_obj_height);
                                     if (!string.IsNullOrEmpty(reference))
                                     {

@@ -179,7 +179,7 @@ namespace GalriVia
                     _f48ba_(_f47c0_, component.GraphProps._f362f_);
                 }
 
-                if (component.GraphProps._f3630_ != FTComponent.ComponentGraphics.Alignment._f3631_)
+                if (component.GraphProps._f3630_ != FTComponent.ComponentGraphics._f3625_.None)
                 {
                     _f48b1_(_f47fa_, (int)component.GraphProps._f3630_);
                 }
@@ -1115,7 +1115,7 @@ namespace GalriVia
                 return _f4688_;
             }
 
-            if (frame_style == FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Rhombus)
+            if (frame_style == FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle._e195_)
             {
                 return _f4855_;
             }

@@ -2121,7 +2121,7 @@ namespace GalriVia
 						{
 							int componentLayer = component.GraphProps.layer;
 							EnsureLayerName(circuit.DrawingLayers.Layers, circuit_layers, componentLayer);
-							ConnectorList allConnectors = component.GetAllConnectors();
+							FTConnector[] allConnectors = component.GetAllConnectors();
 							foreach (FTConnector connector in allConnectors)
 							{
 								if (connector.connection == null || connector.line == null || connector.line.GraphProps.point == null || connector.line.GraphProps.point.Count <= 1)
@@ -2688,7 +2688,7 @@ namespace GalriVia
 					{
 						continue;
 					}
-					ConnectorList allConnectors = component.GetAllConnectors();
+					FTConnector[] allConnectors = component.GetAllConnectors();
 					foreach (FTConnector connector in allConnectors)
 					{
 						if (connector.connection != null && connector.line != null && connector.line.GraphProps.point != null && connector.line.GraphProps.point.Count > 1)
@@ -3448,7 +3448,7 @@ namespace GalriVia
 				// Each primitive set is re-centred on its own extent, and origin is then taken
 				// relative to the overall left/bottom, with Y flipped, so the imported drawing is
 				// Y-down.
-				item3.GraphProps._f364e_(0.0 - extent.Width / 2.0 - extent.Left, 0.0 - extent.Height / 2.0 - extent.Top, update_text_too: true);
+				item3.GraphProps._f364e_(0.0 - extent.Width / 2.0 - extent.Left, 0.0 - extent.Height / 2.0 - extent.Top, true);
 				item3.GraphProps.origin = new PointD(extent.Left - left, bottom - (extent.Top + extent.Height));
 				if (item3.GraphProps.text_box == null)
 				{

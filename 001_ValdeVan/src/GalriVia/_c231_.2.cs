@@ -214,7 +214,7 @@ namespace GalriVia
 						double radius = double.Parse(tokens[3], numberFormatInfo);
 						PointD center = new PointD(centerX, centerY);
 						lines[count] = default(FTComponent.ComponentGraphics._c1b2_._s2d_);
-						lines[count++]._f36e1_(center, radius, editMarkerSizeX, Color.Black, Color.Transparent, LineStyle.STY_STDLINE, fill: true);
+						lines[count++]._f36e1_(center, radius, editMarkerSizeX, Color.Black, Color.Transparent, LineStyle.STY_STDLINE, true);
 						continue;
 					}
 					if (tokens.Length >= 5 && tokens[0] == "FILLEDCIRCLE")
@@ -227,7 +227,7 @@ namespace GalriVia
 						// culture. The result is used for both outline and fill.
 						Color fill_color = _f3ef5_(int.Parse(tokens[4]));
 						lines[count] = default(FTComponent.ComponentGraphics._c1b2_._s2d_);
-						lines[count++]._f36e1_(center, radius, editMarkerSizeX, fill_color, fill_color, LineStyle.STY_STDLINE, fill: true);
+						lines[count++]._f36e1_(center, radius, editMarkerSizeX, fill_color, fill_color, LineStyle.STY_STDLINE, true);
 						continue;
 					}
 					if (tokens.Length >= 9 && tokens[0] == "POLYLINE")
@@ -278,7 +278,7 @@ namespace GalriVia
 						double sweep_angle = double.Parse(tokens[5], numberFormatInfo);
 						PointD center = new PointD(centerX, centerY);
 						lines[count] = default(FTComponent.ComponentGraphics._c1b2_._s2d_);
-						lines[count++]._f36e3_(center, radius, start_angle, sweep_angle, editMarkerSizeX, Color.Black, Color.Transparent, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE, fill: true);
+						lines[count++]._f36e3_(center, radius, start_angle, sweep_angle, editMarkerSizeX, Color.Black, Color.Transparent, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE, true);
 					}
 				}
 				In.Close();
@@ -455,7 +455,7 @@ namespace GalriVia
 			{
 				FTComponent templateComp = new FTComponent(FTObject.ObjectType.Component);
 				templateComp.GraphProps.Layers = new FTComponent.ComponentGraphics._c1b2_[1];
-				FTComponent.ComponentGraphics._c1b2_ layerCopy = layer.Clone(real_p2: true, graphics: true);
+				FTComponent.ComponentGraphics._c1b2_ layerCopy = layer.Clone(true, true);
 				templateComp.GraphProps.Layers[0] = layerCopy;
 				layerCopy.reference_x = (layerCopy.reference_y = 0.0);
 				RectangleD realExtent = layerCopy.GetRealExtent();
@@ -607,7 +607,7 @@ namespace GalriVia
 				// throws, and the outer catch ends the rebuild.
 				FTKB._c1ec_.FTParameterReal xStart = (FTKB._c1ec_.FTParameterReal)comp._f34d1_._f1641_("xStart");
 				FTKB._c1ec_.FTParameterReal xMax = (FTKB._c1ec_.FTParameterReal)comp._f34d1_._f1641_("xMax");
-				comp.AssembleCylinder(circ_comps, is_valve: true, xStart.GetMoUnitValue(), xMax.GetMoUnitValue(), single_acting_es, single_acting_se, double_acting, spring_L, spring_R, damping_L, damping_auto_adjust, piston_with_indent_ring, cylinderTemplate, psTemplate, prsTemplate);
+				comp.AssembleCylinder(circ_comps, true, xStart.GetMoUnitValue(), xMax.GetMoUnitValue(), single_acting_es, single_acting_se, double_acting, spring_L, spring_R, damping_L, damping_auto_adjust, piston_with_indent_ring, cylinderTemplate, psTemplate, prsTemplate);
 				comp.DKI.sym_name = "CONFCYL";
 				if (comp._f3a3c_ == null)
 				{

@@ -51,6 +51,13 @@ namespace GalriVia {
       return Color.FromArgb((byte)(a * 255), (int)b, (int)g, (int)r);
     }
     public static string _f3efa_(byte[] str) {
+      if (_f3ef1_ == null || _f3ef2_ == null) {
+        // Without the scramble tables the bytes are passed on as they are (up to the first NUL);
+        // a scrambled header then does not match and the caller rereads it as plain text.
+        int len;
+        for (len = 0; len < str.Length && str[len] != '\0'; len++) ;
+        return _f3ef9_.GetString(str, 0, len);
+      }
       if (map_str == null) {
         map_str = new byte[8,256];
         map_str_i = new byte[8,256];

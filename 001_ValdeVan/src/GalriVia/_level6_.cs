@@ -242,6 +242,12 @@ namespace GalriVia
             return rk;
         }
 
+        /// <summary>The current user's key (OpenSubKey under the name 004's MainFrame.37 uses).</summary>
+        public static RegistryKey OpenUserSubKey(string key_str) { return OpenSubKey(key_str); }
+
+        /// <summary>Copies from_key with its values and subkeys under root to to_key (CopyKey).</summary>
+        public static bool CopySubTree(RegistryKey root, string from_key, string to_key) { return CopyKey(root, from_key, to_key); }
+
         public static RegistryKey OpenDefaultUserSubKey(string key_str)
         {
             return Registry.Users.OpenSubKey(Path.Combine(".DEFAULT", key_str), false);

@@ -1097,9 +1097,9 @@ namespace PartsListCtrl
                 return;
 
             string prop_id = null;
-            if (prj != null && prj.multilanguage != null && prj.multilanguage.UseMultilanguage)
+            if (prj != null && prj._f4384_ != null && prj._f4384_._f6054_)
             {
-                prop_id = prj.multilanguage.CircrefPropName;
+                prop_id = prj._f4384_._f5dcb_;
             }
 
             List<FTObject> objs = new List<FTObject>();
@@ -1299,7 +1299,7 @@ namespace PartsListCtrl
                                                 comp.designation = new_val_db;
 
                                                 // is new path context?
-                                                if (comp.detailed_designation._bDesignationModified && new_val_db != null)
+                                                if (comp.detailed_designation._f39ce_ && new_val_db != null)
                                                 {
                                                     try
                                                     {
@@ -1307,33 +1307,33 @@ namespace PartsListCtrl
                                                         // building the detailed designation does not undo
                                                         // the old one; it is set again only on success or if
                                                         // the dialog is cancelled.
-                                                        comp.detailed_designation._bDesignationModified = false; // don't perform undo with reset of detailed designation
+                                                        comp.detailed_designation._f39ce_ = false; // don't perform undo with reset of detailed designation
                                                         FTComponent.DetailedDesignation detdes = FTComponent.DetailedDesignation.Parse(new_val_db, this.prj, circ, comp.detailed_designation, false);
                                                         if (detdes != null)
                                                         {
                                                             comp.detailed_designation = detdes;
-                                                            comp.detailed_designation._bDesignationModified = true;
+                                                            comp.detailed_designation._f39ce_ = true;
                                                         }
 
-                                                        if( !comp.detailed_designation._bDesignationModified )
+                                                        if( !comp.detailed_designation._f39ce_ )
                                                         {
-                                                            PathWayCtrl pathwayCtrl = new PathWayCtrl(comp, circ, prj, ref_lkb);
+                                                            FormDetailedDesignation pathwayCtrl = new FormDetailedDesignation(comp, circ, prj, ref_lkb);
                                                             // If the pathway dialog is cancelled, the old
                                                             // designation is written back to the part and the
                                                             // cell.
                                                             if (pathwayCtrl.ShowDialog() != DialogResult.OK)
                                                             {
                                                                 // keep old value
-                                                                comp.detailed_designation._bDesignationModified = true;
+                                                                comp.detailed_designation._f39ce_ = true;
                                                                 comp.designation = db_val;
                                                                 dataGridView1.Rows[row_idx].Cells[col_idx].Value = db_val;
                                                             }
                                                         }
 
-                                                        if (comp.detailed_designation._bDesignationModified)
+                                                        if (comp.detailed_designation._f39ce_)
                                                         {
                                                             // user intended to set things in dialog, or accepted things; so lets commit dialog state
-                                                            FTCircuit.ValidatePathways(new List<FTComponent>() { { comp } }, circ, prj, out _, null);
+                                                            FTCircuit.UpdateDesignations(new FTCircuit._c162_<FTComponent>() { { comp } }, circ, prj, out _, null);
                                                             dataGridView1.Rows[row_idx].Cells[col_idx].Value = comp.designation;
                                                         }
                                                     }
@@ -1341,20 +1341,20 @@ namespace PartsListCtrl
                                                 }
 
                                                 // also set altdesignation
-                                                FTCircuit.PathWayLastWordOnlyToIdntLabel(circ.Components, db_val, comp.designation);
+                                                FTCircuit._f2f50_(circ.Components, db_val, comp.designation);
 
                                                 // also set description if it equals old designation
-                                                FTCircuit.PathWayLastWordOnlyToIdntLabel(circ.Components, circ.description + "." + db_val, circ.description + "." + comp.designation);
+                                                FTCircuit._f2f50_(circ.Components, circ.description + "." + db_val, circ.description + "." + comp.designation);
 
                                                 // For a visible circuit the same renaming runs
                                                 // across the project, using the circuit's container
                                                 // ID as prefix.
-                                                if (prj != null && prj._f4377_ != null && prj._f4377_._f2e71_(circ))
+                                                if (prj != null && prj._f4377_ != null && prj._f2e71_(circ))
                                                 {
-                                                    string sibling_prj_identifier = prj._f4377_._f4358_(circ);
+                                                    string sibling_prj_identifier = prj._f4377_._f4359_(circ);
                                                     if (sibling_prj_identifier != null)
                                                     {
-                                                        prj._f4377_.PathWayLastWordOnlyToIdntLabel(sibling_prj_identifier + "." + db_val, sibling_prj_identifier + "." + comp.designation);
+                                                        prj._f4377_._f2f50_(sibling_prj_identifier + "." + db_val, sibling_prj_identifier + "." + comp.designation);
                                                     }
                                                 }
 
@@ -1398,7 +1398,7 @@ namespace PartsListCtrl
                                                         comp.SetAttribute(attrib_name, new_val_db, cur_val);
                                                     if (prj != null)
                                                     { 
-                                                        prj.ZOrder_SetObjViewState(new List<FTComponent> { comp }, new ValdeVan.FluidTools.FlexList.Adapter.FTObjQuery().ProjectToMultiple(prj));
+                                                        prj._f439b_(new List<FTComponent> { comp }, new ValdeVan.FluidTools.FlexList.Adapter._c3b5_()._f5ee8_(prj));
                                                     }
                                                 }
                                             }
@@ -1513,7 +1513,7 @@ namespace PartsListCtrl
                                                             line.SetAttribute(attrib_name, new_val_db, cur_val);
                                                         if (prj != null)
                                                         {
-                                                            prj.ZOrder_SetObjViewState(new List<FTLine> { line }, new ValdeVan.FluidTools.FlexList.Adapter.FTObjQuery().ProjectToMultiple(prj));
+                                                            prj._f439b_(new List<FTLine> { line }, new ValdeVan.FluidTools.FlexList.Adapter._c3b5_()._f5ee8_(prj));
                                                         }
                                                     }
                                                 }
@@ -1543,7 +1543,7 @@ namespace PartsListCtrl
 
                 foreach (FTCircuit circ in _modified_circs)
                 {
-                    if (prj != null && prj._f4377_ != null && prj._f4377_._f2e71_(circ))
+                    if (prj != null && prj._f4377_ != null && prj._f2e71_(circ))
                         prj_changed = true;
 
                     // The first modified circuit starts a new undo group; the others join it
@@ -1567,14 +1567,14 @@ namespace PartsListCtrl
                     refreshCallBack(circ, true);
                 }
 
-                if (prj != null && prj.multilanguage != null && objs.Count > 0)
+                if (prj != null && prj._f4384_ != null && objs.Count > 0)
                 {
                     bool in_sync = false;
                     // If localisation fails, the new multilanguage value is written to each
                     // collected object; if the user says no, nothing is written.
-                    if (MessageBox.Show(prj.localisation_message, AppName, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation ) == DialogResult.Yes)
+                    if (MessageBox.Show(prj._f4399_, AppName, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation ) == DialogResult.Yes)
                     {
-                        if (prj.LocaliseComponents(objs[0], localise_val, last_circ, new ValdeVan.FluidTools.FlexList.Adapter.FTObjQuery().ProjectToMultiple(prj)))
+                        if (prj._f439a_(objs[0], localise_val, last_circ, new ValdeVan.FluidTools.FlexList.Adapter._c3b5_()._f5ee8_(prj)))
                         {
                             in_sync = true;
                         }
@@ -1597,7 +1597,7 @@ namespace PartsListCtrl
 
                     if (!in_sync)
                     {
-                        prj.ZOrder_SetObjViewState(objs.ToArray(), new ValdeVan.FluidTools.FlexList.Adapter.FTObjQuery().ProjectToMultiple(prj));
+                        prj._f439b_(objs.ToArray(), new ValdeVan.FluidTools.FlexList.Adapter._c3b5_()._f5ee8_(prj));
                         // After a localisation that is not in sync, the grid stays locked, so the
                         // grid cannot write further edits until the next unlock.
                         locked = true;
@@ -1658,7 +1658,7 @@ namespace PartsListCtrl
                         // If any circuit is inside an action, the handler leaves at once; locked
                         // stays true and no undo locks are taken, so no half-done selection is
                         // written.
-                        if (c.action_state != FTCircuit.ActionState.None)
+                        if (c._f2f45_ && !_locked_circs.Contains(c))
                         {
                             this.locked = true;
                             return; // at least one circuit does not allow selections, we wont do selections in locked state other then undo/redo/action cancel
@@ -2045,7 +2045,7 @@ namespace PartsListCtrl
                 }
 
                 this.dpl.partslist_columns = new List<string>(col_order);
-                this.ref_circ.refreshList = true;
+                this.ref_circ._f2f49_ = true;
                 // The rebuild must not feed back into this control's own handlers.
                 this.locked = true;
                 this.rl(this.ref_circ, true);
@@ -2096,7 +2096,7 @@ namespace PartsListCtrl
                 }
 
                 this.dpl.parts_list_column_width = header_column_width_lookup;
-                this.ref_circ.refreshList = true;
+                this.ref_circ._f2f49_ = true;
                 this.locked = true;
                 this.rl(this.ref_circ, true);
                 this.locked = false;
@@ -3039,9 +3039,9 @@ namespace PartsListCtrl
                 }
 
                 string prop_id = null;
-                if (prj != null && prj.multilanguage != null && prj.multilanguage.UseMultilanguage)
+                if (prj != null && prj._f4384_ != null && prj._f4384_._f6054_)
                 {
-                    prop_id = prj.multilanguage.CircrefPropName;
+                    prop_id = prj._f4384_._f5dcb_;
                     if (sAttrib == prop_id)
                     {
                         this.locked = false;

@@ -6,7 +6,7 @@ namespace PritaTo
     /// Reading of IMX model trees: "mo" elements (model objects) holding "parameter" elements,
     /// each named by its name attribute.
     /// </summary>
-    public class IMX
+    public partial class IMX
     {
         /// <summary>The attribute's text, or null when the element lacks it.</summary>
         public static string GetAttributeValue(XElement node, string name)

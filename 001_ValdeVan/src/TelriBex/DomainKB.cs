@@ -54,6 +54,8 @@ namespace TelriBex
       public string fsizeStr;
       public Alignment alignment;
       public string displayText;
+      // The connector's label under the name the label placement reads it by.
+      public string usedName { get { return displayText; } set { displayText = value; } }
 
       public override string ToString()
       {

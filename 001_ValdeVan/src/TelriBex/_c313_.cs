@@ -18,4 +18,15 @@ namespace TelriBex
       return determineTextPositions(component, fontScaleFactor, useDomainKB);
     }
   }
+
+  /// <summary>
+  /// The same label position rules under the name the property dialogs' context holds them by.
+  /// </summary>
+  public class DomainDataController : _c313_
+  {
+    public DomainDataController(Stream domainKbStream)
+      : base(domainKbStream)
+    {
+    }
+  }
 }

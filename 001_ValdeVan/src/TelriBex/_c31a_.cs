@@ -13,6 +13,11 @@ namespace TelriBex
   {
   }
 
+  /// <summary>The connection rules under the name the main window's manager field holds them by.</summary>
+  public class DomainToolsManager : DomainTools
+  {
+  }
+
   public class _c31a_ : DomainTools
   {
     public string[] _f5551_(string connectorType)

@@ -11,6 +11,7 @@ using System.Text;
 using System.Drawing;
 using System.Drawing.Imaging;
 using ValdeVan.FluidTools.Config.Base.IO;
+using Options = GalriVia.Options;
 
 namespace VeldeVio
 {
@@ -315,7 +316,7 @@ namespace VeldeVio
 
                             contactPoints = SharedResources._f3432_(circuit, Project);
 
-                            if (circuit._f2ed9_ == FTCircuit.R._f2ebd_)
+                            if (circuit._f2ed9_ == FTCircuit.DefaultView.Circuit)
                             {
                                 // The target sheet size is taken once, from the first drawing
                                 // circuit. It is swapped width for height when the orientation

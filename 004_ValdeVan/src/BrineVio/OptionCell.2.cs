@@ -33,6 +33,11 @@ namespace BrineVio
         public int PreferredHeight { get; set; }
 
         /// <summary>
+        /// Least height of the cell (0: none).
+        /// </summary>
+        public int MinimumHeight { get; set; }
+
+        /// <summary>
         /// Set by a page after it has changed the cell's control, so that the dialog lays the page
         /// out again.
         /// </summary>
@@ -77,6 +82,8 @@ namespace BrineVio
                 if (PreferredHeight < 0) size.Height = CellControl.Height;
                 else if (PreferredHeight > 0) size.Height = PreferredHeight;
             }
+            if (size.Height < MinimumHeight)
+                size.Height = MinimumHeight;
             return size;
         }
     }

@@ -9,5 +9,12 @@ namespace BrowseObjectsCtrl
         public long id { get { return SelectedID; } set { SelectedID = value; } }
         public string text { get { return SelectedName; } set { SelectedName = value; } }
         public string attribName { get { return SelectedName; } set { SelectedName = value; } }
+        public string description { get { return SelectedName; } set { SelectedName = value; } }
+        public long idReference { get { return SelectedID; } set { SelectedID = value; } }
+
+        // Names of the OPC variable selection: browsing a component's parameters.
+        public bool BrowseMode { get { return BrowseOpcUa; } set { BrowseOpcUa = value; } }
+        public string Attrib { get { return SelectedName; } }
+        public long ComponentId { get { return SelectedID; } }
     }
 }

@@ -5,7 +5,7 @@ using System.ComponentModel;
 using System.Linq;
 using GalriVia;
 using System.Data.SqlTypes;
-using GalriVia.AdoDb;
+using static GalriVia.AdoDb;
 using System.Drawing;
 
 namespace CompCtrls

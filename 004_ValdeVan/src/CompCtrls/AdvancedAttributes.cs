@@ -1,4 +1,5 @@
 using GalriVia;
+using Options = GalriVia.Options;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -8,6 +8,7 @@ namespace CompCtrls
     using System.Drawing;
     using System.Globalization;
     using System.Windows.Forms;
+    using FTParameters = GalriVia.FTKB._c1ec_;
 
     public class DoubleJoystickPopUpDlg : Form
     {

@@ -2,6 +2,8 @@ using System;
 using System.Xml;
 
 using Drawing = System.Drawing;
+using XmlAttributeHelper = CreateCircFile.XmlHelper;
+using LineStyle = CreateCircFile._f5402_;
 
 
 namespace CreateCircFile

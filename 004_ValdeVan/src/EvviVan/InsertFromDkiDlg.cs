@@ -7,6 +7,7 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using GalriVia;
+using Options = GalriVia.Options;
 
 namespace FluidTools
 {
@@ -22,7 +23,7 @@ namespace FluidTools
         private Size grid_size_diff;
         private Size cart_size_diff;
         private SharedResources._c19f_ translations;
-        private _c143_ web_links;
+        private WebLinksControl web_links;
         private _ca5_ parent_view;
         private BackgroundWorker search_worker;
         private BackgroundWorker spell_worker;
@@ -2033,7 +2034,7 @@ namespace FluidTools
 
             UpdatePreview();
 
-            web_links = new _c143_(lang, "", "", "");
+            web_links = new WebLinksControl(lang, "", "", "");
 
             try
             {
@@ -2051,7 +2052,7 @@ namespace FluidTools
             SharedResources.TranslateControls(contextMenuWebLinks.Items);
         }
 
-        private _c128_ symbol_preview;
+        private SymbolPreviewControl symbol_preview;
         private bool use_sym;
         public string auto_search_text;
         public Point center_point;
@@ -2067,7 +2068,7 @@ namespace FluidTools
 
             if (symbol_preview == null)
             {
-                symbol_preview = new _c128_(panelPreview, false, sym_name, null, false, false, true, image_data, GalriVia.SharedResources._f289e_, new _c128_.GetSymbolBySymNameDelegate(main_frame._f14db_._f138e_), new _c128_.AssembleIdentCodeDelegate(main_frame._f14db_.AssembleIdentCode), null, null, main_frame._f132f_, panelPreview.Height * 2 / 3 - 4, panelPreview.Height / 2 - 4);
+                symbol_preview = new SymbolPreviewControl(panelPreview, false, sym_name, null, false, false, true, image_data, GalriVia.SharedResources._f289e_, new SymbolPreviewControl.GetSymbolBySymNameDelegate(main_frame._f14db_._f138e_), new SymbolPreviewControl.AssembleIdentCodeDelegate(main_frame._f14db_.AssembleIdentCode), null, null, main_frame._f132f_, panelPreview.Height * 2 / 3 - 4, panelPreview.Height / 2 - 4);
             }
 
             if (parent_view != null)

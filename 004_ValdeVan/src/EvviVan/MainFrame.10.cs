@@ -29,7 +29,6 @@ using BrowseOPC_UA_Server;
 using Softing.OPCToolbox.Client;
 using Softing.OPCToolbox;
 using GalriVia;
-using EvviVan;
 
 using Microsoft.Web.WebView2.WinForms;
 using Microsoft.Web.WebView2.Core;

@@ -50,7 +50,7 @@ namespace FluidTools
                 }
 
                 var _project_guid = _f1aca_._fdac_._f2efc_(_f1456_(_f1aca_._fdac_));
-                var dlg2 = new _ccf_(online, offline, _f14db_, _project_guid, _f1aa9_, RegKeyOptionsProf);
+                var dlg2 = new InsertDKICartDlg(online, offline, _f14db_, _project_guid, _f1aa9_, RegKeyOptionsProf);
                 if (dlg2.ShowDialog() == DialogResult.OK)
                 {
                     if (!_f1dd7_(_project_guid)) return;
@@ -523,9 +523,9 @@ namespace FluidTools
             // Single instance: Connector connections dlg
             foreach (Form form in _f1aa3_)
             {
-                if (form is _cae_)
+                if (form is ConnectorPropertiesDialog)
                 {
-                    if (((_cae_)form)._f23e_ == con.ID)
+                    if (((ConnectorPropertiesDialog)form)._f23e_ == con.ID)
                     {
                         form.Activate();
                         return;
@@ -534,7 +534,7 @@ namespace FluidTools
             }
             // Unlike the GRAFCET dialogs, this one is not added to _f1aa3_, so the single-instance
             // search above will not find it.
-            _cae_ dlg = new _cae_(circ, con.ID, this);
+            ConnectorPropertiesDialog dlg = new ConnectorPropertiesDialog(circ, con.ID, this);
             dlg.SetupDialog();
             if (GalriVia.SharedResources.ModelessDialogs)
             {
@@ -778,9 +778,9 @@ namespace FluidTools
                                 continue;
                             }
                         }
-                        else if (form is _c10e_)
+                        else if (form is EDrawPotential)
                         {
-                            if (((_c10e_)form)._f23e_ != c.ID)
+                            if (((EDrawPotential)form)._f23e_ != c.ID)
                             {
                                 continue;
                             }
@@ -884,7 +884,7 @@ namespace FluidTools
                                 }
                                 else if (c._f358f_ == GalriVia.FTObject.ObjectType._e164_ && c._f35c2_)
                                 {
-                                    _c10e_ dlg = new _c10e_(circ, c.ID, this);
+                                    EDrawPotential dlg = new EDrawPotential(circ, c.ID, this);
                                     dlg.SetupDialog();
                                     if (GalriVia.SharedResources.ModelessDialogs)
                                     {
@@ -897,7 +897,7 @@ namespace FluidTools
                                 }
                                 else if (c._f358f_ == GalriVia.FTObject.ObjectType._e16e_)
                                 {
-                                    _c133_ dlg = new _c133_(circ, c.ID, this);
+                                    StateDiagramDialog dlg = new StateDiagramDialog(circ, c.ID, this);
                                     dlg.SetupDialog();
                                     if (GalriVia.SharedResources.ModelessDialogs)
                                     {

@@ -15,6 +15,12 @@ using SymbolServiceDataDownloader;
 using Softing.OPCToolbox.Server;
 using Softing.OPCToolbox;
 
+// this piece names the docked tool windows and the drawing window by their other names
+using ChildForm = FluidTools._ca5_;
+using ChildSensorSet = FluidTools.ProjectForm;
+using ChildFSearchProp = FluidTools._c100_;
+using ChildSet = FluidTools._c95_;
+
 namespace FluidTools
 {
 	/// <summary>

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.IO;
 using System.Text.RegularExpressions;
 using GalriVia;
-using EvviVan;
 using GalriVia.AdoDb;
 using ManageDataBase;
 using DKIDBCtrl;

@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using System.Xml;
 using ValdeVan.Common.Controls;
 using GalriVia;
+using Options = GalriVia.Options;
 
 namespace FluidTools
 {
@@ -53,7 +54,7 @@ public partial class MainFrame : Form
 							Dictionary<long, RectangleD> comp_extent = new Dictionary<long, RectangleD>();
 							double margin_left = 96.0;
 							double margin_right = 64.0;
-							_c131_ Dlg = null;
+							DistributePagesDialog Dlg = null;
                             FTComponent global_object = null;
 							FTCircuit prj_circ = prj._f43b6_(false);
 							if (prj_circ == null)
@@ -373,7 +374,7 @@ public partial class MainFrame : Form
 							// present.
 							double holding_x = ori_circ._f26b1_._f34b4_ ? ori_circ._f26b1_._f187f_ : ori_circ._f26b1_._f187e_;
 							holding_x -= margin_left + margin_right;
-							Dlg = new _c131_(_f132f_, cluster_list, comp_extent, _f1aa9_._f2301_, ori_circ._fecf_, holding_x);
+							Dlg = new DistributePagesDialog(_f132f_, cluster_list, comp_extent, _f1aa9_._f2301_, ori_circ._fecf_, holding_x);
 							Dlg._f293e_();
 							if (Dlg.ShowDialog() == DialogResult.OK)
 							{

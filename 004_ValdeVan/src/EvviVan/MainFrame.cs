@@ -111,7 +111,7 @@ namespace FluidTools
 
         int _f1db9_ = 192;
 
-        GalriVia._s22_ _f1e5b_ = new GalriVia._s22_(0, 0);
+        GalriVia.SizeD _f1e5b_ = new GalriVia.SizeD(0, 0);
         double _fee7_ = 1d;
         public double _f1e5e_ = 1d;
         public bool _f1e5f_ = true;
@@ -286,7 +286,7 @@ namespace FluidTools
             // found above.
             try
             {
-                Microsoft.Win32.RegistryKey rk = GalriVia._c240_.OpenSubKey(@"Software\Microsoft\Windows\CurrentVersion\Explorer\Shell Folders");
+                Microsoft.Win32.RegistryKey rk = GalriVia.RegistryHelper.OpenSubKey(@"Software\Microsoft\Windows\CurrentVersion\Explorer\Shell Folders");
                 if (rk != null)
                 {
                     // "Personal" is the user's documents folder. It is used only if the value

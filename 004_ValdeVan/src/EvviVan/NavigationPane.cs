@@ -322,5 +322,8 @@ namespace FluidTools
 
             this.ResumeLayout(false);
         }
+
+      // the name the main window uses for this member
+      public bool _f242a_ { get { return RefreshBuffer; } set { RefreshBuffer = value; } }
     }
 }

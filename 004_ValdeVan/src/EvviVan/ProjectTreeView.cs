@@ -7,7 +7,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
-namespace EvviVan
+namespace FluidTools
 {
 	// 20250605 - specialized TreeView class to enhance the display of the project tree.
 	public class ProjectTreeView : TreeView, IEnumerable

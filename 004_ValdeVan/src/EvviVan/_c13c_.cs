@@ -12,6 +12,7 @@ using FTNetwork;
 using FTNGXML;
 using Softing.OPCToolbox;
 using Softing.OPCToolbox.Client;
+using Options = GalriVia.Options;
 
 namespace FluidTools
 {

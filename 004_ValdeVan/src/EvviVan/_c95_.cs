@@ -151,7 +151,7 @@ namespace FluidTools
                 string[] links = _fe18_.Split(";".ToCharArray());
                 if (links.Length > 1)
                 {
-                    List<_c11e_._c11f_> items = new List<EvviVan._c11e_._c11f_>();
+                    List<_c11e_._c11f_> items = new List<_c11e_._c11f_>();
                     foreach (string str in links)
                     {
                         long id;

@@ -8,5 +8,34 @@ namespace FTControls
         public string _f2b57_ { get { return StopsFontName; } set { StopsFontName = value; } }
         public double _f2b58_ { get { return StopsFontSize; } set { StopsFontSize = value; } }
         public bool _fdb8_ { get { return SplitDualPageDraw; } }
+        public bool _f2b52_ { get { return AdjustStopsOnPageSource; } set { AdjustStopsOnPageSource = value; } }
+        public bool _f2b54_ { get { return RedrawOnPageSource; } set { RedrawOnPageSource = value; } }
+        public System.Drawing.FontStyle _f2b59_ { get { return StopsFontStyle; } set { StopsFontStyle = value; } }
+        public System.Drawing.Color _f2b5a_ { get { return StopsFontColor; } set { StopsFontColor = value; } }
+        public System.Windows.Forms.ToolStrip _f2b74_ { get { return panel; } }
+        public System.Windows.Forms.Panel _f2b75_ { get { return panelSource; } }
+        public System.Windows.Forms.ToolStripSeparator _f2b76_ { get { return toolStripSeparatorSource; } }
+
+        // Names the preview control uses.
+        [System.ComponentModel.Browsable(false)]
+        public double[] StopsInPixel { get { return Stops; } set { Stops = value; } }
+        [System.ComponentModel.Browsable(false)]
+        public string[] Texts { get { return StopTexts; } set { StopTexts = value; } }
+        [System.ComponentModel.Browsable(false)]
+        public System.Drawing.FontStyle TextFontStyle { get { return StopsFontStyle; } set { StopsFontStyle = value; } }
+        [System.ComponentModel.Browsable(false)]
+        public string TextFontName { get { return StopsFontName; } set { StopsFontName = value; } }
+        [System.ComponentModel.Browsable(false)]
+        public double TextFontSize { get { return StopsFontSize; } set { StopsFontSize = value; } }
+        [System.ComponentModel.Browsable(false)]
+        public System.Drawing.Color TextColor { get { return StopsFontColor; } set { StopsFontColor = value; } }
+
+        /// <summary>
+        /// Markers and ticks along the strip: this splitter draws its sections and labels only, so these stay off.
+        /// </summary>
+        [System.ComponentModel.Browsable(false)]
+        public bool ShowMarkers { get; set; }
+        [System.ComponentModel.Browsable(false)]
+        public bool ShowTicks { get; set; }
     }
 }

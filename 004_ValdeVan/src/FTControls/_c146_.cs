@@ -71,6 +71,18 @@ namespace FTControls
             }
         }
 
+        public bool AdjustStopsOnPageSource { get { return _f2b52_; } set { _f2b52_ = value; } }
+
+        public bool RedrawOnPageSource { get { return _f2b54_; } set { _f2b54_ = value; } }
+
+        /// <summary>
+        /// Tells the strip that the splitter's stops or texts changed.
+        /// </summary>
+        public void ComponentsChanged()
+        {
+            _f673c_();
+        }
+
         public PageSplitter Splitter
         {
             get

@@ -5,6 +5,7 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
+using SwitchActuation = FluidSIMUserControls.PushPullStyle;
 
 namespace FluidSIMUserControls
 {

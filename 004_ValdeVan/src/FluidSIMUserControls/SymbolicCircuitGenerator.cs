@@ -2,6 +2,8 @@ using System;
 using System.Xml;
 using System.Drawing;
 using CreateCircFile;
+using EasySymbolGenerator = CreateCircFile.CircFileFormatter;
+using PenType = CreateCircFile._f5402_;
 using System.Collections.Generic;
 using System.Linq;
 

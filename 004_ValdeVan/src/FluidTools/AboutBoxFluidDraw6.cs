@@ -39,6 +39,9 @@ namespace FluidTools
 
             if (splash)
             {
+                // The start still runs the box on its thread; when it is not to be shown it stays invisible.
+                if (main_frame != null && !main_frame.show_splash_screen)
+                    Opacity = 0;
                 progressBar = new ProgressBar { Bounds = new Rectangle(16, 268, 448, 16), Minimum = 0, Maximum = 100 };
                 Controls.Add(progressBar);
             }

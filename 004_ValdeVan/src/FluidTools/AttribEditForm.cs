@@ -7,6 +7,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using GalriVia;
 using System.Drawing.Drawing2D;
+using Options = GalriVia.Options;
 
 
 namespace FluidTools

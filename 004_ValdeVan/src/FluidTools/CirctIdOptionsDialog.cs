@@ -363,7 +363,7 @@ namespace FluidTools
                     }
 
                     if (dialog.DialogResult == DialogResult.OK &&
-                        dialog.selection == ValdeVan.FluidTools.Config.Controls.Templates.TemplateManagementDialog.Selection.CreateNew)
+                        dialog.selection == ValdeVan.FluidTools.Config.Controls.Templates.TemplateManagementDialog.SelectionResult.CreateNew)
                     {
                         ValdeVan.FluidTools.DrawingFrame.Controls.DrawingFrameEditor form = FormNewDrawingFrame.ShowDialog_NewPage(circuit_view.control, null, true);
                         if (form.ShowDialog(this) == DialogResult.OK)
@@ -377,7 +377,7 @@ namespace FluidTools
                     }
                     if (dialog.DialogResult != DialogResult.OK || !File.Exists(file_name))
                         return;
-                    if (dialog.selection != ValdeVan.FluidTools.Config.Controls.Templates.TemplateManagementDialog.Selection.Edit)
+                    if (dialog.selection != ValdeVan.FluidTools.Config.Controls.Templates.TemplateManagementDialog.SelectionResult.Edit)
                         break;
                     // Without the frame editor right, an Edit selection loops straight back into
                     // the manager.

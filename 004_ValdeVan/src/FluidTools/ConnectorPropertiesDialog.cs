@@ -1324,5 +1324,9 @@ namespace FluidTools
             this.ResumeLayout(false);
             this.PerformLayout();
         }
+
+      // the names the main window uses for these members
+      public bool _f3c0_ { get { return FirstActivation; } set { FirstActivation = value; } }
+      public long _f23e_ { get { return ObjectId; } }
     }
 }

@@ -13,6 +13,7 @@ namespace FluidTools
    using System.Text.RegularExpressions;
    using System.Collections.Generic;
    using BrowseObjectsCtrl;
+   using Options = GalriVia.Options;
 
    /// <summary>
    /// Summary description for EDrawPotential.
@@ -1267,5 +1268,8 @@ namespace FluidTools
 
       }
       #endregion
+
+     // the name the main window uses for this member
+     public long _f23e_ { get { return ComponentID; } }
    }
 }

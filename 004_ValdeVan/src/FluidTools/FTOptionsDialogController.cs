@@ -34,12 +34,12 @@ namespace FluidTools
             _databaseLanguages = dlangs;
         }
 
-        public override void OptionCellCreated(object sender, _c366_ eventArgs)
+        public override void OptionCellCreated(object sender, OptionsPageEventArgs eventArgs)
         {
             base.OptionCellCreated(sender, eventArgs);
         }
 
-        public override void OptionClicked(object sender, _c366_ eventArgs)
+        public override void OptionClicked(object sender, OptionsPageEventArgs eventArgs)
         {
             base.OptionClicked(sender, eventArgs);
             // Idents are compared ordinally, so case must match exactly. The update check is
@@ -85,7 +85,7 @@ namespace FluidTools
         }
 
 
-        public override void AfterOptionValueChanged(object sender, _c366_ eventArgs)
+        public override void AfterOptionValueChanged(object sender, OptionsPageEventArgs eventArgs)
         {
             // A new translation table offers a different set of languages, so the custom language
             // choices are rebuilt from it.

@@ -4,7 +4,7 @@ namespace FluidTools
 	/// <summary>
 	/// Zusammenfassung für FTView.
 	/// </summary>
-	public partial class FTView : System.Windows.Forms.Form
+	public partial class _c95_ : System.Windows.Forms.Form
 	{
 
 		#region P7
@@ -645,7 +645,7 @@ namespace FluidTools
 		//</summary>
 		public void ActivateCircuitView( GalriVia.FTCircuit circ)
 		{
-			foreach( FTView fw in ParentWnd._f1a42_)
+			foreach( _c95_ fw in ParentWnd._f1a42_)
 			{
 				// An existing plain view of the circuit is preferred. Failing that, this view or a
 				// newly opened one is switched to mode _e47_.
@@ -658,7 +658,7 @@ namespace FluidTools
 			}
 
 			{
-				FTView fw = this;
+				_c95_ fw = this;
 
 				if( circ != _fdac_)
 				{
@@ -1372,11 +1372,5 @@ namespace FluidTools
 
 			return false;
 		}
-		private bool _fdb7_;
-		private System.Drawing.Rectangle _fdbb_;
-		private bool _fdc0_;
-		private long _fdc5_;
-		private bool _fdcc_;
-		private bool _fe53_;
 	}
 }

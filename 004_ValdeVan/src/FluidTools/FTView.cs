@@ -5,7 +5,7 @@ using GalriVia;
 
 namespace FluidTools
 {
-    public partial class FTView : Form
+    public partial class _c95_ : Form
     {
         /// <summary>
         /// Forwards a click to the internal handler with the point in panel coordinates;
@@ -188,7 +188,7 @@ namespace FluidTools
                         // The tool is armed only if the dialog reports Ok, returns DialogResult.OK
                         // and gives a non-empty file name. Any other result either edits the
                         // template or leaves the loop.
-                        if (_fdc8_._f1862_ == ValdeVan.FluidTools.Config.Controls.Templates.TemplateManagementDialog._f5c9d_.Ok && _fdc8_.DialogResult == DialogResult.OK && !string.IsNullOrEmpty(_fdc8_.FileName))
+                        if (_fdc8_._f1862_ == ValdeVan.FluidTools.Config.Controls.Templates.TemplateManagementDialog.SelectionResult.None && _fdc8_.DialogResult == DialogResult.OK && !string.IsNullOrEmpty(_fdc8_.FileName))
                         {
                             _fdc0_ = false;
                             _fdbf_ = EditMode._e38_;
@@ -200,7 +200,7 @@ namespace FluidTools
                         {
                             // Any result other than Edit, such as a cancel or an Ok with no file,
                             // leaves the loop and resets the tool through _f10e3_.
-                            if (_fdc8_._f1862_ != ValdeVan.FluidTools.Config.Controls.Templates.TemplateManagementDialog._f5c9d_.Edit)
+                            if (_fdc8_._f1862_ != ValdeVan.FluidTools.Config.Controls.Templates.TemplateManagementDialog.SelectionResult.Edit)
                             {
                                 break;
                             }
@@ -747,18 +747,5 @@ namespace FluidTools
             }
             return false;
         }
-        private string _f1005_;
-        private string _f1006_;
-        private bool _f1007_;
-        private bool _f1008_;
-        private bool _f1009_;
-        private bool _f100a_;
-        private int _f100b_;
-        private bool _f100c_;
-        private bool _f100d_;
-        private int _f100e_;
-        private bool _fdb3_;
-        private FTObject._c2f4_ _fdc2_;
-        private ValdeVan.FluidTools.FlexList.Base.FlexListDefinition _fdca_;
     }
 }

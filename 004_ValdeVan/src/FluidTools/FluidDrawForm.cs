@@ -7,10 +7,11 @@ using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using Options = GalriVia.Options;
 
 namespace FluidTools
 {
-    public partial class FluidDrawForm : Form
+    public partial class _ca5_ : Form
     {
         public FTCircuit _f138e_(string _f4a77_, string _f3a00_ = null)
         {

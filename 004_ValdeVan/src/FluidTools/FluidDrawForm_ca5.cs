@@ -16,7 +16,7 @@ namespace FluidTools
 	using GalriVia.FTTools;
 	using GalriVia.FTTools.FTMap;
 
-	public partial class FluidDrawForm : Form
+	public partial class _ca5_ : Form
 	{
 		private void MainFormMouseDown(object sender,MouseEventArgs e)
 		{
@@ -943,6 +943,5 @@ namespace FluidTools
 			catch{}
 			return null;
 		}
-		private bool _fdb7_;
 	}
 }

@@ -319,7 +319,7 @@ namespace FluidTools
                 set;
             }
 
-            public TemplateManagementDialog._f5c9d_ SelectionType
+            public TemplateManagementDialog.SelectionResult SelectionType
             {
                 get;
                 set;

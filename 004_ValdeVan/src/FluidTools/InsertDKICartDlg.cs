@@ -19,6 +19,7 @@ namespace FluidTools
     using System.Windows.Forms;
     using static MainFrame;
     using PritaTo;
+    using Options = GalriVia.Options;
 
     public class InsertDKICartDlg : Form
     {
@@ -1695,5 +1696,8 @@ namespace FluidTools
             this.PerformLayout();
 
         }
+
+      // the name the main window reads the chosen cart lines by
+      public ArrayList _f18a2_ { get { return SelectedLines; } }
     }
 }

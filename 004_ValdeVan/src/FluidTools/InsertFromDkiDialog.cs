@@ -31,7 +31,7 @@ namespace FluidTools
 		private Size resultGridMargin;
 		private Size cartGridMargin;
 		private SharedResources._c19f_ translations;
-		private _c143_ webLinks;
+		private WebLinksControl webLinks;
 		private _ca5_ symbolLibrary;
 		private BackgroundWorker searchWorker;
 		private BackgroundWorker spellWorker;
@@ -2571,7 +2571,7 @@ namespace FluidTools
 
 			UpdatePreview();
 
-			webLinks = new _c143_(lang, "", "", "");
+			webLinks = new WebLinksControl(lang, "", "", "");
 			try
 			{
 				DkiDbStruct current = (DkiDbStruct)dataGridViewResults.CurrentRow.Tag;

@@ -9,6 +9,7 @@ using System.IO;
 using System.Linq;
 using System.Web;
 using System.Windows.Forms;
+using Options = GalriVia.Options;
 
 namespace FluidTools
 {

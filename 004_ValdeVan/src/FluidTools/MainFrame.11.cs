@@ -20,6 +20,7 @@ using System.Windows.Forms.VisualStyles;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Collections.Concurrent;
+using Options = GalriVia.Options;
 
 namespace FluidTools
 {

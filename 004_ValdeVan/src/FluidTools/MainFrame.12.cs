@@ -66,7 +66,7 @@ namespace FluidTools {
                     break;
                 }
             }
-            RegistryKey key = _c240_.OpenSubKey(Path.Combine(MainFrame.RegKeyCustomOptions, "AutoSaveTiff"));
+            RegistryKey key = RegistryHelper.OpenSubKey(Path.Combine(MainFrame.RegKeyCustomOptions, "AutoSaveTiff"));
             if (key != null) {
                 try {
                     int res = _f1b53_;
@@ -129,7 +129,7 @@ namespace FluidTools {
                 } catch {
                 }
             }
-            key = _c240_.OpenSubKey(Path.Combine(MainFrame.RegKeyCustomOptions, "AutoSavePdf"));
+            key = RegistryHelper.OpenSubKey(Path.Combine(MainFrame.RegKeyCustomOptions, "AutoSavePdf"));
             if (key != null) {
                 try {
                     int res = _f1b53_;
@@ -270,7 +270,7 @@ namespace FluidTools {
                 }
 
                 if (update_arr.Count > 0) {
-                    _c90_ frm = new _c90_(_f1b7e_, update_arr, "~TitleUpdateDrawingFrame", "~MessageDrawingFrameAffectsCircuits", "~ButtonUpdateSelected", "~ButtonUpdateNone");
+                    dlgSaveChanges frm = new dlgSaveChanges(_f1b7e_, update_arr, "~TitleUpdateDrawingFrame", "~MessageDrawingFrameAffectsCircuits", "~ButtonUpdateSelected", "~ButtonUpdateNone");
                     if (frm.ShowDialog((IWin32Window)this) == DialogResult.OK) {
                         foreach (FTCircuit circ in update_arr) {
                             RectangleD rect_old = circ.SetDrawingFrameComponents(f_circ.Components, f_circ._f2eda_._f348a_);

@@ -16,6 +16,7 @@ using FluidTools.Properties;
 using GalriVia;
 using GalriVia.Controls;
 using GalriVia.Web;
+using Options = GalriVia.Options;
 
 namespace FluidTools
 {

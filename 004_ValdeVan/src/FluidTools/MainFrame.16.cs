@@ -310,7 +310,7 @@ namespace FluidTools
                     var itemsBefore = (ArrayList)changedItems.Clone();
                     // The dialog receives changedItems itself, so the loop below walks whatever
                     // the dialog leaves in it.
-                    var saveDialog = new _c90_(_f1b7e_, changedItems);
+                    var saveDialog = new dlgSaveChanges(_f1b7e_, changedItems);
 
                     if (saveDialog.ShowDialog(this) == DialogResult.OK)
                     {

@@ -241,7 +241,7 @@ namespace FluidTools
       {
         if(_f1a8a_ == null)
         {
-          _f1a8a_ = new _cfd_(this);
+          _f1a8a_ = new NavigationPane(this);
           _f1a8a_.Show(this);
         }
         else if(_f1a8a_.Visible) _f1a8a_.Hide();
@@ -575,7 +575,7 @@ namespace FluidTools
     }
 
     #endregion
-    private _cfd_ _f1a8a_;
+    private NavigationPane _f1a8a_;
     public bool _f1aa4_;
   }
 }

@@ -7,6 +7,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using GalriVia;
 using ValdeVan.Common.Controls;
+using Options = GalriVia.Options;
 namespace FluidTools
 {
 	public partial class MainFrame : Form

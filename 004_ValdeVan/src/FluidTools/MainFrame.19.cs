@@ -5,6 +5,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using GalriVia;
+using Options = GalriVia.Options;
 
 namespace FluidTools
 {

@@ -339,7 +339,7 @@ namespace FluidTools
                 {
                     _f1a73_ = new AlroVor(this, System.Windows.Forms.Application.ExecutablePath, SharedResources.GetCredentialsTranstations(), SharedResources._f3351_);
                     _f1a73_.AlroVoCheckUpdateCompleted += new EventHandler<RunWorkerCompletedEventArgs>(OnUpdateCheckCompleted);
-                    _f1a73_.AlroVoDownloadCompleted += new EventHandler<AlroVor._c292_>(OnUpdateDownloadCompleted);
+                    _f1a73_.AlroVoDownloadCompleted += new EventHandler<AlroVor.UpdateDownloadCompletedEventArgs>(OnUpdateDownloadCompleted);
                     _f1a73_.AlroVoProgressChanged += new EventHandler<DownloadProgressChangedEventArgs>(OnUpdateProgressChanged);
                 }
                 else
@@ -648,7 +648,7 @@ namespace FluidTools
                 }
         }
 		
-        void OnUpdateDownloadCompleted(object s, AlroVor._c292_ e)
+        void OnUpdateDownloadCompleted(object s, AlroVor.UpdateDownloadCompletedEventArgs e)
         {
             try
             {

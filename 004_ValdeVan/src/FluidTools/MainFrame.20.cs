@@ -919,9 +919,9 @@ namespace FluidTools
                                 _f1e90_.RunWorkerAsync();
                             }
 
-                            _cd5_ qrvctrl;
+                            InsertFromDkiDlg qrvctrl;
 
-                            qrvctrl = new _cd5_(_f1965_, reslist, act_idx_, sym_name, pneumatic_id, comp != null ? comp.DKI?.part_nr : null, comp != null ? (comp._f34d1_?.MoName) : null, _f14db_, zallevia_file, this, if_names, circ, comp == null && string.IsNullOrEmpty(sym_name));
+                            qrvctrl = new InsertFromDkiDlg(_f1965_, reslist, act_idx_, sym_name, pneumatic_id, comp != null ? comp.DKI?.part_nr : null, comp != null ? (comp._f34d1_?.MoName) : null, _f14db_, zallevia_file, this, if_names, circ, comp == null && string.IsNullOrEmpty(sym_name));
 
                             if (!string.IsNullOrEmpty(_f195d_))
                             {
@@ -989,7 +989,7 @@ namespace FluidTools
                     reslist.Add(new _c282_(null, _f229d_[zallevia_file]));
                     foreach (string type in _f1ab3_._f1aaf_) reslist.Add(new _c282_(type, null));
 
-                    _cd2_ qrvctrl = new _cd2_(reslist.ToArray(), 0, sym_name, -1, null, null, _f14db_, zallevia_file, this, null, _f1aca_._fdac_);
+                    InsertFromDkiDialog qrvctrl = new InsertFromDkiDialog(reslist.ToArray(), 0, sym_name, -1, null, null, _f14db_, zallevia_file, this, null, _f1aca_._fdac_);
 
                     if (qrvctrl.ShowDialog() == DialogResult.OK)
                     {

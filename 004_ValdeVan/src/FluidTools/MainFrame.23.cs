@@ -14,6 +14,7 @@ using ValdeVan.FluidTools.Config.Base.Options;
 using ValdeVan.FluidTools.Config.Base.Templates;
 using Microsoft.Win32;
 using DkiDbStruct = GalriVia.XMLInOut.DkiDbStruct;
+using Options = GalriVia.Options;
 
 namespace FluidTools
 {

@@ -649,7 +649,7 @@ namespace FluidTools
 				_f1aa9_._f233f_ = form.Size;
 			}
 
-			if (form is _c113_)
+			if (form is ProjectForm)
 			{
 				_f1aa9_._f2343_ = form.Location;
 				_f1aa9_._f2344_ = form.Size;

@@ -419,8 +419,8 @@ namespace FluidTools
             {
                 if (_f1aca_ != null && _f1aca_._fdac_ != null)
                 {
-                    _c12c_ d;
-                    d = new _c12c_(_f1aca_._fdc2_, false, false, false, 0, _f1aa9_._f2301_, _f1aa9_._f2306_(_f1aca_._fdac_._fecf_), GalriVia.FTComponent.ComponentGraphics.TriConStyle.Undefined, GalriVia.FTComponent.ComponentGraphics.TriConStyle.Undefined, false, false, false, false);
+                    DefineConnectionDialog d;
+                    d = new DefineConnectionDialog(_f1aca_._fdc2_, false, false, false, 0, _f1aa9_._f2301_, _f1aa9_._f2306_(_f1aca_._fdac_._fecf_), GalriVia.FTComponent.ComponentGraphics.TriConStyle.Undefined, GalriVia.FTComponent.ComponentGraphics.TriConStyle.Undefined, false, false, false, false);
                     if (d.ShowDialog((System.Windows.Forms.IWin32Window)this) == System.Windows.Forms.DialogResult.OK)
                     {
                         _f1aca_._f10e3_();
@@ -1016,8 +1016,8 @@ namespace FluidTools
                                 _f2005_ = _f1aa9_._f2301_;
                             }
                             
-                            _c12c_ d;
-                            d = new _c12c_(_f1aca_._fdc2_, false, true, false, _f2003_, _f2005_, _f2004_, _f2006_, _f2007_, _f2008_, _f200a_, _f2009_, _f200b_);
+                            DefineConnectionDialog d;
+                            d = new DefineConnectionDialog(_f1aca_._fdc2_, false, true, false, _f2003_, _f2005_, _f2004_, _f2006_, _f2007_, _f2008_, _f200a_, _f2009_, _f200b_);
                             
                             bool change_global_settings = true;
                             if (d.ShowDialog((System.Windows.Forms.IWin32Window)this) == System.Windows.Forms.DialogResult.OK)

@@ -140,7 +140,7 @@ namespace FluidTools
 			catch { }
 			return false;
 		}
-		public _c133_ _f1ad7_(Point p)
+		public StateDiagramDialog _f1ad7_(Point p)
 		{
 			try
 			{
@@ -149,9 +149,9 @@ namespace FluidTools
 				System.IntPtr handle = GalriVia.OS._c274_.WindowFromPoint(new GalriVia.OS._s52_(p));
 				foreach (Form frm in _f1aa3_)
 				{
-					if (frm is _c133_)
+					if (frm is StateDiagramDialog)
 					{
-						if (frm.Handle == handle || _f1ad6_(handle, frm)) return (_c133_)frm;
+						if (frm.Handle == handle || _f1ad6_(handle, frm)) return (StateDiagramDialog)frm;
 					}
 				}
 			}

@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using System.Xml;
 using ValdeVan.FluidTools.Network;
 using GalriVia;
+using Options = GalriVia.Options;
 
 namespace FluidTools
 {

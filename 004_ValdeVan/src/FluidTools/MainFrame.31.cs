@@ -62,6 +62,7 @@ using Softing.Opc.Ae;
 using Packaging;
 using GalriVia.OktaML;
 using TBN48;
+using Options = GalriVia.Options;
 
 namespace FluidTools
 {
@@ -373,7 +374,7 @@ namespace FluidTools
                     // The file name is passed to only one chooser call; after CreateNew it is set
                     // to the new frame so the next chooser receives it.
                     file = null;
-                    if (templateChooser.DialogResult == DialogResult.OK && templateChooser._f1862_ == TemplateManagementDialog._f5c9d_.Edit)
+                    if (templateChooser.DialogResult == DialogResult.OK && templateChooser._f1862_ == TemplateManagementDialog.SelectionResult.Edit)
                     {
                         _f1ed5_(); _f1ed7_(); _f1ed9_();
                         if (templateChooser._f1863_ == Options._c1eb_.ListTemplates.Ident)
@@ -428,7 +429,7 @@ namespace FluidTools
                         // Any other template kind returns to the chooser after editing.
                         continue;
                     }
-                    if (templateChooser.DialogResult == DialogResult.OK && templateChooser._f1862_ == TemplateManagementDialog._f5c9d_.CreateNew)
+                    if (templateChooser.DialogResult == DialogResult.OK && templateChooser._f1862_ == TemplateManagementDialog.SelectionResult.CreateNew)
                     {
                         var sketchEditor = _c121_._f2824_(_f1aa9_, templateChooser.FileName, true);
                         if (sketchEditor.ShowDialog(this) == DialogResult.OK)

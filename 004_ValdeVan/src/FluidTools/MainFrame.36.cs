@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using A = GalriVia.FTConst;
 using M = GalriVia.SharedResources;
 using GalriVia;
+using Options = GalriVia.Options;
 
 namespace FluidTools {
   public partial class MainFrame : Form {

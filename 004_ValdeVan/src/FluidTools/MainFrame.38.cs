@@ -2,6 +2,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using GalriVia;
+using Options = GalriVia.Options;
 
 namespace FluidTools {
 	public partial class MainFrame : System.Windows.Forms.Form {

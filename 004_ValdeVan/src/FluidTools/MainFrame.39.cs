@@ -44,6 +44,7 @@ using FTConn;
 using GalriVia;
 using FluidTools.Properties;
 using GlobalOptions_FluidDrawM = ValdeVan.FluidTools.Config.Base.Options;
+using Options = GalriVia.Options;
 
 
 namespace FluidTools {

@@ -33,6 +33,7 @@ namespace FluidTools
     using System.Web;
     using System.Windows.Forms;
     using System.Windows.Forms.VisualStyles;
+    using Options = GalriVia.Options;
 
     public partial class MainFrame : Form
     {

@@ -40,6 +40,7 @@ using RegistryKey = Microsoft.Win32.RegistryKey;
 using Registry = Microsoft.Win32.Registry;
 using View = DevExpress.XtraGrid.Views.Grid.GridView;
 using CderHandle = System.IntPtr;
+using Options = GalriVia.Options;
 
 namespace FluidTools
 {
@@ -737,7 +738,7 @@ namespace FluidTools
           {
             if (SharedResources.language_list != null)
             {
-              RegistryKey key_pr_tr = _c240_.OpenSubKey(RegKeyTextReplacement);
+              RegistryKey key_pr_tr = RegistryHelper.OpenSubKey(RegKeyTextReplacement);
 
               if (key_pr_tr != null)
               {
@@ -1636,7 +1637,7 @@ namespace FluidTools
             Thread.Sleep(250);
 
           _f1c5c_();
-          _f1a93_ = new _c113_(this);
+          _f1a93_ = new ProjectForm(this);
           foreach (FTProject sketch in Projects)
           {
             _f1a93_._f2455_(sketch);
@@ -1982,7 +1983,7 @@ namespace FluidTools
     private bool _f1a3b_;
     private uint _f1a3c_;
     private bool _f1a43_;
-    public _c113_ _f1a93_;
+    public ProjectForm _f1a93_;
     public _c100_ _f1a94_;
     public bool _f1aa2_;
     public _ce6_ _f1aae_;

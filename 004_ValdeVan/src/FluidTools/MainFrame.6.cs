@@ -43,6 +43,7 @@ namespace FluidTools
     using System.Threading;
     using System.Threading.Tasks;
     using System.Windows.Forms;
+    using Options = GalriVia.Options;
 
     public partial class MainFrame : Form
     {

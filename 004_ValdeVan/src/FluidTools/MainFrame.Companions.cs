@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.Xml.Linq;
 using System.Linq;
 using GalriVia;
+using Options = GalriVia.Options;
 
 namespace FluidTools
 {
@@ -329,8 +330,8 @@ namespace FluidTools
 							id = ((_caa_)frm)._f23e_;
 						else if (frm is CompCtrls._c29_)
 							id = ((CompCtrls._c29_)frm)._f23e_;
-						else if (frm is _cae_)
-							id = ((_cae_)frm)._f23e_;
+						else if (frm is ConnectorPropertiesDialog)
+							id = ((ConnectorPropertiesDialog)frm)._f23e_;
 						else if (frm is _cb3_)
 							id = ((_cb3_)frm)._f23e_;
 						else if (frm is CompCtrls._c1f_)
@@ -386,8 +387,8 @@ namespace FluidTools
 										((_caa_)frm)._f3c0_ = true;
 									if (frm is _cdb_)
 										 ((_cdb_)frm)._f3c0_ = true;
-									if (frm is _cae_)
-										((_cae_)frm)._f3c0_ = true;
+									if (frm is ConnectorPropertiesDialog)
+										((ConnectorPropertiesDialog)frm)._f3c0_ = true;
 									if (frm is CompCtrls._c27_)
 										((CompCtrls._c27_)frm)._f3c0_ = true;	
 								}

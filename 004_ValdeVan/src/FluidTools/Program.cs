@@ -11,6 +11,7 @@ using Microsoft.Win32;
 using FTAnalysis;
 using GalriVia;
 using GalriVia.OS;
+using LicenseInfo = GalriVia._c273_;
 
 namespace FluidTools
 {
@@ -251,12 +252,12 @@ namespace FluidTools
               if ( p.MainWindowHandle != IntPtr.Zero && p.SessionId == Process.GetCurrentProcess().SessionId && !Program.force_new_instance )
               {
                 // notify FluidDraw to open project file(s) immediately
-                OS.Win32.SendMessage( p.MainWindowHandle, 6, 11067, 2265 );
+                _c274_.SendMessage( p.MainWindowHandle, 6, 11067, 2265 );
 
                 // found window: activate it
-                if ( OS.Win32.IsIconic( p.MainWindowHandle ) )
-                  OS.Win32.ShowWindow( p.MainWindowHandle, 9 );
-                OS.Win32.SetForegroundWindow( p.MainWindowHandle );
+                if ( _c274_.IsIconic( p.MainWindowHandle ) )
+                  _c274_.ShowWindow( p.MainWindowHandle, 9 );
+                _c274_.SetForegroundWindow( p.MainWindowHandle );
                 Thread.Sleep( 500 );
               }
             }

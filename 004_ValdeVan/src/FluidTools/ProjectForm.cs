@@ -11,6 +11,7 @@ using FluidTools.Properties;
 
 
 using System.Linq;
+using Options = GalriVia.Options;
 
 namespace FluidTools
 {
@@ -2829,5 +2830,16 @@ namespace FluidTools
 			this.ResumeLayout(false);
 
 		}
+
+		// the names the main window uses for this window's members
+		public FTProject _f244d_ { get { return CurrentProject; } set { CurrentProject = value; } }
+		public FTTreeNode _f244e_ { get { return CurrentFolder; } }
+		public FTCircuit _f244f_ { get { return CurrentCircuit; } set { CurrentCircuit = value; } }
+		public long _f2450_ { get { return CurrentBoxId; } set { CurrentBoxId = value; } }
+		public void _f1d74_(FTProject project) { UpdateProject(project); }
+		public void _f1d74_(FTProject project, bool flag) { UpdateProject(project, flag); }
+		public void UpdateFileOverview(FTProject project) { UpdateProject(project); }
+		public void _f2455_(FTProject project) { AddProject(project); }
+		public void _f1dc5_(FTProject project) { RemoveProject(project); }
 	}
 }

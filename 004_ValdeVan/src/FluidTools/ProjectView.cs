@@ -12,6 +12,7 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using Options = GalriVia.Options;
 namespace FluidTools
 {
     public partial class ProjectView : System.Windows.Forms.Form

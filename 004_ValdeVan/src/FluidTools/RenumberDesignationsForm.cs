@@ -619,5 +619,17 @@ namespace FluidTools
             base.ResumeLayout(false);
             base.PerformLayout();
         }
+
+      // the names the drawing window reads these options by
+      public bool _f1169_ { get { return onlyUndesignated; } }
+      public bool _f116a_ { get { return onlyInPartsLists; } }
+      public bool _f116b_ { get { return firstPrimary; } }
+      public bool _f116c_ { get { return freeInput; } }
+      public bool _f116d_ { get { return fluidics; } }
+      public bool _f116e_ { get { return electric; } }
+      public bool _f116f_ { get { return userDefined; } }
+      public bool _f1170_ { get { return renumberComponents; } }
+      public bool _f1171_ { get { return renumberLines; } }
+      public SortDirection _f115a_ { get { return direction; } }
     }
 }

@@ -17,7 +17,7 @@ using GalriVia;
 
 namespace FluidTools
 {
-    public partial class SymForm : Form
+    public partial class _ca5_ : Form
     {
         /// <summary>
         /// Icon size scales with the display; at a DPI scale of 1.5 this is 24 pixels.
@@ -47,7 +47,7 @@ namespace FluidTools
         private _c26b_ SymbolIndex = new _c26b_();
 
 
-        public SymForm(MainFrame main_frame, Dictionary<string, _c228_> specs)
+        public _ca5_(MainFrame main_frame, Dictionary<string, _c228_> specs)
         {
             // Required for Designer support
             InitializeComponent();
@@ -238,7 +238,7 @@ namespace FluidTools
         }// SymForm
 
         // ctr for page mode
-        public SymForm(FTKB kb, string lang, Dictionary<string, _c228_> specs)
+        public _ca5_(FTKB kb, string lang, Dictionary<string, _c228_> specs)
         {
             // Required for Designer support
             InitializeComponent();

@@ -1519,5 +1519,11 @@ namespace FluidTools
         public delegate Task<bool> AssembleIdentCodeIMXBgDelegate(string ident1, string ident2, string partno);
         public delegate FTCircuit._c162_<FTComponent>[] AssembleIdentCodesIMXDelegate(string lang, string[] ident1, string[] ident2, string[] partno, out bool retry, out bool failed);
         public delegate FTCircuit GetSymbolBySymNameDelegate(string symName, string source = null);
+
+      // the names the insert dialogs use for these members
+      public List<XMLInOut._c284_._c285_> _f1380_() { return GetSelection(); }
+      public bool _f1920_(XMLInOut.DkiDbStruct db, HashSet<string> sel_sym_names, bool background) { return LoadSymbols(db, sel_sym_names, background); }
+      public void _f28b3_(HashSet<string> domains) { SelectDomains(domains); }
+      public void _f28cc_(string domain) { SelectDomain(domain); }
     }
 }

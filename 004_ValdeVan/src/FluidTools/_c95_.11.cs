@@ -16,7 +16,7 @@ namespace FluidTools
 		/// dialog and the per-kind counters carry over between calls. Returns true only when the
 		/// run was applied and every element was visited.
 		/// </summary>
-		public bool _f1172_(ref _c117_ PDlg,
+		public bool _f1172_(ref RenumberDesignationsForm PDlg,
 					ref Dictionary<string, Int32> next_counter,
 					FTProject prj,
 					bool renumber_single_page)
@@ -39,7 +39,7 @@ namespace FluidTools
 					{
 						// The settings dialog is built only on the first call; later calls reuse
 						// the instance handed back through PDlg, keeping the user's last choices.
-						PDlg = new _c117_(_f1169_, _f116a_, _f116b_, filter, _f116c_, _f116d_, _f116e_, _f116f_, _f1170_, _f1171_, _c117_._f2790_._e51_, hasMultiplePages);
+						PDlg = new RenumberDesignationsForm(_f1169_, _f116a_, _f116b_, filter, _f116c_, _f116d_, _f116e_, _f116f_, _f1170_, _f1171_, RenumberDesignationsForm.SortDirection.LeftRightTopBottom, hasMultiplePages);
 
 						// Closing the settings dialog with anything but OK ends the call before
 						// the form is frozen, so nothing has to be discarded.
@@ -120,35 +120,35 @@ namespace FluidTools
 							{
 								switch (PDlg._f115a_)
 								{
-									case _c117_._f2790_._e57_:
+									case RenumberDesignationsForm.SortDirection.BottomTopLeftRight:
 										drive_components = new List<_s7_>(_s7_._f115e_(drive_components.ToArray(), _s7_._f115b_._e57_));
 										line_components = new List<_s7_>(_s7_._f115e_(line_components.ToArray(), _s7_._f115b_._e57_));
 										break;
-									case _c117_._f2790_._e58_:
+									case RenumberDesignationsForm.SortDirection.BottomTopRightLeft:
 										drive_components = new List<_s7_>(_s7_._f115e_(drive_components.ToArray(), _s7_._f115b_._e58_));
 										line_components = new List<_s7_>(_s7_._f115e_(line_components.ToArray(), _s7_._f115b_._e58_));
 										break;
-									case _c117_._f2790_._e52_:
+									case RenumberDesignationsForm.SortDirection.LeftRightBottomTop:
 										drive_components = new List<_s7_>(_s7_._f115e_(drive_components.ToArray(), _s7_._f115b_._e52_));
 										line_components = new List<_s7_>(_s7_._f115e_(line_components.ToArray(), _s7_._f115b_._e52_));
 										break;
-									case _c117_._f2790_._e51_:
+									case RenumberDesignationsForm.SortDirection.LeftRightTopBottom:
 										drive_components = new List<_s7_>(_s7_._f115e_(drive_components.ToArray(), _s7_._f115b_._e51_));
 										line_components = new List<_s7_>(_s7_._f115e_(line_components.ToArray(), _s7_._f115b_._e51_));
 										break;
-									case _c117_._f2790_._e54_:
+									case RenumberDesignationsForm.SortDirection.RightLeftBottomTop:
 										drive_components = new List<_s7_>(_s7_._f115e_(drive_components.ToArray(), _s7_._f115b_._e54_));
 										line_components = new List<_s7_>(_s7_._f115e_(line_components.ToArray(), _s7_._f115b_._e54_));
 										break;
-									case _c117_._f2790_._e53_:
+									case RenumberDesignationsForm.SortDirection.RightLeftTopBottom:
 										drive_components = new List<_s7_>(_s7_._f115e_(drive_components.ToArray(), _s7_._f115b_._e53_));
 										line_components = new List<_s7_>(_s7_._f115e_(line_components.ToArray(), _s7_._f115b_._e53_));
 										break;
-									case _c117_._f2790_._e55_:
+									case RenumberDesignationsForm.SortDirection.TopBottomLeftRight:
 										drive_components = new List<_s7_>(_s7_._f115e_(drive_components.ToArray(), _s7_._f115b_._e55_));
 										line_components = new List<_s7_>(_s7_._f115e_(line_components.ToArray(), _s7_._f115b_._e55_));
 										break;
-									case _c117_._f2790_._e56_:
+									case RenumberDesignationsForm.SortDirection.TopBottomRightLeft:
 										drive_components = new List<_s7_>(_s7_._f115e_(drive_components.ToArray(), _s7_._f115b_._e56_));
 										line_components = new List<_s7_>(_s7_._f115e_(line_components.ToArray(), _s7_._f115b_._e56_));
 										break;

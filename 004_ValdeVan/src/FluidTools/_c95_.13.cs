@@ -16,6 +16,7 @@ using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using GalriVia;
 using GalriVia.ListAndTables;
+using Options = GalriVia.Options;
 
 namespace FluidTools
 {

@@ -14,6 +14,7 @@ namespace FluidTools
   using VeldeVio;
   using System.Linq;
   using ComponentGraphics = GalriVia.FTComponent.ComponentGraphics;
+  using Options = GalriVia.Options;
 
   public partial class _c95_ : Form
   {

@@ -98,7 +98,7 @@ namespace FluidTools
                                 if (!string.IsNullOrEmpty(part_nr) || timp.DKI.GetAttributeValue(FTConst._f3fd4_) != null || timp.DKI.GetAttributeValue(FTConst._f3fd5_) != null)
                                 {
                                     var platform_code = _fdac_._f2efc_(ParentWnd._f1456_(_fdac_));
-                                    var qurl = new _c143_(platform_code, part_nr,
+                                    var qurl = new WebLinksControl(platform_code, part_nr,
                                         timp.DKI.GetAttributeValue(FTConst._f3fd4_), timp.DKI.GetAttributeValue(FTConst._f3fd5_));
                                     var manufacturer = timp.GetAttributeValue(FTConst._f3fc6_);
                                     // An empty manufacturer or "ZALLEVIA" marks the query as in the

@@ -206,7 +206,7 @@ namespace FluidTools
 			{}
 		}
         
-		public override void OptionCellCreated( object sender, OptionsPage._c366_ eventArgs )
+		public override void OptionCellCreated( object sender, OptionsPage.EventDataTypes.OptionsDataGridCellEventArgs eventArgs )
 		{
 			try
 			{
@@ -262,7 +262,7 @@ namespace FluidTools
 
 				if ( string.Equals( eventArgs.Ident, "TriconCell", StringComparison.Ordinal ) )
 				{
-					BrineVio._c42c_ customArgs = sender as BrineVio._c42c_;
+					BrineVio.CustomCell customArgs = sender as BrineVio.CustomCell;
 					if ( customArgs != null )
 					{
 						parent._f11f8_ = new CompCtrls._c59_();
@@ -289,7 +289,7 @@ namespace FluidTools
 
 				if ( string.Equals( eventArgs.Ident, "DisplayAttribsCell", StringComparison.Ordinal ) )
 				{
-					BrineVio._c42c_ customArgs = sender as BrineVio._c42c_;
+					BrineVio.CustomCell customArgs = sender as BrineVio.CustomCell;
 					if ( customArgs != null )
 					{
 						parent._f11fb_ = new CheckedListBox();
@@ -326,7 +326,7 @@ namespace FluidTools
 
 				if ( string.Equals( eventArgs.Ident, "DetailedIDCell", StringComparison.Ordinal ) )
 				{
-					BrineVio._c42c_ customArgs = sender as BrineVio._c42c_;
+					BrineVio.CustomCell customArgs = sender as BrineVio.CustomCell;
 					if ( customArgs != null )
 					{
 						// Setup() must be called before any other member of this control is used.
@@ -397,7 +397,7 @@ namespace FluidTools
 
 				if ( string.Equals( eventArgs.Ident, "TerminatorCell", StringComparison.Ordinal ) )
 				{
-					BrineVio._c42c_ customArgs = sender as BrineVio._c42c_;
+					BrineVio.CustomCell customArgs = sender as BrineVio.CustomCell;
 					if ( customArgs != null )
 					{
 						parent._f11fa_ = new SymCtrl._c2bb_();
@@ -437,7 +437,7 @@ namespace FluidTools
 
 				if ( string.Equals( eventArgs.Ident, "TerminatorProperties", StringComparison.Ordinal ) )
 				{
-					BrineVio._c42a_ o = sender as BrineVio._c42a_;
+					BrineVio.ButtonCell o = sender as BrineVio.ButtonCell;
 					if ( o != null )
 					{
 						terminatorPropertiesButton = o.CellControl;
@@ -508,13 +508,13 @@ namespace FluidTools
 			}
 		}
 
-		public override void _f5a35_( object sender, OptionsPage._c366_ eventArgs )
+		public override void _f5a35_( object sender, OptionsPage.EventDataTypes.OptionsDataGridCellEventArgs eventArgs )
 		{
 			try
 			{
 				base._f5a35_( sender, eventArgs );
 
-				BrineVio._c42c_ customArgs = sender as BrineVio._c42c_;
+				BrineVio.CustomCell customArgs = sender as BrineVio.CustomCell;
 				if ( customArgs != null )
 				{
 					// The CellControl check makes sure that only the control created in
@@ -629,7 +629,7 @@ namespace FluidTools
 			{}
 		}
 
-		public override void AfterOptionValueChanged( System.Object sender, OptionsPage._c366_ eventArgs )
+		public override void AfterOptionValueChanged( System.Object sender, OptionsPage.EventDataTypes.OptionsDataGridCellEventArgs eventArgs )
 		{
 			try
 			{
@@ -641,7 +641,7 @@ namespace FluidTools
 				if ( string.Equals( eventArgs.Ident, "OptionLineIsBridge", StringComparison.Ordinal ) ||
 					string.Equals( eventArgs.Ident, "LabelElectricBridge", StringComparison.Ordinal ) )
 				{
-					BrineVio._c42b_ lineIsBridge = eventArgs._f5a46_.GetOptionCell( "OptionLineIsBridge" ) as BrineVio._c42b_;
+					BrineVio.CheckBoxCell lineIsBridge = eventArgs._f5a46_.GetOptionCell( "OptionLineIsBridge" ) as BrineVio.CheckBoxCell;
 					BrineVio.RadioButtonCell labelIsBridge = eventArgs._f5a46_.GetOptionCell( "LabelElectricBridge" ) as BrineVio.RadioButtonCell;
 					BrineVio.ComboBoxCell labelAtLevel = eventArgs._f5a46_.GetOptionCell( "LabelLevel" ) as BrineVio.ComboBoxCell;
 						
@@ -653,7 +653,7 @@ namespace FluidTools
 				// DisplayAttribs_ItemCheck does the same in the opposite direction.
 				if ( string.Equals( eventArgs.Ident, "OptionDisplayObjectID", StringComparison.Ordinal ) )
 				{
-					BrineVio._c42b_ option = eventArgs._f5a46_.GetOptionCell( "OptionDisplayObjectID" ) as BrineVio._c42b_;
+					BrineVio.CheckBoxCell option = eventArgs._f5a46_.GetOptionCell( "OptionDisplayObjectID" ) as BrineVio.CheckBoxCell;
 					if ( option != null && parent.display_attrib_list != null )
 					{
 						foreach ( _c94_ item in parent.display_attrib_list )
@@ -676,7 +676,7 @@ namespace FluidTools
 			{}
 		}
 
-		public override void OptionClicked( System.Object sender, OptionsPage._c366_ eventArgs )
+		public override void OptionClicked( System.Object sender, OptionsPage.EventDataTypes.OptionsDataGridCellEventArgs eventArgs )
 		{
 			base.OptionClicked( sender, eventArgs );
 
@@ -762,7 +762,7 @@ namespace FluidTools
 			{}
 		}
 
-		private void CreateNewTerminalStrip( System.Object sender, OptionsPage._c366_ e )
+		private void CreateNewTerminalStrip( System.Object sender, OptionsPage.EventDataTypes.OptionsDataGridCellEventArgs e )
 		{
 			try
 			{
@@ -809,7 +809,7 @@ namespace FluidTools
 						if ( SharedResources._f3369_( SharedResources._f3363_.ExtendedPartNumberMapping ) )
 						{
 							string[] attribute_value_list = FTCircuit._f2df4_( parent._f1215_.ToArray() );
-							_cd5_ dialog = new _cd5_( null, list, nsyms, name, 1, sym_name_list, parent._f11fa_._f108c_._f34d1_.MoName, mainFrame._f14db_, lang, mainFrame, attribute_value_list, circ, false );
+							InsertFromDkiDlg dialog = new InsertFromDkiDlg( null, list, nsyms, name, 1, sym_name_list, parent._f11fa_._f108c_._f34d1_.MoName, mainFrame._f14db_, lang, mainFrame, attribute_value_list, circ, false );
 							if ( dialog.ShowDialog() == DialogResult.OK )
 							{
 								res_list = new List<DkiDbStruct>();
@@ -819,7 +819,7 @@ namespace FluidTools
 						}
 						else
 						{
-							_cd2_ dialog = new _cd2_( list, nsyms, name, 1, sym_name_list, parent._f11fa_._f108c_._f34d1_.MoName, mainFrame._f14db_, lang, mainFrame, null, circ );
+							InsertFromDkiDialog dialog = new InsertFromDkiDialog( list, nsyms, name, 1, sym_name_list, parent._f11fa_._f108c_._f34d1_.MoName, mainFrame._f14db_, lang, mainFrame, null, circ );
 							if ( dialog.ShowDialog() == DialogResult.OK )
 								res_list = dialog.res_list;
 						}
@@ -846,13 +846,13 @@ namespace FluidTools
 			{}
 		}
 
-		private void ShowTubeOrCableProperties( System.Object sender, OptionsPage._c366_ e )
+		private void ShowTubeOrCableProperties( System.Object sender, OptionsPage.EventDataTypes.OptionsDataGridCellEventArgs e )
 		{
 			try
 			{
 				if ( SharedResources._f3369_( SharedResources._f3363_.FluidDrawV7 ) )
 				{
-					BrineVio._c42a_ button = sender as BrineVio._c42a_;
+					BrineVio.ButtonCell button = sender as BrineVio.ButtonCell;
 					if ( button != null )
 					{
 						bool do_tube = ( button.Ident == "TubeProperties" );
@@ -878,7 +878,7 @@ namespace FluidTools
 							if ( SharedResources._f3369_( SharedResources._f3363_.ExtendedPartNumberMapping ) )
 							{
 								string[] attribute_value_list = FTCircuit._f2df4_( ( do_tube ? parent._f1216_ : parent._f1217_ ).ToArray() );
-								_cd5_ dialog = new _cd5_( null, list, nsyms, name, 1, sym_name_list, "", mainFrame._f14db_, lang, mainFrame, attribute_value_list, circ, false );
+								InsertFromDkiDlg dialog = new InsertFromDkiDlg( null, list, nsyms, name, 1, sym_name_list, "", mainFrame._f14db_, lang, mainFrame, attribute_value_list, circ, false );
 								if ( dialog.ShowDialog() == DialogResult.OK )
 								{
 									res_list = new List<DkiDbStruct>();
@@ -995,7 +995,7 @@ namespace FluidTools
 		{
 			try
 			{
-				if ( SharedResources._f3369_( SharedResources._f3363_.FluidDrawV7 ) && sender is BrineVio._c42a_ )
+				if ( SharedResources._f3369_( SharedResources._f3363_.FluidDrawV7 ) && sender is BrineVio.ButtonCell )
 				{
 					circ._f2f44_( false );
 					try
@@ -1013,7 +1013,7 @@ namespace FluidTools
 						if ( SharedResources._f3369_( SharedResources._f3363_.ExtendedPartNumberMapping ) )
 						{
 							string[] attribute_value_list = FTCircuit._f2df4_( parent._f1218_.ToArray() );
-							_cd5_ dialog = new _cd5_( null, list, nsyms, name, 1, sym_name_list, "", mainFrame._f14db_, lang, mainFrame, attribute_value_list, circ, false );
+							InsertFromDkiDlg dialog = new InsertFromDkiDlg( null, list, nsyms, name, 1, sym_name_list, "", mainFrame._f14db_, lang, mainFrame, attribute_value_list, circ, false );
 							if ( dialog.ShowDialog() == DialogResult.OK )
 							{
 								res_list = new List<DkiDbStruct>();

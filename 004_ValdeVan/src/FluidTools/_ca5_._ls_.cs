@@ -328,7 +328,7 @@ ValdeVan.FluidTools.Config.Controls.PropertiesDialog._c399_
 	OptionCellCreated
 	(
 		object				sender,
-		ValdeVan.FluidTools.Config.Base.OptionsPage._c366_	eventArgs
+		ValdeVan.FluidTools.Config.Base.OptionsPage.EventDataTypes.OptionsDataGridCellEventArgs	eventArgs
 	)
 	{
 		base.OptionCellCreated(sender, eventArgs);
@@ -338,7 +338,7 @@ ValdeVan.FluidTools.Config.Controls.PropertiesDialog._c399_
 	AfterOptionValueChanged
 	(
 		object				sender,
-		ValdeVan.FluidTools.Config.Base.OptionsPage._c366_	eventArgs
+		ValdeVan.FluidTools.Config.Base.OptionsPage.EventDataTypes.OptionsDataGridCellEventArgs	eventArgs
 	)
 	{
 		base.AfterOptionValueChanged(sender, eventArgs);
@@ -348,7 +348,7 @@ ValdeVan.FluidTools.Config.Controls.PropertiesDialog._c399_
 	OptionClicked
 	(
 		object				sender,
-		ValdeVan.FluidTools.Config.Base.OptionsPage._c366_	eventArgs
+		ValdeVan.FluidTools.Config.Base.OptionsPage.EventDataTypes.OptionsDataGridCellEventArgs	eventArgs
 	)
 	{
 		base.OptionClicked(sender, eventArgs);

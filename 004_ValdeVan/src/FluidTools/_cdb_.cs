@@ -8,6 +8,7 @@ using DsgnCtrl;
 using System.Globalization;
 using ManageDataBase;
 using System.Linq;
+using Options = GalriVia.Options;
 
 namespace FluidTools
 {
@@ -1604,7 +1605,7 @@ namespace FluidTools
                 // unwrapped into the same list type.
                 if (SharedResources._f3369_(SharedResources._f3363_.ExtendedPartNumberMapping))
                 {
-                    _cd5_ mappingDialog = new _cd5_(null, databases, filterCount, symbolName = line.DKI.sym_name != null ? line.DKI.sym_name : "", 0, number = textBoxPartNumber.Text, line._f34d1_?.MoName, mainFrame._f14db_, baseSignalName, mainFrame, null, circ, false);
+                    InsertFromDkiDlg mappingDialog = new InsertFromDkiDlg(null, databases, filterCount, symbolName = line.DKI.sym_name != null ? line.DKI.sym_name : "", 0, number = textBoxPartNumber.Text, line._f34d1_?.MoName, mainFrame._f14db_, baseSignalName, mainFrame, null, circ, false);
                     if (mappingDialog.ShowDialog() == DialogResult.OK)
                     {
                         res_list = new List<XMLInOut.DkiDbStruct>();
@@ -1617,7 +1618,7 @@ namespace FluidTools
                 }
                 else 
                 {
-                    _cd2_ searchDialog = new _cd2_(databases, filterCount, symbolName = line.DKI.sym_name != null ? line.DKI.sym_name : "", 0, number = textBoxPartNumber.Text, null, mainFrame._f14db_, baseSignalName, mainFrame, null, circ);
+                    InsertFromDkiDialog searchDialog = new InsertFromDkiDialog(databases, filterCount, symbolName = line.DKI.sym_name != null ? line.DKI.sym_name : "", 0, number = textBoxPartNumber.Text, null, mainFrame._f14db_, baseSignalName, mainFrame, null, circ);
                     if (searchDialog.ShowDialog() == DialogResult.OK)
                     { 
                         res_list = searchDialog.res_list;

@@ -117,7 +117,7 @@ namespace FluidTools
                 // OK; otherwise it is dropped.
                 GalriVia._c1da_._c1db_._c1dc_ fm = new GalriVia._c1da_._c1db_._c1dc_("");
 
-                _cc5_ item_form = new _cc5_(kb, prj, fm, titles, mainFrame);
+                FailureConfigurationDlg item_form = new FailureConfigurationDlg(kb, prj, fm, titles, mainFrame);
 
                 if (item_form.ShowDialog() == DialogResult.OK)
                 {
@@ -159,7 +159,7 @@ namespace FluidTools
                     // the clone takes the original's place at the same index.
                     GalriVia._c1da_._c1db_._c1dc_ new_fm = fm.Clone();
 
-                    _cc5_ item_form = new _cc5_(kb, prj, new_fm, titles, mainFrame);
+                    FailureConfigurationDlg item_form = new FailureConfigurationDlg(kb, prj, new_fm, titles, mainFrame);
 
                     if (item_form.ShowDialog() == DialogResult.OK)
                     {

@@ -42,8 +42,8 @@ namespace GrafcetUserControl
             this.labelG = new System.Windows.Forms.Label();
             this.comboBoxGrafcet = new System.Windows.Forms.ComboBox();
             this.buttonBrowseSteps = new System.Windows.Forms.Button();
-            this.buttonInit = new GrafcetUserControl.SymbolButton();
-            this.buttonStar = new GrafcetUserControl.SymbolButton();
+            this.buttonInit = new GrafcetUserControl.OwnerDrawButton();
+            this.buttonStar = new GrafcetUserControl.OwnerDrawButton();
             this.groupBoxDescriptionAction = new System.Windows.Forms.GroupBox();
             this.checkBoxShowDescriptionAction = new System.Windows.Forms.CheckBox();
             this.textBoxDescriptionAction = new System.Windows.Forms.TextBox();
@@ -405,7 +405,7 @@ namespace GrafcetUserControl
             // buttonInit
             // 
             this.buttonInit.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.buttonInit.DrawText = GrafcetUserControl.ButtonSymbol.Init;
+            this.buttonInit.DrawText = GrafcetUserControl.OwnerDrawButtonText.Init;
             this.buttonInit.Location = new System.Drawing.Point(200, 18);
             this.buttonInit.Name = "buttonInit";
             this.buttonInit.Size = new System.Drawing.Size(35, 24);
@@ -416,7 +416,7 @@ namespace GrafcetUserControl
             // buttonStar
             // 
             this.buttonStar.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.buttonStar.DrawText = GrafcetUserControl.ButtonSymbol.Star;
+            this.buttonStar.DrawText = GrafcetUserControl.OwnerDrawButtonText.Star;
             this.buttonStar.Font = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.buttonStar.Location = new System.Drawing.Point(168, 18);
             this.buttonStar.Name = "buttonStar";
@@ -652,10 +652,10 @@ namespace GrafcetUserControl
         private System.Windows.Forms.GroupBox groupBoxConditionOrEvent;
         private System.Windows.Forms.GroupBox groupBoxActionAllocation;
         private System.Windows.Forms.GroupBox groupBoxOrder;
-        private SymbolButton buttonStar;
+        private OwnerDrawButton buttonStar;
         private System.Windows.Forms.ComboBox comboBoxGrafcet;
         private System.Windows.Forms.Button buttonBrowseSteps;
-        private SymbolButton buttonInit;
+        private OwnerDrawButton buttonInit;
         private System.Windows.Forms.TextBox textBoxSteps;
         private System.Windows.Forms.Label labelRightBrace;
         private System.Windows.Forms.Label labelLeftBrace;

@@ -55,8 +55,8 @@ namespace GrafcetUserControl
             this.labelOpenCurly = new System.Windows.Forms.Label();
             this.comboBoxGrafcet = new System.Windows.Forms.ComboBox();
             this.buttonBrowseSteps = new System.Windows.Forms.Button();
-            this.buttonInit = new GrafcetUserControl.DrawTextButton();
-            this.buttonStar = new GrafcetUserControl.DrawTextButton();
+            this.buttonInit = new GrafcetUserControl.OwnerDrawButton();
+            this.buttonStar = new GrafcetUserControl.OwnerDrawButton();
             this.groupBoxActionDescription = new System.Windows.Forms.GroupBox();
             this.checkBoxActionShowDescription = new System.Windows.Forms.CheckBox();
             this.textBoxActionDescription = new System.Windows.Forms.TextBox();
@@ -418,7 +418,7 @@ namespace GrafcetUserControl
             // buttonInit
             // 
             this.buttonInit.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.buttonInit.DrawText = GrafcetUserControl.ButtonDrawText.Init;
+            this.buttonInit.DrawText = GrafcetUserControl.OwnerDrawButtonText.Init;
             this.buttonInit.Location = new System.Drawing.Point(200, 18);
             this.buttonInit.Name = "buttonInit";
             this.buttonInit.Size = new System.Drawing.Size(35, 24);
@@ -429,7 +429,7 @@ namespace GrafcetUserControl
             // buttonStar
             // 
             this.buttonStar.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.buttonStar.DrawText = GrafcetUserControl.ButtonDrawText.Star;
+            this.buttonStar.DrawText = GrafcetUserControl.OwnerDrawButtonText.Star;
             this.buttonStar.Font = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.buttonStar.Location = new System.Drawing.Point(168, 18);
             this.buttonStar.Name = "buttonStar";
@@ -671,8 +671,8 @@ namespace GrafcetUserControl
         private System.Windows.Forms.Label labelSpaceCloseR;
         private System.Windows.Forms.Label labelOpenCurly;
         private System.Windows.Forms.Button buttonBrowseSteps;
-        private DrawTextButton buttonInit;
-        private DrawTextButton buttonStar;
+        private OwnerDrawButton buttonInit;
+        private OwnerDrawButton buttonStar;
         private System.Windows.Forms.GroupBox groupBoxCondOrEvent;
         private GrafcetImageComboBox comboBoxTypes;
         private System.Windows.Forms.RadioButton radioButtonActivationAtClearing;

@@ -93,6 +93,16 @@ namespace GrafcetUserControl
             Translator.Translate(dicControls, dicTranslations);
         }
 
+        public void AssignTranslations(Dictionary<String, String> dicT)
+        {
+            Translate(dicT);
+        }
+
+        public void _f4bae_(Dictionary<String, String> dicT)
+        {
+            Translate(dicT);
+        }
+
         #region Eventhandler
 
         private void applyButton_Click(object sender, EventArgs e)

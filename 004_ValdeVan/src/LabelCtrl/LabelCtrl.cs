@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 using GalriVia;
+using Options = GalriVia.Options;
 using BrowseObjectsCtrl;
 
 namespace LabelCtrl

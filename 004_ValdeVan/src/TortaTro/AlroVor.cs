@@ -36,7 +36,7 @@ namespace TortaTro
         public static string _parentFormDate;
         private cTranslator _translator;
 
-        private EvleNia.ZaldeTo credentials;
+        private EvleNia.QuabeCyrador credentials;
 
         private int[] actVersion = null;
         private frmAskForDownload _askForDownloadForm;
@@ -177,7 +177,7 @@ namespace TortaTro
             try
             {
                 _translator = new cTranslator(dicTranslation);
-                credentials = new ZaldeTo(@"Software\Zallevia\Register", dicTranslation);
+                credentials = new EvleNia.QuabeCyrador(@"Software\Zallevia\Register", dicTranslation);
                 _checkDownloadMin = 1;
                 FilePathOfOriginalFile = pathToFileNeedingUpdate;
                 // auf die Ausführungsdatei der Umgebung zugreifen

@@ -660,7 +660,7 @@ namespace _f22d6_
 		{
 			if (reg_key != null) 
 			{
-				RegistryKey key = GalriVia._c240_.OpenSubKey(reg_key);
+				RegistryKey key = GalriVia.RegistryHelper.OpenSubKey(reg_key);
 				if (key != null) 
 				{
 					try {

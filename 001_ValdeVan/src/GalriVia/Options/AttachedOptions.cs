@@ -14,6 +14,12 @@ namespace GalriVia.Options;
 /// </summary>
 public class AutoAttribDisplayOption : GenericOption<AttributeDisplaySetting[]>
 {
+    /// <summary>
+    /// Marks that the option's default is a table of unset slots, i.e. the program's built-in
+    /// settings apply where a slot is null. Set by the constructor.
+    /// </summary>
+    public bool DefaultValueIndicated { get; protected set; }
+
     public static readonly string KEY = "auto-attrib-display";
 
     public AutoAttribDisplayOption( string ident )
@@ -155,6 +161,12 @@ public class AutoAttribDisplayOption : GenericOption<AttributeDisplaySetting[]>
 /// </summary>
 public class DrawingLayersOption : GenericOption<DrawingLayer[]>
 {
+    /// <summary>
+    /// Marks that the option's default is a table of unset slots, i.e. the program's built-in
+    /// settings apply where a slot is null. Set by the constructor.
+    /// </summary>
+    public bool DefaultValueIndicated { get; protected set; }
+
     public static readonly string KEY = "drawing-layers";
 
     public DrawingLayersOption( string ident )

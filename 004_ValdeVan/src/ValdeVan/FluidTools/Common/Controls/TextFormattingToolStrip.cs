@@ -6,6 +6,8 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using TextAlignHor = GalriVia.FTComponent.ComponentGraphics._f3623_;
+using TextAlignVer = GalriVia.FTComponent.ComponentGraphics._f3624_;
 
 namespace ValdeVan.FluidTools.Common.Controls
 {

@@ -3,6 +3,9 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Xml;
 using ValdeVan.Common.Extensions;
+using LineColorOptionCell = ValdeVan.FluidTools.Config.Controls.ColorOptionCell;
+using DrawingLayersOptionCell = ValdeVan.FluidTools.Config.Controls.DrawingLayerOptionCell;
+using AutoAttribDisplayOptionCell = ValdeVan.FluidTools.Config.Controls.FTPreviewOptionCellModernAttribut;
 
 namespace ValdeVan.FluidTools.Config.Controls
 {

@@ -7,14 +7,13 @@ using System.Linq;
 using ValdeVan.FluidTools.Common;
 using ValdeVan.FluidTools.Common.Information;
 using ValdeVan.FluidTools.Config.Base.Options;
-using ValdeVan.FluidTools.Config.Common;
 using ValdeVan.FluidTools.Config.Controls.Properties;
 using ValdeVan.FluidTools.Config.Information;
 using ValdeVan.FluidTools.Config.Utils;
 using BrineVio;
 using GalriVia.Options;
 using TFOptions;
-using static GalriVia.Options.OptionDefinitions;
+using static GalriVia.Options._c1e9_;
 
 namespace ValdeVan.FluidTools.Config.Controls
 {

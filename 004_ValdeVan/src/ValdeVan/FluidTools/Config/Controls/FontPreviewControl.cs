@@ -24,6 +24,14 @@ namespace ValdeVan.FluidTools.Config.Controls
 	/// </summary>
 	public class FontPreviewControl : PreviewControl
 	{
+		// The fonts under the names of the options they show.
+		public float AutoInsertFontSize { get { return AttributeFontSize; } set { AttributeFontSize = value; } }
+		public float DefaultTextFontSize { get { return TextFontSize; } set { TextFontSize = value; } }
+		public float CableIDFontSize { get { return CableFontSize; } set { CableFontSize = value; } }
+		public string AutoInsertFont { get { return AttributeFont; } set { AttributeFont = value; } }
+		public string DefaultTextFont { get { return TextFont; } set { TextFont = value; } }
+		public string CableIDFont { get { return CableFont; } set { CableFont = value; } }
+
 		public float ComponentIDFontSize
 		{
 			get { return _componentIDFontSize; }

@@ -838,6 +838,9 @@ namespace ValdeVan.FluidTools.Config.Controls
 			}
 		}
 		private bool m_ShowUnit = false;
+		public string DimensionUnit { get { return LengthUnit; } set { LengthUnit = value; } }
+		public string DimensionAngleUnit { get { return AngleUnit; } set { AngleUnit = value; } }
+
 		public DimensionPreviewControl() : base("DimensionPreviewControlTemplate.circ")
 		{
 

@@ -14,6 +14,12 @@ namespace ValdeVan.FluidTools.Config.Controls
 		#region Properties for better preview with selected fonts
 		public bool UpdatePreviewBitmaps { get; set; }
 
+		// The same settings under the names the option cells use.
+		public bool AutoUpdate { get { return UpdatePreviewBitmaps; } set { UpdatePreviewBitmaps = value; } }
+		public bool _f5b08_ { get { return UpdatePreviewBitmaps; } set { UpdatePreviewBitmaps = value; } }
+		public int PreviewWidth { get { return Width; } set { Width = value; } }
+		public int PreviewHeight { get { return Height; } set { Height = value; } }
+
 		int m_Width = 100;
 		int m_Height = 100;
 
@@ -32,6 +38,22 @@ namespace ValdeVan.FluidTools.Config.Controls
 				{ m_Height = value; if(UpdatePreviewBitmaps) UpdateFontPreviewBitmap(); } }
 		}
 		#endregion
+
+		/// <summary>
+		/// The rendered preview that the control shows.
+		/// </summary>
+		private Bitmap fontPreview
+		{
+			get { return CircPreviewBitmap; }
+			set { CircPreviewBitmap = value; }
+		}
+
+		/// <summary>
+		/// Whether touch or pen gestures pan and zoom the preview; the option previews take none.
+		/// </summary>
+		public bool UsesTouchDeviceInput { get; set; }
+
+		public bool UsesPenDeviceInput { get; set; }
 
 		public PreviewControl(string embeddedPreviewTemplateFile)
 		{

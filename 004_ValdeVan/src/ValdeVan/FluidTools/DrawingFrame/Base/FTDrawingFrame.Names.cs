@@ -10,6 +10,7 @@ namespace ValdeVan.FluidTools.DrawingFrame.Base
         public FTDrawingSize RectangleLine => FormatSize;
         public FTDrawingSize PaperDimensions => FormatSize;
         public FTDrawingSize PaperFormat => FormatSize;
+        public FTDrawingSize PaperSize => FormatSize;
 
         /// <summary>Row division (the letters at the left and right edges).</summary>
         public FTPageDivision DividerInfoRows => RowPageDivision;
@@ -27,6 +28,10 @@ namespace ValdeVan.FluidTools.DrawingFrame.Base
         /// <summary>Sheet width and height in pixels, considering the orientation.</summary>
         public double PageWidth => FormatSize.IsLandscape ? FormatSize.HeightPX : FormatSize.WidthPX;
         public double PageHeight => FormatSize.IsLandscape ? FormatSize.WidthPX : FormatSize.HeightPX;
+
+        /// <summary>Size in pixels of the frame's preview image (the sheet).</summary>
+        public double ImageWidth => PageWidth;
+        public double ImageHeight => PageHeight;
 
         /// <summary>Labels of the given number of columns.</summary>
         public string[] GetNumberOfColumnDivisions(int count) { return GetColumnDescriptions(count); }

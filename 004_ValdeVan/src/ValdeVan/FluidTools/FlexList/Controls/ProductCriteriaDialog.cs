@@ -1,3 +1,5 @@
+using ValdeVan.FluidTools.FlexList.Base._f4384_;
+
 namespace ValdeVan.FluidTools.FlexList.Controls
 {
     using System;

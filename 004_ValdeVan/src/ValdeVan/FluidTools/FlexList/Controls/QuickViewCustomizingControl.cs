@@ -10,6 +10,8 @@ using GalriVia;
 using System.Diagnostics;
 using ValdeVan.FluidTools.Table.Controls;
 using ValdeVan.Common;
+using TableMetrics = ValdeVan.FluidTools.Table.Base.TableDisplayProperties;
+using DefaultContentTranslator = ValdeVan.Common.EmptyContentTranslator;
 
 namespace ValdeVan.FluidTools.FlexList.Controls
 {

@@ -52,6 +52,11 @@ namespace ValdeVan.FluidTools.Table.Controls
 
         protected double m_ZoomFactor, m_AdditionalLineSpaceFactor, m_AdditionalCellSpaceFactor, m_FontSizeFactor;
 
+        /// <summary>
+        /// The zoom factor under the name derived renderers use.
+        /// </summary>
+        protected double m_ScaleFactor { get { return m_ZoomFactor; } }
+
         protected Point m_BorderOffset;
 
         protected Size m_VirtualBitmapSize;
@@ -192,6 +197,11 @@ namespace ValdeVan.FluidTools.Table.Controls
         public bool DrawSelection { get; set; }
 
         public bool DrawGrid { get; set; }
+
+        /// <summary>
+        /// Where the drawn bitmap stands in the control that shows it (set by the table view).
+        /// </summary>
+        public Point TableRenderOffset { get; set; }
 
         /// <summary>
         /// Whether hidden rows and columns are drawn. The table gives hidden rows and columns no size, so they are left

@@ -6,7 +6,8 @@ using System.Windows.Forms;
 using ValdeVan.FluidTools.Table.Base;
 using ValdeVan.FluidTools.Table.Properties;
 using GalriVia;
-using ValdeVan.FluidTools.Base;
+using Command = ValdeVan.FluidTools.Table.Base.ICommand;
+using BorderType = ValdeVan.FluidTools.Table.Base.Borders;
 
 namespace ValdeVan.FluidTools.Table.Controls
 {
@@ -79,6 +80,14 @@ namespace ValdeVan.FluidTools.Table.Controls
         private ToolStripButton buttonStrikeout;
         #endregion
         #region Properties
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public TableView _f647a_
+        {
+            get { return EditorView; }
+            set { EditorView = value; }
+        }
+
         /// <summary>
         /// The table-view that displays the manipulated table.
         /// </summary>

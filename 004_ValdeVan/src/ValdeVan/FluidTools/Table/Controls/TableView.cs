@@ -28,17 +28,9 @@ namespace ValdeVan.FluidTools.Table.Controls
 
         public event EventHandler ZoomFactorChanged;
 
-        /// <summary>
-        /// The renderer of the view; TableRenderOffset is where its bitmap stands in the control.
-        /// </summary>
-        public class ViewRenderer : TableBitmapRenderer
-        {
-            public Point TableRenderOffset { get; set; }
-        }
-
         private Table2D m_Table;
         private ICommandManager m_CommandManager;
-        private readonly ViewRenderer m_Renderer = new ViewRenderer();
+        private TableBitmapRenderer m_Renderer = new TableBitmapRenderer();
         private Bitmap m_TableBitmap;
         private bool m_TableBitmapValid;
         private double m_ZoomFactor = 1d;
@@ -98,9 +90,24 @@ namespace ValdeVan.FluidTools.Table.Controls
 
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public ViewRenderer TableRenderer
+        public TableBitmapRenderer TableRenderer
         {
             get { return m_Renderer; }
+            set
+            {
+                if (value == null || value == m_Renderer)
+                    return;
+                value.Translator = m_Renderer.Translator;
+                value.ReferenceResolver = m_Renderer.ReferenceResolver;
+                value.FontSizeFactor = m_Renderer.FontSizeFactor;
+                value.AdditionalLineSpaceFactor = m_Renderer.AdditionalLineSpaceFactor;
+                value.AdditionalCellSpaceFactor = m_Renderer.AdditionalCellSpaceFactor;
+                value.GridColor = m_Renderer.GridColor;
+                value.DrawGrid = m_Renderer.DrawGrid;
+                m_Renderer.Dispose();
+                m_Renderer = value;
+                InvalidateTable();
+            }
         }
 
         /// <summary>

@@ -10,6 +10,8 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using OptionsPageSelectionItem = ValdeVan.FluidTools.Config.Base.OptionsPage.OptionsDataMixin;
+using ToolDataFileController = GalriVia.Options._c22a_;
 
 namespace ValdeVan.FluidTools.Config.Controls.OptionsDialog
 {
@@ -555,7 +557,7 @@ namespace ValdeVan.FluidTools.Config.Controls.OptionsDialog
 		}
 	}
 
-	internal class OptionsPageSelectionListBox : CommonListBox
+	internal partial class OptionsPageSelectionListBox : CommonListBox
 	{
 		// Provides a graphical cue about which list box entry is currently
 		// under the mouse.

@@ -17,11 +17,60 @@ namespace ValdeVan.FluidTools.Config.Controls.OptionsDialog
         public Action<OptionsCollection> _f5b12_ { get { return OpenCustomizedOptionPage; } set { OpenCustomizedOptionPage = value; } }
     }
 
+    internal partial class OptionsPageSelectionListBox
+    {
+        public Color HoverBackColor { get { return SelectionColor; } set { SelectionColor = value; } }
+        public Font FirstLevelFont { get { return Level1Font; } set { Level1Font = value; } }
+        public System.Windows.Forms.Padding FirstLevelPadding { get { return Level1Margins; } set { Level1Margins = value; } }
+        public Font SecondLevelFont { get { return Level2Font; } set { Level2Font = value; } }
+        public System.Windows.Forms.Padding SecondLevelPadding { get { return Level2Margins; } set { Level2Margins = value; } }
+
+        [System.ComponentModel.Browsable(false)]
+        [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Hidden)]
+        public ValdeVan.Common.ISimpleTreeNode<ValdeVan.FluidTools.Config.Base.OptionsPage.OptionsDataMixin> CurrentPage
+        {
+            get { return SelectedPage; }
+            set { SelectedPage = value; }
+        }
+
+        public void Populate(ValdeVan.FluidTools.Config.Base.OptionsPage.OptionsPageCollection pages) { SetContents(pages); }
+    }
+
     public partial class OptionsManagementControl
     {
         public Font _f5b26_ { get { return PageListFont; } set { PageListFont = value; } }
         public Font _f5b28_ { get { return FirstLevelFont; } set { FirstLevelFont = value; } }
         public Font _f5b2a_ { get { return SecondLevelFont; } set { SecondLevelFont = value; } }
+
+        // Names the options dialog uses.
+        public Font Level1Font { get { return FirstLevelFont; } set { FirstLevelFont = value; } }
+        public Font Level2Font { get { return SecondLevelFont; } set { SecondLevelFont = value; } }
+        public Font ListFont { get { return PageListFont; } set { PageListFont = value; } }
+
+        /// <summary>
+        /// Smallest size of the area that shows the current page.
+        /// </summary>
+        public Size MinimumPageSize
+        {
+            get { return m_splitContainer.Panel2.MinimumSize; }
+            set { m_splitContainer.Panel2.MinimumSize = value; }
+        }
+
+        /// <summary>
+        /// The page shown.
+        /// </summary>
+        public ValdeVan.FluidTools.Config.Base.OptionsPage.OptionsDataMixin CurrentlySelectedPage
+        {
+            get { return m_currentPage?.Data; }
+        }
+
+        /// <summary>
+        /// Shows the options' current values in the cells of the page.
+        /// </summary>
+        public void RefreshOptionsControl()
+        {
+            UpdateOptionsView();
+        }
     }
 }
 

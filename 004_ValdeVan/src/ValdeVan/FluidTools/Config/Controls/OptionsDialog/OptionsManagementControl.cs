@@ -13,6 +13,8 @@ using ValdeVan.FluidTools.Config.Base;
 using ValdeVan.FluidTools.Config.Base.Options;
 using ValdeVan.FluidTools.Config.Base.OptionsPage;
 using GalriVia;
+using OptionMapping = ValdeVan.FluidTools.Config.Base.OptionsPage.OptionTargetBooleanValueMapping;
+using ControlOptionCell = BrineVio.ButtonCell;
 
 
 namespace ValdeVan.FluidTools.Config.Controls.OptionsDialog

@@ -2,6 +2,8 @@ using ValdeVan.FluidTools.Config.Base;
 using ValdeVan.FluidTools.Config.Base.Options;
 using GalriVia;
 using static GalriVia.FTKB;
+using static GalriVia.FTKB._c1ec_;
+using FTParameter = GalriVia.FTKB._c1ec_._c21c_;
 using System;
 
 namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog

@@ -9,6 +9,7 @@ using ValdeVan.FluidTools.Config.Base.Templates;
 using ValdeVan.FluidTools.DrawingFrame.Base;
 using ValdeVan.FluidTools.DrawingFrame.Controls;
 using GalriVia;
+using Options = GalriVia.Options;
 
 
 namespace ValdeVan.FluidTools.Config.Controls.Templates

@@ -6,6 +6,7 @@ using ValdeVan.FluidTools.Config.Base.Templates;
 using ValdeVan.FluidTools.FlexList.Base;
 using ValdeVan.FluidTools.FlexList.Controls;
 using ValdeVan.FluidTools.Table.Base;
+using DefaultContentTranslator = ValdeVan.Common.EmptyContentTranslator;
 
 namespace ValdeVan.FluidTools.Config.Controls.Templates
 {

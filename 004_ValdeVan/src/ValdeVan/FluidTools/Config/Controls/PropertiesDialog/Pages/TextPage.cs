@@ -10,8 +10,11 @@ using ValdeVan.FluidTools.Config.Base.OptionsPageBuilder;
 using ValdeVan.FluidTools.Config.Controls.OptionsPageBuilder;
 using BrowseObjectsCtrl;
 using GalriVia;
-using GalriVia.AdoDb;
+using static GalriVia.AdoDb;
 using FTSearchListCtrl;
+using TextAlignHor = GalriVia.FTComponent.ComponentGraphics._f3623_;
+using TextAlignVer = GalriVia.FTComponent.ComponentGraphics._f3624_;
+using Group = ValdeVan.FluidTools.Config.Base.OptionsPageBuilder.Group;
 
 namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 {

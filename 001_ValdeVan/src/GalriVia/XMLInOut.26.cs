@@ -1,0 +1,874 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Xml;
+
+namespace GalriVia
+{
+    // The readers of a drawing's objects: one placed object with everything the writer
+    // _f4a6d_ (XMLInOut_Export.cs) puts into its element, the parts-list settings (writer _f4a5f_)
+    // and the fault settings (writer _f4a62_). Each reads back what its writer writes, under the
+    // same names and with the same defaults; what the writer leaves out keeps the value of a new
+    // object.
+    public partial class XMLInOut
+    {
+        /// <summary>
+        /// Reads the object element the reader stands on (component, text-box, group, macro,
+        /// table, parts-list, terminal, terminal-strip, cable, cable-bundle, dimension, func-diag,
+        /// state-diag or virtual-meter) with its children, and returns the new object; child
+        /// objects nested in it are read the same way and become its group members. Every object
+        /// read is added to components and registered in components_by_xml_id under its ident
+        /// ("O" and the id it was saved with). References to other objects are only recorded here
+        /// (components_text_displays, components_groups, component_group_ids and the ids kept in the
+        /// object) and resolved by the caller once all objects are read. The reader ends on the
+        /// element's end tag (or stays on it when it is empty). Returns null when the element has no
+        /// attributes.
+        /// </summary>
+        private FTComponent _f494f_(Dictionary<string, FTComponent.ComponentGraphics> loaded_symbols,
+            Dictionary<string, string> symbols,
+            Dictionary<string, string> connector_sets,
+            Dictionary<string, FTComponent._c1b9_._c1ba_> picture_data,
+            Dictionary<string, FTComponent> components_by_xml_id,
+            FTCircuit._c162_<FTComponent> components,
+            List<_s5c_> components_text_displays,
+            List<_s5d_> components_groups,
+            Dictionary<long, long> component_group_ids,
+            Dictionary<string, FTCircuit> sym_lib_graphics,
+            Dictionary<string, string> file_resources,
+            Dictionary<string, string> symbol_coll_xml)
+        {
+            if (input == null || !input.HasAttributes)
+                return null;
+
+            string element = input.Name;
+            bool empty = input.IsEmptyElement;
+
+            // The object type follows from the element name, as the writer chose it.
+            FTObject.ObjectType type = FTObject.ObjectType.Component;
+            if (element == _f476c_) type = FTObject.ObjectType._ec8_;
+            else if (element == _f476d_) type = FTObject.ObjectType.Table;
+            else if (element == _f4773_) type = FTObject.ObjectType._e165_;
+            else if (element == _f4777_) type = FTObject.ObjectType.TerminalStrip;
+            else if (element == _f4779_) type = FTObject.ObjectType._e16b_;
+            else if (element == _f46d1_) type = FTObject.ObjectType.Cable;
+            else if (element == _f469a_) type = FTObject.ObjectType.Text;
+            else if (element == _f469b_ || element == _f469c_) type = FTObject.ObjectType._e166_;
+            else if (element == _f4772_) type = FTObject.ObjectType._e16c_;
+            else if (element == _f4770_) type = FTObject.ObjectType._e16d_;
+            else if (element == _f4771_) type = FTObject.ObjectType._e16e_;
+            else if (element == _f481c_) type = FTObject.ObjectType._e16f_;
+
+            string mo_name = _f48e3_(_f46f9_, null);
+            string switch_path = _f48e3_(_f4677_, null);
+            if (element == _f4697_)
+            {
+                // Multi-pin objects are told by their model name; a component element with a
+                // switch-path style is a tri-connector (the writer writes the style only for those).
+                if (!string.IsNullOrEmpty(mo_name))
+                    type = FTObject._f3594_(mo_name);
+                if (!string.IsNullOrEmpty(switch_path))
+                    type = FTObject.ObjectType._e164_;
+            }
+
+            FTComponent comp = new FTComponent(type);
+            FTComponent.ComponentGraphics symbol_graphics = null;
+
+            try
+            {
+                string xml_id = _f48e3_(_f46f6_, "");
+                long file_id = 0;
+                if (xml_id.Length > 1 && xml_id[0] == 'O')
+                    long.TryParse(xml_id.Substring(1), NumberStyles.Integer, CultureInfo.InvariantCulture, out file_id);
+                if (_f4881_ && file_id > 0)
+                    comp.ID = file_id;
+
+                if (element == _f469c_)
+                    comp._f3993_ = true;
+                if (type == FTObject.ObjectType._e166_)
+                    comp._f3997_ = _f4908_(_f476e_, false);
+
+                // The symbol the object shows; a copy per object, with its connectors tied to it.
+                string symbol_ref = _f48e3_(_f46b5_, null);
+                if (!string.IsNullOrEmpty(symbol_ref) && loaded_symbols != null && loaded_symbols.TryGetValue(symbol_ref, out symbol_graphics) && symbol_graphics != null)
+                    _f4950_(comp, symbol_graphics);
+
+                comp.GraphProps.origin.X = _f48dd_(_f466a_, comp.GraphProps.origin.X);
+                comp.GraphProps.origin.Y = _f48dd_(_f466b_, comp.GraphProps.origin.Y);
+                comp.GraphProps.extent.Width = _f48dd_(_f467b_, comp.GraphProps.extent.Width);
+                comp.GraphProps.extent.Height = _f48dd_(_f467c_, comp.GraphProps.extent.Height);
+                // Texts of connectors keep their own visibility; the caller moves it there once
+                // the owner is known.
+                comp.GraphProps.visible = _f4908_(_f4756_, true);
+                comp.GraphProps._f403_ = _f4908_(_f4817_, false);
+                if (_f4908_(_f4757_, false))
+                    comp.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
+                comp.GraphProps._f362f_ = _f48fe_(_f47c0_, FTComponent.ComponentGraphics.ZLocation.Symbols);
+                comp.GraphProps._f3630_ = (FTComponent.ComponentGraphics._f3625_)_f48ff_(_f47fa_, (int)comp.GraphProps._f3630_);
+
+                comp._f9de_ = _f4901_(_f46d7_, comp._f9de_);
+                comp._f1d2c_ = _f48e3_(_f46d6_, comp._f1d2c_);
+
+                // Group members are named by the ids they were saved with; the caller links them.
+                long[] member_ids = _f4902_(_f480f_, null);
+                if (member_ids != null && components_groups != null)
+                {
+                    foreach (long member_id in member_ids)
+                        components_groups.Add(new _s5d_(comp, member_id));
+                }
+
+                // A cross reference always carries its label attribute, possibly empty.
+                string reference_label = _f48e3_(_f47c7_, null);
+                if (reference_label != null)
+                {
+                    comp.is_cross_reference_object = true;
+                    if (reference_label.Length > 0)
+                        comp._f35c0_ = reference_label;
+                    comp._f35c1_ = _f4908_(_f47c8_, false);
+                    comp._f3996_ = _f4908_(_f47c9_, false);
+                }
+
+                string fs4_name = _f48e3_("fs4-name", null);
+                if (!string.IsNullOrEmpty(fs4_name))
+                    comp._f358e_ = fs4_name;
+                if (_f4884_)
+                {
+                    string pic_name = _f48e3_(_f47cd_, null);
+                    if (!string.IsNullOrEmpty(pic_name))
+                        comp._f358e_ = pic_name;
+                }
+
+                // The model: its class in the knowledge base gives the parameters, which the
+                // parameter elements below then set.
+                if (!string.IsNullOrEmpty(mo_name))
+                {
+                    comp._f34d1_.MoName = mo_name;
+                    FTKB._c1ec_ mo = _f132f_ != null ? _f132f_._f3e2e_(mo_name) : null;
+                    if (mo != null)
+                        comp._f34d1_.Parameter = mo.CopyParamList();
+                }
+                string model_ref = _f48e3_(_f4816_, null);
+                if (!string.IsNullOrEmpty(model_ref) && picture_data != null && picture_data.ContainsKey(model_ref))
+                    comp._f34d1_._f3936_ = picture_data[model_ref];
+
+                comp.GraphProps._f247_ = _f48dd_(_f46af_, 1.0);
+                comp.GraphProps._f248_ = _f48dd_(_f46b0_, 1.0);
+                comp.GraphProps.rotation = _f48dd_(_f468b_, 0.0);
+                if (comp._f3993_)
+                {
+                    comp.GraphProps._f3613_ = _f48dd_(_f4875_, 1.0);
+                    comp.GraphProps._f3614_ = _f48dd_(_f4876_, 1.0);
+                }
+
+                long logo_box_id = _f4901_(_f46d9_, 0L);
+                if (logo_box_id > 0 && component_group_ids != null)
+                    component_group_ids[comp.ID] = logo_box_id;
+
+                comp.GraphProps.color = _f4909_(_f466f_, System.Drawing.Color.Transparent);
+
+                // Objects with a text box: text-box, table and parts-list. The text itself is the
+                // text of the symbol the writer made for it.
+                if (type == FTObject.ObjectType.Text || type == FTObject.ObjectType.Table || type == FTObject.ObjectType._ec8_)
+                {
+                    FTComponent.ComponentGraphics.FTTextBox text_box = _f4951_(symbol_graphics, type);
+                    comp.GraphProps.text_box = text_box;
+
+                    text_box._f368e_ = _f4908_(_f4747_, false);
+                    if (text_box._f368e_)
+                    {
+                        // A linked text: the symbol holds the link texts, the value attribute the
+                        // resolved text. The ids are the saved ones; a project read maps them.
+                        text_box._f3681_ = text_box._f303a_;
+                        text_box._f3259_ = _f4902_(_f46b7_, null);
+                        string value = _f48e3_(_f4707_, null);
+                        text_box._f303a_ = value != null ? value.Split('\n') : null;
+                        text_box._f325a_ = _f4903_(_f485f_, null);
+                        if (text_box._f3259_ != null)
+                            link_mapping[comp] = (long[])text_box._f3259_.Clone();
+                    }
+                    text_box._f2dd3_ = !_f4908_(_f474a_, false) ? FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.None : _f48e7_("frame-type", FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Rect);
+                    text_box._f3677_ = _f4908_(_f47b0_, true);
+                    text_box._f3678_ = _f4908_(_f47b1_, false);
+                    comp._f397a_ = _f4901_(_f482c_, 0L);
+                }
+
+                comp.GraphProps.layer = _f48ff_(_f4754_, comp.GraphProps.layer);
+                comp._f127b_ = _f4908_(_f476c_, true);
+                if (type == FTObject.ObjectType._e164_ && switch_path != null)
+                    comp.GraphProps._f22f3_ = _f48ef_(_f4677_, comp.GraphProps._f22f3_);
+
+                if (file_id > 0)
+                    comp_id_mapping[file_id] = comp;
+                if (xml_id.Length > 0 && components_by_xml_id != null)
+                    components_by_xml_id[xml_id] = comp;
+                if (components != null)
+                    components.Add(comp);
+
+                if (!empty)
+                {
+                    while (input.Read())
+                    {
+                        if (input.NodeType == XmlNodeType.Element)
+                        {
+                            string name = input.Name;
+                            if (name == _f46c1_)
+                            {
+                                _f4952_(comp, _f48e3_(_f469d_, ""), symbols, connector_sets);
+                            }
+                            else if (name == _f478e_)
+                            {
+                                if (input.HasAttributes)
+                                {
+                                    comp._f34d1_._f15b6_ = _f4908_(_f4715_, false);
+                                    comp._f34d1_._f3931_ = _f4908_(_f47ad_, true);
+                                    comp._f34d1_._f15b8_ = _f4908_(_f47ac_, true);
+                                }
+                                _f2c27_();
+                            }
+                            else if (name == _f4702_ || name == _f4703_ || name == _f470d_ || name == _f470e_ || name == "static" || name == "VAR")
+                            {
+                                _f4953_(comp._f34d1_);
+                                _f2c27_();
+                            }
+                            else if (name == _f4690_)
+                            {
+                                if (comp.GraphProps.text_box != null)
+                                    comp.GraphProps.text_box._f367e_ = _f48e4_(_f468f_, null);
+                                _f2c27_();
+                            }
+                            else if (name == _f47b8_)
+                            {
+                                if (comp.GraphProps.text_box != null)
+                                    comp.GraphProps.text_box._f22fc_ = _f48e3_(_f46f6_, null);
+                                _f2c27_();
+                            }
+                            else if (name == _f4721_ || name == _f4722_ || name == _f4776_)
+                            {
+                                // Key data, user data and the terminal block share one reader.
+                                if (name == _f4776_ && comp._e165_ == null)
+                                    comp._e165_ = new FTComponent._c1c0_();
+                                if (!input.IsEmptyElement)
+                                    _f4941_(comp, components_text_displays, symbol_coll_xml);
+                            }
+                            else if (name == _f4732_)
+                            {
+                                comp._f3a3c_ = new FTComponent._c1bb_();
+                                if (!input.IsEmptyElement)
+                                    _f4948_(comp);
+                            }
+                            else if (name == _f481d_)
+                            {
+                                FTComponent._c1ca_ meter = new FTComponent._c1ca_(null, FTObject._c2f4_.NA);
+                                meter._f3a32_ = _f4908_(_f4673_, meter._f3a32_);
+                                meter.ShowUnit = _f4908_(_f481e_, meter.ShowUnit);
+                                meter._f3a33_ = _f4908_(_f481f_, meter._f3a33_);
+                                meter._f3a38_ = _f4908_(_f4839_, true);
+                                meter._f3a37_ = meter._f3a38_ ? false : _f4908_(_f483a_, false);
+                                comp._e16f_ = meter;
+                                if (!input.IsEmptyElement)
+                                    _f4934_(meter, components_by_xml_id);
+                            }
+                            else if (name == _f4778_)
+                            {
+                                if (comp.TerminalStrip == null)
+                                    comp.TerminalStrip = new FTComponent._c1c2_();
+                                comp.TerminalStrip.terminals = input.IsEmptyElement ? new FTComponent._c1c2_._c1c3_[0] : _f492d_();
+                            }
+                            else if (name == _f477a_)
+                            {
+                                if (comp._e16b_ == null)
+                                    comp._e16b_ = new FTComponent._c1c7_();
+                                comp._e16b_._f24d7_ = _f48ff_(_f4783_, 1);
+                                comp._e16b_.cables = input.IsEmptyElement ? new List<FTComponent._c1c7_._c1c8_>() : XMLReadCables();
+                            }
+                            else if (name == _f477c_)
+                            {
+                                if (comp.Cable == null)
+                                    comp.Cable = new FTComponent._c1c5_();
+                                comp.Cable._f39fa_ = _f4908_(_f47f9_, true);
+                                if (!input.IsEmptyElement)
+                                    _f4939_(comp.Cable);
+                            }
+                            else if (name == _f477d_)
+                            {
+                                comp.GraphProps._e16e_ = _f4954_();
+                            }
+                            else if (name == _f4790_)
+                            {
+                                if (!input.IsEmptyElement)
+                                    _f494b_(comp);
+                            }
+                            else if (name == _f47a2_)
+                            {
+                                if (!input.IsEmptyElement)
+                                    _f494d_(comp);
+                            }
+                            else if (name == _f4696_)
+                            {
+                                _f4955_(comp);
+                            }
+                            else if (_f437d_ && name == "text-display")
+                            {
+                                if (!input.IsEmptyElement)
+                                    _f493f_(comp, 8.0, 8.0);
+                            }
+                            else if (_f437d_ && name == "connectors")
+                            {
+                                if (!input.IsEmptyElement)
+                                    _f4940_(comp, components_text_displays);
+                            }
+                            else if (_f4956_(name))
+                            {
+                                // A group member, written inside its group.
+                                FTComponent child = _f494f_(loaded_symbols, symbols, connector_sets, picture_data, components_by_xml_id, components, components_text_displays, components_groups, component_group_ids, sym_lib_graphics, file_resources, symbol_coll_xml);
+                                if (child != null)
+                                {
+                                    child.GroupParent = comp;
+                                    if (comp._f3977_ == null)
+                                        comp._f3977_ = new FTCircuit._c162_<FTComponent>();
+                                    comp._f3977_.Add(child);
+                                }
+                                else
+                                {
+                                    _f2c27_();
+                                }
+                            }
+                            else
+                            {
+                                _f2c27_();
+                            }
+                        }
+                        else if (input.NodeType == XmlNodeType.EndElement)
+                        {
+                            break;
+                        }
+                    }
+                }
+
+                // An object whose symbol is not in the drawing takes it from the symbol library,
+                // found by the symbol name of its key data.
+                if (symbol_graphics == null && comp.GraphProps.text_box == null && sym_lib_graphics != null
+                    && !string.IsNullOrEmpty(comp.DKI.sym_name) && sym_lib_graphics.TryGetValue(comp.DKI.sym_name, out FTCircuit lib)
+                    && lib != null && lib.Components != null && lib.Components.Count > 0)
+                {
+                    FTComponent.ComponentGraphics placed = comp.GraphProps;
+                    _f4950_(comp, lib.Components[0].GraphProps);
+                    comp.GraphProps.origin = placed.origin;
+                    comp.GraphProps.extent = placed.extent;
+                    comp.GraphProps.visible = placed.visible;
+                    comp.GraphProps.state = placed.state;
+                    comp.GraphProps._f362f_ = placed._f362f_;
+                    comp.GraphProps._f3630_ = placed._f3630_;
+                    comp.GraphProps._f247_ = placed._f247_;
+                    comp.GraphProps._f248_ = placed._f248_;
+                    comp.GraphProps.rotation = placed.rotation;
+                    comp.GraphProps.color = placed.color;
+                    comp.GraphProps.layer = placed.layer;
+                }
+            }
+            catch
+            {
+                // A broken object keeps what was read; the rest of its element is skipped so the
+                // caller goes on with the next one.
+            }
+
+            return comp;
+        }
+
+        /// <summary>
+        /// Gives the object its own copy of the symbol graphics, with the connectors tied to it.
+        /// </summary>
+        private void _f4950_(FTComponent comp, FTComponent.ComponentGraphics symbol_graphics)
+        {
+            comp.GraphProps = symbol_graphics.Clone(true, true);
+            foreach (FTConnector con in comp.GetAllConnectors())
+                con.component = comp;
+        }
+
+        /// <summary>
+        /// The text box of a text-box, table or parts-list object, made from the text of the
+        /// symbol the writer wrote for it (font, size, style, alignment, colours and lines); with
+        /// no such text a new box with the default text font.
+        /// </summary>
+        private FTComponent.ComponentGraphics.FTTextBox _f4951_(FTComponent.ComponentGraphics symbol_graphics, FTObject.ObjectType type)
+        {
+            FTComponent.ComponentGraphics.FTTextBox.TextType text_type = FTComponent.ComponentGraphics.FTTextBox.TextType.Normal;
+            if (type == FTObject.ObjectType._ec8_)
+                text_type = FTComponent.ComponentGraphics.FTTextBox.TextType._ec8_;
+
+            if (symbol_graphics != null && symbol_graphics.Layers != null)
+            {
+                foreach (FTComponent.ComponentGraphics._c1b2_ layer in symbol_graphics.Layers)
+                {
+                    if (layer == null || layer._f37e1_ == null)
+                        continue;
+                    foreach (FTComponent.ComponentGraphics._c1b2_._s2d_ prim in layer._f37e1_)
+                    {
+                        if (prim._f36d0_ == FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Text)
+                        {
+                            FTComponent.ComponentGraphics.FTTextBox box = new FTComponent.ComponentGraphics.FTTextBox(prim._f303a_, prim.font_name, prim._f110c_, prim._f242_, 0.0, prim._f334b_, prim._f2ff8_, prim._f2ff7_, text_type);
+                            box._f2e82_ = prim._f2e82_;
+                            return box;
+                        }
+                    }
+                }
+            }
+
+            FTComponent.ComponentGraphics.FTTextBox empty = new FTComponent.ComponentGraphics.FTTextBox();
+            empty.text_type = text_type;
+            if (text_type == FTComponent.ComponentGraphics.FTTextBox.TextType._ec8_)
+                empty.PartsListSettings = new FTCircuit._c176_();
+            return empty;
+        }
+
+        /// <summary>
+        /// A settings section inside an object: the parts-list settings of a parts-list object
+        /// ("settings") and the settings of the other tables, each read by its table reader.
+        /// </summary>
+        private void _f4952_(FTComponent comp, string section_type, Dictionary<string, string> flex_lists, Dictionary<string, string> static_tables)
+        {
+            FTComponent.ComponentGraphics.FTTextBox box = comp.GraphProps.text_box;
+            if (box == null)
+            {
+                _f2c27_();
+                return;
+            }
+
+            bool read_ids = _f4881_ || _f4882_;
+            if (section_type == _f4768_)
+            {
+                box.PartsListSettings = _f49e2_();
+            }
+            else if (section_type == _f4769_)
+            {
+                box.text_type = FTComponent.ComponentGraphics.FTTextBox.TextType.TerminalAssignmentDiagram;
+                box.TerminalAssignmentDiagram = ReadComponentLabel(read_ids);
+            }
+            else if (section_type == _f477e_)
+            {
+                box.text_type = FTComponent.ComponentGraphics.FTTextBox.TextType.CableMap;
+                box.CableMap = ReadNamedLabel(read_ids);
+            }
+            else if (section_type == _f477f_)
+            {
+                box.text_type = FTComponent.ComponentGraphics.FTTextBox.TextType.CableList;
+                box.CableList = ReadParameterLabel(read_ids);
+            }
+            else if (section_type == _f4780_ || section_type == _f4781_)
+            {
+                box.text_type = section_type == _f4780_ ? FTComponent.ComponentGraphics.FTTextBox.TextType.HouseConnectionList : FTComponent.ComponentGraphics.FTTextBox.TextType.ConnectionList;
+                box.ConnectionList = ReadTemplateParameterLabel(read_ids);
+            }
+            else if (section_type == _f476a_)
+            {
+                box.text_type = FTComponent.ComponentGraphics.FTTextBox.TextType.SwitchingElementsTable;
+                box.SwitchingElementsTable = ReadFontLabel(read_ids);
+            }
+            else if (section_type == _f4828_)
+            {
+                box._f3691_ = true;
+                box._f3688_ = ReadFlexListLabel(flex_lists, read_ids);
+            }
+            else if (section_type == _f482f_)
+            {
+                box._f3692_ = true;
+                box._f3687_ = ReadStaticTableLabel(static_tables, read_ids);
+            }
+            else
+            {
+                _f2c27_();
+            }
+        }
+
+        /// <summary>
+        /// One parameter element (named by the parameter's kind) of an object: sets the value,
+        /// unit, controller and OPC settings, validity and slider range of the model's parameter
+        /// of that ident, as the parameter writer _f4a59_ wrote them. An ident the model does not
+        /// have is ignored. The reader stays on the element.
+        /// </summary>
+        private void _f4953_(FTComponent._c1b9_ model)
+        {
+            if (model == null || !input.HasAttributes)
+                return;
+
+            FTKB._c1ec_._c21c_ p = model._f1641_(_f48e3_(_f46f6_, ""));
+            if (p == null)
+                return;
+
+            string label_choice = _f48e3_(_f46ab_, null);
+            if (!string.IsNullOrWhiteSpace(label_choice))
+            {
+                p._f1657_ = label_choice;
+                p._f3db3_ = _f48dd_(_f4711_, double.NaN);
+                p._f3db4_ = _f48dd_(_f4712_, double.NaN);
+                p._f3db2_ = _f4908_(_f4818_, false) ? 1 : 0;
+            }
+
+            string label_text = _f48e3_(_f4710_, null);
+            if (!string.IsNullOrWhiteSpace(label_text))
+                p._f1653_ = label_text;
+
+            string server_name = _f48e3_("opc-server-name", null);
+            string server_url = _f48e3_("opc-server-url", null);
+            string server_var = _f48e3_("opc-var", null);
+            if (server_name != null || server_url != null || server_var != null)
+            {
+                p._f3dac_ = new FTKB._c1ec_._c21c_.OpcBinding(server_name, server_url, server_var,
+                    _f48dd_("opc-factor", 1.0), _f48dd_("opc-offset", 0.0), _f4908_("opc-active", true));
+            }
+
+            p._f3da6_ = !_f4908_(_f480d_, true);
+
+            string unit = _f48e3_(_f47ac_, "");
+            string value = _f48e3_(_f4707_, null);
+            if (p is FTKB._c1ec_.FTParameterReal)
+            {
+                // Boolean states are stored as True/False (the writer's rule for in/out states).
+                if (value == "True" || value == "False")
+                    p.SetValue(value == "True" ? 1.0 : 0.0);
+                else if (value != null)
+                    p.SetValue(_f48dd_(_f4707_, 0.0), unit);
+                p.SetSliderMinValue(_f48dd_(_f4713_, p._f5a1c_(unit)), unit);
+                p.SetSliderMaxValue(_f48dd_(_f4714_, p._f5a1d_(unit)), unit);
+                string recommended = _f48e3_("recommended", null);
+                double alternate;
+                if (recommended != null && double.TryParse(recommended, NumberStyles.Float, CultureInfo.InvariantCulture, out alternate))
+                    ((FTKB._c1ec_.FTParameterReal)p).SetAlternateValue(alternate, unit);
+            }
+            else if (value != null)
+            {
+                if (p is FTKB._c1ec_.FTParameterInt)
+                    p.SetValue(_f48ff_(_f4707_, 0), unit);
+                else if (p is FTKB._c1ec_.FTParameterBool)
+                    p.SetValue(_f4908_(_f4707_, false));
+                else if (p is FTKB._c1ec_.FTParameterString)
+                    p.SetValue(value);
+            }
+        }
+
+        /// <summary>
+        /// The state-diagram block (state-diag-data): colours, range, step and display switches,
+        /// and its component entries.
+        /// </summary>
+        private FTCircuit._c170_ _f4954_()
+        {
+            FTCircuit._c170_ diagram = new FTCircuit._c170_();
+            diagram.color = _f4909_(_f466f_, diagram.color);
+            diagram._f2e82_ = _f4909_(_f467d_, diagram._f2e82_);
+            diagram.start = _f48dd_(_f4686_, diagram.start);
+            diagram.end = _f48dd_(_f4687_, diagram.end);
+            diagram._f2e83_ = _f48dd_(_f4671_, diagram._f2e83_);
+            diagram._f2e88_ = _f48dd_(_f4670_, diagram._f2e88_);
+            diagram._f2e8a_ = _f4908_(_f4824_, false);
+            diagram._f2e85_ = _f4908_(_f47b2_, false);
+            diagram._f161_ = _f4908_(_f4672_, false);
+            diagram._f2e8b_ = _f4908_(_f4673_, false);
+            diagram._f1414_ = _f4908_(_f4674_, true);
+            diagram._f2e8c_ = _f4908_(_f4675_, true);
+            diagram._f2e86_ = _f48e3_(_f473b_, diagram._f2e86_);
+            if (!input.IsEmptyElement)
+                _f4931_(diagram);
+            return diagram;
+        }
+
+        /// <summary>
+        /// A connector element of an object: finds the object's connector by its place in the
+        /// symbol ("layer.number", counted from 1 in the layer), gives it the ident the writer made
+        /// unique, the p/q display flags and its link properties.
+        /// </summary>
+        private void _f4955_(FTComponent comp)
+        {
+            FTConnector con = null;
+            string place = _f48e3_(_f46fb_, null);
+            if (!string.IsNullOrEmpty(place) && comp.GraphProps != null && comp.GraphProps.Layers != null)
+            {
+                int dot = place.LastIndexOf('.');
+                int number;
+                if (dot > 0 && int.TryParse(place.Substring(dot + 1), NumberStyles.Integer, CultureInfo.InvariantCulture, out number))
+                {
+                    string layer_name = place.Substring(0, dot);
+                    foreach (FTComponent.ComponentGraphics._c1b2_ layer in comp.GraphProps.Layers)
+                    {
+                        if (layer != null && layer.name == layer_name && layer._f37bc_ != null && number >= 1 && number <= layer._f37bc_.Length)
+                        {
+                            con = layer._f37bc_[number - 1];
+                            break;
+                        }
+                    }
+                }
+            }
+
+            if (con == null)
+            {
+                _f2c27_();
+                return;
+            }
+
+            string ident = _f48e3_(_f46f6_, null);
+            if (!string.IsNullOrEmpty(ident))
+                con._f2e1f_ = ident;
+            int p_q = _f48ff_(_f46d5_, 0);
+            con.show_p = (p_q & 1) != 0;
+            con.show_q = (p_q & 2) != 0;
+
+            if (input.IsEmptyElement)
+                return;
+            while (input.Read())
+            {
+                if (input.NodeType == XmlNodeType.Element)
+                {
+                    if (input.Name == _f4737_)
+                    {
+                        if (con._f3a98_ == null)
+                            con._f3a98_ = new FTConnector._c1cb_();
+                        // The writer leaves the position element out for the default (true).
+                        con._f3a98_._f3a7e_ = true;
+                        if (!input.IsEmptyElement)
+                            _f4949_(con);
+                    }
+                    else
+                    {
+                        _f2c27_();
+                    }
+                }
+                else if (input.NodeType == XmlNodeType.EndElement)
+                {
+                    break;
+                }
+            }
+        }
+
+        /// <summary>Whether an element name is one the object reader _f494f_ reads.</summary>
+        private bool _f4956_(string name)
+        {
+            return name == _f4697_ || name == _f469a_ || name == _f469b_ || name == _f469c_ || name == _f476c_ || name == _f476d_
+                || name == _f4772_ || name == _f4770_ || name == _f4773_ || name == _f4777_ || name == _f46d1_ || name == _f4779_
+                || name == _f4771_ || name == _f481c_;
+        }
+
+        /// <summary>
+        /// The parts-list settings (section of type parts-list or settings), as the writer _f4a5f_
+        /// writes them: list and sort switches, the drawings listed, the table properties, the
+        /// attribute columns with their widths and the page header. What is not written keeps the
+        /// value of new settings. The reader ends on the section's end tag.
+        /// </summary>
+        private FTCircuit._c176_ _f49e2_()
+        {
+            FTCircuit._c176_ plist = new FTCircuit._c176_();
+
+            plist._f2eac_ = _f4908_(_f47c4_, plist._f2eac_);
+            plist._f2ead_ = _f48e3_(_f47c5_, null) == _f47c6_;
+            plist._f2ea9_ = _f48e3_(_f47ca_, null);
+            if (plist._f2ea9_ != null)
+                plist._f2eaa_ = _f48e3_(_f47cb_, null) == _f47cc_;
+            plist.user_attribs_override_catalog_data = _f4908_(_f4814_, true);
+            // The file stores whether global objects are left out, the inverse of the list flag.
+            plist._f2eaf_ = !_f4908_(_f484c_, false);
+
+            if (input.IsEmptyElement)
+                return plist;
+
+            while (input.Read())
+            {
+                if (input.NodeType == XmlNodeType.Element)
+                {
+                    if (input.Name == _f473a_)
+                    {
+                        // The drawings listed: all of them, or the file references (as the other
+                        // lists read them).
+                        if (input.HasAttributes && _f48e3_(_f4786_, "") == _f4787_)
+                            plist._f2e6c_ = FTCircuit._c176_._f2e6b_._ec3_;
+                        if (!input.IsEmptyElement && plist._f2e6c_ != FTCircuit._c176_._f2e6b_._ec3_)
+                        {
+                            List<string> keys = new List<string>();
+                            List<long> vals = new List<long>();
+                            plist._f2e6c_ = FTCircuit._c176_._f2e6b_._ec4_;
+                            ReadParameters(keys, vals);
+                            if (keys.Count > 0)
+                                plist._f2e6e_ = keys;
+                            if (vals.Count == keys.Count)
+                                plist._f2e6d_ = vals;
+                        }
+                    }
+                    else if (input.Name == _f4746_)
+                    {
+                        plist.font_name = _f48e3_(_f4691_, _f4692_);
+                        plist._f241_ = _f48dd_(_f467c_, 10.0);
+                        plist._f242_ = _f490f_(_f4677_, System.Drawing.FontStyle.Regular);
+                        plist._f243_ = _f4909_(_f466f_, System.Drawing.Color.Black);
+                        plist._f2638_ = _f48dd_(_f47cf_, 0.0);
+                        plist._f2639_ = _f48dd_(_f47d0_, 0.0);
+                        plist._f263a_ = _f4909_(_f4676_, System.Drawing.Color.Black);
+                        plist.header_bg_color = _f4909_(_f467f_, System.Drawing.Color.LightGray);
+                        plist._f263c_ = _f4908_(_f47d1_, true);
+                        plist._f2eab_ = _f4908_(_f47d2_, false);
+                        plist._f1227_ = _f48ff_(_f470c_, plist._f1227_);
+                        string anchor = _f48e3_(_f4648_, "");
+                        plist._f245_ = anchor.Contains(_f464c_);
+                        plist._f246_ = anchor.Contains(_f464f_);
+                        _f2c27_();
+                    }
+                    else if (input.Name == _f4706_)
+                    {
+                        string mode = _f48e3_(_f4786_, null);
+                        plist._f2ea6_ = mode == _f4788_ ? FTCircuit._c176_._f2ea5_.ListSelectedAttribs : FTCircuit._c176_._f2ea5_.None;
+                        if (!input.IsEmptyElement)
+                        {
+                            while (input.Read())
+                            {
+                                if (input.NodeType == XmlNodeType.Element)
+                                {
+                                    if (input.Name == _f4705_)
+                                    {
+                                        string column = _f48e3_(_f4715_, null);
+                                        if (!string.IsNullOrEmpty(column))
+                                        {
+                                            // Hidden entries only keep the width of a column that is
+                                            // not shown.
+                                            if (_f4908_(_f4756_, true))
+                                            {
+                                                if (plist._f2ea7_ == null)
+                                                    plist._f2ea7_ = new List<string>();
+                                                plist._f2ea7_.Add(column);
+                                            }
+                                            int width = _f48ff_(_f467b_, 0);
+                                            if (width > 0)
+                                            {
+                                                if (plist.parts_list_column_width == null)
+                                                    plist.parts_list_column_width = new Dictionary<string, int>();
+                                                plist.parts_list_column_width[column] = width;
+                                            }
+                                        }
+                                    }
+                                    _f2c27_();
+                                }
+                                else if (input.NodeType == XmlNodeType.EndElement)
+                                {
+                                    break;
+                                }
+                            }
+                        }
+                    }
+                    else if (input.Name == _f47ce_)
+                    {
+                        plist.title_lines = _f48e4_(_f468f_, plist.title_lines);
+                        _f2c27_();
+                    }
+                    else
+                    {
+                        _f2c27_();
+                    }
+                }
+                else if (input.NodeType == XmlNodeType.EndElement)
+                {
+                    break;
+                }
+            }
+            return plist;
+        }
+
+        /// <summary>
+        /// The fault settings (section of type failure-models), as the writer _f4a62_ writes them:
+        /// read-only, intact simulation, password and the selected configuration, then each
+        /// failure configuration with its colours, repair mode and durations and the objects it
+        /// fails (by saved id, with their fault values). The caller binds the ids to the objects.
+        /// The reader ends on the section's end tag.
+        /// </summary>
+        private _c1da_._c1db_ _f49f5_()
+        {
+            _c1da_._c1db_ fm = new _c1da_._c1db_();
+            fm.ReadOnly = _f4908_(_f474c_, false);
+            fm._f3bc0_ = _f4908_(_f49ea_, true);
+            fm.Password = _f48e3_(_f49e9_, null);
+            fm._f23a6_ = _f48e3_(_f46ac_, fm._f23a6_);
+
+            if (input.IsEmptyElement)
+                return fm;
+
+            while (input.Read())
+            {
+                if (input.NodeType == XmlNodeType.Element)
+                {
+                    if (input.Name == _f49eb_)
+                    {
+                        _c1da_._c1db_._c1dc_ fillins = new _c1da_._c1db_._c1dc_(_f48e3_(_f49ed_, ""));
+                        fillins._f241c_ = _f48e3_(_f4739_, fillins._f241c_);
+                        fillins.Comment = _f48e3_(_f474b_, fillins.Comment);
+                        fillins.Visible = _f4908_(_f4756_, true);
+                        fillins._f3bb2_ = _f4908_(_f49ec_, true);
+                        fillins._f3bb5_ = _f4909_(_f49f0_, fillins._f3bb5_);
+                        fillins._f3bb4_ = _f4909_(_f49f1_, fillins._f3bb4_);
+                        fillins._f3bb3_ = _f490c_(_f49f2_, fillins._f3bb3_);
+                        fillins._f3bb8_ = _f48ff_(_f49f3_, -1);
+                        fillins._f3bb9_ = _f48ff_(_f49f4_, -1);
+                        fm._f3bc1_.Add(fillins);
+
+                        if (!input.IsEmptyElement)
+                        {
+                            while (input.Read())
+                            {
+                                if (input.NodeType == XmlNodeType.Element)
+                                {
+                                    if (input.Name == _f49ee_)
+                                    {
+                                        _c1da_._c1db_._c1dc_._c1dd_ document = new _c1da_._c1db_._c1dc_._c1dd_();
+                                        string ident = _f48e3_(_f46f6_, "");
+                                        long id;
+                                        if (ident.StartsWith("O") && long.TryParse(ident.Substring(1), NumberStyles.Integer, CultureInfo.InvariantCulture, out id))
+                                            document.ID = id;
+                                        document._f3bbd_ = _f48ff_(_f49ef_, document._f3bbd_);
+                                        fillins._f3bbf_.Add(document);
+
+                                        // The fault values: one parameter element each; the caller
+                                        // turns them into parameters of the failed object.
+                                        if (!input.IsEmptyElement)
+                                        {
+                                            while (input.Read())
+                                            {
+                                                if (input.NodeType == XmlNodeType.Element)
+                                                {
+                                                    if (input.HasAttributes)
+                                                    {
+                                                        string param_ident = _f48e3_(_f46f6_, null);
+                                                        string value = _f48e3_(_f4707_, null);
+                                                        if (param_ident != null && value != null)
+                                                        {
+                                                            if (document._f3bbe_ == null)
+                                                                document._f3bbe_ = new List<_c1da_._c1db_._c1dc_._c1dd_._c1de_>();
+                                                            document._f3bbe_.Add(new _c1da_._c1db_._c1dc_._c1dd_._c1de_(param_ident, value, _f48e3_(_f47ac_, "")));
+                                                        }
+                                                    }
+                                                    _f2c27_();
+                                                }
+                                                else if (input.NodeType == XmlNodeType.EndElement)
+                                                {
+                                                    break;
+                                                }
+                                            }
+                                        }
+                                    }
+                                    else
+                                    {
+                                        _f2c27_();
+                                    }
+                                }
+                                else if (input.NodeType == XmlNodeType.EndElement)
+                                {
+                                    break;
+                                }
+                            }
+                        }
+                    }
+                    else
+                    {
+                        _f2c27_();
+                    }
+                }
+                else if (input.NodeType == XmlNodeType.EndElement)
+                {
+                    break;
+                }
+            }
+            return fm;
+        }
+    }
+}

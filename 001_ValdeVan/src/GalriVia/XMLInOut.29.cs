@@ -1,0 +1,88 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Threading;
+
+namespace GalriVia
+{
+    // The reader/writer under the names the host program's windows (part 004) call it by; each
+    // forwards to the member that does the job.
+    public partial class XMLInOut
+    {
+        // Drawings written to and read from a file (XMLInOut.16/17.cs writer, XMLInOut.9/10.cs reader).
+        public bool write_circ(string filename, FTCircuit circuit, string basePath, bool only_symbol_graphics, bool compress_file) { return _f4a70_(filename, circuit, basePath, only_symbol_graphics, compress_file); }
+        public bool SaveCircuitAs(string filename, FTCircuit circuit, string basePath, bool only_symbol_graphics, bool compress_file) { return _f4a70_(filename, circuit, basePath, only_symbol_graphics, compress_file); }
+        public bool WriteXMLFile(string filename, FTCircuit circuit, string basePath, bool only_symbol_graphics, bool compress_file) { return _f4a70_(filename, circuit, basePath, only_symbol_graphics, compress_file); }
+        public bool Write(string filename, FTCircuit circuit, string basePath, bool only_symbol_graphics, bool compress_file) { return _f4a70_(filename, circuit, basePath, only_symbol_graphics, compress_file); }
+        public FTCircuit read_circ(string filename, string base_path) { return _f4a0d_(filename, base_path); }
+        public FTCircuit LoadCircuit(string filename, string base_path) { return _f4a0d_(filename, base_path); }
+        public FTCircuit LoadCircuitFile(string filename, string base_path) { return _f4a0d_(filename, base_path); }
+        public FTCircuit Read(string filename, string base_path) { return _f4a0d_(filename, base_path); }
+        public FTCircuit XmlLoadCircuit(string filename, string tbn_folder_path, Dictionary<string, FTCircuit> sym_lib_graphics, bool sym_part_list_only, BackgroundWorker worker) { return _f4a0d_(filename, tbn_folder_path, sym_lib_graphics, sym_part_list_only, worker); }
+        /// <summary>A project with its drawings (XMLInOut.17.cs).</summary>
+        public bool save(string filename, FTProject prj, bool compress_file, _c258_.SetProgressBarValueDelegate set_progress_val) { return _f4a87_(filename, prj, compress_file, set_progress_val); }
+        public bool _f4a87_(string filename, FTProject prj, bool compress_file) { return _f4a87_(filename, prj, compress_file, null); }
+        public Bitmap _f3c82_(string filename, int w, int h) { return MakeThumb(filename, w, h); }
+        public Bitmap _f3c82_(string filename, Graphics g, int w, int h) { return MakeThumb(filename, g, w, h); }
+
+        /// <summary>
+        /// Reads a language table over the texts already in lang_list (a text of the file replaces
+        /// the one held); the symbol string ids it holds that sym_string_ids lacks are added to it.
+        /// </summary>
+        public Dictionary<string, SharedResources._c19e_> _f4998_(string filename, Dictionary<string, SharedResources._c19e_> lang_list, List<string> sym_string_ids)
+        {
+            AdoDb._s15_[] lang_defs;
+            List<string> prog_ids, sym_ids, lang_ids;
+            string[] prog_langs, sym_langs, lang_langs;
+            Dictionary<string, SharedResources._c19e_> result = ReadLanguageStrings(filename, lang_list ?? new Dictionary<string, SharedResources._c19e_>(), out lang_defs, out prog_ids, out prog_langs, out sym_ids, out sym_langs, out lang_ids, out lang_langs, sym_string_ids != null, true, null);
+            if (sym_string_ids != null && sym_ids != null)
+            {
+                foreach (string id in sym_ids)
+                {
+                    if (!sym_string_ids.Contains(id))
+                        sym_string_ids.Add(id);
+                }
+            }
+            return result;
+        }
+
+        /// <summary>The drawings of a folder tree as a project tree (XMLInOut.12.cs).</summary>
+        public FTTreeNode ReadFilesFromDirectory(string path, _c258_.SetProgressBarValueDelegate set_progress_val, int totalCount, ref int count, BackgroundWorker worker) { return ReadDirectoryTree(path, set_progress_val, totalCount, ref count, worker); }
+        /// <summary>The format number of a drawing file (root element "fluidtools" + n), or -1.</summary>
+        public static int FileVersion(string filename) { return _f4a08_(filename); }
+
+        // Previews of a drawing file (XMLInOut.20.cs).
+        public Bitmap CreatePreview(string filename, int w, int h) { return MakeThumb(filename, w, h); }
+        public Bitmap CircToBitmap(string filename, int w, int h) { return MakeThumb(filename, w, h); }
+        public Bitmap LoadGraficsFromXMLFileForPreview(string filename, int w, int h) { return MakeThumb(filename, w, h); }
+        public Bitmap GetBitmapFromFile(string filename, Graphics g, int w, int h, bool force_width, BackgroundWorker bw) { return MakeThumb(filename, g, w, h, force_width, bw); }
+
+        /// <summary>The parts list as an HTML page for the online basket (XMLInOut.28.cs).</summary>
+        public bool _f4a8d_(string filename, List<string[]> lines, int productDescriptionColumn, int identCode1Column, int identCode2Column, int productQuantityColumn) { return OutputXMLToHTML(filename, lines, productDescriptionColumn, identCode1Column, identCode2Column, productQuantityColumn); }
+
+        // Switches and callbacks of a read or write.
+        public CancellationToken cancellationToken { get { return cancel; } set { cancel = value; } }
+        public AskForPasswordDelegate AskForPassword { get { return _f488a_; } set { _f488a_ = value; } }
+        /// <summary>Writing for the drawing frame editor: its name and version, symbol graphics only.</summary>
+        public bool DrawingFrameOnly { get { return _f488c_; } set { _f488c_ = value; } }
+        public string Application { get { return AppDir; } set { AppDir = value; } }
+
+        public partial class DkiDbStruct
+        {
+            // The search keys of an entry in upper case and compact form (upper case without '-'
+            // and '/'), as the product search compares them, and the symbol of the chosen kind.
+            public string _f49aa_(bool dki) { return GetSym(dki); }
+            public string _f1ecb_ { get { return SymUpper; } }
+            public string _f49a8_ { get { return AltSymUpper; } }
+            public string _f49ad_ { get { return SymCompact; } }
+            public string _f49b7_ { get { return TypeUpper; } }
+            public string _f49b9_ { get { return TypeCompact; } }
+            public string _f49bf_ { get { return CodeUpper; } }
+            public string _f49c1_ { get { return info_text; } }
+            public string _f49c4_ { get { return article_no_upper; } }
+            public string _f49c6_ { get { return article_no_stripped; } }
+            /// <summary>The price of the quantity taken (list price times quantity); negative: on request.</summary>
+            public double _f49c9_ { get { return _f49ae_ < 0 ? _f49ae_ : _f49ae_ * _f49c8_; } }
+        }
+    }
+}

@@ -1,0 +1,53 @@
+using System.Drawing;
+
+namespace GalriVia
+{
+    /// <summary>
+    /// Window placement helpers under the names the dialogs call them by.
+    /// </summary>
+    public static class _c23c_
+    {
+        /// <summary>
+        /// A saved window position moved back onto a visible screen: kept when it lies on a
+        /// screen, otherwise the working area of the first screen (SystemHelper.ForceToMainScreen).
+        /// </summary>
+        public static Point _f4191_(Point p)
+        {
+            return SystemHelper.ForceToMainScreen(p);
+        }
+    }
+
+    /// <summary>
+    /// File helpers under the names the save commands call them by.
+    /// </summary>
+    public static class _c237_
+    {
+        /// <summary>
+        /// Keeps a backup copy (".bak", hidden) of a file before it is overwritten; true when done
+        /// or when there is no file yet (FileHelper.CreateBackup).
+        /// </summary>
+        public static bool _f4061_(string file_name)
+        {
+            return FileHelper.CreateBackup(file_name);
+        }
+    }
+
+    /// <summary>
+    /// Registry access of the database readers: keys below HKEY_CURRENT_USER.
+    /// </summary>
+    public static class RegistryAccess
+    {
+        /// <summary>The key of the current user at the path, for reading; null when it is missing or cannot be opened.</summary>
+        public static Microsoft.Win32.RegistryKey OpenSubKey(string path)
+        {
+            try
+            {
+                return Microsoft.Win32.Registry.CurrentUser.OpenSubKey(path);
+            }
+            catch
+            {
+                return null;
+            }
+        }
+    }
+}

@@ -1,0 +1,14 @@
+namespace CreateCircFile
+{
+    /// <summary>
+    /// Line style of a drawn primitive of a .circ file (written as "solid", "dash", "dot" or "dashdot").
+    /// </summary>
+    public enum _f5402_
+    {
+        Solid,
+        solid = Solid,
+        Dash,
+        Dot,
+        DashDot
+    }
+}

@@ -1,0 +1,33 @@
+namespace FTools
+{
+    /// <summary>
+    /// The panel that draws and routes mouse input to its graphics objects (_c325_) under the name the page
+    /// splitter uses.
+    /// </summary>
+    public class ViewportControl : _c325_
+    {
+        /// <summary>
+        /// Adds a graphics object that takes the panel's mouse input.
+        /// </summary>
+        public void RegisterMouseHandler(_c32e_ handler)
+        {
+            _f674e_(handler);
+        }
+
+        /// <summary>
+        /// Tells the objects that the drawn content changed.
+        /// </summary>
+        public void ComponentsChanged()
+        {
+            _f673c_();
+        }
+    }
+
+    /// <summary>
+    /// How pages are drawn: SplitDualPageDraw draws a double page as two halves.
+    /// </summary>
+    public static class PageDrawSettings
+    {
+        public static bool SplitDualPageDraw { get; set; }
+    }
+}

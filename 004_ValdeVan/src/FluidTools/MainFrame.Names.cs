@@ -1,0 +1,141 @@
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+
+using RenlaRix;
+
+namespace FluidTools
+{
+	/// <summary>
+	/// Names the pieces use for handlers and helpers that stand in the other pieces under another name (each one
+	/// hands its call on unchanged), and the fields the constructor and the pieces use that no file declares.
+	/// </summary>
+	public partial class MainFrame
+	{
+		/// <summary>
+		/// The settings section name also names the user's document folder and the default ribbon file.
+		/// </summary>
+		private const string _f1a2a_ = FluidDrawAppSetting;
+		/// <summary>
+		/// The user's customized ribbon file (MigrateRibbonConfig writes it, ReadRibbonDefinition prefers it); its file
+		/// name also names the built-in definition resource.
+		/// </summary>
+		private static string _f1a30_ { get { return menuconfigname; } }
+		/// <summary>
+		/// Cuts the drawing's selection: copies it to the clipboard (_f1d32_), then deletes it (_f1d17_); both skip
+		/// read-only drawings.
+		/// </summary>
+		public void _f1d14_(GalriVia.FTCircuit circ)
+		{
+			_f1d32_(circ);
+			_f1d17_(circ);
+		}
+		/// <summary>
+		/// The command line the program was started with.
+		/// </summary>
+		private string[] _f1abd_;
+		/// <summary>
+		/// The permanent generic background workers the constructor makes.
+		/// </summary>
+		private BackgroundWorker[] _f1a25_;
+		/// <summary>
+		/// The tool strips that are shown, as the toolbar settings select them.
+		/// </summary>
+		private ToolStrip[] _f1aa8_;
+		/// <summary>
+		/// The active project; null while none is open. The project views set it.
+		/// </summary>
+		public GalriVia.FTProject _f1a5f_;
+		/// <summary>
+		/// Set by the start: false keeps the splash box out of sight (second instance, or Shift+Ctrl held).
+		/// </summary>
+		public bool show_splash_screen = true;
+		/// <summary>
+		/// Number of the last background update job; each new job takes the next one.
+		/// </summary>
+		private ulong _f1b52_;
+
+		/// <summary>
+		/// Set when a line or connector style was picked in a drop-down; the drop-down applies it when it closes.
+		/// </summary>
+		private bool saveDefaults;
+
+		private _c95_ m_FTView { get { return _f1aca_; } }
+		private void _PaintPenStyleMenuIcon(object sender, PaintEventArgs e) { _f2046_(sender, e); }
+		private void _PaintLineStartMenuIcon(object sender, PaintEventArgs e) { toolStripLineStart_ItemMenu_Paint(sender, e); }
+		private void _PaintLineEndMenuIcon(object sender, PaintEventArgs e) { toolStripLineEnd_ItemMenu_Paint(sender, e); }
+		private void _f27e3_(object sender, RibbonEventArgs e) { RenlaRix_Clicked(sender, e); }
+		private void _f1d01_(int width, Panel panel) { PanelShow(width, panel); }
+		public void _f1c98_(Form child_frm, Panel panel) { ShowChildForm(child_frm, panel); }
+		public void _f1c9a_(Form child_frm, Panel panel) { DetachChildForm(child_frm, panel); }
+		public static void _f1c99_(Form child_frm) { SetChildFormSysMenu(child_frm); }
+
+		// timer ticks (attached by the load handler)
+		private void _f25f_(object sender, EventArgs e) { BackgroundTimer_Tick(sender, e); }
+		private void _f1cc5_(object sender, EventArgs e) { ViewRefreshTimer_Tick(sender, e); }
+		private void _f1cba_(object sender, EventArgs e) { StatusTimer_Tick(sender, e); }
+		private void _f1cb2_(object sender, EventArgs e) { ShowUpdateResults(sender, e); }
+		private void _f22a3_(object sender, EventArgs e) { LicenseTimer_Tick(sender, e); }
+
+		// background workers (attached by the load handler and the update check)
+		private void _f1a75_(object sender, DoWorkEventArgs e) { UpdateCheckWorker_DoWork(sender, e); }
+		private void _f1a76_(object sender, RunWorkerCompletedEventArgs e) { UpdateCheckWorker_RunWorkerCompleted(sender, e); }
+		private void _f1f79_(object sender, DoWorkEventArgs e) { CheckWorker_DoWork(sender, e); }
+		private void _f1f7b_(object sender, RunWorkerCompletedEventArgs e) { CheckWorker_RunWorkerCompleted(sender, e); }
+		private void _f1f7d_(object sender, DoWorkEventArgs e) { WaitWorker_DoWork(sender, e); }
+		private void _f1f80_(object sender, RunWorkerCompletedEventArgs e) { WaitWorker_RunWorkerCompleted(sender, e); }
+		private void _f1c80_(object sender, DoWorkEventArgs e) { backgroundWorkerFiller_DoWork(sender, e); }
+		private void _f1c81_(object sender, RunWorkerCompletedEventArgs e) { backgroundWorkerFiller_RunWorkerCompleted(sender, e); }
+		private void _f1c8c_(object sender, DoWorkEventArgs e) { backgroundWorkerFUllLoader_DoWork(sender, e); }
+		private void _f1c8e_(object sender, RunWorkerCompletedEventArgs e) { backgroundWorkerFUllLoader_RunWorkerCompleted(sender, e); }
+		private void _f1c27_(object sender, DoWorkEventArgs e) { LicenseSearchDoWork(sender, e); }
+		private void _f1c29_(object sender, RunWorkerCompletedEventArgs e) { LicenseSearchCompleted(sender, e); }
+		private void _f1c3a_(object sender, DoWorkEventArgs e) { SubscriptionInfoDoWork(sender, e); }
+		private void _f1c3b_(object sender, RunWorkerCompletedEventArgs e) { SubscriptionInfoCompleted(sender, e); }
+
+		// menu commands the ribbon and the constructor call by their other name
+		private void _f1d90_(object sender, EventArgs e) { MenuItemProjectNew_Click(sender, e); }
+		private void ToolStripSplitButtonUndo_ButtonClick(object sender, EventArgs e) { ActionUndo_Click(sender, e); }
+		private void ToolStripSplitButtonRedo_ButtonClick(object sender, EventArgs e) { ActionRedo_Click(sender, e); }
+		private void MenuItemSaveFile_Click(object sender, EventArgs e) { _f1d4c_(sender, e); }
+		private void MenuItemCircuitProps_Click(object sender, EventArgs e) { CircuitProps_Click(sender, e); }
+		private void MenuItemProjectProps_Click(object sender, EventArgs e) { ProjectProperties_Click(sender, e); }
+		private void MenuItemOpenFile_Click(object sender, EventArgs e) { OpenFile_Click(sender, e); }
+		private void MenuItemCheckForUpdates_Click(object sender, EventArgs e) { _f20d9_(sender, e); }
+		private void MenuItemPagePreview_Click(object sender, EventArgs e) { _f1e59_(sender, e); }
+		private void _f1ca1_(object sender, DragEventArgs e) { MainFrame_DragDrop(sender, e); }
+		private void _f1ca2_(object sender, DragEventArgs e) { MainFrame_DragEnter(sender, e); }
+		private void _f1c92_(object sender, EventArgs e) { InsertFromCustomDB_Click(sender, e); }
+		private void _f1f75_(object sender, EventArgs e) { CircuitDrawingFrame_Click(sender, e); }
+		private void _f1f77_(object sender, EventArgs e) { CircuitLanguage_Click(sender, e); }
+
+		// helpers the pieces call by another name (matched by their full parameter list)
+		public bool _f1d84_(GalriVia.FTProject prj, string file_name, bool flag1, bool flag2) { return SaveProjectAs(prj, file_name, flag1, flag2); }
+		private static string _f1f29_(System.Xml.XmlNode item, string attrib) { return GetAttributeValue(item, attrib); }
+		public object _f1b88_(object[] args, bool cancel_button, bool topmost, string title) { return RunInBackgroundWithWait(args, cancel_button, topmost, title); }
+		private bool _f1f46_(System.Collections.Generic.List<GalriVia.FTComponent.ComponentAttribute> attribs, string attributeId, out string value) { return TryGetAttributeValue(attribs, attributeId, out value); }
+		public GalriVia.FTTreeNode NewFolder(GalriVia.FTProject prj, GalriVia.FTTreeNode node, string name, bool update_treeview) { return AddFolder(prj, node, name, update_treeview); }
+		private bool EqualRibbonMenuItems(ToolStripMenuItem menu, ref ToolStripMenuItem item) { return FindMenuItem(menu, ref item); }
+		public GalriVia.FTCircuit _f1dd2_(GalriVia.FTProject prj, GalriVia.FTTreeNode node) { return AddCircuit(prj, node); }
+		public void _f1a63_(_c95_ wnd) { SetActiveProjectWindow(wnd); }
+		public bool _fe71_(GalriVia.FTCircuit circ, bool force_refresh) { return UpdatePartsLists(circ, force_refresh); }
+
+		public GalriVia.FTCircuit _f20cf_(GalriVia.FTCircuit circ, GalriVia.FTProject src_prj, GalriVia.FTProject dest_prj, bool flag) { return DuplicateCircuit(circ, src_prj, dest_prj, flag); }
+		public GalriVia.FTCircuit _f20cf_(GalriVia.FTCircuit circ, GalriVia.FTProject src_prj, GalriVia.FTProject dest_prj, bool flag, System.Collections.Generic.Dictionary<string, long> global_refs, System.Collections.Generic.Dictionary<long, long> ids, System.Collections.Generic.HashSet<GalriVia.FTComponent> comps, System.Collections.Generic.Dictionary<string, string> guids) { return DuplicateCircuit(circ, src_prj, dest_prj, flag, global_refs, ids, comps, guids); }
+		private double _f1f52_(ref double x, ref double y, GalriVia.FTCircuit._c162_<GalriVia.FTComponent> texts, GalriVia.FTComponent comp, int layer, string format, string lang, System.Collections.Generic.List<GalriVia.FTCircuit._c164_> display) { return InsertAllAutoAttributes(ref x, ref y, texts, comp, layer, format, lang, display); }
+
+		public GalriVia.FTProject _f1456_(GalriVia.FTCircuit circ) { return FindProject(circ); }
+
+		public partial class _cfa_
+		{
+			// the docking piece's names for the dock sides of the tool windows and for the classic menu switch
+			public bool left_to_toolbar { get { return _f233c_; } set { _f233c_ = value; } }
+			public bool right_to_toolbar { get { return _f233d_; } set { _f233d_ = value; } }
+			public bool left_to_sensorbar { get { return _f2341_; } set { _f2341_ = value; } }
+			public bool right_to_sensorbar { get { return _f2342_; } set { _f2342_ = value; } }
+			public bool left_to_searchbar { get { return _f25b9_; } set { _f25b9_ = value; } }
+			public bool right_to_searchbar { get { return _f25ba_; } set { _f25ba_ = value; } }
+			public bool classic_ui { get { return _f257a_; } set { _f257a_ = value; } }
+		}
+	}
+}

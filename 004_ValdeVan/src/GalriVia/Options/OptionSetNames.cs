@@ -1,0 +1,18 @@
+namespace GalriVia.Options
+{
+    // The program's settings (_c1e9_) under the names the dialogs and controls of this part read them by.
+    public abstract class GlobalOptions : _c1e9_ { }
+
+    public abstract class DefaultOptions : _c1e9_ { }
+
+    public abstract class ProgramOptions : _c1e9_ { }
+
+    public abstract class Current : _c1e9_ { }
+
+    public abstract class UserSettings : _c1e9_ { }
+
+    public abstract class Languages : _c1e9_ { }
+
+    /// <summary>The program settings under the name the main window reads them by.</summary>
+    public abstract class Instance : _c1e9_ { }
+}

@@ -1,0 +1,25 @@
+using System;
+using GalriVia;
+using FTParameter = GalriVia.FTKB._c1ec_._c21c_;
+
+namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
+{
+    /// <summary>
+    /// An option of the properties dialog that stands for a parameter of a component.
+    /// </summary>
+    public interface IFTParameterOption
+    {
+        FTParameter Parameter { get; }
+        FTComponent ParentComponent { get; }
+    }
+
+    /// <summary>
+    /// Which parameters a parameter page shows; with ShowAllSettings also those that are not visible.
+    /// </summary>
+    [Flags]
+    public enum Display
+    {
+        None = 0,
+        ShowAllSettings = 1
+    }
+}
