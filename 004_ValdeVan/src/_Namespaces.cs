@@ -2,7 +2,6 @@
 // declared so that the imports resolve.
 namespace CircLib { }
 namespace ErdLib { }
-namespace FTHtmlBrowserLib { }
 namespace FluidTerm46.Controls.Properties { }
 namespace FluidTermCO.Controls { }
 namespace FluidTermCO.Utility { }

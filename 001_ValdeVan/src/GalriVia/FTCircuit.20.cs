@@ -141,7 +141,7 @@ public partial class FTCircuit
 						&& val2.TerminalStrip != null
 						&& val2.TerminalStrip.terminals != null)
 						{
-							foreach (FTComponent.TerminalStripProps.TerminalRef val3 in val2.TerminalStrip.terminals)
+							foreach (FTComponent._c1c2_._c1c3_ val3 in val2.TerminalStrip.terminals)
 							{
 								if (val3.item_id == val.ID)
 								{
@@ -309,9 +309,10 @@ public partial class FTCircuit
 			FTComponent[] components = null;
 			// Uses the project-wide index when this circuit is indexed, so matches can come from
 			// other circuits.
-			if (prj != null && prj.ComponentIndex != null && prj.IsIndexed(this))
+			// (In this model the project tree lists the tri-connectors of all its pages, _f435d_.)
+			if (prj != null && prj._f4377_ != null && prj._f2e71_(this))
 			{
-				components = prj.ComponentIndex.GetComponents();
+				components = prj._f4377_._f435d_();
 			}
 			else
 			{
@@ -661,13 +662,13 @@ public partial class FTCircuit
 					continue;
 				}
 				FTComponent owner = connector.component;
-				owner.SwitchingTable = new FTComponent.SwitchingTableProps();
-				owner.SwitchingTable.entries = new FTComponent.SwitchingTableProps.Entry[0];
+				owner.SwitchingTable = new FTComponent._c1be_();
+				owner.SwitchingTable.entries = new FTComponent._c1be_._c1bf_[0];
 				if (!byDesignation.ContainsKey(owner.designation))
 				{
 					continue;
 				}
-				List<FTComponent.SwitchingTableProps.Entry> entries = new List<FTComponent.SwitchingTableProps.Entry>();
+				List<FTComponent._c1be_._c1bf_> entries = new List<FTComponent._c1be_._c1bf_>();
 				foreach (FTComponent sw in byDesignation[owner.designation])
 				{
 					bool is_n = sw.DKI != null && sw.DKI.sym_name != null && sw.DKI.sym_name.EndsWith("_N");
@@ -682,7 +683,7 @@ public partial class FTCircuit
 					}
 					foreach (SymbolSpecElement element in specs[symbol.ToUpper()].elements)
 					{
-						FTComponent.SwitchingTableProps.Entry entry = new FTComponent.SwitchingTableProps.Entry();
+						FTComponent._c1be_._c1bf_ entry = new FTComponent._c1be_._c1bf_();
 						entry.type = element.type;
 						FTConnector[] pins = sw.GetSwitchConnectors(false, true, is_n);
 						FTConnector pin1 = null;

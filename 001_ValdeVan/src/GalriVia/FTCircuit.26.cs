@@ -74,8 +74,7 @@ namespace GalriVia
         {
             foreach (FTComponent c in comps)
             {
-                if (c.Type == FTObject.ObjectType.BINARY_GATE && c._binary != null)
-                    c.BinaryGraph();
+                // (the binary gates this pass graphed first in another version have no counterpart in this model)
                 if (_bw != null && _bw.CancellationPending)
                     return null;
             }

@@ -40,7 +40,7 @@ namespace GalriVia {
                     double minypos = Math.Min(line.p1.Y, line.p2.Y) - 5;
                     double maxypos = Math.Max(line.p1.Y, line.p2.Y) - 5;
                     foreach (FTComponent comp in this.Components) {
-                        int layer = comp.isCable ? comp.CableOut().GraphProps.layer : comp.GraphProps.layer;
+                        int layer = comp._f39a2_ ? comp._f399e_().GraphProps.layer : comp.GraphProps.layer;
                         // Skips components on layers outside 0..255, on hidden layers, and drawing
                         // objects. A null layer entry counts as visible. Cables are judged by the
                         // layer of their CableOut.
@@ -99,7 +99,7 @@ namespace GalriVia {
                         // match the minimum found in the first pass.
                         minxoffset += 0.000001;
                         foreach (FTComponent comp in this.Components) {
-                            int layer = comp.isCable ? comp.CableOut().GraphProps.layer : comp.GraphProps.layer;
+                            int layer = comp._f39a2_ ? comp._f399e_().GraphProps.layer : comp.GraphProps.layer;
                             if (layer >= 0 && layer <= 0xff && (DrawingLayers.Layers[layer] == null || DrawingLayers.Layers[layer].visible) && comp.cType != FTObject.ObjectType.Drawing) {
                                 foreach (FTConnector thisConn in comp.GetAllConnectors(conlist)) {
                                     // X is rounded to 15 digits so that connectors on the same
@@ -172,7 +172,7 @@ namespace GalriVia {
                     double minxpos = Math.Min(line.p1.X, line.p2.X) - 5;
                     double maxxpos = Math.Max(line.p1.X, line.p2.X) - 5;
                     foreach (FTComponent comp in this.Components) {
-                        int layer = comp.isCable ? comp.CableOut().GraphProps.layer : comp.GraphProps.layer;
+                        int layer = comp._f39a2_ ? comp._f399e_().GraphProps.layer : comp.GraphProps.layer;
                         if (layer >= 0 && layer <= 0xff && (DrawingLayers.Layers[layer] == null || DrawingLayers.Layers[layer].visible) && comp.cType != FTObject.ObjectType.Drawing) {
                             double distance;
                             foreach (FTConnector thisConn in comp.GetAllConnectors(conlist)) {
@@ -211,7 +211,7 @@ namespace GalriVia {
                     if (minyoffset < offsetextent) {
                         minyoffset += 0.000001;
                         foreach (FTComponent comp in this.Components) {
-                            int layer = comp.isCable ? comp.CableOut().GraphProps.layer : comp.GraphProps.layer;
+                            int layer = comp._f39a2_ ? comp._f399e_().GraphProps.layer : comp.GraphProps.layer;
                             if (layer >= 0 && layer <= 0xff && (DrawingLayers.Layers[layer] == null || DrawingLayers.Layers[layer].visible) && comp.cType != FTObject.ObjectType.Drawing) {
                                 foreach (FTConnector thisConn in comp.GetAllConnectors(conlist)) {
                                     double y = Math.Round(thisConn.Origin.Y, 15);
@@ -289,10 +289,8 @@ namespace GalriVia {
             // The component origin is moved back by half its extent (6, 6), so the component is
             // centred on the point.
             smallcomp.GraphProps.origin.Offset(-smallcomp.GraphProps.extent.Width / 2.0, -smallcomp.GraphProps.extent.Height / 2.0);
-            smallcomp.GraphProps.unrotated_origin = smallcomp.GraphProps.origin;
-            smallcomp.GraphProps.unrotated_extent = smallcomp.GraphProps.extent;
-            smallcomp.GraphProps.orig_uns_origin = smallcomp.GraphProps.orig_origin;
-            smallcomp.GraphProps.orig_uns_extent = smallcomp.GraphProps.orig_extent;
+            // The placed state is also the state before the move, which the snap reads.
+            smallcomp.GraphProps.SaveStateBeforeMove();
 
             List<FTComponent> combined_comp_list = new List<FTComponent>(1);
             combined_comp_list.Add(smallcomp);
@@ -540,7 +538,7 @@ namespace GalriVia {
                                     FTConnector con1 = matches[0];
                                     FTConnector con2 = matches[1];
                                     try {
-                                        if (thisComp.cType == FTObject.ObjectType.Jump || con1.connection.component.cType != FTObject.ObjectType.Jump || con2.connection.component.cType != FTObject.ObjectType.Jump) {
+                                        if (thisComp.isJump || !con1.connection.component.isJump || !con2.connection.component.isJump) {
                                             if (!removed_ids.ContainsKey(con1.connection.component) && !removed_ids.ContainsKey(con2.connection.component) && con1.connection.component != con2.connection.component) {
                                                 thisComp.ReplaceLinesOnBothSides(con1, con2);
                                             }
@@ -658,7 +656,7 @@ namespace GalriVia {
 
             foreach (FTComponent thisComp in Components) {
                 bool remove = false;
-                int layer = (thisComp.isCable) ? thisComp.CableOut().GraphProps.layer : thisComp.GraphProps.layer;
+                int layer = (thisComp._f39a2_) ? thisComp._f399e_().GraphProps.layer : thisComp.GraphProps.layer;
                 if (layer < 0 || layer > 0xff || (DrawingLayers.Layers[layer] != null && !DrawingLayers.Layers[layer].editable)) {
                     remove = true;
                 }

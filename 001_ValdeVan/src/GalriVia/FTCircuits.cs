@@ -216,7 +216,7 @@ namespace GalriVia
 			////////////////////////////////////////////
 			// fill the controller field format
 			////////////////////////////////////////////
-			SharedResources.PLCDesignationInfo pdi = null;
+			SharedResources._c19f_ pdi = null;
 			// PLC designation info for the circuit as a whole; a text box with its own
 			// controller_info gets its own info further down.
 			pdi = SharedResources.GetPLCDesignationInfo(ref_circ, prj);
@@ -297,7 +297,7 @@ namespace GalriVia
                     {
                         if (comp.CableBundle == null)
                         {
-                            comp.CableBundle = new FTComponent.ComponentCableInfo();
+                            comp.CableBundle = new FTComponent._c1c7_();
                         }
 
                         // cables2 starts as the set of cables that should be in the bundle; each
@@ -305,12 +305,12 @@ namespace GalriVia
                         Hashtable cables2 = (Hashtable)cableref[comp.ID];
                         // changed_cables refers to the same list as CableBundle.cables, so
                         // additions and removals apply to the bundle itself.
-                        List<FTComponent.ComponentCableInfo.CableInfo> changed_cables = comp.CableBundle.cables;
-                        List<FTComponent.ComponentCableInfo.CableInfo> del_cab
-                            = new List<FTComponent.ComponentCableInfo.CableInfo>();
+                        List<FTComponent._c1c7_._c1c8_> changed_cables = comp.CableBundle.cables;
+                        List<FTComponent._c1c7_._c1c8_> del_cab
+                            = new List<FTComponent._c1c7_._c1c8_>();
 						// Removals are only recorded in del_cab inside this loop, because the list
 						// being walked must not change during enumeration.
-						foreach (FTComponent.ComponentCableInfo.CableInfo cable_info in comp.CableBundle.cables)
+						foreach (FTComponent._c1c7_._c1c8_ cable_info in comp.CableBundle.cables)
                         {
                             // A stored ID that is no longer in the bundle set is looked up again
                             // by its designation through the original name reference, in case the
@@ -386,7 +386,7 @@ namespace GalriVia
                         {
                             foreach (FTComponent c in cables2.Values)
                             {
-                                FTComponent.ComponentCableInfo.CableInfo ci = new FTComponent.ComponentCableInfo.CableInfo();
+                                FTComponent._c1c7_._c1c8_ ci = new FTComponent._c1c7_._c1c8_();
                                 ci.cable_id = c.ID;
                                 FTCircuit cir = (FTCircuit)object_table[-c.ID];
 
@@ -395,7 +395,7 @@ namespace GalriVia
                                 drg_param_wires_updated = changed = true;
                             }
                         }
-						foreach (FTComponent.ComponentCableInfo.CableInfo ci in del_cab)
+						foreach (FTComponent._c1c7_._c1c8_ ci in del_cab)
                         {
                             changed_cables.Remove(ci);
                             drg_param_wires_updated = changed = true;
@@ -461,14 +461,14 @@ namespace GalriVia
                     {
                         if (comp.TerminalStrip == null)
                         {
-                            comp.TerminalStrip = new FTComponent.ComponentTerminalStripInfo();
+                            comp.TerminalStrip = new FTComponent._c1c2_();
                         }
 
                         Dictionary<long, FTComponent> terminals2 = terminalref.ContainsKey(comp.ID)
                             ? terminalref[comp.ID] : null;
 						// Every entry is marked deleted first; only entries matched to a current
 						// terminal are cleared again.
-						foreach (FTComponent.ComponentTerminalStripInfo.TerminalInfo ti in comp.TerminalStrip.terminals)
+						foreach (FTComponent._c1c2_._c1c3_ ti in comp.TerminalStrip.terminals)
                         {
                             try
                             {
@@ -547,7 +547,7 @@ namespace GalriVia
 								int idx = comp.TerminalStrip.FindTerminalIndex(terminal_comp.Terminal);
                                 if (idx >= 0)
                                 {
-                                    FTComponent.ComponentTerminalStripInfo.TerminalInfo ti
+                                    FTComponent._c1c2_._c1c3_ ti
                                         = comp.TerminalStrip.terminals[idx];
 									ti.terminal_id = terminal_comp.ID;
                                     FTCircuit terminalcirc = (FTCircuit)object_table[-terminal_comp.ID];
@@ -1539,7 +1539,7 @@ namespace GalriVia
 							if (conts != null 
 								&& conts.Length > 0)
                             {
-								SharedResources.PLCDesignationInfo pdi2 = pdi;
+								SharedResources._c19f_ pdi2 = pdi;
 								if (comp.GraphProps.text_box.controller_info != null)
 								{
 									pdi2 = SharedResources.GetPLCDesignationInfo(comp, ref_circ, prj);

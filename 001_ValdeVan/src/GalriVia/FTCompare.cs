@@ -1071,7 +1071,7 @@ namespace GalriVia
 	{
 	    try
 	    {
-		if (c1.LogicalState != c2.LogicalState || c1.DKI.designation != c2.DKI.designation)
+		if (c1.DKI.part_nr != c2.DKI.part_nr || c1.DKI.description != c2.DKI.description)
 		    return false;
 		if (c1.UserAttributes != null)
 		{

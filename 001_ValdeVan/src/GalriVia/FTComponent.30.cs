@@ -63,9 +63,6 @@ namespace GalriVia
         /// <summary>The equipment entry of the symbol specification for this symbol, or null.</summary>
         public object GetALIsPressureSensorEquipmentInfo() { return _f3a3c_ != null && _f3a3c_._f3966_ ? SharedResources.SymbolSpecification[_f3a3c_._f52a_.ToUpper()] : null; }
 
-        /// <summary>Release state of a drawing (FTCircuit.Status); the preview of a project shows approved pages.</summary>
-        public enum ObjectStatus { None, Approved }
-
         private string m_designation;
         private bool _connected;
         /// <summary>Mirroring is kept as flip (not as scale) when a group is refit.</summary>

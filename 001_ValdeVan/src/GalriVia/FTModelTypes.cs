@@ -62,9 +62,23 @@ namespace GalriVia
         /// </summary>
         public string _f3e45_
         {
-            get { return connectors; }
+            // The reader stores a missing attribute as "", which is no connector list.
+            get { return string.IsNullOrEmpty(connectors) ? null : connectors; }
             set { connectors = value; }
         }
+
+        /// <summary>The switching elements (contacts) of the symbol, listed in the switching tables of the components that
+        /// carry the same designation (FTCircuit.UpdateSwitchingTables); the symbol file reader of this version fills none.</summary>
+        public List<SymbolSpecElement> elements = new List<SymbolSpecElement>();
+    }
+
+    /// <summary>One switching element of a symbol: its type and the 1-based numbers of its pins.</summary>
+    public class SymbolSpecElement
+    {
+        public string type;
+        public string pin1;
+        public string pin2;
+        public string pin3;
     }
 
     /// <summary>A symbol that another symbol requires at one of its connectors.</summary>

@@ -36,7 +36,12 @@ namespace GalriVia
             // FTCircuit.33.cs CreateTriConComp makes its tri connectors as _e164_.
             TriConnector = _e164_, COMP_TRICON = _e164_,
             // _c1e0_/FTConnector/FTCircuit.17 make groups as _e166_.
-            ComponentGroup = _e166_
+            ComponentGroup = _e166_,
+            // FTCircuit.9.cs skips "Drawing" objects where its twin FTCircuit.8.cs skips type 0; FTCircuit.26.cs Graph
+            // handles "BINARY_SIGNAL" by the junction styles that FTComponent.6.cs gives the _e164_ tri connectors.
+            Drawing = NA, BINARY_SIGNAL = _e164_,
+            // 004 _c95_.8.cs makes its dimensions as _e16c_ (FTCircuits.cs updates their values).
+            Dimension = _e16c_
         };
 
         public enum _c2f4_ {

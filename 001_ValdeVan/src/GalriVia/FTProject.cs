@@ -795,8 +795,8 @@ namespace GalriVia
                 string attribute_list = System.Environment.NewLine;
                 try {
                     if (_f4384_ != null) {
-                        foreach (ValdeVan.FluidTools.FlexList.Base._f4384_.ProductCriterion criterion in _f4384_._f6071_) {
-                            attribute_list = attribute_list + "  " + SharedResources.TransProg(criterion._f5dcb_) + System.Environment.NewLine;
+                        foreach (ValdeVan.FluidTools.FlexList.Base._f4384_.ProductCriterion criterion in _f4384_.ProductCriteria) {
+                            attribute_list = attribute_list + "  " + SharedResources.TransProg(criterion.Attribute) + System.Environment.NewLine;
                         }
                     }
                 }
@@ -2100,12 +2100,14 @@ namespace GalriVia
 
                         // comp_deps maps a component ID to the IDs it depends on, such as cable
                         // extension cables, cable wires, terminals and voltage supply sources. It
-                        // is searched below to a depth of 10.
+                        // is searched below to a depth of 10. Cable extensions are the objects
+                        // with cable-bundle data (_e16b_), voltage supplies those with terminal
+                        // data (_e165_); a list whose scope is _ec2_ shows the current drawing only.
                         System.Collections.Generic.Dictionary<long, System.Collections.Generic.List<long>> comp_deps = new System.Collections.Generic.Dictionary<long, System.Collections.Generic.List<long>>();
                         System.Collections.Generic.Dictionary<long, long> cab_comp_ID_dict = new System.Collections.Generic.Dictionary<long, long>();
                         foreach (FTCircuit circ in _f4377_) {
                             foreach (FTComponent comp in circ.Components) {
-                                if (comp._f358f_ == FTObject.ObjectType.CableExtension && comp._e16b_ != null && comp._e16b_.cables != null) {
+                                if (comp._f358f_ == FTObject.ObjectType._e16b_ && comp._e16b_ != null && comp._e16b_.cables != null) {
                                     if (!comp_deps.ContainsKey(comp.ID))
                                         comp_deps[comp.ID] = new System.Collections.Generic.List<long>(comp._e16b_.cables.Count);
                                     System.Collections.Generic.List<long> cond_deps = comp_deps[comp.ID];
@@ -2151,7 +2153,7 @@ namespace GalriVia
                                         }
                                     }
                                 }
-                                if (comp._f358f_ == FTObject.ObjectType.VoltageSupply && comp._e165_ != null) {
+                                if (comp._f358f_ == FTObject.ObjectType._e165_ && comp._e165_ != null) {
                                     if (comp._e165_._f34ff_._f110e_ > 0 || comp._e165_._f34fe_._f110e_ > 0) {
                                         if (!comp_deps.ContainsKey(comp.ID))
                                             comp_deps[comp.ID] = new System.Collections.Generic.List<long>(2);
@@ -2187,7 +2189,7 @@ namespace GalriVia
                                             // Here changed_circ is used without a null check. A
                                             // null value is caught by the outer try, and the whole
                                             // result is then cut short.
-                                            if (comp.GraphProps.text_box.ConnectionList._f2ea3_._f2e6c_ == FTCircuit._c16f_._f2e6b_._f2e6d_ && circ.ID == changed_circ.ID) {
+                                            if (comp.GraphProps.text_box.ConnectionList._f2ea3_._f2e6c_ == FTCircuit._c16f_._f2e6b_._ec2_ && circ.ID == changed_circ.ID) {
                                                 ID_circs[circ.ID] = true;
                                                 break;
                                             }
@@ -2200,7 +2202,7 @@ namespace GalriVia
                                             else { ID_circs[circ.ID] = true; break; }
                                         }
                                         else if (comp.GraphProps.text_box.CableList != null) {
-                                            if (comp.GraphProps.text_box.CableList._f2ea2_._f2e6c_ == FTCircuit._c16f_._f2e6b_._f2e6d_ && circ.ID == changed_circ.ID) {
+                                            if (comp.GraphProps.text_box.CableList._f2ea2_._f2e6c_ == FTCircuit._c16f_._f2e6b_._ec2_ && circ.ID == changed_circ.ID) {
                                                 ID_circs[circ.ID] = true;
                                                 break;
                                             }
@@ -2213,7 +2215,7 @@ namespace GalriVia
                                             else { ID_circs[circ.ID] = true; break; }
                                         }
                                         else if (comp.GraphProps.text_box._f3688_ != null) {
-                                            if (comp.GraphProps.text_box._f3688_._f2e64_._f2e6c_ == FTCircuit._c16f_._f2e6b_._f2e6d_ && circ.ID == changed_circ.ID) {
+                                            if (comp.GraphProps.text_box._f3688_._f2e64_._f2e6c_ == FTCircuit._c16f_._f2e6b_._ec2_ && circ.ID == changed_circ.ID) {
                                                 ID_circs[circ.ID] = true;
                                                 break;
                                             }
@@ -2241,7 +2243,7 @@ namespace GalriVia
                                                 }
                                             }
                                         }
-                                        if (comp._f358f_ == FTObject.ObjectType.CableExtension && comp._e16b_ != null) {
+                                        if (comp._f358f_ == FTObject.ObjectType._e16b_ && comp._e16b_ != null) {
                                             foreach (FTComponent._c1c7_._c1c8_ coas in comp._e16b_.cables) {
                                                 // comp_deps[comp.ID] throws if it is missing, and
                                                 // the surrounding try swallows that error.
@@ -3233,7 +3235,7 @@ namespace GalriVia
                                         }
                                     }
                                 }
-                                else if (comp._f358f_ == FTObject.ObjectType.VoltageSupply && comp._e165_ != null && !string.IsNullOrEmpty(comp._e165_._f1080_)) {
+                                else if (comp._f358f_ == FTObject.ObjectType._e165_ && comp._e165_ != null && !string.IsNullOrEmpty(comp._e165_._f1080_)) {
                                     FTCircuit comp_circ;
                                     FTComponent glob_comp = _f2026_(comp._e165_._f1080_, out comp_circ);
                                     if (glob_comp != null && comp_circ == glob_circ) {

@@ -8,7 +8,7 @@ using System.Text.RegularExpressions;
 
 namespace GalriVia
 {
-    public class FTTreeNode : IEnumerable
+    public partial class FTTreeNode : IEnumerable
     {
         /// <summary>
         /// Orders nodes by display text, ignoring case.

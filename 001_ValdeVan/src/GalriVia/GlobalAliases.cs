@@ -65,3 +65,6 @@ global using _c22b_ = GalriVia.TextMeasure;
 global using _c240_ = GalriVia.RegistryHelper;
 global using _c142_ = GalriVia.FTComponent._c1ca_._c142_;
 global using HatchingOutline = GalriVia.HatchingSymbol;
+global using ExtentD = GalriVia.SizeD;
+global using RelatedTerminalComparer = GalriVia.FTCircuit._c180_;
+global using TableLinkInfo = GalriVia.FTCircuit._c16b_;

@@ -3029,7 +3029,7 @@ namespace GalriVia
                     if (ImageBufferCache.ContainsKey(bytes.Length))
                     {
                         foreach (_c1a1_ buf in ImageBufferCache[bytes.Length])
-                            if (bytes.Length == buf._f3471_ && FTCompare._f407f_(bytes, buf.file_name))
+                            if (bytes.Length == buf._f3471_ && FTCompare.ArrayFileEqual(bytes, buf.file_name))
                                 return buf;
                     }
                 }

@@ -161,15 +161,16 @@ namespace GalriVia
                 {
                     int n = preview_prj.__circuits__.AllCircuits.Count;
 
-                    // With exactly one circuit it is drawn whatever its hide, exclude or status
-                    // flags are. The filter below applies only to multi-circuit projects.
+                    // With exactly one circuit it is drawn whatever its flags are. The filter below
+                    // (the circuits the converter leaves out, _c148_._f2bb2_) applies only to
+                    // multi-circuit projects.
                     if (n == 1) foreach (FTCircuit circuit in preview_prj.__circuits__) return circuit.GetBitmap(g, w, h, 0, force_width, 0, bw);
                     else if (n > 1)
                     {
                         n = 0;
                         List<FTCircuit> list = new List<FTCircuit>();
                         foreach (FTCircuit circuit in preview_prj.__circuits__)
-                            if (!circuit.Hide && !circuit.Excluded && circuit.Status == FTComponent.ObjectStatus.Approved)
+                            if (!circuit._f2db1_ && !circuit._f2daf_)
                             {
                                 RectangleD extent = circuit.GetRealExtent();
                                 if (extent.Width > 10)

@@ -26,23 +26,8 @@ namespace GalriVia
 
         private void _f4a6f_(FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle frameStyle) { WriteFrameStyle(frameStyle); }
 
-        /// <summary>Writes the required symbols of a component as the reader _f4947_ reads them back.</summary>
-        private void _f49e1_(List<_c225_> requirements)
-        {
-            foreach (_c225_ requirement in requirements)
-            {
-                _f48db_(_f46a1_);
-                if (!string.IsNullOrEmpty(requirement._f52a_))
-                    _f48d8_(_f4736_, requirement._f52a_);
-                _f48d8_(_f4715_, requirement.symbol ?? "");
-                _f48d8_(_f4696_, requirement.connector ?? "");
-                if (requirement.count != 1)
-                    _f48b1_(_f4698_, requirement.count);
-                if (!string.IsNullOrEmpty(requirement._f3e41_))
-                    _f48d8_(_f4699_, requirement._f3e41_);
-                output.WriteEndElement();
-            }
-        }
+        /// <summary>The symbols a component needs (XMLInOut.30.cs), as the reader _f4947_ reads them back.</summary>
+        private void _f49e1_(List<_c225_> requirements) { exportSymbolCompatibilities(requirements); }
 
         /// <summary>Texts of the language tables keep a line break as the two characters \n.</summary>
         private static string _f499a_(string text)

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Threading;
+using System.Xml;
 
 namespace GalriVia
 {
@@ -44,6 +45,56 @@ namespace GalriVia
                 }
             }
             return result;
+        }
+
+        /// <summary>Objects of clipboard data given as text (XMLInOut.12.cs).</summary>
+        public Dictionary<string, FTCircuit._c162_<FTComponent>> _f4b00_(double new_basic_scale, string clip_data) { return XMLReadClipboardComponents(new_basic_scale, clip_data); }
+
+        /// <summary>
+        /// Writes a symbol string table (lang_sym.xml) as ReadLanguageStrings reads it back: one text
+        /// element per id with one attribute per language (line breaks as the two characters \n).
+        /// Returns false when the file cannot be written.
+        /// </summary>
+        public bool _f4995_(string filename, List<string> ids, string[] langs, Dictionary<string, SharedResources._c19e_> texts)
+        {
+            if (filename == null || ids == null || langs == null)
+                return false;
+            XmlWriterSettings settings = new XmlWriterSettings();
+            settings.Indent = true;
+            try
+            {
+                using (output = XmlWriter.Create(filename, settings))
+                {
+                    output.WriteStartDocument();
+                    _f48db_(_f46ba_);
+                    _f48db_(_f463a_);
+                    _f48d8_(_f463c_, string.Join(",", langs));
+                    foreach (string id in ids)
+                    {
+                        _f48db_(_f468f_);
+                        _f48d8_(_f46f6_, id);
+                        foreach (string lang in langs)
+                        {
+                            string text;
+                            if (texts != null && texts.ContainsKey(lang) && texts[lang].TryGetValue(id, out text) && text != null)
+                                _f48d8_(lang, text.Replace("\n", "\\n"));
+                        }
+                        output.WriteEndElement();
+                    }
+                    output.WriteEndElement();
+                    output.WriteEndElement();
+                    output.WriteEndDocument();
+                }
+                return true;
+            }
+            catch
+            {
+            }
+            finally
+            {
+                output = null;
+            }
+            return false;
         }
 
         /// <summary>The drawings of a folder tree as a project tree (XMLInOut.12.cs).</summary>

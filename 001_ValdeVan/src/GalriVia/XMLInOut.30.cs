@@ -5,9 +5,10 @@ using System.Xml;
 
 namespace GalriVia
 {
-    // The part-number mapping and symbol specification readers, moved out of XMLInOut.8.cs (the rest
-    // of that file, the catalogue exporters, stays out of the build: nothing calls them and they
-    // need types no file has); the main window reads the mapping and the specifications at start.
+    // The part-number mapping and symbol specification readers and the symbol specification writer,
+    // moved out of XMLInOut.8.cs (the rest of that file, catalogue exporters and
+    // readers of another version, stays out of the build: nothing calls them and they need types no
+    // file has); the main window reads the mapping and the specifications at start.
     public partial class XMLInOut
     {
         public string extractPartsFromFTXMLZipFile(string zip_file, string folder_path)
@@ -666,13 +667,190 @@ namespace GalriVia
             return specs;
         }
 
-        // The attribute readers under the names these two readers use.
+        public bool exportNonFTCatalogStatements(string filename)
+        {
+            try
+            {
+                XmlWriterSettings settings = new XmlWriterSettings();
+                settings.Indent = true;
+
+                output = XmlWriter.Create(filename, settings);
+
+                output.WriteStartDocument();
+
+                output.WriteStartElement(FTCOMPONENT_NON_FTCATALOG_TOP_ELEMENT_NAME);
+
+                output.WriteStartElement(FTCOMPONENT_SYMBOLS_TOP_ELEMENT_NAME);
+                WriteAttrib(FTCOMPONENT_SYMBOLS_FORMAT_ATTRIB_NAME, FTCOMPONENT_SYMBOLS_NFPAX_FORMAT_ATTRIB_NAME);
+
+                foreach (string key in SharedResources.SymbolSpecification.Keys)
+                {
+                    output.WriteStartElement(FTCOMPONENT_SYMBOLS_MAIN_ELEMENT_NAME);
+
+                    SymbolFileSpec spec = SharedResources.SymbolSpecification[key];
+
+                    WriteAttrib(FTCOMPONENT_NAME_ATTRIB_NAME, key);
+
+                    // NFPA_and_LS writes no attribute, which matches the reader's default.
+                    if (spec.designating_system == FTComponent.DesignatingSystem.Electric)
+                        WriteOptionalAttrib(FTCOMPONENT_DESIG_SYSTEM_ATTRIB_NAME, "E");
+                    else if (spec.designating_system == FTComponent.DesignatingSystem.UserDefined)
+                        WriteOptionalAttrib(FTCOMPONENT_DESIG_SYSTEM_ATTRIB_NAME, "A");
+
+                    WriteOptionalAttrib(FTCOMPONENT_CONFIG_PARAMETERS_ATTRIB_NAME, spec.config_params);
+                    WriteOptionalAttrib(FTCOMPONENT_DESIGNATION_ATTRIB_NAME, spec.designation);
+
+                    // NW is the reader's default, so it is written only when different.
+                    if (spec.designation_position != DesignationPos.NW)
+                        WriteDesigPosAttrib(FTCOMPONENT_DESIGNATION_POSITION_ATTRIB_NAME, spec.designation_position);
+
+                    WriteOptionalAttrib("connectors", spec.connectors);
+
+                    // False is the reader's default, so the attribute is written only when true.
+                    if (spec.baseplate_dependent)
+                        WriteBoolAttrib(FTCOMPONENT_BASEPLATE_DEPENDENT_ATTRIB_NAME, spec.baseplate_dependent);
+
+                    output.WriteEndElement();
+                }
+
+                output.WriteEndElement();
+
+
+                {
+                    // Rules are written after the symbols group because the reader ignores rules
+                    // for symbols it has not yet seen.
+                    output.WriteStartElement(FTCOMPONENT_SYMBOLS_TOP_ELEMENT_NAME);
+                    WriteAttrib(FTCOMPONENT_SYMBOLS_FORMAT_ATTRIB_NAME, FTCOMPONENT_RULES_NFPAX_FORMAT_ATTRIB_NAME);
+
+                    foreach (var key in SharedResources.SymbolSpecification.Keys)
+                    {
+                        SymbolFileSpec spec = SharedResources.SymbolSpecification[key];
+
+                        if (spec.requirements != null && spec.requirements.Count > 0)
+                        {
+                            output.WriteStartElement(FTCOMPONENT_SYMBOLS_MAIN_ELEMENT_NAME);
+                            WriteAttrib(FTCOMPONENT_NAME_ATTRIB_NAME, key);
+
+                            exportSymbolCompatibilities(spec.requirements);
+
+                            output.WriteEndElement();
+                        }
+                    }
+
+                    output.WriteEndElement();
+                }
+
+
+                {
+                    output.WriteStartElement(FTCOMPONENT_SYMBOLS_TOP_ELEMENT_NAME);
+                    WriteAttrib(FTCOMPONENT_SYMBOLS_FORMAT_ATTRIB_NAME, FTCOMPONENT_COLORS_NFPAX_FORMAT_ATTRIB_NAME);
+
+                    foreach (var key in SharedResources.SymbolSpecification.Keys)
+                    {
+                        SymbolFileSpec spec = SharedResources.SymbolSpecification[key];
+
+                        if (spec.baseplate_color_assignments != null && spec.baseplate_color_assignments.Count > 0)
+                        {
+                            output.WriteStartElement(FTCOMPONENT_COLORS_TOP_ELEMENT_NAME);
+                            // The symbol name is lower-cased here and upper-cased again by the
+                            // reader.
+                            WriteAttrib(FTCOMPONENT_SYMBOLS_FORMAT_ATTRIB_NAME, key.ToLower());
+
+                            foreach (var color_spec in spec.baseplate_color_assignments)
+                            {
+                                output.WriteStartElement(FTCOMPONENT_COLORS_COLOR_TOP_ELEMENT_NAME);
+
+                                WriteAttrib(FTCOMPONENT_SYMBOLS_FORMAT_ATTRIB_NAME, color_spec.type);
+                                WriteOptionalAttrib(FTCOMPONENT_COLOR_PIN1_ATTRIB_NAME, color_spec.pin1);
+                                WriteOptionalAttrib(FTCOMPONENT_COLOR_PIN2_ATTRIB_NAME, color_spec.pin2);
+                                WriteOptionalAttrib(FTCOMPONENT_COLOR_PIN3_ATTRIB_NAME, color_spec.pin3);
+
+                                output.WriteEndElement();
+                            }
+
+                            output.WriteEndElement();
+                        }
+                    }
+
+                    output.WriteEndElement();
+                }
+
+                {
+                    // Only the symbol name of each mapping is written. Variants are not part of
+                    // this group.
+                    output.WriteStartElement(FTCOMPONENT_SYMBOLS_TOP_ELEMENT_NAME);
+                    WriteAttrib(FTCOMPONENT_SYMBOLS_FORMAT_ATTRIB_NAME, "part-number-mapping");
+
+                    foreach (string key in SharedResources.PartNoRemapping.Keys)
+                    {
+                        output.WriteStartElement("mapping");
+
+                        WriteAttrib(FTCATALOG_ATTRIB_VALUE, key);
+                        WriteOptionalAttrib(FTCATALOG_START_ATTRIB_VALUE, SharedResources.PartNoRemapping[key].SymbolName);
+
+                        output.WriteEndElement();
+                    }
+
+                    output.WriteEndElement();
+                }
+
+                output.WriteEndElement();
+
+                output.WriteEndDocument();
+
+                output.Flush();
+                output.Close();
+
+                return true;
+            }
+            catch
+            {
+            }
+            return false;
+        }
+
+        private void exportSymbolCompatibilities(List<Requirement> requirements)
+        {
+            try
+            {
+                if (requirements == null) return;
+
+                foreach (Requirement req in requirements)
+                {
+                    output.WriteStartElement(FTCOMPONENT_COMPATIBLE_PRODUCT_TOP_ELEMENT_NAME);
+
+                    WriteAttrib(FTCOMPONENT_CONFIG_PARAMETERS_ATTRIB_NAME, req.config_params);
+
+                    WriteAttrib(FTCOMPONENT_NAME_ATTRIB_NAME, req.symbol);
+                    WriteAttrib(FTCOMPONENT_CONNECTOR_ATTRIB_NAME, req.connector);
+
+                    // 1 is the reader's default, so it is written only for other counts.
+                    if (req.count != 1)
+                        WriteIntAttrib(FTCOMPONENT_QUANTITY_ATTRIB_NAME, req.count);
+
+                    if (!string.IsNullOrEmpty(req.side))
+                        WriteAttrib(FTCOMPONENT_SIDE_ATTRIB_NAME, req.side);
+
+                    output.WriteEndElement();
+                }
+            }
+            catch { }
+        }
+
+        // The attribute readers and writers under the names these readers and the writer use.
         private string GetStringAttrib(string internal_name, string default_value) { return _f48e3_(internal_name, default_value); }
         private int GetIntAttrib(string internal_name, int default_value) { return _f48ff_(internal_name, default_value); }
         private bool GetBoolAttrib(string internal_name, bool default_value) { return _f4908_(internal_name, default_value); }
         private DesignationPos GetDesigPosAttrib(string internal_name, DesignationPos default_value) { return _f4907_(internal_name, default_value); }
         private void skipUnknownStatement() { _f2c27_(); }
         private bool OpenInput(string filename) { return _f48a8_(filename); }
+        private bool WriteAttrib(string internal_name, string value) { return _f48d8_(internal_name, value); }
+        private bool WriteIntAttrib(string internal_name, int value) { return _f48b1_(internal_name, value); }
+        private bool WriteBoolAttrib(string internal_name, bool value) { return _f48ae_(internal_name, value); }
+        private bool WriteOptionalAttrib(string internal_name, string value) { return _f48d9_(internal_name, value); }
+        private bool WriteDesigPosAttrib(string internal_name, DesignationPos value) { return _f48ac_(internal_name, value); }
+        /// <summary>Writes the symbol specification document (domain-kb.xml) that XMLReadSymbolSpecs reads.</summary>
+        public bool _f49e0_(string filename) { return exportNonFTCatalogStatements(filename); }
 
         /// <summary>Unpacks a data archive into a folder of the same name (or null).</summary>
         public string _f49d8_(string zip_file, string folder_path) { return extractPartsFromFTXMLZipFile(zip_file, folder_path); }
@@ -684,6 +862,7 @@ namespace GalriVia
         // the contact images per symbol and the part-number mapping. Taken from the format's
         // vocabulary (stat_str) where it names the same datum; the four it has no entry for are
         // spelled from their constant names.
+        private static string FTCOMPONENT_NON_FTCATALOG_TOP_ELEMENT_NAME { get { return _f46ba_; } }
         private static string FTCOMPONENT_SYMBOLS_TOP_ELEMENT_NAME { get { return _f46c1_; } }
         private static string FTCOMPONENT_SYMBOLS_FORMAT_ATTRIB_NAME { get { return _f469d_; } }
         private static string FTCOMPONENT_SYMBOLS_NFPAX_FORMAT_ATTRIB_NAME { get { return _f469f_; } }
@@ -691,13 +870,14 @@ namespace GalriVia
         private static string FTCOMPONENT_NAME_ATTRIB_NAME { get { return _f4715_; } }
         private static string FTCOMPONENT_DESIG_SYSTEM_ATTRIB_NAME { get { return _f472f_; } }
         private static string FTCOMPONENT_DESIGN_SYSTEM_ATTRIB_NAME { get { return _f472f_; } }
-        private static string FTCOMPONENT_CONFIG_PARAMETERS_ATTRIB_NAME { get { return _f469e_; } }
+        private static string FTCOMPONENT_CONFIG_PARAMETERS_ATTRIB_NAME { get { return _f4736_; } }
         private static string FTCOMPONENT_DESIGNATION_ATTRIB_NAME { get { return _f4725_; } }
         private static string FTCOMPONENT_DESIGNATION_POSITION_ATTRIB_NAME { get { return _f4735_; } }
         private static string FTCOMPONENT_RULES_NFPAX_FORMAT_ATTRIB_NAME { get { return _f46a0_; } }
         private static string FTCOMPONENT_COMPATIBLE_PRODUCT_TOP_ELEMENT_NAME { get { return _f46a1_; } }
         private static string FTCOMPONENT_CONNECTOR_ATTRIB_NAME { get { return _f4696_; } }
         private static string FTCOMPONENT_QUANTITY_ATTRIB_NAME { get { return _f4698_; } }
+        private static string FTCOMPONENT_SIDE_ATTRIB_NAME { get { return _f4699_; } }
         private static string FTCOMPONENT_COLORS_NFPAX_FORMAT_ATTRIB_NAME { get { return _f46a2_; } }
         private static string FTCOMPONENT_COLORS_TOP_ELEMENT_NAME { get { return _f46a4_; } }
         private static string FTCOMPONENT_COLORS_COLOR_TOP_ELEMENT_NAME { get { return _f46a3_; } }
@@ -707,7 +887,6 @@ namespace GalriVia
         private static string FTCATALOG_ATTRIB_VALUE { get { return _f4723_; } }
         private static string FTCATALOG_START_ATTRIB_VALUE { get { return _f4724_; } }
         private const string FTCOMPONENT_BASEPLATE_DEPENDENT_ATTRIB_NAME = "baseplate-dependent";
-        private const string FTCOMPONENT_SIDE_ATTRIB_NAME = "side";
         private const string FTCOMPONENT_SYMBOLCOLORS_FORMAT_ATTRIB_NAME = "symbol-colors";
         private const string FTCOMPONENT_SYMBOLCOLORS_CHOOSE_TOP_NAME = "symbol-color";
         private const string FTCOMPONENT_SYMBOLCOLORS_GLOBALID_ATTRIB_NAME = "global-id";

@@ -365,7 +365,7 @@ namespace GalriVia
                         _f48ae_(_f476c_, component._f127b_);
                     }
 
-                    if (component._f358f_ == FTObject.ObjectType._e164_ && component.GraphProps._f22f3_ != FTComponent.ComponentGraphics.FTSwitch.SwitchPath.NA)
+                    if (component._f358f_ == FTObject.ObjectType._e164_ && component.GraphProps._f22f3_ != FTComponent.ComponentGraphics.TriConStyle.Undefined)
                     {
                         _f48b6_(_f4677_, component.GraphProps._f22f3_);
                     }

@@ -65,7 +65,7 @@ namespace GalriVia
 
         public static string GetCurrentUserId()
         {
-            return _c234_._f4034_(WindowsIdentity.GetCurrent().User.ToString());
+            return HashHelper.ToMd5Hex(WindowsIdentity.GetCurrent().User.ToString());
         }
 
         public static bool IsProcessRunningInSession(string process_name)

@@ -37,5 +37,21 @@ namespace FTControls
         public bool ShowMarkers { get; set; }
         [System.ComponentModel.Browsable(false)]
         public bool ShowTicks { get; set; }
+
+        // Names the drawing window's InitializeComponent uses.
+        /// <summary>The divider positions (Stops).</summary>
+        [System.ComponentModel.Browsable(false)]
+        public double[] Dividers { get { return Stops; } set { Stops = value; } }
+        /// <summary>The divider texts (StopTexts).</summary>
+        [System.ComponentModel.Browsable(false)]
+        public string[] DividerLabels { get { return StopTexts; } set { StopTexts = value; } }
+        /// <summary>
+        /// Scale and numbers along the strip: this splitter always draws its section texts, so
+        /// these only keep the designer's setting.
+        /// </summary>
+        [System.ComponentModel.Browsable(false)]
+        public bool ShowScale { get; set; }
+        [System.ComponentModel.Browsable(false)]
+        public bool ShowNumbers { get; set; }
     }
 }

@@ -5,6 +5,8 @@ using System.Xml.Linq;
 using System.Drawing.Drawing2D;
 using System.Drawing;
 
+using GObject = FT_FunctionDiagram._c32e_;
+
 namespace FT_FunctionDiagram
 {
     class DiagramSignal : GObject

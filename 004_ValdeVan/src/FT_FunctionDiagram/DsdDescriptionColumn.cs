@@ -4,9 +4,11 @@ using System.Drawing;
 using System.Linq;
 using System.Xml.Linq;
 
+using GObject = FT_FunctionDiagram._c32e_;
+
 namespace FT_FunctionDiagram
 {
-	class DsdDescriptionColumn : STARTUP_NAMESPACE.GObject
+	class DsdDescriptionColumn : GObject
 	{
 		public DsdDescriptionColumn(bool initWithDefaultValues)
 		{
@@ -42,11 +44,11 @@ namespace FT_FunctionDiagram
 				for(i = 0; i < n - numberOfTextBoxes; ++i)
 				{
 					t = new DsdTextBox();
-					t.Create(STARTUP_NAMESPACE.GObject.TYPE_TEXTBOX, true);
+					t.Create(GObject.TYPE_TEXTBOX, true);
 					t.SetHeight(this.GetHeight());
-					t.SetFont(STARTUP_NAMESPACE.GObject.SHARED_RESOURCES.GetFont("Arial", 16f, System.Drawing.FontStyle.Regular));
+					t.SetFont(GObject.SHARED_RESOURCES.GetFont("Arial", 16f, System.Drawing.FontStyle.Regular));
 					t.SetPadding(2);
-					t.SetTextFlags(STARTUP_NAMESPACE.GObject.ALIGN_LEFT | STARTUP_NAMESPACE.GObject.ALIGN_VCENTER);
+					t.SetTextFlags(GObject.ALIGN_LEFT | GObject.ALIGN_VCENTER);
 					Add(t);
 				}
 			}
@@ -55,7 +57,7 @@ namespace FT_FunctionDiagram
 				// too many text boxes (user has lowered the value for # text boxes in the settings dialog)
 				for(i = numberOfTextBoxes - 1; i >= n; --i)
 				{
-					STARTUP_NAMESPACE.GObject c = GetSubObject(i);
+					GObject c = GetSubObject(i);
 					GetSubObjects().RemoveAt(i);
 					if(c != null)
 						c.Delete_GObject();

@@ -3,9 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 
+using GObject = FT_FunctionDiagram._c32e_;
+
 namespace FT_FunctionDiagram
 {
-	class DsdRow : STARTUP_NAMESPACE.GObject
+	class DsdRow : GObject
 	{
 		// contructor takes an optional 'initWithDefaultValues' flag in case values are to be read from xml file instead
 		public DsdRow(bool initWithDefaultValues)
@@ -30,7 +32,7 @@ namespace FT_FunctionDiagram
 		public override void Delete_GObject()
 		{
 			// While this flag is set, nothing is deleted and no rows are moved.
-			if(STARTUP_NAMESPACE.GObject.suppressDeleteNotification)
+			if(GObject.suppressDeleteNotification)
 				return; // must be Undo or Redo operation
 
 			if(GetDescriptionColumn() != null)
@@ -81,8 +83,8 @@ namespace FT_FunctionDiagram
 		// applies the height as given here to its child objects
 		public override void SetHeight(double h)
 		{
-			STARTUP_NAMESPACE.GObject descriptionColumn = GetDescriptionColumn();
-			STARTUP_NAMESPACE.GObject diagramColumn = GetDiagramColumn();
+			GObject descriptionColumn = GetDescriptionColumn();
+			GObject diagramColumn = GetDiagramColumn();
 			if(descriptionColumn != null)
 				descriptionColumn.SetHeight(h);
 			if(diagramColumn != null)
@@ -163,7 +165,7 @@ namespace FT_FunctionDiagram
 		// this function reads the following formatted information:
 		// <description-column></description-column>
 		// <diagram-column> ... </diagram-column>
-		public int Read(XElement node, Dsd dsd, ref int lastId, Dictionary<int, STARTUP_NAMESPACE.GObject> objectOfId, int fileVersion)
+		public int Read(XElement node, Dsd dsd, ref int lastId, Dictionary<int, GObject> objectOfId, int fileVersion)
 		{
 			// read object header
 			Read(node); // much code replaced by this base-class function

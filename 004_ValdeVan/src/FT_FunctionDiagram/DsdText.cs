@@ -5,6 +5,8 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using System.Xml.Linq;
 
+using GObject = FT_FunctionDiagram._c32e_;
+
 namespace FT_FunctionDiagram
 {
     /// <summary>

@@ -601,7 +601,7 @@ namespace FluidTools
 
 				try
 				{
-					_ca1_ dlg = new _ca1_( ParentWnd, _fdac_, objects, db_entries);
+					PropertyDialog dlg = new PropertyDialog( ParentWnd, _fdac_, objects, db_entries);
 
 					// OK records one undo entry here and one in each other circuit that the dialog
 					// changed. Cancel or an exception rolls back the command started by _f2fb2_.

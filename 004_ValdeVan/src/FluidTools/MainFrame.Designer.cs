@@ -1123,11 +1123,13 @@ namespace FluidTools
 			// 
 			this.MenuItemCut.Name = "MenuItemCut";
 			this.MenuItemCut.Text = "~MenuItemCut";
+			this.MenuItemCut.Click += new System.EventHandler(this._f15ff_);
 			// 
 			// MenuItemCopy
 			// 
 			this.MenuItemCopy.Name = "MenuItemCopy";
 			this.MenuItemCopy.Text = "~MenuItemCopy";
+			this.MenuItemCopy.Click += new System.EventHandler(this._f143d_);
 			// 
 			// MenuItemPaste
 			// 
@@ -1149,6 +1151,7 @@ namespace FluidTools
 			// 
 			this.MenuItemSelectAll.Name = "MenuItemSelectAll";
 			this.MenuItemSelectAll.Text = "~MenuItemSelectAll";
+			this.MenuItemSelectAll.Click += new System.EventHandler(this._f1600_);
 			// 
 			// toolStripSeparatorGroup
 			// 
@@ -1158,16 +1161,19 @@ namespace FluidTools
 			// 
 			this.MenuItemGroup.Name = "MenuItemGroup";
 			this.MenuItemGroup.Text = "~MenuItemGroup";
+			this.MenuItemGroup.Click += new System.EventHandler(this._f1df9_);
 			// 
 			// MenuItemUngroup
 			// 
 			this.MenuItemUngroup.Name = "MenuItemUngroup";
 			this.MenuItemUngroup.Text = "~MenuItemUngroup";
+			this.MenuItemUngroup.Click += new System.EventHandler(this._f1dfa_);
 			// 
 			// MenuItemCreateMacro
 			// 
 			this.MenuItemCreateMacro.Name = "MenuItemCreateMacro";
 			this.MenuItemCreateMacro.Text = "~MenuItemCreateMacro";
+			this.MenuItemCreateMacro.Click += new System.EventHandler(this._f1dfb_);
 			// 
 			// MenuItemEditList
 			// 
@@ -1283,16 +1289,19 @@ namespace FluidTools
 			// 
 			this.MenuItemAlignLeft.Name = "MenuItemAlignLeft";
 			this.MenuItemAlignLeft.Text = "~MenuItemAlignLeft";
+			this.MenuItemAlignLeft.Click += new System.EventHandler(this._f1df3_);
 			// 
 			// MenuItemAlignHCenter
 			// 
 			this.MenuItemAlignHCenter.Name = "MenuItemAlignHCenter";
 			this.MenuItemAlignHCenter.Text = "~MenuItemAlignHCenter";
+			this.MenuItemAlignHCenter.Click += new System.EventHandler(this._f1df4_);
 			// 
 			// MenuItemAlignRight
 			// 
 			this.MenuItemAlignRight.Name = "MenuItemAlignRight";
 			this.MenuItemAlignRight.Text = "~MenuItemAlignRight";
+			this.MenuItemAlignRight.Click += new System.EventHandler(this._f1df5_);
 			// 
 			// toolStripSeparatorAlignV
 			// 
@@ -1302,16 +1311,19 @@ namespace FluidTools
 			// 
 			this.MenuItemAlignTop.Name = "MenuItemAlignTop";
 			this.MenuItemAlignTop.Text = "~MenuItemAlignTop";
+			this.MenuItemAlignTop.Click += new System.EventHandler(this._f1df6_);
 			// 
 			// MenuItemAlignVCenter
 			// 
 			this.MenuItemAlignVCenter.Name = "MenuItemAlignVCenter";
 			this.MenuItemAlignVCenter.Text = "~MenuItemAlignVCenter";
+			this.MenuItemAlignVCenter.Click += new System.EventHandler(this._f1df7_);
 			// 
 			// MenuItemAlignBottom
 			// 
 			this.MenuItemAlignBottom.Name = "MenuItemAlignBottom";
 			this.MenuItemAlignBottom.Text = "~MenuItemAlignBottom";
+			this.MenuItemAlignBottom.Click += new System.EventHandler(this._f1df8_);
 			// 
 			// MenuItemRotate90
 			// 
@@ -1340,11 +1352,13 @@ namespace FluidTools
 			// 
 			this.MenuItemMirrorHorizontally.Name = "MenuItemMirrorHorizontally";
 			this.MenuItemMirrorHorizontally.Text = "~MenuItemMirrorHorizontally";
+			this.MenuItemMirrorHorizontally.Click += new System.EventHandler(this._f1e46_);
 			// 
 			// MenuItemMirrorVertically
 			// 
 			this.MenuItemMirrorVertically.Name = "MenuItemMirrorVertically";
 			this.MenuItemMirrorVertically.Text = "~MenuItemMirrorVertically";
+			this.MenuItemMirrorVertically.Click += new System.EventHandler(this._f1e47_);
 			// 
 			// MenuItemTransformOptions
 			// 

@@ -17,10 +17,33 @@ namespace FluidTools
 		/// </summary>
 		private const string _f1a2a_ = FluidDrawAppSetting;
 		/// <summary>
+		/// The ribbon and its status bar, when the ribbon user interface is on (SetupRibbon reads it in).
+		/// </summary>
+		public RibbonAndStatusBar _f1a54_;
+		/// <summary>
+		/// The knowledge base (compat.kb) the start loads; the drawings, readers and writers are made with it.
+		/// </summary>
+		public GalriVia.FTKB _f132f_ { get { return KnowledgeBase; } set { KnowledgeBase = value; } }
+		/// <summary>
+		/// The program version, written into the drawings and projects as the version of the program that saved them.
+		/// </summary>
+		public string _f1a2e_ { get { return Application.ProductVersion; } }
+		/// <summary>
 		/// The user's customized ribbon file (MigrateRibbonConfig writes it, ReadRibbonDefinition prefers it); its file
 		/// name also names the built-in definition resource.
 		/// </summary>
 		private static string _f1a30_ { get { return menuconfigname; } }
+		/// <summary>
+		/// Edit menu Cut: cuts the active drawing's selection.
+		/// </summary>
+		private void _f15ff_(object sender, EventArgs e)
+		{
+			if (_f1aca_ != null && _f1aca_._fdac_ != null)
+			{
+				_f1d14_(_f1aca_._fdac_);
+				_f1aeb_();
+			}
+		}
 		/// <summary>
 		/// Cuts the drawing's selection: copies it to the clipboard (_f1d32_), then deletes it (_f1d17_); both skip
 		/// read-only drawings.

@@ -9,6 +9,7 @@ using System.Text;
 using System.Windows.Forms;
 using GalriVia;
 using ValdeVan.FluidTools.Config.Base.Options;
+using PropertyDialogController = FluidTools._ca3_;
 
 namespace FluidTools
 {
@@ -1032,7 +1033,7 @@ namespace FluidTools
                                 if (display_attrib_list != null)
                                 {
                                     List<FTCircuit._c164_> defaults = circ.FindCircuitAutoAttributeDisplay(prj);
-                                    foreach (PropertyDialogController.AutoAttrib attrib_item in display_attrib_list)
+                                    foreach (PropertyDialogController._c94_ attrib_item in display_attrib_list)
                                     {
                                         FTCircuit._c164_ ad_item_found = null;
                                         FTComponent.ComponentAttribute display_attrib = comp.DKI._f3a08_(attrib_item._f2d_);
@@ -1885,7 +1886,7 @@ namespace FluidTools
                                     if (display_attrib_list != null)
                                     {
                                         List<FTCircuit._c164_> defaults = circ.FindCircuitAutoAttributeDisplay(prj);
-                                        foreach (PropertyDialogController.AutoAttrib attrib_item in display_attrib_list)
+                                        foreach (PropertyDialogController._c94_ attrib_item in display_attrib_list)
                                         {
                                             FTCircuit._c164_ ad_item_found = null;
                                             FTComponent.ComponentAttribute display_attrib = line.DKI._f3a08_(attrib_item._f2d_);

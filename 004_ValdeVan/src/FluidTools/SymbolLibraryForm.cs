@@ -16,7 +16,7 @@ using DevExpress.Utils;
 
 namespace FluidTools
 {
-	public partial class _ca5_ : Form
+	public partial class SymbolLibraryForm : Form
 	{
 		/// <summary>
 		/// Applies symbol specification updates from upd_path in two stages. First a single

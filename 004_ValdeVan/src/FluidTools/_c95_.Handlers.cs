@@ -2,6 +2,8 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 
+using GalriVia;
+
 namespace FluidTools
 {
 	/// <summary>
@@ -11,6 +13,14 @@ namespace FluidTools
 	/// </summary>
 	public partial class _c95_
 	{
+		// Fields and helpers under the names the paint handler (_c95_.4.cs) reads them by; each is the one member of its
+		// type: the drawing, the edit mode, the drawing step, the drawing cache, and the cursor setter.
+		private FTCircuit circuit { get { return _fdac_; } set { _fdac_ = value; } }
+		private EditMode editMode { get { return _fdbf_; } set { _fdbf_ = value; } }
+		private _fdc1_ drawStep { get { return _fdc7_; } set { _fdc7_ = value; } }
+		private GalriVia._c1d2_ global_drawing_cache { get { return _fea4_; } }
+		private void SetPanelCursor(Cursor cursor) { _fe97_(cursor); }
+
 		// The two tool tips under the designer's names.
 		private ToolTip toolTip1 { get { return _f11ef_; } set { _f11ef_ = value; } }
 		private ToolTip toolTip2 { get { return _f11f0_; } set { _f11f0_ = value; } }

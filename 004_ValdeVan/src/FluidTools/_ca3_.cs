@@ -27,7 +27,7 @@ namespace FluidTools
 	/// </summary>
 	class _ca3_ : _cca_
 	{
-		_ca1_ parent;
+		PropertyDialog parent;
 
 		Button terminatorPropertiesButton;
 		
@@ -50,7 +50,7 @@ namespace FluidTools
 		public Font font;
 		public string FontNameDefault = SharedResources._f339e_;
 
-		public _ca3_(_ca1_ form)
+		public _ca3_(PropertyDialog form)
 		{
 			parent = form;
 			mainFrame = form._f23f_;

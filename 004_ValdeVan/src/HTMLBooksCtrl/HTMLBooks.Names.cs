@@ -1,5 +1,21 @@
 namespace HTMLBooksCtrl
 {
+    public partial class HTMLBooks
+    {
+        /// <summary>The books tree, for the named subclasses.</summary>
+        protected System.Windows.Forms.TreeView BooksTree => HTMLTreeView;
+
+        /// <summary>Shows or hides the search row (text box and button).</summary>
+        protected void SetSearchRowVisible(bool visible)
+        {
+            SearchTextBox.Visible = visible;
+            searchButton.Visible = visible;
+        }
+
+        /// <summary>Whether the search row is shown.</summary>
+        protected bool SearchRowVisible => SearchTextBox.Visible;
+    }
+
     /// <summary>
     /// The help books tree (HTMLBooks) under the name the drawing view keeps it by
     /// (field type of the drawing window).
@@ -15,15 +31,15 @@ namespace HTMLBooksCtrl
         /// <summary>Check boxes in front of the book nodes.</summary>
         public bool ShowCheckBoxes
         {
-            get => HTMLTreeView.CheckBoxes;
-            set => HTMLTreeView.CheckBoxes = value;
+            get => BooksTree.CheckBoxes;
+            set => BooksTree.CheckBoxes = value;
         }
 
         /// <summary>The search row (text box and button) above the tree.</summary>
         public bool ShowSearchBox
         {
-            get => SearchTextBox.Visible;
-            set { SearchTextBox.Visible = value; searchButton.Visible = value; }
+            get => SearchRowVisible;
+            set => SetSearchRowVisible(value);
         }
 
         /// <summary>Expand the book nodes when the tree is filled.</summary>

@@ -98,16 +98,29 @@ namespace GalriVia.ListAndTables
 
         public bool CollectReferences()
         {
-            Hashtable attributeReferences;
             try
             {
-                // The attribute references output is not kept; only the tree, the table and the
-                // circuit map are stored.
-                return FTCircuit.GetReferencesForComponentsWithExpressionsRecursively(
-                    m_CurrentCircuit, m_CurrentProject,
-                    out m_ReferenceTree, out m_ReferenceHashtable,
-                    out attributeReferences, out m_ComponentCircuits,
-                    true /*re-read because the cached information is not sufficient*/);
+                // The references of the project and the current circuit, collected as the other
+                // link resolver of the program does (FTCircuit.ResolveComponents), with the
+                // component-to-circuit map of the project. A circuit outside any project keeps
+                // the table and tree of that circuit alone.
+                if (m_CurrentProject != null)
+                {
+                    m_CurrentProject.CollectReferences(m_CurrentCircuit, out m_ReferenceTree, out m_ReferenceHashtable,
+                        true, true, true, true, true, false, false, true, false);
+                    m_ComponentCircuits = m_CurrentProject.GetComponentCircuits();
+                }
+                else if (m_CurrentCircuit != null)
+                {
+                    m_ReferenceHashtable = new FTObject._c1a8_();
+                    m_ReferenceTree = FTTreeNode.AddCircuitReferences(m_CurrentCircuit, null, "", m_ReferenceHashtable,
+                        new FTProject.ReferenceTree(SharedResources.TransProg("~AttributeTree"), 0, null, null),
+                        true, true, true, true, true, true, false, false, null, false);
+                    m_ComponentCircuits = new Dictionary<long, FTCircuit>();
+                    foreach (FTComponent comp in m_CurrentCircuit.Components)
+                        m_ComponentCircuits[comp.ID] = m_CurrentCircuit;
+                }
+                return m_ReferenceHashtable != null;
             }
             catch (Exception)
             {

@@ -555,7 +555,8 @@ namespace ValdeVan.FluidTools.DrawingFrame.Base
 
                 foreach (var cell in this.TitleBlock.Table.Cells)
                 {
-                    if (cell.IsUserEditable)
+                    // The user-editable cells of a title block are its attribute-link cells.
+                    if (cell.IsLink)
                     {
                         // A cell's content is used as both the attribute name and the attribute
                         // value. Cells whose content is not a non-empty string are ignored.
@@ -2119,10 +2120,10 @@ namespace ValdeVan.FluidTools.DrawingFrame.Base
 
                 // Alignment is computed within the inner border using the table size in
                 // millimetres.
-                tlPt.X = this.TitleBlock.HAlign.CalcTopLeftX(this.InnerBorderTopLeft.X, this.InnerBorderBottomRight.X, this.TitleBlock.Table.WidthInMM);
-                tlPt.Y = this.TitleBlock.VAlign.CalcTopLeftY(this.InnerBorderTopLeft.Y, this.InnerBorderBottomRight.Y, this.TitleBlock.Table.HeightInMM);
+                tlPt.X = this.TitleBlock.HAlign.CalcTopLeftX(this.InnerBorderTopLeft.X, this.InnerBorderBottomRight.X, this.TitleBlock.Table.Width);
+                tlPt.Y = this.TitleBlock.VAlign.CalcTopLeftY(this.InnerBorderTopLeft.Y, this.InnerBorderBottomRight.Y, this.TitleBlock.Table.Height);
 
-                return new GalriVia.RectangleD(tlPt.X, tlPt.Y, this.TitleBlock.Table.WidthInMM, this.TitleBlock.Table.HeightInMM);
+                return new GalriVia.RectangleD(tlPt.X, tlPt.Y, this.TitleBlock.Table.Width, this.TitleBlock.Table.Height);
             }
             catch (Exception ex)
             {

@@ -127,7 +127,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public IContentTranslator Translator
         {
-            get { return _translator ?? (_translator = ContentTranslator.Instance); }
+            get { return _translator ?? (_translator = GalriVia.ListAndTables.ContentTranslatorFactory.GetTranslator((GalriVia.FTProject)null)); }
             set 
             { 
                 _translator = value; 

@@ -2,7 +2,10 @@ using System;
 using System.Windows.Forms;
 using System.ComponentModel;
 using ValdeVan.FluidTools.FlexList.Base;
+using ValdeVan.FluidTools.FlexList.Base.ListSupport;
 using GalriVia;
+using Numberer = ValdeVan.FluidTools.FlexList.Base.IFlexListNumberer;
+using NumericNumberer = ValdeVan.FluidTools.FlexList.Base.ListSupport.SimpleNumberer;
 
 namespace ValdeVan.FluidTools.FlexList.Controls
 {
@@ -16,7 +19,12 @@ namespace ValdeVan.FluidTools.FlexList.Controls
 		/// </summary>
 		[Browsable(false)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public  Numberer				Numberer { get { return radioButtonAlpha.Checked ? _alphaNumberer : _numericNumberer; } }
+		public  Numberer				Numberer { get { return radioButtonAlpha.Checked ? _alphaNumberer : (Numberer)_numericNumberer; } }
+
+		/// <summary>The numberer chosen in the dialog, under the name the position-number control reads.</summary>
+		[Browsable(false)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public  Numberer				_f605a_ { get { return Numberer; } }
 
 		/// <summary>
 		/// Numberer for alphabetic layout
@@ -25,7 +33,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls
 		/// <summary>
 		/// Numberer for numeric layout
 		/// </summary>
-		NumericNumberer					_numericNumberer= new NumericNumberer {StartNumber = 10, StepWidth = 10};
+		NumericNumberer					_numericNumberer= new NumericNumberer {IntegerOffset = 10, IntegerIncrement = 10};
 
 		/// <summary>
 		/// Set while UpdateView copies the numberer into the controls, so that their change
@@ -171,7 +179,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls
 			{
 				// NumericUpDown limits the value to the range 1 to 1000000, so the cast to int
 				// cannot overflow.
-				_numericNumberer.StartNumber= (int)numericUpDownNumericStartNumber.Value;
+				_numericNumberer.IntegerOffset= (int)numericUpDownNumericStartNumber.Value;
 				UpdatePreview();
 			}
 			catch (Exception)
@@ -200,7 +208,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls
 				return;
 			try
 			{
-				_numericNumberer.StepWidth= (int)numericUpDownNumericStep.Value;
+				_numericNumberer.IntegerIncrement= (int)numericUpDownNumericStep.Value;
 				UpdatePreview();
 			}
 			catch (Exception)
@@ -220,11 +228,11 @@ namespace ValdeVan.FluidTools.FlexList.Controls
 				// Turning it off stores 0, meaning no padding.
 				if (checkBoxZeroPadding.Checked)
 				{
-					_numericNumberer.PadDigits = (int)numericUpDownNumericPad.Value;
+					_numericNumberer.IntegerMinimumWidth = (int)numericUpDownNumericPad.Value;
 				}
 				else
 				{
-					_numericNumberer.PadDigits = 0;
+					_numericNumberer.IntegerMinimumWidth = 0;
 				}
 				UpdatePreview();
 			}
@@ -244,12 +252,12 @@ namespace ValdeVan.FluidTools.FlexList.Controls
 				// Clearing it runs the check box handler, which also disables this control.
 				if (numericUpDownNumericPad.Value == 0)
 				{
-					_numericNumberer.PadDigits = 0;
+					_numericNumberer.IntegerMinimumWidth = 0;
 					checkBoxZeroPadding.Checked = false;
 				}
 				else
 				{
-					_numericNumberer.PadDigits = (int)numericUpDownNumericPad.Value;
+					_numericNumberer.IntegerMinimumWidth = (int)numericUpDownNumericPad.Value;
 				}
 				UpdatePreview();
 			}
@@ -284,14 +292,14 @@ namespace ValdeVan.FluidTools.FlexList.Controls
 				if (_numericNumberer != null)
 				{
 					textBoxNumericPrefix.Text = _numericNumberer.Prefix;
-					numericUpDownNumericStartNumber.Value = _numericNumberer.StartNumber;
+					numericUpDownNumericStartNumber.Value = _numericNumberer.IntegerOffset;
 					textBoxNumericPostfix.Text = _numericNumberer.Postfix;
-					numericUpDownNumericStep.Value = _numericNumberer.StepWidth;
+					numericUpDownNumericStep.Value = _numericNumberer.IntegerIncrement;
 					
-					if (_numericNumberer.PadDigits > 0)
+					if (_numericNumberer.IntegerMinimumWidth > 0)
 					{
 						checkBoxZeroPadding.Checked = true;
-						numericUpDownNumericPad.Value = _numericNumberer.PadDigits;
+						numericUpDownNumericPad.Value = _numericNumberer.IntegerMinimumWidth;
 						numericUpDownNumericPad.Enabled = true;
 					}
 					else
@@ -315,9 +323,9 @@ namespace ValdeVan.FluidTools.FlexList.Controls
 			// Both previews are refreshed so the disabled group also shows its current sequence
 			// when the user switches modes.
 			if (_alphaNumberer != null)
-				textBoxAlphaPreview.Text = _alphaNumberer.CreateNumber();
+				textBoxAlphaPreview.Text = _alphaNumberer.Example();
 			if (_numericNumberer != null)
-				textBoxNumericPreview.Text = _numericNumberer.CreateNumber();
+				textBoxNumericPreview.Text = _numericNumberer.Example();
 		}
 
 

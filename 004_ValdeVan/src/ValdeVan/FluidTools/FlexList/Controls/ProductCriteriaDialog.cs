@@ -16,6 +16,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls
     using SourceGrid.Cells.Editors;
     using SourceGrid.Cells.Views;
     using SourceGrid.Selection;
+    using DevAge.ComponentModel;
 
     using Button = System.Windows.Forms.Button;
     using Cell = SourceGrid.Cells.Cell;
@@ -26,6 +27,42 @@ namespace ValdeVan.FluidTools.FlexList.Controls
 
     public class ProductCriteriaDialog : Form
     {
+        /// <summary>The edited provider under the name the position-number control reads.</summary>
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public StaticPosNoProvider _f61bc_ { get { return this.Criterions; } }
+
+        /// <summary>
+        /// Moves a criterion one place: the criteria of the two columns change places (with their
+        /// mandatory flags and widths).
+        /// </summary>
+        internal static void SwapCriteria(StaticPosNoProvider provider, int column, int otherColumn)
+        {
+            ProductCriterion a = provider.GetProductCriterion(column);
+            ProductCriterion b = provider.GetProductCriterion(otherColumn);
+            if (a == null || b == null || column == otherColumn)
+            {
+                return;
+            }
+            provider.ChangeProductCriterionColumn(column, b);
+            provider.ChangeProductCriterionColumn(otherColumn, a);
+        }
+
+        /// <summary>
+        /// Marks the criterion of a column as mandatory or optional. False when the column holds
+        /// no criterion.
+        /// </summary>
+        internal static bool ChangeMandatoryState(StaticPosNoProvider provider, int column, bool mandatory)
+        {
+            ProductCriterion criterion = provider.GetProductCriterion(column);
+            if (criterion == null)
+            {
+                return false;
+            }
+            criterion.Required = mandatory;
+            provider.ChangeProductCriterionColumn(column, criterion);
+            return provider.IsRequiredProductCriterion(column) == mandatory;
+        }
+
         /// <summary>
         ///     The index of the grid column that shows the attribute of a criterion.
         /// </summary>
@@ -208,7 +245,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls
             {
                 // determine the new unused criteria
                 ProductCriterion criterionToAdd = this.GetUnusedCriterion();
-                this.Criterions.AddProductCriterion(criterionToAdd.LocalizationID, criterionToAdd.AttributeID, false, criterionToAdd.ColumnWidth);
+                this.Criterions.InsertProductCriterionColumn(criterionToAdd.Attribute, criterionToAdd.DefaultValueFormula, false, criterionToAdd.ColumnWidth);
                 this.UpdateView();
                 // The new criterion is appended last, so focus moves to the last grid row.
                 this.grid.Selection.Focus(new Position(this.grid.RowsCount - 1, AttributeColumn), true);
@@ -223,7 +260,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls
             List<ProductCriterion> usedCriterions = new List<ProductCriterion>();
             // Rows yields criterion ids in display order, which are resolved to criteria here to
             // compare against the available ones.
-            foreach (int i in this.Criterions.Rows)
+            foreach (int i in this.Criterions.ProductCriterionColumns)
             {
                 usedCriterions.Add(this.Criterions.GetProductCriterion(i));
             }
@@ -276,7 +313,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls
                 for (int i = selectedRows.Count - 1; i >= 0; i--)
                 {
                     int criterionId = this.GetCriterionIndexFromRow(selectedRows[i]);
-                    this.Criterions.RemoveProductCriterion(criterionId);
+                    this.Criterions.RemoveProductCriterionColumn(criterionId);
                 }
 
                 this.UpdateView();
@@ -335,7 +372,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls
                     // The neighbour id is read from the row above before any refresh, so the grid
                     // still shows the order that held before this click.
                     int otherCriterionId = this.GetCriterionIndexFromRow(selectedIndexes[i] - 1);
-                    this.Criterions.MoveColumn(movingCriterionId, otherCriterionId);
+                    SwapCriteria(this.Criterions, movingCriterionId, otherCriterionId);
                 }
 
                 this.UpdateView();
@@ -380,7 +417,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls
                 {
                     int movingCriterionId = this.GetCriterionIndexFromRow(selectedIndexes[i]);
                     int otherCriterionId = this.GetCriterionIndexFromRow(selectedIndexes[i] + 1);
-                    this.Criterions.MoveColumn(movingCriterionId, otherCriterionId);
+                    SwapCriteria(this.Criterions, movingCriterionId, otherCriterionId);
                 }
 
                 this.UpdateView();
@@ -502,15 +539,15 @@ namespace ValdeVan.FluidTools.FlexList.Controls
                     return;
                 }
 
-                this.grid.RowsCount += this.Criterions.Rows.Length;
+                this.grid.RowsCount += this.Criterions.ProductCriterionColumns.Length;
 
                 int i = this.grid.FixedRows;
-                for (int index = 0; index < this.Criterions.Rows.Length; index++)
+                for (int index = 0; index < this.Criterions.ProductCriterionColumns.Length; index++)
                 {
                     // Row heights are scaled after the rows are filled, so each refresh scales the
                     // fresh default heights once; scaling before AddColumnToGrid would be
                     // overwritten by the new cells.
-                    this.AddColumnToGrid(i++, this.Criterions.Rows[index]);
+                    this.AddColumnToGrid(i++, this.Criterions.ProductCriterionColumns[index]);
                 }
 
                 if (GalriVia.SharedResources.dpi_scale != 1)
@@ -571,7 +608,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls
 
                 foreach (ProductCriterion p in this.availableProductCriterions)
                 {
-                    string originalAttributeName = p.LocalizationID;
+                    string originalAttributeName = p.Attribute;
                     // A trailing space would not be visible in the drop-down, so such names are
                     // wrapped in quotes.
                     if (originalAttributeName.EndsWith(" "))
@@ -584,16 +621,16 @@ namespace ValdeVan.FluidTools.FlexList.Controls
                     // name instead of its ID
                     if (this.ContextTranslator != null)
                     {
-                        string translate = this.ContextTranslator.Translate(p.LocalizationID);
+                        string translate = this.ContextTranslator.Translate(p.Attribute);
                         // A suffix is added only when the translator actually changes the ID; for
                         // example, a translated text ID shows as "Length <Text ID>" in the
                         // translated form of the marker.
-                        if (!string.Equals(p.LocalizationID, translate, StringComparison.Ordinal))
+                        if (!string.Equals(p.Attribute, translate, StringComparison.Ordinal))
                         {
                             string name;
                             // IDs starting with "~" are marked as predefined attributes, all other
                             // IDs as text IDs.
-                            if (p.LocalizationID.StartsWith("~"))
+                            if (p.Attribute.StartsWith("~"))
                             {
                                 name = "~OptionPredefinedAttribute";
                             }
@@ -631,7 +668,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls
                 {
                     // The shown value must be an instance from the available list so the value
                     // mapping finds it; matching is by AttributeID only.
-                    if (p.AttributeID == criterion.AttributeID)
+                    if (p.DefaultValueFormula == criterion.DefaultValueFormula)
                     {
                         matchingCriterion = p;
                         break;
@@ -896,7 +933,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls
                 {
                     // When the provider rejects the mandatory change, the checkbox is flipped back
                     // so the grid keeps showing the stored state.
-                    if (!this.m_ParentControl.Criterions.ChangeCriterionMandatoryState(criterionId, (bool)currentCell.Value))
+                    if (!ProductCriteriaDialog.ChangeMandatoryState(this.m_ParentControl.Criterions, criterionId, (bool)currentCell.Value))
                     {
                         currentCell.Value = !(bool)currentCell.Value;
                     }
@@ -912,7 +949,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls
 
                     // Changing the attribute keeps the row's current mandatory flag.
                     bool isMandatory = this.m_ParentControl.Criterions.IsRequiredProductCriterion(criterionId);
-                    this.m_ParentControl.Criterions.ChangeCriterion(criterionId, newCriterion.LocalizationID, newCriterion.AttributeID, isMandatory, newCriterion.ColumnWidth);
+                    this.m_ParentControl.Criterions.ChangeProductCriterionColumn(criterionId, newCriterion.Attribute, newCriterion.DefaultValueFormula, isMandatory, newCriterion.ColumnWidth);
                 }
             }
             catch (Exception)

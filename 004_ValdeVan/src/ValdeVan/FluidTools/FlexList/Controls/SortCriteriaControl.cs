@@ -13,6 +13,9 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using SortCriterion = ValdeVan.FluidTools.FlexList.Base.FlexListSortInfo;
+using SortType = ValdeVan.FluidTools.FlexList.Base.FlexListSortParameters;
+using EditableMode = SourceGrid.Cells.Editors.EditableMode;
 
 namespace ValdeVan.FluidTools.FlexList.Controls
 {
@@ -66,6 +69,20 @@ namespace ValdeVan.FluidTools.FlexList.Controls
             SharedResources.TranslateControls(this);
             InitializeGrid();
             this.DoubleBuffered = true;
+        }
+
+        /// <summary>The sort criteria under the name the sorting dialog uses.</summary>
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public FlexListSortCriteriaList CriteriaList
+        {
+            get { return SortCriteria; }
+            set { SortCriteria = value; }
+        }
+
+        /// <summary>The column headings offered as sort columns (SetViewProperties).</summary>
+        public void SetExportColumnHeadings(IEnumerable<string> columnHeadings)
+        {
+            SetViewProperties(columnHeadings);
         }
 
         public void SetViewProperties(IEnumerable<string> viewColumns)

@@ -82,9 +82,9 @@ namespace ValdeVan.FluidTools.Plm.Base
 				return null;
 			}
 			try {
-				string ident = mappingNode.GetAttribute (XmlTags.Ident);
-				string type = mappingNode.GetAttribute (XmlTags.Type);
-				string ext = mappingNode.GetAttribute (XmlTags.Ext);
+				string ident = mappingNode.GetAttribute (XmlTags.Ident, null);
+				string type = mappingNode.GetAttribute (XmlTags.Type, null);
+				string ext = mappingNode.GetAttribute (XmlTags.Ext, null);
 
 				PlmMapping mapping = new PlmMapping (ident, type) {
 					Extension = ext,

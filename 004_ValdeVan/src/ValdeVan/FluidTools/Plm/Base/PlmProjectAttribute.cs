@@ -78,14 +78,14 @@ namespace ValdeVan.FluidTools.Plm.Base
 				return null;
 			}
 			try {
-				string name = node.GetAttribute (XmlTags.Name);
+				string name = node.GetAttribute (XmlTags.Name, null);
 
 				// The element's text is the XPath, matching SaveTo, which writes it as inner text
 				// rather than as an attribute.
 				string xpath = node.InnerText;
 				// Only presence matters: any non-null result counts as true, and the attribute
 				// text is not parsed. SaveTo writes "true" or leaves it out.
-				bool createOnFileDownload = node.GetAttribute (XmlTags.FdCreate) != null;
+				bool createOnFileDownload = node.GetAttribute (XmlTags.FdCreate, null) != null;
 				return new PlmProjectAttribute (name, xpath, createOnFileDownload);
 			} catch (Exception) {
 				// Just fall through

@@ -77,7 +77,7 @@ namespace ValdeVan.FluidTools.Plm.Base
 				var logfileNode = root.SelectSingleNode (path);
 				if (logfileNode != null) {
 					settings.LogFile = logfileNode.InnerText;
-					settings.AutoOpenLogFile = logfileNode.GetAttributeAsBool (XmlTags.AutoOpen, defaultValue: false);
+					settings.AutoOpenLogFile = logfileNode.GetAttributeAsBool (XmlTags.AutoOpen, defaultvalue: false);
 				}
 
 				string mappingPath = "./" + XmlTags.Mapping;

@@ -403,7 +403,7 @@ namespace ValdeVan.FluidTools.Table.Controls
                     ValdeVan.FluidTools.Table.Base.TextCell textCell = tableView._f6323_ as ValdeVan.FluidTools.Table.Base.TextCell;
                     if (textCell != null)
                     {
-                        if (textCell._f63b3_)
+                        if (textCell.ContainsValueReferences)
                         {
                             initialAttributeId = textCell.GetLinkReference(0);
                         }
@@ -632,7 +632,7 @@ namespace ValdeVan.FluidTools.Table.Controls
                     tableView.SwitchCellAttributeLinkState(tableView._f6323_.Position);
                     // A cell that has become a link loses its picture, so link and picture never
                     // share a cell.
-                    if (tableView._f6323_._f62be_ && tableView._f6323_.BackgroundImage != null)
+                    if (tableView._f6323_.IsLink && tableView._f6323_.BackgroundImage != null)
                     {
                         tableView.RemoveBackgroundImageAndChangeCellContent(tableView._f6323_.Position, null);
                     }
@@ -717,7 +717,7 @@ namespace ValdeVan.FluidTools.Table.Controls
                 }
 
                 checkBoxIsAttributeLink.Enabled = (tableView._f6323_ != null);
-                checkBoxIsAttributeLink.Checked = (tableView._f6323_ != null && tableView._f6323_._f62be_);
+                checkBoxIsAttributeLink.Checked = (tableView._f6323_ != null && tableView._f6323_.IsLink);
                 groupBoxPicture.Enabled = (tableView._f6323_ != null);
                 // Text ids can be picked only for a focused cell, and only when the translator
                 // reported a translation table at construction.
@@ -729,14 +729,14 @@ namespace ValdeVan.FluidTools.Table.Controls
                     
                     if (cell.BackgroundImage != null)
                     {
-                        textBoxCellContents.Text = cell.BackgroundImage._f62d7_;
+                        textBoxCellContents.Text = cell.BackgroundImage.SourcePath;
                         textBoxCellContents.ForeColor = Control.DefaultForeColor;
                         // Detaching needs a source path, so an embedded picture without one cannot
                         // be switched to a link. The path box is editable only for linked
                         // pictures.
-                        checkBoxEmbedPictureFile.Enabled = !String.IsNullOrEmpty(cell.BackgroundImage._f62d7_);
-                        checkBoxEmbedPictureFile.Checked = !cell.BackgroundImage._f62d6_;
-                        textBoxCellContents.Enabled = !cell.BackgroundImage._f62d6_;
+                        checkBoxEmbedPictureFile.Enabled = !String.IsNullOrEmpty(cell.BackgroundImage.SourcePath);
+                        checkBoxEmbedPictureFile.Checked = !cell.BackgroundImage.IsEmbedded;
+                        textBoxCellContents.Enabled = !cell.BackgroundImage.IsEmbedded;
                     }
                     else
                     {

@@ -354,7 +354,7 @@ namespace ValdeVan.FluidTools.Table.Controls
         {
             // The whole table is drawn when no clip range is set or _f6338_ returns false for it.
             // An empty table gives the range (0,0,0,0).
-            if (!m_ClipRangeSpecified || !table._f6338_(m_CellClipRange))
+            if (!m_ClipRangeSpecified || !table.IsValidRange(m_CellClipRange))
             {
                 m_RangeToDraw = new Range(0, 0,
                                           table.Rows.Count > 0 ? table.Rows.Count - 1 : 0,
@@ -403,8 +403,8 @@ namespace ValdeVan.FluidTools.Table.Controls
             double activeCellAdjust = 0;
             // The selection outline pen is also centred on cell edges, so half its width needs
             // room.
-            if (DrawSelection && table.Selection != null && !table.Selection.IsEmpty && (table.Selection._f6321_ != null))
-                activeCellAdjust = (double) table.Selection._f6321_.Width/2;
+            if (DrawSelection && table.Selection != null && !table.Selection.IsEmpty && (table.Selection.FocusPen != null))
+                activeCellAdjust = (double) table.Selection.FocusPen.Width/2;
 
             topBorderAdjust = Math.Max(topBorderValue, (int) Math.Floor(activeCellAdjust));
             leftBorderAdjust = Math.Max(leftBorderValue, (int) Math.Floor(activeCellAdjust));
@@ -442,7 +442,7 @@ namespace ValdeVan.FluidTools.Table.Controls
                 //
                 m_AdditionalColumnWidths = new double[table.Columns.Count];
 
-                for (int c = m_RangeToDraw._f5755_; c <= m_RangeToDraw.EndColumn; c++)
+                for (int c = m_RangeToDraw.StartColumn; c <= m_RangeToDraw.EndColumn; c++)
                 {
                     if (table.Columns._f62de_(c))
                     {
@@ -489,12 +489,12 @@ namespace ValdeVan.FluidTools.Table.Controls
                         //
                         for (int r = m_RangeToDraw.StartRow; r <= m_RangeToDraw.EndRow; r++)
                         {
-                            int c = side == _f424a_.Left ? m_RangeToDraw._f5755_ : m_RangeToDraw.EndColumn;
+                            int c = side == _f424a_.Left ? m_RangeToDraw.StartColumn : m_RangeToDraw.EndColumn;
                             CellBase cell = table.GetMainCell(r, c);
                             if (cell == null)
                                 continue;
 
-                            var borderSide = side == _f424a_.Left ? cell._f665e_.Left : cell._f665e_.Right;
+                            var borderSide = side == _f424a_.Left ? cell.Borders.Left : cell.Borders.Right;
 
                             float borderVal = borderSide.Thickness;
                             if (borderVal > ret)
@@ -505,14 +505,14 @@ namespace ValdeVan.FluidTools.Table.Controls
                     case _f424a_.Bottom:
                         // handle columns
                         //
-                        for (int c = m_RangeToDraw._f5755_; c <= m_RangeToDraw.EndColumn; c++)
+                        for (int c = m_RangeToDraw.StartColumn; c <= m_RangeToDraw.EndColumn; c++)
                         {
                             int r = side == _f424a_.Top ? m_RangeToDraw.StartRow : m_RangeToDraw.EndRow;
                             CellBase cell = table.GetMainCell(r, c);
                             if (cell == null)
                                 continue;
 
-                            var borderSide = side == _f424a_.Top ? cell._f665e_.Top : cell._f665e_.Bottom;
+                            var borderSide = side == _f424a_.Top ? cell.Borders.Top : cell.Borders.Bottom;
 
                             float borderVal = borderSide.Thickness;
                             if (borderVal > ret)
@@ -537,7 +537,7 @@ namespace ValdeVan.FluidTools.Table.Controls
         public void SetClipRange(Range partialRangeToDraw)
         {
             int startRow = partialRangeToDraw.StartRow < 0 ? 0 : partialRangeToDraw.StartRow;
-            int startCol = partialRangeToDraw._f5755_ < 0 ? 0 : partialRangeToDraw._f5755_;
+            int startCol = partialRangeToDraw.StartColumn < 0 ? 0 : partialRangeToDraw.StartColumn;
             int endRow = partialRangeToDraw.EndRow < 0 ? 0 : partialRangeToDraw.EndRow;
             int endCol = partialRangeToDraw.EndColumn < 0 ? 0 : partialRangeToDraw.EndColumn;
 
@@ -638,7 +638,7 @@ namespace ValdeVan.FluidTools.Table.Controls
         {
             // we delegate visiting this cell to its main cell
             //
-            InitializeBitmap(subCell._f857_);
+            InitializeBitmap(subCell.Table);
         }
 
         /// <summary>
@@ -647,7 +647,7 @@ namespace ValdeVan.FluidTools.Table.Controls
         /// </summary>
         public virtual void Visit(TextCell textCell)
         {
-            InitializeBitmap(textCell._f857_);
+            InitializeBitmap(textCell.Table);
 
             if (m_Graphics == null)
                 return;
@@ -753,7 +753,7 @@ namespace ValdeVan.FluidTools.Table.Controls
 
             using (Pen pen = new Pen(m_GridColor))
             {
-                foreach (CellBase cell in table._f6337_)
+                foreach (CellBase cell in table.AllMainCells)
                 {
                     RectangleF rect = CalculateCellRectangle(cell);
                     if (rect.IsEmpty)
@@ -774,7 +774,7 @@ namespace ValdeVan.FluidTools.Table.Controls
 
             // Each cell calls back into the matching Visit overload, which draws its background,
             // image, borders and text.
-            foreach (CellBase cell in table._f6337_)
+            foreach (CellBase cell in table.AllMainCells)
                 cell.Accept(this);
         }
 
@@ -791,12 +791,12 @@ namespace ValdeVan.FluidTools.Table.Controls
 
             // Draw semi-transparent selection cells
             //
-            using (Brush selectionBrush = new SolidBrush(table.Selection._f6322_))
+            using (Brush selectionBrush = new SolidBrush(table.Selection.SelectionBoxColor))
             {
                 foreach (CellBase cell in table.Selection.Cells)
                 {
-                    // The cell held in _f6323_ is left unfilled.
-                    if (cell == table.Selection._f6323_)
+                    // The focused cell is left unfilled.
+                    if (cell == table.Selection.FocusedCell)
                         continue;
 
                     RectangleF selectionRect = CalculateCellRectangle(cell);
@@ -809,9 +809,9 @@ namespace ValdeVan.FluidTools.Table.Controls
 
             // Draw the active cindicator if we have one and have been asked to do so 
             //
-            foreach (Range range in table.Selection._f6325_)
+            foreach (Range range in table.Selection.Ranges)
             {
-                if (table.Selection._f6321_ != null)
+                if (table.Selection.FocusPen != null)
                 {
                     RectangleF firstCellRect = CalculateCellRectangle(table.GetMainCell(range.Start));
                     if (firstCellRect.IsEmpty)
@@ -821,7 +821,7 @@ namespace ValdeVan.FluidTools.Table.Controls
                     if (lastCellRect.IsEmpty)
                         continue;
 
-                    m_Graphics.DrawRectangle(table.Selection._f6321_,
+                    m_Graphics.DrawRectangle(table.Selection.FocusPen,
                                              firstCellRect.Left, firstCellRect.Top,
                                              lastCellRect.Right - firstCellRect.Left,
                                              lastCellRect.Bottom - firstCellRect.Top);
@@ -842,7 +842,7 @@ namespace ValdeVan.FluidTools.Table.Controls
         {
             try
             {
-                if (m_Graphics == null || cell == null || cell._f857_ == null)
+                if (m_Graphics == null || cell == null || cell.Table == null)
                     return;
 
                 RectangleF bounds = CalculateCellRectangle(cell);
@@ -887,7 +887,7 @@ namespace ValdeVan.FluidTools.Table.Controls
         {
             try
             {
-                if (cell._f62be_)
+                if (cell.IsLink)
                     return false;
 
                 if (Translator == null)
@@ -913,10 +913,10 @@ namespace ValdeVan.FluidTools.Table.Controls
         {
             try
             {
-                if (m_Graphics == null || cell == null || cell._f857_ == null)
+                if (m_Graphics == null || cell == null || cell.Table == null)
                     return;
 
-                if (cell._f857_.ImageManager == null)
+                if (cell.Table.ImageManager == null)
                     return;
 
                 if (cell.BackgroundImage == null)
@@ -929,7 +929,7 @@ namespace ValdeVan.FluidTools.Table.Controls
                 // The image is requested at the truncated content size and disposed once drawn.
                 // Integer halves centre it: for content 100 wide and an image 32 wide, x is X + 50
                 // − 16.
-                using (Image image = cell._f857_.ImageManager.GetImage(cell.BackgroundImage,
+                using (Image image = cell.Table.ImageManager.GetImage(cell.BackgroundImage,
                                                                        new Size((int) contentRect.Width,
                                                                                 (int) contentRect.Height)))
                 {
@@ -950,7 +950,7 @@ namespace ValdeVan.FluidTools.Table.Controls
         {
             try
             {
-                if (m_Graphics == null || cell == null || cell._f857_ == null)
+                if (m_Graphics == null || cell == null || cell.Table == null)
                     return;
 
                 RectangleF cellRect = CalculateCellRectangle(cell);
@@ -962,83 +962,83 @@ namespace ValdeVan.FluidTools.Table.Controls
                 // A side is skipped only when the neighbour's facing border is strictly thicker,
                 // leaving the neighbour's line to stand. With equal thickness, both cells draw the
                 // line.
-                if (cell._f665e_._f62cc_)
+                if (cell.Borders.HasLeftBorder)
                 {
                     // Conflict resolution with left neighbour
                     //
                     bool shouldDrawBorder = false;
-                    if (cellPos.Column > 0 && cell._f857_ != null)
+                    if (cellPos.Column > 0 && cell.Table != null)
                     {
-                        CellBase neighbour = cell._f857_.GetMainCell(cellPos.Offset(0, -1));
-                        if (neighbour != null && neighbour._f665e_.Right.Thickness > cell._f665e_.Left.Thickness)
+                        CellBase neighbour = cell.Table.GetMainCell(cellPos.Offset(0, -1));
+                        if (neighbour != null && neighbour.Borders.Right.Thickness > cell.Borders.Left.Thickness)
                             shouldDrawBorder = true;
                     }
 
                     if (!shouldDrawBorder)
-                        using (Pen pen = new Pen(cell.GetEffectiveBorderColor(cell._f665e_.Left.Color),
-                                                 cell._f665e_.Left.Thickness))
+                        using (Pen pen = new Pen(cell.GetEffectiveBorderColor(cell.Borders.Left.Color),
+                                                 cell.Borders.Left.Thickness))
                             m_Graphics.DrawLine(pen, cellRect.Left, cellRect.Top, cellRect.Left,
                                                 cellRect.Top + cellRect.Height);
                 }
 
-                if (cell._f665e_._f62ce_)
+                if (cell.Borders.HasTopBorder)
                 {
                     // Conflict resolution with above neighbour
                     //
                     bool shouldDrawBorder = false;
-                    if (cellPos.Row > 0 && cell._f857_ != null)
+                    if (cellPos.Row > 0 && cell.Table != null)
                     {
-                        CellBase neighbour = cell._f857_.GetMainCell(cellPos.Offset(-1, 0));
-                        if (neighbour != null && neighbour._f665e_.Bottom.Thickness > cell._f665e_.Top.Thickness)
+                        CellBase neighbour = cell.Table.GetMainCell(cellPos.Offset(-1, 0));
+                        if (neighbour != null && neighbour.Borders.Bottom.Thickness > cell.Borders.Top.Thickness)
                             shouldDrawBorder = true;
                     }
 
                     if (!shouldDrawBorder)
-                        using (Pen pen = new Pen(cell.GetEffectiveBorderColor(cell._f665e_.Top.Color),
-                                                 cell._f665e_.Top.Thickness))
+                        using (Pen pen = new Pen(cell.GetEffectiveBorderColor(cell.Borders.Top.Color),
+                                                 cell.Borders.Top.Thickness))
                             m_Graphics.DrawLine(pen, cellRect.Left, cellRect.Top, cellRect.Left + cellRect.Width,
                                                 cellRect.Top);
                 }
 
-                if (cell._f665e_._f62cd_)
+                if (cell.Borders.HasRightBorder)
                 {
                     // Conflict resolution with right neighbour
                     //
                     bool shouldDrawBorder = false;
                     // The right neighbour sits in the column just past this cell's span, not
                     // simply the next column.
-                    if (cell._f857_ != null && cell._f857_.Columns._f62de_(cellPos.Column + cell.ColSpan))
+                    if (cell.Table != null && cell.Table.Columns._f62de_(cellPos.Column + cell.ColSpan))
                     {
-                        CellBase neighbour = cell._f857_.GetMainCell(cellPos.Offset(0, cell.ColSpan));
-                        if (neighbour != null && neighbour._f665e_.Left.Thickness > cell._f665e_.Right.Thickness)
+                        CellBase neighbour = cell.Table.GetMainCell(cellPos.Offset(0, cell.ColSpan));
+                        if (neighbour != null && neighbour.Borders.Left.Thickness > cell.Borders.Right.Thickness)
                             shouldDrawBorder = true;
                     }
 
                     if (!shouldDrawBorder)
-                        using (Pen pen = new Pen(cell.GetEffectiveBorderColor(cell._f665e_.Right.Color),
-                                                 cell._f665e_.Right.Thickness))
+                        using (Pen pen = new Pen(cell.GetEffectiveBorderColor(cell.Borders.Right.Color),
+                                                 cell.Borders.Right.Thickness))
                             m_Graphics.DrawLine(pen, cellRect.Left + cellRect.Width, cellRect.Top,
                                                 cellRect.Left + cellRect.Width,
                                                 cellRect.Top + cellRect.Height);
                 }
 
-                if (cell._f665e_._f62cf_)
+                if (cell.Borders.HasBottomBorder)
                 {
                     // Conflict resolution with below neighbour
                     //
                     bool shouldDrawBorder = false;
                     // The neighbour below is found at the row offset by _f85b_, past the cell's
                     // extent.
-                    if (cell._f857_ != null && cell._f857_.Rows._f6312_(cellPos.Row + cell._f85b_))
+                    if (cell.Table != null && cell.Table.Rows._f6312_(cellPos.Row + cell.RowSpan))
                     {
-                        CellBase neighbour = cell._f857_.GetMainCell(cellPos.Offset(cell._f85b_, 0));
-                        if (neighbour != null && neighbour._f665e_.Top.Thickness > cell._f665e_.Bottom.Thickness)
+                        CellBase neighbour = cell.Table.GetMainCell(cellPos.Offset(cell.RowSpan, 0));
+                        if (neighbour != null && neighbour.Borders.Top.Thickness > cell.Borders.Bottom.Thickness)
                             shouldDrawBorder = true;
                     }
 
                     if (!shouldDrawBorder)
-                        using (Pen pen = new Pen(cell.GetEffectiveBorderColor(cell._f665e_.Bottom.Color),
-                                                 cell._f665e_.Bottom.Thickness))
+                        using (Pen pen = new Pen(cell.GetEffectiveBorderColor(cell.Borders.Bottom.Color),
+                                                 cell.Borders.Bottom.Thickness))
                             m_Graphics.DrawLine(pen, cellRect.Left, cellRect.Top + cellRect.Height,
                                                 cellRect.Left + cellRect.Width, cellRect.Top + cellRect.Height);
                 }
@@ -1080,15 +1080,15 @@ namespace ValdeVan.FluidTools.Table.Controls
             if (!m_CellRectangles.ContainsKey(cellPos))
             {
                 if (m_ColumnPositions == null)
-                    m_ColumnPositions = CalculateColumnPositions(cell._f857_);
+                    m_ColumnPositions = CalculateColumnPositions(cell.Table);
 
                 if (m_RowPositions == null)
-                    m_RowPositions = CalculateRowPositions(cell._f857_);
+                    m_RowPositions = CalculateRowPositions(cell.Table);
 
                 // Position lists are indexed relative to the range start, while the additional
                 // width and height arrays are indexed by absolute column and row. With a range
                 // starting at column 2, a cell in column 4 reads m_ColumnPositions[2].
-                double x = m_ColumnPositions[cellPos.Column - m_RangeToDraw._f5755_];
+                double x = m_ColumnPositions[cellPos.Column - m_RangeToDraw.StartColumn];
                 double y = m_RowPositions[cellPos.Row - m_RangeToDraw.StartRow];
 
                 // calculate width and height
@@ -1096,14 +1096,14 @@ namespace ValdeVan.FluidTools.Table.Controls
                 double width = 0;
                 for (int l = cellPos.Column; l < cellPos.Column + cell.ColSpan; l++)
                 {
-                    width += cell._f857_.Columns[l].Width;
+                    width += cell.Table.Columns[l].Width;
                     width += m_AdditionalColumnWidths[l];
                 }
 
                 double height = 0;
-                for (int l = cellPos.Row; l < cellPos.Row + cell._f85b_; l++)
+                for (int l = cellPos.Row; l < cellPos.Row + cell.RowSpan; l++)
                 {
-                    height += cell._f857_.Rows[l].Height;
+                    height += cell.Table.Rows[l].Height;
                     height += m_AdditionalRowHeights[l];
                 }
 
@@ -1140,7 +1140,7 @@ namespace ValdeVan.FluidTools.Table.Controls
             List<double> columnPositions = new List<double>();
             double xPos = 0;
 
-            for (int c = m_RangeToDraw._f5755_; c <= m_RangeToDraw.EndColumn; c++)
+            for (int c = m_RangeToDraw.StartColumn; c <= m_RangeToDraw.EndColumn; c++)
             {
                 columnPositions.Add(xPos);
 

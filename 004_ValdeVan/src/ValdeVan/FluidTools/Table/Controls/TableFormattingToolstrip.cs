@@ -866,7 +866,7 @@ namespace ValdeVan.FluidTools.Table.Controls
                 }
                 if (e.ClickedItem.Name == toolStripMenuItemNoBorder.Name)
                 {
-                    m_SelectedBorder = BorderType.No;
+                    m_SelectedBorder = (BorderType)0; // no border: none of the border flags
                 }
                 if (e.ClickedItem.Name == toolStripMenuItemOuterBorder.Name)
                 {
@@ -962,7 +962,7 @@ namespace ValdeVan.FluidTools.Table.Controls
                 {
                     // We don't have to set the corresponding border style. It's simply done by
                     // the command.
-                    if (m_SelectedBorder != BorderType.No)
+                    if (m_SelectedBorder != (BorderType)0)
                     {
                         m_Editor.CommandManager.ExecuteCommand(AddBorderCommand.Create(m_Editor.Table, m_SelectedBorder,
                             CellBorder.Default.Color,
@@ -1000,9 +1000,9 @@ namespace ValdeVan.FluidTools.Table.Controls
             blockEventHandling = true;
         	try
         	{
-                if (m_Editor != null && m_Editor.Table != null && m_Editor.Table.Selection != null && m_Editor.Table.Selection.ActiveCell != null)
+                if (m_Editor != null && m_Editor.Table != null && m_Editor.Table.Selection != null && m_Editor.Table.Selection.FocusedCell != null)
                 {
-                    CellBase cell = m_Editor.Table.Selection.ActiveCell;
+                    CellBase cell = m_Editor.Table.Selection.FocusedCell;
                     // The effective style is used, not the cell's own settings, so the toolbar
                     // shows the style that actually applies to the cell.
                     CellStyle style = cell.GetEffectiveCellStyle();
@@ -1072,7 +1072,7 @@ namespace ValdeVan.FluidTools.Table.Controls
                 {
                     // The alignment is compared against lower-case names such as "left". Any other
                     // value leaves all three buttons unchecked.
-                    switch ((string)m_Editor.Table.Selection.ActiveCell.HorizontalAlignment)
+                    switch ((string)m_Editor.Table.Selection.FocusedCell.HorizontalAlignment)
                     {
                         case "left":
                             buttonAlignLeft.Checked = true;
@@ -1117,7 +1117,7 @@ namespace ValdeVan.FluidTools.Table.Controls
                 {
                     // The vertical alignment is matched against "top", "middle" and "bottom". Any
                     // other value clears all three buttons.
-                    switch((string)m_Editor.Table.Selection.ActiveCell.VerticalAlignment)
+                    switch((string)m_Editor.Table.Selection.FocusedCell.VerticalAlignment)
                     {
                         case "top":
                             buttonAlignTop.Checked = true;

@@ -23,14 +23,14 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
         /// </summary>
         public override bool Value
         {
-            get => m_Parameter?.value ?? base.Value;
+            get => m_Parameter?._f3e09_ ?? base.Value;
 
 			set 
 			{
 				if (m_Parameter == null) 
 					base.Value = value;
 				else
-					m_Parameter.value = value;
+					m_Parameter._f3e09_ = value;
 			} 
         }
 
@@ -44,7 +44,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
 
 			if (parameter != null)
 			{
-				DefaultValue = parameter.value;
+				DefaultValue = parameter._f3e09_;
 			}
         }
 
@@ -95,6 +95,6 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
 		}
 
 		public static readonly string TypeString = "ftparam-bool";
-		public override string GetTypeString() => TypeString;
+		public string GetTypeString() => TypeString;
     }
 }

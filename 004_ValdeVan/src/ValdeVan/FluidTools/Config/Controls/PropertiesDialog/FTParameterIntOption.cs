@@ -23,14 +23,14 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
 
         public override int Value
         {
-            get => m_Parameter?.value ?? base.Value;
+            get => m_Parameter?._fa87_ ?? base.Value;
 
 			set
             {
 				if (m_Parameter == null) 
 					base.Value = value;
 				else
-					m_Parameter.value = value;
+					m_Parameter._fa87_ = value;
             }
         }
 
@@ -63,7 +63,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
         }
 
         public static readonly string TypeString = "ftparam-int";
-		public override string GetTypeString() => TypeString;
+		public string GetTypeString() => TypeString;
 
         /// <summary>
         /// The base default of 0 is replaced by the parameter's current value, so Reset without a
@@ -75,7 +75,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
 
 			if (parameter != null)
 			{
-				DefaultValue = parameter.value;
+				DefaultValue = parameter._fa87_;
 
 				// A min and max of both zero is taken as "unbounded", so the base keeps its own
 				// limits in that case.

@@ -93,7 +93,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
         }
 
         public static readonly string TypeString = "ftparam-real";
-		public override string GetTypeString() => TypeString;
+		public string GetTypeString() => TypeString;
 
         /// <summary>
         /// The base range starts unbounded and is narrowed only when the parameter has a non-zero

@@ -24,14 +24,14 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
         /// </summary>
         public override string Value
         {
-            get => (m_Parameter != null) ? m_Parameter.value : base.Value;
+            get => (m_Parameter != null) ? m_Parameter._f3e1e_ : base.Value;
 
 			set 
 			{
 				if (m_Parameter == null) 
 					base.Value = value;
 				else
-					m_Parameter.value = value;
+					m_Parameter._f3e1e_ = value;
 			} 
         }
 		
@@ -44,7 +44,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
 
             if (parameter != null)
             {
-				DefaultValue = parameter.value;
+				DefaultValue = parameter._f3e1e_;
             }
         }
 
@@ -105,6 +105,6 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
 		}
 
 		public static readonly string TypeString = "ftparam-string";
-		public override string GetTypeString() => TypeString;
+		public string GetTypeString() => TypeString;
     }
 }

@@ -2,7 +2,9 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using GalriVia;
-using ValdeVan.FluidTools.FlexList.Base.Numbering;
+using ValdeVan.FluidTools.FlexList.Base.ListSupport;
+using INumberer = ValdeVan.FluidTools.FlexList.Base.IFlexListNumberer;
+using NumericNumberer = ValdeVan.FluidTools.FlexList.Base.ListSupport.SimpleNumberer;
 
 namespace ValdeVan.FluidTools.FlexList.Controls.Numbering
 {
@@ -12,7 +14,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls.Numbering
 
         #region Non Visual Components
         private AlphabeticNumberer alphabeticNumberer = new AlphabeticNumberer();
-        private NumericNumberer numericNumberer = new NumericNumberer() { StartNumber = 10, StepWidth = 10 };
+        private NumericNumberer numericNumberer = new NumericNumberer() { IntegerOffset = 10, IntegerIncrement = 10 };
         #endregion
 
         /// <summary>
@@ -148,7 +150,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls.Numbering
             }
             try
             {
-                this.numericNumberer.StartNumber = (int)this.numericUpDownStartNumber.Value;
+                this.numericNumberer.IntegerOffset = (int)this.numericUpDownStartNumber.Value;
                 this.Calculate();
             }
             catch (Exception ex)
@@ -180,7 +182,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls.Numbering
             }
             try
             {
-                this.numericNumberer.StepWidth = (int)this.numericUpDownStepWidth.Value;
+                this.numericNumberer.IntegerIncrement = (int)this.numericUpDownStepWidth.Value;
                 this.Calculate();
             }
             catch (Exception ex)
@@ -201,11 +203,11 @@ namespace ValdeVan.FluidTools.FlexList.Controls.Numbering
                 this.numericUpDownLeadingZero.Enabled = this.checkBoxLeadingZero.Checked;
                 if (this.checkBoxLeadingZero.Checked)
                 {
-                    this.numericNumberer.NumberDigits = (int)this.numericUpDownLeadingZero.Value;
+                    this.numericNumberer.IntegerMinimumWidth = (int)this.numericUpDownLeadingZero.Value;
                 }
                 else
                 {
-                    this.numericNumberer.NumberDigits = 0;
+                    this.numericNumberer.IntegerMinimumWidth = 0;
                 }
 
                 this.Calculate();
@@ -227,12 +229,12 @@ namespace ValdeVan.FluidTools.FlexList.Controls.Numbering
                 // which disables the spinner and sets NumberDigits to 0 again.
                 if (this.numericUpDownLeadingZero.Value == 0)
                 {
-                    this.numericNumberer.NumberDigits = 0;
+                    this.numericNumberer.IntegerMinimumWidth = 0;
                     this.checkBoxLeadingZero.Checked = false;
                 }
                 else
                 {
-                    this.numericNumberer.NumberDigits = (int)this.numericUpDownLeadingZero.Value;
+                    this.numericNumberer.IntegerMinimumWidth = (int)this.numericUpDownLeadingZero.Value;
                 }
                 this.Calculate();
             }
@@ -272,16 +274,16 @@ namespace ValdeVan.FluidTools.FlexList.Controls.Numbering
                     this.textBoxPrefix.Text = this.numericNumberer.Prefix;
                     // NumericUpDown accepts only 1 to 1000000 here; the step spinner accepts 1 to
                     // 1000.
-                    this.numericUpDownStartNumber.Value = this.numericNumberer.StartNumber;
+                    this.numericUpDownStartNumber.Value = this.numericNumberer.IntegerOffset;
                     this.textBoxPostfix.Text = this.numericNumberer.Postfix;
-                    this.numericUpDownStepWidth.Value = this.numericNumberer.StepWidth;
+                    this.numericUpDownStepWidth.Value = this.numericNumberer.IntegerIncrement;
 
                     // NumberDigits > 0 means zero padding is on, for example 3 digits shows 7 as
                     // 007.
-                    if (this.numericNumberer.NumberDigits > 0)
+                    if (this.numericNumberer.IntegerMinimumWidth > 0)
                     {
                         this.checkBoxLeadingZero.Checked = true;
-                        this.numericUpDownLeadingZero.Value = this.numericNumberer.NumberDigits;
+                        this.numericUpDownLeadingZero.Value = this.numericNumberer.IntegerMinimumWidth;
                         this.numericUpDownLeadingZero.Enabled = true;
                     }
                     else
@@ -307,11 +309,11 @@ namespace ValdeVan.FluidTools.FlexList.Controls.Numbering
         {
             if (this.alphabeticNumberer != null)
             {
-                this.textBoxPreviewAlphabeticNumbering.Text = this.alphabeticNumberer.CreatePreview();
+                this.textBoxPreviewAlphabeticNumbering.Text = this.alphabeticNumberer.Example();
             }
             if (this.numericNumberer != null)
             {
-                this.textBoxPreviewNumeric.Text = this.numericNumberer.CreatePreview();
+                this.textBoxPreviewNumeric.Text = this.numericNumberer.Example();
             }
         }
     }

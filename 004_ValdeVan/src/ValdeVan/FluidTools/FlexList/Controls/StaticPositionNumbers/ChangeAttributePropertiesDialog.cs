@@ -16,11 +16,21 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPositionNumbers
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public StaticPosNoProvider PosNoProvider { get; internal set; }
 
+		/// <summary>The edited provider under the name the position-number control reads.</summary>
+		[Browsable(false)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public StaticPosNoProvider _f61bc_ { get { return PosNoProvider; } }
+
 		private bool m_Initializing = false; // true during UI initialization
 
 		[Browsable(false)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public IContentTranslator ContentTranslator { get; set; }
+
+		/// <summary>The content translator under the name the position-number control sets.</summary>
+		[Browsable(false)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public IContentTranslator _f5f44_ { get { return ContentTranslator; } set { ContentTranslator = value; } }
 
 		private IFlexListObject m_RootObject = null; // we need this to populate the attribute selection list
 
@@ -210,7 +220,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPositionNumbers
 				var selectedItem = comboBoxFrameStyle.SelectedItem as FrameStyleItem;
 				if (selectedItem != null)
 				{
-					PosNoProvider.FrameStyle = selectedItem.FrameStyle;
+					PosNoProvider.DataSheetEntryFrame = selectedItem.FrameStyle;
 				}
 			}
 			catch (System.Exception)
@@ -237,7 +247,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPositionNumbers
 				var selectedItem = comboBoxAlignment.SelectedItem as AlignmentItem;
 				if (selectedItem != null)
 				{
-					PosNoProvider.Alignment = selectedItem.Alignment;
+					PosNoProvider.TextAlignment = selectedItem.Alignment;
 				}
 			}
 			catch (System.Exception)
@@ -258,7 +268,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPositionNumbers
 					var selectedItem = comboBoxFrameStyle.SelectedItem as FrameStyleItem;
 					if (selectedItem != null)
 					{
-						PosNoProvider.FrameStyle = selectedItem.FrameStyle;
+						PosNoProvider.DataSheetEntryFrame = selectedItem.FrameStyle;
 					}
 				}
 				else
@@ -266,7 +276,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPositionNumbers
 					comboBoxFrameStyle.Enabled = false;
 					// Unchecking stores FrameStyle.None while the combo keeps its last shape for
 					// later re-checking.
-					PosNoProvider.FrameStyle = FrameStyle.None;
+					PosNoProvider.DataSheetEntryFrame = FrameStyle.None;
 				}
 			}
 			catch (System.Exception)
@@ -292,12 +302,12 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPositionNumbers
 
 				// With a translator the read-only box shows the translated predefined name;
 				// without one it shows AttributeName.
-				textBoxAttributeName.Text = ContentTranslator != null ? ContentTranslator.Translate(PosNoProvider.PredefinedAttributeName) : PosNoProvider.AttributeName;
-				radioButtonPredefinedAttribute.Checked = PosNoProvider.UsePredefinedAttribute;
-				radioButtonUserDefinedAttribute.Checked = !(PosNoProvider.UsePredefinedAttribute);
+				textBoxAttributeName.Text = ContentTranslator != null ? ContentTranslator.Translate(PosNoProvider.DefaultAttributeName) : PosNoProvider.AttributeName;
+				radioButtonPredefinedAttribute.Checked = PosNoProvider.HasDefaultAttributeName;
+				radioButtonUserDefinedAttribute.Checked = !(PosNoProvider.HasDefaultAttributeName);
 
 				// initialize the user defined attribute selection
-				if (!PosNoProvider.UsePredefinedAttribute)
+				if (!PosNoProvider.HasDefaultAttributeName)
 				{
 					comboBoxUserDefinedAttributeName.Enabled = true;
 					buttonAddAttribute.Enabled = true;
@@ -334,7 +344,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPositionNumbers
 				}
 
 				// initialize frame style selection
-				if (PosNoProvider.FrameStyle == FrameStyle.None)
+				if (PosNoProvider.DataSheetEntryFrame == FrameStyle.None)
 				{
 					checkBoxFrameText.Checked = false;
 					// Index 1 is the rounded rectangle, so re-checking the frame box offers that
@@ -351,7 +361,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPositionNumbers
 					foreach (var item in comboBoxFrameStyle.Items)
 					{
 						var frameStyleItem = item as FrameStyleItem;
-						if (frameStyleItem != null && frameStyleItem.FrameStyle == PosNoProvider.FrameStyle)
+						if (frameStyleItem != null && frameStyleItem.FrameStyle == PosNoProvider.DataSheetEntryFrame)
 						{
 							comboBoxFrameStyle.SelectedItem = item;
 							break;
@@ -363,7 +373,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPositionNumbers
 				foreach (var item in comboBoxAlignment.Items)
 				{
 					var alignmentItem = item as AlignmentItem;
-					if (alignmentItem != null && alignmentItem.Alignment == PosNoProvider.Alignment)
+					if (alignmentItem != null && alignmentItem.Alignment == PosNoProvider.TextAlignment)
 					{
 						comboBoxAlignment.SelectedItem = item;
 						break;
@@ -390,7 +400,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPositionNumbers
 				comboBoxUserDefinedAttributeName.Items.Clear();
 				if (PosNoProvider != null && m_RootObject != null)
 				{
-					var attributeNames = PosNoProvider.GetAttributeNames(m_RootObject);
+					var attributeNames = PosNoProvider.DetermineSuggestedAttributeNames(m_RootObject);
 					if (attributeNames != null && attributeNames.Length > 0)
 					{
 						var list = new List<AttributeNameDisplayable>(attributeNames.Length);

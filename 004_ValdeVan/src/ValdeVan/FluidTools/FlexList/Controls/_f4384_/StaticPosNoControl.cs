@@ -13,6 +13,7 @@ using GalriVia.ListAndTables;
 using ValdeVan.FluidTools.FlexList.Base;
 using ValdeVan.FluidTools.FlexList.Base._f4384_;
 using ValdeVan.Common;
+using ValdeVan.FluidTools.FlexList.Controls.StaticPositionNumbers;
 using ColumnHeader = SourceGrid.Cells.ColumnHeader;
 using CheckBox = SourceGrid.Cells.CheckBox;
 
@@ -122,9 +123,11 @@ namespace ValdeVan.FluidTools.FlexList.Controls._f4384_
                 grid.FixedColumns = 1;
                 grid.EnableSort = false;
                 grid[0, 0] = CreateFixableHeaderCell( "" );
-                int posNoIndex = _f61bc_._f603b_;
-                int posNoSHeaderIndex = _f61bc_._f6038_;
-                List<int> userDefinedIndices = new List<int>( _f61bc_._f605b_ );
+                // posNoIndex: the hidden column of the user-defined flag; posNoSHeaderIndex: the
+                // position-number column; userDefinedIndices: the product-criterion columns.
+                int posNoIndex = _f61bc_.GenerationExclusionIndicatorColumn;
+                int posNoSHeaderIndex = _f61bc_.PosNoAttributeColumn;
+                List<int> userDefinedIndices = new List<int>( _f61bc_.ProductCriterionColumns );
                 for (int i = 0; i < _f61bc_.Columns.Length; i++)
                 {
                     ColumnHeader ch;
@@ -510,14 +513,14 @@ namespace ValdeVan.FluidTools.FlexList.Controls._f4384_
                     // The lead object IDs are captured before the provider is swapped. Afterwards
                     // they can be compared with the leads under the new criteria.
                     List<long> originalStaticPosNoObjectLead = _f61bc_._f5ee1_._f6041_();
-                    _f61bc_ = dlg._f61bc_;
-                    bool cachedAutomaticUpdate = _f61bc_._f6059_;
+                    _f61bc_ = dlg.Criterions;
+                    bool cachedAutomaticUpdate = _f61bc_.AssignAutomatically;
                     // Automatic update is switched off while the grid and cache are rebuilt. It is
                     // then set back to its previous value.
-                    _f61bc_._f6059_ = false;
+                    _f61bc_.AssignAutomatically = false;
                     InitializeGrid();
                     _f61bc_._f6064_( RootObject );
-                    _f61bc_._f6059_ = cachedAutomaticUpdate;
+                    _f61bc_.AssignAutomatically = cachedAutomaticUpdate;
                     List<long> newStaticPosNoObjectLead = _f61bc_._f5ee1_._f6041_();
                     // An object that led before but no longer does loses its position-number
                     // attribute. Only an existing value is removed, and each removal is recorded.
@@ -587,7 +590,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls._f4384_
                 m_UpdatingView = true;
                 checkBoxUseStaticPositionNumbers.Checked = _f61bc_._f6054_;
                 groupBoxStaticPositionNumbers.Enabled = _f61bc_._f6054_;
-                textBoxNumbering.Text = _f61bc_._f605a_._f6028_();
+                textBoxNumbering.Text = _f61bc_._f605a_.Example();
                 textBoxAttribute.Text = _f5f44_.Translate( _f61bc_._f5dcb_ );
                 checkBoxDoDisplay.Checked = _f61bc_._f6055_;
 
@@ -657,7 +660,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls._f4384_
             };
             
             // Products listed as unified get a warning icon and a tooltip in their row header.
-            if (m_UnifiedProducts != null && m_UnifiedProducts.Contains( entry._f5fd2_() ))
+            if (m_UnifiedProducts != null && m_UnifiedProducts.Contains( entry.GetDisplayString() ))
             {
                 rh.Image = m_ErrorProvider.Icon.ToBitmap();
                 rh.ToolTipText = m_DefaultTranslator.Translate( "~DifferentPositionNumbersForSameProductUnified" );
@@ -676,7 +679,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls._f4384_
                 SourceGrid.Cells.Cell cell;
                 if (!_f620e_( col, grid ))
                 {
-                    cell = new SourceGrid.Cells.Cell( entry._f5f6c_( col - grid.FixedColumns ) );
+                    cell = new SourceGrid.Cells.Cell( entry.GetCellValue( col - grid.FixedColumns ) );
 
                     bool bEditable = false;
 
@@ -690,7 +693,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls._f4384_
                             bEditable = true;
                         }
                     }
-                    else if (_f620d_( col, grid ) && !entry._f6048_)
+                    else if (_f620d_( col, grid ) && !entry.UsesArtsObject)
                     {
                         bEditable = true;
                     }
@@ -788,11 +791,11 @@ namespace ValdeVan.FluidTools.FlexList.Controls._f4384_
             {
                 // The new number always marks the entry as user defined. It is written to the
                 // project objects only when _f6048_ is set.
-                cacheEntry._f6047_ = positionNumber;
+                cacheEntry.PosNo = positionNumber;
                 cacheEntry.UserDefined = true;
-                if (cacheEntry._f6048_)
+                if (cacheEntry.UsesArtsObject)
                 {
-                    AssignPositionNumbers( cacheEntry._f5fd3_().ToArray(), positionNumber, RootObject );
+                    AssignPositionNumbers( cacheEntry.GetCellTags().ToArray(), positionNumber, RootObject );
                 }
             }
             catch (Exception)
@@ -972,9 +975,9 @@ namespace ValdeVan.FluidTools.FlexList.Controls._f4384_
         {
             foreach (StaticPosNoCacheEntry entry in _f61bc_._f5ee1_)
             {
-                if (entry._f6048_)
+                if (entry.UsesArtsObject)
                 {
-                    foreach (long objID in entry._f5fd3_())
+                    foreach (long objID in entry.GetCellTags())
                     {
                         FTObject o = FindObject( objID, RootObject );
                         string value = GetAttributeValue( o, oldAttributeName );
@@ -1087,7 +1090,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls._f4384_
             if (cacheEntry == null)
                 return false;
             // Entries with _f6048_ set can never be removed from the grid.
-            return !cacheEntry._f6048_;
+            return !cacheEntry.UsesArtsObject;
         }
         #endregion
         #region Overrides

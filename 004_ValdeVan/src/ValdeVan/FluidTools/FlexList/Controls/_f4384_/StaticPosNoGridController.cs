@@ -75,7 +75,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls._f4384_
                 else
                 {
                     var value = cell.Value as string;
-                    cacheEntry._f5fd0_(column - grid.FixedColumns, value);
+                    cacheEntry.SetCellValue(column - grid.FixedColumns, value);
                 }
             }
             catch (Exception ex)

@@ -1,0 +1,34 @@
+using System;
+
+using GalriVia;
+
+namespace FluidTools
+{
+	/// <summary>
+	/// Members of the library window that its pieces (SymForm.cs, FluidDrawForm*.cs, _ca5_*.cs) use and no file declares.
+	/// </summary>
+	public partial class _ca5_
+	{
+		/// <summary>
+		/// The main window (the constructor keeps it in _f12e6_), under the name the drawing window also gives it.
+		/// </summary>
+		public MainFrame ParentWnd { get { return _f12e6_; } }
+		/// <summary>
+		/// The library of the selected tab; the tab's Tag holds it.
+		/// </summary>
+		private FTProject _f12e9_;
+		/// <summary>
+		/// The library tree node under the pointer when a drag of a node starts.
+		/// </summary>
+		private FTTreeNode _f1377_;
+
+		/// <summary>
+		/// Library tab changed: the selected tab's library becomes the current one and is drawn.
+		/// </summary>
+		private void _f1447_(object sender, EventArgs e)
+		{
+			_f12e9_ = _f135a_();
+			_f3cd_.Invalidate();
+		}
+	}
+}

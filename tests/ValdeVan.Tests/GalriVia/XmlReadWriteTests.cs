@@ -1,0 +1,115 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using GalriVia;
+using Xunit;
+
+namespace ValdeVan.Tests.GalriVia
+{
+    // The drawing file reader and writer (XMLInOut): the example drawings read, a drawing written
+    // by the program's writer reads back with its objects and connections, and so do the symbol
+    // specifications the main window reads at start.
+    public class XmlReadWriteTests
+    {
+        private static string Example(string name, [CallerFilePath] string here = "")
+        {
+            return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(here), "..", "..", "..", "001_ValdeVan", "examples", name));
+        }
+
+        private static string[] Designations(FTCircuit circuit)
+        {
+            return circuit.Components.Select(c => c.designation).Where(d => d != null).OrderBy(d => d).ToArray();
+        }
+
+        // Each connection once, as "designation.connector-designation.connector" in name order.
+        private static string[] Connections(FTCircuit circuit)
+        {
+            HashSet<string> result = new HashSet<string>();
+            foreach (FTComponent component in circuit.Components)
+            {
+                foreach (FTConnector connector in component.GetAllConnectors())
+                {
+                    if (connector.connection == null || connector.connection.component == null)
+                        continue;
+                    string a = component.designation + "." + connector._f2e1f_;
+                    string b = connector.connection.component.designation + "." + connector.connection._f2e1f_;
+                    result.Add(string.CompareOrdinal(a, b) < 0 ? a + "-" + b : b + "-" + a);
+                }
+            }
+            return result.OrderBy(s => s).ToArray();
+        }
+
+        [Fact]
+        public void ExampleDrawingReadsWithItsObjectsAndConnections()
+        {
+            FTCircuit circuit = new XMLInOut(null)._f4a0d_(Example("valve-circuit.circ"), null);
+
+            Assert.NotNull(circuit);
+            Assert.Equal(new[] { "0Z1", "1A1", "1V1" }, Designations(circuit));
+            Assert.Equal(new[] { "0Z1.1-1V1.1", "1A1.1-1V1.2" }, Connections(circuit));
+            FTComponent cylinder = circuit.Components.First(c => c.designation == "1A1");
+            Assert.Equal("Pneu.Actuator.CylinderSA_SR", cylinder._f34d1_.MoName);
+            Assert.Equal(100.0, cylinder.GraphProps.origin.X);
+        }
+
+        [Fact]
+        public void DrawingWrittenByTheWriterReadsBack()
+        {
+            FTCircuit circuit = new XMLInOut(null)._f4a0d_(Example("lamp-circuit.circ"), null);
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".circ");
+            try
+            {
+                Assert.True(new XMLInOut(null)._f4a70_(file, circuit, null, false, false));
+                FTCircuit back = new XMLInOut(null)._f4a0d_(file, null);
+
+                Assert.NotNull(back);
+                Assert.Equal(Designations(circuit), Designations(back));
+                Assert.Equal(Connections(circuit), Connections(back));
+                Assert.Equal(3, Connections(back).Length);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void ProjectReadsItsDrawings()
+        {
+            FTProject project = new XMLInOut(null).XMLReadProject(Example("two-pages.prj"), new FTCircuit[0]);
+
+            Assert.NotNull(project);
+            string[] designations = project._f4377_.Cast<FTCircuit>().SelectMany(Designations).OrderBy(d => d).ToArray();
+            Assert.Equal(new[] { "0Z1", "1A1", "1G1", "1H1", "1S1", "1V1" }, designations);
+        }
+
+        [Fact]
+        public void SymbolSpecificationsWrittenReadBack()
+        {
+            Dictionary<string, SymbolSpec> saved = SharedResources.SymbolSpecification;
+            SymbolSpec spec = new SymbolSpec();
+            spec.designation = "V";
+            spec.designation_position = DesignationPos.S;
+            spec.requirements = new List<Requirement> { new Requirement { symbol = "SILENCER", connector = "3", count = 2, side = "R" } };
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xml");
+            try
+            {
+                SharedResources.SymbolSpecification = new Dictionary<string, SymbolSpec> { { "VALVE1", spec } };
+                Assert.True(new XMLInOut(null)._f49e0_(file));
+                Dictionary<string, SymbolSpec> back = new XMLInOut(null).XMLReadSymUpdates(file, null, null);
+
+                Assert.Equal("V", back["VALVE1"].designation);
+                Assert.Equal(DesignationPos.S, back["VALVE1"].designation_position);
+                Requirement required = Assert.Single(back["VALVE1"].requirements);
+                Assert.Equal(new[] { "SILENCER", "3", "2", "R" }, new[] { required.symbol, required.connector, required.count.ToString(), required.side });
+            }
+            finally
+            {
+                SharedResources.SymbolSpecification = saved;
+                File.Delete(file);
+            }
+        }
+    }
+}
