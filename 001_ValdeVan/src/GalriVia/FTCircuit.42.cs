@@ -25,6 +25,12 @@ namespace GalriVia
             return _f2f9d_(moving_components, ref offset_x, ref offset_y, out guides_1, out guides_2, grid_step, snap_range, out on_good_point, snap_mode, owner_id, path_points);
         }
 
+        // 004's drawing window: all selected lines (_f3307_(-1)), an undo step that marks the page modified, and the IDs of
+        // all objects of the page (CollectIds, which the project's _f3323_ gathers page by page).
+        public List<FTLine> _f3307_() { return _f3307_(-1); }
+        public int _f3009_(string operation) { return _f3009_(operation, true); }
+        public HashSet<long> _f3323_() { return CollectIds(); }
+
         /// <summary>The terminal of the knowledge base that connector n of a new part of the given domain is bound to
         /// (FTCircuit.9.cs convert_line_to_end; FTCircuit.33.cs binds tri connectors the same way through _f2f25_).</summary>
         public string FindConnectorIndex(FTObject._c2f4_ domain, int n) { return _f2f25_(domain, n); }
@@ -76,6 +82,9 @@ namespace GalriVia
         private static bool CanConnect(FTConnector con1, FTConnector con2) { return _f3231_(con1, con2); }
 
         private static string ApplyPLCDesignation(SharedResources._c19f_ translations, string text, char separator) { return _f2f0f_(translations, text, separator); }
+
+        // A value holding several lines becomes the text box's lines (FTCircuit.26.cs's split_if_multi_lines, otherwise uncalled).
+        private static bool SetMultiContents(FTComponent comp, ref string[] contents, string value) { return split_if_multi_lines(comp, ref contents, value); }
 
         private static string RemoveSeparators(string text, char separator) { return _f2f13_(text, separator); }
 

@@ -163,5 +163,6 @@ namespace GalriVia
         public static int VersionCompare(string v1, string v2) { return CompareVersionString(v1, v2); }
         public static bool IsColorEqual(Color col1, Color col2) { return AreColorsSame(col1, col2); }
         public static bool IsEqualColors(Color col1, Color col2) { return AreColorsSame(col1, col2); }
+        public static bool ColorEquals(Color col1, Color col2) { return AreColorsSame(col1, col2); }
     }
 }

@@ -646,7 +646,10 @@ namespace GalriVia {
         EWS,
         EWN,
         ESN,
-        ENS
+        ENS,
+        // the junction dot under the names the DXF writer and the page renderer use
+        Dot = Normal,
+        Trad = Normal
       }
       public enum _f3522_ {
         None = 0,

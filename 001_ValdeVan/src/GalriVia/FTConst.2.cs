@@ -122,5 +122,79 @@ namespace GalriVia
         public static string ExtWebLink_Accessories { get { return DKIWebAccessories; } }
         public static string ExtWebLink_CAD { get { return DKIWebCAD; } }
         public static string ExtWebLink_Spareparts { get { return DKIWebSpareParts; } }
+
+        // Reference keys under the names the text-link update (FTCircuits.cs) uses.
+        /// <summary>Key of an object's own designation in the references (designation + ".~ObjectID").</summary>
+        public static string ReferenceKey_OriginalName { get { return DotObjectID; } }
+        /// <summary>The attribute whose comment holds the potential an object belongs to.</summary>
+        public static string Potential { get { return PotentialTarget; } }
+        public static string PotentialKey { get { return PotentialTarget; } }
+        public static string PotentialDesignationKey { get { return PotentialDesignation; } }
+        /// <summary>The attribute holding an object's place ("column\trow") on the page.</summary>
+        public static string PLCDesignationKey { get { return RefLocation; } }
+        public static string PageReferenceKey { get { return DotRefLocation; } }
+        /// <summary>The attribute a dimension object keeps its measured value text in.</summary>
+        public static string DimensionValueKey = "~DimensionValueString";
+        /// <summary>
+        /// The attribute-comment keyword that makes a user attribute take its value from the
+        /// object's own attributes instead of the device data.
+        /// </summary>
+        public static string DEFTEXT_KEYWORD = "DEFTEXT";
+        /// <summary>
+        /// The product-data attributes naming the maker of a part for the device-data reader. The
+        /// product data of this program has one maker column, the supplier, so both name it.
+        /// </summary>
+        public static string DEVICE_COLUMN_MANUFACTURER { get { return DKISupplier; } }
+        public static string DEVICE_COLUMN_SUPPLIER { get { return DKISupplier; } }
+
+        // Attribute names, comments and text suffixes the FlexList adapters compare against. Where this
+        // model has the same attribute the name is joined to it; the others have no twin here: nothing
+        // in the program sets attributes of these names, so the lists only hide or skip such attributes.
+        public static string CATTR_LINK_DATASHEET { get { return DKIWebDataSheet; } }
+        public static string CATTR_LINK_CAD { get { return DKIWebCAD; } }
+        public static string CATTR_LINK_IMAGE { get { return DKIWebPartImagePhoto; } }
+        public static string CATTR_LINK_ACCESSORIES { get { return DKIWebAccessories; } }
+        public static string CATTR_LINK_MANUAL { get { return DKIWebDocuments; } }
+        public static string KEY_HNAME { get { return DKIArticleDesignation; } }
+        public static string KEY_HDESCRIPTION { get { return DKIDescription; } }
+        public static string KEY_CUSTOMER_DATA1 { get { return DKICustomPartNumber; } }
+        public static string attrName_CMPartNumber { get { return DKICustomPartNumber; } }
+        public static string attrName_Part { get { return DKIPartNumber; } }
+        public static string KEY_HTAG { get { return PotentialDesignation; } }
+        public static string KEY_HTARGET_LOCATION { get { return PotentialTarget; } }
+        public static string CATTR_LINK_PRODUCT = "~CATTR_LINK_PRODUCT";
+        public static string CATTR_LINK_CONFIGURATOR = "~CATTR_LINK_CONFIGURATOR";
+        public static string CATTR_SWAP = "~CATTR_SWAP";
+        public static string CATTR_WIREBUSID = "~CATTR_WIREBUSID";
+        public static string CATTR_TEXT_OPT1 = "~CATTR_TEXT_OPT1";
+        public static string attrName_ExtensionXMLFilename = "~attrName_ExtensionXMLFilename";
+        public static string attrName_ExtensionProductVersion = "~attrName_ExtensionProductVersion";
+        public static string attrComment_InternalAttribute = "~attrComment_InternalAttribute";
+        public static string attrName_Connector1 = "~attrName_Connector1";
+        public static string attrName_Connector1Label = "~attrName_Connector1Label";
+        public static string attrName_Connector1Pinlabel = "~attrName_Connector1Pinlabel";
+        public static string attrName_Connector2 = "~attrName_Connector2";
+        public static string attrName_Connector2Label = "~attrName_Connector2Label";
+        public static string attrName_Connector2Pinlabel = "~attrName_Connector2Pinlabel";
+        public static string attrName_SubConnectors = "~attrName_SubConnectors";
+        public static string attrName_Script = "~attrName_Script";
+        public static string COMMENT_customLink = "~COMMENT_customLink";
+        public static string AttributeViewOnlyInVertexgraphic = "~AttributeViewOnlyInVertexgraphic";
+        public static string AttributeNameMacUserTag = "~AttributeNameMacUserTag";
+        public static string AttributeNameMacMarkingGroup = "~AttributeNameMacMarkingGroup";
+        public static string AttributeNameMacMarkingNumber = "~AttributeNameMacMarkingNumber";
+        public static string AttributeNameMacMarkingText = "~AttributeNameMacMarkingText";
+        public static string AttributeNameMacMarkingComhandle = "~AttributeNameMacMarkingComhandle";
+        public static string AttributeNameLinkExtension = "~AttributeNameLinkExtension";
+        public static string AttributeNameLinkPrint = "~AttributeNameLinkPrint";
+        public static string AttributeNameLinkFile = "~AttributeNameLinkFile";
+        public static string AttributeNameLinkMarkingStyle = "~AttributeNameLinkMarkingStyle";
+        public static string AttributeNameOverwriteDescription = "~AttributeNameOverwriteDescription";
+        public static string ATTR_NAME_TITLE = "~ATTR_NAME_TITLE";
+        public static string FTOBJECTCROSSREFTARGET = "~FTOBJECTCROSSREFTARGET";
+        public static string FTOBJECTCROSSREFRIGHTTARGET = "~FTOBJECTCROSSREFRIGHTTARGET";
+        public static string FTOBJECTCROSSREFLEFTTARGET = "~FTOBJECTCROSSREFLEFTTARGET";
+        /// <summary>Name prefix of internal attributes the lists leave out.</summary>
+        public static string prefix_InternalAttributePrefix = "~~";
     }
 }

@@ -49,6 +49,23 @@ namespace GalriVia
         /// <summary>Profile tokens are stored as the hex of their UTF-8 text.</summary>
         public static string S2T(string hex) { return HexToString(hex); }
 
+        // Unit helpers under the names the property pages and the diagram editor use.
+        public static FTUnitTime GetTimeUnit(string unit_str) { return GetFTUnitTime(unit_str); }
+        public static FTUnitVoltage GetVoltageUnit(string unit_str) { return GetFTUnitVoltage(unit_str); }
+        /// <summary>A time in the unit, in seconds.</summary>
+        public static double TimeToSI(double value, FTUnitTime unit) { return Value2Value(value, unit, FTUnitTime.Unit_s); }
+        /// <summary>A time in seconds, in the unit.</summary>
+        public static double TimeFromSI(double value, FTUnitTime unit) { return Value2Value(value, FTUnitTime.Unit_s, unit); }
+        /// <summary>A voltage in the unit, in volts.</summary>
+        public static double VoltageToSI(double value, FTUnitVoltage unit) { return Value2Value(value, unit, FTUnitVoltage.Unit_V); }
+        /// <summary>A voltage in volts, in the unit.</summary>
+        public static double VoltageFromSI(double value, FTUnitVoltage unit) { return Value2Value(value, FTUnitVoltage.Unit_V, unit); }
+        public static bool IsLengthUnit(string unit) { return UnitLengthCheck(unit); }
+        public static bool IsUnitLength(string unit) { return UnitLengthCheck(unit); }
+        public static string[] GetAngleUnitList() { return GetUnitAngleList(); }
+        /// <summary>The key lists sort numeric texts by: the digits of the text (StringToDigits).</summary>
+        public static string ToNumericSortKey(string text) { return StringToDigits(text); }
+
         /// <summary>
         /// Only the digit characters of a text, in their order ("A12-3" gives "123"); null gives
         /// null. Lists compare the results as text, so "9" sorts after "10".

@@ -90,6 +90,12 @@ namespace GalriVia
                 public _f3da0_ _f3da1_ { get { return Kind; } set { Kind = value; } }
                 /// <summary>The parameter's own name (the key it is usually stored under).</summary>
                 public string _f1d35_ { get { return name; } set { name = value; } }
+                /// <summary>The game-controller settings of the parameter.</summary>
+                public _c21e_ _f3dab_ { get { return controller; } set { controller = value; } }
+                /// <summary>The place of the parameter in its class's display order.</summary>
+                public int _f3da7_ { get { return order; } set { order = value; } }
+                /// <summary>The key a state-diagram entry of the parameter is stored under: its name.</summary>
+                public string _f3da2_ { get { return name; } }
                 /// <summary>Caption and alias of the parameter.</summary>
                 public string _f66e_ { get { return label; } set { label = value; } }
                 public string _f1653_ { get { return display_name; } set { display_name = value; } }
@@ -117,6 +123,12 @@ namespace GalriVia
                 public double _f5a1c_(string unit_str) { return GetMinValue(unit_str); }
                 public double _f5a1d_(string unit_str) { return GetMaxValue(unit_str); }
 
+                public partial class _c21e_
+                {
+                    /// <summary>The label the controller shows for the parameter.</summary>
+                    public string _f3dba_ { get { return Label; } set { Label = value; } }
+                }
+
                 public partial class OpcBinding
                 {
                     public string _f66f_ { get { return server_name; } set { server_name = value; } }
@@ -130,11 +142,21 @@ namespace GalriVia
                 public string _f3e14_(int decimals) { return GetAlternateValueString(decimals); }
                 /// <summary>Sets the alternate (recommended) value, in the parameter's unit.</summary>
                 public void _f3e12_(double val) { SetAlternateValue(val); }
+                public double getMin(string unit_str) { return GetMinValue(unit_str); }
+                public double getMax(string unit_str) { return GetMaxValue(unit_str); }
+                /// <summary>Puts the value back to the start value of the parameter.</summary>
+                public void resetValue() { SetValue(real_start_val); }
             }
 
             public partial class FTParameterInt
             {
                 public int _fa87_ { get { return int_val; } set { int_val = value; } }
+                public int IntValue { get { return int_val; } set { int_val = value; } }
+                public double getMin(string unit_str) { return GetMinValue(unit_str); }
+                public double getMax(string unit_str) { return GetMaxValue(unit_str); }
+                /// <summary>Puts the value back to the start value of the parameter.</summary>
+                public void resetValue() { SetValue(int_start_val); }
+                public void Reset() { resetValue(); }
             }
 
             public partial class FTParameterString

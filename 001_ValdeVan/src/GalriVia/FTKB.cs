@@ -2230,7 +2230,7 @@ namespace GalriVia
 					}
 				}
 
-				public class _c21e_
+				public partial class _c21e_
 				{
 					public _c21e_ Clone()
 					{

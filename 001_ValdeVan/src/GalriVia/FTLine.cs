@@ -1340,7 +1340,7 @@ namespace GalriVia
             GraphProps.point = points;
         }
 
-        public class _c1a5_
+        public partial class _c1a5_
         {
             public enum State { Normal, Selected, _f12e0_, _f12df_ }
             public State _f351e_;

@@ -89,8 +89,10 @@ namespace GalriVia
         public string connector;
         public int count = 1;
         public string _f3e41_;
-        public string side;
-        public string config_params;
+        // The writer stores config_params as "comp-type" and side as "dialog-column", which the reader (XMLInOut.5.cs)
+        // reads back into _f52a_ and _f3e41_: one datum each.
+        public string side { get { return _f3e41_; } set { _f3e41_ = value; } }
+        public string config_params { get { return _f52a_; } set { _f52a_ = value; } }
     }
 
     /// <summary>The colour a baseplate pin gets for one symbol format.</summary>

@@ -41,7 +41,9 @@ namespace GalriVia
             // handles "BINARY_SIGNAL" by the junction styles that FTComponent.6.cs gives the _e164_ tri connectors.
             Drawing = NA, BINARY_SIGNAL = _e164_,
             // 004 _c95_.8.cs makes its dimensions as _e16c_ (FTCircuits.cs updates their values).
-            Dimension = _e16c_
+            Dimension = _e16c_,
+            // 004 _c95_.4.cs treats a partner of this kind as no real object, as FTCircuit.8.cs skips type 0 in its snap.
+            Unknown = NA
         };
 
         public enum _c2f4_ {

@@ -6,7 +6,7 @@ using System.ComponentModel;
 
 namespace GalriVia
 {
-    public class FTProject
+    public partial class FTProject
     {
         /// <summary>
         /// Path to the .proj file

@@ -38,6 +38,9 @@ namespace GalriVia
 		public _f347a_ _f347b_ { get { return divisionMode; } set { divisionMode = value; } }
 		public bool _f2a37_ { get { return skipLettersIAndO; } set { skipLettersIAndO = value; } }
 		public void _f347d_(double wpx, double hpx, bool landscape) { ResetScaleValues(wpx, hpx, landscape); }
+		public bool _f3480_ { get { return HDescDescending; } }
+		public bool _f3481_ { get { return VDescDescending; } }
+		public static string _f347c_(string[] descriptions) { return DetectModeName(descriptions); }
 
 		public bool skipLettersIAndO;
 		public static string GetModeName(DividerCountMode mode)

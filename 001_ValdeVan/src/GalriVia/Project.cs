@@ -163,6 +163,8 @@ namespace GalriVia
 
                     // The names the file reader and writer use for these fields.
                     public int _f3bbd_ { get { return Quantity; } set { Quantity = value; } }
+                    /// <summary>The kind of the failed object: its model name.</summary>
+                    public string _f1fc3_ { get { return Kind; } set { Kind = value; } }
                     public List<_c1de_> _f3bbe_ { get { return Properties; } set { Properties = value; } }
                     public Dictionary<string, FTKB._c1ec_._c21c_> _f4b03_ { get { return KnowledgeBaseEntries; } set { KnowledgeBaseEntries = value; } }
 

@@ -68,6 +68,23 @@ namespace GalriVia
         /// <summary>A licence question (see _f3369_): "not licensed" unless the licence runtime grants it.</summary>
         public static bool GetLic(_lic feature) { return _f3369_((_f3363_)(long)feature); }
 
+        /// <summary>The translations of a circuit (the other version's "PLC designation info"): _f3432_.</summary>
+        public static _c19f_ GetPLCDesignationInfo(FTCircuit circ, FTProject prj) { return _f3432_(circ, prj); }
+        public static _c19f_ GetPLCDesignationInfo(FTComponent comp, FTCircuit circ, FTProject prj) { return _f3432_(comp, circ, prj); }
+
+        private static long change_counter = 0;
+        /// <summary>A new, larger stamp on every read, for marking when an object was last changed.</summary>
+        public static long ChangeCounter { get { return System.Threading.Interlocked.Increment(ref change_counter); } }
+
+        /// <summary>Width of thin auxiliary lines (the stubs of junctions): the thinnest pen width.</summary>
+        public static double LineWidthThin { get { return min_pen_width; } }
+
+        /// <summary>The lines of a text file or resource (table templates): _f3429_.</summary>
+        public static string[] readXML(string file_name) { return _f3429_(file_name); }
+
+        /// <summary>Curve resolution: the point count factor of tessellated ellipses and arcs (_f3395_).</summary>
+        public static double Resolution { get { return _f3395_; } }
+
         /// <summary>Symbol specifications are used once the main window has loaded them.</summary>
         public static bool UseSymbolSpecification { get { return SymbolSpecification != null; } }
 

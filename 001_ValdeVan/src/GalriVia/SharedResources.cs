@@ -1565,6 +1565,8 @@ namespace GalriVia
             public Dictionary<string, string> map { get { return _f24f0_; } }
             public Dictionary<string, string> Entries { get { return _f24f0_; } }
             public Dictionary<string, string> ReverseLookup { get { return _f24f0_; } }
+            public Dictionary<string, string> ids_names { get { return _f24f0_; } }
+            public string name { get { return _f342b_; } }
 
             public _c19f_()
             {
@@ -1581,6 +1583,7 @@ namespace GalriVia
             public string _f342b_;
             public List<string> ids;
             public string Filename { get { return _f342b_; } }
+            public string name { get { return _f342b_; } }
             public _c1a0_()
             {
                 ids = new List<string>();

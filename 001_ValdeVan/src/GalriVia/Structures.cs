@@ -647,6 +647,14 @@ namespace GalriVia
         [System.Xml.Serialization.XmlIgnore] public string _f3ed5_ { get { return SpacingUnit; } set { SpacingUnit = value; } }
         [System.Xml.Serialization.XmlIgnore] public string _f3ed6_ { get { return SpacingUnit2; } set { SpacingUnit2 = value; } }
         [System.Xml.Serialization.XmlIgnore] public bool _f3ed7_ { get { return CrossHatching; } set { CrossHatching = value; } }
+        // The names 004's hatching dialog (FTHatchingControl/HatchingDialog.cs) uses for the same settings.
+        [System.Xml.Serialization.XmlIgnore] public double LineThickness { get { return LineWidth; } set { LineWidth = value; } }
+        [System.Xml.Serialization.XmlIgnore] public double LineThickness2 { get { return LineWidth2; } set { LineWidth2 = value; } }
+        [System.Xml.Serialization.XmlIgnore] public string Unit { get { return SpacingUnit; } set { SpacingUnit = value; } }
+        [System.Xml.Serialization.XmlIgnore] public string Unit2 { get { return SpacingUnit2; } set { SpacingUnit2 = value; } }
+        [System.Xml.Serialization.XmlIgnore] public bool UseSecondHatching { get { return CrossHatching; } set { CrossHatching = value; } }
+        public double SpacingInPixels { get { return SpacingScaled; } }
+        public double Spacing2InPixels { get { return Spacing2Scaled; } }
 
         public HatchingParameters()
         {

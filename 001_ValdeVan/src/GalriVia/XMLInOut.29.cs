@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.IO;
 using System.Threading;
 using System.Xml;
 
@@ -46,6 +47,43 @@ namespace GalriVia
             }
             return result;
         }
+
+        // Data files (the .db/.lib/.sym files are gzip-packed XML, XMLInOut.2.cs).
+        /// <summary>Writes an XML text to a file, packed when compress is set.</summary>
+        public static bool ReadWriteString(string xml_text, string filename, bool compress) { return _f4895_(xml_text, filename, compress); }
+        /// <summary>Packs an XML file into a data file (e.g. .xml to .db); false when it is no XML.</summary>
+        public static bool _f4aa0_(string xml_file, string packed_file)
+        {
+            try
+            {
+                return _f4895_(File.ReadAllText(xml_file), packed_file, true);
+            }
+            catch
+            {
+            }
+            return false;
+        }
+        public static bool ConvertSymbolFile(string xml_file, string packed_file) { return _f4aa0_(xml_file, packed_file); }
+        /// <summary>Unpacks a data file to plain XML (the same path may be given twice); false when it cannot be read.</summary>
+        public static bool _f4aa5_(string packed_file, string xml_file)
+        {
+            try
+            {
+                byte[] xml = _f48a3_(packed_file, null);
+                if (xml == null)
+                    return false;
+                File.WriteAllBytes(xml_file, xml);
+                return true;
+            }
+            catch
+            {
+            }
+            return false;
+        }
+        public string ExtractPlainZipFile(string zip_file, string folder_path) { return extractPartsFromFTXMLZipFile(zip_file, folder_path); }
+
+        /// <summary>Puts objects on the clipboard data object (XMLInOut.17.cs).</summary>
+        public bool CopyCircuitsToClipboard(System.Windows.Forms.DataObject DataObj, System.Collections.ArrayList items, bool write_plain_mode) { return _f4a8c_(DataObj, items, write_plain_mode); }
 
         /// <summary>Objects of clipboard data given as text (XMLInOut.12.cs).</summary>
         public Dictionary<string, FTCircuit._c162_<FTComponent>> _f4b00_(double new_basic_scale, string clip_data) { return XMLReadClipboardComponents(new_basic_scale, clip_data); }

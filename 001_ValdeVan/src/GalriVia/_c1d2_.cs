@@ -189,6 +189,12 @@ namespace GalriVia
             items.Add(g => g.DrawRectangle(p, rect));
         }
 
+        /// <summary>Rectangle outline of a drawing rectangle (004's paint handler passes RectangleD).</summary>
+        public void _f36e0_(Pen pen, RectangleD rect)
+        {
+            _f36e0_(pen, rect.X, rect.Y, rect.X + rect.Width, rect.Y + rect.Height);
+        }
+
         /// <summary>Rectangle outline given by two corners.</summary>
         public void _f36e0_(Pen pen, double x1, double y1, double x2, double y2)
         {
@@ -286,6 +292,13 @@ namespace GalriVia
         public void _f3b12_(Brush brush, Rectangle rect)
         {
             _f3b12_(brush, rect, null);
+        }
+
+        public void _f3b12_(Brush brush, RectangleD rect)
+        {
+            Brush b = Keep(brush);
+            RectangleF r = rect.ToRectangleF();
+            items.Add(g => g.FillRectangle(b, r));
         }
 
         public void _f3b12_(Brush brush, Rectangle rect, Matrix transform)

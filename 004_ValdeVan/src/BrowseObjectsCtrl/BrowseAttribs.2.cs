@@ -7,6 +7,8 @@ namespace BrowseObjectsCtrl
         public string _f2e_ { get { return SelectedName; } set { SelectedName = value; } }
         public string _f30_ { get { return SelectedValue; } set { SelectedValue = value; } }
         public long id { get { return SelectedID; } set { SelectedID = value; } }
+        /// <summary>The selected attribute's name (SelectedName), under the name the text page reads.</summary>
+        public string SelectedAttribute { get { return SelectedName; } set { SelectedName = value; } }
         public string text { get { return SelectedName; } set { SelectedName = value; } }
         public string attribName { get { return SelectedName; } set { SelectedName = value; } }
         public string description { get { return SelectedName; } set { SelectedName = value; } }

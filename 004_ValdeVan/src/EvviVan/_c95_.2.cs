@@ -489,7 +489,7 @@ namespace FluidTools
         /// </summary>
         private void _f10ae_(int x, int y)
         {
-            if (_fdbf_ == EditMode._e395_ || _fdbf_ == EditMode._e3a_)
+            if (_fdbf_ == EditMode._e39_ || _fdbf_ == EditMode._e3a_)
             {
                 if (_fe17_ != null && _fe17_.event_handlers != null)
                 {

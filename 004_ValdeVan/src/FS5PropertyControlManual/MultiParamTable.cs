@@ -7,6 +7,13 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Xml;
 
+using _c47_ = FS5PropertyControlManual.MultiParamTable;
+using _c4a_ = FS5PropertyControlManual.RowInfo;
+using _c4b_ = FS5PropertyControlManual.ColumnInfo;
+using _c48_ = FS5PropertyControlManual.TableAttributeInfo;
+using HeaderNames = FS5PropertyControlManual.ColumnLabels;
+using PropertyCell = FS5PropertyControlManual._c4c_;
+
 namespace FS5PropertyControlManual {
     /// <summary>Repräsentiert die Parameter-Tabelle eines Controls</summary>
     internal class MultiParamTable {
@@ -92,6 +99,20 @@ namespace FS5PropertyControlManual {
         /// replaced.
         /// </summary>
         internal Button ActiveButton = null;
+
+        // The names the cells use for the table's members.
+        /// <summary>The control that shows the table (TableControl).</summary>
+        internal _c3c_ _f818_ => TableControl;
+        /// <summary>The button of the parameter whose dialog is open (ActiveButton).</summary>
+        internal Button _f81c_ { get => ActiveButton; set => ActiveButton = value; }
+        /// <summary>The table is being built (IsBuilding).</summary>
+        internal bool _f81d_ => IsBuilding;
+        /// <summary>The cells' sizes are measured (IsMeasured); a cell change clears it.</summary>
+        internal bool _f81e_ { get => IsMeasured; set => IsMeasured = value; }
+        /// <summary>Background of an editable cell (ENCOLOR).</summary>
+        internal static Color _f817_ => ENCOLOR;
+        /// <summary>Paints the border of a group cell (PaintGroupBorder), handed to the group panels.</summary>
+        internal Func<_c4c_, PaintEventArgs, bool> _f82b_ => PaintGroupBorder;
         /// <summary>
         /// True only while BuildFromXml runs. Every early return in that method resets it to false.
         /// </summary>

@@ -1,5 +1,11 @@
 #pragma warning disable 1591
 
+using _c47_ = FS5PropertyControlManual.MultiParamTable;
+using _c4a_ = FS5PropertyControlManual.RowInfo;
+using _c4b_ = FS5PropertyControlManual.ColumnInfo;
+using HeaderNames = FS5PropertyControlManual.ColumnLabels;
+using PropertyCell = FS5PropertyControlManual._c4c_;
+
 namespace FS5PropertyControlManual {
     
     /// <summary>
@@ -69,6 +75,22 @@ namespace FS5PropertyControlManual {
         public int HeightMax { get => heightMax; set => heightMax = value; }
 
         public int HeightMin { get => heightMin; set => heightMin = value; }
+
+        // The names the table builder uses for these bounds.
+        public int _f834_ => MinMaxMax;
+        public int _f835_ => MinMaxMin;
+        public int _f836_ => ValueMax;
+        public int _f837_ => UnitMin;
+        public int _f838_ => UnitMax;
+        public int _f839_ => ShowMin;
+        public int _f83a_ => ShowMax;
+        public int _f83b_ => ButtonMin;
+        public int _f83c_ => ButtonMax;
+        public int _f83d_ => ValueMin;
+        public int _f83e_ => DescriptionMax;
+        public int _f83f_ => DescriptionMin;
+        public int _f840_ => HeightMax;
+        public int _f841_ => HeightMin;
 
         #endregion
 
@@ -176,6 +198,8 @@ namespace FS5PropertyControlManual {
         /// Returns true if this attribute object is empty, or in other words it contains no
         /// information about min or max width.
         /// </summary>
+        public bool _f842_() => IsEmpty();
+
         public bool IsEmpty() {
             // Returns false as soon as any of the fourteen bounds differs from -1, including a
             // bound set to 0 by a failed parse.
@@ -340,6 +364,11 @@ namespace FS5PropertyControlManual {
         /// </summary>
         public int Offset { get => offset; set => offset = value; }
 
+        /// <summary>
+        /// The row's height (the offset of the next row) under the name the table's measuring uses.
+        /// </summary>
+        public int _f844_ { get => offset; set => offset = value; }
+
         #endregion
 
         #region Constructors
@@ -386,6 +415,11 @@ namespace FS5PropertyControlManual {
         /// Gets or sets the offset relative to other columns.
         /// </summary>
         public int Offset { get => offset; set => offset = value; }
+
+        /// <summary>
+        /// The column's width (the offset of the next column) under the name the table's measuring uses.
+        /// </summary>
+        public int _f846_ { get => offset; set => offset = value; }
 
         #endregion
 

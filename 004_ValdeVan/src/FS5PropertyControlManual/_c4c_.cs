@@ -5,6 +5,12 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 
+using _c47_ = FS5PropertyControlManual.MultiParamTable;
+using _c4a_ = FS5PropertyControlManual.RowInfo;
+using _c4b_ = FS5PropertyControlManual.ColumnInfo;
+using HeaderNames = FS5PropertyControlManual.ColumnLabels;
+using PropertyCell = FS5PropertyControlManual._c4c_;
+
 namespace FS5PropertyControlManual{
 	/// <summary>
 	/// one Cell of FX5 TableLayoutPanel

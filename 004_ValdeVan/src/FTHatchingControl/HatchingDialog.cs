@@ -16,7 +16,7 @@ namespace FTHatchingControl
         /// <summary>
         /// eine Klasse um alle Schraffureinstellungen zu kapseln
         /// </summary>
-        private GalriVia.FTHatchingSettings m_HatchingSettings;
+        private GalriVia.HatchingParameters m_HatchingSettings;
 
         /// container für die Designervariablen
         private System.ComponentModel.IContainer components;
@@ -83,7 +83,7 @@ namespace FTHatchingControl
         /// <summary>
         /// die Einstellungen der Schraffur
         /// </summary>
-        public GalriVia.FTHatchingSettings HatchingSettings
+        public GalriVia.HatchingParameters HatchingSettings
         {
             [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Security", "CA2122:DoNotIndirectlyExposeMethodsWithLinkDemands")]
             get

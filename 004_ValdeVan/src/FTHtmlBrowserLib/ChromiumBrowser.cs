@@ -31,6 +31,8 @@ namespace FTHtmlBrowserLib
     {
         public FrameLoadEndEventArgs(string url, bool success) { Url = url; IsSuccess = success; }
         public string Url { get; }
+        /// <summary>The same address under the name the drawing window reads.</summary>
+        public string URL => Url;
         public bool IsSuccess { get; }
     }
 

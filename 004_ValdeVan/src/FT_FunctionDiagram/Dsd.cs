@@ -12,7 +12,7 @@ namespace FT_FunctionDiagram
   /// <summary>
   /// Diagramm mit funktioneller Beschreibung.
   /// </summary>
-  class Dsd : _c32e_
+  partial class Dsd : _c32e_
   {
     #region Konstanten
 

@@ -12,7 +12,7 @@ using Options = GalriVia.Options;
 
 namespace FluidTools
 {
-	public partial class AttribEditForm : System.Windows.Forms.Form
+	public partial class _caa_ : System.Windows.Forms.Form
 	{
 		private void UpdateDelimiterLinkLabel()
 		{

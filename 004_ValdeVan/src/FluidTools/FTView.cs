@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 using GalriVia;
+using SubEditMode = FluidTools._c95_._fdc1_;
 
 
 namespace FluidTools

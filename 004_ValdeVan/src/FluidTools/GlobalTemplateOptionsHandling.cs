@@ -202,6 +202,24 @@ namespace FluidTools
                 appName, appVersion, featureAllowed, selected_drawing_frame);
         }
 
+        /// <summary>
+        /// The management dialog under the name its callers use (it is declared before the selection dialog, _f1865_).
+        /// </summary>
+        public static TemplateManagementDialogResult _f1864_(Form parent, Dictionary<string, List<GalriVia.XMLInOut.DkiDbStruct>> zalleviaCatalog, GalriVia.FTProject project, GalriVia.FTCircuit circ,
+            long currentCircuitID, string appName, string appVersion, ProfileAllowsFeatureDelegate featureAllowed, string selected_drawing_frame = null)
+        {
+            return ShowTemplateManagementDialog(parent, zalleviaCatalog, project, circ, currentCircuitID, appName, appVersion, featureAllowed, selected_drawing_frame);
+        }
+
+        /// <summary>
+        /// The selection dialog under the name its callers use; without a feature check every template kind is offered.
+        /// </summary>
+        public static TemplateManagementDialogResult _f1865_(TemplateTreeOption templateTreeOption, Form parent, Dictionary<string, List<GalriVia.XMLInOut.DkiDbStruct>> zalleviaCatalog,
+            GalriVia.FTProject project, GalriVia.FTCircuit circ, long currentCircuitID, string appName, string appVersion, ProfileAllowsFeatureDelegate featureAllowed = null, string selected_drawing_frame = null)
+        {
+            return ShowTemplateSelectionDialog(templateTreeOption, parent, zalleviaCatalog, project, circ, currentCircuitID, appName, appVersion, featureAllowed, selected_drawing_frame);
+        }
+
         private static TemplateManagementDialogResult ShowTemplateDialog(bool asSelectionDialog, OptionsCollection options, Form Parent, Dictionary<string, List<GalriVia.XMLInOut.DkiDbStruct>> zalleviaCatalog, GalriVia.FTProject project, GalriVia.FTCircuit circ, long currentCircuitID, string appName, string appVersion, ProfileAllowsFeatureDelegate featureAllowed, string selected_drawing_frame)
         {
             // Defaults to Cancel, which is also what the caller gets when anything throws.
@@ -335,6 +353,10 @@ namespace FluidTools
             {
                 DialogResult = DialogResult.Cancel;
             }
+
+            // The names the callers read the selection by (as the dialog's own _f1862_/_f1863_).
+            public TemplateManagementDialog.SelectionResult _f1862_ { get { return SelectionType; } }
+            public string _f1863_ { get { return SelectionPath; } }
         }
     }
 }

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
+using StationStep = FluidTools.MainFrame._sc_;
 namespace FluidTools
 {
     public partial class MainFrame : Form

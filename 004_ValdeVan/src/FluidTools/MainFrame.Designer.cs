@@ -1252,6 +1252,7 @@ namespace FluidTools
 			// 
 			this.MenuItemCreateCrossReference.Name = "MenuItemCreateCrossReference";
 			this.MenuItemCreateCrossReference.Text = "~MenuItemCreateCrossReference";
+			this.MenuItemCreateCrossReference.Click += new System.EventHandler(this._f1e44_);
 			// 
 			// MenuItemDefineAndDeleteConnector
 			// 

@@ -160,5 +160,41 @@ namespace FluidTools
 			public bool right_to_searchbar { get { return _f25ba_; } set { _f25ba_ = value; } }
 			public bool classic_ui { get { return _f257a_; } set { _f257a_ = value; } }
 		}
-	}
+	
+		// The status bar texts (EvviVan/MainFrame.3.cs, after the field _f1c9e_ the method stores the text in) and the zoom
+		// buttons there, in their order: _f1c9f_ UpdateStatus, _f1ca0_ UpdateStatusPN, the drag handlers, the open button,
+		// _f1ca4_.._f1ca7_ zoom in/out/fit/print, _f1ca8_ UpdateToolbarComboBoxZoom, _f1ca9_ UpdateToolbarPctZoom; SetStatusText
+		// is UpdateStatus under the drawing window's readable name.
+		public string _f1c9f_(string text) { return UpdateStatus(text); }
+		public string SetStatusText(string text) { return UpdateStatus(text); }
+		public void _f1ca4_(object sender, EventArgs e) { toolStripStatusBarZoomInButton_Click(sender, e); }
+		public void _f1ca5_(object sender, EventArgs e) { toolStripStatusBarZoomOutButton_Click(sender, e); }
+		public void _f1ca6_(object sender, EventArgs e) { toolStripStatusBarZoomFitButton_Click(sender, e); }
+		public void _f1ca7_(object sender, EventArgs e) { toolStripStatusBarPrintButton_Click(sender, e); }
+		public bool _f1ca9_(double zoom) { return UpdateToolbarPctZoom(zoom); }
+		// The connector properties of the drawing window (EvviVan/MainFrame.11.cs).
+		public void _f1067_(GalriVia.FTCircuit circ, GalriVia.FTConnector con) { OpenConnectorConnectionsDlg(circ, con); }
+		// The opened-documents menu (MainFrame.7.cs, in order after the filler worker _f1c80_/_f1c81_, the menu preview
+		// tool tip handlers, MainFrame_Activated and Document_MouseEnter).
+		public void _f1c87_() { MenuOpenedDocuments_Popup(); }
+		// The drawing window under a screen point.
+		public _c95_ GetDrawFromPoint(System.Drawing.Point screen_point) { return _f1acb_(screen_point); }
+
+		// State the drawing windows share: _f1a98_ scale handles (with _f1a99_ rotate, _f1a9a_ polyline points, _f1a9b_
+		// table cells), _f1a9e_ the drawing a copy or drag comes from, _f1a9f_ set when it comes from a library,
+		// _f1aa0_ a press was registered (the release checks and clears it), _f1aa1_ a pen moved on the drawing,
+		// _f1a3d_ bring the window to the front on the next release; the connection line settings of the line dialog
+		// (_f200d_): _f2005_ the unit of the distance _f2004_, _f2008_.._f200b_ the designation options of its start and end.
+		public bool _f1a98_;
+		public _c95_ _f1a9e_;
+		public bool _f1a9f_;
+		public bool _f1aa0_;
+		public bool _f1aa1_;
+		public bool _f1a3d_;
+		public GalriVia.FTUnitLength _f2005_;
+		public bool _f2008_, _f2009_, _f200a_, _f200b_;
+		// The stages of the licence connector warning (ReloginDialog): the second warning was shown (_f1cb4_), the
+		// third (_f1cb5_, after which the drawings take no more edits until the licence is back).
+		public static bool _f1cb4_, _f1cb5_;
+}
 }

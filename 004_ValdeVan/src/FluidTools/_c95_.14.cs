@@ -1,5 +1,6 @@
 namespace FluidTools
 {
+    using OS = GalriVia.OS;
     using DevExpress.Utils;
     using DevExpress.XtraBars;
     using DevExpress.XtraBars.Localization;
@@ -155,6 +156,10 @@ namespace FluidTools
             _e3b_,
             _e3c_,
             _e3d_,
+            // The names other pieces give the mode with no tool.
+            Default = NormalMode,
+            Disabled = NormalMode,
+            SelectArea = NormalMode,
         }
         public enum _fdc1_
         {
@@ -182,6 +187,7 @@ namespace FluidTools
             _e4c_,
             _e4d_,
             _e4e_,
+            None = _e49_,
         };
 
         /// <summary>

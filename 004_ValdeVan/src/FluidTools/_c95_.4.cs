@@ -238,7 +238,7 @@ namespace FluidTools
                       SetPanelCursor(this.cursorForbidden);
                     else if (IsComponentConnectMode() && !IsConnectorAllowed(this.highlighted_con_end))
                       SetPanelCursor(this.cursorForbidden);
-                    else if (IsComponentConnectMode() && this.connectionKind != _c2f9_._f3e9_ && !FTComponent._c1ca_._f3a2b_(this.connectionKind, this.connector1ID, this.connector2ID, this.connector3ID))
+                    else if (IsComponentConnectMode() && this.connectionKind != FTComponent._c1ca_._c142_._e14b_ && !FTComponent._c1ca_._f3a2b_(this.connectionKind, this.connector1ID, this.connector2ID, this.connector3ID))
                       SetPanelCursor(this.cursorForbidden);
                     else if ((IsLineConnectMode() || IsComponentConnectMode()) && (this.highlighted_con_end.component != null && this.highlighted_con_end.component._f358f_ == FTObject.ObjectType._e164_ && !FTComponent._c1ca_._f3a2a_(this.connectionKind)))
                     {
@@ -270,7 +270,7 @@ namespace FluidTools
                     }
                     else if (IsComponentConnectMode() && this.highlighted_line.connector != null)
                     {
-                      if (FindConnectorAtLine(new PointD((double)(ptm.X - location.X) / zoom_, (double)(ptm.Y - location.Y) / zoom_), this.highlighted_line) != null && this.connectionKind != _c2f9_._f3e9_ && FTComponent._c1ca_._f3a2b_(this.connectionKind, this.connector1ID, this.connector2ID, this.connector3ID))
+                      if (FindConnectorAtLine(new PointD((double)(ptm.X - location.X) / zoom_, (double)(ptm.Y - location.Y) / zoom_), this.highlighted_line) != null && this.connectionKind != FTComponent._c1ca_._c142_._e14b_ && FTComponent._c1ca_._f3a2b_(this.connectionKind, this.connector1ID, this.connector2ID, this.connector3ID))
                         SetPanelCursor(this.cursorConnect);
                       else
                         SetPanelCursor(this.cursorForbidden);
@@ -1671,8 +1671,8 @@ namespace FluidTools
       {
       }
     }
-    private double arcStartAngle;
-    private double arcSweepAngle;
+    private double arcStartAngle { get { return _febe_; } set { _febe_ = value; } }
+    private double arcSweepAngle { get { return _febf_; } set { _febf_ = value; } }
     public Rectangle selectionScreenRect;
   } // _c95_
 }

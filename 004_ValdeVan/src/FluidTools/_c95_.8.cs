@@ -1343,7 +1343,7 @@ namespace FluidTools
 							try
 							{
 								_fdc7_ = _fdc1_._e41_;
-								GlobalTemplateOptionsHandling._ccd_ templateData = _fdc8_;
+								GlobalTemplateOptionsHandling.TemplateManagementDialogResult templateData = _fdc8_;
 								// The template chosen on an earlier click is reused. A new
 								// selection dialog opens only when there is none or it was not
 								// confirmed.

@@ -129,7 +129,7 @@ namespace FluidTools
 		long connector2ID;
 		long connector3ID;
 
-		GlobalTemplateOptionsHandling._ccd_ _fdc8_;
+		GlobalTemplateOptionsHandling.TemplateManagementDialogResult _fdc8_;
 		Table2D _fdc9_;
 		FlexListDefinition _fdca_;
 		PackedBinary _f67_;

@@ -1,3 +1,5 @@
+using System.Windows.Forms;
+
 namespace HTMLBooksCtrl
 {
     public partial class HTMLBooks
@@ -14,6 +16,41 @@ namespace HTMLBooksCtrl
 
         /// <summary>Whether the search row is shown.</summary>
         protected bool SearchRowVisible => SearchTextBox.Visible;
+
+        // Names the help browser window uses.
+
+        /// <summary>Set by the browser window before it routes a link through DoNavigate.</summary>
+        public bool ignore_navigate { get; set; }
+
+        /// <summary>The current book (prefix of its pages).</summary>
+        public string current_book => _BookTitle;
+
+        /// <summary>Puts the tree's menu (ribbon) on the browser's panel.</summary>
+        public void SetBrowserPanel(Panel browserPanel) => InitMenu(browserPanel);
+
+        /// <summary>
+        /// Routes a link the browser is about to follow through the tree. True when the tree has
+        /// handled it (the browser's own navigation is to be cancelled); DoClick reports the
+        /// opposite (true: the browser must go there itself).
+        /// </summary>
+        public bool DoNavigate(string url) => !DoClick(url);
+
+        /// <summary>
+        /// The width change that makes the tree as wide as its widest visible node (positive:
+        /// the tree can give that many pixels to the page).
+        /// </summary>
+        public int SetWidthToSelected() => GetTreeViewLeft();
+
+        /// <summary>Opens the page of a help id (or the book's start page); false for unknown ids.</summary>
+        public bool FindHelpIndex(string help_index = null) => GoToHelp(help_index);
+
+        /// <summary>Searches the books for a text, as the search box does; the result page is shown.</summary>
+        public bool Search(string search_text)
+        {
+            SearchTextBox.Text = search_text ?? string.Empty;
+            ApplyFilter(SearchTextBox.Text.Trim().ToUpperInvariant());
+            return true;
+        }
     }
 
     /// <summary>

@@ -15,7 +15,7 @@ namespace TortaTro
     public partial class AlroVor
     {
         #region sub Klasse
-        public class UpdateDownloadCompletedEventArgs : EventArgs
+        public partial class UpdateDownloadCompletedEventArgs : EventArgs
         {
             public bool Error;
             public bool Canceled;
@@ -278,6 +278,7 @@ namespace TortaTro
                 BackgroundWorker bgwWorker = new BackgroundWorker();
                 bgwWorker.DoWork += new DoWorkEventHandler(bgwCheckUpdate_DoWork);
                 bgwWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(bgwCheckUpdate_RunWorkerCompleted);
+                _checkRunning = true;
                 bgwWorker.RunWorkerAsync(new CheckUpdateArguments(url_template, returnValues_template, startDownload));
             }
             catch (Exception Ex)
@@ -328,6 +329,7 @@ namespace TortaTro
         #region bgwCheckUpdate_RunWorkerCompleted
         private void bgwCheckUpdate_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            _checkRunning = false;
             try
             {
 

@@ -22,6 +22,12 @@ namespace TortaTro
         public string localFile;
         public string localFileExe;
         public bool updateAvalible;
+
+        /// <summary>The downloaded installer on this machine (localFile).</summary>
+        public string _f4b4b_ { get { return localFile; } set { localFile = value; } }
+
+        /// <summary>The update's text shown with the download progress (text).</summary>
+        public string _f4b4c_ { get { return text; } set { text = value; } }
     }
 
     /// <summary>

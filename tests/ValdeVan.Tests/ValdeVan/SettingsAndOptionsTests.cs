@@ -2,6 +2,7 @@ using System.IO;
 using System.Collections.Generic;
 using ValdeVan.FluidTools.Config.Base.IO;
 using ValdeVan.FluidTools.Config.Base.Options;
+using ValdeVan.FluidTools.Config.Base.OptionsPage;
 using Xunit;
 
 namespace ValdeVan.Tests.ValdeVan
@@ -51,6 +52,20 @@ namespace ValdeVan.Tests.ValdeVan
             var width = new DoubleOption("width", 1.0, 1);
             Assert.True(width.SetNewValue("2,46"));
             Assert.Equal(2.5, width.Value);
+        }
+
+        [Fact]
+        public void CellMappingFollowsTheSourceOptionValue()
+        {
+            var options = CreateOptions();
+            var shown = OptionTargetBooleanValueMapping.Create("user", "snap.true");
+            var hidden = OptionTargetBooleanValueMapping.Create("user", "!snap.true");
+            Assert.False(shown.MeetsCriteria(options));
+            Assert.True(hidden.MeetsCriteria(options));
+
+            Assert.True(options["snap"].SetNewValue("True"));
+            Assert.True(shown.MeetsCriteria(options));
+            Assert.False(hidden.MeetsCriteria(options));
         }
     }
 }

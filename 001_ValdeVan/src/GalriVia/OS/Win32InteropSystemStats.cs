@@ -1,3 +1,4 @@
+using System;
 using System.Runtime.InteropServices;
 
 namespace GalriVia.OS;
@@ -43,10 +44,40 @@ public class Win32InteropSystemStats
             // is not cached, so the next call tries again.
             GlobalMemoryStatusEx(ref pArrayInfo);
 
-            return _totalPhysicalMemory = pArrayInfo.ullTotalPhys;
+            if (pArrayInfo.ullTotalPhys > 0)
+                return _totalPhysicalMemory = pArrayInfo.ullTotalPhys;
         }
         catch{}
-        
+
+        // Without kernel32 (Mono on Linux) the kernel's memory table gives the same figure.
+        long total = ReadMemInfo("MemTotal:");
+        if (total > 0)
+            return _totalPhysicalMemory = total;
+
+        return -1;
+    }
+
+    /// <summary>
+    /// A value of /proc/meminfo in bytes (the file gives kB), or -1 where the file or the entry
+    /// is missing.
+    /// </summary>
+    private static long ReadMemInfo(string key)
+    {
+        try
+        {
+            if (!System.IO.File.Exists("/proc/meminfo"))
+                return -1;
+            foreach (string line in System.IO.File.ReadAllLines("/proc/meminfo"))
+            {
+                if (!line.StartsWith(key, StringComparison.Ordinal))
+                    continue;
+                string[] parts = line.Substring(key.Length).Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                long kb;
+                if (parts.Length > 0 && long.TryParse(parts[0], System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out kb))
+                    return kb * 1024;
+            }
+        }
+        catch{}
         return -1;
     }
 
@@ -59,10 +90,15 @@ public class Win32InteropSystemStats
                 
             GlobalMemoryStatusEx(ref pArrayInfo);
 
-            return pArrayInfo.ullAvailPhys;
+            if (pArrayInfo.ullAvailPhys > 0)
+                return pArrayInfo.ullAvailPhys;
         }
         catch{}
-        
+
+        long available = ReadMemInfo("MemAvailable:");
+        if (available > 0)
+            return available;
+
         // -1 is the failure value for callers.
         return -1;
     }

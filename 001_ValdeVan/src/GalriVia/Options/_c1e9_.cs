@@ -6,9 +6,23 @@ namespace GalriVia.Options
     /// The program's settings (FTOptions): one static option per setting, named by its field name,
     /// which is also the key it is stored under. All enumerates them for loading and saving.
     /// </summary>
-    public abstract class _c1e9_
+    public abstract partial class _c1e9_
     {
-        public static readonly OptionsCollection All = new OptionsCollection(new AllOptions());
+        private static OptionsCollection all;
+
+        /// <summary>
+        /// All options of the class. Made on first use, after every option field (in all parts of
+        /// the class) is set, so none is missing from it.
+        /// </summary>
+        public static OptionsCollection All
+        {
+            get
+            {
+                if (all == null)
+                    all = new OptionsCollection(new AllOptions());
+                return all;
+            }
+        }
 
         public static readonly BoolOption AddQuotationMarkForFreeInput = new BoolOption("AddQuotationMarkForFreeInput", false);
         public static readonly BoolOption AutoDesignationEnumLinesV7 = new BoolOption("AutoDesignationEnumLinesV7", false);

@@ -15,4 +15,9 @@ namespace GalriVia.Options
 
     /// <summary>The program settings under the name the main window reads them by.</summary>
     public abstract class Instance : _c1e9_ { }
+
+    /// <summary>The system settings (template trees) under the names the frame editor and the template services read them by.</summary>
+    public abstract class SystemOptions : _c1eb_ { }
+
+    public abstract class TemplateTreeOptions : _c1eb_ { }
 }

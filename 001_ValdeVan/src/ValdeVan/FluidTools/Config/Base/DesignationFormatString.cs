@@ -50,6 +50,12 @@ namespace ValdeVan.FluidTools.Config.Base
             set { ParseFormatString(value); }
         }
 
+        /// <summary>
+        /// Format under the names the options and the format control use.
+        /// </summary>
+        public string DesignationFormatInternal { get { return Format; } set { Format = value; } }
+        public string _f59d5_ { get { return Format; } set { Format = value; } }
+
         public List<FormatStringLine> Lines { get; private set; }
 
         public DesignationFormatString(string format)

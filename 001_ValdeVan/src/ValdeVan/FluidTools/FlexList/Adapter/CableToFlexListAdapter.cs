@@ -51,7 +51,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
                 // Without a cable definition none of the cable-specific properties below apply, so
                 // everything goes to the base adapter.
-                if (Component.CableDefinition == null)
+                if (Component._e16b_ == null)
                 {
                     return base.GetPropertyValue(relativePropertyName, dkiLanguage);
                 }
@@ -63,7 +63,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 // it from the list, yet a request by name still lands here.
                 if (relativePropertyName.StartsWith(Properties.Location.Name, StringComparison.OrdinalIgnoreCase))
                 {
-                    if (Component.CableDefinition != null && Component.CableDefinition.cables != null)
+                    if (Component._e16b_ != null && Component._e16b_.cables != null)
                     {
                         Dictionary<long, FTComponent> allCableSymbols = GetAllCableSymbols();
                         if (allCableSymbols != null)
@@ -72,10 +72,10 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                             string delimiter = ", ";
                             List<long> structureIds = new List<long>();
 
-                            foreach (var cableReference in Component.CableDefinition.cables)
+                            foreach (var cableReference in Component._e16b_.cables)
                             {
                                 FTComponent cableSymbol;
-                                if (allCableSymbols.TryGetValue(cableReference.structureID, out cableSymbol))
+                                if (allCableSymbols.TryGetValue(cableReference.Id, out cableSymbol))
                                 {
                                     // Each referenced cable symbol is evaluated through a plain
                                     // CableObjectAdapter, so the location comes from that symbol
@@ -113,7 +113,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 // the used count below.
                 if (relativePropertyName.StartsWith(Properties.WireCount.Name, StringComparison.OrdinalIgnoreCase))
                 {
-                    return FlexListPropertyValue.Create(Component.CableDefinition.numWires, Component.ID);
+                    return FlexListPropertyValue.Create(Component._e16b_.Count, Component.ID);
                 }
 
                 #endregion
@@ -124,17 +124,17 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 // returns nothing and falls through to the base adapter.
                 if (relativePropertyName.StartsWith(Properties.UsedWireCount.Name, StringComparison.OrdinalIgnoreCase))
                 {
-                    if (Component.CableDefinition != null && Component.CableDefinition.cables != null)
+                    if (Component._e16b_ != null && Component._e16b_.cables != null)
                     {
                         Dictionary<long, FTComponent> allCableSymbols = GetAllCableSymbols();
                         if (allCableSymbols != null)
                         {
                             int usedWires = 0;
 
-                            foreach (var cableReference in Component.CableDefinition.cables)
+                            foreach (var cableReference in Component._e16b_.cables)
                             {
                                 FTComponent cableSymbol;
-                                if (allCableSymbols.TryGetValue(cableReference.structureID, out cableSymbol))
+                                if (allCableSymbols.TryGetValue(cableReference.Id, out cableSymbol))
                                 {
                                     if (cableSymbol.Cable != null && cableSymbol.Cable.wires != null)
                                     {
@@ -230,15 +230,15 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
             if (selectParam.ObjectClass.Equals(DefaultObjectClasses.CableWire.Name, StringComparison.OrdinalIgnoreCase))
             {
-                if (Component.CableDefinition != null && Component.CableDefinition.cables != null)
+                if (Component._e16b_ != null && Component._e16b_.cables != null)
                 {
                     Dictionary<long, FTComponent> allCableSymbols = GetAllCableSymbols();
                     if (allCableSymbols != null)
                     {
-                        foreach (var cableReference in Component.CableDefinition.cables)
+                        foreach (var cableReference in Component._e16b_.cables)
                         {
                             FTComponent cableSymbol;
-                            if (!allCableSymbols.TryGetValue(cableReference.structureID, out cableSymbol))
+                            if (!allCableSymbols.TryGetValue(cableReference.Id, out cableSymbol))
                             {
                                 continue;
                             }
@@ -263,7 +263,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                                     // expected to return the same dictionary each time.
                                     Dictionary<long, System.Tuple<FTLine, FTCircuit>> allLines = Cache.GetAllLines(ParentProject, ParentCircuit);
                                     System.Tuple<FTLine, FTCircuit> lineCircuitTuple;
-                                    if (allLines != null && allLines.TryGetValue(item.structureID, out lineCircuitTuple))
+                                    if (allLines != null && allLines.TryGetValue(item.Id, out lineCircuitTuple))
                                     {
                                         // The wire adapter uses the circuit the line was found in,
                                         // not ParentCircuit, so wires drawn in other circuits
@@ -278,15 +278,15 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
             }
             else if (selectParam.ObjectClass.Equals(DefaultObjectClasses.SinglePoleCableWire.Name, StringComparison.OrdinalIgnoreCase))
             {
-                if (Component.CableDefinition != null && Component.CableDefinition.cables != null)
+                if (Component._e16b_ != null && Component._e16b_.cables != null)
                 {
                     Dictionary<long, FTComponent> allCableSymbols = GetAllCableSymbols();
                     if (allCableSymbols != null)
                     {
-                        foreach (var cableReference in Component.CableDefinition.cables)
+                        foreach (var cableReference in Component._e16b_.cables)
                         {
                             FTComponent cableSymbol;
-                            if (!allCableSymbols.TryGetValue(cableReference.structureID, out cableSymbol))
+                            if (!allCableSymbols.TryGetValue(cableReference.Id, out cableSymbol))
                             {
                                 continue;
                             }
@@ -303,14 +303,14 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
                             // A symbol holds at most one single-pole core, so each symbol yields
                             // zero or one adapter.
-                            if (cableSymbol.Cable.cableCore == null)
+                            if (cableSymbol.Cable.MainWire == null)
                             {
                                 continue;
                             }
 
                             Dictionary<long, System.Tuple<FTLine, FTCircuit>> allLines = Cache.GetAllLines(ParentProject, ParentCircuit);
                             System.Tuple<FTLine, FTCircuit> lineCircuitTuple;
-                            if (allLines != null && allLines.TryGetValue(cableSymbol.Cable.cableCore.structureID, out lineCircuitTuple))
+                            if (allLines != null && allLines.TryGetValue(cableSymbol.Cable.MainWire.Id, out lineCircuitTuple))
                             {
                                 yield return new SinglePoleCableWireToFlexListAdapter(ParentProject, lineCircuitTuple.Item2, lineCircuitTuple.Item1, Cache);
                             }
@@ -388,7 +388,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 // single parent circuit used.
                 if (ParentProject != null)
                 {
-                    circuits.AddRange(ParentProject.GetCircuits());
+                    circuits.AddRange(ParentProject._f43b0_());
                 }
                 else if (ParentCircuit != null)
                 {
@@ -397,7 +397,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
                 foreach (FTCircuit circuit in circuits)
                 {
-                    foreach (var item in circuit.ListInstancesOfType(FTInstanceType.CableSymbols))
+                    foreach (var item in circuit.GetComponentsByType(_f34cc_.CableSymbols))
                     {
                         // Add throws on a duplicate ID. That ends the fill through the catch and
                         // leaves the rest of the map unfilled.
@@ -434,7 +434,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 List<FTCircuit> circuits = new List<FTCircuit>();
                 if (ParentProject != null)
                 {
-                    circuits.AddRange(ParentProject.GetCircuits());
+                    circuits.AddRange(ParentProject._f43b0_());
                 }
                 else if (ParentCircuit != null)
                 {
@@ -449,11 +449,11 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
                         // The "as" cast gives null for a non-component, and the member access then
                         // throws into the catch, which stops the scan.
-                        if (component.m_objectType == GalriVia.FTObject.ObjectType.Table)
+                        if (component._f358f_ == GalriVia.FTObject.ObjectType.Table)
                         {
                             if (HasGraphPropsTextBoxCode(component))
                             {
-                                IList<string> objectClasses = component.GraphProps.text_box.Code.Definition.query.GetDistinctListOfObjectClasses();
+                                IList<string> objectClasses = component.GraphProps.text_box._f3688_.definition.ObjectSelection.GetDistinctListOfObjectClasses();
                                 // A table counts as a cable map when its query selects the cable
                                 // class.
                                 if (objectClasses != null && objectClasses.Contains(DefaultObjectClasses.Cable.Name))
@@ -495,15 +495,15 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
             {
                 return false;
             }
-            if (component.GraphProps.text_box.Code == null)
+            if (component.GraphProps.text_box._f3688_ == null)
             {
                 return false;
             }
-            if (component.GraphProps.text_box.Code.Definition == null)
+            if (component.GraphProps.text_box._f3688_.definition == null)
             {
                 return false;
             }
-            if (component.GraphProps.text_box.Code.Definition.query == null)
+            if (component.GraphProps.text_box._f3688_.definition.ObjectSelection == null)
             {
                 return false;
             }
@@ -527,7 +527,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
             {
                 return false;
             }
-            if (!component.GraphProps.text_box.IsCableMap)
+            if (!component.GraphProps.text_box._f3693_)
             {
                 return false;
             }
@@ -549,7 +549,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 // operators or properties never match.
                 if (HasGraphPropsTextBoxCode(cableMap))
                 {
-                    foreach (FlexListObjectSelection item in cableMap.GraphProps.text_box.Code.Definition.query)
+                    foreach (FlexListObjectSelection item in cableMap.GraphProps.text_box._f3688_.definition.ObjectSelection)
                     {
                         if (item.GetPaths(null, null).Any(p => string.Equals(p.Condition.Property, Properties.Designation.Name, StringComparison.Ordinal) && string.Equals(p.Condition.StringValue, designation, StringComparison.Ordinal)))
                         {
@@ -559,7 +559,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 }
                 else if (cableMap.GraphProps.text_box.CableMap != null)
                 {
-                    if (string.Equals(cableMap.GraphProps.text_box.CableMap.Cable, designation, StringComparison.Ordinal))
+                    if (string.Equals(cableMap.GraphProps.text_box.CableMap.text, designation, StringComparison.Ordinal))
                     {
                         return true;
                     }

@@ -34,12 +34,12 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 				// Only true components are hidden; a connector on another object type is still
 				// reported by the base adapter.
 				if (name.StartsWith(FlexListAdapterBase.Properties.SourceComponent.Name, StringComparison.OrdinalIgnoreCase)
-					&& SourceConnector != null && SourceConnector.component != null && SourceConnector.component.ObjType == FTObject.ObjectType.kComponent && !SourceConnector.component.IsPresent)
+					&& SourceConnector != null && SourceConnector.component != null && SourceConnector.component.ObjType == FTObject.ObjectType.Component && !SourceConnector.component.IsPresent)
 				{
 					return FlexListPropertyValue.Empty;
 				}
 				if (name.StartsWith(FlexListAdapterBase.Properties.TargetComponent.Name, StringComparison.OrdinalIgnoreCase)
-					&& TargetConnector != null && TargetConnector.component != null && TargetConnector.component.ObjType == FTObject.ObjectType.kComponent && !TargetConnector.component.IsPresent)
+					&& TargetConnector != null && TargetConnector.component != null && TargetConnector.component.ObjType == FTObject.ObjectType.Component && !TargetConnector.component.IsPresent)
 				{
 					return FlexListPropertyValue.Empty;
 				}

@@ -45,11 +45,11 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     // The designation is taken from the first text line of the origin symbol, not
                     // from the cross-reference itself; a missing or empty text box gives Empty.
-                    GalriVia.FTComponent originComponent = this.Component.GetOriginSymbol();
-                    if (originComponent?.GraphProps?.text_box?.text_content != null &&
-                        originComponent.GraphProps.text_box.text_content.Length > 0)
+                    GalriVia.FTComponent originComponent = this.Component.GetFirstComponentHavingElement();
+                    if (originComponent?.GraphProps?.text_box?.lines != null &&
+                        originComponent.GraphProps.text_box.lines.Length > 0)
                     {
-                        return FlexListPropertyValue.Create(originComponent.GraphProps.text_box.text_content[0], Component.ID);
+                        return FlexListPropertyValue.Create(originComponent.GraphProps.text_box.lines[0], Component.ID);
                     }
                     return FlexListPropertyValue.Empty;
                 }
@@ -118,9 +118,9 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
             // The attribute loop runs only when the symbol's own label is blank; it returns the
             // first non-blank label and otherwise falls through with the last value read.
-            if (String.IsNullOrWhiteSpace(value) && crossReferenceComponent.attributes != null)
+            if (String.IsNullOrWhiteSpace(value) && crossReferenceComponent._f3977_ != null)
             {
-                foreach (FTComponent attribute in crossReferenceComponent.attributes)
+                foreach (FTComponent attribute in crossReferenceComponent._f3977_)
                 {
                     value = attribute.GetAttributeValue("Label");
                     if (!String.IsNullOrWhiteSpace(value))
@@ -144,27 +144,27 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
             {
                 // When a _component_id is set this branch is final: it returns either a match or
                 // null, and the other searches are never tried.
-                if (!String.IsNullOrEmpty(c._component_id))
+                if (!String.IsNullOrEmpty(c._f35c0_))
                 {
                     //We search at first for a component with the same _component_id
                     try
                     {
                         allComponents = null;
                         if (ParentProject != null)
-                            allComponents = ParentProject.FTModules.GetAllComponents(true);
+                            allComponents = ParentProject._f43a8_().ToArray();
                         else if (ParentCircuit != null)
-                            allComponents = ParentCircuit.GetAllComponents();
+                            allComponents = ParentCircuit.Components.ToArray();
                         // With one component or fewer there can be no second object sharing the
                         // id, so the scan is skipped.
                         if (allComponents != null && allComponents.Length > 1)
                         {
-                            string compID = c._component_id;
+                            string compID = c._f35c0_;
 
                             foreach (GalriVia.FTComponent component in allComponents)
                             {
                                 // The object itself is excluded, so the first other component with
                                 // the same id wins.
-                                if (c != component && component._component_id == compID)
+                                if (c != component && component._f35c0_ == compID)
                                 {
                                     return component;
                                 }
@@ -180,10 +180,10 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
                 // Two or more attributes mark a cross-reference symbol with its own origin and
                 // target; otherwise an object with a text box is treated as its own jump object.
-                if (c.attributes != null && c.attributes.Length >= 2)
+                if (c._f3977_ != null && c._f3977_.Count >= 2)
                 {
-                    Cross_Reference_original_component = c.GetOriginSymbol();
-                    Cross_Reference_Jump_object = c.GetOriginTargetSymbol();
+                    Cross_Reference_original_component = c.GetFirstComponentHavingElement();
+                    Cross_Reference_Jump_object = c.GetComponentHavingTarget();
                 }
                 else if (c.GraphProps.text_box != null)
                 {
@@ -199,11 +199,11 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
                         // When the origin text box does not show an attribute value, its first
                         // text line replaces the Reference attribute as the search name.
-                        if (!Cross_Reference_original_component.GraphProps.text_box.is_attribute_value)
+                        if (!Cross_Reference_original_component.GraphProps.text_box._f368e_)
                             forSearchName = Cross_Reference_original_component.GraphProps.text_box != null &&
-                                            Cross_Reference_original_component.GraphProps.text_box.text_content != null &&
-                                            Cross_Reference_original_component.GraphProps.text_box.text_content.Length > 0 ?
-                                            Cross_Reference_original_component.GraphProps.text_box.text_content[0]
+                                            Cross_Reference_original_component.GraphProps.text_box.lines != null &&
+                                            Cross_Reference_original_component.GraphProps.text_box.lines.Length > 0 ?
+                                            Cross_Reference_original_component.GraphProps.text_box.lines[0]
                                           : "";
                     }
 
@@ -215,12 +215,12 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                         if (
                             Cross_Reference_Jump_object != null &&
                             Cross_Reference_Jump_object.GraphProps.text_box != null &&
-                            Cross_Reference_Jump_object.GraphProps.text_box.original_text_content != null &&
-                            Cross_Reference_Jump_object.GraphProps.text_box.original_text_content.Length > 0 &&
-                            !string.IsNullOrEmpty(Cross_Reference_Jump_object.GraphProps.text_box.original_text_content[0])
+                            Cross_Reference_Jump_object.GraphProps.text_box.raw_lines != null &&
+                            Cross_Reference_Jump_object.GraphProps.text_box.raw_lines.Length > 0 &&
+                            !string.IsNullOrEmpty(Cross_Reference_Jump_object.GraphProps.text_box.raw_lines[0])
                             )
                         {
-                            string orgXRef = Cross_Reference_Jump_object.GraphProps.text_box.original_text_content[0];
+                            string orgXRef = Cross_Reference_Jump_object.GraphProps.text_box.raw_lines[0];
                             if (orgXRef.EndsWith(FTConst.FTOBJECTCROSSREFRIGHTTARGET))
                                 forSearchName = orgXRef.Substring(0, orgXRef.Length - FTConst.FTOBJECTCROSSREFRIGHTTARGET.Length);
                             else if (orgXRef.EndsWith(FTConst.FTOBJECTCROSSREFLEFTTARGET))
@@ -237,11 +237,11 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                     // looking up remote components.
                     if (c.GraphProps.text_box != null && c.GraphProps.text_box._attr_ref != null)
                     {
-                        targetcomponents = GalriVia.FTCircuit.GetRemoteComponentsBySheet(c.GraphProps.text_box._attr_ref, ParentCircuit, proj); // GetRemoteComponentsBySheet must be call before GetComponentBySheet if _attr_ref contain an external file and if the symbol use the content of _att_ref
+                        targetcomponents = GalriVia.FTCircuit.ResolveComponents(c.GraphProps.text_box._attr_ref, ParentCircuit, proj); // GetRemoteComponentsBySheet must be call before GetComponentBySheet if _attr_ref contain an external file and if the symbol use the content of _att_ref
                     }
                     else
                     {
-                        targetcomponents = GalriVia.FTCircuit.GetRemoteComponentsBySheet(forSearchName, ParentCircuit, proj);
+                        targetcomponents = GalriVia.FTCircuit.ResolveComponents(forSearchName, ParentCircuit, proj);
                     }
 
                     if (targetcomponents != null)
@@ -265,7 +265,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                     {
                         // A positioned component without a title cannot be matched, so the search
                         // stops here.
-                        string refName = c.GetAttributeValueByName(FTConst.ATTR_NAME_TITLE);
+                        string refName = c.GetAttributeValue(FTConst.ATTR_NAME_TITLE);
                         if (String.IsNullOrEmpty(refName))
                         {
                             return null;
@@ -276,7 +276,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                         {
                             foreach (GalriVia.FTComponent component in targetcomponents)
                             {
-                                string compRestName = component.GetAttributeValueByName(FTConst.ATTR_NAME_TITLE);
+                                string compRestName = component.GetAttributeValue(FTConst.ATTR_NAME_TITLE);
                                 // Among components linked by position reference, only one with an
                                 // identical, non-empty title counts as the target.
                                 if (!String.IsNullOrEmpty(compRestName) && refName == compRestName)
@@ -295,12 +295,12 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                     try
                     {
                         GalriVia.FTCircuit foundObjectCircuit = ParentCircuit;
-                        GalriVia.FTComponent foundObject = ParentCircuit.GetComponentByID(c.ID);
+                        GalriVia.FTComponent foundObject = ParentCircuit.FindComponent(c.ID);
                         // The current circuit is searched first and the whole project only as a
                         // fallback. The same order is used for device marks below.
                         if (foundObject == null && proj != null)
                         {
-                            foundObject = proj.GetComponentByID(c.ID, out foundObjectCircuit);
+                            foundObject = proj.FindComponent(c.ID, out foundObjectCircuit);
                         }
                         if (foundObject != null)
                         {
@@ -352,7 +352,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                             }
                             else
                             {
-                                FTConnector[] connectors = proj.GetConnectorsByID(srcCntr.ID, out foundObjectCircuit);
+                                FTConnector[] connectors = proj._f2fe0_(srcCntr.ID, out foundObjectCircuit);
                                 if (connectors != null && connectors.Length == 1)
                                 {
                                     foundObject = connectors[0];
@@ -379,7 +379,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                         }
                         else
                         {
-                            FTConnector[] connectors = ParentCircuit.GetConnectorsByID(srcCntr.ID);
+                            FTConnector[] connectors = ParentCircuit._f2fe0_(srcCntr.ID);
                             if (connectors != null && connectors.Length == 1)
                             {
                                 targetCntr = connectors[0];

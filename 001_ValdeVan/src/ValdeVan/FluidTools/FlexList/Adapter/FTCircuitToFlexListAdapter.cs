@@ -52,9 +52,9 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 if (propertyName.StartsWith(Properties.Description.Name, StringComparison.OrdinalIgnoreCase))
                     return FlexListPropertyValue.Create(Circuit.description, Circuit.ID);
                 if (propertyName.StartsWith(Properties.Number.Name, StringComparison.OrdinalIgnoreCase))
-                    return FlexListPropertyValue.Create(Circuit.fullNumber, Circuit.ID);
+                    return FlexListPropertyValue.Create(Circuit._f2e30_, Circuit.ID);
                 if (propertyName.StartsWith(Properties.IsVirtualPage.Name, StringComparison.OrdinalIgnoreCase))
-                    return FlexListPropertyValue.Create(Circuit.isVirtualPage, Circuit.ID);
+                    return FlexListPropertyValue.Create(Circuit._f2db1_, Circuit.ID);
                 if (propertyName.StartsWith(Properties.UserAttribute.Name, StringComparison.OrdinalIgnoreCase))
                 {
                     // The attribute name is taken from the dynamic property name; a missing
@@ -66,8 +66,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     // Joins number and description with one space only when both are present.
                     // Example: "12" and "Pump" give "12 Pump"; "12" and "" give "12".
-                    string description = Circuit.fullNumber;
-                    if (!String.IsNullOrEmpty(Circuit.fullNumber) && !String.IsNullOrEmpty(Circuit.description))
+                    string description = Circuit._f2e30_;
+                    if (!String.IsNullOrEmpty(Circuit._f2e30_) && !String.IsNullOrEmpty(Circuit.description))
                         description += " ";
                     description += Circuit.description;
 
@@ -75,21 +75,21 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 }
                 if (propertyName.StartsWith(Properties.Installation.Name, StringComparison.OrdinalIgnoreCase))
                 {
-                    return FlexListPropertyValue.Create(Circuit.GetInstallationDescription(ParentProject), Circuit.ID);
+                    return FlexListPropertyValue.Create(Circuit.GetComponentFunction(ParentProject), Circuit.ID);
                 }
                 if (propertyName.StartsWith(Properties.Location.Name, StringComparison.OrdinalIgnoreCase))
                 {
-                    return FlexListPropertyValue.Create(Circuit.GetLocationDescription(ParentProject), Circuit.ID);
+                    return FlexListPropertyValue.Create(Circuit.GetComponentLocation(ParentProject), Circuit.ID);
                 }
                 if (propertyName.StartsWith(Properties.Circuit.Name, StringComparison.OrdinalIgnoreCase))
                 {
-                    return FlexListPropertyValue.Create(Circuit.GetCircuitDescription(ParentProject), Circuit.ID);
+                    return FlexListPropertyValue.Create(Circuit.GetComponentArticleID(ParentProject), Circuit.ID);
                 }
                 if (propertyName.StartsWith(Properties.ParentDescription.Name, StringComparison.OrdinalIgnoreCase))
                 {
                     // The parent description is the text from the parent node in the tree where we can find the circuit
                     if (ParentProject == null) return FlexListPropertyValue.Empty;
-                    GalriVia.FTTreeNode parentNode = ParentProject.FindParentNodeOf(Circuit);
+                    GalriVia.FTTreeNode parentNode = ParentProject._f4332_(Circuit);
                     // If no parent node is found, control falls through to PropertyNotFound.
                     if (parentNode != null)
                         return FlexListPropertyValue.Create(parentNode.text, parentNode.ID);
@@ -150,7 +150,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
             if (selectParam.ObjectClass.Equals(DefaultObjectClasses.MainComponent.Name, StringComparison.OrdinalIgnoreCase))
             {
-                foreach (GalriVia.FTComponent mainComp in Circuit.GetComponents(GalriVia.TGetComponents.MainComponents))
+                foreach (GalriVia.FTComponent mainComp in Circuit.GetComponentsByType(GalriVia._f34cc_.MainComponents))
                 {
                     // Optional main components are never listed.
                     if (mainComp.isOptional) continue;
@@ -200,7 +200,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
             if (selectParam.ObjectClass.Equals(DefaultObjectClasses.SubComponent.Name, StringComparison.OrdinalIgnoreCase))
             {
-                foreach (GalriVia.FTComponent subComp in Circuit.GetComponents(GalriVia.TGetComponents.SubComponents))
+                foreach (GalriVia.FTComponent subComp in Circuit.GetComponentsByType(GalriVia._f34cc_.SubComponents))
                 {
                     if (drawingLayersToExclude != null && subComp.GraphProps != null && drawingLayersToExclude.Contains(subComp.GraphProps.layer)) // Skip if on excluded drawing layer
                         continue;
@@ -214,7 +214,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
             if (selectParam.ObjectClass.Equals(FlexListAdapterBase.DefaultObjectClasses.SecondarySymbol.Name, StringComparison.OrdinalIgnoreCase))
             {
-                foreach (GalriVia.FTComponent secondarySymbol in Circuit.GetComponents(GalriVia.TGetComponents.SecondarySymbols))
+                foreach (GalriVia.FTComponent secondarySymbol in Circuit.GetComponentsByType(GalriVia._f34cc_.SecondarySymbols))
                 {
                     if (drawingLayersToExclude != null && secondarySymbol.GraphProps != null && drawingLayersToExclude.Contains(secondarySymbol.GraphProps.layer)) // Skip if on excluded drawing layer
                         continue;
@@ -248,7 +248,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
             if (selectParam.ObjectClass.Equals(FlexListAdapterBase.DefaultObjectClasses.Interruption.Name, StringComparison.OrdinalIgnoreCase))
             {
-                foreach (GalriVia.FTComponent interruption in Circuit.GetComponents(GalriVia.TGetComponents.Interruptions))
+                foreach (GalriVia.FTComponent interruption in Circuit.GetComponentsByType(GalriVia._f34cc_.Interruptions))
                 {
                     if (drawingLayersToExclude != null && interruption.GraphProps != null && drawingLayersToExclude.Contains(interruption.GraphProps.layer)) // Skip if on excluded drawing layer
                         continue;
@@ -262,7 +262,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
             if (selectParam.ObjectClass.Equals(FlexListAdapterBase.DefaultObjectClasses.CrossReference.Name, StringComparison.OrdinalIgnoreCase))
             {
-                foreach (GalriVia.FTComponent crossReference in Circuit.GetComponents(GalriVia.TGetComponents.CrossReferences))
+                foreach (GalriVia.FTComponent crossReference in Circuit.GetComponentsByType(GalriVia._f34cc_.CrossReferences))
                 {
                     if (drawingLayersToExclude != null && crossReference.GraphProps != null && drawingLayersToExclude.Contains(crossReference.GraphProps.layer)) // Skip if on excluded drawing layer
                         continue;
@@ -287,7 +287,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 }
                 else // No project, there we can only add the ones on the current page
                 {
-                    foreach (GalriVia.FTComponent terminalStrip in Circuit.GetComponents(GalriVia.TGetComponents.TerminalStrips))
+                    foreach (GalriVia.FTComponent terminalStrip in Circuit.GetComponentsByType(GalriVia._f34cc_._f122c_))
                     {
                         yield return new TerminalStripToFlexListAdapter(ParentProject, Circuit, terminalStrip, Cache);
                     }
@@ -299,7 +299,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
             if (selectParam.ObjectClass.Equals(DefaultObjectClasses.Terminal.Name, StringComparison.OrdinalIgnoreCase))
             {
-                foreach (GalriVia.FTComponent terminal in Circuit.GetComponents(GalriVia.TGetComponents.Terminals))
+                foreach (GalriVia.FTComponent terminal in Circuit.GetComponentsByType(GalriVia._f34cc_.Terminals))
                 {
                     if (drawingLayersToExclude != null && terminal.GraphProps != null && drawingLayersToExclude.Contains(terminal.GraphProps.layer)) // Skip if on excluded drawing layer
                         continue;
@@ -325,7 +325,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 }
                 else // No project, there we can only add the ones on the current page
                 {
-                    foreach (GalriVia.FTComponent bundle in Circuit.GetComponents(GalriVia.TGetComponents.CableBundles))
+                    foreach (GalriVia.FTComponent bundle in Circuit.GetComponentsByType(GalriVia._f34cc_.CableBundles))
                     {
                         if (drawingLayersToExclude != null && bundle.GraphProps != null && drawingLayersToExclude.Contains(bundle.GraphProps.layer)) // Skip if on excluded drawing layer
                             continue;
@@ -356,11 +356,11 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                             // A line with more than one of these type flags while several are
                             // requested would be added twice and throw on the duplicate key; only
                             // one flag is requested per call here, so this does not happen.
-                            if (addPneumaticLines && line.isPneumatic)
+                            if (addPneumaticLines && line._f3502_)
                                 addedLines.Add(line.ID, line);
-                            if (addHydraulicLines && line.isHydraulic)
+                            if (addHydraulicLines && line._f3503_)
                                 addedLines.Add(line.ID, line);
-                            if (addElectricalLines && line.isElectric)
+                            if (addElectricalLines && line._f3500_)
                                 addedLines.Add(line.ID, line);
                         }
                     }
@@ -375,11 +375,11 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                     // The type flags are tested again without checking which type was asked for;
                     // only lines of the requested type are in the dictionary, so this yields the
                     // matching adapter.
-                    if (line.isPneumatic)
+                    if (line._f3502_)
                         yield return new PneumaticLineToFlexListAdapter(ParentProject, Circuit, line, Cache);
-                    if (line.isHydraulic)
+                    if (line._f3503_)
                         yield return new HydraulicLineToFlexListAdapter(ParentProject, Circuit, line, Cache);
-                    if (line.isElectric)
+                    if (line._f3500_)
                         yield return new ElectricalLineToFlexListAdapter(ParentProject, Circuit, line, Cache);
                 }
                 yield break;
@@ -454,7 +454,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 // Build list with all circuits
                 List<GalriVia.FTCircuit> allCircuits = new List<GalriVia.FTCircuit>();
                 if (ParentProject != null)
-                    allCircuits.AddRange(ParentProject.GetAllCircuitsInProject());
+                    allCircuits.AddRange(ParentProject._f43b0_());
                 else if (ParentCircuit != null)
                     allCircuits.Add(ParentCircuit);
 
@@ -463,10 +463,10 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     // Virtual pages are skipped, so they never get an entry and never list global
                     // objects.
-                    if (nextCircuit.isVirtualPage) continue; // External symbols are not supported on virtual pages
+                    if (nextCircuit._f2db1_) continue; // External symbols are not supported on virtual pages
 
                     List<GalriVia.FTComponent> props = new List<GalriVia.FTComponent>();
-                    foreach (GalriVia.FTComponent subComponent in nextCircuit.GetComponents(GalriVia.TGetComponents.SubComponents))
+                    foreach (GalriVia.FTComponent subComponent in nextCircuit.GetComponentsByType(GalriVia._f34cc_.SubComponents))
                     {
                         // Each sub-component on the page is traced up to the global object it
                         // represents; several sub-symbols of the same global object map to one
@@ -519,10 +519,10 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 Cache.GlobalObjects = new List<Int64>();
                 if (ParentProject != null)
                 {
-                    GalriVia.FTCircuit extSymbolsPage = ParentProject.GetExternalSymbolsPage(false);
+                    GalriVia.FTCircuit extSymbolsPage = ParentProject._f43b6_(false);
                     if (extSymbolsPage != null)
                     {
-                        foreach (GalriVia.FTComponent mainComp in extSymbolsPage.GetComponents(GalriVia.TGetComponents.MainComponents))
+                        foreach (GalriVia.FTComponent mainComp in extSymbolsPage.GetComponentsByType(GalriVia._f34cc_.MainComponents))
                             Cache.GlobalObjects.Add(mainComp.ID);
                     }
                 }
@@ -548,16 +548,16 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 return component;
             // Only a line owner that refers to another component (isRefersTo set and a non-zero
             // refersToID) is followed; anything else ends the walk with null.
-            if (component.lineOwner == null) return null;
-            if (!component.lineOwner.isRefersTo) return null;
-            if (component.lineOwner.refersToID == 0) return null;
+            if (component._f34d7_ == null) return null;
+            if (!component._f34d7_._f39ce_) return null;
+            if (component._f34d7_._f14d8_ == 0) return null;
 
             // Line refers to something else, find it
             GalriVia.FTCircuit oCircuit;
             // ParentProject is used here without a null check, so this walk depends on a project
             // being set; an exception raised here ends up in the catch of
             // DetermineAllGlobalObjectsThatHaveSubSymbolsOnPages.
-            GalriVia.FTComponent oParentComponent = ParentProject.FindComponent(component.lineOwner.refersToID, out oCircuit);
+            GalriVia.FTComponent oParentComponent = ParentProject.FindComponent(component._f34d7_._f14d8_, out oCircuit);
 
             return GetUpperParentComponentIfRefersToRemote(oParentComponent, depth);
         }

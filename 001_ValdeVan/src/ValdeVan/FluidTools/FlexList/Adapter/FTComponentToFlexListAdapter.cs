@@ -79,14 +79,14 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 // Check if the spacial flexlist propeties are requested
                 if (propertyName.StartsWith(Properties.ShortDesignation.Name, StringComparison.OrdinalIgnoreCase))
                 {
-                    return FlexListPropertyValue.Create(Component.GetShortDesignation(ParentCircuit, ParentProject), Component.ID, Properties.Designation.Name);
+                    return FlexListPropertyValue.Create(Component.getFullDesignationSimple(ParentCircuit, ParentCircuit, ParentProject), Component.ID, Properties.Designation.Name);
                 }
 
                 if (propertyName.StartsWith(Properties.AdjustedDesignation.Name, StringComparison.OrdinalIgnoreCase))
                 {
                     // The adjusted form is measured against the cache's project circuit when there
                     // is one, otherwise against the component's own circuit.
-                    return FlexListPropertyValue.Create(Component.GetAdjustedDesignation(ParentCircuit, Cache?.ReferenceCircuit ?? ParentCircuit, ParentProject), Component.ID, Properties.Designation.Name);
+                    return FlexListPropertyValue.Create(Component.getFullDesignationSimple(ParentCircuit, Cache?.ReferenceCircuit ?? ParentCircuit, ParentProject), Component.ID, Properties.Designation.Name);
                 }
 
                 if (propertyName.StartsWith(Properties.Designation.Name, StringComparison.OrdinalIgnoreCase))
@@ -98,7 +98,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     // A component-level optional text overrides the catalogue description; the DKI
                     // description is used only when that text is null or empty.
-                    string description = Component.GetComponentAttributeValue(FTConst.CATTR_TEXT_OPT1);
+                    string description = Component.GetAttributeValue(FTConst.CATTR_TEXT_OPT1);
                     if (string.IsNullOrEmpty(description))
                     {
                         description = Component.DKI.description;
@@ -108,7 +108,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
                 if (propertyName.StartsWith(Properties.DisplayInPartsList.Name, StringComparison.OrdinalIgnoreCase))
                 {
-                    return FlexListPropertyValue.Create(Component.isVisibleInPartsList, Component.ID);
+                    return FlexListPropertyValue.Create(Component._f127b_, Component.ID);
                 }
 
                 if (propertyName.StartsWith(Properties.Location.Name, StringComparison.OrdinalIgnoreCase))
@@ -227,7 +227,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                     // with ", "; with none the value is an empty string, not PropertyNotFound.
                     foreach (var connector in Component.GetAllConnectors())
                     {
-                        if (connector.connect != null && connector.connect.isJunction == false)
+                        if (connector.connection != null && connector.connection.component?._f358f_ != FTObject.ObjectType._e164_)
                         {
                             designationList.Add(connector.designation);
                         }
@@ -255,17 +255,17 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
                 if (propertyName.StartsWith(Properties.RefInstallation.Name, StringComparison.OrdinalIgnoreCase))
                 {
-                    return FlexListPropertyValue.Create(Component.GetRefInstallation(ParentCircuit, ParentProject), Component.ID);
+                    return FlexListPropertyValue.Create(Component.getFunctionName(ParentCircuit, ParentProject), Component.ID);
                 }
 
                 if (propertyName.StartsWith(Properties.RefLocation.Name, StringComparison.OrdinalIgnoreCase))
                 {
-                    return FlexListPropertyValue.Create(Component.GetRefLocation(ParentCircuit, ParentProject), Component.ID);
+                    return FlexListPropertyValue.Create(Component.getLocationName(ParentCircuit, ParentProject), Component.ID);
                 }
 
                 if (propertyName.StartsWith(Properties.RefCircuit.Name, StringComparison.OrdinalIgnoreCase))
                 {
-                    return FlexListPropertyValue.Create(Component.GetRefCircuit(ParentCircuit, ParentProject), Component.ID);
+                    return FlexListPropertyValue.Create(Component.getArticleName(ParentCircuit, ParentProject), Component.ID);
                 }
             }
             catch (Exception)
@@ -387,7 +387,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 yield break;
             }
 
-            if (Component.objectType == FTObject.ObjectType.O_group)
+            if (Component._f358f_ == FTObject.ObjectType.ComponentGroup)
             {
                 yield break; // Let's go with this for now; maybe not even required.
             }

@@ -109,14 +109,14 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 // the plain designation branch.
                 if (propertyName.StartsWith(Properties.ShortDesignation.Name, StringComparison.OrdinalIgnoreCase))
                 {
-                    return FlexListPropertyValue.Create(Line.ShortDesignation(ParentCircuit, ParentProject), Line.ID, Properties.Designation.Name);
+                    return FlexListPropertyValue.Create(Line._f34cf_(ParentCircuit, ParentCircuit, ParentProject), Line.ID, Properties.Designation.Name);
                 }
 
                 if (propertyName.StartsWith(Properties.AdjustedDesignation.Name, StringComparison.OrdinalIgnoreCase))
                 {
                     // The cache's relevant circuit, when present, is the reference the designation
                     // is adjusted against; without a cache the line's own circuit is used.
-                    return FlexListPropertyValue.Create(Line.AdjustedShortDesignation(ParentCircuit, Cache?.ReferenceCircuit ?? ParentCircuit, ParentProject), Line.ID, Properties.Designation.Name);
+                    return FlexListPropertyValue.Create(Line._f34cf_(ParentCircuit, Cache?.ReferenceCircuit ?? ParentCircuit, ParentProject), Line.ID, Properties.Designation.Name);
                 }
 
                 if (propertyName.StartsWith(Properties.Designation.Name, StringComparison.OrdinalIgnoreCase))
@@ -143,7 +143,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
                 if (propertyName.StartsWith(Properties.DisplayInPartsList.Name, StringComparison.OrdinalIgnoreCase))
                 {
-                    return FlexListPropertyValue.Create(Line.showInPartsLists, Line.ID);
+                    return FlexListPropertyValue.Create(Line._f127b_, Line.ID);
                 }
 
                 if (propertyName.StartsWith(Properties.LineType.Name, StringComparison.OrdinalIgnoreCase))
@@ -151,13 +151,13 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                     // The checks run in a fixed order, so a line flagged as more than one type
                     // reports the first match. A line of none of these types gives an empty value
                     // rather than not found.
-                    if (Line.IsPneumatic)
+                    if (Line._f3502_)
                         return FlexListPropertyValue.Create("~Pneumatic", Line.ID);
 
-                    if (Line.IsHydraulic)
+                    if (Line._f3503_)
                         return FlexListPropertyValue.Create("~Hydraulic", Line.ID);
 
-                    if (Line.IsElectric)
+                    if (Line._f3500_)
                         return FlexListPropertyValue.Create("~Electric", Line.ID);
 
                     return FlexListPropertyValue.Empty;
@@ -212,7 +212,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                         // "Description" asks the component for "Description".
                         if (propertyName.Length == Properties.SourceComponent.Name.Length)
                         {
-                            return FlexListPropertyValue.Create(SourceConnector.component.Designation(out objID), objID);
+                            return FlexListPropertyValue.Create(SourceConnector.component.GetDesignationAndID(out objID), objID);
                         }
                         else
                         {
@@ -241,7 +241,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                         long objID;
                         if (propertyName.Length == Properties.TargetComponent.Name.Length)
                         {
-                            return FlexListPropertyValue.Create(TargetConnector.component.Designation(out objID), objID);
+                            return FlexListPropertyValue.Create(TargetConnector.component.GetDesignationAndID(out objID), objID);
                         }
                         else
                         {
@@ -266,7 +266,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                         long objID;
                         if (propertyName.Length == Properties.SourceConnector.Name.Length)
                         {
-                            return FlexListPropertyValue.Create(SourceConnector.FullDesignationOfElement(out objID), objID);
+                            return FlexListPropertyValue.Create(SourceConnector.GetComponentDesignation(out objID), objID);
                         }
                         else
                         {
@@ -283,7 +283,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                         long objID;
                         if (propertyName.Length == Properties.TargetConnector.Name.Length)
                         {
-                            return FlexListPropertyValue.Create(TargetConnector.FullDesignationOfElement(out objID), objID);
+                            return FlexListPropertyValue.Create(TargetConnector.GetComponentDesignation(out objID), objID);
                         }
                         else
                         {
@@ -381,15 +381,15 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     if (propertyName.StartsWith(Properties.RefInstallation.Name, StringComparison.OrdinalIgnoreCase))
                     {
-                        return FlexListPropertyValue.Create(Line.GetRefInstallation(ParentCircuit, ParentProject), Line.ID);
+                        return FlexListPropertyValue.Create(Line._f34e2_(ParentCircuit, ParentProject), Line.ID);
                     }
                     if (propertyName.StartsWith(Properties.RefLocation.Name, StringComparison.OrdinalIgnoreCase))
                     {
-                        return FlexListPropertyValue.Create(Line.GetRefLocation(ParentCircuit, ParentProject), Line.ID);
+                        return FlexListPropertyValue.Create(Line._f34e3_(ParentCircuit, ParentProject), Line.ID);
                     }
                     if (propertyName.StartsWith(Properties.RefCircuit.Name, StringComparison.OrdinalIgnoreCase))
                     {
-                        return FlexListPropertyValue.Create(Line.GetRefCircuit(ParentCircuit, ParentProject), Line.ID);
+                        return FlexListPropertyValue.Create(Line._f34e4_(ParentCircuit, ParentProject), Line.ID);
                     }
                 }
             }

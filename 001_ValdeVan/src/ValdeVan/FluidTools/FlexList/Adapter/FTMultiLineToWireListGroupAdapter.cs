@@ -75,7 +75,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                     foreach (var line in SLines)
                     {
                         var innerLine = line.WrappedObject as GalriVia.FTLine;
-                        if (innerLine != null && innerLine.display_in_partslist)
+                        if (innerLine != null && innerLine._f127b_)
                         {
                             return FlexListPropertyValue.Create(true, innerLine.ID);
                         }

@@ -68,14 +68,14 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 				// the description text.
 				if (propertyName.StartsWith(Properties.Description.Name, StringComparison.OrdinalIgnoreCase))
 				{
-					return Project.ProjectAttributes != null ? FlexListPropertyValue.Create(Project.ProjectAttributes.text) : FlexListPropertyValue.Empty;
+					return Project._f4377_ != null ? FlexListPropertyValue.Create(Project._f4377_.text) : FlexListPropertyValue.Empty;
 				}
 				else if (propertyName.StartsWith(Properties.UserAttribute.Name, StringComparison.OrdinalIgnoreCase) &&
-					Project.ProjectAttributes != null)
+					Project._f4377_ != null)
 				{
 					string strPropName = GetAttributeName(propertyName);
 					// A missing attribute yields an empty string rather than PropertyNotFound.
-					return FlexListPropertyValue.Create(Project.ProjectAttributes.GetAttributeValue(strPropName) ?? "");
+					return FlexListPropertyValue.Create(Project._f4377_.GetAttributeValue(strPropName) ?? "");
 				}
 			}
 			catch (Exception)
@@ -95,9 +95,9 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 		{
 			yield return Properties.Description;
 
-			if (Project != null && Project.ProjectAttributes != null && Project.ProjectAttributes.UserAttributes != null)
+			if (Project != null && Project._f4377_ != null && Project._f4377_.UserAttributes != null)
 			{
-				foreach (var userAttribute in Project.ProjectAttributes.UserAttributes)
+				foreach (var userAttribute in Project._f4377_.UserAttributes)
 				{
 					// Internal attributes are hidden from the property list, but GetPropertyValue
 					// still returns them when they are asked for by name.
@@ -131,14 +131,14 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 			{
 				if (Project != null)
 				{
-					var circuits = Project.GetCircuits();
+					var circuits = Project._f43b0_();
 					for (int i = 0; i < circuits.Length; i++)
 					{
 						var circuit = circuits[i];
 
 						// Function block macros and hidden circuits never appear as pages. A null
 						// or empty CircuitIDs set means no page filter.
-						if (circuit.functionBlockMacro || circuit.hidden ||
+						if (circuit.functionBlockMacro || circuit._f2daf_ ||
 							(selectParam.CircuitIDs != null && selectParam.CircuitIDs.Count > 0 && !selectParam.CircuitIDs.Contains(circuit.ID)))
 							continue;
 
@@ -156,12 +156,12 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
 				if (Project != null)
 				{
-					var circuits = Project.GetCircuits();
+					var circuits = Project._f43b0_();
 					for (int i = 0; i < circuits.Length; i++)
 					{
 						var circuit = circuits[i];
 
-						foreach (var sm in circuit.GetAllComponentsOfType(FTComponent.ComponentType.TERM))
+						foreach (var sm in circuit.GetComponentsByType(_f34cc_._f122c_))
 						{
 							if (selectParam.CircuitIDs != null && selectParam.CircuitIDs.Count > 0)
 							{
@@ -182,7 +182,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 										var terminal = terminals[j];
 										// Terminals on excluded drawing layers are absent from the
 										// map, so they never satisfy the page filter.
-										if (pageOfTerminalStripTerminal.TryGetValue(terminal.id, out long pageIdOfTerminalStripTerminal))
+										if (pageOfTerminalStripTerminal.TryGetValue(terminal.Id, out long pageIdOfTerminalStripTerminal))
 										{
 											if (selectParam.CircuitIDs.Contains(pageIdOfTerminalStripTerminal))
 											{
@@ -214,12 +214,12 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
 				if (Project != null)
 				{
-					var circuits = Project.GetCircuits();
+					var circuits = Project._f43b0_();
 					for (int i = 0; i < circuits.Length; i++)
 					{
 						var circuit = circuits[i];
 
-						foreach (var currentCable in circuit.GetAllComponentsOfType(FTComponent.ComponentType.CableBundles))
+						foreach (var currentCable in circuit.GetComponentsByType(_f34cc_.CableBundles))
 						{
 							if (selectParam.CircuitIDs != null && selectParam.CircuitIDs.Count > 0)
 							{
@@ -228,14 +228,14 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 								if (pageOfCableSymbol == null || pageOfCableSymbol.Count == 0)
 									yield break;
 
-								if (currentCable.cable != null && currentCable.cable.cables != null)
+								if (currentCable._e16b_ != null && currentCable._e16b_.cables != null)
 								{
-									foreach (var conductor in currentCable.cable.cables)
+									foreach (var conductor in currentCable._e16b_.cables)
 									{
 										// Matching is by conductor ID against the same map used
 										// for terminals, so a cable is listed if any conductor
 										// lies on a selected page.
-										if (pageOfCableSymbol.TryGetValue(conductor.id, out long pageIdOfCableSymbol))
+										if (pageOfCableSymbol.TryGetValue(conductor.Id, out long pageIdOfCableSymbol))
 										{
 											if (selectParam.CircuitIDs.Contains(pageIdOfCableSymbol))
 											{
@@ -283,11 +283,11 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 				if (Project == null)
 					continue;
 
-				foreach (var circuit in Project.GetCircuits())
+				foreach (var circuit in Project._f43b0_())
 				{
 					if (circuit.functionBlockMacro ||
 						(selectParam.CircuitIDs != null && selectParam.CircuitIDs.Count > 0 && !selectParam.CircuitIDs.Contains(circuit.ID)) ||
-						(selectParam.ExcludeGlobalObjects && circuit.hidden))
+						(selectParam.ExcludeGlobalObjects && circuit._f2daf_))
 						continue;
 
 					var circuitAdapter = new FTCircuitToFlexListAdapter(Project, circuit, Cache);
@@ -345,14 +345,14 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 				var allCircuits = new List<FTCircuit>();
 				if (Project != null)
 				{
-					allCircuits.AddRange(Project.GetCircuits());
+					allCircuits.AddRange(Project._f43b0_());
 				}
 
 				foreach (var circuit in allCircuits)
 				{
 					var listOfLayersToExclude = GetListOfDrawingLayersToExclude(circuit);
 
-					foreach (var component in circuit.GetAllComponentsOfType(FTComponent.ComponentType.TERM | FTComponent.ComponentType.CableBundles))
+					foreach (var component in circuit.GetComponentsByType(_f34cc_.Terminals | _f34cc_.CableSymbols))
 					{
 						// A component without graphic properties, or in a circuit with no
 						// exclusion list, always counts as being on its page.
@@ -387,7 +387,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 				// Shared across all circuits and handed to GetAllLines, so that lines already
 				// walked from an earlier component are not returned again.
 				var visitedLines = new List<FTLine>();
-				foreach (var circuit in Project.GetCircuits())
+				foreach (var circuit in Project._f43b0_())
 				{
 					// Unlike the other classes, a non-null but empty CircuitIDs set matches no
 					// circuit here, so no signal path is listed.

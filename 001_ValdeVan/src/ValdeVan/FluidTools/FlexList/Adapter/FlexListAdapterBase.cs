@@ -1088,7 +1088,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
             // The all-visible flag short-cuts the scan. Per-layer flags are not consulted when it
             // is set.
-            if (circuit.DrawingLayers.IsAllVisible)
+            if (!circuit.DrawingLayers.showLayers)
                 return null;
 
             if (circuit.DrawingLayers.Layers == null)
@@ -1100,7 +1100,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
                 for (int layerIndex = 0; layerIndex < circuit.DrawingLayers.Layers.Length; layerIndex++)
                 {
-                    FTCircuit.DrawingLayerInfo drawingLayer = circuit.DrawingLayers.Layers[layerIndex];
+                    FTCircuit._c165_ drawingLayer = circuit.DrawingLayers.Layers[layerIndex];
 
                     // Null layer entries are treated as visible and are not excluded.
                     if (drawingLayer != null)
@@ -1160,7 +1160,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
                 // Only normal components can be passed through. Any other component type ends the
                 // search at this connector.
-                if (start.component.type != FTObject.ObjectType.FTYPE_COMPONENT_NORMAL)
+                if (start.component.type != FTObject.ObjectType.Component)
                 {
                     return start;
                 }
@@ -1170,7 +1170,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 if (start.component.HasScript)
                 {
                     // Search a connecton at the connectors of the generated script component that is linked to a real connector.
-                    List<FTConnector> scriptTargetConnectors = start.component.GetAllConnectors();
+                    List<FTConnector> scriptTargetConnectors = start.component.connectors();
                     scriptTargetConnectors = FTCircuit.SortConnectorsForScriptsMacros(start.component, start, scriptTargetConnectors);
 
                     if (scriptTargetConnectors != null && scriptTargetConnectors.Count > 0)
@@ -1184,7 +1184,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 if (start.component.HasMacro)
                 {
                     // Search a connecton at the connectors of the generated macro component that is linked to a real connector.
-                    List<FTConnector> macroTargetConnectors = start.component.GetAllConnectors();
+                    List<FTConnector> macroTargetConnectors = start.component.connectors();
                     // Uses the corner-based macro ordering below, not the circuit's script
                     // ordering used in the script branch.
                     macroTargetConnectors = SortConnectorsForMacros(start.component, start, macroTargetConnectors);
@@ -1196,13 +1196,13 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 }
 
                 // A normal component without script, macro or potential role is the real target.
-                if (!start.component.isPotentialProvider)
+                if (!start.component._f35c2_)
                 {
                     return start;
                 }
 
                 // Collect all potential receivers and follow the first connected one
-                string potential = start.component.GetAttribute("~PotentialTarget");
+                string potential = start.component.GetAttributeValue("~PotentialTarget");
                 if (String.IsNullOrEmpty(potential))
                 {
                     return start;
@@ -1270,7 +1270,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                     {
                         // Corner values 4, 6, 8 and 2 go into the lists named Sw, Se, Nw and Ne.
                         // Any other corner value leaves the connector out.
-                        int corner = conn.GetConnectorCorner();
+                        int corner = conn._f3aaf_();
 
                         if (corner == 4)
                         {
@@ -1292,7 +1292,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 }
 
                 // Put the label connectors at the end of 'sortedCons'.
-                switch (tri.GraphProps.m_eTriConStyle)
+                switch (tri.GraphProps.triConStyle)
                 {
                     case FTComponent.ComponentGraphics.TriConStyle.BRS:
                         if (!consNe.Contains(src_con))
@@ -1392,7 +1392,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 // stays empty.
                 if (ParentProject != null)
                 {
-                    searchCircuits.AddRange(ParentProject.GetCircuits());
+                    searchCircuits.AddRange(ParentProject._f43b0_());
                 }
                 else if (ParentCircuit != null)
                 {
@@ -1405,9 +1405,9 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                     {
                         // Only normal components that provide a potential are indexed, which
                         // matches the checks in FindRealTargetConnector.
-                        if (checkComponent.type == FTObject.ObjectType.FTYPE_COMPONENT_NORMAL && checkComponent.isPotentialProvider)
+                        if (checkComponent.type == FTObject.ObjectType.Component && checkComponent._f35c2_)
                         {
-                            string potential = checkComponent.GetAttribute("~PotentialTarget");
+                            string potential = checkComponent.GetAttributeValue("~PotentialTarget");
                             if (!String.IsNullOrEmpty(potential))
                             {
                                 List<FTComponent> lookupCpt;

@@ -6,19 +6,18 @@ using GalriVia;
 
 namespace ValdeVan.FluidTools.FlexList.Adapter
 {
-    public class FlexListAdapterFactory : GalriVia.ListAndTables.IFlexListAdapterFactory
+    public class _c3b5_ : GalriVia.ListAndTables.IFlexListAdapterFactory
     {
 
         /// <summary>
         /// The reference circuit is set on the cache only on this project path; the circuit path
         /// leaves it null.
         /// </summary>
-        public IFlexListObject CreateFrom(FTProject project, FTCircuit referenceCircuit, Dictionary<string, List<DkiDbStruct>> zalleviaCatalog)
+        public IFlexListObject _f5ee8_(FTProject project, FTCircuit referenceCircuit, Dictionary<string, List<DkiDbStruct>> zalleviaCatalog)
         {
             EvaluationCache c = new EvaluationCache(zalleviaCatalog)
             {
-                ReferenceCircuit = referenceCircuit,
-                Hierarchy = GalriVia.ListAndTables.TemplatePdfReportInput.BuildHierarchy(project, referenceCircuit)
+                ReferenceCircuit = referenceCircuit
             };
 
             // A new cache is made per adapter, so cached connectors and lines are never shared
@@ -26,45 +25,42 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
             return new FTProjectToFlexListAdapter(project, c);
         }
 
-        public IFlexListObject CreateFrom(FTProject project)
+        public IFlexListObject _f5ee8_(FTProject project)
         {
             // Without a catalog, catalog lookups through this cache return null.
-            return CreateFrom(project, null, null);
+            return _f5ee8_(project, null, null);
         }
 
-        public IFlexListObject CreateFrom(FTCircuit circuit, FTProject parentProject, Dictionary<string, List<DkiDbStruct>> zalleviaCatalog)
+        public IFlexListObject _f5ee9_(FTCircuit circuit, FTProject parentProject, Dictionary<string, List<DkiDbStruct>> zalleviaCatalog)
         {
-            EvaluationCache c = new EvaluationCache(zalleviaCatalog)
-            {
-                Hierarchy = GalriVia.ListAndTables.TemplatePdfReportInput.BuildHierarchy(parentProject, circuit)
-            };
+            EvaluationCache c = new EvaluationCache(zalleviaCatalog);
 
             return new FTCircuitToFlexListAdapter(parentProject, circuit, c);
         }
 
-        public IFlexListObject CreateFrom(FTCircuit circuit)
+        public IFlexListObject _f5ee9_(FTCircuit circuit)
         {
-            return CreateFrom(circuit, null, null);
+            return _f5ee9_(circuit, null, null);
         }
 
         IFlexListObject GalriVia.ListAndTables.IFlexListAdapterFactory.CreateProjectAdapter(FTProject project, FTCircuit circuit, Dictionary<string, List<DkiDbStruct>> zalleviaCatalog)
         {
-            return CreateFrom(project, circuit, zalleviaCatalog);
+            return _f5ee8_(project, circuit, zalleviaCatalog);
         }
 
         IFlexListObject GalriVia.ListAndTables.IFlexListAdapterFactory.CreateProjectAdapter(FTProject project)
         {
-            return CreateFrom(project);
+            return _f5ee8_(project);
         }
 
         IFlexListObject GalriVia.ListAndTables.IFlexListAdapterFactory.CreateCircuitAdapter(FTCircuit circuit, FTProject parentProject, Dictionary<string, List<DkiDbStruct>> zalleviaCatalog)
         {
-            return CreateFrom(circuit, parentProject, zalleviaCatalog);
+            return _f5ee9_(circuit, parentProject, zalleviaCatalog);
         }
 
         IFlexListObject GalriVia.ListAndTables.IFlexListAdapterFactory.CreateCircuitAdapter(FTCircuit circuit)
         {
-            return CreateFrom(circuit);
+            return _f5ee9_(circuit);
         }
     }
 }

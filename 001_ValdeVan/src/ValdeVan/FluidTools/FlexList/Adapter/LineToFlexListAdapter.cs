@@ -23,21 +23,21 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                     // A positive link id on the wire tail is looked up in the cached connector
                     // map. Otherwise the line's own connectors are used, swapped when the wire has
                     // _tback set.
-                    if (Line.Wire != null && Line.Wire._tilter != null && Line.Wire._tilter._link_id > 0)
+                    if (Line.Wire != null && Line.Wire._f34fe_ != null && Line.Wire._f34fe_._f110e_ > 0)
                     {
                         // The cache is created lazily before the first map lookup.
                         if (Cache == null) { Initialize(); }
 
                         Dictionary<long, Tuple<FTConnector, FTCircuit>> allCon = Cache.GetAllConnectors(ParentProject, ParentCircuit);
                         Tuple<FTConnector, FTCircuit> sourceCon;
-                        if (allCon != null && allCon.TryGetValue(Line.Wire._tilter._link_id, out sourceCon))
+                        if (allCon != null && allCon.TryGetValue(Line.Wire._f34fe_._f110e_, out sourceCon))
                         {
                             m_SourceConnector = sourceCon.Item1;
                         }
                     }
                     else
                     {
-                        bool hasArrow = Line.Wire != null ? Line.Wire._tback : false;
+                        bool hasArrow = Line.Wire != null ? Line.Wire._f28fd_ : false;
                         m_SourceConnector = FindRealTargetConnector(hasArrow ? Line.connector.connection : Line.connector, null);
                     }
                     m_SourceConnectorSearched = true;
@@ -55,20 +55,20 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 // connector pair.
                 if (!m_TargetConnectorSearched)
                 {
-                    if (Line.Wire != null && Line.Wire._thead != null && Line.Wire._thead._link_id > 0)
+                    if (Line.Wire != null && Line.Wire._f34ff_ != null && Line.Wire._f34ff_._f110e_ > 0)
                     {
                         if (Cache == null) { Initialize(); }
 
                         Dictionary<long, Tuple<FTConnector, FTCircuit>> allCon = Cache.GetAllConnectors(ParentProject, ParentCircuit);
                         Tuple<FTConnector, FTCircuit> targetCon;
-                        if (allCon != null && allCon.TryGetValue(Line.Wire._thead._link_id, out targetCon))
+                        if (allCon != null && allCon.TryGetValue(Line.Wire._f34ff_._f110e_, out targetCon))
                         {
                             m_TargetConnector = targetCon.Item1;
                         }
                     }
                     else
                     {
-                        bool hasArrow = Line.Wire != null ? Line.Wire._tback : false;
+                        bool hasArrow = Line.Wire != null ? Line.Wire._f28fd_ : false;
                         m_TargetConnector = FindRealTargetConnector(hasArrow ? Line.connector : Line.connector.connection, null);
                     }
                     m_TargetConnectorSearched = true;
@@ -119,19 +119,19 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                         foreach (KeyValuePair<long, FTComponent> kvp in allCableBundlesAndCableSymbols)
                         {
                             FTComponent cableBundle = kvp.Value;
-                            if (cableBundle._cablebundle_data != null && cableBundle._cablebundle_data.cables != null)
+                            if (cableBundle._e16b_ != null && cableBundle._e16b_.cables != null)
                             {
-                                foreach (FTComponent.CABLEBUNDLEDATA.CABLE cable in cableBundle._cablebundle_data.cables)
+                                foreach (FTComponent._c1c7_._c1c8_ cable in cableBundle._e16b_.cables)
                                 {
                                     FTComponent cableSymbol;
                                     // Each cable id from a bundle is looked up in the same map to
                                     // reach its cable symbol, whose wires are then checked against
                                     // this line.
-                                    if (allCableBundlesAndCableSymbols.TryGetValue(cable._cable_id, out cableSymbol) && cableSymbol.Cable != null && cableSymbol.Cable.wires != null)
+                                    if (allCableBundlesAndCableSymbols.TryGetValue(cable.Id, out cableSymbol) && cableSymbol.Cable != null && cableSymbol.Cable.wires != null)
                                     {
-                                        foreach (FTComponent.CABLE.WIRE wire in cableSymbol.Cable.wires)
+                                        foreach (FTComponent._c1c5_._c1c6_ wire in cableSymbol.Cable.wires)
                                         {
-                                            if (wire._line_id == Line.ID)
+                                            if (wire.Id == Line.ID)
                                             {
                                                 // This cable symbol is associated with this line.
 
@@ -164,13 +164,13 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                             FTComponent cableSymbol = kvp.Value;
                             // Only plain cable symbols marked as wiring count here; bundles are
                             // skipped because they carry _cablebundle_data.
-                            if (cableSymbol._cablebundle_data == null && cableSymbol.Cable != null && cableSymbol.Cable._is_wiring)
+                            if (cableSymbol._e16b_ == null && cableSymbol.Cable != null && !cableSymbol.Cable.IsBundled)
                             {
-                                foreach (FTComponent.CABLE.WIRE wire in cableSymbol.Cable.wires)
+                                foreach (FTComponent._c1c5_._c1c6_ wire in cableSymbol.Cable.wires)
                                 {
-                                    if (wire._line_id == Line.ID)
+                                    if (wire.Id == Line.ID)
                                     {
-                                        return FlexListPropertyValue.Create(cableSymbol.Cable.wiring_identification, cableSymbol.ID);
+                                        return FlexListPropertyValue.Create(cableSymbol.Cable.Text, cableSymbol.ID);
                                     }
                                 }
                             }
@@ -222,7 +222,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                     // circuit is scanned.
                     if (ParentProject != null)
                     {
-                        sheets.AddRange(ParentProject.GetAllCircuits());
+                        sheets.AddRange(ParentProject._f43b0_());
                     }
                     else if (ParentCircuit != null)
                     {
@@ -231,7 +231,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
                     foreach (FTCircuit circuit in sheets)
                     {
-                        foreach (FTComponent cableBundle in circuit.GetComponentsByComponentID(ComponentID.CABLE))
+                        foreach (FTComponent cableBundle in circuit.GetComponentsByType(_f34cc_.CableBundles | _f34cc_.CableSymbols))
                         {
                             Cache.CableBundlesAndCableSymbols.Add(cableBundle.ID, cableBundle);
                         }

@@ -40,7 +40,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
 				// Location - collect location of all objects from all sub-circuits, determine eligible objects for location representation, take distinct list of locations
 				if (name.StartsWith(FlexListAdapterBase.Properties.Location.Name, StringComparison.OrdinalIgnoreCase)
-					&& ParentCircuit != null && ParentCircuit.IsGlobalCircuit)
+					&& ParentCircuit != null && ParentCircuit._f2db1_)
 				{
 					// Only sub-components whose cross-reference target is this component are
 					// returned, so other global components' parts never contribute.
@@ -68,7 +68,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
 				// Page - collect page of all objects from all sub-circuits, determine eligible objects for location representation, take distinct list of pages, report the first and the number of further pages
 				if (name.StartsWith(FlexListAdapterBase.Properties.Page.Name, StringComparison.OrdinalIgnoreCase)
-					&& ParentCircuit != null && ParentCircuit.IsGlobalCircuit)
+					&& ParentCircuit != null && ParentCircuit._f2db1_)
 				{
 					IEnumerable<IFlexListObject> subComponents =
 						GetAllSubObjectsOf(new FlexListSelectParam(FlexListAdapterBase.DefaultObjectClasses.SubComponent.Name));
@@ -121,7 +121,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 					{
 						// A sub-component without a cross-reference target is skipped instead of
 						// causing an exception.
-						if (_subRef.Component.m_ParentXRefTarget != null && _subRef.Component.m_ParentXRefTarget.Reference == Component.ID)
+						if (_subRef.Component._f34d7_ != null && _subRef.Component._f34d7_._f14d8_ == Component.ID)
 						{
 							yield return new SubComponentToFlexListAdapter(
 								ParentProject,
@@ -141,7 +141,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 				{
 					foreach (EvaluationCache._EvaluationCache _subRef in _subs.Values)
 					{
-						if (_subRef.Component.m_ReferenceId == Component.ID)
+						if (_subRef.Component._f9de_ == Component.ID)
 						{
 							yield return new SecondarySymbolToFlexListAdapter(
 								ParentProject,
@@ -198,7 +198,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 				List<FTCircuit> _circuits = new List<FTCircuit>();
 				if (ParentProject != null)
 				{
-					_circuits.AddRange(ParentProject.AllCircuits());
+					_circuits.AddRange(ParentProject._f43b0_());
 				}
 				else
 				{
@@ -206,7 +206,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 				}
 				foreach (FTCircuit _circuit in _circuits)
 				{
-					foreach (FTComponent component in _circuit.FilterComponents(GalriVia.ComponentFilter.SubComponents))
+					foreach (FTComponent component in _circuit.GetComponentsByType(GalriVia._f34cc_.SubComponents))
 					{
 						// The first circuit that yields an ID wins; later duplicates of the same
 						// ID are ignored.
@@ -239,7 +239,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 				List<FTCircuit> _circuits = new List<FTCircuit>();
 				if (ParentProject != null)
 				{
-					_circuits.AddRange(ParentProject.AllCircuits());
+					_circuits.AddRange(ParentProject._f43b0_());
 				}
 				else
 				{
@@ -247,7 +247,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 				}
 				foreach (FTCircuit _circuit in _circuits)
 				{
-					foreach (FTComponent component in _circuit.FilterComponents(GalriVia.ComponentFilter.SecondarySymbols))
+					foreach (FTComponent component in _circuit.GetComponentsByType(GalriVia._f34cc_.SecondarySymbols))
 					{
 						if (!Cache.SecondarySymbols.ContainsKey(component.ID))
 						{
@@ -300,7 +300,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 					{
 						// Only adapters of the main-component kind are considered; other objects
 						// in the sequence are skipped.
-						FTComponent _topLevelParent = _c.Component.TopLevelParent();
+						FTComponent _topLevelParent = _c.Component.GetTopParent();
 						if (!_tl.Contains(_topLevelParent)) { _tl.Add(_topLevelParent); }
 					}
 				}

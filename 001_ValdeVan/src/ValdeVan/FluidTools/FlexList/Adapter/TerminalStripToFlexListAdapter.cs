@@ -115,7 +115,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 if (terminal == null) { continue; }
 
                 EvaluationCache._EvaluationCache libraryItem;
-                if (cachedTerminals.TryGetValue(terminal.libraryItemId, out libraryItem))
+                if (cachedTerminals.TryGetValue(terminal.Id, out libraryItem))
                 {
                     // The position passed is one-based and counts null slots in the strip. If the
                     // second slot is null, the third terminal still gets position 3.
@@ -125,7 +125,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     // With no matching library part, the terminal's own part is used and no
                     // circuit is given.
-                    yield return new TerminalToFlexListAdapter(this.ParentProject, null, this.Component, terminal.terminal, i + 1, this.Cache);
+                    yield return new TerminalToFlexListAdapter(this.ParentProject, null, this.Component, terminal.Name, i + 1, this.Cache);
                 }
             }
         }
@@ -161,7 +161,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 // there is no project.
                 if (this.ParentProject != null)
                 {
-                    circuitsToInspect.AddRange(this.ParentProject.Get_All_Included_Circuits());
+                    circuitsToInspect.AddRange(this.ParentProject._f43b0_());
                 }
                 else if (this.ParentCircuit != null)
                 {
@@ -170,7 +170,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
                 foreach (var circuit in circuitsToInspect)
                 {
-                    foreach (FTComponent component in circuit.GetComponentList(ComponentType.Terminals))
+                    foreach (FTComponent component in circuit.GetComponentsByType(_f34cc_.Terminals))
                     {
                         // When the same component ID appears more than once, the first circuit in
                         // inspection order is kept.

@@ -64,7 +64,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                         }
                         else if (ParentCircuit != null)
                         {
-                            m_TerminalStrip = ParentCircuit.FindComponent(Component.terminal.strip, null);
+                            m_TerminalStrip = ParentCircuit.FindComponent(Component.terminal.strip);
                         }
 
                         // The position is recalculated only after a strip lookup, so a position
@@ -108,11 +108,11 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                         // The connector counts as wired only when its own ID appears in the
                         // connected list; a null or empty list means unconnected and no cache
                         // lookup is made.
-                        if (Component.terminal.internalConnection.connected != null)
+                        if (Component.terminal.internalConnection.Ids != null)
                         {
-                            foreach (long connectorID in Component.terminal.internalConnection.connected)
+                            foreach (long connectorID in Component.terminal.internalConnection.Ids)
                             {
-                                if (connectorID == Component.terminal.internalConnection.connectorID)
+                                if (connectorID == Component.terminal.internalConnection.TargetId)
                                 {
                                     connected = true;
                                     break;
@@ -137,7 +137,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                             // An ID missing from the cache leaves the connector null, the same as
                             // an unconnected side.
                             if (allConnectors != null &&
-                                allConnectors.TryGetValue(Component.terminal.internalConnection.connectorID, out foundConnector))
+                                allConnectors.TryGetValue(Component.terminal.internalConnection.TargetId, out foundConnector))
                             {
                                 m_InternalConnector = foundConnector.Item1;
                             }
@@ -177,11 +177,11 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                         bool connected = false;
                         // A null or empty connected list means unconnected, so the cache is not
                         // touched.
-                        if (Component.terminal.externalConnection.connected != null)
+                        if (Component.terminal.externalConnection.Ids != null)
                         {
-                            foreach (long connectorID in Component.terminal.externalConnection.connected)
+                            foreach (long connectorID in Component.terminal.externalConnection.Ids)
                             {
-                                if (connectorID == Component.terminal.externalConnection.connectorID)
+                                if (connectorID == Component.terminal.externalConnection.TargetId)
                                 {
                                     connected = true;
                                     break;
@@ -204,7 +204,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
                             Tuple<FTConnector, FTCircuit> foundConnector;
                             if (allConnectors != null &&
-                                allConnectors.TryGetValue(Component.terminal.externalConnection.connectorID, out foundConnector))
+                                allConnectors.TryGetValue(Component.terminal.externalConnection.TargetId, out foundConnector))
                             {
                                 m_ExternalConnector = foundConnector.Item1;
                             }
@@ -363,7 +363,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                     long externalConnectorComponentID;
                     if (name.Length == Properties.ExternalComponent.Name.Length)
                     {
-                        return FlexListPropertyValue.Create(ExternalConnector.component.GetFirstComponentDesignation(out externalConnectorComponentID),
+                        return FlexListPropertyValue.Create(ExternalConnector.component.GetDesignationAndID(out externalConnectorComponentID),
                             externalConnectorComponentID);
                     }
                     else
@@ -395,7 +395,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                         // keyed by the connector ID.
                         if (ExternalConnector.component.terminal != null)
                         {
-                            return FlexListPropertyValue.Create(ExternalConnector.GetFirstConnectorDesignation(out externalConnectorID),
+                            return FlexListPropertyValue.Create(ExternalConnector.GetComponentDesignation(out externalConnectorID),
                                 externalConnectorID);
                         }
                         else
@@ -419,7 +419,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                     long internalConnectorComponentID;
                     if (name.Length == Properties.InternalComponent.Name.Length)
                     {
-                        return FlexListPropertyValue.Create(InternalConnector.component.GetFirstComponentDesignation(out internalConnectorComponentID),
+                        return FlexListPropertyValue.Create(InternalConnector.component.GetDesignationAndID(out internalConnectorComponentID),
                             internalConnectorComponentID);
                     }
                     else
@@ -450,7 +450,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                         // terminal; otherwise the target text stored on this terminal is returned.
                         if (InternalConnector.component.terminal != null)
                         {
-                            return FlexListPropertyValue.Create(InternalConnector.GetFirstConnectorDesignation(out internalConnectorID),
+                            return FlexListPropertyValue.Create(InternalConnector.GetComponentDesignation(out internalConnectorID),
                                 internalConnectorID);
                         }
                         else

@@ -331,6 +331,13 @@ namespace ValdeVan.FluidTools.FlexList.Base
 
         public bool ShowAllFiles { get; set; }
 
+        /// <summary>
+        /// ShowAllFiles under the name the template preview uses (evaluate all circuits), and its
+        /// reverse under the program's short name (the list covers the current file only).
+        /// </summary>
+        public bool _useAllCircuits { get { return ShowAllFiles; } }
+        public bool _f5f22_ { get { return !ShowAllFiles; } }
+
         public bool ExcludeGlobalObjects { get; set; }
 
         /// <summary>
@@ -345,6 +352,13 @@ namespace ValdeVan.FluidTools.FlexList.Base
         /// The display metrics (font size, line and cell spacing, lines per page) of the view.
         /// </summary>
         public TableDisplayProperties TableMetrics { get { return View == null ? null : View.DisplayProperties; } }
+
+        /// <summary>
+        /// The display metrics and the attribute column rename under the program's short names
+        /// (the page update and the project tree use them).
+        /// </summary>
+        public TableDisplayProperties _f5f1e_ { get { return TableMetrics; } }
+        public void _f5f38_(string oldName, string newName) { RenameAttribut(oldName, newName); }
 
         /// <summary>
         /// Kept for the lists that are built in code (e.g. the internal list of the position

@@ -271,6 +271,8 @@ namespace ValdeVan.FluidTools.FlexList.Base
             Exception = 2,
             PartNumberMissing = 3,
             SupplierMissing = 4,
+            // OK under the name the online shopping basket export checks.
+            Success = OK,
         }
         #endregion
     }

@@ -116,6 +116,11 @@ namespace ValdeVan.FluidTools.FlexList.Base
 
         public int ExportRowOffset { get; private set; }
 
+        /// <summary>
+        /// ExportRowOffset under the name the list renderer uses: the grid row of export row 1.
+        /// </summary>
+        public int FirstRow { get { return ExportRowOffset; } }
+
         #endregion
 
         #region Public
@@ -185,6 +190,11 @@ namespace ValdeVan.FluidTools.FlexList.Base
         /// merged with each other afterwards, so the result depends on dictionary order. An
         /// out-of-range level yields an empty list.
         /// </summary>
+        public IList<LinkGroup> GetTerminalLinkInfos(int level)
+        {
+            return CollectOverlappingLinks(level);
+        }
+
         public IList<LinkGroup> CollectOverlappingLinks(int level)
         {
             try

@@ -695,6 +695,11 @@ namespace ValdeVan.FluidTools.Table.Base
         #region Composite properties
 
         /// <summary>
+        /// FontColor under the name the column selection uses.
+        /// </summary>
+        public Color ForeColor { get { return FontColor; } set { FontColor = value; } }
+
+        /// <summary>
         /// Gets/sets the cell's effective font color.
         /// </summary>
         public Color FontColor

@@ -54,6 +54,15 @@ namespace ValdeVan.FluidTools.Table.Base
 			}
 		}
 
+		/// <summary>
+		/// Whether the row is a header row of the owning list view; rows of other tables are none.
+		/// </summary>
+		public bool IsHeaderRow(int index)
+		{
+			ValdeVan.FluidTools.FlexList.Base.FlexListView view = m_OwnerTable as ValdeVan.FluidTools.FlexList.Base.FlexListView;
+			return view != null && view.IsHeaderRow(index);
+		}
+
 		public bool IsValidIndex(int index)
 		{
 			return ValidIndex(index);

@@ -54,6 +54,14 @@ namespace ValdeVan.FluidTools.Table.Base
             // Returns a copy, so callers cannot add or remove ranges through it.
             get { return m_Ranges.ToArray(); }
         }
+        /// <summary>
+        /// The start of the first selected range; row and column 0 when nothing is selected (see
+        /// IsEmpty).
+        /// </summary>
+        public Position FirstSelectedPosition
+        {
+            get { return m_Ranges.Count > 0 ? m_Ranges[0].Start : new Position(0, 0); }
+        }
         public bool IsEmpty
         {
             get { return m_Ranges.Count == 0; }

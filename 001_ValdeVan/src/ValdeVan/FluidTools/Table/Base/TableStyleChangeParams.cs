@@ -55,6 +55,9 @@ namespace ValdeVan.FluidTools.Table.Base
             get { return _fontStyle; }
             set { _fontStyle = value; ApplyCellFontStyle = true; }
         }
+
+        /// <summary>FontSize under the program's short name.</summary>
+        public double _f62db_ { get { return FontSize; } set { FontSize = value; } }
     }
 
     /// <summary>
@@ -67,5 +70,12 @@ namespace ValdeVan.FluidTools.Table.Base
         public List<string> UsedFontFamilies { get; } = new List<string>();
         public List<double> UsedFontSizes { get; } = new List<double>();
         public List<FontStyle> UsedFontStyles { get; } = new List<FontStyle>();
+
+        // The lists above under the program's short names (the properties dialog reads them).
+        public List<Color> _f63c4_ { get { return UsedFontColors; } }
+        public List<Color> _f63c5_ { get { return UsedBorderColors; } }
+        public List<string> _f63c6_ { get { return UsedFontFamilies; } }
+        public List<double> _f63c7_ { get { return UsedFontSizes; } }
+        public List<FontStyle> _f63c8_ { get { return UsedFontStyles; } }
     }
 }

@@ -46,5 +46,8 @@ namespace ValdeVan.FluidTools.Common.Controls
         {
             get { return listBoxVariables.SelectedItem as string; }
         }
+
+        /// <summary>The variable chosen (_f545b_), under the name the text page reads.</summary>
+        public string selectedVariableIdent => _f545b_;
     }
 }

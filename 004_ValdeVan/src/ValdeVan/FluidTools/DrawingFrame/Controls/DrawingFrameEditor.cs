@@ -215,7 +215,7 @@ namespace ValdeVan.FluidTools.DrawingFrame.Controls
             {
                 // Imperial users start from 11 x 17 inches, with all divider and item line
                 // dimensions converted to inches. Any exception leaves the frame's own defaults.
-                if (GalriVia.Options.DefaultOptions.RegionAndUnits.Value == GalriVia.ProgSettings.UnitSystem.Imperial)
+                if ((GalriVia.ProgSettings.UnitSystem)GalriVia.Options.DefaultOptions.RegionAndUnits.Value == GalriVia.ProgSettings.UnitSystem.Imperial)
                 {
                     _currentFTDrawingFrame.RectangleLine.SetBasicSize(11, 17, GalriVia.FTUnitLength.Unit_in);
                     _currentFTDrawingFrame.COLItemline.ConvertDimensionToNewUnit(GalriVia.FTUnitLength.Unit_in, true, FTColumnProps.ModifyFixedTabstops.FillWithDefaultNumber);

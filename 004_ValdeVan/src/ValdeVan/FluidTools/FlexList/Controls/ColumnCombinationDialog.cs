@@ -27,6 +27,13 @@ namespace ValdeVan.FluidTools.FlexList.Controls
 			set { delimiterBox.Text = value; }
 		}
 
+		/// <summary>The text put between the combined columns (ColumnDelimiter), under the name the column selection uses.</summary>
+		public string Separator
+		{
+			get { return ColumnDelimiter; }
+			set { ColumnDelimiter = value; }
+		}
+
 		/// <summary>
 		/// Any state other than Combine being checked counts as concatenation.
 		/// </summary>

@@ -174,9 +174,9 @@ namespace ValdeVan.FluidTools.FlexList.Controls
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public IContentTranslator Translator
         {
-            // Falls back to DefaultTranslator.Instance and caches it when no translator has been
+            // Falls back to the project-less content translator and caches it when no translator has been
             // set.
-            get { return m_Translator ?? (m_Translator = DefaultTranslator.Instance); }
+            get { return m_Translator ?? (m_Translator = GalriVia.ListAndTables.ContentTranslatorFactory.GetTranslator((GalriVia.FTProject)null)); }
             set
             {
                 m_Translator = value;

@@ -163,7 +163,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls
         {
             // Falls back to the shared ContentTranslator the first time it is read and keeps it,
             // so a null set means "use the shared one again".
-            get { return _translator ?? (_translator = ContentTranslator.Instance); }
+            get { return _translator ?? (_translator = GalriVia.ListAndTables.ContentTranslatorFactory.GetTranslator((GalriVia.FTProject)null)); }
             set { _translator = value; }
         }
 
@@ -204,7 +204,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls
             Columns.Add(columnHeaderName);
             Columns.Add(m_ColumnHeaderVariable);
 
-            View = View.Details;
+            View = System.Windows.Forms.View.Details;
             FullRowSelect = true;
             DoubleBuffered = true;
             HeaderStyle = ColumnHeaderStyle.Clickable;

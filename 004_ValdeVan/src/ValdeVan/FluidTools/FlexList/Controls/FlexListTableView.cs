@@ -17,6 +17,20 @@ namespace ValdeVan.FluidTools.FlexList.Controls
     /// </summary>
     public class FlexListTableView : TableView
     {
+        /// <summary>The first selected cell position (the table's selection lists them in order).</summary>
+        private Position FirstSelectedPosition
+        {
+            get
+            {
+                foreach (Position position in Table.Selection.Positions)
+                    return position;
+                return Table.Selection.FocusedCell != null ? Table.Selection.FocusedCell.Position : default(Position);
+            }
+        }
+
+        /// <summary>The table has a selected cell.</summary>
+        private bool HasSelectedPosition => Table != null && Table.Selection != null && !Table.Selection.IsEmpty;
+
         /// <summary>
         /// Table view that marks the header rows of a flex list with a bracket and label, and
         /// restricts row insert and delete to those rows.
@@ -89,7 +103,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls
         {
             base.ContextMenuStrip_Opening(sender, e);
 
-            if (Table == null || Table.Selection == null || Table.Selection.IsEmpty || Table.Selection.FirstSelectedPosition == null)
+            if (Table == null || Table.Selection == null || Table.Selection.IsEmpty || !HasSelectedPosition)
             {
                 return;
             }
@@ -99,7 +113,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls
                 var flexListView = Table as FlexListView;
                 if (flexListView != null)
                 {
-                    int selectedRow = Table.Selection.FirstSelectedPosition.Row;
+                    int selectedRow = FirstSelectedPosition.Row;
 
                     // Insert-below and delete are only offered on header rows.
                     if (flexListView.IsHeaderRow(selectedRow))
@@ -138,7 +152,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls
                     return;
                 }
 
-                int rowIndex = Table.Selection.FirstSelectedPosition.Row;
+                int rowIndex = FirstSelectedPosition.Row;
 
                 if (CommandManager == null)
                 {
@@ -157,7 +171,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls
                     {
                         tableRow = flexListView.Rows[rowIndex];
                     }
-                    else if (flexListView.Rows.IsHeaderRow(rowIndex - 1) == true)
+                    else if (flexListView.IsHeaderRow(rowIndex - 1) == true)
                     {
                         tableRow = flexListView.Rows[rowIndex - 1];
                     }
@@ -184,7 +198,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls
                     return;
                 }
 
-                int rowIndex = Table.Selection.FirstSelectedPosition.Row;
+                int rowIndex = FirstSelectedPosition.Row;
 
                 if (CommandManager == null)
                 {

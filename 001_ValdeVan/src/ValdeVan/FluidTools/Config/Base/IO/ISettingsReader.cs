@@ -14,6 +14,11 @@ namespace ValdeVan.FluidTools.Config.Base.IO
 	/// </summary>
 	public interface ISettingsWriter : IOptionsWriter
 	{
+		/// <summary>
+		/// A comment of the tool that writes the data file (e.g. the options export), written
+		/// into the file.
+		/// </summary>
+		string ToolCommentInDataFile { get; set; }
 	}
 
 	/// <summary>

@@ -43,6 +43,11 @@ namespace ValdeVan.FluidTools.Config.Base.IO
             get; set;
         }
 
+        /// <summary>
+        /// The tool comment of a data file; the registry holds no comment, so it is not written.
+        /// </summary>
+        public string ToolCommentInDataFile { get; set; }
+
         public string CreatorVersion
         {
             get; set;

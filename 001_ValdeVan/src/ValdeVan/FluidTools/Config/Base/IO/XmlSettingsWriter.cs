@@ -39,6 +39,11 @@ namespace ValdeVan.FluidTools.Config.Base.IO
         public String AppName { get; set; }
 
         /// <summary>
+        /// Gets and sets a comment of the tool, written as an XML comment at the start of the output data file.
+        /// </summary>
+        public String ToolCommentInDataFile { get; set; }
+
+        /// <summary>
         /// Gets and sets the name of the application-domain, defining the object-model of the output data file.
         /// </summary>
         public String Domain { get; set; }
@@ -192,6 +197,11 @@ namespace ValdeVan.FluidTools.Config.Base.IO
 
             try
             {
+                if (!String.IsNullOrEmpty(ToolCommentInDataFile))
+                {
+                    root.AppendChild(doc.CreateComment(ToolCommentInDataFile));
+                }
+
                 // Creator, Domain and Version are left out when the value is null or empty. An
                 // empty attribute is never written.
                 if (!String.IsNullOrEmpty(AppName))

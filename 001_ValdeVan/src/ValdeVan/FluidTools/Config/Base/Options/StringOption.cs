@@ -12,6 +12,11 @@ namespace ValdeVan.FluidTools.Config.Base.Options
         public static readonly string TypeIdent = "string";
         public static readonly string Xml_option_type = TypeIdent;
 
+        /// <summary>
+        /// An image shown on the option's button cell; null shows none.
+        /// </summary>
+        public System.Drawing.Image Image { get; set; }
+
         #region Construction
         public StringOption(string ident, String value) 
             : base(ident, value, value)

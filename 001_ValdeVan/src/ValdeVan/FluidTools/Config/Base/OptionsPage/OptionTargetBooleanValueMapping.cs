@@ -27,6 +27,33 @@ namespace ValdeVan.FluidTools.Config.Base.OptionsPage
         public bool Negated { get; private set; }
 
         /// <summary>
+        /// TargetOptionIdent under the name the options dialog reads.
+        /// </summary>
+        public string TargetIdent { get { return TargetOptionIdent; } }
+
+        /// <summary>
+        /// Whether the source option holds the value the expression names (the reverse when
+        /// Negated); the part after the last dot is the value, "Grid.Show.true" asks Grid.Show for
+        /// "true". Without options, or when the source cannot be read, it holds.
+        /// </summary>
+        public bool MeetsCriteria(ValdeVan.FluidTools.Config.Base.Options.OptionsCollection options)
+        {
+            if (options == null || options.Count == 0)
+                return true;
+            try
+            {
+                int dot = FullQualifiedOptionIdent.LastIndexOf('.');
+                string ident = dot > 0 ? FullQualifiedOptionIdent.Substring(0, dot) : FullQualifiedOptionIdent;
+                string value = dot > 0 ? FullQualifiedOptionIdent.Substring(dot + 1) : bool.TrueString;
+                ValdeVan.FluidTools.Config.Base.Options.IOption option = options[ident];
+                string current = option.Indeterminate ? bool.FalseString : option.GetValue(OptionsPageInfo.GetValueRange(ident));
+                return string.Equals(value, current, System.StringComparison.OrdinalIgnoreCase) != Negated;
+            }
+            catch (System.Exception) { }
+            return true;
+        }
+
+        /// <summary>
         /// Returns null when the target or the expression is empty.
         /// </summary>
         public static OptionTargetBooleanValueMapping Create(string targetOptionIdent, string booleanValueInfo)

@@ -8,6 +8,7 @@ namespace ValdeVan.FluidTools.Config.Base.OptionsPage
     public interface OptionsDataMixin : IOptionsDataGridCellEvents
     {
         string Ident { get; }
+        string DisplayName { get; }
         bool Visible { get; set; }
         XmlNode XmlNode { get; set; }
         string HelpLinkRef { get; }

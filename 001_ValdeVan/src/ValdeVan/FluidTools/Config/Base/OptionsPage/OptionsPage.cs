@@ -24,6 +24,11 @@ namespace ValdeVan.FluidTools.Config.Base.OptionsPage
         public string HelpLinkRef { get; set; }
 
         /// <summary>
+        /// HelpLinkRef under the name a page sets it by (the icon and help ident of the page).
+        /// </summary>
+        public string Image { get { return HelpLinkRef; } set { HelpLinkRef = value; } }
+
+        /// <summary>
         /// The XML definition of the options page
         /// </summary>
         public System.Xml.XmlNode XmlNode { get; set; }

@@ -40,6 +40,19 @@ namespace ValdeVan.FluidTools.Config.Base.OptionsPage
         }
 
         /// <summary>
+        /// Gets the number of top-level pages, visible or not.
+        /// </summary>
+        public int Count
+        {
+            get { return _rootNode == null ? 0 : _rootNode.Children.Count; }
+        }
+
+        /// <summary>
+        /// NumberOfVisibleTabs under the program's short name.
+        /// </summary>
+        public int _f5a4a_ { get { return NumberOfVisibleTabs; } }
+
+        /// <summary>
         /// Gets the number of visible Tabs.
         /// </summary>
         public int NumberOfVisibleTabs

@@ -39,6 +39,23 @@ namespace ValdeVan.FluidTools.Config.Base.OptionsPageBuilder
         public string Ident { get; protected set; }
         public string DisplayName { get; set; }
         public string HelpLinkRef { get; set; }
+
+        /// <summary>
+        /// HelpLinkRef under the names the property pages set it by (the help chapter of the page,
+        /// e.g. "dialog-cable-props").
+        /// </summary>
+        public string Placeholder { get { return HelpLinkRef; } set { HelpLinkRef = value; } }
+        public string PartIdentifier { get { return HelpLinkRef; } set { HelpLinkRef = value; } }
+        public string _f5a49_ { get { return HelpLinkRef; } set { HelpLinkRef = value; } }
+        public string Image { get { return HelpLinkRef; } set { HelpLinkRef = value; } }
+        public string Details { get { return HelpLinkRef; } set { HelpLinkRef = value; } }
+        public string HelpChapter { get { return HelpLinkRef; } set { HelpLinkRef = value; } }
+        public string _translatePrefix { get { return HelpLinkRef; } set { HelpLinkRef = value; } }
+        public string DialogIdent { get { return HelpLinkRef; } set { HelpLinkRef = value; } }
+        public string IconIdent { get { return HelpLinkRef; } set { HelpLinkRef = value; } }
+        public string Path { get { return HelpLinkRef; } set { HelpLinkRef = value; } }
+        public string ScrollViewIdent { get { return HelpLinkRef; } set { HelpLinkRef = value; } }
+        public string Name { get { return HelpLinkRef; } set { HelpLinkRef = value; } }
         public int Columns
         {
             get

@@ -392,6 +392,61 @@ namespace ValdeVan.FluidTools.Config.Base.OptionsPageBuilder
         }
 
         /// <summary>
+        /// AddSpareHeight under the names the property pages set it by: the share of the spare
+        /// height of the group the row takes.
+        /// </summary>
+        public double _f5a6e_ { get { return AddSpareHeight; } set { AddSpareHeight = value; } }
+        public double FillRemainingSpace { get { return AddSpareHeight; } set { AddSpareHeight = value; } }
+        public double PercentHeight { get { return AddSpareHeight; } set { AddSpareHeight = value; } }
+        public double HeightFactor { get { return AddSpareHeight; } set { AddSpareHeight = value; } }
+        public double TotalHeightWeight { get { return AddSpareHeight; } set { AddSpareHeight = value; } }
+        public double MarginFactor { get { return AddSpareHeight; } set { AddSpareHeight = value; } }
+        public double PreferredHeight { get { return AddSpareHeight; } set { AddSpareHeight = value; } }
+        public double Height { get { return AddSpareHeight; } set { AddSpareHeight = value; } }
+
+        /// <summary>
+        /// The cell factories above under the names the property pages use: a cell for a control
+        /// the page adds itself is a custom cell, a button or a caption is a button or a label, a
+        /// boolean option a checkbox, an enum option a combobox, a whole number a numeric textbox,
+        /// an empty cell a placeholder and a sub-heading a header cell.
+        /// </summary>
+        public Button _f5a71_(string option, string text) { return AddButton(option, text); }
+        public ComboBox _f5a73_(string option) { return AddComboBox(option); }
+        public CustomCell _f5a74_(string option) { return AddCustom(option); }
+        public Label _f5a75_(string option, string text) { return AddLabel(option, text); }
+        public CustomCell AddControl(string option) { return AddCustom(option); }
+        public Button AddControl(string option, string text) { return AddButton(option, text); }
+        public CustomCell AddControlCell(string option) { return AddCustom(option); }
+        public CustomCell AddDefaultCell(string option) { return AddCustom(option); }
+        public CustomCell AddCustomControl(string option) { return AddCustom(option); }
+        public CustomCell Add(string option) { return AddCustom(option); }
+        public CheckBox AddBool(string option, string text) { return AddCheckBox(option, text); }
+        public CheckBox AddOption(string option, string text) { return AddCheckBox(option, text); }
+        public TextBox AddOption(string option) { return AddTextBox(option); }
+        public TextBox AddEditLine(string option) { return AddTextBox(option); }
+        public TextBox AddMinMax(string option) { return AddTextBox(option); }
+        public ComboBox AddEnum(string option) { return AddComboBox(option); }
+        public NumericTextBox AddInteger(string option) { return AddNumericTextBox(option); }
+        public RadioGroup AddRadioButtons(string option, int colSpan = 0) { return AddRadioGroup(option, colSpan); }
+        public Label AddUnit(string option, int colSpan) { return AddLabel(option, null, colSpan); }
+
+        public Cell AddSpacing(string option, int colSpan)
+        {
+            Cell item = new Cell("placeholder", option, colSpan);
+            if (AddCell(item))
+                return item;
+            return null;
+        }
+
+        public Cell AddSubsection(string option)
+        {
+            Cell item = new Cell("header", option);
+            if (AddCell(item))
+                return item;
+            return null;
+        }
+
+        /// <summary>
         /// Writes only the cell elements, in insertion order. The row's own start and end tags and
         /// its attributes are not written here.
         /// </summary>

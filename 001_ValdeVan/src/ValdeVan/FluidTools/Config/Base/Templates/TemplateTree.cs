@@ -29,6 +29,14 @@ namespace ValdeVan.FluidTools.Config.Base.Templates {
         }
 
         /// <summary>
+        /// ItemService under the name the template dialogs set it by.
+        /// </summary>
+        public ITemplateItemService TemplateItemService {
+            get { return ItemService; }
+            set { ItemService = value; }
+        }
+
+        /// <summary>
         /// False while only the shared default is in use, even though ItemService never returns
         /// null.
         /// </summary>

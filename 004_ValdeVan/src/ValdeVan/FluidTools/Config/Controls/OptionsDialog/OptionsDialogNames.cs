@@ -42,6 +42,22 @@ namespace ValdeVan.FluidTools.Config.Controls.OptionsDialog
         public Font _f5b28_ { get { return FirstLevelFont; } set { FirstLevelFont = value; } }
         public Font _f5b2a_ { get { return SecondLevelFont; } set { SecondLevelFont = value; } }
 
+        // Names the component properties dialog uses.
+        /// <summary>The page list (tree) is hidden (HidePageSelection).</summary>
+        public bool _f5b24_ { get { return HidePageSelection; } set { HidePageSelection = value; } }
+        /// <summary>The page shown (CurrentPage).</summary>
+        public ValdeVan.FluidTools.Config.Base.OptionsPage.OptionsDataMixin _f5b23_ { get { return CurrentPage; } }
+        /// <summary>The auto-scroll margin of the page area (OptionDialogAutoScrollMargin).</summary>
+        public Size _f5b2d_ { get { return OptionDialogAutoScrollMargin; } set { OptionDialogAutoScrollMargin = value; } }
+        /// <summary>The height the current page needs (GetRequiredHeight).</summary>
+        public int _f5b43_() { return GetRequiredHeight(); }
+        /// <summary>Rebuilds pages and cells, keeping the splitter where it is (UpdateAll).</summary>
+        public void _f5b2e_() { UpdateAll(false); }
+
+        // Names the template management dialog uses.
+        /// <summary>Only the page is shown, without the page list (HidePageSelection).</summary>
+        public bool OnlyPage { get { return HidePageSelection; } set { HidePageSelection = value; } }
+
         // Names the options dialog uses.
         public Font Level1Font { get { return FirstLevelFont; } set { FirstLevelFont = value; } }
         public Font Level2Font { get { return SecondLevelFont; } set { SecondLevelFont = value; } }

@@ -126,6 +126,15 @@ namespace ValdeVan.FluidTools.Config.Base.OptionsPageBuilder.Cells
         }
 
 
+        /// <summary>
+        /// Gets or sets the option whose visibility the cell follows (e.g. the label of an option).
+        /// </summary>
+        public string VisibleWith
+        {
+            get { return GetAttribute(XmlTags.VisibleWith); }
+            set { SetAttribute(XmlTags.VisibleWith, value); }
+        }
+
         /// <summary>Initializes a new instance of the <see cref="Cell" /> class.</summary>
         /// <param name="xmlTypeIdentfier">The xml type (name) of the cell.</param>
         /// <param name="option">The option id.</param>
@@ -217,6 +226,11 @@ namespace ValdeVan.FluidTools.Config.Base.OptionsPageBuilder.Cells
             /// </para>
             /// </remarks>
             public static string MaxWidthGroup = "max-width-group";
+
+            /// <summary>
+            /// Name of the attribute (xml-tag) that names the option whose visibility the cell follows
+            /// </summary>
+            public static string VisibleWith = "visible-with";
         }
 
         #endregion

@@ -377,10 +377,11 @@ namespace ValdeVan.FluidTools.FlexList.Base._f4384_
 		public Alignment _f6056_ { get { return TextAlignment; } set { TextAlignment = value; } }
 		public _c3f7_ _f6057_ { get { return DataSheetEntryFrame; } set { DataSheetEntryFrame = value; } }
 		public string _f6052_ { get { return DefaultAlternativeName; } }
-		public int _f603b_ { get { return PosNoAttributeColumn; } }
+		public int _f603b_ { get { return GenerationExclusionIndicatorColumn; } }
 		public StaticPosNoCache _f5ee1_ { get { return StaticPosNoCache; } }
 		public IPosNoInitialIndexFactory _f605a_ { get { return PosNoFactory; } set { PosNoFactory = value; } }
 		public void _f6064_(IFlexListObject rootObject) { NotifyPosNoCacheToUpdate(rootObject); }
+		public FlexListDefinition _f605d_ { get { return ListDefinitionForPosNoGeneration; } }
 		public List<int> _f606b_(out FlexListView flexListView) { return GetNonCriterionColumns(out flexListView); }
 		public void _f606c_(FlexListSortCriteriaList flexListSortCriteriaList) { SetSortCriteria(flexListSortCriteriaList); }
 		#endregion

@@ -1,0 +1,14 @@
+using System;
+using System.Drawing;
+
+namespace GalriVia.OS;
+
+// The helpers of _c274_ under the names the main window and its dialogs call them by.
+public static partial class _c274_
+{
+    /// <summary>The high word of a message parameter (HIWORD), e.g. the wheel delta.</summary>
+    public static int _f4606_(IntPtr value) { return HIWORD(value); }
+
+    /// <summary>The current shell icon for a system icon (ConvertSysIcon).</summary>
+    public static Icon _f460f_(Icon sys_icon) { return ConvertSysIcon(sys_icon); }
+}

@@ -1,0 +1,102 @@
+namespace GalriVia
+{
+    // The licence and feature questions under the names the program's dialogs and controls ask
+    // them by (names of other versions of the same questions). Each enum holds only the features
+    // asked for, with the values of _f3363_, and every question is _f3369_: "not licensed" unless
+    // the licence runtime grants the feature (see LicenseRuntime in SharedResources.2.cs).
+    public static partial class SharedResources
+    {
+        public enum Features : long
+        {
+            AdvancedPhysicalProperties = _f3363_.AdvancedPhysicalProperties,
+            BasicUnitLength = _f3363_.BasicUnitLength,
+            CrossReferences = _f3363_.CrossReferences,
+            CustomLanguages = _f3363_.CustomLanguages,
+            DetailedDesignation = _f3363_.DetailedDesignation,
+            Encryption = _f3363_.Encryption,
+            FluidDrawV6 = _f3363_.FluidDrawV6,
+            PageDivider = _f3363_.PageDivider,
+        }
+
+        public enum ExtendedFeature : long
+        {
+            DetailedDesignation = _f3363_.DetailedDesignation,
+        }
+
+        public enum FluiDrawTool : long
+        {
+            FluidDrawV6 = _f3363_.FluidDrawV6,
+        }
+
+        public enum LicensedFunctions : long
+        {
+            ProductCatalog = _f3363_.ProductCatalog,
+        }
+
+        public enum Modules : long
+        {
+            FluidDrawV7 = _f3363_.FluidDrawV7,
+            ProductCatalog = _f3363_.ProductCatalog,
+        }
+
+        public enum OptionFeatures : long
+        {
+            FixedPosNumbers = _f3363_.FixedPosNumbers,
+            FluidDrawV7 = _f3363_.FluidDrawV7,
+        }
+
+        public enum OptionFlags : long
+        {
+            CustomLanguages = _f3363_.CustomLanguages,
+        }
+
+        public enum Options : long
+        {
+            DetailedDesignation = _f3363_.DetailedDesignation,
+        }
+
+        public enum ReleasedProducts : long
+        {
+            FluidDrawV7 = _f3363_.FluidDrawV7,
+        }
+
+        public static bool IsSupportedFeature(Features f) { return _f3369_((_f3363_)(long)f); }
+        public static bool FeatureAvailable(ExtendedFeature f) { return _f3369_((_f3363_)(long)f); }
+        public static bool ToolVersion(FluiDrawTool f) { return _f3369_((_f3363_)(long)f); }
+        public static bool Allowed(LicensedFunctions f) { return _f3369_((_f3363_)(long)f); }
+        public static bool HasModuleLicensed(Modules f) { return _f3369_((_f3363_)(long)f); }
+        public static bool HasOption(OptionFeatures f) { return _f3369_((_f3363_)(long)f); }
+        public static bool HasOption(Options f) { return _f3369_((_f3363_)(long)f); }
+        public static bool IsOptionSet(OptionFlags f) { return _f3369_((_f3363_)(long)f); }
+        public static bool isProductReleased(ReleasedProducts f) { return _f3369_((_f3363_)(long)f); }
+
+        /// <summary>Whether the licence dialog lists every licence entry, not only the program's (off).</summary>
+        public static bool QueryAllLicenseInfo = false;
+
+        /// <summary>Whether the licence dialog shows licence ids in full rather than shortened (off).</summary>
+        public static bool ShowFullLicenseId = false;
+
+        /// <summary>
+        /// The culture numbers are read and written with where a '.' decimal separator is wanted
+        /// (en-US; the same number format as _f138_).
+        /// </summary>
+        public static readonly System.Globalization.CultureInfo CultureInfo = new System.Globalization.CultureInfo("en-US", false);
+        public static System.Globalization.CultureInfo culture_info { get { return CultureInfo; } }
+        public static System.Globalization.CultureInfo MyCultureInfo { get { return CultureInfo; } }
+
+        /// <summary>The program's icon for its windows; set by the start, null before.</summary>
+        public static System.Drawing.Icon AppIcon = null;
+
+        /// <summary>The folder of the html help and documents (_f341c_).</summary>
+        public static string HtmlDirectory { get { return _f341c_; } }
+
+        /// <summary>The default text font (_f339e_).</summary>
+        public static string DefaultFontName { get { return _f339e_; } }
+
+        /// <summary>The default line thickness (_f33a0_).</summary>
+        public static double c_default_line_thickness { get { return _f33a0_; } }
+
+        /// <summary>The folder of the native libraries, the licence library among them: the bin folder (_fa26_).</summary>
+        public static string LicenseDllPath { get { return _fa26_; } }
+    }
+}

@@ -1,0 +1,328 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace FS5PropertyControlManual
+{
+    /// <summary>How a parameter's value is entered (from the kind of its value cell).</summary>
+    public enum LayoutStyle
+    {
+        /// <summary>A text box (free entry).</summary>
+        TextBox,
+        /// <summary>A combo box (one of a fixed list).</summary>
+        ComboBox,
+        /// <summary>A set of radio buttons (one of a fixed list).</summary>
+        DropDown,
+        /// <summary>A check box.</summary>
+        CheckBox,
+        /// <summary>Shown only.</summary>
+        Label,
+    }
+
+    /// <summary>
+    /// The parameter table control: shows the rows of parameters built from the parameter XML
+    /// (MultiParamTable) and reports the user's changes through its events. It enumerates its
+    /// parameters; _f644_ finds one by ident.
+    /// </summary>
+    public class _c3c_ : UserControl, IEnumerable<_c4d_>
+    {
+        internal readonly MultiParamTable Table;
+
+        public _c3c_()
+        {
+            AutoScroll = true;
+            Table = new MultiParamTable(this);
+        }
+
+        /// <summary>
+        /// Set while the cells' controls are updated from code: the change events those updates
+        /// cause are not reported.
+        /// </summary>
+        public bool _f642_ { get; set; }
+
+        /// <summary>Builds the table from the parameter XML; false when it cannot be built.</summary>
+        public bool BuildFromXml(string xmlText) => Table.BuildFromXml(xmlText, this);
+
+        /// <summary>Takes new values, ranges and flags for the built parameters from the XML.</summary>
+        public bool SetValuesFromXml(string xmlText, bool resetFlags) => Table.SetValuesFromXml(xmlText, resetFlags);
+
+        /// <summary>The parameter with the ident, or null.</summary>
+        public _c4d_ _f644_(string ident) => ident == null ? null : Table[ident];
+
+        public event EventHandler<_c3d_> ButtonClicked;
+        public event EventHandler<_c3e_> ValueChanged;
+        public event EventHandler<_c3f_> UnitChanged;
+        public event EventHandler<_c40_> ShowChecked;
+
+        /// <summary>A parameter's button was clicked.</summary>
+        internal void _f649_(object sender, _c3d_ e) => ButtonClicked?.Invoke(this, e);
+        /// <summary>A parameter's value was changed.</summary>
+        internal void _f64a_(object sender, _c3e_ e) => ValueChanged?.Invoke(this, e);
+        /// <summary>A parameter's unit was changed.</summary>
+        internal void _f64b_(object sender, _c3f_ e) => UnitChanged?.Invoke(this, e);
+        /// <summary>A parameter's "show" box was (un)checked.</summary>
+        internal void _f64c_(object sender, _c40_ e) => ShowChecked?.Invoke(this, e);
+
+        public IEnumerator<_c4d_> GetEnumerator() => Table.ParameterProperties.Values.GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+
+    /// <summary>
+    /// One parameter of the table: a view on the six cells of its row (description, value,
+    /// min/max, unit, show, button). Reading and writing its properties reads and writes the
+    /// cells; the cells' change events are reported as the parameter's events.
+    /// </summary>
+    public class _c4d_
+    {
+        private readonly _c4c_ description, value, minMax, unit, show, button;
+        private bool valid = true;
+
+        internal _c4d_(string ident, _c4c_ description, _c4c_ value, _c4c_ minMax, _c4c_ unit, _c4c_ show, _c4c_ button)
+        {
+            Ident = ident;
+            this.description = description;
+            this.value = value;
+            this.minMax = minMax;
+            this.unit = unit;
+            this.show = show;
+            this.button = button;
+            foreach (_c4c_ cell in Cells)
+                cell.CellEvent += OnCellEvent;
+        }
+
+        private IEnumerable<_c4c_> Cells
+        {
+            get
+            {
+                foreach (var cell in new[] { description, value, minMax, unit, show, button })
+                    if (cell != null)
+                        yield return cell;
+            }
+        }
+
+        public string Ident { get; }
+
+        public string Description { get => description?.Value; set { if (description != null) description.Value = value; } }
+        public string Value { get => value?.Value; set { if (this.value != null) this.value.Value = value; } }
+        public string MinMax { get => minMax?.Value; set { if (minMax != null) minMax.Value = value; } }
+        public string Unit { get => unit?.Value; set { if (unit != null) unit.Value = value; } }
+        public string Button { get => button?.Value; set { if (button != null) button.Value = value; } }
+
+        /// <summary>The "show" box of the row (the parameter is shown on the drawing).</summary>
+        public bool Show
+        {
+            get => show != null && bool.TryParse(show.Value, out bool b) && b;
+            set { if (show != null) show.Value = value.ToString(); }
+        }
+
+        /// <summary>The values the value cell offers (combo box, radio buttons).</summary>
+        public List<string> ValueRange { get => value?.ValueRange ?? new List<string>(); set { if (this.value != null) this.value.ValueRange = value; } }
+
+        /// <summary>The display names of ValueRange.</summary>
+        public List<string> ValueNames { get => value?.ValueNames ?? new List<string>(); set { if (this.value != null) this.value.ValueNames = value; } }
+
+        /// <summary>The units the unit cell offers.</summary>
+        public List<string> _f879_ { get => unit?.ValueRange ?? new List<string>(); set { if (unit != null) unit.ValueRange = value; } }
+
+        /// <summary>The value can be edited.</summary>
+        public bool Enabled
+        {
+            get => value == null || value.enabled;
+            set { foreach (_c4c_ cell in Cells) cell._f869_(value); }
+        }
+
+        /// <summary>The value's editor is enabled (the value is not taken automatically).</summary>
+        public bool _f876_
+        {
+            get => value == null || value.enabledNew;
+            set { foreach (_c4c_ cell in Cells) cell._f86a_(value); }
+        }
+
+        /// <summary>The value is valid (an invalid value is shown red).</summary>
+        public bool _f877_
+        {
+            get => valid;
+            set { valid = value; this.value?._f867_(value); }
+        }
+
+        public bool Visible
+        {
+            get => value == null || value.Visible;
+            set { foreach (_c4c_ cell in Cells) cell.Visible = value; }
+        }
+
+        /// <summary>How the value is entered.</summary>
+        public LayoutStyle LayoutStyle
+        {
+            get
+            {
+                switch (value?.Type ?? _f831_.None)
+                {
+                    case _f831_.ComboBoxCell: return LayoutStyle.ComboBox;
+                    case _f831_.RadioButtonCell: return LayoutStyle.DropDown;
+                    case _f831_.CheckBoxCell: return LayoutStyle.CheckBox;
+                    case _f831_.TextBoxCell: return LayoutStyle.TextBox;
+                    default: return LayoutStyle.Label;
+                }
+            }
+        }
+
+        /// <summary>Sets the column span of the row's cell with the role; true when it changed.</summary>
+        internal bool _f87b_(_f832_ role, int span)
+        {
+            foreach (_c4c_ cell in Cells)
+            {
+                if (cell._f858_ == role)
+                {
+                    if (cell.ColumnSpan == span)
+                        return false;
+                    cell.ColumnSpan = span;
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        public event EventHandler<_c3d_> ButtonClicked;
+        public event EventHandler<_c3e_> ValueChanged;
+        public event EventHandler<_c3f_> UnitChanged;
+        public event EventHandler<_c40_> ShowChecked;
+
+        private void OnCellEvent(object sender, _c50_ e)
+        {
+            _c4c_ cell = e.Cell;
+            if (cell == button || (cell == value && e.FromValueButton))
+                ButtonClicked?.Invoke(this, new _c3d_(this));
+            else if (cell == value)
+                ValueChanged?.Invoke(this, new _c3e_(this, Value));
+            else if (cell == unit)
+                UnitChanged?.Invoke(this, new _c3f_(this, Unit));
+            else if (cell == show)
+                ShowChecked?.Invoke(this, new _c40_(this, Show));
+        }
+    }
+
+    /// <summary>The combo box of a combo-box cell.</summary>
+    internal class _c42_ : ComboBox
+    {
+        /// <summary>Clears the selection before the items are refilled.</summary>
+        internal void _f659_()
+        {
+            SelectedIndex = -1;
+            Text = string.Empty;
+        }
+    }
+
+    /// <summary>
+    /// The panel of a parameter group nested in another group (PropertyPanel cell), with the
+    /// inner distances of its cell. A group with a title draws its border through _f87e_.
+    /// </summary>
+    internal class _c4e_ : Panel
+    {
+        private readonly _c4c_ cell;
+
+        public _c4e_(_c4c_ cell)
+        {
+            this.cell = cell;
+            DoubleBuffered = true;
+        }
+
+        public int _f84d_ { get; set; } = 2; // bottom
+        public int _f84e_ { get; set; } = 2; // top
+        public int _f84f_ { get; set; } = 2; // left
+        public int _f850_ { get; set; } = 2; // right
+
+        /// <summary>Paints the group border of a cell (the table's PaintGroupBorder).</summary>
+        public Func<_c4c_, PaintEventArgs, bool> _f87e_ { get; set; }
+
+        /// <summary>The panel is a group with a border.</summary>
+        public bool _f87f_ { get; set; }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            if (_f87f_ && cell != null)
+                _f87e_?.Invoke(cell, e);
+        }
+    }
+
+    /// <summary>
+    /// The panel of a panel cell (the root group of a form, or the radio buttons of a value);
+    /// a root group with a border draws it through _f87e_.
+    /// </summary>
+    internal class _c4f_ : Panel
+    {
+        private readonly _c4c_ cell;
+
+        public _c4f_() { }
+
+        public _c4f_(_c4c_ cell)
+        {
+            this.cell = cell;
+            DoubleBuffered = true;
+        }
+
+        /// <summary>Paints the group border of a cell (the table's PaintGroupBorder).</summary>
+        public Func<_c4c_, PaintEventArgs, bool> _f87e_ { get; set; }
+
+        /// <summary>The panel is a group with a border.</summary>
+        public bool _f87f_ { get; set; }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            if (_f87f_ && cell != null)
+                _f87e_?.Invoke(cell, e);
+        }
+    }
+
+    /// <summary>A cell's value changed (or its value button was clicked).</summary>
+    internal class _c50_ : EventArgs
+    {
+        public _c50_(_c4c_ cell) : this(cell, false) { }
+
+        public _c50_(_c4c_ cell, bool fromValueButton)
+        {
+            Cell = cell;
+            FromValueButton = fromValueButton;
+        }
+
+        public _c4c_ Cell { get; }
+
+        /// <summary>The event comes from the value button ("...") of a text-box value.</summary>
+        public bool FromValueButton { get; }
+    }
+
+    /// <summary>A parameter's button was clicked.</summary>
+    public class _c3d_ : EventArgs
+    {
+        public _c3d_(_c4d_ parameter) { Parameter = parameter; }
+        public _c4d_ Parameter { get; }
+    }
+
+    /// <summary>A parameter's value changed.</summary>
+    public class _c3e_ : EventArgs
+    {
+        public _c3e_(_c4d_ parameter, string value) { Parameter = parameter; Value = value; }
+        public _c4d_ Parameter { get; }
+        public string Value { get; }
+    }
+
+    /// <summary>A parameter's unit changed.</summary>
+    public class _c3f_ : EventArgs
+    {
+        public _c3f_(_c4d_ parameter, string unit) { Parameter = parameter; Unit = unit; }
+        public _c4d_ Parameter { get; }
+        public string Unit { get; }
+    }
+
+    /// <summary>A parameter's "show" box was (un)checked.</summary>
+    public class _c40_ : EventArgs
+    {
+        public _c40_(_c4d_ parameter, bool show) { Parameter = parameter; Show = show; }
+        public _c4d_ Parameter { get; }
+        public bool Show { get; }
+    }
+}

@@ -1,0 +1,40 @@
+using System.Windows.Forms;
+using GalriVia;
+
+namespace FluidTools
+{
+	/// <summary>
+	/// The state update the windows call after each change (_f1aeb_). With update_context_menu (the drawing's context menu
+	/// calls it so before it opens) the active drawing's context menu items are enabled from the check-only forms of
+	/// the commands they start (_fe66_ takes one flag per item).
+	/// </summary>
+	public partial class MainFrame
+	{
+		public void _f1aeb_(bool update_context_menu)
+		{
+			try
+			{
+				if (!update_context_menu || _f1aca_ == null || _f1aca_._fdac_ == null)
+					return;
+				_c95_ view = _f1aca_;
+				FTCircuit circ = view._fdac_;
+				// As the release of the drawing checks it: a flagged drawing takes no edits.
+				bool editable = !circ._f14_ && (circ._f26b1_._f34b6_ & _f34b1_.WBT_NOEDIT) == 0;
+				bool selected = circ._f3306_();
+				int components = circ._f330c_().Count;
+				bool paste = editable && (_f1a9e_ != null || Clipboard.ContainsText() || Clipboard.ContainsImage() || Clipboard.ContainsData(DataFormats.MetafilePict));
+				var connectors = circ._f330b_();
+				view._fe66_(selected, selected && editable, paste,
+					editable && view._f10f7_(true, false, false), editable && view._f10f9_(true, false),
+					editable && view._f10f7_(true, true, true),
+					selected && editable, components > 1 && editable, selected && editable, selected,
+					false, components == 1, editable && connectors != null && connectors.Count > 0, false,
+					false, editable && _f1dfe_(true), editable && _f1e06_(true),
+					editable && view._f11eb_(true, true), editable && view._f11eb_(false, true), editable && view._f11d8_(true),
+					editable && view._f11e9_(true), editable && view._f11ea_(true), editable && view._f11e6_(true),
+					editable && view._f1106_(true), false);
+			}
+			catch { }
+		}
+	}
+}

@@ -1,0 +1,58 @@
+using System;
+using System.Windows.Forms;
+using GalriVia;
+using ValdeVan.FluidTools.Config.Base.Options;
+
+namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
+{
+    /// <summary>
+    /// The context of the component properties dialog (PropertiesDialogContext) under the name the
+    /// main window fills it by: the main window's services the dialog and its pages call. Members
+    /// that are the context's own under another name forward to it; the others are callbacks the
+    /// main window hands in.
+    /// </summary>
+    public class _c39a_ : PropertiesDialogContext
+    {
+        /// <summary>The knowledge base (ToolKb).</summary>
+        public FTKB _f132f_ { get => ToolKb; set => ToolKb = value; }
+
+        /// <summary>The domain tools (designation systems) of the program.</summary>
+        public TelriBex._c31a_ _f401_ { get; set; }
+
+        /// <summary>The open product databases.</summary>
+        public AdoDb._s15_[] _f5bae_ { get; set; }
+
+        /// <summary>Shows a text in the status bar (SetStatusText).</summary>
+        public SetStatusTextDelegate _f1c9f_ { get => SetStatusText; set => SetStatusText = value; }
+
+        /// <summary>Brings the drawing window of a circuit to the front.</summary>
+        public Action<FTCircuit> _f24b_ { get; set; }
+
+        /// <summary>Opens the dialog of a connector (OpenConnectorDlg).</summary>
+        public Action<FTCircuit, FTConnector> _f1067_ { get => OpenConnectorDlg; set => OpenConnectorDlg = value; }
+
+        /// <summary>The open projects (GetProjects).</summary>
+        public Func<FTProject[]> _f1351_ { get => GetProjects; set => GetProjects = value; }
+
+        /// <summary>Forgets a closed companion dialog of the main window.</summary>
+        public Action<Form> _f5baf_ { get; set; }
+
+        /// <summary>Updates the views of a project after a change.</summary>
+        public Action<FTProject> _f1e6c_ { get; set; }
+
+        /// <summary>Shows a component in its drawing (go to the cross reference).</summary>
+        public Action<FTComponent> _f2dc_ { get; set; }
+
+        /// <summary>Opens the notepad of a project node (HandleNotePad).</summary>
+        public Action<FTProject, FTTreeNode, string, int, Form> _f1dd6_ { get => HandleNotePad; set => HandleNotePad = value; }
+
+        /// <summary>Opens the options on a page to let the user update an option (AskForOptionsUpdate).</summary>
+        public Func<Form, int, IOption, bool> _f1f0c_ { get => AskForOptionsUpdate; set => AskForOptionsUpdate = value; }
+
+        /// <summary>Told when a component's attributes were edited.</summary>
+        public Action<FTComponent> _f1fc2_ { get; set; }
+
+        /// <summary>Asks for the DDE server setting.</summary>
+        public Func<Form, bool> _f450_ { get; set; }
+    }
+}
