@@ -123,6 +123,7 @@ namespace GalriVia
     {
         public static bool AreEqual(double x, double y) { return SymbolDoublesEqual(x, y); }
         public static bool AreEqual(PointD a, PointD b) { return SymbolDoublesEqual(a, b); }
+        public static bool AreEqual(FTComponent.ComponentGraphics._c1b2_._s2d_ p1, FTComponent.ComponentGraphics._c1b2_._s2d_ p2) { return SymbolComponentsEqual(p1, p2); }
         public static bool FuzzyComp(double x, double y) { return SymbolDoublesEqual(x, y); }
         public static bool equal(double x, double y) { return SymbolDoublesEqual(x, y); }
         public static bool equal(PointD a, PointD b) { return SymbolDoublesEqual(a, b); }
@@ -164,5 +165,6 @@ namespace GalriVia
         public static bool IsColorEqual(Color col1, Color col2) { return AreColorsSame(col1, col2); }
         public static bool IsEqualColors(Color col1, Color col2) { return AreColorsSame(col1, col2); }
         public static bool ColorEquals(Color col1, Color col2) { return AreColorsSame(col1, col2); }
+        public static bool IsNearly(double x, double y) { return SymbolDoublesEqual(x, y); }
     }
 }

@@ -81,7 +81,8 @@ namespace GalriVia
                                 // Measuring at six times the bitmap resolution gives finer glyph
                                 // positions. At 96 dpi this is 576 dpi, and every measured
                                 // rectangle is divided by div again to return to label units.
-                                double div_res = svg_steps_bmp.VerticalResolution * div;
+                                // (Under Mono a new bitmap reports 0 dpi; its Graphics draws at 96.)
+                                double div_res = (svg_steps_bmp.VerticalResolution > 0 ? svg_steps_bmp.VerticalResolution : 96) * div;
 
                                 // https://stackoverflow.com/a/13737272
                                 svg_steps_bmp.SetResolution((float)(int)div_res, (float)(int)div_res);

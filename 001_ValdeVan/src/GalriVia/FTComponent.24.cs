@@ -647,9 +647,10 @@ namespace GalriVia {
         EWN,
         ESN,
         ENS,
-        // the junction dot under the names the DXF writer and the page renderer use
+        // the junction dot under the names the DXF writer, the page renderer and 004's paint handler use
         Dot = Normal,
-        Trad = Normal
+        Trad = Normal,
+        Large = Normal
       }
       public enum _f3522_ {
         None = 0,

@@ -48,7 +48,9 @@ namespace GalriVia
 				linesApparentPower,
 				linesReactivePower,
 				linesPowerFactor,
-				Resistance
+				Resistance,
+				/// <summary>No measuring kind chosen (the name part 004 uses).</summary>
+				_e14b_ = None
 			};
 
 			/// <summary>

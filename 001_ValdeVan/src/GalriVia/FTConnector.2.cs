@@ -87,6 +87,7 @@ namespace GalriVia
                 set { previousState = value; }
             }
 
+            public bool _f352e_ { get { return HasNoSpecialState; } }
             public bool _f352d_(FTConnector._c1cc_._f3522_ state) { return HasSpecialState(state); }
             public void _f352f_(FTConnector._c1cc_._f3522_ state) { SetSpecialState(state); }
             public void _f3530_(FTConnector._c1cc_._f3522_ state) { ClearSpecialState(state); }

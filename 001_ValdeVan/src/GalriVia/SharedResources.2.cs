@@ -7,7 +7,7 @@ namespace GalriVia
         /// <summary>
         /// The licence runtime's answer to "is this feature licensed?". The host program, which
         /// talks to the licence runtime, hands it in at start. While it is not set, and whenever it
-        /// refuses or fails, every licence and feature question (_f3369_ and the names below)
+        /// refuses or fails, every licence question (_f336c_ and the names below that ask it)
         /// answers "not licensed".
         /// </summary>
         public static Func<_f3363_, bool> LicenseRuntime = null;
@@ -25,10 +25,38 @@ namespace GalriVia
             }
         }
 
-        // The names other callers ask the same licence question under.
+        /// <summary>
+        /// A licence question: the feature is licensed only when the licence runtime grants it and
+        /// the edition has it (_f3369_).
+        /// </summary>
+        public static bool _f336c_(_f3363_ f)
+        {
+            return _f336b_(f) && _f3369_(f);
+        }
+
+        // Feature questions under other callers' names: the edition's feature table.
         public static bool IsFeatureEnabled(_f3363_ f) { return _f3369_(f); }
-        public static bool checkLicense(_f3363_ f) { return _f3369_(f); }
         public static bool Has(_f3363_ f) { return _f3369_(f); }
+
+        /// <summary>Features under the names the command-line converter and the database dialogs ask by (values of _f3363_).</summary>
+        public enum Feature : long
+        {
+            PdfExport = _f3363_._f500a_,
+            ExtendedPartNumberMapping = _f3363_.ExtendedPartNumberMapping,
+            CustomProductDataBase = _f3363_.CustomProductDataBase,
+            DetailedDesignation = _f3363_.DetailedDesignation,
+        }
+        public static bool IsFeatureEnabled(Feature f) { return _f3369_((_f3363_)(long)f); }
+
+        // Licence questions under other callers' names.
+        public static bool checkLicense(_f3363_ f) { return _f336c_(f); }
+
+        // The PDF export state under the names the command-line converter uses.
+        public static LantaLix.FTPdfDoc PdfDocument { get { return _f3379_; } set { _f3379_ = value; } }
+        public static System.Drawing.Color PdfFillColor { get { return _f3380_; } set { _f3380_ = value; } }
+        /// <summary>The counting pass of a multi-page export: no page is added, only the page count is raised.</summary>
+        public static bool PdfMultiPage { get { return _f337e_; } set { _f337e_ = value; } }
+        public static int PdfPageCount { get { return _f337f_; } set { _f337f_ = value; } }
 
         /// <summary>Folder of the native simulation core; native lookups run with it as the current directory.</summary>
         public static string ASdir { get { return _fa26_; } }
@@ -65,8 +93,8 @@ namespace GalriVia
             FluidDrawV7 = _f3363_.FluidDrawV7,
         }
 
-        /// <summary>A licence question (see _f3369_): "not licensed" unless the licence runtime grants it.</summary>
-        public static bool GetLic(_lic feature) { return _f3369_((_f3363_)(long)feature); }
+        /// <summary>A licence question (_f336c_): "not licensed" unless the licence runtime grants it.</summary>
+        public static bool GetLic(_lic feature) { return _f336c_((_f3363_)(long)feature); }
 
         /// <summary>The translations of a circuit (the other version's "PLC designation info"): _f3432_.</summary>
         public static _c19f_ GetPLCDesignationInfo(FTCircuit circ, FTProject prj) { return _f3432_(circ, prj); }

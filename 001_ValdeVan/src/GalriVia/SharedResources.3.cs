@@ -2,8 +2,9 @@ namespace GalriVia
 {
     // The licence and feature questions under the names the program's dialogs and controls ask
     // them by (names of other versions of the same questions). Each enum holds only the features
-    // asked for, with the values of _f3363_, and every question is _f3369_: "not licensed" unless
-    // the licence runtime grants the feature (see LicenseRuntime in SharedResources.2.cs).
+    // asked for, with the values of _f3363_. The licence questions (modules licensed, licensed
+    // functions) ask _f336c_: "not licensed" unless the licence runtime grants the feature (see
+    // LicenseRuntime in SharedResources.2.cs); the feature questions ask the edition's table _f3369_.
     public static partial class SharedResources
     {
         public enum Features : long
@@ -63,8 +64,8 @@ namespace GalriVia
         public static bool IsSupportedFeature(Features f) { return _f3369_((_f3363_)(long)f); }
         public static bool FeatureAvailable(ExtendedFeature f) { return _f3369_((_f3363_)(long)f); }
         public static bool ToolVersion(FluiDrawTool f) { return _f3369_((_f3363_)(long)f); }
-        public static bool Allowed(LicensedFunctions f) { return _f3369_((_f3363_)(long)f); }
-        public static bool HasModuleLicensed(Modules f) { return _f3369_((_f3363_)(long)f); }
+        public static bool Allowed(LicensedFunctions f) { return _f336c_((_f3363_)(long)f); }
+        public static bool HasModuleLicensed(Modules f) { return _f336c_((_f3363_)(long)f); }
         public static bool HasOption(OptionFeatures f) { return _f3369_((_f3363_)(long)f); }
         public static bool HasOption(Options f) { return _f3369_((_f3363_)(long)f); }
         public static bool IsOptionSet(OptionFlags f) { return _f3369_((_f3363_)(long)f); }

@@ -364,16 +364,14 @@ namespace GalriVia
         }
 
         /// <summary>
-        /// Nothing is on that the licence runtime does not grant (see LicenseRuntime). Of what it
-        /// grants, AmericanDesignation is always reported as off, DrawingFrameEditor,
-        /// NewFunctionalDiagramEditor, RenumberProjectDesignations, FlexList, ObjectBrowser and
-        /// FluidDrawV6 are on, and every other flag is tested against the default set _f336f_.
+        /// The edition's feature table (no licence is consulted here; the licence questions are
+        /// in SharedResources.2.cs). AmericanDesignation is always reported as off.
+        /// DrawingFrameEditor, NewFunctionalDiagramEditor, RenumberProjectDesignations, FlexList,
+        /// ObjectBrowser and FluidDrawV6 are always on. Every other flag is tested against the
+        /// default set _f336f_.
         /// </summary>
         public static bool _f3369_(_f3363_ f)
         {
-            if (!_f336b_(f))
-                return false;
-
             // The test (f & X) == f holds only when f is X itself or None. Passing a combination
             // of several flags therefore falls through to the final check, which needs every flag
             // in the combination to be in _f336f_.

@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Drawing.Imaging;
+using System.IO;
 using System.Text;
 
 namespace GalriVia
@@ -10,12 +12,33 @@ namespace GalriVia
     /// Drawing cache of a text box or of the whole view (SharedResources.global_drawing_cache).
     /// While a cache is set, the primitive drawers record their calls here instead of drawing;
     /// Draw replays them onto a Graphics, shifted by the given position, until Clear empties it.
-    /// zoom, scales, rotation and colour tell what the recorded content was made for, so a
-    /// caller can see whether it still fits.
+    /// While an SVG buffer (SharedResources.SVG) or a PDF document (SharedResources._f3379_) is
+    /// being written, Draw writes the recorded calls there instead. zoom, scales, rotation and
+    /// colour tell what the recorded content was made for, so a caller can see whether it still
+    /// fits.
     /// </summary>
     public class _c1d2_
     {
-        private readonly List<Action<Graphics>> items = new List<Action<Graphics>>();
+        /// <summary>
+        /// One recorded call: its replay onto a Graphics, and what the SVG and PDF writers need:
+        /// a shape (path outlined with pen or filled with brush), a text or an image, under an
+        /// optional transform.
+        /// </summary>
+        private sealed class Item
+        {
+            public Action<Graphics> draw;
+            public Matrix transform;
+            public GraphicsPath path;
+            public Pen pen;
+            public Brush brush;
+            public string text;
+            public Font font;
+            public StringFormat format;
+            public double x, y;
+            public Bitmap image;
+        }
+
+        private readonly List<Item> items = new List<Item>();
 
         public double zoom = 1.0;
         public Color color = Color.Black;
@@ -52,15 +75,20 @@ namespace GalriVia
         {
             if (g == null)
                 return;
+            if (SharedResources._f3379_ != null || SharedResources.SVG != null)
+            {
+                Export(g, x - reference_x, y - reference_y);
+                return;
+            }
             GraphicsState state = g.Save();
             try
             {
                 g.TranslateTransform(x - reference_x, y - reference_y, MatrixOrder.Prepend);
-                foreach (Action<Graphics> item in items)
+                foreach (Item item in items)
                 {
                     try
                     {
-                        item(g);
+                        item.draw(g);
                     }
                     catch
                     {
@@ -78,7 +106,7 @@ namespace GalriVia
         {
             if (g == null)
                 return;
-            if (clip.Width <= 0 || clip.Height <= 0)
+            if (clip.Width <= 0 || clip.Height <= 0 || SharedResources._f3379_ != null || SharedResources.SVG != null)
             {
                 Draw(g, x, y);
                 return;
@@ -95,15 +123,11 @@ namespace GalriVia
             }
         }
 
-        private void Add(Matrix transform, Action<Graphics> draw)
+        private Item Add(Matrix transform, Action<Graphics> draw)
         {
             Matrix m = transform != null && !transform.IsIdentity ? transform.Clone() : null;
-            if (m == null)
-            {
-                items.Add(draw);
-                return;
-            }
-            items.Add(g =>
+            Item item = new Item { transform = m };
+            item.draw = m == null ? draw : g =>
             {
                 GraphicsState state = g.Save();
                 try
@@ -115,12 +139,38 @@ namespace GalriVia
                 {
                     g.Restore(state);
                 }
+            };
+            items.Add(item);
+            return item;
+        }
+
+        /// <summary>A shape: the path outlined with pen, or filled with brush when pen is null.</summary>
+        private void AddShape(Matrix transform, GraphicsPath path, Pen pen, Brush brush)
+        {
+            Pen p = Keep(pen);
+            Brush b = p == null ? Keep(brush) : null;
+            Item item = Add(transform, g =>
+            {
+                if (p != null)
+                    g.DrawPath(p, path);
+                else if (b != null)
+                    g.FillPath(b, path);
             });
+            item.path = path;
+            item.pen = p;
+            item.brush = b;
         }
 
         private static Pen Keep(Pen pen) { return pen != null ? (Pen)pen.Clone() : null; }
 
         private static Brush Keep(Brush brush) { return brush != null ? (Brush)brush.Clone() : null; }
+
+        private static GraphicsPath Path(Action<GraphicsPath> build)
+        {
+            GraphicsPath path = new GraphicsPath();
+            build(path);
+            return path;
+        }
 
         /// <summary>A bitmap placed with its top-left corner at (x, y).</summary>
         public void _f3b1d_(Bitmap bmp, int x, int y)
@@ -128,7 +178,10 @@ namespace GalriVia
             if (bmp == null)
                 return;
             Bitmap b = (Bitmap)bmp.Clone();
-            items.Add(g => g.DrawImage(b, x, y));
+            Item item = Add(null, g => g.DrawImage(b, x, y));
+            item.image = b;
+            item.x = x;
+            item.y = y;
         }
 
         public void AddLine(Pen pen, double x1, double y1, double x2, double y2)
@@ -138,8 +191,7 @@ namespace GalriVia
 
         public void AddLine(Pen pen, double x1, double y1, double x2, double y2, Matrix transform)
         {
-            Pen p = Keep(pen);
-            Add(transform, g => g.DrawLine(p, (float)x1, (float)y1, (float)x2, (float)y2));
+            AddShape(transform, Path(p => p.AddLine((float)x1, (float)y1, (float)x2, (float)y2)), pen, null);
         }
 
         public void AddLine(Pen pen, Point p1, Point p2)
@@ -173,20 +225,25 @@ namespace GalriVia
             Font f = (Font)font.Clone();
             Brush b = Keep(brush);
             StringFormat sf = format != null ? (StringFormat)format.Clone() : null;
-            Add(transform, g =>
+            Item item = Add(transform, g =>
             {
                 if (sf != null)
                     g.DrawString(text, f, b, (float)x, (float)y, sf);
                 else
                     g.DrawString(text, f, b, (float)x, (float)y);
             });
+            item.text = text;
+            item.font = f;
+            item.brush = b;
+            item.format = sf;
+            item.x = x;
+            item.y = y;
         }
 
         /// <summary>Rectangle outline.</summary>
         public void _f36e0_(Pen pen, Rectangle rect)
         {
-            Pen p = Keep(pen);
-            items.Add(g => g.DrawRectangle(p, rect));
+            AddShape(null, Path(p => p.AddRectangle(rect)), pen, null);
         }
 
         /// <summary>Rectangle outline of a drawing rectangle (004's paint handler passes RectangleD).</summary>
@@ -198,26 +255,23 @@ namespace GalriVia
         /// <summary>Rectangle outline given by two corners.</summary>
         public void _f36e0_(Pen pen, double x1, double y1, double x2, double y2)
         {
-            Pen p = Keep(pen);
             float l = (float)Math.Min(x1, x2), t = (float)Math.Min(y1, y2);
             float w = (float)Math.Abs(x2 - x1), h = (float)Math.Abs(y2 - y1);
-            items.Add(g => g.DrawRectangle(p, l, t, w, h));
+            AddShape(null, Path(p => p.AddRectangle(new RectangleF(l, t, w, h))), pen, null);
         }
 
         /// <summary>Ellipse outline in the box (x, y, width, height).</summary>
         public void _f36e2_(Pen pen, double x, double y, double width, double height)
         {
-            Pen p = Keep(pen);
-            items.Add(g => g.DrawEllipse(p, (float)x, (float)y, (float)width, (float)height));
+            AddShape(null, Path(p => p.AddEllipse((float)x, (float)y, (float)width, (float)height)), pen, null);
         }
 
         /// <summary>Arc of the ellipse in the box (x, y, width, height); angles in degrees.</summary>
         public void _f36e4_(Pen pen, double x, double y, double width, double height, double start_angle, double sweep_angle)
         {
-            Pen p = Keep(pen);
             if (width <= 0 || height <= 0)
                 return;
-            items.Add(g => g.DrawArc(p, (float)x, (float)y, (float)width, (float)height, (float)start_angle, (float)sweep_angle));
+            AddShape(null, Path(p => p.AddArc((float)x, (float)y, (float)width, (float)height, (float)start_angle, (float)sweep_angle)), pen, null);
         }
 
         /// <summary>Open polyline.</summary>
@@ -225,18 +279,16 @@ namespace GalriVia
         {
             if (points == null || points.Length < 2)
                 return;
-            Pen p = Keep(pen);
             Point[] pts = (Point[])points.Clone();
-            items.Add(g => g.DrawLines(p, pts));
+            AddShape(null, Path(p => p.AddLines(pts)), pen, null);
         }
 
         public void _f3b0a_(Pen pen, PointF[] points)
         {
             if (points == null || points.Length < 2)
                 return;
-            Pen p = Keep(pen);
             PointF[] pts = (PointF[])points.Clone();
-            items.Add(g => g.DrawLines(p, pts));
+            AddShape(null, Path(p => p.AddLines(pts)), pen, null);
         }
 
         /// <summary>Open polyline from separate x and y arrays, read pairwise over the x array.</summary>
@@ -255,18 +307,16 @@ namespace GalriVia
         {
             if (points == null || points.Length < 2)
                 return;
-            Pen p = Keep(pen);
             Point[] pts = (Point[])points.Clone();
-            items.Add(g => g.DrawPolygon(p, pts));
+            AddShape(null, Path(p => p.AddPolygon(pts)), pen, null);
         }
 
         public void _f3b0c_(Pen pen, PointF[] points)
         {
             if (points == null || points.Length < 2)
                 return;
-            Pen p = Keep(pen);
             PointF[] pts = (PointF[])points.Clone();
-            items.Add(g => g.DrawPolygon(p, pts));
+            AddShape(null, Path(p => p.AddPolygon(pts)), pen, null);
         }
 
         /// <summary>Filled triangle.</summary>
@@ -281,11 +331,8 @@ namespace GalriVia
             Rectangle r = Rectangle.FromLTRB(Math.Min(x1, x2), Math.Min(y1, y2), Math.Max(x1, x2), Math.Max(y1, y2));
             if (r.Width <= 0 || r.Height <= 0)
                 return;
-            Add(transform, g =>
-            {
-                using (LinearGradientBrush b = new LinearGradientBrush(r, col1, col2, mode))
-                    g.FillRectangle(b, r);
-            });
+            using (LinearGradientBrush b = new LinearGradientBrush(r, col1, col2, mode))
+                AddShape(transform, Path(p => p.AddRectangle(r)), null, b);
         }
 
         /// <summary>Filled rectangle.</summary>
@@ -296,15 +343,13 @@ namespace GalriVia
 
         public void _f3b12_(Brush brush, RectangleD rect)
         {
-            Brush b = Keep(brush);
             RectangleF r = rect.ToRectangleF();
-            items.Add(g => g.FillRectangle(b, r));
+            AddShape(null, Path(p => p.AddRectangle(r)), null, brush);
         }
 
         public void _f3b12_(Brush brush, Rectangle rect, Matrix transform)
         {
-            Brush b = Keep(brush);
-            Add(transform, g => g.FillRectangle(b, rect));
+            AddShape(transform, Path(p => p.AddRectangle(rect)), null, brush);
         }
 
         /// <summary>Filled rectangle between two corners.</summary>
@@ -320,11 +365,8 @@ namespace GalriVia
                 return;
             PointF[] pts = (PointF[])points.Clone();
             RectangleF r = new RectangleF((float)bounds.X, (float)bounds.Y, (float)bounds.Width, (float)bounds.Height);
-            items.Add(g =>
-            {
-                using (LinearGradientBrush b = new LinearGradientBrush(r, col1, col2, (float)angle))
-                    g.FillPolygon(b, pts);
-            });
+            using (LinearGradientBrush b = new LinearGradientBrush(r, col1, col2, (float)angle))
+                AddShape(null, Path(p => p.AddPolygon(pts)), null, b);
         }
 
         /// <summary>Filled polygon.</summary>
@@ -332,18 +374,16 @@ namespace GalriVia
         {
             if (points == null || points.Length < 3)
                 return;
-            Brush b = Keep(brush);
             Point[] pts = (Point[])points.Clone();
-            items.Add(g => g.FillPolygon(b, pts));
+            AddShape(null, Path(p => p.AddPolygon(pts)), null, brush);
         }
 
         public void _f3b16_(Brush brush, PointF[] points)
         {
             if (points == null || points.Length < 3)
                 return;
-            Brush b = Keep(brush);
             PointF[] pts = (PointF[])points.Clone();
-            items.Add(g => g.FillPolygon(b, pts));
+            AddShape(null, Path(p => p.AddPolygon(pts)), null, brush);
         }
 
         public void _f3b16_(Brush brush, PointD[] points)
@@ -371,9 +411,250 @@ namespace GalriVia
         /// <summary>Filled ellipse in the box (x, y, width, height).</summary>
         public void _f3b1a_(Brush brush, double x, double y, double width, double height)
         {
-            Brush b = Keep(brush);
-            items.Add(g => g.FillEllipse(b, (float)x, (float)y, (float)width, (float)height));
+            AddShape(null, Path(p => p.AddEllipse((float)x, (float)y, (float)width, (float)height)), null, brush);
         }
+
+        #region SVG and PDF output
+
+        /// <summary>
+        /// Writes the recorded calls, moved by (dx, dy) device pixels, into the SVG buffer and the
+        /// PDF document that are being written. The recorded coordinates are device pixels of g:
+        /// the SVG takes them times SharedResources._f337a_, the PDF in its own resolution (OldDPI),
+        /// which the export sets to the one the page is rendered at. A call that fails is left out.
+        /// </summary>
+        private void Export(Graphics g, double dx, double dy)
+        {
+            LantaLix.FTPdfDoc pdf = SharedResources._f3379_;
+            StringBuilder svg = SharedResources.SVG;
+            double s = SharedResources._f337a_;
+            foreach (Item item in items)
+            {
+                // The item's transform is applied first, then the shift, as the replay does.
+                float[] m = item.transform != null ? item.transform.Elements : new float[] { 1, 0, 0, 1, 0, 0 };
+                double[] t = { m[0], m[1], m[2], m[3], m[4] + dx, m[5] + dy };
+                try
+                {
+                    if (svg != null)
+                        ExportSvg(svg, g, item, t, s);
+                }
+                catch
+                {
+                }
+                try
+                {
+                    if (pdf != null)
+                        ExportPdf(pdf, g, item, t);
+                }
+                catch
+                {
+                }
+                finally
+                {
+                    if (pdf != null)
+                        pdf.ResetTransformationMatrix();
+                }
+            }
+        }
+
+        private static Color BrushColor(Brush brush)
+        {
+            if (brush is SolidBrush)
+                return ((SolidBrush)brush).Color;
+            if (brush is LinearGradientBrush)
+            {
+                // A gradient is written as the colour halfway between its two ends.
+                Color[] c = ((LinearGradientBrush)brush).LinearColors;
+                return Color.FromArgb((c[0].A + c[1].A) / 2, (c[0].R + c[1].R) / 2, (c[0].G + c[1].G) / 2, (c[0].B + c[1].B) / 2);
+            }
+            return Color.Black;
+        }
+
+        /// <summary>The dash pattern of a pen in multiples of its width, or null for a solid line.</summary>
+        private static float[] Dashes(Pen pen)
+        {
+            switch (pen.DashStyle)
+            {
+                case DashStyle.Dash: return new float[] { 3, 1 };
+                case DashStyle.Dot: return new float[] { 1, 1 };
+                case DashStyle.DashDot: return new float[] { 3, 1, 1, 1 };
+                case DashStyle.DashDotDot: return new float[] { 3, 1, 1, 1, 1, 1 };
+                case DashStyle.Custom: return pen.DashPattern;
+            }
+            return null;
+        }
+
+        /// <summary>Device pixels per image pixel, as DrawImage scales (an image without a resolution is taken as is).</summary>
+        private static double Dpi(float device_dpi, float image_dpi)
+        {
+            return image_dpi > 0 ? device_dpi / image_dpi : 1;
+        }
+
+        private static string Num(double v)
+        {
+            return Math.Round(v, 3).ToString(System.Globalization.CultureInfo.InvariantCulture);
+        }
+
+        private static string Opacity(string name, Color c)
+        {
+            return c.A < 255 ? " " + name + "=\"" + Num(c.A / 255.0) + "\"" : "";
+        }
+
+        private static void ExportSvg(StringBuilder svg, Graphics g, Item item, double[] t, double s)
+        {
+            bool moved = t[0] != 1 || t[1] != 0 || t[2] != 0 || t[3] != 1;
+            // Without rotation or scaling the shift is added to the points; else it goes into a group.
+            double ox = moved ? 0 : t[4], oy = moved ? 0 : t[5];
+            if (moved)
+                svg.AppendLine("<g transform=\"matrix(" + Num(t[0]) + " " + Num(t[1]) + " " + Num(t[2]) + " " + Num(t[3]) + " " + Num(t[4] * s) + " " + Num(t[5] * s) + ")\">");
+            if (item.path != null && item.path.PointCount > 0)
+            {
+                PointF[] pts = item.path.PathPoints;
+                byte[] types = item.path.PathTypes;
+                StringBuilder d = new StringBuilder();
+                for (int i = 0; i < pts.Length; i++)
+                {
+                    int type = types[i] & 7;
+                    string xy = Num((pts[i].X + ox) * s) + "," + Num((pts[i].Y + oy) * s);
+                    if (type == 0)
+                        d.Append("M" + xy);
+                    else if (type == 3 && i + 2 < pts.Length)
+                    {
+                        d.Append(" C" + xy);
+                        d.Append(" " + Num((pts[i + 1].X + ox) * s) + "," + Num((pts[i + 1].Y + oy) * s));
+                        i += 2;
+                        d.Append(" " + Num((pts[i].X + ox) * s) + "," + Num((pts[i].Y + oy) * s));
+                    }
+                    else
+                        d.Append(" L" + xy);
+                    if ((types[i] & 0x80) != 0)
+                        d.Append(" Z");
+                }
+                if (item.pen != null)
+                {
+                    string dash = "";
+                    float[] pattern = Dashes(item.pen);
+                    if (pattern != null)
+                    {
+                        List<string> parts = new List<string>();
+                        foreach (float f in pattern)
+                            parts.Add(Num(f * Math.Max(item.pen.Width, 1) * s));
+                        dash = " stroke-dasharray=\"" + string.Join(" ", parts) + "\"";
+                    }
+                    Color c = item.pen.Color;
+                    svg.AppendLine("<path d=\"" + d + "\" fill=\"none\" stroke=\"" + _f3b22_(c) + "\"" + Opacity("stroke-opacity", c) +
+                        " stroke-width=\"" + Num(Math.Max(item.pen.Width, 1) * s) + "\" stroke-linecap=\"round\" stroke-linejoin=\"round\"" + dash + " />");
+                }
+                else
+                {
+                    Color c = BrushColor(item.brush);
+                    svg.AppendLine("<path d=\"" + d + "\" fill=\"" + _f3b22_(c) + "\"" + Opacity("fill-opacity", c) + " stroke=\"none\" />");
+                }
+            }
+            else if (item.text != null)
+            {
+                StringFormat sf = item.format ?? StringFormat.GenericDefault;
+                Font f = item.font;
+                // The text height in device pixels of g, the unit of the recorded coordinates.
+                double px = f.SizeInPoints * g.DpiY / 72.0;
+                string font = "font-family=\"" + _f3b23_(f.Name) + "\" font-size=\"" + Num(px * s) + "\" " +
+                    (f.Bold ? "font-weight=\"bold\" " : "") + (f.Italic ? "font-style=\"italic\" " : "") +
+                    (f.Underline ? "text-decoration=\"underline\" " : "");
+                string anchor = sf.Alignment == StringAlignment.Far ? "text-anchor=\"end\" " : sf.Alignment == StringAlignment.Center ? "text-anchor=\"middle\" " : "";
+                string baseline = sf.LineAlignment == StringAlignment.Far ? "text-after-edge" : sf.LineAlignment == StringAlignment.Center ? "central" : "text-before-edge";
+                FTComponent.ComponentGraphics._c1b2_._s2d_._f3725_(svg, item.text, f, font, BrushColor(item.brush), item.x + ox, item.y + oy,
+                    anchor, baseline, sf, 1.0, Opacity("fill-opacity", BrushColor(item.brush)), new Matrix());
+            }
+            else if (item.image != null)
+            {
+                using (MemoryStream png = new MemoryStream())
+                {
+                    item.image.Save(png, ImageFormat.Png);
+                    double w = item.image.Width * Dpi(g.DpiX, item.image.HorizontalResolution);
+                    double h = item.image.Height * Dpi(g.DpiY, item.image.VerticalResolution);
+                    svg.AppendLine("<image x=\"" + Num((item.x + ox) * s) + "\" y=\"" + Num((item.y + oy) * s) + "\" width=\"" + Num(w * s) + "\" height=\"" + Num(h * s) +
+                        "\" xlink:href=\"data:image/png;base64," + Convert.ToBase64String(png.ToArray()) + "\" />");
+                }
+            }
+            if (moved)
+                svg.AppendLine("</g>");
+        }
+
+        private static void ExportPdf(LantaLix.FTPdfDoc pdf, Graphics g, Item item, double[] t)
+        {
+            pdf.SetTransformationMatrix(new double[] { t[0], t[1], 0, t[2], t[3], 0, t[4], t[5], 1 });
+            if (item.path != null && item.path.PointCount > 0)
+            {
+                Color c = item.pen != null ? item.pen.Color : BrushColor(item.brush);
+                pdf.SetStrokeColor(c);
+                if (item.pen != null)
+                {
+                    pdf.SetLineWidth(item.pen.Width);
+                    float[] pattern = Dashes(item.pen);
+                    if (pattern == null || item.pen.DashStyle != DashStyle.Custom)
+                        pdf.SetLineDash(item.pen.DashStyle);
+                    else
+                    {
+                        double[] dash = new double[pattern.Length];
+                        for (int i = 0; i < pattern.Length; i++)
+                            dash[i] = pattern[i] * item.pen.Width * 72.0 / pdf.OldDPI;
+                        pdf.SetCustomLineDash(dash, 0);
+                    }
+                    pdf.SetFillColor(Color.Transparent);
+                }
+                else
+                {
+                    pdf.SetLineWidth(0);
+                    pdf.SetLineDash(DashStyle.Solid);
+                    pdf.SetFillColor(c);
+                }
+                // Curves go out as short straight pieces; each figure as a polyline, or as a
+                // polygon when it is closed or filled.
+                using (GraphicsPath flat = (GraphicsPath)item.path.Clone())
+                {
+                    flat.Flatten();
+                    PointF[] pts = flat.PathPoints;
+                    byte[] types = flat.PathTypes;
+                    int start = 0;
+                    for (int i = 0; i < pts.Length; i++)
+                    {
+                        bool last = i + 1 == pts.Length || (types[i + 1] & 7) == 0;
+                        if (!last)
+                            continue;
+                        int n = i - start + 1;
+                        if (n >= 2)
+                        {
+                            double[] xy = new double[n * 2];
+                            for (int k = 0; k < n; k++)
+                            {
+                                xy[2 * k] = pts[start + k].X;
+                                xy[2 * k + 1] = pts[start + k].Y;
+                            }
+                            if ((types[i] & 0x80) != 0 || item.pen == null)
+                                pdf.DrawPolygon(xy);
+                            else
+                                pdf.DrawPolyline(xy);
+                        }
+                        start = i + 1;
+                    }
+                }
+            }
+            else if (item.text != null)
+            {
+                StringFormat sf = item.format ?? StringFormat.GenericDefault;
+                Font f = item.font;
+                // The text height in device pixels of g, given to the document in points of its resolution.
+                pdf.UseFont(f.Name, f.SizeInPoints * g.DpiY / pdf.OldDPI, f.Bold ? 1 : 0, f.Italic ? 1 : 0, f.Underline ? 1 : 0, f.Strikeout ? 1 : 0);
+                int h_align = sf.Alignment == StringAlignment.Far ? 2 : sf.Alignment == StringAlignment.Center ? 1 : 0;
+                int v_align = sf.LineAlignment == StringAlignment.Far ? 2 : sf.LineAlignment == StringAlignment.Center ? 1 : 0;
+                FTComponent.ComponentGraphics._c1b2_._s2d_._f3724_(pdf, item.text, f, BrushColor(item.brush), item.x, item.y, h_align, v_align, sf, 1.0, new Matrix());
+            }
+            else if (item.image != null)
+            {
+                pdf.DrawImage(item.image, item.x, item.y, item.image.Width * Dpi(g.DpiX, item.image.HorizontalResolution), item.image.Height * Dpi(g.DpiY, item.image.VerticalResolution));
+            }
+        }
+
+        #endregion
 
         /// <summary>A colour as SVG writes it: #rrggbb.</summary>
         public static string _f3b22_(Color col)

@@ -423,8 +423,7 @@ namespace GalriVia
 
 		private void WriteHeader(double xMin, double xMax, double yMin, double yMax, double paper_w, double paper_h)
 		{
-			// Header extents are in DXF units. Callers pass (0, 0, width, height) in argument
-			// order xMin, xMax, yMin, yMax, so the written values follow that order.
+			// Header extents are in DXF units.
 			string item = string.Format(numberFormat, "  0\nSECTION\n  2\nHEADER\n  9\n$LIMMIN\n 10\n0\n 20\n0\n  9\n$LIMMAX\n 10\n{0}\n 20\n{1}\n  9\n$EXTMIN\n 10\n{2}\n 20\n{3}\n  9\n$EXTMAX\n 10\n{4}\n 20\n{5}\n  0\nENDSEC", paper_w * unitScale, paper_h * unitScale, xMin * unitScale, yMin * unitScale, xMax * unitScale, yMax * unitScale);
 			output.Add(item);
 		}
@@ -2137,7 +2136,7 @@ namespace GalriVia
 						}
 					}
 				}
-				WriteHeader(0.0, 0.0, realExtent.Width, realExtent.Height, circuit._f26b1_._f1da9_, circuit._f26b1_._f34b3_);
+				WriteHeader(0.0, realExtent.Width, 0.0, realExtent.Height, circuit._f26b1_._f1da9_, circuit._f26b1_._f34b3_);
 				WriteTables("7", circuit_layers);
 				string item = "  0\nSECTION\n  2\nBLOCKS";
 				output.Add(item);

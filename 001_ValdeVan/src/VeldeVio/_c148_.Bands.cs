@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Runtime.InteropServices;
+using BitMiracle.LibTiff.Classic;
 using ImageWriters;
 
 namespace VeldeVio
@@ -85,6 +86,65 @@ namespace VeldeVio
             while (row++ < totalHeight && (worker == null || !worker.CancellationPending))
                 writer.AppendScanline(line);
             writer.Close();
+        }
+
+        /// <summary>
+        /// Joins the page files, in order, as the pages of one TIFF (24-bit colour, LZW) written to temp_file, then
+        /// replaces the page files by it under target_file. Merging stops at the first missing page file.
+        /// </summary>
+        private static void SaveTiffPages(List<string> files, string target_file, string temp_file)
+        {
+            List<Bitmap> pages = new List<Bitmap>();
+            try
+            {
+                foreach (string file in files)
+                {
+                    if (!File.Exists(file))
+                        break;
+                    pages.Add(new Bitmap(new MemoryStream(File.ReadAllBytes(file))));
+                }
+                using (Tiff tiff = Tiff.Open(temp_file, "w"))
+                {
+                    foreach (Bitmap page in pages)
+                    {
+                        tiff.SetField(TiffTag.IMAGEWIDTH, page.Width);
+                        tiff.SetField(TiffTag.IMAGELENGTH, page.Height);
+                        tiff.SetField(TiffTag.SAMPLESPERPIXEL, 3);
+                        tiff.SetField(TiffTag.BITSPERSAMPLE, 8);
+                        tiff.SetField(TiffTag.PHOTOMETRIC, Photometric.RGB);
+                        tiff.SetField(TiffTag.PLANARCONFIG, PlanarConfig.CONTIG);
+                        tiff.SetField(TiffTag.COMPRESSION, Compression.LZW);
+                        tiff.SetField(TiffTag.ROWSPERSTRIP, 1);
+                        tiff.SetField(TiffTag.XRESOLUTION, page.HorizontalResolution);
+                        tiff.SetField(TiffTag.YRESOLUTION, page.VerticalResolution);
+                        tiff.SetField(TiffTag.RESOLUTIONUNIT, ResUnit.INCH);
+                        tiff.SetField(TiffTag.SUBFILETYPE, FileType.PAGE);
+                        BitmapData data = page.LockBits(new Rectangle(0, 0, page.Width, page.Height), ImageLockMode.ReadOnly, PixelFormat.Format24bppRgb);
+                        byte[] line = new byte[page.Width * 3];
+                        for (int y = 0; y < page.Height; y++)
+                        {
+                            Marshal.Copy(data.Scan0 + y * data.Stride, line, 0, line.Length);
+                            for (int i = 0; i < line.Length; i += 3)
+                            {
+                                byte b = line[i];
+                                line[i] = line[i + 2];
+                                line[i + 2] = b;
+                            }
+                            tiff.WriteScanline(line, y);
+                        }
+                        page.UnlockBits(data);
+                        tiff.WriteDirectory();
+                    }
+                }
+            }
+            finally
+            {
+                foreach (Bitmap page in pages)
+                    page.Dispose();
+            }
+            foreach (string file in files)
+                File.Delete(file);
+            File.Move(temp_file, target_file);
         }
 
         private static void SaveStitchedBands(string file_name, List<MemoryStream> pngStreams, int width, int totalHeight, int dpi, string format)

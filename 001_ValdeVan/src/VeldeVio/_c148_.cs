@@ -690,6 +690,11 @@ namespace VeldeVio
 
                             File.Move(tempFile, targetFile);
                         }
+                        catch (NotImplementedException)
+                        {
+                            // Mono's GDI+ has no multi-frame encoder (SaveAdd): the TIFF library joins the pages.
+                            SaveTiffPages(writtenFiles, targetFile, tempFile);
+                        }
                         catch { }
 
                         // Any leftover temp file is removed whether or not the merge succeeded.

@@ -23,6 +23,7 @@ namespace FTHatchingControl
         private HatchingParameters settings = new HatchingParameters();
 
         public ActivateCallBackDelegate activateCallBack;
+        public ActivateCallBackDelegate ActivateCallBack { get => activateCallBack; set => activateCallBack = value; }
         public HatchingCallBackDelegate hatchingCallBack;
 
         /// <summary>The user changed the hatching (raised with hatchingCallBack).</summary>

@@ -11,7 +11,7 @@ namespace FluidTools
 {
     public partial class MainFrame : System.Windows.Forms.Form
     {
-        public partial class ProgramOptions
+        public partial class _cfa_
         {
             /// <summary>
             /// Builds the options object from stored global options and the registry. Reading order
@@ -21,7 +21,7 @@ namespace FluidTools
             /// options are not loaded and the background work is not started; a null reg_path skips
             /// every registry read that depends on it.
             /// </summary>
-            public ProgramOptions(MainFrame parent, string reg_path, bool generateUserSettings = true)
+            public _cfa_(MainFrame parent, string reg_path, bool generateUserSettings = true)
             {
                 this.parent = parent;
 
@@ -485,13 +485,13 @@ namespace FluidTools
                     switch (GalriVia.Options.GlobalOptions.GridStyle.Value)
                     {
                         case "Point":
-                            gridStyle = GalriVia.GridStyle.Point;
+                            gridStyle = GalriVia._f229e_.Dot;
                             break;
                         case "Cross":
-                            gridStyle = GalriVia.GridStyle.Cross;
+                            gridStyle = GalriVia._f229e_.Cross;
                             break;
                         default:
-                            gridStyle = GalriVia.GridStyle.Line;
+                            gridStyle = GalriVia._f229e_.Line;
                             break;
                     }
                     {
@@ -608,13 +608,13 @@ namespace FluidTools
                         // whose Ident equals its OptionIdent without the first character, e.g.
                         // "#Supply" matches "Supply". The first match wins; with no match the
                         // value stays unchanged. An empty OptionIdent makes Substring(1) throw.
-                        foreach (GalriVia.FTCircuit.SupplyConfiguration supCfg in supplyConfigurations.Items)
+                        foreach (GalriVia.FTCircuit._c197_ supCfg in supplyConfigurations._f3289_)
                         {
                             foreach (IOption im in GalriVia.Options.GlobalOptions.All)
                             {
-                                if (im is TypedOption && im.Ident == supCfg.OptionIdent.Substring(1))
+                                if (im is BoolOption && im.Ident == supCfg._f326c_.Substring(1))
                                 {
-                                    supCfg.Value = ((TypedOption)im).Value;
+                                    supCfg._f326a_ = ((BoolOption)im).Value;
                                     break;
                                 }
                             }
@@ -736,19 +736,17 @@ namespace FluidTools
                 }
                 regKey.SetValue(RegString, val.ToArgb());
             }
-            private bool autoInsertTypeString;
-            private int automaticUpdates;
-            private FontStyle defaultTextFontStyle;
+            private bool autoInsertTypeString { get { return _f2357_; } set { _f2357_ = value; } }
+            private int automaticUpdates { get { return _f2328_; } set { _f2328_ = value; } }
+            private FontStyle defaultTextFontStyle { get { return _f22f0_; } set { _f22f0_ = value; } }
             private Size dialogSize;
-            private GalriVia.FTUnitLength dimensionUnit;
-            private double dpi_scale;
+            private GalriVia.FTUnitLength dimensionUnit { get { return _f2314_; } set { _f2314_ = value; } }
             private bool forceFolderLocations;
-            private GalriVia.FTUnitLength gridUnit;
-            private List<string> insertBoxSearchColumns;
-            private string language_program;
-            public MainFrame parent;
-            private bool setTypeAttribAsIdentCode;
-            private bool verifyFileWrite;
+            private GalriVia.FTUnitLength gridUnit { get { return _f2301_; } set { _f2301_ = value; } }
+            private List<string> insertBoxSearchColumns { get { return _f2331_; } set { _f2331_ = value; } }
+            public MainFrame parent { get { return _f23f_; } set { _f23f_ = value; } }
+            private bool setTypeAttribAsIdentCode { get { return _f257b_; } set { _f257b_ = value; } }
+            private bool verifyFileWrite { get { return _f25a4_; } set { _f25a4_ = value; } }
         }
 
     }

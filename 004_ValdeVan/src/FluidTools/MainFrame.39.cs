@@ -119,8 +119,8 @@ namespace FluidTools {
 					}
 				} catch { };
 
-				Options._c1e9_.CustomDesignations.Value = MainFrame.custom_designations;
-				Options._c1e9_.ShowLineJump.Value = MainFrame._f2587_;
+				Options._c1e9_.CustomDesignations.Value = custom_designations;
+				Options._c1e9_.ShowLineJump.Value = _f2587_;
 				// The key is only created and closed here; the column layouts inside the try go to
 				// the options store, not to this key. If CreateSubKey returns null, all four
 				// column-layout options keep their previous values.
@@ -189,7 +189,7 @@ namespace FluidTools {
 					Options._c1e9_.DrawingFrameEditor.Value = GalriVia.SharedResources._f3365_;
 				}
 				Options._c1e9_.ExportPDFLinks.Value = GalriVia.SharedResources._f2b9f_;
-				Options._c1e9_.UnplacedObjects.Value = MainFrame._f2591_;
+				Options._c1e9_.UnplacedObjects.Value = _f2591_;
 
 				Options._c1e9_.DesignationFormatStringFluidic.Value._f59d5_ = _f22f5_;
 				Options._c1e9_.DesignationFormatStringElectric.Value._f59d5_ = _f22f6_;
@@ -203,23 +203,23 @@ namespace FluidTools {
 				Options._c1e9_.FrameUserDefinedDesignationText.Value = _f235a_;
 				Options._c1e9_.FrameDesignationText.Value = _f235b_;
 				Options._c1e9_.NumberBeforeComponent.Value = _f25d4_;
-				Options._c1e9_.LanguageProgram.Value = MainFrame.language_program;
+				Options._c1e9_.LanguageProgram.Value = language_program;
 				Options._c1e9_.LanguageProductCatalogue.Value = _f22fb_;
 				Options._c1e9_.LanguageCustom.Value = _f22fc_;
 				Options._c1e9_.TranslationTable.Value = _f22fd_;
 				Options._c1e9_.RenderMode.Value = _f22ff_;
 				Options._c1e9_.ShowRulers.Value = _fe46_;
 				Options._c1e9_.ShowPageSplitters.Value = _fe47_;
-				Options._c1e9_.AutoLineDirection.Value = MainFrame._f2581_;
+				Options._c1e9_.AutoLineDirection.Value = _f2581_;
 				Options._c1e9_.ValveActPosCompat.Value = GalriVia.SharedResources._f3399_;
-				Options._c1e9_.PasteStickToMouse.Value = MainFrame._f22c7_;
-				Options._c1e9_.ShowComponentTooltip.Value = MainFrame._f258a_;
+				Options._c1e9_.PasteStickToMouse.Value = _f22c7_;
+				Options._c1e9_.ShowComponentTooltip.Value = _f258a_;
 				Options._c1e9_.SmartTextMove.Value = _f2580_;
 				Options._c1e9_.ProtectConnectorTexts.Value = _f257f_;
-				Options._c1e9_.AutoReloadFile.Value = MainFrame._f258c_;
+				Options._c1e9_.AutoReloadFile.Value = _f258c_;
 
 				// dpi_scale is relative to 96 DPI, so a scale of 1.25 is stored as 120.
-				Options._c1e9_.ScreenResolution.Value = MainFrame.dpi_scale * 96.0;
+				Options._c1e9_.ScreenResolution.Value = dpi_scale * 96.0;
 				Options._c1e9_.IDC.Value = SharedResources._f338b_;
 
 				Options._c1e9_.AutoScaleMinSize.Value = _ff51_;
@@ -231,7 +231,7 @@ namespace FluidTools {
 				Options._c1e9_.DefaultFont.Value = SharedResources._f339e_;
 				Options._c1e9_.OpenFilesMaximized.Value = _f25a7_;
 				Options._c1e9_.ShowConnectorSnap.Value = _fef3_;
-				Options._c1e9_.ShowPageBorders.Value = MainFrame._fe44_;
+				Options._c1e9_.ShowPageBorders.Value = _fe44_;
 				Options._c1e9_.SnapToGrid.Value = _f230a_;
 				Options._c1e9_.GridWidth.Value = _f1198_;
 				Options._c1e9_.ShowGrid.Value = _fe45_;
@@ -244,31 +244,31 @@ namespace FluidTools {
 				} else {
 					Options._c1e9_.GridStyle.Value = "Line";
 				}
-				Options._c1e9_.GridUnit.Value = FTConvert.GetUnitLengthStr(MainFrame._f2301_);
+				Options._c1e9_.GridUnit.Value = FTConvert.GetUnitLengthStr(_f2301_);
 				// SnapToGrid was already set a few lines above with the same field, so this second
 				// write changes nothing.
-				Options._c1e9_.SnapToGrid.Value = MainFrame._f230a_;
-				Options._c1e9_.SnapToEndPoint.Value = MainFrame._f230b_;
-				Options._c1e9_.SnapToMidPoint.Value = MainFrame._f230c_;
-				Options._c1e9_.SnapToCenter.Value = MainFrame._f230d_;
-				Options._c1e9_.SnapToIntersection.Value = MainFrame._f230e_;
-				Options._c1e9_.SnapToConnector.Value = MainFrame._f230f_;
-				Options._c1e9_.FolderLocationCircuits.Value = MainFrame._f231a_;
-				Options._c1e9_.FolderLocationProjects.Value = MainFrame._f231b_;
-				Options._c1e9_.FolderLocationProjectTemplates.Value = MainFrame._f25a0_;
-				Options._c1e9_.FolderLocationLibraries.Value = MainFrame._f231c_;
-				Options._c1e9_.FolderLocationDrawingFrames.Value = MainFrame._f231d_;
-				Options._c1e9_.FolderLocationListsAndTables.Value = MainFrame._f25a1_;
-				Options._c1e9_.FolderLocationCustomDataBases.Value = MainFrame._f231e_;
-				Options._c1e9_.FolderLocationCustomTranslationTables.Value = MainFrame._f231f_;
+				Options._c1e9_.SnapToGrid.Value = _f230a_;
+				Options._c1e9_.SnapToEndPoint.Value = _f230b_;
+				Options._c1e9_.SnapToMidPoint.Value = _f230c_;
+				Options._c1e9_.SnapToCenter.Value = _f230d_;
+				Options._c1e9_.SnapToIntersection.Value = _f230e_;
+				Options._c1e9_.SnapToConnector.Value = _f230f_;
+				Options._c1e9_.FolderLocationCircuits.Value = _f231a_;
+				Options._c1e9_.FolderLocationProjects.Value = _f231b_;
+				Options._c1e9_.FolderLocationProjectTemplates.Value = _f25a0_;
+				Options._c1e9_.FolderLocationLibraries.Value = _f231c_;
+				Options._c1e9_.FolderLocationDrawingFrames.Value = _f231d_;
+				Options._c1e9_.FolderLocationListsAndTables.Value = _f25a1_;
+				Options._c1e9_.FolderLocationCustomDataBases.Value = _f231e_;
+				Options._c1e9_.FolderLocationCustomTranslationTables.Value = _f231f_;
 				Options._c1e9_.CompressFiles.Value = _f2320_;
 				Options._c1e9_.CreateBackupFiles.Value = _f2321_;
 				Options._c1e9_.VerifyFileWrite.Value = _f25a4_;
 				Options._c1e9_.WriteLockFiles.Value = _f25a5_;
 				Options._c1e9_.SaveNewProjectAsSingleFile.Value = _f2322_;
 				Options._c1e9_.CreateFolderForNewProjects.Value = _f2323_;
-				Options._c1e9_.AskFileNameForNewProjects.Value = MainFrame._f2582_;
-				Options._c1e9_.InheritFromGlobalOptions.Value = MainFrame._f2586_;
+				Options._c1e9_.AskFileNameForNewProjects.Value = _f2582_;
+				Options._c1e9_.InheritFromGlobalOptions.Value = _f2586_;
 				Options._c1e9_.SpecialPrinterPropsDialog.Value = special_printer_props_dialog;
 				Options._c1e9_.EnableZalleviaOnlineServices.Value = _f25a6_;
 				Options._c1e9_.WindowMaximized.Value = _f2326_;
@@ -354,7 +354,7 @@ namespace FluidTools {
 				Options._c1e9_.DimensionDefaultLayer.Value = _f2319_;
 				Options._c1e9_.DimensionScale.Value = _f2317_;
 				Options._c1e9_.StrictConnections.Value = _fed2_;
-				Options._c1e9_.EnableAutoConnect.Value = MainFrame._f259e_;
+				Options._c1e9_.EnableAutoConnect.Value = _f259e_;
 				Options._c1e9_.AutoConnectPneumaticHorizontal.Value = _f2310_;
 				Options._c1e9_.AutoConnectPneumaticVertical.Value = _f2311_;
 				Options._c1e9_.AutoConnectElectricHorizontal.Value = _f2312_;
@@ -379,7 +379,7 @@ namespace FluidTools {
 				// _c35d_ are matched, and break stops at the first match. Substring(1) throws if
 				// that name is empty, which would abort the save before the final options are
 				// written.
-				foreach (FTCircuit._c197_ tmp in MainFrame._f1753_._f3289_) {
+				foreach (FTCircuit._c197_ tmp in _f1753_._f3289_) {
 					foreach (GlobalOptions_FluidDrawM.IOption o in Options._c1e9_.All) {
 						if ((o is GlobalOptions_FluidDrawM._c35d_) && (o.Ident == tmp._f326c_.Substring(1))) {
 							((GlobalOptions_FluidDrawM._c35d_)o).Value = tmp._f326a_;
@@ -387,7 +387,7 @@ namespace FluidTools {
 						}
 					}
 				}
-				Options._c1e9_.EnableBackgroundCheck.Value = MainFrame._f2300_;
+				Options._c1e9_.EnableBackgroundCheck.Value = _f2300_;
 				// The XML file is only written when this feature check passes. Otherwise the
 				// values set above stay in memory only.
 				if (GalriVia.SharedResources._f3369_(GalriVia.SharedResources._f3363_.FluidDrawV6)) {

@@ -21,25 +21,13 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
 		#region IFlexListObject Members
 
-		// Ignore connector of non-present components as source/target component
+		// Every placed component is present, so the wire answers as a line does.
 		public override IPropertyValue GetPropertyValue(string name, string dkiLanguage)
 		{
 			try
 			{
 				name = NormalizePropertyName(name);
 				if (string.IsNullOrEmpty(name))
-				{
-					return FlexListPropertyValue.Empty;
-				}
-				// Only true components are hidden; a connector on another object type is still
-				// reported by the base adapter.
-				if (name.StartsWith(FlexListAdapterBase.Properties.SourceComponent.Name, StringComparison.OrdinalIgnoreCase)
-					&& SourceConnector != null && SourceConnector.component != null && SourceConnector.component.ObjType == FTObject.ObjectType.Component && !SourceConnector.component.IsPresent)
-				{
-					return FlexListPropertyValue.Empty;
-				}
-				if (name.StartsWith(FlexListAdapterBase.Properties.TargetComponent.Name, StringComparison.OrdinalIgnoreCase)
-					&& TargetConnector != null && TargetConnector.component != null && TargetConnector.component.ObjType == FTObject.ObjectType.Component && !TargetConnector.component.IsPresent)
 				{
 					return FlexListPropertyValue.Empty;
 				}

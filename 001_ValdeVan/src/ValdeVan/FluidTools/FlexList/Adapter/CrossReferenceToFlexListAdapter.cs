@@ -133,20 +133,19 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
         }
 
         /// <summary>
-        /// Search order: a shared _component_id, then a cross-reference jump object, then a
-        /// positioned component, a cable, a device mark, and last a connector. Any failure ends as
-        /// null.
+        /// Search order: a shared cross-reference label, then a cross-reference jump object, then a
+        /// cable. Any failure ends as null.
         /// </summary>
         private FTComponent FindTargetComponent(GalriVia.FTComponent c)
         {
             FTComponent[] allComponents;
             try
             {
-                // When a _component_id is set this branch is final: it returns either a match or
+                // When a label is set this branch is final: it returns either a match or
                 // null, and the other searches are never tried.
                 if (!String.IsNullOrEmpty(c._f35c0_))
                 {
-                    //We search at first for a component with the same _component_id
+                    //We search at first for a component with the same label
                     try
                     {
                         allComponents = null;
@@ -178,7 +177,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 GalriVia.FTComponent Cross_Reference_original_component = null;
                 GalriVia.FTComponent Cross_Reference_Jump_object = null;
 
-                // Two or more attributes mark a cross-reference symbol with its own origin and
+                // Two or more child objects mark a cross-reference symbol with its own origin and
                 // target; otherwise an object with a text box is treated as its own jump object.
                 if (c._f3977_ != null && c._f3977_.Count >= 2)
                 {
@@ -233,16 +232,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                     { }
 
                     FTComponent[] targetcomponents = null;
-                    // An explicit _attr_ref takes precedence over the derived search name when
-                    // looking up remote components.
-                    if (c.GraphProps.text_box != null && c.GraphProps.text_box._attr_ref != null)
-                    {
-                        targetcomponents = GalriVia.FTCircuit.ResolveComponents(c.GraphProps.text_box._attr_ref, ParentCircuit, proj); // GetRemoteComponentsBySheet must be call before GetComponentBySheet if _attr_ref contain an external file and if the symbol use the content of _att_ref
-                    }
-                    else
-                    {
-                        targetcomponents = GalriVia.FTCircuit.ResolveComponents(forSearchName, ParentCircuit, proj);
-                    }
+                    targetcomponents = GalriVia.FTCircuit.ResolveComponents(forSearchName, ParentCircuit, proj);
 
                     if (targetcomponents != null)
                     {
@@ -257,38 +247,6 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                         }
                     }
                 }
-                else
-                //2nd case: it is not a cross reference
-                if (c._type == FTObject.ObjectType.Component && c._target_position)
-                {
-                    try
-                    {
-                        // A positioned component without a title cannot be matched, so the search
-                        // stops here.
-                        string refName = c.GetAttributeValue(FTConst.ATTR_NAME_TITLE);
-                        if (String.IsNullOrEmpty(refName))
-                        {
-                            return null;
-                        }
-
-                        GalriVia.FTComponent[] targetcomponents = ParentCircuit.GetComponentsByPositionReference(FTObject.ClassesFilter.NA, false, c.ID, proj);
-                        if (targetcomponents != null)
-                        {
-                            foreach (GalriVia.FTComponent component in targetcomponents)
-                            {
-                                string compRestName = component.GetAttributeValue(FTConst.ATTR_NAME_TITLE);
-                                // Among components linked by position reference, only one with an
-                                // identical, non-empty title counts as the target.
-                                if (!String.IsNullOrEmpty(compRestName) && refName == compRestName)
-                                {
-                                    return component;
-                                }
-                            }
-                        }
-                    }
-                    catch
-                    { }
-                }
                 //3rd case: the object is a cable
                 else if (c._type == FTObject.ObjectType.Cable && c.Cable != null)
                 {
@@ -297,7 +255,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                         GalriVia.FTCircuit foundObjectCircuit = ParentCircuit;
                         GalriVia.FTComponent foundObject = ParentCircuit.FindComponent(c.ID);
                         // The current circuit is searched first and the whole project only as a
-                        // fallback. The same order is used for device marks below.
+                        // fallback.
                         if (foundObject == null && proj != null)
                         {
                             foundObject = proj.FindComponent(c.ID, out foundObjectCircuit);
@@ -308,99 +266,6 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                         }
                     }
                     catch { }
-                }
-                //4rd case: the object is a device mark
-                else if (c._type == FTObject.ObjectType.DeviceMark && c.DeviceMark != null)
-                {
-                    try
-                    {
-                        GalriVia.FTCircuit foundObjectCircuit = ParentCircuit;
-                        GalriVia.FTComponent foundObject = ParentCircuit.GetDeviceMarkByID(c.ID);
-                        if (foundObject == null && proj != null)
-                        {
-                            foundObject = proj.GetDeviceMarkByID(c.ID, out foundObjectCircuit);
-                        }
-                        if (foundObject != null)
-                        {
-                            return foundObject;
-                        }
-                    }
-                    catch { }
-                }
-                //5th case: the object is a connector
-                else
-                {
-                    GalriVia.FTConnector srcCntr = c.GetSourceConnector();
-                    if (srcCntr != null)
-                    {
-                        GalriVia.FTCircuit foundObjectCircuit = ParentCircuit;
-
-                        GalriVia.FTConnector targetCntr = null;
-                        if (proj != null)
-                        {
-                            GalriVia.FTObject foundObject = null;
-                            // A target connector is resolved through its linker id. A source
-                            // connector is resolved by connector id, and only a unique match is
-                            // accepted.
-                            if (c._isTarget)
-                            {
-                                if (srcCntr._linker != null)
-                                {
-                                    foundObject = proj.GetLinkerObjectByID(
-                                                    srcCntr._linker._link_id, out foundObjectCircuit);
-                                }
-                            }
-                            else
-                            {
-                                FTConnector[] connectors = proj._f2fe0_(srcCntr.ID, out foundObjectCircuit);
-                                if (connectors != null && connectors.Length == 1)
-                                {
-                                    foundObject = connectors[0];
-                                }
-                                else if (connectors != null && connectors.Length > 1 && c._arrow_node != null)
-                                {
-                                    var lineIns = foundObjectCircuit.GetLinks(1, false);
-                                    if (lineIns != null && lineIns.Count == 1 && lineIns[0].source_frupoin == srcCntr)
-                                    {
-                                        return lineIns[0];
-                                    }
-                                }
-                            }
-                            if (foundObject != null && foundObject is FTConnector)
-                                targetCntr = (FTConnector)foundObject;
-                        }
-                        else if (c._isTarget)
-                        {
-                            if (srcCntr._linker != null)
-                            {
-                                targetCntr = ParentCircuit.GetLinkedConnectorByID(
-                                                srcCntr._linker._link_id);
-                            }
-                        }
-                        else
-                        {
-                            FTConnector[] connectors = ParentCircuit._f2fe0_(srcCntr.ID);
-                            if (connectors != null && connectors.Length == 1)
-                            {
-                                targetCntr = connectors[0];
-                            }
-                            else if (connectors != null && connectors.Length > 1 && c._arrow_node != null)
-                            {
-                                var lineIns = ParentCircuit.GetLinks(1, false);
-                                if (lineIns != null && lineIns.Count == 1 && lineIns[0].source_frupoin == srcCntr)
-                                {
-                                    return lineIns[0];
-                                }
-                            }
-                        }
-
-                        // The target is the component that owns the resolved connector; a
-                        // connector without a component gives null.
-                        if (targetCntr != null && targetCntr.component != null)
-                        {
-                            return targetCntr.component;
-                        }
-                    }
                 }
             }
             catch (Exception)

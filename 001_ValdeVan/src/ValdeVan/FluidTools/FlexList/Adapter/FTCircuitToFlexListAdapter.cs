@@ -152,8 +152,6 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
             {
                 foreach (GalriVia.FTComponent mainComp in Circuit.GetComponentsByType(GalriVia._f34cc_.MainComponents))
                 {
-                    // Optional main components are never listed.
-                    if (mainComp.isOptional) continue;
                     if (drawingLayersToExclude != null && mainComp.GraphProps != null && drawingLayersToExclude.Contains(mainComp.GraphProps.layer)) // Skip if on excluded drawing layer
                         continue;
 

@@ -113,12 +113,6 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
                 if (propertyName.StartsWith(Properties.Location.Name, StringComparison.OrdinalIgnoreCase))
                 {
-                    // Macro circuits have no place in the project layout, so location and page are
-                    // left blank for components inside them.
-                    if (ParentCircuit != null && ParentCircuit.IsMacro == true)
-                    {
-                        return FlexListPropertyValue.Empty;
-                    }
                     return FlexListPropertyValue.Create(FTCircuit.GetComponentLocation(ParentProject, ParentCircuit, Component, false, null), Component.ID);
                 }
 
@@ -127,8 +121,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                     var attributeName = FlexListAdapterBase.GetAttributeName(propertyName);
                     string attributeValue = null;
 
-                    // Check if the dki file is a Zallevia product
-                    if (Component.DKI?.pnt_guid == null && Cache != null)
+                    // The catalogue answers first; the component's own DKI data is the fallback.
+                    if (Cache != null)
                     {
                         attributeValue = Cache.GetAttributeValueFromZalleviaCatalog(attributeName, Component.DKI?.part_nr, dkiLanguage);
                     }
@@ -199,11 +193,6 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 // "Author".
                 if (propertyName.StartsWith(Properties.Page.Name, StringComparison.OrdinalIgnoreCase))
                 {
-                    if (ParentCircuit != null && ParentCircuit.IsMacro == true)
-                    {
-                        return FlexListPropertyValue.Empty;
-                    }
-
                     // Exact length means nothing follows the prefix.
                     if (propertyName.Length == Properties.Page.Name.Length)
                     {

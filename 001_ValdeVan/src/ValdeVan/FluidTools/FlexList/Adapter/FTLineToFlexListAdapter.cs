@@ -39,15 +39,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 // searched again on every property request.
                 if (!m_SourceConnectorSearched)
                 {
-                    // On a replacement line the roles are swapped: the source is reached through
-                    // the connection of the line's own connector, not through the connector
-                    // itself. TargetConnector applies the mirror rule, so the two getters must
-                    // stay in step.
-                    bool isReplacedLine = (Line.GraphProps != null) ? Line.GraphProps.isReplacementLine : false;
-                    m_SourceConnector = FindRealTargetConnector((isReplacedLine) ? Line.connector.connection : Line.connector);
-                    // A plug endpoint is replaced by the component behind it, so the reported
-                    // source can differ from the connector the line is drawn to.
-                    m_SourceConnector = GalriVia.FTCircuit.GetTargetComponentIfSourceIsPlug(ParentCircuit.Components, m_SourceConnector, GetPotentialComponents(), ParentProject);
+                    // TargetConnector resolves the other end the same way.
+                    m_SourceConnector = FindRealTargetConnector(Line.connector);
                     m_SourceConnectorSearched = true;
                 }
                 return m_SourceConnector;
@@ -60,9 +53,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
             {
                 if (!m_TargetConnectorSearched)
                 {
-                    bool isReplacedLine = (Line.GraphProps != null) ? Line.GraphProps.isReplacementLine : false;
-                    m_TargetConnector = FindRealTargetConnector((isReplacedLine) ? Line.connector : Line.connector.connection);
-                    m_TargetConnector = GalriVia.FTCircuit.GetTargetComponentIfSourceIsPlug(ParentCircuit.Components, m_TargetConnector, GetPotentialComponents(), ParentProject);
+                    m_TargetConnector = FindRealTargetConnector(Line.connector.connection);
                     m_TargetConnectorSearched = true;
                 }
                 return m_TargetConnector;
@@ -170,7 +161,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                     // Catalog values are looked up only for DKIs without a user-defined part; the
                     // local DKI attribute is the fallback when the catalog gives nothing or the
                     // DKI is user-defined.
-                    if (Line.DKI._userDefinedDKI == null && Cache != null)
+                    if (Cache != null)
                     {
                         strRetVal = Cache.GetAttributeValueFromZalleviaCatalog(attributeName, Line.DKI.part_nr, dkiLanguage);
                     }
@@ -220,16 +211,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                             // The circuit is passed on only when there is no project, so the
                             // component adapter works from the project whenever one exists.
                             GalriVia.FTCircuit ParentCircuitDependentOnProject = (ParentProject == null) ? ParentCircuit : null;
-                            // Power supply and ground symbols are evaluated through their internal
-                            // component, so the properties come from that component.
-                            if (SourceConnector.component.IsPowerSupplyOrGround)
-                            {
-                                return new FTComponentToFlexListAdapter(ParentProject, ParentCircuitDependentOnProject, SourceConnector.component.GetInternalComponent(), Cache).GetPropertyValue(propName, dkiLanguage);
-                            }
-                            else
-                            {
-                                return new FTComponentToFlexListAdapter(ParentProject, ParentCircuitDependentOnProject, SourceConnector.component, Cache).GetPropertyValue(propName, dkiLanguage);
-                            }
+                            return new FTComponentToFlexListAdapter(ParentProject, ParentCircuitDependentOnProject, SourceConnector.component, Cache).GetPropertyValue(propName, dkiLanguage);
                         }
                     }
                 }
@@ -247,14 +229,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                         {
                             var propName = propertyName.Substring(Properties.TargetComponent.Name.Length);
                             GalriVia.FTCircuit ParentCircuitDependentOnProject = (ParentProject == null) ? ParentCircuit : null;
-                            if (TargetConnector.component.IsPowerSupplyOrGround)
-                            {
-                                return new FTComponentToFlexListAdapter(ParentProject, ParentCircuitDependentOnProject, TargetConnector.component.GetInternalComponent(), Cache).GetPropertyValue(propName, dkiLanguage);
-                            }
-                            else
-                            {
-                                return new FTComponentToFlexListAdapter(ParentProject, ParentCircuitDependentOnProject, TargetConnector.component, Cache).GetPropertyValue(propName, dkiLanguage);
-                            }
+                            return new FTComponentToFlexListAdapter(ParentProject, ParentCircuitDependentOnProject, TargetConnector.component, Cache).GetPropertyValue(propName, dkiLanguage);
                         }
                     }
                 }
@@ -346,13 +321,6 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
                 if (propertyName.StartsWith(Properties.Page.Name, StringComparison.OrdinalIgnoreCase))
                 {
-                    // Title pages report an empty page value for every page property, suffixed or
-                    // not.
-                    if (ParentCircuit != null && ParentCircuit.isTitlePage)
-                    {
-                        return FlexListPropertyValue.Empty;
-                    }
-
                     // The bare Page name maps to the circuit's full description; a suffix is
                     // passed on to the circuit adapter as its own property name.
                     if (propertyName.Length == Properties.Page.Name.Length)

@@ -136,9 +136,9 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 					{
 						var circuit = circuits[i];
 
-						// Function block macros and hidden circuits never appear as pages. A null
+						// Hidden circuits never appear as pages. A null
 						// or empty CircuitIDs set means no page filter.
-						if (circuit.functionBlockMacro || circuit._f2daf_ ||
+						if (circuit._f2daf_ ||
 							(selectParam.CircuitIDs != null && selectParam.CircuitIDs.Count > 0 && !selectParam.CircuitIDs.Contains(circuit.ID)))
 							continue;
 
@@ -285,8 +285,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
 				foreach (var circuit in Project._f43b0_())
 				{
-					if (circuit.functionBlockMacro ||
-						(selectParam.CircuitIDs != null && selectParam.CircuitIDs.Count > 0 && !selectParam.CircuitIDs.Contains(circuit.ID)) ||
+					if ((selectParam.CircuitIDs != null && selectParam.CircuitIDs.Count > 0 && !selectParam.CircuitIDs.Contains(circuit.ID)) ||
 						(selectParam.ExcludeGlobalObjects && circuit._f2daf_))
 						continue;
 
@@ -400,9 +399,6 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 					{
 						foreach (var currentLine in component.GetAllLines(visitedLines))
 						{
-							if (!currentLine.InputSet)
-								continue;
-
 							if (listOfLayersToExclude != null &&
 								currentLine.GraphProps != null &&
 								listOfLayersToExclude.Contains(currentLine.GraphProps.layer))

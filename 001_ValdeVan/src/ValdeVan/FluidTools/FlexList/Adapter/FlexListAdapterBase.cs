@@ -1165,37 +1165,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                     return start;
                 }
 
-                // A script component is tried before a macro. The macro branch runs only if the
-                // script branch found no candidate connector.
-                if (start.component.HasScript)
-                {
-                    // Search a connecton at the connectors of the generated script component that is linked to a real connector.
-                    List<FTConnector> scriptTargetConnectors = start.component.connectors();
-                    scriptTargetConnectors = FTCircuit.SortConnectorsForScriptsMacros(start.component, start, scriptTargetConnectors);
-
-                    if (scriptTargetConnectors != null && scriptTargetConnectors.Count > 0)
-                    {
-                        // Only the first connector in the sorted order is followed. The sort
-                        // decides which side of the component the search leaves through.
-                        return FindRealTargetConnector(scriptTargetConnectors[0].connection, seenConnectors);
-                    }
-                }
-                
-                if (start.component.HasMacro)
-                {
-                    // Search a connecton at the connectors of the generated macro component that is linked to a real connector.
-                    List<FTConnector> macroTargetConnectors = start.component.connectors();
-                    // Uses the corner-based macro ordering below, not the circuit's script
-                    // ordering used in the script branch.
-                    macroTargetConnectors = SortConnectorsForMacros(start.component, start, macroTargetConnectors);
-
-                    if (macroTargetConnectors != null && macroTargetConnectors.Count > 0)
-                    {
-                        return FindRealTargetConnector(macroTargetConnectors[0].connection, seenConnectors);
-                    }
-                }
-
-                // A normal component without script, macro or potential role is the real target.
+                // A normal component without potential role is the real target.
                 if (!start.component._f35c2_)
                 {
                     return start;

@@ -309,8 +309,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 		}
 
 		/// <summary>
-		/// Picks, among the top-level object and its placed alternates, the one whose origin lies
-		/// nearest to the drawing origin (0,0).
+		/// Picks the top-level object as the representative (this model places an object once); a
+		/// candidate's origin nearest to the drawing origin (0,0) wins.
 		/// </summary>
 		private IFlexListObject IdentifyLeftmostTopmostObjectForLocationRepresentation(FTComponent topLevelObject)
 		{
@@ -322,24 +322,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 				List<FTComponent> _candidates = new List<FTComponent>();
 				// The top-level object is added without a GraphProps check; if GraphProps is null,
 				// reading origin throws and the method returns null.
-				if (!topLevelObject.IsPartOfBase) { _candidates.Add(topLevelObject); }
-				foreach (FTComponent _alternate in topLevelObject.Alternates)
-				{
-					if (!_alternate.IsPartOfBase && _alternate.GraphProps != null)
-					{
-						_candidates.Add(_alternate);
-						// Every alternate may also have its own sub-alternates
-						if (_alternate.SubAlternates != null)
-						{
-							foreach (FTComponent _subAlternate in _alternate.SubAlternates)
-							{
-								// Sub-alternates are added without checking IsPartOfBase or
-								// GraphProps.
-								_candidates.Add(_subAlternate);
-							}
-						}
-					}
-				}
+				_candidates.Add(topLevelObject);
 				foreach (FTComponent _candidate in _candidates)
 				{
 					PointD _origin = _candidate.GraphProps.origin;

@@ -10,7 +10,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
     public class SinglePoleCableWireToFlexListAdapter : FTLineToWireListAdapter
     {
         /// <summary>
-        /// Only the object class and the component lookups differ from the base line adapter.
+        /// Only the object class differs from the base line adapter.
         /// </summary>
         public override FlexListObjectClass ObjectClass => DefaultObjectClasses.SinglePoleCableWire;
 
@@ -31,45 +31,9 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 if (this.Line == null)
                     return FlexListPropertyValue.PropertyNotFound;
                 
-                // A connector with a parent connector whose id is above zero belongs to a cable,
-                // so the component is answered from that connector rather than from the connected
-                // part.
-                if (propertyName.StartsWith(Properties.SourceComponent.Name, StringComparison.OrdinalIgnoreCase) && this.SourceConnector.parent_connector != null && SourceConnector.parent_connector.id > 0)
-                {
-                    if (propertyName.Length == Properties.SourceComponent.Name.Length)
-                    {
-                        // The bare component name is answered as the connector name, so listing
-                        // "SourceComponent" shows the cable's connector.
-                        return this.GetPropertyValue(Properties.SourceConnector.Name, dkiLanguage);
-                    }
-                    else
-                    {
-                        // The part after the prefix is looked up on the connector; for example
-                        // "SourceComponent.Designation" becomes ".Designation".
-                        var s = propertyName.Substring(Properties.SourceComponent.Name.Length);
-                        var adapter = new FTConnectorToFlexListAdapter(this.ParentProject, this.ParentCircuit, this.SourceConnector, this.Cache);
-                        return adapter.GetPropertyValue(s, dkiLanguage);
-                    }
-                }
-                else if (propertyName.StartsWith(Properties.TargetComponent.Name, StringComparison.OrdinalIgnoreCase) && this.TargetConnector.parent_connector != null && TargetConnector.parent_connector.id > 0)
-                {
-                    if (propertyName.Length == Properties.TargetComponent.Name.Length)
-                    {
-                        return this.GetPropertyValue(Properties.TargetConnector.Name, dkiLanguage);
-                    }
-                    else
-                    {
-                        var s = propertyName.Substring(Properties.TargetComponent.Name.Length);
-                        var adapter = new FTConnectorToFlexListAdapter(this.ParentProject, this.ParentCircuit, this.TargetConnector, this.Cache);
-                        return adapter.GetPropertyValue(s, dkiLanguage);
-                    }
-                }
-                else
-                {
-                    // Ends without a parent connector, and all other properties, behave as for a
-                    // plain line.
-                    return base.GetPropertyValue(propertyName, dkiLanguage);
-                }
+                // No wire end of this model belongs to a cable connector, so the wire answers as
+                // a plain line does.
+                return base.GetPropertyValue(propertyName, dkiLanguage);
             }
             catch (Exception)
             {

@@ -370,18 +370,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                     {
                         string subName = name.Substring(Properties.ExternalComponent.Name.Length);
                         FTCircuit tmpCircuit = ParentProject != null ? null : ParentCircuit;
-                        // For a library part, the first component it contains supplies the nested
-                        // properties.
-                        if (ExternalConnector.component.isLibrary)
-                        {
-                            ComponentToFlexListAdapter adapter = new ComponentToFlexListAdapter(ParentProject, tmpCircuit, ExternalConnector.component.GetFirstComponent(), Cache);
-                            return adapter.GetPropertyValue(subName, language);
-                        }
-                        else
-                        {
-                            ComponentToFlexListAdapter adapter = new ComponentToFlexListAdapter(ParentProject, tmpCircuit, ExternalConnector.component, Cache);
-                            return adapter.GetPropertyValue(subName, language);
-                        }
+                        ComponentToFlexListAdapter adapter = new ComponentToFlexListAdapter(ParentProject, tmpCircuit, ExternalConnector.component, Cache);
+                        return adapter.GetPropertyValue(subName, language);
                     }
                 }
                 else if (name.StartsWith(Properties.ExternalConnector.Name, StringComparison.OrdinalIgnoreCase) == true &&
@@ -426,18 +416,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                     {
                         string subName = name.Substring(Properties.InternalComponent.Name.Length);
                         FTCircuit tmpCircuit = ParentProject != null ? null : ParentCircuit;
-                        // For a library part, the first component it contains supplies the nested
-                        // properties.
-                        if (InternalConnector.component.isLibrary)
-                        {
-                            ComponentToFlexListAdapter adapter = new ComponentToFlexListAdapter(ParentProject, tmpCircuit, InternalConnector.component.GetFirstComponent(), Cache);
-                            return adapter.GetPropertyValue(subName, language);
-                        }
-                        else
-                        {
-                            ComponentToFlexListAdapter adapter = new ComponentToFlexListAdapter(ParentProject, tmpCircuit, InternalConnector.component, Cache);
-                            return adapter.GetPropertyValue(subName, language);
-                        }
+                        ComponentToFlexListAdapter adapter = new ComponentToFlexListAdapter(ParentProject, tmpCircuit, InternalConnector.component, Cache);
+                        return adapter.GetPropertyValue(subName, language);
                     }
                 }
                 else if (name.StartsWith(Properties.InternalConnector.Name, StringComparison.OrdinalIgnoreCase) == true &&
@@ -473,16 +453,6 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                     // Marker format is prefix, strip, position and a trailing colon, e.g. strip
                     // "X1" at position 3 gives "%%LINKPLUG%%X1:3:".
                     string linkPlugValue = string.Format("%%LINKPLUG%%{0}:{1}:", Component.terminal.strip, m_TerminalPosition);
-                    string flagsValue = Component.terminal.flags;
-                    if (string.IsNullOrEmpty(flagsValue) == false)
-                    {
-                        // The flags are appended only when they contain one of the markers (1) to
-                        // (4); otherwise the marker ends at the colon.
-                        if ((flagsValue.Contains("(1)") || flagsValue.Contains("(2)") || flagsValue.Contains("(3)") || flagsValue.Contains("(4)")))
-                        {
-                            linkPlugValue += Component.terminal.flags;
-                        }
-                    }
                     return FlexListPropertyValue.Create(linkPlugValue, Component.ID);
                 }
                 else if (name.StartsWith(Properties.WireLink.Name, StringComparison.OrdinalIgnoreCase) == true)
@@ -490,15 +460,6 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                     // Same format as the plug marker, e.g. "%%WIRELINK%%X1:3:" for strip "X1" at
                     // position 3.
                     string linkWireValue = string.Format("%%WIRELINK%%{0}:{1}:", Component.terminal.strip, m_TerminalPosition);
-                    string flagsValue = Component.terminal.flags;
-                    if (string.IsNullOrEmpty(flagsValue) == false)
-                    {
-                        // The flags are appended only when they contain (0).
-                        if (flagsValue.Contains("(0)"))
-                        {
-                            linkWireValue += Component.terminal.flags;
-                        }
-                    }
                     return FlexListPropertyValue.Create(linkWireValue, Component.ID);
                 }
 

@@ -31,6 +31,8 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
 
         public DataGridView CADAttributes { get; private set; }
         public DataGridView DKIAttributes { get; private set; }
+        /// <summary>The grid of the user attributes (CADAttributes).</summary>
+        public DataGridView _f1669_ => CADAttributes;
         public bool RebuildingAttributes { get; set; }
 
         public bool IsDisposed { get; private set; }
@@ -356,6 +358,10 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
             SetupUserAttributes(m_Component.UserAttributes, true);
             SetupUserAttributes(m_Component.UserAttributes, false);
         }
+
+        public void _f5b65_(FTComponent newComponent) => SetupAttributes(newComponent);
+        public bool _f5b68_() => GetUserCommentDisplayAttributeCheckBox();
+        public void _f5b69_(string partNumber, string dkiLanguage) => UpdatePartNumber(partNumber, dkiLanguage);
 
         public void SetupAttributes(FTComponent newComponent)
         {

@@ -13,6 +13,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
+using _f59d7_ = ValdeVan.FluidTools.Config.Base.OptionDisplayFlags;
+using OptionsPage = ValdeVan.FluidTools.Config.Base.OptionsPage;
 
 namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
 

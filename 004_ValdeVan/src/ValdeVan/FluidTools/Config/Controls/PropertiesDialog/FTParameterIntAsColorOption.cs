@@ -7,6 +7,8 @@ using static GalriVia.FTKB;
 using static GalriVia.FTKB._c1ec_;
 using FTParameter = GalriVia.FTKB._c1ec_._c21c_;
 using FTParameters = GalriVia.FTKB._c1ec_;
+using DisplayClasses = ValdeVan.FluidTools.Config.Base.OptionDisplayFlags;
+using IFTDependOption = ValdeVan.FluidTools.Config.Controls.PropertiesDialog.IFTParameterOption;
 
 namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
 {
@@ -19,7 +21,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
         public static readonly string OptionType = "ftparam-int-color";
 
         private readonly FTParameters.FTParameterInt m_Parameter;
-        public FTParameters.FTParameter Parameter
+        public FTParameter Parameter
         {
             get { return m_Parameter; }
         }
@@ -32,7 +34,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
             {
                 if (m_Parameter != null)
                 {
-                    return FTUtils.RGB(m_Parameter.IntValue);
+                    return _c231_._f3ef5_(m_Parameter.IntValue);
                 }
 
                 return base.Value;

@@ -9,6 +9,9 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 
+// which parameters a parameter page shows (with ShowAllSettings also the hidden ones)
+using Display = ValdeVan.FluidTools.Config.Base.OptionDisplayFlags;
+
 namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
 {
     // ------------------------------------------------------------------

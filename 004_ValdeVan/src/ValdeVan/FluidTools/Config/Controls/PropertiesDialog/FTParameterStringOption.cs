@@ -6,6 +6,9 @@ using static GalriVia.FTKB._c1ec_;
 using FTParameter = GalriVia.FTKB._c1ec_._c21c_;
 using System;
 
+// which parameters a parameter page shows (with ShowAllSettings also the hidden ones)
+using Display = ValdeVan.FluidTools.Config.Base.OptionDisplayFlags;
+
 namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
 {
     // ------------------------------------------------------------------

@@ -12,14 +12,4 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
         FTParameter Parameter { get; }
         FTComponent ParentComponent { get; }
     }
-
-    /// <summary>
-    /// Which parameters a parameter page shows; with ShowAllSettings also those that are not visible.
-    /// </summary>
-    [Flags]
-    public enum Display
-    {
-        None = 0,
-        ShowAllSettings = 1
-    }
 }

@@ -20,13 +20,17 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
         public TelriBex._c31a_ _f401_ { get; set; }
 
         /// <summary>The open product databases.</summary>
-        public AdoDb._s15_[] _f5bae_ { get; set; }
+        public AdoDb._s15_[] _f5bae_ { get => OpenDatabases; set => OpenDatabases = value; }
 
         /// <summary>Shows a text in the status bar (SetStatusText).</summary>
         public SetStatusTextDelegate _f1c9f_ { get => SetStatusText; set => SetStatusText = value; }
 
         /// <summary>Brings the drawing window of a circuit to the front.</summary>
         public Action<FTCircuit> _f24b_ { get; set; }
+        public Action<FTCircuit> OpenCircuit { get => _f24b_; set => _f24b_ = value; }
+
+        /// <summary>Opens the dialog of a line (OpenLineDlg).</summary>
+        public Action<FTCircuit, FTLine> OpenLinePropsDlg { get => OpenLineDlg; set => OpenLineDlg = value; }
 
         /// <summary>Opens the dialog of a connector (OpenConnectorDlg).</summary>
         public Action<FTCircuit, FTConnector> _f1067_ { get => OpenConnectorDlg; set => OpenConnectorDlg = value; }

@@ -19,7 +19,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
 		/// </summary>
 		public FTKB ToolKb { get; set; }
 		public TelriBex.DomainDataController DomainDataCtrl { get; set; }
-		public AdoDb.DatabaseConnection[] OpenDatabases { get; set; }
+		public AdoDb._s15_[] OpenDatabases { get; set; }
 
 		public ManageDataBase.ManageProductDataBase ProductDatabase { get; set; }
 
@@ -30,8 +30,9 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
 		public Action<FTCircuit, FTComponent> OpenCompPropsDlg { get; set; }
 		public Action<FTCircuit, FTLine> OpenLineDlg { get; set; }
 		public Action<FTCircuit, FTConnector> OpenConnectorDlg { get; set; }
-		public Action<FTCircuit.ComponentList<FTComponent>, FTCircuit.Vector3d[], double, bool, bool, long> RedrawString { get; set; }
+		public Action<FTCircuit._c162_<FTComponent>, PointD[], double, bool, bool, long> RedrawString { get; set; }
 		public Func<FTProject[]> GetProjects { get; set; }
+		public Func<FTProject[]> GetOpenProjects { get => GetProjects; set => GetProjects = value; }
 		public Action<Form> SwitchToWorkspace { get; set; }
 		public Action<FTCircuit, bool> InvalidateAllViews { get; set; }
 		public Action<FTProject> NewCircuitAdded { get; set; }

@@ -10,6 +10,9 @@ using ValdeVan.FluidTools.Config.Base.OptionsPageBuilder;
 using GalriVia;
 using Style = ValdeVan.FluidTools.Config.Base.OptionsPageBuilder.Style;
 
+// the context the component properties dialog hands its pages (the main window's services)
+using ProjectOpenContext = ValdeVan.FluidTools.Config.Controls.PropertiesDialog._c39a_;
+
 namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 {
     /// <summary>

@@ -115,6 +115,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             ValueNames = new List<string> { "~PrimarySymbol", "~SecondarySymbol", "~SubSymbol" },
         };
 
+        public bool _f1205_ => IsInheritChecked;
         public bool IsInheritChecked => _detailedDesignationControl != null && _detailedDesignationControl._f415_.Checked;
         public StringOption RelatedObjectType { get; set; } = new StringOption("RelatedObjectType", SharedResources.TransProg("~ParentSymbol"));
 

@@ -6,6 +6,8 @@ using System.Linq;
 using PageBuilder = ValdeVan.FluidTools.Config.Base.OptionsPageBuilder;
 using GalriVia;
 using FluidTools_Options = ValdeVan.FluidTools.Config.Base.Options;
+using LineCtrlCell = ValdeVan.FluidTools.Config.Controls.ColorOptionCell;
+using HatchingCtrlCell = ValdeVan.FluidTools.Config.Controls.HatchingOptionCell;
 
 namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 {
@@ -14,6 +16,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         #region Properties
 
         public SetStatusTextDelegate StatusTextDelegate { get; set; }
+        public SetStatusTextDelegate _f1c9f_ { get => StatusTextDelegate; set => StatusTextDelegate = value; }
         /// <summary>
         /// Returns null whenever this page does not apply to the component. That covers a missing
         /// component or graphics, terminal strips, component groups, and components with no

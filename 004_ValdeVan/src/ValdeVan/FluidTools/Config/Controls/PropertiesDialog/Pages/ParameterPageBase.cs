@@ -10,12 +10,16 @@ using static GalriVia.FTKB._c1ec_;
 
 using ValdeVan.FluidTools.Config.Base;
 using ValdeVan.FluidTools.Config.Base.OptionsPage;
+using _f5a36_ = ValdeVan.FluidTools.Config.Base.OptionsPage.OptionsDataMixin;
+using _f5a32_ = ValdeVan.FluidTools.Config.Base.OptionsPage.IOptionsDataGridCellEvents;
+using _f5a34_ = ValdeVan.FluidTools.Config.Base.OptionsPage.IOptionsPageVisibility;
+using _c379_ = ValdeVan.FluidTools.Config.Controls.ColorOptionCell;
 
 
 namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 {
     //! A basis class for pages with parameters.
-    public abstract class ParameterPageBase 
+    public abstract partial class ParameterPageBase 
         : _f5a36_, _f5a32_, _f5a34_
     {
         //! Ident

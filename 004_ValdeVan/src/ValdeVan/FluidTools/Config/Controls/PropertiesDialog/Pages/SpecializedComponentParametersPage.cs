@@ -11,6 +11,9 @@ using System.Drawing;
 
 #endregion
 
+// the context the component properties dialog hands its pages (the main window's services)
+using IComponentDialogContext = ValdeVan.FluidTools.Config.Controls.PropertiesDialog._c39a_;
+
 namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 {
     /// <summary>
@@ -106,7 +109,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             row.MarginFactor = 1.0;
 
             // Add a cell for the object editor
-            var dialog = row.AddCell("MainControl");
+            var dialog = row.AddCustom("MainControl");
             dialog.Style.ContentAlignment = ContentAlignment.TopLeft;
             dialog.Style.Margin.Bottom = 30;
 
@@ -129,7 +132,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         {
             base.OptionCellCreated(sender, eventArgs);
 
-            var cell = sender as BrineVio.OptionCell;
+            var cell = sender as BrineVio.CustomCell;
             if (cell != null && cell.Ident == "MainControl")
             {
                 // The same control instance is reused each time the cell is created, so it must

@@ -10,6 +10,9 @@ using ValdeVan.FluidTools.Config.Controls.Properties;
 using GalriVia;
 using GalriVia.Brandings;
 
+// the context the component properties dialog hands its pages (the main window's services)
+using FluidDrawPresenter = ValdeVan.FluidTools.Config.Controls.PropertiesDialog._c39a_;
+
 namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 {
     public class TerminalStripPropsPage : OptionsPage

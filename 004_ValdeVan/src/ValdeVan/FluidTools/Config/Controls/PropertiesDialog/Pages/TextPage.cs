@@ -16,6 +16,9 @@ using TextAlignHor = GalriVia.FTComponent.ComponentGraphics._f3623_;
 using TextAlignVer = GalriVia.FTComponent.ComponentGraphics._f3624_;
 using Group = ValdeVan.FluidTools.Config.Base.OptionsPageBuilder.Group;
 
+// the context the component properties dialog hands its pages (the main window's services)
+using TextPageOptionsDialogContext = ValdeVan.FluidTools.Config.Controls.PropertiesDialog._c39a_;
+
 namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 {
 	public class TextPage : OptionsPage
@@ -935,6 +938,8 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             {
             }
         }
+
+		public void _f5c4d_() => FocusOnTextControl();
 
 		public void FocusOnTextControl()
 		{

@@ -261,6 +261,8 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         /// <remarks>This is for use in the Legend Dialog.</remarks>
         /// </summary>
         /// <returns></returns>
+        public Bitmap _f5c50_() => GetImage();
+
         public Bitmap GetImage()
         {
             // Returns null if the control was never built, for example when the connector was not

@@ -6,6 +6,9 @@ using System.Windows.Forms;
 using ValdeVan.FluidTools.Config.Base;
 using GalriVia;
 
+// the context the component properties dialog hands its pages (the main window's services)
+using UIChipListControlDataContext = ValdeVan.FluidTools.Config.Controls.PropertiesDialog._c39a_;
+
 namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 {
     public class UserAttributesPage : BaseClassForAttributePages

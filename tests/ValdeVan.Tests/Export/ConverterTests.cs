@@ -1,0 +1,157 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using BitMiracle.LibTiff.Classic;
+using PdfSharp.Pdf.Content;
+using PdfSharp.Pdf.Content.Objects;
+using PdfSharp.Pdf.IO;
+using Xunit;
+
+namespace ValdeVan.Tests.Export
+{
+    // The command-line converter (FTcmd.Program.Main -> VeldeVio.Exporter.Run = _c148_._f2bb2_). Needs a display (xvfb-run).
+    public class ConverterTests
+    {
+        static readonly Assembly FTcmd = Type.GetType("FTcmd.Program, FTcmd", true).Assembly;
+
+        // A fresh folder holding copies of the example drawings (lamp-circuit.circ, valve-circuit.circ, two-pages.prj).
+        static string Examples([CallerFilePath] string here = "")
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            foreach (string f in Directory.GetFiles(Path.Combine(Path.GetDirectoryName(here), "..", "..", "..", "001_ValdeVan", "examples")))
+                File.Copy(f, Path.Combine(dir, Path.GetFileName(f)));
+            return dir;
+        }
+
+        // The language database and the knowledge base as FTcmd ships them (its embedded resources).
+        static string Resource(string name)
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + name);
+            using (Stream s = FTcmd.GetManifestResourceStream("FTcmd." + name))
+            using (FileStream f = File.Create(file))
+                s.CopyTo(f);
+            return file;
+        }
+
+        static bool Run(out string message, params string[] args)
+        {
+            return VeldeVio.Exporter.Run(args, Resource("lang.db"), Resource("compat.kb"), "FTcmd test", "1.0", out message);
+        }
+
+        static string Main(params string[] args)
+        {
+            TextWriter old = Console.Out;
+            StringWriter output = new StringWriter();
+            Console.SetOut(output);
+            try
+            {
+                FTcmd.GetType("FTcmd.Program").GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { args });
+            }
+            finally
+            {
+                Console.SetOut(old);
+            }
+            return output.ToString();
+        }
+
+        static Size PngSize(string file)
+        {
+            using (Bitmap b = new Bitmap(file))
+                return b.Size;
+        }
+
+        [Fact]
+        public void FTcmdConvertsADrawingToAPngBesideIt()
+        {
+            string dir = Examples();
+            Assert.Equal("", Main("-in=" + Path.Combine(dir, "lamp-circuit.circ"), "-format=PNG"));
+            using (Bitmap png = new Bitmap(Path.Combine(dir, "lamp-circuit.png")))
+            {
+                // The wire along the top (y = 60 in the drawing) is a dark row across the picture.
+                int dark = Enumerable.Range(0, png.Height).Max(y => Enumerable.Range(0, png.Width).Count(x => png.GetPixel(x, y).GetBrightness() < 0.5f));
+                Assert.True(dark > png.Width / 2, "no line across the picture");
+            }
+        }
+
+        [Fact]
+        public void FTcmdPrintsTheUsageWhenNothingIsConverted()
+        {
+            Assert.Contains("usage: -in= [-out=] -format= [-res=]", Main());
+            string missing = Path.Combine(Path.GetTempPath(), "missing-drawing.circ");
+            string output = Main("-in=" + missing, "-format=PDF");
+            Assert.Contains("File " + missing + " not found", output);
+            Assert.Contains("usage: -in= [-out=] -format= [-res=]", output);
+        }
+
+        [Fact]
+        public void VectorFormatsHoldTheLinesOfTheDrawing()
+        {
+            string dir = Examples(), circ = Path.Combine(dir, "lamp-circuit.circ"), msg;
+            foreach (string format in new[] { "SVG", "DXF", "PDF" })
+                Assert.True(Run(out msg, "-in=" + circ, "-format=" + format), format + ": " + msg);
+            // The three wires: paths of the wire pen in the SVG, polylines in the DXF.
+            string svg = File.ReadAllText(Path.Combine(dir, "lamp-circuit.svg"));
+            Assert.Equal(3, svg.Split(new[] { "stroke-width=\"0.6\"" }, StringSplitOptions.None).Length - 1);
+            Assert.Contains("<path d=\"M55,60 L120,60\"", svg);
+            var entities = File.ReadAllLines(Path.Combine(dir, "lamp-circuit.dxf")).SkipWhile(l => l != "ENTITIES").ToList();
+            Assert.Equal(3, entities.Count(l => l == "POLYLINE"));
+            Assert.Equal(3, entities.Count(l => l == "INSERT"));
+            // The PDF page strokes lines (move-to and line-to operators in its content).
+            var page = PdfReader.Open(Path.Combine(dir, "lamp-circuit.pdf"), PdfDocumentOpenMode.Import).Pages[0];
+            var ops = ContentReader.ReadContent(page).OfType<COperator>().Select(o => o.OpCode.Name).ToList();
+            Assert.True(ops.Count(o => o == "l") >= 3 && ops.Contains("m") && ops.Contains("S"));
+        }
+
+        [Fact]
+        public void TwoPageProjectBecomesOneTwoPageTiff()
+        {
+            string dir = Examples(), msg;
+            Assert.True(Run(out msg, "-in=" + Path.Combine(dir, "two-pages.prj"), "-format=MTIFF"), msg);
+            using (Tiff tiff = Tiff.Open(Path.Combine(dir, "two-pages.tif"), "r"))
+                Assert.Equal(2, tiff.NumberOfDirectories());
+            Assert.False(File.Exists(Path.Combine(dir, "two-pages_2.tif")));
+        }
+
+        [Fact]
+        public void ResolutionSetsThePictureSizeWithin50To2400()
+        {
+            string dir = Examples(), circ = Path.Combine(dir, "lamp-circuit.circ"), msg;
+            Size at(string res, string name)
+            {
+                string png = Path.Combine(dir, name + ".png");
+                Assert.True(Run(out msg, "-in=" + circ, "-out=" + png, "-format=PNG", "-res=" + res), msg);
+                return PngSize(png);
+            }
+            Size s50 = at("50", "a"), s100 = at("100", "b");
+            Assert.Equal(s50, at("10", "c"));
+            Assert.InRange(s100.Width, 2 * s50.Width - 2, 2 * s50.Width + 2);
+            // Above 2400 the DXF header (its sizes follow the resolution) is the one of 2400.
+            string dxf(string res)
+            {
+                string file = Path.Combine(dir, "r" + res + ".dxf");
+                Assert.True(Run(out msg, "-in=" + circ, "-out=" + file, "-format=DXF", "-res=" + res), msg);
+                string text = File.ReadAllText(file);
+                return text.Substring(0, text.IndexOf("ENDSEC"));
+            }
+            Assert.Equal(dxf("2400"), dxf("9000"));
+            Assert.NotEqual(dxf("1200"), dxf("2400"));
+            Assert.False(Run(out msg, "-in=" + circ, "-format=PNG", "-res=high"));
+        }
+
+        [Fact]
+        public void FolderInputConvertsEveryDrawingBelowIt()
+        {
+            string dir = Examples(), msg;
+            Directory.CreateDirectory(Path.Combine(dir, "sub"));
+            File.Move(Path.Combine(dir, "valve-circuit.circ"), Path.Combine(dir, "sub", "valve-circuit.circ"));
+            Assert.True(Run(out msg, "-in=" + dir, "-format=SVG"), msg);
+            Assert.True(File.Exists(Path.Combine(dir, "lamp-circuit.SVG")));
+            Assert.True(File.Exists(Path.Combine(dir, "sub", "valve-circuit.SVG")));
+            Assert.False(File.Exists(Path.Combine(dir, "two-pages.SVG")));
+        }
+    }
+}

@@ -1,0 +1,95 @@
+using System.Collections.Generic;
+using GalriVia;
+using Xunit;
+
+namespace ValdeVan.Tests.GalriVia
+{
+    // Placing and connecting components through FTComponent, its layers and FTConnector.
+    public class CompPlaceConnectTests
+    {
+        static FTComponent Component(double x, double y, params string[] connector_idents)
+        {
+            FTComponent comp = new FTComponent(FTObject.ObjectType.Component);
+            comp.GraphProps.origin = new PointD(x, y);
+            comp.GraphProps.extent = new SizeD(20, 20);
+            FTComponent.ComponentGraphics._c1b2_ layer = comp.GraphProps.AddLayer("default");
+            foreach (string ident in connector_idents)
+            {
+                FTConnector con = new FTConnector(FTObject._c2f4_.Pneumatic);
+                con._f2e1f_ = ident;
+                Assert.True(comp.AddConnector(layer, con));
+            }
+            return comp;
+        }
+
+        [Fact]
+        public void PlacedComponentOwnsItsConnectorsAndFindsThemByIdent()
+        {
+            FTComponent comp = Component(0, 0, "1", "2");
+            Assert.Equal(2, comp.ConnectorCount);
+            FTConnector con = comp._f3a6c_("2");
+            Assert.NotNull(con);
+            Assert.Same(comp, con.component);
+            Assert.Null(comp._f3a6c_("3"));
+        }
+
+        [Fact]
+        public void MovingAComponentMovesItsDesignationLabel()
+        {
+            FTComponent comp = Component(10, 10, "1");
+            FTComponent label = new FTComponent(FTObject.ObjectType.Text, comp._f397e_, false);
+            label.GraphProps.origin = new PointD(12, 0);
+            comp._f3a6c_("1")._f3a9a_ = label;
+            comp._f39b4_(5, -3);
+            Assert.Equal(15, comp.GraphProps.origin.X, 6);
+            Assert.Equal(7, comp.GraphProps.origin.Y, 6);
+            Assert.Equal(17, label.GraphProps.origin.X, 6);
+            Assert.Equal(-3, label.GraphProps.origin.Y, 6);
+        }
+
+        [Fact]
+        public void ConnectJoinsBothEndsAndDisconnectReleasesThem()
+        {
+            FTConnector a = Component(0, 0, "1")._f3a6c_("1");
+            FTConnector b = Component(100, 0, "1")._f3a6c_("1");
+            FTLine line = a.Connect(b, new[] { new PointD(0, 0), new PointD(100, 0) }, false, false);
+            Assert.NotNull(line);
+            Assert.Same(b, a.connection);
+            Assert.Same(a, b.connection);
+            Assert.Equal(2, line.GraphProps.point.Count);
+            // An end that is taken can't be connected again.
+            Assert.Null(Component(0, 50, "1")._f3a6c_("1").Connect(b, null, false, false));
+            Assert.True(a._f3ac4_());
+            Assert.Null(a.connection);
+            Assert.Null(b.connection);
+            Assert.False(a._f3ac4_());
+        }
+
+        [Fact]
+        public void RemovedConnectorLeavesTheComponent()
+        {
+            FTComponent comp = Component(0, 0, "1", "2");
+            FTConnector con = comp._f3a6c_("1");
+            Assert.True(comp._f3a59_(con));
+            Assert.Equal(1, comp.ConnectorCount);
+            Assert.Null(con.component);
+        }
+
+        [Fact]
+        public void GrafcetTextMarksOverlinesEdgesAndErrors()
+        {
+            List<int> sb = new List<int>(), se = new List<int>(), lvl = new List<int>(), up = new List<int>(), down = new List<int>(), err = new List<int>();
+            Assert.Equal("(a+b)", FTComponent.parse_grafcet_text("/(a+/b)", sb, se, lvl, up, down, err));
+            Assert.Equal(new[] { 3, 0 }, sb);
+            Assert.Equal(new[] { 4, 5 }, se);
+            Assert.Equal(new[] { 0, 1 }, lvl);
+            Assert.Empty(err);
+
+            sb.Clear(); se.Clear(); lvl.Clear();
+            Assert.Equal("x ·y", FTComponent.parse_grafcet_text("x RE ·y", sb, se, lvl, up, down, err));
+            Assert.Equal(new[] { 2 }, up);
+            Assert.Equal("a)(", FTComponent.parse_grafcet_text("a)(", sb, se, lvl, up, down, err));
+            Assert.Equal(new[] { 1, 2 }, err);
+        }
+    }
+}

@@ -1,0 +1,141 @@
+using System.Linq;
+using GalriVia;
+using Xunit;
+
+namespace ValdeVan.Tests.GalriVia
+{
+    // Placing and connecting components on a page (FTCircuit, FTComponent, FTConnector, FTLine): the junction the
+    // drawing window places, the plain join of two connectors and its undo, cutting a selected component out of the
+    // page, and the snap of a drawn line onto a connector column or the grid.
+    public class ModelPlacementTests
+    {
+        private static FTCircuit Page()
+        {
+            return new FTCircuit((FTKB)null);
+        }
+
+        private static FTComponent Junction(FTCircuit page, double x, double y)
+        {
+            return page.CreateTriConComp(FTObject._c2f4_.Pneumatic, x, y, FTComponent.ComponentGraphics.TriConStyle.Small, false, null);
+        }
+
+        private static FTConnector Pin(FTComponent comp, int n = 0)
+        {
+            return comp.GetAllConnectors()[n];
+        }
+
+        [Fact]
+        public void PlacingAJunctionCentresItOnThePointWithFourConnectorsOfItsDomain()
+        {
+            FTCircuit page = Page();
+            FTComponent junction = Junction(page, 100, 50);
+
+            Assert.Contains(junction, page.Components);
+            Assert.Equal(FTObject.ObjectType._e164_, junction._f358f_);
+            Assert.Equal(94, junction.GraphProps.origin.X, 6);
+            Assert.Equal(44, junction.GraphProps.origin.Y, 6);
+            Assert.Equal(4, junction.GetAllConnectors().Length);
+            Assert.All(junction.GetAllConnectors(), c => Assert.Equal(FTObject._c2f4_.Pneumatic, c.conType));
+        }
+
+        [Fact]
+        public void ConnectingJoinsBothEndsThroughOneLineAndDisconnectingUndoesIt()
+        {
+            FTCircuit page = Page();
+            FTConnector a = Pin(Junction(page, 0, 0)), b = Pin(Junction(page, 100, 0));
+
+            FTLine line = a.Connect(b, new[] { new PointD(0, 0), new PointD(100, 0) }, false, false);
+
+            Assert.NotNull(line);
+            Assert.Same(b, a.connection);
+            Assert.Same(a, b.connection);
+            Assert.Same(a, line.connector);
+            Assert.Equal(2, line.GraphProps.point.Count);
+            Assert.True(a.Disconnect());
+            Assert.Null(a.connection);
+            Assert.Null(b.connection);
+            Assert.Null(a.line);
+            Assert.False(a.Disconnect());
+        }
+
+        [Fact]
+        public void AConnectorIsNotJoinedToItselfNorToATakenConnector()
+        {
+            FTCircuit page = Page();
+            FTComponent first = Junction(page, 0, 0);
+            FTConnector b = Pin(Junction(page, 100, 0));
+
+            Assert.Null(Pin(first).Connect(Pin(first), null, false, false));
+            Assert.NotNull(Pin(first).Connect(b, null, false, false));
+            Assert.Null(Pin(first, 1).Connect(b, null, false, false));
+            Assert.Null(Pin(first).Connect(Pin(first, 1), null, false, false));
+        }
+
+        [Fact]
+        public void CuttingTheSelectionTakesItOffThePageAndCutsItsConnections()
+        {
+            FTCircuit page = Page();
+            FTComponent cut = Junction(page, 0, 0), stay = Junction(page, 100, 0);
+            FTConnector b = Pin(stay);
+            Pin(cut).Connect(b, new[] { new PointD(0, 0), new PointD(100, 0) }, false, false);
+            cut.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
+
+            FTCircuit._c162_<FTComponent> removed = page._f2fbd_(false, false);
+
+            Assert.Equal(new[] { cut }, removed.ToArray());
+            Assert.DoesNotContain(cut, page.Components);
+            Assert.Contains(stay, page.Components);
+            Assert.Null(b.connection);
+            Assert.Null(Pin(cut).line);
+            Assert.Null(page._f2fbd_(false, false));
+        }
+
+        [Fact]
+        public void ADrawnLineSnapsOntoANearConnectorColumnAndGetsAGuide()
+        {
+            FTCircuit page = Page();
+            Junction(page, 100, 50);
+            double dx = 0, dy = 0;
+
+            bool snapped = page._f2f9d_(new SegmentD(new PointD(103, 0), new PointD(103, 20)), ref dx, ref dy, out SegmentD[] horizontal, out SegmentD[] vertical, 10, 5, out bool on_grid, FTCircuit._f2dc9_.Connector);
+
+            Assert.True(snapped);
+            Assert.Equal(-3, dx, 6);
+            Assert.Equal(0, dy, 6);
+            Assert.Single(vertical);
+            Assert.Equal(100, vertical[0].p1.X, 6);
+            Assert.Null(horizontal);
+            Assert.False(on_grid);
+        }
+
+        [Fact]
+        public void WithTheGridOnAnEmptyPageTheLineSnapsToTheNearestGridLineWithoutAGuide()
+        {
+            FTCircuit page = Page();
+            double dx = 0, dy = 0;
+
+            bool snapped = page._f2f9d_(new SegmentD(new PointD(23, 0), new PointD(23, 20)), ref dx, ref dy, out SegmentD[] horizontal, out SegmentD[] vertical, 10, 5, out bool on_grid, FTCircuit._f2dc9_.Grid);
+
+            Assert.True(snapped);
+            Assert.Equal(-3, dx, 6);
+            Assert.Null(vertical);
+            Assert.False(on_grid);
+        }
+
+        [Fact]
+        public void DeselectingKeepsTheAnimatedHighlightOnlyWhenAsked()
+        {
+            FTCircuit page = Page();
+            FTComponent junction = Junction(page, 0, 0);
+            junction.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
+            junction.GraphProps._f352f_(FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted);
+
+            FTCircuit._f2fb3_(page.Components, true);
+            Assert.Equal(FTComponent.ComponentGraphics._f361c_.Normal, junction.GraphProps.state);
+            Assert.True(junction.GraphProps._f352d_(FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted));
+
+            FTCircuit._f2fb3_(page.Components, false);
+            Assert.False(junction.GraphProps._f352d_(FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted));
+        }
+    }
+}
