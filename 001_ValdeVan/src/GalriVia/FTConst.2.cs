@@ -196,5 +196,13 @@ namespace GalriVia
         public static string FTOBJECTCROSSREFLEFTTARGET = "~FTOBJECTCROSSREFLEFTTARGET";
         /// <summary>Name prefix of internal attributes the lists leave out.</summary>
         public static string prefix_InternalAttributePrefix = "~~";
+
+        // The parameter display attributes of the component properties dialog: name prefix and
+        // the flags kept in the attribute's comment.
+        public static string UserAttribParamDisplayStringPrefix { get { return _f3fbb_; } }
+        public static string DisplayValue { get { return ParamMarker; } }
+        public static string DisplayUnit { get { return ParamUnit; } }
+        public static string DisplayDescription { get { return ParamName; } }
+        public static string DisplayVariable { get { return ParamVariable; } }
     }
 }

@@ -90,6 +90,9 @@ namespace GalriVia
                 public _f3da0_ _f3da1_ { get { return Kind; } set { Kind = value; } }
                 /// <summary>The parameter's own name (the key it is usually stored under).</summary>
                 public string _f1d35_ { get { return name; } set { name = value; } }
+                /// <summary>The alias the dialogs show for the parameter: its label.</summary>
+                public string alias { get { return label; } set { label = value; } }
+                public string GetParamName() { return name; }
                 /// <summary>The game-controller settings of the parameter.</summary>
                 public _c21e_ _f3dab_ { get { return controller; } set { controller = value; } }
                 /// <summary>The place of the parameter in its class's display order.</summary>

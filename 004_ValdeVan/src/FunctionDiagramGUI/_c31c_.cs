@@ -8,6 +8,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using GzipLoadSave;
+using ValdeVan.Common.Extensions;
 using FT_FunctionDiagram;
 using FunctionDiagramGUI;
 using FT_FunctionDiagram.Properties;

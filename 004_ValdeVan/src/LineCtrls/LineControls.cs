@@ -226,7 +226,8 @@ namespace LineCtrls
 
     public class _c2a7_ : LineEndCapControl
     {
-        public event EventHandler _f4cf2_ { add { ValueChanged += value; } remove { ValueChanged -= value; } }
+        /// <summary>The user picked another cap (lineEndCapCallBack).</summary>
+        public event LineEndCapCallBackDelegate _f4cf2_ { add { lineEndCapCallBack += value; } remove { lineEndCapCallBack -= value; } }
     }
 
     public class _c2a8_ : ColorControl { }

@@ -4,9 +4,9 @@ using Xunit;
 
 namespace ValdeVan.Tests.GalriVia
 {
-    // Placing and connecting components on a page (FTCircuit, FTComponent, FTConnector, FTLine): the junction the
-    // drawing window places, the plain join of two connectors and its undo, cutting a selected component out of the
-    // page, and the snap of a drawn line onto a connector column or the grid.
+    // Placing and connecting components on a page (FTCircuit with its components, connectors and lines): the junction
+    // the drawing window places, cutting a selected component out of the page, the snap of a drawn line onto a
+    // connector column or the grid, and deselecting.
     public class ModelPlacementTests
     {
         private static FTCircuit Page()
@@ -38,37 +38,16 @@ namespace ValdeVan.Tests.GalriVia
             Assert.All(junction.GetAllConnectors(), c => Assert.Equal(FTObject._c2f4_.Pneumatic, c.conType));
         }
 
+        // (Joining, a taken end and Disconnect are covered by CompPlaceConnectTests.)
         [Fact]
-        public void ConnectingJoinsBothEndsThroughOneLineAndDisconnectingUndoesIt()
+        public void AConnectorIsNotJoinedToItself()
         {
             FTCircuit page = Page();
-            FTConnector a = Pin(Junction(page, 0, 0)), b = Pin(Junction(page, 100, 0));
+            FTConnector a = Pin(Junction(page, 0, 0));
 
-            FTLine line = a.Connect(b, new[] { new PointD(0, 0), new PointD(100, 0) }, false, false);
-
-            Assert.NotNull(line);
-            Assert.Same(b, a.connection);
-            Assert.Same(a, b.connection);
-            Assert.Same(a, line.connector);
-            Assert.Equal(2, line.GraphProps.point.Count);
-            Assert.True(a.Disconnect());
+            Assert.Null(a.Connect(a, null, false, false));
             Assert.Null(a.connection);
-            Assert.Null(b.connection);
             Assert.Null(a.line);
-            Assert.False(a.Disconnect());
-        }
-
-        [Fact]
-        public void AConnectorIsNotJoinedToItselfNorToATakenConnector()
-        {
-            FTCircuit page = Page();
-            FTComponent first = Junction(page, 0, 0);
-            FTConnector b = Pin(Junction(page, 100, 0));
-
-            Assert.Null(Pin(first).Connect(Pin(first), null, false, false));
-            Assert.NotNull(Pin(first).Connect(b, null, false, false));
-            Assert.Null(Pin(first, 1).Connect(b, null, false, false));
-            Assert.Null(Pin(first).Connect(Pin(first, 1), null, false, false));
         }
 
         [Fact]

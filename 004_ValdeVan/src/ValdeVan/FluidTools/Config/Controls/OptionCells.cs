@@ -8,6 +8,9 @@ using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 using GalriVia;
+// the converter of the drawing layer tables (text <-> layer array)
+using _c1df_ = GalriVia.CircuitStyleArrayConverter;
+
 namespace ValdeVan.FluidTools.Config.Controls
 {
 	using BrineVio;

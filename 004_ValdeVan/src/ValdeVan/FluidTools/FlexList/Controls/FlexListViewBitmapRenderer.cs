@@ -37,6 +37,9 @@ namespace ValdeVan.FluidTools.FlexList.Controls
         // Contains all terminal links, so that the used columns can be determined.
         private TerminalLinkHelper _terminalLinkHelper;
 
+        /// <summary>Draws only the given cell range (SetClipRange).</summary>
+        public void SetRange(Range range) => SetClipRange(range);
+
         #endregion
 
         #region DrawCells

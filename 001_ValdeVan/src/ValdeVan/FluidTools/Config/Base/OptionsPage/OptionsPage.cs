@@ -27,6 +27,12 @@ namespace ValdeVan.FluidTools.Config.Base.OptionsPage
         /// HelpLinkRef under the name a page sets it by (the icon and help ident of the page).
         /// </summary>
         public string Image { get { return HelpLinkRef; } set { HelpLinkRef = value; } }
+        public string _f5a33_ { get { return HelpLinkRef; } set { HelpLinkRef = value; } }
+
+        /// <summary>
+        /// XmlNode (the page definition) under the program's short name.
+        /// </summary>
+        public System.Xml.XmlNode _f5a47_ { get { return XmlNode; } set { XmlNode = value; } }
 
         /// <summary>
         /// The XML definition of the options page

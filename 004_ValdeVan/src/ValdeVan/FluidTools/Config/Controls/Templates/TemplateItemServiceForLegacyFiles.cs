@@ -9,6 +9,8 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
     using ValdeVan.FluidTools.Config.Base.Templates;
 
     using GalriVia;
+    // the template files' reader (opens plain or compressed XML)
+    using XmlFileUtil = TemplateFileReader;
 
     public class TemplateItemServiceForLegacyFiles : ValdeVan.FluidTools.Config.Base.Templates.ITemplateItemService
     {
