@@ -204,5 +204,12 @@ namespace GalriVia
         public static string DisplayUnit { get { return ParamUnit; } }
         public static string DisplayDescription { get { return ParamName; } }
         public static string DisplayVariable { get { return ParamVariable; } }
+
+        /// <summary>
+        /// The answers the licence query returns when the licence library (local or server) cannot
+        /// be asked; the callers compare every answer with them before reading a number.
+        /// </summary>
+        public static string LicenseError = "~LicenseError";
+        public static string LicenseServerError = "~LicenseServerError";
     }
 }

@@ -123,6 +123,9 @@ namespace GalriVia
 
                 public string _f3e01_() { return GetKindTag(); }
                 public string _f3e15_(int decimals) { return GetValueString(decimals); }
+                public string _f3e15_() { return GetValueString(); }
+                /// <summary>The parameter cannot be changed (shown as read-only data).</summary>
+                public bool _f3dad_ { get { return Locked; } }
                 public double _f5a1c_(string unit_str) { return GetMinValue(unit_str); }
                 public double _f5a1d_(string unit_str) { return GetMaxValue(unit_str); }
 

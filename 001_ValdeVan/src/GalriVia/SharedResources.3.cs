@@ -97,6 +97,36 @@ namespace GalriVia
         /// <summary>The default line thickness (_f33a0_).</summary>
         public static double c_default_line_thickness { get { return _f33a0_; } }
 
+        // Program settings under the names the main window's options reader sets them by (its
+        // writer names the same settings by these fields).
+        public static string DefaultFont { get { return _f339e_; } set { _f339e_ = value; } }
+        public static double DefaultPenWidth { get { return _f33a0_; } set { _f33a0_ = value; } }
+        public static bool ValveActPosCompat { get { return _f3399_; } set { _f3399_ = value; } }
+        public static string DesignationFormatStringFluidic { get { return _f22f5_; } set { _f22f5_ = value; } }
+        public static string DesignationFormatStringElectric { get { return _f22f6_; } set { _f22f6_ = value; } }
+        public static string DesignationFormatStringUserDefined { get { return _f22f7_; } set { _f22f7_ = value; } }
+        public static string ReferenceFormatString { get { return _f22f9_; } set { _f22f9_ = value; } }
+        public static bool ReferenceSuppressInherited { get { return _f2585_; } set { _f2585_ = value; } }
+        public static bool EnableZalleviaOnlineServices { get { return _f25a6_; } set { _f25a6_ = value; } }
+        public static bool SetTypeAttribAsIdentCode { get { return _f257b_; } set { _f257b_ = value; } }
+        public static int IDC { get { return _f338b_; } set { _f338b_ = value; } }
+        /// <summary>Imperial region and units (the option RegionAndUnits is 1).</summary>
+        public static bool ImperialUnits { get { return _f346e_; } set { _f346e_ = value; } }
+        /// <summary>The language of the product catalogue (_f3420_).</summary>
+        public static string LanguageProductCatalogue { get { return _f3420_; } set { _f3420_ = value; } }
+        /// <summary>The default custom language and translation table of drawings (_f3422_, _f3423_).</summary>
+        public static string LanguageCustom { get { return _f3422_; } set { _f3422_ = value; } }
+        public static string TranslationTable { get { return _f3423_; } set { _f3423_ = value; } }
+        /// <summary>The number format values are read and written with ('.' decimals, _f138_).</summary>
+        public static System.IFormatProvider FormatProvider { get { return _f138_; } }
+
+        public enum LaunchHost : long
+        {
+            FluidDrawV6 = _f3363_.FluidDrawV6,
+        }
+        /// <summary>An edition question (the feature table _f3369_).</summary>
+        public static bool IsLaunchedFrom(LaunchHost host) { return _f3369_((_f3363_)(long)host); }
+
         /// <summary>The folder of the native libraries, the licence library among them: the bin folder (_fa26_).</summary>
         public static string LicenseDllPath { get { return _fa26_; } }
     }

@@ -744,7 +744,7 @@ namespace FluidTools
             try
             {
                 List<string> lst = new List<string>();
-                foreach (_ce6_._ce7_ s in _f1aae_._f1aab_)
+                foreach (TabSettings.TabFolderSettings s in _f1aae_._f1aab_)
                 {
                     // Matching is exact first, then case-insensitive. Every matching entry
                     // contributes, so duplicates across entries are kept. A null file name matches
@@ -765,7 +765,7 @@ namespace FluidTools
             try
             {
                 List<string> lst = new List<string>();
-                foreach (_ce6_._ce7_ s in _f1aae_._f1aab_)
+                foreach (TabSettings.TabFolderSettings s in _f1aae_._f1aab_)
                 {
                     if (file_name == s.file_name)
                         lst.AddRange(s._f12fd_);

@@ -499,7 +499,7 @@ namespace FluidTools
 						{
 							foreach (FTProject ftproject in openProjects)
 							{
-								MainFrame._ce6_._ce7_ item = new MainFrame._ce6_._ce7_();
+								MainFrame.TabSettings.TabFolderSettings item = new MainFrame.TabSettings.TabFolderSettings();
 								item.file_name = ftproject.file_name;
 								item._f12fc_ = this._f14db_._f1435_(ftproject);
 								item._f12fd_ = this._f14db_._f1437_(ftproject);

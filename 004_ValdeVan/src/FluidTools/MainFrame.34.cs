@@ -521,6 +521,8 @@ namespace FluidTools {
             public string selectedFile;
             public System.Collections.ArrayList tabs = new System.Collections.ArrayList();
             public bool showAllSymbols = true;
+            /// <summary>The tabs' settings under the name the main window reads them by.</summary>
+            public System.Collections.ArrayList _f1aab_ { get { return tabs; } }
 
             public TabSettings(string reg_path) {
                 if (reg_path == null) {
@@ -670,6 +672,8 @@ namespace FluidTools {
                 public string file_name;
                 public System.Collections.Generic.List<string> expanded = new System.Collections.Generic.List<string>();
                 public System.Collections.Generic.List<string> hidden = new System.Collections.Generic.List<string>();
+                public System.Collections.Generic.List<string> _f12fc_ { get { return expanded; } set { expanded = value; } }
+                public System.Collections.Generic.List<string> _f12fd_ { get { return hidden; } set { hidden = value; } }
 
                 public TabFolderSettings() {
                 }

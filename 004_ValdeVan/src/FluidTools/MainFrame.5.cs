@@ -1625,7 +1625,7 @@ namespace FluidTools
           _fd08_.Width = _f1aa9_._f2346_;
           _f1b6b_ = _fd08_.Width;
 
-          _f1aae_ = new _ce6_(RegKeyCompLib);
+          _f1aae_ = new TabSettings(RegKeyCompLib);
 
           _f1ab3_ = new ManageDataBase._ce8_(Options._c1e9_.TranslationTables.Value, Options._c1e9_.DataBases.Value);
 
@@ -1986,7 +1986,7 @@ namespace FluidTools
     public ProjectForm _f1a93_;
     public _c100_ _f1a94_;
     public bool _f1aa2_;
-    public _ce6_ _f1aae_;
+    public TabSettings _f1aae_;
     public MainFrame.WindowLayout _f1aba_;
     private BackgroundWorker _f1b32_;
     public BackgroundWorker _f1b33_;

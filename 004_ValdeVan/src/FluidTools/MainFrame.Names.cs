@@ -66,10 +66,6 @@ namespace FluidTools
 		/// </summary>
 		private ToolStrip[] _f1aa8_;
 		/// <summary>
-		/// The active project; null while none is open. The project views set it.
-		/// </summary>
-		public GalriVia.FTProject _f1a5f_;
-		/// <summary>
 		/// Set by the start: false keeps the splash box out of sight (second instance, or Shift+Ctrl held).
 		/// </summary>
 		public bool show_splash_screen = true;

@@ -33,6 +33,11 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
         public DataGridView DKIAttributes { get; private set; }
         /// <summary>The grid of the user attributes (CADAttributes).</summary>
         public DataGridView _f1669_ => CADAttributes;
+        public DataGridView dataGridViewUserData => CADAttributes;
+        /// <summary>The grid of the catalogue attributes (DKIAttributes).</summary>
+        public DataGridView AttributeGrid => DKIAttributes;
+        /// <summary>Set by the user attributes page while it writes a translated text into a cell.</summary>
+        public bool IsTranslatingCell { get; set; }
         public bool RebuildingAttributes { get; set; }
 
         public bool IsDisposed { get; private set; }
