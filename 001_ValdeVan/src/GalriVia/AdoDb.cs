@@ -9,6 +9,34 @@ namespace GalriVia
     /// </summary>
     public class AdoDb
     {
+        // The start (004 MainFrame.5.cs) asks the catalogue database for three things when it
+        // rebuilds the per-language product databases (xdki_<LANG>.db) from lang.xml: the
+        // database version it hands to the device-data reader (_c147_), the catalogue's languages
+        // and the index of the catalogue's default language. That database is read through ADO in
+        // the original program; neither the reader nor the database's layout is part of this
+        // source. So these report "nothing in the catalogue": no version, no languages, no
+        // default. The start then rebuilds only the language-neutral database and keeps its own
+        // language list, and its loop over the languages (which does not check for null) runs
+        // zero times.
+
+        /// <summary>The catalogue database's version: unknown here, so null.</summary>
+        public string _f2d69_()
+        {
+            return null;
+        }
+
+        /// <summary>The catalogue's languages: none are readable here, so an empty list.</summary>
+        public _s15_[] _f2d6a_()
+        {
+            return new _s15_[0];
+        }
+
+        /// <summary>The index of the catalogue's default language, or -1 when there is none.</summary>
+        public int _f2d6b_()
+        {
+            return -1;
+        }
+
         public struct _s15_
         {
             public string ident;

@@ -22,7 +22,11 @@ namespace GalriVia
                     HouseConnectionList = _e192_, ConnectionList = _e193_, PartsList = Planing
                 };
 
-                public enum TextFrameStyle { None = 0, Default = 1, Rect = 2, Ellipse = 3, _e195_ = 4, StadiumShape = 5, _f36b7_ = Rect, _f6e0_ = None }
+                public enum TextFrameStyle { None = 0, Default = 1, Rect = 2, Ellipse = 3, _e195_ = 4, StadiumShape = 5, _f36b7_ = Rect, _f6e0_ = None,
+                    // Other names of the same styles: the frame a do-frame flag picks (_e19b_/_e198_ as _f36b7_/_f6e0_),
+                    // the rounded rectangle ("~RoundedRectangle", listed between Rect and StadiumShape).
+                    _e19b_ = Rect, _e198_ = None, frame = Rect, none = None, Thin_line = Rect, Rectangle = Rect, NoFrame = None,
+                    RoundedRect = _e195_, RoundRect = _e195_, RoundCorners = _e195_, Ellipsoid = Ellipse }
 
                 public enum _f368d_ { _f661_ = 0, _e196_ = 1, _e197_ = 2, _e198_ = 3, _e199_ = 4, _e19a_ = 5, _e19b_ = 6, Dimension = 7, _e16b_ = 8 }
 

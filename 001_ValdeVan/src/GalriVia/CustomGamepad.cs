@@ -7,6 +7,7 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
+using LabelBinding = GalriVia.ControllerAxisParameters; // internal type: not a global alias (part 004 links GlobalAliases.cs)
 
 namespace GalriVia
 {

@@ -211,5 +211,22 @@ namespace GalriVia
         /// </summary>
         public static string LicenseError = "~LicenseError";
         public static string LicenseServerError = "~LicenseServerError";
+
+        // Another version's names 004's dialogs use for attributes this model already has.
+        /// <summary>The potential dialog: identifier and target of a potential, and the text link keys of their labels (designation + key).</summary>
+        public static string AttrIdentifier { get { return PotentialDesignation; } }
+        public static string AttrTarget { get { return PotentialTarget; } }
+        public static string AttrIdentifierText { get { return DotPotentialDesignation; } }
+        public static string AttrTargetText { get { return DotPotentialTarget; } }
+        /// <summary>The part number and symbol name columns of the product lists.</summary>
+        public static string PART_NR_KEY { get { return DKIPartNumber; } }
+        public static string PartNr { get { return DKIPartNumber; } }
+        public static string SymbolName { get { return DKISymbolName; } }
+        /// <summary>The web link menu of a catalogue product (the link kinds).</summary>
+        public static string WebLinkDocumentation { get { return DKIWebDocuments; } }
+        public static string WebLinkDatasheet { get { return DKIWebDataSheet; } }
+        public static string WebLinkAccessories { get { return DKIWebAccessories; } }
+        public static string WebLinkCad { get { return DKIWebCAD; } }
+        public static string WebLinkSpareParts { get { return DKIWebSpareParts; } }
     }
 }

@@ -63,8 +63,38 @@ namespace GalriVia
         public static bool IsLengthUnit(string unit) { return UnitLengthCheck(unit); }
         public static bool IsUnitLength(string unit) { return UnitLengthCheck(unit); }
         public static string[] GetAngleUnitList() { return GetUnitAngleList(); }
+        // Length conversions under the other version's names its callers in 004 use: a drawing
+        // position (4 px per mm) shown in a unit (the status bar's coordinates, _c95_.6.cs), and
+        // millimetres from and to a unit (the pipe list spacing, DistributePipeLists.cs, which
+        // itself multiplies and divides by the 4 px per mm).
+        public static double PixelTo(double value, FTUnitLength unit) { return UnitLengthFromPX(value, unit); }
+        public static double FromInternal(double value_mm, FTUnitLength unit) { return UnitLengthFromMM(value_mm, unit); }
+        public static double ToInternal(double value, FTUnitLength unit) { return UnitLengthToMM(value, unit); }
         /// <summary>The key lists sort numeric texts by: the digits of the text (StringToDigits).</summary>
         public static string ToNumericSortKey(string text) { return StringToDigits(text); }
+
+        /// <summary>
+        /// Replaces every find character that stands between two quote characters by replace,
+        /// leaving the quotes and everything outside them as they are; null gives null. The parts
+        /// list import (004 MainFrame.24.cs) uses it on a CSV line, (line, '"', ',', '\r'), so that
+        /// splitting at ',' no longer cuts quoted fields, and turns '\r' back into ',' afterwards:
+        /// a,"b,c",d gives a,"b\rc",d.
+        /// </summary>
+        public static string _f4187_(string text, char quote, char find, char replace)
+        {
+            if (text == null)
+                return null;
+            char[] chars = text.ToCharArray();
+            bool quoted = false;
+            for (int i = 0; i < chars.Length; i++)
+            {
+                if (chars[i] == quote)
+                    quoted = !quoted;
+                else if (quoted && chars[i] == find)
+                    chars[i] = replace;
+            }
+            return new string(chars);
+        }
 
         /// <summary>
         /// Only the digit characters of a text, in their order ("A12-3" gives "123"); null gives

@@ -15,6 +15,8 @@ namespace GalriVia
         // conditions under these names.
         public _c1ec_ AddClass(string ident, _c1ec_ father, int version, bool create) { return GetClass(ident, father, version, create); }
         public List<KBHint> Conditions { get { return Hints; } }
+        /// <summary>All classes of the knowledge base (the start registers their help aliases).</summary>
+        public _c1ec_[] _f3e30_ { get { return AllClasses; } }
 
         /// <summary>
         /// Description of an element's fields as a project file lists them
@@ -40,6 +42,29 @@ namespace GalriVia
             /// <summary>The picture a class maps a model's picture to (the class found by the picture's alias).</summary>
             public string _f3d27_ { get { return Picture; } set { Picture = value; } }
             public List<_c1ec_> classes { get { return Children ?? new List<_c1ec_>(); } }
+            /// <summary>
+            /// The class's ident and its help topic, as the start registers help aliases
+            /// (004 MainFrame.6.cs RegisterHelpAnchorAliases: the ident becomes an alias of the
+            /// help anchor the class names, if that anchor is known). The help topic is the
+            /// class's "help-id" attribute, which the knowledge-base reader keeps in
+            /// help_resource_id (XMLInOut.19.cs).
+            /// </summary>
+            public string _f1fc3_ { get { return ident; } }
+            public string _f3d2b_ { get { return help_resource_id; } }
+
+            /// <summary>
+            /// The parameter units under the names 004's virtual meter dialog uses
+            /// (VirtualMeterDialog.cs: the measuring interval, stored in seconds): _c1f7_ is the
+            /// family of ParameterUnit and _c1f9_ its time unit, Quantity02Unit, the unit that reads
+            /// unit texts with FTConvert._f40af_ as the dialog itself does beside it.
+            /// </summary>
+            public static class _c1f7_
+            {
+                public class _c1f9_ : ParameterUnit.Quantity02Unit
+                {
+                    public _c1f9_(string unit_str) : base(unit_str) { }
+                }
+            }
 
             // Class properties the knowledge-base reader (XMLInOut.19.cs) sets.
             public string Label;

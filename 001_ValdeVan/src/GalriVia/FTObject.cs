@@ -43,7 +43,9 @@ namespace GalriVia
             // 004 _c95_.8.cs makes its dimensions as _e16c_ (FTCircuits.cs updates their values).
             Dimension = _e16c_,
             // 004 _c95_.4.cs treats a partner of this kind as no real object, as FTCircuit.8.cs skips type 0 in its snap.
-            Unknown = NA
+            Unknown = NA,
+            // The CAD shapes FTCircuit.cs sorts into CADRectangles/CADEllipses/CADPolylines; a junction is a tri connector.
+            Rectangle = _e167_, Polyline = _e168_, Ellipse = _e169_, Junction = _e164_
         };
 
         public enum _c2f4_ {
@@ -67,7 +69,9 @@ namespace GalriVia
             Unknown,
             // the fluidic domain (pneumatic or hydraulic), FTComponent.25.cs
             _e1a9_,
-            Unspecified = NA
+            Unspecified = NA,
+            // 004's "any domain" tests (_c95_.5.cs, FTView.cs).
+            _fe06_ = NA, _e19d_ = NA
         };
 
         public bool IsWire

@@ -76,5 +76,33 @@ namespace GalriVia
         }
 
         public FTConnector FindConnector(long id) { return FindConnector(id, out FTCircuit circ); }
+
+        // Another version's names for members of this project, as 004's main window, project
+        // view and dialogs use them.
+
+        /// <summary>The project's tree: its root node (the project's name is its text), holding the folders and pages.</summary>
+        public FTTreeNode Tree { get { return _f4377_; } set { _f4377_ = value; } }
+        public FTTreeNode RootFolder { get { return _f4377_; } }
+        public FTTreeNode RootNode { get { return _f4377_; } }
+        public FTTreeNode _root { get { return _f4377_; } }
+        public FTTreeNode _top_node { get { return _f4377_; } }
+        /// <summary>The project file's full path.</summary>
+        public string FullPath { get { return file_name; } }
+        /// <summary>Whether the page belongs to this project.</summary>
+        public bool Contains(FTCircuit circ) { return _f2e71_(circ); }
+        /// <summary>All pages of the project, in tree order.</summary>
+        public System.Collections.Generic.List<FTCircuit> GetCircuitList() { return new System.Collections.Generic.List<FTCircuit>(_f43b0_()); }
+        /// <summary>The page with the ID, or null.</summary>
+        public FTCircuit get_circuit_by_id(long id) { return _f43b5_(id); }
+        /// <summary>The tree node with the ID, or null.</summary>
+        public FTTreeNode FindTreeNode(long id) { return _f4330_(id); }
+        /// <summary>A page with copies of the global components the given components refer to (for the clipboard), or null.</summary>
+        public FTCircuit CopyComponentsAcrossCircuits(FTCircuit ref_circ, FTCircuit._c162_<FTComponent> components) { return _f43c0_(ref_circ, components); }
+        /// <summary>The cable bundle with the designation and its page.</summary>
+        public FTComponent FindCableBundle(string designation, out FTCircuit circ) { return _f2027_(designation, out circ); }
+        /// <summary>The global terminal strip with the designation and its page (the callers pass a terminal's parent strip).</summary>
+        public FTComponent FindGlobalComponent(string designation, out FTCircuit circ) { return _f2026_(designation, out circ); }
+        /// <summary>The component attribute with the ID, its object and its page.</summary>
+        public FTComponent.ComponentAttribute FindComponentAttribute(long id, out FTObject obj, out FTCircuit circ) { return _f15a0_(id, out obj, out circ); }
     }
 }

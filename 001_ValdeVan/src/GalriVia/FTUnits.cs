@@ -2,7 +2,18 @@ namespace GalriVia
 {
     // The physical units FTConvert reads, writes and converts; each unit is stored by its
     // short text (GetUnit...Str), never by number. The _e..._ members are the names some callers use for the same units.
-    public enum FTUnitLength { Unit_mm, Unit_cm, Unit_dm, Unit_m, Unit_in, Unit_ft, Unit_Modul, Inch = Unit_in, Unit_inch = Unit_in }
+    // FTUnitLength's other names, as 004's callers use them (all on the start's path):
+    //  - Unit_none: the grid unit's default (MainFrame.35.cs), converted there exactly like
+    //    millimetres (value / 25.4 inch), and FTConvert reads every unit it does not know as mm;
+    //  - in "imperial ? X : Y" where the module unit "M" cannot be shown as a text unit, the
+    //    imperial choice Unit_Inch / Unit_wlength / Unit_nmm is inch, the metric choice
+    //    Unit_Millimeters / Unit_Module is millimetres (_c95_.4/.12.cs, _caa_.3.cs).
+    public enum FTUnitLength
+    {
+        Unit_mm, Unit_cm, Unit_dm, Unit_m, Unit_in, Unit_ft, Unit_Modul,
+        Inch = Unit_in, Unit_inch = Unit_in, Unit_Inch = Unit_in, Unit_wlength = Unit_in, Unit_nmm = Unit_in,
+        Unit_none = Unit_mm, Unit_Millimeters = Unit_mm, Unit_Module = Unit_mm
+    }
     public enum FTUnitTime { Unit_s, Unit_ms, Unit_min, Unit_h }
     public enum FTUnitArea { Unit_mm2, Unit_cm2, Unit_in2, _ef3_ = Unit_cm2, _ef4_ = Unit_in2 }
     public enum FTUnitVolume { Unit_l, Unit_cm3, Unit_dm3, Unit_US_gal, Unit_UK_gal, Unit_in3, Unit_ft3, _ef5_ = Unit_l, _ef8_ = Unit_US_gal, _ef9_ = Unit_UK_gal, _efa_ = Unit_in3, _efb_ = Unit_ft3 }

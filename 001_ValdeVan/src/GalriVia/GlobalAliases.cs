@@ -43,7 +43,6 @@ global using _f34af_ = GalriVia.FTUnitSlewRate;
 global using _f34b0_ = GalriVia.FTUnitElectricEnergy;
 global using _f2c02_ = GalriVia.IntersectionResult;
 global using CalculateIntersectionPointsReturnValue = GalriVia.IntersectionResult;
-global using LabelBinding = GalriVia.ControllerAxisParameters;
 global using _c19a_ = GalriVia.FTMatrix;
 global using SnapMode = GalriVia.FTCircuit._f2dc9_;
 global using GuidesMode = GalriVia.FTCircuit._f2dc9_;

@@ -41,6 +41,10 @@ namespace GalriVia
 		public bool _f3480_ { get { return HDescDescending; } }
 		public bool _f3481_ { get { return VDescDescending; } }
 		public static string _f347c_(string[] descriptions) { return DetectModeName(descriptions); }
+		/// <summary>The counting mode of existing divider labels (the page settings dialog, the page splitters).</summary>
+		public static DividerCountMode _f2606_(string[] strings) { return DetectMode(strings); }
+		/// <summary>count equally spaced divider positions over length (count = fields + 1).</summary>
+		public static double[] _f3484_(int count, double length) { return MakeScale(count, length); }
 
 		public bool skipLettersIAndO;
 		public static string GetModeName(DividerCountMode mode)

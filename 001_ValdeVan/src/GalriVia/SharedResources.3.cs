@@ -85,8 +85,9 @@ namespace GalriVia
         public static System.Globalization.CultureInfo culture_info { get { return CultureInfo; } }
         public static System.Globalization.CultureInfo MyCultureInfo { get { return CultureInfo; } }
 
-        /// <summary>The program's icon for its windows; set by the start, null before.</summary>
-        public static System.Drawing.Icon AppIcon = null;
+        /// <summary>The program's icon for its windows: the one the start stores in _f33a3_, null before.</summary>
+        public static System.Drawing.Icon AppIcon { get { return _f33a3_; } set { _f33a3_ = value; } }
+        public static System.Drawing.Icon app_icon { get { return _f33a3_; } set { _f33a3_ = value; } }
 
         /// <summary>The folder of the html help and documents (_f341c_).</summary>
         public static string HtmlDirectory { get { return _f341c_; } }
@@ -129,5 +130,53 @@ namespace GalriVia
 
         /// <summary>The folder of the native libraries, the licence library among them: the bin folder (_fa26_).</summary>
         public static string LicenseDllPath { get { return _fa26_; } }
+
+        /// <summary>
+        /// Session flag of the start's licence search (004 MainFrame.5/6.cs): set once the full
+        /// search for a licence has run or the licence information file has been written, so
+        /// both happen at most once; the technology dialog then hides its licence diagnosis
+        /// button. A plain state flag that 004 sets; it answers no licence question.
+        /// </summary>
+        public static bool _f341f_;
+
+        // Another version's names for members SharedResources has, as 004's windows use them.
+
+        /// <summary>The user's per-program folder (application data + product folder: the menu and window layout files).</summary>
+        public static string UserFluidDrawAppDataFolder { get { return _f33f4_; } }
+        /// <summary>The installation folder (inst_path).</summary>
+        public static string InstallDir { get { return inst_path; } }
+        /// <summary>The text translated into the language (TranslateText).</summary>
+        public static string TransLang(string text, string lang) { return TranslateText(text, lang); }
+        /// <summary>The lock XML reads are serialised on (_f334c_).</summary>
+        public static object xmldoc_lock { get { return _f334c_; } }
+        /// <summary>The debug log (_f3474_, which writes nothing in this program).</summary>
+        public static void DebugOutput(string text, bool delete_file) { _f3474_(text, delete_file); }
+        /// <summary>
+        /// The imperial (English) region: the status bar shows a module length in inches then,
+        /// as the tooltips choose by _f346e_ for the same case (004 _c95_.4/.6.cs).
+        /// </summary>
+        public static bool IsEnglishVersion { get { return _f346e_; } }
+
+        // Edition questions under other names: the feature table _f3369_, as IsLaunchedFrom.
+        public enum Component : long { FluidDrawV6 = _f3363_.FluidDrawV6 }
+        public static bool IsComponentInstalled(Component c) { return _f3369_((_f3363_)(long)c); }
+        public enum FTVersion : long { FluidDrawV6 = _f3363_.FluidDrawV6 }
+        public static bool FinalVersion(FTVersion v) { return _f3369_((_f3363_)(long)v); }
+        public enum UserProgram : long { FluidDrawV7 = _f3363_.FluidDrawV7 }
+        public static bool IsUserProgram(UserProgram p) { return _f3369_((_f3363_)(long)p); }
+        public enum FeatureId : long { FluidDrawV6 = _f3363_.FluidDrawV6 }
+        public static bool IsFeatureEnabled(FeatureId f) { return _f3369_((_f3363_)(long)f); }
+        public enum FeatureIDs : long { CustomLanguages = _f3363_.CustomLanguages }
+        public static bool Have(FeatureIDs f) { return _f3369_((_f3363_)(long)f); }
+
+        // Licence questions under other names ("check licences", "usage right", "activation
+        // enabled"): like checkLicense and GetLic they ask the licence runtime first (_f336c_),
+        // so with the runtime unset or refusing the answer is "not licensed".
+        public enum EnumModules : long { FluidDrawV7 = _f3363_.FluidDrawV7 }
+        public static bool check_licences(EnumModules m) { return _f336c_((_f3363_)(long)m); }
+        public enum UsageRight : long { FixedPosNumbers = _f3363_.FixedPosNumbers }
+        public static bool CheckUsageRight(UsageRight r) { return _f336c_((_f3363_)(long)r); }
+        public enum Product : long { FluidDrawV7 = _f3363_.FluidDrawV7 }
+        public static bool _IsActEnabled(Product p) { return _f336c_((_f3363_)(long)p); }
     }
 }

@@ -163,7 +163,7 @@ namespace BrowserWindow
 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ChromiumWnd));
+            System.ComponentModel.ComponentResourceManager resources = new ValdeVan.Common.Controls.BlankImageComponentResourceManager(typeof(ChromiumWnd));
             this.DrawPanel = new System.Windows.Forms.Panel();
             this.DidaTreeViewPanel = new System.Windows.Forms.Panel();
             this.Splitter = new System.Windows.Forms.Splitter();

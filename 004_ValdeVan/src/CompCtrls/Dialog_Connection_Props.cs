@@ -388,7 +388,7 @@ namespace CompCtrls
 
 		private void InitializeComponent()
 		{
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Dialog_Connection_Props));
+			System.ComponentModel.ComponentResourceManager resources = new ValdeVan.Common.Controls.BlankImageComponentResourceManager(typeof(Dialog_Connection_Props));
 			this.buttonHelp = new System.Windows.Forms.Button();
 			this.ButtonApply = new System.Windows.Forms.Button();
 			this.ButtonCancel = new System.Windows.Forms.Button();

@@ -497,7 +497,7 @@ namespace CompCtrls {
 		/// Required method for Designer support.
 		/// </summary>
 		private void InitializeComponent() {
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(DimensionPropsDialog));
+			System.ComponentModel.ComponentResourceManager resources = new ValdeVan.Common.Controls.BlankImageComponentResourceManager(typeof(DimensionPropsDialog));
 			this.buttonHelp = new System.Windows.Forms.Button();
 			this.ButtonApply = new System.Windows.Forms.Button();
 			this.ButtonCancel = new System.Windows.Forms.Button();

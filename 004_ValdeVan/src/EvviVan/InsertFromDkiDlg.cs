@@ -835,7 +835,7 @@ namespace FluidTools
 
                 if (options._f22fe_ && search_attribs.ContainsKey(FTConst._f3ff0_))
                 {
-                    qm = Math.Min(qm, MatchQuality(GalriVia._c239_.Price(dbs._f49ae_, SharedResources._f343d_("~DKIOnRequest", options._f22fb_, false)), null, search_list[0], fuzzy));
+                    qm = Math.Min(qm, MatchQuality(GalriVia.NumberText.Price(dbs._f49ae_, SharedResources._f343d_("~DKIOnRequest", options._f22fb_, false)), null, search_list[0], fuzzy));
                 }
 
                 if (search_attribs.ContainsKey(FTConst._f3fcb_))
@@ -1297,7 +1297,7 @@ namespace FluidTools
                         }
                         else if (attrib == FTConst._f3ff0_)
                         {
-                            row_cell.Value = GalriVia._c239_.Price(dbs._f49ae_, SharedResources._f343d_("~DKIOnRequest", options._f22fb_, false));
+                            row_cell.Value = GalriVia.NumberText.Price(dbs._f49ae_, SharedResources._f343d_("~DKIOnRequest", options._f22fb_, false));
                             continue;
                         }
                         else if (attrib == FTConst._f3fcb_)

@@ -10,7 +10,7 @@ using System.Windows.Forms;
 namespace FluidTools
 {
 	// 20250605 - specialized TreeView class to enhance the display of the project tree.
-	public class ProjectTreeView : TreeView, IEnumerable
+	public partial class ProjectTreeView : TreeView, IEnumerable
 	{
 		protected override void WndProc(ref Message m)
 		{
@@ -1514,7 +1514,7 @@ namespace FluidTools
 
 
 		// 20250528 - specialized tree item class to hold FTObject specific info while keeping the tree self referencing clean...
-		public class TreeItem
+		public partial class TreeItem
 		{
 			public long ID;
 			public GalriVia.FTObject.ObjectType object_type; // 20250607 - object type, used for the icon

@@ -354,7 +354,7 @@ namespace FluidTools
                 cable.GraphProps.rotation = rotation;
                 // The box is 2 units wider and 4 units taller than the line, centred on c.
                 cable.GraphProps.origin = new PointD(c.X - width / 2 - 1, c.Y - 2);
-                cable.GraphProps.extent = new GalriVia._s22_(width + 2, 4);
+                cable.GraphProps.extent = new GalriVia.SizeD(width + 2, 4);
                 _fdac_._f2efc_(ParentWnd._f1456_(_fdac_));
 
                 if (!_fdac_.DrawingLayers._f2e4b_)
@@ -508,7 +508,7 @@ namespace FluidTools
 
             if (_fe17_ != null && _fe17_._f3999_)
             {
-                List<GalriVia._c261_> links = _fe17_.GraphProps.text_box._f3689_._f43ca_;
+                List<GalriVia.TextLink> links = _fe17_.GraphProps.text_box._f3689_._f43ca_;
                 if (links != null)
                 {
                     foreach (var ele in links)

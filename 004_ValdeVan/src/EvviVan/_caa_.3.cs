@@ -80,7 +80,7 @@ namespace FluidTools
 					// whatever its place in the template.
 					layer2.reference_x = layer2.reference_y = 0;
 					GalriVia.RectangleD extent = layer2.GetRealExtent();
-					temp.GraphProps.extent = new GalriVia._s22_(extent.Width, extent.Height);
+					temp.GraphProps.extent = new GalriVia.SizeD(extent.Width, extent.Height);
 					dict.Add(layer.name, temp);
 
 					// Body layers are matched by pin count, so with 4 pins only names starting

@@ -317,7 +317,7 @@ namespace FTControls
         #region Windows Form Designer generated code
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(PageSplitter));
+            System.ComponentModel.ComponentResourceManager resources = new ValdeVan.Common.Controls.BlankImageComponentResourceManager(typeof(PageSplitter));
             this.viewport = new PageSplitterViewport();
             this.panelSource = new System.Windows.Forms.Panel();
             this.panel = new System.Windows.Forms.ToolStrip();

@@ -143,7 +143,7 @@ namespace FT_FunctionDiagram
 
 		private void InitializeComponent()
 		{
-			ComponentResourceManager resources = new ComponentResourceManager(typeof(SignalLinkDialog));
+			ComponentResourceManager resources = new ValdeVan.Common.Controls.BlankImageComponentResourceManager(typeof(SignalLinkDialog));
 			this.buttonOk = new Button();
 			this.buttonCancel = new Button();
 			this.buttonHelp = new Button();

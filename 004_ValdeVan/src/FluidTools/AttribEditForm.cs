@@ -551,7 +551,6 @@ namespace FluidTools
 		}
 
 
-		private bool _f240_;
 	}
 
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using GalriVia;
+using _c23_ = CompCtrls.DemoRestrictionsForm;
 
 namespace FluidTools
 {

@@ -126,9 +126,9 @@ namespace FluidTools
             connector.layer = comp.GraphProps.Layers[0];
             GalriVia.FTConnector tconn = connector;
             tconn.GraphProps._f3a8a_ = new GalriVia.PointD(0.0, 0.0);
-            tconn.GraphProps.extent = new GalriVia._s22_(10.0, 10.0);
+            tconn.GraphProps.extent = new GalriVia.SizeD(10.0, 10.0);
             comp.GraphProps.origin = new GalriVia.PointD(x, y);
-            comp.GraphProps.extent = new GalriVia._s22_(12.0, 12.0);
+            comp.GraphProps.extent = new GalriVia.SizeD(12.0, 12.0);
             _fdac_.Components.Add(comp);
             return comp;
         }

@@ -9,6 +9,8 @@ using ValdeVan.FluidTools.Properties;
 using static GalriVia.FTComponent;
 using GalriVia.UserControls;
 using GalriVia.FluidLib;
+using ScanData = FluidTools.MainFrame._sc_;
+using FormOptions = FluidTools.MainFrame._cfa_;
 
 namespace FluidTools
 {

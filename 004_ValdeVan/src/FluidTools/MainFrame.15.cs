@@ -29,7 +29,7 @@ namespace FluidTools
 			double x = 40;
 			double y = 40;
 			
-			GalriVia._s22_ size = circ._f26b1_._f34bb_();
+			GalriVia.SizeD size = circ._f26b1_._f34bb_();
 			
 			// The usable sheet width is the page width minus three 40-unit margins. On a 1000-wide
 			// page each slice spans at most 880 units.

@@ -745,7 +745,7 @@ namespace FluidTools
 					}
 				}
 
-				_f1e67_ = new _c111_(this, exp_prj, single_print_circ, _f1aca_ != null && _f1aca_._fdac_ != null ? _f1aca_._fdd4_ : -1, _fc81_);
+				_f1e67_ = new PageSetupDialog(this, exp_prj, single_print_circ, _f1aca_ != null && _f1aca_._fdac_ != null ? _f1aca_._fdd4_ : -1, _fc81_);
 				_f1e67_.Document = _f21da_;
 
 				System.Drawing.Printing.PaperSize def_size = _f21da_.DefaultPageSettings.PaperSize;
@@ -980,7 +980,7 @@ namespace FluidTools
 		public bool _f1a9b_;
 		public bool _f1a9c_;
 		private bool _f1aea_;
-		private _c111_ _f1e67_;
+		private PageSetupDialog _f1e67_;
 		private CancellationToken _f1e70_;
 		private int _f1e73_;
 	}

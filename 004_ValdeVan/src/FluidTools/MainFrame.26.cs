@@ -209,7 +209,7 @@ namespace FluidTools
                         // Fixed buffer of 256 reference slots passed to the importer.
                         GalriVia.FTCircuit._c165_[] references = new GalriVia.FTCircuit._c165_[256];
                         GalriVia._c231_._s42_ import_info;
-                        GalriVia._s28_ import_header;
+                        GalriVia.PageSettings import_header;
                         GalriVia.FTCircuit._c176_ import_options;
                         nc = GalriVia._c231_._f3f0c_(tempFileName, GetBitmapFromFile, references, out import_info, out import_header, out import_options, color_def);
                     }

@@ -49,7 +49,7 @@ using Options = GalriVia.Options;
 
 namespace FluidTools {
 	public partial class MainFrame : Form {
-		public struct _sc_ {
+		public partial struct _sc_ {
 			public string part_nr;
 			public string _f1f25_;
 			public string sym_name;

@@ -68,7 +68,7 @@ namespace FluidTools
                         }
                         else
                         {
-                            _cd6_ frm = new _cd6_(parts.ToArray(), project_key, _f1aa9_);
+                            FormDkiSelect frm = new FormDkiSelect(parts.ToArray(), project_key, _f1aa9_);
                             if (frm.ShowDialog() == DialogResult.OK)
                             {
                                 parts = frm.SelectedItems;

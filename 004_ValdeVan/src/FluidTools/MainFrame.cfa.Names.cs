@@ -166,3 +166,30 @@ namespace FluidTools
 		}
 	}
 }
+namespace FluidTools
+{
+	public partial class MainFrame
+	{
+		/// <summary>
+		/// The part selection dialog (FormDkiSelect, opened with the main window's options) reads and writes its window
+		/// geometry under these names: the insert box settings.
+		/// </summary>
+		public partial class _cfa_
+		{
+			public bool WindowMaximized { get { return _f232b_; } set { _f232b_ = value; } }
+			public bool WindowMinimized { get { return _f232c_; } set { _f232c_ = value; } }
+			public System.Drawing.Point WindowLocation { get { return _f2329_; } set { _f2329_ = value; } }
+			public System.Drawing.Size WindowSize { get { return _f232a_; } set { _f232a_ = value; } }
+		}
+
+		/// <summary>
+		/// The part selection dialog's names for a part's alternatives, its further attributes and its database key.
+		/// </summary>
+		public partial struct _sc_
+		{
+			public List<_sc_> cluster_items { get { return _f1f27_; } set { _f1f27_ = value; } }
+			public List<GalriVia.FTComponent.ComponentAttribute> additional_attribs { get { return _f1f2e_; } set { _f1f2e_ = value; } }
+			public string db_name { get { return _f1c96_; } set { _f1c96_ = value; } }
+		}
+	}
+}

@@ -8,13 +8,14 @@ using System.Drawing.Printing;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using GalriVia;
+using PageSettings = System.Drawing.Printing.PageSettings;
 
 namespace FluidTools
 {
 	/// <summary>
 	/// FluidDraw page setup and printing.
 	/// </summary>
-	public class PageSetupDialog : Form
+	public partial class PageSetupDialog : Form
 	{
 		#region Members
 

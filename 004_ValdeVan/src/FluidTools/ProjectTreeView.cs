@@ -9,7 +9,7 @@ using System.Linq;
 namespace FluidTools
 {
   // Nodes Generator for MenuTree
-  public class ProjectTreeView : TreeView, System.Collections.IEnumerable
+  public partial class TreeViewEx2 : TreeView, System.Collections.IEnumerable
   {
     private ImageList _symbol_list;
 

@@ -1456,7 +1456,7 @@ namespace FluidTools
                                             {
                                                 if (!TitleHatching.Indeterminate)
                                                 {
-                                                    GalriVia._c230_ h_val = TitleHatching.Value ? HatchingCtrl.Value : null;
+                                                    GalriVia.HatchingParameters h_val = TitleHatching.Value ? HatchingCtrl.Value : null;
                                                     if (!HatchingCtrl.Indeterminate || h_val == null)
                                                     {
                                                         bool s0_val = (comp.GraphProps.Layers != null && comp.GraphProps.Layers.Length > 0 &&
@@ -1501,7 +1501,7 @@ namespace FluidTools
                                             comp.GraphProps.rotation = 0.0d;
                                             comp.GraphProps._f248_ = 1.0d;
                                             comp.GraphProps._f247_ = 1.0d;
-                                            comp.GraphProps.extent = new GalriVia._s22_(2.0d * gfx[0].r1, 2.0d * gfx[0]._f36d3_);
+                                            comp.GraphProps.extent = new GalriVia.SizeD(2.0d * gfx[0].r1, 2.0d * gfx[0]._f36d3_);
                                             gfx[0].x1 = 0.0d;
                                             gfx[0].y1 = 0.0d;
                                             comp.GraphProps.Layers[0]._f3679_();
@@ -1513,7 +1513,7 @@ namespace FluidTools
                                             comp.GraphProps.rotation = saved_rotation;
                                             comp.GraphProps._f247_ = saved_scale_x;
                                             comp.GraphProps._f248_ = saved_scale_y;
-                                            comp.GraphProps.extent = new GalriVia._s22_(real_extent.Width, real_extent.Height);
+                                            comp.GraphProps.extent = new GalriVia.SizeD(real_extent.Width, real_extent.Height);
                                             if (comp.GroupParent != null)
                                             {
                                                 comp._f399d_()._f39ac_();

@@ -5,7 +5,6 @@ using LineCtrls;
 using System.Drawing.Drawing2D;
 using Microsoft.Win32;
 using FluidTools.Properties;
-using static GalriVia.Clean;
 
 namespace FluidTools {
     /// <summary>

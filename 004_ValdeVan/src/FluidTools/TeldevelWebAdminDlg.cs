@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Diagnostics;
 using GalriVia;
+using OS = GalriVia.OS;
 
 namespace FluidTools
 {

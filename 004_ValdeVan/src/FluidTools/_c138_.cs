@@ -682,7 +682,7 @@ namespace FluidTools
                                 out hack,
                                 null, null, null, main_window._f1aa9_._f2355_, null,
                                 new _c3b5_());
-                            c2._f2fe4_(graphics, -1L, new GalriVia._s22_(0, 0),
+                            c2._f2fe4_(graphics, -1L, new GalriVia.SizeD(0, 0),
                                 1.0, false, true, (BackgroundWorker)null);
                         }
                     }

@@ -687,7 +687,7 @@ namespace FluidTools
             else
             {
                int parsed;
-               GalriVia._c23b_.Verify(int.TryParse(Regex.Replace(this.comboBoxPosition.Text, "^(?<a>\\d*).*?$", "${a}"), out parsed));
+               GalriVia.DebugHelper.Verify(int.TryParse(Regex.Replace(this.comboBoxPosition.Text, "^(?<a>\\d*).*?$", "${a}"), out parsed));
                result = parsed;
             }
          }

@@ -289,7 +289,7 @@ namespace FluidTools
 
 		} 
 		//------------------------------------------------------------------- 
-		public GalriVia.PointD _fe7c_(GalriVia._s22_ Delta)
+		public GalriVia.PointD _fe7c_(GalriVia.SizeD Delta)
 		{
 			_fe60_ = new GalriVia.PointD(-_fe60_.X - Delta.Width, -_fe60_.Y - Delta.Height);
             
@@ -377,7 +377,7 @@ namespace FluidTools
                         Rectangle text_rect = comp.GraphProps._f3650_(0, 0, 1);
 
                         _f10bd_.Location = new PointD(text_rect.Location.X * zoom + _fe60_.X, text_rect.Location.Y * zoom + _fe60_.Y)._f3327_();
-                        _f10bd_.Size = new GalriVia._s22_(text_rect.Size.Width * zoom, text_rect.Height * zoom)._f3327_();
+                        _f10bd_.Size = new GalriVia.SizeD(text_rect.Size.Width * zoom, text_rect.Height * zoom)._f3327_();
 
                         _f10bc_.Font = SharedResources.GetFont(null, comp.GraphProps.text_box.font_name, comp.GraphProps.text_box.height * zoom, comp.GraphProps.text_box._f242_);
                         _f10bc_.Focus();

@@ -1048,7 +1048,7 @@ namespace FluidTools
                             }
                             if (con.GraphProps._f352d_(FTConnector._c1cc_._f3522_.AnimatedHighlighted))
                             {
-                              RectangleD animRect = new RectangleD(con.Center, new GalriVia._s22_(0.0, 0.0));
+                              RectangleD animRect = new RectangleD(con.Center, new GalriVia.SizeD(0.0, 0.0));
                               animRect.Inflate(con.GraphProps.extent.Width / 2.0, con.GraphProps.extent.Height / 2.0);
                               animRect.X *= zoom_;
                               animRect.Y *= zoom_;
@@ -1126,7 +1126,7 @@ namespace FluidTools
                                     if (blackBackground && FTCompare._f4085_(lineColor, Color.Black))
                                       lineColor = Color.White;
                                     Pen linePen = SharedResources.GetPen(zoom_, lineColor, zoom_ * cur_thickness, lineStyle);
-                                    line.Draw(graphics, linePen, new GalriVia._s22_(con.Origin.X + 5.0, con.Origin.Y + 5.0), 1.0, 1.0, zoom_, colorFactor2, new SizeF((PointF)location), (object)line == (object)this.highlighted_line ? (this.highlighted_segment2 > 0 ? this.highlighted_segment2 : this.highlighted_segment) : -1, selection, LineInconsistence.ContainsKey(line.ID), ObjectIdIdList.ContainsKey(line.ID), false, debugPoints1, debugPoints2, debugPoints3, debugPoints4, finished[0] ? drawn_connectors : null);
+                                    line.Draw(graphics, linePen, new GalriVia.SizeD(con.Origin.X + 5.0, con.Origin.Y + 5.0), 1.0, 1.0, zoom_, colorFactor2, new SizeF((PointF)location), (object)line == (object)this.highlighted_line ? (this.highlighted_segment2 > 0 ? this.highlighted_segment2 : this.highlighted_segment) : -1, selection, LineInconsistence.ContainsKey(line.ID), ObjectIdIdList.ContainsKey(line.ID), false, debugPoints1, debugPoints2, debugPoints3, debugPoints4, finished[0] ? drawn_connectors : null);
                                     // The whole line is drawn once as soon as any one segment
                                     // touches the clip.
                                     break;
@@ -1423,7 +1423,7 @@ namespace FluidTools
                               pt4_ = new PointF((float)(draw_point4.X * zoom_ + location.X), (float)(draw_point4.Y * zoom_ + location.Y));
                             PointD pt4 = new PointD(pt4_);
                             double radius = FTCompare._f4091_(pt1, pt4);
-                            RectangleD ellipse = new RectangleD(new PointD(pt1.X - radius, pt1.Y - radius), new GalriVia._s22_(2.0 * radius, 2.0 * radius));
+                            RectangleD ellipse = new RectangleD(new PointD(pt1.X - radius, pt1.Y - radius), new GalriVia.SizeD(2.0 * radius, 2.0 * radius));
                             if (ellipse.Height > 0.0 && ellipse.Width > 0.0)
                             {
                               double start_angle = Math.Atan2(pt2.Y - pt1.Y, pt2.X - pt1.X) / Math.PI * 180.0;
@@ -1617,7 +1617,7 @@ namespace FluidTools
                                   linePen = SharedResources.GetPen(zoom_, line.GraphProps.color, zoom_ * line.GraphProps.thickness, line.GraphProps.style);
                                 // Resize previews draw lines with no highlight, selection or debug
                                 // data.
-                                line.Draw(graphics, linePen, new GalriVia._s22_(conn.Origin.X + 5.0, conn.Origin.Y + 5.0), 1.0, 1.0, zoom_, colorFactor2, new SizeF((PointF)location), -1, null, false, false, false, null, null, null, null, null);
+                                line.Draw(graphics, linePen, new GalriVia.SizeD(conn.Origin.X + 5.0, conn.Origin.Y + 5.0), 1.0, 1.0, zoom_, colorFactor2, new SizeF((PointF)location), -1, null, false, false, false, null, null, null, null, null);
                                 break;
                               }
                             }
@@ -1637,9 +1637,9 @@ namespace FluidTools
                 this.global_drawing_cache.Clear(true);
                 if (this.horizontalGuides.Count > 0 || this.verticalGuides.Count > 0)
                 {
-                  foreach (GalriVia._s20_ guide in this.horizontalGuides)
+                  foreach (GalriVia.SegmentD guide in this.horizontalGuides)
                     this.global_drawing_cache.AddLine(SharedResources.GetPen(Color.Red, LineStyle.STY_DASH), (double)(int)(guide.p1.X * zoom_ + (double)location.X), (double)(int)(guide.p1.Y * zoom_ + (double)location.Y), (double)(int)(guide.p2.X * zoom_ + (double)location.X), (double)(int)(guide.p2.Y * zoom_ + (double)location.Y));
-                  foreach (GalriVia._s20_ guide in this.verticalGuides)
+                  foreach (GalriVia.SegmentD guide in this.verticalGuides)
                     this.global_drawing_cache.AddLine(SharedResources.GetPen(Color.Red, LineStyle.STY_DASH), (double)(int)(guide.p1.X * zoom_ + (double)location.X), (double)(int)(guide.p1.Y * zoom_ + (double)location.Y), (double)(int)(guide.p2.X * zoom_ + (double)location.X), (double)(int)(guide.p2.Y * zoom_ + (double)location.Y));
                   if (global_drawing_cache != null)
                     global_drawing_cache.Draw(graphics, 0, 0, default(RectangleD));

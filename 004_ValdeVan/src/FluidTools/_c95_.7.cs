@@ -367,7 +367,7 @@ namespace FluidTools
                                                     _ffd2_.Interval = 500;
                                                     // line_points is computed from the hit segment, but
                                                     // the tooltip is still placed at the pointer.
-                                                    GalriVia._s20_ line_points = hl._f354b_(_fe11_);
+                                                    GalriVia.SegmentD line_points = hl._f354b_(_fe11_);
                                                     var pos1 = new Point(x + tt_positon.X, y + 8 + tt_positon.Y);
                                                     var pos2 = pos1;
                                                     _ffd2_.Tag = new object[] { sb.ToString().TrimEnd(new char[] { '_' }), pos1, pos2 };

@@ -475,7 +475,7 @@ namespace FluidTools
 							}
 							else if ( !GalriVia.FTCompare._f4072_( first_layer.Hatching, hatching ) )
 							{
-								hatchingControl.HatchingSettings = new GalriVia._c230_();
+								hatchingControl.HatchingSettings = new GalriVia.HatchingParameters();
 								checkBoxHatching.CheckState = CheckState.Indeterminate;
 							}
 						}
@@ -968,7 +968,7 @@ namespace FluidTools
 			bool objclr_flag = false;
 			Color fill_color = Color.Transparent;
 			bool fillclr_flag = false;
-			GalriVia._c230_ hatching = new GalriVia._c230_();
+			GalriVia.HatchingParameters hatching = new GalriVia.HatchingParameters();
 			bool hatching_set = false;
 
 			bool designation_system_changed = false;
@@ -1316,7 +1316,7 @@ namespace FluidTools
 										double oldrot = c.GraphProps.rotation;
 										double oldscx = c.GraphProps._f247_, oldscy = c.GraphProps._f248_;
 										c.GraphProps.rotation = 0; c.GraphProps._f247_ = c.GraphProps._f248_ = 1;
-										c.GraphProps.extent = new GalriVia._s22_( 2 * shapes[ 0 ].r1, 2 * shapes[ 0 ]._f36d3_ );
+										c.GraphProps.extent = new GalriVia.SizeD( 2 * shapes[ 0 ].r1, 2 * shapes[ 0 ]._f36d3_ );
 										shapes[ 0 ].x1 = shapes[ 0 ].y1 = 0;										
 										c.GraphProps.Layers[ 0 ]._f3679_();
 										GalriVia.RectangleD real_extent = c.GraphProps.GetRealExtent();
@@ -1328,7 +1328,7 @@ namespace FluidTools
 										double diffy = c.GraphProps.origin.Y + c.GraphProps.extent.Height / 2 - real_extent.Top - real_extent.Height / 2;
 										shapes[ 0 ].x1 = diffx; shapes[ 0 ].y1 = diffy;
 										c.GraphProps.rotation = oldrot; c.GraphProps._f247_ = oldscx; c.GraphProps._f248_ = oldscy;
-										c.GraphProps.extent = new GalriVia._s22_( real_extent.Width, real_extent.Height );
+										c.GraphProps.extent = new GalriVia.SizeD( real_extent.Width, real_extent.Height );
 										if( c.GroupParent != null )
 											c._f399d_()._f39ac_();
 									}
@@ -1697,7 +1697,7 @@ namespace FluidTools
 		#region Vom Windows Form Designer generierter Code
 		private void InitializeComponent()
 		{
-			GalriVia._c230_ hatching1 = new GalriVia._c230_();
+			GalriVia.HatchingParameters hatching1 = new GalriVia.HatchingParameters();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager( typeof( _ca4_ ) );
 			this.buttonReset = new System.Windows.Forms.Button();
 			this.labelDegrees = new System.Windows.Forms.Label();

@@ -18,16 +18,16 @@ namespace FluidTools
     private MainFrame mainFrame; // the MainFrame Parent
 
     /// <summary>
-    /// Null when no tab is selected or the selected tab's Tag is not a _c101_.
+    /// Null when no tab is selected or the selected tab's Tag is not a ProjectTreeView.
     /// </summary>
-    private _c101_ CurrentTreeView
+    private ProjectTreeView CurrentTreeView
     {
       get
       {
         try
         {
           if (tabControlProjects.SelectedTab != null && tabControlProjects.SelectedTab.Tag != null)
-            return (_c101_)(tabControlProjects.SelectedTab.Tag);
+            return (ProjectTreeView)(tabControlProjects.SelectedTab.Tag);
         }
         catch { }
         return null;
@@ -63,7 +63,7 @@ namespace FluidTools
       if( GalriVia.SharedResources.dpi_scale>1.05 )
       {
         if( tabControlProjects.ItemSize.Height<GalriVia.SharedResources.dpi_scale*22.0 )
-          tabControlProjects.ItemSize = new GalriVia._s22_(tabControlProjects.ItemSize.Width, tabControlProjects.ItemSize.Height * GalriVia.SharedResources.dpi_scale)._f3327_();
+          tabControlProjects.ItemSize = new GalriVia.SizeD(tabControlProjects.ItemSize.Width, tabControlProjects.ItemSize.Height * GalriVia.SharedResources.dpi_scale)._f3327_();
       }
 
       // Example: at scale 1.5 the preview grows from 128 to 192 pixels.
@@ -93,10 +93,10 @@ namespace FluidTools
       {
         GalriVia.XMLInOut xml_in_out = new GalriVia.XMLInOut(null);
 
-        if( previewToolTip.Tag!=null && previewToolTip.Tag is _c101_._c102_ )
+        if( previewToolTip.Tag!=null && previewToolTip.Tag is ProjectTreeView.TreeItem )
         {
           Bitmap bitmap = null;
-          _c101_._c102_ item = (_c101_._c102_)previewToolTip.Tag;
+          ProjectTreeView.TreeItem item = (ProjectTreeView.TreeItem)previewToolTip.Tag;
           GalriVia.FTProject prj = _f244d_;
           if( prj!=null )
           {
@@ -166,9 +166,9 @@ namespace FluidTools
       {
         if( !GalriVia.Options._c1e9_.ShowObjectBrowserPreviewWindow.Value )
           return;
-        if( tv!=null && node!=null && node.Tag is _c101_._c102_ )
+        if( tv!=null && node!=null && node.Tag is ProjectTreeView.TreeItem )
         {
-          _c101_._c102_ item = (_c101_._c102_)node.Tag;
+          ProjectTreeView.TreeItem item = (ProjectTreeView.TreeItem)node.Tag;
           // Only nodes with a positive ID and none of these four types get a preview. Every other
           // node falls through and hides the tip.
           if( item.ID > 0 && item._f240a_!=GalriVia.FTObject.ObjectType.Connector && 
@@ -220,7 +220,7 @@ namespace FluidTools
     {
       get
       {
-        _c101_ treeView = CurrentTreeView;
+        ProjectTreeView treeView = CurrentTreeView;
         if( treeView!=null && treeView.Nodes!=null && treeView.Nodes.Count>0 && treeView.Nodes[0].Tag is GalriVia.FTProject )
           return (GalriVia.FTProject)treeView.Nodes[0].Tag;
         return null;
@@ -256,9 +256,9 @@ namespace FluidTools
           return null;
        // Projects are compared by reference against each tab's root node.
        foreach( TabPage page in tabControlProjects.TabPages )
-          if( page.Tag is _c101_ )
+          if( page.Tag is ProjectTreeView )
           {
-            _c101_ treeView = (_c101_)page.Tag;
+            ProjectTreeView treeView = (ProjectTreeView)page.Tag;
             if( treeView.Nodes!=null && treeView.Nodes.Count>0 && treeView.Nodes[0].Tag is GalriVia.FTProject && treeView.Nodes[0].Tag==prj )
               return page;
           }
@@ -315,14 +315,14 @@ namespace FluidTools
       {
         TabPage page = GetTabPage( project );
         TabPage newPage = null;
-        _c101_ treeView = null;
+        ProjectTreeView treeView = null;
         if( page == null )
         {
           // Without add_new only an existing tab is refreshed; a project with no tab gets none.
           if( !add_new )
             return;
  	        newPage = new System.Windows.Forms.TabPage();
-          treeView = new FluidTools._c101_();
+          treeView = new FluidTools.ProjectTreeView();
           // The tab's Tag holds its tree view. CurrentTreeView and GetTabPage depend on this.
           newPage.Tag = treeView;
 
@@ -376,7 +376,7 @@ namespace FluidTools
           treeView._f24bd_( imageList1 );
         }
         else
-          treeView = (_c101_)page.Tag;
+          treeView = (ProjectTreeView)page.Tag;
 
         // When the tree update returns true, the browser is shown again in the place the settings
         // record: left panel, right panel, or floating. Otherwise it leaves its panel or is
@@ -453,7 +453,7 @@ namespace FluidTools
         GalriVia.FTTreeNode node = _f244e_;
         if( node!=null && node.text==GalriVia.FTConst._ObjectsToBePlaced )
         {
-          string fileName = ((GalriVia.FTProject)((_c101_)(tabControlProjects.SelectedTab.Tag)).Nodes[0].Tag).file_name;
+          string fileName = ((GalriVia.FTProject)((ProjectTreeView)(tabControlProjects.SelectedTab.Tag)).Nodes[0].Tag).file_name;
           // _f1352_ runs only when _f1360_ returns null for this node.
           if( mainFrame._f14db_._f1360_( node )==null )
             mainFrame._f14db_._f1352_( node, fileName, true, true );
@@ -496,7 +496,7 @@ namespace FluidTools
         // project nodes get the object menu.
         if( node!=null && (node.Tag is GalriVia.FTCircuit || _f244f_!=null) )
           CurrentTreeView.ContextMenuStrip = contextMenuCircuit;
-        else if( node!=null && node.Tag!=null && (node.Tag is _c101_._c102_ || node.Tag is GalriVia.FTProject) )
+        else if( node!=null && node.Tag!=null && (node.Tag is ProjectTreeView.TreeItem || node.Tag is GalriVia.FTProject) )
           CurrentTreeView.ContextMenuStrip = contextMenuObject;
         else
           CurrentTreeView.ContextMenuStrip = contextMenuCircuit;
@@ -642,7 +642,7 @@ namespace FluidTools
           TreeNode node = e.Node;
           if( node!=null && (node.Tag is GalriVia.FTCircuit || _f244f_!=null) )
             CurrentTreeView.ContextMenuStrip = contextMenuCircuit;
-          else if( node!=null && node.Tag!=null && node.Tag is _c101_._c102_ )
+          else if( node!=null && node.Tag!=null && node.Tag is ProjectTreeView.TreeItem )
             CurrentTreeView.ContextMenuStrip = contextMenuObject;
           else
             CurrentTreeView.ContextMenuStrip = contextMenuCircuit;

@@ -1474,7 +1474,7 @@ namespace FunctionDiagramGUI
 
         private void InitializeComponent()
         {
-            ComponentResourceManager resources = new ComponentResourceManager(typeof(_c31c_));
+            ComponentResourceManager resources = new ValdeVan.Common.Controls.BlankImageComponentResourceManager(typeof(_c31c_));
             this.toolStrip = new ToolStrip();
             this.Button_EditMode = new ToolStripButton();
             this.Button_DrawDiagramCurves = new ToolStripButton();

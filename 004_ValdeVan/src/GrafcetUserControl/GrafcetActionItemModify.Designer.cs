@@ -15,7 +15,7 @@ namespace GrafcetUserControl
         /// </summary>
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(GrafcetActionItemModify));
+            System.ComponentModel.ComponentResourceManager resources = new ValdeVan.Common.Controls.BlankImageComponentResourceManager(typeof(GrafcetActionItemModify));
             this.groupBoxType = new System.Windows.Forms.GroupBox();
             this.radioButtonActionAtClearing = new System.Windows.Forms.RadioButton();
             this.pictureBoxActivationAtClearing = new System.Windows.Forms.PictureBox();

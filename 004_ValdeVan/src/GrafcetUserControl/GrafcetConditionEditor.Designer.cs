@@ -33,7 +33,7 @@ namespace GrafcetUserControl
         /// </summary>
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(GrafcetConditionEditor));
+            System.ComponentModel.ComponentResourceManager resources = new ValdeVan.Common.Controls.BlankImageComponentResourceManager(typeof(GrafcetConditionEditor));
             this.panelConditionEditor = new System.Windows.Forms.Panel();
             this.txtFormula = new System.Windows.Forms.TextBox();
             this.tlpFormulas = new System.Windows.Forms.TableLayoutPanel();

@@ -28,7 +28,7 @@ namespace GrafcetUserControl
         /// </summary>
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(GrafcetDialog));
+            System.ComponentModel.ComponentResourceManager resources = new ValdeVan.Common.Controls.BlankImageComponentResourceManager(typeof(GrafcetDialog));
             this.groupBoxType = new System.Windows.Forms.GroupBox();
             this.radioButtonActivationAtClearing = new System.Windows.Forms.RadioButton();
             this.pictureBoxActivationAtClearing = new System.Windows.Forms.PictureBox();

@@ -28,7 +28,7 @@ namespace GrafcetUserControl
         /// </summary>
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(_c296_));
+            System.ComponentModel.ComponentResourceManager resources = new ValdeVan.Common.Controls.BlankImageComponentResourceManager(typeof(_c296_));
             this.groupBoxType = new System.Windows.Forms.GroupBox();
             this.comboBoxStepType = new _c298_();
             this.radioButtonInitial = new System.Windows.Forms.RadioButton();

@@ -9,6 +9,13 @@ public static partial class _c274_
     /// <summary>The high word of a message parameter (HIWORD), e.g. the wheel delta.</summary>
     public static int _f4606_(IntPtr value) { return HIWORD(value); }
 
+    /// <summary>
+    /// The low word of a message parameter as a signed 16-bit value (GET_X_LPARAM): the key flags
+    /// of a wheel message, or the x coordinate of a pointer message, which may be negative on a
+    /// screen left of the primary one.
+    /// </summary>
+    public static short _f4608_(IntPtr value) { return unchecked((short)LOWORD(value)); }
+
     /// <summary>The current shell icon for a system icon (ConvertSysIcon).</summary>
     public static Icon _f460f_(Icon sys_icon) { return ConvertSysIcon(sys_icon); }
 }

@@ -848,7 +848,7 @@ namespace ValdeVan.FluidTools.Common.Controls
 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(TextFormattingToolStrip));
+            System.ComponentModel.ComponentResourceManager resources = new ValdeVan.Common.Controls.BlankImageComponentResourceManager(typeof(TextFormattingToolStrip));
             this.comboBoxFontFamily = new ValdeVan.Common.Controls._c34f_();
             this.comboBoxFontSize = new ValdeVan.Common.Controls.ToolStripFontSizeComboBox();
             this.buttonBold = new System.Windows.Forms.ToolStripButton();

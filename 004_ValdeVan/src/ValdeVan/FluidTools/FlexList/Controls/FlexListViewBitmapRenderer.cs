@@ -4,6 +4,8 @@ using System.Drawing;
 using ValdeVan.FluidTools.FlexList.Base;
 using ValdeVan.FluidTools.Table.Controls;
 using ValdeVan.FluidTools.Table.Base;
+// a cell of a terminal link column (plug or wire link)
+using FlexListCell = ValdeVan.FluidTools.FlexList.Base.FlexListResultCell_Link;
 
 namespace ValdeVan.FluidTools.FlexList.Controls
 {
@@ -39,6 +41,20 @@ namespace ValdeVan.FluidTools.FlexList.Controls
 
         /// <summary>Draws only the given cell range (SetClipRange).</summary>
         public void SetRange(Range range) => SetClipRange(range);
+
+        /// <summary>The bottom left of the table's header rows (where a link line from above starts).</summary>
+        private PointF HeaderLocation
+        {
+            get
+            {
+                double headerHeight = _terminalLinkHelper?.View?.GetHeightOfHeaderRows() ?? 0;
+                return new PointF(Math.Max(m_TopLeftMargin.X, m_BorderOffset.X),
+                    (float)(Math.Max(m_TopLeftMargin.Y, m_BorderOffset.Y) + headerHeight * m_ZoomFactor));
+            }
+        }
+
+        /// <summary>The margin below and right of the table.</summary>
+        private Point Margin => m_BottomRightMargin;
 
         #endregion
 
@@ -78,7 +94,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls
                     // through IsLinkCell, whether the whole column shows plugs or wire links.
                     if (!_processedColumns.Contains(column))
                     {
-                        if (mainCell.IsLinkCell)
+                        if (mainCell.IsPlug)
                             DrawLinkPlugsInColumn(flexListView, column);
                         else
                             DrawWireLinksInColumn(flexListView, column);
@@ -116,7 +132,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls
                 // by more than one link are drawn in red, all others in black.
                 for (int pass = 1; pass <= MaxLinkLevels; pass++)
                 {
-                    foreach (TerminalLinkHelper.TerminalLinkInfo info in _terminalLinkHelper.GetTerminalLinkInfos(pass))
+                    foreach (TerminalLinkHelper.LinkGroup info in _terminalLinkHelper.GetTerminalLinkInfos(pass))
                     {
                         // Terminals used by more than one link get the shared color. The pass
                         // number also fixes the horizontal slot.
@@ -142,7 +158,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls
                 InitializeHelperInfo(flexListView);
 
                 // Process the rows in the grid.
-                foreach (TerminalLinkHelper.TerminalLinkInfo linkInfo in _terminalLinkHelper.GetTerminalLinkInfos(0))
+                foreach (TerminalLinkHelper.LinkGroup linkInfo in _terminalLinkHelper.GetTerminalLinkInfos(0))
                 {
                     // Slots are spread over the links of this entry only. With 2 links they sit at
                     // 1/3 and 2/3 of the cell width.

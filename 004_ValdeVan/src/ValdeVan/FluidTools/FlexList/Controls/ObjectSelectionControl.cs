@@ -4,6 +4,9 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 
+// the selection of the objects of a class that a list shows
+using FlexListSignal = ValdeVan.FluidTools.FlexList.Base.FlexListDataSourceSelection;
+
 namespace ValdeVan.FluidTools.FlexList.Controls
 {
     public partial class ObjectSelectionControl : UserControl
@@ -57,7 +60,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls
         {
             get
             {
-                return m_Translator ?? (m_Translator = ValdeVan.Common.ContentTranslatorManager.Instance);
+                return m_Translator ?? (m_Translator = ValdeVan.Common.EmptyContentTranslator.Instance);
             }
             set
             {

@@ -525,7 +525,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls
 
         private void InitializeComponent()
         {
-            ComponentResourceManager resources = new ComponentResourceManager(typeof(SortCriteriaControl));
+            ComponentResourceManager resources = new ValdeVan.Common.Controls.BlankImageComponentResourceManager(typeof(SortCriteriaControl));
             this.panelMain = new Panel();
             this.buttonMoveLayerDown = new Button();
             this.buttonMoveLayerUp = new Button();

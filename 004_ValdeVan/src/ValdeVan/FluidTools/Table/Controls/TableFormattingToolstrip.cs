@@ -1171,7 +1171,7 @@ namespace ValdeVan.FluidTools.Table.Controls
         /// </summary>
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(TableFormattingToolstrip));
+            System.ComponentModel.ComponentResourceManager resources = new ValdeVan.Common.Controls.BlankImageComponentResourceManager(typeof(TableFormattingToolstrip));
             this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
             this.comboBoxFontFamily = new ValdeVan.Common.Controls.ToolStripFontFamilyComboBox();
             this.comboBoxFontSize = new ValdeVan.Common.Controls.ToolStripFontSizeComboBox();

@@ -28,11 +28,30 @@ namespace ValdeVan.FluidTools.Config.Base.OptionsPage
         /// </summary>
         public string Image { get { return HelpLinkRef; } set { HelpLinkRef = value; } }
         public string _f5a33_ { get { return HelpLinkRef; } set { HelpLinkRef = value; } }
+        // The other names the property pages set it by.
+        public string iconIdent { get { return HelpLinkRef; } set { HelpLinkRef = value; } }
+        public string ScrollViewIdent { get { return HelpLinkRef; } set { HelpLinkRef = value; } }
+        public string SymbolDetails { get { return HelpLinkRef; } set { HelpLinkRef = value; } }
+        public string Placeholder { get { return HelpLinkRef; } set { HelpLinkRef = value; } }
+        protected string _dialogIdent { get { return HelpLinkRef; } set { HelpLinkRef = value; } }
+        protected string _translatePrefix { get { return HelpLinkRef; } set { HelpLinkRef = value; } }
+        protected string _Page_Ident { get { return HelpLinkRef; } set { HelpLinkRef = value; } }
+        protected string _optionsPagePartIdentifier { get { return HelpLinkRef; } set { HelpLinkRef = value; } }
 
         /// <summary>
         /// XmlNode (the page definition) under the program's short name.
         /// </summary>
         public System.Xml.XmlNode _f5a47_ { get { return XmlNode; } set { XmlNode = value; } }
+        // The other names the property pages keep their definition by.
+        public System.Xml.XmlNode Xml { get { return XmlNode; } set { XmlNode = value; } }
+        public System.Xml.XmlNode DataConnection { get { return XmlNode; } set { XmlNode = value; } }
+        public System.Xml.XmlNode SymbolDetailsXmlNode { get { return XmlNode; } set { XmlNode = value; } }
+        protected System.Xml.XmlNode m_xmlCreator { get { return XmlNode; } set { XmlNode = value; } }
+        protected System.Xml.XmlNode optionPageXml { get { return XmlNode; } set { XmlNode = value; } }
+        protected System.Xml.XmlNode _pageXml { get { return XmlNode; } set { XmlNode = value; } }
+        protected System.Xml.XmlNode _Page_Xml { get { return XmlNode; } set { XmlNode = value; } }
+        protected System.Xml.XmlNode _optionsXmlRoot { get { return XmlNode; } set { XmlNode = value; } }
+        protected System.Xml.XmlNode _optionsPagePartElement { get { return XmlNode; } set { XmlNode = value; } }
 
         /// <summary>
         /// The XML definition of the options page

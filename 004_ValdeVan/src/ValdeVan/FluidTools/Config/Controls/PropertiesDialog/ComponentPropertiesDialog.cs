@@ -1845,7 +1845,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
         #region Windows Form Designer generated code
 
         private void InitializeComponent() {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager( typeof( ComponentPropertiesDialog ) );
+            System.ComponentModel.ComponentResourceManager resources = new ValdeVan.Common.Controls.BlankImageComponentResourceManager( typeof( ComponentPropertiesDialog ) );
             this.labelDescription = new System.Windows.Forms.Label();
             this.labelObjectId = new System.Windows.Forms.Label();
             this.textBoxDescription = new System.Windows.Forms.TextBox();

@@ -1,0 +1,27 @@
+namespace GalriVia
+{
+    // The names under which part 004 uses members of ComponentGraphics and its text box that the
+    // files declare under another name (matched by type and use).
+    public partial class FTComponent
+    {
+        public partial class ComponentGraphics
+        {
+            public partial class FTTextBox
+            {
+                public string[] text { get { return _f303a_; } set { _f303a_ = value; } }
+                public System.Drawing.FontStyle text_style { get { return _f242_; } set { _f242_ = value; } }
+                public TextFrameStyle text_frame_style { get { return _f2dd3_; } set { _f2dd3_ = value; } }
+                // A linked text: its flag, the ids of the objects each line links to and the link names.
+                public bool attrib_link { get { return _f368e_; } set { _f368e_ = value; } }
+                public bool textDynLink { get { return _f368e_; } set { _f368e_ = value; } }
+                public long[] attrib_link_object_ids { get { return _f3259_; } set { _f3259_ = value; } }
+                public long[] refs_to_component { get { return _f3259_; } set { _f3259_ = value; } }
+                public long[] how_many_chars { get { return _f3259_; } set { _f3259_ = value; } }
+                public string[] dynLinkText { get { return _f3681_; } set { _f3681_ = value; } }
+                public string[] text_ref_infos { get { return _f3681_; } set { _f3681_ = value; } }
+                /// <summary>A cached rendering of the link text; this model keeps none (see display_contents).</summary>
+                public string[] alreadyDynamicText { get { return display_contents; } set { display_contents = value; } }
+            }
+        }
+    }
+}

@@ -1,0 +1,98 @@
+using System.Collections.Generic;
+
+namespace GalriVia
+{
+    // The names under which part 004 uses members of FTComponent and its parts that the files
+    // declare under another name (matched by type, signature and use); each forwards to that member.
+    public partial class FTComponent
+    {
+        public string GetAttributeLink(string name_str) { return GetAttributeComment(name_str); }
+        public FTComponent GetAttributeText(string name_str) { return GetAttributeTextComponent(name_str); }
+        public bool LinkAttributeText(string name_str, FTComponent text_comp) { return SetAttributeTextComponent(name_str, text_comp); }
+        public FTConnector GetConnector(string con_ident) { return FindConnectorByIdent(con_ident); }
+        public List<FTConnector> GetLinkedConnectors() { return GetConnectedConnectors(); }
+        public void Move(double diff_x, double diff_y) { UpdatePosition(diff_x, diff_y); }
+        public double GetDimension(bool automatic, string unit) { return GetDimensionValue(automatic, unit); }
+        public ObjectType Kind { get { return ObjType; } }
+        public ObjectType _objtype { get { return ObjType; } }
+        /// <summary>The grid position ("column\trow") of the component on the page division.</summary>
+        public string GridPosition { get { return plc_address; } }
+        // The simulation model of the component (its model name and parameters).
+        public _c1b9_ _prop_model { get { return _f34d1_; } set { _f34d1_ = value; } }
+        public _c1b9_ ModelInfo { get { return _f34d1_; } set { _f34d1_ = value; } }
+        public _c1b9_ compDef { get { return _f34d1_; } set { _f34d1_ = value; } }
+        public _c1b9_ StdPart { get { return _f34d1_; } set { _f34d1_ = value; } }
+        // The designation details (system, inherited parts, the reference to another object).
+        public DetailedDesignation ExtProps { get { return _f34d7_; } set { _f34d7_ = value; } }
+        public DetailedDesignation TagProps { get { return _f34d7_; } set { _f34d7_ = value; } }
+
+        public partial class _c1b9_
+        {
+            public FTKB._c1ec_._c21c_ FindParameter(string name) { return GetParameterByName(name); }
+        }
+
+        public partial class DetailedDesignation
+        {
+            public static DetailedDesignation Decode(string designation, FTProject prj, FTCircuit circ, DetailedDesignation dd, bool b) { return Parse(designation, prj, circ, dd, b); }
+            public bool supress_input { get { return _f39ce_; } set { _f39ce_ = value; } }
+            public string prefix_sign { get { return _f9f9_; } set { _f9f9_ = value; } }
+            public bool project_connection { get { return _f39cb_; } set { _f39cb_ = value; } }
+            public bool location_connection { get { return _f39cc_; } set { _f39cc_ = value; } }
+            public bool resort_connection { get { return _f39cd_; } set { _f39cd_ = value; } }
+            public bool components_refid { get { return _f39ce_; } set { _f39ce_ = value; } }
+            public long refid { get { return _f14d8_; } set { _f14d8_ = value; } }
+        }
+
+        public partial class _c1c0_
+        {
+            public _c1c1_ External { get { return externalConnection; } set { externalConnection = value; } }
+            public _c1c1_ Internal { get { return internalConnection; } set { internalConnection = value; } }
+
+            public partial class _c1c1_
+            {
+                public long[] ConnectorIds { get { return Ids; } set { Ids = value; } }
+                public string TargetPath { get { return target; } set { target = value; } }
+            }
+        }
+
+        public partial class _c1c7_
+        {
+            /// <summary>The number of wires of the bundle (what the cable dialog sets).</summary>
+            public int nofWires { get { return _f24d7_; } set { _f24d7_ = value; } }
+        }
+
+        public partial class ComponentAttribute
+        {
+            /// <summary>The text object that shows the attribute.</summary>
+            public FTComponent Symbol { get { return _f3970_; } set { _f3970_ = value; } }
+            public FTComponent _comp { get { return _f3970_; } set { _f3970_ = value; } }
+        }
+
+        public partial class ComponentGraphics
+        {
+            // The position and size kept at the start of a drag.
+            public ref PointD _mark_origin => ref origin_before_move;
+            public ref SizeD _rectangle => ref extent_before_move;
+            public double ext_scale_x { get { return scale_width; } set { scale_width = value; } }
+            public double ext_scale_y { get { return scale_height; } set { scale_height = value; } }
+            public double block_scale_x { get { return scale_width; } set { scale_width = value; } }
+            public double block_scale_y { get { return scale_height; } set { scale_height = value; } }
+            public TriConStyle style { get { return triConStyle; } set { triConStyle = value; } }
+            public TriConStyle tri_con_style { get { return triConStyle; } set { triConStyle = value; } }
+            public bool AddPrims(_c1b2_._s2d_[] prims, int layer) { return _f37e5_(prims, layer); }
+
+            public partial class _c1b2_
+            {
+                public _s2d_[] prims { get { return _f37ba_; } set { _f37ba_ = value; } }
+                public bool RemovePrim(_s2d_ prim) { return RemovePrimitives(new List<_s2d_> { prim }); }
+            }
+        }
+    }
+
+    public partial class FTLine
+    {
+        public FTComponent.ComponentAttribute[] _Attributes { get { return _f351c_; } }
+        /// <summary>The line's designation text.</summary>
+        public FTComponent _component1 { get { return _f34ef_; } set { _f34ef_ = value; } }
+    }
+}

@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+
+namespace GalriVia
+{
+    // The names under which part 004 uses members of FTLine that FTLine.cs declares under another name.
+    public partial class FTLine
+    {
+        public void GetMovingRect(List<RectangleD> rects) { _f3553_(rects); }
+        public static _s20_ GetNearestSegment(PointD obj_center, PointD[] points_array, out int index) { return _f3543_(obj_center, points_array, out index); }
+        public PointD[] GetPaths() { return _f3542_(); }
+        public _s20_ SearchPath(int index) { return _f354b_(index); }
+    }
+}

@@ -1,0 +1,19 @@
+using System.Windows.Forms;
+
+namespace FluidTools
+{
+	/// <summary>
+	/// The print dialog (MainFrame creates it as _c111_) under the names MainFrame reads its results by.
+	/// </summary>
+	public partial class PageSetupDialog
+	{
+		public GalriVia.FTCircuit Circuit { get { return circ; } }
+		public long _fdd4_ { get { return print_id; } }
+		public bool _fc81_ { get { return only_count_printed; } }
+		public CheckBox _f26fd_ { get { return checkBox_prjfiles_checked; } }
+		/// <summary>True when the project's pages are printed (not only the one drawing).</summary>
+		public bool _f26a5_ { get { return checkBox_prjfiles_checked.Checked; } }
+		public System.Drawing.Size _f26bf_() { return MyPaperSize(); }
+		public System.Drawing.RectangleF _f26c0_() { return MyPrintableArea(); }
+	}
+}
