@@ -688,7 +688,7 @@ namespace GalriVia
 			}
 		}
 	}
-	public class PackedBinary
+	public partial class PackedBinary
 	{
 		private System.Collections.Generic.Dictionary<System.String, System.Int32[]> BinLocation = new System.Collections.Generic.Dictionary<System.String, System.Int32[]>();
 		private System.Byte[] data;

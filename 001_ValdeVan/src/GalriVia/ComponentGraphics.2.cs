@@ -19,7 +19,7 @@ namespace GalriVia
                     Normal = 0, Dimension = 1, Planing = 2,
                     TerminalAssignmentDiagram = 3, CableMap = 4, CableList = 5, _e192_ = 6, _e193_ = 7, SwitchingElementsTable = 8, FlexList = 9, _e194_ = 10,
                     _e191_ = 11, _ec8_ = 12, CrossReferenceTarget = 13, PneumaticConnectionList = 14, StatusList = 15, StaticTable = 16, FindUnknownNumbering = 17,
-                    HouseConnectionList = _e192_, ConnectionList = _e193_, PartsList = Planing
+                    HouseConnectionList = _e192_, ConnectionList = _e193_, PartsList = Planing, Plain = Normal, None = Normal
                 };
 
                 public enum TextFrameStyle { None = 0, Default = 1, Rect = 2, Ellipse = 3, _e195_ = 4, StadiumShape = 5, _f36b7_ = Rect, _f6e0_ = None,

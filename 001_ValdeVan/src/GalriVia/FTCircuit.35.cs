@@ -11,7 +11,7 @@ namespace GalriVia
     public partial class FTCircuit
     {
         // The second view is named _ec8_ by XMLInOut.10/16.cs; 004 calls the two Standard and Layout.
-        public enum DefaultView { Circuit, _ec8_, HomeFunction = _ec8_, Standard = Circuit, Layout = _ec8_ };
+        public enum DefaultView { Circuit, _ec8_, HomeFunction = _ec8_, Standard = Circuit, Layout = _ec8_, Schematic = Circuit };
 
         public partial class _c176_
         {
@@ -283,17 +283,21 @@ namespace GalriVia
             {
                 _ec2_,
                 _ec3_,
-                _ec4_
+                _ec4_,
+                // 004's parts-list dialog: this page only, all pages, the selected pages (as the reader sets them).
+                DontShow = _ec2_, ShowAll = _ec3_, ShowSelected = _ec4_
             }
 
             public enum _f2ea5_
             {
                 None,
-                ListSelectedAttribs
+                ListSelectedAttribs,
+                // None lists every attribute.
+                ListAllAttribs = None, _ec4_ = None, _ec5_ = None
             }
         }
 
-        public class _c177_
+        public partial class _c177_
         {
             public FTCircuit._c162_<FTComponent> components;
             public string description;

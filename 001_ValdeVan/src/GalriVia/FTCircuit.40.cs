@@ -69,7 +69,9 @@ namespace GalriVia
         public DesignationFormat _f2ef8_(FTProject prj) { return GetDesignationFormat(prj); }
         public bool _f2ecd_(SharedResources._c19f_ translations, FTProject prj) { return UpdateTranslation(translations, prj); }
         public FTComponent[] _f19c6_(FTObject._c2f4_ type, bool only_free, long exclude_id, FTProject prj) { return GetPotentialTriConnectors(type, only_free, exclude_id, prj); }
-        public FTComponent[] _f30a7_() { return GetTerminalStrips(); }
+        // As FTTreeNode's getters of the same names: _f30a5_ the terminal strips, _f30a7_ the cable bundles (_e16b_).
+        public FTComponent[] _f30a5_() { return GetTerminalStrips(); }
+        public FTComponent[] _f30a7_() { return GetHarnesses(); }
         public FTComponent[] _f30a8_() { return GetCables(); }
         public static FTConnector[] _f2e1b_(FTComponent[] comps, long connector_id, TelriBex._c31a_ kb) { return FindConnectedConnectors(comps, connector_id, kb); }
 

@@ -12,11 +12,76 @@ namespace GalriVia
         /// <summary>The obstacle rectangles a connector's line is routed around (as FTConnector's drop does).</summary>
         public List<RectangleD> GetConnectorNearestConnectors(FTConnector con, bool a, bool b, long group_id) { return _f32ee_(con, a, b, group_id); }
 
+        /// <summary>Adds the page's attribute names, values and comments to the attribute text buffers (SharedResources).</summary>
+        public void _f3326_() { ProcessUserAttributes(); }
+
+        /// <summary>The connectors of the page joined to con (as FTTreeNode._f2e1b_ for a project).</summary>
+        public FTConnector[] _f2e1b_(FTConnector con, TelriBex._c31a_ kb) { return FindConnectedConnectors(con, kb); }
+
+        public static FTComponent[] _f2f5_(long[] ids, FTCircuit circ, FTProject prj) { return ResolveComponents(ids, circ, prj); }
+        public static FTComponent[] _f2f5_(string reference, FTCircuit circ, FTProject prj) { return ResolveComponents(reference, circ, prj); }
+        public static FTComponent[] GetComponentLinks(long[] ids, FTCircuit circ, FTProject prj) { return ResolveComponents(ids, circ, prj); }
+        public static FTComponent[] GetComponentLinks(string reference, FTCircuit circ, FTProject prj) { return ResolveComponents(reference, circ, prj); }
+
+        // The GRAFCET lists the step and transition dialogs offer.
+        public List<string> _f51d_(long id, string sub_grafcet, bool is_action) { return GetStepNames(id, sub_grafcet, is_action); }
+        public List<string> _f518_() { return GetGroupNames(); }
+        public Dictionary<string, string> _f61e_(FTProject prj, bool expert_mode, bool verbose) { return GetVariableMap(prj, expert_mode, verbose); }
+        public Dictionary<string, string> GetVariablesDictForGrafcet(FTProject prj, bool expert_mode, bool verbose) { return GetVariableMap(prj, expert_mode, verbose); }
+        public List<string> GetStringsFromListOfGrafcetConditions(FTProject prj, bool expert_mode, bool verbose) { return GetVariableNames(prj, expert_mode, verbose); }
+
+        public partial class _c163_
+        {
+            public FTCircuit Circuit { get { return circ; } set { circ = value; } }
+        }
+
+        public partial class _c170_
+        {
+            public _c171_ _f24d4_(FTComponent comp, bool add) { return GetOrAddComponent(comp, add); }
+        }
+
+        public partial class _c176_
+        {
+            /// <summary>The checksum of the listed objects at the last update (runtime; -1: none yet).</summary>
+            [System.Xml.Serialization.XmlIgnore]
+            public long _f2eae_ = -1;
+            public long _f2ebd_(FTCircuit circ, FTProject prj) { return GetChecksum(circ, prj); }
+            public bool _f2eb2_(string name, string lang) { return IsAttribSelected(name, lang); }
+            public void _f2e6f_() { ClearSymbolProfiles(); }
+        }
+
+        // A page snapshot for the undo history, under the names 004's snapshot writer reads.
+        public partial class _c177_
+        {
+            public _c162_<FTComponent> _f2f1f_ { get { return components; } set { components = value; } }
+            public string _f1d7a_ { get { return description; } set { description = value; } }
+            public FTTreeNode _f2f20_ { get { return project_node; } set { project_node = value; } }
+            public string _f2ee8_ { get { return position_no; } set { position_no = value; } }
+            public bool _f2f18_ { get { return sw; } set { sw = value; } }
+            public int _f107e_ { get { return level; } set { level = value; } }
+            public double _f1cde_ { get { return scale; } set { scale = value; } }
+            public bool _f2e4b_ { get { return preserve_layer; } set { preserve_layer = value; } }
+        }
+
+        // The page's title (its description; the file name when it has none).
+        public string Title { get { return description; } set { description = value; } }
+        public string _title { get { return description; } }
+        public string _pageTitle { get { return description; } }
+        public string Name { get { return description; } }
+        public string PageName { get { return description; } }
+
+        /// <summary>The catalogue (DKI) language of the page: its own, else inherited from the project tree.</summary>
+        public string GetDKILanguage(FTProject prj) { return _f2efb_(prj); }
+
         // The drawing lock taken around an edit (_f2f44_ returns the state before) and its release.
         public bool LockDrawing(bool b) { return _f2f44_(b); }
         public void UnlockDrawing() { _f2f46_(); }
         public bool BeginUpdate(bool b) { return _f2f44_(b); }
         public void EndUpdate() { _f2f46_(); }
+        public bool SetInDialogRoutine(bool b) { return _f2f44_(b); }
+        public void EndDialogRoutine() { _f2f46_(); }
+        public void ClearAllComponentsSelected(bool keep_animated) { DeselectComps(keep_animated); }
+        public void ClearHighlights() { ClearHighlighting(); }
 
         // Undo: the snapshot taken before an edit and the step recorded after it.
         public void PrepareUndo(bool deep_copy = false) { PushUndo(deep_copy); }
@@ -26,6 +91,7 @@ namespace GalriVia
         public int CommitUndo(string operation, bool set_modified, bool sec_selection_state = false, long orig_timestamp = -1L, bool undo_flag = false, bool redo_flag = false) { return _f3009_(operation, set_modified, sec_selection_state, orig_timestamp, undo_flag, redo_flag); }
         public int AddUndoAction(string operation, bool set_modified, bool sec_selection_state = false, long orig_timestamp = -1L, bool undo_flag = false, bool redo_flag = false) { return _f3009_(operation, set_modified, sec_selection_state, orig_timestamp, undo_flag, redo_flag); }
         public int CreateAction(string operation, bool set_modified, bool sec_selection_state = false, long orig_timestamp = -1L, bool undo_flag = false, bool redo_flag = false) { return _f3009_(operation, set_modified, sec_selection_state, orig_timestamp, undo_flag, redo_flag); }
+        public int PushActionState(string operation, bool set_modified, bool sec_selection_state = false, long orig_timestamp = -1L, bool undo_flag = false, bool redo_flag = false) { return _f3009_(operation, set_modified, sec_selection_state, orig_timestamp, undo_flag, redo_flag); }
         public int DoInsertAction(string operation, bool set_modified, bool sec_selection_state = false, long orig_timestamp = -1L, bool undo_flag = false, bool redo_flag = false) { return _f3009_(operation, set_modified, sec_selection_state, orig_timestamp, undo_flag, redo_flag); }
         /// <summary>The timestamp of the last recorded undo step.</summary>
         public long CurrentActionID { get { return _f3005_; } }

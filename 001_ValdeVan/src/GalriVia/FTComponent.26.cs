@@ -313,7 +313,9 @@ namespace GalriVia
 			Electric,
 			UserDefined,
 			NFPA_and_LS,
-			_e1a9_ = Fluidic, FluidicCircuits = Fluidic
+			_e1a9_ = Fluidic, FluidicCircuits = Fluidic,
+			// 004's properties dialog: the system of a designation that is not detailed (_f39ce_ false).
+			IEC81346_2009 = None, Undefined = None
 		}
 
 		/// <summary>

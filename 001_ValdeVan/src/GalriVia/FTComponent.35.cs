@@ -9,10 +9,16 @@ namespace GalriVia
         public string GetAttributeLink(string name_str) { return GetAttributeComment(name_str); }
         public FTComponent GetAttributeText(string name_str) { return GetAttributeTextComponent(name_str); }
         public bool LinkAttributeText(string name_str, FTComponent text_comp) { return SetAttributeTextComponent(name_str, text_comp); }
+        /// <summary>The reference text of a cross-reference object.</summary>
+        public FTComponent GetReferenceComponent() { return GetCrossReferenceTextComponent(); }
         public FTConnector GetConnector(string con_ident) { return FindConnectorByIdent(con_ident); }
         public List<FTConnector> GetLinkedConnectors() { return GetConnectedConnectors(); }
         public void Move(double diff_x, double diff_y) { UpdatePosition(diff_x, diff_y); }
         public double GetDimension(bool automatic, string unit) { return GetDimensionValue(automatic, unit); }
+        /// <summary>The box (logo or GRAFCET frame) the component sits in; new labels are made in it.</summary>
+        public FTComponent Context { get { return _f397e_; } }
+        public FTComponent _OwnerObject { get { return _f397e_; } }
+        public ComponentAttribute[] my_attributes { get { return attributes; } }
         public ObjectType Kind { get { return ObjType; } }
         public ObjectType _objtype { get { return ObjType; } }
         /// <summary>The grid position ("column\trow") of the component on the page division.</summary>
@@ -50,15 +56,57 @@ namespace GalriVia
 
             public partial class _c1c1_
             {
+                public long ConnectorId { get { return TargetId; } set { TargetId = value; } }
                 public long[] ConnectorIds { get { return Ids; } set { Ids = value; } }
                 public string TargetPath { get { return target; } set { target = value; } }
             }
+        }
+
+        public partial class _c1ca_
+        {
+            /// <summary>The number of probes the measuring kind uses.</summary>
+            public int _f3a39_ { get { return UsedConnectorCount; } }
+        }
+
+        /// <summary>The connectors of this component matched to the given components (004's name of the two overloads).</summary>
+        public FTConnector[] _f39b7_(List<FTComponent> comps) { return GetMatchingConnectorsInComponentList(comps); }
+        public static HashSet<FTConnector> _f39b7_(FTCircuit._c162_<FTComponent> comps) { return GetMatchingConnectorsInComponentList(comps); }
+
+        public partial class _c1c2_
+        {
+            public partial class _c1c3_
+            {
+                public long ComponentId { get { return Id; } set { Id = value; } }
+                public long connected_object_id { get { return Id; } set { Id = value; } }
+                public bool free { get { return IsFree; } set { IsFree = value; } }
+            }
+        }
+
+        public partial class _c1c5_
+        {
+            public partial class _c1c6_
+            {
+                public long connectId { get { return Id; } set { Id = value; } }
+                public string text_cid { get { return Name; } set { Name = value; } }
+            }
+        }
+
+        public partial class _c1c9_
+        {
+            public ComponentAttribute Find(long id) { return GetAttributeById(id); }
+            public ComponentAttribute Find(string name) { return FindAttribute(name); }
+            public string _f3519_(string name) { return GetAttributeComment(name); }
         }
 
         public partial class _c1c7_
         {
             /// <summary>The number of wires of the bundle (what the cable dialog sets).</summary>
             public int nofWires { get { return _f24d7_; } set { _f24d7_ = value; } }
+
+            public partial class _c1c8_
+            {
+                public long connected_object_id { get { return Id; } set { Id = value; } }
+            }
         }
 
         public partial class ComponentAttribute
@@ -85,6 +133,15 @@ namespace GalriVia
             {
                 public _s2d_[] prims { get { return _f37ba_; } set { _f37ba_ = value; } }
                 public bool RemovePrim(_s2d_ prim) { return RemovePrimitives(new List<_s2d_> { prim }); }
+
+                public partial struct _s2d_
+                {
+                    public System.Drawing.Color fill_color { get { return _f2e82_; } set { _f2e82_ = value; } }
+                    public double ry { get { return r2; } set { r2 = value; } }
+                    public double angle { get { return rotation; } set { rotation = value; } }
+                    public LineEndCap start_cap { get { return ep0; } set { ep0 = value; } }
+                    public LineEndCap end_cap { get { return ep1; } set { ep1 = value; } }
+                }
             }
         }
     }

@@ -6,6 +6,19 @@ namespace GalriVia
     public partial class FTConnector
     {
         /// <summary>Routes the connector's line around the obstacles (the drop's route optimizer).</summary>
+        public void GetDirections(out bool up, out bool down, out bool left, out bool right) { GetFreeDirections(out up, out down, out left, out right); }
+        /// <summary>The connector's ident within its component.</summary>
+        public string LocalId { get { return _f2e1f_; } set { _f2e1f_ = value; } }
+        public string _id_string { get { return _f2e1f_; } set { _f2e1f_ = value; } }
+        public FTObject._c2f4_ Medium { get { return _f28db_; } set { _f28db_ = value; } }
+        public partial class _c1cc_
+        {
+            public ref PointD Position => ref position;
+            // As ComponentGraphics._f3531_: keep only the special states of the mask / clear one.
+            public void _f3531_(int mask) { MaskSpecialStates(mask); }
+            public void _f3531_(_f3522_ state) { ClearSpecialState(state); }
+        }
+
         public void Hook(SetStatusTextDelegate statusCallback, List<RectangleD> obstacles) { _f3af4_(statusCallback, obstacles); }
     }
 }

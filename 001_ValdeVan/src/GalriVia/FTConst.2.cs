@@ -160,6 +160,8 @@ namespace GalriVia
         public static string KEY_CUSTOMER_DATA1 { get { return DKICustomPartNumber; } }
         public static string attrName_CMPartNumber { get { return DKICustomPartNumber; } }
         public static string attrName_Part { get { return DKIPartNumber; } }
+        public static string PartNumberAttribName { get { return DKIPartNumber; } }
+        public static string DescriptionAttribName { get { return DKIDescription; } }
         public static string KEY_HTAG { get { return PotentialDesignation; } }
         public static string KEY_HTARGET_LOCATION { get { return PotentialTarget; } }
         public static string CATTR_LINK_PRODUCT = "~CATTR_LINK_PRODUCT";

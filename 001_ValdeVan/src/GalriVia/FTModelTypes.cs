@@ -70,6 +70,12 @@ namespace GalriVia
         /// <summary>The switching elements (contacts) of the symbol, listed in the switching tables of the components that
         /// carry the same designation (FTCircuit.UpdateSwitchingTables); the symbol file reader of this version fills none.</summary>
         public List<SymbolSpecElement> elements = new List<SymbolSpecElement>();
+
+        // The names part 004 reads them by: the symbol kind ("cylinder...", "...-valve", as _c1bb_._f52a_ and
+        // Requirement._f52a_), the plain designation and the US designation ("designation_us").
+        public string _f52a_ { get { return config_params; } set { config_params = value; } }
+        public string _f1183_ { get { return _designation_1; } set { _designation_1 = value; } }
+        public string _f3e43_ { get { return _designation_2; } set { _designation_2 = value; } }
     }
 
     /// <summary>One switching element of a symbol: its type and the 1-based numbers of its pins.</summary>

@@ -86,6 +86,12 @@ namespace GalriVia
         public FTTreeNode RootNode { get { return _f4377_; } }
         public FTTreeNode _root { get { return _f4377_; } }
         public FTTreeNode _top_node { get { return _f4377_; } }
+        public FTTreeNode opened { get { return _f4377_; } }
+        public FTTreeNode Project { get { return _f4377_; } }
+        public FTTreeNode current_prj { get { return _f4377_; } }
+        public FTTreeNode m_node { get { return _f4377_; } }
+        /// <summary>The project's modified flag (as FTCircuit._f2f49_).</summary>
+        public bool Modified { get { return _f2f49_; } set { _f2f49_ = value; } }
         /// <summary>The project file's full path.</summary>
         public string FullPath { get { return file_name; } }
         /// <summary>Whether the page belongs to this project.</summary>

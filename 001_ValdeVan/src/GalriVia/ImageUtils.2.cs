@@ -14,6 +14,8 @@ namespace GalriVia
         public static Bitmap _f3ca7_(Bitmap original) { return MakeGrayscale(original); }
         /// <summary>The V7 colour theme applied to an image (the project tree's images under FluidDrawV7).</summary>
         public static Bitmap _f3ca9_(Bitmap bmp) { return RecolorTheme(bmp); }
+        /// <summary>A copy with one colour replaced by another (greys a disabled picture).</summary>
+        public static Bitmap _f3cad_(Bitmap srcImage, Color col1, Color col2) { return ReplaceColor(srcImage, col1, col2); }
         public static bool _f191d_(string[] files, float ww, float hh, _c258_.SetProgressBarValueDelegate set_progress_val, CancellationToken cancellationToken) { return ShrinkImages(files, ww, hh, set_progress_val, cancellationToken); }
     }
 }

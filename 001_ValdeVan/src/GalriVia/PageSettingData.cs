@@ -51,6 +51,8 @@ namespace GalriVia
 		}
 
 		// The names the drawing code, reader and writer use for these members.
+		public double width { get { return paperWidth; } set { paperWidth = value; } }
+		public double height { get { return paperHeight; } set { paperHeight = value; } }
 		public double _f1da9_ { get { return paperWidth; } set { paperWidth = value; } }
 		public double _f34b3_ { get { return paperHeight; } set { paperHeight = value; } }
 		public bool _f34b4_ { get { return landscape; } set { landscape = value; } }
@@ -162,6 +164,11 @@ namespace GalriVia
 		{
 			return str.Contains("%CM%");
 		}
+
+		// The names the options dialog and the designation check show the rule by.
+		public static string _f34ca_ { get { return InvalidConventionMessage; } }
+		public static string DesignationFormatErrorMessage { get { return InvalidConventionMessage; } }
+		public static bool IsValidDesignationFormat(string format) { return format != null && ContainsComponentPlaceholder(format); }
 
 		public static string InvalidConventionMessage
 		{

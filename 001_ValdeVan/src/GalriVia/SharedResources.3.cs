@@ -117,6 +117,8 @@ namespace GalriVia
         public static string LanguageProductCatalogue { get { return _f3420_; } set { _f3420_ = value; } }
         /// <summary>The default custom language and translation table of drawings (_f3422_, _f3423_).</summary>
         public static string LanguageCustom { get { return _f3422_; } set { _f3422_ = value; } }
+        /// <summary>The catalogue (DKI) language of drawings without a page or project (as Translator.cs takes it).</summary>
+        public static string DefaultDKILanguage { get { return _f3422_; } set { _f3422_ = value; } }
         public static string TranslationTable { get { return _f3423_; } set { _f3423_ = value; } }
         /// <summary>The number format values are read and written with ('.' decimals, _f138_).</summary>
         public static System.IFormatProvider FormatProvider { get { return _f138_; } }

@@ -30,6 +30,15 @@ namespace GalriVia
         {
             return FileHelper.CreateBackup(file_name);
         }
+
+        /// <summary>
+        /// Splits a reference "file|entry" (a page inside a project file) into the file and the entry;
+        /// true when both are there and the file exists (FileHelper.SplitFileReference).
+        /// </summary>
+        public static bool _f4062_(string file_name, out string filePath, out string entryName)
+        {
+            return FileHelper.SplitFileReference(file_name, out filePath, out entryName);
+        }
     }
 
     /// <summary>

@@ -16,7 +16,7 @@ namespace PartsListCtrl
 {
     #region PartsListCtrl
     //---------------------------------------------------------------
-    public class _c2b7_ : UserControl
+    public partial class _c2b7_ : UserControl
     //---------------------------------------------------------------
     {
         //-----------------------------------------------------------

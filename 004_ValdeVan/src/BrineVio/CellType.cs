@@ -166,6 +166,16 @@ namespace BrineVio
     }
 
     /// <summary>
+    /// The custom cell (a grid or other control handed in by the page) under the name the older property dialog creates it by.
+    /// </summary>
+    public class Option_Cell_Grid : CustomCell
+    {
+        public Option_Cell_Grid(string ident) : base(ident)
+        {
+        }
+    }
+
+    /// <summary>
     /// A custom cell whose control belongs to the options dialog page that created it; the dialog
     /// detaches such controls before it disposes its cells.
     /// </summary>

@@ -216,13 +216,13 @@ namespace CompCtrls
                         areaFontDialog.Font = GalriVia.SharedResources.GetFont(null, ref_cp.GraphProps.text_box.font_name,
                             ref_cp.GraphProps.text_box.height, ref_cp.GraphProps.text_box.style);
 
-                        radioAreaTextHorzLeft = radioLeftAlignment.Checked = ref_cp.GraphProps.text_box.alignmentHorz == GalriVia.FTComponent.ComponentGraphics.AlignHorzStyles.Left;
-                        radioAreaTextHorzCenter = radioCenterAlignmentHorz.Checked = ref_cp.GraphProps.text_box.alignmentHorz == GalriVia.FTComponent.ComponentGraphics.AlignHorzStyles.Center;
-                        radioAreaTextHorzRight = radioRightAlignment.Checked = ref_cp.GraphProps.text_box.alignmentHorz == GalriVia.FTComponent.ComponentGraphics.AlignHorzStyles.Right;
+                        radioAreaTextHorzLeft = radioLeftAlignment.Checked = ref_cp.GraphProps.text_box.alignmentHorz == GalriVia.FTComponent.ComponentGraphics._f3623_.Left;
+                        radioAreaTextHorzCenter = radioCenterAlignmentHorz.Checked = ref_cp.GraphProps.text_box.alignmentHorz == GalriVia.FTComponent.ComponentGraphics._f3623_.Center;
+                        radioAreaTextHorzRight = radioRightAlignment.Checked = ref_cp.GraphProps.text_box.alignmentHorz == GalriVia.FTComponent.ComponentGraphics._f3623_.Right;
 
-                        radioAreaTextVertTop = radioTopAlignment.Checked = ref_cp.GraphProps.text_box.alignmentVert == GalriVia.FTComponent.ComponentGraphics.AlignVertStyles.Top;
-                        radioAreaTextVertCenter = radioCenterAlignmentVert.Checked = ref_cp.GraphProps.text_box.alignmentVert == GalriVia.FTComponent.ComponentGraphics.AlignVertStyles.Center;
-                        radioAreaTextVertBottom = radioBottomAlignment.Checked = ref_cp.GraphProps.text_box.alignmentVert == GalriVia.FTComponent.ComponentGraphics.AlignVertStyles.Bottom;
+                        radioAreaTextVertTop = radioTopAlignment.Checked = ref_cp.GraphProps.text_box.alignmentVert == GalriVia.FTComponent.ComponentGraphics._f3624_.Top;
+                        radioAreaTextVertCenter = radioCenterAlignmentVert.Checked = ref_cp.GraphProps.text_box.alignmentVert == GalriVia.FTComponent.ComponentGraphics._f3624_.Center;
+                        radioAreaTextVertBottom = radioBottomAlignment.Checked = ref_cp.GraphProps.text_box.alignmentVert == GalriVia.FTComponent.ComponentGraphics._f3624_.Bottom;
                     }
 
                     //-----------------------------------------------
@@ -231,13 +231,13 @@ namespace CompCtrls
                     textFontDialog.Font = GalriVia.SharedResources.GetFont(null, txt_cp.GraphProps.text_box.font_name,
                         txt_cp.GraphProps.text_box.height, txt_cp.GraphProps.text_box.style);
 
-                    radioTextHorzLeft = radioLeftAlignment1.Checked = txt_cp.GraphProps.text_box.alignmentHorz == GalriVia.FTComponent.ComponentGraphics.AlignHorzStyles.Left;
-                    radioTextHorzCenter = radioCenterAlignmentHorz1.Checked = txt_cp.GraphProps.text_box.alignmentHorz == GalriVia.FTComponent.ComponentGraphics.AlignHorzStyles.Center;
-                    radioTextHorzRight = radioRightAlignment1.Checked = txt_cp.GraphProps.text_box.alignmentHorz == GalriVia.FTComponent.ComponentGraphics.AlignHorzStyles.Right;
+                    radioTextHorzLeft = radioLeftAlignment1.Checked = txt_cp.GraphProps.text_box.alignmentHorz == GalriVia.FTComponent.ComponentGraphics._f3623_.Left;
+                    radioTextHorzCenter = radioCenterAlignmentHorz1.Checked = txt_cp.GraphProps.text_box.alignmentHorz == GalriVia.FTComponent.ComponentGraphics._f3623_.Center;
+                    radioTextHorzRight = radioRightAlignment1.Checked = txt_cp.GraphProps.text_box.alignmentHorz == GalriVia.FTComponent.ComponentGraphics._f3623_.Right;
 
-                    radioTextVertTop = radioTopAlignment1.Checked = txt_cp.GraphProps.text_box.alignmentVert == GalriVia.FTComponent.ComponentGraphics.AlignVertStyles.Top;
-                    radioTextVertCenter = radioCenterAlignmentVert1.Checked = txt_cp.GraphProps.text_box.alignmentVert == GalriVia.FTComponent.ComponentGraphics.AlignVertStyles.Center;
-                    radioTextVertBottom = radioBottomAlignment1.Checked = txt_cp.GraphProps.text_box.alignmentVert == GalriVia.FTComponent.ComponentGraphics.AlignVertStyles.Bottom;
+                    radioTextVertTop = radioTopAlignment1.Checked = txt_cp.GraphProps.text_box.alignmentVert == GalriVia.FTComponent.ComponentGraphics._f3624_.Top;
+                    radioTextVertCenter = radioCenterAlignmentVert1.Checked = txt_cp.GraphProps.text_box.alignmentVert == GalriVia.FTComponent.ComponentGraphics._f3624_.Center;
+                    radioTextVertBottom = radioBottomAlignment1.Checked = txt_cp.GraphProps.text_box.alignmentVert == GalriVia.FTComponent.ComponentGraphics._f3624_.Bottom;
 
                     //-----------------------------------------------
                     if (!String.IsNullOrEmpty(c.identifier_str))
@@ -400,28 +400,28 @@ namespace CompCtrls
 
                     if (radioLeftAlignment.Checked)
                     {
-                        ref_cp.GraphProps.text_box.alignmentHorz = GalriVia.FTComponent.ComponentGraphics.AlignHorzStyles.Left;
+                        ref_cp.GraphProps.text_box.alignmentHorz = GalriVia.FTComponent.ComponentGraphics._f3623_.Left;
                     }
                     else if (radioCenterAlignmentHorz.Checked)
                     {
-                        ref_cp.GraphProps.text_box.alignmentHorz = GalriVia.FTComponent.ComponentGraphics.AlignHorzStyles.Center;
+                        ref_cp.GraphProps.text_box.alignmentHorz = GalriVia.FTComponent.ComponentGraphics._f3623_.Center;
                     }
                     else if (radioRightAlignment.Checked)
                     {
-                        ref_cp.GraphProps.text_box.alignmentHorz = GalriVia.FTComponent.ComponentGraphics.AlignHorzStyles.Right;
+                        ref_cp.GraphProps.text_box.alignmentHorz = GalriVia.FTComponent.ComponentGraphics._f3623_.Right;
                     }
 
                     if (radioTopAlignment.Checked)
                     {
-                        ref_cp.GraphProps.text_box.alignmentVert = GalriVia.FTComponent.ComponentGraphics.AlignVertStyles.Top;
+                        ref_cp.GraphProps.text_box.alignmentVert = GalriVia.FTComponent.ComponentGraphics._f3624_.Top;
                     }
                     else if (radioCenterAlignmentVert.Checked)
                     {
-                        ref_cp.GraphProps.text_box.alignmentVert = GalriVia.FTComponent.ComponentGraphics.AlignVertStyles.Center;
+                        ref_cp.GraphProps.text_box.alignmentVert = GalriVia.FTComponent.ComponentGraphics._f3624_.Center;
                     }
                     else if (radioBottomAlignment.Checked)
                     {
-                        ref_cp.GraphProps.text_box.alignmentVert = GalriVia.FTComponent.ComponentGraphics.AlignVertStyles.Bottom;
+                        ref_cp.GraphProps.text_box.alignmentVert = GalriVia.FTComponent.ComponentGraphics._f3624_.Bottom;
                     }
 
                     //--
@@ -493,28 +493,28 @@ namespace CompCtrls
 
                 if (radioLeftAlignment1.Checked)
                 {
-                    txt_cp.GraphProps.text_box.alignmentHorz = GalriVia.FTComponent.ComponentGraphics.AlignHorzStyles.Left;
+                    txt_cp.GraphProps.text_box.alignmentHorz = GalriVia.FTComponent.ComponentGraphics._f3623_.Left;
                 }
                 else if (radioCenterAlignmentHorz1.Checked)
                 {
-                    txt_cp.GraphProps.text_box.alignmentHorz = GalriVia.FTComponent.ComponentGraphics.AlignHorzStyles.Center;
+                    txt_cp.GraphProps.text_box.alignmentHorz = GalriVia.FTComponent.ComponentGraphics._f3623_.Center;
                 }
                 else if (radioRightAlignment1.Checked)
                 {
-                    txt_cp.GraphProps.text_box.alignmentHorz = GalriVia.FTComponent.ComponentGraphics.AlignHorzStyles.Right;
+                    txt_cp.GraphProps.text_box.alignmentHorz = GalriVia.FTComponent.ComponentGraphics._f3623_.Right;
                 }
 
                 if (radioTopAlignment1.Checked)
                 {
-                    txt_cp.GraphProps.text_box.alignmentVert = GalriVia.FTComponent.ComponentGraphics.AlignVertStyles.Top;
+                    txt_cp.GraphProps.text_box.alignmentVert = GalriVia.FTComponent.ComponentGraphics._f3624_.Top;
                 }
                 else if (radioCenterAlignmentVert1.Checked)
                 {
-                    txt_cp.GraphProps.text_box.alignmentVert = GalriVia.FTComponent.ComponentGraphics.AlignVertStyles.Center;
+                    txt_cp.GraphProps.text_box.alignmentVert = GalriVia.FTComponent.ComponentGraphics._f3624_.Center;
                 }
                 else if (radioBottomAlignment1.Checked)
                 {
-                    txt_cp.GraphProps.text_box.alignmentVert = GalriVia.FTComponent.ComponentGraphics.AlignVertStyles.Bottom;
+                    txt_cp.GraphProps.text_box.alignmentVert = GalriVia.FTComponent.ComponentGraphics._f3624_.Bottom;
                 }
 
                 //--

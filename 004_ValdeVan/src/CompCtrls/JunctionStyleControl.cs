@@ -125,7 +125,7 @@ namespace CompCtrls
 							// Always rebuilt from the cached colour image in Tag, never from the
 							// current Image, so repeated calls do not grey an already grey
 							// picture.
-							rr_L.Image = GalriVia._c1e7_._f3cad_(color_L, Color.Black, Color.LightGray);
+							rr_L.Image = GalriVia._c1e7_.ReplaceColor(color_L, Color.Black, Color.LightGray);
 						}
 						continue;
 					}

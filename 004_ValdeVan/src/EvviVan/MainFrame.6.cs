@@ -564,16 +564,16 @@ namespace FluidTools
     #region Parts list settings
     public bool EditPartsListSettings(GalriVia.FTCircuit._c176_ settings, PartsListCtrl._c2b7_ parts_list_ctrl, GalriVia.FTCircuit ref_circ, GalriVia.FTComponent pl_obj)
     {
-        return EditPartsListSettings(settings, parts_list_ctrl, ref_circ, pl_obj, _c10c_._f263f_.TabPages);
+        return EditPartsListSettings(settings, parts_list_ctrl, ref_circ, pl_obj, PartsListDialog.PartsListTab.TabPages);
     }
-    public bool EditPartsListSettings(GalriVia.FTCircuit._c176_ settings, PartsListCtrl._c2b7_ parts_list_ctrl, GalriVia.FTCircuit ref_circ, GalriVia.FTComponent pl_obj, _c10c_._f263f_ selected_tab)
+    public bool EditPartsListSettings(GalriVia.FTCircuit._c176_ settings, PartsListCtrl._c2b7_ parts_list_ctrl, GalriVia.FTCircuit ref_circ, GalriVia.FTComponent pl_obj, PartsListDialog.PartsListTab selected_tab)
     {
         try
         {
             if (settings != null && ref_circ != null)
             {
                 var project = (_f1456_(ref_circ));
-                _c10c_ dlg = new _c10c_(settings, ref_circ, pl_obj, project, parts_list_ctrl, _f11f2_, selected_tab);
+                PartsListDialog dlg = new PartsListDialog(settings, ref_circ, pl_obj, project, parts_list_ctrl, _f11f2_, selected_tab);
 
                 dlg.font_name = settings.font_name;
                 dlg._f241_ = settings._f241_;
@@ -725,7 +725,7 @@ namespace FluidTools
 
             if (res == DialogResult.OK)
             {
-                _c10b_ diag_ = new _c10b_(_f1aa9_);
+                FluidTools._c10b_ diag_ = new FluidTools._c10b_(_f1aa9_);
                 if (diag_.ShowDialog(parts_list_ctrl) == DialogResult.OK)
                 {
                     parts_list_ctrl._f4ddb_(file_name, _f1aa9_._f235c_, _f1aa9_._f235d_, _f1aa9_._f235e_, false, diag_.encoding);

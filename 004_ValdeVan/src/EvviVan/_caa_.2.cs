@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using GalriVia;
+using CB_Item = FluidTools._caa_._cab_;
 
 namespace FluidTools
 {

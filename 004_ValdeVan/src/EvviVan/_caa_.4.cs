@@ -7,8 +7,6 @@ using GalriVia;
 using System.Data.SqlClient;
 using ManageDataBase;
 using DevExpress.XtraEditors;
-using BrowseDB;
-using ComponentPropertiesDialog;
 using System.Linq;
 
 

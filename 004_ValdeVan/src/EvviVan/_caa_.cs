@@ -20,9 +20,7 @@ namespace FluidTools
     using System.Linq;
     using System.Runtime.Serialization.Formatters.Binary;
     using System.Windows.Forms;
-    using Dpi;
     using DpiAwareToolStrip;
-    using CompCtrls.Extensions;
 
     public partial class _caa_ : Form
     {
@@ -34,7 +32,7 @@ namespace FluidTools
         private long _f14d7_ = 0L;
         private bool _f240_ = true;
         private Timer _f249_ = new Timer();
-        private FTFontDialog.FontDialog _f1266_ = new FTFontDialog.FontDialog();
+        private global::FTFontDialog.FontDialog _f1266_ = new global::FTFontDialog.FontDialog();
         private const bool _f14d9_ = true;
         public bool _f3c0_ = true;
         private bool _f38d_ = true;

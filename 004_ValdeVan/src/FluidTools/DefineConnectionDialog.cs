@@ -15,7 +15,7 @@ namespace FluidTools
   {
     private System.ComponentModel.IContainer components;
 
-    public GalriVia.FTObject.PartType connectionType = GalriVia.FTObject.PartType.Pneumatic;
+    public GalriVia.FTObject._c2f4_ connectionType = GalriVia.FTObject._c2f4_.Pneumatic;
     public bool multiple = false;
     public Button buttonHelp;
     public Button ButtonCancel;
@@ -63,7 +63,7 @@ namespace FluidTools
     private RadioButton radioElectricSinglePole;
 
 
-    public DefineConnectionDialog(GalriVia.FTObject.PartType type,
+    public DefineConnectionDialog(GalriVia.FTObject._c2f4_ type,
                                   bool set_multi,
                                   bool line,
                                   bool potential,
@@ -151,17 +151,17 @@ namespace FluidTools
 
     private void DefineConnectionDialog_Load(object sender, EventArgs e)
     {
-      if (connectionType == GalriVia.FTObject.PartType.Electric)
+      if (connectionType == GalriVia.FTObject._c2f4_.Electric)
         radioElectric.Checked = true;
-      else if (connectionType == GalriVia.FTObject.PartType.ElectricSinglePole)
+      else if (connectionType == GalriVia.FTObject._c2f4_.ElectricSinglePole)
         radioElectricSinglePole.Checked = true;
-      else if ((radioElectricLabel.Visible) && (connectionType == GalriVia.FTObject.PartType.ElectricLabel))
+      else if ((radioElectricLabel.Visible) && (connectionType == GalriVia.FTObject._c2f4_.ElectricLabel))
         radioElectricLabel.Checked = true;
-      else if (connectionType == GalriVia.FTObject.PartType.Hydraulic)
+      else if (connectionType == GalriVia.FTObject._c2f4_.Hydraulic)
         radioHydraulic.Checked = true;
-      else if (connectionType == GalriVia.FTObject.PartType.Digital)
+      else if (connectionType == GalriVia.FTObject._c2f4_.Digital)
         radioDigital.Checked = true;
-      else if (connectionType == GalriVia.FTObject.PartType.Grafcet)
+      else if (connectionType == GalriVia.FTObject._c2f4_.Grafcet)
         radioGrafcet.Checked = true;
       else
         radioPneumatic.Checked = true;
@@ -222,19 +222,19 @@ namespace FluidTools
     private void ButtonOK_Click(object sender, EventArgs e)
     {
       if (radioPneumatic.Checked)
-        connectionType = GalriVia.FTObject.PartType.Pneumatic;
+        connectionType = GalriVia.FTObject._c2f4_.Pneumatic;
       else if (radioHydraulic.Checked)
-        connectionType = GalriVia.FTObject.PartType.Hydraulic;
+        connectionType = GalriVia.FTObject._c2f4_.Hydraulic;
       else if (radioElectric.Checked)
-        connectionType = GalriVia.FTObject.PartType.Electric;
+        connectionType = GalriVia.FTObject._c2f4_.Electric;
       else if (radioElectricSinglePole.Checked)
-        connectionType = GalriVia.FTObject.PartType.ElectricSinglePole;
+        connectionType = GalriVia.FTObject._c2f4_.ElectricSinglePole;
       else if (radioElectricLabel.Checked)
-        connectionType = GalriVia.FTObject.PartType.ElectricLabel;
+        connectionType = GalriVia.FTObject._c2f4_.ElectricLabel;
       else if (radioDigital.Checked)
-        connectionType = GalriVia.FTObject.PartType.Digital;
+        connectionType = GalriVia.FTObject._c2f4_.Digital;
       else if (radioGrafcet.Checked)
-        connectionType = GalriVia.FTObject.PartType.Grafcet;
+        connectionType = GalriVia.FTObject._c2f4_.Grafcet;
 
       multiple = checkMultiple.Checked;
       showObjectId = checkShowObjectId.Checked;
@@ -708,7 +708,7 @@ namespace FluidTools
     }
 
     // the names the main window reads these settings by
-    public GalriVia.FTObject.PartType _f28db_ { get { return connectionType; } }
+    public GalriVia.FTObject._c2f4_ _f28db_ { get { return connectionType; } }
     public bool _f28dc_ { get { return multiple; } }
     public bool _f28dd_ { get { return showObjectId; } }
     public int _f28de_ { get { return lineCount; } }

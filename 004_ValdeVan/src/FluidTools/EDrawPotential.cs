@@ -379,7 +379,7 @@ namespace FluidTools
          }
 
          comboBoxTarget.Items.Clear();
-         FTObject.MediumType medium = FTObject.MediumType.NA;
+         FTObject._c2f4_ medium = FTObject._c2f4_.NA;
          if (mainFrame.global_opts.filter_by_medium) {
             medium = comp.GetMedium();
          }
@@ -475,7 +475,7 @@ namespace FluidTools
          lockedCircuits = null;
          List<FTCircuit> usedCircuits = new List<FTCircuit>(); 
          try {
-         FTCircuit.ObjectList<FTComponent> list = new FTCircuit.ObjectList<FTComponent>();
+         FTCircuit._c162_<FTComponent> list = new FTCircuit._c162_<FTComponent>();
          Dictionary<string, bool> links = new Dictionary<string, bool>();
          string link = comp.GetAttributeLink(FTConst.AttrTarget);
          if (!string.IsNullOrEmpty(link)) links.Add(link, true);
@@ -489,7 +489,7 @@ namespace FluidTools
             try {
                if (triCircuits != null) {
 
-                  FTCircuit.ObjectList<FTComponent> cl = new FTCircuit.ObjectList<FTComponent>(triCircuits.Keys);
+                  FTCircuit._c162_<FTComponent> cl = new FTCircuit._c162_<FTComponent>(triCircuits.Keys);
 
                   FTComponent[] connected = this.CollectConnectedTris(comp);
                   if (connected != null) {
@@ -598,7 +598,7 @@ namespace FluidTools
          return triCircuits;
       }
 
-      FTComponent[] GetPotentialTris(FTObject.MediumType type, bool only_free) {
+      FTComponent[] GetPotentialTris(FTObject._c2f4_ type, bool only_free) {
          return circ.GetPotentialTris(type, only_free, this.componentId, prj);
       }
       private void ButtonApply_Click(object sender, System.EventArgs e)
@@ -626,7 +626,7 @@ namespace FluidTools
             comp.GraphProps.tri_con_style = triConStyleSelector.style;
 
             FTComponent.ComponentAttribute att_des = comp.SetAttribute(FTConst.AttrIdentifier, textBoxID.Text, "");
-            FTComponent[] avail_tris = GetPotentialTris(FTObject.MediumType.NA, false);
+            FTComponent[] avail_tris = GetPotentialTris(FTObject._c2f4_.NA, false);
             bool targetChanged = false;
             if (comboBoxTarget.SelectedItem != null && comboBoxTarget.SelectedItem is PotentialItem)
             {
@@ -708,8 +708,8 @@ namespace FluidTools
                         frame_style = (FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle)(comp.UsesFramedDesignation(format) ? 2 : 0);
                      }
                      FTComponent text_comp = new FTComponent(FTObject.ObjectType.Text, comp.Context, false);
-                     FTComponent.ComponentGraphics.HorzAlign text_horz = FTComponent.ComponentGraphics.HorzAlign.Left;
-                     FTComponent.ComponentGraphics.VertAlign text_vert = FTComponent.ComponentGraphics.VertAlign.Top;
+                     FTComponent.ComponentGraphics._f3623_ text_horz = FTComponent.ComponentGraphics._f3623_.Left;
+                     FTComponent.ComponentGraphics._f3624_ text_vert = FTComponent.ComponentGraphics._f3624_.Top;
                      text_comp.GraphProps.origin = comp.GetRelativePoint(1, 0, 10, 0, 0, 1);
                      text_comp.GraphProps.extent.Width = 10;
                      text_comp.GraphProps.extent.Height = 10;
@@ -741,8 +741,8 @@ namespace FluidTools
                   circ.FindComponent(pos.ID).GraphProps.visible = checkBoxDisplayTarget.Checked;
                } else if (checkBoxDisplayTarget.Checked) {
                   FTComponent text_comp = new FTComponent(FTObject.ObjectType.Text, comp.Context, false);
-                  FTComponent.ComponentGraphics.HorzAlign text_horz = FTComponent.ComponentGraphics.HorzAlign.Left;
-                  FTComponent.ComponentGraphics.VertAlign text_vert = FTComponent.ComponentGraphics.VertAlign.Top;
+                  FTComponent.ComponentGraphics._f3623_ text_horz = FTComponent.ComponentGraphics._f3623_.Left;
+                  FTComponent.ComponentGraphics._f3624_ text_vert = FTComponent.ComponentGraphics._f3624_.Top;
                   text_comp.GraphProps.origin = comp.GetRelativePoint(1, 0, 10, 0, 0, 1);
                   text_comp.GraphProps.extent.Width = 10;
                   text_comp.GraphProps.extent.Height = 10;
@@ -881,7 +881,7 @@ namespace FluidTools
                // loaded project.
                prj_ = new FTProject("");
             }
-            FTObject.MediumType medium = FTObject.MediumType.NA;
+            FTObject._c2f4_ medium = FTObject._c2f4_.NA;
             if (mainFrame.global_opts.filter_by_medium) {
                medium = comp.GetMedium();
             }
@@ -957,7 +957,7 @@ namespace FluidTools
             // ignores the medium and "only free" filters.
             string link = c.GetAttributeLink(FTConst.AttrTarget);
             if (string.IsNullOrEmpty(link)) return null;
-            FTComponent[] tris = GetPotentialTris(FTObject.MediumType.NA, false);
+            FTComponent[] tris = GetPotentialTris(FTObject._c2f4_.NA, false);
             if (tris != null)
                foreach (FTComponent p in tris) {
                   string plink = p.GetAttributeLink(FTConst.AttrTarget);
@@ -975,7 +975,7 @@ namespace FluidTools
             this.Close();
             return;
          }
-         FTObject.MediumType medium = FTObject.MediumType.NA;
+         FTObject._c2f4_ medium = FTObject._c2f4_.NA;
          if (mainFrame.global_opts.filter_by_medium) {
             medium = comp.GetMedium();
          }

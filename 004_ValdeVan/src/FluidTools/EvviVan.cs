@@ -39,7 +39,7 @@ namespace FluidTools
         }
     }
 
-    public class CircuitBrowser : UserControl
+    public partial class CircuitBrowser : UserControl
     {
         string[] paths;
         

@@ -7,6 +7,7 @@ using GalriVia;
 using ValdeVan.FluidTools.Config.Base.Options;
 using ValdeVan.FluidTools.Config.Base.OptionsPage;
 using BrineVio;
+using ComboBoxOption = ValdeVan.FluidTools.Config.Base.Options.StringOption;
 
 namespace FluidTools
 {

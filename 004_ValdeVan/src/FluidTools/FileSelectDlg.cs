@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 using GalriVia;
+using _cc8_ = FluidTools.CircuitBrowser;
 
 namespace FluidTools
 {
@@ -107,7 +108,7 @@ namespace FluidTools
 			this.checkBoxOutdatedSamples.Checked = (SharedResources._f340e_.ToLower() == SharedResources._f340c_.ToLower());
 		}
 
-		public delegate Boolean ProfileAllowsFeatureDelegate(GalriVia.XMLInOut._c27f_._f4967_ setting, Boolean defaultValue);
+		public delegate Boolean ProfileAllowsFeatureDelegate(GalriVia.XMLInOut.Profile.SettingType setting, Boolean defaultValue);
 
 		public event EventHandler<System.EventArgs> LoadFiles;
 		public event EventHandler<System.EventArgs> DlgClosing;
@@ -607,7 +608,7 @@ namespace FluidTools
 		{
 			// The profile is consulted only when customizing is about to be switched on, with a
 			// default of true; switching it off is always allowed.
-			if (!fileView._f12d9_ && !profileAllowsFeature(GalriVia.XMLInOut._c27f_._f4967_._e212_, true))
+			if (!fileView._f12d9_ && !profileAllowsFeature(GalriVia.XMLInOut.Profile.SettingType.PreviewSamples, true))
 			{
 				return;
 			}

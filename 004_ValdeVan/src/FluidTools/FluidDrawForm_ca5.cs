@@ -16,7 +16,7 @@ namespace FluidTools
 	using GalriVia.FTTools;
 	using GalriVia.FTTools.FTMap;
 
-	public partial class _ca5_ : Form
+	public partial class FluidDrawForm : Form
 	{
 		private void MainFormMouseDown(object sender,MouseEventArgs e)
 		{

@@ -4,11 +4,13 @@ using System.Windows.Forms;
 using ValdeVan.FluidTools.Config.Base.OptionsPage;
 using GalriVia;
 using ValdeVan.FluidTools.Config.Base.IO;
+using IIO = ValdeVan.FluidTools.Config.Base.IO.Settings;
 using ValdeVan.FluidTools.Config.Base.Options;
 using System.Xml;
 using FluidTools;
 using ValdeVan.FluidTools.FlexList.Base;
 using System.IO;
+using ComboBoxOption = ValdeVan.FluidTools.Config.Base.Options.StringOption;
 
 namespace FluidTools
 {
@@ -18,7 +20,7 @@ namespace FluidTools
     /// </summary>
     public static class GlobalOptionsHandling
     {
-        public delegate bool ProfileAllowsFeatureDelegate(GalriVia.XMLInOut._c27f_._f4967_ setting, bool defaultValue);
+        public delegate bool ProfileAllowsFeatureDelegate(GalriVia.XMLInOut.Profile.SettingType setting, bool defaultValue);
 
         /// <summary>
         /// The key depends on the FluidDrawV7 feature flag. The legacy key below is read by
@@ -84,7 +86,7 @@ namespace FluidTools
                 string filename = System.IO.Path.Combine(SettingsFolder, SettingsFileName);
                 if (!System.IO.File.Exists(filename))
                     return false;
-                IOData iod = _optionsIO.ReadFromXmlFile(filename);
+                ISettingsReader iod = _optionsIO.ReadFromXmlFile(filename);
                 if (iod != null)
                     iod.AppName = appName;
                 return GalriVia.Options._c1e9_.All.LoadValues(iod);
@@ -104,7 +106,7 @@ namespace FluidTools
                     System.IO.Directory.CreateDirectory(SettingsFolder);
 
                 // The current CompressFiles value is passed to the writer.
-                IOData iod = _optionsIO.WriteToXmlFile(filename, GalriVia.Options._c1e9_.CompressFiles.Value);
+                ISettingsWriter iod = _optionsIO.WriteToXmlFile(filename, GalriVia.Options._c1e9_.CompressFiles.Value);
                 if (iod != null)
                 {
                     iod.AppName = appName;
@@ -126,7 +128,7 @@ namespace FluidTools
             {
                 using (System.IO.MemoryStream st = new MemoryStream())
                 {
-                    IOData iod = _optionsIO.WriteToXmlStream(st);
+                    ISettingsWriter iod = _optionsIO.WriteToXmlStream(st);
                     if (iod != null)
                     {
                         iod.AppName = appName;
@@ -158,7 +160,7 @@ namespace FluidTools
         /// Prepares the language lists, then shows the dialog over the global options. On OK the
         /// new values are applied to _c1e9_.All. Returns Cancel if showing the dialog throws.
         /// </summary>
-        public static DialogResult ShowOptionsDialog(Form Parent, GalriVia.AdoDb._s15_[] plangs, GalriVia.AdoDb._s15_[] dlangs, FluidTools.ManageDataBase._ce8_ dataBase,
+        public static DialogResult ShowOptionsDialog(Form Parent, GalriVia.AdoDb._s15_[] plangs, GalriVia.AdoDb._s15_[] dlangs, global::ManageDataBase._ce8_ dataBase,
             MainFrame.CheckForUpdateDelegate ftupd, MainFrame.CheckForSymbolUpdateDelegate checkForSymbolUpdate, MainFrame.ManageCustomDesignationsDelegateDelegate mdlg,
             IOption optionToShowInDialog, string appName, string appVersion,
             Action<OptionsCollection> optionsAppliedHandler,

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using ValdeVan.FluidTools.Config.Base.OptionsPage;
 using GalriVia;
 using ValdeVan.FluidTools.Config.Base.IO;
+using IIO = ValdeVan.FluidTools.Config.Base.IO.Settings;
 using ValdeVan.FluidTools.Config.Base.Options;
 using FluidTools;
 using ValdeVan.FluidTools.FlexList.Base;
@@ -18,7 +19,7 @@ namespace FluidTools
     /// </summary>
     public static class GlobalTemplateOptionsHandling
     {
-        public delegate bool ProfileAllowsFeatureDelegate(GalriVia.XMLInOut._c27f_._f4967_ setting, bool defaultValue);
+        public delegate bool ProfileAllowsFeatureDelegate(GalriVia.XMLInOut.Profile.SettingType setting, bool defaultValue);
 
 
         /// <summary>
@@ -48,7 +49,7 @@ namespace FluidTools
                 if (!System.IO.File.Exists(filename))
                     return false;
 
-                IOData iod = _optionsIO.ReadFromXmlFile(filename);
+                ISettingsReader iod = _optionsIO.ReadFromXmlFile(filename);
                 if (iod != null)
                     iod.AppName = appName;
 
@@ -124,7 +125,7 @@ namespace FluidTools
                     System.IO.Directory.CreateDirectory(SettingsFolder);
 
                 // Compression follows the program option CompressFiles, not a template option.
-                IOData iod = _optionsIO.WriteToXmlFile(filename, GalriVia.Options._c1e9_.CompressFiles.Value);
+                ISettingsWriter iod = _optionsIO.WriteToXmlFile(filename, GalriVia.Options._c1e9_.CompressFiles.Value);
                 if (iod != null)
                 {
                     iod.AppName = appName;
@@ -146,7 +147,7 @@ namespace FluidTools
             {
                 using (System.IO.MemoryStream st = new MemoryStream())
                 {
-                    IOData iod = _optionsIO.WriteToXmlStream(st);
+                    ISettingsWriter iod = _optionsIO.WriteToXmlStream(st);
                     if (iod != null)
                     {
                         iod.AppName = appName;

@@ -172,7 +172,7 @@ namespace FluidTools
         {
           FTCircuit cir = _f1aca_._fdac_;
           if (cir != null && _f1aca_._fe54_ != null)
-            this._c10c_(cir.PartsListSettings, _f1aca_._fe54_, cir, null, FluidTools._c10c_._f263f_._e82_);
+            this._c10c_(cir.PartsListSettings, _f1aca_._fe54_, cir, null, PartsListDialog.PartsListTab.DrawingProperties);
         }
         catch { }
     }

@@ -263,24 +263,24 @@ namespace FluidTools
                 // Selection filter check boxes have no menu item of their own; they map to a
                 // function built per selection type, and that function supplies their pressed
                 // state.
-                RibbonMenuMapping[ribbonCheckSelectionMainComponents] = GetSetSelectionCheckBoxPressedFunction(FTCircuit.eSelectionType.MainComponents);
-                RibbonMenuMapping[ribbonCheckSelectionSubSymbols] = GetSetSelectionCheckBoxPressedFunction(FTCircuit.eSelectionType.SubComponents);
-                RibbonMenuMapping[ribbonCheckSelectionConnectionLines] = GetSetSelectionCheckBoxPressedFunction(FTCircuit.eSelectionType.ConnectionLines);
-                RibbonMenuMapping[ribbonCheckSelectionConnectors] = GetSetSelectionCheckBoxPressedFunction(FTCircuit.eSelectionType.Connectors);
-                RibbonMenuMapping[ribbonCheckSelectionComponentDesignations] = GetSetSelectionCheckBoxPressedFunction(FTCircuit.eSelectionType.ComponentDesignations);
-                RibbonMenuMapping[ribbonCheckSelectionLineDesignations] = GetSetSelectionCheckBoxPressedFunction(FTCircuit.eSelectionType.LineDesignations);
-                RibbonMenuMapping[ribbonCheckSelectionTextObjects] = GetSetSelectionCheckBoxPressedFunction(FTCircuit.eSelectionType.TextBoxes);
-                RibbonMenuMapping[ribbonCheckSelectionAttributes] = GetSetSelectionCheckBoxPressedFunction(FTCircuit.eSelectionType.AttributeLinks);
-                RibbonMenuMapping[ribbonCheckSelectionsTerminals] = GetSetSelectionCheckBoxPressedFunction(FTCircuit.eSelectionType.Terminals);
-                RibbonMenuMapping[ribbonCheckSelectionsCables] = GetSetSelectionCheckBoxPressedFunction(FTCircuit.eSelectionType.Cables);
-                RibbonMenuMapping[ribbonCheckSelectionsLines] = GetSetSelectionCheckBoxPressedFunction(FTCircuit.eSelectionType.CADLines);
-                RibbonMenuMapping[ribbonCheckSelectionsRectangles] = GetSetSelectionCheckBoxPressedFunction(FTCircuit.eSelectionType.CADRectangles);
-                RibbonMenuMapping[ribbonCheckSelectionEllipsis] = GetSetSelectionCheckBoxPressedFunction(FTCircuit.eSelectionType.CADEllipses);
-                RibbonMenuMapping[ribbonCheckSelectionPolylines] = GetSetSelectionCheckBoxPressedFunction(FTCircuit.eSelectionType.CADPolylines);
-                RibbonMenuMapping[ribbonCheckSelectionBitmaps] = GetSetSelectionCheckBoxPressedFunction(FTCircuit.eSelectionType.Bitmaps);
-                RibbonMenuMapping[ribbonCheckSelectionConnectorDesignations] = GetSetSelectionCheckBoxPressedFunction(FTCircuit.eSelectionType.ConnectorDesignations);
-                RibbonMenuMapping[ribbonCheckSelectionCableDesignations] = GetSetSelectionCheckBoxPressedFunction(FTCircuit.eSelectionType.CableDesignations);
-                RibbonMenuMapping[ribbonCheckSelectionTablesAndReports] = GetSetSelectionCheckBoxPressedFunction(FTCircuit.eSelectionType.TablesAndReports);
+                RibbonMenuMapping[ribbonCheckSelectionMainComponents] = GetSetSelectionCheckBoxPressedFunction(FTCircuit._f2dca_.MainComponents);
+                RibbonMenuMapping[ribbonCheckSelectionSubSymbols] = GetSetSelectionCheckBoxPressedFunction(FTCircuit._f2dca_.SubComponents);
+                RibbonMenuMapping[ribbonCheckSelectionConnectionLines] = GetSetSelectionCheckBoxPressedFunction(FTCircuit._f2dca_.ConnectionLines);
+                RibbonMenuMapping[ribbonCheckSelectionConnectors] = GetSetSelectionCheckBoxPressedFunction(FTCircuit._f2dca_.Connectors);
+                RibbonMenuMapping[ribbonCheckSelectionComponentDesignations] = GetSetSelectionCheckBoxPressedFunction(FTCircuit._f2dca_.ComponentDesignations);
+                RibbonMenuMapping[ribbonCheckSelectionLineDesignations] = GetSetSelectionCheckBoxPressedFunction(FTCircuit._f2dca_.LineDesignations);
+                RibbonMenuMapping[ribbonCheckSelectionTextObjects] = GetSetSelectionCheckBoxPressedFunction(FTCircuit._f2dca_.TextBoxes);
+                RibbonMenuMapping[ribbonCheckSelectionAttributes] = GetSetSelectionCheckBoxPressedFunction(FTCircuit._f2dca_.AttributeLinks);
+                RibbonMenuMapping[ribbonCheckSelectionsTerminals] = GetSetSelectionCheckBoxPressedFunction(FTCircuit._f2dca_.Terminals);
+                RibbonMenuMapping[ribbonCheckSelectionsCables] = GetSetSelectionCheckBoxPressedFunction(FTCircuit._f2dca_.Cables);
+                RibbonMenuMapping[ribbonCheckSelectionsLines] = GetSetSelectionCheckBoxPressedFunction(FTCircuit._f2dca_.CADLines);
+                RibbonMenuMapping[ribbonCheckSelectionsRectangles] = GetSetSelectionCheckBoxPressedFunction(FTCircuit._f2dca_.CADRectangles);
+                RibbonMenuMapping[ribbonCheckSelectionEllipsis] = GetSetSelectionCheckBoxPressedFunction(FTCircuit._f2dca_.CADEllipses);
+                RibbonMenuMapping[ribbonCheckSelectionPolylines] = GetSetSelectionCheckBoxPressedFunction(FTCircuit._f2dca_.CADPolylines);
+                RibbonMenuMapping[ribbonCheckSelectionBitmaps] = GetSetSelectionCheckBoxPressedFunction(FTCircuit._f2dca_.Bitmaps);
+                RibbonMenuMapping[ribbonCheckSelectionConnectorDesignations] = GetSetSelectionCheckBoxPressedFunction(FTCircuit._f2dca_.ConnectorDesignations);
+                RibbonMenuMapping[ribbonCheckSelectionCableDesignations] = GetSetSelectionCheckBoxPressedFunction(FTCircuit._f2dca_.CableDesignations);
+                RibbonMenuMapping[ribbonCheckSelectionTablesAndReports] = GetSetSelectionCheckBoxPressedFunction(FTCircuit._f2dca_.TablesAndReports);
                 return true;
             }
             catch

@@ -548,7 +548,7 @@ namespace FluidTools
         {
             public int ret = -1;
             public String domain;
-            public GalriVia.FTLog.ProductInfo lic;
+            public GalriVia._c273_._f45f8_ lic;
             public int total;
             public int used;
             public int _f1baf_;
@@ -559,7 +559,7 @@ namespace FluidTools
             public int total;
             public int used;
             public int free;
-            public GalriVia.FTLog.LicenseUpdateInfo _f1c25_;
+            public GalriVia._c273_._f45f9_ _f1c25_;
             public String _f1bb0_ = null;
             public String _f1c26_ = null;
         }

@@ -10,6 +10,7 @@ using A = GalriVia.FTConst;
 using M = GalriVia.SharedResources;
 using GalriVia;
 using Options = GalriVia.Options;
+using OS = GalriVia.OS;
 
 namespace FluidTools {
   public partial class MainFrame : Form {

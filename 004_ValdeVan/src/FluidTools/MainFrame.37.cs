@@ -43,8 +43,6 @@ namespace FluidTools
                 // Every later GlobalOptions read in this constructor depends on this load having
                 // run first.
                 GlobalOptionsHandling.LoadFTGlobalOptionsFromXml(AppName);
-                // The template handler gets its host before any template XML can be loaded below.
-                GlobalTemplateOptionsHandling.Host = GalriVia.SharedResources.Host;
 
                 if (generateUserSettings)
                 {
@@ -146,7 +144,7 @@ namespace FluidTools
 
                     // Shared resources and the local layer settings point at the same Layers value
                     // from the options.
-                    GalriVia.SharedResources.LayerSettings.Layers = layerSettings.Layers = GalriVia.Options.GlobalOptions.DrawingLayers.Value;
+                    layerSettings.Layers = GalriVia.Options.GlobalOptions.DrawingLayers.Value;
 
                     // Column layouts are read only when the machine key exists, even though the
                     // values come from global options, not from this key.
@@ -551,7 +549,6 @@ namespace FluidTools
                         setTypeAttribAsIdentCode = true;
                         GalriVia.SharedResources.SetTypeAttribAsIdentCode = setTypeAttribAsIdentCode;
                         ignoreLinkLabelCase = GalriVia.Options.GlobalOptions.IgnoreLinkLabelCase.Value;
-                        GalriVia.SharedResources.IgnoreLinkLabelCase = ignoreLinkLabelCase;
 
                         autoInsertMaxCount = GalriVia.Options.GlobalOptions.AutoInsertMaxCount.Value;
                         insertFluidDrawSymbolInsteadOfCatalogSymbol = GalriVia.Options.GlobalOptions.InsertFluidDrawSymbolInsteadOfCatalogSymbol.Value;

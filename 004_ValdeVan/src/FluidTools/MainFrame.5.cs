@@ -335,6 +335,7 @@ namespace FluidTools
         }
 
         _c273_.GetTeldevelInfo(SharedResources._fa26_, int_lib_type);
+        SharedResources.LicenseRuntime = LicenseRuntimeAnswer;
 
         try
         {
@@ -508,7 +509,7 @@ namespace FluidTools
                    strm2 = new MemoryStream(domainxcontactimagemap),
                    strm3 = new MemoryStream(domainxfdrules))
             {
-              SharedResources._f3428_ = _c310_._f54fe_(strm0, strm1, strm2, strm3);
+              SharedResources._f3428_ = SymbolSpecificationExporter.CreateFluidToolsXml(strm0, strm1, strm2, strm3);
 
               var list0 = inout.XMLReadSymbolSpecs(SharedResources._f3428_, null, null);
               // _f3428_ is kept in SharedResources, so it is rewound after reading for later

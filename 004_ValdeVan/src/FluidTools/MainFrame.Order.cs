@@ -152,11 +152,11 @@ namespace FluidTools
 		private static string _f1ba0_(string text) { return new ValdeVan.FluidTools.DrawingFrame.Base.FTDrawingFrame().RenderPageDivision(text); }
 
 		/// <summary>
-		/// Opens the files another start of the program passed on (Program writes them under RegKeyOpenPassedFiles as
-		/// File1, File2 ... and brings this window to the front): each is opened as a file given on the command line,
-		/// and the list is cleared.
+		/// Opens the files another start of the program passed on: Program writes them under RegKeyOpenPassedFiles as
+		/// File1, File2 ... and sends this window the message WndProc marks (_f1a91_); the background tick then calls
+		/// this. Each is opened as a file given on the command line, and the list is cleared.
 		/// </summary>
-		private void _f1b6d_()
+		private void _f2073_()
 		{
 			List<string> files = new List<string>();
 			try
@@ -187,5 +187,334 @@ namespace FluidTools
 				catch { }
 			}
 		}
+	}
+}
+
+namespace FluidTools
+{
+	public partial class MainFrame
+	{
+		/// <summary>
+		/// The status tick leaves the windows alone while the built-in RLA handler renews its licences.
+		/// </summary>
+		private bool _f1cb8_(_c11b_ handler) { return handler != null && handler.Updating; }
+
+		/// <summary>The parts list's commands (PartsListCtrl calls them back): export the list, edit its settings.</summary>
+		public void _c10b_(PartsListCtrl._c2b7_ parts_list_ctrl, FTCircuit ref_circ) { ExportPartsList(parts_list_ctrl, ref_circ); }
+		public void _c10c_(FTCircuit._c176_ settings, PartsListCtrl._c2b7_ parts_list_ctrl, FTCircuit ref_circ, FTComponent pl_obj) { EditPartsListSettings(settings, parts_list_ctrl, ref_circ, pl_obj); }
+		public bool _c10c_(FTCircuit._c176_ settings, PartsListCtrl._c2b7_ parts_list_ctrl, FTCircuit ref_circ, FTComponent pl_obj, PartsListDialog.PartsListTab selected_tab) { return EditPartsListSettings(settings, parts_list_ctrl, ref_circ, pl_obj, selected_tab); }
+	}
+}
+
+namespace FluidTools
+{
+	public partial class MainFrame
+	{
+		/// <summary>The online activation (the licence dialogs' "activate" answer).</summary>
+		public bool _f1f6a_(bool call_dll) { return StartActivationWizard(call_dll); }
+
+		/// <summary>
+		/// Connects the symbol service the symbol data downloader asks (only when the symbol service is enabled in the
+		/// options). Its address and key are the user's settings "Url" and "Key" under RegKeyRoot\SymbolService
+		/// (this machine unless set).
+		/// </summary>
+		private System.Threading.Tasks.Task<bool> InitializeSymbolService()
+		{
+			bool ok = false;
+			try
+			{
+				if (GalriVia.Options._c1e9_.EnableSymbolService.Value)
+				{
+					string url = "http://localhost/", key = "";
+					using (Microsoft.Win32.RegistryKey reg = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(RegKeyRoot + @"\SymbolService"))
+					{
+						if (reg != null)
+						{
+							url = reg.GetValue("Url", url) as string ?? url;
+							key = reg.GetValue("Key", key) as string ?? key;
+						}
+					}
+					ok = ValdeVan.FluidTools.Network.SymbolService.Initialize(new Uri(url), key);
+				}
+			}
+			catch { }
+			return System.Threading.Tasks.Task.FromResult(ok);
+		}
+	}
+}
+
+namespace FluidTools
+{
+	/// <summary>
+	/// More names of the main window's pieces: the readable member each hands on to stands in the same file run
+	/// (MainFrame.31.cs file locking: ConfirmFileNotLocked = _f215d_, LockFile = _f2160_, UnlockFileIfUnused =
+	/// _f2161_, UnlockProjectFiles = _f2162_, UnlockAllFiles = _f2164_; MainFrame.28.cs _f20b5_, _f1849_,
+	/// UpdateOrganizerBehaviour = _f20b6_; EvviVan/MainFrame.5.cs AddCircuitToProject = _f1d7b_ ...
+	/// GetNewProjectFileName = _f1d8e_, SetProjectFileNameFromTitle = _f1d91_; MainFrame.16.cs ToggleProjectView =
+	/// _f1dce_, CreateFolder = _f1dd0_), and the fields only the pieces use.
+	/// </summary>
+	public partial class MainFrame
+	{
+		public bool _f215d_(string file, bool unlock_msg) { return ConfirmFileNotLocked(file, unlock_msg); }
+		public bool _f2160_(string file, bool force) { return LockFile(file, force); }
+		public bool _f2161_(string file) { return UnlockFileIfUnused(file); }
+		public void _f2162_(FTProject prj) { UnlockProjectFiles(prj); }
+		public void _f2164_() { UnlockAllFiles(); }
+		private void _f20b6_() { UpdateOrganizerBehaviour(); }
+		public bool _f1d7b_(FTCircuit circ, long circuit_id, FTProject Project, FTTreeNode node, bool update_treeview) { return AddCircuitToProject(circ, circuit_id, Project, node, update_treeview); }
+		private string _f1d8e_(bool ask_for_file_name) { return GetNewProjectFileName(ask_for_file_name); }
+		private void _f1d91_(FTProject prj) { SetProjectFileNameFromTitle(prj); }
+		public FTTreeNode _f1dd0_(FTProject Project, FTTreeNode node, string folderName) { return CreateFolder(Project, node, folderName); }
+		private void _f1cea_() { ClearGlobalReferenceCache(); }
+		private void _f1ce4_(FTProject prj, bool delete_all, bool update_lib_wnd) { RemoveExportedDeletedCircuits(prj, delete_all, update_lib_wnd); }
+		public void _f1f70_(Form form) { DockToolForm(form); }
+		public void _f1848_(bool auto_download) { StartSymbolDownloader(auto_download); }
+		private bool _f1c17_ { get { return SymbolDownloaderFlag1; } }
+		private bool _f1c18_ { get { return SymbolDownloaderFlag2; } }
+		private void _f1b6e_() { TranslateMainFrame(); }
+		public void _f206c_(object sender, KeyPressEventArgs e) { childMDI_KeyPress(sender, e); }
+
+		/// <summary>The key of the settings of the DXF export and import (the DXF dialogs keep their choices there).</summary>
+		internal static string RegKeyDxfExport { get { return RegKeyRoot + @"\DXFExport"; } }
+		internal static string _f2b93_ { get { return RegKeyDxfExport; } }
+		internal static string _f2b94_ { get { return RegKeyRoot + @"\DXFImport"; } }
+		/// <summary>The options name of the translation table setting (as the other RegString names).</summary>
+		internal const string _f4d58_ = RegStringTranslationTable;
+
+		/// <summary>Writes the files compressed (the option the saving code passes to the writer).</summary>
+		private bool _f1abb_ { get { return _f1aa9_._f2320_; } }
+
+		/// <summary>
+		/// Shows the new page numbers of a drawing: the caption of each window showing it (after its pages were
+		/// renumbered or its current page changed).
+		/// </summary>
+		public void _f1ce6_(FTCircuit circ)
+		{
+			foreach (_c95_ view in _f1a42_)
+				if (view._fdac_ == circ)
+					view.SetCaption();
+		}
+		public void _f1ce6_(object circ) { if (circ is FTCircuit c) _f1ce6_(c); }
+
+		/// <summary>After parts were inserted from a list: the active drawing's parts lists follow, the menus too.</summary>
+		private void _f1fac_()
+		{
+			if (_f1aca_ != null && _f1aca_._fdac_ != null)
+			{
+				_fe71_(_f1aca_._fdac_, true);
+				InvalidateAllViews(_f1aca_._fdac_, true);
+			}
+			_f1aeb_();
+		}
+
+		private System.Threading.Thread _f1fb2_;
+		private BrowserWindow.ChromiumWnd _f1fb3_;
+		private bool _f1fb4_;
+		/// <summary>Wait dialogs of the long running jobs (closed with OK when the job ends).</summary>
+		private _c272_ _f1a85_, _f1a89_;
+		/// <summary>The progress dialog of the print job.</summary>
+		private ValdeVan.Common.Controls.CancellableProgressDialog _f1e6f_;
+		/// <summary>The wait dialog whose progress SetProgress shows.</summary>
+		private _c258_ _f1a74_;
+		/// <summary>Locks of the print job and of the reference data.</summary>
+		private readonly object _f1e8e_ = new object(), _f1d75_ = new object();
+		/// <summary>Pages the print job needs (the print dialog counts them).</summary>
+		public int _f1e72_;
+		private int _f1b31_, _f1b53_;
+		/// <summary>The drawing the print job prints.</summary>
+		private FTCircuit _f1e6e_;
+		/// <summary>Set when the closing sequence must be skipped.</summary>
+		private bool _f1aa5_;
+		/// <summary>Makes the licence tick return at once.</summary>
+		private bool _f208d_;
+		/// <summary>The program language while the translation idents are shown.</summary>
+		private static string _f2103_;
+		/// <summary>The form the help of the companion windows opens over.</summary>
+		private Form _f1fd5_;
+		/// <summary>The base of the zoom steps (the zoom bar's step is a power of it).</summary>
+		private static double _f1ae5_ { get { return ZoomStep; } }
+	}
+}
+
+namespace FluidTools
+{
+	public partial class MainFrame
+	{
+		/// <summary>The parameters of the web message box the program's web messages reuse.</summary>
+		private static ValdeVan.FluidTools.Network.WebMessageBoxParameter _f20da_;
+	}
+}
+
+namespace FluidTools
+{
+	public partial class MainFrame
+	{
+		/// <summary>
+		/// The selection menu's item of a selection type: the ribbon's selection check boxes take their pressed state
+		/// from it (MainFrame.32.cs maps them).
+		/// </summary>
+		private ToolStripMenuItem GetSetSelectionCheckBoxPressedFunction(FTCircuit._f2dca_ type) { return GetToolStripMenuItem(type); }
+
+		/// <summary>
+		/// The step pasted and inserted objects are moved by (the active drawing's grid step in drawing units).
+		/// </summary>
+		private double _fe55_ { get { return _f1aa9_._f2306_(_f1aca_ != null && _f1aca_._fdac_ != null ? _f1aca_._fdac_._fecf_ : 1.0); } }
+	}
+}
+
+namespace FluidTools
+{
+	public partial class MainFrame
+	{
+		/// <summary>Loads the product catalogue of a language (EvviVan/MainFrame.6.cs: OpenNodeProps = _f1dd6_, LoadDKIDBList).</summary>
+		public bool _f1dd7_(string lang) { return LoadDKIDBList(lang); }
+		private bool CheckDkiDataBaseLoaded(string lang) { return LoadDKIDBList(lang); }
+
+		/// <summary>Jumps to a component (FocusComponent of MainFrame.2.cs; the parts list and cross references call it).</summary>
+		public void _f2dc_(FTComponent comp) { FocusComponent(comp); }
+		public void _f2dc_(FTComponent comp, FTCircuit circ, FTComponent source) { FocusComponent(comp, circ, source); }
+
+		/// <summary>The catalogues of a language: its product catalogue first, then the user's databases.</summary>
+		public XMLInOut._c282_[] _f1c90_(string lang)
+		{
+			List<XMLInOut._c282_> lists = GetDKIDBLists(lang);
+			return lists != null ? lists.ToArray() : null;
+		}
+
+		/// <summary>
+		/// The catalogues of a language and, in act_idx, the one a symbol's database key names (its file name without
+		/// extension; the product catalogue, 0, when none does).
+		/// </summary>
+		public XMLInOut._c282_[] _f1c90_(string sym_key, string lang, out int act_idx)
+		{
+			act_idx = 0;
+			XMLInOut._c282_[] lists = _f1c90_(lang);
+			if (lists != null && !string.IsNullOrEmpty(sym_key))
+				for (int i = 1; i < lists.Length; i++)
+					if (lists[i].file_name != null && string.Equals(System.IO.Path.GetFileNameWithoutExtension(lists[i].file_name), sym_key, StringComparison.OrdinalIgnoreCase))
+						act_idx = i;
+			return lists;
+		}
+	}
+}
+
+namespace FluidTools
+{
+	public partial class MainFrame
+	{
+		/// <summary>The settings files' names under their obfuscated names (the window layout, the library file).</summary>
+		internal static string _f1a2f_ { get { return WindowFileName; } }
+		internal static string _f1a31_ { get { return CompLibFileName; } }
+
+		/// <summary>The background work waits for the user (MainFrame.8.cs: NotifyUserActivity, NotifyMessageProcessing).</summary>
+		public void _f1cd6_() { NotifyUserActivity(); }
+		public void _f1cd7_() { NotifyMessageProcessing(); }
+
+		/// <summary>Shows a message of the symbol service or the library (none when empty).</summary>
+		public DialogResult _f1bbe_(string msg)
+		{
+			if (string.IsNullOrEmpty(msg))
+				return DialogResult.None;
+			return _fd00_(msg, AppName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+		}
+
+		/// <summary>
+		/// Marks the active drawing as changed (the parts list and the dialogs call it after they changed it).
+		/// </summary>
+		public void SetChangedFlag()
+		{
+			if (_f1aca_ != null && _f1aca_._fdac_ != null)
+			{
+				_f1aca_._fdac_._f2f49_ = true;
+				_f1aca_.SetCaption();
+			}
+			_f1aeb_();
+		}
+
+		/// <summary>Selects the component in the active drawing, and nothing else there.</summary>
+		public void _f1fc2_(FTComponent comp)
+		{
+			if (comp == null || _f1aca_ == null || _f1aca_._fdac_ == null)
+				return;
+			_f1aca_._fdac_.DeselectAll();
+			comp.SelectObject();
+			InvalidateAllViews(_f1aca_._fdac_, true);
+			_f1aeb_();
+		}
+
+		/// <summary>
+		/// Puts the objects on the clipboard as a drawing of their own (with the source drawing's layers, scale and
+		/// line settings) in the program's format, and a single text also as plain text.
+		/// </summary>
+		public void _f1d12_(FTCircuit ref_circ, FTCircuit._c162_<FTComponent> components, FTCircuit._c165_[] layers, double factor, bool linked, bool extended, long source_id)
+		{
+			try
+			{
+				if (components == null || components.Count < 1)
+					return;
+				_f1a8c_ = source_id;
+				FTCircuit clip_circuit = new FTCircuit(_f132f_, components);
+				clip_circuit._f2db5_ = linked;
+				clip_circuit._f2db7_ = extended;
+				clip_circuit._fecf_ = factor;
+				if (layers != null)
+					clip_circuit.DrawingLayers.Layers = layers;
+				DataObject dataObject = new DataObject();
+				new XMLInOut(null) { app_name = AppName }.CopyCircuitsToClipboard(dataObject, new System.Collections.ArrayList { clip_circuit }, (ModifierKeys & Keys.Shift) == Keys.Shift);
+				if (components.Count == 1 && components[0].GraphProps.text_box != null && (ModifierKeys & Keys.Shift) != Keys.Shift)
+					dataObject.SetText(string.Join(Environment.NewLine, components[0].GraphProps.text_box.Lines));
+				Clipboard.Clear();
+				Clipboard.SetDataObject(dataObject, true);
+			}
+			catch { }
+		}
+		public void _f1d12_(FTCircuit ref_circ, FTCircuit._c162_<FTComponent> components, FTCircuit._c165_[] layers, double factor, bool linked, bool extended, int source_id) { _f1d12_(ref_circ, components, layers, factor, linked, extended, (long)source_id); }
+	}
+}
+
+namespace FluidTools
+{
+	public partial class MainFrame
+	{
+		/// <summary>
+		/// The licence runtime's answer the start hands in to SharedResources (SharedResources.LicenseRuntime): a
+		/// licence question is granted only while the licence library confirms the licence the start found (the
+		/// library answers for its serial; where it cannot be asked, nothing is licensed). The edition's feature table
+		/// (_f3369_) decides the single features.
+		/// </summary>
+		private bool LicenseRuntimeAnswer(SharedResources._f3363_ feature)
+		{
+			if (_f1bb9_ == _c273_._f45f9_.None || string.IsNullOrEmpty(_f1a67_))
+				return false;
+			try
+			{
+				return _c273_._f45e9_(_c273_.GetTeldevelInfo(SharedResources._fa26_, _f1a67_, -2), _f1b7e_);
+			}
+			catch
+			{
+				return false;
+			}
+		}
+	}
+}
+
+namespace FluidTools
+{
+	public partial class MainFrame
+	{
+		/// <summary>Passed to the print dialog: only count the printed pages.</summary>
+		private bool _fc81_;
+		/// <summary>The numbers UniqueFileName starts from when it picks a random name.</summary>
+		private readonly Random _f1d03_ = new Random();
+		/// <summary>The wait box lock (one wait box at a time).</summary>
+		private readonly object _f1a8d_ = new object();
+		/// <summary>The state of the second selection toggle (_f1a46_), beside _f1a56_.</summary>
+		public bool _f1a57_;
+		/// <summary>The help books the help browser shows.</summary>
+		private HashSet<string> _f1a53_ = new HashSet<string>();
+		/// <summary>The options dialog's last tab (it reopens on it).</summary>
+		private int _f1ed1_ = -1;
+		/// <summary>The toggle that shows the translation idents in place of the texts (_f1471_ switches it).</summary>
+		private ToolStripMenuItem _f14c1_ = new ToolStripMenuItem();
 	}
 }

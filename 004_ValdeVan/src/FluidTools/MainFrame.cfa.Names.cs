@@ -161,6 +161,8 @@ namespace FluidTools
 
 			// The reader's names for the template-tree refresh (MainFrame.cfa.cs).
 			private void StartBackgroundWork() { CreateTemplateTrees(); }
+			private int GetRegValue(Microsoft.Win32.RegistryKey regKey, string RegString, int default_value) { return _f25dd_(regKey, RegString, default_value); }
+			private string GetRegValueString(Microsoft.Win32.RegistryKey regKey, string RegString, string default_value) { return _f25de_(regKey, RegString, default_value); }
 			private void BackgroundWorker_DoWork(object sender, DoWorkEventArgs e) { ExtendedTreesWorker_DoWork(sender, e); }
 			private void BackgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e) { ExtendedTreesWorker_RunWorkerCompleted(sender, e); }
 		}

@@ -1,4 +1,5 @@
 using System;
+using RuleHandler = FluidTools._c11b_;
 #pragma warning disable CS0169
 #pragma warning disable CS0414
 using System.Collections.Generic;

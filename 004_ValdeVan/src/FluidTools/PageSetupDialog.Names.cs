@@ -7,7 +7,6 @@ namespace FluidTools
 	/// </summary>
 	public partial class PageSetupDialog
 	{
-		public GalriVia.FTCircuit Circuit { get { return circ; } }
 		public long _fdd4_ { get { return print_id; } }
 		public bool _fc81_ { get { return only_count_printed; } }
 		public CheckBox _f26fd_ { get { return checkBox_prjfiles_checked; } }

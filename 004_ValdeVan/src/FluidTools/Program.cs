@@ -55,6 +55,12 @@ namespace FluidTools
     }
 
 
+    /// <summary>Shows a progress value in the splash box (the wait dialogs of the start hand their progress on to it).</summary>
+    public static void _fd01_( int val ) { SplashScreenProgress( val ); }
+
+    /// <summary>Set when the program must not close while no licence was found; nothing in this version sets it.</summary>
+    public static bool _f2708_ = false;
+
     public static void SplashScreenProgress( Int32 val )
     {
       try

@@ -15,7 +15,7 @@ namespace FluidTools
 {
     public partial class PropertyDialog : Form
     {
-        public PropertyDialog(MainFrame parent_wnd, FTCircuit ref_circ, FTObject[] objects, GalriVia.AdoDb.LanguageEntry[] dki_lngs)
+        public PropertyDialog(MainFrame parent_wnd, FTCircuit ref_circ, FTObject[] objects, GalriVia.AdoDb._s15_[] dki_lngs)
         {
             InitializeComponent();
             SharedResources.TranslateControls(this);
@@ -43,7 +43,7 @@ namespace FluidTools
             };
             options_control.Controller = new PropertyDialogController(this);
 
-            ValdeVan.FluidTools.Table.Base._c415_ used_table_styles = new ValdeVan.FluidTools.Table.Base._c415_();
+            ValdeVan.FluidTools.Table.Base.UsedTableStyles used_table_styles = new ValdeVan.FluidTools.Table.Base.UsedTableStyles();
             Dictionary<int, List<FTConnector>> point2con = new Dictionary<int, List<FTConnector>>();
             Dictionary<FTConnector, PointD> con2point = new Dictionary<FTConnector, PointD>();
             FTCircuit._f2ef2_(circ.Components, ref point2con, ref con2point);
@@ -854,10 +854,10 @@ namespace FluidTools
                         {
                             LabelLanguage.ValueRange = new List<string>();
                             LabelLanguage.ValueNames = new List<string>();
-                            GalriVia.AdoDb.LanguageEntry[] cust_langs = SharedResources._f3430_(curr_language, dki_lngs);
+                            GalriVia.AdoDb._s15_[] cust_langs = SharedResources._f3430_(curr_language, dki_lngs);
                             if (cust_langs != null)
                             {
-                                foreach (GalriVia.AdoDb.LanguageEntry l in cust_langs)
+                                foreach (GalriVia.AdoDb._s15_ l in cust_langs)
                                 {
                                     LabelLanguage.ValueRange.Add(l._f2d67_);
                                     LabelLanguage.ValueNames.Add(l.ToString());
@@ -1641,7 +1641,7 @@ namespace FluidTools
                             }
                             if (comp._f358f_ == FTObject.ObjectType.Table && comp.GraphProps.text_box != null)
                             {
-                                ValdeVan.FluidTools.Table.Base._c413_ used_styles = new ValdeVan.FluidTools.Table.Base._c413_();
+                                ValdeVan.FluidTools.Table.Base.TableStyleChangeParams used_styles = new ValdeVan.FluidTools.Table.Base.TableStyleChangeParams();
                                 if (font != null)
                                 {
                                     used_styles.FontFamily = font.Name;

@@ -13,16 +13,16 @@ namespace FluidTools
     {
         public FTProject prj;
         private FTObject[] objs;
-        private GalriVia.AdoDb.LanguageEntry[] dki_lngs;
+        private GalriVia.AdoDb._s15_[] dki_lngs;
         private bool error = false;
         private bool update = false;
         private bool update_terminator = false;
         private bool update_dist = false;
         private bool update_bridge = false;
 
-        public CompCtrls.LayerCtrl tricon_ctrl;
+        public CompCtrls._c59_ tricon_ctrl;
         public DsgnCtrl.DetailedDesignationControl designation_ctrl;
-        public SymCtrl.TriConnectionCtrl terminator_ctrl;
+        public SymCtrl._c2bb_ terminator_ctrl;
         public CheckedListBox option_list;
         internal List<PropertyDialogController._c94_> display_attrib_list;
         public FTComponent.DesignatingSystem DesignatingSystemValue;

@@ -7,7 +7,7 @@ using GalriVia;
 
 namespace FluidTools
 {
-	public class TabControlX : TabControl
+	public partial class TabControlX : TabControl
 	{
 		/// <summary>
 		/// Suffix added to closable tab texts. Drawing trims trailing underscores, so it only
@@ -157,7 +157,7 @@ namespace FluidTools
 				int image_width = 0;
 				if (ImageList != null && TabPages[e.Index].ImageIndex >= 0)
 				{
-					ImageList.Draw(e.Graphics, (new PointD( rc2.X + 2* SharedResources.dpi_scale, rc.Y + 2 * SharedResources.dpi_scale).ToPointF()), TabPages[e.Index].ImageIndex);
+					ImageList.Draw(e.Graphics, (new PointD( rc2.X + 2* SharedResources.dpi_scale, rc.Y + 2 * SharedResources.dpi_scale).ToPoint()), TabPages[e.Index].ImageIndex);
 					var size = ImageList.ImageSize;
 					image_width = (int)(size.Width+2* SharedResources.dpi_scale);
 				}
@@ -259,7 +259,7 @@ namespace FluidTools
 				var rc = GetTabRect(zz);
 				if (rc != trackedTabRect)
 					return;	// the rectangle we're tracking has moved
-				rc.Offset(new PointD(rc.Width - closeImage.Width - 4 * SharedResources.dpi_scale, rc.Y + 6 * SharedResources.dpi_scale).ToPointF());
+				rc.Offset(new PointD(rc.Width - closeImage.Width - 4 * SharedResources.dpi_scale, rc.Y + 6 * SharedResources.dpi_scale).ToPoint());
 				rc.Size = new Size(closeImage.Width, closeImage.Height);
 				// Closing works only on the selected tab. Unselected tabs only show the hover
 				// image.
@@ -286,7 +286,7 @@ namespace FluidTools
 					if (!mouseIsDown)
 						trackedTabRect = rc;	// we're tracking this tab until the mouse moves off
 
-					rc.Offset(new PointD (rc.Width - closeImage.Width - 4 * SharedResources.dpi_scale, rc.Y + 6 * SharedResources.dpi_scale).ToPointF());
+					rc.Offset(new PointD (rc.Width - closeImage.Width - 4 * SharedResources.dpi_scale, rc.Y + 6 * SharedResources.dpi_scale).ToPoint());
 					rc.Size = new Size(closeImage.Width, closeImage.Height);
 
 					if (zz >= 0 && zz != tc.SelectedIndex && rc.Contains(p3))

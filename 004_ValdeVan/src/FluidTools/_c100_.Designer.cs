@@ -80,7 +80,7 @@ namespace FluidTools
             this.labelTitle = new System.Windows.Forms.Label();
             this.buttonUnpin = new System.Windows.Forms.Button();
             this.buttonClose = new System.Windows.Forms.Button();
-            this.tabControlProjects = new FluidTools._c136_();
+            this.tabControlProjects = new FluidTools.TabControlX();
             this.contextMenuObject.SuspendLayout();
             this.contextMenuTab.SuspendLayout();
             this.panelFilter.SuspendLayout();
@@ -620,7 +620,7 @@ namespace FluidTools
             this.tabControlProjects.Size = new System.Drawing.Size(284, 147);
             this.tabControlProjects.TabIndex = 0;
             this.tabControlProjects.TabStop = false;
-            this.tabControlProjects.TabCloseClicked += new FluidTools._c136_._f29b4_(this.tabControlProjects_TabCloseClicked);
+            this.tabControlProjects.TabCloseClicked += new FluidTools.TabControlX.TabCloseClickedEventHandler(this.tabControlProjects_TabCloseClicked);
             this.tabControlProjects.SelectedIndexChanged += new System.EventHandler(this.tabControlProjects_SelectedIndexChanged);
             this.tabControlProjects.KeyDown += new System.Windows.Forms.KeyEventHandler(this.tabControlProjects_KeyDown);
             this.tabControlProjects.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.tabControlProjects_KeyPress);
@@ -663,7 +663,7 @@ namespace FluidTools
 
         #endregion
 
-        private FluidTools._c136_ tabControlProjects;
+        private FluidTools.TabControlX tabControlProjects;
         private System.Windows.Forms.ContextMenuStrip contextMenuObject;
         private System.Windows.Forms.ToolStripMenuItem openToolStripMenuItem;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;

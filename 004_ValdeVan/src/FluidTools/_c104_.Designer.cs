@@ -10,6 +10,10 @@ using System.Data.OleDb;
 using System.Globalization;
 
 using GalriVia;
+using _c12f_ = FluidTools.SimulationOptionsControl;
+using _c2a_ = FluidTools.AmbientConditionsControl;
+using _cc9_ = FluidTools.FluidPropertiesPanel;
+using _c130_ = FluidTools.SoundOptionsControl;
 
 namespace FluidTools
 {

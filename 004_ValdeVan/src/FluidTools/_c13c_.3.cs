@@ -66,7 +66,7 @@ public partial class _c13c_ : System.Windows.Forms.Form
             }
             else if (node != null)
             {
-                if (string.IsNullOrEmpty(_f413_.Text) || (node.Parent != null && node.Parent._f4365_(_f413_.Text, isProject: false, node)))
+                if (string.IsNullOrEmpty(_f413_.Text) || (node.Parent != null && node.Parent._f4365_(_f413_.Text, recursive: false, node)))
                 {
                     DialogResult = DialogResult.None;
                     System.Windows.Forms.MessageBox.Show(GalriVia.SharedResources.TransProg("~MessageDescriptionExistsEnterNewDescription"), "FluidDraw Professional", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);

@@ -3,6 +3,9 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using GalriVia;
+using _c12f_ = FluidTools.SimulationOptionsControl;
+using _c2a_ = FluidTools.AmbientConditionsControl;
+using _cc9_ = FluidTools.FluidPropertiesPanel;
 using static GalriVia.FTCircuit;
 
 namespace FluidTools {

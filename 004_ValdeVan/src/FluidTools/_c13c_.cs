@@ -5,6 +5,9 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using ManageDataBase;
+using _c12f_ = FluidTools.SimulationOptionsControl;
+using _c2a_ = FluidTools.AmbientConditionsControl;
+using _cc9_ = FluidTools.FluidPropertiesPanel;
 
 namespace FluidTools
 {
@@ -53,7 +56,7 @@ namespace FluidTools
 		private System.ComponentModel.IContainer components;
 		public System.Windows.Forms.Button ButtonCancel;
 		public System.Windows.Forms.Button ButtonOK;
-		public System.Windows.Forms.DataGridView dataGridViewUserAttributes;
+		public System.Windows.Forms.DataGridView dataGridViewUserAttributes { get { return _f2a72_; } }
 		private System.Windows.Forms.Button button1;
 		private System.Windows.Forms.PictureBox pictureBox1;
 		private System.Windows.Forms.TextBox textBox1;
@@ -64,9 +67,9 @@ namespace FluidTools
 		private System.Windows.Forms.Label label3;
 		private System.Windows.Forms.Button button2;
 		private System.Windows.Forms.Button button3;
-		private System.Windows.Forms.CheckBox checkBoxInheritFromProject;
+		private System.Windows.Forms.CheckBox checkBoxInheritFromProject { get { return _f2a75_; } }
 		private System.Windows.Forms.Button button4;
-		private System.Windows.Forms.TabControl tabControlSettings;
+		private System.Windows.Forms.TabControl tabControlSettings { get { return _f2a77_; } }
 		private System.Windows.Forms.TabPage tabPage1;
 		private System.Windows.Forms.TabPage tabPage2;
 		private System.Windows.Forms.TabPage tabPage3;
@@ -138,8 +141,8 @@ namespace FluidTools
 		private System.Windows.Forms.Label label11;
 		private System.Windows.Forms.GroupBox groupBox11;
 		private System.Windows.Forms.TabPage tabPage8;
-		private System.Windows.Forms.CheckBox checkBoxInheritReference;
-		private RefCtrl._c2b9_ referenceControl;
+		private System.Windows.Forms.CheckBox checkBoxInheritReference { get { return _f2a92_; } }
+		private RefCtrl._c2b9_ referenceControl { get { return _f2a93_; } }
 		private System.Windows.Forms.TextBox textBox11;
 		private System.Windows.Forms.Label label12;
 		private System.Windows.Forms.TabPage tabPage9;
@@ -149,7 +152,7 @@ namespace FluidTools
 		private System.Windows.Forms.TextBox textBox12;
 		private System.Windows.Forms.ComboBox comboBox7;
 		private System.Windows.Forms.Label label14;
-		private System.Windows.Forms.NumericUpDown numericUpDown1;
+		private System.Windows.Forms.NumericUpDown numericUpDown1 { get { return _f2611_; } }
 		private System.Windows.Forms.Label label15;
 		private System.Windows.Forms.Button button7;
 		private System.Windows.Forms.GroupBox groupBox13;
@@ -158,7 +161,7 @@ namespace FluidTools
 		private System.Windows.Forms.TextBox textBox13;
 		private System.Windows.Forms.ComboBox comboBox8;
 		private System.Windows.Forms.Label label17;
-		private System.Windows.Forms.NumericUpDown numericUpDown2;
+		private System.Windows.Forms.NumericUpDown numericUpDown2 { get { return _f2610_; } }
 		private System.Windows.Forms.Label label18;
 		private System.Windows.Forms.ToolStrip toolStrip1;
 		private System.Windows.Forms.ToolStripButton toolStripButtonShowTranslationTable;
@@ -203,9 +206,9 @@ namespace FluidTools
 		private System.Windows.Forms.CheckBox checkBox19;
 		private System.Windows.Forms.RadioButton radioButton14;
 		private System.Windows.Forms.RadioButton radioButton15;
-		private System.Windows.Forms.ComboBox comboBoxDrawingLayer;
+		private System.Windows.Forms.ComboBox comboBoxDrawingLayer { get { return _f19b3_; } }
 		private System.Windows.Forms.GroupBox groupBox14;
-		private DrawingLayerCtrl._c64_ drawingLayerControl;
+		private DrawingLayerCtrl._c64_ drawingLayerControl { get { return _f19ba_; } }
 		private System.Windows.Forms.GroupBox groupBox15;
 		private System.Windows.Forms.Button button25;
 		private System.Windows.Forms.Button button26;
@@ -225,11 +228,11 @@ namespace FluidTools
 		private System.Windows.Forms.CheckBox checkBox23;
 		private System.Windows.Forms.TabPage tabPage18;
 		private CompCtrls._c44_ componentControl;
-		public System.Windows.Forms.RadioButton radioButton16;
-		public System.Windows.Forms.CheckBox checkBox24;
-		public System.Windows.Forms.CheckBox checkBox25;
-		public System.Windows.Forms.CheckBox checkBox26;
-		public System.Windows.Forms.RadioButton radioButton17;
+		public System.Windows.Forms.RadioButton radioButton16 { get { return _f2a8e_; } }
+		public System.Windows.Forms.CheckBox checkBox24 { get { return _f2ac5_; } }
+		public System.Windows.Forms.CheckBox checkBox25 { get { return _f2ac6_; } }
+		public System.Windows.Forms.CheckBox checkBox26 { get { return _f2ac7_; } }
+		public System.Windows.Forms.RadioButton radioButton17 { get { return _f2a8f_; } }
 		private System.Windows.Forms.Label label19;
 		private System.Windows.Forms.CheckBox checkBox27;
 		private System.Windows.Forms.ComboBox comboBox9;
@@ -257,7 +260,7 @@ namespace FluidTools
 				if (circuit!=null)
 				{
 					ori_auto_attrib_display = circuit._f2dd9_;
-					if (circuit._f2ed9_ == GalriVia.FTCircuit.CircuitType.MASTER_SHEET)
+					if (circuit._f2ed9_ == GalriVia.FTCircuit.DefaultView.Circuit)
 						Text = "~MenuItemCircuitPage";
 						else Text = "~TitlePartsList";
 					numericUpDown2.Minimum = numericUpDown1.Minimum = 1;

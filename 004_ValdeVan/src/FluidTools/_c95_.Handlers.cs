@@ -19,6 +19,9 @@ namespace FluidTools
 		// Fields and helpers under the names the paint handler (_c95_.4.cs) reads them by; each is the one member of its
 		// type: the drawing, the edit mode, the drawing step, the drawing cache, and the cursor setter.
 		private FTCircuit circuit { get { return _fdac_; } set { _fdac_ = value; } }
+		/// <summary>The drawing under the names the main window's readable pieces use.</summary>
+		public FTCircuit circ { get { return _fdac_; } }
+		public FTCircuit Circuit { get { return _fdac_; } }
 		private EditMode editMode { get { return _fdbf_; } set { _fdbf_ = value; } }
 		private _fdc1_ drawStep { get { return _fdc7_; } set { _fdc7_ = value; } }
 		private GalriVia._c1d2_ global_drawing_cache { get { return _fea4_; } }

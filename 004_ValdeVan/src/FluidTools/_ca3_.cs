@@ -6,15 +6,12 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using OPCDAItemSearchControl;
-using OPCDAServerSearchControl;
-using BrowseOPC_UA_Server;
 using ValdeVan.FluidTools.Config.Controls;
 
 using GalriVia;
 using FTFontDialog;
 using static GalriVia.XMLInOut;
-using static ValdeVan.FluidTools.Config.Base.OptionsPage;
+using OptionsPage = ValdeVan.FluidTools.Config.Base.OptionsPage;
 using ValdeVan.FluidTools.Config.Base;
 using static GalriVia.FTConst;
 
@@ -25,7 +22,7 @@ namespace FluidTools
 	/// detailed designation, terminator) and handles their buttons. All chosen values are written
 	/// back to the fields of parent.
 	/// </summary>
-	class _ca3_ : _cca_
+	partial class _ca3_ : _cca_
 	{
 		PropertyDialog parent;
 

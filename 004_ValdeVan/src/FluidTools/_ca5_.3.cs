@@ -17,7 +17,7 @@ namespace FluidTools
 			components = new System.ComponentModel.Container();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(_ca5_));
 			_f14a4_ = new System.Windows.Forms.Panel();
-			_f14a5_ = new _c136_();
+			_f14a5_ = new TabControlX();
 			_f14b5_ = new System.Windows.Forms.ContextMenuStrip(components);
 			_f14b6_ = new System.Windows.Forms.ToolStripMenuItem();
 			MenuItemEdit = new System.Windows.Forms.ToolStripMenuItem();
@@ -668,7 +668,7 @@ namespace FluidTools
 		private ToolStripMenuItem MenuItemView;
 		private ToolTip _f11ef_;
 		private Panel _f14a4_;
-		private _c136_ _f14a5_;
+		private TabControlX _f14a5_;
 		private ContextMenuStrip _f14a6_;
 		private ToolStripSeparator _f14a7_;
 		private ToolStripMenuItem _f14a8_;

@@ -30,5 +30,10 @@ namespace FluidTools
 			_f12e9_ = _f135a_();
 			_f3cd_.Invalidate();
 		}
+
+		/// <summary>Whether the library area holds the mouse (a drag from the drawing window or a dialog is handed over only then).</summary>
+		public bool _fe6d_() { return _f3cd_.Capture; }
+
+		public void SetCapture(bool capture) { _f3cd_.Capture = capture; }
 	}
 }

@@ -21,7 +21,7 @@ namespace FluidTools
 				{
 					// Connectors, attributes and links are cloned as well, so the preview can show
 					// connector markers and resolved text links.
-					FTComponent preview_comp = c.Clone(copy_connectors: true, copy_attributes: true, copy_links: true);
+					FTComponent preview_comp = c.Clone(true, true, true);
 					if (preview_comp.GraphProps.text_box != null)
 					{
 						Font font = this._f1266_.Font;
@@ -65,7 +65,7 @@ namespace FluidTools
 						{
 							// The selected index is also stored in _f14d4_. Indexes 1 to 3 pick a
 							// frame shape; any other value, including 0 and -1, gives Rect.
-							int num = this._f14d4_ = this._f16ed_.SelectedIndex;
+							int num = _f14d4_ = this._f16ed_.SelectedIndex;
 							if (num == 1)
 							{
 								preview_comp.GraphProps.text_box._f2dd3_ = FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle._e195_;
@@ -198,7 +198,7 @@ namespace FluidTools
 							// Commas become dots before parsing, so "1,5" reads as 1.5. Empty or
 							// unparsable text leaves the cloned value in place; this also applies
 							// to the other numeric fields below.
-							double x = double.Parse(this._f275_.Text.Replace(',', '.'), this._f138_);
+							double x = double.Parse(this._f275_.Text.Replace(',', '.'), _f138_);
 							preview_comp.GraphProps._f247_ = x;
 						}
 					}
@@ -209,7 +209,7 @@ namespace FluidTools
 					{
 						if (this._f276_.Text.Length > 0)
 						{
-							double y = double.Parse(this._f276_.Text.Replace(',', '.'), this._f138_);
+							double y = double.Parse(this._f276_.Text.Replace(',', '.'), _f138_);
 							preview_comp.GraphProps._f248_ = y;
 						}
 					}
@@ -220,7 +220,7 @@ namespace FluidTools
 					{
 						if (this._f279_.Text.Length > 0)
 						{
-							double rot = double.Parse(this._f279_.Text.Replace(',', '.'), this._f138_);
+							double rot = double.Parse(this._f279_.Text.Replace(',', '.'), _f138_);
 							preview_comp.GraphProps.rotation = rot;
 						}
 					}
@@ -260,7 +260,7 @@ namespace FluidTools
 						{
 							if (this._f12ad_.Text.Length > 0)
 							{
-								double v3 = double.Parse(this._f12ad_.Text.Replace(',', '.'), this._f138_);
+								double v3 = double.Parse(this._f12ad_.Text.Replace(',', '.'), _f138_);
 								drawings[0]._f2f9c_ = v3;
 							}
 						}
@@ -271,7 +271,7 @@ namespace FluidTools
 						{
 							if (this._f12ab_.Text.Length > 0)
 							{
-								double v4 = double.Parse(this._f12ab_.Text.Replace(',', '.'), this._f138_);
+								double v4 = double.Parse(this._f12ab_.Text.Replace(',', '.'), _f138_);
 								drawings[0].end = v4;
 							}
 						}
@@ -623,7 +623,7 @@ namespace FluidTools
 					FTComponent preview_c = new FTComponent(FTObject.ObjectType.Component);
 					preview_c.DKI.description = this._f363_(crc.name);
 					preview_c.GraphProps.Layers = new FTComponent.ComponentGraphics._c1b2_[1];
-					FTComponent.ComponentGraphics._c1b2_ new_crc = crc.Clone(copy_IDs: true, copy_IDs_ports: true);
+					FTComponent.ComponentGraphics._c1b2_ new_crc = crc.Clone(true, true);
 					preview_c.GraphProps.Layers[0] = new_crc;
 					new_crc.reference_x = (new_crc.reference_y = 0.0);
 					RectangleD preview_comp_rect = new_crc.GetRealExtent();

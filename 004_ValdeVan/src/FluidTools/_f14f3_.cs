@@ -698,7 +698,7 @@ namespace FluidTools
       catch { }
     }
 
-    void tabControlProjects_TabCloseClicked(object sender, _c136_._c137_ e)
+    void tabControlProjects_TabCloseClicked(object sender, TabControlX.TabCloseClickedEventArgs e)
     {
       // Only the selected tab's close button acts, because _f244d_ reads the selected tab.
       if (e.Index == tabControlProjects.SelectedIndex)

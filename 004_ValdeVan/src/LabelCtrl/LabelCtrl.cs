@@ -218,7 +218,7 @@ private LabelItem FindLabelItem(string label)
 			  )
 				cons	 = prj._f4377_._f2e1b_(con, domainTools);
 			else
-				cons	 = circ._f2e1b_(con, domainTools);
+				cons	 = circ.FindConnectedConnectors(con, domainTools);
 			FTComponent[] dist_rule_comps;
 			FTComponent[] label_comps;
 			GetLabelComponents( con, out dist_rule_comps, out label_comps);
@@ -668,7 +668,7 @@ private LabelItem FindLabelItem(string label)
 						// Outside a project the dialog gets a new project created with an empty
 						// name.
 						browseProject		 = new FTProject("");
-						cons		 = circ._f2e1b_(connector, domainTools);
+						cons		 = circ.FindConnectedConnectors(connector, domainTools);
 					}
 					FTComponent[]
 						dist_rule_comps;

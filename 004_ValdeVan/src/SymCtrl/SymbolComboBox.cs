@@ -72,15 +72,14 @@ namespace SymCtrl
                     // Drawing works on a deep clone because the layers are moved and the colour,
                     // origin and visibility are changed below; the listed item stays untouched.
                     FTComponent sym = ((FTComponent)comboBox1.Items[e.Index]).Clone(true, true, true);
-                    double oldMag = sym.GraphProps.magnification;
+                    // The model keeps no magnification per symbol: the extent is in symbol units and
+                    // the fitted scale below is used as it is.
+                    double oldMag = 1.0;
 
-                    // The extent is measured at scale 1 so the bounds are in symbol units; the old
-                    // magnification is applied later to the fitted scale.
-                    sym.GraphProps.magnification = sym.GraphProps.dpi_scale = 1;
                     // The box starts at the origin, so it always contains (0,0) even when every
                     // layer lies on one side of it.
                     double l = 0, r = 0, t = 0, b = 0;
-                    foreach (FTComponent.ComponentGraphics.GraphLayer layer in sym.GraphProps.Layers)
+                    foreach (FTComponent.ComponentGraphics._c1b2_ layer in sym.GraphProps.Layers)
                     {
                         RectangleD bounds = layer.GetRealExtent();
                         if (bounds.X < l) l = bounds.X;
@@ -91,7 +90,7 @@ namespace SymCtrl
                     // Moving every layer by the box centre puts the graphic's midpoint at the
                     // origin, so the deltas below can centre it.
                     double centerX = (l + r) / 2, centerY = (t + b) / 2;
-                    foreach (FTComponent.ComponentGraphics.GraphLayer layer in sym.GraphProps.Layers)
+                    foreach (FTComponent.ComponentGraphics._c1b2_ layer in sym.GraphProps.Layers)
                     {
                         layer.reference_x -= centerX;
                         layer.reference_y -= centerY;

@@ -33,6 +33,21 @@ namespace SymbolServiceDataDownloader
         public bool update_available { get => DataUpdateAvailable; set => DataUpdateAvailable = value; }
         public bool download_complete { get => DataUpdateDownloaded; set => DataUpdateDownloaded = value; }
         public bool download_failed { get => SymbolServiceOfflineMode; set => SymbolServiceOfflineMode = value; }
+
+        /// <summary>The version the symbol service offers (Description: the version of its index).</summary>
+        public string CurrentVersion2 => Description;
+
+        /// <summary>Why the check or download failed (ErrorMessage).</summary>
+        public string return_reason => ErrorMessage;
+
+        /// <summary>The service's own answer to a failed request (ErrorResponseHtml), shown to the user.</summary>
+        public string imx_xml_message => ErrorResponseHtml;
+
+        /// <summary>The check was stopped on purpose: this downloader always runs to its end, so a failure is always reported.</summary>
+        public bool return_halted => false;
+
+        /// <summary>Checks again and, with download, fetches the update files (StartBackground).</summary>
+        public void InstallSymbols(bool download) => StartBackground(download);
     }
 
     /// <summary>The downloader under the name the main window creates it by.</summary>

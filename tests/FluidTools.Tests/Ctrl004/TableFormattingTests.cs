@@ -8,6 +8,8 @@ namespace FluidTools.Tests.Ctrl004
 {
     // The table editor's formatting strip (Table/Controls/TableFormattingToolstrip): its colour drop-downs colour the
     // selected cells through the table view's command manager.
+    // the table controls draw through GDI+, which is not thread-safe under Mono: these tests do not run side by side
+    [Collection("Table controls")]
     public class TableFormattingTests
     {
         [Fact]

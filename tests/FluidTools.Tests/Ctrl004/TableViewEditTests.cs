@@ -5,6 +5,8 @@ using Xunit;
 namespace FluidTools.Tests.Ctrl004
 {
     // The table editing control (Table/Controls/TableView): edits go through its command manager.
+    // the table controls draw through GDI+, which is not thread-safe under Mono: these tests do not run side by side
+    [Collection("Table controls")]
     public class TableViewEditTests
     {
         [Fact]

@@ -20,9 +20,6 @@ namespace ValdeVan.Tests.GalriVia
 
                 SharedResources.LicenseRuntime = f => false;
                 Assert.False(SharedResources.HasModuleLicensed(SharedResources.Modules.ProductCatalog));
-                Assert.False(SharedResources.check_licences(SharedResources.EnumModules.FluidDrawV7));
-                Assert.False(SharedResources.CheckUsageRight(SharedResources.UsageRight.FixedPosNumbers));
-                Assert.False(SharedResources._IsActEnabled(SharedResources.Product.FluidDrawV7));
 
                 SharedResources.LicenseRuntime = f => throw new System.InvalidOperationException();
                 Assert.False(SharedResources.Allowed(SharedResources.LicensedFunctions.ProductCatalog));

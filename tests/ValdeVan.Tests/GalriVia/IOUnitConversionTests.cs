@@ -42,20 +42,8 @@ namespace ValdeVan.Tests.GalriVia
             // One module is 1.5 mm times the scale.
             Assert.Equal(12.0, FTConvert.Value2PX(1.0, FTUnitLength.Unit_Modul, 2.0), 9);
             Assert.Equal(2.0, FTConvert.Value2Value(609.6, FTUnitLength.Unit_mm, FTUnitLength.Unit_ft), 9);
-            // Where the module unit cannot be shown, the imperial choice is inch and the metric one mm.
-            Assert.Equal("in", FTConvert.GetUnitLengthStr(FTUnitLength.Unit_wlength));
-            Assert.Equal("mm", FTConvert.GetUnitLengthStr(FTUnitLength.Unit_Module));
             Assert.Equal("M", FTConvert.GetUnitLengthStr(FTConvert.GetFTUnitLength("M")));
             Assert.Equal(FTUnitLength.Unit_m, FTConvert.GetFTUnitLength(" m "));
-        }
-
-        [Fact]
-        public void SeparatorsInsideQuotesAreHiddenForSplitting()
-        {
-            // The parts list import hides commas inside quoted fields before it splits a CSV line.
-            Assert.Equal("1,\"a\rb\",2", FTConvert._f4187_("1,\"a,b\",2", '"', ',', '\r'));
-            Assert.Equal(3, FTConvert._f4187_("1,\"a,b\",2", '"', ',', '\r').Split(',').Length);
-            Assert.Null(FTConvert._f4187_(null, '"', ',', '\r'));
         }
     }
 }

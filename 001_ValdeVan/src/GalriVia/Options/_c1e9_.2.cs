@@ -126,6 +126,60 @@ namespace GalriVia.Options
         public static readonly BoolOption VerboseDesignationVariableFormat = new BoolOption("VerboseDesignationVariableFormat", false);
         public static readonly BoolOption WindowMaximized = new BoolOption("WindowMaximized", false);
 
+        // Switches the main window's registry store and reader (004 MainFrame.38.cs, MainFrame.cfa.cs)
+        // keep in these settings for the V6 tool: simulation, sounds, the drawing check's warnings
+        // and a few program switches. Nothing in the source gives their defaults, so they start off.
+        public static readonly BoolOption ComponentLibraryShowAllSymbols = new BoolOption("ComponentLibraryShowAllSymbols", false);
+        public static readonly BoolOption EnableDDEConnection = new BoolOption("EnableDDEConnection", false);
+        public static readonly BoolOption EnableDefineConnectors = new BoolOption("EnableDefineConnectors", false);
+        public static readonly BoolOption EnableSound = new BoolOption("EnableSound", false);
+        public static readonly BoolOption ExpertMode = new BoolOption("ExpertMode", false);
+        public static readonly BoolOption ForceFolderLocations = new BoolOption("ForceFolderLocations", false);
+        public static readonly BoolOption HideDlgHelpButton = new BoolOption("HideDlgHelpButton", false);
+        public static readonly BoolOption IgnoreValueRange = new BoolOption("IgnoreValueRange", false);
+        public static readonly BoolOption MessageDrawingWarningAmbiguousLabelLinks = new BoolOption("MessageDrawingWarningAmbiguousLabelLinks", false);
+        public static readonly BoolOption MessageDrawingWarningAmbiguousTerminalStripReferences = new BoolOption("MessageDrawingWarningAmbiguousTerminalStripReferences", false);
+        public static readonly BoolOption MessageDrawingWarningCorrectedParameterSet = new BoolOption("MessageDrawingWarningCorrectedParameterSet", false);
+        public static readonly BoolOption MessageDrawingWarningCyclicObjectReferences = new BoolOption("MessageDrawingWarningCyclicObjectReferences", false);
+        public static readonly BoolOption MessageDrawingWarningDigitalLoops = new BoolOption("MessageDrawingWarningDigitalLoops", false);
+        public static readonly BoolOption MessageDrawingWarningDigitalOutputsConnected = new BoolOption("MessageDrawingWarningDigitalOutputsConnected", false);
+        public static readonly BoolOption MessageDrawingWarningDuplicatedCrossReferenceLabels = new BoolOption("MessageDrawingWarningDuplicatedCrossReferenceLabels", false);
+        public static readonly BoolOption MessageDrawingWarningDuplicatedIdentificationLabels = new BoolOption("MessageDrawingWarningDuplicatedIdentificationLabels", false);
+        public static readonly BoolOption MessageDrawingWarningGrafcetConnections = new BoolOption("MessageDrawingWarningGrafcetConnections", false);
+        public static readonly BoolOption MessageDrawingWarningGrafcetSyntax = new BoolOption("MessageDrawingWarningGrafcetSyntax", false);
+        public static readonly BoolOption MessageDrawingWarningIncompatibleConnections = new BoolOption("MessageDrawingWarningIncompatibleConnections", false);
+        public static readonly BoolOption MessageDrawingWarningInvalidParameterSet = new BoolOption("MessageDrawingWarningInvalidParameterSet", false);
+        public static readonly BoolOption MessageDrawingWarningLinesThroughConnectors = new BoolOption("MessageDrawingWarningLinesThroughConnectors", false);
+        public static readonly BoolOption MessageDrawingWarningMissingTranslationTexts = new BoolOption("MessageDrawingWarningMissingTranslationTexts", false);
+        public static readonly BoolOption MessageDrawingWarningObjectsOutsideDrawingArea = new BoolOption("MessageDrawingWarningObjectsOutsideDrawingArea", false);
+        public static readonly BoolOption MessageDrawingWarningOpenDigitalConnectors = new BoolOption("MessageDrawingWarningOpenDigitalConnectors", false);
+        public static readonly BoolOption MessageDrawingWarningOpenElectricConnectors = new BoolOption("MessageDrawingWarningOpenElectricConnectors", false);
+        public static readonly BoolOption MessageDrawingWarningOpenHydraulicConnectors = new BoolOption("MessageDrawingWarningOpenHydraulicConnectors", false);
+        public static readonly BoolOption MessageDrawingWarningOpenPneumaticConnectors = new BoolOption("MessageDrawingWarningOpenPneumaticConnectors", false);
+        public static readonly BoolOption MessageDrawingWarningSuperimposedLines = new BoolOption("MessageDrawingWarningSuperimposedLines", false);
+        public static readonly BoolOption MessageDrawingWarningSuperimposedObjects = new BoolOption("MessageDrawingWarningSuperimposedObjects", false);
+        public static readonly BoolOption MessageDrawingWarningTranslatedNumbers = new BoolOption("MessageDrawingWarningTranslatedNumbers", false);
+        public static readonly BoolOption MessageDrawingWarningUnassignedCables = new BoolOption("MessageDrawingWarningUnassignedCables", false);
+        public static readonly BoolOption MessageDrawingWarningUnassignedTerminals = new BoolOption("MessageDrawingWarningUnassignedTerminals", false);
+        public static readonly BoolOption MessageDrawingWarningUnresolvedObjectLinks = new BoolOption("MessageDrawingWarningUnresolvedObjectLinks", false);
+        public static readonly BoolOption NoDiagramSamples = new BoolOption("NoDiagramSamples", false);
+        public static readonly BoolOption ShowActuatedCloserAsOpener = new BoolOption("ShowActuatedCloserAsOpener", false);
+        public static readonly BoolOption ShowDiagnosisToolStrip = new BoolOption("ShowDiagnosisToolStrip", false);
+        public static readonly BoolOption Show_units = new BoolOption("Show_units", false);
+        public static readonly BoolOption SimDebug = new BoolOption("SimDebug", false);
+        public static readonly BoolOption SimElLineColorBasedOnPot = new BoolOption("SimElLineColorBasedOnPot", false);
+        public static readonly BoolOption SimGrafcetEnableMonitoring = new BoolOption("SimGrafcetEnableMonitoring", false);
+        public static readonly BoolOption SimGrafcetPauseOnActionFailed = new BoolOption("SimGrafcetPauseOnActionFailed", false);
+        public static readonly BoolOption SimGrafcetSoundOnActionFailed = new BoolOption("SimGrafcetSoundOnActionFailed", false);
+        public static readonly BoolOption SimShowFlowAnimation = new BoolOption("SimShowFlowAnimation", false);
+        public static readonly BoolOption SimShowFlowDirection = new BoolOption("SimShowFlowDirection", false);
+        public static readonly BoolOption SimSyncScreen = new BoolOption("SimSyncScreen", false);
+        public static readonly BoolOption SoundBuzzer = new BoolOption("SoundBuzzer", false);
+        public static readonly BoolOption SoundCylinder = new BoolOption("SoundCylinder", false);
+        public static readonly BoolOption SoundRelay = new BoolOption("SoundRelay", false);
+        public static readonly BoolOption SoundSwitch = new BoolOption("SoundSwitch", false);
+        public static readonly BoolOption SoundValve = new BoolOption("SoundValve", false);
+
         // Numbers, counts, sizes (pixels) and indexes.
         public static readonly IntegerOption AutoInsertMaxCount = new IntegerOption("AutoInsertMaxCount", 10);
         public static readonly IntegerOption AutoScaleMinSize = new IntegerOption("AutoScaleMinSize", 15);

@@ -13,6 +13,16 @@ namespace GalriVia.Options
 
     public abstract class Languages : _c1e9_ { }
 
+    public abstract class Settings : _c1e9_ { }
+
+    public abstract class cfg : _c1e9_ { }
+
+    public abstract class Use1 : _c1e9_ { }
+
+    public abstract class Editing : _c1e9_ { }
+
+    public abstract class OptionsInstance : _c1e9_ { }
+
     /// <summary>The program settings under the name the main window reads them by.</summary>
     public abstract class Instance : _c1e9_ { }
 
@@ -20,4 +30,7 @@ namespace GalriVia.Options
     public abstract class SystemOptions : _c1eb_ { }
 
     public abstract class TemplateTreeOptions : _c1eb_ { }
+
+    /// <summary>The template trees under the name the main window's options reader reads them by.</summary>
+    public abstract class GlobalTemplateOptions : _c1eb_ { }
 }

@@ -1,15 +1,15 @@
 using System;
+using System.ComponentModel;
 using System.Drawing;
 using System.Globalization;
 using System.Reflection;
-using System.ComponentModel;
 using System.Resources;
 
 namespace ValdeVan.Common.Controls
 {
     /// <summary>
     /// The resource manager of the controls' image resources (Properties.Resources): the images are not shipped,
-    /// so each one that the assembly does not hold is a blank (transparent) placeholder of 16 x 16 pixels.
+    /// so when the assembly holds no resources of that name, each image is a blank placeholder.
     /// </summary>
     public class BlankImageResourceManager : ResourceManager
     {
@@ -17,24 +17,25 @@ namespace ValdeVan.Common.Controls
         {
         }
 
-        public override object GetObject(string name, CultureInfo culture)
+        protected override ResourceSet InternalGetResourceSet(CultureInfo culture, bool createIfNotExists, bool tryParents)
         {
             try
             {
-                object obj = base.GetObject(name, culture);
-                if (obj != null)
-                    return obj;
+                ResourceSet set = base.InternalGetResourceSet(culture, createIfNotExists, tryParents);
+                if (set != null)
+                    return set;
             }
             catch (MissingManifestResourceException)
             {
             }
-            return new Bitmap(16, 16);
+            return BlankResourceSet.Instance;
         }
     }
 
     /// <summary>
     /// The resource manager of a form's or control's designer resources (images, icons): the resources are not
-    /// shipped, so a missing image is a blank placeholder and a missing icon or image list is none (the default).
+    /// shipped, so when the assembly holds none for the form, an image is a blank placeholder and an icon or image
+    /// list is none (the default).
     /// </summary>
     public class BlankImageComponentResourceManager : ComponentResourceManager
     {
@@ -42,20 +43,42 @@ namespace ValdeVan.Common.Controls
         {
         }
 
-        public override object GetObject(string name, CultureInfo culture)
+        protected override ResourceSet InternalGetResourceSet(CultureInfo culture, bool createIfNotExists, bool tryParents)
         {
             try
             {
-                object obj = base.GetObject(name, culture);
-                if (obj != null)
-                    return obj;
+                ResourceSet set = base.InternalGetResourceSet(culture, createIfNotExists, tryParents);
+                if (set != null)
+                    return set;
             }
             catch (MissingManifestResourceException)
             {
             }
-            if (name != null && (name.EndsWith("Image", StringComparison.Ordinal) || name.EndsWith("Bitmap", StringComparison.Ordinal)))
-                return new Bitmap(16, 16);
-            return null;
+            return BlankResourceSet.Instance;
         }
+    }
+
+    /// <summary>
+    /// The resources that are not shipped: an image (a name ending in Image or Bitmap, or a Properties image) is a
+    /// blank 16 x 16 bitmap; anything else (icons, image lists, texts) is not there.
+    /// </summary>
+    class BlankResourceSet : ResourceSet
+    {
+        public static readonly BlankResourceSet Instance = new BlankResourceSet();
+
+        public override object GetObject(string name) => GetObject(name, false);
+
+        public override object GetObject(string name, bool ignoreCase)
+        {
+            if (name == null || name.EndsWith("Icon", StringComparison.Ordinal) || name.EndsWith("ImageStream", StringComparison.Ordinal) || name.StartsWith("$this.", StringComparison.Ordinal))
+                return null;
+            if (name.Contains(".") && !name.EndsWith("Image", StringComparison.Ordinal) && !name.EndsWith("Bitmap", StringComparison.Ordinal))
+                return null;
+            return new Bitmap(16, 16);
+        }
+
+        public override string GetString(string name) => null;
+
+        public override string GetString(string name, bool ignoreCase) => null;
     }
 }

@@ -64,7 +64,7 @@ namespace ValdeVan.FluidTools.Config.Controls
                     // Programmatic updates set the flag so the resulting ValueChanged is not
                     // reported as a user edit.
                     this.__ignoreChangeEvents = true;
-                    this.CellControl.HatchingSettings = (GalriVia.HatchingSettings)this.__invariantCultureConverter.ConvertFromInvariantString(value);
+                    this.CellControl.HatchingSettings = (GalriVia.HatchingParameters)this.__invariantCultureConverter.ConvertFromInvariantString(value);
                     this.__ignoreChangeEvents = false;
                 }
             }

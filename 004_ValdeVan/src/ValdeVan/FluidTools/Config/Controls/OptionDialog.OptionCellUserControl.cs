@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
+using AutoDisplayAttribute = GalriVia.FTCircuit._c164_;
 
 namespace ValdeVan.FluidTools.Config.Controls
 {
@@ -65,7 +66,7 @@ namespace ValdeVan.FluidTools.Config.Controls
         /// Field initializers run before the constructor body, so the converter already exists when
         /// the constructor assigns Value.
         /// </summary>
-        private GalriVia.AutoDisplayAttributesConverter Converter = new GalriVia.AutoDisplayAttributesConverter();
+        private GalriVia.Options.AttributeDisplaySettingArrayConverter Converter = new GalriVia.Options.AttributeDisplaySettingArrayConverter();
 
         public FTPreviewOptionCellModernAttribut(string ident, string value) : base(BrineVio.CellType.UserControlCell)
         {
@@ -358,7 +359,7 @@ namespace ValdeVan.FluidTools.Config.Controls
         private string CreatePreview()
         {
             string ret = "";
-            foreach (ValdeVan.FluidTools.Config.Base.DesignationFormatString.Line line in this.FTDesignationFormatString.Lines)
+            foreach (ValdeVan.FluidTools.Config.Base.DesignationFormatString.FormatStringLine line in this.FTDesignationFormatString.Lines)
             {
                 if (!string.IsNullOrEmpty(line.Prefix))
                 {

@@ -1201,7 +1201,7 @@ namespace ValdeVan.FluidTools.DrawingFrame.Controls
             try
             {
                 _builtInTemplates.Clear();
-                var frames = GalriVia.Options.SystemOptions.DrawingFrames.Value.GetTemplateFiles();
+                var frames = GalriVia.Options.SystemOptions.DrawingFrames.Value.GetAllTemplates();
 
                 foreach (TemplateFile f in frames)
                 {

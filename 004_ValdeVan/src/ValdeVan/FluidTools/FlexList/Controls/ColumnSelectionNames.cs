@@ -28,4 +28,14 @@ namespace ValdeVan.FluidTools.FlexList.Controls
     {
         public FlexListSortingDialog(FlexListView flexListView) : base(flexListView) { }
     }
+
+    /// <summary>
+    /// The sorting dialog the column selection opens for lists that are not grouped. This version's evaluator
+    /// sorts a list by the criteria of level 0 only (FlexListEvaluator), so it is the single-view dialog on the
+    /// definition's view.
+    /// </summary>
+    public class FlexListSortingMultiLevelDialog : FlexListSortingSimpleDialog
+    {
+        public FlexListSortingMultiLevelDialog(FlexListDefinition listDefinition, IFlexListObject rootObject) : base(listDefinition?.View) { }
+    }
 }

@@ -9,6 +9,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls
 	using ValdeVan.FluidTools.Table.Base;
 
 	using GalriVia;
+	using ValdeVan.Common;
 
 	/// <summary>
 	/// Collects export options and the column choice, then writes the evaluated list table to a
@@ -243,8 +244,8 @@ namespace ValdeVan.FluidTools.FlexList.Controls
 				}
 
 				// Note: We use here the eval params instead of the control, becaus we must use the connection's lang-pack, which might be different from the control.
-				ILangPackData langPackData = this.m_ListEvalParams.LangPackData;
-				IColumnPropertiesCollection columns = this.m_ListDefinition.View.Columns;
+				IContentTranslator langPackData = this.m_ListEvalParams.ContentTranslator;
+				ColumnCollection columns = this.m_ListDefinition.View.Columns;
 				foreach (IColumnProperties columnPropBase in columns)
 				{
 					FlexListColumnProperties column = columnPropBase as FlexListColumnProperties;
@@ -369,10 +370,10 @@ namespace ValdeVan.FluidTools.FlexList.Controls
 				this.m_ListEvalParams.ListDefinition = this.m_ListDefinition;
 				FlexListResult result = FlexListEvaluator.Evaluate(this.m_ListEvalParams);
 
-				FileFormatSettings settings = new FileFormatSettings
+				CsvExportParams settings = new CsvExportParams
 				{
-					ExportColumnHeader = this.ExportColumnHeader,
-					QuoteRelevantStrings = this.QuoteRelevantStrings,
+					ExportHeaderNames = this.ExportColumnHeader,
+					UseTextQualifier = this.QuoteRelevantStrings,
 					Delimiter = this.DelimiterString,
 					Encoding = this.Encoding,
 					FileName = fileDialog.FileName

@@ -6,6 +6,8 @@ using System.Windows.Forms;
 using ValdeVan.Common;
 using ValdeVan.Common.Controls;
 using ValdeVan.FluidTools.FlexList.Base;
+// the properties of a list's objects by object class (the collector and the decorators of FlexListPropertiesLists.cs)
+using IFlexListPropertiesList = ValdeVan.FluidTools.FlexList.Base.IFlexScriptPropertyDirectory;
 
 namespace ValdeVan.FluidTools.FlexList.Controls
 {
@@ -180,6 +182,19 @@ namespace ValdeVan.FluidTools.FlexList.Controls
 
         #endregion
 
+
+        /// <summary>The same settings under the names the column selection sets them by.</summary>
+        [Browsable(false)]
+        public bool HideUsedColumns { get { return ExcludeUsedColumnsFromList; } set { ExcludeUsedColumnsFromList = value; } }
+
+        [Browsable(false)]
+        public bool ShowVariables { get { return ShowVariableColumn; } set { ShowVariableColumn = value; } }
+
+        [Browsable(false)]
+        public bool ShowPropertyTypes { get { return GroupByObjectClasses; } set { GroupByObjectClasses = value; } }
+
+        [Browsable(false)]
+        public int MinColumnWidth { get { return ReservedWidthForMissingVariablecolumn; } set { ReservedWidthForMissingVariablecolumn = value; } }
 
         #region Lifecycle
 

@@ -42,6 +42,16 @@ namespace ValdeVan.FluidTools.FlexList.Controls
         /// <summary>Draws only the given cell range (SetClipRange).</summary>
         public void SetRange(Range range) => SetClipRange(range);
 
+        // The names the list definitions' preview sets: the margin before the table (TopLeftMargin), the margin
+        // after it (BottomRightMargin), and whether only the range set is drawn.
+        public Point _borderOffset { get { return TopLeftMargin; } set { TopLeftMargin = value; } }
+        public Point _cellSpace { get { return BottomRightMargin; } set { BottomRightMargin = value; } }
+        public bool _useCustomRange
+        {
+            get { return m_ClipRangeSpecified; }
+            set { if (!value) ClearClipRange(); }
+        }
+
         /// <summary>The bottom left of the table's header rows (where a link line from above starts).</summary>
         private PointF HeaderLocation
         {

@@ -220,8 +220,9 @@ namespace ValdeVan.FluidTools.FlexList.Controls
                             if (m_imagelist != null)
                             {
                                 // Index 4 or 5 depends on whether the drawing file exists on disk.
-                                // Index 2 is also used when the image list has fewer than four
-                                // images, so index 3 is never requested from a short list.
+                                // Index 2 is a page shown as a circuit (this version's views are
+                                // circuit and layout); it is also used when the image list has fewer
+                                // than four images, so index 3 is never requested from a short list.
                                 if (circ._f2ecf_)
                                     if (System.IO.File.Exists(circ.file_name))
                                         child.ImageIndex = child.SelectedImageIndex = 4;
@@ -229,7 +230,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls
                                         child.ImageIndex = child.SelectedImageIndex = 5;
                                 else if (circ._f2ed0_)
                                     child.ImageIndex = child.SelectedImageIndex = 7;
-                                else if ((int)circ._f2ed9_ == (int)GalriVia.FTConst.Condition.invalid || ImageList.Images.Count < 4)
+                                else if (circ._f2ed9_ == GalriVia.FTCircuit.DefaultView.Circuit || ImageList.Images.Count < 4)
                                     child.ImageIndex = child.SelectedImageIndex = 2;
                                 else
                                     child.ImageIndex = child.SelectedImageIndex = 3;

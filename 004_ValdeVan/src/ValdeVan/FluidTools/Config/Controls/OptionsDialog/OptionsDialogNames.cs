@@ -57,6 +57,12 @@ namespace ValdeVan.FluidTools.Config.Controls.OptionsDialog
         // Names the template management dialog uses.
         /// <summary>Only the page is shown, without the page list (HidePageSelection).</summary>
         public bool OnlyPage { get { return HidePageSelection; } set { HidePageSelection = value; } }
+        /// <summary>The font of the page list's headings (the first level).</summary>
+        public Font PageHeaderFont { get { return FirstLevelFont; } set { FirstLevelFont = value; } }
+        /// <summary>The font of the cells of the page shown.</summary>
+        public Font CellFont { get { return m_optionDialogControl.Font; } set { m_optionDialogControl.Font = value; } }
+        /// <summary>The values changed behind the view (import): the whole control is drawn again.</summary>
+        public void InvalidateOnNextAfterHandled() { Invalidate(true); }
 
         // Names the options dialog uses.
         public Font Level1Font { get { return FirstLevelFont; } set { FirstLevelFont = value; } }

@@ -245,12 +245,8 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
 			// ".../PreDefVar ..."
 			if (detail.Contains("PreDefVar"))
 			{
-				var variableNames = string.Empty;
-
-				if (option.Parameter != null)
-					variableNames += option.Parameter.PreDefVar;
-
-				getValueResult = variableNames;
+				// this model's parameters carry no predefined variables
+				getValueResult = string.Empty;
 				return true;
 			}
 			

@@ -27,7 +27,8 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
 		/// </summary>
 		public bool UseUnitInternal { get; set; } = false;
 
-		public bool ComponentUsesInternalUnits => (ParentComponent != null) && ParentComponent.UsesInternalUnits;
+		// a pneumatic component lists the pneumatic units (GetUnitStrings(pneu_units))
+		public bool ComponentUsesInternalUnits => (ParentComponent?._f34d1_?.MoName != null) && ParentComponent._f34d1_.MoName.StartsWith("Pneu");
 
         public override double Value
         {

@@ -142,4 +142,9 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
             return null;
         }
     }
+
+    /// <summary>The frames projects of version 5 (FramesProjectUtil) under the name the main window's options reader calls them by.</summary>
+    public abstract class Version5TemplateCatalogue : FramesProjectUtil
+    {
+    }
 }

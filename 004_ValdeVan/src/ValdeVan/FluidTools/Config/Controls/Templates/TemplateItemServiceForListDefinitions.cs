@@ -16,6 +16,9 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
 
         public IFlexListObject _rootObject { get; set; }
 
+        /// <summary>The list's root object (_rootObject), under the name the template dialog sets it by.</summary>
+        public IFlexListObject CurrentFlexListObject { get { return _rootObject; } set { _rootObject = value; } }
+
         public long CurrentCircuitID { get; set; }
         public int _thumbnailRowLimit { get; set; } = 10;
 

@@ -29,9 +29,8 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
 		/// </summary>
 		private readonly List<string> _validFileExtensions = new List<string>
 		{
-			FTStrings.ProjectFileExtension,
-			FTStrings.CompressedProjectFileExtension,
-			FTStrings.ProjectArchiveFileExtension,
+			FileExtensions.DotFdprj,
+			FileExtensions.DotPrj,
 		};
 
 		#endregion private members
@@ -175,7 +174,7 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
 
 		public bool SupportsNewTemplates()
 		{
-			return (_alternativeTemplateItemService != null) && _alternativeTemplateItemService.SupportsNewTemplates();
+			return (_alternativeTemplateItemService != null) && _alternativeTemplateItemService.CanCreateNewTemplate();
 		}
 
 		public bool CanCreateNewTemplate()
@@ -240,7 +239,7 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
 					pageTemplateName = Path.GetFileNameWithoutExtension(combinedFileName);
 					// A plain page file is named after the name attribute of its first "circuits"
 					// section, falling back to the file name.
-					XmlReader reader = CompressionControl.CreateXmlReaderFor(combinedFileName);
+					XmlReader reader = XMLInOut._f48a1_(combinedFileName, true);
 					if (reader != null)
 					{
 						string projectName = ReadProjectName(reader);
@@ -265,7 +264,7 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
 					}
 					pageTemplateName = Path.GetFileNameWithoutExtension(getPage);
 
-					XmlReader reader = CompressionControl.CreateXmlReaderFor(projectFileName);
+					XmlReader reader = XMLInOut._f48a1_(projectFileName, true);
 					if (reader != null)
 					{
 						string pageName = ReadPageName(reader, getPage);
@@ -312,7 +311,7 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
 				}
 				// A project that cannot be opened (reader is null) makes the page count as
 				// missing.
-				XmlReader reader = CompressionControl.CreateXmlReaderFor(projectFileName);
+				XmlReader reader = XMLInOut._f48a1_(projectFileName, true);
 				if (reader != null)
 				{
 					bool rc = DoesProjectContainPage(reader, getPage);
@@ -345,7 +344,7 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
 				{
 					return null;
 				}
-				XmlReader reader = CompressionControl.CreateXmlReaderFor(projectFileName);
+				XmlReader reader = XMLInOut._f48a1_(projectFileName, true);
 				if (reader != null)
 				{
 					string page = ReadPage(reader, pageFileName);
@@ -404,7 +403,7 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
 
 				if (pageFileName != null)
 				{
-					XmlReader reader = CompressionControl.CreateXmlReaderFor(filesFileName);
+					XmlReader reader = XMLInOut._f48a1_(filesFileName, true);
 					if (reader != null)
 					{
 						string paperWidthInfo;

@@ -12,6 +12,9 @@ using ValdeVan.FluidTools.Config.Base.IO;
 using System.IO;
 using System.Xml;
 using System.Reflection;
+using ImportExportManager = ValdeVan.FluidTools.Config.Base.IO.Settings;
+using ConfigFileReader = ValdeVan.FluidTools.Config.Base.IO.XmlSettingsReader;
+using ConfigFileWriter = ValdeVan.FluidTools.Config.Base.IO.XmlSettingsWriter;
 
 namespace ValdeVan.FluidTools.Config.Controls.Templates
 {
@@ -473,7 +476,7 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
                 }
 
                 // Create the XML readable object:
-                ConfigFileReader configFileObject = ImportExportManager.ReadFromXmlFile(ofd.FileName);
+                ConfigFileReader configFileObject = ImportExportManager.ReadFromXmlFile(ofd.FileName) as ConfigFileReader;
                 if (configFileObject != null)
                 {
                     configFileObject.AppName = AppName;
@@ -550,12 +553,12 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
                 }
 
                 // Create the XML writeable object:
-                ConfigFileWriter configFileObject = ImportExportManager.WriteToXmlFile(sfd.FileName, GalriVia.Options.UserPreferenceOptions.CompressFiles.Value);
+                ConfigFileWriter configFileObject = ImportExportManager.WriteToXmlFile(sfd.FileName, GalriVia.Options._c1e9_.CompressFiles.Value) as ConfigFileWriter;
                 if (configFileObject != null)
                 {
                     configFileObject.AppName = AppName;
-                    // VariantIdent is written on export only. Import does not check it.
-                    configFileObject.VariantIdent = VariantIdent;
+                    // VariantIdent is written on export only (as the file's domain). Import does not check it.
+                    configFileObject.Domain = VariantIdent;
                 }
                 // Finally, inform all options to write their values into the newly created configuration object:
                 if (!optionsManager.Options.SaveValues(configFileObject))
@@ -572,7 +575,7 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
         /// <summary>
         /// The user has changed the item selection in one of the template trees.
         /// </summary>
-        public void SelectedTemplateChanged(object sender, TemplateTreeOptionControl.SelectedTemplateChangedEventArgs e)
+        public void SelectedTemplateChanged(object sender, TemplateTreeOptionControl._c3a9_ e)
         {
             try
             {

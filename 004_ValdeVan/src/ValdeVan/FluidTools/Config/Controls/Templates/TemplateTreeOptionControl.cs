@@ -60,7 +60,7 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
         /// The constructor stores the file name in _f5cb0_, the ident in _f1863_, the node's full
         /// path in _f5cb1_ and its tooltip text in _f5cb2_.
         /// </summary>
-        public class _c3a9_ : EventArgs         //  SelectedTemplateChanged
+        public partial class _c3a9_ : EventArgs         //  SelectedTemplateChanged
         {
             public string _f5cb0_
             {
@@ -351,7 +351,7 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
                 }
 
                 // Add item + select
-                Common.ISimpleTreeNode<ITemplateItem> item = templateTreeView.TemplateTree._f5aa2_(newPath, defaultName);
+                ValdeVan.Common.ISimpleTreeNode<ITemplateItem> item = templateTreeView.TemplateTree.AddNode_RecentlyAdded(newPath, defaultName);
                 templateTreeView.UpdateView();
                 templateTreeView.SelectNode(templateTreeView.Nodes, item);
                 templateTreeView.Focus();
@@ -492,7 +492,7 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
 
                 // The preview is rendered at the size of the panel. A null result falls through to
                 // the load-failed message.
-                using (Bitmap preview = tagData.TemplateTree._f5a9f_.CreatePreview(templateFile.FileName, splitContainer2.Panel2.ClientSize))
+                using (Bitmap preview = tagData.TemplateTree.ItemService.CreatePreview(templateFile.FileName, splitContainer2.Panel2.ClientSize))
                 {
                     if (preview != null)
                     {
@@ -698,7 +698,7 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
                     }
                 }
                 
-                if( tagData.TemplateTree != null && tagData.TemplateTree._f5a9f_ != null &&  tagData.TemplateTree._f5a9f_._f5a86_() )
+                if( tagData.TemplateTree != null && tagData.TemplateTree.ItemService != null &&  tagData.TemplateTree.ItemService.CanCreateNewTemplate() )
                 {
                     NewTemplateButton.Visible = true;
                 }
@@ -721,7 +721,7 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
                     EditTemplateButton.Visible = TemplateManagementAllowed("Edit");
                     CopyTemplateButton.Visible = TemplateManagementAllowed("CreateCopy");
 
-                    // New is shown only if _f5a86_ allows it and the "New" permission also allows
+                    // New is shown only if CanCreateNewTemplate allows it and the "New" permission also allows
                     // it.
                     if( NewTemplateButton.Visible )
                     {
@@ -757,7 +757,7 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
                         TemplateFile templateFile = tagData._f5cd2_.Data as TemplateFile;
                         if (templateFile != null)
                         {
-                            TemplateInfo templateInfo = tagData.TemplateTree._f5a9f_.CollectTemplateInfo(templateFile.FileName);
+                            TemplateInfo templateInfo = tagData.TemplateTree.ItemService.CollectTemplateInfo(templateFile.FileName);
                             templateInfoControl1.TemplateInfo = templateInfo;
                             // The info is shown before the node label is updated from it.
                             UpdateNodeLabelName(templateInfo); //  Maintain label name as currently set in .xml or .xaml
