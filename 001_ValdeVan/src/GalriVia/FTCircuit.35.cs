@@ -1039,6 +1039,8 @@ namespace GalriVia
         {
             None,
             Arc,
+            /// <summary>No crossing marks (the drawing window skips the crossing points then, as the page's own drawing does for None).</summary>
+            Library = None,
         }
 
         [Flags]

@@ -44,6 +44,10 @@ namespace GalriVia
             {
                 return Evaluate(ref_circ, prj, dkiDb, flexListAdapterFactory);
             }
+            public ValdeVan.FluidTools.FlexList.Base.FlexListEvaluationParams _f2e67_(FTCircuit ref_circ, FTProject prj, Dictionary<string, List<XMLInOut.DkiDbStruct>> dkiDb, GalriVia.ListAndTables.IFlexListAdapterFactory flexListAdapterFactory)
+            {
+                return CreateEvaluationParams(ref_circ, prj, dkiDb, flexListAdapterFactory);
+            }
         }
 
         public partial class _c16d_

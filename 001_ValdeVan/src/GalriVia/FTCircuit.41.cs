@@ -188,6 +188,8 @@ namespace GalriVia
                 public partial class _c172_
                 {
                     public string _f52d_ { get { return key; } set { key = value; } }
+                    /// <summary>The parameter's name (the state diagram lists an entry as "display name (name)").</summary>
+                    public string _f296c_ { get { return name; } set { name = value; } }
                     public bool _f2e72_ { get { return autoScale; } set { autoScale = value; } }
                     public double _f2e73_ { get { return minValue; } set { minValue = value; } }
                     public double _f2e74_ { get { return maxValue; } set { maxValue = value; } }

@@ -97,7 +97,7 @@ namespace GalriVia
             return FormatReferenceText(prj, display_circ, comp, check_page_suppression, component_circs);
         }
 
-        private static string FormatDesignation(string format, bool suppress_page_info, string id, string page_description, string page, string column, string row, string text_1, string text_2)
+        public static string FormatDesignation(string format, bool suppress_page_info, string id, string page_description, string page, string column, string row, string text_1, string text_2)
         {
             return FormatReferenceText(format, suppress_page_info, id, page_description, page, column, row, text_1, text_2);
         }

@@ -69,6 +69,23 @@ namespace GalriVia
         public string _pageTitle { get { return description; } }
         public string Name { get { return description; } }
         public string PageName { get { return description; } }
+        // The project window's page node (as 004's ProjectTree.BuildChildNodes shows a page): its
+        // caption, and the link/prototype flags that pick its icon.
+        public string display_name { get { return _f2ed1_; } }
+        public bool is_linked { get { return _f2ecf_; } }
+        public bool is_local_prototype { get { return _f2ed0_; } }
+        /// <summary>The view the page opens in.</summary>
+        public DefaultView DefaultViewMode { get { return _f2ed9_; } set { _f2ed9_ = value; } }
+        /// <summary>The page is read-only (as the edit commands test it beside the page's write-block flags).</summary>
+        public bool ReadOnly { get { return _f14_; } }
+
+        // The page's components under other names; empty as the project view tests it (no components).
+        public _c162_<FTComponent> compList { get { return Components; } }
+        public int comp_count { get { return Components != null ? Components.Count : 0; } }
+        public bool IsEmpty { get { return Components == null || Components.Count == 0; } }
+        /// <summary>The knowledge base the page was made with (a new page for the same owner takes it).</summary>
+        public FTKB owner { get { return _f132f_; } }
+        public void DeleteComponent(FTComponent comp) { Delete(comp); }
 
         /// <summary>The catalogue (DKI) language of the page: its own, else inherited from the project tree.</summary>
         public string GetDKILanguage(FTProject prj) { return _f2efb_(prj); }

@@ -28,6 +28,7 @@ namespace GalriVia
         {
             public int _f39f0_(long t_id) { return GetTerminalNumber(t_id); }
             public int _f39f1_(_c1c0_ td) { return FindTerminalIndex(td); }
+            public string[] _f39f3_(int p, out string p_string) { return GetTerminalList(p, out p_string); }
 
             public partial class _c1c3_
             {

@@ -9,6 +9,7 @@ namespace GalriVia
         public DetailedDesignation detailed_designation { get { return _f34d7_; } set { _f34d7_ = value; } }
         public ObjectType _ftObjType { get { return _f358f_; } set { _f358f_ = value; } }
         public long parent_id { get { return _f397a_; } set { _f397a_ = value; } }
+        public long ParentID { get { return _f397a_; } set { _f397a_ = value; } }
         public FTComponent Table { get { return _f3978_; } set { _f3978_ = value; } }
         public int HasConnectors { get { return ConnectorCount; } }
         public FTCircuit._c162_<FTComponent> connections { get { return _f3979_; } set { _f3979_ = value; } }

@@ -13,7 +13,9 @@ namespace GalriVia
         public FTComponent GetReferenceComponent() { return GetCrossReferenceTextComponent(); }
         public FTConnector GetConnector(string con_ident) { return FindConnectorByIdent(con_ident); }
         public List<FTConnector> GetLinkedConnectors() { return GetConnectedConnectors(); }
-        public void Move(double diff_x, double diff_y) { UpdatePosition(diff_x, diff_y); }
+        /// <summary>Moves what hangs on the component (attribute texts, connections); its graphics move by GraphProps.Move.</summary>
+        public void Move(double diff_x, double diff_y) { UpdatePositionOfAttributesAndConnections(diff_x, diff_y); }
+        public ObjectType Base_Type { get { return ObjType; } }
         public double GetDimension(bool automatic, string unit) { return GetDimensionValue(automatic, unit); }
         /// <summary>The box (logo or GRAFCET frame) the component sits in; new labels are made in it.</summary>
         public FTComponent Context { get { return _f397e_; } }
@@ -121,6 +123,7 @@ namespace GalriVia
             // The position and size kept at the start of a drag.
             public ref PointD _mark_origin => ref origin_before_move;
             public ref SizeD _rectangle => ref extent_before_move;
+            public void Move(double xoffset, double yoffset) { MoveOrigin(xoffset, yoffset); }
             public double ext_scale_x { get { return scale_width; } set { scale_width = value; } }
             public double ext_scale_y { get { return scale_height; } set { scale_height = value; } }
             public double block_scale_x { get { return scale_width; } set { scale_width = value; } }

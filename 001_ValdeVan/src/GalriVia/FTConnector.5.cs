@@ -11,6 +11,7 @@ namespace GalriVia
         public string LocalId { get { return _f2e1f_; } set { _f2e1f_ = value; } }
         public string _id_string { get { return _f2e1f_; } set { _f2e1f_ = value; } }
         public FTObject._c2f4_ Medium { get { return _f28db_; } set { _f28db_ = value; } }
+        public FTObject._c2f4_ type { get { return _f28db_; } set { _f28db_ = value; } }
         public partial class _c1cc_
         {
             public ref PointD Position => ref position;

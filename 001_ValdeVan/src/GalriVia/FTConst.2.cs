@@ -69,6 +69,8 @@ namespace GalriVia
         public static string _f3ff6_ { get { return ObjectID; } }
         public static string _f3ff7_ { get { return DotObjectID; } }
         public static string _f3ff8_ { get { return VirtualObjects; } }
+        /// <summary>The description of pages for internal use, which the project window hides.</summary>
+        public static string HiddenCircuitDescription { get { return VirtualObjects; } }
         public static string _f3ff9_ { get { return RefLocation; } }
         public static string _f3ffa_ { get { return DotRefLocation; } }
         public static string _f3ffb_ { get { return RefDescription; } }
@@ -95,6 +97,11 @@ namespace GalriVia
         public static bool _f4010_ { get { return DesignationFlagD; } }
         public static string _f4011_ { get { return PageDesignationFormat; } }
         public static bool _f4012_ { get { return PageDesignationFlag; } }
+        // The defaults the cross-reference format editors reset to.
+        public static string DefaultReferenceFormat { get { return _f4011_; } }
+        public static string DefaultFormatDesignation { get { return _f4011_; } }
+        public static bool DefaultSuppressInherited { get { return _f4012_; } }
+        public static bool DefaultSuppressInheritedData { get { return _f4012_; } }
         public static string _f4013_ { get { return StateChangeover; } }
         public static string _f4014_ { get { return StateReady; } }
         public static string _f4015_ { get { return StateReadyDefault; } }
@@ -230,5 +237,7 @@ namespace GalriVia
         public static string WebLinkAccessories { get { return DKIWebAccessories; } }
         public static string WebLinkCad { get { return DKIWebCAD; } }
         public static string WebLinkSpareParts { get { return DKIWebSpareParts; } }
+        /// <summary>The key prefix of a catalogue product's own (external) web links; the rest of the key is the menu text.</summary>
+        public static string EXTERNAL_WEBLINK_KEY_PREFIX { get { return UriPrefix; } }
     }
 }

@@ -173,6 +173,8 @@ namespace GalriVia
                 public string _f3e14_(int decimals) { return GetAlternateValueString(decimals); }
                 /// <summary>Sets the alternate (recommended) value, in the parameter's unit.</summary>
                 public void _f3e12_(double val) { SetAlternateValue(val); }
+                /// <summary>Brings the value into its range before it is shown (ClampValue).</summary>
+                public void _f3e1a_() { ClampValue(); }
                 public double getMin(string unit_str) { return GetMinValue(unit_str); }
                 public double getMax(string unit_str) { return GetMaxValue(unit_str); }
                 /// <summary>Puts the value back to the start value of the parameter.</summary>

@@ -90,6 +90,15 @@ namespace GalriVia
         public FTTreeNode Project { get { return _f4377_; } }
         public FTTreeNode current_prj { get { return _f4377_; } }
         public FTTreeNode m_node { get { return _f4377_; } }
+        public FTTreeNode root_node { get { return _f4377_; } }
+        /// <summary>The tool tip of the project window's root node (the file name, as _f4383_ gives it).</summary>
+        public string tooltip_text { get { return _f4383_; } }
+        /// <summary>The tree node (folder) with the id, searched from the root.</summary>
+        public FTTreeNode FindTreeNodeByID(long id) { return _f4377_ != null ? _f4377_._f4330_(id) : null; }
+        /// <summary>The folder that directly holds the page, or null.</summary>
+        public FTTreeNode GetParentFolder(FTCircuit circ) { return _f4332_(circ); }
+        /// <summary>Removes the page from the project's tree.</summary>
+        public bool RemoveCircuit(FTCircuit circ) { return _f4368_(circ); }
         /// <summary>The project's modified flag (as FTCircuit._f2f49_).</summary>
         public bool Modified { get { return _f2f49_; } set { _f2f49_ = value; } }
         /// <summary>The project file's full path.</summary>

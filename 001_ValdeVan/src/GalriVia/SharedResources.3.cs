@@ -118,6 +118,17 @@ namespace GalriVia
         /// <summary>The default custom language and translation table of drawings (_f3422_, _f3423_).</summary>
         public static string LanguageCustom { get { return _f3422_; } set { _f3422_ = value; } }
         /// <summary>The catalogue (DKI) language of drawings without a page or project (as Translator.cs takes it).</summary>
+        // The text of a language key in the given language (TranslateText, _f343d_), under other names the dialogs call it by.
+        public static string TranslateSamely(string text, string lang, bool translate_plain_text = false) { return _f343d_(text, lang, translate_plain_text); }
+        public static string TransValue(string text, string lang, bool translate_plain_text = false) { return _f343d_(text, lang, translate_plain_text); }
+
+        /// <summary>The buffered values of all attributes (offered when no attribute is chosen).</summary>
+        public static System.Collections.Generic.List<string> TextBufferAttribValueDefault { get { return _f3452_; } }
+        /// <summary>Puts a text at the front of a text buffer (_f3456_).</summary>
+        public static void PutStringInTextBuffers(System.Collections.Generic.List<string> buffer, string text) { _f3456_(buffer, text); }
+
+        /// <summary>The print layer override (_f3391_); null: each page prints with its own layer settings.</summary>
+        public static bool[] PrintPageSettings { get { return _f3391_; } set { _f3391_ = value; } }
         public static string DefaultDKILanguage { get { return _f3422_; } set { _f3422_ = value; } }
         public static string TranslationTable { get { return _f3423_; } set { _f3423_ = value; } }
         /// <summary>The number format values are read and written with ('.' decimals, _f138_).</summary>

@@ -2153,7 +2153,7 @@ namespace GalriVia
         /// untranslated "~" key is looked up once more in _f3400_, provided that language differs.
         /// Otherwise the text comes back unchanged, including its "~".
         /// </summary>
-        private static string TranslateText(string text, string lang, bool translate_plain_text = false)
+        public static string TranslateText(string text, string lang, bool translate_plain_text = false)
         {
             try
             {

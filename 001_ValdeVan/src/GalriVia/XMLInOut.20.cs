@@ -534,6 +534,9 @@ namespace GalriVia
 
             public int _f1ab7_ { get { return xoffset; } set { xoffset = value; } }
             public int _f1ab8_ { get { return yoffset; } set { yoffset = value; } }
+            /// <summary>The view's scroll position (stored as the offsets).</summary>
+            public int scrollx { get { return xoffset; } set { xoffset = value; } }
+            public int scrolly { get { return yoffset; } set { yoffset = value; } }
             /// <summary>The page (line) of the drawing shown when it is reopened (0: none).</summary>
             public int _f229f_ { get { return line; } set { line = value; } }
 

@@ -98,7 +98,7 @@ namespace GalriVia
             public bool _f49c7_;
             public string _f49bc_;
             /// <summary>Quantity per use, search rank, default sub-part ids.</summary>
-            public int _f49c8_ = 1;
+            public uint _f49c8_ = 1;
             public int _f49ca_;
             public List<int> _f49cb_;
             public string _f49cc_;

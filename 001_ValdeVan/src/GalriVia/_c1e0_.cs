@@ -3932,6 +3932,9 @@ namespace GalriVia
 			return components;
 		}
 
+		/// <summary>The DXF import under the name 004's import dialog calls it by.</summary>
+		public FTCircuit ConvertFromDXF(string filename, FTKB Kb, double scale, bool paperSpace, bool modelSpace, bool offLayers) { return _f3c63_(filename, Kb, scale, paperSpace, modelSpace, offLayers); }
+
 		public FTCircuit _f3c63_(string filename, FTKB Kb, double scale, bool paperSpace, bool modelSpace, bool offLayers)
 		{
 			if (!File.Exists(filename))

@@ -267,7 +267,7 @@ namespace BrowseObjectsCtrl
 								{
 									if (ShowQuestionMarkDesignations || !component._f3556_) { // parameters of non-question designations
 										foreach(GalriVia.FTKB._c1ec_._c21c_ param in component._f34d1_.Parameter.Values) {
-                        if (param._f3dae_) {
+                        if (param.CanBeMeasured) {
 													string param_name = param.display_name;
 
 													if (!string.IsNullOrWhiteSpace(param_name) && !string.IsNullOrWhiteSpace(param._f66e_))

@@ -125,9 +125,9 @@ namespace BrowserWindow
             booksTreeView.SetBrowserPanel(DrawPanel);
             booksTreeView.Setup(this.packed_db, language_dir, books, help_index, show_books, null,
                 new HTMLBooksCtrl.BooksTreeView.LoadHTMLDelegate(LoadHTML),new HTMLBooksCtrl.BooksTreeView.LoadUrlDelegate(LoadUrl),null, new HTMLBooksCtrl.BooksTreeView.SetZoomDirectionDelegate(zoom), ShowDidaExplanations);
-            // Databases older than version 3 get no book tree: its panel is collapsed, the
-            // splitter is hidden and the browser fills the form.
-            if (this.packed_db.Version < 3)
+            // Without a packed database holding pages there is no book tree: its panel is
+            // collapsed, the splitter is hidden and the browser fills the form.
+            if (this.packed_db == null || this.packed_db.Count == 0)
             {
                 DidaTreeViewPanel.Width = 0;
                 Splitter.Visible = false;
@@ -240,8 +240,8 @@ namespace BrowserWindow
         #region Chromium Browser Initialization
         public void ShowBrowser(bool show)
         {
-            // The current directory is switched to the browser directory only while the control is
-            // created. The finally block restores it even when creation throws.
+            // The current directory is switched to the browser directory (the bin folder, beside the
+            // browser's native files) only while the control is created. The finally block restores it even when creation throws.
             string current_dir = Directory.GetCurrentDirectory();
             try
             {
@@ -249,7 +249,7 @@ namespace BrowserWindow
                 {
                     DrawPanel.AutoScrollMinSize = new Size(50, 50);
                     DrawPanel.AutoScroll = false;
-                    Directory.SetCurrentDirectory(SharedResources.BrowserDirectory);
+                    Directory.SetCurrentDirectory(SharedResources._fa26_);
                     browser = FTHtmlBrowserLib.ChromiumBrowser.CreateBrowserControl();
                     browser.OutsideFluidSIM = true;
                     DrawPanel.Controls.Add(browser);

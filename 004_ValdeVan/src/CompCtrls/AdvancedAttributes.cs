@@ -46,7 +46,7 @@ namespace CompCtrls
                 FTComponent[] comps = null;
                 if (Node != null)
                 {
-                    comps = Node.GetComponents();
+                    comps = Node.Cast<FTCircuit>().SelectMany(circ => circ.Components).ToArray();
                 }
                 else
                 {
@@ -63,18 +63,18 @@ namespace CompCtrls
                         // positive id offers only that component.
                         if (ComponentIdForVariableSelection <= 0 || c.ID == ComponentIdForVariableSelection)
                         {
-                            // A row with a positive selection id may offer a note box; otherwise
-                            // note boxes are skipped.
+                            // A row with a positive selection id may offer a text component;
+                            // otherwise text components are skipped.
                             if (!string.IsNullOrWhiteSpace(c.designation) && // Ensure a designation is set.
-                                (ComponentIdForVariableSelection > 0 || !c.isNoteBox) && // Ensure visible components get a designation.
+                                (ComponentIdForVariableSelection > 0 || c.type != FTObject.ObjectType.Text) && // Ensure visible components get a designation.
                                 c.compDef != null &&
                                 !string.IsNullOrEmpty(c.compDef.MoName) && c.compDef.Parameter != null)
                             {
                                 // The inner break means each component id is added at most once,
-                                // however many of its parameters have showInPG set.
+                                // however many of its parameters can be measured.
                                 foreach (var item in c.compDef.Parameter.Values)
                                 {
-                                    if (item.showInPG)
+                                    if (item.CanBeMeasured)
                                     {
                                         componentsIds.Add(c.ID);
                                         break;
@@ -262,7 +262,7 @@ namespace CompCtrls
         /// <param name="comp"></param>
         /// <param name="_var_name"></param>
         /// <param name="props"></param>
-        public AdvancedAttributes(FTComponent comp, string _var_name, FTKB.ComponentDefinition.ParameterDefinition.DynamicOPCPropertyData props)
+        public AdvancedAttributes(FTComponent comp, string _var_name, FTKB._c1ec_._c21c_.OpcBinding props)
         {
             InitializeComponent();
             if (comp != null && _var_name != null)
@@ -275,9 +275,9 @@ namespace CompCtrls
             _textBoxFactor.Text = props.factor.ToString().Replace(",", ".");
             _textBoxOffset.Text = props.offset.ToString().Replace(",", ".");
             // Null strings from props are shown as empty boxes.
-            _textBoxServer.Text = (props.ServerName == null) ? "" : props.ServerName;
-            _textBoxUrl.Text = (props.Url == null) ? "" : props.Url;
-            _textBoxNode.Text = (props.Host == null) ? "" : props.Host;
+            _textBoxServer.Text = (props.server_name == null) ? "" : props.server_name;
+            _textBoxUrl.Text = (props.server_url == null) ? "" : props.server_url;
+            _textBoxNode.Text = (props.variable == null) ? "" : props.variable;
             _checkBoxActive.Checked = props.active;
         }
 

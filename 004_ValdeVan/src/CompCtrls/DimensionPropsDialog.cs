@@ -93,7 +93,7 @@ namespace CompCtrls {
 				// Layers 1..255 map to combo index layer-1. Empty slots are created in the circuit
 				// here so every entry has a description.
 				for (int i=1; i<256; i++) {
-					if (circ.DrawingLayers.Layers[i] == null) circ.DrawingLayers.Layers[i] = new FTCircuit.LayerStruct();
+					if (circ.DrawingLayers.Layers[i] == null) circ.DrawingLayers.Layers[i] = new FTCircuit._c165_();
 					string desc = circ.DrawingLayers.Layers[i].description != null ? circ.DrawingLayers.Layers[i].description : "";
 					comboBoxLayer.Items.Add(i.ToString() + " " + desc);
 				}
@@ -129,7 +129,7 @@ namespace CompCtrls {
 				}
 				// Only the first item's style and width are shown, but Apply writes them to every
 				// item.
-				FTComponent.ComponentGraphics.GraphicsLayer.GraphicsItem[] x = c.GraphProps.Layers[0].graph_items;
+				FTComponent.ComponentGraphics._c1b2_._s2d_[] x = c.GraphProps.Layers[0].prims;
 				if (x != null && x.Length > 0) {
 					lineStyleControl1.style = x[0].style;
 					lineWidthComboBox1.thickness = x[0].thickness;
@@ -217,9 +217,9 @@ namespace CompCtrls {
 			}
 			circ.SetInDialogRoutine(false);
 			circ.SetChangedFlag();
-    		// Opened here and closed by EndUndoAction after DoInsertAction, so all edits below
-    		// form one undo step.
-    		circ.SetInUndoAction(true);
+    		// The state before the edits is kept here; DoInsertAction after them records all edits
+    		// below as one undo step.
+    		circ.PrepareUndo();
 			comp.changed = true;
 			
 			
@@ -250,9 +250,10 @@ namespace CompCtrls {
 								// before the zoom ratio is taken. Example: measured 40, typed 30,
 								// factor 2 gives 60 and zoom 1.5.
 								newValue *= factor;
-								comp.GraphProps.zoom = newValue / oldValue;
+								comp.GraphProps._f247_ *= newValue / oldValue;
+								comp.GraphProps._f248_ *= newValue / oldValue;
 							} else {
-								FTComponent.ComponentGraphics.GraphicsLayer.GraphicsItem[] items = comp.GraphProps.Layers[0].graph_items;
+								FTComponent.ComponentGraphics._c1b2_._s2d_[] items = comp.GraphProps.Layers[0].prims;
 								if (items.Length > 0) {
 									// The arc is taken to be the last graphics item.
 									int arcIdx = items.Length-1;
@@ -266,8 +267,8 @@ namespace CompCtrls {
 									// arc origin. They serve both as the reference for each
 									// extension line's side test and as the old chord for the zoom
 									// ratio.
-									PointD oldStartCorner = items[arcIdx].GetArcPoint(items[arcIdx].start, 1.0, 1.0, false);
-									PointD oldEndCorner = items[arcIdx].GetArcPoint(items[arcIdx].end, 1.0, 1.0, false);
+									PointD oldStartCorner = items[arcIdx].GetRayPoint(items[arcIdx].start, 1.0, 1.0, false);
+									PointD oldEndCorner = items[arcIdx].GetRayPoint(items[arcIdx].end, 1.0, 1.0, false);
 									oldStartCorner.Offset(origin);
 									oldEndCorner.Offset(origin);
 
@@ -290,18 +291,18 @@ namespace CompCtrls {
 									}
 
 									// Get new arc corners
-									PointD newStartCorner = items[arcIdx].GetArcPoint(items[arcIdx].start, 1.0, 1.0, false);
-									PointD newEndCorner = items[arcIdx].GetArcPoint(items[arcIdx].end, 1.0, 1.0, false);
+									PointD newStartCorner = items[arcIdx].GetRayPoint(items[arcIdx].start, 1.0, 1.0, false);
+									PointD newEndCorner = items[arcIdx].GetRayPoint(items[arcIdx].end, 1.0, 1.0, false);
 									newStartCorner.Offset(origin);
 									newEndCorner.Offset(origin);
 
 									// Rotate extension lines.
 									// Depending on the position relative to the old arc corner, the direction of the rotation is flipped.
 									// All elements are rotated about the arc's origin.
-									if (items.Length > 1 && items[0].type == FTComponent.ComponentGraphics.GraphicsLayer.GraphicsItem.GType.Line) {
+									if (items.Length > 1 && items[0]._f36d0_ == FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Line) {
 										PointD origin2 = new PointD(items[0].x1, items[0].y1);
 										PointD end2 = new PointD(items[0].x2, items[0].y2);
-										double factor2 = FTCompare.IsLeftOf(end2, oldEndCorner) ? -1.0 : 1.0;
+										double factor2 = IsLeftOf(end2, oldEndCorner) ? -1.0 : 1.0;
 										origin2.RotateAt(origin, (0.0 - (newValue - oldValue) / 2) * factor2);
 										end2.RotateAt(origin, (0.0 - (newValue - oldValue) / 2) * factor2 );
 										items[0].x1 = origin2.X;
@@ -309,10 +310,10 @@ namespace CompCtrls {
 										items[0].x2 = end2.X;
 										items[0].y2 = end2.Y;
 									}
-									if (items.Length > 2 && items[1].type == FTComponent.ComponentGraphics.GraphicsLayer.GraphicsItem.GType.Line) {
+									if (items.Length > 2 && items[1]._f36d0_ == FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Line) {
 										PointD origin2 = new PointD(items[1].x1, items[1].y1);
 										PointD end2 = new PointD(items[1].x2, items[1].y2);
-										double factor2 = FTCompare.IsLeftOf(end2, oldStartCorner) ? -1.0 : 1.0;
+										double factor2 = IsLeftOf(end2, oldStartCorner) ? -1.0 : 1.0;
 										origin2.RotateAt(origin, (    1.0 * (newValue - oldValue) / 2) * factor2);
 										end2.RotateAt(origin, (    1.0 * (newValue - oldValue) / 2) * factor2 );
 										items[1].x1 = origin2.X;
@@ -326,7 +327,7 @@ namespace CompCtrls {
 									// The X difference is new minus old and the Y difference is
 									// old minus new, so the component keeps the centre it had
 									// before the reshape.
-									comp.GraphProps.CenterRelativeTo( newExtent.Center.X - oldExtent.Center.X,
+									comp.GraphProps._f364e_( newExtent.Center.X - oldExtent.Center.X,
                                                                       oldExtent.Center.Y - newExtent.Center.Y, false );
                                     //ensure that with regard to GetRealExtent and GetBoundingRectangle in FTComponent that comp.GraphProps.extent = PdGraph extent
                                     //We do this on purpose since the way how DrawArrow computes the rotation about the x axis does not
@@ -342,10 +343,11 @@ namespace CompCtrls {
 																FTCompare.Distance(newStartCorner, newEndCorner);
 									zoomCompensation = Math.Min(  4.0, zoomCompensation);
 									zoomCompensation = Math.Max( 0.25, zoomCompensation);
-									comp.GraphProps.zoom = comp.GraphProps.zoomx = zoomCompensation;
+									comp.GraphProps._f247_ *= zoomCompensation;
+									comp.GraphProps._f248_ *= zoomCompensation;
 								}
 							}
-							comp.RelocateDimensionValue();
+							comp.ResizeDimension();
 						}
 					}
 				}
@@ -375,7 +377,7 @@ namespace CompCtrls {
 					comp.GraphProps.color = this.colorControlLine.color;
 				else
 					comp.GraphProps.color = Color.Transparent;
-				FTComponent.ComponentGraphics.GraphicsLayer.GraphicsItem[] items = comp.GraphProps.Layers[0].graph_items;
+				FTComponent.ComponentGraphics._c1b2_._s2d_[] items = comp.GraphProps.Layers[0].prims;
 				if (items != null && items.Length > 0) {
 					for (int i=0; i<items.Length; i++) {
 						items[i].style = this.lineStyleControl1.style;
@@ -385,20 +387,19 @@ namespace CompCtrls {
 			}
 			catch {}
 			
-			FTComponent valString = comp.FindSubComp("~DimensionValueString");
+			FTComponent valString = comp.GetAttributeTextComponent("~DimensionValueString");
 			// A sub-component that is no longer in the circuit is treated as missing and
 			// recreated.
 			if (valString!=null && this.circ.FindComponent(valString.ID) == null) valString = null;
 			if (valString == null) {
-				valString = comp.CreateValueString();
+				valString = comp.GetDimensionValueTextComponent();
 				if (valString!=null) this.circ.Components.Add(valString);
 			}
 			
 			this.circ.DoInsertAction("~ActionEditDimensionProperties", true, false, -1L, false, false);
-			circ.EndUndoAction();
 
 			circ.EndDialogRoutine();
-			circ.RefreshSubcircuits();
+			FTCircuit.UpdateTextLinks(circ, prj, circ._f132f_);
 			// The fields are re-read from the component unless the color dialog has set
 			// keepParent.
 			if (!this.keepParent) SetupDialog();
@@ -406,6 +407,11 @@ namespace CompCtrls {
 
 		
 		
+		/// <summary>Whether point a lies left of point b (a smaller x).</summary>
+		private static bool IsLeftOf(PointD a, PointD b) {
+			return a.X < b.X;
+		}
+
 		// ButtonHelp
 		private void buttonHelp_Click(object sender, EventArgs e) {
 			SharedResources.OpenHelp(this, "dialog-dimension-props");

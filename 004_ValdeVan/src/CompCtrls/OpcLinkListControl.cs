@@ -21,8 +21,8 @@ namespace CompCtrls
         private List<GalriVia.FTCircuit> _circs_changed_ = new List<GalriVia.FTCircuit>();
         private List<GalriVia.FTCircuit> _circs_undo_ = new List<GalriVia.FTCircuit>();
         /// <summary>
-        /// Registers each circuit at most once per list. On first touch the selection is cleared
-        /// and the changed flag is set. PrepareUndo runs before Apply modifies any parameter.
+        /// Registers each circuit at most once per list. On first touch the drawing is held
+        /// (BeginUpdate) and the changed flag is set. PrepareUndo runs before Apply modifies any parameter.
         /// Exceptions are swallowed so one circuit cannot stop the others.
         /// </summary>
         private void SaveChangedAndUndo(List<GalriVia.FTCircuit> circs_changed, List<GalriVia.FTCircuit> circs_undo, GalriVia.FTCircuit circ)
@@ -31,7 +31,7 @@ namespace CompCtrls
             {
                 if (!circs_changed.Contains(circ))
                 {
-                    circ.SelectAll(false);
+                    circ.BeginUpdate(false);
                     circ.SetChangedFlag();
                     circs_changed.Add(circ);
                 }
@@ -78,9 +78,9 @@ namespace CompCtrls
                         {
                             if (comp.StdPart.Parameter != null)
                             {
-                                foreach (GalriVia.FTKB.FTKBPart.FTKBPartParameter param in comp.StdPart.Parameter.Values)
+                                foreach (GalriVia.FTKB._c1ec_._c21c_ param in comp.StdPart.Parameter.Values)
                                 {
-                                    param.OPCLink = null;
+                                    param.opc = null;
                                 }
                             }
                         }
@@ -96,9 +96,9 @@ namespace CompCtrls
                         {
                             if (comp.StdPart.Parameter != null)
                             {
-                                foreach (GalriVia.FTKB.FTKBPart.FTKBPartParameter param in comp.StdPart.Parameter.Values)
+                                foreach (GalriVia.FTKB._c1ec_._c21c_ param in comp.StdPart.Parameter.Values)
                                 {
-                                    param.OPCLink = null;
+                                    param.opc = null;
                                 }
                             }
                         }
@@ -154,7 +154,7 @@ namespace CompCtrls
                                         param_name = prop_name.Substring(ind2 + 1);
                                     }
 
-                                    GalriVia.FTKB.FTKBPart.FTKBPartParameter param = null;
+                                    GalriVia.FTKB._c1ec_._c21c_ param = null;
                                     if (param_name != null)
                                     {
                                         param = comp.StdPart.FindParameter(param_name);
@@ -178,7 +178,7 @@ namespace CompCtrls
                                             double F = factor;
                                             double Offs = offset;
 
-                                            param.OPCLink = new GalriVia.FTKB.FTKBPart.FTKBPartParameter.OPCLinkData(opc_group, opc_browsename, opc_itemid, F, Offs, active_scan);
+                                            param.opc = new GalriVia.FTKB._c1ec_._c21c_.OpcBinding(opc_group, opc_browsename, opc_itemid, F, Offs, active_scan);
                                         }
                                     }
                                 }
@@ -197,7 +197,7 @@ namespace CompCtrls
                 {
                     // The first circuit passes -1. Every later circuit passes the first circuit's
                     // ActionId, which ties all actions to that one. All actions are created before
-                    // ProcessActions runs on any changed circuit.
+                    // any changed circuit's drawing is released (EndUpdate).
                     GalriVia.FTCircuit last_circ = null;
                     foreach (GalriVia.FTCircuit circ in _circs_undo_)
                     {
@@ -213,7 +213,7 @@ namespace CompCtrls
                     }
                     foreach (GalriVia.FTCircuit circ in _circs_changed_)
                     {
-                        circ.ProcessActions();
+                        circ.EndUpdate();
                     }
                 }
                 catch
@@ -262,7 +262,7 @@ namespace CompCtrls
                     }
                 }
                 this.panel_props_.SuspendLayout();
-                OpcLinkPropertyControl new_prop = this.NewPropertyControl(max_bottom, null, null, new GalriVia.FTKB.FTKBPart.FTKBPartParameter.OPCLinkData());
+                OpcLinkPropertyControl new_prop = this.NewPropertyControl(max_bottom, null, null, new GalriVia.FTKB._c1ec_._c21c_.OpcBinding());
                 if (max_width > 0)
                 {
                     new_prop.Width = max_width;
@@ -334,12 +334,12 @@ namespace CompCtrls
                     {
                         if (comp.StdPart.Parameter != null)
                         {
-                            foreach(GalriVia.FTKB.FTKBPart.FTKBPartParameter param in comp.StdPart.Parameter.Values)
+                            foreach(GalriVia.FTKB._c1ec_._c21c_ param in comp.StdPart.Parameter.Values)
                             {
-                                if (param.OPCLink != null)
+                                if (param.opc != null)
                                 {
-                                    GalriVia.FTKB.FTKBPart.FTKBPartParameter.OPCLinkData p = param.OPCLink;
-                                    var new_prop = NewPropertyControl(y, comp, param.Name, p);
+                                    GalriVia.FTKB._c1ec_._c21c_.OpcBinding p = param.opc;
+                                    var new_prop = NewPropertyControl(y, comp, param.name, p);
                                     y += new_prop.Height;
                                     prop_ctrls.Add(new_prop);
                                 }
@@ -363,7 +363,7 @@ namespace CompCtrls
         /// BeforeBrowseVariables subscribes the handlers present right now, so handlers attached to
         /// this control later do not reach existing rows.
         /// </summary>
-        private OpcLinkPropertyControl NewPropertyControl(int y, GalriVia.FTComponent comp, string param_name, GalriVia.FTKB.FTKBPart.FTKBPartParameter.OPCLinkData props)
+        private OpcLinkPropertyControl NewPropertyControl(int y, GalriVia.FTComponent comp, string param_name, GalriVia.FTKB._c1ec_._c21c_.OpcBinding props)
         {
             var ctrl = new OpcLinkPropertyControl(comp, param_name, props);
             ctrl.RemoveControl = new OpcLinkPropertyControl.RemoveDelegate(RemoveControl);

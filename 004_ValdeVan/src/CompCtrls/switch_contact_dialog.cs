@@ -125,7 +125,7 @@ namespace CompCtrls
                     {
                         foreach (FTComponent small_comp in circ.Components)
                         {
-                            if (small_comp.contact != null && small_comp.contact.insert_electric_contacts == true)
+                            if (small_comp._f3a3c_ != null && small_comp._f3a3c_._f3966_ == true)
                             {
                                 dict.Add(small_comp, circ);
                             }
@@ -152,7 +152,7 @@ namespace CompCtrls
 
                 try
                 {
-                    object obj = c.linked_object;
+                    object obj = c._f39c4_;
                     if (obj is FTConnector)
                     {
                         FTComponent ref_small_comp = ((FTConnector)obj).component;
@@ -179,10 +179,10 @@ namespace CompCtrls
                                         dgvtbc1.Tag = small_comp.ID;
 
                                         DataGridViewTextBoxCell dgvtbc2 = new DataGridViewTextBoxCell();
-                                        // The path info is shown only when it splits into exactly
-                                        // two tab-separated parts, and then only the first part;
-                                        // otherwise the cell stays empty.
-                                        string[] infos = small_comp.current_path_info.Split('\t');
+                                        // The path info is the grid position "column<tab>row"; the
+                                        // column (the current path) is shown only when it splits
+                                        // into exactly two parts; otherwise the cell stays empty.
+                                        string[] infos = (small_comp._f2f1_ ?? string.Empty).Split('\t');
                                         if (infos.Length == 2)
                                         {
                                             dgvtbc2.Value = infos[0];
@@ -337,7 +337,7 @@ namespace CompCtrls
                         // The preview draws a clone in a throwaway circuit, so the real component
                         // is not touched before Apply.
                         FTComponent small_comp = comp.Clone(true, true, true);
-                        FTCircuit.SwitchingTableProps par = small_comp.GraphProps.text_box.SwitchingElementsTable;
+                        FTCircuit._c175_ par = small_comp.GraphProps.text_box.SwitchingElementsTable;
 
                         par.font_name = this.font_name;
                         par.font_size = this.font_size;
@@ -354,10 +354,10 @@ namespace CompCtrls
                         fake_circ.Components.Add(small_comp);
 
                         bool break_contacts_replaced_by_connected_circuits; 
-                        fake_circ.Components = FTCircuit.ReplaceContacts(fake_circ.Components, circ, prj, null, out break_contacts_replaced_by_connected_circuits, null, null,
-                                                                null, Options.ContactSettings.ContactImageFontSize.Value, null, new Adapter.ListAdapter());
+                        fake_circ.Components = FTCircuit._f3051_(fake_circ.Components, circ, prj, null, out break_contacts_replaced_by_connected_circuits, null, null,
+                                                                null, GalriVia.Options._c1e9_.ContactImageFontSize.Value, null, new ValdeVan.FluidTools.FlexList.Adapter._c3b5_());
 
-                        fake_circ.Draw(g, -1, new OffsetD(0, 0), 1, false, true, null);
+                        fake_circ._f2fe4_(g, -1, new _s22_(0, 0), 1, false, true, null);
                     }
 
                     this.PreviewBox.Image = result_image;
@@ -456,10 +456,10 @@ namespace CompCtrls
 
         circ.AddUndoAction("~ActionEditComponentProperties", true, false, -1, false, false);
 
-        circ.Recalculate();
+        FTCircuit.UpdateTextLinks(circ, prj, circ._f132f_);
         circ.EndUpdate();
         
-        circ.UpdateViews();
+        InvalidateAllViews(circ, false);
 
     // Reloading writes the stored values back into the text boxes, so input that did not parse is
     // replaced by the value actually kept.
@@ -619,7 +619,7 @@ namespace CompCtrls
           {
               // Ticks are skipped while the circuit is changed or updating, and skipped ticks do
               // not count down, so the highlight lasts longer while the page is busy.
-              if (highlight_circ != null && highlight_circ.Changed == false && highlight_circ.Updating == false)
+              if (highlight_circ != null && highlight_circ.Changed == false && highlight_circ._f2f45_ == false)
               {
                   FTComponent ref_comp = highlight_circ.FindComponent(highlight_comp_id);
                   FTLine ref_line = highlight_circ.FindLine(highlight_line_id);
@@ -635,12 +635,12 @@ namespace CompCtrls
 
                   if (ref_comp != null)
                   {
-                      ref_comp.GraphProps.SetHighlightState(FTComponent.ComponentGraphics.HighlightState.AnimatedHighlighted);
+                      ref_comp.GraphProps._f352f_(FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted);
                   }
 
                   if (ref_line != null)
                   {
-                      ref_line.GraphProps.SetHighlightState(FTLine.LineGraphics.HighlightState.AnimatedHighlighted);
+                      ref_line.GraphProps._f352f_(FTLine._c1a5_._f3522_.AnimatedHighlighted);
                   }
               }
           }
@@ -685,7 +685,7 @@ namespace CompCtrls
 
                                     foreach (FTComponent small_comp in ref_circ.Components)
                                     {
-                                        small_comp.GraphProps.ResetHighlight();
+                                        small_comp.GraphProps._f3530_(FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted);
                                     }
 
                                     InvalidateAllViews(ref_circ, false);
@@ -699,7 +699,7 @@ namespace CompCtrls
 
                                     if (comp.GraphProps.visible)
                                     {
-                                        comp.GraphProps.SetHighlightState(FTComponent.ComponentGraphics.HighlightState.AnimatedHighlighted);
+                                        comp.GraphProps._f352f_(FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted);
 
                                         highlight_circ = ref_circ;
                                         highlight_comp_id = comp.ID;
@@ -738,7 +738,7 @@ namespace CompCtrls
             // Circuits and components are collected first, so every circuit is deselected before
             // any component is selected. This keeps rows from several pages selected together.
             List<FTCircuit> ref_circ_list = new List<FTCircuit>();
-            FTCircuit.UniqueList<FTComponent> comp_list = new FTCircuit.UniqueList<FTComponent>();
+            FTCircuit._c162_<FTComponent> comp_list = new FTCircuit._c162_<FTComponent>();
 
             foreach (DataGridViewRow ref_dgvr in dataGridViewContacts.SelectedRows)
             {
@@ -781,7 +781,7 @@ namespace CompCtrls
 
                 foreach (FTComponent small_comp in ref_circ.Components)
                 {
-                    small_comp.GraphProps.ResetHighlight();
+                    small_comp.GraphProps._f3530_(FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted);
                 }
             }
 

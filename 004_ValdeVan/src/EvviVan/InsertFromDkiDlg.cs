@@ -11,7 +11,7 @@ using Options = GalriVia.Options;
 
 namespace FluidTools
 {
-    public class InsertFromDkiDlg : Form
+    public partial class InsertFromDkiDlg : Form
     {
         private List<XMLInOut.DkiDbStruct> db_list;
         private XMLInOut._c282_[] db_lists;

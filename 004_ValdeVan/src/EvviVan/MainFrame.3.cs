@@ -20,6 +20,8 @@ using ChildForm = FluidTools._ca5_;
 using ChildSensorSet = FluidTools.ProjectForm;
 using ChildFSearchProp = FluidTools._c100_;
 using ChildSet = FluidTools._c95_;
+using ChildFormParent = FluidTools.MainFrame._cf2_;
+using ReloginAgent = FluidTools._c11b_;
 
 namespace FluidTools
 {
@@ -91,67 +93,26 @@ namespace FluidTools
                                     try
                                     {
                                         int col_no = dc.Ordinal;
-                                        if (dc.ColumnName == FTConst.SPEC_SHT_PARTNO)
+                                        if (dc.ColumnName == FTConst.DKIPartNumber)
                                         {
                                             fitting.partno = row.ItemArray[col_no].ToString();
                                         }
-                                        else if (dc.ColumnName == FTConst.SPEC_SHT_SYM)
+                                        else if (dc.ColumnName == FTConst.DKISymbolName)
                                         {
                                             fitting.sym = row.ItemArray[col_no].ToString();
                                         }
-                                        else if (dc.ColumnName == FTConst.SPEC_SHT_DESCR)
+                                        else if (dc.ColumnName == FTConst.DKIDescription)
                                         {
-                                            fitting.description = row.ItemArray[col_no].ToString();
+                                            fitting.descrip = row.ItemArray[col_no].ToString();
                                         }
-                                        else if (dc.ColumnName == FTConst.SPEC_SHT_OPCTAG)
-                                        {
-                                            // A fresh single-element list is created for each OPC
-                                            // tag column. If a row had more than one such column,
-                                            // only the last one would be kept.
-                                            fitting.opctag = new List<XMLInOut.DkiDbStruct.OpcTag>(1);
-                                            XMLInOut.DkiDbStruct.OpcTag tag = new XMLInOut.DkiDbStruct.OpcTag();
-                                            tag.linktag = row.ItemArray[col_no].ToString();
-                                            fitting.opctag.Add(tag);
-                                        }
-                                        else if (dc.ColumnName == FTConst.SPEC_SHT_TYPE)
+                                        else if (dc.ColumnName == FTConst.DKIType)
                                         {
                                             fitting.type = row.ItemArray[col_no].ToString();
-                                        }
-                                        else if (dc.ColumnName == FTConst.SPEC_SHT_LINK_ADDRESS)
-                                        {
-                                            fitting.link_address = row.ItemArray[col_no].ToString();
-                                        }
-                                        else if (dc.ColumnName == FTConst.SPEC_SHT_LINK_HOST)
-                                        {
-                                            fitting.link_host = row.ItemArray[col_no].ToString();
-                                        }
-                                        else if (dc.ColumnName == FTConst.SPEC_SHT_TOPLEATHER)
-                                        {
-                                            double d;
-                                            // A value that does not parse as a double is not lost.
-                                            // It is kept as an extra field under the column's own
-                                            // name.
-                                            if (double.TryParse(row.ItemArray[col_no].ToString(), out d))
-                                            {
-                                                fitting.toPLeather = d;
-                                            }
-                                            else
-                                            {
-                                                table_extra.Add(new string[] { dc.ColumnName, row.ItemArray[col_no].ToString() });
-                                            }
                                         }
                                         else
                                         {
                                             string ename = dc.ColumnName;
                                             string eval = row.ItemArray[col_no].ToString();
-                                            // Columns that carry a "link-type" extended property
-                                            // and are not a valid tag name get the field prefix.
-                                            // Other columns keep their raw name.
-                                            if (!string.IsNullOrEmpty(ename) && (dc.ExtendedProperties != null &&
-                                                dc.ExtendedProperties.ContainsKey("link-type") && !FTConst.IsValidTag(ename)))
-                                            {
-                                                ename = FTConst.SPEC_SHT_FIELD_PFX + ename;
-                                            }
                                             table_extra.Add(new string[] { ename, eval });
                                         }
                                     }
@@ -164,7 +125,7 @@ namespace FluidTools
                                 if (fitting.partno != null && fitting.partno.Length > 0)
                                 {
                                     data.Add(fitting);
-                                    fitting.extra = table_extra;
+                                    fitting.rows = table_extra;
                                 }
                             }
 
@@ -173,9 +134,9 @@ namespace FluidTools
                             try
                             {
                                 GalriVia.XMLInOut xml_io = new XMLInOut(null);
-                                xml_io.product_name = AppName;
-                                xml_io.save_folder = _f1a2e_;
-                                xml_io.WriteDkiDbFile(data, null, db_filename, false);
+                                xml_io.AppName = AppName;
+                                xml_io.app_version = _f1a2e_;
+                                xml_io._f49d3_(data, null, db_filename, false);
                             }
                             catch { }
                         }
@@ -195,7 +156,7 @@ namespace FluidTools
                         string category_name = Path.GetFileNameWithoutExtension(file_name);
                         foreach (XMLInOut.DkiDbStruct fitting in data)
                         {
-                            fitting.category = category_name;
+                            fitting._f3a00_ = category_name;
                         }
                     }
                 }
@@ -230,14 +191,14 @@ namespace FluidTools
                 ChildForm cf = FormOverControl(System.Windows.Forms.Cursor.Position);
                 if (cf != null)
                 {
-                    return cf.OnMouseWheel(e);
+                    return cf._fe7b_(e);
                 }
                 else
                 {
                     ChildSet cs = ChildSetOverControl(System.Windows.Forms.Cursor.Position);
                     if (cs != null)
                     {
-                        return cs.OnMouseWheel(e);
+                        return cs._fe7b_(e);
                     }
                 }
 
@@ -701,12 +662,12 @@ namespace FluidTools
             }
             else
             {
-                GalriVia.FluidOpenDlg fd = new GalriVia.FluidOpenDlg(new GalriVia.XMLInOut.GetBitmapFromFileDelegate(new XMLInOut(_f132f_).GetBitmapFromFile), false, "");
-                fd.dlg_location = GalriVia.Controls.PlacementSide.Bottom;
-                fd.ffilter = this._f1aa9_.ffilter;
-                fd.openFileDialog1.InitialDirectory = this.GetBrowseDirectory(".CIRC");
-                fd.openFileDialog1.AddExtension = true;
-                fd.openFileDialog1.Filter = GalriVia.SharedResources.TransProg("~FileTypeCircuitFiles") + " (*.circ;*.ct)|*.circ;*.ct|" +
+                GalriVia._c1e4_ fd = new GalriVia._c1e4_(new GalriVia.XMLInOut.GetBitmapFromFileDelegate(new XMLInOut(_f132f_).GetBitmapFromFile), false, "");
+                fd.ControlScrollBarStyle = GalriVia.Controls._f41e8_.Bottom;
+                fd.ControlStartPage = this._f1aa9_._f2370_;
+                fd.OpenFileDlg.InitialDirectory = this.GetBrowseDirectory(".CIRC");
+                fd.OpenFileDlg.AddExtension = true;
+                fd.OpenFileDlg.Filter = GalriVia.SharedResources.TransProg("~FileTypeCircuitFiles") + " (*.circ;*.ct)|*.circ;*.ct|" +
                     GalriVia.SharedResources.TransProg("~FileTypeDXFFiles") + " (*.dxf)|*.dxf|" +
                     GalriVia.SharedResources.TransProg("~FileTypeImageFiles") + "|*.jpg;*.jpeg;*.jpe;*.bmp;*.gif;*.tif;*.tiff;*.png|" +
                     GalriVia.SharedResources.TransProg("~FileTypeProjectFiles") + " (*.prj)|*.prj|" +
@@ -714,8 +675,8 @@ namespace FluidTools
                 DialogResult dr = fd.ShowDialog(this);
                 // The file name and filter are read before Dispose, because the dialog is no
                 // longer usable afterwards. The filter choice is kept even when the user cancels.
-                string filename = fd.openFileDialog1.FileName;
-                this._f1aa9_.ffilter = fd.ffilter;
+                string filename = fd.OpenFileDlg.FileName;
+                this._f1aa9_._f2370_ = fd.ControlStartPage;
                 fd.Dispose();
                 if (dr == DialogResult.OK)
                 {
@@ -766,7 +727,7 @@ namespace FluidTools
 			{
 				try
 				{
-					currentChildSet.PrintDrawing();
+					_f1e68_(sender, e);
 				}
 				catch {}
 			}
@@ -938,9 +899,9 @@ namespace FluidTools
                                     {
                                         new_cs.suppress_activation = false;
                                     }
-                                    if (last_cs.view_mode == ChildSet.ViewMode.Split)
+                                    if (last_cs._fdce_ == ChildSet._fdcd_._e48_)
                                     {
-                                        new_cs.SetViewMode(ChildSet.ViewMode.Split, true);
+                                        new_cs._fe85_(ChildSet._fdcd_._e48_, false);
                                     }
                                     break;
                                 }
@@ -1020,9 +981,9 @@ namespace FluidTools
                     {
                         try
                         {
-                            if (Directory.Exists(GalriVia.SharedResources.userDownload))
+                            if (Directory.Exists(GalriVia.SharedResources._f3418_))
                             {
-                                Directory.Delete(GalriVia.SharedResources.userDownload, true);
+                                Directory.Delete(GalriVia.SharedResources._f3418_, true);
                             }
                         }
                         catch { }
@@ -1043,8 +1004,6 @@ namespace FluidTools
                     imx_dlg.ShowDialog();
                 }
             }
-            //
-            this.DoKeepAlive();
         }
 
         #endregion

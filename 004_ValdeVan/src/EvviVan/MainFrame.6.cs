@@ -4,9 +4,8 @@ using System.Drawing;
 using System.IO;
 using System.Text.RegularExpressions;
 using GalriVia;
-using GalriVia.AdoDb;
+using static GalriVia.AdoDb;
 using ManageDataBase;
-using DKIDBCtrl;
 using System.Xml.Linq;
 using System.Windows.Forms;
 
@@ -321,7 +320,7 @@ namespace FluidTools
                                 {
                                     old_lib_sym_db.GraphProps._f364a_(new_lib_sym_db.GraphProps.center.X - old_lib_sym_db.GraphProps.center.X, new_lib_sym_db.GraphProps.center.Y - old_lib_sym_db.GraphProps.center.Y);
                                     circ.Components.Remove(new_lib_sym_db);
-                                    circ.Components.Add(old_lib_sym_db.Clone());
+                                    circ.Components.Add(old_lib_sym_db.Clone(true, true, true));
                                 }
                                 if (new_ref_circ._f2edb_ != null && !FTCompare._f4075_(new_ref_circ._f2edb_, new PageDivisionData()))
                                 {
@@ -479,7 +478,7 @@ namespace FluidTools
     static FTComponent GetSingleBitmapComponent(GalriVia.FTCircuit circ)
     {
         FTComponent res = null;
-        foreach (GalriVia.FTObject obj in circ.Components)
+        foreach (GalriVia.FTComponent obj in circ.Components)
         {
             if (obj.GraphProps.layer != 0 || obj._f358f_ != FTObject.ObjectType.Bitmap)
                 continue;
@@ -708,7 +707,7 @@ namespace FluidTools
     {
         if (parts_list_ctrl != null && ref_circ != null)
         {
-            GalriVia._c1e4_ diag = new GalriVia._c1e4_(new XMLInOut(_f132f_)._f3c82_);
+            GalriVia._c1e4_ diag = new GalriVia._c1e4_(new XMLInOut(_f132f_)._f3c82_, true, "");
             diag._f3c7e_.FileName = Path.GetFileNameWithoutExtension(ref_circ.file_name) + ".txt";
             diag._f3c7f_ = GalriVia.Controls._f41e8_.Bottom;
             diag._f3c7e_.AddExtension = true;
@@ -824,7 +823,7 @@ namespace FluidTools
                         var circdv = circ._f2ed9_;
                         OpenCircuitProps(circ, _c13c_._f14ff_._e81_);
                         if (circ._f2ed9_ != circdv)
-                            _f1aca_._fe85_(circ._f2ed9_ == FTCircuit.DefaultView._ec6_ ? _c95_._fdcd_._e46_ : _c95_._fdcd_._e47_, false);
+                            _f1aca_._fe85_(circ._f2ed9_ == FTCircuit.DefaultView._ec8_ ? _c95_._fdcd_._e48_ : _c95_._fdcd_._e47_, false);
                     }
                 }
                 catch { }

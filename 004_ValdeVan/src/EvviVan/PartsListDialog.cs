@@ -14,7 +14,7 @@ namespace FluidTools
     /// written to pl; every other result is left in the public fields and lists for the caller to
     /// read after OK.
     /// </summary>
-    public class PartsListDialog : Form
+    public partial class PartsListDialog : Form
     {
         private GalriVia.FTCircuit ref_circ;
         private GalriVia.FTCircuit._c176_ pl;

@@ -491,7 +491,7 @@ namespace FluidTools
 						pages[comp.ID] = circ;
 
 						// 20250529 - add all connectors and used lines
-						List<GalriVia.FTConnector> comp_connectors = comp.GetAllConnectors(connector_buffer);
+						var comp_connectors = comp.GetAllConnectors(connector_buffer);
 						foreach (GalriVia.FTConnector con in comp_connectors)
 						{
 							if (con.GraphProps.visible)

@@ -6,10 +6,14 @@ using System.Drawing.Drawing2D;
 using System.Drawing;
 
 using GObject = FT_FunctionDiagram._c32e_;
+using SignalPort = FT_FunctionDiagram._c31e_;
+using DiagramTextbox = FT_FunctionDiagram._c324_;
+using SignalLine = FT_FunctionDiagram._c322_;
+using Diagram = FT_FunctionDiagram._c320_;
 
 namespace FT_FunctionDiagram
 {
-    class DiagramSignal : GObject
+    partial class DiagramSignal : GObject
     {
         private int signalType;
 
@@ -946,7 +950,7 @@ namespace FT_FunctionDiagram
             return 0;
         }
 
-        public void Write(XElement node, Diagram diagram, List<SignalLine.LinePoint> pointList)
+        public void Write(XElement node, Diagram diagram, List<SignalLine._c323_> pointList)
         {
             // Only a symbol that sits directly in a Dsd is written. Otherwise the node is left
             // empty.

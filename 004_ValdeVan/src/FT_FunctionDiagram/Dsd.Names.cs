@@ -6,7 +6,7 @@ using GalriVia;
 namespace FT_FunctionDiagram
 {
     // The names under which the diagram's nodes, lines and the editor window call the members of
-    // Dsd (the function diagram). Only names whose meaning is clear from both sides are here.
+    // Dsd (the function diagram), and the names the texts, signals and rows call it by.
     partial class Dsd
     {
         /// <summary>The editing mode (GetMode).</summary>
@@ -39,8 +39,8 @@ namespace FT_FunctionDiagram
         /// <summary>A length in mm or inch in pixels (ToPixels).</summary>
         public static int _f561d_(double len_mm_or_inch, bool is_mm) => ToPixels(len_mm_or_inch, is_mm);
 
-        /// <summary>The diagram as XML (ToXml).</summary>
-        public XElement _f560b_() => ToXml();
+        /// <summary>The diagram as a circuit file (ToFluidtoolsXml): what the editor hands back to the main window and saves.</summary>
+        public XElement _f560b_() => ToFluidtoolsXml();
 
         /// <summary>Shows a message (ShowMessage).</summary>
         public static void _f556f_(string msg) => ShowMessage(msg);
@@ -87,7 +87,128 @@ namespace FT_FunctionDiagram
         /// <summary>The number of rows (GetNumOfRows).</summary>
         public int _f55eb_() => GetNumOfRows();
 
+        /// <summary>The first row (GetFirstRow): the editor's properties take the column geometry from it.</summary>
+        public DsdRow _f55ea_() => GetFirstRow();
+
         /// <summary>The selected row (GetSelectedRow).</summary>
-        public DsdRow _f55ea_() => GetSelectedRow();
+        public DsdRow _f55ed_() => GetSelectedRow();
+
+        /// <summary>The signal line being drawn and whether points are appended to it (GetSingleLine).</summary>
+        public static _c322_ _f55ee_(out bool append) => GetSingleLine(out append);
+
+        /// <summary>The diagram from the tokens of the older file format (FromTokens).</summary>
+        public static Dsd _f5615_(string[] tokens) => FromTokens(tokens);
+
+        /// <summary>Starts the undo list anew with the present diagram (ResetUndo).</summary>
+        public static void _f561a_() => ResetUndo();
+
+        /// <summary>Nothing to discard (the field isUnmodified).</summary>
+        public static bool _f55be_ { get => isUnmodified; set => isUnmodified = value; }
+
+        /// <summary>The colour of marked objects; translucent, so that what lies under a mark stays visible.</summary>
+        public static Color _f5576_ = Color.FromArgb(MARKER_FILL_ALPHA, SystemColors.Highlight);
+
+        /// <summary>The colour of the cursor marker on the grid (the colour Dsd's own cursor marker is drawn in).</summary>
+        public static Color _f5575_ { get => DefaultDiagramGridColor; set => DefaultDiagramGridColor = value; }
+
+        // The defaults of new diagrams.
+        public static bool _f55b2_ { get => DefaultFormatTexts; set => DefaultFormatTexts = value; }
+        public static bool _f55b5_ { get => DefaultTextWrap; set => DefaultTextWrap = value; }
+        public static double _f55c2_ { get => DefaultDescriptionWidth; set => DefaultDescriptionWidth = value; }
+        public static int _f55c3_ { get => DefaultNumOfDescriptionColumns; set => DefaultNumOfDescriptionColumns = value; }
+        public static double _f55c4_ { get => DefaultStepWidth; set => DefaultStepWidth = value; }
+        public static int _f55c5_ { get => DefaultMaxSteps; set => DefaultMaxSteps = value; }
+        public static double _f55c6_ { get => DefaultRowHeight; set => DefaultRowHeight = value; }
+
+        // This diagram's settings.
+        public bool _f55b8_ { get => currentFormatTexts; set => currentFormatTexts = value; }
+        public bool _f55bb_ { get => currentTextWrap; set => currentTextWrap = value; }
+        public int _f55c9_() => GetMaxSteps();
+        public void _f55ca_(int n) => SetMaxSteps(n);
+        public double _f55cc_() => GetStepWidth();
+        public void _f55cd_(double w) => SetStepWidth(w);
+        public int _f55cf_() => GetNumOfDescriptionColumns();
+        public void _f55d0_(int n) => SetNumOfDescriptionColumns(n);
+        public double _f55d1_() => GetDescriptionWidth();
+        public void _f55d2_(double w) => SetDescriptionWidth(w);
+        public int _f55d3_() => GetSeparatorSteps();
+        public void _f55d4_(int n) => SetSeparatorSteps(n);
+        public int _f55d5_() => GetSeparatorStart();
+        public void _f55d6_(int n) => SetSeparatorStart(n);
+        public double _f55d7_() => GetRowHeight();
+        public void _f55d8_(double h) => SetRowHeight(h);
+        public void _f55dc_() => DuplicateRow();
+        public bool _f55e8_(int rowNo1, int rowNo2) => SwapRows(rowNo1, rowNo2);
+        public void _f55f0_() => UpdateFromRows();
+        public void _f55f6_() => DistributeDescriptionColumns();
+        public Color _f55f7_() => GetDiagramGridColor();
+        public void _f55f8_(Color color) => SetDiagramGridColor(color);
+
+        // The names under which the texts, signals and rows call the diagram.
+        public static void SetCursor(int mode) => SetCursorMode(mode);
+        public static void SetCursorId(int mode) => SetCursorMode(mode);
+        public static int GetCursor() => GetCursorMode();
+        public static int GetDrawId() => GetMode();
+        public static _c322_ GetActiveSignalLine() => GetSingleLine();
+        public static void SetActiveSignalLine(_c322_ line, bool append) => SetSingleLine(line, append);
+        /// <summary>Records a change as an undo step (SaveUndoCopy), as every edit of the diagram ends.</summary>
+        public static void RefreshView() => SaveUndoCopy();
+        public static void UpdateView2() => SaveUndoCopy();
+        public static Color MarkColor => _f5576_;
+        public static Color MarkedColor => _f5576_;
+        /// <summary>The font of the small labels of the signal symbols.</summary>
+        public static Font TextFont => DescriptionFont;
+        public static Color DefaultTextColor => DefaultFontColor;
+        public static HorizontalAlignment DefaultHAlign => DefaultHorizontalAlignment;
+        public static VerticalAlignment DefaultVAlign => DefaultVerticalAlignment;
+        public static bool DefaultNegate => DefaultTextWrap;
+        /// <summary>What the text dialog needs of the editor: its help.</summary>
+        public static FunctionDiagramGUI.OpenHelp DialogSettings => openHelp;
+
+        // The format the format brush (mode 16) transfers onto texts.
+        public Font FormatFont => currentFont;
+        public Color FormatColor => currentFontColor;
+        public bool FormatFrame => currentFormatTexts;
+        public HorizontalAlignment FormatHAlign => currentHorizontalAlignment;
+        public VerticalAlignment FormatVAlign => currentVerticalAlignment;
+        public bool FormatNegate => currentTextWrap;
+
+        public int GetColumnCount() => GetNumOfDescriptionColumns();
+        public int GetNumberOfTextBoxes() => GetNumOfDescriptionColumns();
+        public int GetRowCount() => GetNumOfRows();
+        public double DeltaY() => GetRowHeight();
+        public int GetRowIndex(double y) => GetRowAt(y);
+        public double GetDiagramWidth() => GetTimelineWidth();
+        /// <summary>The width of the description part (SetDescriptionWidth).</summary>
+        public void SetDiagramWidth(double w) => SetDescriptionWidth(w);
+        public void UpdateLayout() => UpdateFromRows();
+        public void OnRowsChanged() => UpdateFromRows();
+        /// <summary>Removes what lies inside the row at y and moves what lies below it up (DeleteObjectsInRow).</summary>
+        public void ShiftRows(double y, double deltaY) => DeleteObjectsInRow(y, deltaY);
+        public void XYAbs2Rel(double x, double y, ref double stepX, ref double stepY) => ToStepCoordinates(x, y, ref stepX, ref stepY);
+        public void XYRel2Abs(double stepX, double stepY, ref double x, ref double y) => FromStepCoordinates(stepX, stepY, ref x, ref y);
+
+        /// <summary>
+        /// The row whose description cells a new or changed row takes its cell widths from: the last row whose
+        /// cells are all laid out (one cell with a width for every description column); null when there is none.
+        /// </summary>
+        public DsdRow GetLastRow()
+        {
+            int n = GetNumOfDescriptionColumns();
+            for (int i = GetNumOfRows() - 1; i >= 0; i--)
+            {
+                _c31f_ column = GetRow(i)?.GetDescriptionColumn();
+                bool laidOut = column != null && n > 0;
+                for (int k = 0; laidOut && k < n; k++)
+                {
+                    laidOut = column.GetTextBox(k) != null && column.GetTextBox(k).GetWidth() > 0;
+                }
+                if (laidOut)
+                {
+                    return GetRow(i);
+                }
+            }
+            return null;
+        }
     }
 }

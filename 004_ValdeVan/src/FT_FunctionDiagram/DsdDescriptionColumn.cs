@@ -5,10 +5,11 @@ using System.Linq;
 using System.Xml.Linq;
 
 using GObject = FT_FunctionDiagram._c32e_;
+using DsdTextBox = FT_FunctionDiagram._c324_;
 
 namespace FT_FunctionDiagram
 {
-	class DsdDescriptionColumn : GObject
+	partial class DsdDescriptionColumn : GObject
 	{
 		public DsdDescriptionColumn(bool initWithDefaultValues)
 		{

@@ -4,10 +4,11 @@ using System.Linq;
 using System.Xml.Linq;
 
 using GObject = FT_FunctionDiagram._c32e_;
+using DsdDiagramColumn = FT_FunctionDiagram._c320_;
 
 namespace FT_FunctionDiagram
 {
-	class DsdRow : GObject
+	partial class DsdRow : GObject
 	{
 		// contructor takes an optional 'initWithDefaultValues' flag in case values are to be read from xml file instead
 		public DsdRow(bool initWithDefaultValues)
@@ -203,7 +204,7 @@ namespace FT_FunctionDiagram
 		// this function writes the following formatted information:
 		// <description-column></description-column>
 		// <diagram-column> ... </diagram-column>
-		public void Write(XElement node, int fileVersion, List<STARTUP_NAMESPACE.Connection> connections, List<DsdPolyline.PolylinePoint> pointList, List<STARTUP_NAMESPACE.Arrow> arrows)
+		public void Write(XElement node, int fileVersion, List<_c31e_> connections, List<_c322_._c323_> pointList, List<_c321_> arrows)
 		{
 			base.Write(node); // much code replaced by this base-class function
 

@@ -6,6 +6,9 @@ using System.Windows.Forms;
 using System.Xml.Linq;
 
 using GObject = FT_FunctionDiagram._c32e_;
+using SignalLine = FT_FunctionDiagram._c322_;
+using TextBoxRow = FT_FunctionDiagram.DsdDescriptionColumn;
+using DsdFrame = FT_FunctionDiagram._c320_;
 
 namespace FT_FunctionDiagram
 {

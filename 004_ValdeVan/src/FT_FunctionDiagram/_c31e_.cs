@@ -7,7 +7,7 @@ using System.Xml.Linq;
 namespace FT_FunctionDiagram {
 
     /* line connector for lines (AND and OR function) */
-    internal class _c31e_ : _c32e_ {
+    internal partial class _c31e_ : _c32e_ {
 
         /* Data Fields **********************************************************/
         private int connectionType;

@@ -14,7 +14,7 @@ namespace FT_FunctionDiagram
     /// textbox (its own child 0 is the additional description), and children from index 3 on are
     /// branch connections.
     /// </summary>
-    internal class _c322_ : _c32e_
+    internal partial class _c322_ : _c32e_
     {
         /// <summary>
         /// One point of a line, given in the coordinates of the enclosing Dsd, together with the

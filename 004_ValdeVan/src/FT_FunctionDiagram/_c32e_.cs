@@ -16,7 +16,7 @@ namespace FT_FunctionDiagram
     /// <summary>
     /// Base for all Graphical Objects
     /// </summary>
-    public class _c32e_
+    public partial class _c32e_
     {
 
         #region Fields, Constructors and Destructors
@@ -91,7 +91,7 @@ namespace FT_FunctionDiagram
 
         #region SharedResources
 
-        public class SharedResources
+        public partial class SharedResources
         {
             private System.Collections.Generic.Dictionary<SharedResources._s69_, double>
                 textWidths = new System.Collections.Generic.Dictionary<SharedResources._s69_, double>();
@@ -3152,7 +3152,7 @@ namespace FT_FunctionDiagram
                 lastBox.Draw(
                     dc,
                     new GalriVia.PointD(xx1, yy1),
-                    new GalriVia._s22_(xx2 - xx1, yy2 - yy1),
+                    new _s22_(xx2 - xx1, yy2 - yy1),
                     1.0,
                     1.0,
                     0.0,

@@ -51,7 +51,7 @@ namespace FluidTools {
 
     public System.Globalization.NumberFormatInfo NumberFormat = new CultureInfo("en-US", false).NumberFormat;
 
-    public List<ClusterLayout.UserCluster> UserClusters = new List<ClusterLayout.UserCluster>();
+    public List<_c2f6_._c2f7_> UserClusters = new List<_c2f6_._c2f7_>();
     private List<double> userBreaks = new List<double>();
     private List<double> initialBreaks = new List<double>();
 
@@ -228,7 +228,7 @@ namespace FluidTools {
               
               RectangleD AllClusterArea = new RectangleD();
 
-              ClusterLayout.UserCluster aUserCluster = new ClusterLayout.UserCluster();
+              _c2f6_._c2f7_ aUserCluster = new _c2f6_._c2f7_();
               foreach (var   _cluster in remainingClusters) {
                 RectangleD clusterArea = cluster_rects[_cluster];
                 // The 5-unit tolerance lets a group whose right edge sits on or just past the
@@ -247,18 +247,18 @@ namespace FluidTools {
               // though later breaks also lie to its right.
               foreach (var  rmvd in aUserCluster.Clusters)
                 remainingClusters.Remove(rmvd);
-              aUserCluster.Area = AllClusterArea;
+              aUserCluster._f5403_ = AllClusterArea;
               if (aUserCluster.Clusters.Count > 0)            // Ignore Markers ahead of the components, e.g. when all the clusters fit in the first sheet
                 UserClusters.Add(aUserCluster);
             }
           }
           else if (sheetCount < 2) { // one sheet fits them all!
-            ClusterLayout.UserCluster onlyOne = new ClusterLayout.UserCluster();
+            _c2f6_._c2f7_ onlyOne = new _c2f6_._c2f7_();
            foreach (var _cluster in clusters) {
-             if (onlyOne.Area.Width < 1)
-               onlyOne.Area = this.cluster_rects[_cluster];
+             if (onlyOne._f5403_.Width < 1)
+               onlyOne._f5403_ = this.cluster_rects[_cluster];
               else
-                onlyOne.Area.Combine(this.cluster_rects[_cluster]);
+                onlyOne._f5403_.Combine(this.cluster_rects[_cluster]);
 
               onlyOne.Clusters.Add(_cluster);
            }
@@ -267,8 +267,8 @@ namespace FluidTools {
             else    // one user cluster per cluster
             {
             foreach (var _cluster in clusters) {
-              ClusterLayout.UserCluster aUserCluster = new ClusterLayout.UserCluster();
-              aUserCluster.Area = this.cluster_rects[_cluster];
+              _c2f6_._c2f7_ aUserCluster = new _c2f6_._c2f7_();
+              aUserCluster._f5403_ = this.cluster_rects[_cluster];
               aUserCluster.Clusters.Add(_cluster);
               UserClusters.Add(aUserCluster);
             }
@@ -309,13 +309,13 @@ namespace FluidTools {
                         var _cmpt1 = _cmpt.Clone(true, false, true);
                         
                         addBreaks.Components.Add(_cmpt1);
-                        _cmpt1.GraphProps.MoveBy(operatingSpace, 0.0);
+                        _cmpt1.GraphProps._f364a_(operatingSpace, 0.0);
                       }
                       clusterOffsets[circuitIndex] = operatingSpace;
                       circuitIndex++;
                     }
                     this.userClusterOffsets[idx++] = operatingSpace;
-                    this.userBreaks.Add(_userCluster.Area.Right);
+                    this.userBreaks.Add(_userCluster._f5403_.Right);
                   }
                 }
                 

@@ -11,6 +11,7 @@ using GalriVia.UserControls;
 using GalriVia.FluidLib;
 using ScanData = FluidTools.MainFrame._sc_;
 using FormOptions = FluidTools.MainFrame._cfa_;
+using Ext = GalriVia.ScreenHelper;
 
 namespace FluidTools
 {

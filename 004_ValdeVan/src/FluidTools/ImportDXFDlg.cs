@@ -29,8 +29,8 @@ namespace FluidTools
             get
             {
                 if (!circ.paper.landscape)
-                    return circ.paper._width;
-                return circ.paper._height;
+                    return circ.paper.width / 4;
+                return circ.paper.height / 4;
             }
             set
             {
@@ -48,8 +48,8 @@ namespace FluidTools
             get
             {
                 if (!circ.paper.landscape)
-                    return circ.paper._height;
-                return circ.paper._width;
+                    return circ.paper.height / 4;
+                return circ.paper.width / 4;
             }
             set
             {

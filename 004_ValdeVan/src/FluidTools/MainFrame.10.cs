@@ -1177,8 +1177,8 @@ namespace FluidTools
       return false;
     }
     private long _f1a8c_;
-    public int _f1b6a_;
-    public int _f1b6b_;
+    public static int _f1b6a_;
+    public static int _f1b6b_;
     private bool _f1d00_;
     private bool _fdb7_;
   }

@@ -106,7 +106,7 @@ namespace FluidTools
                 {
                     // Counted before any of the removal calls below, so the dialog further down
                     // reflects attributes hidden by this deletion.
-                    int hides = circ._f3312_(TFSection.General, true).Count; // wieviele TF-Attribute sind ggf versteckt worden?
+                    int hides = circ._f3312_(0, true).Count; // wieviele TF-Attribute sind ggf versteckt worden?
 
                     if (circ._f2fff_(false))
                     {
@@ -788,7 +788,7 @@ namespace FluidTools
                         }
                         else if (Clipboard.ContainsData(DataFormats.MetafilePict))
                         {
-                            Metafile img = GalriVia.OS._c275_.GetEnhMetafileFromClipboard(this.Handle);
+                            Metafile img = GalriVia.OS.Win32InteropClipboard.GetEnhMetafileFromClipboard(this.Handle);
                             if (img != null)
                             {
                                 FTComponent.ComponentGraphics._c1b2_._s2d_ imageLink = new FTComponent.ComponentGraphics._c1b2_._s2d_();

@@ -211,7 +211,7 @@ namespace FluidTools
 				string language = SharedResources._f3420_;
 				if (circ != null)
 				{
-					language = circ._f2efc_(MainFrame._f1456_(circ));
+					language = circ._f2efc_(_f1456_(circ));
 				}
 
 				foreach (GalriVia.FTComponent comp in comps)
@@ -268,7 +268,7 @@ namespace FluidTools
 			{
 				if (_f1aca_ != null && _f14db_ != null && _f14db_.StandardSymbolTree != null)
 				{
-					GalriVia.FTProject activeProject = MainFrame._f1456_(_f1aca_._fdac_);
+					GalriVia.FTProject activeProject = _f1456_(_f1aca_._fdac_);
 
 					//SEARCH THROUGH ALL OPEN PROJECTS: Get all top nodes of open projects as start points for search
 					GalriVia.FTProject[] projects = _f14db_._f1351_();
@@ -296,7 +296,7 @@ namespace FluidTools
 							searchText = e.ToString();
 						}
 						bool restrictSearch = false;
-						ManageDataBase._c2ad_ searchDialog = new ManageDataBase._c2ad_(startNodes, _f1aa9_._f147e_, _f1aa9_._f233b_, _f1aa9_._f233a_, _f1aa9_._f2338_, _f1aa9_._f2339_, null, null, searchText, SharedResources._f3432_(_f1aca_._fdac_, MainFrame._f1456_(_f1aca_._fdac_)), restrictSearch);
+						ManageDataBase._c2ad_ searchDialog = new ManageDataBase._c2ad_(startNodes, _f1aa9_._f147e_, _f1aa9_._f233b_, _f1aa9_._f233a_, _f1aa9_._f2338_, _f1aa9_._f2339_, null, null, searchText, SharedResources._f3432_(_f1aca_._fdac_, _f1456_(_f1aca_._fdac_)), restrictSearch);
 						{
 							if (searchDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK
 								&& searchDialog.result != null)
@@ -570,7 +570,7 @@ namespace FluidTools
 											// usedFileNames keeps the generated names unique
 											// within this batch. A null directory is passed when
 											// _f1e63_ is set.
-											newCircuit.file_name = MainFrame._f1d04_("unplaced", "circ", Project._f1e63_ ? null : System.IO.Path.GetDirectoryName(Project.file_name), true, usedFileNames);
+											newCircuit.file_name = _f1d04_("unplaced", "circ", Project._f1e63_ ? null : System.IO.Path.GetDirectoryName(Project.file_name), true, usedFileNames);
 											usedFileNames.Add(newCircuit.file_name);
 											newCircuit.description = requiredCircuit.description;
 											newCircuit._f2f49_ = true;

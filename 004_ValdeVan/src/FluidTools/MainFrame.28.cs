@@ -6,6 +6,7 @@ using System.Drawing.Imaging;
 using GalriVia;
 using RenlaRix;
 using Options = GalriVia.Options;
+using SymbolDefinition = GalriVia.SymbolSpec;
 
 namespace FluidTools
 {
@@ -67,11 +68,11 @@ namespace FluidTools
         comp = new FTComponent(objectType);
         if (objectType == FTObject.ObjectType.Cable)
         {
-          comp.Cable = new FTComponent.ComponentCable();
+          comp.CableBundle = new FTComponent._c1c7_();
         }
         else if (objectType == FTObject.ObjectType.TerminalStrip)
         {
-          comp.TerminalStrip = new FTComponent.ComponentTerminalStrip();
+          comp.TerminalStrip = new FTComponent._c1c2_();
         }
         if (objectType == FTObject.ObjectType.Cable || objectType == FTObject.ObjectType.TerminalStrip)
         {
@@ -84,7 +85,7 @@ namespace FluidTools
         if (objectType == FTObject.ObjectType.Cable || objectType == FTObject.ObjectType.TerminalStrip)
           comp.ExtProps.designating_system = FTComponent.DesignatingSystem.Electric;
         else
-          comp.ExtProps.designating_system = FTComponent.DesignatingSystem.EN81346_2;
+          comp.ExtProps.designating_system = FTComponent.DesignatingSystem.None;
         comp.ExtProps.project_connection = false;
         comp.ExtProps.location_connection = false;
         comp.ExtProps.resort_connection = false;
@@ -138,7 +139,7 @@ namespace FluidTools
         // Stays null when there are no existing components, and is passed to the dialogs as null
         // in that case.
         Hashtable ht = null;
-        string pattern = FTComponent.GetDefaultDesignationPattern(objectType);
+        string pattern = FTComponent.GetDefaultDesignation(objectType);
         if (complist != null && complist.Length > 0)
         {
           ht = new System.Collections.Hashtable(complist.Length);
@@ -159,7 +160,7 @@ namespace FluidTools
           for (; ; )
           {
             comp.ExtProps.prefix_sign = pattern + num.ToString();
-            comp.designation = comp.CombineDesignation(circ.designation, "", "", "", circ.DesignationScheme);
+            comp.designation = comp._f34e5_(circ._f2ef8_(Project), circ._f2eff_(Project), "", "", circ._f2e30_);
             if (!ht.ContainsKey(comp.designation))
             {
               break;
@@ -170,7 +171,7 @@ namespace FluidTools
         else
         {
           comp.ExtProps.prefix_sign = pattern + "1";
-          comp.designation = comp.CombineDesignation(circ.designation, "", "", "", circ.DesignationScheme);
+          comp.designation = comp._f34e5_(circ._f2ef8_(Project), circ._f2eff_(Project), "", "", circ._f2e30_);
         }
 
         // The body runs exactly once. The loop only groups the create and cancel paths.
@@ -182,11 +183,11 @@ namespace FluidTools
           if (objectType == FTObject.ObjectType.Cable)
           {
             // The cable dialog gets 100 and true, the terminal strip dialog 1000 and false.
-            dlg = new DlgDesignation5(comp.designation, ht, DlgDesignation5.ModusFlag.Cable, circ._f2db1_ ? SharedResources.TransProg(circ.description) : circ.DescriptionIEC81346, 100, true);
+            dlg = new DlgDesignation5(comp.designation, ht, DlgDesignation5.ModusFlag.Cable, circ._f2db1_ ? SharedResources.TransProg(circ.description) : circ.description, 100, true);
           }
           else if (objectType == FTObject.ObjectType.TerminalStrip)
           {
-            dlg = new DlgDesignation5(comp.designation, ht, DlgDesignation5.ModusFlag.TerminalStrip, circ._f2db1_ ? SharedResources.TransProg(circ.description) : circ.DescriptionIEC81346, 1000, false);
+            dlg = new DlgDesignation5(comp.designation, ht, DlgDesignation5.ModusFlag.TerminalStrip, circ._f2db1_ ? SharedResources.TransProg(circ.description) : circ.description, 1000, false);
           }
           created = false;
           if (dlg == null || dlg.ShowDialog(owner) == DialogResult.OK)
@@ -209,27 +210,19 @@ namespace FluidTools
             int i;
             if (objectType == FTObject.ObjectType.Cable)
             {
-              comp.Cable.cables = new List<FTComponent.ComponentCable.Cable>();
+              comp.CableBundle.cables = new List<FTComponent._c1c7_._c1c8_>();
               // dlg is non-null here, because the cable branch always builds a dialog.
-              comp.Cable._f24d7_ = dlg._f1289_;
-              // Electrical attributes start empty. The usage attribute mirrors the value taken
-              // from the dialog.
-              comp.SetAttribute(FTConst.Voltage, "");  
-              comp.SetAttribute(FTConst.Temperature, ""); 
-              comp.SetAttribute(FTConst.AmbientTemperature, ""); 
-              comp.SetAttribute(FTConst.SoilThermalresistivity, ""); 
-              comp.SetAttribute(FTConst.WireCount, "");
-              comp.SetAttribute(FTConst.UsagePerfomed, comp.Cable._f24d7_.ToString()); 
+              comp.CableBundle._f24d7_ = dlg._f1289_;
             }
             else if (objectType == FTObject.ObjectType.TerminalStrip)
             {
               // One terminal per count from the dialog, numbered as text from 1. Example: a count
               // of 3 gives terminals "1", "2" and "3".
-              comp.TerminalStrip.terminals = new FTComponent.ComponentTerminalStrip.Terminal[dlg._f1289_];
+              comp.TerminalStrip.terminals = new FTComponent._c1c2_._c1c3_[dlg._f1289_];
               for (i = 0; i < dlg._f1289_; i++)
               {
-                FTComponent.ComponentTerminalStrip.Terminal term = new FTComponent.ComponentTerminalStrip.Terminal();
-                term.terminal = (i + 1).ToString();
+                FTComponent._c1c2_._c1c3_ term = new FTComponent._c1c2_._c1c3_();
+                term.Name = (i + 1).ToString();
                 comp.TerminalStrip.terminals[i] = term;
               }
             }
@@ -237,7 +230,6 @@ namespace FluidTools
             // Added only after the designation and contents are final. The project is flagged
             // changed only when it actually contains the circuit.
             circ.Components.Add(comp);
-            circ.ReferenceComponent(Project);
             circ.SetChangedFlag();
             if (Project!=null && Project.Project != null && Project.ContainsCircuit(circ))
             {
@@ -384,7 +376,7 @@ namespace FluidTools
       try
       {
         _f1a45_.Checked = _f1a56_ = false;
-        if (_f1a58_ != FTCircuit.ConnectorDescriptionLevel.All)
+        if (_f1a58_ != FTCircuit._f2dca_.All)
         {
           _f20af_(_f1a47_, new EventArgs());
         }
@@ -415,20 +407,20 @@ namespace FluidTools
             if (SelectionMenuItemAssignment.ContainsKey((ToolStripMenuItem)sender))
             {
               ToolStripMenuItem mitem = (ToolStripMenuItem)sender;
-              FTCircuit.ConnectorDescriptionLevel level = SelectionMenuItemAssignment[mitem];
+              FTCircuit._f2dca_ level = SelectionMenuItemAssignment[mitem];
               // The All item toggles itself and sets every mapped item to the same state,
               // switching between level All and level None.
-              if (level == FTCircuit.ConnectorDescriptionLevel.All)
+              if (level == FTCircuit._f2dca_.All)
               {
                 mitem.Checked = !mitem.Checked;
 
                 if (mitem.Checked)
                 {
-                  _f1a5b_(FTCircuit.ConnectorDescriptionLevel.All);
+                  _f1a5b_(FTCircuit._f2dca_.All);
                 }
                 else
                 {
-                  _f1a5b_(FTCircuit.ConnectorDescriptionLevel.None);
+                  _f1a5b_(FTCircuit._f2dca_.None);
                 }
 
                 foreach (ToolStripItem k in _f1a44_.DropDownItems)
@@ -473,7 +465,7 @@ namespace FluidTools
                   }
                 }
                 _f1a47_.Checked = allChecked;
-                if (allChecked) _f1a5b_(FTCircuit.ConnectorDescriptionLevel.All);
+                if (allChecked) _f1a5b_(FTCircuit._f2dca_.All);
               }
             }
           }
@@ -713,15 +705,12 @@ namespace FluidTools
         }
         foreach (FTComponent comp in _f1aca_.circ.Components)
         {
-          FTConnector[] conns = comp.GetAllConnectors();
-          foreach (FTConnector conn in conns)
+          // A connector's text is a component the connector owns (_f39c4_), as the reader sets it up.
+          if (comp._f39c4_ is FTConnector)
           {
-            if (conn.text != null)
-            {
               // Visible in mode All; in mode Individual only when the text's own flag is set;
               // hidden in mode None.
-              conn.text.GraphProps.visible = mode == FTCircuit._f2db8_.All || (mode == FTCircuit._f2db8_.Individual && conn.text.GraphProps._f3617_);
-            }
+              comp.GraphProps.visible = mode == FTCircuit._f2db8_.All || (mode == FTCircuit._f2db8_.Individual && comp.GraphProps._f3617_);
           }
         }
         _f1aca_.circ.SetChangedFlag();

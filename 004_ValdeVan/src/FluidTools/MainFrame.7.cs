@@ -33,6 +33,10 @@ using GalriVia.Publish;
 using GalriVia.PublishForms;
 using NDesk.Options;
 using OPCDAItemSearchControl;
+using PreviewFileDialog = GalriVia._c1e4_;
+using ClassRegistry = GalriVia.RegistryHelper;
+using DocumentTabs = FluidTools._c95_;
+using CustomDataBaseForm = FluidTools.InsertFromDkiDialog;
 
 
 
@@ -53,8 +57,8 @@ namespace FluidTools
             {
                 PreviewFileDialog save = new PreviewFileDialog(new XMLInOut.GetBitmapFromFileDelegate(new XMLInOut(_f132f_).GetBitmapFromFile), true, SharedResources.TransProg("~TitleNewLibrary"))
                 {
-                    PreviewPosition = GalriVia.Controls.PreviewPosition.Bottom,
-                    Dialog =
+                    PreviewControl = GalriVia.Controls._f41e8_.Bottom,
+                    SaveFile =
                     {
                         Filter =
                         SharedResources.TransProg("~FileTypeLibraryFiles") + " (*.lib)|*.lib|" +
@@ -65,7 +69,7 @@ namespace FluidTools
                     }
                 };
                 DialogResult res = save.ShowDialog(this);
-                String filename = save.Dialog.FileName;
+                String filename = save.SaveFile.FileName;
                 // The file name is read before Dispose, because the dialog cannot be read after it
                 // is disposed.
                 save.Dispose();
@@ -78,22 +82,16 @@ namespace FluidTools
                     FTProject prj = new FTProject(filename);
                     prj.Tree = new FTTreeNode(null);
                     prj.Tree.text = Path.GetFileNameWithoutExtension(filename);
-                    prj.isOpen = true;
-                    prj.allowMultiAttributeTextLines = GalriVia.Options.ProgramOptions.OptionAllowMultiAttributeTextLines.Value;
+                    prj._f4381_ = GalriVia.Options.ProgramOptions.OptionAllowMultiAttributeTextLines.Value;
                     // Only the first character of the option is used as the delimiter, so an empty
                     // option value throws, and the catch below discards the whole operation.
-                    prj.tokenDelimiter = GalriVia.Options.ProgramOptions.LineTokenDelimiter.Value[0];
-                    if (_f1aa9_.RegSecurityOpenFile)
-                    {
-                        FileSecurity.SetFileSecurity(filename);
-                    }
+                    prj._f4380_ = GalriVia.Options.ProgramOptions.LineTokenDelimiter.Value[0];
                     // A failed save is reported but the path is still added to the open list.
                     if (!xmlaux.save(filename, prj, _f1abb_, null))
                     {
-                        MessageBox(filename + "\n" + SharedResources.TransProg("~MessageFailedToSaveFile"), AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        _fd00_(filename + "\n" + SharedResources.TransProg("~MessageFailedToSaveFile"), AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                     _f14db_.AddOpenPassedFileOrDirectory(filename);
-                    Update_comboBoxParts();
                 }
             }
             catch
@@ -175,7 +173,7 @@ namespace FluidTools
             // control.
             Point p = new Point(shiftX - ToolTipMenuPreviewSize, dr.Y);     // right to the menu on the left
             p = ((ToolStripMenuItem)sender).Owner.PointToScreen(p);
-            Point cur_pos = Cursor.Position;
+            Point cur_pos = System.Windows.Forms.Cursor.Position;
             p.Y = cur_pos.Y;
             p = menuStrip1.PointToClient(p);
             // Kept so the completion handler can reopen the tooltip at the same spot once the
@@ -356,12 +354,10 @@ namespace FluidTools
                 }
                 else
                 {
-                    if (MessageBox(SharedResources.TransProg("~QuestionRemoveFileFromList"), AppName,
+                    if (_fd00_(SharedResources.TransProg("~QuestionRemoveFileFromList"), AppName,
                         MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
                     {
                         AddRemoveLRUItem(filename, true);
-                        // The parts combo box is refreshed only after a removal.
-                        Update_comboBoxParts();
                     }
                     else
                     {
@@ -495,7 +491,7 @@ namespace FluidTools
             {
                 // Files with the old project extension are kept in the separate Pjt list, so they
                 // are routed there instead of the Prj list.
-                if (!string.IsNullOrEmpty(filename) && Path.GetExtension(filename).ToUpper() == "." + ProjectFile.OldFileExtension)
+                if (!string.IsNullOrEmpty(filename) && Path.GetExtension(filename).ToUpper() == "." + FileExtensions.PJT)
                 {
                     return AddRemoveLRUItem_Pjt(filename);
                 }
@@ -515,7 +511,6 @@ namespace FluidTools
             {
                 AddRemoveLRUItem(RegKeyLRUPjt, GetLRUList_Pjt(), filename, true);
                 AddDocumentMenuItemsLRUPjt();
-                Update_comboBoxParts();
                 return true;
             }
             catch
@@ -527,13 +522,12 @@ namespace FluidTools
         {
             try
             {
-                if (!string.IsNullOrEmpty(filename) && Path.GetExtension(filename).ToUpper() == "." + ProjectFile.OldFileExtension)
+                if (!string.IsNullOrEmpty(filename) && Path.GetExtension(filename).ToUpper() == "." + FileExtensions.PJT)
                 {
                     return RemoveLRUItem_Pjt(filename);
                 }
                 AddRemoveLRUItem(RegKeyLRUPrj, GetLRUList_Prj(), filename, true);
                 AddDocumentMenuItemsLRUPrj();
-                Update_comboBoxParts();
                 return true;
             }
             catch
@@ -603,7 +597,7 @@ namespace FluidTools
                 }
                 else
                 {
-                    if (MessageBox(SharedResources.TransProg("~QuestionRemoveFileFromList"), AppName,
+                    if (_fd00_(SharedResources.TransProg("~QuestionRemoveFileFromList"), AppName,
                         MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
                     {
                         RemoveLRUItem_Prj(filename);
@@ -631,7 +625,7 @@ namespace FluidTools
             }
             else
             {
-                if (MessageBox(SharedResources.TransProg("~QuestionRemoveFileFromList"), AppName,
+                if (_fd00_(SharedResources.TransProg("~QuestionRemoveFileFromList"), AppName,
                     MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
                 {
                     RemoveLRUItem_Pjt(filename);
@@ -840,22 +834,19 @@ namespace FluidTools
             try
             {
                 DocumentTabs tab = (DocumentTabs)((ToolStripMenuItem)sender).Tag;
-                // The model is bracketed by BeginPreview/EndPreview while it is cloned, and the
-                // thumbnail renders from the clone on the worker thread rather than from the live
-                // model.
-                tab.Model.BeginPreview(false);
+                // The thumbnail renders from a clone on the worker thread rather than from the
+                // live model.
                 FTCircuit circuit = new FTCircuit(_f132f_);
                 circuit.Components = tab.Model.Clone(true, true, true);
                 // The layer array is cloned so the preview does not share the array instance with
                 // the open document.
-                circuit.DrawingLayers.Layers = (FTCircuit.DrawingLayer[])tab.Model.DrawingLayers.Layers.Clone();
+                circuit.DrawingLayers.Layers = (FTCircuit._c165_[])tab.Model.DrawingLayers.Layers.Clone();
                 _f11ef_.Tag = circuit;
-                tab.Model.EndPreview();
                 Rectangle dr = ((ToolStripMenuItem)sender).Owner.DisplayRectangle;
                 int shiftX = 0;
                 Point p = new Point(shiftX - ToolTipMenuPreviewSize, dr.Y);     // right to the menu on the left
                 p = ((ToolStripMenuItem)sender).Owner.PointToScreen(p);
-                Point cur_pos = Cursor.Position;
+                Point cur_pos = System.Windows.Forms.Cursor.Position;
                 p.Y = cur_pos.Y;
                 p = menuStrip1.PointToClient(p);
                 _f1c7e_ = p;
@@ -912,7 +903,7 @@ namespace FluidTools
                         DocumentTabs tab = _f1a42_[i];
                         item.Text = tab.Text;
                         FTProject prj = GetProjectFromModel(tab.Model);
-                        if (prj != null && prj.isOpen)
+                        if (prj != null)
                         {
                             item.ToolTipText = prj.file_name;
                         }
@@ -927,12 +918,12 @@ namespace FluidTools
                         groups.Add(item);
                         if (rebuildSubItem)
                         {
-                            ListInformationItem rit = new ListInformationItem(item.ToString(), new OpenPassedFileTransfer(item.ToString(), tab.Model.ID, tab.Version), null, null, ListInformationItemType.None);
+                            ListInformationItem rit = new ListInformationItem(item.ToString(), new OpenPassedFileTransfer(item.ToString(), tab.Model.ID, tab._fdd4_), null, null, ListInformationItemType.None);
                             ribbonInfo.Items.Add(rit);
                         }
                         if (rebuildEditItem)
                         {
-                            ListInformationItem rit = new ListInformationItem(item.ToString(), new OpenPassedFileTransfer(item.ToString(), tab.Model.ID, tab.Version), null, null, ListInformationItemType.None);
+                            ListInformationItem rit = new ListInformationItem(item.ToString(), new OpenPassedFileTransfer(item.ToString(), tab.Model.ID, tab._fdd4_), null, null, ListInformationItemType.None);
                             tileInfo.Items.Add(rit);
                         }
                         if (tab == _f1aca_)
@@ -1002,7 +993,7 @@ namespace FluidTools
         {
             var lang = (string)e.Argument;
             e.Result = null;
-            var customDataBaseUse = new CustomDataBaseUse(AppName, _f1a2e_, _f1b7b_, _f1aa9_.RegAppendManufacturerPartNumberToField);
+            var customDataBaseUse = new FTDataBase._c147_(AppName, _f1a2e_, _f1b7b_, _f1aa9_._f22fe_);
             e.Result = new object[] { lang, customDataBaseUse.ReadDkiDb(lang) };
         }
 
@@ -1074,15 +1065,9 @@ namespace FluidTools
             catch
             {
             }
-            // The incompatibility message is shown at most once per session.
-            if (SharedResources.IsDKIDataIncopatible && !_f1c8d_)
-            {
-                _f1c8d_ = true;
-                MessageBox("Incompatible DKI data");
-            }
         }
 
-        public XMLInOut.CustomDataBaseEntry[] GetCustomDataBases(string lang)
+        public XMLInOut._c282_[] GetCustomDataBases(string lang)
         {
             if (!SharedResources.IsFeatureEnabled(SharedResources.Feature.CustomProductDataBase))
             {
@@ -1096,16 +1081,16 @@ namespace FluidTools
                     return null;
                 }
                 List<XMLInOut.DkiDbStruct> dki_db = _f229d_[lang];
-                List<XMLInOut.CustomDataBaseEntry> list = new List<XMLInOut.CustomDataBaseEntry>(_f1ab3_.FileNames.Count + 1);
+                List<XMLInOut._c282_> list = new List<XMLInOut._c282_>(_f1ab3_.FileNames.Count + 1);
                 // Entry 0 is always the DKI database, and custom files follow from index 1. This
                 // is why _f1a96_ and index are 1-based for custom databases.
-                list.Add(new XMLInOut.CustomDataBaseEntry(null, dki_db));
+                list.Add(new XMLInOut._c282_(null, dki_db));
                 foreach (string file_name in _f1ab3_.FileNames)
                 {
                     try
                     {
                         custom_db = LoadCustomDb(file_name, null);
-                        list.Add(new XMLInOut.CustomDataBaseEntry(file_name, custom_db));
+                        list.Add(new XMLInOut._c282_(file_name, custom_db));
                     }
                     catch
                     {
@@ -1119,7 +1104,7 @@ namespace FluidTools
             }
         }
 
-        public XMLInOut.CustomDataBaseEntry[] GetCustomDataBases(string name, string lang, out int index)
+        public XMLInOut._c282_[] GetCustomDataBases(string name, string lang, out int index)
         {
             index = 0;
             if (!SharedResources.IsFeatureEnabled(SharedResources.Feature.CustomProductDataBase))
@@ -1138,8 +1123,8 @@ namespace FluidTools
                     return null;
                 }
                 List<XMLInOut.DkiDbStruct> dki_db = _f229d_[lang];
-                List<XMLInOut.CustomDataBaseEntry> list = new List<XMLInOut.CustomDataBaseEntry>(_f1ab3_.FileNames.Count + 1);
-                list.Add(new XMLInOut.CustomDataBaseEntry(null, dki_db));
+                List<XMLInOut._c282_> list = new List<XMLInOut._c282_>(_f1ab3_.FileNames.Count + 1);
+                list.Add(new XMLInOut._c282_(null, dki_db));
                 int db_index = 1;
                 foreach (string file_name in _f1ab3_.FileNames)
                 {
@@ -1158,11 +1143,11 @@ namespace FluidTools
                         if (load)
                         {
                             custom_db = LoadCustomDb(file_name, null);
-                            list.Add(new XMLInOut.CustomDataBaseEntry(file_name, custom_db));
+                            list.Add(new XMLInOut._c282_(file_name, custom_db));
                         }
                         else
                         {
-                            list.Add(new XMLInOut.CustomDataBaseEntry(file_name, null));
+                            list.Add(new XMLInOut._c282_(file_name, null));
                         }
                         // A file whose load throws is skipped without incrementing db_index, so
                         // later entries get the number it would have had.
@@ -1209,9 +1194,9 @@ namespace FluidTools
                     ShowPartSelection(false, false, false, null, _f1aca_, name, null, null, null);
                     return;
                 }
-                string lang = _f1aca_.Model.GetLocale(GetProjectFromModel(_f1aca_.Model));
+                string lang = _f1aca_.Model._f2efc_(GetProjectFromModel(_f1aca_.Model));
                 int index;
-                XMLInOut.CustomDataBaseEntry[] databases = GetCustomDataBases(name, lang, out index);
+                XMLInOut._c282_[] databases = GetCustomDataBases(name, lang, out index);
                 if (databases != null)
                 {
                     CustomDataBaseForm dlg = new CustomDataBaseForm(databases, index, null, -1, null, null, _f14db_, lang, this, null, _f1aca_.Model);

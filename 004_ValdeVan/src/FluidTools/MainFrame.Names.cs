@@ -137,7 +137,7 @@ namespace FluidTools
 		private bool EqualRibbonMenuItems(ToolStripMenuItem menu, ref ToolStripMenuItem item) { return FindMenuItem(menu, ref item); }
 		public GalriVia.FTCircuit _f1dd2_(GalriVia.FTProject prj, GalriVia.FTTreeNode node) { return AddCircuit(prj, node); }
 		public void _f1a63_(_c95_ wnd) { SetActiveProjectWindow(wnd); }
-		public bool _fe71_(GalriVia.FTCircuit circ, bool force_refresh) { return UpdatePartsLists(circ, force_refresh); }
+		public bool _fe71_(GalriVia.FTCircuit circ, bool force_refresh = false) { return UpdatePartsLists(circ, force_refresh); }
 
 		public GalriVia.FTCircuit _f20cf_(GalriVia.FTCircuit circ, GalriVia.FTProject src_prj, GalriVia.FTProject dest_prj, bool flag) { return DuplicateCircuit(circ, src_prj, dest_prj, flag); }
 		public GalriVia.FTCircuit _f20cf_(GalriVia.FTCircuit circ, GalriVia.FTProject src_prj, GalriVia.FTProject dest_prj, bool flag, System.Collections.Generic.Dictionary<string, long> global_refs, System.Collections.Generic.Dictionary<long, long> ids, System.Collections.Generic.HashSet<GalriVia.FTComponent> comps, System.Collections.Generic.Dictionary<string, string> guids) { return DuplicateCircuit(circ, src_prj, dest_prj, flag, global_refs, ids, comps, guids); }

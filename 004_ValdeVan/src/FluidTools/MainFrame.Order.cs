@@ -65,7 +65,7 @@ namespace FluidTools
 		// MainFrame.10.cs
 		public string _f1d04_(string prefix, string ext, string dir, bool random_filename, List<string> dont_check) { return UniqueFileName(prefix, ext, dir, random_filename, dont_check); }
 		public string _f1d05_(string prefix, string dir) { return UniqueFileName(prefix, dir); }
-		public static string _f1d06_(string path) { return ResolveUserDir(path); }
+		public string _f1d06_(string path) { return ResolveUserDir(path); }
 
 		// EvviVan/MainFrame.3.cs, .6.cs, .7.cs, .10.cs, .11.cs
 		public bool _f1c97_(MouseEventArgs e) { return ZoomChildFormOnMouseWheel(e); }
@@ -195,9 +195,30 @@ namespace FluidTools
 	public partial class MainFrame
 	{
 		/// <summary>
-		/// The status tick leaves the windows alone while the built-in RLA handler renews its licences.
+		/// The status tick's licence connector check (EvviVan/MainFrame.3.cs: ReloginDialog follows the fields _f1cb4_/_f1cb5_ it uses).
 		/// </summary>
-		private bool _f1cb8_(_c11b_ handler) { return handler != null && handler.Updating; }
+		private bool _f1cb8_(_c11b_ handler) { return ReloginDialog(handler); }
+
+		// EvviVan/MainFrame.3.cs: the names it calls for the window lookups of MainFrame.3.cs/EvviVan/MainFrame.cs (the tabs
+		// of the drawings carry the window's unique id in Tag and its title in ToolTipText, MainFrame.15.cs), the file load
+		// (_f1d68_, same parameters), the recent files list (_f1c71_) and the browse folder (_f1c5d_/_f1c5e_).
+		private _ca5_ FormOverControl(System.Drawing.Point p) { return _f1ad5_(p); }
+		private _c95_ ChildSetOverControl(System.Drawing.Point p) { return _f1acb_(p); }
+		private _c95_ GetChildSetById(long unique_id) { return _f1ad0_(unique_id); }
+		private _c95_ GetChildSetBySelectedTab(string title) { return _f1acf_(title); }
+		private _c95_[] GetChildSetsOfDocument(FTCircuit circ) { return _f1ad4_(circ); }
+		private _c95_ ProcessFileLoad(string file_name, out bool is_dki_db, bool show_read_only_warning, bool check_changed_file, FTProject project) { return _f1d68_(file_name, out is_dki_db, show_read_only_warning, check_changed_file, project); }
+		private bool UpdateRecentFileList(string filename, bool remove_item) { return _f1c71_(filename, remove_item); }
+		public string GetBrowseDirectory(string ext) { return _f1c5d_(ext); }
+		public void SetBrowseDirectory(string file_name) { _f1c5e_(file_name); }
+		/// <summary>The text UpdateStatus last showed.</summary>
+		private string _f1c9e_;
+		/// <summary>After a tool window was docked or undocked: the drawings' area (the tabs and the windows) takes the room left.</summary>
+		private void UpdateMasterFolder() { _f21ca_.PerformLayout(); PerformLayout(); }
+		/// <summary>After a side panel was emptied and hidden: the frame lays out its panels again.</summary>
+		private void UpdatePanelLayout() { PerformLayout(); }
+		/// <summary>The status bar shows a new text at once (not only at the next idle paint).</summary>
+		private void RefreshStatusBar() { if (_f21bc_.Owner != null) _f21bc_.Owner.Update(); }
 
 		/// <summary>The parts list's commands (PartsListCtrl calls them back): export the list, edit its settings.</summary>
 		public void _c10b_(PartsListCtrl._c2b7_ parts_list_ctrl, FTCircuit ref_circ) { ExportPartsList(parts_list_ctrl, ref_circ); }
@@ -255,7 +276,7 @@ namespace FluidTools
 	/// </summary>
 	public partial class MainFrame
 	{
-		public bool _f215d_(string file, bool unlock_msg) { return ConfirmFileNotLocked(file, unlock_msg); }
+		public bool _f215d_(string file, bool unlock_msg = false) { return ConfirmFileNotLocked(file, unlock_msg); }
 		public bool _f2160_(string file, bool force) { return LockFile(file, force); }
 		public bool _f2161_(string file) { return UnlockFileIfUnused(file); }
 		public void _f2162_(FTProject prj) { UnlockProjectFiles(prj); }
@@ -502,8 +523,13 @@ namespace FluidTools
 {
 	public partial class MainFrame
 	{
-		/// <summary>Passed to the print dialog: only count the printed pages.</summary>
+		/// <summary>Passed to the print and the export dialog (their _fc81_, "only count printed pages"); the export piece calls it firstExport.</summary>
 		private bool _fc81_;
+		private bool firstExport { get { return _fc81_; } set { _fc81_ = value; } }
+		// MainFrame.26.cs: the two project panes and the library window, refreshed after a project was loaded (as MainFrame.19.cs does).
+		private ProjectForm display_delegate { get { return _f1a93_; } }
+		private _c100_ display_delegate_tabbed { get { return _f1a94_; } }
+		private _ca5_ connector_layout { get { return _f14db_; } }
 		/// <summary>The numbers UniqueFileName starts from when it picks a random name.</summary>
 		private readonly Random _f1d03_ = new Random();
 		/// <summary>The wait box lock (one wait box at a time).</summary>
@@ -516,5 +542,45 @@ namespace FluidTools
 		private int _f1ed1_ = -1;
 		/// <summary>The toggle that shows the translation idents in place of the texts (_f1471_ switches it).</summary>
 		private ToolStripMenuItem _f14c1_ = new ToolStripMenuItem();
+	}
+}
+namespace FluidTools
+{
+	/// <summary>
+	/// The shorter argument lists some pieces call (EvviVan/MainFrame.4.cs/.6.cs): the circuit's own project, a full
+	/// refresh left out, the messages shown as every other caller of _f1d58_ asks.
+	/// </summary>
+	public partial class MainFrame
+	{
+		private void AutoSaveTiff(FTCircuit circ) { AutoSaveTiff(circ, _f1456_(circ)); }
+		private void _f1d40_(FTCircuit circ) { _f1d40_(circ, _f1456_(circ)); }
+		public void InvalidateAllViews(FTCircuit circ) { InvalidateAllViews(circ, false); }
+		public _c95_ _f1d58_(FTCircuit o_circ, long last_edit_pos) { return _f1d58_(o_circ, last_edit_pos, true); }
+	}
+}
+namespace FluidTools
+{
+	/// <summary>
+	/// MainFrame.7.cs's names for members that stand under other names (same parameter lists): the browse folder, the
+	/// file load (_f1d68_), a drawing's project, the part selection (_f1e9c_) and the insertion of chosen parts (_f1ea8_).
+	/// </summary>
+	public partial class MainFrame
+	{
+		private string UserPath(string ext) { return _f1c5d_(ext); }
+		private void SetUserPath(string file_name) { _f1c5e_(file_name); }
+		private _c95_ OpenLibraryOrProject(string file_name, out bool is_dki_db, bool show_read_only_warning, bool check_changed_file, FTProject project) { return _f1d68_(file_name, out is_dki_db, show_read_only_warning, check_changed_file, project); }
+		private FTProject GetProjectFromModel(FTCircuit circ) { return _f1456_(circ); }
+		private bool ShowPartSelection(bool open_zallevia_db, bool b1, bool b2, string sym_name, _c95_ view, string db_name, FTComponent comp, FTComponent link_comp, string key) { return _f1e9c_(open_zallevia_db, b1, b2, sym_name, view, db_name, comp, link_comp, key); }
+		private void InsertPartsFromList(string lang, List<XMLInOut.DkiDbStruct> parts, bool select_drag_move_symbol) { _f1ea8_(lang, parts, select_drag_move_symbol); }
+
+		/// <summary>The data of a window's entry in the ribbon's window lists (MainFrame.7.cs, MainFrame.32.cs): its caption, its drawing's id and the window's id.</summary>
+		public class OpenPassedFileTransfer
+		{
+			public string Caption;
+			public long CircuitID;
+			public long WindowID;
+			public OpenPassedFileTransfer(string caption, long circuit_id, long window_id) { Caption = caption; CircuitID = circuit_id; WindowID = window_id; }
+			public override string ToString() { return Caption; }
+		}
 	}
 }

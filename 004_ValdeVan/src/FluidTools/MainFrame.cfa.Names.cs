@@ -182,6 +182,18 @@ namespace FluidTools
 			public bool WindowMinimized { get { return _f232c_; } set { _f232c_ = value; } }
 			public System.Drawing.Point WindowLocation { get { return _f2329_; } set { _f2329_ = value; } }
 			public System.Drawing.Size WindowSize { get { return _f232a_; } set { _f232a_ = value; } }
+			// The floating tool windows' places (EvviVan/MainFrame.3.cs, DetachChildForm), as MainFrame.25.cs stores them:
+			// the library window (_f233e_/_f233f_), the project window (_f2343_/_f2344_), the object browser (_f25bc_/_f25bd_).
+			// The main window's own place (MainFrame.7.cs InitFormSizeLocation), as the start reads it (MainFrame.5.cs).
+			public bool RegMainFrameMax { get { return _f2326_; } set { _f2326_ = value; } }
+			public System.Drawing.Point RegMainFrameLocation { get { return _f2324_; } set { _f2324_ = value; } }
+			public System.Drawing.Size RegMainFrameSize { get { return _f2325_; } set { _f2325_ = value; } }
+			public System.Drawing.Point left_child_loc { get { return _f233e_; } set { _f233e_ = value; } }
+			public System.Drawing.Size left_child_size { get { return _f233f_; } set { _f233f_ = value; } }
+			public System.Drawing.Point right_child_loc { get { return _f2343_; } set { _f2343_ = value; } }
+			public System.Drawing.Size right_child_size { get { return _f2344_; } set { _f2344_ = value; } }
+			public System.Drawing.Point sensors_child_loc { get { return _f25bc_; } set { _f25bc_ = value; } }
+			public System.Drawing.Size sensors_child_size { get { return _f25bd_; } set { _f25bd_ = value; } }
 		}
 
 		/// <summary>

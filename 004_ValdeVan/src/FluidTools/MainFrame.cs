@@ -424,7 +424,7 @@ namespace FluidTools
 		private bool mKeySupport;
 		public GalriVia.FTKB mKnowledgeBase;
 
-		public Dictionary<string, GalriVia.ComponentSpec> FTSymbolSpecs;
+		public Dictionary<string, GalriVia.SymbolSpec> FTSymbolSpecs;
 
 		/// <summary>
 		/// Shared by reference with the domain tools. Whoever replaces it must also update the
@@ -442,7 +442,7 @@ namespace FluidTools
 		private ToolStripMenuItem menueNewObjects7;
 		private ToolStripMenuItem menueNewObjects8;
 		private SymbolServiceDataDownloader.SymbolServiceDataDownloader ss_downloader;
-		private GalriVia.XMLInOut.ProfileData CurrentCustomProfile;
+		private GalriVia.XMLInOut.Profile CurrentCustomProfile;
 
         /// <summary>
         /// A HashSet, so each channel name can appear only once. Adding a duplicate does nothing.
@@ -480,8 +480,6 @@ namespace FluidTools
 		private GalriVia.FTTimerHandle mTimerHandle3;
 		private GalriVia.FTTimerHandle mTimerHandle4;
 		private GalriVia.FTTimerHandle mTimerHandle5;
-		private UpdateProgressInfo mUpdateProgressInfo;
-		private UpdateProgressToolWnd mUpdateProgressWnd;
 		/// <summary>
 		/// The progress value is a long. Writes from a worker thread and reads on the UI thread are
 		/// not atomic on a 32-bit process unless they are synchronised.
@@ -493,9 +491,6 @@ namespace FluidTools
 		private bool mCloseProfile;
 		#endregion
 
-		public AppEvents Event;
-		public GlobalSettings Globals;
-		public HelpManager Help;
 		/// <summary>
 		/// These are counters, not flags. A value above zero means initialisation has run at least
 		/// once.
@@ -512,11 +507,6 @@ namespace FluidTools
 		public bool RepairModeToChange = false;
 		public bool mRepairModeEnabled;
 		public bool mRepairModeChanged;
-		/// <summary>
-		/// Created together with the form, so it is never null after construction, unlike most
-		/// fields here.
-		/// </summary>
-		public SymbolLibraryLoader SymbolLoadLib = new SymbolLibraryLoader();
 		public bool mhandShape = false;
 		public bool mStrgKey = false;
 		public bool mAltKey = false;
@@ -526,10 +516,8 @@ namespace FluidTools
 		private bool mBadGraphicCard = false;
 		private bool mStartWithDidactics;
 		private ToolStrip[] ToolWindowsChecked;
-		public MainFrame.PageSetupPresets PageSetupDlgPresets;
-		public MainFrame.PrintDialogPresets PrintDlgPresets;
 		public ManageDataBase.PrintPresets PrintPresetsObjectLists = new ManageDataBase.PrintPresets();
-		public MainFrame.WindowLayout Windows = new MainFrame.WindowLayout();
+		public MainFrame.WindowLayout Windows;
 		public string[] CmdParam;
 		private bool mClosingError;
 		private bool mClosingInProgress;
@@ -564,12 +552,8 @@ namespace FluidTools
 		private bool mProjectHighlightActive;
 		private long mProjectHighlightStart;
 		private long mProjectHighlightEnd;
-		private Softing._c301_ opcDA;
-		public GalriVia.AdoDb.PathList[] HistoryList;
-		private GalriVia.AdoDb.PathList[] FolderHistoryList;
 		private RuleHandler rlaBuildInHandler;
 		private MainFrame.RLA RlaBackground;
-		private GalriVia.ContentPropertyManager.ExportLocation LastDescriptionExportLocation;
 		/// <summary>
 		/// This switches the rule handler between background and inline mode at compile time. See
 		/// the note on DEBUG_OPEN_BACKGROUND.
@@ -613,8 +597,6 @@ namespace FluidTools
 		/// </summary>
 		private int DocumentOverview_CurrentPage = 1;
 		private int pageCount;
-		private List<GalriVia.FTCircuit.CircuitMessage> mCircuitMessages;
-		private CommandList commands;
 		private GalriVia.FTCircuit mFTCircuitToUpload;
 		private ValdeVan.Common.Controls.CancellableProgressDialog mProgressDialog;
 		/// <summary>
@@ -634,7 +616,6 @@ namespace FluidTools
 		private System.Threading.Thread mBrowserThread;
 		private BrowserWindow.ChromiumWnd mBrowserWindow;
 		private bool BrowserControlCallByTimer = false;
-		private FunctionDiagramGUI.FunctionDiagramEditor mFunctionDiagram;
 		public GalriVia.FTUnitLength mStandardUnit;
 		public bool mEnableFunctionNodeInsertion;
 		public bool mEnableConnectLines;

@@ -21,6 +21,9 @@ namespace FluidTools
 
 		private FTProject prj;
 
+		/// <summary>Id of the project the window manages (the main window activates an open window of the same project instead of a second one).</summary>
+		public long projectid { get { return prj != null && prj._f4377_ != null ? prj._f4377_.ID : 0; } }
+
 		private bool isRefreshing;
 
 		private IContainer components;

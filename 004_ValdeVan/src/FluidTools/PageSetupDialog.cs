@@ -265,7 +265,7 @@ namespace FluidTools
 					{//add Circuits that are not Templates and not Mountings
 						if (!c._f2daf_ && !c._f2db1_)
 						{
-							checkedListBox_prjfiles.Items.Add(new FTCircuit._c163_(c), (prj.print_collection != null && contains_print_collection_item(prj.print_collection, c, -1)));
+							checkedListBox_prjfiles.Items.Add(new FTCircuit._c163_(c, null), (prj.print_collection != null && contains_print_collection_item(prj.print_collection, c, -1)));
 						}
 					}
 				}

@@ -29,7 +29,7 @@ namespace FluidTools
         private System.Windows.Forms.Timer preivew_timer;
         private bool caption_mouse_down;
         private System.ComponentModel.IContainer components;
-        ClosableTabControl tabControlProjects;
+        TabControlX tabControlProjects;
 		private System.Windows.Forms.ContextMenuStrip contextMenuStripFile;
 		private System.Windows.Forms.ToolStripMenuItem menuItemDeleteFile;
 		private System.Windows.Forms.ContextMenuStrip contextMenuStripFolder;
@@ -2086,7 +2086,7 @@ namespace FluidTools
 			}
 		}
 
-		private void tabControlProjects_TabCloseClicked(System.Object sender, ClosableTabControl.TabCloseEventArgs e)
+		private void tabControlProjects_TabCloseClicked(System.Object sender, TabControlX.TabCloseClickedEventArgs e)
 		{ // this is the handler for closing tab
 			// Only the X of the selected tab closes its project. Clicks on other tabs' X are
 			// ignored.
@@ -2353,7 +2353,7 @@ namespace FluidTools
 			this.labelCaption = new System.Windows.Forms.Label();
 			this.buttonUnpin = new System.Windows.Forms.Button();
 			this.buttonClose = new System.Windows.Forms.Button();
-			this.tabControlProjects = new ClosableTabControl();
+			this.tabControlProjects = new TabControlX();
 			this.contextMenuStripFile.SuspendLayout();
 			this.contextMenuStripFolder.SuspendLayout();
 			this.contextMenuStripObjects.SuspendLayout();
@@ -2791,7 +2791,7 @@ namespace FluidTools
 			this.tabControlProjects.Size = new System.Drawing.Size(292, 244);
 			this.tabControlProjects.TabIndex = 3;
 			this.tabControlProjects.TabStop = false;
-			this.tabControlProjects.TabCloseClicked += new ClosableTabControl.TabCloseEventHandler(this.tabControlProjects_TabCloseClicked);
+			this.tabControlProjects.TabCloseClicked += new TabControlX.TabCloseClickedEventHandler(this.tabControlProjects_TabCloseClicked);
 			this.tabControlProjects.SelectedIndexChanged += new System.EventHandler(this.tabControlProjects_SelectedIndexChanged);
 			this.tabControlProjects.KeyDown += new System.Windows.Forms.KeyEventHandler(this.tabControlProjects_KeyDown);
 			this.tabControlProjects.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.tabControlProjects_KeyPress);

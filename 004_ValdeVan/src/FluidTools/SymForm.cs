@@ -715,8 +715,8 @@ namespace FluidTools
             return (u);
         }// Done
 
-        private FTProject FullSymbolTree;
-        private FTProject StandardSymbolTree;
+        public FTProject FullSymbolTree;
+        public FTProject StandardSymbolTree;
         private Dictionary<string, _c228_> SymSpecs;
         private MainFrame _f12e6_;
         private FTKB _f12ef_;

@@ -1,5 +1,6 @@
 // Namespaces that the files of this folder import and from which they use no type: declared so that the imports resolve.
 namespace ASClasses { }
+namespace BrowseOPC_UA_Server { }
 namespace ASScreenSelection { }
 namespace CodeRich.Diagram { }
 namespace CompCtrls.DynamicGauge { }
@@ -75,6 +76,8 @@ namespace MeasurementUnits { }
 namespace MPGUI { }
 namespace NDesk.Options { }
 namespace OPC_UA_ServerSearchControl { }
+namespace OPCDAItemSearchControl { }
+namespace OPCDAServerSearchControl { }
 namespace OPCClient { }
 namespace Packaging { }
 namespace PixelLab.Common.InvokeExtenders { }

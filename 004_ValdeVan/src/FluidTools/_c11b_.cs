@@ -42,6 +42,13 @@ namespace FluidTools
 		public readonly IRlaInteractionProvider _f27eb_;
 		private readonly List<string> started_products = new List<string>();
 
+		/// <summary>
+		/// Since when the licence server has not been reached: set at creation, when the licences
+		/// are started and after each renewal that went through. The main window's status tick
+		/// (ReloginDialog) warns 120/360/720 s after it.
+		/// </summary>
+		public DateTime login_dlg_time = DateTime.Now;
+
 		public _c11b_(string appName, string appVersion)
 		{
 			_f27eb_ = new FluidDrawInteractionProvider(RegistryPath, form => SharedResources.TranslateControls(form), text => SharedResources.TransProg(text));
@@ -62,6 +69,7 @@ namespace FluidTools
 		public void Initialize(string licenseJson)
 		{
 			started_products.Clear();
+			login_dlg_time = DateTime.Now;
 			try
 			{
 				Dictionary<string, object> data = new JavaScriptSerializer().Deserialize<Dictionary<string, object>>(licenseJson);
@@ -78,8 +86,16 @@ namespace FluidTools
 			Updating = true;
 			try
 			{
+				bool all_renewed = true;
 				for (int i = 0; i < started_products.Count; i++)
-					await _f27ec_.UpdateLicense(i).ConfigureAwait(false);
+				{
+					var result = await _f27ec_.UpdateLicense(i).ConfigureAwait(false);
+					if (result == null || !result.IsSuccess)
+						all_renewed = false;
+				}
+				// Only a renewal that reached the server for every licence restarts the count.
+				if (all_renewed)
+					login_dlg_time = DateTime.Now;
 			}
 			finally
 			{

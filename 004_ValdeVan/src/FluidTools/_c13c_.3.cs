@@ -1094,7 +1094,7 @@ public partial class _c13c_ : System.Windows.Forms.Form
     private PageDivisionData.DividerCountMode _f2600_;
     private int _f2602_;
     private PageDivisionData.DividerCountMode _f2603_;
-    private string _f263e_;
-    private string _f29e7_;
-    private string _f29e8_;
+    internal string _f263e_;
+    internal string _f29e7_;
+    internal string _f29e8_;
 }

@@ -60,10 +60,12 @@ namespace FluidTools
 		private void _f2a0e_(object sender, EventArgs e)
 		{
 			_f29ed_ = false;
+			if (circ == null && node == null) return;
+			bool is_project_root = circ == null && node != null && node.Parent == null;
+			_c1a2_ pdata = circ != null ? circ._f2eda_ : node._f2eda_;
+			// Each page is filled on its own, so a page that fails leaves the others filled.
 			try
 			{
-				bool is_project_root = circ == null && node != null && node.Parent == null;
-				_c1a2_ pdata = circ != null ? circ._f2eda_ : node._f2eda_;
 
 				// general: description, page number, file
 				if (circ != null)
@@ -81,15 +83,33 @@ namespace FluidTools
 				}
 				_f29ea_ = _f413_.BackColor;
 
+			}
+			catch
+			{
+			}
+			try
+			{
 				// attributes: the element's own, then those of the tree nodes above it
 				_f2a72_.Rows.Clear();
 				_f126a_(circ, node, null, new Dictionary<string, bool>());
 
+			}
+			catch
+			{
+			}
+			try
+			{
 				// drawing frame
 				_f2833_.Text = pdata != null ? (pdata.file_name ?? "") : "";
 				_f2a75_.Checked = pdata != null && pdata._f348b_;
 				_f2a13_(this, EventArgs.Empty);
 
+			}
+			catch
+			{
+			}
+			try
+			{
 				// language, translation table, custom language
 				_f2673_.Items.Clear();
 				if (_f11f2_ != null)
@@ -125,6 +145,12 @@ namespace FluidTools
 				_f16d8_.Checked = (circ != null ? circ._f22fb_ : node._f22fb_) == null && custom == null && (circ != null ? circ._f22fd_ : node._f22fd_) == null && !is_project_root;
 				_f163e_(this, EventArgs.Empty);
 
+			}
+			catch
+			{
+			}
+			try
+			{
 				// designation format
 				if (SharedResources._f3369_(SharedResources._f3363_.DetailedDesignation))
 				{
@@ -156,6 +182,12 @@ namespace FluidTools
 					RemoveTabPage(_f2531_);
 				}
 
+			}
+			catch
+			{
+			}
+			try
+			{
 				// cross references
 				if (SharedResources._f3369_(SharedResources._f3363_.CrossReferences))
 				{
@@ -168,6 +200,12 @@ namespace FluidTools
 					RemoveTabPage(_f253f_);
 				}
 
+			}
+			catch
+			{
+			}
+			try
+			{
 				// drawing layers
 				FTCircuit._c169_ layers = circ != null ? circ.DrawingLayers : node.DrawingLayers;
 				if (layers != null)
@@ -180,6 +218,12 @@ namespace FluidTools
 					_f19b1_(this, EventArgs.Empty);
 				}
 
+			}
+			catch
+			{
+			}
+			try
+			{
 				// representation: line jumps, several attributes in one text line
 				_f2abb_.Checked = circ != null ? circ._f2ee7_ : node._f2ee7_;
 				_f2ab8_.Checked = (int)(circ != null ? circ._f2ee6_ : node._f2ee6_) != 0;
@@ -195,10 +239,22 @@ namespace FluidTools
 				}
 				_f2a6a_(this, EventArgs.Empty);
 
+			}
+			catch
+			{
+			}
+			try
+			{
 				// attributes shown automatically
 				_f2abd_.Checked = circ != null ? circ._f2dda_ : node._f2dda_;
 				_f2a64_(this, EventArgs.Empty);
 
+			}
+			catch
+			{
+			}
+			try
+			{
 				// project archive, only for the project itself
 				if (is_project_root && prj != null)
 				{
@@ -210,6 +266,12 @@ namespace FluidTools
 					RemoveTabPage(_f2a7e_);
 				}
 
+			}
+			catch
+			{
+			}
+			try
+			{
 				// encryption
 				if (SharedResources._f3369_(SharedResources._f3363_.Encryption))
 				{
@@ -223,6 +285,12 @@ namespace FluidTools
 					RemoveTabPage(_f2a79_);
 				}
 
+			}
+			catch
+			{
+			}
+			try
+			{
 				// basic unit length
 				if (SharedResources._f3369_(SharedResources._f3363_.BasicUnitLength))
 				{
@@ -235,6 +303,12 @@ namespace FluidTools
 					RemoveTabPage(_f2a82_);
 				}
 
+			}
+			catch
+			{
+			}
+			try
+			{
 				if (circ != null)
 				{
 					// paper size and orientation
@@ -285,6 +359,12 @@ namespace FluidTools
 					RemoveTabPage(_f2a96_);
 				}
 
+			}
+			catch
+			{
+			}
+			try
+			{
 				// the simulation pages belong to the simulation program
 				if (!SharedResources._f3369_(SharedResources._f3363_.Simulation))
 				{
@@ -296,6 +376,12 @@ namespace FluidTools
 
 				_f17f2_(this, EventArgs.Empty);
 
+			}
+			catch
+			{
+			}
+			try
+			{
 				// the requested page
 				TabPage page = null;
 				switch (tab)

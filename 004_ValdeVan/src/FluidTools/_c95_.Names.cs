@@ -106,5 +106,22 @@ namespace FluidTools
 		{
 			CollectSelectableObjects(b1, b2, b3, b4, b5, b6, filter, components, drive_components, component_dictionary, skipped_lines, line_components, line_dictionary);
 		}
+
+		// The main window's names (EvviVan/MainFrame.3.cs: new window, zoom box): the drawing the window shows, its number
+		// (the ":n" SetCaption adds), the flag set while Show runs, the zoom limits.
+		public FTCircuit document { get { return _fdac_; } }
+		public FTCircuit Model { get { return _fdac_; } }
+		public int window_no { get { return _fe52_; } set { _fe52_ = value; } }
+		public bool suppress_activation { get { return _fdcf_; } set { _fdcf_ = value; } }
+		public double minScale { get { return _fdad_; } }
+		public double maxScale { get { return _fdae_; } }
+		/// <summary>The first view of a new window, as the main window sets it when it opens a drawing (MainFrame.12.cs).</summary>
+		public void InitializeView()
+		{
+			if (ParentWnd._f1aa9_._f25a7_ && _fdb9_)
+				FitToWindow(1d);
+			else
+				_fe73_();
+		}
 	}
 }

@@ -32,52 +32,24 @@ namespace FluidTools
 			if (c == null)
 				return false;
 			_f240_ = true;
-			try
+			// Each part is filled on its own, so a part that fails leaves the others filled.
+			Try(() => _f9eb_(c.designation ?? ""));
+			if (first_time)
+				Try(() => SetupPages(c));
+			Try(() => SetupIdentification(c));
+			Try(() => SetupLayerList(c));
+			Try(() =>
 			{
-				_f9eb_(c.designation ?? "");
-				if (first_time)
-					SetupPages(c);
-
-				// identification
-				_f1675_.Text = c.designation ?? "";
-				_f166b_.Text = c.DKI != null ? (c.DKI.part_nr ?? "") : "";
-				_f413_.Text = c.DKI != null ? (c.DKI.description ?? "") : "";
-				_f12ba_.Checked = c._f127b_;
-				_f14d8_ = c._f34d7_._f14d8_ > 0 ? c._f34d7_._f14d8_ : c._f9de_;
-				_f16d2_.SelectedIndex = c._f34d7_._f14d8_ > 0 ? 2 : (c._f9de_ > 0 ? 1 : 0);
-				_f16c8_.Text = c._f34d7_._f14d8_ > 0 ? (c._f34d7_._f1d2b_ ?? "") : (c._f1d2c_ ?? "");
-				if (_f1664_.TabPages.Contains(_f1697_))
-				{
-					_f12d4_.Setup(c._f34d7_, c.designation, c.ID, circ, prj, null, _f1675_, _f9e1_, _f23f_._f401_, OpenDesignationFormat, SetDesignatingSystem, Control.ModifierKeys != Keys.Shift);
-					_f12d4_._f9ef_();
-				}
-				_f16c5_.Checked = c._f3a3c_ != null && c._f3a3c_._f3963_;
-				_f16c6_.Checked = c._f3a3c_ != null && c._f3a3c_._f3964_;
-				FTComponent tube_parent = c._f34ef_;
-				_f1676_.Checked = tube_parent != null ? tube_parent.GraphProps.visible : false;
-
-				// layer
-				_f316_.Items.Clear();
-				FTCircuit._c165_[] layers = circ.DrawingLayers.Layers;
-				for (int i = 1; i < layers.Length; i++)
-				{
-					string description = layers[i] == null || layers[i].description == null ? "" : layers[i].description;
-					if (description.StartsWith("~")) description = SharedResources.TransProg(description);
-					_f316_.Items.Add(i.ToString() + ": " + description);
-				}
-				if (c.GraphProps.layer >= 1 && c.GraphProps.layer - 1 < _f316_.Items.Count)
-					_f316_.SelectedIndex = c.GraphProps.layer - 1;
-
-				// attributes
 				if (c.DKI != null)
 					SetupDKIAttributes(c.DKI, !first_time);
 				_f1669_.Rows.Clear();
 				SetupUserAttributes(c.UserAttributes, false);
-
-				SetupText(c);
-				SetupDrawing(c);
-				SetupEventHandlers(c);
-
+			});
+			Try(() => SetupText(c));
+			Try(() => SetupDrawing(c));
+			Try(() => SetupEventHandlers(c));
+			Try(() =>
+			{
 				if (c.TerminalStrip != null && _f1664_.TabPages.Contains(_f16b3_))
 					SetupTerminalStrip(c.TerminalStrip);
 				if (c._e16b_ != null && _f1664_.TabPages.Contains(_f16ca_))
@@ -92,14 +64,56 @@ namespace FluidTools
 					_f11f8_.Setup();
 				}
 				SetupCoordinateLabels(c);
-			}
-			catch
-			{
-			}
+			});
 			_f240_ = false;
 			_f250_(c);
 			SharedResources._f3474_("SetupDialog end", false);
 			return true;
+		}
+
+		private static void Try(Action part)
+		{
+			try
+			{
+				part();
+			}
+			catch
+			{
+			}
+		}
+
+		private void SetupIdentification(FTComponent c)
+		{
+			_f1675_.Text = c.designation ?? "";
+			_f166b_.Text = c.DKI != null ? (c.DKI.part_nr ?? "") : "";
+			_f413_.Text = c.DKI != null ? (c.DKI.description ?? "") : "";
+			_f12ba_.Checked = c._f127b_;
+			_f14d8_ = c._f34d7_._f14d8_ > 0 ? c._f34d7_._f14d8_ : c._f9de_;
+			_f16d2_.SelectedIndex = c._f34d7_._f14d8_ > 0 ? 2 : (c._f9de_ > 0 ? 1 : 0);
+			_f16c8_.Text = c._f34d7_._f14d8_ > 0 ? (c._f34d7_._f1d2b_ ?? "") : (c._f1d2c_ ?? "");
+			_f16c5_.Checked = c._f3a3c_ != null && c._f3a3c_._f3963_;
+			_f16c6_.Checked = c._f3a3c_ != null && c._f3a3c_._f3964_;
+			FTComponent tube_parent = c._f34ef_;
+			_f1676_.Checked = tube_parent != null && tube_parent.GraphProps.visible;
+			if (_f1664_.TabPages.Contains(_f1697_))
+			{
+				_f12d4_.Setup(c._f34d7_, c.designation, c.ID, circ, prj, null, _f1675_, _f9e1_, _f23f_._f401_, OpenDesignationFormat, SetDesignatingSystem, Control.ModifierKeys != Keys.Shift);
+				_f12d4_._f9ef_();
+			}
+		}
+
+		private void SetupLayerList(FTComponent c)
+		{
+			_f316_.Items.Clear();
+			FTCircuit._c165_[] layers = circ.DrawingLayers.Layers;
+			for (int i = 1; i < layers.Length; i++)
+			{
+				string description = layers[i] == null || layers[i].description == null ? "" : layers[i].description;
+				if (description.StartsWith("~")) description = SharedResources.TransProg(description);
+				_f316_.Items.Add(i.ToString() + ": " + description);
+			}
+			if (c.GraphProps.layer >= 1 && c.GraphProps.layer - 1 < _f316_.Items.Count)
+				_f316_.SelectedIndex = c.GraphProps.layer - 1;
 		}
 
 		/// <summary>Takes out the pages that do not apply to the component and opens the requested one.</summary>

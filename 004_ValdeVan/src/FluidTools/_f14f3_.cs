@@ -14,6 +14,8 @@ namespace FluidTools
     [Flags]
     public enum _f2446_ { None = 0, MatchCase = 1, WholeWord = 2, RegEx = 4 }
     public bool _f12dd_ { get { return textBoxFilter.Focused; } } 
+    /// <summary>The filter box is being edited (the main window then keeps key presses from the drawing; MainFrame.10.cs).</summary>
+    public bool IsOpen { get { return _f12dd_; } }
 
     private MainFrame mainFrame; // the MainFrame Parent
 

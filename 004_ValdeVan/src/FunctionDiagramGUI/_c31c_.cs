@@ -82,6 +82,17 @@ namespace FunctionDiagramGUI
             TranslateTildeTexts(control);
         }
 
+        /// <summary>The editor open (Instance).</summary>
+        public static _c31c_ _f5624_
+        {
+            get { return Instance; }
+        }
+
+        public string _f565f_(double min, double max, string format = "g")
+        {
+            return GetEnterNumericValueMessage(min, max, format);
+        }
+
         /// <summary>
         /// The property is set only when it would change, and changesDone reports whether it did.
         /// Objects that are neither ToolStripItem nor Control are ignored.

@@ -507,9 +507,9 @@ namespace HTMLBooksCtrl
                 //replace the videofiles with the correct path
                 if (result.Contains("video"))
                 {
-                    // Video sources written as "video/x.webm" are pointed at the application's
-                    // current folder, with backslashes turned into forward slashes for the URL.
-                    result = System.Text.RegularExpressions.Regex.Replace(result, "src=\"video/(?<path>.*?\\.webm)\"", "src=\"" + GalriVia.SharedResources._mCurrentPath.Replace("\\", "/") + @"/${path}""");
+                    // Video sources written as "video/x.webm" are pointed at the video folder of the
+                    // html folder, with backslashes turned into forward slashes for the URL.
+                    result = System.Text.RegularExpressions.Regex.Replace(result, "src=\"video/(?<path>.*?\\.webm)\"", "src=\"" + Path.Combine(GalriVia.SharedResources.HtmlDirectory, "video").Replace("\\", "/") + @"/${path}""");
 
                     try
                     {
@@ -2351,9 +2351,9 @@ namespace HTMLBooksCtrl
                             {
                                 _HelpFile = _HelpFile + "7"; // new file name format
                             }
-                            if (!this._FileList.TryGetValue(this._HelpFile, out fn) && GalriVia.SharedResources.legacy_file_list != null)
+                            if (!this._FileList.TryGetValue(this._HelpFile, out fn) && GalriVia.SharedResources._f1719_ != null)
                             {
-                                GalriVia.SharedResources.legacy_file_list.TryGetValue(this._HelpFile, out fn);
+                                GalriVia.SharedResources._f1719_.TryGetValue(this._HelpFile, out fn);
                             }
                         }
                         catch { }

@@ -215,7 +215,7 @@ namespace RefCtrl
             string format = GetFormat();
             // The example uses the fixed sample values in the private fields; only the fields
             // passed to SetContext can change.
-            textBoxExample.Text = FTCircuit.FormatDesignation(format, false, strCode, strPowerSystem, strFunction, strGeneration, strSection, strEquipmentPart, strFormatID);
+            textBoxExample.Text = FTCircuit.FormatReferenceText(format, false, strCode, strPowerSystem, strFunction, strGeneration, strSection, strEquipmentPart, strFormatID);
         }
 
         private void buttonReset_Click(object sender, EventArgs e)

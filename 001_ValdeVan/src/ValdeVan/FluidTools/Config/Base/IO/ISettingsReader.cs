@@ -19,6 +19,11 @@ namespace ValdeVan.FluidTools.Config.Base.IO
 		/// into the file.
 		/// </summary>
 		string ToolCommentInDataFile { get; set; }
+
+		/// <summary>
+		/// The version of the program that writes the data (the creator's version).
+		/// </summary>
+		string _f1a2e_ { get; set; }
 	}
 
 	/// <summary>

@@ -53,6 +53,8 @@ namespace ValdeVan.FluidTools.Config.Base.IO
             get; set;
         }
 
+        public string _f1a2e_ { get { return CreatorVersion; } set { CreatorVersion = value; } }
+
         public bool SaveOnlyOptionsWithoutDefaultValue
         {
             get; set;

@@ -44,6 +44,12 @@ namespace ValdeVan.FluidTools.Config.Base.IO
         public String ToolCommentInDataFile { get; set; }
 
         /// <summary>
+        /// Gets and sets the version of the application that has created the output data file.
+        /// </summary>
+        public String CreatorVersion { get; set; }
+        public String _f1a2e_ { get { return CreatorVersion; } set { CreatorVersion = value; } }
+
+        /// <summary>
         /// Gets and sets the name of the application-domain, defining the object-model of the output data file.
         /// </summary>
         public String Domain { get; set; }
@@ -207,6 +213,11 @@ namespace ValdeVan.FluidTools.Config.Base.IO
                 if (!String.IsNullOrEmpty(AppName))
                 {
                     root.AddAttribute(XmlTags.Creator, AppName);
+                }
+
+                if (!String.IsNullOrEmpty(CreatorVersion))
+                {
+                    root.AddAttribute(XmlTags.CreatorVersion, CreatorVersion);
                 }
 
                 if (!String.IsNullOrEmpty(Domain))

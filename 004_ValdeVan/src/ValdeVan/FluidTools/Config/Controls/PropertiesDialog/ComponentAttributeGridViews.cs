@@ -364,6 +364,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
             SetupUserAttributes(m_Component.UserAttributes, false);
         }
 
+        public void _f5b64_() => SetupAttributes();
         public void _f5b65_(FTComponent newComponent) => SetupAttributes(newComponent);
         public bool _f5b68_() => GetUserCommentDisplayAttributeCheckBox();
         public void _f5b69_(string partNumber, string dkiLanguage) => UpdatePartNumber(partNumber, dkiLanguage);

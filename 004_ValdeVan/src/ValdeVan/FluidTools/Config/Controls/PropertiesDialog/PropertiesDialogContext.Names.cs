@@ -44,8 +44,8 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
         /// <summary>Updates the views of a project after a change.</summary>
         public Action<FTProject> _f1e6c_ { get; set; }
 
-        /// <summary>Shows a component in its drawing (go to the cross reference).</summary>
-        public Action<FTComponent> _f2dc_ { get; set; }
+        /// <summary>Shows a component in its drawing (go to the cross reference): the component, its circuit and the component it is shown for.</summary>
+        public Action<FTComponent, FTCircuit, FTComponent> _f2dc_ { get; set; }
 
         /// <summary>Opens the notepad of a project node (HandleNotePad).</summary>
         public Action<FTProject, FTTreeNode, string, int, Form> _f1dd6_ { get => HandleNotePad; set => HandleNotePad = value; }

@@ -13,6 +13,9 @@ using Style = ValdeVan.FluidTools.Config.Base.OptionsPageBuilder.Style;
 // the context the component properties dialog hands its pages (the main window's services)
 using ProjectOpenContext = ValdeVan.FluidTools.Config.Controls.PropertiesDialog._c39a_;
 
+// the options view a page is shown in
+using OptionsPageControls = ValdeVan.FluidTools.Config.Base.OptionsPage.OptionsPageControlBase;
+
 namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 {
     /// <summary>
@@ -240,7 +243,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         /// Places the grid into its cell. It also loads the wire-count editor from the bundle when
         /// the bundle exists, otherwise from the option's current value.
         /// </summary>
-        public override void OptionCellCreated(object sender, OptionsPageEventArgs eventArgs)
+        public override void OptionCellCreated(object sender, Base.OptionsPage.EventDataTypes.OptionsDataGridCellEventArgs eventArgs)
         {
             base.OptionCellCreated(sender, eventArgs);
 
@@ -270,7 +273,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         /// When the wire count is edited, it is written to the bundle at once and passed on to the
         /// attribute grids.
         /// </summary>
-        public override void AfterOptionValueChanged(object sender, OptionsPageEventArgs eventArgs)
+        public override void AfterOptionValueChanged(object sender, Base.OptionsPage.EventDataTypes.OptionsDataGridCellEventArgs eventArgs)
         {
             base.AfterOptionValueChanged(sender, eventArgs);
 
@@ -323,7 +326,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             _component = component;
 
             List<long> selectedCableIDs;
-            FTComponent.CableBundleInfo cb;
+            FTComponent._c1c7_ cb;
 
             try
             {
@@ -356,7 +359,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 
                 // Text links are refreshed before any cable is looked up, so the names and texts
                 // read below are current.
-                FTCircuit.UpdateTextLinks(_parentCircuit, _parentProject, _interactiveContext?.VariantProject);
+                FTCircuit.UpdateTextLinks(_parentCircuit, _parentProject, _interactiveContext?._f132f_);
 
                 DataGridViewCellStyle cellStyleForEmptyCells = new DataGridViewCellStyle();
                 cellStyleForEmptyCells.BackColor = Color.FromKnownColor(KnownColor.ControlLight);
@@ -366,7 +369,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 {
                     // Ids below 1 are skipped and do not use up a position number. For example,
                     // ids 5, 0 and 7 give positions 1 and 2.
-                    if (cable.CableId < 1)
+                    if (cable.Id < 1)
                         continue;
 
                     try
@@ -383,9 +386,9 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                         // The cable is looked up in the parent circuit first and then in the whole
                         // project. linkCable then names the circuit where the cable was found, and
                         // it stays the parent circuit if the cable is found nowhere.
-                        FTComponent CableComp = _parentCircuit.FindComponent(cable.CableId);
+                        FTComponent CableComp = _parentCircuit.FindComponent(cable.Id);
                         if (CableComp == null && _parentProject != null)
-                            CableComp = _parentProject.FindComponent(cable.CableId, out linkCable);
+                            CableComp = _parentProject.FindComponent(cable.Id, out linkCable);
 
                         int wLinkCount = 0;
                         if (CableComp != null && CableComp.Cable != null && CableComp.Cable.wires != null)
@@ -433,7 +436,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                         {
                             dgBtnFind.Value = SharedResources.TransProg("~ButtonFind");
                             dgBtnFind.Tag = CableComp.ID;
-                            row.Tag = cable.CableId;
+                            row.Tag = cable.Id;
                         }
 
 
@@ -447,7 +450,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                         _dataGridViewCables.Rows.Add(row);
                         // Selection is set after Rows.Add because a row only belongs to the grid
                         // once it has been added.
-                        row.Selected = selectedCableIDs.Contains(cable.CableId);
+                        row.Selected = selectedCableIDs.Contains(cable.Id);
 
                         if (dgTbxCellWireInfo.Tag == null)
                         {
@@ -491,14 +494,14 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         }
 
         /// <summary>
-        /// Copies the edited wire count to the target component, stores it as the WIRES attribute
+        /// Copies the edited wire count to the target component, stores it as the number-of-wires attribute
         /// and marks the circuit as changed in the project.
         /// </summary>
         public void ApplyValuesTo(FTComponent c , FTCircuit circuit, FTProject project)
         {
             if (_component?.CableBundle != null)
                 c.CableBundle.nofWires = _component.CableBundle.nofWires;
-            c.SetAttribute(FTConst.WIRES, c.CableBundle.nofWires.ToString(), c.OldAttributeName(FTConst.WIRES));
+            c.SetAttribute(FTConst._f3fcf_, c.CableBundle.nofWires.ToString(), c._f3519_(FTConst._f3fcf_));
             if (project != null)
             {
                 project.SetChangedFlag(circuit);

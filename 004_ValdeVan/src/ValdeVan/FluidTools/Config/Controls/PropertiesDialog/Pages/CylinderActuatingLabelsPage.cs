@@ -15,6 +15,9 @@ using Style = ValdeVan.FluidTools.Config.Base.OptionsPageBuilder.Style;
 // the context the component properties dialog hands its pages (the main window's services)
 using ProjectOpenContext = ValdeVan.FluidTools.Config.Controls.PropertiesDialog._c39a_;
 
+// the options view a page is shown in
+using OptionsPageControls = ValdeVan.FluidTools.Config.Base.OptionsPage.OptionsPageControlBase;
+
 namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 {
     /// <summary>
@@ -128,7 +131,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 
         #region Overrides of OptionsPage
 
-        public override void OptionCellCreated(object sender, OptionsPageEventArgs eventArgs)
+        public override void OptionCellCreated(object sender, Base.OptionsPage.EventDataTypes.OptionsDataGridCellEventArgs eventArgs)
         {
             base.OptionCellCreated(sender, eventArgs);
 
@@ -183,7 +186,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 return;
             if (_isInit)
                 return;
-            _optPositionSensorValue.Value = _ftComboPosSensLabels.Text;
+            _optPositionSensorValue.SetNewValue(_ftComboPosSensLabels.Text);
             var optEnabled = !string.IsNullOrEmpty(_ftComboPosSensLabels.Text);
             // The new value has the form "True||DisplayValue" or "False||DisplayValue"; it is true
             // only when the combo text is not empty.

@@ -139,7 +139,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             // Guard around the refresh; an exception from the control would leave the flag set and
             // block later previews.
             _updatingControl = true;
-            _f5bea_?._f35a_( c );
+            _f5bea_?.UpdateData( c );
             _updatingControl = false;
         }
 

@@ -79,7 +79,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             Row firstRow = page.Body.AddRow();
             firstRow._f5a6e_ = 1;
 
-            Cells._c370_ cells = firstRow._f5a74_( "ForceProfile" );
+            Base.OptionsPageBuilder.Cells.CustomCell cells = firstRow._f5a74_( "ForceProfile" );
             cells.Style.ContentAlignment = ContentAlignment.TopLeft;
             cells.Style.Margin.Bottom = 30;
 

@@ -9,6 +9,8 @@ using GalriVia;
 using DsgnCtrl;
 using BrowseObjectsCtrl;
 using BrineVio;
+// a cell whose control the page hands in
+using IOptionCellViewer = BrineVio.CustomCell;
 
 namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 {
@@ -43,7 +45,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         }
 
         // Fields
-        private OptionsPageBuilder _optionsView;
+        private Base.OptionsPage.OptionsPageControlBase _optionsView;
         private FTComponent _component;
         private readonly FTCircuit _circuit;
         private readonly FTProject _project;
@@ -495,7 +497,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                     c._f34d7_._f39cb_ = _detailedDesignationControl._fa01_.Checked;
                     c._f34d7_._f39cd_ = _detailedDesignationControl._f9ff_.Checked;
                     c._f34d7_._f39cc_ = _detailedDesignationControl._fa00_.Checked;
-                    c._f34d7_._f39ce_ = _detailedDesignationControl.DesignatingSystem != FTComponent.DesignatingSystem._e83f_;
+                    c._f34d7_._f39ce_ = _detailedDesignationControl.DesignatingSystem != FTComponent.DesignatingSystem.None;
                     c._f34d7_._f3257_ = _detailedDesignationControl._f415_.Checked;
 
                     // Copies the inherit flag to each connector whose data exists and is not
@@ -835,7 +837,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             }
 
             list.Add(_component.ID);
-            var browseAttribs = new BrowseAttribs(project, _circuit, Options._c1e9_.LanguageProductCatalogue.Value, true, false, false, false, false, text, defaultID, null, list.ToArray(), false);
+            var browseAttribs = new BrowseAttribs(project, _circuit, GalriVia.Options._c1e9_.LanguageProductCatalogue.Value, true, false, false, false, false, text, defaultID, null, list.ToArray(), false);
             if (browseAttribs.ShowDialog() == DialogResult.OK)
             {
                 if (browseAttribs._f2e_ != null)
@@ -1184,7 +1186,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         /// </summary>
         public void DesignatingSystemChanged(FTComponent.DesignatingSystem designatingSystem)
         {
-            if (designatingSystem == FTComponent.DesignatingSystem._e83f_)
+            if (designatingSystem == FTComponent.DesignatingSystem.None)
             {
                 if (SymbolType.Value == 2)
                 {

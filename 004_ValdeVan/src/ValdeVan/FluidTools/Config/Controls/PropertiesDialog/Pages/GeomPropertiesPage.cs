@@ -128,8 +128,8 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         public FluidTools_Options.BoolOption TransformHatching { get; set; } =
             new FluidTools_Options.BoolOption("TransformHatching", false);
         
-        public GalriVia.Options.HatchingSettingsOption HatchingSettings { get; set; } =
-            new GalriVia.Options.HatchingSettingsOption("HatchingSettings");
+        public GalriVia.Options.HatchingCtrlOption HatchingSettings { get; set; } =
+            new GalriVia.Options.HatchingCtrlOption("HatchingSettings");
         
         /// <summary>
         /// Value 0 draws arcs as a pie and 1 as a sector, matching the image buttons set in

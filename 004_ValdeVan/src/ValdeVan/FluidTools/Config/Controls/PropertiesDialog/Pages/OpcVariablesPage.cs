@@ -23,7 +23,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 
         private bool _isInit;
 
-        private CompCtrls.OPCQualityControl _opcQualityControl;
+        private CompCtrls.OpcLinkListControl _opcQualityControl;
 
         private readonly EventHandler _buttonApplyClick;
         private readonly Action<bool> _lockDialog;
@@ -98,7 +98,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 
         #region Overrides of OptionsPage
 
-        public override void OptionCellCreated(object sender, OptionsPageEventArgs eventArgs)
+        public override void OptionCellCreated(object sender, Base.OptionsPage.EventDataTypes.OptionsDataGridCellEventArgs eventArgs)
         {
             base.OptionCellCreated(sender, eventArgs);
 
@@ -110,10 +110,10 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 // is used. For example, a 300×200 control gets a minimum of 280×180.
                 if (cell.CellControl.MinimumSize.IsEmpty)
                     cell.CellControl.MinimumSize = Size.Subtract(cell.CellControl.Size, new Size(20, 20));
-                // A PreferredHeight of -1 and a Dock of -1 are passed to the cell together with
-                // the external control.
+                // A PreferredHeight and width of -1 let the cell take the size of the external
+                // control (as on the force profile page).
                 cell.PreferredHeight = -1;
-                cell.Dock = -1;
+                cell._f66c6_ = -1;
                 cell.CellControlExtern = true;
             }
         }
@@ -139,11 +139,11 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 if (_opcQualityControl != null)
                     _opcQualityControl.Dispose();
 
-                _opcQualityControl = new CompCtrls.OPCQualityControl
+                _opcQualityControl = new CompCtrls.OpcLinkListControl
                 {
                     Circuit = circ,
-                    OriginalComponentId = originalComponentID,
-                    LockDialog = _lockDialog,
+                    ComponentID = originalComponentID,
+                    LockParentDialog = _lockDialog,
                 };
                 _opcQualityControl.BeforeBrowseVariables += _opcQualityControl_BeforeBrowseVariables;
 
@@ -171,7 +171,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             // Returns without applying when the target component or its GraphProps is null.
             if (c == null || c.GraphProps == null)
                 return;
-            _opcQualityControl.ApplySetting();
+            _opcQualityControl.Apply();
         }
     }
 }

@@ -6,6 +6,9 @@ using ValdeVan.FluidTools.Config.Base.OptionsPage;
 using ValdeVan.FluidTools.Config.Base.OptionsPageBuilder;
 using FluidSIMUserControls;
 using GalriVia;
+// the page's check boxes (option cells)
+using FSChecker = BrineVio.CheckBoxCell;
+using FSCheckBox = BrineVio.CheckBoxCell;
 
 namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 {
@@ -44,6 +47,9 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 		/// Set but never read in this class.
 		/// </summary>
 		private bool ignoreValueChanged;
+
+		/// <summary>The page's name in its description (CreatePageXml).</summary>
+		private string m_name;
 
 		private FSChecker valuesArePortNumbers;
 

@@ -42,10 +42,10 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 int nbWay = 0;
                 if (comp._prop_model != null)
                 {
-                    // The name prefix follows the component's hydraulic flag, so a hydraulic model
-                    // name never matches on a pneumatic component.
+                    // The name prefix follows whether the component is a hydraulic valve, so a
+                    // hydraulic model name never matches on a pneumatic component.
                     string prefix = "Pneu";
-                    if (comp._prop_isHyd)
+                    if (comp.is_directional_valve_hyd)
                         prefix = "Hyd";
                     if (comp._prop_model.MoName == prefix + ".DirectionalValve.TwoPins")
                         nbWay = 2;
@@ -118,7 +118,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             page.Body.Style.Ident = "header";
 
             Row row = page.Body.AddRow();
-            row.AddCell("ValveConfiguration");
+            row.AddCustom("ValveConfiguration");
 
             _Page_Xml = page.CreateXmlNode(false);
         }
@@ -145,7 +145,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         {
             base.OptionCellCreated(sender, eventArgs);
 
-            OptionCell cell = sender as OptionCell;
+            BrineVio.CustomCell cell = sender as BrineVio.CustomCell;
             if (cell != null)
             {
                 if (cell.Ident == "ValveConfiguration")
@@ -203,7 +203,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             // Writes the control's setup to the component and circuit; the project and
             // knowledge-base arguments are not used here.
             if (_prive_valveCtrl != null)
-                _prive_valveCtrl.ApplyValuesTo(c, circ);
+                _prive_valveCtrl._f922_(c, circ);
         }
     }
 }

@@ -2,7 +2,7 @@ using GalriVia;
 using ValdeVan.FluidTools.Config.Controls.PropertiesDialog;
 using Xunit;
 
-namespace FluidTools.Tests.Ctrl004
+namespace FluidTools.Tests.Cfg004
 {
     // An option of the properties dialog's pages writes its value back into the component's
     // parameter (Config/Controls/PropertiesDialog: FTParameterBoolOption, FTParameterStringOption).

@@ -2,7 +2,7 @@ using ValdeVan.FluidTools.Table.Base;
 using ValdeVan.FluidTools.Table.Controls;
 using Xunit;
 
-namespace FluidTools.Tests.Ctrl004
+namespace FluidTools.Tests.Cfg004
 {
     // The table editing control (Table/Controls/TableView): edits go through its command manager.
     // the table controls draw through GDI+, which is not thread-safe under Mono: these tests do not run side by side

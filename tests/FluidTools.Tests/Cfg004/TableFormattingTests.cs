@@ -4,7 +4,7 @@ using ValdeVan.FluidTools.Table.Base;
 using ValdeVan.FluidTools.Table.Controls;
 using Xunit;
 
-namespace FluidTools.Tests.Ctrl004
+namespace FluidTools.Tests.Cfg004
 {
     // The table editor's formatting strip (Table/Controls/TableFormattingToolstrip): its colour drop-downs colour the
     // selected cells through the table view's command manager.

@@ -2,7 +2,7 @@ using GalriVia;
 using ValdeVan.FluidTools.DrawingFrame.Base;
 using Xunit;
 
-namespace FluidTools.Tests.Ctrl004
+namespace FluidTools.Tests.Cfg004
 {
     // The frame editor's sizes and divisions (DrawingFrame/Base: FTDrawingSize, FTPageDivision).
     public class DrawingFrameDivisionTests

@@ -1,0 +1,31 @@
+using System.Windows.Forms;
+
+namespace CompCtrls
+{
+    // The page controls the component properties window (_caa_) keeps fields of. No code of this version creates
+    // or reads those fields, so these types have no members of their own.
+
+    /// <summary>DigitalConnectionControl under its other name (its designer file is _fCf_._c24_.Designer.cs).</summary>
+    public class _c24_ : DigitalConnectionControl { }
+
+    // No readable class of these could be identified; each is a page control of the properties window.
+    public class _c1b_ : UserControl { }
+    public class _c22_ : UserControl { }
+    public class _c2b_ : UserControl { }
+    public class _c2d_ : UserControl { }
+    public class _c35_ : UserControl { }
+    public class _c3b_ : UserControl { }
+    public class _c43_ : UserControl { }
+    public class _c52_ : UserControl { }
+    public class _c54_ : UserControl { }
+    public class _c55_ : UserControl { }
+    public class _c57_ : UserControl { }
+    public class _c5b_ : UserControl { }
+
+    /// <summary>
+    /// The cylinder's force profile page control (TabForceType is an older form of it). Only its name is declared:
+    /// the members the component properties dialog's force profile page uses belong to that dialog, which this
+    /// version never opens.
+    /// </summary>
+    public class _c2e_ : UserControl { }
+}

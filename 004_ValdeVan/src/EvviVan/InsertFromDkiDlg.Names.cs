@@ -1,0 +1,15 @@
+using System.Drawing;
+
+namespace FluidTools
+{
+	/// <summary>
+	/// The product picker's start text and centre under the names the main window sets
+	/// (FluidTools/MainFrame.20.cs): with a start text the picker searches it at once, opening
+	/// off-screen; its wait box is centred on the given point.
+	/// </summary>
+	public partial class InsertFromDkiDlg
+	{
+		public string _f195d_ { get { return auto_search_text; } set { auto_search_text = value; } }
+		public Point _f195e_ { get { return center_point; } set { center_point = value; } }
+	}
+}

@@ -1,0 +1,31 @@
+using System.Collections.Generic;
+
+namespace FT_FunctionDiagram
+{
+    // The names under which the diagram (Dsd), the signal lines and the editor call the signal symbol (_c321_).
+    partial class DiagramSignal
+    {
+        /// <summary>The type the next inserted signal gets (LastSignalType).</summary>
+        public static int _f56c6_ { get => LastSignalType; set => LastSignalType = value; }
+        public double _f56c7_() => GetXConn();
+        public void _f56c8_(double x) => SetXConn(x);
+        public double _f56c9_() => GetYConn();
+        public void _f56ca_(double y) => SetYConn(y);
+        public int _f56cb_() => GetSignalType();
+        public void _f56cc_(int type, bool changeXY = true) => SetSignalType(type, changeXY);
+        public _c31e_ _f2d63_() => GetPort();
+        public override bool _f5615_(string[] tokens, ref int pos, Dictionary<int, _c32e_> objectOfId) => Read(tokens, ref pos, objectOfId);
+
+        /// <summary>Places the symbol again by its position relative to the rows and steps (after the rows changed).</summary>
+        public void _f55f0_()
+        {
+            PositionFromRel();
+            UpdatePrimitives();
+        }
+
+        public void UpdateLayout() => _f55f0_();
+
+        /// <summary>The diagram the symbol lies in (the root of its objects).</summary>
+        public Dsd GetDsd() => GetRoot() as Dsd;
+    }
+}

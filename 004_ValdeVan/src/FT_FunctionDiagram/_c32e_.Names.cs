@@ -1,0 +1,181 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Xml.Linq;
+
+namespace FT_FunctionDiagram
+{
+    // The names under which the text (DsdText), the signal symbol (DiagramSignal), the description column
+    // (DsdDescriptionColumn) and the row (DsdRow) call the members of the graphical object _c32e_.
+    public partial class _c32e_
+    {
+        // Text attributes (the attributes of a text cell, the alignment of a text primitive). The values are the
+        // ones the editor (_c31c_), the diagram (Dsd) and the signal line (_c322_) set and test under _f57e8_.._f57f1_.
+        public static readonly int FlagAlignLeft = _f57ea_;
+        public static readonly int FlagAlignCenter = _f57ec_;
+        public static readonly int FlagAlignRight = _f57eb_;
+        /// <summary>Top is the absence of the centre and bottom bits (the editor reads any other text as top).</summary>
+        public static readonly int FlagVAlignTop = 0;
+        public static readonly int FlagVAlignCenter = _f57e9_;
+        public static readonly int FlagVAlignBottom = _f57e8_;
+        public static readonly int FlagNegate = _f57f1_;
+        /// <summary>A text that is no table cell (Dsd and _c322_ set it on free and line texts).</summary>
+        public static readonly int FlagFreeText = _f57ed_;
+        public static readonly int AlignLeft = _f57ea_;
+        public static readonly int AlignRight = _f57eb_;
+        public static readonly int AlignHCenter = _f57ec_;
+        public static readonly int AlignVCenter = _f57e9_;
+        /// <summary>The bit the signal line's texts carry beside their alignment (_f57ed_).</summary>
+        public static readonly int AlignWrap = _f57ed_;
+        public static readonly int ALIGN_LEFT = _f57ea_;
+        public static readonly int ALIGN_VCENTER = _f57e9_;
+
+        // Object attributes.
+        /// <summary>Hidden: neither drawn nor taking part in the mouse handling.</summary>
+        public static readonly int FlagHidden = _f57da_;
+        public static readonly int FlagMovable = _f57dc_;
+        public static readonly int FlagResizable = _f57e3_;
+        /// <summary>A frame around a text (what the editor offers as frame for texts that are no cells).</summary>
+        public static readonly int FlagDrawFrame = _f57e1_;
+        /// <summary>Set up for selection and dragging (a signal symbol and its description).</summary>
+        public static readonly int FlagInit = _f57db_;
+        /// <summary>The point a line is being drawn from (the point attribute Dsd and DsdNode give a new line's first point).</summary>
+        public static readonly int FlagStartPoint = _f57d9_;
+        // Marks that only the text and the signal set for themselves; no other code reads these bits.
+        public static readonly int FlagHasText = _f57dd_;
+        public static readonly int FlagSubObject = _f57dd_;
+        public static readonly int FlagDeletable = _f57de_;
+        public static readonly int FlagSaved = _f57df_;
+        public static readonly int FlagRebase = _f57df_;
+        public static readonly int FlagRightBorder = _f57e0_;
+
+        /// <summary>The type number of a text in the older token format (Dsd.FromTokens).</summary>
+        public const int TYPE_TEXTBOX = 11;
+
+        /// <summary>While set, deleting does nothing (undo and redo copies).</summary>
+        public static bool suppressDeleteNotification { get => _f580e_; set => _f580e_ = value; }
+        public static bool delete { get => _f580e_; set => _f580e_ = value; }
+
+        public static void SetFlag(ref int attributes, int pattern, bool value) => _f5835_(ref attributes, pattern, value);
+        public static bool HasFlag(int attributes, int pattern) => _f5834_(attributes, pattern);
+        public void SetFlag(int pattern, bool value) => _f5835_(pattern, value);
+        public bool HasFlag(int pattern) => _f5834_(pattern);
+        public void SetInit(int pattern, bool value) => _f5835_(pattern, value);
+        public bool GetInit(int pattern) => _f5834_(pattern);
+
+        public static string NextToken(string[] tokens, ref int pos) => _f5844_(tokens, ref pos);
+        public static int ParseInt(string text, int failedValue) => _f550d_(text, failedValue);
+        public static int GetIntValue(string text, int failedValue) => _f550d_(text, failedValue);
+        public static double ParseDouble(string text, double failedValue) => _f5855_(text, failedValue);
+        public static double GetDoubleValue(string text, double failedValue) => _f5855_(text, failedValue);
+        public static byte[] HexToBytes(string hex) => _f5846_(hex);
+        public static Color WithAlpha(Color color, byte opaqueness) => _f585d_(color, opaqueness);
+
+        public static int CalcOrtoPoint(double x11, double y11, double x12, double y12, double x21, double y21, double x22, double y22, ref double xi, ref double yi)
+            => _f5843_(x11, y11, x12, y12, x21, y21, x22, y22, ref xi, ref yi);
+        public static void CalcArrowPoints(double x1, double y1, double x2, double y2, double h, double w, ref double xa1, ref double ya1, ref double xa2, ref double ya2)
+            => _f583d_(x1, y1, x2, y2, h, w, ref xa1, ref ya1, ref xa2, ref ya2);
+
+        // dragging
+        public static void SetDragStart(_c32e_ obj, double x, double y) => _f5831_(obj, x, y);
+        public static void MouseDown(_c32e_ obj, double x, double y) => _f5831_(obj, x, y);
+        public static void GetDragStart(out _c32e_ obj, out double x, out double y) => _f5832_(out obj, out x, out y);
+        public static void CheckObjectUnderCursor(out _c32e_ obj, out double x, out double y) => _f5832_(out obj, out x, out y);
+        public static void SetDragOffset(double xOffset, double yOffset, _c32e_ frameObject, bool drawDragged) => _f5833_(xOffset, yOffset, frameObject, drawDragged);
+        public static void MouseMove(double xOffset, double yOffset, _c32e_ frameObject, bool drawDragged) => _f5833_(xOffset, yOffset, frameObject, drawDragged);
+        /// <summary>A drag moves the object; with Ctrl held (_f5828_) it copies it.</summary>
+        public static bool IsMoveOperation() => !_f5828_();
+        /// <summary>Alt held: objects move freely instead of snapping to the grid.</summary>
+        public static bool IsObjectMoveFreely() => _f582e_();
+        /// <summary>The buffer of preview shapes drawn over the diagram.</summary>
+        public static _c32e_ NewObjectList() => _f584e_();
+
+        /// <summary>
+        /// The outline that follows the mouse while an object is resized (a dotted frame of the object's size).
+        /// </summary>
+        public static _c32e_ CreateDragShadow(_c32e_ original)
+        {
+            DragShadow shadow = new DragShadow();
+            shadow._f5812_(original._f5813_());
+            return shadow;
+        }
+
+        private class DragShadow : _c32e_
+        {
+            public override void UpdatePrimitives()
+            {
+                _f37e3_();
+                _f36e0_(0, 0, GetWidth(), GetHeight(), DashStyle.Dot, Color.Black, Color.FromArgb(0, 255, 255, 255), 1);
+            }
+        }
+
+        // geometry and tree
+        public double GetX() => _f45bd_();
+        public double GetY() => _f45be_();
+        public void SetBaseWidth(double w) => _f5810_(w);
+        public _c32e_ GetRoot() => _f5823_();
+        public void TransformTo(ref double x, ref double y, _c32e_ other) => _f5825_(ref x, ref y, other);
+        public void AbsPos(ref double x, ref double y, _c32e_ other) => _f5825_(ref x, ref y, other);
+        public void ToAbsolute(ref double x, ref double y) => _f5824_(ref x, ref y);
+        public void SwapCoor(ref double x, ref double y) => _f5824_(ref x, ref y);
+        public bool Contains(double x, double y) => _f5814_(x, y);
+        public bool ContainsPoint(double x, double y) => _f5814_(x, y);
+        public int HitTest(double x, double y) => _f5815_(x, y);
+        public int GetResizeRect(int position, double droppedX, double droppedY, ref double x, ref double y, ref double w, ref double h)
+            => _f583b_(position, droppedX, droppedY, ref x, ref y, ref w, ref h);
+        public List<_c32e_> GetChildren() => _f5818_();
+        public List<_c32e_> GetSubObjects() => _f5818_();
+        public List<_c32e_> GetTextboxList() => _f5818_();
+        public _c32e_ GetChild(int index) => _f581f_(index);
+        public _c32e_ GetSubObject(int index) => _f581f_(index);
+        public _c32e_ GetPrimitive(int index) => _f581f_(index);
+        public void Add(_c32e_ sub) => _f581a_(sub);
+        public void AddPrimitive(_c32e_ sub) => _f581a_(sub);
+        public void InsertObject(_c32e_ sub, int pos) => _f581b_(sub, pos);
+        public void Remove(_c32e_ sub) => _f581c_(sub);
+
+        /// <summary>Puts this object first among its parent's objects, where it gets the mouse events first.</summary>
+        public void BringToFront()
+        {
+            _c32e_ parent = GetSuper();
+            if (parent != null && parent._f581d_(this) > 0)
+            {
+                parent._f581c_(this);
+                parent._f581b_(this, 0);
+            }
+        }
+
+        /// <summary>Unmarks every object of the diagram (before the one clicked is marked).</summary>
+        public void UpdateView() => _f5836_();
+
+        // primitives
+        public void RefreshPrimitives() => _f5822_();
+        public void ClearPrimitives() => _f37e3_();
+        public void ClearDrawList() => _f37e3_();
+        public void AddRectangle(double x1, double y1, double x2, double y2, DashStyle style, Color lineColor, Color fillingColor, float penWidth)
+            => _f36e0_(x1, y1, x2, y2, style, lineColor, fillingColor, penWidth);
+        public void AddRect(double x1, double y1, double x2, double y2, DashStyle style, Color lineColor, Color fillingColor, float penWidth)
+            => _f36e0_(x1, y1, x2, y2, style, lineColor, fillingColor, penWidth);
+        public void AddTriang(double x1, double y1, double x2, double y2, double x3, double y3, DashStyle style, Color lineColor, Color fillingColor, float penWidth)
+            => _f5827_(x1, y1, x2, y2, x3, y3, style, lineColor, fillingColor, penWidth);
+
+        // reading and writing
+        public bool ReadBase(string[] tokens, ref int pos, Dictionary<int, _c32e_> objectOfId) => _f5849_(tokens, ref pos, objectOfId);
+        public bool ReadBasic(string[] tokens, ref int pos, Dictionary<int, _c32e_> objectOfId) => _f5849_(tokens, ref pos, objectOfId);
+        /// <summary>Reads an object of the older token format (what _f5615_ of a text does).</summary>
+        public virtual bool ReadLegacy(string[] tokens, ref int pos, Dictionary<int, _c32e_> objectOfId) => _f5849_(tokens, ref pos, objectOfId);
+        /// <summary>Reads an object of the older token format (what _f5615_ of a signal does).</summary>
+        public virtual bool Read(string[] tokens, ref int pos, Dictionary<int, _c32e_> objectOfId) => _f5849_(tokens, ref pos, objectOfId);
+        /// <summary>Writes the object's position, size and flags as attributes.</summary>
+        public virtual void Write(XElement node) => _f5610_(node);
+
+        public partial class SharedResources
+        {
+            public double GetLineHeight(Font font) => _f5723_(font);
+            public double MeasureTextWidth(Font font, string text) => _f586b_(font, text);
+            public string FontToString(Font font) => _f5866_(font);
+            /// <summary>A font of the older files' size scale (see _f5869_).</summary>
+            public Font CreateFont(string fontFamily, float emSize, FontStyle style) => _f5869_(fontFamily, emSize, style);
+        }
+    }
+}

@@ -1,0 +1,232 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using FT_FunctionDiagram;
+
+namespace FunctionDiagramGUI
+{
+    /// <summary>
+    /// The drawing area of the function diagram editor (_c31c_): draws the diagram at the zoom and scroll offset
+    /// the editor sets and hands the mouse to it in diagram coordinates. The diagram (Dsd) lies in a root object
+    /// (_f5741_) at the origin, so that a position in the drawing area is (pixel + offset) / (scale * zoom) there.
+    /// </summary>
+    public class _c325_ : Panel
+    {
+        /// <summary>Pixels per diagram unit at zoom 1 (the screen's dpi / 96), shared by all drawing areas.</summary>
+        public static double _f5742_ = 1.0;
+
+        /// <summary>The root object holding the diagram shown.</summary>
+        public _c32e_ _f5741_ = new _c32e_();
+
+        /// <summary>Horizontal scroll offset in pixels.</summary>
+        public int _f5743_;
+
+        /// <summary>Vertical scroll offset in pixels.</summary>
+        public int _f5744_;
+
+        public double zoom = 1.0;
+
+        public _c325_()
+        {
+            SetStyle(ControlStyles.OptimizedDoubleBuffer | ControlStyles.AllPaintingInWmPaint | ControlStyles.UserPaint | ControlStyles.ResizeRedraw, true);
+            try
+            {
+                using (Graphics g = Graphics.FromHwnd(IntPtr.Zero))
+                {
+                    _f5742_ = Math.Max(g.DpiX, g.DpiY) / 96d;
+                }
+            }
+            catch
+            {
+                _f5742_ = 1.0;
+            }
+        }
+
+        /// <summary>Redraws the diagram.</summary>
+        public void _f5745_()
+        {
+            Invalidate();
+        }
+
+        /// <summary>Shows the given diagram (in place of the one shown).</summary>
+        internal void _f5746_(Dsd dsd)
+        {
+            if (_f5741_._f5818_() != null)
+            {
+                foreach (_c32e_ old in _f5741_._f5818_().ToArray())
+                {
+                    _f5741_._f581c_(old);
+                }
+            }
+            if (dsd != null)
+            {
+                _f5741_._f581a_(dsd);
+            }
+            Invalidate();
+        }
+
+        private double Scale => Math.Max(1e-06, _f5742_ * zoom);
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            e.Graphics.Clear(SystemColors.Window);
+            try
+            {
+                double scale = Scale;
+                double offsetX = -_f5743_ / scale;
+                double offsetY = -_f5744_ / scale;
+                bool frame = _c32e_._f5833_(out _c32e_ frameObject, out double dx, out double dy, out bool drawDragged);
+                _f5741_.Draw(e.Graphics, offsetX, offsetY, scale, drawDragged, _c32e_.DrawMode.DrawOnlyBackground);
+                _f5741_.Draw(e.Graphics, offsetX, offsetY, scale, drawDragged, _c32e_.DrawMode.DrawOnlyForeground);
+                // The preview shapes lie in the diagram's coordinates (their group is placed on the diagram).
+                _c32e_._f584e_().Draw(e.Graphics, offsetX, offsetY, scale, true, _c32e_.DrawMode._f53ca_);
+                if (frame)
+                {
+                    // The object dragged, at the offset its handler gave (relative to the root).
+                    frameObject.Draw(e.Graphics, offsetX + dx, offsetY + dy, scale, true, _c32e_.DrawMode._f53ca_);
+                }
+            }
+            catch
+            {
+            }
+        }
+
+        protected override void OnResize(EventArgs eventargs)
+        {
+            base.OnResize(eventargs);
+            try
+            {
+                _c31c_.Instance?.UpdateControls();
+            }
+            catch
+            {
+            }
+        }
+
+        private void ToDiagram(MouseEventArgs args, out double x, out double y)
+        {
+            x = (args.X + _f5743_) / Scale;
+            y = (args.Y + _f5744_) / Scale;
+        }
+
+        protected override void OnMouseDown(MouseEventArgs args)
+        {
+            try
+            {
+                Focus();
+                if (args.Button == MouseButtons.Right)
+                {
+                    // The right button ends what is being drawn.
+                    _f5741_.OnEscapeKey();
+                    Invalidate();
+                    _c31c_.Instance?.UpdateControls();
+                    return;
+                }
+                ToDiagram(args, out double x, out double y);
+                if (_f5741_.OnMouseDown(x, y) != 0)
+                {
+                    Invalidate();
+                    _c31c_.Instance?.UpdateControls();
+                }
+            }
+            catch
+            {
+            }
+        }
+
+        protected override void OnMouseUp(MouseEventArgs args)
+        {
+            try
+            {
+                if (args.Button == MouseButtons.Right)
+                {
+                    return;
+                }
+                ToDiagram(args, out double x, out double y);
+                if (_f5741_.OnMouseUp(x, y) != 0)
+                {
+                    Invalidate();
+                    _c31c_.Instance?.UpdateControls();
+                }
+            }
+            catch
+            {
+            }
+        }
+
+        protected override void OnMouseDoubleClick(MouseEventArgs args)
+        {
+            try
+            {
+                if (args.Button == MouseButtons.Right)
+                {
+                    return;
+                }
+                ToDiagram(args, out double x, out double y);
+                if (_f5741_.OnMouseDoubleClick(x, y) != 0)
+                {
+                    Invalidate();
+                    _c31c_.Instance?.UpdateControls();
+                }
+            }
+            catch
+            {
+            }
+        }
+
+        protected override void OnMouseMove(MouseEventArgs args)
+        {
+            try
+            {
+                if (!DisplayRectangle.Contains(args.Location))
+                {
+                    // Dragged past the edge: the view scrolls, faster the farther the pointer is out.
+                    _c31c_ editor = _c31c_.Instance;
+                    if (editor != null)
+                    {
+                        if (args.X < -2 || args.X > Width + 2)
+                        {
+                            editor.Scroll(true, args.X > Width + 2);
+                        }
+                        if (args.Y < -2 || args.Y > Height + 2)
+                        {
+                            editor.Scroll(false, args.Y > Height + 2);
+                        }
+                    }
+                    return;
+                }
+                ToDiagram(args, out double x, out double y);
+                // Each move draws its previews anew: the preview shapes and the dragged frame of the last move go.
+                bool hadPreview = !_c32e_._f5850_() || _c32e_._f5833_(out _, out _, out _, out _);
+                _c32e_._f584f_();
+                _c32e_._f5833_(0, 0, null, true);
+                if (_f5741_.OnMouseMove(x, y) != 0 || hadPreview || !_c32e_._f5850_())
+                {
+                    Invalidate();
+                }
+            }
+            catch
+            {
+            }
+        }
+
+        protected override void OnMouseWheel(MouseEventArgs args)
+        {
+            try
+            {
+                // With Ctrl held the wheel zooms about the pointer; else the editor scrolls.
+                if (_c32e_._f5828_())
+                {
+                    _c31c_.Instance?.Zoom(args.Delta > 0, args.X + _f5743_, args.Y + _f5744_);
+                }
+                else
+                {
+                    base.OnMouseWheel(args);
+                }
+            }
+            catch
+            {
+            }
+        }
+    }
+}

@@ -1,0 +1,50 @@
+using System.Collections.Generic;
+using GalriVia;
+using Xunit;
+
+namespace FluidTools.Tests.Dlg004
+{
+    // Distributing a drawing over pages (FluidTools._c2f6_, the helpers MainFrame's "distribute" command uses).
+    public class DistributePagesTests
+    {
+        [Fact]
+        public void EachClusterOfAPageIsShiftedByOneMoreOffset()
+        {
+            var a = new FTComponent(FTObject.ObjectType.Component);
+            var b = new FTComponent(FTObject.ObjectType.Component);
+            var group = new FTComponent(FTObject.ObjectType.Component);
+            b.GroupParent = group;
+            var page = new FluidTools._c2f6_._c2f7_();
+            page.Clusters.Add(new List<FTComponent> { a });
+            page.Clusters.Add(new List<FTComponent> { b });
+            var all = new Dictionary<long, FTComponent> { { a.ID, a }, { b.ID, b }, { group.ID, group } };
+            var move = new Dictionary<long, FTComponent>();
+            var offset = new Dictionary<long, double>();
+
+            FluidTools._c2f6_._f22d2_(all, page, move, offset, 200);
+
+            Assert.Equal(0, offset[a.ID]);
+            Assert.Equal(200, offset[b.ID]);
+            // The group of a moved object moves with it, by the same offset.
+            Assert.Same(group, move[group.ID]);
+            Assert.Equal(200, offset[group.ID]);
+        }
+
+        [Fact]
+        public void ClusterMembershipFollowsTheSavedIdAndAGroupsMembers()
+        {
+            var comp = new FTComponent(FTObject.ObjectType.Component);
+            comp.SetAttribute("$tmp_ID$", "42", "$fd_temp$");
+            var cluster = new Dictionary<long, FTComponent> { { 42, comp } };
+            Assert.True(FluidTools._c2f6_._f22c8_(comp, cluster));
+
+            var other = new FTComponent(FTObject.ObjectType.Component);
+            other.SetAttribute("$tmp_ID$", "7", "$fd_temp$");
+            Assert.False(FluidTools._c2f6_._f22c8_(other, cluster));
+
+            var group = new FTComponent(FTObject.ObjectType.Component);
+            group._f3977_ = new FTCircuit._c162_<FTComponent> { other, comp };
+            Assert.True(FluidTools._c2f6_._f22c8_(group, cluster));
+        }
+    }
+}
