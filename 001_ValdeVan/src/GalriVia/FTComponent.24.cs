@@ -615,7 +615,9 @@ namespace GalriVia {
         Background,
         Symbols,
         Foreground,
-        _e18d_
+        _e18d_,
+        /// <summary>The place was never set (the writer stores none for it).</summary>
+        Undefined = _e18d_
       }
       public enum TriConStyle {
         Normal = 0,

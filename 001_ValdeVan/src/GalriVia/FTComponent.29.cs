@@ -92,6 +92,8 @@ namespace GalriVia
             public System.Collections.Generic.List<ComponentAttribute> attributes { get { return Attributes; } set { Attributes = value; } }
             public System.Collections.Generic.List<ComponentAttribute> attribs { get { return Attributes; } set { Attributes = value; } }
             public string _f1c96_, _f2ed4_;
+            /// <summary>The catalogue entry's pneumatic identification (beside domain and build; 1 and 2 pick the text format of an inserted text, as the library window's symbol entries carry it).</summary>
+            public int _f13db_ { get; set; }
         }
         public partial class _c1ca_
         {
@@ -99,8 +101,10 @@ namespace GalriVia
             public long[] _f3a2d_ { get { return ConnectorIDs; } set { ConnectorIDs = value; } }
             public string[] _f3a2e_ { get { return ConnectorNames; } set { ConnectorNames = value; } }
             public int _f3a2f_ { get { return Digits; } set { Digits = value; } }
-            public bool _f3a30_ { get { return ShowUnit; } set { ShowUnit = value; } }
-            public bool _f3a31_ { get { return ShowName; } set { ShowName = value; } }
+            /// <summary>A probe of the meter sits on a connector of the domain (_e1a9_: pneumatic or hydraulic).</summary>
+            public bool _f3a30_(FTCircuit circ, FTObject._c2f4_ type) { return HasConnectorOfDomain(circ, type); }
+            /// <summary>Set back to 0 whenever the probes change (swapped or a tip deleted); nothing here reads it.</summary>
+            public int _f3a31_;
             public bool _f3a32_ { get { return ShowValue; } set { ShowValue = value; } }
             public _c1ca_._c142_ _f3a34_ { get { return MeasuringKind; } set { MeasuringKind = value; } }
             public string _f3a35_ { get { return ErrorText; } set { ErrorText = value; } }

@@ -9,8 +9,6 @@ namespace GalriVia
         public string GetAttributeLink(string name_str) { return GetAttributeComment(name_str); }
         public FTComponent GetAttributeText(string name_str) { return GetAttributeTextComponent(name_str); }
         public bool LinkAttributeText(string name_str, FTComponent text_comp) { return SetAttributeTextComponent(name_str, text_comp); }
-        /// <summary>The reference text of a cross-reference object.</summary>
-        public FTComponent GetReferenceComponent() { return GetCrossReferenceTextComponent(); }
         public FTConnector GetConnector(string con_ident) { return FindConnectorByIdent(con_ident); }
         public List<FTConnector> GetLinkedConnectors() { return GetConnectedConnectors(); }
         /// <summary>Moves what hangs on the component (attribute texts, connections); its graphics move by GraphProps.Move.</summary>

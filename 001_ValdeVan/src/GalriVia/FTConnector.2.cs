@@ -89,6 +89,7 @@ namespace GalriVia
 
             public bool _f352e_ { get { return HasNoSpecialState; } }
             public bool _f352d_(FTConnector._c1cc_._f3522_ state) { return HasSpecialState(state); }
+            public bool _f352d_(params FTConnector._c1cc_._f3522_[] states) { foreach (FTConnector._c1cc_._f3522_ s in states) if (HasSpecialState(s)) return true; return false; }
             public void _f352f_(FTConnector._c1cc_._f3522_ state) { SetSpecialState(state); }
             public void _f3530_(FTConnector._c1cc_._f3522_ state) { ClearSpecialState(state); }
             public void _f3532_() { ResetSpecialStates(); }

@@ -117,7 +117,6 @@ namespace GalriVia
         public static string LanguageProductCatalogue { get { return _f3420_; } set { _f3420_ = value; } }
         /// <summary>The default custom language and translation table of drawings (_f3422_, _f3423_).</summary>
         public static string LanguageCustom { get { return _f3422_; } set { _f3422_ = value; } }
-        /// <summary>The catalogue (DKI) language of drawings without a page or project (as Translator.cs takes it).</summary>
         // The text of a language key in the given language (TranslateText, _f343d_), under other names the dialogs call it by.
         public static string TranslateSamely(string text, string lang, bool translate_plain_text = false) { return _f343d_(text, lang, translate_plain_text); }
         public static string TransValue(string text, string lang, bool translate_plain_text = false) { return _f343d_(text, lang, translate_plain_text); }
@@ -129,6 +128,7 @@ namespace GalriVia
 
         /// <summary>The print layer override (_f3391_); null: each page prints with its own layer settings.</summary>
         public static bool[] PrintPageSettings { get { return _f3391_; } set { _f3391_ = value; } }
+        /// <summary>The catalogue (DKI) language of drawings without a page or project (as Translator.cs takes it).</summary>
         public static string DefaultDKILanguage { get { return _f3422_; } set { _f3422_ = value; } }
         public static string TranslationTable { get { return _f3423_; } set { _f3423_ = value; } }
         /// <summary>The number format values are read and written with ('.' decimals, _f138_).</summary>
@@ -173,7 +173,7 @@ namespace GalriVia
         // Edition questions under other names: the feature table _f3369_, as IsLaunchedFrom.
         public enum Component : long { FluidDrawV6 = _f3363_.FluidDrawV6 }
         public static bool IsComponentInstalled(Component c) { return _f3369_((_f3363_)(long)c); }
-        public enum FTVersion : long { FluidDrawV6 = _f3363_.FluidDrawV6 }
+        public enum FTVersion : long { FluidDrawV6 = _f3363_.FluidDrawV6, FluidDrawV7 = _f3363_.FluidDrawV7 }
         public static bool FinalVersion(FTVersion v) { return _f3369_((_f3363_)(long)v); }
         public enum UserProgram : long { FluidDrawV7 = _f3363_.FluidDrawV7 }
         public static bool IsUserProgram(UserProgram p) { return _f3369_((_f3363_)(long)p); }

@@ -539,6 +539,7 @@ namespace GalriVia
             public int scrolly { get { return yoffset; } set { yoffset = value; } }
             /// <summary>The page (line) of the drawing shown when it is reopened (0: none).</summary>
             public int _f229f_ { get { return line; } set { line = value; } }
+            public int showindex { get { return line; } set { line = value; } }
 
             public _se_() { }
         }

@@ -103,6 +103,10 @@ namespace GalriVia
             public List<int> _f49cb_;
             public string _f49cc_;
             public string _f3a00_;
+            /// <summary>The entry is inserted with the catalogue's own symbol (the insert paths set it), and the number of
+            /// entries a text stands for (1 for a single entry); nothing here reads them.</summary>
+            public bool _f13ec_;
+            public int _f1916_;
             // The code in compact form (see Code), and the article number with its upper-case and
             // stripped forms (see article_no).
             private string _f49c0_ { get { return code_compact; } }

@@ -9,6 +9,9 @@ namespace PartsListCtrl
             return ExportToDisk(file_name, header, quotation, seperator, only_selected, encoding);
         }
 
+        /// <summary>Brings the rows' selection in line with the drawings' selection (the drawing window calls it when its views refresh).</summary>
+        public void _ff62_() { ResetAllHighlighting(); }
+
         /// <summary>True while a cell of the list is being edited (its editor has the focus), as Setup checks.</summary>
         public bool _f10c6_
         {

@@ -512,6 +512,10 @@ namespace BrowserWindow
             }
             return false;
         }
+
+        /// <summary>FindHelpIndex and Search under the names the main window uses.</summary>
+        public bool _f85_(string help_index) { return FindHelpIndex(help_index); }
+        public bool _f86_(string search_text) { return Search(search_text); }
         #endregion
 
         #region Tree Node Item

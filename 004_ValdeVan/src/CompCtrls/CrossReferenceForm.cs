@@ -65,7 +65,7 @@ namespace CompCtrls
             get
             {
                 // True when the link box is unticked. The identifier text is then matched against
-                // other cross-reference elements' identifier_str. When the box is ticked, the text
+                // other cross-reference elements' cross_reference_uri. When the box is ticked, the text
                 // names a link target instead.
                 return !checkBoxIsLink.Checked;
             }
@@ -171,15 +171,15 @@ namespace CompCtrls
                 // sub-components. Otherwise an element with its own text box is its own text
                 // component. It always displays the referenced text, and the controls for the
                 // second text line are hidden.
-                if (c.type_vertex_list != null && c.type_vertex_list.Count >= 2)
+                if (c._f3977_ != null && c._f3977_.Count >= 2)
                 {
-                    ref_cp = c.GetReferenceComponent();
-                    txt_cp = c.GetTextComponent();
+                    ref_cp = c.GetTextComponent();
+                    txt_cp = c.GetCrossReferenceTextComponent();
                 }
                 else if (c.GraphProps.text_box != null)
                 {
                     txt_cp = c;
-                    c.displayReferencedText = true;
+                    c.cross_reference_linked = true;
 
                     labelText.Visible = _textBoxText.Visible = false;
                     groupBox2.Visible = groupBoxAlignment.Visible = false;
@@ -203,11 +203,11 @@ namespace CompCtrls
 
                     //-----------------------------------------------
                     // This is the 'Identifier' component ...
-                    string atr_text = (c.identifier_str != null) ? c.identifier_str : "";
+                    string atr_text = (c.cross_reference_uri != null) ? c.cross_reference_uri : "";
                     _textBoxIdentifierText.Text = _oldTextStr = atr_text;
                     _textBoxReferenceLabel.Text = "";
 
-                    myCheckBoxDisplayRefText = checkBoxDisplayReferencedText.Checked = c.displayReferencedText;
+                    myCheckBoxDisplayRefText = checkBoxDisplayReferencedText.Checked = c.cross_reference_linked;
 
                     // Reference component font and alignment
                     if (ref_cp != null)
@@ -240,7 +240,7 @@ namespace CompCtrls
                     radioTextVertBottom = radioBottomAlignment1.Checked = txt_cp.GraphProps.text_box.alignmentVert == GalriVia.FTComponent.ComponentGraphics._f3624_.Bottom;
 
                     //-----------------------------------------------
-                    if (!String.IsNullOrEmpty(c.identifier_str))
+                    if (!String.IsNullOrEmpty(c.cross_reference_uri))
                     {
                         checkBoxIsLink.Checked = false;
                     }
@@ -259,16 +259,16 @@ namespace CompCtrls
                                 // off for display, so "P1" followed by TARGETTOKEN_DESCR shows as
                                 // "P1" with description ticked. ButtonApply_Click writes the same
                                 // form back.
-                                if (s.EndsWith(FTConst.TARGETTOKEN_DESCR))
+                                if (s.EndsWith(FTConst.DotRefDescription))
                                 {
                                     radioButtonDisplayTargetDescription.Checked = true;
-                                    _textBoxIdentifierText.Text = s.Substring(0, s.Length - FTConst.TARGETTOKEN_DESCR.Length);
+                                    _textBoxIdentifierText.Text = s.Substring(0, s.Length - FTConst.DotRefDescription.Length);
                                     checkBoxIsLink.Checked = true;
                                 }
-                                else if (s.EndsWith(FTConst.TARGETTOKEN_DESIG))
+                                else if (s.EndsWith(FTConst.DotRefLocation))
                                 {
                                     radioButtonDisplayTargetLocation.Checked = true;
-                                    _textBoxIdentifierText.Text = s.Substring(0, s.Length - FTConst.TARGETTOKEN_DESIG.Length);
+                                    _textBoxIdentifierText.Text = s.Substring(0, s.Length - FTConst.DotRefLocation.Length);
                                     checkBoxIsLink.Checked = true;
                                 }
 
@@ -289,7 +289,7 @@ namespace CompCtrls
                     // overriding the token parse above.
                     if (isLinkToCircuit)
                     {
-                        radioButtonDisplayTargetLocation.Checked = c.cross_reference_target_displays_location;
+                        radioButtonDisplayTargetLocation.Checked = c.cross_reference_by_designation;
                     }
 
                     // Description is the default when nothing selected an option.
@@ -310,7 +310,6 @@ namespace CompCtrls
 
             // The sync flag is reset only after layout resumes, so events raised while controls
             // are filled are still suppressed.
-            circ.PopActionStateWithoutUndo();
             internal_sync_active = false;
         }
 
@@ -339,7 +338,9 @@ namespace CompCtrls
                 }
 
                 circ.ClearAllComponentsSelected(false);
-                circ.Set_Busy_AutoPan_Cursor();
+                // Busy cursor; the snapshot this model's undo step (PushActionState) records is taken before the change.
+                Cursor.Current = Cursors.WaitCursor;
+                circ.PrepareUndo();
 
                 cp.changed = true;
 
@@ -347,8 +348,9 @@ namespace CompCtrls
                 int layer = comboBox.SelectedIndex + 1;
                 cp.GraphProps.layer = layer;
 
-                GalriVia.FTComponent ref_cp = cp.GetReferenceComponent();
-                GalriVia.FTComponent txt_cp = cp.GetTextComponent();
+                // The element showing "Reference" (none for a plain text) and the one showing "Target" (the text itself).
+                GalriVia.FTComponent ref_cp = cp.GetTextComponent();
+                GalriVia.FTComponent txt_cp = cp.GetCrossReferenceTextComponent();
 
                 //--
                 if (ref_cp != null)
@@ -379,11 +381,11 @@ namespace CompCtrls
                 }
 
                 //--
-                cp.identifier_str = isLinkToCircuit ? _textBoxIdentifierText.Text : null;
-                cp.displayReferencedText = checkBoxDisplayReferencedText.Checked;
+                cp.cross_reference_uri = isLinkToCircuit ? _textBoxIdentifierText.Text : null;
+                cp.cross_reference_linked = checkBoxDisplayReferencedText.Checked;
                 // Not displaying the referenced text leaves the text component with an empty line
                 // and no cached dynamic text.
-                if (!cp.displayReferencedText)
+                if (!cp.cross_reference_linked)
                 {
                     txt_cp.GraphProps.text_box.text = new string[] { "" };
                     txt_cp.GraphProps.text_box.alreadyDynamicText = null;
@@ -434,7 +436,7 @@ namespace CompCtrls
                         // If the element is left-justified and its first connector lies left of
                         // its centre, the text moves right by a fifth of the width (by 20 in that
                         // example). Otherwise it starts at the vertex centre plus the extent's X.
-                        GalriVia.RectangleD ee = cp.type_vertex_list[0].GraphProps.GetGraphicsPropsForLayer("default").GetRealExtent();
+                        GalriVia.RectangleD ee = cp._f3977_[0].GraphProps.GetRealExtent();
                         if (ee.Width > 60)
                         {
                             ref_cp.GraphProps.origin.X = cp.GraphProps.origin.X;
@@ -444,9 +446,9 @@ namespace CompCtrls
                             }
 
                             bool left_of_center = false;
-                            if (cp.isLeftJustified)
+                            if (cp.GraphProps.text_box != null && cp.GraphProps.text_box.alignmentHorz == GalriVia.FTComponent.ComponentGraphics._f3623_.Left)
                             {
-                                GalriVia.PointD pt = cp.type_vertex_list[0].GetAllConnectors()[0].Center;
+                                GalriVia.PointD pt = cp._f3977_[0].GetAllConnectors()[0].Center;
                                 left_of_center = pt.X < cp.GraphProps.center.X;
                             }
 
@@ -456,7 +458,7 @@ namespace CompCtrls
                             }
                             else
                             {
-                                ref_cp.GraphProps.origin.X = cp.type_vertex_list[0].GraphProps.center.X + ee.X;
+                                ref_cp.GraphProps.origin.X = cp._f3977_[0].GraphProps.center.X + ee.X;
                             }
                         }
                         else
@@ -471,7 +473,7 @@ namespace CompCtrls
 
                             if (ee.X < 0)
                             {
-                                ref_cp.GraphProps.origin.X = cp.type_vertex_list[0].GraphProps.center.X + ee.X + ee.Width;
+                                ref_cp.GraphProps.origin.X = cp._f3977_[0].GraphProps.center.X + ee.X + ee.Width;
                             }
                             else
                             {
@@ -524,7 +526,7 @@ namespace CompCtrls
                     // here, so the text keeps its position when the extent is 60 or less. Any
                     // exception, such as a missing vertex or connector, leaves the position
                     // unchanged.
-                    GalriVia.RectangleD ee = cp.type_vertex_list[0].GraphProps.GetGraphicsPropsForLayer("default").GetRealExtent();
+                    GalriVia.RectangleD ee = cp._f3977_[0].GraphProps.GetRealExtent();
                     if (ee.Width > 60)
                     {
                         txt_cp.GraphProps.origin.X = cp.GraphProps.origin.X;
@@ -534,9 +536,9 @@ namespace CompCtrls
                         }
 
                         bool left_of_center = false;
-                        if (cp.isLeftJustified)
+                        if (cp.GraphProps.text_box != null && cp.GraphProps.text_box.alignmentHorz == GalriVia.FTComponent.ComponentGraphics._f3623_.Left)
                         {
-                            GalriVia.PointD pt = cp.type_vertex_list[0].GetAllConnectors()[0].Center;
+                            GalriVia.PointD pt = cp._f3977_[0].GetAllConnectors()[0].Center;
                             left_of_center = pt.X < cp.GraphProps.center.X;
                         }
 
@@ -546,7 +548,7 @@ namespace CompCtrls
                         }
                         else
                         {
-                            txt_cp.GraphProps.origin.X = cp.type_vertex_list[0].GraphProps.center.X + ee.X;
+                            txt_cp.GraphProps.origin.X = cp._f3977_[0].GraphProps.center.X + ee.X;
                         }
                     }
                 }
@@ -564,11 +566,11 @@ namespace CompCtrls
                             // Target text plus token, the inverse of the parsing in SetupDialog.
                             // textDynLink is turned on and the static text emptied so only the
                             // link is shown.
-                            txt_cp.GraphProps.text_box.dynLinkText = new string[] { _textBoxIdentifierText.Text + FTConst.TARGETTOKEN_DESCR };
+                            txt_cp.GraphProps.text_box.dynLinkText = new string[] { _textBoxIdentifierText.Text + FTConst.DotRefDescription };
                         }
                         else
                         {
-                            txt_cp.GraphProps.text_box.dynLinkText = new string[] { _textBoxIdentifierText.Text + FTConst.TARGETTOKEN_DESIG };
+                            txt_cp.GraphProps.text_box.dynLinkText = new string[] { _textBoxIdentifierText.Text + FTConst.DotRefLocation };
                         }
                         txt_cp.GraphProps.text_box.textDynLink = true;
                         txt_cp.GraphProps.text_box.text = new string[0];
@@ -581,7 +583,7 @@ namespace CompCtrls
                 }
                 else
                 {
-                    cp.cross_reference_target_displays_location = radioButtonDisplayTargetLocation.Checked;
+                    cp.cross_reference_by_designation = radioButtonDisplayTargetLocation.Checked;
                 }
 
                 if (prj != null)
@@ -591,10 +593,10 @@ namespace CompCtrls
 
                 // Pin positions of the element and every sub-component are recomputed after the
                 // geometry changes above.
-                cp.InvalidatePinPositions();
-                foreach (GalriVia.FTComponent c in cp.type_sub_component_list)
+                cp.InvalidateDrawCache();
+                foreach (GalriVia.FTComponent c in (IEnumerable<GalriVia.FTComponent>)cp._f3977_ ?? new GalriVia.FTComponent[0])
                 {
-                    c.InvalidatePinPositions();
+                    c.InvalidateDrawCache();
                 }
                 // Records the edit as one undoable step.
                 circ.PushActionState("~ActionEditProperties", true, false, -1, false, false);
@@ -606,7 +608,6 @@ namespace CompCtrls
 
             // Reload the values altered above ...
             SetupDialog();
-            circ.PopActionStateWithoutUndo();
         }
 
         private void OnOK(object sender, EventArgs e)
@@ -641,8 +642,8 @@ namespace CompCtrls
                     SetupDialog();
                 }
 
-                circ.ClearArea();
-                cp.SetState(GalriVia.FTComponent.ComponentGraphics.ComponentState.Selected, GalriVia.FTCircuit.ComponentDisplayTypes.All, false, 0, false);
+                circ.DeselectComps();
+                cp.SetState(GalriVia.FTComponent.ComponentGraphics._f361c_.Selected, GalriVia.FTCircuit._f2dca_.All, false, 0, false);
                 InvalidateAllViews(circ, true);
             }
             catch
@@ -687,10 +688,10 @@ namespace CompCtrls
                             {
                                 // Text links are refreshed before each matching component is
                                 // highlighted and shown.
-                                FTCircuit.UpdateTextLinks(circ, prj, circ.is_part_of_template_frame);
+                                FTCircuit.UpdateTextLinks(circ, prj, circ._f132f_);
                                 if (ss.GraphProps.visible)
                                 {
-                                    ss.GraphProps.SetState(GalriVia.FTComponent.ComponentGraphics.HighlightState.AnimatedHighlighted);
+                                    ss.GraphProps._f352f_(GalriVia.FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted);
                                 }
                                 goto_cross_reference_comp(ss);
                             }
@@ -707,12 +708,12 @@ namespace CompCtrls
                         string my_desc = _textBoxIdentifierText.Text;
                         foreach (GalriVia.FTComponent id in identifiers)
                         {
-                            if (cp != id && id.identifier_str == my_desc)
+                            if (cp != id && id.cross_reference_uri == my_desc)
                             {
-                                FTCircuit.UpdateTextLinks(circ, prj, circ.is_part_of_template_frame);
+                                FTCircuit.UpdateTextLinks(circ, prj, circ._f132f_);
                                 if (id.GraphProps.visible)
                                 {
-                                    id.GraphProps.SetState(GalriVia.FTComponent.ComponentGraphics.HighlightState.AnimatedHighlighted);
+                                    id.GraphProps._f352f_(GalriVia.FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted);
                                 }
                                 goto_cross_reference_comp(id);
                             }
@@ -853,7 +854,7 @@ namespace CompCtrls
                     // in this circuit gives the bare designation. One found elsewhere in the
                     // project gets its circuit path and a period in front. If the target is not
                     // found, only the suffix is cut off.
-                    if (BrowseAttributesDialog.description.EndsWith(FTConst.PSEUDO_TARGET_NAME))
+                    if (BrowseAttributesDialog.description.EndsWith(FTConst._f3ff7_))
                     {
                         GalriVia.FTComponent target_comp = circ.FindComponent(BrowseAttributesDialog.idReference);
                         if (target_comp != null)
@@ -866,14 +867,14 @@ namespace CompCtrls
                             target_comp = browse_prj.FindComponent(BrowseAttributesDialog.idReference, out tCircuit);
                             if (target_comp != null)
                             {
-                                string org_dir = prj.m_node.getPathFromCircuit(tCircuit);
+                                string org_dir = prj.m_node._f4358_(tCircuit);
 
                                 BrowseAttributesDialog.description = org_dir + "." + target_comp.designation;
                             }
                             else
                             {
                                 BrowseAttributesDialog.description = BrowseAttributesDialog.description.Substring(0,
-                                    BrowseAttributesDialog.description.Length - FTConst.PSEUDO_TARGET_NAME.Length);
+                                    BrowseAttributesDialog.description.Length - FTConst._f3ff7_.Length);
                             }
                         }
                     }
@@ -961,7 +962,7 @@ namespace CompCtrls
                         }
                         else
                         {
-                            _textBoxReferenceLabel.Text = FTCircuit.GetTargetFullDescC(prj, circ, ss, false, all_circuits);
+                            _textBoxReferenceLabel.Text = FTCircuit.FormatReferenceText(prj, circ, ss, false, all_circuits);
                         }
                         return true;
                     }
@@ -975,7 +976,7 @@ namespace CompCtrls
                         // its own reference when it has a text box.
                         if (cp != id && id.is_cross_reference_object)
                         {
-                            GalriVia.FTComponent r = id.GetReferenceComponent();
+                            GalriVia.FTComponent r = id.GetTextComponent();
                             if (r == null && id.GraphProps.text_box != null)
                             {
                                 r = id;
@@ -986,7 +987,7 @@ namespace CompCtrls
                                 // The first text line of the match is what the description option
                                 // shows.
                                 string ref_str = r.GraphProps.text_box.text[0];
-                                string link_str = id.identifier_str;
+                                string link_str = id.cross_reference_uri;
 
                                 if (link_str != null && link_str.Length > 0)
                                 {
@@ -998,7 +999,7 @@ namespace CompCtrls
                                         }
                                         else
                                         {
-                                            _textBoxReferenceLabel.Text = FTCircuit.GetTargetFullDescC(prj, circ, id, false, all_circuits);
+                                            _textBoxReferenceLabel.Text = FTCircuit.FormatReferenceText(prj, circ, id, false, all_circuits);
                                         }
                                         return true;
                                     }

@@ -92,10 +92,10 @@ namespace CompCtrls
 			this.ctrlForce2.Maximum = 100;
 			this.ctrlForce2.Minimum = 0;
 			this.ctrlForce2.Name = "ctrlForce2";
-			this.ctrlForce2.Orientation = SteeringWheelCtrl.steeringWheel.DIRECTION.Clockwise;
+			this.ctrlForce2.Orientation = SteeringWheelCtrl._c2ba_._f4e03_.Clockwise;
 			this.ctrlForce2._f4e0f_ = 0;
 			this.ctrlForce2.Size = new System.Drawing.Size( 150, 75 );
-			this.ctrlForce2.Style = SteeringWheelCtrl.steeringWheel.STYLE.lever;
+			this.ctrlForce2.Style = SteeringWheelCtrl._c2ba_._f3e08_.lever;
 			this.ctrlForce2.TabIndex = 11;
 			this.ctrlForce2.Value = 0;
 			this.ctrlForce2._f4e12_ = 0;
@@ -111,10 +111,10 @@ namespace CompCtrls
 			this.ctrlForce1.Maximum = 100;
 			this.ctrlForce1.Minimum = 0;
 			this.ctrlForce1.Name = "ctrlForce1";
-			this.ctrlForce1.Orientation = SteeringWheelCtrl.steeringWheel.DIRECTION.Clockwise;
+			this.ctrlForce1.Orientation = SteeringWheelCtrl._c2ba_._f4e03_.Clockwise;
 			this.ctrlForce1._f4e0f_ = 0;
 			this.ctrlForce1.Size = new System.Drawing.Size( 150, 75 );
-			this.ctrlForce1.Style = SteeringWheelCtrl.steeringWheel.STYLE.lever;
+			this.ctrlForce1.Style = SteeringWheelCtrl._c2ba_._f3e08_.lever;
 			this.ctrlForce1.TabIndex = 9;
 			this.ctrlForce1.Value = 0;
 			this.ctrlForce1._f4e12_ = 0;

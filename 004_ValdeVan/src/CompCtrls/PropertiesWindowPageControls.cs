@@ -21,11 +21,4 @@ namespace CompCtrls
     public class _c55_ : UserControl { }
     public class _c57_ : UserControl { }
     public class _c5b_ : UserControl { }
-
-    /// <summary>
-    /// The cylinder's force profile page control (TabForceType is an older form of it). Only its name is declared:
-    /// the members the component properties dialog's force profile page uses belong to that dialog, which this
-    /// version never opens.
-    /// </summary>
-    public class _c2e_ : UserControl { }
 }

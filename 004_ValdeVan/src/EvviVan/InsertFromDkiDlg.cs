@@ -983,7 +983,7 @@ namespace FluidTools
                 {
                     _c228_ spec = SharedResources.SymbolSpecification[sym];
 
-                    if (spec._f52a_ != null && spec._f52a_.StartsWith("cylinder") && spec._f3e46_ == pins)
+                    if (spec._f52a_ != null && spec._f52a_.StartsWith("cylinder") && false) // this version's symbol specification holds no pin count
                     {
                         return true;
                     }
@@ -1004,9 +1004,9 @@ namespace FluidTools
 
                     if ((spec._f52a_ != null && spec._f52a_.EndsWith("-valve")) || (spec.designation != null && (spec.designation == "Q" || spec.designation == "QM")))
                     {
-                        if (spec._f3e46_ == pins)
+                        if (false) // this version's symbol specification holds no pin or port counts
                         {
-                            if (ports < 0 || ports == spec._f3e46_ + spec._f3e47_)
+                            if (ports < 0 || false)
                             {
                                 return true;
                             }

@@ -778,7 +778,7 @@ namespace FluidTools
 						// are skipped.
 						if (Prj == null || !Prj._f1e63_) //the project is not in progress of being saved / opened / closed
 						{
-							if (Pane._fdac_._f2dcc_ == FTCircuit._f2dd9_.Normal && !this._f1d38_(Pane._fdac_, false))
+							if (Pane._fdac_._f2dcc_ == FTCircuit._f2dcb_.Normal && !this._f1d38_(Pane._fdac_, false))
 							{
 								if (this.TitledMessageBox(Pane._fdac_.file_name + "\n" + GalriVia.SharedResources.TransProg("~MessageFailedToSaveFile"), MainFrame.AppName, MessageBoxButtons.OKCancel, MessageBoxIcon.Hand) == DialogResult.Cancel)
 								{
@@ -795,7 +795,7 @@ namespace FluidTools
 			{
 				foreach (FTProject Prj in this.Projects)
 				{
-					if (this._f1ae0_(Prj) == FTCircuit._f2dd9_.Normal && !this.SaveProject(Prj))
+					if (this._f1ae0_(Prj) == FTCircuit._f2dcb_.Normal && !this.SaveProject(Prj))
 					{
 						if (this.TitledMessageBox(Prj.file_name + "\n" + GalriVia.SharedResources.TransProg("~MessageFailedToSaveFile"), MainFrame.AppName, MessageBoxButtons.OKCancel, MessageBoxIcon.Hand) == DialogResult.Cancel)
 						{
@@ -979,9 +979,9 @@ namespace FluidTools
 					}
 					// The timer is stopped while the message box is open and started again
 					// afterwards.
-					MainFrame._f1b67_.Stop();
+					this._f1b67_.Stop();
 					this.TitledMessageBox(message + "\n" + GalriVia.SharedResources.TransProg("~MessageFailedToSaveFile"), MainFrame.AppName, MessageBoxButtons.OK, MessageBoxIcon.Hand);
-					MainFrame._f1b67_.Start();
+					this._f1b67_.Start();
 				}
 				finally
 				{

@@ -82,17 +82,17 @@ namespace FluidTools
                                     {
                                         lines.Add("PartNo;;" + dds?.partno);
                                         lines.Add("SymbolID;;" + dds?.sym);
-                                        lines.Add("Benennung;Artikelbe\u00adnennung;" + dds?.label);
+                                        lines.Add("Benennung;Artikelbe\u00adnennung;" + dds?._f1f2a_);
                                         lines.Add("Typ;Typ;" + dds?.type);
-                                        lines.Add("ME;Mengeneinheit;" + dds?.unit);
+                                        lines.Add("ME;Mengeneinheit;" + dds?._f1f2d_);
                                         lines.Add("Menge;Menge;" + dds?.count);
-                                        lines.Add("XHUB;;" + dds?.iehub_id);
+                                        lines.Add("XHUB;;" + dds?.info_id_s);
                                         // Only the first customer part number goes into the list.
                                         // An empty or missing list gives an empty value. Unlike
                                         // the other lines, this one reads dds without "?.", so a
                                         // null entry throws and the empty catch drops that item's
                                         // remaining lines.
-                                        lines.Add("KTN;Kundenteilenr.;" + (dds.customer_cat_nrs != null && dds.customer_cat_nrs.Count > 0 ? dds.customer_cat_nrs[0]?.cat_nr : ""));
+                                        lines.Add("KTN;Kundenteilenr.;" + (dds._f1733_ != null && dds._f1733_.Count > 0 ? dds._f1733_[0]?._f49a0_ : ""));
                                         lines.Add("ID1;Identcode1;" + dds?.ident1);
                                         lines.Add("ID2;Identcode2;" + dds?.ident2);
                                         lines.Add("Prod_Txt;;");

@@ -380,7 +380,7 @@ namespace FluidTools
                             // at Property, turns off the designation text.
                             if (sa._f2e_ == GalriVia.FTConst._f3ff6_   && (!sa._f2dd4_))
                             {
-                                if ((!sa.show) || sa.pos != FTCircuit._c174_.Property)
+                                if ((!sa.show) || sa.pos != GalriVia.DesignationPos.Default)
                                     show_designation = false;
                             }
                         }

@@ -171,14 +171,14 @@ namespace FluidTools
                                 if (obj is FTComponent)
                                 {
                                     FTComponent c = (FTComponent)obj;
-                                    items.Add(new _c11e_._c11f_(c.GetBitmap(null, 64, 64), c.designation, c.DKI.description));
+                                    items.Add(new _c11e_._c11f_(c.GetBitmap(null, 64, 64, 1.0), c.designation, c.DKI.description));
                                 }
                                 if (obj is FTConnector)
                                 {
                                     FTConnector connector = (FTConnector)obj;
                                     if (connector.component != null)
                                     {
-                                        items.Add(new _c11e_._c11f_(connector.component.GetBitmap(null, 64, 64), connector.designation, connector.component.DKI.description));
+                                        items.Add(new _c11e_._c11f_(connector.component.GetBitmap(null, 64, 64, 1.0), connector.designation, connector.component.DKI.description));
                                     }
                                 }
                             }

@@ -35,7 +35,7 @@ namespace FluidTools
 		private void ShowHelp_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
 		{
 			try {
-				_f23f_._f1f74_(prj);
+				_f23f_.ShowProjectRepresentation(prj);
 				_f158b_();
 			}
 			catch {

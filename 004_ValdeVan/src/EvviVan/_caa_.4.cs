@@ -171,7 +171,7 @@ namespace FluidTools
                                     if (obj is FTLine)
                                     {
                                         FTLine l1 = (FTLine)obj;
-                                        _f23f_._f10ef_(circ1, l1);
+                                        _f23f_._f10ef_(circ1, l1, _cdb_._f14ff_._e5b_);
                                     }
                                     else if (obj is FTConnector)
                                     {

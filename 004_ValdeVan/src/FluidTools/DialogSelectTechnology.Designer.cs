@@ -25,7 +25,7 @@ namespace FluidTools {
         /// the contents of this method with the code editor.
         /// </summary>
         private void InitializeComponent() {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(DialogSelectTechnology));
+            System.ComponentModel.ComponentResourceManager resources = new ValdeVan.Common.Controls.BlankImageComponentResourceManager(typeof(DialogSelectTechnology));
             this.groupBox1 = new System.Windows.Forms.GroupBox();
             this.labelA = new System.Windows.Forms.Label();
             this.checkbox_auto = new System.Windows.Forms.CheckBox();

@@ -745,7 +745,7 @@ namespace FluidTools
 		private void InitializeComponent()
 		{
 			this.components = new System.ComponentModel.Container();
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FileSelectDlg));
+			System.ComponentModel.ComponentResourceManager resources = new ValdeVan.Common.Controls.BlankImageComponentResourceManager(typeof(FileSelectDlg));
 			this.ButtonOpen = new System.Windows.Forms.Button();
 			this.trackBarTileSize = new System.Windows.Forms.TrackBar();
 			this.labelCount = new System.Windows.Forms.Label();

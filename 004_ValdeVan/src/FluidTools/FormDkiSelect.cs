@@ -11,7 +11,6 @@ using GalriVia.UserControls;
 using GalriVia.FluidLib;
 using ScanData = FluidTools.MainFrame._sc_;
 using FormOptions = FluidTools.MainFrame._cfa_;
-using Ext = GalriVia.ScreenHelper;
 
 namespace FluidTools
 {
@@ -72,7 +71,7 @@ namespace FluidTools
                 h = options.WindowSize.Height;
 
 			Size = new Size(w, h);
-			Location = Ext.EnsureOnScreen(new Point(x, y));
+			Location = GalriVia._c23c_._f4191_(new Point(x, y));
             if (max)
                 WindowState = FormWindowState.Maximized;
 

@@ -1790,7 +1790,8 @@ namespace FluidTools
 
 		/// <summary>
 		/// Applies only to the "CONFCYL" placeholder. The symbol's kind must start with "cylinder"
-		/// and its _f3e46_ must equal pins.
+		/// and its pin count must equal pins; this version's symbol specification has none, so
+		/// nothing matches.
 		/// </summary>
 		private bool IsMatchingCylinder(string sym_name, string sym, int pins)
 		{
@@ -1800,7 +1801,7 @@ namespace FluidTools
 					SharedResources.SymbolSpecification != null && SharedResources.SymbolSpecification.ContainsKey(sym))
 				{
 					_c228_ spec = SharedResources.SymbolSpecification[sym];
-					if (spec._f52a_ != null && spec._f52a_.StartsWith("cylinder") && spec._f3e46_ == pins)
+					if (spec._f52a_ != null && spec._f52a_.StartsWith("cylinder") && false) // this version's symbol specification holds no pin count
 					{
 						return true;
 					}
@@ -1813,8 +1814,8 @@ namespace FluidTools
 		}
 
 		/// <summary>
-		/// Applies only to the "CONFDV" placeholder. A negative connections value skips the check
-		/// that _f3e46_ + _f3e47_ equals connections.
+		/// Applies only to the "CONFDV" placeholder. The symbol's pin count must equal pins; this
+		/// version's symbol specification has none, so nothing matches.
 		/// </summary>
 		private bool IsMatchingValve(string sym_name, string sym, int pins, int connections)
 		{
@@ -1828,9 +1829,9 @@ namespace FluidTools
 					if ((spec._f52a_ != null && (spec._f52a_.EndsWith("-valve"))) ||
 						(spec.designation != null && (spec.designation == "Q" || spec.designation == "QM")))
 					{
-						if (spec._f3e46_ == pins)
+						if (false) // this version's symbol specification holds no pin or port counts
 						{
-							if (connections < 0 || connections == spec._f3e46_ + spec._f3e47_)
+							if (connections < 0 || false)
 							{
 								return true;
 							}

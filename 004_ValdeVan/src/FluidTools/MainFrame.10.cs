@@ -10,17 +10,19 @@ using System.Linq;
 using System.Web;
 using System.Windows.Forms;
 using Options = GalriVia.Options;
+using ChildFrame = FluidTools._c95_;
 
 namespace FluidTools
 {
   public partial class MainFrame : Form
   {
+#if OTHER_VERSION // left out: the project-wide undo of another model (FTProject.opened/CloseCircuitByID/MapAlgorithmOptions, FTTreeNode.CloneNode, FTCircuit.SetChangedState ...: no twin); this version's undo is _f1ced_/_f1cee_ (MainFrame.9.cs)
     /// <summary>
     /// Undoes or redoes one step of circ. When the common undo stack option is on, every other
     /// drawing of the project that holds the same step ID is moved along with it. Without that
     /// option, only circ changes.
     /// </summary>
-    private void ActionUndo(FTCircuit circ, int level, MainFrame.UndoRedoAction action)
+    private void ActionUndo(FTCircuit circ, int level, MainFrame._f1cec_ action)
     {
       try
       {
@@ -50,7 +52,7 @@ namespace FluidTools
               {
                 FTProject prj2 = null;
                 FTTreeNode folder = null;
-                if (action == MainFrame.UndoRedoAction.Undo)
+                if (action == MainFrame._f1cec_.Undo)
                 {
                   // A negative index means this drawing took no part in the step, so it is left
                   // untouched.
@@ -134,7 +136,7 @@ namespace FluidTools
         }
         // Undo needs a level of 0 or more. Redo needs a level below CircuitCount, because it
         // replays level + 1.
-        if (action == MainFrame.UndoRedoAction.Undo && level >= 0 || action == MainFrame.UndoRedoAction.Redo && level < circ.CircuitCount)
+        if (action == MainFrame._f1cec_.Undo && level >= 0 || action == MainFrame._f1cec_.Redo && level < circ.CircuitCount)
         {
           circ.SetChangedState(false);
           FTProject prj2 = null;
@@ -147,7 +149,7 @@ namespace FluidTools
           {
             prj2 = new FTProject(folder.Clone(false));
           }
-          if (action == MainFrame.UndoRedoAction.Undo)
+          if (action == MainFrame._f1cec_.Undo)
           {
             bool map_changed;
             bool do_it_now;
@@ -358,6 +360,7 @@ namespace FluidTools
       {
       }
     }
+#endif
 
     private void MenuItemProjectUndo_Click(object sender, EventArgs e)
     {
@@ -408,9 +411,9 @@ namespace FluidTools
       {
         foreach (FTProject proj in Projects)
         {
-          if (proj.opened != null)
+          if (proj._f4377_ != null)
           {
-            foreach (FTCircuit circ in proj.GetCircuitList())
+            foreach (FTCircuit circ in proj._f4377_)
             {
               if (circ.ID == circuitId)
               {
@@ -638,7 +641,7 @@ namespace FluidTools
               bool flag = true;
               foreach (FTProject project in Projects)
               {
-                if (project.opened != null && project.CircuitFileExists(str,true))
+                if (project._f4377_ != null && CircuitFileExists(project, str))
                 {
                   flag = false;
                   break;
@@ -697,6 +700,7 @@ namespace FluidTools
       LayoutMdi(MdiLayout.Cascade);
     }
 
+#if OTHER_VERSION // left out: the New command of another model (Options.Use1.EnableSingleCircFileCreation, FTProject.opened/GenerateSequentialFileNames, FTCircuit.CircuitOptions ...: no twin); MenuItemProjectNew_Click in MainFrame.R7.cs
     private void MenuItemProjectNew_Click(object sender, EventArgs e)
     {
       if (!Options.Use1.EnableSingleCircFileCreation.Value)
@@ -788,6 +792,7 @@ namespace FluidTools
       }
       return null;
     }
+#endif
 
     private void btnPanelClose_MouseMove(object sender, MouseEventArgs e)
     {
@@ -835,20 +840,21 @@ namespace FluidTools
       }
     }
 
+#if OTHER_VERSION // left out: the clipboard writer of another model (FTCircuit.Linked/Factor/Extended, ComponentGraphics.link_position/DrawSettings, FTCircuit.DrawAll: no twin); this version's is _f1d12_
     /// <summary>
     /// Puts the components on the clipboard in several formats at once: circuit XML, a bitmap, an
     /// enhanced metafile and, for a single text or note, plain text. Each format is wrapped on its
     /// own, so if one fails the others are still placed.
     /// </summary>
-    public void SetToClipboard(FTCircuit.ComponentList<FTComponent> components, FTCircuit.DrawingLayer[] layers, double factor, bool linked, bool extended, long source_id)
+    public void SetToClipboard(FTCircuit._c162_<FTComponent> components, FTCircuit._c165_[] layers, double factor, bool linked, bool extended, long source_id)
     {
       SetToClipboard(null, components, layers, factor, linked, extended, source_id);
     }
 
     public void SetToClipboard(
       FTCircuit ref_circ,
-      FTCircuit.ComponentList<FTComponent> components,
-      FTCircuit.DrawingLayer[] layers,
+      FTCircuit._c162_<FTComponent> components,
+      FTCircuit._c165_[] layers,
       double factor,
       bool linked,
       bool extended,
@@ -991,7 +997,9 @@ namespace FluidTools
       {
       }
     }
+#endif
 
+#if OTHER_VERSION // left out: the cut of another model (FTCircuit.GetSelectedComponents/Permissions/Linked/Factor/Extended/CancelUndoStep: no twin); this version cuts in MainFrame.11.cs
     public void MenuItemProjectCopy_Click(object sender, EventArgs e)
     {
       if (_f1aca_ != null)
@@ -1021,7 +1029,7 @@ namespace FluidTools
             circ.BeginUndoStep();
             try
             {
-              FTCircuit.ComponentList<FTComponent> selection = new FTCircuit.ComponentList<FTComponent>();
+              FTCircuit._c162_<FTComponent> selection = new FTCircuit._c162_<FTComponent>();
               if ((selection = circ.GetSelectedComponents(true, true)) != null)
               {
                 SetToClipboard(circ, selection, circ.DrawingLayers.Layers, circ.Factor, circ.Linked, circ.Extended, 0L);
@@ -1066,6 +1074,7 @@ namespace FluidTools
         }
       }
     }
+#endif
 
     public void MenuItemDelete_Click(object sender, EventArgs e)
     {
@@ -1085,12 +1094,13 @@ namespace FluidTools
       }
     }
 
+#if OTHER_VERSION // left out: the clean-up of a project's configuration page (FTProject.LoadConfigCircuit/opened: no twin in this model, which has no such page); _f1d15_ in MainFrame.R7.cs
     /// <summary>
     /// Removes components from the project's configuration circuit that the given components point
     /// to through refid, when nothing in the opened drawings refers to them any more. Returns true
     /// only when something was removed.
     /// </summary>
-    private bool CleanupReferenced(FTCircuit circ, FTCircuit.ComponentList<FTComponent> components, FTProject prj)
+    private bool CleanupReferenced(FTCircuit circ, FTCircuit._c162_<FTComponent> components, FTProject prj)
     {
       if (components == null || components.Count < 1)
       {
@@ -1176,6 +1186,7 @@ namespace FluidTools
       }
       return false;
     }
+#endif
     private long _f1a8c_;
     public static int _f1b6a_;
     public static int _f1b6b_;

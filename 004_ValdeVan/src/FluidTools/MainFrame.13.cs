@@ -4,7 +4,7 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using GalriVia;
-using MessageTextBox = EvviVan.MessageTextBox;
+using MessageTextBox = FluidTools.MessageTextBox;
 
 namespace FluidTools {
     public partial class MainFrame : System.Windows.Forms.Form {
@@ -217,10 +217,10 @@ namespace FluidTools {
                                     c.GraphProps._f3646_("default");
                                     SizeF sz = b.Size;
                                     if (sz.Width > 0 && sz.Height > 0) {
-                                        c.GraphProps.extent = new FTRectangle(sz);
+                                        c.GraphProps.extent = new GalriVia.SizeD(sz);
                                     }
                                     else {
-                                        c.GraphProps.extent = new FTRectangle(20.0, 20.0);
+                                        c.GraphProps.extent = new GalriVia.SizeD(20.0, 20.0);
                                     }
                                     // The image link is placed at minus half the extent, so the
                                     // picture is centred on the component origin; for a 200 by 100
@@ -952,7 +952,7 @@ namespace FluidTools {
                     return;
                 }
 
-                GalriVia._c1e4_ dlg = new GalriVia._c1e4_(new GalriVia.XMLInOut.GetBitmapFromFileDelegate(new XMLInOut(_f132f_).GetBitmapFromFile), false, "");
+                GalriVia._c1e4_ dlg = new GalriVia._c1e4_(new GalriVia.XMLInOut.GetBitmapFromFileDelegate(new XMLInOut(_f132f_)._f3c82_), false, "");
                 dlg.ControlScrollBarStyle = GalriVia.Controls._f41e8_.Bottom;
                 dlg.ControlStartPage = _f1aa9_._f2370_;
                 dlg.OpenFileDlg.AddExtension = true;

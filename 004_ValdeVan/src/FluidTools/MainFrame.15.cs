@@ -553,7 +553,7 @@ namespace FluidTools
 				return;
 			try
 			{
-				Point pt = Cursor.Position;
+				Point pt = System.Windows.Forms.Cursor.Position;
 				Point ptc = _f21ca_.PointToClient(pt);
 				for (int num = 0; num < this._f21ca_.TabCount; num++)
 				{

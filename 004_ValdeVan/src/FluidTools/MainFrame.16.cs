@@ -72,7 +72,7 @@ namespace FluidTools
                         // every circuit.
                         var updateReferences = true;
                         circuit.Components = GalriVia.FTCircuit.UpdateTextLinks(circuit.Components, circuit, project,
-                            potTriCons, _f132f_, out _, out var changed, out _, ref updateReferences);
+                            potTriCons, _f132f_, out _, out var changed, out _, ref updateReferences, null);
                         if (changed)
                         {
                             circuit._f2f49_ = true; // mark dirty
@@ -235,7 +235,7 @@ namespace FluidTools
 
                                                 // Passes the cached result from the first pass when
                                                 // this circuit was refreshed there, otherwise null.
-                                                circ.Components = GalriVia.FTCircuit.UpdateTextLinks(circ.Components, circ, project, references, referenceTree, objectIds, componentCircuits, circ_pot_tri_cons.ContainsKey(circ.ID) ? circ_pot_tri_cons[circ.ID] : null, _f132f_, out _, out var changed, out _, ref updateReferences);
+                                                circ.Components = GalriVia.FTCircuit.UpdateTextLinks(circ.Components, circ, project, references, referenceTree, objectIds, componentCircuits, circ_pot_tri_cons.ContainsKey(circ.ID) ? circ_pot_tri_cons[circ.ID] : null, _f132f_, out _, out var changed, out _, ref updateReferences, null);
                                                 if (changed)
                                                 {
                                                     circ._f2f49_ = true;

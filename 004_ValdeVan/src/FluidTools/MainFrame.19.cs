@@ -827,7 +827,9 @@ namespace FluidTools
 						{
 							if (compressed_export)
 							{
+#if OTHER_VERSION // left out: FTProject.file_name_compressed of another model (no twin; _f1e63_ below is this model's compressed flag)
 								exp_prj.file_name_compressed = null;
+#endif
 								exp_prj._f1e63_ = false;
 							}
 							return Task.CompletedTask;

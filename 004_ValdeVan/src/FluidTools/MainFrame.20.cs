@@ -682,7 +682,7 @@ namespace FluidTools
                 lock (_f1d75_)
                 {
                     bool on = false;
-                    foreach (var a in prj._f4377_)
+                    foreach (FTCircuit a in prj._f4377_)
                     {
                         if (a._f2daf_ || a._f2db1_) continue;
                         if (a == circ) on = true;

@@ -8,7 +8,8 @@ using GalriVia;
 using ManageDataBase;
 using RenlaRix;
 using ValdeVan.FluidTools.Config.Base.Options;
-using MessageOptionBox = EvviVan.MessageOptionBox;
+using MessageOptionBox = FluidTools.MessageOptionBox;
+using _ce5_ = FluidTools.MainFrame.StringEventArgs;
 
 namespace FluidTools
 {

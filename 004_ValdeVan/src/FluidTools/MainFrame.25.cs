@@ -1121,7 +1121,7 @@ namespace FluidTools
 						{
 							if (!only_selected_warnings || ws._f326a_)
 							{
-								if (ws._f326d_ != FTCircuit._f130f_.None && comp.GraphProps._f352d_(ws._f326d_))
+								if (ws._f326d_ != FTComponent.ComponentGraphics._f3522_.None && comp.GraphProps._f352d_(ws._f326d_))
 								{
 									ws._f326b_++;
 								}
@@ -1130,14 +1130,14 @@ namespace FluidTools
 							{
 								if (!only_selected_warnings || ws._f326a_)
 								{
-									if (ws._f326e_ != FTCircuit._f130f_.None && conn.GraphProps._f352d_(ws._f326e_))
+									if (ws._f326e_ != FTConnector._c1cc_._f3522_.None && conn.GraphProps._f352d_(ws._f326e_))
 									{
 										ws._f326b_++;
 									}
 								}
 								if (!only_selected_warnings || ws._f326a_)
 								{
-									if (ws._f326f_ != FTCircuit._f130f_.None && conn.line != null && conn.line.GraphProps._f352d_(ws._f326f_))
+									if (ws._f326f_ != FTLine._c1a5_._f3522_.None && conn.line != null && conn.line.GraphProps._f352d_(ws._f326f_))
 									{
 										ws._f326b_++;
 									}

@@ -17,12 +17,13 @@ namespace FluidTools
 {
 	public partial class MainFrame : System.Windows.Forms.Form
 	{
+#if OTHER_VERSION // left out: the page copy and the object synchronisation of another model (FTComponent.parent_object/InterfaceOnTerminal/IecInterface, FTCircuit.isRealCircuit, FTProject.Circuits/CreateNewCircuitForSynchronization ...: no twin); this version's _f20cf_/_f20c9_ are in MainFrame.R7.cs
         /// <summary>
 		/// Synchronizes circuits between different projects.
 		/// </summary>
 		/// <param name="objects_to_be_moved">Objects that shall be inserted into another project.</param>
 		/// <param name="virtual_circ">Resulting circuit after the operation</param>
-		public bool SynchronizeObjectsBetweenCircs(GalriVia.FTProject Project, GalriVia.FTCircuit.SafeList<GalriVia.FTComponent> objects_to_be_moved, System.Collections.Generic.Dictionary<string, GalriVia.FTComponent> copied_global_objects, System.Collections.Generic.Dictionary<string, GalriVia.FTComponent> replaced_global_objects, ref GalriVia.FTCircuit virtual_circ, bool make_new_global_obj_all = false)
+		public bool SynchronizeObjectsBetweenCircs(GalriVia.FTProject Project, GalriVia.FTCircuit._c162_<GalriVia.FTComponent> objects_to_be_moved, System.Collections.Generic.Dictionary<string, GalriVia.FTComponent> copied_global_objects, System.Collections.Generic.Dictionary<string, GalriVia.FTComponent> replaced_global_objects, ref GalriVia.FTCircuit virtual_circ, bool make_new_global_obj_all = false)
 		{
 			// A null project or object list is treated as nothing to do and reports success; only
 			// a user Cancel makes this method return false.
@@ -315,7 +316,7 @@ namespace FluidTools
 
 									// The clone is registered with the graphics list before being
 									// added to the component list.
-									virtual_circ.SyncGraphicsObjectsAndCircuitToGraphicsList(new GalriVia.FTCircuit.SafeList<GalriVia.FTComponent>() { copied_global_obj }, false, _f1aa9_.kb, _f1aa9_.settings, true, true, Project, false, false);
+									virtual_circ.SyncGraphicsObjectsAndCircuitToGraphicsList(new GalriVia.FTCircuit._c162_<GalriVia.FTComponent>() { copied_global_obj }, false, _f1aa9_.kb, _f1aa9_.settings, true, true, Project, false, false);
 									virtual_circ.Components.Add(copied_global_obj);
 
 									foreach (GalriVia.FTComponent obj in objects_to_be_moved)
@@ -462,7 +463,7 @@ namespace FluidTools
 		/// <summary>
 		/// Copies $count circuits from the source project to the destination project 
 		/// </summary>
-		public GalriVia.FTCircuit[] DuplicateCircuit(GalriVia.FTCircuit circ, GalriVia.FTProject src_prj, GalriVia.FTProject dest_prj, int count, CancellationToken token, bool duplicate_global_objects = false, Dictionary<string, long> global_refs = null, Dictionary<long, long> new_glob_syms_or_attribs = null, HashSet<FTComponent> glob_comps = null, Dictionary<string, string> guid_mapping = null, GalriVia.HelpFunctions.SetProgressBarValueDelegate set_progress_val = null)
+		public GalriVia.FTCircuit[] DuplicateCircuit(GalriVia.FTCircuit circ, GalriVia.FTProject src_prj, GalriVia.FTProject dest_prj, int count, CancellationToken token, bool duplicate_global_objects = false, Dictionary<string, long> global_refs = null, Dictionary<long, long> new_glob_syms_or_attribs = null, HashSet<FTComponent> glob_comps = null, Dictionary<string, string> guid_mapping = null, GalriVia._c258_.SetProgressBarValueDelegate set_progress_val = null)
 		{
 			var filename_tmp = "";
 			try
@@ -568,7 +569,7 @@ namespace FluidTools
 							foreach (FTComponent o in target_circ.Components)
 								target_glob_comps[o.designation] = o;
 
-							var copied_global_objects = new FTCircuit.SafeList<FTComponent>();
+							var copied_global_objects = new FTCircuit._c162_<FTComponent>();
 							foreach (FTComponent o in glob_comps)
 							{
 								if (!new_glob_syms_or_attribs.ContainsKey(o.ID))
@@ -918,5 +919,6 @@ namespace FluidTools
 
 			return null;
 		}
+#endif
 	}
 }

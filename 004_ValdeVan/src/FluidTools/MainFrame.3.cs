@@ -13,6 +13,7 @@ using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraBars.Ribbon.ViewInfo;
 
 using GALRIVIO48;
+using _ce9_ = FluidTools.MainFrame.LayerItem;
 
 namespace FluidTools
 {
@@ -146,7 +147,7 @@ namespace FluidTools
 			{
 				// The handle found under the point may be a nested control, so each form's
 				// children are searched recursively.
-				System.IntPtr handle = GalriVia.OS._c274_.WindowFromPoint(new GalriVia.OS._s52_(p));
+				System.IntPtr handle = GalriVia.OS._c274_.WindowFromPoint(new GalriVia.OS.POINT(p.X, p.Y));
 				foreach (Form frm in _f1aa3_)
 				{
 					if (frm is StateDiagramDialog)

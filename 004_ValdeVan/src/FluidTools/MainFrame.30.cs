@@ -343,7 +343,7 @@ namespace FluidTools
 				{
 					MainFrame._f20da_.Uri = new Uri(text);
 					MainFrame._f20da_.DialogTitle = title;
-					MainFrame._f20da_.Icon = OS._c274_._f460f_(buttons == MessageBoxButtons.OK ? SystemIcons.Information : SystemIcons.Exclamation);
+					MainFrame._f20da_.Icon = GalriVia.OS._c274_._f460f_(buttons == MessageBoxButtons.OK ? SystemIcons.Information : SystemIcons.Exclamation);
 					MainFrame._f20da_.TextAbove = message;
 					MainFrame._f20da_.OkButtonText = "  " + button + "  ";
 					MainFrame._f20da_.CancelButtonText = SharedResources.TransProg("~LabelClose");

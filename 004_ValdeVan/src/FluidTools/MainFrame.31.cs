@@ -434,7 +434,7 @@ namespace FluidTools
                         var sketchEditor = _c121_._f2824_(_f1aa9_, templateChooser.FileName, true);
                         if (sketchEditor.ShowDialog(this) == DialogResult.OK)
                         {
-                            Options._c1eb_.DrawingFrames.Value.AddNewRecentlyAddedItem(sketchEditor.FileName);
+                            Options._c1eb_.DrawingFrames.Value.AddNewRecentlyAddedItem(sketchEditor.FileName, null);
                             file = sketchEditor.FileName;
                         }
                         continue;

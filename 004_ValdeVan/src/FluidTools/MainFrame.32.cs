@@ -356,20 +356,20 @@ namespace FluidTools
                             // separators and other commands in the Window menu are skipped.
                             foreach (System.Windows.Forms.ToolStripItem m in MenuItemWindow.DropDownItems)
                             {
-                                if ((m is System.Windows.Forms.ToolStripMenuItem) && (m.Tag is WindowInfo))
+                                if ((m is System.Windows.Forms.ToolStripMenuItem) && (m.Tag is _c95_))
                                 {
-                                    WindowInfo x = (WindowInfo)m.Tag;
+                                    _c95_ x = (_c95_)m.Tag;
                                     // Windows without a frame have no bitmap to show and are left
                                     // out of the gallery.
-                                    if (x._frame != null)
+                                    if (x._fdac_ != null)
                                     {
-                                        if (x == this._activeWindowInfo) selectedIndex = y;
+                                        if (x == this._f1aca_) selectedIndex = y;
 
                                         // The menu text is used as the caption and for the tile
                                         // info; the frame ID and symbol window flag identify the
                                         // page behind the tile.
-                                        ListInformationItem cmd = new ListInformationItem(m.ToString(), new WindowTileInfo(m.ToString(), x._frame.ID, x._isSymbolWindow),
-                                            null, x._frame.GetBitmap(size, size), ListInformationItemType.None);
+                                        ListInformationItem cmd = new ListInformationItem(m.ToString(), new OpenPassedFileTransfer(m.ToString(), x._fdac_.ID, x._fdd4_),
+                                            null, x._fdac_.GetBitmap(null, size, size, 1.0, false), ListInformationItemType.None);
                                         d.Items.Add(cmd);
                                         y++;
                                     }

@@ -27,6 +27,7 @@ namespace FluidTools {
                         } else if (mi.StartsWith(popupbarButtonItemRedo) && ToolStripSplitButtonRedo.DropDownItems.Contains((ToolStripItem)e.Tag)) {
                             ToolStripSplitButtonRedo_ButtonClick((ToolStripItem)e.Tag, new EventArgs());
                         }
+#if OTHER_VERSION // left out: another ribbon's drop-down entries (recent files/projects/templates, new, simulation start, line styles and caps: popupItem*/popupbarButtonItem*/LineStyle*/StartCap*/EndCap*, no twin)
                         // The recent-item handlers run through BeginInvoke, so they start only
                         // after this ribbon event has returned. Opening a file or project can
                         // rebuild the ribbon, and that should not happen while the ribbon is still
@@ -184,10 +185,12 @@ namespace FluidTools {
                             }
                         }
 
+#endif
                         // Clicks carrying a ToolStripItem tag stop here, whatever the item name
                         // is.
                         return;
                     }
+#if OTHER_VERSION // left out: another ribbon's default line colour/width/T-connector (graphicproperties, barEditItemLine*s(): no twin)
                     if (!updateRibbonText) {
                         if (mi.StartsWith(barEditItemLineColor)) {
                             // For these items the tag holds the value itself (a Color, a list
@@ -214,11 +217,13 @@ namespace FluidTools {
                             barEditItemTriCons();
                         }
                     }
+#endif
 
                     if (e.Tag != null && e.Tag is LayerItem) {
                         LayerItem lt = (LayerItem)e.Tag;
                         SelectLayer(lt.layer);
                     }
+#if OTHER_VERSION // left out: another version's file links and project templates (FileLinkItem/OpenFileLink, ProjectTemplates.Path, CreateNewProject/LoadProject/GetCircuitFiles: no twin)
                     if (e.Tag != null && e.Tag is FileLinkItem) {
                         FileLinkItem lt = (FileLinkItem)e.Tag;
                         OpenFileLink(lt.owner, lt.file_name, lt.tag);
@@ -240,6 +245,7 @@ namespace FluidTools {
                             return;
                         }
                     }
+#endif
 
                     // This compares against the zoom bar name exactly, not by prefix, unlike most
                     // checks above.
@@ -285,9 +291,11 @@ namespace FluidTools {
                         if (mi == ribbonButtonFileNewProject) {
                             MenuItemProjectNew_Click(MenuItemProjectNew, new EventArgs());
                         }
+#if OTHER_VERSION // left out: another ribbon's licence info command (MenuItemLicenseInfo_Click: no twin; the menu item has no handler in this version)
                         if (mi == barButtonItemLicenseInfo) {
                             MenuItemLicenseInfo_Click(MenuItemLicenseInfo, new EventArgs());
                         }
+#endif
                         if (mi == recentButtonItemOpenBrowse) {
                             MenuItemOpenProject_Click(MenuItemOpenProject, new EventArgs());
                         }
@@ -306,6 +314,7 @@ namespace FluidTools {
                         if (mi == barButtonItemZoomShowAll) {
                             MenuItemViewZoomAll_Click(MenuItemViewZoomAll, new EventArgs());
                         }
+#if OTHER_VERSION // left out: another ribbon's commands (previous view, insert from cart/file, documentation lists: popupbarButtonItem* handlers, no twin)
                         if (mi == barButtonItemZoomLastView) {
                             MenuItemViewPreviousView_Click(MenuItemViewPreviousView, new EventArgs());
                         }
@@ -333,15 +342,18 @@ namespace FluidTools {
                         if (mi == barButtonItemInsertTubeList) {
                             popupbarButtonItemsDocumentation_Click("~MenuItemDrawPneumaticTubeList", new EventArgs());
                         }
+#endif
                         if (mi == barButtonItemSave) {
                             MenuItemSaveFile_Click(MenuItemSaveFile, new EventArgs());
                         }
                         if (mi == recentButtonItemSave) {
                             MenuItemSaveFile_Click(MenuItemSaveFile, new EventArgs());
                         }
+#if OTHER_VERSION // left out: another ribbon's cable command (popupbarButtonItemEdit_cables_Click, ButtonEditCables: no twin)
                         if (mi == barButtonItemPageManageCabel) {
                             popupbarButtonItemEdit_cables_Click(ButtonEditCables, new EventArgs());
                         }
+#endif
                         if (mi == barButtonItemPageProperties) {
                             MenuItemCircuitProps_Click(MenuItemCircuitProps, new EventArgs());
                         }
@@ -352,12 +364,14 @@ namespace FluidTools {
                     // This is checked outside the mapping branch, so customizing runs even if the
                     // name is also mapped. The layout is saved and the ribbon rebuilt only when
                     // the dialog reports a change.
+#if OTHER_VERSION // left out: the ribbon customizing of another version (ShowCustomizeForm/StoreRibbonLayout/RefreshRibbon: no twin)
                     if (mi == barButtonItemCustomizeRibbon) {
                         if (ShowCustomizeForm(this, true)) {
                             StoreRibbonLayout();
                             RefreshRibbon();
                         }
                     }
+#endif
                 }
             } catch {
             }
@@ -415,12 +429,14 @@ namespace FluidTools {
 
         public static Dictionary<string, object> ReadDBLock = new Dictionary<string, object>();
         private static BackgroundWorker loadWorker = new BackgroundWorker();
+#if OTHER_VERSION // left out: a progress step of another model (ProgressContext: no twin); nothing calls it
         /// <summary>
         /// Progress is capped at 100. Values below 0 are passed on unchanged.
         /// </summary>
         private static void SetProgress(int percent, ref ProgressContext state) {
             state.dlg.progress = System.Math.Min(100, percent);
         }
+#endif
 
         /// <summary>
         /// True if any connected neighbour has the group as its direct parent or as its group root.
@@ -430,7 +446,7 @@ namespace FluidTools {
             try {
                 foreach (FTConnector connector in comp.GetAllConnectors()) {
                     if (connector.connection != null) {
-                        if (object.ReferenceEquals(connector.connection.component.GroupParent, group) || object.ReferenceEquals(connector.connection.component.GetGroupRoot(), group)) {
+                        if (object.ReferenceEquals(connector.connection.component.GroupParent, group) || object.ReferenceEquals(connector.connection.component.GetTopParent(), group)) {
                             return true;
                         }
                     }
@@ -440,6 +456,7 @@ namespace FluidTools {
             return false;
         }
 
+#if OTHER_VERSION // left out: copying table rows of another model (ComponentGraphics.Table: no twin); nothing calls it
         /// <summary>
         /// Table entries are copied from the component in the original circuit with the same
         /// designation, row by row in the same order. The entry lists are shared, not duplicated.
@@ -463,6 +480,7 @@ namespace FluidTools {
             } catch {
             }
         }
+#endif
 
         /// <summary>
         /// This is the fourth root of 1.25, about 1.0574, so four zoom steps multiply the zoom by
@@ -486,7 +504,7 @@ namespace FluidTools {
         private static bool staticFlag2 = false;
         public static bool globalFlag = false;
         private static long lastTicks = 0L;
-        private static System.Random random = new System.Random(SharedResources.RandomSeed);
+        private static System.Random random = new System.Random();
 
         private static Handle3DEvent_delegate Handle3DEvent = new Handle3DEvent_delegate(Handle3DEvent_32);
 
@@ -555,15 +573,15 @@ namespace FluidTools {
                 // Tabs are numbered from 0 and read until the first missing index, with at most
                 // 100. A gap in the numbering drops every tab after it.
                 for (int i = 0; i < 100; i++) {
-                    // Tabs are read through UserRegistry, while the top-level values above come
-                    // from Registry.CurrentUser.
-                    RegistryKey registryKey2 = GalriVia.UserRegistry.OpenSubKey(reg_path + System.IO.Path.DirectorySeparatorChar + SubKeyTab + i);
+                    // Tabs are read through RegistryAccess (the current user's keys), like the top-level values above
+                    // (read from Registry.CurrentUser).
+                    RegistryKey registryKey2 = GalriVia.RegistryAccess.OpenSubKey(reg_path + System.IO.Path.DirectorySeparatorChar + SubKeyTab + i);
                     if (registryKey2 == null) {
                         break;
                     }
                     TabFolderSettings tf = new TabFolderSettings();
                     try {
-                        tf.file_name = (string)registryKey2.GetValue(RegStringPath, null);
+                        tf.file_name = (string)registryKey2.GetValue(RegStringFile, null);
                         if (i == selectedtab) {
                             selectedFile = tf.file_name;
                         }
@@ -582,7 +600,7 @@ namespace FluidTools {
 
             private void ReadFolders(string reg_path, string subkey, TabFolderSettings settings, bool get_expanded) {
                 try {
-                    RegistryKey registryKey3 = GalriVia.UserRegistry.OpenSubKey(reg_path + System.IO.Path.DirectorySeparatorChar + SubKeyTab + subkey);
+                    RegistryKey registryKey3 = GalriVia.RegistryAccess.OpenSubKey(reg_path + System.IO.Path.DirectorySeparatorChar + SubKeyTab + subkey);
                     if (registryKey3 != null) {
                         try {
                             // Folder values are numbered from 1 and read until the first missing
@@ -632,7 +650,7 @@ namespace FluidTools {
                             }
                             RegistryKey registryKey = Registry.CurrentUser.CreateSubKey(reg_path + System.IO.Path.DirectorySeparatorChar + SubKeyTab + num);
                             if (registryKey != null) {
-                                registryKey.SetValue(RegStringPath, lf.file_name);
+                                registryKey.SetValue(RegStringFile, lf.file_name);
                                 registryKey.Close();
                             }
                         }
@@ -685,7 +703,7 @@ namespace FluidTools {
             public List<string> projects = new System.Collections.Generic.List<string>();
             /// <summary>The start's names for the projects and the drawing windows of the saved layout.</summary>
             public List<string> _f1ab4_ { get { return projects; } }
-            public List<GalriVia.XMLInOut._se_> _f22a0_ { get { return windows; } }
+            public List<GalriVia.XMLInOut._se_> _f22a0_ { get { return windows; } set { windows = value; } }
 
             /// <summary>
             /// The registry path is not used; the layout comes from the window layout file.
@@ -747,6 +765,7 @@ namespace FluidTools {
             }
         }
 
+#if OTHER_VERSION // left out: a load job of another model (LoadDialog, FTCircuit.CircuitInfo/CircuitState/Layer: no twin); nothing creates it
         public class LoadJob {
 
             public ulong id;
@@ -850,5 +869,6 @@ namespace FluidTools {
                 ids = null;
             }
         }
+#endif
     }
 }

@@ -533,7 +533,7 @@ namespace FluidTools {
       /// <summary>
       /// Optionen für das Wiederherstellen von Symbolgrößen
       /// </summary>
-      public FTCircuit._f2dc9_ _f2309_ = FTCircuit._f2dc9_.Default;
+      public FTCircuit._f2dc9_ _f2309_ = FTCircuit._f2dc9_.None;
 
       public string _f2594_ = A._f3fc1_;
 

@@ -33,11 +33,9 @@ namespace FluidTools
                     GlobalOptionsHandling.LoadProductInformation();
                 }
 
-                // Value and DefaultValue are both set from LoadAutoAttribDisplay, so resetting
-                // this option to its default gives back the stored display rather than a built-in
-                // constant.
-                GalriVia.Options.GlobalOptions.AutoAttribDisplay.Value = GalriVia.FTCircuit.AttribDisplayStore.LoadAutoAttribDisplay();
-                GalriVia.Options.GlobalOptions.AutoAttribDisplay.DefaultValue = GalriVia.FTCircuit.AttribDisplayStore.LoadAutoAttribDisplay();
+                // Value and DefaultValue are both set from the default display list (_f2dd5_).
+                GalriVia.Options.GlobalOptions.AutoAttribDisplay.Value = GalriVia.FTCircuit._c164_._f2dd5_().ToArray();
+                GalriVia.Options.GlobalOptions.AutoAttribDisplay.DefaultValue = GalriVia.FTCircuit._c164_._f2dd5_().ToArray();
 
 
                 // Every later GlobalOptions read in this constructor depends on this load having
@@ -417,7 +415,7 @@ namespace FluidTools
                         // then picks metric or imperial from the region of the current thread
                         // culture, a different setting from the UI culture used for the language
                         // above. Any failure leaves the unit system as it is.
-                        if (GalriVia.Options.GlobalOptions.UnitSystem.Value == GalriVia.UnitSystemNames.UnitSystemUserDefined)
+                        if (GalriVia.Options.GlobalOptions.UnitSystem.Value == GalriVia.UnitSystem.UnitSystemUserDefined)
                         {
                             System.Globalization.CultureInfo currentCulture = System.Threading.Thread.CurrentThread.CurrentCulture;
                             System.Globalization.RegionInfo regionInfo = null;
@@ -446,7 +444,7 @@ namespace FluidTools
                             {
                                 if (regionInfo.IsMetric)
                                 {
-                                    GalriVia.Options.GlobalOptions.UnitSystem.Value = GalriVia.UnitSystemNames.UnitSystemMetricMPa;
+                                    GalriVia.Options.GlobalOptions.UnitSystem.Value = GalriVia.UnitSystem.UnitSystemMetricMPa;
                                     GalriVia.SharedResources.ImperialUnits = false;
                                     // RegionAndUnits is set to 0 for metric and to 1 for imperial,
                                     // alongside the ImperialUnits flag.
@@ -458,9 +456,9 @@ namespace FluidTools
                                     // others get US imperial. This compare is case-sensitive,
                                     // unlike the upper-cased language check above.
                                     if (currentCulture.Name == "en-GB")
-                                        GalriVia.Options.GlobalOptions.UnitSystem.Value = GalriVia.UnitSystemNames.UnitSystemImperialUK;
+                                        GalriVia.Options.GlobalOptions.UnitSystem.Value = GalriVia.UnitSystem.UnitSystemImperialUK;
                                     else
-                                        GalriVia.Options.GlobalOptions.UnitSystem.Value = GalriVia.UnitSystemNames.UnitSystemImperialUS;
+                                        GalriVia.Options.GlobalOptions.UnitSystem.Value = GalriVia.UnitSystem.UnitSystemImperialUS;
                                     GalriVia.SharedResources.ImperialUnits = true;
                                     GalriVia.Options.GlobalOptions.RegionAndUnits.Value = 1;
                                 }

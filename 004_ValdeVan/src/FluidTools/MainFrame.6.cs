@@ -274,7 +274,7 @@ namespace FluidTools
                             return _c273_._f45f9_.None;
                         }
 
-                        int[] ret = _f1d5f_(_c273_._f45f8_._f3d04_, lic, worker);
+                        int[] ret = _f1d5f_(_c273_._f45f8_.LIC_OA_FLUIDDRAW_P5, lic, worker);
                         total_licenses = ret[1];
                         used_licenses = ret[2];
 

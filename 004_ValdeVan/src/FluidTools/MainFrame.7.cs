@@ -55,7 +55,7 @@ namespace FluidTools
             }
             try
             {
-                PreviewFileDialog save = new PreviewFileDialog(new XMLInOut.GetBitmapFromFileDelegate(new XMLInOut(_f132f_).GetBitmapFromFile), true, SharedResources.TransProg("~TitleNewLibrary"))
+                PreviewFileDialog save = new PreviewFileDialog(new XMLInOut.GetBitmapFromFileDelegate(new XMLInOut(_f132f_)._f3c82_), true, SharedResources.TransProg("~TitleNewLibrary"))
                 {
                     PreviewControl = GalriVia.Controls._f41e8_.Bottom,
                     SaveFile =
@@ -126,7 +126,7 @@ namespace FluidTools
             {
                 height = _f1aa9_.RegMainFrameSize.Height;
             }
-            Location = ScreenHelper.EnsureOnScreen(new Point(left, top));
+            Location = GalriVia._c23c_._f4191_(new Point(left, top));
             Size = new Size(width, height);
             if (maximize)
             {

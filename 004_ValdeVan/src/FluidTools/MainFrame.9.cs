@@ -453,7 +453,7 @@ namespace FluidTools
                             // When a view was given but is no longer open, nothing is applied.
                             if (aview == null || _f1a42_.Contains(aview))
                             {
-                                if (ref_circ._f2dcc_ == FTObject._c2f4_.NA) //NA
+                                if (ref_circ._f2dcc_ == FTCircuit._f2dcb_.Off) //NA
                                 {
                                     try
                                     {

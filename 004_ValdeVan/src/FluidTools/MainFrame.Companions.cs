@@ -102,7 +102,7 @@ namespace FluidTools
 		/// three flagged kinds open a _cdc_ dialog, all others a _cdb_ dialog. An existing dialog
 		/// for the same line ID is activated instead of opening a second one.
 		/// </summary>
-		public void _f10ef_(FTCircuit circ, FTLine l, _cdb_._f14ff_ tab)
+		public void _f10ef_(FTCircuit circ, FTLine l, _cdb_._f14ff_ tab = _cdb_._f14ff_._e5b_)
 		{
 			try
 			{
@@ -433,7 +433,7 @@ namespace FluidTools
                 }
                 var dlg_ctrl = new PartsListCtrl._c2b7_(new PartsListCtrl.GotoCrossReferenceCompDelegate(_f2dc_), new PartsListCtrl.UpdateMenuCallBackDelegate(_f1aeb_), new PartsListCtrl.RefreshCallBackDelegate(InvalidateAllViews),
 					new PartsListCtrl.PartsListPropsCallBackDelegate(this._c10c_), new PartsListCtrl.PartsListExportCallBackDelegate(this._c10b_), new PartsListCtrl.SetCircuitViewCallBackDelegate(_f24b_),
-                    new PartsListCtrl.ResetAllPartsListsDelegate(_fe71_), new PartsListCtrl.AddRequiredShoppingBasketAttribsCallBackDelegate(_f1de5_), new PartsListCtrl.SetChangedFlagCallBackDelegate(SetChangedFlag), AppName, c.ID, _f401_, edbform);
+                    new PartsListCtrl.ResetAllPartsListsDelegate((c, f) => _fe71_(c, f)), new PartsListCtrl.AddRequiredShoppingBasketAttribsCallBackDelegate(_f1de5_), new PartsListCtrl.SetChangedFlagCallBackDelegate(SetChangedFlag), AppName, c.ID, _f401_, edbform);
 
 				var dlg = new _c10a_(this, circ, c.ID, dlg_ctrl);
 				List<XMLInOut.DkiDbStruct> dli_list = null;

@@ -968,6 +968,7 @@ namespace FluidTools
 			// 
 			this.MenuItemCloseProject.Name = "MenuItemCloseProject";
 			this.MenuItemCloseProject.Text = "~MenuItemCloseProject";
+			this.MenuItemCloseProject.Click += new System.EventHandler(this.MenuItemCloseProject_Click);
 			// 
 			// toolStripSeparatorFile
 			// 
@@ -1097,6 +1098,7 @@ namespace FluidTools
 			// 
 			this.MenuItemOpenProject.Name = "MenuItemOpenProject";
 			this.MenuItemOpenProject.Text = "~MenuItemOpenProject";
+			this.MenuItemOpenProject.Click += new System.EventHandler(this.MenuItemOpenProject_Click);
 			// 
 			// MenuItemOpenRecent
 			// 
@@ -1385,16 +1387,19 @@ namespace FluidTools
 			// 
 			this.MenuItemViewNoZoom.Name = "MenuItemViewNoZoom";
 			this.MenuItemViewNoZoom.Text = "~MenuItemViewNoZoom";
+			this.MenuItemViewNoZoom.Click += new System.EventHandler(this.MenuItemViewNoZoom_Click);
 			// 
 			// MenuItemViewZoomIn
 			// 
 			this.MenuItemViewZoomIn.Name = "MenuItemViewZoomIn";
 			this.MenuItemViewZoomIn.Text = "~MenuItemViewZoomIn";
+			this.MenuItemViewZoomIn.Click += new System.EventHandler(this.MenuItemViewZoomIn_Click);
 			// 
 			// MenuItemViewZoomOut
 			// 
 			this.MenuItemViewZoomOut.Name = "MenuItemViewZoomOut";
 			this.MenuItemViewZoomOut.Text = "~MenuItemViewZoomOut";
+			this.MenuItemViewZoomOut.Click += new System.EventHandler(this.MenuItemViewZoomOut_Click);
 			// 
 			// MenuItemViewZoomRect
 			// 
@@ -1405,6 +1410,7 @@ namespace FluidTools
 			// 
 			this.MenuItemViewFitToWindow.Name = "MenuItemViewFitToWindow";
 			this.MenuItemViewFitToWindow.Text = "~MenuItemViewFitToWindow";
+			this.MenuItemViewFitToWindow.Click += new System.EventHandler(this.MenuItemViewZoomAll_Click);
 			// 
 			// MenuItemViewPreviousView
 			// 

@@ -139,8 +139,6 @@ namespace FluidTools
 		public void _f1a63_(_c95_ wnd) { SetActiveProjectWindow(wnd); }
 		public bool _fe71_(GalriVia.FTCircuit circ, bool force_refresh = false) { return UpdatePartsLists(circ, force_refresh); }
 
-		public GalriVia.FTCircuit _f20cf_(GalriVia.FTCircuit circ, GalriVia.FTProject src_prj, GalriVia.FTProject dest_prj, bool flag) { return DuplicateCircuit(circ, src_prj, dest_prj, flag); }
-		public GalriVia.FTCircuit _f20cf_(GalriVia.FTCircuit circ, GalriVia.FTProject src_prj, GalriVia.FTProject dest_prj, bool flag, System.Collections.Generic.Dictionary<string, long> global_refs, System.Collections.Generic.Dictionary<long, long> ids, System.Collections.Generic.HashSet<GalriVia.FTComponent> comps, System.Collections.Generic.Dictionary<string, string> guids) { return DuplicateCircuit(circ, src_prj, dest_prj, flag, global_refs, ids, comps, guids); }
 		private double _f1f52_(ref double x, ref double y, GalriVia.FTCircuit._c162_<GalriVia.FTComponent> texts, GalriVia.FTComponent comp, int layer, string format, string lang, System.Collections.Generic.List<GalriVia.FTCircuit._c164_> display) { return InsertAllAutoAttributes(ref x, ref y, texts, comp, layer, format, lang, display); }
 
 		public GalriVia.FTProject _f1456_(GalriVia.FTCircuit circ) { return FindProject(circ); }
@@ -194,3 +192,9 @@ namespace FluidTools
 		public static bool _f1cb4_, _f1cb5_;
 }
 }
+// Namespaces that MainFrame's and the drawing window's files import and from which they use no type (declared so that the
+// imports resolve; 001's empty TBN48/FTGraphics2D declarations do not reach this assembly).
+namespace TBN48 { }
+namespace SVGControls { }
+namespace DevIncomingData { }
+namespace GalriVia.FTGraphics2D { }

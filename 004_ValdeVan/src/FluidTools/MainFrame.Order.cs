@@ -286,7 +286,7 @@ namespace FluidTools
 		private string _f1d8e_(bool ask_for_file_name) { return GetNewProjectFileName(ask_for_file_name); }
 		private void _f1d91_(FTProject prj) { SetProjectFileNameFromTitle(prj); }
 		public FTTreeNode _f1dd0_(FTProject Project, FTTreeNode node, string folderName) { return CreateFolder(Project, node, folderName); }
-		private void _f1cea_() { ClearGlobalReferenceCache(); }
+		public void _f1cea_() { ClearGlobalReferenceCache(); }
 		private void _f1ce4_(FTProject prj, bool delete_all, bool update_lib_wnd) { RemoveExportedDeletedCircuits(prj, delete_all, update_lib_wnd); }
 		public void _f1f70_(Form form) { DockToolForm(form); }
 		public void _f1848_(bool auto_download) { StartSymbolDownloader(auto_download); }

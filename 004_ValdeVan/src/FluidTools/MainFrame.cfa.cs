@@ -366,11 +366,11 @@ public partial class MainFrame : Form
 		/// is defined, so an out-of-range number yields an undefined eLineType rather than
 		/// default_value.
 		/// </summary>
-		private FTCircuit.eLineType GetRegValue(RegistryKey reg_key, string RegString, FTCircuit.eLineType default_value)
+		private FTObject._c2f4_ GetRegValue(RegistryKey reg_key, string RegString, FTObject._c2f4_ default_value)
 		{
 			try
 			{
-				return (FTCircuit.eLineType)GetRegValue(reg_key, RegString, (int)default_value);
+				return (FTObject._c2f4_)GetRegValue(reg_key, RegString, (int)default_value);
 			}
 			catch
 			{

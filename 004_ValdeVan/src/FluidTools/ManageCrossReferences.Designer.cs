@@ -565,7 +565,7 @@ namespace FluidTools
 
 		private void InitializeComponent()
 		{
-			ComponentResourceManager componentResourceManager = new ComponentResourceManager(typeof(ManageCrossReferences));
+			ComponentResourceManager componentResourceManager = new ValdeVan.Common.Controls.BlankImageComponentResourceManager(typeof(ManageCrossReferences));
 			ButtonApply = new Button();
 			this._f5c_ = new Button();
 			ButtonCancel = new Button();

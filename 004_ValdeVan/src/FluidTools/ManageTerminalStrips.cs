@@ -961,7 +961,7 @@ namespace FluidTools
 
         private void InitializeComponent()
         {
-            ComponentResourceManager resources = new ComponentResourceManager(typeof(ManageTerminalStrips));
+            ComponentResourceManager resources = new ValdeVan.Common.Controls.BlankImageComponentResourceManager(typeof(ManageTerminalStrips));
             this._f16b4_ = new DataGridView();
             this.ColumnObjectID = new DataGridViewTextBoxColumn();
             this.ColumnDescription = new DataGridViewTextBoxColumn();

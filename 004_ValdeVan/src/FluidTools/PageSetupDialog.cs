@@ -1421,7 +1421,7 @@ namespace FluidTools
 
 		private void InitializeComponent()
 		{
-			ComponentResourceManager resources = new ComponentResourceManager(typeof(PageSetupDialog));
+			ComponentResourceManager resources = new ValdeVan.Common.Controls.BlankImageComponentResourceManager(typeof(PageSetupDialog));
 			this.ButtonCancel = new Button();
 			this.ButtonOK = new Button();
 			this.groupBox_prjfiles = new GroupBox();

@@ -20,7 +20,7 @@ namespace FluidTools
     /// the Tag of the tree's first root node is the FTProject. CurrentProject, GetTabPage and the
     /// menu handlers all rely on this layout.
     /// </summary>
-    public class ProjectForm : Form
+    public partial class ProjectForm : Form
 	{
 		// DATA MEMBERS
 
@@ -110,7 +110,7 @@ namespace FluidTools
             {
                 if (this.tabControlProjects.ItemSize.Height < GalriVia.SharedResources.dpi_scale * 22)
                 {
-                    tabControlProjects.ItemSize = new GalriVia.FTPointF(tabControlProjects.ItemSize.Width, tabControlProjects.ItemSize.Height * GalriVia.SharedResources.dpi_scale).GetFTPointF();
+                    tabControlProjects.ItemSize = new _s22_(tabControlProjects.ItemSize.Width, tabControlProjects.ItemSize.Height * GalriVia.SharedResources.dpi_scale)._f3327_();
                 }
             }
 
@@ -132,7 +132,7 @@ namespace FluidTools
 
             if (SharedResources.HasOption(SharedResources.OptionFeatures.FluidDrawV7))
             {
-                this.toolStripMenuItemNewFolder.Image = GalriVia.FTSymbols.MonochromeImage(this.toolStripMenuItemNewFolder.Image as Bitmap);
+                this.toolStripMenuItemNewFolder.Image = GalriVia._c1e7_.MakeGrayscale(this.toolStripMenuItemNewFolder.Image as Bitmap);
             }
 		}
 
@@ -381,8 +381,8 @@ namespace FluidTools
                     // state falls back to default drawing.
                     if (e.State == TreeNodeStates.Selected)
                     {
-                        e.Graphics.FillRectangle(SharedResources.SolidHighlightBrush, e.Bounds);
-                        e.Graphics.DrawRectangle(SharedResources.SelectedNodeBoderPen, new Rectangle(e.Bounds.Location, new Size(e.Bounds.Width, e.Bounds.Height - 1)));
+                        e.Graphics.FillRectangle(solidHighlightColorBrush, e.Bounds);
+                        e.Graphics.DrawRectangle(SystemPens.Highlight, new Rectangle(e.Bounds.Location, new Size(e.Bounds.Width, e.Bounds.Height - 1)));
                         TextRenderer.DrawText(e.Graphics, e.Node.Text, tv.Font, e.Bounds.Location, Color.Black);
                         return;
                     }
@@ -507,7 +507,7 @@ namespace FluidTools
         public void AddProject(FTProject project)
         {
             UpdateProject(project, true);
-            mainFrame.ActiveProject = CurrentProject;
+            mainFrame._f1a5f_ = CurrentProject;
         }
 
         public void UpdateProject(FTProject project)
@@ -567,7 +567,7 @@ namespace FluidTools
 						this.imageList1 = new ImageList();
 						foreach (Bitmap bmp in backupImageList.Images)
 						{
-							Bitmap monochrome = FTSymbols.MonochromeImage(bmp);
+							Bitmap monochrome = GalriVia._c1e7_.MakeGrayscale(bmp);
                             imageList1.Images.Add(monochrome);
                         }
                     }
@@ -602,27 +602,27 @@ namespace FluidTools
                 {
                     if (treeView.Nodes != null && treeView.Nodes.Count > 0)
                     {
-                        tabControlProjects.SetTabText(page, treeView.Nodes[0].Text, true);
+                        tabControlProjects._f29b5_(page, treeView.Nodes[0].Text, true);
                         page.ToolTipText = project.FullPath;
                     }
 
-                    if (mainFrame.Settings.ProjectWindowDockedLeft)
+                    if (mainFrame._f1aa9_._f2341_)
                     {
-                        if (!mainFrame.LeftDockHost.Visible)
-                            mainFrame.DockForm(this, mainFrame.LeftDockPanel);
+                        if (this.Parent != mainFrame._f3cd_)
+                            mainFrame._f1c98_(this, mainFrame._f3cd_);
                     }
-                    else if (mainFrame.Settings.ProjectWindowDockedRight)
+                    else if (mainFrame._f1aa9_._f2342_)
                     {
-                        if (!mainFrame.RightDockHost.Visible)
-                            mainFrame.DockForm(this, mainFrame.RightDockPanel);
+                        if (this.Parent != mainFrame._fd08_)
+                            mainFrame._f1c98_(this, mainFrame._fd08_);
                     }
-                    else if(!TopMost || !Location.Equals(mainFrame.Settings.ProjectWindowLocation) || !Size.Equals(mainFrame.Settings.ProjectWindowSize))
+                    else if(!TopMost || !Location.Equals(mainFrame._f1aa9_._f2343_) || !Size.Equals(mainFrame._f1aa9_._f2344_))
                     {
                         FormBorderStyle = FormBorderStyle.SizableToolWindow;
-                        MainFrame.PrepareFloatingForm(this);
+                        MainFrame._f1c99_(this);
                         Show();
-                        Location = GalriVia.FTGeometry.GetPoint(mainFrame.Settings.ProjectWindowLocation);
-                        Size = mainFrame.Settings.ProjectWindowSize;
+                        Location = GalriVia._c23c_._f4191_(mainFrame._f1aa9_._f2343_);
+                        Size = mainFrame._f1aa9_._f2344_;
                     }
                 }
                 else if (this.Parent is Panel)
@@ -630,15 +630,15 @@ namespace FluidTools
                     // The panel is captured before UndockForm so the dock side can still be
                     // recorded after it has run.
                     Panel panel1 = (Panel)this.Parent;
-                    mainFrame.UndockForm(this, (Panel)this.Parent);
-                    mainFrame.HideProjectWindow();
-                    if (panel1 == mainFrame.LeftDockPanel)
+                    mainFrame._f1c9a_(this, (Panel)this.Parent);
+                    mainFrame.ToggleProjectView();
+                    if (panel1 == mainFrame._f3cd_)
                     {
-                        mainFrame.Settings.ProjectWindowDockedLeft = true;
+                        mainFrame._f1aa9_._f2341_ = true;
                     }
-                    if (panel1 == mainFrame.RightDockPanel)
+                    if (panel1 == mainFrame._fd08_)
                     {
-                        mainFrame.Settings.ProjectWindowDockedRight = true;
+                        mainFrame._f1aa9_._f2342_ = true;
                     }
                 }
                 else
@@ -675,7 +675,7 @@ namespace FluidTools
 			try {
 				// Captured before OpenSelectedItem so it refers to the window that was active
 				// before the new page opened.
-				CircuitForm circuitForm = this.mainFrame.ActiveCircuitForm;
+				_c95_ circuitForm = this.mainFrame._f1aca_;
                 OpenSelectedItem();
                 // Shift + double-click replaces that window. It is closed only when it shows
                 // another circuit of this same project.
@@ -696,14 +696,14 @@ namespace FluidTools
 			try	{
 				FTCircuit cirbuff = this.CurrentCircuit;
 				if (cirbuff != null) {
-					this.mainFrame.OpenCircuit(cirbuff, this.CurrentBoxId, true);
+					this.mainFrame._f1d58_(cirbuff, this.CurrentBoxId, true);
 				}
 				else {
 					FTTreeNode node = this.CurrentFolder;
 					// The objects-to-be-placed folder opens in the symbol library, and only when
 					// no window for it exists yet.
-					if (node != null && node.text == FTConst._ObjectsToBePlaced && mainFrame.SymbolLibrary.FindFolderWindow(node) == null) {
-						this.mainFrame.SymbolLibrary.OpenFolder(node, ((FTProject)((TreeViewEx2)this.tabControlProjects.SelectedTab.Tag).Nodes[0].Tag).file_name, true, true);
+					if (node != null && node.text == FTConst._ObjectsToBePlaced && mainFrame._f14db_._f1362_(node) == null) {
+						this.mainFrame._f14db_._f1352_(node, ((FTProject)((TreeViewEx2)this.tabControlProjects.SelectedTab.Tag).Nodes[0].Tag).file_name, true, true);
 					}
 				}
 			}
@@ -717,7 +717,7 @@ namespace FluidTools
 			// next show.
 			if (e.CloseReason == CloseReason.UserClosing) {
                 e.Cancel = true;
-                this.mainFrame.HideProjectWindow();
+                this.mainFrame.ToggleProjectView();
                 return;
             }
 
@@ -785,12 +785,12 @@ namespace FluidTools
 								}
 								this.CurrentProject.Modified = true;
                                 UpdateProject(this.CurrentProject);
-								this.mainFrame.UpdateProjectViews();
+								this.mainFrame.UpdateProjectView(this.CurrentProject);
 							}
 						}
 					}
 					if ((e.KeyCode == Keys.Return)) {
-						CircuitForm circuitForm = this.mainFrame.ActiveCircuitForm;
+						_c95_ circuitForm = this.mainFrame._f1aca_;
                         this.OpenSelectedItem();
                         if ((Control.ModifierKeys & Keys.Shift) == Keys.Shift && circuitForm != null && CurrentTreeView.SelectedCircuit != null && CurrentTreeView.SelectedCircuit != circuitForm.Circuit)
                         {
@@ -829,7 +829,7 @@ namespace FluidTools
 				// closes the previous window from this project.
 				if (this.CurrentProject != null && (Control.ModifierKeys & Keys.Shift) == Keys.Shift) {
 					if (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down ||  e.KeyCode == Keys.Right) {
-						CircuitForm circuitForm = this.mainFrame.ActiveCircuitForm;
+						_c95_ circuitForm = this.mainFrame._f1aca_;
                         if(CurrentTreeView.SelectedCircuit == null) {
                             System.Windows.Forms.TreeNode child = e.KeyCode == Keys.Down ? GetNextCircuitNode(this.CurrentTreeView.SelectedNode) : GetPreviousCircuitNode(this.CurrentTreeView.SelectedNode);
                             if (child != null) {
@@ -934,7 +934,7 @@ namespace FluidTools
 			try {
                 FTCircuit cirbuff = this.CurrentCircuit;
                 if (cirbuff != null) {
-					this.mainFrame.OpenCircuit(cirbuff, this.CurrentBoxId, true);
+					this.mainFrame._f1d58_(cirbuff, this.CurrentBoxId, true);
 				}
 			}
 			catch  {
@@ -946,7 +946,7 @@ namespace FluidTools
 			try {
 				FTCircuit cirbuff = this.CurrentCircuit;
 				if (cirbuff != null) {
-					this.mainFrame.CloseCircuitWindows(cirbuff);
+					this.mainFrame._f1d56_(cirbuff);
 				}
 			}
 			catch  {
@@ -959,7 +959,7 @@ namespace FluidTools
 			try {
 				FTTreeNode node = this.CurrentTreeView.SelectedFolder;
 				if (node != null) {
-					this.mainFrame.AddExistingFiles(this.CurrentProject, node);
+					this.mainFrame._f1d79_(this.CurrentProject, node);
 				}
 			}
 			catch  {
@@ -987,7 +987,7 @@ namespace FluidTools
 				if (node != null) {
 					TreeViewEx2 treeView = this.CurrentTreeView;
 					if (treeView != null && treeView.Nodes != null && treeView.Nodes.Count > 0 && treeView.Nodes[0].Tag is FTProject) {
-						this.mainFrame.DeleteFolder((FTProject)treeView.Nodes[0].Tag, node);
+						this.mainFrame.RemoveTreeNode((FTProject)treeView.Nodes[0].Tag, node);
 					}
 				}
 			}
@@ -1052,17 +1052,17 @@ namespace FluidTools
                 // Add and remove of the active page need an open circuit window and a tree with a
                 // single root. Exactly one of them is enabled, depending on whether the project
                 // already contains that circuit.
-                if (this.mainFrame.ActiveCircuitForm != null && this.mainFrame.ActiveCircuitForm.Circuit != null && CurrentTreeView.Nodes != null && CurrentTreeView.Nodes.Count == 1)
+                if (this.mainFrame._f1aca_ != null && this.mainFrame._f1aca_.Circuit != null && CurrentTreeView.Nodes != null && CurrentTreeView.Nodes.Count == 1)
                 {
                     TreeNode root_node = CurrentTreeView.Nodes[0];
                     if (root_node != null && root_node.Tag != null && root_node.Tag is FTProject)
                     {
                         FTProject prj = (FTProject)root_node.Tag;
-                        if (prj.ManagesFiles)
+                        if (prj._f1e63_)
                             toolStripMenuItem1.Text = SharedResources.TransProg("~MenuItemImportExistingFiles");
                         else
                             toolStripMenuItem1.Text = SharedResources.TransProg("~MenuItemExistingProjectFiles");
-                        bool in_proj = prj.Contains(this.mainFrame.ActiveCircuitForm.Circuit);
+                        bool in_proj = prj.Contains(this.mainFrame._f1aca_.Circuit);
                         this.menuItemAddActivePage.Enabled = !in_proj;
                         this.menuItemRemoveActivePage.Enabled = in_proj;
                     }
@@ -1144,26 +1144,26 @@ namespace FluidTools
 				if (parent_node == null) parent_node = this.GetPreviousCircuitNode(this.CurrentTreeView.SelectedNode);
 				FTCircuit cirbuff = this.CurrentCircuit;
 				if (cirbuff != null) {
-					if (!this.mainFrame.CheckProjectWriteAccess(cirbuff)) return;
-					if (this.CurrentProject.ManagesFiles) {
+					if (!this.mainFrame._f1d6f_(cirbuff)) return;
+					if (this.CurrentProject._f1e63_) {
 						// Only a non-empty page asks for confirmation, and No is the default
 						// button.
 						if (!cirbuff.IsEmpty && MessageBox.Show(SharedResources.TransProg("~QuestionDeletePage"), "FluidDraw Professional", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button2) != DialogResult.Yes)
 							return;
-						this.mainFrame.CloseCircuitWindows(cirbuff.file_name);
+						this.mainFrame._f1d56_(cirbuff.file_name);
                         this.CurrentProject.RemoveCircuit(cirbuff);
 						this.CurrentProject.Modified = true;
 						if (parent_node != null) {
 							CurrentTreeView.SelectedNode = parent_node;
 						}
 						this.UpdateProject(CurrentProject);
-						this.mainFrame.UpdateProjectViews();
+						this.mainFrame.UpdateProjectView(this.CurrentProject);
 					}
 					else {
 						// A page without a file name is removed under "noname.circ".
 						if (String.IsNullOrEmpty(cirbuff.file_name))
 							cirbuff.file_name = "noname.circ";
-						this.mainFrame.RemoveFileFromProject(this.CurrentProject, cirbuff.file_name);
+						this.mainFrame.RemoveCircuitFromProject(this.CurrentProject, cirbuff.file_name);
 					}
 				}
 			}
@@ -1173,13 +1173,13 @@ namespace FluidTools
 
         private void menuItemNewCircuitFile_Click(Object sender, EventArgs e)
         {
-            mainFrame.NewProjectCircuitFile_Click(sender, e);
+            NewProjectCircuitFile(false);
         }
 
 
         private void toolStripMenuItem2_Click(Object sender, EventArgs e)
         {
-            mainFrame.NewProjectPartsListFile_Click(sender, e);
+            NewProjectCircuitFile(true);
         }
 
         private void menuItemFolderProps_Click(System.Object sender, System.EventArgs e)
@@ -1188,7 +1188,7 @@ namespace FluidTools
 			try {
 				FTTreeNode node = this.CurrentTreeView.SelectedFolder;
 				if (node != null) {
-					this.mainFrame.OpenFolderProperties(this.CurrentProject, node);
+					this.mainFrame._f1dd6_(this.CurrentProject, node);
 				}
 			}
 			catch  {
@@ -1200,7 +1200,7 @@ namespace FluidTools
 			try {
 				FTCircuit cirbuff = this.CurrentCircuit;
 				if (cirbuff != null) {
-					this.mainFrame.OpenCircuitProps(cirbuff, FormOptionsEx.SelectedTab.PropertiesTab);
+					this.mainFrame.OpenCircuitProps(cirbuff, _c13c_._f14ff_._e82_);
 				}
 			}
 			catch  {
@@ -1464,7 +1464,7 @@ namespace FluidTools
                                 // gives 4, then 3.
                                 if (src_index != dest_index || drag_source_folder != dragdestinFolder)
                                 {
-                                    this.mainFrame.MoveCircuit(drag_source_circ, dragdestinFolder, dest_index); // move circ
+                                    this.mainFrame._f1d77_(drag_source_circ, dragdestinFolder, dest_index); // move circ
 
                                     TreeNode parent_node = CurrentTreeView.GetNode(dragdestinFolder);
                                     if (parent_node != null) parent_node.Expand();
@@ -1521,11 +1521,11 @@ namespace FluidTools
                                     {
                                         // Either branch expands the destination afterwards so the
                                         // moved or copied folder is visible.
-                                        this.mainFrame.MoveFolder((FTProject)treeView.Nodes[0].Tag, drag_folder, dragdestinFolder, true, mouse_pos.Y > drag_drop_hot_track_Y);
+                                        this.mainFrame._f1d78_((FTProject)treeView.Nodes[0].Tag, drag_folder, dragdestinFolder, true, mouse_pos.Y > drag_drop_hot_track_Y);
                                     }
                                     else
                                     {
-                                        this.mainFrame.MoveFolder((FTProject)treeView.Nodes[0].Tag, drag_folder, dragdestinFolder, false, false);
+                                        this.mainFrame._f1d78_((FTProject)treeView.Nodes[0].Tag, drag_folder, dragdestinFolder, false, false);
                                     }
                                     TreeNode parent_node = CurrentTreeView.GetNode(dragdestinFolder);
                                     if (parent_node != null) parent_node.Expand();
@@ -1571,7 +1571,7 @@ namespace FluidTools
                         {
                             index++;
                         }
-                        this.mainFrame.ImportFiles(files, CurrentProject, dragdestinFolder, index);
+                        this.mainFrame._f1d76_(files, CurrentProject, dragdestinFolder, index);
                     }
                 }
             }
@@ -1619,7 +1619,7 @@ namespace FluidTools
 			try {
                 FTCircuit cirbuff = this.CurrentCircuit;
 				if (cirbuff != null) {
-                    this.mainFrame.RenameCircuit(cirbuff, null);
+                    RenameCircuit(cirbuff);
 				}
 			}
 			catch  {
@@ -1628,7 +1628,7 @@ namespace FluidTools
 
 		private void ProjectForm_ResizeEnd(object sender, EventArgs e)
 		{
-			this.mainFrame.StoreProjectWindowPlacement(this);
+			this.mainFrame._f1f70_(this);
 		}
 
         private void ProjectForm_Resize(object sender, EventArgs e)
@@ -1656,34 +1656,34 @@ namespace FluidTools
                     {
                         // The copy gets a fresh file name in the target project, and the active
                         // circuit window is switched to show it.
-                        FTCircuit new_circ = mainFrame.CopyCircuit(this.CurrentCircuit, this.CurrentProject, other_prj, true);
+                        FTCircuit new_circ = mainFrame._f20cf_(this.CurrentCircuit, this.CurrentProject, other_prj, true);
                         if (new_circ != null)
                         {
                             FTTreeNode dragdestinFolder = other_prj.RootFolder;
-                            new_circ.file_name = mainFrame.CreateNewFile(other_prj).file_name;
-                            CircuitForm parent_form = mainFrame.ActiveCircuitForm;
+                            new_circ.file_name = mainFrame._f1d05_("noname", System.IO.Path.GetDirectoryName(other_prj.file_name));
+                            _c95_ parent_form = mainFrame._f1aca_;
                             if (parent_form != null)
                             {
-                                parent_form.Circuit = new_circ;
-                                parent_form.SetCaption();
+                                mainFrame._f1d58_(new_circ, -1, true);
+                                parent_form.Invalidate();
                             }
                             if (mainFrame.AddCircuitToProject(new_circ, -1, other_prj, dragdestinFolder, false))
                             {
                                 // The title is made unique within the target's root folder.
-                                new_circ.Title = other_prj.GetUniqueTitle(dragdestinFolder, new_circ.Title);
+                                new_circ.Title = other_prj._f438c_(dragdestinFolder, new_circ.Title);
                                 GalriVia.FTCircuit._c162_<GalriVia.FTComponent> comp_objs = new GalriVia.FTCircuit._c162_<GalriVia.FTComponent>(new_circ.Components);
                                 // The list is emptied before InsertComponents and refilled after
                                 // it, so the circuit holds none of the components during that
                                 // call. The call runs against the target project with the current
                                 // designation settings.
                                 new_circ.Components.Clear();
-                                new_circ.InsertComponents(comp_objs, false, this.mainFrame.Settings.AutoDesignation, this.mainFrame.Settings.DesignationPattern, false, true, other_prj, false, false);
+                                FTCircuit.UpdateTextLinks(new_circ, other_prj, this.mainFrame._f132f_);
                                 new_circ.Components.AddRange(comp_objs);
 
-                                this.mainFrame.SaveProject(other_prj, null);
+                                this.mainFrame._f1f56_(other_prj, true, false);
                                 CurrentProject = other_prj;
                                 CurrentCircuit = new_circ;
-                                mainFrame.OpenCircuitProps(new_circ, FormOptionsEx.SelectedTab.PropertiesTab);
+                                mainFrame.OpenCircuitProps(new_circ, _c13c_._f14ff_._e82_);
                             }
                         }
                     }
@@ -1732,10 +1732,10 @@ namespace FluidTools
                         }
                         if (new_folder != null)
                         {
-                            mainFrame.CopyFolder(this.CurrentFolder, this.CurrentProject, other_prj, new_folder, true, null, null, null, null);
+                            CopyFolder(this.CurrentFolder, this.CurrentProject, other_prj, new_folder, null, null);
                             this.CurrentProject = other_prj;
-                            mainFrame.UpdateProject(other_prj);
-                            if (new_folder != other_prj.RootFolder) { mainFrame.OpenFolderProperties(other_prj, new_folder); }
+                            mainFrame._f1d74_(other_prj);
+                            if (new_folder != other_prj.RootFolder) { mainFrame._f1dd6_(other_prj, new_folder); }
                         }
                     }
                 }
@@ -1756,7 +1756,7 @@ namespace FluidTools
             {
                 FTCircuit cirbuff = this.CurrentCircuit;
                 // Close Windows is enabled only when a window for the selected circuit is open.
-                this.menuItemCloseFileWindows.Enabled = cirbuff != null && this.mainFrame.FindCircuitForm(cirbuff) != null;
+                this.menuItemCloseFileWindows.Enabled = cirbuff != null && this.mainFrame._f1b2b_(cirbuff).Count > 0;
                 foreach (ToolStripMenuItem mi in MenuItemCopyFileToOtherProject.DropDownItems)
                 {
                     mi.Click -= new EventHandler(MenuItemCopyFileToProject_Click);
@@ -1833,8 +1833,8 @@ namespace FluidTools
 			try {
 				FTTreeNode node = this.CurrentFolder;
                 if(node != null && node.text == FTConst._ObjectsToBePlaced) {
-                    if(mainFrame.SymbolLibrary.FindFolderWindow(node) == null)
-					    this.mainFrame.SymbolLibrary.OpenFolder(node, this.CurrentProject.file_name, true, true);
+                    if(mainFrame._f14db_._f1362_(node) == null)
+					    this.mainFrame._f14db_._f1352_(node, this.CurrentProject.file_name, true, true);
 				}
 			}
 			catch  {
@@ -1846,7 +1846,7 @@ namespace FluidTools
 			try {
 				FTTreeNode node = this.CurrentTreeView.SelectedFolder;
 				if (node != null) {
-					this.mainFrame.AddActivePageToProject(this.CurrentProject, node);
+					this.mainFrame.AddActiveCircuitToProject(this.CurrentProject, node);
 				}
 			}
 			catch  {
@@ -1855,7 +1855,7 @@ namespace FluidTools
 
 		private void menuItemRemoveActivePage_Click(System.Object sender, System.EventArgs e)
 		{
-			this.mainFrame.RemoveActivePageFromProject();
+			this.mainFrame.RemoveActiveCircuitFromProject();
 		}
 
 		private void menuItemDuplicateFile_Click(System.Object sender, System.EventArgs e)
@@ -1881,30 +1881,29 @@ namespace FluidTools
                 // Only a circuit that belongs to prj is duplicated. The copy goes into the same
                 // folder as the original.
                 if (prj == null || prj.RootFolder == null || !prj.Contains(circ)) return;
-                FTCircuit new_circ = mainFrame.CopyCircuit(circ, prj, prj, true);
+                FTCircuit new_circ = mainFrame._f20cf_(circ, prj, prj, true);
                 if (new_circ != null && CurrentTreeView.Nodes != null && CurrentTreeView.Nodes.Count == 1)
                 {
                     FTTreeNode dragdestinFolder = prj.RootFolder.FindFolder(circ);
-                    new_circ.file_name = mainFrame.CreateNewFile(prj).file_name;
-                    CircuitForm parent_form = mainFrame.ActiveCircuitForm;
+                    new_circ.file_name = mainFrame._f1d05_("noname", System.IO.Path.GetDirectoryName(prj.file_name));
+                    _c95_ parent_form = mainFrame._f1aca_;
                     if (parent_form != null)
                     {
-                        parent_form.Circuit = new_circ;
-                        parent_form.SetCaption();
+                        mainFrame._f1d58_(new_circ, -1, true);
+                        parent_form.Invalidate();
                         // The window switches to layout view when the copy's default view is
                         // Layout.
-                        if (new_circ.DefaultViewMode == FTCircuit.DefaultView.Layout) parent_form.SetViewMode(CircuitForm.ViewMode.Layout, false);
                     }
                     if (mainFrame.AddCircuitToProject(new_circ, -1, prj, dragdestinFolder, false))
                     {
-                        new_circ.Title = prj.GetUniqueTitle(dragdestinFolder, new_circ.Title);
+                        new_circ.Title = prj._f438c_(dragdestinFolder, new_circ.Title);
                         GalriVia.FTCircuit._c162_<GalriVia.FTComponent> comp_objs = new GalriVia.FTCircuit._c162_<GalriVia.FTComponent>(new_circ.Components);
                         new_circ.Components.Clear();
-                        new_circ.InsertComponents(comp_objs, false, mainFrame.Settings.AutoDesignation, mainFrame.Settings.DesignationPattern, false, true, prj, false, false);
+                        FTCircuit.UpdateTextLinks(new_circ, prj, mainFrame._f132f_);
                         new_circ.Components.AddRange(comp_objs);
 
-                        mainFrame.SaveProject(prj, null);
-                        mainFrame.OpenCircuitProps(new_circ, FormOptionsEx.SelectedTab.PropertiesTab);
+                        mainFrame._f1f56_(prj, true, false);
+                        mainFrame.OpenCircuitProps(new_circ, _c13c_._f14ff_._e82_);
                     }
                 }
             }
@@ -1937,8 +1936,8 @@ namespace FluidTools
                     Dictionary<long, long> dict_old_comp_id_to_new_comp_id_mapping = new Dictionary<long, long>();
                     HashSet<FTComponent> new_comps = new HashSet<FTComponent>();
                     Dictionary<string, string> dict_old_folder_to_new_folder_mapping = new Dictionary<string, string>();
-                    mainFrame.CopyFolder(node, prj, prj, new_folder, true,
-                        dict_old_designation_to_new_comp_id_mapping, dict_old_comp_id_to_new_comp_id_mapping, new_comps, dict_old_folder_to_new_folder_mapping);
+                    CopyFolder(node, prj, prj, new_folder,
+                        dict_old_comp_id_to_new_comp_id_mapping, new_comps);
                     // resolve _idAssociationHandle
                     try
                     {
@@ -1951,7 +1950,7 @@ namespace FluidTools
                         {
                             foreach (FTComponent comp in circ.Components)
                             {
-                                if (!comp.IsHelpGraphic)
+                                if (!comp._f368e_)
                                 {
                                     dict_new_designation_to_new_comp_id_mapping[comp.designation] = comp.ID;
                                 }
@@ -1971,7 +1970,7 @@ namespace FluidTools
                                     {
                                     FTCircuit found_circ;
                                     FTComponent found_comp = prj.FindComponent(temp_id, out found_circ);
-                                    if (found_comp != null && found_circ.IsLoaded) {
+                                    if (found_comp != null && found_circ.Components != null) {
                                         temp[comp.ID] = found_comp.designation;
                                     }
                                 }
@@ -1983,17 +1982,17 @@ namespace FluidTools
                                 // components are still processed.
                                 try
                                 {
-                                    if (comp.IsHelpGraphic && !string.IsNullOrEmpty(comp.AssociatedDesignation))
+                                    if (comp._f368e_ && !string.IsNullOrEmpty(AssociatedDesignation(comp)))
                                     {
                                         // Only an association that contains ".<folder text>."
                                         // after at least one leading character is rewritten,
                                         // because index must be > 0. For example, with node.text
                                         // "Main" the value "A.Main.3.1V1" gives the tail "3.1V1",
                                         // and the cut at the next '.' leaves "1V1".
-                                        int index = comp.AssociatedDesignation.IndexOf("." + node.text + ".");
+                                        int index = AssociatedDesignation(comp).IndexOf("." + node.text + ".");
                                         if (index > 0)
                                         {
-                                            string tail = comp.AssociatedDesignation.Substring(index + ("." + node.text + ".").Length);
+                                            string tail = AssociatedDesignation(comp).Substring(index + ("." + node.text + ".").Length);
                                             index = tail.IndexOf(".");
                                             if (index > 0) tail = tail.Substring(index + 1); // truncate page / subpage part as those will be ignored
                                                                                              // iterate over all new comp IDs -> if the resulting designator exist
@@ -2014,7 +2013,7 @@ namespace FluidTools
                                                     string excpcted_designator = tail.Replace(ccomp.designation, old_designation);
                                                     if (dict_new_designation_to_new_comp_id_mapping.TryGetValue(excpcted_designator, out long new_comp_id) && comp.ID != new_comp_id)
                                                     {
-                                                        comp._idAssociationHandle = new_comp_id;
+                                                        comp._f39c4_ = prj.FindComponent(new_comp_id, out FTCircuit _);
                                                         break;
                                                     }
                                                 }
@@ -2028,8 +2027,8 @@ namespace FluidTools
                     }
                     catch { }
 
-                    mainFrame.UpdateProject(prj);
-                    mainFrame.OpenFolderProperties(prj, new_folder);
+                    mainFrame._f1d74_(prj);
+                    mainFrame._f1dd6_(prj, new_folder);
                 }
             }
             catch
@@ -2048,7 +2047,7 @@ namespace FluidTools
                     // The toggle is applied to the window and stored in the settings at once.
                     mi.Checked = !mi.Checked;
                     TopMost = mi.Checked;
-                    mainFrame.Settings.ProjectWindowTopMost = mi.Checked;
+                    mainFrame._f1aa9_._f25b8_ = mi.Checked;
                 }
             }
             catch
@@ -2059,7 +2058,7 @@ namespace FluidTools
 
         private void tabControlProjects_SelectedIndexChanged(Object sender, EventArgs e)
 		{
-			this.mainFrame.ActiveProject = this.CurrentProject;
+			this.mainFrame._f1a5f_ = this.CurrentProject;
 			// Activating a tab also makes its project the main window's active project.
 			this.BringToFront();
 		}
@@ -2072,14 +2071,14 @@ namespace FluidTools
 
 		private void menuItemCloseProject_Click(System.Object sender, System.EventArgs e)
 		{
-			this.mainFrame.CloseProject(this.CurrentProject, true);
+			this.mainFrame._f1dc5_(this.CurrentProject, true);
 		}
 
 		private void menuItemProjectProperties_Click(System.Object sender, System.EventArgs e)
 		{
 			try {
 				if (this.CurrentProject != null) {
-					this.mainFrame.OpenFolderProperties(this.CurrentProject, this.CurrentProject.RootFolder);
+					this.mainFrame._f1dd6_(this.CurrentProject, this.CurrentProject.RootFolder);
 				}
 			}
 			catch {
@@ -2091,13 +2090,13 @@ namespace FluidTools
 			// Only the X of the selected tab closes its project. Clicks on other tabs' X are
 			// ignored.
 			if (e.Index == this.tabControlProjects.SelectedIndex) {
-				this.mainFrame.CloseProject(this.CurrentProject, true);
+				this.mainFrame._f1dc5_(this.CurrentProject, true);
 			}
 		}
 
 		private void menuItemRenumberPages_Click(System.Object sender, System.EventArgs e)
 		{
-			this.mainFrame.RenumberPages(this.CurrentProject, this.CurrentFolder, this.CurrentCircuit, true);
+			this.mainFrame.EditCircuitNumbering(this.CurrentProject, this.CurrentFolder, this.CurrentCircuit, true);
 		}
 
 		private void menuItemDuplicateFolder_Click(System.Object sender, System.EventArgs e) // duplicate folder
@@ -2105,7 +2104,7 @@ namespace FluidTools
 			try {
 				FTProject project = this.CurrentProject;
 				// Duplicating a folder requires write access to the project.
-				if (!this.mainFrame.CheckProjectWriteAccess(project, (FTCircuit)null, true)) return;
+				if (!this.mainFrame._f1d6f_(project, (FTCircuit)null, true)) return;
 				FTTreeNode node = this.CurrentFolder;
                 if (node != null)
                 {
@@ -2126,7 +2125,7 @@ namespace FluidTools
             try
             {
                  FTProject project = this.CurrentProject;
-                mainFrame.CleanUpProject(project, true);
+                mainFrame._f1dfc_(project, true);
             }
             catch
             {
@@ -2179,12 +2178,12 @@ namespace FluidTools
 
 		private void tabControlProjects_KeyDown(Object sender, System.Windows.Forms.KeyEventArgs e)
 		{
-			this.mainFrame.ProcessShortcutKey(e.KeyData);
+			this.mainFrame._f1b28_(e.KeyData);
 		}
 
 		private void tabControlProjects_KeyPress(Object sender, System.Windows.Forms.KeyPressEventArgs e)
         {
-			if (this.mainFrame.IsTextEditing) {
+			if (this.mainFrame._f1b26_) {
 				return;
 			}
 		}
@@ -2193,8 +2192,8 @@ namespace FluidTools
 		{
 			try {
 				FTProject project = this.CurrentProject;
-				if (!this.mainFrame.CheckProjectWriteAccess(project, (FTCircuit)null, true)) return;
-				this.mainFrame.ManagePositionNumbers(project);
+				if (!this.mainFrame._f1d6f_(project, (FTCircuit)null, true)) return;
+				this.mainFrame.EditStaticPosNumbers(project);
 			}
 			catch {
 			}
@@ -2217,7 +2216,7 @@ namespace FluidTools
                 {
                     Location = new Point(-32, 32);
                 }
-                this.mainFrame.StoreProjectWindowPlacement(this);
+                this.mainFrame._f1f70_(this);
             }
             catch
             {
@@ -2227,7 +2226,7 @@ namespace FluidTools
 
         private void buttonClose_Click(Object sender, EventArgs e)
         {
-            this.mainFrame.HideProjectWindow();
+            this.mainFrame.ToggleProjectView();
         }
 
         private void labelCaption_MouseDown(object sender, MouseEventArgs e)
@@ -2303,7 +2302,7 @@ namespace FluidTools
 		private void InitializeComponent()
 		{
 			this.components = new System.ComponentModel.Container();
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ProjectForm));
+			System.ComponentModel.ComponentResourceManager resources = new ValdeVan.Common.Controls.BlankImageComponentResourceManager(typeof(ProjectForm));
 			this.contextMenuStripFile = new System.Windows.Forms.ContextMenuStrip(this.components);
 			this.openToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.menuItemCloseFileWindows = new System.Windows.Forms.ToolStripMenuItem();
@@ -2647,6 +2646,7 @@ namespace FluidTools
 			// imageList1
 			// 
 			this.imageList1.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList1.ImageStream")));
+			while (this.imageList1.Images.Count < 10) this.imageList1.Images.Add(new System.Drawing.Bitmap(16, 16)); // blank placeholders: the first commit has no images
 			this.imageList1.TransparentColor = System.Drawing.Color.Transparent;
 			this.imageList1.Images.SetKeyName(0, "TreeViewFolder1.bmp");
 			this.imageList1.Images.SetKeyName(1, "TreeViewFolder2.bmp");
@@ -2717,6 +2717,7 @@ namespace FluidTools
 			// imageList2
 			// 
 			this.imageList2.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList2.ImageStream")));
+			while (this.imageList2.Images.Count < 2) this.imageList2.Images.Add(new System.Drawing.Bitmap(16, 16));
 			this.imageList2.TransparentColor = System.Drawing.Color.Transparent;
 			this.imageList2.Images.SetKeyName(0, "play.gif");
 			this.imageList2.Images.SetKeyName(1, "pause.gif");
@@ -2777,7 +2778,7 @@ namespace FluidTools
 			// 
 			this.tabControlProjects.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-			this.tabControlProjects.CloseImage = global::FluidTools.Properties.Resources.close;
+			this.tabControlProjects._f29b3_ = global::FluidTools.Properties.Resources.close;
 			this.tabControlProjects.ContextMenuStrip = this.contextMenuStripTab;
 			this.tabControlProjects.DrawMode = System.Windows.Forms.TabDrawMode.OwnerDrawFixed;
 			this.tabControlProjects.ImageList = this.imageList2;

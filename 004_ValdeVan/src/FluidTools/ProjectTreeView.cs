@@ -124,7 +124,7 @@ namespace FluidTools
           {
             node.ImageIndex = node.SelectedImageIndex = 7;
           }
-          else if ( circ.section_type == FTSECTION.TYPE.hydraulic || ImageList.Images.Count < 4 )
+          else if ( ImageList.Images.Count < 4 )
           {
             // The index is assigned only when it differs, so an unchanged icon is not set again.
             int sentinel = 2;
@@ -365,7 +365,7 @@ namespace FluidTools
             ImageList = _symbol_list;
           }
 
-          TreeNode[] childs = CreateNodes( project.root_node, project.file_name, !project.hide_file_names );
+          TreeNode[] childs = CreateNodes( project.root_node, project.file_name, true );
 
           string node_text;
           // The root caption is used when it is non-empty; otherwise the project's file name is

@@ -576,8 +576,7 @@ namespace FluidTools
                                         if (syms != null)
                                         {
                                             string symName = t;
-                                            if (SharedResources.SymbolSpecification != null && SharedResources.SymbolSpecification.TryGetValue(t, out _c228_ info) && !string.IsNullOrEmpty(info._f16f3_))
-                                                symName = info._f16f3_;
+                                            // (this version's symbol specification holds no other display name for the symbol: it keeps its name)
                                             AddPreview(flowPanel, new SharedResources._c19c_._c19d_(t, symName, false, "1", "0", "90", "PIM"), syms, null, ref x, ref y, w, h);
                                         }
                                     }
@@ -860,7 +859,7 @@ namespace FluidTools
                 if (ExtractFromZip(SharedResources._f3405_, partno, fileName))
                 {
                     var circ2 = new XMLInOut(kb) { _f4882_ = true };
-                    var syms2 = circ2._f4a0d_(fileName);
+                    var syms2 = circ2._f4a0d_(fileName, null);
                     try { File.Delete(fileName); } catch { }
                     return syms2.Components;
                 }

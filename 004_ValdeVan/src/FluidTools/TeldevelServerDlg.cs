@@ -82,7 +82,7 @@ namespace FluidTools
 
     private void InitializeComponent()
     {
-      ComponentResourceManager resources = new ComponentResourceManager(typeof(TeldevelServerDlg));
+      ComponentResourceManager resources = new ValdeVan.Common.Controls.BlankImageComponentResourceManager(typeof(TeldevelServerDlg));
       this.textBoxAddr = new TextBox();
       this.groupBox1 = new GroupBox();
       this.checkBoxSearchAutomatically = new CheckBox();

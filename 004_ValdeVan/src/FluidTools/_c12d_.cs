@@ -305,7 +305,7 @@ namespace FluidTools
 
         private void InitializeComponent()
         {
-            ComponentResourceManager resources = new ComponentResourceManager(typeof(SetMultipleTerminalsDialog));
+            ComponentResourceManager resources = new ValdeVan.Common.Controls.BlankImageComponentResourceManager(typeof(SetMultipleTerminalsDialog));
             this.buttonHelp = new Button();
             this.ButtonCancel = new Button();
             this.ButtonOK = new Button();

@@ -30,7 +30,7 @@ namespace FluidTools
 		/// </summary>
 		private void InitializeComponent()
 		{
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(_c138_));
+			System.ComponentModel.ComponentResourceManager resources = new ValdeVan.Common.Controls.BlankImageComponentResourceManager(typeof(_c138_));
 			this.tabControl1 = new System.Windows.Forms.TabControl();
 			this.tabPage_CableList = new System.Windows.Forms.TabPage();
 			this._f265f_ = new System.Windows.Forms.RadioButton();

@@ -866,7 +866,7 @@ namespace FluidTools
 
       private void InitializeComponent()
       {
-         ComponentResourceManager componentResourceManager = new ComponentResourceManager(typeof(_c139_));
+         ComponentResourceManager componentResourceManager = new ValdeVan.Common.Controls.BlankImageComponentResourceManager(typeof(_c139_));
          this._f5c_ = new System.Windows.Forms.Button();
          this.ButtonApply = new System.Windows.Forms.Button();
          this.ButtonCancel = new System.Windows.Forms.Button();

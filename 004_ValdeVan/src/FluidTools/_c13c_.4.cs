@@ -15,7 +15,7 @@ namespace FluidTools {
         /// </summary>
         private void InitializeComponent() {
             DataGridViewCellStyle actionCellStyle = new DataGridViewCellStyle();
-            ComponentResourceManager resources = new ComponentResourceManager(typeof(_c13c_));
+            ComponentResourceManager resources = new ValdeVan.Common.Controls.BlankImageComponentResourceManager(typeof(_c13c_));
             _c165_[] defaultLayers = new _c165_[256];
             for (int layerIndex = 0; layerIndex < defaultLayers.Length; layerIndex++)
                 defaultLayers[layerIndex] = new _c165_();

@@ -91,19 +91,16 @@ namespace FluidTools
 
 		/// <summary>
 		/// Groups the moved objects of a page (their top parents on layers above 0) so they stay together; returns the new
-		/// group, or null when there are fewer than two. Texts attached to an object are left out (they move with it).
+		/// group, or null when there are fewer than two.
 		/// </summary>
-		public static FTComponent _f22d1_(Dictionary<long, FTComponent> move_comps, FTCircuit circ, long project_id)
+		public static FTComponent _f22d1_(FTCircuit._c162_<FTComponent> move_comps, FTCircuit circ, long project_id)
 		{
 			try
 			{
 				HashSet<FTComponent> parents = new HashSet<FTComponent>();
-				foreach (FTComponent comp in move_comps.Values)
-				{
-					bool attached_text = comp._f358f_ == FTObject.ObjectType.Text && comp.parent != null && !(comp.parent is FTConnector) && comp.GroupParent == null;
-					if (attached_text || comp.GraphProps.layer <= 0) continue;
-					parents.Add(comp._f399d_());
-				}
+				foreach (FTComponent comp in move_comps)
+					if (comp.GraphProps.layer > 0)
+						parents.Add(comp._f399d_());
 				if (parents.Count > 1)
 				{
 					FTComponent group = new FTComponent(FTObject.ObjectType._e166_, circ.FindComponent(project_id), true);
@@ -119,6 +116,16 @@ namespace FluidTools
 			{
 			}
 			return null;
+		}
+
+		/// <summary>As above for the moved objects by id; texts attached to an object are left out (they move with it).</summary>
+		public static FTComponent _f22d1_(Dictionary<long, FTComponent> move_comps, FTCircuit circ, long project_id)
+		{
+			FTCircuit._c162_<FTComponent> list = new FTCircuit._c162_<FTComponent>();
+			foreach (FTComponent comp in move_comps.Values)
+				if (!(comp._f358f_ == FTObject.ObjectType.Text && comp.parent != null && !(comp.parent is FTConnector) && comp.GroupParent == null))
+					list.Add(comp);
+			return _f22d1_(list, circ, project_id);
 		}
 
 		/// <summary>
@@ -157,6 +164,126 @@ namespace FluidTools
 			catch
 			{
 			}
+		}
+
+		/// <summary>
+		/// Makes a line end at the connector it is connected to again after one end moved: the last two points are moved
+		/// so that an orthogonal last bend stays orthogonal. Line points are relative to the start connector.
+		/// </summary>
+		public static void _f5404_(FTLine line)
+		{
+			try
+			{
+				FTConnector conn1 = line.connector;
+				FTConnector conn2 = conn1.connection;
+				List<PointD> pt = line.GraphProps.point;
+				int n = pt.Count;
+				PointD end = new PointD(conn2.Center.X - conn1.Center.X, conn2.Center.Y - conn1.Center.Y);
+				if (n < 1 || (FTCompare._f3bf1_(pt[n - 1].X, end.X) && FTCompare._f3bf1_(pt[n - 1].Y, end.Y)))
+					return;
+				if (n > 2)
+				{
+					bool last_vertical = FTCompare._f3bf1_(pt[n - 1].X, pt[n - 2].X);
+					bool before_vertical = FTCompare._f3bf1_(pt[n - 2].X, pt[n - 3].X);
+					if (last_vertical && !before_vertical)
+						pt[n - 2] = new PointD(end.X, pt[n - 2].Y);
+					else if (!last_vertical && before_vertical)
+						pt[n - 2] = new PointD(pt[n - 2].X, end.Y);
+				}
+				pt[n - 1] = end;
+			}
+			catch
+			{
+			}
+		}
+
+		/// <summary>A copy of the ident code text of a cluster, placed above the cluster and attached to its first object.</summary>
+		public static void _f22cc_(FTComponent text, FTCircuit circ, FTCircuit._c162_<FTComponent> move_comps_lst)
+		{
+			CopyTextToCluster(text, circ, move_comps_lst, true);
+		}
+
+		/// <summary>A copy of the designation text of a cluster, placed left above the cluster and attached to its first object.</summary>
+		public static void _f22cd_(FTComponent designation_text, FTCircuit circ, FTCircuit._c162_<FTComponent> move_comps_lst)
+		{
+			CopyTextToCluster(designation_text, circ, move_comps_lst, false);
+		}
+
+		private static void CopyTextToCluster(FTComponent text, FTCircuit circ, FTCircuit._c162_<FTComponent> move_comps_lst, bool is_ident_code)
+		{
+			try
+			{
+				FTComponent copy = text.Clone(true, true, true);
+				// "O" and the id keep the copy's designation unique and mark it as not required.
+				copy.designation = "O" + copy.ID;
+				_f22cb_(copy, move_comps_lst, is_ident_code);
+				copy._f39c4_ = move_comps_lst[0];
+				circ.Components.Add(copy);
+			}
+			catch
+			{
+			}
+		}
+
+		/// <summary>
+		/// Puts an interruption point (a junction of the INTx style, 24 units outward on the open side of the connector)
+		/// at a free connector where a line was cut at a page border, connects it and labels it (its designation). Top and
+		/// bottom connectors get one only with also_vertical. is_left: the point lies left of the connector.
+		/// </summary>
+		public static FTComponent _f22ce_(FTCircuit circ, FTConnector con, string label, bool also_vertical, long project_id, out bool is_left)
+		{
+			FTComponent ip_comp = null;
+			is_left = false;
+			try
+			{
+				FTConnector.Pos p = con.GetPosition();
+				PointD c = con.Center;
+				FTComponent parent = circ.FindComponent(project_id);
+				if (p == FTConnector.Pos.Left)
+				{
+					is_left = true;
+					ip_comp = circ.CreateTriConComp(con._f28db_, c.X - 24.0, c.Y, FTComponent.ComponentGraphics.TriConStyle.INTL, false, parent);
+				}
+				else if (p == FTConnector.Pos.Right)
+					ip_comp = circ.CreateTriConComp(con._f28db_, c.X + 24.0, c.Y, FTComponent.ComponentGraphics.TriConStyle.INTR, false, parent);
+				else if (also_vertical && p == FTConnector.Pos.Bottom)
+					ip_comp = circ.CreateTriConComp(con._f28db_, c.X, c.Y + 24.0, FTComponent.ComponentGraphics.TriConStyle.INTB, false, parent);
+				else if (also_vertical && p == FTConnector.Pos.Top)
+					ip_comp = circ.CreateTriConComp(con._f28db_, c.X, c.Y - 24.0, FTComponent.ComponentGraphics.TriConStyle.INTT, false, parent);
+				if (ip_comp != null)
+				{
+					ip_comp.GraphProps.layer = con.component.GraphProps.layer;
+					ip_comp.designation = label;
+					FTConnector new_con = ip_comp.GetAllConnectors()[0];
+					new_con.Connect(con, new PointD[] { new PointD(0, 0), new PointD(con.Center.X - new_con.Center.X, con.Center.Y - new_con.Center.Y) }, true, false);
+				}
+			}
+			catch
+			{
+			}
+			return ip_comp;
+		}
+
+		/// <summary>
+		/// Cuts the connection of con (on the page being split) with c_con (ending up on another page): keeps the line
+		/// and its texts by the connector holding it, the partner by con's id, and gives both ends the same new reference
+		/// (a guid) under which the cut line is kept.
+		/// </summary>
+		public static void _f5407_(Dictionary<long, FTLine> connected_lines, Dictionary<long, List<FTComponent>> line_display_objects, HashSet<long> is_line_id_display_object, Dictionary<long, FTConnector> connected_connectors, Dictionary<long, string> interruption_guids_to_external_connectors, Dictionary<long, string> interruption_guids_of_external_connectors, Dictionary<string, FTLine> guids_of_splitted_lines, FTConnector con, FTConnector c_con)
+		{
+			connected_connectors[con.ID] = c_con;
+			// The line belongs to whichever end holds it.
+			FTConnector found_con = con.line != null ? con : con.connection;
+			FTLine line = found_con.line;
+			connected_lines[found_con.ID] = line;
+			line_display_objects[found_con.ID] = new List<FTComponent>(line._f351d_());
+			if (line._f34ef_ != null)
+				is_line_id_display_object.Add(line._f34ef_.ID);
+			con.Disconnect();
+			string guid = Guid.NewGuid().ToString();
+			interruption_guids_of_external_connectors[c_con.ID] = guid;
+			interruption_guids_to_external_connectors[con.ID] = guid;
+			guids_of_splitted_lines[guid] = line;
 		}
 	}
 }

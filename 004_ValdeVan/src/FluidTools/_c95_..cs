@@ -1058,10 +1058,12 @@ namespace FluidTools
 				else if (key == 'P')
 				{
 					// P acts only on circuits of the Heat kind.
+#if OTHER_VERSION // left out: the Heat kind of page of another model (FTCircuit._fdde_: no twin; _f2dcc_ holds the simulation state here)
 					if (this._fdac_._f2dcc_ == FTCircuit._fdde_.Heat)
 					{
 						this.ParentWnd._f1e52_(sender, e);
 					}
+#endif
 				}
 				else if (key == 'A')
 				{

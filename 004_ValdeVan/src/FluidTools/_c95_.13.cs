@@ -80,7 +80,7 @@ namespace FluidTools
                                                                  .Count,
                                                              "~DKIIdentCode1",
                                                              "dki-attribute[~DKIIdentCode1]",
-                                                             group_field:
+                                                             groupFunction:
                                                              "group");
                             }
 
@@ -92,7 +92,7 @@ namespace FluidTools
                                                                  .Count,
                                                              "~DKIIdentCode2",
                                                              "dki-attribute[~DKIIdentCode2]",
-                                                             group_field:
+                                                             groupFunction:
                                                              "group");
                             }
 
@@ -119,7 +119,7 @@ namespace FluidTools
                                 // On success, lines holds the basket rows and the four indexes
                                 // give the positions of the SKU, part number, supplier and
                                 // quantity in each row.
-                                FlexListResult._f5f9a_ fir =
+                                FlexListResult.PartsOrderExportResult fir =
                                     fixo
                                         .GetLinesForOnlineShoppingBasket(fjfd,
                                                                          transl,
@@ -132,11 +132,11 @@ namespace FluidTools
                                 // On any failure the original definition is restored at once. Only
                                 // the two missing-column results get a message; other failure
                                 // codes close silently.
-                                if (fir != FlexListResult._f5f9a_.Success)
+                                if (fir != FlexListResult.PartsOrderExportResult.Success)
                                 {
                                     list[index: 0].GraphProps.text_box._f3688_._f2e65_ = flex_copy;
                                     if (fir ==
-                                        FlexListResult._f5f9a_.PartNumberMissing)
+                                        FlexListResult.PartsOrderExportResult.PartNumberMissing)
                                     {
                                         MessageBox.Show(GalriVia
                                                             .SharedResources
@@ -148,7 +148,7 @@ namespace FluidTools
                                                             .Asterisk);
                                     }
 
-                                    if (fir == FlexListResult._f5f9a_.SupplierMissing)
+                                    if (fir == FlexListResult.PartsOrderExportResult.SupplierMissing)
                                     {
                                         MessageBox.Show(GalriVia
                                                             .SharedResources
@@ -768,7 +768,7 @@ namespace FluidTools
                                     {
                                         List<FTConnector> connections =
                                             item
-                                                .GetAllConnectors()[index: 0]
+                                                .GetAllConnectors()[0]
                                                 ._f3aab_(_fdac_.Components);
                                         if (connections != null && connections.Count == 1 &&
                                             connections[index: 0].component.ID ==

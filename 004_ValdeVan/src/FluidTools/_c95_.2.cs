@@ -629,7 +629,7 @@ namespace FluidTools
                         new PartsListCtrl.PartsListPropsCallBackDelegate(ParentWnd._c10c_),
                         new PartsListCtrl.PartsListExportCallBackDelegate(ParentWnd._c10b_),
                         new PartsListCtrl.SetCircuitViewCallBackDelegate(_f24b_),
-                        new PartsListCtrl.ResetAllPartsListsDelegate(ParentWnd._fe71_),
+                        new PartsListCtrl.ResetAllPartsListsDelegate((c, f) => ParentWnd._fe71_(c, f)),
                         new PartsListCtrl.AddRequiredShoppingBasketAttribsCallBackDelegate(ParentWnd._f1de5_),
                         new PartsListCtrl.SetChangedFlagCallBackDelegate(ParentWnd.SetChangedFlag),
                         "FluidDraw Professional",
@@ -714,7 +714,7 @@ namespace FluidTools
 			AutoScroll = false; 
 			Icon = new System.Drawing.Icon(typeof(MainFrame), "Resources.FluidTools_B.ico"); 
 
-			if (_fdac_._f26b1_._f34b6_ == GalriVia.FTCircuit.DefaultView.Circuit)
+			if (_fdac_._f26b1_._f34b6_ == GalriVia._f34b1_.WBT_NONE)
 			{ 
 				_fe46_ = ParentWnd._f1aa9_._fe46_; 
 				_fe47_ = ParentWnd._f1aa9_._fe47_; 
@@ -769,7 +769,7 @@ namespace FluidTools
             {
             }
 
-            if (_fdac_._f26b1_._f34b6_ == GalriVia.FTCircuit.DefaultView.Circuit)
+            if (_fdac_._f26b1_._f34b6_ == GalriVia._f34b1_.WBT_NONE)
             {
                 _fe45_ = ParentWnd._f1aa9_._fe45_;
                 _fe44_ = ParentWnd._f1aa9_._fe44_;

@@ -435,7 +435,7 @@ namespace FluidTools
                             if (comp.GraphProps.Layers[0]._f37bc_ == null || comp.GraphProps.Layers[0]._f37bc_[0].connection == null)
                               continue;
                           }
-                          PointF[] pts = null;
+                          Point[] pts = null;
                           double penWidth = -1;
                           Color penColor = Color.Transparent;
                           LineStyle penStyle = LineStyle.STY_NO_VALUE;

@@ -74,7 +74,7 @@ namespace FluidTools
         {
             try
             {
-                if (_fdac_._canvasStatus != FTCanvasStatus.None)
+                if (_fdac_._f2dcc_ != FTCircuit._f2dcb_.Off)
                 {
                     return;
                 }
@@ -98,14 +98,14 @@ namespace FluidTools
                 // Handles an unset point by falling back to the cursor. Client pixels are
                 // converted to drawing units by removing the offset and dividing by zoom. Example:
                 // mouse X 250, offset 50, zoom 2 gives 100.
-                if (FTCompare.IsZero(new PointD(pos_X, pos_Y)))
+                if (FTCompare.IsZero(pos_X) && FTCompare.IsZero(pos_Y))
                 {
                     Point p = _fe61_;
                     Point mouse_pos = DrawPanel.PointToClient(Cursor.Position);
                     pos_X = (mouse_pos.X - p.X) / zoom;
                     pos_Y = (mouse_pos.Y - p.Y) / zoom;
                 }
-                FTUnitLength unit_length = ParentWnd.Status.CoordinatesUnit;
+                FTUnitLength unit_length = ParentWnd._f1aa9_._f2314_;
                 if (unit_length == FTUnitLength.Unit_Modul)
                 {
                     // Unit_Modul is not shown directly. It is replaced with inches or millimetres,
@@ -133,7 +133,7 @@ namespace FluidTools
                 int vIndex;
                 _s20_ seg = FTLine.GetNearestSegment(center, _fe10_.GetPaths(), out vIndex);
                 // A zero-length nearest segment gets no adjustment.
-                if (!FTCompare.IsEqual(seg.p1, seg.p2))
+                if (!(FTCompare.IsEqual(seg.p1.X, seg.p2.X) && FTCompare.IsEqual(seg.p1.Y, seg.p2.Y)))
                 {
                     _s20_ preSeg = _fe10_.SearchPath(_fe16_);
                     // && binds tighter than ||, so this reads (preSeg.IsHorizontal && p1.X equal)
@@ -265,7 +265,9 @@ namespace FluidTools
                 }
                 if (_connect != null && _connect.line != null && _connect.line.GraphProps.point != null)
                 {
+#if OTHER_VERSION // left out: FTLine.UpdateBoundingBox of another model (no twin in this model)
                     _connect.line.UpdateBoundingBox();
+#endif
                     // 0 means no owner. The owner's ID is passed to the nearest-connector search.
                     long hookId = 0;
                     if (_connect.component != null && _connect.component._OwnerObject != null)
@@ -276,7 +278,9 @@ namespace FluidTools
                     _connect.Hook(new SetStatusTextDelegate(ParentWnd.SetStatusText), hookRects);
                     // The bounding box is refreshed again because Hook can change the line
                     // geometry.
+#if OTHER_VERSION // left out: FTLine.UpdateBoundingBox of another model (no twin in this model)
                     _connect.line.UpdateBoundingBox();
+#endif
                     try
                     {
                         FTLine hookLine = _connect.line;

@@ -28,7 +28,7 @@ namespace FluidTools
         /// lookups) and stops at the first hit, so a connector always wins over the line or
         /// component drawn at the same place.
         /// </summary>
-        private void _ffdc_(int x, int y, System.Windows.Forms.Panel panel, bool enter_next_table_edit_cell = false)
+        internal void _ffdc_(int x, int y, System.Windows.Forms.Panel panel, bool enter_next_table_edit_cell = false)
         {
             // While _f10bc_ is showing, the hover state is left exactly as it was and nothing is
             // redrawn or rewritten in the status bar.
@@ -197,7 +197,7 @@ namespace FluidTools
                                             // are skipped.
                                             foreach (var gm1 in ParentWnd._f1aa9_._f1753_._f3289_)
                                             {
-                                                if (gm1._f326e_ != GalriVia.FTComponent.ComponentGraphics._f3521_.NA && hc.GraphProps._f352d_(gm1._f326e_))
+                                                if (gm1._f326e_ != GalriVia.FTConnector._c1cc_._f3522_.None && hc.GraphProps._f352d_(gm1._f326e_))
                                                     sb.AppendLine(GalriVia.SharedResources.TransProg(gm1._f326c_));
                                             }
                                             // The old tooltip is stopped and hidden before a new
@@ -348,7 +348,7 @@ namespace FluidTools
 
                                                 foreach (var gm1 in ParentWnd._f1aa9_._f1753_._f3289_)
                                                 {
-                                                    if (gm1._f326f_ != GalriVia.FTComponent.ComponentGraphics._f3521_.NA && hl.GraphProps._f352d_(gm1._f326f_))
+                                                    if (gm1._f326f_ != GalriVia.FTLine._c1a5_._f3522_.None && hl.GraphProps._f352d_(gm1._f326f_))
                                                         sb.AppendLine(GalriVia.SharedResources.TransProg(gm1._f326c_));
                                                 }
                                                 _ffd7_();
@@ -636,7 +636,7 @@ namespace FluidTools
                                             {
                                                 foreach (var gm1 in ParentWnd._f1aa9_._f1753_._f3289_)
                                                 {
-                                                    if (gm1._f326d_ != GalriVia.FTComponent.ComponentGraphics._f3521_.NA && comp2.GraphProps._f352d_(gm1._f326d_))
+                                                    if (gm1._f326d_ != GalriVia.FTComponent.ComponentGraphics._f3522_.None && comp2.GraphProps._f352d_(gm1._f326d_))
                                                         sb.AppendLine(GalriVia.SharedResources.TransProg(gm1._f326c_));
                                                 }
                                             }

@@ -1373,7 +1373,7 @@ namespace FluidTools
 
 									IFlexListObject flexListObject = new _c3b5_()._f5ee8_(ParentWnd._f1a5f_, _fdac_, ParentWnd._f229d_);
 									newComponent.GraphProps.text_box._f3688_._f2e65_.CorrectInitialSelectionInCableAndTerminalstripReports(flexListObject);
-									_c412_ tableDefinition = newComponent.GraphProps.text_box._f3688_._f2e65_._f5f1e_;
+									var tableDefinition = newComponent.GraphProps.text_box._f3688_._f2e65_._f5f1e_;
 									// Layer, scale and rotation come from the template. The layer
 									// is still replaced by the current one when _f2e4b_ is false.
 									newComponent.GraphProps.layer = tableDefinition.DrawingLayer;
@@ -1475,7 +1475,7 @@ namespace FluidTools
 								if (newComponent.GraphProps.text_box._f3688_._f2e65_._f5f22_)
 									newComponent.GraphProps.text_box._f3688_._f2e64_._f2e6c_ = FTCircuit._c16f_._f2e6b_._ec3_;
 
-								_c412_ tableDefinition = newComponent.GraphProps.text_box._f3688_._f2e65_._f5f1e_;
+								var tableDefinition = newComponent.GraphProps.text_box._f3688_._f2e65_._f5f1e_;
 								newComponent.GraphProps.layer = tableDefinition.DrawingLayer;
 								newComponent.GraphProps._f247_ = tableDefinition.ScaleX;
 								newComponent.GraphProps._f248_ = tableDefinition.ScaleY;
@@ -1699,7 +1699,7 @@ namespace FluidTools
 								// value is left to be computed from the geometry.
 								if (!ParentWnd._f1aa9_._f2318_)
 								{
-									dimension.SetAttribute("~DimensionValue", dimension._f3a0f_(true, ParentWnd._f1aa9_._f2314_).ToString(), "");
+									dimension.SetAttribute("~DimensionValue", dimension.GetDimensionValue(true, ParentWnd._f1aa9_._f2314_).ToString(), "");
 								}
 								if (_fdbf_ == EditMode._e2e_ || _fdbf_ == EditMode._e2f_)
 									dimension._f3912_(rotation, _fdc3_.X + center.X, _fdc3_.Y + center.Y, false);
@@ -1875,7 +1875,7 @@ namespace FluidTools
 								dimension.UserAttributes.Add(valueString);
 								if (!ParentWnd._f1aa9_._f2318_)
 								{
-									dimension.SetAttribute("~DimensionValue", dimension._f3a0f_(true, ParentWnd._f1aa9_._f2314_).ToString(), "");
+									dimension.SetAttribute("~DimensionValue", dimension.GetDimensionValue(true, ParentWnd._f1aa9_._f2314_).ToString(), "");
 								}
 								dimension._f3912_(arcRotation, _fdc3_.X + center.X, _fdc3_.Y + center.Y, false);
 								FTComponent dimensionText = dimension._f3a4e_();

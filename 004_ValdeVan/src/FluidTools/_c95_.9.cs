@@ -23,7 +23,7 @@ namespace FluidTools
 
             if (ParentWnd._f1aa1_)
             {
-                if (this._fdac_._f2dcc_ != FTCircuit.ProjectStatus.NotModified && _fe17_ != null)
+                if (this._fdac_._f2dcc_ != FTCircuit._f2dcb_.Off && _fe17_ != null)
                 {
                     // When _f1aa1_ is set, the menu does not open while the circuit is modified
                     // and _fe17_ is held.
@@ -759,7 +759,7 @@ namespace FluidTools
                     _fe21_ = null;
                     if (comp_list == null || comp_list.Count == 0)
                     {
-                        if (_fdac_._f2dcc_ != FTCircuit.ProjectStatus.NotModified)
+                        if (_fdac_._f2dcc_ != FTCircuit._f2dcb_.Off)
                         {
                             if (_fe17_ != null && _fe17_._f358f_ == FTObject.ObjectType._e16f_)
                             {

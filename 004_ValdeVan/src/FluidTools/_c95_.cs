@@ -153,7 +153,7 @@ namespace FluidTools
 		long _fe1b_;
 		Point _fe1c_ = new Point(-1, -1);
 		FTComponent _fe1d_ = null;
-		Table2D.PointOnEdgeResult _fe1e_ = null;
+		Table2D.PointOnEdgeResult _fe1e_ = Table2D.PointOnEdgeResult.None;
 		Point _fe1f_;
 		FTComponent _fe20_ = null;
 		FTComponent _fe21_ = null;
@@ -403,7 +403,7 @@ namespace FluidTools
 				_fdac_ = Circuit;
 				_fdce_ = _fdcd_._e47_;
 
-				if(_fdac_._f26b1_._f34b6_ != TemplateKind.Standard)
+				if(_fdac_._f26b1_._f34b6_ != GalriVia._f34b1_.WBT_NONE)
 				{
 					// Circuits from non-standard templates start with these four options switched
 					// off.
@@ -493,7 +493,7 @@ namespace FluidTools
 				if(_fdac_.file_name != null && Path.GetExtension(_fdac_.file_name).ToUpperInvariant() == ".CIRC")
 					caption = _fdac_._f2ed1_;
 				else if(!GalriVia.SharedResources._f3369_( GalriVia.SharedResources._f3363_.DebugMenu)
-					&& _fdac_._f26b1_._f34b6_ != TemplateKind.Standard
+					&& _fdac_._f26b1_._f34b6_ != GalriVia._f34b1_.WBT_NONE
 					&& !string.IsNullOrEmpty(_fdac_.description))
 					caption = _fdac_.description;
 				else
@@ -844,7 +844,7 @@ namespace FluidTools
 						// In the listed modes the result is true only when the circuit's flag is
 						// unset, its state matches the one tested, and no context menu is open;
 						// every other path, including exceptions, gives false.
-						if(!_fdac_._f2f45_ && (_fdac_._f2dcc_ == FTCircuit._c2d8_._e53_))
+						if(!_fdac_._f2f45_ && (_fdac_._f2dcc_ == FTCircuit._f2dcb_.Off))
 							return(!ContextMenuStrip.Visible);
 					}
 				}

@@ -216,7 +216,7 @@ namespace FluidTools
 					BrineVio.RadioButtonCell radioButtonCell = sender as BrineVio.RadioButtonCell;
 					if ( radioButtonCell != null && radioButtonCell.CellControl != null )
 					{
-						System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager( typeof( _ca4_ ) );
+						System.ComponentModel.ComponentResourceManager resources = new ValdeVan.Common.Controls.BlankImageComponentResourceManager( typeof( _ca4_ ) );
 
 						RadioButton radioButtonIntExt = (RadioButton)radioButtonCell.CellControl.Controls[ 0 ];
 						if ( radioButtonIntExt != null )
@@ -239,7 +239,7 @@ namespace FluidTools
 					BrineVio.RadioButtonCell radioButtonCell = sender as BrineVio.RadioButtonCell;
 					if ( radioButtonCell != null && radioButtonCell.CellControl != null )
 					{
-						System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager( typeof( _ca4_ ) );
+						System.ComponentModel.ComponentResourceManager resources = new ValdeVan.Common.Controls.BlankImageComponentResourceManager( typeof( _ca4_ ) );
 
 						RadioButton radioButtonPie = (RadioButton)radioButtonCell.CellControl.Controls[ 0 ];
 						if ( radioButtonPie != null )

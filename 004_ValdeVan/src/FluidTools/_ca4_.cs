@@ -1698,7 +1698,7 @@ namespace FluidTools
 		private void InitializeComponent()
 		{
 			GalriVia.HatchingParameters hatching1 = new GalriVia.HatchingParameters();
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager( typeof( _ca4_ ) );
+			System.ComponentModel.ComponentResourceManager resources = new ValdeVan.Common.Controls.BlankImageComponentResourceManager( typeof( _ca4_ ) );
 			this.buttonReset = new System.Windows.Forms.Button();
 			this.labelDegrees = new System.Windows.Forms.Label();
 			this.textBoxArcEnd = new System.Windows.Forms.TextBox();

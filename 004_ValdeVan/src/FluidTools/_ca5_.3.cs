@@ -15,7 +15,7 @@ namespace FluidTools
 		private void InitializeComponent()
 		{
 			components = new System.ComponentModel.Container();
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(_ca5_));
+			System.ComponentModel.ComponentResourceManager resources = new ValdeVan.Common.Controls.BlankImageComponentResourceManager(typeof(_ca5_));
 			_f14a4_ = new System.Windows.Forms.Panel();
 			_f14a5_ = new TabControlX();
 			_f14b5_ = new System.Windows.Forms.ContextMenuStrip(components);
@@ -186,6 +186,7 @@ namespace FluidTools
 			// imageList1
 			//
 			imageList1.ImageStream = (System.Windows.Forms.ImageListStreamer) (resources.GetObject("imageList1.ImageStream"));
+			while (imageList1.Images.Count < 1) imageList1.Images.Add(new Bitmap(16, 16)); // blank placeholder: the first commit has no images
 			imageList1.TransparentColor = System.Drawing.Color.Transparent;
 			imageList1.Images.SetKeyName(0, "lock.gif");
 			//

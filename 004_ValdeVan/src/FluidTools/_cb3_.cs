@@ -540,7 +540,7 @@ namespace FluidTools
 						this.Close();
 						return;
 					}
-					this.mainFrame._f10ef_(circ, line);
+					this.mainFrame._f10ef_(circ, line, _cdb_._f14ff_._e5b_);
 				}
 			}
 			catch
@@ -616,7 +616,7 @@ namespace FluidTools
 
 		private void InitializeComponent()
 		{
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(_cb3_));
+			System.ComponentModel.ComponentResourceManager resources = new ValdeVan.Common.Controls.BlankImageComponentResourceManager(typeof(_cb3_));
 			this.groupBox1 = new System.Windows.Forms.GroupBox();
 			this.buttonBackgroundColor = new System.Windows.Forms.Button();
 			this.checkBoxFrameText = new System.Windows.Forms.CheckBox();

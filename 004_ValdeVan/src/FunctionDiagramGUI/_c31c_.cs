@@ -344,7 +344,8 @@ namespace FunctionDiagramGUI
                 {
                     foreach (ToolStripItem toolStripItem in toolStrip.Items)
                     {
-                        if (toolStripItem.Text.StartsWith("~") && tildeTextDic.TryGetValue(toolStripItem.Text, out text))
+                        // Under Mono an item without text has Text null (not "").
+                        if (toolStripItem.Text != null && toolStripItem.Text.StartsWith("~") && tildeTextDic.TryGetValue(toolStripItem.Text, out text))
                         {
                             toolStripItem.Text = text;
                         }
@@ -461,6 +462,15 @@ namespace FunctionDiagramGUI
                 return;
             }
             this.DisableAllControls();
+        }
+
+        /// <summary>
+        /// Holds the window to its MinimumSize as .NET does; Mono does not, and the main window hands in
+        /// -65535 x -65535 while no size was saved.
+        /// </summary>
+        protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
+        {
+            base.SetBoundsCore(x, y, Math.Max(width, MinimumSize.Width), Math.Max(height, MinimumSize.Height), specified);
         }
 
         protected override void Dispose(bool disposing)

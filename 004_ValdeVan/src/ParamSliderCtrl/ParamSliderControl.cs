@@ -176,8 +176,6 @@ namespace ParamSliderCtrl
 
                     if (!String.IsNullOrEmpty(param.display_name))
                         box.Text = SharedResources.TransProg(param.display_name, true);
-                    if (!String.IsNullOrEmpty(param.display_suffix)) 
-                        box.Text += " (" + GalriVia.SharedResources.TransProg(param.display_suffix, true) + ")";
 
                     string[] unitStrings = param.unit.GetUnitStrings(_paneumatic_mode);
                     if (unitStrings != null)

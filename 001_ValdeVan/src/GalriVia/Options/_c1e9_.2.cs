@@ -16,6 +16,8 @@ namespace GalriVia.Options
         // Switches.
         public static readonly BoolOption AskFileNameForNewProjects = new BoolOption("AskFileNameForNewProjects", true);
         public static readonly BoolOption AutoConnectDigitalHorizontal = new BoolOption("AutoConnectDigitalHorizontal", false);
+        /// <summary>"File > New" makes a single circuit file instead of a page of the project.</summary>
+        public static readonly BoolOption EnableSingleCircFileCreation = new BoolOption("EnableSingleCircFileCreation", false);
         public static readonly BoolOption AutoConnectDigitalVertical = new BoolOption("AutoConnectDigitalVertical", true);
         public static readonly BoolOption AutoConnectElectricHorizontal = new BoolOption("AutoConnectElectricHorizontal", false);
         public static readonly BoolOption AutoConnectElectricVertical = new BoolOption("AutoConnectElectricVertical", true);
@@ -184,6 +186,8 @@ namespace GalriVia.Options
         public static readonly IntegerOption AutoInsertMaxCount = new IntegerOption("AutoInsertMaxCount", 10);
         public static readonly IntegerOption AutoScaleMinSize = new IntegerOption("AutoScaleMinSize", 15);
         public static readonly IntegerOption AutomaticUpdates = new IntegerOption("AutomaticUpdates", -1);
+        /// <summary>Renaming a potential: 1 renames its other lines without asking, 0 asks.</summary>
+        public static readonly IntegerOption AutomaticPotentialRenaming = new IntegerOption("AutomaticPotentialRenaming", 0);
         public static readonly IntegerOption DimensionDecimals = new IntegerOption("DimensionDecimals", 1);
         public static readonly IntegerOption DimensionDefaultLayer = new IntegerOption("DimensionDefaultLayer", -1);
         public static readonly IntegerOption DXFExportTextScale = new IntegerOption("DXFExportTextScale", 1);
@@ -234,6 +238,14 @@ namespace GalriVia.Options
         public static readonly DoubleOption SimSlowMotionFactor = new DoubleOption("SimSlowMotionFactor", 1.0);
         public static readonly DoubleOption PhysicalEnvironmentAmbientTemp = new DoubleOption("PhysicalEnvironmentAmbientTemp", 20.0);
         public static readonly DoubleOption PhysicalFluidBulkModSim = new DoubleOption("PhysicalFluidBulkModSim", 0.0);
+        // The fluid's other properties beside the bulk modulus (the options dialog shows the preset HLP22 while all seven
+        // are at their defaults); like it, their default values are not in this source.
+        public static readonly DoubleOption PhysicalFluidInitTemp = new DoubleOption("PhysicalFluidInitTemp", 0.0);
+        public static readonly DoubleOption PhysicalFluidDensity40 = new DoubleOption("PhysicalFluidDensity40", 0.0);
+        public static readonly DoubleOption PhysicalFluidKinVisco40 = new DoubleOption("PhysicalFluidKinVisco40", 0.0);
+        public static readonly DoubleOption PhysicalFluidDensity100 = new DoubleOption("PhysicalFluidDensity100", 0.0);
+        public static readonly DoubleOption PhysicalFluidKinVisco100 = new DoubleOption("PhysicalFluidKinVisco100", 0.0);
+        public static readonly DoubleOption PhysicalFluidSpecHeat = new DoubleOption("PhysicalFluidSpecHeat", 0.0);
 
         // Texts: names, folders, languages, unit texts (as FTConvert writes them), delimiters.
         public static readonly StringOption AutoInsertAttribute = new StringOption("AutoInsertAttribute", FTConst._f3fd5_);

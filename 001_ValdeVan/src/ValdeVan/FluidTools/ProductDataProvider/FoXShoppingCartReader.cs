@@ -1,5 +1,8 @@
 using System;
+using System.Threading;
 using System.Threading.Tasks;
+using System.Windows.Forms;
+using ValdeVan.FluidTools.Network;
 
 namespace ValdeVan.FluidTools.ProductDataProvider
 {
@@ -27,5 +30,37 @@ namespace ValdeVan.FluidTools.ProductDataProvider
         {
             return Task.FromResult(true);
         }
+
+        /// <summary>The signed-in account's user name; nobody signs in here.</summary>
+        public string _f627a_ { get; private set; }
+
+        /// <summary>The head data (name, date, creator) of the account's carts that match the query; the shop can't be reached here.</summary>
+        public Task<ApiResult<ProductList[]>> QueryHeadData(IWin32Window owner, _c40d_ query, bool resetLogin, CancellationToken cancellationToken)
+        {
+            return Task.FromResult(ApiResult<ProductList[]>.CreateErrorResult(NoSignIn));
+        }
+
+        /// <summary>One cart with its positions (products); the shop can't be reached here.</summary>
+        public Task<ApiResult<ProductList>> QueryPositionData(IWin32Window owner, string cartId, bool resetLogin, CancellationToken cancellationToken)
+        {
+            return Task.FromResult(ApiResult<ProductList>.CreateErrorResult(NoSignIn));
+        }
+
+        /// <summary>Signs the account out and forgets its tokens.</summary>
+        public Task Logout()
+        {
+            _f627a_ = null;
+            return Task.FromResult(true);
+        }
+
+        private const string NoSignIn = "The online shop's sign-in service is not available.";
+    }
+
+    /// <summary>What the carts are searched by: the period they were made in and their name.</summary>
+    public class _c40d_
+    {
+        public DateTime? StartDate { get; set; }
+        public DateTime? EndDate { get; set; }
+        public string Name { get; set; }
     }
 }

@@ -8,10 +8,15 @@ namespace ValdeVan.FluidTools.ProductDataProvider
     /// Stand-in for the reader of the old offline catalogue, which is no longer supported: it
     /// finds no baskets.
     /// </summary>
-    internal class OfflineShoppingBasketReader : IProductDataReader
+    public class OfflineShoppingBasketReader : IProductDataReader
     {
         public DateTime ValidFrom { get; set; }
         public DateTime ValidUntil { get; set; }
+        // The period, and the name and creator of the baskets the cart dialog searches for.
+        public DateTime _f6286_ { get { return ValidFrom; } set { ValidFrom = value; } }
+        public DateTime _f6287_ { get { return ValidUntil; } set { ValidUntil = value; } }
+        public string _f627d_ { get; set; }
+        public string _f627e_ { get; set; }
         public string LastQueryDate { get; set; }
         public string LastAccount { get; set; }
 

@@ -63,6 +63,12 @@ namespace ValdeVan.FluidTools.ProductDataProvider
             return new OfflineShoppingBasketReader();
         }
 
+        /// <summary>The offline basket reader with its search fields (the cart dialog's offline source).</summary>
+        public static OfflineShoppingBasketReader _f6252_()
+        {
+            return new OfflineShoppingBasketReader();
+        }
+
         private static async Task<ApiResult<FoXShoppingCartReader>> SetupFoXShoppingCartReader(string attributeName, CancellationToken cancellationToken)
         {
             try

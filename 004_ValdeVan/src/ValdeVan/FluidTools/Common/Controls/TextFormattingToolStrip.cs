@@ -816,6 +816,11 @@ namespace ValdeVan.FluidTools.Common.Controls
         }
 
         /// <summary>
+        /// Brings the items to the screen's scale once the strip is built (the name the text page calls).
+        /// </summary>
+        public void UpdateItems() { ScaleButtons(); }
+
+        /// <summary>
         /// Dimensiona os botões se necessário.
         /// </summary>
         public void ScaleButtons()

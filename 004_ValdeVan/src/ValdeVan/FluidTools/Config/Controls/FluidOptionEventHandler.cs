@@ -14,6 +14,9 @@ using BrineVio;
 using GalriVia.Options;
 using TFOptions;
 using static GalriVia.Options._c1e9_;
+// the option view's cells under the names the handler tests: a whole-number text box and an image button
+using IntegerTextBoxCell = BrineVio.NumberCell;
+using ColorCell = BrineVio.ButtonCell;
 
 namespace ValdeVan.FluidTools.Config.Controls
 {
@@ -414,7 +417,7 @@ namespace ValdeVan.FluidTools.Config.Controls
 
 			var dimensionPreviewControl = "Internal.DimensionPreview";
 
-			if(string.Equals(EvsaZa.Ident, eventArgs.Ident, StringComparison.Ordinal))
+			if(string.Equals(ShowDimensionUnit.Ident, eventArgs.Ident, StringComparison.Ordinal))
 			{
 				if(eventArgs.OptionsView.GetOptionCell(dimensionPreviewControl) is DimensionPreviewOptionCell dimPreviewOptionCell)
 				{
@@ -624,10 +627,10 @@ namespace ValdeVan.FluidTools.Config.Controls
 
 			((Base.Options.IntegerOption)options[ProductSubSet.Ident]).Value = useImperial ? 0 : 1;
 
-			((Base.Options.BooleanOption)options[AutoConnectElectricHorizontal.Ident]).Value = useImperial;
-			((Base.Options.BooleanOption)options[AutoConnectElectricVertical.Ident]).Value = !useImperial;
+			((Base.Options.BoolOption)options[AutoConnectElectricHorizontal.Ident]).Value = useImperial;
+			((Base.Options.BoolOption)options[AutoConnectElectricVertical.Ident]).Value = !useImperial;
 
-			((Base.Options.TokenListOption)options[DimensionUnit.Ident]).Value = useImperial ? "in" : "mm";
+			((Base.Options.StringOption)options[DimensionUnit.Ident]).Value = useImperial ? "in" : "mm";
 		}
 	}
 }

@@ -21,7 +21,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
             {
                 if (m_Component == null)
                     return false;
-                if (m_Component.Type == FTObject.ObjectType.Battery)
+                if (m_Component.Type.ToString() == "Battery") // this model has no battery object type
                     return true;
                 if (m_Component.Type == FTObject.ObjectType.TerminalStrip)
                     return true;
@@ -191,7 +191,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
         /// Rebuilds the right-hand catalogue grid from DKI; with restore_boxes the display
         /// checkboxes are kept per attribute name.
         /// </summary>
-        private void SetupDKIAttributes(FTComponent.DKIList DKI, bool restore_boxes)
+        private void SetupDKIAttributes(FTComponent._c1c9_ DKI, bool restore_boxes)
         {
             try
             {
@@ -303,9 +303,9 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
                 // Cleared first so a circuit without custom languages leaves no stale language
                 // changer behind.
                 CADAttributes.Tag = null;
-                if (SharedResources.IsTypeLoaded(SharedResources.LoadedSheets.CustomLanguages) && m_Circuit != null)
+                if (SharedResources._f3369_(SharedResources._f3363_.CustomLanguages) && m_Circuit != null)
                 {
-                    SharedResources.LenguageChanger lang = SharedResources.GetLenguageChanger(this.m_Circuit, m_Project);
+                    SharedResources._c19f_ lang = SharedResources._f3432_(this.m_Circuit, m_Project);
                     CADAttributes.Tag = lang;
                 }
 
@@ -320,13 +320,13 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
                     try
                     {
                         // Optimize performance by splitting up attributes into CAD attributes and custom DB attributes.
-                        if (setup_custom_db_attribs_only != att.is_CustomDBAttribute)
+                        if (setup_custom_db_attribs_only) // this model keeps no custom-DB attributes
                         { 
                             continue;    
                         }
                         // Parameter display attributes are skipped here and added back by
                         // AddAllParamDisplayAttribsToUserGrid before annotation.
-                        if (att._is_param)
+                        if (att._f3972_)
                         {
                             continue;
                         }
@@ -334,7 +334,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
 
                         DataGridViewRow row = CreateNewUserAttributeGridRow(att.name, att.value.ToString(), visible, att.comment, dkiLanguage);
                         row.Tag = att;
-                        if (att.is_CustomDBAttribute)
+                        if (false) // custom-DB attributes: none in this model
                         {
                             // Custom-DB rows lose their last cell, the comment, to fit the right
                             // grid's columns.
@@ -365,6 +365,14 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
         }
 
         public void _f5b64_() => SetupAttributes();
+        /// <summary>The catalogue page's names: its grid holds rows to select, one selected row is editable, and its values are written back.</summary>
+        public bool ContainsSelectableAttributes => DKIAttributes != null && DKIAttributes.Rows.Count > 0;
+        public bool CanEditSelectedAttribute => CanEdit;
+        public void ApplyValuesTo(FTComponent c, FTCircuit circ, FTProject prj) => SetDKIAnnotation(c, circ, prj);
+        /// <summary>The user-data page's names: its edits are written back, the translation-table button is offered with the user grid, and cut/copy/delete need a selected row.</summary>
+        public void ApplyValuesToGridViews(FTComponent c, FTCircuit circ, FTProject prj) => SetUserAnnotation(c, circ, prj);
+        public bool ShowLookupTableButton => CADAttributes != null;
+        public bool ToolStripButtonStateEnabled => CanDeleteAttribute;
         public void _f5b65_(FTComponent newComponent) => SetupAttributes(newComponent);
         public bool _f5b68_() => GetUserCommentDisplayAttributeCheckBox();
         public void _f5b69_(string partNumber, string dkiLanguage) => UpdatePartNumber(partNumber, dkiLanguage);
@@ -385,7 +393,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
         {
             try
             {
-                circ.SetDKIAnnotation(c, DKIAttributes, -1, prj);
+                circ.ApplyAutoAttributes(c, DKIAttributes, -1, prj);
                 UpdateDKIAttributes(c);
             }
             catch (Exception) { }
@@ -399,7 +407,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
                 // the user annotation does not lose them.
                 MoveParamDisplayAttribsFromUserAttributesToBackTemp();
                 AddAllParamDisplayAttribsToUserGrid();
-                circ.SetUserAnnotation(c, CADAttributes, -1, prj);
+                circ.ApplyUserAttributes(c, CADAttributes, -1, prj);
                 UpdateUserAttributes(c);
             }
             catch (Exception) { }
@@ -407,11 +415,11 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
 
         private bool IsEditableAttribute(string id)
         {
-            if (id == FTConst.DocPartNumberID)
+            if (id == FTConst.PartNumberAttribName)
             {
                 return true;
             }
-            if (id == FTConst.DocPlaceingDateID)
+            if (false) // this model has no placing-date attribute
             {
                 return true;
             }
@@ -433,7 +441,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
                     if (row.Cells[0].Tag != null)
                     {
                         string tagValue = row.Cells[0].Tag as string;
-                        if (tagValue != null && string.Equals(tagValue, FTConst.DocCommentID))
+                        if (tagValue != null && string.Equals(tagValue, FTConst.DescriptionAttribName))
                         {
                             object value = row.Cells[2].Value;
                             if (value is bool)
@@ -452,7 +460,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
                     if (row.Cells[0].Tag != null)
                     {
                         string tagValue = row.Cells[0].Tag as string;
-                        if (tagValue != null && string.Equals(tagValue, FTConst.DocCommentID))
+                        if (tagValue != null && string.Equals(tagValue, FTConst.DescriptionAttribName))
                         {
                             object value = row.Cells[2].Value;
                             if (value is bool)
@@ -489,7 +497,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
                     if (row.Cells[0].Tag != null)
                     {
                         string tagValue = row.Cells[0].Tag as string;
-                        if (tagValue != null && string.Equals(tagValue, FTConst.DocCommentID))//For containers and placeholder: Normal Comment
+                        if (tagValue != null && string.Equals(tagValue, FTConst.DescriptionAttribName))//For containers and placeholder: Normal Comment
                         {
                             DataGridViewCell commentNameCEll = row.Cells[1];
                             if (string.IsNullOrEmpty(description))
@@ -503,10 +511,10 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
                                 // The tag keeps the untranslated text while the cell shows the
                                 // translation, highlighted with the info colour.
                                 commentNameCEll.Tag = description;
-                                SharedResources.LenguageChanger langChanger = CADAttributes.Tag as SharedResources.LenguageChanger;
-                                if (langChanger != null && langChanger.LenguageChangerValue.ContainsKey(description))
+                                SharedResources._c19f_ langChanger = CADAttributes.Tag as SharedResources._c19f_;
+                                if (langChanger != null && langChanger.map.ContainsKey(description))
                                 {
-                                    description = langChanger.LenguageChangerValue[description];
+                                    description = langChanger.map[description];
                                     commentNameCEll.Style.BackColor = System.Drawing.Color.FromKnownColor(System.Drawing.KnownColor.Info);
                                 }
                                 commentNameCEll.Value = description;
@@ -529,7 +537,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
                         if (row.Cells[0].Tag != null)
                         {
                             string tagValue = row.Cells[0].Tag as string;
-                            if (tagValue != null && string.Equals(tagValue, FTConst.DocCommentID))//For placeholder: Comment in Title Box will disappear if in Language translation.
+                            if (tagValue != null && string.Equals(tagValue, FTConst.DescriptionAttribName))//For placeholder: Comment in Title Box will disappear if in Language translation.
                             {
                                 DataGridViewCell commentNameCEll = row.Cells[1];
                                 commentNameCEll.Value = description ?? string.Empty;
@@ -549,7 +557,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
                 if (!foundPlaceholderForProjectComment)
                 {
                     // A null description is stored as an empty comment row rather than skipped.
-                    DataGridViewRow commentRow = CreateNewUserAttributeGridRow(FTConst.DocCommentID, description ?? string.Empty, checkBox, string.Empty, dkiLanguage);
+                    DataGridViewRow commentRow = CreateNewUserAttributeGridRow(FTConst.DescriptionAttribName, description ?? string.Empty, checkBox, string.Empty, dkiLanguage);
                     CADAttributes.Rows.Add(commentRow);
                 }
 
@@ -570,7 +578,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
                     if (row.Cells[0].Tag != null)
                     {
                         string tagValue = row.Cells[0].Tag as string;
-                        if (tagValue != null && string.Equals(tagValue, FTConst.PartNumberID))
+                        if (tagValue != null && string.Equals(tagValue, FTConst.PartNumberAttribName))
                         {
                             DataGridViewCell partNumberCell = row.Cells[1];
                             partNumberCell.Value = partNumber ?? string.Empty;
@@ -588,7 +596,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
                         if (row.Cells[0].Tag != null)
                         {
                             string tagValue = row.Cells[0].Tag as string;
-                            if (tagValue != null && string.Equals(tagValue, FTConst.PartNumberID))
+                            if (tagValue != null && string.Equals(tagValue, FTConst.PartNumberAttribName))
                             {
                                 DataGridViewCell partNumberCEll = row.Cells[1];
                                 partNumberCEll.Value = partNumber ?? string.Empty;
@@ -602,7 +610,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
 
                 if (!foundPlaceholderForProjectComment)
                 {
-                    DataGridViewRow commentRow = CreateNewUserAttributeGridRow(FTConst.PartNumberID, partNumber ?? string.Empty, false, string.Empty, dkiLanguage);
+                    DataGridViewRow commentRow = CreateNewUserAttributeGridRow(FTConst.PartNumberAttribName, partNumber ?? string.Empty, false, string.Empty, dkiLanguage);
                     CADAttributes.Rows.Add(commentRow);
                 }
 
@@ -621,7 +629,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
                     if (row.Cells[0].Tag != null)
                     {
                         string tagValue = row.Cells[0].Tag as string;
-                        if (tagValue != null && string.Equals(tagValue, FTConst.NumberOfWiresID))
+                        if (tagValue != null && string.Equals(tagValue, FTConst._f3fcf_))
                         {
                             DataGridViewCell numberOfWiresCell = row.Cells[1];
                             numberOfWiresCell.Value = numberOfWires ?? string.Empty;
@@ -690,11 +698,11 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
                 #region Create column for user attributes that are part of DB data. E.g.: comment, part number or symbol name.
                 DataGridViewCellStyle greyStyle = new DataGridViewCellStyle();
                 greyStyle.BackColor = System.Drawing.Color.FromKnownColor(System.Drawing.KnownColor.ControlLight);
-                SharedResources.LenguageChanger lang = this.CADAttributes.Tag as SharedResources.LenguageChanger;
+                SharedResources._c19f_ lang = this.CADAttributes.Tag as SharedResources._c19f_;
 
                 DataGridViewTextBoxCell NameCell = new DataGridViewTextBoxCell();
                 string nameStr = name;
-                SharedResources.TranslateExternalDBText(nameStr);
+                SharedResources.TranslateText(nameStr, dkiLanguage);
 
                 // Names starting with a tilde are translated, greyed and made read-only.
                 if (nameStr.StartsWith("~"))//External DB text and tolerance for older syntax.
@@ -708,9 +716,9 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
                 // IDs.
                 NameCell.Tag = name;
 
-                if (lang != null && lang.LenguageChangerValue.ContainsKey(nameStr))
+                if (lang != null && lang.map.ContainsKey(nameStr))
                 {
-                    nameStr = lang.LenguageChangerValue[nameStr];
+                    nameStr = lang.map[nameStr];
                     NameCell.Style.BackColor = System.Drawing.Color.FromKnownColor(System.Drawing.KnownColor.Info);
                 }
                 NameCell.Value = nameStr;
@@ -719,12 +727,12 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
                 #region Create column for corresponding values in the first column.
                 DataGridViewTextBoxCell cell = new DataGridViewTextBoxCell();
                 string valueStr = value;
-                SharedResources.TranslateExternalDBValue(name, valueStr);
+                SharedResources.TranslateText(valueStr, dkiLanguage);
                 cell.Tag = valueStr;
 
-                if (lang != null && lang.LenguageChangerValue.ContainsKey(valueStr))
+                if (lang != null && lang.map.ContainsKey(valueStr))
                 {
-                    valueStr = lang.LenguageChangerValue[valueStr];
+                    valueStr = lang.map[valueStr];
                     cell.Style.BackColor = System.Drawing.Color.FromKnownColor(System.Drawing.KnownColor.Info);
                 }
                 cell.Value = valueStr;
@@ -743,7 +751,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
                 #region Create column for comment next to the above values.
                 DataGridViewTextBoxCell cell4 = new DataGridViewTextBoxCell();
                 cell4.Value = comment;
-                SharedResources.TranslateExternalDBComment(name, comment);
+                SharedResources.TranslateText(comment, dkiLanguage);
 
                 if (comment != null && comment.Length > 50)
                     maxrows = Math.Max(maxrows, comment.Length / 50 + 1);
@@ -884,7 +892,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
             { 
                 foreach (FTComponent.ComponentAttribute att in m_Component.UserAttributes)
                 {
-                    if (att._is_param)
+                    if (att._f3972_)
                     {// Parameter display attribute. We add the param display attribs to the user grid view as we lose them when refreshing.
                         string attComment = att.comment;
                         bool isDisplayed = false;

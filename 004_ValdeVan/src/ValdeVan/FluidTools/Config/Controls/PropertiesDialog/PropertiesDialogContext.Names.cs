@@ -38,11 +38,15 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
         /// <summary>The open projects (GetProjects).</summary>
         public Func<FTProject[]> _f1351_ { get => GetProjects; set => GetProjects = value; }
 
+        /// <summary>Inserts components (with their layers, at a scale, linked/extended, from a source circuit id) into the current drawing.</summary>
+        public Action<FTCircuit, FTCircuit._c162_<FTComponent>, FTCircuit._c165_[], double, bool, bool, long> _f1d12_ { get; set; }
+
         /// <summary>Forgets a closed companion dialog of the main window.</summary>
         public Action<Form> _f5baf_ { get; set; }
 
         /// <summary>Updates the views of a project after a change.</summary>
         public Action<FTProject> _f1e6c_ { get; set; }
+        public Action<FTProject> CallRedrawLaters { get => _f1e6c_; set => _f1e6c_ = value; }
 
         /// <summary>Shows a component in its drawing (go to the cross reference): the component, its circuit and the component it is shown for.</summary>
         public Action<FTComponent, FTCircuit, FTComponent> _f2dc_ { get; set; }

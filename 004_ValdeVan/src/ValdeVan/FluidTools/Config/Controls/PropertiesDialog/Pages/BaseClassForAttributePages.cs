@@ -16,6 +16,8 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         protected readonly FTCircuit _circuit;
         protected readonly FTProject _project;
         protected readonly PropertiesDialogContext _context;        
+        /// <summary>The edited component under the name the attribute pages use.</summary>
+        protected FTComponent CircuitDataItem => _selectedComponent;
         protected readonly Action _updateQuickAccessControls;
         protected readonly Action<bool> _lockDialog;
         readonly Func<bool> _isDialogLocked;

@@ -13,6 +13,8 @@ using DevExpress.Utils;
 using BrineVio;
 using GalriVia;
 using SASS_Standards;
+// the one-line input dialog (description + input text)
+using SingleLineOptionDialog = ValdeVan.FluidTools.Config.Controls.InputDialog;
 
 namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages;
 
@@ -159,7 +161,7 @@ public class CatalogAttributesPage : BaseClassForAttributePages
     }
 
 
-    public override void OptionCellCreated(object sender, ValdeVan.FluidTools.Config.Base.OptionsPage.BrowserSheetCellEventArgs eventArgs)
+    public override void OptionCellCreated(object sender, ValdeVan.FluidTools.Config.Base.OptionsPage.EventDataTypes.OptionsDataGridCellEventArgs eventArgs)
     {
         base.OptionCellCreated(sender, eventArgs);
         if (sender is BrineVio.CustomCell cell)
@@ -241,8 +243,8 @@ public class CatalogAttributesPage : BaseClassForAttributePages
 
                 cell.CellControl = _panelContent;
 
-                // Set so the reused panel replaces any control reference the cell already holds.
-                cell.OverwriteExisingCellReferences = true;
+                // The reused panel stays the page's own: the cell must not dispose it.
+                cell.CellControlExtern = true;
             }
             else if (cell.Ident == "DkiData.Grid")
             {
@@ -259,7 +261,7 @@ public class CatalogAttributesPage : BaseClassForAttributePages
                         System.Drawing.Size.Subtract(cell.CellControl.Size, new System.Drawing.Size(20, 20));
                 }
 
-                cell.OverwriteExisingCellReferences = true;
+                cell.CellControlExtern = true;
             }
         }
     }
@@ -269,14 +271,14 @@ public class CatalogAttributesPage : BaseClassForAttributePages
     private void toolStripButtonDKICopy_Click(object sender, EventArgs e)
     {
         // Copy copies without removing (true, false); Cut below copies and removes (true, true).
-        FTComponent.ComponentAttribute.SendSelectedRowsToClipBoard(_preDefinedAttributeGridControl.AttributeGrid, true, false);
+        FTComponent.ComponentAttribute._f3975_(_preDefinedAttributeGridControl.AttributeGrid, true, false);
         // Refreshes the toolbar button states after the selection or clipboard has changed.
         CheckClipBoard();
     }
 
     private void toolStripButtonDKICut_Click(object sender, EventArgs e)
     {
-        FTComponent.ComponentAttribute.SendSelectedRowsToClipBoard(_preDefinedAttributeGridControl.AttributeGrid, true, true);
+        FTComponent.ComponentAttribute._f3975_(_preDefinedAttributeGridControl.AttributeGrid, true, true);
         CheckClipBoard();
     }
 
@@ -284,7 +286,7 @@ public class CatalogAttributesPage : BaseClassForAttributePages
     {
         // Delete uses the same routine as Cut but without copying to the clipboard (false, true),
         // so the selected rows are removed and the clipboard stays as it was.
-        FTComponent.ComponentAttribute.SendSelectedRowsToClipBoard(_preDefinedAttributeGridControl.AttributeGrid, false, true);
+        FTComponent.ComponentAttribute._f3975_(_preDefinedAttributeGridControl.AttributeGrid, false, true);
         CheckClipBoard();
     }
 

@@ -113,9 +113,9 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             page.Body.AddRow().AddControl("MainControl").Style.ContentAlignment = ContentAlignment.TopLeft;
 
 
-            // The position sensor row is added only for a DescriptorControl on a component that is
-            // neither rotary nor linear.
-            if (_mainControl is CompCtrls.DescriptorControl && (!_component.IsRotary && !_component.IsLinear))
+            // The position sensor row is added only for a descriptor control on a component without
+            // rotational connectors (this version has no descriptor control class: the name is compared).
+            if (_mainControl?.GetType().Name == "DescriptorControl" && !_component.HasRotationalConnectors)
             {
                 var posSensRow = page.Body.AddRow();
                 posSensRow.AddLabel("PosSensors.Label", "~PositionSensor");
@@ -142,8 +142,8 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             {
                 if (cell.Ident == "MainControl")
                 {
-                    // A Dock value of -1 is passed to the cell for the main control.
-                    cell.Dock = -1;
+                    // A preferred height of -1 lets the cell take the main control's size.
+                    cell._f66c6_ = -1;
                     cell.CellControl = _mainControl;
                     cell.CellControlExtern = true;
                 }

@@ -52,7 +52,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 if (c.GraphProps.Layers == null || c.GraphProps.Layers.Length < 1 ||
                     c.GraphProps.Layers[0].get_prim_count < 1)
                 {
-                    if (c.GraphProps.text_box == null && !c.IsBlock)
+                    if (c.GraphProps.text_box == null && !(c.Type == FTObject.ObjectType.StructElement))
                     {
                         return null;
                     }
@@ -442,19 +442,18 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                             cellHatching.Enabled = Hatching.Ident;
                             dataRow.AddSpacing(EllipseFillMode.Ident + ".Spacing", 1);
                             var checkFillMode = dataRow.AddRadioButtons(EllipseFillMode.Ident);
-                            checkFillMode.FlowDirection = PageBuilder.Cells.RadioButtonsCell.Flow
+                            checkFillMode.FlowDirection = PageBuilder.Cells.RadioGroup.FlowDirectionType
                                 .LeftToRight;
-                            checkFillMode.CreateInScroll = true;
                         }
                         {
                             ////////////////////////////////////////////////////////////////
                             // Scale & Rotate Hatching
                             var dataRow = group3.AddRow();
                             dataRow
-                                .AddSpacing(TransformHatching.Ident + ".Spacing")
+                                .AddSpacing(TransformHatching.Ident + ".Spacing", 0)
                                 .VisibleWith = Color.Ident;
                             dataRow
-                                .AddSpacing(TransformHatching.Ident + ".Spacing")
+                                .AddSpacing(TransformHatching.Ident + ".Spacing", 0)
                                 .VisibleWith = FillArea.Ident;
                             dataRow.AddSpacing(TransformHatching.Ident + ".Spacing", 1);
                             var checkboxScaleRotateHatching = dataRow.AddCheckBox(
@@ -503,7 +502,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                             "sub-header");
                         var row = group3.AddRow();
                         var wideRadioButtons = row.AddRadioButtons(ZLocationBG.Ident, page.Columns / 2 + 1);
-                        wideRadioButtons.FlowDirection = PageBuilder.Cells.RadioButtonsCell.Flow.LeftToRight;
+                        wideRadioButtons.FlowDirection = PageBuilder.Cells.RadioGroup.FlowDirectionType.LeftToRight;
                         var resetBtn = row.AddButton("Internal.Reset", "~ButtonReset", page.Columns / 2);
                         resetBtn.Style.ContentAlignment = ContentAlignment.MiddleRight;
                     }
@@ -592,7 +591,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 return;
             }
 
-            if (c.IsBlock)
+            if ((c.Type == FTObject.ObjectType.StructElement))
             {
                 ScaleX.Value = c.GraphProps.block_scale_x;
                 ScaleY.Value = c.GraphProps.block_scale_y;
@@ -615,7 +614,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 
             // Blocks keep their scale and rotation here. UpdatePositionAndSize changes them
             // through the group head.
-            if (c.IsBlock)
+            if ((c.Type == FTObject.ObjectType.StructElement))
             {
                 // do not change these values in case of blocks
                 return;
@@ -660,7 +659,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                     c.Type == FTObject.ObjectType.Ellipse)
                 {
                     var prims = c.GraphProps.Layers[0].prims;
-                    if (prims != null && c.GraphProps.Layers[0].prim_count == 1)
+                    if (prims != null && c.GraphProps.Layers[0].get_prim_count == 1)
                     {
                         if (c.Type == FTObject.ObjectType.Rectangle)
                         {
@@ -714,7 +713,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         }
 
         /// <summary>
-        /// Rebuilds the ellipse primitive from the page values. Equal radii, within 1e-08, produce
+        /// Rebuilds the ellipse primitive from the page values. Equal radii, by FTCompare.EQ, produce
         /// a circle. An arc is produced only when the angles are not both zero and differ from each
         /// other; otherwise a full circle or ellipse is built. The old primitive is removed and the
         /// new one added to layer 0, and the end caps are reset to none.
@@ -745,37 +744,37 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 // Fill mode 0 means pie, and 1 means sector.
                 bool pieMode = EllipseFillMode.Value == 0;
 
-                if (!FTCompare.EQ(oldwidth, newWidth, 1e-08) ||
-                    !FTCompare.EQ(oldheight, newHeight, 1e-08))
+                if (!FTCompare.EQ(oldwidth, newWidth) ||
+                    !FTCompare.EQ(oldheight, newHeight))
                 {
                     prims[0].r1 = width = newWidth;
                     prims[0].ry = height = newHeight;
                 }
 
-                FTComponent.ComponentGraphics.Layer.Prim prim;
-                prim = new FTComponent.ComponentGraphics.Layer.Prim();
+                FTComponent.ComponentGraphics._c1b2_._s2d_ prim;
+                prim = new FTComponent.ComponentGraphics._c1b2_._s2d_();
 
                 if (startAngle != 0 || endAngle != 0)
                 {
                     if (startAngle != endAngle)
                     {
-                        if (FTCompare.EQ(width, height, 1e-08))
+                        if (FTCompare.EQ(width, height))
                         {
-                            prim.SetCircleArc(new PointD(prims[0].x1, prims[0].y1), width,
+                            prim.AddArc(new PointD(prims[0].x1, prims[0].y1), width,
                                 startAngle, endAngle, prims[0].thickness, prims[0].color,
                                 prims[0].fill_color, prims[0].style, GalriVia.LineEndCap.CAP_NONE, GalriVia.LineEndCap.CAP_NONE,
                                 pieMode);
                         }
                         else
                         {
-                            prim.SetEllipseArc(new PointD(prims[0].x1, prims[0].y1), width,
+                            prim.AddEllipseArc(new PointD(prims[0].x1, prims[0].y1), width,
                                 height, startAngle, endAngle, prims[0].angle,
                                 prims[0].thickness, prims[0].color, prims[0].fill_color,
                                 prims[0].style, GalriVia.LineEndCap.CAP_NONE, GalriVia.LineEndCap.CAP_NONE, pieMode);
                         }
 
                         c.GraphProps.Layers[0].RemovePrim(prims[0]);
-                        c.GraphProps.AddPrims(new FTComponent.ComponentGraphics.Layer.Prim[] { prim }, 0);
+                        c.GraphProps.AddPrims(new FTComponent.ComponentGraphics._c1b2_._s2d_[] { prim }, 0);
 
                         // These assignments go to the primitive captured before the replacement,
                         // not to the one just added.
@@ -785,22 +784,22 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                     }
                 }
 
-                if (FTCompare.EQ(width, height, 1e-08))
+                if (FTCompare.EQ(width, height))
                 {
-                    prim.SetCircle(new PointD(prims[0].x1, prims[0].y1), width,
+                    prim.AddCircle(new PointD(prims[0].x1, prims[0].y1), width,
                         prims[0].thickness, prims[0].color, prims[0].fill_color,
                         prims[0].style, pieMode);
                 }
                 else
                 {
-                    prim.SetEllipse(new PointD(prims[0].x1, prims[0].y1), width,
+                    prim.AddEllipse(new PointD(prims[0].x1, prims[0].y1), width,
                         height, prims[0].angle, prims[0].thickness,
                         prims[0].color, prims[0].fill_color,
                         prims[0].style, pieMode);
                 }
 
                 c.GraphProps.Layers[0].RemovePrim(prims[0]);
-                c.GraphProps.AddPrims(new FTComponent.ComponentGraphics.Layer.Prim[] { prim }, 0);
+                c.GraphProps.AddPrims(new FTComponent.ComponentGraphics._c1b2_._s2d_[] { prim }, 0);
             }
             catch (Exception ex)
             {
@@ -831,9 +830,9 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 // Scale and rotation changes are applied to the group head, so every member of the
                 // group is transformed together.
                 var headComponent = c;
-                if (c.IsGroupMember)
+                if (c._f39c2_)
                 {
-                    headComponent = c.GetGroupHeadComponent();
+                    headComponent = c._f399d_();
                 }
 
                 var rotationDiff = newAngle - c.GraphProps.rotation;
@@ -841,7 +840,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 // requested 3.0 give 1.5. Blocks are compared with their block scale instead.
                 var scaleFactorX = new_ext_scale_x / c.GraphProps.ext_scale_x;
                 var scaleFactorY = new_ext_scale_y / c.GraphProps.ext_scale_y;
-                if (c.IsBlock)
+                if ((c.Type == FTObject.ObjectType.StructElement))
                 {
                     scaleFactorX = new_ext_scale_x / c.GraphProps.block_scale_x;
                     scaleFactorY = new_ext_scale_y / c.GraphProps.block_scale_y;
@@ -850,16 +849,16 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 var change = false;
                 // old_width and old_height were recorded when the page was filled. For a line they
                 // are the end point's coordinates rather than a size.
-                if (!FTCompare.EQ(old_width, width, 1e-08) ||
-                    !FTCompare.EQ(old_height, height, 1e-08))
+                if (!FTCompare.EQ(old_width, width) ||
+                    !FTCompare.EQ(old_height, height))
                 {
                     change = true;
                 }
                 
                 if (c.Type == FTObject.ObjectType.Line)
                 {
-                    if (!FTCompare.EQ(old_left_cx, x, 1e-08) ||
-                        !FTCompare.EQ(old_top_cy, y, 1e-08))
+                    if (!FTCompare.EQ(old_left_cx, x) ||
+                        !FTCompare.EQ(old_top_cy, y))
                     {
                         change = true;
                     }
@@ -884,8 +883,8 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                         try
                         {
                             var old_prims = c.GraphProps.Layers[0].prims;
-                            if (!FTCompare.EQ(old_width, width, 1e-08) ||
-                                !FTCompare.EQ(old_height, height, 1e-08))
+                            if (!FTCompare.EQ(old_width, width) ||
+                                !FTCompare.EQ(old_height, height))
                             {
                                 old_prims[0].x1 += ((old_prims[0].w - width)) / 2;
                                 old_prims[0].y1 += ((old_prims[0].h - height)) / 2;
@@ -937,7 +936,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 if (c.Type == FTObject.ObjectType.Ellipse)
                 {
                     var prims = c.GraphProps.Layers[0].prims;
-                    if (prims != null && c.GraphProps.Layers[0].prim_count == 1)
+                    if (prims != null && c.GraphProps.Layers[0].get_prim_count == 1)
                     {
                         // The offset is zeroed first so GetRealExtent measures the shape alone,
                         // without the previous offset.
@@ -951,10 +950,9 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                         var offsetY = -old_center.Y;
                         prims[0].x1 = offsetX;
                         prims[0].y1 = offsetY;
-                        if (!FTCompare.EQ(c.GraphProps.extent,
+                        if (!FTCompare._f3bf1_(c.GraphProps.extent,
                                 new SizeD(old_extent.Width,
-                                    old_extent.Height),
-                                1e-08))
+                                    old_extent.Height)))
                         {
                             if (!backupDone)
                             {
@@ -972,7 +970,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                         // the group extent.
                         if (c.GroupParent != null)
                         {
-                            c.GetGroupHeadComponent().AdjustGroupExtent();
+                            c._f399d_()._f39ac_();
                         }
 
                         // x and y were entered as the ellipse centre. Here they are turned into
@@ -986,8 +984,8 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 // because x and y were just recomputed from the end points.
                 if (c.Type == FTObject.ObjectType.Line)
                 {
-                    if (!FTCompare.EQ(old_left_cx, x, 1e-08) ||
-                        !FTCompare.EQ(old_top_cy, y, 1e-08))
+                    if (!FTCompare.EQ(old_left_cx, x) ||
+                        !FTCompare.EQ(old_top_cy, y))
                     {
                         if (!backupDone)
                         {
@@ -1010,8 +1008,8 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 }
                 else
                 {
-                if (!FTCompare.EQ(c.GraphProps.origin.X, x, 1e-08) ||
-                    !FTCompare.EQ(c.GraphProps.origin.Y, y, 1e-08))
+                if (!FTCompare.EQ(c.GraphProps.origin.X, x) ||
+                    !FTCompare.EQ(c.GraphProps.origin.Y, y))
                     {
                         if (!backupDone)
                         {
@@ -1052,9 +1050,9 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                             headComponent.GraphProps.ext_scale_y *= scaleFactorY;
                             // Components with parts transform their parts. Otherwise the whole
                             // group is rotated and scaled around the head's centre.
-                            if (headComponent.Parts != null && headComponent.Parts.Count > 0)
+                            if (headComponent._f3977_ != null && headComponent._f3977_.Count > 0)
                             {
-                                headComponent.PartScaleAndRotate(scaleFactorX, scaleFactorY, rotationDiff, circ.Components);
+                                headComponent._f39a3_(scaleFactorX, scaleFactorY, rotationDiff, circ.Components);
                             }
                             else
                             {
@@ -1063,13 +1061,13 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                                                headComponent.GraphProps.extent.Width / 2;
                                 double fRotY = headComponent.GraphProps.origin.Y +
                                                headComponent.GraphProps.extent.Height / 2;
-                                headComponent.GroupScaleAndRotate(scaleFactorX, scaleFactorY, rotationDiff,
+                                headComponent._f39b0_(scaleFactorX, scaleFactorY, rotationDiff,
                                     fRotX, fRotY, circ.Components);
                             }
 
-                            if (headComponent.IsBlock)
+                            if ((headComponent.Type == FTObject.ObjectType.StructElement))
                             {
-                                headComponent.AdjustGroupExtent();
+                                headComponent._f39ac_();
                             }
                         }
                     }
@@ -1115,7 +1113,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                     c.Type == FTObject.ObjectType.Polyline)
                 {
                     var prims = c.GraphProps?.Layers[0]?.prims;
-                    if (prims != null && c.GraphProps.Layers[0].prim_count == 1)
+                    if (prims != null && c.GraphProps.Layers[0].get_prim_count == 1)
                     {
                         if (FTCompare.SameColor(c.GraphProps.color, System.Drawing.Color.Transparent))
                         {
@@ -1193,7 +1191,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                     c.Type == FTObject.ObjectType.Polyline)
                 {
                     var prims = c.GraphProps?.Layers[0]?.prims;
-                    if (prims != null && c.GraphProps.Layers[0].prim_count == 1)
+                    if (prims != null && c.GraphProps.Layers[0].get_prim_count == 1)
                     {
                         if (!FTCompare.SameColor(prims[0].fill_color,
                                 System.Drawing.Color.Transparent))
@@ -1274,7 +1272,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                     c.Type == FTObject.ObjectType.Polyline)
                 {
                     var prims = c.GraphProps?.Layers[0]?.prims;
-                    if (prims == null || c.GraphProps.Layers[0].prim_count != 1)
+                    if (prims == null || c.GraphProps.Layers[0].get_prim_count != 1)
                     {
                         return;
                     }
@@ -1286,9 +1284,9 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                         // The checkbox is on if either scale or rotation is not fixed. Applying it
                         // sets both from the same value.
                         TransformHatching.Value =
-                            !c.GraphProps.Layers[0].Hatching.fixed_scale ||
-                            !c.GraphProps.Layers[0].Hatching.fixed_rotation;
-                        HatchingSettings.Value = c.GraphProps.Layers[0].Hatching.GetSettings(_basicUnitScale);
+                            !c.GraphProps.Layers[0].Hatching._f1247_ ||
+                            !c.GraphProps.Layers[0].Hatching._f1248_;
+                        HatchingSettings.Value = c.GraphProps.Layers[0].Hatching._f36cb_(_basicUnitScale);
                     }
                     else
                     {
@@ -1326,7 +1324,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                             // Hatching is built against the current scale and rotation. The pie
                             // flag comes from the ellipse fill mode, which is 0 for shapes other
                             // than ellipses.
-                            c.GraphProps.Layers[0].SetHatching(HatchingSettings.Value,
+                            c.GraphProps.Layers[0]._f37c6_(HatchingSettings.Value,
                                 c.GraphProps.ext_scale_x, c.GraphProps.ext_scale_y, c.GraphProps.rotation, _basicUnitScale, EllipseFillMode.Value == 0,
                                 TransformHatching.Value,
                                 TransformHatching.Value);
@@ -1358,13 +1356,13 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 if (c.Type == FTObject.ObjectType.Ellipse)
                 {
                     var prims = c.GraphProps?.Layers[0]?.prims;
-                    if (prims != null && c.GraphProps.Layers[0].prim_count == 1)
+                    if (prims != null && c.GraphProps.Layers[0].get_prim_count == 1)
                     {
                         // Angles are read only for a single-primitive ellipse. Otherwise StartAng
                         // and EndAng keep 0, which ApplyEllipseArc treats as a full shape.
                         StartAng.Value = prims[0].start;
                         EndAng.Value = prims[0].end;
-                        EllipseFillMode.Value = prims[0].sector ? 1 : 0;
+                        EllipseFillMode.Value = prims[0]._f36d6_ ? 1 : 0;
                         StartAng.Visible = true;
                         EndAng.Visible = true;
                         EllipseFillMode.Visible = true;
@@ -1390,7 +1388,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                     var prims = c.GraphProps?.Layers[0]?.prims;
                     if (prims != null)
                     {
-                        prims[0].sector = EllipseFillMode.Value == 1;
+                        prims[0]._f36d6_ = EllipseFillMode.Value == 1;
                     }
                 }
             }
@@ -1414,7 +1412,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                     c.Type == FTObject.ObjectType.Polyline)
                 {
                     var prims = c.GraphProps?.Layers[0]?.prims;
-                    if (prims != null && c.GraphProps.Layers[0].prim_count == 1)
+                    if (prims != null && c.GraphProps.Layers[0].get_prim_count == 1)
                     {
                         LineStyle.Value = prims[0].style;
                         LineWidth.Value = prims[0].thickness;
@@ -1468,7 +1466,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                     c.Type == FTObject.ObjectType.Polyline)
                 {
                     var prims = c.GraphProps?.Layers[0]?.prims;
-                    if (prims != null && c.GraphProps.Layers[0].prim_count == 1)
+                    if (prims != null && c.GraphProps.Layers[0].get_prim_count == 1)
                     {
                         LineStartCap.Value = prims[0].start_cap;
                         LineEndCap.Value = prims[0].end_cap;
@@ -1524,7 +1522,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                     c.Type == FTObject.ObjectType.Polyline ||
                     c.Type == FTObject.ObjectType.Text)
                 {
-                    ZLocationBG.Value = c.GraphProps.ZLocationType ==
+                    ZLocationBG.Value = c.GraphProps._f362f_ ==
                                             FTComponent.ComponentGraphics.ZLocation.Background;
                     ZLocationBG.Visible = true;
                 }
@@ -1554,13 +1552,13 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                     // is hidden, the component falls back to the symbols layer.
                     if (ZLocationBG.Visible)
                     {
-                        c.GraphProps.ZLocationType = ZLocationBG.Value
+                        c.GraphProps._f362f_ = ZLocationBG.Value
                             ? FTComponent.ComponentGraphics.ZLocation.Background
                             : FTComponent.ComponentGraphics.ZLocation.Foreground;
                     }
                     else
                     {
-                        c.GraphProps.ZLocationType = FTComponent.ComponentGraphics.ZLocation.Symbols;
+                        c.GraphProps._f362f_ = FTComponent.ComponentGraphics.ZLocation.Symbols;
                     }
                 }
             }
@@ -1599,7 +1597,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         {
             try
             {
-                var value = FTConvert.PX2Value(valueInNormPixel,
+                var value = FTConvert.PixelTo(valueInNormPixel,
                     FTConvert.GetFTUnitLength(option.Value.Unit));
 
                 // Removes floating-point noise left by the pixel conversion. A value within 1e-12
@@ -1640,8 +1638,10 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         /// Adapts the page's length units to the unit conversion used by the drawing library. An
         /// unknown or empty source or target unit leaves the value unchanged rather than throwing.
         /// </summary>
-        private class LengthUnitConverter : ValdeVan.FluidTools.Config.Base.IUnitConverter
+        private class LengthUnitConverter : ValdeVan.FluidTools.Config.Base.UnitConverter
         {
+            public string[] SupportedUnits() { return ValidUnits(); }
+
             public bool IsValidUnit(
                 string unit)
             {

@@ -12,6 +12,8 @@ using GalriVia.Brandings;
 
 // the context the component properties dialog hands its pages (the main window's services)
 using FluidDrawPresenter = ValdeVan.FluidTools.Config.Controls.PropertiesDialog._c39a_;
+// the options view a page is shown in
+using OptionsPageView = ValdeVan.FluidTools.Config.Base.OptionsPage.OptionsPageControlBase;
 
 namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 {
@@ -206,7 +208,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             _optionsPageView = eventArgs.OptionsPageView;
 
             // The same cell callback serves both custom cells, told apart by Ident.
-            if (sender is BrineVio.OptionCell gridViewOptionCell)
+            if (sender is BrineVio.CustomCell gridViewOptionCell)
             {
                 if (gridViewOptionCell.Ident == "Terminals.Grid")
                 {
@@ -216,7 +218,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 }
             }
 
-            if (sender is BrineVio.OptionCell toolStripOptionCell)
+            if (sender is BrineVio.CustomCell toolStripOptionCell)
             {
                 if (toolStripOptionCell.Ident == "Terminals.ToolStrip")
                 {
@@ -412,14 +414,14 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 }
                 _gridTerminals.Rows.Clear();
 
-                FTComponent.TerminalStripData terminalStrip = _component.TerminalStrip;
+                FTComponent._c1c2_ terminalStrip = _component.TerminalStrip;
                 if (terminalStrip is null || terminalStrip.terminals is null) { return; }
 
                 HashSet<FTCircuit> ChangedCircuits = new HashSet<FTCircuit>();
 
                 // Refreshes text links first, so that text-link connectors below show their
                 // current link names.
-                FTCircuit.UpdateTextLinks(_circuit, _project, _fluidDrawPresenter?.Settings);
+                FTCircuit.UpdateTextLinks(_circuit, _project, _fluidDrawPresenter?._f132f_);
 
                 DataGridViewCellStyle LightGrayBackground = new DataGridViewCellStyle();
                 LightGrayBackground.BackColor = Color.FromKnownColor(KnownColor.ControlLight);
@@ -464,9 +466,9 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                         {
                             celld.Value = terminal.Terminal.designation;
                         }
-                        else if (term.Description is not null)
+                        else if (term.Name is not null)
                         {
-                            celld.Value = term.Description;
+                            celld.Value = term.Name;
                         }
 
                         DataGridViewComboBoxCell cellml = new DataGridViewComboBoxCell();
@@ -503,11 +505,11 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                                     FTComponent compi = con.component;
                                     // Sub-component connectors are labelled with their parent's
                                     // designation, e.g. "parent : connector".
-                                    if (con.component.IsSubComponent) { compi = con.component.GetParentComponent(); }
+                                    if (con.component.invisible_group_parent != null) { compi = con.component.invisible_group_parent; }
                                     string tstr = con.designation is null ? compi.designation : compi.designation + " : " + con.designation;
                                     // For text links, the link name replaces the
                                     // component/connector label.
-                                    if (con.component.IsTextLink) { tstr = con.component.GetAttributeValue(FTConst.TextLinkName); }
+                                    // (text-link components, which show their link name here, do not exist in this model)
                                     if (tstr is null) { tstr = ""; }
                                     cellxt.Items.Add(tstr);
                                     celxlist.Add(new ConnectorItem(con.ID, tstr));
@@ -549,9 +551,9 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                                 if (con is not null)
                                 {
                                     FTComponent compi = con.component;
-                                    if (con.component.IsSubComponent) { compi = con.component.GetParentComponent(); }
+                                    if (con.component.invisible_group_parent != null) { compi = con.component.invisible_group_parent; }
                                     string tstr = con.designation is null ? compi.designation : compi.designation + " : " + con.designation;
-                                    if (con.component.IsTextLink) { tstr = con.component.GetAttributeValue(FTConst.TextLinkName); }
+                                    // (text-link components, which show their link name here, do not exist in this model)
                                     if (tstr is null) { tstr = ""; }
                                     cellct.Items.Add(tstr);
                                     celclist.Add(new ConnectorItem(con.ID, tstr));
@@ -647,13 +649,13 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             {
                 // The previous entries are copied first so removed terminals can be found after
                 // the array is replaced.
-                var terminalStripTerms = new List<FTComponent.TerminalStripData.TerminalEntry>(c.TerminalStrip.terminals);
+                var terminalStripTerms = new List<FTComponent._c1c2_._c1c3_>(c.TerminalStrip.terminals);
 
                 try { _firstDisplayedRowIndex = _gridTerminals.FirstDisplayedScrollingRowIndex; } catch { }
                 int i = 0;
                 // One entry per real row. The trailing new-entry row is skipped, so i never
                 // reaches the array length.
-                c.TerminalStrip.terminals = new FTComponent.TerminalStripData.TerminalEntry[_gridTerminals.Rows.Count - 1];
+                c.TerminalStrip.terminals = new FTComponent._c1c2_._c1c3_[_gridTerminals.Rows.Count - 1];
                 foreach (DataGridViewRow row in _gridTerminals.Rows)
                 {
                     if (!row.IsNewRow)
@@ -661,9 +663,9 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                         // Column 1 is the description, which is written back as the terminal
                         // designation.
                         DataGridViewTextBoxCell cellt = (DataGridViewTextBoxCell)row.Cells[1];
-                        FTComponent.TerminalStripData.TerminalEntry term = new FTComponent.TerminalStripData.TerminalEntry();
+                        FTComponent._c1c2_._c1c3_ term = new FTComponent._c1c2_._c1c3_();
                         c.TerminalStrip.terminals[i++] = term;
-                        if (cellt.Value is not null) { term.Description = cellt.Value.ToString(); }
+                        if (cellt.Value is not null) { term.Name = cellt.Value.ToString(); }
                         // Rows without a Tag are placeholders and keep ComponentId at its default.
                         // Rows cleared by the delete button carry 0.
                         if (row.Tag is not null)
@@ -683,9 +685,9 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                                         // The designation attribute is set from FullDesignation,
                                         // so the displayed value picks up level and strip parts as
                                         // well.
-                                        compd.SetAttribute(FTConst.Designation, compd.Terminal.FullDesignation, "");
+                                        compd.SetAttribute(FTConst._f3ffd_, compd.Terminal.FullDesignation, "");
                                     }
-                                    if (compd.Terminal.StripDesignation != c.designation) // Checking whether the terminal block is the same, 'compd' is the terminal
+                                    if (compd.Terminal.strip != c.designation) // Checking whether the terminal block is the same, 'compd' is the terminal
                                     {
                                         _saveChangedAndUndoCallback?.Invoke(circd, null);
                                     }
@@ -704,8 +706,8 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                                                 compd.Terminal.level = nlevel;
                                                 // Level feeds into FullDesignation, so the
                                                 // designation attribute is refreshed too.
-                                                compd.SetAttribute(FTConst.Level, nlevel.ToString(), "");
-                                                compd.SetAttribute(FTConst.Designation, compd.Terminal.FullDesignation, "");
+                                                compd.SetAttribute(FTConst._f4001_, nlevel.ToString(), "");
+                                                compd.SetAttribute(FTConst._f3ffd_, compd.Terminal.FullDesignation, "");
                                             }
                                         }
                                         catch { }
@@ -737,7 +739,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                                                     {
                                                         FTCircuit circr = circd;
                                                         confr = prj.FindConnector(cab.id, out circr);
-                                                        compd.Terminal.External.TargetPath = FTCircuit.GetConnectorPath(prj, confr, circr);
+                                                        compd.Terminal.External.TargetPath = FTCircuit._f323c_(prj, confr, circr);
                                                     }
                                                     else if (confr is not null)
                                                     {
@@ -774,7 +776,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                                                     {
                                                         FTCircuit circr = circd;
                                                         confr = prj.FindConnector(cab.id, out circr);
-                                                        compd.Terminal.Internal.TargetPath = FTCircuit.GetConnectorPath(prj, confr, circr);
+                                                        compd.Terminal.Internal.TargetPath = FTCircuit._f323c_(prj, confr, circr);
                                                     }
                                                     else if (confr is not null)
                                                     {
@@ -1145,7 +1147,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                         if ((terminalObject is not null) && (terminalObject.Type == FTObject.ObjectType.Terminal) && (terminalObject.Terminal is not null))
                         {
                             _saveChangedAndUndoCallback?.Invoke(circ, null);
-                            terminalObject.Terminal.Reversed = !terminalObject.Terminal.Reversed;
+                            terminalObject.Terminal._f28fd_ = !terminalObject.Terminal._f28fd_;
                         }
                     }
                     catch (Exception) { }

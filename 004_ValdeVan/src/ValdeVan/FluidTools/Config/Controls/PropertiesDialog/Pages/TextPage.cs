@@ -132,7 +132,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 			// The text area takes half of the page height, and MinHeight keeps it at least 150
 			// even when the dialog is small.
 			rowTextArea.PercentHeight = 0.5;
-			OptionsPageBuilderHelper.CreateMultiLineTextBox(rowTextArea, Lines.Ident).MinHeight = 150;
+			rowTextArea.AddRichTextBox(Lines.Ident).MinHeight = 150;
 
             Row rowCharacters = body.AddRow();
             rowCharacters.Style.Margin.All = 0;
@@ -152,7 +152,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 
             CreateTranslationSection(page, c);
 
-			this.OptionsPageXmlNode = page.CreateXmlNode(false);
+			this.Xml = page.CreateXmlNode(false);
 		}
 
 		private void CreateTranslationSection(Base.OptionsPageBuilder.Page page, FTComponent c)
@@ -210,7 +210,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 
                 if (SharedResources.IsSupportedFeature(SharedResources.Features.CustomLanguages))
                 {
-                    SetCustomLanguageValueRange(circ, prj, this.context?.CustomLanguages);
+                    SetCustomLanguageValueRange(circ, prj);
                     SelectCurrentEffectiveCustomLanguage(circ, prj);
 
                     InheritLanguage.Value = c.GraphProps.text_box.custom_language == null;
@@ -256,11 +256,10 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                                     }
 
                                     FTCircuit targetCircuit = circ;
-                                    // A link target already cached on the component wins over an
-                                    // id lookup. The project searches (objects, tree nodes,
-                                    // circuits) only run when the circuit lookup found nothing and
-                                    // a project exists.
-                                    object target = c.AttribLinkTarget != null ? c.AttribLinkTarget : circ.FindObjectByID(id);
+                                    // The target is looked up by id in the circuit first. The project
+                                    // searches (objects, tree nodes, circuits) only run when the
+                                    // circuit lookup found nothing and a project exists.
+                                    object target = circ.FindObjectByID(id);
                                     if (prj != null)
                                     {
                                         if (target == null)
@@ -287,14 +286,13 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                                             FTComponent ref_c = (FTComponent)target;
                                             string attrib = split[splitLength - 1];
                                             string newLink = ref_c.designation + '.' + attrib;
-                                            // Links to the same circuit, or to a global symbol,
-                                            // stay unqualified. Links into another circuit get
+                                            // Links to the same circuit stay unqualified. Links into another circuit get
                                             // that circuit's designation as a prefix, e.g.
                                             // "Sheet2.K2.Voltage".
-                                            if (targetCircuit == circ || ref_c.Symbol.IsGlobal)
+                                            if (targetCircuit == circ)
                                                 c.GraphProps.text_box.lines[i] = newLink;
                                             else if (prj != null)
-                                                c.GraphProps.text_box.lines[i] = prj.circuits.GetDesignation(targetCircuit) + '.' + newLink;
+                                                c.GraphProps.text_box.lines[i] = CircuitDesignation(prj, targetCircuit) + '.' + newLink;
                                         }
                                         else if (target is FTLine)
                                         {
@@ -304,7 +302,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                                             if (targetCircuit == circ)
                                                 c.GraphProps.text_box.lines[i] = newLink;
                                             else if (prj != null)
-                                                c.GraphProps.text_box.lines[i] = prj.circuits.GetDesignation(targetCircuit) + '.' + newLink;
+                                                c.GraphProps.text_box.lines[i] = CircuitDesignation(prj, targetCircuit) + '.' + newLink;
                                         }
                                         else if (target is FTConnector)
                                         {
@@ -314,10 +312,10 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                                             string newLink = parentOfCon.designation + '.' + ref_con.designation + '.' + attrib;
                                             if (parentOfCon != null)
                                             {
-                                                if (targetCircuit == circ || parentOfCon.Symbol.IsGlobal)
+                                                if (targetCircuit == circ)
                                                     c.GraphProps.text_box.lines[i] = newLink;
                                                 else if (prj != null)
-                                                    c.GraphProps.text_box.lines[i] = prj.circuits.GetDesignation(targetCircuit) + '.' + newLink;
+                                                    c.GraphProps.text_box.lines[i] = CircuitDesignation(prj, targetCircuit) + '.' + newLink;
                                             }
                                         }
                                         else if (target is FTCircuit)
@@ -327,9 +325,9 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                                             if (ref_circ == circ)
                                                 c.GraphProps.text_box.lines[i] = Regex.Replace(c.GraphProps.text_box.lines[i], "^(.*?)\\.(?<a>.*?)$", "${a}", RegexOptions.RightToLeft);
                                             else if (c.GraphProps.text_box.lines[i].Contains("."))
-                                                c.GraphProps.text_box.lines[i] = Regex.Replace(c.GraphProps.text_box.lines[i], "^(.*?)\\.(?<a>.*?)$", prj.circuits.GetDesignation(ref_circ) + ".${a}", RegexOptions.RightToLeft);
+                                                c.GraphProps.text_box.lines[i] = Regex.Replace(c.GraphProps.text_box.lines[i], "^(.*?)\\.(?<a>.*?)$", CircuitDesignation(prj, ref_circ) + ".${a}", RegexOptions.RightToLeft);
                                             else
-                                                c.GraphProps.text_box.lines[i] = prj.circuits.GetDesignation(ref_circ) + '.' + c.GraphProps.text_box.lines[i];
+                                                c.GraphProps.text_box.lines[i] = CircuitDesignation(prj, ref_circ) + '.' + c.GraphProps.text_box.lines[i];
                                         }
                                         else if (target is FTTreeNode)
                                         {
@@ -340,7 +338,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                                                     // Here the captured group keeps the dot, so only the
                                                     // part in front of the last dot is replaced by the
                                                     // tree node's designation.
-                                                    c.GraphProps.text_box.lines[i] = Regex.Replace(c.GraphProps.text_box.lines[i], "^(.*?)(?<a>\\..*?)$", prj.circuits.GetDesignation(ref_node) + "${a}", RegexOptions.RightToLeft);
+                                                    c.GraphProps.text_box.lines[i] = Regex.Replace(c.GraphProps.text_box.lines[i], "^(.*?)(?<a>\\..*?)$", CircuitDesignation(prj, ref_node) + "${a}", RegexOptions.RightToLeft);
                                                 }
                                             }
                                         }
@@ -364,8 +362,6 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                         // rewriting, not a separate copy made here.
                         Lines.Value = c.GraphProps.text_box.lines;
                     }
-                    else if (c.GraphProps.text_box.oem_text != null)
-                        Lines.Value = c.GraphProps.text_box.oem_text;
                     else
                         Lines.Value = c.GraphProps.text_box.text;
                 }
@@ -387,9 +383,8 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 
                 TextFrameStyle.Value = _c.GraphProps.text_box.text_frame_style;
                 AttribLink.Value = c.GraphProps.text_box.attrib_link;
-                // The option is stored inverted: text_width_is_text_width true means the width
-                // follows the text, which is FixedTextWidth false.
-                FixedTextWidth.Value = !c.GraphProps.text_box.text_width_is_text_width;
+                // The width of a text box follows its text in this model (it keeps no fixed width).
+                FixedTextWidth.Value = false;
 
                 // When the page is refreshed with existing edits, those edits are pushed back onto
                 // the new component so the preview shows them.
@@ -401,20 +396,24 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             }
         }
 
-        private void SetCustomLanguageValueRange(FTCircuit circ, FTProject prj, GalriVia.AdoDb.CustomLanguage[] projectLanguages)
+        private void SetCustomLanguageValueRange(FTCircuit circ, FTProject prj)
         {
             try
             {
-                GalriVia.AdoDb.CustomLanguage[] languages = GalriVia.SharedResources.GetAllLanguages(circ.GetGlobalCustomLanguages(prj), projectLanguages);
+                // The languages are the columns of the circuit's translation table file.
+                SharedResources._c19f_ table = SharedResources._f3432_(circ, prj);
+                Dictionary<string, SharedResources._c19f_> languages = null;
+                if (table != null && table.file != null)
+                    SharedResources.TranslationFiles.TryGetValue(table.file, out languages);
 
                 if (languages != null)
                 {
                     CustomLanguage.ValueRange = new List<string>();
                     CustomLanguage.ValueNames = new List<string>();
-                    foreach (var lang in languages)
+                    foreach (var lang in languages.Keys)
                     {
-                        CustomLanguage.ValueRange.Add(lang.cl_name); // cl_name is abbreviated language name
-                        CustomLanguage.ValueNames.Add(lang.full_name); // full_name is the full language name
+                        CustomLanguage.ValueRange.Add(lang);
+                        CustomLanguage.ValueNames.Add(lang);
                     }
                 }
             }
@@ -429,7 +428,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 if (_c?.GraphProps?.text_box?.custom_language != null)
                     CustomLanguage.Value = _c.GraphProps.text_box.custom_language;
                 else
-                    CustomLanguage.Value = circ.GetEffectiveCustomLanguage(prj);
+                    CustomLanguage.Value = circ._f2efb_(prj);
             }
             catch (Exception)
             {
@@ -446,8 +445,6 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 				// Lines are joined and split again on "\n", and tabs become spaces. Example:
 				// {"a\tb"} becomes {"a b"}.
 				c.GraphProps.text_box.text = string.Join("\n", Lines.Value).Replace("\t", " ").Split('\n');
-				c.GraphProps.text_box.oem_text = null;
-				c.GraphProps.text_box.text_width_is_text_width = !FixedTextWidth.Value;
 
 				// Formatting comes from _c, which the toolbar handlers edit directly, so c
 				// receives the toolbar state even when c and _c are different objects.
@@ -538,7 +535,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                     c.GraphProps.text_box.custom_language = null;
                     // While inheriting, the enum shows the circuit's effective language so it is
                     // correct if the user unticks inherit.
-                    CustomLanguage.Value = circ.GetEffectiveCustomLanguage(prj);
+                    CustomLanguage.Value = circ._f2efb_(prj);
                 }
                 else
                 {
@@ -549,21 +546,11 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 //IF we have set the attrib_link to true we have to update the ref attribs
                 if(c.GraphProps.text_box.attrib_link )
                 {
-                    FTCircuit.UpdateTextLinks(c, circ, prj, null, this.context?.ReferenceSearchResults);
+                    FTCircuit.UpdateTextLinks(c, circ, prj, null, this.context?._f132f_);
                 }
                 else
                 {
-                    bool checkTextAutosize = (c.GraphProps.text_box.text == null) || (c.GraphProps.text_box.text.Length < 1);
-                    // Plain text is autosized when the width follows the text, or when the text is
-                    // empty, even if the width is fixed.
-                    if (c.GraphProps.text_box.text_width_is_text_width | checkTextAutosize )
-                    {
-                        FTCircuit.ObjectList<FTComponent> list = new FTCircuit.ObjectList<FTComponent>(1, circ.compList);
-                        list.Add(c);
-                        SharedResources.LanguageContext lang = SharedResources.GetCircuitCustomLanguage(circ, prj);
-                        FTCircuit.AutosizeComponentsText(list, circ, prj, lang, null);
-                        c.GraphProps.SetTextBoundsByFrameStyle();
-                    }
+                    // (plain text is sized by the drawing from its lines in this model: no separate autosize step)
                 }
                 		}
             catch (Exception)
@@ -669,7 +656,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             if (AttribLinkIDs.ContainsKey(attrStr))
                 i64Id = AttribLinkIDs[attrStr];
 
-            var selform = new BrowseAttribs(_prj,_circ, GalriVia.Options.General.LanguageProductCatalogue.Value, true, true, true, true, false, attrStr, i64Id, null, null, false);
+            var selform = new BrowseAttribs(_prj,_circ, GalriVia.Options._c1e9_.LanguageProductCatalogue.Value, true, true, true, true, false, attrStr, i64Id, null, null, false);
             if (selform.ShowDialog() == DialogResult.OK)
                 if (selform.SelectedAttribute != null)
                 {
@@ -681,7 +668,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                     if (selform.SelectedAttribute.StartsWith("."))
                         selform.SelectedAttribute = selform.SelectedAttribute.Substring(1);
 
-                    AppendLine(selform.SelectedAttribute, selform.SelectedObjectID);
+                    AppendLine(selform.SelectedAttribute, selform.SelectedID);
                 }
             lockDialog?.Invoke(false);
         }
@@ -741,7 +728,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 textBox.SelectionStart = oldStart;
                 textBox.SelectionLength = oldLen;
                 if (res == DialogResult.OK)
-                    textBox.SelectedText = charmap.SelectedChars;
+                    textBox.SelectedText = charmap.SelectedChar;
                 textBox.Focus();
             }
             catch (Exception)
@@ -755,18 +742,18 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             {
                 lockDialog?.Invoke(true);
                 
-                SearchListDialog dialog = null; 
+                SearchList dialog = null; 
 
                 // FluidDraw V7 supports custom language translation on the component/text level
-                SharedResources.LanguageContext lang = SharedResources.GetCircuitCustomLanguage(_c,_circ,_prj);
+                SharedResources._c19f_ lang = SharedResources._f3432_(_c,_circ,_prj);
                 if (lang != null)
-                    dialog = new SearchListDialog(lang, CustomLanguage.Value, this.context?.SearchListDB);
+                    dialog = new SearchList(lang, CustomLanguage.Value, this.context?.ProductDatabase);
                 else
                 {
                     // alternatively if component makes no use of language translation, use project translations
-                    SharedResources.ProjectLanguageContext defaultProject = SharedResources.GetProjectCustomLanguage(_circ,_prj);
+                    SharedResources._c1a0_ defaultProject = SharedResources._f3433_(_circ,_prj);
                     if (defaultProject != null)
-                        dialog = new SearchListDialog(defaultProject, this.context?.SearchListDB ,(string)null);
+                        dialog = new SearchList(defaultProject, this.context?.ProductDatabase ,(string)null);
                 }
 
                 if (dialog != null)
@@ -779,7 +766,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                         }
                     }
 
-                    if (dialog.TranslationsChanged)
+                    if (dialog.modified)
                         this.context?.SetChangedFlag?.Invoke();
                 }
             }
@@ -1028,6 +1015,10 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             }
         }
 
+        /// <summary>The project path of a circuit ("Folder.Page") and of a tree node (its text), as text links name them.</summary>
+        static string CircuitDesignation(FTProject prj, FTCircuit circ) => prj?._f4377_?._f4358_(circ);
+        static string CircuitDesignation(FTProject prj, FTTreeNode node) => node?.text;
+
         void ShowLinkTarget(Int64 id)
         {
             try
@@ -1037,14 +1028,10 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 // project, then project embedded objects. circ ends up as the circuit that holds
                 // the target.
                 FTObject target = _circ.FindObjectByID(id);
-                if (target == null)
-                    _circ.FindEmbeddedObjectByID(id, out target);
 
                 if (target == null && _prj != null)
                 {
                     target = _prj.FindObjectByID(id, out circ);
-                    if (target == null)
-                        _prj.FindEmbeddedObjectByID(id, out target, out circ);
                 }
 
                 if (target != null)
@@ -1064,10 +1051,8 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                         // owning component's dialog instead of its own.
                         if (target_con.GraphProps.visible)
                         {
-                            if (target_con.OwnerGroup == null || !target_con.OwnerGroup.IsCollapsed)
-                                context?.OpenConPropsDlg?.Invoke(circ, target_con);
-                            else
-                                context?.OpenCompPropsDlg?.Invoke(circ, target_con.component);
+                            // (connectors have no collapsible owner group in this model)
+                            context?.OpenConnectorDlg?.Invoke(circ, target_con);
                         }
                         else
                             context?.OpenCompPropsDlg?.Invoke(circ, target_con.component);

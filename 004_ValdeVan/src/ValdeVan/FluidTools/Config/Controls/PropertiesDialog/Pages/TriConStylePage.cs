@@ -101,7 +101,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             page.Body.Style.Ident = "header";
 
             var row = page.Body.AddRow();
-            Cell cell = row.AddCell("TriConStyle");
+            Cell cell = row.AddCustom("TriConStyle");
             cell.Style.BackColor = SystemColors.Control;
             cell.Style.Padding.All = 5;
 
@@ -122,7 +122,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         {
             base.OptionCellCreated(sender, eventArgs);
 
-            var cell = sender as BrineVio.OptionCell;
+            var cell = sender as BrineVio.CustomCell;
             if (cell != null && cell.Ident == "TriConStyle")
             {
                 cell.CellControl = _triConStyleControl;
@@ -173,8 +173,8 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 // labels and channels stay visible.
                 foreach (var con in connectors)
                 {
-                    if (con.type == FTObject.ConnectionType.Electric ||
-                        con.type == FTObject.ConnectionType.ElectricSinglePole)
+                    if (con.type == FTObject._c2f4_.Electric ||
+                        con.type == FTObject._c2f4_.ElectricSinglePole)
                         electric = true;
                     break;
                 }
@@ -187,7 +187,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                     _triConStyleControl._show_channel = false;
                 }
 
-                var connectorList = triCon.ConnectorsExcludeAirOrigins();
+                var connectorList = triCon.GetAllConnectors();
                 var center = triCon.GraphProps.center; 
                 Math.Round(center.X);
                 center = triCon.GraphProps.center; 
@@ -202,7 +202,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                     {
                         // Each connector's pointing angle sets at most one flag; other angle
                         // values set none.
-                        int angle = connector.GetPortPointingAngle();
+                        int angle = connector.GetLineDirection();
                         if (angle == 4)
                             _triConStyleControl.diagonal = true;
                         else if (angle == 6)

@@ -99,12 +99,12 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             page.Body.Text = DisplayName;
             page.Body.Style.Ident = "header";
 
-            page.Body.AddRow().AddCell("UserData.ToolStrip");
+            page.Body.AddRow().AddCustom("UserData.ToolStrip");
 
             Base.OptionsPageBuilder.Row row = page.Body.AddRow();
             row.Height = 1;
 
-            Base.OptionsPageBuilder.Cells.Cell c_padding = row.AddCell("UserData.Grid");
+            Base.OptionsPageBuilder.Cells.Cell c_padding = row.AddCustom("UserData.Grid");
             c_padding.Style.ContentAlignment = ContentAlignment.TopLeft;
             c_padding.Style.Margin.Bottom = 30;
 
@@ -138,7 +138,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         {
             base.OptionCellCreated(sender, eventArgs);
 
-            BrineVio.OptionCell dialogControl = sender as BrineVio.OptionCell;
+            BrineVio.CustomCell dialogControl = sender as BrineVio.CustomCell;
             if (dialogControl != null && dialogControl.Ident == "UserData.ToolStrip")
             {
                 if (panelUserData == null)
@@ -230,19 +230,19 @@ toolStripDropDownButtonTextBuffer, toolStripSeparatorTextBuffer, toolStripButton
 
         private void toolStripButtonUserCopy_Click(System.Object sender, System.EventArgs e)
         {
-            GalriVia.FTComponent.ComponentAttribute.CopyCutAttributesOrUserValuesToClipboard(gridViews.dataGridViewUserData, true, false);
+            GalriVia.FTComponent.ComponentAttribute._f3975_(gridViews.dataGridViewUserData, true, false);
             CheckClipBoard();
         }
 
         private void toolStripButtonUserCut_Click(System.Object sender, System.EventArgs e)
         {
-            GalriVia.FTComponent.ComponentAttribute.CopyCutAttributesOrUserValuesToClipboard(gridViews.dataGridViewUserData, true, true);
+            GalriVia.FTComponent.ComponentAttribute._f3975_(gridViews.dataGridViewUserData, true, true);
             CheckClipBoard();
         }
 
         private void toolStripButtonUserDelete_Click(System.Object sender, System.EventArgs e)
         {
-            GalriVia.FTComponent.ComponentAttribute.CopyCutAttributesOrUserValuesToClipboard(gridViews.dataGridViewUserData, false, true);
+            GalriVia.FTComponent.ComponentAttribute._f3975_(gridViews.dataGridViewUserData, false, true);
             CheckClipBoard();
         }
 
@@ -250,10 +250,10 @@ toolStripDropDownButtonTextBuffer, toolStripSeparatorTextBuffer, toolStripButton
         {
             try
             {
-                string translationIdent = Project?.Translation(DataContext);
+                string translationIdent = _circuit?._f2efb_(_project);
                 DataGridViewCellStyle cellstyle = new DataGridViewCellStyle();
                 cellstyle.BackColor = Color.FromKnownColor(KnownColor.ControlLight);
-                FTComponent.ComponentAttribute.FirstPasteAvoidOverwrite(gridViews.dataGridViewUserData);
+                FTComponent.ComponentAttribute._f3976_(gridViews.dataGridViewUserData);
                 try
                 {
                     foreach (DataGridViewRow row in gridViews.dataGridViewUserData.Rows)
@@ -303,11 +303,11 @@ toolStripDropDownButtonTextBuffer, toolStripSeparatorTextBuffer, toolStripButton
             _lockDialog?.Invoke(true);
             try
             {
-                string translationIdent = Project.TranslationIdent(DataContext);
-                SharedResources.TextBufferInfos tbi = SharedResources.TextBufferInfo(Project, DataContext);
+                string translationIdent = _circuit._f2efb_(_project);
+                SharedResources._c19f_ tbi = SharedResources._f3432_(_circuit, _project);
                 if (tbi is not null)
                 {
-                    FTSearchListCtrl.SearchListDialog ctrl = new FTSearchListCtrl.SearchListDialog(tbi, translationIdent, Context?.LanguageCultureInfo);
+                    FTSearchListCtrl.SearchList ctrl = new FTSearchListCtrl.SearchList(tbi, translationIdent, _context?.ProductDatabase);
                     if (ctrl.ShowDialog() == DialogResult.OK && !String.IsNullOrEmpty(ctrl.str))
                         if (gridViews.dataGridViewUserData.EditingControl is not null)
                             try
@@ -320,10 +320,10 @@ toolStripDropDownButtonTextBuffer, toolStripSeparatorTextBuffer, toolStripButton
                 }
                 else
                 {
-                    SharedResources.AttribNameInfos ani = SharedResources.AttribNameInfo(Project, DataContext);
+                    SharedResources._c1a0_ ani = SharedResources._f3433_(_circuit, _project);
                     if (ani is not null)
                     {
-                        FTSearchListCtrl.SearchListDialog ctrl = new FTSearchListCtrl.SearchListDialog(ani, Context?.LanguageCultureInfo, (string)null);
+                        FTSearchListCtrl.SearchList ctrl = new FTSearchListCtrl.SearchList(ani, _context?.ProductDatabase, (string)null);
                         if (ctrl.ShowDialog() == DialogResult.OK && !String.IsNullOrEmpty(ctrl.str))
                             if (gridViews.dataGridViewUserData.EditingControl is not null)
                                 try
@@ -333,7 +333,7 @@ toolStripDropDownButtonTextBuffer, toolStripSeparatorTextBuffer, toolStripButton
                                 catch
                                 {
                                 }
-                        if (ctrl.ModifiedData) Context?.SetChangedFlag?.Invoke();
+                        if (ctrl.modified) _context?.SetChangedFlag?.Invoke();
                     }
                 }
             }
@@ -401,7 +401,7 @@ toolStripDropDownButtonTextBuffer, toolStripSeparatorTextBuffer, toolStripButton
                     FTComponent.ComponentAttribute attr = (FTComponent.ComponentAttribute)row.Tag;
                     try
                     {
-                        if (attr != null && attr.id == FTConst.DefaultAvailableId)
+                        if (false) // this model has no default-availability attribute
                         {
                             cell.Value = !(cell.Value != null && (bool)cell.Value);
                             _updateQuickAccessControls?.Invoke();
@@ -462,12 +462,7 @@ toolStripDropDownButtonTextBuffer, toolStripSeparatorTextBuffer, toolStripButton
                     {
                         Description = str;
                     }
-                    else if (key == FTConst.MinimumAvailableAttribName)
-                    {
-                        if (Int32.TryParse(str, out int minAv) && minAv >= MinimumQuantity && minAv <= MaximumQuantity)
-                            if (CircuitDataItem?.CurrentClasseOption is not null)
-                                CircuitDataItem.CurrentClasseOption.MinimumAvailable = minAv;
-                    }
+                    // (a minimum-availability attribute, kept in the component's class option, does not exist in this model)
                     _updateQuickAccessControls?.Invoke();
                 }
             }
@@ -540,17 +535,17 @@ toolStripDropDownButtonTextBuffer, toolStripSeparatorTextBuffer, toolStripButton
                 {
                     cell.Tag = cell.Value;
                 }
-                if (cell.Tag != null && cell.Tag is string && gridView.Tag != null && gridView.Tag is SharedResources.TextBufferInfos)
+                if (cell.Tag != null && cell.Tag is string && gridView.Tag != null && gridView.Tag is SharedResources._c19f_)
                 {
-                    SharedResources.TextBufferInfos textBufferInfos = (SharedResources.TextBufferInfos)gridView.Tag;
+                    SharedResources._c19f_ textBufferInfos = (SharedResources._c19f_)gridView.Tag;
                     if (textBufferInfos != null)
                     {
                         string originalValue = (string)cell.Value;
-                        if (textBufferInfos.TextBuffer.ContainsKey(originalValue))
+                        if (textBufferInfos.map.ContainsKey(originalValue))
                         {
                             translated = true;
                             cell.Tag = originalValue;
-                            cell.Value = textBufferInfos.TextBuffer[originalValue];
+                            cell.Value = textBufferInfos.map[originalValue];
                         }
                     }
                 }

@@ -1,0 +1,468 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.IO;
+using System.Security.Cryptography;
+using System.Windows.Forms;
+using GalriVia;
+using ValdeVan.Common.Controls;
+
+namespace FluidTools
+{
+	/// <summary>
+	/// Members of the main window that its pieces call and no file held, each written from its callers (or pointed at
+	/// the member that does the job under another name).
+	/// </summary>
+	public partial class MainFrame
+	{
+		// MainFrame.18.cs names the three timers it stops while symbols are combined; MainFrame.14.cs/.16.cs stop the
+		// same three (_f8fc_, _f1b67_, _f1b68_) around their progress dialogs.
+		private System.Windows.Forms.Timer CaptureTimer { get { return _f8fc_; } }
+		private System.Windows.Forms.Timer tmr_IdleAction { get { return _f1b67_; } }
+		private System.Windows.Forms.Timer tmr_IdleRefresh { get { return _f1b68_; } }
+
+		// MainFrame.32.cs's names for the ribbon (_f1a54_) and for the step that pushes a mapped menu item's state onto its
+		// ribbon element (MainFrame.CreateRibbon380.cs).
+		private RenlaRix.RibbonAndStatusBar MainRibbonBar { get { return _f1a54_; } }
+		private void ToolbarUpdateButtonEnable(RenlaRix.RibbonAndStatusBar r, string item, ToolStripItem menu) { _doRibbonControlGroupAffectedBarStateChanged(r, item, menu); }
+
+		// The save prompt for one project without extra pages (MainFrame.15.cs), and for several projects: SaveModifiedItems.
+		private bool _f1dc8_(FTProject Project) { return _f1dc8_(Project, null); }
+		private bool _f1dc8_(FTProject[] Projects, System.Collections.ArrayList additionalItems) { return SaveModifiedItems(Projects, additionalItems); }
+		/// <summary>A file opened from the template chooser (MainFrame.31.cs) with the usual read-only warning and changed-file check.</summary>
+		public _c95_ _f1d68_(string file_name, out bool is_dki_db) { return _f1d68_(file_name, out is_dki_db, true, false); }
+
+		// MainFrame.10.cs's names for this version's members: a page's project, undo/redo of a page (MainFrame.9.cs), the
+		// window list (MainFrame.7.cs), the state update of menus and tool bars.
+		private FTProject ProjectForCircuit(FTCircuit circ) { return _f1456_(circ); }
+		private void ActionUndo(FTCircuit circ, int level) { _f1ced_(circ, level); }
+		private void ActionRedo(FTCircuit circ, int level) { _f1cee_(circ, level); }
+		private void UpdateWindowList() { MenuOpenedDocuments_Popup(); }
+		private void UpdateAppState() { _f1aeb_(); }
+		private void DeleteAllSelectedObjects(FTCircuit circ) { _f1d32_(circ); }
+		/// <summary>The open window that shows the drawing file (UniqueFileName skips names in use), or null.</summary>
+		private _c95_ FindFormForCircuit(string file_name)
+		{
+			foreach (_c95_ wnd in _f1a42_)
+			{
+				if (wnd != null && wnd._fdac_ != null && string.Equals(wnd._fdac_.file_name, file_name, StringComparison.OrdinalIgnoreCase)) return wnd;
+			}
+			return null;
+		}
+		/// <summary>Whether a page of the project is stored under the file name (UniqueFileName).</summary>
+		private static bool CircuitFileExists(FTProject project, string file_name)
+		{
+			foreach (FTCircuit circ in project._f4377_)
+			{
+				if (string.Equals(circ.file_name, file_name, StringComparison.OrdinalIgnoreCase)) return true;
+			}
+			return false;
+		}
+		/// <summary>
+		/// After a cut in a project page (MainFrame.11.cs): MainFrame.10.cs's CleanupReferenced removes what the cut objects
+		/// referred to in the project's configuration page; this model keeps no such page (no twin of LoadConfigCircuit), so
+		/// there is nothing to remove.
+		/// </summary>
+		private void _f1d15_(FTCircuit circ, FTCircuit._c162_<FTComponent> cut_comps, FTProject Project) { }
+
+		/// <summary>
+		/// The New command (File menu, ribbon): an empty drawing in a new window, named like the program's other new
+		/// drawings ("noname1.circ" ... beside the current folder), shown as MainFrame.13.cs shows an opened drawing.
+		/// </summary>
+		private void MenuItemProjectNew_Click(object sender, EventArgs e)
+		{
+			try
+			{
+				FTCircuit circ = new FTCircuit(_f132f_);
+				circ.file_name = UniqueFileName("noname", Directory.GetCurrentDirectory());
+				circ.description = Path.GetFileNameWithoutExtension(circ.file_name);
+				_c95_ view = new _c95_(this, circ);
+				if (view._fdac_ == null) return;
+				_f1a42_.Add(view);
+				view.SetCaption();
+				view._fe73_();
+				bool maximized = _f1aca_ != null && _f1aca_.WindowState == FormWindowState.Maximized;
+				view.Show();
+				if (maximized) view.WindowState = FormWindowState.Maximized;
+				MenuOpenedDocuments_Popup();
+				_f1aeb_();
+			}
+			catch
+			{
+			}
+		}
+		public void _f1b6d_() { UpdateSidePanels(); }
+
+		/// <summary>The cross reference window's list of a page's (or its project's) components (CompCtrls._c1f_): GetComponents.</summary>
+		public FTComponent[] _f2db_(FTCircuit circ) { return GetComponents(circ); }
+
+		// EvviVan/MainFrame.10.cs (auto attributes of inserted symbols): the part number of ident codes as the library window
+		// finds it (status: the text to look for in the catalogue when none is found), the catalogue entry of a part number
+		// (_f1e8b_), and the part selection opened with a search text (_f1e9c_).
+		private string FindPartnrInDb(string ident1, string ident2, out string status)
+		{
+			status = "";
+			string part_no = null;
+			try
+			{
+				if (_f14db_ != null && _f14db_._f13f5_(ident1 ?? "", ident2 ?? "", ref part_no) && !string.IsNullOrEmpty(part_no)) return part_no;
+			}
+			catch { }
+			status = ident1 ?? "";
+			return "";
+		}
+		private XMLInOut.DkiDbStruct GetDataFromXmlString(string part_nr) { return _f1e8b_(part_nr); }
+		private void OpenDKI(string search_text, int timeout, bool b) { _f1e9c_(true, false, false, null, _f1aca_, null, null, null, search_text); }
+
+		/// <summary>The children of a group numbered one after the other (EvviVan/MainFrame.10.cs): in the order they were made (their ids).</summary>
+		private class comp_comparer_for_incremental_detailed_designation : IComparer<FTComponent>
+		{
+			public int Compare(FTComponent a, FTComponent b) { return a.ID.CompareTo(b.ID); }
+		}
+
+		/// <summary>MainFrame.34.cs's name for the ribbon definition's version (MainFrame.33.cs).</summary>
+		private int GetRibbonConfigVersion(string ribbon_config) { return GetRibbonVersion(ribbon_config); }
+
+		// The ribbon's click handler (MainFrame.34.cs) under its names: the active view and project, the zoom bar's units
+		// (_f1ae6_/_f1ae7_ convert between bar steps and zoom factors), and the commands of the File and View menus.
+		private _c95_ activeView { get { return _f1aca_; } }
+		private void SelectLayer(int layer) { ApplyDrawingLayer(layer); }
+		private FTProject activeProject { get { return _f1a5f_; } }
+		private double ConvertZoomFactor(int bar_value) { return _f1ae6_(bar_value); }
+		private static int ConvertZoomToBarValue(double zoom) { return _f1ae7_(zoom); }
+		private ToolStripMenuItem MenuItemViewZoomAll { get { return MenuItemViewFitToWindow; } }
+		private void MenuItemCloseProject_Click(object sender, EventArgs e) { _f1dc4_(sender, e); }
+		private void MenuItemOpenProject_Click(object sender, EventArgs e) { OpenFile_Click(sender, e); }
+		private void MenuItemRecentFile_Click(object sender, EventArgs e) { MenuMRUDocument_Click(sender, e); }
+		private void MenuItemRecentProject_Click(object sender, EventArgs e) { MenuMRUProject_Click(sender, e); }
+		// The View menu's zoom commands (their items had no handler): zoom in/out one step, 100 %, the whole drawing.
+		private void MenuItemViewZoomIn_Click(object sender, EventArgs e) { if (_f1aca_ != null) _f1aca_.ZoomIn(false); }
+		private void MenuItemViewZoomOut_Click(object sender, EventArgs e) { if (_f1aca_ != null) _f1aca_.ZoomOut(false); }
+		private void MenuItemViewNoZoom_Click(object sender, EventArgs e) { if (_f1aca_ != null) _f1aca_._fe73_(); }
+		private void MenuItemViewZoomAll_Click(object sender, EventArgs e) { if (_f1aca_ != null) _f1aca_.FitToWindow(); }
+
+		/// <summary>Load progress of a project or drawing (MainFrame.14.cs hands it to the readers): the start's progress bar.</summary>
+		private void _fd01_(int val) { Program._fd01_(val); }
+
+		/// <summary>
+		/// Step of the symbol combination worker (MainFrame.18.cs): shows the progress (0..100) in the dialog and stops
+		/// the work when the user cancelled it. Without a dialog (check only) it does nothing.
+		/// </summary>
+		private static void CheckCancel(int progress, ref CancellableProgressDialog dlg)
+		{
+			if (dlg == null) return;
+			dlg._f5964_ = Math.Max(0, Math.Min(100, progress));
+			if (dlg._canceled) throw new OperationCanceledException();
+		}
+
+		/// <summary>
+		/// An index component (INTL/INTR) of a valve terminal whose circuit name was not found on another section still
+		/// counts when one of its connectors is joined to an index partner (MainFrame.18.cs: the same test that fills
+		/// the circuit name map).
+		/// </summary>
+		private static bool IsIndexComponent(FTComponent current, FTComponent terminal)
+		{
+			if (current == null || terminal == null) return false;
+			foreach (FTConnector conn in current.GetAllConnectors())
+			{
+				if (conn.connection != null && conn.connection.component != null && conn.connection.component != terminal && conn.connection.component._f3a53_)
+					return true;
+			}
+			return false;
+		}
+
+		/// <summary>
+		/// Inserts the parts chosen from a list (part selection, a part number pasted as text) into the active drawing
+		/// at the mouse position, as _f1e9c_ does with its dialog's choice; with select_drag_move_symbol the new
+		/// symbols then follow the mouse.
+		/// </summary>
+		private void _f1ea8_(string lang, List<XMLInOut.DkiDbStruct> parts, bool select_drag_move_symbol)
+		{
+			try
+			{
+				_c95_ view = _f1aca_;
+				if (view == null || view._fdac_ == null || parts == null || parts.Count == 0) return;
+				List<XMLInOut._c284_> list = new List<XMLInOut._c284_>(parts.Count);
+				foreach (XMLInOut.DkiDbStruct dbs in parts)
+				{
+					if (dbs != null) list.Add(new XMLInOut._c284_(dbs) { count = dbs.count > 0 ? dbs.count : 1 });
+				}
+				Point p = view._fe0c_.PointToClient(System.Windows.Forms.Cursor.Position);
+				_f1eb2_(view._fdac_, view._fdd4_, p.X / view._fdb4_(), p.Y / view._fdb4_(), lang, list, -1, null, false, false, null);
+				if (select_drag_move_symbol) view._f1002_(p);
+			}
+			catch
+			{
+			}
+		}
+
+		/// <summary>Undo/redo of a drawing down to the given step (MainFrame.9.cs _f1ced_/_f1cee_), then its views are redrawn.</summary>
+		private void _f1cef_(FTCircuit circ, int level, _f1cec_ action)
+		{
+			if (circ == null) return;
+			try
+			{
+				if (action == _f1cec_.Undo) circ._f1ced_(level);
+				else circ._f1cee_(level);
+				circ.SetChangedFlag();
+				InvalidateAllViews(circ);
+				_f1aeb_();
+			}
+			catch
+			{
+			}
+		}
+
+		/// <summary>A new drawing of a project (AddCircuit in MainFrame.16.cs puts it into the chosen folder): named like the project's other drawings.</summary>
+		private FTCircuit _f1d0c_(FTProject Project)
+		{
+			if (Project == null) return null;
+			FTCircuit circ = new FTCircuit(_f132f_);
+			string dir = null;
+			try { dir = Path.GetDirectoryName(Project.file_name); } catch { }
+			circ.file_name = UniqueFileName("noname", string.IsNullOrEmpty(dir) ? Directory.GetCurrentDirectory() : dir);
+			circ.description = Path.GetFileNameWithoutExtension(circ.file_name);
+			return circ;
+		}
+
+		/// <summary>
+		/// The licence search worker that StartLicenseWorker starts (MainFrame.6.cs): asks the licence runtime for the
+		/// licence's totals on the given server; the runtime's stand-in refuses, so the result stays "no licence".
+		/// </summary>
+		private void _f1bb1_(object sender, DoWorkEventArgs e)
+		{
+			_cec_ request = e.Argument as _cec_;
+			if (request == null) return;
+			try
+			{
+				int total, used;
+				uint status, serial;
+				request.ret = _c273_._f3d01_((int)request.lic, (int)_c273_._f45f9_.None, request.domain, out total, out used, out status, out serial);
+				request.total = total;
+				request.used = used;
+				request._f1bb0_ = serial;
+			}
+			catch
+			{
+				request.ret = -1;
+			}
+			e.Result = request;
+		}
+
+		private void _f1bb2_(object sender, RunWorkerCompletedEventArgs e)
+		{
+			if (_f1bae_._f1bad_ > 0) _f1bae_._f1bad_ -= 1;
+		}
+
+		/// <summary>
+		/// The start's check of the program's data files (MainFrame.6.cs IntegrityCheckDoWork): the data folder's files
+		/// are compared with the check sum that "&lt;name&gt;.db" beside them holds, built as the symbol service builds a
+		/// group's sum (the XOR of every file's MD5, the sum file itself left out). Without that file there is nothing
+		/// to compare and the check passes.
+		/// </summary>
+		private static bool _f1bc6_(string name)
+		{
+			try
+			{
+				string db_dir = Path.Combine(SharedResources.inst_path ?? "", "db");
+				string sum_file = Path.Combine(db_dir, name + ".db");
+				if (!File.Exists(sum_file)) return true;
+				string expected = File.ReadAllText(sum_file).Trim();
+				byte[] hash = new byte[16];
+				using (MD5 md5 = MD5.Create())
+				{
+					foreach (string file in Directory.GetFiles(db_dir, "*.*"))
+					{
+						if (string.Equals(Path.GetFileName(file), name + ".db", StringComparison.OrdinalIgnoreCase)) continue;
+						byte[] file_hash = md5.ComputeHash(File.ReadAllBytes(file));
+						for (int i = 0; i < hash.Length; i++) hash[i] ^= file_hash[i];
+					}
+				}
+				return string.Equals(BitConverter.ToString(hash).Replace("-", ""), expected, StringComparison.OrdinalIgnoreCase);
+			}
+			catch
+			{
+				return false;
+			}
+		}
+
+		/// <summary>
+		/// A drawing frame chosen as "file|page" in the template chooser (MainFrame.31.cs): the file is opened and its
+		/// page of that name is shown.
+		/// </summary>
+		private void _f1de2_(string file_and_page)
+		{
+			string[] parts = file_and_page.Split('|');
+			bool is_dki_db;
+			_c95_ view = _f1d68_(parts[0], out is_dki_db, true, false);
+			if (parts.Length < 2 || view == null) return;
+			FTProject prj = _f1456_(view._fdac_);
+			if (prj == null) return;
+			foreach (FTCircuit circ in _f1d48_())
+			{
+				if (_f1456_(circ) == prj && string.Equals(circ.description, parts[1], StringComparison.OrdinalIgnoreCase))
+				{
+					_f1d58_(circ, -1);
+					return;
+				}
+			}
+		}
+
+		/// <summary>The "set up the attribute delimiter" link of the component properties window (EvviVan/_caa_.2.cs): the project's representation settings.</summary>
+		public void _f1f74_(FTProject prj) { ShowProjectRepresentation(prj); }
+
+		/// <summary>The drawing layers entry of the page menu (EvviVan/MainFrame.cs, beside _f1f75_ drawing frame and _f1f77_ language): the page's properties.</summary>
+		private void _f1f76_(object sender, EventArgs e)
+		{
+			try
+			{
+				FTCircuit circ = _f1aca_ != null ? _f1aca_._fdac_ : (ActiveMdiChild == _f1a93_ ? _f1a93_._f244f_ : null);
+				if (circ != null) OpenCircuitProps(circ, _c13c_._f14ff_._e82_);
+			}
+			catch { }
+		}
+
+		/// <summary>
+		/// The parts list's "add to the shopping basket" (PartsListCtrl) asks for the columns the basket page reads (part number,
+		/// quantity, supplier, the two ident codes): they are added to the list's columns (the list restores its own columns
+		/// afterwards) and the lists are refreshed.
+		/// </summary>
+		public void _f1de5_(PartsListCtrl._c2b7_ ctrl, FTComponent comp, FTCircuit circ)
+		{
+			try
+			{
+				var settings = comp != null ? comp.GraphProps.text_box.PartsListSettings : (circ != null ? circ.PartsListSettings : null);
+				if (settings == null) return;
+				if (settings.partslist_columns == null) settings.partslist_columns = new List<string>();
+				foreach (string column in new string[] { FTConst.DKIPartNumber, FTConst.ColumnHeaderNumberOfItems, FTConst.DKISupplier, FTConst.DKIIdentCode1, FTConst.DKIIdentCode2 })
+				{
+					if (!settings.partslist_columns.Contains(column)) settings.partslist_columns.Add(column);
+				}
+				_fe71_(circ, true);
+			}
+			catch { }
+		}
+
+		// The page copy and the synchronisation of global objects between pages, under the names this version's callers use.
+		// MainFrame.29.cs (DuplicateCircuit, SynchronizeObjectsBetweenCircs) holds another version's bodies for these jobs
+		// (parent_object, InterfaceOnTerminal, isRealCircuit ...: no twin in this model) and stays out of the build.
+
+		/// <summary>
+		/// Objects pasted into a page of a project (MainFrame.11.cs, _c95_.8.cs): this model has no global objects shared
+		/// between pages, so there is nothing to bring in line and the paste goes on.
+		/// </summary>
+		public bool _f20c9_(FTProject Project, FTCircuit._c162_<FTComponent> objects_to_be_moved, Dictionary<string, FTComponent> copied_global_objects, Dictionary<string, FTComponent> replaced_global_objects, ref FTCircuit virtual_circ, bool make_new_global_obj_all = false)
+		{
+			return true;
+		}
+
+		public FTCircuit _f20cf_(FTCircuit circ, FTProject src_prj, FTProject dest_prj, bool duplicate_global_objects)
+		{
+			FTCircuit[] copies = _f20cf_(circ, src_prj, dest_prj, 1, new System.Threading.CancellationToken(), duplicate_global_objects);
+			return copies != null && copies.Length > 0 ? copies[0] : null;
+		}
+
+		public FTCircuit _f20cf_(FTCircuit circ, FTProject src_prj, FTProject dest_prj, bool duplicate_global_objects, Dictionary<string, long> global_refs, Dictionary<long, long> new_glob_syms_or_attribs, HashSet<FTComponent> glob_comps, Dictionary<string, string> guid_mapping)
+		{
+			FTCircuit[] copies = _f20cf_(circ, src_prj, dest_prj, 1, new System.Threading.CancellationToken(), duplicate_global_objects, global_refs, new_glob_syms_or_attribs, glob_comps, guid_mapping);
+			return copies != null && copies.Length > 0 ? copies[0] : null;
+		}
+
+		/// <summary>
+		/// Copies a page count times (the page copy of FTTreeNode.Clone: objects, page settings, title) into dest_prj, each
+		/// with a new id and a new file name beside the project, in the folder of the source page when both projects are
+		/// the same, else in the destination's root; the title is made unique in that folder. Without a destination the
+		/// copies are only returned. Returns the copies made (fewer when cancelled or when adding one fails).
+		/// </summary>
+		public FTCircuit[] _f20cf_(FTCircuit circ, FTProject src_prj, FTProject dest_prj, int count, System.Threading.CancellationToken token, bool duplicate_global_objects = false, Dictionary<string, long> global_refs = null, Dictionary<long, long> new_glob_syms_or_attribs = null, HashSet<FTComponent> glob_comps = null, Dictionary<string, string> guid_mapping = null, _c258_.SetProgressBarValueDelegate set_progress_val = null)
+		{
+			if (circ == null || count < 1) return null;
+			List<FTCircuit> copies = new List<FTCircuit>(count);
+			try
+			{
+				FTTreeNode node = null;
+				string dir = null;
+				if (dest_prj != null)
+				{
+					node = (src_prj == dest_prj ? dest_prj._f4332_(circ) : null) ?? dest_prj._f4377_;
+					try { dir = Path.GetDirectoryName(dest_prj.file_name); } catch { }
+				}
+				if (string.IsNullOrEmpty(dir)) dir = Directory.GetCurrentDirectory();
+				for (int i = 0; i < count && !token.IsCancellationRequested; i++)
+				{
+					FTCircuit copy = circ._f32f4_(true, true, true);
+					copy.ID = SharedResources._f3447_;
+					copy._f26b1_ = circ._f26b1_.Clone();
+					copy._f2dbd_ = circ._f2dbd_.Clone();
+					copy._f2dce_ = circ._f2dce_.Clone();
+					copy._f2e30_ = null;
+					copy.file_name = UniqueFileName(Path.GetFileNameWithoutExtension(circ.file_name ?? "noname") + "_", dir);
+					string title = circ.description ?? "";
+					copy.description = title;
+					for (int n = 1; node != null && node._f4362_(copy.description, copy); n++) copy.description = title + "_" + n;
+					copy._f2f49_ = true;
+					if (dest_prj != null && !_f1d7b_(copy, -1L, dest_prj, node, false)) break;
+					copies.Add(copy);
+					if (set_progress_val != null) set_progress_val((i + 1) * 100 / count);
+				}
+				if (dest_prj != null && _f1a93_ != null) _f1a93_._f1d74_(dest_prj);
+			}
+			catch
+			{
+			}
+			return copies.ToArray();
+		}
+
+		/// <summary>The page copy under the name the project window calls it by (ProjectForm.cs).</summary>
+		public FTCircuit DuplicateCircuit(FTCircuit circ, FTProject src_prj, FTProject dest_prj, bool duplicate_global_objects) { return _f20cf_(circ, src_prj, dest_prj, duplicate_global_objects); }
+		/// <summary>A copy of the page in its own project (EvviVan/MainFrame.4.cs).</summary>
+		public FTCircuit _f20cf_(FTCircuit circ) { FTProject prj = _f1456_(circ); return _f20cf_(circ, prj, prj, false); }
+
+		/// <summary>
+		/// A row of an imported parts list (MainFrame.24.cs ReadPartList: value, ident codes, stroke, type, designation,
+		/// symbol, description, "name&amp;value&amp;..." attributes); ApplyPartInfo fills its gaps from the catalogue entry
+		/// (designation, description, packing unit, unit as the catalogue names them). A negative packing unit means "not given".
+		/// </summary>
+		private class TestLoop
+		{
+			public string _f1f25_, ident1, ident2, _f1918_, type, designation, sym_name, description, _f1f2e_;
+			public string _f1f2a_, _f1f2b_, _f1f2d_;
+			public double _f1f2c_ = -1.0;
+			public TestLoop Clone() { return (TestLoop)MemberwiseClone(); }
+		}
+
+		/// <summary>The drawing frame editor for a frame file (MainFrame.31.cs): a new frame, or the given one to edit.</summary>
+		private static class _c121_
+		{
+			public static ValdeVan.FluidTools.DrawingFrame.Controls.DrawingFrameEditor _f2824_(_cfa_ options, string file_name, bool create_new)
+			{
+				var editor = new ValdeVan.FluidTools.DrawingFrame.Controls.DrawingFrameEditor(new Point(int.MinValue, int.MinValue), create_new);
+				if (!create_new) editor.FileName = file_name;
+				return editor;
+			}
+		}
+	}
+
+	/// <summary>MainFrame.CreateRibbon380.cs: runs the action on an item that the "as" cast found to be of the type (nothing for null).</summary>
+	internal static class MainFrameExtensions
+	{
+		public static void IfTypeDo<T>(this T item, Action<T> action) where T : class
+		{
+			if (item != null) action(item);
+		}
+	}
+
+	/// <summary>The drawing window's test whether a connector shows any of several states (_c95_.4.cs).</summary>
+	internal static class ConnectorStateExtensions
+	{
+		public static bool _f352d_(this FTConnector._c1cc_ graphics, FTConnector._c1cc_._f3522_[] states)
+		{
+			foreach (FTConnector._c1cc_._f3522_ state in states)
+			{
+				if (graphics._f352d_(state)) return true;
+			}
+			return false;
+		}
+	}
+}

@@ -1,0 +1,108 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using GalriVia;
+
+namespace FluidTools
+{
+	/// <summary>
+	/// The project window's commands that the main window of this version has no member for: renaming a page, a new
+	/// page in the selected folder, copying a folder with its pages into a project.
+	/// </summary>
+	public partial class ProjectForm
+	{
+		/// <summary>Asks for a new title of the page and renames it.</summary>
+		private void RenameCircuit(FTCircuit circ)
+		{
+			using (Form dlg = new Form())
+			using (TextBox box = new TextBox())
+			using (Button ok = new Button())
+			using (Button cancel = new Button())
+			{
+				dlg.Text = SharedResources.TransProg("~MenuItemRenameFile");
+				dlg.FormBorderStyle = FormBorderStyle.FixedDialog;
+				dlg.StartPosition = FormStartPosition.CenterParent;
+				dlg.MinimizeBox = dlg.MaximizeBox = false;
+				dlg.ShowInTaskbar = false;
+				dlg.ClientSize = new Size(300, 70);
+				box.SetBounds(8, 8, 284, 20);
+				box.Text = circ.Title ?? "";
+				ok.SetBounds(136, 40, 75, 23);
+				ok.Text = SharedResources.TransProg("~ButtonOK");
+				ok.DialogResult = DialogResult.OK;
+				cancel.SetBounds(217, 40, 75, 23);
+				cancel.Text = SharedResources.TransProg("~ButtonCancel");
+				cancel.DialogResult = DialogResult.Cancel;
+				dlg.Controls.AddRange(new Control[] { box, ok, cancel });
+				dlg.AcceptButton = ok;
+				dlg.CancelButton = cancel;
+				if (dlg.ShowDialog(this) != DialogResult.OK || box.Text.Trim().Length == 0 || box.Text.Trim() == circ.Title)
+					return;
+				FTProject prj = this.CurrentProject;
+				if (!mainFrame._f1d6f_(prj, circ, true))
+					return;
+				FTTreeNode folder = prj != null && prj.RootFolder != null ? prj.RootFolder.FindFolder(circ) : null;
+				circ.Title = folder != null ? prj._f438c_(folder, box.Text.Trim()) : box.Text.Trim();
+				circ.SetChangedFlag();
+				if (prj != null)
+				{
+					prj.Modified = true;
+					mainFrame._f1d74_(prj);
+				}
+			}
+		}
+
+		/// <summary>A new page in the selected folder (the project's root when none is selected), opened in a window.</summary>
+		private void NewProjectCircuitFile(bool parts_list)
+		{
+			FTProject prj = this.CurrentProject;
+			if (prj == null || !mainFrame._f1d6f_(prj, null, true))
+				return;
+			FTCircuit circ = mainFrame.AddCircuit(prj, this.CurrentFolder ?? prj.RootFolder);
+			if (circ == null)
+				return;
+			prj.Modified = true;
+			mainFrame._f1d74_(prj);
+			mainFrame._f1d58_(circ, -1, true);
+		}
+
+		/// <summary>
+		/// Copies the pages of a folder and its subfolders into a folder of a project. new_to_old_ids gets, for each
+		/// copied object, the ID of its original; new_comps gets the copied objects.
+		/// </summary>
+		private void CopyFolder(FTTreeNode folder, FTProject src_prj, FTProject dest_prj, FTTreeNode dest_folder, Dictionary<long, long> new_to_old_ids, HashSet<FTComponent> new_comps)
+		{
+			if (folder == null || dest_folder == null)
+				return;
+			if (folder.Circuits != null)
+				foreach (FTCircuit circ in folder.Circuits.ToArray())
+				{
+					FTCircuit copy = mainFrame._f20cf_(circ, src_prj, dest_prj, true);
+					if (copy == null || !mainFrame.AddCircuitToProject(copy, -1, dest_prj, dest_folder, false))
+						continue;
+					if (copy.Components != null && circ.Components != null)
+						for (int i = 0; i < copy.Components.Count; i++)
+						{
+							if (new_comps != null)
+								new_comps.Add(copy.Components[i]);
+							if (new_to_old_ids != null && i < circ.Components.Count)
+								new_to_old_ids[copy.Components[i].ID] = circ.Components[i].ID;
+						}
+				}
+			if (folder.TreeNodes != null)
+				foreach (FTTreeNode sub in folder.TreeNodes.ToArray())
+				{
+					FTTreeNode new_sub = mainFrame.NewFolder(dest_prj, dest_folder, sub.text, false);
+					CopyFolder(sub, src_prj, dest_prj, new_sub, new_to_old_ids, new_comps);
+				}
+			dest_prj.Modified = true;
+		}
+
+		/// <summary>The designation of the object a reference object stands for.</summary>
+		private static string AssociatedDesignation(FTComponent comp)
+		{
+			FTComponent owner = comp._f39c4_ as FTComponent;
+			return owner != null ? owner.designation : null;
+		}
+	}
+}

@@ -1,0 +1,38 @@
+using System.Windows.Forms;
+using System.Xml;
+using RenlaRix;
+using Xunit;
+using KeysConverter = RenlaRix.KeysConverter;
+
+namespace FluidTools.Tests.Ctrl004
+{
+    // The ribbon layout (MenuConfig7.xml, a user's customised layout) is read into the ribbon and written back; shortcuts
+    // travel as "key modifier..." in the "shortcut" attribute.
+    [Collection("Table controls")]
+    public class RibbonLayoutTests
+    {
+        const string Layout =
+            "<ribbon-control ident='ribbon' version='1' show-application-button='false' user-edit='true'>" +
+            "<section type='entities'>" +
+            "<ribbon-button ident='barButtonItemSave' caption='~MenuItemSave' shortcut='S Shift Control' />" +
+            "<ribbon-button ident='barButtonItemOpen' caption='~MenuItemOpen' />" +
+            "</section><section type='pages' /><ribbon-status-bar ident='ribbonStatusBar' /></ribbon-control>";
+
+        [Fact]
+        public void ShortcutOfAButtonSurvivesReadingAndWritingTheLayout()
+        {
+            Assert.True(RibbonConverter.ReadRibbonControl(Layout, out RibbonAndStatusBar ribbon));
+            Assert.True(RibbonConverter.WriteXml(ribbon, out string written));
+
+            var doc = new XmlDocument();
+            doc.LoadXml(written);
+            var save = (XmlElement)doc.SelectSingleNode("//*[@ident='barButtonItemSave']");
+            var open = (XmlElement)doc.SelectSingleNode("//*[@ident='barButtonItemOpen']");
+            Assert.NotNull(open);
+            Assert.False(open.HasAttribute("shortcut"));
+            Assert.Equal("S Shift Control", save.GetAttribute("shortcut"));
+            Assert.True(KeysConverter.ConvertStringToKeys(save.GetAttribute("shortcut"), out Keys keys));
+            Assert.Equal(Keys.S | Keys.Shift | Keys.Control, keys);
+        }
+    }
+}
