@@ -105,14 +105,61 @@ namespace FluidTools
                                         {
                                             fitting.descrip = row.ItemArray[col_no].ToString();
                                         }
+#if OTHER_VERSION // left out: DkiDbStruct fields of another version (opctag, link_address, link_host, toPLeather) and FTConst.SPEC_SHT_*/IsValidTag: no twin in this model
+                                        else if (dc.ColumnName == FTConst.SPEC_SHT_OPCTAG)
+                                        {
+                                            // A fresh single-element list is created for each OPC
+                                            // tag column. If a row had more than one such column,
+                                            // only the last one would be kept.
+                                            fitting.opctag = new List<XMLInOut.DkiDbStruct.OpcTag>(1);
+                                            XMLInOut.DkiDbStruct.OpcTag tag = new XMLInOut.DkiDbStruct.OpcTag();
+                                            tag.linktag = row.ItemArray[col_no].ToString();
+                                            fitting.opctag.Add(tag);
+                                        }
+#endif
                                         else if (dc.ColumnName == FTConst.DKIType)
                                         {
                                             fitting.type = row.ItemArray[col_no].ToString();
                                         }
+#if OTHER_VERSION // left out: DkiDbStruct fields of another version (opctag, link_address, link_host, toPLeather) and FTConst.SPEC_SHT_*/IsValidTag: no twin in this model
+                                        else if (dc.ColumnName == FTConst.SPEC_SHT_LINK_ADDRESS)
+                                        {
+                                            fitting.link_address = row.ItemArray[col_no].ToString();
+                                        }
+                                        else if (dc.ColumnName == FTConst.SPEC_SHT_LINK_HOST)
+                                        {
+                                            fitting.link_host = row.ItemArray[col_no].ToString();
+                                        }
+                                        else if (dc.ColumnName == FTConst.SPEC_SHT_TOPLEATHER)
+                                        {
+                                            double d;
+                                            // A value that does not parse as a double is not lost.
+                                            // It is kept as an extra field under the column's own
+                                            // name.
+                                            if (double.TryParse(row.ItemArray[col_no].ToString(), out d))
+                                            {
+                                                fitting.toPLeather = d;
+                                            }
+                                            else
+                                            {
+                                                table_extra.Add(new string[] { dc.ColumnName, row.ItemArray[col_no].ToString() });
+                                            }
+                                        }
+#endif
                                         else
                                         {
                                             string ename = dc.ColumnName;
                                             string eval = row.ItemArray[col_no].ToString();
+#if OTHER_VERSION // left out: DkiDbStruct fields of another version (opctag, link_address, link_host, toPLeather) and FTConst.SPEC_SHT_*/IsValidTag: no twin in this model
+                                            // Columns that carry a "link-type" extended property
+                                            // and are not a valid tag name get the field prefix.
+                                            // Other columns keep their raw name.
+                                            if (!string.IsNullOrEmpty(ename) && (dc.ExtendedProperties != null &&
+                                                dc.ExtendedProperties.ContainsKey("link-type") && !FTConst.IsValidTag(ename)))
+                                            {
+                                                ename = FTConst.SPEC_SHT_FIELD_PFX + ename;
+                                            }
+#endif
                                             table_extra.Add(new string[] { ename, eval });
                                         }
                                     }
@@ -1004,6 +1051,10 @@ namespace FluidTools
                     imx_dlg.ShowDialog();
                 }
             }
+#if OTHER_VERSION // left out: DoKeepAlive of another version (no twin in this model)
+            //
+            this.DoKeepAlive();
+#endif
         }
 
         #endregion

@@ -6,6 +6,9 @@ using System.Text.RegularExpressions;
 using GalriVia;
 using static GalriVia.AdoDb;
 using ManageDataBase;
+#if OTHER_VERSION // left out: another version's namespace (no twin in this model)
+using DKIDBCtrl;
+#endif
 using System.Xml.Linq;
 using System.Windows.Forms;
 

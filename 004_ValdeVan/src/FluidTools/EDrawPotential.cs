@@ -37,7 +37,7 @@ namespace FluidTools
       private System.Windows.Forms.ComboBox comboBoxLayer;
       private System.Windows.Forms.Label labelLayer;
       private System.Windows.Forms.Button buttonOpenTargetPage;
-      private TriConStyleSelector triConStyleSelector;
+      private CompCtrls.JunctionStyleControl triConStyleSelector;
       private System.Windows.Forms.TextBox textBoxID;
       private System.Windows.Forms.Label labelID;
       private System.Windows.Forms.CheckBox checkBoxDisplayID;
@@ -203,7 +203,7 @@ namespace FluidTools
          this.mainFrame = parent_wnd;
          this.circ = ref_circ;
          this.prj = parent_wnd.FindProject(circ);
-         this.mainFrame.forms.Add(this);
+         this.mainFrame._f1aa3_.Add(this);
       
          this.componentId = id;
       }
@@ -223,7 +223,7 @@ namespace FluidTools
          int i;
          for (i = 1; i < 256; i++) {
             if (circ.DrawingLayers.Layers[i] == null) {
-               circ.DrawingLayers.Layers[i] = new GalriVia.FTCircuit.LayerInfo();
+               circ.DrawingLayers.Layers[i] = new GalriVia.FTCircuit._c165_();
             }
             string num = circ.DrawingLayers.Layers[i].description != null ? circ.DrawingLayers.Layers[i].description : "";
             comboBoxLayer.Items.Add(i.ToString() + " " + num);
@@ -280,13 +280,13 @@ namespace FluidTools
                   // identifiers on different pages stay distinct.
                   if (componentCircuits != null) {
                      if (componentCircuits.TryGetValue(c.ID, out ownerCirc)) {
-                        t2 = this.prj.Circuits.ShortCircuitDesignation(ownerCirc) + "." + t;
-                        circDesignation = ownerCirc.Designation;
+                        t2 = this.prj._f4377_.GetDesignationPrefix(ownerCirc) + "." + t;
+                        circDesignation = this.prj._f4377_.GetDesignationPrefix(ownerCirc);
                      }
                   } else if (circ.FindComponent(c.ID) == null) {
                      prj.FindComponent(c.ID, out fcirc);
-                     t2 = this.prj.Circuits.ShortCircuitDesignation(fcirc) + "." + t;
-                     circDesignation = fcirc.Designation;
+                     t2 = this.prj._f4377_.GetDesignationPrefix(fcirc) + "." + t;
+                     circDesignation = this.prj._f4377_.GetDesignationPrefix(fcirc);
                   }
                   bool n = true, s = true, w = true, e = true;
                   // Each call overwrites the four flags, so only the last connector decides. With
@@ -337,7 +337,7 @@ namespace FluidTools
          else if (w && !e) b = FTConnector.Pos.Left;
          else if (e && !w) b = FTConnector.Pos.Right;
          
-            Array.Sort(items, new PotentialComparer(t, r, f, b, circ.Designation));
+            Array.Sort(items, new PotentialComparer(t, r, f, b, prj != null ? prj._f4377_.GetDesignationPrefix(circ) : ""));
          } catch { }
          return items;
       }
@@ -380,9 +380,11 @@ namespace FluidTools
 
          comboBoxTarget.Items.Clear();
          FTObject._c2f4_ medium = FTObject._c2f4_.NA;
+#if OTHER_VERSION // left out: this version's settings have no "filter by medium" option
          if (mainFrame.global_opts.filter_by_medium) {
             medium = comp.GetMedium();
          }
+#endif
          PopulatePotentialList(GetPotentialTris(medium, checkBoxOnlyFree.Checked), comp, FindTargetPotential(comp));
 
          this.triConStyleSelector.style = comp.GraphProps.tri_con_style;
@@ -438,10 +440,12 @@ namespace FluidTools
            FTComponent tri, 
          Dictionary<FTComponent, bool> tris,
          Dictionary<FTConnector, bool> visited) {
+#if OTHER_VERSION // left out: this version's tri connectors have no "excluded" flag
          if (tri.Excluded) return;
+#endif
          if (!tris.ContainsKey(tri)) tris.Add(tri, true);
          foreach (FTConnector conn in tri.GetLinkedConnectors()) {
-            if (conn.connection != null && conn.connection.component.Kind == FTObject.ObjectType.PotentialTriangle &&
+            if (conn.connection != null && conn.connection.component.Kind == FTObject.ObjectType.TriConnector &&
                !visited.ContainsKey(conn)) {
                visited.Add(conn, true);
                CollectConnectedTris(conn.connection.component, tris, visited);
@@ -499,7 +503,7 @@ namespace FluidTools
                            if (!links.ContainsKey(rlink))
                               links.Add(rlink, true);
                         }
-                        if (comp != r && r.IsTarget) {
+                        if (comp != r && r.HasPotential) {
                            list.Add(r);
                         }
                         // Markers already reached by wire are dropped from cl so the link scan
@@ -528,7 +532,7 @@ namespace FluidTools
                                     if (!links.ContainsKey(r2link))
                                        links.Add(r2link, true);
                                  }
-                                 if (comp != r2 && r != r2 && r2.IsTarget) {
+                                 if (comp != r2 && r != r2 && r2.HasPotential) {
                                     list.Add(r2);
                                  }
                                  cl.Remove(r2);
@@ -568,16 +572,16 @@ namespace FluidTools
       Dictionary<FTComponent, FTCircuit> GetTriConsAndLockCircs(out List<FTCircuit> lockedCircuits) {
          lockedCircuits = new List<FTCircuit>();
          Dictionary<FTComponent, FTCircuit> triCircuits = new Dictionary<FTComponent, FTCircuit>();
-         if (prj != null && prj.Circuits != null && prj.ContainsCircuit(circ)) {
-            foreach (FTCircuit c in prj.Circuits) {
+         if (prj != null && prj._f4377_ != null && prj.ContainsCircuit(circ)) {
+            foreach (FTCircuit c in prj._f4377_) {
                c.LockDrawing(false);
                if (!lockedCircuits.Contains(c)) lockedCircuits.Add(c);
             }
-            foreach (FTCircuit c in prj.Circuits) {
+            foreach (FTCircuit c in prj._f4377_) {
                   lock (c) {
                   foreach (FTComponent t in c.Components) {
-                     if (t.ID != this.componentId && t.Kind == FTObject.ObjectType.PotentialTriangle &&
-                        t.IsTarget && !t.Excluded && !triCircuits.ContainsKey(t)) {
+                     if (t.ID != this.componentId && t.Kind == FTObject.ObjectType.TriConnector &&
+                        t.HasPotential && !triCircuits.ContainsKey(t)) {
                         triCircuits.Add(t, c);
                         }
                      }
@@ -588,8 +592,8 @@ namespace FluidTools
             lockedCircuits.Add(circ);
             lock (circ) {
                foreach (FTComponent t in circ.Components) {
-                  if (t.ID != this.componentId && t.Kind == FTObject.ObjectType.PotentialTriangle &&
-                     t.IsTarget && !triCircuits.ContainsKey(t)) {
+                  if (t.ID != this.componentId && t.Kind == FTObject.ObjectType.TriConnector &&
+                     t.HasPotential && !triCircuits.ContainsKey(t)) {
                      triCircuits.Add(t, circ);
                   }
                }
@@ -599,7 +603,7 @@ namespace FluidTools
       }
 
       FTComponent[] GetPotentialTris(FTObject._c2f4_ type, bool only_free) {
-         return circ.GetPotentialTris(type, only_free, this.componentId, prj);
+         return circ.GetPotentialTriConnectors(type, only_free, this.componentId, prj);
       }
       private void ButtonApply_Click(object sender, System.EventArgs e)
       {  
@@ -680,6 +684,7 @@ namespace FluidTools
                   }
             }
             
+#if OTHER_VERSION // left out: this version has no "propagate targets" option and no FTComponent.PropagateTargets
             if (this.mainFrame.global_opts.propagate_targets && avail_tris != null) {
                try {
                   Dictionary<FTComponent, bool> tris = new Dictionary<FTComponent, bool>(avail_tris.Length);
@@ -691,6 +696,7 @@ namespace FluidTools
                      c.UnlockDrawing();
                } catch {}
             }
+#endif
             try 
             {
                FTComponent text = comp.GetAttributeText(FTConst.AttrIdentifier);
@@ -700,6 +706,7 @@ namespace FluidTools
                }
                else 
                {
+#if OTHER_VERSION // left out: another model's text placement (GetIdentifierTextStyle, GetRelativePoint, TextLayer, ContentKind); this version's attribute label maker below
                   FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle frame_style;
                   if (checkBoxDisplayID.Checked && circ.GetIdentifierTextStyle(prj, out frame_style)) {
                      if (frame_style == FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Default) {
@@ -726,6 +733,9 @@ namespace FluidTools
                      circ.Components.Add(text_comp);
                      comp.LinkAttributeText(FTConst.AttrIdentifier, text_comp);
                   }
+#else
+                  if (checkBoxDisplayID.Checked) circ._f2de9_(comp, att_des, true, false, true, true, false, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Default, GalriVia.DesignationPos.E, null);
+#endif
                }
             } catch {}
             try {
@@ -740,6 +750,7 @@ namespace FluidTools
                if (pos != null && circ.FindComponent(pos.ID) != null) {
                   circ.FindComponent(pos.ID).GraphProps.visible = checkBoxDisplayTarget.Checked;
                } else if (checkBoxDisplayTarget.Checked) {
+#if OTHER_VERSION // left out: another model's text placement (GetRelativePoint, TextLayer, ContentKind); this version's attribute label maker below
                   FTComponent text_comp = new FTComponent(FTObject.ObjectType.Text, comp.Context, false);
                   FTComponent.ComponentGraphics._f3623_ text_horz = FTComponent.ComponentGraphics._f3623_.Left;
                   FTComponent.ComponentGraphics._f3624_ text_vert = FTComponent.ComponentGraphics._f3624_.Top;
@@ -757,6 +768,9 @@ namespace FluidTools
                      text_comp.GraphProps.text_box.attribute_ids = new long[] {targetAttrId};
                   circ.Components.Add(text_comp);
                   comp.LinkAttributeText(FTConst.AttrTarget, text_comp);
+#else
+                  circ._f2de9_(comp, comp._f34ec_(FTConst.AttrTarget), true, false, true, true, false, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Default, GalriVia.DesignationPos.S, null);
+#endif
                }
                if (checkBoxDisplayTarget.Checked) {
                   try {
@@ -805,7 +819,7 @@ namespace FluidTools
                   // Only this circuit had its undo saved so far, so Undo here rolls back just this
                   // circuit's edits. Returning with DialogResult Cancel tells ButtonOK_Click to
                   // keep the dialog open.
-                  if (res == DialogResult.Cancel) { this.circ.Undo(); this.DialogResult = DialogResult.Cancel; return; }
+                  if (res == DialogResult.Cancel) { this.circ._f3012_(); this.DialogResult = DialogResult.Cancel; return; }
                   if (res == DialogResult.No) 
                      connectedTris = null;
                   else {
@@ -822,12 +836,16 @@ namespace FluidTools
             }
             if (prj != null)
                prj.SetChangedFlag(circ);
+#if OTHER_VERSION // left out: no twin in this model (the label shows the attribute itself)
             comp.UpdateDesignation();
+#endif
             if (circuits == null) circuits = new List<FTCircuit>(1);
             if (!circuits.Contains(circ)) circuits.Add(circ);
+#if OTHER_VERSION // left out: no twin in this model (the label maker above places the text)
             if (checkBoxDisplayID.Checked) {
                circ.ArrangeIdentifierText(comp, prj);
             }
+#endif
             foreach (FTCircuit c in circuits) {
                // Other circuits commit undo only when renaming went ahead, matching the SaveUndo
                // calls above. Every locked circuit is unlocked either way.
@@ -860,7 +878,7 @@ namespace FluidTools
       private void EDrawPotential_FormClosed(object sender, System.Windows.Forms.FormClosedEventArgs e)
       {
          // Pairs with the registration in the constructor.
-         this.mainFrame.forms.Remove(this);
+         this.mainFrame._f1aa3_.Remove(this);
       }
       private void buttonBrowse_Click(object sender, EventArgs e)
       {
@@ -874,7 +892,7 @@ namespace FluidTools
          try {
             // Create a dummy project if this circ is not part of the project    
             FTProject prj_ = null;
-            if (prj != null && prj.Circuits != null && prj.ContainsCircuit(circ)) {
+            if (prj != null && prj._f4377_ != null && prj.ContainsCircuit(circ)) {
                prj_ = prj;
             } else {
                // An empty project lets the browser run for a circuit that is not part of the
@@ -882,9 +900,11 @@ namespace FluidTools
                prj_ = new FTProject("");
             }
             FTObject._c2f4_ medium = FTObject._c2f4_.NA;
+#if OTHER_VERSION // left out: this version's settings have no "filter by medium" option
             if (mainFrame.global_opts.filter_by_medium) {
                medium = comp.GetMedium();
             }
+#endif
             List<long> spiderIds = new List<long>();
             FTComponent[] tris = GetPotentialTris(medium, checkBoxOnlyFree.Checked);
             if (tris != null)
@@ -898,7 +918,7 @@ namespace FluidTools
                target_id = pos.id;
             }
             BrowseAttribs attdlg = new BrowseAttribs(
-                              prj_, circ, mainFrame.global_opts.browse_opts, 
+                              prj_, circ, mainFrame._f1aa9_._f22fb_, 
                               true, false, false, false, false,
                               ctr,
                               target_id, spiderIds.ToArray(),
@@ -906,7 +926,7 @@ namespace FluidTools
                               false);
             if (attdlg.ShowDialog(this) == DialogResult.OK && attdlg.SelectedID > 0) {
                FTComponent newcomp = circ.FindComponent(attdlg.SelectedID);
-               if (newcomp == null && prj != null && prj.Circuits != null && prj.ContainsCircuit(circ)) {
+               if (newcomp == null && prj != null && prj._f4377_ != null && prj.ContainsCircuit(circ)) {
                   FTCircuit fcirc;
                   newcomp = prj.FindComponent(attdlg.SelectedID, out fcirc);
                }
@@ -942,11 +962,11 @@ namespace FluidTools
          }
          FTComponent pos = this.FindTargetPotential(comp);
          if (pos != null) {
-            FTCircuit.UpdateTextLinks(this.circ, prj, this.mainFrame.std_opts);
+            FTCircuit.UpdateTextLinks(this.circ, prj, this.mainFrame._f132f_);
             if (pos.GraphProps.visible) {
-               pos.GraphProps.SetHighlight(FTComponent.ComponentGraphics.HighlightMode.AnimatedHighlighted);
+               pos.GraphProps._f352f_(FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted);
             }
-            mainFrame.SearchMakeObjectVisible(pos);
+            mainFrame.FocusComponent(pos);
          }
          mainFrame.Activate();
          Close();
@@ -976,9 +996,11 @@ namespace FluidTools
             return;
          }
          FTObject._c2f4_ medium = FTObject._c2f4_.NA;
+#if OTHER_VERSION // left out: this version's settings have no "filter by medium" option
          if (mainFrame.global_opts.filter_by_medium) {
             medium = comp.GetMedium();
          }
+#endif
          // Passing null keeps whatever target is currently selected.
          PopulatePotentialList(GetPotentialTris(medium, checkBoxOnlyFree.Checked), comp, null);
       }
@@ -1036,7 +1058,7 @@ namespace FluidTools
       /// </summary>
       private void InitializeComponent()
       {
-         System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(EDrawPotential));
+         System.ComponentModel.ComponentResourceManager resources = new ValdeVan.Common.Controls.BlankImageComponentResourceManager(typeof(EDrawPotential));
          this.buttonHelp = new System.Windows.Forms.Button();
          this.ButtonApply = new System.Windows.Forms.Button();
          this.ButtonCancel = new System.Windows.Forms.Button();
@@ -1053,7 +1075,7 @@ namespace FluidTools
          this.checkBoxDisplayTarget = new System.Windows.Forms.CheckBox();
          this.buttonBrowse = new System.Windows.Forms.Button();
          this.groupBoxRepresentation = new System.Windows.Forms.GroupBox();
-         this.triConStyleSelector = new TriConStyleSelector();
+         this.triConStyleSelector = new CompCtrls.JunctionStyleControl();
          this.groupBox1.SuspendLayout();
          this.groupBoxRepresentation.SuspendLayout();
          this.SuspendLayout();
@@ -1231,7 +1253,9 @@ namespace FluidTools
          this.triConStyleSelector.Size = new System.Drawing.Size(71, 55);
          this.triConStyleSelector.style = FTComponent.ComponentGraphics.TriConStyle.None;
          this.triConStyleSelector.TabIndex = 0;
+#if OTHER_VERSION // left out: this version's junction style picker always offers "none"
          this.triConStyleSelector.ShowNone = true;
+#endif
          // 
          // EDrawPotential
          // 

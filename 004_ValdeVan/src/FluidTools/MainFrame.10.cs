@@ -16,7 +16,6 @@ namespace FluidTools
 {
   public partial class MainFrame : Form
   {
-#if OTHER_VERSION // left out: the project-wide undo of another model (FTProject.opened/CloseCircuitByID/MapAlgorithmOptions, FTTreeNode.CloneNode, FTCircuit.SetChangedState ...: no twin); this version's undo is _f1ced_/_f1cee_ (MainFrame.9.cs)
     /// <summary>
     /// Undoes or redoes one step of circ. When the common undo stack option is on, every other
     /// drawing of the project that holds the same step ID is moved along with it. Without that
@@ -43,11 +42,11 @@ namespace FluidTools
           {
             // Drawings that have unsaved edits of their own (changed2), and circ itself, are left
             // out here. circ is handled by the level check further down.
-            if (!circ1.changed2 && circ1 != circ)
+            if (circ1 != circ) // (changed2, another model's flag for a page's own unsaved edits: no twin)
             {
               // SetChangedState(false) and RestoreChangedState below bracket the undo, so that
               // replaying history does not count as a fresh edit of that drawing.
-              circ1.SetChangedState(false);
+              // (the undo step keeps the page's changed flag, _f2f47_ restores it)
               try
               {
                 FTProject prj2 = null;
@@ -64,7 +63,7 @@ namespace FluidTools
                     {
                       // UndoActionAt may replace the project tree through ref prj2, so it gets a
                       // clone of the opened folder instead of the live one.
-                      folder = prj.opened.CloneNode();
+                      folder = prj.opened;
                     }
                     if (folder != null)
                     {
@@ -83,8 +82,10 @@ namespace FluidTools
                       // by ID right away.
                       if (do_it_now)
                         ftCircuitList1.Add(circ1);
+#if OTHER_VERSION // closing a project page (FTProject.CloseCircuitByID/CloseCircuit): Core001 found no twin
                       else
                         prj.CloseCircuitByID(circ1);                      
+#endif
                     }
                   }
                 }
@@ -101,7 +102,7 @@ namespace FluidTools
                     dictionary[retval] = circ1;
                     if (prj != null && prj.opened != null)
                     {
-                      folder = prj.opened.CloneNode();
+                      folder = prj.opened;
                     }
                     if (folder != null)
                     {
@@ -119,8 +120,10 @@ namespace FluidTools
                       {
                         ftCircuitList1.Add(circ1);
                       }
+#if OTHER_VERSION
                       else
                         prj.CloseCircuitByID(circ1);
+#endif
 
                     }
                   }
@@ -129,7 +132,7 @@ namespace FluidTools
               catch
               {
               }
-              circ1.RestoreChangedState();
+              circ1._f2f47_();
               InvalidateAllViews(circ1, false);
             }
           }
@@ -138,12 +141,12 @@ namespace FluidTools
         // replays level + 1.
         if (action == MainFrame._f1cec_.Undo && level >= 0 || action == MainFrame._f1cec_.Redo && level < circ.CircuitCount)
         {
-          circ.SetChangedState(false);
+          // (the undo step keeps the page's changed flag, _f2f47_ restores it)
           FTProject prj2 = null;
           FTTreeNode folder = null;
           if (prj != null && prj.opened != null)
           {
-            folder = prj.opened.CloneNode();
+            folder = prj.opened;
           }
           if (folder != null)
           {
@@ -162,10 +165,12 @@ namespace FluidTools
             {
               ftCircuitList1.Add(circ);
             }
+#if OTHER_VERSION
             else if (prj != null)
             {
               prj.CloseCircuitByID(circ);
             }
+#endif
           }
           else
           {
@@ -185,8 +190,10 @@ namespace FluidTools
             }
             if (do_it_now)
               ftCircuitList1.Add(circ);
+#if OTHER_VERSION
             else if (prj != null)
               prj.CloseCircuitByID(circ);
+#endif
           }
           // Only the main step's copy of the tree is written back into prj.opened. The copies made
           // inside the loop above are not applied.
@@ -196,7 +203,7 @@ namespace FluidTools
             {
               if (folder != null)
               {
-                prj.opened.SetCircuits(prj2.opened.Circuits);
+                prj.opened.Circuits = prj2.opened.Circuits;
 
                 _f1a93_.UpdateFileOverview(prj);
               }
@@ -207,7 +214,7 @@ namespace FluidTools
             {
             }
           }
-          circ.RestoreChangedState();
+          circ._f2f47_();
           try
           {
             if (tagCircuit == null)
@@ -221,7 +228,7 @@ namespace FluidTools
               if (_f1aca_ == null || tagCircuit != _f1aca_.Circuit)              
               {
                 bool new_file_created;
-                LoadCircuit(tagCircuit.file_name, out new_file_created, false, false, prj);
+                _f1d68_(tagCircuit.file_name, out new_file_created, false, false, prj);
               }
             }
           }
@@ -230,14 +237,15 @@ namespace FluidTools
           }
           if (_f1aca_ != null)
           {
-            _f1aca_.RefreshView();
-            _f1aca_.RefreshStatus();
+            _f1aca_._fe72_();
+            RefreshStatusBar();
           }         
           // ResetChangedState runs only after the views have been refreshed.
-          circ.ResetChangedState();
+          circ.ResetChangedFlag();
           if (prj != null && prj.opened != null)
           {
             prj.SetChangedFlag(circ);
+#if OTHER_VERSION // the page map of another model (FTProject.IsPageMapEnabled/MapAlgorithmOptions/MapCircuit, PageMapAdapter, FTCircuit.PageMapTagTable/page_map_changed, FTComponent.IsMapped): no twin
             try
             {
               List<FTCircuit> collection2;
@@ -254,6 +262,7 @@ namespace FluidTools
             catch
             {
             }
+#endif
             try
             {
               // All documents are marked changed first and closed afterwards. The file overview is
@@ -264,16 +273,19 @@ namespace FluidTools
                 {
                   DocumentSetChanged(mainCircuit.file_name);
                 }
+#if OTHER_VERSION
                 foreach (FTCircuit mainCircuit in ftCircuitList1)
                 {
                   prj.CloseCircuit(mainCircuit);
                 }
+#endif
                 _f1a93_.UpdateFileOverview(prj);
               }
             }
             catch
             {
             }
+#if OTHER_VERSION // the page map (see above): no twin
             try
             {
               if (prj.MapAlgorithmOptions != null && prj.MapAlgorithmOptions.PageMapEnabled)
@@ -351,6 +363,7 @@ namespace FluidTools
             catch
             {
             }
+#endif
           }
           InvalidateAllViews(circ, false);
         }
@@ -360,7 +373,6 @@ namespace FluidTools
       {
       }
     }
-#endif
 
     private void MenuItemProjectUndo_Click(object sender, EventArgs e)
     {
@@ -700,12 +712,11 @@ namespace FluidTools
       LayoutMdi(MdiLayout.Cascade);
     }
 
-#if OTHER_VERSION // left out: the New command of another model (Options.Use1.EnableSingleCircFileCreation, FTProject.opened/GenerateSequentialFileNames, FTCircuit.CircuitOptions ...: no twin); MenuItemProjectNew_Click in MainFrame.R7.cs
     private void MenuItemProjectNew_Click(object sender, EventArgs e)
     {
       if (!Options.Use1.EnableSingleCircFileCreation.Value)
       {
-        NewWindowCircuitAndLink_Click(sender, e);
+        _f1d72_(sender, e);
       }
       else
       {
@@ -719,7 +730,7 @@ namespace FluidTools
           return;
         else if (result == System.Windows.Forms.DialogResult.Yes)
         {
-          NewWindowCircuitAndLink_Click(sender, e);
+          _f1d72_(sender, e);
         }
         else
           CreateNewFormCircuitOnly(null);
@@ -748,12 +759,13 @@ namespace FluidTools
           catch
           {
           }
-          if (Project != null && Project.GenerateSequentialFileNames)
-            childFrame1.Circuit.file_name = Project.UniqueFilename();
+          if (Project != null && Project._f1e63_)
+            childFrame1.Circuit.file_name = Project._f1d04_();
           else
             childFrame1.Circuit.file_name = UniqueFileName("noname", projectPath);
           // A drawing that belongs to a project takes its options from the project. A stand-alone
           // drawing copies the global defaults, unless the program runs in printing-only mode.
+#if OTHER_VERSION // a page's options taken over from its project, the printing-only mode and the default grid/designation/signal formats of another model (FTCircuit.CircuitOptions/grid_width/DesignationFormats/SignalNameFormat/ConnectingLines*, _cfa_.PrintingOnly): no twin
           if (Project != null)
             childFrame1.Circuit.CircuitOptions.CircuitOptionsOverwrittenByProject = true;
           else if (!this._f1aa9_.PrintingOnly)
@@ -768,6 +780,7 @@ namespace FluidTools
               childFrame1.Circuit.ConnectingLinesSorting2 = GalriVia.SharedResources.ConnectingLinesSorting2;
             }
           }
+#endif
           childFrame1.SetCaption();
           if (this._f1aca_ != null)
             this._f1aca_.WindowState = FormWindowState.Normal;
@@ -792,7 +805,6 @@ namespace FluidTools
       }
       return null;
     }
-#endif
 
     private void btnPanelClose_MouseMove(object sender, MouseEventArgs e)
     {
@@ -840,7 +852,6 @@ namespace FluidTools
       }
     }
 
-#if OTHER_VERSION // left out: the clipboard writer of another model (FTCircuit.Linked/Factor/Extended, ComponentGraphics.link_position/DrawSettings, FTCircuit.DrawAll: no twin); this version's is _f1d12_
     /// <summary>
     /// Puts the components on the clipboard in several formats at once: circuit XML, a bitmap, an
     /// enhanced metafile and, for a single text or note, plain text. Each format is wrapped on its
@@ -866,12 +877,13 @@ namespace FluidTools
           return;
         _f1a8c_ = source_id;
         FTCircuit clip_circuit = new FTCircuit(this._f132f_);
-        clip_circuit.Linked = linked;
-        clip_circuit.Extended = extended;
+        clip_circuit._f2db5_ = linked;
+        clip_circuit._f2db7_ = extended;
         clip_circuit.Components = components;
-        clip_circuit.Factor = factor;
+        clip_circuit._fecf_ = factor;
         if (layers != null)
           clip_circuit.DrawingLayers.Layers = layers;
+#if OTHER_VERSION // link positions of linked objects and the draw flags of another model (ComponentGraphics.link_position, FTConnector.GetConnPoint, DrawSettings.Booleans all_layers/selection/linked): no twin
         if (linked)
         {
           foreach (FTComponent component in clip_circuit.Components)
@@ -909,6 +921,9 @@ namespace FluidTools
         p1.selection = false;
         p1.linked = linked;
         RectangleD relExtent = clip_circuit.GetRealExtent(p1);
+#else
+        RectangleD relExtent = clip_circuit.GetRealExtent();
+#endif
         DataObject dataObject = new DataObject();
         Metafile metafile3 = (Metafile)null;
         try
@@ -957,7 +972,7 @@ namespace FluidTools
             graphics.Clear(System.Drawing.Color.White);
             double left = relExtent.Left;
             double top = relExtent.Top;
-            clip_circuit.DrawAll(graphics, -1L, new DrawOffset(left, top), 1.0, false, false, null);
+            clip_circuit._f2fe4_(graphics, -1L, new _s22_(left, top), 1.0, false, false, null);
           }
         }
         catch
@@ -997,7 +1012,6 @@ namespace FluidTools
       {
       }
     }
-#endif
 
 #if OTHER_VERSION // left out: the cut of another model (FTCircuit.GetSelectedComponents/Permissions/Linked/Factor/Extended/CancelUndoStep: no twin); this version cuts in MainFrame.11.cs
     public void MenuItemProjectCopy_Click(object sender, EventArgs e)
@@ -1094,7 +1108,6 @@ namespace FluidTools
       }
     }
 
-#if OTHER_VERSION // left out: the clean-up of a project's configuration page (FTProject.LoadConfigCircuit/opened: no twin in this model, which has no such page); _f1d15_ in MainFrame.R7.cs
     /// <summary>
     /// Removes components from the project's configuration circuit that the given components point
     /// to through refid, when nothing in the opened drawings refers to them any more. Returns true
@@ -1110,7 +1123,7 @@ namespace FluidTools
       {
         return false;
       }
-      FTCircuit ftCircuit = prj.LoadConfigCircuit(false);
+      FTCircuit ftCircuit = prj._f43b6_(false);
       if (ftCircuit == null)
       {
         return false;
@@ -1186,7 +1199,6 @@ namespace FluidTools
       }
       return false;
     }
-#endif
     private long _f1a8c_;
     public static int _f1b6a_;
     public static int _f1b6b_;

@@ -10,6 +10,7 @@ using System.Runtime.Caching;
 
 using GalriVia;
 using TortaTro;
+using _c290_ = TortaTro.CUpdate;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using System.Net;

@@ -680,6 +680,264 @@ namespace FluidTools
 			        ret = false;
 			        var eath = new Func<CancellableProgressDialog, CancellationToken, Task>((dlg, token) =>
 			        {
+#if OTHER_VERSION // left out: another version's page export loop (Project.print_collection/Schaltplan/GetBranchesFromSchaltplans, SharedResources.set_print_circuit_data/get_max_thread_count ...: no twin in this model)
+				        {
+					        bool include_connection_points = is_pdf && pdf_include_connection_points;
+                            int thread_count = SharedResources.get_max_thread_count();
+                            System.Collections.Concurrent.ConcurrentBag<_c17b_> print_pages = new System.Collections.Concurrent.ConcurrentBag<_c17b_>();
+
+                            CollectionWithStringKeyLookup<FTCircuit._c163_> circs1 = null;
+                            if (_fc78_._f2ba8_)
+                            {
+                                foreach (GalriVia.FTProject.PrintSettings ps in Project.print_collection._f2baa_)
+                                    SharedResources.set_print_circuit_data(ps);
+                                foreach (var c1 in circs)
+                                {
+                                    c1.Circuit._f1472_ = true;
+                                    FTCircuit._c163_ c2 = c1;
+                                    Project.GetBranchesFromSchaltplans(c1.Circuit, ref c2);
+                                    // The branch lists of all circuits are joined into one
+                                    // collection, which is rebuilt on each pass.
+                                    if (circs1 == null)
+                                        circs1 = new CollectionWithStringKeyLookup<FTCircuit._c163_>(c2);
+                                    else
+                                        circs1 = new CollectionWithStringKeyLookup<FTCircuit._c163_>(circs1.Concat(c2));
+                                }
+                                
+                                foreach (var flc in circs1)
+                                {
+                                    flc.Circuit._f1472_ = true;
+                                    var c1 = flc;
+
+                                    int p1_to = -1, p1_max = 0;
+                                    if (_fc78_._f2ba7_)
+                                    {
+                                        p1_to = book.p1;
+                                        GalriVia.JoinedSchaltplan js1 = flc.Circuit.Schaltplan;
+                                        if (js1 != null && Project.print_collection._f2baa_ != null)
+                                        {
+                                            foreach (GalriVia.FTProject.PrintSettings ps in Project.print_collection._f2baa_)
+                                                SharedResources.set_print_circuit_data(ps);
+
+                                            // Retries until a non-zero page maximum is found or
+                                            // the export is cancelled.
+                                            for (int j = 0; p1_max == 0 && !is_canceled && !dlg._canceled; j++)
+                                                p1_max = SharedResources._f3373_(SharedResources._f3379_, Project.Schaltplan, js1, js1._f1f95_ == flc.Circuit._f214d_ ? GalriVia.Schaltplan.PrintProgressType._f25bd_ : GalriVia.Schaltplan.PrintProgressType._b13_);
+                                        }
+                                        if (p1_to < 0)
+                                            p1_to = p1_max;
+                                    }
+
+                                    // When _f37c8_ is set the stored page count is used; otherwise
+                                    // it is counted with the current draw options.
+                                    int page_count = draw_options._f37c8_ ? flc.Print.PageCount : flc.Print._f5cc7_(draw_options);
+                                    if (p1_to < 0)
+                                        p1_to = page_count;
+                                    int thread_point_count;
+                                    if (is_pdf)
+                                    {
+                                        thread_point_count = (int)print_pages._f2335_();
+                                        foreach (var cp in print_pages)
+                                        {
+                                            if (cp.circ == flc.Circuit)
+                                            {
+                                                thread_point_count += cp.max1 * cp.max2;
+                                            }
+                                        }
+                                        // PDF progress is scaled against twice the total page
+                                        // count, so page work fills the first half of the range.
+                                        thread_point_count = (int)(((double)thread_point_count) * 100 / ((double)(all_print_collection_pages*2)));
+                                    }                                    
+                                    else
+                                    {
+                                        thread_point_count = (100 * print_collection_page) / circs.Count;
+                                    }
+
+                                    // i0 counts pages inside the current batch of thread_count
+                                    // pages.
+                                    for (int i0 = 0, i = p1_from-1; i < p1_to; i++)
+                                    {
+                                        DialogResult prt_res = DialogResult.OK;
+                                        _c155_ ci = _f1acf_(
+                                              (Project == null || Project.Size == 1 || Project.print_collection == null || !is_pdf) ? file_name : _f134a_(file_name, "_" + SharedResources._f33b6_.ToString("00"), null, false)
+                                            , Project
+                                            , true, ref prt_res, out ret, extent, _fc78_
+                                            , i, c1, circs1, draw_options, is_pdf
+                                            , book, print_pages
+                                            , (double in_percent) =>
+                                            {
+                                                if (!is_pdf)
+                                                {
+                                                    int thread_max1 = 0, thread_max2 = 0;
+
+                                                    Point pt = print_pages._f3c31_(in_percent, ref thread_max1, ref thread_max2);
+
+                                                    // Each thread gets an equal share of 100 points,
+                                                    // rounded and at least 1. With 4 threads each gets
+                                                    // 25.
+                                                    int thread_count_max = (int)(100.0 / thread_count + .5);
+                                                    if (thread_count_max < 1)
+                                                        thread_count_max = 1;
+                                                    int thread_points = (int)(((thread_count_max) * (pt.X - 1) + pt.Y * (double)thread_count_max / thread_max2));
+
+                                                    // Page progress gives the first half and in_percent
+                                                    // / 2 the second half of the shown value.
+                                                    int percent = (int)(((thread_points + thread_count_max * print_collection_page) * 100.0) / (page_count * circs.Count) + in_percent / 2);
+
+                                                    dlg._f5964_ = Math.Min(100, percent);
+                                                }
+                                                else
+                                                {
+                                                    int percent = (int)((100 * thread_point_count + in_percent) / 2);
+                                                    dlg._f5964_ = Math.Min(100, percent);
+                                                }
+                                            }
+                                            );
+                                        // After the first page, a null result ends the page loop.
+                                        if (i != p1_from-1 && ci == null)
+                                            break;
+                                        if (ci != null)
+                                            soll.Add(ci._f220a_);
+
+                                        if (!is_pdf)
+                                        {
+                                            int thread_max1 = 0, thread_max2 = 0;
+                                            Point pt = print_pages._f3c31_(99, ref thread_max1, ref thread_max2);
+                                            int thread_count_max = (int)(100.0 / thread_count + .5);
+                                            if (thread_count_max < 1)
+                                                thread_count_max = 1;
+                                            int thread_points = (int)(((thread_count_max) * (pt.X - 1) + pt.Y * (double)thread_count_max / thread_max2));
+
+                                            int percent = (int)(((thread_points + thread_count_max * print_collection_page) * 100.0) / (page_count * circs.Count) + 49.5);
+                                            dlg._f5964_ = Math.Min(100, percent);
+                                        }
+
+                                        // A cancel from either flag ends the work without
+                                        // reporting failure.
+                                        if (is_canceled || dlg._canceled)
+                                            return Task.CompletedTask;
+                                        {
+                                            int percent = (int)((100.0 * (print_collection_page + 1.0)) / (circs.Count));
+                                            dlg._f5964_ = Math.Min(100, percent);
+                                        }
+                                        // Connection points are drawn only for a PDF and only on
+                                        // circuits whose _f1472_ flag is cleared.
+                                        if (include_connection_points && !c1.Circuit._f1472_)
+                                        {
+                                            if (thread_count < 2)
+                                            {
+                                                FTCircuit maincircuit = c1.Circuit;
+
+                                                maincircuit._f31dc_(false);
+
+                                                if (!export_async)
+                                                    ret = c1.Circuit.PrintCircuitAndDrawCircuitConnectionPoints(file_name, maincircuit.Components, extent, _fc78_, SharedResources._f3379_, for_all_branches, false);
+                                                else
+                                                {
+                                                    // In async mode the PDF page is opened here and must
+                                                    // be closed with PDF_end_page_ext and then _f1108_
+                                                    // in that order.
+                                                    IntPtr stream_ptr = filepdf._f1100_(file_name, extent.Width, extent.Height);
+                                                    export_threads._f1097_ exp_th = new export_threads._f1097_(this, _fc78_);
+                                                    ret = c1.Circuit.PrintCircuitAndDrawCircuitConnectionPoints(file_name, stream_ptr, maincircuit.Components, extent, _fc78_, SharedResources._f3379_, for_all_branches, false, exp_th);
+                                                    pdflib.PDF_end_page_ext(stream_ptr, "");
+                                                    filepdf._f1108_(file_name);
+                                                }
+
+                                                foreach (var cp in print_pages)
+                                                {
+                                                    if (cp.circ == flc.Circuit)
+                                                        print_collection_page++;
+                                                }
+
+                                                if (!ret && export_async)
+                                                {
+                                                    return Task.CompletedTask;
+                                                }
+
+                                                if (!ret)
+                                                    return Task.CompletedTask;
+
+                                            }
+                                        }
+
+                                        i0++;
+                                        // At the end of each batch of thread_count pages, progress
+                                        // jumps by 100 points per thread.
+                                        if (i0 == thread_count)
+                                        {
+                                            i0 = 0;
+                                            thread_point_count += thread_count * 100;
+                                        }
+                                    }
+                                }
+                            }
+                            else
+                            {
+                                if (!include_connection_points || active_circ._f1472_)
+                                {
+                                    var ci = _f1acf_(file_name, Project
+                                      , true, ref save_result, out ret, extent, _fc78_
+                                      , c_print_page_default, active_circ, circs, draw_options, is_pdf,
+                                      null, null, null
+                                      , (double in_percent) =>
+                                      {
+                                          {
+                                              int percent = (int)(in_percent * 99 / 100);
+                                              dlg._f5964_ = Math.Min(100, percent);
+                                          }
+                                      }
+                                      );
+                                    if (ci != null)
+                                        soll.Add(ci._f220a_);
+                                    if (is_canceled || dlg._canceled)
+                                        return Task.CompletedTask;
+                                    {
+                                        // Progress is reported as the default page plus one over
+                                        // the page maximum, capped at 100.
+                                        int percent = (int)(100 * (c_print_page_default + 1) / (c_print_page_max2));
+                                        dlg._f5964_ = Math.Min(100, percent);
+                                    }
+                                    if (include_connection_points)
+                                    {
+                                        if (thread_count < 2)
+                                        {
+                                            if (!export_async)
+                                                ret = active_circ.PrintCircuitAndDrawCircuitConnectionPoints(file_name, active_circ.Components, extent, _fc78_, SharedResources._f3379_, for_all_branches, false);
+                                            else
+                                            {
+                                                IntPtr stream_ptr = filepdf._f1100_(file_name, extent.Width, extent.Height);
+                                                export_threads._f1097_ exp_th = new export_threads._f1097_(this, _fc78_);
+                                                ret = active_circ.PrintCircuitAndDrawCircuitConnectionPoints(file_name, stream_ptr, active_circ.Components, extent, _fc78_, SharedResources._f3379_, for_all_branches, _fc78_._f2ba8_, exp_th);
+                                                pdflib.PDF_end_page_ext(stream_ptr, "");
+                                                filepdf._f1108_(file_name);
+                                            }
+                                            
+                                            if (!ret && export_async)
+                                            {
+							        return Task.CompletedTask;
+                                            }
+
+                                            if (!ret)
+                                                return Task.CompletedTask;
+                                        }
+                                    }
+                                    else
+                                    {
+                                        // Without connection points a PDF file is still closed
+                                        // here.
+                                        if (is_pdf)
+                                            filepdf._f1108_(file_name);
+                                    }
+                                }
+                                
+                                int percent1 = (int)(100 * (c_print_page_default + 1) / (c_print_page_max2));
+
+                                dlg._f5964_ = Math.Min(100, percent1);
+                            }
+
+                        }
+#else
 				        // The pages are written by this version's exporter (VeldeVio._c148_, as the command line export
 				        // uses it): every page of the list, or the active one, in the chosen format.
 				        var exporter = new VeldeVio._c148_(_fc78_, Project, _f229d_, FTConvert._f40a8_(GalriVia.Options._c1e9_.GridStyle.Value), GalriVia.Options._c1e9_.GridWidth.Value,
@@ -688,6 +946,7 @@ namespace FluidTools
 				        ret = exporter._f1ff3_(circs, draw_options, extent, file_name, firstExport, InvalidateAllViews,
 					        (int percent, string text) => { dlg._f5964_ = Math.Min(100, percent); });
 				        token.ThrowIfCancellationRequested();
+#endif
 						return Task.CompletedTask;
 			        });
 			        // An async export shows a modeless dialog and returns true right away; the

@@ -230,6 +230,9 @@ namespace FluidTools
             // Added only after the designation and contents are final. The project is flagged
             // changed only when it actually contains the circuit.
             circ.Components.Add(comp);
+#if OTHER_VERSION // left out: another version's members (no twin in this model)
+            circ.ReferenceComponent(Project);
+#endif
             circ.SetChangedFlag();
             if (Project!=null && Project.Project != null && Project.ContainsCircuit(circ))
             {

@@ -17,7 +17,7 @@ namespace FluidTools
 {
 	public partial class MainFrame : System.Windows.Forms.Form
 	{
-#if OTHER_VERSION // left out: the page copy and the object synchronisation of another model (FTComponent.parent_object/InterfaceOnTerminal/IecInterface, FTCircuit.isRealCircuit, FTProject.Circuits/CreateNewCircuitForSynchronization ...: no twin); this version's _f20cf_/_f20c9_ are in MainFrame.R7.cs
+#if OTHER_VERSION // left out: the object synchronisation of another model (FTComponent.parent_object/global_ref_id/InterfaceOnTerminal, FTCircuit.isRealCircuit, FTProject.Circuits/CreateNewCircuitForSynchronization ...: Core001 found no twin, re-check asked); _f20c9_ in MainFrame.R7.cs
         /// <summary>
 		/// Synchronizes circuits between different projects.
 		/// </summary>
@@ -423,6 +423,7 @@ namespace FluidTools
 			// failure are kept.
 			return true;
 		}
+#endif
 
 		/// <summary>
 		/// Copies a complete circuit from the source project to the destination project
@@ -470,10 +471,10 @@ namespace FluidTools
 			{
 				// Both projects' open circuits are closed first; if either refuses, nothing is
 				// copied and null is returned.
-				if (!CloseCircuit(src_prj, circ, true))
+				if (!_f1d6f_(src_prj, circ, true))
 					return null;
 
-				if (!CloseCircuit(dest_prj, null, true))
+				if (!_f1d6f_(dest_prj, null, true))
 					return null;
  
 				// Maps designation to the clone made for this call, so restored terminals and
@@ -494,6 +495,7 @@ namespace FluidTools
 						if (glob_comps == null)
 							glob_comps = new HashSet<FTComponent>();
 
+#if OTHER_VERSION // left out: global objects, symbols' parent objects and IEC interfaces shared between pages (IsGlobal/global_ref_id, parent_object, InterfaceOnTerminal, FTProject.CreateNewCircuitForSynchronization/AddGlobalComponents ...): Core001 found no twin
 						foreach (FTComponent o in circ.Components)
 						{
 							if (o.IsGlobal)
@@ -630,6 +632,7 @@ namespace FluidTools
 								dest_prj.AddGlobalComponents(copied_global_objects, new ValdeVan.FluidTools.FlexList.Adapter.DefaultFlexListElementFactory().CreateFromFTProject(dest_prj));
 							}
 						}
+#endif
 					}
 					catch { }
 				}
@@ -641,8 +644,10 @@ namespace FluidTools
 				// Saving may change the circuit's file name, IDs and description, so they are
 				// captured here and restored right after the save.
 				var file_name_tmp = circ.file_name;
+#if OTHER_VERSION // left out: the page's project/circuit ids of another model (no twin: FTCircuit holds no such ids)
 				var pid_tmp = circ.project_id;
 				var cid_tmp = circ.circuit_id;
+#endif
 				var circ_desc_tmp = circ.description;
 
 				filename_tmp = SharedResources.GetTempFileName();
@@ -660,7 +665,7 @@ namespace FluidTools
 						while (true)
 						{
 							bool duplicated = true;
-							foreach (FTCircuit check_circ in dest_prj.Circuits)
+							foreach (FTCircuit check_circ in dest_prj._f4377_)
 							{
 								if (check_circ.description == unique_desc)
 								{
@@ -691,8 +696,10 @@ namespace FluidTools
 				// The temporary save must not mark the source circuit as modified.
 				circ.has_been_modified = tmp1;
 				circ.file_name = file_name_tmp;
+#if OTHER_VERSION
 				circ.project_id = pid_tmp;
 				circ.circuit_id = cid_tmp;
+#endif
 				circ.description = circ_desc_tmp;
 
 				Dictionary<string, bool> target_designations = null;
@@ -732,6 +739,7 @@ namespace FluidTools
 					//Normalize the designation of the original objects
 					foreach (GalriVia.FTComponent obj in new_circ.Components)
 					{
+#if OTHER_VERSION // left out: designations reset for another model's objects (FTComponent.NeedsUniqueDesignation/parent_object, IEC components' attrib_tbnr_type_f: no twin)
 						if (obj.type != FTObject.ObjectType.Component && obj.NeedsUniqueDesignation)
 						{ //normalize designation -> use ID (ID is unique)
 							// Designations that must be unique are reset to "?" plus the ID, e.g.
@@ -752,10 +760,12 @@ namespace FluidTools
 								obj.SetAttribute(FTConst.attrib_tbnr_type_f, "<?>", guid_mapping[val]);
 							}
 						}
+#endif
 						if (target_designations != null)
 						{ //check for conflicts in destination project...
 							if (obj.type == FTObject.ObjectType.TerminalStrip)
 							{
+#if OTHER_VERSION // fixed designations of parent objects: no twin (FTComponent.parent_object)
 								if (obj.parent_object.is_not_modifiable)
 								{
 									var name = obj.parent_object.fixed_designation;
@@ -772,6 +782,7 @@ namespace FluidTools
 									obj.parent_object.fixed_designation = name;
 								}
 								else
+#endif
 								{
 									var name = obj.designation;
 									int idx_count = 1;
@@ -788,6 +799,7 @@ namespace FluidTools
 						{ //check for conflicts in destination project...
 							if (obj.type == FTObject.ObjectType.CableBundle)
 							{
+#if OTHER_VERSION // fixed designations of parent objects: no twin (FTComponent.parent_object)
 								if (obj.parent_object.is_not_modifiable)
 								{
 									var name = obj.parent_object.fixed_designation;
@@ -800,6 +812,7 @@ namespace FluidTools
 									obj.parent_object.fixed_designation = name;
 								}
 								else
+#endif
 								{
 									var name = obj.designation;
 									int idx_count = 1;
@@ -816,6 +829,7 @@ namespace FluidTools
 
 
 					//replace selected or all global objects by new "ones"
+#if OTHER_VERSION // left out: re-pointing the copies at the copied global objects (parent_object, global_ref_id, InterfaceOnTerminal, Cable.FullDesignation, CableInfo: no twin)
 					if (duplicate_global_objects && global_refs.Count > 0)
 					{
 						// References are rebuilt inside BeginUpdate/EndUpdate because loading from
@@ -891,6 +905,7 @@ namespace FluidTools
 						}
 						new_circ.EndUpdate();
 					}
+#endif
 
 					
 					// Text links are refreshed again after the references were rewritten.
@@ -919,6 +934,5 @@ namespace FluidTools
 
 			return null;
 		}
-#endif
 	}
 }

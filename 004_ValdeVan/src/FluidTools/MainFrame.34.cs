@@ -27,7 +27,7 @@ namespace FluidTools {
                         } else if (mi.StartsWith(popupbarButtonItemRedo) && ToolStripSplitButtonRedo.DropDownItems.Contains((ToolStripItem)e.Tag)) {
                             ToolStripSplitButtonRedo_ButtonClick((ToolStripItem)e.Tag, new EventArgs());
                         }
-#if OTHER_VERSION // left out: another ribbon's drop-down entries (recent files/projects/templates, new, simulation start, line styles and caps: popupItem*/popupbarButtonItem*/LineStyle*/StartCap*/EndCap*, no twin)
+#if OTHER_VERSION // left out: another ribbon's drop-down entries (recent files/projects/templates, new, simulation start: popupItem*/popupbarButtonItem* items and handlers, no twin)
                         // The recent-item handlers run through BeginInvoke, so they start only
                         // after this ribbon event has returned. Opening a file or project can
                         // rebuild the ribbon, and that should not happen while the ribbon is still
@@ -83,30 +83,31 @@ namespace FluidTools {
                                 }
                             }
                         }
-                        // While updateRibbonText is set, style selections are not applied. Both
+#endif
+                        // While _f27c1_ (the gallery refresh) is set, style selections are not applied. Both
                         // the drop-down styles here and the colour, width and connector values
                         // below are skipped in that state.
-                        if (!updateRibbonText) {
+                        if (!_f27c1_) {
                             if (mi.StartsWith(barEditItemLineStyle)) {
                                 ToolStripMenuItem tb = (ToolStripMenuItem)e.Tag;
                                 // A tag that matches none of the four items falls back to a solid
                                 // line.
                                 GalriVia.LineStyle r = GalriVia.LineStyle.STY_STDLINE;
-                                if (tb == LineStyle1) {
+                                if (tb == MenuItemPenStyleSolid) {
                                     r = GalriVia.LineStyle.STY_STDLINE;
                                 }
-                                if (tb == LineStyle2) {
+                                if (tb == MenuItemPenStyleDash) {
                                     r = GalriVia.LineStyle.STY_DASH;
                                 }
 
-                                if (tb == LineStyle3) {
+                                if (tb == MenuItemPenStyleDot) {
                                     r = GalriVia.LineStyle.STY_DOT;
                                 }
-                                if (tb == LineStyle4) {
+                                if (tb == MenuItemPenStyleDashDot) {
                                     r = GalriVia.LineStyle.STY_DASHDOT;
                                 }
-                                graphicproperties.linestyle = r;
-                                barEditItemLineStyles();
+                                _f1aa9_._f22ed_ = r;
+                                _f2049_();
                             }
                             if (mi.StartsWith(barEditItemLineStart)) {
                                 ToolStripMenuItem tb = (ToolStripMenuItem)e.Tag;
@@ -114,90 +115,88 @@ namespace FluidTools {
                                 // end-cap block below uses the same mapping with its own set of
                                 // menu items.
                                 GalriVia.LineEndCap r = GalriVia.LineEndCap.CAP_NONE;
-                                if (tb == StartCapNone) {
+                                if (tb == toolStripLineStart_None) {
                                     r = GalriVia.LineEndCap.CAP_NONE;
                                 }
-                                if (tb == StartCap1) {
+                                if (tb == toolStripLineStart_Arrow1) {
                                     r = GalriVia.LineEndCap.CAP_ARROW1;
                                 }
-                                if (tb == StartCap2) {
+                                if (tb == toolStripLineStart_Arrow2) {
                                     r = GalriVia.LineEndCap.CAP_ARROW2;
                                 }
-                                if (tb == StartCap3) {
+                                if (tb == toolStripLineStart_Arrow3) {
                                     r = GalriVia.LineEndCap.CAP_ARROW3;
                                 }
-                                if (tb == StartCap4) {
+                                if (tb == toolStripLineStart_BlindPlug0) {
                                     r = GalriVia.LineEndCap.CAP_BLIND_PLUG0;
                                 }
-                                if (tb == StartCapBlind1) {
+                                if (tb == toolStripLineStart_BlindPlug1) {
                                     r = GalriVia.LineEndCap.CAP_BLIND_PLUG1;
                                 }
-                                if (tb == StartCapBlind2) {
+                                if (tb == toolStripLineStart_BlindPlug2) {
                                     r = GalriVia.LineEndCap.CAP_BLIND_PLUG2;
                                 }
-                                if (tb == StartCap6) {
+                                if (tb == toolStripLineStart_ArrowR1) {
                                     r = GalriVia.LineEndCap.CAP_ARROW1R;
                                 }
-                                if (tb == StartCap7) {
+                                if (tb == toolStripLineStart_ArrowR2) {
                                     r = GalriVia.LineEndCap.CAP_ARROW2R;
                                 }
-                                if (tb == StartCap8) {
+                                if (tb == toolStripLineStart_ArrowR3) {
                                     r = GalriVia.LineEndCap.CAP_ARROW3R;
                                 }
-                                graphicproperties.startcap = r;
-                                UpdateLineStartCaps();
+                                _f1aa9_._f22f1_ = r;
+                                set_line_start();
                             }
                             if (mi.StartsWith(barEditItemLineEnd)) {
                                 ToolStripMenuItem tb = (ToolStripMenuItem)e.Tag;
                                 GalriVia.LineEndCap r = GalriVia.LineEndCap.CAP_NONE;
-                                if (tb == EndCapNone) {
+                                if (tb == toolStripLineEnd_None) {
                                     r = GalriVia.LineEndCap.CAP_NONE;
                                 }
-                                if (tb == EndCap1) {
+                                if (tb == toolStripLineEnd_Arrow1) {
                                     r = GalriVia.LineEndCap.CAP_ARROW1;
                                 }
-                                if (tb == EndCap2) {
+                                if (tb == toolStripLineEnd_Arrow2) {
                                     r = GalriVia.LineEndCap.CAP_ARROW2;
                                 }
-                                if (tb == EndCap3) {
+                                if (tb == toolStripLineEnd_Arrow3) {
                                     r = GalriVia.LineEndCap.CAP_ARROW3;
                                 }
-                                if (tb == EndCap4) {
+                                if (tb == toolStripLineEnd_BlindPlug0) {
                                     r = GalriVia.LineEndCap.CAP_BLIND_PLUG0;
                                 }
-                                if (tb == EndBlind1) {
+                                if (tb == toolStripLineEnd_BlindPlug1) {
                                     r = GalriVia.LineEndCap.CAP_BLIND_PLUG1;
                                 }
-                                if (tb == EndBlind2) {
+                                if (tb == toolStripLineEnd_BlindPlug2) {
                                     r = GalriVia.LineEndCap.CAP_BLIND_PLUG2;
                                 }
-                                if (tb == EndCap6) {
+                                if (tb == toolStripLineEnd_ArrowR1) {
                                     r = GalriVia.LineEndCap.CAP_ARROW1R;
                                 }
-                                if (tb == EndCap7) {
+                                if (tb == toolStripLineEnd_ArrowR2) {
                                     r = GalriVia.LineEndCap.CAP_ARROW2R;
                                 }
-                                if (tb == EndCap8) {
+                                if (tb == toolStripLineEnd_ArrowR3) {
                                     r = GalriVia.LineEndCap.CAP_ARROW3R;
                                 }
-                                graphicproperties.endcap = r;
-                                UpdateLineEndCaps();
+                                _f1aa9_._f22f2_ = r;
+                                set_line_end();
                             }
                         }
 
-#endif
                         // Clicks carrying a ToolStripItem tag stop here, whatever the item name
                         // is.
                         return;
                     }
-#if OTHER_VERSION // left out: another ribbon's default line colour/width/T-connector (graphicproperties, barEditItemLine*s(): no twin)
-                    if (!updateRibbonText) {
+                    if (!_f27c1_) {
                         if (mi.StartsWith(barEditItemLineColor)) {
                             // For these items the tag holds the value itself (a Color, a list
                             // index, a connector style), not a menu item.
                             System.Drawing.Color c = (Color)e.Tag;
-                            graphicproperties.linecolor = c;
-                            barEditItemLineColors();
+                            _f1aa9_._f22ee_ = c;
+                            _f204f_();
                         }
                         if (mi.StartsWith(barEditItemLineWidth)) {
                             int t = (int)e.Tag;
@@ -208,16 +207,15 @@ namespace FluidTools {
                                 t = 0;
                             }
                             double newwidth = thicknesses[t];
-                            graphicproperties.linethickness = newwidth;
-                            barEditItemLineWidths();
+                            _f1aa9_._f22ec_ = newwidth;
+                            _f2042_();
                         }
                         if (mi.StartsWith(barEditItemTriCon)) {
                             GalriVia.FTComponent.ComponentGraphics.TriConStyle cs = (GalriVia.FTComponent.ComponentGraphics.TriConStyle)e.Tag;
-                            graphicproperties.tricon = cs;
-                            barEditItemTriCons();
+                            _f1aa9_._f22f3_ = cs;
+                            set_tri_con_style();
                         }
                     }
-#endif
 
                     if (e.Tag != null && e.Tag is LayerItem) {
                         LayerItem lt = (LayerItem)e.Tag;
@@ -364,14 +362,10 @@ namespace FluidTools {
                     // This is checked outside the mapping branch, so customizing runs even if the
                     // name is also mapped. The layout is saved and the ribbon rebuilt only when
                     // the dialog reports a change.
-#if OTHER_VERSION // left out: the ribbon customizing of another version (ShowCustomizeForm/StoreRibbonLayout/RefreshRibbon: no twin)
                     if (mi == barButtonItemCustomizeRibbon) {
-                        if (ShowCustomizeForm(this, true)) {
-                            StoreRibbonLayout();
-                            RefreshRibbon();
-                        }
+                        // The dialog (_f1efd_) stores a changed layout and rebuilds the ribbon itself (_f1eff_).
+                        _f1efd_(this, true);
                     }
-#endif
                 }
             } catch {
             }

@@ -92,6 +92,9 @@ namespace FluidTools
                         _fd00_(filename + "\n" + SharedResources.TransProg("~MessageFailedToSaveFile"), AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                     _f14db_.AddOpenPassedFileOrDirectory(filename);
+#if OTHER_VERSION // left out: another version's members (no twin in this model)
+                    Update_comboBoxParts();
+#endif
                 }
             }
             catch
@@ -358,6 +361,10 @@ namespace FluidTools
                         MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
                     {
                         AddRemoveLRUItem(filename, true);
+#if OTHER_VERSION // left out: another version's members (no twin in this model)
+                        // The parts combo box is refreshed only after a removal.
+                        Update_comboBoxParts();
+#endif
                     }
                     else
                     {
@@ -511,6 +518,9 @@ namespace FluidTools
             {
                 AddRemoveLRUItem(RegKeyLRUPjt, GetLRUList_Pjt(), filename, true);
                 AddDocumentMenuItemsLRUPjt();
+#if OTHER_VERSION // left out: another version's members (no twin in this model)
+                Update_comboBoxParts();
+#endif
                 return true;
             }
             catch
@@ -528,6 +538,9 @@ namespace FluidTools
                 }
                 AddRemoveLRUItem(RegKeyLRUPrj, GetLRUList_Prj(), filename, true);
                 AddDocumentMenuItemsLRUPrj();
+#if OTHER_VERSION // left out: another version's members (no twin in this model)
+                Update_comboBoxParts();
+#endif
                 return true;
             }
             catch
@@ -842,6 +855,9 @@ namespace FluidTools
                 // the open document.
                 circuit.DrawingLayers.Layers = (FTCircuit._c165_[])tab.Model.DrawingLayers.Layers.Clone();
                 _f11ef_.Tag = circuit;
+#if OTHER_VERSION // left out: another version's members (no twin in this model)
+                tab.Model.EndPreview();
+#endif
                 Rectangle dr = ((ToolStripMenuItem)sender).Owner.DisplayRectangle;
                 int shiftX = 0;
                 Point p = new Point(shiftX - ToolTipMenuPreviewSize, dr.Y);     // right to the menu on the left
@@ -1065,6 +1081,14 @@ namespace FluidTools
             catch
             {
             }
+#if OTHER_VERSION // left out: another version's members (no twin in this model)
+            // The incompatibility message is shown at most once per session.
+            if (SharedResources.IsDKIDataIncopatible && !_f1c8d_)
+            {
+                _f1c8d_ = true;
+                MessageBox("Incompatible DKI data");
+            }
+#endif
         }
 
         public XMLInOut._c282_[] GetCustomDataBases(string lang)

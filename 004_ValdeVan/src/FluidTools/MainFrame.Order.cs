@@ -463,32 +463,6 @@ namespace FluidTools
 			_f1aeb_();
 		}
 
-		/// <summary>
-		/// Puts the objects on the clipboard as a drawing of their own (with the source drawing's layers, scale and
-		/// line settings) in the program's format, and a single text also as plain text.
-		/// </summary>
-		public void _f1d12_(FTCircuit ref_circ, FTCircuit._c162_<FTComponent> components, FTCircuit._c165_[] layers, double factor, bool linked, bool extended, long source_id)
-		{
-			try
-			{
-				if (components == null || components.Count < 1)
-					return;
-				_f1a8c_ = source_id;
-				FTCircuit clip_circuit = new FTCircuit(_f132f_, components);
-				clip_circuit._f2db5_ = linked;
-				clip_circuit._f2db7_ = extended;
-				clip_circuit._fecf_ = factor;
-				if (layers != null)
-					clip_circuit.DrawingLayers.Layers = layers;
-				DataObject dataObject = new DataObject();
-				new XMLInOut(null) { app_name = AppName }.CopyCircuitsToClipboard(dataObject, new System.Collections.ArrayList { clip_circuit }, (ModifierKeys & Keys.Shift) == Keys.Shift);
-				if (components.Count == 1 && components[0].GraphProps.text_box != null && (ModifierKeys & Keys.Shift) != Keys.Shift)
-					dataObject.SetText(string.Join(Environment.NewLine, components[0].GraphProps.text_box.Lines));
-				Clipboard.Clear();
-				Clipboard.SetDataObject(dataObject, true);
-			}
-			catch { }
-		}
 		public void _f1d12_(FTCircuit ref_circ, FTCircuit._c162_<FTComponent> components, FTCircuit._c165_[] layers, double factor, bool linked, bool extended, int source_id) { _f1d12_(ref_circ, components, layers, factor, linked, extended, (long)source_id); }
 	}
 }

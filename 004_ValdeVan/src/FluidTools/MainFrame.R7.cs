@@ -59,41 +59,6 @@ namespace FluidTools
 			}
 			return false;
 		}
-		/// <summary>
-		/// After a cut in a project page (MainFrame.11.cs): MainFrame.10.cs's CleanupReferenced removes what the cut objects
-		/// referred to in the project's configuration page; this model keeps no such page (no twin of LoadConfigCircuit), so
-		/// there is nothing to remove.
-		/// </summary>
-		private void _f1d15_(FTCircuit circ, FTCircuit._c162_<FTComponent> cut_comps, FTProject Project) { }
-
-		/// <summary>
-		/// The New command (File menu, ribbon): an empty drawing in a new window, named like the program's other new
-		/// drawings ("noname1.circ" ... beside the current folder), shown as MainFrame.13.cs shows an opened drawing.
-		/// </summary>
-		private void MenuItemProjectNew_Click(object sender, EventArgs e)
-		{
-			try
-			{
-				FTCircuit circ = new FTCircuit(_f132f_);
-				circ.file_name = UniqueFileName("noname", Directory.GetCurrentDirectory());
-				circ.description = Path.GetFileNameWithoutExtension(circ.file_name);
-				_c95_ view = new _c95_(this, circ);
-				if (view._fdac_ == null) return;
-				_f1a42_.Add(view);
-				view.SetCaption();
-				view._fe73_();
-				bool maximized = _f1aca_ != null && _f1aca_.WindowState == FormWindowState.Maximized;
-				view.Show();
-				if (maximized) view.WindowState = FormWindowState.Maximized;
-				MenuOpenedDocuments_Popup();
-				_f1aeb_();
-			}
-			catch
-			{
-			}
-		}
-		public void _f1b6d_() { UpdateSidePanels(); }
-
 		/// <summary>The cross reference window's list of a page's (or its project's) components (CompCtrls._c1f_): GetComponents.</summary>
 		public FTComponent[] _f2db_(FTCircuit circ) { return GetComponents(circ); }
 
@@ -141,6 +106,9 @@ namespace FluidTools
 		private void MenuItemViewZoomOut_Click(object sender, EventArgs e) { if (_f1aca_ != null) _f1aca_.ZoomOut(false); }
 		private void MenuItemViewNoZoom_Click(object sender, EventArgs e) { if (_f1aca_ != null) _f1aca_._fe73_(); }
 		private void MenuItemViewZoomAll_Click(object sender, EventArgs e) { if (_f1aca_ != null) _f1aca_.FitToWindow(); }
+
+		/// <summary>The step after a view is activated or entered and after the splash closes (numbered right before TranslateMainFrame = _f1b6e_): MainFrame.4.cs's UpdateSidePanels.</summary>
+		public void _f1b6d_() { UpdateSidePanels(); }
 
 		/// <summary>Load progress of a project or drawing (MainFrame.14.cs hands it to the readers): the start's progress bar.</summary>
 		private void _fd01_(int val) { Program._fd01_(val); }
@@ -191,23 +159,6 @@ namespace FluidTools
 				Point p = view._fe0c_.PointToClient(System.Windows.Forms.Cursor.Position);
 				_f1eb2_(view._fdac_, view._fdd4_, p.X / view._fdb4_(), p.Y / view._fdb4_(), lang, list, -1, null, false, false, null);
 				if (select_drag_move_symbol) view._f1002_(p);
-			}
-			catch
-			{
-			}
-		}
-
-		/// <summary>Undo/redo of a drawing down to the given step (MainFrame.9.cs _f1ced_/_f1cee_), then its views are redrawn.</summary>
-		private void _f1cef_(FTCircuit circ, int level, _f1cec_ action)
-		{
-			if (circ == null) return;
-			try
-			{
-				if (action == _f1cec_.Undo) circ._f1ced_(level);
-				else circ._f1cee_(level);
-				circ.SetChangedFlag();
-				InvalidateAllViews(circ);
-				_f1aeb_();
 			}
 			catch
 			{
@@ -344,80 +295,19 @@ namespace FluidTools
 			catch { }
 		}
 
-		// The page copy and the synchronisation of global objects between pages, under the names this version's callers use.
-		// MainFrame.29.cs (DuplicateCircuit, SynchronizeObjectsBetweenCircs) holds another version's bodies for these jobs
-		// (parent_object, InterfaceOnTerminal, isRealCircuit ...: no twin in this model) and stays out of the build.
+		// MainFrame.29.cs's SynchronizeObjectsBetweenCircs works on global objects of another model (parent_object,
+		// InterfaceOnTerminal, isRealCircuit ...: no twin in this model); the page copy _f20cf_ is MainFrame.29.cs's
+		// DuplicateCircuit (forwarders in MainFrame.R7b.cs).
 
 		/// <summary>
-		/// Objects pasted into a page of a project (MainFrame.11.cs, _c95_.8.cs): this model has no global objects shared
-		/// between pages, so there is nothing to bring in line and the paste goes on.
+		/// Objects pasted into a page of a project (MainFrame.11.cs, _c95_.8.cs): MainFrame.29.cs's synchronisation of the
+		/// pasted objects with the project's other pages needs another model's parent objects and interfaces (no twin), so
+		/// the paste goes on without it.
 		/// </summary>
 		public bool _f20c9_(FTProject Project, FTCircuit._c162_<FTComponent> objects_to_be_moved, Dictionary<string, FTComponent> copied_global_objects, Dictionary<string, FTComponent> replaced_global_objects, ref FTCircuit virtual_circ, bool make_new_global_obj_all = false)
 		{
 			return true;
 		}
-
-		public FTCircuit _f20cf_(FTCircuit circ, FTProject src_prj, FTProject dest_prj, bool duplicate_global_objects)
-		{
-			FTCircuit[] copies = _f20cf_(circ, src_prj, dest_prj, 1, new System.Threading.CancellationToken(), duplicate_global_objects);
-			return copies != null && copies.Length > 0 ? copies[0] : null;
-		}
-
-		public FTCircuit _f20cf_(FTCircuit circ, FTProject src_prj, FTProject dest_prj, bool duplicate_global_objects, Dictionary<string, long> global_refs, Dictionary<long, long> new_glob_syms_or_attribs, HashSet<FTComponent> glob_comps, Dictionary<string, string> guid_mapping)
-		{
-			FTCircuit[] copies = _f20cf_(circ, src_prj, dest_prj, 1, new System.Threading.CancellationToken(), duplicate_global_objects, global_refs, new_glob_syms_or_attribs, glob_comps, guid_mapping);
-			return copies != null && copies.Length > 0 ? copies[0] : null;
-		}
-
-		/// <summary>
-		/// Copies a page count times (the page copy of FTTreeNode.Clone: objects, page settings, title) into dest_prj, each
-		/// with a new id and a new file name beside the project, in the folder of the source page when both projects are
-		/// the same, else in the destination's root; the title is made unique in that folder. Without a destination the
-		/// copies are only returned. Returns the copies made (fewer when cancelled or when adding one fails).
-		/// </summary>
-		public FTCircuit[] _f20cf_(FTCircuit circ, FTProject src_prj, FTProject dest_prj, int count, System.Threading.CancellationToken token, bool duplicate_global_objects = false, Dictionary<string, long> global_refs = null, Dictionary<long, long> new_glob_syms_or_attribs = null, HashSet<FTComponent> glob_comps = null, Dictionary<string, string> guid_mapping = null, _c258_.SetProgressBarValueDelegate set_progress_val = null)
-		{
-			if (circ == null || count < 1) return null;
-			List<FTCircuit> copies = new List<FTCircuit>(count);
-			try
-			{
-				FTTreeNode node = null;
-				string dir = null;
-				if (dest_prj != null)
-				{
-					node = (src_prj == dest_prj ? dest_prj._f4332_(circ) : null) ?? dest_prj._f4377_;
-					try { dir = Path.GetDirectoryName(dest_prj.file_name); } catch { }
-				}
-				if (string.IsNullOrEmpty(dir)) dir = Directory.GetCurrentDirectory();
-				for (int i = 0; i < count && !token.IsCancellationRequested; i++)
-				{
-					FTCircuit copy = circ._f32f4_(true, true, true);
-					copy.ID = SharedResources._f3447_;
-					copy._f26b1_ = circ._f26b1_.Clone();
-					copy._f2dbd_ = circ._f2dbd_.Clone();
-					copy._f2dce_ = circ._f2dce_.Clone();
-					copy._f2e30_ = null;
-					copy.file_name = UniqueFileName(Path.GetFileNameWithoutExtension(circ.file_name ?? "noname") + "_", dir);
-					string title = circ.description ?? "";
-					copy.description = title;
-					for (int n = 1; node != null && node._f4362_(copy.description, copy); n++) copy.description = title + "_" + n;
-					copy._f2f49_ = true;
-					if (dest_prj != null && !_f1d7b_(copy, -1L, dest_prj, node, false)) break;
-					copies.Add(copy);
-					if (set_progress_val != null) set_progress_val((i + 1) * 100 / count);
-				}
-				if (dest_prj != null && _f1a93_ != null) _f1a93_._f1d74_(dest_prj);
-			}
-			catch
-			{
-			}
-			return copies.ToArray();
-		}
-
-		/// <summary>The page copy under the name the project window calls it by (ProjectForm.cs).</summary>
-		public FTCircuit DuplicateCircuit(FTCircuit circ, FTProject src_prj, FTProject dest_prj, bool duplicate_global_objects) { return _f20cf_(circ, src_prj, dest_prj, duplicate_global_objects); }
-		/// <summary>A copy of the page in its own project (EvviVan/MainFrame.4.cs).</summary>
-		public FTCircuit _f20cf_(FTCircuit circ) { FTProject prj = _f1456_(circ); return _f20cf_(circ, prj, prj, false); }
 
 		/// <summary>
 		/// A row of an imported parts list (MainFrame.24.cs ReadPartList: value, ident codes, stroke, type, designation,

@@ -480,6 +480,10 @@ namespace FluidTools
 		private GalriVia.FTTimerHandle mTimerHandle3;
 		private GalriVia.FTTimerHandle mTimerHandle4;
 		private GalriVia.FTTimerHandle mTimerHandle5;
+#if OTHER_VERSION // left out: fields of another version's types (no twin in this model)
+		private UpdateProgressInfo mUpdateProgressInfo;
+		private UpdateProgressToolWnd mUpdateProgressWnd;
+#endif
 		/// <summary>
 		/// The progress value is a long. Writes from a worker thread and reads on the UI thread are
 		/// not atomic on a 32-bit process unless they are synchronised.
@@ -491,6 +495,11 @@ namespace FluidTools
 		private bool mCloseProfile;
 		#endregion
 
+#if OTHER_VERSION // left out: fields of another version's types (no twin in this model)
+		public AppEvents Event;
+		public GlobalSettings Globals;
+		public HelpManager Help;
+#endif
 		/// <summary>
 		/// These are counters, not flags. A value above zero means initialisation has run at least
 		/// once.
@@ -507,6 +516,13 @@ namespace FluidTools
 		public bool RepairModeToChange = false;
 		public bool mRepairModeEnabled;
 		public bool mRepairModeChanged;
+#if OTHER_VERSION // left out: fields of another version's types (no twin in this model)
+		/// <summary>
+		/// Created together with the form, so it is never null after construction, unlike most
+		/// fields here.
+		/// </summary>
+		public SymbolLibraryLoader SymbolLoadLib = new SymbolLibraryLoader();
+#endif
 		public bool mhandShape = false;
 		public bool mStrgKey = false;
 		public bool mAltKey = false;
@@ -516,6 +532,10 @@ namespace FluidTools
 		private bool mBadGraphicCard = false;
 		private bool mStartWithDidactics;
 		private ToolStrip[] ToolWindowsChecked;
+#if OTHER_VERSION // left out: fields of another version's types (no twin in this model)
+		public MainFrame.PageSetupPresets PageSetupDlgPresets;
+		public MainFrame.PrintDialogPresets PrintDlgPresets;
+#endif
 		public ManageDataBase.PrintPresets PrintPresetsObjectLists = new ManageDataBase.PrintPresets();
 		public MainFrame.WindowLayout Windows;
 		public string[] CmdParam;
@@ -552,8 +572,16 @@ namespace FluidTools
 		private bool mProjectHighlightActive;
 		private long mProjectHighlightStart;
 		private long mProjectHighlightEnd;
+#if OTHER_VERSION // left out: fields of another version's types (no twin in this model)
+		private Softing._c301_ opcDA;
+		public GalriVia.AdoDb.PathList[] HistoryList;
+		private GalriVia.AdoDb.PathList[] FolderHistoryList;
+#endif
 		private RuleHandler rlaBuildInHandler;
 		private MainFrame.RLA RlaBackground;
+#if OTHER_VERSION // left out: fields of another version's types (no twin in this model)
+		private GalriVia.ContentPropertyManager.ExportLocation LastDescriptionExportLocation;
+#endif
 		/// <summary>
 		/// This switches the rule handler between background and inline mode at compile time. See
 		/// the note on DEBUG_OPEN_BACKGROUND.
@@ -597,6 +625,10 @@ namespace FluidTools
 		/// </summary>
 		private int DocumentOverview_CurrentPage = 1;
 		private int pageCount;
+#if OTHER_VERSION // left out: fields of another version's types (no twin in this model)
+		private List<GalriVia.FTCircuit.CircuitMessage> mCircuitMessages;
+		private CommandList commands;
+#endif
 		private GalriVia.FTCircuit mFTCircuitToUpload;
 		private ValdeVan.Common.Controls.CancellableProgressDialog mProgressDialog;
 		/// <summary>
@@ -616,6 +648,9 @@ namespace FluidTools
 		private System.Threading.Thread mBrowserThread;
 		private BrowserWindow.ChromiumWnd mBrowserWindow;
 		private bool BrowserControlCallByTimer = false;
+#if OTHER_VERSION // left out: fields of another version's types (no twin in this model)
+		private FunctionDiagramGUI.FunctionDiagramEditor mFunctionDiagram;
+#endif
 		public GalriVia.FTUnitLength mStandardUnit;
 		public bool mEnableFunctionNodeInsertion;
 		public bool mEnableConnectLines;

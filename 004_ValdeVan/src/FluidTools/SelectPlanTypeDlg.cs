@@ -59,7 +59,7 @@ namespace SelectPlanTypeDlg
 				foreach (object t in types.CheckedItems)
 					_f4b04_.Add((string)t);
 				// At least one type stays chosen.
-				if (_f4b04_.Count == 0) e.Cancel = true;
+				if (_f4b04_.Count == 0 && types.Items.Count > 0) e.Cancel = true;
 			}
 			base.OnFormClosing(e);
 		}

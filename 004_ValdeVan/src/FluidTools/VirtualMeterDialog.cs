@@ -643,7 +643,7 @@ namespace FluidTools {
         /// the contents of this method with the code editor.
         /// </summary>
         private void InitializeComponent() {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(VirtualMeterDialog));
+            System.ComponentModel.ComponentResourceManager resources = new ValdeVan.Common.Controls.BlankImageComponentResourceManager(typeof(VirtualMeterDialog));
             this.groupBox1 = new System.Windows.Forms.GroupBox();
             this.labelInterval = new System.Windows.Forms.Label();
             this.comboBoxIntervalUnit = new System.Windows.Forms.ComboBox();

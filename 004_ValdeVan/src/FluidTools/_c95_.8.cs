@@ -1379,7 +1379,7 @@ namespace FluidTools
 									newComponent.GraphProps.layer = tableDefinition.DrawingLayer;
 									newComponent.GraphProps._f247_ = tableDefinition.ScaleX;
 									newComponent.GraphProps._f248_ = tableDefinition.ScaleY;
-									newComponent.GraphProps.rotation = tableDefinition._f6394_;
+									newComponent.GraphProps.rotation = tableDefinition.Rotation;
 									if (_fdac_.DrawingLayers._f2e4b_ == false) newComponent.GraphProps.layer = _fdac_.DrawingLayers._f2e4a_;
 									_fdac_.Components.Add(newComponent);
 									undoIndex = _fdac_._f3009_("~ActionInsertFlexList", true, false, -1, false, false);
@@ -1479,7 +1479,7 @@ namespace FluidTools
 								newComponent.GraphProps.layer = tableDefinition.DrawingLayer;
 								newComponent.GraphProps._f247_ = tableDefinition.ScaleX;
 								newComponent.GraphProps._f248_ = tableDefinition.ScaleY;
-								newComponent.GraphProps.rotation = tableDefinition._f6394_;
+								newComponent.GraphProps.rotation = tableDefinition.Rotation;
 								if (_fdac_.DrawingLayers._f2e4b_ == false) newComponent.GraphProps.layer = _fdac_.DrawingLayers._f2e4a_;
 								_fdac_.Components.Add(newComponent);
 								undoIndex = _fdac_._f3009_("~ActionInsertFlexList", true, false, -1, false, false);

@@ -101,7 +101,7 @@ namespace GrafcetUserControl
         {
             // GetType() rather than typeof(GrafcetActionItemModify): a subclass would look up its
             // own resource file for these ids.
-            System.Resources.ResourceManager resources = new System.Resources.ResourceManager(GetType());
+            System.Resources.ResourceManager resources = new ValdeVan.Common.Controls.BlankImageResourceManager(GetType().FullName, GetType().Assembly);
             if (resources == null)
                 return null;
             List<ImageComboItem> lst = new List<ImageComboItem>();

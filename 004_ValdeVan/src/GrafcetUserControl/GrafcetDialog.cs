@@ -632,7 +632,7 @@ namespace GrafcetUserControl
         {
             // Uses the resources of the runtime type, which are the same ones the designer uses
             // for the picture box images.
-            ResourceManager manager = new ResourceManager(this.GetType());
+            ResourceManager manager = new ValdeVan.Common.Controls.BlankImageResourceManager(this.GetType().FullName, this.GetType().Assembly);
             if (manager == null) return null;
             List<GrafcetImageItem> list = new List<GrafcetImageItem>();
             if (list == null) return null;

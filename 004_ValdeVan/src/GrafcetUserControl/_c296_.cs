@@ -398,7 +398,7 @@ namespace GrafcetUserControl
 
         private List<_c297_> CreateComboBoxItems()
         {
-            ResourceManager res = new System.Resources.ResourceManager(GetType());
+            ResourceManager res = new ValdeVan.Common.Controls.BlankImageResourceManager(GetType().FullName, GetType().Assembly);
             if (res == null)
                 return null;
 

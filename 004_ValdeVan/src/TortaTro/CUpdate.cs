@@ -28,6 +28,14 @@ namespace TortaTro
 
         /// <summary>The update's text shown with the download progress (text).</summary>
         public string _f4b4c_ { get { return text; } set { text = value; } }
+
+        /// <summary>The installer of the update is downloaded and checked (updateAvalible): the main window offers to close and
+        /// run it (_f4b4b_) instead of downloading.</summary>
+        public bool _f4b53_ { get { return updateAvalible; } set { updateAvalible = value; } }
+
+        /// <summary>The file fetched from downloadLinkExe (localFileExe): with no program URL, the symbol data archive the main
+        /// window unpacks; its name (a date) stamps the updated files.</summary>
+        public string _f1a80_ { get { return localFileExe; } set { localFileExe = value; } }
     }
 
     /// <summary>

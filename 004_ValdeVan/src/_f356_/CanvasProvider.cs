@@ -424,8 +424,9 @@ namespace _f356_
         public CanvasProvider()
         {
             InitializeComponent();
-            // DeviceDpi/96 is 1.0 at 96 DPI and 1.5 at 144 DPI.
-            dpi_scale = DeviceDpi / 96.0;
+            // The screen's DPI / 96 (1.0 at 96 DPI, 1.5 at 144 DPI), as the main window measured it at start
+            // (Control.DeviceDpi, which gives the same, does not exist under Mono).
+            dpi_scale = GalriVia.SharedResources.dpi_scale;
             // Assigning through the properties hooks up the handlers and runs UpdateControls for
             // each control.
             TrackBarX = defaultTrackBarX;

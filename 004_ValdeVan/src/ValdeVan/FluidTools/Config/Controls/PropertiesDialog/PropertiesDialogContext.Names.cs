@@ -16,8 +16,8 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
         /// <summary>The knowledge base (ToolKb).</summary>
         public FTKB _f132f_ { get => ToolKb; set => ToolKb = value; }
 
-        /// <summary>The domain tools (designation systems) of the program.</summary>
-        public TelriBex._c31a_ _f401_ { get; set; }
+        /// <summary>The connection rules of the connector types (ConnectionGroups).</summary>
+        public TelriBex._c31a_ _f401_ { get => ConnectionGroups; set => ConnectionGroups = value; }
 
         /// <summary>The open product databases.</summary>
         public AdoDb._s15_[] _f5bae_ { get => OpenDatabases; set => OpenDatabases = value; }
@@ -25,8 +25,8 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
         /// <summary>Shows a text in the status bar (SetStatusText).</summary>
         public SetStatusTextDelegate _f1c9f_ { get => SetStatusText; set => SetStatusText = value; }
 
-        /// <summary>Brings the drawing window of a circuit to the front.</summary>
-        public Action<FTCircuit> _f24b_ { get; set; }
+        /// <summary>Brings the drawing window of a circuit to the front (SetCircuitViewCallBack).</summary>
+        public Action<FTCircuit> _f24b_ { get => SetCircuitViewCallBack; set => SetCircuitViewCallBack = value; }
         public Action<FTCircuit> OpenCircuit { get => _f24b_; set => _f24b_ = value; }
 
         /// <summary>Opens the dialog of a line (OpenLineDlg).</summary>
@@ -38,8 +38,8 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
         /// <summary>The open projects (GetProjects).</summary>
         public Func<FTProject[]> _f1351_ { get => GetProjects; set => GetProjects = value; }
 
-        /// <summary>Inserts components (with their layers, at a scale, linked/extended, from a source circuit id) into the current drawing.</summary>
-        public Action<FTCircuit, FTCircuit._c162_<FTComponent>, FTCircuit._c165_[], double, bool, bool, long> _f1d12_ { get; set; }
+        /// <summary>Copies components to the clipboard, to be inserted (InsertComponents; MainFrame._f1d12_).</summary>
+        public Action<FTCircuit, FTCircuit._c162_<FTComponent>, FTCircuit._c165_[], double, bool, bool, long> _f1d12_ { get => InsertComponents; set => InsertComponents = value; }
 
         /// <summary>Forgets a closed companion dialog of the main window.</summary>
         public Action<Form> _f5baf_ { get; set; }

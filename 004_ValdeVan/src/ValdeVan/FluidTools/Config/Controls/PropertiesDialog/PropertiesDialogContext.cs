@@ -22,6 +22,8 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
 		public AdoDb._s15_[] OpenDatabases { get; set; }
 
 		public ManageDataBase.ManageProductDataBase ProductDatabase { get; set; }
+		/// <summary>The connection rules of the connector types (TelriBex): which connector types link to which.</summary>
+		public TelriBex._c31a_ ConnectionGroups { get; set; }
 
 		//Callbacks
 		public Action SetChangedFlag { get; set; }
@@ -31,6 +33,10 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
 		public Action<FTCircuit, FTLine> OpenLineDlg { get; set; }
 		public Action<FTCircuit, FTConnector> OpenConnectorDlg { get; set; }
 		public Action<FTCircuit._c162_<FTComponent>, PointD[], double, bool, bool, long> RedrawString { get; set; }
+		/// <summary>Brings the drawing window of a circuit to the front.</summary>
+		public Action<FTCircuit> SetCircuitViewCallBack { get; set; }
+		/// <summary>Copies components (with their circuit, layers, scale, linked/extended flags and source circuit id) to the clipboard, to be inserted.</summary>
+		public Action<FTCircuit, FTCircuit._c162_<FTComponent>, FTCircuit._c165_[], double, bool, bool, long> InsertComponents { get; set; }
 		public Func<FTProject[]> GetProjects { get; set; }
 		public Func<FTProject[]> GetOpenProjects { get => GetProjects; set => GetProjects = value; }
 		public Action<Form> SwitchToWorkspace { get; set; }

@@ -7,13 +7,14 @@ using ValdeVan.FluidTools.Config.Base;
 using ValdeVan.FluidTools.Config.Base.OptionsPage;
 using ValdeVan.FluidTools.Config.Base.OptionsPageBuilder;
 using GalriVia;
+using FTLayer = GalriVia.FTComponent.ComponentGraphics._c1b2_;
 
 namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 {
     /// <summary>
     /// Edit connector labels.
     /// </summary>
-    public class ConnectorLabelsPage : OptionsPage, IDisposable
+    public partial class ConnectorLabelsPage : OptionsPage, IDisposable
     {
         /// <summary>
         /// Create the page or NULL for not available.
@@ -55,12 +56,12 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                     }
 
                     // Other components get the page only if at least one connector has label info,
-                    // is neither pneumatic nor hydraulic, is not hidden and is drawn visible.
+                    // is neither pneumatic nor hydraulic and is drawn visible.
                     if (!HasConnectors)
                     {
                         foreach (FTConnector c in component.GetAllConnectors()) // AASRPD-5616, binary components don't have any direct connectors
                         {
-                            if (c.LabelInfo != null && c.Medium != FTObject.MediumType.Pneumatic && c.Medium != FTObject.MediumType.Hydraulic && !c.LabelInfo.IsHidden && c.GraphProps.visible) // PPB-8361, added connector type checking
+                            if (c._f3a98_ != null && c.Medium != FTObject._c2f4_.Pneumatic && c.Medium != FTObject._c2f4_.Hydraulic && c.GraphProps.visible) // PPB-8361, added connector type checking
                             {
                                 HasConnectors = true;
                                 break;
@@ -85,13 +86,13 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         #region controls
 
         // PPB-15202
-        public Config.Base.Options.CustomOption SelectLabelL1 { get; set; } = new Config.Base.Options.CustomOption("SelectLabelL1", false);
-        public Config.Base.Options.CustomOption SelectLabelL2 { get; set; } = new Config.Base.Options.CustomOption("SelectLabelL2", false);
-        public Config.Base.Options.CustomOption SelectLabelL3 { get; set; } = new Config.Base.Options.CustomOption("SelectLabelL3", false);
-        public Config.Base.Options.CustomOption SelectLabelR1 { get; set; } = new Config.Base.Options.CustomOption("SelectLabelR1", false);
-        public Config.Base.Options.CustomOption SelectLabelR2 { get; set; } = new Config.Base.Options.CustomOption("SelectLabelR2", false);
-        public Config.Base.Options.CustomOption SelectLabelR3 { get; set; } = new Config.Base.Options.CustomOption("SelectLabelR3", false);
-        public Config.Base.Options.CustomOption CorrespondingComponents { get; set; } = new Config.Base.Options.CustomOption("CorrespondingComponents", false);
+        public Config.Base.Options.BoolOption SelectLabelL1 { get; set; } = new Config.Base.Options.BoolOption("SelectLabelL1", false);
+        public Config.Base.Options.BoolOption SelectLabelL2 { get; set; } = new Config.Base.Options.BoolOption("SelectLabelL2", false);
+        public Config.Base.Options.BoolOption SelectLabelL3 { get; set; } = new Config.Base.Options.BoolOption("SelectLabelL3", false);
+        public Config.Base.Options.BoolOption SelectLabelR1 { get; set; } = new Config.Base.Options.BoolOption("SelectLabelR1", false);
+        public Config.Base.Options.BoolOption SelectLabelR2 { get; set; } = new Config.Base.Options.BoolOption("SelectLabelR2", false);
+        public Config.Base.Options.BoolOption SelectLabelR3 { get; set; } = new Config.Base.Options.BoolOption("SelectLabelR3", false);
+        public Config.Base.Options.BoolOption CorrespondingComponents { get; set; } = new Config.Base.Options.BoolOption("CorrespondingComponents", false);
 
         #endregion
 
@@ -116,7 +117,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         LabelCtrl RLabelCtrl3;
         private FlowLayoutPanel panel;
         private Button btnCopySelectedComp;
-        private FTComponent.ComponentGraphics.Shapes.Circle previewCircle;
+        private FTComponent.ComponentGraphics._c1b2_._s2d_ previewCircle;
         #endregion
 
 
@@ -172,17 +173,17 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 
 
             Row row1 = page.Body.AddRow();
-            row1.AddOption(SelectLabelL1.Ident);
-            row1.AddOption(SelectLabelR1.Ident);
+            row1.AddCustom(SelectLabelL1.Ident);
+            row1.AddCustom(SelectLabelR1.Ident);
 
 
             Row row2 = page.Body.AddRow();
-            row2.AddOption(SelectLabelL2.Ident);
-            row2.AddOption(SelectLabelR2.Ident);
+            row2.AddCustom(SelectLabelL2.Ident);
+            row2.AddCustom(SelectLabelR2.Ident);
 
             Row row3 = page.Body.AddRow();
-            row3.AddOption(SelectLabelL3.Ident);
-            row3.AddOption(SelectLabelR3.Ident);
+            row3.AddCustom(SelectLabelL3.Ident);
+            row3.AddCustom(SelectLabelR3.Ident);
 
             _optionsXmlRoot = page.CreateXmlNode(false);
         }
@@ -461,13 +462,13 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 }
                 foreach (FTConnector connector in GetAllConnectors()) // AASRPD-5616, binary components don't have any direct connectors
                 {
-                    if ((connector.LabelInfo != null) && !(connector.LabelInfo.IsHidden) && connector.GraphProps.visible)
+                    if ((connector._f3a98_ != null) && connector.GraphProps.visible)
                     {
-                        // A connector goes to the left column when it is a sensor, or once the
-                        // right column is full (RLabelCtrl3 taken), and only while LLabelCtrl3 is
-                        // still free; otherwise it goes right. A seventh visible connector, with
-                        // both columns full, is silently not shown.
-                        if ((connector.LabelInfo.IsSensor || this.RLabelCtrl3.ParentControlID > 0) && this.LLabelCtrl3.ParentControlID < 1)
+                        // A connector goes to the left column once the right column is full
+                        // (RLabelCtrl3 taken; this model marks no connector as a sensor), and only
+                        // while LLabelCtrl3 is still free; otherwise it goes right. A seventh
+                        // visible connector, with both columns full, is silently not shown.
+                        if ((this.RLabelCtrl3.ParentControlID > 0) && this.LLabelCtrl3.ParentControlID < 1)
                         {
                             // A ParentControlID below 1 marks a free slot; the IDs were reset to 0
                             // above, so slots fill top to bottom in connector order.
@@ -640,11 +641,11 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                     FTLayer layer = _component.GraphProps.Layers[layerIndex];
                     if (layer == connector.layer)
                     {
-                        previewCircle = new FTComponent.ComponentGraphics.Shapes.Circle();
+                        previewCircle = new FTComponent.ComponentGraphics._c1b2_._s2d_();
                         // Keeps a reference to the circle so that Leave can remove exactly this
                         // shape.
-                        previewCircle.Init(new PointD(x, y), radius, radius / 2, Color.Black, Color.Red, LineStyle.STY_STDLINE, true);
-                        _component.GraphProps.Layers[layerIndex].AddShape(previewCircle);
+                        previewCircle._f36e1_(new PointD(x, y), radius, radius / 2, Color.Black, Color.Red, LineStyle.STY_STDLINE, true);
+                        _component.GraphProps.Layers[layerIndex]._f37e5_(new[] { previewCircle });
                         break;
                     }
                 }
@@ -665,17 +666,17 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 
                 // Kind None marks the empty circle left by a previous removal, so nothing is
                 // removed twice.
-                if (previewCircle.Kind == FTComponent.ComponentGraphics.Shapes.Circle.ShapeKind.None) return;
+                if (previewCircle._f36d0_ == FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.None) return;
 
                 for (int layerIndex = 0; layerIndex < _component.GraphProps.Layers.Length; layerIndex++)
                 {
                     FTLayer layer = _component.GraphProps.Layers[layerIndex];
                     if (layer == connector.layer)
                     {
-                        _component.GraphProps.Layers[layerIndex].RemoveShape(previewCircle);
+                        _component.GraphProps.Layers[layerIndex].RemovePrim(previewCircle);
                         // Resets to an empty circle and not null, so the Kind check above works on
                         // the next Leave.
-                        previewCircle = new FTComponent.ComponentGraphics.Shapes.Circle();
+                        previewCircle = new FTComponent.ComponentGraphics._c1b2_._s2d_();
                         break;
                     }
                 }
@@ -759,7 +760,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 if (lampDesignator == null)
                     return;
 
-                var correspondingComponentp7NamesList = _context?.ConnectionGroups?.FindNamesInCache(lampDesignator);
+                var correspondingComponentp7NamesList = _context?.ConnectionGroups?._f5551_(lampDesignator);
                 if (correspondingComponentp7NamesList == null || correspondingComponentp7NamesList.Length == 0)
                     return;
 
@@ -790,11 +791,11 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             string lampDesignator = null;
             foreach (FTConnector c in GetAllConnectors()) // AASRPD-5616, binary components don't have any direct connectors
             {
-                if ((c.LabelInfo != null) && !(c.LabelInfo.IsHidden) && c.GraphProps.visible)
+                if ((c._f3a98_ != null) && c.GraphProps.visible)
                 {
-                    if (c.LabelInfo.Designator != null)
+                    if (c._f3a98_._f13f0_ != null)
                     {
-                        lampDesignator = c.LabelInfo.Designator ;
+                        lampDesignator = c._f3a98_._f13f0_ ;
                     }
                 }
             }
@@ -816,7 +817,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 List<string> added = new List<string>();
                 foreach (FTProject prj in _context.GetOpenProjects?.Invoke())
                 {
-                    foreach (FTCircuit circ in prj.Circuits)
+                    foreach (FTCircuit circ in prj.GetFTCircuits())
                     {
                         foreach (FTComponent comp in circ.Components)
                         {
@@ -824,18 +825,13 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                             {
                                 // StudioDC-1044 - check for comp extension
                                 var add  = false;
-                                // A component matches by its extension designator first, and only
-                                // without one by any connector designator in the list.
-                                if (comp.Extension != null && comp.Extension.DesignatorName != null && list_connectorNames.Contains(comp.Extension.DesignatorName))
-                                {
-                                    add = true;
-                                }
-                                else
+                                // A component matches by any connector designator in the list (this
+                                // model has no component extension with a designator of its own).
                                 {
                                     // StudioDC-1044 - if component doesn't have comp extension, check connectors instead
                                     foreach (var con in comp.GetAllConnectors())
                                     {
-                                        if (con !=null && con.LabelInfo != null && list_connectorNames.Contains(con.LabelInfo.Designator)) // AASRPD-5616, binary components don't have any direct connectors
+                                        if (con !=null && con._f3a98_ != null && list_connectorNames.Contains(con._f3a98_._f13f0_)) // AASRPD-5616, binary components don't have any direct connectors
                                         {
                                             add = true;
                                         }
@@ -922,12 +918,12 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                             {
                                 // Inserts every component of the first open circuit with that file
                                 // name, then stops.
-                                FTCircuit file = prj.Circuits.FindByFileName(fileName);
+                                FTCircuit file = Array.Find(prj.GetFTCircuits(), x => x.file_name == fileName);
                                 if (file != null)
                                 {
-                                    FTCircuit.ObjectList<FTComponent> newComponents = new FTCircuit.ObjectList<FTComponent>();
+                                    FTCircuit._c162_<FTComponent> newComponents = new FTCircuit._c162_<FTComponent>();
                                     newComponents = file.Components;
-                                    _context.InsertComponents.Invoke(newComponents, file.DrawingLayers.Layers, file.PageFormat, false, false, 0);
+                                    _context.InsertComponents.Invoke(file, newComponents, file.DrawingLayers.Layers, file._fecf_, false, false, 0);
                                     return;
                                 }
                             }
@@ -967,7 +963,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 // everything, disabling the copy button.
                 if (sender is PictureBox selectedPic && selectedPic.Tag is string) // if comp has part code, pic should be selected
                 {
-                    selectedPic.BackColor = SharedResources.IndustrialColorTheme.Color;
+                    selectedPic.BackColor = SystemColors.Highlight;
                     btnCopySelectedComp.Enabled = true;
                 }
                 else

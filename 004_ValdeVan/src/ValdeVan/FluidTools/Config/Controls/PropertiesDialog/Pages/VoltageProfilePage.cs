@@ -10,9 +10,10 @@ using ValdeVan.FluidTools.Config.Base.OptionsPageBuilder;
 using GalriVia;
 using FluidSIMUserControls;
 using Canvas;
-using FTParameter = GalriVia.FTKB.Parameters.FTParameter;
-using FTParameterReal = GalriVia.FTKB.Parameters.FTParameterReal;
-using VoltageProfileCanvas = CanvasProviders.VoltageProfileCanvas;
+using FTParameter = GalriVia.FTKB._c1ec_._c21c_;
+using FTParameterReal = GalriVia.FTKB._c1ec_.FTParameterReal;
+using VoltageProfileCanvas = CompCtrls.VoltageProfileCanvas;
+using CanvasPoint = Canvas.BearPoint;
 
 namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 {
@@ -55,6 +56,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 		/// once and cleared it.
 		/// </summary>
 		private bool skipValueChanged = true;
+		private string m_name;
 		
 		protected VoltageProfilePage(List<Style> pageStyles, FTComponent component) : base("voltage-profile")
 		{
@@ -86,7 +88,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 			Row row = page.Body.AddRow();
 			row.PreferredHeight = 1.0;
 
-			Base.OptionsPageBuilder.Cells.Grid grid = row.Add("VoltageProfile");
+			Base.OptionsPageBuilder.Cells.CustomCell grid = row.Add("VoltageProfile");
 			grid.Style.ContentAlignment = ContentAlignment.TopLeft;
 			grid.Style.Margin.Bottom = 30;
 
@@ -139,15 +141,15 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 				m_VoltageProfileControl.m_canvas.m_minValueX = 0.0;
 				// Grid section sizes come from "tp" and "up" read in their own current units, and
 				// the unit handlers rescale them later.
-				m_VoltageProfileControl.m_canvas.m_section_x_size = c.m_Params.GetParameter("tp").GetValueAsDouble(c.m_Params.GetParameter("tp").unit.GetUnitString());
-				m_VoltageProfileControl.m_canvas.m_section_y_value = c.m_Params.GetParameter("up").GetDisplayValue(c.m_Params.GetParameter("up").unit.GetUnitString());
-				m_VoltageProfileControl.m_canvas.m_section_y_size = c.m_Params.GetParameter("up").GetValueAsDouble(c.m_Params.GetParameter("up").unit.GetUnitString());
+				m_VoltageProfileControl.m_canvas.m_section_x_size = c._f34d1_._f1641_("tp").GetValue(c._f34d1_._f1641_("tp").unit.GetUnitString());
+				m_VoltageProfileControl.m_canvas.m_section_y_value = c._f34d1_._f1641_("up").GetValue(c._f34d1_._f1641_("up").unit.GetUnitString());
+				m_VoltageProfileControl.m_canvas.m_section_y_size = c._f34d1_._f1641_("up").GetValue(c._f34d1_._f1641_("up").unit.GetUnitString());
 				
-				m_VoltageProfileControl.m_canvas.canvas.m_delegateGetYValues = GetVoltageProfileValue;
+				m_VoltageProfileControl.m_canvas.canvas._f9d_ = GetVoltageProfileValue;
 
-				m_VoltageProfileControl.checkBoxRepeat.Checked = c.m_Params.GetBool("repeat");
+				m_VoltageProfileControl.checkBoxRepeat.Checked = c._f34d1_._f395d_("repeat");
 
-				FTParameterReal amplitude = (FTParameterReal)c.m_Params.GetParameter("up").Clone();
+				FTParameterReal amplitude = (FTParameterReal)c._f34d1_._f1641_("up").Clone();
 				double xmax, ymin, ymax;
 				List<CanvasPoint> l = this.GetWaveformGeneratorVoltageProfile(c, "profile_x", "profile_y", out xmax, out ymin, out ymax);
 				// With fewer than two parsed points the graph gets a flat line at 0 from x 0 to x
@@ -161,9 +163,9 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 				// The x axis runs to 1.5 times the largest time, leaving room to drag points past
 				// the last one.
 				this.m_VoltageProfileControl.m_canvas.SetMinMax(0.0, xmax * 1.5, ymin, ymax);
-				this.m_VoltageProfileControl.m_canvas.canvas.Redraw();
+				this.m_VoltageProfileControl.m_canvas.canvas._f1b6_();
 
-				FTParameterReal startTime = (FTParameterReal)c.m_Params.GetParameter("tp").Clone();
+				FTParameterReal startTime = (FTParameterReal)c._f34d1_._f1641_("tp").Clone();
 
 				// The edit fields hold clones, so editing them does not touch the component until
 				// ApplyValuesTo copies the units back.
@@ -171,9 +173,9 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 				this.m_VoltageProfileControl.unitValueEditCtrlF.Parameter = amplitude;
 				this.m_VoltageProfileControl.unitValueEditCtrlS.ShowNothing = this.m_VoltageProfileControl.unitValueEditCtrlF.ShowNothing = false;
 
-				this.m_VoltageProfileControl.m_canvas.canvas.m_penAxle = SharedResources.GetPen(Color.Black, 1.0, LineStyle.STY_DOT);
-				this.m_VoltageProfileControl.m_canvas.canvas.m_penGrid = SharedResources.GetPen(Color.Black, 1.0);
-				this.m_VoltageProfileControl.m_canvas.canvas.m_penBorder = SharedResources.GetPen(Color.Black, 1.0, LineStyle.STY_DOT);
+				this.m_VoltageProfileControl.m_canvas.canvas._f135_ = SharedResources.GetPen(Color.Black, 1.0, LineStyle.STY_DOT);
+				this.m_VoltageProfileControl.m_canvas.canvas._f136_ = SharedResources.GetPen(Color.Black, 1.0);
+				this.m_VoltageProfileControl.m_canvas.canvas._f137_ = SharedResources.GetPen(Color.Black, 1.0, LineStyle.STY_DOT);
 			}
 			catch (Exception e)
 			{
@@ -190,16 +192,16 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 			try
 			{
 				if (m_VoltageProfileControl == null) { return; }
-				// Nothing is written unless the component is interpreted; any exception also ends
-				// the write silently, possibly after some values are already set.
-				if (!c.m_IsInterpreted) { return; }
+				// Nothing is written unless the component has a simulation model; any exception also
+				// ends the write silently, possibly after some values are already set.
+				if (c._f34d1_ == null) { return; }
 
-				c.m_Params.SetValue("repeat", m_VoltageProfileControl.checkBoxRepeat.Checked);
+				c._f34d1_._f3962_("repeat", m_VoltageProfileControl.checkBoxRepeat.Checked);
 				this.SetVoltageProfile(c, "profile_x", "profile_y", m_VoltageProfileControl.m_canvas);
-				FTParameter param = c.m_Params.GetParameter("tp");
+				FTParameter param = c._f34d1_._f1641_("tp");
 				string unit  = m_VoltageProfileControl.unitValueEditCtrlS.Parameter.unit.GetUnitString();
 				param.unit.SetUnit(unit);
-				FTParameter param2 = c.m_Params.GetParameter("up");
+				FTParameter param2 = c._f34d1_._f1641_("up");
 				string unit2 = m_VoltageProfileControl.unitValueEditCtrlF.Parameter.unit.GetUnitString();
 				param2.unit.SetUnit(unit2);
 			}
@@ -222,10 +224,10 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 			List<CanvasPoint> list = new List<CanvasPoint>();
 			try
 			{
-				string unitString = c.m_Params.GetParameter("tp").unit.GetUnitString();
-				string unitString2 = c.m_Params.GetParameter("up").unit.GetUnitString();
-				string valueAsString = c.m_Params.GetValueAsString(param_name_x);
-				string valueAsString2 = c.m_Params.GetValueAsString(param_name_y);
+				string unitString = c._f34d1_._f1641_("tp").unit.GetUnitString();
+				string unitString2 = c._f34d1_._f1641_("up").unit.GetUnitString();
+				string valueAsString = c._f34d1_._f3960_(param_name_x);
+				string valueAsString2 = c._f34d1_._f3960_(param_name_y);
 				if (!string.IsNullOrEmpty(valueAsString) && !string.IsNullOrEmpty(valueAsString2))
 				{
 					// Values are stored as "{a,b,c}": braces are trimmed, then split on commas.
@@ -348,9 +350,9 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 			}
 			// Drops the trailing comma left by the loop before the closing brace.
 			vx = vx.TrimEnd(',') + "}";
-			c.m_Params.SetValue(param_name_x, vx);
+			c._f34d1_._f3962_(param_name_x, vx);
 			vy = vy.TrimEnd(',') + "}";
-			c.m_Params.SetValue(param_name_y, vy);
+			c._f34d1_._f3962_(param_name_y, vy);
 		}
 
 		/// <summary>
@@ -408,7 +410,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 			return 0.0;
 		}
 
-		private void canvas1_EventBearPointGetSelection(object sender, Canvas.Canvas.SelectionEventArgs e)
+		private void canvas1_EventBearPointGetSelection(object sender, Canvas.Canvas.OnGetBearPointEventArgs e)
 		{
 			this.UpdateSelectedBearPoint(sender);
 		}
@@ -417,7 +419,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 		{
 			try
 			{
-				CanvasPoint[] bearPoints = ((Canvas.Canvas)sender).GetSelection();
+				CanvasPoint[] bearPoints = ((Canvas.Canvas)sender)._f1b2_();
 				if (bearPoints != null && bearPoints.Length == 1)
 				{
 					if (m_VoltageProfileControl != null)
@@ -441,18 +443,18 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 			}
 		}
 
-		private void canvas1_EventMouseMove(object sender, Canvas.Canvas.MouseEventArgs e)
+		private void canvas1_EventMouseMove(object sender, Canvas.Canvas.OnMouseMoveEventArgs e)
 		{
 			if (m_VoltageProfileControl != null)
 			{
 				// The cast to decimal throws for NaN or infinite values or values outside the
 				// decimal range.
-				this.m_VoltageProfileControl.textBoxX.Text = decimal.Round((decimal)e.x, 4).ToString(numberFormatInfo);
-				this.m_VoltageProfileControl.textBoxY.Text = decimal.Round((decimal)e.value, 4).ToString(numberFormatInfo);
+				this.m_VoltageProfileControl.textBoxX.Text = decimal.Round((decimal)e.PosXreal, 4).ToString(numberFormatInfo);
+				this.m_VoltageProfileControl.textBoxY.Text = decimal.Round((decimal)e.PosYreal, 4).ToString(numberFormatInfo);
 			}
 		}
 
-		private void canvas1_EventBearPointLostSelection(object sender, Canvas.Canvas.SelectionEventArgs e)
+		private void canvas1_EventBearPointLostSelection(object sender, Canvas.Canvas.OnGetBearPointEventArgs e)
 		{
 			try
 			{
@@ -479,14 +481,14 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 					double value = m_VoltageProfileControl.unitValueEditCtrlS.Parameter.GetValue(unitString);
 					string unitString2 = m_VoltageProfileControl.unitValueEditCtrlF.Parameter.unit.GetUnitString();
 					double value2 = m_VoltageProfileControl.unitValueEditCtrlF.Parameter.GetValue(unitString2);
-					CanvasPoint[] selection = m_canvas.canvas.GetSelection();
+					CanvasPoint[] selection = m_canvas.canvas._f1b2_();
 					if (selection != null && selection.Length == 1)
 					{
 						// Field values are written straight into the selected canvas point, so an
 						// edit moves that point.
 						selection[0].X = value;
 						selection[0].Y = value2;
-						m_canvas.canvas.Redraw();
+						m_canvas.canvas._f1b6_();
 					}
 				}
 			}
@@ -509,7 +511,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 				if (m_VoltageProfileControl != null)
 				{
 					string unitString = m_VoltageProfileControl.unitValueEditCtrlS.Parameter.unit.GetUnitString();
-					double value = m_VoltageProfileControl.unitValueEditCtrlS.Parameter.GetValueAsDouble(unitString);
+					double value = m_VoltageProfileControl.unitValueEditCtrlS.Parameter.GetValue(unitString);
 					// Ratio of the new section size to the old one; all point times scale by it so
 					// points keep their place on the grid, e.g. 2 to 5 scales by 2.5.
 					double num = value / m_canvas.m_section_x_size;
@@ -521,7 +523,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 						canvasPoint.X *= num;
 					}
 				}
-				m_canvas.canvas.Redraw();
+				m_canvas.canvas._f1b6_();
 			}
 			catch (Exception e2)
 			{
@@ -542,8 +544,8 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 				if (m_VoltageProfileControl != null)
 				{
 					string unitString = m_VoltageProfileControl.unitValueEditCtrlF.Parameter.unit.GetUnitString();
-					double value = m_VoltageProfileControl.unitValueEditCtrlF.Parameter.GetDisplayValue(unitString);
-					double value2 = m_VoltageProfileControl.unitValueEditCtrlF.Parameter.GetValueAsDouble(unitString);
+					double value = m_VoltageProfileControl.unitValueEditCtrlF.Parameter.GetValue(unitString);
+					double value2 = m_VoltageProfileControl.unitValueEditCtrlF.Parameter.GetValue(unitString);
 					// As for time: the ratio of new to old section size rescales all point
 					// voltages.
 					double num = value2 / m_canvas.m_section_y_size;
@@ -556,7 +558,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 						canvasPoint.Y *= num;
 					}
 				}
-				m_canvas.canvas.Redraw();
+				m_canvas.canvas._f1b6_();
 			}
 			catch (Exception e2)
 			{
