@@ -28,7 +28,7 @@ namespace FluidTools
         /// </summary>
         private void InitializeComponent ( )
         {
-            System .ComponentModel .ComponentResourceManager resources = new System .ComponentModel. ComponentResourceManager (typeof (PresentationEdit ) );
+            System .ComponentModel .ComponentResourceManager resources = new ValdeVan.Common.Controls.BlankImageComponentResourceManager (typeof (PresentationEdit ) );
             this.buttonHelp = new System .Windows. Forms .Button ( );
             this .ButtonCancel = new System .Windows. Forms .Button ( );
             this .ButtonOK = new System .Windows. Forms .Button ( );

@@ -14,41 +14,19 @@ namespace FluidTools
 		/// <summary>Asks for a new title of the page and renames it.</summary>
 		private void RenameCircuit(FTCircuit circ)
 		{
-			using (Form dlg = new Form())
-			using (TextBox box = new TextBox())
-			using (Button ok = new Button())
-			using (Button cancel = new Button())
+			string title = _ca5_.AskName(this, SharedResources.TransProg("~MenuItemRenameFile"), circ.Title ?? "");
+			if (string.IsNullOrEmpty(title) || title == circ.Title)
+				return;
+			FTProject prj = this.CurrentProject;
+			if (!mainFrame._f1d6f_(prj, circ, true))
+				return;
+			FTTreeNode folder = prj != null && prj.RootFolder != null ? prj.RootFolder.FindFolder(circ) : null;
+			circ.Title = folder != null ? prj._f438c_(folder, title) : title;
+			circ.SetChangedFlag();
+			if (prj != null)
 			{
-				dlg.Text = SharedResources.TransProg("~MenuItemRenameFile");
-				dlg.FormBorderStyle = FormBorderStyle.FixedDialog;
-				dlg.StartPosition = FormStartPosition.CenterParent;
-				dlg.MinimizeBox = dlg.MaximizeBox = false;
-				dlg.ShowInTaskbar = false;
-				dlg.ClientSize = new Size(300, 70);
-				box.SetBounds(8, 8, 284, 20);
-				box.Text = circ.Title ?? "";
-				ok.SetBounds(136, 40, 75, 23);
-				ok.Text = SharedResources.TransProg("~ButtonOK");
-				ok.DialogResult = DialogResult.OK;
-				cancel.SetBounds(217, 40, 75, 23);
-				cancel.Text = SharedResources.TransProg("~ButtonCancel");
-				cancel.DialogResult = DialogResult.Cancel;
-				dlg.Controls.AddRange(new Control[] { box, ok, cancel });
-				dlg.AcceptButton = ok;
-				dlg.CancelButton = cancel;
-				if (dlg.ShowDialog(this) != DialogResult.OK || box.Text.Trim().Length == 0 || box.Text.Trim() == circ.Title)
-					return;
-				FTProject prj = this.CurrentProject;
-				if (!mainFrame._f1d6f_(prj, circ, true))
-					return;
-				FTTreeNode folder = prj != null && prj.RootFolder != null ? prj.RootFolder.FindFolder(circ) : null;
-				circ.Title = folder != null ? prj._f438c_(folder, box.Text.Trim()) : box.Text.Trim();
-				circ.SetChangedFlag();
-				if (prj != null)
-				{
-					prj.Modified = true;
-					mainFrame._f1d74_(prj);
-				}
+				prj.Modified = true;
+				mainFrame._f1d74_(prj);
 			}
 		}
 

@@ -631,12 +631,18 @@ namespace FluidTools
 		/// <summary>A one-line text dialog; null when cancelled.</summary>
 		string AskName(string text)
 		{
+			return AskName(this, "FluidDraw Professional", text);
+		}
+
+		/// <summary>A one-line text dialog with the given title (the library and the project window ask names with it); null when cancelled.</summary>
+		internal static string AskName(IWin32Window owner, string title, string text)
+		{
 			using (Form dlg = new Form())
 			using (TextBox box = new TextBox())
 			using (Button ok = new Button())
 			using (Button cancel = new Button())
 			{
-				dlg.Text = "FluidDraw Professional";
+				dlg.Text = title;
 				dlg.FormBorderStyle = FormBorderStyle.FixedDialog;
 				dlg.StartPosition = FormStartPosition.CenterParent;
 				dlg.MinimizeBox = dlg.MaximizeBox = false;
@@ -653,7 +659,7 @@ namespace FluidTools
 				dlg.Controls.AddRange(new Control[] { box, ok, cancel });
 				dlg.AcceptButton = ok;
 				dlg.CancelButton = cancel;
-				return dlg.ShowDialog(this) == DialogResult.OK ? box.Text.Trim() : null;
+				return dlg.ShowDialog(owner) == DialogResult.OK ? box.Text.Trim() : null;
 			}
 		}
 

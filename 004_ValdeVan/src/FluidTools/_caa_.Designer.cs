@@ -3235,7 +3235,6 @@ namespace FluidTools
             // _f16b4_
             // 
             this._f16b4_.AllowUserToResizeRows = false;
-            this._f16b4_.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.AllCells;
             this._f16b4_.BackgroundColor = System.Drawing.SystemColors.Control;
             this._f16b4_.BorderStyle = System.Windows.Forms.BorderStyle.None;
             this._f16b4_.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
@@ -3246,6 +3245,8 @@ namespace FluidTools
             this.Column2,
             this.Column1,
             this._f16e1_});
+            // Set after the columns: Mono's grid sizes the cells of the new-row line while the columns are still being added.
+            this._f16b4_.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.AllCells;
             this._f16b4_.Dock = System.Windows.Forms.DockStyle.Bottom;
             this._f16b4_.EditMode = System.Windows.Forms.DataGridViewEditMode.EditOnEnter;
             this._f16b4_.Location = new System.Drawing.Point(0, 57);

@@ -632,7 +632,6 @@ namespace FluidTools
             // _f1669_
             // 
             this._f1669_.AllowUserToResizeRows = false;
-            this._f1669_.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.AllCells;
             this._f1669_.BackgroundColor = System.Drawing.SystemColors.Control;
             this._f1669_.BorderStyle = System.Windows.Forms.BorderStyle.None;
             this._f1669_.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
@@ -641,6 +640,8 @@ namespace FluidTools
             this.UserValue,
             this.DisplayUserItem,
             this.UserComment});
+            // Set after the columns: Mono's grid sizes the cells of the new-row line while the columns are still being added.
+            this._f1669_.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.AllCells;
             this._f1669_.Dock = System.Windows.Forms.DockStyle.Bottom;
             this._f1669_.Location = new System.Drawing.Point(0, 31);
             this._f1669_.Name = "_f1669_";
