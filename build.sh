@@ -6,8 +6,12 @@ cd "$(dirname "$0")"
 dotnet build FluidTools.sln -nologo -v q -clp:ErrorsOnly "$@" || exit 1
 runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 export MONO_IOMAP=all
-xvfb-run -a mono "$runner" tests/*/bin/Debug/*.Tests.dll -noshadow -parallel none 2>&1 | tee /tmp/fluidtools-tests.log
-rc=${PIPESTATUS[0]}
+# one process per test assembly: the window tests of one part leave nothing behind for another's
+rc=0; : > /tmp/fluidtools-tests.log
+for t in tests/*/bin/Debug/*.Tests.dll; do
+  xvfb-run -a mono "$runner" "$t" -noshadow -parallel none 2>&1 | tee -a /tmp/fluidtools-tests.log
+  [ "${PIPESTATUS[0]}" -eq 0 ] || rc=1
+done
 total=$(grep -oE "Total: +[0-9]+" /tmp/fluidtools-tests.log | awk '{s+=$2} END {print s+0}')
 failed=$(grep -oE "(Errors|Failed): +[0-9]+" /tmp/fluidtools-tests.log | awk '{s+=$2} END {print s+0}')
 echo "$((total - failed)) passed, $failed failed"
