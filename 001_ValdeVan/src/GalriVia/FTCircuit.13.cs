@@ -358,7 +358,7 @@ namespace GalriVia
                                             {
                                                 if (wp._f358f_ == GalriVia.FTObject.ObjectType._e164_)
                                                 {
-                                                    if (wp.GraphProps._f22f3_ == GalriVia.FTComponent.ComponentGraphics.TriConStyle.Dot)
+                                                    if (wp.GraphProps._f22f3_ == GalriVia.FTComponent.ComponentGraphics.TriConStyle.Normal)
                                                     {
                                                         // The junction dot is centred within the component
                                                         // width; with a width of 10 and diameter 5.0625 it

@@ -648,11 +648,7 @@ namespace GalriVia {
         EWS,
         EWN,
         ESN,
-        ENS,
-        // the junction dot under the names the DXF writer, the page renderer and 004's paint handler use
-        Dot = Normal,
-        Trad = Normal,
-        Large = Normal
+        ENS
       }
       public enum _f3522_ {
         None = 0,

@@ -2600,7 +2600,7 @@ namespace GalriVia
 					}
 					if (key._f358f_ == FTObject.ObjectType._e164_ && (key.GraphProps.Layers.Length < 1 || key.GraphProps.Layers[0]._f37e1_ == null))
 					{
-						if (key.GraphProps._f22f3_ == FTComponent.ComponentGraphics.TriConStyle.Trad)
+						if (key.GraphProps._f22f3_ == FTComponent.ComponentGraphics.TriConStyle.Normal)
 						{
 							item = string.Format(numberFormat, "  0\nINSERT\n  8\n" + layerName + "\n  2\n{0}\n 10\n{1}\n 20\n{2}", "TRICON", Coord(centerX * unitScale), Coord((y_max - centerY) * unitScale));
 						}

@@ -265,9 +265,10 @@ namespace FluidTools
             {
                 if (child_frm != null)
                 {
-                    // A throwaway MDI parent is assigned before the form is reparented into the
-                    // panel. DetachChildForm uses the same step.
-                    child_frm.MdiParent = new ChildFormParent();
+                    // The form leaves any MDI parent and stops being a top-level window before it is
+                    // reparented into the panel (Mono takes no form with an MDI parent into a panel).
+                    child_frm.MdiParent = null;
+                    child_frm.TopLevel = false;
 
                     panel.Controls.Add(child_frm);
                     child_frm.Parent = panel;

@@ -269,11 +269,11 @@ namespace FluidTools
             {
                 GalriVia.SharedResources._f33eb_ = GalriVia.SharedResources._f33ec_ = GalriVia.SharedResources._f33ed_ = GalriVia.SharedResources._f33ee_ = GalriVia.SharedResources._f33ef_ = GalriVia.SharedResources._f33f0_ = GalriVia.SharedResources._f33f1_ = GalriVia.SharedResources._f33f2_ = GalriVia.SharedResources._f33e6_ = GalriVia.SharedResources.inst_path = Path.GetDirectoryName(Application.ExecutablePath);
             }
-            // A trailing \bin is cut off (case ignored), so C:\App\bin becomes C:\App. Only the
+            // A trailing bin folder is cut off (case ignored), so C:\App\bin becomes C:\App. Only the
             // last occurrence is removed.
-            if (GalriVia.SharedResources.inst_path.EndsWith(@"\bin", StringComparison.InvariantCultureIgnoreCase))
+            if (GalriVia.SharedResources.inst_path.EndsWith(Path.DirectorySeparatorChar + "bin", StringComparison.InvariantCultureIgnoreCase))
             {
-                GalriVia.SharedResources._f33eb_ = GalriVia.SharedResources._f33ec_ = GalriVia.SharedResources._f33ed_ = GalriVia.SharedResources._f33ee_ = GalriVia.SharedResources._f33ef_ = GalriVia.SharedResources._f33f0_ = GalriVia.SharedResources._f33f1_ = GalriVia.SharedResources._f33f2_ = GalriVia.SharedResources._f33e6_ = GalriVia.SharedResources.inst_path = GalriVia.SharedResources.inst_path.Remove(GalriVia.SharedResources.inst_path.LastIndexOf(@"\bin", StringComparison.InvariantCultureIgnoreCase));
+                GalriVia.SharedResources._f33eb_ = GalriVia.SharedResources._f33ec_ = GalriVia.SharedResources._f33ed_ = GalriVia.SharedResources._f33ee_ = GalriVia.SharedResources._f33ef_ = GalriVia.SharedResources._f33f0_ = GalriVia.SharedResources._f33f1_ = GalriVia.SharedResources._f33f2_ = GalriVia.SharedResources._f33e6_ = GalriVia.SharedResources.inst_path = GalriVia.SharedResources.inst_path.Remove(GalriVia.SharedResources.inst_path.LastIndexOf(Path.DirectorySeparatorChar + "bin", StringComparison.InvariantCultureIgnoreCase));
             }
             // A bare drive such as "C:" gets a separator appended, giving "C:\". Without it the
             // path would mean the current directory on that drive rather than its root.

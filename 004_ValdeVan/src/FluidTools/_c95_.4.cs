@@ -615,7 +615,7 @@ namespace FluidTools
                                   Color defaultColor = Color.Black;
                                   if (blackBackground)
                                     defaultColor = Color.White;
-                                  if (comp.GraphProps._f22f3_ == ComponentGraphics.TriConStyle.Large)
+                                  if (comp.GraphProps._f22f3_ == ComponentGraphics.TriConStyle.Normal)
                                   {
                                     int x = (int)Math.Round(((double)comp.GraphProps.origin.X + comp.GraphProps.extent.Width / 2.0) * zoom_);
                                     int y = (int)Math.Round(((double)comp.GraphProps.origin.Y + comp.GraphProps.extent.Height / 2.0) * zoom_);

@@ -202,9 +202,9 @@ namespace GalriVia.Options
         public static readonly IntegerOption RegionAndUnits = new IntegerOption("RegionAndUnits", (int)ProgSettings.UnitSystem.Metric);
         public static readonly IntegerOption ComponentLibrarySelectedTab = new IntegerOption("ComponentLibrarySelectedTab", 0);
         public static readonly IntegerOption ComponentLibrarySymbolSize = new IntegerOption("ComponentLibrarySymbolSize", 64);
-        public static readonly IntegerOption LeftDockActiveTab = new IntegerOption("LeftDockActiveTab", -1);
+        public static readonly IntegerOption LeftDockActiveTab = new IntegerOption("LeftDockActiveTab", 0);
         public static readonly IntegerOption LeftDockWidth = new IntegerOption("LeftDockWidth", 290);
-        public static readonly IntegerOption RightDockActiveTab = new IntegerOption("RightDockActiveTab", -1);
+        public static readonly IntegerOption RightDockActiveTab = new IntegerOption("RightDockActiveTab", 1);
         public static readonly IntegerOption RightDockWidth = new IntegerOption("RightDockWidth", 180);
         public static readonly IntegerOption NumberOfDecimals = new IntegerOption("NumberOfDecimals", 2);
         public static readonly IntegerOption Show_D = new IntegerOption("Show_D", 0);
@@ -271,8 +271,8 @@ namespace GalriVia.Options
         public static readonly StringOption PartsListExportDelimiter = new StringOption("PartsListExportDelimiter", ";");
         public static readonly StringOption ZoomKey = new StringOption("ZoomKey", FTConst._f3fc1_);
         public static readonly StringOption ComponentLibraryDock = new StringOption("ComponentLibraryDock", "Left");
-        public static readonly StringOption ObjectBrowserTreeDock = new StringOption("ObjectBrowserTreeDock", "Left");
-        public static readonly StringOption ProjectTreeDock = new StringOption("ProjectTreeDock", "Left");
+        public static readonly StringOption ObjectBrowserTreeDock = new StringOption("ObjectBrowserTreeDock", "Right");
+        public static readonly StringOption ProjectTreeDock = new StringOption("ProjectTreeDock", "Right");
         public static readonly StringOption DDEServerName = new StringOption("DDEServerName", "");
         public static readonly StringOption Default_F_unit = new StringOption("Default_F_unit", FTConvert.GetUnitForceStr(FTUnitForce.Unit_N));
         public static readonly StringOption Default_I_unit = new StringOption("Default_I_unit", FTConvert.GetUnitCurrentStr(FTUnitCurrent.Unit_A));
@@ -305,16 +305,18 @@ namespace GalriVia.Options
         public static readonly ColorOption SimLineColorPneuPress = new ColorOption("SimLineColorPneuPress", Color.Empty);
         public static readonly ColorOption SimLineColorPneuVacuum = new ColorOption("SimLineColorPneuVacuum", Color.Empty);
 
-        // Window and dialog places; the open windows and the projects of the last session.
+        // Window and dialog places; the open windows and the projects of the last session. Until one is stored they
+        // hold the main window's own defaults (place 0,0, size 1000 x 700), and -65535 for "not stored" elsewhere.
+        static readonly Rectangle NotStored = new Rectangle(-65535, -65535, -65535, -65535);
         public static readonly WindowStateListOption WindowLayout = new WindowStateListOption("WindowLayout");
         public static readonly StringOption ProjectList = new StringOption("ProjectList", "");
-        public static readonly RectangleOption InsertBox = new RectangleOption("InsertBox", Rectangle.Empty);
-        public static readonly RectangleOption InsertBoxShoppingBasket = new RectangleOption("InsertBoxShoppingBasket", Rectangle.Empty);
-        public static readonly RectangleOption SearchBox = new RectangleOption("SearchBox", Rectangle.Empty);
-        public static readonly RectangleOption ComponentLibraryWindow = new RectangleOption("ComponentLibraryWindow", Rectangle.Empty);
-        public static readonly RectangleOption ObjectBrowserTree = new RectangleOption("ObjectBrowserTree", Rectangle.Empty);
-        public static readonly RectangleOption ProjectTree = new RectangleOption("ProjectTree", Rectangle.Empty);
-        public static readonly RectangleOption Window = new RectangleOption("Window", Rectangle.Empty);
+        public static readonly RectangleOption InsertBox = new RectangleOption("InsertBox", NotStored);
+        public static readonly RectangleOption InsertBoxShoppingBasket = new RectangleOption("InsertBoxShoppingBasket", NotStored);
+        public static readonly RectangleOption SearchBox = new RectangleOption("SearchBox", NotStored);
+        public static readonly RectangleOption ComponentLibraryWindow = new RectangleOption("ComponentLibraryWindow", NotStored);
+        public static readonly RectangleOption ObjectBrowserTree = new RectangleOption("ObjectBrowserTree", NotStored);
+        public static readonly RectangleOption ProjectTree = new RectangleOption("ProjectTree", NotStored);
+        public static readonly RectangleOption Window = new RectangleOption("Window", new Rectangle(0, 0, 1000, 700));
         public static readonly PointOption ToolStripAlignTransform = new PointOption("ToolStripAlignTransform", Point.Empty);
         public static readonly PointOption ToolStripDiagnosis = new PointOption("ToolStripDiagnosis", Point.Empty);
         public static readonly PointOption ToolStripDimension = new PointOption("ToolStripDimension", Point.Empty);

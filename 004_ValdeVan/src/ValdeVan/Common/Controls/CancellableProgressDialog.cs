@@ -182,10 +182,10 @@ namespace ValdeVan.Common.Controls
                             cancellationSource.Dispose();
                             cancellationSource = null;
                         }
-                        // The modal loop closes the form after this callback returns, by which
-                        // time canClose is already true.
-                        DialogResult = (success ? DialogResult.OK : DialogResult.Cancel);
+                        // canClose is set first: Mono closes a modal form as soon as its
+                        // DialogResult is set, and the closing handler refuses while it is false.
                         canClose = true;
+                        DialogResult = (success ? DialogResult.OK : DialogResult.Cancel);
                     }
                 });
         }
@@ -224,9 +224,9 @@ namespace ValdeVan.Common.Controls
                         {
                             // Forces Cancel only if the job is still running. canClose is set
                             // either way so the form can close.
+                            canClose = true;
                             if (cancellationSource != null)
                                 DialogResult = System.Windows.Forms.DialogResult.Cancel;
-                            canClose = true;
                         }
                         catch (Exception)
                         { }

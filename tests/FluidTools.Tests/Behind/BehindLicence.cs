@@ -1,0 +1,152 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.XtraBars;
+using DevExpress.XtraBars.Ribbon;
+using GalriVia;
+
+namespace FluidTools.Tests
+{
+    /// <summary>
+    /// Starts the drawing program's main window as Program.Main does, behind its licence check: in an application domain
+    /// of its own, with settings of its own (an empty registry folder), the test sets the program's own "licence found"
+    /// flag SharedResources._f33ba_ and, where asked, answers the licence questions of single features yes
+    /// (SharedResources.LicenseRuntime). Nothing of the project sets either. The job runs on the window's thread once the
+    /// window shows; the dialogs that open meanwhile go to <see cref="Answer"/>, else they are closed (No for a question,
+    /// Cancel for a dialog) and recorded in <see cref="Dialogs"/>. Then the window is closed.
+    /// </summary>
+    public static class BehindLicence
+    {
+        /// <summary>Answers a dialog of the job (set DialogResult, fill fields, ...); returns false to leave it to the default.</summary>
+        public static Func<Form, bool> Answer;
+
+        /// <summary>Every dialog and message box that opened, as "title: text" (a message box's text, a dialog's type).</summary>
+        public static readonly List<string> Dialogs = new List<string>();
+
+        public static void Run(Action<MainFrame> job, bool features = false, params string[] args)
+        {
+            AppDomain domain = AppDomain.CreateDomain("behind-licence", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                domain.SetData("job", job);
+                domain.SetData("features", features);
+                domain.SetData("args", args);
+                domain.DoCallBack(Start);
+                string error = (string)domain.GetData("error");
+                if (error != null)
+                    throw new Xunit.Sdk.XunitException(error);
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        static void Start()
+        {
+            AppDomain self = AppDomain.CurrentDomain;
+            string registry = Path.Combine(Path.GetTempPath(), "behind-licence-" + Guid.NewGuid().ToString("N"));
+            typeof(Microsoft.Win32.Registry).Assembly.GetType("Microsoft.Win32.KeyHandler")
+                .GetField("user_store", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, registry);
+            // the program finds its data from its bin folder (pic.kb) when started there
+            Directory.SetCurrentDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "bin"));
+            SharedResources._f33ba_ = true;
+            if ((bool)self.GetData("features"))
+                SharedResources.LicenseRuntime = Yes;
+            Action<MainFrame> job = (Action<MainFrame>)self.GetData("job");
+            string error = null;
+            MainFrame f = new MainFrame((string[])self.GetData("args"));
+            f.show_splash_screen = false;
+            Dictionary<Form, DateTime> seen = new Dictionary<Form, DateTime>();
+            DateTime until = DateTime.Now.AddSeconds(120);
+            Timer dialogs = new Timer { Interval = 100 };
+            dialogs.Tick += (s, e) =>
+            {
+                foreach (Form o in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (o == f || !o.Modal)
+                        continue;
+                    string text = o.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(o) as string;
+                    if (!seen.ContainsKey(o))
+                    {
+                        seen[o] = DateTime.Now;
+                        Dialogs.Add(o.Text + ": " + (text ?? o.GetType().Name));
+                        if (Answer != null && Answer(o))
+                            continue;
+                        if (text != null)
+                            o.DialogResult = DialogResult.No;
+                    }
+                    // a dialog nobody answers (not a progress box that closes itself) is cancelled after a while
+                    else if (text == null && o.DialogResult == DialogResult.None && DateTime.Now - seen[o] > TimeSpan.FromSeconds(10))
+                        o.DialogResult = DialogResult.Cancel;
+                }
+                if (DateTime.Now > until)
+                {
+                    error = error ?? "the job did not end within 120 s; dialogs: " + string.Join(" | ", Dialogs);
+                    until = DateTime.MaxValue;
+                    Application.Exit();
+                }
+            };
+            f.Shown += (s, e) => f.BeginInvoke(new Action(() =>
+            {
+                try
+                {
+                    job(f);
+                }
+                catch (Exception ex)
+                {
+                    error = ex.ToString();
+                }
+                Answer = null;
+                if (!f.IsDisposed)
+                    f.Close();
+            }));
+            dialogs.Start();
+            try
+            {
+                Application.Run(f);
+            }
+            catch (Exception ex)
+            {
+                error = error ?? ex.ToString();
+            }
+            dialogs.Stop();
+            self.SetData("error", error);
+            try { Directory.Delete(registry, true); } catch { }
+        }
+
+        static bool Yes(SharedResources._f3363_ feature) { return true; }
+
+        /// <summary>Runs the window's messages for the given time, or until the condition holds.</summary>
+        public static bool WaitFor(Func<bool> condition, int milliseconds = 5000)
+        {
+            DateTime until = DateTime.Now.AddMilliseconds(milliseconds);
+            while (!condition())
+            {
+                // once the windows are closed, the request to end the message loop must stay for Application.Run
+                if (DateTime.Now > until || Application.OpenForms.Count == 0)
+                    return condition();
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            return true;
+        }
+
+        /// <summary>The main window's ribbon.</summary>
+        public static RibbonControl Ribbon(MainFrame f)
+        {
+            return (RibbonControl)f._f1a54_.Ribbon;
+        }
+
+        /// <summary>Clicks the ribbon item of that name as a user does (the click reaches the item's ItemClick), then runs the messages it queued.</summary>
+        public static void Click(MainFrame f, string item)
+        {
+            BarItem bar = Ribbon(f).Items.Cast<BarItem>().First(i => i.Name == item);
+            typeof(BarItem).GetMethod("PerformClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(bar, new object[] { bar.Links.FirstOrDefault() });
+            WaitFor(() => false, 300);
+        }
+    }
+}
