@@ -38,7 +38,7 @@ namespace GalriVia
 
         public partial class _c1ec_
         {
-            public int _f3d29_ { get { return version; } set { version = value; } }
+            public int _f3d29_ { get { return file_version; } set { file_version = value; } }
             /// <summary>The picture a class maps a model's picture to (the class found by the picture's alias).</summary>
             public string _f3d27_ { get { return Picture; } set { Picture = value; } }
             public List<_c1ec_> classes { get { return Children ?? new List<_c1ec_>(); } }

@@ -397,7 +397,7 @@ namespace FluidTools
 
 		public void _f1e55_(object sender, EventArgs e)
 		{
-			try { _f1e54_(!_f2291_.Checked); }
+			try { _f1e54_(!MenuItemEditList.Checked); }
 			catch { }
 			_f1aeb_();
 		}

@@ -1015,6 +1015,7 @@ namespace FluidTools
 			// 
 			this.MenuItemExportCircuit.Name = "MenuItemExportCircuit";
 			this.MenuItemExportCircuit.Text = "~MenuItemExportCircuit";
+			this.MenuItemExportCircuit.Click += new System.EventHandler(this._f1ff0_);
 			// 
 			// toolStripSeparator1
 			// 
@@ -1181,6 +1182,7 @@ namespace FluidTools
 			// 
 			this.MenuItemEditList.Name = "MenuItemEditList";
 			this.MenuItemEditList.Text = "~MenuItemEditList";
+			this.MenuItemEditList.Click += new System.EventHandler(this._f1e55_);
 			// 
 			// toolStripSeparatorAlign
 			// 
@@ -4004,7 +4006,6 @@ namespace FluidTools
 			// _f2291_
 			// 
 			this._f2291_.Name = "_f2291_";
-			this._f2291_.Click += new System.EventHandler(this._f1e55_);
 			// 
 			// _f2292_
 			// 

@@ -762,6 +762,8 @@ namespace ValdeVan.FluidTools.Config.Base.IO
 
                 xDirectory.AddAttribute(XmlTags.Path, directory.Path);
                 xDirectory.AddAttribute(XmlTags.Src, directory.Src);
+                xDirectory.AddAttribute(XmlTags.SearchPattern, directory.Pattern);
+                xDirectory.AddAttribute(XmlTags.Recursive, directory.IncludeSubdirectories);
                 if (directory.SrcAbsolute)
                 {
                     xDirectory.AddAttribute(XmlTags.SrcAbsolute, directory.SrcAbsolute);

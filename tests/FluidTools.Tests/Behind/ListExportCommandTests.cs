@@ -1,0 +1,204 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using GalriVia;
+using ValdeVan.FluidTools.FlexList.Adapter;
+using ValdeVan.FluidTools.FlexList.Base;
+using Xunit;
+
+namespace FluidTools.Tests.Behind
+{
+    // Lists and tables, export, import and printing by their ribbon clicks (Insert and File pages) on the example drawing.
+    public class ListExportCommandTests
+    {
+        static readonly string Folder = Path.Combine(Path.GetTempPath(), "ListExportCommandTests");
+        // what the dialogs of a job are answered with: the list template, the export format, the file to open
+        static string template, format, openFile;
+
+        static _c95_ Open(MainFrame f)
+        {
+            if (Directory.Exists(Folder))
+                Directory.Delete(Folder, true);
+            Directory.CreateDirectory(Folder);
+            string file = Path.Combine(Folder, "valve-circuit.circ");
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../001_ValdeVan/examples/valve-circuit.circ"), file);
+            bool created;
+            _c95_ pg = f._f1d68_(file, out created);
+            // room for the page's drawing area on the screen, so that a press lands in it
+            f.Bounds = Screen.PrimaryScreen.WorkingArea;
+            pg.WindowState = FormWindowState.Normal;
+            pg.Bounds = pg.Parent.ClientRectangle;
+            BehindLicence.WaitFor(() => false, 300);
+            BehindLicence.Answer = Answer;
+            return pg;
+        }
+
+        // a user's press and release in the page's drawing area
+        static void Press(_c95_ pg, int x, int y)
+        {
+            foreach (string name in new[] { "OnMouseDown", "OnMouseUp" })
+                typeof(Control).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(pg._fe0c_, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
+            BehindLicence.WaitFor(() => false, 300);
+        }
+
+        static void Click(Form dlg, string button)
+        {
+            dlg.BeginInvoke(new Action(() => dlg.Controls.Find(button, true).OfType<Button>().Concat(dlg.Controls.OfType<Button>().Where(b => b.Text == button)).First().PerformClick()));
+        }
+
+        static bool Answer(Form dlg)
+        {
+            switch (dlg.GetType().Name)
+            {
+                case "TemplateManagementDialog":
+                    ((ValdeVan.FluidTools.Config.Controls.Templates.TemplateManagementDialog)dlg).FileName = template;
+                    dlg.DialogResult = DialogResult.OK;
+                    return true;
+                case "InsertTableDialog":
+                    ((NumericUpDown)dlg.Controls.Find("numericColumns", true)[0]).Value = 3;
+                    ((NumericUpDown)dlg.Controls.Find("numericRows", true)[0]).Value = 2;
+                    dlg.DialogResult = DialogResult.OK;
+                    return true;
+                case "FlexListPropertiesDialog":
+                case "EditTableDialog":
+                case "ImportDXFDlg":
+                    dlg.DialogResult = DialogResult.OK;
+                    return true;
+                case "_c8a_":
+                    ((RadioButton)dlg.Controls.Find("radioButton_" + format, true)[0]).Checked = true;
+                    Click(dlg, "ButtonOK");
+                    return true;
+                case "DialogForm":
+                    if (dlg.Text == "Open")
+                        dlg.Controls.OfType<ComboBox>().First(c => c.Text == "").Text = openFile;
+                    Click(dlg, dlg.Text == "Open" ? "Open" : "Save");
+                    return true;
+            }
+            return dlg.GetType().Name == "CancellableProgressDialog";
+        }
+
+        // The texts of the components the code generates for the page's lists and tables (as for print and export).
+        static string[] Generated(FTCircuit circ)
+        {
+            bool changed;
+            return FTCircuit._f3051_(circ.Clone(false, false, false), circ, null, null, out changed, null, null, null, 8.0, null, new _c3b5_())
+                .Cast<FTComponent>().Where(c => c._f358f_ == FTObject.ObjectType.Text).Select(c => string.Join("", c.GraphProps.text_box._f303a_)).ToArray();
+        }
+
+        // Insert > parts list: the template chosen in the template dialog, a press in the page places the list; its rows
+        // are the drawing's components (FlexList engine), and a renamed component shows after the code's refresh.
+        [Fact]
+        public void PartsListLandsInThePageWithTheComponentsAsRows()
+        {
+            BehindLicence.Run(f =>
+            {
+                _c95_ pg = Open(f);
+                var definition = new FlexListDefinition();
+                definition.View.AddNewPropertyColumn("Designation", FlexListAdapterBase.Properties.Designation.Name);
+                definition.ObjectSelection.Add(new FlexListObjectSelection(FlexListAdapterBase.DefaultObjectClasses.MainComponent.Name));
+                template = Path.Combine(Folder, "parts.rpt");
+                Assert.True(definition.Save(template));
+                BehindLicence.Click(f, "barButtonItemInsertPartsList");
+                Press(pg, 20, 20);
+                FTComponent list = pg._fdac_.Components.Cast<FTComponent>().Single(c => c._f358f_ == FTObject.ObjectType.Table);
+                Assert.NotNull(list.GraphProps.text_box._f3688_);
+                Assert.Contains("~TitleListProperties: FlexListPropertiesDialog", BehindLicence.Dialogs);
+                Assert.Subset(Generated(pg._fdac_).ToHashSet(), new[] { "Designation", "1A1", "1V1", "0Z1" }.ToHashSet());
+                pg._fdac_.Components.Cast<FTComponent>().First(c => c.designation == "1V1").designation = "1V9";
+                Assert.Contains("1V9", Generated(pg._fdac_));
+                Assert.DoesNotContain("1V1", Generated(pg._fdac_));
+            });
+        }
+
+        // Insert > table: the size given in the insert dialog, a press in the page places the table with its cells.
+        [Fact]
+        public void TableLandsInThePageWithTheChosenSize()
+        {
+            BehindLicence.Run(f =>
+            {
+                _c95_ pg = Open(f);
+                BehindLicence.Click(f, "barButtonItemInsertTable");
+                Press(pg, 60, 20);
+                FTComponent table = pg._fdac_.Components.Cast<FTComponent>().Single(c => c._f358f_ == FTObject.ObjectType.Table);
+                Assert.Equal(3, table.GraphProps.text_box._f3687_._f2e61_.Columns.Count);
+                Assert.Equal(2, table.GraphProps.text_box._f3687_._f2e61_.Rows.Count);
+                Assert.Equal(6, Generated(pg._fdac_).Length);
+            });
+        }
+
+        // File > export with no drawing does nothing; with the drawing a PNG of the page is written, the same file the
+        // command-line converter writes for the drawing.
+        [Fact]
+        public void ExportOfThePageWritesWhatTheConverterWrites()
+        {
+            BehindLicence.Run(f =>
+            {
+                BehindLicence.Click(f, "barButtonItemFileExport");
+                Assert.DoesNotContain(BehindLicence.Dialogs, d => !d.Contains("corrupted"));
+                Open(f);
+                format = "png";
+                BehindLicence.Click(f, "barButtonItemFileExport");
+                Assert.True(BehindLicence.WaitFor(() => File.Exists(Path.Combine(Folder, "valve-circuit.png"))));
+            });
+            byte[] png = File.ReadAllBytes(Path.Combine(Folder, "valve-circuit.png"));
+            File.Delete(Path.Combine(Folder, "valve-circuit.png"));
+            AppDomain converter = AppDomain.CreateDomain("converter", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                converter.DoCallBack(Convert);
+            }
+            finally
+            {
+                AppDomain.Unload(converter);
+            }
+            Assert.Equal(png, File.ReadAllBytes(Path.Combine(Folder, "valve-circuit.png")));
+        }
+
+        static void Convert()
+        {
+            string message, bin = AppDomain.CurrentDomain.BaseDirectory;
+            Assert.True(VeldeVio.Exporter.Run(new[] { "-in=" + Path.Combine(Folder, "valve-circuit.circ"), "-format=PNG" }, Path.Combine(bin, "db/lang.db"), Path.Combine(bin, "bin/compat.kb"), "FluidDraw Professional", "7.0.0.0", out message), message);
+        }
+
+        // File > import DXF: the DXF the export wrote comes in as a page with its graphics.
+        [Fact]
+        public void DxfImportBringsTheExportedDrawingInAsGraphics()
+        {
+            BehindLicence.Run(f =>
+            {
+                _c95_ pg = Open(f);
+                format = "dxf";
+                BehindLicence.Click(f, "barButtonItemFileExport");
+                openFile = Path.Combine(Folder, "valve-circuit.dxf");
+                Assert.True(BehindLicence.WaitFor(() => File.Exists(openFile)));
+                BehindLicence.Click(f, "barButtonItemImportDXF");
+                Assert.NotSame(pg, f._f1aca_);
+                Assert.Equal(openFile, f._f1aca_._fdac_.file_name);
+                Assert.True(f._f1aca_._fdac_.Components.Count >= 4, "the three symbols and the lines");
+            });
+        }
+
+        // File > page setup, print preview and print: on a machine with a printer the preview shows the page; without one
+        // (as here) the commands end on their own check, with no dialog and no error.
+        [Fact]
+        public void PrintPreviewShowsThePageOrEndsWithoutAPrinter()
+        {
+            BehindLicence.Run(f =>
+            {
+                Open(f);
+                BehindLicence.Answer = dlg => { if (dlg is PrintPreviewDialog) dlg.DialogResult = DialogResult.Cancel; return dlg is PrintPreviewDialog; };
+                BehindLicence.Click(f, "barButtonItemFilePrintPreview");
+                bool printer = System.Drawing.Printing.PrinterSettings.InstalledPrinters.Count > 0;
+                Assert.Equal(printer, BehindLicence.Dialogs.Any(d => d.EndsWith("PrintPreviewDialog")));
+                if (!printer)
+                {
+                    BehindLicence.Click(f, "barButtonItemFilePrintPageSetup");
+                    BehindLicence.Click(f, "barButtonItemPrint");
+                    Assert.DoesNotContain(BehindLicence.Dialogs, d => !d.Contains("corrupted"));
+                }
+            });
+        }
+    }
+}
