@@ -12,7 +12,7 @@ namespace FluidTools.Tests
 {
     /// <summary>
     /// Starts the drawing program's main window as Program.Main does, behind its licence check: in an application domain
-    /// of its own, with settings of its own (an empty registry folder), the test sets the program's own "licence found"
+    /// of its own, with settings of its own (an empty registry and settings folder), the test sets the program's own "licence found"
     /// flag SharedResources._f33ba_ and, where asked, answers the licence questions of single features yes
     /// (SharedResources.LicenseRuntime). Nothing of the project sets either. The job runs on the window's thread once the
     /// window shows; the dialogs that open meanwhile go to <see cref="Answer"/>, else they are closed (No for a question,
@@ -28,9 +28,20 @@ namespace FluidTools.Tests
 
         public static void Run(Action<MainFrame> job, bool features = false, params string[] args)
         {
+            RunIn(null, job, features, args);
+        }
+
+        /// <summary>As Run, with the settings (registry and settings folder) kept in the given folder, so that a later
+        /// start in the same folder reads what an earlier one wrote; null: settings of its own, removed afterwards.</summary>
+        public static void RunIn(string settings, Action<MainFrame> job, bool features = false, params string[] args)
+        {
+            string home = settings ?? Path.Combine(Path.GetTempPath(), "behind-licence-" + Guid.NewGuid().ToString("N"));
+            string config = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(home, "config"));
             AppDomain domain = AppDomain.CreateDomain("behind-licence", null, AppDomain.CurrentDomain.SetupInformation);
             try
             {
+                domain.SetData("registry", Path.Combine(home, "registry"));
                 domain.SetData("job", job);
                 domain.SetData("features", features);
                 domain.SetData("args", args);
@@ -42,15 +53,17 @@ namespace FluidTools.Tests
             finally
             {
                 AppDomain.Unload(domain);
+                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", config);
+                if (settings == null)
+                    try { Directory.Delete(home, true); } catch { }
             }
         }
 
         static void Start()
         {
             AppDomain self = AppDomain.CurrentDomain;
-            string registry = Path.Combine(Path.GetTempPath(), "behind-licence-" + Guid.NewGuid().ToString("N"));
             typeof(Microsoft.Win32.Registry).Assembly.GetType("Microsoft.Win32.KeyHandler")
-                .GetField("user_store", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, registry);
+                .GetField("user_store", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, self.GetData("registry"));
             // the program finds its data from its bin folder (pic.kb) when started there
             Directory.SetCurrentDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "bin"));
             SharedResources._f33ba_ = true;
@@ -115,7 +128,6 @@ namespace FluidTools.Tests
             }
             dialogs.Stop();
             self.SetData("error", error);
-            try { Directory.Delete(registry, true); } catch { }
         }
 
         static bool Yes(SharedResources._f3363_ feature) { return true; }
