@@ -62,6 +62,8 @@ namespace FTHtmlBrowserLib
         {
             try
             {
+                // without the WebView2 runtime (Mono: no Edge runtime, no user32 painting) the control cannot be created
+                CoreWebView2Environment.GetAvailableBrowserVersionString();
                 return new ChromiumBrowser();
             }
             catch (Exception)

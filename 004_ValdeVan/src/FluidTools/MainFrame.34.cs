@@ -27,7 +27,7 @@ namespace FluidTools {
                         } else if (mi.StartsWith(popupbarButtonItemRedo) && ToolStripSplitButtonRedo.DropDownItems.Contains((ToolStripItem)e.Tag)) {
                             ToolStripSplitButtonRedo_ButtonClick((ToolStripItem)e.Tag, new EventArgs());
                         }
-#if OTHER_VERSION // left out: another ribbon's drop-down entries (recent files/projects/templates, new, simulation start: popupItem*/popupbarButtonItem* items and handlers, no twin)
+#if OTHER_VERSION // left out: another ribbon's drop-down entries (recent files/projects/templates: popupItem*/popupbarButtonItemOpen* items and handlers, no twin)
                         // The recent-item handlers run through BeginInvoke, so they start only
                         // after this ribbon event has returned. Opening a file or project can
                         // rebuild the ribbon, and that should not happen while the ribbon is still
@@ -49,11 +49,13 @@ namespace FluidTools {
                                 }
                             }
                         }
+#endif
                         // This handler is called directly, not deferred, unlike the open and new
                         // handlers around it.
                         if (mi.StartsWith("popupbarButtonItemInsertFromUserDatabase") && e.Tag is System.Windows.Forms.ToolStripMenuItem) {
-                            popupbarButtonItemInsertFromUserDatabase_Click(e.Tag, new EventArgs());
+                            _f1c92_(e.Tag, new EventArgs());
                         }
+#if OTHER_VERSION // left out: another ribbon's drop-down entries (simulation start, new: popupbarButtonItem* items and handlers, no twin)
                         if (mi.StartsWith("popupbarButtonItemSimulationStart")) {
                             ToolStripMenuItem tmi = e.Tag as ToolStripMenuItem;
                             if (tmi != null) {

@@ -1634,6 +1634,7 @@ namespace FluidTools
 			// 
 			this.MenuItemInsertFromFile.Name = "MenuItemInsertFromFile";
 			this.MenuItemInsertFromFile.Text = "~MenuItemInsertFromFile";
+			this.MenuItemInsertFromFile.Click += new System.EventHandler(this.ImportProductCatalog_Click);
 			// 
 			// toolStripSeparatorInsert
 			// 
@@ -1643,6 +1644,7 @@ namespace FluidTools
 			// 
 			this.MenuItemInsertFromCustomDB.Name = "MenuItemInsertFromCustomDB";
 			this.MenuItemInsertFromCustomDB.Text = "~MenuItemInsertFromCustomDB";
+			this.MenuItemInsertFromCustomDB.Click += new System.EventHandler(this._f1c92_);
 			// 
 			// MenuItemFindProduct
 			// 
@@ -1654,11 +1656,13 @@ namespace FluidTools
 			// 
 			this.MenuItemInsertFromZalleviaCartOnline.Name = "MenuItemInsertFromZalleviaCartOnline";
 			this.MenuItemInsertFromZalleviaCartOnline.Text = "~MenuItemInsertFromZalleviaCartOnline";
+			this.MenuItemInsertFromZalleviaCartOnline.Click += new System.EventHandler(this.OnFirstOptionClick);
 			// 
 			// MenuItemInsertFromZalleviaCartOffline
 			// 
 			this.MenuItemInsertFromZalleviaCartOffline.Name = "MenuItemInsertFromZalleviaCartOffline";
 			this.MenuItemInsertFromZalleviaCartOffline.Text = "~MenuItemInsertFromZalleviaCartOffline";
+			this.MenuItemInsertFromZalleviaCartOffline.Click += new System.EventHandler(this.OnSecondOptionClick);
 			// 
 			// MenuItemDrawSymbol
 			// 
@@ -2126,6 +2130,7 @@ namespace FluidTools
 			// 
 			this.MenuItemRenameActiveLibrary.Name = "MenuItemRenameActiveLibrary";
 			this.MenuItemRenameActiveLibrary.Text = "~MenuItemRenameActiveLibrary";
+			this.MenuItemRenameActiveLibrary.Click += new System.EventHandler(this.LibraryCommand1Click);
 			// 
 			// MenuItemEditLibrary
 			// 
@@ -2149,6 +2154,7 @@ namespace FluidTools
 			// 
 			this.MenuItemSortLibrary.Name = "MenuItemSortLibrary";
 			this.MenuItemSortLibrary.Text = "~MenuItemSortLibrary";
+			this.MenuItemSortLibrary.Click += new System.EventHandler(this.LibraryCommand3Click);
 			// 
 			// toolStripSeparatorComponentLibrary
 			// 
@@ -2372,12 +2378,13 @@ namespace FluidTools
 			// 
 			this.MenuItemOptions.Name = "MenuItemOptions";
 			this.MenuItemOptions.Text = "~MenuItemOptions";
-			this.MenuItemOptions.Click += new System.EventHandler(this.OptionsMenuItem_Click);
+			this.MenuItemOptions.Click += new System.EventHandler(this._f1ed2_);
 			// 
 			// MenuItemCustomize
 			// 
 			this.MenuItemCustomize.Name = "MenuItemCustomize";
 			this.MenuItemCustomize.Text = "~MenuItemCustomize";
+			this.MenuItemCustomize.Click += new System.EventHandler(this.OptionsMenuItem_Click);
 			// 
 			// MenuItemCustomizeRibbon
 			// 

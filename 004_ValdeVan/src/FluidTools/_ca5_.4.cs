@@ -887,13 +887,8 @@ namespace FluidTools
 		{
 			if (_f12e9_ == null || _f12e9_._f14_)
 				return;
-			_f144b_(_f1373_ ?? _f12e9_._f4377_);
-			_f13fd_();
-		}
-
-		/// <summary>Adds a new subfolder to the node of an unlocked library (named by the user).</summary>
-		private void _f144b_(FTTreeNode node)
-		{
+			// adds a new subfolder (named by the user) to the folder under the mouse, else to the library's own node
+			FTTreeNode node = _f1373_ ?? _f12e9_._f4377_;
 			string name = AskName("");
 			if (string.IsNullOrEmpty(name))
 				return;
@@ -907,6 +902,22 @@ namespace FluidTools
 				node.TreeNodes.Add(sub);
 			if (sub.Circuits == null)
 				sub.Circuits = new List<FTCircuit>();
+			_f12e9_._f2f49_ = true;
+			_f13fd_();
+		}
+
+		/// <summary>
+		/// Renames a node of the unlocked library (named by the user); the library's own node (the rename command,
+		/// _f1364_) is its title, shown on its tab.
+		/// </summary>
+		private void _f144b_(FTTreeNode node)
+		{
+			string name = AskName(node.text);
+			if (string.IsNullOrEmpty(name))
+				return;
+			node.text = name;
+			if (object.ReferenceEquals(node, _f12e9_._f4377_))
+				_f14a5_._f29b5_(_f14a5_.SelectedTab, name, true);
 			_f12e9_._f2f49_ = true;
 		}
 

@@ -1,0 +1,305 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using GalriVia;
+using ValdeVan.FluidTools.Config.Base.Options;
+using ValdeVan.FluidTools.Config.Controls.OptionsDialog;
+using Xunit;
+
+namespace FluidTools.Tests.Behind
+{
+    /// <summary>
+    /// The settings, ribbon, library, window, help and catalogue commands, each by its ribbon click behind the licence
+    /// check. The program keeps its options and ribbon layout in files under the user's settings folder: the tests keep
+    /// it in a folder of their own, which outlives one start so that a second start reads it again.
+    /// </summary>
+    public class SettingsLibraryCommandTests
+    {
+        static readonly string Dir = Path.Combine(Path.GetTempPath(), "settings-library-tests");
+        static readonly string Config = Path.Combine(Dir, "config");
+
+        /// <summary>A copy of the example valve circuit (opening a drawing writes a lock file beside it).</summary>
+        static string Valve()
+        {
+            string copy = Path.Combine(Path.GetTempPath(), "settings-library-valve.circ");
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../001_ValdeVan/examples/valve-circuit.circ"), copy, true);
+            return copy;
+        }
+
+        static object Field(object o, string name)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo fi = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (fi != null)
+                    return fi.GetValue(o);
+            }
+            return null;
+        }
+
+        /// <summary>Types a path into an open or save file dialog and presses its Open/Save button.</summary>
+        static bool FileDialog(Form dlg, string path)
+        {
+            object owner = Field(dlg, "owner");
+            if (!(owner is FileDialog))
+                return false;
+            ((ComboBox)Field(owner, "fileNameComboBox")).Text = path;
+            Button button = (Button)Field(owner, "openSaveButton");
+            dlg.BeginInvoke(new Action(() => button.PerformClick()));
+            return true;
+        }
+
+        /// <summary>Leaves a question to its default answer (No) and then cancels the dialog that asked it.</summary>
+        static bool Cancel(Form asking)
+        {
+            if (asking != null)
+                asking.BeginInvoke(new Action(() => asking.DialogResult = DialogResult.Cancel));
+            return false;
+        }
+
+        static bool Press(Form dlg, string button)
+        {
+            IButtonControl b = button == null ? dlg.AcceptButton : (Button)dlg.Controls.Find(button, true).First();
+            dlg.BeginInvoke(new Action(() => b.PerformClick()));
+            return true;
+        }
+
+        /// <summary>Waits until the start has loaded the libraries (its progress box is closed).</summary>
+        static void Ready(MainFrame f)
+        {
+            Assert.True(BehindLicence.WaitFor(() => f._f14db_._f1351_().Length > 0 && !Application.OpenForms.Cast<Form>().Any(o => o.Modal), 30000));
+        }
+
+        static void Isolated(params Action<MainFrame>[] starts)
+        {
+            if (Directory.Exists(Dir))
+                Directory.Delete(Dir, true);
+            Directory.CreateDirectory(Config);
+            foreach (Action<MainFrame> start in starts)
+                BehindLicence.RunIn(Dir, start, features: true);
+        }
+
+        static FTProject Active(MainFrame f) { return f._f14db_._f135a_(); }
+
+        /// <summary>A file's text, unpacked where the program wrote it compressed.</summary>
+        static string Text(string file)
+        {
+            byte[] data = File.ReadAllBytes(file);
+            if (data[0] != 0x1f || data[1] != 0x8b)
+                return System.Text.Encoding.UTF8.GetString(data);
+            using (var zip = new System.IO.Compression.GZipStream(new MemoryStream(data), System.IO.Compression.CompressionMode.Decompress))
+            using (var reader = new StreamReader(zip))
+                return reader.ReadToEnd();
+        }
+
+        // Library page: a new library is created as a file and opens as a tab; a library of the program's data is
+        // added, renamed, sorted, saved, locked and unlocked, and closed; a symbol folder opens as a tab.
+        [Fact]
+        public void LibrariesAreCreatedAddedRenamedSortedSavedLockedAndClosed()
+        {
+            Isolated(f =>
+            {
+                Ready(f);
+                string lib = Path.Combine(Dir, "hyd.lib"), created = Path.Combine(Dir, "new.lib");
+                File.WriteAllText(lib, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../004_ValdeVan/data/sym/hyd.lib"))
+                    .Replace("<section type=\"circuits\" name=\"Hydraulics\" />", "<section type=\"circuits\" name=\"Valves\" /><section type=\"circuits\" name=\"Accumulators\" />"));
+                BehindLicence.Answer = dlg => FileDialog(dlg, created);
+                BehindLicence.Click(f, "barButtonItemCreateNewLibrary");
+                Assert.True(BehindLicence.WaitFor(() => Active(f)?.file_name == created), "the new library opens as a tab");
+                Assert.True(File.Exists(created));
+                // the same name again: the save dialog asks before it replaces the library; No keeps it
+                BehindLicence.Answer = dlg => FileDialog(dlg, created) || Cancel(dlg.Owner);
+                BehindLicence.Click(f, "barButtonItemCreateNewLibrary");
+                BehindLicence.WaitFor(() => !Application.OpenForms.Cast<Form>().Any(o => o.Modal));
+                Assert.Contains(BehindLicence.Dialogs, d => d.Contains(created) && d.Contains("already exists"));
+                Assert.Single(f._f14db_._f1351_(), p => p.file_name == created);
+                BehindLicence.Answer = dlg => FileDialog(dlg, lib);
+                BehindLicence.Click(f, "barButtonItemAddExistingLibrary");
+                Assert.True(BehindLicence.WaitFor(() => Active(f)?.file_name == lib), "the library opens as a tab");
+                Assert.Equal(2, f._f14db_._f1351_().Count(p => p.file_name == lib || p.file_name == created));
+                BehindLicence.Answer = dlg =>
+                {
+                    TextBox name = dlg.Controls.OfType<TextBox>().FirstOrDefault();
+                    if (name == null)
+                        return false;
+                    name.Text = "Fluid power";
+                    return Press(dlg, null);
+                };
+                BehindLicence.Click(f, "barButtonItemRenameLibrary");
+                Assert.True(BehindLicence.WaitFor(() => Active(f)._f4377_.text == "Fluid power"), "the library is renamed");
+                BehindLicence.Click(f, "barButtonItemSortLibraryByAlphabet");
+                Assert.Equal(new[] { "Accumulators", "Valves" }, Active(f)._f4377_.TreeNodes.Select(n => n.text).ToArray());
+                BehindLicence.Answer = dlg => { dlg.DialogResult = DialogResult.Yes; return true; };
+                BehindLicence.Click(f, "barButtonItemSaveLibrary");
+                Assert.Contains(BehindLicence.Dialogs, d => d.Contains("~QuestionSaveChanges"));
+                string saved = Text(lib);
+                Assert.Contains("Fluid power", saved);
+                Assert.True(saved.IndexOf("Accumulators") < saved.IndexOf("Valves"), "the sorted library is saved");
+                BehindLicence.Click(f, "barButtonItemUnlockLibrary");
+                Assert.True(Active(f)._f14_, "the library is locked");
+                GalriVia.Options._c1e9_.OpenCommonLibraryWarning.Value = true;
+                BehindLicence.Click(f, "barButtonItemEditLibrary");
+                Assert.False(Active(f)._f14_, "the library is editable again");
+                BehindLicence.Click(f, "barButtonItemCloseActiveLibrary");
+                Assert.DoesNotContain(f._f14db_._f1351_(), p => p.file_name == lib);
+                BehindLicence.Answer = dlg =>
+                {
+                    ((FolderBrowserDialog)Field(dlg, "owner")).SelectedPath = Path.Combine(Dir, "config");
+                    dlg.DialogResult = DialogResult.OK;
+                    return true;
+                };
+                BehindLicence.Click(f, "barButtonItemAddSymbolFolder");
+                Assert.True(BehindLicence.WaitFor(() => Active(f)?.file_name == Path.Combine(Dir, "config")), "the symbol folder opens as a tab");
+            });
+        }
+
+        // Windows page: a second window of the drawing, the windows tiled side by side, one above the other and
+        // overlapping.
+        [Fact]
+        public void TheDrawingWindowsAreArrangedSideBySideAboveEachOtherAndOverlapping()
+        {
+            BehindLicence.Run(f =>
+            {
+                Ready(f);
+                bool created;
+                _c95_ first = f._f1d68_(Valve(), out created);
+                BehindLicence.Click(f, "barButtonItemNewWindow");
+                _c95_ second = f.MdiChildren.OfType<_c95_>().Single(w => w != first && w._fdac_ == first._fdac_);
+                BehindLicence.Click(f, "barButtonItemWindowsVertical");
+                Assert.True(first.Top == second.Top && first.Left != second.Left && first.Width < f.ClientSize.Width / 2 + 10, "side by side");
+                BehindLicence.Click(f, "barButtonItemWindowsHorizontal");
+                Assert.True(first.Left == second.Left && first.Top != second.Top && first.Width > f.ClientSize.Width / 2, "one above the other");
+                BehindLicence.Click(f, "barButtonItemWindowsOverlapping");
+                Assert.True(first.Left != second.Left && first.Top != second.Top && Math.Abs(first.Left - second.Left) == Math.Abs(first.Top - second.Top), "overlapping");
+            });
+        }
+
+        // Help: the about box shows the program's version; the help window opens without a browser engine (the plain
+        // browser's path), and the update check ends in the code's message that the server cannot be reached.
+        [Fact]
+        public void TheAboutBoxShowsTheVersion()
+        {
+            BehindLicence.Run(f =>
+            {
+                Ready(f);
+                string texts = null;
+                BehindLicence.Answer = dlg =>
+                {
+                    texts = string.Join("\n", dlg.Controls.Cast<Control>().Select(c => c.Text));
+                    dlg.DialogResult = DialogResult.OK;
+                    return true;
+                };
+                BehindLicence.Click(f, "barButtonItemHelpInfo");
+                Assert.True(BehindLicence.WaitFor(() => texts != null));
+                Assert.Contains(typeof(MainFrame).Assembly.GetName().Version.ToString(), texts);
+                Assert.Contains(MainFrame.AppName, texts);
+                Form help = null;
+                BehindLicence.Answer = dlg => (help = dlg) is BrowserWindow.ChromiumWnd;
+                BehindLicence.Click(f, "barButtonItemHelpContent");
+                Assert.True(BehindLicence.WaitFor(() => help != null, 10000) && !BehindLicence.WaitFor(() => help.IsDisposed, 1000), "the help window stays open");
+                help.Invoke(new Action(help.Close));
+                BehindLicence.Answer = null;
+                BehindLicence.Click(f, "barButtonItemHelpSearchForUpdates");
+                Assert.True(BehindLicence.WaitFor(() => BehindLicence.Dialogs.Any(d => d.Contains("~MessageNoInternetConnectionAvailable") || d.Contains("~MessageNoUpdateAvailable")), 20000), string.Join(" | ", BehindLicence.Dialogs));
+            });
+        }
+
+        // Catalogue: a shopping basket file (the list a basket is saved as) is read and its parts go into the drawing;
+        // the offline basket shows the code's instruction, the online basket ends in the failure of its web service.
+        [Fact]
+        public void ThePartsOfABasketFileAreInsertedIntoTheDrawing()
+        {
+            BehindLicence.Run(f =>
+            {
+                Ready(f);
+                string basket = Path.Combine(Path.GetTempPath(), "settings-library-basket.xml");
+                File.WriteAllText(basket, "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<parts name=\"basket\">\n  <part part-no=\"152887\" type=\"HE-3-1/4-QS-8\" designation=\"V1\" description=\"Shut-off valve\" quantity=\"2\"/>\n</parts>\n");
+                bool created;
+                FTCircuit circuit = f._f1d68_(Valve(), out created)._fdac_;
+                BehindLicence.Answer = dlg => FileDialog(dlg, basket) || (dlg is _cd7_ && Press(dlg, "ButtonOK"));
+                BehindLicence.Click(f, "barButtonItemInsertFromFile");
+                Assert.True(BehindLicence.WaitFor(() => circuit.Components.Count == 5), "two parts inserted");
+                Assert.Equal(2, circuit.Components.Cast<FTComponent>().Count(c => c.ToString().Contains("HE-3-1/4-QS-8")));
+                BehindLicence.Answer = dlg =>
+                {
+                    if (Field(dlg, "msgbox_text") != null)
+                        return false;
+                    dlg.DialogResult = DialogResult.Cancel;
+                    return true;
+                };
+                BehindLicence.Click(f, "barButtonItemInsertFromZalleviaCartOffline");
+                Assert.Contains(BehindLicence.Dialogs, d => d.Contains("~InstructionOnlineShoppingCartWorkaround"));
+                BehindLicence.Click(f, "barButtonItemInsertFromCart");
+                Assert.True(BehindLicence.WaitFor(() => BehindLicence.Dialogs.Any(d => d.StartsWith("Failed to get reader")), 20000), "the web service cannot be reached");
+                Assert.Equal(5, circuit.Components.Count);
+            });
+        }
+
+        // Settings: the options dialog edits a copy of the options; OK writes it back (and into the settings file),
+        // and the dialog opened again shows the changed value.
+        [Fact]
+        public void TheOptionsDialogWritesBackOnOkAndShowsTheChangeWhenOpenedAgain()
+        {
+            Isolated(f =>
+            {
+                Ready(f);
+                Assert.True(GalriVia.Options._c1e9_.CompressFiles.Value);
+                BehindLicence.Answer = dlg =>
+                {
+                    if (!(dlg is OptionsDialog options))
+                        return false;
+                    ((BoolOption)options.Options["CompressFiles"]).Value = false;
+                    return Press(dlg, "buttonOK");
+                };
+                BehindLicence.Click(f, "barButtonItemSettings");
+                Assert.True(BehindLicence.WaitFor(() => !GalriVia.Options._c1e9_.CompressFiles.Value), "OK writes the option back");
+                string settings = File.ReadAllText(Path.Combine(GlobalOptionsHandling.SettingsFolder, GlobalOptionsHandling.SettingsFileName));
+                Assert.Contains("CompressFiles", settings);
+                bool? shown = null;
+                BehindLicence.Answer = dlg =>
+                {
+                    if (!(dlg is OptionsDialog options))
+                        return false;
+                    shown = ((BoolOption)options.Options["CompressFiles"]).Value;
+                    dlg.DialogResult = DialogResult.Cancel;
+                    return true;
+                };
+                BehindLicence.Click(f, "barButtonItemSettings");
+                Assert.True(BehindLicence.WaitFor(() => shown != null));
+                Assert.False(shown.Value);
+            });
+        }
+
+        // CustomizeRibbon: a page removed in the ribbon editor is gone from the ribbon at once, the layout is saved,
+        // and the next start of the program reads it again.
+        [Fact]
+        public void ARibbonPageRemovedInTheRibbonEditorStaysRemovedAtTheNextStart()
+        {
+            Isolated(f =>
+            {
+                Ready(f);
+                Assert.Contains(BehindLicence.Ribbon(f).Pages, p => p.Name == "ribbonPageElectricalContact");
+                BehindLicence.Answer = dlg =>
+                {
+                    if (!(dlg is RenlaRix.RibbonAndStatusBarCustomizationForm))
+                        return false;
+                    TreeView tree = (TreeView)Field(dlg, "treeViewCurrent");
+                    tree.SelectedNode = tree.Nodes.Cast<TreeNode>().First(n => ((System.Xml.XmlElement)n.Tag).GetAttribute("ident") == "ribbonPageElectricalContact");
+                    ((Button)Field(dlg, "buttonDelete")).PerformClick();
+                    return Press(dlg, "buttonOK");
+                };
+                BehindLicence.Click(f, "barButtonItemCustomizeRibbon");
+                Assert.True(BehindLicence.WaitFor(() => !BehindLicence.Ribbon(f).Pages.Any(p => p.Name == "ribbonPageElectricalContact")));
+                Assert.Contains(BehindLicence.Ribbon(f).Pages, p => p.Name == "ribbonPageHelp");
+                Assert.True(File.Exists(MainFrame.menuconfigname));
+            }, f =>
+            {
+                Ready(f);
+                Assert.Contains(BehindLicence.Ribbon(f).Pages, p => p.Name == "ribbonPageHelp");
+                Assert.DoesNotContain(BehindLicence.Ribbon(f).Pages, p => p.Name == "ribbonPageElectricalContact");
+            });
+        }
+    }
+}
