@@ -123,6 +123,11 @@ namespace FluidTools
 
     public bool LoadDKIDBList(string lang)
     {
+        // The wait box is a form and the worker reports to the thread that starts it, so a loader's worker thread (a
+        // file read as a parts list) has both done on the UI thread, as its password dialog is (MainFrame.13.cs).
+        if (this.InvokeRequired)
+            return (bool)Invoke(new Func<string, bool>(LoadDKIDBList), new object[] { lang });
+
         // The key is checked twice because the worker may add it while the wait runs. Without the
         // key, or with a null list, the result is false.
         if (!_f229d_.ContainsKey(lang))

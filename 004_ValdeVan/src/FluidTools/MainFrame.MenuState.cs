@@ -4,9 +4,9 @@ using GalriVia;
 namespace FluidTools
 {
 	/// <summary>
-	/// The state update the windows call after each change (_f1aeb_). With update_context_menu (the drawing's context menu
-	/// calls it so before it opens) the active drawing's context menu items are enabled from the check-only forms of
-	/// the commands they start (_fe66_ takes one flag per item).
+	/// The state update the windows call after each change (_f1aeb_): the toggles' check marks and the ribbon's states.
+	/// With update_context_menu (the drawing's context menu calls it so before it opens) the active drawing's context menu
+	/// items are enabled from the check-only forms of the commands they start (_fe66_ takes one flag per item).
 	/// </summary>
 	public partial class MainFrame
 	{
@@ -14,6 +14,14 @@ namespace FluidTools
 		{
 			try
 			{
+				// The toggles' menu items and tool bar buttons show the modes their handlers flip (MainFrame.19.cs reads
+				// them back); the ribbon then takes the state of the menu items it maps (RibbonMenuMapping).
+				MenuItemEnableScale.Checked = ToolStripButtonEnableScale.Checked = _f1a98_;
+				MenuItemEnableRotate.Checked = ToolStripButtonEnableRotate.Checked = _f1a99_;
+				MenuItemEditPolyline.Checked = ToolStripButtonEditPolyLine.Checked = _f1a9a_;
+				MenuItemEditList.Checked = _f2292_.Checked = _f1a9b_;
+				MenuItemConnectAutomatically.Checked = ToolStripButtonConnectAutomatically.Checked = _f1aa9_._f259e_;
+				_f27d4_(_f1a54_);
 				if (!update_context_menu || _f1aca_ == null || _f1aca_._fdac_ == null)
 					return;
 				_c95_ view = _f1aca_;

@@ -5,7 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using GalriVia;
 using ValdeVan.FluidTools.FlexList.Adapter;
-using ValdeVan.FluidTools.FlexList.Base;
+using ValdeVan.FluidTools.Config.Base.Templates;
 using Xunit;
 
 namespace FluidTools.Tests.Behind
@@ -87,25 +87,23 @@ namespace FluidTools.Tests.Behind
                 .Cast<FTComponent>().Where(c => c._f358f_ == FTObject.ObjectType.Text).Select(c => string.Join("", c.GraphProps.text_box._f303a_)).ToArray();
         }
 
-        // Insert > parts list: the template chosen in the template dialog, a press in the page places the list; its rows
-        // are the drawing's components (FlexList engine), and a renamed component shows after the code's refresh.
+        // Insert > parts list: the standard template the template dialog offers (shipped beside the program), a press in
+        // the page places the list; its rows are the drawing's components (FlexList engine), and a renamed component
+        // shows after the code's refresh.
         [Fact]
         public void PartsListLandsInThePageWithTheComponentsAsRows()
         {
             BehindLicence.Run(f =>
             {
                 _c95_ pg = Open(f);
-                var definition = new FlexListDefinition();
-                definition.View.AddNewPropertyColumn("Designation", FlexListAdapterBase.Properties.Designation.Name);
-                definition.ObjectSelection.Add(new FlexListObjectSelection(FlexListAdapterBase.DefaultObjectClasses.MainComponent.Name));
-                template = Path.Combine(Folder, "parts.rpt");
-                Assert.True(definition.Save(template));
+                Assert.True(BehindLicence.WaitFor(() => (template = GalriVia.Options._c1eb_.ListTemplates.Value.AllNodes.Select(n => n.Data)
+                    .OfType<TemplateSubFile>().Select(t => t.FileName).FirstOrDefault()) != null));
                 BehindLicence.Click(f, "barButtonItemInsertPartsList");
                 Press(pg, 20, 20);
                 FTComponent list = pg._fdac_.Components.Cast<FTComponent>().Single(c => c._f358f_ == FTObject.ObjectType.Table);
                 Assert.NotNull(list.GraphProps.text_box._f3688_);
                 Assert.Contains("~TitleListProperties: FlexListPropertiesDialog", BehindLicence.Dialogs);
-                Assert.Subset(Generated(pg._fdac_).ToHashSet(), new[] { "Designation", "1A1", "1V1", "0Z1" }.ToHashSet());
+                Assert.Subset(Generated(pg._fdac_).ToHashSet(), new[] { "1A1", "1V1", "0Z1" }.ToHashSet());
                 pg._fdac_.Components.Cast<FTComponent>().First(c => c.designation == "1V1").designation = "1V9";
                 Assert.Contains("1V9", Generated(pg._fdac_));
                 Assert.DoesNotContain("1V1", Generated(pg._fdac_));
@@ -125,6 +123,24 @@ namespace FluidTools.Tests.Behind
                 Assert.Equal(3, table.GraphProps.text_box._f3687_._f2e61_.Columns.Count);
                 Assert.Equal(2, table.GraphProps.text_box._f3687_._f2e61_.Rows.Count);
                 Assert.Equal(6, Generated(pg._fdac_).Length);
+            });
+        }
+
+        // Insert > edit list (and the other toggles, here scaling): a click on the ribbon's check item turns the mode on,
+        // the next one off, and the check item shows the mode.
+        [Fact]
+        public void EditListAndScaleToggleOnAndOff()
+        {
+            BehindLicence.Run(f =>
+            {
+                Open(f);
+                foreach (bool on in new[] { true, false })
+                {
+                    BehindLicence.Click(f, "barCheckItemEditList");
+                    BehindLicence.Click(f, "barCheckItemAllowScale");
+                    Assert.Equal(new[] { on, on, on, on }, new[] { f._f1a9b_, f._f1a54_.GetRibbonElement("barCheckItemEditList").Checked,
+                        f._f1a98_, f._f1a54_.GetRibbonElement("barCheckItemAllowScale").Checked });
+                }
             });
         }
 
@@ -162,7 +178,8 @@ namespace FluidTools.Tests.Behind
             Assert.True(VeldeVio.Exporter.Run(new[] { "-in=" + Path.Combine(Folder, "valve-circuit.circ"), "-format=PNG" }, Path.Combine(bin, "db/lang.db"), Path.Combine(bin, "bin/compat.kb"), "FluidDraw Professional", "7.0.0.0", out message), message);
         }
 
-        // File > import DXF: the DXF the export wrote comes in as a page with its graphics.
+        // File > import DXF: the DXF the export wrote comes in as a page with its graphics; a file that is not DXF ends in
+        // the code's message.
         [Fact]
         public void DxfImportBringsTheExportedDrawingInAsGraphics()
         {
@@ -177,6 +194,9 @@ namespace FluidTools.Tests.Behind
                 Assert.NotSame(pg, f._f1aca_);
                 Assert.Equal(openFile, f._f1aca_._fdac_.file_name);
                 Assert.True(f._f1aca_._fdac_.Components.Count >= 4, "the three symbols and the lines");
+                File.WriteAllText(openFile = Path.Combine(Folder, "notes.txt"), "no drawing");
+                BehindLicence.Click(f, "barButtonItemImportDXF");
+                Assert.True(BehindLicence.WaitFor(() => BehindLicence.Dialogs.Any(d => d.Contains("~MessageFailedToLoadFile"))));
             });
         }
 
