@@ -40,7 +40,8 @@ namespace GalriVia
 
         private readonly List<Item> items = new List<Item>();
 
-        public double zoom = 1.0;
+        /// <summary>The zoom the recorded content was made for; 0 while nothing is recorded, which no zoom matches.</summary>
+        public double zoom;
         public Color color = Color.Black;
         public double _f1518_;
         public double _f1519_ = 1.0;
@@ -54,15 +55,15 @@ namespace GalriVia
         public int Count { get { return items.Count; } }
 
         /// <summary>
-        /// Forgets the recorded calls; with all set the stored zoom, scales and rotation go back to
-        /// their defaults too.
+        /// Forgets the recorded calls; with all set the stored zoom goes back to 0 (made for no zoom, so
+        /// the next draw records anew) and the scales and rotation to their defaults.
         /// </summary>
         public void Clear(bool all)
         {
             items.Clear();
             if (all)
             {
-                zoom = 1.0;
+                zoom = 0.0;
                 _f1518_ = 0.0;
                 _f1519_ = _f151a_ = _f3b09_ = l_scale_y = 1.0;
                 l_rot = 0.0;

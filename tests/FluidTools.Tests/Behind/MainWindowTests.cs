@@ -1,5 +1,9 @@
+using System;
+using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using GalriVia;
 using Xunit;
 
 namespace FluidTools.Tests.Behind
@@ -28,6 +32,34 @@ namespace FluidTools.Tests.Behind
                 // only the note that the font helper is not the shipped one, and no question: nothing was changed
                 Assert.DoesNotContain(BehindLicence.Dialogs, d => !d.Contains("corrupted") && !d.Contains("ProgressDialog"));
             });
+        }
+
+        static readonly string Valve = Path.Combine(Path.GetTempPath(), "main-window-valve.circ");
+
+        // A drawing named on the command line opens in its drawing window: the rulers at the window's edges, the drawing
+        // area filling the rest, and the symbols of its components painted there (at 100 %, as the window first draws).
+        [Fact]
+        public void ADrawingNamedOnTheCommandLineOpensWithItsSymbolsPainted()
+        {
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../001_ValdeVan/examples/valve-circuit.circ"), Valve, true);
+            BehindLicence.Run(f =>
+            {
+                Assert.True(BehindLicence.WaitFor(() => f._f1aca_ != null, 20000), "the drawing window opens");
+                _c95_ pg = f._f1aca_;
+                Assert.Equal(Valve, pg._fdac_.file_name);
+                Panel area = (Panel)pg._fe0c_;
+                Assert.InRange(area.Left, 1, 100);
+                Assert.InRange(pg.ClientSize.Width - area.Width, area.Left, area.Left + 10);
+                Assert.InRange(pg.ClientSize.Height - area.Height, area.Top, area.Top + 10);
+                FTComponent valve = pg._fdac_.Components.Cast<FTComponent>().First(c => c.designation == "1V1");
+                using (Bitmap bmp = new Bitmap(400, 400))
+                using (Graphics g = Graphics.FromImage(bmp))
+                {
+                    g.Clear(Color.White);
+                    valve.GraphProps.Draw(g, 1.0, PointF.Empty, 1.0);
+                    Assert.Contains(Enumerable.Range(0, 400 * 400).Select(i => bmp.GetPixel(i % 400, i / 400)), p => p.R < 128);
+                }
+            }, false, Valve);
         }
     }
 }
