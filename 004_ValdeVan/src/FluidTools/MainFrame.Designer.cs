@@ -1268,11 +1268,13 @@ namespace FluidTools
 			// 
 			this.MenuItemDrawConnector.Name = "MenuItemDrawConnector";
 			this.MenuItemDrawConnector.Text = "~MenuItemDrawConnector";
+			this.MenuItemDrawConnector.Click += new System.EventHandler(this._f1fee_);
 			// 
 			// MenuItemDeleteConnector
 			// 
 			this.MenuItemDeleteConnector.Name = "MenuItemDeleteConnector";
 			this.MenuItemDeleteConnector.Text = "~MenuItemDeleteConnector";
+			this.MenuItemDeleteConnector.Click += new System.EventHandler(this._f1fed_);
 			// 
 			// MenuItemEditDiagramComponent
 			// 
@@ -1668,6 +1670,7 @@ namespace FluidTools
 			// 
 			this.MenuItemDrawSymbol.Name = "MenuItemDrawSymbol";
 			this.MenuItemDrawSymbol.Text = "~MenuItemDrawSymbol";
+			this.MenuItemDrawSymbol.Click += new System.EventHandler(this._f1ec8_);
 			// 
 			// MenuItemDrawLine
 			// 

@@ -253,9 +253,9 @@ namespace FluidTools
 		}
 
 		/// <summary>
-		/// Marks what the area rectangle touches as the release will take it: unselected objects become _f12df_, selected
-		/// ones _f12e0_; objects the rectangle no longer touches get their state back. Objects the selection filter,
-		/// the Static flag or the open group (_fdd4_) exclude are left alone.
+		/// Marks what the area rectangle touches as the release will take it (components, their connectors and lines):
+		/// unselected objects become _f12df_, selected ones _f12e0_; objects the rectangle no longer touches get their
+		/// state back. Objects the selection filter, the Static flag or the open group (_fdd4_) exclude are left alone.
 		/// </summary>
 		private void MarkArea()
 		{
@@ -280,6 +280,21 @@ namespace FluidTools
 				}
 				foreach (FTConnector con in c.GetAllConnectors())
 				{
+					// A connector whose centre the rectangle holds (the release selects it, Delete connector takes it).
+					if ((c.GraphProps._f3630_ & FTComponent.ComponentGraphics._f3625_.Static) == 0 &&
+					    FTCircuit._f2ddf_(con, ParentWnd._f1a58_, ParentWnd._f1a56_, _fdac_.DrawingLayers._f2e4a_))
+					{
+						bool holds = area.Contains(con.Center);
+						FTConnector._c1cc_.State con_state = con.GraphProps.state;
+						if (holds && con_state == FTConnector._c1cc_.State.Normal)
+							con.GraphProps.state = FTConnector._c1cc_.State._f12df_;
+						else if (holds && con_state == FTConnector._c1cc_.State.Selected)
+							con.GraphProps.state = FTConnector._c1cc_.State._f12e0_;
+						else if (!holds && con_state == FTConnector._c1cc_.State._f12df_)
+							con.GraphProps.state = FTConnector._c1cc_.State.Normal;
+						else if (!holds && con_state == FTConnector._c1cc_.State._f12e0_)
+							con.GraphProps.state = FTConnector._c1cc_.State.Selected;
+					}
 					FTLine line = con.line;
 					if (line == null || line.connector != con || line.GraphProps.point == null || line.GraphProps.point.Count < 2 ||
 					    !FTCircuit._f2ddf_(line, ParentWnd._f1a58_, ParentWnd._f1a56_, _fdac_.DrawingLayers._f2e4a_))

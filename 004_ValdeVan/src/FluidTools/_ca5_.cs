@@ -1027,7 +1027,7 @@ namespace FluidTools
         }
         private ToolTipWnd _f12e1_;
         private FTTreeNode _f12ec_;
-        private List<FTCircuit> _f12ed_;
+        private List<FTCircuit> _f12ed_ = new List<FTCircuit>();
         private Rectangle _f12ee_;
         private FTCircuit _f1370_;
         private FTTreeNode _f1371_;
