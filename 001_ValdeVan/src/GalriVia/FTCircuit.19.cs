@@ -136,10 +136,10 @@ namespace GalriVia {
                 FTLine line = (FTLine)objects[line_id];
                 FTCircuit line_ref_circ = (FTCircuit)objects[-line_id];
                 // A nonzero scope lets lines from any drawing pass the first test. The
-                // ThisSchematic scope then limits them again through the selection check.
+                // scope of selected drawings then limits them to its selection.
                 if ((conn_list._f2ea3_._f2e6c_ != 0) || (line_ref_circ == ref_circ)) {
                   if (
-                    (conn_list._f2ea3_._f2e6c_ != FTCircuit._c16f_._f2e6b_._ec2_) ||
+                    (conn_list._f2ea3_._f2e6c_ != FTCircuit._c16f_._f2e6b_._ec4_) ||
                     conn_list._f2ea3_._f2e71_(line_ref_circ, prj)
                     ) {
                     Dictionary<string, string> tx_attributes = new Dictionary<string, string>();

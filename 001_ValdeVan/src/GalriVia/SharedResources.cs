@@ -713,12 +713,13 @@ namespace GalriVia
 
             lock (TemplateFiles)
             {
+                string path = file_name;
                 file_name = file_name.ToLower();
                 if (TemplateFiles.ContainsKey(file_name))
                     return TemplateFiles[file_name];
 
-                if (File.Exists(file_name))
-                    return File.ReadAllLines(file_name);
+                if (File.Exists(path))
+                    return File.ReadAllLines(path);
 
                 try
                 {

@@ -1625,6 +1625,7 @@ namespace FluidTools
 			// 
 			this.MenuItemOverviewWindow.Name = "MenuItemOverviewWindow";
 			this.MenuItemOverviewWindow.Text = "~MenuItemOverviewWindow";
+			this.MenuItemOverviewWindow.Click += new System.EventHandler(this._f1df0_);
 			// 
 			// MenuItemInsertFromCatalogue
 			// 
@@ -1646,7 +1647,6 @@ namespace FluidTools
 			// 
 			this.MenuItemInsertFromCustomDB.Name = "MenuItemInsertFromCustomDB";
 			this.MenuItemInsertFromCustomDB.Text = "~MenuItemInsertFromCustomDB";
-			this.MenuItemInsertFromCustomDB.Click += new System.EventHandler(this._f1c92_);
 			// 
 			// MenuItemFindProduct
 			// 

@@ -63,6 +63,7 @@ namespace FluidTools.Tests.Behind
                     return true;
                 case "FlexListPropertiesDialog":
                 case "EditTableDialog":
+                case "_c138_":
                 case "ImportDXFDlg":
                     dlg.DialogResult = DialogResult.OK;
                     return true;
@@ -107,6 +108,28 @@ namespace FluidTools.Tests.Behind
                 pg._fdac_.Components.Cast<FTComponent>().First(c => c.designation == "1V1").designation = "1V9";
                 Assert.Contains("1V9", Generated(pg._fdac_));
                 Assert.DoesNotContain("1V1", Generated(pg._fdac_));
+            });
+        }
+
+        // Insert > tube list: the drawing's tubes that carry a designation and are marked for the lists are its rows
+        // (the list's template beside the program), each with the components at its two ends.
+        [Fact]
+        public void TubeListLandsInThePageWithTheDesignatedTubesAsRows()
+        {
+            BehindLicence.Run(f =>
+            {
+                _c95_ pg = Open(f);
+                int n = 0;
+                foreach (FTConnector con in pg._fdac_.Components.Cast<FTComponent>().SelectMany(c => c.GetAllConnectors()).Where(c => c.line != null))
+                {
+                    con.line.designation = "T" + ++n;
+                    con.line.display_in_tube_or_wiring_lists = true;
+                }
+                BehindLicence.Click(f, "barButtonItemInsertTubeList");
+                Press(pg, 20, 20);
+                Assert.Contains("~MenuItemDrawPneumaticTubeList: _c138_", BehindLicence.Dialogs);
+                string rows = string.Join("|", Generated(pg._fdac_));
+                Assert.Contains("|1|T2|.1|0Z1|.1|1V1|2|T1|.1|1V1|.1|1A1", rows);
             });
         }
 
