@@ -950,7 +950,7 @@ namespace FluidTools
 						return Task.CompletedTask;
 			        });
 			        // An async export shows a modeless dialog and returns true right away; the
-			        // result is not checked here, and _f1aea_ blocks further exports.
+			        // result is not checked here, and _f1aea_ blocks further exports until it closes.
 			        if (export_async)
 			        {
 				        _f1aea_ = true;
@@ -958,6 +958,7 @@ namespace FluidTools
 						var progressDialog = new CancellableProgressDialog(AppName, SharedResources.TransProg("~ButtonCancel"), eath);
 						progressDialog._f5963_ = file_name;
 						progressDialog._f5965_ = SharedResources.TransProg("~MenuItemExportCircuit");
+						progressDialog.FormClosed += (o, a) => _f1aea_ = false;
 						progressDialog.Show(this);
 						progressDialog.Location = this.PointToScreen(new Point(this.ClientRectangle.Right - progressDialog.Width, this.ClientRectangle.Top));
 						return true;

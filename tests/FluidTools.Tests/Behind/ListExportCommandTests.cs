@@ -16,14 +16,15 @@ namespace FluidTools.Tests.Behind
         static readonly string Folder = Path.Combine(Path.GetTempPath(), "ListExportCommandTests");
         // what the dialogs of a job are answered with: the list template, the export format, the file to open
         static string template, format, openFile;
+        static bool project;    // the export dialog exports the project's pages (all checked, TIFF as one multi-page file)
 
-        static _c95_ Open(MainFrame f)
+        static _c95_ Open(MainFrame f, string name = "valve-circuit.circ")
         {
             if (Directory.Exists(Folder))
                 Directory.Delete(Folder, true);
             Directory.CreateDirectory(Folder);
-            string file = Path.Combine(Folder, "valve-circuit.circ");
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../001_ValdeVan/examples/valve-circuit.circ"), file);
+            string file = Path.Combine(Folder, name);
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../001_ValdeVan/examples", name), file);
             bool created;
             _c95_ pg = f._f1d68_(file, out created);
             // room for the page's drawing area on the screen, so that a press lands in it
@@ -40,6 +41,16 @@ namespace FluidTools.Tests.Behind
         {
             foreach (string name in new[] { "OnMouseDown", "OnMouseUp" })
                 typeof(Control).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(pg._fe0c_, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
+            BehindLicence.WaitFor(() => false, 300);
+        }
+
+        // presses and releases at each point in turn (drawing units), the pointer moved there first
+        static void At(_c95_ pg, params double[] xy)
+        {
+            for (int i = 0; i < xy.Length; i += 2)
+                foreach (string name in new[] { "OnMouseMove", "OnMouseDown", "OnMouseUp" })
+                    typeof(Control).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(pg._fe0c_, new object[] { new MouseEventArgs(name == "OnMouseMove" ? MouseButtons.None : MouseButtons.Left, 1,
+                        (int)(xy[i] * pg.GetZoom()) + pg._fe61_.X, (int)(xy[i + 1] * pg.GetZoom()) + pg._fe61_.Y, 0) });
             BehindLicence.WaitFor(() => false, 300);
         }
 
@@ -61,14 +72,40 @@ namespace FluidTools.Tests.Behind
                     ((NumericUpDown)dlg.Controls.Find("numericRows", true)[0]).Value = 2;
                     dlg.DialogResult = DialogResult.OK;
                     return true;
+                case "Terminalauswahldialog":
+                    dlg.Controls.OfType<ComboBox>().First().Text = "X1";
+                    dlg.DialogResult = DialogResult.OK;
+                    return true;
+                case "_c139_":
+                    dlg.BeginInvoke(new Action(() =>
+                    {
+                        ((Button)dlg.Controls.Find("_f12c6_", true)[0]).PerformClick();
+                        ((Button)dlg.Controls.Find("ButtonOK", true)[0]).PerformClick();
+                    }));
+                    return true;
+                case "DlgDesignation5":
+                    dlg.Controls.OfType<TextBox>().First().Text = "X1";
+                    dlg.Controls.OfType<NumericUpDown>().First().Value = 3;
+                    dlg.BeginInvoke(new Action(() => dlg.Controls.OfType<Button>().First().PerformClick()));
+                    return true;
                 case "FlexListPropertiesDialog":
                 case "EditTableDialog":
-                case "_c138_":
                 case "ImportDXFDlg":
                     dlg.DialogResult = DialogResult.OK;
                     return true;
+                case "_c138_":
+                    // its settings are read when the window is activated (no window manager activates it here)
+                    dlg.BeginInvoke(new Action(() => typeof(Form).GetMethod("OnActivated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dlg, new object[] { EventArgs.Empty })));
+                    Click(dlg, "ButtonOK");
+                    return true;
                 case "_c8a_":
                     ((RadioButton)dlg.Controls.Find("radioButton_" + format, true)[0]).Checked = true;
+                    if (project)
+                    {
+                        ((CheckBox)dlg.Controls.Find("checkBox_exportProject", true)[0]).Checked = true;
+                        ((CheckBox)dlg.Controls.Find("checkBox_multiPageTiff", true)[0]).Checked = true;
+                        ((Button)dlg.Controls.Find("buttonSelectAll", true)[0]).PerformClick();
+                    }
                     Click(dlg, "ButtonOK");
                     return true;
                 case "DialogForm":
@@ -133,6 +170,29 @@ namespace FluidTools.Tests.Behind
             });
         }
 
+        // Insert > terminal diagram on the lamp circuit with terminals: Insert > terminal pressed onto the line from 1G1 to
+        // 1S1, in its properties a new terminal strip X1 (three places); Insert > terminals of X1 pressed onto the line from
+        // 1H1 to 1G1. The diagram of X1 (the strip its dialog offers) has a row a terminal, with the components at its sides.
+        [Fact]
+        public void TerminalDiagramHasTheStripsTerminalsAsRows()
+        {
+            BehindLicence.Run(f =>
+            {
+                _c95_ pg = Open(f, "lamp-circuit.circ");
+                pg.Zoom(1.0, false);
+                BehindLicence.Click(f, "barButtonItemInsertTerminal");
+                At(pg, 90, 60);
+                BehindLicence.Click(f, "ribbonButtonInsertMulitpleTerminals");
+                At(pg, 120, 140);
+                BehindLicence.Click(f, "barButtonItemInsertTerminalDiagram");
+                At(pg, 300, 20);
+                Assert.Contains("~TitleTerminalAssignmentDiagramProperties: _c138_", BehindLicence.Dialogs);
+                string[] rows = Generated(pg._fdac_);
+                Assert.Subset(rows.ToHashSet(), new[] { "X1", "1G1", "1S1", "1H1" }.ToHashSet());
+                Assert.DoesNotContain("#", rows);
+            });
+        }
+
         // Insert > table: the size given in the insert dialog, a press in the page places the table with its cells.
         [Fact]
         public void TableLandsInThePageWithTheChosenSize()
@@ -183,22 +243,81 @@ namespace FluidTools.Tests.Behind
             });
             byte[] png = File.ReadAllBytes(Path.Combine(Folder, "valve-circuit.png"));
             File.Delete(Path.Combine(Folder, "valve-circuit.png"));
+            Convert("valve-circuit.circ", "PNG");
+            Assert.Equal(png, File.ReadAllBytes(Path.Combine(Folder, "valve-circuit.png")));
+        }
+
+        // The command-line converter on a file of the folder, in an application domain of its own.
+        static void Convert(string file, string format)
+        {
             AppDomain converter = AppDomain.CreateDomain("converter", null, AppDomain.CurrentDomain.SetupInformation);
             try
             {
+                converter.SetData("args", new[] { "-in=" + Path.Combine(Folder, file), "-format=" + format });
                 converter.DoCallBack(Convert);
             }
             finally
             {
                 AppDomain.Unload(converter);
             }
-            Assert.Equal(png, File.ReadAllBytes(Path.Combine(Folder, "valve-circuit.png")));
         }
 
         static void Convert()
         {
             string message, bin = AppDomain.CurrentDomain.BaseDirectory;
-            Assert.True(VeldeVio.Exporter.Run(new[] { "-in=" + Path.Combine(Folder, "valve-circuit.circ"), "-format=PNG" }, Path.Combine(bin, "db/lang.db"), Path.Combine(bin, "bin/compat.kb"), "FluidDraw Professional", "7.0.0.0", out message), message);
+            Assert.True(VeldeVio.Exporter.Run((string[])AppDomain.CurrentDomain.GetData("args"), Path.Combine(bin, "db/lang.db"), Path.Combine(bin, "bin/compat.kb"), "FluidDraw Professional", "7.0.0.0", out message), message);
+        }
+
+        // the dialog's format, the converter's format, the files written
+        static readonly string[][] ProjectExports = { new[] { "pdf", "PDF", "two-pages.pdf" }, new[] { "tif", "MTIFF", "two-pages.tif" },
+            new[] { "png", "PNG", "two-pages.png", "two-pages_2.png" } };
+
+        // File > export of the open project, its pages checked in the export dialog, one export after the other: PDF
+        // puts both pages into one file, TIFF (multi-page) into one TIFF, PNG writes a file a page; each as the
+        // command-line converter writes them for the project (the PDF with as many pages).
+        [Fact]
+        public void ExportOfTheProjectWritesWhatTheConverterWrites()
+        {
+            if (Directory.Exists(Folder))
+                Directory.Delete(Folder, true);
+            Directory.CreateDirectory(Folder);
+            foreach (string name in new[] { "two-pages.prj", "valve-circuit.circ", "lamp-circuit.circ" })
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../001_ValdeVan/examples", name), Path.Combine(Folder, name));
+            BehindLicence.Run(f =>
+            {
+                BehindLicence.Answer = Answer;
+                project = true;
+                foreach (string[] job in ProjectExports)
+                {
+                    format = job[0];
+                    BehindLicence.Click(f, "barButtonItemFileExport");
+                    Assert.True(BehindLicence.WaitFor(() => job.Skip(2).All(n => File.Exists(Path.Combine(Folder, n)))
+                        && !Application.OpenForms.OfType<ValdeVan.Common.Controls.CancellableProgressDialog>().Any(), 60000), format);
+                }
+            }, false, Path.Combine(Folder, "two-pages.prj"));
+            Assert.Empty(Directory.GetFiles(Folder, "*.tmp"));
+            foreach (string[] job in ProjectExports)
+            {
+                string[] files = job.Skip(2).ToArray();
+                byte[][] written = files.Select(n => File.ReadAllBytes(Path.Combine(Folder, n))).ToArray();
+                foreach (string n in files)
+                    File.Delete(Path.Combine(Folder, n));
+                Convert("two-pages.prj", job[1]);
+                byte[][] converted = files.Select(n => File.ReadAllBytes(Path.Combine(Folder, n))).ToArray();
+                if (job[0] == "pdf")
+                {
+                    Assert.Equal(2, Pages(written[0]));
+                    Assert.Equal(Pages(converted[0]), Pages(written[0]));
+                }
+                else
+                    Assert.Equal(converted, written);
+            }
+        }
+
+        // The number of a PDF's pages (their content streams).
+        static int Pages(byte[] pdf)
+        {
+            return System.Text.RegularExpressions.Regex.Matches(System.Text.Encoding.GetEncoding(28591).GetString(pdf), @"/Contents \d+ 0 R").Count;
         }
 
         // File > import DXF: the DXF the export wrote comes in as a page with its graphics; a file that is not DXF ends in

@@ -186,6 +186,9 @@ namespace ValdeVan.Common.Controls
                         // DialogResult is set, and the closing handler refuses while it is false.
                         canClose = true;
                         DialogResult = (success ? DialogResult.OK : DialogResult.Cancel);
+                        // a modeless form (shown with Show) is not closed by its DialogResult
+                        if (!Modal)
+                            Close();
                     }
                 });
         }
