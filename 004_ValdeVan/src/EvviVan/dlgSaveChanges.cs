@@ -180,8 +180,10 @@ namespace FluidTools
         }
       }
 
-      // OK's DialogResult closes the form, and this flag lets FormClosing allow it.
+      // OK's DialogResult closes the form, and this flag lets FormClosing allow it (Mono asks FormClosing before the
+      // click handler runs and drops the refused result, so it is set again here).
       may_close = true;
+      DialogResult = DialogResult.OK;
     }
 
     private void dlgSaveChanges_Resize(object sender, System.EventArgs e)
@@ -200,7 +202,7 @@ namespace FluidTools
       // The list is cleared before closing, so the caller receives nothing to save.
       list.Clear();
       may_close = true;
-      Close();
+      DialogResult = DialogResult.OK;
     }
 
     private void dlgSaveChanges_FormClosing(object sender, FormClosingEventArgs e)

@@ -716,7 +716,7 @@ namespace FluidTools
     {
       if (!Options.Use1.EnableSingleCircFileCreation.Value)
       {
-        _f1d72_(sender, e);
+        NewWindowCircuitAndLink_Click(sender, e);
       }
       else
       {
@@ -730,7 +730,7 @@ namespace FluidTools
           return;
         else if (result == System.Windows.Forms.DialogResult.Yes)
         {
-          _f1d72_(sender, e);
+          NewWindowCircuitAndLink_Click(sender, e);
         }
         else
           CreateNewFormCircuitOnly(null);

@@ -228,7 +228,7 @@ namespace FluidTools
                 RibbonMenuMapping[barCheckItemTerminalDirectionAll] = MenuItemTermDirectionAll;
                 RibbonMenuMapping[barCheckItemTerminalDirectionNone] = MenuItemTermDirectionNone;
                 RibbonMenuMapping[barCheckItemTerminalDirectionSelected] = MenuItemTermDirectionSelected;
-                RibbonMenuMapping[ribbonButtonFileNewPage] = MenuItemNew;
+                RibbonMenuMapping[ribbonButtonFileNewPage] = MenuItemNewPage;
                 RibbonMenuMapping[barButtonItemNew] = MenuItemNewPopup;
                 RibbonMenuMapping[ribbonButtonFileNewProject] = MenuItemProjectNew;
                 RibbonMenuMapping[ribbonButtonFileNewProjectTemplate] = MenuItemNewProjectTemplate;

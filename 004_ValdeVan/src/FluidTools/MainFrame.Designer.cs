@@ -963,6 +963,7 @@ namespace FluidTools
 			// 
 			this.MenuItemCloseFile.Name = "MenuItemCloseFile";
 			this.MenuItemCloseFile.Text = "~MenuItemCloseFile";
+			this.MenuItemCloseFile.Click += new System.EventHandler(this._f1df2_);
 			// 
 			// MenuItemCloseProject
 			// 
@@ -984,11 +985,13 @@ namespace FluidTools
 			// 
 			this.MenuItemSaveFileAs.Name = "MenuItemSaveFileAs";
 			this.MenuItemSaveFileAs.Text = "~MenuItemSaveFileAs";
+			this.MenuItemSaveFileAs.Click += new System.EventHandler(this._f1d4d_);
 			// 
 			// MenuItemSaveAll
 			// 
 			this.MenuItemSaveAll.Name = "MenuItemSaveAll";
 			this.MenuItemSaveAll.Text = "~MenuItemSaveAll";
+			this.MenuItemSaveAll.Click += new System.EventHandler(this._f1d4e_);
 			// 
 			// MenuItemSaveAsTemplate
 			// 
@@ -1071,17 +1074,19 @@ namespace FluidTools
 			// 
 			this.MenuItemProjectNew.Name = "MenuItemProjectNew";
 			this.MenuItemProjectNew.Text = "~MenuItemProjectNew";
-			this.MenuItemProjectNew.Click += new System.EventHandler(this.MenuItemProjectNew_Click);
+			this.MenuItemProjectNew.Click += new System.EventHandler(this._f1d90_);
 			// 
 			// MenuItemNewPage
 			// 
 			this.MenuItemNewPage.Name = "MenuItemNewPage";
 			this.MenuItemNewPage.Text = "~MenuItemNewPage";
+			this.MenuItemNewPage.Click += new System.EventHandler(this.CreateCircuit_Click);
 			// 
 			// MenuItemNewPopup
 			// 
 			this.MenuItemNewPopup.Name = "MenuItemNewPopup";
 			this.MenuItemNewPopup.Text = "~MenuItemNewPopup";
+			this.MenuItemNewPopup.Click += new System.EventHandler(this.MenuItemProjectNew_Click);
 			// 
 			// MenuItemNewProjectTemplate
 			// 

@@ -113,7 +113,7 @@ namespace FluidTools
 		private void _f1c3b_(object sender, RunWorkerCompletedEventArgs e) { SubscriptionInfoCompleted(sender, e); }
 
 		// menu commands the ribbon and the constructor call by their other name
-		private void _f1d90_(object sender, EventArgs e) { MenuItemProjectNew_Click(sender, e); }
+		private void _f1d90_(object sender, EventArgs e) { NewProject_Click(sender, e); }
 		private void ToolStripSplitButtonUndo_ButtonClick(object sender, EventArgs e) { ActionUndo_Click(sender, e); }
 		private void ToolStripSplitButtonRedo_ButtonClick(object sender, EventArgs e) { ActionRedo_Click(sender, e); }
 		private void MenuItemSaveFile_Click(object sender, EventArgs e) { _f1d4c_(sender, e); }

@@ -165,6 +165,15 @@ namespace FluidTools
 			}
 		}
 
+		/// <summary>The New command's drawing (MainFrame.10.cs): an empty drawing in a window of its own, added to the open project when there is one.</summary>
+		private void NewWindowCircuitAndLink_Click(object sender, EventArgs e)
+		{
+			FTProject prj = _f1a5f_;
+			FTCircuit circ = CreateNewFormCircuitOnly(prj);
+			if (circ != null && prj != null && prj._f4377_ != null)
+				_f1d7b_(circ, -1L, prj, prj._f4377_, true);
+		}
+
 		/// <summary>A new drawing of a project (AddCircuit in MainFrame.16.cs puts it into the chosen folder): named like the project's other drawings.</summary>
 		private FTCircuit _f1d0c_(FTProject Project)
 		{

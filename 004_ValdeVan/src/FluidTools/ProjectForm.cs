@@ -502,6 +502,7 @@ namespace FluidTools
 
         public void RemoveProject(FTProject project)
         {
+            RemoveProjectTab(project);
         }
 
         public void AddProject(FTProject project)

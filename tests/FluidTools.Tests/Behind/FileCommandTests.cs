@@ -1,0 +1,292 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using FluidTools;
+using GalriVia;
+using Xunit;
+
+namespace FluidTools.Tests.Behind
+{
+    /// <summary>
+    /// The File page's commands (new, open, save, save as, save all, close, new project and page, exit), each by its
+    /// ribbon click behind the licence check, on copies of the examples; the tests answer the file dialogs and the save
+    /// questions.
+    /// </summary>
+    public class FileCommandTests
+    {
+        static readonly string Folder = Path.Combine(Path.GetTempPath(), "FileCommandTests");
+
+        /// <summary>A fresh folder with copies of the examples.</summary>
+        static void Examples()
+        {
+            if (Directory.Exists(Folder))
+                Directory.Delete(Folder, true);
+            Directory.CreateDirectory(Folder);
+            string examples = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../001_ValdeVan/examples");
+            foreach (string file in Directory.GetFiles(examples))
+                File.Copy(file, Path.Combine(Folder, Path.GetFileName(file)));
+        }
+
+        static object Field(object o, string name)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo fi = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (fi != null)
+                    return fi.GetValue(o);
+            }
+            return null;
+        }
+
+        /// <summary>Types a path into an open or save file dialog and presses its Open/Save button.</summary>
+        static bool FileDialog(Form dlg, string path)
+        {
+            object owner = Field(dlg, "owner");
+            if (!(owner is FileDialog))
+                return false;
+            ((ComboBox)Field(owner, "fileNameComboBox")).Text = path;
+            Button button = (Button)Field(owner, "openSaveButton");
+            dlg.BeginInvoke(new Action(() => button.PerformClick()));
+            return true;
+        }
+
+        // what the dialogs of a job are answered with: the file to open or save, the answer to the save question
+        static string file;
+        static DialogResult reply;
+
+        static bool Answer(Form dlg)
+        {
+            if (FileDialog(dlg, file))
+                return true;
+            if (dlg is dlgSaveChanges)
+            {
+                Button b = reply == DialogResult.Yes ? ((dlgSaveChanges)dlg).ButtonOK : ((dlgSaveChanges)dlg).ButtonDiscard;
+                dlg.BeginInvoke(new Action(() => b.PerformClick()));
+                return true;
+            }
+            if (dlg.GetType().Name == "_c13c_" || Field(dlg, "msgbox_text") != null && (Field(dlg, "msgbox_text") as string).Contains("~QuestionSaveChanges"))
+                dlg.DialogResult = dlg.GetType().Name == "_c13c_" ? DialogResult.Cancel : reply;
+            return dlg.DialogResult != DialogResult.None;
+        }
+
+        static void Click(MainFrame f, string item, string path = null, DialogResult answer = DialogResult.None)
+        {
+            file = path == null ? null : Path.Combine(Folder, path);
+            reply = answer;
+            BehindLicence.Answer = Answer;
+            BehindLicence.Click(f, item);
+            BehindLicence.WaitFor(() => !Application.OpenForms.Cast<Form>().Any(o => o.Modal));
+        }
+
+        /// <summary>The example drawing opened by its ribbon click, with a component renamed as a user's change.</summary>
+        static FTCircuit OpenChanged(MainFrame f, string path, string designation)
+        {
+            Click(f, "barButtonItemOpen", path);
+            FTCircuit circ = f._f1aca_._fdac_;
+            Assert.Equal(Path.Combine(Folder, path), circ.file_name);
+            Rename(circ, designation);
+            return circ;
+        }
+
+        /// <summary>A change: the component renamed, and the drawing marked changed as the recorded edit step marks it (FTCircuit._f3009_).</summary>
+        static void Rename(FTCircuit circ, string designation)
+        {
+            circ.Components.Cast<FTComponent>().First(c => c.designation == designation).designation += "9";
+            circ._f2f49_ = true;
+        }
+
+        /// <summary>Exit, discarding what is left unsaved (the save question at the end offers no cancel without a licence).</summary>
+        static void Exit(MainFrame f) { Click(f, "barButtonItemExit", null, DialogResult.No); }
+
+        /// <summary>A written file's text (the program writes drawings compressed).</summary>
+        static string Text(string path)
+        {
+            byte[] data = File.ReadAllBytes(Path.Combine(Folder, path));
+            if (data[0] != 0x1f || data[1] != 0x8b)
+                return System.Text.Encoding.UTF8.GetString(data);
+            using (var zip = new System.IO.Compression.GZipStream(new MemoryStream(data), System.IO.Compression.CompressionMode.Decompress))
+            using (var reader = new StreamReader(zip))
+                return reader.ReadToEnd();
+        }
+
+        // File > new: with no project a new, empty drawing in its own window; new project: the project file that the
+        // save dialog names, shown in the project window with its first page; new page: one more page in it.
+        [Fact]
+        public void NewMakesADrawingAProjectWithItsFirstPageAndAPage()
+        {
+            Examples();
+            BehindLicence.Run(f =>
+            {
+                Click(f, "barButtonItemNew");
+                Assert.Single(f._f1a42_);
+                Assert.Empty(f._f1aca_._fdac_.Components);
+                Assert.Empty(f.Projects);
+                Click(f, "ribbonButtonFileNewProject", "new.fdprj");
+                FTProject prj = f.Projects.Single();
+                Assert.Equal(Path.Combine(Folder, "new.fdprj"), prj.file_name);
+                Assert.True(File.Exists(prj.file_name));
+                Assert.Single(prj._f43b0_());
+                Assert.True(f._f1a93_.Visible, "the project window shows");
+                Click(f, "ribbonButtonFileNewPage");
+                Assert.Equal(2, prj._f43b0_().Length);
+                Assert.Contains(BehindLicence.Dialogs, d => d.EndsWith("_c13c_"));
+                Exit(f);
+            });
+        }
+
+        // File > open: a drawing opens with its components and lines; a project opens in the project window and a
+        // double-click on a page there opens the page; a file that is not a drawing ends in the code's message.
+        [Fact]
+        public void OpenShowsADrawingAProjectAndItsPageAndRefusesOtherFiles()
+        {
+            Examples();
+            File.WriteAllText(Path.Combine(Folder, "notes.circ"), "no drawing");
+            BehindLicence.Run(f =>
+            {
+                Click(f, "barButtonItemOpen", "valve-circuit.circ");
+                FTCircuit circ = f._f1aca_._fdac_;
+                Assert.Equal(3, circ.Components.Count);
+                Assert.Equal(4, circ.Components.Cast<FTComponent>().SelectMany(c => c.GetAllConnectors()).Count(c => c.connection != null));
+                Click(f, "barButtonItemFileCloseFile");
+                Assert.Empty(f._f1a42_);
+                Click(f, "barButtonItemOpen", "two-pages.prj");
+                FTProject prj = f.Projects.Single();
+                Assert.Equal(2, prj._f43b0_().Length);
+                TreeViewEx2 tree = AllControls(f._f1a93_).OfType<TreeViewEx2>().First();
+                TreeNode page = AllNodes(tree.Nodes).First(n => n.Tag == prj._f43b0_()[1]);
+                tree.SelectedNode = page;
+                typeof(TreeView).GetMethod("OnNodeMouseDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tree, new object[] { new TreeNodeMouseClickEventArgs(page, MouseButtons.Left, 2, 0, 0) });
+                Assert.Same(prj._f43b0_()[1], f._f1aca_._fdac_);
+                int windows = f._f1a42_.Count;
+                Click(f, "barButtonItemOpen", "notes.circ");
+                Assert.Equal(windows, f._f1a42_.Count);
+                Assert.Contains(BehindLicence.Dialogs, d => d.Contains("notes.circ") && d.Contains("~MessageFailedToLoadFile"));
+                Exit(f);
+            });
+        }
+
+        static System.Collections.Generic.IEnumerable<Control> AllControls(Control c)
+        {
+            return c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(AllControls(x)));
+        }
+
+        static System.Collections.Generic.IEnumerable<TreeNode> AllNodes(TreeNodeCollection nodes)
+        {
+            return nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(AllNodes(n.Nodes)));
+        }
+
+        // File > save writes the change into the drawing's file, save as into the file the dialog names; both open again
+        // with the change, and the command-line converter reads them. A folder that cannot be written gives the code's message.
+        [Fact]
+        public void SaveAndSaveAsWriteTheChangeThatOpensAgain()
+        {
+            Examples();
+            BehindLicence.Run(f =>
+            {
+                OpenChanged(f, "valve-circuit.circ", "1V1");
+                Click(f, "barButtonItemSave");
+                Assert.False(f._f1aca_._fdac_._f2f49_);
+                OpenChanged(f, "valve-circuit.circ", "1A1");
+                Click(f, "barButtonItemSaveAs", "copy.circ");
+                Assert.Equal(Path.Combine(Folder, "copy.circ"), f._f1aca_._fdac_.file_name);
+                Click(f, "barButtonItemFileCloseFile");
+                Click(f, "barButtonItemOpen", "copy.circ");
+                Assert.Contains(f._f1aca_._fdac_.Components.Cast<FTComponent>(), c => c.designation == "1A19");
+                Assert.Contains(f._f1aca_._fdac_.Components.Cast<FTComponent>(), c => c.designation == "1V19");
+                Click(f, "barButtonItemSaveAs", "/proc/copy.circ");
+                Assert.Contains(BehindLicence.Dialogs, d => d.Contains("~MessageFailedToSaveFile"));
+                Exit(f);
+            });
+            Assert.Contains("1V19", Text("valve-circuit.circ"));
+            Assert.DoesNotContain("1A19", Text("valve-circuit.circ"));
+            AppDomain converter = AppDomain.CreateDomain("converter", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                converter.DoCallBack(Convert);
+            }
+            finally
+            {
+                AppDomain.Unload(converter);
+            }
+            // the converter draws the written drawing as it draws the example (it shows no designations)
+            Assert.Equal(Text("example.svg"), Text("copy.svg"));
+        }
+
+        static void Convert()
+        {
+            string message, bin = AppDomain.CurrentDomain.BaseDirectory;
+            File.Copy(Path.Combine(bin, "../../../../001_ValdeVan/examples/valve-circuit.circ"), Path.Combine(Folder, "example.circ"));
+            foreach (string name in new[] { "copy.circ", "example.circ" })
+                Assert.True(VeldeVio.Exporter.Run(new[] { "-in=" + Path.Combine(Folder, name), "-format=SVG" }, Path.Combine(bin, "db/lang.db"), Path.Combine(bin, "bin/compat.kb"), "FluidDraw Professional", "7.0.0.0", out message), message);
+        }
+
+        // File > save all writes every changed drawing.
+        [Fact]
+        public void SaveAllWritesEveryChangedDrawing()
+        {
+            Examples();
+            BehindLicence.Run(f =>
+            {
+                OpenChanged(f, "valve-circuit.circ", "1V1");
+                OpenChanged(f, "lamp-circuit.circ", "1S1");
+                Click(f, "barButtonItemSaveAll");
+                Assert.DoesNotContain(f._f1a42_, w => w._fdac_._f2f49_);
+                Exit(f);
+            });
+            Assert.Contains("1V19", Text("valve-circuit.circ"));
+            Assert.Contains("1S19", Text("lamp-circuit.circ"));
+        }
+
+        // File > close of a changed drawing asks to save it: Cancel keeps it open, No closes it unsaved, Yes saves it.
+        [Fact]
+        public void CloseFileAsksToSaveTheChangedDrawing()
+        {
+            Examples();
+            BehindLicence.Run(f =>
+            {
+                OpenChanged(f, "valve-circuit.circ", "1V1");
+                Click(f, "barButtonItemFileCloseFile", null, DialogResult.Cancel);
+                Assert.Single(f._f1a42_);
+                Click(f, "barButtonItemFileCloseFile", null, DialogResult.No);
+                Assert.Empty(f._f1a42_);
+                Assert.DoesNotContain("1V19", Text("valve-circuit.circ"));
+                OpenChanged(f, "valve-circuit.circ", "1V1");
+                Click(f, "barButtonItemFileCloseFile", null, DialogResult.Yes);
+                Assert.Empty(f._f1a42_);
+                Assert.Equal(3, BehindLicence.Dialogs.Count(d => d.Contains("~QuestionSaveChanges")));
+                Exit(f);
+            });
+            Assert.Contains("1V19", Text("valve-circuit.circ"));
+        }
+
+        // File > close project with a changed page lists it to save: discarding closes the project unsaved, saving
+        // writes the page; Exit with a changed drawing asks the same before the program ends. (A second project stays
+        // open: closing the last one hides the project window, whose slide Mono cannot paint.)
+        [Fact]
+        public void CloseProjectAndExitAskToSaveChangedPages()
+        {
+            Examples();
+            BehindLicence.Run(f =>
+            {
+                Click(f, "ribbonButtonFileNewProject", "keep.fdprj");
+                Click(f, "barButtonItemOpen", "two-pages.prj");
+                Rename(f._f1a5f_._f43b0_()[1], "1H1");
+                Click(f, "barButtonItemFileCloseProject", null, DialogResult.No);
+                Assert.Equal(new[] { "keep.fdprj" }, f.Projects.Select(p => Path.GetFileName(p.file_name)));
+                Click(f, "barButtonItemOpen", "two-pages.prj");
+                Rename(f._f1a5f_._f43b0_()[0], "1V1");
+                Click(f, "barButtonItemFileCloseProject", null, DialogResult.Yes);
+                Assert.Single(f.Projects);
+                Assert.Equal(2, BehindLicence.Dialogs.Count(d => d.EndsWith("dlgSaveChanges")));
+                OpenChanged(f, "lamp-circuit.circ", "1S1");
+                Click(f, "barButtonItemExit", null, DialogResult.Yes);
+                Assert.True(f.IsDisposed);
+            });
+            Assert.Contains("1V19", Text("valve-circuit.circ"));
+            Assert.DoesNotContain("1H19", Text("lamp-circuit.circ"));
+            Assert.Contains("1S19", Text("lamp-circuit.circ"));
+        }
+    }
+}
