@@ -4,10 +4,10 @@ namespace GalriVia
     public partial class FTCircuit
     {
         /// <summary>
-        /// Run mode of a page (_f2dcc_): Off outside a simulation; Start and File as set by the
-        /// program while a run starts or replays from file.
+        /// Run mode of a page (_f2dcc_): Off outside a simulation, the page being edited (0, what nothing changes), which
+        /// the pieces also call Normal (hover and status bar) and File (the undo history records only then).
         /// </summary>
-        public enum _f2dcb_ { Off, Normal, Start, File, _ec6_, None }
+        public enum _f2dcb_ { Off, Start, _ec6_, None, Normal = Off, File = Off }
 
         /// <summary>Horizontal extent of an object, as _c17c_ orders them by their centre.</summary>
         public struct _s21_

@@ -1063,6 +1063,7 @@ namespace FluidTools
                     // With no component list on the page, the saved undo state is dropped again.
                     _f1aca_._fdac_._f3012_();
                 }
+                return true;
             }
             catch { }
             return false;

@@ -1215,6 +1215,7 @@ namespace FluidTools
 			this.MenuItemRotateRight});
 			this.MenuItemRotate.Name = "MenuItemRotate";
 			this.MenuItemRotate.Text = "~MenuItemRotate";
+			this.MenuItemRotate.Click += new System.EventHandler(this._f1e81_);
 			// 
 			// MenuItemMirror
 			// 
@@ -1359,6 +1360,7 @@ namespace FluidTools
 			// 
 			this.MenuItemRotateRight.Name = "MenuItemRotateRight";
 			this.MenuItemRotateRight.Text = "~MenuItemRotateRight";
+			this.MenuItemRotateRight.Click += new System.EventHandler(this._f1e83_);
 			// 
 			// MenuItemMirrorHorizontally
 			// 
@@ -1414,6 +1416,7 @@ namespace FluidTools
 			// 
 			this.MenuItemViewZoomRect.Name = "MenuItemViewZoomRect";
 			this.MenuItemViewZoomRect.Text = "~MenuItemViewZoomRect";
+			this.MenuItemViewZoomRect.Click += new System.EventHandler(this.MenuItemViewZoomRect_Click);
 			// 
 			// MenuItemViewFitToWindow
 			// 
@@ -1425,6 +1428,7 @@ namespace FluidTools
 			// 
 			this.MenuItemViewPreviousView.Name = "MenuItemViewPreviousView";
 			this.MenuItemViewPreviousView.Text = "~MenuItemViewPreviousView";
+			this.MenuItemViewPreviousView.Click += new System.EventHandler(this.MenuItemViewPreviousView_Click);
 			// 
 			// toolStripSeparatorZoom
 			// 
@@ -1459,16 +1463,19 @@ namespace FluidTools
 			// 
 			this.MenuItemShowGrid.Name = "MenuItemShowGrid";
 			this.MenuItemShowGrid.Text = "~MenuItemShowGrid";
+			this.MenuItemShowGrid.Click += new System.EventHandler(this._f2067_);
 			// 
 			// MenuItemShowPageBorders
 			// 
 			this.MenuItemShowPageBorders.Name = "MenuItemShowPageBorders";
 			this.MenuItemShowPageBorders.Text = "~MenuItemShowPageBorders";
+			this.MenuItemShowPageBorders.Click += new System.EventHandler(this._f2066_);
 			// 
 			// MenuItemShowRulers
 			// 
 			this.MenuItemShowRulers.Name = "MenuItemShowRulers";
 			this.MenuItemShowRulers.Text = "~MenuItemShowRulers";
+			this.MenuItemShowRulers.Click += new System.EventHandler(this._f206b_);
 			// 
 			// MenuItemShowPageDividers
 			// 
@@ -1512,6 +1519,7 @@ namespace FluidTools
 			// 
 			this.MenuItemDisplaySwitchingElementsTable.Name = "MenuItemDisplaySwitchingElementsTable";
 			this.MenuItemDisplaySwitchingElementsTable.Text = "~MenuItemDisplaySwitchingElementsTable";
+			this.MenuItemDisplaySwitchingElementsTable.Click += new System.EventHandler(this._f2068_);
 			// 
 			// _f21ce_
 			// 

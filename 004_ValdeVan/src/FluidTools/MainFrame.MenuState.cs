@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Windows.Forms;
 using GalriVia;
 
@@ -21,6 +22,31 @@ namespace FluidTools
 				MenuItemEditPolyline.Checked = ToolStripButtonEditPolyLine.Checked = _f1a9a_;
 				MenuItemEditList.Checked = _f2292_.Checked = _f1a9b_;
 				MenuItemConnectAutomatically.Checked = ToolStripButtonConnectAutomatically.Checked = _f1aa9_._f259e_;
+				FTCircuit active = _f1aca_ != null ? _f1aca_._fdac_ : null;
+				if (active != null)
+				{
+					MenuItemShowGrid.Checked = _f1aca_._fe45_;
+					MenuItemShowPageBorders.Checked = _f1aca_._fe44_;
+					MenuItemShowRulers.Checked = _f1aca_._fe46_;
+					MenuItemDisplaySwitchingElementsTable.Checked = active._f2db2_;
+				}
+				// The undo and redo lists, whose first entry Undo and Redo take (MainFrame.10.cs): the active drawing's
+				// steps, the next one first, each named by the level ActionUndo_Click reads; with none the command is off.
+				ToolStripSplitButtonUndo.DropDownItems.Clear();
+				ToolStripSplitButtonRedo.DropDownItems.Clear();
+				var undo = new System.Collections.Generic.Dictionary<long, FTCircuit._c17a_>();
+				var redo = new System.Collections.Generic.Dictionary<long, FTCircuit._c17a_>();
+				if (active != null && !active._f14_)
+				{
+					active._f300c_(undo, 25);
+					active._f300e_(redo, 0, 25);
+				}
+				foreach (long step in undo.Keys.OrderByDescending(k => k))
+					ToolStripSplitButtonUndo.DropDownItems.Add(new ToolStripMenuItem(active._f300b_(undo[step].level)) { Name = undo[step].level.ToString() });
+				foreach (long step in redo.Keys.OrderBy(k => k))
+					ToolStripSplitButtonRedo.DropDownItems.Add(new ToolStripMenuItem(active._f300b_(redo[step].level)) { Name = redo[step].level.ToString() });
+				MenuItemUndo.Enabled = ToolStripSplitButtonUndo.Enabled = undo.Count > 0;
+				MenuItemRedo.Enabled = ToolStripSplitButtonRedo.Enabled = redo.Count > 0;
 				_f27d4_(_f1a54_);
 				if (!update_context_menu || _f1aca_ == null || _f1aca_._fdac_ == null)
 					return;

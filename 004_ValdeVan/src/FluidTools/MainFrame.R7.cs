@@ -40,7 +40,7 @@ namespace FluidTools
 		private void ActionRedo(FTCircuit circ, int level) { _f1cee_(circ, level); }
 		private void UpdateWindowList() { MenuOpenedDocuments_Popup(); }
 		private void UpdateAppState() { _f1aeb_(); }
-		private void DeleteAllSelectedObjects(FTCircuit circ) { _f1d32_(circ); }
+		private void DeleteAllSelectedObjects(FTCircuit circ) { _f1d17_(circ); }
 		/// <summary>The open window that shows the drawing file (UniqueFileName skips names in use), or null.</summary>
 		private _c95_ FindFormForCircuit(string file_name)
 		{
@@ -106,6 +106,10 @@ namespace FluidTools
 		private void MenuItemViewZoomOut_Click(object sender, EventArgs e) { if (_f1aca_ != null) _f1aca_.ZoomOut(false); }
 		private void MenuItemViewNoZoom_Click(object sender, EventArgs e) { if (_f1aca_ != null) _f1aca_._fe73_(); }
 		private void MenuItemViewZoomAll_Click(object sender, EventArgs e) { if (_f1aca_ != null) _f1aca_.FitToWindow(); }
+		// Zoom to an area: the view's mode in which a dragged rectangle is zoomed to (_c95_.8.cs); the last view: the view's
+		// saved zoom and position (_fe5b_, saved before each zoom) restored.
+		private void MenuItemViewZoomRect_Click(object sender, EventArgs e) { if (_f1aca_ != null) _f1aca_.ActivateToolO(); }
+		private void MenuItemViewPreviousView_Click(object sender, EventArgs e) { if (_f1aca_ != null && _f1aca_._fe5d_) _f1aca_._fe5c_(); }
 
 		/// <summary>The step after a view is activated or entered and after the splash closes (numbered right before TranslateMainFrame = _f1b6e_): MainFrame.4.cs's UpdateSidePanels.</summary>
 		public void _f1b6d_() { UpdateSidePanels(); }
@@ -310,8 +314,11 @@ namespace FluidTools
 
 		/// <summary>
 		/// Objects pasted into a page of a project (MainFrame.11.cs, _c95_.8.cs): MainFrame.29.cs's synchronisation of the
-		/// pasted objects with the project's other pages needs another model's parent objects and interfaces (no twin), so
-		/// the paste goes on without it.
+		/// pasted objects with the project's other pages needs another model's parent objects (object id, old designation,
+		/// fixed flag), its children lists per parent, cable bundle and terminal strip, its synchronisation circuit and its
+		/// interfaces on terminals (no twin). In this model a symbol names its global object by id and path (_f34d7_), and
+		/// the paste re-points the pasted objects at the project's global objects and adds the missing ones to the
+		/// project's global page itself (_f1d29_, EvviVan/MainFrame.4.cs), so the paste goes on: nothing is left to refuse.
 		/// </summary>
 		public bool _f20c9_(FTProject Project, FTCircuit._c162_<FTComponent> objects_to_be_moved, Dictionary<string, FTComponent> copied_global_objects, Dictionary<string, FTComponent> replaced_global_objects, ref FTCircuit virtual_circ, bool make_new_global_obj_all = false)
 		{

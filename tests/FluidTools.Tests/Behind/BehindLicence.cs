@@ -16,7 +16,8 @@ namespace FluidTools.Tests
     /// flag SharedResources._f33ba_ and, where asked, answers the licence questions of single features yes
     /// (SharedResources.LicenseRuntime). Nothing of the project sets either. The job runs on the window's thread once the
     /// window shows; the dialogs that open meanwhile go to <see cref="Answer"/>, else they are closed (No for a question,
-    /// Cancel for a dialog) and recorded in <see cref="Dialogs"/>. Then the window is closed.
+    /// Cancel for a dialog) and recorded in <see cref="Dialogs"/>. Then the window is closed, discarding what the job left
+    /// unsaved (the save list's Discard).
     /// </summary>
     public static class BehindLicence
     {
@@ -113,7 +114,7 @@ namespace FluidTools.Tests
                 {
                     error = ex.ToString();
                 }
-                Answer = null;
+                Answer = Discard;
                 if (!f.IsDisposed)
                     f.Close();
             }));
@@ -131,6 +132,14 @@ namespace FluidTools.Tests
         }
 
         static bool Yes(SharedResources._f3363_ feature) { return true; }
+
+        static bool Discard(Form dlg)
+        {
+            dlgSaveChanges save = dlg as dlgSaveChanges;
+            if (save != null)
+                save.BeginInvoke(new Action(() => save.ButtonDiscard.PerformClick()));
+            return save != null;
+        }
 
         /// <summary>Runs the window's messages for the given time, or until the condition holds.</summary>
         public static bool WaitFor(Func<bool> condition, int milliseconds = 5000)

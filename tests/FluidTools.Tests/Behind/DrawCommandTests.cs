@@ -181,11 +181,13 @@ namespace FluidTools.Tests.Behind
                 Assert.Equal(7, c.Components.Count);
                 Assert.Equal(4, s.Select(k => k.designation).Distinct().Count(d => d.StartsWith("0Z5")));
                 Assert.All(s, k => Assert.Equal("s", k.GraphProps.Layers[0]._f37e1_.Length > 0 ? "s" : ""));
+                // an edit the undo history records may leave the page with copies of its objects: they are found by name
+                Func<int, FTConnector> at = i => Con(c.Components.Cast<FTComponent>().Single(k => k.designation == s[i].designation));
                 BehindLicence.Click(f, "ribbonButtonInsertConnectionLine");
-                At(pg, Con(s[0]).Center.X, Con(s[0]).Center.Y, Con(s[1]).Center.X, Con(s[1]).Center.Y);
-                Assert.Same(Con(s[1]), Con(s[0]).connection);
-                DragAt(pg, Con(s[2]).Center.X, Con(s[2]).Center.Y, Con(s[3]).Center.X, Con(s[3]).Center.Y);
-                Assert.Same(Con(s[3]), Con(s[2]).connection);
+                At(pg, at(0).Center.X, at(0).Center.Y, at(1).Center.X, at(1).Center.Y);
+                Assert.Same(at(1), at(0).connection);
+                DragAt(pg, at(2).Center.X, at(2).Center.Y, at(3).Center.X, at(3).Center.Y);
+                Assert.Same(at(3), at(2).connection);
                 // 1V1 (its centre at 110,130) moved 40 to the right: the lines to 1A1 and 0Z1 end at its moved connectors
                 FTComponent valve = c.Components.Cast<FTComponent>().Single(k => k.designation == "1V1");
                 DragAt(pg, 110, 130, 150, 130);

@@ -1,0 +1,284 @@
+using System;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.XtraBars;
+using GalriVia;
+using Xunit;
+
+namespace FluidTools.Tests.Behind
+{
+    // The Edit and View pages by their ribbon clicks on the example drawing (three components, two lines): clipboard,
+    // undo and redo, rotate, mirror and align, group and macro, zoom and the view toggles; each change is checked in
+    // the drawing and, where the drawing keeps it, in the saved file.
+    public class EditViewCommandTests
+    {
+        static readonly string Folder = Path.Combine(Path.GetTempPath(), "EditViewCommandTests");
+        static readonly string Drawing = Path.Combine(Folder, "valve-circuit.circ");
+
+        /// <summary>Runs the job on the opened example drawing; whatever the job ends in, the drawing is closed unsaved
+        /// afterwards, so that closing the main window asks nothing.</summary>
+        static void Run(Action<MainFrame, _c95_> job)
+        {
+            BehindLicence.Run(new Job { Steps = job }.Go);
+        }
+
+        // (the job crosses into the program's application domain)
+        [Serializable]
+        class Job
+        {
+            public Action<MainFrame, _c95_> Steps;
+
+            public void Go(MainFrame f)
+            {
+                _c95_ pg = Open(f);
+                try
+                {
+                    Steps(f, pg);
+                }
+                finally
+                {
+                    // its own question (save the changes?) is answered No
+                    pg.Close();
+                    BehindLicence.WaitFor(() => pg.IsDisposed);
+                }
+            }
+        }
+
+        static _c95_ Open(MainFrame f)
+        {
+            if (Directory.Exists(Folder))
+                Directory.Delete(Folder, true);
+            Directory.CreateDirectory(Folder);
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../001_ValdeVan/examples/valve-circuit.circ"), Drawing);
+            bool created;
+            _c95_ pg = f._f1d68_(Drawing, out created);
+            // room for the page's drawing area on the screen, so that a press lands in it
+            f.Bounds = Screen.PrimaryScreen.WorkingArea;
+            pg.WindowState = FormWindowState.Normal;
+            pg.Bounds = pg.Parent.ClientRectangle;
+            BehindLicence.WaitFor(() => false, 300);
+            BehindLicence.Click(f, "barButtonItemZoomShowAll");
+            return pg;
+        }
+
+        // a user's press, drag or release in the page's drawing area
+        static void Mouse(_c95_ pg, string name, double x, double y)
+        {
+            typeof(Control).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(pg._fe0c_,
+                new object[] { new MouseEventArgs(MouseButtons.Left, 1, (int)x, (int)y, 0) });
+        }
+
+        static void Press(_c95_ pg, double x, double y)
+        {
+            Mouse(pg, "OnMouseDown", x, y);
+            Mouse(pg, "OnMouseUp", x, y);
+            BehindLicence.WaitFor(() => false, 300);
+        }
+
+        // a press on the middle of a component, from the drawing's units to the drawing area's pixels
+        static void PressOn(_c95_ pg, FTComponent c)
+        {
+            double z = pg._fdb4_();
+            Press(pg, (c.GraphProps.origin.X + c.GraphProps.extent.Width / 2) * z + pg._fe61_.X, (c.GraphProps.origin.Y + c.GraphProps.extent.Height / 2) * z + pg._fe61_.Y);
+        }
+
+        static FTComponent[] Components(_c95_ pg)
+        {
+            return pg._fdac_.Components.Cast<FTComponent>().Where(c => c._f358f_ == FTObject.ObjectType.Component).ToArray();
+        }
+
+        static string[] Designations(_c95_ pg)
+        {
+            return Components(pg).Select(c => c.designation).OrderBy(d => d).ToArray();
+        }
+
+        static FTComponent Component(_c95_ pg, string designation)
+        {
+            return Components(pg).Single(c => c.designation == designation);
+        }
+
+        /// <summary>File > save, and the saved drawing's text (the program writes it compressed).</summary>
+        static string Saved(MainFrame f)
+        {
+            BehindLicence.Click(f, "barButtonItemSave");
+            using (var zip = new GZipStream(File.OpenRead(Drawing), CompressionMode.Decompress))
+                return new StreamReader(zip).ReadToEnd();
+        }
+
+        /// <summary>A value chosen in one of the ribbon's edit items (the zoom bar, the drawing layers drop-down), as the ribbon hands it on.</summary>
+        static void Edit(MainFrame f, string item, object value)
+        {
+            typeof(MainFrame).GetMethod("RenlaRix_Clicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, new object[] { f._f1a54_, new RenlaRix.RibbonEventArgs(item, value.ToString(), value) });
+            BehindLicence.WaitFor(() => false, 300);
+        }
+
+        static bool Enabled(MainFrame f, string item)
+        {
+            return f._f1a54_.GetRibbonElement(item).Enabled;
+        }
+
+        static string[] Questions()
+        {
+            return BehindLicence.Dialogs.Where(d => !d.Contains("corrupted")).ToArray();
+        }
+
+        // Copy and paste (the pasted objects follow the mouse until a press drops them), undo and redo of the paste, delete
+        // and its undo, cut and paste back; with nothing copied Paste, and with nothing done Undo, change nothing and ask nothing.
+        [Fact]
+        public void ClipboardCommandsWithUndoAndRedo()
+        {
+            Run((f, pg) =>
+            {
+                string[] three = { "0Z1", "1A1", "1V1" }, six = { "0Z1", "0Z1_2", "1A1", "1A1_2", "1V1", "1V1_2" };
+                Assert.False(Enabled(f, "barButtonItemUndo"));
+                BehindLicence.Click(f, "barButtonItemUndo");
+                BehindLicence.Click(f, "barButtonItemPaste");
+                Press(pg, 5, 5);
+                Assert.Equal(three, Designations(pg));
+                Assert.Empty(Questions());
+
+                BehindLicence.Click(f, "barButtonItemSelectAll");
+                BehindLicence.Click(f, "barButtonItemCopy");
+                BehindLicence.Click(f, "barButtonItemPaste");
+                Press(pg, 20, 20);
+                Assert.Equal(six, Designations(pg));
+                Assert.True(Enabled(f, "barButtonItemUndo"));
+                BehindLicence.Click(f, "barButtonItemUndo");
+                Assert.Equal(three, Designations(pg));
+                Assert.True(Enabled(f, "barButtonItemRedo"));
+                BehindLicence.Click(f, "barButtonItemRedo");
+                Assert.Equal(six, Designations(pg));
+
+                BehindLicence.Click(f, "barButtonItemSelectAll");
+                BehindLicence.Click(f, "barButtonItemDelete");
+                Assert.Empty(Components(pg));
+                BehindLicence.Click(f, "barButtonItemUndo");
+                Assert.Equal(six, Designations(pg));
+                BehindLicence.Click(f, "barButtonItemSelectAll");
+                BehindLicence.Click(f, "barButtonItemCut");
+                Assert.Empty(Components(pg));
+                BehindLicence.Click(f, "barButtonItemPaste");
+                Press(pg, 20, 20);
+                Assert.Equal(six, Designations(pg));
+                string saved = Saved(f);
+                Assert.Contains("\"1V1_2\"", saved);
+                Assert.Empty(Questions());
+            });
+        }
+
+        // Rotate (counter-clockwise) and rotate right turn each selected component about itself, the mirror commands flip
+        // them, align left brings their left edges together; with one object selected align changes nothing, and the
+        // drawing layers drop-down puts it on the chosen layer.
+        [Fact]
+        public void RotateMirrorAndAlignChangeTheSelectedComponents()
+        {
+            Run((f, pg) =>
+            {
+                PressOn(pg, Component(pg, "1V1"));
+                Assert.Equal(new[] { "1V1" }, pg._fdac_._f330c_().Cast<FTComponent>().Select(c => c.designation));
+                double[] lefts = Components(pg).Select(c => c.GraphProps._f3652_().X).ToArray();
+                BehindLicence.Click(f, "barButtonItemAlignLeft");
+                Assert.Equal(lefts, Components(pg).Select(c => c.GraphProps._f3652_().X));
+                Assert.Empty(Questions());
+                // the drawing layers drop-down moves the selected valve to layer 2 once the user agrees
+                BehindLicence.Answer = dlg => { dlg.DialogResult = DialogResult.Yes; return true; };
+                Edit(f, "barEditItemDrawingLayers", new MainFrame.LayerItem(2, ""));
+                BehindLicence.Answer = null;
+                Assert.Contains(Questions(), d => d.Contains("~QuestionAssignPropertiesToSelectedObjects"));
+                Assert.Equal(2, Component(pg, "1V1").GraphProps.layer);
+                BehindLicence.Dialogs.Clear();
+
+                BehindLicence.Click(f, "barButtonItemSelectAll");
+                BehindLicence.Click(f, "barButtonItemMirrorHorizontal");
+                Assert.All(Components(pg), c => Assert.True(c.GraphProps._f247_ < 0 && c.GraphProps._f248_ > 0));
+                BehindLicence.Click(f, "barButtonItemMirrorVertical");
+                Assert.All(Components(pg), c => Assert.True(c.GraphProps._f247_ < 0 && c.GraphProps._f248_ < 0));
+                BehindLicence.Click(f, "barButtonItemRotate");
+                Assert.All(Components(pg), c => Assert.Equal(90, c.GraphProps.rotation));
+                BehindLicence.Click(f, "barButtonItemRotateRight");
+                Assert.All(Components(pg), c => Assert.Equal(0, c.GraphProps.rotation % 360));
+                BehindLicence.Click(f, "barButtonItemRotate");
+                BehindLicence.Click(f, "barButtonItemAlignLeft");
+                Assert.Single(Components(pg).Select(c => Math.Round(c.GraphProps._f3652_().X, 3)).Distinct());
+                string saved = Saved(f);
+                Assert.Equal(3, saved.Split(new[] { "rotation=\"90\"" }, StringSplitOptions.None).Length - 1);
+                Assert.Contains("layer-ref=\"2\"", saved);
+                Assert.Empty(Questions());
+            });
+        }
+
+        // Create group and create macro join the selected components under one group object, which the saved file keeps
+        // as a group or a macro; delete group/macro dissolves it again.
+        [Fact]
+        public void GroupAndMacroJoinTheSelectionAndDissolve()
+        {
+            Run((f, pg) =>
+            {
+                foreach (string create in new[] { "barButtonItemCreateGroup", "barButtonItemCreateMacro" })
+                {
+                    BehindLicence.Click(f, "barButtonItemSelectAll");
+                    BehindLicence.Click(f, create);
+                    FTComponent group = pg._fdac_.Components.Cast<FTComponent>().Single(c => c._f358f_ == FTObject.ObjectType.StructElement);
+                    Assert.All(Components(pg), c => Assert.Same(group, c.GroupParent));
+                    Assert.Contains(create.EndsWith("Group") ? "<group " : "<macro ", Saved(f));
+                    BehindLicence.Click(f, "barButtonItemSelectAll");
+                    BehindLicence.Click(f, "barButtonItemDeleteGroupMacro");
+                    Assert.DoesNotContain(pg._fdac_.Components.Cast<FTComponent>(), c => c._f358f_ == FTObject.ObjectType.StructElement);
+                    Assert.All(Components(pg), c => Assert.Null(c.GroupParent));
+                }
+                Assert.Empty(Questions());
+            });
+        }
+
+        // Zoom in and out by a step, 100 %, the whole drawing, the last view, an area dragged after Zoom area, the zoom bar;
+        // the View page's grid and rulers toggles.
+        [Fact]
+        public void ZoomCommandsAndViewToggles()
+        {
+            Run((f, pg) =>
+            {
+                double all = pg._fdb4_();
+                RectangleD extent = pg._fdac_.GetRealExtent();
+                Assert.InRange(extent.Right * all + pg._fe61_.X, 0, pg._fe0c_.ClientSize.Width);
+                Assert.InRange(extent.Bottom * all + pg._fe61_.Y, 0, pg._fe0c_.ClientSize.Height);
+                BehindLicence.Click(f, "barButtonItemZoomIn");
+                Assert.Equal(all * 1.25, pg._fdb4_(), 6);
+                BehindLicence.Click(f, "barButtonItemZoomOut");
+                Assert.Equal(all, pg._fdb4_(), 6);
+                BehindLicence.Click(f, "barButtonItemZoom100");
+                Assert.Equal(1, pg._fdb4_(), 6);
+                BehindLicence.Click(f, "barButtonItemZoomLastView");
+                Assert.Equal(all, pg._fdb4_(), 6);
+
+                // the area around the valve fills the drawing area
+                FTComponent v = Component(pg, "1V1");
+                BehindLicence.Click(f, "barButtonItemZoomArea");
+                Mouse(pg, "OnMouseDown", v.GraphProps.origin.X * all + pg._fe61_.X, v.GraphProps.origin.Y * all + pg._fe61_.Y);
+                Mouse(pg, "OnMouseMove", (v.GraphProps.origin.X + 40) * all + pg._fe61_.X, (v.GraphProps.origin.Y + 40) * all + pg._fe61_.Y);
+                Mouse(pg, "OnMouseUp", (v.GraphProps.origin.X + 40) * all + pg._fe61_.X, (v.GraphProps.origin.Y + 40) * all + pg._fe61_.Y);
+                BehindLicence.WaitFor(() => false, 300);
+                double area = Math.Min(pg._fe0c_.ClientSize.Width, pg._fe0c_.ClientSize.Height) / 40.0;
+                Assert.InRange(pg._fdb4_(), area * 0.9, area * 1.1);
+
+                // the zoom bar's middle (100) is 100 %
+                Edit(f, "barEditItemZoomBar", 100);
+                Assert.Equal(1, pg._fdb4_(), 6);
+
+                foreach (bool on in new[] { !pg._fe45_, pg._fe45_ })
+                {
+                    BehindLicence.Click(f, "barCheckItemShowGrid");
+                    Assert.Equal(on, pg._fe45_);
+                    Assert.Equal(on, f._f1a54_.GetRibbonElement("barCheckItemShowGrid").Checked);
+                }
+                bool rulers = pg._fe46_;
+                BehindLicence.Click(f, "barCheckItemShowRulers");
+                Assert.Equal(!rulers, pg._fe46_);
+                Assert.Equal(!rulers, f._f1a54_.GetRibbonElement("barCheckItemShowRulers").Checked);
+                Assert.Empty(Questions());
+            });
+        }
+    }
+}
