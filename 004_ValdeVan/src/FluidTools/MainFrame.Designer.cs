@@ -1904,6 +1904,7 @@ namespace FluidTools
 			this.MenuItemPaperSizeUser});
 			this.MenuItemPaperSize.Name = "MenuItemPaperSize";
 			this.MenuItemPaperSize.Text = "~MenuItemPaperSize";
+			this.MenuItemPaperSize.Click += new System.EventHandler(this.CircuitPaperSize_Click);
 			// 
 			// MenuItemCircuitLanguage
 			// 

@@ -155,10 +155,11 @@ namespace FluidTools
 				if (SharedResources._f3369_(SharedResources._f3363_.DetailedDesignation))
 				{
 					DesignationFormat format = circ != null ? circ._f2dce_ : node._f2dce_;
-					if (format != null && format.inherit && node != null)
+					// An inherited format shows the nearest node's own, else the user's defaults (as the model resolves it).
+					if (format != null && format.inherit)
 					{
 						FTTreeNode owner = FindReferenceOwnerNode(circ != null ? node : node.Parent);
-						if (owner != null) format = owner._f2dce_;
+						format = owner != null ? owner._f2dce_ : new DesignationFormat(true);
 					}
 					if (format != null)
 						DesignationFormatControl._f99c_(format, false);

@@ -128,6 +128,10 @@ namespace FluidTools.Tests
                 error = error ?? ex.ToString();
             }
             dialogs.Stop();
+            // a dialog that its caller shows and leaves undisposed is disposed here: Mono's finalizer of a form fails
+            foreach (Form o in seen.Keys)
+                if (!o.IsDisposed)
+                    o.Dispose();
             self.SetData("error", error);
         }
 

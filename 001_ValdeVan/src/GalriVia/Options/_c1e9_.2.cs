@@ -336,11 +336,11 @@ namespace GalriVia.Options
         public static readonly StringDictionaryOption InsertBoxSelectionColumnHeaders = new StringDictionaryOption("InsertBoxSelectionColumnHeaders");
         public static readonly StringDictionaryOption InsertBoxShoppingBasketColumnHeaders = new StringDictionaryOption("InsertBoxShoppingBasketColumnHeaders");
 
-        // Designation and reference formats.
-        public static readonly DesignationFormatStringOption DesignationFormatStringElectric = new DesignationFormatStringOption("DesignationFormatStringElectric");
-        public static readonly DesignationFormatStringOption DesignationFormatStringFluidic = new DesignationFormatStringOption("DesignationFormatStringFluidic");
-        public static readonly DesignationFormatStringOption DesignationFormatStringUserDefined = new DesignationFormatStringOption("DesignationFormatStringUserDefined");
-        public static readonly DesignationFormatStringOption ReferenceFormatString = new DesignationFormatStringOption("ReferenceFormatString");
+        // Designation and reference formats; their defaults are the program's (as SharedResources starts with them).
+        public static readonly DesignationFormatStringOption DesignationFormatStringElectric = new DesignationFormatStringOption("DesignationFormatStringElectric", FTConst._f400a_);
+        public static readonly DesignationFormatStringOption DesignationFormatStringFluidic = new DesignationFormatStringOption("DesignationFormatStringFluidic", FTConst._f400b_);
+        public static readonly DesignationFormatStringOption DesignationFormatStringUserDefined = new DesignationFormatStringOption("DesignationFormatStringUserDefined", FTConst._f400c_);
+        public static readonly DesignationFormatStringOption ReferenceFormatString = new DesignationFormatStringOption("ReferenceFormatString", FTConst._f4011_);
 
         // Drawing layers and the automatic attribute display of new drawings.
         public static readonly DrawingLayersOption DrawingLayers = new DrawingLayersOption("DrawingLayers");

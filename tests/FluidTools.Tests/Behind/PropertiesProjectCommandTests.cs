@@ -1,0 +1,257 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using GalriVia;
+using Xunit;
+
+namespace FluidTools.Tests.Behind
+{
+    /// <summary>
+    /// The properties, page and project commands (Start, Page and Project pages of the ribbon), each by its click behind
+    /// the licence check, on the example two-page project (a copy: opening writes lock files beside it).
+    /// </summary>
+    public class PropertiesProjectCommandTests
+    {
+        static readonly string Folder = Path.Combine(Path.GetTempPath(), "PropertiesProjectCommandTests");
+
+        static string Project()
+        {
+            if (Directory.Exists(Folder))
+                Directory.Delete(Folder, true);
+            Directory.CreateDirectory(Folder);
+            foreach (string name in new[] { "valve-circuit.circ", "lamp-circuit.circ", "two-pages.prj" })
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../001_ValdeVan/examples", name), Path.Combine(Folder, name));
+            return Path.Combine(Folder, "two-pages.prj");
+        }
+
+        /// <summary>Waits until the project given at the start is open, its first page in the active window.</summary>
+        static void Ready(MainFrame f)
+        {
+            Assert.True(BehindLicence.WaitFor(() => f._f1a5f_ != null && f._f1aca_ != null && !Application.OpenForms.Cast<Form>().Any(o => o.Modal), 30000), "the project opens");
+        }
+
+        static FTComponent Component(MainFrame f, string designation)
+        {
+            return f._f1aca_._fdac_.Components.Cast<FTComponent>().First(c => c.designation == designation);
+        }
+
+        static T Find<T>(Form dlg, string name) where T : Control
+        {
+            return (T)dlg.Controls.Find(name, true).First();
+        }
+
+        static bool Press(Form dlg, string button)
+        {
+            IButtonControl b = button == null ? dlg.AcceptButton : dlg.Controls.Find(button, true).OfType<IButtonControl>().FirstOrDefault();
+            if (b != null)
+                dlg.BeginInvoke(new Action(() => b.PerformClick()));
+            return b != null;
+        }
+
+        /// <summary>A saved file's text, unpacked where the program wrote it compressed.</summary>
+        static string Saved(string name)
+        {
+            byte[] data = File.ReadAllBytes(Path.Combine(Folder, name));
+            if (data[0] != 0x1f || data[1] != 0x8b)
+                return System.Text.Encoding.UTF8.GetString(data);
+            using (var zip = new System.IO.Compression.GZipStream(new MemoryStream(data), System.IO.Compression.CompressionMode.Decompress))
+            using (var reader = new StreamReader(zip))
+                return reader.ReadToEnd();
+        }
+
+        static string Message(Form dlg)
+        {
+            return dlg.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(dlg) as string;
+        }
+
+        /// <summary>Opens the selected component's properties by the ribbon and answers its dialog with the designation and the button.</summary>
+        static void Properties(MainFrame f, FTComponent comp, string designation, string button, DialogResult question = DialogResult.No)
+        {
+            comp.SelectObject();
+            BehindLicence.Answer = dlg =>
+            {
+                if (Message(dlg) != null)
+                {
+                    dlg.DialogResult = question;
+                    return true;
+                }
+                if (dlg.GetType().Name != "_caa_")
+                    return false;
+                Find<TextBox>(dlg, "_f9e1_").Text = designation;
+                return Press(dlg, button);
+            };
+            BehindLicence.Click(f, "barButtonItemObjectProperties");
+            Assert.True(BehindLicence.WaitFor(() => !Application.OpenForms.Cast<Form>().Any(o => o.Modal)));
+        }
+
+        // Start > object properties: the component's dialog opens with its designation; OK writes a changed designation
+        // back into the drawing and, saved, into its file; Cancel leaves it; a designation another component has is
+        // asked about, and No keeps the old one.
+        [Fact]
+        public void ComponentPropertiesOkWritesTheDesignationCancelLeavesIt()
+        {
+            BehindLicence.Run(f =>
+            {
+                Ready(f);
+                FTComponent valve = Component(f, "1V1");
+                Properties(f, valve, "1V7", "ButtonOK");
+                Assert.Equal("1V7", valve.designation);
+                Properties(f, valve, "1V8", "ButtonCancel");
+                Assert.Equal("1V7", valve.designation);
+                Properties(f, valve, "1A1", "ButtonOK");
+                Assert.Contains(BehindLicence.Dialogs, d => d.Contains("~QuestionAcceptDuplicatedIdentificationLabel"));
+                Assert.Equal("1V7", valve.designation);
+                Assert.Equal(3, BehindLicence.Dialogs.Count(d => d.EndsWith("_caa_") && d.Contains("~TitleObjectProperties")));
+                BehindLicence.Answer = null;
+                BehindLicence.Click(f, "barButtonItemSave");
+                Assert.True(BehindLicence.WaitFor(() => Saved("valve-circuit.circ").Contains("1V7")), "the saved page has the new designation");
+            }, true, Project());
+        }
+
+        // Page > circuit size opens the page's properties on the paper size; a user size given there is the page's
+        // size after OK, and in the saved file. Page > properties opens the same dialog, Cancel leaves the page as it was.
+        [Fact]
+        public void PageSizeIsAppliedByOkAndLeftByCancel()
+        {
+            BehindLicence.Run(f =>
+            {
+                Ready(f);
+                FTCircuit circ = f._f1aca_._fdac_;
+                string tab = null;
+                BehindLicence.Answer = dlg =>
+                {
+                    tab = Find<TabControl>(dlg, "_f2a77_").SelectedTab.Name;
+                    Find<RadioButton>(dlg, "_f2a7b_").Checked = true;
+                    Find<TextBox>(dlg, "_f1890_").Text = "500";
+                    Find<TextBox>(dlg, "_f188f_").Text = "300";
+                    return Press(dlg, "ButtonOK");
+                };
+                BehindLicence.Click(f, "barButtonItemPageCircuitSize");
+                Assert.True(BehindLicence.WaitFor(() => circ._f26b1_._f1da9_ == 500 && circ._f26b1_._f34b3_ == 300), "the page is 500 x 300");
+                Assert.Equal("_f2a7a_", tab);
+                BehindLicence.Answer = dlg =>
+                {
+                    tab = Find<TabControl>(dlg, "_f2a77_").SelectedTab.Name;
+                    Find<TabControl>(dlg, "_f2a77_").SelectedTab = (TabPage)dlg.Controls.Find("_f2a7a_", true)[0];
+                    Find<TextBox>(dlg, "_f1890_").Text = "100";
+                    return Press(dlg, "ButtonCancel");
+                };
+                BehindLicence.Click(f, "barButtonItemPageProperties");
+                BehindLicence.WaitFor(() => !Application.OpenForms.Cast<Form>().Any(o => o.Modal));
+                Assert.Equal("_f2a78_", tab);
+                Assert.Equal(500, circ._f26b1_._f1da9_);
+                BehindLicence.Answer = null;
+                BehindLicence.Click(f, "barButtonItemSave");
+                Assert.True(BehindLicence.WaitFor(() => Saved("valve-circuit.circ").Contains("\"500\"") && Saved("valve-circuit.circ").Contains("\"300\"")), "the saved page has the size");
+            }, true, Project());
+        }
+
+        // Page > drawing frame and Project > drawing frame open the properties of the page and of the project on their
+        // drawing frame page; Page > language and Project > language on their language page.
+        [Fact]
+        public void DrawingFrameAndLanguageOpenOnTheirPages()
+        {
+            BehindLicence.Run(f =>
+            {
+                Ready(f);
+                System.Collections.Generic.List<string> seen = new System.Collections.Generic.List<string>();
+                BehindLicence.Answer = dlg =>
+                {
+                    seen.Add(dlg.Text + " " + Find<TabControl>(dlg, "_f2a77_").SelectedTab.Name);
+                    dlg.DialogResult = DialogResult.Cancel;
+                    return true;
+                };
+                foreach (string item in new[] { "barButtonItemPageDrawingFrame", "barButtonItemProjectDrawingFrame", "barButtonItemPageLanguage", "barButtonItemProjectLanguage" })
+                    BehindLicence.Click(f, item);
+                Assert.Equal(new[] { "~MenuItemCircuitPage _f2a9d_", "~TitleProject _f2a9d_", "~MenuItemCircuitPage _f2519_", "~TitleProject _f2519_" }, seen);
+            }, true, Project());
+        }
+
+        // Page > check circuit: a page without faults gives the code's message; objects outside the drawing area are
+        // listed as a finding, and OK keeps their marks.
+        [Fact]
+        public void CheckCircuitListsItsFindings()
+        {
+            BehindLicence.Run(f =>
+            {
+                Ready(f);
+                BehindLicence.Click(f, "barButtonItemPageCheckCircuit");
+                Assert.Contains(BehindLicence.Dialogs, d => d.Contains("~MessageNoDrawingWarning"));
+                FTCircuit circ = f._f1aca_._fdac_;
+                circ._f26b1_._f1da9_ = circ._f26b1_._f34b3_ = 5;
+                bool listed = false;
+                BehindLicence.Answer = dlg =>
+                {
+                    listed = dlg.GetType().Name == "_cb8_";
+                    dlg.DialogResult = DialogResult.OK;
+                    return listed;
+                };
+                BehindLicence.Click(f, "barButtonItemPageCheckCircuit");
+                Assert.True(listed, string.Join("|", BehindLicence.Dialogs));
+                Assert.Contains(circ.Components.Cast<FTComponent>(), c => c.GraphProps._f352d_(FTComponent.ComponentGraphics._f3522_.Outside));
+            }, true, Project());
+        }
+
+        // Project > renumber pages: the pages are numbered by the rule of the dialog (prefix, start number).
+        [Fact]
+        public void RenumberPagesOfTheProject()
+        {
+            BehindLicence.Run(f =>
+            {
+                Ready(f);
+                BehindLicence.Answer = dlg =>
+                {
+                    if (dlg.GetType().Name != "_c118_")
+                        return false;
+                    dlg.Controls.OfType<TextBox>().First().Text = "P";
+                    dlg.Controls.OfType<NumericUpDown>().First().Value = 5;
+                    return Press(dlg, null);
+                };
+                BehindLicence.Click(f, "barButtonItemProjectRenumberPages");
+                Assert.True(BehindLicence.WaitFor(() => f._f1a5f_._f4377_.Cast<FTCircuit>().Select(c => c._f2e30_).SequenceEqual(new[] { "P5", "P6" })), "the pages are P5 and P6");
+            }, true, Project());
+        }
+
+        // Project > properties: the project's dialog opens with the project's values (its designation format the user's
+        // defaults, which the project inherits); a description changed there is the project's after OK.
+        [Fact]
+        public void ProjectPropertiesOpenWithTheValuesAndOkAppliesThem()
+        {
+            BehindLicence.Run(f =>
+            {
+                Ready(f);
+                string shown = null;
+                BehindLicence.Answer = dlg =>
+                {
+                    if (Message(dlg) != null)
+                        return false;
+                    shown = Find<TextBox>(dlg, "_f413_").Text;
+                    Find<TextBox>(dlg, "_f413_").Text = "Renamed project";
+                    return Press(dlg, "ButtonOK");
+                };
+                BehindLicence.Click(f, "barButtonItemProjectProperties");
+                Assert.True(BehindLicence.WaitFor(() => f._f1a5f_._f4377_.text == "Renamed project"), string.Join("|", BehindLicence.Dialogs));
+                Assert.Equal("Two-page project", shown);
+            }, true, Project());
+        }
+
+        // Project > cross references: the management of the project's cross references opens.
+        [Fact]
+        public void CrossReferencesAreManaged()
+        {
+            BehindLicence.Run(f =>
+            {
+                Ready(f);
+                BehindLicence.Answer = dlg =>
+                {
+                    dlg.DialogResult = DialogResult.Cancel;
+                    return true;
+                };
+                BehindLicence.Click(f, "barButtonItemProjectManageCrossReferences");
+                Assert.Contains(BehindLicence.Dialogs, d => d.EndsWith("ManageCrossReferences"));
+            }, true, Project());
+        }
+    }
+}
