@@ -149,10 +149,10 @@ namespace GalriVia
             if (!string.IsNullOrEmpty(comp.designation))
             {
                 string d = _f2dde_(comp.designation);
-                if (comp._f34d7_._f39ce_)
                 {
                     // Components are collected under their converted designation and without
-                    // duplicates.
+                    // duplicates; their connectors' designations only where the designation is
+                    // the detailed one (the one the exported connector designations carry).
                     if (comp._f127b_ || !comp._f35fc_)
                     {
                         if (!designations.ContainsKey(d))
@@ -164,6 +164,7 @@ namespace GalriVia
                         {
                             designated_comps.Add(comp);
                         }
+                        if (comp._f34d7_._f39ce_)
                         {
                             foreach (FTConnector c in comp.GetAllConnectors())
                             {

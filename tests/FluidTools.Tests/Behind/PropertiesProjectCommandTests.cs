@@ -111,7 +111,9 @@ namespace FluidTools.Tests.Behind
         }
 
         // Page > circuit size opens the page's properties on the paper size; a user size given there is the page's
-        // size after OK, and in the saved file. Page > properties opens the same dialog, Cancel leaves the page as it was.
+        // size after OK, and in the saved file. Page > properties opens the same dialog; OK with an empty description
+        // gives the dialog's message and applies nothing, Cancel leaves the page as it was. (A size of 0 is checked by
+        // no code of the dialog.)
         [Fact]
         public void PageSizeIsAppliedByOkAndLeftByCancel()
         {
@@ -131,16 +133,25 @@ namespace FluidTools.Tests.Behind
                 BehindLicence.Click(f, "barButtonItemPageCircuitSize");
                 Assert.True(BehindLicence.WaitFor(() => circ._f26b1_._f1da9_ == 500 && circ._f26b1_._f34b3_ == 300), "the page is 500 x 300");
                 Assert.Equal("_f2a7a_", tab);
+                Form page = null;
                 BehindLicence.Answer = dlg =>
                 {
+                    if (Message(dlg) != null)
+                    {
+                        Press(page, "ButtonCancel");
+                        return false;
+                    }
+                    page = dlg;
                     tab = Find<TabControl>(dlg, "_f2a77_").SelectedTab.Name;
                     Find<TabControl>(dlg, "_f2a77_").SelectedTab = (TabPage)dlg.Controls.Find("_f2a7a_", true)[0];
                     Find<TextBox>(dlg, "_f1890_").Text = "100";
-                    return Press(dlg, "ButtonCancel");
+                    Find<TextBox>(dlg, "_f413_").Text = "";
+                    return Press(dlg, "ButtonOK");
                 };
                 BehindLicence.Click(f, "barButtonItemPageProperties");
                 BehindLicence.WaitFor(() => !Application.OpenForms.Cast<Form>().Any(o => o.Modal));
                 Assert.Equal("_f2a78_", tab);
+                Assert.Contains(BehindLicence.Dialogs, d => d.Contains("~MessageDescriptionExistsEnterNewDescription"));
                 Assert.Equal(500, circ._f26b1_._f1da9_);
                 BehindLicence.Answer = null;
                 BehindLicence.Click(f, "barButtonItemSave");
@@ -169,8 +180,9 @@ namespace FluidTools.Tests.Behind
             }, true, Project());
         }
 
-        // Page > check circuit: a page without faults gives the code's message; objects outside the drawing area are
-        // listed as a finding, and OK keeps their marks.
+        // Page > check circuit: a page without faults gives the code's message; a designation two components have, and
+        // objects outside the drawing area, are listed as findings, and OK keeps their marks (the duplicate's on both
+        // components).
         [Fact]
         public void CheckCircuitListsItsFindings()
         {
@@ -179,17 +191,27 @@ namespace FluidTools.Tests.Behind
                 Ready(f);
                 BehindLicence.Click(f, "barButtonItemPageCheckCircuit");
                 Assert.Contains(BehindLicence.Dialogs, d => d.Contains("~MessageNoDrawingWarning"));
+                FTComponent valve = Component(f, "1V1"), cylinder = Component(f, "1A1");
+                Properties(f, valve, "1A1", "ButtonOK", DialogResult.Yes);
+                Assert.Equal("1A1", valve.designation);
                 FTCircuit circ = f._f1aca_._fdac_;
                 circ._f26b1_._f1da9_ = circ._f26b1_._f34b3_ = 5;
-                bool listed = false;
+                string[] listed = null;
                 BehindLicence.Answer = dlg =>
                 {
-                    listed = dlg.GetType().Name == "_cb8_";
-                    dlg.DialogResult = DialogResult.OK;
-                    return listed;
+                    CheckedListBox list = dlg.Controls.OfType<CheckedListBox>().FirstOrDefault();
+                    if (list == null)
+                        return false;
+                    listed = list.Items.Cast<object>().Select(i => i.ToString()).ToArray();
+                    return Press(dlg, null);
                 };
                 BehindLicence.Click(f, "barButtonItemPageCheckCircuit");
-                Assert.True(listed, string.Join("|", BehindLicence.Dialogs));
+                Assert.True(listed != null, string.Join("|", BehindLicence.Dialogs));
+                Assert.Contains("~MessageDrawingWarningDuplicatedIdentificationLabels (2)", listed);
+                Assert.Contains(listed, l => l.StartsWith("~MessageDrawingWarningObjectsOutsideDrawingArea"));
+                Assert.True(BehindLicence.WaitFor(() => !Application.OpenForms.Cast<Form>().Any(o => o.Modal)));
+                foreach (FTComponent c in new[] { valve, cylinder })
+                    Assert.True(c.GraphProps._f352d_(FTComponent.ComponentGraphics._f3522_.DoubleIds), c.designation + " is marked a duplicate");
                 Assert.Contains(circ.Components.Cast<FTComponent>(), c => c.GraphProps._f352d_(FTComponent.ComponentGraphics._f3522_.Outside));
             }, true, Project());
         }
@@ -234,6 +256,30 @@ namespace FluidTools.Tests.Behind
                 BehindLicence.Click(f, "barButtonItemProjectProperties");
                 Assert.True(BehindLicence.WaitFor(() => f._f1a5f_._f4377_.text == "Renamed project"), string.Join("|", BehindLicence.Dialogs));
                 Assert.Equal("Two-page project", shown);
+            }, true, Project());
+        }
+
+        // The project window's own command for the fixed position numbers opens their dialog with the project's
+        // settings; OK applies the use of fixed position numbers chosen there to the project, and the next opening shows it.
+        [Fact]
+        public void FixedPositionNumbersFromTheProjectWindow()
+        {
+            BehindLicence.Run(f =>
+            {
+                Ready(f);
+                ToolStripMenuItem item = (ToolStripMenuItem)typeof(ProjectForm).GetField("menuItemManagePositionNumbers", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f._f1a93_);
+                System.Collections.Generic.List<bool> shown = new System.Collections.Generic.List<bool>();
+                BehindLicence.Answer = dlg =>
+                {
+                    CheckBox use = Find<CheckBox>(dlg, "checkBoxUseStaticPositionNumbers");
+                    shown.Add(use.Checked);
+                    use.Checked = true;
+                    return Press(dlg, "buttonOK");
+                };
+                item.PerformClick();
+                Assert.True(f._f1a5f_._f4384_._f6054_, string.Join("|", BehindLicence.Dialogs));
+                item.PerformClick();
+                Assert.Equal(new[] { false, true }, shown);
             }, true, Project());
         }
 
