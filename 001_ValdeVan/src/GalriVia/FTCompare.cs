@@ -275,12 +275,13 @@ namespace GalriVia
 
 	    try
 	    {
-		// The current (default) layer is compared only when compare_default_layer is set.
-		// The layer settings of a page hold no extent and no inherit flag, so compare_inherit
-		// has nothing to compare. Layers are compared in order.
+		// The current (default) layer is compared only when compare_default_layer is set, and
+		// the inherit flag (useLayerColors, _f2e4c_: the page takes its project's layers) only
+		// when compare_inherit is set. The layer settings of a page hold no extent. Layers are
+		// compared in order.
 		if (compare_default_layer && p1.currentLayer != p2.currentLayer)
 		    return false;
-		if (p1.showLayers != p2.showLayers || p1.useLayerColors != p2.useLayerColors)
+		if (p1.showLayers != p2.showLayers || (compare_inherit && p1.useLayerColors != p2.useLayerColors))
 		    return false;
 		if (p1.Layers != null && p2.Layers == null)
 		    return false;

@@ -89,7 +89,7 @@ namespace FluidTools.Tests.Behind
             return true;
         }
 
-        static void Mouse(_c95_ pg, string name, double x, double y, MouseButtons b = MouseButtons.Left)
+        internal static void Mouse(_c95_ pg, string name, double x, double y, MouseButtons b = MouseButtons.Left)
         {
             On(pg._fe0c_, name, new Point((int)(x * pg.GetZoom()) + pg._fe61_.X, (int)(y * pg.GetZoom()) + pg._fe61_.Y), b);
         }
@@ -100,7 +100,7 @@ namespace FluidTools.Tests.Behind
         }
 
         /// <summary>Presses and releases at each point in turn (drawing units), the pointer moved there first.</summary>
-        static void At(_c95_ pg, params double[] xy)
+        internal static void At(_c95_ pg, params double[] xy)
         {
             for (int i = 0; i < xy.Length; i += 2)
             {
