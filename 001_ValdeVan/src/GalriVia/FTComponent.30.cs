@@ -149,6 +149,8 @@ namespace GalriVia
         public int GetDirection() { return GetLineDirection(); }
         public bool IsHidden { get { return !GraphProps.visible; } }
         public bool IsTube { get { return IsFluid; } }
+        /// <summary>The connector ends an electric wire (the wiring list's counterpart of IsTube; FTObject.IsWire is the object's own type).</summary>
+        public new bool IsWire { get { return IsElectric; } }
         public string proper_name { get { return label; } set { label = value; } }
         public PointD Offset { get { return _f3a9f_; } set { _f3a9f_ = value; } }
         /// <summary>Keypad-style side of the connector text (1-3 top, 4-6 middle, 7-9 bottom row); 0 or less: none.</summary>

@@ -666,8 +666,8 @@ namespace FluidTools
                     // other symbol on the same cable are then appended, with selection kept by
                     // line ID.
                     this.PopulateWires(comp.Cable, circ, prj, selectedIds, true);
-                    FTCircuit cb;
-                    FTComponent comp2 = prj._f2027_(comp.Cable._f39fb_, out cb);
+                    FTCircuit cb = circ;
+                    FTComponent comp2 = mainFrame._f2027_(comp.Cable._f39fb_, ref cb);
                     if (comp2 != null && comp2._e16b_ != null)
                     {
                         foreach (FTComponent._c1c7_._c1c8_ cable_list in comp2._e16b_.cables)
@@ -1661,8 +1661,8 @@ namespace FluidTools
             HashSet<FTCircuit> circuits = new HashSet<FTCircuit>() { circ };
             Dictionary<FTComponent, FTCircuit> cableCircuits = new Dictionary<FTComponent, FTCircuit>();
             cableCircuits[comp] = circ;
-            FTCircuit cb3;
-            FTComponent comp2 = prj._f2027_(comp.Cable._f39fb_, out cb3);
+            FTCircuit cb3 = circ;
+            FTComponent comp2 = mainFrame._f2027_(comp.Cable._f39fb_, ref cb3);
             if (comp2 != null && comp2._e16b_ != null)
             {
                 foreach (FTComponent._c1c7_._c1c8_ cable_list in comp2._e16b_.cables)

@@ -32,7 +32,7 @@ namespace FluidTools
           if (circ == null)
           {
             BrowseObjectsCtrl._c8_ bdlg;
-            if (objectType == FTObject.ObjectType.Cable)
+            if (objectType == FTObject.ObjectType._e16b_)
             {
               bdlg = new BrowseObjectsCtrl._c8_(Project, "~MessageAssignCableToCircuit", true);
             }
@@ -66,7 +66,7 @@ namespace FluidTools
         circ._f2f44_(false);
         circ._f2fb2_();
         comp = new FTComponent(objectType);
-        if (objectType == FTObject.ObjectType.Cable)
+        if (objectType == FTObject.ObjectType._e16b_)
         {
           comp.CableBundle = new FTComponent._c1c7_();
         }
@@ -74,7 +74,7 @@ namespace FluidTools
         {
           comp.TerminalStrip = new FTComponent._c1c2_();
         }
-        if (objectType == FTObject.ObjectType.Cable || objectType == FTObject.ObjectType.TerminalStrip)
+        if (objectType == FTObject.ObjectType._e16b_ || objectType == FTObject.ObjectType.TerminalStrip)
         {
           comp.GraphProps.visible = false;
         }
@@ -82,7 +82,7 @@ namespace FluidTools
         // The new component starts with input suppressed. Its prefix sign is also registered in
         // the lookup table below, like other components with input suppressed.
         comp.ExtProps.supress_input = true;
-        if (objectType == FTObject.ObjectType.Cable || objectType == FTObject.ObjectType.TerminalStrip)
+        if (objectType == FTObject.ObjectType._e16b_ || objectType == FTObject.ObjectType.TerminalStrip)
           comp.ExtProps.designating_system = FTComponent.DesignatingSystem.Electric;
         else
           comp.ExtProps.designating_system = FTComponent.DesignatingSystem.None;
@@ -96,7 +96,7 @@ namespace FluidTools
         FTComponent[] complist;
         try
         {
-          if (objectType == FTObject.ObjectType.Cable)
+          if (objectType == FTObject.ObjectType._e16b_)
           {
             if (Project!=null && Project.Project != null && Project.ContainsCircuit(circ))
             {
@@ -180,7 +180,7 @@ namespace FluidTools
           DlgDesignation5 dlg = null;
           // Virtual objects get no dialog (dlg stays null), so they are created at once with the
           // proposed designation.
-          if (objectType == FTObject.ObjectType.Cable)
+          if (objectType == FTObject.ObjectType._e16b_)
           {
             // The cable dialog gets 100 and true, the terminal strip dialog 1000 and false.
             dlg = new DlgDesignation5(comp.designation, ht, DlgDesignation5.ModusFlag.Cable, circ._f2db1_ ? SharedResources.TransProg(circ.description) : circ.description, 100, true);
@@ -208,7 +208,7 @@ namespace FluidTools
             }
 
             int i;
-            if (objectType == FTObject.ObjectType.Cable)
+            if (objectType == FTObject.ObjectType._e16b_)
             {
               comp.CableBundle.cables = new List<FTComponent._c1c7_._c1c8_>();
               // dlg is non-null here, because the cable branch always builds a dialog.
@@ -241,7 +241,7 @@ namespace FluidTools
             
             string postact = "~ActionCreateNewVirtualObject";
             if (objectType == FTObject.ObjectType.TerminalStrip) postact = "~ActionCreateNewTerminalStrip";
-            if (objectType == FTObject.ObjectType.Cable) postact = "~ActionCreateNewCable";
+            if (objectType == FTObject.ObjectType._e16b_) postact = "~ActionCreateNewCable";
             // The action label depends on the object type. Virtual objects use the default label.
             circ._f3009_(postact, true, false, -1L, false, false);
             created = true;

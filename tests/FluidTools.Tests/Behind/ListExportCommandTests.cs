@@ -83,6 +83,14 @@ namespace FluidTools.Tests.Behind
                         ((Button)dlg.Controls.Find("ButtonOK", true)[0]).PerformClick();
                     }));
                     return true;
+                case "_c92_":
+                    dlg.BeginInvoke(new Action(() =>
+                    {
+                        ((RadioButton)dlg.Controls.Find("radioButtonCable", true)[0]).Checked = true;
+                        ((Button)dlg.Controls.Find("buttonNewCable", true)[0]).PerformClick();
+                        ((Button)dlg.Controls.Find("ButtonOK", true)[0]).PerformClick();
+                    }));
+                    return true;
                 case "DlgDesignation5":
                     dlg.Controls.OfType<TextBox>().First().Text = "X1";
                     dlg.Controls.OfType<NumericUpDown>().First().Value = 3;
@@ -193,6 +201,31 @@ namespace FluidTools.Tests.Behind
             });
         }
 
+        // Insert > cable drawn across the lamp circuit's lines 1S1-1H1 and 1H1-1G1, pressed to select it; in its
+        // properties the connection is a cable, a new cable X1 of three wires (the dialog gives the symbol its wires).
+        // The cable list has X1's row (its wires, those used, the components at their ends), the wiring list a row a wire.
+        [Fact]
+        public void CableAndWiringListsHaveTheCablesRows()
+        {
+            BehindLicence.Run(f =>
+            {
+                _c95_ pg = Open(f, "lamp-circuit.circ");
+                pg.Zoom(1.0, false);
+                BehindLicence.Click(f, "barButtonItemInsertCable");
+                At(pg, 200, 40, 200, 160);
+                At(pg, 200, 100);
+                BehindLicence.Click(f, "barButtonItemObjectProperties");
+                BehindLicence.Click(f, "barButtonItemInsertCableList");
+                At(pg, 300, 200);
+                BehindLicence.Click(f, "barButtonItemInsertWiringList");
+                At(pg, 300, 20);
+                Assert.Contains("~ElectricCableSymbol: _c92_", BehindLicence.Dialogs);
+                string rows = string.Join("|", Generated(pg._fdac_));
+                Assert.Contains("|X1|3|2|1S1|1H1|1G1|", rows);
+                Assert.Contains("|1|2|.1|1G1|.2|1H1|2|1|.1|1S1|.2|1H1", rows);
+            });
+        }
+
         // Insert > table: the size given in the insert dialog, a press in the page places the table with its cells.
         [Fact]
         public void TableLandsInThePageWithTheChosenSize()
@@ -278,11 +311,6 @@ namespace FluidTools.Tests.Behind
         [Fact]
         public void ExportOfTheProjectWritesWhatTheConverterWrites()
         {
-            if (Directory.Exists(Folder))
-                Directory.Delete(Folder, true);
-            Directory.CreateDirectory(Folder);
-            foreach (string name in new[] { "two-pages.prj", "valve-circuit.circ", "lamp-circuit.circ" })
-                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../001_ValdeVan/examples", name), Path.Combine(Folder, name));
             BehindLicence.Run(f =>
             {
                 BehindLicence.Answer = Answer;
@@ -294,7 +322,7 @@ namespace FluidTools.Tests.Behind
                     Assert.True(BehindLicence.WaitFor(() => job.Skip(2).All(n => File.Exists(Path.Combine(Folder, n)))
                         && !Application.OpenForms.OfType<ValdeVan.Common.Controls.CancellableProgressDialog>().Any(), 60000), format);
                 }
-            }, false, Path.Combine(Folder, "two-pages.prj"));
+            }, false, Project());
             Assert.Empty(Directory.GetFiles(Folder, "*.tmp"));
             foreach (string[] job in ProjectExports)
             {
@@ -312,6 +340,45 @@ namespace FluidTools.Tests.Behind
                 else
                     Assert.Equal(converted, written);
             }
+        }
+
+        // The example project in the test's folder.
+        static string Project()
+        {
+            if (Directory.Exists(Folder))
+                Directory.Delete(Folder, true);
+            Directory.CreateDirectory(Folder);
+            foreach (string name in new[] { "two-pages.prj", "valve-circuit.circ", "lamp-circuit.circ" })
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../001_ValdeVan/examples", name), Path.Combine(Folder, name));
+            return Path.Combine(Folder, "two-pages.prj");
+        }
+
+        // File > save as symbol library on the open project: the library named in the save dialog holds the project's
+        // pages with their symbols, and on the code's question the library window opens it.
+        [Fact]
+        public void SaveAsSymbolLibraryOpensTheProjectsSymbolsInTheLibraryWindow()
+        {
+            BehindLicence.Run(f =>
+            {
+                string lib = Path.Combine(Folder, "symbols.lib");
+                BehindLicence.Answer = dlg =>
+                {
+                    if (BehindLicence.Dialogs.Last().EndsWith("~QuestionAddNewLibraryToLibraryWindow"))
+                        dlg.DialogResult = DialogResult.Yes;
+                    else if (dlg.GetType().Name != "DialogForm")
+                        return Answer(dlg);
+                    else
+                    {
+                        dlg.Controls.OfType<ComboBox>().First(c => c.Text.EndsWith(".lib")).Text = lib;
+                        Click(dlg, "Save");
+                    }
+                    return true;
+                };
+                BehindLicence.Click(f, "barButtonItemSaveAsSymbolLibrary");
+                Assert.True(BehindLicence.WaitFor(() => f._f14db_._f135a_()?.file_name == lib));
+                Assert.Equal(new[] { "0Z1", "1A1", "1G1", "1H1", "1S1", "1V1" }, f._f14db_._f135a_()._f43b0_()
+                    .SelectMany(c => c.Components.Cast<FTComponent>()).Select(c => c.designation).OrderBy(d => d));
+            }, false, Project());
         }
 
         // The number of a PDF's pages (their content streams).
