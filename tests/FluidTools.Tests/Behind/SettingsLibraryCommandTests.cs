@@ -156,7 +156,7 @@ namespace FluidTools.Tests.Behind
         }
 
         // Windows page: a second window of the drawing, the windows tiled side by side, one above the other and
-        // overlapping.
+        // overlapping; the overview window shown and hidden again.
         [Fact]
         public void TheDrawingWindowsAreArrangedSideBySideAboveEachOtherAndOverlapping()
         {
@@ -173,11 +173,16 @@ namespace FluidTools.Tests.Behind
                 Assert.True(first.Left == second.Left && first.Top != second.Top && first.Width > f.ClientSize.Width / 2, "one above the other");
                 BehindLicence.Click(f, "barButtonItemWindowsOverlapping");
                 Assert.True(first.Left != second.Left && first.Top != second.Top && Math.Abs(first.Left - second.Left) == Math.Abs(first.Top - second.Top), "overlapping");
+                BehindLicence.Click(f, "barButtonItemOverviewWindow");
+                Assert.Contains(f.OwnedForms, o => o is NavigationPane && o.Visible);
+                BehindLicence.Click(f, "barButtonItemOverviewWindow");
+                Assert.DoesNotContain(f.OwnedForms, o => o is NavigationPane && o.Visible);
             });
         }
 
-        // Help: the about box shows the program's version; the help window opens without a browser engine (the plain
-        // browser's path), and the update check ends in the code's message that the server cannot be reached.
+        // Help: the about box and the version history show the program's version; the help window opens without a
+        // browser engine (the plain browser's path), the update check ends in the code's message that the server
+        // cannot be reached, and the licence wizard opens and refuses.
         [Fact]
         public void TheAboutBoxShowsTheVersion()
         {
@@ -200,9 +205,35 @@ namespace FluidTools.Tests.Behind
                 BehindLicence.Click(f, "barButtonItemHelpContent");
                 Assert.True(BehindLicence.WaitFor(() => help != null, 10000) && !BehindLicence.WaitFor(() => help.IsDisposed, 1000), "the help window stays open");
                 help.Invoke(new Action(help.Close));
+                BehindLicence.Answer = dlg => { dlg.DialogResult = DialogResult.Cancel; return true; };
+                BehindLicence.Click(f, "barButtonItemHelpVersionHistory");
+                Assert.Contains(BehindLicence.Dialogs, d => d.EndsWith("WebMessageBox") && d.Contains(typeof(MainFrame).Assembly.GetName().Version.ToString()));
                 BehindLicence.Answer = null;
                 BehindLicence.Click(f, "barButtonItemHelpSearchForUpdates");
-                Assert.True(BehindLicence.WaitFor(() => BehindLicence.Dialogs.Any(d => d.Contains("~MessageNoInternetConnectionAvailable") || d.Contains("~MessageNoUpdateAvailable")), 20000), string.Join(" | ", BehindLicence.Dialogs));
+                Assert.True(BehindLicence.WaitFor(() => BehindLicence.Dialogs.Any(d => d.Contains("~MessageNoInternetConnectionAvailable")), 20000), string.Join(" | ", BehindLicence.Dialogs));
+                // the licence wizard refuses a ticket (the licence server cannot be reached); leaving it asks first
+                Form wizard = null;
+                BehindLicence.Answer = dlg =>
+                {
+                    string text = Field(dlg, "msgbox_text") as string ?? "";
+                    if (dlg is VellaZo.WizardFrame)
+                    {
+                        wizard = dlg;
+                        dlg.BeginInvoke(new Action(() =>
+                        {
+                            for (int i = 1; i <= 5; i++)
+                                dlg.Controls.Find("ticket" + i + "_tb", true)[0].Text = "ABCDE";
+                            dlg.Controls.Find("nextButton", true).Cast<Button>().First(b => b.Visible).PerformClick();
+                        }));
+                    }
+                    else if (text.Contains("license server"))
+                        wizard.BeginInvoke(new Action(wizard.Close));
+                    else if (text.Contains("exit"))
+                        dlg.DialogResult = DialogResult.Yes;
+                    return dlg == wizard || text.Contains("exit");
+                };
+                BehindLicence.Click(f, "barButtonItemManageLicenses");
+                Assert.Contains(BehindLicence.Dialogs, d => d.Contains("Cannot access the license server"));
             });
         }
 
