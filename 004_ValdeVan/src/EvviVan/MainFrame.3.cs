@@ -283,6 +283,9 @@ namespace FluidTools
                     }
 
                     child_frm.FormBorderStyle = FormBorderStyle.None;
+                    // Nor an icon: Mono frames a form that hides its icon (ShowIcon false) even without a border, and a
+                    // panel narrower than that frame leaves the form a negative width that Mono takes for a user's resize.
+                    child_frm.ShowIcon = true;
 
                     // Each panel gets back its own stored width before the form is sized to fill
                     // it.

@@ -566,7 +566,9 @@ namespace FluidTools
             _f1b6a_ = panel.Width;
           if (panel == _fd08_)
             _f1b6b_ = panel.Width;
-          for (; panel.Width > 0; this.Update())
+          // The panel narrows to 1 pixel, as a drag of its divider does: X has no window 0 pixels wide, and Mono
+          // takes the 1 pixel it gets for a docked form of width 0 for a user's resize of that form.
+          for (; panel.Width > 1; this.Update())
           {
             double num1 = width1;
             utcNow = DateTime.UtcNow;
@@ -576,15 +578,14 @@ namespace FluidTools
             double num2 = (double)width1;
             // The width shrinks linearly from the saved width. For example, with a saved width of
             // 300, after 100 ms the width is 300 - 100 * 300 / 200 = 150, and after 200 ms it
-            // reaches 0.
+            // reaches 1.
             int num3 = (int)(num1 - totalMilliseconds3 * num2 / 200.0);
             if (num3 < 1)
-              num3 = 0;
+              num3 = 1;
             panel.Width = num3;
             panel.Update();
           }
         }
-        panel.Width = 0;
         panel.Visible = false;
         if (panel == _f3cd_)
           _f21cb_.Hide();

@@ -261,24 +261,28 @@ namespace FluidTools.Tests.Behind
             Assert.Contains("1V19", Text("valve-circuit.circ"));
         }
 
-        // File > close project with a changed page lists it to save: discarding closes the project unsaved, saving
-        // writes the page; Exit with a changed drawing asks the same before the program ends. (A second project stays
-        // open: closing the last one hides the project window, whose slide Mono cannot paint.)
+        // File > close project with a changed page lists it to save: discarding closes the project unsaved, its tab
+        // leaves the project window and the main window goes on (New opens a drawing); saving writes the page; Exit
+        // with a changed drawing asks the same before the program ends.
         [Fact]
         public void CloseProjectAndExitAskToSaveChangedPages()
         {
             Examples();
             BehindLicence.Run(f =>
             {
-                Click(f, "ribbonButtonFileNewProject", "keep.fdprj");
                 Click(f, "barButtonItemOpen", "two-pages.prj");
                 Rename(f._f1a5f_._f43b0_()[1], "1H1");
                 Click(f, "barButtonItemFileCloseProject", null, DialogResult.No);
-                Assert.Equal(new[] { "keep.fdprj" }, f.Projects.Select(p => Path.GetFileName(p.file_name)));
+                Assert.Empty(f.Projects);
+                Assert.Equal(0, ((TabControl)Field(f._f1a93_, "tabControlProjects")).TabCount);
+                Assert.False(f._f1a93_.Visible, "the project window hides");
+                Click(f, "barButtonItemNew");
+                Assert.Empty(f._f1aca_._fdac_.Components);
+                Click(f, "barButtonItemFileCloseFile");
                 Click(f, "barButtonItemOpen", "two-pages.prj");
                 Rename(f._f1a5f_._f43b0_()[0], "1V1");
                 Click(f, "barButtonItemFileCloseProject", null, DialogResult.Yes);
-                Assert.Single(f.Projects);
+                Assert.Empty(f.Projects);
                 Assert.Equal(2, BehindLicence.Dialogs.Count(d => d.EndsWith("dlgSaveChanges")));
                 OpenChanged(f, "lamp-circuit.circ", "1S1");
                 Click(f, "barButtonItemExit", null, DialogResult.Yes);
