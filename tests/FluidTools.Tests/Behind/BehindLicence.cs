@@ -160,6 +160,44 @@ namespace FluidTools.Tests
             return true;
         }
 
+        /// <summary>An object's field (or property) of any visibility, looked up through its base types; null where none.</summary>
+        public static object Field(object o, string name)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo fi = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (fi != null)
+                    return fi.GetValue(o);
+                PropertyInfo pi = t.GetProperty(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (pi != null)
+                    return pi.GetValue(o);
+            }
+            return null;
+        }
+
+        /// <summary>Types a path into an open or save file dialog and presses its Open/Save button; false for another dialog.</summary>
+        public static bool FileDialog(Form dlg, string path)
+        {
+            object owner = Field(dlg, "owner");
+            if (!(owner is FileDialog))
+                return false;
+            ((ComboBox)Field(owner, "fileNameComboBox")).Text = path;
+            Button button = (Button)Field(owner, "openSaveButton");
+            dlg.BeginInvoke(new Action(() => button.PerformClick()));
+            return true;
+        }
+
+        /// <summary>A file's text, unpacked where the program wrote it compressed.</summary>
+        public static string Text(string file)
+        {
+            byte[] data = File.ReadAllBytes(file);
+            if (data[0] != 0x1f || data[1] != 0x8b)
+                return System.Text.Encoding.UTF8.GetString(data);
+            using (var zip = new System.IO.Compression.GZipStream(new MemoryStream(data), System.IO.Compression.CompressionMode.Decompress))
+            using (var reader = new StreamReader(zip))
+                return reader.ReadToEnd();
+        }
+
         /// <summary>The main window's ribbon.</summary>
         public static RibbonControl Ribbon(MainFrame f)
         {

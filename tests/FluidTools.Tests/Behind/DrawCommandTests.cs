@@ -45,33 +45,13 @@ namespace FluidTools.Tests.Behind
             return pg;
         }
 
-        static object Field(object o, string name)
-        {
-            for (Type t = o.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo fi = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                if (fi != null)
-                    return fi.GetValue(o);
-                PropertyInfo pi = t.GetProperty(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                if (pi != null)
-                    return pi.GetValue(o);
-            }
-            return null;
-        }
-
         static string file;     // what an open file dialog is answered with
 
         // The dialogs the commands open: OK with their defaults, the terminal strip X1, questions Yes.
         static bool Answer(Form dlg)
         {
-            object owner = Field(dlg, "owner");
-            if (owner is FileDialog)
-            {
-                ((ComboBox)Field(owner, "fileNameComboBox")).Text = file;
-                Button open = (Button)Field(owner, "openSaveButton");
-                dlg.BeginInvoke(new Action(() => open.PerformClick()));
+            if (BehindLicence.FileDialog(dlg, file))
                 return true;
-            }
             if (dlg is DefineConnectionDialog d)
                 dlg.BeginInvoke(new Action(() => d.ButtonOK.PerformClick()));
             else if (dlg is Terminalauswahldialog)
@@ -85,7 +65,7 @@ namespace FluidTools.Tests.Behind
                 dlg.DialogResult = DialogResult.OK;
             }
             else
-                dlg.DialogResult = Field(dlg, "msgbox_text") != null ? DialogResult.Yes : DialogResult.OK;
+                dlg.DialogResult = BehindLicence.Field(dlg, "msgbox_text") != null ? DialogResult.Yes : DialogResult.OK;
             return true;
         }
 
@@ -139,7 +119,7 @@ namespace FluidTools.Tests.Behind
         static FTComponent DragSymbol(MainFrame f, _c95_ pg, double x, double y)
         {
             FTCircuit tile = Library(f);
-            Control view = (Control)Field(f._f14db_, "_f3cd_");
+            Control view = (Control)BehindLicence.Field(f._f14db_, "_f3cd_");
             Rectangle r = (Rectangle)typeof(_ca5_).GetMethod("ToScreen", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f._f14db_, new object[] { tile._f2e50_.draw_rect });
             Point p = new Point((int)(x * pg.GetZoom()) + pg._fe61_.X, (int)(y * pg.GetZoom()) + pg._fe61_.Y);
             On(view, "OnMouseDown", new Point(r.X + r.Width / 2, r.Y + r.Height / 2));
@@ -159,12 +139,7 @@ namespace FluidTools.Tests.Behind
         static string Saved(MainFrame f)
         {
             BehindLicence.Click(f, "barButtonItemSave");
-            byte[] data = File.ReadAllBytes(Drawing);
-            if (data[0] != 0x1f || data[1] != 0x8b)
-                return System.Text.Encoding.UTF8.GetString(data);
-            using (var zip = new System.IO.Compression.GZipStream(new MemoryStream(data), System.IO.Compression.CompressionMode.Decompress))
-            using (var reader = new StreamReader(zip))
-                return reader.ReadToEnd();
+            return BehindLicence.Text(Drawing);
         }
 
         // Insert and connect: symbols dragged from the library window and inserted by Insert symbol land with their
@@ -306,10 +281,10 @@ namespace FluidTools.Tests.Behind
                 FTLine line = c.Components.Cast<FTComponent>().Single(k => k.designation == "0Z1").GetAllConnectors().Single().line;
                 At(pg, 110, 170);
                 Assert.Same(line, c._f3307_().Single());
-                Pick(f, "barEditItemLineStyle", Field(f, "MenuItemPenStyleDash"));
+                Pick(f, "barEditItemLineStyle", BehindLicence.Field(f, "MenuItemPenStyleDash"));
                 Pick(f, "barEditItemLineWidth", 9);
                 Pick(f, "barEditItemLineColor", Color.Red);
-                Pick(f, "barEditItemLineEnd", Field(f, "toolStripLineEnd_Arrow1"));
+                Pick(f, "barEditItemLineEnd", BehindLicence.Field(f, "toolStripLineEnd_Arrow1"));
                 Assert.Equal(LineStyle.STY_DASH, line.GraphProps.style);
                 Assert.Equal(SharedResources.thickness_list()[9], line.GraphProps.thickness);
                 Assert.Equal(Color.Red.ToArgb(), line.GraphProps.color.ToArgb());

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.IO.Compression;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -104,8 +103,7 @@ namespace FluidTools.Tests.Behind
         static string Saved(MainFrame f)
         {
             BehindLicence.Click(f, "barButtonItemSave");
-            using (var zip = new GZipStream(File.OpenRead(Drawing), CompressionMode.Decompress))
-                return new StreamReader(zip).ReadToEnd();
+            return BehindLicence.Text(Drawing);
         }
 
         /// <summary>A value chosen in one of the ribbon's edit items (the zoom bar, the drawing layers drop-down), as the ribbon hands it on.</summary>

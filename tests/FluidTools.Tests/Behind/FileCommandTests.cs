@@ -29,36 +29,13 @@ namespace FluidTools.Tests.Behind
                 File.Copy(file, Path.Combine(Folder, Path.GetFileName(file)));
         }
 
-        static object Field(object o, string name)
-        {
-            for (Type t = o.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo fi = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                if (fi != null)
-                    return fi.GetValue(o);
-            }
-            return null;
-        }
-
-        /// <summary>Types a path into an open or save file dialog and presses its Open/Save button.</summary>
-        static bool FileDialog(Form dlg, string path)
-        {
-            object owner = Field(dlg, "owner");
-            if (!(owner is FileDialog))
-                return false;
-            ((ComboBox)Field(owner, "fileNameComboBox")).Text = path;
-            Button button = (Button)Field(owner, "openSaveButton");
-            dlg.BeginInvoke(new Action(() => button.PerformClick()));
-            return true;
-        }
-
         // what the dialogs of a job are answered with: the file to open or save, the answer to the save question
         static string file;
         static DialogResult reply;
 
         static bool Answer(Form dlg)
         {
-            if (FileDialog(dlg, file))
+            if (BehindLicence.FileDialog(dlg, file))
                 return true;
             if (dlg is dlgSaveChanges)
             {
@@ -66,7 +43,7 @@ namespace FluidTools.Tests.Behind
                 dlg.BeginInvoke(new Action(() => b.PerformClick()));
                 return true;
             }
-            if (dlg.GetType().Name == "_c13c_" || Field(dlg, "msgbox_text") != null && (Field(dlg, "msgbox_text") as string).Contains("~QuestionSaveChanges"))
+            if (dlg.GetType().Name == "_c13c_" || BehindLicence.Field(dlg, "msgbox_text") != null && (BehindLicence.Field(dlg, "msgbox_text") as string).Contains("~QuestionSaveChanges"))
                 dlg.DialogResult = dlg.GetType().Name == "_c13c_" ? DialogResult.Cancel : reply;
             return dlg.DialogResult != DialogResult.None;
         }
@@ -101,15 +78,7 @@ namespace FluidTools.Tests.Behind
         static void Exit(MainFrame f) { Click(f, "barButtonItemExit", null, DialogResult.No); }
 
         /// <summary>A written file's text (the program writes drawings compressed).</summary>
-        static string Text(string path)
-        {
-            byte[] data = File.ReadAllBytes(Path.Combine(Folder, path));
-            if (data[0] != 0x1f || data[1] != 0x8b)
-                return System.Text.Encoding.UTF8.GetString(data);
-            using (var zip = new System.IO.Compression.GZipStream(new MemoryStream(data), System.IO.Compression.CompressionMode.Decompress))
-            using (var reader = new StreamReader(zip))
-                return reader.ReadToEnd();
-        }
+        static string Text(string path) { return BehindLicence.Text(Path.Combine(Folder, path)); }
 
         // File > new: with no project a new, empty drawing in its own window; new project: the project file that the
         // save dialog names, shown in the project window with its first page; new page: one more page in it.
@@ -274,7 +243,7 @@ namespace FluidTools.Tests.Behind
                 Rename(f._f1a5f_._f43b0_()[1], "1H1");
                 Click(f, "barButtonItemFileCloseProject", null, DialogResult.No);
                 Assert.Empty(f.Projects);
-                Assert.Equal(0, ((TabControl)Field(f._f1a93_, "tabControlProjects")).TabCount);
+                Assert.Equal(0, ((TabControl)BehindLicence.Field(f._f1a93_, "tabControlProjects")).TabCount);
                 Assert.False(f._f1a93_.Visible, "the project window hides");
                 Click(f, "barButtonItemNew");
                 Assert.Empty(f._f1aca_._fdac_.Components);

@@ -51,19 +51,11 @@ namespace FluidTools.Tests.Behind
         }
 
         /// <summary>A saved file's text, unpacked where the program wrote it compressed.</summary>
-        static string Saved(string name)
-        {
-            byte[] data = File.ReadAllBytes(Path.Combine(Folder, name));
-            if (data[0] != 0x1f || data[1] != 0x8b)
-                return System.Text.Encoding.UTF8.GetString(data);
-            using (var zip = new System.IO.Compression.GZipStream(new MemoryStream(data), System.IO.Compression.CompressionMode.Decompress))
-            using (var reader = new StreamReader(zip))
-                return reader.ReadToEnd();
-        }
+        static string Saved(string name) { return BehindLicence.Text(Path.Combine(Folder, name)); }
 
         static string Message(Form dlg)
         {
-            return dlg.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(dlg) as string;
+            return BehindLicence.Field(dlg, "msgbox_text") as string;
         }
 
         /// <summary>Opens the selected component's properties by the ribbon and answers its dialog with the designation and the button.</summary>

@@ -28,29 +28,6 @@ namespace FluidTools.Tests.Behind
             return copy;
         }
 
-        static object Field(object o, string name)
-        {
-            for (Type t = o.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo fi = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                if (fi != null)
-                    return fi.GetValue(o);
-            }
-            return null;
-        }
-
-        /// <summary>Types a path into an open or save file dialog and presses its Open/Save button.</summary>
-        static bool FileDialog(Form dlg, string path)
-        {
-            object owner = Field(dlg, "owner");
-            if (!(owner is FileDialog))
-                return false;
-            ((ComboBox)Field(owner, "fileNameComboBox")).Text = path;
-            Button button = (Button)Field(owner, "openSaveButton");
-            dlg.BeginInvoke(new Action(() => button.PerformClick()));
-            return true;
-        }
-
         /// <summary>Leaves a question to its default answer (No) and then cancels the dialog that asked it.</summary>
         static bool Cancel(Form asking)
         {
@@ -83,17 +60,6 @@ namespace FluidTools.Tests.Behind
 
         static FTProject Active(MainFrame f) { return f._f14db_._f135a_(); }
 
-        /// <summary>A file's text, unpacked where the program wrote it compressed.</summary>
-        static string Text(string file)
-        {
-            byte[] data = File.ReadAllBytes(file);
-            if (data[0] != 0x1f || data[1] != 0x8b)
-                return System.Text.Encoding.UTF8.GetString(data);
-            using (var zip = new System.IO.Compression.GZipStream(new MemoryStream(data), System.IO.Compression.CompressionMode.Decompress))
-            using (var reader = new StreamReader(zip))
-                return reader.ReadToEnd();
-        }
-
         // Library page: a new library is created as a file and opens as a tab; a library of the program's data is
         // added, renamed, sorted, saved, locked and unlocked, and closed; a symbol folder opens as a tab.
         [Fact]
@@ -105,17 +71,17 @@ namespace FluidTools.Tests.Behind
                 string lib = Path.Combine(Dir, "hyd.lib"), created = Path.Combine(Dir, "new.lib");
                 File.WriteAllText(lib, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../004_ValdeVan/data/sym/hyd.lib"))
                     .Replace("<section type=\"circuits\" name=\"Hydraulics\" />", "<section type=\"circuits\" name=\"Valves\" /><section type=\"circuits\" name=\"Accumulators\" />"));
-                BehindLicence.Answer = dlg => FileDialog(dlg, created);
+                BehindLicence.Answer = dlg => BehindLicence.FileDialog(dlg, created);
                 BehindLicence.Click(f, "barButtonItemCreateNewLibrary");
                 Assert.True(BehindLicence.WaitFor(() => Active(f)?.file_name == created), "the new library opens as a tab");
                 Assert.True(File.Exists(created));
                 // the same name again: the save dialog asks before it replaces the library; No keeps it
-                BehindLicence.Answer = dlg => FileDialog(dlg, created) || Cancel(dlg.Owner);
+                BehindLicence.Answer = dlg => BehindLicence.FileDialog(dlg, created) || Cancel(dlg.Owner);
                 BehindLicence.Click(f, "barButtonItemCreateNewLibrary");
                 BehindLicence.WaitFor(() => !Application.OpenForms.Cast<Form>().Any(o => o.Modal));
                 Assert.Contains(BehindLicence.Dialogs, d => d.Contains(created) && d.Contains("already exists"));
                 Assert.Single(f._f14db_._f1351_(), p => p.file_name == created);
-                BehindLicence.Answer = dlg => FileDialog(dlg, lib);
+                BehindLicence.Answer = dlg => BehindLicence.FileDialog(dlg, lib);
                 BehindLicence.Click(f, "barButtonItemAddExistingLibrary");
                 Assert.True(BehindLicence.WaitFor(() => Active(f)?.file_name == lib), "the library opens as a tab");
                 Assert.Equal(2, f._f14db_._f1351_().Count(p => p.file_name == lib || p.file_name == created));
@@ -134,7 +100,7 @@ namespace FluidTools.Tests.Behind
                 BehindLicence.Answer = dlg => { dlg.DialogResult = DialogResult.Yes; return true; };
                 BehindLicence.Click(f, "barButtonItemSaveLibrary");
                 Assert.Contains(BehindLicence.Dialogs, d => d.Contains("~QuestionSaveChanges"));
-                string saved = Text(lib);
+                string saved = BehindLicence.Text(lib);
                 Assert.Contains("Fluid power", saved);
                 Assert.True(saved.IndexOf("Accumulators") < saved.IndexOf("Valves"), "the sorted library is saved");
                 BehindLicence.Click(f, "barButtonItemUnlockLibrary");
@@ -146,7 +112,7 @@ namespace FluidTools.Tests.Behind
                 Assert.DoesNotContain(f._f14db_._f1351_(), p => p.file_name == lib);
                 BehindLicence.Answer = dlg =>
                 {
-                    ((FolderBrowserDialog)Field(dlg, "owner")).SelectedPath = Path.Combine(Dir, "config");
+                    ((FolderBrowserDialog)BehindLicence.Field(dlg, "owner")).SelectedPath = Path.Combine(Dir, "config");
                     dlg.DialogResult = DialogResult.OK;
                     return true;
                 };
@@ -215,7 +181,7 @@ namespace FluidTools.Tests.Behind
                 Form wizard = null;
                 BehindLicence.Answer = dlg =>
                 {
-                    string text = Field(dlg, "msgbox_text") as string ?? "";
+                    string text = BehindLicence.Field(dlg, "msgbox_text") as string ?? "";
                     if (dlg is VellaZo.WizardFrame)
                     {
                         wizard = dlg;
@@ -249,13 +215,13 @@ namespace FluidTools.Tests.Behind
                 File.WriteAllText(basket, "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<parts name=\"basket\">\n  <part part-no=\"152887\" type=\"HE-3-1/4-QS-8\" designation=\"V1\" description=\"Shut-off valve\" quantity=\"2\"/>\n</parts>\n");
                 bool created;
                 FTCircuit circuit = f._f1d68_(Valve(), out created)._fdac_;
-                BehindLicence.Answer = dlg => FileDialog(dlg, basket) || (dlg is _cd7_ && Press(dlg, "ButtonOK"));
+                BehindLicence.Answer = dlg => BehindLicence.FileDialog(dlg, basket) || (dlg is _cd7_ && Press(dlg, "ButtonOK"));
                 BehindLicence.Click(f, "barButtonItemInsertFromFile");
                 Assert.True(BehindLicence.WaitFor(() => circuit.Components.Count == 5), "two parts inserted");
                 Assert.Equal(2, circuit.Components.Cast<FTComponent>().Count(c => c.ToString().Contains("HE-3-1/4-QS-8")));
                 BehindLicence.Answer = dlg =>
                 {
-                    if (Field(dlg, "msgbox_text") != null)
+                    if (BehindLicence.Field(dlg, "msgbox_text") != null)
                         return false;
                     dlg.DialogResult = DialogResult.Cancel;
                     return true;
@@ -316,9 +282,9 @@ namespace FluidTools.Tests.Behind
                 {
                     if (!(dlg is RenlaRix.RibbonAndStatusBarCustomizationForm))
                         return false;
-                    TreeView tree = (TreeView)Field(dlg, "treeViewCurrent");
+                    TreeView tree = (TreeView)BehindLicence.Field(dlg, "treeViewCurrent");
                     tree.SelectedNode = tree.Nodes.Cast<TreeNode>().First(n => ((System.Xml.XmlElement)n.Tag).GetAttribute("ident") == "ribbonPageElectricalContact");
-                    ((Button)Field(dlg, "buttonDelete")).PerformClick();
+                    ((Button)BehindLicence.Field(dlg, "buttonDelete")).PerformClick();
                     return Press(dlg, "buttonOK");
                 };
                 BehindLicence.Click(f, "barButtonItemCustomizeRibbon");
