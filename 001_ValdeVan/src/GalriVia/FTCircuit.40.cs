@@ -13,8 +13,8 @@ namespace GalriVia
             public List<long> _f2dab_ { get { return RemovedIDs; } set { RemovedIDs = value; } }
         }
 
-        /// <summary>Function designation of the page ("=" part of a reference designation).</summary>
-        public string _f2ed1_;
+        /// <summary>The page's name as windows, lists and the project tree show it (DisplayName: page number and description).</summary>
+        public string _f2ed1_ { get { return DisplayName; } }
 
         /// <summary>Block designator of the page, put before designations made on it.</summary>
         public string _f2ed2_;

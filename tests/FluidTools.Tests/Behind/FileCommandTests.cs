@@ -125,6 +125,7 @@ namespace FluidTools.Tests.Behind
                 Assert.Equal(2, prj._f43b0_().Length);
                 TreeViewEx2 tree = AllControls(f._f1a93_).OfType<TreeViewEx2>().First();
                 TreeNode page = AllNodes(tree.Nodes).First(n => n.Tag == prj._f43b0_()[1]);
+                Assert.Equal(new[] { "Two-page project", "1  Valve circuit", "2  Lamp circuit" }, AllNodes(tree.Nodes).Select(n => n.Text));
                 tree.SelectedNode = page;
                 typeof(TreeView).GetMethod("OnNodeMouseDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tree, new object[] { new TreeNodeMouseClickEventArgs(page, MouseButtons.Left, 2, 0, 0) });
                 Assert.Same(prj._f43b0_()[1], f._f1aca_._fdac_);
