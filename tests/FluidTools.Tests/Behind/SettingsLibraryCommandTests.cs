@@ -235,7 +235,7 @@ namespace FluidTools.Tests.Behind
         }
 
         // Settings: the options dialog edits a copy of the options; OK writes it back (and into the settings file),
-        // and the dialog opened again shows the changed value.
+        // and the dialog opened again shows the changed value under the option's name.
         [Fact]
         public void TheOptionsDialogWritesBackOnOkAndShowsTheChangeWhenOpenedAgain()
         {
@@ -255,17 +255,22 @@ namespace FluidTools.Tests.Behind
                 string settings = File.ReadAllText(Path.Combine(GlobalOptionsHandling.SettingsFolder, GlobalOptionsHandling.SettingsFileName));
                 Assert.Contains("CompressFiles", settings);
                 bool? shown = null;
+                string labels = null;
+                Func<Control, System.Collections.Generic.IEnumerable<Control>> all = null;
+                all = c => c.Controls.Cast<Control>().SelectMany(k => new[] { k }.Concat(all(k)));
                 BehindLicence.Answer = dlg =>
                 {
                     if (!(dlg is OptionsDialog options))
                         return false;
                     shown = ((BoolOption)options.Options["CompressFiles"]).Value;
+                    labels = string.Join("|", all(dlg).OfType<CheckBox>().Select(c => c.Text));
                     dlg.DialogResult = DialogResult.Cancel;
                     return true;
                 };
                 BehindLicence.Click(f, "barButtonItemSettings");
                 Assert.True(BehindLicence.WaitFor(() => shown != null));
                 Assert.False(shown.Value);
+                Assert.Contains("|CompressFiles|", labels); // a yes/no option shows its name, not its value
             });
         }
 
