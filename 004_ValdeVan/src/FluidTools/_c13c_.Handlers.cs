@@ -31,7 +31,7 @@ namespace FluidTools
 
 		/// <summary>
 		/// Writes the layer page into the given layer settings (OK calls it for the circuit's or node's layers): the layer
-		/// table, the layer new objects are placed on and whether objects keep their layer.
+		/// table, the layer new objects are placed on, whether objects keep their layer and whether the layers are inherited.
 		/// </summary>
 		private void _f24f1_(FTCircuit._c169_ layers)
 		{
@@ -48,6 +48,7 @@ namespace FluidTools
 				if (_f19b3_.SelectedIndex >= 0)
 					layers._f2e4a_ = _f19b3_.SelectedIndex + 1;
 				layers._f2e4b_ = _f19b6_.Checked;
+				layers._f2e4c_ = _f2ab4_.Checked;
 				layers.modified = true;
 				_f29e5_ = true;
 			}
@@ -216,6 +217,7 @@ namespace FluidTools
 						_f19b3_.SelectedIndex = layers._f2e4a_ - 1;
 					_f19b6_.Checked = layers._f2e4b_;
 					_f19b7_.Checked = !layers._f2e4b_;
+					_f2ab4_.Checked = layers._f2e4c_;
 					_f19b1_(this, EventArgs.Empty);
 				}
 

@@ -152,7 +152,8 @@ namespace FluidTools.Tests.Behind
         }
 
         // Page > drawing frame and Project > drawing frame open the properties of the page and of the project on their
-        // drawing frame page; Page > language and Project > language on their language page.
+        // drawing frame page; Page > language and Project > language on their language page. The page's layers tab
+        // shows whether it inherits the project's layers.
         [Fact]
         public void DrawingFrameAndLanguageOpenOnTheirPages()
         {
@@ -160,15 +161,18 @@ namespace FluidTools.Tests.Behind
             {
                 Ready(f);
                 System.Collections.Generic.List<string> seen = new System.Collections.Generic.List<string>();
+                System.Collections.Generic.List<bool> inherits = new System.Collections.Generic.List<bool>();
                 BehindLicence.Answer = dlg =>
                 {
                     seen.Add(dlg.Text + " " + Find<TabControl>(dlg, "_f2a77_").SelectedTab.Name);
+                    inherits.Add(Find<CheckBox>(dlg, "_f2ab4_").Checked);
                     dlg.DialogResult = DialogResult.Cancel;
                     return true;
                 };
                 foreach (string item in new[] { "barButtonItemPageDrawingFrame", "barButtonItemProjectDrawingFrame", "barButtonItemPageLanguage", "barButtonItemProjectLanguage" })
                     BehindLicence.Click(f, item);
                 Assert.Equal(new[] { "~MenuItemCircuitPage _f2a9d_", "~TitleProject _f2a9d_", "~MenuItemCircuitPage _f2519_", "~TitleProject _f2519_" }, seen);
+                Assert.True(inherits[0], "the page's layers tab shows that the page inherits the project's layers (no inherit=\"false\" in its file)");
             }, true, Project());
         }
 
