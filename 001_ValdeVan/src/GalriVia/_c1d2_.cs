@@ -84,6 +84,9 @@ namespace GalriVia
             GraphicsState state = g.Save();
             try
             {
+                // Replays in the smoothing the layer records with, as a later paint's Graphics has its own.
+                if (SharedResources._f339d_ && SharedResources.dpi_scale < 1.5)
+                    g.SmoothingMode = SmoothingMode.HighQuality;
                 g.TranslateTransform(x - reference_x, y - reference_y, MatrixOrder.Prepend);
                 foreach (Item item in items)
                 {

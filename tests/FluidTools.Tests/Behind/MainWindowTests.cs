@@ -58,6 +58,14 @@ namespace FluidTools.Tests.Behind
                     g.Clear(Color.White);
                     valve.GraphProps.Draw(g, 1.0, PointF.Empty, 1.0);
                     Assert.Contains(Enumerable.Range(0, 400 * 400).Select(i => bmp.GetPixel(i % 400, i / 400)), p => p.R < 128);
+                    // A repaint replays the symbol's cache and must look as the first paint did.
+                    using (Bitmap again = new Bitmap(400, 400))
+                    using (Graphics g2 = Graphics.FromImage(again))
+                    {
+                        g2.Clear(Color.White);
+                        valve.GraphProps.Draw(g2, 1.0, PointF.Empty, 1.0);
+                        Assert.True(Enumerable.Range(0, 400 * 400).All(i => bmp.GetPixel(i % 400, i / 400) == again.GetPixel(i % 400, i / 400)), "a repaint draws the symbol as the first paint did");
+                    }
                 }
             }, false, Valve);
         }
