@@ -179,10 +179,10 @@ namespace FluidTools
             toolStripMenuItemNewProjectFromTemplate.Click += new EventHandler(_f1d96_);
 
             toolStripButtonSetThisLineAttributesAsDefault.Text = GalriVia.SharedResources.TransProg("~SetSelectedLineAttributesAsDefault");
-            toolStripButtonSetThisLineAttributesAsDefault.Click += new EventHandler(_f21ae_);
+            toolStripButtonSetThisLineAttributesAsDefault.Click += new EventHandler(OnViewerActionAClick);
 
             toolStripButtonApplyDefaultLineAttribs.Text = GalriVia.SharedResources.TransProg("~ApplyDefaultAttributesToNewLines");
-            toolStripButtonApplyDefaultLineAttribs.Click += new EventHandler(_f21af_);
+            toolStripButtonApplyDefaultLineAttribs.Click += new EventHandler(OnViewerActionBClick);
 
             _f1aa8_ = new ToolStrip[]{_f21c0_,_f21ec_,_f21ed_,_f21ee_,_f2200_,_f2202_,_f2238_,_f227b_,_f2235_ };
 

@@ -2013,6 +2013,7 @@ namespace FluidTools
 			// 
 			this.MenuItemAddFile.Name = "MenuItemAddFile";
 			this.MenuItemAddFile.Text = "~MenuItemAddFile";
+			this.MenuItemAddFile.Click += new System.EventHandler(this._f1d72_);
 			// 
 			// MenuItemRemoveFile
 			// 
@@ -2740,15 +2741,18 @@ namespace FluidTools
 			// ToolStripButtonHMirror
 			// 
 			this.ToolStripButtonHMirror.Name = "ToolStripButtonHMirror";
+			this.ToolStripButtonHMirror.Click += new System.EventHandler(this._f1e48_);
 			// 
 			// ToolStripButtonVMirror
 			// 
 			this.ToolStripButtonVMirror.Name = "ToolStripButtonVMirror";
+			this.ToolStripButtonVMirror.Click += new System.EventHandler(this._f1e49_);
 			// 
 			// ToolStripButtonRotate
 			// 
 			this.ToolStripButtonRotate.Name = "ToolStripButtonRotate";
 			this.ToolStripButtonRotate.Text = "~MenuItemRotate";
+			this.ToolStripButtonRotate.Click += new System.EventHandler(this._f1e45_);
 			// 
 			// toolStripSeparatorTransform3
 			// 

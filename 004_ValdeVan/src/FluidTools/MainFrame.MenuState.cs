@@ -22,6 +22,7 @@ namespace FluidTools
 				MenuItemEditPolyline.Checked = ToolStripButtonEditPolyLine.Checked = _f1a9a_;
 				MenuItemEditList.Checked = _f2292_.Checked = _f1a9b_;
 				MenuItemConnectAutomatically.Checked = ToolStripButtonConnectAutomatically.Checked = _f1aa9_._f259e_;
+				toolStripButtonApplyDefaultLineAttribs.Checked = FTCircuit._f2ff2_ != null && FTCircuit._f2ff4_;
 				FTCircuit active = _f1aca_ != null ? _f1aca_._fdac_ : null;
 				if (active != null)
 				{

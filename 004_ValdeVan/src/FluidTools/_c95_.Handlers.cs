@@ -182,12 +182,12 @@ namespace FluidTools
 		private void ContextMenuGotoPage_Click(object sender, EventArgs e) { }
 
 		// The line menu: straight or orthogonal routing is the lines' _f3525_ flag (the property dialog's "straight
-		// connection line"), set and cleared by the two handlers of _c95_.cs; the line attributes as the main window's
-		// default and the default applied to the selected lines.
+		// connection line"), set and cleared by the two handlers of _c95_.cs; the format brush of _c95_.cs: the selected
+		// line's properties taken over for the next lines drawn, and the brush switched on and off.
 		private void ContextMenuStraightLine_Click(object sender, EventArgs e) { OnContextMenuClusterContacts_Click(sender, e); }
 		private void ContextMenuOrthogonalLine_Click(object sender, EventArgs e) { ContextMenuUnclusterContacts_Click(sender, e); }
-		private void ContextMenuSetAsDefault_Click(object sender, EventArgs e) { ParentWnd._f21ae_(sender, e); }
-		private void ContextMenuApplyDefaultProps_Click(object sender, EventArgs e) { ParentWnd._f21af_(sender, e); }
+		private void ContextMenuSetAsDefault_Click(object sender, EventArgs e) { OnContextMenuItemCustomUserText_Click(sender, e); }
+		private void ContextMenuApplyDefaultProps_Click(object sender, EventArgs e) { OnContextMenuItemCompDescription_Click(sender, e); }
 
 		// The line and connector menus are set up as the component menu is (_f1134_).
 		private void contextMenuStripLine_Opening(object sender, CancelEventArgs e)

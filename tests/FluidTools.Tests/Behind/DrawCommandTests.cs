@@ -294,6 +294,47 @@ namespace FluidTools.Tests.Behind
             });
         }
 
+        // The format brush (the line group of the edit properties page): "set as default" takes the selected line's
+        // properties of the groups ticked in its dialog (here its geometry: layer 2) for the next connection lines drawn;
+        // the "apply" toggle switches the brush off, and a line drawn then keeps the page's layer.
+        [Fact]
+        public void TheFormatBrushGivesTheNextLinesTheSelectedLinesProperties()
+        {
+            BehindLicence.Run(f =>
+            {
+                _c95_ pg = Open(f);
+                FTCircuit c = pg._fdac_;
+                FTLine line = c.Components.Cast<FTComponent>().Single(k => k.designation == "0Z1").GetAllConnectors().Single().line;
+                At(pg, 110, 170);
+                typeof(MainFrame).GetMethod("RenlaRix_Clicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, new object[] { f._f1a54_, new RenlaRix.RibbonEventArgs("barEditItemDrawingLayers", "2", new MainFrame.LayerItem(2, "")) });
+                Assert.Equal(2, line.GraphProps.layer);
+                BehindLicence.Answer = dlg =>
+                {
+                    if (!(dlg is CompCtrls._c53_))
+                        return Answer(dlg);
+                    dlg.Controls[0].Controls.OfType<CheckBox>().Single(k => k.Text == "~LabelGeometry").Checked = true;
+                    dlg.DialogResult = DialogResult.OK;
+                    return true;
+                };
+                BehindLicence.Click(f, "barButtonItemSetLineAttributesAsDefault");
+                Assert.True(f._f1a54_.GetRibbonElement("barCheckItemApplyDefaultLineAttribs").Checked);
+                BehindLicence.Answer = Answer;
+                FTComponent[] s = { DragSymbol(f, pg, 300, 200), DragSymbol(f, pg, 400, 200), DragSymbol(f, pg, 300, 300), DragSymbol(f, pg, 400, 300) };
+                // (found by name: an edit the undo history records may leave the page with copies of its objects)
+                Func<int, FTConnector> at = i => Con(c.Components.Cast<FTComponent>().Single(k => k.designation == s[i].designation));
+                BehindLicence.Click(f, "ribbonButtonInsertConnectionLine");
+                At(pg, at(0).Center.X, at(0).Center.Y, at(1).Center.X, at(1).Center.Y);
+                Assert.Same(at(1), at(0).connection);
+                Assert.Equal(2, (at(0).line ?? at(1).line).GraphProps.layer);
+                BehindLicence.Click(f, "barCheckItemApplyDefaultLineAttribs");
+                Assert.False(f._f1a54_.GetRibbonElement("barCheckItemApplyDefaultLineAttribs").Checked);
+                BehindLicence.Click(f, "ribbonButtonInsertConnectionLine");
+                At(pg, at(2).Center.X, at(2).Center.Y, at(3).Center.X, at(3).Center.Y);
+                Assert.Same(at(3), at(2).connection);
+                Assert.NotEqual(2, (at(2).line ?? at(3).line).GraphProps.layer);
+            });
+        }
+
         // A value picked in a drop-down of the ribbon (its gallery's entry).
         static void Pick(MainFrame f, string item, object value)
         {

@@ -208,6 +208,26 @@ namespace FluidTools.Tests.Behind
             });
         }
 
+        // The align and transform tool bar of the classic menu bar: its mirror buttons flip the selected components and
+        // its rotate button turns them by 90 degrees, each one step of the undo history.
+        [Fact]
+        public void TheToolBarsRotateAndMirrorButtonsTurnAndFlipTheSelection()
+        {
+            Run((f, pg) =>
+            {
+                BehindLicence.Click(f, "barButtonItemSelectAll");
+                ((ToolStripButton)BehindLicence.Field(f, "ToolStripButtonHMirror")).PerformClick();
+                Assert.All(Components(pg), c => Assert.True(c.GraphProps._f247_ < 0 && c.GraphProps._f248_ > 0));
+                ((ToolStripButton)BehindLicence.Field(f, "ToolStripButtonVMirror")).PerformClick();
+                Assert.All(Components(pg), c => Assert.True(c.GraphProps._f247_ < 0 && c.GraphProps._f248_ < 0));
+                ((ToolStripButton)BehindLicence.Field(f, "ToolStripButtonRotate")).PerformClick();
+                Assert.All(Components(pg), c => Assert.Equal(90, c.GraphProps.rotation));
+                BehindLicence.Click(f, "barButtonItemUndo");
+                Assert.All(Components(pg), c => Assert.True(c.GraphProps.rotation == 0 && c.GraphProps._f248_ < 0));
+                Assert.Empty(Questions());
+            });
+        }
+
         // Create group and create macro join the selected components under one group object, which the saved file keeps
         // as a group or a macro; delete group/macro dissolves it again.
         [Fact]

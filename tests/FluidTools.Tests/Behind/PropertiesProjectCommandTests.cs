@@ -232,6 +232,31 @@ namespace FluidTools.Tests.Behind
             }, true, Project());
         }
 
+        // Project > add file (the classic menu's Project menu; the ribbon has no such item): the drawing chosen in the
+        // file dialog becomes a page of the project with its description; a cancelled file dialog adds nothing.
+        [Fact]
+        public void AddFileTakesAnExistingDrawingIntoTheProject()
+        {
+            string project = Project();
+            File.WriteAllText(Path.Combine(Folder, "extra.circ"), File.ReadAllText(Path.Combine(Folder, "valve-circuit.circ")).Replace("name=\"Valve circuit\"", "name=\"Extra page\""));
+            BehindLicence.Run(f =>
+            {
+                Ready(f);
+                string extra = Path.Combine(Folder, "extra.circ");
+                ToolStripMenuItem add = (ToolStripMenuItem)BehindLicence.Field(f, "MenuItemAddFile");
+                BehindLicence.Answer = dlg => { dlg.DialogResult = DialogResult.Cancel; return true; };
+                add.PerformClick();
+                Assert.Equal(2, f._f1a5f_._f4377_.Cast<FTCircuit>().Count());
+                BehindLicence.Answer = dlg => BehindLicence.FileDialog(dlg, extra);
+                add.PerformClick();
+                Assert.True(BehindLicence.WaitFor(() => f._f1a5f_._f4377_.Cast<FTCircuit>().Count() == 3), string.Join("|", BehindLicence.Dialogs));
+                FTCircuit page = f._f1a5f_._f4377_.Cast<FTCircuit>().Last();
+                Assert.Equal(extra, page.file_name);
+                Assert.Equal("Extra page", page.description);
+                Assert.True(f._f1a5f_._f2f49_, "the project is marked changed");
+            }, true, project);
+        }
+
         // Project > properties: the project's dialog opens with the project's values (its designation format the user's
         // defaults, which the project inherits); a description changed there is the project's after OK.
         [Fact]
