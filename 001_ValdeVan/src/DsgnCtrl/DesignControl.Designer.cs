@@ -76,6 +76,9 @@ namespace DsgnCtrl
             dgvDesign.RowHeadersWidthSizeMode = System.Windows.Forms.DataGridViewRowHeadersWidthSizeMode.AutoSizeToAllHeaders;
             dgvDesign.Size = new System.Drawing.Size(571, 229);
             dgvDesign.TabIndex = 0;
+            dgvDesign.CellValidating += new System.Windows.Forms.DataGridViewCellValidatingEventHandler(dgvDesign_CellValidating);
+            dgvDesign.DataError += new System.Windows.Forms.DataGridViewDataErrorEventHandler(dgvDesign_DataError);
+            dgvDesign.EditingControlShowing += new System.Windows.Forms.DataGridViewEditingControlShowingEventHandler(dgvDesign_EditingControlShowing);
             dgvDesign.RowsAdded += new System.Windows.Forms.DataGridViewRowsAddedEventHandler(dgvDesign_RowsAdded);
             // 
             // colPrefix

@@ -101,6 +101,7 @@ namespace FTSearchListCtrl
             this.Name = "FTSearchListCtrl";
             this.Size = new System.Drawing.Size(300, 292);
             this.Load += new System.EventHandler(this.wbsList_Load);
+            this.Load += new System.EventHandler(this.FTSearchListCtrl_Load);
             this.SizeChanged += new System.EventHandler(this.wbsList_SizeChanged);
             this.Resize += new System.EventHandler(this.wbsList_Resize);
             ((System.ComponentModel.ISupportInitialize)(this.dgvResult)).EndInit();

@@ -40,6 +40,14 @@ namespace GalriVia
             }
         }
         /// <summary>
+        /// A disabled cell is read-only too, so a click does not tick the box it draws as unavailable.
+        /// </summary>
+        public override bool ReadOnly
+        {
+            get { return base.ReadOnly || !this._checkBoxEnabled; }
+            set { base.ReadOnly = value; }
+        }
+        /// <summary>
         /// The base clone does not carry the enabled flag, so it is copied here to keep template
         /// cells and new rows alike.
         /// </summary>

@@ -2003,6 +2003,7 @@ namespace FluidTools
             this._fd63_.Size = new System.Drawing.Size(602, 251);
             this._fd63_.TabIndex = 11;
             this._fd63_.CellClick += new System.Windows.Forms.DataGridViewCellEventHandler(dataGridView1_CellClick);
+            this._fd63_.CurrentCellDirtyStateChanged += new System.EventHandler(dataGridView_CurrentCellDirtyStateChanged);
             this._fd63_.DataError += new DataGridViewDataErrorEventHandler(dataGridView1_DataError);
             this._fd63_.SortCompare += new DataGridViewSortCompareEventHandler(dataGridView1_SortCompare);
             // 

@@ -697,6 +697,7 @@ namespace FluidTools
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "ViewQuantityValuesDlg";
+            this.HelpButtonClicked += new System.ComponentModel.CancelEventHandler(this.ViewQuantityValuesDlg_HelpButtonClicked);
             this.Load += new System.EventHandler(this.ViewQuantityValuesDlg_Load);
             this.groupBoxCylinder.ResumeLayout(false);
             this.groupBoxCylinder.PerformLayout();

@@ -295,7 +295,10 @@ namespace FluidTools {
             _f2a72_.Size = new Size(606, 314);
             _f2a72_.TabIndex = 22;
             _f2a72_.CellBeginEdit += new DataGridViewCellCancelEventHandler(_f2a33_);
+            _f2a72_.CellContentClick += new DataGridViewCellEventHandler(UserAttributesGrid_CellContentClick);
             _f2a72_.CellEndEdit += new DataGridViewCellEventHandler(_f2a34_);
+            _f2a72_.CellValueChanged += new DataGridViewCellEventHandler(UserAttributesGrid_CellValueChanged);
+            _f2a72_.CurrentCellDirtyStateChanged += new EventHandler(UserAttributesGrid_CurrentCellDirtyStateChanged);
             _f2a72_.SelectionChanged += new EventHandler(_f2a20_);
             _f16de_.HeaderText = "~ColumnHeaderAttribute";
             _f16de_.Name = "_f16de_";

@@ -489,6 +489,7 @@ namespace FluidTools
             this._f1667_.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             this._f1667_.Size = new System.Drawing.Size(563, 235);
             this._f1667_.TabIndex = 9;
+            this._f1667_.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this.DKIAttributes_CellValueChanged);
             this._f1667_.SelectionChanged += new System.EventHandler(this.DKIAttributes_SelectionChanged);
             // 
             // DKIAttribute

@@ -99,6 +99,7 @@ namespace HTMLBooksCtrl
             this.HTMLTreeView.Size = new System.Drawing.Size(237, 377);
             this.HTMLTreeView.TabIndex = 15;
             this.HTMLTreeView.BeforeSelect += new System.Windows.Forms.TreeViewCancelEventHandler(this.HTMLTreeView_BeforeSelect);
+            this.HTMLTreeView.AfterCollapse += new System.Windows.Forms.TreeViewEventHandler(this.treeViewHelp_AfterCollapse);
             this.HTMLTreeView.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.HTMLTreeView_AfterSelect);
             // 
             // imageList1

@@ -151,6 +151,47 @@ namespace FluidTools.Tests.Behind
             }, true, Project());
         }
 
+        // Page > properties, attributes tab: the action button of the page's own attribute deletes its row, and OK leaves
+        // the attribute out of the page; the greyed inherit boxes take no click (the own attribute stays the page's, the
+        // project's stays inherited).
+        [Fact]
+        public void PageAttributeIsDeletedByItsActionButton()
+        {
+            BehindLicence.Run(f =>
+            {
+                Ready(f);
+                FTCircuit circ = f._f1aca_._fdac_;
+                circ.UserAttributes = new System.Collections.Generic.List<FTComponent.ComponentAttribute> { new FTComponent.ComponentAttribute("Customer", "ACME", ""), new FTComponent.ComponentAttribute("Tmp", "x", "") };
+                f._f1a5f_._f4377_.UserAttributes = new System.Collections.Generic.List<FTComponent.ComponentAttribute> { new FTComponent.ComponentAttribute("Site", "Hall 2", "") };
+                string[] shown = null;
+                BehindLicence.Answer = dlg =>
+                {
+                    Find<TabControl>(dlg, "_f2a77_").SelectedTab = (TabPage)dlg.Controls.Find("_f2a78_", true)[0];
+                    DataGridView grid = Find<DataGridView>(dlg, "_f2a72_");
+                    Func<string, int> row = name => grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[0].Value == name).Index;
+                    foreach (string name in new[] { "Customer", "Site", "Customer", "Site" })
+                        ClickCell(grid, 3, row(name));
+                    ClickCell(grid, 2, row("Tmp"));
+                    shown = grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells[0].Value + "=" + r.Cells[3].Value).ToArray();
+                    return Press(dlg, "ButtonOK");
+                };
+                BehindLicence.Click(f, "barButtonItemPageProperties");
+                Assert.True(BehindLicence.WaitFor(() => !Application.OpenForms.Cast<Form>().Any(o => o.Modal)));
+                Assert.Equal(new[] { "Customer=", "Site=True" }, shown);
+                Assert.Equal(new[] { "Customer" }, circ.UserAttributes.Where(a => !a.inherited).Select(a => a.name));
+            }, true, Project());
+        }
+
+        /// <summary>A click of the mouse on a grid's cell, as the grid gets it (down, up, click).</summary>
+        static void ClickCell(DataGridView grid, int column, int row)
+        {
+            System.Drawing.Rectangle cell = grid.GetCellDisplayRectangle(column, row, false);
+            foreach (string name in new[] { "OnMouseDown", "OnMouseUp", "OnMouseClick" })
+                grid.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(MouseEventArgs) }, null)
+                    .Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0) });
+            BehindLicence.WaitFor(() => false, 100);
+        }
+
         // Page > drawing frame and Project > drawing frame open the properties of the page and of the project on their
         // drawing frame page; Page > language and Project > language on their language page. The page's layers tab
         // shows whether it inherits the project's layers.
