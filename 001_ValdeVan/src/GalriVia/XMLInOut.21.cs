@@ -905,7 +905,7 @@ namespace GalriVia
 				// Strings are reset to empty rather than null, so readers can call string methods
 				// on them without null checks. Assigning article_no here also refreshes its
 				// upper-case form.
-				partno = sym = _f49b0_ = _f49b1_ = _f49b5_ = type = _f1f2a_ = article_no = _f1f2d_ = _f1918_ = ident1 = ident2 = _f49cc_ = info_id_s = "";
+				partno = sym = _f49b0_ = _f49b1_ = _f49b5_ = type = _f1f2a_ = _f1f2b_ = article_no = _f1f2d_ = _f1918_ = ident1 = ident2 = _f49cc_ = info_id_s = "";
 				_f1733_ = null;
 				_f1f26_ = true;
 				_f49ae_ = -1;

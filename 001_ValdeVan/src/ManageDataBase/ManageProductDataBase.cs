@@ -170,6 +170,9 @@ namespace ManageDataBase {
             if (isTransTable) {
                 dataGridViewWords.SuspendLayout();
                 dataGridViewWords.Columns.Clear();
+                // The new-row line comes back after the binding: Mono's grid sizes its cells while the bound columns
+                // are still being added.
+                dataGridViewWords.AllowUserToAddRows = false;
                 dataGridViewWords.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.DisplayedCells;
                 try {
                     dataGridViewWords.DataSource = dataSet;
@@ -177,6 +180,7 @@ namespace ManageDataBase {
                 }
                 catch {
                 }
+                dataGridViewWords.AllowUserToAddRows = true;
                 SharedResources.TransProg(dataGridViewWords.Columns);
                 AdjustColumnWidths(dataGridViewWords);
                 this.CheckTranslatedNumbers();
@@ -187,6 +191,7 @@ namespace ManageDataBase {
                 dataGridViewSupplier.SuspendLayout();
                 dataGridViewProducts.Columns.Clear();
                 dataGridViewSupplier.Columns.Clear();
+                dataGridViewProducts.AllowUserToAddRows = dataGridViewSupplier.AllowUserToAddRows = false;
                 dataGridViewProducts.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
                 dataGridViewSupplier.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
                 try {
@@ -210,6 +215,7 @@ namespace ManageDataBase {
                 }
                 catch {
                 }
+                dataGridViewProducts.AllowUserToAddRows = dataGridViewSupplier.AllowUserToAddRows = true;
                 SharedResources.TransProg(dataGridViewProducts.Columns);
                 SharedResources.TransProg(dataGridViewSupplier.Columns);
                 AdjustColumnWidths(dataGridViewProducts);

@@ -1236,6 +1236,33 @@ namespace FluidTools
             }
         }
 
+        // Custom product database and translation tables: the database dialog on the user's product databases or on
+        // the translation tables, built as the properties dialogs build it (MainFrame.Companions.cs);
+        // after OK on the product databases the insert-from-user-database menu and the databases' libraries are
+        // loaded again, as the start does.
+        private void MenuItemCustomDatabase_Click(object sender, EventArgs e)
+        {
+            if (ShowManageDataBase(false) == DialogResult.OK)
+            {
+                _f1c56_();
+                _f1c4c_();
+            }
+        }
+
+        private void MenuItemTranslationTable_Click(object sender, EventArgs e)
+        {
+            ShowManageDataBase(true);
+        }
+
+        private DialogResult ShowManageDataBase(bool is_trans_table)
+        {
+            FTCircuit circ = _f1aca_ != null ? _f1aca_._fdac_ : null;
+            var product = SharedResources._f3432_(circ, _f1456_(circ));
+            var tbnCircuitPath = product != null ? product._f342b_ : null;
+            using (var edbform = new ManageDataBase.ManageProductDataBase(_f132f_, _f1ab3_, new ManageDataBase.ManageProductDataBase.GetLastPathDelegate(_f1c5d_), new ManageDataBase.ManageProductDataBase.SetLastPathDelegate(_f1c5e_), new ManageDataBase.ManageProductDataBase.AddCompLibDelegate(_f14db_._f1352_), new ManageDataBase.ManageProductDataBase.GetCompLibByFileNameDelegate(_f14db_._f1363_), new ManageDataBase.ManageProductDataBase.GetLibsDelegate(_f14db_._f1351_), _f1a5f_, is_trans_table, _f11f2_, tbnCircuitPath, MainFrame.AppName, _f1a2e_, circ, _f1aa9_._f2320_, _f14db_.StandardSymbolTree, _f1aa9_._f147e_, _f1aa9_._f233b_, _f1aa9_._f233a_, _f1aa9_._f2338_, _f1aa9_._f2339_))
+                return edbform.ShowDialog(this);
+        }
+
         #endregion
 
         #endregion

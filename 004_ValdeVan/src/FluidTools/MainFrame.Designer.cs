@@ -2437,11 +2437,13 @@ namespace FluidTools
 			// 
 			this.MenuItemTranslationTable.Name = "MenuItemTranslationTable";
 			this.MenuItemTranslationTable.Text = "~MenuItemTranslationTable";
+			this.MenuItemTranslationTable.Click += new System.EventHandler(this.MenuItemTranslationTable_Click);
 			// 
 			// MenuItemCustomDatabase
 			// 
 			this.MenuItemCustomDatabase.Name = "MenuItemCustomDatabase";
 			this.MenuItemCustomDatabase.Text = "~MenuItemCustomDatabase";
+			this.MenuItemCustomDatabase.Click += new System.EventHandler(this.MenuItemCustomDatabase_Click);
 			// 
 			// toolStripSeparator11
 			// 

@@ -395,27 +395,10 @@ namespace FluidTools
 		public void _f2dc_(FTComponent comp) { FocusComponent(comp); }
 		public void _f2dc_(FTComponent comp, FTCircuit circ, FTComponent source) { FocusComponent(comp, circ, source); }
 
-		/// <summary>The catalogues of a language: its product catalogue first, then the user's databases.</summary>
-		public XMLInOut._c282_[] _f1c90_(string lang)
-		{
-			List<XMLInOut._c282_> lists = GetDKIDBLists(lang);
-			return lists != null ? lists.ToArray() : null;
-		}
-
-		/// <summary>
-		/// The catalogues of a language and, in act_idx, the one a symbol's database key names (its file name without
-		/// extension; the product catalogue, 0, when none does).
-		/// </summary>
-		public XMLInOut._c282_[] _f1c90_(string sym_key, string lang, out int act_idx)
-		{
-			act_idx = 0;
-			XMLInOut._c282_[] lists = _f1c90_(lang);
-			if (lists != null && !string.IsNullOrEmpty(sym_key))
-				for (int i = 1; i < lists.Length; i++)
-					if (lists[i].file_name != null && string.Equals(System.IO.Path.GetFileNameWithoutExtension(lists[i].file_name), sym_key, StringComparison.OrdinalIgnoreCase))
-						act_idx = i;
-			return lists;
-		}
+		// MainFrame.7.cs: the catalogues of a language, its product catalogue first, then the user's databases (all loaded;
+		// or only the one named, whose place the index gives).
+		public XMLInOut._c282_[] _f1c90_(string lang) { return GetCustomDataBases(lang); }
+		public XMLInOut._c282_[] _f1c90_(string name, string lang, out int index) { return GetCustomDataBases(name, lang, out index); }
 	}
 }
 

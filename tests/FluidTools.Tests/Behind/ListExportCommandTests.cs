@@ -37,7 +37,7 @@ namespace FluidTools.Tests.Behind
         }
 
         // a user's press and release in the page's drawing area
-        static void Press(_c95_ pg, int x, int y)
+        internal static void Press(_c95_ pg, int x, int y)
         {
             foreach (string name in new[] { "OnMouseDown", "OnMouseUp" })
                 typeof(Control).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(pg._fe0c_, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
@@ -126,7 +126,7 @@ namespace FluidTools.Tests.Behind
         }
 
         // The texts of the components the code generates for the page's lists and tables (as for print and export).
-        static string[] Generated(FTCircuit circ)
+        internal static string[] Generated(FTCircuit circ)
         {
             bool changed;
             return FTCircuit._f3051_(circ.Clone(false, false, false), circ, null, null, out changed, null, null, null, 8.0, null, new _c3b5_())

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -232,6 +233,184 @@ namespace FluidTools.Tests.Behind
                 Assert.True(BehindLicence.WaitFor(() => BehindLicence.Dialogs.Any(d => d.StartsWith("Failed to get reader")), 20000), "the web service cannot be reached");
                 Assert.Equal(5, circuit.Components.Count);
             });
+        }
+
+        /// <summary>In the part picker: the part of that number chosen with its symbol (its preview ticked) and added to the selection.</summary>
+        static void Choose(Form picker, string partno)
+        {
+            DataGridView grid = (DataGridView)BehindLicence.Field(picker, "dataGridViewResults");
+            grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().First(r => r.Cells.Cast<DataGridViewCell>().Any(c => (c.Value as string) == partno)).Cells[0];
+            object preview = null;
+            BehindLicence.WaitFor(() => (preview = BehindLicence.Field(picker, "symbol_preview")) != null && ((IDictionary)BehindLicence.Field(preview, "checkBoxSymbols")).Count > 0);
+            foreach (CheckBox symbol in ((IDictionary)BehindLicence.Field(preview, "checkBoxSymbols")).Keys)
+                symbol.Checked = true;
+            ((Button)BehindLicence.Field(picker, "buttonAdd")).PerformClick();
+        }
+
+        /// <summary>The part numbers the part picker lists.</summary>
+        static string[] Listed(Form picker)
+        {
+            return ((DataGridView)BehindLicence.Field(picker, "dataGridViewResults")).Rows.Cast<DataGridViewRow>().Select(r => ((XMLInOut._c284_)r.Tag).DkiDbStruct.partno).ToArray();
+        }
+
+        // Catalogue: Insert from catalogue lists the parts of the product catalogue beside the program (db/xdki_DE.db);
+        // the chosen part comes in with its symbol (of the shipped library), part number and description and is saved
+        // with the drawing. A typed search that matches nothing leaves the list empty.
+        [Fact]
+        public void TheCatalogueListsItsPartsAndTheChosenOneIsInsertedWithItsPartNumber()
+        {
+            BehindLicence.Run(f =>
+            {
+                Ready(f);
+                bool created;
+                FTCircuit circuit = f._f1d68_(Valve(), out created)._fdac_;
+                string[] listed = null, searched = null;
+                BehindLicence.Answer = dlg =>
+                {
+                    if (!(dlg is InsertFromDkiDlg))
+                        return false;
+                    dlg.BeginInvoke(new Action(() =>
+                    {
+                        listed = Listed(dlg);
+                        Choose(dlg, "100003");
+                        ((TextBox)BehindLicence.Field(dlg, "textBoxSearch")).Text = "no such part";
+                        BehindLicence.WaitFor(() => Listed(dlg).Length == 0);
+                        searched = Listed(dlg);
+                        ((InsertFromDkiDlg)dlg).ButtonOK.PerformClick();
+                    }));
+                    return true;
+                };
+                BehindLicence.Click(f, "barButtonItemInsertFromZalleviaCatalogue");
+                Assert.True(BehindLicence.WaitFor(() => circuit.Components.Count == 4), "the part is inserted");
+                Assert.Equal(new[] { "100001", "100002", "100003" }, listed);
+                Assert.Empty(searched);
+                FTComponent part = circuit.Components.Cast<FTComponent>().Last();
+                Assert.Equal("100003", part.DKI.part_nr);
+                Assert.Equal("Pneu.Actuator.CylinderSA_SR", part._f34d1_.MoName);
+                string saved = Path.Combine(Path.GetTempPath(), "settings-library-catalogue.circ");
+                BehindLicence.Answer = dlg => BehindLicence.FileDialog(dlg, saved);
+                BehindLicence.Click(f, "barButtonItemSaveAs");
+                Assert.True(BehindLicence.WaitFor(() => File.Exists(saved)));
+                Assert.Contains("\"100003\"", BehindLicence.Text(saved));
+                Assert.Contains("Zylinder, einfachwirkend, Kolben 20 mm, Hub 100 mm", BehindLicence.Text(saved));
+            }, true);
+        }
+
+        // Catalogue: Custom product database makes a database of the user's own products (a new file, a product line, its
+        // symbol assigned from the library); after OK, Insert from user database lists the product and inserts it. With
+        // a part of the catalogue beside it, the page's parts list lists both.
+        [Fact]
+        public void AProductOfTheUsersDatabaseIsInsertedAndListedBesideACataloguePart()
+        {
+            BehindLicence.Run(f =>
+            {
+                Ready(f);
+                string db = Path.Combine(Path.GetTempPath(), "settings-library-products.xmldb");
+                foreach (string ext in new[] { ".xmldb", ".lib", ".db" })
+                    File.Delete(Path.ChangeExtension(db, ext));
+                bool created;
+                _c95_ pg = f._f1d68_(Valve(), out created);
+                f.Bounds = Screen.PrimaryScreen.WorkingArea;
+                pg.WindowState = FormWindowState.Normal;
+                pg.Bounds = pg.Parent.ClientRectangle;
+                FTCircuit circuit = pg._fdac_;
+                BehindLicence.Answer = dlg =>
+                {
+                    if (BehindLicence.FileDialog(dlg, db))
+                        return true;
+                    if (dlg is ManageDataBase._c2ad_)
+                    {
+                        ListBox symbols = (ListBox)BehindLicence.Field(dlg, "ListBoxSymbols");
+                        symbols.SelectedItem = symbols.Items.Cast<object>().First(s => s.ToString().StartsWith("ShutOffValve"));
+                        return Press(dlg, "ButtonOK");
+                    }
+                    if (!(dlg is ManageDataBase.ManageProductDataBase))
+                        return false;
+                    dlg.BeginInvoke(new Action(() =>
+                    {
+                        ((Button)BehindLicence.Field(dlg, "buttonNew")).PerformClick();
+                        DataGridView grid = (DataGridView)BehindLicence.Field(dlg, "dataGridViewProducts");
+                        System.Data.DataTable products = ((System.Data.DataSet)grid.DataSource).Tables["~Products"];
+                        products.Rows.Add(products.NewRow().ItemArray.Select((v, i) => products.Columns[i].ColumnName == "~DKIPartNumber" ? "200001" : "").ToArray());
+                        grid.Rows[0].Selected = true;
+                        ((Button)BehindLicence.Field(dlg, "buttonAssignSymbol")).PerformClick();
+                        ((ManageDataBase.ManageProductDataBase)dlg).ButtonOK.PerformClick();
+                    }));
+                    return true;
+                };
+                BehindLicence.Click(f, "barButtonItemCustomProductDatabase");
+                Assert.True(BehindLicence.WaitFor(() => File.Exists(db) && File.ReadAllText(db).Contains("ShutOffValve")), "the product and its symbol are saved");
+                ToolStripItem userDatabase = ((ToolStripMenuItem)BehindLicence.Field(f, "MenuItemInsertFromCustomDB")).DropDownItems.Cast<ToolStripItem>().Single();
+                Assert.Equal(db, userDatabase.Tag);
+                var listed = new System.Collections.Generic.List<string[]>();
+                BehindLicence.Answer = dlg =>
+                {
+                    if (!(dlg is InsertFromDkiDlg))
+                        return false;
+                    dlg.BeginInvoke(new Action(() =>
+                    {
+                        listed.Add(Listed(dlg));
+                        Choose(dlg, listed.Count == 1 ? "100002" : "200001");
+                        ((InsertFromDkiDlg)dlg).ButtonOK.PerformClick();
+                    }));
+                    return true;
+                };
+                BehindLicence.Click(f, "barButtonItemInsertFromZalleviaCatalogue");
+                Assert.True(BehindLicence.WaitFor(() => circuit.Components.Count == 4), "the catalogue part is inserted");
+                userDatabase.PerformClick();
+                Assert.True(BehindLicence.WaitFor(() => circuit.Components.Count == 5), "the user's product is inserted");
+                Assert.Equal(new[] { "200001" }, listed[1]);
+                string[] parts = circuit.Components.Cast<FTComponent>().Skip(3).Select(c => c.DKI.part_nr + " " + c._f34d1_.MoName).ToArray();
+                Assert.Equal(new[] { "100002 Pneu.Valve.ShutOffValve", "200001 Pneu.Valve.ShutOffValve" }, parts);
+                string template = GalriVia.Options._c1eb_.ListTemplates.Value.AllNodes.Select(n => n.Data).OfType<ValdeVan.FluidTools.Config.Base.Templates.TemplateSubFile>().Select(t => t.FileName).First();
+                BehindLicence.Answer = dlg =>
+                {
+                    if (dlg is ValdeVan.FluidTools.Config.Controls.Templates.TemplateManagementDialog templates)
+                        templates.FileName = template;
+                    else if (dlg.GetType().Name != "FlexListPropertiesDialog")
+                        return false;
+                    dlg.DialogResult = DialogResult.OK;
+                    return true;
+                };
+                BehindLicence.Click(f, "barButtonItemInsertPartsList");
+                ListExportCommandTests.Press(pg, 20, 20);
+                string[] rows = ListExportCommandTests.Generated(circuit);
+                Assert.Subset(rows.ToHashSet(), circuit.Components.Cast<FTComponent>().Skip(3).Take(2).Select(c => c.designation).ToHashSet());
+            }, true);
+        }
+
+        // Translation tables (Manage page): the database dialog on the translation tables; a new table takes the words of
+        // the active page.
+        [Fact]
+        public void TranslationTablesOpenTheirDialogAndTakeTheWordsOfThePage()
+        {
+            BehindLicence.Run(f =>
+            {
+                Ready(f);
+                string table = Path.Combine(Path.GetTempPath(), "settings-library-words.xmltt");
+                File.Delete(table);
+                bool created;
+                f._f1d68_(Valve(), out created);
+                string title = null;
+                BehindLicence.Answer = dlg =>
+                {
+                    if (BehindLicence.FileDialog(dlg, table))
+                        return true;
+                    if (!(dlg is ManageDataBase.ManageProductDataBase))
+                        return false;
+                    title = dlg.Text;
+                    dlg.BeginInvoke(new Action(() =>
+                    {
+                        ((Button)BehindLicence.Field(dlg, "buttonNew")).PerformClick();
+                        ((Button)BehindLicence.Field(dlg, "buttonExtractTextsFromPage")).PerformClick();
+                        ((ManageDataBase.ManageProductDataBase)dlg).ButtonOK.PerformClick();
+                    }));
+                    return true;
+                };
+                BehindLicence.Click(f, "barButtonItemTranslationTables");
+                Assert.Equal("~TitleManageTranslationTables", title);
+                Assert.True(BehindLicence.WaitFor(() => File.Exists(table) && File.ReadAllText(table).Contains(">Valve circuit<")), "the page's words are saved in the table");
+            }, true);
         }
 
         // Settings: the options dialog edits a copy of the options; OK writes it back (and into the settings file),
