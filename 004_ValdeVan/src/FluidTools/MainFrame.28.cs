@@ -296,6 +296,36 @@ namespace FluidTools
       }
     }
 
+    /// <summary>
+    /// Opens the management of the cables or terminal strips of the active page, or of the cables, terminal strips or
+    /// virtual objects of the project, by the item clicked. An existing window for the same page or project and kind
+    /// is brought to the front instead of opening a second one, as for the cross references.
+    /// </summary>
+    private void MenuItemManageTerminalStrips_Click(object sender, EventArgs e)
+    {
+      bool page = sender == MenuItemPageManageCables || sender == MenuItemManageTerminalLists;
+      FTObject.ObjectType type = sender == MenuItemPageManageCables || sender == MenuItemManageCables ? FTObject.ObjectType._e16b_ : (sender == MenuItemManageVirtualObjects ? FTObject.ObjectType.Component : FTObject.ObjectType.TerminalStrip);
+      FTCircuit circ = page && _f1aca_ != null ? _f1aca_._fdac_ : null;
+      FTProject prj = page ? null : _f1a5f_;
+      if ((circ == null && (prj == null || prj._f4377_ == null)) || !_f1d6f_(prj, circ, true))
+        return;
+      foreach (Form f in _f1aa3_)
+      {
+        if (f is ManageTerminalStrips && ((ManageTerminalStrips)f)._f240a_ == type && ((ManageTerminalStrips)f)._f23e_ == (circ != null ? circ.ID : prj._f4377_.ID))
+        {
+          f.Activate();
+          return;
+        }
+      }
+      ManageTerminalStrips dlg = new ManageTerminalStrips(circ, prj, this, type);
+      if (SharedResources.ModelessDialogs)
+      {
+        dlg.Show();
+        return;
+      }
+      dlg.ShowDialog();
+    }
+
     private void _f20a7_(object sender, KeyEventArgs e)
     {
       // Keys taken by this check are marked handled and suppressed, and never reach the active

@@ -1916,6 +1916,7 @@ namespace FluidTools
 			// 
 			this.MenuItemCircuitDrawingLayers.Name = "MenuItemCircuitDrawingLayers";
 			this.MenuItemCircuitDrawingLayers.Text = "~MenuItemCircuitDrawingLayers";
+			this.MenuItemCircuitDrawingLayers.Click += new System.EventHandler(this._f1f76_);
 			// 
 			// MenuItemCircuitDrawingFrame
 			// 
@@ -1957,11 +1958,13 @@ namespace FluidTools
 			// 
 			this.MenuItemPageManageCables.Name = "MenuItemPageManageCables";
 			this.MenuItemPageManageCables.Text = "~MenuItemPageManageCables";
+			this.MenuItemPageManageCables.Click += new System.EventHandler(this.MenuItemManageTerminalStrips_Click);
 			// 
 			// MenuItemManageTerminalLists
 			// 
 			this.MenuItemManageTerminalLists.Name = "MenuItemManageTerminalLists";
 			this.MenuItemManageTerminalLists.Text = "~MenuItemManageTerminalLists";
+			this.MenuItemManageTerminalLists.Click += new System.EventHandler(this.MenuItemManageTerminalStrips_Click);
 			// 
 			// MenuItemPaperSizeA0
 			// 
@@ -2032,6 +2035,7 @@ namespace FluidTools
 			// 
 			this.MenuItemManageTerminals.Name = "MenuItemManageTerminals";
 			this.MenuItemManageTerminals.Text = "~MenuItemManageTerminals";
+			this.MenuItemManageTerminals.Click += new System.EventHandler(this.MenuItemManageTerminalStrips_Click);
 			// 
 			// MenuItemManageTerminalAssignments
 			// 
@@ -2042,11 +2046,13 @@ namespace FluidTools
 			// 
 			this.MenuItemManageCables.Name = "MenuItemManageCables";
 			this.MenuItemManageCables.Text = "~MenuItemManageCables";
+			this.MenuItemManageCables.Click += new System.EventHandler(this.MenuItemManageTerminalStrips_Click);
 			// 
 			// MenuItemManageFixedPosNo
 			// 
 			this.MenuItemManageFixedPosNo.Name = "MenuItemManageFixedPosNo";
 			this.MenuItemManageFixedPosNo.Text = "~MenuItemManageFixedPosNo";
+			this.MenuItemManageFixedPosNo.Click += new System.EventHandler(this.MenuItemManageFixedPosNo_Click);
 			// 
 			// MenuItemManageCrossReferences
 			// 
@@ -2058,6 +2064,7 @@ namespace FluidTools
 			// 
 			this.MenuItemManageVirtualObjects.Name = "MenuItemManageVirtualObjects";
 			this.MenuItemManageVirtualObjects.Text = "~MenuItemManageVirtualObjects";
+			this.MenuItemManageVirtualObjects.Click += new System.EventHandler(this.MenuItemManageTerminalStrips_Click);
 			// 
 			// MenuItemManageProjectTemplates
 			// 
@@ -2073,6 +2080,7 @@ namespace FluidTools
 			// 
 			this.MenuItemRenumberDesignations.Name = "MenuItemRenumberDesignations";
 			this.MenuItemRenumberDesignations.Text = "~MenuItemRenumberDesignations";
+			this.MenuItemRenumberDesignations.Click += new System.EventHandler(this.MenuItemRenumberDesignations_Click);
 			// 
 			// MenuItemRenumberProjectPages
 			// 
@@ -2094,6 +2102,7 @@ namespace FluidTools
 			// 
 			this.MenuItemProjectDrawingLevels.Name = "MenuItemProjectDrawingLevels";
 			this.MenuItemProjectDrawingLevels.Text = "~MenuItemProjectDrawingLevels";
+			this.MenuItemProjectDrawingLevels.Click += new System.EventHandler(this.ProjectDrawingLevels_Click);
 			// 
 			// MenuItemProjectLanguage
 			// 
@@ -2104,11 +2113,13 @@ namespace FluidTools
 			// _f2275_
 			// 
 			this._f2275_.Name = "_f2275_";
+			this._f2275_.Click += new System.EventHandler(this.MenuItemRenumberProjectDesignations_Click);
 			// 
 			// MenuItemSecondaryRefDesignations
 			// 
 			this.MenuItemSecondaryRefDesignations.Name = "MenuItemSecondaryRefDesignations";
 			this.MenuItemSecondaryRefDesignations.Text = "~MenuItemSecondaryRefDesignations";
+			this.MenuItemSecondaryRefDesignations.Click += new System.EventHandler(this._f20b5_);
 			// 
 			// MenuItemNewDESIGStandard
 			// 

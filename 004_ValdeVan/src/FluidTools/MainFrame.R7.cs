@@ -276,15 +276,45 @@ namespace FluidTools
 		/// <summary>The "set up the attribute delimiter" link of the component properties window (EvviVan/_caa_.2.cs): the project's representation settings.</summary>
 		public void _f1f74_(FTProject prj) { ShowProjectRepresentation(prj); }
 
-		/// <summary>The drawing layers entry of the page menu (EvviVan/MainFrame.cs, beside _f1f75_ drawing frame and _f1f77_ language): the page's properties.</summary>
+		/// <summary>The drawing layers entry of the page menu (EvviVan/MainFrame.cs, beside _f1f75_ drawing frame and _f1f77_ language): the page's properties on their drawing layers tab.</summary>
 		private void _f1f76_(object sender, EventArgs e)
 		{
 			try
 			{
 				FTCircuit circ = _f1aca_ != null ? _f1aca_._fdac_ : (ActiveMdiChild == _f1a93_ ? _f1a93_._f244f_ : null);
-				if (circ != null) OpenCircuitProps(circ, _c13c_._f14ff_._e82_);
+				if (circ != null) OpenCircuitProps(circ, _c13c_._f14ff_.TabDrawingLayers);
 			}
 			catch { }
+		}
+		/// <summary>Project > drawing levels: the project's properties on their drawing layers tab (as ProjectDrawingFrame_Click).</summary>
+		private void ProjectDrawingLevels_Click(object sender, EventArgs e) { if (_f1a5f_ != null && _f1a5f_._f4377_ != null) _f1dd6_(_f1a5f_, _f1a5f_._f4377_, null, _c13c_._f14ff_.TabDrawingLayers, this); }
+		/// <summary>Project > manage fixed position numbers: their dialog for the active project (as the project window's command).</summary>
+		private void MenuItemManageFixedPosNo_Click(object sender, EventArgs e) { if (_f1a5f_ != null && _f1d6f_(_f1a5f_, null, true)) EditStaticPosNumbers(_f1a5f_); }
+
+		/// <summary>Renumber designations: the active page's (_c95_._f1172_ with a settings dialog and counters of its own).</summary>
+		private void MenuItemRenumberDesignations_Click(object sender, EventArgs e)
+		{
+			RenumberDesignationsForm dlg = null;
+			Dictionary<string, int> counters = null;
+			if (_f1aca_ != null && _f1aca_._fdac_ != null) _f1aca_._f1172_(ref dlg, ref counters, _f1456_(_f1aca_._fdac_), true);
+		}
+
+		/// <summary>
+		/// Renumber the project's designations: its pages one after another (not its hidden pages, such as the page of its
+		/// virtual objects), each in its window, with one settings dialog and one set of counters for all of them; a page
+		/// with components whose run ends early (cancelled, finished) ends the whole run.
+		/// </summary>
+		private void MenuItemRenumberProjectDesignations_Click(object sender, EventArgs e)
+		{
+			RenumberDesignationsForm dlg = null;
+			Dictionary<string, int> counters = null;
+			FTProject prj = _f1a5f_;
+			if (prj == null || prj._f4377_ == null) return;
+			foreach (FTCircuit circ in prj._f43b0_())
+			{
+				_c95_ view = circ._f2daf_ || circ._f2db1_ ? null : _f1d58_(circ, -1);
+				if (view != null && !view._f1172_(ref dlg, ref counters, prj, false) && view._fdac_.Components.Count > 0) break;
+			}
 		}
 
 		/// <summary>

@@ -395,6 +395,7 @@ namespace FluidTools
 					case _f14ff_.TabRepresentation: page = _f2ab7_; break;
 					case _f14ff_.TabPageDivider: page = _f2a96_; break;
 					case _f14ff_.TabDesignationFormat: page = _f2531_; break;
+					case _f14ff_.TabDrawingLayers: page = _f2574_; break;
 					case _f14ff_._e81_: page = _f2a78_; break;
 				}
 				if (_f29e9_ != null) page = _f2a78_;

@@ -255,10 +255,12 @@ namespace FluidTools.Tests.Behind
             }, true, Project());
         }
 
-        // The project window's own command for the fixed position numbers opens their dialog with the project's
-        // settings; OK applies the use of fixed position numbers chosen there to the project, and the next opening shows it.
+        // Project > manage fixed position numbers (the menu item the ribbon's button performs; the ribbon shows the button
+        // only where the licence grants the feature, which the program's own licence answer does not here), and the
+        // project window's own command for them, open their dialog with the project's settings; OK applies the use of
+        // fixed position numbers chosen there to the project, and the next opening shows it.
         [Fact]
-        public void FixedPositionNumbersFromTheProjectWindow()
+        public void FixedPositionNumbersFromTheMenuAndTheProjectWindow()
         {
             BehindLicence.Run(f =>
             {
@@ -272,8 +274,8 @@ namespace FluidTools.Tests.Behind
                     use.Checked = true;
                     return Press(dlg, "buttonOK");
                 };
-                item.PerformClick();
-                Assert.True(f._f1a5f_._f4384_._f6054_, string.Join("|", BehindLicence.Dialogs));
+                ((ToolStripMenuItem)BehindLicence.Field(f, "MenuItemManageFixedPosNo")).PerformClick();
+                Assert.True(f._f1a5f_._f4384_ != null && f._f1a5f_._f4384_._f6054_, string.Join("|", BehindLicence.Dialogs));
                 item.PerformClick();
                 Assert.Equal(new[] { false, true }, shown);
             }, true, Project());
@@ -293,6 +295,171 @@ namespace FluidTools.Tests.Behind
                 };
                 BehindLicence.Click(f, "barButtonItemProjectManageCrossReferences");
                 Assert.Contains(BehindLicence.Dialogs, d => d.EndsWith("ManageCrossReferences"));
+            }, true, Project());
+        }
+
+        // Page > drawing levels and Project > drawing levels open the properties of the page and of the project on their
+        // drawing layers tab; a layer hidden there (the page no longer taking its project's layers) is hidden in the
+        // page's or the project's layers after OK, and the other's stay as they were.
+        [Fact]
+        public void DrawingLevelsOpenOnTheLayersTabAndOkAppliesThem()
+        {
+            BehindLicence.Run(f =>
+            {
+                Ready(f);
+                FTCircuit circ = f._f1aca_._fdac_;
+                FTTreeNode root = f._f1a5f_._f4377_;
+                System.Collections.Generic.List<string> seen = new System.Collections.Generic.List<string>();
+                int layer = 2;
+                BehindLicence.Answer = dlg =>
+                {
+                    seen.Add(dlg.Text + " " + Find<TabControl>(dlg, "_f2a77_").SelectedTab.Name);
+                    Find<CheckBox>(dlg, "_f2ab4_").Checked = false;
+                    Find<Control>(dlg, "_f19ba_").Controls.OfType<DataGridView>().First().Rows[layer].Cells["LayerVisible"].Value = false;
+                    return Press(dlg, "ButtonOK");
+                };
+                BehindLicence.Click(f, "barButtonItemPageDrawingLevels");
+                Assert.True(BehindLicence.WaitFor(() => circ.DrawingLayers.Layers[2] != null && !circ.DrawingLayers.Layers[2].visible), string.Join("|", BehindLicence.Dialogs));
+                Assert.False(circ.DrawingLayers._f2e4c_, "the page has layers of its own");
+                layer = 3;
+                BehindLicence.Click(f, "barButtonItemProjectDrawingLevels");
+                Assert.True(BehindLicence.WaitFor(() => root.DrawingLayers.Layers[3] != null && !root.DrawingLayers.Layers[3].visible), string.Join("|", BehindLicence.Dialogs));
+                Assert.Equal(new[] { "~MenuItemCircuitPage _f2574_", "~TitleProject _f2574_" }, seen);
+                Assert.True(circ.DrawingLayers.Layers[3] == null || circ.DrawingLayers.Layers[3].visible, "the page's layer 3 is as it was");
+                Assert.True(root.DrawingLayers.Layers[2] == null || root.DrawingLayers.Layers[2].visible, "the project's layer 2 is as it was");
+            }, true, Project());
+        }
+
+        /// <summary>Answers renumbering: its settings dialog (object types unticked first: Next is refused) and each step, taken as proposed.</summary>
+        static bool Renumber(Form dlg, System.Collections.Generic.List<string> steps)
+        {
+            if (dlg is RenumberDesignationsForm)
+            {
+                Find<CheckBox>(dlg, "checkBoxComponents").Checked = Find<CheckBox>(dlg, "checkBoxLines").Checked = false;
+                steps.Add("next " + Find<Button>(dlg, "ButtonNext").Enabled);
+                Find<CheckBox>(dlg, "checkBoxComponents").Checked = true;
+                return Press(dlg, "ButtonNext");
+            }
+            if (!(dlg is _c115_))
+                return false;
+            // the same window shows each step: each showing is answered
+            Func<bool> step = () =>
+            {
+                steps.Add(dlg.Controls.OfType<Label>().ElementAt(2).Text + " > " + dlg.Controls.OfType<TextBox>().First().Text);
+                return Press(dlg, null);
+            };
+            dlg.VisibleChanged += (s, e) => { if (dlg.Visible) step(); };
+            return step();
+        }
+
+        // Page > renumber designations: its settings dialog (which refuses to go on without an object type), then each
+        // component of the page in turn with its proposed designation, which OK gives it; Project > renumber
+        // designations: one settings dialog for the project, then the components of both pages in turn (the project's
+        // hidden page of virtual objects left out).
+        [Fact]
+        public void RenumberDesignationsOfThePageAndOfTheProject()
+        {
+            BehindLicence.Run(f =>
+            {
+                Ready(f);
+                System.Collections.Generic.List<string> steps = new System.Collections.Generic.List<string>();
+                BehindLicence.Answer = dlg => Renumber(dlg, steps);
+                BehindLicence.Click(f, "barButtonItemPageRenumberDesignations");
+                Assert.True(BehindLicence.WaitFor(() => !Application.OpenForms.Cast<Form>().Any(o => o.Modal)));
+                Assert.Equal(new[] { "next False", "1V1 > V1", "0Z1 > Z1", "1A1 > A1" }, steps);
+                Assert.Equal(new[] { "A1", "V1", "Z1" }, f._f1aca_._fdac_.Components.Cast<FTComponent>().Select(c => c.designation).OrderBy(d => d));
+                steps.Clear();
+                FTCircuit hidden = f._f1a5f_._f43b6_(true);
+                BehindLicence.Click(f, "barButtonItemProjectRenumberDesignations");
+                Assert.True(BehindLicence.WaitFor(() => !Application.OpenForms.Cast<Form>().Any(o => o.Modal)));
+                Assert.Equal(new[] { "next False", "V1 > V1", "Z1 > Z1", "A1 > A1", "1G1 > G1", "1S1 > S1", "1H1 > H1" }, steps);
+                Assert.Equal(new[] { "G1", "H1", "S1" }, f._f1a5f_._f43b0_()[1].Components.Cast<FTComponent>().Select(c => c.designation).OrderBy(d => d));
+                Assert.Equal(2, BehindLicence.Dialogs.Count(d => d.EndsWith("RenumberDesignationsForm")));
+                Assert.DoesNotContain(Application.OpenForms.OfType<_c95_>(), w => w._fdac_ == hidden);
+            }, true, Project());
+        }
+
+        // Page > manage terminal lists: the page's terminal strips (none); a new strip made there (an empty designation
+        // is refused) is in the manager's list and offered by the terminal diagram. Project > manage cables: the
+        // project's cables; a new cable made there is offered by the cable lists.
+        [Fact]
+        public void TerminalStripsAndCablesMadeInTheirManagersAreListed()
+        {
+            BehindLicence.Run(f =>
+            {
+                Ready(f);
+                FTCircuit circ = f._f1aca_._fdac_;
+                FTProject prj = f._f1a5f_;
+                System.Collections.Generic.List<string> seen = new System.Collections.Generic.List<string>();
+                string designation = "X5";
+                BehindLicence.Answer = dlg =>
+                {
+                    if (dlg is ManageTerminalStrips)
+                    {
+                        // its grid is filled when the window is activated (no window manager activates it here)
+                        dlg.BeginInvoke(new Action(() =>
+                        {
+                            typeof(Form).GetMethod("OnActivated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dlg, new object[] { EventArgs.Empty });
+                            seen.Add(dlg.Text + " " + Find<DataGridView>(dlg, "_f16b4_").Rows.Count);
+                            ((ToolStrip)dlg.Controls.Find("toolStrip2", true)[0]).Items["toolStripButtonNewTermStrip"].PerformClick();
+                            seen.Add(string.Join(",", Find<DataGridView>(dlg, "_f16b4_").Rows.Cast<DataGridViewRow>().Select(r => ((string)r.Cells[0].Value).TrimStart('-'))));
+                            Find<Button>(dlg, "ButtonOK").PerformClick();
+                        }));
+                        return true;
+                    }
+                    if (!(dlg is DlgDesignation5))
+                        return false;
+                    Button ok = dlg.Controls.OfType<Button>().First();
+                    dlg.Controls.OfType<TextBox>().First().Text = "";
+                    ok.PerformClick();
+                    seen.Add(dlg.DialogResult + " " + dlg.Controls.OfType<Label>().First(l => l.ForeColor == System.Drawing.Color.Red).Text);
+                    dlg.Controls.OfType<TextBox>().First().Text = designation;
+                    dlg.Controls.OfType<NumericUpDown>().First().Value = 3;
+                    dlg.BeginInvoke(new Action(() => ok.PerformClick()));
+                    return true;
+                };
+                BehindLicence.Click(f, "barButtonItemPageManageTerminalLists");
+                Assert.True(BehindLicence.WaitFor(() => !Application.OpenForms.OfType<ManageTerminalStrips>().Any()));
+                System.Collections.Generic.List<string> strips = new System.Collections.Generic.List<string>();
+                FTCircuit._f2e23_(prj, circ, "", -1, strips);
+                designation = "W7";
+                BehindLicence.Click(f, "barButtonItemProjectManageCable");
+                Assert.True(BehindLicence.WaitFor(() => !Application.OpenForms.OfType<ManageTerminalStrips>().Any()));
+                System.Collections.Generic.List<string> cables = new System.Collections.Generic.List<string>();
+                FTCircuit._f2e27_(prj, circ, "", cables);
+                Assert.Equal(new[] { "~MenuItemManageTerminalStrips: 1  Valve circuit 0", "None ~MessageDesignationAlreadyExists", "X5",
+                    "~MenuItemManageCables: Two-page project 0", "None ~MessageDesignationAlreadyExists", "W7" }, seen);
+                // (with or without the sign of the electric designating system: a new cable's designation gets it when the
+                // program next updates the designations, not at a fixed point)
+                Assert.Contains(strips, d => d.TrimStart('-') == "X5");
+                Assert.Contains(cables, d => d.TrimStart('-') == "W7");
+            }, true, Project());
+        }
+
+        // Library > secondary reference designations: the user's designations of the symbols; one given there is the
+        // symbol's designation after OK.
+        [Fact]
+        public void SecondaryReferenceDesignationsAreTheSymbolsAfterOk()
+        {
+            BehindLicence.Run(f =>
+            {
+                Ready(f);
+                string shown = null;
+                BehindLicence.Answer = dlg =>
+                {
+                    DataGridViewRow row = dlg.Controls.OfType<DataGridView>().FirstOrDefault()?.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => (string)r.Cells[0].Value == "cylinder");
+                    if (!(dlg is ManageReferenceDesignationsDlg) || row == null)
+                        return false;
+                    shown = (string)row.Cells[1].Value;
+                    row.Cells[2].Value = "QZ";
+                    return Press(dlg, null);
+                };
+                // the symbol specification shipped beside the program is empty: one symbol with its designation
+                SharedResources.SymbolSpecification["cylinder"] = new SymbolSpec { name = "cylinder", designation = "MM", _f1183_ = "MM" };
+                BehindLicence.Click(f, "barCheckItemManageReferenceDesignation");
+                Assert.True(shown == "MM", string.Join("|", BehindLicence.Dialogs));
+                Assert.Equal("QZ", SharedResources.SymbolSpecification["cylinder"].designation);
+                Assert.Equal("QZ", GalriVia.Options._c1e9_.CustomDesignations.Value["cylinder"]);
             }, true, Project());
         }
     }
