@@ -6,6 +6,10 @@ cd "$(dirname "$0")"
 dotnet build FluidTools.sln -nologo -v q -clp:ErrorsOnly "$@" || exit 1
 runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 export MONO_IOMAP=all
+# The tests behind the licence check start the program in one application domain after another. Mono's shared generic
+# code outlives an unloaded domain, and a later domain that saves the settings (OptionsCollection.SaveValues, which each
+# start now does at exit) crashes in it: no generic sharing for the tests.
+export MONO_ENV_OPTIONS="-O=-gshared"
 # one process per test assembly: the window tests of one part leave nothing behind for another's
 rc=0; : > /tmp/fluidtools-tests.log
 for t in tests/*/bin/Debug/*.Tests.dll; do

@@ -891,5 +891,17 @@ namespace FluidTools
         _f1aeb_();
       }
     }
+    // The page dividers, as the rulers above (key D in a drawing comes here too).
+    public void _f206c_(object sender, EventArgs e)
+    {
+      if (m_FTView != null && m_FTView._fdac_ != null)
+      {
+        m_FTView._fe47_ = !m_FTView._fe47_;
+        _f1aa9_._fe47_ = m_FTView._fe47_;
+        m_FTView._fe98_();
+        InvalidateAllViews(m_FTView._fdac_, false);
+        _f1aeb_();
+      }
+    }
   }
 }

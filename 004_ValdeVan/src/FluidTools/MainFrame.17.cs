@@ -279,6 +279,17 @@ namespace FluidTools
         catch{}
     }
 
+    // Close all windows: every drawing window closes as Close drawing closes the active drawing's (each asks to save its changed drawing).
+    private void MenuItemCloseAllWindows_Click(object sender, System.EventArgs e)
+    {
+      try
+      {
+        foreach(_c95_ wnd in _f1a42_.ToArray())
+          wnd.Close();
+      }
+      catch{}
+    }
+
     private void _f10f5_(_c95_._f10f4_ type)
     {
       if (_f1aca_ != null)

@@ -340,6 +340,18 @@ namespace FluidTools
 			_f1aeb_();
 		}
 
+		// The snap buttons check themselves on a click; the drawing snaps by the settings they write.
+		private void toolStripButtonSnap_Click(object sender, EventArgs e)
+		{
+			_f1aa9_._f230a_ = toolStripButtonSnapGrid.Checked;
+			_f1aa9_._f230b_ = toolStripButtonSnapEndPoint.Checked;
+			_f1aa9_._f230c_ = toolStripButtonSnapMidPoint.Checked;
+			_f1aa9_._f230d_ = toolStripButtonSnapCenter.Checked;
+			_f1aa9_._f230e_ = toolStripButtonSnapIntersection.Checked;
+			_f1aa9_._f230f_ = toolStripButtonSnapConnector.Checked;
+			_f1aeb_();
+		}
+
 		private bool _f1e4f_()
 		{
 			// Auto-connect is forced off unless at least one of these options, or the vertical

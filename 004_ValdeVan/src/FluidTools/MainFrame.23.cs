@@ -435,6 +435,18 @@ namespace FluidTools
 			}
 		}
 
+		/// <summary>
+		/// Restore default settings: the options the options dialog edits back to their defaults, written back as its OK
+		/// writes them (the settings file, and the main window's settings read again from the options).
+		/// </summary>
+		private void MenuItemRestoreDefaults_Click(object sender, EventArgs e)
+		{
+			Options._c1e9_.All.Reset();
+			GlobalOptionsHandling.SaveFTGlobalOptionsToXml(MainFrame.AppName, this._f1a2e_);
+			this._f1aa9_ = new MainFrame._cfa_(this, MainFrame.RegKeyOptions, false);
+			this._f1aeb_();
+		}
+
 		private void ApplyToolStripRenderMode()
 		{
 			ToolStripRenderMode renderMode = this._f1aa9_._f22ff_;
@@ -731,7 +743,8 @@ namespace FluidTools
 			return null;
 		}
 
-		public ToolStripButton displayModeAltButton;
+		/// <summary>The left side bar's third tab button (the closing above stores its mode 2): _f2279_.</summary>
+		public ToolStripButton displayModeAltButton { get { return _f2279_; } }
 		public MainFrame._cfa_ _f1aa9_;
 		public ManageDataBase._ce8_ _f1ab3_;
 	}

@@ -1481,6 +1481,7 @@ namespace FluidTools
 			// 
 			this.MenuItemShowPageDividers.Name = "MenuItemShowPageDividers";
 			this.MenuItemShowPageDividers.Text = "~MenuItemShowPageDividers";
+			this.MenuItemShowPageDividers.Click += new System.EventHandler(this._f206c_);
 			// 
 			// MenuItemShowConnectorSnap
 			// 
@@ -1496,6 +1497,7 @@ namespace FluidTools
 			// 
 			this.MenuItemProtectConnectorTexts.Name = "MenuItemProtectConnectorTexts";
 			this.MenuItemProtectConnectorTexts.Text = "~MenuItemProtectConnectorTexts";
+			this.MenuItemProtectConnectorTexts.Click += new System.EventHandler(this._f1e4e_);
 			// 
 			// MenuItemDisplayConnectorDescriptions
 			// 
@@ -1564,16 +1566,19 @@ namespace FluidTools
 			// 
 			this.MenuItemGrafcetDesignationIfAvailable.Name = "MenuItemGrafcetDesignationIfAvailable";
 			this.MenuItemGrafcetDesignationIfAvailable.Text = "~MenuItemGrafcetDesignationIfAvailable";
+			this.MenuItemGrafcetDesignationIfAvailable.Click += new System.EventHandler(this.MenuItemGrafcetDesignationIfAvailable_Click);
 			// 
 			// MenuItemGrafcetAlwaysFormula
 			// 
 			this.MenuItemGrafcetAlwaysFormula.Name = "MenuItemGrafcetAlwaysFormula";
 			this.MenuItemGrafcetAlwaysFormula.Text = "~MenuItemGrafcetAlwaysFormula";
+			this.MenuItemGrafcetAlwaysFormula.Click += new System.EventHandler(this.MenuItemGrafcetAlwaysFormula_Click);
 			// 
 			// MenuItemGrafcetSingleElementOptions
 			// 
 			this.MenuItemGrafcetSingleElementOptions.Name = "MenuItemGrafcetSingleElementOptions";
 			this.MenuItemGrafcetSingleElementOptions.Text = "~MenuItemGrafcetSingleElementOptions";
+			this.MenuItemGrafcetSingleElementOptions.Click += new System.EventHandler(this.MenuItemGrafcetSingleElementOptions_Click);
 			// 
 			// MenuItemDisplayConnectorDescriptionsAll
 			// 
@@ -2114,6 +2119,7 @@ namespace FluidTools
 			// 
 			this.MenuItemNewDESIGStandard.Name = "MenuItemNewDESIGStandard";
 			this.MenuItemNewDESIGStandard.Text = "~MenuItemNewDESIGStandard";
+			this.MenuItemNewDESIGStandard.Click += new System.EventHandler(this._f20b4_);
 			// 
 			// MenuItemProjectProps
 			// 
@@ -2427,6 +2433,7 @@ namespace FluidTools
 			// 
 			this.MenuItemRestoreDefaults.Name = "MenuItemRestoreDefaults";
 			this.MenuItemRestoreDefaults.Text = "~MenuItemRestoreDefaults";
+			this.MenuItemRestoreDefaults.Click += new System.EventHandler(this.MenuItemRestoreDefaults_Click);
 			// 
 			// MenuItemLanguage
 			// 
@@ -2509,6 +2516,7 @@ namespace FluidTools
 			// 
 			this.MenuItemCloseAllWindows.Name = "MenuItemCloseAllWindows";
 			this.MenuItemCloseAllWindows.Text = "~MenuItemCloseAllWindows";
+			this.MenuItemCloseAllWindows.Click += new System.EventHandler(this.MenuItemCloseAllWindows_Click);
 			// 
 			// toolStripSeparator7
 			// 
@@ -2529,11 +2537,13 @@ namespace FluidTools
 			// 
 			this.MenuItemHelpIndex.Name = "MenuItemHelpIndex";
 			this.MenuItemHelpIndex.Text = "~MenuItemHelpIndex";
+			this.MenuItemHelpIndex.Click += new System.EventHandler(this.MenuItemHelpIndex_Click);
 			// 
 			// MenuItemHelpSearch
 			// 
 			this.MenuItemHelpSearch.Name = "MenuItemHelpSearch";
 			this.MenuItemHelpSearch.Text = "~MenuItemHelpSearch";
+			this.MenuItemHelpSearch.Click += new System.EventHandler(this.MenuItemHelpSearch_Click);
 			// 
 			// toolStripSeparatorHelp
 			// 
@@ -3237,31 +3247,37 @@ namespace FluidTools
 			// 
 			this.toolStripButtonSnapGrid.CheckOnClick = true;
 			this.toolStripButtonSnapGrid.Name = "toolStripButtonSnapGrid";
+			this.toolStripButtonSnapGrid.Click += new System.EventHandler(this.toolStripButtonSnap_Click);
 			// 
 			// toolStripButtonSnapEndPoint
 			// 
 			this.toolStripButtonSnapEndPoint.CheckOnClick = true;
 			this.toolStripButtonSnapEndPoint.Name = "toolStripButtonSnapEndPoint";
+			this.toolStripButtonSnapEndPoint.Click += new System.EventHandler(this.toolStripButtonSnap_Click);
 			// 
 			// toolStripButtonSnapCenter
 			// 
 			this.toolStripButtonSnapCenter.CheckOnClick = true;
 			this.toolStripButtonSnapCenter.Name = "toolStripButtonSnapCenter";
+			this.toolStripButtonSnapCenter.Click += new System.EventHandler(this.toolStripButtonSnap_Click);
 			// 
 			// toolStripButtonSnapMidPoint
 			// 
 			this.toolStripButtonSnapMidPoint.CheckOnClick = true;
 			this.toolStripButtonSnapMidPoint.Name = "toolStripButtonSnapMidPoint";
+			this.toolStripButtonSnapMidPoint.Click += new System.EventHandler(this.toolStripButtonSnap_Click);
 			// 
 			// toolStripButtonSnapIntersection
 			// 
 			this.toolStripButtonSnapIntersection.CheckOnClick = true;
 			this.toolStripButtonSnapIntersection.Name = "toolStripButtonSnapIntersection";
+			this.toolStripButtonSnapIntersection.Click += new System.EventHandler(this.toolStripButtonSnap_Click);
 			// 
 			// toolStripButtonSnapConnector
 			// 
 			this.toolStripButtonSnapConnector.CheckOnClick = true;
 			this.toolStripButtonSnapConnector.Name = "toolStripButtonSnapConnector";
+			this.toolStripButtonSnapConnector.Click += new System.EventHandler(this.toolStripButtonSnap_Click);
 			// 
 			// toolStripLayer
 			// 

@@ -22,12 +22,21 @@ namespace FluidTools
 				MenuItemEditPolyline.Checked = ToolStripButtonEditPolyLine.Checked = _f1a9a_;
 				MenuItemEditList.Checked = _f2292_.Checked = _f1a9b_;
 				MenuItemConnectAutomatically.Checked = ToolStripButtonConnectAutomatically.Checked = _f1aa9_._f259e_;
+				MenuItemProtectConnectorTexts.Checked = _f1aa9_._f257f_;
+				MenuItemNewDESIGStandard.Checked = _f1a49_.Checked = GalriVia.Options._c1e9_.ReferenceDesignationEN81346_2.Value;
+				toolStripButtonSnapGrid.Checked = _f1aa9_._f230a_;
+				toolStripButtonSnapEndPoint.Checked = _f1aa9_._f230b_;
+				toolStripButtonSnapMidPoint.Checked = _f1aa9_._f230c_;
+				toolStripButtonSnapCenter.Checked = _f1aa9_._f230d_;
+				toolStripButtonSnapIntersection.Checked = _f1aa9_._f230e_;
+				toolStripButtonSnapConnector.Checked = _f1aa9_._f230f_;
 				FTCircuit active = _f1aca_ != null ? _f1aca_._fdac_ : null;
 				if (active != null)
 				{
 					MenuItemShowGrid.Checked = _f1aca_._fe45_;
 					MenuItemShowPageBorders.Checked = _f1aca_._fe44_;
 					MenuItemShowRulers.Checked = _f1aca_._fe46_;
+					MenuItemShowPageDividers.Checked = _f1aca_._fe47_;
 					MenuItemDisplaySwitchingElementsTable.Checked = active._f2db2_;
 				}
 				// The undo and redo lists, whose first entry Undo and Redo take (MainFrame.10.cs): the active drawing's

@@ -293,7 +293,6 @@ namespace FluidTools
 		private bool _f1c17_ { get { return SymbolDownloaderFlag1; } }
 		private bool _f1c18_ { get { return SymbolDownloaderFlag2; } }
 		private void _f1b6e_() { TranslateMainFrame(); }
-		public void _f206c_(object sender, KeyPressEventArgs e) { childMDI_KeyPress(sender, e); }
 
 		/// <summary>The key of the settings of the DXF export and import (the DXF dialogs keep their choices there).</summary>
 		internal static string RegKeyDxfExport { get { return RegKeyRoot + @"\DXFExport"; } }

@@ -110,6 +110,13 @@ namespace FluidTools
 		// saved zoom and position (_fe5b_, saved before each zoom) restored.
 		private void MenuItemViewZoomRect_Click(object sender, EventArgs e) { if (_f1aca_ != null) _f1aca_.ActivateToolO(); }
 		private void MenuItemViewPreviousView_Click(object sender, EventArgs e) { if (_f1aca_ != null && _f1aca_._fe5d_) _f1aca_._fe5c_(); }
+		// The View menu's Grafcet modes of the active page, as the items _f1a4e_, _f1a4f_ and _f1a4d_ set them (_f2153_).
+		private void MenuItemGrafcetAlwaysFormula_Click(object sender, EventArgs e) { _f2153_(_f1a4e_, e); }
+		private void MenuItemGrafcetDesignationIfAvailable_Click(object sender, EventArgs e) { _f2153_(_f1a4f_, e); }
+		private void MenuItemGrafcetSingleElementOptions_Click(object sender, EventArgs e) { _f2153_(_f1a4d_, e); }
+		// Help index and help search: the help file's index and search (SharedResources.OpenHelp).
+		private void MenuItemHelpIndex_Click(object sender, EventArgs e) { SharedResources.OpenHelp(this, -1); }
+		private void MenuItemHelpSearch_Click(object sender, EventArgs e) { SharedResources.OpenHelp(this, -2); }
 
 		/// <summary>The step after a view is activated or entered and after the splash closes (numbered right before TranslateMainFrame = _f1b6e_): MainFrame.4.cs's UpdateSidePanels.</summary>
 		public void _f1b6d_() { UpdateSidePanels(); }

@@ -19,9 +19,9 @@ namespace FluidTools.Tests.Behind
 
         /// <summary>Runs the job on the opened example drawing; whatever the job ends in, the drawing is closed unsaved
         /// afterwards, so that closing the main window asks nothing.</summary>
-        static void Run(Action<MainFrame, _c95_> job)
+        static void Run(Action<MainFrame, _c95_> job, string settings = null)
         {
-            BehindLicence.Run(new Job { Steps = job }.Go);
+            BehindLicence.RunIn(settings, new Job { Steps = job }.Go);
         }
 
         // (the job crosses into the program's application domain)
@@ -277,6 +277,91 @@ namespace FluidTools.Tests.Behind
                 Assert.Equal(!rulers, f._f1a54_.GetRibbonElement("barCheckItemShowRulers").Checked);
                 Assert.Empty(Questions());
             });
+        }
+
+        static bool Checked(MainFrame f, string item)
+        {
+            return f._f1a54_.GetRibbonElement(item).Checked;
+        }
+
+        /// <summary>The valve dragged by (dx, dy) drawing units as a user drags it: how far it moved (the move is undone).</summary>
+        static PointD DragValve(MainFrame f, _c95_ pg, double dx, double dy)
+        {
+            FTComponent v = Component(pg, "1V1");
+            PointD from = v.GraphProps.origin;
+            double z = pg._fdb4_(), x = (from.X + v.GraphProps.extent.Width / 2) * z + pg._fe61_.X, y = (from.Y + v.GraphProps.extent.Height / 2) * z + pg._fe61_.Y;
+            Mouse(pg, "OnMouseDown", x, y);
+            Mouse(pg, "OnMouseMove", x + dx * z / 2, y + dy * z / 2);
+            Mouse(pg, "OnMouseMove", x + dx * z, y + dy * z);
+            Mouse(pg, "OnMouseUp", x + dx * z, y + dy * z);
+            BehindLicence.WaitFor(() => false, 300);
+            PointD moved = new PointD(v.GraphProps.origin.X - from.X, v.GraphProps.origin.Y - from.Y);
+            BehindLicence.Click(f, "barButtonItemUndo");
+            return moved;
+        }
+
+        static readonly string[] Snaps = { "barCheckItemSnapToGrid", "barCheckItemSnapToEndpoint", "barCheckItemSnapToLineMiddle", "barCheckItemSnapToMiddlepoint", "barCheckItemSnapToCrossingPoint", "barCheckItemSnapToConnector" };
+
+        // The toggles: page dividers (the Page page's item and the key D in a drawing), protect connector texts, the
+        // two-character designation standard and the snap items of the Home page's Snap group each flip their setting and
+        // its check mark and change what the drawing shows or does (the dividers, a new line's designation letter, a dragged
+        // valve snapping to the grid); the next start keeps them. The Grafcet items set the page's label mode.
+        [Fact]
+        public void TogglesFlipTheirSettingShowTheirCheckMarkAndAreKeptAtTheNextStart()
+        {
+            string settings = Path.Combine(Path.GetTempPath(), "EditViewCommandTests-settings");
+            if (Directory.Exists(settings))
+                Directory.Delete(settings, true);
+            Run((f, pg) =>
+            {
+                Panel dividers = (Panel)BehindLicence.Field(pg, "SplitterPanelH");
+                Assert.True(pg._fe47_ && dividers.Visible && Checked(f, "barCheckItemShowPageDividers"));
+                BehindLicence.Click(f, "barCheckItemShowPageDividers");
+                Assert.False(pg._fe47_ || dividers.Visible || Checked(f, "barCheckItemShowPageDividers"));
+                pg.FetchKeyPressEvent(pg, new KeyPressEventArgs('d'));
+                Assert.True(pg._fe47_ && dividers.Visible && Checked(f, "barCheckItemShowPageDividers"));
+                BehindLicence.Click(f, "barCheckItemShowPageDividers");
+
+                Assert.False(f._f1aa9_._f257f_ || Checked(f, "barCheckItemProtectConnectorDesignations"));
+                BehindLicence.Click(f, "barCheckItemProtectConnectorDesignations");
+                Assert.True(f._f1aa9_._f257f_ && Checked(f, "barCheckItemProtectConnectorDesignations"));
+
+                Assert.Equal("W", FTLine._f34d8_(FTObject._c2f4_.NA));
+                BehindLicence.Click(f, "barCheckItemNewDesignationStandard");
+                Assert.True(GalriVia.Options._c1e9_.ReferenceDesignationEN81346_2.Value && Checked(f, "barCheckItemNewDesignationStandard"));
+                Assert.Equal("WP", FTLine._f34d8_(FTObject._c2f4_.NA));
+
+                // off, the dragged valve moves as far as the pointer; with the grid it snaps to the grid
+                Assert.All(Snaps, s => Assert.False(Checked(f, s)));
+                PointD free = DragValve(f, pg, 13.3, 7.7);
+                BehindLicence.Click(f, "barCheckItemSnapToGrid");
+                Assert.True(f._f1aa9_._f230a_ && Checked(f, "barCheckItemSnapToGrid"));
+                PointD snapped = DragValve(f, pg, 13.3, 7.7);
+                Assert.NotEqual(free, snapped);
+                foreach (string s in Snaps.Skip(1))
+                    BehindLicence.Click(f, s);
+                Assert.Equal(FTCircuit._f2dc9_.Grid | FTCircuit._f2dc9_.EndPoint | FTCircuit._f2dc9_.MidPoint | FTCircuit._f2dc9_.Center | FTCircuit._f2dc9_.Intersection | FTCircuit._f2dc9_.Connector, f._f1aa9_._f2309_);
+                Assert.All(Snaps, s => Assert.True(Checked(f, s)));
+                BehindLicence.Click(f, "barCheckItemSnapToEndpoint");
+                Assert.False(f._f1aa9_._f230b_ || Checked(f, "barCheckItemSnapToEndpoint"));
+
+                BehindLicence.Click(f, "barButtonItemGrafcetAlwaysFormular");
+                Assert.Equal(FTCircuit._f2dbb_._e9e_, pg._fdac_._f2dbc_);
+                BehindLicence.Click(f, "barButtonItemGrafcetDesignationIfAvailable");
+                Assert.Equal(FTCircuit._f2dbb_.Description, pg._fdac_._f2dbc_);
+                BehindLicence.Click(f, "barButtonItemGrafcetSingleElementOptions");
+                Assert.Equal(FTCircuit._f2dbb_.Individual, pg._fdac_._f2dbc_);
+                Assert.Empty(Questions());
+            }, settings);
+            Run((f, pg) =>
+            {
+                Assert.False(pg._fe47_ || ((Panel)BehindLicence.Field(pg, "SplitterPanelH")).Visible || Checked(f, "barCheckItemShowPageDividers"));
+                Assert.True(f._f1aa9_._f257f_ && Checked(f, "barCheckItemProtectConnectorDesignations"));
+                Assert.True(GalriVia.Options._c1e9_.ReferenceDesignationEN81346_2.Value && Checked(f, "barCheckItemNewDesignationStandard"));
+                Assert.Equal(Snaps.Select(s => s != "barCheckItemSnapToEndpoint"), Snaps.Select(s => Checked(f, s)));
+                Assert.Equal(FTCircuit._f2dc9_.Grid | FTCircuit._f2dc9_.MidPoint | FTCircuit._f2dc9_.Center | FTCircuit._f2dc9_.Intersection | FTCircuit._f2dc9_.Connector, f._f1aa9_._f2309_);
+            }, settings);
+            Directory.Delete(settings, true);
         }
     }
 }

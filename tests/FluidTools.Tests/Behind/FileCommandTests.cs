@@ -231,6 +231,27 @@ namespace FluidTools.Tests.Behind
             Assert.Contains("1V19", Text("valve-circuit.circ"));
         }
 
+        // Home > close all windows closes every drawing window, each asking to save its changed drawing as File > close
+        // does: Cancel keeps the changed one open (the others close), Yes saves it.
+        [Fact]
+        public void CloseAllWindowsClosesEveryDrawingAskingToSaveAChangedOne()
+        {
+            Examples();
+            BehindLicence.Run(f =>
+            {
+                FTCircuit valve = OpenChanged(f, "valve-circuit.circ", "1V1");
+                Click(f, "barButtonItemOpen", "lamp-circuit.circ");
+                Assert.Equal(2, f._f1a42_.Count);
+                Click(f, "barButtonItemWindowsCloseAll", null, DialogResult.Cancel);
+                Assert.Same(valve, f._f1a42_.Single()._fdac_);
+                Click(f, "barButtonItemWindowsCloseAll", null, DialogResult.Yes);
+                Assert.Empty(f._f1a42_);
+                Assert.Equal(2, BehindLicence.Dialogs.Count(d => d.Contains("~QuestionSaveChanges")));
+                Exit(f);
+            });
+            Assert.Contains("1V19", Text("valve-circuit.circ"));
+        }
+
         // File > close project with a changed page lists it to save: discarding closes the project unsaved, its tab
         // leaves the project window and the main window goes on (New opens a drawing); saving writes the page; Exit
         // with a changed drawing asks the same before the program ends.

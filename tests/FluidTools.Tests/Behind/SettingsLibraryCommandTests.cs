@@ -203,6 +203,30 @@ namespace FluidTools.Tests.Behind
             });
         }
 
+        // Help: Help index and Help search open the help file at its index and at its search (SharedResources.OpenHelp
+        // with -1 and -2). Mono's viewer has nothing for these (its Help.ShowHelp with a navigator does nothing) and
+        // OpenHelp leaves no other trace, so the test sees the ribbon click reach the menu item and that the menu item's
+        // handler is the main window's call.
+        [Fact]
+        public void HelpIndexAndHelpSearchReachTheHelpCall()
+        {
+            BehindLicence.Run(f =>
+            {
+                Ready(f);
+                object click = typeof(ToolStripItem).GetField("ClickEvent", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+                foreach (string item in new[] { "HelpIndex", "HelpSearch" })
+                {
+                    ToolStripItem menu = (ToolStripItem)BehindLicence.Field(f, "MenuItem" + item);
+                    Delegate handler = ((System.ComponentModel.EventHandlerList)BehindLicence.Field(menu, "Events"))[click];
+                    Assert.Equal(new[] { "MenuItem" + item + "_Click" }, handler?.GetInvocationList().Select(d => d.Method.Name));
+                    bool reached = false;
+                    menu.Click += (s, e) => reached = true;
+                    BehindLicence.Click(f, "barButtonItem" + item);
+                    Assert.True(reached, item);
+                }
+            });
+        }
+
         // Catalogue: a shopping basket file (the list a basket is saved as) is read and its parts go into the drawing;
         // the offline basket shows the code's instruction, the online basket ends in the failure of its web service.
         [Fact]
@@ -271,6 +295,26 @@ namespace FluidTools.Tests.Behind
                 Assert.True(BehindLicence.WaitFor(() => shown != null));
                 Assert.False(shown.Value);
                 Assert.Contains("|CompressFiles|", labels); // a yes/no option shows its name, not its value
+            });
+        }
+
+        // Home > restore default settings: a changed option (protect connector texts, set by its toggle) goes back to its
+        // default, in the options and in the main window's settings and check mark, and the next start keeps the default.
+        [Fact]
+        public void RestoreDefaultSettingsSetsAChangedOptionBackAndTheNextStartKeepsIt()
+        {
+            Isolated(f =>
+            {
+                Ready(f);
+                BehindLicence.Click(f, "barCheckItemProtectConnectorDesignations");
+                Assert.True(f._f1aa9_._f257f_, "the option is changed");
+                BehindLicence.Click(f, "barButtonItemReturnToDefaultSettings");
+                Assert.False(f._f1aa9_._f257f_ || GalriVia.Options._c1e9_.ProtectConnectorTexts.Value);
+                Assert.False(f._f1a54_.GetRibbonElement("barCheckItemProtectConnectorDesignations").Checked);
+            }, f =>
+            {
+                Ready(f);
+                Assert.False(f._f1aa9_._f257f_ || GalriVia.Options._c1e9_.ProtectConnectorTexts.Value);
             });
         }
 
