@@ -1190,6 +1190,7 @@ namespace FluidTools
             this.Name = "DrawPanelForm";
             this.ShowInTaskbar = false;
             this.Activated += new System.EventHandler(this.DrawPanelForm_Activated);
+            this.Enter += new System.EventHandler(this.View_Enter);
             this.Deactivate += new System.EventHandler(this.DrawPanelForm_Deactivate);
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.DrawPanelForm_FormClosing);
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.DrawPanelForm_FormClosed);

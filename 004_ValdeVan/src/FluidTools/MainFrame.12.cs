@@ -347,21 +347,8 @@ namespace FluidTools {
             }
         }
 
-        /// <summary>save all: every changed circuit as Save writes it, then every project holding a change</summary>
+        /// <summary>handle update print preview for the currently active circuit when requested</summary>
         private void _f1d4e_(object sender, EventArgs e) {
-            try {
-                List<FTProject> changed = this.Projects.FindAll(p => p._f4377_ != null && (p._f2f49_ || Array.Exists(p._f43b0_(), c => c._f2f49_)));
-                foreach (FTCircuit circ in this._f1d48_()) {
-                    FTProject prj = this._f1456_(circ);
-                    if (circ._f2f49_ && !circ._f14_ && (prj == null || !prj._f1e63_)) {
-                        this._f1d38_(circ, false);
-                    }
-                }
-                foreach (FTProject prj in changed) {
-                    this.SaveProject(prj, false);
-                }
-            } catch {
-            }
             this._f1aeb_();
         }
 

@@ -991,7 +991,7 @@ namespace FluidTools
 			// 
 			this.MenuItemSaveAll.Name = "MenuItemSaveAll";
 			this.MenuItemSaveAll.Text = "~MenuItemSaveAll";
-			this.MenuItemSaveAll.Click += new System.EventHandler(this._f1d4e_);
+			this.MenuItemSaveAll.Click += new System.EventHandler(this.TabCircuitFormed);
 			// 
 			// MenuItemSaveAsTemplate
 			// 
@@ -1398,7 +1398,7 @@ namespace FluidTools
 			// 
 			this.MenuItemViewNoZoom.Name = "MenuItemViewNoZoom";
 			this.MenuItemViewNoZoom.Text = "~MenuItemViewNoZoom";
-			this.MenuItemViewNoZoom.Click += new System.EventHandler(this.MenuItemViewNoZoom_Click);
+			this.MenuItemViewNoZoom.Click += new System.EventHandler(this._f2065_);
 			// 
 			// MenuItemViewZoomIn
 			// 

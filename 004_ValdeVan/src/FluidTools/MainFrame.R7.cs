@@ -101,10 +101,9 @@ namespace FluidTools
 		private void MenuItemOpenProject_Click(object sender, EventArgs e) { OpenFile_Click(sender, e); }
 		private void MenuItemRecentFile_Click(object sender, EventArgs e) { MenuMRUDocument_Click(sender, e); }
 		private void MenuItemRecentProject_Click(object sender, EventArgs e) { MenuMRUProject_Click(sender, e); }
-		// The View menu's zoom commands (their items had no handler): zoom in/out one step, 100 %, the whole drawing.
+		// The View menu's zoom commands (their items had no handler): zoom in/out one step, the whole drawing.
 		private void MenuItemViewZoomIn_Click(object sender, EventArgs e) { if (_f1aca_ != null) _f1aca_.ZoomIn(false); }
 		private void MenuItemViewZoomOut_Click(object sender, EventArgs e) { if (_f1aca_ != null) _f1aca_.ZoomOut(false); }
-		private void MenuItemViewNoZoom_Click(object sender, EventArgs e) { if (_f1aca_ != null) _f1aca_._fe73_(); }
 		private void MenuItemViewZoomAll_Click(object sender, EventArgs e) { if (_f1aca_ != null) _f1aca_.FitToWindow(); }
 		// Zoom to an area: the view's mode in which a dragged rectangle is zoomed to (_c95_.8.cs); the last view: the view's
 		// saved zoom and position (_fe5b_, saved before each zoom) restored.
@@ -272,9 +271,6 @@ namespace FluidTools
 				}
 			}
 		}
-
-		/// <summary>The "set up the attribute delimiter" link of the component properties window (EvviVan/_caa_.2.cs): the project's representation settings.</summary>
-		public void _f1f74_(FTProject prj) { ShowProjectRepresentation(prj); }
 
 		/// <summary>The drawing layers entry of the page menu (EvviVan/MainFrame.cs, beside _f1f75_ drawing frame and _f1f77_ language): the page's properties.</summary>
 		private void _f1f76_(object sender, EventArgs e)

@@ -297,6 +297,8 @@ namespace FluidTools
           catch { }
         }
 
+        Application.ThreadException += ThreadExceptionHandler;
+        AppDomain.CurrentDomain.UnhandledException += UnhandledExceptionHandler;
         Application.EnableVisualStyles();
 
         MainFrame f;

@@ -1180,7 +1180,7 @@ namespace FluidTools
 
         private void toolStripMenuItem2_Click(Object sender, EventArgs e)
         {
-            NewProjectCircuitFile(true);
+            mainFrame.CreateScaledCircuit_Click(sender, e);
         }
 
         private void menuItemFolderProps_Click(System.Object sender, System.EventArgs e)

@@ -150,7 +150,7 @@ namespace FluidTools
 		private void ContextMenuClusterContacts_Click(object sender, EventArgs e) { OnContextMenuClusterContacts_Click(sender, e); }
 		private void ContextMenuAnchorObject_Click(object sender, EventArgs e) { AnchorText_Click(sender, e); }
 		private void ContextMenuRemoveAnchor_Click(object sender, EventArgs e) { RemoveAnchor_Click(sender, e); }
-		private void ContextMenuDeleteConnector_Click(object sender, EventArgs e) { DeleteSelectedConnectors(); }
+		private void ContextMenuDeleteConnector_Click(object sender, EventArgs e) { RefreshViews_Click(sender, e); }
 
 		private void ContextMenuCut_Click(object sender, EventArgs e) { ParentWnd._f1d14_(_fdac_); }
 		private void ContextMenuCopy_Click(object sender, EventArgs e) { ParentWnd._f1d32_(_fdac_); }
@@ -173,12 +173,12 @@ namespace FluidTools
 		private void ContextMenuMirrorV_Click(object sender, EventArgs e) { ParentWnd._f1e47_(sender, e); }
 		private void ContextMenuCrossReference_Click(object sender, EventArgs e) { ParentWnd._f1e44_(sender, e); }
 		private void ContextMenuConfigure_Click(object sender, EventArgs e) { ParentWnd._f1dfd_(sender, e); }
-		private void ContextMenuCombineGroup_Click(object sender, EventArgs e) { ParentWnd._f1e06_(false); }
+		private void ContextMenuCombineGroup_Click(object sender, EventArgs e) { ParentWnd.OnGenerateInterfaceListsClick(sender, e); }
 		private void ContextMenuSetParentObject_Click(object sender, EventArgs e) { _f11d8_(false); }
 		private void ContextMenuInsertParentSymbol_Click(object sender, EventArgs e) { _f11ea_(false); }
 		private void ContextMenuInsertSecondarySymbol_Click(object sender, EventArgs e) { _f11e9_(false); }
 		private void ContextMenuInsertSubSymbol_Click(object sender, EventArgs e) { _f11e6_(false); }
-		private void ContextMenuSplitGroup_Click(object sender, EventArgs e) { }
+		private void ContextMenuSplitGroup_Click(object sender, EventArgs e) { ParentWnd._f1e1e_(sender, e); }
 		private void ContextMenuGotoPage_Click(object sender, EventArgs e) { }
 
 		// The line menu: straight or orthogonal routing is the lines' _f3525_ flag (the property dialog's "straight

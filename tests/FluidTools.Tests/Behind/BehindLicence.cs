@@ -115,6 +115,8 @@ namespace FluidTools.Tests
                     error = ex.ToString();
                 }
                 Answer = Discard;
+                // the clipboard is given up: its owner, a window of this domain, answers no later domain's question what it holds
+                Clipboard.Clear();
                 if (!f.IsDisposed)
                     f.Close();
             }));

@@ -269,6 +269,34 @@ namespace FluidTools.Tests.Behind
             });
         }
 
+        // The drawing's context menu deletes the selected connector too: a connector defined on 1A1 and selected by
+        // area is gone once Delete connector of the menu that a right click opens is chosen, and Undo, enabled by it,
+        // brings it back.
+        [Fact]
+        public void TheContextMenuDeletesTheSelectedConnector()
+        {
+            BehindLicence.Run(f =>
+            {
+                _c95_ pg = Open(f);
+                FTComponent cylinder = pg._fdac_.Components.Cast<FTComponent>().Single(k => k.designation == "1A1");
+                BehindLicence.Click(f, "barButtonItemDefineConnector");
+                At(pg, 160, 55);
+                FTConnector defined = cylinder.GetAllConnectors().Single(k => k.connection == null);
+                DragAt(pg, defined.Center.X - 10, 30, defined.Center.X + 10, defined.Center.Y + 10);
+                ContextMenuStrip menu = pg.ContextMenuStrip;
+                menu.Show(pg._fe0c_, new Point(10, 10));
+                ToolStripItem delete = menu.Items.Find("ContextMenuDeleteConnector", false).Single();
+                Assert.True(delete.Enabled);
+                delete.PerformClick();
+                menu.Close();
+                BehindLicence.WaitFor(() => false, 100);
+                Assert.Single(cylinder.GetAllConnectors());
+                Assert.True(f._f1a54_.GetRibbonElement("barButtonItemUndo").Enabled);
+                BehindLicence.Click(f, "barButtonItemUndo");
+                Assert.Equal(2, pg._fdac_.Components.Cast<FTComponent>().Single(k => k.designation == "1A1").GetAllConnectors().Length);
+            });
+        }
+
         // Line attributes: a selected connection line takes the style, width, colour and end chosen in the drop-downs
         // of the ribbon (after the code's question whether to apply them), and keeps them in the saved file.
         [Fact]

@@ -231,6 +231,92 @@ namespace FluidTools.Tests.Behind
             });
         }
 
+        /// <summary>
+        /// A project of two copies of the example drawing opened by the ribbon's Open (the licence's features on): the
+        /// components of the active page (or of both pages) are made sections of one object of the project's global page
+        /// (as a valve terminal's sections are), and the active page's components, 0Z1 moved to the right by the given
+        /// distance, are grouped and selected.
+        /// </summary>
+        static FTProject Sections(MainFrame f, bool both_pages, double move)
+        {
+            if (Directory.Exists(Folder))
+                Directory.Delete(Folder, true);
+            Directory.CreateDirectory(Folder);
+            string examples = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../001_ValdeVan/examples");
+            File.Copy(Path.Combine(examples, "valve-circuit.circ"), Drawing);
+            File.Copy(Path.Combine(examples, "valve-circuit.circ"), Path.Combine(Folder, "valve-circuit-2.circ"));
+            File.WriteAllText(Path.Combine(Folder, "two-pages.prj"), File.ReadAllText(Path.Combine(examples, "two-pages.prj")).Replace("lamp-circuit", "valve-circuit-2"));
+            BehindLicence.Answer = dlg => BehindLicence.FileDialog(dlg, Path.Combine(Folder, "two-pages.prj"));
+            BehindLicence.Click(f, "barButtonItemOpen");
+            BehindLicence.Answer = null;
+            FTProject prj = f._f1a5f_;
+            FTComponent terminal = new FTComponent(FTObject.ObjectType.Component) { designation = "VT1" };
+            FTCircuit[] pages = prj._f43b0_();
+            prj._f43b6_(true).Components.Add(terminal);
+            foreach (FTCircuit page in both_pages ? pages : new[] { f._f1aca_._fdac_ })
+                foreach (FTComponent c in page.Components.Cast<FTComponent>().Where(c => c._f358f_ == FTObject.ObjectType.Component))
+                {
+                    c._f34d7_._f39ce_ = true;
+                    c._f34d7_._f14d8_ = terminal.ID;
+                }
+            Component(f._f1aca_, "0Z1").GraphProps.origin.Offset(move, 0);
+            BehindLicence.Click(f, "barButtonItemSelectAll");
+            BehindLicence.Click(f, "barButtonItemCreateGroup");
+            BehindLicence.Click(f, "barButtonItemSelectAll");
+            return prj;
+        }
+
+        /// <summary>Chooses the item of the drawing's context menu as a right click opens it; false where it is disabled.</summary>
+        static bool ContextMenu(_c95_ pg, string item)
+        {
+            ContextMenuStrip menu = pg.ContextMenuStrip;
+            menu.Show(pg._fe0c_, new System.Drawing.Point(10, 10));
+            ToolStripItem mi = menu.Items.Find(item, false).Single();
+            bool enabled = mi.Enabled;
+            if (enabled)
+                mi.PerformClick();
+            menu.Close();
+            BehindLicence.WaitFor(() => false, 300);
+            return enabled;
+        }
+
+        // Split group of the drawing's context menu: a group of sections standing in two columns, the second beyond the
+        // page's width, is distributed over the pages the dialog proposes: the second column moves to a new page.
+        [Fact]
+        public void SplitGroupMovesAColumnOfTheSectionsToANewPage()
+        {
+            BehindLicence.Run(f =>
+            {
+                FTProject prj = Sections(f, false, 1400);
+                _c95_ pg = f._f1aca_;
+                FTCircuit[] pages = prj._f43b0_();
+                BehindLicence.Answer = dlg =>
+                {
+                    DistributePagesDialog d = dlg as DistributePagesDialog;
+                    if (d != null)
+                        d.BeginInvoke(new Action(() => d.ButtonOK.PerformClick()));
+                    return d != null;
+                };
+                Assert.True(ContextMenu(pg, "ContextMenuSplitGroup"));
+                FTCircuit added = prj._f43b0_().Except(pages).Single();
+                Assert.Equal(new[] { "0Z1" }, added.Components.Cast<FTComponent>().Where(c => c._f358f_ == FTObject.ObjectType.Component).Select(c => c.designation));
+                Assert.Equal(2, Components(pg).Length);
+            }, true);
+        }
+
+        // Combine group of the drawing's context menu: sections of one object on two pages that are no valve terminal's
+        // modules end in the code's message that the terminal could not be put together again.
+        [Fact]
+        public void CombineGroupOfSectionsThatAreNoValveTerminalGivesTheCodesMessage()
+        {
+            BehindLicence.Run(f =>
+            {
+                Sections(f, true, 0);
+                Assert.True(ContextMenu(f._f1aca_, "ContextMenuCombineGroup"));
+                Assert.Contains(BehindLicence.Dialogs, d => d.Contains("~MessageValveTerminalCouldNotBeReconstructed"));
+            }, true);
+        }
+
         // Zoom in and out by a step, 100 %, the whole drawing, the last view, an area dragged after Zoom area, the zoom bar;
         // the View page's grid and rulers toggles.
         [Fact]

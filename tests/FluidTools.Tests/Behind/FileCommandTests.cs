@@ -192,7 +192,7 @@ namespace FluidTools.Tests.Behind
                 Assert.True(VeldeVio.Exporter.Run(new[] { "-in=" + Path.Combine(Folder, name), "-format=SVG" }, Path.Combine(bin, "db/lang.db"), Path.Combine(bin, "bin/compat.kb"), "FluidDraw Professional", "7.0.0.0", out message), message);
         }
 
-        // File > save all writes every changed drawing.
+        // File > save all writes every changed drawing, and a project whose page list changed (a new page).
         [Fact]
         public void SaveAllWritesEveryChangedDrawing()
         {
@@ -203,10 +203,16 @@ namespace FluidTools.Tests.Behind
                 OpenChanged(f, "lamp-circuit.circ", "1S1");
                 Click(f, "barButtonItemSaveAll");
                 Assert.DoesNotContain(f._f1a42_, w => w._fdac_._f2f49_);
+                Click(f, "barButtonItemFileCloseFile");
+                Click(f, "barButtonItemFileCloseFile");
+                Click(f, "barButtonItemOpen", "two-pages.prj");
+                Click(f, "ribbonButtonFileNewPage");
+                Click(f, "barButtonItemSaveAll");
                 Exit(f);
             });
             Assert.Contains("1V19", Text("valve-circuit.circ"));
             Assert.Contains("1S19", Text("lamp-circuit.circ"));
+            Assert.Contains("count=\"3\"", Text("two-pages.prj"));
         }
 
         // File > close of a changed drawing asks to save it: Cancel keeps it open, No closes it unsaved, Yes saves it.
