@@ -559,9 +559,10 @@ namespace FluidTools
       _f1d00_ = true;
       if (width < 1)
       {
-        if (panel.Width > 0)
+        if (panel.Width > 1)
         {
-          // The width is saved before closing, so the next opening returns to it.
+          // The width is saved before closing, so the next opening returns to it; a panel 1 pixel wide is already
+          // closed, and its saved width stays.
           if (panel == _f3cd_)
             _f1b6a_ = panel.Width;
           if (panel == _fd08_)

@@ -34,6 +34,30 @@ namespace FluidTools.Tests.Behind
             });
         }
 
+        // A drawing opened alone leaves the project window (the right side panel) hidden; quitting then saves the width it
+        // had open, not the pixel a hidden panel keeps, and the next start reads that width back.
+        [Fact]
+        public void QuittingWithTheProjectWindowHiddenKeepsItsOpenWidth()
+        {
+            string settings = Path.Combine(Path.GetTempPath(), "main-window-dock-" + Guid.NewGuid().ToString("N"));
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../001_ValdeVan/examples/valve-circuit.circ"), Valve, true);
+            try
+            {
+                BehindLicence.RunIn(settings, f =>
+                {
+                    Assert.True(BehindLicence.WaitFor(() => f._f1aca_ != null, 20000), "the drawing window opens");
+                    Assert.False(f._fd08_.Visible, "no project: the project window is hidden");
+                    BehindLicence.Click(f, "barButtonItemExit");
+                    Assert.True(BehindLicence.WaitFor(() => f.IsDisposed), "Exit closes the window");
+                }, false, Valve);
+                BehindLicence.RunIn(settings, f => Assert.Equal(180, GalriVia.Options._c1e9_.RightDockWidth.Value));
+            }
+            finally
+            {
+                Directory.Delete(settings, true);
+            }
+        }
+
         static readonly string Valve = Path.Combine(Path.GetTempPath(), "main-window-valve.circ");
 
         // A drawing named on the command line opens in its drawing window: the rulers at the window's edges, the drawing
