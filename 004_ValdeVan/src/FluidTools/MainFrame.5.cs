@@ -262,6 +262,9 @@ namespace FluidTools
       }
 
       _f1aa9_ = new _cfa_(this, RegKeyOptions, true);
+      // The side panels' widths as saved: a start that ends at the licence check saves them again at its closing.
+      _f1b6a_ = Options._c1e9_.LeftDockWidth.Value;
+      _f1b6b_ = Options._c1e9_.RightDockWidth.Value;
 
       if (Options._c1e9_.EnableLicenseLogFile.Value)
       {

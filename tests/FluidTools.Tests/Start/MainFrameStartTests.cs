@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using FluidTools;
@@ -10,10 +11,14 @@ namespace FluidTools.Tests.Start
     {
         // Starts the main window as Program.Main does, in its own application domain, so that the start's background
         // work and settings stay out of the other tests. The licence runtime's stand-in refuses, so the start builds the
-        // ribbon, asks for a licence in the licence administration dialog and closes on Cancel.
+        // ribbon, asks for a licence in the licence administration dialog and closes on Cancel. The closing saves the
+        // settings (in a settings folder of the test's own): the side panels keep the widths they had.
         [Fact]
         public void WithoutALicenceTheStartBuildsTheRibbonThenClosesWhenTheLicenceDialogIsCancelled()
         {
+            string home = Path.Combine(Path.GetTempPath(), "start-" + Guid.NewGuid().ToString("N"));
+            string config = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", home);
             AppDomain domain = AppDomain.CreateDomain("start", null, AppDomain.CurrentDomain.SetupInformation);
             try
             {
@@ -21,10 +26,13 @@ namespace FluidTools.Tests.Start
                 Assert.True((bool)domain.GetData("licenceAsked"));
                 Assert.Contains("ribbonPageStart", (string[])domain.GetData("pages"));
                 Assert.True((bool)domain.GetData("closed"));
+                Assert.Equal(180, (int)domain.GetData("rightWidth"));
             }
             finally
             {
                 AppDomain.Unload(domain);
+                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", config);
+                try { Directory.Delete(home, true); } catch { }
             }
         }
 
@@ -55,6 +63,7 @@ namespace FluidTools.Tests.Start
             AppDomain.CurrentDomain.SetData("licenceAsked", licenceAsked);
             AppDomain.CurrentDomain.SetData("pages", pages);
             AppDomain.CurrentDomain.SetData("closed", f.IsDisposed);
+            AppDomain.CurrentDomain.SetData("rightWidth", GalriVia.Options._c1e9_.RightDockWidth.Value);
         }
     }
 }
