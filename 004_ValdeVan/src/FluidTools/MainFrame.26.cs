@@ -595,15 +595,15 @@ namespace FluidTools
 				        // first one.
 				        firstExport = export_dlg._fc81_;
 
-				        _f1ff3_(export_async, active_circ, draw_options, rect, exp_prj, export_dlg._fc78_, null);
-
-				        _f1e66_(exp_prj, Project);
-
-				        // Per-export PDF state is cleared after a finished export so the next
-				        // export starts fresh.
+				        // Per-export PDF state is cleared before the export starts, so it starts fresh;
+				        // an async export is still running when _f1ff3_ returns.
 				        SharedResources._f3379_ = null;
 				        SharedResources.PDFObjectRefPages = null;
 				        SharedResources._f337e_ = false;
+
+				        _f1ff3_(export_async, active_circ, draw_options, rect, exp_prj, export_dlg._fc78_, null);
+
+				        _f1e66_(exp_prj, Project);
 		                _f1aeb_();
 			        }
 		        }
