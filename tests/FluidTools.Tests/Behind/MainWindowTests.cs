@@ -54,7 +54,7 @@ namespace FluidTools.Tests.Behind
             }
             finally
             {
-                Directory.Delete(settings, true);
+                try { Directory.Delete(settings, true); } catch { }
             }
         }
 
