@@ -688,7 +688,10 @@ namespace DsgnCtrl
 			{
 				detailed_designation_original.designating_system = FTComponent.DesignatingSystem.None;
 				// Returning to Free carries the last full tag into the free-text box.
-				textBoxPostInstallation.Text = full_tag;
+				if (textBoxPostInstallation != null)
+				{
+					textBoxPostInstallation.Text = full_tag;
+				}
 			}
 
 			if (DesignationSystemChangedDel != null)
