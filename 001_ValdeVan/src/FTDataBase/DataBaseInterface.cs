@@ -37,7 +37,7 @@ namespace FTDataBase
                 {
                     string exe_path = (string)rk.GetValue("ExePath", "");
                     rk.Close();
-                    if (Directory.Exists(exe_path))
+                    if (Directory.Exists(Path.GetDirectoryName(exe_path)))
                     {
                         string addkeyfile = Path.Combine(Path.GetDirectoryName(exe_path), "AdditionalSearchkey.txt");
                         if (File.Exists(addkeyfile))

@@ -26,7 +26,7 @@ namespace FTDataBase
                 {
                     string path = (string)regkey_reply.GetValue("ExePath", "");
                     regkey_reply.Close();
-                    if (System.IO.Directory.Exists(path))
+                    if (System.IO.Directory.Exists(System.IO.Path.GetDirectoryName(path)))
                     {
                         // The file is looked for in the directory that contains the ExePath value,
                         // not inside it.
