@@ -308,15 +308,15 @@ namespace FTSearchListCtrl
                         CSearchArgs tmpArg = (CSearchArgs)e.Result;
                         _LoadDataInDivGridview(tmpArg.Rows, tmpArg.LoadRows);
                         _searchResult = tmpArg.SearchResult;
+                        // Saved sort order, column layout and selection are applied again after every
+                        // completed search, because _LoadDataInDivGridview rebuilds all columns.
+                        SetUserSettings(_dgvUserSettings);
                     }
                 }
                 else
                 {
                     _Search();
                 }
-                // Saved sort order, column layout and selection are applied again after every
-                // search, because _LoadDataInDivGridview rebuilds all columns.
-                SetUserSettings(_dgvUserSettings);
                 _FireSearchFinished(this, EventArgs.Empty);
             }
             catch (Exception es)
@@ -440,7 +440,17 @@ namespace FTSearchListCtrl
                     // sort        
                     indices.Sort();
 
-                    return indices.ToArray();
+                    // a row matched by several words or columns is listed once
+                    List<int> unique = new List<int>(indices.Count);
+                    foreach (int index in indices)
+                    {
+                        if (unique.Count == 0 || unique[unique.Count - 1] != index)
+                        {
+                            unique.Add(index);
+                        }
+                    }
+
+                    return unique.ToArray();
                 }
             }
             catch (Exception ex)
@@ -1068,7 +1078,7 @@ namespace FTSearchListCtrl
             }
             try
             {
-                string[] config = settings.Split(new string[] { ";" }, StringSplitOptions.RemoveEmptyEntries);
+                string[] config = settings.Split(new string[] { ";" }, StringSplitOptions.None);
 
                 int SortedColumn = -1;
                 // The sort order is stored as the integer value of System.Windows.Forms.SortOrder.
