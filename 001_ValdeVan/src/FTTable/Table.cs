@@ -853,8 +853,8 @@ namespace FTTable
                 _f6700_(j++ * Columns + column, cell);
             }
 
-            (_f67ea_ == null ? this : _f67ea_).fixTable(true);
             attachRowProperties(props);
+            (_f67ea_ == null ? this : _f67ea_).fixTable(true);
             return 0;
         }
 
@@ -900,8 +900,8 @@ namespace FTTable
 
             m_columns--;
 
-            (_f67ea_ == null ? this : _f67ea_).fixTable(updatePrimitives);
             attachRowProperties(props);
+            (_f67ea_ == null ? this : _f67ea_).fixTable(updatePrimitives);
 
             return 0;
         }
@@ -1366,11 +1366,11 @@ namespace FTTable
             // Row properties live on the column 0 cell of each row. They are detached before the
             // column move and attached again afterwards, so they stay with the row and do not
             // travel with the moved column.
-            _c43e_.RowProperties[] props = detachRowProperties();
-
             int columnTo = (columnFrom + offset + Columns) % Columns;
             if (columnTo == columnFrom)
                 return 0;
+
+            _c43e_.RowProperties[] props = detachRowProperties();
 
             List<_c43e_> nextColumn = getColumnCells(columnFrom);
 
@@ -1394,10 +1394,10 @@ namespace FTTable
                 pos += Columns;
             }
 
+            attachRowProperties(props);
+
             if (updatePrimitives)
                 fixTable(true);
-
-            attachRowProperties(props);
             return 0;
         }
 
@@ -3064,7 +3064,7 @@ namespace FTTable
                             writer.WriteAttributeString("margin-bottom", FTools.Tools._f673d_(textCell._f362e_));
 
                         if (textCell._f671e_ != null)
-                            writer.WriteAttributeString("bg-image", textCell._f671e_);
+                            writer.WriteAttributeString("background-image", textCell._f671e_);
 
                         writer.WriteValue(textCell._f671a_);
                         writer.WriteEndElement();
@@ -3130,13 +3130,12 @@ namespace FTTable
 
                 writer = XmlWriter.Create(stream, settings);
 
-                // The stream is closed along with the writer. Errors are swallowed and the result
-                // is still 0.
+                // The stream is closed along with the writer. An error gives the result -1.
                 result = _f680e_(writer, null, null, Width);
 
                 writer.Close();
             }
-            catch { }
+            catch { result = -1; }
             finally
             {
                 if (writer != null)
@@ -3301,6 +3300,8 @@ namespace FTTable
         {
             int result = 0;
             XmlWriter writer = null;
+            double x = X;
+            double y = Y;
 
             try
             {
@@ -3317,10 +3318,8 @@ namespace FTTable
                 writer.WriteStartElement("section");
                 writer.WriteAttributeString("type", "symbol-graphics");
 
-                // The table is moved to the origin for the export and put back afterwards. If an
-                // exception is thrown first, the position stays at 0.
-                double x = X;
-                double y = Y;
+                // The table is moved to the origin for the export and put back afterwards, also
+                // when an exception is thrown.
                 X = 0.0;
                 Y = 0.0;
 
@@ -3335,6 +3334,7 @@ namespace FTTable
                 // written.
                 for (; ; )
                 {
+                    nextLayer = int.MaxValue;
                     writer.WriteStartElement("symbol-layer");
                     writer.WriteAttributeString("ident", "l" + layer);
                     // The offset puts the centre of the table at the symbol origin.
@@ -3390,7 +3390,12 @@ namespace FTTable
                 Y = y;
             }
 
-            catch { }
+            catch
+            {
+                X = x;
+                Y = y;
+                result = -1;
+            }
             finally
             {
                 if (writer != null)
