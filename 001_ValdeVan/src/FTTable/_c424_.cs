@@ -27,6 +27,7 @@ namespace FTTable {
 
             if (CreateFiles) {
                 try {
+                    File.Delete(@"D:\tmp\table-output.circ");
                     // create output XML Stream
                     using (FileStream srcFile = new FileStream(@"D:\tmp\table-output.xml", FileMode.Create)) {
 
@@ -90,11 +91,13 @@ namespace FTTable {
                     OutputTable = new MemoryStream(100000);
 
                     if (null != OutputTable) {
-                        tbl.Save(OutputTable, false);
+                        // A failed save gives null, not a partly written stream.
+                        if (tbl.Save(OutputTable, false) != 0)
+                            return null;
                         // Rewinds so the caller reads the saved XML from the start.
                         OutputTable.Position = 0;
                     }
-                } catch { }
+                } catch { OutputTable = null; }
                 return OutputTable;
             }
         }
