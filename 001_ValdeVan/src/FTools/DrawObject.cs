@@ -764,9 +764,9 @@ namespace FTools
 				if (m_fontStyle != 0) writer.WriteAttributeString("style", Tools._f673f_(m_fontStyle));
 				if (m_fontColor != Color.Black) writer.WriteAttributeString("color", Tools._f6741_(m_fontColor));
 				// Left and CenterV write no attribute, so they are the implied defaults. If both
-				// CenterH and Right are set, halign would be written twice.
-				if ((m_alignment & TextShape.Alignment.CenterH) > 0) writer.WriteAttributeString("halign", "center");
+				// CenterH and Right are set, halign is written once as right, as in drawing.
 				if ((m_alignment & TextShape.Alignment.Right) > 0) writer.WriteAttributeString("halign", "right");
+				else if ((m_alignment & TextShape.Alignment.CenterH) > 0) writer.WriteAttributeString("halign", "center");
 				if ((m_alignment & TextShape.Alignment.Top) > 0) writer.WriteAttributeString("valign", "top");
 				if ((m_alignment & TextShape.Alignment.Bottom) > 0) writer.WriteAttributeString("valign", "bottom");
 

@@ -43,5 +43,52 @@ namespace ValdeVan.Tests.Export
             var box = circ.Descendants("text-box").Single();
             Assert.Equal("100", (string)box.Attribute("width"));
         }
+
+        [Fact]
+        public void InsertedColumnKeepsAHiddenRowHidden()
+        {
+            FTTable.Table table = FTTable.Table.Load(new MemoryStream(Encoding.UTF8.GetBytes(
+                "<fluidtools><table width=\"100\"><columns><column width=\"40\"/><column width=\"60\"/></columns>" +
+                "<rows><row height=\"10\"><cell><text>A</text></cell><cell/></row>" +
+                "<row height=\"10\" visible=\"false\"><cell><text>B</text></cell><cell/></row></rows></table></fluidtools>")));
+            Assert.Equal(10.0, table.Height);
+
+            Assert.Equal(0, table._f679b_(1));
+
+            Assert.Equal(3, table.Columns);
+            Assert.Equal(10.0, table.Height);
+        }
+
+        [Fact]
+        public void ACellsBackgroundImageIsSavedAndReadBack()
+        {
+            FTTable.Table table = FTTable.Table.Load(new MemoryStream(Encoding.UTF8.GetBytes(
+                "<fluidtools><table width=\"40\"><columns><column width=\"40\"/></columns>" +
+                "<rows><row height=\"10\"><cell><text background-image=\"logo.png\">A</text></cell></row></rows></table></fluidtools>")));
+            for (int pass = 0; pass < 2; pass++)
+            {
+                var saved = new MemoryStream();
+                Assert.Equal(0, table._f680e_(saved));
+                table = FTTable.Table.Load(new MemoryStream(saved.ToArray()));
+            }
+            var written = new MemoryStream();
+            table._f680e_(written);
+
+            var text = XDocument.Load(new MemoryStream(written.ToArray())).Descendants("text").Single();
+            Assert.Equal("logo.png", (string)text.Attribute("background-image"));
+        }
+
+        [Fact]
+        public void TextAlignedCentreAndRightIsWrittenWithOneHalign()
+        {
+            // The text symbols of a table export are written by TextShape; right wins, as in drawing.
+            var text = new FTools.DrawObject.TextShape(0, 0, 10, 5, "A", "Arial", 3, System.Drawing.FontStyle.Regular,
+                FTools.DrawObject.TextShape.Alignment.CenterH | FTools.DrawObject.TextShape.Alignment.Right,
+                false, System.Drawing.Color.Black, System.Drawing.Color.Transparent, 1, false, false, null, "", null, null);
+            var xml = new StringBuilder();
+            using (var writer = System.Xml.XmlWriter.Create(xml, new System.Xml.XmlWriterSettings { OmitXmlDeclaration = true }))
+                text.WriteXml(writer, 0, 0);
+            Assert.Equal("right", (string)XElement.Parse(xml.ToString()).Attribute("halign"));
+        }
     }
 }
