@@ -167,7 +167,6 @@ namespace FTools
         // out: der Schnittpunkt x/y
         // return: 0 = Geraden fast parallel -> kein Schnittpunkt ermittelt!
         //         1 = Schnittpunkt gefunden 
-        //         2 = Geraden fast gleich -> kein Schnittpunkt ermittelt! Uebergabe werden auch auf Anfangswerten gesetzt!
         //
         //
         public static int _f6743_(double a1x, double a1y, double b1x, double b1y, double a2x, double a2y, double b2x, double b2y, out double x, out double y)
@@ -187,9 +186,12 @@ namespace FTools
 
 
                 // A near-zero numerator means the second line's start point lies on the first
-                // line, taken as the same line.
-                if (Math.Abs(zt) < 0.000001)    // Zaehler < 0.000001 -> Geraden fast-gleich
-                    r = 2;
+                // line, so that start point is the intersection.
+                if (Math.Abs(zt) < 0.000001)    // Zaehler < 0.000001 -> Schnittpunkt ist a2
+                {
+                    x = a2x;
+                    y = a2y;
+                }
                 else
                 {
                     // Parameter along the second line, e.g. a1=(0,0), b1=(1,0), a2=(5,-5),
