@@ -996,10 +996,10 @@ namespace GalriVia
 				Byte[] bytes = this.ReadBytes(fileName);
 				if (bytes != null)
 				{
-					using (MemoryStream ms = new MemoryStream(bytes))
-					{
-						return new Bitmap(ms);
-					}
+					// The bitmap reads from its source stream for its whole lifetime, so the
+					// stream is left open.
+					MemoryStream ms = new MemoryStream(bytes);
+					return new Bitmap(ms);
 				}
 			}
 			catch
