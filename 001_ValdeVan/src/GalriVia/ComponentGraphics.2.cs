@@ -367,8 +367,8 @@ namespace GalriVia
                                             font_name, height * zoom, _f2ff8_, _f2ff7_,
                                             _f242_, _f303a_, ref _f369c_, false, true, _f3678_,
                                             r, num6,
-                                            _f368f_ ? PartsListSettings._f263a_ : frame_color,
-                                            _f368f_ ? (FTCompare._f4086_(_f22ee_) ? PartsListSettings._f263a_ : _f22ee_) : Color.Transparent, _f37d6_, new int[] { (int)(width * zoom) });
+                                            _f368f_ ? (FTCompare._f4086_(_f22ee_) ? PartsListSettings._f263a_ : _f22ee_) : Color.Transparent,
+                                            _f368f_ ? PartsListSettings.header_bg_color : frame_color, _f37d6_, new int[] { (int)(width * zoom) });
                                     }
                                     else
                                     {
@@ -414,6 +414,8 @@ namespace GalriVia
                                         g.DrawImage(bitmap_storage, (int)(((x0 + (width / 2.0)) - (num3 / 2.0)) * zoom + _fe5a_.X), (int)(((y0 + (height2 / 2.0)) - (num4 / 2.0)) * zoom + _fe5a_.Y));
                                     }
                                 }
+                                if (_fea4_ == null)
+                                    bitmap_storage.Dispose();
                             } // force_regeneration
 
                             // A frame is drawn when a frame style is set, or for parts lists whose
