@@ -68,7 +68,7 @@ namespace GalriVia
 
 			public bool _f37e4_(_c1b2_._s2d_[] _f35e9_, int num)
 			{
-				if (Layers.Length > num && Layers[num].get_prim_count > 0) Layers[num]._f37e3_();
+				if (Layers != null && Layers.Length > num && Layers[num] != null && Layers[num].get_prim_count > 0) Layers[num]._f37e3_();
 				return _f37e5_(_f35e9_, num, _f35e9_.Length);
 			}
 			public bool _f37e4_(_c1b2_._s2d_[] _f35e9_, int num, Color col, double thickness)
@@ -81,7 +81,7 @@ namespace GalriVia
 					copy.thickness = thickness;
 					list.Add(copy);
 				}
-				if (Layers.Length > num && Layers[num].get_prim_count > 0) Layers[num]._f37e3_();
+				if (Layers != null && Layers.Length > num && Layers[num] != null && Layers[num].get_prim_count > 0) Layers[num]._f37e3_();
 				// add_count is the original length, so the recoloured copies go through the same
 				// full-array path. The source primitives are not modified.
 				return _f37e5_(list.ToArray(), num, _f35e9_.Length);
