@@ -1382,12 +1382,15 @@ namespace GalriVia
                 {
                     GamepadAxis axis1 = (GamepadAxis)Enum.Parse(typeof(GamepadAxis), match.Groups["axis1"].Value);
                     GamepadAxis axis2 = (GamepadAxis)Enum.Parse(typeof(GamepadAxis), match.Groups["axis2"].Value);
-                    // A wheel label is registered with an angle of 0 and reports 0 on this first
-                    // read.
+                    // A wheel label is registered with an angle of 0, unless an angle was already
+                    // preset, and reports that angle on this first read.
                     labelDic.Add(label, new LabelBinding(result, (int)axis1, (int)axis2, new GetWheel(getWheelValue)));
-                    wheelState.Add(label, 0.0);
+                    if (!wheelState.ContainsKey(label))
+                    {
+                        wheelState.Add(label, 0.0);
+                    }
                     wheelLabels.Add(label);
-                    val = 0.0;
+                    val = wheelState[label];
                     return true;
                 }
             }
