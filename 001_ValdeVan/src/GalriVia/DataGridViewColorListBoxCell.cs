@@ -39,10 +39,12 @@ namespace GalriVia
                 pen.Dispose();
             }
             string txt;
-            // An index of -1 (empty control) or out of range falls back to an empty string, which
-            // then fails the hex parse below and throws out of the handler.
+            // An index of -1 (empty control) or out of range falls back to an empty string, for
+            // which nothing beyond the background and focus frame is drawn.
             try { txt = ((ComboBox)sender).Items[e.Index].ToString(); }
             catch { txt = ""; }
+            if (txt.Length == 0)
+                return;
             if (txt.StartsWith("~"))
             {
                 int y_pos = e.Bounds.Y + e.Bounds.Height / 2 + 1;
@@ -65,9 +67,9 @@ namespace GalriVia
         /// </summary>
         protected override void Paint(System.Drawing.Graphics graphics, System.Drawing.Rectangle clipBounds, System.Drawing.Rectangle cellBounds, int rowIndex, DataGridViewElementStates elementState, object value, object formattedValue, string errorText, DataGridViewCellStyle cellStyle, DataGridViewAdvancedBorderStyle advancedBorderStyle, DataGridViewPaintParts paintParts)
         {
-            // Content background is left out so the base class does not paint the item text behind
+            // Content foreground is left out so the base class does not paint the item text behind
             // the colour box drawn below.
-            paintParts = paintParts & ~DataGridViewPaintParts.ContentBackground;
+            paintParts = paintParts & ~DataGridViewPaintParts.ContentForeground;
             base.Paint(graphics, clipBounds, cellBounds, rowIndex, elementState, value, formattedValue, errorText, cellStyle, advancedBorderStyle, paintParts);
             // Cells 16 pixels wide or narrower show only the base drawing, as the swatch would
             // leave no room for the drop-down button.
@@ -77,17 +79,17 @@ namespace GalriVia
                 {
                     // A content area that starts past half its own width means the drop-down
                     // button sits on the left, so the swatch is shifted right to clear it.
-                    bool rightjustify = this.ContentBounds.X > this.ContentBounds.Width / 2;
-                    // Reads this.Value, not the value argument; both must hold the same text for
-                    // the ~ check and the colour parse to agree.
-                    string codestr = this.Value.ToString();
+                    bool rightjustify = GetContentBounds(rowIndex).X > GetContentBounds(rowIndex).Width / 2;
+                    // Reads the value argument, so the ~ check and the colour parse use the same
+                    // text.
+                    string codestr = value.ToString();
                     if (codestr.StartsWith("~"))
                     {
                         int y_pos = cellBounds.Y + cellBounds.Height / 2;
-                        TextRenderer.DrawText(graphics, SharedResources.TransProg(codestr), cellStyle.Font, new Point(cellBounds.X + this.ContentBounds.X + 2, y_pos), cellStyle.ForeColor, TextFormatFlags.VerticalCenter);
+                        TextRenderer.DrawText(graphics, SharedResources.TransProg(codestr), cellStyle.Font, new Point(cellBounds.X + GetContentBounds(rowIndex).X + 2, y_pos), cellStyle.ForeColor, TextFormatFlags.VerticalCenter);
                         return;
                     }
-                    var color = System.Drawing.Color.FromArgb(int.Parse(value.ToString(), System.Globalization.NumberStyles.HexNumber));
+                    var color = System.Drawing.Color.FromArgb(int.Parse(codestr, System.Globalization.NumberStyles.HexNumber));
                     SolidBrush brush = new SolidBrush(color);
                     int yOffset = cellBounds.Y;
                     if (rightjustify)
