@@ -522,9 +522,9 @@ namespace GalriVia
                         }
                         if (item._f397a_ > 0)
                         {
-                            // The owner is looked up in this circuit, not in the copy, so the item
-                            // is removed from the original owner's collection.
-                            var owner = this.FindComponent(item._f397a_);
+                            // The owner is looked up in the copy, so the item is removed from the
+                            // copied owner's collection.
+                            var owner = copy.FindComponent(item._f397a_);
                             if (owner != null && owner._f3979_ != null)
                             {
                                 owner._f3979_.Remove(item);
