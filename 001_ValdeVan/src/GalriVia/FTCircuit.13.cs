@@ -808,12 +808,12 @@ namespace GalriVia
                                                         // axis with more room left.
                                                         if (_qratio_width > _qratio_height)
                                                         {
-                                                            _qsize_height = (float)_qrc.Height * _qsize_width / (float)_qsize_height;
+                                                            _qsize_height = _qsize_width * (float)watermark.Height / (float)watermark.Width;
                                                             _qsize_y = ((float)_qrc.Height - _qsize_height) / 2;
                                                         }
                                                         else
                                                         {
-                                                            _qsize_width = (float)_qrc.Width * _qsize_height / _qsize_width;
+                                                            _qsize_width = _qsize_height * (float)watermark.Width / (float)watermark.Height;
                                                             _qsize_x = ((float)_qrc.Width - _qsize_width) / 2;
                                                         }
                                                         if (SharedResources._f3379_ != null)
