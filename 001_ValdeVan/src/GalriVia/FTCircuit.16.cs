@@ -539,10 +539,13 @@ namespace GalriVia
                                             _l_s_s_link + "\t" +
                                             entry._fd4a_.ToString();
 
-                                        // Angle brackets become '-' because these values are
-                                        // written into the XML attributes unescaped.
+                                        // Angle brackets become '-', and ampersands and double
+                                        // quotes are escaped, because these values are written
+                                        // into the XML attributes.
                                         contact_line = contact_line.Replace("<", "-");
                                         contact_line = contact_line.Replace(">", "-");
+                                        contact_line = contact_line.Replace("&", "&amp;");
+                                        contact_line = contact_line.Replace("\"", "&quot;");
 
                                         contact_lines.Add(contact_line);
                                         entry_count++;
