@@ -340,10 +340,9 @@ namespace GalriVia
                                                         string ext_connector_loc = "";
 
                                                         bool ext_found = false;
-                                                        // Reads int_c2.connection with no null check, so a
-                                                        // null internal end throws here. The catch around
-                                                        // the component then skips this cable map.
-                                                        FTConnector ext_c2 = int_c2.connection;
+                                                        // A null internal end leaves the external end null
+                                                        // unless it is resolved by id below.
+                                                        FTConnector ext_c2 = int_c2?.connection;
                                                         if (cavw.Wire._f34ff_._f34fb_ != null)
                                                         {
                                                             foreach (long refid in cavw.Wire._f34ff_._f34fb_)
