@@ -249,7 +249,7 @@ namespace GalriVia {
                       string t_name = old_comp._f399c_();
                       string t_pin = old_connector._f3a82_();
 
-                      bool is_wire = line.Wire._f28fd_;
+                      bool is_wire = (line.Wire != null) && line.Wire._f28fd_;
                       // Whether the row is a wire is taken from the line's wire settings, but the
                       // flag checked here always clears it. The flag test just below can still
                       // swap the two ends.
@@ -288,10 +288,10 @@ namespace GalriVia {
                     } else { // dummy entries in connection list are here
                       string tx_key = "-";
 
-                      // A placeholder row with the "zz" prefix and a high number sorts after the
-                      // real rows. It holds only two fields, so later substitution leaves its data
-                      // cells blank.
-                      temp_list.Add(string.Format("zz{0:D8}", 99999999) + "\t" + tx_key);
+                      // A placeholder row with the "zz" prefix sorts after the real rows, and its
+                      // number picks its attribute set. It holds only two fields, so later
+                      // substitution leaves its data cells blank.
+                      temp_list.Add(string.Format("zz{0:D8}", temp_pos++) + "\t" + tx_key);
                       temp_attrs.Add(tx_attributes);
                     }
                   }
@@ -308,7 +308,7 @@ namespace GalriVia {
                 List<string> temp_list2 = new List<string>(temp_list.Count);
                 for (int j = 0; j < temp_list.Count; j++) {
                   string[] f_list = temp_list[j].Split('\t');
-                  int old_ix = int.Parse(f_list[0]);
+                  int old_ix = int.Parse(f_list[0].TrimStart('z'));
                   temp_attrs2.Add(temp_attrs[old_ix - 1]);
                   f_list[0] = string.Format("{0:D8}", j + 1);
                   temp_list2.Add(string.Join("\t", f_list));
