@@ -483,7 +483,7 @@ namespace GalriVia
                 }
 
                 //create new attrib and label display
-                bool hor_rotation = (term.GraphProps.rotation <= 45 || term.GraphProps.rotation >= 270) || (term.GraphProps.rotation >= 135 && term.GraphProps.rotation <= 225);
+                bool hor_rotation = (term.GraphProps.rotation <= 45 || term.GraphProps.rotation >= 315) || (term.GraphProps.rotation >= 135 && term.GraphProps.rotation <= 225);
 
                 try
                 {

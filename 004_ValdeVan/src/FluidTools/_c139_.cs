@@ -485,9 +485,9 @@ namespace FluidTools
                }
             }
          }
-         // Counts as horizontal for rotations up to 45, from 135 to 225, and from 270 up. For
-         // example 90 and 250 are vertical.
-         bool horizontal = component.GraphProps.rotation <= 45.0 || component.GraphProps.rotation >= 270.0;
+         // Counts as horizontal for rotations up to 45, from 135 to 225, and from 315 up. For
+         // example 90 and 270 are vertical.
+         bool horizontal = component.GraphProps.rotation <= 45.0 || component.GraphProps.rotation >= 315.0;
          horizontal = (horizontal || (component.GraphProps.rotation >= 135.0 && component.GraphProps.rotation <= 225.0));
          try
          {
