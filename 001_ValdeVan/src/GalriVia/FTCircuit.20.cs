@@ -643,6 +643,10 @@ public partial class FTCircuit
 				byDesignation = new Dictionary<string, _c162_<FTComponent>>(switch_comps.Count);
 				foreach (FTComponent key in switch_comps.Keys)
 				{
+					if (key.designation == null)
+					{
+						continue;
+					}
 					if (!byDesignation.ContainsKey(key.designation))
 					{
 						byDesignation.Add(key.designation, new _c162_<FTComponent>());
@@ -664,7 +668,7 @@ public partial class FTCircuit
 				FTComponent owner = connector.component;
 				owner.SwitchingTable = new FTComponent._c1be_();
 				owner.SwitchingTable.entries = new FTComponent._c1be_._c1bf_[0];
-				if (!byDesignation.ContainsKey(owner.designation))
+				if (owner.designation == null || !byDesignation.ContainsKey(owner.designation))
 				{
 					continue;
 				}
