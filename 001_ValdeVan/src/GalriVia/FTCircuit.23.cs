@@ -113,7 +113,8 @@ namespace GalriVia
 
                                             // The shortened segment replaces the original, so the
                                             // range check below uses the trimmed ends.
-                                            line = new Line(l, t, r, b);
+                                            line = ((line.p1.X < line.p2.X) == (line.p1.Y < line.p2.Y)) ?
+                                                new Line(l, t, r, b) : new Line(l, b, r, t);
                                             for (int x = l / 100; x <= r / 100; x++)
                                             {
                                                 for (int y = t / 100; y <= b / 100; y++)
