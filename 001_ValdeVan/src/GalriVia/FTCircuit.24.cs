@@ -973,7 +973,7 @@ namespace GalriVia
                                                 {
                                                     string rest = name.Substring(parent_comp.designation.Length);
                                                     // search for divider chars
-                                                    if (rest.IndexOfAny(".-:_,;*+/\\|".ToCharArray()) > 0)
+                                                    if (rest.IndexOfAny(".-:_,;*+/\\|".ToCharArray()) >= 0)
                                                     {
                                                         rest = rest.TrimStart(".-:_,;*+/\\|".ToCharArray());
                                                     }
