@@ -189,7 +189,7 @@ namespace GalriVia {
             textsChanged = false;
             linksChanged = false;
             FTProject.ReferenceTree refTree = new FTProject.ReferenceTree();
-            return UpdateTextLinks(comps, ref_circ, prj, null, refTree, null, null, pot_tri_cons, null, out needsCheck, out textsChanged, out linksChanged, ref updateAll, worker);
+            return UpdateTextLinks(comps, ref_circ, prj, null, refTree, null, null, pot_tri_cons, kb, out needsCheck, out textsChanged, out linksChanged, ref updateAll, worker);
         }
     }
 }
