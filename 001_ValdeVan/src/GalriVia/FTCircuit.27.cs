@@ -45,8 +45,9 @@ namespace GalriVia
 
                 // Build list of components grouped by connection points.
                 var cons_org = new Dictionary<Point, List<FTConnector>>(comps.Count);   // pneumatic and hydraulic connection points
-                // Every visible connector position gets a key here, but the lists are never
-                // filled, so the near-connector check below finds no partner through this map.
+                var cons_elec = new Dictionary<Point, List<FTConnector>>(comps.Count);  // electric, single pole and digital connection points
+                // Every visible connector is listed under its rounded position, so the
+                // near-connector check below can find its neighbours through this map.
                 var conn_warn = new Dictionary<Point, List<FTConnector>>(comps.Count);  // all connectors
                 // Keyed by connector ID, so a connector that appears twice across comps makes Add
                 // throw, and the outer catch then ends the whole check.
@@ -93,12 +94,20 @@ namespace GalriVia
                                 }
                                 conlist.Add(con);
                             }
+                            else if (con._f28db_ == _c2f4_.Electric || con._f28db_ == _c2f4_.ElectricSinglePole || con._f28db_ == _c2f4_.Digital)
+                            {
+                                if (!cons_elec.ContainsKey(csp))
+                                    cons_elec.Add(csp, new List<FTConnector>());
+                                cons_elec[csp].Add(con);
+                            }
                         }
-                        // Only the first connector at a point creates the entry; it stays an empty
-                        // list.
-                        if (con.GraphProps.visible && !conn_warn.ContainsKey(csp))
+                        // Only the first connector at a point creates the entry; every visible
+                        // connector is then added to it.
+                        if (con.GraphProps.visible)
                         {
-                            conn_warn.Add(csp, new List<FTConnector>());
+                            if (!conn_warn.ContainsKey(csp))
+                                conn_warn.Add(csp, new List<FTConnector>());
+                            conn_warn[csp].Add(con);
                         }
                     }
                 }
@@ -200,17 +209,16 @@ namespace GalriVia
                             if (con.GraphProps.visible && con.connection == null &&
                               c._f358f_ != ObjectType._e164_)
                             {
-                                // Electric leads are looked up in cons_org, which holds only
-                                // pneumatic and hydraulic connectors. An electric, single pole or
-                                // digital connector therefore never finds a partner and is always
-                                // reported as open when this warning is on.
+                                // Electric leads are looked up in cons_elec, which groups the
+                                // unconnected electric, single pole and digital connectors by
+                                // their rounded point.
                                 if (con._f28db_ == _c2f4_.Electric || con._f28db_ == _c2f4_.ElectricSinglePole || con._f28db_ == _c2f4_.Digital)
                                 {
                                     Point csp = gid_org[con.ID];
                                     bool OK = false;
-                                    if (cons_org.ContainsKey(csp))
+                                    if (cons_elec.ContainsKey(csp))
                                     {
-                                        foreach (FTConnector c2 in cons_org[csp])
+                                        foreach (FTConnector c2 in cons_elec[csp])
                                         {
                                             if (c2 != con)
                                             {
