@@ -257,8 +257,7 @@ namespace GalriVia
                             dest_text = _f3260_(ref_circ, prj, dest_term, dest_circ, dest_designation);
                         }
                         // Every tracked field is compared first so that changed is only set when
-                        // something really differs; dest_text is compared, but the stored value
-                        // below is taken from new_comp.
+                        // something really differs; dest_text is both compared and stored below.
                         if (!FTCompare._f4076_(comp._f34d7_._f39c9_, new_comp._f34d7_._f39c9_, true) ||
                             !FTCompare._f4076_(comp._f34d7_._f1292_, new_comp._f34d7_._f1292_, true) ||
                             !FTCompare._f4076_(comp._f34d7_._f1293_, new_comp._f34d7_._f1293_, true) ||
@@ -278,7 +277,7 @@ namespace GalriVia
                             comp._f34d7_._f39cc_ = new_comp._f34d7_._f39cc_;
                             comp._f34d7_._f39cd_ = new_comp._f34d7_._f39cd_;
                             comp._f34d7_._f14d8_ = new_comp._f34d7_._f14d8_;
-                            comp._f34d7_._f1d2b_ = new_comp._f34d7_._f1d2b_;
+                            comp._f34d7_._f1d2b_ = dest_text;
                             comp._f34d7_._f9f9_ = new_comp._f34d7_._f9f9_;
                             comp.changed = changed = true;
                         }
@@ -948,7 +947,7 @@ namespace GalriVia
                 foreach (FTConnector con1 in comp.GetAllConnectors())
                 {
                     FTConnector con = con1;
-                    if (con.line != null && con.line.GraphProps.point != null)
+                    if (con.connection != null && con.line != null && con.line.GraphProps.point != null)
                     {
                         //  Compensate for a change in the straight line ends based on the terminal strip spacing and offset values...
                         PointD offset1 = con1._f3aba_;
