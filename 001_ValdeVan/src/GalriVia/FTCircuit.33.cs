@@ -1017,7 +1017,8 @@ namespace GalriVia
 							FTComponent fTComponent = circuit.FindComponent(componentId);
 							if (fTComponent == null)
 							{
-								// This return skips _f2f46_, which the other exits reach.
+								// This return calls _f2f46_ itself, as the other exits do.
+								circuit._f2f46_();
 								return list;
 							}
 							foreach (string group_name in dictionary.Keys)
