@@ -122,10 +122,11 @@ namespace GalriVia
             }
             public new void RemoveRange(int index, int count)
             {
-                if (index != 0 && index < base.Count && (index + count) <= base.Count)
+                if (index >= 0 && index < base.Count && (index + count) <= base.Count)
                 {
                     for (int i = index; i < index + count; i++)
                     {
+                        this.ComponentDic.Remove(this[i].ID);
                         RemovedIDs.Add(this[i].ID);
                     }
                 }
