@@ -392,7 +392,7 @@ public partial class FTCircuit
         // own.
         if(comp.GroupParent == null || comp.GroupParent._f3997_ == false || (comp.GraphProps.text_box != null && comp.GraphProps.text_box._f3686_))
         {
-          if(comp._f3998_ == true && comp.GraphProps.text_box._f303a_ != null)
+          if(comp._f3998_ == true && comp.GraphProps.text_box != null && comp.GraphProps.text_box._f303a_ != null)
           {
             if(worker != null && worker.CancellationPending) { return false; }
             // Components with marker texts are left out here, because they are handled by the
@@ -459,7 +459,7 @@ public partial class FTCircuit
       {
         // Only connected components get their attributes translated. Line attributes are
         // translated for every component's connectors.
-        if(comp._f3a47_ > 0) // connected
+        if(comp._f3a47_ > 0 && comp.UserAttributes != null) // connected
         {
           if(worker != null && worker.CancellationPending) { return false; }
           foreach(var attrib in comp.UserAttributes)
