@@ -485,12 +485,13 @@ namespace GalriVia
                                     FTComponent c = read_circ.Components[0];
                                     // The parsed extent replaces the one computed above, so the
                                     // drawn marks and the component bounds agree.
-                                    pd_comp.GraphProps.Layers[0].AddRange(c.GraphProps.Layers[0]._f37e1_);
+                                    folding_mark_layer.Clear();
+                                    folding_mark_layer.AddRange(c.GraphProps.Layers[0]._f37e1_);
                                     pd_comp.GraphProps.extent = c.GraphProps.extent;
                                 }
                                 else
                                 {
-                                    pd_comp.GraphProps.Layers[0].Clear();
+                                    folding_mark_layer.Clear();
                                 }
                             }
                             catch
@@ -524,6 +525,7 @@ namespace GalriVia
                             {
                                 AddRowMarks(inner_frame_right, frame_right, font_size, inner_frame_right - pd_comp.GraphProps.extent.Width / 2, curDPD, pd_comp, new_prims);
                             }
+                            folding_mark_layer.Clear();
                             folding_mark_layer.AddRange(new_prims);
                         }
 
