@@ -90,8 +90,7 @@ namespace GalriVia
                     break;
                 case FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_._e19c_:
                     {
-                        // Polygon vertices are used as stored, without the layer offset that the
-                        // other shapes receive.
+                        // Polygon vertices receive the same layer offset as the other shapes.
                         if ((prim.poly_x != null) && (prim.poly_y != null))
                         {
                             int poly_len = prim.poly_x.Length;
@@ -102,8 +101,8 @@ namespace GalriVia
                             {
                                 for (int ip = 0; ip < poly_len - 1; ip++)
                                 {
-                                    double px1 = prim.poly_x[ip]; double py1 = prim.poly_y[ip];
-                                    double px2 = prim.poly_x[ip + 1]; double py2 = prim.poly_y[ip + 1];
+                                    double px1 = prim.poly_x[ip] + (l != null ? l.reference_x : 0); double py1 = prim.poly_y[ip] + (l != null ? l.reference_y : 0);
+                                    double px2 = prim.poly_x[ip + 1] + (l != null ? l.reference_x : 0); double py2 = prim.poly_y[ip + 1] + (l != null ? l.reference_y : 0);
                                     if ((snapMode & SnapMode.Intersection) != 0)
                                     {
                                         AddIntersectionLine(c, px1, py1, px2, py2, intersectionShapes);
