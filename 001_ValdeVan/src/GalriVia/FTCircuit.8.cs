@@ -56,7 +56,7 @@ namespace GalriVia
                         var tc = tcomponent._f3a5a_();
                         if (tc != null)
                         {
-                            var pt = tc._f3aba_ + new _s22_(offset_x, offset_y);
+                            var pt = tc._f3aba_;
                             // Snap keys are coordinates scaled by 10000 and truncated to int.
                             // Coordinates beyond about ±214748 would overflow this cast.
                             var spojr2 = (int)(pt.X * 10000);
