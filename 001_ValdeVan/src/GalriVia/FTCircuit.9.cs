@@ -473,10 +473,9 @@ namespace GalriVia {
                             if (thisComp.cType == FTObject.ObjectType.Component) {
                                 foreach (FTConnector thisConn in thisComp.connectors()) {
                                     FTConnector thatConn = thisConn.connection;
-                                    // A connector with no connection makes thatConn null here. The
-                                    // outer catch then ends this whole step for the remaining
-                                    // components.
-                                    if (!removed_ids.ContainsKey(thatConn.component)) {
+                                    // A connector with no connection makes thatConn null here, and
+                                    // it is skipped.
+                                    if (thatConn != null && !removed_ids.ContainsKey(thatConn.component)) {
 
                                         FTLine thisLine = thisConn.line;
                                         if (thisLine != null) {
