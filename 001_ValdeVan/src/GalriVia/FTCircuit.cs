@@ -585,7 +585,7 @@ namespace GalriVia {
                         } else {
                             text_comp.GraphProps.origin = o_comp._f353c_(pos, out anchor_x, out anchor_y);
                         }
-                        if (attrib == null && attrib_comp == o_comp) {
+                        if (attrib == null && (attrib_comp == null || attrib_comp == o_comp)) {
                             o_comp._f34ef_ = text_comp;
                         }
                         // The label text is a reference, not a value: the designation, a dot, then

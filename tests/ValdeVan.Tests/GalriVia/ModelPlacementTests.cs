@@ -51,6 +51,63 @@ namespace ValdeVan.Tests.GalriVia
         }
 
         [Fact]
+        public void RemovingTheFirstComponentsByRangeTakesThemOutOfTheIndexAndRecordsTheirIds()
+        {
+            FTCircuit page = Page();
+            FTComponent first = Junction(page, 0, 0), second = Junction(page, 100, 0);
+
+            page.Components.RemoveRange(0, 1);
+
+            Assert.False(page.Components.Contains(first));
+            Assert.True(page.Components.Contains(second));
+            Assert.Contains(first.ID, page.Components.RemovedIDs);
+        }
+
+        [Fact]
+        public void ShowingTheDesignationLabelTwiceReusesTheLabel()
+        {
+            FTCircuit page = Page();
+            FTComponent part = new FTComponent(FTObject.ObjectType.Component);
+            part.designation = "K1";
+            part.GraphProps.extent = new SizeD(20, 20);
+            page.Components.Add(part);
+
+            FTComponent label = page._f2de9_(part, (FTComponent.ComponentAttribute)null, true, false, false, false, false, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Default, DesignationPos.S);
+            FTComponent again = page._f2de9_(part, (FTComponent.ComponentAttribute)null, true, false, false, false, false, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Default, DesignationPos.S);
+
+            Assert.NotNull(label);
+            Assert.Same(label, again);
+            Assert.Equal(2, page.Components.Count);
+        }
+
+        [Fact]
+        public void TheOpenElectricCheckFlagsALoneElectricConnectorButNotTwoSharingAPoint()
+        {
+            FTCircuit page = Page();
+            FTConnector ElectricPin(double x, double y)
+            {
+                FTComponent comp = new FTComponent(FTObject.ObjectType.Component);
+                comp.GraphProps.origin = new PointD(x, y);
+                comp.GraphProps.extent = new SizeD(20, 20);
+                FTConnector con = new FTConnector(FTObject._c2f4_.Electric);
+                Assert.True(comp.AddConnector(comp.GraphProps.AddLayer("default"), con));
+                page.Components.Add(comp);
+                return con;
+            }
+            FTConnector a = ElectricPin(0, 0), b = ElectricPin(0, 0), lone = ElectricPin(200, 0);
+            FTCircuit._c198_ warnings = new FTCircuit._c198_();
+            foreach (FTCircuit._c197_ check in warnings._f3289_)
+                check._f326a_ = false;
+            warnings._f3278_._f326a_ = true;
+
+            FTCircuit._f3268_(page.Components, page, null, default, null, warnings, null);
+
+            Assert.True(lone.GraphProps._f352d_(FTConnector._c1cc_._f3522_.OpenElectric));
+            Assert.False(a.GraphProps._f352d_(FTConnector._c1cc_._f3522_.OpenElectric));
+            Assert.False(b.GraphProps._f352d_(FTConnector._c1cc_._f3522_.OpenElectric));
+        }
+
+        [Fact]
         public void CuttingTheSelectionTakesItOffThePageAndCutsItsConnections()
         {
             FTCircuit page = Page();
