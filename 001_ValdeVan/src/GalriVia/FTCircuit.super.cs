@@ -480,7 +480,7 @@ namespace GalriVia
                                                 (first ? comps_connected.ToString() : "") + "\t" +
                                                 (first ? _f305d_(connect_comp.DKI._f3a01_(translations)) : "") + "\t" +
                                                 line1 + "\t" + line2 + "\t" +
-                                                (first ? ln_circ_title : "")
+                                                (first ? System.Security.SecurityElement.Escape(ln_circ_title) : "")
                                                 );
                                             CableList_attrs.Add(attrs);
                                             // The row is flagged when more wires are used than the
@@ -500,11 +500,12 @@ namespace GalriVia
                                     string title = "-";
                                     // A connection with no designation gives a two-field
                                     // placeholder row. It is numbered 99999999 with a "zz" prefix
-                                    // so that it sorts after the real rows. It adds no warning
-                                    // flag, so CableList_wrn can hold fewer entries than
+                                    // so that it sorts after the real rows. It adds a cleared
+                                    // warning flag, so CableList_wrn stays in step with
                                     // CableList_lines.
                                     CableList_lines.Add(string.Format("zz{0:D8}", 99999999) + "\t" + title);
                                     CableList_attrs.Add(attrs);
+                                    CableList_wrn.Add(false);
                                 }
                             }
                             bool skip_vars = false;
@@ -529,6 +530,7 @@ namespace GalriVia
                                     {
                                         CableList_lines.RemoveRange(0, si);
                                         CableList_attrs.RemoveRange(0, si);
+                                        CableList_wrn.RemoveRange(0, si);
                                     }
                                     // skip_vars records that this is a later page. Together with
                                     // an empty row list, it makes the table be replaced by an
