@@ -730,9 +730,9 @@ namespace GalriVia
 												{
 													// A reference text writes Target and counts a change
 													// when the new target differs from the old one. A
-													// plain text box replaces its contents without
-													// setting the flags, which is left to the contents
-													// comparison later.
+													// plain text box replaces its contents and counts a
+													// change when the first line differs from the old
+													// contents.
 													if (text_comp.GraphProps.text_box.is_reference)
 													{
 														if (comp.cross_reference_by_designation)
@@ -777,17 +777,20 @@ namespace GalriVia
                                                         {
 															text_comp.GraphProps.text_box.contents = new string[] {
                                                                     FormatDesignation(prj, ref_circ, text_comp2, true, component_circs) };
+															if (old_contents == null || old_contents.Length < 1 || old_contents[0] != text_comp.GraphProps.text_box.contents[0]) props_updated = changed = true;
 															break;
 														}
 
 														if (text_comp2.GraphProps.text_box.is_reference)
                                                         {
 															text_comp.GraphProps.text_box.contents = new string[] { text_comp2.GetAttributeValue("Reference") };
+															if (old_contents == null || old_contents.Length < 1 || old_contents[0] != text_comp.GraphProps.text_box.contents[0]) props_updated = changed = true;
 															break;
 														}
 														else
                                                         {
 															text_comp.GraphProps.text_box.contents = new string[] { text_comp2.GraphProps.text_box.contents[0] };
+															if (old_contents == null || old_contents.Length < 1 || old_contents[0] != text_comp.GraphProps.text_box.contents[0]) props_updated = changed = true;
 															break;
 														}
 													}
@@ -1103,8 +1106,8 @@ namespace GalriVia
 								&& (comp.GraphProps.text_box.ref_ids == null
 								 || comp.GraphProps.text_box.ref_ids.Length != comp.GraphProps.text_box.labels.Length))
 							{
-								// When ref_ids was null, oldid is null here and the loop throws;
-								// the outer catch then skips this component.
+								// When ref_ids was null, oldid is null here and only original name
+								// labels receive an ID.
 								long[] oldid = comp.GraphProps.text_box.ref_ids;
 								comp.GraphProps.text_box.ref_ids = new long[comp.GraphProps.text_box.labels.Length];
 								for (int i = 0; i < comp.GraphProps.text_box.ref_ids.Length; i++)
@@ -1113,7 +1116,7 @@ namespace GalriVia
 									{
 										comp.GraphProps.text_box.ref_ids[i] = comp.linked_component.ID;
 									}
-									else if (i < oldid.Length)
+									else if (oldid != null && i < oldid.Length)
 									{
 										comp.GraphProps.text_box.ref_ids[i] = oldid[i];
 									}
