@@ -36,7 +36,7 @@ namespace GalriVia
 
 		}
 		// is the smaller version a valid subversion of the larger
-		return v2a.Length - v1a.Length;
+		return v1a.Length - v2a.Length;
 	    }
 	    catch
 	    { }
@@ -1076,7 +1076,7 @@ namespace GalriVia
 		    return false;
 		if (c1.UserAttributes != null)
 		{
-		    bool attribs_fast_equal = true;
+		    bool attribs_fast_equal = c2.UserAttributes == null || c1.UserAttributes.Count == c2.UserAttributes.Count;
 		    for (int i = 0; i < c1.UserAttributes.Count; i++)
 		    {
 			if (exclude_attrib != null && exclude_attrib == c1.UserAttributes[i].name)
@@ -1098,6 +1098,16 @@ namespace GalriVia
 				continue;
 			    if (c2.GetAttributeValue(a.name) != a.value)
 				return false;
+			}
+			if (c2.UserAttributes != null)
+			{
+			    foreach (FTComponent.ComponentAttribute a in c2.UserAttributes)
+			    {
+				if (exclude_attrib != null && exclude_attrib == a.name)
+				    continue;
+				if (c1.GetAttributeValue(a.name) != a.value)
+				    return false;
+			    }
 			}
 		    }
 		}
@@ -1336,6 +1346,10 @@ namespace GalriVia
 	/// </summary>
 	public static bool XYIntersect(PointD p1a, PointD p1b, double m1, double c1, PointD p2a, PointD p2b, double m2, double c2)
 	{
+	    if (SymbolDoublesEqual(p1a.X, p1b.X) && SymbolDoublesEqual(p2a.X, p2b.X))
+		return SymbolDoublesEqual(p1a.X, p2a.X) &&
+		    Math.Max(p1a.Y, p1b.Y) >= Math.Min(p2a.Y, p2b.Y) &&
+		    Math.Min(p1a.Y, p1b.Y) <= Math.Max(p2a.Y, p2b.Y);
 	    if (SymbolDoublesEqual(p2a.X, p2b.X))
 	    {
 		double rc2 = p2a.X * m1 + c1;
@@ -1386,6 +1400,10 @@ namespace GalriVia
 	/// </summary>
 	public static bool XYIntersect(PointD p1a, PointD p1b, double m1, double c1, PointD p2a, PointD p2b)
 	{
+	    if (SymbolDoublesEqual(p1a.X, p1b.X) && SymbolDoublesEqual(p2a.X, p2b.X))
+		return SymbolDoublesEqual(p1a.X, p2a.X) &&
+		    Math.Max(p1a.Y, p1b.Y) >= Math.Min(p2a.Y, p2b.Y) &&
+		    Math.Min(p1a.Y, p1b.Y) <= Math.Max(p2a.Y, p2b.Y);
 	    if (SymbolDoublesEqual(p2a.X, p2b.X))
 	    {
 		double rc2 = p2a.X * m1 + c1;
@@ -1396,7 +1414,7 @@ namespace GalriVia
 	    }
 	    if (SymbolDoublesEqual(p1a.X, p1b.X))
 	    {
-		// A vertical first segment against a vertical second segment. The test only checks whether
+		// A vertical first segment against a horizontal second segment. The test only checks whether
 		// p2a lies within the first segment's X and Y range.
 		return Math.Min(p2a.X, p2b.X) <= p1a.X &&
 		    Math.Max(p2a.X, p2b.X) >= p1a.X &&
