@@ -550,7 +550,7 @@ namespace GalriVia
                                     double base_x = point.X;
                                     double base_y = point.Y;
 
-                                    int sign = 1;
+                                    int sign = height < 0d ? -1 : 1;
                                     if (height >= 0d && (this._f2ff8_ == _f3623_.Left) || sign < 0 && (this._f2ff8_ == _f3623_.Right))
                                         x = base_x; // テキストの左端を座標の x に合わせる
                                     else if (height >= 0d && (this._f2ff8_ == _f3623_.Right) || sign < 0 && (this._f2ff8_ == _f3623_.Left))
