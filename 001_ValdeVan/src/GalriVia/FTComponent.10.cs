@@ -987,7 +987,8 @@ namespace GalriVia
             double add_x = 0;
             double add_y = 0;
             if (component.GraphProps.Layers != null
-                && component.GraphProps.Layers.Length > 0)
+                && component.GraphProps.Layers.Length > 0
+                && component.GraphProps.Layers[0]._f37e1_.Length > 2)
             {
                 var prims = component.GraphProps.Layers[0]._f37e1_;
                 // Primitive 2 decides the offset. A line gives a vertical offset of its y1, and an
@@ -1303,7 +1304,8 @@ namespace GalriVia
 
             if (copy_data)
             {
-                component.DKI = this.DKI.Clone(new_ids);
+                if (this.DKI != null)
+                    component.DKI = this.DKI.Clone(new_ids);
                 component._f34d1_ = this._f34d1_.Clone();
                 if (this._e165_ != null)
                     component._e165_ = this._e165_.Clone();
