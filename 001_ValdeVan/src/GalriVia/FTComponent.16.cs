@@ -788,7 +788,10 @@ namespace GalriVia
 						// Any failure to load or draw the file is swallowed, and nothing is drawn.
 						try
 						{
-							e.DrawImage(Image.FromFile(file), (float)x, (float)y, (float)width, (float)height);
+							using (Image image = Image.FromFile(file))
+							{
+								e.DrawImage(image, (float)x, (float)y, (float)width, (float)height);
+							}
 						}
 						catch
 						{
