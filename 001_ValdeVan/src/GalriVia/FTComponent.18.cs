@@ -72,6 +72,11 @@ namespace GalriVia
                                 // and 1.2 at a factor of 2.
                                 pdf.SetLineWidth(0.6 * _fee7_);
                             }
+                            else if (pdf != null)
+                            {
+                                pdf.SetFillColor((double)col.R / 255, (double)col.G / 255, (double)col.B / 255, (double)col.A / 255);
+                                pdf.SetLineWidth(0.6 * _fee7_);
+                            }
 
                             // A 1x1 bitmap exists only to supply a Graphics object for text
                             // measurement; nothing is drawn on it.
