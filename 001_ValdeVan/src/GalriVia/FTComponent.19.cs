@@ -286,7 +286,7 @@ namespace GalriVia
 									for (int line = 1; line < lineCount; line++)
 									{
 										//Do not draw a line through any rows containing a page break
-										if (!text[line].StartsWith("¶"))
+										if (text[line] == null || !text[line].StartsWith("¶"))
 											DrawLine(e, latticePen, (float)x1, (float)lineY, (float)(x1 + Math.Abs(w)), (float)lineY);
 										lineY += mirror * (h / lineCount);
 									}
