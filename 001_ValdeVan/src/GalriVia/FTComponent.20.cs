@@ -326,6 +326,13 @@ public partial class FTComponent: FTObject, System.Collections.IEnumerable{
                      } else{
                        p1_x_=p1_x; p1_y_=p1_y; p2_x_=p2_x; p2_y_=p2_y;
                      }
+                     if((int)(_f36d5_*_f3600_)!=0){ // удаление поворота осей
+                       double q1_x=p1_x_, q1_y=p1_y_, q2_x=p2_x_, q2_y=p2_y_;
+                       p1_x_=FTObject._f3595_(1, -_f36d5_, q1_x-pref_x-x1-off_x, q1_y-pref_y-y1-off_y)+pref_x+x1+off_x;
+                       p1_y_=FTObject._f3595_(0, -_f36d5_, q1_x-pref_x-x1-off_x, q1_y-pref_y-y1-off_y)+pref_y+y1+off_y;
+                       p2_x_=FTObject._f3595_(1, -_f36d5_, q2_x-pref_x-x1-off_x, q2_y-pref_y-y1-off_y)+pref_x+x1+off_x;
+                       p2_y_=FTObject._f3595_(0, -_f36d5_, q2_x-pref_x-x1-off_x, q2_y-pref_y-y1-off_y)+pref_y+y1+off_y;
+                     }
                      double p_x=pref_x+x1*pzoom_x+off_x, p_y=pref_y+y1*pzoom_y+off_y;
                      // Both radii come from r1, so a circle only becomes an ellipse through
                      // unequal zoom.
