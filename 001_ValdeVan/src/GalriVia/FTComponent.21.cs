@@ -501,9 +501,9 @@ namespace GalriVia {
                 my = rot_y;
               }
               snap_points.Add(new PointD(mx + fx0, my + fy0));
-              // The hit test uses the unrotated corner against the untransformed point, whereas
+              // The hit test uses the unrotated corner against the back-rotated cursor, whereas
               // the added snap point and the returned hit use the rotated offset.
-              if (FTCompare._f4091_(point, new PointD(fx0 + ofx1, fy0 + ofy1)) < tolerance) {
+              if (FTCompare._f4091_(new PointD(px, py), new PointD(fx0 + ofx1, fy0 + ofy1)) < tolerance) {
                 hit_dx = mx;
                 hit_dy = my;
                 found = true;
@@ -516,7 +516,7 @@ namespace GalriVia {
                 my = rot_y;
               }
               snap_points.Add(new PointD(mx + fx0, my + fy0));
-              if (FTCompare._f4091_(point, new PointD(fx0 + ofx1, fy0 - ofy1)) < tolerance) {
+              if (FTCompare._f4091_(new PointD(px, py), new PointD(fx0 + ofx1, fy0 - ofy1)) < tolerance) {
                 hit_dx = mx;
                 hit_dy = my;
                 found = true;
@@ -529,7 +529,7 @@ namespace GalriVia {
                 my = rot_y;
               }
               snap_points.Add(new PointD(mx + fx0, my + fy0));
-              if (FTCompare._f4091_(point, new PointD(fx0 - ofx1, fy0 + ofy1)) < tolerance) {
+              if (FTCompare._f4091_(new PointD(px, py), new PointD(fx0 - ofx1, fy0 + ofy1)) < tolerance) {
                 hit_dx = mx;
                 hit_dy = my;
                 found = true;
@@ -542,7 +542,7 @@ namespace GalriVia {
                 my = rot_y;
               }
               snap_points.Add(new PointD(mx + fx0, my + fy0));
-              if (FTCompare._f4091_(point, new PointD(fx0 - ofx1, fy0 - ofy1)) < tolerance) {
+              if (FTCompare._f4091_(new PointD(px, py), new PointD(fx0 - ofx1, fy0 - ofy1)) < tolerance) {
                 hit_dx = mx;
                 hit_dy = my;
                 found = true;
