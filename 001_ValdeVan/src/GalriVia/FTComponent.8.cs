@@ -1145,7 +1145,7 @@ namespace GalriVia
         /// <summary>
         /// Rotates c about this component's centre. The offset is turned by this component's
         /// current rotation, and the angle is added to c's rotation. Then the call recurses so that
-        /// each child of this component is rotated about this component.
+        /// each child of c is rotated about this component.
         /// </summary>
         void MoveObject(FTComponent c, double angle)
         {
@@ -1160,11 +1160,11 @@ namespace GalriVia
             c.GraphProps.rotation = c.GraphProps.rotation + angle;
             c.GraphProps.origin.X = center_x - rotated_x - c.GraphProps.extent.Width / 2;
             c.GraphProps.origin.Y = center_y - rotated_y - c.GraphProps.extent.Height / 2;
-            if (_f3977_ != null)
+            if (c._f3977_ != null)
             {
-                foreach (FTComponent comp in _f3977_)
+                foreach (FTComponent comp in c._f3977_)
                 {
-                    comp.MoveObject(this, angle);
+                    this.MoveObject(comp, angle);
                 }
             }
         }
