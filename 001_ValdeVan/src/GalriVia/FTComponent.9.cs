@@ -778,8 +778,9 @@ namespace GalriVia {
 						parent_location = prj.FindComponent(parent_id, out new_circ);
 					}
 					if (parent_location != null) {
-						visited.Add(parent_location.ID, true);
-						if (parent_location.checkRecursionDeepAny(visited, new_circ, prj)) {
+						Dictionary<long, bool> parent_path = new Dictionary<long, bool>(visited);
+						parent_path.Add(parent_location.ID, true);
+						if (parent_location.checkRecursionDeepAny(parent_path, new_circ, prj)) {
 							return true;
 						}
 					}
