@@ -157,7 +157,7 @@ namespace GalriVia
                                 if (col == 0 && cell.ReadOnly && selRow.Tag != null && selRow.Tag is FTComponent.ComponentAttribute)
                                 {
                                     FTComponent.ComponentAttribute attr = (FTComponent.ComponentAttribute)selRow.Tag;
-                                    if (attr.id != null)
+                                    if (!string.IsNullOrEmpty(attr.id))
                                     {
                                         cells[selRow.Index, col] = attr.id;
                                     }
@@ -348,9 +348,13 @@ namespace GalriVia
                                             if (rowName == fieldName)
                                             {
                                                 found = true;
-                                                // Value cells are assigned directly. No cell Tag is
-                                                // updated for rows that already exist.
+                                                // Value cells are assigned directly. A string Tag on
+                                                // the value cell is kept in step with the pasted text.
                                                 row.Cells[1].Value = fields[1];
+                                                if (row.Cells[1].Tag is string)
+                                                {
+                                                    row.Cells[1].Tag = fields[1];
+                                                }
                                                 if (fields.Length > 2)
                                                 {
                                                     if (!fewColumns)
