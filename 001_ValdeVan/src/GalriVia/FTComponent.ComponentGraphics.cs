@@ -752,11 +752,11 @@ namespace GalriVia
 											hx = ax;
 											if (py <= Math.Min(ay, by))
 											{
-												hy = ay;
+												hy = Math.Min(ay, by);
 											}
 											else if (py >= Math.Max(ay, by))
 											{
-												hy = by;
+												hy = Math.Max(ay, by);
 											}
 											else
 											{
@@ -843,8 +843,8 @@ namespace GalriVia
 										}
 										else
 										{
-											if (FTCompare._f4091_(point, new PointD(hx, top)) <
-											FTCompare._f4091_(point, new PointD(hx, bottom)))
+											if (FTCompare._f4091_(new PointD(px, py), new PointD(hx, top)) <
+											FTCompare._f4091_(new PointD(px, py), new PointD(hx, bottom)))
 											{
 												hy = top;
 											}
