@@ -478,6 +478,8 @@ namespace GalriVia
                 }
                 else if (fTConnector.line != null && fTConnector.line.GraphProps.point != null)
                     fTConnector3 = fTConnector;
+                if (fTConnector3 == null)
+                    return false;
                 text = fTConnector3.line.designation;
                 // flag2 records that the second line is stored on the partner. Its last point is
                 // then the one at the join.
@@ -488,6 +490,8 @@ namespace GalriVia
                     fTConnector4 = fTConnector2;
                     flag2 = true;
                 }
+                if (fTConnector4 == null)
+                    return false;
                 if (string.IsNullOrEmpty(text) || text.StartsWith("?"))
                 {
                     text = fTConnector4.line.designation;
@@ -703,7 +707,7 @@ namespace GalriVia
                                 // _f35b7_ returns its first argument, so the copy and recursion
                                 // run only when the neighbour's style differs. When it does, a
                                 // neighbour in another circuit is marked first.
-                                if (flag && _f35b7_(!(fTConnector2.component.GraphProps._f22f3_ == GraphProps._f22f3_), fTConnector3.component, _f239c_, circ, prj))
+                                if (flag && _f35b7_(!(fTConnector2.component.GraphProps._f22f3_ == GraphProps._f22f3_), fTConnector2.component, _f239c_, circ, prj))
                                 {
                                     fTConnector2.component.GraphProps._f22f3_ = GraphProps._f22f3_;
                                     fTConnector2.component._f35b9_(all_pots, visited_pots, _f239c_, circ, prj);
