@@ -73,10 +73,14 @@ namespace GalriVia
                                 if (!hasSubSuper)
                                 {
                                     // draw character by character
+                                    RectangleF rct_0 = _f371b_(e, text, font, x, y, _f3b07_, zoom, 0, text.Length - 1);
+                                    float fullwidth = rct_0.Width;
                                     for (int k = 0; k < text.Length; k++)
                                     {
                                         string ch = text.Substring(k, 1);
-                                        RectangleF rect = _f371b_(e, text, font, x, y, _f3b07_, zoom, k, k);
+                                        RectangleF rect = _f371b_(e, text, font, x, y, o_format, zoom, k, k);
+                                        if (_f3b07_.Alignment == StringAlignment.Far) rect.X -= fullwidth;
+                                        if (_f3b07_.Alignment == StringAlignment.Center) rect.X -= fullwidth / 2;
                                         // Shifts left by an eighth of the font height, for example
                                         // 2 px for a 16 px font. This offsets the padding that
                                         // DrawString adds before a glyph.
