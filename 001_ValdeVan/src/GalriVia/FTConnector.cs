@@ -381,7 +381,7 @@ namespace GalriVia
           return true;
         if (!vertical && p._f36d0_ == FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Line)
         {
-          if (FTCompare._f3bf1_(p.x1, p.x2) && Math.Abs(p.x1 - point.X) < num2 && (p.x1 <= point.X - num1 && p.x2 >= point.X + num1 || p.x2 <= point.X - num1 && p.x1 >= point.X + num1) && Math.Abs(p.x1 - p.x2) > 15.0 * bus)
+          if (FTCompare._f3bf1_(p.x1, p.x2) && Math.Abs(p.x1 - point.X) < num2 && (p.y1 <= point.Y - num1 && p.y2 >= point.Y + num1 || p.y2 <= point.Y - num1 && p.y1 >= point.Y + num1) && Math.Abs(p.y1 - p.y2) > 15.0 * bus)
             return true;
         }
         else if (p._f36d0_ == FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Rectangle && !vertical && (Math.Abs(p.x1 - point.X) < num2 || Math.Abs(p.x1 + p.w - point.X) < num2) && (p.y1 <= point.Y - num1 && p.y1 + p.h >= point.Y + num1 || p.y1 + p.h <= point.Y - num1 && p.y1 >= point.Y + num1) && Math.Abs(p.h) > 15.0 * bus)
