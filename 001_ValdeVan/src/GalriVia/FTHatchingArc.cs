@@ -130,18 +130,20 @@ namespace GalriVia
 
                 // When start is greater than end the arc wraps past angle 0, for example 300 to 60
                 // degrees, so a point counts if it lies on either side of the wrap.
-                if (startRads <= endRads)
+                double arcStart = NormalizeRads(startRads);
+                double arcEnd = NormalizeRads(endRads);
+                if (arcStart <= arcEnd)
                 {
-                    if (angle1 >= startRads && angle1 <= endRads)
+                    if (angle1 >= arcStart && angle1 <= arcEnd)
                         intersectionList.Add(P1);
-                    if (angle2 >= startRads && angle2 <= endRads)
+                    if (angle2 >= arcStart && angle2 <= arcEnd)
                         intersectionList.Add(P2);
                 }
                 else
                 {
-                    if (angle1 >= startRads || angle1 <= endRads)
+                    if (angle1 >= arcStart || angle1 <= arcEnd)
                         intersectionList.Add(P1);
-                    if (angle2 >= startRads || angle2 <= endRads)
+                    if (angle2 >= arcStart || angle2 <= arcEnd)
                         intersectionList.Add(P2);
                 }
 
@@ -232,6 +234,16 @@ namespace GalriVia
         private Vector PointOnArc(double angle)
         {
             return this.Radius * new Vector(Math.Cos(angle), Math.Sin(angle)) + this.Center;
+        }
+
+        internal static double NormalizeRads(double angle)
+        {
+            if (angle >= 0.0 && angle <= Math.PI * 2.0)
+                return angle;
+            angle %= Math.PI * 2.0;
+            if (angle < 0)
+                angle += Math.PI * 2.0;
+            return angle;
         }
     }
 }

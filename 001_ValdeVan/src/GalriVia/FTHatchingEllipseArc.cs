@@ -162,8 +162,7 @@ namespace GalriVia
                 }
 
                 // Atan2 of the offset from the center is moved into [0, 2π) so it can be compared
-                // with the stored angles. The stored angles are not normalized, so an angle
-                // outside [0, 2π) can exclude valid points.
+                // with the stored angles, which are moved into [0, 2π] the same way.
                 double angle1 = Math.Atan2(y1, x1); // -pi to +pi
                 if (angle1 < 0)
                 {
@@ -176,26 +175,28 @@ namespace GalriVia
                     angle2 += 2 * Math.PI;
                 }
 
-                if (_f2c0c_ <= _f2c0d_)
+                double arcStart = FTHatchingArc.NormalizeRads(_f2c0c_);
+                double arcEnd = FTHatchingArc.NormalizeRads(_f2c0d_);
+                if (arcStart <= arcEnd)
                 {
-                    if (angle1 >= _f2c0c_ && angle1 <= _f2c0d_)
+                    if (angle1 >= arcStart && angle1 <= arcEnd)
                     {
                         intersections.Add(new _s10_(x1 + Center.X, y1 + Center.Y));
                     }
 
-                    if (angle2 >= _f2c0c_ && angle2 <= _f2c0d_)
+                    if (angle2 >= arcStart && angle2 <= arcEnd)
                     {
                         intersections.Add(new _s10_(x2 + Center.X, y2 + Center.Y));
                     }
                 }
                 else
                 {
-                    if (angle1 >= _f2c0c_ || angle1 <= _f2c0d_)
+                    if (angle1 >= arcStart || angle1 <= arcEnd)
                     {
                         intersections.Add(new _s10_(x1 + Center.X, y1 + Center.Y));
                     }
 
-                    if (angle2 >= _f2c0c_ || angle2 <= _f2c0d_)
+                    if (angle2 >= arcStart || angle2 <= arcEnd)
                     {
                         intersections.Add(new _s10_(x2 + Center.X, y2 + Center.Y));
                     }
