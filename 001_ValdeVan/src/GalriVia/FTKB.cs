@@ -2871,6 +2871,34 @@ namespace GalriVia
 
 						public void Free()
 						{
+							foreach (IntPtr block in interval_blocks)
+							{
+								Marshal.FreeHGlobal(block);
+							}
+							interval_blocks.Clear();
+							interval_block = IntPtr.Zero;
+							foreach (IntPtr block in sub_blocks)
+							{
+								Marshal.FreeHGlobal(block);
+							}
+							sub_blocks.Clear();
+							sub_block = IntPtr.Zero;
+							if (float_blocks != null)
+							{
+								foreach (IntPtr block in float_blocks)
+								{
+									Marshal.FreeHGlobal(block);
+								}
+								float_blocks.Clear();
+							}
+							float_block = IntPtr.Zero;
+							if (index != IntPtr.Zero)
+							{
+								Marshal.FreeHGlobal(index);
+								index = IntPtr.Zero;
+								index_capacity = 0;
+								IntervalCount = 0;
+							}
 						}
 
 						public const int BlockSize = 32000;
