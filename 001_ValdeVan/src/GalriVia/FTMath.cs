@@ -203,7 +203,7 @@ namespace GalriVia
 				{
 					zreal[low] = (zimag[low] = 0.0);
 					low++;
-					if (low == n - 1)
+					if (low >= n - 1)
 					{
 						break;
 					}
@@ -259,10 +259,17 @@ namespace GalriVia
 				{
 					if (FTMath.AbsSum(f0re, f0im) < small || FTMath.AbsSum(f1re, f1im) < small)
 					{
-						x1re = x0re;
-						x1im = x0im;
-						f2re = f0re;
-						f2im = f0im;
+						if (FTMath.AbsSum(f0re, f0im) < small)
+						{
+							x1re = x0re;
+							x1im = x0im;
+							f1re = f0re;
+							f1im = f0im;
+						}
+						x2re = x1re;
+						x2im = x1im;
+						f2re = f1re;
+						f2im = f1im;
 						break;
 					}
 					double denom = h2re * h2re + h2im * h2im;
