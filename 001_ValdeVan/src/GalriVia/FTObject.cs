@@ -118,9 +118,9 @@ namespace GalriVia
 
                     int iStartOfUAIndex = strAFProp.IndexOf("user-attribute[");
 
-                    // The test is greater than zero, so a property that starts exactly with
-                    // "user-attribute[" at index 0 is not matched and yields null.
-                    if (iStartOfUAIndex > 0)
+                    // The test accepts index 0, so a property that starts exactly with
+                    // "user-attribute[" is matched as well.
+                    if (iStartOfUAIndex >= 0)
                     {
                         // 15 is the length of "user-attribute[", so the remainder begins at the
                         // key, e.g. "x user-attribute[ABC]" leaves "ABC]".
@@ -205,6 +205,7 @@ namespace GalriVia
                 case "ET.Interface.MultiPin":   return ObjectType.MultiPin;
                 case "Pneu.Interface.MultiPin": return ObjectType.MultiPin;
                 case "Hyd.Interface.MultiPin":  return ObjectType.MultiPin;
+                case "Mech.Interface.MultiPin": return ObjectType.MultiPin;
                 case "Grafcet.MultiPin":        return ObjectType.MultiPin;
             }
 
