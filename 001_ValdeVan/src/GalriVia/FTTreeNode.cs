@@ -1655,10 +1655,10 @@ namespace GalriVia
                             continue;
                         }
                         FTProject.ReferenceTree childTree = componentTrees[child.ID];
-                        childTree.ParentNode._f438b_.Remove(childTree);
                         FTProject.ReferenceTree parentTree = componentTrees[child._f34d7_._f14d8_];
                         if (childTree.text.StartsWith(parentTree.text))
                         {
+                            childTree.ParentNode._f438b_.Remove(childTree);
                             childTree.parent_text = childTree.ParentNode.text;
                             parentTree._f438b_.Add(childTree);
                             childTree.ParentNode = parentTree;
@@ -3504,7 +3504,7 @@ namespace GalriVia
                     return false;
                 }
                 TreeNodes.Remove(node);
-                TreeNodes.Insert(insert_before, node);
+                TreeNodes.Insert(Math.Min(insert_before, TreeNodes.Count), node);
                 return true;
             }
             catch
