@@ -439,7 +439,7 @@ namespace GalriVia
                             // So here just the number of found edges needs to be deleted from
                             // the indexlist.
                             //
-                            polygonVertexIndexesList[i].RemoveRange(0, ktmax);
+                            polygonVertexIndexesList[i].RemoveRange(0, ktmax + 1);
                         }
                     }
                     else
