@@ -121,7 +121,11 @@ namespace GalriVia
 					System.Drawing.Bitmap img = new System.Drawing.Bitmap(width, height, pixel_format);
 					BitmapData bmpData = img.LockBits(new Rectangle(0, 0, width, height), ImageLockMode.ReadWrite, img.PixelFormat);
 					IntPtr ptr = (System.Environment.Is64BitProcess) ? new IntPtr(Convert.ToInt64(bmpData.Scan0.ToInt64())) : new IntPtr(Convert.ToInt32(bmpData.Scan0.ToInt32()));
-					System.Runtime.InteropServices.Marshal.Copy(data, 0, ptr, data.Length);
+					int rowBytes = data.Length / height;
+					for (int row = 0; row < height; row++)
+					{
+						System.Runtime.InteropServices.Marshal.Copy(data, row * rowBytes, IntPtr.Add(ptr, row * bmpData.Stride), rowBytes);
+					}
 					img.UnlockBits(bmpData);
 					return img;
 				}
@@ -360,7 +364,7 @@ namespace GalriVia
 				filtered_points_2 = new List<System.Drawing.Point>();
 
 				int i2;
-				int last = 0;
+				int last = -1;
 				System.Drawing.Point prev2 = new System.Drawing.Point(-1, -1);
 				// Works on triples of points and drops the middle one when it lies exactly on the
 				// integer midpoint of its neighbours. It repeats until a pass removes nothing.
@@ -376,7 +380,7 @@ namespace GalriVia
 					{
 						if (pt1.X != pt2.X || pt2.X != pt3.X)
 						{
-							if (pt1.Y != pt2.Y || pt2.X != pt3.Y)
+							if (pt1.Y != pt2.Y || pt2.Y != pt3.Y)
 							{
 								System.Drawing.Point mid = new System.Drawing.Point((pt1.X + pt3.X) / 2, (pt1.Y + pt3.Y) / 2);
 								if (mid.X != pt2.X || mid.Y != pt2.Y)
@@ -701,10 +705,11 @@ namespace GalriVia
 				color_map = new Dictionary<int, byte>();
 
 				PixelFormat destFormat = PixelFormat.Format1bppIndexed;
-				// Depths 5-8 map to 8bpp, 2-4 to 4bpp, and 1 or less to 1bpp. Only destDepth
-				// itself decides how many bits are packed per pixel.
+				// Depths 5-8 map to 8bpp, 2-4 to 4bpp, and 1 or less to 1bpp. The bits packed
+				// per pixel follow destFormat.
 				if (destDepth > 4) destFormat = PixelFormat.Format8bppIndexed;
 				else if (destDepth > 1) destFormat = PixelFormat.Format4bppIndexed;
+				int packBits = Image.GetPixelFormatSize(destFormat);
 
 				var w = srcImage.Width;
 				var h = srcImage.Height;
@@ -748,11 +753,11 @@ namespace GalriVia
 						// two-entry palette order only matters through dark_index.
 						byte index = (destDepth > 1) ? GetNearestPaletteIndex(pal, color) : GetMonochromeIndex(dark_index, color);
 
-						double numPixelsPerByte = destDepth / 8.0;
+						double numPixelsPerByte = packBits / 8.0;
 						// Indices are packed most-significant first. With destDepth 4, two pixels
 						// fill one byte: index 0x3 then 0xA gives 0x3A.
-						value = (byte)((value << destDepth) | index);
-						bitCount += destDepth;
+						value = (byte)((value << packBits) | index);
+						bitCount += packBits;
 						// A row's last byte may be only partly filled. It is shifted left so the
 						// used bits sit high, and the accumulator is reset so the next row starts
 						// on a byte boundary.
