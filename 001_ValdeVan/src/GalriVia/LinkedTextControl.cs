@@ -539,7 +539,10 @@ namespace GalriVia
                         endSize = GetMaxFontSize();
                         end = textHeight - newTextHeight;
                         if (end == 0)
+                        {
+                            secondOffset = new_new_factor;
                             break;
+                        }
 
                         // The endpoint whose error has the same sign as the new error is replaced,
                         // so the bracket keeps one negative and one positive error.
