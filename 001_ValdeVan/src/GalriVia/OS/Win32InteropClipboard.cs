@@ -52,11 +52,15 @@ public class Win32InteropClipboard
             if (!henh.Equals(new IntPtr(0)))
             {
                 var i=0;
-                while (!OpenClipboard(hWnd) && i++<10) System.Threading.Thread.Sleep(10);
+                var opened = false;
+                while (!(opened = OpenClipboard(hWnd)) && i++<10) System.Threading.Thread.Sleep(10);
   
-                result = SetClipboardData(14, henh).Equals(henh);
+                if (opened)
+                {
+                    result = SetClipboardData(14, henh).Equals(henh);
 
-                CloseClipboard(); 
+                    CloseClipboard(); 
+                }
             }
 
             DeleteEnhMetaFile(henh_metafile);
@@ -70,9 +74,17 @@ public class Win32InteropClipboard
         var i=0;
         while (!OpenClipboard(hWnd) && i++<10) System.Threading.Thread.Sleep(10);
         var henh = GetClipboardData(14);
-        // The second argument makes the Metafile delete the handle when it is disposed.
-        Metafile mf = new(henh, true);
-        CloseClipboard();
+        Metafile mf;
+        try
+        {
+            // The clipboard owns henh, so the Metafile gets a copy; the second argument makes the
+            // Metafile delete that copy when it is disposed.
+            mf = new(CopyEnhMetaFile(henh, new IntPtr(0)), true);
+        }
+        finally
+        {
+            CloseClipboard();
+        }
         return mf;
     }
 }
