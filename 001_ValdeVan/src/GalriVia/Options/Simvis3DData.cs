@@ -64,10 +64,14 @@ namespace GalriVia.Options
                         maxPos = item.Key;
                 }
 
-                // Replacing the array discards the values Reset put there, so layers not named in
-                // the file stay null when the array had to grow.
+                // When the array has to grow, the values Reset put there are copied into the
+                // new array.
                 if (maxPos >= option.Value.Length)
-                    option.Value = new _c165_[maxPos + 1];
+                {
+                    var grown = new _c165_[maxPos + 1];
+                    Array.Copy(option.Value, grown, option.Value.Length);
+                    option.Value = grown;
+                }
 
                 foreach (var item in list)
                 {
