@@ -95,22 +95,22 @@ namespace GalriVia
 		public double LeftValue { get { return FTConvert._f40a9_(left, unit); } set { left = FTConvert._f40aa_(value, unit); } }
 		public double LeftInch { get { return FTConvert._f40ab_(left, unit); } }
 		/// <summary>
-		/// Unlike the page size, the margin pixels multiply the raw stored field directly without
-		/// the inch conversion, so the result depends on how the field is stored.
+		/// Like the page size, the margin pixels go through the inch conversion first, so the
+		/// result does not depend on the stored unit.
 		/// </summary>
-		public double LeftPx { get { return left * 25.4d * 4d; } }
+		public double LeftPx { get { return LeftInch * 25.4d * 4d; } }
 
 		public double TopValue { get { return FTConvert._f40a9_(top, unit); } set { top = FTConvert._f40aa_(value, unit); } }
 		public double TopInch { get { return FTConvert._f40ab_(top, unit); } }
-		public double TopPx { get { return top * 25.4d * 4d; } }
+		public double TopPx { get { return TopInch * 25.4d * 4d; } }
 
 		public double RightValue { get { return FTConvert._f40a9_(right, unit); } set { right = FTConvert._f40aa_(value, unit); } }
 		public double RightInch { get { return FTConvert._f40ab_(right, unit); } }
-		public double RightPx { get { return right * 25.4d * 4d; } }
+		public double RightPx { get { return RightInch * 25.4d * 4d; } }
 
 		public double BottomValue { get { return FTConvert._f40a9_(bottom, unit); } set { bottom = FTConvert._f40aa_(value, unit); } }
 		public double BottomInch { get { return FTConvert._f40ab_(bottom, unit); } }
-		public double BottomPx { get { return bottom * 25.4d * 4d; } }
+		public double BottomPx { get { return BottomInch * 25.4d * 4d; } }
 
 		public void _f34c7_() { Reset(); }
 
