@@ -2755,11 +2755,11 @@ namespace GalriVia
                     return System.Drawing.Pens.Black;
             }
 
-            // The cache is only searched while _f3352_ is not positive. When the width override is
-            // active, every call builds a new pen.
-            if( _f3352_ < 0)
+            // The cache is searched on every call. Each entry also records the width override and
+            // the requested width, so pens made under different overrides or dash scales are kept apart.
+            if( pen_cache.Count > 0)
             foreach (PenEntry q in pen_cache)
-                if (q.color == color && q.width == (int)(width * 100) && q.style == orig_style && q.width_q == (int)(_f3352_ * 100) )
+                if (q.color == color && q.width == (int)(width * 100) && q.style == orig_style && q.width_q == (int)(_f3352_ * 100) && q.line_w == (int)(line_width * 100) )
                     return q.pen;
 
             System.Drawing.Pen pen = new System.Drawing.Pen(color, width);
@@ -2855,7 +2855,7 @@ namespace GalriVia
                     // When the width override is active, dividing by width / line_width cancels
                     // the GDI+ scaling by the overridden width. The dash lengths then follow the
                     // requested width rather than the override.
-                    if (_f3352_ > 0)
+                    if (_f3352_ > 0 && line_width > 0)
                     {
                         try
                         {
@@ -2876,6 +2876,7 @@ namespace GalriVia
             // The override value is stored with each entry, so pens made under different overrides
             // are not confused with each other.
             q_.width_q = (int)(_f3352_ * 100);
+            q_.line_w = (int)(line_width * 100);
             q_.style = orig_style;
             pen_cache.Add(q_);
 
@@ -3234,6 +3235,7 @@ namespace GalriVia
             public System.Drawing.Color color;
             public int width;
             public int width_q;
+            public int line_w;
             public LineStyle style;
         }
 
