@@ -414,7 +414,12 @@ namespace GalriVia
                     ulong all = (allR << 32) | allR2;
                     // Nogoods holds prefix pairs where no length combination scored anything, so
                     // that branch skips scoring and only tries the recursion.
-                    if (!sss.Nogoods.ContainsKey(all))  //ゴミ以外
+                    bool isNogood;
+                    lock (sss.Nogoods)
+                    {
+                        isNogood = sss.Nogoods.ContainsKey(all);
+                    }
+                    if (!isNogood)  //ゴミ以外
                     {
                         bool flg_nogoods = true;
                         //前部分一致チェック
