@@ -20,9 +20,8 @@ namespace GalriVia
     }
     public static string Float(double val, char dec_sep)
     {
-      // dec_sep is ignored; a comma separator from the current culture is always replaced by a
-      // dot.
-      return Float(val).Replace(',', '.');
+      // The decimal separator of the current culture is replaced by dec_sep.
+      return Float(val).Replace(CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator, dec_sep.ToString());
     }
     public static string Price(double val, string less_zero_text)
     {
