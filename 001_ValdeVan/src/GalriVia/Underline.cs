@@ -161,6 +161,7 @@ namespace GalriVia
                     int post_lineno = box.GetLineFromCharIndex(end);
 
                     string target = box.Text.Substring(loc + middle.Length, end - (loc + middle.Length));
+                    index = end + linkend.Length;
                     // On a single line, the area runs from the end of "<Link>" to the start of
                     // "<Target>".
                     if (prevLineNo == post_lineno)

@@ -1,4 +1,8 @@
+using System;
+using System.Collections.Generic;
 using System.Drawing;
+using System.Threading;
+using System.Windows.Forms;
 using GalriVia;
 using Xunit;
 
@@ -53,6 +57,30 @@ namespace ValdeVan.Tests.GalriVia
             FTCircuit.UpdateTextLinks(page, null, null);
 
             Assert.Equal(new[] { "<K9.~ObjectID>" }, text.GraphProps.text_box.contents);
+        }
+
+        // The linked-text control finds the "<Link>text<Target>target</Link>" links of its text once each.
+        [Fact]
+        public void ATextWithALinkGivesItsLinkArea()
+        {
+            List<TextLink> links = null;
+            Thread scan = new Thread(() =>
+            {
+                using (RichTextBox box = new RichTextBox { Width = 400, Height = 100 })
+                {
+                    IntPtr handle = box.Handle;
+                    box.Text = "See <Link>valve<Target>1V1</Link> here";
+                    links = TextLink.FindLinks(box);
+                }
+            });
+            scan.SetApartmentState(ApartmentState.STA);
+            scan.Start();
+            bool done = scan.Join(10000);
+            if (!done)
+                scan.Abort();
+
+            Assert.True(done);
+            Assert.Equal("1V1", Assert.Single(links).target);
         }
     }
 }
