@@ -1279,7 +1279,7 @@ namespace GalriVia
                                                     string attr_value = s_arr[4] != "_" ? s_arr[4] : "";
                                                     con.designation = attr_value;
                                                 }
-                                                else if (s_arr[2] == "state" && s_arr[3] == "INT" && int.Parse(s_arr[4]) == 4)
+                                                else if (s_arr[2] == "state" && s_arr[3] == "I" && int.Parse(s_arr[4]) == 4)
                                                 {
                                                     con.GraphProps.visible = false;
                                                 }
