@@ -1497,9 +1497,9 @@ namespace GalriVia
 
 							try
 							{
-								// This reads ltd.line, not the line resolved just above.
-								tdc.GraphProps.text_box._f3681_ = new string[] { ltd.line.designation + FTConst._f3ff7_ };
-								tdc.GraphProps.text_box._f3259_ = new long[] { ltd.line.ID };
+								// This reads the line resolved just above.
+								tdc.GraphProps.text_box._f3681_ = new string[] { line.designation + FTConst._f3ff7_ };
+								tdc.GraphProps.text_box._f3259_ = new long[] { line.ID };
 							}
 							catch
 							{
