@@ -738,7 +738,7 @@ namespace GalriVia
                                     foreach (char chr in str)
                                         bucket ^= _f487c_[chr];
                                 else
-                                if (!int.TryParse(str.Substring(0, 2), out bucket))
+                                if (str.Length < 2 || !int.TryParse(str.Substring(0, 2), out bucket))
                                     foreach (char chr in str)
                                         bucket ^= chr;
                                 // Every top-level page lands in exactly one bucket, because bucket
@@ -921,7 +921,8 @@ namespace GalriVia
             catch { /* possibly empty file */ }
             finally
                 {
-                input.Close();
+                if (input != null)
+                    input.Close();
                 input = null;
                 }
             return 0;
