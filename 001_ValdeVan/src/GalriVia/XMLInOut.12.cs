@@ -1123,8 +1123,9 @@ namespace GalriVia
 
         /// <summary>
         /// Writes one element per component, with one child per connector. Entries are filled with
-        /// type, designation and flags. A component that throws is left out. The returned stream is
-        /// positioned at its end, so callers must rewind it before reading.
+        /// type, designation and flags. A component that throws has its open elements closed where it
+        /// stopped. The returned stream is positioned at its end, so callers must rewind it before
+        /// reading.
         /// </summary>
         public MemoryStream XMLWriteComponentConnectors(FTComponent[] all_label_comps, BackgroundWorker worker)
         {
@@ -1141,6 +1142,7 @@ namespace GalriVia
                 {
                     return null;
                 }
+                int open_elements = 0;
                 try
                 {
                     FTComponent._c1bb_ comp_src = comp._f3a3c_;
@@ -1153,6 +1155,7 @@ namespace GalriVia
                     if (comp_src != null)
                     {
                         _f48db_(_f4697_);
+                        open_elements++;
                         _f48ca_(_f46f7_, comp.ID);
                         if (comp_src._f3963_)
                         {
@@ -1187,6 +1190,7 @@ namespace GalriVia
                                 if (!conn._f3a98_._f3a7b_)
                                 {
                                     _f48db_(_f4696_);
+                                    open_elements++;
                                     _f48ca_(_f46f7_, conn.ID);
                                     // Type and designation are written for connectors without
                                     // _f3a79_, and always for "rotational-drive". Other connectors
@@ -1215,14 +1219,21 @@ namespace GalriVia
                                         }
                                     }
                                     output.WriteEndElement();
+                                    open_elements--;
                                 }
                             }
                         }
                         output.WriteEndElement();
+                        open_elements--;
                     }
                 }
                 catch
                 {
+                    while (open_elements > 0)
+                    {
+                        output.WriteEndElement();
+                        open_elements--;
+                    }
                 }
             }
             output.WriteEndElement();
