@@ -653,7 +653,7 @@ namespace GalriVia {
             {
                 if (designations.Count > 0)
                 {
-                    // Any exception ends the loop without propagating to the caller.
+                    // Any exception is passed on to the caller.
                     try
                     {
                         foreach (FTCircuit._c164_ designation in designations)
@@ -689,6 +689,7 @@ namespace GalriVia {
                     }
                     catch
                     {
+                        throw;
                     }
                 }
             }
@@ -935,8 +936,7 @@ namespace GalriVia {
             if (display_file_list._f2e70_() > 0)
             {
                 this._f48db_(XMLInOut._f473a_);
-                // Any exception while writing entries ends the loop without propagating. The outer
-                // element is still closed after it.
+                // Any exception while writing entries is passed on to the caller.
                 try
                 {
                     int num = 0;
@@ -955,6 +955,7 @@ namespace GalriVia {
                 }
                 catch
                 {
+                    throw;
                 }
                 this.output.WriteEndElement();
             }
