@@ -761,7 +761,7 @@ namespace GalriVia
 			      }
 			    else
 			      {
-			        if (bin_ref != null && bin_ref.ContainsKey(prim.image_link))
+			        if (bin_ref != null && prim.image_link != null && bin_ref.ContainsKey(prim.image_link))
 			          {
 			            _f48d8_ (_f47a4_, _f47a7_ + bin_ref[prim.image_link].ToString());    // File-Ref
 			          }

@@ -81,11 +81,12 @@ namespace GalriVia
             _f487d_ = compress_file;
             XmlWriterSettings settings = new XmlWriterSettings();
             settings.Indent = true;
+            FileStream fs = null;
+            _c27b_ cse = null;
+            GZipStream gs = null;
+            bool writer_opened = false;
             try
             {
-                FileStream fs = null;
-                _c27b_ cse = null;
-                GZipStream gs = null;
                 if (filename != null)
                 {
                     // A read-only file ends the save with false and is never overwritten. Other
@@ -138,6 +139,7 @@ namespace GalriVia
                         // unclosed, and the method returns false before any XML is written.
                         return false;
                     }
+                    writer_opened = true;
                     output.WriteStartDocument();
                     // The format number written into the root element name starts at 2. The first
                     // matching circuit flag raises it, and the chain is ordered from the highest
@@ -312,7 +314,7 @@ namespace GalriVia
                                     if (txt._f36d0_ == FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_._e19d_ && !txt._f106d_)
                                     {
                                         string link = txt.image_link;
-                                        if (!bin_ref.ContainsKey(link))
+                                        if (link != null && !bin_ref.ContainsKey(link))
                                         {
                                             foreach (string key in bin_ref.Keys)
                                             {
@@ -614,9 +616,9 @@ namespace GalriVia
                             _f48db_(_f4722_);
                             foreach (FTComponent.ComponentAttribute ca in circuit.UserAttributes)
                             {
-                                // Inherited attributes are dropped only when _f2eda_._f348b_ is
-                                // set. This line reads _f2eda_ without a null check.
-                                if (!ca.inherited || !circuit._f2eda_._f348b_)
+                                // Inherited attributes are dropped only when _f2eda_ exists and
+                                // its _f348b_ is set.
+                                if (!ca.inherited || circuit._f2eda_ == null || !circuit._f2eda_._f348b_)
                                 {
                                     _f4a5b_(ca, save_selection_flag);
                                 }
@@ -1119,6 +1121,13 @@ namespace GalriVia
             }
             catch
             {
+                if (writer_opened)
+                {
+                    try { output.Close(); } catch { }
+                }
+                try { if (gs != null) gs.Dispose(); } catch { }
+                try { if (cse != null) cse.Dispose(); } catch { }
+                try { if (fs != null) fs.Close(); } catch { }
             }
             return false;
         }
