@@ -437,7 +437,16 @@ public partial class XMLInOut
 			    // AddClass can return a class with a higher version already present; in that case
 			    // this older definition is skipped entirely, children included.
 			    if (new_class.version > current_version)
+			    {
+				    if (!input.IsEmptyElement)
+				    {
+					    int skip_depth = input.Depth;
+					    while (input.Read() && !(input.NodeType == System.Xml.XmlNodeType.EndElement && input.Depth == skip_depth))
+					    {
+					    }
+				    }
 				    return;
+			    }
 		        if (not_release_version)
 		            new_class.exclude_from_release_version = true;
 
