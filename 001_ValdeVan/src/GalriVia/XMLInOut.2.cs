@@ -877,12 +877,13 @@ namespace GalriVia
                                             block = new byte[bsize];
                                             bytes_read = gzip.Read(block, 0, block.Length);
                                             if (bytes_read > 0) {
+                                                if (bytes_read < block.Length) Array.Resize(ref block, bytes_read);
                                                 total_bytes += bytes_read;
                                                 all_bytes.Add(block);
                                                 _last_bytes_read = bytes_read;
                                                 last_block = block;
                                             }
-                                        } while (bytes_read >= block.Length);
+                                        } while (bytes_read > 0);
                                     }
                                 }
                                 catch {
