@@ -886,12 +886,16 @@ namespace GalriVia
 				{
 					_f49c2_ = value;
 
-					// article_no throws on null. The stripped form is updated only when a '-' or
-					// '/' is present; otherwise it keeps its previous value.
+					// article_no throws on null. The stripped form drops any '-' or '/'; without
+					// them it equals the upper-case form.
 					_f49c3_ = value.ToUpperInvariant();
 					if (_f49c3_.IndexOfAny("-/".ToCharArray()) >= 0)
 					{
 						_f49c5_ = _f49c3_.Replace("-", "").Replace("/", "");
+					}
+					else
+					{
+						_f49c5_ = _f49c3_;
 					}
 				}
 			}
