@@ -887,14 +887,14 @@ namespace GalriVia
                         // In this mode the stored id is replaced. Otherwise the file id is only
                         // mapped, and only when it is positive, so 0 and -1 are never mapped. A
                         // repeated id maps to the last attribute read.
-                        if (this._f4881_)
+                        if (this._f4881_ && attribute != null)
                         {
                             attribute.ID = this._f4901_(_f46f7_, attribute.ID);
                         }
                         else
                         {
                             long mappedId = this._f4901_(_f46f7_, -1L);
-                            if (mappedId > 0)
+                            if (mappedId > 0 && attribute != null)
                             {
                                 this.attrib_id_mapping[mappedId] = attribute;
                             }
@@ -902,7 +902,7 @@ namespace GalriVia
                         // Each attribute link is queued with its attribute, so it is resolved
                         // against that attribute and not the component.
                         string attrLinkUrl = this._f48e3_(_f46fa_, "");
-                        if (attrLinkUrl != null && attrLinkUrl.Length > 0)
+                        if (attribute != null && attrLinkUrl != null && attrLinkUrl.Length > 0)
                         {
                             XMLInOut._s5c_ attrReference = new XMLInOut._s5c_(component, attribute, attrLinkUrl);
                             pendingReferences.Add(attrReference);
