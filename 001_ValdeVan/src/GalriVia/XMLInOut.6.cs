@@ -434,9 +434,8 @@ namespace GalriVia
 					comp.use_subsymbol = bool_get(USE_SUBSYMBOLS_ATTR, false);
 				}
 
-				// This overwrites any designator-based name set earlier, with null when "fs4-name"
-				// is absent.
-				comp.Name = attribute_get("fs4-name", null);
+				// A name given in "fs4-name" overrides any designator-based name set earlier.
+				comp.Name = attribute_get("fs4-name", comp.Name);
 
 				// The parameter list is read before the module type name is set. It is read again
 				// below only if this first attempt returned null.
