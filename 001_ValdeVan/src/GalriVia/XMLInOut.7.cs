@@ -415,7 +415,10 @@ namespace GalriVia
                 lang_list = null;
             }
             // The reader is closed on both the normal and the error path and then cleared.
-            input.Close();
+            if(input != null)
+            {
+                input.Close();
+            }
             input = null;
             // ensure sorting for binary search!
             if(lang_defs != null && lang_defs.Length > 1)
@@ -981,6 +984,11 @@ namespace GalriVia
                                     }
                                 }
 
+                                if(!string.IsNullOrEmpty(d.accessory_part_nos))
+                                {
+                                    _f48d8_(_f47fb_, d.accessory_part_nos);
+                                }
+
                                 if(d._f1f2e_ != null && d._f1f2e_.Count > 0)
                                 {
                                     _f48db_(_f4706_);
@@ -1037,11 +1045,6 @@ namespace GalriVia
                                         }
                                     }
                                     output.WriteEndElement();
-                                }
-
-                                if(!string.IsNullOrEmpty(d.accessory_part_nos))
-                                {
-                                    _f48d8_(_f47fb_, d.accessory_part_nos);
                                 }
 
                                 output.WriteEndElement();
@@ -1224,6 +1227,11 @@ namespace GalriVia
                                     }
                                 }
 
+                                if(!string.IsNullOrEmpty(d.accessory_part_nos))
+                                {
+                                    _f48d8_(_f47fb_, d.accessory_part_nos);
+                                }
+
                                 if(d._f1f2e_ != null && d._f1f2e_.Count > 0)
                                 {
                                     _f48db_(_f4706_);
@@ -1277,11 +1285,6 @@ namespace GalriVia
                                         }
                                     }
                                     output.WriteEndElement();
-                                }
-
-                                if(!string.IsNullOrEmpty(d.accessory_part_nos))
-                                {
-                                    _f48d8_(_f47fb_, d.accessory_part_nos);
                                 }
 
                                 output.WriteEndElement();

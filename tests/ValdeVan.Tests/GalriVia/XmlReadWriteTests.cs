@@ -76,6 +76,57 @@ namespace ValdeVan.Tests.GalriVia
         }
 
         [Fact]
+        public void ADrawingWithAnImageWhoseFileIsGoneSaves()
+        {
+            FTCircuit circuit = new XMLInOut(null)._f4a0d_(Example("lamp-circuit.circ"), null);
+            FTComponent picture = new FTComponent(FTObject.ObjectType.Component);
+            FTComponent.ComponentGraphics._c1b2_._s2d_ image = new FTComponent.ComponentGraphics._c1b2_._s2d_();
+            image.AddImageLink(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".png"), new PointD(0, 0), new SizeD(10, 10), false);
+            picture.GraphProps.AddLayer("default").prims = new[] { image };
+            circuit.Components.Add(picture);
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".circ");
+            try
+            {
+                Assert.True(new XMLInOut(null)._f4a70_(file, circuit, null, false, false));
+                FTCircuit back = new XMLInOut(null)._f4a0d_(file, null);
+
+                Assert.NotNull(back);
+                Assert.Equal(Designations(circuit), Designations(back));
+                Assert.Equal(3, Connections(back).Length);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void APartWithDescriptionsSavesWithItsAccessories()
+        {
+            XMLInOut.DkiDbStruct part = new XMLInOut.DkiDbStruct();
+            part.Init();
+            part.partno = "123456";
+            part._f1f2e_ = new List<string[]> { new[] { "Weight", "1 kg" } };
+            part.accessory_part_nos = "654321";
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".db");
+            string inst = SharedResources.inst_path;
+            try
+            {
+                // the reader compares the file's folder with the program's database folder
+                SharedResources.inst_path = Path.GetTempPath();
+                Assert.True(new XMLInOut(null)._f49d3_(new List<XMLInOut.DkiDbStruct> { part }, null, file));
+                List<XMLInOut.DkiDbStruct> back = new XMLInOut(null).XMLReadDkiDb(file, false, false, null, null);
+
+                Assert.Equal("654321", Assert.Single(back).accessory_part_nos);
+            }
+            finally
+            {
+                SharedResources.inst_path = inst;
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
         public void ProjectReadsItsDrawings()
         {
             FTProject project = new XMLInOut(null).XMLReadProject(Example("two-pages.prj"), new FTCircuit[0]);
@@ -110,6 +161,20 @@ namespace ValdeVan.Tests.GalriVia
                 SharedResources.SymbolSpecification = saved;
                 File.Delete(file);
             }
+        }
+
+        [Fact]
+        public void ALongerVersionWithTheSamePrefixIsNewer()
+        {
+            Assert.True(FTCompare.CompareVersionString("5.1.0.3", "5.1") > 0);
+            Assert.True(FTCompare.CompareVersionString("5.1", "5.1.0.3") < 0);
+        }
+
+        [Fact]
+        public void AMechanicalMultiPinNameReadsBackAsAMultiPin()
+        {
+            string name = FTObject.GetEplanMultiPinName(FTObject.ObjectType.MultiPin, FTObject._c2f4_.MechanicalLabel);
+            Assert.Equal(FTObject.ObjectType.MultiPin, FTObject.GetStructTypeUsingEplanMultiPinName(name));
         }
     }
 }
