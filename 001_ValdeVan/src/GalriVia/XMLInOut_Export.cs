@@ -53,9 +53,9 @@ namespace GalriVia
         /// and then, outside _f4884_ mode, its tables, key data, attributes, connectors and child
         /// components recursively. Most values are written only when they differ from their
         /// defaults. The maps supply text, table ids and connector indexes gathered by the caller.
-        /// They may be null only where the code checks for null, so flext_list_map,
-        /// static_table_map and connector_index_map must be present for table objects and
-        /// connectors.
+        /// They may be null only where the code checks for null, so flext_list_map and
+        /// static_table_map must be present for table objects. Without connector_index_map no
+        /// connectors are written.
         /// </summary>
         private void _f4a6d_(FTComponent component,
         Dictionary<FTComponent, string> text_map,
@@ -440,7 +440,7 @@ namespace GalriVia
                     }
 
                     // This dereferences _f34d1_ outside the null check above. A null value throws
-                    // here and the catch skips every remaining block of this element.
+                    // here and the error passes to the caller.
                     if (component._f34d1_.Parameter != null)
                     {
                         foreach (FTKB._c1ec_._c21c_ parameter in component._f34d1_.Parameter.Values)
@@ -1069,7 +1069,7 @@ namespace GalriVia
                             // Only connectors listed in connector_index_map are written.
                             // Connectors the caller did not index, for example ones outside a
                             // saved selection, are skipped without error.
-                            if (connector_index_map.Keys.Contains(connector.ID))
+                            if (connector_index_map != null && connector_index_map.Keys.Contains(connector.ID))
                             {
                                 _f4a55_(connector, connector_index_map[connector.ID], connectorMap, save_selection_flag);
                             }
@@ -1090,12 +1090,12 @@ namespace GalriVia
             }
             catch
             {
+                throw;
             }
 
-            // The element opened by the type dispatch above is always closed here, even when the
-            // body throws and the empty catch swallows the error, so the caller's XML nesting
-            // stays balanced. Any child elements still open at the throw point are not closed by
-            // this line, though.
+            // The element opened by the type dispatch above is closed here once the body has
+            // completed. An error in the body passes to the caller instead, so no element is
+            // closed out of order.
             output.WriteEndElement();
         }
 
