@@ -1519,6 +1519,8 @@ namespace GalriVia
 										radiusX = 0.0 - radiusX;
 										start = 180.0 - originalEnd;
 										end = 180.0 - originalStart;
+										originalStart = start;
+										originalEnd = end;
 									}
 									if (radiusY < 0.0)
 									{
