@@ -79,7 +79,7 @@ namespace GalriVia
                 // The value is expected to look like "(2...": the digit after the opening bracket
                 // is the reset position. TryParse leaves 0 when that character is not a digit.
                 string text2 = comp._f3a3d_("POS_RESET");
-                if (text2 != null)
+                if (text2 != null && text2.Length > 1)
                 {
                     int.TryParse(text2.Substring(1, 1), out resetPosition);
                 }
