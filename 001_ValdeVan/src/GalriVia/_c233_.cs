@@ -2028,7 +2028,7 @@ namespace GalriVia
                 // they touch.
                 foreach (FTComponent component in circuit.Components)
                 {
-                    if (component._f358f_ != FTObject.ObjectType.Text || component._f39c4_ == null || !(component._f39c4_ is FTLine) || FTCompare._f4083_(component.GraphProps.rotation))
+                    if (component._f358f_ != FTObject.ObjectType.Text || component._f39c4_ == null || !(component._f39c4_ is FTLine) || !FTCompare._f4083_(component.GraphProps.rotation))
                     {
                         continue;
                     }
@@ -2482,7 +2482,7 @@ namespace GalriVia
                                 if (segment.p1.Y - obstacle.Top < obstacle.Bottom - segment.p1.Y)
                                 {
                                     turn = new PointD(obstacle.Right + 6.0, obstacle.Top - 6.0);
-                                    across = new PointD(segment.p1.X, obstacle.Top - 6.0);
+                                    across = new PointD(obstacle.Left - 6.0, obstacle.Top - 6.0);
                                 }
                                 else
                                 {
