@@ -266,6 +266,8 @@ namespace GalriVia
                     // Open the sourceKey we are copying from
                     using (RegistryKey sourceKey = parentKey.OpenSubKey(keyNameToCopy))
                     {
+                        if (sourceKey == null)
+                            return false;
                         // The destination is created before the source is opened, so a failed copy
                         // can leave an empty or partial key behind.
                         RecurseCopyKey(sourceKey, destinationKey);
