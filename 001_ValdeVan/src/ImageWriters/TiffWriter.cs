@@ -83,13 +83,13 @@ namespace ImageWriters {
 				else if( numPaletteEntries == 16 ) {
 					palR = new ushort[16]; palG = new ushort[16]; palB = new ushort[16];
 					for( int pi = 0; pi < 16; ++pi ) {
-						palR[pi] = Palette16[pi, 0]; palG[pi] = Palette16[pi, 1]; palB[pi] = Palette16[pi, 2];
+						palR[pi] = (ushort)(Palette16[pi, 0] * 257); palG[pi] = (ushort)(Palette16[pi, 1] * 257); palB[pi] = (ushort)(Palette16[pi, 2] * 257);
 					}
 				}
 				else {
 					palR = new ushort[256]; palG = new ushort[256]; palB = new ushort[256];
 					for( int pi = 0; pi < 256; ++pi ) {
-						palR[pi] = Palette256[pi, 0]; palG[pi] = Palette256[pi, 1]; palB[pi] = Palette256[pi, 2];
+						palR[pi] = (ushort)(Palette256[pi, 0] * 257); palG[pi] = (ushort)(Palette256[pi, 1] * 257); palB[pi] = (ushort)(Palette256[pi, 2] * 257);
 					}
 				}
 				if( ! tiff.SetField(TiffTag.COLORMAP, palR, palG, palB) ) {

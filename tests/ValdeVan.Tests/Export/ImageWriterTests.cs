@@ -89,6 +89,20 @@ namespace ValdeVan.Tests.Export
         }
 
         [Fact]
+        public void TiffPaletteHoldsSixteenBitColours()
+        {
+            var path = TempFile(".tif");
+            Write(new TiffWriter(2, 2, PixFmtSpec.Color8bpp, false, true, path, true, 200, 200), path);
+            using (var tiff = Tiff.Open(path, "r"))
+            {
+                // TIFF colour maps run from 0 to 65535: palette entry 224 is full red.
+                var map = tiff.GetField(TiffTag.COLORMAP);
+                Assert.Equal(65535, map[0].ToUShortArray()[224]);
+                Assert.Equal(0, map[1].ToUShortArray()[224]);
+            }
+        }
+
+        [Fact]
         public void WriterRejectsWrongLengthAndExtraScanlines()
         {
             var path = TempFile(".png");
