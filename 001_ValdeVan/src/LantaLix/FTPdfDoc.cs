@@ -747,13 +747,13 @@ namespace LantaLix
             CurrentPen.DashStyle = XDashStyle.Custom;
             // The pattern must be a bracketed list, then a single space, then an offset. For
             // example, "[4 2] 1" gives a pattern of "4 2" and an offset of 1.
-            Match match1 = new Regex("\\[(?<pat>.+)\\] (?<offset>.*)", RegexOptions.Singleline).Match(dashStyle);
+            Match match1 = new Regex("\\[(?<pat>.*)\\] (?<offset>.*)", RegexOptions.Singleline).Match(dashStyle);
             string str1 = match1.Success ? match1.Groups["pat"].Value : "";
             if (!match1.Success)
                 return false;
-            // The pattern group never contains its brackets, so this comparison only matches a
-            // pattern that is literally "[] 0" inside outer brackets.
-            if (str1 == "[] 0")
+            // The pattern group never contains its brackets, so an empty pattern such as "[] 0"
+            // resets the pen to solid lines.
+            if (str1 == "")
             {
                 SetLineDash(DashStyle.Solid);
             }
@@ -991,10 +991,10 @@ namespace LantaLix
             XGraphics xGr = getXGraphics(out gs);
             try
             {
-                // The start angle and sweep go directly to PDFsharp, which reads the last argument
-                // as the sweep angle in degrees.
+                // The sweep is the end angle minus the start angle, since PDFsharp reads the last
+                // argument as the sweep angle in degrees.
                 xGr.DrawArc(CurrentPen, new XRect((float)(x * 72.0 / OldDPI),
-                    (float)(y * 72.0 / OldDPI), (float)((right - x) * 72.0 / OldDPI), (float)((bottom - y) * 72.0 / OldDPI)), start_ang, end_ang);
+                    (float)(y * 72.0 / OldDPI), (float)((right - x) * 72.0 / OldDPI), (float)((bottom - y) * 72.0 / OldDPI)), start_ang, end_ang - start_ang);
             }
             finally
             {
@@ -1118,7 +1118,14 @@ namespace LantaLix
                     // The rectangle is measured in world coordinates, after the current matrix. It
                     // is mapped back to default page space because annotation rectangles are
                     // placed in page coordinates.
-                    rect = xGr.Transformer.WorldToDefaultPage(rect);
+                    XGraphicsState lgs = xGr.Save();
+                    try {
+                        xGr.MultiplyTransform(CurrentMatrix);
+                        rect = xGr.Transformer.WorldToDefaultPage(rect);
+                    }
+                    finally {
+                        xGr.Restore(lgs);
+                    }
                         try {
                             if (external_link != null) {
                                 var ll = external_link.ToUpper();
@@ -1376,7 +1383,7 @@ namespace LantaLix
             if (!System.IO.File.Exists(filename))
                 throw new System.IO.FileNotFoundException("A file with the given name does not exist.", filename);
             // The bitmap size is scaled from OldDPI units to points and then by the scale factors.
-            // x and y are used directly without conversion.
+            // x and y are converted from OldDPI units to points as well.
             Bitmap bitmap = new Bitmap(Image.FromFile(filename));
             double num1 = (double) bitmap.Width * 72.0 / OldDPI * scaleX;
             double num2 = (double) bitmap.Height * 72.0 / OldDPI * scaleY;
@@ -1389,7 +1396,7 @@ namespace LantaLix
             try
             {
                 using (XImage xImage = FromGdiPlusImage(bitmap))
-                    xGr.DrawImage(xImage, x, y, num1, num2);
+                    xGr.DrawImage(xImage, x * 72.0 / OldDPI, y * 72.0 / OldDPI, num1, num2);
             }
             finally
             {
@@ -1451,7 +1458,7 @@ namespace LantaLix
             {
                 // The transform is applied to the graphics object, which already holds
                 // CurrentMatrix. The combined result is then copied back into CurrentMatrix.
-                xGr.TranslateTransform(x, y);
+                xGr.TranslateTransform(x * 72.0 / OldDPI, y * 72.0 / OldDPI);
                 // The combined transform is read before Restore, because Restore would discard it.
                 CurrentMatrix = xGr.Transform;
             }
@@ -1715,11 +1722,13 @@ namespace LantaLix
                         {
                             // Some fallback fonts cannot be created in the requested style, so
                             // creation is retried in the regular style.
-                            return new XFont(fallback, wanted_font.Size, wanted_font.Style);
+                            return new XFont(fallback, wanted_font.Size, wanted_font.Style,
+                                new XPdfFontOptions(PdfFontEncoding.Unicode));
                         }
                         catch
                         {
-                            return new XFont(fallback, wanted_font.Size, XFontStyle.Regular);
+                            return new XFont(fallback, wanted_font.Size, XFontStyle.Regular,
+                                new XPdfFontOptions(PdfFontEncoding.Unicode));
                         }
                     }
                 }
