@@ -196,6 +196,7 @@ namespace ManageDataBase
                 // This is cleared on every click so that "uri" from an earlier refused attempt
                 // does not carry over.
                 representation = String.Empty;
+                attributeName = String.Empty;
 
                 if (radioPredefined.Checked)
                 {
@@ -204,7 +205,7 @@ namespace ManageDataBase
                 }
                 else if (radioOnlineService.Checked)
                 {
-                    attributeName = ((AttributeItem)comboBoxOnlineService.SelectedItem).text;
+                    if (comboBoxOnlineService.SelectedItem != null) { attributeName = ((AttributeItem)comboBoxOnlineService.SelectedItem).text; }
                     attributeType = typeof(string);
                     representation = "uri";
                 }
@@ -244,8 +245,8 @@ namespace ManageDataBase
                         }
                     }
                 }
-                // An empty text box leaves attributeName unchanged, so with its initial
-                // String.Empty the click is refused here.
+                // An empty text box leaves attributeName as the String.Empty set at the start of
+                // the click, so the click is refused here.
                 if ((attributeName == null) || (attributeName.Length < 1) || existingAttributes.Contains(attributeName))
                 {
                     // ButtonOK carries DialogResult.OK, so setting None here is what keeps the
