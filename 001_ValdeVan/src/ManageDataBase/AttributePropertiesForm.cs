@@ -53,10 +53,9 @@ namespace ManageDataBase
         {
             try
             {
-                // This accesses PrimaryKey[0]. When the table has no primary key, that throws, the
-                // exception is caught, and the method falls through to return true.
+                // PrimaryKey[0] is read only when the table has a primary key.
                 if (attrib == null ||
-                    (object)table.PrimaryKey[0] == (object)attrib ||
+                    (table.PrimaryKey.Length > 0 && (object)table.PrimaryKey[0] == (object)attrib) ||
                     attrib.ColumnName == FTConst._f3fc9_ ||
                     attrib.ColumnName == FTConst._f3fc6_ ||
                     attrib.ColumnName == FTConst._f3fc8_)
@@ -153,7 +152,11 @@ namespace ManageDataBase
                     // translation.
                     if (SharedResources.TransProg(Attrib.ColumnName) != (string)Row.Cells[0].Value)
                     {
-                        Attrib.ColumnName = (string)Row.Cells[0].Value;
+                        try
+                        {
+                            Attrib.ColumnName = (string)Row.Cells[0].Value;
+                        }
+                        catch { }
                     }
                     // Every name collected here survives the deletion pass below. A column whose
                     // row was removed from the grid is absent from the list and gets dropped.
@@ -166,10 +169,11 @@ namespace ManageDataBase
                     // same TransProg results that were added to the combo in the Load handler.
                     if ((string)Row.Cells[1].Value == SharedResources.TransProg("~DataTypeString"))
                     {
-                        // A string column marked with "link-type" still counts as a change of type
-                        // here. It is rebuilt as a plain string column without the marker.
+                        // When the file-link type is offered, a string column marked with "link-type"
+                        // still counts as a change of type here. It is rebuilt as a plain string
+                        // column without the marker.
                         if (Attrib.DataType != typeof(string) ||
-                            Attrib.ExtendedProperties.ContainsKey("link-type"))
+                            (SharedResources._f3369_(SharedResources._f3363_.FluidDrawV6) && Attrib.ExtendedProperties.ContainsKey("link-type")))
                         {
                             string[] Values = new string[table.Rows.Count];
 
