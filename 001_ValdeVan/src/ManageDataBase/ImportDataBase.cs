@@ -416,7 +416,7 @@ namespace ManageDataBase
 						foreach(string line in lines)
 						{
 							lineNumber++;
-							string[] fields = line.Split(delimiter);
+							string[] fields = SplitLine(line, delimiter, quote);
 
 							//remove text quotes
 							if(quote != 0)
@@ -641,6 +641,31 @@ namespace ManageDataBase
 			return null;
 		}
 
+		private static string[] SplitLine(string line, char delimiter, char quote)
+		{
+			if(quote == 0 || quote == delimiter)
+				return line.Split(delimiter);
+			List<string> fields = new List<string>();
+			StringBuilder field = new StringBuilder();
+			bool inQuote = false;
+			foreach(char c in line)
+			{
+				if(c == quote && (inQuote || field.Length == 0 || field[field.Length - 1] == quote))
+					inQuote = !inQuote;
+				if(c == delimiter && !inQuote)
+				{
+					fields.Add(field.ToString());
+					field.Length = 0;
+				}
+				else
+				{
+					field.Append(c);
+				}
+			}
+			fields.Add(field.ToString());
+			return fields.ToArray();
+		}
+
 		private static void SetRowHeaders(DataGridView grid, int start)
 		{
 			try
@@ -665,7 +690,7 @@ namespace ManageDataBase
 		private void radioButtonDelimiter_CheckedChanged(object sender, System.EventArgs e)
 		{	
 			if(((RadioButton)sender).Checked)
-				this.ReadFile(true, false);
+				ReloadData();
 		}
 		private void textBoxOtherDelimiter_TextChanged(object sender, System.EventArgs e)
 		{
