@@ -326,7 +326,7 @@ namespace ManageDataBase {
         /// <summary>
         /// Writes the bound DataSet back to currentFileName with its schema. For product databases
         /// this includes the supplier table, which shares that DataSet. Nothing is written when no
-        /// file is current or its directory is gone, and write errors are swallowed.
+        /// file is current or its directory is gone, and write errors are reported to the user.
         /// </summary>
         void SaveCurrentFile() {
             try {
@@ -342,6 +342,8 @@ namespace ManageDataBase {
                 }
             }
             catch {
+                MessageBox.Show(currentFileName + "\n" + SharedResources.TransProg("~MessageFailedToSaveFile"),
+                    AppName, MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
 
@@ -729,13 +731,13 @@ namespace ManageDataBase {
                         if (File.Exists(fileName)) {
                             comboBoxFile.Items.Add(fileName);
                             // A match with selectedTable wins. The default from
-                            // SharedResources._f1ab2_ is taken only while i is still below 1.
+                            // SharedResources._f1ab2_ is taken only while i is still below 0.
                             // Names whose file no longer exists are left out of the combo box but
                             // stay in the options list.
                             if (selectedTable != null && selectedTable.ToLower() == fileName.ToLower()) {
                                 i = comboBoxFile.Items.Count - 1;
                             }
-                            else if (i < 1 && !String.IsNullOrEmpty(SharedResources._f1ab2_) && SharedResources._f1ab2_.ToLower() == fileName.ToLower()) {
+                            else if (i < 0 && !String.IsNullOrEmpty(SharedResources._f1ab2_) && SharedResources._f1ab2_.ToLower() == fileName.ToLower()) {
                                 i = comboBoxFile.Items.Count - 1;
                             }
                         }
