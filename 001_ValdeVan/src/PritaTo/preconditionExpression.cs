@@ -37,7 +37,7 @@ namespace PritaTo
                 String s = identifiers[i++];
 
                 // Check if starting with "." for pointing to current node!
-                if ((s.Length > 1) && (s[0] == '.') && (s[1] != '.'))
+                if ((s.Length > 0) && (s[0] == '.') && ((s.Length == 1) || (s[1] != '.')))
                 {
                     m_identifiers.Add(new RelativeIdentifier("."));
                     s = s.Substring(1);
@@ -362,9 +362,8 @@ namespace PritaTo
                     pos++;
                     PreconditionExpression preconditionExpression = PreconditionExpression.ParsePreconditionExpression(textList, ref pos);
                     if (preconditionExpression == null) return null;
-                    // After a sub-expression that consumed every token, this index is out of range
-                    // and throws instead of returning null.
-                    if (textList[pos] != ")") return null;
+                    // A sub-expression that consumed every token has no closing ")" and fails.
+                    if ((pos >= textList.Count) || (textList[pos] != ")")) return null;
                     pos++;
                     primary = new Primary(preconditionExpression, null, null, double.NaN);
                 }
@@ -519,8 +518,8 @@ namespace PritaTo
                 if (textList[pos] == "<")
                 {
                     pos++;
-                    // Reading the token after "<" or ">" assumes another token follows. An
-                    // operator at the very end of the text throws here.
+                    // An operator at the very end of the text has no right operand and fails.
+                    if (pos >= textList.Count) return null;
                     if (textList[pos] == "=")
                     {
                         pos++;
@@ -539,6 +538,7 @@ namespace PritaTo
                 else if (textList[pos] == ">")
                 {
                     pos++;
+                    if (pos >= textList.Count) return null;
                     if (textList[pos] == "=")
                     {
                         pos++;
