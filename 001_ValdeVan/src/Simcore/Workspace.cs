@@ -45,8 +45,8 @@ namespace Simcore
 
         public void Dispose()
         {
-            // An id of 0 is never deleted here, because the test is greater than zero.
-            if (workspaceId > 0)
+            // Every valid id, 0 included, is deleted once.
+            if (workspaceId >= 0)
             {
                 CppInterface.DeleteWorkspace(workspaceId);
                 workspaceId = -1;
@@ -151,9 +151,9 @@ namespace Simcore
         private HashSet<string> modelicaPathes;
         public void AddModelicaPath(string path)
         {
-            // Each path is passed to the engine once; when the workspace id is 0 or less the path
+            // Each path is passed to the engine once; when the workspace id is negative the path
             // is neither stored nor passed.
-            if (workspaceId > 0 && !modelicaPathes.Contains(path))
+            if (workspaceId >= 0 && !modelicaPathes.Contains(path))
             {
                 modelicaPathes.Add(path);
                 CppInterface.AddModelicaPath(workspaceId, path);
