@@ -137,6 +137,11 @@ namespace TelriBex {
             int num = 0;
             // The section ends at the end tag at this depth; reaching the end of the document
             // first is an error (-1).
+            if (reader.IsEmptyElement) {
+                reader.Read();
+                return 0;
+            }
+
             int depth = reader.Depth;
             while (reader.Read()) {
                 if (reader.NodeType == System.Xml.XmlNodeType.EndElement && depth == reader.Depth)
@@ -162,6 +167,10 @@ namespace TelriBex {
         /// FindDuplicateDesignations compares by reference.
         /// </summary>
         private int parseComponentConnection(System.Xml.XmlReader reader) {
+            if (reader.IsEmptyElement) {
+                return 0;
+            }
+
             int depth = reader.Depth;
             List<string> group = new List<string>();
             while (reader.Read()) {
@@ -217,6 +226,11 @@ namespace TelriBex {
             // A missing or blank type attribute leaves Type at its default.
             if (!string.IsNullOrWhiteSpace(attribute)) {
                 connection.Type = attribute.Trim();
+            }
+
+            if (reader.IsEmptyElement) {
+                connection.SetConnectors(connectors);
+                return 0;
             }
 
             while (reader.Read()) {

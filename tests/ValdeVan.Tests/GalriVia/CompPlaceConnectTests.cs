@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using GalriVia;
 using Xunit;
@@ -20,6 +21,19 @@ namespace ValdeVan.Tests.GalriVia
                 Assert.True(comp.AddConnector(layer, con));
             }
             return comp;
+        }
+
+        [Fact]
+        public void AnEmptyConnectionRuleKeepsTheRuleAfterIt()
+        {
+            // The permitted-links rules (TelriBex.Connections): an empty rule takes no connector of the next rule.
+            string xml = "<kb><section type=\"permitted-links\"><connection type=\"a\"/>"
+                + "<connection type=\"b\"><connector type=\"x\"/></connection></section></kb>";
+            var rules = new TelriBex.Connections();
+            Assert.Equal(0, rules.intitialize(new System.IO.MemoryStream(System.Text.Encoding.UTF8.GetBytes(xml))));
+            Assert.Equal(2, rules.ConnectionCount);
+            Assert.Equal(0, rules.AllConnections[0].ConnectorCount);
+            Assert.Equal(1, rules.AllConnections[1].ConnectorCount);
         }
 
         [Fact]
@@ -90,6 +104,33 @@ namespace ValdeVan.Tests.GalriVia
             Assert.Equal(new[] { 2 }, up);
             Assert.Equal("a)(", FTComponent.parse_grafcet_text("a)(", sb, se, lvl, up, down, err));
             Assert.Equal(new[] { 1, 2 }, err);
+        }
+
+        [Fact]
+        public void RectanglesStackedOnTheSameColumnDoNotOverlap()
+        {
+            PointD[] upper = { new PointD(0, 10), new PointD(10, 10), new PointD(10, 20), new PointD(0, 20) };
+            PointD[] lower = { new PointD(0, -5), new PointD(10, -5), new PointD(10, 5), new PointD(0, 5) };
+            Assert.False(FTCompare.RectangleIntersectsRect(upper, lower));
+        }
+
+        [Fact]
+        public void ALinearPolynomialWithoutConstantHasItsRootAtZero()
+        {
+            double[] re = new double[1], im = new double[1];
+            Assert.Equal(0, FTMath.SolvePolynomial(1, new double[] { 0, 2 }, ref re, ref im));
+            Assert.Equal(0, re[0], 9);
+        }
+
+        [Fact]
+        public void ARootAtTheStartRadiusIsFound()
+        {
+            // x^2 - 1/64 has its roots at -0.125 and 0.125, the solver's start points.
+            double[] re = new double[2], im = new double[2];
+            Assert.Equal(0, FTMath.SolvePolynomial(2, new double[] { -0.015625, 0, 1 }, ref re, ref im));
+            Array.Sort(re);
+            Assert.Equal(-0.125, re[0], 9);
+            Assert.Equal(0.125, re[1], 9);
         }
     }
 }
