@@ -141,7 +141,15 @@ namespace TelriBex
           // The placeholder entry stays in the table afterwards and is overwritten by the next
           // component that needs one.
           component.symbolName = "@XYZ_53784!";
-          this.defineUserTextPositionsForSymbol(component.symbolName, component.domain, "", "", component.fts_componentType, component.fts_compAttr);
+          try
+          {
+            this.defineUserTextPositionsForSymbol(component.symbolName, component.domain, "", "", component.fts_componentType, component.fts_compAttr);
+          }
+          catch
+          {
+            component.symbolName = originalSymbolName;
+            return null;
+          }
         }
       }
 
