@@ -55,6 +55,16 @@ namespace ValdeVan.Tests.ValdeVan
         }
 
         [Fact]
+        public void SmallDoubleAttributeReadsBack()
+        {
+            var doc = new System.Xml.XmlDocument();
+            var node = doc.AppendChild(doc.CreateElement("geometry"));
+            Assert.True(global::ValdeVan.Common.Extensions.XmlNodeExtensions.AddAttribute(node, "rotation", 0.00001));
+
+            Assert.Equal(0.00001, global::ValdeVan.Common.Extensions.XmlNodeExtensions.GetAttributeAsDouble(node, "rotation", 90.0));
+        }
+
+        [Fact]
         public void CellMappingFollowsTheSourceOptionValue()
         {
             var options = CreateOptions();

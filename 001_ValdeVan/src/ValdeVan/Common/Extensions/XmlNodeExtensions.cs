@@ -154,9 +154,9 @@ namespace ValdeVan.Common.Extensions
                 {
                     double result;
                     // NumberStyles.Number accepts a sign, a decimal point and thousands
-                    // separators, but no exponent. So "1,000.5" reads as 1000.5, and "1E-05" gives
-                    // the default.
-                    if (Double.TryParse(node.Attributes[attribute].Value, NumberStyles.Number, CultureInfo.InvariantCulture, out result))
+                    // separators, and AllowExponent adds the exponent. So "1,000.5" reads as 1000.5,
+                    // and "1E-05" reads as 0.00001.
+                    if (Double.TryParse(node.Attributes[attribute].Value, NumberStyles.Number | NumberStyles.AllowExponent, CultureInfo.InvariantCulture, out result))
                         return result;
                 }
             }

@@ -211,10 +211,10 @@ namespace ValdeVan.Common.Extensions
                     XmlAttribute attr = node.Attributes[attribute];
                     double returnValue;
 
-                    // NumberStyles.Number allows a sign, a decimal point and thousands separators
-                    // but no exponent. "1,000.5" gives 1000.5, while "1e3" falls back to the
-                    // default.
-                    if (attr != null && double.TryParse(attr.Value, NumberStyles.Number, CultureInfo.InvariantCulture, out returnValue))
+                    // NumberStyles.Number allows a sign, a decimal point and thousands separators,
+                    // and AllowExponent adds the exponent. "1,000.5" gives 1000.5, and "1e3" gives
+                    // 1000.
+                    if (attr != null && double.TryParse(attr.Value, NumberStyles.Number | NumberStyles.AllowExponent, CultureInfo.InvariantCulture, out returnValue))
                     {
                         return returnValue;
                     }
