@@ -108,14 +108,14 @@ namespace ValdeVan.FluidTools.Config.Base
             if (text == null) return base.ConvertFrom(context, culture, value);
 
             List<ComponentLibraryState> workingSettings = new List<ComponentLibraryState>();
-            // Empty entries and empty parts are dropped. The trailing ';' written for an entry
-            // without filters therefore reads back as no filter.
+            // Empty entries and empty filter parts are dropped. The trailing ';' written for an
+            // entry without filters therefore reads back as no filter.
             foreach (String stanza in DelimitedString.Split(text, SeparatorLevel0, StringSplitOptions.RemoveEmptyEntries))
             {
                 ComponentLibraryState wSetting = new ComponentLibraryState();
-                String[] parts = DelimitedString.Split(stanza, SeparatorLevel1, StringSplitOptions.RemoveEmptyEntries);
+                String[] parts = DelimitedString.Split(stanza, SeparatorLevel1, StringSplitOptions.None);
                 wSetting.FileName = parts[0];
-                if (parts.Length > 1) { for (int i = 1; i < parts.Length; i++) { wSetting.Filter.Add(parts[i]); } }
+                if (parts.Length > 1) { for (int i = 1; i < parts.Length; i++) { if (parts[i].Length > 0) wSetting.Filter.Add(parts[i]); } }
                 workingSettings.Add(wSetting);
             }
             return workingSettings;
