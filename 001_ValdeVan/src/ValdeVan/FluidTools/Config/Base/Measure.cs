@@ -112,15 +112,18 @@ namespace ValdeVan.FluidTools.Config.Base
                 {
                     foreach (string supportedUnit in UnitConverter.SupportedUnits())
                     {
-                        // The first supported unit found inside the text is tried, so a shorter
-                        // unit that is contained in a longer one may be matched first.
+                        // A supported unit at the start or end of the text is used only when the
+                        // rest of the text is a plain number.
                         if (nV.Contains(supportedUnit))
                         {
+                            string rest = nV.EndsWith(supportedUnit, StringComparison.Ordinal) ? nV.Substring(0, nV.Length - supportedUnit.Length)
+                                : nV.StartsWith(supportedUnit, StringComparison.Ordinal) ? nV.Substring(supportedUnit.Length) : null;
+                            if (rest == null || !double.TryParse(rest.Trim(), NumberStyles.Number, CultureInfo.InvariantCulture, out dV)) continue;
                             // A copy is used so this measure stays unchanged unless both the unit
                             // and the number parse.
                             Measure M1 = CreateCopy();
                             bool UnitSet = M1.SetNewValue(supportedUnit);
-                            bool ValueSet = M1.SetNewValue(nV.Replace(supportedUnit, string.Empty));
+                            bool ValueSet = M1.SetNewValue(rest);
                             if (UnitSet && ValueSet) { Unit = M1.Unit; Value = M1.Value; return true; }
                         }
                     }
