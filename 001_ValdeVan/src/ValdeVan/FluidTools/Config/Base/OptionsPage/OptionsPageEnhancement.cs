@@ -2,6 +2,7 @@ using ValdeVan.Common.Extensions;
 using ValdeVan.FluidTools.Config.Base.Options;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Xml;
 
 namespace ValdeVan.FluidTools.Config.Base.OptionsPage
@@ -221,7 +222,7 @@ namespace ValdeVan.FluidTools.Config.Base.OptionsPage
             {
                 XmlNode newPageXmlNode = pageXmlNode.CloneNode(true);
                 string query = @"//*[@option]";
-                foreach (XmlNode node in newPageXmlNode.SelectNodes(query))
+                foreach (XmlNode node in newPageXmlNode.SelectNodes(query).Cast<XmlNode>().ToList())
                 {
                     string optionIdent = node.GetAttributeAsString("option", string.Empty);
                     IOption option = options[optionIdent];
@@ -229,8 +230,8 @@ namespace ValdeVan.FluidTools.Config.Base.OptionsPage
                     // afterwards.
                     if (!option.Visible && !(option is GroupOption))
                     {
-                        // SelectNodes returns a snapshot list, so removing nodes while iterating
-                        // does not skip any.
+                        // The selected nodes are copied into a list first, so removing nodes
+                        // while iterating does not skip any.
                         node.ParentNode.RemoveChild(node);
                     }
                 }
