@@ -224,8 +224,8 @@ namespace ValdeVan.FluidTools.Config.Base.OptionsPage
                 {
                     if (node.Data != null)
                     {
-                        // Contains searches the page's whole document. Pages are cloned into
-                        // standalone nodes, so in practice each search covers only that page.
+                        // Contains searches only the subtree of the page's node, so each search
+                        // covers only that page.
                         if (OptionsPageInfo.Contains(node.Data.XmlNode, option.Ident))
                         {
                             return node;

@@ -56,10 +56,9 @@ namespace ValdeVan.FluidTools.Config.Base.OptionsPage
 
             try
             {
-                // The path starts with "//", so it searches the whole owning document, not only
-                // this node's subtree. The match is a prefix test, so "Range" also finds
-                // "RangeColor" and "Range.Fore".
-                string searchXPath = "//*[starts-with(@" + XmlTags.Option + "," + ToXPathLiteral(option) + ")]"; // search for: //*[starts-with(@option,'someOption')]
+                // The path starts with ".//", so it searches only this node's subtree. The match
+                // is a prefix test, so "Range" also finds "RangeColor" and "Range.Fore".
+                string searchXPath = ".//*[starts-with(@" + XmlTags.Option + "," + ToXPathLiteral(option) + ")]"; // search for: .//*[starts-with(@option,'someOption')]
                 // Any failure in the query, such as an invalid expression, is swallowed and
                 // reported as not found.
                 if (pageXmlNode.SelectSingleNode(searchXPath) != null)
