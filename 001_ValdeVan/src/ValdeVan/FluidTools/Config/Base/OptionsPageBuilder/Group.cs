@@ -158,6 +158,7 @@ namespace ValdeVan.FluidTools.Config.Base.OptionsPageBuilder
                 }
             }
             while (test != null);
+            if (group.ContainsGroup(this)) return false;
             
             try
             {
@@ -171,6 +172,16 @@ namespace ValdeVan.FluidTools.Config.Base.OptionsPageBuilder
             {
             }
 
+            return false;
+        }
+
+        private bool ContainsGroup(Group target)
+        {
+            foreach (OptionsLayoutBase element in _groupElements)
+            {
+                Group child = element as Group;
+                if (child != null && (child == target || child.ContainsGroup(target))) return true;
+            }
             return false;
         }
 
