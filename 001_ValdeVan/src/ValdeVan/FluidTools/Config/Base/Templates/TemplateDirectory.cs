@@ -95,6 +95,7 @@ namespace ValdeVan.FluidTools.Config.Base.Templates
             Expanded = copy.Expanded;
             ReadOnly = copy.ReadOnly;
             Hidden = copy.Hidden;
+            m_Fixed = copy.m_Fixed;
         }
 
         public virtual ITemplateItem CreateCopy()
