@@ -115,9 +115,9 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 yield break;
             if (selectParam.ObjectClass.Equals(DefaultObjectClasses.CableWire.Name, StringComparison.OrdinalIgnoreCase))
             {
-                // The typed foreach casts each entry, so an entry of another adapter type throws
-                // InvalidCastException when this point is enumerated.
-                foreach (CableWireToFlexListAdapter item in wireList)
+                // Only entries of the cable wire adapter type are returned; other adapter types
+                // are skipped.
+                foreach (CableWireToFlexListAdapter item in wireList.OfType<CableWireToFlexListAdapter>())
                 {
                     yield return item;
                 }
@@ -126,7 +126,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
             // one of them.
             if (selectParam.ObjectClass.Equals(DefaultObjectClasses.SinglePoleCableWire.Name, StringComparison.OrdinalIgnoreCase))
             {
-                foreach (SinglePoleCableWireToFlexListAdapter item in wireList)
+                foreach (SinglePoleCableWireToFlexListAdapter item in wireList.OfType<SinglePoleCableWireToFlexListAdapter>())
                 {
                     yield return item;
                 }
