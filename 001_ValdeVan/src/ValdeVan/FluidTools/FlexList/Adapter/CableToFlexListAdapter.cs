@@ -71,6 +71,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                             string locations = string.Empty;
                             string delimiter = ", ";
                             List<long> structureIds = new List<long>();
+                            List<string> addedLocations = new List<string>();
 
                             foreach (var cableReference in Component._e16b_.cables)
                             {
@@ -81,12 +82,13 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                                     // CableObjectAdapter, so the location comes from that symbol
                                     // rather than from this cable definition.
                                     IPropertyValue value = new CableObjectAdapter(ParentProject, null, cableSymbol, Cache).GetPropertyValue(relativePropertyName, dkiLanguage);
-                                    // The check is a substring test on the joined text, not an
-                                    // exact match. A location that is contained in one already
-                                    // added, for example "A1" after "A12", is skipped, and so is
-                                    // its symbol ID.
-                                    if (!locations.Contains(value.GetValue()))
+                                    // The check is an exact match against the locations already
+                                    // added. A repeated location is skipped, and so is its
+                                    // symbol ID.
+                                    string locationText = value.GetValue();
+                                    if (!string.IsNullOrEmpty(locationText) && !addedLocations.Contains(locationText))
                                     {
+                                        addedLocations.Add(locationText);
                                         if (!string.IsNullOrEmpty(locations))
                                         {
                                             locations += delimiter;
@@ -462,11 +464,10 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                                 }
                             }
 
-                            // A table that meets both tests is added twice. The second Add throws,
-                            // which ends the scan through the catch.
+                            // A table that meets both tests is stored once under its ID.
                             if (HasGraphPropsTextBoxCableMap(component))
                             {
-                                Cache.CableMaps.Add(component.ID, component);
+                                Cache.CableMaps[component.ID] = component;
                             }
                         }
                     }
