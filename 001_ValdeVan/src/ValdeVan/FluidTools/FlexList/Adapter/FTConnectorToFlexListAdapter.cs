@@ -92,7 +92,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                             // wins. GetSupportedProperties builds the dynamic property from ua.id
                             // when it is set, so the name passed back here can be an id instead of
                             // an attribute name.
-                            if (string.Equals(ua.name, attributeName))
+                            if (string.Equals(ua.name, attributeName) || (ua.id != null && string.Equals(ua.id, attributeName)))
                                 return ValdeVan.FluidTools.FlexList.Base.FlexListPropertyValue.Create(ua.value, Connector.ID);
                         }
                     }
