@@ -388,9 +388,9 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 				var visitedLines = new List<FTLine>();
 				foreach (var circuit in Project._f43b0_())
 				{
-					// Unlike the other classes, a non-null but empty CircuitIDs set matches no
-					// circuit here, so no signal path is listed.
-					if (selectParam.CircuitIDs != null && !selectParam.CircuitIDs.Contains(circuit.ID))
+					// As for the other classes, a null or empty CircuitIDs set means no page
+					// filter.
+					if (selectParam.CircuitIDs != null && selectParam.CircuitIDs.Count > 0 && !selectParam.CircuitIDs.Contains(circuit.ID))
 						continue;
 
 					var listOfLayersToExclude = GetListOfDrawingLayersToExclude(circuit);
