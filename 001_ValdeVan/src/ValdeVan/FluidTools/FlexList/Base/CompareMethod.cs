@@ -240,8 +240,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
         }
         /// <summary>
         /// For numbers "contains" means equality; only strings test for a substring. The substring
-        /// test uses the default ordinal, case-sensitive Contains, so the stringComparison argument
-        /// has no effect.
+        /// test honors the stringComparison argument.
         /// </summary>
         private class ContainsMethod : CompareMethod
         {
@@ -275,7 +274,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
 				{
 					return false;
 				}
-                return leftOperand.Contains(rightOperand);
+                return leftOperand.IndexOf(rightOperand, stringComparison) >= 0;
             }
             public override bool DoStringComparison(string leftOperand, string rightOperand, StringComparison stringComparison)
             {
@@ -287,7 +286,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
 				{
 					return false;
 				}
-                return leftOperand.Contains(rightOperand);
+                return leftOperand.IndexOf(rightOperand, stringComparison) >= 0;
             }
         }
         private class DoesNotContainMethod : CompareMethod
@@ -322,7 +321,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
 				{
 					return true;
 				}
-				return !leftOperand.Contains(rightOperand);
+				return leftOperand.IndexOf(rightOperand, stringComparison) < 0;
             }
             public override bool DoStringComparison(string leftOperand, string rightOperand, StringComparison stringComparison)
             {
@@ -334,7 +333,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
 				{
 					return true;
 				}
-				return !leftOperand.Contains(rightOperand);
+				return leftOperand.IndexOf(rightOperand, stringComparison) < 0;
             }
         }
         private class LessThanCompareMethod : CompareMethod
