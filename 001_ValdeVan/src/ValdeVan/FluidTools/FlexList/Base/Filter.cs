@@ -69,8 +69,8 @@ namespace ValdeVan.FluidTools.FlexList.Base
     /// <param name="copy">Instance to copy</param>
     protected Filter(Filter copy)
     {
-      m_Criteria = new List<FlexListFilterCriterion>();
-      foreach (var fcCriterion in copy.Criteria)
+      m_Criteria = copy.Criteria == null ? null : new List<FlexListFilterCriterion>();
+      foreach (var fcCriterion in copy.Criteria ?? new List<FlexListFilterCriterion>())
         m_Criteria.Add((FlexListFilterCriterion)fcCriterion.CreateCopy());
             
       // Assigned through the property after the criteria are copied, so the rebuild sees the
