@@ -95,7 +95,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
         case TokenRightParenthesis _:
           throw new FilterLogicParserException(m_Tokens.Current != null ?  m_Tokens.Current.Position : 0, "~MessageUnexpectedClosingParenthesis");
         default:
-          return null; 
+          throw new FilterLogicParserException(m_Tokens.Current != null ? m_Tokens.Current.Position : 0, "~MessageMissingExpression");
       }
     }
   }
