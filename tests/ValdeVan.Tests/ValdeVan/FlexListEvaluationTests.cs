@@ -103,5 +103,25 @@ namespace ValdeVan.Tests.ValdeVan
             Assert.Contains(rows, r => r.SequenceEqual(new[] { "A", "2", "V1, V3" }));
             Assert.Contains(rows, r => r.SequenceEqual(new[] { "B", "1", "V2" }));
         }
+
+        [Fact]
+        public void RowsWhoseGroupCellsOnlyJoinAlikeStayApart()
+        {
+            var root = new FakeObject("project", 1, null);
+            root.Children.Add(Part(10, "c", "ab"));
+            root.Children.Add(Part(11, "bc", "a"));
+
+            var definition = new FlexListDefinition();
+            definition.View.SetColumnContent(0, "supplier");
+            definition.View.AddNewPropertyColumn("Designation", "designation");
+            definition.View.AddNewPropertyColumn("Count", "quantity", "sum");
+            definition.ObjectSelection.Add(new FlexListObjectSelection("part"));
+
+            var rows = DataRows(FlexListEvaluator.Evaluate(new FlexListEvaluationParams { ListDefinition = definition, RootObject = root }).Table);
+
+            Assert.Equal(2, rows.Count);
+            Assert.Contains(rows, r => r.SequenceEqual(new[] { "ab", "c", "1" }));
+            Assert.Contains(rows, r => r.SequenceEqual(new[] { "a", "bc", "1" }));
+        }
     }
 }

@@ -90,8 +90,8 @@ namespace ValdeVan.FluidTools.FlexList.Base
 			{
 				foreach (var inputItem in inputList)
 				{
-					// The key is the plain concatenation of the group-by cells without a
-					// separator, so "ab"+"c" and "a"+"bc" fall into the same group.
+					// The key joins the group-by cells, each prefixed with its length, so
+					// "ab"+"c" and "a"+"bc" fall into different groups.
 					var key = CreateKey(groupIndices, inputItem.Content);
 					if (result.TryGetValue(key, out IList<FlexListIntermediateResultRow> existingValue))
 					{
@@ -443,7 +443,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
 				foreach (var index in groupIndices)
 				{
 					// An index beyond the row's length ends the key early instead of throwing.
-					result += inputItem[index];
+					result += (inputItem[index] ?? "").Length + ":" + inputItem[index];
 				}
 			}
 			catch { }
