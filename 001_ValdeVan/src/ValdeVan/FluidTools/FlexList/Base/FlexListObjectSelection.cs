@@ -226,7 +226,12 @@ namespace ValdeVan.FluidTools.FlexList.Base
 			else
 			{
 				objectSelection = parentSelection.CreateCopy();
-				objectSelection.SubSelections.Add(new FlexListObjectSelection(this.ObjectClass)); // base class with copied filters and subselections
+				FlexListObjectSelection deepestSelection = objectSelection;
+				while (deepestSelection.SubSelections.Count > 0)
+				{
+					deepestSelection = deepestSelection.SubSelections[deepestSelection.SubSelections.Count - 1];
+				}
+				deepestSelection.SubSelections.Add(new FlexListObjectSelection(this.ObjectClass)); // base class with copied filters and subselections
 			}
 
 			if (this.Filter != null)
