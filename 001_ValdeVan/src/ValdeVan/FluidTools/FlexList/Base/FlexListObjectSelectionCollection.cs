@@ -42,7 +42,10 @@ namespace ValdeVan.FluidTools.FlexList.Base
 		{
 			var changedItem = m_ObjectSelections[index];
 			m_ObjectSelections.RemoveAt(index);
-			changedItem.PropertyChanged -= Item_PropertyChanged;
+			if (changedItem != null)
+			{
+				changedItem.PropertyChanged -= Item_PropertyChanged;
+			}
 			OnCollectionChanged();
 		}
 
@@ -82,7 +85,10 @@ namespace ValdeVan.FluidTools.FlexList.Base
 			// Unhooked before clearing, while the items are still reachable.
 			for (int i = 0; i < m_ObjectSelections.Count; i++)
 			{
-				m_ObjectSelections[i].PropertyChanged -= Item_PropertyChanged;
+				if (m_ObjectSelections[i] != null)
+				{
+					m_ObjectSelections[i].PropertyChanged -= Item_PropertyChanged;
+				}
 			}
 
 			m_ObjectSelections.Clear();
@@ -118,7 +124,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
 		public bool Remove(FlexListObjectSelection item)
 		{
 			bool removed = m_ObjectSelections.Remove(item);
-			if (removed)
+			if (removed && item != null)
 			{
 				item.PropertyChanged -= Item_PropertyChanged;
 			}
