@@ -66,10 +66,13 @@ namespace ValdeVan.FluidTools.FlexList.Base {
 				if (!string.IsNullOrEmpty(templateString)) {
 					int idx = 0;
 					while (idx != -1 && idx < templateString.Length) {
-						// Plain substring search, so a name that is part of a longer name also
-						// matches.
+						// Substring search; a match that is part of a longer name is skipped.
 						idx = templateString.IndexOf(property.Name, idx);
 						if (idx != -1) { //found it
+							if (IsPartOfLongerName(templateString, idx, property.Name.Length)) {
+								idx++;
+								continue;
+							}
 							if (idx == 0) {
 								if (templateString.Length > property.Name.Length && templateString[property.Name.Length] == '.') {
 									//it's a relation so keep it
@@ -89,6 +92,13 @@ namespace ValdeVan.FluidTools.FlexList.Base {
 				}
 			}
 			return false;
+		}
+
+		private static bool IsPartOfLongerName(string text, int start, int length) {
+			int end = start + length;
+			bool before = start > 0 && (char.IsLetterOrDigit(text[start - 1]) || text[start - 1] == '_' || text[start - 1] == '-');
+			bool after = end < text.Length && (char.IsLetterOrDigit(text[end]) || text[end] == '_' || text[end] == '-');
+			return before || after;
 		}
 	}
 }
