@@ -63,7 +63,7 @@ namespace ValdeVan.FluidTools.Network
         {
             // This must be set before Navigate, because the Navigating event fires during the call
             // and compares against this value.
-            this.explicitUrl = url;
+            this.explicitUrl = Uri.TryCreate(url, UriKind.Absolute, out var uri) ? uri.AbsoluteUri : url;
 
             if (postData == null)
             {

@@ -50,7 +50,7 @@ namespace ValdeVan.FluidTools.Network
 		public void Navigate(string url, byte[] postData, string contentType)
 		{
 			// Set before navigating so the first Navigating event is not cancelled.
-			explicitUrl = url;
+			explicitUrl = Uri.TryCreate(url, UriKind.Absolute, out var uri) ? uri.AbsoluteUri : url;
 
 			if (postData == null)
 			{
