@@ -383,14 +383,14 @@ namespace ValdeVan.FluidTools.Network
     {
       try
       {
-        // The HTTP status is not checked, so an error response body would be written to the file
-        // and still return true.
+        // An error HTTP status is reported as false and leaves the target file untouched.
         if (_httpClientName == null)
           throw new InvalidOperationException("Service must first be initialized with 'Initialize'!");
 
         HttpResponseMessage fileResponse;
         using (HttpClient httpClient = HttpClientFactory.Instance.GetHttpClient(_httpClientName))
           fileResponse = await httpClient.GetAsync(downloadLink, cancellationToken).ConfigureAwait(false);
+        fileResponse.EnsureSuccessStatusCode();
 
         // FileMode.Create overwrites an existing file at filePath.
         using (FileStream fs = new FileStream(filePath, FileMode.Create))
