@@ -67,6 +67,10 @@ namespace ValdeVan.FluidTools.Network
                     {
                         response = lastErrorResponse;
                     }
+                    else if (requestCount + 1 >= MaxRequestAttempts)
+                    {
+                        throw;
+                    }
                 }
                 finally
                 {
