@@ -205,8 +205,8 @@ namespace ValdeVan.FluidTools.Network.Rla
                 // The watcher starts at most once, and only for a finite CancellationTimeout.
                 if (!cancellationWatcherInitialized && CancellationTimeout < TimeSpan.MaxValue)
                 {
-                    Task.Run(async () => { var timeLeft = CancellationTimeout.Duration(); var interval = TimeSpan.FromMilliseconds(50); do { if (cancelTokenSource == null) { return; } await Task.Delay(interval); timeLeft = timeLeft.Subtract(interval); } while (timeLeft > TimeSpan.Zero); await Task.Delay(CancellationTimeout); })
-                        .ContinueWith((antedecent) => { try { if (cancelTokenSource != null) { DialogResult = DialogResult.Cancel; } closeDialog = true; } catch (Exception) { /* Ignore */ } });
+                    Task.Run(async () => { var timeLeft = CancellationTimeout.Duration(); var interval = TimeSpan.FromMilliseconds(50); do { if (cancelTokenSource == null) { return; } await Task.Delay(interval); timeLeft = timeLeft.Subtract(interval); } while (timeLeft > TimeSpan.Zero); })
+                        .ContinueWith((antedecent) => { try { if (cancelTokenSource != null) { DialogResult = DialogResult.Cancel; } closeDialog = true; } catch (Exception) { /* Ignore */ } }, TaskScheduler.FromCurrentSynchronizationContext());
                     cancellationWatcherInitialized = true;
                 }
 
