@@ -315,7 +315,10 @@ namespace ValdeVan.FluidTools.Table.Base
 
                 // Word wrapping
 
-                IsWordwrapping = styleToAdd.IsWordwrapping;
+                if (styleToAdd.IsWordwrapping != DefaultStyle.IsWordwrapping)
+                {
+                    IsWordwrapping = styleToAdd.IsWordwrapping;
+                }
 
                 // Font family:
 
