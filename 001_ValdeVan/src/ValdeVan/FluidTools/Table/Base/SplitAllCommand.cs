@@ -309,7 +309,7 @@ namespace ValdeVan.FluidTools.Table.Base
 		}
 
 		/// <summary>
-		/// rightSide selects the axis and direction. Right or None checks the left or right
+		/// rightSide selects the axis and direction. Right, Left or None checks the left or right
 		/// neighbour over the merged rows, and Top or Bottom checks the row below or above over the
 		/// merged columns. Returns the removed positions, which are also removed from
 		/// positionsLeft.
@@ -326,7 +326,7 @@ namespace ValdeVan.FluidTools.Table.Base
 						continue;
 					}
 					CellBase mainCell = table.GetMainCell(position);
-					if (rightSide == RightSide.Right || rightSide == RightSide.None)
+					if (rightSide == RightSide.Right || rightSide == RightSide.Left || rightSide == RightSide.None)
 					{
 						// An unmerged or single-row cell has only one neighbour on that side, so
 						// it is never cleared here.
@@ -453,7 +453,7 @@ namespace ValdeVan.FluidTools.Table.Base
 			// valid at creation.
 			foreach (Position position in positions)
 			{
-				if (table.IsValidPosition(position))
+				if (table.IsValidPosition(position) && !m_PreservedBorderValues.ContainsKey(position))
 				{
 					CellBase mainCell = table.GetMainCell(position);
 					// The old borders are copied before any change, so Undo restores the values
