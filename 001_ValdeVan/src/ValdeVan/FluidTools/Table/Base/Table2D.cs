@@ -416,7 +416,7 @@ namespace ValdeVan.FluidTools.Table.Base
                         // Trim removes a trailing line break, so pasted text ending in a newline
                         // does not add an empty last row. Rows are split on Environment.NewLine
                         // only.
-                        string[] rows = text.Trim().Split(new string[] { Environment.NewLine }, StringSplitOptions.None);
+                        string[] rows = text.Trim('\r', '\n').Split(new string[] { Environment.NewLine }, StringSplitOptions.None);
                         int numberOfRows = rows.Length;
                         int numberOfColumns = 1;
                         foreach (string row in rows)
@@ -1972,7 +1972,7 @@ namespace ValdeVan.FluidTools.Table.Base
                 Range mergedFullRange = new Range(rootCell.Row, rootCell.Column, rootCell.Row + rootCell.RowSpan - 1, rootCell.Column + rootCell.ColSpan - 1);
 
                 List<Position> subcellPositions = new List<Position>(mergedFullRange.Positions);
-                subcellPositions.Remove(position);
+                subcellPositions.Remove(mergedFullRange.Start);
                 // The root shrinks before the loop, so the positions it gave up are no longer part
                 // of its span when they get their own cells.
                 rootCell.Resize(1, 1);
