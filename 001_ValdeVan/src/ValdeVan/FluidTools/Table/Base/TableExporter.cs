@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Xml;
 using ValdeVan.Common;
 using ValdeVan.Common.Extensions;
@@ -327,7 +328,7 @@ namespace ValdeVan.FluidTools.Table.Base
 		{
 			// get all nodes that are textboxes and have a background image!!
 			string textBoxWithBackgroundImageXpath = $"{XmlTags.Root}/{XmlTags.Section}[@{XmlTags.Type}='{XmlTags.SectionCircuitObjects}']/*[self::{XmlTags.Group} or self::{XmlTags.Macro}]/{XmlTags.TextBox}[@{XmlTags.BackgroundImage}]";
-			foreach (XmlNode textBoxNode in circDoc.SelectNodes(textBoxWithBackgroundImageXpath))
+			foreach (XmlNode textBoxNode in circDoc.SelectNodes(textBoxWithBackgroundImageXpath).Cast<XmlNode>().ToList())
 			{
 				// newComponentNode is null if renaming fails, and the next calls then throw.
 				XmlNode newComponentNode = RenameXmlNode(textBoxNode, XmlTags.Component);
@@ -421,8 +422,14 @@ namespace ValdeVan.FluidTools.Table.Base
 				{
 					writer.WriteStartElement(XmlTags.Section);
 					writer.WriteAttributeString(XmlTags.Type, XmlTags.SectionBinaryData);
-					table.ImageManager.AppendEmbeddedImages(writer, imageIdents.ToArray());
-					writer.WriteEndElement();
+					try
+					{
+						table.ImageManager.AppendEmbeddedImages(writer, imageIdents.ToArray());
+					}
+					finally
+					{
+						writer.WriteEndElement();
+					}
 				}
 			}
 			catch (Exception)
