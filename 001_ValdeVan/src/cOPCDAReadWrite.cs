@@ -646,6 +646,7 @@ public class cOPCDAReadWrite : IDisposable
                         return value;
 
                     case "BOOL":
+                    case "Bool":
                     case "Boolean":
                         // Boolean.Parse accepts only "True" or "False", in any case and with
                         // surrounding spaces.
@@ -866,6 +867,12 @@ public class cOPCDAReadWrite : IDisposable
                 {
                     // Managed obj
                     m_disposing = true;
+                    if (m_readTimer != null)
+                    {
+                        m_readTimer.Stop();
+                        m_readTimer.Dispose();
+                        m_readTimer = null;
+                    }
                     // m_disposing is set first so that the worker completion handlers know to
                     // re-enter Dispose once the last worker has ended.
                     try
