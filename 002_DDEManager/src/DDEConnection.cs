@@ -39,6 +39,8 @@ namespace DDEManager {
     private        List<DDEAsyncRequest> fAsyncRWReqs = new List<DDEAsyncRequest>();
     /// <summary> List of subscribed items. </summary>
     private        List<string>          fSubbedItems = new List<string>();
+    /// <summary> <c>true</c> once this connection has released its share of the client. </summary>
+    private        bool                  fDisposed = false;
 
 
     public DDEConnection(string server, string topic, int dataBufferSize, bool useUnicode) {
@@ -378,6 +380,10 @@ namespace DDEManager {
         return;
       }
       lock (fActiveClients) {
+        if (fDisposed) {
+          return;
+        }
+        fDisposed = true;
         Debug.Assert(fActiveClients[fDdeClient] > 0);
         --fActiveClients[fDdeClient];
         if (fActiveClients[fDdeClient] == 0) {
@@ -442,7 +448,7 @@ namespace DDEManager {
       }
 
       // store advised data, dropping oldest if buffer is full
-      fAppendToReadData(args.Item, args.Text);
+      fAppendToReadData(args.Item, fEncoding.GetString(args.Data));
     }
 
     private void fOnDisconnected(object sender, DdeDisconnectedEventArgs args) {
@@ -465,7 +471,12 @@ namespace DDEManager {
       }
 
       // store reply, dropping oldest if buffer is full
-      fAppendToReadData(req.Item, fEncoding.GetString(fDdeClient.EndRequest(ar)));
+      try {
+        fAppendToReadData(req.Item, fEncoding.GetString(fDdeClient.EndRequest(ar)));
+      }
+      catch (DdeException) {
+        return;
+      }
     }
 
     private void fOnWriteComplete(IAsyncResult ar) {

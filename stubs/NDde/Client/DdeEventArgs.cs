@@ -20,6 +20,8 @@ namespace NDde.Client {
     public string Item { get; private set; }
     /// <summary> The advise state the client handed to BeginStartAdvise. </summary>
     public object State { get; private set; }
+    /// <summary> The data as the server sent it. </summary>
+    public byte[] Data => fData;
     /// <summary> The data as text: 13 (CF_UNICODETEXT) is UTF-16, other formats the default code page. </summary>
     public string Text => fData == null ? null : (fFormat == 13 ? Encoding.Unicode : Encoding.Default).GetString(fData);
   }
