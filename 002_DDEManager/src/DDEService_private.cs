@@ -179,6 +179,10 @@ namespace DDEManager {
               case SZDDE_ITEM_ITEMLIST:
                 retval = fGetItemNames(topic);
                 break;
+              case SZDDESYS_ITEM_TOPICS:
+              case SZDDESYS_ITEM_SYSITEMS:
+                retval = null;
+                break;
               case SZDDESYS_ITEM_FORMATS:
                 retval = "TEXT\tUNICODETEXT";
                 break;

@@ -81,6 +81,38 @@ namespace DDEManager.Tests
         }
 
         [Fact]
+        public void DisposingAConnectionTwiceKeepsTheSharedClientOfTheOthers()
+        {
+            using (var service = new DDEService("TestShared", null))
+            {
+                service.RegisterItem("Pump", "Pressure", "1", 10, 10);
+                using (var other = new DDEConnection("TestShared", "Pump", 10, true))
+                {
+                    var conn = new DDEConnection("TestShared", "Pump", 10, true);
+                    conn.Dispose();
+                    conn.Dispose();
+                    Assert.True(other.IsConnected);
+                    Assert.Equal("1", other.Read("Pressure", 1000));
+                }
+            }
+        }
+
+        [Fact]
+        public void ReadingAReservedSystemItemOnARegisteredTopicIsRefused()
+        {
+            using (var service = new DDEService("TestReserved", null))
+            {
+                service.RegisterItem("Pump", "Pressure", "1", 10, 10);
+                using (var conn = new DDEConnection("TestReserved", "Pump", 10, false))
+                {
+                    Assert.Null(conn.Read("Topics", 1000));
+                    Assert.NotNull(conn.ErrorMsg);
+                    Assert.Equal("1", conn.Read("Pressure", 1000));
+                }
+            }
+        }
+
+        [Fact]
         public void DeregisteringAnItemClosesItsTopicsConnections()
         {
             using (var service = new DDEService("TestDeregister", null))
