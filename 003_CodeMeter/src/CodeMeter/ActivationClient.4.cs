@@ -130,12 +130,12 @@ namespace CodeMeter
 					// raw/transformed pairs plus InitKey at bytes 32..47.
 					using (ByteBuffer header = new ByteBuffer(32))
 					{
-						Array.Copy(data, header.Data, 16);
-						if (RunCrypt(entry, direction, crypt, header.Data, offset, wide ? 32u : 16u) == 0)
+						Array.Copy(data, offset, header.Data, 0, 16);
+						if (RunCrypt(entry, direction, crypt, header.Data, 0, wide ? 32u : 16u) == 0)
 						{
 							return 0;
 						}
-						Array.Copy(header.Data, data, 16);
+						Array.Copy(header.Data, 0, data, offset, 16);
 					}
 					if (direction != CmCryptOption.DirectEncryption)
 					{
