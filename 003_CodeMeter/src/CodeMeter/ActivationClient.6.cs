@@ -37,7 +37,7 @@ namespace CodeMeter
                 // The runtime handle is looked up once, inside the lock, and passed to whichever
                 // query the option selects.
                 uint handle = handles.GetTHandle(entry);
-                switch (option)
+                switch (option & CmGetInfoOption.CmdMask)
                 {
                     case CmGetInfoOption.BoxControl:
                         result = this.QueryStruct<CmBoxControl>(entry, option, handle);
