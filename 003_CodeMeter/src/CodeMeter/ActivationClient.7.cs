@@ -132,9 +132,9 @@ namespace CodeMeter
 			{
 				if (error.Equals(ErrorCodes2.BufferOverflow))
 				{
-					// The count here is derived with CmNetInfoUser's size, while the request and
-					// reply sizes use NetInfoUserRecord.
-					catalog.SetCount(BufferTable.BufferKind.ItemTypeD, (int)((long)((ulong)info.GetDataSize()) / (long)Serializer.SizeOf(typeof(CmNetInfoUser))));
+					// The count here is derived with NetInfoUserRecord's size, the same size the
+					// request and reply use.
+					catalog.SetCount(BufferTable.BufferKind.ItemTypeD, (int)((long)((ulong)info.GetDataSize()) / (long)Serializer.SizeOf(typeof(NetInfoUserRecord))));
 					catalog.ResizeData(BufferTable.BufferKind.ItemTypeD, (int)info.GetDataSize());
 					info.ConfigureEntry(entry, (uint)option, Serializer.SizeOf(typeof(NetInfoUserRecord)) * catalog.GetCount(BufferTable.BufferKind.ItemTypeD), selector);
 				}
