@@ -158,9 +158,9 @@ namespace CodeMeter
 			// The list is larger than one block: fetch the remaining blocks one by one.
 			long total = ((CmNetInfoUserExt[])result).Length;
 			// Blocks are GetMaxEntryCount() entries each, block 0 being the one already fetched;
-			// with a block size of 100 and 250 entries, (250+1)/100 gives 2, so blocks 1 and 2 are
+			// with a block size of 100 and 250 entries, (250-1)/100 gives 2, so blocks 1 and 2 are
 			// requested.
-			int lastBlock = (int)((total + 1) / (long)(ulong)GetMaxEntryCount());
+			int lastBlock = (int)((total - 1) / (long)(ulong)GetMaxEntryCount());
 			for (int block = 1; block <= lastBlock; block++)
 			{
 				CmGetInfoOption blockOption = option;
