@@ -42,7 +42,7 @@ namespace CodeMeter
         private const string MacLibrary = "TeldevelCmMacX";
 
         /// <summary>
-        /// The delegate fields are filled on first use and never reset. Two threads racing the
+        /// The delegate fields are filled on first use and reset only if binding fails. Two threads racing the
         /// first call may each build a delegate, but both bind the same entry point.
         /// </summary>
         private static ListRemoteUpdateDelegate listRemoteUpdate;
@@ -369,13 +369,17 @@ namespace CodeMeter
                         // reaches the wrapper's CodeMeterException handler unchanged.
                         throw new CodeMeterException(ErrorCodes2.UnknownOs);
                 }
+                // Loads the library and resolves the entry point now, so a missing one is handled below.
+                Marshal.Prelink(listRemoteUpdate.Method);
             }
             catch (EntryPointNotFoundException)
             {
+                listRemoteUpdate = null;
                 throw new CodeMeterException(ErrorCodes2.LibNotInitialized);
             }
             catch (DllNotFoundException)
             {
+                listRemoteUpdate = null;
                 throw new CodeMeterException(ErrorCodes2.LibraryNotFound);
             }
             return listRemoteUpdate;
@@ -410,13 +414,16 @@ namespace CodeMeter
                     default:
                         throw new CodeMeterException(ErrorCodes2.UnknownOs);
                 }
+                Marshal.Prelink(listRemoteUpdateBuffer.Method);
             }
             catch (EntryPointNotFoundException)
             {
+                listRemoteUpdateBuffer = null;
                 throw new CodeMeterException(ErrorCodes2.LibNotInitialized);
             }
             catch (DllNotFoundException)
             {
+                listRemoteUpdateBuffer = null;
                 throw new CodeMeterException(ErrorCodes2.LibraryNotFound);
             }
             return listRemoteUpdateBuffer;
@@ -452,13 +459,16 @@ namespace CodeMeter
                     default:
                         throw new CodeMeterException(ErrorCodes2.UnknownOs);
                 }
+                Marshal.Prelink(listRemoteUpdateBufferBytes.Method);
             }
             catch (EntryPointNotFoundException)
             {
+                listRemoteUpdateBufferBytes = null;
                 throw new CodeMeterException(ErrorCodes2.LibNotInitialized);
             }
             catch (DllNotFoundException)
             {
+                listRemoteUpdateBufferBytes = null;
                 throw new CodeMeterException(ErrorCodes2.LibraryNotFound);
             }
             return listRemoteUpdateBufferBytes;
@@ -495,13 +505,16 @@ namespace CodeMeter
                     default:
                         throw new CodeMeterException(ErrorCodes2.UnknownOs);
                 }
+                Marshal.Prelink(getLastErrorCode.Method);
             }
             catch (EntryPointNotFoundException)
             {
+                getLastErrorCode = null;
                 throw new CodeMeterException(ErrorCodes2.LibNotInitialized);
             }
             catch (DllNotFoundException)
             {
+                getLastErrorCode = null;
                 throw new CodeMeterException(ErrorCodes2.LibraryNotFound);
             }
             return getLastErrorCode;
@@ -533,13 +546,16 @@ namespace CodeMeter
                     default:
                         throw new CodeMeterException(ErrorCodes2.UnknownOs);
                 }
+                Marshal.Prelink(cryptEcies.Method);
             }
             catch (EntryPointNotFoundException)
             {
+                cryptEcies = null;
                 throw new CodeMeterException(ErrorCodes2.LibNotInitialized);
             }
             catch (DllNotFoundException)
             {
+                cryptEcies = null;
                 throw new CodeMeterException(ErrorCodes2.LibraryNotFound);
             }
             return cryptEcies;
@@ -571,13 +587,16 @@ namespace CodeMeter
                     default:
                         throw new CodeMeterException(ErrorCodes2.UnknownOs);
                 }
+                Marshal.Prelink(checkEvents.Method);
             }
             catch (EntryPointNotFoundException)
             {
+                checkEvents = null;
                 throw new CodeMeterException(ErrorCodes2.LibNotInitialized);
             }
             catch (DllNotFoundException)
             {
+                checkEvents = null;
                 throw new CodeMeterException(ErrorCodes2.LibraryNotFound);
             }
             return checkEvents;
