@@ -596,9 +596,10 @@ namespace CodeMeter
         public byte[] DecodeBase64Content()
         {
             string text = this.transport.FormatChar('\0');
-            // Spaces and line breaks are removed so that text wrapped over several lines decodes
-            // as one block.
+            // Spaces, line breaks and line separators are removed so that text wrapped over several
+            // lines decodes as one block.
             text = text.Replace(" ", "");
+            text = text.Replace("\0", "");
             // Every '=' is removed first, because WriteBase64 stores the data without padding, and
             // the padding is rebuilt below from the length.
             text = text.Replace("=", "");
