@@ -56,10 +56,18 @@ namespace CodeMeter
 
 		public override bool TryValidateResponse(byte[] response)
 		{
-			// No length check: a reply shorter than the header plus the request length makes
-			// deserializing or Array.Copy throw.
+			// A reply shorter than the header plus the data length is rejected by returning false.
+			int headerSize = Serializer.SizeOf(typeof(CryptResponse));
+			if (response.Length < headerSize)
+			{
+				return false;
+			}
 			CryptResponse cryptResponse = (CryptResponse)Serializer.FromByteArray(typeof(CryptResponse), response);
 			this.LastError = this.FilterError(cryptResponse.Status);
+			if (response.Length < headerSize + (long)((ulong)this.Request.Flags))
+			{
+				return false;
+			}
 			this.Result.Value = UIntHelper.Identity(cryptResponse.Value);
 			this.Result.Crypt = cryptResponse.Crypt;
 			this.Result.Data = new byte[(int)this.Request.Flags];

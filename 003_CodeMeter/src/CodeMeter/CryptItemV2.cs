@@ -56,10 +56,18 @@ namespace CodeMeter
 
 		public override bool TryValidateResponse(byte[] response)
 		{
-			// Unlike SimCryptItem there is no length check, so a short reply throws instead of
-			// returning false.
+			// A reply shorter than the header plus the data length is rejected by returning false.
+			int headerSize = Serializer.SizeOf(typeof(CryptResponse2));
+			if (response.Length < headerSize)
+			{
+				return false;
+			}
 			CryptResponse2 cryptResponse = (CryptResponse2)Serializer.FromByteArray(typeof(CryptResponse2), response);
 			this.LastError = this.FilterError(cryptResponse.Status);
+			if (response.Length < headerSize + (long)((ulong)this.Request2.Flags))
+			{
+				return false;
+			}
 			this.Result2.Value = UIntHelper.Identity(cryptResponse.Value);
 			this.Result2.Crypt2 = cryptResponse.Crypt2;
 			this.Result2.Data = new byte[(int)this.Request2.Flags];
