@@ -64,7 +64,11 @@ namespace CodeMeter {
         public string ReadValue(string A_0, string A_1, string A_2) {
             int k = BufferSize;
             StringBuilder a = new StringBuilder(k);
-            GetPrivateProfileString(A_0, A_1, A_2, a, k, FilePath());
+            while (GetPrivateProfileString(A_0, A_1, A_2, a, k, FilePath()) >= k - 1) {
+                k *= 2;
+                a = new StringBuilder(k);
+            }
+
             return a.ToString();
         }
 
@@ -223,6 +227,9 @@ namespace CodeMeter {
                 for (int c = 0; c < b.Length; c++) {
                     // The limit of 2 keeps any further '=' inside the value.
                     string[] d = b[c].Split(new char[] { '=' }, 2);
+                    if (d.Length < 2) {
+                        continue;
+                    }
 
                     a.Add(new KeyValuePair<string, string>(d[0], d[1]));
                 }
