@@ -160,7 +160,7 @@ namespace CodeMeter
 				if (messageLength > Api.profiling.qb)
 				{
 					LastError = ErrorCodes2.BufferOverflow;
-					return true;
+					return false;
 				}
 			}
 			if (!SendRequest(buffer, 15u, messageLength, flagByte))
