@@ -80,8 +80,15 @@ namespace CodeMeter
 				// the assembly path, supplies the name instead.
 				if (stat.Name == "(mono)")
 				{
-					string[] commandLine = ReadCommandLine(stat.Pid);
-					handle.ProcessName = Path.GetFileName(commandLine[1]);
+					try
+					{
+						string[] commandLine = ReadCommandLine(stat.Pid);
+						handle.ProcessName = Path.GetFileName(commandLine[1]);
+					}
+					catch (Exception)
+					{
+						continue;
+					}
 				}
 				else
 				{
