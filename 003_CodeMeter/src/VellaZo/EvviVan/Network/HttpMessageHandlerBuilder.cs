@@ -87,8 +87,8 @@ namespace VellaZo.EvviVan.Network
         /// <returns>The same <see cref="HttpMessageHandlerBuilder"/>.</returns>
         public HttpMessageHandlerBuilder WithEncryption(Func<string, string> encrypt, Func<string, string> decrypt, params string[] parametersToEncrypt)
         {
-            // If the handler cannot be built, the chain goes on without encryption and the failure
-            // only shows in the trace output.
+            // If the handler cannot be built, the failure is traced and rethrown, so the chain is
+            // never built without encryption.
             try
             {
                 EncryptionMessageHandler handler = new EncryptionMessageHandler(encrypt, decrypt, parametersToEncrypt);
@@ -97,6 +97,7 @@ namespace VellaZo.EvviVan.Network
             catch (Exception ex)
             {
                 Trace.WriteLine("Exception in HttpMessageHandlerBuilder.WithEncryption: " + ex.Message);
+                throw;
             }
             return this;
         }
