@@ -36,7 +36,9 @@ namespace VellaZo
                 {
                     Application.Run(new WizardFrame(args));
                 }
-            } catch (Exception) {
+            } catch (Exception ex) {
+                Console.Error.WriteLine(ex);
+                Environment.ExitCode = 1;
             }
         }
     }
