@@ -212,7 +212,7 @@ namespace VellaZo
             InitProxyAuthenticationHandling(parentForm);
             try
             {
-                string[] tickets_ = tickets.Split(new char[] { ' ', ',', ';', '\t' });
+                string[] tickets_ = tickets.Split(new char[] { ' ', ',', ';', '\t' }, StringSplitOptions.RemoveEmptyEntries);
                 if (tickets_.Length == 0)
                 {
                     return 0;
