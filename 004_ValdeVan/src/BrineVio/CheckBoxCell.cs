@@ -87,6 +87,10 @@ namespace BrineVio
                     {
                         // Turning three-state off leaves the Checked value as it is.
                         CellControl.ThreeState = false;
+                        if (CellControl.CheckState == CheckState.Indeterminate)
+                        {
+                            CellControl.CheckState = CellControl.Checked ? CheckState.Checked : CheckState.Unchecked;
+                        }
                     }
                     _suppressEvents = false;
                 }
