@@ -71,9 +71,8 @@ namespace BrineVio
             if (!this.Enabled)
                 color = SystemColors.GrayText;
 
-            // The frame is drawn by the system renderer, which uses the visual style's frame
-            // colour; BorderColor affects only the private DrawGroupBox below.
-            System.Windows.Forms.GroupBoxRenderer.DrawGroupBox(e.Graphics, new Rectangle(0, 0, this.Width, this.Height), this.Text, this.Font, color, flags, state);
+            // The frame is drawn by the private DrawGroupBox below, which uses BorderColor.
+            this.DrawGroupBox(e.Graphics, new Rectangle(0, 0, this.Width, this.Height), this.Text, this.Font, color, flags, state);
             // Raises Paint for outside handlers, because this override does not call base.OnPaint.
             this.RaisePaintEvent(this, e);
         }
