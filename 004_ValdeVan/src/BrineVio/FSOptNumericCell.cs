@@ -90,6 +90,8 @@ namespace BrineVio
                 // Value below does not throw; for example "250" lifts Maximum from 100 to 250.
                 if (num > MaxValue)
                     MaxValue = num;
+                else if (num < MinValue)
+                    MinValue = num;
             }
             this.Value = value;
         }
