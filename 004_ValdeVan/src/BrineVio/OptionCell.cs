@@ -458,11 +458,11 @@ namespace BrineVio
                     (this.Style.DrawBorder & CellBorder.Horizontal) == CellBorder.Horizontal)
                     g.DrawLine(borderPen, x, y, x + width, y);
                 if ((this.Style.DrawBorder & CellBorder.Left) == CellBorder.Left ||
-                    (this.Style.DrawBorder & CellBorder.Horizontal) == CellBorder.Vertical)
+                    (this.Style.DrawBorder & CellBorder.Vertical) == CellBorder.Vertical)
                     g.DrawLine(borderPen, x, y, x, y + height);
 
                 if ((this.Style.DrawBorder & CellBorder.Right) == CellBorder.Right ||
-                    (this.Style.DrawBorder & CellBorder.Horizontal) == CellBorder.Vertical)
+                    (this.Style.DrawBorder & CellBorder.Vertical) == CellBorder.Vertical)
                     g.DrawLine(borderPen, x + width - borderPen.Width/2, y, x + width - borderPen.Width/2, y + height);
                 if ((this.Style.DrawBorder & CellBorder.Bottom) == CellBorder.Bottom ||
                     (this.Style.DrawBorder & CellBorder.Horizontal) == CellBorder.Horizontal)
@@ -607,10 +607,11 @@ namespace BrineVio
                     FontStyle style = Style.FontStyle;
                     // The old cached font is disposed only after the new family and size have been
                     // read from the control's current font, which may be that same cached font.
-                    if (_currentControlFont != null)
-                        _currentControlFont.Dispose();
+                    var oldFont = _currentControlFont;
                     _currentControlFont = new Font(family, size, style);
                     CellControl.Font = _currentControlFont;
+                    if (oldFont != null)
+                        oldFont.Dispose();
                 }
             }
             catch (Exception _)
