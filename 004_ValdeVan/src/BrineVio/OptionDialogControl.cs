@@ -267,8 +267,8 @@ namespace BrineVio {
 				
 				this.CalcLayout(keepScrollPos, position);
 			}
-			catch (Exception) {}
-			UnlockDrawing();
+			catch (Exception) { return false; }
+			finally { UnlockDrawing(); }
 			
 			return true;
 		}
@@ -467,6 +467,7 @@ namespace BrineVio {
 			// Without a body table nothing is laid out, even if a header or footer exists.
 			if (this.table != null) {
 				this.LockDrawing();
+				try {
 				if (this._header != null) {
 					this._header.CalcLayout();
 					// FullHeight is truncated, e.g. 48.7 gives a 48-pixel row.
@@ -483,7 +484,7 @@ namespace BrineVio {
 					this._footer.CalcLayout();
 					this._tableLayoutPanel.RowStyles[2].Height = (int)this._footer.FullHeight;
 				}
-				this.UnlockDrawing();
+				} finally { this.UnlockDrawing(); }
 			}
 		}
 
