@@ -187,7 +187,7 @@ namespace BrineVio
       this._rows.Add(row);
       // The index is the sum of row spans including the row just added, so it counts spans up to
       // and through this row; e.g. spans 1 and 2 give indices 1 and 3.
-      row.RowIndex = this.CalcRowIndex();
+      if (row is OptionGroup) ((OptionGroup)row).RowIndex = this.CalcRowIndex(); else row.RowIndex = this.CalcRowIndex();
     }
 
     private int CalcRowIndex()

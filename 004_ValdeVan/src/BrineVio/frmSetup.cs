@@ -143,7 +143,7 @@ namespace BrineVio
 				int _rowIndex = value + 1;
 				foreach (OptionRow row in rows)
 				{
-					row.RowIndex = _rowIndex;
+					if (row is OptionGroup) ((OptionGroup)row).RowIndex = _rowIndex; else row.RowIndex = _rowIndex;
 					_rowIndex = row.RowIndex + row.RowSpan;
 				}
 			}
@@ -519,10 +519,10 @@ namespace BrineVio
 		{
 			if (cell == null) return false;
 
+			cell.setColumnIndex(GetColumnSum());
 			_cells.Add(cell);
 			cell.setParentRow(this);
 
-			cell.setColumnIndex(GetColumnSum());
 			// A header cell always spans the full width of the row.
 			if (cell.CellType == CellType.HeaderCell)
 				cell.ColSpan = ColumnCount;
