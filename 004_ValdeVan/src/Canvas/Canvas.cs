@@ -1991,6 +1991,7 @@ namespace Canvas
                             // the next line.
                             mListPoint.Add(new Point((int)Math.Round(bp_omega.X), (int)Math.Round(bp_omega.Y)));
                             bp = bp_omega;
+                            bp_omega = bpi;
                         }
                     }
 
