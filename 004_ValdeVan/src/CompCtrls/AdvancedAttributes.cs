@@ -371,10 +371,13 @@ namespace CompCtrls
                 {
                     // A comma typed by the user becomes a point, so "1,5" and "1.5" are read the
                     // same way.
-                    double.TryParse(_textBoxFactor.Text.ToString().Replace(",", "."),
+                    if (!double.TryParse(_textBoxFactor.Text.ToString().Replace(",", "."),
                     System.Globalization.NumberStyles.Float,
                     GalriVia.SharedResources.MyCultureInfo,
-                    out result);
+                    out result))
+                    {
+                        result = 1;
+                    }
                 }
                 return result;
             }
