@@ -136,9 +136,9 @@ namespace CompCtrls
                     {
                         char c = characters[i];
                         int pp = y + offset;
-                        // Only rows within one cell of the clip area are drawn and mapped.
+                        // Only rows within one cell of the visible client area are drawn and mapped.
                         // Off-screen characters cannot be clicked until they are painted.
-                        if (pp >= -cellSize && pp <= e.ClipRectangle.Bottom + cellSize)
+                        if (pp >= -cellSize && pp <= rect.Bottom + cellSize)
                         {
                             e.Graphics.DrawString(c.ToString(), fnt, System.Drawing.Brushes.Black, new System.Drawing.Point(x + margin, y + margin + offset));
                             if (c.ToString() == SelectedChar)
