@@ -41,6 +41,23 @@ namespace ValdeVan.Tests.GalriVia
             return result.OrderBy(s => s).ToArray();
         }
 
+        // Saved by the program's writer to a file of its own and read back by its reader.
+        private static FTCircuit SavedAndReadBack(FTCircuit circuit)
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".circ");
+            try
+            {
+                Assert.True(new XMLInOut(null)._f4a70_(file, circuit, null, false, false));
+                FTCircuit back = new XMLInOut(null)._f4a0d_(file, null);
+                Assert.NotNull(back);
+                return back;
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
         [Fact]
         public void ExampleDrawingReadsWithItsObjectsAndConnections()
         {
@@ -58,21 +75,11 @@ namespace ValdeVan.Tests.GalriVia
         public void DrawingWrittenByTheWriterReadsBack()
         {
             FTCircuit circuit = new XMLInOut(null)._f4a0d_(Example("lamp-circuit.circ"), null);
-            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".circ");
-            try
-            {
-                Assert.True(new XMLInOut(null)._f4a70_(file, circuit, null, false, false));
-                FTCircuit back = new XMLInOut(null)._f4a0d_(file, null);
+            FTCircuit back = SavedAndReadBack(circuit);
 
-                Assert.NotNull(back);
-                Assert.Equal(Designations(circuit), Designations(back));
-                Assert.Equal(Connections(circuit), Connections(back));
-                Assert.Equal(3, Connections(back).Length);
-            }
-            finally
-            {
-                File.Delete(file);
-            }
+            Assert.Equal(Designations(circuit), Designations(back));
+            Assert.Equal(Connections(circuit), Connections(back));
+            Assert.Equal(3, Connections(back).Length);
         }
 
         [Fact]
@@ -84,20 +91,10 @@ namespace ValdeVan.Tests.GalriVia
             image.AddImageLink(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".png"), new PointD(0, 0), new SizeD(10, 10), false);
             picture.GraphProps.AddLayer("default").prims = new[] { image };
             circuit.Components.Add(picture);
-            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".circ");
-            try
-            {
-                Assert.True(new XMLInOut(null)._f4a70_(file, circuit, null, false, false));
-                FTCircuit back = new XMLInOut(null)._f4a0d_(file, null);
+            FTCircuit back = SavedAndReadBack(circuit);
 
-                Assert.NotNull(back);
-                Assert.Equal(Designations(circuit), Designations(back));
-                Assert.Equal(3, Connections(back).Length);
-            }
-            finally
-            {
-                File.Delete(file);
-            }
+            Assert.Equal(Designations(circuit), Designations(back));
+            Assert.Equal(3, Connections(back).Length);
         }
 
         [Fact]
