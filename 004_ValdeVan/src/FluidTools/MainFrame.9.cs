@@ -460,9 +460,11 @@ namespace FluidTools
                                         FTCircuit._c162_<FTComponent> components1 = fin.components;
                                         FTCircuit._s19_ lines = fin._f1b43_;
                                         // Results are applied only if the view is in the right
-                                        // state and has no unsaved edits. Otherwise the snapshot
-                                        // files are deleted further below.
-                                        if (aview == null || (aview._fe64_() && !aview.Changed))
+                                        // state and has no unsaved edits; without a view, only if
+                                        // the circuit is neither frozen nor changed since the
+                                        // request (it may have been opened and edited meanwhile).
+                                        // Otherwise the snapshot files are deleted further below.
+                                        if (aview == null ? !ref_circ._f2f45_ && !ref_circ.Changed : (aview._fe64_() && !aview.Changed))
                                         {
                                             if (components1 != null)
                                             {
