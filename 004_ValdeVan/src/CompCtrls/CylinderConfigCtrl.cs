@@ -661,8 +661,8 @@ public class CylinderConfigCtrl : UserControl
 					// Clamped to at most startPosition and half the stroke.
 					if (startPosition1 > startPosition) startPosition1 = startPosition;
 					if (startPosition1 > strokeLength / 2) startPosition1 = strokeLength / 2;
-					c._f34d1_._f3962_("x1", startPosition);
-					c._f34d1_._f3962_("xStart1", startPosition);
+					c._f34d1_._f3962_("x1", startPosition1);
+					c._f34d1_._f3962_("xStart1", startPosition1);
 				}
 			}
 		   }
