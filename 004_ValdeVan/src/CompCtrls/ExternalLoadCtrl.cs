@@ -61,8 +61,8 @@ namespace CompCtrls
 
         /// <summary>
         /// Selects the first preset whose muB matches the current mu_B_ext within 1e-8. Only muB is
-        /// compared. If nothing matches, index 0 stays selected with the combo disabled, and the
-        /// radio buttons are left as they were.
+        /// compared. If nothing matches, index 0 stays selected with the combo disabled, and manual
+        /// entry is checked.
         /// </summary>
         public void UpdateMaterialSelection()
         {
@@ -75,6 +75,7 @@ namespace CompCtrls
                 // The combo is disabled at this point, so comboMaterial_SelectedIndexChanged does
                 // not overwrite the text boxes with preset 0.
                 comboMaterial.SelectedIndex = 0;
+                radioButtonEnterManually.Checked = true;
 
                 for (int i = 0; i < MuExtVals.Count; i++)
                 {

@@ -42,5 +42,24 @@ namespace FluidTools.Tests.Cfg004
             Assert.True(option.Value);
             Assert.Null(option.Parameter);
         }
+
+        [Fact]
+        public void TheExternalLoadPageKeepsAFrictionThatMatchesNoMaterial()
+        {
+            var component = new FTComponent(FTObject.ObjectType.Component);
+            component._f34d1_.Parameter = new System.Collections.Generic.Dictionary<string, FTKB._c1ec_._c21c_> {
+                { "mu_B_ext", new FTKB._c1ec_.FTParameterReal("mu_B_ext", "mu_B_ext", 0.2, 0, 2) },
+                { "mu_M_ext", new FTKB._c1ec_.FTParameterReal("mu_M_ext", "mu_M_ext", 0.15, 0, 2) } };
+            // 0.2 / 0.15 is a material of the page, so the page opens in material mode.
+            var page = ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages.CylinderExternalLoadPage.Create(null, component);
+
+            // The friction is changed elsewhere (e.g. the parameters page) to a value of no material; the page is refreshed.
+            component._f34d1_._f1641_("mu_B_ext").SetValue(0.33);
+            page.SetupControl(component);
+            page.ApplyValuesTo(component);
+
+            Assert.Equal(0.33, component._f34d1_._f1641_("mu_B_ext").GetMoUnitValue(), 6);
+            Assert.Equal(0.15, component._f34d1_._f1641_("mu_M_ext").GetMoUnitValue(), 6);
+        }
     }
 }
