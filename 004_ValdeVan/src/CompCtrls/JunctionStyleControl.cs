@@ -28,11 +28,10 @@ namespace CompCtrls
 		public bool showJunction = true;
 
 		/// <summary>
-		/// Static, so one flag is shared by every instance of this control, and each Load clears it
-		/// again. One instance's tick can therefore decide whether another instance still attaches
-		/// its Click handlers.
+		/// Kept per instance, so each control's own tick decides whether that control still
+		/// attaches its Click handlers.
 		/// </summary>
-		private static bool done;
+		private bool done;
 
 		private IContainer components;
 		private RadioButton radioButtonSNW;
@@ -360,7 +359,7 @@ namespace CompCtrls
 		private void JunctionStyleControl_Load(object sender, EventArgs e)
 		{
 			// Cleared so the first tick of this instance attaches the Click handlers.
-			JunctionStyleControl.done = false;
+			this.done = false;
 			this.timerClick.Start();
 		}
 
@@ -421,9 +420,9 @@ namespace CompCtrls
 		private void timerClick_Tick(object sender, EventArgs e)
 		{
 			// this is a single event..
-			if (!JunctionStyleControl.done)
+			if (!this.done)
 			{
-				JunctionStyleControl.done = true;
+				this.done = true;
 				this.timerClick.Stop();
 
 				// add the "Click" events for RadioButtons
