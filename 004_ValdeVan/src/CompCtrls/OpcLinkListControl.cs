@@ -66,8 +66,8 @@ namespace CompCtrls
             try
             {
                 // This is a clear-then-rebuild step, so a row removed from the panel drops its
-                // link. In Node mode ComponentID is not checked and every component of every
-                // circuit is cleared.
+                // link. A ComponentID greater than zero limits the clearing to that component in
+                // both modes.
                 if (this.Node != null)
                 {
                     foreach (GalriVia.FTCircuit circ in this.Node)
@@ -76,7 +76,7 @@ namespace CompCtrls
                         //clear all settings
                         foreach (GalriVia.FTComponent comp in circ.Components)
                         {
-                            if (comp.StdPart.Parameter != null)
+                            if (((this.ComponentID <= 0) || (this.ComponentID == comp.ID)) && (comp.StdPart.Parameter != null))
                             {
                                 foreach (GalriVia.FTKB._c1ec_._c21c_ param in comp.StdPart.Parameter.Values)
                                 {
@@ -287,7 +287,7 @@ namespace CompCtrls
             List<OpcLinkPropertyControl> prop_ctrls = new List<OpcLinkPropertyControl>();
             try
             {
-                this.buttonAdd.Top = this.Bottom - buttonAdd.Height - buttonAdd.Margin.Bottom;
+                this.buttonAdd.Top = this.ClientSize.Height - buttonAdd.Height - buttonAdd.Margin.Bottom;
                 this.panel_props_.Width = this.Width - this.panel_props_.Margin.Left - this.panel_props_.Margin.Right;
                 this.panel_props_.Height = this.buttonAdd.Top - this.panel_props_.Margin.Top - this.panel_props_.Margin.Bottom;
 
