@@ -47,9 +47,10 @@ namespace CompCtrls
         if (param != null && param != null && double.TryParse(valueTextBox.Text.Replace(",", "."), NumberStyles.Float, EnUsNumberFormat, out value))
         {
           rangeTextBox.Text = param.GetMinMaxString(unitComboBox.Text, rangeDigits);
-          // The text still holds the number in the parameter's own unit, so store it there first,
-          // then read it back converted to the chosen unit.
-          param.SetValue(value, param.unit.GetUnitString());
+          // The text still holds the number in the parameter's own unit, so store it there first
+          // when it is in range, then read it back converted to the chosen unit.
+          if (value >= param._f5a1c_(param.unit.GetUnitString()) - 0.00000001 && value <= param._f5a1d_(param.unit.GetUnitString()) + 0.00000001)
+            param.SetValue(value, param.unit.GetUnitString());
           param.SetValue(param.GetValue(unitComboBox.Text), unitComboBox.Text);
           if (UnitChanged != null)
             UnitChanged(sender, e);
