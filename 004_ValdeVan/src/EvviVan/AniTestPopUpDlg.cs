@@ -57,6 +57,7 @@ namespace FluidTools
         param = (FTParameterReal)comboBoxParameter.SelectedItem;
         // The slider works in hundredths, and the cast truncates: a minimum of -1.234 gives -123.
         trackBarValue.Minimum = (int)(param.GetMoUnitMinValue() * 100.0);
+        trackBarValue.Maximum = (int)(param.GetMoUnitMaxValue() * 100.0);
         // string.Concat formats with the current culture, so these labels may show a comma where
         // numberFormat would not.
         labelMin.Text = string.Concat(param.GetMoUnitMinValue());
