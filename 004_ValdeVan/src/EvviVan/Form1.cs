@@ -381,8 +381,9 @@ namespace FluidTools
 						if ( _text.Length <= 0 || ( node.Parent != null && node.Parent.Exists(_text, false, null) ) )
 							continue;
 						node.text = _text;
-						// Renaming a root also renames its tab. In that case the active project is
-						// marked unsaved; renaming a subfolder does not set the flag here.
+						activeProject._hasUnsavedChanges = true;
+						// Renaming a root also renames its tab. The active project is marked
+						// unsaved for any rename.
 						if ( node.Parent == null )
 						{
 							foreach (System.Windows.Forms.TabPage _tab in MainTabControl.TabPages)
@@ -443,7 +444,8 @@ namespace FluidTools
 						// user.
 						prj.suppressUpdatesBeforeSave = true; // NO smart updates when saving files
                         _ret = _xio.SaveFTProjectToXML(prj.file_name, prj, parentWnd.m_optionsWnd.saveCompressed, null);
-						prj._hasUnsavedChanges = false;
+						if ( _ret )
+							prj._hasUnsavedChanges = false;
 					}
 					else
 					{
@@ -453,9 +455,10 @@ namespace FluidTools
 						{
 							prj.suppressUpdatesBeforeSave = true; // NO smart updates when saving files
                             _ret = _xio.SaveFTProjectToXML(prj.file_name, prj, parentWnd.m_optionsWnd.saveCompressed, _waitDlg.SetValue);
-							// If saving throws, this line is skipped and the project stays marked
-							// unsaved, while the wait dialog is still closed.
-							prj._hasUnsavedChanges = false;
+							// If saving throws or fails, the project stays marked unsaved, while
+							// the wait dialog is still closed.
+							if ( _ret )
+								prj._hasUnsavedChanges = false;
 						}
 						catch {}
 						_waitDlg.SetValue( 100 );
