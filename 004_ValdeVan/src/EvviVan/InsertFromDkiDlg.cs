@@ -961,8 +961,9 @@ namespace FluidTools
             try
             {
                 res_list.Clear();
+                sym_name = FindSymbolName(symbol_name, db_list);
                 DataGridViewRow selected_row;
-                DataGridViewRow[] rows = CreateRows(null, null, db_list, translations, false, 2, null, out selected_row);
+                DataGridViewRow[] rows = CreateRows(null, text, db_list, translations, false, 2, null, out selected_row);
                 if (rows.Length > 0)
                 {
                     foreach (DataGridViewRow row in rows)
