@@ -334,7 +334,7 @@ namespace FluidTools
                                             // A text ending in _f3ff6_ is bound to the whole
                                             // global object, which is searched among the
                                             // destination's virtual-circuit components.
-                                            foreach (GalriVia.FTComponent go in prj_vcirc.Components)
+                                            foreach (GalriVia.FTComponent go in (prj_vcirc != null ? prj_vcirc.Components : new GalriVia.FTCircuit._c162_<GalriVia.FTComponent>()))
                                             {
                                                 if (text.EndsWith(GalriVia.FTConst._f3ff8_ + "." + go.designation + "." + GalriVia.FTConst._f3ff6_))
                                                 {
@@ -489,7 +489,7 @@ namespace FluidTools
                         = new GalriVia.FTCircuit._c162_<GalriVia.FTComponent>();
                     // This replaces the empty collection created just above.
                     checked_components = _f14db_._f1375_();
-                    _f1d12_(_f1aca_._fdac_,
+                    _f1d12_((GalriVia.FTCircuit)null,
                         checked_components,
                         (GalriVia.FTCircuit._c165_[])null,
                         1.0d,
