@@ -427,6 +427,7 @@ namespace FluidTools
                                         message = Regex.Replace(message, @"\s*'#'\s*", Environment.NewLine + "'" + new_dir + "'" + Environment.NewLine);
                                         this._fd00_(message, MainFrame.AppName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                                         ok_again = true;
+                                        file_name = null;
                                     }
                                     else
                                     {
