@@ -206,7 +206,7 @@ namespace FluidTools
 		{
 			try
 			{
-				TreeNode found = FindNodeByTag(Nodes[0], (object)circ);
+				TreeNode found = FindCircuitNode(Nodes[0], circ.file_name);
 				if (found != null)
 				{
 					SelectedNode = found;
@@ -218,13 +218,29 @@ namespace FluidTools
 		{
 			try
 			{
-				TreeNode found = FindNodeByTag(Nodes[0], (object)id);
+				TreeNode found = FindNodeByID(Nodes[0], id);
 				if (found != null)
 				{
 					SelectedNode = found;
 				}
 			}
 			catch { }
+		}
+		private TreeNode FindNodeByID(TreeNode tree, long id)
+		{
+			if ((tree.Tag is TreeItem && ((TreeItem)tree.Tag).ID == id) || (tree.Tag is long && (long)tree.Tag == id))
+			{
+				return tree;
+			}
+			foreach (TreeNode node in tree.Nodes)
+			{
+				TreeNode query = FindNodeByID(node, id);
+				if (query != null)
+				{
+					return query;
+				}
+			}
+			return null;
 		}
 		private TreeNode FindNodeByTag(TreeNode tree, object tag)
 		{
@@ -253,7 +269,7 @@ namespace FluidTools
 		{
 			try
 			{
-				if (tree.Tag != null && tree.Tag is GalriVia.FTCircuit && ((GalriVia.FTCircuit)tree.Tag).file_name == file_name)
+				if (tree.Tag != null && ((tree.Tag is GalriVia.FTCircuit && ((GalriVia.FTCircuit)tree.Tag).file_name == file_name) || (tree.Tag is TreeItem && ((TreeItem)tree.Tag).tool_tip == file_name)))
 				{
 					return tree;
 				}
@@ -1006,9 +1022,9 @@ namespace FluidTools
 								reference = ref_comp.GetAttributeValue("Reference");
 								label = ref_comp.GetAttributeValue("Label");
 								// Falls back to the first text line when the attribute is empty or
-								// the text box is not flagged; the null check on text_box here
-								// comes after text_box was already dereferenced.
-								if (string.IsNullOrEmpty(reference) || !ref_comp.GraphProps.text_box._f368e_)
+								// the text box is not flagged; a missing text box keeps the
+								// attribute value.
+								if (string.IsNullOrEmpty(reference) || (ref_comp.GraphProps.text_box != null && !ref_comp.GraphProps.text_box._f368e_))
 								{
 									reference = ref_comp.GraphProps.text_box != null && ref_comp.GraphProps.text_box._f303a_ != null && ref_comp.GraphProps.text_box._f303a_.Length > 0 ? ref_comp.GraphProps.text_box._f303a_[0] : "";
 								}
