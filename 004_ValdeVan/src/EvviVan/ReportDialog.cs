@@ -802,12 +802,14 @@ namespace FluidTools
                 {
                 }
 
-                // Any exception in the try is swallowed by the outer catch. The dialog then opens
+                // Any exception in the try is reported by the outer catch. The dialog then opens
                 // with whatever was filled up to that point.
                 PerformLayout();
             }
-            catch
+            catch (Exception ex)
             {
+                ResumeLayout(false);
+                MessageBox.Show(this, ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
