@@ -562,7 +562,10 @@ namespace FluidTools
 					found_translation = SharedResources._f3432_( this.node, this.prj );
 				}
 
-				this._f2a72_.Tag = found_translation;
+				if( found_translation != null )
+				{
+					this._f2a72_.Tag = found_translation;
+				}
 
 				if( found_translation != null )
 				{
