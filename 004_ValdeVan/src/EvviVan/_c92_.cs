@@ -311,7 +311,7 @@ namespace FluidTools
             comboBoxCable.Items.Clear();
 
             string val = "";
-            if (comp.Cable._f39fb_ != null)
+            if (comp.Cable != null && comp.Cable._f39fb_ != null)
             {
                 val = comp.Cable._f39fb_;
             }
@@ -653,7 +653,7 @@ namespace FluidTools
                 this.SuspendLayout();
                 PopulateLayerList();
                 PopulateCableList();
-                this.textBoxWiring.Text = comp.Cable._f39fb_;
+                this.textBoxWiring.Text = comp.Cable != null ? comp.Cable._f39fb_ : "";
                 FTComponent comp_attr_view = comp._f351a_(FTConst._f4003_);
                 bool on_symbol = comp_attr_view != null
                     && comp_attr_view.GraphProps.visible
@@ -1313,7 +1313,7 @@ namespace FluidTools
             }
             // The attribute tab is shown only for cable mode. It is removed in wiring mode and
             // added back otherwise.
-            if (comp.Cable._f39fa_)
+            if (comp.Cable != null && comp.Cable._f39fa_)
             {
                 if (tabControl1.TabPages.Contains(tabPage2))
                 {
