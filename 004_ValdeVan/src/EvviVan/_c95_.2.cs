@@ -603,6 +603,7 @@ namespace FluidTools
 
                     if (cmp._f358f_ == FTObject.ObjectType._e164_)   // tricon
                     {
+                        horizontal = true;
                         double delta_x = 0;
                         double delta_y = 0;
                         FTComponent.ComponentGraphics._f3623_ tb_alignment_h1 = FTComponent.ComponentGraphics._f3623_.Center;
