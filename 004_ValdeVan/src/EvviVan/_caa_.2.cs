@@ -66,6 +66,7 @@ namespace FluidTools
 
 				// 3. Exit if no terminal strip
 				if (TSD == null || TSD.terminals == null) {
+					_f16b4_.ResumeLayout();
 					return;
 				}
 
@@ -339,8 +340,8 @@ namespace FluidTools
 					return 0;
 				}
 
-				// Layout stays suspended during the rebuild. The early returns below leave it
-				// suspended.
+				// Layout stays suspended during the rebuild. The early return below resumes it
+				// first.
 				_f16cb_.SuspendLayout();
 
 				// 1. Store current selecteion
@@ -358,6 +359,7 @@ namespace FluidTools
 
 				// 3. Exit if no cables
 				if (CD == null || CD.cables == null) {
+					_f16cb_.ResumeLayout();
 					return 0;
 				}
 
