@@ -1158,9 +1158,9 @@ namespace FluidTools
                 {
                     int line_idx = _f1670_.GetLineFromCharIndex(sel_pos);
 
-                    // Splitting on both CR and LF turns each CRLF into a line plus an empty entry.
-                    // Joining with NewLine afterwards therefore doubles the line breaks.
-                    List<string> lines = new List<string>(_f1670_.Text.Split(Environment.NewLine.ToCharArray()));
+                    // Splitting on the whole NewLine sequence gives one entry per line, so joining
+                    // with NewLine afterwards keeps the line breaks as they were.
+                    List<string> lines = new List<string>(_f1670_.Text.Split(new string[] { Environment.NewLine }, StringSplitOptions.None));
 
                     if (lines[line_idx].Length < 1)
                     {
@@ -1169,7 +1169,7 @@ namespace FluidTools
                         lines[line_idx] = _f1670_.Text = str;
                         _f1670_.Text = string.Join(Environment.NewLine, lines.ToArray());
                     }
-                    else if (prj._f4381_)
+                    else if (prj != null && prj._f4381_)
                     {
                         if (sel_pos > 0)
                         {
