@@ -661,7 +661,9 @@ IsBuilding = false;
             else if (node.Name == "parameter") {
 
                 // Paramter-Zeile erstellen
-                row = row + 1;
+                bool inGroup = node.ParentNode != null && node.ParentNode.Name == "group";
+                if (inGroup)
+                    row = row + 1;
 
                 // A parameter without an ident cannot be registered for updates. It fails the
                 // whole build.
@@ -906,6 +908,8 @@ IsBuilding = false;
                 catch {
                     return false;
                 }
+                if (!inGroup)
+                    row = row + 1;
             }
             else {
                 foreach (XmlNode child in node.ChildNodes) {
