@@ -395,9 +395,8 @@ namespace FS5PropertyControlManual{
 				if (ownerTable == null)
 					return;
                 // Marks the cells covered by the span so they measure as zero size. Example:
-                // columnIndex 2 with span 5 marks columns 3 to 5; the loop stops at columnIndex +
-                // span - 1, so the last covered column is not marked.
-                for (int i = columnIndex + 1; i < (columnIndex + value - 1); i++) {
+                // columnIndex 2 with span 5 marks columns 3 to 6.
+                for (int i = columnIndex + 1; i < (columnIndex + value); i++) {
 					if (ownerTable[rowIndex, i] != null) {
 						ownerTable[rowIndex, i].Type = _f831_.MultiCell;
                     }
@@ -896,9 +895,9 @@ namespace FS5PropertyControlManual{
                     break;
                 case _f831_.RadioButtonCell:
                     {
-                        // Each radio button gets an equal slice of the height; this divides by the
-                        // number of buttons, so an empty group would throw.
-                        int deltaTop = control.Size.Height / control.Controls.Count;
+                        // Each radio button gets an equal slice of the height; an empty group has
+                        // no buttons to place.
+                        int deltaTop = control.Controls.Count == 0 ? 0 : control.Size.Height / control.Controls.Count;
                         foreach (RadioButton rb in control.Controls) {
                             int index = control.Controls.IndexOf(rb);
                             if (rb.Location != new Point(_f84f_, index * deltaTop)) {
@@ -1222,6 +1221,11 @@ namespace FS5PropertyControlManual{
             }
             else if (type == _f831_.RadioButtonCell) {
                 _c4f_ p = control as _c4f_;
+                if (p == null) {
+                    control = new _c4f_();
+                    control.BackColor = _c47_._f817_;
+                    p = control as _c4f_;
+                }
                 foreach (RadioButton rb in p.Controls) {
                     rb.CheckedChanged -= t_CellChanged;
                 }
