@@ -399,6 +399,7 @@ namespace FTControls
                     _f6730_ = true;
                     return 1;
                 }
+                _dragStops = null;
             }
             else if (Math.Abs(ButtonsLength() + (endpoints[endpoints.Length - 1] + offset) * zoom + 8 - a) < 3)
             {
@@ -519,7 +520,11 @@ namespace FTControls
             {
                 _splitter.StopChangedCallback(_splitter, _splitter._f2b55_);
             }
+            _f66fd_();
             _dragStops = null;
+            _f6733_.Cursor = Cursors.Default;
+            _f673c_();
+            _f6730_ = false;
             return 1;
         }
 
