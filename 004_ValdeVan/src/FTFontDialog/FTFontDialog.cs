@@ -108,11 +108,12 @@ namespace FTFontDialog
                     if (sz > MaxFontSize)
                         sz = MaxFontSize;
 
-                    sz = FTConvert.GetDeviceFontSize((int)Math.Round(sz));
+                    int userSz = (int)Math.Round(sz);
+                    sz = FTConvert.GetDeviceFontSize(userSz);
 
                     Font fnt = new Font(fontComboBox.Text, sz, fontstyle);
                     _isUpdating = true;
-                    string s1 = Math.Round(fnt.Size).ToString(SharedResources._f138_);
+                    string s1 = userSz.ToString(SharedResources._f138_);
 
                     if (s1 != comboBoxFontSize.Text)
                         comboBoxFontSize.Text = s1;
@@ -167,7 +168,7 @@ namespace FTFontDialog
 
             try
             {
-                if (fontComboBox.Items.Count < 1)
+                if (fontComboBox.Items.Count < 1 || !DesignMode)
                 {
                     var ss = GetInstalledFontNames();
                     if (ss != null)
