@@ -64,9 +64,9 @@ namespace FTValidate
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
-
+                errorMessages.Add(ex.Message);
             }
 
             return errorMessages.ToArray();
