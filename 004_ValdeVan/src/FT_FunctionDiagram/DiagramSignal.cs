@@ -903,6 +903,8 @@ namespace FT_FunctionDiagram
             // The type is applied after positioning, with changeXY set to false, so the stored
             // position is not shifted by 20.
             SetSignalTypeFromString(xstr);
+            SetX(x);
+            SetY(y);
 
 
             bool displayDescription = false;
