@@ -1010,12 +1010,13 @@ namespace FT_FunctionDiagram
 
       // Die Zeilen müssen in der globalen Liste vertauscht werden:
       int n = _f581d_(row1);
-      // Both rows are removed and reinserted at row1's old index, with row2 going in first. This
-      // swaps their order in the child list.
+      int m = _f581d_(row2);
+      // Both rows are removed and reinserted at each other's old index, with row2 going in first.
+      // This swaps their order in the child list.
       _f581c_(row1);
       _f581c_(row2);
-      _f581b_(row1, n);
       _f581b_(row2, n);
+      _f581b_(row1, m);
 
       double x = row1._f45bd_();
       row1.SetX(row2._f45bd_());
@@ -1619,11 +1620,11 @@ namespace FT_FunctionDiagram
         {
           double xxx = 0.0;
           int nn = 0;
-          _c32e_._f5835_(ref nn, _c32e_._f57d9_, false);
           // Appending works on the last point and prepending on the first; that point's flag is
           // cleared before the new point is added.
           int m = append ? line._f56e8_() - 1 : 0;
           line._f56e9_(m, ref xxx, ref xxx, ref nn);
+          _c32e_._f5835_(ref nn, _c32e_._f57d9_, false);
           line._f56ee_(m, nn);
         }
 
