@@ -1529,8 +1529,8 @@ namespace FT_FunctionDiagram
             // Whitespace-only text is saved as empty, and Read keeps its default for whitespace,
             // so such text does not survive a round trip.
             node.Add(new XAttribute("text", string.IsNullOrWhiteSpace(text) ? "" : text));
-            // A null font is written as a fixed fallback string, but the original-font-size line
-            // below still dereferences font.
+            // A null font is written as a fixed fallback string, and the original-font-size
+            // attribute below is then omitted.
             node.Add(new XAttribute("font", (font == null) ? "Arial, 10pt" : GObject.SHARED_RESOURCES.FontToString(font)));
             node.Add(new XAttribute("color", textColor.ToArgb().ToString()));
             string value;
@@ -1560,7 +1560,10 @@ namespace FT_FunctionDiagram
             node.Add(new XAttribute("negate", GObject.HasFlag(GetFontAttributes(), GObject.FlagNegate) ? "True" : "False"));
             node.Add(new XAttribute("valign", GetVAlignName()));
             node.Add(new XAttribute("halign", GetHAlignName()));
-            node.Add(new XAttribute("original-font-size", GObject.Double2String(font.Size)));
+            if (font != null)
+            {
+                node.Add(new XAttribute("original-font-size", GObject.Double2String(font.Size)));
+            }
         }
     }
 }
