@@ -503,9 +503,9 @@ namespace FT_FunctionDiagram
                 count++;
             }
             while (pTail != null);
-            // count includes the first match, so count > 2 means two or more nodes after it also
-            // share the step.
-            if (count > 2)
+            // count includes the first match, so count >= 2 means at least one node after it also
+            // shares the step.
+            if (count >= 2)
             {
                 bOverwritten = true;
                 return i;
