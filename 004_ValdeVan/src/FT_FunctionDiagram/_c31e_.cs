@@ -426,13 +426,15 @@ namespace FT_FunctionDiagram {
                 return;
             }
 
-            // The base export is made with an 8-by-8 size and the flag set, then size and flag are
-            // reset to zero. This sets the fields to zero, not back to the values they held
-            // before.
+            // The base export is made with an 8-by-8 size and the flag set, then the size is
+            // restored to the values it held before and the flag is cleared.
+            var oldWidth = width;
+            var oldHeight = height;
             width = height = 8;
             this._f5835_(_f57db_, true);
             base._f5610_(node);
-            width = height = 0;
+            width = oldWidth;
+            height = oldHeight;
             this._f5835_(_f57db_, false);
 
             node.Add(new XAttribute("is-signal-connector", "True"));
