@@ -1169,7 +1169,7 @@ namespace FT_FunctionDiagram
         {
             if (subs == null)
             {
-                return (null);
+                return (this._f5814_(x, y) ? this : null);
             }
 
             _c32e_ o_ = null;
