@@ -98,12 +98,12 @@ namespace FluidSIMUserControls
                 }
                 else
                 {
-                    e.Graphics.DrawString(DicTrans(myItem.Text), e.Font, myBrush, new PointF((int)(e.Bounds.Width / 100 * PictureAreaInPercent) + 5, e.Bounds.Height / 2 + e.Bounds.Y - (int)(size.Height / 2)));
+                    e.Graphics.DrawString(DicTrans(myItem.Text), e.Font, myBrush, new PointF((int)(e.Bounds.Width / 100.0 * PictureAreaInPercent) + 5, e.Bounds.Height / 2 + e.Bounds.Y - (int)(size.Height / 2)));
                 }
 
-                // Bounds.Width / 100 is integer division, so widths under 100 give a picture area
-                // of zero and Bitmap then throws.
-                int width = (int)(e.Bounds.Width / 100 * PictureAreaInPercent);
+                // Bounds.Width / 100.0 is floating point division, so the picture area follows the
+                // item width for any width.
+                int width = (int)(e.Bounds.Width / 100.0 * PictureAreaInPercent);
                 var ab = e.Bounds;
                 using (var bmp = new Bitmap(width, ab.Height))
                 {
@@ -130,7 +130,7 @@ namespace FluidSIMUserControls
                             // shows something.
                             try
                             {
-                                // The inverted bitmap made here is never disposed.
+                                // The inverted bitmap made here is disposed after drawing.
                                 imageToDraw = InvertImage(myItem.BMP) as Bitmap;
                             }
                             catch
@@ -141,6 +141,10 @@ namespace FluidSIMUserControls
                     }
 
                     e.Graphics.DrawImage(imageToDraw, new Rectangle(e.Bounds.X + paddingLeft, (e.Bounds.Y + paddingTop), croppedWidth, croppedHeight));
+                    if (imageToDraw != myItem.BMP)
+                    {
+                        imageToDraw.Dispose();
+                    }
                 }
             }
 
