@@ -26,12 +26,15 @@ namespace FluidSIMUserControls
         }
 
         /// <summary>
-        /// Throws when other is null or this item's tag is null, because tag.Equals is called
-        /// without a check.
+        /// Returns false when other is null; null tags are compared without throwing.
         /// </summary>
         public bool Equals(ListBoxItem other)
         {
-            if (other.tag.Equals(tag) || other.text == text)
+            if (other is null)
+            {
+                return false;
+            }
+            if (Equals(other.tag, tag) || other.text == text)
             {
                 return true;
             }
