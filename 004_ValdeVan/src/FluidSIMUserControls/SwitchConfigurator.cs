@@ -17,6 +17,11 @@ namespace FluidSIMUserControls
         /// </summary>
         private double conversionMultiplier = 1;
 
+        /// <summary>
+        /// Unscaled item height of the actuation combo, taken on the first build.
+        /// </summary>
+        private int baseActuationItemHeight = -1;
+
         private Dictionary<string, string> translationDictionary = new Dictionary<string, string>();
 
         public Dictionary<string, string> TranslationDictionary
@@ -318,9 +323,17 @@ namespace FluidSIMUserControls
                 SwitchPositionNumberingStartsWithZero = core.SwitchPositionNumberingStartsWithZero;
                 Actuation = core.Actuation;
                 ShowDetent = core.ShowDetent;
-                // Replaces the array reference instead of copying the values. The checkbox grid is
-                // not refreshed here.
-                EnabledOutputs = core.EnabledOutputs;
+                // Copies the values into the control's own array and refreshes the checkbox grid.
+                bool[,] sourceOutputs = core.EnabledOutputs;
+                for (int i = 0; i < Math.Min(sourceOutputs.GetLength(0), enabledOutputs.GetLength(0)); i++)
+                {
+                    for (int j = 0; j < Math.Min(sourceOutputs.GetLength(1), enabledOutputs.GetLength(1)); j++)
+                    {
+                        enabledOutputs[i, j] = sourceOutputs[i, j];
+                    }
+                }
+                UpdateChildNodes();
+                UpdateOverlay();
                 return true;
             }
             catch
@@ -387,9 +400,13 @@ namespace FluidSIMUserControls
 
             comboBoxActuation.ImageScalingSize = 20.0;
             comboBoxActuation.BeginUpdate();
-            // The existing height is scaled, so each call multiplies it by conversionMultiplier
-            // again.
-            comboBoxActuation.ItemHeight = (int)(comboBoxActuation.ItemHeight * conversionMultiplier);
+            // The unscaled height from the first build is scaled, so repeated calls give the same
+            // height.
+            if (baseActuationItemHeight < 0)
+            {
+                baseActuationItemHeight = comboBoxActuation.ItemHeight;
+            }
+            comboBoxActuation.ItemHeight = (int)(baseActuationItemHeight * conversionMultiplier);
             comboBoxActuation.Items.Clear();
             SwitchComboItem item = null, select = null;
             List<SwitchComboItem> items = new List<SwitchComboItem>();
@@ -1015,6 +1032,7 @@ namespace FluidSIMUserControls
                                 }
                                 enabledOutputs[outPosIndex - 1, simPosIndex - 1] = val;
                                 UpdateChildNodes();
+                                return true;
                             }
                             catch
                             {
