@@ -382,7 +382,6 @@ namespace FluidTools
 								Point cursor_pos = Cursor.Position;
 								// Converts the cursor into the target view's client coordinates
 								// and then divides by the view's scale to get drawing units.
-								cursor_pos = _f23f_.PointToScreen(cursor_pos);
 								cursor_pos = view._fe0c_.PointToClient(cursor_pos);
 								double offset_x = cursor_pos.X / view._fdb4_();
 								double offset_y = cursor_pos.Y / view._fdb4_();
