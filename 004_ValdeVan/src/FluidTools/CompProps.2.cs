@@ -1095,11 +1095,10 @@ namespace FluidTools
                 foreach (DataGridViewRow selectedRow in browseComponentsDataGridView.SelectedRows)
                 {
                     DataGridViewCell cell = selectedRow.Cells[1];
-                    // The cell text is read without a null check, so a null value ends up in the
-                    // catch and stops the loop for the remaining rows.
+                    // An empty value cell is edited as an empty string.
                     if (selectedRow.Tag is ComponentAttribute attr && attr != null)
                     {
-                        EditComponentTextDlg componentTextDlg = new EditComponentTextDlg(cell.Value.ToString()) { Text = selectedRow.Cells[0].Value.ToString() };
+                        EditComponentTextDlg componentTextDlg = new EditComponentTextDlg(cell.Value?.ToString() ?? "") { Text = selectedRow.Cells[0].Value.ToString() };
                         // Blocks CheckClipBoard while the edit dialog is open.
                         _updateFromUI = true;
                         if (componentTextDlg.ShowDialog(this) == DialogResult.OK)
