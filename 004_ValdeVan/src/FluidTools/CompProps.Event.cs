@@ -184,7 +184,7 @@ namespace FluidTools
                 }
                 else
                 {
-                    CleanUpFormV2 cs = new CleanUpFormV2(dkis, attributeDataBaseIndex, comp.DKI.sym_name != null ? comp.DKI.sym_name : "", pneu_hyd, textBoxPartNr.Text, comp.Model.MoName, studioInstance.ActiveDataBaseIndex, productPath, studioInstance, onlyThisWithoutOption, circ);
+                    CleanUpFormV2 cs = new CleanUpFormV2(dkis, attributeDataBaseIndex, comp.DKI.sym_name != null ? comp.DKI.sym_name : "", pneu_hyd, textBoxPartNr.Text, comp.Model?.MoName, studioInstance.ActiveDataBaseIndex, productPath, studioInstance, onlyThisWithoutOption, circ);
                     dr = cs.ShowDialog();
                     if (dr == DialogResult.OK)
                         dkiList = cs.res_list;
