@@ -135,7 +135,7 @@ namespace FluidTools
 
         /// <summary>
         /// Builds one row of description, value, check flag and read-only marker. The row is added
-        /// to _dataGridViewSimulation, but the column check reads dataGridViewParameters.
+        /// to dataGridViewParameters, and the column check reads the same grid.
         /// </summary>
         void AddNewRow(bool _isReadOnly, bool _isLocked, bool _isEditable, GalriVia.FTKB.FTLibraryEntry.FTKBParameter param, string _desc)
         {
@@ -171,7 +171,7 @@ namespace FluidTools
                 row.Cells.Add(cell3);
                 row.Cells.Add(cell4);
             }
-            _dataGridViewSimulation.Rows.Add(row);
+            dataGridViewParameters.Rows.Add(row);
         }
 
         /// <summary>
