@@ -122,7 +122,7 @@ namespace FluidTools {
 			// The module entry is added here at index 3, after the designer's mm, cm and in, to
 			// match the index mapping below and in ComboUnits_SelectedIndexChanged.
 			comboUnits.Items.Add("M");
-			textDistance.Text = string.Format("{0:G}", 0);
+			textDistance.Text = string.Format(NumberFormat, "{0:G}", GetDistanceInUnit());
 
 			if (Unit == FTUnitLength.Unit_mm) {
 				comboUnits.SelectedIndex = 0;
@@ -171,7 +171,7 @@ namespace FluidTools {
 					// gathered on the current page plus one more gap, lies more than one page
 					// width past the start of the page. The break goes at the right edge of the
 					// previous cluster, and that edge becomes the new page start.
-					if (r.Right + dd + BlockDistance - xo > pageWidth) {
+					if (begin > xo && r.Right + dd + BlockDistance - xo > pageWidth) {
 						l.Add(begin);
 						xo = begin;
 						dd = 0;

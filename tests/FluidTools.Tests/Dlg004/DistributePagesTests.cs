@@ -46,5 +46,36 @@ namespace FluidTools.Tests.Dlg004
             group._f3977_ = new FTCircuit._c162_<FTComponent> { other, comp };
             Assert.True(FluidTools._c2f6_._f22c8_(group, cluster));
         }
+
+        // The dialog as MainFrame prepares it (_f293e_): the default gap of 96 stays and counts in the automatic breaks,
+        // so two groups of 400 with 100 between them no longer fit one page of 1000 once the gaps are added.
+        [Fact]
+        public void TheDefaultGapStaysAndCountsInTheAutomaticBreaks()
+        {
+            var a = new FTComponent(FTObject.ObjectType.Component);
+            var b = new FTComponent(FTObject.ObjectType.Component);
+            var rects = new Dictionary<long, RectangleD> { { a.ID, new RectangleD(0, 0, 400, 100) }, { b.ID, new RectangleD(500, 0, 400, 100) } };
+            var clusters = new List<List<FTComponent>> { new List<FTComponent> { a }, new List<FTComponent> { b } };
+            using (var dlg = new DistributePagesDialog(null, clusters, rects, FTUnitLength.Unit_mm, 1, 1000))
+            {
+                dlg._f293e_();
+                Assert.Equal(96, dlg._f2933_);
+                Assert.Equal(2, dlg.UserClusters.Count);
+            }
+        }
+
+        // A single group wider than the page gets no break before it: it stays one page.
+        [Fact]
+        public void AGroupWiderThanThePageStaysOnePage()
+        {
+            var a = new FTComponent(FTObject.ObjectType.Component);
+            var rects = new Dictionary<long, RectangleD> { { a.ID, new RectangleD(0, 0, 1200, 100) } };
+            var clusters = new List<List<FTComponent>> { new List<FTComponent> { a } };
+            using (var dlg = new DistributePagesDialog(null, clusters, rects, FTUnitLength.Unit_mm, 1, 1000))
+            {
+                dlg._f293e_();
+                Assert.Single(dlg.UserClusters);
+            }
+        }
     }
 }
