@@ -112,7 +112,7 @@ namespace FluidTools {
           
           oddColumnsSetting  = OddColumnsFixed;
           keepTogetherSetting  = KeepSymbolsTogether;
-          spacingText  = string.Format("{0:G}", 0);
+          spacingText  = string.Format("{0:G}", InitialSpacing);
 
           // Find Index for units:
           if (Unit == FTUnitLength.Unit_mm)
