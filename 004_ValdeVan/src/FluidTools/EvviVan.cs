@@ -256,6 +256,7 @@ namespace FluidTools
                                     var fw = new System.IO.FileSystemWatcher(path);
                                     fw.NotifyFilter = (System.IO.NotifyFilters.FileName | System.IO.NotifyFilters.DirectoryName | System.IO.NotifyFilters.LastWrite);
                                     fw.IncludeSubdirectories = true;
+                                    fw.SynchronizingObject = this;
                                     fw.Changed += watcher_Changed;
                                     fw.Created += watcher_Changed;
                                     fw.Deleted += watcher_Changed;
@@ -339,6 +340,8 @@ namespace FluidTools
 
         private void AddFolder(string path, System.Collections.Generic.List<ListViewGroup> groups, List<ListViewItem> items, bool recursive)
         {
+            int groupCount = groups.Count;
+            int itemCount = items.Count;
             try
             {
                 // The technology filter applies only in the plain view. While check boxes or
@@ -423,10 +426,10 @@ namespace FluidTools
             }
             catch
             {
-                // Any failure empties everything collected so far, including groups and items from
-                // folders that were added earlier.
-                groups.Clear();
-                items.Clear();
+                // A failure drops only the groups and items added by this call; folders that were
+                // added earlier are kept.
+                groups.RemoveRange(groupCount, groups.Count - groupCount);
+                items.RemoveRange(itemCount, items.Count - itemCount);
             }
         }
 
