@@ -405,7 +405,7 @@ namespace FluidTools
                                 attribute_value = parent.GetAttributeValue("Reference");
                                 // Unless the text box is set to show the Reference attribute, its
                                 // first text line is used as the link key.
-                                if (!parent.GraphProps.text_box._show_instead_of_id_)
+                                if (parent.GraphProps.text_box == null || !parent.GraphProps.text_box._show_instead_of_id_)
                                     attribute_value = parent.GraphProps.text_box != null && parent.GraphProps.text_box._text_ != null && parent.GraphProps.text_box._text_.Length > 0 ? parent.GraphProps.text_box._text_[0] : "";
                             }
 
