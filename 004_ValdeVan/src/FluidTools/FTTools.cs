@@ -919,16 +919,18 @@ namespace FluidTools
                                     FTComponent cbl = dest_prj.FindCable(comp.Cable.Name, out src_circ);
 									if (cbl != null && src_circ.is_global_circuit)
 									{
+										FTComponent src_cbl = cbl;
 										if (glob_comps_clone.ContainsKey(cbl.designation))
 										{
 											cbl = glob_comps_clone[cbl.designation];
 										}
 										comp.Cable.Name = cbl.designation;
-										foreach (FTComponent.CableBundleInfo.CableEnt cable in cbl.cable_bundle.cables)
+										foreach (FTComponent.CableBundleInfo.CableEnt cable in src_cbl.cable_bundle.cables)
 										{
 											if (cable.comp_id == comp.ID)
 											{
-												cbl.cable_bundle.cables.Add(cable);
+												if (!cbl.cable_bundle.cables.Contains(cable))
+													cbl.cable_bundle.cables.Add(cable);
 												break;
 											}
 										}
