@@ -208,6 +208,11 @@ namespace FluidTools
 				}
 			}
 
+			if( _fdac_ == null)
+			{
+				return;
+			}
+
 			_fdac_._f2f47_();
 
 			if( _fdbf_ == EditMode._e16_)
@@ -703,10 +708,26 @@ namespace FluidTools
 
 							ParentWnd.InvalidateAllViews( _fdac_, true);
 						}
+						else if( tip == 0)
+						{
+							_fdac_._f2fb2_();
+							for( int i = 0; i < comp._e16f_._f3a2d_.Length; i++)
+							{
+								comp._e16f_._f3a2d_[ i] = 0;
+							}
+							comp._e16f_._f3a31_ = 0;
+							_fdac_._f3009_( "~DeleteMeasuringTip");
+
+							if( _fdbf_ == EditMode._e35_ || _fdbf_ == EditMode._e36_ || _fdbf_ == EditMode._e37_)
+							{
+								_fdbf_ = EditMode.NormalMode;
+							}
+
+							ParentWnd.InvalidateAllViews( _fdac_, true);
+						}
 						else
 						{
-							// Positive tips are 1 to 3 and index from 0. Tip 0 therefore fails the
-							// array access, and the exception is swallowed.
+							// Positive tips are 1 to 3 and index from 0.
 							comp._e16f_._f3a2d_[ tip - 1] = 0;
 
 							_fdc5_ = comp.ID;
@@ -1037,7 +1058,7 @@ namespace FluidTools
 								{
 									// Text on the reference symbol is kept as a "Reference"
 									// attribute so that it survives the group being removed.
-									if( !reference.GraphProps.text_box._f368e_)
+									if( reference.GraphProps.text_box != null && !reference.GraphProps.text_box._f368e_)
 									{
 										string text = reference.GraphProps.text_box != null && reference.GraphProps.text_box._f303a_ != null && reference.GraphProps.text_box._f303a_.Length > 0 ? reference.GraphProps.text_box._f303a_[ 0] : "";
 
@@ -1056,7 +1077,7 @@ namespace FluidTools
 
 								if( target != null)
 								{
-									if( !target.GraphProps.text_box._f368e_)
+									if( target.GraphProps.text_box != null && !target.GraphProps.text_box._f368e_)
 									{
 										string text = target.GraphProps.text_box != null && target.GraphProps.text_box._f303a_ != null && target.GraphProps.text_box._f303a_.Length > 0 ? target.GraphProps.text_box._f303a_[ 0] : "";
 
