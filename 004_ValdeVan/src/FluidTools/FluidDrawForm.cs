@@ -586,9 +586,10 @@ namespace FluidTools
                                             // The symbol service result is stored under one fixed
                                             // key, and the component list goes into _s8_ in place
                                             // of domain, main and build values. The temporary
-                                            // dictionary is not written to IMXFileCache here.
+                                            // dictionary is then written to IMXFileCache.
                                             tmp[_fc43_] = new _s8_(_f12e6_._f1d04_("imx" + _fc43_, "circ", Path.GetTempPath(), true, null), "", "", 0, 0, ret_comps[i]);
                                             File.Copy(save_filename, tmp[_fc43_].file_name);
+                                            IMXFileCache[_f13e5_ + "\t" + _f13e6_] = tmp;
                                         }
                                         else
                                         {
