@@ -57,17 +57,17 @@ namespace FluidTools
 			Size s = Size;
 			int w = s.Width;
 			int h = s.Height;
-			bool max = options.WindowMaximized;
+			bool max = options != null && options.WindowMaximized;
 
             // Each of X, Y, width and height falls back on its own, so a saved location with an
             // unset size keeps the form's current size.
-            if (options.WindowLocation.X > UNDEF_LIMIT)
+            if (options != null && options.WindowLocation.X > UNDEF_LIMIT)
                 x = options.WindowLocation.X;
-            if (options.WindowLocation.Y > UNDEF_LIMIT)
+            if (options != null && options.WindowLocation.Y > UNDEF_LIMIT)
                 y = options.WindowLocation.Y;
-            if (options.WindowSize.Width > UNDEF_LIMIT)
+            if (options != null && options.WindowSize.Width > UNDEF_LIMIT)
                 w = options.WindowSize.Width;
-            if (options.WindowSize.Height > UNDEF_LIMIT)
+            if (options != null && options.WindowSize.Height > UNDEF_LIMIT)
                 h = options.WindowSize.Height;
 
 			Size = new Size(w, h);
