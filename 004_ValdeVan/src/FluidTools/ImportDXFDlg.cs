@@ -373,6 +373,7 @@ namespace FluidTools
             String fname = circ.file_name;
             circ = dxf.ConvertFromDXF(fname, kb, zoom, includeObjsPaperSpace, includeObjsModelSpace, includeObjsHidden);
             circ.file_name = fname;
+            r = circ.GetRealExtent();
             circ.paper.landscape = this.radioButtonPaperOrientationLandscape.Checked;
             if (checkBoxFitToPaper.Checked) Rescale();
             UpdatePreview();
