@@ -798,6 +798,7 @@ namespace FluidTools
                     }
                 }
 
+                loadingCart = false;
                 this.dataGridView.ResumeLayout();
                 this.BringToFront();
                 if (!this.reloadPending)
