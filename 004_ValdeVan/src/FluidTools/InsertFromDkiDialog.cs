@@ -1536,7 +1536,7 @@ namespace FluidTools
 		/// </summary>
 		private static void AddWords(Hashtable words, string text)
 		{
-			foreach (string word in text.Split(wordSeparators))
+			foreach (string word in (text ?? "").Split(wordSeparators))
 			{
 				string upper = word.ToUpperInvariant();
 
@@ -2649,7 +2649,10 @@ namespace FluidTools
 							{
 								using (MemoryStream ms = new MemoryStream(b))
 								{
-									return new Bitmap(ms);
+									using (Bitmap src = new Bitmap(ms))
+									{
+										return new Bitmap(src);
+									}
 								}
 							}
 						}
