@@ -1107,7 +1107,7 @@ namespace FluidTools
         private void ApplyCheckBoxesToList(bool _FirstInsert)
         {
             dataGridView1.SuspendLayout();
-            _SymbolPreview.Hide();
+            _SymbolPreview?.Hide();
             try
             {
                 if (dataGridView1.Rows.Count > 0)
@@ -1197,7 +1197,7 @@ namespace FluidTools
             // The catch swallows every error, so the lock is always released and the preview shown
             // again.
             locked = false;
-            _SymbolPreview.Show();
+            _SymbolPreview?.Show();
             dataGridView1.ResumeLayout();
         }
     }
