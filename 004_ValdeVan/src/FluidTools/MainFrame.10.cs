@@ -1018,8 +1018,11 @@ namespace FluidTools
 #if OTHER_VERSION // left out: the cut of another model (FTCircuit.GetSelectedComponents/Permissions/Linked/Factor/Extended/CancelUndoStep: no twin); this version cuts in MainFrame.11.cs
     public void MenuItemProjectCopy_Click(object sender, EventArgs e)
     {
-      if (_f1aca_ != null)
-        CutOrCopyElements(_f1aca_.Circuit);
+      if (_f1aca_ != null && _f1aca_.Circuit != null)
+      {
+        FTCircuit circ = _f1aca_.Circuit;
+        SetToClipboard(circ, circ.GetSelectedComponents(true, true), circ.DrawingLayers.Layers, circ.Factor, circ.Linked, circ.Extended, 0L);
+      }
     }
 
     /// <summary>
