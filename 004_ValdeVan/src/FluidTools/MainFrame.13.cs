@@ -796,8 +796,8 @@ namespace FluidTools {
                 object[] args = { new AddProjectDelegate(_f1d76_), files, Project, node, insert_before, update };
                 if ((bool)_f1b88_(args, false, false, "~TitleWaitWhileLoading")) {
 
-                    _f1a5f_._f2f49_ = true;
-                    _f1a93_._f1d74_(_f1a5f_);
+                    Project._f2f49_ = true;
+                    _f1a93_._f1d74_(Project);
                     _f1dc2_();
                     _f1aeb_();
                 }
