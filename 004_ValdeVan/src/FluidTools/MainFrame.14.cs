@@ -263,7 +263,7 @@ namespace FluidTools
                 // be reopened after the project is reloaded.
                 foreach (FTProject p in this.Projects)
                 {
-                    if (p.file_name.ToLower() == file_name.ToLower())
+                    if ((p != null) && (p.file_name != null) && (p.file_name.ToLower() == file_name.ToLower()))
                     {
                         try
                         {
