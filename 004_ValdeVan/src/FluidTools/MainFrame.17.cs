@@ -555,7 +555,7 @@ namespace FluidTools
                     // than applied at once.
                     continue;
                   }
-                  else break;
+                  else continue;
                 }
               }
             }
@@ -580,7 +580,7 @@ namespace FluidTools
       catch { }
       finally
       {
-        _f1aca_._fdac_._f2f46_();
+        if (_f1aca_ != null) _f1aca_._fdac_._f2f46_();
       }
       return false;
     }
