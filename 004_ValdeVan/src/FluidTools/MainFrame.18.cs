@@ -843,9 +843,10 @@ namespace FluidTools
 										foreach(var rm in remove)
                                         {
 											currCir2.Remove(rm);
-											if (rm.GroupParent != null && rm._f3977_.Contains(rm))
+											if (rm.GroupParent != null && rm.GroupParent._f3977_ != null && rm.GroupParent._f3977_.Contains(rm))
 											{
 												rm.GroupParent._f3977_.Remove(rm);
+												rm.GroupParent = null;
 											}
 										}
 										// Every section after the first hands its parts to the
