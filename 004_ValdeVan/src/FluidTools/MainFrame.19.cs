@@ -875,7 +875,7 @@ namespace FluidTools
 
 								// A cancelled or failed print removes any partly written print
 								// file.
-								if (db_result != DialogResult.OK && _f21da_.PrinterSettings.PrintFileName != null)
+								if (db_result != DialogResult.OK && _f21da_.PrinterSettings.PrintToFile && _f21da_.PrinterSettings.PrintFileName != null)
 								{
 									try
 									{
