@@ -536,6 +536,7 @@ namespace FluidTools
                                 {
                                     // The archive name is recorded before copying so that later
                                     // update checks see this symbol set as installed.
+                                    var prevSymbolSet = SharedResources._f3351_;
                                     SharedResources._f3351_ = Path.GetFileNameWithoutExtension(archivePath);
                                     try
                                     {
@@ -559,12 +560,14 @@ namespace FluidTools
                                         try
                                         {
                                             // Waits for the elevated copy. A declined elevation
-                                            // prompt throws and is ignored, yet the success
-                                            // message below is still shown.
+                                            // prompt throws; the previous symbol set is kept and
+                                            // no success message is shown.
                                             Process.Start(startInfo).WaitForExit();
                                         }
                                         catch (Exception)
                                         {
+                                            SharedResources._f3351_ = prevSymbolSet;
+                                            return;
                                         }
                                     }
                                     if (this._fd00_(SharedResources.TransProg("~MessageUpdateSuccessfullyInstalled") + "\n" + SharedResources.TransProg("~QuestionRestartProgramNow"), AppName, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
