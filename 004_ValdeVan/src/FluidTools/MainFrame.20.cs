@@ -110,7 +110,7 @@ namespace FluidTools
                     // or parts-list pages are done.
                     var pc = _f2383_[0];
                     var circ = pc.circ;
-                    FTProject prj = _f1e67_.Project;
+                    FTProject prj = _f1e67_ != null ? _f1e67_.Project : _f1456_(circ);
 
                     try
                     {
@@ -369,12 +369,16 @@ namespace FluidTools
             // component. Otherwise the project's print collection is queued.
             bool single_circ = _f1e67_ != null?!_f1e67_._f26a5_:_f1aca_ != null && _f21da_.DocumentName == _f1aca_._fdac_.description;
 
-            FTProject prj = _f1e67_.Project;
+            FTProject prj = _f1e67_ != null ? _f1e67_.Project : (_f1aca_ != null ? _f1456_(_f1aca_._fdac_) : null);
             if (single_circ)
             {
                 GalriVia.FTComponent filter_comp = null;
-                if (_f1e67_._fdd4_ > 0) filter_comp = _f1e67_.Circuit.FindComponent(_f1e67_._fdd4_);
-                _f2383_.Add(new _c163_(_f1e67_.Circuit, filter_comp));
+                if (_f1e67_ != null)
+                {
+                    if (_f1e67_._fdd4_ > 0) filter_comp = _f1e67_.Circuit.FindComponent(_f1e67_._fdd4_);
+                    _f2383_.Add(new _c163_(_f1e67_.Circuit, filter_comp));
+                }
+                else _f2383_.Add(new _c163_(_f1aca_._fdac_, filter_comp));
             }
             else
             {
@@ -620,7 +624,7 @@ namespace FluidTools
                             circ.file_name = ctrl.file_name;
                             if (_f1d38_(circ, false))
                             {
-                                if (string.Compare(circ.file_name, old_name, true) != 0)
+                                if (!string.IsNullOrEmpty(old_name) && string.Compare(circ.file_name, old_name, true) != 0)
                                 {
                                     System.IO.File.Delete(old_name);
                                     _f215c_(old_name);
@@ -638,7 +642,7 @@ namespace FluidTools
                             else
                                 circ.file_name = old_name;
                         }
-                        else if (prj._f1e63_ && !string.IsNullOrEmpty(circ.description))
+                        else if (prj != null && prj._f1e63_ && !string.IsNullOrEmpty(circ.description))
                         {
                             try
                             {
@@ -883,11 +887,12 @@ namespace FluidTools
                                 // walk.
                                 while (comp_for_if_names != null && comp_for_if_names._f35ad_)
                                 {
-                                    comp_for_if_names = circ.FindComponent(comp_for_if_names._f34d7_._f14d8_);
+                                    var link_id = comp_for_if_names._f34d7_._f14d8_;
+                                    comp_for_if_names = circ.FindComponent(link_id);
                                     if (comp_for_if_names != null && prj != null)
                                     {
                                         FTCircuit circ_for_project;
-                                        comp_for_if_names = prj.FindComponent(comp_for_if_names._f34d7_._f14d8_, out circ_for_project);
+                                        comp_for_if_names = prj.FindComponent(link_id, out circ_for_project);
                                     }
                                 }
                             }
@@ -939,14 +944,19 @@ namespace FluidTools
 
                             lock (_f1e8e_)
                                 _f1965_ = new DataGridViewRow[list.Count];
+                            if (_f1e90_.IsBusy)
+                            {
+                                _f1e90_ = null;
+                                _f1e91_();
+                            }
                             _f1e90_.RunWorkerAsync();
                         }
 
                         if (ret == DialogResult.OK && chosen_list != null && chosen_list.Count > 0)
                         {
-                            var p = Cursor.Position;
-                            // The cursor position is already in screen coordinates and is mapped a
-                            // second time before conversion to view and drawing units.
+                            var p = PointToClient(Cursor.Position);
+                            // The cursor position is taken in this window's client coordinates and
+                            // mapped back to the screen before conversion to view and drawing units.
                             p = PointToScreen(p);
                             p = _f1acc_._fe0c_.PointToClient(p);
                             double x = p.X / _f1acc_._fdb4_();
