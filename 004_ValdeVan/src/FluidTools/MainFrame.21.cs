@@ -245,7 +245,7 @@ namespace FluidTools
                                 // Only the last clone component can move to the object-browser
                                 // circuit. It is taken out of comps before placement, so it is
                                 // never positioned on the page or added to the schematic.
-                                if (comps.Last()._f3a52_ && SharedResources._f3369_(SharedResources._f3363_.ObjectBrowser) && prj != null)
+                                if (comps.Count > 0 && comps.Last()._f3a52_ && SharedResources._f3369_(SharedResources._f3363_.ObjectBrowser) && prj != null)
                                 {
                                     mapping_circuit = prj._f43b6_(true);
                                     if (mapping_circuit != null)
@@ -668,13 +668,12 @@ namespace FluidTools
                     foreach (FTComponent cc in all_inserted_comps_and_texts)
                     {
                         // Components with a symbol name get the named attribute set to that name.
-                        // The others have it removed. A null DKI in the else branch throws and
-                        // ends the loop through the catch.
+                        // The others have it removed. Components without DKI data are skipped.
                         if (cc.DKI != null && !string.IsNullOrEmpty(cc.DKI.sym_name))
                         {
                             cc.DKI._f3a04_(FTConst._f3fc8_, SharedResources._f343d_(FTConst._f3fc8_, lang), cc.DKI.sym_name, "");
                         }
-                        else
+                        else if (cc.DKI != null)
                         {
                             cc.DKI._f3a06_(FTConst._f3fc8_);
                             cc.DKI.sym_name = null;
@@ -964,8 +963,11 @@ namespace FluidTools
                                                             FTConnector conn = c._f3a6d_();
                                                             if (conn != null)
                                                             {
-                                                                // Assumes the port already has _f3a98_; a null there
-                                                                // throws and the catch ends all remaining mapping.
+                                                                // Creates the port's _f3a98_ when it has none yet.
+                                                                if (in_c._f3a98_ == null)
+                                                                {
+                                                                    in_c._f3a98_ = new();
+                                                                }
                                                                 in_c._f3a98_._f3a7c_ = c.ID;
                                                                 in_c._f3a98_._f110e_ = conn.ID;
                                                             }
