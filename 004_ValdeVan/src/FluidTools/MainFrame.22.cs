@@ -28,7 +28,7 @@ namespace FluidTools
 				string language = _f1aca_._fdac_._f2efc_(_f1456_(_f1aca_._fdac_));
 				// Captured before anything else because global_object can be set to null further
 				// down, and the loop at the end still needs this id to remap references.
-				long globalObjectId = global_object.ID;
+				long? globalObjectId = global_object?.ID;
 				List<FTComponent> namedComponents = new List<FTComponent>();
 				foreach (FTComponent comp in comp_copy)
 				{
