@@ -981,7 +981,10 @@ namespace FluidTools
 					}
 				}
 			}
-			catch { }
+			catch
+			{
+				e.Cancel = true;
+			}
 		}
 
 		/// <summary>
