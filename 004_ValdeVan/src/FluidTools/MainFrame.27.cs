@@ -356,7 +356,7 @@ namespace FluidTools
             try
                 {
                 double line_width = -1;
-                sel_lines = new List<FTLine>();
+                sel_lines = _f1aca_._fdac_._f3307_();
 
                 sel_comps = _f1aca_._fdac_._f330c_();
                 if ( sel_comps.Count > 0)
@@ -569,7 +569,7 @@ namespace FluidTools
 			try
 			{
 				LineStyle line_style = LineStyle.STY_NO_VALUE;
-				sel_lines = new List<FTLine>();
+				sel_lines = _f1aca_._fdac_._f3307_();
 
 				sel_comps = _f1aca_._fdac_._f330c_();
 				if ( sel_comps.Count > 0)
@@ -770,7 +770,7 @@ namespace FluidTools
             try
                 {
                 Color line_color = Color.Transparent;
-                sel_lines = new List<FTLine>();
+                sel_lines = _f1aca_._fdac_._f3307_();
 
                 sel_comps = _f1aca_._fdac_._f330e_();
                 if ( sel_comps.Count > 0)
