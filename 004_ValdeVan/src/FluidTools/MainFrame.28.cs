@@ -684,7 +684,10 @@ namespace FluidTools
         }
       }
       _f1aeb_();
-      _f1aca_.InvalidateAllViews(false);
+      if (_f1aca_ != null)
+      {
+        _f1aca_.InvalidateAllViews(false);
+      }
     }
 
     /// <summary>
