@@ -873,17 +873,19 @@ namespace FluidTools
 									var parent_glob_comp  = dest_prj.FindCableBundle(o.Cable.FullDesignation, out other_circ);
 									if (parent_glob_comp != null && other_circ.isRealCircuit)
 									{
+										var found_bundle = parent_glob_comp;
 										if (duplicated_global_objects.ContainsKey(parent_glob_comp.designation))
 											parent_glob_comp = duplicated_global_objects[parent_glob_comp.designation]; //use dupplicated object...
 										o.Cable.FullDesignation= parent_glob_comp.designation; //restore object reference after restoring and sorting the graphics objects list
 
-										foreach (FTComponent.CableInfo.CableConnectedData item in parent_glob_comp.CableBundle.cables)
+										foreach (FTComponent.CableInfo.CableConnectedData item in found_bundle.CableBundle.cables)
 										{ //restore object reference after restoring and sorting the graphics objects list
-											// The matching entry is appended to the same bundle it
-											// was found in.
+											// The matching entry is appended to the duplicated bundle
+											// when it differs from the one it was found in.
 											if (item.connected_object_id == o.ID)
 											{
-												parent_glob_comp.CableBundle.cables.Add(item);
+												if (found_bundle != parent_glob_comp)
+													parent_glob_comp.CableBundle.cables.Add(item);
 												break;
 											}
 										}
