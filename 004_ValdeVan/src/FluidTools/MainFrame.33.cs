@@ -50,7 +50,7 @@ namespace FluidTools
                         bool ribbonExisted = this._f1a54_ != null;
                         // The loop repeats until a ribbon exists. A failed attempt deletes the
                         // customized file, so the next pass reads the built-in definition instead;
-                        // if that also fails, nothing in the loop ends it.
+                        // if that also fails, or the customized file cannot be removed, the loop ends.
                         while (this._f1a54_ == null)
                         {
                             try
@@ -113,6 +113,7 @@ namespace FluidTools
                             }
                             if (this._f1a54_ == null)
                             {
+                                bool customExisted = File.Exists(_f1a30_);
                                 // the ribbon could not be created, therefore move the invalid customization file to a backup
                                 try
                                 {
@@ -144,6 +145,10 @@ namespace FluidTools
                                 // Reset explicitly so the while condition holds and another
                                 // attempt is made.
                                 this._f1a54_ = null;
+                                if (!customExisted || File.Exists(_f1a30_))
+                                {
+                                    break;
+                                }
                             }
                         }
 
