@@ -563,9 +563,9 @@ namespace FluidTools
                         partsListExportHeader = GalriVia.Options.GlobalOptions.PartsListExportHeader.Value;
                         partsListExportQuotation = GalriVia.Options.GlobalOptions.PartsListExportQuotation.Value;
                         // Only the first character of the stored delimiter is used; an empty
-                        // string throws IndexOutOfRangeException, which nothing in this
-                        // constructor catches.
-                        partsListExportDelimiter = GalriVia.Options.GlobalOptions.PartsListExportDelimiter.Value[0];
+                        // string keeps the current delimiter.
+                        if (!string.IsNullOrEmpty(GalriVia.Options.GlobalOptions.PartsListExportDelimiter.Value))
+                            partsListExportDelimiter = GalriVia.Options.GlobalOptions.PartsListExportDelimiter.Value[0];
 
                         showDimensionUnit = GalriVia.Options.GlobalOptions.ShowDimensionUnit.Value;
                         autoDimensioning = GalriVia.Options.GlobalOptions.AutoDimensioning.Value;
