@@ -1350,6 +1350,7 @@ namespace FluidTools
                 }
               }
 
+              _f12f7_.Close();
               _f12f7_ = new _c258_(SharedResources.TransProg("~TitleWaitWhileLoading"), Program._fd01_);
               _f12f7_.Show(this);
               _f12f7_.SetValue(0);
@@ -1371,6 +1372,7 @@ namespace FluidTools
                 }
                 // _f11f2_ is assigned only when the ProductCatalog feature is on. Without it, it
                 // may still be null here.
+                if (_f11f2_ != null)
                 foreach (AdoDb._s15_ item in _f11f2_)
                 {
                   dkiReader.ReadDkiDb(item.ident, SharedResources._f2d65_, true);
