@@ -855,7 +855,7 @@ namespace FluidTools
                 {
                     ListInformationContainer ribbonList = new ListInformationContainer();
 
-                    ToolStripItem[] toolStripItems = new ToolStripMenuItem[_f1ab3_._f1aaf_.Count];
+                    ToolStripItem[] toolStripItems = new ToolStripMenuItem[Math.Min(_f1ab3_._f1aaf_.Count, MaxOpenPassedFilesItems + 1)];
                     int i = 0;
                     foreach (string CDB_file in _f1ab3_._f1aaf_)
                     {
