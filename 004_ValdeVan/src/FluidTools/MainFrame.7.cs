@@ -1015,10 +1015,10 @@ namespace FluidTools
 
         private void backgroundWorkerFUllLoader_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            // The result is read before checking Cancelled or Error. In those cases reading
-            // e.Result throws, because DoWork sets no result on failure.
-            var results = (object[])e.Result;
-            var english_loc = (string)results[0];
+            // The result is read only when the run was neither cancelled nor failed, because
+            // reading e.Result in those cases throws.
+            var results = (e.Cancelled || e.Error != null) ? null : (object[])e.Result;
+            var english_loc = results != null ? (string)results[0] : string.Empty;
 
             if (e.Cancelled)
             {
