@@ -692,7 +692,7 @@ namespace FluidTools
                                 {
                                     if (view.Changed
                                         || view._fe65_
-                                        || (_f1a90_ && _f1aca_ != null && view._fdac_._f2f21_(_f1aca_._fdac_.description) != null)
+                                        || (_f1a90_ && view._fdac_._f2f21_(view._fdac_.description) != null)
                                         )
                                     {
                                         // The second worker starts if the first is idle or is
