@@ -135,7 +135,6 @@ namespace FluidTools
                 // The cursor position is turned into client coordinates of the drawing control so
                 // the insert lands where the mouse is.
                 System.Drawing.Point point = System.Windows.Forms.Cursor.Position;
-                point = PointToScreen(point);
                 point = cwnd._fe0c_.PointToClient(point);
 
                 // Without mouse tracking a fixed point is used in place of the cursor.
@@ -778,7 +777,7 @@ namespace FluidTools
                                             // the rest of the group keeps its own data.
                                             if (comp._f39c4_ == null && !comp._f39a2_ && !dki_assigned)
                                             {
-                                                if (comp.DKI == null || comp.DKI.build != 2)
+                                                if (comp.DKI != null && comp.DKI.build != 2)
                                                 {
                                                     dki_assigned = true;
                                                     comp.DKI.sym_name = symbol_nam;
