@@ -431,9 +431,14 @@ namespace FluidTools
 				try
 				{
 					string text = (string)dataGridViewCell.Tag;
+					string text2 = dataGridViewCell.Value as string;
 					this.ButtonApply_Click(sender, e);
 					this.RefreshGrid();
 					FTComponent[] array = fTCircuit._f2db_(text);
+					if ((array == null || array.Length == 0) && text2 != null)
+					{
+						array = fTCircuit._f2db_(text2);
+					}
 					if (array != null && array.Length != 0)
 					{
 						FTComponent[] array2 = array;
