@@ -454,6 +454,7 @@ namespace FluidTools
                                             // Declining reverts to the stored designation, which
                                             // Apply has not touched yet.
                                             new_label = comp.designation;
+                                            cell.Value = new_label;
                                         }
                                         suppressRefresh = false;
                                         break;
@@ -543,6 +544,8 @@ namespace FluidTools
                 Dictionary<string, Dictionary<long, string>> new_names = new Dictionary<string, Dictionary<long, string>>();
                 if (t_circ == null || t_circ.Keys.Count < 1)
                 {
+                    foreach (FTCircuit c in circuits)
+                        c._f2f46_();
                     return;
                 }
 
@@ -820,7 +823,11 @@ namespace FluidTools
                         if (cell1.Tag != null && cell1.Tag is long)
                         {
                             FTCircuit circ1 = (FTCircuit)row.Tag;
+                            FTCircuit dest1;
+                            if (row.Cells[3].Value is string && item_circ.TryGetValue((string)row.Cells[3].Value, out dest1) && dest1 != null)
+                                circ1 = dest1;
                             long ID = (long)cell1.Tag;
+                            string label = cell1.Value as string;
 
                             FTCircuit circ2 = null;
                             long ID2 = ID;
@@ -838,8 +845,10 @@ namespace FluidTools
                             {
                             }
 
+                            // A move to another circuit gives the object a new ID in Apply, so
+                            // it is then found by its label there.
                             if (circ2 != null && ID2 > 0)
-                                this.mainFrame.OpenCompPropsDlg(circ2, circ2.FindComponent(ID2), this);
+                                this.mainFrame.OpenCompPropsDlg(circ2, circ2.FindComponent(ID2) ?? circ2.FindComponent(label), this);
                         }
                     }
             }

@@ -502,6 +502,48 @@ namespace FluidTools.Tests.Behind
             }, true, Project());
         }
 
+        // Page > manage terminal lists: a strip's label typed as another row's label and declined at the question goes
+        // back to the stored one, so OK leaves both strips their own labels.
+        [Fact]
+        public void ADeclinedDuplicateTerminalStripLabelIsNotSaved()
+        {
+            BehindLicence.Run(f =>
+            {
+                Ready(f);
+                FTCircuit circ = f._f1aca_._fdac_;
+                string designation = "X5";
+                BehindLicence.Answer = dlg =>
+                {
+                    if (dlg is ManageTerminalStrips)
+                    {
+                        dlg.BeginInvoke(new Action(() =>
+                        {
+                            typeof(Form).GetMethod("OnActivated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dlg, new object[] { EventArgs.Empty });
+                            ToolStripItem add = ((ToolStrip)dlg.Controls.Find("toolStrip2", true)[0]).Items["toolStripButtonNewTermStrip"];
+                            add.PerformClick();
+                            designation = "X6";
+                            add.PerformClick();
+                            DataGridViewRow[] rows = Find<DataGridView>(dlg, "_f16b4_").Rows.Cast<DataGridViewRow>().ToArray();
+                            rows.First(r => ((string)r.Cells[0].Value).TrimStart('-') == "X6").Cells[0].Value = rows.First(r => ((string)r.Cells[0].Value).TrimStart('-') == "X5").Cells[0].Value;
+                            Find<Button>(dlg, "ButtonOK").PerformClick();
+                        }));
+                        return true;
+                    }
+                    if (!(dlg is DlgDesignation5))
+                        return false;
+                    dlg.Controls.OfType<TextBox>().First().Text = designation;
+                    Button ok = dlg.Controls.OfType<Button>().First();
+                    dlg.BeginInvoke(new Action(() => ok.PerformClick()));
+                    return true;
+                };
+                BehindLicence.Click(f, "barButtonItemPageManageTerminalLists");
+                Assert.True(BehindLicence.WaitFor(() => !Application.OpenForms.OfType<ManageTerminalStrips>().Any()));
+                Assert.Contains(BehindLicence.Dialogs, d => d.EndsWith("~QuestionAcceptDuplicatedIdentificationLabel"));
+                Assert.Equal(new[] { "X5", "X6" }, circ.Components.Cast<FTComponent>().Where(c => c._f358f_ == FTObject.ObjectType.TerminalStrip)
+                    .Select(c => c.designation.TrimStart('-')).OrderBy(d => d));
+            }, true, Project());
+        }
+
         // Library > secondary reference designations: the user's designations of the symbols; one given there is the
         // symbol's designation after OK.
         [Fact]
