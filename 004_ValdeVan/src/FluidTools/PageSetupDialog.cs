@@ -296,9 +296,9 @@ namespace FluidTools
 				checkBox_onlyCountPrinted.Enabled = checkBox_prjfiles_checked.Checked;
 				checkBox_onlyCountPrinted.Checked = only_count_printed;
 
-				// MF._f1e5e_ must lie between 0.01 and 10 (1 to 1000 %). Otherwise Value throws,
-				// and the catch below skips the rest of the setup.
-				numericUpDown_zoom.Value = (int)Math.Round(MF._f1e5e_ * 100);
+				// MF._f1e5e_ is shown within the control's 1 to 1000 % range; a fit-to-page zoom
+				// outside it shows the nearest limit.
+				numericUpDown_zoom.Value = Math.Max(numericUpDown_zoom.Minimum, Math.Min(numericUpDown_zoom.Maximum, (decimal)Math.Round(MF._f1e5e_ * 100)));
 				if (!fit_zoom_possible)
 				{
 					checkBox_fitToPage.Checked = false;
@@ -731,7 +731,7 @@ namespace FluidTools
 				// in_load stops numericUpDown_zoom_ValueChanged from clearing the cache and
 				// queueing another render for a value this render produced itself.
 				in_load = true;
-				numericUpDown_zoom.Value = (int)Math.Round(zoom * 100);
+				numericUpDown_zoom.Value = Math.Max(numericUpDown_zoom.Minimum, Math.Min(numericUpDown_zoom.Maximum, (decimal)Math.Round(zoom * 100)));
 				in_load = false;
 				return new_bmppr;
 			}
@@ -751,7 +751,7 @@ namespace FluidTools
 				// The zoom is restored before Value is set. numericUpDown_zoom_ValueChanged then
 				// finds the two equal and neither clears the cache nor re-renders.
 				MF._f1e5e_ = sp1.zoom;
-				numericUpDown_zoom.Value = (int)Math.Round(sp1.zoom * 100);
+				numericUpDown_zoom.Value = Math.Max(numericUpDown_zoom.Minimum, Math.Min(numericUpDown_zoom.Maximum, (decimal)Math.Round(sp1.zoom * 100)));
 				update_current_page();
 			}
 			else
@@ -769,7 +769,7 @@ namespace FluidTools
 				stPreview sp1 = (stPreview)htPreviewPictures[preview_page_no];
 				pictureBox1.Image = sp1.bitmap;
 				MF._f1e5e_ = sp1.zoom;
-				numericUpDown_zoom.Value = (int)Math.Round(sp1.zoom * 100);
+				numericUpDown_zoom.Value = Math.Max(numericUpDown_zoom.Minimum, Math.Min(numericUpDown_zoom.Maximum, (decimal)Math.Round(sp1.zoom * 100)));
 				update_current_page();
 			}
 			else
@@ -785,7 +785,7 @@ namespace FluidTools
 				stPreview sp1 = (stPreview)htPreviewPictures[preview_page_no];
 				pictureBox1.Image = sp1.bitmap;
 				MF._f1e5e_ = sp1.zoom;
-				numericUpDown_zoom.Value = (int)Math.Round(sp1.zoom * 100);
+				numericUpDown_zoom.Value = Math.Max(numericUpDown_zoom.Minimum, Math.Min(numericUpDown_zoom.Maximum, (decimal)Math.Round(sp1.zoom * 100)));
 				update_current_page();
 			}
 			else
@@ -801,7 +801,7 @@ namespace FluidTools
 				stPreview sp1 = (stPreview)htPreviewPictures[preview_page_no];
 				pictureBox1.Image = sp1.bitmap;
 				MF._f1e5e_ = sp1.zoom;
-				numericUpDown_zoom.Value = (int)Math.Round(sp1.zoom * 100);
+				numericUpDown_zoom.Value = Math.Max(numericUpDown_zoom.Minimum, Math.Min(numericUpDown_zoom.Maximum, (decimal)Math.Round(sp1.zoom * 100)));
 				update_current_page();
 			}
 			else
@@ -981,6 +981,7 @@ namespace FluidTools
 						// This goes through the PrinterName setter so the per-printer caches are
 						// invalidated.
 						PrinterName = Document.PrinterSettings.PrinterName = comboBox_printername.Text;
+						page_settings_free_memory();
 					}
 					compare_margins_changed();
 					update_on_timer = true;
@@ -1254,7 +1255,7 @@ namespace FluidTools
 				stPreview sp1 = (stPreview)htPreviewPictures[preview_page_no];
 				pictureBox1.Image = sp1.bitmap;
 				MF._f1e5e_ = sp1.zoom;
-				numericUpDown_zoom.Value = (int)Math.Round(sp1.zoom * 100);
+				numericUpDown_zoom.Value = Math.Max(numericUpDown_zoom.Minimum, Math.Min(numericUpDown_zoom.Maximum, (decimal)Math.Round(sp1.zoom * 100)));
 				update_current_page();
 			}
 			else
