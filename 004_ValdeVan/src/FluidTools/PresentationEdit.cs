@@ -42,6 +42,7 @@ namespace FluidTools
                 buttonAdd. Text = "--> " +buttonAdd. Text + " -->";
             mainFrame = mwnd;
             knowledgeBase = kb;
+            xml = new XMLInOut (knowledgeBase );
             packedBinary = bdb;
             FileIds = fileIds;
             presentationFile = cs;
@@ -112,7 +113,7 @@ namespace FluidTools
                     if ( File .Exists (path ) == false )
                         path = Path .Combine (SharedResources .inst_path , path .TrimStart (Path .DirectorySeparatorChar ));
                     if ( File .Exists (path ) == false )
-                        path = Path .Combine (SharedResources ._f1726_ , path .TrimStart (Path .DirectorySeparatorChar ));
+                        path = Path .Combine (SharedResources ._f1726_ , file .TrimStart (Path .DirectorySeparatorChar ));
                     if ( File .Exists (path ) )
                         return path;
                     return null;
