@@ -19,6 +19,7 @@ namespace FluidTools
   {
     static System.ComponentModel.BackgroundWorker _SplashScreenThread = null;
     public static AboutBoxFluidDraw6 _SplashScreen = null;
+    static volatile bool _SplashScreenFailed = false;
     // the main window reaches the splash screen under this name
     public static AboutBoxFluidDraw6 _f2702_ { get { return _SplashScreen; } }
     public static string loadthis = "";
@@ -82,7 +83,7 @@ namespace FluidTools
         _SplashScreen.StartPosition = FormStartPosition.CenterScreen;
         _SplashScreen.ShowDialog();
       }
-      catch { }
+      catch { _SplashScreenFailed = true; }
     }
 
     static void _bwSplashScreen_RunWorkerCompleted( object sender, System.ComponentModel.RunWorkerCompletedEventArgs e )
@@ -110,7 +111,7 @@ namespace FluidTools
         _SplashScreenThread.RunWorkerCompleted += _bwSplashScreen_RunWorkerCompleted;
         _SplashScreenThread.RunWorkerAsync( m );
 
-        while ( _SplashScreen == null )
+        while ( _SplashScreen == null && !_SplashScreenFailed )
         {
           System.Threading.Thread.Sleep( 100 );
         }
