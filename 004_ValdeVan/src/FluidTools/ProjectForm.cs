@@ -1361,6 +1361,7 @@ namespace FluidTools
 
         private void treeViewProject_DragOver(System.Object sender, System.Windows.Forms.DragEventArgs e)
 		{
+			bool refuse_drop = false;
 			try	{
 				Point mouse_pos = CurrentTreeView.PointToClient(new Point(e.X, e.Y));
 				TreeNode drag_over_node = CurrentTreeView.GetNodeAt(mouse_pos);
@@ -1369,12 +1370,12 @@ namespace FluidTools
                     && drag_over_node != null && (drag_over_node.Tag is FTTreeNode || drag_over_node.Tag is FTProject))
                 {
                     if (drag_over_node.Tag is FTTreeNode && ((FTTreeNode)drag_over_node.Tag).text == FTConst._ObjectsToBePlaced)
-                        e.Effect = DragDropEffects.None;
+                        refuse_drop = true;
 
                     // Refuses a folder target that the selected, dragged folder contains, passing
                     // true to Contains.
                     if (drag_over_node.Tag is FTTreeNode && CurrentTreeView.SelectedFolder != null && CurrentTreeView.SelectedFolder.Contains((FTTreeNode)drag_over_node.Tag, true))
-                        e.Effect = DragDropEffects.None;
+                        refuse_drop = true;
                 }
                 else
                 {
@@ -1387,6 +1388,7 @@ namespace FluidTools
 			catch  {
 			}
             UpdateDragFeedback(e, CurrentTreeView);
+            if (refuse_drop) e.Effect = DragDropEffects.None;
         }
 
         private void treeViewProject_DragDrop(System.Object sender, System.Windows.Forms.DragEventArgs e)
@@ -1567,7 +1569,7 @@ namespace FluidTools
                         // The insertion index follows the same rule as circuit drops: the index of
                         // the hit circuit, plus one when the pointer is below its midpoint.
                         int index = dragdestinFolder.Circuits.IndexOf(drag_destin_circ);
-                        int drag_drop_hot_track_Y = cur_drag_over_node.Bounds.Top + cur_drag_over_node.Bounds.Height / 2;
+                        int drag_drop_hot_track_Y = cur_drag_over_node != null ? cur_drag_over_node.Bounds.Top + cur_drag_over_node.Bounds.Height / 2 : int.MaxValue;
                         if (mouse_pos.Y > drag_drop_hot_track_Y)
                         {
                             index++;
