@@ -355,9 +355,9 @@ namespace FluidTools
           foreach ( TreeNode treenode in this )
           {
             // The table records tags of nodes that are not expanded, so nodes that are new after
-            // the reload are not in it and get expanded later. If two nodes share a tag, Add
-            // throws, the catch ends the load and LoadProject returns false.
-            if ( treenode.Tag != null && !treenode.IsExpanded ) expanded_tags.Add( treenode.Tag, true );
+            // the reload are not in it and get expanded later. Nodes that share a tag are
+            // recorded once.
+            if ( treenode.Tag != null && !treenode.IsExpanded ) expanded_tags[ treenode.Tag ] = true;
           }
 
           if ( _symbol_list != null )
