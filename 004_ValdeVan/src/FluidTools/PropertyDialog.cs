@@ -413,7 +413,7 @@ namespace FluidTools
                             string scale_str = comp.GetAttributeValue("~DimensionScale");
                             try
                             {
-                                DimensionFactor_values.Add(double.Parse(scale_str));
+                                DimensionFactor_values.Add(double.Parse(scale_str.Replace(",", "."), CultureInfo.InvariantCulture));
                             }
                             catch { }
                             string unit_str = comp.GetAttributeValue("~DimensionUnit");
@@ -1036,7 +1036,7 @@ namespace FluidTools
                                     foreach (PropertyDialogController._c94_ attrib_item in display_attrib_list)
                                     {
                                         FTCircuit._c164_ ad_item_found = null;
-                                        FTComponent.ComponentAttribute display_attrib = comp.DKI._f3a08_(attrib_item._f2d_);
+                                        FTComponent.ComponentAttribute display_attrib = comp.DKI != null ? comp.DKI._f3a08_(attrib_item._f2d_) : null;
                                         if (display_attrib != null)
                                         {
                                             foreach (FTCircuit._c164_ ad_item in defaults)
@@ -1344,7 +1344,7 @@ namespace FluidTools
                                 }
                                 else if (comp._f358f_ == FTObject.ObjectType._ec8_)
                                 {
-                                    if (comp.GraphProps.text_box != null && comp.GraphProps.text_box.PartsListSettings != null)
+                                    if (!DoOverrideColor.Indeterminate && comp.GraphProps.text_box != null && comp.GraphProps.text_box.PartsListSettings != null)
                                     {
                                         if (DoOverrideColor.Value && !ObjectColor.Indeterminate)
                                         {
@@ -1889,7 +1889,7 @@ namespace FluidTools
                                         foreach (PropertyDialogController._c94_ attrib_item in display_attrib_list)
                                         {
                                             FTCircuit._c164_ ad_item_found = null;
-                                            FTComponent.ComponentAttribute display_attrib = line.DKI._f3a08_(attrib_item._f2d_);
+                                            FTComponent.ComponentAttribute display_attrib = line.DKI != null ? line.DKI._f3a08_(attrib_item._f2d_) : null;
                                             if (display_attrib != null)
                                             {
                                                 foreach (FTCircuit._c164_ ad_item in defaults)
@@ -1926,7 +1926,7 @@ namespace FluidTools
                                 catch { }
                                 if (SharedResources._f3369_(SharedResources._f3363_.FluidDrawV7) && designation_ctrl != null)
                                 {
-                                    if (designation_ctrl._f415_.CheckState != CheckState.Indeterminate)
+                                    if (line._f34d7_ != null && designation_ctrl._f415_.CheckState != CheckState.Indeterminate)
                                     {
                                         line._f34d7_._f3257_ = designation_ctrl._f415_.Checked;
                                     }
