@@ -14,12 +14,12 @@ namespace FluidTools
         /// <summary>
         /// Loads the element named by component_id into every tab of the dialog. Returns false and
         /// closes the form when the element no longer exists in the circuit. Any exception escaping
-        /// the setup also yields false, but then the form is left open. In that case it may also be
-        /// left with layout suspended and the circuit update still begun, because ResumeLayout and
-        /// EndUpdate sit only on the success path.
+        /// the setup also yields false, but then the form is left open. In that case the form layout
+        /// is resumed and the circuit update is ended if they had already been begun.
         /// </summary>
         public bool SetupDialog(bool remove_virtual_circ_display_texts = false)
         {
+            bool update_begun = false;
             try
             {
                 FTComponent comp = circ.FindComponent(component_id);
@@ -80,6 +80,7 @@ namespace FluidTools
                 // PerformLayout, then EndUpdate.
                 circ.BeginUpdate(false);
                 this.SuspendLayout();
+                update_begun = true;
 
                 // Device-mode elements are converted before any field is read, so the position
                 // fields below show the converted r_center values.
@@ -1514,7 +1515,14 @@ namespace FluidTools
                 circ.EndUpdate();
                 return true;
             }
-            catch { }
+            catch
+            {
+                if (update_begun)
+                {
+                    this.ResumeLayout(false);
+                    circ.EndUpdate();
+                }
+            }
             return false;
         }
         private TabPage TabPageSymbolVariants;
