@@ -23,6 +23,7 @@ namespace FluidTools
 		private int angleRange = 30;
 		public SteeringWheelPopUpDlg()
 		{
+			InitializeComponent();
 		}
 
 		Point popupLocation;
