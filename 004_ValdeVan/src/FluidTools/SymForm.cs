@@ -538,6 +538,8 @@ namespace FluidTools
                     for (int k = 0; k < sym_tree.Length; k++)
                     {
                         FTProject sym_prj = sym_tree[k];
+                        if (sym_prj == null)
+                            continue;
 
                         sym_prj.file_name = null;
                         sym_prj._f14_ = true;
