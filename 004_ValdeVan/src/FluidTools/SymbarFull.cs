@@ -122,6 +122,7 @@ namespace FluidTools
                                     try
                                     {
                                         System.Drawing.Bitmap bmp = circ.m_SketchState.bmp;
+                                        bool bmp_owned = bmp == null;
                                         // The cached sketch bitmap is used when present; otherwise
                                         // one is rendered at the draw size each paint and made
                                         // transparent so the board shows through.
@@ -131,6 +132,8 @@ namespace FluidTools
                                             bmp.MakeTransparent();
                                         }
                                         e.Graphics.DrawImage(bmp, circ.m_SketchState.draw_rect);
+                                        if (bmp_owned)
+                                            bmp.Dispose();
                                     }
                                     catch { }
                                 }
@@ -417,7 +420,7 @@ namespace FluidTools
             if (m_Mode == EditMode.NormalMode)
             {
                 FTTreeNode found = FindHitNode(e.Location, SelectedBar.m_Library);
-                if (found != null)
+                if (found != null && Control.ModifierKeys == Keys.Shift)
                     found.SetExpanded(found.Expanded);
             }
             if (m_Mode == EditMode.CircuitMode)
