@@ -516,8 +516,8 @@ namespace FluidTools
                             // If no file-name key matched, or file names are not used, the
                             // translated original description is used instead.
                             if (c.description == null || c.description.StartsWith("~") || !set_filename_as_circ_description)
-                                c.description = SharedResources.transformString_(desc_.Trim(), lang, false);
-                            if (set_filename_as_circ_description && !c.description.StartsWith("~"))
+                                c.description = desc_ == null ? null : SharedResources.transformString_(desc_.Trim(), lang, false);
+                            if (set_filename_as_circ_description && c.description != null && !c.description.StartsWith("~"))
                             {
                                 string desc_tmp = SharedResources.transformString_(c.description, lang, true);
                                 if (desc_tmp != c.description) c.description = desc_tmp;
@@ -542,7 +542,7 @@ namespace FluidTools
                                         // characters and does not start with "CS99" takes that
                                         // description as its sym_name. This change to sym_name is
                                         // permanent and is not restored with lang null.
-                                        if (symname == "CONFCYL" && desc_.Length == 8 && !desc_.StartsWith("CS99"))
+                                        if (symname == "CONFCYL" && desc_ != null && desc_.Length == 8 && !desc_.StartsWith("CS99"))
                                         {
                                             comp.DKI.sym_name = symname = desc_;
                                         }
@@ -563,8 +563,8 @@ namespace FluidTools
                                         }
                                     }
                                     // The stored symbol description is the fallback when there is
-                                    // no symbol name or the name lookup found nothing.
-                                    if (comp.DKI.sym_name == null || comp.DKI.description != null && comp.DKI.description.StartsWith("~"))
+                                    // no symbol name or the name lookup did not run or found nothing.
+                                    if (comp.DKI.sym_name == null || comp.DKI.description == null || comp.DKI.description.StartsWith("~"))
                                         comp.DKI.description = SharedResources.transformString_(desc_symspec.Trim(), lang, false);
                                     // For these libraries the flag is set and the description is
                                     // cleared, so any translation computed above is dropped.
