@@ -630,7 +630,7 @@ namespace FluidTools
                                     // Running background requests are keyed by ident; a second
                                     // request with the same key returns at once without a new
                                     // task.
-                                    string key = dbStruct.ident1 ?? dbStruct.ident2 ?? "";
+                                    string key = !string.IsNullOrEmpty(dbStruct.ident1) ? dbStruct.ident1 : dbStruct.ident2 ?? "";
                                     if (bg_tasks.ContainsKey(key))
                                         return false;
                                     // Entries are never removed, so a key is only requested once
@@ -645,9 +645,9 @@ namespace FluidTools
                                     // skips pictures and the final SelectSymbols.
                                     awaiter.OnCompleted(() =>
                                     {
-                                        // GetResult rethrows a task failure inside the
-                                        // continuation, where nothing catches it.
-                                        awaiter.GetResult();
+                                        // A task failure ends the continuation without raising
+                                        // the event.
+                                        try { awaiter.GetResult(); } catch { return; }
 
                                         if (BackgroundSymbolsLoaded != null && task.Result)
                                             BackgroundSymbolsLoaded(this, new DbStructEventArgs(bg_tasks[key]));
@@ -1345,10 +1345,27 @@ namespace FluidTools
                     }
                 }
 
+                var listChecked = listCheckBoxes.Select(c => c != null && c.Checked).ToList();
                 Clear();
                 PreviewScale = scale;
                 this.previewWidth = (int)Math.Round(this.baseWidth * PreviewScale);
                 this.previewHeight = (int)Math.Round(this.baseHeight * PreviewScale);
+                if (isListMode)
+                {
+                    listCheckBoxes.Clear();
+                    int lx = 3;
+                    int ly = 3;
+                    int i = 0;
+                    foreach (XMLInOut._c284_._c285_ nameSrc in list.Symbols)
+                    {
+                        var cb = AddPreview(flowPanel, nameSrc._c19d_, new GalriVia.FTCircuit(null, nameSrc._f49cd_), null, ref lx, ref ly, previewWidth, previewHeight);
+                        listCheckBoxes.Add(cb);
+                        if (cb != null && i < listChecked.Count && listChecked[i])
+                            cb.Checked = true;
+                        ++i;
+                    }
+                    return;
+                }
                 // Reloading fires the service again, and in background mode it may add no symbols
                 // at all.
                 this.LoadSymbols(this.dbStruct, null);
