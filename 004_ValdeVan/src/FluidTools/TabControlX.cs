@@ -377,14 +377,16 @@ namespace FluidTools
 				// the active document tab is closed, and instead swap to the next document in the ordered set
 
 				var currtab = previousTab;
+				var keepTab = (currentTab != null && currentTab != e.Control) ? currentTab : null;
 
-				SelectedIndex = 0;
+				if (keepTab == null)
+					SelectedIndex = 0;
 
-				// Only pages registered by SetTabTitle reselect the earlier tab; for others the
-				// first tab stays selected.
+				// When the selected page is removed, only pages registered by SetTabTitle reselect
+				// the earlier tab; for others the first tab stays selected.
 				if (e.Control is TabPage && tab_can_close.ContainsKey((TabPage)e.Control))
 					if (tab_can_close.Remove((TabPage)e.Control))
-						if (currtab != null && currtab != e.Control)
+						if (keepTab == null && currtab != null && currtab != e.Control)
 						{
 							try
 							{
