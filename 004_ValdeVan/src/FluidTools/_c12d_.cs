@@ -106,13 +106,13 @@ namespace FluidTools
 
             int k = circ.DrawingLayers._f2e4a_; // attribute layer
 
-            if (k < 0 || k > 255)
+            if (k < 1 || k > 255)
             {
                 k = 1;
             }
 
             // Items hold layers 1 to 255 at indexes 0 to 254, so layer k sits at index k - 1. A
-            // stored layer above 255 or below 0 falls back to layer 1.
+            // stored layer above 255 or below 1 falls back to layer 1.
             comboBoxLayer.SelectedIndex = k - 1;
 
             comboBoxLayer.ResumeLayout();
