@@ -447,9 +447,9 @@ namespace FluidTools
                      // assigns no slot.
                      if (position > 0 && position <= strip.TerminalStrip.terminals.Length)
                      {
-                        // When the strip changed, the undo entry was already made while freeing
-                        // the old slot, so it is not made again here.
-                        if (!stripChanged)
+                        // When the strip changed within the same circuit, the undo entry was
+                        // already made while freeing the old slot, so it is not made again here.
+                        if (!stripChanged || !undoCircuits.Contains(pg_circ))
                         {
                            this.SaveChangedAndUndo(changedCircuits, undoCircuits, undoActions, pg_circ, "~ActionEditComponentProperties");
                         }
@@ -831,7 +831,7 @@ namespace FluidTools
             base.Close();
             return;
          }
-         if (!string.IsNullOrEmpty(this.textBoxDescription.Text) && string.IsNullOrEmpty(componentWithId._e165_.designation))
+         if (!string.IsNullOrEmpty(this.textBoxDescription.Text) && (componentWithId._e165_ == null || string.IsNullOrEmpty(componentWithId._e165_.designation)))
          {
             this.checkBoxShowDescription.Checked = true;
          }
