@@ -418,7 +418,7 @@ public partial class _c13c_ : System.Windows.Forms.Form
                 string newName = (string)renamedAttributes[key];
                 if (nodePath != null)
                 {
-                    if (pnode._f2f50_(nodePath + "." + node.text + "." + key, nodePath + "." + node.text + "." + newName))
+                    if (pnode._f2f50_(nodePath + "." + identity + "." + key, nodePath + "." + identity + "." + newName))
                     {
                         treeChanged = true;
                     }
