@@ -4,6 +4,7 @@ using FTControls;
 using GalriVia;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Drawing;
 using System.Runtime;
 using System.Windows.Forms;
@@ -397,10 +398,10 @@ namespace FluidTools
 					HashSet<FTCircuit> changedCircuits = new HashSet<FTCircuit>();
 					HashSet<FTCircuit> lockedCircuits = new HashSet<FTCircuit>();
 					string[] contentRefs = this._fe1a_.Split(",".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
-					// The split uses both comma and space as separators, so "a, b" yields two
-					// values; if the value count differs from the reference count, every reference
-					// gets the whole unsplit text instead.
-					string[] values = this._f10bc_.Text.Split(", ".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+					// The split uses comma as separator and trims spaces around each value, so
+					// "a, b" yields two values; if the value count differs from the reference count,
+					// every reference gets the whole unsplit text instead.
+					string[] values = this._f10bc_.Text.Split(",".ToCharArray(), StringSplitOptions.RemoveEmptyEntries).Select(s => s.Trim()).Where(s => s.Length > 0).ToArray();
 					string linkAttribute = null;
 					List<FTObject> linkedObjects = new List<FTObject>();
 					string linkedValue = null;
