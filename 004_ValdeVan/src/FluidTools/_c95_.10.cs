@@ -304,8 +304,8 @@ namespace FluidTools
                                             }
                                         }
                                     }
-                                    // Columns of any other type add no value, so _l6 can end up
-                                    // shorter than the column count and shift the later values.
+                                    // Columns of any other type get an empty value, so _l6 keeps
+                                    // one entry per column.
                                     if (_c2.DataType == typeof(string))
                                     {
                                         _l6.Add(_sv);
@@ -323,6 +323,10 @@ namespace FluidTools
                                         int _x = 0;
                                         int.TryParse(_sv, out _x);
                                         _l6.Add(_x);
+                                    }
+                                    else
+                                    {
+                                        _l6.Add(DBNull.Value);
                                     }
                                 }
                             }
@@ -349,8 +353,9 @@ namespace FluidTools
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, "FluidDraw Professional", MessageBoxButtons.OK, MessageBoxIcon.Stop);
             }
         }
         #endregion
@@ -566,7 +571,7 @@ namespace FluidTools
                                 if (p1 == 1)
                                 {
                                     _r.GraphProps._f19bf_++;
-                                    _r.GraphProps.point.Insert(0, new PointD(0, 0));        // create a new start point (no pin)
+                                    _r.GraphProps.point.Insert(0, _p1);        // create a new start point (no pin)
                                 }
                             }
                         }
