@@ -564,7 +564,7 @@ namespace FluidTools
 
 									if (SharedResources._f3369_(SharedResources._f3363_.FluidDrawV7))
 									{
-										if (index_stored_lines < stored_lines.Length)
+										if (apply && index_stored_components >= stored_components.Length && index_stored_lines < stored_lines.Length)
 										{
 											do
 											{
@@ -657,7 +657,10 @@ namespace FluidTools
 															}
 															else
 															{
-																newDesignation = search_designation_prefix + next_number.ToString();
+																if (bPositiveNumberingIncrement)
+																	newDesignation = next_number.ToString() + search_designation_prefix;
+																else
+																	newDesignation = search_designation_prefix + next_number.ToString();
 															}
 															// When lines take their names from connected
 															// components, _f34e8_ supplies the name and the
