@@ -511,6 +511,7 @@ namespace FluidTools
                 if (webBrowser != null)
                 {
                     webBrowser.FrameLoadEnd += WebBrowser_FrameLoadEnd;
+                    webBrowser.Navigating += WebBrowser_Navigating;
                 }
             }
             catch
