@@ -1419,7 +1419,7 @@ namespace FluidTools
                           try
                           {
                             PointF pt4_ = ptm;
-                            if (draw_point3.X != 0.0 || draw_point3.Y != 0.0)
+                            if (draw_point4.X != 0.0 || draw_point4.Y != 0.0)
                               pt4_ = new PointF((float)(draw_point4.X * zoom_ + location.X), (float)(draw_point4.Y * zoom_ + location.Y));
                             PointD pt4 = new PointD(pt4_);
                             double radius = FTCompare._f4091_(pt1, pt4);
