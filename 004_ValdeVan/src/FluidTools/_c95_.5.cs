@@ -659,6 +659,8 @@ namespace FluidTools
                     // connector centers.
                     if (line.GraphProps._f3525_)
                     {
+                        if (connector.connection == null)
+                            continue;
                         _s20_ segment = new _s20_(connector.Center, connector.connection.Center);
                         if (segment.Contains(x, y, Math.Min(4, 4 / zoom)))
                         {
