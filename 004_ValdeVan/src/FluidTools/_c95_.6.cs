@@ -136,15 +136,14 @@ namespace FluidTools
                 if (!(FTCompare.IsEqual(seg.p1.X, seg.p2.X) && FTCompare.IsEqual(seg.p1.Y, seg.p2.Y)))
                 {
                     _s20_ preSeg = _fe10_.SearchPath(_fe16_);
-                    // && binds tighter than ||, so this reads (preSeg.IsHorizontal && p1.X equal)
-                    // || p2.X equal. A matching p2.X alone takes this branch even when preSeg is
-                    // not horizontal.
-                    if (preSeg.IsHorizontal && FTCompare.IsEqual(seg.p1.X, preSeg.p1.X) || FTCompare.IsEqual(seg.p2.X, preSeg.p2.X))
+                    // This reads preSeg.IsHorizontal && (p1.X equal || p2.X equal). A matching
+                    // end X takes this branch only when preSeg is horizontal.
+                    if (preSeg.IsHorizontal && (FTCompare.IsEqual(seg.p1.X, preSeg.p1.X) || FTCompare.IsEqual(seg.p2.X, preSeg.p2.X)))
                     {
                         attrib_obj.GraphProps.origin.Y = attrib_obj.GraphProps._mark_origin.Y + y;
                         return;
                     }
-                    else if (preSeg.IsVertical && FTCompare.IsEqual(seg.p1.Y, preSeg.p1.Y) || FTCompare.IsEqual(seg.p2.Y, preSeg.p2.Y))
+                    else if (preSeg.IsVertical && (FTCompare.IsEqual(seg.p1.Y, preSeg.p1.Y) || FTCompare.IsEqual(seg.p2.Y, preSeg.p2.Y)))
                     {
                         attrib_obj.GraphProps.origin.X = attrib_obj.GraphProps._mark_origin.X + x;
                         return;
