@@ -2558,7 +2558,7 @@ namespace FluidTools
 									// the height, depending on the side.
 									oldCenter1.RotateAt(_fe17_.GraphProps.center, -_fe17_.GraphProps.rotation);
 									double re_x = (oldCenter1.X) - _fe17_.GraphProps.center.X;
-									double re_y = (_fe17_.GraphProps.center.Y - (oldCenter1.Y / zoom)) < 0 ? _fe17_.GraphProps.extent.Height / 2 : -_fe17_.GraphProps.extent.Height / 2;
+									double re_y = (_fe17_.GraphProps.center.Y - oldCenter1.Y) < 0 ? _fe17_.GraphProps.extent.Height / 2 : -_fe17_.GraphProps.extent.Height / 2;
 									newConnector.GraphProps._f3a8a_ = new PointD(re_x * _fe17_.GraphProps._f247_, re_y * _fe17_.GraphProps._f248_);
 									newConnector.GraphProps.extent = new _s22_(10, 10);
 									newTarget = newConnector;
@@ -2757,8 +2757,8 @@ namespace FluidTools
 										_fe17_.GraphProps._f3646_("connectors");
 									if (_fe17_.AddConnector(_fe17_.GraphProps.Layers[0], newConnector))
 									{
-										double re_x = _fe17_.GraphProps.center.X - mx / (double)zoom;
-										double re_y = (_fe17_.GraphProps.center.Y - my / (double)zoom) < 0 ? -_fe17_.GraphProps.extent.Height / 2 : _fe17_.GraphProps.extent.Height / 2;
+										double re_x = mx / (double)zoom - _fe17_.GraphProps.center.X;
+										double re_y = (_fe17_.GraphProps.center.Y - my / (double)zoom) < 0 ? _fe17_.GraphProps.extent.Height / 2 : -_fe17_.GraphProps.extent.Height / 2;
 										newConnector.GraphProps._f3a8a_ = new PointD(re_x, re_y);
 										newConnector.GraphProps.extent = new _s22_(10, 10);
 										addedConnector = newConnector;
