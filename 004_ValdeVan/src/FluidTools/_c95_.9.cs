@@ -339,7 +339,7 @@ namespace FluidTools
                                             else
                                                 our_ref_id_lst[timp._f9de_].Add(timp);
                                         }
-                                        if (timp._f34d7_._f39ce_ && !string.IsNullOrEmpty(timp._f34d7_._f39c9_))
+                                        if (timp._f34d7_ != null && timp._f34d7_._f39ce_ && !string.IsNullOrEmpty(timp._f34d7_._f39c9_))
                                         {
                                             try // special handling for sub-components with same sub-designations under different main designations on different sheets/circuits
                                             {
@@ -627,7 +627,7 @@ namespace FluidTools
                                     else if (timp._f35ac_) str_goto_objects_descr = SharedResources.TransProg("~SecondarySymbol");
                                     else if (timp._f35ad_) str_goto_objects_descr = SharedResources.TransProg("~SubSymbol");
                                     else if (timp._f358f_ == FTObject.ObjectType.Cable) str_goto_objects_descr = SharedResources.TransProg("~Cable");
-                                    if (timp.DKI.description != null) str_goto_objects_descr += ": " + timp.DKI.description;
+                                    if (timp.DKI != null && timp.DKI.description != null) str_goto_objects_descr += ": " + timp.DKI.description;
                                     ToolStripMenuItem tsi = new ToolStripMenuItem();
                                     tsi.Text = str_goto_objects;
                                     tsi.ToolTipText = str_goto_objects_descr;
