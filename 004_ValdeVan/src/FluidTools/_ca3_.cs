@@ -904,7 +904,10 @@ namespace FluidTools
 
 										if ( parent._f11fb_ != null )
 										{
+											parent._f11fb_.ItemCheck -= DisplayAttribs_ItemCheck;
+											parent._f11fb_.Items.Clear();
 											LoadDisplayAttributes( parent._f11fb_, parent.AllUserAttribs, parent.AllDKIAttribs );
+											parent._f11fb_.ItemCheck += DisplayAttribs_ItemCheck;
 										}
 									}
 								}
