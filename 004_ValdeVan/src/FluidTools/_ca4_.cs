@@ -1386,8 +1386,9 @@ namespace FluidTools
 									GalriVia.FTComponent.ComponentGraphics._c1b2_._s2d_[] shapes = c.GraphProps.Layers[ 0 ]._f37e1_;
 									if( hatching_set )
 									{
+										GalriVia.FTComponent.ComponentGraphics._c1b2_._c1b4_ old_hatching = c.GraphProps.Layers[ 0 ].Hatching ?? new GalriVia.FTComponent.ComponentGraphics._c1b2_._c1b4_();
 										if( shapes != null && c.GraphProps.Layers[ 0 ]._f37df_ == 1 )
-											c.GraphProps.Layers[ 0 ]._f37c6_( hatching, c.GraphProps._f247_, c.GraphProps._f248_, c.GraphProps.rotation, circ._fecf_, !shapes[ 0 ]._f36d6_, c.GraphProps.Layers[ 0 ].Hatching._f1247_, c.GraphProps.Layers[ 0 ].Hatching._f1248_ );
+											c.GraphProps.Layers[ 0 ]._f37c6_( hatching, c.GraphProps._f247_, c.GraphProps._f248_, c.GraphProps.rotation, circ._fecf_, !shapes[ 0 ]._f36d6_, old_hatching._f1247_, old_hatching._f1248_ );
 									}
 									else
 										if( shapes != null && c.GraphProps.Layers[ 0 ]._f37df_ == 1 )
