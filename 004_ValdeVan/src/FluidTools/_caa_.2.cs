@@ -12,6 +12,7 @@ namespace FluidTools
     {
         private void ButtonApply_Click(object sender, EventArgs e)
         {
+            bool editOpen = false;
             try
             {
                 // This flag stays set while the edit is applied and is reset on every early
@@ -21,12 +22,14 @@ namespace FluidTools
                 // duplicate-label and duplicate-attribute cancels, calls _f2f46_ on circ so the
                 // two calls stay paired.
                 circ._f2f44_(false);
+                editOpen = true;
                 FTComponent component = circ.FindComponent(_f23d_);
                 if (component == null)
                 {
                     // The component may have been removed while the dialog was open. The edit is
                     // closed and the dialog dismissed without applying anything.
                     circ._f2f46_();
+                    editOpen = false;
                     Close();
                 }
                 else
@@ -508,9 +511,15 @@ namespace FluidTools
                     // Unparsable scale text keeps the defaults: scale 1 and rotation 0. Commas are
                     // turned into dots first, so "1,5" and "1.5" both read as 1.5.
                     double num3 = 1.0;
-                    double.TryParse(_f275_.Text.Replace(',', '.'), System.Globalization.NumberStyles.Float, _f138_, out num3);
+                    if (!double.TryParse(_f275_.Text.Replace(',', '.'), System.Globalization.NumberStyles.Float, _f138_, out num3))
+                    {
+                        num3 = 1.0;
+                    }
                     double num4 = 1.0;
-                    double.TryParse(_f276_.Text.Replace(',', '.'), System.Globalization.NumberStyles.Float, _f138_, out num4);
+                    if (!double.TryParse(_f276_.Text.Replace(',', '.'), System.Globalization.NumberStyles.Float, _f138_, out num4))
+                    {
+                        num4 = 1.0;
+                    }
                     double num5 = 0.0;
                     double.TryParse(_f279_.Text.Replace(',', '.'), System.Globalization.NumberStyles.Float, _f138_, out num5);
                     // The four values are read from the rectangle boxes through
@@ -1617,6 +1626,7 @@ namespace FluidTools
                         ftcomponent9
                     }, prj, true, true, false, false, _f14fe_, false);
                     circ._f2f46_();
+                    editOpen = false;
                     // Other circuits touched during the apply get their own undo steps, labelled
                     // per circuit and tied to this circuit's step ID, and are then closed. Both
                     // lists are cleared so the next apply starts empty.
@@ -1658,6 +1668,18 @@ namespace FluidTools
             }
             catch
             {
+                if (editOpen)
+                {
+                    circ._f2f46_();
+                }
+                foreach (FTCircuit openCircuit in _f662_)
+                {
+                    openCircuit._f2f46_();
+                }
+                _f662_.Clear();
+                _f663_.Clear();
+                _f14fd_.Clear();
+                _f38d_ = false;
             }
         }
         private bool dialog_displayed;
