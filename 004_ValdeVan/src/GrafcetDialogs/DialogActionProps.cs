@@ -333,7 +333,7 @@ namespace GrafcetDialogs
 
 				// If the tolerance text does not parse, nothing is written and the stored value
 				// stays.
-				if (actionType == 0 || actionType == 1 || actionType == 2 || actionType == 3)
+				if (actionType == 0 || actionType == 1 || actionType == 2 || actionType == 5)
 				{
 					comp._f34d1_._f3962_("monitoringCondition", textBox1.Text.Trim());
 
