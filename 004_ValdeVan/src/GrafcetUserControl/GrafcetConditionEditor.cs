@@ -206,8 +206,9 @@ namespace GrafcetUserControl
                     {
                         sb.Append(var + " ");
                     }
-                    txtFormula.Text = txtFormula.Text.Insert(txtFormula.SelectionStart, sb.ToString());
-                    txtFormula.SelectionStart += sb.Length;
+                    int pos = txtFormula.SelectionStart;
+                    txtFormula.Text = txtFormula.Text.Insert(pos, sb.ToString());
+                    txtFormula.SelectionStart = pos + sb.Length;
                 }
 
                 if (lockManageVariableForm != null)
