@@ -191,7 +191,11 @@ namespace HTMLBooksCtrl
                 else if (this.HTMLTreeView.SelectedNode != null)
                 {
                     TreeNode selected = this.HTMLTreeView.SelectedNode;
-                    TreeNode root = selected.TreeView.Nodes[0];
+                    TreeNode root = selected;
+                    while (root.Parent != null)
+                    {
+                        root = root.Parent;
+                    }
                     TreeNode parent = selected.Parent;
                     string text = selected.Text;
 
@@ -1514,7 +1518,7 @@ namespace HTMLBooksCtrl
                             }
                             if (inbody)
                             {
-                                sb.Append(line.Replace(Environment.NewLine, " "));
+                                sb.Append(line.Replace(Environment.NewLine, " ")).Append(' ');
                                 if (line.Contains("</body"))
                                 {
                                     break;
