@@ -110,7 +110,7 @@ namespace MecLabCtrls
 
 			// One box shows both axes, so the smaller scale is used: 1.5 and 1.25 show as 125. A
 			// value outside 1 to 1000 makes the setter throw.
-			numericScale.Value = (decimal)System.Math.Round( Math.Min( c.GraphProps.scaleX*100.0, c.GraphProps.scaleY*100.0 ) );
+			numericScale.Value = (decimal)System.Math.Round( Math.Min( Math.Abs( c.GraphProps.scaleX*100.0 ), Math.Abs( c.GraphProps.scaleY*100.0 ) ) );
 
 			radioButtonImageForeground.Checked = (c.GraphProps.z_location != 0);
 			radioButtonImageBackground.Checked = (c.GraphProps.z_location == GalriVia.FTComponent.ComponentGraphics.ZLocation.Background);
@@ -251,6 +251,10 @@ namespace MecLabCtrls
 				circ.DeselectAll(false);
 				circ.SetChangedFlag();
 				circ.SuspendUpdate(true);
+
+				// One percentage sets both axes, so 250 becomes 2.5 for scaleX and scaleY alike.
+				c.GraphProps.scaleX = (float)((float)numericScale.Value/100.0f);
+				c.GraphProps.scaleY = (float)((float)numericScale.Value/100.0f);
 
 				string file=textFile.Text;
 
@@ -398,10 +402,6 @@ namespace MecLabCtrls
 					c.GraphProps.z_location = GalriVia.FTComponent.ComponentGraphics.ZLocation.Background;
 				else
 					c.GraphProps.z_location = GalriVia.FTComponent.ComponentGraphics.ZLocation.Symbols;
-
-				// One percentage sets both axes, so 250 becomes 2.5 for scaleX and scaleY alike.
-				c.GraphProps.scaleX = (float)((float)numericScale.Value/100.0f);
-				c.GraphProps.scaleY = (float)((float)numericScale.Value/100.0f);
 
 
 				// Called while updates are still suspended, so all of the edits above are recorded
