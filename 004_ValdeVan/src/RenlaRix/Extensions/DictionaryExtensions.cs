@@ -18,7 +18,7 @@ namespace RenlaRix.Extensions
 			{
 				foreach (var kv in self)
 				{
-					if (kv.Value.Equals(value))
+					if (EqualityComparer<TValue>.Default.Equals(kv.Value, value))
 					{
 						return kv.Key;
 					}
