@@ -112,7 +112,7 @@ namespace RenlaRix
 
             try
             {
-                byte[] state = new byte[255];
+                byte[] state = new byte[256];
                 if (!NativeMethods.GetKeyboardState(state))
                 {
                     return false;
