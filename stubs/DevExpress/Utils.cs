@@ -22,6 +22,9 @@ namespace DevExpress.Utils
     /// <summary>Font and colours of an element; a null font means the control's own font.</summary>
     public class AppearanceObject
     {
+        /// <summary>The library-wide default font of appearances.</summary>
+        public static Font DefaultFont { get; set; } = Control.DefaultFont;
+
         public Font Font { get; set; }
         public Color BackColor { get; set; }
         public TextOptions TextOptions { get; } = new TextOptions();

@@ -199,6 +199,10 @@ namespace RenlaRix
                     }
                 }
             }
+            else if (edit is RepositoryItemComboBox)
+            {
+                result = EditItemType.DropDown;
+            }
             else if (edit is RepositoryItemTextEdit)
             {
                 result = EditItemType.TextEdit;
@@ -398,6 +402,10 @@ namespace RenlaRix
                             // Edit types that cannot be synced return before RibbonEvent is
                             // raised. The timer is also left unarmed.
                             return;
+                    }
+                    if (timerAction != null && timerIndex < 0)
+                    {
+                        blockEventItem = null;
                     }
                     // Arming the timer also covers the direct cases. The tick then finds no action
                     // set and only resets the timer fields.
@@ -617,6 +625,10 @@ namespace RenlaRix
                 // returns. No RibbonEvent is raised for that change.
                 if (lii?.LargeImage == null)
                 {
+                    if (blockEventItem == sender)
+                    {
+                        blockEventItem = null;
+                    }
                     bei.Refresh();
                     return;
                 }
@@ -720,9 +732,12 @@ namespace RenlaRix
                     {
                         Font f = te.Properties.Appearance.Font;
                         te.Properties.Appearance.Font = new Font(f.FontFamily, 100);
-                        // The old font object is disposed after the new font is assigned. The
-                        // property then no longer refers to it.
-                        f.Dispose();
+                        // The old font object is disposed after the new font is assigned, unless
+                        // it is the shared default font. The property then no longer refers to it.
+                        if (f != AppearanceObject.DefaultFont)
+                        {
+                            f.Dispose();
+                        }
 
                         te.Properties.ContextImageOptions.Image = null;
 
@@ -1011,9 +1026,9 @@ namespace RenlaRix
             // stays free and can be placed with AddToPage.
             if (!string.IsNullOrWhiteSpace(parentPage) && RibbonElementTable.ContainsKey(parentPage))
             {
-                // The lookup returns the RibbonElement wrapper, not the RibbonPage itself, and
-                // AddToPage is handed that wrapper.
-                object rbPage = RibbonElementTable[parentPage];
+                // The lookup returns the RibbonElement wrapper, and AddToPage is handed the
+                // RibbonPage it holds.
+                object rbPage = RibbonElementTable[parentPage].DevElement;
                 AddToPage(rbPage, rbpGroup);
             }
 
@@ -1915,9 +1930,7 @@ namespace RenlaRix
                     switch (DetectEditType(bei))
                     {
                         case EditItemType.DropDown:
-                            // DetectEditType never returns DropDown for a plain
-                            // RepositoryItemComboBox, so ImageDropDown, TileView*, TextEdit and
-                            // ZoomSlider are the cases reached here.
+                            // DetectEditType returns DropDown for a plain RepositoryItemComboBox.
                             if (!CreateDropDown(bei.Caption, bei.Name + "QAT", bei.Edit.Name + "QAT", bei.EditWidth, bei.EditHeight, out o))
                                 return false;
                             break;
