@@ -1645,7 +1645,7 @@ namespace RenlaRix
             }
             if (ribbonXMLSource != null)
             {
-                InitializeTreeView(treeViewCurrent, ribbonXMLSource);
+                InitializeCurrentTreeView(ribbonXMLSource);
                 if (treeViewCurrent.Nodes.Count > 0)
                 {
                     treeViewCurrent.SelectedNode = treeViewCurrent.Nodes[0];
@@ -1662,8 +1662,21 @@ namespace RenlaRix
         {
             if (ShowCustomizeShortcutDialog(null) == DialogResult.OK)
             {
-                InitializeTreeView(treeViewCurrent, RibbonConfig);
+                InitializeCurrentTreeView(RibbonConfig);
             }
+        }
+
+        /// <summary>
+        /// Rebuilds the current tree while short_cut_dic points at the custom map, then switches
+        /// it back to the default map.
+        /// </summary>
+        private bool InitializeCurrentTreeView(string ribbonXml)
+        {
+            custom_short_cut_dic.Clear();
+            short_cut_dic = custom_short_cut_dic;
+            bool result = InitializeTreeView(treeViewCurrent, ribbonXml);
+            short_cut_dic = default_short_cut_dic;
+            return result;
         }
 
         private void ButtonChangeLanguageKey_Click(object sender, EventArgs e)
@@ -1687,6 +1700,7 @@ namespace RenlaRix
             if (comboBoxSourceMode.SelectedItem.ToString() == RibbonTranslations.modeTreeViewTranslation)
             {
                 InitializeTreeView(treeViewSource, ribbonXMLSource);
+                ApplyShortcutsfromCurrentXML();
             }
             else
             {
@@ -1760,7 +1774,7 @@ namespace RenlaRix
         {
             if (ShowCustomizeShortcutDialog(contextMenuIdent) == DialogResult.OK)
             {
-                InitializeTreeView(treeViewCurrent, RibbonConfig);
+                InitializeCurrentTreeView(RibbonConfig);
             }
         }
 
@@ -2738,7 +2752,7 @@ namespace RenlaRix
                         {
                             return;
                         }
-                        if (!InitializeTreeView(treeViewCurrent, ribbonXMLCurrent))
+                        if (!InitializeCurrentTreeView(ribbonXMLCurrent))
                         {
                             MessageBox.Show(RibbonTranslations.importFailedTranslation, RibbonTranslations.importFailedCaptionTranslation, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
@@ -3010,6 +3024,10 @@ namespace RenlaRix
         /// </summary>
         private void ApplyShortcutsfromCurrentXML()
         {
+            if (docCurrent == null)
+            {
+                return;
+            }
             foreach (XmlNode node in docSource.SelectNodes("//*[@shortcut]"))
             {
                 node.Attributes.RemoveNamedItem("shortcut");

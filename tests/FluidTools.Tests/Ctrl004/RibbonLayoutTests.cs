@@ -1,3 +1,6 @@
+using System;
+using System.Drawing;
+using System.IO;
 using System.Windows.Forms;
 using System.Xml;
 using RenlaRix;
@@ -33,6 +36,26 @@ namespace FluidTools.Tests.Ctrl004
             Assert.Equal("S Shift Control", save.GetAttribute("shortcut"));
             Assert.True(KeysConverter.ConvertStringToKeys(save.GetAttribute("shortcut"), out Keys keys));
             Assert.Equal(Keys.S | Keys.Shift | Keys.Control, keys);
+        }
+
+        [Fact]
+        public void TheUsersShortcutIsSavedAfterTheSourceViewWasSwitchedToFlatAndBack()
+        {
+            string source = Layout.Replace("shortcut='S Shift Control'", "shortcut='S Control'");
+            using (var form = new RibbonAndStatusBarCustomizationForm(source, Layout, Path.GetTempPath(), false, false,
+                new Point(int.MaxValue, int.MaxValue), new Size(int.MaxValue, int.MaxValue), null))
+            {
+                form.Show();
+                var mode = (ComboBox)form.Controls.Find("comboBoxSourceMode", true)[0];
+                mode.SelectedIndex = 1;
+                mode.SelectedIndex = 0;
+                ((Button)form.Controls.Find("buttonOK", true)[0]).PerformClick();
+
+                var doc = new XmlDocument();
+                doc.LoadXml(form.RibbonConfig);
+                var save = (XmlElement)doc.SelectSingleNode("//*[@ident='barButtonItemSave']");
+                Assert.Equal("S Shift Control", save.GetAttribute("shortcut"));
+            }
         }
     }
 }
