@@ -1229,9 +1229,12 @@ namespace RenlaRix
                             using (MemoryStream stream = new MemoryStream(imageBytes))
                             {
                                 stream.Position = 0;
-                                if (Image.FromStream(stream) is Bitmap bmp)
+                                using (Image loaded = Image.FromStream(stream))
                                 {
-                                    ribbonControl.BmpTable.Add(ident, bmp);
+                                    if (loaded is Bitmap bmp)
+                                    {
+                                        ribbonControl.BmpTable.Add(ident, new Bitmap(bmp));
+                                    }
                                 }
                             }
                         }
@@ -1385,10 +1388,10 @@ namespace RenlaRix
         }
 
         /// <summary>
-        /// Writes a picture into the images section at most once and returns the ident found in the
-        /// ribbon's image table. The picture is matched by reference. If several keys hold the same
-        /// object, the last one enumerated is used. A picture not in the table is not written and
-        /// yields null.
+        /// Writes a picture into the images section at most once and returns the ident it is stored
+        /// under there (for identical content, the ident written first). The picture is matched by
+        /// reference in the ribbon's image table. If several keys hold the same object, the last one
+        /// enumerated is used. A picture not in the table is not written and yields null.
         /// </summary>
         private static string WriteImage(RibbonAndStatusBar ribbon, SvgImage svg, Image bmp, out string xmlAttributeName)
         {
@@ -1473,6 +1476,8 @@ namespace RenlaRix
                 imageElement.InnerText = pictureString;
                 imagesElement.AppendChild(imageElement);
             }
+            else
+                identification = storedIdent;
 
             return identification;
         }

@@ -39,6 +39,37 @@ namespace FluidTools.Tests.Ctrl004
         }
 
         [Fact]
+        public void TwoButtonsWithEqualPicturesStillFindTheirPictureAfterWriting()
+        {
+            string png;
+            using (var bmp = new Bitmap(2, 2))
+            using (var ms = new MemoryStream())
+            {
+                bmp.SetPixel(0, 0, Color.Red);
+                bmp.Save(ms, System.Drawing.Imaging.ImageFormat.Png);
+                png = Convert.ToBase64String(ms.ToArray());
+            }
+            string layout =
+                "<ribbon-control ident='ribbon' version='1' show-application-button='false' user-edit='true'>" +
+                "<section type='entities'>" +
+                "<ribbon-button ident='barButtonItemSave' caption='~MenuItemSave' bmp-image='save' />" +
+                "<ribbon-button ident='barButtonItemOpen' caption='~MenuItemOpen' bmp-image='open' />" +
+                "</section><section type='pages' /><ribbon-status-bar ident='ribbonStatusBar' />" +
+                "<images><bmp ident='save'>" + png + "</bmp><bmp ident='open'>" + png + "</bmp></images></ribbon-control>";
+
+            Assert.True(RibbonConverter.ReadRibbonControl(layout, out RibbonAndStatusBar ribbon));
+            Assert.True(RibbonConverter.WriteXml(ribbon, out string written));
+
+            var doc = new XmlDocument();
+            doc.LoadXml(written);
+            foreach (var ident in new[] { "barButtonItemSave", "barButtonItemOpen" })
+            {
+                var button = (XmlElement)doc.SelectSingleNode("//*[@ident='" + ident + "']");
+                Assert.NotNull(doc.SelectSingleNode("//images/bmp[@ident='" + button.GetAttribute("bmp-image") + "']"));
+            }
+        }
+
+        [Fact]
         public void TheUsersShortcutIsSavedAfterTheSourceViewWasSwitchedToFlatAndBack()
         {
             string source = Layout.Replace("shortcut='S Shift Control'", "shortcut='S Control'");
