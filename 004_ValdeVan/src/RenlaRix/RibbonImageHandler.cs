@@ -61,10 +61,7 @@ namespace RenlaRix
                 #endregion
                 if (svg != null)
                 {
-                    if (img == null || img.Size != PreferedSize)
-                    {
-                        img = svg.Render(PreferedSize, null);
-                    }
+                    img = svg.Render(PreferedSize, null);
                 }
             }
         }
@@ -123,12 +120,9 @@ namespace RenlaRix
             result = true;
 
             assignedObject = assignObject;
-            // Images are set here only when no SVG is loaded.
-            if (Svg == null)
-            {
-                result &= RibbonAndStatusBar.SetSmallImage(assignedObject, Img);
-                result &= RibbonAndStatusBar.SetLargeImage(assignedObject, Img);
-            }
+            // Images are set here for both SVG and bitmap icons.
+            result &= RibbonAndStatusBar.SetSmallImage(assignedObject, Img);
+            result &= RibbonAndStatusBar.SetLargeImage(assignedObject, Img);
             return result;
         }
 
@@ -158,6 +152,7 @@ namespace RenlaRix
         }
         private void LoadStream(Stream filestream)
         {
+            long startPosition = filestream.CanSeek ? filestream.Position : 0;
             try
             {
                 svg = SvgBitmap.FromStream(filestream);
@@ -167,6 +162,10 @@ namespace RenlaRix
             {
                 try
                 {
+                    if (filestream.CanSeek)
+                    {
+                        filestream.Position = startPosition;
+                    }
                     img = Image.FromStream(filestream);
                     this.Initialized = true;
                 }
