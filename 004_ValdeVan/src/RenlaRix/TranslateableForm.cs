@@ -171,8 +171,8 @@ namespace RenlaRix
 
         /// <summary>
         /// Expects &lt;text ident="..." DE="..." ENUS="..."/&gt; elements. Every attribute other
-        /// than ident becomes a language key. The ident value is taken in attribute order, so ident
-        /// must come first, as it does in langEntry.
+        /// than ident becomes a language key. The ident attribute may appear in any position;
+        /// elements without it are skipped.
         /// </summary>
         public void TranslateForm(string langXML, string languageKey)
         {
@@ -197,7 +197,11 @@ namespace RenlaRix
             {
                 if (node is XmlElement elem)
                 {
-                    string ident = null;
+                    string ident = elem.HasAttribute("ident") ? elem.GetAttribute("ident") : null;
+                    if (ident == null)
+                    {
+                        continue;
+                    }
                     foreach (XmlAttribute attr in elem.Attributes)
                     {
                         if (attr.Name == "ident")
