@@ -428,7 +428,7 @@ namespace SymbolServiceDataDownloader
                     else
                     {
                         // There are files for extraction only, if not up to date.
-                        if (!SymbolServiceOfflineMode && !DataUpdateAvailable)
+                        if (!SymbolServiceOfflineMode && !DataUpdateDownloaded)
                         {
                             if (Mode_DownloadAutomatically)
                             {
@@ -499,11 +499,11 @@ namespace SymbolServiceDataDownloader
                                     {
                                         continue;
                                     }
-                                    if (exclude != null && file.ToLower().Contains(exclude))
+                                    if (exclude != null && Path.GetFileName(file).ToLower().Contains(exclude))
                                     {
                                         continue;
                                     }
-                                    if (exclude2 != null && file.ToLower().Contains(exclude2))
+                                    if (exclude2 != null && Path.GetFileName(file).ToLower().Contains(exclude2))
                                     {
                                         continue;
                                     }
