@@ -936,7 +936,7 @@ namespace TortaTro
                         }
                     }
 
-                    if (error && e.Cancelled)
+                    if (e.Cancelled)
                     {
                         if (_triggeredManuallyCancel)
                         {
