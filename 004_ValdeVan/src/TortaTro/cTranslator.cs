@@ -45,7 +45,7 @@ namespace TortaTro
                     form.Tag = form.Text;
                 }
 
-                form.Text = GetMessageText(form.Text);
+                form.Text = GetMessageText(form.Tag.ToString());
 
 
                 // Dive deep down into the child controls
@@ -256,6 +256,15 @@ namespace TortaTro
                     dropDownItem.Tag = dropDownItem.Text;
                 }
                 dropDownItem.Text = GetMessageText(dropDownItem.Tag.ToString());
+
+                // Loop through all the sub items
+                foreach (object item in dropDownItem.DropDownItems)
+                {
+                    if (!((item.GetType() == typeof(ToolStripSeparator)))) // Separator?
+                    {
+                        Translate(item, toolTip);
+                    }
+                }
             }
 
             // ToolStripMenuItem
