@@ -218,8 +218,6 @@ namespace ValdeVan.Common.Controls
                             await System.Threading.Tasks.Task.Delay(interval);
                             timeLeft = timeLeft.Subtract(interval);
                         } while (timeLeft > TimeSpan.Zero);
-
-                        await System.Threading.Tasks.Task.Delay(CancelTimeout);
                     })
                     .ContinueWith((System.Threading.Tasks.Task antedecent) =>
                     {
