@@ -292,7 +292,7 @@ namespace ValdeVan.FluidTools.Common.Controls
         {
             get;
             set;
-        }
+        } = Keys.Control;
 
         /// <summary>
         /// The zoom factor of the image.
