@@ -71,9 +71,9 @@ namespace ValdeVan.FluidTools.Config.Controls
 			}
 			else if (string.Equals(type, "fontsize-spin", StringComparison.OrdinalIgnoreCase))
 			{
-				// The XML "value" is passed as the spin cell's text argument, which that
-				// constructor splits into "min;max[;unit]" rather than using as an initial size.
-				return new BrineVio.FontSizeSpinOptionCell(option, value);
+				// The XML range text is passed as the spin cell's text argument, which that
+				// constructor splits into "min;max[;unit]".
+				return new BrineVio.FontSizeSpinOptionCell(option, text);
 			}
 			else if (string.Equals(type, "rich-textbox", StringComparison.OrdinalIgnoreCase))
 			{
