@@ -479,7 +479,8 @@ namespace ValdeVan.FluidTools.Config.Controls
 			}
 
 			// Mode "0" disables the whole group. Any other value, including null, enables it.
-			if(string.Equals(SimGrafcetMode.Ident, eventArgs.Ident, StringComparison.Ordinal))
+			if(string.Equals(SimGrafcetMode.Ident, eventArgs.Ident, StringComparison.Ordinal) ||
+				string.Equals(SimGrafcetEnableMonitoring.Ident, eventArgs.Ident, StringComparison.Ordinal))
 			{
 				var elementsEnabled = new[]
 				{
@@ -502,7 +503,7 @@ namespace ValdeVan.FluidTools.Config.Controls
 					"SimGrafcetSoundOnActionFailed"
 				};
 
-				var spMode = eventArgs.Option.GetValue();
+				var spMode = eventArgs.Options[SimGrafcetMode.Ident].GetValue();
 				var newValueEnabled = !string.Equals("0", spMode, StringComparison.Ordinal);
 				foreach(var id in elementsEnabled)
 				{
