@@ -33,8 +33,13 @@ namespace ValdeVan.FluidTools.Config.Controls
             get
             {
                 // Reads format the control's FontSize with the invariant culture, so the value is
-                // always dot-based: 10.5 gives "10.5".
-                if (this.CellControl != null)
+                // always dot-based: 10.5 gives "10.5". An empty text reads as empty while empty
+                // values are allowed.
+                if (this.CellControl != null && this.__allowEmptyValue && this.CellControl.Text == string.Empty)
+                {
+                    base.Value = string.Empty;
+                }
+                else if (this.CellControl != null)
                 {
                     //Update the base values if needed
                     if (!string.Equals(base.Value, this.CellControl.FontSize.ToString(CultureInfo.InvariantCulture), StringComparison.Ordinal))
