@@ -63,6 +63,7 @@ namespace ValdeVan.FluidTools.Config.Controls
 		private void InputDialog_Load(object sender, EventArgs e)
 		{
 			this.ActiveControl = input;
+			input_TextChanged(input, EventArgs.Empty);
 		}
 
 		/// <summary>
