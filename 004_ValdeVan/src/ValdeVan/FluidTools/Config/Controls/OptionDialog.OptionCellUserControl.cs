@@ -236,13 +236,19 @@ namespace ValdeVan.FluidTools.Config.Controls
             this.supressChange = true;
             try
             {
-                // Only existing lines are written. Controls for lines beyond Lines.Count keep
-                // whatever they showed before.
+                // Only existing lines are written. Controls for lines beyond Lines.Count are
+                // cleared.
                 if (this.FTDesignationFormatString.Lines.Count > 0)
                 {
                     this.PrefixTextBoxLine1.Text = this.FTDesignationFormatString.Lines[0].Prefix;
                     this.SelectItem(this.ContentComboBoxLine1, this.FTDesignationFormatString.Lines[0].Content);
                     this.PostfixTextBoxLine1.Text = this.FTDesignationFormatString.Lines[0].Postfix;
+                }
+                else
+                {
+                    this.PrefixTextBoxLine1.Text = "";
+                    this.ContentComboBoxLine1.SelectedIndex = -1;
+                    this.PostfixTextBoxLine1.Text = "";
                 }
                 if (this.FTDesignationFormatString.Lines.Count > 1)
                 {
@@ -250,17 +256,35 @@ namespace ValdeVan.FluidTools.Config.Controls
                     this.SelectItem(this.ContentComboBoxLine2, this.FTDesignationFormatString.Lines[1].Content);
                     this.PostfixTextBoxLine2.Text = this.FTDesignationFormatString.Lines[1].Postfix;
                 }
+                else
+                {
+                    this.PrefixTextBoxLine2.Text = "";
+                    this.ContentComboBoxLine2.SelectedIndex = -1;
+                    this.PostfixTextBoxLine2.Text = "";
+                }
                 if (this.FTDesignationFormatString.Lines.Count > 2)
                 {
                     this.PrefixTextBoxLine3.Text = this.FTDesignationFormatString.Lines[2].Prefix;
                     this.SelectItem(this.ContentComboBoxLine3, this.FTDesignationFormatString.Lines[2].Content);
                     this.PostfixTextBoxLine3.Text = this.FTDesignationFormatString.Lines[2].Postfix;
                 }
+                else
+                {
+                    this.PrefixTextBoxLine3.Text = "";
+                    this.ContentComboBoxLine3.SelectedIndex = -1;
+                    this.PostfixTextBoxLine3.Text = "";
+                }
                 if (this.FTDesignationFormatString.Lines.Count > 3)
                 {
                     this.PrefixTextBoxLine4.Text = this.FTDesignationFormatString.Lines[3].Prefix;
                     this.SelectItem(this.ContentComboBoxLine4, this.FTDesignationFormatString.Lines[3].Content);
                     this.PostfixTextBoxLine4.Text = this.FTDesignationFormatString.Lines[3].Postfix;
+                }
+                else
+                {
+                    this.PrefixTextBoxLine4.Text = "";
+                    this.ContentComboBoxLine4.SelectedIndex = -1;
+                    this.PostfixTextBoxLine4.Text = "";
                 }
 
                 this.PreviewTextBox.Text = this.CreatePreview();
