@@ -282,6 +282,8 @@ namespace ValdeVan.FluidTools.Config.Controls.OptionsDialog
 			{
 #if DEBUG
 				MessageBox.Show(exc.ToString());
+#else
+				MessageBox.Show(SharedResources.TransProg("~MessageFailedToSaveFile"), SharedResources.TransProg("~TitleOptions"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 #endif
 			}
 		}
