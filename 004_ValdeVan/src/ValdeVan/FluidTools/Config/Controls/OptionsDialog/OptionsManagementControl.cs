@@ -492,6 +492,8 @@ namespace ValdeVan.FluidTools.Config.Controls.OptionsDialog
                     // while not suppressed, the handler still sees the old page and goes through
                     // the normal switch and validation.
                     m_pageListBox.CurrentPage = node;
+                    if (m_pageListBox.CurrentPage != node)
+                        return false;
                     m_currentPage = node;
 
                     return true;
@@ -519,6 +521,8 @@ namespace ValdeVan.FluidTools.Config.Controls.OptionsDialog
                 if ((node.Data != null) && (node.Data.Visible))
                 {
                     m_pageListBox.CurrentPage = node;
+                    if (m_pageListBox.CurrentPage != node)
+                        return false;
                     m_currentPage = node;
 
                     return true;
