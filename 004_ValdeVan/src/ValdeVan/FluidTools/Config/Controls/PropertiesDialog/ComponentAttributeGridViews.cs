@@ -332,7 +332,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
                         }
                         bool visible = att.Symbol != null && att.Symbol.GraphProps.visible && m_Circuit?.FindComponent(att.Symbol.ID) != null;
 
-                        DataGridViewRow row = CreateNewUserAttributeGridRow(att.name, att.value.ToString(), visible, att.comment, dkiLanguage);
+                        DataGridViewRow row = CreateNewUserAttributeGridRow(att.name, (att.value == null) ? "" : att.value.ToString(), visible, att.comment, dkiLanguage);
                         row.Tag = att;
                         if (false) // custom-DB attributes: none in this model
                         {
@@ -382,9 +382,10 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
             if (newComponent == null)
                 return;
 
-            m_Component = newComponent;
-            // Swaps in the new component and copies its catalogue and user attributes when its ID
-            // differs.
+            if (m_Component == null || newComponent.ID == m_Component.ID)
+                m_Component = newComponent;
+            // Swaps in the new component when its ID matches; otherwise copies its catalogue and
+            // user attributes onto the current component.
             UpdateDKIAttributes(newComponent);
             UpdateUserAttributes(newComponent);
         }
