@@ -44,6 +44,19 @@ namespace FluidTools.Tests.Cfg004
         }
 
         [Fact]
+        public void ANumberWithAUnitThatEndsInAnotherUnitIsTakenInThatUnit()
+        {
+            var parameter = new FTKB._c1ec_.FTParameterReal("time", "time", 1, 0, 1000);
+            parameter.unit = FTKB._c1ec_.ParameterUnit.GetParameterUnit("s");
+            parameter.mo_unit = FTKB._c1ec_.ParameterUnit.GetParameterUnit("s");
+            var option = new FTParameterRealOption("time", parameter);
+
+            Assert.True(option.SetNewValue("500ms"));
+            Assert.Equal("ms", option.Unit);
+            Assert.Equal(0.5, parameter.GetValue("s"), 6);
+        }
+
+        [Fact]
         public void TheExternalLoadPageKeepsAFrictionThatMatchesNoMaterial()
         {
             var component = new FTComponent(FTObject.ObjectType.Component);

@@ -82,9 +82,9 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
 				{
 					if (value == null)
 						return;
-					// Setting the current unit again, in any letter case, does nothing; a unit
+					// Setting the current unit again, with the same letter case, does nothing; a unit
 					// that fails to parse is ignored silently.
-					if (string.Equals(value, Unit, StringComparison.OrdinalIgnoreCase))
+					if (string.Equals(value, Unit, StringComparison.Ordinal))
 						return;
 					if (m_Parameter == null)
 						return;
@@ -267,11 +267,11 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
 					return true;
 				}
 
-				// Text such as "5bar" is split on the first listed unit it contains. That unit
+				// Text such as "5bar" is split on the longest listed unit it contains. That unit
 				// becomes current only if the number lies within that unit's limits.
 				if ((m_Parameter != null) && !UnitNameIsValid( newValue ))
 				{
-					foreach (string unit in m_Parameter.unit.GetUnitStrings( ComponentUsesInternalUnits ))
+					foreach (string unit in m_Parameter.unit.GetUnitStrings( ComponentUsesInternalUnits ).OrderByDescending( u => u.Length ))
 					{
 						if (newValue.Contains( unit ))
 						{
