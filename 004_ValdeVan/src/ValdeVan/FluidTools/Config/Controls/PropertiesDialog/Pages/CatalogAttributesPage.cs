@@ -307,9 +307,11 @@ public class CatalogAttributesPage : BaseClassForAttributePages
                 if (row.Tag != null && row.Tag is FTComponent.ComponentAttribute && (FTComponent.ComponentAttribute)row.Tag != null)
                 {
                     // The properties dialog is locked while the modal value editor is open and
-                    // unlocked afterwards; an exception thrown between the two calls is swallowed
-                    // below and leaves the lock call at true.
+                    // unlocked afterwards; an exception thrown between the two calls still unlocks
+                    // the dialog before it is swallowed below.
                     _lockDialog?.Invoke(true);
+                    try
+                    {
 
                     string oldValue = cell.Value.ToString();
                     string attName = row.Cells[0].Value.ToString();
@@ -324,8 +326,11 @@ public class CatalogAttributesPage : BaseClassForAttributePages
                     {
                         cell.Value = dialog.Input;
                     }
-
-                    _lockDialog?.Invoke(false);
+                    }
+                    finally
+                    {
+                        _lockDialog?.Invoke(false);
+                    }
                 }
             }
         }
