@@ -40,8 +40,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         #region Constructor/Destructor
 
         /// <summary>
-        /// Starts true, so value edits are ignored until a unit change or the profile radio handler
-        /// clears the flag.
+        /// Starts true, so value edits are ignored until SetupControl has finished.
         /// </summary>
         private bool _updating = true;
         //! Creates a page to modify different values of a cylinder including a force profile.
@@ -256,6 +255,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             catch( Exception )
             {
             }
+            _updating = false;
         }
 
         //! Updates the component with the current values of the page.
@@ -628,8 +628,8 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 }
 
                 // Coarsen yMin and yMax to multiples of 10
-                yMin = (int)yMin / 5 * 10;
-                yMax = (int)yMax / 5 * 10;
+                yMin = (int)yMin / 10 * 10;
+                yMax = (int)yMax / 10 * 10;
 
                 // Make sure Canvas is not too small
                 double force1000N = FTConvert._f40d5_(100, FTConvert._f40d3_(unit));
