@@ -1729,9 +1729,9 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 ScaleY.Reset();
                 Rotation.Reset();
                 FillColor.Reset();
-                // A visible fill colour marks a primitive shape, which always has its own colour.
-                // Other components return to no colour override.
-                if (FillColor.Visible)
+                // A hidden override checkbox marks a primitive shape, which always has its own
+                // colour. Other components return to no colour override.
+                if (!OverrideColor.Visible)
                 {
                      Color.Value = System.Drawing.Color.Black;
                 }
