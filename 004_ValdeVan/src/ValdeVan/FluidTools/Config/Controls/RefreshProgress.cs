@@ -91,9 +91,13 @@ namespace ValdeVan.FluidTools.Config.Controls
         /// </param>
         private void Worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            // Setting DialogResult closes the modal dialog with OK. After a cancel, the result set
-            // by the cancel path stays.
-            if (!e.Cancelled)
+            // Setting DialogResult closes the modal dialog, with OK on success and Cancel on an
+            // error. After a cancel, the result set by the cancel path stays.
+            if (e.Error != null)
+            {
+                this.DialogResult = DialogResult.Cancel;
+            }
+            else if (!e.Cancelled)
             {
                 this.DialogResult = DialogResult.OK;
             }
