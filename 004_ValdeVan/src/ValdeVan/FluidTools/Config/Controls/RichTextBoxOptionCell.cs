@@ -25,8 +25,7 @@ namespace ValdeVan.FluidTools.Config.Controls
         private bool __ignoreChangeEvents;
 
         /// <summary>
-        /// The menu items are kept as fields so the Opening handler can enable or disable them and
-        /// OnPasteAction can check the paste item.
+        /// The menu items are kept as fields so the Opening handler can enable or disable them.
         /// </summary>
         private ToolStripMenuItem MenuItemUndo;
         private ToolStripMenuItem MenuItemRedo;
@@ -330,9 +329,9 @@ namespace ValdeVan.FluidTools.Config.Controls
                 return;
             }
 
-            // The paste item's state is set when the menu opens, so Shift+Insert is refused while
-            // that state says no text can be pasted.
-            if (!this.MenuItemPaste.Enabled)
+            // The clipboard is checked at the time of the paste, so nothing is inserted while it
+            // holds no text the control accepts.
+            if (!this.CellControl.CanPaste(DataFormats.GetFormat(DataFormats.Text)))
             {
                 return;
             }
