@@ -100,7 +100,7 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
             }
             catch (Exception) { }
 
-            return null;
+            return FindFramesNodeInsideOf(templateTree, templateItem.DisplayName);
         }
 
         private static bool TryToInsertNewFramesNode(TemplateTree templateTree, ITemplateItem templateItem)
