@@ -498,7 +498,9 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
                     {
                         // The preview is disposed when the using block ends, so the picture box
                         // must hold its own clone.
+                        Image previousImage = drawingPictureBox.Image;
                         drawingPictureBox.Image = (Bitmap)preview.Clone();
+                        previousImage?.Dispose();
 
                         drawingPictureBox.Invalidate();
                         return;
@@ -509,6 +511,7 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
                 {
                     if (infoBitmap != null)
                     {
+                        ClearDrawingPreview();
                         drawingPictureBox.Image = (Bitmap)infoBitmap.Clone();
                     }
                     else
@@ -530,6 +533,7 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
             {
                 if (infoBitmap != null)
                 {
+                    ClearDrawingPreview();
                     drawingPictureBox.Image = (Bitmap)infoBitmap.Clone();
                 }
                 else
@@ -547,6 +551,7 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
             {
                 if (infoBitmap != null)
                 {
+                    ClearDrawingPreview();
                     drawingPictureBox.Image = (Bitmap)infoBitmap.Clone();
                 }
                 else
