@@ -42,5 +42,22 @@ namespace FluidTools.Tests.Cfg004
             Assert.Equal(11.69, size.Width);
             Assert.Equal(8.27, size.Height);
         }
+
+        [Fact]
+        public void AFrameWithoutSkippedIAndOLoadsSoIntoAFrameThatSkippedThem()
+        {
+            string file = System.IO.Path.GetTempFileName();
+            try
+            {
+                Assert.True(new FTDrawingFrame().Save(file));
+                var frame = new FTDrawingFrame { SkipIOinPageDivision = true };
+                Assert.True(frame.Load(file));
+                Assert.False(frame.SkipIOinPageDivision);
+            }
+            finally
+            {
+                System.IO.File.Delete(file);
+            }
+        }
     }
 }

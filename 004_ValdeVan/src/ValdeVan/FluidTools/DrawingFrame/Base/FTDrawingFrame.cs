@@ -1162,10 +1162,11 @@ namespace ValdeVan.FluidTools.DrawingFrame.Base
 
                 // Skip I / O option
                 bool val;
+                this.SkipIOinPageDivision = false;
                 if (pageDivisionNode != null)
                 {
-                    // The attribute is written only when true. When it is absent, the current
-                    // value is kept.
+                    // The attribute is written only when true. When it is absent, the value
+                    // stays false.
                     if (FTXMLHelper.GetAttribute(pageDivisionNode, XmlTags.SkipIOinPageDivision, out val))
                     {
                         this.SkipIOinPageDivision = val;
