@@ -527,13 +527,13 @@ namespace ValdeVan.FluidTools.DrawingFrame.Base
                     // side of it.
                     if (bigSpan <= (end - start) / 2.0) tabStopList.Add(centerPosition);
                     double currentValue = centerPosition - bigSpan;
-                    while (currentValue > start)
+                    while (bigSpan > 0 && currentValue > start)
                     {
                         tabStopList.Add(currentValue);
                         currentValue -= bigSpan;
                     }
                     currentValue = centerPosition + bigSpan;
-                    while (currentValue < end)
+                    while (bigSpan > 0 && currentValue < end)
                     {
                         tabStopList.Add(currentValue);
                         currentValue += bigSpan;
