@@ -212,11 +212,10 @@ namespace ValdeVan.FluidTools.DrawingFrame.Base
                 if (ReferenceEquals(other, this))
                     return true;
 
-                // HAlign and VAlign are compared with ReferenceEquals, which boxes each operand
-                // separately.
-                if (!object.ReferenceEquals(this.HAlign, other.HAlign))
+                // HAlign and VAlign are compared by value.
+                if (this.HAlign != other.HAlign)
                     return false;
-                if (!object.ReferenceEquals(this.VAlign, other.VAlign))
+                if (this.VAlign != other.VAlign)
                     return false;
 
                 // Throws if Table is null, and the catch below turns that into false.
@@ -454,9 +453,9 @@ namespace ValdeVan.FluidTools.DrawingFrame.Base
 	                {
 		                string macroEntryName = CommonHelper.UnescapeXML(symServTextNode.InnerXml);
 
-                        // The entry name is inserted into the XPath without quotes, so it is
-                        // compared as an XPath expression, not as a string literal.
-                        string attribXPath = string.Format("//{0}[@{1}='{2}']/{3}/{4}[@{5}={6} or @{7}={6}]",
+                        // The entry name is inserted into the XPath in quotes, so it is
+                        // compared as a string literal.
+                        string attribXPath = string.Format("//{0}[@{1}='{2}']/{3}/{4}[@{5}='{6}' or @{7}='{6}']",
                                                         XmlTags.Section, XmlTags.Type, "properties",
 		                                                XmlTags.UserData, XmlTags.Attribute, "user-ident", macroEntryName, XmlTags.Name);
 		                var attribNode = circDoc.SelectSingleNode(attribXPath);
