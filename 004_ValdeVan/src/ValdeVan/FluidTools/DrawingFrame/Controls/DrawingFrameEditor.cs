@@ -1496,16 +1496,27 @@ namespace ValdeVan.FluidTools.DrawingFrame.Controls
             try
             {
                 FTDrawingFrame ftdf = new FTDrawingFrame();
+                byte[] content;
+                using (MemoryStream buffer = new MemoryStream())
+                {
+                    if (stream.CanSeek)
+                        stream.Seek(0, SeekOrigin.Begin);
+                    stream.CopyTo(buffer);
+                    content = buffer.ToArray();
+                }
 
-                if (!ftdf.Load(stream))
+                if (!ftdf.Load(new MemoryStream(content)))
                 {
                     System.Windows.Forms.MessageBox.Show(GalriVia.SharedResources.TransProg("~MessageDrawingFrameNotCompatible"), GalriVia.SharedResources.TransProg("~DrawingFrameWindowTitle"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return false;
                 }
 
-                // The stream is read twice: once by the scratch instance and once by the current
-                // frame. No file name is recorded.
-                _currentFTDrawingFrame.Load(stream);
+                // The stream's content is read twice: once by the scratch instance and once by the
+                // current frame. No file name is recorded.
+                if (!_currentFTDrawingFrame.Load(new MemoryStream(content)))
+                {
+                    return false;
+                }
 
                 _tabPageTemplateMode.IsNewTemplate = false;
 
