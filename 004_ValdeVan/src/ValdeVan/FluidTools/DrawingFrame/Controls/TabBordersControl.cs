@@ -153,12 +153,12 @@ namespace ValdeVan.FluidTools.DrawingFrame.Controls
                 // The unit is set before the values. With isUpdating true, the unit handler
                 // returns early and no conversion runs.
                 comboBoxOuterMarginUnit.SelectedItem = GalriVia.FTConvert.GetUnitLengthStr(DrawingFrame.OuterMargin.Unit);
-                // A value outside the box's Minimum to Maximum range throws here. The catch then
-                // leaves this control and all later ones unchanged.
-                outter_left.Value = (decimal)DrawingFrame.OuterMargin.Left;
-                outter_top.Value = (decimal)DrawingFrame.OuterMargin.Top;
-                outter_right.Value = (decimal)DrawingFrame.OuterMargin.Right;
-                outter_bottom.Value = (decimal)DrawingFrame.OuterMargin.Bottom;
+                // A value outside the box's Minimum to Maximum range widens that range, so the
+                // frame's value is shown as stored.
+                SetBoxValue(outter_left, DrawingFrame.OuterMargin.Left);
+                SetBoxValue(outter_top, DrawingFrame.OuterMargin.Top);
+                SetBoxValue(outter_right, DrawingFrame.OuterMargin.Right);
+                SetBoxValue(outter_bottom, DrawingFrame.OuterMargin.Bottom);
 
                 // With folding marks on, the outer margin is always shown as added to the drawing
                 // area and cannot be changed.
@@ -174,10 +174,10 @@ namespace ValdeVan.FluidTools.DrawingFrame.Controls
                 }
 
                 comboBoxInnerMarginUnit.SelectedItem = GalriVia.FTConvert.GetUnitLengthStr(DrawingFrame.InnerMargin.Unit);
-                inner_left.Value = (decimal)DrawingFrame.InnerMargin.Left;
-                inner_top.Value = (decimal)DrawingFrame.InnerMargin.Top;
-                inner_right.Value = (decimal)DrawingFrame.InnerMargin.Right;
-                inner_bottom.Value = (decimal)DrawingFrame.InnerMargin.Bottom;
+                SetBoxValue(inner_left, DrawingFrame.InnerMargin.Left);
+                SetBoxValue(inner_top, DrawingFrame.InnerMargin.Top);
+                SetBoxValue(inner_right, DrawingFrame.InnerMargin.Right);
+                SetBoxValue(inner_bottom, DrawingFrame.InnerMargin.Bottom);
 
                 checkBoxEdgeMarks.Checked = DrawingFrame.ShowEdgeMarks;
                 checkBoxCenteringMarks.Checked = DrawingFrame.ShowCenteringMarks;
@@ -189,6 +189,16 @@ namespace ValdeVan.FluidTools.DrawingFrame.Controls
             }
             // This sits outside the try so the flag clears even when a control assignment throws.
             isUpdating = false;
+        }
+
+        private static void SetBoxValue(NumericUpDown box, double value)
+        {
+            decimal v = (decimal)value;
+            if (v < box.Minimum)
+                box.Minimum = v;
+            if (v > box.Maximum)
+                box.Maximum = v;
+            box.Value = v;
         }
 
         public void UpdateData()
