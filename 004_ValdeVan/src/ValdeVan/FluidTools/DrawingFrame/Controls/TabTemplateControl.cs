@@ -93,6 +93,7 @@ namespace ValdeVan.FluidTools.DrawingFrame.Controls {
                 System.Windows.Forms.OpenFileDialog dialog = new System.Windows.Forms.OpenFileDialog { CheckFileExists = true, CheckPathExists = true, Filter = GalriVia.SharedResources.TransProg("~FileTypeDrawingFrames") + " (*.frm)|*.frm|" + GalriVia.SharedResources.TransProg("~FileTypeAllFiles") + " (*.*)|*.*", Multiselect = false, InitialDirectory = _lastDirectory ?? "", RestoreDirectory = true };
                 if(dialog.ShowDialog(this) == System.Windows.Forms.DialogResult.OK) {
                     TemplatePath = dialog.FileName;
+                    textBoxExistingDrawingFrame.Text = dialog.FileName;
                     CreateNew = false;
                     // Remembered so the next dialog opens in the folder last used.
                     _lastDirectory = System.IO.Path.GetDirectoryName(dialog.FileName);
