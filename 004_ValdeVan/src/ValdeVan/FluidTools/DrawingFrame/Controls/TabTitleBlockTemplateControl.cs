@@ -189,6 +189,23 @@ namespace ValdeVan.FluidTools.DrawingFrame.Controls
                 tableViewPreview.ReferencesResolver = new ReferenceResolverForDrawingFrameAttributes(DrawingFrameAttributes);
                 tableViewPreview.Invalidate();
 
+                if (UseBuiltInTitleBlockTemplate)
+                {
+                    radioButtonBuiltInTemplate.Checked = true;
+                }
+                else
+                {
+                    radioButtonCustomTemplate.Checked = true;
+                }
+                foreach (TitleBlockTemplate template in comboBoxBuiltInTemplates.Items)
+                {
+                    if (template.FileName == BuiltInTitleBlockFileName)
+                    {
+                        comboBoxBuiltInTemplates.SelectedItem = template;
+                        break;
+                    }
+                }
+
                 comboBoxBuiltInTemplates.Enabled = UseBuiltInTitleBlockTemplate;
                 textBoxCustomTitleBlockTemplate.Enabled = !UseBuiltInTitleBlockTemplate;
                 buttonBrowseForTitleBlockTemplate.Enabled = !UseBuiltInTitleBlockTemplate;
