@@ -429,8 +429,7 @@ namespace ValdeVan.FluidTools.FlexList.Base.SerializerParsers
 		{
 			XmlElement section = doc.CreateElement(XmlTags.Section);
 
-			// An exception skips the remaining append steps, and the section is returned with the
-			// children added so far.
+			// An exception skips the remaining append steps and is passed on to the caller.
 			try
 			{
 				section.AddAttribute(XmlTags.Type, XmlTags.PositionNumbers);
@@ -448,6 +447,7 @@ namespace ValdeVan.FluidTools.FlexList.Base.SerializerParsers
 			}
 			catch(Exception)
 			{
+				throw;
 			}
 
 			return(section);
