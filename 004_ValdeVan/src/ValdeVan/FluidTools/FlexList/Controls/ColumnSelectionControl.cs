@@ -1194,8 +1194,9 @@ namespace ValdeVan.FluidTools.FlexList.Controls
             foreach (Range range in selectedRange) {
                 // Keeps the column of the range and moves its start row by the shift. For example,
                 // rows 2 to 3 with a shift of -1 become rows 1 to 2.
-                range.MoveTo(new Position(range.Start.Row + shift, range.Start.Column));
-                grid.Selection.SelectRange(range, true);
+                Range movedRange = range;
+                movedRange.MoveTo(new Position(range.Start.Row + shift, range.Start.Column));
+                grid.Selection.SelectRange(movedRange, true);
             }
         }
 
