@@ -330,9 +330,10 @@ namespace ValdeVan.FluidTools.FlexList.Controls
             try
             {
                 BeginUpdate();
-                // Groups are not cleared here, so with GroupByObjectClasses every refresh adds
-                // another set of groups.
+                // Groups are cleared too, so with GroupByObjectClasses every refresh starts
+                // from an empty set of groups.
                 Items.Clear();
+                Groups.Clear();
 
                 if (ListDefinition != null)
                 {
