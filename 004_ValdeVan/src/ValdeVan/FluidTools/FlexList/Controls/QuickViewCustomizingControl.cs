@@ -312,9 +312,10 @@ namespace ValdeVan.FluidTools.FlexList.Controls
 
                 this.UpdatePreviewWithListEvaluationResult();
 
-                // Both branches here lead to the flag reset below.
+                // Both branches here reset the flag.
                 if (this.ListDefinition == null || this.ListDefinition.View == null)
                 {
+                    this.m_updateView = false;
                     return;
                 }
             }
