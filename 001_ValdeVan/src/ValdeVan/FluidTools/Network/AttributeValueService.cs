@@ -161,6 +161,7 @@ namespace ValdeVan.FluidTools.Network
         public static async Task<ApiResult<string>> GetAttributeValue(string attributeName, CancellationToken cancellationToken, params (string Name, string Value)[] additionalParameters)
         {
             Exception = null;
+            System.Exception lastError = null;
 
             try
             {
@@ -194,21 +195,23 @@ namespace ValdeVan.FluidTools.Network
                         catch (HttpRequestException ex)
                         {
                             Exception = ex;
+                            lastError = ex;
                         }
                     }
                 }
 
                 // When every server failed with a network error, the message names the first
                 // server even though the last error came from a later one.
-                if (Exception != null && Exception is HttpRequestException)
-                    return ApiResult<string>.CreateErrorResult("Network error while accessing " + scriptUrls[0] + " : " + Exception.Message, scriptUrls[0]);
+                if (lastError != null && lastError is HttpRequestException)
+                    return ApiResult<string>.CreateErrorResult("Network error while accessing " + scriptUrls[0] + " : " + lastError.Message, scriptUrls[0]);
             }
             catch (System.Exception ex)
             {
                 Exception = ex;
+                lastError = ex;
             }
 
-            return ApiResult<string>.CreateErrorResult(Exception.Message, scriptUrls[0]);
+            return ApiResult<string>.CreateErrorResult(lastError.Message, scriptUrls[0]);
         }
         #endregion
     }

@@ -162,6 +162,7 @@ namespace ValdeVan.FluidTools.Network
 		public	static	async	Task<ApiResult<string>>	GetAttributeValue(string attributeName, CancellationToken cancellationToken, params (string key, string value)[] additionalParameters)
 		{
 			Exception = null;
+			Exception lastError = null;
 
 			try
 			{
@@ -205,23 +206,25 @@ namespace ValdeVan.FluidTools.Network
 						catch (HttpRequestException ex)
 						{
 							Exception = ex;
+							lastError = ex;
 						}
 					}
 				}
 			
 				// Reached when every server failed; the message names the first server, whichever
 				// one failed last.
-				if (Exception is not null && Exception is HttpRequestException)
+				if (lastError is not null && lastError is HttpRequestException)
 				{
-					return ApiResult<string>.CreateErrorResult($"Network error while accessing {scriptUrls[0]} : {Exception.Message}", scriptUrls[0]);
+					return ApiResult<string>.CreateErrorResult($"Network error while accessing {scriptUrls[0]} : {lastError.Message}", scriptUrls[0]);
 				}
 			}
 			catch (Exception ex)
 			{
 				Exception = ex;
+				lastError = ex;
 			}
 
-			return ApiResult<string>.CreateErrorResult(Exception.Message, scriptUrls[0]);
+			return ApiResult<string>.CreateErrorResult(lastError.Message, scriptUrls[0]);
 		}
 	}
 }
