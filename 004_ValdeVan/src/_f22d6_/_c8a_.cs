@@ -109,7 +109,7 @@ namespace _f22d6_
 			radioButton_png.Checked = _fc78_.format == "PNG";
 			radioButton_tif.Checked = _fc78_.format == "TIF";
 			radioButton_jpg.Checked = _fc78_.format == "JPG";
-			radioButton_svg.Checked = _fc78_.format == "SVG";
+			radioButton_svg.Checked = this.allowSvg && _fc78_.format == "SVG";
 			if (this.allowWmf)
 			radioButton_wmf.Checked = _fc78_.format == "WMF";
 			else 
@@ -351,7 +351,14 @@ namespace _f22d6_
 							{
 								// Cancellation is checked for every page, so a long overview stops
 								// quickly when the settings change.
-								if (worker.CancellationPending) return null;
+								if (worker.CancellationPending)
+								{
+									circ._fc94_ = old_current_page;
+									RestoreLayerVisibility(circ, page_layer_states);
+									g.Dispose();
+									overview_bitmap.Dispose();
+									return null;
+								}
 
 								Bitmap page_bitmap = null;
 								try
@@ -460,9 +467,9 @@ namespace _f22d6_
 			{
 				PreviewArgs args = (PreviewArgs)e.Argument;
 				e.Result = UpdatePreview(args.width, args.height, args.print_items, args.selected_item, args.overview, args.export_project, bw);
-				// A null result is reported as cancelled. The completed handler then starts a new
-				// render.
-				if (e.Result == null) e.Cancel = true;
+				// A null result caused by a pending cancellation is reported as cancelled. The
+				// completed handler then starts a new render.
+				if (e.Result == null && bw.CancellationPending) e.Cancel = true;
 			}
 			catch 
 			{
@@ -1057,7 +1064,7 @@ namespace _f22d6_
 		{
 			// Reacts only to typing in the resolution box. The size mode last read by GetValues
 			// decides which values are kept and which are recalculated.
-			if (textBoxResolution.Focused && GetValues())
+			if (textBoxResolution.Focused && GetValues() && _fc78_.res != 0)
 			{
 				if (_fc78_._f2b9c_)
 				{

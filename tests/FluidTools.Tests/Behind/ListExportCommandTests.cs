@@ -260,6 +260,34 @@ namespace FluidTools.Tests.Behind
             });
         }
 
+        // File > export, size in pixels: a resolution of 0 typed into its box is taken without an error.
+        [Fact]
+        public void ExportDialogTakesAZeroResolutionInPixelMode()
+        {
+            BehindLicence.Run(f =>
+            {
+                Open(f);
+                Exception typed = null;
+                bool answered = false, focused = false;
+                BehindLicence.Answer = dlg =>
+                {
+                    if (dlg.GetType().Name != "_c8a_")
+                        return false;
+                    ((RadioButton)dlg.Controls.Find("radioButton_checkPixel", true)[0]).Checked = true;
+                    TextBox resolution = (TextBox)dlg.Controls.Find("textBoxResolution", true)[0];
+                    resolution.Focus();
+                    focused = resolution.Focused;
+                    try { resolution.Text = "0"; } catch (Exception ex) { typed = ex; }
+                    dlg.DialogResult = DialogResult.Cancel;
+                    return answered = true;
+                };
+                BehindLicence.Click(f, "barButtonItemFileExport");
+                Assert.True(BehindLicence.WaitFor(() => answered));
+                Assert.True(focused);
+                Assert.Null(typed);
+            });
+        }
+
         // File > export with no drawing does nothing; with the drawing a PNG of the page is written, the same file the
         // command-line converter writes for the drawing.
         [Fact]
