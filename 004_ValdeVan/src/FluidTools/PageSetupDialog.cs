@@ -296,9 +296,7 @@ namespace FluidTools
 				checkBox_onlyCountPrinted.Enabled = checkBox_prjfiles_checked.Checked;
 				checkBox_onlyCountPrinted.Checked = only_count_printed;
 
-				// MF._f1e5e_ is shown within the control's 1 to 1000 % range; a fit-to-page zoom
-				// outside it shows the nearest limit.
-				numericUpDown_zoom.Value = Math.Max(numericUpDown_zoom.Minimum, Math.Min(numericUpDown_zoom.Maximum, (decimal)Math.Round(MF._f1e5e_ * 100)));
+				ShowZoom(MF._f1e5e_);
 				if (!fit_zoom_possible)
 				{
 					checkBox_fitToPage.Checked = false;
@@ -731,12 +729,19 @@ namespace FluidTools
 				// in_load stops numericUpDown_zoom_ValueChanged from clearing the cache and
 				// queueing another render for a value this render produced itself.
 				in_load = true;
-				numericUpDown_zoom.Value = Math.Max(numericUpDown_zoom.Minimum, Math.Min(numericUpDown_zoom.Maximum, (decimal)Math.Round(zoom * 100)));
+				ShowZoom(zoom);
 				in_load = false;
 				return new_bmppr;
 			}
 			catch { }
 			return null;
+		}
+
+		// The zoom box shows a zoom within its 1 to 1000 % range; a fit-to-page zoom outside it shows the
+		// nearest limit.
+		private void ShowZoom(double zoom)
+		{
+			numericUpDown_zoom.Value = Math.Max(numericUpDown_zoom.Minimum, Math.Min(numericUpDown_zoom.Maximum, (decimal)Math.Round(zoom * 100)));
 		}
 
 		private void next_Event(object sender, System.EventArgs e)
@@ -751,7 +756,7 @@ namespace FluidTools
 				// The zoom is restored before Value is set. numericUpDown_zoom_ValueChanged then
 				// finds the two equal and neither clears the cache nor re-renders.
 				MF._f1e5e_ = sp1.zoom;
-				numericUpDown_zoom.Value = Math.Max(numericUpDown_zoom.Minimum, Math.Min(numericUpDown_zoom.Maximum, (decimal)Math.Round(sp1.zoom * 100)));
+				ShowZoom(sp1.zoom);
 				update_current_page();
 			}
 			else
@@ -769,7 +774,7 @@ namespace FluidTools
 				stPreview sp1 = (stPreview)htPreviewPictures[preview_page_no];
 				pictureBox1.Image = sp1.bitmap;
 				MF._f1e5e_ = sp1.zoom;
-				numericUpDown_zoom.Value = Math.Max(numericUpDown_zoom.Minimum, Math.Min(numericUpDown_zoom.Maximum, (decimal)Math.Round(sp1.zoom * 100)));
+				ShowZoom(sp1.zoom);
 				update_current_page();
 			}
 			else
@@ -785,7 +790,7 @@ namespace FluidTools
 				stPreview sp1 = (stPreview)htPreviewPictures[preview_page_no];
 				pictureBox1.Image = sp1.bitmap;
 				MF._f1e5e_ = sp1.zoom;
-				numericUpDown_zoom.Value = Math.Max(numericUpDown_zoom.Minimum, Math.Min(numericUpDown_zoom.Maximum, (decimal)Math.Round(sp1.zoom * 100)));
+				ShowZoom(sp1.zoom);
 				update_current_page();
 			}
 			else
@@ -801,7 +806,7 @@ namespace FluidTools
 				stPreview sp1 = (stPreview)htPreviewPictures[preview_page_no];
 				pictureBox1.Image = sp1.bitmap;
 				MF._f1e5e_ = sp1.zoom;
-				numericUpDown_zoom.Value = Math.Max(numericUpDown_zoom.Minimum, Math.Min(numericUpDown_zoom.Maximum, (decimal)Math.Round(sp1.zoom * 100)));
+				ShowZoom(sp1.zoom);
 				update_current_page();
 			}
 			else
@@ -1255,7 +1260,7 @@ namespace FluidTools
 				stPreview sp1 = (stPreview)htPreviewPictures[preview_page_no];
 				pictureBox1.Image = sp1.bitmap;
 				MF._f1e5e_ = sp1.zoom;
-				numericUpDown_zoom.Value = Math.Max(numericUpDown_zoom.Minimum, Math.Min(numericUpDown_zoom.Maximum, (decimal)Math.Round(sp1.zoom * 100)));
+				ShowZoom(sp1.zoom);
 				update_current_page();
 			}
 			else
