@@ -599,7 +599,7 @@ namespace HTMLBooksCtrl
                         //4b. Remove other preventing %-signs
                         foreach (string word in wordlist)
                         {
-                            // Removes the percent guards that step 462 put inside tags, so tag
+                            // Removes the percent guards that the loop above put inside tags, so tag
                             // contents return to their original text.
                             _Hilite1 = System.Text.RegularExpressions.Regex.Replace(_Hilite1, "%(?<match>" + word + ")%", "${match}", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                         }
