@@ -1,7 +1,3 @@
-using _c43e_ = FTTable.TableCell;
-using _c43a_ = FTTable.LineDefinition;
-using _c43b_ = FTTable.PinConnection;
-using _c43d_ = FTTable.ConnectionCell;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -10,15 +6,15 @@ using System.Xml;
 
 namespace FTTable
 {
-    public class Table : _c43e_
+    public class Table : TableCell
     {
         public enum _f6765_ : int { Default, _e228_ }
 
         Table._f6765_ m_type;
         private int m_columns;
         private int m_rows;
-        _c43e_.Border m_borderInnerVert;
-        _c43e_.Border m_borderInnerHor;
+        TableCell.Border m_borderInnerVert;
+        TableCell.Border m_borderInnerHor;
         public double _f676d_;
         public double _f676e_;
 
@@ -32,11 +28,11 @@ namespace FTTable
 
         private double m_defaultRowHeight = 20.0;
 
-        private List<_c43a_> m_links;
+        private List<LineDefinition> m_links;
         private int m_maxPlugLevel = 4;
         private int m_cableCount = 0;
 
-        private List<_c43b_> m_contacts;
+        private List<PinConnection> m_contacts;
         private int m_contactCount = 0;
 
         private Table()
@@ -80,7 +76,7 @@ namespace FTTable
             _f66f0_ = parentTable._f6789_(column);
             m_height = parentTable._f6788_(row);
 
-            _c43e_ cell = parentTable._f6787_(row, column);
+            TableCell cell = parentTable._f6787_(row, column);
             Properties = cell.Properties;
             X = cell.X;
             Y = cell.Y;
@@ -154,8 +150,8 @@ namespace FTTable
         public void ShiftVertical(double addHeight) { _f67a0_(addHeight); }
         public void ShiftHorizontal(double addWidth) { _f67a1_(addWidth); }
         public Cell GetCell(int row, int column) { return _f6787_(row, column) as Cell; }
-        public _c43e_ getCell(int row, int column) { return _f6787_(row, column); }
-        public _c43e_.Style GetStyle(string name) { return _f6779_(name); }
+        public TableCell getCell(int row, int column) { return _f6787_(row, column); }
+        public TableCell.Style GetStyle(string name) { return _f6779_(name); }
         public double GetColumnWidth(int column) { return _f6789_(column); }
         public double GetRowHeight(int row) { return _f6788_(row); }
         public Table GetConnectionTable() { return _f6778_(); }
@@ -176,13 +172,13 @@ namespace FTTable
         /// <summary>
         /// Styles live only on the outermost table, so sub-tables share one set of names.
         /// </summary>
-        public _c43e_.Style _f6779_(String name)
+        public TableCell.Style _f6779_(String name)
         {
             Table table = _f6778_();
 
             if (table.m_styles != null && name != null)
             {
-                return (_c43e_.Style)table.m_styles[name];
+                return (TableCell.Style)table.m_styles[name];
             }
             return null;
         }
@@ -190,7 +186,7 @@ namespace FTTable
         /// <summary>
         /// Adding a name that already exists replaces the old style instead of throwing.
         /// </summary>
-        public void _f677a_(String name, _c43e_.Style style)
+        public void _f677a_(String name, TableCell.Style style)
         {
             Table table = _f6778_();
 
@@ -206,22 +202,22 @@ namespace FTTable
         /// With no links yet, an empty list is returned that is not stored. Adding to it does not
         /// reach the table.
         /// </summary>
-        public List<_c43a_> Links
+        public List<LineDefinition> Links
         {
-            get { return m_links != null ? m_links : new List<_c43a_>(0); }
+            get { return m_links != null ? m_links : new List<LineDefinition>(0); }
         }
 
         /// <summary>
         /// A plug raises the highest plug level, which never goes below 4 from its starting value.
         /// Every other link type counts as a cable.
         /// </summary>
-        public void _f677b_(_c43a_ link)
+        public void _f677b_(LineDefinition link)
         {
             if (m_links == null)
-                m_links = new List<_c43a_>();
+                m_links = new List<LineDefinition>();
             m_links.Add(link);
 
-            if (link._f5fa1_ == _c43a_.Type._f5fc8_)
+            if (link._f5fa1_ == LineDefinition.Type._f5fc8_)
             {
                 if (link.Level > m_maxPlugLevel)
                     m_maxPlugLevel = link.Level;
@@ -241,15 +237,15 @@ namespace FTTable
         }
 
 
-        public List<_c43b_> _f677d_
+        public List<PinConnection> _f677d_
         {
             get { return m_contacts; }
         }
 
-        public void _f677e_(_c43b_ contact)
+        public void _f677e_(PinConnection contact)
         {
             if (m_contacts == null)
-                m_contacts = new List<_c43b_>();
+                m_contacts = new List<PinConnection>();
 
             m_contacts.Add(contact);
 
@@ -271,7 +267,7 @@ namespace FTTable
                 x = 0;
                 for (int c = 0; c < m_columns; ++c)
                 {
-                    _c43e_ cell = new TextBoxCell(r, c);
+                    TableCell cell = new TextBoxCell(r, c);
 
                     _f66ff_(cell);
 
@@ -304,7 +300,7 @@ namespace FTTable
 
         public String _f6780_(int row)
         {
-            _c43e_.RowProperties rowProps = _f6787_(row, 0)._f67e9_;
+            TableCell.RowProperties rowProps = _f6787_(row, 0)._f67e9_;
 
             return rowProps != null ? rowProps._f67e1_ : null;
         }
@@ -314,60 +310,60 @@ namespace FTTable
         /// </summary>
         public void _f6781_(int row, String value)
         {
-            _c43e_.RowProperties rowProps = _f6787_(row, 0)._f67e9_;
+            TableCell.RowProperties rowProps = _f6787_(row, 0)._f67e9_;
 
             if (rowProps == null)
             {
-                rowProps = new _c43e_.RowProperties();
+                rowProps = new TableCell.RowProperties();
                 _f6787_(row, 0)._f67e9_ = rowProps;
             }
 
             rowProps._f67e1_ = value;
         }
 
-        public _c43e_.Style _f6782_(int row)
+        public TableCell.Style _f6782_(int row)
         {
-            _c43e_.RowProperties rowProps = _f6787_(row, 0)._f67e9_;
+            TableCell.RowProperties rowProps = _f6787_(row, 0)._f67e9_;
 
             return rowProps != null ? rowProps._f67e2_ : null;
         }
 
-        public void _f6783_(int row, _c43e_.Style style)
+        public void _f6783_(int row, TableCell.Style style)
         {
-            _c43e_.RowProperties rowProps = _f6787_(row, 0)._f67e9_;
+            TableCell.RowProperties rowProps = _f6787_(row, 0)._f67e9_;
 
             if (rowProps == null)
             {
-                rowProps = new _c43e_.RowProperties();
+                rowProps = new TableCell.RowProperties();
                 _f6787_(row, 0)._f67e9_ = rowProps;
             }
 
             rowProps._f67e2_ = style;
         }
 
-        public _c43e_.RowProperties _f6784_(int row)
+        public TableCell.RowProperties _f6784_(int row)
         {
             return _f6787_(row, 0)._f67e9_;
         }
 
 
-        public _c43e_.Border _f6785_
+        public TableCell.Border _f6785_
         {
             get { return m_borderInnerVert; }
             set { m_borderInnerVert = value; }
         }
 
-        public _c43e_.Border _f6786_
+        public TableCell.Border _f6786_
         {
             get { return m_borderInnerHor; }
             set { m_borderInnerHor = value; }
         }
 
-        public _c43e_ _f6787_(int row, int column)
+        public TableCell _f6787_(int row, int column)
         {
             // Cells sit in m_succs in row-major order, so this index assumes every row holds
             // exactly m_columns entries.
-            return (_c43e_)m_succs[row * m_columns + column];
+            return (TableCell)m_succs[row * m_columns + column];
         }
 
         /// <summary>
@@ -376,35 +372,35 @@ namespace FTTable
         /// </summary>
         public double _f6788_(int row)
         {
-            _c43e_.RowProperties rp = _f6784_(row);
+            TableCell.RowProperties rp = _f6784_(row);
 
             if (rp != null && rp._f67e3_ == false)
                 return 0.0;
 
             // The height of row i is read from its column 0 cell. Every row operation keeps all
             // cells of a row at the same height.
-            return ((_c43e_)m_succs[row * m_columns]).m_height;
+            return ((TableCell)m_succs[row * m_columns]).m_height;
         }
 
         public double _f6789_(int column)
         {
             // The width of a column is read from its cell in row 0. setColumnWidth keeps the whole
             // column equal.
-            return ((_c43e_)m_succs[column])._f66f0_;
+            return ((TableCell)m_succs[column])._f66f0_;
         }
 
-        private List<_c43e_> getRowCells(int row)
+        private List<TableCell> getRowCells(int row)
         {
-            List<_c43e_> rowList = new List<_c43e_>();
+            List<TableCell> rowList = new List<TableCell>();
             for (int j = 0; j < m_columns; j++)
                 rowList.Add(_f6787_(row, j));
 
             return rowList;
         }
 
-        private List<_c43e_> getColumnCells(int column)
+        private List<TableCell> getColumnCells(int column)
         {
-            List<_c43e_> columnList = new List<_c43e_>();
+            List<TableCell> columnList = new List<TableCell>();
             for (int i = 0; i < m_rows; i++)
                 columnList.Add(_f6787_(i, column));
 
@@ -451,7 +447,7 @@ namespace FTTable
             var y = 0.0;
             y = 0.0;
 
-            _c43e_ cell = null;
+            TableCell cell = null;
 
             for (int i = 0; i < Rows; ++i)
             {
@@ -504,7 +500,7 @@ namespace FTTable
 
             }
 
-            foreach (_c43e_ cell_ in _f66f3_)
+            foreach (TableCell cell_ in _f66f3_)
             {
                 // Rebuilding the merge turns the cells under the anchor back to 0/0, after the
                 // reset above made them 1x1.
@@ -522,7 +518,7 @@ namespace FTTable
                 else if (cell_ is TextBoxCell)
                 {
                     FTools._c32e_._c438_ text = ((TextBoxCell)cell_)._f67b8_;
-                    _c43e_.Style style = cell_._f67e2_;
+                    TableCell.Style style = cell_._f67e2_;
 
                     // determine text-box bounds
                     double width = cell_.Width;
@@ -585,7 +581,7 @@ namespace FTTable
                 int col = ((TextBoxCell)_f6787_(0, 0))._f671a_ == "link" ? 2 : 0;
                 int c2 = col == 0 ? 2 : 0;
 
-                foreach (_c43b_ contact in m_contacts)
+                foreach (PinConnection contact in m_contacts)
                 {
                     // Rows are inserted after the template, one per contact, in list order.
                     _f6796_(++row);
@@ -625,7 +621,7 @@ namespace FTTable
                 return -1;
 
             // replace the existing cell by an empty text cell
-            _c43e_ cell = _f6787_(row, column);
+            TableCell cell = _f6787_(row, column);
 
             TextBoxCell textcell = new TextBoxCell(row, column);
             textcell.Properties = cell.Properties;
@@ -648,14 +644,14 @@ namespace FTTable
         /// Puts a contact cell in place of the cell at (row, column). Returns null outside the
         /// table.
         /// </summary>
-        public _c43d_ _f6792_(_c43b_ contact, int row, int column, bool updatePrimitives)
+        public ConnectionCell _f6792_(PinConnection contact, int row, int column, bool updatePrimitives)
         {
             if (row < 0 || row >= m_rows || column >= m_columns || column < 0)
                 return null;
 
-            _c43e_ cell = _f6787_(row, column);
+            TableCell cell = _f6787_(row, column);
 
-            _c43d_ linkCell = new _c43d_(contact);
+            ConnectionCell linkCell = new ConnectionCell(contact);
             linkCell.Row = row;
             linkCell.Column = column;
             linkCell.Properties = cell.Properties;
@@ -699,16 +695,16 @@ namespace FTTable
             {
                 for (int j = 0; j < colspan; ++j)
                 {
-                    _c43e_ cell = _f6787_(row + i, column + j);
+                    TableCell cell = _f6787_(row + i, column + j);
 
                     // Inner grid lines are drawn only where a cell keeps a flag. Clearing the
                     // flags on the inner edges of the block leaves one unbroken area.
-                    cell.Properties._f67dd_ = _c43e_.Flags.All;
+                    cell.Properties._f67dd_ = TableCell.Flags.All;
 
                     if (i < rowspan - 1)
-                        cell.Properties._f67dd_ &= _c43e_.Flags._f67af_;
+                        cell.Properties._f67dd_ &= TableCell.Flags._f67af_;
                     if (j < colspan - 1)
-                        cell.Properties._f67dd_ &= _c43e_.Flags._f67b1_;
+                        cell.Properties._f67dd_ &= TableCell.Flags._f67b1_;
 
                     // A cell that already anchors a span has its old block reset to 1x1 first, so
                     // no stale covered cells are left behind after the new merge.
@@ -763,7 +759,7 @@ namespace FTTable
 
         public int _f6796_(int row)
         {
-            List<_c43e_> rowCells = new List<_c43e_>();
+            List<TableCell> rowCells = new List<TableCell>();
 
             // The new row copies the height of the row above it, or of row 0 when inserting at the
             // top.
@@ -772,7 +768,7 @@ namespace FTTable
             int j = 0;
             for (; j < Columns; ++j)
             {
-                _c43e_ newCell = new TextBoxCell(row, j);
+                TableCell newCell = new TextBoxCell(row, j);
                 newCell.Height = h;
                 newCell.Width = _f6789_(j);
                 rowCells.Add(newCell);
@@ -783,7 +779,7 @@ namespace FTTable
             m_rows++;
 
             j = 0;
-            foreach (_c43e_ cell in rowCells)
+            foreach (TableCell cell in rowCells)
             {
                 _f6700_(row * Columns + j, cell);
                 j++;
@@ -795,13 +791,13 @@ namespace FTTable
         }
 
 
-        _c43e_.RowProperties[] detachRowProperties()
+        TableCell.RowProperties[] detachRowProperties()
         {
-            _c43e_.RowProperties[] props = new _c43e_.RowProperties[Rows];
+            TableCell.RowProperties[] props = new TableCell.RowProperties[Rows];
 
             for (int row = 0; row < Rows; ++row)
             {
-                _c43e_ cell = _f6787_(row, 0);
+                TableCell cell = _f6787_(row, 0);
                 props[row] = cell._f67e9_;
                 cell._f67e9_ = null;
             }
@@ -809,11 +805,11 @@ namespace FTTable
             return props;
         }
 
-        void attachRowProperties(_c43e_.RowProperties[] props)
+        void attachRowProperties(TableCell.RowProperties[] props)
         {
             for (int row = 0; row < Rows; ++row)
             {
-                _c43e_ cell = _f6787_(row, 0);
+                TableCell cell = _f6787_(row, 0);
                 cell._f67e9_ = props[row];
             }
         }
@@ -824,9 +820,9 @@ namespace FTTable
         /// </summary>
         public int _f679b_(int column)
         {
-            _c43e_.RowProperties[] props = detachRowProperties();
+            TableCell.RowProperties[] props = detachRowProperties();
 
-            List<_c43e_> colCells = new List<_c43e_>();
+            List<TableCell> colCells = new List<TableCell>();
 
             // The new column copies the width of the column to its left, or of column 0 when
             // inserting at the front.
@@ -835,7 +831,7 @@ namespace FTTable
             int j = 0;
             for (; j < Rows; ++j)
             {
-                _c43e_ newCell = new TextBoxCell(j, column);
+                TableCell newCell = new TextBoxCell(j, column);
                 newCell.Width = w;
                 newCell.Height = _f6788_(j);
                 colCells.Add(newCell);
@@ -846,7 +842,7 @@ namespace FTTable
             m_columns++;
 
             j = 0;
-            foreach (_c43e_ cell in colCells)
+            foreach (TableCell cell in colCells)
             {
                 // Rows are filled top-down. Each earlier insertion has already shifted later rows
                 // by one, and that shift is exactly what the new stride accounts for.
@@ -889,7 +885,7 @@ namespace FTTable
 
             // As in the column insert, row properties are kept off the column 0 cells while the
             // column is removed, so removing column 0 does not lose them.
-            _c43e_.RowProperties[] props = detachRowProperties();
+            TableCell.RowProperties[] props = detachRowProperties();
 
             int cols = Columns;
 
@@ -934,7 +930,7 @@ namespace FTTable
         /// </summary>
         public void _f67a0_(double addHeight)
         {
-            foreach (_c43e_ cell in _f66f3_)
+            foreach (TableCell cell in _f66f3_)
             {
                 if (cell is Table)
                     ((Table)cell)._f67a0_(addHeight);
@@ -947,7 +943,7 @@ namespace FTTable
 
                 for (int j = 0; j < m_columns; ++j)
                 {
-                    _c43e_ cell = _f6787_(i, j);
+                    TableCell cell = _f6787_(i, j);
                     if (cell is TextBoxCell)
                     {
                         TextBoxCell textCell = (TextBoxCell)cell;
@@ -964,7 +960,7 @@ namespace FTTable
 
         public void _f67a1_(double addWidth)
         {
-            foreach (_c43e_ cell in _f66f3_)
+            foreach (TableCell cell in _f66f3_)
             {
                 if (cell is Table)
                     ((Table)cell)._f67a1_(addWidth);
@@ -977,7 +973,7 @@ namespace FTTable
 
                 for (int i = 0; i < m_rows; ++i)
                 {
-                    _c43e_ cell = _f6787_(i, j);
+                    TableCell cell = _f6787_(i, j);
                     if (cell is TextBoxCell)
                     {
                         TextBoxCell textCell = (TextBoxCell)cell;
@@ -998,7 +994,7 @@ namespace FTTable
         /// the columns to the right in proportion to their width. Returns -1 for a non-positive
         /// width and -2 when the width exceeds what the neighbours can give.
         /// </summary>
-        public int _f679f_(int column, double width, _c43e_._f67e8_ resizeMode)
+        public int _f679f_(int column, double width, TableCell._f67e8_ resizeMode)
         {
             double dw = width - _f6789_(column);
 
@@ -1013,8 +1009,8 @@ namespace FTTable
                         _f67ea_._f6789_(Column + _f62c0_ - 1) + dw, resizeMode);
                 }
 
-                if (resizeMode == _c43e_._f67e8_.ShiftNext)
-                    resizeMode = _c43e_._f67e8_.Default;
+                if (resizeMode == TableCell._f67e8_.ShiftNext)
+                    resizeMode = TableCell._f67e8_.Default;
             }
 
 
@@ -1023,7 +1019,7 @@ namespace FTTable
             // ResizeNextProp on the last column scales every column by one factor instead. For
             // example, a table 100 wide whose last column changes from 20 to 40 gets factor (100 -
             // 20 + 40) / 100 = 1.2.
-            if (resizeMode == _c43e_._f67e8_.ResizeNextProp &&
+            if (resizeMode == TableCell._f67e8_.ResizeNextProp &&
                     column == m_columns - 1)
             {
                 double totalWidth = this.Width;
@@ -1042,14 +1038,14 @@ namespace FTTable
             double maxWidth = double.MaxValue;
 
             if (column == (m_columns - 1))
-                resizeMode = _c43e_._f67e8_.Default;
+                resizeMode = TableCell._f67e8_.Default;
             else
             {
                 // Default mode keeps at least one unit for the next column. For example, with
                 // columns 30 and 20 the new width can be at most 49.
-                if (resizeMode == _c43e_._f67e8_.Default)
+                if (resizeMode == TableCell._f67e8_.Default)
                     maxWidth = _f6789_(column) + _f6789_(column + 1) - 1.0;
-                else if (resizeMode == _c43e_._f67e8_.ResizeNextProp)
+                else if (resizeMode == TableCell._f67e8_.ResizeNextProp)
                 {
                     // Starting at -1 keeps at least one unit in total for the columns to the
                     // right.
@@ -1063,7 +1059,7 @@ namespace FTTable
             if (width > maxWidth)
                 return -2;
 
-            if (resizeMode == _c43e_._f67e8_.Default)
+            if (resizeMode == TableCell._f67e8_.Default)
             {
                 setColumnWidth(column, width);
 
@@ -1072,9 +1068,9 @@ namespace FTTable
             }
             else
             {
-                if (resizeMode == _c43e_._f67e8_.ShiftNext)
+                if (resizeMode == TableCell._f67e8_.ShiftNext)
                     setColumnWidth(column, width);
-                else if (resizeMode == _c43e_._f67e8_.ResizeNextProp)
+                else if (resizeMode == TableCell._f67e8_.ResizeNextProp)
                 {
                     setColumnWidth(column, width);
 
@@ -1100,7 +1096,7 @@ namespace FTTable
 
         public void _f67a3_(double addLineSpaceFactor)
         {
-            foreach (_c43e_ cell in _f66f3_)
+            foreach (TableCell cell in _f66f3_)
             {
                 if (cell is Table)
                     ((Table)cell)._f67a3_(addLineSpaceFactor);
@@ -1134,7 +1130,7 @@ namespace FTTable
         /// </summary>
         public void _f67a5_(double addCellSpaceFactor)
         {
-            foreach (_c43e_ cell in _f66f3_)
+            foreach (TableCell cell in _f66f3_)
             {
                 if (cell is Table)
                     ((Table)cell)._f67a5_(addCellSpaceFactor);
@@ -1170,7 +1166,7 @@ namespace FTTable
         /// </summary>
         public void _f67a7_(double factor)
         {
-            foreach (_c43e_ cell in _f66f3_)
+            foreach (TableCell cell in _f66f3_)
             {
                 if (cell is Table)
                     ((Table)cell)._f67a7_(factor);
@@ -1180,7 +1176,7 @@ namespace FTTable
 
                     if (textCell._f67b8_ != null)
                     {
-                        _c43e_.Style style = textCell._f67e2_;
+                        TableCell.Style style = textCell._f67e2_;
                         double fontHeight =
                             textCell.FontHeight > -0.5 ? textCell.FontHeight :
                             style.FontHeight;
@@ -1207,11 +1203,11 @@ namespace FTTable
 
             if (_f67ea_ == null)
             {
-                _c43e_.Style style = _f6779_("conn-descr");
+                TableCell.Style style = _f6779_("conn-descr");
 
                 if (style == null)
                 {
-                    style = new _c43e_.Style("conn-descr");
+                    style = new TableCell.Style("conn-descr");
                     _f677a_("conn-descr", style);
                 }
                 if (style.FontHeight < 0.0)
@@ -1237,7 +1233,7 @@ namespace FTTable
         /// next row, ShiftNext changes only this row, ResizeNextProp shares the difference among
         /// the rows below. A sub-table passes a change of its last row up to the parent.
         /// </summary>
-        public int _f67a8_(int row, double height, _c43e_._f67e8_ resizeMode)
+        public int _f67a8_(int row, double height, TableCell._f67e8_ resizeMode)
         {
             double dh = height - _f6788_(row);
 
@@ -1249,13 +1245,13 @@ namespace FTTable
                         _f67ea_._f6788_(Row + _f62bf_ - 1) + dh, resizeMode);
                 }
 
-                if (resizeMode == _c43e_._f67e8_.ShiftNext)
-                    resizeMode = _c43e_._f67e8_.Default;
+                if (resizeMode == TableCell._f67e8_.ShiftNext)
+                    resizeMode = TableCell._f67e8_.Default;
             }
 
             int result = 0;
 
-            if (resizeMode == _c43e_._f67e8_.ResizeNextProp &&
+            if (resizeMode == TableCell._f67e8_.ResizeNextProp &&
                     row == m_rows - 1)
             {
                 double totalHeight = this.Height;
@@ -1276,12 +1272,12 @@ namespace FTTable
             double maxHeight = double.MaxValue;
 
             if (row == (m_rows - 1))
-                resizeMode = _c43e_._f67e8_.Default;
+                resizeMode = TableCell._f67e8_.Default;
             else
             {
-                if (resizeMode == _c43e_._f67e8_.Default)
+                if (resizeMode == TableCell._f67e8_.Default)
                     maxHeight = _f6788_(row) + _f6788_(row + 1) - 1.0;
-                else if (resizeMode == _c43e_._f67e8_.ResizeNextProp)
+                else if (resizeMode == TableCell._f67e8_.ResizeNextProp)
                 {
                     maxHeight = -1.0;
 
@@ -1295,7 +1291,7 @@ namespace FTTable
             if (height > maxHeight)
                 return -2;
 
-            if (resizeMode == _c43e_._f67e8_.Default)
+            if (resizeMode == TableCell._f67e8_.Default)
             {
                 setRowHeight(row, height);
 
@@ -1304,11 +1300,11 @@ namespace FTTable
             }
             else
             {
-                if (resizeMode == _c43e_._f67e8_.ShiftNext)
+                if (resizeMode == TableCell._f67e8_.ShiftNext)
                 {
                     setRowHeight(row, height);
                 }
-                else if (resizeMode == _c43e_._f67e8_.ResizeNextProp)
+                else if (resizeMode == TableCell._f67e8_.ResizeNextProp)
                 {
                     setRowHeight(row, height);
 
@@ -1343,7 +1339,7 @@ namespace FTTable
 
             // The cells are taken out of the row before it is removed, so the same objects can be
             // put back in at the target position.
-            List<_c43e_> nextRow = getRowCells(rowFrom);
+            List<TableCell> nextRow = getRowCells(rowFrom);
 
             int pos = rowFrom * Columns;
             // Each removal at pos shifts the next cell of the row into pos, so removing Columns
@@ -1354,7 +1350,7 @@ namespace FTTable
             // The target index is counted in the table after the removal, so for an upward move
             // the row lands before the old rowTo row, and for a downward move it lands after it.
             pos = rowTo * Columns;
-            foreach (_c43e_ cell in nextRow)
+            foreach (TableCell cell in nextRow)
                 _f6700_(pos++, cell);
 
             fixTable(updatePrimitives);
@@ -1370,9 +1366,9 @@ namespace FTTable
             if (columnTo == columnFrom)
                 return 0;
 
-            _c43e_.RowProperties[] props = detachRowProperties();
+            TableCell.RowProperties[] props = detachRowProperties();
 
-            List<_c43e_> nextColumn = getColumnCells(columnFrom);
+            List<TableCell> nextColumn = getColumnCells(columnFrom);
 
             // The column cells are removed from the last row upwards, so each removal leaves the
             // flat indices of the rows above unchanged.
@@ -1388,7 +1384,7 @@ namespace FTTable
             // stepping by Columns lands on the same column in every row.
             pos = columnTo;
 
-            foreach (_c43e_ cell in nextColumn)
+            foreach (TableCell cell in nextColumn)
             {
                 _f6700_(pos, cell);
                 pos += Columns;
@@ -1404,7 +1400,7 @@ namespace FTTable
         private bool hasVerticalLine(int row, int column)
         {
             return (_f6787_(row, column).Properties._f67dd_ &
-                _c43e_.Flags._f67af_) != 0;
+                TableCell.Flags._f67af_) != 0;
         }
 
         /// <summary>
@@ -1444,7 +1440,7 @@ namespace FTTable
         private bool hasHorizontalLine(int row, int column)
         {
             return (_f6787_(row, column).Properties._f67dd_ &
-                _c43e_.Flags._f67b1_) != 0;
+                TableCell.Flags._f67b1_) != 0;
         }
 
         /// <summary>
@@ -1495,7 +1491,7 @@ namespace FTTable
                 return;
 
 			base._f673c_();
-			_c43e_.Style rowStyle = _f67e2_;
+			TableCell.Style rowStyle = _f67e2_;
 
             if (m_borderInnerVert != null)
             {
@@ -1566,12 +1562,12 @@ namespace FTTable
 		/// <summary>
 		/// A border must be an empty element. Any content makes the read fail with -1.
 		/// </summary>
-		int readBorder(ref _c43e_.Border border, XmlReader reader)
+		int readBorder(ref TableCell.Border border, XmlReader reader)
 		{
 			if (!reader.IsEmptyElement)
 				return -1;
 
-			border = new _c43e_.Border();
+			border = new TableCell.Border();
 
 			string color = reader.GetAttribute("color");
 			if (color != null)
@@ -1701,7 +1697,7 @@ namespace FTTable
         /// The cell is appended with _f66ff_ before its attributes are read, so its place in the
         /// grid follows file order.
         /// </summary>
-        int readTextCell(ref _c43e_ cell, int column, int row, double height, int colspan, int rowspan, XmlReader reader)
+        int readTextCell(ref TableCell cell, int column, int row, double height, int colspan, int rowspan, XmlReader reader)
         {
             int depth = reader.Depth;
             cell = new TextBoxCell(row, column);
@@ -1859,7 +1855,7 @@ namespace FTTable
         /// A sub-table is read the same way as the top table. Its column widths are resolved
         /// against the height-less width from its own width attribute, or 200 when there is none.
         /// </summary>
-        int readSubTable(ref _c43e_ cell, int column, int row, double height, int colspan, int rowspan, XmlReader reader)
+        int readSubTable(ref TableCell cell, int column, int row, double height, int colspan, int rowspan, XmlReader reader)
         {
             // This constructor only places the table in the parent grid. Its rows and columns come
             // from the nested XML.
@@ -1880,7 +1876,7 @@ namespace FTTable
             return result;
         }
 
-        int readCellBorders(XmlReader reader, _c43e_._c43f_ cellProps)
+        int readCellBorders(XmlReader reader, TableCell._c43f_ cellProps)
         {
             int result = 0;
 
@@ -1931,12 +1927,12 @@ namespace FTTable
             return -1;
         }
 
-        int readLinkCell(ref _c43e_ cell, int column, int row, double height, int colspan, int rowspan, XmlReader reader)
+        int readLinkCell(ref TableCell cell, int column, int row, double height, int colspan, int rowspan, XmlReader reader)
         {
             int result = 0;
             string type = reader.GetAttribute("type");
             cell = new LinkCell(type != null && type.Trim() == "plug" ?
-                _c43a_.Type._f5fc8_ : _c43a_.Type.Cable);
+                LineDefinition.Type._f5fc8_ : LineDefinition.Type.Cable);
             cell.Row = row;
             cell.Column = column;
             cell._f62bf_ = rowspan;
@@ -2009,8 +2005,8 @@ namespace FTTable
 
             string linkRefs = reader.GetAttribute("link-refs");
 
-            _c43b_ contact = new _c43b_(type == "make" ? _c43b_.Type.Make :
-                type == "break" ? _c43b_.Type.Break : _c43b_.Type.ChangeOver,
+            PinConnection contact = new PinConnection(type == "make" ? PinConnection.Type.Make :
+                type == "break" ? PinConnection.Type.Break : PinConnection.Type.ChangeOver,
                 pin1, pin2, pin3, link, linkRefs);
 
             _f677e_(contact);
@@ -2034,7 +2030,7 @@ namespace FTTable
         /// element, so the row-major index stays in line. A cell with no text, table or link-cell
         /// content becomes an empty text cell.
         /// </summary>
-        int readCell(int row, ref int column, double height, _c43e_.RowProperties rowProps, XmlReader reader)
+        int readCell(int row, ref int column, double height, TableCell.RowProperties rowProps, XmlReader reader)
         {
             int result = 0;
 
@@ -2058,9 +2054,9 @@ namespace FTTable
                     rowspan = count;
             }
 
-            _c43e_ cell = null;
+            TableCell cell = null;
 
-            _c43e_._c43f_ props = new _c43e_._c43f_();
+            TableCell._c43f_ props = new TableCell._c43f_();
 
             if (!reader.IsEmptyElement)
             {
@@ -2139,9 +2135,9 @@ namespace FTTable
             if (reader.IsEmptyElement)
                 return -1;
 
-            _c43e_.RowProperties rowProps = null;
+            TableCell.RowProperties rowProps = null;
 
-            _c43e_.Style style = null;
+            TableCell.Style style = null;
             string strStyle = reader.GetAttribute("style");
 
             if (strStyle != null)
@@ -2152,7 +2148,7 @@ namespace FTTable
 
                 if (style != null)
                 {
-                    rowProps = new _c43e_.RowProperties();
+                    rowProps = new TableCell.RowProperties();
                     rowProps._f67e2_ = style;
                 }
             }
@@ -2166,7 +2162,7 @@ namespace FTTable
                 if (strStyle == "false")
                 {
                     if (rowProps == null)
-                        rowProps = new _c43e_.RowProperties();
+                        rowProps = new TableCell.RowProperties();
 
                     rowProps._f67e3_ = false;
                 }
@@ -2189,7 +2185,7 @@ namespace FTTable
             if (strStyle != null)
             {
                 if (rowProps == null)
-                    rowProps = new _c43e_.RowProperties();
+                    rowProps = new TableCell.RowProperties();
 
                 rowProps._f67e1_ = strStyle;
             }
@@ -2257,12 +2253,12 @@ namespace FTTable
         {
             int result = 0;
 
-            _c43a_.Type type = _c43a_.Type.Cable;
+            LineDefinition.Type type = LineDefinition.Type.Cable;
             int level = 0;
 
             string strType = reader.GetAttribute("type");
             if (strType != null && strType.Trim() == "plug")
-                type = _c43a_.Type._f5fc8_;
+                type = LineDefinition.Type._f5fc8_;
 
             string strLevel = reader.GetAttribute("level");
 
@@ -2295,9 +2291,9 @@ namespace FTTable
                 }
                 if (positions != null)
                 {
-                    _c43a_ link = type == _c43a_.Type.Cable ?
-                        new _c43a_(color, positions) :
-                        new _c43a_(level, color, positions);
+                    LineDefinition link = type == LineDefinition.Type.Cable ?
+                        new LineDefinition(color, positions) :
+                        new LineDefinition(level, color, positions);
 
                     // Links are always stored on the outermost table, so plug level and cable
                     // count cover the whole tree.
@@ -2352,7 +2348,7 @@ namespace FTTable
 
         int readStyle(XmlReader reader)
         {
-            _c43e_.Style style = null;
+            TableCell.Style style = null;
 
             string name = reader.GetAttribute("name");
 
@@ -2360,7 +2356,7 @@ namespace FTTable
             {
                 name = name.Trim();
 
-                style = new _c43e_.Style(name);
+                style = new TableCell.Style(name);
                 _f677a_(name, style);
 
                 name = reader.GetAttribute("font");
@@ -2478,7 +2474,7 @@ namespace FTTable
             {
                 strTmp = strTmp.Trim();
 
-                _c43e_.Style style = _f6779_(strTmp);
+                TableCell.Style style = _f6779_(strTmp);
                 _f67e2_ = style;
             }
             strTmp = reader.GetAttribute("id");
@@ -2747,7 +2743,7 @@ namespace FTTable
             return result;
         }
 
-        void writeBorder(XmlWriter writer, _c43e_.Border border, string pos)
+        void writeBorder(XmlWriter writer, TableCell.Border border, string pos)
         {
             if (border != null)
             {
@@ -2758,7 +2754,7 @@ namespace FTTable
             }
         }
 
-        void writeStyle(XmlWriter writer, _c43e_.Style style)
+        void writeStyle(XmlWriter writer, TableCell.Style style)
         {
             writer.WriteStartElement("style");
 
@@ -2817,17 +2813,17 @@ namespace FTTable
 
             foreach (System.Collections.DictionaryEntry entry in m_styles)
             {
-                writeStyle(writer, (_c43e_.Style)entry.Value);
+                writeStyle(writer, (TableCell.Style)entry.Value);
             }
 
             writer.WriteEndElement();
         }
 
-        void writeLink(XmlWriter writer, _c43a_ link)
+        void writeLink(XmlWriter writer, LineDefinition link)
         {
             writer.WriteStartElement("link");
 
-            if (link._f5fa1_ == _c43a_.Type.Cable)
+            if (link._f5fa1_ == LineDefinition.Type.Cable)
                 writer.WriteAttributeString("type", "cable");
             else
             {
@@ -2854,7 +2850,7 @@ namespace FTTable
         {
             writer.WriteStartElement("links");
 
-            foreach (_c43a_ link in m_links)
+            foreach (LineDefinition link in m_links)
             {
                 writeLink(writer, link);
             }
@@ -2863,12 +2859,12 @@ namespace FTTable
         }
 
 
-        void writeContact(XmlWriter writer, _c43b_ contact)
+        void writeContact(XmlWriter writer, PinConnection contact)
         {
             writer.WriteStartElement("contact");
 
-            writer.WriteAttributeString("type", contact._f6760_ == _c43b_.Type.Break ? "break" :
-                contact._f6760_ == _c43b_.Type.Make ? "make" : "changeover");
+            writer.WriteAttributeString("type", contact._f6760_ == PinConnection.Type.Break ? "break" :
+                contact._f6760_ == PinConnection.Type.Make ? "make" : "changeover");
 
             if (contact._f6761_ != null)
                 writer.WriteAttributeString("pin1", contact._f6761_);
@@ -2892,7 +2888,7 @@ namespace FTTable
         {
             writer.WriteStartElement("contacts");
 
-            foreach (_c43b_ contact in m_contacts)
+            foreach (PinConnection contact in m_contacts)
             {
                 writeContact(writer, contact);
             }
@@ -2965,8 +2961,8 @@ namespace FTTable
             for (int i = 0; i < Rows; ++i)
             {
                 string template = _f6780_(i);
-                _c43e_.Style style = _f6782_(i);
-                _c43e_.RowProperties rowProps = _f6784_(i);
+                TableCell.Style style = _f6782_(i);
+                TableCell.RowProperties rowProps = _f6784_(i);
 
                 writer.WriteStartElement("row");
                 if (style != null)
@@ -2982,7 +2978,7 @@ namespace FTTable
                 {
                     writer.WriteStartElement("cell");
 
-                    _c43e_ cell = _f6787_(i, j);
+                    TableCell cell = _f6787_(i, j);
 
                     if (cell._f62c0_ != 1)
                         writer.WriteAttributeString("colspan", cell._f62c0_.ToString());
@@ -2994,7 +2990,7 @@ namespace FTTable
                     else if (cell is TextBoxCell)
                     {
                         TextBoxCell textCell = ((TextBoxCell)cell);
-                        _c43e_._c43f_ props = textCell.Properties;
+                        TableCell._c43f_ props = textCell.Properties;
 
                         if (props._f67d9_ != null || props._f67db_ != null || props._f67dc_ != null || props._f67da_ != null)
                         {
@@ -3072,12 +3068,12 @@ namespace FTTable
                     else if (cell is LinkCell)
                     {
                         writer.WriteStartElement("link-cell");
-                        writer.WriteAttributeString("type", ((LinkCell)cell).Type == _c43a_.Type.Cable ? "cable" : "plug");
+                        writer.WriteAttributeString("type", ((LinkCell)cell).Type == LineDefinition.Type.Cable ? "cable" : "plug");
                         writer.WriteEndElement();
                     }
-                    else if (cell is _c43d_)
+                    else if (cell is ConnectionCell)
                     {
-                        _c43b_ contact = ((_c43d_)cell)._f67c3_;
+                        PinConnection contact = ((ConnectionCell)cell)._f67c3_;
 
                         writer.WriteStartElement("contact");
 

@@ -49,7 +49,7 @@ namespace GalriVia
                     public Bitmap _f3676_;
                 }
 
-                public void Draw(Graphics g, PointD ori_point, _s22_ box_size, double _f247_, double _f248_, double rotation, double zoom, PointF _fe5a_, Color _f22ee_, double _f37d6_, bool _f37d7_)
+                public void Draw(Graphics g, PointD ori_point, SizeD box_size, double _f247_, double _f248_, double rotation, double zoom, PointF _fe5a_, Color _f22ee_, double _f37d6_, bool _f37d7_)
                 {
                     if (_f303a_ == null || _f303a_.Length < 1)
                         return;
@@ -454,7 +454,7 @@ namespace GalriVia
                                             _c1b2_._s2d_.DrawEllipse(g, pen, r2.X, r2.Y, r2.Width, r2.Height);
                                         else
                                         {
-                                            PointD[] ellipse_points = _c241_._f41c7_(zoom, r2, _f247_, _f248_, rotation);
+                                            PointD[] ellipse_points = FTMath._f41c7_(zoom, r2, _f247_, _f248_, rotation);
                                             _c1b2_._s2d_.DrawLines(g, pen, ellipse_points);
                                         }
                                     }
@@ -488,7 +488,7 @@ namespace GalriVia
                                         }
                                         else
                                         {
-                                            PointD[] corner_points = _c241_._f41c6_(r2, rounded_rect, radius, rotation);
+                                            PointD[] corner_points = FTMath._f41c6_(r2, rounded_rect, radius, rotation);
                                             double cx1 = corner_points[0].X;
                                             double cy1 = corner_points[0].Y;
                                             double cx2 = corner_points[1].X;
@@ -531,7 +531,7 @@ namespace GalriVia
                                         }
                                         else
                                         {
-                                            PointD[] stadium_points = _c241_._f41c5_(r2, stadium_rect, radius, rotation);
+                                            PointD[] stadium_points = FTMath._f41c5_(r2, stadium_rect, radius, rotation);
                                             double cx1 = stadium_points[0].X;
                                             double cy1 = stadium_points[0].Y;
                                             double cx2 = stadium_points[1].X;
@@ -781,7 +781,7 @@ namespace GalriVia
                     _f3679_();
                 }
 
-                public void _f37c6_(_c230_ new_hatching_settings, double sx, double sy, double r, double _f53ee_, bool fill_pie, bool scale_hatching, bool rotate_hatching)
+                public void _f37c6_(HatchingParameters new_hatching_settings, double sx, double sy, double r, double _f53ee_, bool fill_pie, bool scale_hatching, bool rotate_hatching)
                 {
                     // Passing null settings removes the hatching and its lines.
                     if (new_hatching_settings == null)

@@ -121,7 +121,7 @@ namespace GalriVia
 			{
 				if (text_box != null)
 				{
-					this.text_box.Draw(g, origin, new _s22_(extent.Width, extent.Height), _f247_, _f248_, rotation, zoom, _fe5a_, color,
+					this.text_box.Draw(g, origin, new SizeD(extent.Width, extent.Height), _f247_, _f248_, rotation, zoom, _fe5a_, color,
 						options._f37d6_, options._f37d7_);
 				}
 				else
@@ -143,7 +143,7 @@ namespace GalriVia
 				if (text_box != null)
 				{
 					this.text_box.Draw(g, origin,
-						new _s22_(extent.Width, extent.Height),
+						new SizeD(extent.Width, extent.Height),
 						_f247_, _f248_, rotation, zoom, _fe5a_, color, options._f37d6_, options._f37d7_);
 				}
 				else
@@ -212,7 +212,7 @@ namespace GalriVia
 								}
 								else
 								{
-									PointD[] array = _c241_._f41c7_(zoom, rectangleD, _f247_, _f248_, rotation);
+									PointD[] array = FTMath._f41c7_(zoom, rectangleD, _f247_, _f248_, rotation);
 									_c1b2_._s2d_.FillPolygon(g, brush, array);
 								}
 							}
@@ -256,7 +256,7 @@ namespace GalriVia
 								}
 								else
 								{
-									PointD[] array2 = _c241_._f41c6_(rectangleD, rectangleD2, num2, rotation);
+									PointD[] array2 = FTMath._f41c6_(rectangleD, rectangleD2, num2, rotation);
 									double X = array2[0].X;
 									double Y = array2[0].Y;
 									double X2 = array2[1].X;
@@ -326,7 +326,7 @@ namespace GalriVia
 								}
 								else
 								{
-									PointD[] array3 = _c241_._f41c5_(rectangleD, rectangleD3, num3, rotation);
+									PointD[] array3 = FTMath._f41c5_(rectangleD, rectangleD3, num3, rotation);
 									double X5 = array3[0].X;
 									double Y5 = array3[0].Y;
 									double X6 = array3[1].X;
@@ -370,7 +370,7 @@ namespace GalriVia
 							color = Color.White;
 						}
 						this.text_box.Draw(g, origin,
-							new _s22_(extent.Width, extent.Height),
+							new SizeD(extent.Width, extent.Height),
 							_f247_, _f248_, rotation, zoom, _fe5a_, color,
 							options._f37d6_, options._f37d7_);
 					}

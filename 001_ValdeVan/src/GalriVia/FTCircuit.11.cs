@@ -277,10 +277,10 @@ namespace GalriVia
                                                                 string dki=c.DKI?.sym_name?.ToUpper();
                                                                 if (dki != null && SharedResources.SymbolSpecification.ContainsKey(dki))
                                                                 {
-                                                                    _c228_ spec = SharedResources.SymbolSpecification[dki];
+                                                                    SymbolSpec spec = SharedResources.SymbolSpecification[dki];
                                                                     if (spec.requirements != null && spec.requirements.Count > 0)
                                                                     {
-                                                                        foreach (_c225_ req in spec.requirements)
+                                                                        foreach (Requirement req in spec.requirements)
                                                                         {
                                                                             if (req.connector == fc._f2e1f_ && SharedResources.SymbolSpecification.ContainsKey(req.symbol))
                                                                             {

@@ -221,7 +221,7 @@ namespace GalriVia
                                                 if ((disp._f2e_ != FTConst._f3ff6_) || !comp._f35c2_)
                                                 {
                                                     text_comp.GraphProps.origin = new PointD(-1, -1);
-                                                    text_comp.GraphProps.extent = new _s22_();
+                                                    text_comp.GraphProps.extent = new SizeD();
                                                 }
                                             }
                                         }
@@ -1122,7 +1122,7 @@ namespace GalriVia
                         //---
                         graphics.Clear(Color.White);
                         //---
-                        _s22_ offset = new _s22_(
+                        SizeD offset = new SizeD(
                             -(margin / scale - extent.X + (target.Width - extent.Width * scale) / scale / 2.0),
                             -(margin / scale - extent.Y + (target.Height - extent.Height * scale) / scale / 2.0));
 
@@ -1156,12 +1156,12 @@ namespace GalriVia
             return comp.GraphProps.visible && !comp._f3a52_;
         }
         //----------------------------------------
-        public bool _f2fe4_(Graphics g, long _fdd4_, _s22_ offset, double _fee7_,bool show_selection, bool use_drawing_cache, System.ComponentModel.BackgroundWorker _f31a3_)
+        public bool _f2fe4_(Graphics g, long _fdd4_, SizeD offset, double _fee7_,bool show_selection, bool use_drawing_cache, System.ComponentModel.BackgroundWorker _f31a3_)
         {
             return _f2fe4_(g, _fdd4_, offset, _fee7_, show_selection, use_drawing_cache,null,null,_f31a3_) ;
         }
         //----------------------------------------
-        public bool _f2fe4_(Graphics g, long _fdd4_, _s22_ offset, double _fee7_,bool show_selection, bool use_drawing_cache, FTProject prj,bool _f2587_, System.ComponentModel.BackgroundWorker _f31a3_)
+        public bool _f2fe4_(Graphics g, long _fdd4_, SizeD offset, double _fee7_,bool show_selection, bool use_drawing_cache, FTProject prj,bool _f2587_, System.ComponentModel.BackgroundWorker _f31a3_)
         {
             // _f2587_ is not passed on, and the call goes to the overload with the two nulls.
             return _f2fe4_(g, _fdd4_, offset, _fee7_, show_selection, use_drawing_cache, prj, null, _f31a3_);

@@ -208,7 +208,7 @@ namespace GalriVia
         /// finished; false when it was cancelled through _f31a3_ or an exception was caught. During
         /// a PDF pass it can fill PDFObjectRefPages instead of drawing.
         /// </summary>
-        public bool _f2fe4_(Graphics g, long _fdd4_, _s22_ offset, double _fee7_, bool show_selection, bool use_drawing_cache, FTProject prj, object dummy_sp, BackgroundWorker _f31a3_) 
+        public bool _f2fe4_(Graphics g, long _fdd4_, SizeD offset, double _fee7_, bool show_selection, bool use_drawing_cache, FTProject prj, object dummy_sp, BackgroundWorker _f31a3_) 
         {
             try
             {
@@ -754,7 +754,7 @@ namespace GalriVia
                                                         // The start and end segment interruptions come from
                                                         // the maps built by _f2fe8_; the oblique line set is
                                                         // only passed when line crossing data was loaded.
-                                                        line.Draw(g, line_pen, new _s22_(con.Origin.X + 5, con.Origin.Y + 5), 1, 1, _fee7_, this._fecf_ , new _s22_(-offset.Width * _fee7_, -offset.Height * _fee7_)._f332a_(), -1, show_selection && (line.GraphProps.state == FTLine._c1a5_.State.Selected) ? SharedResources._fee1_ : null, interrupt_first_line_segment.ContainsKey(line.ID), interrupt_last_line_segment.ContainsKey(line.ID), false,
+                                                        line.Draw(g, line_pen, new SizeD(con.Origin.X + 5, con.Origin.Y + 5), 1, 1, _fee7_, this._fecf_ , new SizeD(-offset.Width * _fee7_, -offset.Height * _fee7_)._f332a_(), -1, show_selection && (line.GraphProps.state == FTLine._c1a5_.State.Selected) ? SharedResources._fee1_ : null, interrupt_first_line_segment.ContainsKey(line.ID), interrupt_last_line_segment.ContainsKey(line.ID), false,
                                                             lcof, lcov, lcnf, lcnv, lc ? _oblique_lines : null);
                                                     }
                                                 }

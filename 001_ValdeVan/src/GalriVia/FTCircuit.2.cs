@@ -946,7 +946,7 @@ namespace GalriVia
                 symb[2].AddLine(0, -4, 0, -12, line_width, color, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
 
                 pin.GraphProps._f37e5_(symb, 0);
-                pin.GraphProps.extent = new _s22_(12, 24);
+                pin.GraphProps.extent = new SizeD(12, 24);
                 if (rot == 0)
                     pin.GraphProps.origin = new PointD(dx - 6, dy - 12);
                 else
@@ -974,7 +974,7 @@ namespace GalriVia
                 }
                 conn1.GraphProps._f3a8a_ = new PointD(0, -12);
                 conn2.GraphProps._f3a8a_ = new PointD(0, +12);
-                conn1.GraphProps.extent = conn2.GraphProps.extent = new _s22_(10, 10);
+                conn1.GraphProps.extent = conn2.GraphProps.extent = new SizeD(10, 10);
 
                 return pin;
             }

@@ -48,7 +48,7 @@ namespace GalriVia
                                     // later.
                                     hasDirectLines = true;
                                     // last part of interconnection - line directly from origin point to another connector
-                                    Line line = new _s20_(conn.Center, conn.connection.Center)._f3327_();
+                                    Line line = new SegmentD(conn.Center, conn.connection.Center)._f3327_();
                                     int l, t, b, r;
                                     l = Math.Min(line.p1.X, line.p2.X);
                                     r = Math.Max(line.p1.X, line.p2.X);
@@ -78,8 +78,8 @@ namespace GalriVia
                                     for (int i = 1; i < conn.line._f3540_; i++)
                                     {
                                         // for each line segment create exact rect
-                                        _s20_ seg = conn.line._f354b_(i);
-                                        _s20_ rect = new _s20_(seg.p1, seg.p2);
+                                        SegmentD seg = conn.line._f354b_(i);
+                                        SegmentD rect = new SegmentD(seg.p1, seg.p2);
 
                                         Line line = rect._f3327_();
                                         int x_diff = Math.Abs(line.p1.X - line.p2.X);
@@ -148,7 +148,7 @@ namespace GalriVia
                                 // This returns the intersection of the two infinite lines. The
                                 // checks below keep it only when it lies inside both segment
                                 // boxes.
-                                PointD p = _c241_._f391d_(line1, line2);
+                                PointD p = FTMath._f391d_(line1, line2);
                                 if (p.X >= Math.Min(line1.p1.X, line1.p2.X) &&
                                     p.X <= Math.Max(line1.p1.X, line1.p2.X) &&
                                     p.Y >= Math.Min(line1.p1.Y, line1.p2.Y) &&
@@ -487,7 +487,7 @@ namespace GalriVia
                             double x2 = cab.GraphProps.center.X + FTObject._f3595_(1, dRotation, bur.x2, bur.y2);
                             double y2 = cab.GraphProps.center.Y + FTObject._f3595_(0, dRotation, bur.x2, bur.y2);
 
-                            _s20_ cab_drct_bnds = new _s20_(x1, y1, x2, y2);
+                            SegmentD cab_drct_bnds = new SegmentD(x1, y1, x2, y2);
 
                             bool intersected_single = false;
                             // Only the first single-pole segment that crosses is recorded. Both
@@ -499,7 +499,7 @@ namespace GalriVia
                                     _ = lin.connector.Origin;
                                     PointD pd1 = lin._f354a_(pi - 1);
                                     PointD pd2 = lin._f354a_(pi);
-                                    _s20_ dir_line = new _s20_(pd1, pd2);
+                                    SegmentD dir_line = new SegmentD(pd1, pd2);
                                     if (cab_drct_bnds.IntersectsWith(dir_line))
                                     {
                                         if (cab.Cable._f39f7_ == null)
@@ -538,7 +538,7 @@ namespace GalriVia
                                     PointD pd1 = ln._f354a_(pi - 1);
                                     PointD pd2 = ln._f354a_(pi);
 
-                                    _s20_ l = new _s20_(pd1, pd2);
+                                    SegmentD l = new SegmentD(pd1, pd2);
                                     // Each wire is handled at its first crossing segment only;
                                     // every path ends in the break below.
                                     if (cab_drct_bnds.IntersectsWith(l))
@@ -547,7 +547,7 @@ namespace GalriVia
                                         crossing = new PointD();
                                         try
                                         {
-                                            crossing = _c241_._f391d_(l, cab_drct_bnds);
+                                            crossing = FTMath._f391d_(l, cab_drct_bnds);
                                             // Moves the crossing into cable-local, unrotated
                                             // coordinates so the tick mark lines up with the
                                             // cable's own graphics.

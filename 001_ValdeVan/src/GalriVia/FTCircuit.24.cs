@@ -821,7 +821,7 @@ namespace GalriVia
         /// when anything was changed that needs a cleanup. Always false for a ref_circ with _f2daf_
         /// set, or on cancellation.
         /// </summary>
-        public static bool _f323e_(Dictionary<string, _c228_> specs, FTCircuit._c162_<FTComponent> comps, FTCircuit ref_circ, List<long> related_comps_to_be_added, FTProject prj, FTObject._c1a8_ references, FTProject.ReferenceTree ref_tree, Hashtable id_map, System.ComponentModel.BackgroundWorker worker)
+        public static bool _f323e_(Dictionary<string, SymbolSpec> specs, FTCircuit._c162_<FTComponent> comps, FTCircuit ref_circ, List<long> related_comps_to_be_added, FTProject prj, FTObject._c1a8_ references, FTProject.ReferenceTree ref_tree, Hashtable id_map, System.ComponentModel.BackgroundWorker worker)
         {
             bool cleanIt = false;
             if (ref_circ._f2daf_)
@@ -1107,13 +1107,13 @@ namespace GalriVia
                         if (!comp._f35fc_ && comp.DKI != null && !string.IsNullOrEmpty(comp.DKI.sym_name))
                         {
                             string sym_key = comp.DKI.sym_name.ToUpper();
-                            _c228_ specc = null;
+                            SymbolSpec specc = null;
 
                             // Requirements stored on the component take precedence over the shared
                             // specs table.
                             if (comp._f3a3c_ != null && comp._f3a3c_._f3968_ != null)
                             {
-                                specc = new _c228_() { requirements = comp._f3a3c_._f3968_ };
+                                specc = new SymbolSpec() { requirements = comp._f3a3c_._f3968_ };
                             }
                             else if (specs.ContainsKey(sym_key))
                             {
@@ -1123,7 +1123,7 @@ namespace GalriVia
                             if (specc != null && specc.requirements != null && specc.requirements.Count > 0)
                             {
 
-                                foreach (_c225_ requi in specc.requirements)
+                                foreach (Requirement requi in specc.requirements)
                                 {
                                     if (!string.IsNullOrEmpty(requi.connector))
                                     {
@@ -1132,10 +1132,10 @@ namespace GalriVia
                                         // The compatibility map is keyed on the symbol name as
                                         // stored, not in upper case. It is consulted only when the
                                         // direct connector lookup fails.
-                                        if (conn == null && _c228_.CompatConnectionMapping.ContainsKey(comp.DKI.sym_name + "." + requi.connector))
+                                        if (conn == null && SymbolSpec.CompatConnectionMapping.ContainsKey(comp.DKI.sym_name + "." + requi.connector))
                                         {
                                             // compatibility mapping of the connectors
-                                            conn = comp._f3a6c_(_c228_.CompatConnectionMapping[comp.DKI.sym_name + "." + requi.connector]);
+                                            conn = comp._f3a6c_(SymbolSpec.CompatConnectionMapping[comp.DKI.sym_name + "." + requi.connector]);
                                         }
 
                                         if (conn != null && conn._f3a98_ != null)

@@ -23,7 +23,7 @@ namespace GalriVia
         /// worker asks to cancel. Any exception in the main body is swallowed, so a failing check
         /// leaves only the flags set so far and still returns comps.
         /// </summary>
-        public static _c162_<FTComponent> _f3268_(_c162_<FTComponent> comps, FTCircuit ref_circ, TelriBex._c31a_ kb, _s22_ _f53ed_, FTProject prj, _c198_ warnings, BackgroundWorker _f31a3_)
+        public static _c162_<FTComponent> _f3268_(_c162_<FTComponent> comps, FTCircuit ref_circ, TelriBex._c31a_ kb, SizeD _f53ed_, FTProject prj, _c198_ warnings, BackgroundWorker _f31a3_)
         {
             // Builds a key from both end names of a line, independent of their order.
             string _f32b7_(FTLine line)
@@ -1264,7 +1264,7 @@ namespace GalriVia
                                                             // segment.
                                                             if (con.line.GraphProps._f3525_)
                                                             {
-                                                                _s20_ l_testrect = new _s20_(
+                                                                SegmentD l_testrect = new SegmentD(
                                                                     nw_rorig.X + rpt1.X + 5,
                                                                     nw_rorig.Y + rpt1.Y + 5,
                                                                     nw_rorig.X + rpt2.X + 5,
@@ -1321,7 +1321,7 @@ namespace GalriVia
                                                                         bool isinside = c1_rec.IntersectsWith(linebox);
                                                                         if (isinside && con.line.GraphProps._f3525_)
                                                                         {
-                                                                            _s20_ l_testrect = new _s20_(
+                                                                            SegmentD l_testrect = new SegmentD(
                                                                                 nw_rorig.X + rpt1.X + 5,
                                                                                 nw_rorig.Y + rpt1.Y + 5,
                                                                                 nw_rorig.X + rpt2.X + 5,

@@ -92,19 +92,19 @@ namespace GalriVia
         }
 
         /// <summary>
-        /// _s20_ intersects with component `comp`
+        /// SegmentD intersects with component `comp`
         /// </summary>
         /// <param name="l"></param>
         /// <param name="comp"></param>
         /// <returns></returns>
-        private static bool IntersectsComponent(_s20_ l, FTComponent comp)
+        private static bool IntersectsComponent(SegmentD l, FTComponent comp)
         {
             try
             {
                 FTComponent.ComponentGraphics._c1b2_._s2d_ crossings = new FTComponent.ComponentGraphics._c1b2_._s2d_();
                 FTComponent.ComponentGraphics._c1b2_._c1b6_ require = new FTComponent.ComponentGraphics._c1b2_._c1b6_(false, false, false, false, false, false, false);
                 double hline_height = 5.0;
-                List<_s20_> rotatedSegments = new List<_s20_>();
+                List<SegmentD> rotatedSegments = new List<SegmentD>();
                 foreach (FTComponent.ComponentGraphics._c1b2_ l2 in comp.GraphProps.Layers)
                 {
                     PointD p1 = l.p1;
@@ -117,7 +117,7 @@ namespace GalriVia
                     // Rebuilding the segment from fresh copies of the end points each pass keeps
                     // the transform from piling up across layers.
                     rotatedSegments.Clear();
-                    _s20_ l3 = new _s20_(p1, p2);
+                    SegmentD l3 = new SegmentD(p1, p2);
                     // As above, any non-default crossings result means the segment hits this
                     // layer.
                     if (!l2._f364d_(l3, comp.GraphProps.center, out _, out _, true, 1, hline_height, require).Equals(crossings))

@@ -570,7 +570,7 @@ namespace GalriVia
                                     PointD center2 = con2.Center;
                                     //  Find a horizontal line that overlaps both connector locations
                                     _s1d_ first_hit = new _s1d_(null, 0), second_hit = new _s1d_(null, 0);
-                                    foreach (_s20_ rec in segments.Keys)
+                                    foreach (SegmentD rec in segments.Keys)
                                     {
                                         //  A horizontal line has both points with the same y value...
                                         if (rec.IsHorizontal)

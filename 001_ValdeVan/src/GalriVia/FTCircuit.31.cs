@@ -54,7 +54,7 @@ namespace GalriVia
 				if (type == FTConnector._f3a9b_.BlindPlug)
 				{
 					prim = new FTComponent.ComponentGraphics._c1b2_._s2d_[2];
-					comp.GraphProps.extent = new _s22_(8,5);
+					comp.GraphProps.extent = new SizeD(8,5);
 					double x = 0.0, y = -2.5;
 					PointD pt1 = new PointD(x, y); // line
 					PointD pt2 = new PointD(x, y + 5);
@@ -69,7 +69,7 @@ namespace GalriVia
 				if (type == FTConnector._f3a9b_.Fitting)
 				{
 					prim = new FTComponent.ComponentGraphics._c1b2_._s2d_[2];
-					comp.GraphProps.extent = new _s22_(8, 5);
+					comp.GraphProps.extent = new SizeD(8, 5);
 					double x = 0.0, y = -3.0;
 					PointD pt1 = new PointD(x, y); // line
 					PointD pt2 = new PointD(x, y + 6);
@@ -83,7 +83,7 @@ namespace GalriVia
 				if (type == FTConnector._f3a9b_._e1ce_)
 				{
 					prim = new FTComponent.ComponentGraphics._c1b2_._s2d_[3];
-					comp.GraphProps.extent = new _s22_(10, 8);
+					comp.GraphProps.extent = new SizeD(10, 8);
 					double x = 0, y = -4;
 					PointD ctr = new PointD(x, y); // triangle
 					PointD pt1 = new PointD(x - 5, y);
@@ -99,7 +99,7 @@ namespace GalriVia
 				if (type == FTConnector._f3a9b_._e1cf_ && create_connector_pin == false)
 				{
 					prim = new FTComponent.ComponentGraphics._c1b2_._s2d_[3];
-					comp.GraphProps.extent = new _s22_(10, 8);
+					comp.GraphProps.extent = new SizeD(10, 8);
 					double x = 0, y = -4;
 					PointD ctr = new PointD(x, y); // triangle
 					PointD pt1 = new PointD(x - 5, y);
@@ -116,7 +116,7 @@ namespace GalriVia
 					// fourth, red line from the top edge midpoint (0,-4) up to (0,-12), which lies
 					// outside the 10x8 extent.
 					prim = new FTComponent.ComponentGraphics._c1b2_._s2d_[4];
-                    comp.GraphProps.extent = new _s22_(10, 8);
+                    comp.GraphProps.extent = new SizeD(10, 8);
 					double x = 0, y = -4;
 					PointD ctr = new PointD(x, y); // triangle
 					PointD pt1 = new PointD(x - 5, y);
@@ -134,7 +134,7 @@ namespace GalriVia
 					prim = new FTComponent.ComponentGraphics._c1b2_._s2d_[3];
                     // The triangle runs from y=-7 to y=1. It is not centred in the 11-high extent,
                     // and its connector is placed at the bottom edge (+5.5) instead of the top.
-                    comp.GraphProps.extent = new _s22_(10, 11);
+                    comp.GraphProps.extent = new SizeD(10, 11);
 					double x = 0, y = -7;
 					PointD ctr = new PointD(x, y); // triangle
 					PointD pt1 = new PointD(x - 4, y);
@@ -150,7 +150,7 @@ namespace GalriVia
 					// The outline is 6 wide and 12 high, and two slanted lines meet at (0,7.25)
 					// below it. Together these fill the 6x14.5 extent from y=-7.25 to +7.25.
 					prim = new FTComponent.ComponentGraphics._c1b2_._s2d_[9];
-					comp.GraphProps.extent = new _s22_(6, 14.5);
+					comp.GraphProps.extent = new SizeD(6, 14.5);
 					double x = 0, y = -7.25;
 					PointD ctr = new PointD(x, y); // line
 					PointD pt1 = new PointD(x - 3, y);
@@ -182,7 +182,7 @@ namespace GalriVia
 				if (type == FTConnector._f3a9b_._e1d0_)
                 {
                     prim = new FTComponent.ComponentGraphics._c1b2_._s2d_[9];
-                    comp.GraphProps.extent = new _s22_(12, 29);
+                    comp.GraphProps.extent = new SizeD(12, 29);
                     double x = 0, y = -14.5;
                     PointD ctr = new PointD(x, y); // line
                     PointD pt1 = new PointD(x - 6, y);
@@ -217,7 +217,7 @@ namespace GalriVia
                     // sideways and one extra vertical centre line, so it needs ten primitives
                     // instead of nine.
                     prim = new FTComponent.ComponentGraphics._c1b2_._s2d_[10];
-                    comp.GraphProps.extent = new _s22_(12, 29);
+                    comp.GraphProps.extent = new SizeD(12, 29);
                     double x = 0, y = -14.5;
                     PointD ctr = new PointD(x, y); // line
                     PointD pt1 = new PointD(x - 6, y);
@@ -427,12 +427,12 @@ namespace GalriVia
 						if (FTCompare._f3bf1_(c.GraphProps.rotation, 90) || FTCompare._f3bf1_(c.GraphProps.rotation, 270))
 						{
 							c.GraphProps.origin = new PointD(rc.Left + rc.Width / 2 - rc.Height / 2, rc.Top + rc.Height / 2 - rc.Width / 2);
-							c.GraphProps.extent = new _s22_(rc.Height, rc.Width);
+							c.GraphProps.extent = new SizeD(rc.Height, rc.Width);
 						}
 						else
 						{
 							c.GraphProps.origin = new PointD(rc.Left, rc.Top);
-							c.GraphProps.extent = new _s22_(rc.Width, rc.Height);
+							c.GraphProps.extent = new SizeD(rc.Width, rc.Height);
 						}
 					}
 				}

@@ -28,7 +28,7 @@ namespace GalriVia
 		    tricomp._f127b_ = false;
 		    this.Components.Add(tricomp);
 		    tricomp.GraphProps.origin = new PointD(cx - 6, cy - 6);
-		    tricomp.GraphProps.extent = new _s22_(12, 12);
+		    tricomp.GraphProps.extent = new SizeD(12, 12);
 		    FTConnector connector1 = new FTConnector(objectKind);
 		    FTConnector connector2 = new FTConnector(objectKind);
 		    FTConnector connector3 = new FTConnector(objectKind);
@@ -52,7 +52,7 @@ namespace GalriVia
 		        connector4._f2e1f_ = this._f2f25_(objectKind, 3);
 		    }
 		    connector1.GraphProps._f3a8a_ = connector2.GraphProps._f3a8a_ = connector3.GraphProps._f3a8a_ = connector4.GraphProps._f3a8a_ = new PointD(0, 0);
-		    connector1.GraphProps.extent = connector2.GraphProps.extent = connector3.GraphProps.extent = connector4.GraphProps.extent = new _s22_(10, 10);
+		    connector1.GraphProps.extent = connector2.GraphProps.extent = connector3.GraphProps.extent = connector4.GraphProps.extent = new SizeD(10, 10);
 		    return tricomp;
 		}
 

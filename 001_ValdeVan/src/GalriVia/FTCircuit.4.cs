@@ -355,7 +355,7 @@ public partial class FTCircuit
           dki._f3a04_(FTConst._f3fc8_, SharedResources._f343d_(FTConst._f3fc8_, language, false), dki.sym_name, ""); // number
         }
         else { dki._f3a06_(FTConst._f3fc8_); }
-        if(dki.GetAttribute(FTConst._f3ff0_) != null) { dki._f3a04_(FTConst._f3ff0_, SharedResources._f343d_(FTConst._f3ff0_, language, false), _c239_.Price(drow._f49ae_, SharedResources._f343d_("~DKIOnRequest", language, false)), ""); } // ~DKIOnRequest
+        if(dki.GetAttribute(FTConst._f3ff0_) != null) { dki._f3a04_(FTConst._f3ff0_, SharedResources._f343d_(FTConst._f3ff0_, language, false), NumberText.Price(drow._f49ae_, SharedResources._f343d_("~DKIOnRequest", language, false)), ""); } // ~DKIOnRequest
         // When the flag is set and the component already has a value in the info5 attribute, that
         // value is used as type. Otherwise the type comes from the database row.
         var inxtype = dki.GetAttributeValue(FTConst._f3fd4_); var type = drow.type; dki._f3a04_(FTConst._f3fcb_, SharedResources._f343d_(FTConst._f3fcb_, language, false), SharedResources._f257b_ && !string.IsNullOrEmpty(inxtype) ? inxtype : type, ""); // type, INX priority for backup export

@@ -92,7 +92,7 @@ namespace GalriVia
         private static FTConnector _f3325_(_c162_<FTComponent> comps, FTConnector con, Dictionary<string, List<FTComponent>> pot_comps, FTProject prj, HashSet<long> visited) { return FollowStackedConnector(comps, con, pot_comps, prj, visited); }
         private static void _f32b9_(FTComponent comp, Dictionary<string, List<FTLine>> designations, List<FTConnector> connector_buffer, HashSet<long> circ_lines) { AddLineDesignations(comp, designations, connector_buffer, circ_lines); }
         private static bool _f32ba_(FTComponent tri, FTComponent comp) { return IntersectsComponent(tri, comp); }
-        private static bool _f32ba_(_s20_ l, FTComponent comp) { return IntersectsComponent(l, comp); }
+        private static bool _f32ba_(SegmentD l, FTComponent comp) { return IntersectsComponent(l, comp); }
         private static void _f32bc_(Dictionary<string, _c162_<FTComponent>> designations, Dictionary<long, _c162_<FTComponent>> terminal_references, FTComponent comp) { CollectDesignations(designations, terminal_references, comp); }
         private static string _f32c5_(FTComponent c) { return JoinConnectorDesignations(c); }
         private static System.Xml.XmlElement _f2f65_(System.Xml.XmlDocument xml, string elem_name, string height_text, string[] descriptions, bool IsDescendingOrder, double[] tabs) { return CreateNumberingElement(xml, elem_name, height_text, descriptions, IsDescendingOrder, tabs); }

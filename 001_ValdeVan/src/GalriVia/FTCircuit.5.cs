@@ -571,7 +571,7 @@ namespace GalriVia
 							bottom = Math.Max(bottom, re.Y + re.Height);
 							foreach(FTConnector conn in comp.GetAllConnectors(conn_list)) {
 								if(conn.line != null) {
-									foreach(_s20_ seg in conn.line) {
+									foreach(SegmentD seg in conn.line) {
 										// Segments are connector-relative, so they are moved by
 										// the connector origin first and then by a further 5 in X
 										// and Y before they widen the bounds.
@@ -682,7 +682,7 @@ namespace GalriVia
 		public void _f2f5e_()
 		{
 			try {
-				_s22_ size;
+				SizeD size;
 				FTUnitLength unit;
 				bool landscape;
 				// Stored frame data with _f348c_ false takes precedence: its parsed size, unit and
@@ -901,9 +901,9 @@ namespace GalriVia
 			}
 			return ret;
 		}
-		public static bool _f2f68_(string xml_fragment, out _s22_ size, out FTUnitLength unit, out bool landscape)
+		public static bool _f2f68_(string xml_fragment, out SizeD size, out FTUnitLength unit, out bool landscape)
 		{
-			size = new _s22_(0, 0);
+			size = new SizeD(0, 0);
 			unit = FTUnitLength.Unit_mm;
 			landscape = false;
 			try {
@@ -922,7 +922,7 @@ namespace GalriVia
 				// Both width and height must parse, or the method returns false with a size of 0 x
 				// 0.
 				if(double.TryParse(width_str, System.Globalization.NumberStyles.Float, SharedResources._f138_, out dw) && double.TryParse(height_str, System.Globalization.NumberStyles.Float, SharedResources._f138_, out dh)) {
-					size = new _s22_(dw, dh);
+					size = new SizeD(dw, dh);
 				} else {
 					return false;
 				}

@@ -13,7 +13,7 @@ namespace GalriVia
         /// at that moment and returns whatever guides were built. Larger selections than _f2eca_
         /// are not snapped at all.
         /// </summary>
-        public bool _f2f9d_(List<FTComponent> moving_components, ref double offset_x, ref double offset_y, out _s20_[] guides_y, out _s20_[] guides_x, double grid_step, double snap_range, out bool on_good_point, _f2dc9_ snap_mode, long owner_id, List<PointD> path_points = null)
+        public bool _f2f9d_(List<FTComponent> moving_components, ref double offset_x, ref double offset_y, out SegmentD[] guides_y, out SegmentD[] guides_x, double grid_step, double snap_range, out bool on_good_point, _f2dc9_ snap_mode, long owner_id, List<PointD> path_points = null)
         {
             guides_x = guides_y = null;
             on_good_point = false;
@@ -106,7 +106,7 @@ namespace GalriVia
                             // drag.
                             if (connector.line != null && connector.connection?.component != null && !moving_components.Contains(connector.connection.component))
                             {
-                                foreach (_s20_ line in connector.line)
+                                foreach (SegmentD line in connector.line)
                                 {
                                     // The segment is offset by the connector origin before its end
                                     // points are recorded. Those points, and the p1 coordinates
@@ -249,7 +249,7 @@ namespace GalriVia
                                         if (n < path_points.Count - 1)
                                         {
                                             var pt_next = path_points[n + 1];
-                                            var line_a = new _s20_(pt, pt_next);
+                                            var line_a = new SegmentD(pt, pt_next);
                                             // Starts at n itself, so each segment is also tested
                                             // against itself and its neighbours. Whatever _f391d_
                                             // returns for those pairs is added like any other
@@ -258,10 +258,10 @@ namespace GalriVia
                                             {
                                                 var ptc = path_points[n2];
                                                 var ptc_next = path_points[n2 + 1];
-                                                var line2 = new _s20_(ptc, ptc_next);
+                                                var line2 = new SegmentD(ptc, ptc_next);
                                                 if (line_a.IntersectsWith(line2))
                                                 {
-                                                    var ins = _c241_._f391d_(line_a, line2);
+                                                    var ins = FTMath._f391d_(line_a, line2);
                                                     _f2fad_(ggx2_1, ggy_1, points_used_comp, new PointD(ins));
                                                 }
                                             }
@@ -303,7 +303,7 @@ namespace GalriVia
                                 continue;
                             // points_used keeps the unshifted connector position, and the current
                             // offset is added again when the guides are built.
-                            var pt = connector._f3aba_ + new _s22_(offset_x, offset_y);
+                            var pt = connector._f3aba_ + new SizeD(offset_x, offset_y);
                             if (!points_used.ContainsKey(connector._f3aba_))
                             { points_used.Add(connector._f3aba_, true); }
 
@@ -405,7 +405,7 @@ namespace GalriVia
                         }
                         foreach (var pt in points_used.Keys)
                         {
-                            var pout3 = pt + new _s22_(offset_x, offset_y);
+                            var pout3 = pt + new SizeD(offset_x, offset_y);
 
                             // Snapped moving points are grouped by coordinate * 10, rounded, so
                             // points within 0.05 share one guide line.
@@ -472,25 +472,25 @@ namespace GalriVia
                         }
                         if (good_lines_x.Count > 0)
                         {
-                            guides_x = new _s20_[good_lines_x.Count];
+                            guides_x = new SegmentD[good_lines_x.Count];
                             int cr = 0;
                             foreach (var line in good_lines_x.Keys)
                             {
                                 var key = line / 10d;
                                 // +5 returns from the shifted target frame to drawing coordinates.
-                                guides_x[cr++] = new _s20_(new PointD(key + 5, good_lines_x[line] + 5),
+                                guides_x[cr++] = new SegmentD(new PointD(key + 5, good_lines_x[line] + 5),
                                     new PointD(key + 5, good_lines_xy[line] + 5));
                             }
                         }
 
                         if (good_lines_y.Count > 0)
                         {
-                            guides_y = new _s20_[good_lines_y.Count];
+                            guides_y = new SegmentD[good_lines_y.Count];
                             int cr = 0;
                             foreach (var line in good_lines_y.Keys)
                             {
                                 var key = line / 10d;
-                                guides_y[cr++] = new _s20_(new PointD(good_lines_y[line] + 5, key + 5),
+                                guides_y[cr++] = new SegmentD(new PointD(good_lines_y[line] + 5, key + 5),
                                     new PointD(good_lines_yx[line] + 5, key + 5));
                             }
                         }

@@ -31,8 +31,8 @@ namespace GalriVia {
         public bool _f2db5_;
 
         public FTCircuit._f2dbb_ _f2dbc_;
-        public _s28_ _f26b1_;
-        public _s29_ _f2dbd_;
+        public GalriVia.PageSettings _f26b1_;
+        public GalriVia.PageMargins _f2dbd_;
         public string _f2dbe_;
         public bool _f14_;
         public bool _f2dc5_;

@@ -530,7 +530,7 @@ namespace GalriVia
                                             // on. Otherwise the markup characters are measured as
                                             // plain text.
                                             if (SharedResources._f3354_ && (str.Contains("_{") || str.Contains("^{")))
-                                                size = _c22b_.MeasureString(graphics, str, font);
+                                                size = TextMeasure.MeasureString(graphics, str, font);
                                             else
                                                 size = graphics.MeasureString(str, font);
                                             // The block width is the widest line, and the height
@@ -588,7 +588,7 @@ namespace GalriVia
                 /// <summary>
                 /// この文字列を描画する
                 /// </summary>
-                public void Draw(Graphics g, PointD ori_point, _s22_ box_size, double ox, double oy, double rotation, double zoom, PointF point_offset, Color alt_color, bool draw_flag)
+                public void Draw(Graphics g, PointD ori_point, SizeD box_size, double ox, double oy, double rotation, double zoom, PointF point_offset, Color alt_color, bool draw_flag)
                 {
                     // This overload passes the shared default value for the extra argument of the
                     // full Draw overload.

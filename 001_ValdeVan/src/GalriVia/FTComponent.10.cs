@@ -158,7 +158,7 @@ namespace GalriVia
         /// <param name="real_extent"></param>
         /// <param name="unit"></param>
         /// <returns></returns>
-        public double GetDimensionValue(bool real_extent, _f3495_ unit)
+        public double GetDimensionValue(bool real_extent, FTUnitAngle unit)
         {
             double angle = 0;
             try
@@ -178,12 +178,12 @@ namespace GalriVia
                         {
                             double sx = Math.Abs(GraphProps._f247_),
                                    sy = Math.Abs(GraphProps._f248_);
-                            double angle1 = _c241_._f41c3_(prim._f2f9c_, sx * 1, sy * 1),
-                                   angle2 = _c241_._f41c3_(prim.end, sx * 1, sy * 1) - angle1;
+                            double angle1 = FTMath._f41c3_(prim._f2f9c_, sx * 1, sy * 1),
+                                   angle2 = FTMath._f41c3_(prim.end, sx * 1, sy * 1) - angle1;
                             // A negative sweep is wrapped into 0..360, so a start of 300 and an
                             // end of 30 give -270 and then 90.
                             if (angle2 < 0) angle2 = 360 + angle2;
-                            if (unit == _f3495_._ef1_)
+                            if (unit == FTUnitAngle._ef1_)
                                 angle2 *= Math.PI / 180;
 
                             ang_str = angle2.ToString ();
@@ -324,9 +324,9 @@ namespace GalriVia
                                 prims[1].y2 = prims[1].y2 * sy;
                             }
                             // must be Arc
-                            prims[last]._f2f9c_ = _c241_._f41c3_(prims[last]._f2f9c_,
+                            prims[last]._f2f9c_ = FTMath._f41c3_(prims[last]._f2f9c_,
                                 abs_sx * 1, abs_sy * 1);
-                            prims[last].end = _c241_._f41c3_(prims[last].end,
+                            prims[last].end = FTMath._f41c3_(prims[last].end,
                                 abs_sx * 1, abs_sy * 1);
 
                             // If y-scale is negative, exchange start and end angles and mirror arc in horizontal direction
@@ -354,10 +354,10 @@ namespace GalriVia
                                 }
                                 else
                                 {
-                                    arc_end = _c241_._f391d_(
-                                        new _s20_(prims[0].x1, prims[0].y1,
+                                    arc_end = FTMath._f391d_(
+                                        new SegmentD(prims[0].x1, prims[0].y1,
                                             prims[0].x2, prims[0].y2),
-                                        new _s20_(prims[1].x1, prims[1].y1,
+                                        new SegmentD(prims[1].x1, prims[1].y1,
                                             prims[1].x2, prims[1].y2));
                                 }
                                 // Both radii are set to the same value, the distance from the arc

@@ -37,8 +37,8 @@ namespace GalriVia
             public PointD origin;
             public PointD origin_before_move;
 
-            public _s22_ extent;
-            public _s22_ extent_before_move;
+            public SizeD extent;
+            public SizeD extent_before_move;
 
             public List<FTComponent.ComponentGraphics._c1b2_> animation_layers;
             public FTComponent.ComponentGraphics._c1aa_[] elements;
@@ -1383,7 +1383,7 @@ namespace GalriVia
                         }
 
                         c1.component = c2.component = this;
-                        c1.GraphProps.extent = c2.GraphProps.extent = new _s22_(10, 10);
+                        c1.GraphProps.extent = c2.GraphProps.extent = new SizeD(10, 10);
                         c1.GraphProps.visible = c2.GraphProps.visible = false;
                         c1._f2e1f_ = "M1";
                         c2._f2e1f_ = "M2";

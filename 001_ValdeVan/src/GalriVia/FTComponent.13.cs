@@ -888,7 +888,7 @@ namespace GalriVia
 					{
 						foreach (FTConnector conn in _f37bc_)
 						{
-							conn.GraphProps._f3a8a_ += new _s22_(offset_x, offset_y);
+							conn.GraphProps._f3a8a_ += new SizeD(offset_x, offset_y);
 						}
 					}
 
@@ -999,7 +999,7 @@ namespace GalriVia
 				/// Returns the first shape hit by line, in array order. On a miss, it returns a
 				/// default shape with index 0.
 				/// </summary>
-				public _s2d_ _f364d_(_s20_ line, PointD o, out PointD hit_point, out int index, bool allow_line_crossing, int max_allowed_poly_intersections, double tolerance, _c1b6_ options)
+				public _s2d_ _f364d_(SegmentD line, PointD o, out PointD hit_point, out int index, bool allow_line_crossing, int max_allowed_poly_intersections, double tolerance, _c1b6_ options)
 				{
 					if (_f37ba_ != null && this.visible)
 					{

@@ -670,8 +670,8 @@ namespace GalriVia {
                     /// _f1cde_ = 2 gives a Spacing of 10 and an _f3ed4_ of 10, while the angles 45
                     /// and -45 pass through unchanged.
                     /// </summary>
-                    public _c230_ _f36cb_(double _f1cde_) {
-                        return new _c230_  {
+                    public HatchingParameters _f36cb_(double _f1cde_) {
+                        return new HatchingParameters  {
                             Angle = angle,
                             LineColor = col,
                             Spacing = spacing  * _f1cde_,

@@ -517,7 +517,7 @@ public partial class FTComponent : FTObject, IEnumerable
                 /// <summary>
                 ///     Add a new rectangle path to the component.
                 /// </summary>
-                public bool AddRectangle(PointD p, _s22_ s, double line_width, System.Drawing.Color line_color,
+                public bool AddRectangle(PointD p, SizeD s, double line_width, System.Drawing.Color line_color,
                     System.Drawing.Color fill_color, LineStyle line_style)
                 {
                     return AddRectangle(p, s, line_width, line_color, fill_color, fill_color, line_style, GratientDirection.None);
@@ -526,7 +526,7 @@ public partial class FTComponent : FTObject, IEnumerable
                 /// <summary>
                 ///     Add a new rectangle path to the component.
                 /// </summary>
-                public bool AddRectangle(PointD p, _s22_ s, double line_width, System.Drawing.Color line_color,
+                public bool AddRectangle(PointD p, SizeD s, double line_width, System.Drawing.Color line_color,
                     System.Drawing.Color fill_color, System.Drawing.Color bg_col2, LineStyle line_style,
                     GratientDirection lin_grad = GratientDirection.None)
                 {
@@ -568,7 +568,7 @@ public partial class FTComponent : FTObject, IEnumerable
                 {
                     // The size is the difference of the two corners and may be negative; the main
                     // overload normalises it.
-                    return AddRectangle(p1, new _s22_(p2.X - p1.X, p2.Y - p1.Y), line_width, line_color, fill_color, fill_color, line_style,
+                    return AddRectangle(p1, new SizeD(p2.X - p1.X, p2.Y - p1.Y), line_width, line_color, fill_color, fill_color, line_style,
                         GratientDirection.None);
                 }
 
@@ -585,7 +585,7 @@ public partial class FTComponent : FTObject, IEnumerable
                 /// <summary>
                 ///     Add a new linked picture path to the component.
                 /// </summary>
-                public bool AddImageLink(string image_file, PointD p, _s22_ s, bool link, string ori_file = null)
+                public bool AddImageLink(string image_file, PointD p, SizeD s, bool link, string ori_file = null)
                 {
                     type = _f36cc_._e19d_;
                     x1 = p.X;
@@ -633,7 +633,7 @@ public partial class FTComponent : FTObject, IEnumerable
                 /// </summary>
                 public bool AddImageLink(string image_file, PointD p1, PointD p2, bool link, string ori_file = null)
                 {
-                    return AddImageLink(image_file, p1, new _s22_(p2.X - p1.X, p2.Y - p1.Y), link, ori_file);
+                    return AddImageLink(image_file, p1, new SizeD(p2.X - p1.X, p2.Y - p1.Y), link, ori_file);
                 }
 
                 /// <summary>

@@ -29,7 +29,7 @@ namespace GalriVia
 						// must stay.
 						if (!_f37d2_)
 						{
-							arrow_rot = _c241_._f41c3_(arrow_rot, Math.Abs(_f1519_), Math.Abs(_f151a_));
+							arrow_rot = FTMath._f41c3_(arrow_rot, Math.Abs(_f1519_), Math.Abs(_f151a_));
 							var max = System.Math.Max(Math.Abs(_f1519_), Math.Abs(_f151a_));
 							_f1519_ = Math.Sign(_f1519_) * max;
 							_f151a_ = Math.Sign(_f151a_) * max;

@@ -504,7 +504,7 @@ namespace GalriVia
                                 // Right-to-left text is always drawn as one string, because
                                 // placing single characters left to right would reverse its
                                 // reading order.
-                                if (Math.Abs(squeeze * i) < 1 || _c23d_.IsAnyCharacterRightToLeft(text))
+                                if (Math.Abs(squeeze * i) < 1 || TextDirection.IsAnyCharacterRightToLeft(text))
                                 {
                                     // draw all text at one position if the characters are compressed less than one pixel width
                                     if (SharedResources.global_drawing_cache != null)
@@ -546,7 +546,7 @@ namespace GalriVia
                                     }
                                     double extent = 0;
                                     bool flag;
-                                    foreach (var l in _c22b_._f3e59_(e, text, drawFont, out flag))
+                                    foreach (var l in TextMeasure._f3e59_(e, text, drawFont, out flag))
                                     {
                                         // Each laid-out line is compressed to the box width but
                                         // never stretched: scale stays within -1 to 1.
@@ -704,7 +704,7 @@ namespace GalriVia
                         {
                             Font drawFont = SharedResources.GetFont(e, font_name, height, attribs);
                             StringFormat sf = new StringFormat();
-                            if(_c23d_.IsAnyCharacterRightToLeft(text))
+                            if(TextDirection.IsAnyCharacterRightToLeft(text))
                                 sf.FormatFlags |= StringFormatFlags.DirectionRightToLeft;
                             if (horAlign == _f3623_.Left)
                                 sf.Alignment = StringAlignment.Near;

@@ -208,7 +208,7 @@ namespace GalriVia
                                                 // The span is split into tokens and positioned
                                                 // parts; a part with a nonzero vertical offset is
                                                 // raised or lowered text.
-                                                _c22b_._c22d_[] tokens = _c22b_._f3e59_(t1, font, out font_with_space);
+                                                TextMeasure._c22d_[] tokens = TextMeasure._f3e59_(t1, font, out font_with_space);
 
                                                 string f_line = _f3b37_;
                                                 string s_line = _f3b37_;
@@ -240,9 +240,9 @@ namespace GalriVia
                                                 Font font2 = font;
                                                 Font font3 = SharedResources.GetFont(null, font2.Name, font2.Size * 0.7, font2.Style);
 
-                                                foreach (_c22b_._c22d_ token in tokens)
+                                                foreach (TextMeasure._c22d_ token in tokens)
                                                 {
-                                                    foreach (_c22b_._c22c_ cp in token.Positions)
+                                                    foreach (TextMeasure._c22c_ cp in token.Positions)
                                                     {
                                                         double x1 = rc3.X;
                                                         double y1 = rc3.Y;

@@ -36,7 +36,7 @@ namespace GalriVia
 								//list of lines to draw
 								foreach (string line in text)
 								{
-									if (_c23d_.IsAnyCharacterRightToLeft(line))
+									if (TextDirection.IsAnyCharacterRightToLeft(line))
 									{
 										format.FormatFlags |= System.Drawing.StringFormatFlags.DirectionRightToLeft;
 									}
@@ -427,7 +427,7 @@ namespace GalriVia
 
 												// Right-to-left cells swap Near and Far, so Left
 												// still places the text on the logical start side.
-												if (_c23d_.IsAnyCharacterRightToLeft(cellText))
+												if (TextDirection.IsAnyCharacterRightToLeft(cellText))
 												{
 													format.FormatFlags |= System.Drawing.StringFormatFlags.DirectionRightToLeft;
 													if (hAlign == _f3623_.Left) format.Alignment = System.Drawing.StringAlignment.Far;

@@ -183,7 +183,7 @@ public partial class FTComponent: FTObject, System.Collections.IEnumerable{
                 /// <summary>
                 /// Проверяет пересечение линии с фигурой и возвращает точку пересечения
                 /// </summary>
-                public bool HitTest(_s20_ line, PointD pref, double rotation, 
+                public bool HitTest(SegmentD line, PointD pref, double rotation, 
                                     double dx, double dy,
                                     double zoom_x, double zoom_y, 
                                     out PointD hit_point, out int index,
@@ -216,7 +216,7 @@ public partial class FTComponent: FTObject, System.Collections.IEnumerable{
                        p1_x_=p1_x; p1_y_=p1_y; p2_x_=p2_x; p2_y_=p2_y;
                      }
                      double p_x=pref_x+x1*pzoom_x+off_x, p_y=pref_y+y1*pzoom_y+off_y;
-                     _s20_ l1=new _s20_(p1_x_,p1_y_,p2_x_,p2_y_);
+                     SegmentD l1=new SegmentD(p1_x_,p1_y_,p2_x_,p2_y_);
                      // A marker is hit when its point lies within tolerance of the probe line. No
                      // real crossing is needed.
                      if(l1.Contains(new PointD(p_x,p_y),tolerance))
@@ -237,7 +237,7 @@ public partial class FTComponent: FTObject, System.Collections.IEnumerable{
                        p1_x_=p1_x; p1_y_=p1_y; p2_x_=p2_x; p2_y_=p2_y;
                      }
                      {index=1;
-                      _s20_ segment;
+                      SegmentD segment;
                       int number_intersections=0;
                       while(true){
                         if(type==_f36cc_._e19c_){
@@ -253,10 +253,10 @@ public partial class FTComponent: FTObject, System.Collections.IEnumerable{
                         double pl_x=pref_x+x1*pzoom_x+off_x, pl_y=pref_y+y1*pzoom_y+off_y;
                         double pr_x=pref_x+x2*pzoom_x+off_x, pr_y=pref_y+y2*pzoom_y+off_y;
                         if(type==_f36cc_._e19c_){x1=x2=y1=y2=0;}
-                        _s20_ l1=new _s20_(p1_x_,p1_y_,p2_x_,p2_y_);
-                        if(l1.IntersectsWith(new _s20_(pl_x, pl_y, pr_x, pr_y))){
-                         segment=new _s20_(pl_x, pl_y, pr_x, pr_y);
-                         hit_point=_c241_._f391d_(l1, segment);
+                        SegmentD l1=new SegmentD(p1_x_,p1_y_,p2_x_,p2_y_);
+                        if(l1.IntersectsWith(new SegmentD(pl_x, pl_y, pr_x, pr_y))){
+                         segment=new SegmentD(pl_x, pl_y, pr_x, pr_y);
+                         hit_point=FTMath._f391d_(l1, segment);
                          // For parallel collinear overlaps the result is returned at once,
                          // whatever allow_line_crossing says.
                          if(l1.IsHorizontal && segment.IsHorizontal || l1.IsVertical && segment.IsVertical) return true;
@@ -302,16 +302,16 @@ public partial class FTComponent: FTObject, System.Collections.IEnumerable{
                    // edges in the order left, bottom, right, top. The first edge crossed in that
                    // order gives the hit point, which is not always the crossing nearest the line
                    // start.
-                   _s20_[] sides={new _s20_(p1_x_,p1_y_,p2_x_,p2_y_),
-                                       new _s20_(left,top,left,bottom),
-                                       new _s20_(left,bottom,right,bottom),
-                                       new _s20_(right,bottom,right,top),
-                                       new _s20_(right,top,left,top)};
+                   SegmentD[] sides={new SegmentD(p1_x_,p1_y_,p2_x_,p2_y_),
+                                       new SegmentD(left,top,left,bottom),
+                                       new SegmentD(left,bottom,right,bottom),
+                                       new SegmentD(right,bottom,right,top),
+                                       new SegmentD(right,top,left,top)};
                    int i;
                    for(i=1; i<5; i++)
                     if(sides[0].IntersectsWith(sides[i]))
                     {
-                     hit_point=_c241_._f391d_(sides[0], sides[i]);
+                     hit_point=FTMath._f391d_(sides[0], sides[i]);
                      return true;
                     }
                    break;
@@ -337,12 +337,12 @@ public partial class FTComponent: FTObject, System.Collections.IEnumerable{
                      // Both radii come from r1, so a circle only becomes an ellipse through
                      // unequal zoom.
                      double rad_x=r1*pzoom_x, rad_y=r1*pzoom_y;
-                     _s20_ seg=new _s20_(p1_x_,p1_y_,p2_x_,p2_y_);
+                     SegmentD seg=new SegmentD(p1_x_,p1_y_,p2_x_,p2_y_);
                       PointD po1, po2; int num; 
                       // num is the number of crossing points found, 0 to 2. The points are found
                       // in the unrotated frame and are rotated forward again before they are
                       // checked.
-                      if((num=_c241_._f391d_(seg, new PointD(p_x,p_y),rad_x,rad_y,out po1,out po2))>0)
+                      if((num=FTMath._f391d_(seg, new PointD(p_x,p_y),rad_x,rad_y,out po1,out po2))>0)
                       {
                         double ax, ay;
                         if((int)(_f36d5_*_f3600_)!=0){
@@ -401,9 +401,9 @@ public partial class FTComponent: FTObject, System.Collections.IEnumerable{
                      }
                      double p_x=pref_x+x1*pzoom_x+off_x, p_y=pref_y+y1*pzoom_y+off_y;
                      double rad_x=r1*pzoom_x, rad_y=_f36d3_*pzoom_y;
-                     _s20_ seg=new _s20_(p1_x_,p1_y_,p2_x_,p2_y_);
+                     SegmentD seg=new SegmentD(p1_x_,p1_y_,p2_x_,p2_y_);
                      PointD po1, po2; int num;
-                     if((num=_c241_._f391d_(seg, new PointD(p_x,p_y), rad_x, rad_y,out po1,out po2))>0){
+                     if((num=FTMath._f391d_(seg, new PointD(p_x,p_y), rad_x, rad_y,out po1,out po2))>0){
                       double ax, ay;
                       if((int)(_f36d5_*_f3600_)!=0){
                        ax=FTObject._f3595_( 1, _f36d5_, po1.X-pref_x-x1-off_x, po1.Y-pref_y-y1-off_y)+pref_x+x1+off_x;

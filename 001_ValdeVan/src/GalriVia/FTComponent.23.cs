@@ -498,7 +498,7 @@ namespace GalriVia
                                     // root is multiplied by semiX to give an X offset from the
                                     // ellipse centre, so the coefficients must stay in that scaled
                                     // form.
-                                    try { _c241_._f41b1_(degree, new double[5] { -semiX * semiX * relEx * relEx, 2 * relEx * semiX * semiX * semiX - 2 * semiY * semiY * relEx * semiX, 2 * semiY * semiY * semiX * semiX - semiX * semiX * semiX * semiX + relEy * relEy * semiY * semiY + semiX * semiX * relEx * relEx - semiY * semiY * semiY * semiY, -2 * relEx * semiX * semiX * semiX + 2 * semiY * semiY * relEx * semiX, semiY * semiY * semiY * semiY - 2 * semiY * semiY * semiX * semiX + semiX * semiX * semiX * semiX }, ref realRoots, ref imagRoots); }
+                                    try { FTMath._f41b1_(degree, new double[5] { -semiX * semiX * relEx * relEx, 2 * relEx * semiX * semiX * semiX - 2 * semiY * semiY * relEx * semiX, 2 * semiY * semiY * semiX * semiX - semiX * semiX * semiX * semiX + relEy * relEy * semiY * semiY + semiX * semiX * relEx * relEx - semiY * semiY * semiY * semiY, -2 * relEx * semiX * semiX * semiX + 2 * semiY * semiY * relEx * semiX, semiY * semiY * semiY * semiY - 2 * semiY * semiY * semiX * semiX + semiX * semiX * semiX * semiX }, ref realRoots, ref imagRoots); }
                                     catch
                                     {
                                         hit_point = default(PointD);

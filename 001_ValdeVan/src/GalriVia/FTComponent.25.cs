@@ -1030,7 +1030,7 @@ namespace GalriVia
 
 			public double Resolution = 0.1;
 
-			public _f3494_ Format;
+			public FTUnitTime Format;
 
 			public FTKB._c1ec_.FTParameterReal param = new FTKB._c1ec_.FTParameterReal("param", null, 0d, 0d, 0d);
 

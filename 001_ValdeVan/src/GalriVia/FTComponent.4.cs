@@ -126,7 +126,7 @@ namespace GalriVia
                             ov.GraphProps.Layers[0] = ge1;
                             ge1.reference_x = ge1.reference_y = 0;
                             RectangleD ex1 = ge1.GetRealExtent();
-                            ov.GraphProps.extent = new _s22_(ex1.Width, ex1.Height);
+                            ov.GraphProps.extent = new SizeD(ex1.Width, ex1.Height);
 
                             ht.Add( ge.name, ov);
                             // Non-short-circuit & still gives the logical AND here. If several
@@ -240,15 +240,15 @@ namespace GalriVia
                                 if ( d1_g._f37bc_[0]._f28db_ == _c2f4_.Pneumatic)
                                 {
                                     _f34d1_.MoName = "Pneu.Actuator.CYL_CONF";
-                                    _c23b_.Verify( this._f34d1_._f3962_( "connector_left", found_left) != null);
-                                    _c23b_.Verify( this._f34d1_._f3962_( "connector_right", found_right) != null);
+                                    DebugHelper.Verify( this._f34d1_._f3962_( "connector_left", found_left) != null);
+                                    DebugHelper.Verify( this._f34d1_._f3962_( "connector_right", found_right) != null);
                                 }
                                 else
                                     if (d1_g._f37bc_[0]._f28db_ == _c2f4_.Hydraulic)
                                 {
                                     _f34d1_.MoName = "Hyd.Actuator.CYL_CONF";
-                                    _c23b_.Verify(this._f34d1_._f3962_("connector_left", found_left) != null);
-                                    _c23b_.Verify(this._f34d1_._f3962_("connector_right", found_right) != null);
+                                    DebugHelper.Verify(this._f34d1_._f3962_("connector_left", found_left) != null);
+                                    DebugHelper.Verify(this._f34d1_._f3962_("connector_right", found_right) != null);
                                 }
                             }
 
@@ -267,7 +267,7 @@ namespace GalriVia
                         }
 
                         // The model gets 2 cylinders for a tandem and 1 otherwise.
-                        _c23b_.Verify( this._f34d1_._f3962_( "cylNumber", is_tandem ? 2 : 1) != null);
+                        DebugHelper.Verify( this._f34d1_._f3962_( "cylNumber", is_tandem ? 2 : 1) != null);
 
                         // piston
                         if ( piston != null)
@@ -318,8 +318,8 @@ namespace GalriVia
                         }
 
                         // The model flags both cushioning sides from the same condition.
-                        _c23b_.Verify( this._f34d1_._f3962_( "damping_left", oB1 != null) != null);
-                        _c23b_.Verify( this._f34d1_._f3962_( "damping_right", oB1 != null) != null);
+                        DebugHelper.Verify( this._f34d1_._f3962_( "damping_left", oB1 != null) != null);
+                        DebugHelper.Verify( this._f34d1_._f3962_( "damping_right", oB1 != null) != null);
 
                         // rod
                         if ( piston_rod != null)
@@ -409,9 +409,9 @@ namespace GalriVia
                             layers.Add( dg_lc);
                         }
 
-                        _c23b_.Verify( this._f34d1_._f3962_( "rod_right", piston_rod != null) != null);
+                        DebugHelper.Verify( this._f34d1_._f3962_( "rod_right", piston_rod != null) != null);
                         // A left rod is reported only for a double-rod cylinder.
-                        _c23b_.Verify( this._f34d1_._f3962_( "rod_left", piston_rod != null && is_double_rod) != null);
+                        DebugHelper.Verify( this._f34d1_._f3962_( "rod_left", piston_rod != null && is_double_rod) != null);
 
                         // springs
                         if ( oD2_1 != null)
@@ -436,7 +436,7 @@ namespace GalriVia
                             layers.Add( d1_lsp);
                         }
 
-                        _c23b_.Verify( this._f34d1_._f3962_( "spring_left", oD2_1 != null) != null);
+                        DebugHelper.Verify( this._f34d1_._f3962_( "spring_left", oD2_1 != null) != null);
 
                         if ( oD2_2 != null)
                         {
@@ -460,7 +460,7 @@ namespace GalriVia
                             layers.Add( d1_rsp);
                         }
 
-                        _c23b_.Verify( this._f34d1_._f3962_( "spring_right", oD2_2 != null) != null);
+                        DebugHelper.Verify( this._f34d1_._f3962_( "spring_right", oD2_2 != null) != null);
 
                         //Calculate shift
                         if ( layers.Count > 0)
@@ -616,9 +616,9 @@ namespace GalriVia
 
                                     // restore scale
                                     PointD origin0 = GraphProps.origin;
-                                    _s22_ ext0 = GraphProps.extent;
+                                    SizeD ext0 = GraphProps.extent;
                                     PointD ref0 = GraphProps._f3603_;
-                                    _s22_ bound0 = GraphProps._f3604_;
+                                    SizeD bound0 = GraphProps._f3604_;
 
                                     GraphProps._f3649_(fx, true, false);
 
@@ -702,7 +702,7 @@ namespace GalriVia
                                     }
                                     // The extent is set only after the origin has used the old
                                     // extent to keep the symbol centred.
-                                    GraphProps.extent = new _s22_(ex_extent.Width, ex_extent.Height);
+                                    GraphProps.extent = new SizeD(ex_extent.Width, ex_extent.Height);
 
                                     // Connectors flagged at the start are cleared now. Visible
                                     // ones are redrawn at their final position.

@@ -123,7 +123,7 @@ namespace GalriVia
 					v_comp.GraphProps.Layers[0] = v_layer;
 					v_layer.reference_x = v_layer.reference_y = 0d;
 					RectangleD v_extent = v_layer.GetRealExtent();
-					v_comp.GraphProps.extent = new _s22_(v_extent.Width, v_extent.Height);
+					v_comp.GraphProps.extent = new SizeD(v_extent.Width, v_extent.Height);
 					// This is not part of the else-if chain, so the CON layer is still recorded as
 					// v_domsym even if its name matched later tests.
 					if (v_comp_layer.name.Equals("CON" + pins.ToString()))
@@ -318,7 +318,7 @@ namespace GalriVia
 				{
 					v_pilotL_index++;
 				}
-				_c23b_.Verify(_f34d1_._f3962_("pilotL", v_pilotL_index) != null);
+				DebugHelper.Verify(_f34d1_._f3962_("pilotL", v_pilotL_index) != null);
 
 				int v_pilotR_index = 0;
 				if (_f3f5f_)
@@ -333,12 +333,12 @@ namespace GalriVia
 				{
 					v_pilotR_index++;
 				}
-				_c23b_.Verify(_f34d1_._f3962_("pilotR", v_pilotR_index) != null);
+				DebugHelper.Verify(_f34d1_._f3962_("pilotR", v_pilotR_index) != null);
 
 				// A spring is flagged only if a spring layer was chosen and _f38db_ is false for
 				// both the left and the right manual actuator.
-				_c23b_.Verify(_f34d1_._f3962_("springL", v_spring_l != null && !_f38db_(v_mechl_selected_comp) && !_f38db_(v_mechr_selected_comp)) != null);
-				_c23b_.Verify(_f34d1_._f3962_("springR", v_spring_r != null && !_f38db_(v_mechl_selected_comp) && !_f38db_(v_mechr_selected_comp)) != null);
+				DebugHelper.Verify(_f34d1_._f3962_("springL", v_spring_l != null && !_f38db_(v_mechl_selected_comp) && !_f38db_(v_mechr_selected_comp)) != null);
+				DebugHelper.Verify(_f34d1_._f3962_("springR", v_spring_r != null && !_f38db_(v_mechl_selected_comp) && !_f38db_(v_mechr_selected_comp)) != null);
 				_f34d1_._f3962_("dirL", _f38dc_(v_springl_selected_comp));
 				_f34d1_._f3962_("dirR", _f38dc_(v_springr_selected_comp));
 				// The value is 5 when both flags are set, otherwise 10.
@@ -827,9 +827,9 @@ namespace GalriVia
 					// _f3649_ rescales the layers, but origin, extent and the corner values are
 					// saved and restored so the symbol's placement is not changed by it.
 					PointD v_origin = GraphProps.origin;
-					_s22_ v_extent = GraphProps.extent;
+					SizeD v_extent = GraphProps.extent;
 					PointD v_corner = GraphProps._f3603_;
-					_s22_ v_cornerExtent = GraphProps._f3604_;
+					SizeD v_cornerExtent = GraphProps._f3604_;
 					GraphProps._f3649_(v_scale_factor, true, false);
 
 					GraphProps.origin = v_origin;
@@ -909,7 +909,7 @@ namespace GalriVia
 						double v_shift_y = _f3595_(0, v_rotation, v_corner_shift * v_scale_x, 0d);
 						GraphProps.origin = new PointD((GraphProps.origin.X - v_shift_x) + GraphProps.extent.Width / 2d - v_new_extent.Width / 2d, (GraphProps.origin.Y - v_shift_y) + GraphProps.extent.Height / 2d - v_new_extent.Height / 2d);
 					}
-					GraphProps.extent = new _s22_(v_new_extent.Width, v_new_extent.Height);
+					GraphProps.extent = new SizeD(v_new_extent.Width, v_new_extent.Height);
 
 					if (remove_lost_connector_obects)
 					{

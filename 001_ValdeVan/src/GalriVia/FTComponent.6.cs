@@ -314,7 +314,7 @@ namespace GalriVia
 					string lib_key = comp.DKI.sym_name.ToUpper();
 					if ((SharedResources.SymbolSpecification != null) && SharedResources.SymbolSpecification.ContainsKey(lib_key))
 					{
-						_c228_ def = SharedResources.SymbolSpecification[lib_key];
+						SymbolSpec def = SharedResources.SymbolSpecification[lib_key];
 
 						if ((def.con_descr_pos != null) && def.con_descr_pos.ContainsKey(con._f2e1f_.ToUpper()))
 						{

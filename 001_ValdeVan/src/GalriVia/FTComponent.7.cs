@@ -291,7 +291,7 @@ namespace GalriVia
                 optimized = prims;
             }
             // The absolute values guard against a negative width or height from a mirrored extent.
-            component.GraphProps.extent = new _s22_(Math.Abs(realExtent.Extent.Width), Math.Abs(realExtent.Extent.Height));
+            component.GraphProps.extent = new SizeD(Math.Abs(realExtent.Extent.Width), Math.Abs(realExtent.Extent.Height));
             // Clearing the layers and then creating "default" leaves exactly one layer at index 0.
             // The merged primitives and all collected connectors are then placed in it.
             component.GraphProps.Layers = null;
@@ -584,7 +584,7 @@ namespace GalriVia
                     {
                         foreach (SharedResources._c19c_._c19d_ entry in remapping._f33b8_)
                         {
-                            _c228_ spec;
+                            SymbolSpec spec;
                             if (SharedResources.SymbolSpecification.TryGetValue(entry.SymbolName, out spec))
                             {
                                 component.designation = component._f34d7_._f39c9_ = spec.designation;
@@ -670,7 +670,7 @@ namespace GalriVia
                 }
                 if (relative_part_no_entries)
                 {
-                    component.DKI.SetAttribute(FTConst._f3ff0_, SharedResources._f343d_(FTConst._f3ff0_, lang, false), _c239_.Price(dbs._f49ae_, SharedResources._f343d_("~DKIOnRequest", lang, false)), "");
+                    component.DKI.SetAttribute(FTConst._f3ff0_, SharedResources._f343d_(FTConst._f3ff0_, lang, false), NumberText.Price(dbs._f49ae_, SharedResources._f343d_("~DKIOnRequest", lang, false)), "");
                 }
 
                 // Under the global flag, with no database value and a non-empty ident1, ident1

@@ -67,7 +67,7 @@ namespace GalriVia
                     return false;
                 }
             }
-            public List<_c225_> _f3968_;
+            public List<Requirement> _f3968_;
             /// <summary>
             /// The copy is shallow, so the clone shares the same _f3968_ list with the original.
             /// </summary>

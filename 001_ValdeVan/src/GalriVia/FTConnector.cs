@@ -656,7 +656,7 @@ namespace GalriVia
     {
       this._f358f_ = FTObject.ObjectType.Connector;
       this.conType = type;
-      this.GraphProps.extent = new _s22_(10.0, 10.0);
+      this.GraphProps.extent = new SizeD(10.0, 10.0);
     }
 
     public bool IsLabel
@@ -1248,7 +1248,7 @@ namespace GalriVia
         // Shifts the terminal so its connector's rotated and scaled position lands on this Origin.
         // The +5 and the half extent convert from the 10x10 connector box to the terminal's
         // centre.
-        term.GraphProps.origin = this.Origin + new _s22_(-num1 - term.GraphProps.extent.Width / 2.0 + 5.0, -num2 - term.GraphProps.extent.Height / 2.0 + 5.0);
+        term.GraphProps.origin = this.Origin + new SizeD(-num1 - term.GraphProps.extent.Width / 2.0 + 5.0, -num2 - term.GraphProps.extent.Height / 2.0 + 5.0);
       }
       term.GraphProps.rotation = num;
       components.Add(term);
@@ -1330,7 +1330,7 @@ namespace GalriVia
           double num2 = FTObject._f3595_(0, num, x, y);
           term.GraphProps._f247_ = gate.GraphProps._f247_;
           term.GraphProps._f248_ = gate.GraphProps._f248_;
-          term.GraphProps.origin = this.Origin + new _s22_(-num1 - term.GraphProps.extent.Width / 2.0 + 5.0, -num2 - term.GraphProps.extent.Height / 2.0 + 5.0);
+          term.GraphProps.origin = this.Origin + new SizeD(-num1 - term.GraphProps.extent.Width / 2.0 + 5.0, -num2 - term.GraphProps.extent.Height / 2.0 + 5.0);
         }
         term.GraphProps.rotation = num;
         components.Add(term);
@@ -2682,7 +2682,7 @@ namespace GalriVia
     /// an obstacle.
     /// </summary>
     private static unsafe double LineCost(
-      _s20_ line,
+      SegmentD line,
       RectangleD* rects,
       int rect_count)
     {
@@ -2715,7 +2715,7 @@ namespace GalriVia
       {
         double x2 = p_array[index].X;
         double y2 = p_array[index].Y;
-        _s20_ line = new _s20_(new PointD(x, y), new PointD(x2, y2));
+        SegmentD line = new SegmentD(new PointD(x, y), new PointD(x2, y2));
         double num = FTCompare._f3bf1_(y, y2) ? Math.Abs(x - x2) : Math.Abs(y - y2);
         lineLen += num;
         for (int rectIndex = 0; rectIndex < rect_count; ++rectIndex)
@@ -2743,7 +2743,7 @@ namespace GalriVia
       {
         double x2 = offset.X + p_array[index].X;
         double y2 = offset.Y + p_array[index].Y;
-        _s20_ line = new _s20_(new PointD(x, y), new PointD(x2, y2));
+        SegmentD line = new SegmentD(new PointD(x, y), new PointD(x2, y2));
         double num = FTCompare._f3bf1_(y, y2) ? Math.Abs(x - x2) : Math.Abs(y - y2);
         lineLen += num;
         for (int index1 = 0; index1 < rects.Count; ++index1)
@@ -2765,7 +2765,7 @@ namespace GalriVia
     /// Returns how far the segment runs inside the rectangle, not just whether it touches it.
     /// Callers multiply the result by 1000 to get the obstacle penalty.
     /// </summary>
-    private static double IntersectsWith(RectangleD rect, _s20_ l)
+    private static double IntersectsWith(RectangleD rect, SegmentD l)
     {
       return FTConnector.IntersectsWith(rect, l.p1.X, l.p1.Y, l.p2.X, l.p2.Y);
     }
@@ -3077,9 +3077,9 @@ namespace GalriVia
     {
       // Incremental cost: subtract the two segments that touch point i, move the point, then add
       // them back. Point i must have neighbours on both sides, so 1 <= i <= len-2.
-      double num1 = lenBefore - FTConnector.LineCost(new _s20_(p_array[i], p_array[i - 1]), rects, rect_count) - FTConnector.LineCost(new _s20_(p_array[i], p_array[i + 1]), rects, rect_count);
+      double num1 = lenBefore - FTConnector.LineCost(new SegmentD(p_array[i], p_array[i - 1]), rects, rect_count) - FTConnector.LineCost(new SegmentD(p_array[i], p_array[i + 1]), rects, rect_count);
       p_array[i].X = newX;
-      return num1 + (FTConnector.LineCost(new _s20_(p_array[i], p_array[i - 1]), rects, rect_count) + FTConnector.LineCost(new _s20_(p_array[i], p_array[i + 1]), rects, rect_count));
+      return num1 + (FTConnector.LineCost(new SegmentD(p_array[i], p_array[i - 1]), rects, rect_count) + FTConnector.LineCost(new SegmentD(p_array[i], p_array[i + 1]), rects, rect_count));
     }
 
     private static unsafe int HashAfterMoveX(PointD* p_array, int i, double newX, int hash)
@@ -3099,9 +3099,9 @@ namespace GalriVia
       int i,
       double newY)
     {
-      double num1 = lenBefore - FTConnector.LineCost(new _s20_(p_array[i], p_array[i - 1]), rects, rect_count) - FTConnector.LineCost(new _s20_(p_array[i], p_array[i + 1]), rects, rect_count);
+      double num1 = lenBefore - FTConnector.LineCost(new SegmentD(p_array[i], p_array[i - 1]), rects, rect_count) - FTConnector.LineCost(new SegmentD(p_array[i], p_array[i + 1]), rects, rect_count);
       p_array[i].Y = newY;
-      return num1 + (FTConnector.LineCost(new _s20_(p_array[i], p_array[i - 1]), rects, rect_count) + FTConnector.LineCost(new _s20_(p_array[i], p_array[i + 1]), rects, rect_count));
+      return num1 + (FTConnector.LineCost(new SegmentD(p_array[i], p_array[i - 1]), rects, rect_count) + FTConnector.LineCost(new SegmentD(p_array[i], p_array[i + 1]), rects, rect_count));
     }
 
     private static unsafe int HashAfterMoveY(PointD* p_array, int i, double newY, int hash)
@@ -3121,10 +3121,10 @@ namespace GalriVia
     {
       // Moving the segment (i-1, i) changes the three segments that touch it. This needs i >= 2
       // and i + 1 < len.
-      double num1 = lenBefore - FTConnector.LineCost(new _s20_(p_array[i], p_array[i - 1]), rects, rect_count) - FTConnector.LineCost(new _s20_(p_array[i - 1], p_array[i - 2]), rects, rect_count) - FTConnector.LineCost(new _s20_(p_array[i], p_array[i + 1]), rects, rect_count);
+      double num1 = lenBefore - FTConnector.LineCost(new SegmentD(p_array[i], p_array[i - 1]), rects, rect_count) - FTConnector.LineCost(new SegmentD(p_array[i - 1], p_array[i - 2]), rects, rect_count) - FTConnector.LineCost(new SegmentD(p_array[i], p_array[i + 1]), rects, rect_count);
       // Both ends get the same X, so the segment stays vertical.
       p_array[i].X = p_array[i - 1].X = newX;
-      return num1 + (FTConnector.LineCost(new _s20_(p_array[i], p_array[i - 1]), rects, rect_count) + FTConnector.LineCost(new _s20_(p_array[i - 1], p_array[i - 2]), rects, rect_count) + FTConnector.LineCost(new _s20_(p_array[i], p_array[i + 1]), rects, rect_count));
+      return num1 + (FTConnector.LineCost(new SegmentD(p_array[i], p_array[i - 1]), rects, rect_count) + FTConnector.LineCost(new SegmentD(p_array[i - 1], p_array[i - 2]), rects, rect_count) + FTConnector.LineCost(new SegmentD(p_array[i], p_array[i + 1]), rects, rect_count));
     }
 
     private static unsafe int HashAfterSegmentMoveX(PointD* p_array, int i, double newX, int hash)
@@ -3144,9 +3144,9 @@ namespace GalriVia
       int i,
       double newY)
     {
-      double num1 = lenBefore - FTConnector.LineCost(new _s20_(p_array[i], p_array[i - 1]), rects, rect_count) - FTConnector.LineCost(new _s20_(p_array[i - 1], p_array[i - 2]), rects, rect_count) - FTConnector.LineCost(new _s20_(p_array[i], p_array[i + 1]), rects, rect_count);
+      double num1 = lenBefore - FTConnector.LineCost(new SegmentD(p_array[i], p_array[i - 1]), rects, rect_count) - FTConnector.LineCost(new SegmentD(p_array[i - 1], p_array[i - 2]), rects, rect_count) - FTConnector.LineCost(new SegmentD(p_array[i], p_array[i + 1]), rects, rect_count);
       p_array[i].Y = p_array[i - 1].Y = newY;
-      return num1 + (FTConnector.LineCost(new _s20_(p_array[i], p_array[i - 1]), rects, rect_count) + FTConnector.LineCost(new _s20_(p_array[i - 1], p_array[i - 2]), rects, rect_count) + FTConnector.LineCost(new _s20_(p_array[i], p_array[i + 1]), rects, rect_count));
+      return num1 + (FTConnector.LineCost(new SegmentD(p_array[i], p_array[i - 1]), rects, rect_count) + FTConnector.LineCost(new SegmentD(p_array[i - 1], p_array[i - 2]), rects, rect_count) + FTConnector.LineCost(new SegmentD(p_array[i], p_array[i + 1]), rects, rect_count));
     }
 
     private static unsafe int HashAfterSegmentMoveY(PointD* p_array, int i, double newY, int hash)
@@ -3165,7 +3165,7 @@ namespace GalriVia
     /// 0..40000 fall in no cell.
     /// </summary>
     private static unsafe void FlagGridCells(
-      _s20_ line,
+      SegmentD line,
       RectangleD** rect_grid,
       bool* rects_flag)
     {
@@ -3263,7 +3263,7 @@ namespace GalriVia
         bool currentVertical = current.X == previous.X;
         bool nextHorizontal = current.Y == next.Y;
         bool nextVertical = current.X == next.X;
-        _s20_ segment = new _s20_(current, previous);
+        SegmentD segment = new SegmentD(current, previous);
         int gridSize = 16;
         // One flag per grid cell, 16 x 16, on the stack. The flag is set when the current segment
         // touches that cell's padded area, so only rectangles in those cells are tested.
@@ -3414,7 +3414,7 @@ namespace GalriVia
     {
       public PointD position;
       public PointD savedPosition;
-      public _s22_ extent;
+      public SizeD extent;
       public double weight;
       public int Layer;
       public FTConnector._c1cc_.State currentState;

@@ -20,7 +20,7 @@ namespace GalriVia
 
         #region Properties
 
-        public _s10_ Center { get; set; }
+        public System.Windows.Vector Center { get; set; }
         /// <summary>
         /// X radius.
         /// </summary>
@@ -52,7 +52,7 @@ namespace GalriVia
         /// <summary>
         /// Angles are given in degrees. This constructor leaves the arc open.
         /// </summary>
-        public FTHatchingEllipseArc(_s10_ center, double xRadius, double yRadius,
+        public FTHatchingEllipseArc(System.Windows.Vector center, double xRadius, double yRadius,
             double startAngleDegrees, double endAngleDegrees)
         {
             Center = center;
@@ -91,7 +91,7 @@ namespace GalriVia
                 endDegrees = 0;
             }
 
-            Center = new _s10_(x, y);
+            Center = new System.Windows.Vector(x, y);
             _f2c18_ = xRadius;
             _f2c19_ = yRadius;
             _f2c0c_ = Math.PI * (startDegrees / (double)180);
@@ -103,21 +103,21 @@ namespace GalriVia
 
         #region Public methods
 
-        public override _s10_ GetCenter()
+        public override System.Windows.Vector GetCenter()
         {
             return GetPointAtAngle(_f2c0c_);
         }
 
-        public override _f2c02_ CalculateIntersectionPoints(FTHatchingLine line, List<_s10_> intersections)
+        public override IntersectionResult CalculateIntersectionPoints(FTHatchingLine line, List<System.Windows.Vector> intersections)
         {
             if (line == null)
             {
-                return _f2c02_.InvalidArguments;
+                return IntersectionResult.InvalidArguments;
             }
 
             if (intersections == null)
             {
-                return _f2c02_.InvalidArguments;
+                return IntersectionResult.InvalidArguments;
             }
 
             try
@@ -137,7 +137,7 @@ namespace GalriVia
                     double dis = A - b * b;
                     if (dis <= 0)
                     {
-                        return _f2c02_.OK;
+                        return IntersectionResult.OK;
                     }
 
                     double temp1 = -1 * _f2c18_ * _f2c18_ * slope * b / A;
@@ -153,7 +153,7 @@ namespace GalriVia
                     double ySquared = (_f2c18_ * _f2c18_ * _f2c19_ * _f2c19_ - _f2c19_ * _f2c19_ * dx * dx) / (_f2c18_ * _f2c18_);
                     if (ySquared <= 0)
                     {
-                        return _f2c02_.OK;
+                        return IntersectionResult.OK;
                     }
 
                     x1 = x2 = dx;
@@ -181,44 +181,44 @@ namespace GalriVia
                 {
                     if (angle1 >= arcStart && angle1 <= arcEnd)
                     {
-                        intersections.Add(new _s10_(x1 + Center.X, y1 + Center.Y));
+                        intersections.Add(new System.Windows.Vector(x1 + Center.X, y1 + Center.Y));
                     }
 
                     if (angle2 >= arcStart && angle2 <= arcEnd)
                     {
-                        intersections.Add(new _s10_(x2 + Center.X, y2 + Center.Y));
+                        intersections.Add(new System.Windows.Vector(x2 + Center.X, y2 + Center.Y));
                     }
                 }
                 else
                 {
                     if (angle1 >= arcStart || angle1 <= arcEnd)
                     {
-                        intersections.Add(new _s10_(x1 + Center.X, y1 + Center.Y));
+                        intersections.Add(new System.Windows.Vector(x1 + Center.X, y1 + Center.Y));
                     }
 
                     if (angle2 >= arcStart || angle2 <= arcEnd)
                     {
-                        intersections.Add(new _s10_(x2 + Center.X, y2 + Center.Y));
+                        intersections.Add(new System.Windows.Vector(x2 + Center.X, y2 + Center.Y));
                     }
                 }
                 if (_f2c0e_)
                 {
-                    _s10_ startPoint = GetPointAtAngle(_f2c0c_); // start point
-                    _s10_ endPoint = GetPointAtAngle(_f2c0d_); // end point
+                    System.Windows.Vector startPoint = GetPointAtAngle(_f2c0c_); // start point
+                    System.Windows.Vector endPoint = GetPointAtAngle(_f2c0d_); // end point
 
                     if (_f4408_) 
                     {
                         FTHatchingShape line1 = new FTHatchingLineSegment(startPoint, Center);
                         FTHatchingShape line2 = new FTHatchingLineSegment(Center, endPoint);
 
-                        List<_s10_> list1 = new List<_s10_>();
-                        _f2c02_ result1 = line1.CalculateIntersectionPoints(line, list1);
-                        List<_s10_> list2 = new List<_s10_>();
-                        _f2c02_ result2 = line2.CalculateIntersectionPoints(line, list2);
+                        List<System.Windows.Vector> list1 = new List<System.Windows.Vector>();
+                        IntersectionResult result1 = line1.CalculateIntersectionPoints(line, list1);
+                        List<System.Windows.Vector> list2 = new List<System.Windows.Vector>();
+                        IntersectionResult result2 = line2.CalculateIntersectionPoints(line, list2);
 
                         // Pie edges are added only when neither radius lies along the hatch line.
-                        if (result1 != _f2c02_.UnlimitedIntersections &&
-                            result2 != _f2c02_.UnlimitedIntersections)
+                        if (result1 != IntersectionResult.UnlimitedIntersections &&
+                            result2 != IntersectionResult.UnlimitedIntersections)
                         {
                             intersections.AddRange(list1);
                             intersections.AddRange(list2);
@@ -235,12 +235,12 @@ namespace GalriVia
                     FTHatchingShape.EraseDuplicates(intersections, 0.001);
                 }
 
-                return _f2c02_.OK;
+                return IntersectionResult.OK;
             }
             catch
             {
             }
-            return _f2c02_.ExceptionOccurred;
+            return IntersectionResult.ExceptionOccurred;
         }
 
         public override XmlElement ToXmlElement(XmlDocument doc)
@@ -293,20 +293,20 @@ namespace GalriVia
         /// angle. It uses r = minor/√(1 − e²cos²θ) measured from the major axis. For example, rx =
         /// 2, ry = 1, θ = 0 gives e² = 0.75, r = 1/√0.25 = 2, so the point is (2, 0) + center.
         /// </summary>
-        private _s10_ GetPointAtAngle(double polarAngle)
+        private System.Windows.Vector GetPointAtAngle(double polarAngle)
         {
             double eccentricity, rFocus;
             if (_f2c18_ >= _f2c19_)
             {
                 eccentricity = Math.Sqrt(_f2c18_ * _f2c18_ - _f2c19_ * _f2c19_) / _f2c18_;
                 rFocus = _f2c19_ / Math.Sqrt(1 - Math.Pow(eccentricity, 2) * Math.Pow(Math.Cos(polarAngle), 2));
-                return new _s10_(rFocus * Math.Cos(polarAngle), rFocus * Math.Sin(polarAngle)) + Center;
+                return new System.Windows.Vector(rFocus * Math.Cos(polarAngle), rFocus * Math.Sin(polarAngle)) + Center;
             }
             else
             {
                 eccentricity = Math.Sqrt(_f2c19_ * _f2c19_ - _f2c18_ * _f2c18_) / _f2c19_;
                 rFocus = _f2c18_ / Math.Sqrt(1 - Math.Pow(eccentricity, 2) * Math.Pow(Math.Sin(polarAngle), 2));
-                return new _s10_(rFocus * Math.Cos(polarAngle), rFocus * Math.Sin(polarAngle)) + Center;
+                return new System.Windows.Vector(rFocus * Math.Cos(polarAngle), rFocus * Math.Sin(polarAngle)) + Center;
             }
         }
 

@@ -15,7 +15,7 @@ namespace GalriVia
 
         public const string _f2c06_ = "polyline";
 
-        private List<_s10_> _points;
+        private List<System.Windows.Vector> _points;
 
         #endregion
 
@@ -24,7 +24,7 @@ namespace GalriVia
         /// <summary>
         /// Returns a copy, so changing the array does not change the polyline.
         /// </summary>
-        public _s10_[] _f2c1f_ { get { return _points.ToArray(); } }
+        public System.Windows.Vector[] _f2c1f_ { get { return _points.ToArray(); } }
 
         /// <summary>
         /// When true the last point is joined back to the first. Polylines read from XML are always
@@ -40,12 +40,12 @@ namespace GalriVia
         /// A null array gives an empty polyline. The points are copied, so later changes to the
         /// caller's array have no effect.
         /// </summary>
-        public FTHatchingPolyline(_s10_[] points)
+        public FTHatchingPolyline(System.Windows.Vector[] points)
         {
-            _points = new List<_s10_>();
+            _points = new List<System.Windows.Vector>();
             if (points != null)
             {
-                foreach (_s10_ p in points)
+                foreach (System.Windows.Vector p in points)
                 {
                     _points.Add(p);
                 }
@@ -60,7 +60,7 @@ namespace GalriVia
 
         public FTHatchingPolyline(XmlNode circNode)
         {
-            _points = new List<_s10_>();
+            _points = new List<System.Windows.Vector>();
 
             // Expects "x,y x,y ..." with invariant-culture numbers. A token that does not split
             // into exactly two parts is skipped. A coordinate that fails to parse becomes 0.
@@ -91,7 +91,7 @@ namespace GalriVia
                             y = -y;
                         }
 
-                        _points.Add(new _s10_(x, y));
+                        _points.Add(new System.Windows.Vector(x, y));
                     }
                 }
             }
@@ -108,23 +108,23 @@ namespace GalriVia
         /// <summary>
         /// An out-of-range index gives a default point rather than throwing.
         /// </summary>
-        public _s10_ _f440a_(int index)
+        public System.Windows.Vector _f440a_(int index)
         {
             if (_points != null && index >= 0 && index < _points.Count)
             {
                 return _points[index];
             }
-            return new _s10_();
+            return new System.Windows.Vector();
         }
 
-        public override _s10_ GetCenter()
+        public override System.Windows.Vector GetCenter()
         {
             if (_points != null && _points.Count > 0)
             {
                 return _points[0];
             }
             // An empty polyline reports a default point as its start.
-            return new _s10_();
+            return new System.Windows.Vector();
         }
 
         /// <summary>
@@ -132,16 +132,16 @@ namespace GalriVia
         /// already held. The closing edge is skipped when the last point equals the first, so that
         /// edge is not tested twice.
         /// </summary>
-        public override _f2c02_ CalculateIntersectionPoints(FTHatchingLine line, List<_s10_> intersections)
+        public override IntersectionResult CalculateIntersectionPoints(FTHatchingLine line, List<System.Windows.Vector> intersections)
         {
             if (line == null)
             {
-                return _f2c02_.InvalidArguments;
+                return IntersectionResult.InvalidArguments;
             }
 
             if (intersections == null)
             {
-                return _f2c02_.InvalidArguments;
+                return IntersectionResult.InvalidArguments;
             }
 
             try
@@ -162,18 +162,18 @@ namespace GalriVia
                     }
                 }
 
-                List<_s10_> points = new List<_s10_>();
-                _f2c02_ result = _f2c02_.OK;
+                List<System.Windows.Vector> points = new List<System.Windows.Vector>();
+                IntersectionResult result = IntersectionResult.OK;
                 foreach (FTHatchingLineSegment line_loc in lines)
                 {
-                    if (line_loc.CalculateIntersectionPoints(line, points) == _f2c02_.UnlimitedIntersections)
+                    if (line_loc.CalculateIntersectionPoints(line, points) == IntersectionResult.UnlimitedIntersections)
                     {
                         // Every edge is still tested, so the points from the other edges are still
                         // collected. The result only records that some edge overlaps the line.
-                        result = _f2c02_.UnlimitedIntersections;
+                        result = IntersectionResult.UnlimitedIntersections;
                     }
                 }
-                foreach (_s10_ point in points)
+                foreach (System.Windows.Vector point in points)
                 {
                     intersections.Add(point);
                 }
@@ -186,7 +186,7 @@ namespace GalriVia
 
             // Any exception ends up here. Points gathered before the failure are not added,
             // because the copy into the caller's list happens last.
-            return _f2c02_.ExceptionOccurred;
+            return IntersectionResult.ExceptionOccurred;
         }
 
         public override XmlElement ToXmlElement(XmlDocument doc)
@@ -208,7 +208,7 @@ namespace GalriVia
                 if (_points != null && _points.Count > 0)
                 {
                     bool first = true;
-                    foreach (_s10_ point in _points)
+                    foreach (System.Windows.Vector point in _points)
                     {
                         if (!first)
                         {
@@ -270,7 +270,7 @@ namespace GalriVia
                 {
                     FTHatchingLineSegment line = hatchingLine as FTHatchingLineSegment;
                     int startIndex = 0;
-                    _s10_ intersectionPoint;
+                    System.Windows.Vector intersectionPoint;
                     if (CalculateIntersection(line, startIndex, out index1, out index2, out intersectionPoint))
                     {
                         // A first hit on the closing edge gives index2 = 0. Restarting the search
@@ -329,7 +329,7 @@ namespace GalriVia
             try
             {
                 int firstIndex, secondIndex, otherFirstIndex, otherSecondIndex;
-                _s10_ intersectionPoint;
+                System.Windows.Vector intersectionPoint;
 
                 if (GetNextInnerIntersection(out firstIndex, out secondIndex, out otherFirstIndex, out otherSecondIndex, out intersectionPoint))
                 {
@@ -375,10 +375,10 @@ namespace GalriVia
         /// vertex. Each edge is tested only against the edges after it, so every pair is checked
         /// once.
         /// </summary>
-        private bool GetNextInnerIntersection(out int index1, out int index2, out int nextIndex1, out int nextIndex2, out _s10_ intersectionPoint)
+        private bool GetNextInnerIntersection(out int index1, out int index2, out int nextIndex1, out int nextIndex2, out System.Windows.Vector intersectionPoint)
         {
             index1 = index2 = nextIndex1 = nextIndex2 = 0;
-            intersectionPoint = new _s10_();
+            intersectionPoint = new System.Windows.Vector();
 
             if (_points.Count < 4)
             {
@@ -411,10 +411,10 @@ namespace GalriVia
         /// that is not just a shared vertex.
         /// </summary>
         private bool CalculateIntersection(FTHatchingLineSegment line, int startIndex,
-            out int index1, out int index2, out _s10_ intersectionPoint)
+            out int index1, out int index2, out System.Windows.Vector intersectionPoint)
         {
             index1 = index2 = 0;
-            intersectionPoint = new _s10_();
+            intersectionPoint = new System.Windows.Vector();
             try
             {
                 for (int i = startIndex; i < _points.Count; i++)
@@ -439,10 +439,10 @@ namespace GalriVia
 
                     if (line2 != null)
                     {
-                        List<_s10_> foundPoints = new List<_s10_>();
+                        List<System.Windows.Vector> foundPoints = new List<System.Windows.Vector>();
                         // Only exactly one crossing counts. Overlapping, collinear edges are
                         // ignored here.
-                        if (line.CalculateIntersectionPoints(line2, foundPoints) == _f2c02_.OK)
+                        if (line.CalculateIntersectionPoints(line2, foundPoints) == IntersectionResult.OK)
                         {
                             if (foundPoints.Count == 1)
                             {
@@ -450,7 +450,7 @@ namespace GalriVia
                                 _c14b_ comparer = new _c14b_(3);
 
                                 // A crossing that is not an existing vertex is accepted at once.
-                                foreach (_s10_ point in _points)
+                                foreach (System.Windows.Vector point in _points)
                                 {
                                     if (comparer.Compare(point, foundPoints[0]) == 0)
                                     {

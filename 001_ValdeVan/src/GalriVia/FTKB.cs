@@ -756,7 +756,7 @@ namespace GalriVia
 						return FTConvert.Value2Value(val, Current, unit_str);
 					}
 
-					public _f3494_ Current;
+					public FTUnitTime Current;
 				}
 
 				public class Quantity03Unit : ParameterUnit
@@ -786,7 +786,7 @@ namespace GalriVia
 						return FTConvert.Value2Value(val, Current, unit_str);
 					}
 
-					public _f3495_ Current;
+					public FTUnitAngle Current;
 				}
 
 				public class Quantity04Unit : ParameterUnit
@@ -796,13 +796,13 @@ namespace GalriVia
 						Current = FTConvert._f40b5_(unit_str);
 					}
 
-					public _f3496_ Current = _f3496_._ef3_;
+					public FTUnitArea Current = FTUnitArea._ef3_;
 
 					public override bool IsMetric
 					{
 						get
 						{
-							return Current != _f3496_._ef4_;
+							return Current != FTUnitArea._ef4_;
 						}
 					}
 
@@ -834,17 +834,17 @@ namespace GalriVia
 						Current = FTConvert._f40bb_(unit_str);
 					}
 
-					public Quantity05Unit(_f3497_ unit)
+					public Quantity05Unit(FTUnitVolume unit)
 					{
 						Current = unit;
 					}
-					public _f3497_ Current;
+					public FTUnitVolume Current;
 
 					public override bool IsMetric
 					{
 						get
 						{
-							return Current != _f3497_._ef9_ && Current != _f3497_._ef8_ && Current != _f3497_._efa_ && Current != _f3497_._efb_;
+							return Current != FTUnitVolume._ef9_ && Current != FTUnitVolume._ef8_ && Current != FTUnitVolume._efa_ && Current != FTUnitVolume._efb_;
 						}
 					}
 
@@ -876,17 +876,17 @@ namespace GalriVia
 						Current = FTConvert._f40c7_(unit_str);
 					}
 
-					public Quantity06Unit(_f348e_ unit)
+					public Quantity06Unit(FTUnitVelocity unit)
 					{
 						Current = unit;
 					}
-					public _f348e_ Current;
+					public FTUnitVelocity Current;
 
 					public override bool IsMetric
 					{
 						get
 						{
-							return Current != _f348e_._ed4_ && Current != _f348e_._ed3_ && Current != _f348e_._ed5_;
+							return Current != FTUnitVelocity._ed4_ && Current != FTUnitVelocity._ed3_ && Current != FTUnitVelocity._ed5_;
 						}
 					}
 
@@ -913,14 +913,14 @@ namespace GalriVia
 
 				public class Quantity07Unit : ParameterUnit
 				{
-					public _f348f_ Current;
+					public FTUnitAcceleration Current;
 
 					public Quantity07Unit(string unit_str)
 					{
 						Current = FTConvert._f40cd_(unit_str);
 					}
 
-					public Quantity07Unit(_f348f_ unit)
+					public Quantity07Unit(FTUnitAcceleration unit)
 					{
 						Current = unit;
 					}
@@ -949,7 +949,7 @@ namespace GalriVia
 					{
 						get
 						{
-							return Current != _f348f_._ed7_ && Current != _f348f_._ed8_;
+							return Current != FTUnitAcceleration._ed7_ && Current != FTUnitAcceleration._ed8_;
 						}
 					}
 				}
@@ -961,17 +961,17 @@ namespace GalriVia
 						Current = FTConvert._f40d3_(unit_str);
 					}
 
-					public Quantity08Unit(_f3490_ unit)
+					public Quantity08Unit(FTUnitForce unit)
 					{
 						Current = unit;
 					}
-					public _f3490_ Current;
+					public FTUnitForce Current;
 
 					public override bool IsMetric
 					{
 						get
 						{
-							return Current != _f3490_._eda_;
+							return Current != FTUnitForce._eda_;
 						}
 					}
 
@@ -1003,17 +1003,17 @@ namespace GalriVia
 						Current = FTConvert._f40d9_(unit_str);
 					}
 
-					public Quantity09Unit(_f3491_ unit)
+					public Quantity09Unit(FTUnitMass unit)
 					{
 						Current = unit;
 					}
-					public _f3491_ Current;
+					public FTUnitMass Current;
 
 					public override bool IsMetric
 					{
 						get
 						{
-							return Current != _f3491_._ede_;
+							return Current != FTUnitMass._ede_;
 						}
 					}
 
@@ -1045,17 +1045,17 @@ namespace GalriVia
 						Current = FTConvert._f40df_(unit_str);
 					}
 
-					public PressureUnit(_f3492_ unit)
+					public PressureUnit(FTUnitPress unit)
 					{
 						Current = unit;
 					}
-					public _f3492_ Current = _f3492_._ee2_;
+					public FTUnitPress Current = FTUnitPress._ee2_;
 
 					public override bool IsMetric
 					{
 						get
 						{
-							return Current != _f3492_._ee3_ && Current != _f3492_._ee4_;
+							return Current != FTUnitPress._ee3_ && Current != FTUnitPress._ee4_;
 						}
 					}
 
@@ -1087,17 +1087,17 @@ namespace GalriVia
 						Current = FTConvert._f40e5_(unit_str);
 					}
 
-					public VolumeFlowUnit(_f3493_ unit)
+					public VolumeFlowUnit(FTUnitFlow unit)
 					{
 						Current = unit;
 					}
-					public _f3493_ Current;
+					public FTUnitFlow Current;
 
 					public override bool IsMetric
 					{
 						get
 						{
-							return Current != _f3493_._ee8_ && Current != _f3493_._ee7_ && Current != _f3493_.Unit_cfm && Current != _f3493_.Unit_scfm;
+							return Current != FTUnitFlow._ee8_ && Current != FTUnitFlow._ee7_ && Current != FTUnitFlow.Unit_cfm && Current != FTUnitFlow.Unit_scfm;
 						}
 					}
 
@@ -1133,13 +1133,13 @@ namespace GalriVia
 						Current = FTConvert._f40eb_(unit_str);
 					}
 
-					public _f3498_ Current;
+					public FTUnitRotSpeed Current;
 
 					public override bool IsMetric
 					{
 						get
 						{
-							return Current != _f3498_._efd_;
+							return Current != FTUnitRotSpeed._efd_;
 						}
 					}
 
@@ -1171,11 +1171,11 @@ namespace GalriVia
 						Current = FTConvert._f40f1_(unit_str);
 					}
 
-					public Quantity13Unit(_f3499_ unit)
+					public Quantity13Unit(FTUnitCurrent unit)
 					{
 						Current = unit;
 					}
-					public _f3499_ Current;
+					public FTUnitCurrent Current;
 
 					public override void SetUnit(string unit_str)
 					{
@@ -1205,11 +1205,11 @@ namespace GalriVia
 						Current = FTConvert._f40f7_(unit_str);
 					}
 
-					public Quantity14Unit(_f349a_ unit)
+					public Quantity14Unit(FTUnitVoltage unit)
 					{
 						Current = unit;
 					}
-					public _f349a_ Current;
+					public FTUnitVoltage Current;
 
 					public override void SetUnit(string unit_str)
 					{
@@ -1239,11 +1239,11 @@ namespace GalriVia
 						Current = FTConvert._f40fd_(unit_str);
 					}
 
-					public Quantity15Unit(_f349b_ unit)
+					public Quantity15Unit(FTUnitResistance unit)
 					{
 						Current = unit;
 					}
-					public _f349b_ Current;
+					public FTUnitResistance Current;
 
 					public override void SetUnit(string unit_str)
 					{
@@ -1272,7 +1272,7 @@ namespace GalriVia
 					{
 						Current = FTConvert._f4103_(unit_str);
 					}
-					public _f349c_ Current = _f349c_._e10b_;
+					public FTUnitCapacity Current = FTUnitCapacity._e10b_;
 
 					public override void SetUnit(string unit_str)
 					{
@@ -1301,7 +1301,7 @@ namespace GalriVia
 					{
 						Current = FTConvert._f4109_(unit_str);
 					}
-					public _f349d_ Current;
+					public FTUnitInductivity Current;
 
 					public override void SetUnit(string unit_str)
 					{
@@ -1330,7 +1330,7 @@ namespace GalriVia
 					{
 						Current = FTConvert._f410f_(unit_str);
 					}
-					public _f34a1_ Current;
+					public FTUnitFrequency Current;
 
 					public override void SetUnit(string unit_str)
 					{
@@ -1359,13 +1359,13 @@ namespace GalriVia
 					{
 						Current = FTConvert._f4127_(unit_str);
 					}
-					public _f34a3_ Current;
+					public FTUnitTorque Current;
 
 					public override bool IsMetric
 					{
 						get
 						{
-							return Current != _f34a3_._e11f_ && Current != _f34a3_._e11e_;
+							return Current != FTUnitTorque._e11f_ && Current != FTUnitTorque._e11e_;
 						}
 					}
 
@@ -1397,11 +1397,11 @@ namespace GalriVia
 						Current = FTConvert._f4115_(unit_str);
 					}
 
-					public Quantity20Unit(_f349e_ unit)
+					public Quantity20Unit(FTUnitPower unit)
 					{
 						Current = unit;
 					}
-					public _f349e_ Current;
+					public FTUnitPower Current;
 
 					public override void SetUnit(string unit_str)
 					{
@@ -1431,11 +1431,11 @@ namespace GalriVia
 						Current = FTConvert._f411b_(unit_str);
 					}
 
-					public Quantity21Unit(_f349f_ unit)
+					public Quantity21Unit(FTUnitApparentElectricPower unit)
 					{
 						Current = unit;
 					}
-					public _f349f_ Current;
+					public FTUnitApparentElectricPower Current;
 
 					public override void SetUnit(string unit_str)
 					{
@@ -1465,11 +1465,11 @@ namespace GalriVia
 						Current = FTConvert._f4121_(unit_str);
 					}
 
-					public Quantity22Unit(_f34a0_ unit)
+					public Quantity22Unit(FTUnitReactiveElectricPower unit)
 					{
 						Current = unit;
 					}
-					public _f34a0_ Current = _f34a0_._e116_;
+					public FTUnitReactiveElectricPower Current = FTUnitReactiveElectricPower._e116_;
 
 					public override void SetUnit(string unit_str)
 					{
@@ -1498,7 +1498,7 @@ namespace GalriVia
 					{
 						Current = FTConvert._f412d_(unit_str);
 					}
-					public _f34a2_ Current = _f34a2_._e11a_;
+					public FTUnitTemp Current = FTUnitTemp._e11a_;
 
 					public override void SetUnit(string unit_str)
 					{
@@ -1527,7 +1527,7 @@ namespace GalriVia
 					{
 						Current = FTConvert._f4139_(unit_str);
 					}
-					public _f34a4_ Current;
+					public FTUnitDensity Current;
 
 					public override void SetUnit(string unit_str)
 					{
@@ -1556,7 +1556,7 @@ namespace GalriVia
 					{
 						Current = FTConvert._f413f_(unit_str);
 					}
-					public _f34a5_ Current = _f34a5_._e126_;
+					public FTUnitViscosityDyn Current = FTUnitViscosityDyn._e126_;
 
 					public override void SetUnit(string unit_str)
 					{
@@ -1585,7 +1585,7 @@ namespace GalriVia
 					{
 						Current = FTConvert._f4145_(unit_str);
 					}
-					public _f34a6_ Current = _f34a6_._e128_;
+					public FTUnitSpecSpeed Current = FTUnitSpecSpeed._e128_;
 
 					public override void SetUnit(string unit_str)
 					{
@@ -1614,13 +1614,13 @@ namespace GalriVia
 					{
 						Current = FTConvert._f414b_(unit_str);
 					}
-					public _f34a7_ Current;
+					public FTUnitVISC_FRIC Current;
 
 					public override bool IsMetric
 					{
 						get
 						{
-							return Current != _f34a7_._e12b_ && Current != _f34a7_._e12d_;
+							return Current != FTUnitVISC_FRIC._e12b_ && Current != FTUnitVISC_FRIC._e12d_;
 						}
 					}
 
@@ -1651,13 +1651,13 @@ namespace GalriVia
 					{
 						Current = FTConvert._f4151_(unit_str);
 					}
-					public _f34a8_ Current;
+					public FTUnitVISC_VISC Current;
 
 					public override bool IsMetric
 					{
 						get
 						{
-							return Current != _f34a8_._e12f_ && Current != _f34a8_._e130_;
+							return Current != FTUnitVISC_VISC._e12f_ && Current != FTUnitVISC_VISC._e130_;
 						}
 					}
 
@@ -1688,13 +1688,13 @@ namespace GalriVia
 					{
 						Current = FTConvert._f4157_(unit_str);
 					}
-					public _f34a9_ Current;
+					public FTUnitVISC_FLOW Current;
 
 					public override bool IsMetric
 					{
 						get
 						{
-							return Current != _f34a9_._e133_ && Current != _f34a9_._e132_;
+							return Current != FTUnitVISC_FLOW._e133_ && Current != FTUnitVISC_FLOW._e132_;
 						}
 					}
 
@@ -1725,13 +1725,13 @@ namespace GalriVia
 					{
 						Current = FTConvert._f415d_(unit_str);
 					}
-					public _f34aa_ Current;
+					public FTUnitVISC_TORS Current;
 
 					public override bool IsMetric
 					{
 						get
 						{
-							return Current != _f34aa_._e137_ && Current != _f34aa_._e136_;
+							return Current != FTUnitVISC_TORS._e137_ && Current != FTUnitVISC_TORS._e136_;
 						}
 					}
 
@@ -1762,13 +1762,13 @@ namespace GalriVia
 					{
 						Current = FTConvert._f4163_(unit_str);
 					}
-					public _f34ab_ Current;
+					public FTUnitInertia Current;
 
 					public override bool IsMetric
 					{
 						get
 						{
-							return Current != _f34ab_._e139_;
+							return Current != FTUnitInertia._e139_;
 						}
 					}
 
@@ -1799,7 +1799,7 @@ namespace GalriVia
 					{
 						Current = FTConvert._f4169_(unit_str);
 					}
-					public _f34ac_ Current;
+					public FTUnitAcceleration2 Current;
 
 					public override void SetUnit(string unit_str)
 					{
@@ -1828,7 +1828,7 @@ namespace GalriVia
 					{
 						Current = FTConvert._f4133_(unit_str);
 					}
-					public _f34ad_ Current;
+					public FTUnitPerc Current;
 
 					public override void SetUnit(string unit_str)
 					{
@@ -1857,7 +1857,7 @@ namespace GalriVia
 					{
 						Current = FTConvert._f416f_(unit_str);
 					}
-					public _f34ae_ Current;
+					public FTUnitConductivity Current;
 
 					public override void SetUnit(string unit_str)
 					{
@@ -1886,7 +1886,7 @@ namespace GalriVia
 					{
 						Current = FTConvert._f4175_(unit_str);
 					}
-					public _f34af_ Current;
+					public FTUnitSlewRate Current;
 
 					public override void SetUnit(string unit_str)
 					{
@@ -1914,7 +1914,7 @@ namespace GalriVia
 					{
 						Current = FTConvert._f4179_(unit_str);
 					}
-					public _f34b0_ Current;
+					public FTUnitElectricEnergy Current;
 
 					public override void SetUnit(string unit_str)
 					{
@@ -3537,14 +3537,14 @@ namespace GalriVia
 					}
 				}
 
-				public void ApplyUnitSystem(_f348d_ unit_system, bool pneumatic)
+				public void ApplyUnitSystem(UnitSystem unit_system, bool pneumatic)
 				{
-					if (unit_system == _f348d_.UnitSystemMetricBar || unit_system == _f348d_.UnitSystemMetricSI)
+					if (unit_system == UnitSystem.UnitSystemMetricBar || unit_system == UnitSystem.UnitSystemMetricSI)
 					{
 						ApplyMetricUnits(unit_system);
 						return;
 					}
-					if (unit_system == _f348d_.UnitSystemImperialUS || unit_system == _f348d_.UnitSystemImperialUK)
+					if (unit_system == UnitSystem.UnitSystemImperialUS || unit_system == UnitSystem.UnitSystemImperialUK)
 					{
 						ApplyImperialUnits(unit_system, pneumatic);
 					}
@@ -3555,29 +3555,29 @@ namespace GalriVia
 				/// Every other known quantity is switched only when its current unit is non-metric,
 				/// so a metric unit the user picked stays as it is.
 				/// </summary>
-				private void ApplyMetricUnits(_f348d_ unit_system)
+				private void ApplyMetricUnits(UnitSystem unit_system)
 				{
 					_c21c_ parameter = this;
 					if (parameter.unit is ParameterUnit.PressureUnit)
 					{
-						if (unit_system == _f348d_.UnitSystemMetricBar)
+						if (unit_system == UnitSystem.UnitSystemMetricBar)
 						{
-							parameter.ChangeUnit(FTConvert._f40e0_(_f3492_._edf_));
+							parameter.ChangeUnit(FTConvert._f40e0_(FTUnitPress._edf_));
 						}
 						else
 						{
-							parameter.ChangeUnit(FTConvert._f40e0_(_f3492_._ee2_));
+							parameter.ChangeUnit(FTConvert._f40e0_(FTUnitPress._ee2_));
 						}
 					}
 					if (parameter.unit is ParameterUnit.Quantity27Unit)
 					{
-						if (unit_system == _f348d_.UnitSystemMetricBar)
+						if (unit_system == UnitSystem.UnitSystemMetricBar)
 						{
-							parameter.ChangeUnit(FTConvert._f414c_(_f34a7_._e12c_));
+							parameter.ChangeUnit(FTConvert._f414c_(FTUnitVISC_FRIC._e12c_));
 						}
 						else
 						{
-							parameter.ChangeUnit(FTConvert._f414c_(_f34a7_._e12a_));
+							parameter.ChangeUnit(FTConvert._f414c_(FTUnitVISC_FRIC._e12a_));
 						}
 					}
 					if (!parameter.unit.IsMetric)
@@ -3588,51 +3588,51 @@ namespace GalriVia
 						}
 						if (parameter.unit is ParameterUnit.Quantity09Unit)
 						{
-							parameter.ChangeUnit(FTConvert._f40da_(_f3491_._edc_));
+							parameter.ChangeUnit(FTConvert._f40da_(FTUnitMass._edc_));
 						}
 						if (parameter.unit is ParameterUnit.Quantity04Unit)
 						{
-							parameter.ChangeUnit(FTConvert._f40b6_(_f3496_._ef3_));
+							parameter.ChangeUnit(FTConvert._f40b6_(FTUnitArea._ef3_));
 						}
 						if (parameter.unit is ParameterUnit.VolumeFlowUnit)
 						{
-							parameter.ChangeUnit(FTConvert._f40e6_(_f3493_._ee6_));
+							parameter.ChangeUnit(FTConvert._f40e6_(FTUnitFlow._ee6_));
 						}
 						if (parameter.unit is ParameterUnit.Quantity08Unit)
 						{
-							parameter.ChangeUnit(FTConvert._f40d4_(_f3490_._ed9_));
+							parameter.ChangeUnit(FTConvert._f40d4_(FTUnitForce._ed9_));
 						}
 						if (parameter.unit is ParameterUnit.Quantity06Unit)
 						{
-							parameter.ChangeUnit(FTConvert._f40c8_(_f348e_._ed1_));
+							parameter.ChangeUnit(FTConvert._f40c8_(FTUnitVelocity._ed1_));
 						}
 						if (parameter.unit is ParameterUnit.Quantity05Unit)
 						{
-							parameter.ChangeUnit(FTConvert._f40bc_(_f3497_._ef5_));
+							parameter.ChangeUnit(FTConvert._f40bc_(FTUnitVolume._ef5_));
 						}
 						if (parameter.unit is ParameterUnit.Quantity19Unit)
 						{
-							parameter.ChangeUnit(FTConvert._f4128_(_f34a3_._e11c_));
+							parameter.ChangeUnit(FTConvert._f4128_(FTUnitTorque._e11c_));
 						}
 						if (parameter.unit is ParameterUnit.Quantity28Unit)
 						{
-							parameter.ChangeUnit(FTConvert._f4152_(_f34a8_._e12e_));
+							parameter.ChangeUnit(FTConvert._f4152_(FTUnitVISC_VISC._e12e_));
 						}
 						if (parameter.unit is ParameterUnit.Quantity29Unit)
 						{
-							parameter.ChangeUnit(FTConvert._f4158_(_f34a9_._e131_));
+							parameter.ChangeUnit(FTConvert._f4158_(FTUnitVISC_FLOW._e131_));
 						}
 						if (parameter.unit is ParameterUnit.Quantity30Unit)
 						{
-							parameter.ChangeUnit(FTConvert._f415e_(_f34aa_._e134_));
+							parameter.ChangeUnit(FTConvert._f415e_(FTUnitVISC_TORS._e134_));
 						}
 						if (parameter.unit is ParameterUnit.Quantity31Unit)
 						{
-							parameter.ChangeUnit(FTConvert._f4164_(_f34ab_._e138_));
+							parameter.ChangeUnit(FTConvert._f4164_(FTUnitInertia._e138_));
 						}
 						if (parameter.unit is ParameterUnit.Quantity12Unit)
 						{
-							parameter.ChangeUnit(FTConvert._f40ec_(_f3498_._efc_));
+							parameter.ChangeUnit(FTConvert._f40ec_(FTUnitRotSpeed._efc_));
 						}
 					}
 				}
@@ -3642,51 +3642,51 @@ namespace GalriVia
 				/// volume flow depends on the pneumatic flag, and the rest move only if they are
 				/// still metric.
 				/// </summary>
-				private void ApplyImperialUnits(_f348d_ unit_system, bool pneumatic)
+				private void ApplyImperialUnits(UnitSystem unit_system, bool pneumatic)
 				{
 					_c21c_ parameter = this;
 					if (parameter.unit is ParameterUnit.Quantity27Unit)
 					{
-						if (unit_system == _f348d_.UnitSystemImperialUS)
+						if (unit_system == UnitSystem.UnitSystemImperialUS)
 						{
-							parameter.ChangeUnit(FTConvert._f414c_(_f34a7_._e12d_));
+							parameter.ChangeUnit(FTConvert._f414c_(FTUnitVISC_FRIC._e12d_));
 						}
 						else
 						{
-							parameter.ChangeUnit(FTConvert._f414c_(_f34a7_._e12b_));
+							parameter.ChangeUnit(FTConvert._f414c_(FTUnitVISC_FRIC._e12b_));
 						}
 					}
 					if (parameter.unit is ParameterUnit.VolumeFlowUnit)
 					{
 						if (pneumatic)
 						{
-							parameter.ChangeUnit(FTConvert._f40e6_(_f3493_.Unit_scfm));
+							parameter.ChangeUnit(FTConvert._f40e6_(FTUnitFlow.Unit_scfm));
 						}
 						else
 						{
-							parameter.ChangeUnit(FTConvert._f40e6_(_f3493_.Unit_cfm));
+							parameter.ChangeUnit(FTConvert._f40e6_(FTUnitFlow.Unit_cfm));
 						}
 					}
 					if (parameter.unit is ParameterUnit.Quantity05Unit)
 					{
-						parameter.ChangeUnit(FTConvert._f40bc_(_f3497_._efa_));
+						parameter.ChangeUnit(FTConvert._f40bc_(FTUnitVolume._efa_));
 					}
 					if (parameter.unit is ParameterUnit.Quantity29Unit)
 					{
-						if (unit_system == _f348d_.UnitSystemImperialUS)
+						if (unit_system == UnitSystem.UnitSystemImperialUS)
 						{
-							parameter.ChangeUnit(FTConvert._f4158_(_f34a9_._e132_));
+							parameter.ChangeUnit(FTConvert._f4158_(FTUnitVISC_FLOW._e132_));
 						}
 						else
 						{
-							parameter.ChangeUnit(FTConvert._f4158_(_f34a9_._e133_));
+							parameter.ChangeUnit(FTConvert._f4158_(FTUnitVISC_FLOW._e133_));
 						}
 					}
 					if (parameter.unit.IsMetric)
 					{
 						if (parameter.unit is ParameterUnit.PressureUnit)
 						{
-							parameter.ChangeUnit(FTConvert._f40e0_(_f3492_._ee3_));
+							parameter.ChangeUnit(FTConvert._f40e0_(FTUnitPress._ee3_));
 						}
 						if (parameter.unit is ParameterUnit.LengthUnit)
 						{
@@ -3694,39 +3694,39 @@ namespace GalriVia
 						}
 						if (parameter.unit is ParameterUnit.Quantity09Unit)
 						{
-							parameter.ChangeUnit(FTConvert._f40da_(_f3491_._ede_));
+							parameter.ChangeUnit(FTConvert._f40da_(FTUnitMass._ede_));
 						}
 						if (parameter.unit is ParameterUnit.Quantity04Unit)
 						{
-							parameter.ChangeUnit(FTConvert._f40b6_(_f3496_._ef4_));
+							parameter.ChangeUnit(FTConvert._f40b6_(FTUnitArea._ef4_));
 						}
 						if (parameter.unit is ParameterUnit.Quantity08Unit)
 						{
-							parameter.ChangeUnit(FTConvert._f40d4_(_f3490_._eda_));
+							parameter.ChangeUnit(FTConvert._f40d4_(FTUnitForce._eda_));
 						}
 						if (parameter.unit is ParameterUnit.Quantity06Unit)
 						{
-							parameter.ChangeUnit(FTConvert._f40c8_(_f348e_._ed4_));
+							parameter.ChangeUnit(FTConvert._f40c8_(FTUnitVelocity._ed4_));
 						}
 						if (parameter.unit is ParameterUnit.Quantity19Unit)
 						{
-							parameter.ChangeUnit(FTConvert._f4128_(_f34a3_._e11f_));
+							parameter.ChangeUnit(FTConvert._f4128_(FTUnitTorque._e11f_));
 						}
 						if (parameter.unit is ParameterUnit.Quantity28Unit)
 						{
-							parameter.ChangeUnit(FTConvert._f4152_(_f34a8_._e130_));
+							parameter.ChangeUnit(FTConvert._f4152_(FTUnitVISC_VISC._e130_));
 						}
 						if (parameter.unit is ParameterUnit.Quantity30Unit)
 						{
-							parameter.ChangeUnit(FTConvert._f415e_(_f34aa_._e136_));
+							parameter.ChangeUnit(FTConvert._f415e_(FTUnitVISC_TORS._e136_));
 						}
 						if (parameter.unit is ParameterUnit.Quantity31Unit)
 						{
-							parameter.ChangeUnit(FTConvert._f4164_(_f34ab_._e139_));
+							parameter.ChangeUnit(FTConvert._f4164_(FTUnitInertia._e139_));
 						}
 						if (parameter.unit is ParameterUnit.Quantity12Unit)
 						{
-							parameter.ChangeUnit(FTConvert._f40ec_(_f3498_._efd_));
+							parameter.ChangeUnit(FTConvert._f40ec_(FTUnitRotSpeed._efd_));
 						}
 					}
 				}

@@ -596,7 +596,7 @@ namespace GalriVia
             if (!dbs._f1f26_)
                 line.DKI.SetAttribute("~DKIAmountOfItems", SharedResources._f343d_("~DKIAmountOfItems", lang, false), dbs.count.ToString(), "");
             if (dbs.ident1 != null && dbs.ident1.Length > 0) line.DKI.SetAttribute(FTConst._f3fd4_, SharedResources._f343d_(FTConst._f3fd4_, lang, false), dbs.ident1, "");
-            if (_f22fe_) line.DKI.SetAttribute(FTConst._f3ff0_, SharedResources._f343d_(FTConst._f3ff0_, lang, false), _c239_.Price(dbs._f49ae_, SharedResources._f343d_("~DKIOnRequest", lang, false)), "");
+            if (_f22fe_) line.DKI.SetAttribute(FTConst._f3ff0_, SharedResources._f343d_(FTConst._f3ff0_, lang, false), NumberText.Price(dbs._f49ae_, SharedResources._f343d_("~DKIOnRequest", lang, false)), "");
             line.DKI.SetAttribute(FTConst._f3fcb_, SharedResources._f343d_(FTConst._f3fcb_, lang, false), dbs.type, "");
             if (!String.IsNullOrEmpty(dbs.type)) line._f3516_(FTConst._f3fcb_);
 
@@ -859,7 +859,7 @@ namespace GalriVia
                         PointD tpo = _f34ef_.GraphProps.center;
                         for (int line_segment = 1; line_segment < GraphProps.point.Count; line_segment++)
                         {
-                            _s20_ seg = _f354b_(line_segment);
+                            SegmentD seg = _f354b_(line_segment);
                             if (Math.Abs(seg.p1.Y - seg.p2.Y) < 1)
                             {
                                 if (tpo.X > Math.Min(seg.p1.X, seg.p2.X) && tpo.X < Math.Max(seg.p1.X, seg.p2.X))
@@ -921,7 +921,7 @@ namespace GalriVia
             try
             {
                 if (line_segment < 1) return null;
-                _s20_ segment = _f354b_(line_segment);
+                SegmentD segment = _f354b_(line_segment);
                 bool phase = segment.IsHorizontal;
                 List<FTConnector> done = new List<FTConnector>(2);
                 if (connector.component._f358f_ == FTObject.ObjectType._e164_ && line_segment == 1 && !tri_done.ContainsKey(connector.component))
@@ -963,7 +963,7 @@ namespace GalriVia
                             if (cn.connection != null && cn.connection.component._f358f_ == FTObject.ObjectType._e164_ &&
                                 !tri_done.ContainsKey(cn.connection.component))
                             {
-                                _s20_ other_segment = default(_s20_);
+                                SegmentD other_segment = default(SegmentD);
                                 int line_segment_tmp = 0;
                                 FTLine other_line;
                                 if ((other_line = cn.line) != null) other_segment = other_line._f354b_(line_segment_tmp = 1);
@@ -1012,7 +1012,7 @@ namespace GalriVia
         /// </summary>
         public PointD _f353c_(out FTComponent.ComponentGraphics._f3623_ adj, out double rotation, int _f19bf_, double distance)
         {
-            _s20_ seg = default(_s20_);
+            SegmentD seg = default(SegmentD);
             double best_length = -1;
             int gap = 1;
             adj = FTComponent.ComponentGraphics._f3623_.Center;
@@ -1025,7 +1025,7 @@ namespace GalriVia
             else
                 for (int i = 1; i < GraphProps.point.Count; i++)
                 {
-                    _s20_ line = _f354b_(i);
+                    SegmentD line = _f354b_(i);
                     if (best_length < 0 || line.Length > best_length)
                     {
                         best_length = line.Length;
@@ -1129,7 +1129,7 @@ namespace GalriVia
                 for (int i = 1; i < GraphProps.point.Count; i++)
                 {
                     PointD p1 = Point(i - 1), p2 = Point(i);
-                    yield return new _s20_(p1, p2);
+                    yield return new SegmentD(p1, p2);
                 }
         }
 
@@ -1175,19 +1175,19 @@ namespace GalriVia
         /// point lies within the segment's span, and otherwise the distance to the closer end.
         /// index is the end-point index, or -1.
         /// </summary>
-        public static _s20_ _f3543_(PointD obj_center, PointD[] points_array, out int index)
+        public static SegmentD _f3543_(PointD obj_center, PointD[] points_array, out int index)
         {
             index = -1;
             try
             {
                 if (points_array != null && points_array.Length > 1)
                 {
-                    _s20_ best = default(_s20_);
+                    SegmentD best = default(SegmentD);
                     double best_distance = -1;
                     for (int i = 1; i < points_array.Length; i++)
                     {
                         PointD p1 = points_array[i - 1], p2 = points_array[i];
-                        _s20_ line = new _s20_(p1, p2);
+                        SegmentD line = new SegmentD(p1, p2);
                         double distance;
                         if (line.IsVertical && obj_center.Y >= Math.Min(p1.Y, p2.Y) && obj_center.Y <= Math.Max(p1.Y, p2.Y))
                             distance = FTCompare._f4091_(obj_center, line);
@@ -1206,7 +1206,7 @@ namespace GalriVia
                 }
             }
             catch { }
-            return default(_s20_);
+            return default(SegmentD);
         }
 
         /// <summary>
@@ -1223,7 +1223,7 @@ namespace GalriVia
                     double sums = 0, sumt = 0;
                     for (int i = 1; i < GraphProps.point.Count; i++)
                     {
-                        _s20_ ln = _f354b_(i);
+                        SegmentD ln = _f354b_(i);
                         if ((calc_x && ln.IsVertical) || (!calc_x && ln.IsHorizontal))
                         {
                             double length = ln.Length;
@@ -1271,10 +1271,10 @@ namespace GalriVia
             return p;
         }
 
-        public _s20_ _f354b_(int index)
+        public SegmentD _f354b_(int index)
         {
             PointD p1 = _f354a_(index - 1), p2 = _f354a_(index);
-            return new _s20_(p1, p2);
+            return new SegmentD(p1, p2);
         }
 
         public PointD _f354c_(int index)
@@ -1602,7 +1602,7 @@ namespace GalriVia
                     // does not land on the far connector, two points are added: one at the
                     // target's Y offset and one at its X offset. These form an L-shaped tail that
                     // ends exactly on the target.
-                    if (connector.connection != null && !FTCompare._f3bf1_(connector.Center + new _s22_(p), connector.connection.Center)) //fix to EOL if nothing after .connection
+                    if (connector.connection != null && !FTCompare._f3bf1_(connector.Center + new SizeD(p), connector.connection.Center)) //fix to EOL if nothing after .connection
                     {
                         double offset_y = connector.connection.Center.Y - connector.Center.Y;
                         new_points.Add(new PointD(p.X, offset_y));
@@ -1681,7 +1681,7 @@ namespace GalriVia
         /// Grafcet direction arrows, end caps, the highlight boxes and the marked segment. Points
         /// go to the global drawing cache when there is one, otherwise straight to g.
         /// </summary>
-        public bool Draw(Graphics g, Pen pen, _s22_ offset, double _f3643_, double _f3644_, double zoom, double _f1cde_, SizeF _fe5a_, int _fe11_,
+        public bool Draw(Graphics g, Pen pen, SizeD offset, double _f3643_, double _f3644_, double zoom, double _f1cde_, SizeF _fe5a_, int _fe11_,
             SolidBrush _ff06_, bool interrupt_first_line_segment, bool interrupt_last_line_segment, bool supprerss_flow_dir,
                 Dictionary<int, List<Point>> line_intersection_points_px1, Dictionary<int, List<Point>> line_intersection_points_px2,
                 Dictionary<int, List<Point>> line_intersection_points_py1, Dictionary<int, List<Point>> line_intersection_points_py2, HashSet<Point> DonePoints)
@@ -1742,7 +1742,7 @@ namespace GalriVia
                         {
                             pp.Add(screen_point[seg_index]);
                             List<Point> ints = null;
-                            _s20_ l = new _s20_(_f354a_(seg_index), _f354a_(seg_index + 1));
+                            SegmentD l = new SegmentD(_f354a_(seg_index), _f354a_(seg_index + 1));
                             // Crossing points are looked up by the segment's rounded Y
                             // (horizontal) or X (vertical), also trying ±1 to allow for rounding.
                             // The px1/py1 tables are used when the segment runs toward larger
@@ -2085,7 +2085,7 @@ namespace GalriVia
                     triconnector.GraphProps.origin = new PointD(@this.Origin.X - 1 + p_before.X, y - 6);
                 else
                     triconnector.GraphProps.origin = new PointD(x - 6, @this.Origin.Y - 1 + p_before.Y);
-                triconnector.GraphProps.extent = new _s22_(12, 12);
+                triconnector.GraphProps.extent = new SizeD(12, 12);
                 FTConnector con_1 = new FTConnector(line_type);
                 FTConnector con_à = new FTConnector(line_type);
                 FTConnector con_2 = new FTConnector(line_type);
@@ -2106,7 +2106,7 @@ namespace GalriVia
                 }
 
                 con_1.GraphProps._f3a8a_ = con_à.GraphProps._f3a8a_ = con_2.GraphProps._f3a8a_ = con_á.GraphProps._f3a8a_ = new PointD(0, 0);
-                con_1.GraphProps.extent = con_à.GraphProps.extent = con_2.GraphProps.extent = con_á.GraphProps.extent = new _s22_(10, 10);
+                con_1.GraphProps.extent = con_à.GraphProps.extent = con_2.GraphProps.extent = con_á.GraphProps.extent = new SizeD(10, 10);
 
                 // The old route is saved before truncation because the tail points are later moved
                 // into the new line's coordinates.

@@ -1,7 +1,7 @@
 namespace GalriVia
 {
     // The names under which callers (ComponentGraphics, FTComponent.10/16/20/23, _c1e0_,
-    // FTCircuit.8/23) use the members of FTMath.cs (as _c241_); each forwards to the member
+    // FTCircuit.8/23) use the members of FTMath.cs (as FTMath); each forwards to the member
     // declared at the same place there.
     public partial class FTMath
     {

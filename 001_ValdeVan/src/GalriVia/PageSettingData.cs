@@ -41,13 +41,13 @@ namespace GalriVia
 		public double HeightInch { get { return FTConvert._f40ab_(paperHeight, unit); } }
 		public double HeightPx { get { return HeightInch * 25.4d * 4d; } }
 
-		public _s22_ GetPageSize()
+		public SizeD GetPageSize()
 		{
 			// Landscape swaps width and height in the returned size, while the stored paper fields
 			// stay in portrait order.
 			if (landscape)
-				return new _s22_(HeightPx, WidthPx);
-			return new _s22_(WidthPx, HeightPx);
+				return new SizeD(HeightPx, WidthPx);
+			return new SizeD(WidthPx, HeightPx);
 		}
 
 		// The names the drawing code, reader and writer use for these members.
@@ -64,7 +64,7 @@ namespace GalriVia
 		public double _f34b9_ { get { return HeightValue; } set { HeightValue = value; } }
 		public double _f34ba_ { get { return HeightInch; } }
 		public double _f187f_ { get { return HeightPx; } }
-		public _s22_ _f34bb_() { return GetPageSize(); }
+		public SizeD _f34bb_() { return GetPageSize(); }
 		public void _f34bc_() { SetDefaults(); }
 
 		public void SetDefaults()

@@ -310,7 +310,7 @@ namespace GalriVia
                                         new_tc.GraphProps.Layers = layers.ToArray();
 
                                         RectangleD room = new_tc.GraphProps.GetRealExtent();
-                                        new_tc.GraphProps.extent = new _s22_(room.Width, room.Height);
+                                        new_tc.GraphProps.extent = new SizeD(room.Width, room.Height);
 
                                         MarkLeftmostConnector(new_tc);
                                         term_comps.Add(new_tc);
@@ -1523,7 +1523,7 @@ namespace GalriVia
         public static Dictionary<string, Dictionary<string, _c19f_>> TranslationFiles = new Dictionary<string, Dictionary<string, _c19f_>>();
         private static Dictionary<string, FileSystemWatcher> fwatchers = new Dictionary<string, FileSystemWatcher>();
 
-        public static Dictionary<string, _c228_> SymbolSpecification = null;
+        public static Dictionary<string, SymbolSpec> SymbolSpecification = null;
 
         public static Dictionary<string, _c19e_> language_list = null;
 

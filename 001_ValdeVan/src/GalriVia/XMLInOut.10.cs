@@ -70,8 +70,8 @@ namespace GalriVia
 			bool grid_visible = false;
 			bool border_visible = false;
 			bool border_visibility_linked = true;
-			_s28_ def_page_border = default(_s28_);
-			_s29_ min_area = default(_s29_);
+			GalriVia.PageSettings def_page_border = default(GalriVia.PageSettings);
+			GalriVia.PageMargins min_area = default(GalriVia.PageMargins);
 			DesignationFormat designation_format = new DesignationFormat();
 			PageDivisionData page_division = new PageDivisionData();
 			_c1da_._c1db_ fault_settings = new _c1da_._c1db_();

@@ -27,7 +27,7 @@ namespace GalriVia
         private void _f4a6f_(FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle frameStyle) { WriteFrameStyle(frameStyle); }
 
         /// <summary>The symbols a component needs (XMLInOut.30.cs), as the reader _f4947_ reads them back.</summary>
-        private void _f49e1_(List<_c225_> requirements) { exportSymbolCompatibilities(requirements); }
+        private void _f49e1_(List<Requirement> requirements) { exportSymbolCompatibilities(requirements); }
 
         /// <summary>Texts of the language tables keep a line break as the two characters \n.</summary>
         private static string _f499a_(string text)

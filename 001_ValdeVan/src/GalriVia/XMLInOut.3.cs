@@ -253,7 +253,7 @@ namespace GalriVia
 			catch {return false;}
 			return true;
 		}
-		private bool _f48bc_(string internal_name,_f3496_ value)
+		private bool _f48bc_(string internal_name,FTUnitArea value)
 		{
 			try {
 				output.WriteAttributeString(internal_name,FTConvert._f40b6_(value));
@@ -261,7 +261,7 @@ namespace GalriVia
 			catch {return false;}
 			return true;
 		}
-		private bool _f48bd_(string internal_name,_f3499_ value)
+		private bool _f48bd_(string internal_name,FTUnitCurrent value)
 		{
 			try {
 				output.WriteAttributeString(internal_name,FTConvert._f40f2_(value));
@@ -269,7 +269,7 @@ namespace GalriVia
 			catch {return false;}
 			return true;
 		}
-		private bool _f48be_(string internal_name,_f349a_ value)
+		private bool _f48be_(string internal_name,FTUnitVoltage value)
 		{
 			try {
 				output.WriteAttributeString(internal_name,FTConvert._f40f8_(value));
@@ -277,7 +277,7 @@ namespace GalriVia
 			catch {return false;}
 			return true;
 		}
-		private bool _f48bf_(string internal_name,_f349b_ value)
+		private bool _f48bf_(string internal_name,FTUnitResistance value)
 		{
 			try {
 				output.WriteAttributeString(internal_name,FTConvert._f40fe_(value));
@@ -285,7 +285,7 @@ namespace GalriVia
 			catch {return false;}
 			return true;
 		}
-		private bool _f48c0_(string internal_name,_f349c_ value)
+		private bool _f48c0_(string internal_name,FTUnitCapacity value)
 		{
 			try {
 				output.WriteAttributeString(internal_name,FTConvert._f4104_(value));
@@ -293,7 +293,7 @@ namespace GalriVia
 			catch {return false;}
 			return true;
 		}
-		private bool _f48c1_(string internal_name,_f34a1_ value)
+		private bool _f48c1_(string internal_name,FTUnitFrequency value)
 		{
 			try {
 				output.WriteAttributeString(internal_name,FTConvert._f4110_(value));
@@ -301,7 +301,7 @@ namespace GalriVia
 			catch {return false;}
 			return true;
 		}
-		private bool _f48c2_(string internal_name,_f349e_ value)
+		private bool _f48c2_(string internal_name,FTUnitPower value)
 		{
 			try {
 				output.WriteAttributeString(internal_name,FTConvert._f4116_(value));
@@ -309,7 +309,7 @@ namespace GalriVia
 			catch {return false;}
 			return true;
 		}
-		private bool _f48c3_(string internal_name,_f349f_ value)
+		private bool _f48c3_(string internal_name,FTUnitApparentElectricPower value)
 		{
 			try {
 				output.WriteAttributeString(internal_name,FTConvert._f411c_(value));
@@ -317,7 +317,7 @@ namespace GalriVia
 			catch {return false;}
 			return true;
 		}
-		private bool _f48c4_(string internal_name,_f34a0_ value)
+		private bool _f48c4_(string internal_name,FTUnitReactiveElectricPower value)
 		{
 			try {
 				output.WriteAttributeString(internal_name,FTConvert._f4122_(value));
@@ -325,7 +325,7 @@ namespace GalriVia
 			catch {return false;}
 			return true;
 		}
-		private bool _f48c5_(string internal_name,_f34a2_ value)
+		private bool _f48c5_(string internal_name,FTUnitTemp value)
 		{
 			try {
 				output.WriteAttributeString(internal_name,FTConvert._f412e_(value));
@@ -333,7 +333,7 @@ namespace GalriVia
 			catch {return false;}
 			return true;
 		}
-		private bool _f48c6_(string internal_name,_f3494_ value)
+		private bool _f48c6_(string internal_name,FTUnitTime value)
 		{
 			try {
 				output.WriteAttributeString(internal_name,FTConvert._f40b0_(value));
@@ -341,7 +341,7 @@ namespace GalriVia
 			catch {return false;}
 			return true;
 		}
-		private bool _f48c7_(string internal_name,_f34ae_ value)
+		private bool _f48c7_(string internal_name,FTUnitConductivity value)
 		{
 			try {
 				output.WriteAttributeString(internal_name,FTConvert._f4170_(value));
@@ -349,7 +349,7 @@ namespace GalriVia
 			catch {return false;}
 			return true;
 		}
-		private bool _f48c8_(string internal_name,_f34af_ value)
+		private bool _f48c8_(string internal_name,FTUnitSlewRate value)
 		{
 			try {
 				output.WriteAttributeString(internal_name,FTConvert._f4176_(value));
@@ -803,9 +803,9 @@ namespace GalriVia
 			return new PointD(_f48dd_(internal_name1,default_value1),_f48dd_(internal_name2,default_value2));
 		}
 
-		private _s22_ _f48e1_(string internal_name1,double default_value1,string internal_name2,double default_value2)
+		private SizeD _f48e1_(string internal_name1,double default_value1,string internal_name2,double default_value2)
 		{
-			return new _s22_(_f48dd_(internal_name1,default_value1),_f48dd_(internal_name2,default_value2));
+			return new SizeD(_f48dd_(internal_name1,default_value1),_f48dd_(internal_name2,default_value2));
 		}
 
 		/// <summary>
@@ -1108,7 +1108,7 @@ namespace GalriVia
 		/// As with the other converter-based readers below, only a missing attribute falls back to
 		/// default_value. Any present text is left to FTConvert to interpret.
 		/// </summary>
-		private _f3496_ _f48f2_(string internal_name,_f3496_ default_value)
+		private FTUnitArea _f48f2_(string internal_name,FTUnitArea default_value)
 		{
 			string att_val=input.GetAttribute(internal_name);
 			if (att_val!=null) {
@@ -1116,7 +1116,7 @@ namespace GalriVia
 			}
 			return default_value;
 		}
-		private _f3499_ _f48f3_(string internal_name,_f3499_ default_value)
+		private FTUnitCurrent _f48f3_(string internal_name,FTUnitCurrent default_value)
 		{
 			string att_val=input.GetAttribute(internal_name);
 			if (att_val!=null) {
@@ -1124,7 +1124,7 @@ namespace GalriVia
 			}
 			return default_value;
 		}
-		private _f349a_ _f48f4_(string internal_name,_f349a_ default_value)
+		private FTUnitVoltage _f48f4_(string internal_name,FTUnitVoltage default_value)
 		{
 			string att_val=input.GetAttribute(internal_name);
 			if (att_val!=null) {
@@ -1132,7 +1132,7 @@ namespace GalriVia
 			}
 			return default_value;
 		}
-		private _f349b_ _f48f5_(string internal_name,_f349b_ default_value)
+		private FTUnitResistance _f48f5_(string internal_name,FTUnitResistance default_value)
 		{
 			string att_val=input.GetAttribute(internal_name);
 			if (att_val!=null) {
@@ -1140,7 +1140,7 @@ namespace GalriVia
 			}
 			return default_value;
 		}
-		private _f349c_ _f48f6_(string internal_name,_f349c_ default_value)
+		private FTUnitCapacity _f48f6_(string internal_name,FTUnitCapacity default_value)
 		{
 			string att_val=input.GetAttribute(internal_name);
 			if (att_val!=null) {
@@ -1148,7 +1148,7 @@ namespace GalriVia
 			}
 			return default_value;
 		}
-		private _f34a1_ _f48f7_(string internal_name,_f34a1_ default_value)
+		private FTUnitFrequency _f48f7_(string internal_name,FTUnitFrequency default_value)
 		{
 			string att_val=input.GetAttribute(internal_name);
 			if (att_val!=null) {
@@ -1156,7 +1156,7 @@ namespace GalriVia
 			}
 			return default_value;
 		}
-		private _f349e_ _f48f8_(string internal_name,_f349e_ default_value)
+		private FTUnitPower _f48f8_(string internal_name,FTUnitPower default_value)
 		{
 			string att_val=input.GetAttribute(internal_name);
 			if (att_val!=null) {

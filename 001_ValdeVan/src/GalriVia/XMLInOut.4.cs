@@ -7,7 +7,7 @@ namespace GalriVia
         /// A missing attribute returns the default. Present text goes to the converter as is, so
         /// malformed text is handled by the converter, not here.
         /// </summary>
-        private _f34a2_ _f48f9_(string internal_name, _f34a2_ default_value)
+        private FTUnitTemp _f48f9_(string internal_name, FTUnitTemp default_value)
         {
             string value = input.GetAttribute(internal_name);
             if (value != null)
@@ -17,7 +17,7 @@ namespace GalriVia
             return default_value;
         }
 
-        private _f3494_ _f48fa_(string internal_name, _f3494_ default_value)
+        private FTUnitTime _f48fa_(string internal_name, FTUnitTime default_value)
         {
             string value = input.GetAttribute(internal_name);
             if (value != null)
@@ -27,7 +27,7 @@ namespace GalriVia
             return default_value;
         }
 
-        private _f34ae_ _f48fb_(string internal_name, _f34ae_ default_value)
+        private FTUnitConductivity _f48fb_(string internal_name, FTUnitConductivity default_value)
         {
             string value = input.GetAttribute(internal_name);
             if (value != null)
@@ -37,7 +37,7 @@ namespace GalriVia
             return default_value;
         }
 
-        private _f34af_ _f48fc_(string internal_name, _f34af_ default_value)
+        private FTUnitSlewRate _f48fc_(string internal_name, FTUnitSlewRate default_value)
         {
             string value = input.GetAttribute(internal_name);
             if (value != null)
@@ -651,7 +651,7 @@ namespace GalriVia
                     else if (input.Name == ELEM_NAME_RECTANGLE && input.HasAttributes)
                     {
                         PointD ptpos = _f48e0_(ATTR_NAME_X1, 0d, ATTR_NAME_Y1, 0d);
-                        _s22_ ptext = _f48e1_(ATTR_NAME_W, 0d, ATTR_NAME_H, 0d);
+                        SizeD ptext = _f48e1_(ATTR_NAME_W, 0d, ATTR_NAME_H, 0d);
                         // Rectangles with a zero width or height are not added.
                         if (!FTCompare._f4083_(ptext.Width) && !FTCompare._f4083_(ptext.Height))
                         {
@@ -666,7 +666,7 @@ namespace GalriVia
                     else if (input.Name == ELEM_NAME_IMAGELINK && input.HasAttributes)
                     {
                         PointD ptpos = _f48e0_(ATTR_NAME_X1, 0d, ATTR_NAME_Y1, 0d);
-                        _s22_ ptext = _f48e1_(ATTR_NAME_W, 0d, ATTR_NAME_H, 0d);
+                        SizeD ptext = _f48e1_(ATTR_NAME_W, 0d, ATTR_NAME_H, 0d);
                         if (!FTCompare._f4083_(ptext.Width) && !FTCompare._f4083_(ptext.Height))
                         {
                             bool embedded = true;
@@ -870,7 +870,7 @@ namespace GalriVia
                         new_cnr.GraphProps._f3a8a_ = new PointD(ptpos.X, ptpos.Y);
                         // The extent is the diameter in both directions; for example, radius 3
                         // gives a 6 × 6 extent.
-                        new_cnr.GraphProps.extent = new _s22_(2.0 * ptsize, 2.0 * ptsize);
+                        new_cnr.GraphProps.extent = new SizeD(2.0 * ptsize, 2.0 * ptsize);
                         // Name, label and designation are only overwritten when the attribute is
                         // present, so the connector constructor's values otherwise stay.
                         string str_val = _f48e3_(ATTR_NAME_NAME, null);

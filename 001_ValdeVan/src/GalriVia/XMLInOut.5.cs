@@ -923,9 +923,9 @@ namespace GalriVia
         /// Reads lamp entries. Elements without attributes are skipped, and a missing count gives
         /// 1.
         /// </summary>
-        private System.Collections.Generic.List<_c225_> _f4947_()
+        private System.Collections.Generic.List<Requirement> _f4947_()
         {
-            System.Collections.Generic.List<_c225_> lamps = new System.Collections.Generic.List<_c225_>();
+            System.Collections.Generic.List<Requirement> lamps = new System.Collections.Generic.List<Requirement>();
             while (this.input.Read())
             {
                 if (this.input.NodeType == System.Xml.XmlNodeType.Element)
@@ -934,7 +934,7 @@ namespace GalriVia
                     {
                         if (this.input.HasAttributes)
                         {
-                            _c225_ lamp = new _c225_();
+                            Requirement lamp = new Requirement();
                             lamp._f52a_ = this._f48e3_(_f4736_, null);
                             lamp.symbol = this._f48e3_(_f4715_, "");
                             lamp.connector = this._f48e3_(_f4696_, "");

@@ -171,12 +171,12 @@ namespace GalriVia
 					{
 						points.Reverse(0, points.Count);
 					}
-					List<_c26f_> vertices = new List<_c26f_>();
+					List<PolygonPoint2D> vertices = new List<PolygonPoint2D>();
 					for (int j = 0; j < points.Count; j++)
 					{
-						vertices.Add(new _c26f_(points[j].X, points[j].Y));
+						vertices.Add(new PolygonPoint2D(points[j].X, points[j].Y));
 					}
-					List<_c26f_> triangles = null;
+					List<PolygonPoint2D> triangles = null;
 					FTTriangulate.Process(vertices, out triangles);
 					int triangleCount = triangles.Count / 3;
 					if (triangleCount > 0)
@@ -184,9 +184,9 @@ namespace GalriVia
 						List<PointD[]> result = new List<PointD[]>(triangleCount);
 						for (int k = 0; k < triangleCount; k++)
 						{
-							_c26f_ corner1 = triangles[k * 3];
-							_c26f_ corner2 = triangles[k * 3 + 1];
-							_c26f_ corner3 = triangles[k * 3 + 2];
+							PolygonPoint2D corner1 = triangles[k * 3];
+							PolygonPoint2D corner2 = triangles[k * 3 + 1];
+							PolygonPoint2D corner3 = triangles[k * 3 + 2];
 							PointD[] item = new PointD[3]
 							{
 								new PointD(corner1._f45bd_(), corner1._f45be_()),
@@ -332,7 +332,7 @@ namespace GalriVia
 			output = new List<string>();
 			if (exportRegKey != null)
 			{
-				Microsoft.Win32.RegistryKey registryKey = _c240_.OpenSubKey(exportRegKey);
+				Microsoft.Win32.RegistryKey registryKey = RegistryHelper.OpenSubKey(exportRegKey);
 				if (registryKey != null)
 				{
 					try
@@ -385,7 +385,7 @@ namespace GalriVia
 			}
 			if (importRegKey != null)
 			{
-				Microsoft.Win32.RegistryKey registryKey2 = _c240_.OpenSubKey(importRegKey);
+				Microsoft.Win32.RegistryKey registryKey2 = RegistryHelper.OpenSubKey(importRegKey);
 				if (registryKey2 != null)
 				{
 					try
@@ -1235,8 +1235,8 @@ namespace GalriVia
 			List<PointD> result = new List<PointD>();
 			for (int i = 1; i < path.Count - 1; i++)
 			{
-				_s20_ line = new _s20_(path[i - 1], path[i]);
-				_s20_ line2 = new _s20_(path[i], path[i + 1]);
+				SegmentD line = new SegmentD(path[i - 1], path[i]);
+				SegmentD line2 = new SegmentD(path[i], path[i + 1]);
 				double px = path[i].X;
 				double py = path[i].Y;
 				double a = Math.Atan2(line.p2.Y - line.p1.Y, line.p2.X - line.p1.X) * 180.0 / Math.PI;
@@ -1245,9 +1245,9 @@ namespace GalriVia
 				double a2 = Math.Atan2(line2.p2.Y - line2.p1.Y, line2.p2.X - line2.p1.X) * 180.0 / Math.PI;
 				double dx2 = _f3bd4_(1, a2, 0.0, 0.0 - width);
 				double dy2 = _f3bd4_(0, a2, 0.0, 0.0 - width);
-				_s20_ offsetLine = new _s20_(new PointD(path[i - 1].X + dx1, path[i - 1].Y + dy1), new PointD(px + dx1, py + dy1));
-				_s20_ offsetLine2 = new _s20_(new PointD(px + dx2, py + dy2), new PointD(path[i + 1].X + dx2, path[i + 1].Y + dy2));
-				PointD intersection = _c241_._f391d_(offsetLine, offsetLine2);
+				SegmentD offsetLine = new SegmentD(new PointD(path[i - 1].X + dx1, path[i - 1].Y + dy1), new PointD(px + dx1, py + dy1));
+				SegmentD offsetLine2 = new SegmentD(new PointD(px + dx2, py + dy2), new PointD(path[i + 1].X + dx2, path[i + 1].Y + dy2));
+				PointD intersection = FTMath._f391d_(offsetLine, offsetLine2);
 				bool useCorners = true;
 				// The path ends and the turnaround point always get squared corners. Elsewhere, a
 				// miter is used only when the offset lines truly intersect within both segments.
@@ -1273,10 +1273,10 @@ namespace GalriVia
 					result.Add(intersection);
 					continue;
 				}
-				_s20_ centerLine = new _s20_(new PointD(path[i - 1].X, path[i - 1].Y), new PointD(px, py));
-				_s20_ centerLine2 = new _s20_(new PointD(px, py), new PointD(path[i + 1].X, path[i + 1].Y));
-				PointD cut = _c241_._f391d_(centerLine, offsetLine2);
-				PointD cut2 = _c241_._f391d_(offsetLine, centerLine2);
+				SegmentD centerLine = new SegmentD(new PointD(path[i - 1].X, path[i - 1].Y), new PointD(px, py));
+				SegmentD centerLine2 = new SegmentD(new PointD(px, py), new PointD(path[i + 1].X, path[i + 1].Y));
+				PointD cut = FTMath._f391d_(centerLine, offsetLine2);
+				PointD cut2 = FTMath._f391d_(offsetLine, centerLine2);
 				if (FTCompare._f4091_(cut, path[i - 1]) < FTCompare._f4091_(intersection, path[i - 1]) && FTCompare._f4091_(cut2, path[i + 1]) < FTCompare._f4091_(intersection, path[i + 1]))
 				{
 					double u = _f3bd4_(1, 0.0 - a, cut2.X - px, cut2.Y - py);
@@ -2404,7 +2404,7 @@ namespace GalriVia
 												double indentY = 0.0;
 												if (component.GraphProps.text_box.PartsListSettings != null)
 												{
-													_s22_ fontSize = new _s22_(textHeight, textHeight);
+													SizeD fontSize = new SizeD(textHeight, textHeight);
 													indentX = component.GraphProps.text_box.PartsListSettings._f2639_;
 													indentY = component.GraphProps.text_box.PartsListSettings._f2638_;
 													indentX *= fontSize.Width;
@@ -3401,7 +3401,7 @@ namespace GalriVia
 			// passes 1, so they are always built there.
 			if ((flags & 2) != 2 || (flags & 1) != 1)
 			{
-				_c19a_ transform = new _c19a_();
+				FTMatrix transform = new FTMatrix();
 				transform._f333e_(zoom, zoom);
 				FTCircuit._c162_<FTComponent> created = CreateComponents(0.0, 0.0, zoom, zoom, 0.0, entities, insert: true, only_insert: false, prefix, x_minus: false, transform);
 				if (created != null)
@@ -3409,7 +3409,7 @@ namespace GalriVia
 					FTCircuit._c162_<FTComponent> topLevel = new FTCircuit._c162_<FTComponent>(created.Count, 1.0);
 					foreach (FTComponent item in created)
 					{
-						item.GraphProps.origin += new _s22_(offsetX, offsetY);
+						item.GraphProps.origin += new SizeD(offsetX, offsetY);
 						components.Add(item);
 						if (item.GroupParent == null)
 						{
@@ -3445,7 +3445,7 @@ namespace GalriVia
 					continue;
 				}
 				RectangleD extent = item3.GraphProps.GetRealExtent();
-				item3.GraphProps.extent = new _s22_(extent.Width, extent.Height);
+				item3.GraphProps.extent = new SizeD(extent.Width, extent.Height);
 				// Each primitive set is re-centred on its own extent, and origin is then taken
 				// relative to the overall left/bottom, with Y flipped, so the imported drawing is
 				// Y-down.
@@ -3458,7 +3458,7 @@ namespace GalriVia
 				RectangleD textExtent = item3.GraphProps.text_box._f369e_(new PointD(0.0, 0.0));
 				double scaledHalfWidth = textExtent.Width * Math.Abs(item3.GraphProps._f247_) / 2.0;
 				double halfWidth = textExtent.Width / 2.0;
-				item3.GraphProps.extent = new _s22_(textExtent.Width, textExtent.Height);
+				item3.GraphProps.extent = new SizeD(textExtent.Width, textExtent.Height);
 				// Text origins are nudged by alignment, using a rotated half-width and a quarter
 				// or third of the height as offsets, so the placed text lines up with the DXF
 				// insertion point.
@@ -3542,7 +3542,7 @@ namespace GalriVia
 			return components;
 		}
 
-		private FTCircuit._c162_<FTComponent> CreateComponents(double x, double y, double x_scal, double y_scal, double angle, DxfBlock block, bool insert, bool only_insert, string prefix, bool x_minus, _c19a_ transform)
+		private FTCircuit._c162_<FTComponent> CreateComponents(double x, double y, double x_scal, double y_scal, double angle, DxfBlock block, bool insert, bool only_insert, string prefix, bool x_minus, FTMatrix transform)
 		{
 			FTCircuit._c162_<FTComponent> components = new FTCircuit._c162_<FTComponent>(1, 1.0);
 			FTComponent component = new FTComponent(FTObject.ObjectType.Component);
@@ -3659,7 +3659,7 @@ namespace GalriVia
 					// Each nested INSERT clones the parent transform and applies translate,
 					// mirror, rotate and scale in that order. Reordering these changes where
 					// nested geometry lands.
-					_c19a_ insertTransform = transform.Clone();
+					FTMatrix insertTransform = transform.Clone();
 					try
 					{
 						if (!FTCompare._f4083_(entity.x[0]) || !FTCompare._f4083_(entity.y[0]))

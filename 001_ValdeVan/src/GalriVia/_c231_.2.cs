@@ -287,7 +287,7 @@ namespace GalriVia
 				// are not treated as separators.
 				picComponent._f358e_ = pic_file.Substring(pic_file.LastIndexOf('\\') + 1);
 				picComponent.GraphProps.origin = new PointD(originX, originY);
-				picComponent.GraphProps.extent = new _s22_(width, height);
+				picComponent.GraphProps.extent = new SizeD(width, height);
 				// Only the first count elements filled for this file are handed over.
 				picComponent.GraphProps._f37e5_(lines, 0, count);
 				components.Add(picComponent);
@@ -459,7 +459,7 @@ namespace GalriVia
 				templateComp.GraphProps.Layers[0] = layerCopy;
 				layerCopy.reference_x = (layerCopy.reference_y = 0.0);
 				RectangleD realExtent = layerCopy.GetRealExtent();
-				templateComp.GraphProps.extent = new _s22_(realExtent.Width, realExtent.Height);
+				templateComp.GraphProps.extent = new SizeD(realExtent.Width, realExtent.Height);
 				templates.Add(layer.name, templateComp);
 			}
 			return templates;

@@ -427,9 +427,9 @@ namespace GalriVia {
         comp.GraphProps._f248_ = comp.GraphProps.extent.Height / s.Height;
         comp.GraphProps.origin.X = comp.GraphProps.origin.X + comp.GraphProps.extent.Width / 2 - s.Width / 2f;
         comp.GraphProps.origin.Y = comp.GraphProps.origin.Y + comp.GraphProps.extent.Height / 2 - s.Height / 2f;
-        _s22_ extent = new _s22_(s);
+        SizeD extent = new SizeD(s);
         list[0].AddImageLink(image_file, new PointD(-extent.Width / 2, -extent.Height / 2), extent, (source_file == image_file), (string)null);
-        comp.GraphProps.extent = new _s22_(s);
+        comp.GraphProps.extent = new SizeD(s);
         comp.GraphProps._f37e5_(list, 0, 1);
       } catch {
       }
@@ -465,7 +465,7 @@ namespace GalriVia {
       return null;
     }
 
-    public static FTCircuit._c162_<FTComponent> _f3f0c_(string filename, FTKB Kb, FTCircuit._c165_[] layers, out _s42_ circ_props, out _s28_ _f26b1_, out FTCircuit._c176_ parts_list_options, Dictionary<string, FTComponent> _f22ea_) {
+    public static FTCircuit._c162_<FTComponent> _f3f0c_(string filename, FTKB Kb, FTCircuit._c165_[] layers, out _s42_ circ_props, out GalriVia.PageSettings _f26b1_, out FTCircuit._c176_ parts_list_options, Dictionary<string, FTComponent> _f22ea_) {
       try {
         // A missing or unreadable file returns null, with empty property objects in the out
         // parameters.
@@ -477,7 +477,7 @@ namespace GalriVia {
       } catch {
       }
       circ_props = new _s42_();
-      _f26b1_ = new _s28_();
+      _f26b1_ = new GalriVia.PageSettings();
       parts_list_options = new FTCircuit._c176_();
       return null;
     }

@@ -180,7 +180,7 @@ namespace GalriVia
                         FTComponent source = null;
                         Dictionary<FTConnector, FTConnector> pairs = new Dictionary<FTConnector, FTConnector>();
                         bool aligned = true;
-                        _s22_ delta = default(_s22_);
+                        SizeD delta = default(SizeD);
                         foreach (FTConnector connector in component.GetAllConnectors())
                         {
                             if (connector.connection == null || connector.component == null)
@@ -204,7 +204,7 @@ namespace GalriVia
                                     aligned = false;
                                     break;
                                 }
-                                delta = new _s22_(connector.Center.X - target.Center.X, connector.Center.Y - target.Center.Y);
+                                delta = new SizeD(connector.Center.X - target.Center.X, connector.Center.Y - target.Center.Y);
                                 source = target.component;
                                 pairs[connector] = target;
                             }
@@ -246,7 +246,7 @@ namespace GalriVia
                         FTComponent source = null;
                         Dictionary<FTConnector, FTConnector> pairs = new Dictionary<FTConnector, FTConnector>();
                         bool aligned = true;
-                        _s22_ delta = default(_s22_);
+                        SizeD delta = default(SizeD);
                         foreach (FTConnector connector in component.GetAllConnectors())
                         {
                             if (connector.connection == null || connector.component == null)
@@ -264,7 +264,7 @@ namespace GalriVia
                                     aligned = false;
                                     break;
                                 }
-                                delta = new _s22_(connector.Center.X - target.Center.X, connector.Center.Y - target.Center.Y);
+                                delta = new SizeD(connector.Center.X - target.Center.X, connector.Center.Y - target.Center.Y);
                                 source = target.component;
                                 pairs[connector] = target;
                             }
@@ -462,7 +462,7 @@ namespace GalriVia
                                     retry = false;
                                     foreach (RectangleD row in usedRows)
                                     {
-                                        if (row.IntersectsWith(new _s20_(connector.Center.X, midY, target.Center.X, midY)) > 0.0)
+                                        if (row.IntersectsWith(new SegmentD(connector.Center.X, midY, target.Center.X, midY)) > 0.0)
                                         {
                                             midY += 18.0;
                                             if (attempts++ < 100)
@@ -478,7 +478,7 @@ namespace GalriVia
                                     }
                                     foreach (RectangleD obstacle in obstacles)
                                     {
-                                        if (obstacle.Height > 8.0 && obstacle.IntersectsWith(new _s20_(endX, target.Center.Y + 6.0, endX, midY)) > 0.0)
+                                        if (obstacle.Height > 8.0 && obstacle.IntersectsWith(new SegmentD(endX, target.Center.Y + 6.0, endX, midY)) > 0.0)
                                         {
                                             // The leg moves to whichever obstacle edge is nearer,
                                             // keeping a 6-unit gap.
@@ -552,7 +552,7 @@ namespace GalriVia
                                     retry = false;
                                     foreach (RectangleD row in usedRows)
                                     {
-                                        if (row.IntersectsWith(new _s20_(connector.Center.X, detourY, target.Center.X, detourY)) > 0.0)
+                                        if (row.IntersectsWith(new SegmentD(connector.Center.X, detourY, target.Center.X, detourY)) > 0.0)
                                         {
                                             detourY += 18.0;
                                             if (tries++ < 100)
@@ -663,7 +663,7 @@ namespace GalriVia
                                 double bestDistance = double.MaxValue;
                                 foreach (FTConnector branch in junctionBranches[anchor])
                                 {
-                                    _s20_ branchSegment = new _s20_(branch.Center, branch.connection.Center);
+                                    SegmentD branchSegment = new SegmentD(branch.Center, branch.connection.Center);
                                     // Otherwise the nearest branch is taken, but only one lying
                                     // more than 32 away on some axis with a segment that passes
                                     // the loose connector's position.
@@ -685,7 +685,7 @@ namespace GalriVia
                                     }
                                     for (int s = 1; s < branchLine.GraphProps.point.Count; s++)
                                     {
-                                        _s20_ part = branchLine._f354b_(s);
+                                        SegmentD part = branchLine._f354b_(s);
                                         double minX = Math.Min(part.p1.X, part.p2.X);
                                         double maxX = Math.Max(part.p1.X, part.p2.X);
                                         if (loose.Center.X > minX && loose.Center.X < maxX && Math.Abs(branch.Center.X - loose.Center.X) > 12.0 && Math.Abs(branch.connection.Center.X - loose.Center.X) > 12.0)
@@ -732,7 +732,7 @@ namespace GalriVia
                         {
                             for (int s = 1; s < viaLine.GraphProps.point.Count; s++)
                             {
-                                _s20_ part = viaLine._f354b_(s);
+                                SegmentD part = viaLine._f354b_(s);
                                 double minY = Math.Min(part.p1.Y, part.p2.Y);
                                 double maxY = Math.Max(part.p1.Y, part.p2.Y);
                                 double quarterY = (minY * 3.0 + maxY) / 4.0;
@@ -753,7 +753,7 @@ namespace GalriVia
                         // time.
                         for (int s = 1; s < viaLine.GraphProps.point.Count; s++)
                         {
-                            _s20_ part = viaLine._f354b_(s);
+                            SegmentD part = viaLine._f354b_(s);
                             double minX = Math.Min(part.p1.X, part.p2.X);
                             double maxX = Math.Max(part.p1.X, part.p2.X);
                             if (loose.Center.X > minX && loose.Center.X < maxX && Math.Abs(via.Center.X - loose.Center.X) > 12.0 && Math.Abs(via.connection.Center.X - loose.Center.X) > 12.0)
@@ -800,7 +800,7 @@ namespace GalriVia
                                 }
                                 for (int s = 1; s < candidateLine.GraphProps.point.Count; s++)
                                 {
-                                    _s20_ part = candidateLine._f354b_(s);
+                                    SegmentD part = candidateLine._f354b_(s);
                                     if (!part.IsHorizontal || !(Math.Abs(part.p1.X - part.p2.X) > 6.0))
                                     {
                                         continue;
@@ -855,7 +855,7 @@ namespace GalriVia
                                                     {
                                                         continue;
                                                     }
-                                                    _s20_ segment = new _s20_(start, end);
+                                                    SegmentD segment = new SegmentD(start, end);
                                                     if (!segment.IntersectsWith(new RectangleD(junctionX - 6.0, junctionY - 6.0, Math.Abs(junctionX - loose.Center.X), 12.0)))
                                                     {
                                                         continue;
@@ -904,7 +904,7 @@ namespace GalriVia
                                         }
                                         for (int t = 1; t < other.line.GraphProps.point.Count; t++)
                                         {
-                                            _s20_ segment = new _s20_(other.line._f354a_(t - 1), other.line._f354a_(t));
+                                            SegmentD segment = new SegmentD(other.line._f354a_(t - 1), other.line._f354a_(t));
                                             if (segment.IntersectsWith(new RectangleD(junctionX - 3.0, junctionY - 3.0, 6.0, 6.0)))
                                             {
                                                 junctionY += 12.0;
@@ -946,7 +946,7 @@ namespace GalriVia
                                     }
                                     for (int t = 1; t < other.line.GraphProps.point.Count; t++)
                                     {
-                                        _s20_ segment = other.line._f354b_(t);
+                                        SegmentD segment = other.line._f354b_(t);
                                         if (!segment.IntersectsWith(new RectangleD(junctionX - 3.0, junctionY - 3.0, 6.0, 6.0)))
                                         {
                                             continue;
@@ -1115,7 +1115,7 @@ namespace GalriVia
                             }
                             for (int s = 1; s < connector.line.GraphProps.point.Count; s++)
                             {
-                                _s20_ segment = connector.line._f354b_(s);
+                                SegmentD segment = connector.line._f354b_(s);
                                 if (segment.IsHorizontal && segment.Length > 8.0)
                                 {
                                     wires.Add(new RectangleD(Math.Min(segment.p1.X, segment.p2.X), segment.p1.Y - 3.0, segment.Length, 6.0));
@@ -1418,7 +1418,7 @@ namespace GalriVia
                             }
                             for (int s = 1; s < connector.line.GraphProps.point.Count; s++)
                             {
-                                _s20_ segment = connector.line._f354b_(s);
+                                SegmentD segment = connector.line._f354b_(s);
                                 if (segment.IsVertical && segment.Length > 8.0)
                                 {
                                     wires.Add(new RectangleD(segment.p1.X - 3.0, Math.Min(segment.p1.Y, segment.p2.Y), 6.0, segment.Length));
@@ -1747,7 +1747,7 @@ namespace GalriVia
                                 }
                                 for (int s = 1; s < firstLine.GraphProps.point.Count; s++)
                                 {
-                                    _s20_ part = firstLine._f354b_(s);
+                                    SegmentD part = firstLine._f354b_(s);
                                     if (!part.IsVertical)
                                     {
                                         continue;
@@ -1929,7 +1929,7 @@ namespace GalriVia
                                     }
                                     for (int s = 1; s < connector.line.GraphProps.point.Count; s++)
                                     {
-                                        _s20_ segment = connector.line._f354b_(s);
+                                        SegmentD segment = connector.line._f354b_(s);
                                         if (!segment.IntersectsWith(box))
                                         {
                                             continue;
@@ -2124,7 +2124,7 @@ namespace GalriVia
             {
                 for (int i = 1; i < points.Count; i++)
                 {
-                    _s20_ segment = new _s20_(points[i - 1], points[i]);
+                    SegmentD segment = new SegmentD(points[i - 1], points[i]);
                     foreach (RectangleD obstacle in obstacles)
                     {
                         if (!(obstacle.IntersectsWith(segment) > 0.0))
@@ -2206,7 +2206,7 @@ namespace GalriVia
                     }
                     for (int i = 1; i < points.Count && !restart; i++)
                     {
-                        _s20_ segment = new _s20_(points[i - 1], points[i]);
+                        SegmentD segment = new SegmentD(points[i - 1], points[i]);
                         foreach (RectangleD obstacle in obstacles)
                         {
                             // The obstacle is shrunk by 2 on every side for the hit test only, so
@@ -2340,7 +2340,7 @@ namespace GalriVia
                                 {
                                     if (i + 1 < points.Count && segment.p1.Y <= obstacle.Top && segment.p1.Y < segment.p2.Y && segment.p2.Y <= obstacle.Bottom)
                                     {
-                                        _s20_ next = new _s20_(points[i], points[i + 1]);
+                                        SegmentD next = new SegmentD(points[i], points[i + 1]);
                                         if (next.IsHorizontal && next.p2.X <= obstacle.Left)
                                         {
                                             PointD above = new PointD(segment.p1.X, obstacle.Top - 6.0);

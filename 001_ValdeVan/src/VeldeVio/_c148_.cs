@@ -29,7 +29,7 @@ namespace VeldeVio
 
         public static string _f1852_ = "Settings.xml";
 
-        private static _c35a_ settingsReader = new Options._c22a_();     // Set to the base class
+        private static ValdeVan.FluidTools.Config.Base.IO.Settings settingsReader = new Options._c22a_();     // Set to the base class
 
         public class _c149_
         {
@@ -288,7 +288,7 @@ namespace VeldeVio
                     double xoffs = 0;
                     double yoffs = 0;
                     double scale = 1d;
-                    _s22_ sbb = new _s22_(-1, -1);
+                    SizeD sbb = new SizeD(-1, -1);
 
                     foreach (FTCircuit._c163_ circ in circs)
                     {
@@ -323,7 +323,7 @@ namespace VeldeVio
                                 // flag is set.
                                 if (combinePages && sbb.Width < 0)
                                 {
-                                    sbb = circuit._f26b1_._f34b4_ ? new _s22_(circuit._f26b1_._f187f_, circuit._f26b1_._f187e_) : new _s22_(circuit._f26b1_._f187e_, circuit._f26b1_._f187f_);
+                                    sbb = circuit._f26b1_._f34b4_ ? new SizeD(circuit._f26b1_._f187f_, circuit._f26b1_._f187e_) : new SizeD(circuit._f26b1_._f187e_, circuit._f26b1_._f187f_);
                                     int tiles = 1;
                                     // Finds the smallest tile count per side with tiles² ≥ pages.
                                     // For example, 5 pages give 3×3 tiles at scale 1/3.
@@ -405,7 +405,7 @@ namespace VeldeVio
                                             {
                                                 try
                                                 {
-                                                    _s22_ sba = circuit._f26b1_._f34b4_ ? new _s22_(circuit._f26b1_._f187f_, circuit._f26b1_._f187e_) : new _s22_(circuit._f26b1_._f187e_, circuit._f26b1_._f187f_);
+                                                    SizeD sba = circuit._f26b1_._f34b4_ ? new SizeD(circuit._f26b1_._f187f_, circuit._f26b1_._f187e_) : new SizeD(circuit._f26b1_._f187e_, circuit._f26b1_._f187f_);
                                                     // A sheet larger than the first one is shrunk
                                                     // further, using the tighter of the horizontal and
                                                     // vertical ratios, so that it still fits its tile.
@@ -868,7 +868,7 @@ namespace VeldeVio
                         SharedResources.global_drawing_cache.zoom = res;
                         if (exportParams._f2ba1_)
                             PrintGrid(circ, scl);
-                        circ._f2fe4_(g, _fdd4_, new _s22_(0, 0), SharedResources.global_drawing_cache.zoom, false, true, Project, getSimProps?.Invoke(circ), null);
+                        circ._f2fe4_(g, _fdd4_, new SizeD(0, 0), SharedResources.global_drawing_cache.zoom, false, true, Project, getSimProps?.Invoke(circ), null);
                         if (SharedResources.global_drawing_cache != null)
                             SharedResources.global_drawing_cache.Clear(true);
                     }
@@ -918,7 +918,7 @@ namespace VeldeVio
                         SharedResources.global_drawing_cache.zoom = res * 0.9999 / 1.016; // tweak factor: zoom in: actual value 1.015999999, zoom out: actual value 1.016
                         // Offsets are divided by the tile zoom, so they are in drawing units once
                         // the drawing is scaled by pdf_zoom.
-                        _s22_ offset = new _s22_(-pdf_offset_x / pdf_zoom, -pdf_offset_y / pdf_zoom);
+                        SizeD offset = new SizeD(-pdf_offset_x / pdf_zoom, -pdf_offset_y / pdf_zoom);
                         if (exportParams._f2ba1_)
                             PrintGrid(circ, res);
                         circ._f2fe4_(g, _fdd4_, offset, SharedResources.global_drawing_cache.zoom * pdf_zoom, false, true, Project, getSimProps?.Invoke(circ), null);
@@ -1030,7 +1030,7 @@ namespace VeldeVio
                                 _f2bae_(g, circ, zoom, _f2306_(circ._fecf_), gridStyle, gridOrigin, true, false, new Rectangle(0, 0, bmp.Width, bmp.Height));
                             }
 
-                            circ._f2fe4_(g, _fdd4_, new _s22_(xoff, yoff), zoom, false, false, null, getSimProps?.Invoke(circ), null);
+                            circ._f2fe4_(g, _fdd4_, new SizeD(xoff, yoff), zoom, false, false, null, getSimProps?.Invoke(circ), null);
                             MemoryStream stream = new MemoryStream();
                             bmp.Save(stream, ImageFormat.Png);
                             pngStrems.Add(stream);
@@ -1050,7 +1050,7 @@ namespace VeldeVio
                             _f2bae_(g, circ, zoom, _f2306_(circ._fecf_), gridStyle, gridOrigin, true, false, new Rectangle(0, 0, bmp.Width, bmp.Height));
                         }
 
-                        circ._f2fe4_(g, _fdd4_, new _s22_(xoff, yoff), zoom, false, false, null, getSimProps?.Invoke(circ), null);
+                        circ._f2fe4_(g, _fdd4_, new SizeD(xoff, yoff), zoom, false, false, null, getSimProps?.Invoke(circ), null);
                         g.Dispose();
                         g = null;
                         if (exportParams.format == "PNG" && exportParams._f2ba0_)

@@ -470,7 +470,7 @@ public class CylinderConfigCtrl : UserControl
 				// not its place in the template.
 				lay.reference_x = lay.reference_y = 0;
 				GalriVia.RectangleD r = lay.GetRealExtent();
-				n.GraphProps.extent = new _s22_(r.Width, r.Height);
+				n.GraphProps.extent = new SizeD(r.Width, r.Height);
 				// Layer names must be unique in the template. A duplicate throws and the outer
 				// catch ends setup early.
 				dicSymbolsByLayerName.Add(l.name, n);

@@ -127,7 +127,7 @@ namespace CompCtrls
 					symbol.GraphProps.Layers[0] = clone;
 					clone.reference_x = (clone.reference_y = 0.0);
 					RectangleD realExtent = clone.GetRealExtent();
-					symbol.GraphProps.extent = new _s22_(realExtent.Width, realExtent.Height);
+					symbol.GraphProps.extent = new SizeD(realExtent.Width, realExtent.Height);
 					// A duplicate layer name in the template throws here. The outer catch then
 					// ends setup, leaving the selectors half filled.
 					layerComponents.Add(layer.name, symbol);

@@ -982,7 +982,7 @@ namespace FluidTools
             {
                 if (sym_name != null && sym_name.ToUpper() == "CONFCYL" && !string.IsNullOrEmpty(sym) && SharedResources.SymbolSpecification != null && SharedResources.SymbolSpecification.ContainsKey(sym))
                 {
-                    _c228_ spec = SharedResources.SymbolSpecification[sym];
+                    SymbolSpec spec = SharedResources.SymbolSpecification[sym];
 
                     if (spec._f52a_ != null && spec._f52a_.StartsWith("cylinder") && false) // this version's symbol specification holds no pin count
                     {
@@ -1001,7 +1001,7 @@ namespace FluidTools
             {
                 if (sym_name != null && sym_name.ToUpper() == "CONFDV" && !string.IsNullOrEmpty(sym) && SharedResources.SymbolSpecification != null && SharedResources.SymbolSpecification.ContainsKey(sym))
                 {
-                    _c228_ spec = SharedResources.SymbolSpecification[sym];
+                    SymbolSpec spec = SharedResources.SymbolSpecification[sym];
 
                     if ((spec._f52a_ != null && spec._f52a_.EndsWith("-valve")) || (spec.designation != null && (spec.designation == "Q" || spec.designation == "QM")))
                     {

@@ -864,7 +864,7 @@ public partial class MainFrame : Form
                                                             // standing connector, and starts 6 above the topmost
                                                             // connector.
                                                             comp_cable.GraphProps.origin = new PointD(point + XOff - bar_width / 2, YTop);
-                                                            comp_cable.GraphProps.extent = new _s22_(bar_width, bar_height);
+                                                            comp_cable.GraphProps.extent = new SizeD(bar_width, bar_height);
                                                             comp_cable._f127b_ = false;
                                                             distributed_circuit.Components.Add(comp_cable);
                                                             if (group_parent != null) {
@@ -878,13 +878,13 @@ public partial class MainFrame : Form
                                                                 // centre. That is why half the bar height is
                                                                 // subtracted after YTop.
                                                                 newNormalConn.GraphProps._f3a8a_ = new PointD(0, conn.Center.Y - YTop - bar_height / 2);
-                                                                newNormalConn.GraphProps.extent = new _s22_(10, 10);
+                                                                newNormalConn.GraphProps.extent = new SizeD(10, 10);
                                                                 comp_cable.AddConnector(grp, newNormalConn);
                                                                 conn.Connect(newNormalConn, new PointD[] { default(PointD), newNormalConn.Center - conn.Center }, true, false);
                                                             }
 
                                                             conn_reference = new FTConnector(minYConn._f28db_);
-                                                            conn_reference.GraphProps.extent = new _s22_(10, 10);
+                                                            conn_reference.GraphProps.extent = new SizeD(10, 10);
                                                             comp_cable.AddConnector(grp, conn_reference);
                                                             if (has_left_stand) {
                                                                 conn_reference.GraphProps._f3a8a_ = new PointD(-12, 0);

@@ -98,7 +98,7 @@ namespace FluidTools
                     e1.X = Math.Max(0, e1.X);
                     e1.Y = Math.Max(0, e1.Y);
 
-                    RectangleD f = new RectangleD(s, new _s22_(e1.X - s.X, e1.Y - s.Y));
+                    RectangleD f = new RectangleD(s, new SizeD(e1.X - s.X, e1.Y - s.Y));
 
                     _c1b2_._c1b6_ g1 = new _c1b2_._c1b6_(true, true, true, true, true, true, true);
                     g1._f37d0_ = false;
@@ -224,7 +224,7 @@ namespace FluidTools
                                 offsetY = rect.Top - 2 / scale - (prec.Height - rect.Height * scale) / 2 / scale;
 
                                 g2.TextRenderingHint = TextRenderingHint.AntiAliasGridFit;
-                                d_1._fdac_._f2fe4_(g2, d_1._fdd4_, new _s22_(offsetX, offsetY), scale, true, true, null);
+                                d_1._fdac_._f2fe4_(g2, d_1._fdd4_, new SizeD(offsetX, offsetY), scale, true, true, null);
                             }
                             else
                                 scale = 0;

@@ -6,11 +6,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.Drawing;
 using System.Xml;
-
-using _c47_ = FS5PropertyControlManual.MultiParamTable;
-using _c4a_ = FS5PropertyControlManual.RowInfo;
-using _c4b_ = FS5PropertyControlManual.ColumnInfo;
-using _c48_ = FS5PropertyControlManual.TableAttributeInfo;
 using HeaderNames = FS5PropertyControlManual.ColumnLabels;
 using PropertyCell = FS5PropertyControlManual._c4c_;
 
@@ -29,8 +24,8 @@ namespace FS5PropertyControlManual {
         int rowCount = 0; // Number of rows
         int columnCount = 0; // Number of columns
         private HeaderNames headerNames = new HeaderNames() { };
-        private List<_c4b_> columns = new List<_c4b_> { };
-        private List<_c4a_> rows = new List<_c4a_> { };
+        private List<FS5PropertyControlManual.ColumnInfo> columns = new List<FS5PropertyControlManual.ColumnInfo> { };
+        private List<FS5PropertyControlManual.RowInfo> rows = new List<FS5PropertyControlManual.RowInfo> { };
         private _c4c_[,] cells = null; // Array with the cells
         private Dictionary<string, _c4d_> parameterProperties = new Dictionary<string, _c4d_>() { };
         internal Dictionary<string, _c4d_> ParameterProperties {
@@ -59,11 +54,11 @@ namespace FS5PropertyControlManual {
             get { return rowCount; }
             set { rowCount = value; }
         }
-        internal List<_c4b_> Columns {
+        internal List<FS5PropertyControlManual.ColumnInfo> Columns {
             get { return columns; }
             set { columns = value; }
         }
-        internal List<_c4a_> Rows {
+        internal List<FS5PropertyControlManual.RowInfo> Rows {
             get { return rows; }
             set { rows = value; }
         }
@@ -158,14 +153,14 @@ IsBuilding = false;
             // loops and the border pass all read cells that BuildTree never touched, and they
             // expect a non-null object there.
             for (int row = 0; row < this.rowCount; row++) {
-                this.Rows.Add(new _c4a_(row));
+                this.Rows.Add(new FS5PropertyControlManual.RowInfo(row));
                 for (int col = 0; col < this.columnCount; col++) {
                     this.cells[row, col] = new _c4c_(row, col, this);
                 }
             }
 
             for (int col = 0; col < this.columnCount; col++) {
-                this.Columns.Add(new _c4b_(col));
+                this.Columns.Add(new FS5PropertyControlManual.ColumnInfo(col));
             }
 
             // Xml-Tree bauen
@@ -524,7 +519,7 @@ IsBuilding = false;
         }
 
         /// <summary>Rekursive Funktion zum bauen des Controls im Panel   <param name="node"></param>  <param name="col"></param> <param name="row"></param>   <param name="parent"></param>  <param name="sizeColl">Übergeordnetes Größen-Objekt - null wenn nicht exisiert</param>  <returns></returns></summary>
-        private bool BuildTree(XmlNode node, ref int col, ref int row, Control parent, _c48_ sizeColl) {
+        private bool BuildTree(XmlNode node, ref int col, ref int row, Control parent, TableAttributeInfo sizeColl) {
             if (node == null || row >= this.rowCount || col >= this.columnCount) {
                 return false;
             }
@@ -614,7 +609,7 @@ IsBuilding = false;
                     }
 
                     // Rekursion für die Kinder
-                    _c48_ sC = new _c48_(node.Attributes);
+                    TableAttributeInfo sC = new TableAttributeInfo(node.Attributes);
                     foreach (System.Xml.XmlNode child in node.ChildNodes) {
                         // Children are laid out into the group's own control, not into the outer
                         // parent. Their failures are not checked here.
@@ -939,11 +934,11 @@ IsBuilding = false;
                 }
 
                 // Sizes are reset first, because the loop below only grows them.
-                foreach (_c4b_ coli in this.Columns) {
+                foreach (FS5PropertyControlManual.ColumnInfo coli in this.Columns) {
                     coli._f846_ = 0;
                 }
 
-                foreach (_c4a_ rowi in this.Rows) {
+                foreach (FS5PropertyControlManual.RowInfo rowi in this.Rows) {
                     rowi._f844_ = 0;
                 }
 
@@ -969,7 +964,7 @@ IsBuilding = false;
                     List<_c4c_> cellList = new List<_c4c_>();
                     int thisWidth = 0;
                     int autoColumnCount = 0;
-                    foreach (_c4b_ item in this.Columns) {
+                    foreach (FS5PropertyControlManual.ColumnInfo item in this.Columns) {
                         thisWidth = thisWidth + item._f846_;
                         // The first and last columns are the spacers and never take spare width.
                         // Empty columns are skipped too.
@@ -978,7 +973,7 @@ IsBuilding = false;
                     }
 
                     int viewHeight = 0;
-                    foreach (_c4a_ item in this.Rows) {
+                    foreach (FS5PropertyControlManual.RowInfo item in this.Rows) {
                         viewHeight = viewHeight + item._f844_;
                     }
 
@@ -995,7 +990,7 @@ IsBuilding = false;
                     if (autoColumnWidth < 0)
                         autoColumnWidth = 0;
 
-                    foreach (_c4b_ item in this.Columns) {
+                    foreach (FS5PropertyControlManual.ColumnInfo item in this.Columns) {
                         if (item._f846_ > 0 && item.ColumnIndex != 0 && item.ColumnIndex != this.columns.Count - 1)
                             item._f846_ += autoColumnWidth;
                     }

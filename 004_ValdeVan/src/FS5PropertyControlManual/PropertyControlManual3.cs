@@ -1,8 +1,4 @@
 #pragma warning disable 1591
-
-using _c47_ = FS5PropertyControlManual.MultiParamTable;
-using _c4a_ = FS5PropertyControlManual.RowInfo;
-using _c4b_ = FS5PropertyControlManual.ColumnInfo;
 using HeaderNames = FS5PropertyControlManual.ColumnLabels;
 using PropertyCell = FS5PropertyControlManual._c4c_;
 

@@ -4,10 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-
-using _c47_ = FS5PropertyControlManual.MultiParamTable;
-using _c4a_ = FS5PropertyControlManual.RowInfo;
-using _c4b_ = FS5PropertyControlManual.ColumnInfo;
 using HeaderNames = FS5PropertyControlManual.ColumnLabels;
 using PropertyCell = FS5PropertyControlManual._c4c_;
 
@@ -85,7 +81,7 @@ namespace FS5PropertyControlManual{
 			}
 		}
 
-        internal _c47_ _f857_ {
+        internal MultiParamTable _f857_ {
             get {
                 return ownerTable;
             }
@@ -224,7 +220,7 @@ namespace FS5PropertyControlManual{
 							if (ValueRange.Count == 0)
 								break;
 							this.control = new _c4f_();
-							control.BackColor = _c47_._f817_;
+							control.BackColor = MultiParamTable._f817_;
                             // When names and range differ in count, each button shows the raw
                             // range value and has no Tag; otherwise it shows the name and keeps
                             // the range value in Tag, which t_CellChanged and Value read back.
@@ -264,7 +260,7 @@ namespace FS5PropertyControlManual{
 							paddingLeft = paddingTop = 2;
 							var cb = control as _c42_;
                             control.GotFocus += control_GotEnter;
-                            cb.BackColor = _c47_._f817_;
+                            cb.BackColor = MultiParamTable._f817_;
 							cb.Format += cb_Format;
 							cb.FormattingEnabled = true;
 							cb.DropDownStyle = ComboBoxStyle.DropDownList;
@@ -276,7 +272,7 @@ namespace FS5PropertyControlManual{
 					case _f831_.CheckBoxCell: {
 							this.control = new CheckBox();
 							control.GotFocus += control_GotEnter;
-							control.BackColor = _c47_._f817_;
+							control.BackColor = MultiParamTable._f817_;
 							(control as CheckBox).CheckedChanged += t_CellChanged;
 						}
 						break;
@@ -550,7 +546,7 @@ namespace FS5PropertyControlManual{
 		int rowIndex = -1;
 		int columnIndex = -1;
 		Point location;
-		_c47_ ownerTable;
+		MultiParamTable ownerTable;
 		_f832_ role = _f832_.Nothing;
 		_f831_ type;
 		string value = null;
@@ -564,7 +560,7 @@ namespace FS5PropertyControlManual{
 		private static bool measureInitialized = false;
         
 
-        public _c4c_(int row, int col, _c47_ tab) {
+        public _c4c_(int row, int col, MultiParamTable tab) {
 			// The shared measuring label is an auto-sized label inside a hidden panel; its Size
 			// gives the text extent for label cells.
 			if (measureInitialized == false) {
@@ -1223,7 +1219,7 @@ namespace FS5PropertyControlManual{
                 _c4f_ p = control as _c4f_;
                 if (p == null) {
                     control = new _c4f_();
-                    control.BackColor = _c47_._f817_;
+                    control.BackColor = MultiParamTable._f817_;
                     p = control as _c4f_;
                 }
                 foreach (RadioButton rb in p.Controls) {

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace FT_FunctionDiagram
 {
-    // The names under which the diagram (Dsd), the signal lines and the editor call the signal symbol (_c321_).
+    // The names under which the diagram (Dsd), the signal lines and the editor call the signal symbol (DiagramSignal).
     partial class DiagramSignal
     {
         /// <summary>The type the next inserted signal gets (LastSignalType).</summary>

@@ -197,7 +197,7 @@ namespace FT_FunctionDiagram
             int n = GetNumOfDescriptionColumns();
             for (int i = GetNumOfRows() - 1; i >= 0; i--)
             {
-                _c31f_ column = GetRow(i)?.GetDescriptionColumn();
+                DsdDescriptionColumn column = GetRow(i)?.GetDescriptionColumn();
                 bool laidOut = column != null && n > 0;
                 for (int k = 0; laidOut && k < n; k++)
                 {

@@ -588,7 +588,7 @@ namespace FT_FunctionDiagram
           if (obj1 != null)
           {
             lastRow = obj1;
-            _c31f_ obj31 = obj1._fa8f_();
+            DsdDescriptionColumn obj31 = obj1._fa8f_();
             _c320_ obj20 = obj1._f5688_();
             if (obj20 != null)
             {
@@ -680,7 +680,7 @@ namespace FT_FunctionDiagram
           DsdRow obj1 = obj as DsdRow;
           if (obj1 != null)
           {
-            _c31f_ obj31 = obj1._fa8f_();
+            DsdDescriptionColumn obj31 = obj1._fa8f_();
             _c320_ obj20 = obj1._f5688_();
 
             // alle Beschreibungszellen
@@ -717,10 +717,10 @@ namespace FT_FunctionDiagram
 
       // Copies are collected first and inserted afterwards, because inserting while iterating the
       // child list would change the collection being enumerated.
-      List<_c321_> copies = new List<_c321_>();
+      List<DiagramSignal> copies = new List<DiagramSignal>();
       foreach (_c32e_ obj in _f5818_())
       {
-        _c321_ mark = obj as _c321_;
+        DiagramSignal mark = obj as DiagramSignal;
         if (mark != null)
         {
           // Marks are assigned to a row by their vertical centre, converted to the coordinates of
@@ -731,7 +731,7 @@ namespace FT_FunctionDiagram
 
           if (markY >= top && markY <= bottom)
           {
-            _c321_ copy = (_c321_)_c32e_._f580f_(mark);
+            DiagramSignal copy = (DiagramSignal)_c32e_._f580f_(mark);
             if (copy != null)
             {
               copies.Add(copy);
@@ -740,7 +740,7 @@ namespace FT_FunctionDiagram
         }
       }
 
-      foreach (_c321_ copy in copies)
+      foreach (DiagramSignal copy in copies)
       {
         // Copies are inserted at the front of the child list and then moved down by the row
         // offset.
@@ -944,7 +944,7 @@ namespace FT_FunctionDiagram
       {
         // Only marks and free text boxes, identified by the value -1, are moved as whole objects.
         // Signal lines are moved point by point.
-        if (obj is _c321_ || (obj is _c324_ cell && cell._f5726_() == -1))
+        if (obj is DiagramSignal || (obj is _c324_ cell && cell._f5726_() == -1))
         {
           double centerY = obj._f45be_() + 0.5 * obj.GetHeight();
           _f5824_(ref x, ref centerY);
@@ -1162,9 +1162,9 @@ namespace FT_FunctionDiagram
       }
       foreach (_c32e_ obj in _f5818_())
       {
-        if (obj is _c321_)
+        if (obj is DiagramSignal)
         {
-          ((_c321_)obj)._f55f0_();
+          ((DiagramSignal)obj)._f55f0_();
         }
         else if (obj is _c322_)
         {
@@ -1211,10 +1211,10 @@ namespace FT_FunctionDiagram
             }
           }
         }
-        else if (obj is _c321_)
+        else if (obj is DiagramSignal)
         {
-          _c321_ circle;
-          circle = (_c321_)obj;
+          DiagramSignal circle;
+          circle = (DiagramSignal)obj;
           if ((relY > yRow && relY + relDY < yRow + heightRow))
           {
             collectedObjects.Add(obj);
@@ -1296,10 +1296,10 @@ namespace FT_FunctionDiagram
             descr.SetY(relY + heightRow);
           }
         }
-        else if (obj is _c321_)
+        else if (obj is DiagramSignal)
         {
-          _c321_ circle;
-          circle = (_c321_)obj;
+          DiagramSignal circle;
+          circle = (DiagramSignal)obj;
           if ((relY > yRow))
           {
             circle.SetY(relY + heightRow);
@@ -1336,7 +1336,7 @@ namespace FT_FunctionDiagram
         {
           if (obj is DsdRow row)
           {
-            _c31f_ obj31 = row._fa8f_();
+            DsdDescriptionColumn obj31 = row._fa8f_();
             if (obj31 != null)
             {
               // Example: description width 595 with 7 columns gives each column 85.
@@ -1481,7 +1481,7 @@ namespace FT_FunctionDiagram
       DsdRow firstRowW = GetFirstRow();
       if (firstRowW != null)
       {
-        _c31f_ titleRow = firstRowW._fa8f_();
+        DsdDescriptionColumn titleRow = firstRowW._fa8f_();
         if (titleRow != null)
         {
           int n = GetNumOfDescriptionColumns();
@@ -1572,9 +1572,9 @@ namespace FT_FunctionDiagram
         // GetRow is called without a null check, so this branch needs at least one row.
         _c320_ row = GetRow(n)._f5688_();
         _f5825_(ref x, ref y, row);			// gemäß Kodierungssystem
-        _c321_ cir = new _c321_(true);
+        DiagramSignal cir = new DiagramSignal(true);
         GetCurrent()._f581b_(cir, 0);
-        cir._f56cc_(_c321_._f56c6_, true);
+        cir._f56cc_(DiagramSignal._f56c6_, true);
 
         if (!_c32e_._f582e_() && row._f5814_(x, y))
         {
@@ -1700,10 +1700,10 @@ namespace FT_FunctionDiagram
         }
 
       }
-      else if (marked is _c321_ && (GetMode() == 0 || GetMode() == 2))
+      else if (marked is DiagramSignal && (GetMode() == 0 || GetMode() == 2))
       {
         // Verschiebung einer markierten Marke
-        _c321_ circ = ((_c321_)marked);
+        DiagramSignal circ = ((DiagramSignal)marked);
         // The drop point is clamped to the diagram limits before it is mapped to a row.
         x = Math.Max(0, Math.Min(x, MAX_WIDTH));
         y = Math.Max(0, Math.Min(y, MAX_HEIGHT));
@@ -1797,8 +1797,8 @@ namespace FT_FunctionDiagram
         // neue Marke ziehen
         state = 1;
         // Value 18 means the wider mark shape, 60 by 24. Other shapes use 20 by 20.
-        double w = _c321_._f56c6_ == 18 ? 60 : 20;
-        double h = _c321_._f56c6_ == 18 ? 24 : 20;
+        double w = DiagramSignal._f56c6_ == 18 ? 60 : 20;
+        double h = DiagramSignal._f56c6_ == 18 ? 24 : 20;
         int n = GetRowAt(y);
         _c320_ line = GetRow(n)._f5688_();
 
@@ -2209,7 +2209,7 @@ namespace FT_FunctionDiagram
 
         if (_f5818_() == null)
           return null;
-        List<_c321_> marks = new List<_c321_>();
+        List<DiagramSignal> marks = new List<DiagramSignal>();
         List<_c322_._c323_> linePoints = new List<_c322_._c323_>();
         List<_c31e_> nodes = new List<_c31e_>();
 
@@ -2223,7 +2223,7 @@ namespace FT_FunctionDiagram
             cell._f5610_(textBox, false, false, false, false);
             continue;
           }
-          _c321_ circle = obj as _c321_;
+          DiagramSignal circle = obj as DiagramSignal;
           if (circle != null)
           {
             marks.Add(circle);
@@ -2509,7 +2509,7 @@ namespace FT_FunctionDiagram
               break;
 
             case 3:
-              _c31f_ newDescription = new _c31f_(false);
+              DsdDescriptionColumn newDescription = new DsdDescriptionColumn(false);
               if (!newDescription._f5615_(tokens, ref pos, objects))
               {
                 return null;
@@ -2533,7 +2533,7 @@ namespace FT_FunctionDiagram
               break;
 
             case 6:
-              _c321_ newCircle = new _c321_(false);
+              DiagramSignal newCircle = new DiagramSignal(false);
               if (!newCircle._f5615_(tokens, ref pos, objects))
               {
                 return null;

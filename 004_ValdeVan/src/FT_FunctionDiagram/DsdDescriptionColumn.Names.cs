@@ -1,6 +1,6 @@
 namespace FT_FunctionDiagram
 {
-    // The names under which the diagram, the rows and the texts call the description column of a row (_c31f_).
+    // The names under which the diagram, the rows and the texts call the description column of a row (DsdDescriptionColumn).
     partial class DsdDescriptionColumn
     {
         public _c324_ _f568b_(int pos) => GetTextBox(pos);

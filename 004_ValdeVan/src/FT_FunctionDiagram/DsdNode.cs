@@ -262,7 +262,7 @@ namespace FT_FunctionDiagram {
                         if(Dsd._f55ee_() != null) {
                             // Over empty space or an object of that type, a dotted line runs from
                             // the line's last point to the cursor.
-                            if(g == null || g is _c321_) {
+                            if(g == null || g is DiagramSignal) {
                                 _c322_ intLin = Dsd._f55ee_();
                                 double x1 = 0;
                                 double y1 = 0;

@@ -204,7 +204,7 @@ namespace FT_FunctionDiagram
 		// this function writes the following formatted information:
 		// <description-column></description-column>
 		// <diagram-column> ... </diagram-column>
-		public void Write(XElement node, int fileVersion, List<_c31e_> connections, List<_c322_._c323_> pointList, List<_c321_> arrows)
+		public void Write(XElement node, int fileVersion, List<_c31e_> connections, List<_c322_._c323_> pointList, List<DiagramSignal> arrows)
 		{
 			base.Write(node); // much code replaced by this base-class function
 

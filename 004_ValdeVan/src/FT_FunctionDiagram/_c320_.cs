@@ -395,7 +395,7 @@ namespace FT_FunctionDiagram
                 }
                 else if (child.Name == "signal")
                 {
-                    new _c321_(true).Read(child, offsetX, offsetY, dsd, ref index, objectOfId, version);
+                    new DiagramSignal(true).Read(child, offsetX, offsetY, dsd, ref index, objectOfId, version);
                 }
                 else if (child.Name == "signal-line-point")
                 {
@@ -416,7 +416,7 @@ namespace FT_FunctionDiagram
         /// (<paramref name="pointList"/>, in diagram coordinates) of the row <paramref name="rowIndex"/>; the
         /// points written are taken off the list. A point at a signal's port is written by the signal.
         /// </summary>
-        public void Write(XElement node, int rowIndex, List<_c31e_> connections, List<_c322_._c323_> pointList, List<_c321_> marks)
+        public void Write(XElement node, int rowIndex, List<_c31e_> connections, List<_c322_._c323_> pointList, List<DiagramSignal> marks)
         {
             base.Write(node);
             node.Add(new XAttribute("state-count", numOfStates.ToString()));
@@ -459,7 +459,7 @@ namespace FT_FunctionDiagram
                 return;
             }
 
-            foreach (_c321_ mark in marks ?? new List<_c321_>())
+            foreach (DiagramSignal mark in marks ?? new List<DiagramSignal>())
             {
                 if (mark.GetSuper() == dsd && mark.GetRowIndex() == rowIndex)
                 {
@@ -472,7 +472,7 @@ namespace FT_FunctionDiagram
             foreach (_c322_._c323_ point in (pointList ?? new List<_c322_._c323_>()).ToArray())
             {
                 _c31e_ connection = point.connection1 ?? point.connection2;
-                if (connection?.GetSuper() is _c321_ || dsd.GetRowAt(point.y) != rowIndex)
+                if (connection?.GetSuper() is DiagramSignal || dsd.GetRowAt(point.y) != rowIndex)
                 {
                     continue;
                 }

@@ -1813,7 +1813,7 @@ namespace FT_FunctionDiagram
 
             _c32e_._f5832_(out var poGB, out _, out _);
 
-            if (poGB is _c321_ && Dsd._f55ee_() != null)
+            if (poGB is DiagramSignal && Dsd._f55ee_() != null)
             {
                 if (_f56f2_(ref x, ref y, 5) && Dsd._f5604_() == 4)
                 {
@@ -1821,7 +1821,7 @@ namespace FT_FunctionDiagram
 
                     result = 1;
 
-                    _c321_ conn = poGB as _c321_;
+                    DiagramSignal conn = poGB as DiagramSignal;
 
                     _c322_ line = Dsd._f55ee_();
 
@@ -1998,9 +1998,9 @@ namespace FT_FunctionDiagram
             _c32e_._f5832_(out var poGB, out double downX, out double downY);
 
             // Dragging the connector that holds this line's first end redraws the line.
-            if (poGB is _c321_ && (poGB as _c321_) != null)
+            if (poGB is DiagramSignal && (poGB as DiagramSignal) != null)
             {
-                if (_f56dd_() != null && _f56dd_() == ((_c321_)poGB)._f2d63_())
+                if (_f56dd_() != null && _f56dd_() == ((DiagramSignal)poGB)._f2d63_())
                 {
                     UpdatePrimitives();
                 }
@@ -2101,9 +2101,9 @@ namespace FT_FunctionDiagram
                     _f56f3_(ref px, ref py, ref no);
                     _f5825_(ref px, ref py, Dsd._f5607_());
 
-                    if (poGB != null && poGB is _c321_ && poGB as _c321_ != null)
+                    if (poGB != null && poGB is DiagramSignal && poGB as DiagramSignal != null)
                     {
-                        _c321_ line = poGB as _c321_;
+                        DiagramSignal line = poGB as DiagramSignal;
 
                         double endX = px;
 
@@ -2691,7 +2691,7 @@ namespace FT_FunctionDiagram
             {
                 // A point on a signal connector takes the connector's position, not its own x and
                 // y, and links the line to the connector's connection in both directions.
-                if (isSignalConnector && pointsRefObject is _c321_ conSigEvent)
+                if (isSignalConnector && pointsRefObject is DiagramSignal conSigEvent)
                 {
                     xP = conSigEvent._f56c7_();
                     yP = conSigEvent._f56c9_();

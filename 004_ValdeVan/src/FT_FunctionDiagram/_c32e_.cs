@@ -3152,7 +3152,7 @@ namespace FT_FunctionDiagram
                 lastBox.Draw(
                     dc,
                     new GalriVia.PointD(xx1, yy1),
-                    new _s22_(xx2 - xx1, yy2 - yy1),
+                    new SizeD(xx2 - xx1, yy2 - yy1),
                     1.0,
                     1.0,
                     0.0,

@@ -401,7 +401,7 @@ namespace FluidTools
 												// layer 1 or higher that overlaps a 10×10 area at
 												// the insert point. This avoids stacking the new
 												// object on existing ones.
-												if (o.GraphProps.GetRealExtent().IntersectsWith(new RectangleD(insert_pos, new _s22_(10d, 10d))))
+												if (o.GraphProps.GetRealExtent().IntersectsWith(new RectangleD(insert_pos, new SizeD(10d, 10d))))
 												{
 													insert_pos.Y += 24d;
 												}

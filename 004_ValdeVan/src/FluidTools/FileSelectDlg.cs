@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 using GalriVia;
-using _cc8_ = FluidTools.CircuitBrowser;
 
 namespace FluidTools
 {
@@ -709,7 +708,7 @@ namespace FluidTools
 		}
 
 		private System.ComponentModel.IContainer components = null;
-		private _cc8_ fileView;
+		private CircuitBrowser fileView;
 		public System.Windows.Forms.Button ButtonOpen;
 		private System.Windows.Forms.TrackBar trackBarTileSize;
 		private System.Windows.Forms.Label labelCount;
@@ -759,7 +758,7 @@ namespace FluidTools
 			this.splitContainer = new System.Windows.Forms.SplitContainer();
 			this.checkBoxOutdatedSamples = new System.Windows.Forms.CheckBox();
 			this.checkBoxSubFolders = new System.Windows.Forms.CheckBox();
-			this.fileView = new _cc8_();
+			this.fileView = new CircuitBrowser();
 			this.contextMenuFiles = new System.Windows.Forms.ContextMenuStrip(this.components);
 			this.menuItemCustomizeFiles = new System.Windows.Forms.ToolStripMenuItem();
 			this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();

@@ -538,8 +538,8 @@ namespace FluidTools
                 array2[z] = AddCell(display, z++, current._f1918_);
                 array2[z] = AddCell(display, z++, current.ident1);
                 array2[z] = AddCell(display, z++, current.ident2);
-                array2[z] = AddCell(display, z++, _c239_.Price(current._f49ae_, SharedResources._f343d_("~DKIOnRequest", options._f22fb_, false)));
-                array2[z] = AddCell(display, z++, _c239_.Price(current._f49c9_, SharedResources._f343d_("~DKIOnRequest", options._f22fb_, false)));
+                array2[z] = AddCell(display, z++, NumberText.Price(current._f49ae_, SharedResources._f343d_("~DKIOnRequest", options._f22fb_, false)));
+                array2[z] = AddCell(display, z++, NumberText.Price(current._f49c9_, SharedResources._f343d_("~DKIOnRequest", options._f22fb_, false)));
                 // Every line starts selected.
                 array2[z] = new DataGridViewCheckBoxCell();
                 ((DataGridViewCheckBoxCell)array2[z++]).Value = true;
@@ -637,8 +637,8 @@ namespace FluidTools
                 cells.Add(current.ident2);
                 if (options._f22fe_)
                 {
-                    cells.Add(_c239_.Price(current._f49ae_, SharedResources._f343d_("~DKIOnRequest", options._f22fb_, false)));
-                    cells.Add(_c239_.Price(current._f49c9_, SharedResources._f343d_("~DKIOnRequest", options._f22fb_, false)));
+                    cells.Add(NumberText.Price(current._f49ae_, SharedResources._f343d_("~DKIOnRequest", options._f22fb_, false)));
+                    cells.Add(NumberText.Price(current._f49c9_, SharedResources._f343d_("~DKIOnRequest", options._f22fb_, false)));
                 }
 
                 // Display indices are restored inside the item loop, so with an empty list they

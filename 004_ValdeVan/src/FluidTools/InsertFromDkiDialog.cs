@@ -1642,7 +1642,7 @@ namespace FluidTools
 					}
 				}
 				if (search_attribs.ContainsKey(FTConst._f3fc8_)) { best = Math.Min(best, MatchRank(useDkiSymbol ? dbs._f1ecb_ : dbs._f49a8_, dbs._f49ad_, search_list[0], fuzzy)); }
-				if (options._f22fe_ && search_attribs.ContainsKey(FTConst._f3ff0_)) { best = Math.Min(best, MatchRank(_c239_.Price(dbs._f49ae_, SharedResources._f343d_("~DKIOnRequest", options._f22fb_, false)), null, search_list[0], fuzzy)); }
+				if (options._f22fe_ && search_attribs.ContainsKey(FTConst._f3ff0_)) { best = Math.Min(best, MatchRank(NumberText.Price(dbs._f49ae_, SharedResources._f343d_("~DKIOnRequest", options._f22fb_, false)), null, search_list[0], fuzzy)); }
 				if (search_attribs.ContainsKey(FTConst._f3fcb_)) { best = Math.Min(best, MatchRank(dbs._f49b7_, dbs._f49b9_, search_list[0], fuzzy)); }
 				if (search_attribs.ContainsKey(FTConst._f3fd0_)) { best = Math.Min(best, MatchRank(dbs._f49bc_, null, search_list[0], fuzzy)); }
 				if (search_attribs.ContainsKey(FTConst._f3fd3_)) { best = Math.Min(best, MatchRank(dbs._f1f2d_, null, search_list[0], fuzzy)); }
@@ -1800,7 +1800,7 @@ namespace FluidTools
 				if (sym_name != null && sym_name.ToUpper() == "CONFCYL" && !string.IsNullOrEmpty(sym) &&
 					SharedResources.SymbolSpecification != null && SharedResources.SymbolSpecification.ContainsKey(sym))
 				{
-					_c228_ spec = SharedResources.SymbolSpecification[sym];
+					SymbolSpec spec = SharedResources.SymbolSpecification[sym];
 					if (spec._f52a_ != null && spec._f52a_.StartsWith("cylinder") && false) // this version's symbol specification holds no pin count
 					{
 						return true;
@@ -1824,7 +1824,7 @@ namespace FluidTools
 				if (sym_name != null && sym_name.ToUpper() == "CONFDV" && !string.IsNullOrEmpty(sym) &&
 					SharedResources.SymbolSpecification != null && SharedResources.SymbolSpecification.ContainsKey(sym))
 				{
-					_c228_ spec = SharedResources.SymbolSpecification[sym];
+					SymbolSpec spec = SharedResources.SymbolSpecification[sym];
 
 					if ((spec._f52a_ != null && (spec._f52a_.EndsWith("-valve"))) ||
 						(spec.designation != null && (spec.designation == "Q" || spec.designation == "QM")))
@@ -2113,7 +2113,7 @@ namespace FluidTools
 						}
 						else if (attr == FTConst._f3ff0_)
 						{
-							dgvr.Value = _c239_.Price(rdk._f49ae_, SharedResources._f343d_("~DKIOnRequest", options._f22fb_, false));
+							dgvr.Value = NumberText.Price(rdk._f49ae_, SharedResources._f343d_("~DKIOnRequest", options._f22fb_, false));
 						}
 						else if (attr == FTConst._f3fcb_)
 						{

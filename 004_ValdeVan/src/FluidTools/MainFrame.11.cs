@@ -758,11 +758,11 @@ namespace FluidTools
                                 // A size of zero or less falls back to 20 x 20.
                                 if (imgSize.Width > 0 && imgSize.Height > 0)
                                 { // original size, if defined, or 20 x 20
-                                    newComp.GraphProps.extent = new _s22_(imgSize);
+                                    newComp.GraphProps.extent = new SizeD(imgSize);
                                 }
                                 else
                                 {
-                                    newComp.GraphProps.extent = new _s22_(20, 20);
+                                    newComp.GraphProps.extent = new SizeD(20, 20);
                                 }
                                 string tmp = SharedResources.GetTempFileName();
                                 img.Save(tmp);
@@ -799,11 +799,11 @@ namespace FluidTools
                                 Size imgSize = img.Size; // original size
                                 if (imgSize.Width > 0 && imgSize.Height > 0)
                                 { // original size, if defined, or 20 x 20
-                                    newComp.GraphProps.extent = new _s22_(imgSize);
+                                    newComp.GraphProps.extent = new SizeD(imgSize);
                                 }
                                 else
                                 {
-                                    newComp.GraphProps.extent = new _s22_(20, 20);
+                                    newComp.GraphProps.extent = new SizeD(20, 20);
                                 }
                                 string tmp = SharedResources.GetTempFileName();
                                 img.Save(tmp);
@@ -1003,7 +1003,7 @@ namespace FluidTools
                             if (!(moveWithMouse || pasteInPlace)) // the pasted objects may lie outside the visible area
                             {
                                 PointD p0 = new PointD(-_f1aca_._fe61_.X / zoom, -_f1aca_._fe61_.Y / zoom);
-                                RectangleD rd = new RectangleD(p0, new _s22_(_f1aca_.ClientRectangle.Width / zoom, _f1aca_.ClientRectangle.Height / zoom));
+                                RectangleD rd = new RectangleD(p0, new SizeD(_f1aca_.ClientRectangle.Width / zoom, _f1aca_.ClientRectangle.Height / zoom));
                                 if (!rd.IntersectsWith(exts))
                                 {
                                     _f1aca_.FitToWindow(1f);

@@ -10,7 +10,6 @@ using System.Runtime.Caching;
 
 using GalriVia;
 using TortaTro;
-using _c290_ = TortaTro.CUpdate;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using System.Net;
@@ -428,7 +427,7 @@ namespace FluidTools
             return false;
         }
 
-        static bool StampAndConvertUpdateFile(_c290_ update, string file, string attribute, string ext)
+        static bool StampAndConvertUpdateFile(CUpdate update, string file, string attribute, string ext)
         {
             try
             {
@@ -456,7 +455,7 @@ namespace FluidTools
             string updateDir = Path.Combine(Path.GetTempPath(), "$fd6_update");
             try
             {
-                _c290_ update = (_c290_)e.Argument;
+                CUpdate update = (CUpdate)e.Argument;
                 Dictionary<string, string> filesToCopy = new Dictionary<string, string>();
 				
                 XMLInOut xml_reader = new XMLInOut(null);
@@ -596,12 +595,12 @@ namespace FluidTools
 		
         public void OnUpdateCheckCompleted(object s, RunWorkerCompletedEventArgs e)
         {
-            if (_f1a73_ != null && e.Result is _c290_)
+            if (_f1a73_ != null && e.Result is CUpdate)
                 lock (_f1a73_._f4b5e_)
                 {
                     try
                     {
-                        _c290_ update = (_c290_)e.Result;
+                        CUpdate update = (CUpdate)e.Result;
                         if (update.Error == null)
                         {
                             // A non-empty URL means a program update. Otherwise a non-empty local
@@ -964,7 +963,7 @@ namespace FluidTools
                                         _f1aca_.Zoom(_f1aca_._fdb4_() * (1 + dat[2] / 10000.0),false);
                                 }
                                 else if (Math.Abs(dat[0]) > 20 || Math.Abs(dat[1]) > 20)
-                                    _f1aca_._fe7c_(new _s22_(-dat[0] / MaxLRUItems, dat[1] / MaxLRUItems));
+                                    _f1aca_._fe7c_(new SizeD(-dat[0] / MaxLRUItems, dat[1] / MaxLRUItems));
                             }
 
                             // When dat[8] is 3 the event is a button, and dat[7] selects the

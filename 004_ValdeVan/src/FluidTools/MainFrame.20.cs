@@ -258,7 +258,7 @@ namespace FluidTools
                                 // Draw the circuit shifted by the current tile offset minus the
                                 // margin origin, so each page shows the next slice of the drawing.
                                 circ._f2fe4_(e.Graphics, obj_id,
-                                  _f1e5b_ - new _s22_(e.MarginBounds.Left / dpi_abs_ctrl + ext_x, e.MarginBounds.Top / dpi_abs_ctrl + ext_y),
+                                  _f1e5b_ - new SizeD(e.MarginBounds.Left / dpi_abs_ctrl + ext_x, e.MarginBounds.Top / dpi_abs_ctrl + ext_y),
                                   _fee7_ * dpi_abs_ctrl,
                                   false, _f1e67_ != null, prj, _f2104_(circ), null);
                             }
@@ -385,7 +385,7 @@ namespace FluidTools
                 if (prj != null && prj._f4377_ != null) _f2383_.AddRange(prj.print_collection);
             }
 
-            _f1e5b_ = new _s22_(0, 0);
+            _f1e5b_ = new SizeD(0, 0);
             _f1e5c_ = 0;
             _f1e5d_ = 0;
         }

@@ -9,7 +9,6 @@ using ManageDataBase;
 using RenlaRix;
 using ValdeVan.FluidTools.Config.Base.Options;
 using MessageOptionBox = FluidTools.MessageOptionBox;
-using _ce5_ = FluidTools.MainFrame.StringEventArgs;
 
 namespace FluidTools
 {
@@ -290,9 +289,9 @@ namespace FluidTools
 					#region call report form for producing search results
 					{
 						string searchText = null;
-						// A search text is passed in only when the event args are a _ce5_. Any
+						// A search text is passed in only when the event args are a StringEventArgs. Any
 						// other caller opens an empty search.
-						if (e is _ce5_)
+						if (e is StringEventArgs)
 						{
 							searchText = e.ToString();
 						}
@@ -446,7 +445,7 @@ namespace FluidTools
 							// it stands.
 							string symbolName = comp.DKI.sym_name.ToUpper();
 
-							_c228_ symbolSpec = null;
+							SymbolSpec symbolSpec = null;
 
 							// side elements bring their own requirements
 							if (comp._f3a3c_ != null
@@ -454,7 +453,7 @@ namespace FluidTools
 							{
 								// Requirements carried by a side element take precedence over the
 								// symbol spec table.
-								symbolSpec = new _c228_() { requirements = comp._f3a3c_._f3968_ };
+								symbolSpec = new SymbolSpec() { requirements = comp._f3a3c_._f3968_ };
 							}
 							else if (FTSymbolSpecs.ContainsKey(symbolName))
 							{
@@ -465,7 +464,7 @@ namespace FluidTools
 								&& symbolSpec.requirements != null
 								&& symbolSpec.requirements.Count > 0)
 							{
-								foreach (_c225_ requirement in symbolSpec.requirements)
+								foreach (Requirement requirement in symbolSpec.requirements)
 								{
 									FTCircuit requiredCircuit = null;
 									// Lookups are cached per symbol, including null results, so a
@@ -490,9 +489,9 @@ namespace FluidTools
 											FTConnector connector = comp._f3a6c_(requirement.connector);
 											// fall back to the compatibility mapping of older connector names
 											if (connector == null
-												&& _c228_.CompatConnectionMapping.ContainsKey(comp.DKI.sym_name + "." + requirement.connector))
+												&& SymbolSpec.CompatConnectionMapping.ContainsKey(comp.DKI.sym_name + "." + requirement.connector))
 											{
-												connector = comp._f3a6c_(_c228_.CompatConnectionMapping[comp.DKI.sym_name + "." + requirement.connector]);
+												connector = comp._f3a6c_(SymbolSpec.CompatConnectionMapping[comp.DKI.sym_name + "." + requirement.connector]);
 											}
 
 											// A circuit is queued only when the connector or

@@ -852,7 +852,7 @@ namespace FluidTools
 				object[] args = (object[])e.Argument;
 				FTCircuit._c162_<FTComponent> component_list = (FTCircuit._c162_<FTComponent>)args[0];
 				FTCircuit circuit = (FTCircuit)args[1];
-				_s22_ ds_list = (_s22_)args[2];
+				SizeD ds_list = (SizeD)args[2];
 				FTProject prj = (FTProject)args[3];
 
 				FTCircuit._f3268_(component_list, circuit, _f401_, ds_list, prj, new FTCircuit._c198_(), bw);

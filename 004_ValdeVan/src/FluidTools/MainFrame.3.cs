@@ -13,7 +13,6 @@ using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraBars.Ribbon.ViewInfo;
 
 using GALRIVIO48;
-using _ce9_ = FluidTools.MainFrame.LayerItem;
 
 namespace FluidTools
 {
@@ -261,7 +260,7 @@ namespace FluidTools
 					// "preserve layer" entry, not a real layer.
 					for (int k = 0; k < 256; k++)
 					{
-                        _f227c_.Items.Add(new _ce9_(k, ""));
+                        _f227c_.Items.Add(new LayerItem(k, ""));
 					}
 				}
 				if (cwnd != null && cwnd._fdac_ != null)
@@ -300,13 +299,13 @@ namespace FluidTools
 					if (update_layer_descriptions)
 					{
 						RenlaRix.ListInformationContainer lic = new RenlaRix.ListInformationContainer();
-                        _ce9_ aux = new _ce9_(0, (string)GalriVia.SharedResources.TransProg("~OptionPreserveObjectLayer"));
+                        LayerItem aux = new LayerItem(0, (string)GalriVia.SharedResources.TransProg("~OptionPreserveObjectLayer"));
                         lic.Items.Add(new RenlaRix.ListInformationItem(aux.ToString(), aux, null, null, RenlaRix.ListInformationItemType.None)); // add "preserve layer" entry
                         _f227c_.Items[0] = aux;
                         for (int i = 1; i < 256; i++)
 						{
 							string description = circ.DrawingLayers.Layers[i] != null && circ.DrawingLayers.Layers[i].description != null ? circ.DrawingLayers.Layers[i].description : "";
-                            aux = new _ce9_(i, description);
+                            aux = new LayerItem(i, description);
                             _f227c_.Items[i] = aux;
                             lic.Items.Add(new RenlaRix.ListInformationItem(aux.ToString(), aux, null, null, RenlaRix.ListInformationItemType.None));
                         }

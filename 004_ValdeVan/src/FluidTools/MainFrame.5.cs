@@ -519,7 +519,7 @@ namespace FluidTools
               // readers.
               SharedResources._f3428_.Position = 0;
               if (list0 != null)
-                foreach (_c228_ sd in list0.Values)
+                foreach (SymbolSpec sd in list0.Values)
                 {
                   FTSymbolSpecs[sd.name] = sd;
                 }

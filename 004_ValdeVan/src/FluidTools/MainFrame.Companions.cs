@@ -124,13 +124,13 @@ namespace FluidTools
 						if (_f1aca_ != null && _f1aca_._fdac_ == circ)
 							if (_fd00_(SharedResources.TransProg("~QuestionCreateCableSymbol").Replace("|", Environment.NewLine), MainFrame.AppName, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
 							{
-								_s20_ h_line = new _s20_();
-								_s20_ v_line = new _s20_();
+								SegmentD h_line = new SegmentD();
+								SegmentD v_line = new SegmentD();
 								for (int i = 1; i < l._f3540_; ++i)
 								{
 									var p0 = l._f354a_(i - 1);
 									var p1 = l._f354a_(i);
-									var seg = new _s20_(p0, p1);
+									var seg = new SegmentD(p0, p1);
 									if (seg.IsVertical && seg.Length > v_line.Length)
 										v_line = seg;
 									else if (seg.IsHorizontal && seg.Length > h_line.Length)
@@ -156,7 +156,7 @@ namespace FluidTools
 								// because it is vertical the symbol box spans (76,128) to
 								// (124,112), 48 wide and 16 high across the line.
 								var midpoint = new PointD((p_0.X + p_1.X) / 2, (p_0.Y + p_1.Y) / 2);
-								var seg2 = new _s20_(p_0, p_1);
+								var seg2 = new SegmentD(p_0, p_1);
 								var height = 8;
 								var width = 24;
 								if (seg2.IsVertical)

@@ -110,7 +110,7 @@ namespace FluidTools
             {
                 if (this.tabControlProjects.ItemSize.Height < GalriVia.SharedResources.dpi_scale * 22)
                 {
-                    tabControlProjects.ItemSize = new _s22_(tabControlProjects.ItemSize.Width, tabControlProjects.ItemSize.Height * GalriVia.SharedResources.dpi_scale)._f3327_();
+                    tabControlProjects.ItemSize = new SizeD(tabControlProjects.ItemSize.Width, tabControlProjects.ItemSize.Height * GalriVia.SharedResources.dpi_scale)._f3327_();
                 }
             }
 

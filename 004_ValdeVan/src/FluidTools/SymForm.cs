@@ -47,7 +47,7 @@ namespace FluidTools
         private _c26b_ SymbolIndex = new _c26b_();
 
 
-        public _ca5_(MainFrame main_frame, Dictionary<string, _c228_> specs)
+        public _ca5_(MainFrame main_frame, Dictionary<string, SymbolSpec> specs)
         {
             // Required for Designer support
             InitializeComponent();
@@ -59,7 +59,7 @@ namespace FluidTools
             {
                 // make component toolstrip icons larger at high resolution
                 if (_f14a5_.ItemSize.Height < SharedResources.dpi_scale * 22)
-                    _f14a5_.ItemSize = new _s22_(_f14a5_.ItemSize.Width, _f14a5_.ItemSize.Height * SharedResources.dpi_scale)._f3327_();
+                    _f14a5_.ItemSize = new SizeD(_f14a5_.ItemSize.Width, _f14a5_.ItemSize.Height * SharedResources.dpi_scale)._f3327_();
             }
             // increase vertical size of sym area tool buttons to accomodate larger images
             _f14a4_.Height = _f14a5_.ItemSize.Height + 3;
@@ -223,7 +223,7 @@ namespace FluidTools
             if (SharedResources._f33ac_ != null)
             {
                 SharedResources._f33ac_.GraphProps.Layers[0]._f37ed_(0.5, false);
-                SharedResources._f33ac_.GraphProps.extent = new _s22_(SharedResources._f33ac_.GraphProps.extent.Width / 2, SharedResources._f33ac_.GraphProps.extent.Height / 2);
+                SharedResources._f33ac_.GraphProps.extent = new SizeD(SharedResources._f33ac_.GraphProps.extent.Width / 2, SharedResources._f33ac_.GraphProps.extent.Height / 2);
             }
             SharedResources._f33ad_ = SharedResources._f3357_(_f138e_("900004", null));
             SharedResources.Fitting = SharedResources._f3357_(_f138e_("900001", null));
@@ -238,7 +238,7 @@ namespace FluidTools
         }// SymForm
 
         // ctr for page mode
-        public _ca5_(FTKB kb, string lang, Dictionary<string, _c228_> specs)
+        public _ca5_(FTKB kb, string lang, Dictionary<string, SymbolSpec> specs)
         {
             // Required for Designer support
             InitializeComponent();
@@ -249,7 +249,7 @@ namespace FluidTools
             LoadSymbolLibraries(false);
         } // SymForm
 
-        private void LoadStandardLibrary(Dictionary<string, _c228_> specs)
+        private void LoadStandardLibrary(Dictionary<string, SymbolSpec> specs)
         {
             bool using_settings_lib = true;
             // Tries the library from the settings first; on any failure it clears the tree and
@@ -680,7 +680,7 @@ namespace FluidTools
             args._f132e_.Set();
         }// Done
 
-        private static void ApplySymbolUpdates(FTProject[] projects, Dictionary<string, _c228_> specs)
+        private static void ApplySymbolUpdates(FTProject[] projects, Dictionary<string, SymbolSpec> specs)
         {
             try
             {
@@ -692,7 +692,7 @@ namespace FluidTools
             catch { }
         }// Done
 
-        private static void ApplySymbolUpdates(FTProject sym_tree, Dictionary<string, _c228_> specs)
+        private static void ApplySymbolUpdates(FTProject sym_tree, Dictionary<string, SymbolSpec> specs)
         {
             try
             {
@@ -719,7 +719,7 @@ namespace FluidTools
 
         public FTProject FullSymbolTree;
         public FTProject StandardSymbolTree;
-        private Dictionary<string, _c228_> SymSpecs;
+        private Dictionary<string, SymbolSpec> SymSpecs;
         private MainFrame _f12e6_;
         private FTKB _f12ef_;
         private BackgroundWorker _f12f3_;

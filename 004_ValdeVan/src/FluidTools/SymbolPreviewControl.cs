@@ -954,9 +954,9 @@ namespace FluidTools
 
                     Size size = bmp_preview.Size;
                     if (size.Width > 0 && size.Height > 0)
-                        comp.GraphProps.extent = new _s22_(size);
+                        comp.GraphProps.extent = new SizeD(size);
                     else
-                        comp.GraphProps.extent = new _s22_(20, 20);
+                        comp.GraphProps.extent = new SizeD(20, 20);
                     // The bitmap is saved to a temp file and linked as an image component, so a
                     // picture can be inserted like a symbol. It is centered on the origin.
                     string tempFile = SharedResources.GetTempFileName();

@@ -10,10 +10,6 @@ using System.Data.OleDb;
 using System.Globalization;
 
 using GalriVia;
-using _c12f_ = FluidTools.SimulationOptionsControl;
-using _c2a_ = FluidTools.AmbientConditionsControl;
-using _cc9_ = FluidTools.FluidPropertiesPanel;
-using _c130_ = FluidTools.SoundOptionsControl;
 
 namespace FluidTools
 {
@@ -1500,15 +1496,15 @@ namespace FluidTools
             radioButtonNotifyUpdates = new RadioButton();
             radioButtonDownloadUpdates = new RadioButton();
             tabPageSimulation = new TabPage();
-            simulationOptionsControl = new _c12f_();
+            simulationOptionsControl = new SimulationOptionsControl();
             tabPageGrafcet = new TabPage();
             grafcetOptionsControl = new _cce_();
             tabPagePhysicalEnvironment = new TabPage();
-            physicalEnvironmentControl = new _c2a_();
+            physicalEnvironmentControl = new AmbientConditionsControl();
             tabPageFluidProperties = new TabPage();
-            fluidPropertiesControl = new _cc9_();
+            fluidPropertiesControl = new FluidPropertiesPanel();
             tabPageSound = new TabPage();
-            soundOptionsControl = new _c130_();
+            soundOptionsControl = new SoundOptionsControl();
             tabPageDde = new TabPage();
             checkBoxEnableDde = new CheckBox();
             textBoxDdeServerName = new TextBox();
@@ -3671,14 +3667,14 @@ namespace FluidTools
         private CheckBox checkBoxHydraulicVertical;
         private TabPage tabPageGrafcet;
         private _cce_ grafcetOptionsControl;
-        private _c12f_ simulationOptionsControl;
+        private SimulationOptionsControl simulationOptionsControl;
         private TabPage tabPagePhysicalEnvironment;
-        private _c2a_ physicalEnvironmentControl;
+        private AmbientConditionsControl physicalEnvironmentControl;
         private TabPage tabPageFluidProperties;
-        private _cc9_ fluidPropertiesControl;
+        private FluidPropertiesPanel fluidPropertiesControl;
         private CheckBox checkBoxActuatedMakeContact;
         private TabPage tabPageSound;
-        private _c130_ soundOptionsControl;
+        private SoundOptionsControl soundOptionsControl;
         private CheckBox checkBoxElectricFrameDesignation;
         private TabPage tabPageDde;
         private CheckBox checkBoxEnableDde;

@@ -3,9 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using GalriVia;
-using _c12f_ = FluidTools.SimulationOptionsControl;
-using _c2a_ = FluidTools.AmbientConditionsControl;
-using _cc9_ = FluidTools.FluidPropertiesPanel;
 using static GalriVia.FTCircuit;
 
 namespace FluidTools {
@@ -143,7 +140,7 @@ namespace FluidTools {
             _f2aae_ = new Button();
             _f2aa7_ = new Button();
             _f2a98_ = new CheckBox();
-            _f2565_ = new _c12f_();
+            _f2565_ = new SimulationOptionsControl();
             _f2563_ = new TabPage();
             _f2aaf_ = new Button();
             _f2aa8_ = new Button();
@@ -152,13 +149,13 @@ namespace FluidTools {
             _f2a9a_ = new TabPage();
             _f2ab1_ = new Button();
             _f2aaa_ = new Button();
-            _f2567_ = new _c2a_();
+            _f2567_ = new AmbientConditionsControl();
             _f2a9b_ = new CheckBox();
             _f2568_ = new TabPage();
             _f2ab2_ = new Button();
             _f2aa9_ = new Button();
             _f2a9c_ = new CheckBox();
-            _f2569_ = new _cc9_();
+            _f2569_ = new FluidPropertiesPanel();
             _f2a82_ = new TabPage();
             _f2aa1_ = new CheckBox();
             _f2a89_ = new CheckBox();
@@ -1959,10 +1956,10 @@ namespace FluidTools {
         private TabPage _f2559_;
         private TabPage _f2563_;
         private _cce_ _f2564_;
-        private _c12f_ _f2565_;
-        private _c2a_ _f2567_;
+        private SimulationOptionsControl _f2565_;
+        private AmbientConditionsControl _f2567_;
         private TabPage _f2568_;
-        private _cc9_ _f2569_;
+        private FluidPropertiesPanel _f2569_;
         private TabPage _f2574_;
         private GroupBox _f2575_;
         private GroupBox _f2576_;

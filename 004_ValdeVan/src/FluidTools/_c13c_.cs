@@ -5,9 +5,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using ManageDataBase;
-using _c12f_ = FluidTools.SimulationOptionsControl;
-using _c2a_ = FluidTools.AmbientConditionsControl;
-using _cc9_ = FluidTools.FluidPropertiesPanel;
 
 namespace FluidTools
 {
@@ -170,12 +167,12 @@ namespace FluidTools
 		private System.Windows.Forms.TabPage tabPage11;
 		private _cce_ userControl1;
 		private System.Windows.Forms.CheckBox checkBox13;
-		private _c12f_ userControl2;
+		private SimulationOptionsControl userControl2;
 		private System.Windows.Forms.TabPage tabPage12;
-		private _c2a_ userControl3;
+		private AmbientConditionsControl userControl3;
 		private System.Windows.Forms.CheckBox checkBox14;
 		private System.Windows.Forms.TabPage tabPage13;
-		private _cc9_ userControl4;
+		private FluidPropertiesPanel userControl4;
 		private System.Windows.Forms.CheckBox checkBox15;
 		private System.Windows.Forms.TabPage tabPage14;
 		private System.Windows.Forms.GroupBox groupBox1;

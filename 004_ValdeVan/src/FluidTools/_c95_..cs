@@ -63,7 +63,7 @@ namespace FluidTools
 							// by the offset; the extra 1 and the minus 1 in size keep the panel
 							// inside the cell border.
 							this._f10bd_.Location = new PointD((double)bounds.Location.X * this.zoom + (double)offset.X + 1.0, (double)bounds.Location.Y * this.zoom + (double)offset.Y + 1.0)._f3327_();
-							this._f10bd_.Size = new _s22_((double)bounds.Size.Width * this.zoom - 1.0, (double)bounds.Height * this.zoom - 1.0)._f3327_();
+							this._f10bd_.Size = new SizeD((double)bounds.Size.Width * this.zoom - 1.0, (double)bounds.Height * this.zoom - 1.0)._f3327_();
 							this._f10bc_.BackColor = Color.FromArgb(199, 214, 240);
 							// A non-empty _f367e_ takes precedence; otherwise the cell text is
 							// shown and may be replaced by the linked value below.

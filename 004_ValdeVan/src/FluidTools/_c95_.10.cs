@@ -389,8 +389,8 @@ namespace FluidTools
                     FTCircuit._c162_<FTComponent> _cu2 = _fdac_._f3317_(-1);
 
                     double _dx = dx, _dy = dy;
-                    _s20_[] _p;
-                    _s20_[] _p2;
+                    SegmentD[] _p;
+                    SegmentD[] _p2;
                     bool _b = false;
 
                     // Snapping works on copies _dx/_dy, so the requested dx/dy stay available for
@@ -436,21 +436,21 @@ namespace FluidTools
                             // taken, that is when dy now equals the snapped value.
                             if (_p != null && FTCompare._f3bf1_(dy, _dy))
                             {
-                                foreach (_s20_ _f in _p)
+                                foreach (SegmentD _f in _p)
                                 {
                                     RectangleD _r1 = new RectangleD(_f.p1, _f.p2);
                                     _r1.Inflate(1, 1);
-                                    _fdbd_.Add(new _s20_(_f.p1, _f.p2));
+                                    _fdbd_.Add(new SegmentD(_f.p1, _f.p2));
                                 }
                             }
 
                             if (_p2 != null && FTCompare._f3bf1_(dx, _dx))
                             {
-                                foreach (_s20_ _f in _p2)
+                                foreach (SegmentD _f in _p2)
                                 {
                                     RectangleD _r1 = new RectangleD(_f.p1, _f.p2);
                                     _r1.Inflate(1, 1);
-                                    _fdbe_.Add(new _s20_(_f.p1, _f.p2));
+                                    _fdbe_.Add(new SegmentD(_f.p1, _f.p2));
                                 }
                             }
                         }
@@ -476,15 +476,15 @@ namespace FluidTools
 
                             _febd_(false);
 
-                            _s20_[] _p6, _p5;
-                            bool _b2 = _fdac_._f2f9d_(new _s20_(_p3, _p4), ref _o1, ref _o2, out _p6, out _p5, ParentWnd._f1aa9_._f2306_(_fdac_._fecf_), ParentWnd._f1aa9_._f2308_(), out _fe43_, ParentWnd._f1aa9_._f2309_ & ~FTCircuit._f2dc9_.Grid);
+                            SegmentD[] _p6, _p5;
+                            bool _b2 = _fdac_._f2f9d_(new SegmentD(_p3, _p4), ref _o1, ref _o2, out _p6, out _p5, ParentWnd._f1aa9_._f2306_(_fdac_._fecf_), ParentWnd._f1aa9_._f2308_(), out _fe43_, ParentWnd._f1aa9_._f2309_ & ~FTCircuit._f2dc9_.Grid);
 
                             if (!_b2 && (ParentWnd._f1aa9_._f2309_ & FTCircuit._f2dc9_.Grid) != 0)
                             {
                                 // try snap to grid only
                                 _o1 = dx; _o2 = dy;
 
-                                _b2 = _fdac_._f2f9d_(new _s20_(_p3, _p4), ref _o1, ref _o2, out _p6, out _p5, ParentWnd._f1aa9_._f2306_(_fdac_._fecf_), ParentWnd._f1aa9_._f2308_(), out _fe43_, FTCircuit._f2dc9_.Grid);
+                                _b2 = _fdac_._f2f9d_(new SegmentD(_p3, _p4), ref _o1, ref _o2, out _p6, out _p5, ParentWnd._f1aa9_._f2306_(_fdac_._fecf_), ParentWnd._f1aa9_._f2308_(), out _fe43_, FTCircuit._f2dc9_.Grid);
                             }
 
                             if (_b2)
@@ -506,21 +506,21 @@ namespace FluidTools
 
                                 if (_p6 != null && FTCompare._f3bf1_(dy, _o2))
                                 {
-                                    foreach (_s20_ _f in _p6)
+                                    foreach (SegmentD _f in _p6)
                                     {
                                         RectangleD _r1 = new RectangleD(_f.p1, _f.p2);
                                         _r1.Inflate(1, 1);
-                                        _fdbd_.Add(new _s20_(_f.p1, _f.p2));
+                                        _fdbd_.Add(new SegmentD(_f.p1, _f.p2));
                                     }
                                 }
 
                                 if (_p5 != null && FTCompare._f3bf1_(dx, _o1))
                                 {
-                                    foreach (_s20_ _f in _p5)
+                                    foreach (SegmentD _f in _p5)
                                     {
                                         RectangleD _r1 = new RectangleD(_f.p1, _f.p2);
                                         _r1.Inflate(1, 1);
-                                        _fdbe_.Add(new _s20_(_f.p1, _f.p2));
+                                        _fdbe_.Add(new SegmentD(_f.p1, _f.p2));
                                     }
                                 }
                             }

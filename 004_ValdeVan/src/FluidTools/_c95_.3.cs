@@ -143,10 +143,10 @@ namespace FluidTools
             {
                 if (_fe17_ != null && _fe17_._f3999_)
                 {
-                    List<_c261_> boxes = _fe17_.GraphProps.text_box._f3689_._f43ca_;
+                    List<TextLink> boxes = _fe17_.GraphProps.text_box._f3689_._f43ca_;
                     if (boxes != null)
                     {
-                        foreach (_c261_ text_box in boxes)
+                        foreach (TextLink text_box in boxes)
                         {
                             // The point is made relative to the component origin, which is scaled
                             // by zoom to match x and y.

@@ -344,7 +344,7 @@ namespace FluidTools
                                     PointD point1 = FTCircuit._f2f97_(c_min, polyline_x1, polyline_y1, 0);
                                     PointD point2 = FTCircuit._f2f97_(c_min, polyline_x2, polyline_y2, 0);
 
-                                    _s20_ segment = new _s20_(point1, point2);
+                                    SegmentD segment = new SegmentD(point1, point2);
                                     if (FTCompare._f4094_(new PointD(x, y), segment) < 3 /*PICK_TOLERANCE*/)
                                         polyline_line_index = i;
                                 }
@@ -661,7 +661,7 @@ namespace FluidTools
                     {
                         if (connector.connection == null)
                             continue;
-                        _s20_ segment = new _s20_(connector.Center, connector.connection.Center);
+                        SegmentD segment = new SegmentD(connector.Center, connector.connection.Center);
                         if (segment.Contains(x, y, Math.Min(4, 4 / zoom)))
                         {
                             segmentIndex = 1;

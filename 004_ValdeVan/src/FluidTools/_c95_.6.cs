@@ -131,11 +131,11 @@ namespace FluidTools
                 PointD center = new PointD(attrib_obj.GraphProps._mark_origin);
                 center.Offset(attrib_obj.GraphProps._rectangle.Width / 2, attrib_obj.GraphProps._rectangle.Height / 2);
                 int vIndex;
-                _s20_ seg = FTLine.GetNearestSegment(center, _fe10_.GetPaths(), out vIndex);
+                SegmentD seg = FTLine.GetNearestSegment(center, _fe10_.GetPaths(), out vIndex);
                 // A zero-length nearest segment gets no adjustment.
                 if (!(FTCompare.IsEqual(seg.p1.X, seg.p2.X) && FTCompare.IsEqual(seg.p1.Y, seg.p2.Y)))
                 {
-                    _s20_ preSeg = _fe10_.SearchPath(_fe16_);
+                    SegmentD preSeg = _fe10_.SearchPath(_fe16_);
                     // This reads preSeg.IsHorizontal && (p1.X equal || p2.X equal). A matching
                     // end X takes this branch only when preSeg is horizontal.
                     if (preSeg.IsHorizontal && (FTCompare.IsEqual(seg.p1.X, preSeg.p1.X) || FTCompare.IsEqual(seg.p2.X, preSeg.p2.X)))
@@ -155,7 +155,7 @@ namespace FluidTools
                     {
                         if (_fe16_ + i > 0 && _fe16_ + i < _fe10_.GraphProps.point.Count)
                         {
-                            _s20_ nearPath = _fe10_.SearchPath(_fe16_ + i);
+                            SegmentD nearPath = _fe10_.SearchPath(_fe16_ + i);
                             if (nearPath.IsHorizontal)
                             {
                                 if (FTCompare.IsEqual(seg.p2.Y, nearPath.p2.Y))

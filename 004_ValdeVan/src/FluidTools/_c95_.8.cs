@@ -317,8 +317,8 @@ namespace FluidTools
 									// stay 0 and the raw release position is used.
 									if ((Control.ModifierKeys & Keys.Control) != Keys.Control)
 									{
-										_s20_[] snapLinesX;
-										_s20_[] snapLinesY;
+										SegmentD[] snapLinesX;
+										SegmentD[] snapLinesY;
 										_fdac_._f2f9d_((double)mx, (double)my, zoom, ref snapX, ref snapY,
 										               out snapLinesX, out snapLinesY, ParentWnd._f1aa9_._f2306_(_fdac_._fecf_), ParentWnd._f1aa9_._f2308_(), out _fe43_,
 										               ParentWnd._f1aa9_._f2309_, _fdd4_, null);
@@ -396,7 +396,7 @@ namespace FluidTools
 										newConnector._f3a98_ = new FTConnector._c1cb_();
 										newConnector._f3a98_._f13f0_ = "motor-interface-target";
 									}
-									newConnector.GraphProps.extent = new _s22_(10, 10);
+									newConnector.GraphProps.extent = new SizeD(10, 10);
 									FTComponent.ComponentGraphics._c1b2_ layer = hitComponent.GraphProps.Layers[0];
 									newConnector.GraphProps._f3a8a_ = new PointD(rotX / (double)hitComponent.GraphProps._f247_ - layer.reference_x,
 									                                         rotY / (double)hitComponent.GraphProps._f248_ - layer.reference_y);
@@ -870,7 +870,7 @@ namespace FluidTools
 								// high around the centre, so a horizontal line still has a
 								// clickable area.
 								newComponent.GraphProps.origin = new PointD(center.X - length / 2 - 1, center.Y - 2);
-								newComponent.GraphProps.extent = new _s22_(length + 2, 4);
+								newComponent.GraphProps.extent = new SizeD(length + 2, 4);
 								if (_fdac_.DrawingLayers._f2e4b_ == false) newComponent.GraphProps.layer = _fdac_.DrawingLayers._f2e4a_;
 								_f10a5_(newComponent);
 								_fdac_.Components.Add(newComponent);
@@ -988,7 +988,7 @@ namespace FluidTools
 								double maxY = System.Math.Max(_fdc3_.Y, draw_point2.Y);
 								double width = maxX - minX;
 								double height = maxY - minY;
-								shape._f36e0_(new PointD(-width/2, -height/2), new _s22_(width, height),
+								shape._f36e0_(new PointD(-width/2, -height/2), new SizeD(width, height),
 								    ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ee_, System.Drawing.Color.Transparent, Color.Transparent,
 								    ParentWnd._f1aa9_._f22ed_, FTComponent.ComponentGraphics._c1b2_._s2d_.GratientDirection.None);
 								FTComponent newComponent = new FTComponent(FTObject.ObjectType._e167_, _fdac_.FindComponent(_fdd4_), true);
@@ -997,7 +997,7 @@ namespace FluidTools
 								newComponent.GraphProps._f3646_("default");
 								newComponent.GraphProps._f37e5_(new FTComponent.ComponentGraphics._c1b2_._s2d_[] { shape }, 0);
 								newComponent.GraphProps.origin = new PointD(center.X - width/2, center.Y - height/2);
-								newComponent.GraphProps.extent = new _s22_(width, height);
+								newComponent.GraphProps.extent = new SizeD(width, height);
 								if (_fdac_.DrawingLayers._f2e4b_ == false) newComponent.GraphProps.layer = _fdac_.DrawingLayers._f2e4a_;
 								_f10a5_(newComponent);
 								_fdac_.Components.Add(newComponent);
@@ -1037,7 +1037,7 @@ namespace FluidTools
 								newComponent.GraphProps._f3646_("default");
 								newComponent.GraphProps._f37e5_(new FTComponent.ComponentGraphics._c1b2_._s2d_[] { shape }, 0);
 								newComponent.GraphProps.origin = new PointD(center.X - radius, center.Y - radius);
-								newComponent.GraphProps.extent = new _s22_(2 * radius, 2 * radius);
+								newComponent.GraphProps.extent = new SizeD(2 * radius, 2 * radius);
 								if (_fdac_.DrawingLayers._f2e4b_ == false) newComponent.GraphProps.layer = _fdac_.DrawingLayers._f2e4a_;
 								_f10a5_(newComponent);
 								_fdac_.Components.Add(newComponent);
@@ -1090,7 +1090,7 @@ namespace FluidTools
 								newComponent.GraphProps._f3646_("default");
 								newComponent.GraphProps._f37e5_(new FTComponent.ComponentGraphics._c1b2_._s2d_[] { shape }, 0);
 								newComponent.GraphProps.origin = new PointD(center.X - radiusX, center.Y - radiusY);
-								newComponent.GraphProps.extent = new _s22_(2 * radiusX, 2 * radiusY);
+								newComponent.GraphProps.extent = new SizeD(2 * radiusX, 2 * radiusY);
 								if (_fdac_.DrawingLayers._f2e4b_ == false) newComponent.GraphProps.layer = _fdac_.DrawingLayers._f2e4a_;
 								_f10a5_(newComponent);
 								_fdac_.Components.Add(newComponent);
@@ -1123,7 +1123,7 @@ namespace FluidTools
 							newComponent.GraphProps.origin = new PointD(_fdc3_.X, _fdc3_.Y);
 							// Text and table objects get a provisional 20x20 extent. Their real
 							// size is set later by their content.
-							newComponent.GraphProps.extent = new _s22_(20, 20);
+							newComponent.GraphProps.extent = new SizeD(20, 20);
 							if (_fdac_.DrawingLayers._f2e4b_ == false) newComponent.GraphProps.layer = _fdac_.DrawingLayers._f2e4a_;
 							_f10a5_(newComponent);
 							_fdac_.Components.Add(newComponent);
@@ -1148,7 +1148,7 @@ namespace FluidTools
 							newComponent.GraphProps._f3646_("default");
 							newComponent.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox();
 							newComponent.GraphProps.origin = new PointD(_fdc3_.X, _fdc3_.Y);
-							newComponent.GraphProps.extent = new _s22_(20, 20);
+							newComponent.GraphProps.extent = new SizeD(20, 20);
 							newComponent.GraphProps.text_box._f368f_ = true;
 							newComponent.GraphProps.text_box.PartsListSettings = new FTCircuit._c176_();
 							newComponent.GraphProps.text_box.PartsListSettings.font_name = ParentWnd._f1aa9_._f22ef_;
@@ -1181,7 +1181,7 @@ namespace FluidTools
 							newComponent.GraphProps._f3646_("default");
 							newComponent.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox();
 							newComponent.GraphProps.origin = new PointD(_fdc3_.X, _fdc3_.Y);
-							newComponent.GraphProps.extent = new _s22_(20, 20);
+							newComponent.GraphProps.extent = new SizeD(20, 20);
 							newComponent.GraphProps.text_box._f303a_ = new string[] { "<...>"};
 							newComponent.GraphProps.text_box._f3690_ = true;
 							newComponent.GraphProps.text_box.TerminalAssignmentDiagram = new FTCircuit._c16d_();
@@ -1214,7 +1214,7 @@ namespace FluidTools
 							newComponent.GraphProps._f3646_("default");
 							newComponent.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox();
 							newComponent.GraphProps.origin = new PointD(_fdc3_.X, _fdc3_.Y);
-							newComponent.GraphProps.extent = new _s22_(20, 20);
+							newComponent.GraphProps.extent = new SizeD(20, 20);
 							newComponent.GraphProps.text_box._f303a_ = new string[] { "<...>" };
 							newComponent.GraphProps.text_box._f3693_ = true;
 							newComponent.GraphProps.text_box.CableMap = new FTCircuit._c16e_();
@@ -1247,7 +1247,7 @@ namespace FluidTools
 							newComponent.GraphProps._f3646_("default");
 							newComponent.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox();
 							newComponent.GraphProps.origin = new PointD(_fdc3_.X, _fdc3_.Y);
-							newComponent.GraphProps.extent = new _s22_(20, 20);
+							newComponent.GraphProps.extent = new SizeD(20, 20);
 							newComponent.GraphProps.text_box._f303a_ = new string[] { "<...>" };
 							newComponent.GraphProps.text_box._f3694_ = true;
 							newComponent.GraphProps.text_box.CableList = new FTCircuit._c173_();
@@ -1280,7 +1280,7 @@ namespace FluidTools
 							newComponent.GraphProps._f3646_("default");
 							newComponent.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox();
 							newComponent.GraphProps.origin = new PointD(_fdc3_.X, _fdc3_.Y);
-							newComponent.GraphProps.extent = new _s22_(20, 20);
+							newComponent.GraphProps.extent = new SizeD(20, 20);
 							newComponent.GraphProps.text_box._f303a_ = new string[] { "<...>" };
 							newComponent.GraphProps.text_box._f3695_ = true;
 							newComponent.GraphProps.text_box.ConnectionList = new FTCircuit._c174_();
@@ -1313,7 +1313,7 @@ namespace FluidTools
 							newComponent.GraphProps._f3646_("default");
 							newComponent.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox();
 							newComponent.GraphProps.origin = new PointD(_fdc3_.X, _fdc3_.Y);
-							newComponent.GraphProps.extent = new _s22_(20, 20);
+							newComponent.GraphProps.extent = new SizeD(20, 20);
 							newComponent.GraphProps.text_box._f303a_ = new string[] { "<...>" };
 							newComponent.GraphProps.text_box._f3696_ = true;
 							newComponent.GraphProps.text_box.ConnectionList = new FTCircuit._c174_();
@@ -1360,7 +1360,7 @@ namespace FluidTools
 									newComponent.GraphProps._f3646_("default");
 									newComponent.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox();
 									newComponent.GraphProps.origin = new PointD(_fdc3_.X, _fdc3_.Y);
-									newComponent.GraphProps.extent = new _s22_(20, 20);
+									newComponent.GraphProps.extent = new SizeD(20, 20);
 									newComponent.GraphProps.text_box._f303a_ = new string[] { "<...>" };
 									newComponent.GraphProps.text_box._f3691_ = true;
 									newComponent.GraphProps.text_box._f3688_ = new FTCircuit._c16c_();
@@ -1430,7 +1430,7 @@ namespace FluidTools
 								newComponent.GraphProps._f3646_("default");
 								newComponent.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox();
 								newComponent.GraphProps.origin = new PointD(_fdc3_.X, _fdc3_.Y);
-								newComponent.GraphProps.extent = new _s22_(20, 20);
+								newComponent.GraphProps.extent = new SizeD(20, 20);
 								newComponent.GraphProps.text_box._f303a_ = new string[] { "<...>" };
 								newComponent.GraphProps.text_box._f3692_ = true;
 								newComponent.GraphProps.text_box._f3687_ = new FTCircuit._c16b_();
@@ -1467,7 +1467,7 @@ namespace FluidTools
 								newComponent.GraphProps._f3646_("default");
 								newComponent.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox();
 								newComponent.GraphProps.origin = new PointD(_fdc3_.X, _fdc3_.Y);
-								newComponent.GraphProps.extent = new _s22_(20, 20);
+								newComponent.GraphProps.extent = new SizeD(20, 20);
 								newComponent.GraphProps.text_box._f303a_ = new string[] { "<...>" };
 								newComponent.GraphProps.text_box._f3691_ = true;
 								newComponent.GraphProps.text_box._f3688_ = new FTCircuit._c16c_();
@@ -1524,9 +1524,9 @@ namespace FluidTools
 								// An image reporting a zero size falls back to a 20x20 extent.
 								// Otherwise the pixel size is used as model units.
 								if (imageSize.Width > 0 && imageSize.Height > 0)
-									newComponent.GraphProps.extent = new _s22_((SizeF)imageSize);
+									newComponent.GraphProps.extent = new SizeD((SizeF)imageSize);
 								else
-									newComponent.GraphProps.extent = new _s22_(20, 20);
+									newComponent.GraphProps.extent = new SizeD(20, 20);
 								// The image is centred on the layer origin. It is linked rather
 								// than embedded when the EmbedImages option is off.
 								shape.AddImageLink(imageFile, new PointD(-newComponent.GraphProps.extent.Width / 2, -newComponent.GraphProps.extent.Height / 2), newComponent.GraphProps.extent, !GalriVia.Options._c1e9_.EmbedImages.Value, imageFile);
@@ -1666,7 +1666,7 @@ namespace FluidTools
 								dimension.GraphProps._f3646_("default");
 								dimension.GraphProps._f37e5_(shapes, 0);
 								dimension.GraphProps.origin = new PointD(center.X - dist/2, center.Y - height/2);
-								dimension.GraphProps.extent = new _s22_(dist, height);
+								dimension.GraphProps.extent = new SizeD(dist, height);
 								RectangleD realExtent = dimension.GraphProps.GetRealExtent();
 								// The stored extent is replaced by the real shape bounds. Layers
 								// are shifted by half the size difference so the drawing keeps its
@@ -1847,7 +1847,7 @@ namespace FluidTools
 								dimension.GraphProps._f3646_("default");
 								dimension.GraphProps._f37e5_(shapes, 0);
 								dimension.GraphProps.origin = new PointD(center.X - dist/2, center.Y - height/2);
-								dimension.GraphProps.extent = new _s22_(dist, height);
+								dimension.GraphProps.extent = new SizeD(dist, height);
 								RectangleD realExtent = dimension.GraphProps.GetRealExtent();
 								double cdx = dimension.GraphProps.extent.Width - realExtent.Width;
 								double cdy = dimension.GraphProps.extent.Height - realExtent.Height;
@@ -2560,7 +2560,7 @@ namespace FluidTools
 									double re_x = (oldCenter1.X) - _fe17_.GraphProps.center.X;
 									double re_y = (_fe17_.GraphProps.center.Y - oldCenter1.Y) < 0 ? _fe17_.GraphProps.extent.Height / 2 : -_fe17_.GraphProps.extent.Height / 2;
 									newConnector.GraphProps._f3a8a_ = new PointD(re_x * _fe17_.GraphProps._f247_, re_y * _fe17_.GraphProps._f248_);
-									newConnector.GraphProps.extent = new _s22_(10, 10);
+									newConnector.GraphProps.extent = new SizeD(10, 10);
 									newTarget = newConnector;
 									_fdac_.SetChangedFlag();
 								}
@@ -2760,7 +2760,7 @@ namespace FluidTools
 										double re_x = mx / (double)zoom - _fe17_.GraphProps.center.X;
 										double re_y = (_fe17_.GraphProps.center.Y - my / (double)zoom) < 0 ? _fe17_.GraphProps.extent.Height / 2 : -_fe17_.GraphProps.extent.Height / 2;
 										newConnector.GraphProps._f3a8a_ = new PointD(re_x, re_y);
-										newConnector.GraphProps.extent = new _s22_(10, 10);
+										newConnector.GraphProps.extent = new SizeD(10, 10);
 										addedConnector = newConnector;
 										_fdac_.SetChangedFlag();
 									}

@@ -241,8 +241,8 @@ namespace FluidTools
 			foreach (FTComponent c in _fdb5_)
 				c.GraphProps.origin = new PointD(c.GraphProps._f3603_.X + dx, c.GraphProps._f3603_.Y + dy);
 			double snap_x = 0, snap_y = 0;
-			_s20_[] guides_y;
-			_s20_[] guides_x;
+			SegmentD[] guides_y;
+			SegmentD[] guides_x;
 			if ((Control.ModifierKeys & Keys.Control) != Keys.Control &&
 			    _fdac_._f2f9d_(_fdb5_, ref snap_x, ref snap_y, out guides_y, out guides_x, ParentWnd._f1aa9_._f2306_(_fdac_._fecf_), ParentWnd._f1aa9_._f2308_(), out _fe43_, ParentWnd._f1aa9_._f2309_, _fdd4_))
 			{
@@ -386,8 +386,8 @@ namespace FluidTools
 			double snap_y = 0;
 			if ((Control.ModifierKeys & Keys.Control) != Keys.Control)
 			{
-				_s20_[] snap_lines_x;
-				_s20_[] snap_lines_y;
+				SegmentD[] snap_lines_x;
+				SegmentD[] snap_lines_y;
 				_fdac_._f2f9d_((double)mx, (double)my, zoom, ref snap_x, ref snap_y, out snap_lines_x, out snap_lines_y, ParentWnd._f1aa9_._f2306_(_fdac_._fecf_),
 				               ParentWnd._f1aa9_._f2308_(), out _fe43_, ParentWnd._f1aa9_._f2309_, _fdd4_, null);
 			}

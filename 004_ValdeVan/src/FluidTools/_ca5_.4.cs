@@ -1614,7 +1614,7 @@ namespace FluidTools
 		// ---------------------------------------------------------------- symbol specifications and update packages
 
 		/// <summary>The symbol update packages applied to the libraries (ApplySymbolUpdates of SymForm.cs).</summary>
-		private static void _f1338_(FTProject[] projects, Dictionary<string, _c228_> specs)
+		private static void _f1338_(FTProject[] projects, Dictionary<string, SymbolSpec> specs)
 		{
 			ApplySymbolUpdates(projects, specs);
 		}
@@ -1624,16 +1624,16 @@ namespace FluidTools
 		/// in name order) either merges its specifications (specs given) or removes, replaces and adds the symbols of the
 		/// projects' trees. With languages given, the packages' texts are collected there.
 		/// </summary>
-		private static void _f1338_(string upd_path, FTProject[] projects, Dictionary<string, _c228_> specs, Dictionary<string, Dictionary<string, string>> languages)
+		private static void _f1338_(string upd_path, FTProject[] projects, Dictionary<string, SymbolSpec> specs, Dictionary<string, Dictionary<string, string>> languages)
 		{
 			try
 			{
 				string sym5 = Path.Combine(upd_path, "sym5.xml");
 				if (File.Exists(sym5))
 				{
-					Dictionary<string, _c228_> updates = new XMLInOut(null).XMLReadSymUpdates(sym5, new Dictionary<string, string>(), languages);
+					Dictionary<string, SymbolSpec> updates = new XMLInOut(null).XMLReadSymUpdates(sym5, new Dictionary<string, string>(), languages);
 					if (specs != null && updates != null)
-						foreach (_c228_ spec in updates.Values)
+						foreach (SymbolSpec spec in updates.Values)
 							specs[spec.name] = spec;
 				}
 			}
@@ -1662,11 +1662,11 @@ namespace FluidTools
 						foreach (string xml_file in xml_files)
 						{
 							Dictionary<string, string> ids = new Dictionary<string, string>();
-							Dictionary<string, _c228_> updates = new XMLInOut(null).XMLReadSymUpdates(xml_file, ids, languages);
+							Dictionary<string, SymbolSpec> updates = new XMLInOut(null).XMLReadSymUpdates(xml_file, ids, languages);
 							if (specs != null)
 							{
 								if (updates != null)
-									foreach (_c228_ spec in updates.Values)
+									foreach (SymbolSpec spec in updates.Values)
 										specs[spec.name] = spec;
 								continue;
 							}
@@ -1741,7 +1741,7 @@ namespace FluidTools
 		/// Gives the symbols of a library their specification: the symbol name (the file name without a "_n" suffix when
 		/// only that has a specification) and the configuration of the main component.
 		/// </summary>
-		private static void _f1340_(FTProject prj, Dictionary<string, _c228_> specs)
+		private static void _f1340_(FTProject prj, Dictionary<string, SymbolSpec> specs)
 		{
 			if (prj == null || prj._f4377_ == null || specs == null)
 				return;
@@ -1754,7 +1754,7 @@ namespace FluidTools
 					string name = Path.GetFileNameWithoutExtension(circ.file_name);
 					if (!specs.ContainsKey(name))
 						name = System.Text.RegularExpressions.Regex.Replace(name, @"_\d+", "");
-					_c228_ spec;
+					SymbolSpec spec;
 					if (!specs.TryGetValue(name, out spec))
 						continue;
 					foreach (FTComponent comp in circ.Components)

@@ -768,7 +768,7 @@ namespace FluidTools
                             {
                                 _f12e1_.Dispose();
                                 _f12e1_ = new ToolTipWnd(this, SharedResources._f3369_(SharedResources._f3363_.FluidDrawV7));
-                                if (_c23d_.IsAnyCharacterRightToLeft(description))
+                                if (TextDirection.IsAnyCharacterRightToLeft(description))
                                     _f12e1_.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
                             }
                             _f12e1_._f2449_(description);

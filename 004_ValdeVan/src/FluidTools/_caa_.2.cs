@@ -658,7 +658,7 @@ namespace FluidTools
                                     arr3[0].w = num8;
                                     arr3[0].h = num9;
                                 }
-                                component.GraphProps.extent = new _s22_(num8, num9);
+                                component.GraphProps.extent = new SizeD(num8, num9);
                             }
                             catch
                             {
@@ -690,7 +690,7 @@ namespace FluidTools
                             component.GraphProps.rotation = num20;
                             arr4[0].x1 = -num19 / 2.0;
                             arr4[0].x2 = num19 / 2.0;
-                            component.GraphProps.extent = new _s22_(num19 + num21, component.GraphProps.extent.Height);
+                            component.GraphProps.extent = new SizeD(num19 + num21, component.GraphProps.extent.Height);
                         }
                     }
                     if (component._f358f_ == FTObject.ObjectType._e16a_)
@@ -853,8 +853,8 @@ namespace FluidTools
                                     FTComponent.ComponentGraphics._c1b2_._s2d_[] graphData2 = new FTComponent.ComponentGraphics._c1b2_._s2d_[1];
                                     // The image is centred on the origin. A 200×100 bitmap spans
                                     // -100..100 and -50..50.
-                                    graphData2[0].AddImageLink(text4, new PointD(-size.Width / 2, -size.Height / 2), new _s22_(size), flag4, _f16a2_.Text);
-                                    component.GraphProps.extent = new _s22_(size);
+                                    graphData2[0].AddImageLink(text4, new PointD(-size.Width / 2, -size.Height / 2), new SizeD(size), flag4, _f16a2_.Text);
+                                    component.GraphProps.extent = new SizeD(size);
                                     component.GraphProps.Layers[0]._f37e3_();
                                     component.GraphProps._f37e5_(graphData2, 0, 1);
                                     component.GraphProps.Layers[0]._f3679_();
@@ -1047,10 +1047,10 @@ namespace FluidTools
                                 double rotation = component.GraphProps.rotation;
                                 double zf = component.GraphProps._f247_;
                                 double zf2 = component.GraphProps._f248_;
-                                _s22_ extent = component.GraphProps.extent;
+                                SizeD extent = component.GraphProps.extent;
                                 component.GraphProps.rotation = 0.0;
                                 component.GraphProps._f247_ = (component.GraphProps._f248_ = 1.0);
-                                component.GraphProps.extent = new _s22_(2.0 * arr5[0].r1, 2.0 * arr5[0]._f36d3_);
+                                component.GraphProps.extent = new SizeD(2.0 * arr5[0].r1, 2.0 * arr5[0]._f36d3_);
                                 double x = arr5[0].x1;
                                 double y = arr5[0].y1;
                                 arr5[0].x1 = 0.0;
@@ -1071,7 +1071,7 @@ namespace FluidTools
                                 // If the measured size differs, the old extent is restored just
                                 // before _f2fb4_ on circ runs, then the shape is moved so its
                                 // visual centre stays where it was.
-                                if (!FTCompare._f4084_(component.GraphProps.extent, new _s22_(realExtent2.Width, realExtent2.Height), 1E-08))
+                                if (!FTCompare._f4084_(component.GraphProps.extent, new SizeD(realExtent2.Width, realExtent2.Height), 1E-08))
                                 {
                                     if (!flag2)
                                     {
@@ -1081,7 +1081,7 @@ namespace FluidTools
                                     }
                                     component.GraphProps._f364a_(x + extent.Width / 2.0 - num28 - realExtent2.Width / 2.0, y + extent.Height / 2.0 - num29 - realExtent2.Height / 2.0);
                                 }
-                                component.GraphProps.extent = new _s22_(realExtent2.Width, realExtent2.Height);
+                                component.GraphProps.extent = new SizeD(realExtent2.Width, realExtent2.Height);
                                 if (component.GroupParent != null)
                                 {
                                     component._f399d_()._f39ac_();

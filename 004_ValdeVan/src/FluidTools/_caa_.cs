@@ -627,7 +627,7 @@ namespace FluidTools
 					preview_c.GraphProps.Layers[0] = new_crc;
 					new_crc.reference_x = (new_crc.reference_y = 0.0);
 					RectangleD preview_comp_rect = new_crc.GetRealExtent();
-					preview_c.GraphProps.extent = new _s22_(preview_comp_rect.Width, preview_comp_rect.Height);
+					preview_c.GraphProps.extent = new SizeD(preview_comp_rect.Width, preview_comp_rect.Height);
 					// Template layer names must be unique, or Add throws and the whole setup is
 					// abandoned.
 					body_rod_dict.Add(crc.name, preview_c);

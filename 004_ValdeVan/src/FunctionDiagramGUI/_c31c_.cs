@@ -1141,7 +1141,7 @@ namespace FunctionDiagramGUI
             {
             }
             // This is assigned after every read attempt, including failed ones.
-            _c321_._f56c6_ = 16;
+            DiagramSignal._f56c6_ = 16;
             return dsd;
         }
 

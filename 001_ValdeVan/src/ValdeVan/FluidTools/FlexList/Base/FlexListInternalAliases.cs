@@ -2,7 +2,6 @@
 // reachable from there). Each name is the same type as the one it stands for.
 global using ICellFragment = ValdeVan.FluidTools.FlexList.Base.IFlexListCellFragment;
 global using FlexListFormulaFragment = ValdeVan.FluidTools.FlexList.Base.IFlexListCellFragment;
-global using _c3dd_ = ValdeVan.FluidTools.FlexList.Base.FlexListRowEvaluationContext;
 global using FlexListCellEvaluationContext = ValdeVan.FluidTools.FlexList.Base.FlexListRowEvaluationContext;
 global using ItemProperties = ValdeVan.FluidTools.FlexList.Base.FlexListRowEvaluationContext;
 global using FragmentParser = ValdeVan.FluidTools.FlexList.Base.FlexListCellFragmentParser;

@@ -481,7 +481,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
 								++i;
 							}
 						} while (i < criteriaList.Count);
-						foreach (_c3c3_ criterion in criteriaList)
+						foreach (FlexListSortInfo criterion in criteriaList)
 						{
 							if (criterion.ColumnIndex > columnIndex)
 							{
@@ -609,7 +609,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
 				{
 					foreach (FlexListSortCriteriaList criteriaList in this._sorting.Levels.Values)
 					{
-						foreach (_c3c3_ criterion in criteriaList)
+						foreach (FlexListSortInfo criterion in criteriaList)
 						{
 							if (criterion.ColumnIndex == firstColumnIndex)
 							{
@@ -815,7 +815,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
 					rowIndex = this.Rows.Count - 1;
 				}
 				int index = rowIndex;
-				_f6308_ row = this.Rows[index];
+				IRowProperties row = this.Rows[index];
 				double oldHeight = row.Height;
 				// Rows may not shrink to 10 or below; the move is refused instead of clamped.
 				if (oldHeight + delta <= 10)
@@ -836,7 +836,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
 				if (maintainHeightOfHeader && this.Rows._f6312_(winnerIndex) && winnerIndex < this.GetNumberOfHeaderRows())
 				{
 					int winnningIndex = winnerIndex;
-					_f6308_ winningRow = this.Rows[winnningIndex];
+					IRowProperties winningRow = this.Rows[winnningIndex];
 					double winningHeight = winningRow.Height;
 					if (winningHeight - delta >= 10)
 					{

@@ -15,13 +15,13 @@ namespace ValdeVan.FluidTools.FlexList.Base
 		#region "Methods"
 		IPropertyValue GetPropertyValue( string property, string dkiLanguage );
 		IEnumerable<FlexListProperty> GetSupportedProperties();
-		IEnumerable<IFlexListObject> GetAllSubObjectsOf( _c3be_ selectParam );
+		IEnumerable<IFlexListObject> GetAllSubObjectsOf( FlexListDataSourceSelection selectParam );
 		IEnumerable<FlexListObjectClass> GetSupportedSubClasses();
 		/// <summary>
 		/// Takes the same selection parameter as GetAllSubObjectsOf but returns one object, not a
 		/// sequence.
 		/// </summary>
-		IFlexListObject GetDummyObjectFor( _c3be_ selectParam );
+		IFlexListObject GetDummyObjectFor( FlexListDataSourceSelection selectParam );
 		void Initialize();
 		#endregion
 	}

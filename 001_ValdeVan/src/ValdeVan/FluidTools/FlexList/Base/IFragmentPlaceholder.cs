@@ -7,7 +7,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
 		/// <summary>
 		/// result is passed by ref, so each placeholder updates the one shared result.
 		/// </summary>
-		void Evaluate( _c3dd_ param, ref FlexListCellFragmentEvaluationResult result );
+		void Evaluate( FlexListRowEvaluationContext param, ref FlexListCellFragmentEvaluationResult result );
 		IEnumerable<IFragmentPlaceholder> Children { get; }
 	}
 }

@@ -9,7 +9,6 @@ using System.Linq;
 using System.Windows.Forms;
 using GalriVia;
 // the converter of the drawing layer tables (text <-> layer array)
-using _c1df_ = GalriVia.CircuitStyleArrayConverter;
 
 namespace ValdeVan.FluidTools.Config.Controls
 {
@@ -678,7 +677,7 @@ namespace ValdeVan.FluidTools.Config.Controls
 			}
 		}
 
-		private _c1df_ m_Converter = new _c1df_();
+		private CircuitStyleArrayConverter m_Converter = new CircuitStyleArrayConverter();
 		private bool m_Updating;
 
 		/// <summary>

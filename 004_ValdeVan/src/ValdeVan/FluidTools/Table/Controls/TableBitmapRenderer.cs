@@ -5,9 +5,6 @@ using ValdeVan.Common;
 using ValdeVan.FluidTools.Table.Base;
 using GalriVia;
 using static GalriVia.FTComponent.ComponentGraphics;
-using _f424a_ = ValdeVan.FluidTools.Table.Base.Side;
-using _f4b18_ = ValdeVan.Common.IReferencesResolver;
-using _c341_ = ValdeVan.Common.EmptyContentTranslator;
 
 namespace ValdeVan.FluidTools.Table.Controls
 {
@@ -219,12 +216,12 @@ namespace ValdeVan.FluidTools.Table.Controls
             get { return m_ClipRectangle; }
         }
 
-        public _f4b18_ ReferenceResolver { get; set; }
+        public IReferencesResolver ReferenceResolver { get; set; }
 
         public IContentTranslator Translator
         {
-            // Reading the property after it is set to null gives _c341_.Instance again.
-            get { return m_Translator ?? (m_Translator = _c341_.Instance); }
+            // Reading the property after it is set to null gives EmptyContentTranslator.Instance again.
+            get { return m_Translator ?? (m_Translator = EmptyContentTranslator.Instance); }
             set { m_Translator = value; }
         }
 
@@ -392,13 +389,13 @@ namespace ValdeVan.FluidTools.Table.Controls
             // calc max border value
             //
             int topBorderValue = (int) Math.Floor(
-                GetMaximumBorderThickness(table, _f424a_.Top)/2d*m_ZoomFactor);
+                GetMaximumBorderThickness(table, Side.Top)/2d*m_ZoomFactor);
             int leftBorderValue = (int) Math.Floor(
-                GetMaximumBorderThickness(table, _f424a_.Left)/2d*m_ZoomFactor);
+                GetMaximumBorderThickness(table, Side.Left)/2d*m_ZoomFactor);
             int rightBorderValue = (int) Math.Ceiling(
-                GetMaximumBorderThickness(table, _f424a_.Right)/2d*m_ZoomFactor);
+                GetMaximumBorderThickness(table, Side.Right)/2d*m_ZoomFactor);
             int botBorderValue = (int) Math.Ceiling(
-                GetMaximumBorderThickness(table, _f424a_.Bottom)/2d*m_ZoomFactor);
+                GetMaximumBorderThickness(table, Side.Bottom)/2d*m_ZoomFactor);
 
             double activeCellAdjust = 0;
             // The selection outline pen is also centred on cell edges, so half its width needs
@@ -472,7 +469,7 @@ namespace ValdeVan.FluidTools.Table.Controls
         /// Only cells on the range's outer column or row count, looked up through their main cell.
         /// A null table gives 1 and a failure gives 0.
         /// </summary>
-        private float GetMaximumBorderThickness(Table2D table, _f424a_ side)
+        private float GetMaximumBorderThickness(Table2D table, Side side)
         {
             if (table == null)
                 return 1;
@@ -483,36 +480,36 @@ namespace ValdeVan.FluidTools.Table.Controls
             {
                 switch (side)
                 {
-                    case _f424a_.Left:
-                    case _f424a_.Right:
+                    case Side.Left:
+                    case Side.Right:
                         // handle rows
                         //
                         for (int r = m_RangeToDraw.StartRow; r <= m_RangeToDraw.EndRow; r++)
                         {
-                            int c = side == _f424a_.Left ? m_RangeToDraw.StartColumn : m_RangeToDraw.EndColumn;
+                            int c = side == Side.Left ? m_RangeToDraw.StartColumn : m_RangeToDraw.EndColumn;
                             CellBase cell = table.GetMainCell(r, c);
                             if (cell == null)
                                 continue;
 
-                            var borderSide = side == _f424a_.Left ? cell.Borders.Left : cell.Borders.Right;
+                            var borderSide = side == Side.Left ? cell.Borders.Left : cell.Borders.Right;
 
                             float borderVal = borderSide.Thickness;
                             if (borderVal > ret)
                                 ret = borderVal;
                         }
                         break;
-                    case _f424a_.Top:
-                    case _f424a_.Bottom:
+                    case Side.Top:
+                    case Side.Bottom:
                         // handle columns
                         //
                         for (int c = m_RangeToDraw.StartColumn; c <= m_RangeToDraw.EndColumn; c++)
                         {
-                            int r = side == _f424a_.Top ? m_RangeToDraw.StartRow : m_RangeToDraw.EndRow;
+                            int r = side == Side.Top ? m_RangeToDraw.StartRow : m_RangeToDraw.EndRow;
                             CellBase cell = table.GetMainCell(r, c);
                             if (cell == null)
                                 continue;
 
-                            var borderSide = side == _f424a_.Top ? cell.Borders.Top : cell.Borders.Bottom;
+                            var borderSide = side == Side.Top ? cell.Borders.Top : cell.Borders.Bottom;
 
                             float borderVal = borderSide.Thickness;
                             if (borderVal > ret)
@@ -682,7 +679,7 @@ namespace ValdeVan.FluidTools.Table.Controls
             if (UseEllipsis)
                 textBox.ellipsis = true;
 
-            textBox.Draw(m_Graphics, new PointD(contentRect.Location), new _s22_(contentRect.Size), 1, 1, 0, 1, new PointF(), textColor, true);
+            textBox.Draw(m_Graphics, new PointD(contentRect.Location), new SizeD(contentRect.Size), 1, 1, 0, 1, new PointF(), textColor, true);
         }
 
         private string[] DetermineTextLines(TextCell textCell, CellStyle effectiveCellStyle, out Color textColor)

@@ -13,7 +13,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using _f59d7_ = ValdeVan.FluidTools.Config.Base.OptionDisplayFlags;
 using OptionsPage = ValdeVan.FluidTools.Config.Base.OptionsPage;
 
 namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
@@ -28,7 +27,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
         /// <summary>
         /// Basic configuration that restricts the number of shown pages.
         /// </summary>
-        private _f59d7_ BasicConfiguration { get; set; }
+        private OptionDisplayFlags BasicConfiguration { get; set; }
 
         /// <summary>
         /// The controller for the component properties dialog.
@@ -1569,9 +1568,9 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
         /// <param name="e"></param>
         private void checkBoxShowAllSettings_CheckedChanged( System.Object sender, System.EventArgs e ) {
             if ( checkBoxShowAllSettings.Checked ) {
-                this.BasicConfiguration = _f59d7_.ShowAllSettings;
+                this.BasicConfiguration = OptionDisplayFlags.ShowAllSettings;
             } else {
-                this.BasicConfiguration = _f59d7_.None;
+                this.BasicConfiguration = OptionDisplayFlags.None;
             }
             UpdateView();
             this.AdjustDialogSize();

@@ -362,7 +362,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls._f4384_
                 {
                     if (dlg.ShowDialog() == DialogResult.OK)
                     {
-                        foreach (_c3c3_ vc in dlg._f614c_)
+                        foreach (FlexListSortInfo vc in dlg._f614c_)
                         {
                             // The sort dialog returns column indices in the current display order.
                             // They are mapped back to the initial column indices before the sort

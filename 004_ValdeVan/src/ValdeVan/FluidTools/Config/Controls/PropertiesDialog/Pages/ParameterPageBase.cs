@@ -10,17 +10,13 @@ using static GalriVia.FTKB._c1ec_;
 
 using ValdeVan.FluidTools.Config.Base;
 using ValdeVan.FluidTools.Config.Base.OptionsPage;
-using _f5a36_ = ValdeVan.FluidTools.Config.Base.OptionsPage.OptionsDataMixin;
-using _f5a32_ = ValdeVan.FluidTools.Config.Base.OptionsPage.IOptionsDataGridCellEvents;
-using _f5a34_ = ValdeVan.FluidTools.Config.Base.OptionsPage.IOptionsPageVisibility;
-using _c379_ = ValdeVan.FluidTools.Config.Controls.ColorOptionCell;
 
 
 namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 {
     //! A basis class for pages with parameters.
     public abstract partial class ParameterPageBase 
-        : _f5a36_, _f5a32_, _f5a34_
+        : OptionsDataMixin, IOptionsDataGridCellEvents, IOptionsPageVisibility
     {
         //! Ident
         public string Ident { get; protected set; }
@@ -53,7 +49,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 if( cell != null && eventArgs.Ident.EndsWith("Controller") == true )
                     cell.CellControl.Image = Properties.Resources.controller;
 
-                _c379_ selectLinePage = sender as _c379_;
+                ColorOptionCell selectLinePage = sender as ColorOptionCell;
                 if( selectLinePage != null )
                     selectLinePage.CellControl._f2bd1_ = new LineCtrls.ActivateCallBackDelegate( aez.Invoke );
                     
