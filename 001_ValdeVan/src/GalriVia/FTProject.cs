@@ -62,7 +62,7 @@ namespace GalriVia
         public long _f1e62_ = 0;
         public long _f2ecb_ = 0;
 
-        public ValdeVan.FluidTools.FlexList.Base._f4384_.StaticPosNoProvider _f4384_;
+        public ValdeVan.FluidTools.FlexList.Base.StaticPosNo.StaticPosNoProvider StaticPosNo;
 
         /// <summary>
         /// True if this is a symbol library file
@@ -794,8 +794,8 @@ namespace GalriVia
             get {
                 string attribute_list = System.Environment.NewLine;
                 try {
-                    if (_f4384_ != null) {
-                        foreach (ValdeVan.FluidTools.FlexList.Base._f4384_.ProductCriterion criterion in _f4384_.ProductCriteria) {
+                    if (StaticPosNo != null) {
+                        foreach (ValdeVan.FluidTools.FlexList.Base.StaticPosNo.ProductCriterion criterion in StaticPosNo.ProductCriteria) {
                             attribute_list = attribute_list + "  " + SharedResources.TransProg(criterion.Attribute) + System.Environment.NewLine;
                         }
                     }
@@ -817,8 +817,8 @@ namespace GalriVia
                 if (!SharedResources._f3369_(SharedResources._f3363_.FixedPosNumbers)) {
                     return false;
                 }
-                if (_f4384_ != null && _f4384_._f6054_) {
-                    System.Collections.Generic.Dictionary<long, ValdeVan.FluidTools.FlexList.Base._f4384_.StaticPosNoProvider._c400_> pos_nos = _f4384_.IdentifySameProductsToSetUserDefinedPosNo(obj.ID, posNo, _f36cd_);
+                if (StaticPosNo != null && StaticPosNo._f6054_) {
+                    System.Collections.Generic.Dictionary<long, ValdeVan.FluidTools.FlexList.Base.StaticPosNo.StaticPosNoProvider._c400_> pos_nos = StaticPosNo.IdentifySameProductsToSetUserDefinedPosNo(obj.ID, posNo, _f36cd_);
                     if (pos_nos != null && pos_nos.Count > 0) {
                         return _f43ab_(pos_nos, circ);
                     }
@@ -864,8 +864,8 @@ namespace GalriVia
                 if (!SharedResources._f3369_(SharedResources._f3363_.FixedPosNumbers)) {
                     return false;
                 }
-                if (_f4384_ != null && _f4384_._f6054_) {
-                    string pos_attribute = _f4384_._f5dcb_;
+                if (StaticPosNo != null && StaticPosNo._f6054_) {
+                    string pos_attribute = StaticPosNo._f5dcb_;
                     System.Collections.Generic.List<long> ids = new System.Collections.Generic.List<long>();
                     if (_f881_ != null) {
                         foreach (FTComponent comp in _f881_) {
@@ -889,7 +889,7 @@ namespace GalriVia
                         }
                     }
 
-                    System.Collections.Generic.Dictionary<long, ValdeVan.FluidTools.FlexList.Base._f4384_.StaticPosNoProvider._c400_> pos_nos = _f4384_.DeterminePositionNumbersFor(ids.ToArray(), _f36cd_);
+                    System.Collections.Generic.Dictionary<long, ValdeVan.FluidTools.FlexList.Base.StaticPosNo.StaticPosNoProvider._c400_> pos_nos = StaticPosNo.DeterminePositionNumbersFor(ids.ToArray(), _f36cd_);
                     if (pos_nos != null && pos_nos.Count > 0) {
                         // A null reference circuit means no undo step is recorded for this
                         // assignment.
@@ -1191,7 +1191,7 @@ namespace GalriVia
         public bool _f439f_ {
             get {
                 try {
-                    if (_f4384_ != null && !_f4384_.HasDefaultSettings()) {
+                    if (StaticPosNo != null && !StaticPosNo.HasDefaultSettings()) {
                         return true;
                     }
                     // _f4377_ is used here before it is checked for null. A null tree ends in the
@@ -1724,7 +1724,7 @@ namespace GalriVia
         /// <param name="reference_undo_circ"></param>
         /// <param name="set_undo_for_ref_circ"></param>
         /// <returns></returns>
-        public bool _f43a9_(System.Collections.Generic.Dictionary<long, System.Collections.Generic.List<ValdeVan.FluidTools.FlexList.Base._f4384_.StaticPosNoProvider._c400_>> changes, bool force_pos_no_text,
+        public bool _f43a9_(System.Collections.Generic.Dictionary<long, System.Collections.Generic.List<ValdeVan.FluidTools.FlexList.Base.StaticPosNo.StaticPosNoProvider._c400_>> changes, bool force_pos_no_text,
                                 bool set_undo, FTCircuit reference_undo_circ, bool set_undo_for_ref_circ) {
             try {
 
@@ -1737,7 +1737,7 @@ namespace GalriVia
                         System.Collections.Generic.Dictionary<long, FTCircuit> ID_circs = GetObjectCircuits();
                         System.Collections.Generic.Dictionary<FTCircuit, bool> was_valid = new System.Collections.Generic.Dictionary<FTCircuit, bool>();
 
-                        foreach (System.Collections.Generic.KeyValuePair<long, System.Collections.Generic.List<ValdeVan.FluidTools.FlexList.Base._f4384_.StaticPosNoProvider._c400_>> kvp in changes) {
+                        foreach (System.Collections.Generic.KeyValuePair<long, System.Collections.Generic.List<ValdeVan.FluidTools.FlexList.Base.StaticPosNo.StaticPosNoProvider._c400_>> kvp in changes) {
                             long ID = kvp.Key;
                             // find component
                             if (ID_circs.ContainsKey(ID)) {
@@ -1761,16 +1761,16 @@ namespace GalriVia
                                 }
                                 System.Collections.Generic.List<FTCircuit._c164_> auto_attributes = circ.FindCircuitAutoAttributeDisplay(this);
 
-                                if (auto_attributes != null && _f4384_ != null && !string.IsNullOrEmpty(_f4384_._f5dcb_)) {
+                                if (auto_attributes != null && StaticPosNo != null && !string.IsNullOrEmpty(StaticPosNo._f5dcb_)) {
                                     foreach (FTCircuit._c164_ item in auto_attributes) {
-                                        if (item._f2e_ == _f4384_._f5dcb_) {
+                                        if (item._f2e_ == StaticPosNo._f5dcb_) {
                                             _ = item.pos;
                                             break;
                                         }
                                     }
                                 }
 
-                                System.Collections.Generic.List<ValdeVan.FluidTools.FlexList.Base._f4384_.StaticPosNoProvider._c400_> attributes_to_set = kvp.Value;
+                                System.Collections.Generic.List<ValdeVan.FluidTools.FlexList.Base.StaticPosNo.StaticPosNoProvider._c400_> attributes_to_set = kvp.Value;
 
                                 {
                                     FTCircuit ref_circ;
@@ -1783,7 +1783,7 @@ namespace GalriVia
 
                                         FTComponent.ComponentAttribute old_pos_attribute = null;
                                         FTComponent.ComponentAttribute new_pos_attribute = null;
-                                        foreach (ValdeVan.FluidTools.FlexList.Base._f4384_.StaticPosNoProvider._c400_ attribute in attributes_to_set) {
+                                        foreach (ValdeVan.FluidTools.FlexList.Base.StaticPosNo.StaticPosNoProvider._c400_ attribute in attributes_to_set) {
                                             // A null value means the attribute is deleted. The
                                             // deleted attribute is kept so that a value set later
                                             // in the same list takes over its ID and its display
@@ -1826,7 +1826,7 @@ namespace GalriVia
 
                                             FTComponent.ComponentAttribute old_pos_attribute = null;
                                             FTComponent.ComponentAttribute new_pos_attribute = null;
-                                            foreach (ValdeVan.FluidTools.FlexList.Base._f4384_.StaticPosNoProvider._c400_ attribute in attributes_to_set) {
+                                            foreach (ValdeVan.FluidTools.FlexList.Base.StaticPosNo.StaticPosNoProvider._c400_ attribute in attributes_to_set) {
                                                 if (attribute.Value == null) {   // delete attribute
                                                     old_pos_attribute = line._f34ec_(attribute.Name);
 
@@ -1906,10 +1906,10 @@ namespace GalriVia
         /// Change the data of all components/lines to assign new position numbers
         /// </summary>
         /// <param name="posNoToAssign"></param>
-        public bool _f43ab_(System.Collections.Generic.Dictionary<long, ValdeVan.FluidTools.FlexList.Base._f4384_.StaticPosNoProvider._c400_> posNoToAssign, FTCircuit reference_undo_circ) {
-            System.Collections.Generic.Dictionary<long, System.Collections.Generic.List<ValdeVan.FluidTools.FlexList.Base._f4384_.StaticPosNoProvider._c400_>> changes = new System.Collections.Generic.Dictionary<long, System.Collections.Generic.List<ValdeVan.FluidTools.FlexList.Base._f4384_.StaticPosNoProvider._c400_>>();
+        public bool _f43ab_(System.Collections.Generic.Dictionary<long, ValdeVan.FluidTools.FlexList.Base.StaticPosNo.StaticPosNoProvider._c400_> posNoToAssign, FTCircuit reference_undo_circ) {
+            System.Collections.Generic.Dictionary<long, System.Collections.Generic.List<ValdeVan.FluidTools.FlexList.Base.StaticPosNo.StaticPosNoProvider._c400_>> changes = new System.Collections.Generic.Dictionary<long, System.Collections.Generic.List<ValdeVan.FluidTools.FlexList.Base.StaticPosNo.StaticPosNoProvider._c400_>>();
             foreach (long key in posNoToAssign.Keys) {
-                changes[key] = new System.Collections.Generic.List<ValdeVan.FluidTools.FlexList.Base._f4384_.StaticPosNoProvider._c400_>() { posNoToAssign[key] };
+                changes[key] = new System.Collections.Generic.List<ValdeVan.FluidTools.FlexList.Base.StaticPosNo.StaticPosNoProvider._c400_>() { posNoToAssign[key] };
             }
             // Each value becomes a one-item list. Undo is recorded only when a reference circuit
             // is given, and it is not recorded for that circuit itself.

@@ -121,8 +121,8 @@ namespace GalriVia
                                             var value = input.ReadOuterXml();
                                             using (var xmlStream = new MemoryStream(Encoding.UTF8.GetBytes(value)))
                                             {
-                                                ValdeVan.FluidTools.FlexList.Base._f4384_.StaticPosNoSerializer serializer = new ValdeVan.FluidTools.FlexList.Base._f4384_.StaticPosNoSerializer();
-                                                project._f4384_ = serializer.LoadFromXmlStream(xmlStream, FTConst._f3fc5_);
+                                                ValdeVan.FluidTools.FlexList.Base.StaticPosNo.StaticPosNoSerializer serializer = new ValdeVan.FluidTools.FlexList.Base.StaticPosNo.StaticPosNoSerializer();
+                                                project.StaticPosNo = serializer.LoadFromXmlStream(xmlStream, FTConst._f3fc5_);
                                             }
                                         }
                                         catch

@@ -777,12 +777,12 @@ namespace GalriVia
           }
 
           _f48d5_(filename);
-          if ((prj._f4384_ != null) && (!prj._f4384_.HasDefaultSettings()))
+          if ((prj.StaticPosNo != null) && (!prj.StaticPosNo.HasDefaultSettings()))
           {
             try
             {
-              ValdeVan.FluidTools.FlexList.Base._f4384_.StaticPosNoSerializer ser = new ValdeVan.FluidTools.FlexList.Base._f4384_.StaticPosNoSerializer();
-              ser.WriteTo(prj._f4384_, output);
+              ValdeVan.FluidTools.FlexList.Base.StaticPosNo.StaticPosNoSerializer ser = new ValdeVan.FluidTools.FlexList.Base.StaticPosNo.StaticPosNoSerializer();
+              ser.WriteTo(prj.StaticPosNo, output);
             }
             catch
             { }

@@ -1097,9 +1097,9 @@ namespace PartsListCtrl
                 return;
 
             string prop_id = null;
-            if (prj != null && prj._f4384_ != null && prj._f4384_._f6054_)
+            if (prj != null && prj.StaticPosNo != null && prj.StaticPosNo._f6054_)
             {
-                prop_id = prj._f4384_._f5dcb_;
+                prop_id = prj.StaticPosNo._f5dcb_;
             }
 
             List<FTObject> objs = new List<FTObject>();
@@ -1567,7 +1567,7 @@ namespace PartsListCtrl
                     refreshCallBack(circ, true);
                 }
 
-                if (prj != null && prj._f4384_ != null && objs.Count > 0)
+                if (prj != null && prj.StaticPosNo != null && objs.Count > 0)
                 {
                     bool in_sync = false;
                     // If localisation fails, the new multilanguage value is written to each
@@ -3039,9 +3039,9 @@ namespace PartsListCtrl
                 }
 
                 string prop_id = null;
-                if (prj != null && prj._f4384_ != null && prj._f4384_._f6054_)
+                if (prj != null && prj.StaticPosNo != null && prj.StaticPosNo._f6054_)
                 {
-                    prop_id = prj._f4384_._f5dcb_;
+                    prop_id = prj.StaticPosNo._f5dcb_;
                     if (sAttrib == prop_id)
                     {
                         this.locked = false;

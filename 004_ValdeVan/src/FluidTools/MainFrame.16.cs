@@ -826,9 +826,9 @@ namespace FluidTools
                 // second argument reflects the project as it stood before this edit.
                 var projectClone = Project.Clone( false );
 
-                if( Project._f4384_ == null )
+                if( Project.StaticPosNo == null )
                 {
-                    Project._f4384_ = new ValdeVan.FluidTools.FlexList.Base._f4384_.StaticPosNoProvider( GalriVia.FTConst._f3fc5_ );
+                    Project.StaticPosNo = new ValdeVan.FluidTools.FlexList.Base.StaticPosNo.StaticPosNoProvider( GalriVia.FTConst._f3fc5_ );
                 }
                 if( Project._f4377_ != null )
                 {
@@ -837,43 +837,43 @@ namespace FluidTools
                     // unknown positions to NorthWest.
                     foreach( GalriVia.FTCircuit._c164_ entry in Project._f4377_._f2dd9_ )
                     {
-                        if( entry._f2e_ == Project._f4384_._f5dcb_ )
+                        if( entry._f2e_ == Project.StaticPosNo._f5dcb_ )
                         {
-                            Project._f4384_._f6055_ = entry.show;
+                            Project.StaticPosNo._f6055_ = entry.show;
 
                             if( entry._f2dd3_ == GalriVia.FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Rect )
                             {
-                                Project._f4384_._f6057_ = ValdeVan.FluidTools.FlexList.Base._f4384_._c3f7_.Rectangle;
+                                Project.StaticPosNo._f6057_ = ValdeVan.FluidTools.FlexList.Base.StaticPosNo._c3f7_.Rectangle;
                             }
                             else if( entry._f2dd3_ == GalriVia.FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Ellipse )
                             {
-                                Project._f4384_._f6057_ = ValdeVan.FluidTools.FlexList.Base._f4384_._c3f7_.Ellipse;
+                                Project.StaticPosNo._f6057_ = ValdeVan.FluidTools.FlexList.Base.StaticPosNo._c3f7_.Ellipse;
                             }
                             else if( entry._f2dd3_ == GalriVia.FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle._e195_ )
                             {
-                                Project._f4384_._f6057_ = ValdeVan.FluidTools.FlexList.Base._f4384_._c3f7_.RoundedRectangle;
+                                Project.StaticPosNo._f6057_ = ValdeVan.FluidTools.FlexList.Base.StaticPosNo._c3f7_.RoundedRectangle;
                             }
                             else if( entry._f2dd3_ == GalriVia.FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.StadiumShape )
                             {
-                                Project._f4384_._f6057_ = ValdeVan.FluidTools.FlexList.Base._f4384_._c3f7_.Stadium;
+                                Project.StaticPosNo._f6057_ = ValdeVan.FluidTools.FlexList.Base.StaticPosNo._c3f7_.Stadium;
                             }
                             else
                             {
-                                Project._f4384_._f6057_ = ValdeVan.FluidTools.FlexList.Base._f4384_._c3f7_.None;
+                                Project.StaticPosNo._f6057_ = ValdeVan.FluidTools.FlexList.Base.StaticPosNo._c3f7_.None;
                             }
 
                             switch( entry.pos )
                             {
-                                case GalriVia.DesignationPos.N: Project._f4384_._f6056_ = ValdeVan.FluidTools.FlexList.Base._f4384_.Alignment.North; break;
-                                case GalriVia.DesignationPos.E: Project._f4384_._f6056_ = ValdeVan.FluidTools.FlexList.Base._f4384_.Alignment.East; break;
-                                case GalriVia.DesignationPos.S: Project._f4384_._f6056_ = ValdeVan.FluidTools.FlexList.Base._f4384_.Alignment.South; break;
-                                case GalriVia.DesignationPos.W: Project._f4384_._f6056_ = ValdeVan.FluidTools.FlexList.Base._f4384_.Alignment.West; break;
-                                case GalriVia.DesignationPos.NE: Project._f4384_._f6056_ = ValdeVan.FluidTools.FlexList.Base._f4384_.Alignment.NorthEast; break;
-                                case GalriVia.DesignationPos.NW: Project._f4384_._f6056_ = ValdeVan.FluidTools.FlexList.Base._f4384_.Alignment.NorthWest; break;
-                                case GalriVia.DesignationPos.SE: Project._f4384_._f6056_ = ValdeVan.FluidTools.FlexList.Base._f4384_.Alignment.SouthEast; break;
-                                case GalriVia.DesignationPos.SW: Project._f4384_._f6056_ = ValdeVan.FluidTools.FlexList.Base._f4384_.Alignment.SouthWest; break;
+                                case GalriVia.DesignationPos.N: Project.StaticPosNo._f6056_ = ValdeVan.FluidTools.FlexList.Base.StaticPosNo.Alignment.North; break;
+                                case GalriVia.DesignationPos.E: Project.StaticPosNo._f6056_ = ValdeVan.FluidTools.FlexList.Base.StaticPosNo.Alignment.East; break;
+                                case GalriVia.DesignationPos.S: Project.StaticPosNo._f6056_ = ValdeVan.FluidTools.FlexList.Base.StaticPosNo.Alignment.South; break;
+                                case GalriVia.DesignationPos.W: Project.StaticPosNo._f6056_ = ValdeVan.FluidTools.FlexList.Base.StaticPosNo.Alignment.West; break;
+                                case GalriVia.DesignationPos.NE: Project.StaticPosNo._f6056_ = ValdeVan.FluidTools.FlexList.Base.StaticPosNo.Alignment.NorthEast; break;
+                                case GalriVia.DesignationPos.NW: Project.StaticPosNo._f6056_ = ValdeVan.FluidTools.FlexList.Base.StaticPosNo.Alignment.NorthWest; break;
+                                case GalriVia.DesignationPos.SE: Project.StaticPosNo._f6056_ = ValdeVan.FluidTools.FlexList.Base.StaticPosNo.Alignment.SouthEast; break;
+                                case GalriVia.DesignationPos.SW: Project.StaticPosNo._f6056_ = ValdeVan.FluidTools.FlexList.Base.StaticPosNo.Alignment.SouthWest; break;
                                 default:
-                                    Project._f4384_._f6056_ = ValdeVan.FluidTools.FlexList.Base._f4384_.Alignment.NorthWest; break;
+                                    Project.StaticPosNo._f6056_ = ValdeVan.FluidTools.FlexList.Base.StaticPosNo.Alignment.NorthWest; break;
                             }
 
                             break;
@@ -881,7 +881,7 @@ namespace FluidTools
                     }
                 }
 
-                var dialog = new ValdeVan.FluidTools.FlexList.Controls._f4384_.StaticPosNoDialog( Project._f4384_, (new ValdeVan.FluidTools.FlexList.Adapter._c3b5_()._f5ee8_(projectClone)) );
+                var dialog = new ValdeVan.FluidTools.FlexList.Controls.StaticPosNo.StaticPosNoDialog( Project.StaticPosNo, (new ValdeVan.FluidTools.FlexList.Adapter._c3b5_()._f5ee8_(projectClone)) );
                 dialog._f6224_ = _f1aca_ != null;
                 if( dialog.ShowDialog( this ) == DialogResult.OK )
                 {
@@ -897,7 +897,7 @@ namespace FluidTools
                     // When the dialog changed the provider, every circuit takes the new _f5dcb_.
                     // Old texts are renamed only when the new _f5dcb_ is non-empty and differs
                     // from the old one.
-                    if( !Project._f4384_.IsEqualTo( dialog._f61bc_, true ) )
+                    if( !Project.StaticPosNo.IsEqualTo( dialog._f61bc_, true ) )
                     {
                         if( Project._f4377_ != null )
                         {
@@ -906,37 +906,37 @@ namespace FluidTools
                                 circuit._f2ee8_ = dialog._f61bc_._f5dcb_;
                             }
 
-                            if( !string.IsNullOrEmpty( dialog._f61bc_._f5dcb_ ) && Project._f4384_._f5dcb_ != dialog._f61bc_._f5dcb_ )
+                            if( !string.IsNullOrEmpty( dialog._f61bc_._f5dcb_ ) && Project.StaticPosNo._f5dcb_ != dialog._f61bc_._f5dcb_ )
                             {
-                                Project._f4377_._f4331_( Project._f4384_._f5dcb_, dialog._f61bc_._f5dcb_ );
+                                Project._f4377_._f4331_( Project.StaticPosNo._f5dcb_, dialog._f61bc_._f5dcb_ );
                             }
                         }
 
                         Project._f2f49_ = true;
                         // The provider is replaced before the new entry is built, so the entry
                         // uses the dialog's values.
-                        Project._f4384_ = dialog._f61bc_;
+                        Project.StaticPosNo = dialog._f61bc_;
 
                         {
-                            var newEntry = new GalriVia.FTCircuit._c164_( Project._f4384_._f5dcb_, true );
-                            newEntry.show = Project._f4384_._f6055_;
+                            var newEntry = new GalriVia.FTCircuit._c164_( Project.StaticPosNo._f5dcb_, true );
+                            newEntry.show = Project.StaticPosNo._f6055_;
 
-                            if( Project._f4384_._f6057_ == ValdeVan.FluidTools.FlexList.Base._f4384_._c3f7_.Rectangle )
+                            if( Project.StaticPosNo._f6057_ == ValdeVan.FluidTools.FlexList.Base.StaticPosNo._c3f7_.Rectangle )
                             {
                                 newEntry._f2dd3_ = GalriVia.FTComponent.ComponentGraphics.FTTextBox
                                         .TextFrameStyle.Rect;
                             }
-                            else if( Project._f4384_._f6057_ == ValdeVan.FluidTools.FlexList.Base._f4384_._c3f7_.Ellipse )
+                            else if( Project.StaticPosNo._f6057_ == ValdeVan.FluidTools.FlexList.Base.StaticPosNo._c3f7_.Ellipse )
                             {
                                 newEntry._f2dd3_ = GalriVia.FTComponent.ComponentGraphics.FTTextBox
                                         .TextFrameStyle.Ellipse;
                             }
-                            else if( Project._f4384_._f6057_ == ValdeVan.FluidTools.FlexList.Base._f4384_._c3f7_.RoundedRectangle )
+                            else if( Project.StaticPosNo._f6057_ == ValdeVan.FluidTools.FlexList.Base.StaticPosNo._c3f7_.RoundedRectangle )
                             {
                                 newEntry._f2dd3_ = GalriVia.FTComponent.ComponentGraphics.FTTextBox
                                         .TextFrameStyle._e195_;
                             }
-                            else if( Project._f4384_._f6057_ == ValdeVan.FluidTools.FlexList.Base._f4384_._c3f7_.Stadium )
+                            else if( Project.StaticPosNo._f6057_ == ValdeVan.FluidTools.FlexList.Base.StaticPosNo._c3f7_.Stadium )
                             {
                                 newEntry._f2dd3_ = GalriVia.FTComponent.ComponentGraphics.FTTextBox
                                         .TextFrameStyle.StadiumShape;
@@ -949,7 +949,7 @@ namespace FluidTools
 
                             // Alignment is matched as a compass string here; anything unknown
                             // becomes NW, the same default as the load mapping above.
-                            switch( Project._f4384_._f6056_ )
+                            switch( Project.StaticPosNo._f6056_ )
                             {
                                 case "N":
                                     newEntry.pos = GalriVia.DesignationPos.N;
@@ -985,7 +985,7 @@ namespace FluidTools
                             // keeps the foreach from going on over the changed list.
                             foreach( GalriVia.FTCircuit._c164_ oldEntry in Project._f4377_._f2dd9_ )
                             {
-                                if( oldEntry._f2e_ == Project._f4384_._f5dcb_ )
+                                if( oldEntry._f2e_ == Project.StaticPosNo._f5dcb_ )
                                 {
                                     Project._f4377_._f2dd9_.Remove( oldEntry );
                                     break;

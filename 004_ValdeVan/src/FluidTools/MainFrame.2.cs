@@ -254,7 +254,7 @@ namespace FluidTools
                     // the project.
                     last_active_project_window[proj] = wnd;
                     _f1a93_._f244d_ = proj;
-                    wnd._fdac_._f2ee8_ = (proj._f4384_ == null) ? null : proj._f4384_._f5dcb_;  
+                    wnd._fdac_._f2ee8_ = (proj.StaticPosNo == null) ? null : proj.StaticPosNo._f5dcb_;  
                 }
                 UpdateNestedProjectDocuments();
                 _f1ae1_();

@@ -589,7 +589,7 @@ namespace FluidTools
 
         // Downloader for symbol service data. The folders created right after this must exist
         // before its integrity check runs.
-        ss_downloader = new SymbolServiceDataDownloader._c30c_(
+        ss_downloader = new SymbolServiceDataDownloader.SymbolServiceDownloader(
           true,
           SharedResources._f33f7_,
           SharedResources._f33f4_,

@@ -414,9 +414,9 @@ namespace FluidTools
 						}
 					}
 					FTProject project = this.ParentWnd._f1456_(this._fdac_);
-					if (project != null && project._f4384_ != null && project._f4384_._f6054_)
+					if (project != null && project.StaticPosNo != null && project.StaticPosNo._f6054_)
 					{
-						linkAttribute = project._f4384_._f5dcb_;
+						linkAttribute = project.StaticPosNo._f5dcb_;
 					}
 					if (contentRefs != null && contentRefs.Length != 0)
 					{
@@ -816,10 +816,10 @@ namespace FluidTools
 							changedCircuit.SetChangedFlag();
 							this.ParentWnd.InvalidateAllViews(changedCircuit, false);
 						}
-						if (project != null && project._f4384_ != null && linkedObjects.Count > 0)
+						if (project != null && project.StaticPosNo != null && linkedObjects.Count > 0)
 						{
 							bool linkedUpdated = false;
-							linkAttribute = project._f4384_._f5dcb_;
+							linkAttribute = project.StaticPosNo._f5dcb_;
 							// The confirmation for linked objects is shown once for the whole
 							// edit; a single linked value is used, taken from the last deferred
 							// reference.

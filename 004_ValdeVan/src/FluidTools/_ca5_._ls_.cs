@@ -304,7 +304,7 @@ Form
 
 internal class
 _ca8_ :
-ValdeVan.FluidTools.Config.Controls.PropertiesDialog._c399_
+ValdeVan.FluidTools.Config.Controls.PropertiesDialog.ComponentPropertiesController
 {
 	private ValdeVan.FluidTools.Config.Controls.PropertiesDialog.ComponentPropertiesDialog
 	_dialog;
@@ -374,9 +374,9 @@ _ca9_
 		{
 			ValdeVan.FluidTools.Config.Controls
 			.	PropertiesDialog
-			._c39a_			pdo =
+			.ComponentPropertiesContext			pdo =
 			new ValdeVan.FluidTools.Config.Controls.
-			PropertiesDialog._c39a_
+			PropertiesDialog.ComponentPropertiesContext
 			{
 				AppName						=	"FluidDraw Professional",
 				_f132f_						=	_f132f_,

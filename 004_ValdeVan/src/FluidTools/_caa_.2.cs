@@ -1569,7 +1569,7 @@ namespace FluidTools
                         ftcircuit = circ;
                         ftcomponent9 = ((prj != null) ? prj.FindComponent(component._f9de_, out ftcircuit) : circ.FindComponent(component._f9de_));
                     }
-                    if (prj != null && prj._f4384_ != null && prj._f4384_._f6054_)
+                    if (prj != null && prj.StaticPosNo != null && prj.StaticPosNo._f6054_)
                     {
                         bool flag10 = false;
                         if (!string.IsNullOrEmpty(_f10cf_))

@@ -5,9 +5,9 @@ namespace FluidTools
 {
 	/// <summary>
 	/// Base of the property dialog's controller (_ca3_, the OptionsManagementControl's Controller): the component
-	/// properties dialog's controller _c399_, with the event before an option value changes under this name.
+	/// properties dialog's controller ComponentPropertiesController, with the event before an option value changes under this name.
 	/// </summary>
-	abstract class _cca_ : _c399_
+	abstract class _cca_ : ComponentPropertiesController
 	{
 		/// <summary>
 		/// Before an option value changes.

@@ -426,7 +426,7 @@ namespace FluidTools
 
             if (prj != null)
             {
-                sharedAttributeKey = prj._f4384_?._f5dcb_;
+                sharedAttributeKey = prj.StaticPosNo?._f5dcb_;
                 if (!string.IsNullOrEmpty(sharedAttributeKey))
                 {
                     sharedAttributeValue = line.GetAttributeValue(sharedAttributeKey);
@@ -1040,8 +1040,8 @@ namespace FluidTools
             circ._f2fbb_();
 
             if (prj != null &&
-                prj._f4384_ != null &&
-                prj._f4384_._f6054_)
+                prj.StaticPosNo != null &&
+                prj.StaticPosNo._f6054_)
             {
                 bool write_multiple_files = false;
                 if (!string.IsNullOrEmpty(sharedAttributeKey))

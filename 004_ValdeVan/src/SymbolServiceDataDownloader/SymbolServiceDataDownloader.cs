@@ -51,9 +51,9 @@ namespace SymbolServiceDataDownloader
     }
 
     /// <summary>The downloader under the name the main window creates it by.</summary>
-    public class _c30c_ : SymbolServiceDataDownloader
+    public class SymbolServiceDownloader : SymbolServiceDataDownloader
     {
-        public _c30c_(bool DownloadDataFromSymbolService, string fluiddraw7_files_json_file,
+        public SymbolServiceDownloader(bool DownloadDataFromSymbolService, string fluiddraw7_files_json_file,
             string app_data_settings, string local_db_path, string local_sym_path, string local_update_path,
             string AppName, string AppVersion, Func<Task<bool>> initializeSymbolService)
             : base(DownloadDataFromSymbolService, fluiddraw7_files_json_file, app_data_settings, local_db_path,

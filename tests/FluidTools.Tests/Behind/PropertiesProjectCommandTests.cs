@@ -341,7 +341,7 @@ namespace FluidTools.Tests.Behind
                     return Press(dlg, "buttonOK");
                 };
                 ((ToolStripMenuItem)BehindLicence.Field(f, "MenuItemManageFixedPosNo")).PerformClick();
-                Assert.True(f._f1a5f_._f4384_ != null && f._f1a5f_._f4384_._f6054_, string.Join("|", BehindLicence.Dialogs));
+                Assert.True(f._f1a5f_.StaticPosNo != null && f._f1a5f_.StaticPosNo._f6054_, string.Join("|", BehindLicence.Dialogs));
                 item.PerformClick();
                 Assert.Equal(new[] { false, true }, shown);
             }, true, Project());

@@ -1,6 +1,6 @@
 using System.IO;
 using System.Linq;
-using ValdeVan.FluidTools.FlexList.Base._f4384_;
+using ValdeVan.FluidTools.FlexList.Base.StaticPosNo;
 using Xunit;
 
 namespace ValdeVan.Tests.ValdeVan

@@ -39,7 +39,7 @@ namespace ValdeVan.Common.Controls
     /// <summary>
     /// The extended tree view under the name the project tree derives from.
     /// </summary>
-    public class _c349_ : TreeViewEx
+    public class ProjectTreeBase : TreeViewEx
     {
     }
 }

@@ -26,7 +26,7 @@ namespace ValdeVan.Common.Controls
     /// <summary>
     /// The font family combo box under the name the text formatting tool strip uses.
     /// </summary>
-    public class _c34f_ : ToolStripFontFamilyComboBox
+    public class ToolStripFontComboBox : ToolStripFontFamilyComboBox
     {
     }
 }

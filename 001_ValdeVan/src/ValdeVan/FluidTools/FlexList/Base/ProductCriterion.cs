@@ -3,7 +3,7 @@ using System.Xml.Serialization;
 using ValdeVan.FluidTools.Table.Base;
 
 
-namespace ValdeVan.FluidTools.FlexList.Base._f4384_
+namespace ValdeVan.FluidTools.FlexList.Base.StaticPosNo
 {
     /// <summary>
     /// Describes one product criterion column: its attribute, width, required flag and the formula

@@ -7,7 +7,7 @@ using System.Security.Permissions;
 using ValdeVan.FluidTools.Table.Base;
 
 
-namespace ValdeVan.FluidTools.FlexList.Base._f4384_
+namespace ValdeVan.FluidTools.FlexList.Base.StaticPosNo
 {
     /// <summary>
     /// Cache of position-number entries held as rows of a FlexListView; the column indexes for the

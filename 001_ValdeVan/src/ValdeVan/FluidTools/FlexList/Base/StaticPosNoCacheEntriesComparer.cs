@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using ValdeVan.FluidTools.Table.Base;
 
 
-namespace ValdeVan.FluidTools.FlexList.Base._f4384_
+namespace ValdeVan.FluidTools.FlexList.Base.StaticPosNo
 {
     // NOTE: Comparing null values always reports them as "less" than any value!!
     internal class StaticPosNoCacheEntriesComparer : IComparer<StaticPosNoCacheEntry>

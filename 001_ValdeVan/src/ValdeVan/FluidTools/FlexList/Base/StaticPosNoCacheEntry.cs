@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using ValdeVan.FluidTools.Table.Base;
 
 
-namespace ValdeVan.FluidTools.FlexList.Base._f4384_
+namespace ValdeVan.FluidTools.FlexList.Base.StaticPosNo
 {
     // Represents a conceptual item within a StaticPosNoCache
     public class StaticPosNoCacheEntry : CachedTableViewRow

@@ -8,7 +8,7 @@ using ValdeVan.Common;
 using ValdeVan.Common.Extensions;
 using ValdeVan.FluidTools.FlexList.Base.ListSupport;
 
-namespace ValdeVan.FluidTools.FlexList.Base._f4384_
+namespace ValdeVan.FluidTools.FlexList.Base.StaticPosNo
 {
     /// <summary>
     /// Reads and writes the position-number settings of a StaticPosNoProvider as one "section"

@@ -16,7 +16,7 @@ namespace ValdeVan.FluidTools.Common.Controls
     /// </summary>
     public class TextFormattingToolStrip : ToolStrip
     {
-        private ValdeVan.Common.Controls._c34f_ comboBoxFontFamily;
+        private ValdeVan.Common.Controls.ToolStripFontComboBox comboBoxFontFamily;
         private ToolStripFontSizeComboBox comboBoxFontSize;
         private ToolStripButton buttonBold;
         private ToolStripButton buttonItalic;
@@ -854,7 +854,7 @@ namespace ValdeVan.FluidTools.Common.Controls
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new ValdeVan.Common.Controls.BlankImageComponentResourceManager(typeof(TextFormattingToolStrip));
-            this.comboBoxFontFamily = new ValdeVan.Common.Controls._c34f_();
+            this.comboBoxFontFamily = new ValdeVan.Common.Controls.ToolStripFontComboBox();
             this.comboBoxFontSize = new ValdeVan.Common.Controls.ToolStripFontSizeComboBox();
             this.buttonBold = new System.Windows.Forms.ToolStripButton();
             this.buttonItalic = new System.Windows.Forms.ToolStripButton();

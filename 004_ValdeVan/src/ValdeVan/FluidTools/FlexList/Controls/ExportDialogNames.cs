@@ -19,11 +19,11 @@ namespace ValdeVan.FluidTools.Table.Controls
     }
 }
 
-namespace ValdeVan.FluidTools.FlexList.Controls._f4384_
+namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
 {
     public partial class StaticPosNoDialog
     {
-        public ValdeVan.FluidTools.FlexList.Base._f4384_.StaticPosNoProvider _f61bc_ { get { return PosNoProvider; } }
+        public ValdeVan.FluidTools.FlexList.Base.StaticPosNo.StaticPosNoProvider _f61bc_ { get { return PosNoProvider; } }
         public bool _f6223_ { get { return InsertPosNoReport; } }
         public bool _f6224_ { get { return EnableInsertPosNoReport; } set { EnableInsertPosNoReport = value; } }
     }

@@ -1,4 +1,4 @@
-using ValdeVan.FluidTools.FlexList.Base._f4384_;
+using ValdeVan.FluidTools.FlexList.Base.StaticPosNo;
 
 namespace ValdeVan.FluidTools.FlexList.Controls
 {

@@ -8,7 +8,7 @@ using System.Windows.Forms;
 
 namespace ValdeVan.FluidTools.FlexList.Controls
 {
-    public class ProjectTree : _c349_ ,
+    public class ProjectTree : ProjectTreeBase ,
         IEnumerable
     {
         private ImageList m_imagelist;

@@ -163,7 +163,7 @@ namespace ValdeVan.FluidTools.Plm.Base
 		/// <summary>
 		/// Copies PLM values into the project file.
 		/// </summary>
-		public bool PerformParameterUpdate (_f622c_ plmInterface, string jobNumber = null)
+		public bool PerformParameterUpdate (IPlmInterface plmInterface, string jobNumber = null)
 		{
 			return PerformUpdate (plmInterface, updateProject: true, jobNumber: jobNumber);
 		}
@@ -171,12 +171,12 @@ namespace ValdeVan.FluidTools.Plm.Base
 		/// <summary>
 		/// Copies project values into the PLM file.
 		/// </summary>
-		public bool PerformPlmUpdate (_f622c_ plmInterface, string jobNumber = null)
+		public bool PerformPlmUpdate (IPlmInterface plmInterface, string jobNumber = null)
 		{
 			return PerformUpdate (plmInterface, updateProject: false, jobNumber: jobNumber);
 		}
 
-		private bool PerformUpdate (_f622c_ plmInterface, bool updateProject, string jobNumber)
+		private bool PerformUpdate (IPlmInterface plmInterface, bool updateProject, string jobNumber)
 		{
 			LogFileTraceListener listener = null;
 			try {

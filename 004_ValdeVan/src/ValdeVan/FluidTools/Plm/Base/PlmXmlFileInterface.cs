@@ -10,7 +10,7 @@ namespace ValdeVan.FluidTools.Plm.Base
 	/// Syncs the active mapping's attributes between the project file, which may be
 	/// gzip-compressed, and the PLM XML file.
 	/// </summary>
-	public class PlmXmlFileInterface : _f622c_
+	public class PlmXmlFileInterface : IPlmInterface
 	{
 		private string _FluidDrawProject;
 		private string _PlmProject;

@@ -43,7 +43,7 @@ namespace ValdeVan.FluidTools.Table.Controls
             // Load rather than from here.
             this.tableView._f649b_(table.CreateCopy(), true /*suppressCommandExecutedEvent*/);
             this.tableView._f6492_ = true;
-            this.tableView.ReferencesResolver = GalriVia.ListAndTables._c28b_._f4b17_(this.currentProject, this.currentCircuit);
+            this.tableView.ReferencesResolver = GalriVia.ListAndTables.ReferenceResolverFactory._f4b17_(this.currentProject, this.currentCircuit);
             this.translator = new ContentTranslatorWrapper(GalriVia.ListAndTables.ContentTranslatorFactory.GetTranslator(this.currentCircuit, this.currentProject));
             if (translator != null) this.translationTableAvailable = translator.IsReady;
 

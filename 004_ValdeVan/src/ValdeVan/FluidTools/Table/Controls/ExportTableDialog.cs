@@ -197,7 +197,7 @@ namespace ValdeVan.FluidTools.Table.Controls
                 if (null == m_Table)
                     return false;
 
-                ValdeVan.FluidTools.Table.Base._c414_ csvSettings = new ValdeVan.FluidTools.Table.Base._c414_();
+                ValdeVan.FluidTools.Table.Base.CsvExportSettings csvSettings = new ValdeVan.FluidTools.Table.Base.CsvExportSettings();
 
                 csvSettings._f63c0_ = this.ExportHeader;
                 csvSettings._f63c1_ = this.ExportQuotationMarks;
@@ -209,7 +209,7 @@ namespace ValdeVan.FluidTools.Table.Controls
                 if ((m_Project != null) && (m_Circuit != null))
                 {
                     csvSettings.Translator = ContentTranslatorFactory.GetTranslator(m_Circuit, m_Project);
-                    csvSettings.ReferencesResolver = _c28b_._f4b17_(m_Project, m_Circuit);
+                    csvSettings.ReferencesResolver = ReferenceResolverFactory._f4b17_(m_Project, m_Circuit);
                 }
 
                 if (!m_Table.ToCsv(csvSettings))

@@ -29,7 +29,7 @@ namespace ValdeVan.FluidTools.Table.Controls
     /// 	}	
     /// 
     /// </example>
-    public class TableBitmapRenderer : Base._f6309_, IDisposable
+    public class TableBitmapRenderer : Base.ITableRenderer, IDisposable
     {
         #region Fields
 

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace ValdeVan.FluidTools.FlexList.Base._f4384_
+namespace ValdeVan.FluidTools.FlexList.Base.StaticPosNo
 {
     /// <summary>
     /// Eight compass alignments, each registering itself in m_All. Parse is case-insensitive and

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-namespace ValdeVan.FluidTools.FlexList.Base._f4384_
+namespace ValdeVan.FluidTools.FlexList.Base.StaticPosNo
 {
     /// <summary>
     /// Defines the Shape of an Item in a Table so that the XML is standardardized

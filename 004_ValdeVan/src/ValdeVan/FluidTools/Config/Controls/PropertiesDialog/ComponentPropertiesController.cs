@@ -10,7 +10,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
     /// options control reports each cell event at the end of its page chain; events of option cells reach the
     /// virtual handlers, which do nothing unless a subclass (the main window's) overrides them.
     /// </summary>
-    public class _c399_ : IOptionsPageController
+    public class ComponentPropertiesController : IOptionsPageController
     {
         public virtual void OptionCellCreated(object sender, OptionsDataGridCellEventArgs eventArgs) { }
         public virtual void OptionClicked(object sender, OptionsDataGridCellEventArgs eventArgs) { }
@@ -45,7 +45,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
     /// description and the value).
     /// </summary>
     [Flags]
-    public enum _f5c0c_
+    public enum ParameterDisplayFlags
     {
         None = 0,
         /// <summary>The value range (min .. max) is the value cell's tool tip.</summary>

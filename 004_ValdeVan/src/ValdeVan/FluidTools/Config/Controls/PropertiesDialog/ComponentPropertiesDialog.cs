@@ -32,7 +32,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
         /// <summary>
         /// The controller for the component properties dialog.
         /// </summary>
-        public _c399_ Controller { get => ( _c399_ ) optionsManagementControl.Controller; set => optionsManagementControl.Controller = value; }
+        public ComponentPropertiesController Controller { get => ( ComponentPropertiesController ) optionsManagementControl.Controller; set => optionsManagementControl.Controller = value; }
 
         /// <summary>
         /// Idents of the option pages that are hidden
@@ -42,7 +42,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
         /// <summary>
         /// Configuration of Actions
         /// </summary>
-        public _c39a_ _f5b76_ { get; protected set; }
+        public ComponentPropertiesContext _f5b76_ { get; protected set; }
 
         /// <summary>
         /// ID of the edited component
@@ -72,12 +72,12 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
         /// <summary>
         /// Display options of the parameter pages
         /// </summary>
-        public _f5c0c_ _f5b6e_ { get; set; } =
-            _f5c0c_.ValueRangeToolTipMinMax |
-            _f5c0c_.ShowDisplayParameterColumn |
-            _f5c0c_._f3d47_ |
-            _f5c0c_._f3d48_ |
-            _f5c0c_._f3d49_;
+        public ParameterDisplayFlags _f5b6e_ { get; set; } =
+            ParameterDisplayFlags.ValueRangeToolTipMinMax |
+            ParameterDisplayFlags.ShowDisplayParameterColumn |
+            ParameterDisplayFlags._f3d47_ |
+            ParameterDisplayFlags._f3d48_ |
+            ParameterDisplayFlags._f3d49_;
 
         #endregion
         #region Private data
@@ -176,7 +176,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
         /// <param name="circuit"></param>
         /// <param name="project"></param>
         /// <param name="context"></param>
-        public ComponentPropertiesDialog( long componentId, FTCircuit circuit, FTProject project, _c39a_ context ) {
+        public ComponentPropertiesDialog( long componentId, FTCircuit circuit, FTProject project, ComponentPropertiesContext context ) {
             // standard initialization stuff
             InitializeComponent();
             // The location is saved before the help button is replaced and written back
@@ -205,7 +205,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
             // PopulateLayerList replaces the items.
             comboBoxDrawingLayer.SelectedIndex = 0;
 
-            optionsManagementControl.Controller = new _c399_();
+            optionsManagementControl.Controller = new ComponentPropertiesController();
         }
 
         protected override void Dispose( bool disposing ) {
@@ -445,7 +445,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
         /// </summary>
         private void ReadProjectAttribute() {
             if ( project != null && editedComponent != null ) {
-                this.projectAttributeName = this.project._f4384_?._f5dcb_;
+                this.projectAttributeName = this.project.StaticPosNo?._f5dcb_;
                 if ( !string.IsNullOrEmpty( this.projectAttributeName ) ) {
                     // When no attribute name is configured, the value from the previous call is
                     // kept.

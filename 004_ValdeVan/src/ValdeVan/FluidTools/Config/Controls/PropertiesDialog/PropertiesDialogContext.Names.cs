@@ -11,7 +11,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
     /// that are the context's own under another name forward to it; the others are callbacks the
     /// main window hands in.
     /// </summary>
-    public class _c39a_ : PropertiesDialogContext
+    public class ComponentPropertiesContext : PropertiesDialogContext
     {
         /// <summary>The knowledge base (ToolKb).</summary>
         public FTKB _f132f_ { get => ToolKb; set => ToolKb = value; }

@@ -575,7 +575,7 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
         /// <summary>
         /// The user has changed the item selection in one of the template trees.
         /// </summary>
-        public void SelectedTemplateChanged(object sender, TemplateTreeOptionControl._c3a9_ e)
+        public void SelectedTemplateChanged(object sender, TemplateTreeOptionControl.SelectedTemplateChangedEventArgs e)
         {
             try
             {

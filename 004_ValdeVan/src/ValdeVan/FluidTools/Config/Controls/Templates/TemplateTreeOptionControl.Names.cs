@@ -17,7 +17,7 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
 
         public event EventHandler GeneralDoubleclickHandler { add { _f5ca8_ += value; } remove { _f5ca8_ -= value; } }
 
-        public partial class _c3a9_
+        public partial class SelectedTemplateChangedEventArgs
         {
             public string FileName => _f5cb0_;
             public string SelectedTemplate => _f1863_;

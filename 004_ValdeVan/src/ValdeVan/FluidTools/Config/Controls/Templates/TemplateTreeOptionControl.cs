@@ -27,8 +27,8 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
                     // Returns null for no selection, for a tag of another type, for a non-file
                     // node, and for any exception.
                     if (templateTreeView.SelectedNode == null) return null;
-                    TemplateTreeView._c3aa_ tagData =
-                        templateTreeView.SelectedNode.Tag as TemplateTreeView._c3aa_;
+                    TemplateTreeView.NodeTag tagData =
+                        templateTreeView.SelectedNode.Tag as TemplateTreeView.NodeTag;
                     if (tagData == null) return null;
                     TemplateFile templateFile = tagData._f5cd2_.Data as TemplateFile;
                     if (templateFile != null) return templateFile.FileName;
@@ -60,7 +60,7 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
         /// The constructor stores the file name in _f5cb0_, the ident in _f1863_, the node's full
         /// path in _f5cb1_ and its tooltip text in _f5cb2_.
         /// </summary>
-        public partial class _c3a9_ : EventArgs         //  SelectedTemplateChanged
+        public partial class SelectedTemplateChangedEventArgs : EventArgs         //  SelectedTemplateChanged
         {
             public string _f5cb0_
             {
@@ -86,7 +86,7 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
                 protected set;
             }
 
-            public _c3a9_(string selectedTemplateFileName, string templateTreeOptionIdent, string selectedTemplateName, string selectedTemplateToolTipText)
+            public SelectedTemplateChangedEventArgs(string selectedTemplateFileName, string templateTreeOptionIdent, string selectedTemplateName, string selectedTemplateToolTipText)
             {
                 _f5cb0_ = selectedTemplateFileName;
                 _f1863_ = templateTreeOptionIdent;
@@ -95,9 +95,9 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
             }
         }
 
-        public event EventHandler<_c3a9_> SelectedTemplateChanged;
+        public event EventHandler<SelectedTemplateChangedEventArgs> SelectedTemplateChanged;
 
-        protected virtual void OnSelectedTemplateChanged(_c3a9_ e)
+        protected virtual void OnSelectedTemplateChanged(SelectedTemplateChangedEventArgs e)
         {
             SelectedTemplateChanged?.Invoke(this, e);
         }
@@ -204,7 +204,7 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
 
                 // The event is raised before the buttons, preview and info are refreshed. An
                 // exception anywhere stops the remaining steps without notice.
-                OnSelectedTemplateChanged(new _c3a9_(_f5caf_, m_TemplateTreeOptionIdent, templateTreeView?.SelectedNode?.FullPath, templateTreeView?.SelectedNode?.ToolTipText));
+                OnSelectedTemplateChanged(new SelectedTemplateChangedEventArgs(_f5caf_, m_TemplateTreeOptionIdent, templateTreeView?.SelectedNode?.FullPath, templateTreeView?.SelectedNode?.ToolTipText));
                 UpdateButtonState();
                 UpdateDrawingPreview(); // Update
                 UpdateTemplateInfo();
@@ -270,8 +270,8 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
             {
                 if (templateTreeView.SelectedNode == null) return;
 
-                TemplateTreeView._c3aa_ tagData =
-                    templateTreeView.SelectedNode.Tag as TemplateTreeView._c3aa_;
+                TemplateTreeView.NodeTag tagData =
+                    templateTreeView.SelectedNode.Tag as TemplateTreeView.NodeTag;
                 if (tagData == null) return;
 
                 // The double-click event is raised only for file nodes.
@@ -346,7 +346,7 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
                 // UpdateView rebuilds the nodes.
                 if (templateTreeView.SelectedNode != null)
                 {
-                    TemplateTreeView._c3aa_ tagData = templateTreeView.SelectedNode.Tag as TemplateTreeView._c3aa_;
+                    TemplateTreeView.NodeTag tagData = templateTreeView.SelectedNode.Tag as TemplateTreeView.NodeTag;
                     if (tagData != null) defaultName = tagData._f5cd2_.Data.DisplayName;
                 }
 
@@ -394,7 +394,7 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
                 // Selected node checks...
                 if (templateTreeView.SelectedNode != null)
                 {
-                    TemplateTreeView._c3aa_ tagData = templateTreeView.SelectedNode.Tag as TemplateTreeView._c3aa_;
+                    TemplateTreeView.NodeTag tagData = templateTreeView.SelectedNode.Tag as TemplateTreeView.NodeTag;
                     if (tagData != null)
                     {
                         TemplateDirectory directory = tagData._f5cd2_.Data as TemplateDirectory;
@@ -444,7 +444,7 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
                 }
 
                 // Check if node is a file
-                TemplateTreeView._c3aa_ tagData = templateTreeView.SelectedNode.Tag as TemplateTreeView._c3aa_;
+                TemplateTreeView.NodeTag tagData = templateTreeView.SelectedNode.Tag as TemplateTreeView.NodeTag;
                 if (tagData == null)
                 {
                     ClearDrawingPreview();
@@ -642,7 +642,7 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
                 EditTemplateButton.Enabled = false;
 
                 if (templateTreeView.SelectedNode == null)  return;
-                TemplateTreeView._c3aa_ tagData = templateTreeView.SelectedNode.Tag as TemplateTreeView._c3aa_;
+                TemplateTreeView.NodeTag tagData = templateTreeView.SelectedNode.Tag as TemplateTreeView.NodeTag;
 
                 if (tagData == null)  return;
                 
@@ -756,7 +756,7 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
                 bool templateInfoSet = false;
                 if (templateTreeView.SelectedNode != null)
                 {
-                    TemplateTreeView._c3aa_ tagData = templateTreeView.SelectedNode.Tag as TemplateTreeView._c3aa_;
+                    TemplateTreeView.NodeTag tagData = templateTreeView.SelectedNode.Tag as TemplateTreeView.NodeTag;
                     if (tagData != null)
                     {
                         TemplateFile templateFile = tagData._f5cd2_.Data as TemplateFile;

@@ -11,16 +11,16 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
 {
     /// <summary>
     /// The tree of a template option (drawing frames, list definitions, projects, profiles): a node per item of the
-    /// TemplateTree that is not hidden, each with a _c3aa_ tag naming the item's tree node and the tree. Folders,
+    /// TemplateTree that is not hidden, each with a NodeTag tag naming the item's tree node and the tree. Folders,
     /// directories and files are added, renamed, hidden and removed here, in the TemplateTree itself; the view is
     /// rebuilt from the tree after each change.
     /// </summary>
     public class TemplateTreeView : TreeView
     {
         /// <summary>The tag of a node: the template tree's node it shows, and the tree.</summary>
-        public class _c3aa_
+        public class NodeTag
         {
-            public _c3aa_(ISimpleTreeNode<ITemplateItem> node, TemplateTree tree)
+            public NodeTag(ISimpleTreeNode<ITemplateItem> node, TemplateTree tree)
             {
                 _f5cd2_ = node;
                 TemplateTree = tree;
@@ -77,7 +77,7 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
 
         private static ISimpleTreeNode<ITemplateItem> ItemNode(TreeNode node)
         {
-            return (node?.Tag as _c3aa_)?._f5cd2_;
+            return (node?.Tag as NodeTag)?._f5cd2_;
         }
 
         private static string DisplayText(ITemplateItem item)
@@ -131,7 +131,7 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
                 int image = ImageOf(child);
                 TreeNode node = new TreeNode(DisplayText(child.Data), image, image)
                 {
-                    Tag = new _c3aa_(child, m_TemplateTree),
+                    Tag = new NodeTag(child, m_TemplateTree),
                     ToolTipText = child.Data.CreateToolTipInfo(_f1860_)
                 };
                 nodes.Add(node);

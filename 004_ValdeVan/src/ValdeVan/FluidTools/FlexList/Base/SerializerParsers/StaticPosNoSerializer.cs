@@ -7,7 +7,7 @@ using ValdeVan.Common;
 using ValdeVan.Common.Extensions;
 using ValdeVan.FluidTools.FlexList.Base;
 using ValdeVan.FluidTools.FlexList.Base.Drawing.Frames;
-using ValdeVan.FluidTools.FlexList.Base._f4384_;
+using ValdeVan.FluidTools.FlexList.Base.StaticPosNo;
 using ValdeVan.FluidTools.FlexList.Base.ListSupport;
 
 

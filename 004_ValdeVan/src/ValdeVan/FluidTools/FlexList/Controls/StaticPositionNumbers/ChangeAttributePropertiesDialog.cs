@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using ValdeVan.Common;
 using ValdeVan.FluidTools.FlexList.Base;
-using ValdeVan.FluidTools.FlexList.Base._f4384_;
+using ValdeVan.FluidTools.FlexList.Base.StaticPosNo;
 using GalriVia;
 
 namespace ValdeVan.FluidTools.FlexList.Controls.StaticPositionNumbers

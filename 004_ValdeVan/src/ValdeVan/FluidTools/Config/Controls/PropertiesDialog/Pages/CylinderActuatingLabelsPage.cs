@@ -13,7 +13,7 @@ using GalriVia;
 using Style = ValdeVan.FluidTools.Config.Base.OptionsPageBuilder.Style;
 
 // the context the component properties dialog hands its pages (the main window's services)
-using ProjectOpenContext = ValdeVan.FluidTools.Config.Controls.PropertiesDialog._c39a_;
+using ProjectOpenContext = ValdeVan.FluidTools.Config.Controls.PropertiesDialog.ComponentPropertiesContext;
 
 // the options view a page is shown in
 using OptionsPageControls = ValdeVan.FluidTools.Config.Base.OptionsPage.OptionsPageControlBase;

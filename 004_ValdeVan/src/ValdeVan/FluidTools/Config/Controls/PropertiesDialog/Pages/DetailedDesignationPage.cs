@@ -49,7 +49,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         private FTComponent _component;
         private readonly FTCircuit _circuit;
         private readonly FTProject _project;
-        private readonly _c39a_ _context;
+        private readonly ComponentPropertiesContext _context;
         protected ComponentAttributeGridViews _componentAttributeGridViews;
         private readonly Action<bool> _lockDialog;
         private readonly Func<bool> _isDialogLocked;
@@ -126,7 +126,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         /// the feature check fails, or when construction throws, so callers must allow for a
         /// missing page.
         /// </summary>
-        public new static DetailedDesignationPage Create(List<Base.OptionsPageBuilder.Style> pageStyles, FTComponent component, FTCircuit circuit, FTProject project, _c39a_ context, Action<bool> lockDialog, Func<bool> isDialogLocked, EventHandler buttonApplyClick, Action<FTCircuit, string> saveChangedAndUndo, Action<string> updateDialogTitleDesignation, TextBox textBoxComponentID, TextBox textBoxDesignation, CheckBox checkBoxDisplayInPartsLists, ComponentAttributeGridViews componentAttributeGridViews)
+        public new static DetailedDesignationPage Create(List<Base.OptionsPageBuilder.Style> pageStyles, FTComponent component, FTCircuit circuit, FTProject project, ComponentPropertiesContext context, Action<bool> lockDialog, Func<bool> isDialogLocked, EventHandler buttonApplyClick, Action<FTCircuit, string> saveChangedAndUndo, Action<string> updateDialogTitleDesignation, TextBox textBoxComponentID, TextBox textBoxDesignation, CheckBox checkBoxDisplayInPartsLists, ComponentAttributeGridViews componentAttributeGridViews)
         {
             try
             {
@@ -150,7 +150,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         /// Builds the layout first and then fills values, because SetOptionValues reads and writes
         /// controls that the layout cells refer to.
         /// </summary>
-        protected DetailedDesignationPage(List<Base.OptionsPageBuilder.Style> pageStyles, FTComponent component, FTCircuit circuit, FTProject project, _c39a_ context, Action<bool> lockDialog, Func<bool> isDialogLocked, EventHandler buttonApplyClick, Action<FTCircuit, string> saveChangedAndUndo, Action<string> updateDialogTitleDesignation, TextBox textBoxComponentID, TextBox textBoxDesignation, CheckBox checkBoxDisplayInPartsLists, ComponentAttributeGridViews componentAttributeGridViews) : base("designation")
+        protected DetailedDesignationPage(List<Base.OptionsPageBuilder.Style> pageStyles, FTComponent component, FTCircuit circuit, FTProject project, ComponentPropertiesContext context, Action<bool> lockDialog, Func<bool> isDialogLocked, EventHandler buttonApplyClick, Action<FTCircuit, string> saveChangedAndUndo, Action<string> updateDialogTitleDesignation, TextBox textBoxComponentID, TextBox textBoxDesignation, CheckBox checkBoxDisplayInPartsLists, ComponentAttributeGridViews componentAttributeGridViews) : base("designation")
         {
             _circuit = circuit;
             _project = project;

@@ -67,12 +67,12 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         /// Default display flags for parameter grids; derived pages may change them before building
         /// cells.
         /// </summary>
-        protected _f5c0c_ _parameterDisplayConfig = 
-            _f5c0c_.ValueRangeToolTipMinMax |
-            _f5c0c_.ShowDisplayParameterColumn |
-            _f5c0c_._f3d47_ |
-            _f5c0c_._f3d48_ |
-            _f5c0c_._f3d49_;
+        protected ParameterDisplayFlags _parameterDisplayConfig = 
+            ParameterDisplayFlags.ValueRangeToolTipMinMax |
+            ParameterDisplayFlags.ShowDisplayParameterColumn |
+            ParameterDisplayFlags._f3d47_ |
+            ParameterDisplayFlags._f3d48_ |
+            ParameterDisplayFlags._f3d49_;
 
         protected FTComponent _f5bbe_;
 

@@ -68,16 +68,16 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         /// Builds the page for the component: an option per listed parameter (added to the dialog's options) and
         /// a row per option.
         /// </summary>
-        protected void BuildParameterPage(FTComponent c, _f5c0c_ displayConfig)
+        protected void BuildParameterPage(FTComponent c, ParameterDisplayFlags displayConfig)
         {
             _f5bbe_ = c;
             _parameterDisplayConfig = displayConfig;
             _parameterOptions.Clear();
 
-            bool showUnit = displayConfig.HasFlag(_f5c0c_._f3d47_);
-            bool showRange = displayConfig.HasFlag(_f5c0c_._f3d48_);
-            bool showAlias = displayConfig.HasFlag(_f5c0c_._f3d49_) && !IsReadOnly;
-            bool showDisplay = displayConfig.HasFlag(_f5c0c_.ShowDisplayParameterColumn) && !IsReadOnly;
+            bool showUnit = displayConfig.HasFlag(ParameterDisplayFlags._f3d47_);
+            bool showRange = displayConfig.HasFlag(ParameterDisplayFlags._f3d48_);
+            bool showAlias = displayConfig.HasFlag(ParameterDisplayFlags._f3d49_) && !IsReadOnly;
+            bool showDisplay = displayConfig.HasFlag(ParameterDisplayFlags.ShowDisplayParameterColumn) && !IsReadOnly;
 
             var page = new Page(Ident)
             {
@@ -115,7 +115,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                     value = box;
                 }
                 string range = option.GetValue("MinMax");
-                if (displayConfig.HasFlag(_f5c0c_.ValueRangeToolTipMinMax) && !string.IsNullOrEmpty(range))
+                if (displayConfig.HasFlag(ParameterDisplayFlags.ValueRangeToolTipMinMax) && !string.IsNullOrEmpty(range))
                     value.ToolTip = range;
 
                 if (showUnit)
@@ -165,7 +165,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         readonly Action _updateCylinderTrackBar;
         readonly Action _updatePreview;
 
-        public static ComponentParametersPage Create(List<Style> pageStyles, _f5c0c_ displayConfig, FTKB kb, FTComponent component,
+        public static ComponentParametersPage Create(List<Style> pageStyles, ParameterDisplayFlags displayConfig, FTKB kb, FTComponent component,
             FTCircuit circuit, FTProject project, OptionsCollection options, Action updateCylinderTrackBar, Action updatePreview, Action<bool> lockDialog)
         {
             try
@@ -179,7 +179,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             return null;
         }
 
-        protected ComponentParametersPage(List<Style> pageStyles, _f5c0c_ displayConfig, FTKB kb, FTComponent component, OptionsCollection options,
+        protected ComponentParametersPage(List<Style> pageStyles, ParameterDisplayFlags displayConfig, FTKB kb, FTComponent component, OptionsCollection options,
             Action updateCylinderTrackBar, Action updatePreview, Action<bool> lockDialog)
         {
             Ident = "comp-params";
@@ -198,7 +198,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         protected override bool ShowsParameter(FTParameter p) => p.Kind != FTParameter._f3da0_.Output && p.Kind != FTParameter._f3da0_.State;
 
         /// <summary>Shows the parameters of the component (after the dialog took a new working copy).</summary>
-        public void Update(FTComponent component, _f5c0c_ displayConfig) => BuildParameterPage(component, displayConfig);
+        public void Update(FTComponent component, ParameterDisplayFlags displayConfig) => BuildParameterPage(component, displayConfig);
 
         public override void AfterOptionValueChanged(object sender, OptionsDataGridCellEventArgs eventArgs)
         {
@@ -219,7 +219,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
     /// </summary>
     public class SimulatedOutputValuesPage : ParameterPageBase
     {
-        public static SimulatedOutputValuesPage Create(List<Style> pageStyles, _f5c0c_ displayConfig, FTKB kb, FTComponent component, OptionsCollection options)
+        public static SimulatedOutputValuesPage Create(List<Style> pageStyles, ParameterDisplayFlags displayConfig, FTKB kb, FTComponent component, OptionsCollection options)
         {
             try
             {
@@ -232,7 +232,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             return null;
         }
 
-        protected SimulatedOutputValuesPage(List<Style> pageStyles, _f5c0c_ displayConfig, FTKB kb, FTComponent component, OptionsCollection options)
+        protected SimulatedOutputValuesPage(List<Style> pageStyles, ParameterDisplayFlags displayConfig, FTKB kb, FTComponent component, OptionsCollection options)
         {
             Ident = "simulated-values";
             DisplayName = "~TabSimulatedValues";
@@ -248,7 +248,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 
         protected override bool IsReadOnly => true;
 
-        public void Update(FTComponent component, _f5c0c_ displayConfig) => BuildParameterPage(component, displayConfig);
+        public void Update(FTComponent component, ParameterDisplayFlags displayConfig) => BuildParameterPage(component, displayConfig);
 
         /// <summary>The values are the simulation's; nothing is written back.</summary>
         public override void ApplyValuesTo(FTComponent c)

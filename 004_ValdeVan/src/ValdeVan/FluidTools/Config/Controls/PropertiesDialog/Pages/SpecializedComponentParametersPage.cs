@@ -12,7 +12,7 @@ using System.Drawing;
 #endregion
 
 // the context the component properties dialog hands its pages (the main window's services)
-using IComponentDialogContext = ValdeVan.FluidTools.Config.Controls.PropertiesDialog._c39a_;
+using IComponentDialogContext = ValdeVan.FluidTools.Config.Controls.PropertiesDialog.ComponentPropertiesContext;
 
 namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 {

@@ -11,7 +11,7 @@ using GalriVia;
 using GalriVia.Brandings;
 
 // the context the component properties dialog hands its pages (the main window's services)
-using FluidDrawPresenter = ValdeVan.FluidTools.Config.Controls.PropertiesDialog._c39a_;
+using FluidDrawPresenter = ValdeVan.FluidTools.Config.Controls.PropertiesDialog.ComponentPropertiesContext;
 // the options view a page is shown in
 using OptionsPageView = ValdeVan.FluidTools.Config.Base.OptionsPage.OptionsPageControlBase;
 

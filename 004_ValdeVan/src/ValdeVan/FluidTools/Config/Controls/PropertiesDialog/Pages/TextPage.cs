@@ -17,7 +17,7 @@ using TextAlignVer = GalriVia.FTComponent.ComponentGraphics._f3624_;
 using Group = ValdeVan.FluidTools.Config.Base.OptionsPageBuilder.Group;
 
 // the context the component properties dialog hands its pages (the main window's services)
-using TextPageOptionsDialogContext = ValdeVan.FluidTools.Config.Controls.PropertiesDialog._c39a_;
+using TextPageOptionsDialogContext = ValdeVan.FluidTools.Config.Controls.PropertiesDialog.ComponentPropertiesContext;
 
 namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 {

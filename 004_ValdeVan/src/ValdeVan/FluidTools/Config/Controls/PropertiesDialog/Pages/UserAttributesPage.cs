@@ -7,7 +7,7 @@ using ValdeVan.FluidTools.Config.Base;
 using GalriVia;
 
 // the context the component properties dialog hands its pages (the main window's services)
-using UIChipListControlDataContext = ValdeVan.FluidTools.Config.Controls.PropertiesDialog._c39a_;
+using UIChipListControlDataContext = ValdeVan.FluidTools.Config.Controls.PropertiesDialog.ComponentPropertiesContext;
 
 namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 {

@@ -7,7 +7,7 @@ using ValdeVan.FluidTools.FlexList.Base;
 using ValdeVan.FluidTools.Table.Base;
 using ValdeVan.FluidTools.FlexList.Base.ListSupport;
 
-namespace ValdeVan.FluidTools.FlexList.Base._f4384_
+namespace ValdeVan.FluidTools.FlexList.Base.StaticPosNo
 {
 	/// <summary>
 	/// Provides position numbers for parts list entries based on an internal list definition

@@ -1,4 +1,4 @@
-namespace ValdeVan.FluidTools.FlexList.Controls._f4384_
+namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
 {
 	partial class StaticPosNoControl
 	{

@@ -120,7 +120,7 @@ namespace ValdeVan.FluidTools.Table.Base
         public abstract object CopyContent();
         protected abstract bool AppendContent(XmlNode cellNode, bool exportInternalLinkReferences);
         protected abstract void LoadContent(XmlNode cellNode);
-        public abstract void Accept(_f6309_ visitor);
+        public abstract void Accept(ITableRenderer visitor);
 
         // --> Properties read-only
 

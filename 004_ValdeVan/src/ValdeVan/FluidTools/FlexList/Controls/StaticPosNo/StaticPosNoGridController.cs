@@ -7,9 +7,9 @@ using SourceGrid.Cells;
 
 using ValdeVan.FluidTools.Table.Base;
 using ValdeVan.FluidTools.FlexList.Base;
-using ValdeVan.FluidTools.FlexList.Base._f4384_;
+using ValdeVan.FluidTools.FlexList.Base.StaticPosNo;
 
-namespace ValdeVan.FluidTools.FlexList.Controls._f4384_
+namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
 {
     /// <summary>
     /// Handles edits in the position-number grid. A row counts only when its column-0 RowHeader

@@ -11,13 +11,13 @@ using SourceGrid.Selection;
 using GalriVia;
 using GalriVia.ListAndTables;
 using ValdeVan.FluidTools.FlexList.Base;
-using ValdeVan.FluidTools.FlexList.Base._f4384_;
+using ValdeVan.FluidTools.FlexList.Base.StaticPosNo;
 using ValdeVan.Common;
 using ValdeVan.FluidTools.FlexList.Controls.StaticPositionNumbers;
 using ColumnHeader = SourceGrid.Cells.ColumnHeader;
 using CheckBox = SourceGrid.Cells.CheckBox;
 
-namespace ValdeVan.FluidTools.FlexList.Controls._f4384_
+namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
 {
 	public partial class StaticPosNoControl : UserControl
 	{
@@ -326,7 +326,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls._f4384_
                 return;
             try
             {
-                _c40c_ dlg = new _c40c_( m_UpdateMode );
+                RenumberDialog dlg = new RenumberDialog( m_UpdateMode );
                 if (dlg.ShowDialog( this ) == DialogResult.OK)
                 {
                     // The chosen mode is remembered, so the next renumber dialog opens with it.
@@ -356,9 +356,9 @@ namespace ValdeVan.FluidTools.FlexList.Controls._f4384_
                 List<int> curPosToInitialColumnIndices = _f61bc_._f606b_( out rootListView );
                 if (rootListView == null)
                     return;
-                _c402_ sortDialog = new _c402_( rootListView );
+                StaticPosNoSortingDialog sortDialog = new StaticPosNoSortingDialog( rootListView );
                 sortDialog.Translator = _f5f44_;
-                using (_c402_ dlg = sortDialog)
+                using (StaticPosNoSortingDialog dlg = sortDialog)
                 {
                     if (dlg.ShowDialog() == DialogResult.OK)
                     {

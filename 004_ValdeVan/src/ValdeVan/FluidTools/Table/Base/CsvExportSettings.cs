@@ -3,7 +3,7 @@ namespace ValdeVan.FluidTools.Table.Base
     /// <summary>
     /// The CSV export options (CsvExportParams) under the name the export dialog uses.
     /// </summary>
-    public class _c414_ : CsvExportParams
+    public class CsvExportSettings : CsvExportParams
     {
         /// <summary>
         /// Each field is put in double quotes (UseTextQualifier).

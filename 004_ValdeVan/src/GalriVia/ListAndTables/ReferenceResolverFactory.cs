@@ -5,7 +5,7 @@ namespace GalriVia.ListAndTables
     /// <summary>
     /// The factory of reference resolvers (ReferenceWithQuotedTextResolverFactory) under the name the table dialogs use.
     /// </summary>
-    public abstract class _c28b_ : ReferenceWithQuotedTextResolverFactory
+    public abstract class ReferenceResolverFactory : ReferenceWithQuotedTextResolverFactory
     {
         public static IReferencesResolver _f4b17_(FTProject project, FTCircuit circuit)
         {

@@ -8,9 +8,9 @@ using GalriVia;
 
 using ValdeVan.FluidTools.Table.Base;
 using ValdeVan.FluidTools.FlexList.Base;
-using ValdeVan.FluidTools.FlexList.Base._f4384_;
+using ValdeVan.FluidTools.FlexList.Base.StaticPosNo;
 
-namespace ValdeVan.FluidTools.FlexList.Controls._f4384_
+namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
 {
     /// <summary>
     /// Modal editor for fixed position numbers. The provider and root object live on posNoControl,
@@ -32,7 +32,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls._f4384_
 
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public ValdeVan.FluidTools.FlexList.Base._f4384_.StaticPosNoProvider PosNoProvider
+        public ValdeVan.FluidTools.FlexList.Base.StaticPosNo.StaticPosNoProvider PosNoProvider
         {
             get
             {
@@ -74,7 +74,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls._f4384_
             set;
         }
 
-        public StaticPosNoDialog(ValdeVan.FluidTools.FlexList.Base._f4384_.StaticPosNoProvider posNoProvider, ValdeVan.FluidTools.FlexList.Base.IFlexListObject rootObject)
+        public StaticPosNoDialog(ValdeVan.FluidTools.FlexList.Base.StaticPosNo.StaticPosNoProvider posNoProvider, ValdeVan.FluidTools.FlexList.Base.IFlexListObject rootObject)
         {
             InitializeComponent();
 
@@ -173,7 +173,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls._f4384_
             return base.ProcessDialogKey(keyData);
         }
 
-        public Dictionary<long, List<ValdeVan.FluidTools.FlexList.Base._f4384_.StaticPosNoProvider._c400_>> GetEffectiveProjectChanges()
+        public Dictionary<long, List<ValdeVan.FluidTools.FlexList.Base.StaticPosNo.StaticPosNoProvider._c400_>> GetEffectiveProjectChanges()
         {
             return posNoControl.GetEffectiveProjectChanges();
         }
@@ -193,7 +193,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls._f4384_
             this.buttonCancel = new System.Windows.Forms.Button();
             this.buttonHelp = new System.Windows.Forms.Button();
             this.buttonInsertPosNoReport = new System.Windows.Forms.Button();
-            this.posNoControl = new ValdeVan.FluidTools.FlexList.Controls._f4384_.StaticPosNoControl();
+            this.posNoControl = new ValdeVan.FluidTools.FlexList.Controls.StaticPosNo.StaticPosNoControl();
             this.SuspendLayout();
             // 
             // buttonOK

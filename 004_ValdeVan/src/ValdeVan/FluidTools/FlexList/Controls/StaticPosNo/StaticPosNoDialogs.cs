@@ -4,9 +4,9 @@ using System.Drawing;
 using System.Windows.Forms;
 using GalriVia;
 using ValdeVan.FluidTools.FlexList.Base;
-using ValdeVan.FluidTools.FlexList.Base._f4384_;
+using ValdeVan.FluidTools.FlexList.Base.StaticPosNo;
 
-namespace ValdeVan.FluidTools.FlexList.Controls._f4384_
+namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
 {
     /// <summary>
     /// A small dialog of check boxes with OK and Cancel, for the option dialogs of the
@@ -56,12 +56,12 @@ namespace ValdeVan.FluidTools.FlexList.Controls._f4384_
     /// The renumbering dialog: how to renumber (reset user-defined numbers, leave out the numbers
     /// of objects that cannot be identified). The chosen mode is _f61f3_.
     /// </summary>
-    public class _c40c_ : CheckBoxOptionsDialog
+    public class RenumberDialog : CheckBoxOptionsDialog
     {
         /// <summary>The chosen renumbering mode (a copy; the one passed in stays unchanged).</summary>
         public StaticPosNoProvider._c401_ _f61f3_ { get; private set; }
 
-        public _c40c_(StaticPosNoProvider._c401_ mode)
+        public RenumberDialog(StaticPosNoProvider._c401_ mode)
             : base("~Renumber", "~ResetUserDefinedPositionNumbers", "~ExcludeNumbersOfIdentifiable")
         {
             _f61f3_ = mode != null ? mode.CreateCopy() : new StaticPosNoProvider._c401_();
@@ -115,9 +115,9 @@ namespace ValdeVan.FluidTools.FlexList.Controls._f4384_
     /// The sorting dialog of the position-number list (FlexListSortingSimpleDialog); the edited
     /// criteria are _f614c_.
     /// </summary>
-    public class _c402_ : FlexListSortingSimpleDialog
+    public class StaticPosNoSortingDialog : FlexListSortingSimpleDialog
     {
-        public _c402_(FlexListView flexListView) : base(flexListView) { }
+        public StaticPosNoSortingDialog(FlexListView flexListView) : base(flexListView) { }
 
         /// <summary>The edited sort criteria.</summary>
         public FlexListSortCriteriaList _f614c_ => SortCriteriaList;

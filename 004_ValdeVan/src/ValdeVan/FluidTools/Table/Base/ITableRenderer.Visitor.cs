@@ -3,7 +3,7 @@ namespace ValdeVan.FluidTools.Table.Base
     /// <summary>
     /// A visitor of a table's objects (ITableVisitor) under the name the table renderers use.
     /// </summary>
-    public interface _f6309_ : ITableVisitor
+    public interface ITableRenderer : ITableVisitor
     {
     }
 }
