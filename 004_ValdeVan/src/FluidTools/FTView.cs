@@ -189,7 +189,7 @@ namespace FluidTools
                         // The tool is armed only if the dialog reports Ok, returns DialogResult.OK
                         // and gives a non-empty file name. Any other result either edits the
                         // template or leaves the loop.
-                        if (_fdc8_._f1862_ == ValdeVan.FluidTools.Config.Controls.Templates.TemplateManagementDialog.SelectionResult.None && _fdc8_.DialogResult == DialogResult.OK && !string.IsNullOrEmpty(_fdc8_.FileName))
+                        if (_fdc8_.UserSelection == ValdeVan.FluidTools.Config.Controls.Templates.TemplateManagementDialog.SelectionResult.None && _fdc8_.DialogResult == DialogResult.OK && !string.IsNullOrEmpty(_fdc8_.FileName))
                         {
                             _fdc0_ = false;
                             _fdbf_ = EditMode._e38_;
@@ -201,7 +201,7 @@ namespace FluidTools
                         {
                             // Any result other than Edit, such as a cancel or an Ok with no file,
                             // leaves the loop and resets the tool through _f10e3_.
-                            if (_fdc8_._f1862_ != ValdeVan.FluidTools.Config.Controls.Templates.TemplateManagementDialog.SelectionResult.Edit)
+                            if (_fdc8_.UserSelection != ValdeVan.FluidTools.Config.Controls.Templates.TemplateManagementDialog.SelectionResult.Edit)
                             {
                                 break;
                             }

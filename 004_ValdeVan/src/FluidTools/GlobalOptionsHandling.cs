@@ -315,7 +315,7 @@ namespace FluidTools
                         optwnd._f1a2e_ = appVersion;
                         optwnd.SelectPage(optionToShowInDialog);
                         if (optionsAppliedHandler != null)
-                            optwnd._f5b12_ = optionsAppliedHandler;
+                            optwnd.CustomizeCallback = optionsAppliedHandler;
                         // result takes whatever the dialog returned, and that is passed back to
                         // the caller.
                         if ((result = optwnd.ShowDialog(Parent)) == DialogResult.OK)

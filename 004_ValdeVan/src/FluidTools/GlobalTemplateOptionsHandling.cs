@@ -245,7 +245,7 @@ namespace FluidTools
                     dialog.AppName = appName;
                     dialog._f1a2e_ = appVersion;
                     dialog.RestoreSelection = true;
-                    dialog._f5ca9_(selected_drawing_frame);
+                    dialog.AddFileName(selected_drawing_frame);
                     // On OK the values are applied and saved to TemplateSettings.xml before the
                     // selection fields are filled.
                     if ((settings.DialogResult = dialog.ShowDialog(Parent)) == DialogResult.OK)
@@ -255,8 +255,8 @@ namespace FluidTools
                         SaveFTGlobalTemplateOptionsToXml(appName, appVersion);
 
                         settings.FileName = dialog.FileName;
-                        settings.SelectionType = dialog._f1862_;
-                        settings.SelectionPath = dialog._f1863_;
+                        settings.SelectionType = dialog.UserSelection;
+                        settings.SelectionPath = dialog.TemplateOptionIdent;
                     }
                 }
 
@@ -361,9 +361,9 @@ namespace FluidTools
                 DialogResult = DialogResult.Cancel;
             }
 
-            // The names the callers read the selection by (as the dialog's own _f1862_/_f1863_).
-            public TemplateManagementDialog.SelectionResult _f1862_ { get { return SelectionType; } }
-            public string _f1863_ { get { return SelectionPath; } }
+            // The names the callers read the selection by (as the dialog's own UserSelection/TemplateOptionIdent).
+            public TemplateManagementDialog.SelectionResult UserSelection { get { return SelectionType; } }
+            public string TemplateOptionIdent { get { return SelectionPath; } }
         }
     }
 }

@@ -58,7 +58,7 @@ namespace FluidTools
                 {
                     // In edit mode the template file itself is opened as a project; if that fails,
                     // _f1d6e_ is called with the file name.
-                    if (generate._f1862_ == ValdeVan.FluidTools.Config.Controls.Templates.TemplateManagementDialog.SelectionResult.Edit)
+                    if (generate.UserSelection == ValdeVan.FluidTools.Config.Controls.Templates.TemplateManagementDialog.SelectionResult.Edit)
                     {
                         // Project Templates-Eintrag öffnen
                         GalriVia.FTProject new_prj = _f1d9e_(file_name, true);

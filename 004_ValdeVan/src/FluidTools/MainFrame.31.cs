@@ -374,10 +374,10 @@ namespace FluidTools
                     // The file name is passed to only one chooser call; after CreateNew it is set
                     // to the new frame so the next chooser receives it.
                     file = null;
-                    if (templateChooser.DialogResult == DialogResult.OK && templateChooser._f1862_ == TemplateManagementDialog.SelectionResult.Edit)
+                    if (templateChooser.DialogResult == DialogResult.OK && templateChooser.UserSelection == TemplateManagementDialog.SelectionResult.Edit)
                     {
                         _f1ed5_(); _f1ed7_(); _f1ed9_();
-                        if (templateChooser._f1863_ == Options._c1eb_.ListTemplates.Ident)
+                        if (templateChooser.TemplateOptionIdent == Options._c1eb_.ListTemplates.Ident)
                         {
                             FlexListDefinition listDefinition = new FlexListDefinition();
                             if (listDefinition.Load(templateChooser.FileName))
@@ -398,7 +398,7 @@ namespace FluidTools
                                 _fd00_(SharedResources.TransProg("~MessageFailedToLoadFile"), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                             }
                         }
-                        if (templateChooser._f1863_ == Options._c1eb_.DrawingFrames.Ident)
+                        if (templateChooser.TemplateOptionIdent == Options._c1eb_.DrawingFrames.Ident)
                         {
                             if (templateChooser.FileName.Contains("|"))
                             {
@@ -425,11 +425,11 @@ namespace FluidTools
                                 }
                             }
                         }
-                        if (templateChooser._f1863_ == Options._c1eb_.ProjectTemplates.Ident) { _f1d9e_(templateChooser.FileName, true, true); return true; }
+                        if (templateChooser.TemplateOptionIdent == Options._c1eb_.ProjectTemplates.Ident) { _f1d9e_(templateChooser.FileName, true, true); return true; }
                         // Any other template kind returns to the chooser after editing.
                         continue;
                     }
-                    if (templateChooser.DialogResult == DialogResult.OK && templateChooser._f1862_ == TemplateManagementDialog.SelectionResult.CreateNew)
+                    if (templateChooser.DialogResult == DialogResult.OK && templateChooser.UserSelection == TemplateManagementDialog.SelectionResult.CreateNew)
                     {
                         var sketchEditor = _c121_._f2824_(_f1aa9_, templateChooser.FileName, true);
                         if (sketchEditor.ShowDialog(this) == DialogResult.OK)

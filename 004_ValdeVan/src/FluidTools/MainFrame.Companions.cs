@@ -367,7 +367,7 @@ namespace FluidTools
 						else if (frm is CompCtrls._c27_)
 							id = ((CompCtrls._c27_)frm)._f23e_;
 						else if (frm is ValdeVan.FluidTools.Config.Controls.PropertiesDialog.ComponentPropertiesDialog)	
-							id = ((ValdeVan.FluidTools.Config.Controls.PropertiesDialog.ComponentPropertiesDialog)frm)._f5b77_;
+							id = ((ValdeVan.FluidTools.Config.Controls.PropertiesDialog.ComponentPropertiesDialog)frm).ComponentId;
 						
 						// A negative dialog ID is compared by its absolute value; an ID of zero is
 						// never closed.

@@ -416,7 +416,7 @@ _ca9_
 
 			if(_f1f1b_)
 			{
-				Dlg._f5b12_ = _f23f_._f1f01_;
+				Dlg.CustomizeCallback = _f23f_._f1f01_;
 			}
 
 			_ca8_ ctrlr =

@@ -774,9 +774,9 @@ namespace ValdeVan.FluidTools.Config.Controls
 			set
 			{
 				this.m_NumberOfDecimals = value;
-				// The preview bitmap is rebuilt only while _f5b08_ is set, so values assigned
+				// The preview bitmap is rebuilt only while RedrawPreviewBitmaps is set, so values assigned
 				// before that are used at the next rebuild.
-				if (_f5b08_)
+				if (RedrawPreviewBitmaps)
 					UpdateFontPreviewBitmap();
 			}
 		}
@@ -791,7 +791,7 @@ namespace ValdeVan.FluidTools.Config.Controls
 			set
 			{
 				this.m_Scaling = value;
-				if (_f5b08_)
+				if (RedrawPreviewBitmaps)
 					UpdateFontPreviewBitmap();
 			}
 		}
@@ -806,7 +806,7 @@ namespace ValdeVan.FluidTools.Config.Controls
 			{
 				this.m_LengthUnit = value;
 
-				if (_f5b08_)
+				if (RedrawPreviewBitmaps)
 					UpdateFontPreviewBitmap();
 			}
 		}
@@ -821,7 +821,7 @@ namespace ValdeVan.FluidTools.Config.Controls
 			{
 				this.m_AngleUnit = value;
 
-				if (_f5b08_)
+				if (RedrawPreviewBitmaps)
 					UpdateFontPreviewBitmap();
 			}
 		}
@@ -836,7 +836,7 @@ namespace ValdeVan.FluidTools.Config.Controls
 			{
 				this.m_ShowUnit = value;
 
-				if (_f5b08_)
+				if (RedrawPreviewBitmaps)
 					UpdateFontPreviewBitmap();
 			}
 		}

@@ -16,7 +16,7 @@ namespace ValdeVan.FluidTools.Config.Controls
 
 		// The same settings under the names the option cells use.
 		public bool AutoUpdate { get { return UpdatePreviewBitmaps; } set { UpdatePreviewBitmaps = value; } }
-		public bool _f5b08_ { get { return UpdatePreviewBitmaps; } set { UpdatePreviewBitmaps = value; } }
+		public bool RedrawPreviewBitmaps { get { return UpdatePreviewBitmaps; } set { UpdatePreviewBitmaps = value; } }
 		public int PreviewWidth { get { return Width; } set { Width = value; } }
 		public int PreviewHeight { get { return Height; } set { Height = value; } }
 

@@ -14,7 +14,7 @@ namespace ValdeVan.FluidTools.Config.Controls.OptionsDialog
 
         public string _f1a2e_ { get { return AppVersion; } set { AppVersion = value; } }
 
-        public Action<OptionsCollection> _f5b12_ { get { return OpenCustomizedOptionPage; } set { OpenCustomizedOptionPage = value; } }
+        public Action<OptionsCollection> CustomizeCallback { get { return OpenCustomizedOptionPage; } set { OpenCustomizedOptionPage = value; } }
     }
 
     internal partial class OptionsPageSelectionListBox
@@ -38,21 +38,21 @@ namespace ValdeVan.FluidTools.Config.Controls.OptionsDialog
 
     public partial class OptionsManagementControl
     {
-        public Font _f5b26_ { get { return PageListFont; } set { PageListFont = value; } }
-        public Font _f5b28_ { get { return FirstLevelFont; } set { FirstLevelFont = value; } }
-        public Font _f5b2a_ { get { return SecondLevelFont; } set { SecondLevelFont = value; } }
+        public Font PageSelectionFont { get { return PageListFont; } set { PageListFont = value; } }
+        public Font HeadingFont { get { return FirstLevelFont; } set { FirstLevelFont = value; } }
+        public Font SubHeadingFont { get { return SecondLevelFont; } set { SecondLevelFont = value; } }
 
         // Names the component properties dialog uses.
         /// <summary>The page list (tree) is hidden (HidePageSelection).</summary>
-        public bool _f5b24_ { get { return HidePageSelection; } set { HidePageSelection = value; } }
+        public bool PageSelectionHidden { get { return HidePageSelection; } set { HidePageSelection = value; } }
         /// <summary>The page shown (CurrentPage).</summary>
-        public ValdeVan.FluidTools.Config.Base.OptionsPage.OptionsDataMixin _f5b23_ { get { return CurrentPage; } }
+        public ValdeVan.FluidTools.Config.Base.OptionsPage.OptionsDataMixin ShownPage { get { return CurrentPage; } }
         /// <summary>The auto-scroll margin of the page area (OptionDialogAutoScrollMargin).</summary>
-        public Size _f5b2d_ { get { return OptionDialogAutoScrollMargin; } set { OptionDialogAutoScrollMargin = value; } }
+        public Size PageAutoScrollMargin { get { return OptionDialogAutoScrollMargin; } set { OptionDialogAutoScrollMargin = value; } }
         /// <summary>The height the current page needs (GetRequiredHeight).</summary>
-        public int _f5b43_() { return GetRequiredHeight(); }
+        public int CalculateRequiredHeight() { return GetRequiredHeight(); }
         /// <summary>Rebuilds pages and cells, keeping the splitter where it is (UpdateAll).</summary>
-        public void _f5b2e_() { UpdateAll(false); }
+        public void RebuildAll() { UpdateAll(false); }
 
         // Names the template management dialog uses.
         /// <summary>Only the page is shown, without the page list (HidePageSelection).</summary>
@@ -107,12 +107,12 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
 
         public string _f1a2e_ { get { return AppVersion; } set { AppVersion = value; } }
 
-        public SelectionResult _f1862_ { get { return Result; } }
+        public SelectionResult UserSelection { get { return Result; } }
 
         public SelectionResult selection { get { return Result; } }
 
-        public string _f1863_ { get { return SelectedTemplate; } }
+        public string TemplateOptionIdent { get { return SelectedTemplate; } }
 
-        public void _f5ca9_(string fileName) { AddFileNameAndSelectedTemplate(fileName); }
+        public void AddFileName(string fileName) { AddFileNameAndSelectedTemplate(fileName); }
     }
 }

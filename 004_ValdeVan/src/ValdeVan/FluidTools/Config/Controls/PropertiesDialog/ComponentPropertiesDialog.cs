@@ -37,23 +37,23 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
         /// <summary>
         /// Idents of the option pages that are hidden
         /// </summary>
-        public string[] _f5b75_ { get; set; }
+        public string[] HiddenPageIdents { get; set; }
 
         /// <summary>
         /// Configuration of Actions
         /// </summary>
-        public ComponentPropertiesContext _f5b76_ { get; protected set; }
+        public ComponentPropertiesContext DialogContext { get; protected set; }
 
         /// <summary>
         /// ID of the edited component
         /// </summary>
-        public long _f5b77_ { get => componentId; }
+        public long ComponentId { get => componentId; }
 
         /// <summary>
         /// Sets a custom Function that should be called when the user clicks the customize button
         /// Setting this to null will hide the custom button.
         /// </summary>
-        public System.Func<GalriVia.FTKB, string, bool> _f5b12_ {
+        public System.Func<GalriVia.FTKB, string, bool> CustomizeCallback {
             get { return customizeFunction; }
             set {
                 customizeFunction = value;
@@ -72,7 +72,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
         /// <summary>
         /// Display options of the parameter pages
         /// </summary>
-        public ParameterDisplayFlags _f5b6e_ { get; set; } =
+        public ParameterDisplayFlags ParameterDisplay { get; set; } =
             ParameterDisplayFlags.ValueRangeToolTipMinMax |
             ParameterDisplayFlags.ShowDisplayParameterColumn |
             ParameterDisplayFlags._f3d47_ |
@@ -200,7 +200,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
             this.componentId = componentId;
             this.circuit = circuit;
             this.project = project;
-            _f5b76_ = context;
+            DialogContext = context;
             // The designer list holds the items 1 to 11, so index 0 is valid before
             // PopulateLayerList replaces the items.
             comboBoxDrawingLayer.SelectedIndex = 0;
@@ -237,31 +237,31 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
 
             this.attributeGridViews = new ComponentAttributeGridViews( this.editedComponent, this.circuit, this.project );
             this.CylinderConfiguration = CylinderConfigurationPage.Create( styles, this.editedComponent, UpdatePreview );
-            this.ComponentParameters = ComponentParametersPage.Create( styles, this._f5b6e_, this._f5b76_._f132f_, this.editedComponent, this.circuit, this.project, this.optionsManagementControl.Options, UpdateCylinderTrackBar, UpdatePreview, SetLock );
-            this.SimulatedOutputValues = SimulatedOutputValuesPage.Create( styles, this._f5b6e_, this._f5b76_._f132f_, this.editedComponent, this.optionsManagementControl.Options );
-            this.SpecializedComponentParametersPage = SpecializedComponentParametersPage.Create( styles, this.editedComponent, this.circuit, this.project, this._f5b76_, UpdatePreview, ButtonApply_Click, Close, SetLock );
+            this.ComponentParameters = ComponentParametersPage.Create( styles, this.ParameterDisplay, this.DialogContext._f132f_, this.editedComponent, this.circuit, this.project, this.optionsManagementControl.Options, UpdateCylinderTrackBar, UpdatePreview, SetLock );
+            this.SimulatedOutputValues = SimulatedOutputValuesPage.Create( styles, this.ParameterDisplay, this.DialogContext._f132f_, this.editedComponent, this.optionsManagementControl.Options );
+            this.SpecializedComponentParametersPage = SpecializedComponentParametersPage.Create( styles, this.editedComponent, this.circuit, this.project, this.DialogContext, UpdatePreview, ButtonApply_Click, Close, SetLock );
             this.CylinderForceProfile = CylinderForceProfilePage.Create( styles, this.editedComponent );
             this.CylinderExternalLoad = CylinderExternalLoadPage.Create( styles, this.editedComponent );
             this.ValveConfiguration = ValveConfigurationPage.Create( styles, this.editedComponent, UpdatePreview, UpdateConnectorLabels );
-            this.DetailedDesignation = DetailedDesignationPage.Create( styles, this.editedComponent, this.circuit, this.project, this._f5b76_, SetLock, IsLocked, ButtonApply_Click, SaveChangedAndUndo, UpdateTitleWithDesignation, this.textBoxDesignation, this.textBoxAliasName, this.checkBoxShowInPartsList, this.attributeGridViews );
-            this.TextPage = TextPage.Create( styles, this.editedComponent, this.circuit, this.project, this._f5b76_, UpdatePreview, SetLock );
-            this.CatalogAttributes = CatalogAttributesPage.Create( styles, this.editedComponent, this.circuit, this.project, this._f5b76_, this.attributeGridViews, SetLock, IsLocked );
-            this.UserAttributes = UserAttributesPage.Create( styles, this.editedComponent, this.circuit, this.project, this._f5b76_, this.attributeGridViews, UpdateQuickAccessControls, SetLock, IsLocked );
+            this.DetailedDesignation = DetailedDesignationPage.Create( styles, this.editedComponent, this.circuit, this.project, this.DialogContext, SetLock, IsLocked, ButtonApply_Click, SaveChangedAndUndo, UpdateTitleWithDesignation, this.textBoxDesignation, this.textBoxAliasName, this.checkBoxShowInPartsList, this.attributeGridViews );
+            this.TextPage = TextPage.Create( styles, this.editedComponent, this.circuit, this.project, this.DialogContext, UpdatePreview, SetLock );
+            this.CatalogAttributes = CatalogAttributesPage.Create( styles, this.editedComponent, this.circuit, this.project, this.DialogContext, this.attributeGridViews, SetLock, IsLocked );
+            this.UserAttributes = UserAttributesPage.Create( styles, this.editedComponent, this.circuit, this.project, this.DialogContext, this.attributeGridViews, UpdateQuickAccessControls, SetLock, IsLocked );
             this.GeomProperties = GeomPropertiesPage.Create( styles, this.editedComponent, this.circuit, UpdatePreview, _c1e9_.GridUnit.Value, this.circuit._fecf_, SetLock );
             // Each page factory may return null, and every page field is tested for null wherever
             // it is used.
             if ( this.GeomProperties != null ) {
-                this.GeomProperties._f1c9f_ = this._f5b76_?._f1c9f_;
+                this.GeomProperties._f1c9f_ = this.DialogContext?._f1c9f_;
             }
-            this.Picture = PicturePage.Create( styles, this.editedComponent, this._f5b76_, UpdatePreview, SetLock );
+            this.Picture = PicturePage.Create( styles, this.editedComponent, this.DialogContext, UpdatePreview, SetLock );
             this.CylinderActuatingLabels = CylinderActuatingLabelsPage.Create( styles, this.componentId, this.editedComponent, this.circuit, this.project, this.optionsManagementControl.Options );
-            this.ConnectorLabels = ConnectorLabelsPage.Create( styles, this.componentId, this.editedComponent, this.circuit, this.project, this._f5b76_, UpdatePreview, SetLock, ButtonApply_Click );
-            this.CableProps = CablePropsPage.Create( styles, this.editedComponent, this.circuit, this.project, this._f5b76_, HighlightComponent, this.attributeGridViews );
-            this.TerminalStripProps = TerminalStripPropsPage.Create( styles, this.editedComponent, this.circuit, this.project, this._f5b76_, HighlightComponent, SaveChangedAndUndo, ButtonApply_Click );
+            this.ConnectorLabels = ConnectorLabelsPage.Create( styles, this.componentId, this.editedComponent, this.circuit, this.project, this.DialogContext, UpdatePreview, SetLock, ButtonApply_Click );
+            this.CableProps = CablePropsPage.Create( styles, this.editedComponent, this.circuit, this.project, this.DialogContext, HighlightComponent, this.attributeGridViews );
+            this.TerminalStripProps = TerminalStripPropsPage.Create( styles, this.editedComponent, this.circuit, this.project, this.DialogContext, HighlightComponent, SaveChangedAndUndo, ButtonApply_Click );
             this.SwitchConfigurator = SwitchConfiguratorPage.Create( styles, this.editedComponent, this.circuit, UpdatePreview );
             this.TriConStylePage = TriConStylePage.Create( styles, this.componentId, this.editedComponent, this.circuit, UpdatePreview );
             this.VoltageProfile = VoltageProfilePage.Create( styles, this.editedComponent );
-            this.OpcVariablesPage = OpcVariablesPage.Create( styles, this.componentId, this.editedComponent, this.circuit, this._f5b76_._f132f_, ButtonApply_Click, SetLock );
+            this.OpcVariablesPage = OpcVariablesPage.Create( styles, this.componentId, this.editedComponent, this.circuit, this.DialogContext._f132f_, ButtonApply_Click, SetLock );
             OptionsPage.OptionsPageCollection pages = new OptionsPage.OptionsPageCollection() {
                 this.ComponentParameters,
                 this.SpecializedComponentParametersPage,
@@ -298,11 +298,11 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
                 // update grid view
                 this.attributeGridViews?._f5b65_( this.editedComponent );
                 // update individual pages
-                this.ComponentParameters?.Update( this.editedComponent, this._f5b6e_ );
+                this.ComponentParameters?.Update( this.editedComponent, this.ParameterDisplay );
                 // The pages were created with the first clone, and every refresh passes them the
                 // current one.
                 this.SpecializedComponentParametersPage?.SetupControl( this.editedComponent, this.circuit, this.project );
-                this.SimulatedOutputValues?.Update( this.editedComponent, this._f5b6e_ );
+                this.SimulatedOutputValues?.Update( this.editedComponent, this.ParameterDisplay );
                 this.DetailedDesignation?.SetOptionValues( this.editedComponent, this.circuit, this.project );
                 this.CylinderConfiguration?._f35a_( this.editedComponent );
                 this.ValveConfiguration?.SetupWayValve( this.editedComponent );
@@ -379,7 +379,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
             // Visibility is settled before UpdateAll, so the final rebuild sees the final page
             // set. The preview is drawn last.
             this.PrepareViewUpdate();
-            this.optionsManagementControl._f5b2e_();
+            this.optionsManagementControl.RebuildAll();
             this.UpdatePageVisibility();
             this.UpdateVisibilityOfQuickAccessControls();
             this.optionsManagementControl.UpdateAll( true );
@@ -528,7 +528,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
             }
             try {
                 if ( this.TriConStylePage != null ) {
-                    Bitmap temp = this.TriConStylePage._f5c50_();
+                    Bitmap temp = this.TriConStylePage.GetLegendImage();
                     if ( temp != null ) {
                         // The TriCon image is centered on a white canvas the size of the preview.
                         // For example, a 200 px client and a 100 px image draw at x = 50. A larger
@@ -844,7 +844,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
                 this.CylinderExternalLoad?.ApplyValuesTo( c );
                 this.TextPage?.ApplyValuesTo( c, circ, prj, oldDesignation );
                 this.Picture?.ApplyValuesTo( c, circ );
-                bool rebuildDialog = this.CylinderActuatingLabels?.ApplyValuesTo( c, circ, this.attributeGridViews, this._f5b76_ ) ?? false;
+                bool rebuildDialog = this.CylinderActuatingLabels?.ApplyValuesTo( c, circ, this.attributeGridViews, this.DialogContext ) ?? false;
                 this.ConnectorLabels?.ApplyValuesTo( c, this.DetailedDesignation != null && this.DetailedDesignation._f1205_ );
                 // Attributes are not copied for _e170_ components.
                 if ( c._f358f_ != GalriVia.FTObject.ObjectType._e170_ ) {
@@ -865,7 +865,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
                 this.AnimatePistonPosition( c );
 
                 if ( needWorkFilesUpdateDueToTypeChange ) {
-                    circ?._f2eec_( null, this._f5b76_?._f1c9f_, c );
+                    circ?._f2eec_( null, this.DialogContext?._f1c9f_, c );
                 }
 
                 if ( prj != null && prj._f4377_ != null ) {
@@ -939,7 +939,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
                     if ( original.GraphProps.visible ) {
                         original.SelectObject();
                     }
-                    this._f5b76_?.InvalidateAllViews?.Invoke( this.circuit, true );
+                    this.DialogContext?.InvalidateAllViews?.Invoke( this.circuit, true );
 
                 }
             } catch ( Exception ) {
@@ -948,12 +948,12 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
             }
 
             if ( !isLocked ) {
-                // An empty text page gets _f5c4d_ called, presumably so typing can start there.
+                // An empty text page gets FocusTextControl called, presumably so typing can start there.
                 // Otherwise focus goes to Cancel, so a stray Enter or Space does not apply
                 // changes.
-                if ( this.TextPage != null && this.optionsManagementControl._f5b23_ == this.TextPage &&
+                if ( this.TextPage != null && this.optionsManagementControl.ShownPage == this.TextPage &&
                         string.IsNullOrEmpty( this.TextPage.Lines?.GetValue() ) ) {
-                    this.TextPage._f5c4d_();
+                    this.TextPage.FocusTextControl();
                 } else {
                     this.buttonCancel.Focus();
                 }
@@ -972,7 +972,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
         private void ComponentPropertiesDialog_FormClosed( Object sender, FormClosedEventArgs e ) {
             try {
                 // The close callback runs first, while the pages still exist.
-                this._f5b76_?._f5baf_?.Invoke( this );
+                this.DialogContext?._f5baf_?.Invoke( this );
 
                 this.circuit?._f2f27_( );
 
@@ -1009,7 +1009,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
         }
 
         /// <summary>
-        /// Press the customize button. Only visible when a custom function has been set using _f5b12_.
+        /// Press the customize button. Only visible when a custom function has been set using CustomizeCallback.
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
@@ -1018,9 +1018,9 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
             // view is refreshed only when the callback returns true.
             this.SetLock( true );
             try {
-                if ( _f5b12_ != null ) {
+                if ( CustomizeCallback != null ) {
                     string custom_file_name = null;
-                    if ( _f5b12_( this._f5b76_?._f132f_, custom_file_name ) ) {
+                    if ( CustomizeCallback( this.DialogContext?._f132f_, custom_file_name ) ) {
                         UpdateView();
                         this.AdjustDialogSize();
                     }
@@ -1301,7 +1301,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
                                 // The lock keeps Activated from rebuilding the dialog when the
                                 // message box closes and the dialog gets focus back.
                                 this.SetLock( true );
-                                DialogResult answer = System.Windows.Forms.MessageBox.Show( GalriVia.SharedResources.TransProg( "~QuestionAcceptDuplicatedIdentificationLabel" ), this._f5b76_.AppName, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation );
+                                DialogResult answer = System.Windows.Forms.MessageBox.Show( GalriVia.SharedResources.TransProg( "~QuestionAcceptDuplicatedIdentificationLabel" ), this.DialogContext.AppName, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation );
                                 this.SetLock( false );
                                 // Yes accepts the duplicate and stops the search, so a single
                                 // confirmation covers every duplicate. Only No reports that the
@@ -1337,7 +1337,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
                             // The attribute page is selected first so that the user can see the
                             // duplicate rows behind the question.
                             this.SelectPage( this.UserAttributes.Ident );
-                            string t = this._f5b76_.AppName;
+                            string t = this.DialogContext.AppName;
                             DialogResult answer = System.Windows.Forms.MessageBox.Show( GalriVia.SharedResources.TransProg( "~QuestionAcceptDuplicatedAttributeName" ), t, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation );
                             SetLock( false );
                             if ( answer == DialogResult.Yes ) {
@@ -1494,7 +1494,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
                 // The switch IDs are taken before the page changes the valve, then passed to
                 // _f38fc_ afterwards. Any components it returns are appended to the circuit.
                 HashSet<long> switch_ids = c._f3a5e_();
-                this.ValveConfiguration?.ApplyValuesTo( c, circ, prj, this._f5b76_._f132f_ );
+                this.ValveConfiguration?.ApplyValuesTo( c, circ, prj, this.DialogContext._f132f_ );
                 c.DKI.sym_name = "CONFDV";  // Rebuild symbol on apply
                 if ( c._f3a3c_ == null ) {
                     c._f3a3c_ = new GalriVia.FTComponent._c1bb_();
@@ -1517,8 +1517,8 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
         private void UpdatePageVisibility() {
             // Hidden idents are applied on every update, because page visibility is evaluated
             // again each time.
-            if ( this._f5b75_ != null && this._f5b75_.Length > 0 ) {
-                foreach ( string ident in this._f5b75_ ) {
+            if ( this.HiddenPageIdents != null && this.HiddenPageIdents.Length > 0 ) {
+                foreach ( string ident in this.HiddenPageIdents ) {
                     this.optionsManagementControl.Pages.SetVisibilityFor( ident, false );
                 }
             }
@@ -1619,24 +1619,24 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
         /// Hide the options treeview if only 1 option page is available
         /// </summary>
         private void AdjustDialogSize() {
-            bool hide_treeview_before_update = this.optionsManagementControl._f5b24_;
+            bool hide_treeview_before_update = this.optionsManagementControl.PageSelectionHidden;
             int optionsPageCount = this.optionsManagementControl.Pages != null ? this.optionsManagementControl.Pages._f5a4a_ : 0;
             // The tree view is hidden when there is at most one page. When that state flips, the
             // width changes by the splitter distance, for example by 175 px with the designer
             // value.
             if ( optionsPageCount > 1 ) {
-                this.optionsManagementControl._f5b24_ = false;
+                this.optionsManagementControl.PageSelectionHidden = false;
             } else {
-                this.optionsManagementControl._f5b24_ = true;
+                this.optionsManagementControl.PageSelectionHidden = true;
             }
 
             // Calculate the window size after hiding or showing the treeview.
             int widthChange = 0;
             int heightChange = 0;
 
-            if ( hide_treeview_before_update != this.optionsManagementControl._f5b24_ ) {
+            if ( hide_treeview_before_update != this.optionsManagementControl.PageSelectionHidden ) {
                 widthChange = this.optionsManagementControl.SplitterDistance;
-                if ( this.optionsManagementControl._f5b24_ ) {
+                if ( this.optionsManagementControl.PageSelectionHidden ) {
                     widthChange *= -1;
                 }
             }
@@ -1650,7 +1650,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
                 heightChange -= this.optionsManagementControl.Height;
             } else if ( optionsPageCount == 1 ) {
                 // Change height to view better all options.
-                heightChange = Math.Min( ( this.optionsManagementControl._f5b43_() + this._additionalBodyMargin ), this.initialOptionsDialogControlHeight ) - this.optionsManagementControl.Height;
+                heightChange = Math.Min( ( this.optionsManagementControl.CalculateRequiredHeight() + this._additionalBodyMargin ), this.initialOptionsDialogControlHeight ) - this.optionsManagementControl.Height;
             } else if ( this.optionsManagementControl.Height < this.initialOptionsDialogControlHeight ) {
                 // Reset to original height if the new height is smaller.
                 heightChange = heightChange + ( this.initialOptionsDialogControlHeight - this.optionsManagementControl.Height );
@@ -1666,9 +1666,9 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
 
             // Add margin if the height is the original height for the options dialog.
             if ( this.optionsManagementControl.Height != this.initialOptionsDialogControlHeight ) {
-                this.optionsManagementControl._f5b2d_ = new Size( 0, 0 );
+                this.optionsManagementControl.PageAutoScrollMargin = new Size( 0, 0 );
             } else {
-                this.optionsManagementControl._f5b2d_ = new System.Drawing.Size( 0, this._additionalBodyMargin );
+                this.optionsManagementControl.PageAutoScrollMargin = new System.Drawing.Size( 0, this._additionalBodyMargin );
             }
         }
 
@@ -1717,12 +1717,12 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
                     foreach ( GalriVia.FTComponent ftc in ftcTemp.Components ) {
                         ftc.GraphProps._f3532_();
                     }
-                    this._f5b76_?.InvalidateAllViews?.Invoke( ftcTemp, false );
+                    this.DialogContext?.InvalidateAllViews?.Invoke( ftcTemp, false );
 
                     if ( bringPageToFront ) {
                         // Pending edits are applied before the circuit is brought to the front.
                         ButtonApply_Click( null, null );
-                        this._f5b76_?._f24b_?.Invoke( ftcTemp );
+                        this.DialogContext?._f24b_?.Invoke( ftcTemp );
                     }
 
                     if ( ftCompTemp.GraphProps.visible ) {
@@ -1833,7 +1833,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
             // A full UpdateAll runs only when the connector labels page changed visibility.
             bool old_visible = this.ConnectorLabels.Visible;
             this.ConnectorLabels.SetupLabelControls( this.editedComponent );
-            optionsManagementControl._f5b2e_();
+            optionsManagementControl.RebuildAll();
             UpdatePageVisibility();
             if ( this.ConnectorLabels.Visible != old_visible ) {
                 optionsManagementControl.UpdateAll( true );
@@ -2073,12 +2073,12 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
             this.optionsManagementControl.Anchor = ( ( System.Windows.Forms.AnchorStyles ) ( ( ( ( System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom )
             | System.Windows.Forms.AnchorStyles.Left )
             | System.Windows.Forms.AnchorStyles.Right ) ) );
-            this.optionsManagementControl._f5b28_ = new System.Drawing.Font( "Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ( ( byte ) ( 0 ) ) );
-            this.optionsManagementControl._f5b2a_ = new System.Drawing.Font( "Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ( ( byte ) ( 0 ) ) );
-            this.optionsManagementControl._f5b26_ = new System.Drawing.Font( "Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ( ( byte ) ( 0 ) ) );
+            this.optionsManagementControl.HeadingFont = new System.Drawing.Font( "Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ( ( byte ) ( 0 ) ) );
+            this.optionsManagementControl.SubHeadingFont = new System.Drawing.Font( "Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ( ( byte ) ( 0 ) ) );
+            this.optionsManagementControl.PageSelectionFont = new System.Drawing.Font( "Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ( ( byte ) ( 0 ) ) );
             this.optionsManagementControl.Location = new System.Drawing.Point( 12, 145 );
             this.optionsManagementControl.Name = "optionsManagementControl";
-            this.optionsManagementControl._f5b2d_ = new System.Drawing.Size( 0, 0 );
+            this.optionsManagementControl.PageAutoScrollMargin = new System.Drawing.Size( 0, 0 );
             this.optionsManagementControl.Size = new System.Drawing.Size( 835, 401 );
             this.optionsManagementControl.SplitterDistance = 175;
             this.optionsManagementControl.TabIndex = 12;

@@ -52,9 +52,9 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
         public Image FootNoteImage { get; set; }
 
         // The names the template tree control's designer sets these under.
-        public string _f5c66_ { get { return FootNote; } set { FootNote = value; } }
-        public Image _f5c67_ { get { return FootNoteImage; } set { FootNoteImage = value; } }
-        public bool _f5c68_ { get { return ProtectionWarning; } set { ProtectionWarning = value; } }
+        public string FootNoteText { get { return FootNote; } set { FootNote = value; } }
+        public Image FootNoteIcon { get { return FootNoteImage; } set { FootNoteImage = value; } }
+        public bool ShowProtectionWarning { get { return ProtectionWarning; } set { ProtectionWarning = value; } }
 
         public bool ProtectionWarning {
             get { return pictureBoxFootNote.Visible; }

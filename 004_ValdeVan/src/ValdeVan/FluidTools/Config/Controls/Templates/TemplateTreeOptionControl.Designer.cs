@@ -234,13 +234,13 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
             // templateInfoControl1
             // 
             this.templateInfoControl1.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.templateInfoControl1._f5c66_ = "~MessageThisFileCannotBeModifiedWithTheDrawingframeEditor";
-            this.templateInfoControl1._f5c67_ = null;
+            this.templateInfoControl1.FootNoteText = "~MessageThisFileCannotBeModifiedWithTheDrawingframeEditor";
+            this.templateInfoControl1.FootNoteIcon = null;
             this.templateInfoControl1.Location = new System.Drawing.Point(0, 0);
             this.templateInfoControl1.Margin = new System.Windows.Forms.Padding(6);
             this.templateInfoControl1.MinimumSize = new System.Drawing.Size(30, 30);
             this.templateInfoControl1.Name = "templateInfoControl1";
-            this.templateInfoControl1._f5c68_ = false;
+            this.templateInfoControl1.ShowProtectionWarning = false;
             this.templateInfoControl1.Size = new System.Drawing.Size(462, 126);
             this.templateInfoControl1.TabIndex = 0;
             // 

@@ -8,21 +8,21 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
     {
         public void Initialize(TemplateTree templateTree, string basePath, string templateTreeOptionIdent)
         {
-            _f5cb3_(templateTree, basePath, templateTreeOptionIdent);
+            InitializeTree(templateTree, basePath, templateTreeOptionIdent);
         }
 
-        public event EventHandler EditTemplateButtonPressHandler { add { _f5ca6_ += value; } remove { _f5ca6_ -= value; } }
+        public event EventHandler EditTemplateButtonPressHandler { add { UserWantsToEditTemplate += value; } remove { UserWantsToEditTemplate -= value; } }
 
-        public event EventHandler CreateNewTemplateButtonPressHandler { add { _f5ca7_ += value; } remove { _f5ca7_ -= value; } }
+        public event EventHandler CreateNewTemplateButtonPressHandler { add { UserWantsToCreateNewTemplate += value; } remove { UserWantsToCreateNewTemplate -= value; } }
 
-        public event EventHandler GeneralDoubleclickHandler { add { _f5ca8_ += value; } remove { _f5ca8_ -= value; } }
+        public event EventHandler GeneralDoubleclickHandler { add { TemplateDoubleClicked += value; } remove { TemplateDoubleClicked -= value; } }
 
         public partial class SelectedTemplateChangedEventArgs
         {
-            public string FileName => _f5cb0_;
-            public string SelectedTemplate => _f1863_;
-            public string FullPathWithinTree => _f5cb1_;
-            public string ToolTipText => _f5cb2_;
+            public string FileName => TemplateFileName;
+            public string SelectedTemplate => TemplateOptionIdent;
+            public string FullPathWithinTree => NodeFullPath;
+            public string ToolTipText => TemplateToolTipText;
         }
     }
 }

@@ -18,7 +18,7 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
         /// <summary>
         /// The file name of the currently selected template (or null if none is selected)
         /// </summary>
-        public string _f5caf_
+        public string SelectedTemplateFileName
         {
             get
             {
@@ -30,7 +30,7 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
                     TemplateTreeView.NodeTag tagData =
                         templateTreeView.SelectedNode.Tag as TemplateTreeView.NodeTag;
                     if (tagData == null) return null;
-                    TemplateFile templateFile = tagData._f5cd2_.Data as TemplateFile;
+                    TemplateFile templateFile = tagData.TemplateNode.Data as TemplateFile;
                     if (templateFile != null) return templateFile.FileName;
                 }
                 catch (Exception /*ex*/)
@@ -57,30 +57,30 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
 
         #region Events
         /// <summary>
-        /// The constructor stores the file name in _f5cb0_, the ident in _f1863_, the node's full
-        /// path in _f5cb1_ and its tooltip text in _f5cb2_.
+        /// The constructor stores the file name in TemplateFileName, the ident in TemplateOptionIdent, the node's full
+        /// path in NodeFullPath and its tooltip text in TemplateToolTipText.
         /// </summary>
         public partial class SelectedTemplateChangedEventArgs : EventArgs         //  SelectedTemplateChanged
         {
-            public string _f5cb0_
+            public string TemplateFileName
             {
                 get;
                 protected set;
             }
 
-            public string _f1863_
+            public string TemplateOptionIdent
             {
                 get;
                 protected set;
             }
 
-            public string _f5cb1_
+            public string NodeFullPath
             {
                 get;
                 protected set;
             }
 
-            public string _f5cb2_
+            public string TemplateToolTipText
             {
                 get;
                 protected set;
@@ -88,10 +88,10 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
 
             public SelectedTemplateChangedEventArgs(string selectedTemplateFileName, string templateTreeOptionIdent, string selectedTemplateName, string selectedTemplateToolTipText)
             {
-                _f5cb0_ = selectedTemplateFileName;
-                _f1863_ = templateTreeOptionIdent;
-                _f5cb1_ = selectedTemplateName;
-                _f5cb2_ = selectedTemplateToolTipText;
+                TemplateFileName = selectedTemplateFileName;
+                TemplateOptionIdent = templateTreeOptionIdent;
+                NodeFullPath = selectedTemplateName;
+                TemplateToolTipText = selectedTemplateToolTipText;
             }
         }
 
@@ -102,25 +102,25 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
             SelectedTemplateChanged?.Invoke(this, e);
         }
 
-        public event EventHandler _f5ca6_;
+        public event EventHandler UserWantsToEditTemplate;
 
         protected virtual void OnUserWantsToEditTemplate(EventArgs e)
         {
-            _f5ca6_?.Invoke(this, e);
+            UserWantsToEditTemplate?.Invoke(this, e);
         }
 
-        public event EventHandler _f5ca7_;
+        public event EventHandler UserWantsToCreateNewTemplate;
 
         protected virtual void OnUserWantsToCreateNewTemplate(EventArgs e)
         {
-            _f5ca7_?.Invoke(this, e);
+            UserWantsToCreateNewTemplate?.Invoke(this, e);
         }
 
-        public event EventHandler _f5ca8_;
+        public event EventHandler TemplateDoubleClicked;
 
         protected virtual void OnTemplateDoubleClicked(EventArgs e)
         {
-            _f5ca8_?.Invoke(this, e);
+            TemplateDoubleClicked?.Invoke(this, e);
         }
         #endregion
 
@@ -154,14 +154,14 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
         /// The ident stored here goes with every SelectedTemplateChanged event and turns on the
         /// drawing-frame handling in UpdateTemplateInfo.
         /// </summary>
-        public void _f5cb3_(TemplateTree templateTree, string basePath, string templateTreeOptionIdent)
+        public void InitializeTree(TemplateTree templateTree, string basePath, string templateTreeOptionIdent)
         {
-            templateTreeView._f1860_ = basePath;
+            templateTreeView.BasePath = basePath;
             templateTreeView.TemplateTree = templateTree;
             m_TemplateTreeOptionIdent = templateTreeOptionIdent;
         }
 
-        public void _f59cc_()
+        public void ScaleSplittersForDpi()
         {
             if (SharedResources.dpi_scale != 1.0d)
             {
@@ -173,10 +173,10 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
         }
 
         
-        public void SelectNode(string fullPathWithinTree, string _f5cf8_)
+        public void SelectNode(string fullPathWithinTree, string toolTipText)
         {
             // Node exists?
-            if (fullPathWithinTree != "<root-node>" && templateTreeView.SelectNode(fullPathWithinTree, _f5cf8_)) return;
+            if (fullPathWithinTree != "<root-node>" && templateTreeView.SelectNode(fullPathWithinTree, toolTipText)) return;
 
             // Select first node
             if (templateTreeView.Nodes != null && templateTreeView.Nodes.Count > 0)
@@ -189,7 +189,7 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
         private void TemplateTreeOptionControl_Load(object sender, EventArgs e)
         {
             // The splitters are scaled before the buttons get their first state.
-            _f59cc_();
+            ScaleSplittersForDpi();
             UpdateButtonState();
         }
 
@@ -198,13 +198,13 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
         {
             try
             {
-                // While the tree view's _f5ce9_ flag is set, a selection change raises no event
+                // While the tree view's IsRebuilding flag is set, a selection change raises no event
                 // and leaves the buttons, preview and info as they were.
-                if (templateTreeView._f5ce9_) return;
+                if (templateTreeView.IsRebuilding) return;
 
                 // The event is raised before the buttons, preview and info are refreshed. An
                 // exception anywhere stops the remaining steps without notice.
-                OnSelectedTemplateChanged(new SelectedTemplateChangedEventArgs(_f5caf_, m_TemplateTreeOptionIdent, templateTreeView?.SelectedNode?.FullPath, templateTreeView?.SelectedNode?.ToolTipText));
+                OnSelectedTemplateChanged(new SelectedTemplateChangedEventArgs(SelectedTemplateFileName, m_TemplateTreeOptionIdent, templateTreeView?.SelectedNode?.FullPath, templateTreeView?.SelectedNode?.ToolTipText));
                 UpdateButtonState();
                 UpdateDrawingPreview(); // Update
                 UpdateTemplateInfo();
@@ -275,7 +275,7 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
                 if (tagData == null) return;
 
                 // The double-click event is raised only for file nodes.
-                if (!(tagData._f5cd2_.Data is TemplateFile)) return;
+                if (!(tagData.TemplateNode.Data is TemplateFile)) return;
 
                 OnTemplateDoubleClicked(e);
             }
@@ -347,7 +347,7 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
                 if (templateTreeView.SelectedNode != null)
                 {
                     TemplateTreeView.NodeTag tagData = templateTreeView.SelectedNode.Tag as TemplateTreeView.NodeTag;
-                    if (tagData != null) defaultName = tagData._f5cd2_.Data.DisplayName;
+                    if (tagData != null) defaultName = tagData.TemplateNode.Data.DisplayName;
                 }
 
                 // Add item + select
@@ -397,7 +397,7 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
                     TemplateTreeView.NodeTag tagData = templateTreeView.SelectedNode.Tag as TemplateTreeView.NodeTag;
                     if (tagData != null)
                     {
-                        TemplateDirectory directory = tagData._f5cd2_.Data as TemplateDirectory;
+                        TemplateDirectory directory = tagData.TemplateNode.Data as TemplateDirectory;
                         if (directory != null)
                         {
                             // For a directory that is not a TemplateSubDirectory, Edit chooses a
@@ -452,10 +452,10 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
                 }
 
                 // Check if this is a file or a folder
-                TemplateFile templateFile = tagData._f5cd2_.Data as TemplateFile;
+                TemplateFile templateFile = tagData.TemplateNode.Data as TemplateFile;
                 if (templateFile == null)    //  File selected?
                 {
-                    TemplateProject project = tagData._f5cd2_.Data as TemplateProject;
+                    TemplateProject project = tagData.TemplateNode.Data as TemplateProject;
                     if (project != null)
                     {
                         // A path containing "|" skips the existence check and is never reported
@@ -468,10 +468,10 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
                     }
                     else
                     {
-                        TemplateDirectory directory = tagData._f5cd2_.Data as TemplateDirectory;
-                        if (directory != null && !(tagData._f5cd2_.Data is TemplateSubDirectory))     //  Fluid drawing directory prohibited/excluded
+                        TemplateDirectory directory = tagData.TemplateNode.Data as TemplateDirectory;
+                        if (directory != null && !(tagData.TemplateNode.Data is TemplateSubDirectory))     //  Fluid drawing directory prohibited/excluded
                         {
-                            string fullPath = directory.GetFullPath(templateTreeView._f1860_);
+                            string fullPath = directory.GetFullPath(templateTreeView.BasePath);
                             if (!Directory.Exists(fullPath))
                             {
                                 ShowMissingFolderInfo( fullPath );
@@ -646,7 +646,7 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
 
                 if (tagData == null)  return;
                 
-                TemplateFile templateFile = tagData._f5cd2_.Data as TemplateFile;
+                TemplateFile templateFile = tagData.TemplateNode.Data as TemplateFile;
                 if (templateFile != null)
                 {
                     buttonRemove.Enabled = !templateFile.Fixed;
@@ -664,7 +664,7 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
 
                 // The file, folder and directory blocks are not exclusive. If the data matches
                 // more than one type, the later block wins for every button it sets.
-                TemplateFolder folder = tagData._f5cd2_.Data as TemplateFolder;
+                TemplateFolder folder = tagData.TemplateNode.Data as TemplateFolder;
                 if (folder != null)
                 {
                     buttonRename.Enabled = !folder.ReadOnly;
@@ -674,7 +674,7 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
                     buttonAddNewFolder.Enabled = true;
                 }
                 
-                TemplateDirectory directory = tagData._f5cd2_.Data as TemplateDirectory;
+                TemplateDirectory directory = tagData.TemplateNode.Data as TemplateDirectory;
                 if (directory != null)
                 {
                     if (!directory.ReadOnly)
@@ -759,7 +759,7 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
                     TemplateTreeView.NodeTag tagData = templateTreeView.SelectedNode.Tag as TemplateTreeView.NodeTag;
                     if (tagData != null)
                     {
-                        TemplateFile templateFile = tagData._f5cd2_.Data as TemplateFile;
+                        TemplateFile templateFile = tagData.TemplateNode.Data as TemplateFile;
                         if (templateFile != null)
                         {
                             TemplateInfo templateInfo = tagData.TemplateTree.ItemService.CollectTemplateInfo(templateFile.FileName);
@@ -781,11 +781,11 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
                 { 
                     if( templateTreeView.SelectedNode.ImageIndex == TemplateTreeView.FileImageVersion5)
                     {
-                        templateInfoControl1._f5c68_ = true;
+                        templateInfoControl1.ShowProtectionWarning = true;
                     }
                     else
                     {
-                        templateInfoControl1._f5c68_ = false;
+                        templateInfoControl1.ShowProtectionWarning = false;
                     }
                 }
             }

@@ -22,11 +22,11 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
         {
             public NodeTag(ISimpleTreeNode<ITemplateItem> node, TemplateTree tree)
             {
-                _f5cd2_ = node;
+                TemplateNode = node;
                 TemplateTree = tree;
             }
 
-            public ISimpleTreeNode<ITemplateItem> _f5cd2_ { get; }
+            public ISimpleTreeNode<ITemplateItem> TemplateNode { get; }
             public TemplateTree TemplateTree { get; }
         }
 
@@ -55,10 +55,10 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
         public Func<string, bool> TemplateManagementAllowed { get; set; }
 
         /// <summary>The base path the relative directories of the tree are resolved against.</summary>
-        public string _f1860_ { get; set; }
+        public string BasePath { get; set; }
 
         /// <summary>Set while the nodes are rebuilt (selection changes then are the view's own).</summary>
-        public bool _f5ce9_ { get; private set; }
+        public bool IsRebuilding { get; private set; }
 
         public TemplateTree TemplateTree
         {
@@ -77,7 +77,7 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
 
         private static ISimpleTreeNode<ITemplateItem> ItemNode(TreeNode node)
         {
-            return (node?.Tag as NodeTag)?._f5cd2_;
+            return (node?.Tag as NodeTag)?.TemplateNode;
         }
 
         private static string DisplayText(ITemplateItem item)
@@ -105,7 +105,7 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
         public void UpdateView()
         {
             ISimpleTreeNode<ITemplateItem> selected = ItemNode(SelectedNode);
-            _f5ce9_ = true;
+            IsRebuilding = true;
             try
             {
                 BeginUpdate();
@@ -118,7 +118,7 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
             }
             finally
             {
-                _f5ce9_ = false;
+                IsRebuilding = false;
             }
         }
 
@@ -132,7 +132,7 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
                 TreeNode node = new TreeNode(DisplayText(child.Data), image, image)
                 {
                     Tag = new NodeTag(child, m_TemplateTree),
-                    ToolTipText = child.Data.CreateToolTipInfo(_f1860_)
+                    ToolTipText = child.Data.CreateToolTipInfo(BasePath)
                 };
                 nodes.Add(node);
                 AddNodes(node.Nodes, child);
@@ -144,7 +144,7 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
         private void SetExpanded(TreeNode node, bool expanded)
         {
             ISimpleTreeNode<ITemplateItem> item = ItemNode(node);
-            if (!_f5ce9_ && item?.Data != null)
+            if (!IsRebuilding && item?.Data != null)
                 item.Data.Expanded = expanded;
         }
 
@@ -213,9 +213,9 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
                     return;
                 ISimpleTreeNode<ITemplateItem> parent = TargetFolder(node);
                 var directory = new TemplateDirectory(dialog.SelectedPath, m_TemplateTree.RootData.DefExt) { Expanded = true };
-                directory.CheckAvailability(_f1860_);
+                directory.CheckAvailability(BasePath);
                 ISimpleTreeNode<ITemplateItem> added = parent.AddChild(directory);
-                m_TemplateTree.RefreshAndExpandDirectory(added, _f1860_, null);
+                m_TemplateTree.RefreshAndExpandDirectory(added, BasePath, null);
                 AddAndSelect(parent, added);
             }
         }
@@ -354,14 +354,14 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
                 return;
             using (var dialog = new FolderBrowserDialog())
             {
-                string current = directory.GetFullPath(_f1860_);
+                string current = directory.GetFullPath(BasePath);
                 if (Directory.Exists(current))
                     dialog.SelectedPath = current;
                 if (dialog.ShowDialog(this) != DialogResult.OK || string.IsNullOrEmpty(dialog.SelectedPath))
                     return;
                 directory.Path = dialog.SelectedPath;
-                directory.CheckAvailability(_f1860_);
-                m_TemplateTree.RefreshAndExpandDirectory(item, _f1860_, null);
+                directory.CheckAvailability(BasePath);
+                m_TemplateTree.RefreshAndExpandDirectory(item, BasePath, null);
                 UpdateView();
             }
         }

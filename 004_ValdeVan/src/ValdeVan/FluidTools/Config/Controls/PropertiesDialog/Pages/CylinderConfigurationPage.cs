@@ -85,19 +85,19 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 
         #endregion Create xml
 
-        public CompCtrls.CylinderConfigCtrl _f5bea_ { get; private set; }
+        public CompCtrls.CylinderConfigCtrl CylinderConfigControl { get; private set; }
 
         private void SetupControl( FTComponent c )
         {
-            if( _f5bea_ == null )
+            if( CylinderConfigControl == null )
             {
                 // Built once per page for the component given at construction; later calls keep
                 // the first control.
-                _f5bea_ = new CompCtrls.CylinderConfigCtrl( c );
-                _f5bea_.ConfigChanged += configCtrl_ConfigChanged;
+                CylinderConfigControl = new CompCtrls.CylinderConfigCtrl( c );
+                CylinderConfigControl.ConfigChanged += configCtrl_ConfigChanged;
 
                 // Translate controls:
-                SharedResources.TranslateControls( _f5bea_ );
+                SharedResources.TranslateControls( CylinderConfigControl );
             }
         }
 
@@ -112,7 +112,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             if( cell == null || cell.Ident != "CylinderConfiguration" )
                 return;
 
-            cell.CellControl = _f5bea_;
+            cell.CellControl = CylinderConfigControl;
             cell._f66c6_ = -1;
             cell._f66c7_ = true;
         }
@@ -139,7 +139,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             // Guard around the refresh; an exception from the control would leave the flag set and
             // block later previews.
             _updatingControl = true;
-            _f5bea_?.UpdateData( c );
+            CylinderConfigControl?.UpdateData( c );
             _updatingControl = false;
         }
 
@@ -150,7 +150,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         public void ApplyValuesTo( FTComponent c, FTCircuit circ )
         {
             // Does nothing if the control was never created.
-            _f5bea_ ?.AssembleCylinder( c, circ );
+            CylinderConfigControl ?.AssembleCylinder( c, circ );
         }
     }
 }

@@ -51,7 +51,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 
                 ColorOptionCell selectLinePage = sender as ColorOptionCell;
                 if( selectLinePage != null )
-                    selectLinePage.CellControl._f2bd1_ = new LineCtrls.ActivateCallBackDelegate( aez.Invoke );
+                    selectLinePage.CellControl._f2bd1_ = new LineCtrls.ActivateCallBackDelegate( _lockDialogCallback.Invoke );
                     
             }
             catch( Exception )
@@ -74,7 +74,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             ParameterDisplayFlags._f3d48_ |
             ParameterDisplayFlags._f3d49_;
 
-        protected FTComponent _f5bbe_;
+        protected FTComponent _component;
 
         protected ParameterPageBase() { }
 
@@ -86,6 +86,6 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         { }
 
         protected FTKB    _ftkb;
-        protected Action<bool> aez;
+        protected Action<bool> _lockDialogCallback;
     }
 }

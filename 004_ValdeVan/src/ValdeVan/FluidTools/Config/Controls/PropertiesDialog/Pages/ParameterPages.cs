@@ -26,7 +26,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         public string HelpLinkRef => _f5a33_;
         public string _translatePrefix { get => _f5a33_; set => _f5a33_ = value; }
         /// <summary>The component the page shows (the dialog's working copy).</summary>
-        public FTComponent CurrentComponent { get => _f5bbe_; set => _f5bbe_ = value; }
+        public FTComponent CurrentComponent { get => _component; set => _component = value; }
 
         public virtual void BeforeOptionCellRemoved(object sender, OptionsDataGridCellEventArgs eventArgs) { }
         public virtual void OptionsPageVisibilityChanged(object sender, OptionsDataGridCellEventArgs eventArgs) { }
@@ -70,7 +70,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         /// </summary>
         protected void BuildParameterPage(FTComponent c, ParameterDisplayFlags displayConfig)
         {
-            _f5bbe_ = c;
+            _component = c;
             _parameterDisplayConfig = displayConfig;
             _parameterOptions.Clear();
 
@@ -137,7 +137,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         protected void ApplyParameterValuesTo(FTComponent c)
         {
             var target = c?._f34d1_?.Parameter;
-            if (target == null || _f5bbe_ == null || ReferenceEquals(c, _f5bbe_))
+            if (target == null || _component == null || ReferenceEquals(c, _component))
                 return;
             foreach (IFTParameterOption option in _parameterOptions.OfType<IFTParameterOption>())
             {
@@ -187,7 +187,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             _f5a33_ = "dlg-tab-comp-params";
             Visible = true;
             _ftkb = kb;
-            aez = lockDialog;
+            _lockDialogCallback = lockDialog;
             _pageStyles = pageStyles;
             _options = options;
             _updateCylinderTrackBar = updateCylinderTrackBar;

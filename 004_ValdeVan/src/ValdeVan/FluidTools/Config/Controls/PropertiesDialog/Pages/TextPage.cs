@@ -926,7 +926,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             }
         }
 
-		public void _f5c4d_() => FocusOnTextControl();
+		public void FocusTextControl() => FocusOnTextControl();
 
 		public void FocusOnTextControl()
 		{

@@ -261,7 +261,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         /// <remarks>This is for use in the Legend Dialog.</remarks>
         /// </summary>
         /// <returns></returns>
-        public Bitmap _f5c50_() => GetImage();
+        public Bitmap GetLegendImage() => GetImage();
 
         public Bitmap GetImage()
         {
