@@ -122,12 +122,12 @@ namespace GalriVia
                 if (prj != null)
                 {
                     flo = flexListAdapterFactory.CreateProjectAdapter(prj, list_circ, dkiData);
-                    flexParams._f5f44_ = GalriVia.ListAndTables.ContentTranslatorFactory.GetTranslator(list_circ, prj);
+                    flexParams.TextTranslator = GalriVia.ListAndTables.ContentTranslatorFactory.GetTranslator(list_circ, prj);
                 }
                 else
                 {
                     flo = flexListAdapterFactory.CreateCircuitAdapter(list_circ, null, dkiData);
-                    flexParams._f5f44_ = GalriVia.ListAndTables.ContentTranslatorFactory.GetTranslator(list_circ);
+                    flexParams.TextTranslator = GalriVia.ListAndTables.ContentTranslatorFactory.GetTranslator(list_circ);
                 }
                 flexParams.RootObject = flo;
                 // A null circuitIds leaves the default circuit filter in the parameters.

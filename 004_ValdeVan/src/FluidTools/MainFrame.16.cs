@@ -882,7 +882,7 @@ namespace FluidTools
                 }
 
                 var dialog = new ValdeVan.FluidTools.FlexList.Controls.StaticPosNo.StaticPosNoDialog( Project.StaticPosNo, (new ValdeVan.FluidTools.FlexList.Adapter._c3b5_()._f5ee8_(projectClone)) );
-                dialog._f6224_ = _f1aca_ != null;
+                dialog.InsertReportEnabled = _f1aca_ != null;
                 if( dialog.ShowDialog( this ) == DialogResult.OK )
                 {
                     var changes = dialog.GetEffectiveProjectChanges();
@@ -897,25 +897,25 @@ namespace FluidTools
                     // When the dialog changed the provider, every circuit takes the new _f5dcb_.
                     // Old texts are renamed only when the new _f5dcb_ is non-empty and differs
                     // from the old one.
-                    if( !Project.StaticPosNo.IsEqualTo( dialog._f61bc_, true ) )
+                    if( !Project.StaticPosNo.IsEqualTo( dialog.Provider, true ) )
                     {
                         if( Project._f4377_ != null )
                         {
                             foreach( GalriVia.FTCircuit circuit in Project._f4377_ )
                             {
-                                circuit._f2ee8_ = dialog._f61bc_._f5dcb_;
+                                circuit._f2ee8_ = dialog.Provider._f5dcb_;
                             }
 
-                            if( !string.IsNullOrEmpty( dialog._f61bc_._f5dcb_ ) && Project.StaticPosNo._f5dcb_ != dialog._f61bc_._f5dcb_ )
+                            if( !string.IsNullOrEmpty( dialog.Provider._f5dcb_ ) && Project.StaticPosNo._f5dcb_ != dialog.Provider._f5dcb_ )
                             {
-                                Project._f4377_._f4331_( Project.StaticPosNo._f5dcb_, dialog._f61bc_._f5dcb_ );
+                                Project._f4377_._f4331_( Project.StaticPosNo._f5dcb_, dialog.Provider._f5dcb_ );
                             }
                         }
 
                         Project._f2f49_ = true;
                         // The provider is replaced before the new entry is built, so the entry
                         // uses the dialog's values.
-                        Project.StaticPosNo = dialog._f61bc_;
+                        Project.StaticPosNo = dialog.Provider;
 
                         {
                             var newEntry = new GalriVia.FTCircuit._c164_( Project.StaticPosNo._f5dcb_, true );
@@ -995,9 +995,9 @@ namespace FluidTools
                         }
                     }
 
-                    if( _f1aca_ != null && dialog._f6223_ )
+                    if( _f1aca_ != null && dialog.InsertReportRequested )
                     {
-                        _f1aca_._f1020_( dialog._f61bc_._f605d_ );
+                        _f1aca_._f1020_( dialog.Provider._f605d_ );
                     }
 
                     // Runs again even when nothing changed, which also reapplies numbering after

@@ -602,7 +602,7 @@ namespace FluidTools
 					propsDlg.CurrentCircuitID = circ.ID;
 					if (propsDlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
 					{
-						if (propsDlg._f612a_)
+						if (propsDlg.TemplateSaved)
 							_f1ed7_();
 						circ.SetChangedFlag();
 						c.changed = true;

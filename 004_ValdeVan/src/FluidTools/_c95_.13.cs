@@ -238,11 +238,11 @@ namespace FluidTools
                         if (exptd != null)
                         {
                             // The dialog starts from the stored export options.
-                            exptd._f611d_ =
+                            exptd.Separator =
                                 Options._c1e9_.PartsListExportDelimiter.Value;
-                            exptd._f611b_ =
+                            exptd.IncludeHeader =
                                 Options._c1e9_.PartsListExportHeader.Value;
-                            exptd._f611c_ =
+                            exptd.QuoteStrings =
                                 Options._c1e9_.PartsListExportQuotation.Value;
                             // The stored code page must be one that Encoding.GetEncoding accepts;
                             // an invalid value throws, and the empty catch then ends the export
@@ -256,9 +256,9 @@ namespace FluidTools
                                 // The options and the dialog position are written back only when
                                 // the user confirms, so a cancelled export leaves the earlier
                                 // settings untouched.
-                                Options._c1e9_.PartsListExportDelimiter.Value = exptd._f611d_;
-                                Options._c1e9_.PartsListExportHeader.Value = exptd._f611b_;
-                                Options._c1e9_.PartsListExportQuotation.Value = exptd._f611c_;
+                                Options._c1e9_.PartsListExportDelimiter.Value = exptd.Separator;
+                                Options._c1e9_.PartsListExportHeader.Value = exptd.IncludeHeader;
+                                Options._c1e9_.PartsListExportQuotation.Value = exptd.QuoteStrings;
                                 Options._c1e9_.PartsListExportEncodingCodePage.Value = exptd.Encoding.CodePage;
                                 _f11d4_ = exptd.Location;
                             }
@@ -279,12 +279,12 @@ namespace FluidTools
                                                                                        new _c3b5_()));
                             if (fled != null)
                             {
-                                fled._f611d_ =
+                                fled.Separator =
                                     Options._c1e9_.PartsListExportDelimiter
                                         .Value;
-                                fled._f611b_ =
+                                fled.IncludeHeader =
                                     Options._c1e9_.PartsListExportHeader.Value;
-                                fled._f611c_ =
+                                fled.QuoteStrings =
                                     Options._c1e9_.PartsListExportQuotation
                                         .Value;
                                 fled.Encoding =
@@ -295,9 +295,9 @@ namespace FluidTools
                                     .ShowDialog((IWin32Window)this) ==
                                     DialogResult.OK)
                                 {
-                                    Options._c1e9_.PartsListExportDelimiter.Value = fled._f611d_;
-                                    Options._c1e9_.PartsListExportHeader.Value = fled._f611b_;
-                                    Options._c1e9_.PartsListExportQuotation.Value = fled._f611c_;
+                                    Options._c1e9_.PartsListExportDelimiter.Value = fled.Separator;
+                                    Options._c1e9_.PartsListExportHeader.Value = fled.IncludeHeader;
+                                    Options._c1e9_.PartsListExportQuotation.Value = fled.QuoteStrings;
                                     Options._c1e9_.PartsListExportEncodingCodePage.Value = fled.Encoding.CodePage;
                                     _f11d4_ = fled.Location;
                                 }

@@ -48,7 +48,7 @@ namespace FluidTools.Tests.Cfg004
                 view.SetTable(table, true);
                 view.FocusCellChanged += () => changes++;
                 view.SelectCell(new Position(1, 0), false, false);
-                Assert.Same(table.GetMainCell(1, 0), view._f6323_);
+                Assert.Same(table.GetMainCell(1, 0), view.FocusedCell);
                 Assert.Equal(1, changes);
             }
         }

@@ -7,7 +7,7 @@ namespace GalriVia.ListAndTables
     /// </summary>
     public abstract class ReferenceResolverFactory : ReferenceWithQuotedTextResolverFactory
     {
-        public static IReferencesResolver _f4b17_(FTProject project, FTCircuit circuit)
+        public static IReferencesResolver GetReferenceResolver(FTProject project, FTCircuit circuit)
         {
             return CreateReferenceResolver(project, circuit);
         }

@@ -19,7 +19,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
 		/// </summary>
 		public IContentTranslator Translator { get { return ContentTranslator; } set { ContentTranslator = value; } }
 		public IContentTranslator _translator { get { return ContentTranslator; } set { ContentTranslator = value; } }
-		public IContentTranslator _f5f44_ { get { return ContentTranslator; } set { ContentTranslator = value; } }
+		public IContentTranslator TextTranslator { get { return ContentTranslator; } set { ContentTranslator = value; } }
 
 		/// <summary>
 		/// The language of the object data base texts (ObjectDataBase) under the names the callers

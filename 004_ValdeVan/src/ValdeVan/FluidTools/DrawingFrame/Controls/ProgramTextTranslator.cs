@@ -7,7 +7,7 @@ namespace ValdeVan.FluidTools.DrawingFrame.Controls
 	{
 		#region IContentTranslator Members
 
-		public bool _f4b0b_
+		public bool IsReady
 		{
 			get
 			{
@@ -15,7 +15,7 @@ namespace ValdeVan.FluidTools.DrawingFrame.Controls
 			}
 		}
 
-		public string _f4b0c_
+		public string DkiLanguage
 		{
 			get
 			{
@@ -34,9 +34,9 @@ namespace ValdeVan.FluidTools.DrawingFrame.Controls
 		/// <summary>
 		/// Returning null means no text id is resolved by this translator.
 		/// </summary>
-		bool ValdeVan.Common.IContentTranslator.IsReady { get { return _f4b0b_; } }
-		string ValdeVan.Common.IContentTranslator.DkiLanguage { get { return _f4b0c_; } }
-		void ValdeVan.Common.IContentTranslator.LoadTranslationTableNow() { _f4b0d_(); }
+		bool ValdeVan.Common.IContentTranslator.IsReady { get { return IsReady; } }
+		string ValdeVan.Common.IContentTranslator.DkiLanguage { get { return DkiLanguage; } }
+		void ValdeVan.Common.IContentTranslator.LoadTranslationTableNow() { LoadTranslationTableNow(); }
 
 		public string ResolveTextId( string textId )
 		{
@@ -56,7 +56,7 @@ namespace ValdeVan.FluidTools.DrawingFrame.Controls
 			return this.TranslateTildeText( text );
 		}
 
-		public void _f4b0d_()
+		public void LoadTranslationTableNow()
 		{
 		}
 		#endregion

@@ -3,9 +3,9 @@ namespace ValdeVan.FluidTools.FlexList.Controls
     // Export options under the names the main window uses.
     public partial class FlexListExportDialog
     {
-        public bool _f611b_ { get { return ExportColumnHeader; } set { ExportColumnHeader = value; } }
-        public bool _f611c_ { get { return QuoteRelevantStrings; } set { QuoteRelevantStrings = value; } }
-        public string _f611d_ { get { return DelimiterString; } set { DelimiterString = value; } }
+        public bool IncludeHeader { get { return ExportColumnHeader; } set { ExportColumnHeader = value; } }
+        public bool QuoteStrings { get { return QuoteRelevantStrings; } set { QuoteRelevantStrings = value; } }
+        public string Separator { get { return DelimiterString; } set { DelimiterString = value; } }
     }
 }
 
@@ -13,9 +13,9 @@ namespace ValdeVan.FluidTools.Table.Controls
 {
     public partial class ExportTableDialog
     {
-        public bool _f611b_ { get { return ExportHeader; } set { ExportHeader = value; } }
-        public bool _f611c_ { get { return ExportQuotationMarks; } set { ExportQuotationMarks = value; } }
-        public string _f611d_ { get { return Delimiter; } set { Delimiter = value; } }
+        public bool IncludeHeader { get { return ExportHeader; } set { ExportHeader = value; } }
+        public bool QuoteStrings { get { return ExportQuotationMarks; } set { ExportQuotationMarks = value; } }
+        public string Separator { get { return Delimiter; } set { Delimiter = value; } }
     }
 }
 
@@ -23,8 +23,8 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
 {
     public partial class StaticPosNoDialog
     {
-        public ValdeVan.FluidTools.FlexList.Base.StaticPosNo.StaticPosNoProvider _f61bc_ { get { return PosNoProvider; } }
-        public bool _f6223_ { get { return InsertPosNoReport; } }
-        public bool _f6224_ { get { return EnableInsertPosNoReport; } set { EnableInsertPosNoReport = value; } }
+        public ValdeVan.FluidTools.FlexList.Base.StaticPosNo.StaticPosNoProvider Provider { get { return PosNoProvider; } }
+        public bool InsertReportRequested { get { return InsertPosNoReport; } }
+        public bool InsertReportEnabled { get { return EnableInsertPosNoReport; } set { EnableInsertPosNoReport = value; } }
     }
 }

@@ -146,7 +146,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls
     /// <summary>
     /// The properties of a list placed in a drawing: its definition (the tabs of the editing dialog), which
     /// circuits it lists, its drawing layer, scale and rotation; the list can be saved as a new template of the
-    /// list template tree. After OK the caller reads the properties (and _f612a_: a template was saved).
+    /// list template tree. After OK the caller reads the properties (and TemplateSaved: a template was saved).
     /// </summary>
     public class FlexListPropertiesDialog : FlexListDefinitionEditingDialog
     {
@@ -184,7 +184,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls
         protected override string HelpTopic => "rpt-partslist-properties";
 
         /// <summary>A template was saved (the caller refreshes its template lists).</summary>
-        public bool _f612a_ { get; private set; }
+        public bool TemplateSaved { get; private set; }
 
         public QuickObjectSelectionControl.CircuitSelectionMode CircuitSelection
         {
@@ -253,7 +253,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls
                     })
                     {
                         if (fileDlg.ShowDialog(this) == DialogResult.OK && template.Save(fileDlg.FileName))
-                            _f612a_ = true;
+                            TemplateSaved = true;
                     }
                 }
             }

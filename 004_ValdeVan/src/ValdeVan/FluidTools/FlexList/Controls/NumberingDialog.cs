@@ -24,7 +24,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls
 		/// <summary>The numberer chosen in the dialog, under the name the position-number control reads.</summary>
 		[Browsable(false)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public  Numberer				_f605a_ { get { return Numberer; } }
+		public  Numberer				PosNoNumberer { get { return Numberer; } }
 
 		/// <summary>
 		/// Numberer for alphabetic layout

@@ -29,7 +29,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls
     {
         /// <summary>The edited provider under the name the position-number control reads.</summary>
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public StaticPosNoProvider _f61bc_ { get { return this.Criterions; } }
+        public StaticPosNoProvider Provider { get { return this.Criterions; } }
 
         /// <summary>
         /// Moves a criterion one place: the criteria of the two columns change places (with their

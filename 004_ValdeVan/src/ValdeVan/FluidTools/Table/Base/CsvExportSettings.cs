@@ -8,6 +8,6 @@ namespace ValdeVan.FluidTools.Table.Base
         /// <summary>
         /// Each field is put in double quotes (UseTextQualifier).
         /// </summary>
-        public bool _f63c1_ { get { return UseTextQualifier; } set { UseTextQualifier = value; } }
+        public bool UseQuotationMarks { get { return UseTextQualifier; } set { UseTextQualifier = value; } }
     }
 }

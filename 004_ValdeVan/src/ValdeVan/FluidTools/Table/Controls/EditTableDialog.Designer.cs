@@ -233,7 +233,7 @@ namespace ValdeVan.FluidTools.Table.Controls
             this.tableView.AutoScroll = true;
             this.tableView.AutoScrollMinSize = new System.Drawing.Size(792, 206);
             this.tableView.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
-            this.tableView._f6491_ = true;
+            this.tableView.AllowEditing = true;
             this.tableView.FontSizeFactor = 0D;
             this.tableView.GridColor = System.Drawing.Color.LightGray;
             this.tableView.Location = new System.Drawing.Point(3, 39);
@@ -241,13 +241,13 @@ namespace ValdeVan.FluidTools.Table.Controls
             this.tableView.Name = "tableView";
             this.tableView.Size = new System.Drawing.Size(796, 210);
             this.tableView.TabIndex = 2;
-            this.tableView._f6492_ = true;
-            this.tableView._f648e_ = 10;
-            this.tableView._f648f_ = 10;
+            this.tableView.GridLinesShown = true;
+            this.tableView.TableLeft = 10;
+            this.tableView.TableTop = 10;
             // 
             // tableFormattingToolstrip
             // 
-            this.tableFormattingToolstrip._f647a_ = this.tableView;
+            this.tableFormattingToolstrip.TargetView = this.tableView;
             this.tableFormattingToolstrip.ImageScalingSize = new System.Drawing.Size(20, 20);
             this.tableFormattingToolstrip.Location = new System.Drawing.Point(3, 3);
             this.tableFormattingToolstrip.Name = "tableFormattingToolstrip";

@@ -41,9 +41,9 @@ namespace ValdeVan.FluidTools.Table.Controls
             this.setChangedFlag = setChangedFlag;
             // The copy is loaded without raising CommandExecuted, so UpdateView first runs from
             // Load rather than from here.
-            this.tableView._f649b_(table.CreateCopy(), true /*suppressCommandExecutedEvent*/);
-            this.tableView._f6492_ = true;
-            this.tableView.ReferencesResolver = GalriVia.ListAndTables.ReferenceResolverFactory._f4b17_(this.currentProject, this.currentCircuit);
+            this.tableView.LoadTable(table.CreateCopy(), true /*suppressCommandExecutedEvent*/);
+            this.tableView.GridLinesShown = true;
+            this.tableView.ReferencesResolver = GalriVia.ListAndTables.ReferenceResolverFactory.GetReferenceResolver(this.currentProject, this.currentCircuit);
             this.translator = new ContentTranslatorWrapper(GalriVia.ListAndTables.ContentTranslatorFactory.GetTranslator(this.currentCircuit, this.currentProject));
             if (translator != null) this.translationTableAvailable = translator.IsReady;
 
@@ -377,7 +377,7 @@ namespace ValdeVan.FluidTools.Table.Controls
                     string variableName = dlg._f545b_;
                     if (!String.IsNullOrEmpty(variableName))
                     {
-                        tableView.ChangeCellContent(tableView._f6323_.Position, variableName, true /*asLink*/, null /*linkRef*/);
+                        tableView.ChangeCellContent(tableView.FocusedCell.Position, variableName, true /*asLink*/, null /*linkRef*/);
                     }
                 }
             }
@@ -397,10 +397,10 @@ namespace ValdeVan.FluidTools.Table.Controls
                 // Stays -1 unless the focused cell is a text cell flagged as a link. The browser
                 // then opens without a preselected id.
                 long initialAttributeId = -1;
-                if (tableView._f6323_ != null)
+                if (tableView.FocusedCell != null)
                 {
-                    initialAttributeText = tableView._f6323_.Content as string;
-                    ValdeVan.FluidTools.Table.Base.TextCell textCell = tableView._f6323_ as ValdeVan.FluidTools.Table.Base.TextCell;
+                    initialAttributeText = tableView.FocusedCell.Content as string;
+                    ValdeVan.FluidTools.Table.Base.TextCell textCell = tableView.FocusedCell as ValdeVan.FluidTools.Table.Base.TextCell;
                     if (textCell != null)
                     {
                         if (textCell.ContainsValueReferences)
@@ -428,7 +428,7 @@ namespace ValdeVan.FluidTools.Table.Controls
                         }
                         // The link carries the single id of the attribute picked in the browser.
                         long[] temp1 = new long[] { browseDialog._f2d_ };
-                        tableView.ChangeCellContent(tableView._f6323_.Position, attributePath, true /*asLink*/, temp1);
+                        tableView.ChangeCellContent(tableView.FocusedCell.Position, attributePath, true /*asLink*/, temp1);
                     }
                 }
             }
@@ -441,7 +441,7 @@ namespace ValdeVan.FluidTools.Table.Controls
         {
             try
             {
-                if (tableView._f6323_ == null)
+                if (tableView.FocusedCell == null)
                 {
                     return;
                 }
@@ -483,13 +483,13 @@ namespace ValdeVan.FluidTools.Table.Controls
                 {
                     // A cell with a picture goes through the call that removes the picture, so
                     // text and picture do not coexist.
-                    if (tableView._f6323_.BackgroundImage == null)
+                    if (tableView.FocusedCell.BackgroundImage == null)
                     {
-                        tableView.ChangeCellContent(tableView._f6323_.Position, textId);
+                        tableView.ChangeCellContent(tableView.FocusedCell.Position, textId);
                     }
                     else
                     {
-                        tableView.RemoveBackgroundImageAndChangeCellContent(tableView._f6323_.Position, textId);
+                        tableView.RemoveBackgroundImageAndChangeCellContent(tableView.FocusedCell.Position, textId);
                     }
                 }
 
@@ -506,7 +506,7 @@ namespace ValdeVan.FluidTools.Table.Controls
         {
             try
             {
-                if (tableView._f6323_ == null)
+                if (tableView.FocusedCell == null)
                 {
                     System.Windows.Forms.MessageBox.Show(GalriVia.SharedResources.TransProg("~MessagePleaseSelectCellFirst"));
                     return;
@@ -532,7 +532,7 @@ namespace ValdeVan.FluidTools.Table.Controls
                 {
                     // Whether the picked file is embedded follows the global EmbedImages option,
                     // not the checkbox.
-                    tableView._f64be_(tableView._f6323_.Position, openFileDialog.FileName, GalriVia.Options._c1e9_.EmbedImages.Value);
+                    tableView.SetBackgroundImage(tableView.FocusedCell.Position, openFileDialog.FileName, GalriVia.Options._c1e9_.EmbedImages.Value);
                     lastPictureDirectory = System.IO.Path.GetDirectoryName(openFileDialog.FileName);
                     UpdateView();
                 }
@@ -550,7 +550,7 @@ namespace ValdeVan.FluidTools.Table.Controls
                 {
                     return;
                 }
-                if (tableView._f6323_ == null)
+                if (tableView.FocusedCell == null)
                 {
                     return;
                 }
@@ -558,11 +558,11 @@ namespace ValdeVan.FluidTools.Table.Controls
                 // copy and unchecking embeds the file again.
                 if (checkBoxEmbedPictureFile.Checked)
                 {
-                    tableView.DetachEmbeddedBackgroundImage(tableView._f6323_.Position);
+                    tableView.DetachEmbeddedBackgroundImage(tableView.FocusedCell.Position);
                 }
                 else
                 {
-                    tableView.EmbedBackgroundImage(tableView._f6323_.Position);
+                    tableView.EmbedBackgroundImage(tableView.FocusedCell.Position);
                 }
                 UpdateView();
             }
@@ -579,11 +579,11 @@ namespace ValdeVan.FluidTools.Table.Controls
                 {
                     return;
                 }
-                if (tableView._f6323_ == null)
+                if (tableView.FocusedCell == null)
                 {
                     return;
                 }
-                ValdeVan.FluidTools.Table.Base.CellBase cell = tableView._f6323_;
+                ValdeVan.FluidTools.Table.Base.CellBase cell = tableView.FocusedCell;
                 string path = textBoxCellContents.Text;
                 textBoxCellContents.ForeColor = Control.DefaultForeColor;
                 // A typed path is applied only when it has an image extension and the file exists,
@@ -591,7 +591,7 @@ namespace ValdeVan.FluidTools.Table.Controls
                 // cell as it was.
                 if (IsValidImageFile(path))
                 {
-                    tableView._f64be_(cell.Position, path, false /*embed*/);
+                    tableView.SetBackgroundImage(cell.Position, path, false /*embed*/);
                 }
                 else
                 {
@@ -627,14 +627,14 @@ namespace ValdeVan.FluidTools.Table.Controls
                     return;
                 }
 
-                if (tableView.Table != null && tableView._f6323_ != null)
+                if (tableView.Table != null && tableView.FocusedCell != null)
                 {
-                    tableView.SwitchCellAttributeLinkState(tableView._f6323_.Position);
+                    tableView.SwitchCellAttributeLinkState(tableView.FocusedCell.Position);
                     // A cell that has become a link loses its picture, so link and picture never
                     // share a cell.
-                    if (tableView._f6323_.IsLink && tableView._f6323_.BackgroundImage != null)
+                    if (tableView.FocusedCell.IsLink && tableView.FocusedCell.BackgroundImage != null)
                     {
-                        tableView.RemoveBackgroundImageAndChangeCellContent(tableView._f6323_.Position, null);
+                        tableView.RemoveBackgroundImageAndChangeCellContent(tableView.FocusedCell.Position, null);
                     }
                 }
             }
@@ -707,7 +707,7 @@ namespace ValdeVan.FluidTools.Table.Controls
 
                 // OK stays disabled while the geometric properties control reports this state, so
                 // such values cannot be confirmed.
-                if (geometricPropertiesControl._f6429_)
+                if (geometricPropertiesControl.HasInvalidEntry)
                 {
                     buttonOK.Enabled = false;
                 }
@@ -716,16 +716,16 @@ namespace ValdeVan.FluidTools.Table.Controls
                     buttonOK.Enabled = true;
                 }
 
-                checkBoxIsAttributeLink.Enabled = (tableView._f6323_ != null);
-                checkBoxIsAttributeLink.Checked = (tableView._f6323_ != null && tableView._f6323_.IsLink);
-                groupBoxPicture.Enabled = (tableView._f6323_ != null);
+                checkBoxIsAttributeLink.Enabled = (tableView.FocusedCell != null);
+                checkBoxIsAttributeLink.Checked = (tableView.FocusedCell != null && tableView.FocusedCell.IsLink);
+                groupBoxPicture.Enabled = (tableView.FocusedCell != null);
                 // Text ids can be picked only for a focused cell, and only when the translator
                 // reported a translation table at construction.
-                buttonSelectTextIdFromTranslationTable.Enabled = (tableView._f6323_ != null && translationTableAvailable);
+                buttonSelectTextIdFromTranslationTable.Enabled = (tableView.FocusedCell != null && translationTableAvailable);
 
-                if (tableView.Table != null && tableView._f6323_ != null)
+                if (tableView.Table != null && tableView.FocusedCell != null)
                 {
-                    ValdeVan.FluidTools.Table.Base.CellBase cell = tableView._f6323_;
+                    ValdeVan.FluidTools.Table.Base.CellBase cell = tableView.FocusedCell;
                     
                     if (cell.BackgroundImage != null)
                     {

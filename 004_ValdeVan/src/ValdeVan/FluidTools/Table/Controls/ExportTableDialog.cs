@@ -200,7 +200,7 @@ namespace ValdeVan.FluidTools.Table.Controls
                 ValdeVan.FluidTools.Table.Base.CsvExportSettings csvSettings = new ValdeVan.FluidTools.Table.Base.CsvExportSettings();
 
                 csvSettings._f63c0_ = this.ExportHeader;
-                csvSettings._f63c1_ = this.ExportQuotationMarks;
+                csvSettings.UseQuotationMarks = this.ExportQuotationMarks;
                 csvSettings.Delimiter = Delimiter;
                 csvSettings.Encoding = Encoding;
                 csvSettings.FileName = saveFileDialog.FileName;
@@ -209,7 +209,7 @@ namespace ValdeVan.FluidTools.Table.Controls
                 if ((m_Project != null) && (m_Circuit != null))
                 {
                     csvSettings.Translator = ContentTranslatorFactory.GetTranslator(m_Circuit, m_Project);
-                    csvSettings.ReferencesResolver = ReferenceResolverFactory._f4b17_(m_Project, m_Circuit);
+                    csvSettings.ReferencesResolver = ReferenceResolverFactory.GetReferenceResolver(m_Project, m_Circuit);
                 }
 
                 if (!m_Table.ToCsv(csvSettings))

@@ -99,7 +99,7 @@ namespace ValdeVan.FluidTools.Table.Controls
         /// <summary>
         /// True while an entry is not a valid number (a scale must be greater than zero).
         /// </summary>
-        public bool _f6429_
+        public bool HasInvalidEntry
         {
             get
             {

@@ -82,7 +82,7 @@ namespace ValdeVan.FluidTools.Table.Controls
         #region Properties
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public TableView _f647a_
+        public TableView TargetView
         {
             get { return EditorView; }
             set { EditorView = value; }

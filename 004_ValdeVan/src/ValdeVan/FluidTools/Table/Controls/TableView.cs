@@ -115,7 +115,7 @@ namespace ValdeVan.FluidTools.Table.Controls
         /// </summary>
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public CellBase _f6323_
+        public CellBase FocusedCell
         {
             get { return m_Table?.Selection?.FocusedCell; }
         }
@@ -185,14 +185,14 @@ namespace ValdeVan.FluidTools.Table.Controls
             set { m_Renderer.DrawGrid = value; InvalidateTable(); }
         }
 
-        public bool _f6492_ { get { return ShowGridLines; } set { ShowGridLines = value; } }
+        public bool GridLinesShown { get { return ShowGridLines; } set { ShowGridLines = value; } }
 
         /// <summary>
         /// Whether the user may select and change cells; a view that is not editable only shows the table.
         /// </summary>
         public bool Editable { get; set; }
 
-        public bool _f6491_ { get { return Editable; } set { Editable = value; } }
+        public bool AllowEditing { get { return Editable; } set { Editable = value; } }
 
         /// <summary>
         /// A preview shows no selection.
@@ -206,9 +206,9 @@ namespace ValdeVan.FluidTools.Table.Controls
 
         public int MarginTop { get; set; }
 
-        public int _f648e_ { get { return MarginLeft; } set { MarginLeft = value; } }
+        public int TableLeft { get { return MarginLeft; } set { MarginLeft = value; } }
 
-        public int _f648f_ { get { return MarginTop; } set { MarginTop = value; } }
+        public int TableTop { get { return MarginTop; } set { MarginTop = value; } }
 
         public int OffsetX { get { return MarginLeft; } set { MarginLeft = value; } }
 
@@ -243,7 +243,7 @@ namespace ValdeVan.FluidTools.Table.Controls
             InvalidateTable();
         }
 
-        public void _f649b_(Table2D table, bool suppressCommandExecutedEvent)
+        public void LoadTable(Table2D table, bool suppressCommandExecutedEvent)
         {
             SetTable(table, suppressCommandExecutedEvent);
         }
@@ -303,7 +303,7 @@ namespace ValdeVan.FluidTools.Table.Controls
         /// <summary>
         /// Sets the background image of the cell from a file; embedded, the picture is kept in the table itself.
         /// </summary>
-        public void _f64be_(Position position, string imageFileName, bool embed)
+        public void SetBackgroundImage(Position position, string imageFileName, bool embed)
         {
             ExecuteCommand(embed ? SetAndEmbedBackgroundImageCommand.Create(m_Table, position, imageFileName) : SetBackgroundImageCommand.Create(m_Table, position, imageFileName));
         }
@@ -502,7 +502,7 @@ namespace ValdeVan.FluidTools.Table.Controls
         protected override void OnMouseDoubleClick(MouseEventArgs e)
         {
             base.OnMouseDoubleClick(e);
-            if (Editable && _f6323_ != null)
+            if (Editable && FocusedCell != null)
                 BeginEdit(null);
         }
 
@@ -524,7 +524,7 @@ namespace ValdeVan.FluidTools.Table.Controls
             base.OnKeyDown(e);
             if (!Editable || m_Table == null || e.Handled)
                 return;
-            CellBase focused = _f6323_;
+            CellBase focused = FocusedCell;
             if (e.Control && e.KeyCode == Keys.Z)
             {
                 if (m_CommandManager != null && m_CommandManager.CanUndo()) { m_CommandManager.Undo(); InvalidateTable(); }
@@ -553,7 +553,7 @@ namespace ValdeVan.FluidTools.Table.Controls
         protected override void OnKeyPress(KeyPressEventArgs e)
         {
             base.OnKeyPress(e);
-            if (Editable && !e.Handled && !char.IsControl(e.KeyChar) && _f6323_ != null)
+            if (Editable && !e.Handled && !char.IsControl(e.KeyChar) && FocusedCell != null)
             {
                 BeginEdit(e.KeyChar.ToString());
                 e.Handled = true;
@@ -569,7 +569,7 @@ namespace ValdeVan.FluidTools.Table.Controls
         /// </summary>
         public void BeginEdit(string text)
         {
-            CellBase cell = _f6323_;
+            CellBase cell = FocusedCell;
             if (!Editable || cell == null)
                 return;
             EndEdit(true);

@@ -23,7 +23,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
 	{
         [Browsable( false )]
         [DesignerSerializationVisibility( DesignerSerializationVisibility.Hidden )]
-        public StaticPosNoProvider _f61bc_
+        public StaticPosNoProvider Provider
         {
             get { return m_Provider; }
             set
@@ -56,7 +56,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
                     return;
                 }
 
-                // Each new root object gets a fresh translator. A null root clears it, and _f5f44_
+                // Each new root object gets a fresh translator. A null root clears it, and TextTranslator
                 // then falls back to the program translator.
                 m_Translator = ContentTranslatorFactory.GetTranslator( RootObject.WrappedObject, -1L );
             }
@@ -64,7 +64,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
 
         [Browsable( false )]
         [DesignerSerializationVisibility( DesignerSerializationVisibility.Hidden )]
-        public IContentTranslator _f5f44_
+        public IContentTranslator TextTranslator
         {
             // The fallback is cached in m_Translator, so it stays in use until RootObject is set
             // again.
@@ -80,7 +80,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
         {
             BackColor = Color.FromKnownColor( KnownColor.Control )
         };
-        public IController _f60a4_ = new ToolTipText();
+        public IController ToolTipController = new ToolTipText();
         private StaticPosNoProvider._c401_ m_UpdateMode = new StaticPosNoProvider._c401_();
         private Dictionary<long, List<StaticPosNoProvider._c400_>> m_EffectiveProjectChanges;
         private ErrorProvider m_ErrorProvider = new ErrorProvider();
@@ -112,23 +112,23 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
         {
             try
             {
-                if (_f61bc_ == null)
+                if (Provider == null)
                     return;
                 m_InitializingGrid = true;
                 grid.RowsCount = 1;
                 // Grid column 0 is the row header, so provider column i always sits at grid column
                 // i + 1. Every index conversion in this class depends on that one-column offset.
-                grid.ColumnsCount = _f61bc_.Columns.Length + 1;
+                grid.ColumnsCount = Provider.Columns.Length + 1;
                 grid.FixedRows = 1;
                 grid.FixedColumns = 1;
                 grid.EnableSort = false;
                 grid[0, 0] = CreateFixableHeaderCell( "" );
                 // posNoIndex: the hidden column of the user-defined flag; posNoSHeaderIndex: the
                 // position-number column; userDefinedIndices: the product-criterion columns.
-                int posNoIndex = _f61bc_.GenerationExclusionIndicatorColumn;
-                int posNoSHeaderIndex = _f61bc_.PosNoAttributeColumn;
-                List<int> userDefinedIndices = new List<int>( _f61bc_.ProductCriterionColumns );
-                for (int i = 0; i < _f61bc_.Columns.Length; i++)
+                int posNoIndex = Provider.GenerationExclusionIndicatorColumn;
+                int posNoSHeaderIndex = Provider.PosNoAttributeColumn;
+                List<int> userDefinedIndices = new List<int>( Provider.ProductCriterionColumns );
+                for (int i = 0; i < Provider.Columns.Length; i++)
                 {
                     ColumnHeader ch;
                     if (i == posNoIndex)
@@ -137,13 +137,13 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
                     }
                     else
                     {
-                        string prefix = (_f61bc_.IsRequiredProductCriterion( i ) ? "* " : "");
-                        ch = CreateFixableHeaderCell( prefix + _f61bc_.Columns[i].Heading );
+                        string prefix = (Provider.IsRequiredProductCriterion( i ) ? "* " : "");
+                        ch = CreateFixableHeaderCell( prefix + Provider.Columns[i].Heading );
                     }
 
                     // The column at _f6038_ gets the editable PosNo kind. The column at _f603b_
                     // gets the user-defined flag kind and shows a user icon instead of a text
-                    // heading. FillRow and the _f620c_/_f620d_/_f620e_ checks read these tags.
+                    // heading. FillRow and the IsPosNoColumn/IsProductCriterionColumn/IsUserDefinedFlagColumn checks read these tags.
                     if (i == posNoSHeaderIndex)
                         grid.Columns[i + 1].Tag = ColumnKind.PosNo;
                     else if (i == posNoIndex)
@@ -164,13 +164,13 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
                 // A fixed 30-pixel row header width is set before DPI scaling, so it is scaled
                 // along with the other columns.
                 grid.Columns[0].Width = 30; // RowHeader
-                for (int i = 0; i < _f61bc_.Columns.Length; i++)
+                for (int i = 0; i < Provider.Columns.Length; i++)
                 {
                     // A stored width of 0 keeps the column collapsed. Only columns with a positive
                     // width get a 10-pixel minimum, so users cannot drag them to nothing.
                     grid.Columns[i + 1].MinimalWidth = 0;
-                    grid.Columns[i + 1].Width = (int) _f61bc_.Columns[i].Width;
-                    if (_f61bc_.Columns[i].Width > 0)
+                    grid.Columns[i + 1].Width = (int) Provider.Columns[i].Width;
+                    if (Provider.Columns[i].Width > 0)
                     {
                         grid.Columns[i + 1].MinimalWidth = 10;
                     }
@@ -208,7 +208,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
         }
         private ColumnHeader CreateFixableHeaderCell( string text, int columnSpan = 1 )
         {
-            return new ColumnHeader( _f5f44_.Translate( text ) )
+            return new ColumnHeader( TextTranslator.Translate( text ) )
             {
                 ColumnSpan = columnSpan
             };
@@ -220,7 +220,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
                 Image = ValdeVan.FluidTools.FlexList.Controls.Properties.Resources.User,
                 ToolTipText = m_DefaultTranslator.Translate( "~TabUserDefined" )
             };
-            ch.AddController( _f60a4_ );
+            ch.AddController( ToolTipController );
             return ch;
         }
         private void InitializeSelection()
@@ -251,18 +251,18 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
             buttonRenumber.Text = buttonRenumber.Text + "...";
             labelMandatoryField.Text = "* " + labelMandatoryField.Text;
             InitializeGrid();
-            if (_f61bc_ != null && _f61bc_._f6054_)
+            if (Provider != null && Provider._f6054_)
             {
-                _f61bc_._f6064_( RootObject );
+                Provider._f6064_( RootObject );
                 // The unified product list is kept so FillRow can mark those rows with an error
                 // icon. Any corrections found are applied to the project objects, and each one is
                 // recorded as a change.
-                Dictionary<long, StaticPosNoProvider._c400_> updateInfo = _f61bc_.IdentifyChangesNeededToReachConsistenPositionNumbers( RootObject, out m_UnifiedProducts );
+                Dictionary<long, StaticPosNoProvider._c400_> updateInfo = Provider.IdentifyChangesNeededToReachConsistenPositionNumbers( RootObject, out m_UnifiedProducts );
                 if (updateInfo != null && updateInfo.Count > 0)
                 {
                     foreach (KeyValuePair<long, StaticPosNoProvider._c400_> update in updateInfo)
                     {
-                        _f6211_( RootObject, update.Key, update.Value );
+                        SetPosNoAttribute( RootObject, update.Key, update.Value );
                     }
                 }
             }
@@ -279,7 +279,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
             // stored widths.
             if (m_InitializingGrid)
                 return;
-            if (_f61bc_ == null)
+            if (Provider == null)
                 return;
             try
             {
@@ -292,7 +292,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
                     {
                         width /= SharedResources.dpi_scale;
                     }
-                    _f61bc_.Columns[idx].Width = width;
+                    Provider.Columns[idx].Width = width;
                 }
             }
             catch (Exception)
@@ -301,7 +301,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
         }
         private void checkBoxUseStaticPositionNumbers_CheckedChanged( object sender, EventArgs e )
         {
-            if (_f61bc_ == null)
+            if (Provider == null)
                 return;
             // UpdateView sets Checked itself. Without this guard, refreshing the view would write
             // the value straight back into the provider.
@@ -309,10 +309,10 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
                 return;
             try
             {
-                _f61bc_._f6054_ = checkBoxUseStaticPositionNumbers.Checked;
-                if (_f61bc_._f6054_)
+                Provider._f6054_ = checkBoxUseStaticPositionNumbers.Checked;
+                if (Provider._f6054_)
                 {
-                    _f61bc_._f6064_( RootObject );
+                    Provider._f6064_( RootObject );
                 }
                 UpdateView();
             }
@@ -322,7 +322,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
         }
         private void buttonRenumber_Click( object sender, EventArgs e )
         {
-            if (_f61bc_ == null)
+            if (Provider == null)
                 return;
             try
             {
@@ -330,13 +330,13 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
                 if (dlg.ShowDialog( this ) == DialogResult.OK)
                 {
                     // The chosen mode is remembered, so the next renumber dialog opens with it.
-                    m_UpdateMode = dlg._f61f3_;
-                    Dictionary<long, StaticPosNoProvider._c400_> updateInfo = _f61bc_.Renumber( RootObject, m_UpdateMode );
+                    m_UpdateMode = dlg.UpdateMode;
+                    Dictionary<long, StaticPosNoProvider._c400_> updateInfo = Provider.Renumber( RootObject, m_UpdateMode );
                     if (updateInfo != null && updateInfo.Count > 0)
                     {
                         foreach (KeyValuePair<long, StaticPosNoProvider._c400_> update in updateInfo)
                         {
-                            _f6211_( RootObject, update.Key, update.Value );
+                            SetPosNoAttribute( RootObject, update.Key, update.Value );
                         }
                     }
                     UpdateView();
@@ -348,31 +348,31 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
         }
         private void buttonSort_Click( object sender, EventArgs e )
         {
-            if (_f61bc_ == null)
+            if (Provider == null)
                 return;
             try
             {
                 FlexListView rootListView;
-                List<int> curPosToInitialColumnIndices = _f61bc_._f606b_( out rootListView );
+                List<int> curPosToInitialColumnIndices = Provider._f606b_( out rootListView );
                 if (rootListView == null)
                     return;
                 StaticPosNoSortingDialog sortDialog = new StaticPosNoSortingDialog( rootListView );
-                sortDialog.Translator = _f5f44_;
+                sortDialog.Translator = TextTranslator;
                 using (StaticPosNoSortingDialog dlg = sortDialog)
                 {
                     if (dlg.ShowDialog() == DialogResult.OK)
                     {
-                        foreach (FlexListSortInfo vc in dlg._f614c_)
+                        foreach (FlexListSortInfo vc in dlg.EditedSortCriteria)
                         {
                             // The sort dialog returns column indices in the current display order.
                             // They are mapped back to the initial column indices before the sort
                             // settings are stored.
                             vc.ColumnIndex = curPosToInitialColumnIndices[vc.ColumnIndex];
                         }
-                        _f61bc_._f606c_( dlg._f614c_.CreateCopy() );
+                        Provider._f606c_( dlg.EditedSortCriteria.CreateCopy() );
                         // The sort is applied by rebuilding the cache, so the grid shows the new
                         // order.
-                        _f61bc_._f6064_( RootObject );
+                        Provider._f6064_( RootObject );
                     }
                 }
                 UpdateView();
@@ -383,13 +383,13 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
         }
         private void buttonAdd_Click( object sender, EventArgs e )
         {
-            if (_f61bc_ == null)
+            if (Provider == null)
                 return;
             try
             {
-                if (_f61bc_._f5ee1_ != null)
+                if (Provider._f5ee1_ != null)
                 {
-                    StaticPosNoCacheEntry cacheEntry = _f61bc_._f5ee1_._f6040_();
+                    StaticPosNoCacheEntry cacheEntry = Provider._f5ee1_._f6040_();
                     if (cacheEntry == null)
                         return;
                     UpdateView();
@@ -414,7 +414,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
         }
         internal void buttonRemove_Click( object sender, EventArgs e )
         {
-            if (_f61bc_ == null)
+            if (Provider == null)
                 return;
             // Removal acts only on a selection. Entries that fail CanRemove are skipped without
             // any message.
@@ -434,7 +434,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
                         continue;
                     if (!CanRemove( entry ))
                         continue;
-                    _f61bc_._f5ee1_.Remove( entry );
+                    Provider._f5ee1_.Remove( entry );
                 }
                 UpdateView();
                 // The first selected row may no longer exist after removal, so focus is clamped to
@@ -448,16 +448,16 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
         }
         private void buttonSetNumbering_Click( object sender, EventArgs e )
         {
-            if (_f61bc_ == null)
+            if (Provider == null)
                 return;
             try
             {
-                NumberingDialog dlg = new NumberingDialog( _f61bc_._f605a_.CreateCopy() );
+                NumberingDialog dlg = new NumberingDialog( Provider.PosNoNumberer.CreateCopy() );
                 if (dlg.ShowDialog( this ) == DialogResult.OK)
                 {
                     // The numbering is replaced only when the dialog returns OK. The dialog edits
                     // a copy, so cancelling leaves the current numbering unchanged.
-                    _f61bc_._f605a_ = dlg._f605a_;
+                    Provider.PosNoNumberer = dlg.PosNoNumberer;
                 }
                 UpdateView();
             }
@@ -467,34 +467,34 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
         }
         private void buttonEditAttributeProperties_Click( object sender, EventArgs e )
         {
-            if (_f61bc_ == null)
+            if (Provider == null)
                 return;
             try
             {
-                ChangeAttributePropertiesDialog dlg = new ChangeAttributePropertiesDialog( _f61bc_, RootObject )
+                ChangeAttributePropertiesDialog dlg = new ChangeAttributePropertiesDialog( Provider, RootObject )
                 {
-                    _f5f44_ = _f5f44_
+                    TextTranslator = TextTranslator
                 };
                 if (dlg.ShowDialog( this ) == DialogResult.OK)
                 {
-                    String newAttributeName = dlg._f61bc_._f5dcb_;
+                    String newAttributeName = dlg.Provider._f5dcb_;
                     // The names are compared ordinally, so a change in case alone also counts as a
                     // rename and moves the values.
-                    if (!String.Equals( newAttributeName, _f61bc_._f5dcb_, StringComparison.Ordinal ))
+                    if (!String.Equals( newAttributeName, Provider._f5dcb_, StringComparison.Ordinal ))
                     {
                         // Values must move to the new name before the provider's name changes.
                         // RenameAttribute reads the old name from the objects and compares
                         // comments with the provider.
-                        RenameAttribute( _f61bc_._f5dcb_, newAttributeName );
-                        _f61bc_._f5dcb_ = newAttributeName;
+                        RenameAttribute( Provider._f5dcb_, newAttributeName );
+                        Provider._f5dcb_ = newAttributeName;
                         InitializeGrid();
-                        _f61bc_._f6064_( RootObject );
+                        Provider._f6064_( RootObject );
                         UpdateView();
                     }
                     // These two properties are taken over from the dialog even when the name did
                     // not change.
-                    _f61bc_._f6056_ = dlg._f61bc_._f6056_;
-                    _f61bc_._f6057_ = dlg._f61bc_._f6057_;
+                    Provider._f6056_ = dlg.Provider._f6056_;
+                    Provider._f6057_ = dlg.Provider._f6057_;
                 }
             }
             catch (Exception)
@@ -503,25 +503,25 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
         }
         private void buttonCriteriaForSameProducts_Click( object sender, EventArgs e )
         {
-            if (_f61bc_ == null)
+            if (Provider == null)
                 return;
             try
             {
-                ProductCriteriaDialog dlg = new ProductCriteriaDialog( _f61bc_, RootObject, _f5f44_ );
+                ProductCriteriaDialog dlg = new ProductCriteriaDialog( Provider, RootObject, TextTranslator );
                 if (dlg.ShowDialog( this ) == DialogResult.OK)
                 {
                     // The lead object IDs are captured before the provider is swapped. Afterwards
                     // they can be compared with the leads under the new criteria.
-                    List<long> originalStaticPosNoObjectLead = _f61bc_._f5ee1_._f6041_();
-                    _f61bc_ = dlg.Criterions;
-                    bool cachedAutomaticUpdate = _f61bc_.AssignAutomatically;
+                    List<long> originalStaticPosNoObjectLead = Provider._f5ee1_._f6041_();
+                    Provider = dlg.Criterions;
+                    bool cachedAutomaticUpdate = Provider.AssignAutomatically;
                     // Automatic update is switched off while the grid and cache are rebuilt. It is
                     // then set back to its previous value.
-                    _f61bc_.AssignAutomatically = false;
+                    Provider.AssignAutomatically = false;
                     InitializeGrid();
-                    _f61bc_._f6064_( RootObject );
-                    _f61bc_.AssignAutomatically = cachedAutomaticUpdate;
-                    List<long> newStaticPosNoObjectLead = _f61bc_._f5ee1_._f6041_();
+                    Provider._f6064_( RootObject );
+                    Provider.AssignAutomatically = cachedAutomaticUpdate;
+                    List<long> newStaticPosNoObjectLead = Provider._f5ee1_._f6041_();
                     // An object that led before but no longer does loses its position-number
                     // attribute. Only an existing value is removed, and each removal is recorded.
                     foreach (long objID in originalStaticPosNoObjectLead)
@@ -529,9 +529,9 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
                         if (!newStaticPosNoObjectLead.Contains( objID ))
                         {
                             FTObject f = FindObject( objID, RootObject );
-                            if (GetAttributeValue( f, _f61bc_._f5dcb_ ) != null)
+                            if (GetAttributeValue( f, Provider._f5dcb_ ) != null)
                             {
-                                RemoveAttribute( f, _f61bc_._f5dcb_ );
+                                RemoveAttribute( f, Provider._f5dcb_ );
                             }
                         }
                     }
@@ -544,14 +544,14 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
         }
         private void buttonEditDetails_Click( object sender, EventArgs e )
         {
-            if (_f61bc_ == null)
+            if (Provider == null)
                 return;
             try
             {
-                DetailedOptionsDialog dlg = new DetailedOptionsDialog( _f61bc_ );
+                DetailedOptionsDialog dlg = new DetailedOptionsDialog( Provider );
                 if (dlg.ShowDialog( this ) == DialogResult.OK)
                 {
-                    _f61bc_ = dlg._f61bc_;
+                    Provider = dlg.Provider;
                 }
             }
             catch (Exception)
@@ -560,13 +560,13 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
         }
         private void checkBoxDoDisplay_CheckedChanged( object sender, EventArgs e )
         {
-            if (_f61bc_ == null)
+            if (Provider == null)
                 return;
             if (m_UpdatingView)
                 return;
             try
             {
-                _f61bc_._f6055_ = checkBoxDoDisplay.Checked;
+                Provider._f6055_ = checkBoxDoDisplay.Checked;
             }
             catch (Exception)
             {
@@ -577,7 +577,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
         {
             if (IsDisposed)
                 return;
-            if (_f61bc_ == null)
+            if (Provider == null)
             {
                 checkBoxUseStaticPositionNumbers.Checked = false;
                 groupBoxStaticPositionNumbers.Enabled = false;
@@ -588,11 +588,11 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
             try
             {
                 m_UpdatingView = true;
-                checkBoxUseStaticPositionNumbers.Checked = _f61bc_._f6054_;
-                groupBoxStaticPositionNumbers.Enabled = _f61bc_._f6054_;
-                textBoxNumbering.Text = _f61bc_._f605a_.Example();
-                textBoxAttribute.Text = _f5f44_.Translate( _f61bc_._f5dcb_ );
-                checkBoxDoDisplay.Checked = _f61bc_._f6055_;
+                checkBoxUseStaticPositionNumbers.Checked = Provider._f6054_;
+                groupBoxStaticPositionNumbers.Enabled = Provider._f6054_;
+                textBoxNumbering.Text = Provider.PosNoNumberer.Example();
+                textBoxAttribute.Text = TextTranslator.Translate( Provider._f5dcb_ );
+                checkBoxDoDisplay.Checked = Provider._f6055_;
 
                 // The grid is rebuilt from scratch, so the active cell is saved and focused again
                 // afterwards.
@@ -615,13 +615,13 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
                 // Cutting back to the fixed rows drops all data rows first. A disabled feature or
                 // a missing cache therefore leaves just the header.
                 grid.RowsCount = grid.FixedRows;
-                if (_f61bc_ == null || _f61bc_._f5ee1_ == null)
+                if (Provider == null || Provider._f5ee1_ == null)
                     return;
 
-                if (!_f61bc_._f6054_)
+                if (!Provider._f6054_)
                     return;
 
-                StaticPosNoCache psn = _f61bc_._f5ee1_;
+                StaticPosNoCache psn = Provider._f5ee1_;
                 if (psn == null || psn.Count == 0)
                 {
                     // With an empty cache there is nothing to renumber, so the button is disabled.
@@ -664,7 +664,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
             {
                 rh.Image = m_ErrorProvider.Icon.ToBitmap();
                 rh.ToolTipText = m_DefaultTranslator.Translate( "~DifferentPositionNumbersForSameProductUnified" );
-                rh.AddController( _f60a4_ );
+                rh.AddController( ToolTipController );
             }
 
             // Removing the Unselectable controller lets a click on the row header select the row.
@@ -677,7 +677,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
             for (int col = grid.FixedColumns; col < grid.Columns.Count; col++)
             {
                 SourceGrid.Cells.Cell cell;
-                if (!_f620e_( col, grid ))
+                if (!IsUserDefinedFlagColumn( col, grid ))
                 {
                     cell = new SourceGrid.Cells.Cell( entry.GetCellValue( col - grid.FixedColumns ) );
 
@@ -686,14 +686,14 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
                     // A position-number cell is editable only for user-defined entries or entries
                     // with valid criteria. A product-criterion cell is editable only while _f6048_
                     // is false. All other cells use the read-only view.
-                    if (_f620c_( col, grid ))
+                    if (IsPosNoColumn( col, grid ))
                     {
                         if (entry.UserDefined || entry.ContainsValidCriteria())
                         {
                             bEditable = true;
                         }
                     }
-                    else if (_f620d_( col, grid ) && !entry.UsesArtsObject)
+                    else if (IsProductCriterionColumn( col, grid ) && !entry.UsesArtsObject)
                     {
                         bEditable = true;
                     }
@@ -717,7 +717,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
                 grid[row, col] = cell;
             }
         }
-        internal bool _f620c_( int column, Grid grid )
+        internal bool IsPosNoColumn( int column, Grid grid )
         {
             if (grid == null) { return false; }
             // Columns out of range, or without a ColumnKind tag, never match.
@@ -730,7 +730,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
             }
             return false;
         }
-        internal bool _f620d_( int column, Grid grid )
+        internal bool IsProductCriterionColumn( int column, Grid grid )
         {
             if (grid == null) { return false; }
             if (column < 0 || column >= grid.ColumnsCount) { return false; }
@@ -742,7 +742,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
             }
             return false;
         }
-        internal bool _f620e_( int column, Grid grid )
+        internal bool IsUserDefinedFlagColumn( int column, Grid grid )
         {
             if (grid == null) { return false; }
             if (column < 0 || column >= grid.ColumnsCount) { return false; }
@@ -784,7 +784,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
         {
             if (cacheEntry == null)
                 return;
-            if (_f61bc_ == null)
+            if (Provider == null)
                 return;
 
             try
@@ -808,7 +808,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
             // made to it are lost.
             return m_EffectiveProjectChanges ?? new Dictionary<long, List<StaticPosNoProvider._c400_>>( 0 );
         }
-        internal void _f6210_()
+        internal void ClearEffectiveProjectChanges()
         {
             // Clearing keeps the dictionary instance, so a dictionary handed out earlier is
             // emptied too.
@@ -829,15 +829,15 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
                 {
                     // Each object gets the provider's current attribute name, and the comment from
                     // _f6052_.
-                    _f6211_( rootObject, id,
-                        new StaticPosNoProvider._c400_( _f61bc_._f5dcb_, positionNumber, _f61bc_._f6052_ ) );
+                    SetPosNoAttribute( rootObject, id,
+                        new StaticPosNoProvider._c400_( Provider._f5dcb_, positionNumber, Provider._f6052_ ) );
                 }
             }
             catch (Exception)
             {
             }
         }
-        internal void _f6211_(IFlexListObject rootObject, long objectID, StaticPosNoProvider._c400_ attribute)
+        internal void SetPosNoAttribute(IFlexListObject rootObject, long objectID, StaticPosNoProvider._c400_ attribute)
         {
             // If no object has this ID, SetAttribute returns early and nothing is recorded.
             FTObject ftObject = FindObject( objectID, rootObject );
@@ -973,7 +973,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
         }
         private void RenameAttribute( string oldAttributeName, string newAttributeName )
         {
-            foreach (StaticPosNoCacheEntry entry in _f61bc_._f5ee1_)
+            foreach (StaticPosNoCacheEntry entry in Provider._f5ee1_)
             {
                 if (entry.UsesArtsObject)
                 {
@@ -986,7 +986,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
                         {
                             // The old attribute is removed only if its comment matches the
                             // provider's comment, so attributes set by other means stay in place.
-                            if (String.Equals( comment, _f61bc_._f6052_, StringComparison.Ordinal ))
+                            if (String.Equals( comment, Provider._f6052_, StringComparison.Ordinal ))
                             {
                                 RemoveAttribute( o, oldAttributeName );
                             }
@@ -1110,11 +1110,11 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
         /// </summary>
         private class ProgramTranslator : IContentTranslator
         {
-            public bool _f4b0b_
+            public bool IsReady
             {
                 get { return false; }
             }
-            public string _f4b0c_
+            public string DkiLanguage
             {
                 get { return SharedResources.language_program; }
             }
@@ -1122,9 +1122,9 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
             {
                 get { return null; }
             }
-            bool ValdeVan.Common.IContentTranslator.IsReady { get { return _f4b0b_; } }
-            string ValdeVan.Common.IContentTranslator.DkiLanguage { get { return _f4b0c_; } }
-            void ValdeVan.Common.IContentTranslator.LoadTranslationTableNow() { _f4b0d_(); }
+            bool ValdeVan.Common.IContentTranslator.IsReady { get { return IsReady; } }
+            string ValdeVan.Common.IContentTranslator.DkiLanguage { get { return DkiLanguage; } }
+            void ValdeVan.Common.IContentTranslator.LoadTranslationTableNow() { LoadTranslationTableNow(); }
 
             public string ResolveTextId( string textId )
             {
@@ -1138,7 +1138,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
             {
                 return SharedResources.TransProg( text, true );
             }
-            public void _f4b0d_()
+            public void LoadTranslationTableNow()
             {
             }
         }

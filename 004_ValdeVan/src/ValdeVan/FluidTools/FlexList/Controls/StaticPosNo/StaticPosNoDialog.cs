@@ -36,7 +36,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
         {
             get
             {
-                return posNoControl._f61bc_;
+                return posNoControl.Provider;
             }
         }
 
@@ -88,7 +88,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
             // place when controls are translated.
             SharedResources.TranslateControls(this);
 
-            posNoControl._f61bc_ = posNoProvider;
+            posNoControl.Provider = posNoProvider;
             posNoControl.RootObject = rootObject;
         }
 
@@ -102,7 +102,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
             #region closing warning & project changes
 
             // The prompt appears only when there are effective changes and PosNoProvider._f6054_
-            // is false. Cancel keeps the dialog open. Yes calls _f6210_ and then closes with OK.
+            // is false. Cancel keeps the dialog open. Yes calls ClearEffectiveProjectChanges and then closes with OK.
             // No closes with OK without calling it. No is the default button.
             if (GetEffectiveProjectChanges().Count > 0 && !PosNoProvider._f6054_)
             {
@@ -113,7 +113,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
                 }
                 else if (result == DialogResult.Yes)
                 {
-                    posNoControl._f6210_();
+                    posNoControl.ClearEffectiveProjectChanges();
                 }
             }
 

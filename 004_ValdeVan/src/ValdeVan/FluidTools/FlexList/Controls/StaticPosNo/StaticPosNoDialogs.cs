@@ -54,36 +54,36 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
 
     /// <summary>
     /// The renumbering dialog: how to renumber (reset user-defined numbers, leave out the numbers
-    /// of objects that cannot be identified). The chosen mode is _f61f3_.
+    /// of objects that cannot be identified). The chosen mode is UpdateMode.
     /// </summary>
     public class RenumberDialog : CheckBoxOptionsDialog
     {
         /// <summary>The chosen renumbering mode (a copy; the one passed in stays unchanged).</summary>
-        public StaticPosNoProvider._c401_ _f61f3_ { get; private set; }
+        public StaticPosNoProvider._c401_ UpdateMode { get; private set; }
 
         public RenumberDialog(StaticPosNoProvider._c401_ mode)
             : base("~Renumber", "~ResetUserDefinedPositionNumbers", "~ExcludeNumbersOfIdentifiable")
         {
-            _f61f3_ = mode != null ? mode.CreateCopy() : new StaticPosNoProvider._c401_();
-            Box(0).Checked = _f61f3_.ResetUserDefined;
-            Box(1).Checked = _f61f3_.ExcludeNumbersOfIdentifiable;
+            UpdateMode = mode != null ? mode.CreateCopy() : new StaticPosNoProvider._c401_();
+            Box(0).Checked = UpdateMode.ResetUserDefined;
+            Box(1).Checked = UpdateMode.ExcludeNumbersOfIdentifiable;
         }
 
         protected override void Accept()
         {
-            _f61f3_.ResetUserDefined = Box(0).Checked;
-            _f61f3_.ExcludeNumbersOfIdentifiable = Box(1).Checked;
+            UpdateMode.ResetUserDefined = Box(0).Checked;
+            UpdateMode.ExcludeNumbersOfIdentifiable = Box(1).Checked;
         }
     }
 
     /// <summary>
     /// The detail options of the position numbering. Edits a copy of the provider; after OK the
-    /// edited copy is _f61bc_.
+    /// edited copy is Provider.
     /// </summary>
     public class DetailedOptionsDialog : CheckBoxOptionsDialog
     {
         /// <summary>The edited provider (a copy of the one passed in).</summary>
-        public StaticPosNoProvider _f61bc_ { get; private set; }
+        public StaticPosNoProvider Provider { get; private set; }
 
         public DetailedOptionsDialog(StaticPosNoProvider provider)
             : base("~DetailedOptions",
@@ -93,33 +93,33 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
                    "~AssignPositionNumbersAutomatically",
                    "~KeepOldPositionNumbers")
         {
-            _f61bc_ = provider.CreateCopy();
-            Box(0).Checked = _f61bc_.ConsiderMaximumPosNoOfEntriesWithUserDefinedPosNo;
-            Box(1).Checked = _f61bc_.ConsiderMaximumPosNoOfEntriesNotIdentifiable;
-            Box(2).Checked = _f61bc_.StorePositionNumbers;
-            Box(3).Checked = _f61bc_.AssignAutomatically;
-            Box(4).Checked = _f61bc_.KeepOldNumbers;
+            Provider = provider.CreateCopy();
+            Box(0).Checked = Provider.ConsiderMaximumPosNoOfEntriesWithUserDefinedPosNo;
+            Box(1).Checked = Provider.ConsiderMaximumPosNoOfEntriesNotIdentifiable;
+            Box(2).Checked = Provider.StorePositionNumbers;
+            Box(3).Checked = Provider.AssignAutomatically;
+            Box(4).Checked = Provider.KeepOldNumbers;
         }
 
         protected override void Accept()
         {
-            _f61bc_.ConsiderMaximumPosNoOfEntriesWithUserDefinedPosNo = Box(0).Checked;
-            _f61bc_.ConsiderMaximumPosNoOfEntriesNotIdentifiable = Box(1).Checked;
-            _f61bc_.StorePositionNumbers = Box(2).Checked;
-            _f61bc_.AssignAutomatically = Box(3).Checked;
-            _f61bc_.KeepOldNumbers = Box(4).Checked;
+            Provider.ConsiderMaximumPosNoOfEntriesWithUserDefinedPosNo = Box(0).Checked;
+            Provider.ConsiderMaximumPosNoOfEntriesNotIdentifiable = Box(1).Checked;
+            Provider.StorePositionNumbers = Box(2).Checked;
+            Provider.AssignAutomatically = Box(3).Checked;
+            Provider.KeepOldNumbers = Box(4).Checked;
         }
     }
 
     /// <summary>
     /// The sorting dialog of the position-number list (FlexListSortingSimpleDialog); the edited
-    /// criteria are _f614c_.
+    /// criteria are EditedSortCriteria.
     /// </summary>
     public class StaticPosNoSortingDialog : FlexListSortingSimpleDialog
     {
         public StaticPosNoSortingDialog(FlexListView flexListView) : base(flexListView) { }
 
         /// <summary>The edited sort criteria.</summary>
-        public FlexListSortCriteriaList _f614c_ => SortCriteriaList;
+        public FlexListSortCriteriaList EditedSortCriteria => SortCriteriaList;
     }
 }

@@ -57,16 +57,16 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
                     return;
                 }
 
-                // The _f620c_ column assigns a new number and resyncs the checkbox. The _f620e_
+                // The IsPosNoColumn column assigns a new number and resyncs the checkbox. The IsUserDefinedFlagColumn
                 // column toggles the flag. Any other column passes an index counted from the first
                 // non-fixed column: with 1 fixed column, grid column 3 gives 2.
-                if (m_ParentControl._f620c_(column, grid))
+                if (m_ParentControl.IsPosNoColumn(column, grid))
                 {
                     string newPositionNumber = cell.Value as string;
                     m_ParentControl.AssignNewPositionNumber(cacheEntry, newPositionNumber);
                     UpdateUserDefinedFlagInGrid(grid, row, cacheEntry);
                 }
-                else if (m_ParentControl._f620e_(column, grid))
+                else if (m_ParentControl.IsUserDefinedFlagColumn(column, grid))
                 {
                     // Toggles rather than reading the checkbox. This relies on each raised change
                     // being one user click, since changes made from code are suppressed.
@@ -145,8 +145,8 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
             {
                 for (int i = 0; i < grid.ColumnsCount; i++)
                 {
-                    // Only the first _f620e_ column is updated; the loop stops there.
-                    if (m_ParentControl._f620e_(i, grid))
+                    // Only the first IsUserDefinedFlagColumn column is updated; the loop stops there.
+                    if (m_ParentControl.IsUserDefinedFlagColumn(i, grid))
                     {
                         var checkCell = grid[row, i] as SourceGrid.Cells.CheckBox;
                         if (checkCell == null)

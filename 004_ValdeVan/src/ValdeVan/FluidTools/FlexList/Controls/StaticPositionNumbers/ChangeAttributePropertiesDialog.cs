@@ -19,7 +19,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPositionNumbers
 		/// <summary>The edited provider under the name the position-number control reads.</summary>
 		[Browsable(false)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public StaticPosNoProvider _f61bc_ { get { return PosNoProvider; } }
+		public StaticPosNoProvider Provider { get { return PosNoProvider; } }
 
 		private bool m_Initializing = false; // true during UI initialization
 
@@ -30,7 +30,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPositionNumbers
 		/// <summary>The content translator under the name the position-number control sets.</summary>
 		[Browsable(false)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public IContentTranslator _f5f44_ { get { return ContentTranslator; } set { ContentTranslator = value; } }
+		public IContentTranslator TextTranslator { get { return ContentTranslator; } set { ContentTranslator = value; } }
 
 		private IFlexListObject m_RootObject = null; // we need this to populate the attribute selection list
 

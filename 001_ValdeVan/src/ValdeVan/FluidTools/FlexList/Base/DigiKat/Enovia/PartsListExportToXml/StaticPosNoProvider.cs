@@ -379,7 +379,7 @@ namespace ValdeVan.FluidTools.FlexList.Base.StaticPosNo
 		public string _f6052_ { get { return DefaultAlternativeName; } }
 		public int _f603b_ { get { return GenerationExclusionIndicatorColumn; } }
 		public StaticPosNoCache _f5ee1_ { get { return StaticPosNoCache; } }
-		public IPosNoInitialIndexFactory _f605a_ { get { return PosNoFactory; } set { PosNoFactory = value; } }
+		public IPosNoInitialIndexFactory PosNoNumberer { get { return PosNoFactory; } set { PosNoFactory = value; } }
 		public void _f6064_(IFlexListObject rootObject) { NotifyPosNoCacheToUpdate(rootObject); }
 		public FlexListDefinition _f605d_ { get { return ListDefinitionForPosNoGeneration; } }
 		public List<int> _f606b_(out FlexListView flexListView) { return GetNonCriterionColumns(out flexListView); }
