@@ -152,9 +152,9 @@ namespace BrineVio
 
         public bool ShowAlwaysExpanded { get; set; }
 
-        public int _f66c6_ { get { return PreferredHeight; } set { PreferredHeight = value; } }
+        public int FixedHeight { get { return PreferredHeight; } set { PreferredHeight = value; } }
 
-        public bool _f66c7_ { get { return CellControlExtern; } set { CellControlExtern = value; } }
+        public bool IsControlExternal { get { return CellControlExtern; } set { CellControlExtern = value; } }
 
         protected override void DisposeCellControl()
         {

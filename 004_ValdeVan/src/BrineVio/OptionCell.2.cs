@@ -52,9 +52,9 @@ namespace BrineVio
 
         public bool UseDefaultCellPresentation { get; set; }
 
-        public int _oc_origMinWidth { get; set; }
+        public int OriginalMinWidth { get; set; }
 
-        public bool _oc_keepFullWidth { get; set; }
+        public bool KeepFullWidth { get; set; }
 
         protected bool isLocked { get { return m_ReadOnlyState; } set { m_ReadOnlyState = value; } }
 

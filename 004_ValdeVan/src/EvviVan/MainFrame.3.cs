@@ -983,7 +983,7 @@ namespace FluidTools
             // Shown when a symbol update is ready and no download failure is flagged. If the files
             // are not downloaded yet, it offers to download them. If they are downloaded, it
             // offers to install them, and declining deletes the download folder.
-            if (_f1c17_ && !_f1c18_)
+            if (IsDataUpdateAvailable && !IsOffline)
             {
                 string add_info = "\n" + GalriVia.SharedResources.TransProg("~CurrentVersion") + ": " + this.ss_downloader.CurrentVersion2 + "\n";
                 if (!string.IsNullOrEmpty(ss_downloader.CurrentVersion))
@@ -1041,7 +1041,7 @@ namespace FluidTools
                     }
                 }
             }
-            else if (this.ss_downloader.return_halted == false && _f1c18_)
+            else if (this.ss_downloader.return_halted == false && IsOffline)
             {
                 // The failed flag is cleared so the failure is reported only once. It is only
                 // reported when the download was not halted.

@@ -485,7 +485,7 @@ public partial class MainFrame : Form
                                     // advances only for the later clusters.
                                     FTCircuit[] first_clusters_list = _f20cf_(ori_circ, prj, prj, Dlg.UserClusters.Count, token, false, null, null, null, null, n2 =>
                                     {
-                                        dlg._f5964_ = Math.Min(100, n2);
+                                        dlg.ProgressPosition = Math.Min(100, n2);
                                     });
                                     // Cancelling here happens before any undo entry or component
                                     // move, so the original page is still untouched.
@@ -1281,8 +1281,8 @@ public partial class MainFrame : Form
                                 {
                                     using (CancellableProgressDialog progressDialogForm = new CancellableProgressDialog(AppName, SharedResources.TransProg("~ButtonCancel"), DistributeTaskAction))
                                     {
-                                        progressDialogForm._f5963_ = SharedResources.TransProg("~MenuItemDistributeToMultiplePages");
-                                        progressDialogForm._f5965_ = SharedResources.TransProg("~TitlePleaseWait");
+                                        progressDialogForm.OperationName = SharedResources.TransProg("~MenuItemDistributeToMultiplePages");
+                                        progressDialogForm.InfoText = SharedResources.TransProg("~TitlePleaseWait");
                                         if (progressDialogForm.ShowDialog(this) != DialogResult.OK)
                                         {
                                             // A cancelled or failed dialog rolls the original page

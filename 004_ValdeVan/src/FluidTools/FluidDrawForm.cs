@@ -572,7 +572,7 @@ namespace FluidTools
                                         string _f13e5_ = ident_codes1[i];
                                         string _f13e6_ = ident_codes2[i];
                                         string _f13e8_ = part_nos[i];
-                                        dlg._f5963_ = _f13e5_ + "\t" + _f13e6_ + "\t" + _f13e8_;
+                                        dlg.OperationName = _f13e5_ + "\t" + _f13e6_ + "\t" + _f13e8_;
                                         (bool success, string failure_reason, var comps, string save_filename, bool cancelled) = await GetSymbolsFromSymbolServiceAsync(PritaToCode._f3cd3_, _f13e5_, _f13e6_, _f13e8_, null, timeout, lang, false, cancel, true);
                                         if (success)
                                         {
@@ -654,7 +654,7 @@ namespace FluidTools
                                         // already resolved IMX?
                                         if (!IMXFileCache.ContainsKey(k))
                                         {
-                                            dlg._f5963_ = _f13e6_ + " " + _f13e5_;
+                                            dlg.OperationName = _f13e6_ + " " + _f13e5_;
                                             options["part-number"] = _f13e8_;
                                             FTCircuit._c162_<FTComponent> components_total = null;
                                             IMX._c332_ ret = null;
@@ -797,12 +797,12 @@ namespace FluidTools
 
                             {
                                 if (ident_codes1.Length == 1)
-                                    dlg._f5963_ = ident_codes1[0] + " " + ident_codes2[0];
-                                dlg._f5965_ = SharedResources.TransProg("~TitleWaitWhileLoading");
+                                    dlg.OperationName = ident_codes1[0] + " " + ident_codes2[0];
+                                dlg.InfoText = SharedResources.TransProg("~TitleWaitWhileLoading");
                                 // The dialog timeout allows 30 seconds per code and is capped at
                                 // 120 seconds. For example, 2 codes give 60 seconds, and 5 or more
                                 // give 120.
-                                dlg._f5967_ = new TimeSpan(0, 0, Math.Min(120, 30 * ident_codes1.Length));
+                                dlg.CancelDelay = new TimeSpan(0, 0, Math.Min(120, 30 * ident_codes1.Length));
                                 try
                                 {
                                     // Any result other than OK counts as aborted. The caller gets

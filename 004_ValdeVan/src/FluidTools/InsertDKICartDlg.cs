@@ -278,9 +278,9 @@ namespace FluidTools
                     using (CancellableProgressDialog dlg = new CancellableProgressDialog("FluidDraw Professional",
                         SharedResources.TransProg("~ButtonCancel"), func, 100, ProgressBarStyle.Marquee))
                     {
-                        dlg._f5963_ = SharedResources.TransProg("~LabelDataIsBeingRetrieved");
-                        dlg._f5965_ = SharedResources.TransProg("~TitleWaitWhileLoading");
-                        dlg._f5967_ = TimeSpan.FromSeconds(30);
+                        dlg.OperationName = SharedResources.TransProg("~LabelDataIsBeingRetrieved");
+                        dlg.InfoText = SharedResources.TransProg("~TitleWaitWhileLoading");
+                        dlg.CancelDelay = TimeSpan.FromSeconds(30);
                         try
                         {
                             // Any result but OK, such as a cancel, returns false and leaves carts

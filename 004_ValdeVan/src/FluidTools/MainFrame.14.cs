@@ -320,13 +320,13 @@ namespace FluidTools
                             // The progress callback is clamped to 100 before it reaches the
                             // dialog, so a reader that reports more than 100 cannot push the bar
                             // past its end.
-                            this._f12f6_ = xml.XMLReadProject(file_name, circuits, this._f14db_.sym_lib_graphics, n => dlg._f5964_ = Math.Min(100, n), false);
+                            this._f12f6_ = xml.XMLReadProject(file_name, circuits, this._f14db_.sym_lib_graphics, n => dlg.ProgressPosition = Math.Min(100, n), false);
                             if (this._f12f6_ == null)
                             {
                                 // When the XML reader returns no project, a second reader is tried
                                 // on the same file; its result only counts if it holds at least
                                 // one circuit or a tree node.
-                                this._f12f6_ = GalriVia._c231_._f3f46_(file_name, this._f132f_, _f1aa9_._f231b_, n => dlg._f5964_ = Math.Min(100, n));
+                                this._f12f6_ = GalriVia._c231_._f3f46_(file_name, this._f132f_, _f1aa9_._f231b_, n => dlg.ProgressPosition = Math.Min(100, n));
                                 if (this._f12f6_ != null)
                                 {
                                     if ((this._f12f6_._f4377_ == null) || ((this._f12f6_._f4377_.AllCircuits.Count < 1) && (this._f12f6_._f4377_.TreeNodes == null)))
@@ -349,8 +349,8 @@ namespace FluidTools
                     // Graphically display the reading process of the project
                     using (CancellableProgressDialog dlg = new CancellableProgressDialog(AppName, GalriVia.SharedResources.TransProg("~ButtonCancel"), task))
                     {
-                        dlg._f5963_ = file_name;
-                        dlg._f5965_ = GalriVia.SharedResources.TransProg("~TitleWaitWhileLoading");
+                        dlg.OperationName = file_name;
+                        dlg.InfoText = GalriVia.SharedResources.TransProg("~TitleWaitWhileLoading");
                         if (dlg.ShowDialog(this) != DialogResult.OK)
                             return null;
                     }
@@ -629,7 +629,7 @@ namespace FluidTools
                     {
                         try
                         {
-                            this._f1e6c_(prj, token, n => dlg._f5964_ = Math.Min(100, n));
+                            this._f1e6c_(prj, token, n => dlg.ProgressPosition = Math.Min(100, n));
                         }
                         catch { }
 
@@ -643,8 +643,8 @@ namespace FluidTools
                         this._f1b66_.Stop();
                         using (CancellableProgressDialog dlg = new CancellableProgressDialog( AppName, GalriVia.SharedResources.TransProg("~ButtonCancel"), task))
                         {
-                            dlg._f5963_ = file_name;
-                            dlg._f5965_ = GalriVia.SharedResources.TransProg("~TitlePleaseWait");
+                            dlg.OperationName = file_name;
+                            dlg.InfoText = GalriVia.SharedResources.TransProg("~TitlePleaseWait");
 
                             if (dlg.ShowDialog(this) != DialogResult.OK)
                             {

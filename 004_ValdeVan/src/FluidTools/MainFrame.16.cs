@@ -130,7 +130,7 @@ namespace FluidTools
                                 if (token.IsCancellationRequested) break;
                                 if (project != null)
                                 {
-                                    dlg._f5963_ = project.file_name;
+                                    dlg.OperationName = project.file_name;
                                     var componentCircuits = project.GetComponentCircuits();
                                     if (project._f2f49_)
                                     {
@@ -186,7 +186,7 @@ namespace FluidTools
                                             // e.g. 3 of 8 gives 300 / 8 = 37. The guard avoids
                                             // division by zero when every circuit is skipped.
                                             if (circuitCount > 0)
-                                                dlg._f5964_ = Math.Min(100, Convert.ToInt32(processedCount * 100 / circuitCount));
+                                                dlg.ProgressPosition = Math.Min(100, Convert.ToInt32(processedCount * 100 / circuitCount));
 
                                             processedCount++;
 
@@ -281,8 +281,8 @@ namespace FluidTools
                             using (var waitdlg = new ValdeVan.Common.Controls.CancellableProgressDialog(AppName, GalriVia.SharedResources.TransProg("~ButtonCancel"),_action_))
                             {
 
-                                waitdlg._f5963_ = GalriVia.SharedResources.TransProg("~MenuItemCloseProject");
-                                waitdlg._f5965_ = GalriVia.SharedResources.TransProg("~TitlePleaseWait");
+                                waitdlg.OperationName = GalriVia.SharedResources.TransProg("~MenuItemCloseProject");
+                                waitdlg.InfoText = GalriVia.SharedResources.TransProg("~TitlePleaseWait");
                                 // A result other than OK, for example after a cancel, aborts the
                                 // save and returns false.
                                 if (waitdlg.ShowDialog(this) != DialogResult.OK)

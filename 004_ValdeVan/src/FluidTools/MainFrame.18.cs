@@ -1093,8 +1093,8 @@ namespace FluidTools
 				{
 					using (CancellableProgressDialog dlg = new CancellableProgressDialog(AppName, SharedResources.TransProg("~ButtonCancel"), worker))
 					{
-						dlg._f5963_     = SharedResources.TransProg("~MenuItemCombineSymbols");
-						dlg._f5965_     = SharedResources.TransProg("~TitlePleaseWait");
+						dlg.OperationName     = SharedResources.TransProg("~MenuItemCombineSymbols");
+						dlg.InfoText     = SharedResources.TransProg("~TitlePleaseWait");
 						
 						if (dlg.ShowDialog(this) != DialogResult.OK)
 						{

@@ -610,8 +610,8 @@ namespace FluidTools
 				using (var progress_form = new ValdeVan.Common.Controls.CancellableProgressDialog(AppName, SharedResources.TransProg("~ButtonCancel"), exp,
 					100, ProgressBarStyle.Marquee))
 				{
-					progress_form._f5963_ = Project.file_name;
-					progress_form._f5965_ = SharedResources.TransProg("~TitleWaitWhileLoading");
+					progress_form.OperationName = Project.file_name;
+					progress_form.InfoText = SharedResources.TransProg("~TitleWaitWhileLoading");
 
 					if (progress_form.ShowDialog(this) != DialogResult.OK) return null;
 				}
@@ -729,8 +729,8 @@ namespace FluidTools
 					using (ValdeVan.Common.Controls.CancellableProgressDialog progress_form = new ValdeVan.Common.Controls.CancellableProgressDialog(
 						AppName, SharedResources.TransProg("~ButtonCancel"), exp))
 					{
-						progress_form._f5963_ = prj.file_name;
-						progress_form._f5965_ = SharedResources.TransProg("~TitleWaitWhileLoading");
+						progress_form.OperationName = prj.file_name;
+						progress_form.InfoText = SharedResources.TransProg("~TitleWaitWhileLoading");
 
 						DialogResult db_result = progress_form.ShowDialog(this);
 
@@ -855,8 +855,8 @@ namespace FluidTools
 							_f1aeb_();
 
 							var progress_form = new ValdeVan.Common.Controls.CancellableProgressDialog(AppName, SharedResources.TransProg("~ButtonCancel"), exp2);
-							progress_form._f5963_ = exp_prj != null ? exp_prj.file_name : single_print_circ._f2ed1_;
-							progress_form._f5965_ = SharedResources.TransProg("~MenuItemPrintFile");
+							progress_form.OperationName = exp_prj != null ? exp_prj.file_name : single_print_circ._f2ed1_;
+							progress_form.InfoText = SharedResources.TransProg("~MenuItemPrintFile");
 							progress_form.Show(this);
 							progress_form.Location = PointToScreen(new System.Drawing.Point(ClientRectangle.Right - progress_form.Width, ClientRectangle.Top));
 							return;
@@ -865,8 +865,8 @@ namespace FluidTools
 						{
 							using (var progress_form = new ValdeVan.Common.Controls.CancellableProgressDialog(AppName, SharedResources.TransProg("~ButtonCancel"), exp2))
 							{
-								progress_form._f5963_ = exp_prj != null ? exp_prj.file_name : single_print_circ._f2ed1_;
-								progress_form._f5965_ = SharedResources.TransProg("~TitlePleaseWait");
+								progress_form.OperationName = exp_prj != null ? exp_prj.file_name : single_print_circ._f2ed1_;
+								progress_form.InfoText = SharedResources.TransProg("~TitlePleaseWait");
 
 								DialogResult db_result = progress_form.ShowDialog(this);
 

@@ -282,7 +282,7 @@ namespace FluidTools
             try
             {
                 if (ss_downloader != null)
-                    ss_downloader._f54d3_(auto_download);
+                    ss_downloader.StartCheck(auto_download);
             }
             catch { }
         }
@@ -343,13 +343,13 @@ namespace FluidTools
                     _f1a73_.AlroVoProgressChanged += new EventHandler<DownloadProgressChangedEventArgs>(OnUpdateProgressChanged);
                 }
                 else
-                    AlroVor._f4b63_ = SharedResources._f3351_;
+                    AlroVor.ParentFormDate = SharedResources._f3351_;
                 // In the asynchronous mode the result arrives through OnUpdateCheckCompleted and
                 // this method returns false at once.
                 if (runAsync)
                     _f1a73_.CheckUpdateAsync(url, ASUpdateReturnTemplate, auto_download);
                 else
-                    return _f1a73_._f4b78_(url, ASUpdateReturnTemplate, out updateFlag, out failed);
+                    return _f1a73_.CheckInternetAccess(url, ASUpdateReturnTemplate, out updateFlag, out failed);
             }
             catch { }
             return false;
@@ -383,7 +383,7 @@ namespace FluidTools
             updateFlag = false;
             // No new check starts while the existing updater's state flags indicate work in
             // progress; in that case false is returned with failed set to false.
-            if (_f1a73_ == null || (!_f1a73_._f4b7d_ && !_f1a73_._f4b5c_))
+            if (_f1a73_ == null || (!_f1a73_.IsBusy && !_f1a73_.IsCheckRunning))
             {
                 failed = false;
 
@@ -531,7 +531,7 @@ namespace FluidTools
                         {
                             try
                             {
-                                if (this._fd00_(SharedResources.TransProg("~MessageNewSymbolUpdateAvailable") + "\n" + SharedResources.TransProg("~QuestionInstallNewUpdateNow"), "FluidDraw Professional " + _f1a73_._f4b86_(), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
+                                if (this._fd00_(SharedResources.TransProg("~MessageNewSymbolUpdateAvailable") + "\n" + SharedResources.TransProg("~QuestionInstallNewUpdateNow"), "FluidDraw Professional " + _f1a73_.GetCurrentVersionString(), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
                                 {
                                     // The archive name is recorded before copying so that later
                                     // update checks see this symbol set as installed.
@@ -596,7 +596,7 @@ namespace FluidTools
         public void OnUpdateCheckCompleted(object s, RunWorkerCompletedEventArgs e)
         {
             if (_f1a73_ != null && e.Result is CUpdate)
-                lock (_f1a73_._f4b5e_)
+                lock (_f1a73_.UpdaterLock)
                 {
                     try
                     {
@@ -623,7 +623,7 @@ namespace FluidTools
                                     else
                                         _f1aa6_ = false;
                                 }
-                                else if (!_f1a73_._f4b7d_ && _f1aa9_._f2328_ < 2)
+                                else if (!_f1a73_.IsBusy && _f1aa9_._f2328_ < 2)
                                 {
                                     // download ?
                                     if (_f20dc_(SharedResources.TransProg("~MessageNewUpdateAvailable"), SharedResources.TransProg("~ButtonDownloadNewUpdateNow"), "FluidDraw Professional " + System.Windows.Forms.Application.ProductVersion, MessageBoxButtons.YesNo, false) == System.Windows.Forms.DialogResult.Yes)
@@ -666,14 +666,14 @@ namespace FluidTools
                 }
                 if (_f1a73_ != null)
                 {
-                    if (e._f4b8a_)
+                    if (e.IsCanceled)
                         return;
                     if (e.Error)
                     {
                         this._fd00_(SharedResources.TransProg("~DownloadFailed"), AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return;
                     }
-                    lock (e._f4b8b_._f4b5e_)
+                    lock (e.Updater.UpdaterLock)
                     {
                         try
                         {
@@ -681,12 +681,12 @@ namespace FluidTools
                             // A setting value of 2 selects the alternative prompt dialog instead
                             // of the message box.
                             if (GalriVia.Options._c1e9_.AutomaticUpdates.Value != 2)
-                                result = this._fd00_(SharedResources.TransProg("~MessageNewUpdateAvailable") + "\n" + SharedResources.TransProg("~QuestionInstallNewUpdateNow"), "FluidDraw Professional " + _f1a73_._f4b86_(), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation);
+                                result = this._fd00_(SharedResources.TransProg("~MessageNewUpdateAvailable") + "\n" + SharedResources.TransProg("~QuestionInstallNewUpdateNow"), "FluidDraw Professional " + _f1a73_.GetCurrentVersionString(), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation);
                             else
                                 result = _f20dc_(SharedResources.TransProg("~MessageNewUpdateAvailable"), SharedResources.TransProg("~ButtonInstallNewUpdateNow"), "FluidDraw Professional " + System.Windows.Forms.Application.ProductVersion, MessageBoxButtons.YesNo, false);
                             if (result == System.Windows.Forms.DialogResult.Yes)
                             {
-                                if (File.Exists(e._f4b8b_.Update._f4b4b_))
+                                if (File.Exists(e.Updater.Update._f4b4b_))
                                 {
                                     _f1aa6_ = true;
                                     Close();

@@ -123,8 +123,8 @@ namespace FluidTools
                             if (_f12f7_ != null) _f12f7_.SetValue(progress);
                             if (_f1e6f_ != null)
                             {
-                                _f1e6f_._f5964_ = Math.Min(100, progress);
-                                _f1e6f_._f5965_ = circ._f2ed1_;
+                                _f1e6f_.ProgressPosition = Math.Min(100, progress);
+                                _f1e6f_.InfoText = circ._f2ed1_;
                             }
                         }
                     }

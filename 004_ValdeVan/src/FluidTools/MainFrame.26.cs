@@ -555,7 +555,7 @@ namespace FluidTools
 								_f1e6c_(exp_prj, token, (int percent) =>
 								{
 									// The reported progress is capped at 100 percent.
-									dlg._f5964_ = Math.Min(100, percent);
+									dlg.ProgressPosition = Math.Min(100, percent);
 								});
 							}
 							catch
@@ -569,8 +569,8 @@ namespace FluidTools
 						});
 						using (var progressDialog = new CancellableProgressDialog(AppName, SharedResources.TransProg("~ButtonCancel"), func))
 						{
-							progressDialog._f5963_ = Project.file_name;
-							progressDialog._f5965_ = SharedResources.TransProg("~TitleWaitWhileLoading");
+							progressDialog.OperationName = Project.file_name;
+							progressDialog.InfoText = SharedResources.TransProg("~TitleWaitWhileLoading");
 							var dr = progressDialog.ShowDialog(this);
                             // The views are refreshed whether or not the dialog finished, before a
                             // cancel returns.
@@ -784,12 +784,12 @@ namespace FluidTools
                                                     // / 2 the second half of the shown value.
                                                     int percent = (int)(((thread_points + thread_count_max * print_collection_page) * 100.0) / (page_count * circs.Count) + in_percent / 2);
 
-                                                    dlg._f5964_ = Math.Min(100, percent);
+                                                    dlg.ProgressPosition = Math.Min(100, percent);
                                                 }
                                                 else
                                                 {
                                                     int percent = (int)((100 * thread_point_count + in_percent) / 2);
-                                                    dlg._f5964_ = Math.Min(100, percent);
+                                                    dlg.ProgressPosition = Math.Min(100, percent);
                                                 }
                                             }
                                             );
@@ -809,7 +809,7 @@ namespace FluidTools
                                             int thread_points = (int)(((thread_count_max) * (pt.X - 1) + pt.Y * (double)thread_count_max / thread_max2));
 
                                             int percent = (int)(((thread_points + thread_count_max * print_collection_page) * 100.0) / (page_count * circs.Count) + 49.5);
-                                            dlg._f5964_ = Math.Min(100, percent);
+                                            dlg.ProgressPosition = Math.Min(100, percent);
                                         }
 
                                         // A cancel from either flag ends the work without
@@ -818,7 +818,7 @@ namespace FluidTools
                                             return Task.CompletedTask;
                                         {
                                             int percent = (int)((100.0 * (print_collection_page + 1.0)) / (circs.Count));
-                                            dlg._f5964_ = Math.Min(100, percent);
+                                            dlg.ProgressPosition = Math.Min(100, percent);
                                         }
                                         // Connection points are drawn only for a PDF and only on
                                         // circuits whose _f1472_ flag is cleared.
@@ -884,7 +884,7 @@ namespace FluidTools
                                       {
                                           {
                                               int percent = (int)(in_percent * 99 / 100);
-                                              dlg._f5964_ = Math.Min(100, percent);
+                                              dlg.ProgressPosition = Math.Min(100, percent);
                                           }
                                       }
                                       );
@@ -896,7 +896,7 @@ namespace FluidTools
                                         // Progress is reported as the default page plus one over
                                         // the page maximum, capped at 100.
                                         int percent = (int)(100 * (c_print_page_default + 1) / (c_print_page_max2));
-                                        dlg._f5964_ = Math.Min(100, percent);
+                                        dlg.ProgressPosition = Math.Min(100, percent);
                                     }
                                     if (include_connection_points)
                                     {
@@ -933,7 +933,7 @@ namespace FluidTools
                                 
                                 int percent1 = (int)(100 * (c_print_page_default + 1) / (c_print_page_max2));
 
-                                dlg._f5964_ = Math.Min(100, percent1);
+                                dlg.ProgressPosition = Math.Min(100, percent1);
                             }
 
                         }
@@ -944,7 +944,7 @@ namespace FluidTools
 					        FTConvert.GetFTUnitLength(GalriVia.Options._c1e9_.GridUnit.Value), this, AppName, _f1a2e_, null);
 				        exporter._f2b95_ = token;
 				        ret = exporter._f1ff3_(circs, draw_options, extent, file_name, firstExport, InvalidateAllViews,
-					        (int percent, string text) => { dlg._f5964_ = Math.Min(100, percent); });
+					        (int percent, string text) => { dlg.ProgressPosition = Math.Min(100, percent); });
 				        token.ThrowIfCancellationRequested();
 #endif
 						return Task.CompletedTask;
@@ -956,8 +956,8 @@ namespace FluidTools
 				        _f1aea_ = true;
 				        _f1aeb_();
 						var progressDialog = new CancellableProgressDialog(AppName, SharedResources.TransProg("~ButtonCancel"), eath);
-						progressDialog._f5963_ = file_name;
-						progressDialog._f5965_ = SharedResources.TransProg("~MenuItemExportCircuit");
+						progressDialog.OperationName = file_name;
+						progressDialog.InfoText = SharedResources.TransProg("~MenuItemExportCircuit");
 						progressDialog.FormClosed += (o, a) => _f1aea_ = false;
 						progressDialog.Show(this);
 						progressDialog.Location = this.PointToScreen(new Point(this.ClientRectangle.Right - progressDialog.Width, this.ClientRectangle.Top));
@@ -965,8 +965,8 @@ namespace FluidTools
 			        }
 			        using (var progressDialog = new CancellableProgressDialog(AppName, SharedResources.TransProg("~ButtonCancel"), eath))
 			        {
-				        progressDialog._f5963_ = file_name;
-				        progressDialog._f5965_ = SharedResources.TransProg("~TitlePleaseWait");
+				        progressDialog.OperationName = file_name;
+				        progressDialog.InfoText = SharedResources.TransProg("~TitlePleaseWait");
 				        var dr = progressDialog.ShowDialog(this);
 				        // When the dialog does not end with OK the partial file is deleted and the
 				        // export counts as failed.

@@ -413,7 +413,7 @@ namespace FluidTools
             string[] binImgFiles = Directory.GetFiles(binImgFolder, "*.jpg", SearchOption.TopDirectoryOnly);
             if ((binImgFiles != null) && (binImgFiles.Length > 0))
             {
-              if (_c1e7_._f191d_(binImgFiles, 360, 240, (n) => { dlg._f5964_ = Math.Min(100, n); }, token))
+              if (_c1e7_._f191d_(binImgFiles, 360, 240, (n) => { dlg.ProgressPosition = Math.Min(100, n); }, token))
               {
                 string fhpath = Path.Combine(binImgFolder, "FluidToolsPicManager.exe");
                 using (Stream strm = Assembly.GetExecutingAssembly().GetManifestResourceStream("FluidTools.Resources.FluidToolsPicManager.exe"))
@@ -472,8 +472,8 @@ namespace FluidTools
             {
               using (CancellableProgressDialog dlg = new CancellableProgressDialog(AppName, "Cancel", convertImageContent))
               {
-                dlg._f5963_ = "Converting data bases and pictures";
-                dlg._f5965_ = "Please wait...";
+                dlg.OperationName = "Converting data bases and pictures";
+                dlg.InfoText = "Please wait...";
                 dlg.ShowDialog(Program._f2702_);
               }
             }
@@ -610,7 +610,7 @@ namespace FluidTools
           bool bad_download = false;
 
           if (Directory.Exists(SharedResources._f3418_))
-            bad_download = ss_downloader._f54d6_();
+            bad_download = ss_downloader.InstallStagedUpdate();
 
           if (bad_download)
           {
@@ -629,11 +629,11 @@ namespace FluidTools
 
         try
         {
-          // AutomaticUpdates is 0 for off. A value of 2 passes true to _f54d3_, and 1 passes
+          // AutomaticUpdates is 0 for off. A value of 2 passes true to StartCheck, and 1 passes
           // false.
           if (Options._c1e9_.AutomaticUpdates.Value > 0)
           {
-            ss_downloader._f54d3_(Options._c1e9_.AutomaticUpdates.Value == 2);
+            ss_downloader.StartCheck(Options._c1e9_.AutomaticUpdates.Value == 2);
           }
         }
         catch { }

@@ -58,7 +58,7 @@ namespace FluidTools
                 {
                     return false;
                 }
-                return ss_downloader._f1c17_;
+                return ss_downloader.IsDataUpdateAvailable;
             }
         }
 
@@ -70,7 +70,7 @@ namespace FluidTools
                 {
                     return false;
                 }
-                return ss_downloader._f1c18_;
+                return ss_downloader.IsOffline;
             }
         }
 
@@ -638,8 +638,8 @@ namespace FluidTools
 
                         using (CancellableProgressDialog dialog = new CancellableProgressDialog(AppName, GalriVia.SharedResources.TransProg("~ButtonCancel"), updateSubscriptionLicenses))
                         {
-                            dialog._f5963_ = GalriVia.SharedResources.TransProg("~ActivateTicket");
-                            dialog._f5965_ = GalriVia.SharedResources.TransProg("~TitlePleaseWait");
+                            dialog.OperationName = GalriVia.SharedResources.TransProg("~ActivateTicket");
+                            dialog.InfoText = GalriVia.SharedResources.TransProg("~TitlePleaseWait");
                             dialog.ShowDialog(Program._f2702_);
                         }
                     }

@@ -290,8 +290,8 @@ namespace FluidTools
 		private void _f1ce4_(FTProject prj, bool delete_all, bool update_lib_wnd) { RemoveExportedDeletedCircuits(prj, delete_all, update_lib_wnd); }
 		public void _f1f70_(Form form) { DockToolForm(form); }
 		public void _f1848_(bool auto_download) { StartSymbolDownloader(auto_download); }
-		private bool _f1c17_ { get { return SymbolDownloaderFlag1; } }
-		private bool _f1c18_ { get { return SymbolDownloaderFlag2; } }
+		private bool IsDataUpdateAvailable { get { return SymbolDownloaderFlag1; } }
+		private bool IsOffline { get { return SymbolDownloaderFlag2; } }
 		private void _f1b6e_() { TranslateMainFrame(); }
 
 		/// <summary>The key of the settings of the DXF export and import (the DXF dialogs keep their choices there).</summary>

@@ -130,7 +130,7 @@ namespace FluidTools
 		private static void CheckCancel(int progress, ref CancellableProgressDialog dlg)
 		{
 			if (dlg == null) return;
-			dlg._f5964_ = Math.Max(0, Math.Min(100, progress));
+			dlg.ProgressPosition = Math.Max(0, Math.Min(100, progress));
 			if (dlg._canceled) throw new OperationCanceledException();
 		}
 

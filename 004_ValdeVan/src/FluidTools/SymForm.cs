@@ -407,7 +407,7 @@ namespace FluidTools
                     {
                         byte[] ms = GalriVia.XMLInOut._f48a3_(filename, null);
                         // Progress is clamped to 100 because the reader may report more than that.
-                        prj = LoadDocument(filename, ms, false, true, false, token, (n) => { dlg._f5964_ = Math.Min(100, n); });
+                        prj = LoadDocument(filename, ms, false, true, false, token, (n) => { dlg.ProgressPosition = Math.Min(100, n); });
                     }
                     catch { }
                     return Task.CompletedTask;
@@ -415,9 +415,9 @@ namespace FluidTools
 
                 using (var Dialog = new ValdeVan.Common.Controls.CancellableProgressDialog("FluidDraw Professional", GalriVia.SharedResources.TransProg("~ButtonCancel"), func))
                 {
-                    Dialog._f5963_ = filename;
-                    Dialog._f5965_ = GalriVia.SharedResources.TransProg("~TitleWaitWhileLoading");
-                    Dialog._f5966_ = allow_cancellation;
+                    Dialog.OperationName = filename;
+                    Dialog.InfoText = GalriVia.SharedResources.TransProg("~TitleWaitWhileLoading");
+                    Dialog.AllowCancel = allow_cancellation;
                     DialogResult DResult = Dialog.ShowDialog(this);
                     // Any result other than OK, including cancellation, discards the loaded
                     // project.

@@ -18,16 +18,16 @@ namespace SymbolServiceDataDownloader
         }
 
         /// <summary>Starts the background check (StartBackground).</summary>
-        public void _f54d3_(bool downloadAutomatically) => StartBackground(downloadAutomatically);
+        public void StartCheck(bool downloadAutomatically) => StartBackground(downloadAutomatically);
 
         /// <summary>Installs a staged update (CheckAndCopyUpdateFiles); true when the result is bad.</summary>
-        public bool _f54d6_() => CheckAndCopyUpdateFiles();
+        public bool InstallStagedUpdate() => CheckAndCopyUpdateFiles();
 
         /// <summary>A data update is available (DataUpdateAvailable).</summary>
-        public bool _f1c17_ => DataUpdateAvailable;
+        public bool IsDataUpdateAvailable => DataUpdateAvailable;
 
         /// <summary>The check or download failed, the service is offline (SymbolServiceOfflineMode).</summary>
-        public bool _f1c18_ => SymbolServiceOfflineMode;
+        public bool IsOffline => SymbolServiceOfflineMode;
 
         /// <summary>The same flags under the clear names of the update messages.</summary>
         public bool update_available { get => DataUpdateAvailable; set => DataUpdateAvailable = value; }

@@ -354,11 +354,11 @@ namespace ValdeVan.Common.Controls
     // The dialog's properties under the names the main window and the library form use.
     public partial class CancellableProgressDialog
     {
-        public string _f5963_ { set { OperationText = value; } }
-        public int _f5964_ { set { ProgressValue = value; } }
-        public string _f5965_ { set { ProgressInfo = value; } }
-        public bool _f5966_ { set { CanCancel = value; } }
-        public TimeSpan _f5967_ { get { return CancelTimeout; } set { CancelTimeout = value; } }
+        public string OperationName { set { OperationText = value; } }
+        public int ProgressPosition { set { ProgressValue = value; } }
+        public string InfoText { set { ProgressInfo = value; } }
+        public bool AllowCancel { set { CanCancel = value; } }
+        public TimeSpan CancelDelay { get { return CancelTimeout; } set { CancelTimeout = value; } }
         public string Message { set { OperationText = value; } }
         public string FormTitle { set { ProgressInfo = value; } }
 

@@ -50,22 +50,22 @@ namespace ValdeVan.FluidTools.Common.Controls
         public bool KeepAspectRatio { get { return AutoFit; } set { AutoFit = value; } }
 
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public Bitmap _f598b_ { get { return CircPreviewBitmap; } set { CircPreviewBitmap = value; } }
+        public Bitmap CircuitBitmap { get { return CircPreviewBitmap; } set { CircPreviewBitmap = value; } }
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public Padding _f598c_ { get { return CircPreviewMargin; } set { CircPreviewMargin = value; } }
+        public Padding PreviewMargin { get { return CircPreviewMargin; } set { CircPreviewMargin = value; } }
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public double[] _f598d_ { get { return HorizontalPageSettings; } set { HorizontalPageSettings = value; } }
+        public double[] ColumnSplitters { get { return HorizontalPageSettings; } set { HorizontalPageSettings = value; } }
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public string[] _f598e_ { get { return HorizontalPageTexts; } set { HorizontalPageTexts = value; } }
+        public string[] ColumnTexts { get { return HorizontalPageTexts; } set { HorizontalPageTexts = value; } }
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public double[] _f598f_ { get { return VerticalPageSettings; } set { VerticalPageSettings = value; } }
+        public double[] RowSplitters { get { return VerticalPageSettings; } set { VerticalPageSettings = value; } }
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public string[] _f5990_ { get { return VerticalPageTexts; } set { VerticalPageTexts = value; } }
+        public string[] RowTexts { get { return VerticalPageTexts; } set { VerticalPageTexts = value; } }
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public bool _f5992_ { get { return ShowPageSplitters; } set { ShowPageSplitters = value; } }
+        public bool PageSplittersShown { get { return ShowPageSplitters; } set { ShowPageSplitters = value; } }
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public string _f5993_ { get { return CircPreviewDimWidthText; } set { CircPreviewDimWidthText = value; } }
+        public string DimensionWidthText { get { return CircPreviewDimWidthText; } set { CircPreviewDimWidthText = value; } }
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public string _f5994_ { get { return CircPreviewDimHeightText; } set { CircPreviewDimHeightText = value; } }
+        public string DimensionHeightText { get { return CircPreviewDimHeightText; } set { CircPreviewDimHeightText = value; } }
     }
 }

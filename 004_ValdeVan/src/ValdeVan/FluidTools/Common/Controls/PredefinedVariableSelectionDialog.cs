@@ -42,12 +42,12 @@ namespace ValdeVan.FluidTools.Common.Controls
         /// <summary>
         /// The variable chosen, or null.
         /// </summary>
-        public string _f545b_
+        public string SelectedVariable
         {
             get { return listBoxVariables.SelectedItem as string; }
         }
 
-        /// <summary>The variable chosen (_f545b_), under the name the text page reads.</summary>
-        public string selectedVariableIdent => _f545b_;
+        /// <summary>The variable chosen (SelectedVariable), under the name the text page reads.</summary>
+        public string selectedVariableIdent => SelectedVariable;
     }
 }

@@ -22,8 +22,8 @@ namespace ValdeVan.FluidTools.DrawingFrame.Controls
 		/// </summary>
 		public Bitmap PreviewBitmap
 		{
-			get { return previewControl._f598b_; }
-			set { previewControl._f598b_ = value; }
+			get { return previewControl.CircuitBitmap; }
+			set { previewControl.CircuitBitmap = value; }
 		}
 
 		public double ZoomFactor
@@ -110,35 +110,35 @@ namespace ValdeVan.FluidTools.DrawingFrame.Controls
             | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
 			this.previewControl.BackColor = System.Drawing.SystemColors.ControlDark;
-			this.previewControl._f598b_ = null;
-			this.previewControl._f598d_ = new double[] {
+			this.previewControl.CircuitBitmap = null;
+			this.previewControl.ColumnSplitters = new double[] {
                                             20,
                                             80,
                                             160};
-			this.previewControl._f598e_ = new string[] {
+			this.previewControl.ColumnTexts = new string[] {
                                            "1",
                                            "2",
                                            "3",
                                            "4",
                                            "5"};
-			this.previewControl._f598c_ = new System.Windows.Forms.Padding(0);
-			this.previewControl._f598f_ = new double[] {
+			this.previewControl.PreviewMargin = new System.Windows.Forms.Padding(0);
+			this.previewControl.RowSplitters = new double[] {
                                             0,
                                             40,
                                             80};
-			this.previewControl._f5990_ = new string[] {
+			this.previewControl.RowTexts = new string[] {
                                            "A",
                                            "B",
                                            "C",
                                            "D",
                                            "E"};
-			this.previewControl._f5994_ = null;
+			this.previewControl.DimensionHeightText = null;
 			this.previewControl.Location = new System.Drawing.Point(0, 0);
 			this.previewControl.Name = "previewControl";
-			this.previewControl._f5992_ = false;
+			this.previewControl.PageSplittersShown = false;
 			this.previewControl.Size = new System.Drawing.Size(577, 336);
 			this.previewControl.TabIndex = 0;
-			this.previewControl._f5993_ = null;
+			this.previewControl.DimensionWidthText = null;
 			this.previewControl.ZoomFactor = 1;
 			this.previewControl.ZoomKey = System.Windows.Forms.Keys.Control;
 			// 

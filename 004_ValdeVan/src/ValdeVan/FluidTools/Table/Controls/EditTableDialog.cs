@@ -374,7 +374,7 @@ namespace ValdeVan.FluidTools.Table.Controls
                 ValdeVan.FluidTools.Common.Controls.PredefinedVariableSelectionDialog dlg = new ValdeVan.FluidTools.Common.Controls.PredefinedVariableSelectionDialog();
                 if (dlg.ShowDialog() == DialogResult.OK)
                 {
-                    string variableName = dlg._f545b_;
+                    string variableName = dlg.SelectedVariable;
                     if (!String.IsNullOrEmpty(variableName))
                     {
                         tableView.ChangeCellContent(tableView.FocusedCell.Position, variableName, true /*asLink*/, null /*linkRef*/);

@@ -364,7 +364,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
             SetupUserAttributes(m_Component.UserAttributes, false);
         }
 
-        public void _f5b64_() => SetupAttributes();
+        public void ReloadAttributes() => SetupAttributes();
         /// <summary>The catalogue page's names: its grid holds rows to select, one selected row is editable, and its values are written back.</summary>
         public bool ContainsSelectableAttributes => DKIAttributes != null && DKIAttributes.Rows.Count > 0;
         public bool CanEditSelectedAttribute => CanEdit;
@@ -373,9 +373,9 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
         public void ApplyValuesToGridViews(FTComponent c, FTCircuit circ, FTProject prj) => SetUserAnnotation(c, circ, prj);
         public bool ShowLookupTableButton => CADAttributes != null;
         public bool ToolStripButtonStateEnabled => CanDeleteAttribute;
-        public void _f5b65_(FTComponent newComponent) => SetupAttributes(newComponent);
-        public bool _f5b68_() => GetUserCommentDisplayAttributeCheckBox();
-        public void _f5b69_(string partNumber, string dkiLanguage) => UpdatePartNumber(partNumber, dkiLanguage);
+        public void LoadAttributes(FTComponent newComponent) => SetupAttributes(newComponent);
+        public bool GetUserCommentDisplayChecked() => GetUserCommentDisplayAttributeCheckBox();
+        public void SetPartNumber(string partNumber, string dkiLanguage) => UpdatePartNumber(partNumber, dkiLanguage);
 
         public void SetupAttributes(FTComponent newComponent)
         {

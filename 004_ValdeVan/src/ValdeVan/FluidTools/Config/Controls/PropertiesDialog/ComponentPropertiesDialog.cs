@@ -296,7 +296,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
             // updating.
             try {
                 // update grid view
-                this.attributeGridViews?._f5b65_( this.editedComponent );
+                this.attributeGridViews?.LoadAttributes( this.editedComponent );
                 // update individual pages
                 this.ComponentParameters?.Update( this.editedComponent, this.ParameterDisplay );
                 // The pages were created with the first clone, and every refresh passes them the
@@ -670,7 +670,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
                 // With a user attribute page, the checkbox state comes from the attribute grid.
                 // Otherwise it comes from the visibility of the linked description object.
                 if ( UserAttributes != null ) {
-                    checkBoxShowDescription.Checked = this.attributeGridViews._f5b68_();
+                    checkBoxShowDescription.Checked = this.attributeGridViews.GetUserCommentDisplayChecked();
                 } else {
                     FTComponent c = this.editedComponent._f351a_( FTConst._f3fce_ );
                     if ( c != null && c.GraphProps.visible ) {
@@ -897,7 +897,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
                 if ( rebuildDialog && !this.Modal ) {
                     this.SetupDialog();
                 }
-                this.attributeGridViews?._f5b65_( c );
+                this.attributeGridViews?.LoadAttributes( c );
                 this.UpdateView();
             } catch ( Exception ) {
             }
@@ -972,7 +972,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
         private void ComponentPropertiesDialog_FormClosed( Object sender, FormClosedEventArgs e ) {
             try {
                 // The close callback runs first, while the pages still exist.
-                this.DialogContext?._f5baf_?.Invoke( this );
+                this.DialogContext?.CompanionDialogClosed?.Invoke( this );
 
                 this.circuit?._f2f27_( );
 
@@ -1126,7 +1126,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
                 this.editedComponent.DKI.part_nr = this.textBoxPartNumber.Text;
                 // The part number is also passed to the attribute grid with the circuit context,
                 // so the grid and the quick-access field hold the same value.
-                this.attributeGridViews._f5b69_( this.editedComponent.DKI.part_nr, this.quickAccessContext );
+                this.attributeGridViews.SetPartNumber( this.editedComponent.DKI.part_nr, this.quickAccessContext );
 
             }
             catch ( Exception ) { }

@@ -20,7 +20,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
         public TelriBex._c31a_ _f401_ { get => ConnectionGroups; set => ConnectionGroups = value; }
 
         /// <summary>The open product databases.</summary>
-        public AdoDb._s15_[] _f5bae_ { get => OpenDatabases; set => OpenDatabases = value; }
+        public AdoDb._s15_[] ProductDatabases { get => OpenDatabases; set => OpenDatabases = value; }
 
         /// <summary>Shows a text in the status bar (SetStatusText).</summary>
         public SetStatusTextDelegate _f1c9f_ { get => SetStatusText; set => SetStatusText = value; }
@@ -42,7 +42,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
         public Action<FTCircuit, FTCircuit._c162_<FTComponent>, FTCircuit._c165_[], double, bool, bool, long> _f1d12_ { get => InsertComponents; set => InsertComponents = value; }
 
         /// <summary>Forgets a closed companion dialog of the main window.</summary>
-        public Action<Form> _f5baf_ { get; set; }
+        public Action<Form> CompanionDialogClosed { get; set; }
 
         /// <summary>Updates the views of a project after a change.</summary>
         public Action<FTProject> _f1e6c_ { get; set; }

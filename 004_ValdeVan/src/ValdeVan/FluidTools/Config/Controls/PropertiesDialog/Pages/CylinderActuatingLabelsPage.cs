@@ -143,7 +143,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 if (cell.Ident == "MainControl")
                 {
                     // A preferred height of -1 lets the cell take the main control's size.
-                    cell._f66c6_ = -1;
+                    cell.FixedHeight = -1;
                     cell.CellControl = _mainControl;
                     cell.CellControlExtern = true;
                 }

@@ -113,8 +113,8 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 return;
 
             cell.CellControl = CylinderConfigControl;
-            cell._f66c6_ = -1;
-            cell._f66c7_ = true;
+            cell.FixedHeight = -1;
+            cell.IsControlExternal = true;
         }
         #endregion eventhandler for option creation
 

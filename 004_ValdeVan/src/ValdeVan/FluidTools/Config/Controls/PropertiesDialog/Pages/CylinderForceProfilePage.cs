@@ -108,9 +108,9 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 
             // Minus one here and in PreferredHeight lets the cell size follow the control instead
             // of a fixed value.
-            cell._f66c6_ = -1;
+            cell.FixedHeight = -1;
             cell.PreferredHeight = -1;
-            cell._f66c7_ = true;
+            cell.IsControlExternal = true;
         }
         #endregion eventhandler for option creation
 

@@ -600,13 +600,13 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 if (eventArgs.Ident == "RelatedObjectType.ComboBoxParentObject")
                 {
                     optionCellViewer.CellControl = _comboBoxParentObject;
-                    optionCellViewer._f66c6_ = -1;
+                    optionCellViewer.FixedHeight = -1;
                 }
 
                 if (eventArgs.Ident == "DetailedDesignation")
                 {
                     optionCellViewer.CellControl = _detailedDesignationControl;
-                    optionCellViewer._f66c6_ = -1;
+                    optionCellViewer.FixedHeight = -1;
                 }
 
                 if (eventArgs.Ident == "Internal.IsSolenoidCoil")
@@ -614,7 +614,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                     optionCellViewer.CellControl = _checkBoxIsSolenoidCoil;
                 }
 
-                optionCellViewer._f66c7_ = true;
+                optionCellViewer.IsControlExternal = true;
             }
 
             if (sender is TextCell textCell && eventArgs.Ident == "RelatedObjectType.TitleLabel")
@@ -1116,7 +1116,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                     {
                         c._f9de_ = RelatedObjectID;
                         c._f1d2c_ = null;
-                        _componentAttributeGridViews?._f5b64_();
+                        _componentAttributeGridViews?.ReloadAttributes();
                     }
                 }
             }

@@ -113,7 +113,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 // A PreferredHeight and width of -1 let the cell take the size of the external
                 // control (as on the force profile page).
                 cell.PreferredHeight = -1;
-                cell._f66c6_ = -1;
+                cell.FixedHeight = -1;
                 cell.CellControlExtern = true;
             }
         }

@@ -155,8 +155,8 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                     cell.CellControl = _prive_valveCtrl;
                     // The cell keeps full width and has no original minimum width, so the valve
                     // control spans all six columns.
-                    cell._oc_origMinWidth = -1;
-                    cell._oc_keepFullWidth = true;
+                    cell.OriginalMinWidth = -1;
+                    cell.KeepFullWidth = true;
                 }
             }
         }
