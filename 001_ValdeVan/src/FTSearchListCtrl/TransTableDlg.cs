@@ -24,14 +24,14 @@ namespace FTSearchListCtrl
     /// <summary>
     /// The same search dialog under the name the drawing program's dialogs open it by.
     /// </summary>
-    public class _c2ea_ : SearchList
+    public class SearchListDialog : SearchList
     {
-        public _c2ea_(SharedResources._c19f_ tb_ado, string lang, ManageDataBase.ManageProductDataBase Dlg)
+        public SearchListDialog(SharedResources._c19f_ tb_ado, string lang, ManageDataBase.ManageProductDataBase Dlg)
             : base(tb_ado, lang, Dlg)
         {
         }
 
-        public _c2ea_(SharedResources._c1a0_ idList, ManageDataBase.ManageProductDataBase Dlg, string columnTitle = null)
+        public SearchListDialog(SharedResources._c1a0_ idList, ManageDataBase.ManageProductDataBase Dlg, string columnTitle = null)
             : base(idList, Dlg, columnTitle)
         {
         }

@@ -517,7 +517,7 @@ namespace FTTable
                 }
                 else if (cell_ is TextBoxCell)
                 {
-                    FTools._c32e_._c438_ text = ((TextBoxCell)cell_)._f67b8_;
+                    FTools.GraphicObject.TableTextShape text = ((TextBoxCell)cell_)._f67b8_;
                     TableCell.Style style = cell_._f67e2_;
 
                     // determine text-box bounds
@@ -1182,7 +1182,7 @@ namespace FTTable
                             style.FontHeight;
 
                         if (fontHeight < 0.0)
-                            fontHeight = FTools._c32e_._c438_.FONT_HEIGHT_DEFAULT;
+                            fontHeight = FTools.GraphicObject.TableTextShape.FONT_HEIGHT_DEFAULT;
 
                         textCell.FontHeight = fontHeight * factor;
                     }
@@ -1211,7 +1211,7 @@ namespace FTTable
                     _f677a_("conn-descr", style);
                 }
                 if (style.FontHeight < 0.0)
-                    style.FontHeight = FTools._c32e_._c438_.FONT_HEIGHT_DEFAULT;
+                    style.FontHeight = FTools.GraphicObject.TableTextShape.FONT_HEIGHT_DEFAULT;
                 style.FontHeight *= factor;
             }
 
@@ -1768,11 +1768,11 @@ namespace FTTable
                 setting = setting.Trim();
 
                 if (setting == "left")
-                    cellText._f67b8_._f671b_ |= FTools._c32e_._c438_.Alignment.Left;
+                    cellText._f67b8_._f671b_ |= FTools.GraphicObject.TableTextShape.Alignment.Left;
                 else if (setting == "center")
-                    cellText._f67b8_._f671b_ |= FTools._c32e_._c438_.Alignment.CenterH;
+                    cellText._f67b8_._f671b_ |= FTools.GraphicObject.TableTextShape.Alignment.CenterH;
                 else if (setting == "right")
-                    cellText._f67b8_._f671b_ |= FTools._c32e_._c438_.Alignment.Right;
+                    cellText._f67b8_._f671b_ |= FTools.GraphicObject.TableTextShape.Alignment.Right;
             }
             setting = reader.GetAttribute("valign");
             if (setting != null)
@@ -1780,11 +1780,11 @@ namespace FTTable
                 setting = setting.Trim();
 
                 if (setting == "top")
-                    cellText._f67b8_._f671b_ |= FTools._c32e_._c438_.Alignment.Top;
+                    cellText._f67b8_._f671b_ |= FTools.GraphicObject.TableTextShape.Alignment.Top;
                 else if (setting == "center")
-                    cellText._f67b8_._f671b_ |= FTools._c32e_._c438_.Alignment.CenterV;
+                    cellText._f67b8_._f671b_ |= FTools.GraphicObject.TableTextShape.Alignment.CenterV;
                 else if (setting == "bottom")
-                    cellText._f67b8_._f671b_ |= FTools._c32e_._c438_.Alignment.Bottom;
+                    cellText._f67b8_._f671b_ |= FTools.GraphicObject.TableTextShape.Alignment.Bottom;
             }
 
             setting = reader.GetAttribute("auto-wrap");
@@ -1876,7 +1876,7 @@ namespace FTTable
             return result;
         }
 
-        int readCellBorders(XmlReader reader, TableCell._c43f_ cellProps)
+        int readCellBorders(XmlReader reader, TableCell.CellProperties cellProps)
         {
             int result = 0;
 
@@ -2056,7 +2056,7 @@ namespace FTTable
 
             TableCell cell = null;
 
-            TableCell._c43f_ props = new TableCell._c43f_();
+            TableCell.CellProperties props = new TableCell.CellProperties();
 
             if (!reader.IsEmptyElement)
             {
@@ -2401,11 +2401,11 @@ namespace FTTable
                     name = name.Trim();
 
                     if (name == "left")
-                        style.Alignment |= FTools._c32e_._c438_.Alignment.Left;
+                        style.Alignment |= FTools.GraphicObject.TableTextShape.Alignment.Left;
                     else if (name == "center")
-                        style.Alignment |= FTools._c32e_._c438_.Alignment.CenterH;
+                        style.Alignment |= FTools.GraphicObject.TableTextShape.Alignment.CenterH;
                     else if (name == "right")
-                        style.Alignment |= FTools._c32e_._c438_.Alignment.Right;
+                        style.Alignment |= FTools.GraphicObject.TableTextShape.Alignment.Right;
                 }
                 name = reader.GetAttribute("valign");
                 if (name != null)
@@ -2413,11 +2413,11 @@ namespace FTTable
                     name = name.Trim();
 
                     if (name == "top")
-                        style.Alignment |= FTools._c32e_._c438_.Alignment.Top;
+                        style.Alignment |= FTools.GraphicObject.TableTextShape.Alignment.Top;
                     else if (name == "center")
-                        style.Alignment |= FTools._c32e_._c438_.Alignment.CenterV;
+                        style.Alignment |= FTools.GraphicObject.TableTextShape.Alignment.CenterV;
                     else if (name == "bottom")
-                        style.Alignment |= FTools._c32e_._c438_.Alignment.Bottom;
+                        style.Alignment |= FTools.GraphicObject.TableTextShape.Alignment.Bottom;
                 }
                 name = reader.GetAttribute("auto-wrap");
                 if (name != null && name.ToLower() == "true")
@@ -2788,17 +2788,17 @@ namespace FTTable
             if (style.FillColor != Color.Transparent)
                 writer.WriteAttributeString("fill-color", FTools.Tools._f6741_(style.FillColor));
 
-            if ((style.Alignment & FTools._c32e_._c438_.Alignment.Left) != 0)
+            if ((style.Alignment & FTools.GraphicObject.TableTextShape.Alignment.Left) != 0)
                 writer.WriteAttributeString("halign", "left");
-            if ((style.Alignment & FTools._c32e_._c438_.Alignment.CenterH) != 0)
+            if ((style.Alignment & FTools.GraphicObject.TableTextShape.Alignment.CenterH) != 0)
                 writer.WriteAttributeString("halign", "center");
-            if ((style.Alignment & FTools._c32e_._c438_.Alignment.Right) != 0)
+            if ((style.Alignment & FTools.GraphicObject.TableTextShape.Alignment.Right) != 0)
                 writer.WriteAttributeString("halign", "right");
-            if ((style.Alignment & FTools._c32e_._c438_.Alignment.Top) != 0)
+            if ((style.Alignment & FTools.GraphicObject.TableTextShape.Alignment.Top) != 0)
                 writer.WriteAttributeString("valign", "top");
-            if ((style.Alignment & FTools._c32e_._c438_.Alignment.CenterV) != 0)
+            if ((style.Alignment & FTools.GraphicObject.TableTextShape.Alignment.CenterV) != 0)
                 writer.WriteAttributeString("valign", "center");
-            if ((style.Alignment & FTools._c32e_._c438_.Alignment.Bottom) != 0)
+            if ((style.Alignment & FTools.GraphicObject.TableTextShape.Alignment.Bottom) != 0)
                 writer.WriteAttributeString("valign", "bottom");
             if (style._f671c_)
                 writer.WriteAttributeString("auto-wrap", "true");
@@ -2990,7 +2990,7 @@ namespace FTTable
                     else if (cell is TextBoxCell)
                     {
                         TextBoxCell textCell = ((TextBoxCell)cell);
-                        TableCell._c43f_ props = textCell.Properties;
+                        TableCell.CellProperties props = textCell.Properties;
 
                         if (props._f67d9_ != null || props._f67db_ != null || props._f67dc_ != null || props._f67da_ != null)
                         {
@@ -3021,21 +3021,21 @@ namespace FTTable
                             writer.WriteAttributeString("var", textCell._f67b7_);
 
 
-                        FTools._c32e_._c438_.Alignment align = textCell.Alignment;
+                        FTools.GraphicObject.TableTextShape.Alignment align = textCell.Alignment;
 
                         // Only one halign and one valign are written, in left, centre, right
                         // order. The style writer above writes every flag that is set.
-                        if ((align & FTools._c32e_._c438_.Alignment.Left) != 0)
+                        if ((align & FTools.GraphicObject.TableTextShape.Alignment.Left) != 0)
                             writer.WriteAttributeString("halign", "left");
-                        else if ((align & FTools._c32e_._c438_.Alignment.CenterH) != 0)
+                        else if ((align & FTools.GraphicObject.TableTextShape.Alignment.CenterH) != 0)
                             writer.WriteAttributeString("halign", "center");
-                        else if ((align & FTools._c32e_._c438_.Alignment.Right) != 0)
+                        else if ((align & FTools.GraphicObject.TableTextShape.Alignment.Right) != 0)
                             writer.WriteAttributeString("halign", "right");
-                        if ((align & FTools._c32e_._c438_.Alignment.Top) != 0)
+                        if ((align & FTools.GraphicObject.TableTextShape.Alignment.Top) != 0)
                             writer.WriteAttributeString("valign", "top");
-                        else if ((align & FTools._c32e_._c438_.Alignment.CenterV) != 0)
+                        else if ((align & FTools.GraphicObject.TableTextShape.Alignment.CenterV) != 0)
                             writer.WriteAttributeString("valign", "center");
-                        else if ((align & FTools._c32e_._c438_.Alignment.Bottom) != 0)
+                        else if ((align & FTools.GraphicObject.TableTextShape.Alignment.Bottom) != 0)
                             writer.WriteAttributeString("valign", "bottom");
 
                         if (textCell._f671c_)
@@ -3162,17 +3162,17 @@ namespace FTTable
         /// Child objects come first, offset by their parent's position. Text primitives are left
         /// out because they are written as symbols of their own.
         /// </summary>
-        static void writeSymbolGraphics(XmlWriter writer, FTools._c32e_ obj, double offsetX, double offsetY, ref int layer, ref int nextLayer, ref int layerMax)
+        static void writeSymbolGraphics(XmlWriter writer, FTools.GraphicObject obj, double offsetX, double offsetY, ref int layer, ref int nextLayer, ref int layerMax)
         {
             offsetX += obj.X;
             offsetY += obj.Y;
 
-            foreach (FTools._c32e_ pum in obj._f66f3_)
+            foreach (FTools.GraphicObject pum in obj._f66f3_)
                 writeSymbolGraphics(writer, pum, offsetX, offsetY, ref layer, ref nextLayer, ref layerMax);
 
-            foreach (FTools._c32e_._c433_ prim in obj._f66f4_)
+            foreach (FTools.GraphicObject.IShapeExport prim in obj._f66f4_)
             {
-                if (prim is FTools._c32e_._c438_)
+                if (prim is FTools.GraphicObject.TableTextShape)
                     continue;
 
                 // Primitives on other layers are only noted here. layerMax tracks the highest
@@ -3195,17 +3195,17 @@ namespace FTTable
         /// Empty texts are skipped here under the same rule as in writeTextBoxes. Changing either
         /// rule alone breaks the symbol numbering.
         /// </summary>
-        static void writeTextSymbols(XmlWriter writer, FTools._c32e_ obj, ref int symbolNo, bool outputEmptyText = false)
+        static void writeTextSymbols(XmlWriter writer, FTools.GraphicObject obj, ref int symbolNo, bool outputEmptyText = false)
         {
-            foreach (FTools._c32e_ pum in obj._f66f3_)
+            foreach (FTools.GraphicObject pum in obj._f66f3_)
                 writeTextSymbols(writer, pum, ref symbolNo, outputEmptyText);
 
-            foreach (FTools._c32e_._c433_ prim in obj._f66f4_)
+            foreach (FTools.GraphicObject.IShapeExport prim in obj._f66f4_)
             {
-                if (prim is FTools._c32e_._c438_ == false)
+                if (prim is FTools.GraphicObject.TableTextShape == false)
                     continue;
 
-                FTools._c32e_._c438_ text = (FTools._c32e_._c438_)prim;
+                FTools.GraphicObject.TableTextShape text = (FTools.GraphicObject.TableTextShape)prim;
 
                 if (outputEmptyText == false && (text._f671a_ == null || text._f671a_.Trim() == ""))
                     continue;
@@ -3222,20 +3222,20 @@ namespace FTTable
         /// <summary>
         /// Positions are made absolute by adding the offsets of all parents.
         /// </summary>
-        static void writeTextBoxes(XmlWriter writer, FTools._c32e_ obj, double offsetX, double offsetY, ref int objNo, ref int symbolNo, bool outputEmptyText = false)
+        static void writeTextBoxes(XmlWriter writer, FTools.GraphicObject obj, double offsetX, double offsetY, ref int objNo, ref int symbolNo, bool outputEmptyText = false)
         {
             offsetX += obj.X;
             offsetY += obj.Y;
 
-            foreach (FTools._c32e_ inner in obj._f66f3_)
+            foreach (FTools.GraphicObject inner in obj._f66f3_)
                 writeTextBoxes(writer, inner, offsetX, offsetY, ref objNo, ref symbolNo, outputEmptyText);
 
-            foreach (FTools._c32e_._c433_ prim in obj._f66f4_)
+            foreach (FTools.GraphicObject.IShapeExport prim in obj._f66f4_)
             {
-                if (prim is FTools._c32e_._c438_ == false)
+                if (prim is FTools.GraphicObject.TableTextShape == false)
                     continue;
 
-                FTools._c32e_._c438_ text = (FTools._c32e_._c438_)prim;
+                FTools.GraphicObject.TableTextShape text = (FTools.GraphicObject.TableTextShape)prim;
 
                 if (outputEmptyText == false && (text._f671a_ == null || text._f671a_.Trim() == ""))
                     continue;

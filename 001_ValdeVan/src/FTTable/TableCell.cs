@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using FTools;
 using FTBase;
-using Sc = FTools._c32e_._c438_;
+using Sc = FTools.GraphicObject.TableTextShape;
 
 namespace FTTable
 {
@@ -12,13 +12,13 @@ namespace FTTable
 	/// Table cell placed by row and column, with optional spans, margins, a layered style and
 	/// per-side border lines; its parent is expected to be a Table.
 	/// </summary>
-	public class TableCell : _c32e_
+	public class TableCell : GraphicObject
 	{
 		public TableCell()
 		{
 		}
 
-		protected _c43f_ m_properties = new _c43f_();
+		protected CellProperties m_properties = new CellProperties();
 		public Style m_style;
 		protected RowProperties m_rowproperties = null;
 
@@ -51,7 +51,7 @@ namespace FTTable
 			}
 		}
 
-		public _c43f_ Properties
+		public CellProperties Properties
 		{
 			get { return m_properties; }
 			set { m_properties = value; }
@@ -256,7 +256,7 @@ namespace FTTable
 		/// Per-cell settings. Spans default to 1, and margins of -1 mean unset, the same rule
 		/// Style.Merge uses.
 		/// </summary>
-		public class _c43f_
+		public class CellProperties
 		{
 			private int m_row = 0;
 			private int m_column = 0;

@@ -12,14 +12,14 @@ namespace FTValidate
 	/// Validates XML in memory against circ_files.xsd and returns each error message with its line
 	/// and position.
 	/// </summary>
-	public class _c440_
+	public class SchemaValidator
 	{
 		private string m_resourcePath;
 		private List<string> m_errors;
 
 		// Constructor
 
-		public _c440_(string resourcePath)
+		public SchemaValidator(string resourcePath)
 		{
 			m_resourcePath = resourcePath;
 			m_errors = null;

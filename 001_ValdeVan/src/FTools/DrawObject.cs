@@ -402,7 +402,7 @@ namespace FTools
 		}
 
 		//For Nested Report
-		public _c325_ RootReport
+		public GraphicObjectPanel RootReport
 		{
 			get
 			{
@@ -415,7 +415,7 @@ namespace FTools
 			}
 		}
 
-		public class Shape : _c433_
+		public class Shape : IShapeExport
 		{
 			protected int m_symbolLayer = 1;
 
@@ -428,7 +428,7 @@ namespace FTools
 		}
 
 		/// <summary>A primitive as the table export reads it: its layer and its XML.</summary>
-		public interface _c433_
+		public interface IShapeExport
 		{
 			int _f3ec4_ { get; }
 			void _f66f8_(XmlWriter writer, double offsetX, double offsetY);
@@ -982,7 +982,7 @@ namespace FTools
 		public static bool ZoomFlag;
 		public static ToolStripStatusLabel StatusLabel;
 
-		public _c325_ Report;
+		public GraphicObjectPanel Report;
 
 		protected static object POST_ACTION_ARGS;
 		protected static PostAction POST_ACTION;

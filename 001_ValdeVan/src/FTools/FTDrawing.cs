@@ -40,7 +40,7 @@ namespace FTools
 		/// A text primitive under the names the table reads and writes (text, alignment, auto-wrap,
 		/// auto-size, link flag, background image, link and object references, content info).
 		/// </summary>
-		public class _c438_ : TextShape
+		public class TableTextShape : TextShape
 		{
 			public bool _f62be_;
 			public string _f671e_;
@@ -48,7 +48,7 @@ namespace FTools
 			public string _f5fa0_;
 			public string _f5f69_;
 
-			public _c438_(double x, double y, double width, double height, string txt, string fontName, double fontHeight, FontStyle style,
+			public TableTextShape(double x, double y, double width, double height, string txt, string fontName, double fontHeight, FontStyle style,
 				Alignment alignment, bool wrap, Color fontColor, Color fillColor, int layer, bool autoSize, bool editable, string key,
 				string format, string field, string table)
 				: base(x, y, width, height, txt, fontName, fontHeight, style, alignment, wrap, fontColor, fillColor, layer, autoSize, editable, key, format, field, table)
@@ -83,7 +83,7 @@ namespace FTools
 		/// <summary>
 		/// The text primitive under the names the table cells use.
 		/// </summary>
-		public class TextBox : _c438_
+		public class TextBox : TableTextShape
 		{
 			public string Url;
 			public bool Clip;

@@ -11,7 +11,7 @@ namespace GalriVia
     {
         // The start (004 MainFrame.5.cs) asks the catalogue database for three things when it
         // rebuilds the per-language product databases (xdki_<LANG>.db) from lang.xml: the
-        // database version it hands to the device-data reader (_c147_), the catalogue's languages
+        // database version it hands to the device-data reader (DataBaseReader), the catalogue's languages
         // and the index of the catalogue's default language. That database is read through ADO in
         // the original program; neither the reader nor the database's layout is part of this
         // source. So these report "nothing in the catalogue": no version, no languages, no

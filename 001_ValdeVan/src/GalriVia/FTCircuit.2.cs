@@ -814,7 +814,7 @@ namespace GalriVia
             return null;
         }
 
-        public static FTConnector[] FindConnectedConnectors(FTComponent comp, FTConnector con, TelriBex._c31a_ kb)
+        public static FTConnector[] FindConnectedConnectors(FTComponent comp, FTConnector con, TelriBex.ConnectionRules kb)
         {
             // The connector's own component is added next to comp, so the search covers both
             // symbols.
@@ -824,7 +824,7 @@ namespace GalriVia
         internal void HandleNotification(string message)
         {
         }
-        public static FTConnector[] FindConnectedConnectors(FTComponent[] comps, long connector_id, TelriBex._c31a_ kb)
+        public static FTConnector[] FindConnectedConnectors(FTComponent[] comps, long connector_id, TelriBex.ConnectionRules kb)
         {
             try
             {
@@ -842,7 +842,7 @@ namespace GalriVia
 
                     stream.Position = 0;
 
-                    TelriBex._c31b_ probingLib = new TelriBex._c31b_();
+                    TelriBex.ConnectionCheckSet probingLib = new TelriBex.ConnectionCheckSet();
                     // Zero means it loaded; any other value gives null.
                     if (probingLib.intitialize(stream) == 0)
                     {
@@ -911,7 +911,7 @@ namespace GalriVia
 
         
 
-        public FTConnector[] FindConnectedConnectors(FTConnector con, TelriBex._c31a_ kb)
+        public FTConnector[] FindConnectedConnectors(FTConnector con, TelriBex.ConnectionRules kb)
         {
             try
             {

@@ -23,7 +23,7 @@ namespace GalriVia
         /// worker asks to cancel. Any exception in the main body is swallowed, so a failing check
         /// leaves only the flags set so far and still returns comps.
         /// </summary>
-        public static _c162_<FTComponent> _f3268_(_c162_<FTComponent> comps, FTCircuit ref_circ, TelriBex._c31a_ kb, SizeD _f53ed_, FTProject prj, _c198_ warnings, BackgroundWorker _f31a3_)
+        public static _c162_<FTComponent> _f3268_(_c162_<FTComponent> comps, FTCircuit ref_circ, TelriBex.ConnectionRules kb, SizeD _f53ed_, FTProject prj, _c198_ warnings, BackgroundWorker _f31a3_)
         {
             // Builds a key from both end names of a line, independent of their order.
             string _f32b7_(FTLine line)
@@ -519,7 +519,7 @@ namespace GalriVia
                                     }
 
                                 }
-                                var kd = new TelriBex._c31b_();
+                                var kd = new TelriBex.ConnectionCheckSet();
                                 // Only a return value of 0 from intitialize is treated as success.
                                 if (kd.intitialize(mstream) == 0)
                                 {

@@ -73,7 +73,7 @@ namespace GalriVia
         public FTComponent[] _f30a5_() { return GetTerminalStrips(); }
         public FTComponent[] _f30a7_() { return GetHarnesses(); }
         public FTComponent[] _f30a8_() { return GetCables(); }
-        public static FTConnector[] _f2e1b_(FTComponent[] comps, long connector_id, TelriBex._c31a_ kb) { return FindConnectedConnectors(comps, connector_id, kb); }
+        public static FTConnector[] _f2e1b_(FTComponent[] comps, long connector_id, TelriBex.ConnectionRules kb) { return FindConnectedConnectors(comps, connector_id, kb); }
 
         private static void _f32c6_(FTCircuit._s18_ id_header_entry, List<FTCircuit._s18_> header_entries, Dictionary<string, bool> added_header_strings)
         {

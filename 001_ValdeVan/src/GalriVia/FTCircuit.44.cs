@@ -16,7 +16,7 @@ namespace GalriVia
         public void _f3326_() { ProcessUserAttributes(); }
 
         /// <summary>The connectors of the page joined to con (as FTTreeNode._f2e1b_ for a project).</summary>
-        public FTConnector[] _f2e1b_(FTConnector con, TelriBex._c31a_ kb) { return FindConnectedConnectors(con, kb); }
+        public FTConnector[] _f2e1b_(FTConnector con, TelriBex.ConnectionRules kb) { return FindConnectedConnectors(con, kb); }
 
         public static FTComponent[] _f2f5_(long[] ids, FTCircuit circ, FTProject prj) { return ResolveComponents(ids, circ, prj); }
         public static FTComponent[] _f2f5_(string reference, FTCircuit circ, FTProject prj) { return ResolveComponents(reference, circ, prj); }

@@ -14,7 +14,7 @@ namespace GalriVia
     {
         public static Dictionary<FTComponent, bool> TerminatorGroupCache = new Dictionary<FTComponent, Boolean>();
 
-        static TelriBex._c313_ idp = null;
+        static TelriBex.LabelPositionRules idp = null;
 
         private static object idLock = new object();
         static Int64 idCounter = 0;

@@ -6,7 +6,7 @@ using System.Text.RegularExpressions;
 using System.Diagnostics;
 using System.Runtime.Caching;
 using System.Linq;
-using DomainTools = TelriBex._c313_;
+using DomainTools = TelriBex.LabelPositionRules;
 
 namespace GalriVia
 {

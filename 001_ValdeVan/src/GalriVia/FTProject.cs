@@ -818,7 +818,7 @@ namespace GalriVia
                     return false;
                 }
                 if (StaticPosNo != null && StaticPosNo._f6054_) {
-                    System.Collections.Generic.Dictionary<long, ValdeVan.FluidTools.FlexList.Base.StaticPosNo.StaticPosNoProvider._c400_> pos_nos = StaticPosNo.IdentifySameProductsToSetUserDefinedPosNo(obj.ID, posNo, _f36cd_);
+                    System.Collections.Generic.Dictionary<long, ValdeVan.FluidTools.FlexList.Base.StaticPosNo.StaticPosNoProvider.PosNoAttribute> pos_nos = StaticPosNo.IdentifySameProductsToSetUserDefinedPosNo(obj.ID, posNo, _f36cd_);
                     if (pos_nos != null && pos_nos.Count > 0) {
                         return _f43ab_(pos_nos, circ);
                     }
@@ -889,7 +889,7 @@ namespace GalriVia
                         }
                     }
 
-                    System.Collections.Generic.Dictionary<long, ValdeVan.FluidTools.FlexList.Base.StaticPosNo.StaticPosNoProvider._c400_> pos_nos = StaticPosNo.DeterminePositionNumbersFor(ids.ToArray(), _f36cd_);
+                    System.Collections.Generic.Dictionary<long, ValdeVan.FluidTools.FlexList.Base.StaticPosNo.StaticPosNoProvider.PosNoAttribute> pos_nos = StaticPosNo.DeterminePositionNumbersFor(ids.ToArray(), _f36cd_);
                     if (pos_nos != null && pos_nos.Count > 0) {
                         // A null reference circuit means no undo step is recorded for this
                         // assignment.
@@ -1724,7 +1724,7 @@ namespace GalriVia
         /// <param name="reference_undo_circ"></param>
         /// <param name="set_undo_for_ref_circ"></param>
         /// <returns></returns>
-        public bool _f43a9_(System.Collections.Generic.Dictionary<long, System.Collections.Generic.List<ValdeVan.FluidTools.FlexList.Base.StaticPosNo.StaticPosNoProvider._c400_>> changes, bool force_pos_no_text,
+        public bool _f43a9_(System.Collections.Generic.Dictionary<long, System.Collections.Generic.List<ValdeVan.FluidTools.FlexList.Base.StaticPosNo.StaticPosNoProvider.PosNoAttribute>> changes, bool force_pos_no_text,
                                 bool set_undo, FTCircuit reference_undo_circ, bool set_undo_for_ref_circ) {
             try {
 
@@ -1737,7 +1737,7 @@ namespace GalriVia
                         System.Collections.Generic.Dictionary<long, FTCircuit> ID_circs = GetObjectCircuits();
                         System.Collections.Generic.Dictionary<FTCircuit, bool> was_valid = new System.Collections.Generic.Dictionary<FTCircuit, bool>();
 
-                        foreach (System.Collections.Generic.KeyValuePair<long, System.Collections.Generic.List<ValdeVan.FluidTools.FlexList.Base.StaticPosNo.StaticPosNoProvider._c400_>> kvp in changes) {
+                        foreach (System.Collections.Generic.KeyValuePair<long, System.Collections.Generic.List<ValdeVan.FluidTools.FlexList.Base.StaticPosNo.StaticPosNoProvider.PosNoAttribute>> kvp in changes) {
                             long ID = kvp.Key;
                             // find component
                             if (ID_circs.ContainsKey(ID)) {
@@ -1770,7 +1770,7 @@ namespace GalriVia
                                     }
                                 }
 
-                                System.Collections.Generic.List<ValdeVan.FluidTools.FlexList.Base.StaticPosNo.StaticPosNoProvider._c400_> attributes_to_set = kvp.Value;
+                                System.Collections.Generic.List<ValdeVan.FluidTools.FlexList.Base.StaticPosNo.StaticPosNoProvider.PosNoAttribute> attributes_to_set = kvp.Value;
 
                                 {
                                     FTCircuit ref_circ;
@@ -1783,7 +1783,7 @@ namespace GalriVia
 
                                         FTComponent.ComponentAttribute old_pos_attribute = null;
                                         FTComponent.ComponentAttribute new_pos_attribute = null;
-                                        foreach (ValdeVan.FluidTools.FlexList.Base.StaticPosNo.StaticPosNoProvider._c400_ attribute in attributes_to_set) {
+                                        foreach (ValdeVan.FluidTools.FlexList.Base.StaticPosNo.StaticPosNoProvider.PosNoAttribute attribute in attributes_to_set) {
                                             // A null value means the attribute is deleted. The
                                             // deleted attribute is kept so that a value set later
                                             // in the same list takes over its ID and its display
@@ -1826,7 +1826,7 @@ namespace GalriVia
 
                                             FTComponent.ComponentAttribute old_pos_attribute = null;
                                             FTComponent.ComponentAttribute new_pos_attribute = null;
-                                            foreach (ValdeVan.FluidTools.FlexList.Base.StaticPosNo.StaticPosNoProvider._c400_ attribute in attributes_to_set) {
+                                            foreach (ValdeVan.FluidTools.FlexList.Base.StaticPosNo.StaticPosNoProvider.PosNoAttribute attribute in attributes_to_set) {
                                                 if (attribute.Value == null) {   // delete attribute
                                                     old_pos_attribute = line._f34ec_(attribute.Name);
 
@@ -1906,10 +1906,10 @@ namespace GalriVia
         /// Change the data of all components/lines to assign new position numbers
         /// </summary>
         /// <param name="posNoToAssign"></param>
-        public bool _f43ab_(System.Collections.Generic.Dictionary<long, ValdeVan.FluidTools.FlexList.Base.StaticPosNo.StaticPosNoProvider._c400_> posNoToAssign, FTCircuit reference_undo_circ) {
-            System.Collections.Generic.Dictionary<long, System.Collections.Generic.List<ValdeVan.FluidTools.FlexList.Base.StaticPosNo.StaticPosNoProvider._c400_>> changes = new System.Collections.Generic.Dictionary<long, System.Collections.Generic.List<ValdeVan.FluidTools.FlexList.Base.StaticPosNo.StaticPosNoProvider._c400_>>();
+        public bool _f43ab_(System.Collections.Generic.Dictionary<long, ValdeVan.FluidTools.FlexList.Base.StaticPosNo.StaticPosNoProvider.PosNoAttribute> posNoToAssign, FTCircuit reference_undo_circ) {
+            System.Collections.Generic.Dictionary<long, System.Collections.Generic.List<ValdeVan.FluidTools.FlexList.Base.StaticPosNo.StaticPosNoProvider.PosNoAttribute>> changes = new System.Collections.Generic.Dictionary<long, System.Collections.Generic.List<ValdeVan.FluidTools.FlexList.Base.StaticPosNo.StaticPosNoProvider.PosNoAttribute>>();
             foreach (long key in posNoToAssign.Keys) {
-                changes[key] = new System.Collections.Generic.List<ValdeVan.FluidTools.FlexList.Base.StaticPosNo.StaticPosNoProvider._c400_>() { posNoToAssign[key] };
+                changes[key] = new System.Collections.Generic.List<ValdeVan.FluidTools.FlexList.Base.StaticPosNo.StaticPosNoProvider.PosNoAttribute>() { posNoToAssign[key] };
             }
             // Each value becomes a one-item list. Undo is recorded only when a reference circuit
             // is given, and it is not recorded for that circuit itself.

@@ -2918,7 +2918,7 @@ namespace GalriVia
             }
         }
 
-        public FTConnector[] _f2e1b_(FTConnector con, TelriBex._c31a_ kb)
+        public FTConnector[] _f2e1b_(FTConnector con, TelriBex.ConnectionRules kb)
         {
             lock (syncRoot)
             {

@@ -1306,7 +1306,7 @@ namespace GalriVia
 										// ignored.
 										try
 										{
-											FTValidate._c440_ validate = new FTValidate._c440_(SharedResources._fa26_);
+											FTValidate.SchemaValidator validate = new FTValidate.SchemaValidator(SharedResources._fa26_);
 											byte[] b = File.ReadAllBytes(filename);
 
 											using (MemoryStream m = new MemoryStream(b))

@@ -37,7 +37,7 @@ namespace ManageDataBase {
         /// Its lists _f1ab0_ and _f1aaf_ hold the file names offered in the combo box for
         /// translation tables and product databases.
         /// </summary>
-        _ce8_ dataBaseOptions;
+        DataBaseOptions dataBaseOptions;
         bool compressFiles;
         FTProject standardSymbolTree;
         bool fuzzySearch;
@@ -74,7 +74,7 @@ namespace ManageDataBase {
         /// Initialisiert ein neues Objekt des Typs ManageProductDataBase.
         /// </summary>
         public ManageProductDataBase(FTKB _FTKb,
-            _ce8_ _data_base_options, GetLastPathDelegate _GetLastPath,
+            DataBaseOptions _data_base_options, GetLastPathDelegate _GetLastPath,
             SetLastPathDelegate _SetLastPath, AddCompLibDelegate _AddCompLib,
             GetCompLibByFileNameDelegate _GetCompLibByFileName, GetLibsDelegate _GetLibs,
             FTProject current_prj, bool is_trans_table, AdoDb._s15_[] dki_lngs,
@@ -360,7 +360,7 @@ namespace ManageDataBase {
                 foreach (DataColumn dc in ds.Tables[table_name].Columns) {
                     col_names.Add(dc.Caption);
                 }
-                _ca_ nti = new _ca_(
+                AddAttributeDialogEx nti = new AddAttributeDialogEx(
                     col_names,
                     table_name == FTConst._f3fc7_ || table_name == FTConst._f3fc3_,
                     isTransTable ? dkiLanguages : null,
@@ -397,8 +397,8 @@ namespace ManageDataBase {
                     ds = (DataSet)dataGridViewWords.DataSource;
                 }
                 String table_name = (String)tabControl.SelectedTab.Tag;
-                _c2aa_ olf =
-                    new _c2aa_(ds.Tables[table_name], isTransTable);
+                AttributePropertiesFormEx olf =
+                    new AttributePropertiesFormEx(ds.Tables[table_name], isTransTable);
                 olf.ShowDialog();
             }
             catch {
@@ -956,7 +956,7 @@ namespace ManageDataBase {
                         lib_name = comp_lib._f4377_.text;
                     }
 
-                    _c2ad_ ssd = new _c2ad_(sym_trees, fuzzySearch, searchWindowMinimized, searchWindowMaximized,
+                    SymbolSearchDialog ssd = new SymbolSearchDialog(sym_trees, fuzzySearch, searchWindowMinimized, searchWindowMaximized,
                         searchWindowPosition, searchWindowSize, symbol_name, lib_name, null, null, false);
                     if (ssd.ShowDialog() == DialogResult.OK && ssd.result != null) {
                         DataSet ds = (DataSet)dataGridViewProducts.DataSource;

@@ -5,9 +5,9 @@ namespace PartsListCtrl
     /// <summary>
     /// The detailed designation form under the name the terminal strip and view code use.
     /// </summary>
-    public class _c2b6_ : FormDetailedDesignation
+    public class DetailedDesignationForm : FormDetailedDesignation
     {
-        public _c2b6_(FTComponent comp, FTCircuit circuit, FTProject project, TelriBex.LongKeyboard lkb)
+        public DetailedDesignationForm(FTComponent comp, FTCircuit circuit, FTProject project, TelriBex.LongKeyboard lkb)
             : base(comp, circuit, project, lkb) { }
     }
 }

@@ -2,7 +2,7 @@ namespace PartsListCtrl
 {
     // The names under which part 004's drawing window and parts-list commands use members of the
     // parts list control.
-    public partial class _c2b7_
+    public partial class PartsListControl
     {
         public bool _f4ddb_(string file_name, bool header, bool quotation, char seperator, bool only_selected, System.Text.Encoding encoding)
         {

@@ -16,7 +16,7 @@ namespace PartsListCtrl
 {
     #region PartsListCtrl
     //---------------------------------------------------------------
-    public partial class _c2b7_ : UserControl
+    public partial class PartsListControl : UserControl
     //---------------------------------------------------------------
     {
         //-----------------------------------------------------------
@@ -53,7 +53,7 @@ namespace PartsListCtrl
         private ToolStripSeparator toolStripSeparator4;
         private ToolStripSeparator toolStripSeparator3;
         //-----------------------------------------------------------
-        public _c2b7_()
+        public PartsListControl()
         {
             InitializeComponent();
 
@@ -63,7 +63,7 @@ namespace PartsListCtrl
             this.toolStripButtonTransTable.Enabled = false;
         }
         //-----------------------------------------------------------
-        public _c2b7_(GotoCrossReferenceCompDelegate _GCRefCallBack, 
+        public PartsListControl(GotoCrossReferenceCompDelegate _GCRefCallBack, 
             UpdateMenuCallBackDelegate MCallBack, RefreshCallBackDelegate RCallBack,
             PartsListPropsCallBackDelegate PCallBack, PartsListExportCallBackDelegate ECallBack, SetCircuitViewCallBackDelegate VCallBack,
             ResetAllPartsListsDelegate PlCallBack,
@@ -1398,7 +1398,7 @@ namespace PartsListCtrl
                                                         comp.SetAttribute(attrib_name, new_val_db, cur_val);
                                                     if (prj != null)
                                                     { 
-                                                        prj._f439b_(new List<FTComponent> { comp }, new ValdeVan.FluidTools.FlexList.Adapter._c3b5_()._f5ee8_(prj));
+                                                        prj._f439b_(new List<FTComponent> { comp }, new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory()._f5ee8_(prj));
                                                     }
                                                 }
                                             }
@@ -1513,7 +1513,7 @@ namespace PartsListCtrl
                                                             line.SetAttribute(attrib_name, new_val_db, cur_val);
                                                         if (prj != null)
                                                         {
-                                                            prj._f439b_(new List<FTLine> { line }, new ValdeVan.FluidTools.FlexList.Adapter._c3b5_()._f5ee8_(prj));
+                                                            prj._f439b_(new List<FTLine> { line }, new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory()._f5ee8_(prj));
                                                         }
                                                     }
                                                 }
@@ -1574,7 +1574,7 @@ namespace PartsListCtrl
                     // collected object; if the user says no, nothing is written.
                     if (MessageBox.Show(prj._f4399_, AppName, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation ) == DialogResult.Yes)
                     {
-                        if (prj._f439a_(objs[0], localise_val, last_circ, new ValdeVan.FluidTools.FlexList.Adapter._c3b5_()._f5ee8_(prj)))
+                        if (prj._f439a_(objs[0], localise_val, last_circ, new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory()._f5ee8_(prj)))
                         {
                             in_sync = true;
                         }
@@ -1597,7 +1597,7 @@ namespace PartsListCtrl
 
                     if (!in_sync)
                     {
-                        prj._f439b_(objs.ToArray(), new ValdeVan.FluidTools.FlexList.Adapter._c3b5_()._f5ee8_(prj));
+                        prj._f439b_(objs.ToArray(), new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory()._f5ee8_(prj));
                         // After a localisation that is not in sync, the grid stays locked, so the
                         // grid cannot write further edits until the next unlock.
                         locked = true;
@@ -3143,7 +3143,7 @@ namespace PartsListCtrl
         //-----------------------------------------------------------
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(_c2b7_));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(PartsListControl));
             this.dataGridView1 = new System.Windows.Forms.DataGridView();
             this.Column1 = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.toolStrip1 = new System.Windows.Forms.ToolStrip();

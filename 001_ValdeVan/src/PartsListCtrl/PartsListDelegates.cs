@@ -2,13 +2,13 @@ using GalriVia;
 
 namespace PartsListCtrl
 {
-    // The callbacks the host hands to the parts list control (_c2b7_), in the form the control calls them.
+    // The callbacks the host hands to the parts list control (PartsListControl), in the form the control calls them.
 
     /// <summary>Opens the parts list settings; comp is the parts list object, or null for the circuit's own list.</summary>
-    public delegate void PartsListPropsCallBackDelegate(FTCircuit._c176_ dpl, _c2b7_ ctrl, FTCircuit circ, FTComponent comp);
+    public delegate void PartsListPropsCallBackDelegate(FTCircuit._c176_ dpl, PartsListControl ctrl, FTCircuit circ, FTComponent comp);
 
     /// <summary>Exports the parts list of the circuit.</summary>
-    public delegate void PartsListExportCallBackDelegate(_c2b7_ ctrl, FTCircuit circ);
+    public delegate void PartsListExportCallBackDelegate(PartsListControl ctrl, FTCircuit circ);
 
     /// <summary>Redraws the views of the circuit.</summary>
     public delegate void RefreshCallBackDelegate(FTCircuit circ, bool force_refresh);
@@ -29,5 +29,5 @@ namespace PartsListCtrl
     public delegate void GotoCrossReferenceCompDelegate(FTComponent comp);
 
     /// <summary>Adds the attributes a shopping basket needs to the parts list columns.</summary>
-    public delegate void AddRequiredShoppingBasketAttribsCallBackDelegate(_c2b7_ ctrl, FTComponent comp, FTCircuit circ);
+    public delegate void AddRequiredShoppingBasketAttribsCallBackDelegate(PartsListControl ctrl, FTComponent comp, FTCircuit circ);
 }

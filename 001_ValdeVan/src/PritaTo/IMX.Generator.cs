@@ -21,7 +21,7 @@ namespace PritaTo
         /// Result of a circuit generation: the error code, its message and, on success, one entry per
         /// circuit (domain, main function, build, variant, circuit document).
         /// </summary>
-        public class _c332_
+        public class CircuitGenerationResult
         {
             public _f587b_ Error;
             public string _f587c_;
@@ -36,10 +36,10 @@ namespace PritaTo
             return new IMX();
         }
 
-        public Task<_c332_> CreateCircuitAsync(string identCode1, string identCode2, string domains,
+        public Task<CircuitGenerationResult> CreateCircuitAsync(string identCode1, string identCode2, string domains,
             CancellationToken cancellationToken, Dictionary<string, string> options)
         {
-            return Task.FromResult(new _c332_ { Error = _f587b_.UnexpectedError, _f587c_ = "IMX circuit generation is not available" });
+            return Task.FromResult(new CircuitGenerationResult { Error = _f587b_.UnexpectedError, _f587c_ = "IMX circuit generation is not available" });
         }
     }
 }

@@ -24,7 +24,7 @@ namespace CompCtrls
 
 		private GalriVia.FTCircuit circ = null;
 		private GalriVia.FTProject prj = null;
-		private _c31a_ labelKb = null;
+		private ConnectionRules labelKb = null;
 		private string originalContactNumber = "";
 		private bool suggestNumbering = false;
 		private bool terminalNumberAllowed = false;
@@ -60,7 +60,7 @@ namespace CompCtrls
 		/// both act on the controls it creates.
 		/// </summary>
 		public Dialog_Connection_Props(GalriVia.FTCircuit ref_circ, GalriVia.FTProject project, long id, Form parent_wnd,
-					 _c31a_ lkb, bool scn, bool ff, bool fe,
+					 ConnectionRules lkb, bool scn, bool ff, bool fe,
 					 InvalidateAllViewsDelegate iav,
 					 LabelCtrl.OpenCompPropsDelegate ocp,
 					 LabelCtrl.SetCircuitViewCallBackDelegate scv, RemoveObjectPropsFormsDelegate rop)

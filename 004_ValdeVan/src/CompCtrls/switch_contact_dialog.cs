@@ -355,7 +355,7 @@ namespace CompCtrls
 
                         bool break_contacts_replaced_by_connected_circuits; 
                         fake_circ.Components = FTCircuit._f3051_(fake_circ.Components, circ, prj, null, out break_contacts_replaced_by_connected_circuits, null, null,
-                                                                null, GalriVia.Options._c1e9_.ContactImageFontSize.Value, null, new ValdeVan.FluidTools.FlexList.Adapter._c3b5_());
+                                                                null, GalriVia.Options._c1e9_.ContactImageFontSize.Value, null, new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory());
 
                         fake_circ._f2fe4_(g, -1, new SizeD(0, 0), 1, false, true, null);
                     }

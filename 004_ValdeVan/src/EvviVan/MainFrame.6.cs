@@ -508,7 +508,7 @@ namespace FluidTools
         return this.GetDKIDBList(lang);
     }
 
-    public void SetupPartsList(PartsListCtrl._c2b7_ parts_list_ctrl, FTComponent pl_obj, FTCircuit ref_circ)
+    public void SetupPartsList(PartsListCtrl.PartsListControl parts_list_ctrl, FTComponent pl_obj, FTCircuit ref_circ)
     {
         // A parts list object takes its own settings over the circuit's settings. With the _ec4_
         // mode there is nothing to set up.
@@ -569,11 +569,11 @@ namespace FluidTools
     #endregion
 
     #region Parts list settings
-    public bool EditPartsListSettings(GalriVia.FTCircuit._c176_ settings, PartsListCtrl._c2b7_ parts_list_ctrl, GalriVia.FTCircuit ref_circ, GalriVia.FTComponent pl_obj)
+    public bool EditPartsListSettings(GalriVia.FTCircuit._c176_ settings, PartsListCtrl.PartsListControl parts_list_ctrl, GalriVia.FTCircuit ref_circ, GalriVia.FTComponent pl_obj)
     {
         return EditPartsListSettings(settings, parts_list_ctrl, ref_circ, pl_obj, PartsListDialog.PartsListTab.TabPages);
     }
-    public bool EditPartsListSettings(GalriVia.FTCircuit._c176_ settings, PartsListCtrl._c2b7_ parts_list_ctrl, GalriVia.FTCircuit ref_circ, GalriVia.FTComponent pl_obj, PartsListDialog.PartsListTab selected_tab)
+    public bool EditPartsListSettings(GalriVia.FTCircuit._c176_ settings, PartsListCtrl.PartsListControl parts_list_ctrl, GalriVia.FTCircuit ref_circ, GalriVia.FTComponent pl_obj, PartsListDialog.PartsListTab selected_tab)
     {
         try
         {
@@ -711,7 +711,7 @@ namespace FluidTools
 
     #region Parts list export
 
-    public void ExportPartsList(PartsListCtrl._c2b7_ parts_list_ctrl, GalriVia.FTCircuit ref_circ)
+    public void ExportPartsList(PartsListCtrl.PartsListControl parts_list_ctrl, GalriVia.FTCircuit ref_circ)
     {
         if (parts_list_ctrl != null && ref_circ != null)
         {

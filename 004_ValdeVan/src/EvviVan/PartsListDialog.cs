@@ -19,7 +19,7 @@ namespace FluidTools
         private GalriVia.FTCircuit ref_circ;
         private GalriVia.FTCircuit._c176_ pl;
         private GalriVia.FTProject prj;
-        private PartsListCtrl._c2b7_ plf_ctrl;
+        private PartsListCtrl.PartsListControl plf_ctrl;
         private GalriVia.FTComponent ref_pl_obj;
         public List<long> check_circ_ids;
         public List<string> check_circ_names;
@@ -133,7 +133,7 @@ namespace FluidTools
         /// ref_circ must be non-null, since its language is resolved here.
         /// </summary>
         public PartsListDialog(GalriVia.FTCircuit._c176_ dpl, GalriVia.FTCircuit circuit, GalriVia.FTComponent pl_obj, GalriVia.FTProject project,
-            PartsListCtrl._c2b7_ plf, GalriVia.AdoDb._s15_[] dlangs, PartsListTab selected_tab)
+            PartsListCtrl.PartsListControl plf, GalriVia.AdoDb._s15_[] dlangs, PartsListTab selected_tab)
         {
             InitializeComponent();
             SharedResources.TranslateControls(this);

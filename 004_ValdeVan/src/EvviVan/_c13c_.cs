@@ -584,7 +584,7 @@ namespace FluidTools
 						}
 					}
 
-					FTSearchListCtrl._c2ea_ dialog = new FTSearchListCtrl._c2ea_( found_translation, superior_symbol, this._f14f9_ );
+					FTSearchListCtrl.SearchListDialog dialog = new FTSearchListCtrl.SearchListDialog( found_translation, superior_symbol, this._f14f9_ );
 					if( dialog.ShowDialog() == DialogResult.OK )
 					{
 						if( !string.IsNullOrEmpty( dialog.str ) && this._f2a72_.EditingControl != null )
@@ -598,7 +598,7 @@ namespace FluidTools
 
 				else if( found_translation_2 != null )
 				{
-					FTSearchListCtrl._c2ea_ dialog_2 = new FTSearchListCtrl._c2ea_( found_translation_2, this._f14f9_, null );
+					FTSearchListCtrl.SearchListDialog dialog_2 = new FTSearchListCtrl.SearchListDialog( found_translation_2, this._f14f9_, null );
 					if( dialog_2.ShowDialog() == DialogResult.OK )
 					{
 						if( !string.IsNullOrEmpty( dialog_2.str ) && this._f2a72_.EditingControl != null )

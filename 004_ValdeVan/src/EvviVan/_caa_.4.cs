@@ -1258,7 +1258,7 @@ namespace FluidTools
             {
                 int sel_pos = _f1670_.SelectionStart;
 
-                FTSearchListCtrl._c2ea_ subscribed_databases_dlg = new FTSearchListCtrl._c2ea_(TBNconfig, db_name, _f14f9_);
+                FTSearchListCtrl.SearchListDialog subscribed_databases_dlg = new FTSearchListCtrl.SearchListDialog(TBNconfig, db_name, _f14f9_);
 
                 if (subscribed_databases_dlg.ShowDialog() == DialogResult.OK && !string.IsNullOrEmpty(subscribed_databases_dlg.str))
                 {
@@ -1279,7 +1279,7 @@ namespace FluidTools
                 {
                     int sel_pos = _f1670_.SelectionStart;
 
-                    FTSearchListCtrl._c2ea_ subscribed_databases_dlg = new FTSearchListCtrl._c2ea_(Local_TBNconfig, _f14f9_, (string)null);
+                    FTSearchListCtrl.SearchListDialog subscribed_databases_dlg = new FTSearchListCtrl.SearchListDialog(Local_TBNconfig, _f14f9_, (string)null);
 
                     if (subscribed_databases_dlg.ShowDialog() == DialogResult.OK && !string.IsNullOrEmpty(subscribed_databases_dlg.str))
                     {

@@ -293,7 +293,7 @@ namespace FluidTools {
                 GalriVia.SharedResources._c19f_ aw = GalriVia.SharedResources._f3432_(circ, prj);
                 if (aw != null)
                 {
-                    FTSearchListCtrl._c2ea_ scc = new FTSearchListCtrl._c2ea_(aw, s,_f14f9_);
+                    FTSearchListCtrl.SearchListDialog scc = new FTSearchListCtrl.SearchListDialog(aw, s,_f14f9_);
                     if (scc.ShowDialog() == DialogResult.OK)
                         if (!string.IsNullOrEmpty(scc.str))
                         {
@@ -320,7 +320,7 @@ namespace FluidTools {
                     GalriVia.SharedResources._c1a0_ aw2 = GalriVia.SharedResources._f3433_(circ, prj);
                     if (aw2 != null)
                     {
-                        FTSearchListCtrl._c2ea_ scc = new FTSearchListCtrl._c2ea_(aw2,_f14f9_);
+                        FTSearchListCtrl.SearchListDialog scc = new FTSearchListCtrl.SearchListDialog(aw2,_f14f9_);
                         if (scc.ShowDialog() == DialogResult.OK)
                             if (!string.IsNullOrEmpty(scc.str))
                             {
@@ -527,7 +527,7 @@ namespace FluidTools {
                             aw.ids.Add(s);
 
                     {
-                        FTSearchListCtrl._c2ea_ scc = new FTSearchListCtrl._c2ea_(aw,(ManageDataBase.ManageProductDataBase)null,
+                        FTSearchListCtrl.SearchListDialog scc = new FTSearchListCtrl.SearchListDialog(aw,(ManageDataBase.ManageProductDataBase)null,
                             tl);
                         scc.Text = GalriVia.SharedResources.TransProg("~MenuItemTextBuffer");
                         if (scc.ShowDialog() == DialogResult.OK)

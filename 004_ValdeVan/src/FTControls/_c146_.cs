@@ -12,7 +12,7 @@ namespace FTControls
     /// Strip control drawn over a PageSplitter. While a drag is active it draws from the working
     /// copy _dragStops, and the splitter's stop array changes only when the mouse is released.
     /// </summary>
-    public class _c146_ : _c32e_
+    public class _c146_ : GraphicObject
     {
         /// <summary>
         /// Creates a _c146_ object.
@@ -310,7 +310,7 @@ namespace FTControls
                         {
                             // Label i-1 belongs to the section between stops i-1 and i. When there
                             // are fewer labels than sections, the extra sections stay blank.
-                            _f6707_(b, 0, a - b, Height, label[i - 1], labelsFont, labelsFontSize, labelsFontStyle, _c438_.Alignment.Center, false, labelsColor, Color.Transparent, 1, false, false, null);
+                            _f6707_(b, 0, a - b, Height, label[i - 1], labelsFont, labelsFontSize, labelsFontStyle, TableTextShape.Alignment.Center, false, labelsColor, Color.Transparent, 1, false, false, null);
                         }
                     }
                 }
@@ -348,7 +348,7 @@ namespace FTControls
                         b = (endpoints[i - 1] + offset) * zoom;
                         if (label != null && label.Length > i - 1)
                         {
-                            _f6707_(0, b, Width, a - b, label[i - 1], labelsFont, labelsFontSize, FontStyle.Regular, _c438_.Alignment.Center, false, labelsColor, Color.Transparent, 1, false, false, null);
+                            _f6707_(0, b, Width, a - b, label[i - 1], labelsFont, labelsFontSize, FontStyle.Regular, TableTextShape.Alignment.Center, false, labelsColor, Color.Transparent, 1, false, false, null);
                         }
                     }
                 }
@@ -376,7 +376,7 @@ namespace FTControls
             // back to the committed stops unless a new drag starts below.
             _dragStops = null;
             var hitPoint = getPositions(args.X, args.Y, 0);
-            if ((hitPoint & (FTools._c32e_.Positions.Inside)) == 0)
+            if ((hitPoint & (FTools.GraphicObject.Positions.Inside)) == 0)
             {
                 return 0;
             }
@@ -437,7 +437,7 @@ namespace FTControls
                 _f66f2_ = Mode.Default;
             }
             double x, y;
-            FTools._c32e_.Positions hitPoint;
+            FTools.GraphicObject.Positions hitPoint;
             var f = getDraggedObject(out x, out y, out hitPoint);
             if (!object.ReferenceEquals(f, this))
             {
@@ -531,7 +531,7 @@ namespace FTControls
         public override int OnMouseMove_(double x, double y, ref bool handled)
         {
             double startX, startY;
-            FTools._c32e_.Positions hitPoint;
+            FTools.GraphicObject.Positions hitPoint;
             var f = getDraggedObject(out startX, out startY, out hitPoint);
             double a = 0;
             bool c;
@@ -672,7 +672,7 @@ namespace FTControls
             if (e.KeyChar != (char)27)
                 return 0;
             double startX, startY;
-            FTools._c32e_.Positions hitPoint;
+            FTools.GraphicObject.Positions hitPoint;
             var f = getDraggedObject(out startX, out startY, out hitPoint);
             if (object.ReferenceEquals(f, this))
             {

@@ -5,7 +5,7 @@ using System.Xml.Linq;
 using System.Drawing.Drawing2D;
 using System.Drawing;
 
-using GObject = FT_FunctionDiagram._c32e_;
+using GObject = FT_FunctionDiagram.GraphicObject;
 using SignalPort = FT_FunctionDiagram._c31e_;
 using DiagramTextbox = FT_FunctionDiagram._c324_;
 using SignalLine = FT_FunctionDiagram._c322_;

@@ -12,7 +12,7 @@ namespace FT_FunctionDiagram
   /// <summary>
   /// Diagramm mit funktioneller Beschreibung.
   /// </summary>
-  partial class Dsd : _c32e_
+  partial class Dsd : GraphicObject
   {
     #region Konstanten
 
@@ -363,7 +363,7 @@ namespace FT_FunctionDiagram
       SetY(10);
       if (initWithDefaultValues)
       {
-        diagramGridColor = _c32e_._f585d_(DefaultDiagramGridColor, 255);
+        diagramGridColor = GraphicObject._f585d_(DefaultDiagramGridColor, 255);
         maxSteps = DefaultMaxSteps;
         stepWidth = DefaultStepWidth;
         descriptionWidth = DefaultDescriptionWidth;
@@ -448,8 +448,8 @@ namespace FT_FunctionDiagram
         _f5822_();
 
         // Marker auf das Diagramm setzen
-        _c32e_._f584e_().SetX(_f45bd_());
-        _c32e_._f584e_().SetY(_f45be_());
+        GraphicObject._f584e_().SetX(_f45bd_());
+        GraphicObject._f584e_().SetY(_f45be_());
       }
     }
 
@@ -482,7 +482,7 @@ namespace FT_FunctionDiagram
       DefaultMaxSteps = n;
       if (_f5818_() != null)
       {
-        foreach (_c32e_ obj in _f5818_())
+        foreach (GraphicObject obj in _f5818_())
         {
           DsdRow obj1 = obj as DsdRow;
           if (obj1 != null)
@@ -548,7 +548,7 @@ namespace FT_FunctionDiagram
 
       if (_f5818_() != null)
       {
-        foreach (_c32e_ obj in _f5818_())
+        foreach (GraphicObject obj in _f5818_())
         {
           DsdRow obj1 = obj as DsdRow;
           if (obj1 != null)
@@ -582,7 +582,7 @@ namespace FT_FunctionDiagram
       DsdRow lastRow = null;
       if (_f5818_() != null)
       {
-        foreach (_c32e_ obj in _f5818_())
+        foreach (GraphicObject obj in _f5818_())
         {
           DsdRow obj1 = obj as DsdRow;
           if (obj1 != null)
@@ -675,7 +675,7 @@ namespace FT_FunctionDiagram
       int n = GetNumOfDescriptionColumns();
       if (_f5818_() != null)
       {
-        foreach (_c32e_ obj in _f5818_())
+        foreach (GraphicObject obj in _f5818_())
         {
           DsdRow obj1 = obj as DsdRow;
           if (obj1 != null)
@@ -718,7 +718,7 @@ namespace FT_FunctionDiagram
       // Copies are collected first and inserted afterwards, because inserting while iterating the
       // child list would change the collection being enumerated.
       List<DiagramSignal> copies = new List<DiagramSignal>();
-      foreach (_c32e_ obj in _f5818_())
+      foreach (GraphicObject obj in _f5818_())
       {
         DiagramSignal mark = obj as DiagramSignal;
         if (mark != null)
@@ -731,7 +731,7 @@ namespace FT_FunctionDiagram
 
           if (markY >= top && markY <= bottom)
           {
-            DiagramSignal copy = (DiagramSignal)_c32e_._f580f_(mark);
+            DiagramSignal copy = (DiagramSignal)GraphicObject._f580f_(mark);
             if (copy != null)
             {
               copies.Add(copy);
@@ -761,7 +761,7 @@ namespace FT_FunctionDiagram
         return;
       }
 
-      DsdRow newRow = (DsdRow)_c32e_._f580f_(row);
+      DsdRow newRow = (DsdRow)GraphicObject._f580f_(row);
       int index = _f581d_(row);
       if (index >= 0)
       {
@@ -940,7 +940,7 @@ namespace FT_FunctionDiagram
       _f5824_(ref x, ref ry2Start);
       double ry2End = ry2Start + row2.GetHeight();
 
-      foreach (_c32e_ obj in _f5818_())
+      foreach (GraphicObject obj in _f5818_())
       {
         // Only marks and free text boxes, identified by the value -1, are moved as whole objects.
         // Signal lines are moved point by point.
@@ -1036,7 +1036,7 @@ namespace FT_FunctionDiagram
     {
       if (_f5818_() != null)
       {
-        foreach (_c32e_ obj in _f5818_())
+        foreach (GraphicObject obj in _f5818_())
         {
           if (obj is DsdRow)
           {
@@ -1054,7 +1054,7 @@ namespace FT_FunctionDiagram
         return 0;
       }
       int i = 0;
-      foreach (_c32e_ obj in _f5818_())
+      foreach (GraphicObject obj in _f5818_())
       {
         if (obj is DsdRow)
         {
@@ -1078,7 +1078,7 @@ namespace FT_FunctionDiagram
       {
         return i;
       }
-      foreach (_c32e_ obj in _f5818_())
+      foreach (GraphicObject obj in _f5818_())
       {
         if (obj is DsdRow)
         {
@@ -1099,7 +1099,7 @@ namespace FT_FunctionDiagram
         return null;
       }
       DsdRow obj1 = null;
-      foreach (_c32e_ obj in _f5818_())
+      foreach (GraphicObject obj in _f5818_())
       {
         if (obj is DsdRow)
         {
@@ -1121,7 +1121,7 @@ namespace FT_FunctionDiagram
         return null;
       }
 
-      foreach (_c32e_ obj in _f5818_())
+      foreach (GraphicObject obj in _f5818_())
       {
         DsdRow obj1 = obj as DsdRow;
 
@@ -1160,7 +1160,7 @@ namespace FT_FunctionDiagram
       {
         return;
       }
-      foreach (_c32e_ obj in _f5818_())
+      foreach (GraphicObject obj in _f5818_())
       {
         if (obj is DiagramSignal)
         {
@@ -1187,9 +1187,9 @@ namespace FT_FunctionDiagram
       double relStartVert = 0.0;
       double relEndVert = 0.0;
       int relDirection = 0;
-      List<_c32e_> collectedObjects = new List<_c32e_>();
+      List<GraphicObject> collectedObjects = new List<GraphicObject>();
 
-      foreach (_c32e_ obj in _f5818_())
+      foreach (GraphicObject obj in _f5818_())
       {
         double relY = obj._f45be_();
         double relDY = obj.GetHeight();
@@ -1251,7 +1251,7 @@ namespace FT_FunctionDiagram
 
       // Deletion is deferred until after the loop so that the child list is not changed during
       // enumeration.
-      foreach (_c32e_ obj in collectedObjects)
+      foreach (GraphicObject obj in collectedObjects)
       {
         obj.Delete_GObject();
       }
@@ -1272,7 +1272,7 @@ namespace FT_FunctionDiagram
       double vert2 = 0.0;
       int dir = 0;
 
-      foreach (_c32e_ obj in _f5818_())
+      foreach (GraphicObject obj in _f5818_())
       {
         double relY = obj._f45be_();
         _ = obj.GetHeight();
@@ -1332,7 +1332,7 @@ namespace FT_FunctionDiagram
       int n = GetNumOfDescriptionColumns();
       if (_f5818_() != null && n > 0)
       {
-        foreach (_c32e_ obj in _f5818_())
+        foreach (GraphicObject obj in _f5818_())
         {
           if (obj is DsdRow row)
           {
@@ -1391,7 +1391,7 @@ namespace FT_FunctionDiagram
       double y = 0.0;
       if (_f5818_() != null)
       {
-        foreach (_c32e_ obj in _f5818_())
+        foreach (GraphicObject obj in _f5818_())
         {
           DsdRow row = obj as DsdRow;
           if (row != null)
@@ -1442,7 +1442,7 @@ namespace FT_FunctionDiagram
       y = 0.0;
       if (_f5818_() != null)
       {
-        foreach (_c32e_ obj in _f5818_())
+        foreach (GraphicObject obj in _f5818_())
         {
           DsdRow row = obj as DsdRow;
           if (row != null)
@@ -1500,7 +1500,7 @@ namespace FT_FunctionDiagram
       // *** 4: Rahmen um das gesamte Diagramm
       if (GetHeight() > 0)
       {
-        _f36e0_(0.0, 0.0, GetWidth(), GetHeight(), DashStyle.Solid, Color.Black, _c32e_._f585d_(SystemColors.Window, 0), 1);
+        _f36e0_(0.0, 0.0, GetWidth(), GetHeight(), DashStyle.Solid, Color.Black, GraphicObject._f585d_(SystemColors.Window, 0), 1);
       }
     }
 
@@ -1532,7 +1532,7 @@ namespace FT_FunctionDiagram
         cell.SetX(x - 40);
         cell.SetY(y - 20);
         int m = cell._f5727_();
-        _c32e_._f5835_(ref m, _f57ed_, true);
+        GraphicObject._f5835_(ref m, _f57ed_, true);
         cell._f5728_(m);
         cell._f5812_(2);		// defaultmäßig mit Rahmen anzeigen
         // The text box is only kept if its dialog is confirmed, and it is then widened to fit its
@@ -1576,7 +1576,7 @@ namespace FT_FunctionDiagram
         GetCurrent()._f581b_(cir, 0);
         cir._f56cc_(DiagramSignal._f56c6_, true);
 
-        if (!_c32e_._f582e_() && row._f5814_(x, y))
+        if (!GraphicObject._f582e_() && row._f5814_(x, y))
         {
           double stepWidth = GetStepWidth();
           // Snaps x to the middle of a step. Example: step width 20 and x = 47 go to step index
@@ -1624,13 +1624,13 @@ namespace FT_FunctionDiagram
           // cleared before the new point is added.
           int m = append ? line._f56e8_() - 1 : 0;
           line._f56e9_(m, ref xxx, ref xxx, ref nn);
-          _c32e_._f5835_(ref nn, _c32e_._f57d9_, false);
+          GraphicObject._f5835_(ref nn, GraphicObject._f57d9_, false);
           line._f56ee_(m, nn);
         }
 
         // A click within CURSOR_TOLERANCE of the line, or the modifier state from _f5828_, ends
         // the line instead of adding a point.
-        if (line._f56f2_(ref x, ref y, CURSOR_TOLERANCE) || _c32e_._f5828_())
+        if (line._f56f2_(ref x, ref y, CURSOR_TOLERANCE) || GraphicObject._f5828_())
         {
           // normales Ende
           line._f56dc_();
@@ -1638,7 +1638,7 @@ namespace FT_FunctionDiagram
         else if (append)
         {
           // Endpunkt einfügen
-          if (_c32e_._f582b_())
+          if (GraphicObject._f582b_())
           {
             line._f56f4_(ref x, ref y, line._f56e8_());
           }
@@ -1647,7 +1647,7 @@ namespace FT_FunctionDiagram
         else
         {
           // Startpunkt einfügen
-          if (_c32e_._f582b_())
+          if (GraphicObject._f582b_())
           {
             // When prepending, the point is aligned against index 1, which will be the neighbour
             // after insertion at 0.
@@ -1680,9 +1680,9 @@ namespace FT_FunctionDiagram
         return state;
       }
 
-      _c32e_ marked;            // markiertes Objekt
+      GraphicObject marked;            // markiertes Objekt
       double lx, ly;						// Versatz
-      _c32e_._f5832_(out marked, out lx, out ly);
+      GraphicObject._f5832_(out marked, out lx, out ly);
 
       // Text boxes marked with -3 are excluded, so dimension points are never moved or resized by
       // dragging.
@@ -1707,14 +1707,14 @@ namespace FT_FunctionDiagram
         // The drop point is clamped to the diagram limits before it is mapped to a row.
         x = Math.Max(0, Math.Min(x, MAX_WIDTH));
         y = Math.Max(0, Math.Min(y, MAX_HEIGHT));
-        _c32e_._f5831_(null, -1, -1);
+        GraphicObject._f5831_(null, -1, -1);
 
         double offsetX = lx;
         double offsetY = ly;
         _f5823_()._f5825_(ref offsetX, ref offsetY, circ);
         _c320_ row = GetRow(GetRowAt(y))._f5688_();
         _f5825_(ref x, ref y, row);
-        if (!_c32e_._f582e_() && row._f5814_(x, y))
+        if (!GraphicObject._f582e_() && row._f5814_(x, y))
         {
           double stepWidth = row._f55cc_();
           x = (row._f56bb_(x + stepWidth / 2.0) - 0.5) * stepWidth;  // auf step runden
@@ -1739,12 +1739,12 @@ namespace FT_FunctionDiagram
         if (GetMode() == 0)
         {
           // Verschiebung einer markierten Linie
-          _c32e_._f5831_(null, -1, -1);
+          GraphicObject._f5831_(null, -1, -1);
 
           _f5823_()._f5825_(ref lx, ref ly, line);
           int pointIndex = line._f56f1_(lx, ly, CURSOR_TOLERANCE);
           _f5825_(ref x, ref y, line);		// zurück zu den Modellkoordinaten
-          if (_c32e_._f582b_())
+          if (GraphicObject._f582b_())
           {
             line._f56f4_(ref x, ref y, pointIndex);
           }
@@ -1758,7 +1758,7 @@ namespace FT_FunctionDiagram
       // The event is always reported as handled and the drag state is reset, even when nothing
       // moved.
       state = 1;								// nicht weitergeben
-      _c32e_._f5831_(null, -1, -1);
+      GraphicObject._f5831_(null, -1, -1);
       return state;
     }
 
@@ -1788,9 +1788,9 @@ namespace FT_FunctionDiagram
     public override int OnMouseMove(double x, double y)
     {
       int state = base.OnMouseMove(x, y);
-      _c32e_ marked;                     // markiertes Objekt
+      GraphicObject marked;                     // markiertes Objekt
       double lx, ly;			// Umrechnungs-Koordinaten
-      _c32e_._f5832_(out marked, out lx, out ly);
+      GraphicObject._f5832_(out marked, out lx, out ly);
 
       if (GetCursorMode() == 2)
       {
@@ -1804,7 +1804,7 @@ namespace FT_FunctionDiagram
 
         _f5825_(ref x, ref y, line);			// gemäß Kodierungssystem
 
-        if (!_c32e_._f582e_() && line._f5814_(x, y))
+        if (!GraphicObject._f582e_() && line._f5814_(x, y))
         {
           double stepWidth = GetStepWidth();
           x = (line._f56bb_(x + stepWidth / 2.0) - 0.5) * stepWidth;  // auf step runden
@@ -1815,9 +1815,9 @@ namespace FT_FunctionDiagram
         x -= w / 2; y -= h / 2;
         lx = x + w; ly = y + h;
 
-        _c32e_._f584f_();
+        GraphicObject._f584f_();
 
-        _c32e_._f584e_()._f36e0_(x, y, lx, ly, DashStyle.Dot, Color.Black, Color.FromArgb(0, 255, 255, 255), 1);
+        GraphicObject._f584e_()._f36e0_(x, y, lx, ly, DashStyle.Dot, Color.Black, Color.FromArgb(0, 255, 255, 255), 1);
       }
       else if (GetCursorMode() == 4)
       {
@@ -1827,15 +1827,15 @@ namespace FT_FunctionDiagram
           state = 1;
           bool append;
           _c322_ line = GetSingleLine(out append);
-          if (line != null && marked == null && _c32e_._f582b_())
+          if (line != null && marked == null && GraphicObject._f582b_())
           {
             _f5825_(ref x, ref y, line);
             line._f56f4_(ref x, ref y, append ? line._f56e8_() : 1);
             line._f5825_(ref x, ref y, this);			// gemäß Kodierungssystem
           }
           double h = 4;  // halbe Länge der Kreuzmarkierung
-          _c32e_._f584f_();
-          _c32e_._f584e_()._f36e2_(x - h, y - h, x + h, y + h, DashStyle.Solid, _c32e_._f585d_(DefaultDiagramGridColor, 255), _c32e_._f585d_(DefaultDiagramGridColor, MARKER_FILL_ALPHA), 1);
+          GraphicObject._f584f_();
+          GraphicObject._f584e_()._f36e2_(x - h, y - h, x + h, y + h, DashStyle.Solid, GraphicObject._f585d_(DefaultDiagramGridColor, 255), GraphicObject._f585d_(DefaultDiagramGridColor, MARKER_FILL_ALPHA), 1);
           if (line != null)
           {
             int n = line._f56e8_();
@@ -1844,7 +1844,7 @@ namespace FT_FunctionDiagram
               int nn = 0;
               line._f56e9_(append ? n - 1 : 0, ref lx, ref ly, ref nn);
               line._f5825_(ref lx, ref ly, this);
-              _c32e_._f584e_().AddLine(x, y, lx, ly, DashStyle.Dot, Color.Black, 1);
+              GraphicObject._f584e_().AddLine(x, y, lx, ly, DashStyle.Dot, Color.Black, 1);
             }
           }
         }
@@ -1855,7 +1855,7 @@ namespace FT_FunctionDiagram
         if (marked is _c320_ || marked is _c324_)
         {
           state = 1;
-          _c32e_._f584e_()?.AddLine(-1000, y, 10000, y, DashStyle.Dot, Color.Black, 1);
+          GraphicObject._f584e_()?.AddLine(-1000, y, 10000, y, DashStyle.Dot, Color.Black, 1);
         }
       }
       else if (GetCursorMode() == 15)
@@ -1864,7 +1864,7 @@ namespace FT_FunctionDiagram
         if (marked is _c320_ || marked is _c324_)
         {
           state = 1;
-          _c32e_._f584e_().AddLine(x, -1000, x, 10000, DashStyle.Dot, Color.Black, 1);
+          GraphicObject._f584e_().AddLine(x, -1000, x, 10000, DashStyle.Dot, Color.Black, 1);
         }
       }
       else if (GetCursorMode() == 9)
@@ -1875,7 +1875,7 @@ namespace FT_FunctionDiagram
         // Preview of the default text box, TEXT_BOX_WIDTH 80 by TEXT_BOX_HEIGHT 40, centred on the
         // cursor, as created in OnMouseDown.
         lx = x + 80 - 1; ly = y + 40 - 1;
-        _c32e_._f584e_()._f36e0_(x, y, lx, ly, DashStyle.Dot, Color.Black, Color.FromArgb(0, 255, 255, 255), 1);
+        GraphicObject._f584e_()._f36e0_(x, y, lx, ly, DashStyle.Dot, Color.Black, Color.FromArgb(0, 255, 255, 255), 1);
       }
 
       if (state != 0)
@@ -1894,7 +1894,7 @@ namespace FT_FunctionDiagram
     public override int OnEscapeKey()
     {
       GetSingleLine()?._f56dc_();
-      _c32e_._f5831_(null, -1, -1);
+      GraphicObject._f5831_(null, -1, -1);
       SetCursorMode(GetMode());			// Cursor-Shape aktualisieren
       _f5837_();
 
@@ -1923,7 +1923,7 @@ namespace FT_FunctionDiagram
         // single-point lines remain.
         GetCurrent().DeleteIncompleteSignalLines();
         SetCursorMode(m);
-        _c32e_._f5831_(null, -1, -1);
+        GraphicObject._f5831_(null, -1, -1);
 
         // An open signal line is only ended when leaving the signal-line mode; staying in mode 4
         // lets the same line keep growing.
@@ -1932,11 +1932,11 @@ namespace FT_FunctionDiagram
           GetSingleLine()?._f56dc_();
         }
 
-        _c32e_._f584f_();
+        GraphicObject._f584f_();
         GetCurrent()._f5837_();	// Änderung über GUI: keine Notification versenden!
         GetCurrent()._f5822_();
 
-        _c32e_._f584d_()?._f5745_();
+        GraphicObject._f584d_()?._f5745_();
       }
 
       return old;
@@ -1994,8 +1994,8 @@ namespace FT_FunctionDiagram
           break;
       }
       // Cursor cases 14 and 15 reuse the resize cursors. Values not listed fall back to the arrow.
-      if (_c32e_._f584d_() != null)
-        _c32e_._f584d_().Cursor = c;
+      if (GraphicObject._f584d_() != null)
+        GraphicObject._f584d_().Cursor = c;
     }
 
     public static int GetCursorMode()
@@ -2213,7 +2213,7 @@ namespace FT_FunctionDiagram
         List<_c322_._c323_> linePoints = new List<_c322_._c323_>();
         List<_c31e_> nodes = new List<_c31e_>();
 
-        foreach (_c32e_ obj in _f5818_())
+        foreach (GraphicObject obj in _f5818_())
         {
           _c324_ cell = obj as _c324_;
           if (cell != null)
@@ -2241,7 +2241,7 @@ namespace FT_FunctionDiagram
 
         {
           int rowIndex = 0;
-          foreach (_c32e_ obj in _f5818_())
+          foreach (GraphicObject obj in _f5818_())
           {
             DsdRow row = obj as DsdRow;
             if (row != null)
@@ -2252,7 +2252,7 @@ namespace FT_FunctionDiagram
             }
           }
 
-          foreach (_c32e_ obj in _f5818_())
+          foreach (GraphicObject obj in _f5818_())
           {
             _c322_ line = obj as _c322_;
             if (line != null)
@@ -2297,13 +2297,13 @@ namespace FT_FunctionDiagram
     /// <returns></returns>
     private int Read(XElement root)
     {
-      Dictionary<int, _c32e_> list = new Dictionary<int, _c32e_>();
+      Dictionary<int, GraphicObject> list = new Dictionary<int, GraphicObject>();
 
       // Missing attributes fall back to fixed defaults. Example: a missing row height gives 40.
       x = _f5855_(root.Attribute("x")?.Value, 10);		// Marker am 10mm
       y = _f5855_(root.Attribute("y")?.Value, 10);
-      _c32e_._f584e_().SetX(x);
-      _c32e_._f584e_().SetY(y);
+      GraphicObject._f584e_().SetX(x);
+      GraphicObject._f584e_().SetY(y);
       rowHeight = _f5855_(root.Attribute("row-height")?.Value, 40);
 
       numOfDescriptionColumns = _f550d_(root.Attribute("description-column-count")?.Value, 1);
@@ -2352,7 +2352,7 @@ namespace FT_FunctionDiagram
         return -1;
       }
 
-      _c32e_ lastObject = null;						// zuletzt platziertes GrafikObjekt
+      GraphicObject lastObject = null;						// zuletzt platziertes GrafikObjekt
       int pos = 0;							// Position im Dokument
 
       List<_c322_> signalLines = new List<_c322_>();
@@ -2429,7 +2429,7 @@ namespace FT_FunctionDiagram
         return null;
       try
       {
-        Dictionary<int, _c32e_> objects = new Dictionary<int, _c32e_>();
+        Dictionary<int, GraphicObject> objects = new Dictionary<int, GraphicObject>();
         Dsd newDsd = new Dsd(false);
         int pos = 0;
         string token = _f5844_(tokens, ref pos);
@@ -2458,8 +2458,8 @@ namespace FT_FunctionDiagram
               }
 
               current._f5817_(null);					// erstmal ungültig machen
-              _c32e_._f584e_().SetX(current._f45bd_());	// Marker setzen
-              _c32e_._f584e_().SetY(current._f45be_());
+              GraphicObject._f584e_().SetX(current._f45bd_());	// Marker setzen
+              GraphicObject._f584e_().SetY(current._f45be_());
 
               // The header fields must follow in exactly this order. Any mismatch or missing value
               // aborts with null.
@@ -2599,7 +2599,7 @@ namespace FT_FunctionDiagram
       isUnmodified = false;
       try
       {
-        Dsd copy = (Dsd)_c32e_._f580f_(current);
+        Dsd copy = (Dsd)GraphicObject._f580f_(current);
         // Undo history is a ring of 100 slots: the index advances modulo the buffer length, so the
         // 101st copy overwrites the oldest one. Example: undoIndex 99 becomes (99 + 1) % 100 = 0.
         // Every new copy discards all redo entries.
@@ -2632,7 +2632,7 @@ namespace FT_FunctionDiagram
           undoIndex = ((undoIndex + undoBuffer.Length) - 1) % undoBuffer.Length;			// Zeige auf den letzten Eintrag des UNDO-Stacks
           // The slot is copied again rather than used directly, so later edits to current never
           // alter the stored history entry.
-          current = (Dsd)_c32e_._f580f_(undoBuffer[undoIndex]);
+          current = (Dsd)GraphicObject._f580f_(undoBuffer[undoIndex]);
           current._f5837_();										// Zeilennummern aktualisieren
           current._f5822_();
           numOfAvailableUndos--;
@@ -2661,7 +2661,7 @@ namespace FT_FunctionDiagram
           // Redo moves forward one slot and copies that entry; it mirrors Undo and is only
           // possible while numOfAvailableRedos is positive.
           undoIndex = (undoIndex + 1) % undoBuffer.Length;
-          current = (Dsd)_c32e_._f580f_(undoBuffer[undoIndex]);
+          current = (Dsd)GraphicObject._f580f_(undoBuffer[undoIndex]);
           current._f5837_();										// Zeilennummern aktualisieren
           current._f5822_();
         }
@@ -2709,15 +2709,15 @@ namespace FT_FunctionDiagram
       {
         return;
       }
-      List<_c32e_> incompleteLines = null;
-      foreach (_c32e_ obj in _f5818_())
+      List<GraphicObject> incompleteLines = null;
+      foreach (GraphicObject obj in _f5818_())
       {
         _c322_ line = obj as _c322_;
         if (line != null && line._f56e8_() == 1)
         {
           if (incompleteLines == null)
           {
-            incompleteLines = new List<_c32e_>();
+            incompleteLines = new List<GraphicObject>();
           }
 
           incompleteLines.Add(line);
@@ -2726,7 +2726,7 @@ namespace FT_FunctionDiagram
 
       if (incompleteLines != null)
       {
-        foreach (_c32e_ line in incompleteLines)
+        foreach (GraphicObject line in incompleteLines)
         {
           line.Delete_GObject();
         }
@@ -2745,17 +2745,17 @@ namespace FT_FunctionDiagram
     /// <summary>
     /// Durchlauf durch den Baum, Ids der Objekte neu vergeben
     /// </summary>
-    static void AssignIds(_c32e_ obj)
+    static void AssignIds(GraphicObject obj)
     {
       // Ids are handed out depth-first through the whole tree from the shared counter, so they are
       // unique across nested objects.
-      obj.id = ++_c32e_._f5800_;
+      obj.id = ++GraphicObject._f5800_;
 
       if (obj._f5818_() == null)
       {
         return;
       }
-      foreach (_c32e_ obj2 in obj._f5818_())
+      foreach (GraphicObject obj2 in obj._f5818_())
       {
         AssignIds(obj2);
       }
@@ -2766,7 +2766,7 @@ namespace FT_FunctionDiagram
     /// </summary>
     public void AssignIds()
     {
-      _c32e_._f5800_ = 0;
+      GraphicObject._f5800_ = 0;
       AssignIds(this);
     }
 

@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Linq;
 using System.Xml.Linq;
 
-using GObject = FT_FunctionDiagram._c32e_;
+using GObject = FT_FunctionDiagram.GraphicObject;
 using DsdTextBox = FT_FunctionDiagram._c324_;
 
 namespace FT_FunctionDiagram

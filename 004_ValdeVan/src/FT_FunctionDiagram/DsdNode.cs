@@ -8,7 +8,7 @@ using System.Xml.Linq;
 namespace FT_FunctionDiagram {
 
     /* Node object */
-    internal class DsdNode : _c32e_ {
+    internal class DsdNode : GraphicObject {
 
         /* Data Fields **********************************************************/
         private int stepNo;
@@ -126,7 +126,7 @@ namespace FT_FunctionDiagram {
         public override int OnMouseUp(double x, double y) {
             if(!_f5814_(x, y)) { return 0; }
             int unseen = 0;
-            _f5832_(out _c32e_ g, out x, out y);
+            _f5832_(out GraphicObject g, out x, out y);
             // Releasing the button over a different node ends the preview line with a sidestep.
             // Two bend points sit 20 units to the side of the middle point, left when the start is
             // not below the end and right when it is, at a quarter and at three quarters of the
@@ -186,7 +186,7 @@ namespace FT_FunctionDiagram {
 
         public override int OnMouseMove(double x, double y) {
             int unseen = 0;
-            _f5832_(out _c32e_ g, out double x_ptr, out double y_ptr);
+            _f5832_(out GraphicObject g, out double x_ptr, out double y_ptr);
             /* highlight step */
             if(g == this) {
                 if(Dsd._f5604_() == 0 || Dsd._f5604_() == 1) {
@@ -293,7 +293,7 @@ namespace FT_FunctionDiagram {
         public override int OnDeleteKey() {
             int unseen = 0;
             if(IsMarked()) {
-                _c32e_ diag = GetSuper();
+                GraphicObject diag = GetSuper();
                 Delete_GObject();
                 diag.UpdatePrimitives();
                 Dsd._f5617_();
@@ -313,7 +313,7 @@ namespace FT_FunctionDiagram {
         /// <summary>
         /// Reads the base tokens, then the exact pairs stepNo and stateNo in that order.
         /// </summary>
-        public override bool _f5615_(string[] _f1502_, ref int pos, Dictionary<int, _c32e_> objectOfId) {
+        public override bool _f5615_(string[] _f1502_, ref int pos, Dictionary<int, GraphicObject> objectOfId) {
             if(!_f5849_(_f1502_, ref pos, objectOfId)) {
                 return false;
             }

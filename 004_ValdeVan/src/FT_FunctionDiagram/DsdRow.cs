@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 
-using GObject = FT_FunctionDiagram._c32e_;
+using GObject = FT_FunctionDiagram.GraphicObject;
 using DsdDiagramColumn = FT_FunctionDiagram._c320_;
 
 namespace FT_FunctionDiagram

@@ -5,7 +5,7 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using System.Xml.Linq;
 
-using GObject = FT_FunctionDiagram._c32e_;
+using GObject = FT_FunctionDiagram.GraphicObject;
 using SignalLine = FT_FunctionDiagram._c322_;
 using TextBoxRow = FT_FunctionDiagram.DsdDescriptionColumn;
 using DsdFrame = FT_FunctionDiagram._c320_;

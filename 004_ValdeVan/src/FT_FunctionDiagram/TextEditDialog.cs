@@ -21,7 +21,7 @@ namespace FT_FunctionDiagram
         private readonly double width;
         private readonly double height;
 
-        internal TextEditDialog(string text, bool showFrame, bool negate, HorizontalAlignment hAlign, _c32e_.VerticalAlignment vAlign, Color textColor,
+        internal TextEditDialog(string text, bool showFrame, bool negate, HorizontalAlignment hAlign, GraphicObject.VerticalAlignment vAlign, Color textColor,
             double height, double width, Font font, OpenHelp openHelp, int pos)
             : base(font, textColor, showFrame, hAlign, vAlign, negate, openHelp)
         {

@@ -9,7 +9,7 @@ namespace FT_FunctionDiagram {
     /// Arrowhead drawn as a filled triangle from three corner points; h and w are kept alongside
     /// and are read and written with the corners but not used by drawing.
     /// </summary>
-    internal class _c31d_ : _c32e_ {
+    internal class _c31d_ : GraphicObject {
 
         /* Data Fields **********************************************************/
         private double x1;
@@ -105,7 +105,7 @@ namespace FT_FunctionDiagram {
         /// </summary>
         public override int OnMouseMove(double x, double y) {
             int unseen = 0;
-            _c32e_ g;
+            GraphicObject g;
             double x_ptr = 0;
             double y_ptr = 0;
             _f5832_(out g, out x_ptr, out y_ptr);
@@ -191,7 +191,7 @@ namespace FT_FunctionDiagram {
         /// x3 y3 h w; a wrong name or a missing value stops with false and leaves the earlier
         /// fields already set.
         /// </summary>
-        public override bool _f5615_(string[] _f1502_, ref int pos, Dictionary<int, _c32e_> objectOfId) {
+        public override bool _f5615_(string[] _f1502_, ref int pos, Dictionary<int, GraphicObject> objectOfId) {
             if(!_f5849_(_f1502_, ref pos, objectOfId)) {
                 return false;
             }

@@ -7,7 +7,7 @@ using System.Xml.Linq;
 namespace FT_FunctionDiagram {
 
     /* line connector for lines (AND and OR function) */
-    internal partial class _c31e_ : _c32e_ {
+    internal partial class _c31e_ : GraphicObject {
 
         /* Data Fields **********************************************************/
         private int connectionType;
@@ -25,16 +25,16 @@ namespace FT_FunctionDiagram {
         /// way the link becomes null when no match is found, so a connector never points at a
         /// placeholder or at a line outside the set.
         /// </summary>
-        protected override void UpdateGObjectElements(Dictionary<int, _c32e_> objectOfId) {
+        protected override void UpdateGObjectElements(Dictionary<int, GraphicObject> objectOfId) {
             if(connLine != null) {
                 if(objectOfId != null) {
-                    if(objectOfId.TryGetValue(connLine.id, out _c32e_ connline)) {
+                    if(objectOfId.TryGetValue(connLine.id, out GraphicObject connline)) {
                         connLine = (_c322_)connline;
                     } else {
                         connLine = null;
                     }
                 } else {
-                    if(_c32e_.COPY_OF.TryGetValue(connLine, out _c32e_ connln)) {
+                    if(GraphicObject.COPY_OF.TryGetValue(connLine, out GraphicObject connln)) {
                         connLine = (_c322_)connln;
                     } else {
                         connLine = null;
@@ -65,7 +65,7 @@ namespace FT_FunctionDiagram {
         public override void Delete_GObject() {
             // While the static flag is set, deleting does nothing at all, not even the base
             // delete.
-            if(_c32e_._f580e_) {
+            if(GraphicObject._f580e_) {
                 return;
             }
             /* IC3 */
@@ -221,7 +221,7 @@ namespace FT_FunctionDiagram {
                     _f5836_();
                     intLin.SetMarked(true);
                     GetSuper()._f5825_(ref x, ref y, intLin);
-                    intLin._f56e4_(x, y, _c32e_._f57d9_);
+                    intLin._f56e4_(x, y, GraphicObject._f57d9_);
                     intLin._f56de_(this);
                     Dsd._f5617_();
                 }
@@ -286,7 +286,7 @@ namespace FT_FunctionDiagram {
             if(unseen != 0) {
                 return unseen;
             }
-            _f5832_(out _c32e_ g, out double x_ptr, out double y_ptr);
+            _f5832_(out GraphicObject g, out double x_ptr, out double y_ptr);
             /* highlight selection of descendant _c322_ of the line connector */
             if(g == this) {
                 if(Dsd._f5604_() == 0) {
@@ -352,7 +352,7 @@ namespace FT_FunctionDiagram {
         /// Token order is connectionType, connLine, connectedWithStartPointP, connectionPointNo,
         /// connectionRelPos; any mismatch stops with false.
         /// </summary>
-        public override bool _f5615_(string[] _f1502_, ref int pos, Dictionary<int, _c32e_> objectOfId) {
+        public override bool _f5615_(string[] _f1502_, ref int pos, Dictionary<int, GraphicObject> objectOfId) {
             if(!_f5849_(_f1502_, ref pos, objectOfId)) {
                 return false;
             }

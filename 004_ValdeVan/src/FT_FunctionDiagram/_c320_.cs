@@ -18,7 +18,7 @@ namespace FT_FunctionDiagram
     /// dialog (DiagramColumnDialog). The texts, the signal symbols and the line points lying in the row are
     /// written into the row's diagram-column element.
     /// </summary>
-    internal class _c320_ : _c32e_
+    internal class _c320_ : GraphicObject
     {
         private int numOfStates = 2;
         private int baseState;
@@ -279,7 +279,7 @@ namespace FT_FunctionDiagram
             }
 
             // a node dragged within its column goes to the grid point it was dropped on
-            _f5832_(out _c32e_ dragged, out _, out _);
+            _f5832_(out GraphicObject dragged, out _, out _);
             if (dragged is DsdNode node && node.GetSuper() == this && (Dsd._f5604_() == 0 || Dsd._f5604_() == 1))
             {
                 _f5831_(null, -1, -1);
@@ -355,7 +355,7 @@ namespace FT_FunctionDiagram
         /// Reads the column: its settings, its texts and nodes, and the signal symbols and line points lying in
         /// the row (these go into the diagram, the symbols from insertion index <paramref name="index"/> on).
         /// </summary>
-        public int Read(XElement node, Dsd dsd, ref int index, Dictionary<int, _c32e_> objectOfId, int version)
+        public int Read(XElement node, Dsd dsd, ref int index, Dictionary<int, GraphicObject> objectOfId, int version)
         {
             Read(node);
             numOfStates = _f550d_(node.Attribute("state-count")?.Value, numOfStates);
@@ -435,7 +435,7 @@ namespace FT_FunctionDiagram
             if (_f5818_() != null)
             {
                 int nodeIndex = 0;
-                foreach (_c32e_ sub in _f5818_())
+                foreach (GraphicObject sub in _f5818_())
                 {
                     if (sub is _c324_ text)
                     {

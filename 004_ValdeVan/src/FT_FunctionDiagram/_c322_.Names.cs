@@ -22,7 +22,7 @@ namespace FT_FunctionDiagram
         public void RemoveDescription(bool andSub) => _f5702_(false);
         public void RemoveAdditionalDescription(bool andSub) => _f5704_(false);
 
-        public static int ReadSignalline(XElement node, Dsd dsd, _c32e_ pointsRefObject, ref int objectCount, Dictionary<int, _c32e_> objectOfId, int version)
+        public static int ReadSignalline(XElement node, Dsd dsd, GraphicObject pointsRefObject, ref int objectCount, Dictionary<int, GraphicObject> objectOfId, int version)
             => _f5717_(node, dsd, pointsRefObject, ref objectCount, objectOfId, version);
     }
 }

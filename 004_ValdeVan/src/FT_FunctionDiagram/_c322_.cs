@@ -14,7 +14,7 @@ namespace FT_FunctionDiagram
     /// textbox (its own child 0 is the additional description), and children from index 3 on are
     /// branch connections.
     /// </summary>
-    internal partial class _c322_ : _c32e_
+    internal partial class _c322_ : GraphicObject
     {
         /// <summary>
         /// One point of a line, given in the coordinates of the enclosing Dsd, together with the
@@ -112,9 +112,9 @@ namespace FT_FunctionDiagram
         /// and the point list is duplicated, so the copy does not edit the original's points. A
         /// reference that cannot be resolved becomes null.
         /// </summary>
-        protected override void UpdateGObjectElements(Dictionary<int, _c32e_> objectOfId)
+        protected override void UpdateGObjectElements(Dictionary<int, GraphicObject> objectOfId)
         {
-            _c32e_ gb;
+            GraphicObject gb;
 
             // A null map means a copy is being made. The list is duplicated so that moving a point
             // on the copy does not move the original.
@@ -179,7 +179,7 @@ namespace FT_FunctionDiagram
             if (showDescriptionP)
             {
                 _c324_ gm = _fa8f_()?._f581f_(0) as _c324_;
-                if (gm != null && !gm._f5834_(_c32e_._f57da_))
+                if (gm != null && !gm._f5834_(GraphicObject._f57da_))
                 {
                     showAdditionalDescriptionP = true;
                 }
@@ -1560,7 +1560,7 @@ namespace FT_FunctionDiagram
                     {
                         needsRedraw = true;
 
-                        _c32e_._f5835_(ref attributes, _f57d9_, false);
+                        GraphicObject._f5835_(ref attributes, _f57d9_, false);
                         _f56ee_(pointno, attributes);
                     }
                 }
@@ -1602,7 +1602,7 @@ namespace FT_FunctionDiagram
                     if ((no != 0 || _f56dd_() == null) && (no != _f56e8_() - 1 || _f56df_() == null))
                     {
                         _f5824_(ref x, ref y);
-                        _c32e_._f5831_(this, x, y);
+                        GraphicObject._f5831_(this, x, y);
 
                         _f5836_();
 
@@ -1656,7 +1656,7 @@ namespace FT_FunctionDiagram
                 }
             }
 
-            if (Dsd._f5604_() == 4 & foundpoint && _c32e_._f5828_())
+            if (Dsd._f5604_() == 4 & foundpoint && GraphicObject._f5828_())
             {
                 result = 1;
 
@@ -1811,7 +1811,7 @@ namespace FT_FunctionDiagram
                 return 0;
             }
 
-            _c32e_._f5832_(out var poGB, out _, out _);
+            GraphicObject._f5832_(out var poGB, out _, out _);
 
             if (poGB is DiagramSignal && Dsd._f55ee_() != null)
             {
@@ -1995,7 +1995,7 @@ namespace FT_FunctionDiagram
             double px = 0.0;
             double py = 0.0;
 
-            _c32e_._f5832_(out var poGB, out double downX, out double downY);
+            GraphicObject._f5832_(out var poGB, out double downX, out double downY);
 
             // Dragging the connector that holds this line's first end redraws the line.
             if (poGB is DiagramSignal && (poGB as DiagramSignal) != null)
@@ -2023,12 +2023,12 @@ namespace FT_FunctionDiagram
                 {
                     if ((no != 0 || _f56dd_() == null) && (no != _f56e8_() - 1 || _f56df_() == null))
                     {
-                        _c32e_._f584f_();
+                        GraphicObject._f584f_();
                         result = 1;
 
                         int attributes = 0;
 
-                        if (_c32e_._f582b_())
+                        if (GraphicObject._f582b_())
                         {
                             _f56f4_(ref x, ref y, no);
                         }
@@ -2043,7 +2043,7 @@ namespace FT_FunctionDiagram
 
                             _f5825_(ref px, ref py, Dsd._f5607_());
 
-                            _c32e_._f584e_().AddLine(px, py, x, y, DashStyle.Dot, Color.Black, 1);
+                            GraphicObject._f584e_().AddLine(px, py, x, y, DashStyle.Dot, Color.Black, 1);
                         }
 
                         if (no + 1 < _f56e8_())
@@ -2052,12 +2052,12 @@ namespace FT_FunctionDiagram
 
                             _f5825_(ref px, ref py, Dsd._f5607_());
 
-                            _c32e_._f584e_().AddLine(px, py, x, y, DashStyle.Dot, Color.Black, 1);
+                            GraphicObject._f584e_().AddLine(px, py, x, y, DashStyle.Dot, Color.Black, 1);
                         }
 
                         double d = 4;
 
-                        _c32e_._f584e_()._f36e2_(x - d, y - d, x + d, y + d, DashStyle.Solid, Color.Black, Color.FromArgb(255, 255, 255), 1);
+                        GraphicObject._f584e_()._f36e2_(x - d, y - d, x + d, y + d, DashStyle.Solid, Color.Black, Color.FromArgb(255, 255, 255), 1);
                     }
                 }
             }
@@ -2071,17 +2071,17 @@ namespace FT_FunctionDiagram
 
             bool foundpoint = _f56f2_(ref x, ref y, 5); // do (x/y) hit line?
 
-            if (Dsd._f5604_() == 4 & foundpoint && _c32e_._f5828_())
+            if (Dsd._f5604_() == 4 & foundpoint && GraphicObject._f5828_())
             {
                 result = 1;
 
                 double d = 4;
 
-                _c32e_._f584f_();
+                GraphicObject._f584f_();
 
                 _f5825_(ref x, ref y, Dsd._f5607_());
 
-                _c32e_._f584e_()._f36e2_(x - d, y - d, x + d, y + d, DashStyle.Solid, Color.Black, Color.FromArgb(255, 255, 255), 1);
+                GraphicObject._f584e_()._f36e2_(x - d, y - d, x + d, y + d, DashStyle.Solid, Color.Black, Color.FromArgb(255, 255, 255), 1);
             }
             else if (foundpoint && Dsd._f5604_() == 4 && Dsd._f55ee_() != this)
             {
@@ -2089,7 +2089,7 @@ namespace FT_FunctionDiagram
                 {
                     result = 1;
 
-                    _c32e_._f584f_();
+                    GraphicObject._f584f_();
 
                     Dsd._f5605_(7);
 
@@ -2137,9 +2137,9 @@ namespace FT_FunctionDiagram
                             centerX = px;
                         }
 
-                        _c32e_._f584e_().AddLine(px, py, centerX, centerY, DashStyle.Dot, Color.Black, 1);
-                        _c32e_._f584e_().AddLine(centerX, centerY, bendX, bendY, DashStyle.Dot, Color.Black, 1);
-                        _c32e_._f584e_().AddLine(bendX, bendY, endX, endY, DashStyle.Dot, Color.Black, 1);
+                        GraphicObject._f584e_().AddLine(px, py, centerX, centerY, DashStyle.Dot, Color.Black, 1);
+                        GraphicObject._f584e_().AddLine(centerX, centerY, bendX, bendY, DashStyle.Dot, Color.Black, 1);
+                        GraphicObject._f584e_().AddLine(bendX, bendY, endX, endY, DashStyle.Dot, Color.Black, 1);
                     }
                     else if (lineOld2 != null)
                     {
@@ -2152,7 +2152,7 @@ namespace FT_FunctionDiagram
                         lineOld2._f56e9_(isNextPoint ? lineOld2._f56e8_() - 1 : 0, ref startX, ref startY, ref attributes);
                         lineOld2._f5825_(ref startX, ref startY, Dsd._f5607_());
 
-                        _c32e_._f584e_().AddLine(startX, startY, px, py, DashStyle.Dot, Color.Black, 1);
+                        GraphicObject._f584e_().AddLine(startX, startY, px, py, DashStyle.Dot, Color.Black, 1);
                     }
                 }
             }
@@ -2212,20 +2212,20 @@ namespace FT_FunctionDiagram
         /// reads the parameters of the object from file
         /// </summary>
         /// <returns>true, if successful, else false</returns>
-        public override bool _f5615_(string[] lines, ref int pos, Dictionary<int, _c32e_> objectOfId)
+        public override bool _f5615_(string[] lines, ref int pos, Dictionary<int, GraphicObject> objectOfId)
         {
             if (!_f5849_(lines, ref pos, objectOfId))
             {
                 return false;
             }
 
-            string line = _c32e_._f5844_(lines, ref pos);
+            string line = GraphicObject._f5844_(lines, ref pos);
 
             string value;
 
-            if (line == "arrowAtStartP" && (value = _c32e_._f5844_(lines, ref pos)) != null)
+            if (line == "arrowAtStartP" && (value = GraphicObject._f5844_(lines, ref pos)) != null)
             {
-                int num = _c32e_._f550d_(value, 1);
+                int num = GraphicObject._f550d_(value, 1);
                 arrowAtStartP = num != 0;
             }
             else
@@ -2233,33 +2233,33 @@ namespace FT_FunctionDiagram
                 return false;
             }
 
-            line = _c32e_._f5844_(lines, ref pos);
+            line = GraphicObject._f5844_(lines, ref pos);
 
-            if (line == "arrowAtStartPointNo" && (value = _c32e_._f5844_(lines, ref pos)) != null)
+            if (line == "arrowAtStartPointNo" && (value = GraphicObject._f5844_(lines, ref pos)) != null)
             {
-                arrowAtStartPointNo = _c32e_._f550d_(value, 1);
+                arrowAtStartPointNo = GraphicObject._f550d_(value, 1);
             }
             else
             {
                 return false;
             }
 
-            line = _c32e_._f5844_(lines, ref pos);
+            line = GraphicObject._f5844_(lines, ref pos);
 
-            if (line == "arrowAtStartRelPos" && (value = _c32e_._f5844_(lines, ref pos)) != null)
+            if (line == "arrowAtStartRelPos" && (value = GraphicObject._f5844_(lines, ref pos)) != null)
             {
-                arrowAtStartRelPos = _c32e_._f5855_(value, 1);
+                arrowAtStartRelPos = GraphicObject._f5855_(value, 1);
             }
             else
             {
                 return false;
             }
 
-            line = _c32e_._f5844_(lines, ref pos);
+            line = GraphicObject._f5844_(lines, ref pos);
 
-            if (line == "arrowAtEndP" && (value = _c32e_._f5844_(lines, ref pos)) != null)
+            if (line == "arrowAtEndP" && (value = GraphicObject._f5844_(lines, ref pos)) != null)
             {
-                int num = _c32e_._f550d_(value, 1);
+                int num = GraphicObject._f550d_(value, 1);
                 arrowAtEndP = num != 0;
             }
             else
@@ -2267,33 +2267,33 @@ namespace FT_FunctionDiagram
                 return false;
             }
 
-            line = _c32e_._f5844_(lines, ref pos);
+            line = GraphicObject._f5844_(lines, ref pos);
 
-            if (line == "arrowAtEndPointNo" && (value = _c32e_._f5844_(lines, ref pos)) != null)
+            if (line == "arrowAtEndPointNo" && (value = GraphicObject._f5844_(lines, ref pos)) != null)
             {
-                arrowAtEndPointNo = _c32e_._f550d_(value, 1);
+                arrowAtEndPointNo = GraphicObject._f550d_(value, 1);
             }
             else
             {
                 return false;
             }
 
-            line = _c32e_._f5844_(lines, ref pos);
+            line = GraphicObject._f5844_(lines, ref pos);
 
-            if (line == "arrowAtEndRelPos" && (value = _c32e_._f5844_(lines, ref pos)) != null)
+            if (line == "arrowAtEndRelPos" && (value = GraphicObject._f5844_(lines, ref pos)) != null)
             {
-                arrowAtEndRelPos = _c32e_._f5855_(value, 1);
+                arrowAtEndRelPos = GraphicObject._f5855_(value, 1);
             }
             else
             {
                 return false;
             }
 
-            line = _c32e_._f5844_(lines, ref pos);
+            line = GraphicObject._f5844_(lines, ref pos);
 
-            if (line == "showDescriptionP" && (value = _c32e_._f5844_(lines, ref pos)) != null)
+            if (line == "showDescriptionP" && (value = GraphicObject._f5844_(lines, ref pos)) != null)
             {
-                int num = _c32e_._f550d_(value, 1);
+                int num = GraphicObject._f550d_(value, 1);
                 showDescriptionP = num != 0;
             }
             else
@@ -2301,22 +2301,22 @@ namespace FT_FunctionDiagram
                 return false;
             }
 
-            line = _c32e_._f5844_(lines, ref pos);
+            line = GraphicObject._f5844_(lines, ref pos);
 
-            if (line == "descriptionPointNo" && (value = _c32e_._f5844_(lines, ref pos)) != null)
+            if (line == "descriptionPointNo" && (value = GraphicObject._f5844_(lines, ref pos)) != null)
             {
-                descriptionPointNo = _c32e_._f550d_(value, 1);
+                descriptionPointNo = GraphicObject._f550d_(value, 1);
             }
             else
             {
                 return false;
             }
 
-            line = _c32e_._f5844_(lines, ref pos);
+            line = GraphicObject._f5844_(lines, ref pos);
 
-            if (line == "descriptionRelPos" && (value = _c32e_._f5844_(lines, ref pos)) != null)
+            if (line == "descriptionRelPos" && (value = GraphicObject._f5844_(lines, ref pos)) != null)
             {
-                descriptionRelPos = _c32e_._f5855_(value, 1);
+                descriptionRelPos = GraphicObject._f5855_(value, 1);
             }
             else
             {
@@ -2325,11 +2325,11 @@ namespace FT_FunctionDiagram
 
             // connections
 
-            line = _c32e_._f5844_(lines, ref pos);
+            line = GraphicObject._f5844_(lines, ref pos);
 
-            if (line == "connection1" && (value = _c32e_._f5844_(lines, ref pos)) != null)
+            if (line == "connection1" && (value = GraphicObject._f5844_(lines, ref pos)) != null)
             {
-                int connectionId1 = _c32e_._f550d_(value, 1);
+                int connectionId1 = GraphicObject._f550d_(value, 1);
 
                 // Ids of zero or less mean there is no connection.
                 if (connectionId1 > 0)
@@ -2343,11 +2343,11 @@ namespace FT_FunctionDiagram
                 return false;
             }
 
-            line = _c32e_._f5844_(lines, ref pos);
+            line = GraphicObject._f5844_(lines, ref pos);
 
-            if (line == "connection2" && (value = _c32e_._f5844_(lines, ref pos)) != null)
+            if (line == "connection2" && (value = GraphicObject._f5844_(lines, ref pos)) != null)
             {
-                int connectionId2 = _c32e_._f550d_(value, 1);
+                int connectionId2 = GraphicObject._f550d_(value, 1);
 
                 if (connectionId2 > 0)
                 {
@@ -2360,12 +2360,12 @@ namespace FT_FunctionDiagram
                 return false;
             }
 
-            line = _c32e_._f5844_(lines, ref pos);
+            line = GraphicObject._f5844_(lines, ref pos);
 
-            if (line == "pointList" && (value = _c32e_._f5844_(lines, ref pos)) != null)
+            if (line == "pointList" && (value = GraphicObject._f5844_(lines, ref pos)) != null)
             {
                 // A non-zero value means a point array follows after the color entry.
-                if (_c32e_._f550d_(value, 1) != 0)
+                if (GraphicObject._f550d_(value, 1) != 0)
                 {
                     pointList = new List<object>();
                 }
@@ -2375,13 +2375,13 @@ namespace FT_FunctionDiagram
                 return false;
             }
 
-            line = _c32e_._f5844_(lines, ref pos);
+            line = GraphicObject._f5844_(lines, ref pos);
 
-            if (line == "color" && (value = _c32e_._f5844_(lines, ref pos)) != null)
+            if (line == "color" && (value = GraphicObject._f5844_(lines, ref pos)) != null)
             {
-                int litColor = _c32e_._f550d_(value, 1);
+                int litColor = GraphicObject._f550d_(value, 1);
 
-                color = _c32e_.ConvertLegacyColor(litColor);
+                color = GraphicObject.ConvertLegacyColor(litColor);
             }
             else
             {
@@ -2390,7 +2390,7 @@ namespace FT_FunctionDiagram
 
             if (pointList != null)
             {
-                line = _c32e_._f5844_(lines, ref pos);
+                line = GraphicObject._f5844_(lines, ref pos);
 
                 if (line == null || line != "pointListArray")
                 {
@@ -2399,7 +2399,7 @@ namespace FT_FunctionDiagram
                     return false;
                 }
 
-                byte[] pointlist = _c32e_._f5847_(lines, ref pos);
+                byte[] pointlist = GraphicObject._f5847_(lines, ref pos);
 
                 if (pointlist == null || pointlist.Length % sizeof(double) * 3 != 0)
                 {
@@ -2443,16 +2443,16 @@ namespace FT_FunctionDiagram
             // connections are created in the main program
             //
 
-            id = _c32e_._f550d_(node.Attribute("id")?.Value, -1);
+            id = GraphicObject._f550d_(node.Attribute("id")?.Value, -1);
 
             string value = node.Attribute("color")?.Value;
             if (!string.IsNullOrWhiteSpace(value))
             {
-                int litColor = _c32e_._f550d_(value, color.ToArgb());
+                int litColor = GraphicObject._f550d_(value, color.ToArgb());
                 color = Color.FromArgb(litColor);
             }
-            descriptionPointNo = _c32e_._f550d_(node.Attribute("description-point")?.Value, 0);
-            descriptionRelPos = _c32e_._f5855_(node.Attribute("description-rel-pos")?.Value, 0.5);
+            descriptionPointNo = GraphicObject._f550d_(node.Attribute("description-point")?.Value, 0);
+            descriptionRelPos = GraphicObject._f5855_(node.Attribute("description-rel-pos")?.Value, 0.5);
             value = node.Attribute("show-description")?.Value;
             _f5702_(!string.IsNullOrWhiteSpace(value) && value.ToLower() == "true");
             value = node.Attribute("show-additional-description")?.Value;
@@ -2460,22 +2460,22 @@ namespace FT_FunctionDiagram
 
             value = node.Attribute("show-start-arrow")?.Value;
             _f56f6_(!string.IsNullOrWhiteSpace(value) && value.ToLower() == "true");
-            arrowAtStartPointNo = _c32e_._f550d_(node.Attribute("start-arrow-point")?.Value, 0);
+            arrowAtStartPointNo = GraphicObject._f550d_(node.Attribute("start-arrow-point")?.Value, 0);
             // Missing arrow positions default to 0, unlike the 1.0 the constructor uses for the
             // start arrow.
-            arrowAtStartRelPos = _c32e_._f5855_(node.Attribute("start-arrow-rel-pos")?.Value, 0d);
+            arrowAtStartRelPos = GraphicObject._f5855_(node.Attribute("start-arrow-rel-pos")?.Value, 0d);
 
             value = node.Attribute("show-end-arrow")?.Value;
             _f56fc_(!string.IsNullOrWhiteSpace(value) && value.ToLower() == "true");
-            arrowAtEndPointNo = _c32e_._f550d_(node.Attribute("end-arrow-point")?.Value, 0);
-            arrowAtEndRelPos = _c32e_._f5855_(node.Attribute("end-arrow-rel-pos")?.Value, 0d);
+            arrowAtEndPointNo = GraphicObject._f550d_(node.Attribute("end-arrow-point")?.Value, 0);
+            arrowAtEndRelPos = GraphicObject._f5855_(node.Attribute("end-arrow-rel-pos")?.Value, 0d);
             value = node.Attribute("dash-style")?.Value;
             if (!string.IsNullOrWhiteSpace(value))
             {
-                _f5856_(_c32e_._f5857_(value));
+                _f5856_(GraphicObject._f5857_(value));
             }
 
-            int pointCount = _c32e_._f550d_(node.Attribute("point-count")?.Value, 0);
+            int pointCount = GraphicObject._f550d_(node.Attribute("point-count")?.Value, 0);
             pointList = new List<object>();
             for (int i = 0; i < pointCount; i++)
             {
@@ -2555,7 +2555,7 @@ namespace FT_FunctionDiagram
             node.Add(new XAttribute("end-arrow-point", arrowAtEndPointNo.ToString()));
 
             node.Add(new XAttribute("color", color.ToArgb().ToString()));
-            node.Add(new XAttribute("dash-style", _c32e_._f5858_(_f3eef_())));
+            node.Add(new XAttribute("dash-style", GraphicObject._f5858_(_f3eef_())));
 
             node.Add(new XAttribute("point-count", pointList == null ? "0" : _f56e8_().ToString()));
 
@@ -2639,30 +2639,30 @@ namespace FT_FunctionDiagram
         /// Then it stores the point's position into that line at points-index. Lines named by id
         /// must already be in objectOfId, otherwise the element is skipped.
         /// </summary>
-        public static int _f5717_(XElement node, Dsd dsd, _c32e_ pointsRefObject, ref int objectCount, Dictionary<int, _c32e_> objectOfId, int version)
+        public static int _f5717_(XElement node, Dsd dsd, GraphicObject pointsRefObject, ref int objectCount, Dictionary<int, GraphicObject> objectOfId, int version)
         {
-            double xP = _c32e_._f5855_(node.Attribute("x")?.Value, 0d);
-            double yP = _c32e_._f5855_(node.Attribute("y")?.Value, 0d);
+            double xP = GraphicObject._f5855_(node.Attribute("x")?.Value, 0d);
+            double yP = GraphicObject._f5855_(node.Attribute("y")?.Value, 0d);
 
             string value = node.Attribute("is-signal-connector")?.Value;
             bool isSignalConnector = !string.IsNullOrWhiteSpace(value) && value.ToLower() == "true";
 
             value = node.Attribute("is-signal-line-connection")?.Value;
             bool isSignalLineConnection = !string.IsNullOrWhiteSpace(value) && value.ToLower() == "true";
-            int id = _c32e_._f550d_(node.Attribute("signal-line-id")?.Value, -1);
-            int no = _c32e_._f550d_(node.Attribute("points-index")?.Value, -1);
+            int id = GraphicObject._f550d_(node.Attribute("signal-line-id")?.Value, -1);
+            int no = GraphicObject._f550d_(node.Attribute("points-index")?.Value, -1);
 
             if (isSignalLineConnection)
             {
-                int connectionLineId = _c32e_._f550d_(node.Attribute("connection-signal-line-id")?.Value, -1);
+                int connectionLineId = GraphicObject._f550d_(node.Attribute("connection-signal-line-id")?.Value, -1);
 
                 if (objectOfId.TryGetValue(connectionLineId, out var gb) && gb is _c322_ sl)
                 {
                     _c31e_ conn = new _c31e_();
                     sl._f581a_(conn);
                     conn._f5675_(_f5715_(node.Attribute("signal-line-connection-type")?.Value));
-                    conn._f567c_(_c32e_._f550d_(node.Attribute("previous-relative-point-number")?.Value, 0));
-                    conn._f567e_(_c32e_._f5855_(node.Attribute("relative-pos")?.Value, 0.5));
+                    conn._f567c_(GraphicObject._f550d_(node.Attribute("previous-relative-point-number")?.Value, 0));
+                    conn._f567e_(GraphicObject._f5855_(node.Attribute("relative-pos")?.Value, 0.5));
 
                     if (no >= 0)
                     {

@@ -23,7 +23,7 @@ namespace FT_FunctionDiagram
         public static void _f572f_(string text, Font font, out int width, out int height) => MeasureText(text, font, out width, out height);
         public void _f5610_(XElement node, bool isDiagramTextbox, bool isSignallineDescription, bool isSignallineAdditionalDescription, bool isSignalDescription)
             => Write(node, isDiagramTextbox, isSignallineDescription, isSignallineAdditionalDescription, isSignalDescription);
-        public override bool _f5615_(string[] tokens, ref int pos, Dictionary<int, _c32e_> objectOfId) => ReadLegacy(tokens, ref pos, objectOfId);
+        public override bool _f5615_(string[] tokens, ref int pos, Dictionary<int, GraphicObject> objectOfId) => ReadLegacy(tokens, ref pos, objectOfId);
 
         // as a cell of a description column (DsdTextBox)
         /// <summary>Sets the text up as an object of the given type of the older token format; a cell is resized with its column.</summary>

@@ -1,15 +1,15 @@
 namespace FTools
 {
     /// <summary>
-    /// The panel that draws and routes mouse input to its graphics objects (_c325_) under the name the page
+    /// The panel that draws and routes mouse input to its graphics objects (GraphicObjectPanel) under the name the page
     /// splitter uses.
     /// </summary>
-    public class ViewportControl : _c325_
+    public class ViewportControl : GraphicObjectPanel
     {
         /// <summary>
         /// Adds a graphics object that takes the panel's mouse input.
         /// </summary>
-        public void RegisterMouseHandler(_c32e_ handler)
+        public void RegisterMouseHandler(GraphicObject handler)
         {
             _f674e_(handler);
         }

@@ -381,7 +381,7 @@ namespace FluidTools
                         options["caller-version"] = ParentWnd._f1a2e_;
                         options["db-version"] = SharedResources._f3351_;
                         options["part-number"] = _f13e8_;
-                        PritaTo.IMX._c332_ ret = null;
+                        PritaTo.IMX.CircuitGenerationResult ret = null;
                         if (SharedResources._f3369_(SharedResources._f3363_.FluidDrawV7))
                         {
                             // FluidDrawV7 asks for every domain with "ALL". Other configurations
@@ -657,7 +657,7 @@ namespace FluidTools
                                             dlg.OperationName = _f13e6_ + " " + _f13e5_;
                                             options["part-number"] = _f13e8_;
                                             FTCircuit._c162_<FTComponent> components_total = null;
-                                            IMX._c332_ ret = null;
+                                            IMX.CircuitGenerationResult ret = null;
                                             if (SharedResources._f3369_(SharedResources._f3363_.FluidDrawV7))
                                             {
                                                 // The swapped locals pass ident_codes1[i] first and

@@ -164,7 +164,7 @@ namespace FluidTools
         /// Prepares the language lists, then shows the dialog over the global options. On OK the
         /// new values are applied to _c1e9_.All. Returns Cancel if showing the dialog throws.
         /// </summary>
-        public static DialogResult ShowOptionsDialog(Form Parent, GalriVia.AdoDb._s15_[] plangs, GalriVia.AdoDb._s15_[] dlangs, global::ManageDataBase._ce8_ dataBase,
+        public static DialogResult ShowOptionsDialog(Form Parent, GalriVia.AdoDb._s15_[] plangs, GalriVia.AdoDb._s15_[] dlangs, global::ManageDataBase.DataBaseOptions dataBase,
             MainFrame.CheckForUpdateDelegate ftupd, MainFrame.CheckForSymbolUpdateDelegate checkForSymbolUpdate, MainFrame.ManageCustomDesignationsDelegateDelegate mdlg,
             IOption optionToShowInDialog, string appName, string appVersion,
             Action<OptionsCollection> optionsAppliedHandler,

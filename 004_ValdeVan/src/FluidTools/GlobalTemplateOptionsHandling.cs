@@ -236,7 +236,7 @@ namespace FluidTools
                 System.Drawing.Point dialogLocation = new System.Drawing.Point(int.MinValue, int.MinValue);
 
 
-                IFlexListObject obj = new ValdeVan.FluidTools.FlexList.Adapter._c3b5_().
+                IFlexListObject obj = new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory().
                     _f5ee8_(project, circ, zalleviaCatalog);
 
                 using (TemplateManagementDialog dialog = new TemplateManagementDialog(dialogLocation, options, asSelectionDialog, null, obj, currentCircuitID, TemplateDatabaseName))

@@ -248,7 +248,7 @@ namespace FluidTools
                     {
                         var reader = getReaderResult.Data;
 
-                        var queryParameter = new _c40d_();
+                        var queryParameter = new CartSearchCriteria();
                         if (checkBoxTimeSpan.Checked)
                         {
                             queryParameter.StartDate = dateTimePickerStart.Value;

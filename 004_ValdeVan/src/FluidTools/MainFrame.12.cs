@@ -107,7 +107,7 @@ namespace FluidTools {
                         // The extent is widened by 4 units on each side so edge strokes are not
                         // clipped.
                         extent.Inflate(4d, 4d);
-                        VeldeVio._c148_._c149_ ce = new VeldeVio._c148_._c149_((int)extent.Width, (int)extent.Height);
+                        VeldeVio.GraphicsExporter.ExportParams ce = new VeldeVio.GraphicsExporter.ExportParams((int)extent.Width, (int)extent.Height);
                         ce.res = res;
                         // 1 bit for monochrome output, 24 bits for color.
                         ce._f22b8_ = monochrome ? 1 : 24;
@@ -155,7 +155,7 @@ namespace FluidTools {
                         pars._f37d8_ = circ._f2db5_; // override noncompatible settings to make symbols display OK
                         RectangleD extent = circ.GetRealExtent(pars);
                         extent.Inflate(4d, 4d);
-                        VeldeVio._c148_._c149_ ce = new VeldeVio._c148_._c149_((int)extent.Width, (int)extent.Height);
+                        VeldeVio.GraphicsExporter.ExportParams ce = new VeldeVio.GraphicsExporter.ExportParams((int)extent.Width, (int)extent.Height);
                         ce.res = res;
                         ce.format = "PDF";
                         ce._f2b9b_ = true;

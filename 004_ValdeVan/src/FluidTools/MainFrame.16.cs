@@ -843,23 +843,23 @@ namespace FluidTools
 
                             if( entry._f2dd3_ == GalriVia.FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Rect )
                             {
-                                Project.StaticPosNo._f6057_ = ValdeVan.FluidTools.FlexList.Base.StaticPosNo._c3f7_.Rectangle;
+                                Project.StaticPosNo._f6057_ = ValdeVan.FluidTools.FlexList.Base.StaticPosNo.FrameShape.Rectangle;
                             }
                             else if( entry._f2dd3_ == GalriVia.FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Ellipse )
                             {
-                                Project.StaticPosNo._f6057_ = ValdeVan.FluidTools.FlexList.Base.StaticPosNo._c3f7_.Ellipse;
+                                Project.StaticPosNo._f6057_ = ValdeVan.FluidTools.FlexList.Base.StaticPosNo.FrameShape.Ellipse;
                             }
                             else if( entry._f2dd3_ == GalriVia.FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle._e195_ )
                             {
-                                Project.StaticPosNo._f6057_ = ValdeVan.FluidTools.FlexList.Base.StaticPosNo._c3f7_.RoundedRectangle;
+                                Project.StaticPosNo._f6057_ = ValdeVan.FluidTools.FlexList.Base.StaticPosNo.FrameShape.RoundedRectangle;
                             }
                             else if( entry._f2dd3_ == GalriVia.FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.StadiumShape )
                             {
-                                Project.StaticPosNo._f6057_ = ValdeVan.FluidTools.FlexList.Base.StaticPosNo._c3f7_.Stadium;
+                                Project.StaticPosNo._f6057_ = ValdeVan.FluidTools.FlexList.Base.StaticPosNo.FrameShape.Stadium;
                             }
                             else
                             {
-                                Project.StaticPosNo._f6057_ = ValdeVan.FluidTools.FlexList.Base.StaticPosNo._c3f7_.None;
+                                Project.StaticPosNo._f6057_ = ValdeVan.FluidTools.FlexList.Base.StaticPosNo.FrameShape.None;
                             }
 
                             switch( entry.pos )
@@ -881,7 +881,7 @@ namespace FluidTools
                     }
                 }
 
-                var dialog = new ValdeVan.FluidTools.FlexList.Controls.StaticPosNo.StaticPosNoDialog( Project.StaticPosNo, (new ValdeVan.FluidTools.FlexList.Adapter._c3b5_()._f5ee8_(projectClone)) );
+                var dialog = new ValdeVan.FluidTools.FlexList.Controls.StaticPosNo.StaticPosNoDialog( Project.StaticPosNo, (new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory()._f5ee8_(projectClone)) );
                 dialog.InsertReportEnabled = _f1aca_ != null;
                 if( dialog.ShowDialog( this ) == DialogResult.OK )
                 {
@@ -921,22 +921,22 @@ namespace FluidTools
                             var newEntry = new GalriVia.FTCircuit._c164_( Project.StaticPosNo._f5dcb_, true );
                             newEntry.show = Project.StaticPosNo._f6055_;
 
-                            if( Project.StaticPosNo._f6057_ == ValdeVan.FluidTools.FlexList.Base.StaticPosNo._c3f7_.Rectangle )
+                            if( Project.StaticPosNo._f6057_ == ValdeVan.FluidTools.FlexList.Base.StaticPosNo.FrameShape.Rectangle )
                             {
                                 newEntry._f2dd3_ = GalriVia.FTComponent.ComponentGraphics.FTTextBox
                                         .TextFrameStyle.Rect;
                             }
-                            else if( Project.StaticPosNo._f6057_ == ValdeVan.FluidTools.FlexList.Base.StaticPosNo._c3f7_.Ellipse )
+                            else if( Project.StaticPosNo._f6057_ == ValdeVan.FluidTools.FlexList.Base.StaticPosNo.FrameShape.Ellipse )
                             {
                                 newEntry._f2dd3_ = GalriVia.FTComponent.ComponentGraphics.FTTextBox
                                         .TextFrameStyle.Ellipse;
                             }
-                            else if( Project.StaticPosNo._f6057_ == ValdeVan.FluidTools.FlexList.Base.StaticPosNo._c3f7_.RoundedRectangle )
+                            else if( Project.StaticPosNo._f6057_ == ValdeVan.FluidTools.FlexList.Base.StaticPosNo.FrameShape.RoundedRectangle )
                             {
                                 newEntry._f2dd3_ = GalriVia.FTComponent.ComponentGraphics.FTTextBox
                                         .TextFrameStyle._e195_;
                             }
-                            else if( Project.StaticPosNo._f6057_ == ValdeVan.FluidTools.FlexList.Base.StaticPosNo._c3f7_.Stadium )
+                            else if( Project.StaticPosNo._f6057_ == ValdeVan.FluidTools.FlexList.Base.StaticPosNo.FrameShape.Stadium )
                             {
                                 newEntry._f2dd3_ = GalriVia.FTComponent.ComponentGraphics.FTTextBox
                                         .TextFrameStyle.StadiumShape;

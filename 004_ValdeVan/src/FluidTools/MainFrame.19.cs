@@ -697,7 +697,7 @@ namespace FluidTools
 					{
 						_f229d_.Clear();
 
-						FTDataBase._c147_ storage = new FTDataBase._c147_(AppName, _f1a2e_, _f1b7b_, _f1aa9_._f22fe_);
+						FTDataBase.DataBaseReader storage = new FTDataBase.DataBaseReader(AppName, _f1a2e_, _f1b7b_, _f1aa9_._f22fe_);
 						exp_prj._f4377_._f4325_(exp_prj);
 
 						foreach (object circ in exp_prj._f4377_)
@@ -935,7 +935,7 @@ namespace FluidTools
 					_f1ce4_(Project, !_f1aa9_._f2591_, set_progress_val == null);
 
 					Project._f4377_._f4325_(Project);
-					FTDataBase._c147_ FTSmartDB = new FTDataBase._c147_(AppName, _f1a2e_, _f1b7b_, _f1aa9_._f22fe_);
+					FTDataBase.DataBaseReader FTSmartDB = new FTDataBase.DataBaseReader(AppName, _f1a2e_, _f1b7b_, _f1aa9_._f22fe_);
 
 					// load the project's plastics db file into memory in order to avoid accessing it for each plastic attribute again and again
 					foreach (object circ in Project._f4377_)
@@ -958,7 +958,7 @@ namespace FluidTools
 					}
 
 					Project._f1e6c_(_f132f_, _f229d_, _f1aa9_._f2591_, _f1069_, _f1ecd_, token, set_progress_val,
-						new ValdeVan.FluidTools.FlexList.Adapter._c3b5_());
+						new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory());
 
 					if (set_progress_val == null)
                     {

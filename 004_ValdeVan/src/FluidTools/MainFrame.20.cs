@@ -237,7 +237,7 @@ namespace FluidTools
                                 // same file add it only once. A null read result is not cached.
                                 if (!_f229d_.ContainsKey(zallevia_file))
                                 {
-                                    FTDataBase._c147_ db_reader = new FTDataBase._c147_(AppName, _f1a2e_, _f1b7b_, _f1aa9_._f22fe_);
+                                    FTDataBase.DataBaseReader db_reader = new FTDataBase.DataBaseReader(AppName, _f1a2e_, _f1b7b_, _f1aa9_._f22fe_);
                                     List<DkiDbStruct> read_list = db_reader.ReadDkiDb(zallevia_file);
                                     if (read_list != null)
                                     {
@@ -252,7 +252,7 @@ namespace FluidTools
                                     list = _f229d_[zallevia_file];
                                 mapper = GalriVia.SharedResources._f3432_(circ, prj);
                                 GalriVia.FTCircuit._f3038_(circ.Components, circ, prj, list, mapper, zallevia_file, null);
-                                GalriVia.FTCircuit._f3051_(circ.Components, circ, prj, null, out _, _f229d_, mapper, null, _f1aa9_._f2355_, null, new _c3b5_());
+                                GalriVia.FTCircuit._f3051_(circ.Components, circ, prj, null, out _, _f229d_, mapper, null, _f1aa9_._f2355_, null, new FlexListAdapterFactory());
 
                                 UpdateTextLinks(circ, prj, _f132f_);
                                 // Draw the circuit shifted by the current tile offset minus the
@@ -315,7 +315,7 @@ namespace FluidTools
                     }
                     else
                     {
-                        PartsListCtrl._c2b7_ parts_list = new PartsListCtrl._c2b7_();
+                        PartsListCtrl.PartsListControl parts_list = new PartsListCtrl.PartsListControl();
 
                         string zallevia_file = circ._f2efc_(prj);
                         List<DkiDbStruct> list = null;

@@ -296,7 +296,7 @@ namespace FluidTools
 							searchText = e.ToString();
 						}
 						bool restrictSearch = false;
-						ManageDataBase._c2ad_ searchDialog = new ManageDataBase._c2ad_(startNodes, _f1aa9_._f147e_, _f1aa9_._f233b_, _f1aa9_._f233a_, _f1aa9_._f2338_, _f1aa9_._f2339_, null, null, searchText, SharedResources._f3432_(_f1aca_._fdac_, _f1456_(_f1aca_._fdac_)), restrictSearch);
+						ManageDataBase.SymbolSearchDialog searchDialog = new ManageDataBase.SymbolSearchDialog(startNodes, _f1aa9_._f147e_, _f1aa9_._f233b_, _f1aa9_._f233a_, _f1aa9_._f2338_, _f1aa9_._f2339_, null, null, searchText, SharedResources._f3432_(_f1aca_._fdac_, _f1456_(_f1aca_._fdac_)), restrictSearch);
 						{
 							if (searchDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK
 								&& searchDialog.result != null)
@@ -374,7 +374,7 @@ namespace FluidTools
 
 									if (activeProject != null)
 									{
-										activeProject._f439b_(comp_copy, new ValdeVan.FluidTools.FlexList.Adapter._c3b5_()._f5ee8_(activeProject));
+										activeProject._f439b_(comp_copy, new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory()._f5ee8_(activeProject));
 									}
 
 									_f1aca_._fdac_._f2fd9_(comp_copy, activeProject, true, true, false, false, null, false);

@@ -202,7 +202,7 @@ namespace FluidTools
 				// Reassigning _f1aa9_ means any value read from the old instance before this line
 				// must be copied across explicitly.
 				this._f1aa9_ = new MainFrame._cfa_(this, MainFrame.RegKeyOptions, foldersChanged);
-				this._f1ab3_ = new ManageDataBase._ce8_(Options._c1e9_.TranslationTables.Value, Options._c1e9_.DataBases.Value);
+				this._f1ab3_ = new ManageDataBase.DataBaseOptions(Options._c1e9_.TranslationTables.Value, Options._c1e9_.DataBases.Value);
 				this._f1aa9_._f22ed_ = lineStyle;
 				this._f1aa9_._f22f1_ = startCap;
 				this._f1aa9_._f22f2_ = endCap;
@@ -746,6 +746,6 @@ namespace FluidTools
 		/// <summary>The left side bar's third tab button (the closing above stores its mode 2): _f2279_.</summary>
 		public ToolStripButton displayModeAltButton { get { return _f2279_; } }
 		public MainFrame._cfa_ _f1aa9_;
-		public ManageDataBase._ce8_ _f1ab3_;
+		public ManageDataBase.DataBaseOptions _f1ab3_;
 	}
 }

@@ -619,7 +619,7 @@ namespace FluidTools
 	        }
         }
 
-        bool _f1ff3_(bool export_async, GalriVia.FTCircuit active_circ, GalriVia.FTComponent.ComponentGraphics._c1b2_._c1b6_ draw_options, GalriVia.RectangleD rect, FTProject Project, VeldeVio._c148_._c149_ _fc78_, string file_name)
+        bool _f1ff3_(bool export_async, GalriVia.FTCircuit active_circ, GalriVia.FTComponent.ComponentGraphics._c1b2_._c1b6_ draw_options, GalriVia.RectangleD rect, FTProject Project, VeldeVio.GraphicsExporter.ExportParams _fc78_, string file_name)
         {
 	        GalriVia.RectangleD extent = rect;
 	        bool ret = false;
@@ -938,9 +938,9 @@ namespace FluidTools
 
                         }
 #else
-				        // The pages are written by this version's exporter (VeldeVio._c148_, as the command line export
+				        // The pages are written by this version's exporter (VeldeVio.GraphicsExporter, as the command line export
 				        // uses it): every page of the list, or the active one, in the chosen format.
-				        var exporter = new VeldeVio._c148_(_fc78_, Project, _f229d_, FTConvert._f40a8_(GalriVia.Options._c1e9_.GridStyle.Value), GalriVia.Options._c1e9_.GridWidth.Value,
+				        var exporter = new VeldeVio.GraphicsExporter(_fc78_, Project, _f229d_, FTConvert._f40a8_(GalriVia.Options._c1e9_.GridStyle.Value), GalriVia.Options._c1e9_.GridWidth.Value,
 					        FTConvert.GetFTUnitLength(GalriVia.Options._c1e9_.GridUnit.Value), this, AppName, _f1a2e_, null);
 				        exporter._f2b95_ = token;
 				        ret = exporter._f1ff3_(circs, draw_options, extent, file_name, firstExport, InvalidateAllViews,

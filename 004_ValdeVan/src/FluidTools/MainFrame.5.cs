@@ -1364,7 +1364,7 @@ namespace FluidTools
 
               {
                 int n = 0;
-                FTDataBase._c147_ dkiReader = new _c147_(AppName, _f1a2e_, _f1b7b_, _f1aa9_._f22fe_);
+                FTDataBase.DataBaseReader dkiReader = new DataBaseReader(AppName, _f1a2e_, _f1b7b_, _f1aa9_._f22fe_);
                 dkiReader.ReadDkiDb(null, SharedResources._f2d65_, false);
                 if (!string.IsNullOrEmpty(dkiReader._f2b8e_))
                 {
@@ -1577,7 +1577,7 @@ namespace FluidTools
 
             if (_f401_ == null)
             {
-              _f401_ = new _c31a_();
+              _f401_ = new ConnectionRules();
               using (Stream strm = SharedResources._f185f_(Path.Combine(SharedResources._f3411_, "PermittedLinks.xml")))
                 _f401_.intitialize(strm);
             }
@@ -1633,7 +1633,7 @@ namespace FluidTools
 
           _f1aae_ = new TabSettings(RegKeyCompLib);
 
-          _f1ab3_ = new ManageDataBase._ce8_(Options._c1e9_.TranslationTables.Value, Options._c1e9_.DataBases.Value);
+          _f1ab3_ = new ManageDataBase.DataBaseOptions(Options._c1e9_.TranslationTables.Value, Options._c1e9_.DataBases.Value);
 
           _f1c56_();
 
@@ -2003,6 +2003,6 @@ namespace FluidTools
     private BackgroundWorker _f1c24_;
     private BackgroundWorker _f1d98_;
     private BackgroundWorker _f1d9b_;
-    public _c31a_ _f401_;
+    public ConnectionRules _f401_;
   }
 }

@@ -1009,7 +1009,7 @@ namespace FluidTools
         {
             var lang = (string)e.Argument;
             e.Result = null;
-            var customDataBaseUse = new FTDataBase._c147_(AppName, _f1a2e_, _f1b7b_, _f1aa9_._f22fe_);
+            var customDataBaseUse = new FTDataBase.DataBaseReader(AppName, _f1a2e_, _f1b7b_, _f1aa9_._f22fe_);
             e.Result = new object[] { lang, customDataBaseUse.ReadDkiDb(lang) };
         }
 

@@ -45,7 +45,7 @@ namespace FluidTools
                             // once, by the first worker that finds it missing.
                             if (SharedResources.DKIAccessoryDB == null)
                             {
-                                _c147_ dtb = new _c147_(AppName, _f1a2e_, _f1b7b_, _f1aa9_._f22fe_);
+                                DataBaseReader dtb = new DataBaseReader(AppName, _f1a2e_, _f1b7b_, _f1aa9_._f22fe_);
                                 SharedResources.DKIAccessoryDB = dtb.ReadDkiDb(null, null, false);
                             }
                         }
@@ -57,7 +57,7 @@ namespace FluidTools
                     {
                         if (!_f229d_.ContainsKey(db_circ_tile))
                         {
-                            _c147_ dtb = new _c147_(AppName, _f1a2e_, _f1b7b_, _f1aa9_._f22fe_);
+                            DataBaseReader dtb = new DataBaseReader(AppName, _f1a2e_, _f1b7b_, _f1aa9_._f22fe_);
                             List<XMLInOut.DkiDbStruct> tmp = dtb.ReadDkiDb(db_circ_tile);
                             // A null result is not cached, so the next worker for this key tries
                             // the read again; in that case db stays null below.
@@ -93,7 +93,7 @@ namespace FluidTools
                         Hashtable cross_ref_ptor_or_actr = null;
                         fin.components = FTCircuit._f3051_(fin.components, fin.ref_circ, fin._f1b3b_, null,
                         out bool cross_ref_table_updated, _f229d_, db_diag, cross_ref_ptor_or_actr, _f1aa9_._f2355_,
-                        worker, new _c3b5_());
+                        worker, new FlexListAdapterFactory());
 
                         if (cross_ref_table_updated)
                             fin._f1b4b_ = true;
@@ -270,7 +270,7 @@ namespace FluidTools
 
                         fin.components = FTCircuit._f3051_(fin.components, fin.ref_circ, fin._f1b3b_, null,
                         out sr_updated, _f229d_, db_diag, ref_cross,
-                        _f1aa9_._f2355_, worker, new _c3b5_());
+                        _f1aa9_._f2355_, worker, new FlexListAdapterFactory());
 
                         if (sr_updated)
                             fin._f1b4b_ = true;

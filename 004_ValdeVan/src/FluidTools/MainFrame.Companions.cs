@@ -431,7 +431,7 @@ namespace FluidTools
                     var tbnCircuitPath = edbProduct != null ? edbProduct._f342b_ : null;
                     edbform = new ManageDataBase.ManageProductDataBase(_f132f_, _f1ab3_, new ManageDataBase.ManageProductDataBase.GetLastPathDelegate(_f1c5d_), new ManageDataBase.ManageProductDataBase.SetLastPathDelegate(_f1c5e_), new ManageDataBase.ManageProductDataBase.AddCompLibDelegate(_f14db_._f1352_), new ManageDataBase.ManageProductDataBase.GetCompLibByFileNameDelegate(_f14db_._f1363_), new ManageDataBase.ManageProductDataBase.GetLibsDelegate(_f14db_._f1351_), _f1a5f_, true, _f11f2_, tbnCircuitPath, MainFrame.AppName, _f1a2e_, circ, _f1aa9_._f2320_, _f14db_.StandardSymbolTree, _f1aa9_._f147e_, _f1aa9_._f233b_, _f1aa9_._f233a_, _f1aa9_._f2338_, _f1aa9_._f2339_);
                 }
-                var dlg_ctrl = new PartsListCtrl._c2b7_(new PartsListCtrl.GotoCrossReferenceCompDelegate(_f2dc_), new PartsListCtrl.UpdateMenuCallBackDelegate(_f1aeb_), new PartsListCtrl.RefreshCallBackDelegate(InvalidateAllViews),
+                var dlg_ctrl = new PartsListCtrl.PartsListControl(new PartsListCtrl.GotoCrossReferenceCompDelegate(_f2dc_), new PartsListCtrl.UpdateMenuCallBackDelegate(_f1aeb_), new PartsListCtrl.RefreshCallBackDelegate(InvalidateAllViews),
 					new PartsListCtrl.PartsListPropsCallBackDelegate(this._c10c_), new PartsListCtrl.PartsListExportCallBackDelegate(this._c10b_), new PartsListCtrl.SetCircuitViewCallBackDelegate(_f24b_),
                     new PartsListCtrl.ResetAllPartsListsDelegate((c, f) => _fe71_(c, f)), new PartsListCtrl.AddRequiredShoppingBasketAttribsCallBackDelegate(_f1de5_), new PartsListCtrl.SetChangedFlagCallBackDelegate(SetChangedFlag), AppName, c.ID, _f401_, edbform);
 
@@ -574,13 +574,13 @@ namespace FluidTools
 					if (project == null)
 					{
 						propsDlg = new ValdeVan.FluidTools.FlexList.Controls.FlexListPropertiesDialog(p, c.GraphProps.text_box._f3688_._f2e65_,
-							new ValdeVan.FluidTools.FlexList.Adapter._c3b5_()._f5ee9_(circ, null, _f229d_), Options._c1eb_.ListTemplates.Value);
+							new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory()._f5ee9_(circ, null, _f229d_), Options._c1eb_.ListTemplates.Value);
 						propsDlg.CircuitSelection = ValdeVan.FluidTools.FlexList.Controls.QuickObjectSelectionControl.CircuitSelectionMode.CurrentCircuit;
 					}
 					else
 					{
 						propsDlg = new ValdeVan.FluidTools.FlexList.Controls.FlexListPropertiesDialog(p, c.GraphProps.text_box._f3688_._f2e65_,
-							new ValdeVan.FluidTools.FlexList.Adapter._c3b5_()._f5ee8_(project, circ, _f229d_), Options._c1eb_.ListTemplates.Value);
+							new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory()._f5ee8_(project, circ, _f229d_), Options._c1eb_.ListTemplates.Value);
 						if (c.GraphProps.text_box._f3688_._f2e64_._f2e6c_ == FTCircuit._c16f_._f2e6b_._ec4_ && project != null && project._f4377_ != null && project._f2e71_(circ))
 						{
 							propsDlg.CircuitSelection = ValdeVan.FluidTools.FlexList.Controls.QuickObjectSelectionControl.CircuitSelectionMode.SelectedCircuits;

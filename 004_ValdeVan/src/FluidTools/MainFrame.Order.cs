@@ -221,9 +221,9 @@ namespace FluidTools
 		private void RefreshStatusBar() { if (_f21bc_.Owner != null) _f21bc_.Owner.Update(); }
 
 		/// <summary>The parts list's commands (PartsListCtrl calls them back): export the list, edit its settings.</summary>
-		public void _c10b_(PartsListCtrl._c2b7_ parts_list_ctrl, FTCircuit ref_circ) { ExportPartsList(parts_list_ctrl, ref_circ); }
-		public void _c10c_(FTCircuit._c176_ settings, PartsListCtrl._c2b7_ parts_list_ctrl, FTCircuit ref_circ, FTComponent pl_obj) { EditPartsListSettings(settings, parts_list_ctrl, ref_circ, pl_obj); }
-		public bool _c10c_(FTCircuit._c176_ settings, PartsListCtrl._c2b7_ parts_list_ctrl, FTCircuit ref_circ, FTComponent pl_obj, PartsListDialog.PartsListTab selected_tab) { return EditPartsListSettings(settings, parts_list_ctrl, ref_circ, pl_obj, selected_tab); }
+		public void _c10b_(PartsListCtrl.PartsListControl parts_list_ctrl, FTCircuit ref_circ) { ExportPartsList(parts_list_ctrl, ref_circ); }
+		public void _c10c_(FTCircuit._c176_ settings, PartsListCtrl.PartsListControl parts_list_ctrl, FTCircuit ref_circ, FTComponent pl_obj) { EditPartsListSettings(settings, parts_list_ctrl, ref_circ, pl_obj); }
+		public bool _c10c_(FTCircuit._c176_ settings, PartsListCtrl.PartsListControl parts_list_ctrl, FTCircuit ref_circ, FTComponent pl_obj, PartsListDialog.PartsListTab selected_tab) { return EditPartsListSettings(settings, parts_list_ctrl, ref_circ, pl_obj, selected_tab); }
 	}
 }
 

@@ -325,7 +325,7 @@ namespace FluidTools
 		/// quantity, supplier, the two ident codes): they are added to the list's columns (the list restores its own columns
 		/// afterwards) and the lists are refreshed.
 		/// </summary>
-		public void _f1de5_(PartsListCtrl._c2b7_ ctrl, FTComponent comp, FTCircuit circ)
+		public void _f1de5_(PartsListCtrl.PartsListControl ctrl, FTComponent comp, FTCircuit circ)
 		{
 			try
 			{

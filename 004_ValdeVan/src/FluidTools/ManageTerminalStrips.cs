@@ -486,7 +486,7 @@ namespace FluidTools
                                             }
                                             if (!comp2._f34d7_._f39ce_) // User has rename to an ambiguous designation: ask for the strict version of the designation...
                                             {
-                                                PartsListCtrl._c2b6_ dlg6 = new PartsListCtrl._c2b6_(comp2, circ2, prj, mainFrame._f401_);
+                                                PartsListCtrl.DetailedDesignationForm dlg6 = new PartsListCtrl.DetailedDesignationForm(comp2, circ2, prj, mainFrame._f401_);
                                                 suppressRefresh = true;
                                                 if (dlg6.ShowDialog() != DialogResult.OK)
                                                 {

@@ -1417,7 +1417,7 @@ namespace FluidTools
             tabPageDesignation = new TabPage();
             checkBoxConsiderAllProjectFiles = new CheckBox();
             groupBoxDesignation = new GroupBox();
-            DesignationFormatControl = new DsgnCtrl._c66_();
+            DesignationFormatControl = new DsgnCtrl.DesignationFormatCtrl();
             checkBoxEnumerate = new CheckBox();
             tabPageReferences = new TabPage();
             groupBoxReferences = new GroupBox();
@@ -3590,7 +3590,7 @@ namespace FluidTools
         private Button buttonBrowseDataBase;
         private TextBox textBoxDataBase;
         private TabPage tabPageDesignation;
-        private DsgnCtrl._c66_ DesignationFormatControl;
+        private DsgnCtrl.DesignationFormatCtrl DesignationFormatControl;
         private CheckBox checkBoxEnumerate;
         private GroupBox groupBoxDesignation;
         private CheckBox checkBoxConsiderAllProjectFiles;

@@ -15,9 +15,9 @@ namespace FluidTools
 		private readonly MainFrame mainFrame;
 		private readonly FTCircuit circ;
 		public readonly long _f23e_;
-		public readonly PartsListCtrl._c2b7_ _fe54_;
+		public readonly PartsListCtrl.PartsListControl _fe54_;
 
-		public _c10a_(MainFrame parent, FTCircuit ref_circ, long id, PartsListCtrl._c2b7_ parts_list_ctrl)
+		public _c10a_(MainFrame parent, FTCircuit ref_circ, long id, PartsListCtrl.PartsListControl parts_list_ctrl)
 		{
 			mainFrame = parent;
 			circ = ref_circ;

@@ -45,7 +45,7 @@ namespace FluidTools
 		}
 
 		/// <summary>Shows a component: its old designation and the one proposed for it.</summary>
-		public void Setup(string old_designation, FTComponent c, FTCircuit circ, FTProject prj, _c31a_ kb, bool fluidic_text, bool electric_text)
+		public void Setup(string old_designation, FTComponent c, FTCircuit circ, FTProject prj, ConnectionRules kb, bool fluidic_text, bool electric_text)
 		{
 			comp = c;
 			line = null;
@@ -53,7 +53,7 @@ namespace FluidTools
 		}
 
 		/// <summary>Shows a line: its old designation and the one proposed for it.</summary>
-		public void Setup(string old_designation, FTLine l, FTCircuit circ, FTProject prj, _c31a_ kb, bool fluidic_text, bool electric_text)
+		public void Setup(string old_designation, FTLine l, FTCircuit circ, FTProject prj, ConnectionRules kb, bool fluidic_text, bool electric_text)
 		{
 			comp = null;
 			line = l;

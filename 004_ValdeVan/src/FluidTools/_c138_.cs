@@ -681,7 +681,7 @@ namespace FluidTools
                                 c2.Components, circ, prj, null,
                                 out hack,
                                 null, null, null, main_window._f1aa9_._f2355_, null,
-                                new _c3b5_());
+                                new FlexListAdapterFactory());
                             c2._f2fe4_(graphics, -1L, new GalriVia.SizeD(0, 0),
                                 1.0, false, true, (BackgroundWorker)null);
                         }

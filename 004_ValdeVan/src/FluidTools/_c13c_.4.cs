@@ -122,7 +122,7 @@ namespace FluidTools {
             _f2a8d_ = new CheckBox();
             _fa04_ = new TextBox();
             _f2a8a_ = new CheckBox();
-            DesignationFormatControl = new DsgnCtrl._c66_();
+            DesignationFormatControl = new DsgnCtrl.DesignationFormatCtrl();
             _f253f_ = new TabPage();
             _f2aac_ = new Button();
             _f2aa5_ = new Button();

@@ -113,7 +113,7 @@ namespace FluidTools
 		private System.Windows.Forms.RadioButton radioButton8;
 		private System.Windows.Forms.CheckBox checkBox4;
 		private System.Windows.Forms.TabPage tabPage7;
-		private DsgnCtrl._c66_ DesignationFormatControl;
+		private DsgnCtrl.DesignationFormatCtrl DesignationFormatControl;
 		private System.Windows.Forms.CheckBox checkBox5;
 		private System.Windows.Forms.GroupBox groupBox6;
 		private System.Windows.Forms.CheckBox checkBox6;

@@ -488,7 +488,7 @@ namespace FluidTools
 																		project._f439b_(new FTCircuit._c162_<FTComponent>
 																		{
 																			component
-																		}, new _c3b5_()._f5ee8_(project));
+																		}, new FlexListAdapterFactory()._f5ee8_(project));
 																	}
 																}
 																else
@@ -499,7 +499,7 @@ namespace FluidTools
 																		project._f439b_(new List<FTLine>
 																		{
 																			line
-																		}, new _c3b5_()._f5ee8_(project));
+																		}, new FlexListAdapterFactory()._f5ee8_(project));
 																	}
 																}
 															}
@@ -536,7 +536,7 @@ namespace FluidTools
 																			project._f439b_(new FTCircuit._c162_<FTComponent>
 																			{
 																				component
-																			}, new _c3b5_()._f5ee8_(project));
+																			}, new FlexListAdapterFactory()._f5ee8_(project));
 																		}
 																	}
 																	if (attributeName == FTConst._f3fce_ && component.DKI != null)
@@ -561,7 +561,7 @@ namespace FluidTools
 																			project._f439b_(new List<FTLine>
 																			{
 																				line
-																			}, new _c3b5_()._f5ee8_(project));
+																			}, new FlexListAdapterFactory()._f5ee8_(project));
 																		}
 																	}
 																	if (attributeName == FTConst._f3fce_ && line.DKI != null)
@@ -704,7 +704,7 @@ namespace FluidTools
 																				}
 																				if (!component._f34d7_._f39ce_)
 																				{
-																					PartsListCtrl._c2b6_ designationDialog = new PartsListCtrl._c2b6_(component, owner, project, this.ParentWnd._f401_);
+																					PartsListCtrl.DetailedDesignationForm designationDialog = new PartsListCtrl.DetailedDesignationForm(component, owner, project, this.ParentWnd._f401_);
 																					// Cancelling the dialog restores the old designation
 																					// and flag; the circuit is dropped from
 																					// changedCircuits only if this edit added it.
@@ -828,7 +828,7 @@ namespace FluidTools
 								// If the project-level update succeeds, the per-object writes are
 								// skipped; otherwise each deferred object gets the attribute set
 								// directly.
-								if (project._f439a_(linkedObjects[0], linkedValue, firstCircuit, new _c3b5_()._f5ee8_(project)))
+								if (project._f439a_(linkedObjects[0], linkedValue, firstCircuit, new FlexListAdapterFactory()._f5ee8_(project)))
 								{
 									linkedUpdated = true;
 								}
@@ -856,7 +856,7 @@ namespace FluidTools
 							// or no, unless the project-level update already succeeded.
 							if (!linkedUpdated)
 							{
-								project._f439b_(linkedObjects.ToArray(), new _c3b5_()._f5ee8_(project));
+								project._f439b_(linkedObjects.ToArray(), new FlexListAdapterFactory()._f5ee8_(project));
 							}
 						}
 					}

@@ -104,7 +104,7 @@ namespace FluidTools
                                                               ._f1a5f_,
                                                           ParentWnd
                                                               ._f229d_,
-                                                          new _c3b5_());
+                                                          new FlexListAdapterFactory());
                             if (fixo != null)
                             {
                                 XMLInOut xio =
@@ -276,7 +276,7 @@ namespace FluidTools
                                                                                            ._f1a5f_,
                                                                                        ParentWnd
                                                                                            ._f229d_,
-                                                                                       new _c3b5_()));
+                                                                                       new FlexListAdapterFactory()));
                             if (fled != null)
                             {
                                 fled.Separator =

@@ -622,7 +622,7 @@ namespace FluidTools
                         ParentWnd._f1aa9_._f2338_,
                         ParentWnd._f1aa9_._f2339_);
 
-                    _fe54_ = new PartsListCtrl._c2b7_(
+                    _fe54_ = new PartsListCtrl.PartsListControl(
                         new PartsListCtrl.GotoCrossReferenceCompDelegate(ParentWnd._f2dc_),
                         new PartsListCtrl.UpdateMenuCallBackDelegate(ParentWnd._f1aeb_),
                         new PartsListCtrl.RefreshCallBackDelegate(ParentWnd.InvalidateAllViews),

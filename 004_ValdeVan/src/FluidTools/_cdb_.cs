@@ -1062,7 +1062,7 @@ namespace FluidTools
                         if (dr == DialogResult.Yes)
                         {
                             line.SetAttribute(sharedAttributeKey, sharedAttributeValue, line._f3519_(sharedAttributeKey));
-                            if (prj._f439a_(line, value, circ, new ValdeVan.FluidTools.FlexList.Adapter._c3b5_()._f5ee8_(prj)))
+                            if (prj._f439a_(line, value, circ, new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory()._f5ee8_(prj)))
                             {
                                 write_multiple_files = true;
                             }
@@ -1077,7 +1077,7 @@ namespace FluidTools
                 // Otherwise only this line is written back through the project.
                 if (!write_multiple_files)
                 {
-                    prj._f439b_(null, new List<FTLine>() { line }, new ValdeVan.FluidTools.FlexList.Adapter._c3b5_()._f5ee8_(prj));
+                    prj._f439b_(null, new List<FTLine>() { line }, new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory()._f5ee8_(prj));
                 }
             }
 
@@ -2081,7 +2081,7 @@ namespace FluidTools
                             search_dlg_info.ids.Add(str);
                     }
 
-                    FTSearchListCtrl._c2ea_ dlg = new FTSearchListCtrl._c2ea_(search_dlg_info, (ManageProductDataBase)null, LabelTranslation);
+                    FTSearchListCtrl.SearchListDialog dlg = new FTSearchListCtrl.SearchListDialog(search_dlg_info, (ManageProductDataBase)null, LabelTranslation);
                     dlg.Text = SharedResources.TransProg("~MenuItemTextBuffer");
                     if (dlg.ShowDialog() == DialogResult.OK && !string.IsNullOrEmpty(dlg.str))
                     {
@@ -2182,7 +2182,7 @@ namespace FluidTools
             if (trans_list != null)
             {
 
-                FTSearchListCtrl._c2ea_ dlg = new FTSearchListCtrl._c2ea_(trans_list, prefix, productDataBase);
+                FTSearchListCtrl.SearchListDialog dlg = new FTSearchListCtrl.SearchListDialog(trans_list, prefix, productDataBase);
                 if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK &&
                     !string.IsNullOrEmpty(dlg.str))
                 {
@@ -2211,7 +2211,7 @@ namespace FluidTools
                 SharedResources._c1a0_ id_list = SharedResources._f3433_(circ, prj);
                 if (id_list != null)
                 {
-                    FTSearchListCtrl._c2ea_ dlg = new FTSearchListCtrl._c2ea_(id_list, productDataBase, (string)null);
+                    FTSearchListCtrl.SearchListDialog dlg = new FTSearchListCtrl.SearchListDialog(id_list, productDataBase, (string)null);
                     if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK &&
                         !string.IsNullOrEmpty(dlg.str))
                     {

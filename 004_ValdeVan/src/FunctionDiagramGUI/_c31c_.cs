@@ -34,7 +34,7 @@ namespace FunctionDiagramGUI
         public static Dictionary<string, string> tildeTextDic;
 
         private IContainer components;
-        private _c325_ viewport;
+        private GraphicObjectPanel viewport;
         private ToolStrip toolStrip;
         private ToolStripButton Button_DrawDiagramCurves;
         private ToolStripButton Button_EditMode;
@@ -239,8 +239,8 @@ namespace FunctionDiagramGUI
             // WinForms scroll bar can only reach Maximum - LargeChange + 1, so without that extra
             // the last part of the diagram could never be scrolled into view. The result is
             // floored at 1.
-            double newHMax = Math.Max(1.0, hExtra + (_c325_._f5742_ * viewport.zoom * (4850.0 + 2.0 * (double)dsd._f45bd_())) - (double)viewport.Width);
-            double newVMax = Math.Max(1.0, vExtra + (_c325_._f5742_ * viewport.zoom * (4850.0 + 2.0 * (double)dsd._f45be_())) - (double)viewport.Height);
+            double newHMax = Math.Max(1.0, hExtra + (GraphicObjectPanel._f5742_ * viewport.zoom * (4850.0 + 2.0 * (double)dsd._f45bd_())) - (double)viewport.Width);
+            double newVMax = Math.Max(1.0, vExtra + (GraphicObjectPanel._f5742_ * viewport.zoom * (4850.0 + 2.0 * (double)dsd._f45be_())) - (double)viewport.Height);
             // Maxima, values, zoom buttons and the repaint are touched only when a range really
             // changed, so repeated UpdateControls calls stay cheap.
             if (Math.Abs(oldHMax - newHMax) > 1E-09 || Math.Abs(oldVMax - newVMax) > 1E-09)
@@ -453,7 +453,7 @@ namespace FunctionDiagramGUI
             if (dsd != null)
             {
                 this.viewport._f5746_(dsd);
-                FT_FunctionDiagram._c32e_._f584c_(this.viewport);
+                FT_FunctionDiagram.GraphicObject._f584c_(this.viewport);
                 this.UpdateControls();
                 // _f561a_() runs after the viewport and controls are set up. _f55be_ is then set,
                 // so the freshly loaded diagram counts as having nothing to discard.
@@ -790,7 +790,7 @@ namespace FunctionDiagramGUI
                 Color textColor;
                 bool negate;
                 HorizontalAlignment hAlign;
-                _c32e_.VerticalAlignment vAlign;
+                GraphicObject.VerticalAlignment vAlign;
                 bool multiLingual;
                 // A selected _c324_ element supplies the starting format from its attribute flags.
                 // Otherwise the static defaults are used. Centre wins over right and centre over
@@ -800,26 +800,26 @@ namespace FunctionDiagramGUI
                     int attributes = element._f5727_();
                     textFont = element.GetFont();
                     textColor = element._f5720_();
-                    multiLingual = (((element._f5726_() < 0) ? _c32e_._f5834_(element.GetAttributes(), _c32e_._f57e1_) : false));
+                    multiLingual = (((element._f5726_() < 0) ? GraphicObject._f5834_(element.GetAttributes(), GraphicObject._f57e1_) : false));
                     hAlign = HorizontalAlignment.Left;
-                    if (_c32e_._f5834_(attributes, _c32e_._f57ec_))
+                    if (GraphicObject._f5834_(attributes, GraphicObject._f57ec_))
                     {
                         hAlign = HorizontalAlignment.Center;
                     }
-                    else if (_c32e_._f5834_(attributes, _c32e_._f57eb_))
+                    else if (GraphicObject._f5834_(attributes, GraphicObject._f57eb_))
                     {
                         hAlign = HorizontalAlignment.Right;
                     }
-                    vAlign = _c32e_.VerticalAlignment.Top;
-                    if (_c32e_._f5834_(attributes, _c32e_._f57e9_))
+                    vAlign = GraphicObject.VerticalAlignment.Top;
+                    if (GraphicObject._f5834_(attributes, GraphicObject._f57e9_))
                     {
-                        vAlign = _c32e_.VerticalAlignment.Center;
+                        vAlign = GraphicObject.VerticalAlignment.Center;
                     }
-                    else if (_c32e_._f5834_(attributes, _c32e_._f57e8_))
+                    else if (GraphicObject._f5834_(attributes, GraphicObject._f57e8_))
                     {
-                        vAlign = _c32e_.VerticalAlignment.Bottom;
+                        vAlign = GraphicObject.VerticalAlignment.Bottom;
                     }
-                    negate = _c32e_._f5834_(attributes, _c32e_._f57f1_);
+                    negate = GraphicObject._f5834_(attributes, GraphicObject._f57f1_);
                 }
                 else
                 {
@@ -834,7 +834,7 @@ namespace FunctionDiagramGUI
                 {
                     if (dialog.ShowDialog() == DialogResult.OK)
                     {
-                        dsd._f55b6_ = _c32e_.SHARED_RESOURCES.GetFont(dialog.TextFont);
+                        dsd._f55b6_ = GraphicObject.SHARED_RESOURCES.GetFont(dialog.TextFont);
                         dsd._f55b7_ = dialog.TextColor;
                         dsd._f55b8_ = dialog._f53ce_;
                         dsd._f55b9_ = dialog.HAlign;
@@ -973,11 +973,11 @@ namespace FunctionDiagramGUI
             {
                 if (e.KeyCode == Keys.ControlKey)
                 {
-                    _c32e_._f5829_();
+                    GraphicObject._f5829_();
                 }
                 if (e.KeyCode == Keys.ShiftKey)
                 {
-                    _c32e_._f582c_();
+                    GraphicObject._f582c_();
                 }
                 if (e.KeyCode == Keys.Menu)
                 {
@@ -986,7 +986,7 @@ namespace FunctionDiagramGUI
                     {
                         e.Handled = true;
                     }
-                    _c32e_._f582f_();
+                    GraphicObject._f582f_();
                 }
                 if (e.KeyCode == Keys.Delete)
                 {
@@ -1022,15 +1022,15 @@ namespace FunctionDiagramGUI
             {
                 if (e.KeyCode == Keys.ControlKey)
                 {
-                    _c32e_._f582a_();
+                    GraphicObject._f582a_();
                 }
                 if (e.KeyCode == Keys.ShiftKey)
                 {
-                    _c32e_._f582d_();
+                    GraphicObject._f582d_();
                 }
                 if (e.KeyCode == Keys.Menu)
                 {
-                    _c32e_._f5830_();
+                    GraphicObject._f5830_();
                 }
             }
             catch
@@ -1420,8 +1420,8 @@ namespace FunctionDiagramGUI
             // Both bars are changed below. Repainting is held back so the view is redrawn once at
             // the end instead of on every ValueChanged.
             refreshOnScroll = false;
-            hScrollBar.Maximum = (int)Math.Max(1.0, (double)(hScrollBar.LargeChange + 1) + _c325_._f5742_ * viewport.zoom * (4850.0 + 2.0 * (double)dsd._f45bd_()) - (double)viewport.Width);
-            vScrollBar.Maximum = (int)Math.Max(1.0, (double)(vScrollBar.LargeChange + 1) + _c325_._f5742_ * viewport.zoom * (4850.0 + 2.0 * (double)dsd._f45be_()) - (double)viewport.Height);
+            hScrollBar.Maximum = (int)Math.Max(1.0, (double)(hScrollBar.LargeChange + 1) + GraphicObjectPanel._f5742_ * viewport.zoom * (4850.0 + 2.0 * (double)dsd._f45bd_()) - (double)viewport.Width);
+            vScrollBar.Maximum = (int)Math.Max(1.0, (double)(vScrollBar.LargeChange + 1) + GraphicObjectPanel._f5742_ * viewport.zoom * (4850.0 + 2.0 * (double)dsd._f45be_()) - (double)viewport.Height);
             // New values are clamped to 0..Maximum, because setting a value outside a scroll bar's
             // range throws.
             hScrollBar.Value = Math.Max(0, Math.Min(hScrollBar.Maximum, (int)(x - offsetX)));
@@ -1436,11 +1436,11 @@ namespace FunctionDiagramGUI
             {
                 // Wheel scrolling is horizontal when _f582b_() holds, and vertical unless
                 // _f5828_() holds. A negative delta moves down or right.
-                if (_c32e_._f582b_())
+                if (GraphicObject._f582b_())
                 {
                     Scroll(horizontal: true, e.Delta <= 0);
                 }
-                else if (!_c32e_._f5828_())
+                else if (!GraphicObject._f5828_())
                 {
                     Scroll(horizontal: false, e.Delta <= 0);
                 }
@@ -1518,7 +1518,7 @@ namespace FunctionDiagramGUI
             this.Button_Format = new ToolStripButton();
             this.layerComboBox = new ToolStripComboBox();
             this.viewTableLayoutPanel = new TableLayoutPanel();
-            this.viewport = new _c325_();
+            this.viewport = new GraphicObjectPanel();
             this.hScrollBar = new HScrollBar();
             this.vScrollBar = new VScrollBar();
             this.buttonTableLayoutPanel = new TableLayoutPanel();

@@ -25,9 +25,9 @@ namespace FunctionDiagramGUI
         private Font textFont;
 
         private static readonly HorizontalAlignment[] hAligns = { HorizontalAlignment.Left, HorizontalAlignment.Center, HorizontalAlignment.Right };
-        private static readonly _c32e_.VerticalAlignment[] vAligns = { _c32e_.VerticalAlignment.Top, _c32e_.VerticalAlignment.Center, _c32e_.VerticalAlignment.Bottom };
+        private static readonly GraphicObject.VerticalAlignment[] vAligns = { GraphicObject.VerticalAlignment.Top, GraphicObject.VerticalAlignment.Center, GraphicObject.VerticalAlignment.Bottom };
 
-        internal _c327_(Font textFont, Color textColor, bool frame, HorizontalAlignment hAlign, _c32e_.VerticalAlignment vAlign, bool negate, OpenHelp openHelp)
+        internal _c327_(Font textFont, Color textColor, bool frame, HorizontalAlignment hAlign, GraphicObject.VerticalAlignment vAlign, bool negate, OpenHelp openHelp)
         {
             this.openHelp = openHelp;
             Text = "~TitleTextFormat";
@@ -127,7 +127,7 @@ namespace FunctionDiagramGUI
 
         public HorizontalAlignment HAlign => hAligns[comboBoxHAlign.SelectedIndex];
 
-        public _c32e_.VerticalAlignment VAlign => vAligns[comboBoxVAlign.SelectedIndex];
+        public GraphicObject.VerticalAlignment VAlign => vAligns[comboBoxVAlign.SelectedIndex];
 
         public bool Negate => checkBoxNegate.Checked;
 

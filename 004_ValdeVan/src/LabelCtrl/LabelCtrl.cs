@@ -13,7 +13,7 @@ public class LabelCtrl: System.Windows.Forms.UserControl
 	public  long						TargetId;
 	public  FTProject					prj;
 	public  FTCircuit					circ;
-	public  TelriBex._c31a_		domainTools;
+	public  TelriBex.ConnectionRules		domainTools;
 	public  long						ComponentId;
 	public	TextBox						LinkedTextBox;
 	

@@ -16,7 +16,7 @@ namespace LabelCtrl
     {
         public long _f4cca_ { get { return ConnectorId; } set { ConnectorId = value; } }
         public long _f23d_ { get { return ComponentId; } set { ComponentId = value; } }
-        public TelriBex._c31a_ _f2780_ { get { return domainTools; } set { domainTools = value; } }
+        public TelriBex.ConnectionRules _f2780_ { get { return domainTools; } set { domainTools = value; } }
         public ActivateCallBackDelegate _f2bd1_ { get { return ActivateCallBack; } set { ActivateCallBack = value; } }
         public OpenCompPropsDelegate _f4ccf_ { get { return OpenCompProps; } set { OpenCompProps = value; } }
         public SetCircuitViewCallBackDelegate _f4cd0_ { get { return SetCircuitViewCallBack; } set { SetCircuitViewCallBack = value; } }

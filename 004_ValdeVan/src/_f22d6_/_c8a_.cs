@@ -38,7 +38,7 @@ namespace _f22d6_
 	private System.Collections.Generic.Dictionary<string, PreviewCacheEntry> preview_cache2 = new System.Collections.Generic.Dictionary<string, PreviewCacheEntry>();
 
 		/// <summary>export parameters</summary>
-		public VeldeVio._c148_._c149_ _fc78_ = new VeldeVio._c148_._c149_();
+		public VeldeVio.GraphicsExporter.ExportParams _fc78_ = new VeldeVio.GraphicsExporter.ExportParams();
 	#endregion
 	#region constructors
 		/// <summary>
@@ -345,7 +345,7 @@ namespace _f22d6_
 							circ._fc94_ = 0;
 							bool changed;
 							// Prepares the circuit's components before any page bitmap is taken.
-							FTCircuit._f3051_(circ.Components, circ, prj, null, out changed, null, null, null, 8.0, null, new _c3b5_());
+							FTCircuit._f3051_(circ.Components, circ, prj, null, out changed, null, null, null, 8.0, null, new FlexListAdapterFactory());
 
 							while (circ._fc94_ <= circ._f2e03_()) // Iterate through pages of the circuit
 							{

@@ -342,7 +342,7 @@ namespace FluidTools.Tests.Behind
                 {
                     if (BehindLicence.FileDialog(dlg, db))
                         return true;
-                    if (dlg is ManageDataBase._c2ad_)
+                    if (dlg is ManageDataBase.SymbolSearchDialog)
                     {
                         ListBox symbols = (ListBox)BehindLicence.Field(dlg, "ListBoxSymbols");
                         symbols.SelectedItem = symbols.Items.Cast<object>().First(s => s.ToString().StartsWith("ShutOffValve"));

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace ValdeVan.Tests.Export
 {
-    // The parts list rows of a page (PartsListCtrl._c2b7_.Setup, as the exporter runs it for a parts list sheet).
+    // The parts list rows of a page (PartsListCtrl.PartsListControl.Setup, as the exporter runs it for a parts list sheet).
     public class PartsListRowsTests
     {
         static readonly string[] Columns = { FTConst.ColumnHeaderItemPos, FTConst.DKIPartNumber, FTConst.ColumnHeaderNumberOfItems };
@@ -30,7 +30,7 @@ namespace ValdeVan.Tests.Export
                 prepend_column = true
             };
             List<string[]> lines;
-            using (var list = new PartsListCtrl._c2b7_())
+            using (var list = new PartsListCtrl.PartsListControl())
             {
                 list.Setup(settings, circ, prj, null, null);
                 list.GetAllLines(out lines, false);

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace ValdeVan.Tests.Export
 {
-    // A PDF page as the exporter writes one (VeldeVio._c148_.FTPDFcreatePDF -> LantaLix.FTPdfDoc).
+    // A PDF page as the exporter writes one (VeldeVio.GraphicsExporter.FTPDFcreatePDF -> LantaLix.FTPdfDoc).
     public class PdfPageTests
     {
         // "m 72 697.89": an operator of the page content with its operands.

@@ -15,7 +15,7 @@ namespace ValdeVan.Tests.ValdeVan
                 EvaluatePosNo = true,
                 DoDisplay = true,
                 TextAlignment = Alignment.South,
-                DataSheetEntryFrame = _c3f7_.Rectangle,
+                DataSheetEntryFrame = FrameShape.Rectangle,
                 AttributeName = "Item"
             };
             provider.SetProductCriterionColumnMandatoryOption(provider.ProductCriterionColumns[2], true);
@@ -28,7 +28,7 @@ namespace ValdeVan.Tests.ValdeVan
             Assert.True(loaded.EvaluatePosNo);
             Assert.True(loaded.DoDisplay);
             Assert.Same(Alignment.South, loaded.TextAlignment);
-            Assert.Same(_c3f7_.Rectangle, loaded.DataSheetEntryFrame);
+            Assert.Same(FrameShape.Rectangle, loaded.DataSheetEntryFrame);
             Assert.Equal("Item", loaded.AttributeName);
             Assert.Equal(provider.ProductCriteria.Select(c => c.Attribute + c.Required), loaded.ProductCriteria.Select(c => c.Attribute + c.Required));
         }

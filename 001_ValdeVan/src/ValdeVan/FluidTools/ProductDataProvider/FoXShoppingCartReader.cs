@@ -35,7 +35,7 @@ namespace ValdeVan.FluidTools.ProductDataProvider
         public string _f627a_ { get; private set; }
 
         /// <summary>The head data (name, date, creator) of the account's carts that match the query; the shop can't be reached here.</summary>
-        public Task<ApiResult<ProductList[]>> QueryHeadData(IWin32Window owner, _c40d_ query, bool resetLogin, CancellationToken cancellationToken)
+        public Task<ApiResult<ProductList[]>> QueryHeadData(IWin32Window owner, CartSearchCriteria query, bool resetLogin, CancellationToken cancellationToken)
         {
             return Task.FromResult(ApiResult<ProductList[]>.CreateErrorResult(NoSignIn));
         }
@@ -57,7 +57,7 @@ namespace ValdeVan.FluidTools.ProductDataProvider
     }
 
     /// <summary>What the carts are searched by: the period they were made in and their name.</summary>
-    public class _c40d_
+    public class CartSearchCriteria
     {
         public DateTime? StartDate { get; set; }
         public DateTime? EndDate { get; set; }

@@ -6,7 +6,7 @@ using GalriVia;
 
 namespace ValdeVan.FluidTools.FlexList.Adapter
 {
-    public class _c3b5_ : GalriVia.ListAndTables.IFlexListAdapterFactory
+    public class FlexListAdapterFactory : GalriVia.ListAndTables.IFlexListAdapterFactory
     {
 
         /// <summary>

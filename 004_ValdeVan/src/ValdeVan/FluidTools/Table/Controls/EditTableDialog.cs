@@ -448,20 +448,20 @@ namespace ValdeVan.FluidTools.Table.Controls
 
                 string textId = null;
 
-                FTSearchListCtrl._c2ea_ frm = null;
+                FTSearchListCtrl.SearchListDialog frm = null;
                 // Prefers the list from the circuit or project. The table text attributes are only
                 // a fallback. If neither exists, no dialog opens and the cell is unchanged.
                 GalriVia.SharedResources._c19f_ frmList = GalriVia.SharedResources._f3432_(currentCircuit, currentProject);
                 if (frmList != null)
                 {
-                    frm = new FTSearchListCtrl._c2ea_(frmList, customLanguage, manageTranslationsDialog);
+                    frm = new FTSearchListCtrl.SearchListDialog(frmList, customLanguage, manageTranslationsDialog);
                 }
                 else
                 {
                     GalriVia.SharedResources._c1a0_ tableTextAttributes = GalriVia.SharedResources._f3433_(currentCircuit, currentProject);
                     if (tableTextAttributes != null)
                     {
-                        frm = new FTSearchListCtrl._c2ea_(tableTextAttributes, manageTranslationsDialog);
+                        frm = new FTSearchListCtrl.SearchListDialog(tableTextAttributes, manageTranslationsDialog);
                     }
                 }
 

@@ -6,10 +6,10 @@ namespace ValdeVan.FluidTools.FlexList.Base.StaticPosNo
     /// This is a Base-Class and shouldn't be used to declare a Shape.
     /// </summary>
     /// <summary>
-    /// The program names this frame style _c3f7_; the position numbers call it FrameStyle and
+    /// The program names this frame style FrameShape; the position numbers call it FrameStyle and
     /// DataSheetEntryFrame.
     /// </summary>
-    public class _c3f7_
+    public class FrameShape
     {
         #region Constructor
 
@@ -17,7 +17,7 @@ namespace ValdeVan.FluidTools.FlexList.Base.StaticPosNo
         /// Private, so the nested shape classes define the only instances. Each adds itself to
         /// m_All, which Parse searches.
         /// </summary>
-        private _c3f7_(string name)
+        private FrameShape(string name)
         {
             _name = name;
             m_All.Add(this);
@@ -32,11 +32,11 @@ namespace ValdeVan.FluidTools.FlexList.Base.StaticPosNo
         /// </summary>
         /// <param name="input">the string that defines a shape</param>
         /// <returns>The Shape that was defined in the input string, None if nothing was defined in the input-string</returns>
-        public static _c3f7_ Parse(string input)
+        public static FrameShape Parse(string input)
         {
             // Case-insensitive match on the XML name, such as "rounded-rect". Unknown input or
             // null gives None.
-            foreach (_c3f7_ shape in m_All)
+            foreach (FrameShape shape in m_All)
             {
                 if (string.Equals(input, shape._name, System.StringComparison.OrdinalIgnoreCase))
                 {
@@ -59,7 +59,7 @@ namespace ValdeVan.FluidTools.FlexList.Base.StaticPosNo
         /// <summary>
         /// Returns the according string to a shape
         /// </summary>
-        public static implicit operator string(_c3f7_ shape)
+        public static implicit operator string(FrameShape shape)
         {
             // Converting a null Shape throws, because ToString is called on the reference.
             return shape.ToString();
@@ -69,7 +69,7 @@ namespace ValdeVan.FluidTools.FlexList.Base.StaticPosNo
         /// Declares a shape as a string
         /// </summary>
         /// <param name="input">The string to be declared</param>
-        public static implicit operator _c3f7_(string input)
+        public static implicit operator FrameShape(string input)
         {
             return Parse(input);
         }
@@ -82,25 +82,25 @@ namespace ValdeVan.FluidTools.FlexList.Base.StaticPosNo
         /// Declared before the shape instances, because static initialisers run in textual order
         /// and each constructor appends here.
         /// </summary>
-        private static List<_c3f7_> m_All = new List<_c3f7_>();
+        private static List<FrameShape> m_All = new List<FrameShape>();
 
         /// <summary>
         /// Shape: None
         /// Is used to draw no Shape around a Item in a Table
         /// </summary>
-        public static readonly _c3f7_ None = new ShapeNone();
+        public static readonly FrameShape None = new ShapeNone();
 
         /// <summary>
         /// Shape: Rectangle
         /// Is used to draw a Rectangular Shape arounnd an Item in a Table
         /// </summary>
-        public static readonly _c3f7_ Rectangle = new ShapeRectangle();
+        public static readonly FrameShape Rectangle = new ShapeRectangle();
         
         /// <summary>
         /// Shape: Rounded Rectangle
         /// Is used to draw a Rectangular Shape with rounded edges around an Item in a Table
         /// </summary>
-        public static readonly _c3f7_ RoundedRectangle = new ShapeRoundedRectangle();
+        public static readonly FrameShape RoundedRectangle = new ShapeRoundedRectangle();
 
         /// <summary>
         /// Shape: Stadium
@@ -109,13 +109,13 @@ namespace ValdeVan.FluidTools.FlexList.Base.StaticPosNo
         /// it's width, the Stadion shape will be vertical, if the height is not greater than the width, it will draw a 
         /// horizontal Stadium. 
         /// </summary>
-        public static readonly _c3f7_ Stadium = new ShapeStadium();
+        public static readonly FrameShape Stadium = new ShapeStadium();
 
         /// <summary>
         /// Shape: Ellipse
         /// Is used to draw an ellipsoid Shape around an Item in a Table
         /// </summary>
-        public static readonly _c3f7_ Ellipse = new ShapeEllipse();
+        public static readonly FrameShape Ellipse = new ShapeEllipse();
 
         #endregion
 
@@ -131,7 +131,7 @@ namespace ValdeVan.FluidTools.FlexList.Base.StaticPosNo
         /// Shape: None
         /// Is used to draw no Shape around a Item in a Table
         /// </summary>
-        private class ShapeNone : _c3f7_
+        private class ShapeNone : FrameShape
         {
             internal ShapeNone() : base("none") { }
         }
@@ -139,7 +139,7 @@ namespace ValdeVan.FluidTools.FlexList.Base.StaticPosNo
         /// Shape: Rectangle
         /// Is used to draw a Rectangular Shape arounnd an Item in a Table
         /// </summary>
-        private class ShapeRectangle : _c3f7_
+        private class ShapeRectangle : FrameShape
         {
             internal ShapeRectangle() : base("rect") { }
         }
@@ -147,7 +147,7 @@ namespace ValdeVan.FluidTools.FlexList.Base.StaticPosNo
         /// Shape: Rounded Rectangle
         /// Is used to draw a Rectangular Shape with rounded edges around an Item in a Table
         /// </summary>
-        private class ShapeRoundedRectangle : _c3f7_
+        private class ShapeRoundedRectangle : FrameShape
         {
             internal ShapeRoundedRectangle() : base("rounded-rect") { }
         }
@@ -158,7 +158,7 @@ namespace ValdeVan.FluidTools.FlexList.Base.StaticPosNo
         /// it's width, the Stadion shape will be vertical, if the height is not greater than the width, it will draw a 
         /// horizontal Stadium. 
         /// </summary>
-        private class ShapeStadium : _c3f7_
+        private class ShapeStadium : FrameShape
         {
             internal ShapeStadium() : base("stadium") { }
         }
@@ -166,7 +166,7 @@ namespace ValdeVan.FluidTools.FlexList.Base.StaticPosNo
         /// Shape: Ellipse
         /// Is used to draw an ellipsoid Shape around an Item in a Table
         /// </summary>
-        private class ShapeEllipse : _c3f7_
+        private class ShapeEllipse : FrameShape
         {
             internal ShapeEllipse() : base("ellipse") { }
         }

@@ -17,7 +17,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
         public FTKB _f132f_ { get => ToolKb; set => ToolKb = value; }
 
         /// <summary>The connection rules of the connector types (ConnectionGroups).</summary>
-        public TelriBex._c31a_ _f401_ { get => ConnectionGroups; set => ConnectionGroups = value; }
+        public TelriBex.ConnectionRules _f401_ { get => ConnectionGroups; set => ConnectionGroups = value; }
 
         /// <summary>The open product databases.</summary>
         public AdoDb._s15_[] ProductDatabases { get => OpenDatabases; set => OpenDatabases = value; }

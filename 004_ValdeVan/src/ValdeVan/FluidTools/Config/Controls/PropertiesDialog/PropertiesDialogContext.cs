@@ -23,7 +23,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
 
 		public ManageDataBase.ManageProductDataBase ProductDatabase { get; set; }
 		/// <summary>The connection rules of the connector types (TelriBex): which connector types link to which.</summary>
-		public TelriBex._c31a_ ConnectionGroups { get; set; }
+		public TelriBex.ConnectionRules ConnectionGroups { get; set; }
 
 		//Callbacks
 		public Action SetChangedFlag { get; set; }

@@ -81,8 +81,8 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
             BackColor = Color.FromKnownColor( KnownColor.Control )
         };
         public IController ToolTipController = new ToolTipText();
-        private StaticPosNoProvider._c401_ m_UpdateMode = new StaticPosNoProvider._c401_();
-        private Dictionary<long, List<StaticPosNoProvider._c400_>> m_EffectiveProjectChanges;
+        private StaticPosNoProvider.RenumberSettings m_UpdateMode = new StaticPosNoProvider.RenumberSettings();
+        private Dictionary<long, List<StaticPosNoProvider.PosNoAttribute>> m_EffectiveProjectChanges;
         private ErrorProvider m_ErrorProvider = new ErrorProvider();
         private List<string> m_UnifiedProducts;
         private ControllerBase m_GridController;
@@ -257,10 +257,10 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
                 // The unified product list is kept so FillRow can mark those rows with an error
                 // icon. Any corrections found are applied to the project objects, and each one is
                 // recorded as a change.
-                Dictionary<long, StaticPosNoProvider._c400_> updateInfo = Provider.IdentifyChangesNeededToReachConsistenPositionNumbers( RootObject, out m_UnifiedProducts );
+                Dictionary<long, StaticPosNoProvider.PosNoAttribute> updateInfo = Provider.IdentifyChangesNeededToReachConsistenPositionNumbers( RootObject, out m_UnifiedProducts );
                 if (updateInfo != null && updateInfo.Count > 0)
                 {
-                    foreach (KeyValuePair<long, StaticPosNoProvider._c400_> update in updateInfo)
+                    foreach (KeyValuePair<long, StaticPosNoProvider.PosNoAttribute> update in updateInfo)
                     {
                         SetPosNoAttribute( RootObject, update.Key, update.Value );
                     }
@@ -331,10 +331,10 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
                 {
                     // The chosen mode is remembered, so the next renumber dialog opens with it.
                     m_UpdateMode = dlg.UpdateMode;
-                    Dictionary<long, StaticPosNoProvider._c400_> updateInfo = Provider.Renumber( RootObject, m_UpdateMode );
+                    Dictionary<long, StaticPosNoProvider.PosNoAttribute> updateInfo = Provider.Renumber( RootObject, m_UpdateMode );
                     if (updateInfo != null && updateInfo.Count > 0)
                     {
-                        foreach (KeyValuePair<long, StaticPosNoProvider._c400_> update in updateInfo)
+                        foreach (KeyValuePair<long, StaticPosNoProvider.PosNoAttribute> update in updateInfo)
                         {
                             SetPosNoAttribute( RootObject, update.Key, update.Value );
                         }
@@ -802,11 +802,11 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
             {
             }
         }
-        public Dictionary<long, List<StaticPosNoProvider._c400_>> GetEffectiveProjectChanges()
+        public Dictionary<long, List<StaticPosNoProvider.PosNoAttribute>> GetEffectiveProjectChanges()
         {
             // With no recorded changes, a new empty dictionary is returned and not stored. Changes
             // made to it are lost.
-            return m_EffectiveProjectChanges ?? new Dictionary<long, List<StaticPosNoProvider._c400_>>( 0 );
+            return m_EffectiveProjectChanges ?? new Dictionary<long, List<StaticPosNoProvider.PosNoAttribute>>( 0 );
         }
         internal void ClearEffectiveProjectChanges()
         {
@@ -830,14 +830,14 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
                     // Each object gets the provider's current attribute name, and the comment from
                     // _f6052_.
                     SetPosNoAttribute( rootObject, id,
-                        new StaticPosNoProvider._c400_( Provider._f5dcb_, positionNumber, Provider._f6052_ ) );
+                        new StaticPosNoProvider.PosNoAttribute( Provider._f5dcb_, positionNumber, Provider._f6052_ ) );
                 }
             }
             catch (Exception)
             {
             }
         }
-        internal void SetPosNoAttribute(IFlexListObject rootObject, long objectID, StaticPosNoProvider._c400_ attribute)
+        internal void SetPosNoAttribute(IFlexListObject rootObject, long objectID, StaticPosNoProvider.PosNoAttribute attribute)
         {
             // If no object has this ID, SetAttribute returns early and nothing is recorded.
             FTObject ftObject = FindObject( objectID, rootObject );
@@ -918,7 +918,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
             }
             return null;
         }
-        private void SetAttribute( FTObject ftObject, StaticPosNoProvider._c400_ attribute )
+        private void SetAttribute( FTObject ftObject, StaticPosNoProvider.PosNoAttribute attribute )
         {
             if (ftObject == null)
             {
@@ -994,7 +994,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
                             // may still have been removed above.
                             if (!String.IsNullOrEmpty( value ))
                             {
-                                SetAttribute( o, new StaticPosNoProvider._c400_( newAttributeName, value, comment ) );
+                                SetAttribute( o, new StaticPosNoProvider.PosNoAttribute( newAttributeName, value, comment ) );
                             }
                         }
                     }
@@ -1005,19 +1005,19 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
         /// Each object keeps at most one record per attribute name, compared ordinally. A later
         /// change overwrites the value and comment, so only the last state is kept.
         /// </summary>
-        private void RegisterChange( long objectID, StaticPosNoProvider._c400_ attribute )
+        private void RegisterChange( long objectID, StaticPosNoProvider.PosNoAttribute attribute )
         {
             if (m_EffectiveProjectChanges == null)
             {
-                m_EffectiveProjectChanges = new Dictionary<long, List<StaticPosNoProvider._c400_>>();
+                m_EffectiveProjectChanges = new Dictionary<long, List<StaticPosNoProvider.PosNoAttribute>>();
             }
-            List<StaticPosNoProvider._c400_> objectChanges;
+            List<StaticPosNoProvider.PosNoAttribute> objectChanges;
             if (!m_EffectiveProjectChanges.TryGetValue( objectID, out objectChanges ))
             {
-                objectChanges = m_EffectiveProjectChanges[objectID] = new List<StaticPosNoProvider._c400_>();
+                objectChanges = m_EffectiveProjectChanges[objectID] = new List<StaticPosNoProvider.PosNoAttribute>();
             }
-            StaticPosNoProvider._c400_ existingAttribute = null;
-            foreach (StaticPosNoProvider._c400_ a in objectChanges)
+            StaticPosNoProvider.PosNoAttribute existingAttribute = null;
+            foreach (StaticPosNoProvider.PosNoAttribute a in objectChanges)
             {
                 if (String.Equals( a.Name, attribute.Name, StringComparison.Ordinal ))
                 {
@@ -1041,7 +1041,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
         {
             // A null value and null comment are how a removal appears to readers of
             // GetEffectiveProjectChanges.
-            RegisterChange( objectID, new StaticPosNoProvider._c400_( attributeName, null, null ) );
+            RegisterChange( objectID, new StaticPosNoProvider.PosNoAttribute( attributeName, null, null ) );
         }
 
         /// <summary>

@@ -173,7 +173,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
             return base.ProcessDialogKey(keyData);
         }
 
-        public Dictionary<long, List<ValdeVan.FluidTools.FlexList.Base.StaticPosNo.StaticPosNoProvider._c400_>> GetEffectiveProjectChanges()
+        public Dictionary<long, List<ValdeVan.FluidTools.FlexList.Base.StaticPosNo.StaticPosNoProvider.PosNoAttribute>> GetEffectiveProjectChanges()
         {
             return posNoControl.GetEffectiveProjectChanges();
         }

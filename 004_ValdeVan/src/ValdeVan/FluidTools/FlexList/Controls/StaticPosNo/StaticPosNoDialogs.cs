@@ -59,12 +59,12 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
     public class RenumberDialog : CheckBoxOptionsDialog
     {
         /// <summary>The chosen renumbering mode (a copy; the one passed in stays unchanged).</summary>
-        public StaticPosNoProvider._c401_ UpdateMode { get; private set; }
+        public StaticPosNoProvider.RenumberSettings UpdateMode { get; private set; }
 
-        public RenumberDialog(StaticPosNoProvider._c401_ mode)
+        public RenumberDialog(StaticPosNoProvider.RenumberSettings mode)
             : base("~Renumber", "~ResetUserDefinedPositionNumbers", "~ExcludeNumbersOfIdentifiable")
         {
-            UpdateMode = mode != null ? mode.CreateCopy() : new StaticPosNoProvider._c401_();
+            UpdateMode = mode != null ? mode.CreateCopy() : new StaticPosNoProvider.RenumberSettings();
             Box(0).Checked = UpdateMode.ResetUserDefined;
             Box(1).Checked = UpdateMode.ExcludeNumbersOfIdentifiable;
         }

@@ -15,7 +15,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             public long ParentControlID { get => ConnectorId; set => ConnectorId = value; }
             /// <summary>The ID of the edited component in its circuit.</summary>
             public long OriginalComponentId { get => ComponentId; set => ComponentId = value; }
-            public TelriBex._c31a_ ConnectionGroups { get => domainTools; set => domainTools = value; }
+            public TelriBex.ConnectionRules ConnectionGroups { get => domainTools; set => domainTools = value; }
             public global::LabelCtrl.ActivateCallBackDelegate ActivateDelegate { get => ActivateCallBack; set => ActivateCallBack = value; }
             public global::LabelCtrl.UpdatePreviewBoxCallbackDelegate UpdatePreviewBoxCallback { get => UpdatePreviewBoxCallBack; set => UpdatePreviewBoxCallBack = value; }
             public global::LabelCtrl.OpenCompPropsDelegate OpenCompPropsDelegate { get => OpenCompProps; set => OpenCompProps = value; }

@@ -23,29 +23,29 @@ namespace ValdeVan.FluidTools.FlexList.Base.StaticPosNo
 
 		// ========================================
 
-		public class _c400_
+		public class PosNoAttribute
 		{
 			public string Name { get; set; }
 			public string Value { get; set; }
 			public string Comment { get; set; }
 
-			public _c400_(string name, string value, string comment)
+			public PosNoAttribute(string name, string value, string comment)
 			{
 				Name = name;
 				Value = value;
 				Comment = comment;
 			}
 
-			protected _c400_(_c400_ copy)
+			protected PosNoAttribute(PosNoAttribute copy)
 			{
 				Name = copy.Name;
 				Value = copy.Value;
 				Comment = copy.Comment;
 			}
 
-			public _c400_ CreateCopy()
+			public PosNoAttribute CreateCopy()
 			{
-				return new _c400_(this);
+				return new PosNoAttribute(this);
 			}
 
 			override public string ToString()
@@ -54,23 +54,23 @@ namespace ValdeVan.FluidTools.FlexList.Base.StaticPosNo
 			}
 		}
 
-		public class _c401_
+		public class RenumberSettings
 		{
 			public bool ResetUserDefined { get; set; }
 			public bool ExcludeNumbersOfIdentifiable { get; set; }
 
-			public _c401_()
+			public RenumberSettings()
 			{}
 
-			protected _c401_(_c401_ copy)
+			protected RenumberSettings(RenumberSettings copy)
 			{
 				ResetUserDefined = copy.ResetUserDefined;
 				ExcludeNumbersOfIdentifiable = copy.ExcludeNumbersOfIdentifiable;
 			}
 
-			public _c401_ CreateCopy()
+			public RenumberSettings CreateCopy()
 			{
-				return new _c401_(this);
+				return new RenumberSettings(this);
 			}
 		}
 
@@ -375,7 +375,7 @@ namespace ValdeVan.FluidTools.FlexList.Base.StaticPosNo
 		public bool _f6054_ { get { return EvaluatePosNo; } set { EvaluatePosNo = value; } }
 		public bool _f6055_ { get { return DoDisplay; } set { DoDisplay = value; } }
 		public Alignment _f6056_ { get { return TextAlignment; } set { TextAlignment = value; } }
-		public _c3f7_ _f6057_ { get { return DataSheetEntryFrame; } set { DataSheetEntryFrame = value; } }
+		public FrameShape _f6057_ { get { return DataSheetEntryFrame; } set { DataSheetEntryFrame = value; } }
 		public string _f6052_ { get { return DefaultAlternativeName; } }
 		public int _f603b_ { get { return GenerationExclusionIndicatorColumn; } }
 		public StaticPosNoCache _f5ee1_ { get { return StaticPosNoCache; } }
@@ -617,7 +617,7 @@ namespace ValdeVan.FluidTools.FlexList.Base.StaticPosNo
 		/// <param name="ftObjectIDs">Provides the search criterion; if empty, null is returned.</param>
 		/// <param name="rootObject">May be the root of the assembly or parts list whose items are to be evaluated.</param>
 		/// <returns></returns>
-		public Dictionary<long, _c400_> DeterminePositionNumbersFor(long[] ftObjectIDs, IFlexListObject rootObject)
+		public Dictionary<long, PosNoAttribute> DeterminePositionNumbersFor(long[] ftObjectIDs, IFlexListObject rootObject)
 		{
 			// Null means nothing is evaluated: no IDs, no root, evaluation off, or numbers not
 			// stored.
@@ -646,7 +646,7 @@ namespace ValdeVan.FluidTools.FlexList.Base.StaticPosNo
 				// give 8 as the next number.
 				int posNoFactoryInitialIndex = EvaluateMaximumPosNo();
 
-				Dictionary<long, _c400_> posNos = new Dictionary<long, _c400_>();
+				Dictionary<long, PosNoAttribute> posNos = new Dictionary<long, PosNoAttribute>();
 				foreach (StaticPosNoCacheEntry cachedItem in StaticPosNoCache)
 				{
 					List<long> ftIDs = cachedItem.GetCellTags();
@@ -685,7 +685,7 @@ namespace ValdeVan.FluidTools.FlexList.Base.StaticPosNo
 
 						// Each requested ID is expected in only one entry; a duplicate makes Add
 						// throw and the result becomes null.
-						posNos.Add(ftObjectID, new _c400_(AttributeName, posNo, DefaultAlternativeName));
+						posNos.Add(ftObjectID, new PosNoAttribute(AttributeName, posNo, DefaultAlternativeName));
 					}
 
 					// When a new number was assigned, every other object of the same entry is also
@@ -696,7 +696,7 @@ namespace ValdeVan.FluidTools.FlexList.Base.StaticPosNo
 						{
 							if (!posNos.ContainsKey(ftObjectID))
 							{
-								posNos.Add(ftObjectID, new _c400_(AttributeName, posNo, DefaultAlternativeName));
+								posNos.Add(ftObjectID, new PosNoAttribute(AttributeName, posNo, DefaultAlternativeName));
 							}
 						}
 					}
@@ -714,7 +714,7 @@ namespace ValdeVan.FluidTools.FlexList.Base.StaticPosNo
 		/// </summary>
 		/// <param name="settings"></param>
 		/// <returns></returns>
-		public Dictionary<long, _c400_> Renumber(IFlexListObject rootObject, _c401_ settings)
+		public Dictionary<long, PosNoAttribute> Renumber(IFlexListObject rootObject, RenumberSettings settings)
 		{
 			if (rootObject == null)
 			{
@@ -731,7 +731,7 @@ namespace ValdeVan.FluidTools.FlexList.Base.StaticPosNo
 
 			if (settings == null)
 			{
-				settings = new _c401_();
+				settings = new RenumberSettings();
 			}
 
 			try
@@ -744,7 +744,7 @@ namespace ValdeVan.FluidTools.FlexList.Base.StaticPosNo
 				int posNoFactoryInitialIndex = 0;
 				List<string> userPosNos = EvaluateAllPresetPosNos(settings);
 
-				Dictionary<long, _c400_> posNos = new Dictionary<long, _c400_>();
+				Dictionary<long, PosNoAttribute> posNos = new Dictionary<long, PosNoAttribute>();
 				foreach (StaticPosNoCacheEntry cachedItem in StaticPosNoCache)
 				{
 					// User-defined entries keep their number unless the settings ask for a reset.
@@ -788,7 +788,7 @@ namespace ValdeVan.FluidTools.FlexList.Base.StaticPosNo
 					{
 						// Add throws on a duplicate ID; the exception ends in the catch and the
 						// whole result becomes null.
-						posNos.Add(ftID, new _c400_(AttributeName, posNo, DefaultAlternativeName));
+						posNos.Add(ftID, new PosNoAttribute(AttributeName, posNo, DefaultAlternativeName));
 					}
 				}
 
@@ -799,7 +799,7 @@ namespace ValdeVan.FluidTools.FlexList.Base.StaticPosNo
 			return null;
 		}
 
-		public Dictionary<long, _c400_> IdentifySameProductsToSetUserDefinedPosNo(long referenceFtObjectID, string posNo, IFlexListObject rootObject)
+		public Dictionary<long, PosNoAttribute> IdentifySameProductsToSetUserDefinedPosNo(long referenceFtObjectID, string posNo, IFlexListObject rootObject)
 		{
 			if (rootObject == null)
 			{
@@ -817,7 +817,7 @@ namespace ValdeVan.FluidTools.FlexList.Base.StaticPosNo
 
 				NotifyPosNoCacheToUpdate(rootObject);
 
-				Dictionary<long, _c400_> posNos = new Dictionary<long, _c400_>();
+				Dictionary<long, PosNoAttribute> posNos = new Dictionary<long, PosNoAttribute>();
 				foreach (StaticPosNoCacheEntry cachedItem in StaticPosNoCache)
 				{
 					List<long> ftIDs = cachedItem.GetCellTags();
@@ -840,7 +840,7 @@ namespace ValdeVan.FluidTools.FlexList.Base.StaticPosNo
 					cachedItem.PosNo = posNo;
 					foreach (long ftID in ftIDs)
 					{
-						posNos.Add(ftID, new _c400_(AttributeName, posNo, DefaultAlternativeName));
+						posNos.Add(ftID, new PosNoAttribute(AttributeName, posNo, DefaultAlternativeName));
 					}
 
 					// Only the first entry containing the reference ID is changed.
@@ -854,7 +854,7 @@ namespace ValdeVan.FluidTools.FlexList.Base.StaticPosNo
 			return null;
 		}
 
-		public Dictionary<long, _c400_> IdentifyChangesNeededToReachConsistenPositionNumbers(IFlexListObject rootObject, out List<string> changedEntries)
+		public Dictionary<long, PosNoAttribute> IdentifyChangesNeededToReachConsistenPositionNumbers(IFlexListObject rootObject, out List<string> changedEntries)
 		{
 			changedEntries = new List<string>(0);
 
@@ -882,7 +882,7 @@ namespace ValdeVan.FluidTools.FlexList.Base.StaticPosNo
 				(customListDefinition.View.Columns[PosNoAttributeColumn] as FlexListColumnProperties).GroupFunction = "group";
 				StaticPosNoCache list = StaticPosNoCache.EvaluateList(customListDefinition, rootObject);
 
-				Dictionary<long, _c400_> posNos = new Dictionary<long, _c400_>();
+				Dictionary<long, PosNoAttribute> posNos = new Dictionary<long, PosNoAttribute>();
 				foreach (StaticPosNoCacheEntry item in list)
 				{
 					StaticPosNoCacheEntry entry;
@@ -895,7 +895,7 @@ namespace ValdeVan.FluidTools.FlexList.Base.StaticPosNo
 						{
 							foreach (long ftID in item.GetCellTags())
 							{
-								posNos.Add(ftID, new _c400_(AttributeName, entry.PosNo, DefaultAlternativeName));
+								posNos.Add(ftID, new PosNoAttribute(AttributeName, entry.PosNo, DefaultAlternativeName));
 							}
 							changedEntries.Add(entry.GetDisplayString());
 						}
@@ -1600,7 +1600,7 @@ namespace ValdeVan.FluidTools.FlexList.Base.StaticPosNo
 		/// Evaluates all preset position number entries of the cache that are kept.
 		/// </summary>
 		/// <returns></returns>
-		private List<string> EvaluateAllPresetPosNos(_c401_ settings)
+		private List<string> EvaluateAllPresetPosNos(RenumberSettings settings)
 		{
 			List<string> posNos = new List<string>(0);
 

@@ -7,9 +7,9 @@ namespace ManageDataBase
     /// The add-attribute dialog under the name the database manager opens it by; the chosen name,
     /// type and link type come back in _f89_, _f8a_ and _f8b_.
     /// </summary>
-    public class _ca_ : AddAttributeDialog
+    public class AddAttributeDialogEx : AddAttributeDialog
     {
-        public _ca_(List<string> existing_attributes, bool show_predefined, GalriVia.AdoDb._s15_[] dki_lngs, string app_name)
+        public AddAttributeDialogEx(List<string> existing_attributes, bool show_predefined, GalriVia.AdoDb._s15_[] dki_lngs, string app_name)
             : base(existing_attributes, show_predefined, dki_lngs, app_name)
         {
         }
@@ -22,9 +22,9 @@ namespace ManageDataBase
     /// <summary>
     /// The attribute properties form under the name the database manager opens it by.
     /// </summary>
-    public class _c2aa_ : AttributePropertiesForm
+    public class AttributePropertiesFormEx : AttributePropertiesForm
     {
-        public _c2aa_(DataTable Table, bool is_trans_table)
+        public AttributePropertiesFormEx(DataTable Table, bool is_trans_table)
             : base(Table, is_trans_table)
         {
         }
@@ -33,9 +33,9 @@ namespace ManageDataBase
     /// <summary>
     /// The symbol search dialog under the name the database manager and the main window open it by.
     /// </summary>
-    public class _c2ad_ : FindCtrlSymbol
+    public class SymbolSearchDialog : FindCtrlSymbol
     {
-        public _c2ad_(List<GalriVia.FTTreeNode> tree_list, bool _fuzzy_search, bool _search_window_minimized, bool _search_window_maximized,
+        public SymbolSearchDialog(List<GalriVia.FTTreeNode> tree_list, bool _fuzzy_search, bool _search_window_minimized, bool _search_window_maximized,
             System.Drawing.Point _search_window_position, System.Drawing.Size _search_window_size, string selected_symbol, string library_name,
             string search_text, GalriVia.SharedResources._c19f_ translations, bool description_as_sym_name)
             : base(tree_list, _fuzzy_search, _search_window_minimized, _search_window_maximized, _search_window_position, _search_window_size,

@@ -10,13 +10,13 @@ namespace FunctionDiagramGUI
     /// the editor sets and hands the mouse to it in diagram coordinates. The diagram (Dsd) lies in a root object
     /// (_f5741_) at the origin, so that a position in the drawing area is (pixel + offset) / (scale * zoom) there.
     /// </summary>
-    public class _c325_ : Panel
+    public class GraphicObjectPanel : Panel
     {
         /// <summary>Pixels per diagram unit at zoom 1 (the screen's dpi / 96), shared by all drawing areas.</summary>
         public static double _f5742_ = 1.0;
 
         /// <summary>The root object holding the diagram shown.</summary>
-        public _c32e_ _f5741_ = new _c32e_();
+        public GraphicObject _f5741_ = new GraphicObject();
 
         /// <summary>Horizontal scroll offset in pixels.</summary>
         public int _f5743_;
@@ -26,7 +26,7 @@ namespace FunctionDiagramGUI
 
         public double zoom = 1.0;
 
-        public _c325_()
+        public GraphicObjectPanel()
         {
             SetStyle(ControlStyles.OptimizedDoubleBuffer | ControlStyles.AllPaintingInWmPaint | ControlStyles.UserPaint | ControlStyles.ResizeRedraw, true);
             try
@@ -53,7 +53,7 @@ namespace FunctionDiagramGUI
         {
             if (_f5741_._f5818_() != null)
             {
-                foreach (_c32e_ old in _f5741_._f5818_().ToArray())
+                foreach (GraphicObject old in _f5741_._f5818_().ToArray())
                 {
                     _f5741_._f581c_(old);
                 }
@@ -75,15 +75,15 @@ namespace FunctionDiagramGUI
                 double scale = Scale;
                 double offsetX = -_f5743_ / scale;
                 double offsetY = -_f5744_ / scale;
-                bool frame = _c32e_._f5833_(out _c32e_ frameObject, out double dx, out double dy, out bool drawDragged);
-                _f5741_.Draw(e.Graphics, offsetX, offsetY, scale, drawDragged, _c32e_.DrawMode.DrawOnlyBackground);
-                _f5741_.Draw(e.Graphics, offsetX, offsetY, scale, drawDragged, _c32e_.DrawMode.DrawOnlyForeground);
+                bool frame = GraphicObject._f5833_(out GraphicObject frameObject, out double dx, out double dy, out bool drawDragged);
+                _f5741_.Draw(e.Graphics, offsetX, offsetY, scale, drawDragged, GraphicObject.DrawMode.DrawOnlyBackground);
+                _f5741_.Draw(e.Graphics, offsetX, offsetY, scale, drawDragged, GraphicObject.DrawMode.DrawOnlyForeground);
                 // The preview shapes lie in the diagram's coordinates (their group is placed on the diagram).
-                _c32e_._f584e_().Draw(e.Graphics, offsetX, offsetY, scale, true, _c32e_.DrawMode._f53ca_);
+                GraphicObject._f584e_().Draw(e.Graphics, offsetX, offsetY, scale, true, GraphicObject.DrawMode._f53ca_);
                 if (frame)
                 {
                     // The object dragged, at the offset its handler gave (relative to the root).
-                    frameObject.Draw(e.Graphics, offsetX + dx, offsetY + dy, scale, true, _c32e_.DrawMode._f53ca_);
+                    frameObject.Draw(e.Graphics, offsetX + dx, offsetY + dy, scale, true, GraphicObject.DrawMode._f53ca_);
                 }
             }
             catch
@@ -197,10 +197,10 @@ namespace FunctionDiagramGUI
                 }
                 ToDiagram(args, out double x, out double y);
                 // Each move draws its previews anew: the preview shapes and the dragged frame of the last move go.
-                bool hadPreview = !_c32e_._f5850_() || _c32e_._f5833_(out _, out _, out _, out _);
-                _c32e_._f584f_();
-                _c32e_._f5833_(0, 0, null, true);
-                if (_f5741_.OnMouseMove(x, y) != 0 || hadPreview || !_c32e_._f5850_())
+                bool hadPreview = !GraphicObject._f5850_() || GraphicObject._f5833_(out _, out _, out _, out _);
+                GraphicObject._f584f_();
+                GraphicObject._f5833_(0, 0, null, true);
+                if (_f5741_.OnMouseMove(x, y) != 0 || hadPreview || !GraphicObject._f5850_())
                 {
                     Invalidate();
                 }
@@ -215,7 +215,7 @@ namespace FunctionDiagramGUI
             try
             {
                 // With Ctrl held the wheel zooms about the pointer; else the editor scrolls.
-                if (_c32e_._f5828_())
+                if (GraphicObject._f5828_())
                 {
                     _c31c_.Instance?.Zoom(args.Delta > 0, args.X + _f5743_, args.Y + _f5744_);
                 }

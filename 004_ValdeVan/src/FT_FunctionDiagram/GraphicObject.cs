@@ -11,12 +11,12 @@ using System.Xml.Linq;
 
 namespace FT_FunctionDiagram
 {
-    #region _c32e_
+    #region GraphicObject
 
     /// <summary>
     /// Base for all Graphical Objects
     /// </summary>
-    public partial class _c32e_
+    public partial class GraphicObject
     {
 
         #region Fields, Constructors and Destructors
@@ -59,7 +59,7 @@ namespace FT_FunctionDiagram
 
         protected static double _f57fb_ = 0;
         protected static double _f57fc_ = 0;
-        protected static _c32e_ _f57fd_ = null;
+        protected static GraphicObject _f57fd_ = null;
         protected static double _f57fe_ = 0;
         protected static double _f57ff_ = 0;
 
@@ -398,17 +398,17 @@ namespace FT_FunctionDiagram
                     }
 
                     // set the adjustment flags
-                    if ((alignment & _c32e_._f57ea_) != 0)
+                    if ((alignment & GraphicObject._f57ea_) != 0)
                     {
                         lastStringFormat.Alignment = StringAlignment.Near;
                     }
 
-                    if ((alignment & _c32e_._f57ec_) != 0)
+                    if ((alignment & GraphicObject._f57ec_) != 0)
                     {
                         lastStringFormat.Alignment = StringAlignment.Center;
                     }
 
-                    if ((alignment & _c32e_._f57eb_) != 0)
+                    if ((alignment & GraphicObject._f57eb_) != 0)
                     {
                         lastStringFormat.Alignment = StringAlignment.Far;
                     }
@@ -567,12 +567,12 @@ namespace FT_FunctionDiagram
         }
 
         // persistency
-        private _c32e_ super;
+        private GraphicObject super;
         public int id = -1;
         public static int _f5800_ = 0;
 
         // subpart management
-        private System.Collections.Generic.List<_c32e_> subs;
+        private System.Collections.Generic.List<GraphicObject> subs;
 
         public class _c330_
         {
@@ -597,7 +597,7 @@ namespace FT_FunctionDiagram
                 XElement node,
                 double offsetX,
                 double offsetY,
-                _c32e_._c330_._f585c_ shapes,
+                GraphicObject._c330_._f585c_ shapes,
                 System.Collections.Generic.List<Text._s6a_> textSymbols
 
             )
@@ -658,7 +658,7 @@ namespace FT_FunctionDiagram
 
 
         // "da capo"
-        public _c32e_()
+        public GraphicObject()
         {
             // The shared counter goes up on every default construction, so ids are unique only
             // within one process run.
@@ -674,19 +674,19 @@ namespace FT_FunctionDiagram
         /// This constructor sets only the id; it is used for placeholders during token loading and
         /// does not touch the counter.
         /// </summary>
-        public _c32e_(int id)
+        public GraphicObject(int id)
         {
             this.id = id;
         }
 
-        public static _c32e_ _f580f_(_c32e_ original)
+        public static GraphicObject _f580f_(GraphicObject original)
         {
             try
             {
                 // COPY_OF is static and shared, so it is cleared first to keep mappings from an
                 // earlier copy out of this one.
                 COPY_OF.Clear();
-                _c32e_ o2 = original.CopyRecursive();
+                GraphicObject o2 = original.CopyRecursive();
                 // The copy root is detached from the original's parent, which MemberwiseClone
                 // would otherwise have kept.
                 o2._f5817_(null);
@@ -701,11 +701,11 @@ namespace FT_FunctionDiagram
             return (null);
         }
 
-        private _c32e_ CopyRecursive()
+        private GraphicObject CopyRecursive()
         {
             // MemberwiseClone copies the subs reference too, so a new list is built below before
             // the entries are replaced.
-            _c32e_ o2 = (_c32e_) this.MemberwiseClone();
+            GraphicObject o2 = (GraphicObject) this.MemberwiseClone();
             // A copy always gets a fresh id from the shared counter so it never collides with the
             // original.
             o2.id = ++_f5800_;
@@ -715,10 +715,10 @@ namespace FT_FunctionDiagram
 
             if (subs != null)
             {
-                o2.subs = new System.Collections.Generic.List<_c32e_>(subs);
+                o2.subs = new System.Collections.Generic.List<GraphicObject>(subs);
                 for (int i = 0; i < subs.Count; ++i)
                 {
-                    _c32e_ o1 = subs[i].CopyRecursive();
+                    GraphicObject o1 = subs[i].CopyRecursive();
                     o2.subs[i] = o1;
                     // Each child copy points to the new parent, keeping the parent/child links
                     // consistent within the copied tree.
@@ -731,7 +731,7 @@ namespace FT_FunctionDiagram
             return (o2);
         }
 
-        protected virtual void UpdateGObjectElements(System.Collections.Generic.Dictionary<int, _c32e_> objectOfId)
+        protected virtual void UpdateGObjectElements(System.Collections.Generic.Dictionary<int, GraphicObject> objectOfId)
         {
             if (subs != null)
             {
@@ -740,8 +740,8 @@ namespace FT_FunctionDiagram
                 {
                     for (int i = 0; i < subs.Count; ++i)
                     {
-                        _c32e_ o1 = subs[i];
-                        _c32e_ o2;
+                        GraphicObject o1 = subs[i];
+                        GraphicObject o2;
                         // Every sub id must be in the map; one missing id throws, and the object
                         // copy path catches that and returns null.
                         if (objectOfId.TryGetValue(o1.id, out o2))
@@ -757,7 +757,7 @@ namespace FT_FunctionDiagram
                 }
 
                 // resolve further elements
-                foreach (_c32e_ o in subs)
+                foreach (GraphicObject o in subs)
                 {
                     o.UpdateGObjectElements(objectOfId);
                 }
@@ -768,7 +768,7 @@ namespace FT_FunctionDiagram
         {
             primitives = null;
 
-            _c32e_ s = GetSuper();
+            GraphicObject s = GetSuper();
             if (s != null)
             {
                 s._f581c_(this);
@@ -776,7 +776,7 @@ namespace FT_FunctionDiagram
 
             if (subs != null)
             {
-                foreach (_c32e_ o in subs)
+                foreach (GraphicObject o in subs)
                 {
                     o._f5817_(null);
                     o.Delete_GObject();
@@ -824,7 +824,7 @@ namespace FT_FunctionDiagram
         /// <returns> the number of the sub-rectangle in which the point is located</returns>
         public int _f5815_(double x, double y)
         {
-            int retVal = _c32e_.OUTSIDE;
+            int retVal = GraphicObject.OUTSIDE;
 
             // Corners and edges are bands 2 units wide around the border; corners are tested
             // first, so they take priority over edges.
@@ -832,39 +832,39 @@ namespace FT_FunctionDiagram
             {
                 if (System.Math.Abs(y) < 2.0001)
                 {
-                    retVal = _c32e_._f57f9_;
+                    retVal = GraphicObject._f57f9_;
                 }
                 else if (System.Math.Abs(y - this.GetHeight()) < 2.0001)
                 {
-                    retVal = _c32e_._f57f4_;
+                    retVal = GraphicObject._f57f4_;
                 }
                 else if ((y > 0) && (y < this.GetHeight()))
                 {
-                    retVal = _c32e_._f57f6_;
+                    retVal = GraphicObject._f57f6_;
                 }
             }
             else if (System.Math.Abs(x - this.GetWidth()) < 2.0001)
             {
                 if (System.Math.Abs(y) < 2.0001)
                 {
-                    retVal = _c32e_._f57fa_;
+                    retVal = GraphicObject._f57fa_;
                 }
                 else if (System.Math.Abs(y - this.GetHeight()) < 2.0001)
                 {
-                    retVal = _c32e_._f57f5_;
+                    retVal = GraphicObject._f57f5_;
                 }
                 else if ((y > 0) && (y < this.GetHeight()))
                 {
-                    retVal = _c32e_._f57f7_;
+                    retVal = GraphicObject._f57f7_;
                 }
             }
             else if ((System.Math.Abs(y) < 2.0001) && (x > 0) && (x < this.GetWidth()))
             {
-                retVal = _c32e_._f57f8_;
+                retVal = GraphicObject._f57f8_;
             }
             else if ((System.Math.Abs(y - this.GetHeight()) < 2.0001) && (x > 0) && (x < this.GetWidth()))
             {
-                retVal = _c32e_._f57f3_;
+                retVal = GraphicObject._f57f3_;
             }
             else
             {
@@ -875,7 +875,7 @@ namespace FT_FunctionDiagram
 
                 if (this._f5814_(x, y))
                 {
-                    retVal = _c32e_.INSIDE;
+                    retVal = GraphicObject.INSIDE;
                 }
 
                 this._f5812_(boundingBoxTolerance);
@@ -938,20 +938,20 @@ namespace FT_FunctionDiagram
         }
 
         /// <summary> Get the Super of this GFX Object</summary>
-        public _c32e_ GetSuper()
+        public GraphicObject GetSuper()
         {
             return (super);
         }
 
         /// <summary> Set the Super of this GFX Object </summary>
-        public void _f5817_(_c32e_ s)
+        public void _f5817_(GraphicObject s)
         {
             super = s;
         }
 
 
         /// <summary> Get Container of suboject  </summary>
-        public System.Collections.Generic.List<_c32e_> _f5818_()
+        public System.Collections.Generic.List<GraphicObject> _f5818_()
         {
             return (subs);
         }
@@ -968,11 +968,11 @@ namespace FT_FunctionDiagram
         }
 
         /// <summary> Add a subelement</summary>
-        public void _f581a_(_c32e_ sub)
+        public void _f581a_(GraphicObject sub)
         {
             if (subs == null)
             {
-                subs = new System.Collections.Generic.List<_c32e_>();
+                subs = new System.Collections.Generic.List<GraphicObject>();
             }
 
             sub._f5817_(this);
@@ -980,11 +980,11 @@ namespace FT_FunctionDiagram
         }
 
         /// <summary> Add a subelement at the given position </summary>
-        public void _f581b_(_c32e_ sub, int pos)
+        public void _f581b_(GraphicObject sub, int pos)
         {
             if (subs == null)
             {
-                subs = new System.Collections.Generic.List<_c32e_>();
+                subs = new System.Collections.Generic.List<GraphicObject>();
             }
 
             sub._f5817_(this);
@@ -1000,7 +1000,7 @@ namespace FT_FunctionDiagram
         }
 
         /// <summary> Remove a subelement </summary>
-        public void _f581c_(_c32e_ sub)
+        public void _f581c_(GraphicObject sub)
         {
             if (subs != null)
             {
@@ -1010,7 +1010,7 @@ namespace FT_FunctionDiagram
         }
 
         /// <summary> Get the position index of a subelement </summary>
-        public int _f581d_(_c32e_ sub)
+        public int _f581d_(GraphicObject sub)
         {
             if (subs != null)
             {
@@ -1021,7 +1021,7 @@ namespace FT_FunctionDiagram
         }
 
         /// <summary> Return the first marked object of this element and its subelements </summary>
-        public _c32e_ _f581e_()
+        public GraphicObject _f581e_()
         {
             if (this.IsMarked())
             {
@@ -1030,9 +1030,9 @@ namespace FT_FunctionDiagram
 
             if (subs != null)
             {
-                foreach (_c32e_ o in subs)
+                foreach (GraphicObject o in subs)
                 {
-                    _c32e_ o1 = o._f581e_();
+                    GraphicObject o1 = o._f581e_();
                     if (o1 != null)
                     {
                         return (o1);
@@ -1044,7 +1044,7 @@ namespace FT_FunctionDiagram
         }
 
         /// <summary> Get the object with the given index </summary>
-        public _c32e_ _f581f_(int index)
+        public GraphicObject _f581f_(int index)
         {
             // An index out of range returns null instead of throwing.
             if ((subs != null) && (index >= 0) && (index < subs.Count))
@@ -1056,7 +1056,7 @@ namespace FT_FunctionDiagram
         }
 
         /// <summary> Set the given index to the sub object </summary>
-        public bool _f5820_(_c32e_ sub, int pos)
+        public bool _f5820_(GraphicObject sub, int pos)
         {
             if (subs == null)
             {
@@ -1077,16 +1077,16 @@ namespace FT_FunctionDiagram
 
         public virtual void UpdatePrimitives()
         {
-            // nothing to do - elementary _c32e_ has no primitives
+            // nothing to do - elementary GraphicObject has no primitives
         }
 
         /// <summary> Get the list of primitives </summary>
-        public System.Collections.Generic.List<_c32e_._c330_> _f5821_()
+        public System.Collections.Generic.List<GraphicObject._c330_> _f5821_()
         {
             return (primitives);
         }
 
-        /// <summary> Update all primitives of elementary and converging _c32e_ </summary>
+        /// <summary> Update all primitives of elementary and converging GraphicObject </summary>
         public void _f5822_()
         {
             UpdatePrimitives();
@@ -1096,7 +1096,7 @@ namespace FT_FunctionDiagram
                 return;
             }
 
-            foreach (_c32e_ o in subs)
+            foreach (GraphicObject o in subs)
             {
                 o._f5822_();
             }
@@ -1111,10 +1111,10 @@ namespace FT_FunctionDiagram
             }
         }
 
-        /// <summary> Get the root to this _c32e_ </summary>
-        public _c32e_ _f5823_()
+        /// <summary> Get the root to this GraphicObject </summary>
+        public GraphicObject _f5823_()
         {
-            _c32e_ o = this;
+            GraphicObject o = this;
 
             while (o.GetSuper() != null)
             {
@@ -1124,10 +1124,10 @@ namespace FT_FunctionDiagram
             return (o);
         }
 
-        /// <summary> Add the absolute position of this _c32e_ to the given position pair </summary>
+        /// <summary> Add the absolute position of this GraphicObject to the given position pair </summary>
         public void _f5824_(ref double x, ref double y)
         {
-            _c32e_ o = this;
+            GraphicObject o = this;
 
             // Adds the positions of this object and of every ancestor, giving absolute coordinates
             // when the input is local.
@@ -1143,7 +1143,7 @@ namespace FT_FunctionDiagram
         /// Take the absolute positions of the given postion pair and translate it to the local
         /// positions of obj2.
         /// </summary>
-        public void _f5825_(ref double x, ref double y, _c32e_ obj2)
+        public void _f5825_(ref double x, ref double y, GraphicObject obj2)
         {
             if (obj2 == null)
             {
@@ -1163,17 +1163,17 @@ namespace FT_FunctionDiagram
             y += -y2 + y1;
         }
 
-        /// <summary> Check whether the point given (relative to the coordinate system of this  _c32e_!)
-        /// is inside any sub part of this _c32e_</summary> 
-        public _c32e_ _f5826_(double x, double y)
+        /// <summary> Check whether the point given (relative to the coordinate system of this  GraphicObject!)
+        /// is inside any sub part of this GraphicObject</summary> 
+        public GraphicObject _f5826_(double x, double y)
         {
             if (subs == null)
             {
                 return (this._f5814_(x, y) ? this : null);
             }
 
-            _c32e_ o_ = null;
-            foreach (_c32e_ o in subs)
+            GraphicObject o_ = null;
+            foreach (GraphicObject o in subs)
             {
                 // Each child is tested in its own coordinates, offset by its position; the deepest
                 // hit wins and the parent is returned only if no child matched.
@@ -1284,7 +1284,7 @@ namespace FT_FunctionDiagram
             int done = 0;
             if (subs != null)
             {
-                foreach (_c32e_ o in subs)
+                foreach (GraphicObject o in subs)
                 {
                     if (!o._f5834_(/* NO_INTERACTION */ _f57da_))
                     {
@@ -1315,10 +1315,10 @@ namespace FT_FunctionDiagram
 
             int done = 0;
 
-            // has the _c32e_ been dragged ?
+            // has the GraphicObject been dragged ?
             double x_ = x;
             double y_ = y;
-            _c32e_ selectedObj = null;
+            GraphicObject selectedObj = null;
             double dragX, dragY;
             // The dragged state is static and shared by all objects, so every object in the tree
             // sees the same dragged target.
@@ -1343,7 +1343,7 @@ namespace FT_FunctionDiagram
 
             if (subs != null)
             {
-                foreach (_c32e_ o in subs)
+                foreach (GraphicObject o in subs)
                 {
                     if (!o._f5834_(
                             /* NO_INTERACTION */ _f57da_))
@@ -1395,7 +1395,7 @@ namespace FT_FunctionDiagram
             }
 
             int done = 0;
-            foreach (_c32e_ o in subs)
+            foreach (GraphicObject o in subs)
             {
                 if (!o._f5834_(/* NO_INTERACTION */ _f57da_))
                 {
@@ -1414,7 +1414,7 @@ namespace FT_FunctionDiagram
         }
 
         /// <returns> 
-        /// true if some changes happend (changed coordinates, change of position in _c32e_ list...)
+        /// true if some changes happend (changed coordinates, change of position in GraphicObject list...)
         /// false if no changes happened
         /// </returns>
         public virtual int OnMouseMove(double x, double y)
@@ -1427,7 +1427,7 @@ namespace FT_FunctionDiagram
             int done = 0;
             double xx = x;
             double yy = y;
-            foreach (_c32e_ o in subs)
+            foreach (GraphicObject o in subs)
             {
                 if (!o._f5834_(/* NO_INTERACTION */ _f57da_))
                 {
@@ -1457,8 +1457,8 @@ namespace FT_FunctionDiagram
 
             // Iterates over a copy because a child's delete handling can remove entries from this
             // list.
-            List<_c32e_> list = new List<_c32e_>(subs);
-            foreach (_c32e_ o in list)
+            List<GraphicObject> list = new List<GraphicObject>(subs);
+            foreach (GraphicObject o in list)
             {
                 if (!o._f5834_(/* NO_INTERACTION */ _f57da_))
                 {
@@ -1483,7 +1483,7 @@ namespace FT_FunctionDiagram
             }
 
             int done = 0;
-            foreach (_c32e_ o in subs)
+            foreach (GraphicObject o in subs)
             {
                 if (!o._f5834_(/* NO_INTERACTION */ _f57da_))
                 {
@@ -1504,70 +1504,70 @@ namespace FT_FunctionDiagram
         private static bool isDragging = false;
         private static bool isMoving = false;
         private static bool isCreating = false;
-        private static _c32e_ draggedObject = null;
+        private static GraphicObject draggedObject = null;
         private static double draggedX = -1;
         private static double draggedY = -1;
-        private static _c32e_ frameObject = null;
+        private static GraphicObject frameObject = null;
         private static bool drawDragged = false;
         private static double frameOffsetX = 0;
         private static double frameOffsetY = 0;
 
-        /// <summary> Is any _c32e_ selected to be dragged </summary>
+        /// <summary> Is any GraphicObject selected to be dragged </summary>
         public static bool _f5828_()
         {
             return (isDragging);
         }
 
-        /// <summary> Set flag: an _c32e_ is to be dragged </summary>
+        /// <summary> Set flag: an GraphicObject is to be dragged </summary>
         public static void _f5829_()
         {
             isDragging = true;
         }
 
-        /// <summary> Reset flag: no _c32e_ is to be dragged </summary>
+        /// <summary> Reset flag: no GraphicObject is to be dragged </summary>
         public static void _f582a_()
         {
             isDragging = false;
         }
 
-        /// <summary> Is any _c32e_ selected to be moved </summary>
+        /// <summary> Is any GraphicObject selected to be moved </summary>
         public static bool _f582b_()
         {
             return (isMoving);
         }
 
-        /// <summary> Set flag: an _c32e_ is to be moved </summary>
+        /// <summary> Set flag: an GraphicObject is to be moved </summary>
         public static void _f582c_()
         {
             isMoving = true;
         }
 
-        /// <summary> Reset flag: no _c32e_ is to be moved </summary>
+        /// <summary> Reset flag: no GraphicObject is to be moved </summary>
         public static void _f582d_()
         {
             isMoving = false;
         }
 
-        /// <summary> Is any _c32e_ selected to create an object inside it? (e.g. connection etc.) </summary>
+        /// <summary> Is any GraphicObject selected to create an object inside it? (e.g. connection etc.) </summary>
         public static bool _f582e_()
         {
             return (isCreating);
         }
 
-        /// <summary> Set flag: an object is to be created inside an _c32e_ </summary>
+        /// <summary> Set flag: an object is to be created inside an GraphicObject </summary>
         public static void _f582f_()
         {
             isCreating = true;
         }
 
-        /// <summary> Reset flag: no object is to be created inside an _c32e_ </summary>
+        /// <summary> Reset flag: no object is to be created inside an GraphicObject </summary>
         public static void _f5830_()
         {
             isCreating = false;
         }
 
-        /// <summary> Prepare dragging of an _c32e_ </summary>
-        public static void _f5831_(_c32e_ obj, double x, double y)
+        /// <summary> Prepare dragging of an GraphicObject </summary>
+        public static void _f5831_(GraphicObject obj, double x, double y)
         {
             frameObject = null;
             drawDragged = true;
@@ -1576,8 +1576,8 @@ namespace FT_FunctionDiagram
             draggedY = y;
         }
 
-        /// <summary> Get the dragged _c32e_ and the position it was dragged to </summary>
-        public static void _f5832_(out _c32e_ obj, out double x, out double y)
+        /// <summary> Get the dragged GraphicObject and the position it was dragged to </summary>
+        public static void _f5832_(out GraphicObject obj, out double x, out double y)
         {
             obj = draggedObject;
             x = draggedX;
@@ -1592,27 +1592,27 @@ namespace FT_FunctionDiagram
         }
 
         /// <summary> 
-        ///    Prepare a dragged _c32e_(during an OnMouseMove event)
-        ///    so that the _c32e_ can be updated with DrawFrame() until the button is released
+        ///    Prepare a dragged GraphicObject(during an OnMouseMove event)
+        ///    so that the GraphicObject can be updated with DrawFrame() until the button is released
         /// </summary>    
-        public static void _f5833_(double x_offset, double y_offset, _c32e_ frameObject, bool drawDragged)
+        public static void _f5833_(double x_offset, double y_offset, GraphicObject frameObject, bool drawDragged)
         {
-            _c32e_.frameObject = frameObject;
-            _c32e_.drawDragged = drawDragged;
+            GraphicObject.frameObject = frameObject;
+            GraphicObject.drawDragged = drawDragged;
             frameOffsetX = x_offset;
             frameOffsetY = y_offset;
         }
 
         /// <summary> 
-        ///    Finalize dragging of an _c32e_ after a mouse up event
+        ///    Finalize dragging of an GraphicObject after a mouse up event
         /// </summary>    
-        public static bool _f5833_(out _c32e_ frameObject, out double x_offset, out double y_offset,
+        public static bool _f5833_(out GraphicObject frameObject, out double x_offset, out double y_offset,
             out bool drawDragged)
         {
-            frameObject = _c32e_.frameObject;
+            frameObject = GraphicObject.frameObject;
             x_offset = frameOffsetX;
             y_offset = frameOffsetY;
-            drawDragged = _c32e_.drawDragged;
+            drawDragged = GraphicObject.drawDragged;
             // Reports true only while both a frame object and a dragged object are set.
             if ((frameObject != null) && (draggedObject != null))
             {
@@ -1622,13 +1622,13 @@ namespace FT_FunctionDiagram
             return (false);
         }
 
-        /// <summary> Check th attributes of this _c32e_ </summary>
+        /// <summary> Check th attributes of this GraphicObject </summary>
         public bool _f5834_(int attributePattern)
         {
             return ((attributes & attributePattern) != 0);
         }
 
-        /// <summary> Modify the attributes of this _c32e_ </summary>
+        /// <summary> Modify the attributes of this GraphicObject </summary>
         public void _f5835_(int attributePattern, bool value)
         {
             if (value)
@@ -1642,13 +1642,13 @@ namespace FT_FunctionDiagram
         }
 
 
-        /// <summary> Check th attributes of this _c32e_ </summary>
+        /// <summary> Check th attributes of this GraphicObject </summary>
         public static bool _f5834_(int attributes, int attributePattern)
         {
             return ((attributes & attributePattern) != 0);
         }
 
-        /// <summary> Modify the attributes of this _c32e_ </summary>
+        /// <summary> Modify the attributes of this GraphicObject </summary>
         public static void _f5835_(ref int attributes, int attributePattern, bool value)
         {
             if (value)
@@ -1661,14 +1661,14 @@ namespace FT_FunctionDiagram
             }
         }
 
-        /// <returns> Is the _c32e_ marked  </returns>
+        /// <returns> Is the GraphicObject marked  </returns>
         public virtual bool IsMarked()
         {
             return (this._f5834_(/* MARKED */ _f57d9_));
         }
 
         /// <summary>
-        /// Set the _c32e_ as clicked or unclicked
+        /// Set the GraphicObject as clicked or unclicked
         /// </summary>
         /// <param name="flag"></param>
         public virtual void SetMarked(bool flag)
@@ -1681,7 +1681,7 @@ namespace FT_FunctionDiagram
             }
         }
 
-        /// <summary> unmark all elements below the root of this _c32e_ </summary>
+        /// <summary> unmark all elements below the root of this GraphicObject </summary>
         public int _f5836_()
         {
             return (_f5823_()._f5837_());
@@ -1701,7 +1701,7 @@ namespace FT_FunctionDiagram
 
             if (subs != null)
             {
-                foreach (_c32e_ o in subs)
+                foreach (GraphicObject o in subs)
                 {
                     if (o._f5837_() != 0)
                     {
@@ -1715,7 +1715,7 @@ namespace FT_FunctionDiagram
 
 
         /// <summary>
-        /// Check if there is a marked _c32e_ in the line of subsequent objects
+        /// Check if there is a marked GraphicObject in the line of subsequent objects
         /// </summary>
         public bool _f5838_()
         {
@@ -1728,7 +1728,7 @@ namespace FT_FunctionDiagram
             {
                 if (subs != null)
                 {
-                    foreach (_c32e_ o in subs)
+                    foreach (GraphicObject o in subs)
                     {
                         if (o._f5838_() == true)
                         {
@@ -1744,7 +1744,7 @@ namespace FT_FunctionDiagram
 
 
         /// <summary>
-        /// Modify the size of this _c32e_ depending on the sub_rectangle
+        /// Modify the size of this GraphicObject depending on the sub_rectangle
         /// which has been clicked and the coordinates
         /// </summary>
         public virtual int Resize(double clickedX, double clickedY, double droppedX, double droppedY)
@@ -1817,7 +1817,7 @@ namespace FT_FunctionDiagram
             if (msa_enabled)
             {
                 // move
-                if ((inner == _c32e_.INSIDE) || (!rsz_enabled && (inner != _c32e_.OUTSIDE)))
+                if ((inner == GraphicObject.INSIDE) || (!rsz_enabled && (inner != GraphicObject.OUTSIDE)))
                 {
                     // Moves by the drag delta; a drag from (5,5) to (15,8) shifts the object by
                     // (10,3).
@@ -2280,7 +2280,7 @@ namespace FT_FunctionDiagram
                     : "False"));
         }
 
-        public bool _f5849_(string[] tokens, ref int pos, System.Collections.Generic.Dictionary<int, _c32e_> objectOfId)
+        public bool _f5849_(string[] tokens, ref int pos, System.Collections.Generic.Dictionary<int, GraphicObject> objectOfId)
         {
             // * id used in the file
             int fileId = -1;
@@ -2369,7 +2369,7 @@ namespace FT_FunctionDiagram
                 return (false);
             }
 
-            // * width of _c32e_ in global coordinates relative to parent(!)_c32e_
+            // * width of GraphicObject in global coordinates relative to parent(!)GraphicObject
             ident = _f5844_(tokens, ref pos);
             if (ident == "width")
             {
@@ -2388,7 +2388,7 @@ namespace FT_FunctionDiagram
                 return (false);
             }
 
-            // * height of _c32e_ in global coordinates relative to parent(!)_c32e_
+            // * height of GraphicObject in global coordinates relative to parent(!)GraphicObject
             ident = _f5844_(tokens, ref pos);
             if (ident == "height")
             {
@@ -2407,7 +2407,7 @@ namespace FT_FunctionDiagram
                 return (false);
             }
 
-            // * base _c32e_ information
+            // * base GraphicObject information
             ident = _f5844_(tokens, ref pos);
             // The super token is read and checked only for presence; its value is discarded
             // because parent links are rebuilt from the subs lists.
@@ -2427,7 +2427,7 @@ namespace FT_FunctionDiagram
                     // below.
                     if (_f550d_(ident) != 0)
                     {
-                        subs = new System.Collections.Generic.List<_c32e_>();
+                        subs = new System.Collections.Generic.List<GraphicObject>();
                     }
                 }
                 else
@@ -2486,7 +2486,7 @@ namespace FT_FunctionDiagram
                         var subId = BitConverter.ToInt32(data, i);
                         // Placeholders carry only the id; UpdateGObjectElements later swaps each
                         // one for the object registered under that id.
-                        subs.Add(new _c32e_(subId));
+                        subs.Add(new GraphicObject(subId));
                     }
                 }
 
@@ -2494,7 +2494,7 @@ namespace FT_FunctionDiagram
             return (true);
         }
 
-        public virtual bool _f5615_(string[] tokens, ref int pos, Dictionary<int, _c32e_> objectOfId)
+        public virtual bool _f5615_(string[] tokens, ref int pos, Dictionary<int, GraphicObject> objectOfId)
         {
             return (this._f5849_(tokens, ref pos, objectOfId));
         }
@@ -2505,22 +2505,22 @@ namespace FT_FunctionDiagram
 
         #region Draw
 
-        private static FunctionDiagramGUI._c325_ viewport = null;
+        private static FunctionDiagramGUI.GraphicObjectPanel viewport = null;
 
-        public static void _f584c_(FunctionDiagramGUI._c325_ v)
+        public static void _f584c_(FunctionDiagramGUI.GraphicObjectPanel v)
         {
             viewport = v;
         }
 
-        public static FunctionDiagramGUI._c325_ _f584d_()
+        public static FunctionDiagramGUI.GraphicObjectPanel _f584d_()
         {
             return viewport;
         }
 
-        private static _c32e_ objectGroup = new _c32e_();
+        private static GraphicObject objectGroup = new GraphicObject();
         public static bool _f580e_ = false;
 
-        public static _c32e_ _f584e_()
+        public static GraphicObject _f584e_()
         {
             return objectGroup;
         }
@@ -2553,7 +2553,7 @@ namespace FT_FunctionDiagram
 
             if (subs != null)
             {
-                foreach (_c32e_ o1 in subs)
+                foreach (GraphicObject o1 in subs)
                 {
                     if (!o1.IsEmpty())
                     {
@@ -2572,17 +2572,17 @@ namespace FT_FunctionDiagram
         /// </summary>
         public _f585a_ _f5852_(int style)
         {
-            if (style == _c32e_._f57ee_)
+            if (style == GraphicObject._f57ee_)
             {
                 return (_f585a_.STY_DASH);
             }
 
-            if (style == _c32e_._f57ef_)
+            if (style == GraphicObject._f57ef_)
             {
                 return (_f585a_.STY_DOT);
             }
 
-            if (style == _c32e_._f57f0_)
+            if (style == GraphicObject._f57f0_)
             {
                 return (_f585a_.STY_DASHDOT);
             }
@@ -2592,19 +2592,19 @@ namespace FT_FunctionDiagram
 
         public static DashStyle _f5853_(int attr)
         {
-            if (_f5834_(attr, /* VLINE_TYPE_DASH */ _c32e_._f57ee_))
+            if (_f5834_(attr, /* VLINE_TYPE_DASH */ GraphicObject._f57ee_))
             {
                 return System.Drawing.Drawing2D.DashStyle
                     .Dash;
             }
 
-            if (_f5834_(attr, /* VLINE_TYPE_DOT */ _c32e_._f57ef_))
+            if (_f5834_(attr, /* VLINE_TYPE_DOT */ GraphicObject._f57ef_))
             {
                 return System.Drawing.Drawing2D.DashStyle
                     .Dot;
             }
 
-            if (_f5834_(attr, /* VLINE_TYPE_DASHDOT */ _c32e_._f57f0_))
+            if (_f5834_(attr, /* VLINE_TYPE_DASHDOT */ GraphicObject._f57f0_))
             {
                 return System.Drawing.Drawing2D.DashStyle
                     .DashDot;
@@ -2635,7 +2635,7 @@ namespace FT_FunctionDiagram
             {
                 if (primitives != null)
                 {
-                    foreach (_c32e_._c330_ primitive in primitives)
+                    foreach (GraphicObject._c330_ primitive in primitives)
                     {
                         primitive._f5854_(node, offsetX, offsetY, shapes, textSymbols);
                     }
@@ -2644,7 +2644,7 @@ namespace FT_FunctionDiagram
 
             if (subs != null)
             {
-                foreach (_c32e_ o in subs)
+                foreach (GraphicObject o in subs)
                 {
                     o._f5854_(node, offsetX, offsetY, shapes, drawMode, textSymbols);
                 }
@@ -2659,7 +2659,7 @@ namespace FT_FunctionDiagram
         }
 
         /// <summary>
-        /// Draw the primitives of this _c32e_ and of its subelements
+        /// Draw the primitives of this GraphicObject and of its subelements
         /// </summary>
         public int Draw(Graphics dc, double offsetX, double offsetY, double zoom, bool drawDragged, DrawMode drawMode)
         {
@@ -2686,7 +2686,7 @@ namespace FT_FunctionDiagram
             {
                 if (primitives != null)
                 {
-                    foreach (_c32e_._c330_ primitive in primitives)
+                    foreach (GraphicObject._c330_ primitive in primitives)
                     {
                         primitive.Draw(dc, offsetX, offsetY, zoom);
                     }
@@ -2695,7 +2695,7 @@ namespace FT_FunctionDiagram
 
             if (subs != null)
             {
-                foreach (_c32e_ o in subs)
+                foreach (GraphicObject o in subs)
                 {
                     o.Draw(dc, offsetX, offsetY, zoom, drawDragged, drawMode);
                 }
@@ -2739,7 +2739,7 @@ namespace FT_FunctionDiagram
         #region Linestyle Methods
 
         /// <summary>
-        /// Get the linestyle corresponding to the _c32e_ current attributes
+        /// Get the linestyle corresponding to the GraphicObject current attributes
         /// </summary>
         public System.Drawing.Drawing2D.DashStyle _f3eef_()
         {
@@ -2886,8 +2886,8 @@ namespace FT_FunctionDiagram
         }
 
         #endregion
-        protected static System.Collections.Generic.Dictionary<_c32e_, _c32e_> COPY_OF =
-            new System.Collections.Generic.Dictionary<_c32e_, _c32e_>();
+        protected static System.Collections.Generic.Dictionary<GraphicObject, GraphicObject> COPY_OF =
+            new System.Collections.Generic.Dictionary<GraphicObject, GraphicObject>();
 
         public class Ellipse : _c330_
         {
@@ -2925,12 +2925,12 @@ namespace FT_FunctionDiagram
                 if (fillingColor != Color.Empty)
                 {
                     System.Drawing.SolidBrush br =
-                        _c32e_.SHARED_RESOURCES._f3469_(
+                        GraphicObject.SHARED_RESOURCES._f3469_(
                             this.fillingColor);
                     dc.FillEllipse(br, xx1, yy1, xx2 - xx1, yy2 - yy1);
                 }
 
-                Pen pn = _c32e_.SHARED_RESOURCES.GetPen(
+                Pen pn = GraphicObject.SHARED_RESOURCES.GetPen(
                      this.lineColor, this.penWidth, this.style);
                 dc.DrawEllipse(pn, xx1, yy1, xx2 - xx1, yy2 - yy1);
             }
@@ -2938,7 +2938,7 @@ namespace FT_FunctionDiagram
             public override void _f5854_(XElement node, double offsetX, double offsetY, _c330_._f585c_ shapes,
                 List<Text._s6a_> textSymbols)
             {
-                if ((shapes & _c32e_._c330_._f585c_.Ellipse) != _c32e_._c330_._f585c_.Ellipse)
+                if ((shapes & GraphicObject._c330_._f585c_.Ellipse) != GraphicObject._c330_._f585c_.Ellipse)
                 {
                     return;
                 }
@@ -2982,7 +2982,7 @@ namespace FT_FunctionDiagram
             public override void Draw(System.Drawing.Graphics dc, double offsetX, double offsetY,
                 double zoom)
             {
-                System.Drawing.Pen pn = _c32e_.SHARED_RESOURCES.GetPen(color, this.penWidth,  
+                System.Drawing.Pen pn = GraphicObject.SHARED_RESOURCES.GetPen(color, this.penWidth,  
                     this.style);
                 float xx1 = (float) (zoom * (this.x1 + offsetX));
                 float yy1 = (float) (zoom * (this.y1 + offsetY));
@@ -2994,7 +2994,7 @@ namespace FT_FunctionDiagram
             public override void _f5854_(XElement node, double offsetX, double offsetY, _c330_._f585c_ shapes,
                 List<Text._s6a_> textSymbols)
             {
-                if ((shapes & _c32e_._c330_._f585c_.Line) != _c32e_._c330_._f585c_.Line)
+                if ((shapes & GraphicObject._c330_._f585c_.Line) != GraphicObject._c330_._f585c_.Line)
                 {
                     return;
                 }
@@ -3046,18 +3046,18 @@ namespace FT_FunctionDiagram
                 if (fillingColor != Color.Empty)
                 {
                     System.Drawing.SolidBrush br =
-                        _c32e_.SHARED_RESOURCES._f3469_(
+                        GraphicObject.SHARED_RESOURCES._f3469_(
                             this.fillingColor);
                     dc.FillRectangle(br, xx1, yy1, xx2 - xx1, yy2 - yy1);
                 }
-                Pen pn = _c32e_.SHARED_RESOURCES.GetPen(this.lineColor, this.penWidth, this.style);
+                Pen pn = GraphicObject.SHARED_RESOURCES.GetPen(this.lineColor, this.penWidth, this.style);
                 dc.DrawRectangle(pn, xx1, yy1, xx2 - xx1, yy2 - yy1);
             }
 
             public override void _f5854_(XElement node, double offsetX, double offsetY, _c330_._f585c_ shapes,
                 List<Text._s6a_> textSymbols)
             {
-                if ((shapes & _c32e_._c330_._f585c_.Rectangle) != _c32e_._c330_._f585c_.Rectangle)
+                if ((shapes & GraphicObject._c330_._f585c_.Rectangle) != GraphicObject._c330_._f585c_.Rectangle)
                 {
                     return;
                 }
@@ -3097,7 +3097,7 @@ namespace FT_FunctionDiagram
                 this.x2 = x2;
                 this.y2 = y2;
                 stringFormat =
-                    _c32e_.SHARED_RESOURCES._f586a_(
+                    GraphicObject.SHARED_RESOURCES._f586a_(
                         alignment,
                         /* multiline = */ true);
                 // Blank text is stored as null and never drawn or exported.
@@ -3128,7 +3128,7 @@ namespace FT_FunctionDiagram
                 // here.
                 if (Math.Abs(zoom - 1) >= 1e-10)
                 {
-                    _c32e_.SHARED_RESOURCES.GetFont(font.FontFamily.ToString(), (float) (font.Size * zoom), font.Style);
+                    GraphicObject.SHARED_RESOURCES.GetFont(font.FontFamily.ToString(), (float) (font.Size * zoom), font.Style);
                 }
 
                 // The text box is rebuilt only when the zoom changes; because lastZoom starts at
@@ -3184,14 +3184,14 @@ namespace FT_FunctionDiagram
             public override void _f5854_(XElement node, double offsetX, double offsetY, _c330_._f585c_ shapes,
                 List<Text._s6a_> textSymbols)
             {
-                if ((shapes & _c32e_._c330_._f585c_.Text) != _c32e_._c330_._f585c_.Text || string.IsNullOrWhiteSpace(text))
+                if ((shapes & GraphicObject._c330_._f585c_.Text) != GraphicObject._c330_._f585c_.Text || string.IsNullOrWhiteSpace(text))
                 {
                     return;
                 }
 
                 // Every export takes a new id from the shared object id counter, so exporting also
                 // advances the ids given to new objects.
-                _s6a_ symbol = new _s6a_($"sym{_c32e_.GetNextId()}", Double2String(x1+offsetX), Double2String(y1+offsetY),
+                _s6a_ symbol = new _s6a_($"sym{GraphicObject.GetNextId()}", Double2String(x1+offsetX), Double2String(y1+offsetY),
                     Double2String(System.Math.Abs(x2-x1)), Double2String(System.Math.Abs(y2-y1)));
                 textSymbols.Add(symbol);
                 XElement symNode=new XElement("symbol", 
@@ -3270,7 +3270,7 @@ namespace FT_FunctionDiagram
                 if (fillingColor != Color.Empty)
                 {
                     System.Drawing.SolidBrush br =
-                        _c32e_.SHARED_RESOURCES._f3469_(fillingColor);
+                        GraphicObject.SHARED_RESOURCES._f3469_(fillingColor);
                     dc.FillPolygon(br,
                         new System.Drawing.PointF[]
                         {
@@ -3286,7 +3286,7 @@ namespace FT_FunctionDiagram
                         });
                 }
 
-                Pen pn = _c32e_.SHARED_RESOURCES.GetPen(this.lineColor, this.penWidth, this.style);
+                Pen pn = GraphicObject.SHARED_RESOURCES.GetPen(this.lineColor, this.penWidth, this.style);
                 dc.DrawPolygon(pn,
                     new System.Drawing.PointF[]
                     {
@@ -3304,7 +3304,7 @@ namespace FT_FunctionDiagram
 
             public override void _f5854_(XElement node, double offsetX, double offsetY, _c330_._f585c_ shapes, List<Text._s6a_> textSymbols)
             {
-                if ((shapes & _c32e_._c330_._f585c_._c331_) != _c32e_._c330_._f585c_._c331_)
+                if ((shapes & GraphicObject._c330_._f585c_._c331_) != GraphicObject._c330_._f585c_._c331_)
                 {
                     return;
                 }
@@ -3326,5 +3326,5 @@ namespace FT_FunctionDiagram
         #endregion //primitives class
     }
 
-    #endregion //_c32e_ class
+    #endregion //GraphicObject class
 }

@@ -6,10 +6,10 @@ using System.Windows.Forms;
 namespace FTools
 {
 	/// <summary>
-	/// The drawing object under the names the table, the object panel (_c325_) and the controls
+	/// The drawing object under the names the table, the object panel (GraphicObjectPanel) and the controls
 	/// built on it use; _f673c_ rebuilds the primitives of the object and its successors.
 	/// </summary>
-	public class _c32e_ : FTDrawing
+	public class GraphicObject : FTDrawing
 	{
 		/// <summary>Set while the mouse drags an object of the panel.</summary>
 		public static bool _f6730_;
@@ -48,7 +48,7 @@ namespace FTools
 			set { Marked = value; }
 		}
 
-		public _c325_ _f6733_
+		public GraphicObjectPanel _f6733_
 		{
 			get { return Report; }
 			set { Report = value; }
@@ -62,7 +62,7 @@ namespace FTools
 		public void _f6700_(int index, DrawObject obj) { InsertSucc(index, obj); }
 		public void _f6701_(int index) { RemoveSuccAt(index); }
 		public void _f6703_() { ClearShapes(); }
-		public _c32e_ _f6708_() { return (_c32e_)GetRoot(); }
+		public GraphicObject _f6708_() { return (GraphicObject)GetRoot(); }
 		public int _f6709_() { return UnmarkAll(); }
 		public int _f6738_() { return UpdateRubberMark(); }
 
@@ -79,7 +79,7 @@ namespace FTools
 		public void _f6707_(double x, double y, double width, double height, string txt, string fontName, double fontHeight, FontStyle style,
 			TextShape.Alignment alignment, bool wrap, Color fontColor, Color fillColor, int layer, bool autoSize, bool editable, string key)
 		{
-			AddText(new _c438_(x, y, width, height, txt, fontName, fontHeight, style, alignment, wrap, fontColor, fillColor, layer, autoSize, editable, key, "", null, null));
+			AddText(new TableTextShape(x, y, width, height, txt, fontName, fontHeight, style, alignment, wrap, fontColor, fillColor, layer, autoSize, editable, key, "", null, null));
 		}
 
 		/// <summary>Rebuilds the primitives of the successors.</summary>
@@ -87,14 +87,14 @@ namespace FTools
 		{
 			foreach (DrawObject dob in Succs)
 			{
-				if (dob is _c32e_ obj)
+				if (dob is GraphicObject obj)
 					obj._f673c_();
 			}
 		}
 
-		protected new _c32e_ getDraggedObject(out double x, out double y, out Positions pos)
+		protected new GraphicObject getDraggedObject(out double x, out double y, out Positions pos)
 		{
-			return (_c32e_)base.getDraggedObject(out x, out y, out pos);
+			return (GraphicObject)base.getDraggedObject(out x, out y, out pos);
 		}
 
 		public int draw(Graphics dc)

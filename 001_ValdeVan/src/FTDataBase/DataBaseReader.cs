@@ -3,9 +3,9 @@ namespace FTDataBase
     /// <summary>
     /// The database interface under the name the exporter and the main window create it by.
     /// </summary>
-    public class _c147_ : DataBaseInterface
+    public class DataBaseReader : DataBaseInterface
     {
-        public _c147_(string an, string appdir, string dbv, bool flag)
+        public DataBaseReader(string an, string appdir, string dbv, bool flag)
             : base(an, appdir, dbv, flag)
         {
         }

@@ -8,17 +8,17 @@ namespace FTools
     //
     // Panel-Klasse der Grafikobjekte verwaltet.
     //
-    public class _c325_ : System.Windows.Forms.Panel
+    public class GraphicObjectPanel : System.Windows.Forms.Panel
     {
         /// <summary>
         /// Null until the first object is added; every handler returns early while it is null.
         /// </summary>
-        protected List<_c32e_> m_gobjects; // list of subparts
+        protected List<GraphicObject> m_gobjects; // list of subparts
 
-        public void _f674e_(_c32e_ obj)
+        public void _f674e_(GraphicObject obj)
         {
             if (m_gobjects == null)
-                m_gobjects = new List<_c32e_>();
+                m_gobjects = new List<GraphicObject>();
 
             m_gobjects.Add(obj);
             // Each object gets this panel as its owner on add.
@@ -31,7 +31,7 @@ namespace FTools
             m_gobjects = null;
         }
 
-        ~_c325_()
+        ~GraphicObjectPanel()
         {
             if (_m_buff!=null)
                 _m_buff.Dispose();
@@ -52,11 +52,11 @@ namespace FTools
 
             // Losing mouse capture during an active gesture aborts every object and redraws, so no
             // drag stays half done.
-            if (Capture == false && _c32e_._f66fc_())
+            if (Capture == false && GraphicObject._f66fc_())
             {
-                _c32e_._f6730_ = false;
+                GraphicObject._f6730_ = false;
                 Cursor = Cursors.Default;
-                foreach (_c32e_ obj in m_gobjects)
+                foreach (GraphicObject obj in m_gobjects)
                 {
                     obj.OnAbort();
                     obj._f673c_();
@@ -98,7 +98,7 @@ namespace FTools
 
                     // draw all objects [also invisible objects! -> rubber function]
                     if (m_gobjects != null)
-                        foreach (_c32e_ o in m_gobjects)
+                        foreach (GraphicObject o in m_gobjects)
                             o.draw(backBufferGraphics);
                 }
 
@@ -131,7 +131,7 @@ namespace FTools
             if (m_gobjects == null)
                 return;
 
-            foreach (_c32e_ o in m_gobjects)
+            foreach (GraphicObject o in m_gobjects)
                 if (o._f66f5_ == false)
                     o._f673c_();
         }
@@ -141,7 +141,7 @@ namespace FTools
             if (m_gobjects == null)
                 return;
 
-            foreach (_c32e_ o in m_gobjects)
+            foreach (GraphicObject o in m_gobjects)
                 if (o._f66f5_ == false)
                     o.OnAbort();
         }
@@ -155,13 +155,13 @@ namespace FTools
 
             // Shared drag state is reset before objects see the press, so each gesture starts
             // fresh.
-            _c32e_._f66fd_();
+            GraphicObject._f66fd_();
 
             bool consumed = false;
             int newState = 0;
             // Every visible object gets the press; consumed does not stop the loop, so overlapping
             // boxes can all react.
-            foreach (_c32e_ obj in m_gobjects)
+            foreach (GraphicObject obj in m_gobjects)
             {
                 if (obj._f66f5_ == false)
                 {
@@ -182,7 +182,7 @@ namespace FTools
             bool consumed = false;
             int newState = 0;
 
-            foreach (_c32e_ obj in m_gobjects)
+            foreach (GraphicObject obj in m_gobjects)
             {
                 if (obj._f66f5_ == false)
                 {
@@ -195,11 +195,11 @@ namespace FTools
 
             // Reset after the objects have read the drag start in their mouse-up handlers; doing
             // it earlier would lose the move.
-            _c32e_._f66fd_();
+            GraphicObject._f66fd_();
             if (newState != 0)
                 Invalidate();
 
-            _c32e_._f6730_ = false;
+            GraphicObject._f6730_ = false;
         }
 
 
@@ -211,7 +211,7 @@ namespace FTools
             
             bool consumed = false;
             int newState = 0;
-            foreach (_c32e_ obj in m_gobjects)
+            foreach (GraphicObject obj in m_gobjects)
             {
                 if (obj._f66f5_ == false)
                 {
@@ -227,7 +227,7 @@ namespace FTools
             if (newState != 0)
                 Invalidate();
 
-            _c32e_._f6730_ = false;
+            GraphicObject._f6730_ = false;
         }
 
 
@@ -244,7 +244,7 @@ namespace FTools
             bool consumed = false;
             int newState = 0;
 
-            foreach (_c32e_ obj in m_gobjects)
+            foreach (GraphicObject obj in m_gobjects)
             {
                 if (obj._f66f5_ == false)
                 {
@@ -274,7 +274,7 @@ namespace FTools
             bool consumed = false;
             int newState = 0;
 
-            foreach (_c32e_ obj in m_gobjects)
+            foreach (GraphicObject obj in m_gobjects)
             {
                 if (obj._f66f5_ == false)
                 {
@@ -291,7 +291,7 @@ namespace FTools
         private void InitializeComponent()
         {
             this.SuspendLayout();
-            // _c325_
+            // GraphicObjectPanel
             this.ResumeLayout(false);
 
         }

@@ -8,15 +8,15 @@ namespace FTools
 {
     /// <summary>
     /// Box shape with its own select-and-drag handling; the other members it calls come from
-    /// _c32e_.
+    /// GraphicObject.
     /// </summary>
-    public class _c439_ : _c32e_
+    public class BoxObject : GraphicObject
     {
         /// <summary>
         /// New boxes placed at x,y start at 100 by 100; the default constructor uses 1 by 1 at the
         /// origin.
         /// </summary>
-        public _c439_(double x, double y)
+        public BoxObject(double x, double y)
         {
             this.X = x;
             this.Y = y;
@@ -25,7 +25,7 @@ namespace FTools
             _f673c_();
         }
 
-        public _c439_()
+        public BoxObject()
         {
             this.X = this.Y = 0.0;
             this.Width = 1.0;
@@ -46,10 +46,10 @@ namespace FTools
         public void _f673c_(double xOffset, double yOffset)
         {
             _f6703_();
-            // Gray fill when exactly one of two conditions holds: with _c32e_._f66f7_ off,
+            // Gray fill when exactly one of two conditions holds: with GraphicObject._f66f7_ off,
             // selected or rubber-marked; with it on, the rubber mark toggles the selection, so
             // gray means selected XOR marked.
-            if ((!_c32e_._f66f7_ && (_f66f6_ || RubberMarked)) || (_c32e_._f66f7_ && !_f66f6_ && RubberMarked) || (_c32e_._f66f7_ && _f66f6_ && !RubberMarked))
+            if ((!GraphicObject._f66f7_ && (_f66f6_ || RubberMarked)) || (GraphicObject._f66f7_ && !_f66f6_ && RubberMarked) || (GraphicObject._f66f7_ && _f66f6_ && !RubberMarked))
                 _f6705_(xOffset, yOffset, Width, Height, DashStyle.Solid, Color.Black, Color.Gray, 1);
             else
                 _f6705_(xOffset, yOffset, Width, Height, DashStyle.Solid, Color.Black, Color.Transparent, 1);
@@ -57,17 +57,17 @@ namespace FTools
 
         public override int OnMouseDown_(MouseEventArgs args, ref bool consumed)
         {
-            _c32e_.Positions positions = getPositions(args.X, args.Y, 1.0);
+            GraphicObject.Positions positions = getPositions(args.X, args.Y, 1.0);
 
             // Clicks outside the box leave it untouched and report no change.
-            if ((positions & _c32e_.Positions.Inside) == 0)
+            if ((positions & GraphicObject.Positions.Inside) == 0)
                 return 0;
 
             int result = 0;
 
-            // With _c32e_._f673a_() true the click toggles selection; otherwise an unselected box
+            // With GraphicObject._f673a_() true the click toggles selection; otherwise an unselected box
             // first calls _f6709_() and then becomes selected, and a selected box stays selected.
-            if (_c32e_._f673a_())
+            if (GraphicObject._f673a_())
             {
                 _f66f6_ = !_f66f6_;
                 result = 1;
@@ -97,8 +97,8 @@ namespace FTools
         {
             double dragX;
             double dragY;
-            _c32e_.Positions dragPositions;
-            _c32e_ draggedObject = getDraggedObject(out dragX, out dragY, out dragPositions);
+            GraphicObject.Positions dragPositions;
+            GraphicObject draggedObject = getDraggedObject(out dragX, out dragY, out dragPositions);
             if (draggedObject != null)
             {
                 // Moves of half a pixel or less count as a click and do not shift the box.
@@ -111,11 +111,11 @@ namespace FTools
                     return 1;
                 }
             }
-            else if (_c32e_._f66f2_ == _c32e_.Mode._e223_)
+            else if (GraphicObject._f66f2_ == GraphicObject.Mode._e223_)
             {
-                // Rubber-band release: with _c32e_._f66f7_ on, a marked box flips its selection;
+                // Rubber-band release: with GraphicObject._f66f7_ on, a marked box flips its selection;
                 // otherwise selection becomes exactly the mark.
-                if (_c32e_._f66f7_)
+                if (GraphicObject._f66f7_)
                 {
                     if (RubberMarked)
                         _f66f6_ = !_f66f6_;
@@ -134,8 +134,8 @@ namespace FTools
             int result = 0;
 
             double dragX, dragY;
-            _c32e_.Positions dragPositions;
-            _c32e_ draggedObject = getDraggedObject(out dragX, out dragY, out dragPositions);
+            GraphicObject.Positions dragPositions;
+            GraphicObject draggedObject = getDraggedObject(out dragX, out dragY, out dragPositions);
             if (draggedObject != null)
             {
                 if (_f66f6_ && (Math.Abs(x - dragX) > 0.5 ||
@@ -146,7 +146,7 @@ namespace FTools
                     return 1;
                 }
             }
-            else if (_c32e_._f66f2_ == _c32e_.Mode._e223_)
+            else if (GraphicObject._f66f2_ == GraphicObject.Mode._e223_)
                 result = _f6738_();
 
             return result;

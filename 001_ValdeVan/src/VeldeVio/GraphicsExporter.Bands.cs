@@ -8,7 +8,7 @@ using ImageWriters;
 
 namespace VeldeVio
 {
-    public partial class _c148_
+    public partial class GraphicsExporter
     {
         /// <summary>
         /// Writes the bands of a picture too tall for one bitmap (PNG streams, top to bottom) as one

@@ -6,8 +6,8 @@ using System.Xml.Linq;
 namespace FT_FunctionDiagram
 {
     // The names under which the text (DsdText), the signal symbol (DiagramSignal), the description column
-    // (DsdDescriptionColumn) and the row (DsdRow) call the members of the graphical object _c32e_.
-    public partial class _c32e_
+    // (DsdDescriptionColumn) and the row (DsdRow) call the members of the graphical object GraphicObject.
+    public partial class GraphicObject
     {
         // Text attributes (the attributes of a text cell, the alignment of a text primitive). The values are the
         // ones the editor (_c31c_), the diagram (Dsd) and the signal line (_c322_) set and test under _f57e8_.._f57f1_.
@@ -77,30 +77,30 @@ namespace FT_FunctionDiagram
             => _f583d_(x1, y1, x2, y2, h, w, ref xa1, ref ya1, ref xa2, ref ya2);
 
         // dragging
-        public static void SetDragStart(_c32e_ obj, double x, double y) => _f5831_(obj, x, y);
-        public static void MouseDown(_c32e_ obj, double x, double y) => _f5831_(obj, x, y);
-        public static void GetDragStart(out _c32e_ obj, out double x, out double y) => _f5832_(out obj, out x, out y);
-        public static void CheckObjectUnderCursor(out _c32e_ obj, out double x, out double y) => _f5832_(out obj, out x, out y);
-        public static void SetDragOffset(double xOffset, double yOffset, _c32e_ frameObject, bool drawDragged) => _f5833_(xOffset, yOffset, frameObject, drawDragged);
-        public static void MouseMove(double xOffset, double yOffset, _c32e_ frameObject, bool drawDragged) => _f5833_(xOffset, yOffset, frameObject, drawDragged);
+        public static void SetDragStart(GraphicObject obj, double x, double y) => _f5831_(obj, x, y);
+        public static void MouseDown(GraphicObject obj, double x, double y) => _f5831_(obj, x, y);
+        public static void GetDragStart(out GraphicObject obj, out double x, out double y) => _f5832_(out obj, out x, out y);
+        public static void CheckObjectUnderCursor(out GraphicObject obj, out double x, out double y) => _f5832_(out obj, out x, out y);
+        public static void SetDragOffset(double xOffset, double yOffset, GraphicObject frameObject, bool drawDragged) => _f5833_(xOffset, yOffset, frameObject, drawDragged);
+        public static void MouseMove(double xOffset, double yOffset, GraphicObject frameObject, bool drawDragged) => _f5833_(xOffset, yOffset, frameObject, drawDragged);
         /// <summary>A drag moves the object; with Ctrl held (_f5828_) it copies it.</summary>
         public static bool IsMoveOperation() => !_f5828_();
         /// <summary>Alt held: objects move freely instead of snapping to the grid.</summary>
         public static bool IsObjectMoveFreely() => _f582e_();
         /// <summary>The buffer of preview shapes drawn over the diagram.</summary>
-        public static _c32e_ NewObjectList() => _f584e_();
+        public static GraphicObject NewObjectList() => _f584e_();
 
         /// <summary>
         /// The outline that follows the mouse while an object is resized (a dotted frame of the object's size).
         /// </summary>
-        public static _c32e_ CreateDragShadow(_c32e_ original)
+        public static GraphicObject CreateDragShadow(GraphicObject original)
         {
             DragShadow shadow = new DragShadow();
             shadow._f5812_(original._f5813_());
             return shadow;
         }
 
-        private class DragShadow : _c32e_
+        private class DragShadow : GraphicObject
         {
             public override void UpdatePrimitives()
             {
@@ -113,9 +113,9 @@ namespace FT_FunctionDiagram
         public double GetX() => _f45bd_();
         public double GetY() => _f45be_();
         public void SetBaseWidth(double w) => _f5810_(w);
-        public _c32e_ GetRoot() => _f5823_();
-        public void TransformTo(ref double x, ref double y, _c32e_ other) => _f5825_(ref x, ref y, other);
-        public void AbsPos(ref double x, ref double y, _c32e_ other) => _f5825_(ref x, ref y, other);
+        public GraphicObject GetRoot() => _f5823_();
+        public void TransformTo(ref double x, ref double y, GraphicObject other) => _f5825_(ref x, ref y, other);
+        public void AbsPos(ref double x, ref double y, GraphicObject other) => _f5825_(ref x, ref y, other);
         public void ToAbsolute(ref double x, ref double y) => _f5824_(ref x, ref y);
         public void SwapCoor(ref double x, ref double y) => _f5824_(ref x, ref y);
         public bool Contains(double x, double y) => _f5814_(x, y);
@@ -123,21 +123,21 @@ namespace FT_FunctionDiagram
         public int HitTest(double x, double y) => _f5815_(x, y);
         public int GetResizeRect(int position, double droppedX, double droppedY, ref double x, ref double y, ref double w, ref double h)
             => _f583b_(position, droppedX, droppedY, ref x, ref y, ref w, ref h);
-        public List<_c32e_> GetChildren() => _f5818_();
-        public List<_c32e_> GetSubObjects() => _f5818_();
-        public List<_c32e_> GetTextboxList() => _f5818_();
-        public _c32e_ GetChild(int index) => _f581f_(index);
-        public _c32e_ GetSubObject(int index) => _f581f_(index);
-        public _c32e_ GetPrimitive(int index) => _f581f_(index);
-        public void Add(_c32e_ sub) => _f581a_(sub);
-        public void AddPrimitive(_c32e_ sub) => _f581a_(sub);
-        public void InsertObject(_c32e_ sub, int pos) => _f581b_(sub, pos);
-        public void Remove(_c32e_ sub) => _f581c_(sub);
+        public List<GraphicObject> GetChildren() => _f5818_();
+        public List<GraphicObject> GetSubObjects() => _f5818_();
+        public List<GraphicObject> GetTextboxList() => _f5818_();
+        public GraphicObject GetChild(int index) => _f581f_(index);
+        public GraphicObject GetSubObject(int index) => _f581f_(index);
+        public GraphicObject GetPrimitive(int index) => _f581f_(index);
+        public void Add(GraphicObject sub) => _f581a_(sub);
+        public void AddPrimitive(GraphicObject sub) => _f581a_(sub);
+        public void InsertObject(GraphicObject sub, int pos) => _f581b_(sub, pos);
+        public void Remove(GraphicObject sub) => _f581c_(sub);
 
         /// <summary>Puts this object first among its parent's objects, where it gets the mouse events first.</summary>
         public void BringToFront()
         {
-            _c32e_ parent = GetSuper();
+            GraphicObject parent = GetSuper();
             if (parent != null && parent._f581d_(this) > 0)
             {
                 parent._f581c_(this);
@@ -160,12 +160,12 @@ namespace FT_FunctionDiagram
             => _f5827_(x1, y1, x2, y2, x3, y3, style, lineColor, fillingColor, penWidth);
 
         // reading and writing
-        public bool ReadBase(string[] tokens, ref int pos, Dictionary<int, _c32e_> objectOfId) => _f5849_(tokens, ref pos, objectOfId);
-        public bool ReadBasic(string[] tokens, ref int pos, Dictionary<int, _c32e_> objectOfId) => _f5849_(tokens, ref pos, objectOfId);
+        public bool ReadBase(string[] tokens, ref int pos, Dictionary<int, GraphicObject> objectOfId) => _f5849_(tokens, ref pos, objectOfId);
+        public bool ReadBasic(string[] tokens, ref int pos, Dictionary<int, GraphicObject> objectOfId) => _f5849_(tokens, ref pos, objectOfId);
         /// <summary>Reads an object of the older token format (what _f5615_ of a text does).</summary>
-        public virtual bool ReadLegacy(string[] tokens, ref int pos, Dictionary<int, _c32e_> objectOfId) => _f5849_(tokens, ref pos, objectOfId);
+        public virtual bool ReadLegacy(string[] tokens, ref int pos, Dictionary<int, GraphicObject> objectOfId) => _f5849_(tokens, ref pos, objectOfId);
         /// <summary>Reads an object of the older token format (what _f5615_ of a signal does).</summary>
-        public virtual bool Read(string[] tokens, ref int pos, Dictionary<int, _c32e_> objectOfId) => _f5849_(tokens, ref pos, objectOfId);
+        public virtual bool Read(string[] tokens, ref int pos, Dictionary<int, GraphicObject> objectOfId) => _f5849_(tokens, ref pos, objectOfId);
         /// <summary>Writes the object's position, size and flags as attributes.</summary>
         public virtual void Write(XElement node) => _f5610_(node);
 

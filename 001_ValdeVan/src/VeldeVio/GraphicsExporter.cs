@@ -15,7 +15,7 @@ using Options = GalriVia.Options;
 
 namespace VeldeVio
 {
-    public partial class _c148_
+    public partial class GraphicsExporter
     {
         internal string _f2b93_ => (SharedResources._f3369_(SharedResources._f3363_.FluidDrawV7) ? RegKeyRoot7 : RegKeyRoot6) + @"\Settings\Export";
         internal string _f2b94_ => (SharedResources._f3369_(SharedResources._f3363_.FluidDrawV7) ? RegKeyRoot7 : RegKeyRoot6) + @"\Settings\Import";
@@ -31,7 +31,7 @@ namespace VeldeVio
 
         private static ValdeVan.FluidTools.Config.Base.IO.Settings settingsReader = new Options._c22a_();     // Set to the base class
 
-        public class _c149_
+        public class ExportParams
         {
             public int _f2b97_ = 0;
             public int _f2b98_ = 0;
@@ -74,11 +74,11 @@ namespace VeldeVio
 
             public bool _f2ba8_ = false;
 
-            public _c149_()
+            public ExportParams()
             {
             }
 
-            public _c149_(int ref_w, int ref_h)
+            public ExportParams(int ref_w, int ref_h)
             {
                 _f2ba6_ = ref_w;
                 _f2ba7_ = ref_h;
@@ -155,7 +155,7 @@ namespace VeldeVio
         private LantaLix.FTPdfDoc pdfDoc;
         public string _f1a7e_;
 
-        private _c149_ exportParams;
+        private ExportParams exportParams;
         private GalriVia.FTProject Project;
         private Dictionary<string, System.Collections.Generic.List<GalriVia.XMLInOut.DkiDbStruct>> dkiDbLists;
         private Form referenceForm;
@@ -193,7 +193,7 @@ namespace VeldeVio
             return Math.Round(GridWidthInInches(_fecf_) * 25.4 * 4, 4);
         }
 
-        public _c148_(_c149_ ep, GalriVia.FTProject prj, Dictionary<string, List<GalriVia.XMLInOut.DkiDbStruct>> dbl, GalriVia._f229e_ gs, double gw, FTUnitLength gu, System.Windows.Forms.Form rf,
+        public GraphicsExporter(ExportParams ep, GalriVia.FTProject prj, Dictionary<string, List<GalriVia.XMLInOut.DkiDbStruct>> dbl, GalriVia._f229e_ gs, double gw, FTUnitLength gu, System.Windows.Forms.Form rf,
             string _f3efd_, string app_version, GetSimPropsDelegate gsp)
         {
             exportParams = ep;
@@ -372,7 +372,7 @@ namespace VeldeVio
                                         // extent.
                                         GalriVia.FTCircuit._f3038_(circuit.Components, circuit, Project, dkiList, contactPoints, dbKey, null);
                                         bool changed;
-                                        GalriVia.FTCircuit._f3051_(circuit.Components, circuit, Project, null, out changed, dkiDbLists, contactPoints, null, Options._c1e9_.ContactImageFontSize.Value, null, new ValdeVan.FluidTools.FlexList.Adapter._c3b5_());
+                                        GalriVia.FTCircuit._f3051_(circuit.Components, circuit, Project, null, out changed, dkiDbLists, contactPoints, null, Options._c1e9_.ContactImageFontSize.Value, null, new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory());
 
                                         GalriVia.FTCircuit.UpdateTextLinks(circuit, Project, circuit._f132f_);
 
@@ -476,7 +476,7 @@ namespace VeldeVio
                                 // Sheets that are not drawings are treated as parts lists and
                                 // skipped in combined mode. They are rendered page by page into a
                                 // bitmap sized to the sheet.
-                                var partsList = new PartsListCtrl._c2b7_();
+                                var partsList = new PartsListCtrl.PartsListControl();
                                 partsList.Setup(circuit.PartsListSettings, circuit, Project, dkiList, contactPoints);
                                 var currentDir = Directory.GetCurrentDirectory();
 
@@ -1675,7 +1675,7 @@ namespace VeldeVio
                 FTKB kb = reader._f4af1_(_f20e7_);
 
                 Dictionary<string, List<GalriVia.XMLInOut.DkiDbStruct>> dbLists = new Dictionary<string, List<GalriVia.XMLInOut.DkiDbStruct>>();
-                FTDataBase._c147_ database = new FTDataBase._c147_(AppName, _f1a2e_, "0", false);
+                FTDataBase.DataBaseReader database = new FTDataBase.DataBaseReader(AppName, _f1a2e_, "0", false);
 
                 foreach (FTCircuit circ in project._f4377_)
                 {
@@ -1715,7 +1715,7 @@ namespace VeldeVio
 
                 // The first exported circuit's extent sets the starting reference size. _f1ff3_
                 // resets it per page.
-                _c148_._c149_ ep = new _c148_._c149_((int)extent.Width, (int)extent.Height);
+                GraphicsExporter.ExportParams ep = new GraphicsExporter.ExportParams((int)extent.Width, (int)extent.Height);
                 ep.format = format;
                 ep._f2b9e_ = multiTiff;
                 ep.res = res;
@@ -1730,7 +1730,7 @@ namespace VeldeVio
                 {
                     LoadFTGlobalOptionsFromXml();
 
-                    _c148_ exporter = new _c148_(ep, project, dbLists, FTConvert._f40a8_(Options._c1e9_.GridStyle.Value), Options._c1e9_.GridWidth.Value, FTConvert.GetFTUnitLength( Options._c1e9_.GridUnit.Value), form, AppName, _f1a2e_, null);
+                    GraphicsExporter exporter = new GraphicsExporter(ep, project, dbLists, FTConvert._f40a8_(Options._c1e9_.GridStyle.Value), Options._c1e9_.GridWidth.Value, FTConvert.GetFTUnitLength( Options._c1e9_.GridUnit.Value), form, AppName, _f1a2e_, null);
 
                     if (!exporter._f1ff3_(circuits, drawOptions, extent, outFile, false, null, null))
                     {

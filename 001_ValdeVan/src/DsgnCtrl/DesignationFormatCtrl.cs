@@ -8,7 +8,7 @@ namespace DsgnCtrl
     using System.Resources;
     using System.Windows.Forms;
 
-    public class _c66_ : UserControl
+    public class DesignationFormatCtrl : UserControl
     {
         /// <summary>
         /// Set by _f99c_ when the format is common to all kinds; this class never clears it.
@@ -93,7 +93,7 @@ namespace DsgnCtrl
         private string exampleConnector = "4";
         private string exampleSuffix = "7\tA";
 
-        public _c66_()
+        public DesignationFormatCtrl()
         {
             this.InitializeComponent();
             // One items array is shared by all twelve combos, and lookups go by token rather than

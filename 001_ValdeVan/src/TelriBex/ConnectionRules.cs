@@ -18,7 +18,7 @@ namespace TelriBex
   {
   }
 
-  public class _c31a_ : DomainTools
+  public class ConnectionRules : DomainTools
   {
     public string[] _f5551_(string connectorType)
     {
@@ -30,7 +30,7 @@ namespace TelriBex
   /// A drawing's components and connectors (ComponentSet) checked against the connection rules,
   /// under the names the drawing model calls.
   /// </summary>
-  public class _c31b_ : ComponentSet
+  public class ConnectionCheckSet : ComponentSet
   {
     public long[] _f555f_(Connections kb)
     {

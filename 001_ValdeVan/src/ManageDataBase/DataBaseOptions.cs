@@ -4,8 +4,8 @@ namespace ManageDataBase {
     /// <summary>
     /// The database manager under the name the database dialogs and the main window use.
     /// </summary>
-    public class _ce8_ : DataBaseManager {
-        public _ce8_(List<ValdeVan.FluidTools.Config.Base.TranslationTableState> trans_tables, List<ValdeVan.FluidTools.Config.Base.DatabaseState> data_bases)
+    public class DataBaseOptions : DataBaseManager {
+        public DataBaseOptions(List<ValdeVan.FluidTools.Config.Base.TranslationTableState> trans_tables, List<ValdeVan.FluidTools.Config.Base.DatabaseState> data_bases)
             : base(trans_tables, data_bases) {
         }
 

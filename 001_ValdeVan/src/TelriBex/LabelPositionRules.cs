@@ -6,9 +6,9 @@ namespace TelriBex
   /// The label position rules (DomainKB) under the name the drawing model places connector and
   /// component labels with.
   /// </summary>
-  public class _c313_ : DomainKB
+  public class LabelPositionRules : DomainKB
   {
-    public _c313_(Stream domainKbStream)
+    public LabelPositionRules(Stream domainKbStream)
       : base(domainKbStream)
     {
     }
@@ -22,7 +22,7 @@ namespace TelriBex
   /// <summary>
   /// The same label position rules under the name the property dialogs' context holds them by.
   /// </summary>
-  public class DomainDataController : _c313_
+  public class DomainDataController : LabelPositionRules
   {
     public DomainDataController(Stream domainKbStream)
       : base(domainKbStream)
