@@ -155,7 +155,7 @@ namespace GalriVia
         public static string _f289e_ = null;
 
         public static bool _f3365_ = false;
-        public static bool _f2b9f_ = false;
+        public static bool exportCrossReferenceLinks = false;
 
         public static int _f338b_ = 0;
 

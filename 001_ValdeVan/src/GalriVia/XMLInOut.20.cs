@@ -162,7 +162,7 @@ namespace GalriVia
                     int n = preview_prj.__circuits__.AllCircuits.Count;
 
                     // With exactly one circuit it is drawn whatever its flags are. The filter below
-                    // (the circuits the converter leaves out, GraphicsExporter._f2bb2_) applies only to
+                    // (the circuits the converter leaves out, GraphicsExporter.ExportFromCommandLine) applies only to
                     // multi-circuit projects.
                     if (n == 1) foreach (FTCircuit circuit in preview_prj.__circuits__) return circuit.GetBitmap(g, w, h, 0, force_width, 0, bw);
                     else if (n > 1)

@@ -1,14 +1,14 @@
 namespace VeldeVio
 {
     /// <summary>
-    /// The command line export (GraphicsExporter._f2bb2_: -in=, -out=, -format=, -res= with the language
+    /// The command line export (GraphicsExporter.ExportFromCommandLine: -in=, -out=, -format=, -res= with the language
     /// database and the component knowledge base) under the name the converter starts it by.
     /// </summary>
     public static class Exporter
     {
         public static bool Run(string[] args, string langDb, string compatKb, string appName, string appVersion, out string message)
         {
-            return GraphicsExporter._f2bb2_(args, langDb, compatKb, appName, appVersion, out message);
+            return GraphicsExporter.ExportFromCommandLine(args, langDb, compatKb, appName, appVersion, out message);
         }
     }
 
@@ -20,7 +20,7 @@ namespace VeldeVio
     {
         public static bool Export(string[] args, string langDb, string compatKb, string appName, string version, out string exportFile)
         {
-            return GraphicsExporter._f2bb2_(args, langDb, compatKb, appName, version, out exportFile);
+            return GraphicsExporter.ExportFromCommandLine(args, langDb, compatKb, appName, version, out exportFile);
         }
     }
 }

@@ -17,48 +17,48 @@ namespace VeldeVio
 {
     public partial class GraphicsExporter
     {
-        internal string _f2b93_ => (SharedResources._f3369_(SharedResources._f3363_.FluidDrawV7) ? RegKeyRoot7 : RegKeyRoot6) + @"\Settings\Export";
-        internal string _f2b94_ => (SharedResources._f3369_(SharedResources._f3363_.FluidDrawV7) ? RegKeyRoot7 : RegKeyRoot6) + @"\Settings\Import";
+        internal string DxfExportRegKey => (SharedResources._f3369_(SharedResources._f3363_.FluidDrawV7) ? RegKeyRoot7 : RegKeyRoot6) + @"\Settings\Export";
+        internal string DxfImportRegKey => (SharedResources._f3369_(SharedResources._f3363_.FluidDrawV7) ? RegKeyRoot7 : RegKeyRoot6) + @"\Settings\Import";
 
         internal const string RegKeyRoot7 = @"SOFTWARE\ValdeVan\FluidDraw7";
         internal const string RegKeyRoot6 = @"SOFTWARE\ValdeVan\FluidDraw6";
         internal const string RegKeyRoot = @"SOFTWARE\ValdeVan\FluidDraw";
         internal const string RegKeyRootWow = @"SOFTWARE\WOW6432Node\ValdeVan\FluidDraw";
 
-        public static string _f1851_ = System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData), SharedResources._f346c_);
+        public static string SettingsFolder = System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData), SharedResources._f346c_);
 
-        public static string _f1852_ = "Settings.xml";
+        public static string SettingsFileName = "Settings.xml";
 
         private static ValdeVan.FluidTools.Config.Base.IO.Settings settingsReader = new Options._c22a_();     // Set to the base class
 
         public class ExportParams
         {
-            public int _f2b97_ = 0;
-            public int _f2b98_ = 0;
-            public int _f2b99_ = 0;
-            public int _f2b9a_ = 0;
+            public int absPixelWidth = 0;
+            public int absPixelHeight = 0;
+            public int absMillimeterWidth = 0;
+            public int absMillimeterHeight = 0;
             public bool aspect = true;
             public int scale = 100;
-            public bool _f2b9b_ = true;
-            public bool _f2b9c_ = false;
-            public bool _f2b9d_ = false;
-            public bool _f2b9e_ = false;
+            public bool setScalePercent = true;
+            public bool setAbsPixel = false;
+            public bool setAbsMillimeter = false;
+            public bool createMultiPageTiff = false;
 
             public string filename;
 
-            public bool _f2b9f_ = true;
-            public bool _f2ba0_ = false;
-            public bool _f2ba1_ = false;
-            public bool _f2ba2_ = false;
+            public bool exportCrossReferenceLinks = true;
+            public bool transparentBackground = false;
+            public bool printGrid = false;
+            public bool encodeUnicodeCharacters = false;
 
-            public bool _f2ba3_ = true;
-            public Color _f2ba4_ = Color.MediumBlue;
+            public bool overrideLinkColor = true;
+            public Color linkColor = Color.MediumBlue;
 
-            public bool _fc87_ = false;
+            public bool printOverviewPage = false;
 
-            public int _f22b8_ = 24;
+            public int colorDepth = 24;
 
-            public bool _f2ba5_ = true;
+            public bool singlePdfFile = true;
             public int res = 300;
 
             public string format = "TIF";
@@ -66,13 +66,13 @@ namespace VeldeVio
             /// <summary>
             /// reference width of circuit in pixel
             /// </summary>
-            public int _f2ba6_ = 0;
+            public int referenceWidth = 0;
             /// <summary>
             /// reference height of circuit in pixel
             /// </summary>
-            public int _f2ba7_ = 0;
+            public int referenceHeight = 0;
 
-            public bool _f2ba8_ = false;
+            public bool useProjectTree = false;
 
             public ExportParams()
             {
@@ -80,68 +80,68 @@ namespace VeldeVio
 
             public ExportParams(int ref_w, int ref_h)
             {
-                _f2ba6_ = ref_w;
-                _f2ba7_ = ref_h;
+                referenceWidth = ref_w;
+                referenceHeight = ref_h;
             }
 
             /// <summary>
             /// Sets the reference circuit size in px and recalculates the derived sizes. Call this
             /// per circuit before drawing, because the derived sizes depend on the reference.
             /// </summary>
-            public void _fa7a_(int w, int h)
+            public void RecalculateSizes(int w, int h)
             {
-                _f2ba6_ = w;
-                _f2ba7_ = h;
-                _fa7a_();
+                referenceWidth = w;
+                referenceHeight = h;
+                RecalculateSizes();
             }
 
             /// <summary>
-            /// _f2ba6_ = width of circ in  px (pixel)
-            /// _f2ba7_ = height of circ in px (pixel)
+            /// referenceWidth = width of circ in  px (pixel)
+            /// referenceHeight = height of circ in px (pixel)
             /// </summary>
-            public void _fa7a_()
+            public void RecalculateSizes()
             {
-                if (_f2b9d_)
+                if (setAbsMillimeter)
                 {
                     if (aspect)
-                        _f2b9a_ = (int)(_f2b99_ * _f2ba7_ / _f2ba6_ + 0.5);
+                        absMillimeterHeight = (int)(absMillimeterWidth * referenceHeight / referenceWidth + 0.5);
 
                     // Scale is a percentage of the reference size, where the reference counts 100
                     // px per inch. For example, 254 mm on a 1000 px reference gives
                     // 254*10000/25.4/1000 = 100 %.
-                    scale = (int)(_f2b99_ * 10000 / 25.4 / _f2ba6_ + 0.5);
+                    scale = (int)(absMillimeterWidth * 10000 / 25.4 / referenceWidth + 0.5);
 
                     // For example, 254 mm at 300 dpi gives 3000 px.
-                    _f2b97_ = (int)(_f2b99_ * res / 25.4 + 0.5); // width (mm) -> width (px)
-                    _f2b98_ = (int)(_f2b9a_ * res / 25.4 + 0.5); // height (mm) -> height (px)
+                    absPixelWidth = (int)(absMillimeterWidth * res / 25.4 + 0.5); // width (mm) -> width (px)
+                    absPixelHeight = (int)(absMillimeterHeight * res / 25.4 + 0.5); // height (mm) -> height (px)
                 }
-                else if (_f2b9c_)
+                else if (setAbsPixel)
                 {
                     if (aspect)
-                        _f2b98_ = (int)(_f2b97_ * _f2ba7_ / _f2ba6_ + 0.5);
+                        absPixelHeight = (int)(absPixelWidth * referenceHeight / referenceWidth + 0.5);
 
                     // The inverse of the mm branch. For example, 3000 px at 300 dpi on a 1000 px
                     // reference gives 3000*10000/300/1000 = 100 %.
-                    scale = (int)(_f2b97_ * 10000 / res / _f2ba6_ + 0.5);
+                    scale = (int)(absPixelWidth * 10000 / res / referenceWidth + 0.5);
 
-                    _f2b99_ = (int)(_f2b97_ * 25.4 / res + 0.5); // _f2b97_ = width (px) * 25 / res = width (mm)
-                    _f2b9a_ = (int)(_f2b98_ * 25.4 / res + 0.5); // _f2b98_ = height (px) * 25 / res = height (mm)
+                    absMillimeterWidth = (int)(absPixelWidth * 25.4 / res + 0.5); // absPixelWidth = width (px) * 25 / res = width (mm)
+                    absMillimeterHeight = (int)(absPixelHeight * 25.4 / res + 0.5); // absPixelHeight = height (px) * 25 / res = height (mm)
                 }
                 else
                 {
                     // When neither mm nor px sizing is chosen, scale drives both sizes and this
                     // flag is forced back on.
-                    _f2b9b_ = true;
+                    setScalePercent = true;
 
                     // These operands are all int, so the division truncates before the +0.5 is
                     // added. For example, scale 100, res 300 and reference 1000 give 3000 px.
-                    _f2b97_ = (int)(scale * res * _f2ba6_ / 10000 + 0.5);
-                    _f2b98_ = (int)(scale * res * _f2ba7_ / 10000 + 0.5);
+                    absPixelWidth = (int)(scale * res * referenceWidth / 10000 + 0.5);
+                    absPixelHeight = (int)(scale * res * referenceHeight / 10000 + 0.5);
 
                     // For example, scale 100 on a 1000 px reference gives 254 mm, which is the
                     // reference at 100 px per inch.
-                    _f2b99_ = (int)(scale * 25.4 * _f2ba6_ / 10000.0 + 0.5);
-                    _f2b9a_ = (int)(scale * 25.4 * _f2ba7_ / 10000.0 + 0.5);
+                    absMillimeterWidth = (int)(scale * 25.4 * referenceWidth / 10000.0 + 0.5);
+                    absMillimeterHeight = (int)(scale * 25.4 * referenceHeight / 10000.0 + 0.5);
                 }
             }
         }
@@ -194,7 +194,7 @@ namespace VeldeVio
         }
 
         public GraphicsExporter(ExportParams ep, GalriVia.FTProject prj, Dictionary<string, List<GalriVia.XMLInOut.DkiDbStruct>> dbl, GalriVia._f229e_ gs, double gw, FTUnitLength gu, System.Windows.Forms.Form rf,
-            string _f3efd_, string app_version, GetSimPropsDelegate gsp)
+            string app_name, string app_version, GetSimPropsDelegate gsp)
         {
             exportParams = ep;
 
@@ -206,7 +206,7 @@ namespace VeldeVio
             gridUnit = gu;
             referenceForm = rf;
 
-            AppName = _f3efd_;
+            AppName = app_name;
             appVersion = app_version;
             getSimProps = gsp;
         }
@@ -263,19 +263,19 @@ namespace VeldeVio
                 // FTPDFnewPage) and records which page each circuit lands on in PDFObjectRefPages.
                 // The second pass writes real pages, so cross-references can point to pages that
                 // come later.
-                if (SharedResources._f3369_(SharedResources._f3363_._f500a_) && exportParams.format == "PDF" && circCount > 0 && exportParams._f2b9f_)
+                if (SharedResources._f3369_(SharedResources._f3363_._f500a_) && exportParams.format == "PDF" && circCount > 0 && exportParams.exportCrossReferenceLinks)
                 {
                     passes = 2;
                     GalriVia.SharedResources._f337e_ = true;
                     SharedResources.PDFObjectRefPages = new Dictionary<long, int>();
-                    if (exportParams._f2ba3_)
-                        SharedResources._f3380_ = exportParams._f2ba4_;
+                    if (exportParams.overrideLinkColor)
+                        SharedResources._f3380_ = exportParams.linkColor;
                 }
 
                 // In combined mode every sheet is tiled onto one page. The count therefore
                 // includes each circuit's extra pages, and it is used to size the tile grid.
                 int pageCount = circs.Count;
-                var combinePages = exportParams._fc87_;
+                var combinePages = exportParams.printOverviewPage;
                 if (combinePages)
                     foreach (FTCircuit._c163_ c in circs)
                         pageCount += c.circ._f2e03_();
@@ -384,7 +384,7 @@ namespace VeldeVio
 
                                         // The reference size must be set before drawing, because
                                         // it derives the pixel and mm sizes from the extent.
-                                        exportParams._fa7a_((int)rect.Width, (int)rect.Height);
+                                        exportParams.RecalculateSizes((int)rect.Width, (int)rect.Height);
 
                                         // Pumps a UI update on the owning thread so the form stays
                                         // responsive between pages.
@@ -424,7 +424,7 @@ namespace VeldeVio
                                                     sc = scale;
                                                 }
                                             }
-                                            if (!_f22d6_(circuit, timestamp, currentFile, exportParams._f2ba8_ ? Project._f4385_(circuit) : new string[] { circuit._f2ed1_ }, circCount == 1, firstPage, xoffs, yoffs, sc))
+                                            if (!_f22d6_(circuit, timestamp, currentFile, exportParams.useProjectTree ? Project._f4385_(circuit) : new string[] { circuit._f2ed1_ }, circCount == 1, firstPage, xoffs, yoffs, sc))
                                             {
                                                 stopped = true;
                                                 break;
@@ -451,7 +451,7 @@ namespace VeldeVio
 
                                         // Advances to the next numbered file unless everything
                                         // goes into one PDF.
-                                        if (!exportParams._f2ba5_ || exportParams.format != "PDF")
+                                        if (!exportParams.singlePdfFile || exportParams.format != "PDF")
                                         {
                                             fileIndex++;
                                             currentFile = Path.GetFileNameWithoutExtension(file_name) + "_" + fileIndex;
@@ -524,7 +524,7 @@ namespace VeldeVio
                                                     // creation and zoom calculation, then restored.
                                                     int oldRes = exportParams.res;
                                                     exportParams.res = res;
-                                                    CreatePdfPage(circuit, exportParams.res, exportParams._f2ba8_ ? Project._f4385_(circuit) : new string[] { circuit.description });
+                                                    CreatePdfPage(circuit, exportParams.res, exportParams.useProjectTree ? Project._f4385_(circuit) : new string[] { circuit.description });
                                                     // The working directory is switched to the resource
                                                     // folder, or the install path if that folder is
                                                     // missing, for drawing. The caller's directory is
@@ -565,7 +565,7 @@ namespace VeldeVio
                                                     bmp.Save(currentFile, format);
 
                                                 SharedResources._f3379_ = null;
-                                                if (!exportParams._f2ba5_ || exportParams.format != "PDF")
+                                                if (!exportParams.singlePdfFile || exportParams.format != "PDF")
                                                 {
                                                     fileIndex++;
                                                     currentFile = Path.GetFileNameWithoutExtension(file_name) + "_" + fileIndex;
@@ -629,7 +629,7 @@ namespace VeldeVio
                 {
                     // Multi-page TIFF merges the separate page files into one, but only when more
                     // than one page was written.
-                    if (exportParams._f2b9e_ && writtenFiles.Count > 1)
+                    if (exportParams.createMultiPageTiff && writtenFiles.Count > 1)
                     {
                         var saveFlag = System.Drawing.Imaging.Encoder.SaveFlag;
 
@@ -816,7 +816,7 @@ namespace VeldeVio
         /// drawing cache, DXF goes through its own writer, and the rest are rendered to a GDI+
         /// bitmap or metafile. Offsets and zoom apply only to tiled PDF pages.
         /// </summary>
-        public bool _f22d6_(FTCircuit circ, long _fdd4_, string file_name, string[] title_tree, bool _f1ff1_, bool _f1ff9_, double pdf_offset_x, double pdf_offset_y, double pdf_zoom)
+        public bool _f22d6_(FTCircuit circ, long _fdd4_, string file_name, string[] title_tree, bool _f1ff1_, bool new_pdf_page, double pdf_offset_x, double pdf_offset_y, double pdf_zoom)
         {
             _f1ff1_ = false;
             FTComponent.ComponentGraphics._c1b2_._c1b6_ draw_options = new FTComponent.ComponentGraphics._c1b2_._c1b6_(true, true, true, true, true, true, true);
@@ -832,15 +832,15 @@ namespace VeldeVio
             double scl = exportParams.scale / 100f;
 
             // POT-Seiten, ggfs. angepasst
-            double wi = Math.Abs(exportParams._f2b97_);
-            double hgt = Math.Abs(exportParams._f2b98_);
+            double wi = Math.Abs(exportParams.absPixelWidth);
+            double hgt = Math.Abs(exportParams.absPixelHeight);
 
             // Device zoom relative to 100 dpi. For example, 300 dpi at 100 % gives 3.0.
             double res = exportParams.res / 100d * scl;
             if (exportParams.format == "DXF")
             {
-                var ff = new _c1e0_(_f2b93_, _f2b94_);
-                if (!ff._f3c1c_(file_name, circ, res, draw_options, _fdd4_, this.exportParams._f2ba2_))
+                var ff = new _c1e0_(DxfExportRegKey, DxfImportRegKey);
+                if (!ff._f3c1c_(file_name, circ, res, draw_options, _fdd4_, this.exportParams.encodeUnicodeCharacters))
                     return false;
                 return true;
             }
@@ -866,7 +866,7 @@ namespace VeldeVio
                         SharedResources._f3383_ = 100;
                         SharedResources._f3384_ = res / scl;
                         SharedResources.global_drawing_cache.zoom = res;
-                        if (exportParams._f2ba1_)
+                        if (exportParams.printGrid)
                             PrintGrid(circ, scl);
                         circ._f2fe4_(g, _fdd4_, new SizeD(0, 0), SharedResources.global_drawing_cache.zoom, false, true, Project, getSimProps?.Invoke(circ), null);
                         if (SharedResources.global_drawing_cache != null)
@@ -890,9 +890,9 @@ namespace VeldeVio
                 {
                     // Only the first page of a tiled sheet opens a new PDF page. Later tiles draw
                     // onto the same page.
-                    if (_f1ff9_)
+                    if (new_pdf_page)
                     {
-                        CreatePdfPage(circ, exportParams.res, exportParams._fc87_ ? new string[] { title_tree != null ? title_tree[0] : null } : title_tree);
+                        CreatePdfPage(circ, exportParams.res, exportParams.printOverviewPage ? new string[] { title_tree != null ? title_tree[0] : null } : title_tree);
                         SharedResources._f3379_ = pdfDoc;
                     }
 
@@ -919,7 +919,7 @@ namespace VeldeVio
                         // Offsets are divided by the tile zoom, so they are in drawing units once
                         // the drawing is scaled by pdf_zoom.
                         SizeD offset = new SizeD(-pdf_offset_x / pdf_zoom, -pdf_offset_y / pdf_zoom);
-                        if (exportParams._f2ba1_)
+                        if (exportParams.printGrid)
                             PrintGrid(circ, res);
                         circ._f2fe4_(g, _fdd4_, offset, SharedResources.global_drawing_cache.zoom * pdf_zoom, false, true, Project, getSimProps?.Invoke(circ), null);
                         if (SharedResources.global_drawing_cache != null)
@@ -930,7 +930,7 @@ namespace VeldeVio
 
                     // When each page is its own file, the document is saved now rather than by the
                     // caller.
-                    if (!exportParams._f2ba5_)
+                    if (!exportParams.singlePdfFile)
                         SavePdf(file_name);
                 }
                 catch
@@ -969,7 +969,7 @@ namespace VeldeVio
                     else
                     {
                         var pxf = System.Drawing.Imaging.PixelFormat.Format24bppRgb;
-                        if (exportParams._f22b8_ == 16)
+                        if (exportParams.colorDepth == 16)
                             pxf = System.Drawing.Imaging.PixelFormat.Format16bppRgb555;
 
                         while (true)
@@ -1023,7 +1023,7 @@ namespace VeldeVio
                         while (part++ <= partHeight)
                         {
                             g.Clear(Color.White);
-                            if (exportParams._f2ba1_)
+                            if (exportParams.printGrid)
                             {
                                 PointD origin = new PointD(-xoff * zoom, -yoff * zoom);
                                 Point gridOrigin = origin._f3327_();
@@ -1043,7 +1043,7 @@ namespace VeldeVio
                     }
                     else
                     {
-                        if (exportParams._f2ba1_)
+                        if (exportParams.printGrid)
                         {
                             PointD origin = new PointD(-xoff * zoom, -yoff * zoom);
                             Point gridOrigin = origin._f3327_();
@@ -1053,7 +1053,7 @@ namespace VeldeVio
                         circ._f2fe4_(g, _fdd4_, new SizeD(xoff, yoff), zoom, false, false, null, getSimProps?.Invoke(circ), null);
                         g.Dispose();
                         g = null;
-                        if (exportParams.format == "PNG" && exportParams._f2ba0_)
+                        if (exportParams.format == "PNG" && exportParams.transparentBackground)
                         {
                             try
                             {
@@ -1077,7 +1077,7 @@ namespace VeldeVio
 
                         System.ComponentModel.BackgroundWorker worker = null;
                         if (!_f1ff1_)
-                            bmp = SaveBitmap(file_name, exportParams.format, bmp, pngStrems, (int)hgt, exportParams._f22b8_, exportParams._f2ba0_, worker);
+                            bmp = SaveBitmap(file_name, exportParams.format, bmp, pngStrems, (int)hgt, exportParams.colorDepth, exportParams.transparentBackground, worker);
 
                         if (bmp != null)
                             bmp.Dispose();
@@ -1478,7 +1478,7 @@ namespace VeldeVio
         {
             try
             {
-                string filename = Path.Combine(_f1851_, _f1852_);
+                string filename = Path.Combine(SettingsFolder, SettingsFileName);
                 if (!File.Exists(filename))
                     return false;
 
@@ -1497,7 +1497,7 @@ namespace VeldeVio
         /// 50–2400 dpi, default 300. Unknown arguments are ignored, and a malformed -res makes the
         /// call return false.
         /// </summary>
-        public static bool _f2bb2_(string[] args, string _f2709_, string _f20e7_, string AppName, string _f1a2e_, out string message)
+        public static bool ExportFromCommandLine(string[] args, string langDb, string compatKb, string AppName, string _f1a2e_, out string message)
         {
             string inFile = null;
             string outFile = null;
@@ -1577,7 +1577,7 @@ namespace VeldeVio
                     foreach (var p in files)
                     {
                         args = new string[] { "-in=\"" + p + "\"", "-out=\"" + Path.ChangeExtension(p, format) + "\"", "-format=" + format };
-                        _f2bb2_(args, _f2709_, _f20e7_, AppName, _f1a2e_, out message);
+                        ExportFromCommandLine(args, langDb, compatKb, AppName, _f1a2e_, out message);
                     }
                     return true;
                 }
@@ -1634,25 +1634,25 @@ namespace VeldeVio
                 SharedResources.inst_path = System.IO.Path.GetTempPath();
             }
 
-            if (_f20e7_ == null || !File.Exists(_f20e7_))
-                _f20e7_ = Path.Combine(SharedResources._fa26_, "compat.kb");
+            if (compatKb == null || !File.Exists(compatKb))
+                compatKb = Path.Combine(SharedResources._fa26_, "compat.kb");
 
-            if (_f20e7_ == null || !File.Exists(_f20e7_))
+            if (compatKb == null || !File.Exists(compatKb))
             {
                 message = "File 'compat.kb' not found";
                 return false;
             }
 
-            if (_f2709_ == null || !File.Exists(_f2709_))
-                _f2709_ = Path.Combine(SharedResources._f2d65_, "lang.db");
+            if (langDb == null || !File.Exists(langDb))
+                langDb = Path.Combine(SharedResources._f2d65_, "lang.db");
 
-            if (_f2709_ == null || !File.Exists(_f2709_))
+            if (langDb == null || !File.Exists(langDb))
             {
                 message = "File 'lang.db' not found";
                 return false;
             }
 
-            SharedResources.language_list = langReader._f4998_(_f2709_, out languages);
+            SharedResources.language_list = langReader._f4998_(langDb, out languages);
 
             XMLInOut reader = new XMLInOut(null);
 
@@ -1672,7 +1672,7 @@ namespace VeldeVio
 
             try
             {
-                FTKB kb = reader._f4af1_(_f20e7_);
+                FTKB kb = reader._f4af1_(compatKb);
 
                 Dictionary<string, List<GalriVia.XMLInOut.DkiDbStruct>> dbLists = new Dictionary<string, List<GalriVia.XMLInOut.DkiDbStruct>>();
                 FTDataBase.DataBaseReader database = new FTDataBase.DataBaseReader(AppName, _f1a2e_, "0", false);
@@ -1717,12 +1717,12 @@ namespace VeldeVio
                 // resets it per page.
                 GraphicsExporter.ExportParams ep = new GraphicsExporter.ExportParams((int)extent.Width, (int)extent.Height);
                 ep.format = format;
-                ep._f2b9e_ = multiTiff;
+                ep.createMultiPageTiff = multiTiff;
                 ep.res = res;
-                ep._f2ba8_ = true;
+                ep.useProjectTree = true;
                 ep.res = res;
                 ep.filename = outFile;
-                ep._fa7a_();
+                ep.RecalculateSizes();
 
                 // The hidden form provides the graphics context and UI thread that drawing and
                 // invokes need.

@@ -110,12 +110,12 @@ namespace FluidTools {
                         VeldeVio.GraphicsExporter.ExportParams ce = new VeldeVio.GraphicsExporter.ExportParams((int)extent.Width, (int)extent.Height);
                         ce.res = res;
                         // 1 bit for monochrome output, 24 bits for color.
-                        ce._f22b8_ = monochrome ? 1 : 24;
+                        ce.colorDepth = monochrome ? 1 : 24;
                         ce.format = "TIF";
-                        ce._f2b9b_ = true;
-                        ce._fa7a_(); // circuit array must not have pages filtered out, normal circuits put into project list
+                        ce.setScalePercent = true;
+                        ce.RecalculateSizes(); // circuit array must not have pages filtered out, normal circuits put into project list
                         if (save_project && prj != null) {
-                            ce._f2ba8_ = true;
+                            ce.useProjectTree = true;
                             // Every circuit of the project goes into the print collection with no
                             // component, so each is exported as a page.
                             prj.print_collection = new List<FTCircuit._c163_>(prj._f4377_.AllCircuits.Count);
@@ -158,10 +158,10 @@ namespace FluidTools {
                         VeldeVio.GraphicsExporter.ExportParams ce = new VeldeVio.GraphicsExporter.ExportParams((int)extent.Width, (int)extent.Height);
                         ce.res = res;
                         ce.format = "PDF";
-                        ce._f2b9b_ = true;
-                        ce._fa7a_(); // circuit array must not have pages filtered out, normal circuits put into project list
+                        ce.setScalePercent = true;
+                        ce.RecalculateSizes(); // circuit array must not have pages filtered out, normal circuits put into project list
                         if (save_project && prj != null) {
-                            ce._f2ba8_ = true;
+                            ce.useProjectTree = true;
                             prj.print_collection = new List<FTCircuit._c163_>(prj._f4377_.AllCircuits.Count);
                             foreach (FTCircuit circT in prj._f4377_) {
                                 FTComponent comp = null;

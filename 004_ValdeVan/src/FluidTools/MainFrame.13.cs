@@ -153,7 +153,7 @@ namespace FluidTools {
                     }
                     break;
                 case DocumentFormat.DXF:
-                    _c1e0_ dxf = new _c1e0_(null, _f2b94_);
+                    _c1e0_ dxf = new _c1e0_(null, DxfImportRegKey);
                     circuit = dxf._f3c63_(file_name, _f132f_, 4.0, true, true, false);
                     if (circuit != null) {
                         circuit.file_name = file_name;
@@ -493,7 +493,7 @@ namespace FluidTools {
                 if (cx != null) {
 
                     if (Path.GetExtension(file_name).ToUpper() == ".DXF") {
-                        _c1e0_ dxf = new _c1e0_(null, _f2b94_);
+                        _c1e0_ dxf = new _c1e0_(null, DxfImportRegKey);
                         ImportDXFDlg dlg = new ImportDXFDlg(cx, dxf, _f132f_, 4);
                         if (dlg.ShowDialog(this) != DialogResult.OK) {
                             return null;

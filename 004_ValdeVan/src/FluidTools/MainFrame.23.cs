@@ -143,7 +143,7 @@ namespace FluidTools
 				{
 					// CreateSubKey can return null, and any registry error is swallowed. In both
 					// cases the DXF values are simply not stored.
-					using (RegistryKey registryKey = Registry.CurrentUser.CreateSubKey(MainFrame._f2b93_))
+					using (RegistryKey registryKey = Registry.CurrentUser.CreateSubKey(MainFrame.DxfExportRegKey))
 					{
 						if (registryKey != null)
 						{

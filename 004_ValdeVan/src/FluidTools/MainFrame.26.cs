@@ -587,7 +587,7 @@ namespace FluidTools
 						}
 			        }
 
-					_f22d6_._c8a_ export_dlg = new _f22d6_._c8a_(_f2b93_, (int)rect.Width, (int)rect.Height, active_circ, _fdd4_, exp_prj, AppName, firstExport);
+					_f22d6_._c8a_ export_dlg = new _f22d6_._c8a_(DxfExportRegKey, (int)rect.Width, (int)rect.Height, active_circ, _fdd4_, exp_prj, AppName, firstExport);
 
 			        if (export_dlg.ShowDialog() == DialogResult.OK)
 			        {
@@ -656,12 +656,12 @@ namespace FluidTools
 			        var is_pdf = _fc78_.format == "PDF";
 			        int print_collection_page = 0;
 			        int all_print_collection_pages = 0;
-			        bool for_all_branches = _fc78_._f2ba8_;
+			        bool for_all_branches = _fc78_.useProjectTree;
         			
 			        List<FTCircuit._c163_> circs = new List<FTCircuit._c163_>();
-			        // With _f2ba8_ set every circuit in the print collection is exported;
+			        // With useProjectTree set every circuit in the print collection is exported;
 			        // otherwise only the active circuit with its selected component.
-			        if (_fc78_._f2ba8_)
+			        if (_fc78_.useProjectTree)
 			        {
 				        if (Project != null && Project.print_collection != null)
 				        {
@@ -687,7 +687,7 @@ namespace FluidTools
                             System.Collections.Concurrent.ConcurrentBag<_c17b_> print_pages = new System.Collections.Concurrent.ConcurrentBag<_c17b_>();
 
                             CollectionWithStringKeyLookup<FTCircuit._c163_> circs1 = null;
-                            if (_fc78_._f2ba8_)
+                            if (_fc78_.useProjectTree)
                             {
                                 foreach (GalriVia.FTProject.PrintSettings ps in Project.print_collection._f2baa_)
                                     SharedResources.set_print_circuit_data(ps);
@@ -710,7 +710,7 @@ namespace FluidTools
                                     var c1 = flc;
 
                                     int p1_to = -1, p1_max = 0;
-                                    if (_fc78_._f2ba7_)
+                                    if (_fc78_.referenceHeight)
                                     {
                                         p1_to = book.p1;
                                         GalriVia.JoinedSchaltplan js1 = flc.Circuit.Schaltplan;
@@ -908,7 +908,7 @@ namespace FluidTools
                                             {
                                                 IntPtr stream_ptr = filepdf._f1100_(file_name, extent.Width, extent.Height);
                                                 export_threads._f1097_ exp_th = new export_threads._f1097_(this, _fc78_);
-                                                ret = active_circ.PrintCircuitAndDrawCircuitConnectionPoints(file_name, stream_ptr, active_circ.Components, extent, _fc78_, SharedResources._f3379_, for_all_branches, _fc78_._f2ba8_, exp_th);
+                                                ret = active_circ.PrintCircuitAndDrawCircuitConnectionPoints(file_name, stream_ptr, active_circ.Components, extent, _fc78_, SharedResources._f3379_, for_all_branches, _fc78_.useProjectTree, exp_th);
                                                 pdflib.PDF_end_page_ext(stream_ptr, "");
                                                 filepdf._f1108_(file_name);
                                             }

@@ -188,7 +188,7 @@ namespace FluidTools {
 				if (GalriVia.SharedResources._f3369_(GalriVia.SharedResources._f3363_.DrawingFrameEditor)) {
 					Options._c1e9_.DrawingFrameEditor.Value = GalriVia.SharedResources._f3365_;
 				}
-				Options._c1e9_.ExportPDFLinks.Value = GalriVia.SharedResources._f2b9f_;
+				Options._c1e9_.ExportPDFLinks.Value = GalriVia.SharedResources.exportCrossReferenceLinks;
 				Options._c1e9_.UnplacedObjects.Value = _f2591_;
 
 				Options._c1e9_.DesignationFormatStringFluidic.Value._f59d5_ = _f22f5_;

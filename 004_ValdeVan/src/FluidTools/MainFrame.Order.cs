@@ -296,8 +296,8 @@ namespace FluidTools
 
 		/// <summary>The key of the settings of the DXF export and import (the DXF dialogs keep their choices there).</summary>
 		internal static string RegKeyDxfExport { get { return RegKeyRoot + @"\DXFExport"; } }
-		internal static string _f2b93_ { get { return RegKeyDxfExport; } }
-		internal static string _f2b94_ { get { return RegKeyRoot + @"\DXFImport"; } }
+		internal static string DxfExportRegKey { get { return RegKeyDxfExport; } }
+		internal static string DxfImportRegKey { get { return RegKeyRoot + @"\DXFImport"; } }
 		/// <summary>The options name of the translation table setting (as the other RegString names).</summary>
 		internal const string _f4d58_ = RegStringTranslationTable;
 

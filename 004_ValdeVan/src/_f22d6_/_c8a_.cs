@@ -56,8 +56,8 @@ namespace _f22d6_
 
 			this.reg_key = reg_key;
 			LoadSettings();
-			_fc78_._f2ba6_ = ref_w;
-			_fc78_._f2ba7_ = ref_h;
+			_fc78_.referenceWidth = ref_w;
+			_fc78_.referenceHeight = ref_h;
 			try {
 				_fc78_.filename = System.IO.Path.GetFullPath((circuit != null) ? circuit.file_name : project.file_name);
 				if (_fc7e_ != null && Directory.Exists(_fc7e_))
@@ -125,16 +125,16 @@ namespace _f22d6_
 		else
 		this.radioButton_svg.Visible = false;
 
-			checkBox_encodeUnicode.Checked =_fc78_._f2ba2_;
-			checkBox_multiPageTiff.Checked = _fc78_._f2b9e_;
+			checkBox_encodeUnicode.Checked =_fc78_.encodeUnicodeCharacters;
+			checkBox_multiPageTiff.Checked = _fc78_.createMultiPageTiff;
 
 			checkBox_onlyPrintedPages.Checked = _fc81_;
 
 			if (this.allowPdf) {
 			radioButton_pdf.Checked = _fc78_.format == "PDF";
-			checkBox_crossReferenceLinks.Checked = _fc78_._f2b9f_;
-			checkBoxLinkColor.Checked = _fc78_._f2ba3_;
-			buttonLinkColor.color = _fc78_._f2ba4_;
+			checkBox_crossReferenceLinks.Checked = _fc78_.exportCrossReferenceLinks;
+			checkBoxLinkColor.Checked = _fc78_.overrideLinkColor;
+			buttonLinkColor.color = _fc78_.linkColor;
 		} else {
 		radioButton_pdf.Visible = false;
 		groupBox_PdfLinkOptions.Visible = false;
@@ -145,7 +145,7 @@ namespace _f22d6_
 			if (_fc78_.format == "PNG")
 			{
 				checkBox_transparentBackground.Enabled = true;
-				checkBox_transparentBackground.Checked = _fc78_._f2ba0_;
+				checkBox_transparentBackground.Checked = _fc78_.transparentBackground;
 			}
 			else
 				checkBox_transparentBackground.Enabled = false;
@@ -153,32 +153,32 @@ namespace _f22d6_
 			if (_fc78_.format != "DXF")
 			{
 				checkBox_drawGrid.Enabled = true;
-				checkBox_drawGrid.Checked = _fc78_._f2ba1_;
+				checkBox_drawGrid.Checked = _fc78_.printGrid;
 			}
 			else
 				checkBox_drawGrid.Enabled = false;
 
 			// Called after the format-dependent checkboxes are set and before the size fields are
 			// filled in.
-			_fc78_._fa7a_();
+			_fc78_.RecalculateSizes();
 
-			radioButton_setPercent.Checked = _fc78_._f2b9b_;
-			radioButton_checkPixel.Checked = _fc78_._f2b9c_;
-			radioButton_checkMillimeter.Checked = _fc78_._f2b9d_;
+			radioButton_setPercent.Checked = _fc78_.setScalePercent;
+			radioButton_checkPixel.Checked = _fc78_.setAbsPixel;
+			radioButton_checkMillimeter.Checked = _fc78_.setAbsMillimeter;
 			textbox_Scale.Text = _fc78_.scale.ToString();
-			textbox_fPixelWidth.Text = _fc78_._f2b97_.ToString();
-			textbox_fPixelHeight.Text = _fc78_._f2b98_.ToString();
-			textbox_fMillimeterWidth.Text = _fc78_._f2b99_.ToString();
-			textbox_fMillimeterHeight.Text = _fc78_._f2b9a_.ToString();
+			textbox_fPixelWidth.Text = _fc78_.absPixelWidth.ToString();
+			textbox_fPixelHeight.Text = _fc78_.absPixelHeight.ToString();
+			textbox_fMillimeterWidth.Text = _fc78_.absMillimeterWidth.ToString();
+			textbox_fMillimeterHeight.Text = _fc78_.absMillimeterHeight.ToString();
 			textBoxResolution.Text = _fc78_.res.ToString();
 			
-			checkbox_overviewPage.Checked = _fc78_._fc87_;
+			checkbox_overviewPage.Checked = _fc78_.printOverviewPage;
 			// Maps a stored bit depth onto the combo index by thresholds: above 16 gives 24 bit, 9
 			// to 16 gives 16, 5 to 8 gives 8, 2 to 4 gives 4, and anything else gives 1 bit.
-			if (_fc78_._f22b8_ > 16) this.combobox_colorDepth.SelectedIndex = 0;
-			else if (_fc78_._f22b8_ > 8) this.combobox_colorDepth.SelectedIndex = 1;
-			else if (_fc78_._f22b8_ > 4) this.combobox_colorDepth.SelectedIndex = 2;
-			else if (_fc78_._f22b8_ > 1) this.combobox_colorDepth.SelectedIndex = 3;
+			if (_fc78_.colorDepth > 16) this.combobox_colorDepth.SelectedIndex = 0;
+			else if (_fc78_.colorDepth > 8) this.combobox_colorDepth.SelectedIndex = 1;
+			else if (_fc78_.colorDepth > 4) this.combobox_colorDepth.SelectedIndex = 2;
+			else if (_fc78_.colorDepth > 1) this.combobox_colorDepth.SelectedIndex = 3;
 			else this.combobox_colorDepth.SelectedIndex = 4;
 
 			// From here on GetValues parses the text boxes. The TextChanged handlers fired while
@@ -635,25 +635,25 @@ namespace _f22d6_
 			if (key != null) {
 				try {
 					key.SetValue("Scale", _fc78_.scale);
-					key.SetValue("AbsPixelWidth", _fc78_._f2b97_);
-					key.SetValue("AbsPixelHeight", _fc78_._f2b98_);
-					key.SetValue("AbsMillimeterWidth", _fc78_._f2b99_);
-					key.SetValue("AbsMillimeterHeight", _fc78_._f2b9a_);
-					key.SetValue("SetScalePercent", _fc78_._f2b9b_);
-					key.SetValue("SetAbsPixel", _fc78_._f2b9c_);
-					key.SetValue("SetAbsMillimiter", _fc78_._f2b9d_);
+					key.SetValue("AbsPixelWidth", _fc78_.absPixelWidth);
+					key.SetValue("AbsPixelHeight", _fc78_.absPixelHeight);
+					key.SetValue("AbsMillimeterWidth", _fc78_.absMillimeterWidth);
+					key.SetValue("AbsMillimeterHeight", _fc78_.absMillimeterHeight);
+					key.SetValue("SetScalePercent", _fc78_.setScalePercent);
+					key.SetValue("SetAbsPixel", _fc78_.setAbsPixel);
+					key.SetValue("SetAbsMillimiter", _fc78_.setAbsMillimeter);
 					key.SetValue("MaintainAspectRatio", _fc78_.aspect);
 					key.SetValue("Resolution", _fc78_.res);
 					key.SetValue("FileFormat", _fc78_.format);
-					key.SetValue("ColorDepth", _fc78_._f22b8_);
-					key.SetValue("ExportCrossReferenceLinks", _fc78_._f2b9f_);
-					key.SetValue("TransparentBackground", _fc78_._f2ba0_);
-					key.SetValue("PrintGrid", _fc78_._f2ba1_);					
-					key.SetValue("OverrideLinkColor", _fc78_._f2ba3_);
-					key.SetValue("LinkColor", _fc78_._f2ba4_.ToArgb());
-					key.SetValue("EncodeUnicodeCharacters", _fc78_._f2ba2_);
-					key.SetValue("PrintOverviewPage", _fc78_._fc87_);
-					key.SetValue("CreateMultiPageTiff", _fc78_._f2b9e_);			
+					key.SetValue("ColorDepth", _fc78_.colorDepth);
+					key.SetValue("ExportCrossReferenceLinks", _fc78_.exportCrossReferenceLinks);
+					key.SetValue("TransparentBackground", _fc78_.transparentBackground);
+					key.SetValue("PrintGrid", _fc78_.printGrid);					
+					key.SetValue("OverrideLinkColor", _fc78_.overrideLinkColor);
+					key.SetValue("LinkColor", _fc78_.linkColor.ToArgb());
+					key.SetValue("EncodeUnicodeCharacters", _fc78_.encodeUnicodeCharacters);
+					key.SetValue("PrintOverviewPage", _fc78_.printOverviewPage);
+					key.SetValue("CreateMultiPageTiff", _fc78_.createMultiPageTiff);			
 				} catch { }
 				key.Close();
 			}
@@ -672,35 +672,35 @@ namespace _f22d6_
 				{
 					try {
 						_fc78_.scale = (int)key.GetValue("Scale", _fc78_.scale);
-						_fc78_._f2b97_ = (int)key.GetValue("AbsPixelWidth", _fc78_._f2b97_);
-						_fc78_._f2b98_ = (int)key.GetValue("AbsPixelHeight", _fc78_._f2b98_);
-						_fc78_._f2b99_ = (int)key.GetValue("AbsMillimeterWidth", _fc78_._f2b99_);
-						_fc78_._f2b9a_ = (int)key.GetValue("AbsMillimeterHeight", _fc78_._f2b9a_);
-						_fc78_._f2b9b_ = bool.Parse((string)key.GetValue("SetScalePercent", _fc78_._f2b9b_.ToString()));
-						_fc78_._f2b9c_ = bool.Parse((string)key.GetValue("SetAbsPixel", _fc78_._f2b9c_.ToString()));
-						_fc78_._f2b9d_ = bool.Parse((string)key.GetValue("SetAbsMillimiter", _fc78_._f2b9d_.ToString()));
+						_fc78_.absPixelWidth = (int)key.GetValue("AbsPixelWidth", _fc78_.absPixelWidth);
+						_fc78_.absPixelHeight = (int)key.GetValue("AbsPixelHeight", _fc78_.absPixelHeight);
+						_fc78_.absMillimeterWidth = (int)key.GetValue("AbsMillimeterWidth", _fc78_.absMillimeterWidth);
+						_fc78_.absMillimeterHeight = (int)key.GetValue("AbsMillimeterHeight", _fc78_.absMillimeterHeight);
+						_fc78_.setScalePercent = bool.Parse((string)key.GetValue("SetScalePercent", _fc78_.setScalePercent.ToString()));
+						_fc78_.setAbsPixel = bool.Parse((string)key.GetValue("SetAbsPixel", _fc78_.setAbsPixel.ToString()));
+						_fc78_.setAbsMillimeter = bool.Parse((string)key.GetValue("SetAbsMillimiter", _fc78_.setAbsMillimeter.ToString()));
 						_fc78_.aspect = bool.Parse((string)key.GetValue("MaintainAspectRatio", _fc78_.aspect.ToString()));
 						_fc78_.res = (int)key.GetValue("Resolution", _fc78_.res);
 						_fc78_.format = (string)key.GetValue("FileFormat", _fc78_.format);
 						this._fc7e_ = (string)key.GetValue("DefaultPath", this._fc7e_);
-						_fc78_._f22b8_ = (int)key.GetValue("ColorDepth", _fc78_._f22b8_);
+						_fc78_.colorDepth = (int)key.GetValue("ColorDepth", _fc78_.colorDepth);
 
-						_fc78_._f2b9f_ = bool.Parse((string)key.GetValue(
-							"ExportCrossReferenceLinks", _fc78_._f2b9f_.ToString()));
-						_fc78_._f2ba0_ = bool.Parse((string)key.GetValue(
-							"TransparentBackground", _fc78_._f2ba0_.ToString()));
-						_fc78_._f2ba1_ = bool.Parse((string)key.GetValue("PrintGrid",
-							_fc78_._f2ba1_.ToString()));
-						_fc78_._f2ba3_ = bool.Parse((string)key.GetValue(
-							"OverrideLinkColor", _fc78_._f2ba3_.ToString()));
-						_fc78_._f2ba4_ = Color.FromArgb((int)key.GetValue(
-							"LinkColor", _fc78_._f2ba4_.ToArgb()));
+						_fc78_.exportCrossReferenceLinks = bool.Parse((string)key.GetValue(
+							"ExportCrossReferenceLinks", _fc78_.exportCrossReferenceLinks.ToString()));
+						_fc78_.transparentBackground = bool.Parse((string)key.GetValue(
+							"TransparentBackground", _fc78_.transparentBackground.ToString()));
+						_fc78_.printGrid = bool.Parse((string)key.GetValue("PrintGrid",
+							_fc78_.printGrid.ToString()));
+						_fc78_.overrideLinkColor = bool.Parse((string)key.GetValue(
+							"OverrideLinkColor", _fc78_.overrideLinkColor.ToString()));
+						_fc78_.linkColor = Color.FromArgb((int)key.GetValue(
+							"LinkColor", _fc78_.linkColor.ToArgb()));
 
-						this._fc78_._f2ba2_ = bool.Parse((string)key.GetValue(
-							"EncodeUnicodeCharacters", _fc78_._f2ba2_.ToString()));
+						this._fc78_.encodeUnicodeCharacters = bool.Parse((string)key.GetValue(
+							"EncodeUnicodeCharacters", _fc78_.encodeUnicodeCharacters.ToString()));
 
-					this._fc78_._fc87_ = bool.Parse((string)key.GetValue("PrintOverviewPage", _fc78_._fc87_.ToString()));
-					this._fc78_._f2b9e_ = bool.Parse((string)key.GetValue("CreateMultiPageTiff", _fc78_._f2b9e_.ToString()));
+					this._fc78_.printOverviewPage = bool.Parse((string)key.GetValue("PrintOverviewPage", _fc78_.printOverviewPage.ToString()));
+					this._fc78_.createMultiPageTiff = bool.Parse((string)key.GetValue("CreateMultiPageTiff", _fc78_.createMultiPageTiff.ToString()));
 					} catch {}
 					key.Close();
 				}	
@@ -719,24 +719,24 @@ namespace _f22d6_
 				try
 				{
 					_fc78_.scale = int.Parse(textbox_Scale.Text);
-					this._fc78_._f2b97_ = int.Parse(textbox_fPixelWidth.Text);
-					_fc78_._f2b98_ = int.Parse(textbox_fPixelHeight.Text);
-					_fc78_._f2b99_ = int.Parse(textbox_fMillimeterWidth.Text);
-					_fc78_._f2b9a_ = int.Parse(textbox_fMillimeterHeight.Text);
+					this._fc78_.absPixelWidth = int.Parse(textbox_fPixelWidth.Text);
+					_fc78_.absPixelHeight = int.Parse(textbox_fPixelHeight.Text);
+					_fc78_.absMillimeterWidth = int.Parse(textbox_fMillimeterWidth.Text);
+					_fc78_.absMillimeterHeight = int.Parse(textbox_fMillimeterHeight.Text);
 					_fc78_.res = int.Parse(textBoxResolution.Text);
 					// The aspect ratio is always kept.
 					_fc78_.aspect = true;
-					_fc78_._f2b9b_ = this.radioButton_setPercent.Checked;
-					_fc78_._f2b9c_ = this.radioButton_checkPixel.Checked;
-					_fc78_._f2b9d_ = this.radioButton_checkMillimeter.Checked;
-					_fc78_._f2b9f_ = this.checkBox_crossReferenceLinks.Checked;
-					_fc78_._f2ba0_ = this.checkBox_transparentBackground.Checked;
-					_fc78_._f2ba1_ = this.checkBox_drawGrid.Checked;
-					_fc78_._f2ba3_ = this.checkBoxLinkColor.Checked;
-					_fc78_._f2ba4_ = this.buttonLinkColor.color;					
-					this._fc78_._f2ba2_ = this.checkBox_encodeUnicode.Checked;
-					_fc78_._fc87_ = this.checkbox_overviewPage.Checked;
-					this._fc78_._f2b9e_ = this.checkBox_multiPageTiff.Checked;
+					_fc78_.setScalePercent = this.radioButton_setPercent.Checked;
+					_fc78_.setAbsPixel = this.radioButton_checkPixel.Checked;
+					_fc78_.setAbsMillimeter = this.radioButton_checkMillimeter.Checked;
+					_fc78_.exportCrossReferenceLinks = this.checkBox_crossReferenceLinks.Checked;
+					_fc78_.transparentBackground = this.checkBox_transparentBackground.Checked;
+					_fc78_.printGrid = this.checkBox_drawGrid.Checked;
+					_fc78_.overrideLinkColor = this.checkBoxLinkColor.Checked;
+					_fc78_.linkColor = this.buttonLinkColor.color;					
+					this._fc78_.encodeUnicodeCharacters = this.checkBox_encodeUnicode.Checked;
+					_fc78_.printOverviewPage = this.checkbox_overviewPage.Checked;
+					this._fc78_.createMultiPageTiff = this.checkBox_multiPageTiff.Checked;
 					this._fc81_ = this.checkBox_onlyPrintedPages.Checked;
 					return true;
 				}
@@ -781,10 +781,10 @@ namespace _f22d6_
 					}
 					else if (
 							Math.Abs(_fc78_.scale) > 1000 || Math.Abs(_fc78_.scale) < 1
-							|| Math.Abs(_fc78_._f2b99_) > 10000 || Math.Abs(_fc78_._f2b99_) < 1
-							|| Math.Abs(_fc78_._f2b9a_) > 10000 || Math.Abs(_fc78_._f2b9a_) < 1
-							|| Math.Abs(_fc78_._f2b97_) > 50000 || Math.Abs(_fc78_._f2b97_) < 10
-							|| Math.Abs(_fc78_._f2b98_) > 50000 || Math.Abs(_fc78_._f2b98_) < 10
+							|| Math.Abs(_fc78_.absMillimeterWidth) > 10000 || Math.Abs(_fc78_.absMillimeterWidth) < 1
+							|| Math.Abs(_fc78_.absMillimeterHeight) > 10000 || Math.Abs(_fc78_.absMillimeterHeight) < 1
+							|| Math.Abs(_fc78_.absPixelWidth) > 50000 || Math.Abs(_fc78_.absPixelWidth) < 10
+							|| Math.Abs(_fc78_.absPixelHeight) > 50000 || Math.Abs(_fc78_.absPixelHeight) < 10
 							|| _fc78_.res < 10 || _fc78_.res > 2400) 
 						valid = false;
 
@@ -841,7 +841,7 @@ namespace _f22d6_
 
 		private void checkBox_exportProject_CheckedChanged(object sender, EventArgs e)
 		{
-			_fc78_._f2ba8_ = this.checkBox_exportProject.Checked;
+			_fc78_.useProjectTree = this.checkBox_exportProject.Checked;
 
 			this.checklist_maincircuits.Enabled = this.checkBox_exportProject.Checked;
 			this.buttonSelectAll.Enabled = this.checkBox_exportProject.Checked;
@@ -968,10 +968,10 @@ namespace _f22d6_
 		{
 			if (GetValues())
 			{
-				_fc78_._f2b98_ = (int)(_fc78_._f2b97_ * _fc78_._f2ba7_ / _fc78_._f2ba6_ + 0.5);
-				textbox_fPixelHeight.Text = _fc78_._f2b98_.ToString();
-				_fc78_._f2b9a_ = (int)(_fc78_._f2b99_ * _fc78_._f2ba7_ / _fc78_._f2ba6_ + 0.5);
-				textbox_fMillimeterHeight.Text = _fc78_._f2b9a_.ToString();
+				_fc78_.absPixelHeight = (int)(_fc78_.absPixelWidth * _fc78_.referenceHeight / _fc78_.referenceWidth + 0.5);
+				textbox_fPixelHeight.Text = _fc78_.absPixelHeight.ToString();
+				_fc78_.absMillimeterHeight = (int)(_fc78_.absMillimeterWidth * _fc78_.referenceHeight / _fc78_.referenceWidth + 0.5);
+				textbox_fMillimeterHeight.Text = _fc78_.absMillimeterHeight.ToString();
 			}
 		}
 
@@ -981,15 +981,15 @@ namespace _f22d6_
 			{
 				// A reference value of 100 at 100 percent is one inch. For example, scale 100, res
 				// 300 and ref 100 give 300 px, and 100*25.4*100/10000 = 25.4, stored as 25 mm.
-				_fc78_._f2b97_ = (int)(_fc78_.scale * _fc78_.res * _fc78_._f2ba6_ / 10000 + 0.5);
-				textbox_fPixelWidth.Text = _fc78_._f2b97_.ToString();
-				_fc78_._f2b99_ = (int)(_fc78_.scale * 25.4 * _fc78_._f2ba6_ / 10000.0 + 0.5);
-				textbox_fMillimeterWidth.Text = _fc78_._f2b99_.ToString();
+				_fc78_.absPixelWidth = (int)(_fc78_.scale * _fc78_.res * _fc78_.referenceWidth / 10000 + 0.5);
+				textbox_fPixelWidth.Text = _fc78_.absPixelWidth.ToString();
+				_fc78_.absMillimeterWidth = (int)(_fc78_.scale * 25.4 * _fc78_.referenceWidth / 10000.0 + 0.5);
+				textbox_fMillimeterWidth.Text = _fc78_.absMillimeterWidth.ToString();
 
-				_fc78_._f2b98_ = (int)(_fc78_.scale * _fc78_.res * _fc78_._f2ba7_ / 10000 + 0.5);
-				textbox_fPixelHeight.Text = _fc78_._f2b98_.ToString();
-				_fc78_._f2b9a_ = (int)(_fc78_.scale * 25.4 * _fc78_._f2ba7_ / 10000.0 + 0.5);
-				textbox_fMillimeterHeight.Text = _fc78_._f2b9a_.ToString();
+				_fc78_.absPixelHeight = (int)(_fc78_.scale * _fc78_.res * _fc78_.referenceHeight / 10000 + 0.5);
+				textbox_fPixelHeight.Text = _fc78_.absPixelHeight.ToString();
+				_fc78_.absMillimeterHeight = (int)(_fc78_.scale * 25.4 * _fc78_.referenceHeight / 10000.0 + 0.5);
+				textbox_fMillimeterHeight.Text = _fc78_.absMillimeterHeight.ToString();
 			}
 		}
 
@@ -1001,15 +1001,15 @@ namespace _f22d6_
 				// otherwise trigger each other back and forth.
 				if (_fc78_.aspect && textbox_fPixelWidth.Focused)
 				{
-					_fc78_._f2b98_ = (int)(_fc78_._f2b97_ * _fc78_._f2ba7_ / _fc78_._f2ba6_ + 0.5);
-					textbox_fPixelHeight.Text = _fc78_._f2b98_.ToString();
+					_fc78_.absPixelHeight = (int)(_fc78_.absPixelWidth * _fc78_.referenceHeight / _fc78_.referenceWidth + 0.5);
+					textbox_fPixelHeight.Text = _fc78_.absPixelHeight.ToString();
 				}
 				// This inverts the percent formula. For example, 300 px at 300 dpi with ref 100
 				// gives a scale of 100.
-				_fc78_.scale = (int)(_fc78_._f2b97_ * 10000 / _fc78_.res / _fc78_._f2ba6_ + 0.5);
+				_fc78_.scale = (int)(_fc78_.absPixelWidth * 10000 / _fc78_.res / _fc78_.referenceWidth + 0.5);
 				textbox_Scale.Text = _fc78_.scale.ToString();
-				_fc78_._f2b99_ = (int)(_fc78_._f2b97_ * 25.4 / _fc78_.res + 0.5);
-				textbox_fMillimeterWidth.Text = _fc78_._f2b99_.ToString();
+				_fc78_.absMillimeterWidth = (int)(_fc78_.absPixelWidth * 25.4 / _fc78_.res + 0.5);
+				textbox_fMillimeterWidth.Text = _fc78_.absMillimeterWidth.ToString();
 			}
 		}
 
@@ -1019,12 +1019,12 @@ namespace _f22d6_
 			{
 				if (_fc78_.aspect && textbox_fPixelHeight.Focused)
 				{
-					_fc78_._f2b97_ = (int)(
-								_fc78_._f2b98_ * _fc78_._f2ba6_ / _fc78_._f2ba7_ + 0.5);
-					textbox_fPixelWidth.Text = _fc78_._f2b97_.ToString();
+					_fc78_.absPixelWidth = (int)(
+								_fc78_.absPixelHeight * _fc78_.referenceWidth / _fc78_.referenceHeight + 0.5);
+					textbox_fPixelWidth.Text = _fc78_.absPixelWidth.ToString();
 				}
-				_fc78_._f2b9a_ = (int)(_fc78_._f2b98_ * 25.4 / _fc78_.res + 0.5);
-				textbox_fMillimeterHeight.Text = _fc78_._f2b9a_.ToString();
+				_fc78_.absMillimeterHeight = (int)(_fc78_.absPixelHeight * 25.4 / _fc78_.res + 0.5);
+				textbox_fMillimeterHeight.Text = _fc78_.absMillimeterHeight.ToString();
 			}
 		}
 
@@ -1034,14 +1034,14 @@ namespace _f22d6_
 			{
 				if (_fc78_.aspect && textbox_fMillimeterWidth.Focused)
 				{
-					_fc78_._f2b9a_ = (int)(_fc78_._f2b99_ * _fc78_._f2ba7_ / _fc78_._f2ba6_ + 0.5);
-					textbox_fMillimeterHeight.Text = _fc78_._f2b9a_.ToString();
+					_fc78_.absMillimeterHeight = (int)(_fc78_.absMillimeterWidth * _fc78_.referenceHeight / _fc78_.referenceWidth + 0.5);
+					textbox_fMillimeterHeight.Text = _fc78_.absMillimeterHeight.ToString();
 				}
 				_fc78_.scale = (int)(
-								_fc78_._f2b99_ * 10000 / 25.4 / _fc78_._f2ba6_ + 0.5);
+								_fc78_.absMillimeterWidth * 10000 / 25.4 / _fc78_.referenceWidth + 0.5);
 				textbox_Scale.Text = _fc78_.scale.ToString();
-				_fc78_._f2b97_ = (int)(_fc78_._f2b99_ * _fc78_.res / 25.4 + 0.5);
-				textbox_fPixelWidth.Text = _fc78_._f2b97_.ToString();
+				_fc78_.absPixelWidth = (int)(_fc78_.absMillimeterWidth * _fc78_.res / 25.4 + 0.5);
+				textbox_fPixelWidth.Text = _fc78_.absPixelWidth.ToString();
 			}
 		}
 
@@ -1051,12 +1051,12 @@ namespace _f22d6_
 			{
 				if (_fc78_.aspect && textbox_fMillimeterHeight.Focused)
 				{
-					_fc78_._f2b99_ = (int)(_fc78_._f2b9a_ * _fc78_._f2ba6_ / _fc78_._f2ba7_ + 0.5);
-					textbox_fMillimeterWidth.Text = _fc78_._f2b99_.ToString();
+					_fc78_.absMillimeterWidth = (int)(_fc78_.absMillimeterHeight * _fc78_.referenceWidth / _fc78_.referenceHeight + 0.5);
+					textbox_fMillimeterWidth.Text = _fc78_.absMillimeterWidth.ToString();
 				}
-				_fc78_._f2b98_ = (int)(
-								_fc78_._f2b9a_ * _fc78_.res / 25.4 + 0.5);
-				textbox_fPixelHeight.Text = _fc78_._f2b98_.ToString();
+				_fc78_.absPixelHeight = (int)(
+								_fc78_.absMillimeterHeight * _fc78_.res / 25.4 + 0.5);
+				textbox_fPixelHeight.Text = _fc78_.absPixelHeight.ToString();
 			}
 		}
 
@@ -1066,28 +1066,28 @@ namespace _f22d6_
 			// decides which values are kept and which are recalculated.
 			if (textBoxResolution.Focused && GetValues() && _fc78_.res != 0)
 			{
-				if (_fc78_._f2b9c_)
+				if (_fc78_.setAbsPixel)
 				{
-					_fc78_.scale = (int)(_fc78_._f2b97_ * 10000 / _fc78_.res / _fc78_._f2ba6_ + 0.5);
+					_fc78_.scale = (int)(_fc78_.absPixelWidth * 10000 / _fc78_.res / _fc78_.referenceWidth + 0.5);
 					textbox_Scale.Text = _fc78_.scale.ToString();
-					_fc78_._f2b99_ = (int)(_fc78_._f2b97_ * 25.4 / _fc78_.res + 0.5);
-					textbox_fMillimeterWidth.Text = _fc78_._f2b99_.ToString();
-					_fc78_._f2b9a_ = (int)(_fc78_._f2b98_ * 25.4 / _fc78_.res + 0.5);
-					textbox_fMillimeterHeight.Text = _fc78_._f2b9a_.ToString();
+					_fc78_.absMillimeterWidth = (int)(_fc78_.absPixelWidth * 25.4 / _fc78_.res + 0.5);
+					textbox_fMillimeterWidth.Text = _fc78_.absMillimeterWidth.ToString();
+					_fc78_.absMillimeterHeight = (int)(_fc78_.absPixelHeight * 25.4 / _fc78_.res + 0.5);
+					textbox_fMillimeterHeight.Text = _fc78_.absMillimeterHeight.ToString();
 				}
-				else if (_fc78_._f2b9b_)
+				else if (_fc78_.setScalePercent)
 				{
-					_fc78_._f2b97_ = (int)(_fc78_.scale * _fc78_.res * _fc78_._f2ba6_ / 10000 + 0.5);
-					textbox_fPixelWidth.Text = _fc78_._f2b97_.ToString();
-					_fc78_._f2b98_ = (int)(_fc78_.scale * _fc78_.res * _fc78_._f2ba7_ / 10000 + 0.5);
-					textbox_fPixelHeight.Text = _fc78_._f2b98_.ToString();
+					_fc78_.absPixelWidth = (int)(_fc78_.scale * _fc78_.res * _fc78_.referenceWidth / 10000 + 0.5);
+					textbox_fPixelWidth.Text = _fc78_.absPixelWidth.ToString();
+					_fc78_.absPixelHeight = (int)(_fc78_.scale * _fc78_.res * _fc78_.referenceHeight / 10000 + 0.5);
+					textbox_fPixelHeight.Text = _fc78_.absPixelHeight.ToString();
 				}
 				else 
 				{
-					_fc78_._f2b97_ = (int)(_fc78_._f2b99_ * _fc78_.res / 25.4 + 0.5);
-					textbox_fPixelWidth.Text = _fc78_._f2b97_.ToString();
-					_fc78_._f2b98_ = (int)(_fc78_._f2b9a_ * _fc78_.res / 25.4 + 0.5);
-					textbox_fPixelHeight.Text = _fc78_._f2b98_.ToString();
+					_fc78_.absPixelWidth = (int)(_fc78_.absMillimeterWidth * _fc78_.res / 25.4 + 0.5);
+					textbox_fPixelWidth.Text = _fc78_.absPixelWidth.ToString();
+					_fc78_.absPixelHeight = (int)(_fc78_.absMillimeterHeight * _fc78_.res / 25.4 + 0.5);
+					textbox_fPixelHeight.Text = _fc78_.absPixelHeight.ToString();
 				}
 			}
 		}
@@ -1098,15 +1098,15 @@ namespace _f22d6_
 		private void combobox_colorDepth_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			if (this.combobox_colorDepth.SelectedIndex == 0)
-				_fc78_._f22b8_ = 24;
+				_fc78_.colorDepth = 24;
 			else if (this.combobox_colorDepth.SelectedIndex == 1)
-				_fc78_._f22b8_ = 16;
+				_fc78_.colorDepth = 16;
 			else if (this.combobox_colorDepth.SelectedIndex == 2)
-				_fc78_._f22b8_ = 8;
+				_fc78_.colorDepth = 8;
 			else if (this.combobox_colorDepth.SelectedIndex == 3)
-				_fc78_._f22b8_ = 4;
+				_fc78_.colorDepth = 4;
 			else if (this.combobox_colorDepth.SelectedIndex == 4)
-				_fc78_._f22b8_ = 1;
+				_fc78_.colorDepth = 1;
 		}
 		/// <summary>
 		/// Only the fields of the chosen size mode can be edited.

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace ValdeVan.Tests.Export
 {
-    // The command-line converter (FTcmd.Program.Main -> VeldeVio.Exporter.Run = GraphicsExporter._f2bb2_). Needs a display (xvfb-run).
+    // The command-line converter (FTcmd.Program.Main -> VeldeVio.Exporter.Run = GraphicsExporter.ExportFromCommandLine). Needs a display (xvfb-run).
     public class ConverterTests
     {
         static readonly Assembly FTcmd = Type.GetType("FTcmd.Program, FTcmd", true).Assembly;
