@@ -15,12 +15,12 @@ namespace FTTable
         private int m_rows;
         TableCell.Border m_borderInnerVert;
         TableCell.Border m_borderInnerHor;
-        public double _f676d_;
-        public double _f676e_;
+        public double verticalOffset;
+        public double horizontalOffset;
 
         private String m_id = "";
-        public double _f676b_ = 1.0;
-        public double _f676c_ = 1.0;
+        public double relativeWidth = 1.0;
+        public double relativeHeight = 1.0;
 
         List<String> m_colWidths = new List<string>();
 
@@ -73,10 +73,10 @@ namespace FTTable
             this.m_rows = rows;
             m_columns = columns;
 
-            _f66f0_ = parentTable._f6789_(column);
-            m_height = parentTable._f6788_(row);
+            _f66f0_ = parentTable.getColumnWidth(column);
+            m_height = parentTable.getRowHeight(row);
 
-            TableCell cell = parentTable._f6787_(row, column);
+            TableCell cell = parentTable.cellAt(row, column);
             Properties = cell.Properties;
             X = cell.X;
             Y = cell.Y;
@@ -90,7 +90,7 @@ namespace FTTable
         /// <summary>
         /// Returns null when the file cannot be opened or read. The stream is closed in every case.
         /// </summary>
-        public static Table _f6777_(String filename)
+        public static Table loadTable(String filename)
         {
             Table result = null;
             FileStream fs = null;
@@ -98,7 +98,7 @@ namespace FTTable
             {
                 fs = new FileStream(filename, FileMode.Open, FileAccess.Read);
 
-                result = _f6777_(fs);
+                result = loadTable(fs);
                 fs.Close();
                 fs = null;
                 if (result == null)
@@ -117,7 +117,7 @@ namespace FTTable
         /// <summary>
         /// Walks up to the outermost table.
         /// </summary>
-        public Table _f6778_()
+        public Table getRootTable()
         {
             Table result = this;
 
@@ -136,27 +136,27 @@ namespace FTTable
 
 
         // The names the renderer (TableRenderer), the link and contact cells and the table export use.
-        public static Table Load(Stream stream) { return _f6777_(stream); }
-        public static Table tableFromStreamWithoutParenting(Stream stream) { return _f6777_(stream); }
-        public int saveAsCircuit(Stream stream, bool outputEmptyText) { return _f6816_(stream, outputEmptyText); }
-        public void setAdditionalRowSpaceFactor(double factor) { _f67a3_(factor); }
-        public void setAdditionalCellSpaceFactor(double factor) { _f67a5_(factor); }
-        public void setFontSizeFactor(double factor) { _f67a7_(factor); }
-        public int Save(Stream stream, bool outputEmptyText) { return _f6816_(stream, outputEmptyText); }
-        public double RelativeWidth => _f676b_;
-        public double RelativeHeight => _f676c_;
-        public double VerticalOffset => _f676d_;
-        public double HorizontalOffset => _f676e_;
-        public void ShiftVertical(double addHeight) { _f67a0_(addHeight); }
-        public void ShiftHorizontal(double addWidth) { _f67a1_(addWidth); }
-        public Cell GetCell(int row, int column) { return _f6787_(row, column) as Cell; }
-        public TableCell getCell(int row, int column) { return _f6787_(row, column); }
-        public TableCell.Style GetStyle(string name) { return _f6779_(name); }
-        public double GetColumnWidth(int column) { return _f6789_(column); }
-        public double GetRowHeight(int row) { return _f6788_(row); }
-        public Table GetConnectionTable() { return _f6778_(); }
+        public static Table Load(Stream stream) { return loadTable(stream); }
+        public static Table tableFromStreamWithoutParenting(Stream stream) { return loadTable(stream); }
+        public int saveAsCircuit(Stream stream, bool outputEmptyText) { return exportAsCircuit(stream, outputEmptyText); }
+        public void setAdditionalRowSpaceFactor(double factor) { addLineSpace(factor); }
+        public void setAdditionalCellSpaceFactor(double factor) { addCellSpace(factor); }
+        public void setFontSizeFactor(double factor) { scaleFontHeight(factor); }
+        public int Save(Stream stream, bool outputEmptyText) { return exportAsCircuit(stream, outputEmptyText); }
+        public double RelativeWidth => relativeWidth;
+        public double RelativeHeight => relativeHeight;
+        public double VerticalOffset => verticalOffset;
+        public double HorizontalOffset => horizontalOffset;
+        public void ShiftVertical(double addHeight) { addRowHeight(addHeight); }
+        public void ShiftHorizontal(double addWidth) { addColumnWidth(addWidth); }
+        public Cell GetCell(int row, int column) { return cellAt(row, column) as Cell; }
+        public TableCell getCell(int row, int column) { return cellAt(row, column); }
+        public TableCell.Style GetStyle(string name) { return getStyle(name); }
+        public double GetColumnWidth(int column) { return getColumnWidth(column); }
+        public double GetRowHeight(int row) { return getRowHeight(row); }
+        public Table GetConnectionTable() { return getRootTable(); }
         public int TerminalLinksInTable => _f5fee_;
-        public int WiresInTable => _f677c_;
+        public int WiresInTable => cableCount;
 
         public Table._f6765_ Type
         {
@@ -172,9 +172,9 @@ namespace FTTable
         /// <summary>
         /// Styles live only on the outermost table, so sub-tables share one set of names.
         /// </summary>
-        public TableCell.Style _f6779_(String name)
+        public TableCell.Style getStyle(String name)
         {
-            Table table = _f6778_();
+            Table table = getRootTable();
 
             if (table.m_styles != null && name != null)
             {
@@ -186,9 +186,9 @@ namespace FTTable
         /// <summary>
         /// Adding a name that already exists replaces the old style instead of throwing.
         /// </summary>
-        public void _f677a_(String name, TableCell.Style style)
+        public void setStyle(String name, TableCell.Style style)
         {
-            Table table = _f6778_();
+            Table table = getRootTable();
 
             if (table.m_styles == null)
                 table.m_styles = new System.Collections.Hashtable();
@@ -211,7 +211,7 @@ namespace FTTable
         /// A plug raises the highest plug level, which never goes below 4 from its starting value.
         /// Every other link type counts as a cable.
         /// </summary>
-        public void _f677b_(LineDefinition link)
+        public void addLink(LineDefinition link)
         {
             if (m_links == null)
                 m_links = new List<LineDefinition>();
@@ -231,18 +231,18 @@ namespace FTTable
             get { return m_maxPlugLevel; }
         }
 
-        public int _f677c_
+        public int cableCount
         {
             get { return m_cableCount; }
         }
 
 
-        public List<PinConnection> _f677d_
+        public List<PinConnection> pinConnections
         {
             get { return m_contacts; }
         }
 
-        public void _f677e_(PinConnection contact)
+        public void addContact(PinConnection contact)
         {
             if (m_contacts == null)
                 m_contacts = new List<PinConnection>();
@@ -298,9 +298,9 @@ namespace FTTable
             get { return (m_id); }
         }
 
-        public String _f6780_(int row)
+        public String getRowName(int row)
         {
-            TableCell.RowProperties rowProps = _f6787_(row, 0)._f67e9_;
+            TableCell.RowProperties rowProps = cellAt(row, 0)._f67e9_;
 
             return rowProps != null ? rowProps._f67e1_ : null;
         }
@@ -308,58 +308,58 @@ namespace FTTable
         /// <summary>
         /// Creates row properties on demand and stores them on the row's column 0 cell.
         /// </summary>
-        public void _f6781_(int row, String value)
+        public void setRowName(int row, String value)
         {
-            TableCell.RowProperties rowProps = _f6787_(row, 0)._f67e9_;
+            TableCell.RowProperties rowProps = cellAt(row, 0)._f67e9_;
 
             if (rowProps == null)
             {
                 rowProps = new TableCell.RowProperties();
-                _f6787_(row, 0)._f67e9_ = rowProps;
+                cellAt(row, 0)._f67e9_ = rowProps;
             }
 
             rowProps._f67e1_ = value;
         }
 
-        public TableCell.Style _f6782_(int row)
+        public TableCell.Style getRowStyle(int row)
         {
-            TableCell.RowProperties rowProps = _f6787_(row, 0)._f67e9_;
+            TableCell.RowProperties rowProps = cellAt(row, 0)._f67e9_;
 
             return rowProps != null ? rowProps._f67e2_ : null;
         }
 
-        public void _f6783_(int row, TableCell.Style style)
+        public void setRowStyle(int row, TableCell.Style style)
         {
-            TableCell.RowProperties rowProps = _f6787_(row, 0)._f67e9_;
+            TableCell.RowProperties rowProps = cellAt(row, 0)._f67e9_;
 
             if (rowProps == null)
             {
                 rowProps = new TableCell.RowProperties();
-                _f6787_(row, 0)._f67e9_ = rowProps;
+                cellAt(row, 0)._f67e9_ = rowProps;
             }
 
             rowProps._f67e2_ = style;
         }
 
-        public TableCell.RowProperties _f6784_(int row)
+        public TableCell.RowProperties getRowProperties(int row)
         {
-            return _f6787_(row, 0)._f67e9_;
+            return cellAt(row, 0)._f67e9_;
         }
 
 
-        public TableCell.Border _f6785_
+        public TableCell.Border innerVerticalBorder
         {
             get { return m_borderInnerVert; }
             set { m_borderInnerVert = value; }
         }
 
-        public TableCell.Border _f6786_
+        public TableCell.Border innerHorizontalBorder
         {
             get { return m_borderInnerHor; }
             set { m_borderInnerHor = value; }
         }
 
-        public TableCell _f6787_(int row, int column)
+        public TableCell cellAt(int row, int column)
         {
             // Cells sit in m_succs in row-major order, so this index assumes every row holds
             // exactly m_columns entries.
@@ -370,9 +370,9 @@ namespace FTTable
         /// A row marked invisible reports height 0. Layout, the grid lines and the size of the
         /// parent all skip it, while its cells keep their stored height.
         /// </summary>
-        public double _f6788_(int row)
+        public double getRowHeight(int row)
         {
-            TableCell.RowProperties rp = _f6784_(row);
+            TableCell.RowProperties rp = getRowProperties(row);
 
             if (rp != null && rp._f67e3_ == false)
                 return 0.0;
@@ -382,7 +382,7 @@ namespace FTTable
             return ((TableCell)m_succs[row * m_columns]).m_height;
         }
 
-        public double _f6789_(int column)
+        public double getColumnWidth(int column)
         {
             // The width of a column is read from its cell in row 0. setColumnWidth keeps the whole
             // column equal.
@@ -393,7 +393,7 @@ namespace FTTable
         {
             List<TableCell> rowList = new List<TableCell>();
             for (int j = 0; j < m_columns; j++)
-                rowList.Add(_f6787_(row, j));
+                rowList.Add(cellAt(row, j));
 
             return rowList;
         }
@@ -402,7 +402,7 @@ namespace FTTable
         {
             List<TableCell> columnList = new List<TableCell>();
             for (int i = 0; i < m_rows; i++)
-                columnList.Add(_f6787_(i, column));
+                columnList.Add(cellAt(i, column));
 
             return columnList;
         }
@@ -412,7 +412,7 @@ namespace FTTable
             double totalWidth = 0.0;
 
             for (int j = 0; j < Columns; ++j)
-                totalWidth += _f6789_(j);
+                totalWidth += getColumnWidth(j);
 
             // Column widths are scaled so they add up to the width of the table. For example,
             // widths 40 and 60 in a 150-wide cell give factor 1.5 and new widths 60 and 90.
@@ -422,20 +422,20 @@ namespace FTTable
             if (Math.Abs(factor - 1.0) > 0.001)
             {
                 for (int j = 0; j < Columns; ++j)
-                    setColumnWidth(j, factor * _f6789_(j));
+                    setColumnWidth(j, factor * getColumnWidth(j));
             }
 
             double totalHeight = 0.0;
 
             for (int i = 0; i < Rows; ++i)
-                totalHeight += _f6788_(i);
+                totalHeight += getRowHeight(i);
 
             factor = this.Height / totalHeight;
 
             if (Math.Abs(factor - 1.0) > 0.001)
             {
                 for (int i = 0; i < Rows; ++i)
-                    setRowHeight(i, factor * _f6788_(i));
+                    setRowHeight(i, factor * getRowHeight(i));
             }
 
             fixTable(false);
@@ -455,7 +455,7 @@ namespace FTTable
 
                 for (int j = 0; j < Columns; ++j)
                 {
-                    cell = _f6787_(i, j);
+                    cell = cellAt(i, j);
 
                     // Span 0/0 marks a cell covered by a merge. fixTable first turns every covered
                     // cell back into 1x1, and the loop after the layout rebuilds the merges from
@@ -480,10 +480,10 @@ namespace FTTable
                     cell.X = x;
                     cell.Y = y;
 
-                    x += _f6789_(j);
+                    x += getColumnWidth(j);
                 }
 
-                y += _f6788_(i);
+                y += getRowHeight(i);
             }
 
             // A top-level table takes its size from the summed columns and rows. A sub-table
@@ -495,8 +495,8 @@ namespace FTTable
             }
             else
             {
-                _f66f0_ = _f67ea_._f6789_(Column);
-                m_height = _f67ea_._f6788_(Row);
+                _f66f0_ = _f67ea_.getColumnWidth(Column);
+                m_height = _f67ea_.getRowHeight(Row);
 
             }
 
@@ -506,7 +506,7 @@ namespace FTTable
                 // reset above made them 1x1.
                 if (cell_._f62bf_ > 1 || cell_._f62c0_ > 1)
                 {
-                    _f6793_(cell_.Row, cell_.Column, cell_._f62bf_, cell_._f62c0_, false);
+                    mergeCells(cell_.Row, cell_.Column, cell_._f62bf_, cell_._f62c0_, false);
                 }
 
                 // A nested table is scaled to fill its cell. That layout runs again through
@@ -578,28 +578,28 @@ namespace FTTable
             {
                 // When the first cell of the template row reads "link", the link text stays in
                 // column 0 and the contact symbol goes in column 2. Otherwise the two sides swap.
-                int col = ((TextBoxCell)_f6787_(0, 0))._f671a_ == "link" ? 2 : 0;
+                int col = ((TextBoxCell)cellAt(0, 0))._f671a_ == "link" ? 2 : 0;
                 int c2 = col == 0 ? 2 : 0;
 
                 foreach (PinConnection contact in m_contacts)
                 {
                     // Rows are inserted after the template, one per contact, in list order.
-                    _f6796_(++row);
-                    _f6792_(contact, row, col, false);
-                    TextBoxCell textBox = (TextBoxCell)_f6787_(row, c2);
+                    insertRow(++row);
+                    setContactCell(contact, row, col, false);
+                    TextBoxCell textBox = (TextBoxCell)cellAt(row, c2);
                     textBox._f671a_ = contact.Link;
                     textBox._f67b9_ = contact._f6764_;
                     textBox._f671d_ = true;
                 }
 
                 // updatePrimitives is false here because _f673c_ runs once at the end.
-                _f679c_(0, false);
+                deleteRow(0, false);
             }
 
             _f673c_();
         }
 
-        public Table _f6790_(int row, int column, int subRows, int subColumns)
+        public Table insertSubTable(int row, int column, int subRows, int subColumns)
         {
             if (row < 0 || row >= m_rows || column >= m_columns || column < 0)
                 return null;
@@ -615,20 +615,20 @@ namespace FTTable
         /// Puts an empty text cell of the same size and properties in place of the cell at (row,
         /// column). Returns -1 outside the table.
         /// </summary>
-        public int _f6791_(int row, int column)
+        public int clearCell(int row, int column)
         {
             if (row < 0 || row >= m_rows || column >= m_columns || column < 0)
                 return -1;
 
             // replace the existing cell by an empty text cell
-            TableCell cell = _f6787_(row, column);
+            TableCell cell = cellAt(row, column);
 
             TextBoxCell textcell = new TextBoxCell(row, column);
             textcell.Properties = cell.Properties;
             textcell.X = cell.X;
             textcell.Y = cell.Y;
-            textcell.Height = _f6788_(row);
-            textcell.Width = _f6789_(column);
+            textcell.Height = getRowHeight(row);
+            textcell.Width = getColumnWidth(column);
 
             int i = row * Columns + column;
             _f6701_(i);
@@ -644,12 +644,12 @@ namespace FTTable
         /// Puts a contact cell in place of the cell at (row, column). Returns null outside the
         /// table.
         /// </summary>
-        public ConnectionCell _f6792_(PinConnection contact, int row, int column, bool updatePrimitives)
+        public ConnectionCell setContactCell(PinConnection contact, int row, int column, bool updatePrimitives)
         {
             if (row < 0 || row >= m_rows || column >= m_columns || column < 0)
                 return null;
 
-            TableCell cell = _f6787_(row, column);
+            TableCell cell = cellAt(row, column);
 
             ConnectionCell linkCell = new ConnectionCell(contact);
             linkCell.Row = row;
@@ -657,8 +657,8 @@ namespace FTTable
             linkCell.Properties = cell.Properties;
             linkCell.X = cell.X;
             linkCell.Y = cell.Y;
-            linkCell.Height = _f6788_(row);
-            linkCell.Width = _f6789_(column);
+            linkCell.Height = getRowHeight(row);
+            linkCell.Width = getColumnWidth(column);
 
             int offset = row * Columns + column;
             _f6701_(offset);
@@ -678,7 +678,7 @@ namespace FTTable
         /// table, -2 for a bad rowspan, -3 for a bad colspan, -4 for a cell that an earlier merge
         /// left covered.
         /// </summary>
-        public int _f6793_(int row, int column, int rowspan, int colspan, bool updatePrimitives)
+        public int mergeCells(int row, int column, int rowspan, int colspan, bool updatePrimitives)
         {
             if (row < 0 || row >= m_rows || column >= m_columns || column < 0)
                 return -1;
@@ -695,7 +695,7 @@ namespace FTTable
             {
                 for (int j = 0; j < colspan; ++j)
                 {
-                    TableCell cell = _f6787_(row + i, column + j);
+                    TableCell cell = cellAt(row + i, column + j);
 
                     // Inner grid lines are drawn only where a cell keeps a flag. Clearing the
                     // flags on the inner edges of the block leaves one unbroken area.
@@ -719,7 +719,7 @@ namespace FTTable
                             {
                                 // This walk can reach beyond the new block when the old span was
                                 // larger, so all of the old block is cleared.
-                                cell = _f6787_(row + i + k, column + j + l);
+                                cell = cellAt(row + i + k, column + j + l);
 
                                 cell._f62bf_ = 1;
                                 cell._f62c0_ = 1;
@@ -728,7 +728,7 @@ namespace FTTable
 
                         // cell was moved by the loop above, so it is reloaded to point back at the
                         // current block position.
-                        cell = _f6787_(row + i, column + j);
+                        cell = cellAt(row + i, column + j);
                     }
 
                     // A 0 here means a cell still covered by a merge whose anchor lies outside
@@ -757,20 +757,20 @@ namespace FTTable
         }
 
 
-        public int _f6796_(int row)
+        public int insertRow(int row)
         {
             List<TableCell> rowCells = new List<TableCell>();
 
             // The new row copies the height of the row above it, or of row 0 when inserting at the
             // top.
-            double h = _f6788_(Math.Max(row - 1, 0));
+            double h = getRowHeight(Math.Max(row - 1, 0));
 
             int j = 0;
             for (; j < Columns; ++j)
             {
                 TableCell newCell = new TextBoxCell(row, j);
                 newCell.Height = h;
-                newCell.Width = _f6789_(j);
+                newCell.Width = getColumnWidth(j);
                 rowCells.Add(newCell);
             }
 
@@ -797,7 +797,7 @@ namespace FTTable
 
             for (int row = 0; row < Rows; ++row)
             {
-                TableCell cell = _f6787_(row, 0);
+                TableCell cell = cellAt(row, 0);
                 props[row] = cell._f67e9_;
                 cell._f67e9_ = null;
             }
@@ -809,7 +809,7 @@ namespace FTTable
         {
             for (int row = 0; row < Rows; ++row)
             {
-                TableCell cell = _f6787_(row, 0);
+                TableCell cell = cellAt(row, 0);
                 cell._f67e9_ = props[row];
             }
         }
@@ -818,7 +818,7 @@ namespace FTTable
         /// Row properties hang on the column 0 cell. Inserting at column 0 would push that cell to
         /// column 1, so they are detached first and attached again after the new cells are placed.
         /// </summary>
-        public int _f679b_(int column)
+        public int insertColumn(int column)
         {
             TableCell.RowProperties[] props = detachRowProperties();
 
@@ -826,14 +826,14 @@ namespace FTTable
 
             // The new column copies the width of the column to its left, or of column 0 when
             // inserting at the front.
-            double w = _f6789_(Math.Max(column - 1, 0));
+            double w = getColumnWidth(Math.Max(column - 1, 0));
 
             int j = 0;
             for (; j < Rows; ++j)
             {
                 TableCell newCell = new TextBoxCell(j, column);
                 newCell.Width = w;
-                newCell.Height = _f6788_(j);
+                newCell.Height = getRowHeight(j);
                 colCells.Add(newCell);
             }
 
@@ -854,7 +854,7 @@ namespace FTTable
             return 0;
         }
 
-        public int _f679c_(int row, bool updatePrimitives)
+        public int deleteRow(int row, bool updatePrimitives)
         {
             // A table always keeps at least one row. The method returns -1 and changes nothing
             // when only one is left.
@@ -876,7 +876,7 @@ namespace FTTable
             return 0;
         }
 
-        public int _f679e_(int column, bool updatePrimitives)
+        public int deleteColumn(int column, bool updatePrimitives)
         {
             // A table always keeps at least one column. The method returns -1 and changes nothing
             // when only one is left.
@@ -906,7 +906,7 @@ namespace FTTable
         {
             for (int j = 0; j < m_rows; ++j)
             {
-                _f6787_(j, column).Width = width;
+                cellAt(j, column).Width = width;
             }
         }
 
@@ -914,7 +914,7 @@ namespace FTTable
         {
             for (int j = 0; j < m_columns; ++j)
             {
-                setColumnWidth(j, factor * _f6789_(j));
+                setColumnWidth(j, factor * getColumnWidth(j));
             }
 
             if (updatePrimitives)
@@ -928,22 +928,22 @@ namespace FTTable
         /// Rows grow by addHeight, never below 1. Half of it goes to each vertical text margin,
         /// which is clamped at 0, so the text stays centred in the larger row.
         /// </summary>
-        public void _f67a0_(double addHeight)
+        public void addRowHeight(double addHeight)
         {
             foreach (TableCell cell in _f66f3_)
             {
                 if (cell is Table)
-                    ((Table)cell)._f67a0_(addHeight);
+                    ((Table)cell).addRowHeight(addHeight);
             }
 
             for (int i = 0; i < m_rows; ++i)
             {
-                double ch = _f6788_(i);
+                double ch = getRowHeight(i);
                 setRowHeight(i, Math.Max(1.0, ch + addHeight));
 
                 for (int j = 0; j < m_columns; ++j)
                 {
-                    TableCell cell = _f6787_(i, j);
+                    TableCell cell = cellAt(i, j);
                     if (cell is TextBoxCell)
                     {
                         TextBoxCell textCell = (TextBoxCell)cell;
@@ -958,22 +958,22 @@ namespace FTTable
             }
         }
 
-        public void _f67a1_(double addWidth)
+        public void addColumnWidth(double addWidth)
         {
             foreach (TableCell cell in _f66f3_)
             {
                 if (cell is Table)
-                    ((Table)cell)._f67a1_(addWidth);
+                    ((Table)cell).addColumnWidth(addWidth);
             }
 
             for (int j = 0; j < m_columns; ++j)
             {
-                double cw = _f6789_(j);
+                double cw = getColumnWidth(j);
                 setColumnWidth(j, Math.Max(1.0, cw + addWidth));
 
                 for (int i = 0; i < m_rows; ++i)
                 {
-                    TableCell cell = _f6787_(i, j);
+                    TableCell cell = cellAt(i, j);
                     if (cell is TextBoxCell)
                     {
                         TextBoxCell textCell = (TextBoxCell)cell;
@@ -994,9 +994,9 @@ namespace FTTable
         /// the columns to the right in proportion to their width. Returns -1 for a non-positive
         /// width and -2 when the width exceeds what the neighbours can give.
         /// </summary>
-        public int _f679f_(int column, double width, TableCell._f67e8_ resizeMode)
+        public int changeColumnWidth(int column, double width, TableCell._f67e8_ resizeMode)
         {
-            double dw = width - _f6789_(column);
+            double dw = width - getColumnWidth(column);
 
             // In a sub-table, a change to the last column is passed up as a change to the parent
             // column under this cell's right edge. ShiftNext becomes Default there, so the
@@ -1005,8 +1005,8 @@ namespace FTTable
             {
                 if (column == m_columns - 1)
                 {
-                    return _f67ea_._f679f_(Column + _f62c0_ - 1,
-                        _f67ea_._f6789_(Column + _f62c0_ - 1) + dw, resizeMode);
+                    return _f67ea_.changeColumnWidth(Column + _f62c0_ - 1,
+                        _f67ea_.getColumnWidth(Column + _f62c0_ - 1) + dw, resizeMode);
                 }
 
                 if (resizeMode == TableCell._f67e8_.ShiftNext)
@@ -1023,10 +1023,10 @@ namespace FTTable
                     column == m_columns - 1)
             {
                 double totalWidth = this.Width;
-                double factor = (totalWidth - _f6789_(column) + width) / totalWidth;
+                double factor = (totalWidth - getColumnWidth(column) + width) / totalWidth;
 
                 for (int j = 0; j < m_columns; ++j)
-                    setColumnWidth(j, factor * _f6789_(j));
+                    setColumnWidth(j, factor * getColumnWidth(j));
 
                 fixTable(true);
                 return result;
@@ -1044,7 +1044,7 @@ namespace FTTable
                 // Default mode keeps at least one unit for the next column. For example, with
                 // columns 30 and 20 the new width can be at most 49.
                 if (resizeMode == TableCell._f67e8_.Default)
-                    maxWidth = _f6789_(column) + _f6789_(column + 1) - 1.0;
+                    maxWidth = getColumnWidth(column) + getColumnWidth(column + 1) - 1.0;
                 else if (resizeMode == TableCell._f67e8_.ResizeNextProp)
                 {
                     // Starting at -1 keeps at least one unit in total for the columns to the
@@ -1052,7 +1052,7 @@ namespace FTTable
                     maxWidth = -1.0;
 
                     for (int j = column; j < m_columns; ++j)
-                        maxWidth += _f6789_(j);
+                        maxWidth += getColumnWidth(j);
                 }
             }
 
@@ -1064,7 +1064,7 @@ namespace FTTable
                 setColumnWidth(column, width);
 
                 if (column != (m_columns - 1))
-                    setColumnWidth(column + 1, _f6789_(column + 1) - dw);
+                    setColumnWidth(column + 1, getColumnWidth(column + 1) - dw);
             }
             else
             {
@@ -1077,11 +1077,11 @@ namespace FTTable
                     double sumWidth = 0.0;
 
                     for (int j = column + 1; j < m_columns; ++j)
-                        sumWidth += _f6789_(j);
+                        sumWidth += getColumnWidth(j);
 
                     for (int j = column + 1; j < m_columns; ++j)
                     {
-                        double w = _f6789_(j);
+                        double w = getColumnWidth(j);
                         // Each column to the right gives up its share of dw in proportion to its
                         // width. For example, dw 10 over columns 20 and 30 takes 4 and 6.
                         double d = w - w * dw / sumWidth;
@@ -1094,23 +1094,23 @@ namespace FTTable
             return result;
         }
 
-        public void _f67a3_(double addLineSpaceFactor)
+        public void addLineSpace(double addLineSpaceFactor)
         {
             foreach (TableCell cell in _f66f3_)
             {
                 if (cell is Table)
-                    ((Table)cell)._f67a3_(addLineSpaceFactor);
+                    ((Table)cell).addLineSpace(addLineSpaceFactor);
             }
 
             for (int i = 0; i < m_rows; ++i)
             {
-                double ch = _f6788_(i);
+                double ch = getRowHeight(i);
                 double addHeight = ch * addLineSpaceFactor;
                 setRowHeight(i, Math.Max(1.0, ch + addHeight));
 
                 for (int j = 0; j < m_columns; ++j)
                 {
-                    TextBoxCell cell = _f6787_(i, j) as TextBoxCell;
+                    TextBoxCell cell = cellAt(i, j) as TextBoxCell;
                     if (cell != null)
                     {
                         cell._f362d_ += 0.5 * addHeight;
@@ -1128,24 +1128,24 @@ namespace FTTable
         /// Like the width change, but each column grows by its own fraction. For example, factor
         /// 0.1 on a 50-wide column adds 5, and 2.5 goes to each side margin.
         /// </summary>
-        public void _f67a5_(double addCellSpaceFactor)
+        public void addCellSpace(double addCellSpaceFactor)
         {
             foreach (TableCell cell in _f66f3_)
             {
                 if (cell is Table)
-                    ((Table)cell)._f67a5_(addCellSpaceFactor);
+                    ((Table)cell).addCellSpace(addCellSpaceFactor);
             }
 
             for (int j = 0; j < m_columns; ++j)
             {
-                double cw = _f6789_(j);
+                double cw = getColumnWidth(j);
                 double addWidth = cw * addCellSpaceFactor;
 
                 setColumnWidth(j, Math.Max(1.0, cw + addWidth));
 
                 for (int i = 0; i < m_rows; ++i)
                 {
-                    TextBoxCell cell = _f6787_(i, j) as TextBoxCell;
+                    TextBoxCell cell = cellAt(i, j) as TextBoxCell;
 
                     if (cell != null)
                     {
@@ -1164,12 +1164,12 @@ namespace FTTable
         /// Scales the font height of every text cell. A cell without its own height takes it from
         /// its style or the default first, so the scaled value always becomes the cell's own.
         /// </summary>
-        public void _f67a7_(double factor)
+        public void scaleFontHeight(double factor)
         {
             foreach (TableCell cell in _f66f3_)
             {
                 if (cell is Table)
-                    ((Table)cell)._f67a7_(factor);
+                    ((Table)cell).scaleFontHeight(factor);
                 else if (cell is TextBoxCell)
                 {
                     TextBoxCell textCell = (TextBoxCell)cell;
@@ -1197,18 +1197,18 @@ namespace FTTable
         public int setTableHeightRel(double factor, bool updatePrimitives)
         {
             for (int i = 0; i < m_rows; ++i)
-                setRowHeight(i, factor * _f6788_(i));
+                setRowHeight(i, factor * getRowHeight(i));
 
-            _f67a7_(factor);
+            scaleFontHeight(factor);
 
             if (_f67ea_ == null)
             {
-                TableCell.Style style = _f6779_("conn-descr");
+                TableCell.Style style = getStyle("conn-descr");
 
                 if (style == null)
                 {
                     style = new TableCell.Style("conn-descr");
-                    _f677a_("conn-descr", style);
+                    setStyle("conn-descr", style);
                 }
                 if (style.FontHeight < 0.0)
                     style.FontHeight = FTools.GraphicObject.TableTextShape.FONT_HEIGHT_DEFAULT;
@@ -1225,7 +1225,7 @@ namespace FTTable
         private void setRowHeight(int row, double height)
         {
             for (int j = 0; j < m_columns; ++j)
-                _f6787_(row, j).Height = height;
+                cellAt(row, j).Height = height;
         }
 
         /// <summary>
@@ -1233,16 +1233,16 @@ namespace FTTable
         /// next row, ShiftNext changes only this row, ResizeNextProp shares the difference among
         /// the rows below. A sub-table passes a change of its last row up to the parent.
         /// </summary>
-        public int _f67a8_(int row, double height, TableCell._f67e8_ resizeMode)
+        public int changeRowHeight(int row, double height, TableCell._f67e8_ resizeMode)
         {
-            double dh = height - _f6788_(row);
+            double dh = height - getRowHeight(row);
 
             if (_f67ea_ != null)
             {
                 if (row == m_rows - 1)
                 {
-                    return _f67ea_._f67a8_(Row + _f62bf_ - 1,
-                        _f67ea_._f6788_(Row + _f62bf_ - 1) + dh, resizeMode);
+                    return _f67ea_.changeRowHeight(Row + _f62bf_ - 1,
+                        _f67ea_.getRowHeight(Row + _f62bf_ - 1) + dh, resizeMode);
                 }
 
                 if (resizeMode == TableCell._f67e8_.ShiftNext)
@@ -1257,10 +1257,10 @@ namespace FTTable
                 double totalHeight = this.Height;
                 // For example, a table 200 high whose last row changes from 50 to 100 gets factor
                 // (200 - 50 + 100) / 200 = 1.25.
-                double factor = (totalHeight - _f6788_(row) + height) / totalHeight;
+                double factor = (totalHeight - getRowHeight(row) + height) / totalHeight;
 
                 for (int i = 0; i < m_rows; ++i)
-                    setRowHeight(i, factor * _f6788_(i));
+                    setRowHeight(i, factor * getRowHeight(i));
 
                 fixTable(true);
                 return result;
@@ -1276,14 +1276,14 @@ namespace FTTable
             else
             {
                 if (resizeMode == TableCell._f67e8_.Default)
-                    maxHeight = _f6788_(row) + _f6788_(row + 1) - 1.0;
+                    maxHeight = getRowHeight(row) + getRowHeight(row + 1) - 1.0;
                 else if (resizeMode == TableCell._f67e8_.ResizeNextProp)
                 {
                     maxHeight = -1.0;
 
                     for (int i = row; i < m_rows; ++i)
                     {
-                        maxHeight += _f6788_(i);
+                        maxHeight += getRowHeight(i);
                     }
                 }
             }
@@ -1296,7 +1296,7 @@ namespace FTTable
                 setRowHeight(row, height);
 
                 if (row != (m_rows - 1))
-                    setRowHeight(row + 1, _f6788_(row + 1) - dh);
+                    setRowHeight(row + 1, getRowHeight(row + 1) - dh);
             }
             else
             {
@@ -1311,11 +1311,11 @@ namespace FTTable
                     double thx = 0.0;
 
                     for (int i = row + 1; i < m_rows; ++i)
-                        thx += _f6788_(i);
+                        thx += getRowHeight(i);
 
                     for (int i = row + 1; i < m_rows; ++i)
                     {
-                        double ch = _f6788_(i);
+                        double ch = getRowHeight(i);
                         // The rows below shrink in proportion to their height. Their sum thx is
                         // taken after the target row is set, and it never includes that row.
                         double thy = ch - ch * dh / thx;
@@ -1328,7 +1328,7 @@ namespace FTTable
             return result;
         }
 
-        public int _f67aa_(int rowFrom, int offset, bool updatePrimitives)
+        public int moveRow(int rowFrom, int offset, bool updatePrimitives)
         {
             // The target row wraps around the table. For example, with 5 rows, rowFrom 4 and
             // offset 1 the target is (4 + 1 + 5) % 5 = 0, so the last row moves to the top. Adding
@@ -1357,7 +1357,7 @@ namespace FTTable
             return 0;
         }
 
-        public int _f67ac_(int columnFrom, int offset, bool updatePrimitives)
+        public int moveColumn(int columnFrom, int offset, bool updatePrimitives)
         {
             // Row properties live on the column 0 cell of each row. They are detached before the
             // column move and attached again afterwards, so they stay with the row and do not
@@ -1399,7 +1399,7 @@ namespace FTTable
 
         private bool hasVerticalLine(int row, int column)
         {
-            return (_f6787_(row, column).Properties._f67dd_ &
+            return (cellAt(row, column).Properties._f67dd_ &
                 TableCell.Flags._f67af_) != 0;
         }
 
@@ -1414,7 +1414,7 @@ namespace FTTable
                 if (hasVerticalLine(row, column))
                     break;
 
-                y1 += _f6788_(row);
+                y1 += getRowHeight(row);
 
                 ++row;
             }
@@ -1422,7 +1422,7 @@ namespace FTTable
             if (row == m_rows)
                 return false;
 
-            y2 = y1 + _f6788_(row);
+            y2 = y1 + getRowHeight(row);
             ++row;
 
             while (row < m_rows)
@@ -1430,7 +1430,7 @@ namespace FTTable
                 if (!hasVerticalLine(row, column))
                     break;
 
-                y2 += _f6788_(row);
+                y2 += getRowHeight(row);
                 ++row;
             }
 
@@ -1439,7 +1439,7 @@ namespace FTTable
 
         private bool hasHorizontalLine(int row, int column)
         {
-            return (_f6787_(row, column).Properties._f67dd_ &
+            return (cellAt(row, column).Properties._f67dd_ &
                 TableCell.Flags._f67b1_) != 0;
         }
 
@@ -1454,7 +1454,7 @@ namespace FTTable
                 if (hasHorizontalLine(row, column))
                     break;
 
-                x1 += _f6789_(column);
+                x1 += getColumnWidth(column);
 
                 ++column;
             }
@@ -1462,7 +1462,7 @@ namespace FTTable
             if (column == m_columns)
                 return false;
 
-            x2 = x1 + _f6789_(column);
+            x2 = x1 + getColumnWidth(column);
             ++column;
 
             while (column < m_columns)
@@ -1470,7 +1470,7 @@ namespace FTTable
                 if (!hasHorizontalLine(row, column))
                     break;
 
-                x2 += _f6789_(column);
+                x2 += getColumnWidth(column);
                 ++column;
             }
 
@@ -1511,7 +1511,7 @@ namespace FTTable
                         double y2;
                         y2 = y1 = 0;
 
-                        xPos += _f6789_(i);
+                        xPos += getColumnWidth(i);
 
                         // Each call gives one run of rows that keep the vertical flag on this
                         // column. y1 starts the next search at the end of the last run.
@@ -1541,7 +1541,7 @@ namespace FTTable
                         double x2;
                         x2 = x1 = 0;
 
-                        yPos += _f6788_(i);
+                        yPos += getRowHeight(i);
 
                         while (nextHorizontalSegment(i, ref column, ref x1, ref x2))
                         {
@@ -1599,28 +1599,28 @@ namespace FTTable
                 {
                     if (reader.Name == "top")
                     {
-                        result = readBorder(ref Properties._f67d9_, reader);
+                        result = readBorder(ref Properties.topBorder, reader);
 
                         if (result != 0)
                             return result;
                     }
                     else if (reader.Name == "left")
                     {
-                        result = readBorder(ref Properties._f67db_, reader);
+                        result = readBorder(ref Properties.leftBorder, reader);
 
                         if (result != 0)
                             return result;
                     }
                     else if (reader.Name == "bottom")
                     {
-                        result = readBorder(ref Properties._f67da_, reader);
+                        result = readBorder(ref Properties.bottomBorder, reader);
 
                         if (result != 0)
                             return result;
                     }
                     else if (reader.Name == "right")
                     {
-                        result = readBorder(ref Properties._f67dc_, reader);
+                        result = readBorder(ref Properties.rightBorder, reader);
 
                         if (result != 0)
                             return result;
@@ -1715,7 +1715,7 @@ namespace FTTable
 
                 if (backgroundImage != null && !string.IsNullOrEmpty(backgroundImage))
                 {
-                    cellText._f67b8_._f671e_ = backgroundImage;
+                    cellText._f67b8_.BackgroundImage = backgroundImage;
                     cellText._f671a_ = ".";
                     cellText.FontName = "Arial";
                 }
@@ -1797,12 +1797,12 @@ namespace FTTable
 
             setting = reader.GetAttribute("is-link");
             if (setting != null && setting.ToLower() == "true")
-                cellText._f67b8_._f62be_ = true;
+                cellText._f67b8_.IsLink = true;
 
             // the background image
             setting = reader.GetAttribute("background-image");
             if (setting != null && !string.IsNullOrEmpty(setting))
-                cellText._f67b8_._f671e_ = setting;
+                cellText._f67b8_.BackgroundImage = setting;
 
             // A margin the parser cannot read, or a negative one, leaves the cell margin unset,
             // and the style margin is used instead.
@@ -1828,11 +1828,11 @@ namespace FTTable
 
             setting = reader.GetAttribute("object-ids");
             if (setting != null && !string.IsNullOrEmpty(setting))
-                cellText._f67b8_._f5fa0_ = setting;
+                cellText._f67b8_.ObjectIds = setting;
 
             setting = reader.GetAttribute("content-info");
             if (setting != null && !string.IsNullOrEmpty(setting))
-                cellText._f67b8_._f5f69_ = setting;
+                cellText._f67b8_.ContentInfo = setting;
 
             // ReadString moves the reader past the text. The loop below then moves on to this
             // element's own end tag, so the caller sees a closed element.
@@ -1895,28 +1895,28 @@ namespace FTTable
                 {
                     if (reader.Name == "top")
                     {
-                        result = readBorder(ref cellProps._f67d9_, reader);
+                        result = readBorder(ref cellProps.topBorder, reader);
 
                         if (result != 0)
                             return result;
                     }
                     else if (reader.Name == "left")
                     {
-                        result = readBorder(ref cellProps._f67db_, reader);
+                        result = readBorder(ref cellProps.leftBorder, reader);
 
                         if (result != 0)
                             return result;
                     }
                     else if (reader.Name == "bottom")
                     {
-                        result = readBorder(ref cellProps._f67da_, reader);
+                        result = readBorder(ref cellProps.bottomBorder, reader);
 
                         if (result != 0)
                             return result;
                     }
                     else if (reader.Name == "right")
                     {
-                        result = readBorder(ref cellProps._f67dc_, reader);
+                        result = readBorder(ref cellProps.rightBorder, reader);
 
                         if (result != 0)
                             return result;
@@ -2009,7 +2009,7 @@ namespace FTTable
                 type == "break" ? PinConnection.Type.Break : PinConnection.Type.ChangeOver,
                 pin1, pin2, pin3, link, linkRefs);
 
-            _f677e_(contact);
+            addContact(contact);
             if (reader.IsEmptyElement)
                 return result;
 
@@ -2113,15 +2113,15 @@ namespace FTTable
                 cell.Height = height;
             }
 
-            if (props._f67d9_ != null)
-                cell.Properties._f67d9_ = props._f67d9_;
-            if (props._f67db_ != null)
-                cell.Properties._f67db_ = props._f67db_;
-            if (props._f67dc_ != null)
-                cell.Properties._f67dc_ = props._f67dc_;
-            if (props._f67da_ != null)
-                cell.Properties._f67da_ = props._f67da_;
-            // Row properties hang only on the column 0 cell, which is where _f6784_ reads them.
+            if (props.topBorder != null)
+                cell.Properties.topBorder = props.topBorder;
+            if (props.leftBorder != null)
+                cell.Properties.leftBorder = props.leftBorder;
+            if (props.rightBorder != null)
+                cell.Properties.rightBorder = props.rightBorder;
+            if (props.bottomBorder != null)
+                cell.Properties.bottomBorder = props.bottomBorder;
+            // Row properties hang only on the column 0 cell, which is where getRowProperties reads them.
             if (column == 0)
                 cell._f67e9_ = rowProps;
 
@@ -2144,7 +2144,7 @@ namespace FTTable
             {
                 strStyle = strStyle.Trim();
 
-                style = _f6779_(strStyle);
+                style = getStyle(strStyle);
 
                 if (style != null)
                 {
@@ -2297,7 +2297,7 @@ namespace FTTable
 
                     // Links are always stored on the outermost table, so plug level and cable
                     // count cover the whole tree.
-                    _f6778_()._f677b_(link);
+                    getRootTable().addLink(link);
                 }
             }
 
@@ -2357,7 +2357,7 @@ namespace FTTable
                 name = name.Trim();
 
                 style = new TableCell.Style(name);
-                _f677a_(name, style);
+                setStyle(name, style);
 
                 name = reader.GetAttribute("font");
                 if (name != null)
@@ -2474,7 +2474,7 @@ namespace FTTable
             {
                 strTmp = strTmp.Trim();
 
-                TableCell.Style style = _f6779_(strTmp);
+                TableCell.Style style = getStyle(strTmp);
                 _f67e2_ = style;
             }
             strTmp = reader.GetAttribute("id");
@@ -2502,7 +2502,7 @@ namespace FTTable
             {
                 dTmp = FTools.Tools._f552d_(strTmp);
                 if (!double.IsNaN(dTmp))
-                    _f676b_ = dTmp;
+                    relativeWidth = dTmp;
             }
 
             strTmp = reader.GetAttribute("exp-scale-y");
@@ -2511,7 +2511,7 @@ namespace FTTable
             {
                 dTmp = FTools.Tools._f552d_(strTmp);
                 if (!double.IsNaN(dTmp))
-                    _f676c_ = dTmp;
+                    relativeHeight = dTmp;
             }
 
             strTmp = reader.GetAttribute("line-space");
@@ -2519,7 +2519,7 @@ namespace FTTable
             if (strTmp != null)
             {
                 dTmp = FTools.Tools._f552d_(strTmp);
-                _f676d_ = dTmp;
+                verticalOffset = dTmp;
             }
 
             strTmp = reader.GetAttribute("cell-space");
@@ -2527,7 +2527,7 @@ namespace FTTable
             if (strTmp != null)
             {
                 dTmp = FTools.Tools._f552d_(strTmp);
-                _f676e_ = dTmp;
+                horizontalOffset = dTmp;
             }
 
             int depth = reader.Depth;
@@ -2715,7 +2715,7 @@ namespace FTTable
         /// Returns null on any exception while parsing. Errors returned by the reader methods do
         /// not give null: the partly read table is laid out anyway.
         /// </summary>
-        public static Table _f6777_(Stream stream)
+        public static Table loadTable(Stream stream)
         {
             Table result = new Table();
             XmlReader reader = null;
@@ -2900,7 +2900,7 @@ namespace FTTable
         /// The top table wraps its output in the root element, its styles and a tables section.
         /// Nested tables write only their table element inside the cell.
         /// </summary>
-        public int _f680e_(XmlWriter writer, string id, string parent, double width)
+        public int writeTable(XmlWriter writer, string id, string parent, double width)
         {
             bool isBase = _f67ea_ == null;
 
@@ -2934,13 +2934,13 @@ namespace FTTable
             if (m_contacts != null)
                 writeContacts(writer);
 
-            if (Properties._f67d9_ != null || Properties._f67db_ != null || Properties._f67dc_ != null || Properties._f67da_ != null || m_borderInnerVert != null || m_borderInnerHor != null)
+            if (Properties.topBorder != null || Properties.leftBorder != null || Properties.rightBorder != null || Properties.bottomBorder != null || m_borderInnerVert != null || m_borderInnerHor != null)
             {
                 writer.WriteStartElement("borders");
-                writeBorder(writer, Properties._f67d9_, "top");
-                writeBorder(writer, Properties._f67db_, "left");
-                writeBorder(writer, Properties._f67da_, "bottom");
-                writeBorder(writer, Properties._f67dc_, "right");
+                writeBorder(writer, Properties.topBorder, "top");
+                writeBorder(writer, Properties.leftBorder, "left");
+                writeBorder(writer, Properties.bottomBorder, "bottom");
+                writeBorder(writer, Properties.rightBorder, "right");
                 writeBorder(writer, m_borderInnerVert, "inside-vertical");
                 writeBorder(writer, m_borderInnerHor, "inside-horizontal");
                 writer.WriteEndElement();
@@ -2951,7 +2951,7 @@ namespace FTTable
             for (int j = 0; j < Columns; ++j)
             {
                 writer.WriteStartElement("column");
-                writer.WriteAttributeString("width", FTools.Tools._f673d_(_f6789_(j)));
+                writer.WriteAttributeString("width", FTools.Tools._f673d_(getColumnWidth(j)));
                 writer.WriteEndElement();
             }
             writer.WriteEndElement();
@@ -2960,14 +2960,14 @@ namespace FTTable
 
             for (int i = 0; i < Rows; ++i)
             {
-                string template = _f6780_(i);
-                TableCell.Style style = _f6782_(i);
-                TableCell.RowProperties rowProps = _f6784_(i);
+                string template = getRowName(i);
+                TableCell.Style style = getRowStyle(i);
+                TableCell.RowProperties rowProps = getRowProperties(i);
 
                 writer.WriteStartElement("row");
                 if (style != null)
                     writer.WriteAttributeString("style", style.Name);
-                writer.WriteAttributeString("height", FTools.Tools._f673d_(_f6788_(i)));
+                writer.WriteAttributeString("height", FTools.Tools._f673d_(getRowHeight(i)));
                 if (template != null)
                     writer.WriteAttributeString("template", template);
 
@@ -2978,7 +2978,7 @@ namespace FTTable
                 {
                     writer.WriteStartElement("cell");
 
-                    TableCell cell = _f6787_(i, j);
+                    TableCell cell = cellAt(i, j);
 
                     if (cell._f62c0_ != 1)
                         writer.WriteAttributeString("colspan", cell._f62c0_.ToString());
@@ -2986,19 +2986,19 @@ namespace FTTable
                         writer.WriteAttributeString("rowspan", cell._f62bf_.ToString());
 
                     if (cell is Table)
-                        ((Table)cell)._f680e_(writer, null, null, -1.0);
+                        ((Table)cell).writeTable(writer, null, null, -1.0);
                     else if (cell is TextBoxCell)
                     {
                         TextBoxCell textCell = ((TextBoxCell)cell);
                         TableCell.CellProperties props = textCell.Properties;
 
-                        if (props._f67d9_ != null || props._f67db_ != null || props._f67dc_ != null || props._f67da_ != null)
+                        if (props.topBorder != null || props.leftBorder != null || props.rightBorder != null || props.bottomBorder != null)
                         {
                             writer.WriteStartElement("borders");
-                            writeBorder(writer, props._f67d9_, "top");
-                            writeBorder(writer, props._f67db_, "left");
-                            writeBorder(writer, props._f67da_, "bottom");
-                            writeBorder(writer, props._f67dc_, "right");
+                            writeBorder(writer, props.topBorder, "top");
+                            writeBorder(writer, props.leftBorder, "left");
+                            writeBorder(writer, props.bottomBorder, "bottom");
+                            writeBorder(writer, props.rightBorder, "right");
                             writer.WriteEndElement();
                         }
 
@@ -3044,7 +3044,7 @@ namespace FTTable
                         if (textCell._f671d_)
                             writer.WriteAttributeString("auto-size", "true");
 
-                        if (textCell._f62be_)
+                        if (textCell.IsLink)
                             writer.WriteAttributeString("is-link", "true");
 
                         if (textCell._f362d_ > -0.5)
@@ -3059,8 +3059,8 @@ namespace FTTable
                         if (textCell._f362e_ > -0.5)
                             writer.WriteAttributeString("margin-bottom", FTools.Tools._f673d_(textCell._f362e_));
 
-                        if (textCell._f671e_ != null)
-                            writer.WriteAttributeString("background-image", textCell._f671e_);
+                        if (textCell.BackgroundImage != null)
+                            writer.WriteAttributeString("background-image", textCell.BackgroundImage);
 
                         writer.WriteValue(textCell._f671a_);
                         writer.WriteEndElement();
@@ -3113,7 +3113,7 @@ namespace FTTable
             return 0;
         }
 
-        public int _f680e_(Stream stream)
+        public int writeTable(Stream stream)
         {
             int result = 0;
             XmlWriter writer = null;
@@ -3127,7 +3127,7 @@ namespace FTTable
                 writer = XmlWriter.Create(stream, settings);
 
                 // The stream is closed along with the writer. An error gives the result -1.
-                result = _f680e_(writer, null, null, Width);
+                result = writeTable(writer, null, null, Width);
 
                 writer.Close();
             }
@@ -3248,34 +3248,34 @@ namespace FTTable
                 writer.WriteAttributeString("height", FTools.Tools._f673d_(text.Height));
                 writer.WriteAttributeString("symbol-ref", "sym" + symbolNo++);
                 writer.WriteAttributeString("auto-size", text._f671d_ ? "true" : "false");
-                writer.WriteAttributeString("is-link", text._f62be_ ? "true" : "false");
+                writer.WriteAttributeString("is-link", text.IsLink ? "true" : "false");
                 if (text._f671c_)
                     writer.WriteAttributeString("auto-wrap", "true");
 
-                if (text._f671e_ != null)
-                    writer.WriteAttributeString("bg-image", text._f671e_);
+                if (text.BackgroundImage != null)
+                    writer.WriteAttributeString("bg-image", text.BackgroundImage);
 
                 writer.WriteAttributeString("parts-list", "false");
-                if (text._f6717_ != null && text._f6717_ != "")
-                    writer.WriteAttributeString("link-refs", text._f6717_);
+                if (text.LinkRefs != null && text.LinkRefs != "")
+                    writer.WriteAttributeString("link-refs", text.LinkRefs);
 
-                if (!(string.IsNullOrEmpty(text._f5fa0_) && string.IsNullOrEmpty(text._f5f69_)))
+                if (!(string.IsNullOrEmpty(text.ObjectIds) && string.IsNullOrEmpty(text.ContentInfo)))
                 {
                     writer.WriteStartElement("user-data");
 
-                    if (!string.IsNullOrEmpty(text._f5fa0_))
+                    if (!string.IsNullOrEmpty(text.ObjectIds))
                     {
                         writer.WriteStartElement("attribute");
                         writer.WriteAttributeString("name", "link-refs");
-                        writer.WriteAttributeString("value", text._f5fa0_);
+                        writer.WriteAttributeString("value", text.ObjectIds);
                         writer.WriteEndElement();
                     }
 
-                    if (!string.IsNullOrEmpty(text._f5f69_))
+                    if (!string.IsNullOrEmpty(text.ContentInfo))
                     {
                         writer.WriteStartElement("attribute");
                         writer.WriteAttributeString("name", "content-info");
-                        writer.WriteAttributeString("value", text._f5f69_);
+                        writer.WriteAttributeString("value", text.ContentInfo);
                         writer.WriteEndElement();
                     }
 
@@ -3292,7 +3292,7 @@ namespace FTTable
         /// Export writes one graphics symbol per layer number, then one symbol per non-empty text,
         /// then text boxes that refer to them in the same order.
         /// </summary>
-        public int _f6816_(Stream stream, bool outputEmptyText = false)
+        public int exportAsCircuit(Stream stream, bool outputEmptyText = false)
         {
             int result = 0;
             XmlWriter writer = null;

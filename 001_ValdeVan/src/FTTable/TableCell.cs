@@ -38,7 +38,7 @@ namespace FTTable
 				if (null != table)
 					{
 					style.Merge(table._f67e2_);
-					style.Merge(table._f6782_(this.Row));
+					style.Merge(table.getRowStyle(this.Row));
 					}
 
 				style.Merge(this.m_style);
@@ -73,7 +73,7 @@ namespace FTTable
 			if (null == table)
 				return true;
 
-			RowProperties rowProperties = table._f6784_(this.Row);
+			RowProperties rowProperties = table.getRowProperties(this.Row);
 			if (null != rowProperties)
 				{
 				if (false == rowProperties.Visible)
@@ -150,7 +150,7 @@ namespace FTTable
 				// Table parent. A span of 0 gives a width of 0.
 				for (int col = this.Column; col < this.Column + ColumnSpan; col += 1)
 					{
-					width += this.ParentTable._f6789_(col);
+					width += this.ParentTable.getColumnWidth(col);
 					}
 
 				return width;
@@ -170,7 +170,7 @@ namespace FTTable
 
 				for (int row = this.Row; row < this.Row + RowSpan; row += 1)
 					{
-					height += this.ParentTable._f6788_(row);
+					height += this.ParentTable.getRowHeight(row);
 					}
 
 				return height;
@@ -266,14 +266,14 @@ namespace FTTable
 			private double m_marginLeft = -1.0;
 			private double m_marginRight = -1.0;
 			private double m_marginBottom = -1.0;
-			public Border _f67d9_ = null;
-			public Border _f67da_ = null;
-			public Border _f67db_ = null;
-			public Border _f67dc_ = null;
-			public Border TopBorder { get { return _f67d9_; } set { _f67d9_ = value; } }
-			public Border BottomBorder { get { return _f67da_; } set { _f67da_ = value; } }
-			public Border LeftBorder { get { return _f67db_; } set { _f67db_ = value; } }
-			public Border RightBorder { get { return _f67dc_; } set { _f67dc_ = value; } }
+			public Border topBorder = null;
+			public Border bottomBorder = null;
+			public Border leftBorder = null;
+			public Border rightBorder = null;
+			public Border TopBorder { get { return topBorder; } set { topBorder = value; } }
+			public Border BottomBorder { get { return bottomBorder; } set { bottomBorder = value; } }
+			public Border LeftBorder { get { return leftBorder; } set { leftBorder = value; } }
+			public Border RightBorder { get { return rightBorder; } set { rightBorder = value; } }
 			/// <summary>
 			/// Starts with both Top and Left set; nothing in this class reads it.
 			/// </summary>

@@ -117,10 +117,10 @@ namespace FTTable
         public string _f67b9_ { get { return Reference; } set { Reference = value; } }
         public bool _f671c_ { get { return WordWrap; } set { WordWrap = value; } }
         public bool _f671d_ { get { return tbData.AutoSize; } set { tbData.AutoSize = value; } }
-        public bool _f62be_ { get { return tbData._f62be_; } set { tbData._f62be_ = value; } }
-        public string _f671e_ { get { return tbData._f671e_; } set { tbData._f671e_ = value; } }
+        public bool IsLink { get { return tbData.IsLink; } set { tbData.IsLink = value; } }
+        public string BackgroundImage { get { return tbData.BackgroundImage; } set { tbData.BackgroundImage = value; } }
         /// <summary>The link references of the cell, written as the text box's link-refs attribute.</summary>
-        public string LinkState { get { return tbData._f5fa0_; } set { tbData._f5fa0_ = value; } }
+        public string LinkState { get { return tbData.ObjectIds; } set { tbData.ObjectIds = value; } }
 
         // ***********************************************************************
         // Init

@@ -42,11 +42,11 @@ namespace FTools
 		/// </summary>
 		public class TableTextShape : TextShape
 		{
-			public bool _f62be_;
-			public string _f671e_;
-			public string _f6717_;
-			public string _f5fa0_;
-			public string _f5f69_;
+			public bool IsLink;
+			public string BackgroundImage;
+			public string LinkRefs;
+			public string ObjectIds;
+			public string ContentInfo;
 
 			public TableTextShape(double x, double y, double width, double height, string txt, string fontName, double fontHeight, FontStyle style,
 				Alignment alignment, bool wrap, Color fontColor, Color fillColor, int layer, bool autoSize, bool editable, string key,
@@ -112,8 +112,8 @@ namespace FTools
 
 			public string Reference
 			{
-				get { return _f6717_; }
-				set { _f6717_ = value; }
+				get { return LinkRefs; }
+				set { LinkRefs = value; }
 			}
 
 			public int Layer

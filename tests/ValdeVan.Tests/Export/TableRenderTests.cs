@@ -53,7 +53,7 @@ namespace ValdeVan.Tests.Export
                 "<row height=\"10\" visible=\"false\"><cell><text>B</text></cell><cell/></row></rows></table></fluidtools>")));
             Assert.Equal(10.0, table.Height);
 
-            Assert.Equal(0, table._f679b_(1));
+            Assert.Equal(0, table.insertColumn(1));
 
             Assert.Equal(3, table.Columns);
             Assert.Equal(10.0, table.Height);
@@ -68,11 +68,11 @@ namespace ValdeVan.Tests.Export
             for (int pass = 0; pass < 2; pass++)
             {
                 var saved = new MemoryStream();
-                Assert.Equal(0, table._f680e_(saved));
+                Assert.Equal(0, table.writeTable(saved));
                 table = FTTable.Table.Load(new MemoryStream(saved.ToArray()));
             }
             var written = new MemoryStream();
-            table._f680e_(written);
+            table.writeTable(written);
 
             var text = XDocument.Load(new MemoryStream(written.ToArray())).Descendants("text").Single();
             Assert.Equal("logo.png", (string)text.Attribute("background-image"));
