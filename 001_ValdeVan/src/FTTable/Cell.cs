@@ -38,10 +38,10 @@ namespace FTTable
 			AddCellDef(cStyle);
 		}
 
-		public override void _f673c_()
+		public override void RebuildPrimitives()
 		{
 			Draw();
-			base._f673c_();
+			base.RebuildPrimitives();
 		}
 
 		public void TextBox(double x, double y, double width, double height, string text, string fontName, double fontHeight, FontStyle fontStyle,

@@ -280,7 +280,7 @@ namespace FTTable
                 }
                 y += h;
             }
-            base._f673c_();
+            base.RebuildPrimitives();
         }
 
         public int Columns
@@ -556,7 +556,7 @@ namespace FTTable
             }
 
             if (updatePrimitives)
-                _f673c_();
+                RebuildPrimitives();
         }
 
         /// <summary>
@@ -568,7 +568,7 @@ namespace FTTable
         {
             if (m_contacts == null || m_contacts.Count == 0 || Rows != 1)
             {
-                _f673c_();
+                RebuildPrimitives();
                 return;
             }
 
@@ -592,11 +592,11 @@ namespace FTTable
                     textBox._f671d_ = true;
                 }
 
-                // updatePrimitives is false here because _f673c_ runs once at the end.
+                // updatePrimitives is false here because RebuildPrimitives runs once at the end.
                 deleteRow(0, false);
             }
 
-            _f673c_();
+            RebuildPrimitives();
         }
 
         public Table insertSubTable(int row, int column, int subRows, int subColumns)
@@ -606,7 +606,7 @@ namespace FTTable
 
             Table table = new Table(subRows, subColumns, this, row, column);
 
-            _f673c_();
+            RebuildPrimitives();
             return table;
         }
 
@@ -636,7 +636,7 @@ namespace FTTable
             // place the text cell instead of the old cell in the m_succs-array
             _f6700_(i, textcell);
 
-            _f673c_();
+            RebuildPrimitives();
             return 0;
         }
 
@@ -667,7 +667,7 @@ namespace FTTable
             _f6700_(offset, linkCell);
 
             if (updatePrimitives)
-                _f673c_();
+                RebuildPrimitives();
 
             return linkCell;
         }
@@ -751,7 +751,7 @@ namespace FTTable
             }
 
             if (updatePrimitives)
-                _f673c_();
+                RebuildPrimitives();
 
             return result;
         }
@@ -1483,14 +1483,14 @@ namespace FTTable
 		/// Rebuilds the drawing primitives. Covered cells (span 0) draw nothing. After the base
 		/// outline, inner grid lines are drawn as segments, so merged areas stay open.
 		/// </summary>
-		public override void _f673c_()
+		public override void RebuildPrimitives()
 		{
 			_f6703_();
 
             if (_f62bf_ == 0 || _f62c0_ == 0)
                 return;
 
-			base._f673c_();
+			base.RebuildPrimitives();
 			TableCell.Style rowStyle = _f67e2_;
 
             if (m_borderInnerVert != null)
@@ -1574,7 +1574,7 @@ namespace FTTable
 			{
 				color = color.Trim();
 				if (color != "")
-					border._f675a_ = FTools.Tools._f6740_(color);
+					border._f675a_ = FTools.Tools.string2Color(color);
 			}
 
 			return 0;
@@ -1734,7 +1734,7 @@ namespace FTTable
             setting = reader.GetAttribute("height");
             if (setting != null)
             {
-                double height2 = FTools.Tools._f552d_(setting);
+                double height2 = FTools.Tools.string2Double(setting);
                 if (height2 > 0.0)
                     cellText.FontHeight = height2;
             }
@@ -1744,14 +1744,14 @@ namespace FTTable
             {
                 setting = setting.Trim();
                 if (setting != "")
-                    cellText.FontStyle = FTools.Tools._f673e_(setting);
+                    cellText.FontStyle = FTools.Tools.string2FontStyle(setting);
             }
             setting = reader.GetAttribute("color");
             if (setting != null)
             {
                 setting = setting.Trim();
                 if (setting != "")
-                    cellText.FontColor = FTools.Tools._f6740_(setting);
+                    cellText.FontColor = FTools.Tools.string2Color(setting);
             }
 
             setting = reader.GetAttribute("fill-color");
@@ -1759,7 +1759,7 @@ namespace FTTable
             {
                 setting = setting.Trim();
                 if (setting != "")
-                    cellText.FillColor = FTools.Tools._f6740_(setting);
+                    cellText.FillColor = FTools.Tools.string2Color(setting);
             }
 
             setting = reader.GetAttribute("halign");
@@ -1806,16 +1806,16 @@ namespace FTTable
 
             // A margin the parser cannot read, or a negative one, leaves the cell margin unset,
             // and the style margin is used instead.
-            double margin = FTools.Tools._f552d_(reader.GetAttribute("margin-top"));
+            double margin = FTools.Tools.string2Double(reader.GetAttribute("margin-top"));
             if (margin > -0.5)
                 cellText._f362d_ = margin;
-            margin = FTools.Tools._f552d_(reader.GetAttribute("margin-left"));
+            margin = FTools.Tools.string2Double(reader.GetAttribute("margin-left"));
             if (margin > -0.5)
                 cellText._f67de_ = margin;
-            margin = FTools.Tools._f552d_(reader.GetAttribute("margin-right"));
+            margin = FTools.Tools.string2Double(reader.GetAttribute("margin-right"));
             if (margin > -0.5)
                 cellText._f362c_ = margin;
-            margin = FTools.Tools._f552d_(reader.GetAttribute("margin-bottom"));
+            margin = FTools.Tools.string2Double(reader.GetAttribute("margin-bottom"));
             if (margin > -0.5)
                 cellText._f362e_ = margin;
 
@@ -2040,7 +2040,7 @@ namespace FTTable
             String strSpan = reader.GetAttribute("colspan");
             if (strSpan != null)
             {
-                int count = FTools.Tools._f2c84_(strSpan);
+                int count = FTools.Tools.string2Int(strSpan);
 
                 if (count > 0)
                     colspan = count;
@@ -2048,7 +2048,7 @@ namespace FTTable
             strSpan = reader.GetAttribute("rowspan");
             if (strSpan != null)
             {
-                int count = FTools.Tools._f2c84_(strSpan);
+                int count = FTools.Tools.string2Int(strSpan);
 
                 if (count > 0)
                     rowspan = count;
@@ -2174,7 +2174,7 @@ namespace FTTable
             strStyle = reader.GetAttribute("height");
             if (strStyle != null)
             {
-                double h = FTools.Tools._f552d_(strStyle);
+                double h = FTools.Tools.string2Double(strStyle);
 
                 if (h > 0.001)
                     height = h;
@@ -2266,7 +2266,7 @@ namespace FTTable
             // level stays 0.
             if (strLevel != null && strLevel.Trim() != "")
             {
-                level = FTools.Tools._f2c84_(strLevel);
+                level = FTools.Tools.string2Int(strLevel);
                 if (level < 0)
                     level = 1;
             }
@@ -2274,20 +2274,20 @@ namespace FTTable
             Color color = Color.Black;
             string strColor = reader.GetAttribute("color");
             if (strColor != null && strColor.Trim() != "")
-                color = FTools.Tools._f6740_(strColor);
+                color = FTools.Tools.string2Color(strColor);
 
             string strPos = reader.GetAttribute("positions");
             if (strPos != null)
             {
                 // A link with no positions, or with only separators, is not stored at all.
-                string[] tokens = strPos.Split(FTools.Tools._f552b_, StringSplitOptions.RemoveEmptyEntries);
+                string[] tokens = strPos.Split(FTools.Tools.POSITION_DELIMITERS, StringSplitOptions.RemoveEmptyEntries);
                 List<int> positions = null;
 
                 foreach (string tok in tokens)
                 {
                     if (positions == null)
                         positions = new List<int>(tokens.Length);
-                    positions.Add(FTools.Tools._f2c84_(tok));
+                    positions.Add(FTools.Tools.string2Int(tok));
                 }
                 if (positions != null)
                 {
@@ -2364,37 +2364,37 @@ namespace FTTable
                     style.FontName = name;
                 name = reader.GetAttribute("height");
                 if (name != null)
-                    style.FontHeight = FTools.Tools._f552d_(name);
+                    style.FontHeight = FTools.Tools.string2Double(name);
                 name = reader.GetAttribute("style");
                 if (name != null)
-                    style.FontStyle = FTools.Tools._f673e_(name);
+                    style.FontStyle = FTools.Tools.string2FontStyle(name);
                 name = reader.GetAttribute("color");
                 if (name != null)
-                    style.FontColor = FTools.Tools._f6740_(name);
+                    style.FontColor = FTools.Tools.string2Color(name);
                 name = reader.GetAttribute("margin-top");
                 if (name != null)
-                    style._f362d_ = FTools.Tools._f552d_(name);
+                    style._f362d_ = FTools.Tools.string2Double(name);
                 name = reader.GetAttribute("margin-left");
                 if (name != null)
-                    style._f67de_ = FTools.Tools._f552d_(name);
+                    style._f67de_ = FTools.Tools.string2Double(name);
                 name = reader.GetAttribute("margin-right");
                 if (name != null)
-                    style._f362c_ = FTools.Tools._f552d_(name);
+                    style._f362c_ = FTools.Tools.string2Double(name);
                 name = reader.GetAttribute("margin-bottom");
                 if (name != null)
-                    style._f362e_ = FTools.Tools._f552d_(name);
+                    style._f362e_ = FTools.Tools.string2Double(name);
                 name = reader.GetAttribute("line-space");
                 if (name != null)
-                    style._f67e5_ = FTools.Tools._f552d_(name);
+                    style._f67e5_ = FTools.Tools.string2Double(name);
                 name = reader.GetAttribute("cell-space");
                 if (name != null)
-                    style._f67e6_ = FTools.Tools._f552d_(name);
+                    style._f67e6_ = FTools.Tools.string2Double(name);
                 name = reader.GetAttribute("grid-color");
                 if (name != null)
-                    style.GridColor = FTools.Tools._f6740_(name);
+                    style.GridColor = FTools.Tools.string2Color(name);
                 name = reader.GetAttribute("fill-color");
                 if (name != null)
-                    style.FillColor = FTools.Tools._f6740_(name);
+                    style.FillColor = FTools.Tools.string2Color(name);
                 name = reader.GetAttribute("halign");
                 if (name != null)
                 {
@@ -2491,7 +2491,7 @@ namespace FTTable
 
             if (strTmp != null)
             {
-                dTmp = FTools.Tools._f552d_(strTmp);
+                dTmp = FTools.Tools.string2Double(strTmp);
                 if (!double.IsNaN(dTmp))
                     _f66f0_ = dTmp;
             }
@@ -2500,7 +2500,7 @@ namespace FTTable
 
             if (strTmp != null)
             {
-                dTmp = FTools.Tools._f552d_(strTmp);
+                dTmp = FTools.Tools.string2Double(strTmp);
                 if (!double.IsNaN(dTmp))
                     relativeWidth = dTmp;
             }
@@ -2509,7 +2509,7 @@ namespace FTTable
 
             if (strTmp != null)
             {
-                dTmp = FTools.Tools._f552d_(strTmp);
+                dTmp = FTools.Tools.string2Double(strTmp);
                 if (!double.IsNaN(dTmp))
                     relativeHeight = dTmp;
             }
@@ -2518,7 +2518,7 @@ namespace FTTable
 
             if (strTmp != null)
             {
-                dTmp = FTools.Tools._f552d_(strTmp);
+                dTmp = FTools.Tools.string2Double(strTmp);
                 verticalOffset = dTmp;
             }
 
@@ -2526,7 +2526,7 @@ namespace FTTable
 
             if (strTmp != null)
             {
-                dTmp = FTools.Tools._f552d_(strTmp);
+                dTmp = FTools.Tools.string2Double(strTmp);
                 horizontalOffset = dTmp;
             }
 
@@ -2602,7 +2602,7 @@ namespace FTTable
                     // number after 'r' still gives the column a share.
                     if (wcol[0] == 'r' || wcol[0] == 'R')
                     {
-                        width = FTools.Tools._f552d_(wcol.Substring(1));
+                        width = FTools.Tools.string2Double(wcol.Substring(1));
                         width = width > 0.01 ? width : 1.0;
                         colWidths[column] = -width;
                         widthSum += width;
@@ -2610,7 +2610,7 @@ namespace FTTable
                     }
                     else
                     {
-                        width = FTools.Tools._f552d_(wcol);
+                        width = FTools.Tools.string2Double(wcol);
 
                         if (width > 0.1)
                         {
@@ -2749,7 +2749,7 @@ namespace FTTable
             {
                 writer.WriteStartElement(pos);
                 if (border._f675a_ != Color.Black)
-                    writer.WriteAttributeString("color", FTools.Tools._f6741_(border._f675a_));
+                    writer.WriteAttributeString("color", FTools.Tools.color2String(border._f675a_));
                 writer.WriteEndElement();
             }
         }
@@ -2763,30 +2763,30 @@ namespace FTTable
             if (style.FontName != null)
                 writer.WriteAttributeString("font", style.FontName);
             if (style.FontHeight > -0.5)
-                writer.WriteAttributeString("height", FTools.Tools._f673d_(style.FontHeight));
+                writer.WriteAttributeString("height", FTools.Tools.double2String(style.FontHeight));
             if (style.FontStyle != FontStyle.Regular)
-                writer.WriteAttributeString("style", FTools.Tools._f673f_(style.FontStyle));
+                writer.WriteAttributeString("style", FTools.Tools.fontStyle2String(style.FontStyle));
             if (style.FontColor != Color.Transparent)
-                writer.WriteAttributeString("color", FTools.Tools._f6741_(style.FontColor));
+                writer.WriteAttributeString("color", FTools.Tools.color2String(style.FontColor));
 
             if (style._f362d_ > -0.5)
-                writer.WriteAttributeString("margin-top", FTools.Tools._f673d_(style._f362d_));
+                writer.WriteAttributeString("margin-top", FTools.Tools.double2String(style._f362d_));
             if (style._f67de_ > -0.5)
-                writer.WriteAttributeString("margin-left", FTools.Tools._f673d_(style._f67de_));
+                writer.WriteAttributeString("margin-left", FTools.Tools.double2String(style._f67de_));
             if (style._f362c_ > -0.5)
-                writer.WriteAttributeString("margin-right", FTools.Tools._f673d_(style._f362c_));
+                writer.WriteAttributeString("margin-right", FTools.Tools.double2String(style._f362c_));
             if (style._f362e_ > -0.5)
-                writer.WriteAttributeString("margin-bottom", FTools.Tools._f673d_(style._f362e_));
+                writer.WriteAttributeString("margin-bottom", FTools.Tools.double2String(style._f362e_));
 
             if (style._f67e5_ > -0.5)
-                writer.WriteAttributeString("line-space", FTools.Tools._f673d_(style._f67e5_));
+                writer.WriteAttributeString("line-space", FTools.Tools.double2String(style._f67e5_));
             if (style._f67e6_ > -0.5)
-                writer.WriteAttributeString("cell-space", FTools.Tools._f673d_(style._f67e6_));
+                writer.WriteAttributeString("cell-space", FTools.Tools.double2String(style._f67e6_));
 
             if (style.GridColor != Color.Transparent)
-                writer.WriteAttributeString("grid-color", FTools.Tools._f6741_(style.GridColor));
+                writer.WriteAttributeString("grid-color", FTools.Tools.color2String(style.GridColor));
             if (style.FillColor != Color.Transparent)
-                writer.WriteAttributeString("fill-color", FTools.Tools._f6741_(style.FillColor));
+                writer.WriteAttributeString("fill-color", FTools.Tools.color2String(style.FillColor));
 
             if ((style.Alignment & FTools.GraphicObject.TableTextShape.Alignment.Left) != 0)
                 writer.WriteAttributeString("halign", "left");
@@ -2925,7 +2925,7 @@ namespace FTTable
             if (parent != null)
                 writer.WriteAttributeString("parent", parent);
             if (width > 0.0)
-                writer.WriteAttributeString("width", FTools.Tools._f673d_(width));
+                writer.WriteAttributeString("width", FTools.Tools.double2String(width));
 
 
             if (m_links != null)
@@ -2951,7 +2951,7 @@ namespace FTTable
             for (int j = 0; j < Columns; ++j)
             {
                 writer.WriteStartElement("column");
-                writer.WriteAttributeString("width", FTools.Tools._f673d_(getColumnWidth(j)));
+                writer.WriteAttributeString("width", FTools.Tools.double2String(getColumnWidth(j)));
                 writer.WriteEndElement();
             }
             writer.WriteEndElement();
@@ -2967,7 +2967,7 @@ namespace FTTable
                 writer.WriteStartElement("row");
                 if (style != null)
                     writer.WriteAttributeString("style", style.Name);
-                writer.WriteAttributeString("height", FTools.Tools._f673d_(getRowHeight(i)));
+                writer.WriteAttributeString("height", FTools.Tools.double2String(getRowHeight(i)));
                 if (template != null)
                     writer.WriteAttributeString("template", template);
 
@@ -3008,13 +3008,13 @@ namespace FTTable
                         if (textCell.FontName != null)
                             writer.WriteAttributeString("font", textCell.FontName);
                         if (textCell.FontHeight > -0.5)
-                            writer.WriteAttributeString("height", FTools.Tools._f673d_(textCell.FontHeight));
+                            writer.WriteAttributeString("height", FTools.Tools.double2String(textCell.FontHeight));
                         if (textCell.FontStyle != FontStyle.Regular)
-                            writer.WriteAttributeString("style", FTools.Tools._f673f_(textCell.FontStyle));
+                            writer.WriteAttributeString("style", FTools.Tools.fontStyle2String(textCell.FontStyle));
                         if (textCell.FontColor != Color.Transparent)
-                            writer.WriteAttributeString("color", FTools.Tools._f6741_(textCell.FontColor));
+                            writer.WriteAttributeString("color", FTools.Tools.color2String(textCell.FontColor));
                         if (textCell.FillColor != Color.Transparent)
-                            writer.WriteAttributeString("fill-color", FTools.Tools._f6741_(textCell.FillColor));
+                            writer.WriteAttributeString("fill-color", FTools.Tools.color2String(textCell.FillColor));
                         if (textCell._f67b6_ != null && textCell._f67b6_ != "")
                             writer.WriteAttributeString("content", textCell._f67b6_);
                         if (textCell._f67b7_ != null && textCell._f67b7_ != "")
@@ -3048,16 +3048,16 @@ namespace FTTable
                             writer.WriteAttributeString("is-link", "true");
 
                         if (textCell._f362d_ > -0.5)
-                            writer.WriteAttributeString("margin-top", FTools.Tools._f673d_(textCell._f362d_));
+                            writer.WriteAttributeString("margin-top", FTools.Tools.double2String(textCell._f362d_));
 
                         if (textCell._f67de_ > -0.5)
-                            writer.WriteAttributeString("margin-left", FTools.Tools._f673d_(textCell._f67de_));
+                            writer.WriteAttributeString("margin-left", FTools.Tools.double2String(textCell._f67de_));
 
                         if (textCell._f362c_ > -0.5)
-                            writer.WriteAttributeString("margin-right", FTools.Tools._f673d_(textCell._f362c_));
+                            writer.WriteAttributeString("margin-right", FTools.Tools.double2String(textCell._f362c_));
 
                         if (textCell._f362e_ > -0.5)
-                            writer.WriteAttributeString("margin-bottom", FTools.Tools._f673d_(textCell._f362e_));
+                            writer.WriteAttributeString("margin-bottom", FTools.Tools.double2String(textCell._f362e_));
 
                         if (textCell.BackgroundImage != null)
                             writer.WriteAttributeString("background-image", textCell.BackgroundImage);
@@ -3149,8 +3149,8 @@ namespace FTTable
         {
             writer.WriteStartElement("symbol");
             writer.WriteAttributeString("ident", symbolIdent);
-            writer.WriteAttributeString("width", FTools.Tools._f673d_(width));
-            writer.WriteAttributeString("height", FTools.Tools._f673d_(height));
+            writer.WriteAttributeString("width", FTools.Tools.double2String(width));
+            writer.WriteAttributeString("height", FTools.Tools.double2String(height));
         }
 
         static void writeSymbolEnd(XmlWriter writer)
@@ -3242,10 +3242,10 @@ namespace FTTable
 
                 writer.WriteStartElement("text-box");
                 writer.WriteAttributeString("ident", "O" + objNo++);
-                writer.WriteAttributeString("x1", FTools.Tools._f673d_(offsetX + text.X));
-                writer.WriteAttributeString("y1", FTools.Tools._f673d_(offsetY + text.Y));
-                writer.WriteAttributeString("width", FTools.Tools._f673d_(text.Width));
-                writer.WriteAttributeString("height", FTools.Tools._f673d_(text.Height));
+                writer.WriteAttributeString("x1", FTools.Tools.double2String(offsetX + text.X));
+                writer.WriteAttributeString("y1", FTools.Tools.double2String(offsetY + text.Y));
+                writer.WriteAttributeString("width", FTools.Tools.double2String(text.Width));
+                writer.WriteAttributeString("height", FTools.Tools.double2String(text.Height));
                 writer.WriteAttributeString("symbol-ref", "sym" + symbolNo++);
                 writer.WriteAttributeString("auto-size", text._f671d_ ? "true" : "false");
                 writer.WriteAttributeString("is-link", text.IsLink ? "true" : "false");
@@ -3302,7 +3302,7 @@ namespace FTTable
             try
             {
                 _f6709_();
-                _f673c_();
+                RebuildPrimitives();
                 XmlWriterSettings settings = new XmlWriterSettings();
                 settings.Indent = true;
                 settings.CheckCharacters = false;
@@ -3356,14 +3356,14 @@ namespace FTTable
                 writer.WriteAttributeString("ident", "O1");
                 writer.WriteAttributeString("x1", "0");
                 writer.WriteAttributeString("y1", "0");
-                writer.WriteAttributeString("width", FTools.Tools._f673d_(Width));
-                writer.WriteAttributeString("height", FTools.Tools._f673d_(Height));
+                writer.WriteAttributeString("width", FTools.Tools.double2String(Width));
+                writer.WriteAttributeString("height", FTools.Tools.double2String(Height));
                 writer.WriteStartElement("component");
                 writer.WriteAttributeString("ident", "O2");
                 writer.WriteAttributeString("x1", "0");
                 writer.WriteAttributeString("y1", "0");
-                writer.WriteAttributeString("width", FTools.Tools._f673d_(Width));
-                writer.WriteAttributeString("height", FTools.Tools._f673d_(Height));
+                writer.WriteAttributeString("width", FTools.Tools.double2String(Width));
+                writer.WriteAttributeString("height", FTools.Tools.double2String(Height));
                 writer.WriteAttributeString("symbol-ref", "sym0");
                 writer.WriteEndElement();	// -- component
 

@@ -22,7 +22,7 @@ namespace FTools
             this.Y = y;
             this.Width = 100.0;
             this.Height = 100.0;
-            _f673c_();
+            RebuildPrimitives();
         }
 
         public BoxObject()
@@ -30,20 +30,20 @@ namespace FTools
             this.X = this.Y = 0.0;
             this.Width = 1.0;
             this.Height = 1.0;
-            _f673c_();
+            RebuildPrimitives();
         }
 
-        public override void _f673c_()
+        public override void RebuildPrimitives()
         {
-            _f673c_(0.0, 0.0);
-            base._f673c_();
+            RebuildPrimitives(0.0, 0.0);
+            base.RebuildPrimitives();
         }
 
         /// <summary>
         /// Offsets let a drag preview be drawn shifted from X,Y without moving the box; only
         /// mouse-up commits the move.
         /// </summary>
-        public void _f673c_(double xOffset, double yOffset)
+        public void RebuildPrimitives(double xOffset, double yOffset)
         {
             _f6703_();
             // Gray fill when exactly one of two conditions holds: with GraphicObject._f66f7_ off,
@@ -88,7 +88,7 @@ namespace FTools
 
             // Any selection change rebuilds the shapes through _f6708_(), not just this box.
             if (result != 0)
-                _f6708_()._f673c_();
+                _f6708_().RebuildPrimitives();
 
             return result;
         }
@@ -107,7 +107,7 @@ namespace FTools
                 {
                     X += args.X - dragX;
                     Y += args.Y - dragY;
-                    _f673c_();
+                    RebuildPrimitives();
                     return 1;
                 }
             }
@@ -142,7 +142,7 @@ namespace FTools
                         Math.Abs(y - dragY) > 0.5))
                 {
                     // Only the drawn outline follows the mouse; X and Y stay until mouse-up.
-                    _f673c_(x - dragX, y - dragY);
+                    RebuildPrimitives(x - dragX, y - dragY);
                     return 1;
                 }
             }

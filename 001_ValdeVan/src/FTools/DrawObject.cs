@@ -457,17 +457,17 @@ namespace FTools
 			{
 				writer.WriteStartElement("line");
 
-				writer.WriteAttributeString("x1", Tools._f673d_(m_x1 + offsetX));
-				writer.WriteAttributeString("y1", Tools._f673d_(m_y1 + offsetY));
+				writer.WriteAttributeString("x1", Tools.double2String(m_x1 + offsetX));
+				writer.WriteAttributeString("y1", Tools.double2String(m_y1 + offsetY));
 				// The end coordinates are written only when they differ from the start by more
 				// than 0.01, so a reader must take a missing x2 or y2 to mean x1 or y1.
-				if (Math.Abs(m_x1 - m_x2) > 0.01) writer.WriteAttributeString("x2", Tools._f673d_(m_x2 + offsetX));
-				if (Math.Abs(m_y1 - m_y2) > 0.01) writer.WriteAttributeString("y2", Tools._f673d_(m_y2 + offsetY));
+				if (Math.Abs(m_x1 - m_x2) > 0.01) writer.WriteAttributeString("x2", Tools.double2String(m_x2 + offsetX));
+				if (Math.Abs(m_y1 - m_y2) > 0.01) writer.WriteAttributeString("y2", Tools.double2String(m_y2 + offsetY));
 
 				// Default values are left out: solid style, pen width 1 and black color.
-				if (m_style != 0) writer.WriteAttributeString("style", Tools._f6742_(m_style));
-				if (m_penWidth != 1) writer.WriteAttributeString("pen-width", Tools._f673d_(m_penWidth));
-				if (m_color != Color.Black) writer.WriteAttributeString("color", Tools._f6741_(m_color));
+				if (m_style != 0) writer.WriteAttributeString("style", Tools.dashStyle2String(m_style));
+				if (m_penWidth != 1) writer.WriteAttributeString("pen-width", Tools.double2String(m_penWidth));
+				if (m_color != Color.Black) writer.WriteAttributeString("color", Tools.color2String(m_color));
 
 				writer.WriteEndElement();
 			}
@@ -506,13 +506,13 @@ namespace FTools
 			{
 				writer.WriteStartElement("ellipse");
 
-				writer.WriteAttributeString("cx", Tools._f673d_(m_cx + offsetX));
-				writer.WriteAttributeString("cy", Tools._f673d_(m_cy + offsetY));
-				writer.WriteAttributeString("rx", Tools._f673d_(m_rx));
-				writer.WriteAttributeString("ry", Tools._f673d_(m_ry));
+				writer.WriteAttributeString("cx", Tools.double2String(m_cx + offsetX));
+				writer.WriteAttributeString("cy", Tools.double2String(m_cy + offsetY));
+				writer.WriteAttributeString("rx", Tools.double2String(m_rx));
+				writer.WriteAttributeString("ry", Tools.double2String(m_ry));
 
-				if (m_color != Color.Black) writer.WriteAttributeString("color", Tools._f6741_(m_color));
-				if (m_fillColor != Color.Transparent) writer.WriteAttributeString("fill-color", Tools._f6741_(m_fillColor));
+				if (m_color != Color.Black) writer.WriteAttributeString("color", Tools.color2String(m_color));
+				if (m_fillColor != Color.Transparent) writer.WriteAttributeString("fill-color", Tools.color2String(m_fillColor));
 
 				writer.WriteEndElement();
 			}
@@ -558,13 +558,13 @@ namespace FTools
 			{
 				writer.WriteStartElement("rect");
 
-				writer.WriteAttributeString("x1", Tools._f673d_(m_x + offsetX));
-				writer.WriteAttributeString("y1", Tools._f673d_(m_y + offsetY));
-				writer.WriteAttributeString("width", Tools._f673d_(m_width));
-				writer.WriteAttributeString("height", Tools._f673d_(m_height));
+				writer.WriteAttributeString("x1", Tools.double2String(m_x + offsetX));
+				writer.WriteAttributeString("y1", Tools.double2String(m_y + offsetY));
+				writer.WriteAttributeString("width", Tools.double2String(m_width));
+				writer.WriteAttributeString("height", Tools.double2String(m_height));
 
-				if (m_color != Color.Black) writer.WriteAttributeString("color", Tools._f6741_(m_color));
-				if (m_fillColor != Color.Transparent) writer.WriteAttributeString("fill-color", Tools._f6741_(m_fillColor));
+				if (m_color != Color.Black) writer.WriteAttributeString("color", Tools.color2String(m_color));
+				if (m_fillColor != Color.Transparent) writer.WriteAttributeString("fill-color", Tools.color2String(m_fillColor));
 
 				writer.WriteEndElement();
 			}
@@ -755,14 +755,14 @@ namespace FTools
 			{
 				writer.WriteStartElement("text");
 
-				writer.WriteAttributeString("x1", Tools._f673d_(m_x + offsetX));
-				writer.WriteAttributeString("y1", Tools._f673d_(m_y + offsetY));
+				writer.WriteAttributeString("x1", Tools.double2String(m_x + offsetX));
+				writer.WriteAttributeString("y1", Tools.double2String(m_y + offsetY));
 				if (m_fontName != null) writer.WriteAttributeString("font", m_fontName);
 				// A font height at or below -0.5 means unset and is not written; GetFont uses the
 				// same limit to fall back to the default height.
-				if (m_fontHeight > -0.5) writer.WriteAttributeString("height", Tools._f673d_(m_fontHeight));
-				if (m_fontStyle != 0) writer.WriteAttributeString("style", Tools._f673f_(m_fontStyle));
-				if (m_fontColor != Color.Black) writer.WriteAttributeString("color", Tools._f6741_(m_fontColor));
+				if (m_fontHeight > -0.5) writer.WriteAttributeString("height", Tools.double2String(m_fontHeight));
+				if (m_fontStyle != 0) writer.WriteAttributeString("style", Tools.fontStyle2String(m_fontStyle));
+				if (m_fontColor != Color.Black) writer.WriteAttributeString("color", Tools.color2String(m_fontColor));
 				// Left and CenterV write no attribute, so they are the implied defaults. If both
 				// CenterH and Right are set, halign is written once as right, as in drawing.
 				if ((m_alignment & TextShape.Alignment.Right) > 0) writer.WriteAttributeString("halign", "right");

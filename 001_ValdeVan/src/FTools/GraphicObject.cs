@@ -7,7 +7,7 @@ namespace FTools
 {
 	/// <summary>
 	/// The drawing object under the names the table, the object panel (GraphicObjectPanel) and the controls
-	/// built on it use; _f673c_ rebuilds the primitives of the object and its successors.
+	/// built on it use; RebuildPrimitives rebuilds the primitives of the object and its successors.
 	/// </summary>
 	public class GraphicObject : FTDrawing
 	{
@@ -83,12 +83,12 @@ namespace FTools
 		}
 
 		/// <summary>Rebuilds the primitives of the successors.</summary>
-		public virtual void _f673c_()
+		public virtual void RebuildPrimitives()
 		{
 			foreach (DrawObject dob in Succs)
 			{
 				if (dob is GraphicObject obj)
-					obj._f673c_();
+					obj.RebuildPrimitives();
 			}
 		}
 

@@ -15,7 +15,7 @@ namespace FTools
         /// </summary>
         protected List<GraphicObject> m_gobjects; // list of subparts
 
-        public void _f674e_(GraphicObject obj)
+        public void AddObject(GraphicObject obj)
         {
             if (m_gobjects == null)
                 m_gobjects = new List<GraphicObject>();
@@ -25,7 +25,7 @@ namespace FTools
             obj._f6733_ = this;
         }
 
-        public void _f674f_()
+        public void ClearObjects()
         {
             // Drops all objects; the panel then ignores input until one is added again.
             m_gobjects = null;
@@ -59,7 +59,7 @@ namespace FTools
                 foreach (GraphicObject obj in m_gobjects)
                 {
                     obj.OnAbort();
-                    obj._f673c_();
+                    obj.RebuildPrimitives();
                 }
                 Invalidate();
                 return false;
@@ -126,14 +126,14 @@ namespace FTools
 
 
 
-        public void _f673c_()
+        public void RebuildPrimitives()
         {
             if (m_gobjects == null)
                 return;
 
             foreach (GraphicObject o in m_gobjects)
                 if (o._f66f5_ == false)
-                    o._f673c_();
+                    o.RebuildPrimitives();
         }
 
         public void OnAbort()

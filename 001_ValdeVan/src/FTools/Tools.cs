@@ -15,27 +15,27 @@ namespace FTools
         /// Returns NaN for null, empty or unparsable text instead of throwing; parsing always uses
         /// en-US, so "1.5" reads the same on any locale.
         /// </summary>
-        public static double _f552d_(string str)
+        public static double string2Double(string str)
         {
             double d = double.NaN;
             if (str != null && str != "")
                 try
                 {
-                    d = double.Parse(str, _f552c_);
+                    d = double.Parse(str, NUMBER_FORMAT);
                 }
                 catch { }
             return d;
         }
 
-        public static string _f673d_(double d)
+        public static string double2String(double d)
         {
-            return d.ToString(_f552c_);
+            return d.ToString(NUMBER_FORMAT);
         }
 
         /// <summary>
         /// Int32.MinValue marks a failed parse, so that value cannot be told apart from real input.
         /// </summary>
-        public static int _f2c84_(string str)
+        public static int string2Int(string str)
         {
             int dest;
             if (!Int32.TryParse(str, out dest))
@@ -48,7 +48,7 @@ namespace FTools
         /// Words are split on '.', ',' and space and matched case-sensitively; unknown words are
         /// ignored, so "Bold" yields Regular.
         /// </summary>
-        public static System.Drawing.FontStyle _f673e_(string str)
+        public static System.Drawing.FontStyle string2FontStyle(string str)
         {
             System.Drawing.FontStyle fs = System.Drawing.FontStyle.Regular;
 
@@ -71,7 +71,7 @@ namespace FTools
         /// Returns null, not an empty string, for Regular; otherwise comma-joined in fixed order,
         /// e.g. Bold|Underline gives "bold,underline".
         /// </summary>
-        public static string _f673f_(System.Drawing.FontStyle style)
+        public static string fontStyle2String(System.Drawing.FontStyle style)
         {
             string s = null;
             bool first = true;
@@ -128,15 +128,15 @@ namespace FTools
         /// Leading and trailing '#' and spaces are trimmed, then the text is read as hex ARGB, e.g.
         /// "#FF0000FF" is opaque blue. Throws on bad input.
         /// </summary>
-        public static System.Drawing.Color _f6740_(string str)
+        public static System.Drawing.Color string2Color(string str)
         {
             return System.Drawing.Color.FromArgb(Int32.Parse(str.Trim(STRING2COLOR_DELIMITERS), System.Globalization.NumberStyles.HexNumber));
         }
 
         /// <summary>
-        /// Always eight hex digits with alpha first, the form _f6740_ reads back.
+        /// Always eight hex digits with alpha first, the form string2Color reads back.
         /// </summary>
-        public static string _f6741_(System.Drawing.Color color)
+        public static string color2String(System.Drawing.Color color)
         {
             return String.Format("#{0:X8}", color.ToArgb());
         }
@@ -145,7 +145,7 @@ namespace FTools
         /// Any style other than Dash, Dot or DashDot, including Custom and DashDotDot, is written
         /// as "solid".
         /// </summary>
-        public static string _f6742_(DashStyle style)
+        public static string dashStyle2String(DashStyle style)
         {
             if (style == DashStyle.Dash)
                 return "dash";
@@ -169,7 +169,7 @@ namespace FTools
         //         1 = Schnittpunkt gefunden 
         //
         //
-        public static int _f6743_(double a1x, double a1y, double b1x, double b1y, double a2x, double a2y, double b2x, double b2y, out double x, out double y)
+        public static int lineIntersection(double a1x, double a1y, double b1x, double b1y, double a2x, double a2y, double b2x, double b2y, out double x, out double y)
         {
             int r = 1;    // Default einmal Wert zurueckgeben, Geraden schneiden sich
 
@@ -210,9 +210,9 @@ namespace FTools
         /// <summary>
         /// Two-point form: turns each segment's end points into start plus direction vector.
         /// </summary>
-        public static int _f6744_(double x11, double y11, double x12, double y12, double x21, double y21, double x22, double y22, out double x, out double y)
+        public static int segmentIntersection(double x11, double y11, double x12, double y12, double x21, double y21, double x22, double y22, out double x, out double y)
         {
-            return _f6743_(x11, y11, x12 - x11, y12 - y11, x21, y21, x22 - x21, y22 - y21, out x, out y);
+            return lineIntersection(x11, y11, x12 - x11, y12 - y11, x21, y21, x22 - x21, y22 - y21, out x, out y);
         }
 
 
@@ -221,7 +221,7 @@ namespace FTools
         // in: xL1/yL1, xL2/yL2 = Gerade
         // return: true wenn Schnittpunkt bzw Gerade liegt in dem RecangleF
         //
-        public static bool _f6745_(double xL1, double yL1, double xL2, double yL2, ref RectangleF rect)
+        public static bool lineIntersectsRect(double xL1, double yL1, double xL2, double yL2, ref RectangleF rect)
         {
             // prüfen ob eine Endpunkt in RectangleF ist
             if (rect.Contains((float)xL1, (float)yL1) || rect.Contains((float)xL2, (float)yL2))
@@ -234,19 +234,19 @@ namespace FTools
             // Tests the line against each edge of the rectangle inset by half a pixel; the
             // products are at or below 0.001 only when the crossing lies between the line's end
             // points.
-            if (Tools._f6744_(xL1, yL1, xL2, yL2, x1, y1, x2, y1, out xS, out yS) != 0)      // (x1/y1 - x2/y1)
+            if (Tools.segmentIntersection(xL1, yL1, xL2, yL2, x1, y1, x2, y1, out xS, out yS) != 0)      // (x1/y1 - x2/y1)
                                                                                              // nur prüfen wenn der Schnittpunkt auch auf der Gerade liegt
                 if (rect.Contains((float)xS, (float)yS) && (xL1 - xS) * (xL2 - xS) <= 0.001 && (yL1 - yS) * (yL2 - yS) <= 0.001)
                     return true;
-            if (Tools._f6744_(xL1, yL1, xL2, yL2, x1, y1, x1, y2, out xS, out yS) != 0)      // (x1/y1 - x1/y2)
+            if (Tools.segmentIntersection(xL1, yL1, xL2, yL2, x1, y1, x1, y2, out xS, out yS) != 0)      // (x1/y1 - x1/y2)
                 // nur prüfen wenn der Schnittpunkt auch auf der Gerade liegt
                 if (rect.Contains((float)xS, (float)yS) && (xL1 - xS) * (xL2 - xS) <= 0.001 && (yL1 - yS) * (yL2 - yS) <= 0.001)
                     return true;
-            if (Tools._f6744_(xL1, yL1, xL2, yL2, x2, y1, x2, y2, out xS, out yS) != 0)      // (x2/y1 - x2/y2)
+            if (Tools.segmentIntersection(xL1, yL1, xL2, yL2, x2, y1, x2, y2, out xS, out yS) != 0)      // (x2/y1 - x2/y2)
                 // nur prüfen wenn der Schnittpunkt auch auf der Gerade liegt
                 if (rect.Contains((float)xS, (float)yS) && (xL1 - xS) * (xL2 - xS) <= 0.001 && (yL1 - yS) * (yL2 - yS) <= 0.001)
                     return true;
-            if (Tools._f6744_(xL1, yL1, xL2, yL2, x1, y2, x2, y2, out xS, out yS) != 0)      // (x1/y2 - x2/y2)
+            if (Tools.segmentIntersection(xL1, yL1, xL2, yL2, x1, y2, x2, y2, out xS, out yS) != 0)      // (x1/y2 - x2/y2)
                 // nur prüfen wenn der Schnittpunkt auch auf der Gerade liegt
                 if (rect.Contains((float)xS, (float)yS) && (xL1 - xS) * (xL2 - xS) <= 0.001 && (yL1 - yS) * (yL2 - yS) <= 0.001)
                     return true;
@@ -259,7 +259,7 @@ namespace FTools
         // in: points Liste von Koordinaten die in dieser Reihenfolge das Polygon bilden
         // return: true wenn Teile des Polygones in dem RecangleF liegt
         //
-        public static bool _f674a_(List<double> points, double xR, double yR, double wR, double hR)
+        public static bool polygonIntersectsRect(List<double> points, double xR, double yR, double wR, double hR)
         {
             // Points are stored flat as x,y pairs, so fewer than 4 values means no segment. An odd
             // count would read past the end.
@@ -278,7 +278,7 @@ namespace FTools
 
                 // Only consecutive pairs are tested; the polygon is not closed from last point
                 // back to first.
-                if (_f6745_(x,y,x1,y1,ref r))
+                if (lineIntersectsRect(x,y,x1,y1,ref r))
                     return true;
             }
 
@@ -296,7 +296,7 @@ namespace FTools
         //
         // prüfen ob ein Punkt auf ein Polygon liegt, wenn dieser soll der Schnittpunkt zurück gegeben werden
         //
-        public static bool _f674b_(List<double> points, ref double x, ref double y, int radius)
+        public static bool pointOnPolygon(List<double> points, ref double x, ref double y, int radius)
         {
             int numPoints = points.Count;
             if (numPoints < 4)
@@ -333,7 +333,7 @@ namespace FTools
                 // man prüft ob der Schnittpunkt, der Senkrechten von Punkt auf die Strecke, in der Streckenlänge liegt
                 double xS, yS;
                 // Geradengleichung
-                if (Tools._f6743_(x0, y0, x0 - x1, y0 - y1,
+                if (Tools.lineIntersection(x0, y0, x0 - x1, y0 - y1,
                         x, y, y0 - y1, x1 - x0,
                         out xS, out yS) == 1)
                 {
@@ -361,7 +361,7 @@ namespace FTools
         //
         // return: Index des Punktes -> jede Koordinate wird gezählt
         //
-        public static int _f674d_(List<double> points, ref double x, ref double y, int maxDist)
+        public static int findNearPoint(List<double> points, ref double x, ref double y, int maxDist)
         {
             int numPoints = points.Count;
             if (numPoints < 2)
@@ -386,8 +386,8 @@ namespace FTools
 
 
         // Deklaration der statischen Felder
-        public static char[] _f552b_ = { ';', ' ' };
-        public static NumberFormatInfo _f552c_ = new CultureInfo("en-US", false).NumberFormat;
+        public static char[] POSITION_DELIMITERS = { ';', ' ' };
+        public static NumberFormatInfo NUMBER_FORMAT = new CultureInfo("en-US", false).NumberFormat;
         public static char[] STRING2FONTSTYLE_DELIMITERS = "., ".ToCharArray();
         public static char[] STRING2COLOR_DELIMITERS = "# ".ToCharArray();
     }

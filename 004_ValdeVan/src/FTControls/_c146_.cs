@@ -80,7 +80,7 @@ namespace FTControls
         /// </summary>
         public void ComponentsChanged()
         {
-            _f673c_();
+            RebuildPrimitives();
         }
 
         public PageSplitter Splitter
@@ -266,7 +266,7 @@ namespace FTControls
             return r;
         }
 
-        public override void _f673c_()
+        public override void RebuildPrimitives()
         {
             _f6703_();
             // While dragging, the preview stops are drawn in place of the committed stops.
@@ -365,7 +365,7 @@ namespace FTControls
             // 100 where plus and minus are enabled.
             _splitter.plusButton.Enabled = (n < 100);
             _splitter.minusButton.Enabled = (n > 2);
-            base._f673c_();
+            base.RebuildPrimitives();
         }
 
         public override int OnMouseDown_(MouseEventArgs args, ref bool handled)
@@ -482,7 +482,7 @@ namespace FTControls
                 _f66fd_();
                 _dragStops = null;
                 _f6733_.Cursor = Cursors.Default;
-                _f673c_();
+                RebuildPrimitives();
                 _f6730_ = false;
                 return 1;
             }
@@ -523,7 +523,7 @@ namespace FTControls
             _f66fd_();
             _dragStops = null;
             _f6733_.Cursor = Cursors.Default;
-            _f673c_();
+            RebuildPrimitives();
             _f6730_ = false;
             return 1;
         }
@@ -566,7 +566,7 @@ namespace FTControls
                     if (!_f2b52_)
                         return 0;
                     bool v = _f2b80_(_dragIndex, a - tg);
-                    _f673c_();
+                    RebuildPrimitives();
                     if (v)
                     {
                         if (f2.Cursor != d)
@@ -610,7 +610,7 @@ namespace FTControls
                             }
                         }
                     }
-                    _f673c_();
+                    RebuildPrimitives();
                     if (c)
                     {
                         if (f2.Cursor != cc)
@@ -679,7 +679,7 @@ namespace FTControls
                 _f66fd_();
                 _dragStops = null;
                 _f6733_.Cursor = Cursors.Default;
-                _f673c_();
+                RebuildPrimitives();
                 _f6730_ = false;
                 return 1;
             }

@@ -11,7 +11,7 @@ namespace FTools
         /// </summary>
         public void RegisterMouseHandler(GraphicObject handler)
         {
-            _f674e_(handler);
+            AddObject(handler);
         }
 
         /// <summary>
@@ -19,7 +19,7 @@ namespace FTools
         /// </summary>
         public void ComponentsChanged()
         {
-            _f673c_();
+            RebuildPrimitives();
         }
     }
 
