@@ -11,7 +11,7 @@ namespace DsgnCtrl
     public class DesignationFormatCtrl : UserControl
     {
         /// <summary>
-        /// Set by _f99c_ when the format is common to all kinds; this class never clears it.
+        /// Set by SetFormat when the format is common to all kinds; this class never clears it.
         /// </summary>
         private bool commonFormatOnly;
         /// <summary>
@@ -73,7 +73,7 @@ namespace DsgnCtrl
         /// <summary>
         /// Write-only. It shows or hides the reset button, which the constructor hides.
         /// </summary>
-        public bool _f420_
+        public bool ShowResetButton
         {
             set
             {
@@ -82,7 +82,7 @@ namespace DsgnCtrl
         }
 
         /// <summary>
-        /// Sample values for the example box. _f996_ may replace all of them except exampleNumber
+        /// Sample values for the example box. SetExampleValues may replace all of them except exampleNumber
         /// and exampleSuffix.
         /// </summary>
         private string exampleInstallation = "1";
@@ -119,7 +119,7 @@ namespace DsgnCtrl
         /// A null argument keeps the previous sample value, while an empty string replaces it. The
         /// example is rebuilt at once.
         /// </summary>
-        public void _f996_(string installation, string location, string component, string circuit, string cn_id)
+        public void SetExampleValues(string installation, string location, string component, string circuit, string cn_id)
         {
             if (installation != null)
             {
@@ -164,7 +164,7 @@ namespace DsgnCtrl
         {
             pre.Text = match.Groups["pre"].Value;
             // A token that no item carries yields null, which leaves the combo with no selection,
-            // so _f9a3_ leaves the row out.
+            // so BuildFormat leaves the row out.
             comboBox.SelectedItem = this.GetFormatItem(comboBox, match.Groups["id"].Value);
             post.Text = match.Groups["post"].Value;
         }
@@ -232,7 +232,7 @@ namespace DsgnCtrl
             }
         }
 
-        public void _f99c_(DesignationFormat format, bool hide_if_common)
+        public void SetFormat(DesignationFormat format, bool hide_if_common)
         {
             // A null format leaves every row and checkbox unchanged.
             if (format != null)
@@ -272,14 +272,14 @@ namespace DsgnCtrl
         /// Clears every row on all three tabs. The automatic and numbering checkboxes keep their
         /// state.
         /// </summary>
-        public void _f99e_()
+        public void ClearAllRows()
         {
             this.ClearRow(this.textBoxFluidicsPre1, this.comboBoxFluidics1, this.textBoxFluidicsPost1, this.textBoxFluidicsPre2, this.comboBoxFluidics2, this.textBoxFluidicsPost2, this.textBoxFluidicsPre3, this.comboBoxFluidics3, this.textBoxFluidicsPost3, this.textBoxFluidicsPre4, this.comboBoxFluidics4, this.textBoxFluidicsPost4);
             this.ClearRow(this.textBoxElectricPre1, this.comboBoxElectric1, this.textBoxElectricPost1, this.textBoxElectricPre2, this.comboBoxElectric2, this.textBoxElectricPost2, this.textBoxElectricPre3, this.comboBoxElectric3, this.textBoxElectricPost3, this.textBoxElectricPre4, this.comboBoxElectric4, this.textBoxElectricPost4);
             this.ClearRow(this.textBoxUserDefinedPre1, this.comboBoxUserDefined1, this.textBoxUserDefinedPost1, this.textBoxUserDefinedPre2, this.comboBoxUserDefined2, this.textBoxUserDefinedPost2, this.textBoxUserDefinedPre3, this.comboBoxUserDefined3, this.textBoxUserDefinedPost3, this.textBoxUserDefinedPre4, this.comboBoxUserDefined4, this.textBoxUserDefinedPost4);
         }
 
-        public bool _f99f_
+        public bool FluidicsAutomatic
         {
             get
             {
@@ -289,7 +289,7 @@ namespace DsgnCtrl
                 {
                     return this.checkBoxFluidicsAutomatic.Checked;
                 }
-                return this._f9a1_;
+                return this.UserDefinedAutomatic;
             }
             set
             {
@@ -297,7 +297,7 @@ namespace DsgnCtrl
             }
         }
 
-        public bool _f9a0_
+        public bool ElectricAutomatic
         {
             get
             {
@@ -307,7 +307,7 @@ namespace DsgnCtrl
                 {
                     return this.checkBoxElectricAutomatic.Checked;
                 }
-                return this._f9a1_;
+                return this.UserDefinedAutomatic;
             }
             set
             {
@@ -315,7 +315,7 @@ namespace DsgnCtrl
             }
         }
 
-        public bool _f9a1_
+        public bool UserDefinedAutomatic
         {
             get
             {
@@ -327,7 +327,7 @@ namespace DsgnCtrl
             }
         }
 
-        public bool _f9a2_
+        public bool FreeInputAutomatic
         {
             get
             {
@@ -357,7 +357,7 @@ namespace DsgnCtrl
         /// with Component and an empty post, then an empty pre with Connector and post ":", gives
         /// "[-%CM%][%CN%:]".
         /// </summary>
-        public string _f9a3_(TextBox pre1, ComboBox cb1, TextBox post1, TextBox pre2, ComboBox cb2, TextBox post2, TextBox pre3, ComboBox cb3, TextBox post3, TextBox pre4, ComboBox cb4, TextBox post4)
+        public string BuildFormat(TextBox pre1, ComboBox cb1, TextBox post1, TextBox pre2, ComboBox cb2, TextBox post2, TextBox pre3, ComboBox cb3, TextBox post3, TextBox pre4, ComboBox cb4, TextBox post4)
         {
             string str = "";
             if (cb1.Text.Length > 0)
@@ -379,34 +379,34 @@ namespace DsgnCtrl
             return str;
         }
 
-        public string _f9a4_()
+        public string GetFluidicFormat()
         {
             // In common mode the fluidic format is the user-defined one.
             if (this.commonFormatOnly)
             {
-                return this._f9a6_();
+                return this.GetUserDefinedFormat();
             }
-            return this._f9a3_(this.textBoxFluidicsPre1, this.comboBoxFluidics1, this.textBoxFluidicsPost1, this.textBoxFluidicsPre2, this.comboBoxFluidics2, this.textBoxFluidicsPost2, this.textBoxFluidicsPre3, this.comboBoxFluidics3, this.textBoxFluidicsPost3, this.textBoxFluidicsPre4, this.comboBoxFluidics4, this.textBoxFluidicsPost4);
+            return this.BuildFormat(this.textBoxFluidicsPre1, this.comboBoxFluidics1, this.textBoxFluidicsPost1, this.textBoxFluidicsPre2, this.comboBoxFluidics2, this.textBoxFluidicsPost2, this.textBoxFluidicsPre3, this.comboBoxFluidics3, this.textBoxFluidicsPost3, this.textBoxFluidicsPre4, this.comboBoxFluidics4, this.textBoxFluidicsPost4);
         }
 
-        public string _f9a5_()
+        public string GetElectricFormat()
         {
             // In common mode the electric format is the user-defined one.
             if (this.commonFormatOnly)
             {
-                return this._f9a6_();
+                return this.GetUserDefinedFormat();
             }
-            return this._f9a3_(this.textBoxElectricPre1, this.comboBoxElectric1, this.textBoxElectricPost1, this.textBoxElectricPre2, this.comboBoxElectric2, this.textBoxElectricPost2, this.textBoxElectricPre3, this.comboBoxElectric3, this.textBoxElectricPost3, this.textBoxElectricPre4, this.comboBoxElectric4, this.textBoxElectricPost4);
+            return this.BuildFormat(this.textBoxElectricPre1, this.comboBoxElectric1, this.textBoxElectricPost1, this.textBoxElectricPre2, this.comboBoxElectric2, this.textBoxElectricPost2, this.textBoxElectricPre3, this.comboBoxElectric3, this.textBoxElectricPost3, this.textBoxElectricPre4, this.comboBoxElectric4, this.textBoxElectricPost4);
         }
 
-        public string _f9a6_()
+        public string GetUserDefinedFormat()
         {
-            return this._f9a3_(this.textBoxUserDefinedPre1, this.comboBoxUserDefined1, this.textBoxUserDefinedPost1, this.textBoxUserDefinedPre2, this.comboBoxUserDefined2, this.textBoxUserDefinedPost2, this.textBoxUserDefinedPre3, this.comboBoxUserDefined3, this.textBoxUserDefinedPost3, this.textBoxUserDefinedPre4, this.comboBoxUserDefined4, this.textBoxUserDefinedPost4);
+            return this.BuildFormat(this.textBoxUserDefinedPre1, this.comboBoxUserDefined1, this.textBoxUserDefinedPost1, this.textBoxUserDefinedPre2, this.comboBoxUserDefined2, this.textBoxUserDefinedPost2, this.textBoxUserDefinedPre3, this.comboBoxUserDefined3, this.textBoxUserDefinedPost3, this.textBoxUserDefinedPre4, this.comboBoxUserDefined4, this.textBoxUserDefinedPost4);
         }
 
         private string BuildExample(string str)
         {
-            // Installation, location, component, circuit and connector may come from _f996_. The
+            // Installation, location, component, circuit and connector may come from SetExampleValues. The
             // number and suffix always stay at their initial values.
             return DetailedDesignation._f39d1_(str, this.exampleInstallation, this.exampleLocation, (string) null, (DetailedDesignation) null, "\0", this.exampleComponent, "\0", this.exampleCircuit, this.exampleConnector, this.exampleNumber, this.exampleSuffix);
         }
@@ -417,15 +417,15 @@ namespace DsgnCtrl
             string format = string.Empty;
             if (this.tabControlFormats.SelectedTab == this.tabPageFluidics)
             {
-                format = this._f9a4_();
+                format = this.GetFluidicFormat();
             }
             else if (this.tabControlFormats.SelectedTab == this.tabPageElectric)
             {
-                format = this._f9a5_();
+                format = this.GetElectricFormat();
             }
             else if (this.tabControlFormats.SelectedTab == this.tabPageUserDefined)
             {
-                format = this._f9a6_();
+                format = this.GetUserDefinedFormat();
             }
             this.textBoxExample.Text = this.BuildExample(format);
         }
@@ -460,19 +460,19 @@ namespace DsgnCtrl
         /// True only when all three formats pass the _f34c9_ check. In common mode the user-defined
         /// format is checked three times.
         /// </summary>
-        public bool _f9aa_
+        public bool AreFormatsValid
         {
             get
             {
-                if (!DesignationFormat._f34c9_(this._f9a4_()))
+                if (!DesignationFormat._f34c9_(this.GetFluidicFormat()))
                 {
                     return false;
                 }
-                if (!DesignationFormat._f34c9_(this._f9a5_()))
+                if (!DesignationFormat._f34c9_(this.GetElectricFormat()))
                 {
                     return false;
                 }
-                if (!DesignationFormat._f34c9_(this._f9a6_()))
+                if (!DesignationFormat._f34c9_(this.GetUserDefinedFormat()))
                 {
                     return false;
                 }

@@ -70,7 +70,7 @@ namespace FluidTools
 		{
 			try
 			{
-				DesignationFormatControl._f996_( this._fa04_.Text, this._fa02_.Text, null, this._fa03_.Text, null );
+				DesignationFormatControl.SetExampleValues( this._fa04_.Text, this._fa02_.Text, null, this._fa03_.Text, null );
 			}
 			catch
 			{
@@ -785,7 +785,7 @@ namespace FluidTools
 				// The designation format is rebuilt from the stored option values and shown, with
 				// the override cleared.
 				DesignationFormat format = new DesignationFormat( this._f23f_._f1aa9_._f22f5_, this._f23f_._f1aa9_._f22f6_, this._f23f_._f1aa9_._f22f7_, this._f23f_._f1aa9_._f404_, this._f23f_._f1aa9_._f405_, this._f23f_._f1aa9_._f235a_, this._f23f_._f1aa9_._f235b_, this._f23f_._f1aa9_._f25d4_ );
-				DesignationFormatControl._f99c_( format, false );
+				DesignationFormatControl.SetFormat( format, false );
 
 				this._f2ad8_.Checked = false;
 				this._f2ad7_.Checked = Options._c1e9_.VerboseDesignationVariableFormat.Value;

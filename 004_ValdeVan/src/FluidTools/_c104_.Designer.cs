@@ -155,8 +155,8 @@ namespace FluidTools
             checkBoxActuatedMakeContact.Visible = false;
             checkBoxShowContactNumber.Visible = false;
 
-            DesignationFormatControl._f420_ = true;
-            referenceFormatControl._f420_ = true;
+            DesignationFormatControl.ShowResetButton = true;
+            referenceFormatControl.ShowResetButton = true;
 
             if (! SharedResources._f3369_(SharedResources._f3363_.Dimensioning))
             {
@@ -223,7 +223,7 @@ namespace FluidTools
 
             if (SharedResources._f3369_(SharedResources._f3363_.DetailedDesignation) || SharedResources._f336a_(SharedResources._f3363_.DetailedDesignation))
             {
-                DesignationFormatControl._f99c_(new DesignationFormat(options._f22f5_, options._f22f6_,
+                DesignationFormatControl.SetFormat(new DesignationFormat(options._f22f5_, options._f22f6_,
                     options._f22f7_, options._f404_, options._f405_, options._f235a_, options._f235b_,
                     options._f25d4_), false);
             }
@@ -293,10 +293,10 @@ namespace FluidTools
             {
                 checkBoxFrameDesignation.Visible = false;
 
-                DesignationFormatControl._f99f_ = options._f404_;
-                DesignationFormatControl._f9a0_ = options._f405_;
-                DesignationFormatControl._f9a1_ = options._f235a_;
-                DesignationFormatControl._f9a2_ = options._f235b_;
+                DesignationFormatControl.FluidicsAutomatic = options._f404_;
+                DesignationFormatControl.ElectricAutomatic = options._f405_;
+                DesignationFormatControl.UserDefinedAutomatic = options._f235a_;
+                DesignationFormatControl.FreeInputAutomatic = options._f235b_;
                 DesignationFormatControl.NumberBeforeComponent = options._f25d4_;
 
             }
@@ -650,16 +650,16 @@ namespace FluidTools
 
             if (SharedResources._f3369_(SharedResources._f3363_.DetailedDesignation) || SharedResources._f336a_(SharedResources._f3363_.DetailedDesignation))
             {
-                options._f22f5_ = DesignationFormatControl._f9a4_();
-                options._f22f6_ = DesignationFormatControl._f9a5_();
-                options._f22f7_ = DesignationFormatControl._f9a6_();
+                options._f22f5_ = DesignationFormatControl.GetFluidicFormat();
+                options._f22f6_ = DesignationFormatControl.GetElectricFormat();
+                options._f22f7_ = DesignationFormatControl.GetUserDefinedFormat();
                 options._f10a7_ = checkBoxEnumerate.Checked;
                 options._f22f8_ = checkBoxConsiderAllProjectFiles.Checked;
             }
 
             if (SharedResources._f3369_(SharedResources._f3363_.CrossReferences) || SharedResources._f336a_(SharedResources._f3363_.CrossReferences))
             {
-                options._f22f9_ = referenceFormatControl._f9a3_();
+                options._f22f9_ = referenceFormatControl.BuildFormat();
                 options._f2585_ = referenceFormatControl._f4dea_();
             }
 
@@ -739,10 +739,10 @@ namespace FluidTools
 
             if (SharedResources._f3369_(SharedResources._f3363_.DetailedDesignation) || SharedResources._f336a_(SharedResources._f3363_.DetailedDesignation))
             {
-                options._f404_ = DesignationFormatControl._f99f_;
-                options._f405_ = DesignationFormatControl._f9a0_;
-                options._f235a_ = DesignationFormatControl._f9a1_;
-                options._f235b_ = DesignationFormatControl._f9a2_;
+                options._f404_ = DesignationFormatControl.FluidicsAutomatic;
+                options._f405_ = DesignationFormatControl.ElectricAutomatic;
+                options._f235a_ = DesignationFormatControl.UserDefinedAutomatic;
+                options._f235b_ = DesignationFormatControl.FreeInputAutomatic;
                 options._f25d4_ = DesignationFormatControl.NumberBeforeComponent;
             }
             else
@@ -2316,10 +2316,10 @@ namespace FluidTools
             // 
             // DesignationFormatControl
             // 
-            DesignationFormatControl._f9a0_ = false;
-            DesignationFormatControl._f99f_ = false;
-            DesignationFormatControl._f9a2_ = false;
-            DesignationFormatControl._f9a1_ = false;
+            DesignationFormatControl.ElectricAutomatic = false;
+            DesignationFormatControl.FluidicsAutomatic = false;
+            DesignationFormatControl.FreeInputAutomatic = false;
+            DesignationFormatControl.UserDefinedAutomatic = false;
             DesignationFormatControl.Location = new Point(6, 15);
             DesignationFormatControl.Margin = new Padding(0);
             DesignationFormatControl.Name = "DesignationFormatControl";

@@ -42,7 +42,7 @@ public partial class _c13c_ : System.Windows.Forms.Form
     {
         // The designation format check runs first, before anything is written, and it switches to
         // the tab that holds the faulty format.
-        if (!DesignationFormatControl._f9aa_)
+        if (!DesignationFormatControl.AreFormatsValid)
         {
             DialogResult = DialogResult.None;
             _f2a77_.SelectedTab = _f2531_;
@@ -960,14 +960,14 @@ public partial class _c13c_ : System.Windows.Forms.Form
             }
             if (GalriVia.SharedResources._f3369_(GalriVia.SharedResources._f3363_.DetailedDesignation))
             {
-                circ._f2dce_.fluidic = DesignationFormatControl._f9a4_();
-                circ._f2dce_.electric = DesignationFormatControl._f9a5_();
-                circ._f2dce_._f34c8_ = DesignationFormatControl._f9a6_();
+                circ._f2dce_.fluidic = DesignationFormatControl.GetFluidicFormat();
+                circ._f2dce_.electric = DesignationFormatControl.GetElectricFormat();
+                circ._f2dce_._f34c8_ = DesignationFormatControl.GetUserDefinedFormat();
                 circ._f2dce_.inherit = _f2a8a_.Checked;
-                circ._f2dce_._f404_ = DesignationFormatControl._f99f_;
-                circ._f2dce_._f405_ = DesignationFormatControl._f9a0_;
-                circ._f2dce_._f1b45_ = DesignationFormatControl._f9a1_;
-                circ._f2dce_._f1b46_ = DesignationFormatControl._f9a2_;
+                circ._f2dce_._f404_ = DesignationFormatControl.FluidicsAutomatic;
+                circ._f2dce_._f405_ = DesignationFormatControl.ElectricAutomatic;
+                circ._f2dce_._f1b45_ = DesignationFormatControl.UserDefinedAutomatic;
+                circ._f2dce_._f1b46_ = DesignationFormatControl.FreeInputAutomatic;
                 circ._f2dce_._f25d4_ = DesignationFormatControl.NumberBeforeComponent;
                 // Each override text is stored as null when its box is checked, meaning no
                 // override.
@@ -977,7 +977,7 @@ public partial class _c13c_ : System.Windows.Forms.Form
             }
             if (GalriVia.SharedResources._f3369_(GalriVia.SharedResources._f3363_.CrossReferences))
             {
-                circ._f22f9_ = _f2a93_._f9a3_();
+                circ._f22f9_ = _f2a93_.BuildFormat();
                 circ._f2585_ = _f2a93_._f4dea_();
                 circ._f2dcf_ = _f2a92_.Checked;
             }
@@ -987,14 +987,14 @@ public partial class _c13c_ : System.Windows.Forms.Form
         {
             if (GalriVia.SharedResources._f3369_(GalriVia.SharedResources._f3363_.DetailedDesignation))
             {
-                node._f2dce_.fluidic = DesignationFormatControl._f9a4_();
-                node._f2dce_.electric = DesignationFormatControl._f9a5_();
-                node._f2dce_._f34c8_ = DesignationFormatControl._f9a6_();
+                node._f2dce_.fluidic = DesignationFormatControl.GetFluidicFormat();
+                node._f2dce_.electric = DesignationFormatControl.GetElectricFormat();
+                node._f2dce_._f34c8_ = DesignationFormatControl.GetUserDefinedFormat();
                 node._f2dce_.inherit = _f2a8a_.Checked;
-                node._f2dce_._f404_ = DesignationFormatControl._f99f_;
-                node._f2dce_._f405_ = DesignationFormatControl._f9a0_;
-                node._f2dce_._f1b45_ = DesignationFormatControl._f9a1_;
-                node._f2dce_._f1b46_ = DesignationFormatControl._f9a2_;
+                node._f2dce_._f404_ = DesignationFormatControl.FluidicsAutomatic;
+                node._f2dce_._f405_ = DesignationFormatControl.ElectricAutomatic;
+                node._f2dce_._f1b45_ = DesignationFormatControl.UserDefinedAutomatic;
+                node._f2dce_._f1b46_ = DesignationFormatControl.FreeInputAutomatic;
                 node._f2dce_._f25d4_ = DesignationFormatControl.NumberBeforeComponent;
                 node._f1292_ = (_f2a8d_.Checked ? null : _fa04_.Text);
                 node._f1294_ = (_f2a8c_.Checked ? null : _fa02_.Text);
@@ -1080,7 +1080,7 @@ public partial class _c13c_ : System.Windows.Forms.Form
             }
             if (GalriVia.SharedResources._f3369_(GalriVia.SharedResources._f3363_.CrossReferences))
             {
-                node._f22f9_ = _f2a93_._f9a3_();
+                node._f22f9_ = _f2a93_.BuildFormat();
                 node._f2585_ = _f2a93_._f4dea_();
                 node._f2dcf_ = _f2a92_.Checked;
             }

@@ -1119,10 +1119,10 @@ namespace FluidTools {
             _f2a8a_.UseVisualStyleBackColor = true;
             _f2a8a_.CheckedChanged += new EventHandler(_f2a14_);
             DesignationFormatControl.NumberBeforeComponent = false;
-            DesignationFormatControl._f9a0_ = false;
-            DesignationFormatControl._f99f_ = false;
-            DesignationFormatControl._f9a2_ = false;
-            DesignationFormatControl._f9a1_ = false;
+            DesignationFormatControl.ElectricAutomatic = false;
+            DesignationFormatControl.FluidicsAutomatic = false;
+            DesignationFormatControl.FreeInputAutomatic = false;
+            DesignationFormatControl.UserDefinedAutomatic = false;
             DesignationFormatControl.Location = new Point(247, 63);
             DesignationFormatControl.Margin = new Padding(0);
             DesignationFormatControl.Name = "DesignationFormatControl";

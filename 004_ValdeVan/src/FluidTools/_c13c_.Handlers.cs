@@ -163,7 +163,7 @@ namespace FluidTools
 						format = owner != null ? owner._f2dce_ : new DesignationFormat(true);
 					}
 					if (format != null)
-						DesignationFormatControl._f99c_(format, false);
+						DesignationFormatControl.SetFormat(format, false);
 					_f2a8a_.Checked = (circ != null ? circ._f2dce_ : node._f2dce_).inherit && !is_project_root;
 					_f2a8d_.Checked = (circ != null ? circ._f1292_ : node._f1292_) == null;
 					_f2a8c_.Checked = (circ != null ? circ._f1294_ : node._f1294_) == null;

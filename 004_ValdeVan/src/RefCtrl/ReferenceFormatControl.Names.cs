@@ -6,9 +6,9 @@ namespace RefCtrl
     public class _c2b9_ : ReferenceFormatControl
     {
         /// <summary>Write-only: shows or hides the reset button.</summary>
-        public bool _f420_ { set { SetResetButtonVisible(value); } }
+        public bool ShowResetButton { set { SetResetButtonVisible(value); } }
         public void _f998_(string formatDesignation, bool suppressInherited) { SetFormat(formatDesignation, suppressInherited); }
-        public string _f9a3_() { return GetFormat(); }
+        public string BuildFormat() { return GetFormat(); }
         public bool _f4dea_() { return GetSuppressInherited(); }
     }
 
