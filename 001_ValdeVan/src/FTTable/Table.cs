@@ -8,9 +8,9 @@ namespace FTTable
 {
     public class Table : TableCell
     {
-        public enum _f6765_ : int { Default, _e228_ }
+        public enum TableType : int { Default, _e228_ }
 
-        Table._f6765_ m_type;
+        Table.TableType m_type;
         private int m_columns;
         private int m_rows;
         TableCell.Border m_borderInnerVert;
@@ -158,7 +158,7 @@ namespace FTTable
         public int TerminalLinksInTable => _f5fee_;
         public int WiresInTable => cableCount;
 
-        public Table._f6765_ Type
+        public Table.TableType Type
         {
             get { return m_type; }
         }
@@ -574,7 +574,7 @@ namespace FTTable
 
             int row = 0;
 
-            if (Type == _f6765_._e228_ && Columns == 3)
+            if (Type == TableType._e228_ && Columns == 3)
             {
                 // When the first cell of the template row reads "link", the link text stays in
                 // column 0 and the contact symbol goes in column 2. Otherwise the two sides swap.
@@ -994,7 +994,7 @@ namespace FTTable
         /// the columns to the right in proportion to their width. Returns -1 for a non-positive
         /// width and -2 when the width exceeds what the neighbours can give.
         /// </summary>
-        public int changeColumnWidth(int column, double width, TableCell._f67e8_ resizeMode)
+        public int changeColumnWidth(int column, double width, TableCell.CellResizeMode resizeMode)
         {
             double dw = width - getColumnWidth(column);
 
@@ -1009,8 +1009,8 @@ namespace FTTable
                         _f67ea_.getColumnWidth(Column + _f62c0_ - 1) + dw, resizeMode);
                 }
 
-                if (resizeMode == TableCell._f67e8_.ShiftNext)
-                    resizeMode = TableCell._f67e8_.Default;
+                if (resizeMode == TableCell.CellResizeMode.ShiftNext)
+                    resizeMode = TableCell.CellResizeMode.Default;
             }
 
 
@@ -1019,7 +1019,7 @@ namespace FTTable
             // ResizeNextProp on the last column scales every column by one factor instead. For
             // example, a table 100 wide whose last column changes from 20 to 40 gets factor (100 -
             // 20 + 40) / 100 = 1.2.
-            if (resizeMode == TableCell._f67e8_.ResizeNextProp &&
+            if (resizeMode == TableCell.CellResizeMode.ResizeNextProp &&
                     column == m_columns - 1)
             {
                 double totalWidth = this.Width;
@@ -1038,14 +1038,14 @@ namespace FTTable
             double maxWidth = double.MaxValue;
 
             if (column == (m_columns - 1))
-                resizeMode = TableCell._f67e8_.Default;
+                resizeMode = TableCell.CellResizeMode.Default;
             else
             {
                 // Default mode keeps at least one unit for the next column. For example, with
                 // columns 30 and 20 the new width can be at most 49.
-                if (resizeMode == TableCell._f67e8_.Default)
+                if (resizeMode == TableCell.CellResizeMode.Default)
                     maxWidth = getColumnWidth(column) + getColumnWidth(column + 1) - 1.0;
-                else if (resizeMode == TableCell._f67e8_.ResizeNextProp)
+                else if (resizeMode == TableCell.CellResizeMode.ResizeNextProp)
                 {
                     // Starting at -1 keeps at least one unit in total for the columns to the
                     // right.
@@ -1059,7 +1059,7 @@ namespace FTTable
             if (width > maxWidth)
                 return -2;
 
-            if (resizeMode == TableCell._f67e8_.Default)
+            if (resizeMode == TableCell.CellResizeMode.Default)
             {
                 setColumnWidth(column, width);
 
@@ -1068,9 +1068,9 @@ namespace FTTable
             }
             else
             {
-                if (resizeMode == TableCell._f67e8_.ShiftNext)
+                if (resizeMode == TableCell.CellResizeMode.ShiftNext)
                     setColumnWidth(column, width);
-                else if (resizeMode == TableCell._f67e8_.ResizeNextProp)
+                else if (resizeMode == TableCell.CellResizeMode.ResizeNextProp)
                 {
                     setColumnWidth(column, width);
 
@@ -1233,7 +1233,7 @@ namespace FTTable
         /// next row, ShiftNext changes only this row, ResizeNextProp shares the difference among
         /// the rows below. A sub-table passes a change of its last row up to the parent.
         /// </summary>
-        public int changeRowHeight(int row, double height, TableCell._f67e8_ resizeMode)
+        public int changeRowHeight(int row, double height, TableCell.CellResizeMode resizeMode)
         {
             double dh = height - getRowHeight(row);
 
@@ -1245,13 +1245,13 @@ namespace FTTable
                         _f67ea_.getRowHeight(Row + _f62bf_ - 1) + dh, resizeMode);
                 }
 
-                if (resizeMode == TableCell._f67e8_.ShiftNext)
-                    resizeMode = TableCell._f67e8_.Default;
+                if (resizeMode == TableCell.CellResizeMode.ShiftNext)
+                    resizeMode = TableCell.CellResizeMode.Default;
             }
 
             int result = 0;
 
-            if (resizeMode == TableCell._f67e8_.ResizeNextProp &&
+            if (resizeMode == TableCell.CellResizeMode.ResizeNextProp &&
                     row == m_rows - 1)
             {
                 double totalHeight = this.Height;
@@ -1272,12 +1272,12 @@ namespace FTTable
             double maxHeight = double.MaxValue;
 
             if (row == (m_rows - 1))
-                resizeMode = TableCell._f67e8_.Default;
+                resizeMode = TableCell.CellResizeMode.Default;
             else
             {
-                if (resizeMode == TableCell._f67e8_.Default)
+                if (resizeMode == TableCell.CellResizeMode.Default)
                     maxHeight = getRowHeight(row) + getRowHeight(row + 1) - 1.0;
-                else if (resizeMode == TableCell._f67e8_.ResizeNextProp)
+                else if (resizeMode == TableCell.CellResizeMode.ResizeNextProp)
                 {
                     maxHeight = -1.0;
 
@@ -1291,7 +1291,7 @@ namespace FTTable
             if (height > maxHeight)
                 return -2;
 
-            if (resizeMode == TableCell._f67e8_.Default)
+            if (resizeMode == TableCell.CellResizeMode.Default)
             {
                 setRowHeight(row, height);
 
@@ -1300,11 +1300,11 @@ namespace FTTable
             }
             else
             {
-                if (resizeMode == TableCell._f67e8_.ShiftNext)
+                if (resizeMode == TableCell.CellResizeMode.ShiftNext)
                 {
                     setRowHeight(row, height);
                 }
-                else if (resizeMode == TableCell._f67e8_.ResizeNextProp)
+                else if (resizeMode == TableCell.CellResizeMode.ResizeNextProp)
                 {
                     setRowHeight(row, height);
 
@@ -2484,7 +2484,7 @@ namespace FTTable
             }
             strTmp = reader.GetAttribute("type");
             if (strTmp != null && strTmp == "full-contact-image")
-                m_type = Table._f6765_._e228_;
+                m_type = Table.TableType._e228_;
 
             strTmp = reader.GetAttribute("width");
             double dTmp;
@@ -2916,7 +2916,7 @@ namespace FTTable
             }
 
             writer.WriteStartElement("table");
-            if (m_type == _f6765_._e228_)
+            if (m_type == TableType._e228_)
                 writer.WriteAttributeString("type", "full-contact-image");
             if (_f670c_ != null && _f670c_.Name != null)
                 writer.WriteAttributeString("style", _f670c_.Name);

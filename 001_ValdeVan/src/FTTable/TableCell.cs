@@ -591,7 +591,7 @@ namespace FTTable
 			}
 			}
 
-		public enum _f67e8_
+		public enum CellResizeMode
 		{
 			Default = 0,
 			ResizeNextProp = 1,

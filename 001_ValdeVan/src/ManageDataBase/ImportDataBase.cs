@@ -15,7 +15,7 @@ namespace ManageDataBase
 	/// <summary>
 	/// Import dialog for a delimited text file. Column state is kept in three Hashtables keyed by
 	/// the generated column name, so it survives a re-read only while that name stays the same. The
-	/// result is handed over in _f4d2f_.
+	/// result is handed over in ImportedTable.
 	/// </summary>
 	public class ImportDataBase : System.Windows.Forms.Form
 	{
@@ -33,7 +33,7 @@ namespace ManageDataBase
 		/// current translations when the table is built.
 		/// </summary>
 		Hashtable typeMap = new Hashtable();
-		public DataTable _f4d2f_;
+		public DataTable ImportedTable;
 		string tableName = FTConst._f3fc7_;
 		string fileName;
 		private bool isTransTable;		// import translation table
@@ -47,7 +47,7 @@ namespace ManageDataBase
 		private bool ignoreChange = false;	// ignore change
 
 		private System.ComponentModel.IContainer components;
-		public System.Windows.Forms.Button _f5c_;
+		public System.Windows.Forms.Button buttonHelp;
 		public System.Windows.Forms.Button ButtonCancel;
 		public System.Windows.Forms.Button ButtonOK;
 		private System.Windows.Forms.DataGridView dataGridViewPreview;
@@ -125,7 +125,7 @@ namespace ManageDataBase
 			// This must run before the quote characters are appended below, so the appended text
 			// is not part of the translation key.
 			SharedResources.TranslateControls(this);
-			SharedResources.ReplaceHelpButton(this, _f5c_, new System.ComponentModel.CancelEventHandler(this.ImportDataBase_HelpButtonClicked));
+			SharedResources.ReplaceHelpButton(this, buttonHelp, new System.ComponentModel.CancelEventHandler(this.ImportDataBase_HelpButtonClicked));
 			this.Text = this.Text.Trim(".".ToCharArray());
 			SharedResources.TransProg(dataGridViewColumns.Columns);
 			radioButtonDoubleQuote.Text += " (\")";
@@ -805,8 +805,8 @@ namespace ManageDataBase
 				// Removing the table from the DataSet before disposing it leaves the caller a
 				// table that no DataSet owns. ButtonOK's DialogResult is OK, so the form closes
 				// with OK even when this fails.
-				this._f4d2f_ = dataSet.Tables[this.tableName];
-				dataSet.Tables.Remove(_f4d2f_);
+				this.ImportedTable = dataSet.Tables[this.tableName];
+				dataSet.Tables.Remove(ImportedTable);
 				dataGridViewPreview.DataSource = null;
 				dataSet.Dispose();
 				
@@ -982,7 +982,7 @@ namespace ManageDataBase
         private void InitializeComponent()
 		{
             this.components = new System.ComponentModel.Container();
-            this._f5c_ = new System.Windows.Forms.Button();
+            this.buttonHelp = new System.Windows.Forms.Button();
             this.ButtonCancel = new System.Windows.Forms.Button();
             this.ButtonOK = new System.Windows.Forms.Button();
             this.dataGridViewPreview = new System.Windows.Forms.DataGridView();
@@ -1022,16 +1022,16 @@ namespace ManageDataBase
             ((System.ComponentModel.ISupportInitialize)(this.numericUpDownFirstRow)).BeginInit();
             this.SuspendLayout();
             // 
-            // _f5c_
+            // buttonHelp
             // 
-            this._f5c_.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this._f5c_.Location = new System.Drawing.Point(655, 512);
-            this._f5c_.Name = "_f5c_";
-            this._f5c_.Size = new System.Drawing.Size(75, 23);
-            this._f5c_.TabIndex = 10;
-            this._f5c_.Text = "~ButtonHelp";
-            this._f5c_.UseVisualStyleBackColor = true;
-            this._f5c_.Click += new System.EventHandler(this.buttonHelp_Click);
+            this.buttonHelp.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.buttonHelp.Location = new System.Drawing.Point(655, 512);
+            this.buttonHelp.Name = "_f5c_";
+            this.buttonHelp.Size = new System.Drawing.Size(75, 23);
+            this.buttonHelp.TabIndex = 10;
+            this.buttonHelp.Text = "~ButtonHelp";
+            this.buttonHelp.UseVisualStyleBackColor = true;
+            this.buttonHelp.Click += new System.EventHandler(this.buttonHelp_Click);
             // 
             // ButtonCancel
             // 
@@ -1378,7 +1378,7 @@ namespace ManageDataBase
             this.Controls.Add(this.groupBoxEncoding);
             this.Controls.Add(this.groupBoxTextIdentifier);
             this.Controls.Add(this.groupBox1);
-            this.Controls.Add(this._f5c_);
+            this.Controls.Add(this.buttonHelp);
             this.Controls.Add(this.ButtonCancel);
             this.Controls.Add(this.ButtonOK);
             this.MinimizeBox = false;

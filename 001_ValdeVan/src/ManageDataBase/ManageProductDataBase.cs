@@ -830,7 +830,7 @@ namespace ManageDataBase {
                     ImportDataBase idb =
                         new ImportDataBase(file_name, isTransTable, dkiLanguages, AppName);
                     if (idb.ShowDialog() == DialogResult.OK) {
-                        DataTable importedTable = idb._f4d2f_;
+                        DataTable importedTable = idb.ImportedTable;
                         if (importedTable != null) {
                             // The new file is proposed next to the import file with the table
                             // extension, e.g. "parts.csv" becomes "parts.xmldb".

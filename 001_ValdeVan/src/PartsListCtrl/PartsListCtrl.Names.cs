@@ -13,7 +13,7 @@ namespace PartsListCtrl
         public void _ff62_() { ResetAllHighlighting(); }
 
         /// <summary>True while a cell of the list is being edited (its editor has the focus), as Setup checks.</summary>
-        public bool _f10c6_
+        public bool IsEditingText
         {
             get { return dataGridView1 != null && dataGridView1.EditingControl != null && dataGridView1.EditingControl.Focused; }
         }

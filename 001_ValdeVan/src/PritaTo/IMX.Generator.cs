@@ -15,7 +15,7 @@ namespace PritaTo
     public partial class IMX
     {
         /// <summary>Outcome of a circuit generation.</summary>
-        public enum _f587b_ { NoError, NoImxPartNumber, ServerProhibitsImx, UnexpectedException, UnexpectedError }
+        public enum GenerationError { NoError, NoImxPartNumber, ServerProhibitsImx, UnexpectedException, UnexpectedError }
 
         /// <summary>
         /// Result of a circuit generation: the error code, its message and, on success, one entry per
@@ -23,14 +23,14 @@ namespace PritaTo
         /// </summary>
         public class CircuitGenerationResult
         {
-            public _f587b_ Error;
-            public string _f587c_;
+            public GenerationError Error;
+            public string ErrorMessage;
             public List<Tuple<string, string, int, int, XDocument>> Circuits;
         }
 
         /// <summary>A generator over the program's mapping tables (circuit types, class/material/object to
         /// symbol, symbol connectors, docking, IMX parts, symbol groups, settings, part number mapping).</summary>
-        public static IMX _f5872_(Stream circuitTypes, Stream classToSymbol, Stream materialToSymbol, Stream objectToMain,
+        public static IMX FromMappingTables(Stream circuitTypes, Stream classToSymbol, Stream materialToSymbol, Stream objectToMain,
             Stream symbolToConnector, Stream docking, Stream imxParts, Stream symbolGroups, Stream settings, Stream partNumberMapping)
         {
             return new IMX();
@@ -39,7 +39,7 @@ namespace PritaTo
         public Task<CircuitGenerationResult> CreateCircuitAsync(string identCode1, string identCode2, string domains,
             CancellationToken cancellationToken, Dictionary<string, string> options)
         {
-            return Task.FromResult(new CircuitGenerationResult { Error = _f587b_.UnexpectedError, _f587c_ = "IMX circuit generation is not available" });
+            return Task.FromResult(new CircuitGenerationResult { Error = GenerationError.UnexpectedError, ErrorMessage = "IMX circuit generation is not available" });
         }
     }
 }

@@ -16,7 +16,7 @@ namespace VeldeVio
         /// chosen colour depth, so the whole picture is never held in memory; other formats are
         /// stitched into one bitmap. A transparent PNG turns the white background transparent.
         /// </summary>
-        private static void _f22ba_(string file_name, List<MemoryStream> pngStreams, int totalHeight, int dpi, int colorDepth, string format, bool transparent,
+        private static void WriteBandsAsImage(string file_name, List<MemoryStream> pngStreams, int totalHeight, int dpi, int colorDepth, string format, bool transparent,
             System.ComponentModel.BackgroundWorker worker)
         {
             if (pngStreams == null || pngStreams.Count == 0 || totalHeight < 1)

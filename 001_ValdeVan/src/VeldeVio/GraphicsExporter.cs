@@ -1280,7 +1280,7 @@ namespace VeldeVio
         }
 
         /// <summary>
-        /// Saves banded PNG streams through _f22ba_, or saves one bitmap in the named format.
+        /// Saves banded PNG streams through WriteBandsAsImage, or saves one bitmap in the named format.
         /// Depths below 16 bits are reduced first. The returned bitmap may be a new instance, and
         /// the caller disposes it. An unknown format writes nothing.
         /// </summary>
@@ -1290,7 +1290,7 @@ namespace VeldeVio
             {
                 if (pngStreams != null)
                 {
-                    _f22ba_(file_name, pngStreams, totalHeight, (int)bmp.VerticalResolution, colorDepth, format, transparent, worker);
+                    WriteBandsAsImage(file_name, pngStreams, totalHeight, (int)bmp.VerticalResolution, colorDepth, format, transparent, worker);
 
                     if (worker != null && worker.CancellationPending)
                         File.Delete(file_name);

@@ -39,7 +39,7 @@ namespace FluidTools
 
         List<TabPage> removedTabPages = new List<TabPage>();
 
-        public Button _f5c_;
+        public Button buttonHelp;
         public Button ButtonApply;
         public Button ButtonCancel;
         public Button ButtonOK;
@@ -85,7 +85,7 @@ namespace FluidTools
         {
             InitializeComponent();
             GalriVia.SharedResources.TranslateControls(this);
-            SharedResources.ReplaceHelpButton(this, _f5c_, new CancelEventHandler(buttonHelp_CancelEvent));
+            SharedResources.ReplaceHelpButton(this, buttonHelp, new CancelEventHandler(buttonHelp_CancelEvent));
             prj = project;
             circ = ref_circ;
             mainFrame = parent_wnd;
@@ -1928,7 +1928,7 @@ namespace FluidTools
         void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new ValdeVan.Common.Controls.BlankImageComponentResourceManager(typeof(_c92_));
-            this._f5c_ = new System.Windows.Forms.Button();
+            this.buttonHelp = new System.Windows.Forms.Button();
             this.ButtonApply = new System.Windows.Forms.Button();
             this.ButtonCancel = new System.Windows.Forms.Button();
             this.ButtonOK = new System.Windows.Forms.Button();
@@ -2243,16 +2243,16 @@ namespace FluidTools
             this.ButtonCancel.UseVisualStyleBackColor = true;
             this.ButtonCancel.Click += new System.EventHandler(buttonCancel_Click);
             // 
-            // _f5c_
+            // buttonHelp
             // 
-            this._f5c_.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this._f5c_.Location = new System.Drawing.Point(547, 481);
-            this._f5c_.Name = "_f5c_";
-            this._f5c_.Size = new System.Drawing.Size(75, 23);
-            this._f5c_.TabIndex = 15;
-            this._f5c_.Text = "~ButtonHelp";
-            this._f5c_.UseVisualStyleBackColor = true;
-            this._f5c_.Click += new System.EventHandler(buttonHelp_Click);
+            this.buttonHelp.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.buttonHelp.Location = new System.Drawing.Point(547, 481);
+            this.buttonHelp.Name = "_f5c_";
+            this.buttonHelp.Size = new System.Drawing.Size(75, 23);
+            this.buttonHelp.TabIndex = 15;
+            this.buttonHelp.Text = "~ButtonHelp";
+            this.buttonHelp.UseVisualStyleBackColor = true;
+            this.buttonHelp.Click += new System.EventHandler(buttonHelp_Click);
             // 
             // toolStrip4
             // 
@@ -2423,7 +2423,7 @@ namespace FluidTools
             this.Controls.Add(this.radioButtonWiring);
             this.Controls.Add(this.toolStrip4);
             this.Controls.Add(this.radioButtonCable);
-            this.Controls.Add(this._f5c_);
+            this.Controls.Add(this.buttonHelp);
             this.Controls.Add(this.ButtonApply);
             this.Controls.Add(this.ButtonCancel);
             this.Controls.Add(this.ButtonOK);

@@ -276,7 +276,7 @@ namespace FluidTools
         private Label _f37b_;
         private Label _f37c_;
         private CheckBox _f12bc_;
-        public Button _f5c_;
+        public Button buttonHelp;
         private ContextMenuStrip _f14a6_;
         private ToolStripMenuItem MenuItemCopy;
         private ToolStripMenuItem MenuItemCut;
@@ -516,7 +516,7 @@ namespace FluidTools
             try
             {
                 GalriVia.SharedResources._f3474_("InitializeComponent start");
-                GalriVia.SharedResources.ReplaceHelpButton(this, _f5c_, _f1661_);
+                GalriVia.SharedResources.ReplaceHelpButton(this, buttonHelp, _f1661_);
 
                 _f3a8_._f4d04_ = GalriVia.SharedResources.thickness_list();
 

@@ -96,7 +96,7 @@ namespace FluidTools
                         ButtonApply.Top = button_top;
                         ButtonOK.Top = button_top;
                         ButtonCancel.Top = button_top;
-                        _f5c_.Top = button_top;
+                        buttonHelp.Top = button_top;
 						// Centers the extra control vertically on the button row, e.g. buttons 23
 						// high and the control 17 high give an offset of 3.
 						_f16dd_.Top = button_top + (ButtonApply.Height - _f16dd_.Height) / 2;

@@ -166,9 +166,9 @@ namespace FluidTools
 		/// <param name="e"></param>
 		public void View_KeyDown( object sender, System.Windows.Forms.KeyEventArgs e)
 		{
-			// Keys are ignored while _f10c6_ is set, before the parent window is asked about
+			// Keys are ignored while IsEditingText is set, before the parent window is asked about
 			// read-only state.
-			if( this._f10c6_ )
+			if( this.IsEditingText )
 			{
 				return;
 			}

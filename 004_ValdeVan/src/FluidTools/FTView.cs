@@ -213,7 +213,7 @@ namespace FluidTools
                                 // int.MinValue on both axes is passed as the dialog location, the
                                 // same value ActivateTableTool uses for its insert dialog.
                                 System.Drawing.Point location = new System.Drawing.Point(int.MinValue, int.MinValue);
-                                ValdeVan.FluidTools.FlexList.Base.IFlexListObject adapter_item = new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory()._f5ee8_(ParentWnd._f1a5f_, _fdac_, ParentWnd._f229d_);
+                                ValdeVan.FluidTools.FlexList.Base.IFlexListObject adapter_item = new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory().CreateProjectAdapter(ParentWnd._f1a5f_, _fdac_, ParentWnd._f229d_);
                                 using (ValdeVan.FluidTools.FlexList.Controls.FlexListDefinitionEditingDialog flexListDefinitionEditingDialog_Ctrl = new ValdeVan.FluidTools.FlexList.Controls.FlexListDefinitionEditingDialog(location, pos_flex_list_definition, adapter_item))
                                 {
                                     flexListDefinitionEditingDialog_Ctrl.CurrentCircuitID = _fdac_.ID;

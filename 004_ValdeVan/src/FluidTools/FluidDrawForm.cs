@@ -375,7 +375,7 @@ namespace FluidTools
                     using (var st9 = new MemoryStream(UTF8Encoding.UTF8.GetBytes(_f1382_())))
                     using (var st10 = _f13d9_("X_PART_NUMBER_MAPPING"))
                     {
-                        PritaTo.IMX imx = PritaTo.IMX._f5872_(st1, st2, st3, st4, st5, st6,st7, st8, st9, st10);
+                        PritaTo.IMX imx = PritaTo.IMX.FromMappingTables(st1, st2, st3, st4, st5, st6,st7, st8, st9, st10);
                         var options = new Dictionary<string, string>();
                         options["caller-name"] = "FluidDraw Professional";
                         options["caller-version"] = ParentWnd._f1a2e_;
@@ -392,7 +392,7 @@ namespace FluidTools
                         {
                             ret = await imx.CreateCircuitAsync(_f13e5_ ?? "", _f13e6_ ?? "", "MFS", cancel, options);
                         }
-                        if (ret != null && ret.Error == PritaTo.IMX._f587b_.NoError && ret.Circuits != null)
+                        if (ret != null && ret.Error == PritaTo.IMX.GenerationError.NoError && ret.Circuits != null)
                         {
                             RectangleD bounding_box = new RectangleD();
                             foreach (var circuit in ret.Circuits)
@@ -634,7 +634,7 @@ namespace FluidTools
                                 using (var st9 = new MemoryStream(UTF8Encoding.UTF8.GetBytes(_f1382_())))
                                 using (var st10 = _f13d9_("X_PART_NUMBER_MAPPING"))
                                 {
-                                    PritaTo.IMX imx = PritaTo.IMX._f5872_(st1, st2, st3, st4, st5, st6, st7, st8, st9, st10);
+                                    PritaTo.IMX imx = PritaTo.IMX.FromMappingTables(st1, st2, st3, st4, st5, st6, st7, st8, st9, st10);
                                     var options = new Dictionary<string, string>();
                                     options["caller-name"] = "FluidDraw Professional";
                                     options["caller-version"] = ParentWnd._f1a2e_;
@@ -671,7 +671,7 @@ namespace FluidTools
                                             }
                                             var tmp = new Dictionary<string, _s8_>();
                                             bool part_not_found_nc = false;
-                                            if (ret != null && ret.Error == IMX._f587b_.NoError && ret.Circuits != null)
+                                            if (ret != null && ret.Error == IMX.GenerationError.NoError && ret.Circuits != null)
                                             {
                                                 RectangleD bounding_box = new RectangleD();
                                                 double height_so_far = 0;
@@ -702,7 +702,7 @@ namespace FluidTools
                                                 }
                                                 ret_comps[i] = components_total;
                                             }
-                                            else if (ret.Error == IMX._f587b_.NoImxPartNumber || ret.Error == IMX._f587b_.ServerProhibitsImx)
+                                            else if (ret.Error == IMX.GenerationError.NoImxPartNumber || ret.Error == IMX.GenerationError.ServerProhibitsImx)
                                             {
                                                 part_not_found_nc = true;
                                             }
@@ -711,12 +711,12 @@ namespace FluidTools
                                                 string msg = SharedResources.TransProg("~MessageFailedToResolveIdentCode");
                                                 // Unexpected errors are reported as a missing
                                                 // internet connection instead of a failed lookup.
-                                                if (ret.Error == IMX._f587b_.UnexpectedException || ret.Error == IMX._f587b_.UnexpectedError)
+                                                if (ret.Error == IMX.GenerationError.UnexpectedException || ret.Error == IMX.GenerationError.UnexpectedError)
                                                 {
                                                     msg = SharedResources.TransProg("~MessageNoInternetConnectionAvailable");
                                                 }
-                                                if (!String.IsNullOrEmpty(ret._f587c_))
-                                                    msg += Environment.NewLine + "(" + ret._f587c_ + ")";
+                                                if (!String.IsNullOrEmpty(ret.ErrorMessage))
+                                                    msg += Environment.NewLine + "(" + ret.ErrorMessage + ")";
 
                                                 ParentWnd.Invoke(new Func<DialogResult>(() =>
                                                 {
@@ -725,7 +725,7 @@ namespace FluidTools
                                             }
                                             else
                                             {
-                                                failed_ident_codes.Add(_f13e6_ + ":" + _f13e5_ + " : " + ret._f587c_);
+                                                failed_ident_codes.Add(_f13e6_ + ":" + _f13e5_ + " : " + ret.ErrorMessage);
                                             }
                                             if (components_total != null && components_total.Count > 0 && tmp.Count > 0)
                                             {

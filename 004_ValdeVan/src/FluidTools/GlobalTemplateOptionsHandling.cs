@@ -237,7 +237,7 @@ namespace FluidTools
 
 
                 IFlexListObject obj = new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory().
-                    _f5ee8_(project, circ, zalleviaCatalog);
+                    CreateProjectAdapter(project, circ, zalleviaCatalog);
 
                 using (TemplateManagementDialog dialog = new TemplateManagementDialog(dialogLocation, options, asSelectionDialog, null, obj, currentCircuitID, TemplateDatabaseName))
                 {

@@ -206,14 +206,14 @@ namespace FluidTools
                 checkBoxShared.Enabled = false;
                 groupBoxUser.Visible = false;
 
-                var reader = ProductDataReaderFactory._f6252_();
+                var reader = ProductDataReaderFactory.CreateOfflineBasketReader();
                 if (checkBoxTimeSpan.Checked)
                 {
                     reader._f6286_ = dateTimePickerStart.Value;
                     reader._f6287_ = dateTimePickerEnd.Value;
                 }
-                reader._f627d_ = textBoxName.Text;
-                reader._f627e_ = textBoxCreator.Text;
+                reader.BasketName = textBoxName.Text;
+                reader.BasketCreator = textBoxCreator.Text;
 
                 var queryResult = reader.Query(this, null);
                 AddCarts(carts_online, queryResult);
@@ -266,7 +266,7 @@ namespace FluidTools
                         {
                             // The user name is taken only on success. Writing it to textBoxUser
                             // below turns the button into log out through textBoxUser_TextChanged.
-                            user = reader._f627a_;
+                            user = reader.UserName;
                         }
                     }
                     catch

@@ -986,7 +986,7 @@ namespace FluidTools
                             }
                             if (Project != null)
                             {
-                                Project._f439b_((List<FTComponent>)pasteComponents, new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory()._f5ee8_(Project));
+                                Project._f439b_((List<FTComponent>)pasteComponents, new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory().CreateProjectAdapter(Project));
                             }
 
                             try

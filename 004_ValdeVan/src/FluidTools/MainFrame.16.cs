@@ -881,7 +881,7 @@ namespace FluidTools
                     }
                 }
 
-                var dialog = new ValdeVan.FluidTools.FlexList.Controls.StaticPosNo.StaticPosNoDialog( Project.StaticPosNo, (new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory()._f5ee8_(projectClone)) );
+                var dialog = new ValdeVan.FluidTools.FlexList.Controls.StaticPosNo.StaticPosNoDialog( Project.StaticPosNo, (new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory().CreateProjectAdapter(projectClone)) );
                 dialog.InsertReportEnabled = _f1aca_ != null;
                 if( dialog.ShowDialog( this ) == DialogResult.OK )
                 {

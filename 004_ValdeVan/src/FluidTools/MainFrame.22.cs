@@ -374,7 +374,7 @@ namespace FluidTools
 
 									if (activeProject != null)
 									{
-										activeProject._f439b_(comp_copy, new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory()._f5ee8_(activeProject));
+										activeProject._f439b_(comp_copy, new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory().CreateProjectAdapter(activeProject));
 									}
 
 									_f1aca_._fdac_._f2fd9_(comp_copy, activeProject, true, true, false, false, null, false);

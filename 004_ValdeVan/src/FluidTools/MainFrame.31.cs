@@ -383,7 +383,7 @@ namespace FluidTools
                             if (listDefinition.Load(templateChooser.FileName))
                             {
                                 var anchor = new Point(int.MinValue, int.MinValue);
-                                var flexListObject = new FlexListAdapterFactory()._f5ee8_(_f1a5f_, circuit, _f229d_);
+                                var flexListObject = new FlexListAdapterFactory().CreateProjectAdapter(_f1a5f_, circuit, _f229d_);
                                 using (FlexListDefinitionEditingDialog flexList = new FlexListDefinitionEditingDialog(anchor, listDefinition, flexListObject))
                                 {
                                     flexList.CurrentCircuitID = iD;

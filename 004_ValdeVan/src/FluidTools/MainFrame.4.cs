@@ -277,8 +277,8 @@ namespace FluidTools
                     return false;
                 }
 
-                // When _f1aca_._f10c6_ is set, shortcuts are left to the active view.
-                if (_f1aca_ != null && _f1aca_._f10c6_)
+                // When _f1aca_.IsEditingText is set, shortcuts are left to the active view.
+                if (_f1aca_ != null && _f1aca_.IsEditingText)
                 {
                     return false;
                 }

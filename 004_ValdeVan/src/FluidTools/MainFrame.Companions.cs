@@ -574,13 +574,13 @@ namespace FluidTools
 					if (project == null)
 					{
 						propsDlg = new ValdeVan.FluidTools.FlexList.Controls.FlexListPropertiesDialog(p, c.GraphProps.text_box._f3688_._f2e65_,
-							new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory()._f5ee9_(circ, null, _f229d_), Options._c1eb_.ListTemplates.Value);
+							new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory().CreateCircuitAdapter(circ, null, _f229d_), Options._c1eb_.ListTemplates.Value);
 						propsDlg.CircuitSelection = ValdeVan.FluidTools.FlexList.Controls.QuickObjectSelectionControl.CircuitSelectionMode.CurrentCircuit;
 					}
 					else
 					{
 						propsDlg = new ValdeVan.FluidTools.FlexList.Controls.FlexListPropertiesDialog(p, c.GraphProps.text_box._f3688_._f2e65_,
-							new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory()._f5ee8_(project, circ, _f229d_), Options._c1eb_.ListTemplates.Value);
+							new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory().CreateProjectAdapter(project, circ, _f229d_), Options._c1eb_.ListTemplates.Value);
 						if (c.GraphProps.text_box._f3688_._f2e64_._f2e6c_ == FTCircuit._c16f_._f2e6b_._ec4_ && project != null && project._f4377_ != null && project._f2e71_(circ))
 						{
 							propsDlg.CircuitSelection = ValdeVan.FluidTools.FlexList.Controls.QuickObjectSelectionControl.CircuitSelectionMode.SelectedCircuits;

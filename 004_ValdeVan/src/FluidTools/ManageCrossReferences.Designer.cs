@@ -30,7 +30,7 @@ namespace FluidTools
 
 		public Button ButtonApply;
 
-		public Button _f5c_;
+		public Button buttonHelp;
 
 		public Button ButtonCancel;
 
@@ -82,7 +82,7 @@ namespace FluidTools
 			try
 			{
 				this.InitializeComponent();
-				SharedResources.ReplaceHelpButton(this, this._f5c_, new CancelEventHandler(this.OnHelpRequested));
+				SharedResources.ReplaceHelpButton(this, this.buttonHelp, new CancelEventHandler(this.OnHelpRequested));
 				this.TranslateControls();
 				this.mainFrame = parent_wnd;
 				this.prj = project;
@@ -572,7 +572,7 @@ namespace FluidTools
 		{
 			ComponentResourceManager componentResourceManager = new ValdeVan.Common.Controls.BlankImageComponentResourceManager(typeof(ManageCrossReferences));
 			ButtonApply = new Button();
-			this._f5c_ = new Button();
+			this.buttonHelp = new Button();
 			ButtonCancel = new Button();
 			ButtonOK = new Button();
 			this._f23a3_ = new DataGridView();
@@ -591,14 +591,14 @@ namespace FluidTools
 			ButtonApply.Text = "~ButtonApply";
 			ButtonApply.UseVisualStyleBackColor = true;
 			ButtonApply.Click += ButtonApply_Click;
-			this._f5c_.Anchor = (AnchorStyles.Bottom | AnchorStyles.Right);
-			this._f5c_.Location = new Point(433, 337);
-			this._f5c_.Name = "_f5c_";
-			this._f5c_.Size = new Size(75, 23);
-			this._f5c_.TabIndex = 8;
-			this._f5c_.Text = "~ButtonHelp";
-			this._f5c_.UseVisualStyleBackColor = true;
-			this._f5c_.Click += buttonHelp_Click;
+			this.buttonHelp.Anchor = (AnchorStyles.Bottom | AnchorStyles.Right);
+			this.buttonHelp.Location = new Point(433, 337);
+			this.buttonHelp.Name = "_f5c_";
+			this.buttonHelp.Size = new Size(75, 23);
+			this.buttonHelp.TabIndex = 8;
+			this.buttonHelp.Text = "~ButtonHelp";
+			this.buttonHelp.UseVisualStyleBackColor = true;
+			this.buttonHelp.Click += buttonHelp_Click;
 			ButtonCancel.Anchor = (AnchorStyles.Bottom | AnchorStyles.Right);
 			ButtonCancel.DialogResult = DialogResult.Cancel;
 			ButtonCancel.Location = new Point(256, 337);
@@ -652,7 +652,7 @@ namespace FluidTools
 			ClientSize = new Size(520, 372);
 			Controls.Add(this._f23a3_);
 			Controls.Add(ButtonApply);
-			Controls.Add(this._f5c_);
+			Controls.Add(this.buttonHelp);
 			Controls.Add(ButtonCancel);
 			Controls.Add(ButtonOK);
 			Icon = (Icon)componentResourceManager.GetObject("$this.Icon");

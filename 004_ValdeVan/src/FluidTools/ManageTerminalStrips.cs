@@ -15,7 +15,7 @@ namespace FluidTools
 
         private IContainer components = null;
         public DataGridView _f16b4_;
-        public Button _f5c_;
+        public Button buttonHelp;
         public Button ButtonCancel;
         public Button ButtonOK;
         public Button ButtonApply;
@@ -97,7 +97,7 @@ namespace FluidTools
                 // The fields are still unset here. Activated calls TranslateControls again after
                 // they are set.
                 TranslateControls();
-                SharedResources.ReplaceHelpButton(this, _f5c_, new CancelEventHandler(this.HelpButtonClicked));
+                SharedResources.ReplaceHelpButton(this, buttonHelp, new CancelEventHandler(this.HelpButtonClicked));
                 mainFrame = parent_wnd;
                 prj = project;
                 circ = ref_circ;
@@ -977,7 +977,7 @@ namespace FluidTools
             this.ColumnSelection = new DataGridViewTextBoxColumn();
             this.Column2 = new DataGridViewComboBoxColumn();
             this.ColumnProperties = new DataGridViewButtonColumn();
-            this._f5c_ = new Button();
+            this.buttonHelp = new Button();
             this.ButtonCancel = new Button();
             this.ButtonOK = new Button();
             this.ButtonApply = new Button();
@@ -1052,16 +1052,16 @@ namespace FluidTools
             this.ColumnProperties.Name = "ColumnProperties";
             this.ColumnProperties.Text = "~ButtonFindTarget";
             // 
-            // _f5c_
+            // buttonHelp
             // 
-            this._f5c_.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Right)));
-            this._f5c_.Location = new System.Drawing.Point(532, 352);
-            this._f5c_.Name = "_f5c_";
-            this._f5c_.Size = new System.Drawing.Size(75, 23);
-            this._f5c_.TabIndex = 4;
-            this._f5c_.Text = "~ButtonHelp";
-            this._f5c_.UseVisualStyleBackColor = true;
-            this._f5c_.Click += new EventHandler(this.buttonHelp_Click);
+            this.buttonHelp.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Right)));
+            this.buttonHelp.Location = new System.Drawing.Point(532, 352);
+            this.buttonHelp.Name = "_f5c_";
+            this.buttonHelp.Size = new System.Drawing.Size(75, 23);
+            this.buttonHelp.TabIndex = 4;
+            this.buttonHelp.Text = "~ButtonHelp";
+            this.buttonHelp.UseVisualStyleBackColor = true;
+            this.buttonHelp.Click += new EventHandler(this.buttonHelp_Click);
             // 
             // ButtonCancel
             // 
@@ -1206,7 +1206,7 @@ namespace FluidTools
             this.ClientSize = new System.Drawing.Size(619, 387);
             this.Controls.Add(this.panelGrid);
             this.Controls.Add(this.ButtonApply);
-            this.Controls.Add(this._f5c_);
+            this.Controls.Add(this.buttonHelp);
             this.Controls.Add(this.ButtonCancel);
             this.Controls.Add(this.ButtonOK);
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));

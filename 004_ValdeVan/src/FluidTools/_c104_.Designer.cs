@@ -78,7 +78,7 @@ namespace FluidTools
             InitializeComponent();
 
             GalriVia.SharedResources.TranslateControls(this);
-            GalriVia.SharedResources.ReplaceHelpButton(this, _f5c_, Options_HelpButtonClicked);
+            GalriVia.SharedResources.ReplaceHelpButton(this, buttonHelp, Options_HelpButtonClicked);
 
             comboBoxMouseWheel.Items.Clear();
             comboBoxMouseWheel.Items.Add(GalriVia.SharedResources.TransProg(GalriVia.FTConst._f3fc0_));
@@ -1517,7 +1517,7 @@ namespace FluidTools
             radioButtonDefaultLayer = new RadioButton();
             checkBoxDisplayHiddenObjects = new CheckBox();
             drawingLayerControl = new DrawingLayerCtrl._c64_();
-            _f5c_ = new Button();
+            buttonHelp = new Button();
             checkBoxShowAllSettings = new CheckBox();
             groupBoxProjectTemplates = new GroupBox();
             buttonBrowseTemplates = new Button();
@@ -3349,16 +3349,16 @@ namespace FluidTools
             drawingLayerControl.Size = new Size(589, 292);
             drawingLayerControl.TabIndex = 0;
             // 
-            // _f5c_
+            // buttonHelp
             // 
-            _f5c_.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-            _f5c_.Location = new Point(540, 479);
-            _f5c_.Name = "_f5c_";
-            _f5c_.Size = new Size(75, 23);
-            _f5c_.TabIndex = 12;
-            _f5c_.Text = "~ButtonHelp";
-            _f5c_.UseVisualStyleBackColor = true;
-            _f5c_.Click += new EventHandler(buttonHelp_Click);
+            buttonHelp.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+            buttonHelp.Location = new Point(540, 479);
+            buttonHelp.Name = "_f5c_";
+            buttonHelp.Size = new Size(75, 23);
+            buttonHelp.TabIndex = 12;
+            buttonHelp.Text = "~ButtonHelp";
+            buttonHelp.UseVisualStyleBackColor = true;
+            buttonHelp.Click += new EventHandler(buttonHelp_Click);
             // 
             // checkBoxShowAllSettings
             // 
@@ -3408,7 +3408,7 @@ namespace FluidTools
             CancelButton = ButtonCancel;
             ClientSize = new Size(627, 514);
             this.Controls.Add(checkBoxShowAllSettings);
-            this.Controls.Add(_f5c_);
+            this.Controls.Add(buttonHelp);
             this.Controls.Add(tabControl);
             this.Controls.Add(ButtonCancel);
             this.Controls.Add(ButtonOK);
@@ -3556,7 +3556,7 @@ namespace FluidTools
         private TabPage tabPageFolders;
         private TabPage tabPageLanguage;
         private ComboBox comboBoxCatalogueLanguage;
-        public Button _f5c_;
+        public Button buttonHelp;
         private TextBox textBoxAutoInsertFontSize;
         private Label labelAutoInsertFontSize;
         private CheckBox checkBoxFrameDesignation;

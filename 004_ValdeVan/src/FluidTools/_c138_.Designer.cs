@@ -81,7 +81,7 @@ namespace FluidTools
 			this.tabPage_Appearance = new System.Windows.Forms.TabPage();
 			this.comboBox_TerminalStrip = new System.Windows.Forms.ComboBox();
 			this.label_TerminalStrip = new System.Windows.Forms.Label();
-			this._f5c_ = new System.Windows.Forms.Button();
+			this.buttonHelp = new System.Windows.Forms.Button();
 			this.ButtonApply = new System.Windows.Forms.Button();
 			this.ButtonCancel = new System.Windows.Forms.Button();
 			this.ButtonOK = new System.Windows.Forms.Button();
@@ -635,14 +635,14 @@ namespace FluidTools
 			// 
 			// help_button
 			// 
-			this._f5c_.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			this._f5c_.Location = new System.Drawing.Point(523, 432);
-			this._f5c_.Name = "_f5c_";
-			this._f5c_.Size = new System.Drawing.Size(75, 23);
-			this._f5c_.TabIndex = 16;
-			this._f5c_.Text = "~ButtonHelp";
-			this._f5c_.UseVisualStyleBackColor = true;
-			this._f5c_.Click += new System.EventHandler(this.buttonHelp_Click);
+			this.buttonHelp.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+			this.buttonHelp.Location = new System.Drawing.Point(523, 432);
+			this.buttonHelp.Name = "_f5c_";
+			this.buttonHelp.Size = new System.Drawing.Size(75, 23);
+			this.buttonHelp.TabIndex = 16;
+			this.buttonHelp.Text = "~ButtonHelp";
+			this.buttonHelp.UseVisualStyleBackColor = true;
+			this.buttonHelp.Click += new System.EventHandler(this.buttonHelp_Click);
 			// 
 			// button_apply
 			// 
@@ -742,7 +742,7 @@ namespace FluidTools
 			this.Controls.Add(this.combo_Layer);
 			this.Controls.Add(this.label_Layer);
 			this.Controls.Add(this.button_Properties);
-			this.Controls.Add(this._f5c_);
+			this.Controls.Add(this.buttonHelp);
 			this.Controls.Add(this.ButtonApply);
 			this.Controls.Add(this.ButtonCancel);
 			this.Controls.Add(this.ButtonOK);
@@ -830,7 +830,7 @@ namespace FluidTools
 		private System.Windows.Forms.Label label_AngularDegrees;
 		private System.Windows.Forms.Label label_Rotation;
 		private System.Windows.Forms.TextBox textBox_Rotation;
-		public System.Windows.Forms.Button _f5c_;
+		public System.Windows.Forms.Button buttonHelp;
 		public System.Windows.Forms.Button ButtonApply;
 		public System.Windows.Forms.Button ButtonCancel;
 		public System.Windows.Forms.Button ButtonOK;

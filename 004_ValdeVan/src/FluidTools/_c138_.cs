@@ -160,7 +160,7 @@ namespace FluidTools
 
             // Translate controls in the tree
             GalriVia.SharedResources.TranslateControls(this);
-            GalriVia.SharedResources.ReplaceHelpButton(this, _f5c_, Form_HelpButtonClicked);
+            GalriVia.SharedResources.ReplaceHelpButton(this, buttonHelp, Form_HelpButtonClicked);
         }
 
         private void Form_Load(object sender, EventArgs e)

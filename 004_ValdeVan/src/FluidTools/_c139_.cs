@@ -25,7 +25,7 @@ namespace FluidTools
       private GalriVia.FTCircuit circ;
       private GalriVia.FTProject prj;
       private MainFrame mainFrame;
-      public System.Windows.Forms.Button _f5c_;
+      public System.Windows.Forms.Button buttonHelp;
       public System.Windows.Forms.Button ButtonApply;
       public System.Windows.Forms.Button ButtonCancel;
       public System.Windows.Forms.Button ButtonOK;
@@ -62,7 +62,7 @@ namespace FluidTools
       {
          this.InitializeComponent();
          GalriVia.SharedResources.TranslateControls(this);
-         GalriVia.SharedResources.ReplaceHelpButton(this, this._f5c_, new System.ComponentModel.CancelEventHandler(this.HelpButtonClicked));
+         GalriVia.SharedResources.ReplaceHelpButton(this, this.buttonHelp, new System.ComponentModel.CancelEventHandler(this.HelpButtonClicked));
          this.labelNote.Text = this.labelNote.Text.Replace("~MenuItemDisplayConnectorDescriptions", GalriVia.SharedResources.TransProg("~MenuItemDisplayTerminalDirections"));
          this.labelNote.Text = this.labelNote.Text.Replace("~DoDisplay", GalriVia.SharedResources.TransProg("~OptionShowDirectionArrow"));
          this.mainFrame = parent_wnd;
@@ -867,7 +867,7 @@ namespace FluidTools
       private void InitializeComponent()
       {
          ComponentResourceManager componentResourceManager = new ValdeVan.Common.Controls.BlankImageComponentResourceManager(typeof(_c139_));
-         this._f5c_ = new System.Windows.Forms.Button();
+         this.buttonHelp = new System.Windows.Forms.Button();
          this.ButtonApply = new System.Windows.Forms.Button();
          this.ButtonCancel = new System.Windows.Forms.Button();
          this.ButtonOK = new System.Windows.Forms.Button();
@@ -891,14 +891,14 @@ namespace FluidTools
          this.checkBoxShowLevel = new System.Windows.Forms.CheckBox();
          this.groupBox1.SuspendLayout();
          base.SuspendLayout();
-         this._f5c_.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
-         this._f5c_.Location = new System.Drawing.Point(307, 297);
-         this._f5c_.Name = "_f5c_";
-         this._f5c_.Size = new System.Drawing.Size(75, 23);
-         this._f5c_.TabIndex = 16;
-         this._f5c_.Text = "~ButtonHelp";
-         this._f5c_.UseVisualStyleBackColor = true;
-         this._f5c_.Click += new System.EventHandler(this.buttonHelp_Click);
+         this.buttonHelp.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
+         this.buttonHelp.Location = new System.Drawing.Point(307, 297);
+         this.buttonHelp.Name = "_f5c_";
+         this.buttonHelp.Size = new System.Drawing.Size(75, 23);
+         this.buttonHelp.TabIndex = 16;
+         this.buttonHelp.Text = "~ButtonHelp";
+         this.buttonHelp.UseVisualStyleBackColor = true;
+         this.buttonHelp.Click += new System.EventHandler(this.buttonHelp_Click);
          this.ButtonApply.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
          this.ButtonApply.DialogResult = System.Windows.Forms.DialogResult.Cancel;
          this.ButtonApply.Location = new System.Drawing.Point(211, 297);
@@ -1076,7 +1076,7 @@ namespace FluidTools
          base.Controls.Add(this.labelDescription);
          base.Controls.Add(this.comboBoxLayer);
          base.Controls.Add(this.label3);
-         base.Controls.Add(this._f5c_);
+         base.Controls.Add(this.buttonHelp);
          base.Controls.Add(this.ButtonApply);
          base.Controls.Add(this.ButtonCancel);
          base.Controls.Add(this.ButtonOK);

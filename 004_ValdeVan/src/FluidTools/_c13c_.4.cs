@@ -206,7 +206,7 @@ namespace FluidTools {
             _f2acf_ = new CheckBox();
             label2 = new Label();
             _f2ace_ = new TextBox();
-            _f5c_ = new Button();
+            buttonHelp = new Button();
             _fcc2_ = new SaveFileDialog();
             _fa1a_ = new DataGridViewDisableCheckBoxCell.DataGridViewDisableCheckBoxColumn();
             _f2a7f_ = new DataGridViewDisableCheckBoxCell.DataGridViewDisableCheckBoxColumn();
@@ -1794,14 +1794,14 @@ namespace FluidTools {
             _f2ace_.TabIndex = 0;
             _f2ace_.Visible = false;
             // help button
-            _f5c_.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-            _f5c_.Location = new Point(557, 537);
-            _f5c_.Name = "_f5c_";
-            _f5c_.Size = new Size(75, 23);
-            _f5c_.TabIndex = 4;
-            _f5c_.Text = "~ButtonHelp";
-            _f5c_.UseVisualStyleBackColor = true;
-            _f5c_.Click += new EventHandler(buttonHelp_Click);
+            buttonHelp.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+            buttonHelp.Location = new Point(557, 537);
+            buttonHelp.Name = "_f5c_";
+            buttonHelp.Size = new Size(75, 23);
+            buttonHelp.TabIndex = 4;
+            buttonHelp.Text = "~ButtonHelp";
+            buttonHelp.UseVisualStyleBackColor = true;
+            buttonHelp.Click += new EventHandler(buttonHelp_Click);
             // save file dialog
             _fcc2_.DefaultExt = "circ";
             _fcc2_.FileName = ".circ";
@@ -1839,7 +1839,7 @@ namespace FluidTools {
             ClientSize = new Size(644, 572);
             Controls.Add(_f17fd_);
             Controls.Add(_f2ac3_);
-            Controls.Add(_f5c_);
+            Controls.Add(buttonHelp);
             Controls.Add(_f2a77_);
             Controls.Add(_f2a73_);
             Controls.Add(ButtonCancel);

@@ -95,7 +95,7 @@ namespace FluidTools
 		private System.Windows.Forms.CheckBox checkBox2;
 		private System.Windows.Forms.GroupBox groupBox5;
 		private System.Windows.Forms.Label label6;
-		public System.Windows.Forms.Button _f5c_;
+		public System.Windows.Forms.Button buttonHelp;
 		private System.Windows.Forms.Button button5;
 		private System.Windows.Forms.SaveFileDialog saveFileDialog1;
 		private GalriVia.DataGridViewDisableCheckBoxCell.DataGridViewDisableCheckBoxColumn disableCheckBoxColumn1;
@@ -284,7 +284,7 @@ namespace FluidTools
 				GalriVia.SharedResources.TranslateControls(this);
 				if (circuit==null && tree_node==null) return;
 
-				GalriVia.SharedResources.ReplaceHelpButton(this, _f5c_, new CancelEventHandler(_f58_));
+				GalriVia.SharedResources.ReplaceHelpButton(this, buttonHelp, new CancelEventHandler(_f58_));
 				
 				GalriVia.SharedResources.TransProg(dataGridViewUserAttributes.Columns);
 				GalriVia.SharedResources.TranslateControls(toolStrip1.Items);

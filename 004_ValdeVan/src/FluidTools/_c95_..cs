@@ -247,7 +247,7 @@ namespace FluidTools
 		/// True while any in-place editor is active, so global key shortcuts stay off during text
 		/// entry.
 		/// </summary>
-		public bool _f10c6_
+		public bool IsEditingText
 		{
 			get
 			{
@@ -257,11 +257,11 @@ namespace FluidTools
 					{
 						return true;
 					}
-					if (this.booksTreeView.Visible && this.booksTreeView._f10c6_)
+					if (this.booksTreeView.Visible && this.booksTreeView.IsEditingText)
 					{
 						return true;
 					}
-					if (this._fdce_ == _fdcd_._e48_ && this._fe54_ != null && this._fe54_._f10c6_)
+					if (this._fdce_ == _fdcd_._e48_ && this._fe54_ != null && this._fe54_.IsEditingText)
 					{
 						return true;
 					}
@@ -488,7 +488,7 @@ namespace FluidTools
 																		project._f439b_(new FTCircuit._c162_<FTComponent>
 																		{
 																			component
-																		}, new FlexListAdapterFactory()._f5ee8_(project));
+																		}, new FlexListAdapterFactory().CreateProjectAdapter(project));
 																	}
 																}
 																else
@@ -499,7 +499,7 @@ namespace FluidTools
 																		project._f439b_(new List<FTLine>
 																		{
 																			line
-																		}, new FlexListAdapterFactory()._f5ee8_(project));
+																		}, new FlexListAdapterFactory().CreateProjectAdapter(project));
 																	}
 																}
 															}
@@ -536,7 +536,7 @@ namespace FluidTools
 																			project._f439b_(new FTCircuit._c162_<FTComponent>
 																			{
 																				component
-																			}, new FlexListAdapterFactory()._f5ee8_(project));
+																			}, new FlexListAdapterFactory().CreateProjectAdapter(project));
 																		}
 																	}
 																	if (attributeName == FTConst._f3fce_ && component.DKI != null)
@@ -561,7 +561,7 @@ namespace FluidTools
 																			project._f439b_(new List<FTLine>
 																			{
 																				line
-																			}, new FlexListAdapterFactory()._f5ee8_(project));
+																			}, new FlexListAdapterFactory().CreateProjectAdapter(project));
 																		}
 																	}
 																	if (attributeName == FTConst._f3fce_ && line.DKI != null)
@@ -828,7 +828,7 @@ namespace FluidTools
 								// If the project-level update succeeds, the per-object writes are
 								// skipped; otherwise each deferred object gets the attribute set
 								// directly.
-								if (project._f439a_(linkedObjects[0], linkedValue, firstCircuit, new FlexListAdapterFactory()._f5ee8_(project)))
+								if (project._f439a_(linkedObjects[0], linkedValue, firstCircuit, new FlexListAdapterFactory().CreateProjectAdapter(project)))
 								{
 									linkedUpdated = true;
 								}
@@ -856,7 +856,7 @@ namespace FluidTools
 							// or no, unless the project-level update already succeeded.
 							if (!linkedUpdated)
 							{
-								project._f439b_(linkedObjects.ToArray(), new FlexListAdapterFactory()._f5ee8_(project));
+								project._f439b_(linkedObjects.ToArray(), new FlexListAdapterFactory().CreateProjectAdapter(project));
 							}
 						}
 					}
@@ -934,7 +934,7 @@ namespace FluidTools
 				{
 					// Shortcuts are ignored while an editor or one of the listed panels reports
 					// _f12dd_.
-					if (this._f10c6_)
+					if (this.IsEditingText)
 					{
 						return;
 					}

@@ -1371,7 +1371,7 @@ namespace FluidTools
 									if (newComponent.GraphProps.text_box._f3688_._f2e65_._f5f22_)
 										newComponent.GraphProps.text_box._f3688_._f2e64_._f2e6c_ = FTCircuit._c16f_._f2e6b_._ec3_;
 
-									IFlexListObject flexListObject = new FlexListAdapterFactory()._f5ee8_(ParentWnd._f1a5f_, _fdac_, ParentWnd._f229d_);
+									IFlexListObject flexListObject = new FlexListAdapterFactory().CreateProjectAdapter(ParentWnd._f1a5f_, _fdac_, ParentWnd._f229d_);
 									newComponent.GraphProps.text_box._f3688_._f2e65_.CorrectInitialSelectionInCableAndTerminalstripReports(flexListObject);
 									var tableDefinition = newComponent.GraphProps.text_box._f3688_._f2e65_._f5f1e_;
 									// Layer, scale and rotation come from the template. The layer
@@ -2245,7 +2245,7 @@ namespace FluidTools
 							_fdac_.Components.AddRange(_fdb5_);
 							_f1069_(_fdb5_, ref changedProject);
 							if (project != null)
-								project._f439b_((List<FTComponent>)_fdb5_, new FlexListAdapterFactory()._f5ee8_(project));
+								project._f439b_((List<FTComponent>)_fdb5_, new FlexListAdapterFactory().CreateProjectAdapter(project));
 							// Attribute texts are refreshed unless a library paste should keep its
 							// own attribute text.
 							if (!fromOutside || !ParentWnd._f1a9f_ || !GalriVia.Options._c1e9_.KeepCustomLibraryAttributeText.Value)

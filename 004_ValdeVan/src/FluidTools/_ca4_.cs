@@ -61,7 +61,7 @@ namespace FluidTools
 		private CheckBox checkBoxPartsLists;
 		public FontDialog _f12bb_;
 		private CheckBox checkBoxFrameText;
-		public Button _f5c_;
+		public Button buttonHelp;
 		private ComboBox comboBoxLayer;
 		private Label label3;
 		private bool error = false;
@@ -121,7 +121,7 @@ namespace FluidTools
 			InitializeComponent();
 
 			GalriVia.SharedResources.TranslateControls( this );
-			GalriVia.SharedResources.ReplaceHelpButton( this, _f5c_, new CancelEventHandler( buttonHelp_HelpRequested ) );
+			GalriVia.SharedResources.ReplaceHelpButton( this, buttonHelp, new CancelEventHandler( buttonHelp_HelpRequested ) );
 
 			lineWidthControl._f4d04_ = GalriVia.SharedResources.thickness_list();
 
@@ -1729,7 +1729,7 @@ namespace FluidTools
 			this.checkBoxPartsLists = new System.Windows.Forms.CheckBox();
 			this._f12bb_ = new System.Windows.Forms.FontDialog();
 			this.checkBoxFrameText = new System.Windows.Forms.CheckBox();
-			this._f5c_ = new System.Windows.Forms.Button();
+			this.buttonHelp = new System.Windows.Forms.Button();
 			this.comboBoxLayer = new System.Windows.Forms.ComboBox();
 			this.label3 = new System.Windows.Forms.Label();
 			this.tabControl = new System.Windows.Forms.TabControl();
@@ -2062,16 +2062,16 @@ namespace FluidTools
 			this.checkBoxFrameText.Text = "~OptionFrameText";
 			this.checkBoxFrameText.UseVisualStyleBackColor = true;
 			// 
-			// _f5c_
+			// buttonHelp
 			// 
-			this._f5c_.Anchor = ( (System.Windows.Forms.AnchorStyles)( ( System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right ) ) );
-			this._f5c_.Location = new System.Drawing.Point( 515, 413 );
-			this._f5c_.Name = "_f5c_";
-			this._f5c_.Size = new System.Drawing.Size( 75, 23 );
-			this._f5c_.TabIndex = 0;
-			this._f5c_.Text = "~ButtonHelp";
-			this._f5c_.UseVisualStyleBackColor = true;
-			this._f5c_.Click += new System.EventHandler( this.buttonHelp_Click );
+			this.buttonHelp.Anchor = ( (System.Windows.Forms.AnchorStyles)( ( System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right ) ) );
+			this.buttonHelp.Location = new System.Drawing.Point( 515, 413 );
+			this.buttonHelp.Name = "_f5c_";
+			this.buttonHelp.Size = new System.Drawing.Size( 75, 23 );
+			this.buttonHelp.TabIndex = 0;
+			this.buttonHelp.Text = "~ButtonHelp";
+			this.buttonHelp.UseVisualStyleBackColor = true;
+			this.buttonHelp.Click += new System.EventHandler( this.buttonHelp_Click );
 			// 
 			// comboBoxLayer
 			// 
@@ -2509,7 +2509,7 @@ namespace FluidTools
 			this.Controls.Add( this.tabControl );
 			this.Controls.Add( this.comboBoxLayer );
 			this.Controls.Add( this.label3 );
-			this.Controls.Add( this._f5c_ );
+			this.Controls.Add( this.buttonHelp );
 			this.Controls.Add( this.ButtonCancel );
 			this.Controls.Add( this.ButtonOK );
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;

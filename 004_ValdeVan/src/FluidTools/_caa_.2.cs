@@ -1586,7 +1586,7 @@ namespace FluidTools
                                     // checked by _f439a_. A rejected value puts the previous value
                                     // back.
                                     ftcomponent9.SetAttribute(_f10cf_, _f153f_, component._f3519_(_f10cf_));
-                                    if (prj._f439a_(ftcomponent9, attributeValue, ftcircuit, new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory()._f5ee8_(prj)))
+                                    if (prj._f439a_(ftcomponent9, attributeValue, ftcircuit, new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory().CreateProjectAdapter(prj)))
                                     {
                                         flag10 = true;
                                     }
@@ -1602,7 +1602,7 @@ namespace FluidTools
                             prj._f439b_(new FTCircuit._c162_<FTComponent>
                             {
                                 ftcomponent9
-                            }, null, new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory()._f5ee8_(prj));
+                            }, null, new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory().CreateProjectAdapter(prj));
                         }
                         // The result from the target is copied back onto this component, or the
                         // attribute is removed when the target has none.

@@ -348,7 +348,7 @@ namespace FluidTools
             this._f413_ = new System.Windows.Forms.TextBox();
             this._f2cc_ = new System.Windows.Forms.Label();
             this._f12ba_ = new System.Windows.Forms.CheckBox();
-            this._f5c_ = new System.Windows.Forms.Button();
+            this.buttonHelp = new System.Windows.Forms.Button();
             this._f273_ = new System.Windows.Forms.Label();
             this._f9e1_ = new System.Windows.Forms.TextBox();
             this.toolStripSeparator7 = new System.Windows.Forms.ToolStripSeparator();
@@ -3755,16 +3755,16 @@ namespace FluidTools
             this._f12ba_.Text = "~OptionDoDisplayInPartsLists";
             this._f12ba_.UseVisualStyleBackColor = true;
             // 
-            // _f5c_
+            // buttonHelp
             // 
-            this._f5c_.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this._f5c_.Location = new System.Drawing.Point(508, 525);
-            this._f5c_.Name = "_f5c_";
-            this._f5c_.Size = new System.Drawing.Size(75, 23);
-            this._f5c_.TabIndex = 27;
-            this._f5c_.Text = "~ButtonHelp";
-            this._f5c_.UseVisualStyleBackColor = true;
-            this._f5c_.Click += new System.EventHandler(this.buttonHelp_Click);
+            this.buttonHelp.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.buttonHelp.Location = new System.Drawing.Point(508, 525);
+            this.buttonHelp.Name = "_f5c_";
+            this.buttonHelp.Size = new System.Drawing.Size(75, 23);
+            this.buttonHelp.TabIndex = 27;
+            this.buttonHelp.Text = "~ButtonHelp";
+            this.buttonHelp.UseVisualStyleBackColor = true;
+            this.buttonHelp.Click += new System.EventHandler(this.buttonHelp_Click);
             // 
             // _f273_
             // 
@@ -3937,7 +3937,7 @@ namespace FluidTools
             this.Controls.Add(this._f273_);
             this.Controls.Add(this._f413_);
             this.Controls.Add(this._f16dd_);
-            this.Controls.Add(this._f5c_);
+            this.Controls.Add(this.buttonHelp);
             this.Controls.Add(this._f2cc_);
             this.Controls.Add(this._f316_);
             this.Controls.Add(this._f12ba_);

@@ -54,7 +54,7 @@ namespace FluidTools
 		private ColorDialog colorDialogText;
 		private ColorDialog colorDialogBackground;
 		public FontDialog _f12bb_;
-		public Button _f5c_;
+		public Button buttonHelp;
 		private ComboBox comboBoxLayer;
 		private Label label3;
 		private CheckBox checkBoxFrameText;
@@ -74,7 +74,7 @@ namespace FluidTools
 		{
 			this.InitializeComponent();
 			SharedResources.TranslateControls(this);
-			SharedResources.ReplaceHelpButton(this, this._f5c_, new CancelEventHandler(this.Form_HelpButtonClicked));
+			SharedResources.ReplaceHelpButton(this, this.buttonHelp, new CancelEventHandler(this.Form_HelpButtonClicked));
 			this.mainFrame = parent_wnd;
 			this.circ = ref_circ;
 			this.prj = project;
@@ -647,7 +647,7 @@ namespace FluidTools
 			this.colorDialogText = new System.Windows.Forms.ColorDialog();
 			this.colorDialogBackground = new System.Windows.Forms.ColorDialog();
 			this._f12bb_ = new System.Windows.Forms.FontDialog();
-			this._f5c_ = new System.Windows.Forms.Button();
+			this.buttonHelp = new System.Windows.Forms.Button();
 			this.comboBoxLayer = new System.Windows.Forms.ComboBox();
 			this.label3 = new System.Windows.Forms.Label();
 			this.checkBoxBackgroundColor = new System.Windows.Forms.CheckBox();
@@ -947,16 +947,16 @@ namespace FluidTools
 			// 
 			this._f12bb_.Font = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			// 
-			// _f5c_
+			// buttonHelp
 			// 
-			this._f5c_.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			this._f5c_.Location = new System.Drawing.Point(346, 293);
-			this._f5c_.Name = "_f5c_";
-			this._f5c_.Size = new System.Drawing.Size(75, 23);
-			this._f5c_.TabIndex = 29;
-			this._f5c_.Text = "~ButtonHelp";
-			this._f5c_.UseVisualStyleBackColor = true;
-			this._f5c_.Click += new System.EventHandler(this.buttonHelp_Click);
+			this.buttonHelp.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+			this.buttonHelp.Location = new System.Drawing.Point(346, 293);
+			this.buttonHelp.Name = "_f5c_";
+			this.buttonHelp.Size = new System.Drawing.Size(75, 23);
+			this.buttonHelp.TabIndex = 29;
+			this.buttonHelp.Text = "~ButtonHelp";
+			this.buttonHelp.UseVisualStyleBackColor = true;
+			this.buttonHelp.Click += new System.EventHandler(this.buttonHelp_Click);
 			// 
 			// comboBoxLayer
 			// 
@@ -996,7 +996,7 @@ namespace FluidTools
 			this.ClientSize = new System.Drawing.Size(433, 328);
 			this.Controls.Add(this.comboBoxLayer);
 			this.Controls.Add(this.label3);
-			this.Controls.Add(this._f5c_);
+			this.Controls.Add(this.buttonHelp);
 			this.Controls.Add(this.buttonFindTarget);
 			this.Controls.Add(this.ButtonApply);
 			this.Controls.Add(this.ButtonCancel);

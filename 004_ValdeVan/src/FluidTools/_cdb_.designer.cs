@@ -44,7 +44,7 @@ namespace FluidTools
             this.ButtonApply = new System.Windows.Forms.Button();
             this.ButtonCancel = new System.Windows.Forms.Button();
             this.ButtonOK = new System.Windows.Forms.Button();
-            this._f5c_ = new System.Windows.Forms.Button();
+            this.buttonHelp = new System.Windows.Forms.Button();
             this.tabControlProperties = new System.Windows.Forms.TabControl();
             this.tabPageDesignationDetails = new System.Windows.Forms.TabPage();
             this.designationControl = new DsgnCtrl.DetailedDesignationControl();
@@ -230,16 +230,16 @@ namespace FluidTools
             this.ButtonOK.UseVisualStyleBackColor = true;
             this.ButtonOK.Click += new System.EventHandler(this.ButtonOK_Click);
             // 
-            // _f5c_
+            // buttonHelp
             // 
-            this._f5c_.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this._f5c_.Location = new System.Drawing.Point(508, 486);
-            this._f5c_.Name = "_f5c_";
-            this._f5c_.Size = new System.Drawing.Size(75, 23);
-            this._f5c_.TabIndex = 28;
-            this._f5c_.Text = "~ButtonHelp";
-            this._f5c_.UseVisualStyleBackColor = true;
-            this._f5c_.Click += new System.EventHandler(this.buttonHelp_Click);
+            this.buttonHelp.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.buttonHelp.Location = new System.Drawing.Point(508, 486);
+            this.buttonHelp.Name = "_f5c_";
+            this.buttonHelp.Size = new System.Drawing.Size(75, 23);
+            this.buttonHelp.TabIndex = 28;
+            this.buttonHelp.Text = "~ButtonHelp";
+            this.buttonHelp.UseVisualStyleBackColor = true;
+            this.buttonHelp.Click += new System.EventHandler(this.buttonHelp_Click);
             // 
             // tabControlProperties
             // 
@@ -1162,7 +1162,7 @@ namespace FluidTools
             this.Controls.Add(this.comboBoxLayer);
             this.Controls.Add(this.label3);
             this.Controls.Add(this.tabControlProperties);
-            this.Controls.Add(this._f5c_);
+            this.Controls.Add(this.buttonHelp);
             this.Controls.Add(this.ButtonApply);
             this.Controls.Add(this.ButtonCancel);
             this.Controls.Add(this.ButtonOK);
@@ -1229,7 +1229,7 @@ namespace FluidTools
 
         public System.Windows.Forms.Button ButtonOK;
 
-        public System.Windows.Forms.Button _f5c_;
+        public System.Windows.Forms.Button buttonHelp;
 
         private System.Windows.Forms.TabControl tabControlProperties;
 

@@ -60,7 +60,7 @@ namespace HTMLBooksCtrl
     public class _c29b_ : HTMLBooks
     {
         /// <summary>The search box has the keyboard (keys go to the tree, not the drawing).</summary>
-        public bool _f10c6_ => IsSearchFocused;
+        public bool IsEditingText => IsSearchFocused;
 
         /// <summary>The filter box has the keyboard.</summary>
         public bool _f12dd_ => IsFilterFocused;

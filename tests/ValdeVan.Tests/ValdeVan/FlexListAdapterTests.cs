@@ -30,7 +30,7 @@ namespace ValdeVan.Tests.ValdeVan
             definition.View.Sorting.Levels.Add(0, new FlexListSortCriteriaList { new FlexListSortInfo(1) });
             definition.ObjectSelection.Add(new FlexListObjectSelection(FlexListAdapterBase.DefaultObjectClasses.MainComponent.Name));
 
-            FlexListResult result = FlexListEvaluator.Evaluate(new FlexListEvaluationParams { ListDefinition = definition, RootObject = new FlexListAdapterFactory()._f5ee8_(project) });
+            FlexListResult result = FlexListEvaluator.Evaluate(new FlexListEvaluationParams { ListDefinition = definition, RootObject = new FlexListAdapterFactory().CreateProjectAdapter(project) });
 
             var table = result.Table;
             var designations = Enumerable.Range(table.GetNumberOfHeaderRows(), table.Rows.Count - table.GetNumberOfHeaderRows())

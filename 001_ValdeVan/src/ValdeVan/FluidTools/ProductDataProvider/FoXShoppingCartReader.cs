@@ -32,7 +32,7 @@ namespace ValdeVan.FluidTools.ProductDataProvider
         }
 
         /// <summary>The signed-in account's user name; nobody signs in here.</summary>
-        public string _f627a_ { get; private set; }
+        public string UserName { get; private set; }
 
         /// <summary>The head data (name, date, creator) of the account's carts that match the query; the shop can't be reached here.</summary>
         public Task<ApiResult<ProductList[]>> QueryHeadData(IWin32Window owner, CartSearchCriteria query, bool resetLogin, CancellationToken cancellationToken)
@@ -49,7 +49,7 @@ namespace ValdeVan.FluidTools.ProductDataProvider
         /// <summary>Signs the account out and forgets its tokens.</summary>
         public Task Logout()
         {
-            _f627a_ = null;
+            UserName = null;
             return Task.FromResult(true);
         }
 

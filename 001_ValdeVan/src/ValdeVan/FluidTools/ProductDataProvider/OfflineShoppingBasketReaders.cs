@@ -15,8 +15,8 @@ namespace ValdeVan.FluidTools.ProductDataProvider
         // The period, and the name and creator of the baskets the cart dialog searches for.
         public DateTime _f6286_ { get { return ValidFrom; } set { ValidFrom = value; } }
         public DateTime _f6287_ { get { return ValidUntil; } set { ValidUntil = value; } }
-        public string _f627d_ { get; set; }
-        public string _f627e_ { get; set; }
+        public string BasketName { get; set; }
+        public string BasketCreator { get; set; }
         public string LastQueryDate { get; set; }
         public string LastAccount { get; set; }
 

@@ -64,7 +64,7 @@ namespace ValdeVan.FluidTools.ProductDataProvider
         }
 
         /// <summary>The offline basket reader with its search fields (the cart dialog's offline source).</summary>
-        public static OfflineShoppingBasketReader _f6252_()
+        public static OfflineShoppingBasketReader CreateOfflineBasketReader()
         {
             return new OfflineShoppingBasketReader();
         }

@@ -13,7 +13,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
         /// The reference circuit is set on the cache only on this project path; the circuit path
         /// leaves it null.
         /// </summary>
-        public IFlexListObject _f5ee8_(FTProject project, FTCircuit referenceCircuit, Dictionary<string, List<DkiDbStruct>> zalleviaCatalog)
+        public IFlexListObject CreateProjectAdapter(FTProject project, FTCircuit referenceCircuit, Dictionary<string, List<DkiDbStruct>> zalleviaCatalog)
         {
             EvaluationCache c = new EvaluationCache(zalleviaCatalog)
             {
@@ -25,42 +25,42 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
             return new FTProjectToFlexListAdapter(project, c);
         }
 
-        public IFlexListObject _f5ee8_(FTProject project)
+        public IFlexListObject CreateProjectAdapter(FTProject project)
         {
             // Without a catalog, catalog lookups through this cache return null.
-            return _f5ee8_(project, null, null);
+            return CreateProjectAdapter(project, null, null);
         }
 
-        public IFlexListObject _f5ee9_(FTCircuit circuit, FTProject parentProject, Dictionary<string, List<DkiDbStruct>> zalleviaCatalog)
+        public IFlexListObject CreateCircuitAdapter(FTCircuit circuit, FTProject parentProject, Dictionary<string, List<DkiDbStruct>> zalleviaCatalog)
         {
             EvaluationCache c = new EvaluationCache(zalleviaCatalog);
 
             return new FTCircuitToFlexListAdapter(parentProject, circuit, c);
         }
 
-        public IFlexListObject _f5ee9_(FTCircuit circuit)
+        public IFlexListObject CreateCircuitAdapter(FTCircuit circuit)
         {
-            return _f5ee9_(circuit, null, null);
+            return CreateCircuitAdapter(circuit, null, null);
         }
 
         IFlexListObject GalriVia.ListAndTables.IFlexListAdapterFactory.CreateProjectAdapter(FTProject project, FTCircuit circuit, Dictionary<string, List<DkiDbStruct>> zalleviaCatalog)
         {
-            return _f5ee8_(project, circuit, zalleviaCatalog);
+            return CreateProjectAdapter(project, circuit, zalleviaCatalog);
         }
 
         IFlexListObject GalriVia.ListAndTables.IFlexListAdapterFactory.CreateProjectAdapter(FTProject project)
         {
-            return _f5ee8_(project);
+            return CreateProjectAdapter(project);
         }
 
         IFlexListObject GalriVia.ListAndTables.IFlexListAdapterFactory.CreateCircuitAdapter(FTCircuit circuit, FTProject parentProject, Dictionary<string, List<DkiDbStruct>> zalleviaCatalog)
         {
-            return _f5ee9_(circuit, parentProject, zalleviaCatalog);
+            return CreateCircuitAdapter(circuit, parentProject, zalleviaCatalog);
         }
 
         IFlexListObject GalriVia.ListAndTables.IFlexListAdapterFactory.CreateCircuitAdapter(FTCircuit circuit)
         {
-            return _f5ee9_(circuit);
+            return CreateCircuitAdapter(circuit);
         }
     }
 }

@@ -961,7 +961,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
 			{
 				TerminalLinkHelper terminalLinkHelper = new TerminalLinkHelper(this);
 				terminalLinkHelper.CollectTerminalLinkInformation(startRow);
-				XmlNode terminalLinkSection = terminalLinkHelper._f5ff9_(tableNode.OwnerDocument, startRow, endRow);
+				XmlNode terminalLinkSection = terminalLinkHelper.CreateLinksNode(tableNode.OwnerDocument, startRow, endRow);
 				if (terminalLinkSection != null && terminalLinkSection.HasChildNodes)
 				{
 					tableNode.AppendChild(terminalLinkSection);

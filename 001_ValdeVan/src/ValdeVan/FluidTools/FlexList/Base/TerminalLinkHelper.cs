@@ -242,7 +242,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
         /// rows lie before linkEndRow, or, when linkStartRow is above 0, when all its rows lie
         /// after linkStartRow. Returns null if doc is null or on any exception.
         /// </summary>
-        public XmlNode _f5ff9_(XmlDocument doc, int linkEndRow, int linkStartRow)
+        public XmlNode CreateLinksNode(XmlDocument doc, int linkEndRow, int linkStartRow)
         {
             return CreateLinkNode(doc, linkEndRow, linkStartRow);
         }
