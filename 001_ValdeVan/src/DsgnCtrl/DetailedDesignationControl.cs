@@ -571,7 +571,7 @@ namespace DsgnCtrl
 
 
 					bool needreset;
-					FTCircuit.UpdateDesignations(new FTCircuit._c162_<FTComponent>(new GalriVia.FTComponent[] { _cmp_ }), circ, prj, out needreset, null);
+					FTCircuit.UpdateDesignations(new FTCircuit.ComponentList<FTComponent>(new GalriVia.FTComponent[] { _cmp_ }), circ, prj, out needreset, null);
 
 					bool pwi;
 					// full_tag is always built with suppression off. The displayed text on the

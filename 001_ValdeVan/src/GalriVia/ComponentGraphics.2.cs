@@ -726,7 +726,7 @@ namespace GalriVia
                         // The hatching generator works on XML, so this layer is cloned into a
                         // temporary one-component circuit and serialised to XML.
                         FTCircuit circuit = new FTCircuit(null);
-                        circuit.Components = new FTCircuit._c162_<FTComponent>();
+                        circuit.Components = new FTCircuit.ComponentList<FTComponent>();
                         FTComponent e = new FTComponent(FTObject.ObjectType.Component);
                         e.GraphProps.Layers = new _c1b2_[1];
                         e.GraphProps.Layers[0] = Clone(true, false);

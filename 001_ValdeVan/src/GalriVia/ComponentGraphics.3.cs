@@ -16,7 +16,7 @@ namespace GalriVia
             public double scale_x { get { return scale_width; } set { scale_width = value; } }
             public double scale_y { get { return scale_height; } set { scale_height = value; } }
             public ComponentGraphics.TriConStyle _f22f3_ { get { return triConStyle; } set { triConStyle = value; } }
-            public FTCircuit._c170_ _e16e_ { get { return circuitData; } set { circuitData = value; } }
+            public FTCircuit.StateDiagramData _e16e_ { get { return circuitData; } set { circuitData = value; } }
             public void _f352f_(ComponentGraphics._f3522_ state) { SetToBeUpdated(state); }
             public void _f352f_(ComponentGraphics._f3522_ state, long index) { SetToBeUpdated(state, index); }
             public bool _f352d_(ComponentGraphics._f3522_ state) { return IsSetToBeUpdated(state); }

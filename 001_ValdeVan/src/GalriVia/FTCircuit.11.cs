@@ -9,7 +9,7 @@ namespace GalriVia
         //
         // aenderung der Bezeichnungen auf diesem Blatt
         //
-        public void _f2fc1_(_c162_<FTComponent> _f54f4_, bool _f1091_, bool do_auto_designation, bool consider_project, bool set_layer, bool change_selection, FTProject prj, bool _f1092_, bool show_hidden_designation_text = false)
+        public void _f2fc1_(ComponentList<FTComponent> _f54f4_, bool _f1091_, bool do_auto_designation, bool consider_project, bool set_layer, bool change_selection, FTProject prj, bool _f1092_, bool show_hidden_designation_text = false)
         {
             FTCircuit v_circ = null;
             if (prj != null) v_circ=prj._f43b6_(false);
@@ -80,10 +80,10 @@ namespace GalriVia
             bool ovde_is_eplan = _f2fd5_(prj);
             try
             {
-                List<_c164_> auto_attributes = FindCircuitAutoAttributeDisplay(prj);
+                List<AutoAttributeDisplay> auto_attributes = FindCircuitAutoAttributeDisplay(prj);
                 if (auto_attributes != null)
                 {
-                    foreach (_c164_ attr in auto_attributes)
+                    foreach (AutoAttributeDisplay attr in auto_attributes)
                     {
                         // A visible auto attribute display for this attribute already shows the
                         // designation, so no separate label text is created.

@@ -126,7 +126,7 @@ namespace GalriVia
             return null;
         }
 
-        public void _f2fd9_(FTCircuit._c162_<FTComponent> _f54f4_, FTProject prj, bool keep_existing_text_pos, bool add_new_text = true, bool remove_existing_text = false, bool _f1171_ = false, HashSet<string> exclude_attribs = null, bool include_valve_terminals = false)
+        public void _f2fd9_(FTCircuit.ComponentList<FTComponent> _f54f4_, FTProject prj, bool keep_existing_text_pos, bool add_new_text = true, bool remove_existing_text = false, bool _f1171_ = false, HashSet<string> exclude_attribs = null, bool include_valve_terminals = false)
         {
             try
             {
@@ -356,7 +356,7 @@ namespace GalriVia
             catch { }
         }
 
-        public void _f2fd9_(List<FTLine> _f1634_, FTProject prj, bool keep_existing_text_pos = true, bool remove_existing_text = false, bool suppress_questionmark = true, HashSet<string> exclude_attribs = null, List<FTCircuit._c164_> include_attribs = null)
+        public void _f2fd9_(List<FTLine> _f1634_, FTProject prj, bool keep_existing_text_pos = true, bool remove_existing_text = false, bool suppress_questionmark = true, HashSet<string> exclude_attribs = null, List<FTCircuit.AutoAttributeDisplay> include_attribs = null)
         {
             try
             {
@@ -469,7 +469,7 @@ namespace GalriVia
             catch { }   // from old file versions
         }
         //----------------------------------------
-        public static void MoveObjects(FTCircuit._c162_<FTComponent> _f54f4_, PointD offset, bool exclude_drawing_frame = false)
+        public static void MoveObjects(FTCircuit.ComponentList<FTComponent> _f54f4_, PointD offset, bool exclude_drawing_frame = false)
         {
             try
             {
@@ -488,7 +488,7 @@ namespace GalriVia
         }
         //----------------------------------------
         //----------------------------------------
-        public FTCircuit._c162_<FTComponent> _f2fda_(bool include_logo_box_comps)
+        public FTCircuit.ComponentList<FTComponent> _f2fda_(bool include_logo_box_comps)
         {
             try
             {
@@ -497,7 +497,7 @@ namespace GalriVia
                 FTCircuit copy = new FTCircuit((FTKB)null);
                 // The layer array is cloned so that layer changes on the copy do not affect this
                 // circuit.
-                copy.DrawingLayers.Layers = (FTCircuit._c165_[])this.DrawingLayers.Layers.Clone();
+                copy.DrawingLayers.Layers = (FTCircuit.DrawingLayer[])this.DrawingLayers.Layers.Clone();
                 copy.Components = this.Clone(true, false, true);
                 copy.Components = copy._f2fb7_(false, false, include_logo_box_comps);
                 if (copy.Components != null)

@@ -741,7 +741,7 @@ namespace GalriVia
                                                         LineStyle line_style = line.GraphProps.style;
                                                         if (this.DrawingLayers.Layers[layerid] != null)
                                                         {
-                                                            FTCircuit._c165_ drawing_layer = this.DrawingLayers.Layers[layerid];
+                                                            FTCircuit.DrawingLayer drawing_layer = this.DrawingLayers.Layers[layerid];
                                                             // Each layer property overrides the line's own
                                                             // setting only when set: thickness from 0 up, a
                                                             // non-transparent colour, and a style other than

@@ -7,8 +7,8 @@ namespace GalriVia
 {
 	public partial class FTCircuit
 	{
-		public static List<FTCircuit._c164_> _f2ff6_ { get; set; }
-		public static Dictionary<string, FTCircuit._c179_> TemplateShownAttribsProps { get; set; }
+		public static List<FTCircuit.AutoAttributeDisplay> _f2ff6_ { get; set; }
+		public static Dictionary<string, FTCircuit.TextStyleProperties> TemplateShownAttribsProps { get; set; }
 
 		public bool _f2feb_(FTComponent comp, double scale, double offset_x, double offset_y, double grid_size, out PointF[] arrow_head_points, out PointF[] draw_arrow_points)
 		{
@@ -131,7 +131,7 @@ namespace GalriVia
 			}
 		} 
 
-		public static FTCircuit._c179_ _f2ff9_(FTComponent.ComponentAttribute attrib)
+		public static FTCircuit.TextStyleProperties _f2ff9_(FTComponent.ComponentAttribute attrib)
 		{
 			try
 			{
@@ -569,7 +569,7 @@ namespace GalriVia
 			{
 				if( _f2f19_ == null)
 				{
-					_f2f19_ = new FTCircuit._s1f_[ _f2eca_];
+					_f2f19_ = new FTCircuit.CircuitSnapshot[ _f2eca_];
 				}
 				// Recording needs a valid current level and a pending snapshot; pending_undo_data
 				// is consumed here and set to null once stored.
@@ -681,7 +681,7 @@ namespace GalriVia
 			return null;
 		}
 
-		public void _f300c_( Dictionary<long, FTCircuit._c17a_> operations, int count )
+		public void _f300c_( Dictionary<long, FTCircuit.UndoOperation> operations, int count )
 		{
 			try
 			{
@@ -690,7 +690,7 @@ namespace GalriVia
 				// keyed by timestamp so a repeated timestamp overwrites the earlier entry.
 				while( num >= 0 && count-- > 0)
 				{
-					operations[ _f2f19_[ num ].timestamp ] = new FTCircuit._c17a_( num, _f2f19_[ num ]._f2f17_, this);
+					operations[ _f2f19_[ num ].timestamp ] = new FTCircuit.UndoOperation( num, _f2f19_[ num ]._f2f17_, this);
 					num--;
 				}
 			}
@@ -717,7 +717,7 @@ namespace GalriVia
 			}
 		}
 
-		public void _f300e_( Dictionary<long, FTCircuit._c17a_> operations, long min_timestamp, int count )
+		public void _f300e_( Dictionary<long, FTCircuit.UndoOperation> operations, long min_timestamp, int count )
 		{
 			try
 			{
@@ -728,7 +728,7 @@ namespace GalriVia
 				{
 					if( _f2f19_[ num ].timestamp >= min_timestamp)
 					{
-						operations[ _f2f19_[ num ].timestamp ] = new FTCircuit._c17a_( num, _f2f19_[ num ]._f2f17_, this);
+						operations[ _f2f19_[ num ].timestamp ] = new FTCircuit.UndoOperation( num, _f2f19_[ num ]._f2f17_, this);
 					}
 					num++;
 				}
@@ -806,7 +806,7 @@ namespace GalriVia
 
 			lock ( this)
 			{
-				FTCircuit._c162_<FTComponent> previous_components = Components;
+				FTCircuit.ComponentList<FTComponent> previous_components = Components;
 				try
 				{
 					_f2f19_[ _f107e_ ].Components = Components;
@@ -869,7 +869,7 @@ namespace GalriVia
 			return _f1ced_( new_level, null, ref project, out sec_selection_state, out undo_flag);
 		}
 
-		public FTCircuit._c162_<FTComponent> _f3012_()
+		public FTCircuit.ComponentList<FTComponent> _f3012_()
 		{
 			if( pending_undo_data != null)
 			{
@@ -898,7 +898,7 @@ namespace GalriVia
 			
 			lock ( this)
 			{
-				FTCircuit._c162_<FTComponent> previous_components = Components;
+				FTCircuit.ComponentList<FTComponent> previous_components = Components;
 				try
 				{
 					_f2f19_[ _f107e_ ].Components = Components;

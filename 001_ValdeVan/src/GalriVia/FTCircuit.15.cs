@@ -426,7 +426,7 @@ namespace GalriVia
                     }
 
                     #region PARTS_LISTS
-                    foreach (_s17_ component in circ._f2ed7_.lines)
+                    foreach (ObjectRow component in circ._f2ed7_.lines)
                     {
                         if (include_all_components || !component._f2e52_) //only add component if user wants to
                         {
@@ -703,7 +703,7 @@ namespace GalriVia
         /// Applies catalog data, and translations when the CustomLanguages feature is on. change is
         /// true when any of these steps reported a modification. The same collection is returned.
         /// </summary>
-        public static _c162_<FTComponent> _f302a_(_c162_<FTComponent> comps, FTCircuit ref_circ, FTProject prj,
+        public static ComponentList<FTComponent> _f302a_(ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj,
             string _f3e_, List<DkiDbStruct> _f18a5_, SharedResources._c19f_ translations, out bool change,
             BackgroundWorker _f31a3_)
         {
@@ -726,11 +726,11 @@ namespace GalriVia
         }
 
 
-        public static _c162_<FTComponent> _f302b_(_c162_<FTComponent> comps, FTCircuit circ, FTKB FtKb, BackgroundWorker _f31a3_)
+        public static ComponentList<FTComponent> _f302b_(ComponentList<FTComponent> comps, FTCircuit circ, FTKB FtKb, BackgroundWorker _f31a3_)
         {
             return comps;
         }
-        public static double[] _f3031_(_c162_<FTComponent> comps, FTCircuit circ, BackgroundWorker _f31a3_)
+        public static double[] _f3031_(ComponentList<FTComponent> comps, FTCircuit circ, BackgroundWorker _f31a3_)
         {
             return null;
         }
@@ -743,7 +743,7 @@ namespace GalriVia
         /// cancellation is seen at the start of a box. An exception in one box is swallowed and the
         /// loop goes on with the next box.
         /// </summary>
-        public static _c162_<FTComponent> _f3038_(_c162_<FTComponent> comps, FTCircuit ref_circ, FTProject prj, 
+        public static ComponentList<FTComponent> _f3038_(ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj, 
             List<DkiDbStruct> _f18a5_, SharedResources._c19f_ translations,
             string _f3e_, BackgroundWorker _f31a3_)
         {
@@ -939,7 +939,7 @@ namespace GalriVia
                                         {
                                             try
                                             {
-                                                IComparer<string[]> comparer = new _c17b_(column_indices[comp.GraphProps.text_box.PartsListSettings._f2ea9_], comp.GraphProps.text_box.PartsListSettings._f2eaa_, comp.GraphProps.text_box.PartsListSettings._f2ead_);
+                                                IComparer<string[]> comparer = new TableRowComparer(column_indices[comp.GraphProps.text_box.PartsListSettings._f2ea9_], comp.GraphProps.text_box.PartsListSettings._f2eaa_, comp.GraphProps.text_box.PartsListSettings._f2ead_);
                                                 lines.Sort(comparer);
                                             }
                                             catch { }

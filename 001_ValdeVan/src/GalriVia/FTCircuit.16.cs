@@ -21,7 +21,7 @@ namespace GalriVia
         /// A null from any step (cancellation) is passed straight back to the caller. changed is
         /// set by the last step or by a change in the component count.
         /// </summary>
-        public static _c162_<FTComponent> _f3051_(_c162_<FTComponent> comps, FTCircuit ref_circ, FTProject prj, FTComponent[] selected_comps, out bool changed, Dictionary<string, List<XMLInOut.DkiDbStruct>> dki_db, SharedResources._c19f_ translations, Hashtable object_ids, double contact_image_font_size, BackgroundWorker worker, IFlexListAdapterFactory flexListAdapterFactory)
+        public static ComponentList<FTComponent> _f3051_(ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj, FTComponent[] selected_comps, out bool changed, Dictionary<string, List<XMLInOut.DkiDbStruct>> dki_db, SharedResources._c19f_ translations, Hashtable object_ids, double contact_image_font_size, BackgroundWorker worker, IFlexListAdapterFactory flexListAdapterFactory)
         {
             changed = false;
 
@@ -182,7 +182,7 @@ namespace GalriVia
             return comps;
         }
 
-        private static void _f3054_(FTCircuit ref_circ, _c162_<FTComponent> new_comps, FTComponent comp, double scale_x, double scale_y, FTCircuit table_circ, bool ellipsis)
+        private static void _f3054_(FTCircuit ref_circ, ComponentList<FTComponent> new_comps, FTComponent comp, double scale_x, double scale_y, FTCircuit table_circ, bool ellipsis)
         {
             // The temporary name is derived from the reference circuit, for example "plan.xml"
             // gives "plan.xml.table_tmp".
@@ -383,13 +383,13 @@ namespace GalriVia
             }
         }
 
-        private static _c162_<FTComponent> _f3055_(_c162_<FTComponent> comps, FTCircuit ref_circ, FTProject prj, Hashtable object_ids, SharedResources._c19f_ translations,
+        private static ComponentList<FTComponent> _f3055_(ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj, Hashtable object_ids, SharedResources._c19f_ translations,
             double font_size, BackgroundWorker worker)
         {
             try
             {
 
-                _c162_<FTComponent> new_comps = new _c162_<FTComponent>();
+                ComponentList<FTComponent> new_comps = new ComponentList<FTComponent>();
                 // The circuit-wide flag decides whether contact tables are shown.
                 bool _l_s_f_visible = ref_circ._f2db2_;
 
@@ -491,7 +491,7 @@ namespace GalriVia
                                 return null;
                             }
 
-                            _c175_ switching_elements_table = switching_elements_table_comp.GraphProps.text_box.SwitchingElementsTable;
+                            SwitchingTableSettings switching_elements_table = switching_elements_table_comp.GraphProps.text_box.SwitchingElementsTable;
 
                             List<string> contact_lines = new List<string>();
                             object para = switching_elements_table_comp._f39c4_;

@@ -12,8 +12,8 @@ using GalriVia.ListAndTables;
 
 namespace GalriVia	{
     public partial class FTCircuit	{
-        private static FTCircuit._c162_<FTComponent> _f3046_(FTCircuit._c162_<FTComponent> comps, FTCircuit ref_circ, FTProject prj, System.Collections.Hashtable id_refs, SharedResources._c19f_ translations, System.ComponentModel.BackgroundWorker worker)	{
-            FTCircuit._c162_<FTComponent> circ_comps = new FTCircuit._c162_<FTComponent>();
+        private static FTCircuit.ComponentList<FTComponent> _f3046_(FTCircuit.ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj, System.Collections.Hashtable id_refs, SharedResources._c19f_ translations, System.ComponentModel.BackgroundWorker worker)	{
+            FTCircuit.ComponentList<FTComponent> circ_comps = new FTCircuit.ComponentList<FTComponent>();
             try	{
                 foreach(FTComponent comp in comps)	{
                     try	{
@@ -23,7 +23,7 @@ namespace GalriVia	{
                                 // tell an aborted run from a finished one.
                                 return null;
                             }
-                            FTCircuit._c16d_ def = comp.GraphProps.text_box.TerminalAssignmentDiagram;
+                            FTCircuit.TerminalDiagramSettings def = comp.GraphProps.text_box.TerminalAssignmentDiagram;
                             List<String> rows = new List<String>();
                             if (id_refs.ContainsKey(comp.GraphProps.text_box.TerminalAssignmentDiagram._f2e68_)) {
                                 object obj = id_refs[comp.GraphProps.text_box.TerminalAssignmentDiagram._f2e68_];
@@ -574,10 +574,10 @@ namespace GalriVia	{
                                                 FTComponent group = new FTComponent(FTObject.ObjectType._e166_);
                                                 group._f3993_ = true;
                                                 FTComponent dummy = new FTComponent(FTObject.ObjectType.Component);
-                                                group._f3977_ = new FTCircuit._c162_<FTComponent>(1, comps._fecf_);
+                                                group._f3977_ = new FTCircuit.ComponentList<FTComponent>(1, comps._fecf_);
                                                 group._f3977_.Add(dummy);
                                                 dummy.GroupParent = group;
-                                                tbl_circ.Components = new FTCircuit._c162_<FTComponent>(2, comps._fecf_);
+                                                tbl_circ.Components = new FTCircuit.ComponentList<FTComponent>(2, comps._fecf_);
                                                 tbl_circ.Components.Add(dummy);
                                                 tbl_circ.Components.Add(group);
                                             }
@@ -616,9 +616,9 @@ namespace GalriVia	{
         /// <param name="translations">Translations for component designations. Can be null.</param>
         /// <param name="changed">Set to true if a table was updated.</param>
         /// <returns>The modified list of circuit's components.</returns>
-        private static FTCircuit._c162_<FTComponent> _f3069_(FTCircuit._c162_<FTComponent> comps, FTCircuit ref_circ, FTProject prj, System.Collections.Hashtable id_refs, SharedResources._c19f_ translations, ref bool changed, System.ComponentModel.BackgroundWorker worker)	{
+        private static FTCircuit.ComponentList<FTComponent> _f3069_(FTCircuit.ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj, System.Collections.Hashtable id_refs, SharedResources._c19f_ translations, ref bool changed, System.ComponentModel.BackgroundWorker worker)	{
             try	{
-                FTCircuit._c162_<FTComponent> circ_comps = new FTCircuit._c162_<FTComponent>();
+                FTCircuit.ComponentList<FTComponent> circ_comps = new FTCircuit.ComponentList<FTComponent>();
                 foreach(FTComponent comp in comps)	{
                     try {
                         // A black text box whose _f3978_ is not transparent is forced to update.
@@ -661,7 +661,7 @@ namespace GalriVia	{
         /// <param name="comp">Component that must have the GraphProps.text_box</param>
         /// <param name="translations">Translations for component designations.</param>
         /// <returns>true if comp updated.</returns>
-        public static bool _f306a_(FTCircuit ref_circ, FTComponent comp, double _fecf_, FTCircuit._c162_<FTComponent> _f54f4_, SharedResources._c19f_ translations, FTProject prj)	{
+        public static bool _f306a_(FTCircuit ref_circ, FTComponent comp, double _fecf_, FTCircuit.ComponentList<FTComponent> _f54f4_, SharedResources._c19f_ translations, FTProject prj)	{
             bool updated = false;
             try	{
                 Table2D table = comp.GraphProps.text_box._f3687_._f2e61_;
@@ -755,10 +755,10 @@ namespace GalriVia	{
                 FTComponent group = new FTComponent(FTObject.ObjectType._e166_);
                 group._f3993_ = true;
                 FTComponent dummy = new FTComponent(FTObject.ObjectType.Component);
-                group._f3977_ = new FTCircuit._c162_<FTComponent>(1, ref_circ._fecf_);
+                group._f3977_ = new FTCircuit.ComponentList<FTComponent>(1, ref_circ._fecf_);
                 group._f3977_.Add(dummy);
                 dummy.GroupParent = group;
-                tbl_circ.Components = new FTCircuit._c162_<FTComponent>(2, ref_circ._fecf_);
+                tbl_circ.Components = new FTCircuit.ComponentList<FTComponent>(2, ref_circ._fecf_);
                 tbl_circ.Components.Add(dummy);
                 tbl_circ.Components.Add(group);
                 return tbl_circ;
@@ -779,8 +779,8 @@ namespace GalriVia	{
         /// <param name="id_refs">Hashtable with ID-Component/Connector references, can be null.</param>
         /// <param name="translations">Translations for component designations. Can be null.</param>
         /// <returns>The circuit components with the new inserted ones</returns>
-        private static FTCircuit._c162_<FTComponent> _f306d_(FTCircuit._c162_<FTComponent> comps, FTCircuit ref_circ, FTProject prj, Dictionary<string, List<XMLInOut.DkiDbStruct>> dki_db_data, System.Collections.Hashtable id_refs, SharedResources._c19f_ translations, System.ComponentModel.BackgroundWorker worker, IFlexListAdapterFactory flexListAdapterFactory) {
-            FTCircuit._c162_<FTComponent> circ_comps = new FTCircuit._c162_<FTComponent>();
+        private static FTCircuit.ComponentList<FTComponent> _f306d_(FTCircuit.ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj, Dictionary<string, List<XMLInOut.DkiDbStruct>> dki_db_data, System.Collections.Hashtable id_refs, SharedResources._c19f_ translations, System.ComponentModel.BackgroundWorker worker, IFlexListAdapterFactory flexListAdapterFactory) {
+            FTCircuit.ComponentList<FTComponent> circ_comps = new FTCircuit.ComponentList<FTComponent>();
             try {
                 // Flex lists are processed only when the FlexList feature is enabled. Otherwise
                 // comps is returned unchanged.

@@ -25,7 +25,7 @@ namespace GalriVia
         /// page's rows into _f54f4_. Returns false when evaluation fails, nothing could be placed,
         /// or an exception is raised.
         /// </summary>
-        public static bool _f306e_(FTCircuit ref_circ, FTProject prj, Dictionary<string, List<XMLInOut.DkiDbStruct>> _f15d0_, FTComponent comp, double _fecf_, _c162_<FTComponent> _f54f4_, GalriVia.ListAndTables.IFlexListAdapterFactory flexListAdapterFactory, out ValdeVan.FluidTools.FlexList.Base.FlexListResult flr)
+        public static bool _f306e_(FTCircuit ref_circ, FTProject prj, Dictionary<string, List<XMLInOut.DkiDbStruct>> _f15d0_, FTComponent comp, double _fecf_, ComponentList<FTComponent> _f54f4_, GalriVia.ListAndTables.IFlexListAdapterFactory flexListAdapterFactory, out ValdeVan.FluidTools.FlexList.Base.FlexListResult flr)
         {
             flr = null;
             try
@@ -185,13 +185,13 @@ namespace GalriVia
         /// _f3693_ flag set, then adds the results to comps. A failure on one component skips only
         /// that component.
         /// </summary>
-        private static _c162_<FTComponent> _f3072_(_c162_<FTComponent> comps, FTCircuit ref_circ, FTProject prj, Hashtable objectTable, SharedResources._c19f_ translations, BackgroundWorker worker)
+        private static ComponentList<FTComponent> _f3072_(ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj, Hashtable objectTable, SharedResources._c19f_ translations, BackgroundWorker worker)
         {
             try
             {
                 System.Drawing.Color color = SharedResources._fee3_.Color;
                 int iColor = color.ToArgb();
-                _c162_<FTComponent> addComps = new _c162_<FTComponent>();
+                ComponentList<FTComponent> addComps = new ComponentList<FTComponent>();
                 foreach (FTComponent comp in comps)
                 {
 
@@ -208,7 +208,7 @@ namespace GalriVia
                                     return null;
                                 }
                             }
-                            _c16e_ cm = comp.GraphProps.text_box.CableMap;
+                            CableMapSettings cm = comp.GraphProps.text_box.CableMap;
                             int cn = 0;
                             string ct = "";
                             string co = "";
@@ -760,11 +760,11 @@ namespace GalriVia
                                         FTComponent grp = new FTComponent(FTObject.ObjectType._e166_);
                                         grp._f3993_ = true;
                                         FTComponent frm = new FTComponent(FTObject.ObjectType.Component); 
-                                        grp._f3977_ = new _c162_<GalriVia.FTComponent>(1, comps._fecf_);
+                                        grp._f3977_ = new ComponentList<GalriVia.FTComponent>(1, comps._fecf_);
                                         grp._f3977_.Add(frm);
                                         frm.GroupParent = grp;
 
-                                        cableMapCirc.Components = new _c162_<GalriVia.FTComponent>(2, comps._fecf_);
+                                        cableMapCirc.Components = new ComponentList<GalriVia.FTComponent>(2, comps._fecf_);
                                         cableMapCirc.Components.Add(frm);
                                         cableMapCirc.Components.Add(grp);
                                     }

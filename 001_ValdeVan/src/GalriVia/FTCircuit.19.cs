@@ -12,7 +12,7 @@ namespace GalriVia {
 
     #region make connection list
 
-    private static _c162_<FTComponent> _f308c_(_c162_<FTComponent> comps, FTCircuit ref_circ, FTProject prj,
+    private static ComponentList<FTComponent> _f308c_(ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj,
       FTComponent[] cables, Hashtable objects, SharedResources._c19f_ translations, BackgroundWorker worker
     ) {
       try {
@@ -63,7 +63,7 @@ namespace GalriVia {
         long[] ids = new long[idHash.Keys.Count];
         idHash.Keys.CopyTo(ids, 0);
 
-        _c162_<FTComponent> new_comps = new _c162_<FTComponent>();
+        ComponentList<FTComponent> new_comps = new ComponentList<FTComponent>();
         foreach (FTComponent comp in comps) {
           try {
             if (comp.GraphProps.text_box != null &&
@@ -125,7 +125,7 @@ namespace GalriVia {
                 }
               }
 
-              FTCircuit._c174_ conn_list = comp.GraphProps.text_box.ConnectionList;
+              FTCircuit.ConnectionListSettings conn_list = comp.GraphProps.text_box.ConnectionList;
               bool wire_mode = comp.GraphProps.text_box._f3695_;
 
               List<string> temp_list = new List<string>();
@@ -139,7 +139,7 @@ namespace GalriVia {
                 // scope of selected drawings then limits them to its selection.
                 if ((conn_list._f2ea3_._f2e6c_ != 0) || (line_ref_circ == ref_circ)) {
                   if (
-                    (conn_list._f2ea3_._f2e6c_ != FTCircuit._c16f_._f2e6b_._ec4_) ||
+                    (conn_list._f2ea3_._f2e6c_ != FTCircuit.ListScope._f2e6b_._ec4_) ||
                     conn_list._f2ea3_._f2e71_(line_ref_circ, prj)
                     ) {
                     Dictionary<string, string> tx_attributes = new Dictionary<string, string>();
@@ -303,7 +303,7 @@ namespace GalriVia {
               // follow their rows. If anything fails, a plain sort is used and the attribute order
               // is not kept in step with the rows.
               try {
-                temp_list.Sort(new FTCircuit._c17e_(4));
+                temp_list.Sort(new FTCircuit.TabRowComparer(4));
                 List<Dictionary<string, string>> temp_attrs2 = new List<Dictionary<string, string>>(temp_attrs.Count);
                 List<string> temp_list2 = new List<string>(temp_list.Count);
                 for (int j = 0; j < temp_list.Count; j++) {
@@ -635,10 +635,10 @@ namespace GalriVia {
                   FTComponent new_group = new FTComponent(FTObject.ObjectType._e166_);
                   new_group._f3993_ = true;
                   FTComponent dummy_comp = new FTComponent(FTObject.ObjectType.Component);
-                  new_group._f3977_ = new _c162_<FTComponent>(1, comps._fecf_);
+                  new_group._f3977_ = new ComponentList<FTComponent>(1, comps._fecf_);
                   new_group._f3977_.Add(dummy_comp);
                   dummy_comp.GroupParent = new_group;
-                  tab_circ.Components = new _c162_<FTComponent>(2, comps._fecf_);
+                  tab_circ.Components = new ComponentList<FTComponent>(2, comps._fecf_);
                   tab_circ.Components.Add(dummy_comp);
                   tab_circ.Components.Add(new_group);
                 }

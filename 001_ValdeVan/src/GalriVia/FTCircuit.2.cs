@@ -219,7 +219,7 @@ namespace GalriVia
                         int pages = 0;
                         try
                         {
-                            _c16c_ settings = comp.GraphProps.text_box._f3688_;
+                            FlexListSettings settings = comp.GraphProps.text_box._f3688_;
                             // This setting is taken as the extra page count directly, with no
                             // division; zero or negative values leave it at 0.
                             if (settings._f5_ > 0)
@@ -562,7 +562,7 @@ namespace GalriVia
                                 // No separate strip label is created when a circuit-wide automatic
                                 // display of this attribute is already shown at a position, so the
                                 // text would not appear twice.
-                                foreach (_c164_ disp in FindCircuitAutoAttributeDisplay(prj))
+                                foreach (AutoAttributeDisplay disp in FindCircuitAutoAttributeDisplay(prj))
                                 {
                                     if (disp._f2e_ == FTConst._f3ff6_ && !disp._f2dd4_)
                                     {
@@ -684,7 +684,7 @@ namespace GalriVia
             return changed_circ;
         }
 
-        public static _c162_<FTComponent> PrepareComponents(_c162_<FTComponent> Components,FTCircuit ref_circ,FTProject prj,ref bool modified,FTKB kb,System.ComponentModel.BackgroundWorker worker)
+        public static ComponentList<FTComponent> PrepareComponents(ComponentList<FTComponent> Components,FTCircuit ref_circ,FTProject prj,ref bool modified,FTKB kb,System.ComponentModel.BackgroundWorker worker)
         {
             // Returns the collection unchanged; modified is not set.
             return Components;
@@ -982,7 +982,7 @@ namespace GalriVia
             return null;
         }
 
-        public static Dictionary<long, FTComponent> GetLogoBoxComponents(_c162_<FTComponent> comps)
+        public static Dictionary<long, FTComponent> GetLogoBoxComponents(ComponentList<FTComponent> comps)
         {
             Dictionary<long, FTComponent> boxes = new Dictionary<long, FTComponent>();
             try

@@ -76,7 +76,7 @@ public partial class FTCircuit
 
 	public FTComponent[] GetTerminalStrips()
 	{
-		_c162_<FTComponent> val = new _c162_<FTComponent>();
+		ComponentList<FTComponent> val = new ComponentList<FTComponent>();
 		foreach (FTComponent component in Components)
 		{
 			if (component.ObjType == FTObject.ObjectType.TerminalStrip)
@@ -189,7 +189,7 @@ public partial class FTCircuit
 
 	public FTComponent[] GetHarnesses()
 	{
-		_c162_<FTComponent> val = new _c162_<FTComponent>();
+		ComponentList<FTComponent> val = new ComponentList<FTComponent>();
 		foreach (FTComponent component in Components)
 		{
 			if (component.ObjType == FTObject.ObjectType.Harness)
@@ -202,7 +202,7 @@ public partial class FTCircuit
 
 	public FTComponent[] GetCables()
 	{
-		_c162_<FTComponent> val = new _c162_<FTComponent>();
+		ComponentList<FTComponent> val = new ComponentList<FTComponent>();
 		foreach (FTComponent component in Components)
 		{
 			if (component.ObjType == FTObject.ObjectType.Cable)
@@ -215,7 +215,7 @@ public partial class FTCircuit
 
 	public FTComponent[] GetDevices()
 	{
-		_c162_<FTComponent> val = new _c162_<FTComponent>();
+		ComponentList<FTComponent> val = new ComponentList<FTComponent>();
 		foreach (FTComponent component in Components)
 		{
 			if (component.IsDevice)
@@ -320,7 +320,7 @@ public partial class FTCircuit
 			}
 			if (components != null)
 			{
-				_c162_<FTComponent> val = new _c162_<FTComponent>(components.Length, 0d);
+				ComponentList<FTComponent> val = new ComponentList<FTComponent>(components.Length, 0d);
 				Dictionary<string, int> dictionary = new Dictionary<string, int>(components.Length);
 				string text = string.Empty;
 				FTComponent[] array = components;
@@ -511,7 +511,7 @@ public partial class FTCircuit
 	/// differs from before, ignoring case per FTCompare. Returns the same list; on cancel,
 	/// terminals not yet handled keep their old text.
 	/// </summary>
-	public static _c162_<FTComponent> UpdateTerminalJumpers(_c162_<FTComponent> comps, FTCircuit circ, FTProject prj, FTComponent[] pot_tri_cons, BackgroundWorker worker, out bool changed)
+	public static ComponentList<FTComponent> UpdateTerminalJumpers(ComponentList<FTComponent> comps, FTCircuit circ, FTProject prj, FTComponent[] pot_tri_cons, BackgroundWorker worker, out bool changed)
 	{
 		changed = false;
 		Hashtable cache = new Hashtable(comps.Count * 5);
@@ -628,7 +628,7 @@ public partial class FTCircuit
 	/// case; an "_N" symbol name appends "-n" before lookup. Each table is reset to empty before
 	/// filling, so an owner with no match ends with no entries.
 	/// </summary>
-	public static void UpdateSwitchingTables(FTProject prj, FTCircuit ref_circ, _c162_<FTComponent> comps, Dictionary<FTComponent, FTCircuit> switch_comps, Dictionary<long, FTCircuit> all_circuits, ref bool changed, BackgroundWorker worker)
+	public static void UpdateSwitchingTables(FTProject prj, FTCircuit ref_circ, ComponentList<FTComponent> comps, Dictionary<FTComponent, FTCircuit> switch_comps, Dictionary<long, FTCircuit> all_circuits, ref bool changed, BackgroundWorker worker)
 	{
 		Dictionary<string, SymbolSpec> specs = SharedResources.SymbolSpecification;
 		if (specs == null)
@@ -637,10 +637,10 @@ public partial class FTCircuit
 		}
 		try
 		{
-			Dictionary<string, _c162_<FTComponent>> byDesignation = new Dictionary<string, _c162_<FTComponent>>();
+			Dictionary<string, ComponentList<FTComponent>> byDesignation = new Dictionary<string, ComponentList<FTComponent>>();
 			if (switch_comps != null)
 			{
-				byDesignation = new Dictionary<string, _c162_<FTComponent>>(switch_comps.Count);
+				byDesignation = new Dictionary<string, ComponentList<FTComponent>>(switch_comps.Count);
 				foreach (FTComponent key in switch_comps.Keys)
 				{
 					if (key.designation == null)
@@ -649,7 +649,7 @@ public partial class FTCircuit
 					}
 					if (!byDesignation.ContainsKey(key.designation))
 					{
-						byDesignation.Add(key.designation, new _c162_<FTComponent>());
+						byDesignation.Add(key.designation, new ComponentList<FTComponent>());
 					}
 					byDesignation[key.designation].Add(key);
 				}

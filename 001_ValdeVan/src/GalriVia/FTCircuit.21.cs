@@ -235,7 +235,7 @@ namespace GalriVia
     /// <returns>collection of all connections created during the process</returns>
     public FTLine[] _f1068_(bool pneu_hor, bool pneu_ver, bool el_hor, bool el_ver, bool hyd_hor, bool hyd_ver, bool digi_hor, bool digi_ver, bool gr_hor, bool gr_ver)
     {
-      List<_c17f_> connections = new List<_c17f_>();
+      List<ConnectionPath> connections = new List<ConnectionPath>();
 
       List<FTLine> lines = new List<FTLine>();
       bool changed = false;
@@ -287,8 +287,8 @@ namespace GalriVia
           List<RectangleD> components_bounds_sorted_right = new List<RectangleD>(components_bounds);
           List<RectangleD> components_bounds_sorted_bottom = new List<RectangleD>(components_bounds);
 
-          components_bounds_sorted_right.Sort(new _c192_());
-          components_bounds_sorted_bottom.Sort(new _c193_());
+          components_bounds_sorted_right.Sort(new RectLeftComparer());
+          components_bounds_sorted_bottom.Sort(new RectRightDescendingComparer());
 
           // The split point is taken from the first entries of the two sorted lists; columns left
           // of it scan the list sorted by one edge, the rest scan the other, so the sorted early
@@ -299,7 +299,7 @@ namespace GalriVia
             List<FTConnector> cons = connectors[x];
             // Connectors in a column are sorted so each neighbouring pair is a candidate; only
             // adjacent pairs are ever wired, never one connector to a distant one.
-            cons.Sort(new _c191_());
+            cons.Sort(new ConnectorYComparer());
 
             for (int i = 1; i < cons.Count; i++) {
               FTConnector con1 = cons[i - 1];
@@ -367,7 +367,7 @@ namespace GalriVia
                                   ? new PointD[] { new PointD(0, 0), new PointD(0, (con2.Center.Y - con1.Center.Y) / 2), new PointD(con2.Center.X - con1.Center.X, (con2.Center.Y - con1.Center.Y) / 2), new PointD(con2.Center.X - con1.Center.X, con2.Center.Y - con1.Center.Y) }
                                   : new PointD[] { new PointD(0, 0), new PointD(0, con2.Center.Y - con1.Center.Y) };
                                   connections.Add(
-                                    new _c17f_() {
+                                    new ConnectionPath() {
                                       con1 = con1,
                                       con2 = con2,
                                       points = pts
@@ -410,8 +410,8 @@ namespace GalriVia
           List<RectangleD> components_bounds_sorted_right = new List<RectangleD>(components_bounds);
           List<RectangleD> components_bounds_sorted_bottom = new List<RectangleD>(components_bounds);
 
-          components_bounds_sorted_right.Sort(new _c194_());
-          components_bounds_sorted_bottom.Sort(new _c195_());
+          components_bounds_sorted_right.Sort(new RectTopComparer());
+          components_bounds_sorted_bottom.Sort(new RectBottomDescendingComparer());
 
           int middle = (int)((components_bounds_sorted_right[0].Top + components_bounds_sorted_bottom[0].Bottom) / 2);
 
@@ -419,7 +419,7 @@ namespace GalriVia
             List<FTConnector> cons = connectors[y];
             // Same pairing as the vertical pass with the axes swapped: rows keyed by rounded Y,
             // left connector facing right, right connector facing left.
-            cons.Sort(new _c190_());
+            cons.Sort(new ConnectorXComparer());
 
             for (int i = 1; i < cons.Count; i++) {
               FTConnector con1 = cons[i - 1];
@@ -479,7 +479,7 @@ namespace GalriVia
                                   : new PointD[] { new PointD(0, 0), new PointD(con2.Center.X - con1.Center.X, 0) };
 
                                   connections.Add(
-                                    new _c17f_() {
+                                    new ConnectionPath() {
                                       con1 = con1,
                                       con2 = con2,
                                       points = pts
@@ -529,7 +529,7 @@ namespace GalriVia
     /// <summary>
     /// Analyses the circuit for "equipotential" tri-cons with bridges and sets specific flags for each tri-con component
     /// </summary>
-    public static _c162_<FTComponent> _f30d3_(_c162_<FTComponent> comps, out bool _f251_, BackgroundWorker _f31a3_) {
+    public static ComponentList<FTComponent> _f30d3_(ComponentList<FTComponent> comps, out bool _f251_, BackgroundWorker _f31a3_) {
       _f251_ = false;
       try {
         List<FTConnector> all_cons = new List<FTConnector>();
@@ -600,7 +600,7 @@ namespace GalriVia
     /// Determines correspondences in a galvanic cluster
     /// </summary>
     public FTComponent[] _f30d5_() {
-      _c162_<FTComponent> comps = new _c162_<FTComponent>();
+      ComponentList<FTComponent> comps = new ComponentList<FTComponent>();
 
       return comps.ToArray();
     }
@@ -609,7 +609,7 @@ namespace GalriVia
     /// gets all cross-references for circuit
     /// </summary>
     public FTComponent[] _f30d6_() {
-      _c162_<FTComponent> comps = new _c162_<FTComponent>();
+      ComponentList<FTComponent> comps = new ComponentList<FTComponent>();
 
       return comps.ToArray();
     }
@@ -617,7 +617,7 @@ namespace GalriVia
     /// <summary>
     /// defines current to which each connector belongs within a circuit area
     /// </summary>
-    public static _c162_<FTComponent> _f30db_(_c162_<FTComponent> comps, FTCircuit circ, FTProject prj, Hashtable _f1ceb_, FTObject._c1a8_ references, PageDivisionData divider, FTComponent[] pot_tri_cons, ref bool _f251_, BackgroundWorker _f31a3_) {
+    public static ComponentList<FTComponent> _f30db_(ComponentList<FTComponent> comps, FTCircuit circ, FTProject prj, Hashtable _f1ceb_, FTObject._c1a8_ references, PageDivisionData divider, FTComponent[] pot_tri_cons, ref bool _f251_, BackgroundWorker _f31a3_) {
 
       try {
         Dictionary<long, List<FTConnector>> cache = new Dictionary<long, List<FTConnector>>(comps.Count * 5);

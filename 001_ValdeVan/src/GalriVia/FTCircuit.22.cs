@@ -7,7 +7,7 @@ namespace GalriVia
 {
 	public partial class FTCircuit
 	{
-		public static _c162_<FTComponent> _f30de_(_c162_<FTComponent> comps, FTCircuit ref_circ,
+		public static ComponentList<FTComponent> _f30de_(ComponentList<FTComponent> comps, FTCircuit ref_circ,
 			FTProject prj, Hashtable objectIds, FTObject._c1a8_ references,
 			ref bool changed, System.ComponentModel.BackgroundWorker worker)
 		{
@@ -76,7 +76,7 @@ namespace GalriVia
 			return comps;
 		}
 
-		public static _c162_<FTComponent> _f30df_(_c162_<FTComponent> comps, FTCircuit ref_circ,
+		public static ComponentList<FTComponent> _f30df_(ComponentList<FTComponent> comps, FTCircuit ref_circ,
 			FTProject prj, Hashtable objectIds, FTObject._c1a8_ references,
 			ref bool changed, System.ComponentModel.BackgroundWorker worker)
 		{
@@ -144,7 +144,7 @@ namespace GalriVia
 		/// Popunjava sve redne stezaljke s nabrojanim svim stezaljkama koje se reflektiraju na gornje klemne stezaljke...
 		/// No, ako postoje stezaljke koje se nalaze s obje strane spojne linije (BACK - FRONT), onda se njihova veza u fb polju postavlja na 0
 		/// </summary>
-		public static _c162_<FTComponent> _f30e4_(_c162_<FTComponent> comps, FTCircuit ref_circ, bool option,
+		public static ComponentList<FTComponent> _f30e4_(ComponentList<FTComponent> comps, FTCircuit ref_circ, bool option,
 			FTProject prj, Hashtable objectIds, ref bool changed, SharedResources._c19f_ translations,
 			System.ComponentModel.BackgroundWorker worker)
 		{
@@ -339,7 +339,7 @@ namespace GalriVia
 					{
 						if (cmpnnt.GraphProps.text_box.TerminalAssignmentDiagram != null)
 						{
-							_c16d_ diagram = cmpnnt.GraphProps.text_box.TerminalAssignmentDiagram;
+							TerminalDiagramSettings diagram = cmpnnt.GraphProps.text_box.TerminalAssignmentDiagram;
 							// A valid ID refreshes the stored designation. Only when the ID is
 							// invalid is the designation used to find the strip and restore the
 							// ID, and the first strip with that exact designation wins.
@@ -370,7 +370,7 @@ namespace GalriVia
 			return comps;
 		}
 
-		public static _c162_<FTComponent> _f3206_(_c162_<FTComponent> comps, FTCircuit ref_circ, bool option,
+		public static ComponentList<FTComponent> _f3206_(ComponentList<FTComponent> comps, FTCircuit ref_circ, bool option,
 			FTProject prj, Hashtable objectIds, ref bool changed, SharedResources._c19f_ translations,
 			System.ComponentModel.BackgroundWorker worker)
 		{
@@ -592,7 +592,7 @@ namespace GalriVia
 					{
 						if (cmpnnt.GraphProps.text_box.CableMap != null)
 						{
-							_c16e_ cableMap = cmpnnt.GraphProps.text_box.CableMap;
+							CableMapSettings cableMap = cmpnnt.GraphProps.text_box.CableMap;
 							if (cableMap._f2e6a_ > 0 && objectIds.ContainsKey(cableMap._f2e6a_))
 							{
 								if (objectIds[cableMap._f2e6a_] is FTComponent)
@@ -699,7 +699,7 @@ namespace GalriVia
 		/// potentials, and then refreshes line designations. Components with _f3997_ set are
 		/// skipped.
 		/// </summary>
-		public static _c162_<FTComponent> _f3209_(_c162_<FTComponent> comps, FTCircuit ref_circ,
+		public static ComponentList<FTComponent> _f3209_(ComponentList<FTComponent> comps, FTCircuit ref_circ,
 			FTProject prj, ref bool changed, System.ComponentModel.BackgroundWorker worker)
 		{
 			try
@@ -785,7 +785,7 @@ namespace GalriVia
 		/// jumping to the connection of the first other component sharing that name. It stops on
 		/// reaching a non-junction or a connector already seen.
 		/// </summary>
-		private static FTConnector FollowPotentialTarget(_c162_<FTComponent> comps, Dictionary<string,
+		private static FTConnector FollowPotentialTarget(ComponentList<FTComponent> comps, Dictionary<string,
 			List<FTComponent>> pot_comps, FTConnector line_src_target_con, FTProject prj)
 		{
 		    try

@@ -171,10 +171,10 @@ namespace GalriVia
                     List<Point> listTL = new List<Point>(list);
                     List<Point> listBL = new List<Point>(list);
                     List<Point> listBR = new List<Point>(list);
-                    listTL.Sort(new _c18a_(1, 1));
-                    listBL.Sort(new _c18a_(-1, 1));
-                    listBR.Sort(new _c18b_(1, 1));
-                    list.Sort(new _c18b_(1, -1));
+                    listTL.Sort(new PointXYComparer(1, 1));
+                    listBL.Sort(new PointXYComparer(-1, 1));
+                    listBR.Sort(new PointYXComparer(1, 1));
+                    list.Sort(new PointYXComparer(1, -1));
                     // The four dictionaries are created only when the caller passes null.
                     // Otherwise points are appended to the ones passed in.
                     if (rowsTopLeft == null)
@@ -229,8 +229,8 @@ namespace GalriVia
         /// step. Returns null if cancellation is requested, and returns the list untouched when
         /// either circuit flag is set.
         /// </summary>
-        static public FTCircuit._c162_<FTComponent> _f3216_(
-            FTCircuit._c162_<FTComponent> comps,
+        static public FTCircuit.ComponentList<FTComponent> _f3216_(
+            FTCircuit.ComponentList<FTComponent> comps,
             FTCircuit ref_circ, ref bool modified, BackgroundWorker worker)
         {
             if (ref_circ._f2daf_ || ref_circ._f2db1_)
@@ -261,7 +261,7 @@ namespace GalriVia
                 FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.None;
             try
             {
-                foreach (_c164_ at in FindCircuitAutoAttributeDisplay(prj))
+                foreach (AutoAttributeDisplay at in FindCircuitAutoAttributeDisplay(prj))
                 {
                     if (at._f2e_ == FTConst._f3ff6_ &&
                         at._f2dd4_ == false)
@@ -286,7 +286,7 @@ namespace GalriVia
             return frame;
         }
 
-        static public FTCircuit._c162_<FTComponent> _f3225_(FTCircuit._c162_<FTComponent> comps,
+        static public FTCircuit.ComponentList<FTComponent> _f3225_(FTCircuit.ComponentList<FTComponent> comps,
             FTCircuit ref_circ, FTProject prj, FTComponent[] pot_tri_cons, ref bool modified, BackgroundWorker worker)
         {
             FTProject.ReferenceTree tree = new FTProject.ReferenceTree();
@@ -301,7 +301,7 @@ namespace GalriVia
         /// exception ends the work silently. The list passed in, with any new labels added, is
         /// returned.
         /// </summary>
-        static public FTCircuit._c162_<FTComponent> _f3225_(FTCircuit._c162_<FTComponent> comps,
+        static public FTCircuit.ComponentList<FTComponent> _f3225_(FTCircuit.ComponentList<FTComponent> comps,
             FTCircuit ref_circ, FTProject prj, Hashtable objectIds, FTObject._c1a8_ references,
             FTProject.ReferenceTree ref_tree,
             FTComponent[] pot_tri_cons, ref bool modified, BackgroundWorker worker)
@@ -398,7 +398,7 @@ namespace GalriVia
                             comp.GraphProps.text_box != null &&
                             comp.GraphProps.text_box.CableMap != null)
                         {
-                            _c16e_ tb_cab = comp.GraphProps.text_box.CableMap;
+                            CableMapSettings tb_cab = comp.GraphProps.text_box.CableMap;
                             if (tb_cab._f2e6a_ > 0 &&
                                 objectIds.ContainsKey(tb_cab._f2e6a_))
                             {
@@ -424,7 +424,7 @@ namespace GalriVia
                     catch { }
                 }
 
-                FTCircuit._c162_<FTComponent> cons = new FTCircuit._c162_<FTComponent>();
+                FTCircuit.ComponentList<FTComponent> cons = new FTCircuit.ComponentList<FTComponent>();
                 List<FTLine> ls = new List<FTLine>();
                 List<FTLine> ls_single = new List<FTLine>();
                 Dictionary<FTLine, bool> dic = new Dictionary<FTLine, bool>();
@@ -698,7 +698,7 @@ namespace GalriVia
                             List<FTLine> k1 = new List<FTLine>(lindic.Keys);
                             // Sorts wires across the cable: the comparer flag is set when the
                             // cable is taller than wide.
-                            k1.Sort(new _c196_((cab_bnds.Width < cab_bnds.Height)));
+                            k1.Sort(new LinePositionComparer((cab_bnds.Width < cab_bnds.Height)));
                             foreach (FTLine k in k1)
                             {
                                 // Only wires with no designation, or one starting with "?", are

@@ -45,7 +45,7 @@ namespace GalriVia
         /// comps whose current end scores lower than another target. Returns comps in both cases
         /// and sets changed only when a wire was reversed.
         /// </summary>
-        public static FTCircuit._c162_<FTComponent> _f3232_(FTCircuit._c162_<FTComponent> comps, FTCircuit ref_circ, FTProject prj, Hashtable id_map, ref bool changed, System.ComponentModel.BackgroundWorker worker)
+        public static FTCircuit.ComponentList<FTComponent> _f3232_(FTCircuit.ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj, Hashtable id_map, ref bool changed, System.ComponentModel.BackgroundWorker worker)
         {
             List<FTCircuit> circs_to_check = new List<FTCircuit>();
             // All circuits are read under the project lock, so the scan sees a consistent
@@ -300,7 +300,7 @@ namespace GalriVia
         /// only leaves the current component, so when several components share the line, the last
         /// match wins. Returns null when none is found.
         /// </summary>
-        private static FTLine _ff5a_(FTCircuit._c162_<FTComponent> comps, long line_id)
+        private static FTLine _ff5a_(FTCircuit.ComponentList<FTComponent> comps, long line_id)
         {
             FTLine res = null;
             foreach (FTComponent comp in comps)
@@ -325,8 +325,8 @@ namespace GalriVia
         /// onto components in comps. A copy happens only when the source's _f344c_ is larger than
         /// the target's. Returns comps, and sets changed when _f35bc_ reports a change.
         /// </summary>
-        public static FTCircuit._c162_<FTComponent> _f3239_(
-            FTCircuit._c162_<FTComponent> comps,
+        public static FTCircuit.ComponentList<FTComponent> _f3239_(
+            FTCircuit.ComponentList<FTComponent> comps,
             FTCircuit ref_circ,
             FTProject prj,
             Hashtable id_map,
@@ -429,7 +429,7 @@ namespace GalriVia
         /// the second is the receiver (_f34fe_). When _f28fd_ is set, the counter starts at -1, so
         /// neither pass counts as the sender.
         /// </summary>
-        public static FTCircuit._c162_<FTComponent> _f323a_(FTCircuit._c162_<FTComponent> comps, FTCircuit circ, FTProject prj, Hashtable id_map, FTObject._c1a8_ references, FTLine[] wire_lines, PageDivisionData divider, FTComponent[] pot_tri_cons, ref bool changed, System.ComponentModel.BackgroundWorker worker)
+        public static FTCircuit.ComponentList<FTComponent> _f323a_(FTCircuit.ComponentList<FTComponent> comps, FTCircuit circ, FTProject prj, Hashtable id_map, FTObject._c1a8_ references, FTLine[] wire_lines, PageDivisionData divider, FTComponent[] pot_tri_cons, ref bool changed, System.ComponentModel.BackgroundWorker worker)
         {
             try
             {
@@ -821,7 +821,7 @@ namespace GalriVia
         /// when anything was changed that needs a cleanup. Always false for a ref_circ with _f2daf_
         /// set, or on cancellation.
         /// </summary>
-        public static bool _f323e_(Dictionary<string, SymbolSpec> specs, FTCircuit._c162_<FTComponent> comps, FTCircuit ref_circ, List<long> related_comps_to_be_added, FTProject prj, FTObject._c1a8_ references, FTProject.ReferenceTree ref_tree, Hashtable id_map, System.ComponentModel.BackgroundWorker worker)
+        public static bool _f323e_(Dictionary<string, SymbolSpec> specs, FTCircuit.ComponentList<FTComponent> comps, FTCircuit ref_circ, List<long> related_comps_to_be_added, FTProject prj, FTObject._c1a8_ references, FTProject.ReferenceTree ref_tree, Hashtable id_map, System.ComponentModel.BackgroundWorker worker)
         {
             bool cleanIt = false;
             if (ref_circ._f2daf_)

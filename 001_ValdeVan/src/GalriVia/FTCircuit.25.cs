@@ -156,7 +156,7 @@ namespace GalriVia {
         public static void UpdateTextLinks(FTComponent comp, FTCircuit circ, FTProject prj, FTComponent[] pot_tri_cons, FTKB kb) {
             // A one-element list is built so that a single component can go through the same
             // update path as a whole circuit.
-            FTCircuit._c162_<FTComponent> comps = new FTCircuit._c162_<FTComponent>(1, circ._fecf_);
+            FTCircuit.ComponentList<FTComponent> comps = new FTCircuit.ComponentList<FTComponent>(1, circ._fecf_);
             comps.Add(comp);
             bool needsCheck = false;
             bool textsChanged = false;
@@ -182,7 +182,7 @@ namespace GalriVia {
         /// </param>
         /// <returns>the components returned by the full update
         /// </returns>
-        public static FTCircuit._c162_<FTComponent> UpdateTextLinks(FTCircuit._c162_<FTComponent> comps, FTCircuit ref_circ, FTProject prj, FTComponent[] pot_tri_cons, FTKB kb, out bool needsCheck, out bool textsChanged, out bool linksChanged,  ref bool updateAll, System.ComponentModel.BackgroundWorker worker) {
+        public static FTCircuit.ComponentList<FTComponent> UpdateTextLinks(FTCircuit.ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj, FTComponent[] pot_tri_cons, FTKB kb, out bool needsCheck, out bool textsChanged, out bool linksChanged,  ref bool updateAll, System.ComponentModel.BackgroundWorker worker) {
             // The out flags must be assigned before the delegating call, as C# requires. The call
             // sets them again.
             needsCheck = false;

@@ -70,7 +70,7 @@ namespace GalriVia
         /// bounding boxes in the second pass include that geometry. Cancellation returns null from
         /// either pass.
         /// </summary>
-        public static _c162_<FTComponent> PreGraph(_c162_<FTComponent> comps, System.ComponentModel.BackgroundWorker _bw)
+        public static ComponentList<FTComponent> PreGraph(ComponentList<FTComponent> comps, System.ComponentModel.BackgroundWorker _bw)
         {
             foreach (FTComponent c in comps)
             {
@@ -130,8 +130,8 @@ namespace GalriVia
             return;
         }
 
-        public static _c162_<FTComponent> Graph(
-            _c162_<FTComponent> comps, out bool changed,
+        public static ComponentList<FTComponent> Graph(
+            ComponentList<FTComponent> comps, out bool changed,
             System.ComponentModel.BackgroundWorker _bw)
         {
             changed = false;

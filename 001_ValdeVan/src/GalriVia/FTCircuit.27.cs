@@ -23,7 +23,7 @@ namespace GalriVia
         /// worker asks to cancel. Any exception in the main body is swallowed, so a failing check
         /// leaves only the flags set so far and still returns comps.
         /// </summary>
-        public static _c162_<FTComponent> _f3268_(_c162_<FTComponent> comps, FTCircuit ref_circ, TelriBex.ConnectionRules kb, SizeD _f53ed_, FTProject prj, _c198_ warnings, BackgroundWorker _f31a3_)
+        public static ComponentList<FTComponent> _f3268_(ComponentList<FTComponent> comps, FTCircuit ref_circ, TelriBex.ConnectionRules kb, SizeD _f53ed_, FTProject prj, DesignCheckSettings warnings, BackgroundWorker _f31a3_)
         {
             // Builds a key from both end names of a line, independent of their order.
             string _f32b7_(FTLine line)
@@ -62,7 +62,7 @@ namespace GalriVia
                 var temp_l = new List<FTConnector>();
                 var temp_l1 = new List<FTConnector>();
                 var temp_l2 = new List<FTConnector>();
-                var ids = new Dictionary<string, _c162_<FTComponent>>();
+                var ids = new Dictionary<string, ComponentList<FTComponent>>();
                 var lmids = new Dictionary<String, List<FTLine>>();
                 foreach (var c in comps)
                 {
@@ -418,8 +418,8 @@ namespace GalriVia
                     // Add throws on a duplicate component ID, and the outer catch then ends every
                     // check that follows.
                     var comps_by_id = new Dictionary<long, FTComponent>(comps.Count);
-                    var comps1 = new _c162_<FTComponent>();
-                    var comps_by_grp_id = new Dictionary<long, _c162_<FTComponent>>();
+                    var comps1 = new ComponentList<FTComponent>();
+                    var comps_by_grp_id = new Dictionary<long, ComponentList<FTComponent>>();
                     foreach (var c in comps)
                     {
                         comps_by_id.Add(c.ID, c);
@@ -588,7 +588,7 @@ namespace GalriVia
                     {
                         foreach (long id in comps_by_grp_id.Keys)
                         {
-                            _c162_<FTComponent> group = comps_by_grp_id[id];
+                            ComponentList<FTComponent> group = comps_by_grp_id[id];
                             if (group.Count > 1)
                             {
                                 try

@@ -138,7 +138,7 @@ namespace GalriVia
         /// <param name="designations"></param>
         /// <param name="terminal_references"></param>
         /// <param name="comp"></param>
-        private static void CollectDesignations(Dictionary<string, FTCircuit._c162_<FTComponent>> designations, Dictionary<long, FTCircuit._c162_<FTComponent>> terminal_references, FTComponent comp)
+        private static void CollectDesignations(Dictionary<string, FTCircuit.ComponentList<FTComponent>> designations, Dictionary<long, FTCircuit.ComponentList<FTComponent>> terminal_references, FTComponent comp)
         {
             // Terminal strips feed the terminal reference map whether or not they have a
             // designation.
@@ -157,9 +157,9 @@ namespace GalriVia
                     {
                         if (!designations.ContainsKey(d))
                         {
-                            designations.Add(d, new FTCircuit._c162_<FTComponent>());
+                            designations.Add(d, new FTCircuit.ComponentList<FTComponent>());
                         }
-                        FTCircuit._c162_<FTComponent> designated_comps = designations[d];
+                        FTCircuit.ComponentList<FTComponent> designated_comps = designations[d];
                         if (!designated_comps.Contains(comp))
                         {
                             designated_comps.Add(comp);
@@ -175,7 +175,7 @@ namespace GalriVia
                                 {
                                     if (!designations.ContainsKey(c.designation))
                                     {
-                                        designations.Add(c.designation, new FTCircuit._c162_<FTComponent>());
+                                        designations.Add(c.designation, new FTCircuit.ComponentList<FTComponent>());
                                     }
                                     designated_comps = designations[c.designation];
                                     if (!designated_comps.Contains(comp))
@@ -197,7 +197,7 @@ namespace GalriVia
         /// </summary>
         /// <param name="comp"></param>
         /// <param name="terminal_references"></param>
-        private static void CollectTerminalReferences(FTComponent comp, Dictionary<long, FTCircuit._c162_<FTComponent>> terminal_references)
+        private static void CollectTerminalReferences(FTComponent comp, Dictionary<long, FTCircuit.ComponentList<FTComponent>> terminal_references)
         {
             try
             {
@@ -211,9 +211,9 @@ namespace GalriVia
                         {
                             if (!terminal_references.ContainsKey(ts_terminal._fd4a_))
                             {
-                                terminal_references.Add(ts_terminal._fd4a_, new FTCircuit._c162_<FTComponent>());
+                                terminal_references.Add(ts_terminal._fd4a_, new FTCircuit.ComponentList<FTComponent>());
                             }
-                            FTCircuit._c162_<FTComponent> terminals_component_list = terminal_references[ts_terminal._fd4a_];
+                            FTCircuit.ComponentList<FTComponent> terminals_component_list = terminal_references[ts_terminal._fd4a_];
                             if (!terminals_component_list.Contains(comp))
                             {
                                 terminals_component_list.Add(comp);
@@ -232,7 +232,7 @@ namespace GalriVia
         /// </summary>
         /// <param name="comps"></param>
         /// <returns></returns>
-        public static FTCircuit._c162_<FTComponent> RemoveOuterConnectors(FTCircuit._c162_<FTComponent> comps, BackgroundWorker worker)
+        public static FTCircuit.ComponentList<FTComponent> RemoveOuterConnectors(FTCircuit.ComponentList<FTComponent> comps, BackgroundWorker worker)
         {
             List<FTConnector> connector_buffer = new List<FTConnector>();
             foreach (FTComponent comp in comps)
@@ -286,11 +286,11 @@ namespace GalriVia
         /// <param name="comps"></param>
         /// <param name="ref_circ"></param>
         /// <returns></returns>
-        public static FTCircuit._c162_<FTComponent> SetLabelDesignations(FTCircuit._c162_<FTComponent> comps, FTCircuit ref_circ, ref bool any_changed, BackgroundWorker worker, bool first_option, bool second_option)
+        public static FTCircuit.ComponentList<FTComponent> SetLabelDesignations(FTCircuit.ComponentList<FTComponent> comps, FTCircuit ref_circ, ref bool any_changed, BackgroundWorker worker, bool first_option, bool second_option)
         {
             try
             {
-                FTCircuit._c162_<FTComponent> label_comps = new FTCircuit._c162_<FTComponent>();
+                FTCircuit.ComponentList<FTComponent> label_comps = new FTCircuit.ComponentList<FTComponent>();
                 List<FTConnector> connector_buffer = new List<FTConnector>();
                 foreach (FTComponent comp in comps)
                 {
@@ -320,7 +320,7 @@ namespace GalriVia
                                         circuit._f2f19_ = null;
                                         circuit._f2e50_.bmp = null;
 
-                                        circuit.Components = new _c162_<FTComponent>(comps);
+                                        circuit.Components = new ComponentList<FTComponent>(comps);
 
                                         // A null result means no label object was created, and
                                         // any_changed is left as it was.
@@ -357,7 +357,7 @@ namespace GalriVia
         /// </summary>
         /// <param name="comps"></param>
         /// <returns></returns>
-        public static FTCircuit._c162_<FTComponent> HidePlanningAttributes(FTCircuit._c162_<FTComponent> comps, BackgroundWorker worker)
+        public static FTCircuit.ComponentList<FTComponent> HidePlanningAttributes(FTCircuit.ComponentList<FTComponent> comps, BackgroundWorker worker)
         {
             try
             {
@@ -408,11 +408,11 @@ namespace GalriVia
         /// </summary>
         /// <param name="comps"></param>
         /// <returns></returns>
-        public static FTCircuit._c162_<FTComponent> ClearHiddenTraceReferences(FTCircuit._c162_<FTComponent> comps, FTKB kb, BackgroundWorker worker)
+        public static FTCircuit.ComponentList<FTComponent> ClearHiddenTraceReferences(FTCircuit.ComponentList<FTComponent> comps, FTKB kb, BackgroundWorker worker)
         {
             try
             {
-                FTCircuit._c162_<FTComponent> removed_traces = new FTCircuit._c162_<FTComponent>();
+                FTCircuit.ComponentList<FTComponent> removed_traces = new FTCircuit.ComponentList<FTComponent>();
 
                 List<FTConnector> connector_buffer = new List<FTConnector>();
                 foreach (FTComponent comp in comps)
@@ -545,11 +545,11 @@ namespace GalriVia
         /// </summary>
         /// <param name="comps"></param>
         /// <returns></returns>
-        public static FTCircuit._c162_<FTComponent> RemoveInvisibleObjects(FTCircuit._c162_<FTComponent> comps, BackgroundWorker worker)
+        public static FTCircuit.ComponentList<FTComponent> RemoveInvisibleObjects(FTCircuit.ComponentList<FTComponent> comps, BackgroundWorker worker)
         {
             try
             {
-                _c162_<FTComponent> remove_comps = new _c162_<FTComponent>();
+                ComponentList<FTComponent> remove_comps = new ComponentList<FTComponent>();
                 Hashtable comp_check = new Hashtable(comps.Count);
                 Dictionary<long, FTComponent> create_id_as_key = new Dictionary<long, FTComponent>();
                 Hashtable line_check = new Hashtable(comps.Count * 4);
@@ -688,7 +688,7 @@ namespace GalriVia
         /// <summary>
         /// convert ncc circuit to xml circuit
         /// </summary>
-        public static _s19_ ConvertToXmlCircuit(FTCircuit._c162_<FTComponent> comps, FTCircuit ref_circ, FTProject prj, FTCircuit._c165_[] Layers, bool layer_option, BackgroundWorker worker)
+        public static ExportTableData ConvertToXmlCircuit(FTCircuit.ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj, FTCircuit.DrawingLayer[] Layers, bool layer_option, BackgroundWorker worker)
         {
             FTProject.ReferenceTree reference_tree;
             FTObject._c1a8_ kb_skip_list;
@@ -731,7 +731,7 @@ namespace GalriVia
         /// Both strings of the entry are recorded so that later checks can see them; null strings
         /// are skipped.
         /// </summary>
-        private static void AddHeaderEntry(FTCircuit._s18_ id_header_entry, List<FTCircuit._s18_> header_entries, Dictionary<string, bool> added_header_strings)
+        private static void AddHeaderEntry(FTCircuit.ExportCell id_header_entry, List<FTCircuit.ExportCell> header_entries, Dictionary<string, bool> added_header_strings)
         {
             header_entries.Add(id_header_entry);
             if (id_header_entry._f2d_ != null)

@@ -19,13 +19,13 @@ namespace GalriVia
         /// when _f2e54_ is true on return. A cancelled run returns early with that flag still
         /// false.
         /// </summary>
-        public static _s19_ _f32c4_(_c162_<FTComponent> circ_comps, FTCircuit ref_circ, FTProject prj, FTObject._c1a8_ references, FTProject.ReferenceTree ref_tree, Dictionary<long, FTCircuit> _f240d_, _c165_[] Layers, bool _f211a_, BackgroundWorker _f31a3_)
+        public static ExportTableData _f32c4_(ComponentList<FTComponent> circ_comps, FTCircuit ref_circ, FTProject prj, FTObject._c1a8_ references, FTProject.ReferenceTree ref_tree, Dictionary<long, FTCircuit> _f240d_, DrawingLayer[] Layers, bool _f211a_, BackgroundWorker _f31a3_)
         {
-            _s19_ t = new _s19_();
+            ExportTableData t = new ExportTableData();
             // For either circuit flag, the empty table comes back untouched, so _f2e54_ keeps its
             // default value.
             if (ref_circ._f2daf_ || ref_circ._f2db1_) return t;
-            _c162_<FTComponent> objects = circ_comps;
+            ComponentList<FTComponent> objects = circ_comps;
             HashSet<long> objectclones = new HashSet<long>();
             // References are collected here only when the caller passed none and the project has
             // _f4377_ set. The results go into the local copies of the parameters.
@@ -40,7 +40,7 @@ namespace GalriVia
                 // collection, so the caller's circ_comps is never changed.
                 if (_f240d_ != null)
                 {
-                    objects = new _c162_<FTComponent>(circ_comps);
+                    objects = new ComponentList<FTComponent>(circ_comps);
                     FTCircuit circuit;
                     FTComponent clonedcomponent;
                     foreach (FTComponent c in circ_comps)
@@ -76,18 +76,18 @@ namespace GalriVia
             t._f2e54_ = false;
 
             int i;
-            List<_s18_> header = new List<_s18_>(100);
+            List<ExportCell> header = new List<ExportCell>(100);
 
             // comps takes the same _fecf_ value as objects, so added rows use the same setting as
             // the source list.
-            _c162_<FTComponent> comps = new _c162_<FTComponent>(objects.Count, objects._fecf_);
+            ComponentList<FTComponent> comps = new ComponentList<FTComponent>(objects.Count, objects._fecf_);
             List<FTLine> templines = new List<FTLine>(objects.Count);
 
             Dictionary<string, bool> eplan_user_polderCollection = new Dictionary<string, bool>();
             // The fixed columns are added first so they always take the lowest indices. After them
             // come the component DKI ids, the component user attribute names, the line DKI ids and
             // then the line user attribute names, in that order.
-            _f32c6_(new _s18_() { text = FTConst._f3ff6_, _f2d_ = FTConst._f3ff6_, _f2e53_ = true }, header, eplan_user_polderCollection);
+            _f32c6_(new ExportCell() { text = FTConst._f3ff6_, _f2d_ = FTConst._f3ff6_, _f2e53_ = true }, header, eplan_user_polderCollection);
             _f32c6_(_f32c9_(FTConst._f3fce_, false), header, eplan_user_polderCollection);
             _f32c6_(_f32c9_(FTConst._f3fc6_, false), header, eplan_user_polderCollection);
             _f32c6_(_f32c9_(FTConst._f3fc9_, false), header, eplan_user_polderCollection);
@@ -134,9 +134,9 @@ namespace GalriVia
                                         {
                                             // Only DKI entries with a value create a column, and
                                             // an id already in the header is not added twice.
-                                            if (!string.IsNullOrEmpty(item.value) && !_s19_._f2e56_(eplan_user_polderCollection, item.id))
+                                            if (!string.IsNullOrEmpty(item.value) && !ExportTableData._f2e56_(eplan_user_polderCollection, item.id))
                                             {
-                                                _s18_ header_item = new _s18_();
+                                                ExportCell header_item = new ExportCell();
                                                 string name = item.name;
                                                 header_item._f2d_ = item.id;
                                                 header_item._f2e53_ = true;
@@ -178,9 +178,9 @@ namespace GalriVia
                                             if (!attr._f3972_)
                                             {
                                                 string text = attr.name;
-                                                if (!_s19_._f2e56_(eplan_user_polderCollection, text))
+                                                if (!ExportTableData._f2e56_(eplan_user_polderCollection, text))
                                                 {
-                                                    _f32c6_(new _s18_() { text = text }, header, eplan_user_polderCollection);
+                                                    _f32c6_(new ExportCell() { text = text }, header, eplan_user_polderCollection);
                                                 }
                                             }
                                         }
@@ -218,9 +218,9 @@ namespace GalriVia
                             }
                             foreach (FTComponent.ComponentAttribute attr in item.line.DKI)
                             {
-                                if (!string.IsNullOrEmpty(attr.value) && !_s19_._f2e56_(eplan_user_polderCollection, attr.id))
+                                if (!string.IsNullOrEmpty(attr.value) && !ExportTableData._f2e56_(eplan_user_polderCollection, attr.id))
                                 {
-                                    _f32c6_(new _s18_() { _f2d_ = attr.id, _f2e53_ = true }, header, eplan_user_polderCollection);
+                                    _f32c6_(new ExportCell() { _f2d_ = attr.id, _f2e53_ = true }, header, eplan_user_polderCollection);
                                 }
                             }
                         }
@@ -252,9 +252,9 @@ namespace GalriVia
                                 if (!attr._f3972_)
                                 {
                                     string text = attr.name;
-                                    if (!_s19_._f2e56_(eplan_user_polderCollection, text))
+                                    if (!ExportTableData._f2e56_(eplan_user_polderCollection, text))
                                     {
-                                        _f32c6_(new _s18_() { text = text }, header, eplan_user_polderCollection);
+                                        _f32c6_(new ExportCell() { text = text }, header, eplan_user_polderCollection);
                                     }
                                 }
                             }
@@ -263,12 +263,12 @@ namespace GalriVia
                     }
                 }
             }
-            t._f2e55_ = new _s18_[header.Count];
+            t._f2e55_ = new ExportCell[header.Count];
             header.CopyTo(t._f2e55_);
             header = null;
             // The row array is sized exactly to the components plus the lines. After a cancel, the
             // slots not yet filled stay null.
-            t.lines = new _s17_[(comps.Count + templines.Count)];
+            t.lines = new ObjectRow[(comps.Count + templines.Count)];
             i = 0;
             Dictionary<string, int> columnIndex = new Dictionary<string, int>();
             // Both the display text and the id of each column map to its index. If two columns
@@ -283,7 +283,7 @@ namespace GalriVia
             foreach (FTComponent comp in comps)
             {
                 if (_f31a3_ != null && _f31a3_.CancellationPending) return t;
-                _s17_ row = new _s17_();
+                ObjectRow row = new ObjectRow();
                 row.columns = new string[t._f2e55_.Length];
                 row._f2e51_ = comp;
                 row._f2e52_ = objectclones.Contains(comp.ID);
@@ -412,7 +412,7 @@ namespace GalriVia
             foreach (FTLine line in templines)
             {
                 if (_f31a3_ != null && _f31a3_.CancellationPending) return t;
-                _s17_ row = new _s17_();
+                ObjectRow row = new ObjectRow();
                 row.columns = new string[t._f2e55_.Length];
                 row._f2e51_ = line;
                 if (columnIndex.ContainsKey(FTConst._f3ff6_)) row.columns[columnIndex[FTConst._f3ff6_]] = "+" + line.designation;
@@ -521,9 +521,9 @@ namespace GalriVia
         /// <summary>
         /// Makes a column whose display text and id are the same string. _f14_ sets _f2e53_.
         /// </summary>
-        private static _s18_ _f32c9_(string _f303c_, bool _f14_)
+        private static ExportCell _f32c9_(string _f303c_, bool _f14_)
         {
-            return new _s18_
+            return new ExportCell
             {
                 text = _f303c_,
                 _f2d_ = _f303c_,
@@ -536,7 +536,7 @@ namespace GalriVia
         /// parent. It also drops the child from the list of any previous parent. A null list is
         /// ignored.
         /// </summary>
-        public static void _f32ca_(_c162_<FTComponent> component_list)
+        public static void _f32ca_(ComponentList<FTComponent> component_list)
         {
             if (component_list == null) return;
             _f2dec_(component_list);
@@ -551,7 +551,7 @@ namespace GalriVia
                 }
             }
 
-            foreach (FTComponent f1 in new _c162_<FTComponent>())
+            foreach (FTComponent f1 in new ComponentList<FTComponent>())
             {
                 if (f1._f358f_ == FTObject.ObjectType._e166_)
                 {
@@ -623,7 +623,7 @@ namespace GalriVia
         /// Marks each port that leads to another part with a closure type: plug, silencer, fitting
         /// or another kind. It returns null if cancelled, otherwise the same list.
         /// </summary>
-        public static _c162_<FTComponent> _f32d2_(_c162_<FTComponent> component_list, double _fecf_, BackgroundWorker _f31a3_)
+        public static ComponentList<FTComponent> _f32d2_(ComponentList<FTComponent> component_list, double _fecf_, BackgroundWorker _f31a3_)
         {
             try
             {
@@ -696,11 +696,11 @@ namespace GalriVia
         /// Adds a closure part for each open port of a component that has a closure type but no
         /// attached connector. Grouped parents are refreshed afterwards.
         /// </summary>
-        public static void _f32d3_(_c162_<FTComponent> component_list)
+        public static void _f32d3_(ComponentList<FTComponent> component_list)
         {
             try
             {
-                _c162_<FTComponent> addedComponents = new _c162_<FTComponent>();
+                ComponentList<FTComponent> addedComponents = new ComponentList<FTComponent>();
                 List<FTConnector> tmpConnectors = new List<FTConnector>();
                 foreach (FTComponent f1 in component_list)
                 {
@@ -756,7 +756,7 @@ namespace GalriVia
         /// Draws a short pin mark at each qualifying port of a WV_ or PVWPV_DXF part and stores the
         /// marks as that part's "pins" graphics.
         /// </summary>
-        public static void _f32d5_(_c162_<FTComponent> component_list)
+        public static void _f32d5_(ComponentList<FTComponent> component_list)
         {
             try
             {

@@ -10,7 +10,7 @@ namespace GalriVia
 {
     public partial class FTCircuit
     {
-        public static PointD GetLabelLocation(FTCircuit._c162_<FTComponent> comps, FTComponent c, double scale, double spacing,
+        public static PointD GetLabelLocation(FTCircuit.ComponentList<FTComponent> comps, FTComponent c, double scale, double spacing,
             double x_offset, double y_offset, int row, int column)
         {
             //  Get the real extent of this component in circuit coordinates (not canvas coordinates)...
@@ -172,7 +172,7 @@ namespace GalriVia
             return ret;   // -1 means not found in the list
         }
 
-        public static FTCircuit._c162_<FTComponent> UpdateDesignations(FTCircuit._c162_<FTComponent> comps, FTCircuit ref_circ, FTProject prj, out bool changed, BackgroundWorker worker)
+        public static FTCircuit.ComponentList<FTComponent> UpdateDesignations(FTCircuit.ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj, out bool changed, BackgroundWorker worker)
         {
             changed = false;
             try
@@ -498,7 +498,7 @@ namespace GalriVia
         }
 
         //  color is the line color and thickness is the line thickness
-        public bool JoinSelectedComponents(Color color, double thickness, LineStyle style, out List<_s1e_> cons)
+        public bool JoinSelectedComponents(Color color, double thickness, LineStyle style, out List<JoinedConnection> cons)
         {
             //  Examine all components to look for a horizontal line or single point between
             //  two terminal, connector, symbol, or jumper connections.
@@ -523,7 +523,7 @@ namespace GalriVia
                         {
                             for (int j = 1; j < con.line.GraphProps.point.Count; j++)
                             {
-                                segments[con.line._f354b_(j)] = new _s1d_(con.line, j);
+                                segments[con.line._f354b_(j)] = new LineIndex(con.line, j);
                             }
                         }
                     }
@@ -569,7 +569,7 @@ namespace GalriVia
                                     PointD center1 = con1.Center;
                                     PointD center2 = con2.Center;
                                     //  Find a horizontal line that overlaps both connector locations
-                                    _s1d_ first_hit = new _s1d_(null, 0), second_hit = new _s1d_(null, 0);
+                                    LineIndex first_hit = new LineIndex(null, 0), second_hit = new LineIndex(null, 0);
                                     foreach (SegmentD rec in segments.Keys)
                                     {
                                         //  A horizontal line has both points with the same y value...
@@ -580,11 +580,11 @@ namespace GalriVia
                                             // included.
                                             if (IsNear(rec.p1.Y, center1.Y) && center1.X >= Math.Min(rec.p1.X, rec.p2.X) && center1.X <= Math.Max(rec.p1.X, rec.p2.X))
                                             {
-                                                first_hit = (_s1d_)segments[rec];
+                                                first_hit = (LineIndex)segments[rec];
                                             }
                                             if (IsNear(rec.p1.Y, center2.Y) && center2.X >= Math.Min(rec.p1.X, rec.p2.X) && center2.X <= Math.Max(rec.p1.X, rec.p2.X))
                                             {
-                                                second_hit = (_s1d_)segments[rec];
+                                                second_hit = (LineIndex)segments[rec];
                                             }
                                         }
                                         //  Vertical lines have both points with the same x value...
@@ -592,11 +592,11 @@ namespace GalriVia
                                         {
                                             if (IsNear(rec.p1.X, center1.X) && center1.Y >= Math.Min(rec.p1.Y, rec.p2.Y) && center1.Y <= Math.Max(rec.p1.Y, rec.p2.Y))
                                             {
-                                                first_hit = (_s1d_)segments[rec];
+                                                first_hit = (LineIndex)segments[rec];
                                             }
                                             if (IsNear(rec.p1.X, center2.X) && center2.Y >= Math.Min(rec.p1.Y, rec.p2.Y) && center2.Y <= Math.Max(rec.p1.Y, rec.p2.Y))
                                             {
-                                                second_hit = (_s1d_)segments[rec];
+                                                second_hit = (LineIndex)segments[rec];
                                             }
 
                                         }
@@ -616,8 +616,8 @@ namespace GalriVia
                                             ret = true;
                                             //  Collect the new lines so we can select them after completion of this code...
                                             if (cons == null)
-                                                cons = new List<_s1e_>();
-                                            cons.Add(new _s1e_()
+                                                cons = new List<JoinedConnection>();
+                                            cons.Add(new JoinedConnection()
                                             {
                                                 con1 = con1,
                                                 con2 = con2,
@@ -1020,7 +1020,7 @@ namespace GalriVia
             }
         }
 
-        public static void CollectConnectorColumns(FTCircuit._c162_<FTComponent> Components, ref Dictionary<int, List<FTConnector>> con_cols,
+        public static void CollectConnectorColumns(FTCircuit.ComponentList<FTComponent> Components, ref Dictionary<int, List<FTConnector>> con_cols,
                                 ref Dictionary<FTConnector, PointD> con_origins)
         {
             try
@@ -1056,7 +1056,7 @@ namespace GalriVia
         }
 
         //  Centralize the management of layer numbers so Master Page navigation still works when no project exists
-        public FTCircuit._c169_ GetDrawingLayers(FTProject prj)
+        public FTCircuit.DrawingLayerSet GetDrawingLayers(FTProject prj)
         {
             // Settings stored on the page are used unless it inherits; inherited values come from
             // its project tree node, with shared defaults when there is no project or node.

@@ -248,7 +248,7 @@ namespace GalriVia
 		/// Swaps a left-aligned text "1" to right alignment on every layer of every component.
 		/// Prims are cloned and the clones handed back to the layer.
 		/// </summary>
-		public static void _f32da_( FTCircuit._c162_<FTComponent> comps )
+		public static void _f32da_( FTCircuit.ComponentList<FTComponent> comps )
 		{
 
 			
@@ -409,7 +409,7 @@ namespace GalriVia
 		/// Distances are scaled by 1000 and truncated, so values less than 0.001 apart compare
 		/// equal, e.g. 1.2345 and 1.2340 give (int)0.5 = 0.
 		/// </summary>
-		public static int _f32e4_( _c199_ a , _c199_ b )
+		public static int _f32e4_( ConnectorDistance a , ConnectorDistance b )
 		{
 			return ( int )( a.dist*1000 - b.dist*1000 );
 		}
@@ -417,14 +417,14 @@ namespace GalriVia
 
 		//find and annotate designation text for connectors
 		//address explicit cons check
-		public static void _f137c_( _c162_<FTComponent> component_list , Dictionary<string,FTConnector[]> ori_cons_on_prim_layer , bool explicit_link )
+		public static void _f137c_( ComponentList<FTComponent> component_list , Dictionary<string,FTConnector[]> ori_cons_on_prim_layer , bool explicit_link )
 		{
 
 
 
 			// Tags are gathered here and added after the loop, because adding to component_list
 			// while iterating it would throw.
-			_c162_<FTComponent> texts = new _c162_<FTComponent>();
+			ComponentList<FTComponent> texts = new ComponentList<FTComponent>();
 			List<FTConnector> cons = new List<FTConnector>();
 
 
@@ -461,7 +461,7 @@ namespace GalriVia
 							 // without claiming anything. The second then claims texts in order of
 							 // increasing distance, so the closest pairs win when connectors
 							 // compete for one text.
-							 List<_c199_> sortings = new List<_c199_>();
+							 List<ConnectorDistance> sortings = new List<ConnectorDistance>();
 							 
 
 							 foreach( FTConnector con in comp.GetAllConnectors( cons ) )
@@ -475,7 +475,7 @@ namespace GalriVia
 									  if( ti >= 0 )
 									  {
                                            
-										  sortings.Add( new _c199_( con , distance ) );
+										  sortings.Add( new ConnectorDistance( con , distance ) );
 									  }
 
 
@@ -493,7 +493,7 @@ namespace GalriVia
 							
 
 
-							 foreach( _c199_ item in sortings )
+							 foreach( ConnectorDistance item in sortings )
 							 {
 
 								 	 FTConnector con = item.con;
@@ -597,11 +597,11 @@ namespace GalriVia
 		/// Creates one label tag per component from a visible text and takes that text as the
 		/// component designation.
 		/// </summary>
-		public static void _f32e7_( _c162_<FTComponent> component_list )
+		public static void _f32e7_( ComponentList<FTComponent> component_list )
 		{
 
 			
-			_c162_<FTComponent> texts = new _c162_<FTComponent>();
+			ComponentList<FTComponent> texts = new ComponentList<FTComponent>();
 		
 
 			#region next we get all component labels

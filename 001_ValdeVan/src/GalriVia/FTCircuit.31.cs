@@ -386,7 +386,7 @@ namespace GalriVia
 		/// Resizes frames of type _e167_ and _e169_ so that origin and extent match the real extent
 		/// of their drawn content. A null list does nothing.
 		/// </summary>
-		public static void _f32eb_(_c162_<FTComponent> component_list)
+		public static void _f32eb_(ComponentList<FTComponent> component_list)
 		{
 			if (component_list != null)
 			{

@@ -84,9 +84,9 @@ namespace GalriVia
         {
             return _f330b_(-1);
         }
-        public FTCircuit._c162_<FTComponent> _f330c_(int max)
+        public FTCircuit.ComponentList<FTComponent> _f330c_(int max)
         {
-            FTCircuit._c162_<FTComponent> found = new FTCircuit._c162_<FTComponent>(Components.Count, this._fecf_);
+            FTCircuit.ComponentList<FTComponent> found = new FTCircuit.ComponentList<FTComponent>(Components.Count, this._fecf_);
 
             foreach (FTComponent com in Components)
             {
@@ -114,12 +114,12 @@ namespace GalriVia
                 {
                     ret.Add(c);
                 }
-                ret.Sort(new _c18c_());
+                ret.Sort(new AttachedConnectorYXComparer());
             }
             catch { }
             return ret;
         }
-        public FTCircuit._c162_<FTComponent> _f330c_()
+        public FTCircuit.ComponentList<FTComponent> _f330c_()
         {
             return _f330c_(-1);
         }
@@ -163,11 +163,11 @@ namespace GalriVia
 
             return lines;
         }
-        public FTCircuit._c162_<FTComponent> _f3308_(int max)
+        public FTCircuit.ComponentList<FTComponent> _f3308_(int max)
         {
             try
             {
-                FTCircuit._c162_<FTComponent> found = new FTCircuit._c162_<FTComponent>(Components.Count, _fecf_);
+                FTCircuit.ComponentList<FTComponent> found = new FTCircuit.ComponentList<FTComponent>(Components.Count, _fecf_);
                 foreach (FTComponent com in Components)
                 {
                     if (com.GraphProps.visible)
@@ -193,9 +193,9 @@ namespace GalriVia
             catch { }
             // After an error, the result is an empty collection made with the default constructor
             // rather than one bound to _fecf_.
-            return new FTCircuit._c162_<FTComponent>();
+            return new FTCircuit.ComponentList<FTComponent>();
         }
-        public FTCircuit._c162_<FTComponent> _f3308_()
+        public FTCircuit.ComponentList<FTComponent> _f3308_()
         {
             return _f3308_(-1);
         }
@@ -306,11 +306,11 @@ namespace GalriVia
             }
             return ret;
         }
-        public FTCircuit._c162_<FTComponent> _f3313_(int max)
+        public FTCircuit.ComponentList<FTComponent> _f3313_(int max)
         {
             try
             {
-                FTCircuit._c162_<FTComponent> found = new FTCircuit._c162_<FTComponent>(Components.Count, _fecf_);
+                FTCircuit.ComponentList<FTComponent> found = new FTCircuit.ComponentList<FTComponent>(Components.Count, _fecf_);
                 foreach (FTComponent com in Components)
                 {
                     // Only top-level components count; members of a group are skipped.
@@ -331,7 +331,7 @@ namespace GalriVia
             // for null.
             return null;
         }
-        public FTCircuit._c162_<FTComponent> _f3313_()
+        public FTCircuit.ComponentList<FTComponent> _f3313_()
         {
             return _f3313_(-1);
         }
@@ -360,9 +360,9 @@ namespace GalriVia
         /// is selected. With the flag set, a component is skipped when its parent is a connector
         /// whose component is selected.
         /// </summary>
-        public FTCircuit._c162_<FTComponent> _f3312_(int max, bool only_if_owner_is_not_selected)
+        public FTCircuit.ComponentList<FTComponent> _f3312_(int max, bool only_if_owner_is_not_selected)
         {
-            FTCircuit._c162_<FTComponent> found = new FTCircuit._c162_<FTComponent>(Components.Count, _fecf_);
+            FTCircuit.ComponentList<FTComponent> found = new FTCircuit.ComponentList<FTComponent>(Components.Count, _fecf_);
             foreach (FTComponent com in Components)
             {
                 try
@@ -398,9 +398,9 @@ namespace GalriVia
             }
             return found;
         }
-        public FTCircuit._c162_<FTComponent> _f3315_(int max)
+        public FTCircuit.ComponentList<FTComponent> _f3315_(int max)
         {
-            FTCircuit._c162_<FTComponent> found = new FTCircuit._c162_<FTComponent>(Components.Count, _fecf_);
+            FTCircuit.ComponentList<FTComponent> found = new FTCircuit.ComponentList<FTComponent>(Components.Count, _fecf_);
             foreach (FTComponent com in Components)
             {
                 // Matches only selected top-level components of this type that have at least one
@@ -416,13 +416,13 @@ namespace GalriVia
             }
             return found;
         }
-        public FTCircuit._c162_<FTComponent> _f3315_()
+        public FTCircuit.ComponentList<FTComponent> _f3315_()
         {
             return _f3315_(-1);
         }
-        public FTCircuit._c162_<FTComponent> _f3316_(int max)
+        public FTCircuit.ComponentList<FTComponent> _f3316_(int max)
         {
-            FTCircuit._c162_<FTComponent> found = new FTCircuit._c162_<FTComponent>(Components.Count, _fecf_);
+            FTCircuit.ComponentList<FTComponent> found = new FTCircuit.ComponentList<FTComponent>(Components.Count, _fecf_);
             foreach (FTComponent com in Components)
             {
                 try
@@ -460,9 +460,9 @@ namespace GalriVia
             }
             return found;
         }
-        public FTCircuit._c162_<FTComponent> _f3317_(int max)
+        public FTCircuit.ComponentList<FTComponent> _f3317_(int max)
         {
-            FTCircuit._c162_<FTComponent> found = new FTCircuit._c162_<FTComponent>(Components.Count, _fecf_);
+            FTCircuit.ComponentList<FTComponent> found = new FTCircuit.ComponentList<FTComponent>(Components.Count, _fecf_);
             foreach (FTComponent com in Components)
             {
                 try
@@ -496,9 +496,9 @@ namespace GalriVia
             }
             return found;
         }
-        public FTCircuit._c162_<FTComponent> _f3318_(int max)
+        public FTCircuit.ComponentList<FTComponent> _f3318_(int max)
         {
-            FTCircuit._c162_<FTComponent> found = new FTCircuit._c162_<FTComponent>(Components.Count, _fecf_);
+            FTCircuit.ComponentList<FTComponent> found = new FTCircuit.ComponentList<FTComponent>(Components.Count, _fecf_);
             foreach (FTComponent com in Components)
             {
                 try
@@ -546,11 +546,11 @@ namespace GalriVia
                 }
             }
         }
-        public FTCircuit._c162_<FTComponent> _f3319_(int max)
+        public FTCircuit.ComponentList<FTComponent> _f3319_(int max)
         {
             try
             {
-                FTCircuit._c162_<FTComponent> found = new FTCircuit._c162_<FTComponent>(Components.Count, _fecf_);
+                FTCircuit.ComponentList<FTComponent> found = new FTCircuit.ComponentList<FTComponent>(Components.Count, _fecf_);
                 foreach (FTComponent com in Components)
                 {
                     // Tables are excluded here, while _f331a_ accepts them even when they have a
@@ -568,11 +568,11 @@ namespace GalriVia
             }
             catch { }
             // After an error, this returns an empty collection bound to _fecf_.
-            return new FTCircuit._c162_<FTComponent>(1, _fecf_);
+            return new FTCircuit.ComponentList<FTComponent>(1, _fecf_);
         }
-        public FTCircuit._c162_<FTComponent> _f331a_(int max)
+        public FTCircuit.ComponentList<FTComponent> _f331a_(int max)
         {
-            FTCircuit._c162_<FTComponent> found = new FTCircuit._c162_<FTComponent>(Components.Count, _fecf_);
+            FTCircuit.ComponentList<FTComponent> found = new FTCircuit.ComponentList<FTComponent>(Components.Count, _fecf_);
             foreach (FTComponent com in Components)
             {
                 if (com._f39c4_ == null || com._f358f_ == FTObject.ObjectType.Table)
@@ -589,13 +589,13 @@ namespace GalriVia
             }
             return found;
         }
-        public FTCircuit._c162_<FTComponent> _f331a_()
+        public FTCircuit.ComponentList<FTComponent> _f331a_()
         {
             return _f331a_(-1);
         }
-        public FTCircuit._c162_<FTComponent> _f331b_(int max)
+        public FTCircuit.ComponentList<FTComponent> _f331b_(int max)
         {
-            FTCircuit._c162_<FTComponent> found = new FTCircuit._c162_<FTComponent>(Components.Count, _fecf_);
+            FTCircuit.ComponentList<FTComponent> found = new FTCircuit.ComponentList<FTComponent>(Components.Count, _fecf_);
             foreach (FTComponent com in Components)
             {
                 if (com._f3997_ == false && com.GroupParent == null && com.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected)
@@ -609,7 +609,7 @@ namespace GalriVia
             }
             return found;
         }
-        public FTCircuit._c162_<FTComponent> _f331b_()
+        public FTCircuit.ComponentList<FTComponent> _f331b_()
         {
             return _f331b_(-1);
         }
@@ -627,9 +627,9 @@ namespace GalriVia
             }
             return ret;
         }
-        public FTCircuit._c162_<FTComponent> _f330e_(int max)
+        public FTCircuit.ComponentList<FTComponent> _f330e_(int max)
         {
-            FTCircuit._c162_<FTComponent> found = new FTCircuit._c162_<FTComponent>(Components.Count, _fecf_);
+            FTCircuit.ComponentList<FTComponent> found = new FTCircuit.ComponentList<FTComponent>(Components.Count, _fecf_);
             foreach (FTComponent com in Components)
             {
                 if (com.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected)
@@ -646,13 +646,13 @@ namespace GalriVia
             }
             return found;
         }
-        public FTCircuit._c162_<FTComponent> _f330e_()
+        public FTCircuit.ComponentList<FTComponent> _f330e_()
         {
             return _f330e_(-1);
         }
-        public FTCircuit._c162_<FTComponent> _f330f_(int max)
+        public FTCircuit.ComponentList<FTComponent> _f330f_(int max)
         {
-            FTCircuit._c162_<FTComponent> found = new FTCircuit._c162_<FTComponent>(Components.Count, _fecf_);
+            FTCircuit.ComponentList<FTComponent> found = new FTCircuit.ComponentList<FTComponent>(Components.Count, _fecf_);
             foreach (FTComponent com in Components)
             {
                 // Matches only selected components of the same type that _f3302_ hides
@@ -668,20 +668,20 @@ namespace GalriVia
             }
             return found;
         }
-        public FTCircuit._c162_<FTComponent> _f330f_()
+        public FTCircuit.ComponentList<FTComponent> _f330f_()
         {
             return _f330f_(-1);
         }
-        public FTCircuit._c162_<FTComponent> Clone(bool copy_primitives, bool _f5416_, bool _f44e5_)
+        public FTCircuit.ComponentList<FTComponent> Clone(bool copy_primitives, bool _f5416_, bool _f44e5_)
         {
             // This overrides whatever the caller passed, so the attribute re-linking steps further
             // down always run, and every component and line is cloned with this value set to true.
             _f44e5_ = true;
-            FTCircuit._c162_<FTComponent> result = null;
+            FTCircuit.ComponentList<FTComponent> result = null;
             List<FTConnector> list2 = new List<FTConnector>();
             lock (this)
             {
-                result = new FTCircuit._c162_<FTComponent>(this.Components.Count, this.Components._fecf_);
+                result = new FTCircuit.ComponentList<FTComponent>(this.Components.Count, this.Components._fecf_);
                 result._f2dab_ = new List<long>(this.Components._f2dab_);
                 // Keys are the IDs of the originals. A reference is redirected to its copy only if
                 // its ID is a key here; anything outside the copied set is set to null instead.
@@ -820,7 +820,7 @@ namespace GalriVia
                     }
                     if (com2._f3977_ != null)
                     {
-                        FTCircuit._c162_<FTComponent> items = new FTCircuit._c162_<FTComponent>(com2._f3977_.Count, this._fecf_);
+                        FTCircuit.ComponentList<FTComponent> items = new FTCircuit.ComponentList<FTComponent>(com2._f3977_.Count, this._fecf_);
                         foreach (FTComponent com3 in com2._f3977_)
                         {
                             if (com3._f358d_ != null)
@@ -832,7 +832,7 @@ namespace GalriVia
                     }
                     if (com2._f3979_ != null)
                     {
-                        FTCircuit._c162_<FTComponent> items = new FTCircuit._c162_<FTComponent>(com2._f3979_.Count, this._fecf_);
+                        FTCircuit.ComponentList<FTComponent> items = new FTCircuit.ComponentList<FTComponent>(com2._f3979_.Count, this._fecf_);
                         foreach (FTComponent com3 in com2._f3979_)
                         {
                             if (com3._f358d_ != null)
@@ -870,7 +870,7 @@ namespace GalriVia
                     }
                     if (com2._f397b_ != null)
                     {
-                        FTCircuit._c162_<FTComponent> items = new FTCircuit._c162_<FTComponent>(com2._f397b_.Count, this._fecf_);
+                        FTCircuit.ComponentList<FTComponent> items = new FTCircuit.ComponentList<FTComponent>(com2._f397b_.Count, this._fecf_);
                         foreach (FTComponent com3 in com2._f397b_)
                         {
                             if (com3._f358d_ != null)

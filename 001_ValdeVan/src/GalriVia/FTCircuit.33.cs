@@ -243,10 +243,10 @@ namespace GalriVia
 
 						if (create_display)
 						{
-							FTCircuit._c164_ auto_display = null;
+							FTCircuit.AutoAttributeDisplay auto_display = null;
 							// Automatic placement is looked up only for rows tied to an earlier
 							// attribute whose name matches a user-attribute (_f2dd4_) entry.
-							foreach (FTCircuit._c164_ candidate in circuit.FindCircuitAutoAttributeDisplay(prj))
+							foreach (FTCircuit.AutoAttributeDisplay candidate in circuit.FindCircuitAutoAttributeDisplay(prj))
 							{
 								if (r_tag != null && candidate._f2e_ == r_tag.name && candidate._f2dd4_)
 								{
@@ -505,10 +505,10 @@ namespace GalriVia
 
 							if (create_display)
 							{
-								FTCircuit._c164_ auto_display = null;
+								FTCircuit.AutoAttributeDisplay auto_display = null;
 								if (attribute != null)
 								{
-									foreach (FTCircuit._c164_ candidate in circuit.FindCircuitAutoAttributeDisplay(prj))
+									foreach (FTCircuit.AutoAttributeDisplay candidate in circuit.FindCircuitAutoAttributeDisplay(prj))
 									{
 										// Automatic placement here matches by attribute id and
 										// only among non-user (_f2dd4_ false) entries.

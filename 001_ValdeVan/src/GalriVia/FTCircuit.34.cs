@@ -16,34 +16,34 @@ namespace GalriVia
 	{
         [XmlType(TypeName = "C")]
         [Serializable]
-        public partial class _c162_<T> : List<FTComponent>
+        public partial class ComponentList<T> : List<FTComponent>
         {
             public Dictionary<long, FTComponent> ComponentDic = new Dictionary<long, FTComponent>();
             
             /// <summary>
             /// Scale defaults to 1 and is set only by the capacity constructor or copied from
-            /// another _c162_.
+            /// another ComponentList.
             /// </summary>
             public double Scale = 1;
 
             public List<long> RemovedIDs = new List<long>();
             
-            public _c162_(int capacity, double bs) : base(capacity)
+            public ComponentList(int capacity, double bs) : base(capacity)
             {
                 Scale = bs;
             }
-            public _c162_()
+            public ComponentList()
             {
             }
-            public _c162_(System.Collections.Generic.IEnumerable<FTComponent> collection)
+            public ComponentList(System.Collections.Generic.IEnumerable<FTComponent> collection)
                 : base(collection)
             {
                 // Scale and the ID index are carried over only when the source is another
-                // _c162_. For any other sequence the list is filled but ComponentDic starts
+                // ComponentList. For any other sequence the list is filled but ComponentDic starts
                 // empty, and Contains returns false for those items until they are re-added.
-                if (collection is _c162_<FTComponent>)
+                if (collection is ComponentList<FTComponent>)
                 {
-                    this.Scale = (collection as _c162_<FTComponent>).Scale;
+                    this.Scale = (collection as ComponentList<FTComponent>).Scale;
                     foreach (FTComponent fTComponent in collection)
                     {
                         this.ComponentDic[fTComponent.ID] = fTComponent;
@@ -203,7 +203,7 @@ namespace GalriVia
         /// It returns the input connector when nothing further is found, when a loop is detected or
         /// when anything throws.
         /// </summary>
-        public static FTConnector FollowStackedConnector(FTCircuit._c162_<FTComponent> comps, FTConnector con, Dictionary<string, List<FTComponent>> pot_comps, FTProject prj, HashSet<long> visited = null)
+        public static FTConnector FollowStackedConnector(FTCircuit.ComponentList<FTComponent> comps, FTConnector con, Dictionary<string, List<FTComponent>> pot_comps, FTProject prj, HashSet<long> visited = null)
         {
             // A candidate matches when its component is the target or when the component's _f9de_
             // equals the target ID. Any exception yields null, as if nothing matched.
@@ -321,7 +321,7 @@ namespace GalriVia
             {
                 foreach (FTComponent c in Components)
                 {
-                    // Layer 0 is the non-editable drawing frame layer set up in _c169_, so
+                    // Layer 0 is the non-editable drawing frame layer set up in DrawingLayerSet, so
                     // components on it, or with a negative layer, are left out.
                     if (c.GraphProps.layer <= 0)
                     {
@@ -360,7 +360,7 @@ namespace GalriVia
 
 
         [Serializable]
-        public partial class _c163_
+        public partial class CircuitModuleItem
         {
             public FTCircuit circ;
             
@@ -371,7 +371,7 @@ namespace GalriVia
             /// suffix.
             /// </summary>
             public long ModuleID = -1;
-            public _c163_(FTCircuit c, FTComponent comp)
+            public CircuitModuleItem(FTCircuit c, FTComponent comp)
             {
                 this.circ = c;
                 if (comp != null)
@@ -380,7 +380,7 @@ namespace GalriVia
                     this.ModuleDesignation = comp.designation;
                 }
             }
-            public _c163_(FTCircuit c, long logo, string designation)
+            public CircuitModuleItem(FTCircuit c, long logo, string designation)
             {
                 this.circ = c;
                 this.ModuleID = logo;
@@ -408,7 +408,7 @@ namespace GalriVia
 
 
         [Serializable]
-        public partial class _c164_
+        public partial class AutoAttributeDisplay
         {
             public bool show;
 
@@ -422,28 +422,28 @@ namespace GalriVia
             /// The field defaults to S, which IsDefault treats as the untouched position.
             /// </summary>
             public DesignationPos pos = DesignationPos.S;
-            public static List<FTCircuit._c164_> CreateDefaultList()
+            public static List<FTCircuit.AutoAttributeDisplay> CreateDefaultList()
             {
-                return new List<FTCircuit._c164_>
+                return new List<FTCircuit.AutoAttributeDisplay>
 			    {
-				    new FTCircuit._c164_(true, FTConst._f3ff6_, false, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Default, DesignationPos.Default),
-				    new FTCircuit._c164_(true, FTConst._f3fcb_, false, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.None, DesignationPos.Default)
+				    new FTCircuit.AutoAttributeDisplay(true, FTConst._f3ff6_, false, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Default, DesignationPos.Default),
+				    new FTCircuit.AutoAttributeDisplay(true, FTConst._f3fcb_, false, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.None, DesignationPos.Default)
 			    };
             }
             /// <summary>
             /// All five settings take part, so this can be used to decide whether an entry differs
             /// from a default. A null argument is never equal.
             /// </summary>
-            public bool EqualsSettings(FTCircuit._c164_ obj)
+            public bool EqualsSettings(FTCircuit.AutoAttributeDisplay obj)
             {
                 if (obj != null)
                 {
-                    FTCircuit._c164_ c = obj;
+                    FTCircuit.AutoAttributeDisplay c = obj;
                     return this.show == c.show && this.AttributeName == c.AttributeName && this.FrameStyle == c.FrameStyle && this.IsUserAttribute == c.IsUserAttribute && this.pos == c.pos;
                 }
                 return false;
             }
-            public _c164_()
+            public AutoAttributeDisplay()
             {
                 this.AttributeName = string.Empty;
             }
@@ -456,17 +456,17 @@ namespace GalriVia
             /// This is a shallow copy. All fields are values, enums or strings, so the copy is
             /// independent.
             /// </summary>
-            public _c164_ Clone()
+            public AutoAttributeDisplay Clone()
             {
-                return this.MemberwiseClone() as _c164_;
+                return this.MemberwiseClone() as AutoAttributeDisplay;
             }
 
-            public _c164_(string _attrib_name, bool _is_user_attrib)
+            public AutoAttributeDisplay(string _attrib_name, bool _is_user_attrib)
             {
                 this.AttributeName = _attrib_name;
                 this.IsUserAttribute = _is_user_attrib;
             }
-            public _c164_(bool _show, string _attrib_name, bool _is_user_attrib, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle _frame_style, DesignationPos _pos)
+            public AutoAttributeDisplay(bool _show, string _attrib_name, bool _is_user_attrib, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle _frame_style, DesignationPos _pos)
             {
                 this.show = _show;
                 this.IsUserAttribute = _is_user_attrib;
@@ -501,39 +501,39 @@ namespace GalriVia
             /// two-argument constructor, so they are hidden, use frame style 0 and sit at position
             /// S.
             /// </summary>
-            public static _c164_[] GetDefaults()
+            public static AutoAttributeDisplay[] GetDefaults()
             {
-                return new FTCircuit._c164_[]
+                return new FTCircuit.AutoAttributeDisplay[]
                 {
-                    new FTCircuit._c164_(true, FTConst._f3ff6_, false, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Default, DesignationPos.Default),
-                    new FTCircuit._c164_(true, FTConst._f3fcb_, false, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.None, DesignationPos.Default),
-                    new FTCircuit._c164_(FTConst._f3fd1_, false),
-                    new FTCircuit._c164_(FTConst._f3ff2_, false),
-                    new FTCircuit._c164_(FTConst._f3ff3_, false),
-                    new FTCircuit._c164_(FTConst._f3ff1_, false),
-                    new FTCircuit._c164_(FTConst._f3fca_, false),
-                    new FTCircuit._c164_(FTConst._f3fce_, false),
-                    new FTCircuit._c164_(FTConst._f3fd4_, false),
-                    new FTCircuit._c164_(FTConst._f3fd5_, false),
-                    new FTCircuit._c164_(FTConst._f3fc9_, false),
-                    new FTCircuit._c164_(FTConst._f3fcd_, false),
-                    new FTCircuit._c164_(FTConst._f3fc6_, false),
-                    new FTCircuit._c164_(FTConst._f3fc8_, false),
-                    new FTCircuit._c164_(true, FTConst._f3fc5_, true, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.StadiumShape, DesignationPos.SW),
-                    new FTCircuit._c164_(FTConst._f3ff3_, true),
-                    new FTCircuit._c164_(FTConst._f3ff1_, true)
+                    new FTCircuit.AutoAttributeDisplay(true, FTConst._f3ff6_, false, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Default, DesignationPos.Default),
+                    new FTCircuit.AutoAttributeDisplay(true, FTConst._f3fcb_, false, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.None, DesignationPos.Default),
+                    new FTCircuit.AutoAttributeDisplay(FTConst._f3fd1_, false),
+                    new FTCircuit.AutoAttributeDisplay(FTConst._f3ff2_, false),
+                    new FTCircuit.AutoAttributeDisplay(FTConst._f3ff3_, false),
+                    new FTCircuit.AutoAttributeDisplay(FTConst._f3ff1_, false),
+                    new FTCircuit.AutoAttributeDisplay(FTConst._f3fca_, false),
+                    new FTCircuit.AutoAttributeDisplay(FTConst._f3fce_, false),
+                    new FTCircuit.AutoAttributeDisplay(FTConst._f3fd4_, false),
+                    new FTCircuit.AutoAttributeDisplay(FTConst._f3fd5_, false),
+                    new FTCircuit.AutoAttributeDisplay(FTConst._f3fc9_, false),
+                    new FTCircuit.AutoAttributeDisplay(FTConst._f3fcd_, false),
+                    new FTCircuit.AutoAttributeDisplay(FTConst._f3fc6_, false),
+                    new FTCircuit.AutoAttributeDisplay(FTConst._f3fc8_, false),
+                    new FTCircuit.AutoAttributeDisplay(true, FTConst._f3fc5_, true, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.StadiumShape, DesignationPos.SW),
+                    new FTCircuit.AutoAttributeDisplay(FTConst._f3ff3_, true),
+                    new FTCircuit.AutoAttributeDisplay(FTConst._f3ff1_, true)
                 };
             }
         }
 
 
         [Serializable]
-        public partial class _c165_
+        public partial class DrawingLayer
         {
             public string description;
-            public FTCircuit._c165_ Clone()
+            public FTCircuit.DrawingLayer Clone()
             {
-                return this.MemberwiseClone() as FTCircuit._c165_;
+                return this.MemberwiseClone() as FTCircuit.DrawingLayer;
             }
 
             public LineStyle lineStyle = LineStyle.STY_NO_VALUE;
@@ -549,7 +549,7 @@ namespace GalriVia
 
 
         [Serializable]
-        public class _c166_ : IComparer<FTCircuit>
+        public class CircuitNameComparer : IComparer<FTCircuit>
         {
             /// <summary>
             /// Circuits are ordered by display text without regard to case, so names differing only
@@ -564,7 +564,7 @@ namespace GalriVia
 
         [XmlType(TypeName = "pg")]
         [Serializable]
-        public partial class _c167_
+        public partial class PageSetup
         {
             /// <summary>
             /// Fields marked XmlIgnore are not written to the project, so they must be rebuilt
@@ -617,8 +617,8 @@ namespace GalriVia
 
             [XmlArray(ElementName = "sbs")]
             [XmlArrayItem(ElementName = "sb")]
-            public _c168_[] stamps;
-            public _c167_(string descr)
+            public PageStamp[] stamps;
+            public PageSetup(string descr)
             {
                 description = descr;
             }
@@ -631,12 +631,12 @@ namespace GalriVia
             /// Stamps are copied one by one so that editing the clone's stamps or their values
             /// leaves this setup untouched. A null entry in stamps would throw here.
             /// </summary>
-            public FTCircuit._c167_ Clone()
+            public FTCircuit.PageSetup Clone()
             {
-                var ret = MemberwiseClone() as FTCircuit._c167_;
+                var ret = MemberwiseClone() as FTCircuit.PageSetup;
                 if (stamps != null)
                 {
-                    var ss = new _c168_[stamps.Length];
+                    var ss = new PageStamp[stamps.Length];
                     for (int i = 0; i < stamps.Length; i++)
                     {
                         ss[i] = stamps[i].Clone();
@@ -647,7 +647,7 @@ namespace GalriVia
             }
 
             [Serializable]
-            public partial class _c168_
+            public partial class PageStamp
             {
                 [XmlAttribute(AttributeName = "n")]
                 public string name;
@@ -666,9 +666,9 @@ namespace GalriVia
                 /// The values dictionary is rebuilt entry by entry. The keys and values are
                 /// strings, so the copy shares nothing mutable with the source.
                 /// </summary>
-                public _c168_ Clone()
+                public PageStamp Clone()
                 {
-                    var ret = MemberwiseClone() as _c168_;
+                    var ret = MemberwiseClone() as PageStamp;
                     if (values != null)
                     {
                         var kvs = new Dictionary<string, string>(values.Count);
@@ -685,14 +685,14 @@ namespace GalriVia
 
 
         [Serializable]
-        public partial class _c169_
+        public partial class DrawingLayerSet
         {
             /// <summary>
             /// The array is sized to 256 directly, so changing MaxLayers alone does not resize it.
             /// </summary>
             public const int MaxLayers = 256;
 
-            public FTCircuit._c165_[] Layers = new FTCircuit._c165_[256];
+            public FTCircuit.DrawingLayer[] Layers = new FTCircuit.DrawingLayer[256];
 
             /// <summary>
             /// Layer 0 is the reserved frame layer, so editing starts on layer 1.
@@ -705,28 +705,28 @@ namespace GalriVia
 
             [NonSerialized]
             public bool modified;
-            public _c169_()
+            public DrawingLayerSet()
             {
                 // Layer 0 is reserved for the drawing frame and is not editable. Every other slot
                 // gets default settings, and drawing starts on layer 1.
-                this.Layers[0] = new FTCircuit._c165_();
+                this.Layers[0] = new FTCircuit.DrawingLayer();
                 this.Layers[0].editable = false;
                 this.Layers[0].description = "~LabelDrawingFrame";
                 for (int i = 1; i < this.Layers.Length; i++)
                 {
-                    this.Layers[i] = new FTCircuit._c165_();
+                    this.Layers[i] = new FTCircuit.DrawingLayer();
                 }
             }
             /// <summary>
             /// Each layer is cloned so that editing the copy's layer settings leaves this instance
             /// untouched. Null slots stay null.
             /// </summary>
-            public FTCircuit._c169_ Clone()
+            public FTCircuit.DrawingLayerSet Clone()
             {
-                FTCircuit._c169_ _c = this.MemberwiseClone() as FTCircuit._c169_;
+                FTCircuit.DrawingLayerSet _c = this.MemberwiseClone() as FTCircuit.DrawingLayerSet;
                 if (this.Layers != null)
                 {
-                    _c.Layers = new FTCircuit._c165_[this.Layers.Length];
+                    _c.Layers = new FTCircuit.DrawingLayer[this.Layers.Length];
                     for (int i = 0; i < this.Layers.Length; i++)
                     {
                         if (this.Layers[i] != null)
@@ -740,7 +740,7 @@ namespace GalriVia
         }
 
 
-        public partial class _c16a_
+        public partial class PageViewInfo
         {
             public System.Drawing.Rectangle draw_rect;
 
@@ -764,7 +764,7 @@ namespace GalriVia
 
             [NonSerialized]
             public bool rendering;
-            public _c16a_()
+            public PageViewInfo()
             {
             }
             /// <summary>
@@ -772,9 +772,9 @@ namespace GalriVia
             /// copy throws, the clone keeps the reference to the original bitmap it received from
             /// the shallow copy.
             /// </summary>
-            public FTCircuit._c16a_ Clone()
+            public FTCircuit.PageViewInfo Clone()
             {
-                FTCircuit._c16a_ _c = this.MemberwiseClone() as FTCircuit._c16a_;
+                FTCircuit.PageViewInfo _c = this.MemberwiseClone() as FTCircuit.PageViewInfo;
                 try
                 {
                     if (this.bmp != null)
@@ -793,7 +793,7 @@ namespace GalriVia
 
         [XmlType(TypeName = "C")]
         [Serializable]
-        public partial struct _s18_
+        public partial struct ExportCell
         {
             [XmlAttribute("t")]
             public string text;
@@ -817,17 +817,17 @@ namespace GalriVia
         }
         [XmlType(TypeName = "C")]
         [Serializable]
-        public partial struct _s19_
+        public partial struct ExportTableData
         {
             [XmlAttribute]
             public bool isVisible;
 
             [XmlArray("col")]
             [XmlArrayItem("cell")]
-            public FTCircuit._s18_[] cells;
+            public FTCircuit.ExportCell[] cells;
 
             [XmlIgnore]
-            public FTCircuit._s17_[] lines;
+            public FTCircuit.ObjectRow[] lines;
 
             /// <summary>
             /// Only the key is checked; the stored bool is ignored.
@@ -838,11 +838,11 @@ namespace GalriVia
             }
         }
 
-        public partial struct _s1d_
+        public partial struct LineIndex
         {
             public FTLine line;
             public int index;
-            public _s1d_(FTLine l, int index)
+            public LineIndex(FTLine l, int index)
             {
                 this.line = l;
                 this.index = index;
@@ -852,7 +852,7 @@ namespace GalriVia
 
         [XmlType(TypeName = "L")]
         [Serializable]
-        public partial class _c16b_
+        public partial class TableLinkInfo
         {
             [XmlAttribute("n")]
             public int number;
@@ -872,15 +872,15 @@ namespace GalriVia
             public int spacing;
 
             public int rows;
-            public _c16b_()
+            public TableLinkInfo()
             {
             }
             /// <summary>
             /// The table is deep-copied through CreateCopy, so table must not be null when cloning.
             /// </summary>
-            public FTCircuit._c16b_ Clone()
+            public FTCircuit.TableLinkInfo Clone()
             {
-                var ret = MemberwiseClone() as FTCircuit._c16b_;
+                var ret = MemberwiseClone() as FTCircuit.TableLinkInfo;
                 ret.table = table.CreateCopy();
                 return ret;
             }
@@ -889,7 +889,7 @@ namespace GalriVia
 
         [XmlType(TypeName = "L")]
         [Serializable]
-        public partial class _c16c_
+        public partial class FlexListSettings
         {
             [XmlElement(IsNullable = false, ElementName = "fl")]
             public ValdeVan.FluidTools.FlexList.Base.FlexListDefinition definition;
@@ -897,14 +897,14 @@ namespace GalriVia
             [XmlIgnore]
             public int index;
 
-            public FTCircuit._c16f_ scope = new FTCircuit._c16f_();
+            public FTCircuit.ListScope scope = new FTCircuit.ListScope();
             /// <summary>
             /// The definition must not be null, because it is always copied. A null scope stays
             /// null in the clone.
             /// </summary>
-            public FTCircuit._c16c_ Clone()
+            public FTCircuit.FlexListSettings Clone()
             {
-                var ret = MemberwiseClone() as FTCircuit._c16c_;
+                var ret = MemberwiseClone() as FTCircuit.FlexListSettings;
                 ret.definition = definition.CreateCopy();
                 if (this.scope != null)
                 {
@@ -933,11 +933,11 @@ namespace GalriVia
                 // Current restricts evaluation to the reference circuit. All passes null, meaning
                 // no circuit restriction. Selected uses the stored IDs, so circuitIDs must not be
                 // null for that scope.
-                if (scope.type == _c16f_._f2e6b_._ec2_)
+                if (scope.type == ListScope._f2e6b_._ec2_)
                 {
                     ret = FTCircuit._f306f_(definition, prj, ref_circ, dkiDb, new long[] { ref_circ.ID }, flexListAdapterFactory);
                 }
-                else if (scope.type == _c16f_._f2e6b_._ec3_)
+                else if (scope.type == ListScope._f2e6b_._ec3_)
                 {
                     ret = FTCircuit._f306f_(definition, prj, ref_circ, dkiDb, null, flexListAdapterFactory);
                 }
@@ -952,7 +952,7 @@ namespace GalriVia
 
         [XmlType(TypeName = "L")]
         [Serializable]
-        public partial class _c16d_
+        public partial class TerminalDiagramSettings
         {
             [XmlElement(IsNullable = false, ElementName = "ts")]
             public string text;
@@ -1000,23 +1000,23 @@ namespace GalriVia
 
             [XmlAttribute("rw")]
             public int rows;
-            public _c16d_()
+            public TerminalDiagramSettings()
             {
             }
             /// <summary>
             /// This is a shallow copy. All fields are values, enums or strings, so the copy is
             /// independent.
             /// </summary>
-            public FTCircuit._c16d_ Clone()
+            public FTCircuit.TerminalDiagramSettings Clone()
             {
-                return this.MemberwiseClone() as FTCircuit._c16d_;
+                return this.MemberwiseClone() as FTCircuit.TerminalDiagramSettings;
             }
         }
 
 
         [XmlType(TypeName = "L")]
         [Serializable]
-        public partial class _c16e_
+        public partial class CableMapSettings
         {
             [XmlElement(IsNullable = false, ElementName = "ts")]
             public string text;
@@ -1062,23 +1062,23 @@ namespace GalriVia
 
             [XmlAttribute("rw")]
             public int rows;
-            public _c16e_()
+            public CableMapSettings()
             {
             }
             /// <summary>
             /// This is a shallow copy. All fields are values, enums or strings, so the copy is
             /// independent.
             /// </summary>
-            public FTCircuit._c16e_ Clone()
+            public FTCircuit.CableMapSettings Clone()
             {
-                return this.MemberwiseClone() as FTCircuit._c16e_;
+                return this.MemberwiseClone() as FTCircuit.CableMapSettings;
             }
         }
 
 
         [XmlType(TypeName = "L")]
         [Serializable]
-        public partial class _c16f_
+        public partial class ListScope
         {
             /// <summary>
             /// The XmlEnum names are what the project file stores. Renaming the members is
@@ -1096,7 +1096,7 @@ namespace GalriVia
             }
 
             [XmlAttribute(AttributeName = "T")]
-            public FTCircuit._c16f_._f2e6b_ type;
+            public FTCircuit.ListScope._f2e6b_ type;
 
             [XmlElement("S")]
             public List<long> circuitIDs;
@@ -1107,9 +1107,9 @@ namespace GalriVia
             /// Both lists are copied, so editing the clone's selection leaves the original
             /// unaffected.
             /// </summary>
-            public FTCircuit._c16f_ Clone()
+            public FTCircuit.ListScope Clone()
             {
-                FTCircuit._c16f_ ret = this.MemberwiseClone() as FTCircuit._c16f_;
+                FTCircuit.ListScope ret = this.MemberwiseClone() as FTCircuit.ListScope;
                 if (this.circuitIDs != null)
                 {
                     ret.circuitIDs = new List<long>(this.circuitIDs);
@@ -1169,14 +1169,14 @@ namespace GalriVia
 
         [XmlType(TypeName = "L")]
         [Serializable]
-        public partial class _c170_
+        public partial class StateDiagramData
         {
             [XmlType(TypeName = "c")]
             [Serializable]
-            public partial class _c171_
+            public partial class DiagramComponent
             {
                 [Serializable]
-                public partial class _c172_
+                public partial class DiagramParameter
                 {
                     [XmlAttribute(AttributeName = "si")]
                     public bool active;
@@ -1261,7 +1261,7 @@ namespace GalriVia
                     [XmlElement(IsNullable = false, ElementName = "rc")]
                     public List<RectangleD> rects = new List<RectangleD>();
 
-                    public _c172_()
+                    public DiagramParameter()
                     {
                     }
                     /// <summary>
@@ -1269,9 +1269,9 @@ namespace GalriVia
                     /// this entry. With it, each gets its own lists, although the list elements are
                     /// copied as they are.
                     /// </summary>
-                    public _c172_ Clone(bool copy_primitives)
+                    public DiagramParameter Clone(bool copy_primitives)
                     {
-                        var ret = MemberwiseClone() as _c172_;
+                        var ret = MemberwiseClone() as DiagramParameter;
                         if (copy_primitives)
                         {
                             ret.points = new List<PointD>(points);
@@ -1295,17 +1295,17 @@ namespace GalriVia
                 public string argument;
 
                 [XmlElement(IsNullable = false, ElementName = "e")]
-                public FTCircuit._c170_._c171_._c172_[] entries;
+                public FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter[] entries;
                 /// <summary>
                 /// Entries are always cloned individually. copy_primitives only decides whether
                 /// their point and rectangle lists are shared.
                 /// </summary>
-                public FTCircuit._c170_._c171_ Clone(bool copy_primitives)
+                public FTCircuit.StateDiagramData.DiagramComponent Clone(bool copy_primitives)
                 {
-                    var ret = MemberwiseClone() as FTCircuit._c170_._c171_;
+                    var ret = MemberwiseClone() as FTCircuit.StateDiagramData.DiagramComponent;
                     if (entries != null)
                     {
-                        ret.entries = new _c172_[entries.Length];
+                        ret.entries = new DiagramParameter[entries.Length];
                         for (int i = 0; i < entries.Length; i++)
                         {
                             if (entries[i] != null)
@@ -1398,17 +1398,17 @@ namespace GalriVia
             public long keyID = -1;
 
             [XmlArray(ElementName = "ls")]
-            public List<FTCircuit._c170_._c171_> components = new List<FTCircuit._c170_._c171_>();
-            public _c170_()
+            public List<FTCircuit.StateDiagramData.DiagramComponent> components = new List<FTCircuit.StateDiagramData.DiagramComponent>();
+            public StateDiagramData()
             {
             }
             /// <summary>
             /// The log writer is never shared, so only the original's finalizer closes it. With
             /// copy_primitives the view zoom and offsets are reset instead of copied.
             /// </summary>
-            public FTCircuit._c170_ Clone(bool copy_primitives)
+            public FTCircuit.StateDiagramData Clone(bool copy_primitives)
             {
-                FTCircuit._c170_ _c = this.MemberwiseClone() as FTCircuit._c170_;
+                FTCircuit.StateDiagramData _c = this.MemberwiseClone() as FTCircuit.StateDiagramData;
                 _c.logWriter = null;
                 if (copy_primitives)
                 {
@@ -1417,7 +1417,7 @@ namespace GalriVia
                 }
                 // Null components are dropped from the clone, so its list can be shorter than the
                 // source.
-                _c.components = new List<_c171_>(this.components.Count);
+                _c.components = new List<DiagramComponent>(this.components.Count);
                 foreach (var x in this.components)
                 {
                     if (x != null)
@@ -1432,7 +1432,7 @@ namespace GalriVia
             /// The finalizer flushes and closes the log writer, and any exception is swallowed
             /// because throwing from a finalizer would end the process.
             /// </summary>
-            ~_c170_()
+            ~StateDiagramData()
             {
                 try
                 {
@@ -1456,7 +1456,7 @@ namespace GalriVia
             /// falls into the order range, or when anything throws; in those cases nothing is
             /// added.
             /// </summary>
-            public _c171_ GetOrAddComponent(FTComponent comp, bool auto_activate)
+            public DiagramComponent GetOrAddComponent(FTComponent comp, bool auto_activate)
             {
                 try
                 {
@@ -1483,8 +1483,8 @@ namespace GalriVia
                             }
                         }
 
-                        _c171_ ret = null;
-                        List<FTCircuit._c170_._c171_._c172_> list = new List<FTCircuit._c170_._c171_._c172_>();
+                        DiagramComponent ret = null;
+                        List<FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter> list = new List<FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter>();
                         // Parameters are taken in ascending _f3da7_ order from 0 up to the number
                         // of parameters minus one. A parameter whose order lies outside that range
                         // is never added, and parameters sharing an order keep their dictionary
@@ -1503,12 +1503,12 @@ namespace GalriVia
                                 // parameter matches, which is why ret may remain null.
                                 if (ret == null)
                                 {
-                                    ret = new FTCircuit._c170_._c171_();
+                                    ret = new FTCircuit.StateDiagramData.DiagramComponent();
                                     ret.componentID = comp.ID;
                                     ret.designation = comp.designation;
                                     ret.description = comp.DKI.description;
                                 }
-                                list.Add(new FTCircuit._c170_._c171_._c172_
+                                list.Add(new FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter
                                 {
                                     active = true,
                                     name = xx.name,
@@ -1536,7 +1536,7 @@ namespace GalriVia
 
         [XmlType(TypeName = "L")]
         [Serializable]
-        public partial class _c173_
+        public partial class CableListSettings
         {
             [XmlAttribute("fn")]
             public string font_name = SharedResources._f339e_;
@@ -1578,16 +1578,16 @@ namespace GalriVia
             public int rows;
 
             [XmlElement(IsNullable = false, ElementName = "ar")]
-            public FTCircuit._c16f_ scope = new FTCircuit._c16f_();
-            public _c173_()
+            public FTCircuit.ListScope scope = new FTCircuit.ListScope();
+            public CableListSettings()
             {
             }
             /// <summary>
             /// The scope is cloned so list selections are not shared between copies.
             /// </summary>
-            public FTCircuit._c173_ Clone()
+            public FTCircuit.CableListSettings Clone()
             {
-                var ret = MemberwiseClone() as FTCircuit._c173_;
+                var ret = MemberwiseClone() as FTCircuit.CableListSettings;
                 if (this.scope != null)
                 {
                     ret.scope = scope.Clone();
@@ -1599,13 +1599,13 @@ namespace GalriVia
 
         [XmlType(TypeName = "L")]
         [Serializable]
-        public partial class _c174_
+        public partial class ConnectionListSettings
         {
             [XmlElement(IsNullable = false, ElementName = "ts")]
             public string template;
 
             [XmlElement(IsNullable = false, ElementName = "ar")]
-            public FTCircuit._c16f_ scope = new FTCircuit._c16f_();
+            public FTCircuit.ListScope scope = new FTCircuit.ListScope();
 
             [XmlAttribute("fn")]
             public string font_name = SharedResources._f339e_;
@@ -1645,15 +1645,15 @@ namespace GalriVia
 
             [XmlAttribute("rw")]
             public int rows;
-            public _c174_()
+            public ConnectionListSettings()
             {
             }
             /// <summary>
             /// The scope is cloned so list selections are not shared between copies.
             /// </summary>
-            public FTCircuit._c174_ Clone()
+            public FTCircuit.ConnectionListSettings Clone()
             {
-                var ret = MemberwiseClone() as FTCircuit._c174_;
+                var ret = MemberwiseClone() as FTCircuit.ConnectionListSettings;
                 if (this.scope != null)
                 {
                     ret.scope = scope.Clone();
@@ -1665,7 +1665,7 @@ namespace GalriVia
 
         [XmlType(TypeName = "L")]
         [Serializable]
-        public partial class _c175_
+        public partial class SwitchingTableSettings
         {
             [XmlElement(IsNullable = false, ElementName = "r")]
             public string relay;
@@ -1693,16 +1693,16 @@ namespace GalriVia
 
             [XmlAttribute("fm2")]
             public bool frame2;
-            public _c175_()
+            public SwitchingTableSettings()
             {
             }
             /// <summary>
             /// This is a shallow copy. All fields are values, enums or strings, so the copy is
             /// independent.
             /// </summary>
-            public FTCircuit._c175_ Clone()
+            public FTCircuit.SwitchingTableSettings Clone()
             {
-                return this.MemberwiseClone() as FTCircuit._c175_;
+                return this.MemberwiseClone() as FTCircuit.SwitchingTableSettings;
             }
         }
 	}

@@ -14,10 +14,10 @@ namespace GalriVia
         // also Schematic where a page opens in it (MainFrame.13.cs, the list view _e48_).
         public enum DefaultView { Circuit, _ec8_, HomeFunction = _ec8_, Standard = Circuit, Layout = _ec8_, Schematic = _ec8_ };
 
-        public partial class _c176_
+        public partial class PartsListConfiguration
         {
-            public FTCircuit._c176_._f2e6b_ object_order;
-            public FTCircuit._c176_._f2ea5_ connected_drawings;
+            public FTCircuit.PartsListConfiguration._f2e6b_ object_order;
+            public FTCircuit.PartsListConfiguration._f2ea5_ connected_drawings;
             public List<string> symbol_list;
             public List<long> symbol_profile_id_list;
             public List<string> attrib_list;
@@ -46,17 +46,17 @@ namespace GalriVia
             public bool auto_update = true;
             public bool user_attribs_override_catalog_data = true;
 
-            public _c176_()
+            public PartsListConfiguration()
             {
             }
 
-            public FTCircuit._c176_ Clone()
+            public FTCircuit.PartsListConfiguration Clone()
             {
                 // MemberwiseClone shares every reference field, so attrib_list and
                 // symbol_profile_id_list are given their own copies. symbol_list,
                 // parts_list_column_width, column_sizes and header_texts stay shared with the
                 // source, so editing them in the clone also changes the original.
-                FTCircuit._c176_ autonumberProps = (FTCircuit._c176_)this.MemberwiseClone();
+                FTCircuit.PartsListConfiguration autonumberProps = (FTCircuit.PartsListConfiguration)this.MemberwiseClone();
                 if (this.attrib_list != null)
                     autonumberProps.attrib_list = new List<string>((IEnumerable<string>)this.attrib_list);
                 if (this.symbol_profile_id_list != null)
@@ -129,7 +129,7 @@ namespace GalriVia
                 // Headers are collected across project drawings only when the order is AllDrawings
                 // or SelectedDrawings and the project has a tree. In every other case, including
                 // CurrentDrawing, only ref_circ is used.
-                bool flag = (this.object_order == FTCircuit._c176_._f2e6b_._ec3_ || this.object_order == FTCircuit._c176_._f2e6b_._ec4_) && project != null && project._f4377_ != null;
+                bool flag = (this.object_order == FTCircuit.PartsListConfiguration._f2e6b_._ec3_ || this.object_order == FTCircuit.PartsListConfiguration._f2e6b_._ec4_) && project != null && project._f4377_ != null;
                 Hashtable hashtable = new Hashtable();
                 if (flag)
                 {
@@ -137,20 +137,20 @@ namespace GalriVia
                     {
                         // With SelectedDrawings, a drawing is included only if its ID is in
                         // symbol_profile_id_list.
-                        if (this.object_order == FTCircuit._c176_._f2e6b_._ec3_ || this.IsSymbolProfileSelected(parts_list_component_profile, project))
+                        if (this.object_order == FTCircuit.PartsListConfiguration._f2e6b_._ec3_ || this.IsSymbolProfileSelected(parts_list_component_profile, project))
                         {
                             // A drawing with no text list adds nothing and is also left out of
                             // circs.
                             if (parts_list_component_profile._f2ed7_._f2e55_ != null)
                             {
                                 circs.Add(parts_list_component_profile);
-                                foreach (FTCircuit._s18_ text in parts_list_component_profile._f2ed7_._f2e55_)
+                                foreach (FTCircuit.ExportCell text in parts_list_component_profile._f2ed7_._f2e55_)
                                 {
                                     // An entry is kept when every attribute is listed, or when
                                     // either its text or its key (_f2d_) matches a selected
                                     // attribute. IsAttribSelected may match through the translated
                                     // name.
-                                    if (this.connected_drawings == FTCircuit._c176_._f2ea5_.None || this.IsAttribSelected(text.text, lang) || this.IsAttribSelected(text._f2d_, lang))
+                                    if (this.connected_drawings == FTCircuit.PartsListConfiguration._f2ea5_.None || this.IsAttribSelected(text.text, lang) || this.IsAttribSelected(text._f2d_, lang))
                                     {
                                         // The key takes precedence over the text as the header
                                         // name. For example, key "K1" with text "Pressure" gives
@@ -176,9 +176,9 @@ namespace GalriVia
                 else if (ref_circ._f2ed7_._f2e55_ != null)
                 {
                     circs.Add(ref_circ);
-                    foreach (FTCircuit._s18_ text in ref_circ._f2ed7_._f2e55_)
+                    foreach (FTCircuit.ExportCell text in ref_circ._f2ed7_._f2e55_)
                     {
-                        if (this.connected_drawings == FTCircuit._c176_._f2ea5_.None || this.IsAttribSelected(text.text, lang) || this.IsAttribSelected(text._f2d_, lang))
+                        if (this.connected_drawings == FTCircuit.PartsListConfiguration._f2ea5_.None || this.IsAttribSelected(text.text, lang) || this.IsAttribSelected(text._f2d_, lang))
                         {
                             string str = text._f2d_ != null ? text._f2d_ : text.text;
                             if (!stringList.Contains(str) && !hashtable.ContainsKey((object)str))
@@ -195,7 +195,7 @@ namespace GalriVia
                 // The fixed columns are added only when some columns are listed: _f3fef_ goes
                 // first and _f3fe5_ goes last. When prepend_column is set, _f3fe8_ goes in front
                 // of both.
-                if (this.AttribCount() > 0 || this.connected_drawings == FTCircuit._c176_._f2ea5_.None)
+                if (this.AttribCount() > 0 || this.connected_drawings == FTCircuit.PartsListConfiguration._f2ea5_.None)
                 {
                     stringList.Insert(0, FTConst._f3fef_);
                     stringList.Add(FTConst._f3fe5_);
@@ -208,7 +208,7 @@ namespace GalriVia
                 // SortHeaders keeps only the entries named in attrib_list, so those fixed columns
                 // are dropped unless attrib_list names them.
                 if (this.AttribCount() > 0)
-                    stringList = this.SortHeaders(stringList, lang, this.connected_drawings == FTCircuit._c176_._f2ea5_.None);
+                    stringList = this.SortHeaders(stringList, lang, this.connected_drawings == FTCircuit.PartsListConfiguration._f2ea5_.None);
                 return stringList;
             }
 
@@ -259,14 +259,14 @@ namespace GalriVia
             {
                 try
                 {
-                    if (this.object_order == FTCircuit._c176_._f2e6b_._ec2_)
+                    if (this.object_order == FTCircuit.PartsListConfiguration._f2e6b_._ec2_)
                         return ref_circ._f2ee4_;
                     if (prj != null && prj._f4377_ != null)
                     {
                         long num = 0;
                         foreach (FTCircuit parts_list_component_profile in (IEnumerable)prj._f4377_)
                         {
-                            if (this.object_order == FTCircuit._c176_._f2e6b_._ec3_ || this.symbol_profile_id_list != null && this.symbol_profile_id_list.Contains(parts_list_component_profile.ID))
+                            if (this.object_order == FTCircuit.PartsListConfiguration._f2e6b_._ec3_ || this.symbol_profile_id_list != null && this.symbol_profile_id_list.Contains(parts_list_component_profile.ID))
                                 num ^= parts_list_component_profile._f2ee4_;
                         }
                         return num;
@@ -298,9 +298,9 @@ namespace GalriVia
             }
         }
 
-        public partial class _c177_
+        public partial class UndoSnapshot
         {
-            public FTCircuit._c162_<FTComponent> components;
+            public FTCircuit.ComponentList<FTComponent> components;
             public string description;
             public FTTreeNode project_node;
             public string position_no;
@@ -312,8 +312,8 @@ namespace GalriVia
             public double scale = 1.0;
             public bool preserve_layer = true;
 
-            public _c177_(
-                FTCircuit._c162_<FTComponent> comps,
+            public UndoSnapshot(
+                FTCircuit.ComponentList<FTComponent> comps,
                 string description,
                 FTProject prj,
                 int level,
@@ -335,15 +335,15 @@ namespace GalriVia
             }
         }
 
-        private partial class _c178_
+        private partial class PendingUndoData
         {
-            public FTCircuit._c162_<FTComponent> components;
+            public FTCircuit.ComponentList<FTComponent> components;
             public string position_no;
             public bool sw;
             public double scale = 1.0;
             public bool preserve_layer = true;
 
-            public _c178_(FTCircuit._c162_<FTComponent> comps, double scale, string position_no, bool sw, bool preserve_layer)
+            public PendingUndoData(FTCircuit.ComponentList<FTComponent> comps, double scale, string position_no, bool sw, bool preserve_layer)
             {
                 this.components = comps;
                 this.scale = scale;
@@ -353,7 +353,7 @@ namespace GalriVia
             }
         }
 
-        public partial class _c179_
+        public partial class TextStyleProperties
         {
             public FTComponent.ComponentGraphics._f3624_ text_alignment
             {
@@ -410,13 +410,13 @@ namespace GalriVia
             }
         }
 
-        public class _c17a_
+        public class UndoOperation
         {
             public int level { get; }
             public long root_id { get; }
             public FTCircuit circ { get; }
 
-            public _c17a_(int l, long rt, FTCircuit c)
+            public UndoOperation(int l, long rt, FTCircuit c)
             {
                 this.level = l;
                 this.root_id = rt;
@@ -428,13 +428,13 @@ namespace GalriVia
         /// Sorts table rows, given as string arrays, by column idx. When natural_sort is set, both
         /// cells are first passed through _f418a_.
         /// </summary>
-        public class _c17b_ : IComparer<string[]>
+        public class TableRowComparer : IComparer<string[]>
         {
             private int idx;
             private bool descending;
             private bool natural;
 
-            public _c17b_(int index, bool descending, bool natural_sort)
+            public TableRowComparer(int index, bool descending, bool natural_sort)
             {
                 this.idx = index;
                 this.descending = descending;
@@ -469,14 +469,14 @@ namespace GalriVia
             }
         }
 
-        public class _c17c_ : IComparer<FTCircuit._s21_>
+        public class ExtentCenterComparer : IComparer<FTCircuit.HorizontalExtent>
         {
             /// <summary>
             /// Compares a.Left + a.Right against b.Left + b.Right, which means comparing twice each
             /// centre X. The rounded difference is the result, so centres less than about 0.25
             /// apart compare equal.
             /// </summary>
-            public int Compare(FTCircuit._s21_ a, FTCircuit._s21_ b) => (int)Math.Round((double)(a.Right + a.Left) - (double)(b.Right + b.Left));
+            public int Compare(FTCircuit.HorizontalExtent a, FTCircuit.HorizontalExtent b) => (int)Math.Round((double)(a.Right + a.Left) - (double)(b.Right + b.Left));
         }
 
         public partial class _c17d_
@@ -515,11 +515,11 @@ namespace GalriVia
             }
         }
 
-        public class _c17e_ : IComparer<string>
+        public class TabRowComparer : IComparer<string>
         {
             private int col;
 
-            public _c17e_(int c) => this.col = c;
+            public TabRowComparer(int c) => this.col = c;
 
             /// <summary>
             /// Rows are tab-separated strings, and they are sorted by column col.
@@ -570,14 +570,14 @@ namespace GalriVia
             }
         }
 
-        internal class _c17f_
+        internal class ConnectionPath
         {
             public FTConnector con1;
             public FTConnector con2;
             public PointD[] points;
         }
 
-        public class _c180_ : IComparer<FTComponent>
+        public class RelatedTerminalComparer : IComparer<FTComponent>
         {
             public int Compare(FTComponent a, FTComponent b)
             {
@@ -636,12 +636,12 @@ namespace GalriVia
             }
         }
 
-        private class _c18a_ : IComparer<Point>
+        private class PointXYComparer : IComparer<Point>
         {
             private int x_factor;
             private int y_factor;
 
-            public _c18a_(int x, int y)
+            public PointXYComparer(int x, int y)
             {
                 this.x_factor = x;
                 this.y_factor = y;
@@ -655,12 +655,12 @@ namespace GalriVia
             public int Compare(Point a, Point b) => a.X * this.x_factor - b.X * this.x_factor + (a.Y * this.y_factor - b.Y * this.y_factor);
         }
 
-        private class _c18b_ : IComparer<Point>
+        private class PointYXComparer : IComparer<Point>
         {
             private int x_factor;
             private int y_factor;
 
-            public _c18b_(int x, int y)
+            public PointYXComparer(int x, int y)
             {
                 this.x_factor = x;
                 this.y_factor = y;
@@ -669,7 +669,7 @@ namespace GalriVia
             public int Compare(Point a, Point b) => a.Y * this.y_factor - b.Y * this.y_factor + (a.X * this.x_factor - b.X * this.x_factor);
         }
 
-        public class _c18c_ : IComparer<FTConnector>
+        public class AttachedConnectorYXComparer : IComparer<FTConnector>
         {
             public int Compare(FTConnector c1, FTConnector c2)
             {
@@ -688,7 +688,7 @@ namespace GalriVia
             }
         }
 
-        public class _c18d_ : IComparer<FTConnector>
+        public class AttachedConnectorXYComparer : IComparer<FTConnector>
         {
             public int Compare(FTConnector c1, FTConnector c2)
             {
@@ -703,7 +703,7 @@ namespace GalriVia
             }
         }
 
-        public class _c18e_ : IComparer<FTConnector>
+        public class ConnectorColumnComparer : IComparer<FTConnector>
         {
             public int Compare(FTConnector c1, FTConnector c2)
             {
@@ -721,7 +721,7 @@ namespace GalriVia
             }
         }
 
-        public class _c18f_ : IComparer<FTConnector>
+        public class ConnectorYXComparer : IComparer<FTConnector>
         {
             public int Compare(FTConnector c1, FTConnector c2)
             {
@@ -734,45 +734,45 @@ namespace GalriVia
             }
         }
 
-        public class _c190_ : IComparer<FTConnector>
+        public class ConnectorXComparer : IComparer<FTConnector>
         {
             public int Compare(FTConnector c1, FTConnector c2) => (int)Math.Round(c1.Center.X - c2.Center.X);
         }
 
-        public class _c191_ : IComparer<FTConnector>
+        public class ConnectorYComparer : IComparer<FTConnector>
         {
             public int Compare(FTConnector c1, FTConnector c2) => (int)Math.Round(c1.Center.Y - c2.Center.Y);
         }
 
-        public class _c192_ : IComparer<RectangleD>
+        public class RectLeftComparer : IComparer<RectangleD>
         {
             public int Compare(RectangleD r1, RectangleD r2) => (int)Math.Round(r1.Left - r2.Left);
         }
 
-        public class _c193_ : IComparer<RectangleD>
+        public class RectRightDescendingComparer : IComparer<RectangleD>
         {
             /// <summary>
-            /// _c193_ and _c195_ put r2 first, so rectangles sort by decreasing
+            /// RectRightDescendingComparer and RectBottomDescendingComparer put r2 first, so rectangles sort by decreasing
             /// right or bottom edge.
             /// </summary>
             public int Compare(RectangleD r1, RectangleD r2) => (int)Math.Round(r2.Right - r1.Right);
         }
 
-        public class _c194_ : IComparer<RectangleD>
+        public class RectTopComparer : IComparer<RectangleD>
         {
             public int Compare(RectangleD r1, RectangleD r2) => (int)Math.Round(r1.Top - r2.Top);
         }
 
-        public class _c195_ : IComparer<RectangleD>
+        public class RectBottomDescendingComparer : IComparer<RectangleD>
         {
             public int Compare(RectangleD r1, RectangleD r2) => (int)Math.Round(r2.Bottom - r1.Bottom);
         }
 
-        public class _c196_ : IComparer<FTLine>
+        public class LinePositionComparer : IComparer<FTLine>
         {
             private bool horizontal;
 
-            public _c196_(bool hor) => this.horizontal = hor;
+            public LinePositionComparer(bool hor) => this.horizontal = hor;
 
             /// <summary>
             /// The parameters are named l2, l1 in that order, so l1 is the first argument. For
@@ -856,7 +856,7 @@ namespace GalriVia
             }
         }
 
-        public partial class _c197_
+        public partial class DesignCheck
         {
             public bool enabled;
             public int count;
@@ -867,7 +867,7 @@ namespace GalriVia
 
             public override string ToString() => SharedResources.TransProg(this.text);
 
-            public _c197_(
+            public DesignCheck(
                 bool check,
                 string text,
                 FTComponent.ComponentGraphics._f3522_ comp_state,
@@ -885,7 +885,7 @@ namespace GalriVia
             /// This form sets only the component state, so the connector and line states keep their
             /// default values.
             /// </summary>
-            public _c197_(bool check, string text, FTComponent.ComponentGraphics._f3522_ comp_state)
+            public DesignCheck(bool check, string text, FTComponent.ComponentGraphics._f3522_ comp_state)
             {
                 this.enabled = check;
                 this.text = text;
@@ -893,34 +893,34 @@ namespace GalriVia
             }
         }
 
-        public partial class _c198_
+        public partial class DesignCheckSettings
         {
-            public FTCircuit._c197_ duplicated_ids = new FTCircuit._c197_(true, "~MessageDrawingWarningDuplicatedIdentificationLabels", FTComponent.ComponentGraphics._f3522_.DoubleIds, FTConnector._c1cc_._f3522_.DoubleIds, FTLine._c1a5_._f3522_.DoubleIds);
-            public FTCircuit._c197_ duplicated_cross_references = new FTCircuit._c197_(true, "~MessageDrawingWarningDuplicatedCrossReferenceLabels", FTComponent.ComponentGraphics._f3522_.DoubleReferenceLabels);
-            public FTCircuit._c197_ unresolved_links = new FTCircuit._c197_(true, "~MessageDrawingWarningUnresolvedObjectLinks", FTComponent.ComponentGraphics._f3522_.LostLink);
-            public FTCircuit._c197_ superimposed_objects = new FTCircuit._c197_(true, "~MessageDrawingWarningSuperimposedObjects", FTComponent.ComponentGraphics._f3522_.Intersect, FTConnector._c1cc_._f3522_.ConIntersect, FTLine._c1a5_._f3522_.CompIntersect);
-            public FTCircuit._c197_ superimposed_lines = new FTCircuit._c197_(true, "~MessageDrawingWarningSuperimposedLines", FTComponent.ComponentGraphics._f3522_.None, FTConnector._c1cc_._f3522_.None, FTLine._c1a5_._f3522_._f4095_);
-            public FTCircuit._c197_ lines_through_connectors = new FTCircuit._c197_(true, "~MessageDrawingWarningLinesThroughConnectors", FTComponent.ComponentGraphics._f3522_.None, FTConnector._c1cc_._f3522_._f4095_, FTLine._c1a5_._f3522_.ConIntersect);
-            public FTCircuit._c197_ open_pneumatic_connectors = new FTCircuit._c197_(true, "~MessageDrawingWarningOpenPneumaticConnectors", FTComponent.ComponentGraphics._f3522_.None, FTConnector._c1cc_._f3522_.OpenPneumatic, FTLine._c1a5_._f3522_.None);
-            public FTCircuit._c197_ open_hydraulic_connectors = new FTCircuit._c197_(true, "~MessageDrawingWarningOpenHydraulicConnectors", FTComponent.ComponentGraphics._f3522_.None, FTConnector._c1cc_._f3522_.OpenHydraulic, FTLine._c1a5_._f3522_.None);
+            public FTCircuit.DesignCheck duplicated_ids = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningDuplicatedIdentificationLabels", FTComponent.ComponentGraphics._f3522_.DoubleIds, FTConnector._c1cc_._f3522_.DoubleIds, FTLine._c1a5_._f3522_.DoubleIds);
+            public FTCircuit.DesignCheck duplicated_cross_references = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningDuplicatedCrossReferenceLabels", FTComponent.ComponentGraphics._f3522_.DoubleReferenceLabels);
+            public FTCircuit.DesignCheck unresolved_links = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningUnresolvedObjectLinks", FTComponent.ComponentGraphics._f3522_.LostLink);
+            public FTCircuit.DesignCheck superimposed_objects = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningSuperimposedObjects", FTComponent.ComponentGraphics._f3522_.Intersect, FTConnector._c1cc_._f3522_.ConIntersect, FTLine._c1a5_._f3522_.CompIntersect);
+            public FTCircuit.DesignCheck superimposed_lines = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningSuperimposedLines", FTComponent.ComponentGraphics._f3522_.None, FTConnector._c1cc_._f3522_.None, FTLine._c1a5_._f3522_._f4095_);
+            public FTCircuit.DesignCheck lines_through_connectors = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningLinesThroughConnectors", FTComponent.ComponentGraphics._f3522_.None, FTConnector._c1cc_._f3522_._f4095_, FTLine._c1a5_._f3522_.ConIntersect);
+            public FTCircuit.DesignCheck open_pneumatic_connectors = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningOpenPneumaticConnectors", FTComponent.ComponentGraphics._f3522_.None, FTConnector._c1cc_._f3522_.OpenPneumatic, FTLine._c1a5_._f3522_.None);
+            public FTCircuit.DesignCheck open_hydraulic_connectors = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningOpenHydraulicConnectors", FTComponent.ComponentGraphics._f3522_.None, FTConnector._c1cc_._f3522_.OpenHydraulic, FTLine._c1a5_._f3522_.None);
             /// <summary>
             /// The electric and digital open-connector checks start disabled. All other checks
             /// start enabled.
             /// </summary>
-            public FTCircuit._c197_ open_electric_connectors = new FTCircuit._c197_(false, "~MessageDrawingWarningOpenElectricConnectors", FTComponent.ComponentGraphics._f3522_.None, FTConnector._c1cc_._f3522_.OpenElectric, FTLine._c1a5_._f3522_.None);
-            public FTCircuit._c197_ open_digital_connectors = new FTCircuit._c197_(false, "~MessageDrawingWarningOpenDigitalConnectors", FTComponent.ComponentGraphics._f3522_.None, FTConnector._c1cc_._f3522_.OpenDigital, FTLine._c1a5_._f3522_.None);
-            public FTCircuit._c197_ objects_outside = new FTCircuit._c197_(true, "~MessageDrawingWarningObjectsOutsideDrawingArea", FTComponent.ComponentGraphics._f3522_.Outside);
-            public FTCircuit._c197_ cyclic_references = new FTCircuit._c197_(true, "~MessageDrawingWarningCyclicObjectReferences", FTComponent.ComponentGraphics._f3522_.CyclicObjectReferences);
-            public FTCircuit._c197_ incompatible_connections = new FTCircuit._c197_(true, "~MessageDrawingWarningIncompatibleConnections", FTComponent.ComponentGraphics._f3522_.None, FTConnector._c1cc_._f3522_.IncompatibleConnection, FTLine._c1a5_._f3522_.IncompatibleConnection);
-            public FTCircuit._c197_ ambiguous_terminal_references = new FTCircuit._c197_(true, "~MessageDrawingWarningAmbiguousTerminalStripReferences", FTComponent.ComponentGraphics._f3522_.DoubleTerminalReferences);
-            public FTCircuit._c197_ unassigned_terminals = new FTCircuit._c197_(true, "~MessageDrawingWarningUnassignedTerminals", FTComponent.ComponentGraphics._f3522_.UnassignedTerminal);
-            public FTCircuit._c197_ unassigned_cables = new FTCircuit._c197_(true, "~MessageDrawingWarningUnassignedCables", FTComponent.ComponentGraphics._f3522_.UnassignedCable);
-            public FTCircuit._c197_ missing_translations = new FTCircuit._c197_(true, "~MessageDrawingWarningMissingTranslationTexts", FTComponent.ComponentGraphics._f3522_.MissingTranslation);
-            public FTCircuit._c197_ translated_numbers = new FTCircuit._c197_(true, "~MessageDrawingWarningTranslatedNumbers", FTComponent.ComponentGraphics._f3522_.TranslatedNumbers);
-            public FTCircuit._c197_ ambiguous_label_links = new FTCircuit._c197_(true, "~MessageDrawingWarningAmbiguousLabelLinks", FTComponent.ComponentGraphics._f3522_.DoubleObjectReferences, FTConnector._c1cc_._f3522_.DoubleObjectReferences, FTLine._c1a5_._f3522_.None);
-            public List<FTCircuit._c197_> all = new List<FTCircuit._c197_>();
+            public FTCircuit.DesignCheck open_electric_connectors = new FTCircuit.DesignCheck(false, "~MessageDrawingWarningOpenElectricConnectors", FTComponent.ComponentGraphics._f3522_.None, FTConnector._c1cc_._f3522_.OpenElectric, FTLine._c1a5_._f3522_.None);
+            public FTCircuit.DesignCheck open_digital_connectors = new FTCircuit.DesignCheck(false, "~MessageDrawingWarningOpenDigitalConnectors", FTComponent.ComponentGraphics._f3522_.None, FTConnector._c1cc_._f3522_.OpenDigital, FTLine._c1a5_._f3522_.None);
+            public FTCircuit.DesignCheck objects_outside = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningObjectsOutsideDrawingArea", FTComponent.ComponentGraphics._f3522_.Outside);
+            public FTCircuit.DesignCheck cyclic_references = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningCyclicObjectReferences", FTComponent.ComponentGraphics._f3522_.CyclicObjectReferences);
+            public FTCircuit.DesignCheck incompatible_connections = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningIncompatibleConnections", FTComponent.ComponentGraphics._f3522_.None, FTConnector._c1cc_._f3522_.IncompatibleConnection, FTLine._c1a5_._f3522_.IncompatibleConnection);
+            public FTCircuit.DesignCheck ambiguous_terminal_references = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningAmbiguousTerminalStripReferences", FTComponent.ComponentGraphics._f3522_.DoubleTerminalReferences);
+            public FTCircuit.DesignCheck unassigned_terminals = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningUnassignedTerminals", FTComponent.ComponentGraphics._f3522_.UnassignedTerminal);
+            public FTCircuit.DesignCheck unassigned_cables = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningUnassignedCables", FTComponent.ComponentGraphics._f3522_.UnassignedCable);
+            public FTCircuit.DesignCheck missing_translations = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningMissingTranslationTexts", FTComponent.ComponentGraphics._f3522_.MissingTranslation);
+            public FTCircuit.DesignCheck translated_numbers = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningTranslatedNumbers", FTComponent.ComponentGraphics._f3522_.TranslatedNumbers);
+            public FTCircuit.DesignCheck ambiguous_label_links = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningAmbiguousLabelLinks", FTComponent.ComponentGraphics._f3522_.DoubleObjectReferences, FTConnector._c1cc_._f3522_.DoubleObjectReferences, FTLine._c1a5_._f3522_.None);
+            public List<FTCircuit.DesignCheck> all = new List<FTCircuit.DesignCheck>();
 
-            public _c198_()
+            public DesignCheckSettings()
             {
                 // open_digital_connectors is not added to all, so any code that iterates all never
                 // sees it.
@@ -945,12 +945,12 @@ namespace GalriVia
             }
         }
 
-        public class _c199_
+        public class ConnectorDistance
         {
             public FTConnector con;
             public double dist;
 
-            public _c199_(FTConnector c, double d)
+            public ConnectorDistance(FTConnector c, double d)
             {
                 this.con = c;
                 this.dist = d;
@@ -1056,7 +1056,7 @@ namespace GalriVia
             Attrib_texts = 32, // 0x00000020
         }
 
-        public partial struct _s17_
+        public partial struct ObjectRow
         {
             public FTObject obj;
             public string[] columns;
@@ -1076,10 +1076,10 @@ namespace GalriVia
             public bool used;
         }
 
-        public struct _s1c_
+        public struct LineTable
         {
             /// <summary>
-            /// valid marks the table as filled. In a default-initialised _s1c_ it is false
+            /// valid marks the table as filled. In a default-initialised LineTable it is false
             /// and both arrays are null.
             /// </summary>
             public bool valid;

@@ -2,7 +2,7 @@ namespace GalriVia
 {
 	public partial class FTCircuit
 	{
-		public struct _s1e_
+		public struct JoinedConnection
 		{
 			public FTConnector con1;
 			public FTConnector con2;
@@ -13,10 +13,10 @@ namespace GalriVia
 		/// Snapshot of a circuit's per-circuit settings; the valid flag tells whether the stored
 		/// values have been filled in.
 		/// </summary>
-		private partial struct _s1f_
+		private partial struct CircuitSnapshot
 		{
 			public bool valid;
-			public _c162_<FTComponent> Components;
+			public ComponentList<FTComponent> Components;
 			public FTProject project;
 			public double scale;
 			public string name;

@@ -10,8 +10,8 @@ namespace GalriVia
         /// </summary>
         public enum _f2dcb_ { Off, Start, _ec6_, None = Off, Normal = Off, File = Off }
 
-        /// <summary>Horizontal extent of an object, as _c17c_ orders them by their centre.</summary>
-        public struct _s21_
+        /// <summary>Horizontal extent of an object, as ExtentCenterComparer orders them by their centre.</summary>
+        public struct HorizontalExtent
         {
             public int Left;
             public int Right;

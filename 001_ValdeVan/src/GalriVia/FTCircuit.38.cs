@@ -10,7 +10,7 @@ namespace GalriVia
     // the same place, and the fields hold what callers keep that no piece declared.
     public partial class FTCircuit
     {
-        public partial class _c16f_
+        public partial class ListScope
         {
             public _f2e6b_ _f2e6c_ { get { return type; } set { type = value; } }
             public List<long> _f2e6d_ { get { return circuitIDs; } set { circuitIDs = value; } }
@@ -20,7 +20,7 @@ namespace GalriVia
             public bool _f2e71_(FTCircuit circ, FTProject prj) { return ContainsCircuit(circ, prj); }
         }
 
-        public partial class _c16b_
+        public partial class TableLinkInfo
         {
             /// <summary>Rows the table has after the last update (runtime).</summary>
             [XmlIgnore]
@@ -34,11 +34,11 @@ namespace GalriVia
             public bool _f246_;
         }
 
-        public partial class _c16c_
+        public partial class FlexListSettings
         {
             public ValdeVan.FluidTools.FlexList.Base.FlexListDefinition _f2e65_ { get { return definition; } set { definition = value; } }
             public int _f5_ { get { return index; } set { index = value; } }
-            public _c16f_ _f2e64_ { get { return scope; } set { scope = value; } }
+            public ListScope _f2e64_ { get { return scope; } set { scope = value; } }
 
             public ValdeVan.FluidTools.FlexList.Base.FlexListResult _f2e66_(FTCircuit ref_circ, FTProject prj, Dictionary<string, List<XMLInOut.DkiDbStruct>> dkiDb, GalriVia.ListAndTables.IFlexListAdapterFactory flexListAdapterFactory)
             {
@@ -50,7 +50,7 @@ namespace GalriVia
             }
         }
 
-        public partial class _c16d_
+        public partial class TerminalDiagramSettings
         {
             /// <summary>Rows the list has after the last update (runtime).</summary>
             [XmlIgnore]
@@ -71,7 +71,7 @@ namespace GalriVia
             public int _f1227_ { get { return rows; } set { rows = value; } }
         }
 
-        public partial class _c16e_
+        public partial class CableMapSettings
         {
             [XmlIgnore]
             public int _f2e63_;
@@ -90,7 +90,7 @@ namespace GalriVia
             public int _f1227_ { get { return rows; } set { rows = value; } }
         }
 
-        public partial class _c173_
+        public partial class CableListSettings
         {
             [XmlIgnore]
             public int _f2e63_;
@@ -99,7 +99,7 @@ namespace GalriVia
             public double _f2638_;
             public double _f2639_;
 
-            public _c16f_ _f2ea2_ { get { return scope; } set { scope = value; } }
+            public ListScope _f2ea2_ { get { return scope; } set { scope = value; } }
             public double _f241_ { get { return font_size; } set { font_size = value; } }
             public FontStyle _f242_ { get { return font_style; } set { font_style = value; } }
             public Color _f243_ { get { return font_color; } set { font_color = value; } }
@@ -108,7 +108,7 @@ namespace GalriVia
             public int _f1227_ { get { return rows; } set { rows = value; } }
         }
 
-        public partial class _c174_
+        public partial class ConnectionListSettings
         {
             [XmlIgnore]
             public int _f2e63_;
@@ -117,7 +117,7 @@ namespace GalriVia
             public double _f2638_;
             public double _f2639_;
 
-            public _c16f_ _f2ea3_ { get { return scope; } set { scope = value; } }
+            public ListScope _f2ea3_ { get { return scope; } set { scope = value; } }
             public double _f241_ { get { return font_size; } set { font_size = value; } }
             public FontStyle _f242_ { get { return font_style; } set { font_style = value; } }
             public Color _f243_ { get { return font_color; } set { font_color = value; } }
@@ -126,7 +126,7 @@ namespace GalriVia
             public int _f1227_ { get { return rows; } set { rows = value; } }
         }
 
-        public partial class _c175_
+        public partial class SwitchingTableSettings
         {
             public bool _f245_;
             public bool _f246_;
@@ -137,7 +137,7 @@ namespace GalriVia
             public Color _f244_ { get { return border_color; } set { border_color = value; } }
         }
 
-        public partial class _c176_
+        public partial class PartsListConfiguration
         {
             /// <summary>Rows of the parts list after the last update (runtime).</summary>
             public int _f2e63_;
@@ -205,40 +205,40 @@ namespace GalriVia
 {
     public partial class FTCircuit
     {
-        public partial class _c164_
+        public partial class AutoAttributeDisplay
         {
             public string _f2e_ { get { return AttributeName; } set { AttributeName = value; } }
             public FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle _f2dd3_ { get { return FrameStyle; } set { FrameStyle = value; } }
             public bool _f2dd4_ { get { return IsUserAttribute; } set { IsUserAttribute = value; } }
-            public static List<_c164_> _f2dd5_() { return CreateDefaultList(); }
-            public bool _f2dd6_(_c164_ obj) { return EqualsSettings(obj); }
+            public static List<AutoAttributeDisplay> _f2dd5_() { return CreateDefaultList(); }
+            public bool _f2dd6_(AutoAttributeDisplay obj) { return EqualsSettings(obj); }
             public bool _f2dd7_ { get { return IsDefault; } }
-            public static _c164_[] _f2dd8_() { return GetDefaults(); }
+            public static AutoAttributeDisplay[] _f2dd8_() { return GetDefaults(); }
         }
 
-        public partial class _c165_
+        public partial class DrawingLayer
         {
             public LineStyle _f986_ { get { return lineStyle; } set { lineStyle = value; } }
             public double _fef7_ { get { return lineWidth; } set { lineWidth = value; } }
         }
 
-        public partial class _c169_
+        public partial class DrawingLayerSet
         {
             public int _f2e4a_ { get { return currentLayer; } set { currentLayer = value; } }
             public bool _f2e4b_ { get { return showLayers; } set { showLayers = value; } }
             public bool _f2e4c_ { get { return useLayerColors; } set { useLayerColors = value; } }
         }
 
-        public partial class _c16a_
+        public partial class PageViewInfo
         {
             public Rectangle _f2e4d_ { get { return screen_rect; } set { screen_rect = value; } }
             public bool _f2e4e_ { get { return invalid; } set { invalid = value; } }
             public bool _f2e4f_ { get { return rendering; } set { rendering = value; } }
         }
 
-        private partial class _c178_
+        private partial class PendingUndoData
         {
-            public _c162_<FTComponent> _f2fb1_ { get { return components; } set { components = value; } }
+            public ComponentList<FTComponent> _f2fb1_ { get { return components; } set { components = value; } }
             public double _fecf_ { get { return scale; } set { scale = value; } }
             public string _f2ee8_ { get { return position_no; } set { position_no = value; } }
             public bool _f2f18_ { get { return sw; } set { sw = value; } }
@@ -252,7 +252,7 @@ namespace GalriVia
             public int _f2e12_ { get { return MaxKey; } }
         }
 
-        public partial class _c197_
+        public partial class DesignCheck
         {
             public bool _f326a_ { get { return enabled; } set { enabled = value; } }
             public int _f326b_ { get { return count; } set { count = value; } }
@@ -262,55 +262,55 @@ namespace GalriVia
             public FTLine._c1a5_._f3522_ _f326f_ { get { return line_state; } set { line_state = value; } }
         }
 
-        public partial class _c198_
+        public partial class DesignCheckSettings
         {
-            public _c197_ _f3270_ { get { return duplicated_ids; } }
-            public _c197_ _f3271_ { get { return duplicated_cross_references; } }
-            public _c197_ _f3272_ { get { return unresolved_links; } }
-            public _c197_ _f3273_ { get { return superimposed_objects; } }
-            public _c197_ _f3274_ { get { return superimposed_lines; } }
-            public _c197_ _f3275_ { get { return lines_through_connectors; } }
-            public _c197_ _f3276_ { get { return open_pneumatic_connectors; } }
-            public _c197_ _f3277_ { get { return open_hydraulic_connectors; } }
-            public _c197_ _f3278_ { get { return open_electric_connectors; } }
-            public _c197_ _f3279_ { get { return open_digital_connectors; } }
-            public _c197_ _f327a_ { get { return objects_outside; } }
-            public _c197_ _f327b_ { get { return cyclic_references; } }
-            public _c197_ _f327c_ { get { return incompatible_connections; } }
-            public _c197_ _f327d_ { get { return ambiguous_terminal_references; } }
-            public _c197_ _f327e_ { get { return unassigned_terminals; } }
-            public _c197_ _f327f_ { get { return unassigned_cables; } }
-            public _c197_ _f3280_ { get { return missing_translations; } }
-            public _c197_ _f3281_ { get { return translated_numbers; } }
-            public _c197_ _f3282_ { get { return ambiguous_label_links; } }
-            public List<_c197_> _f3289_ { get { return all; } }
+            public DesignCheck _f3270_ { get { return duplicated_ids; } }
+            public DesignCheck _f3271_ { get { return duplicated_cross_references; } }
+            public DesignCheck _f3272_ { get { return unresolved_links; } }
+            public DesignCheck _f3273_ { get { return superimposed_objects; } }
+            public DesignCheck _f3274_ { get { return superimposed_lines; } }
+            public DesignCheck _f3275_ { get { return lines_through_connectors; } }
+            public DesignCheck _f3276_ { get { return open_pneumatic_connectors; } }
+            public DesignCheck _f3277_ { get { return open_hydraulic_connectors; } }
+            public DesignCheck _f3278_ { get { return open_electric_connectors; } }
+            public DesignCheck _f3279_ { get { return open_digital_connectors; } }
+            public DesignCheck _f327a_ { get { return objects_outside; } }
+            public DesignCheck _f327b_ { get { return cyclic_references; } }
+            public DesignCheck _f327c_ { get { return incompatible_connections; } }
+            public DesignCheck _f327d_ { get { return ambiguous_terminal_references; } }
+            public DesignCheck _f327e_ { get { return unassigned_terminals; } }
+            public DesignCheck _f327f_ { get { return unassigned_cables; } }
+            public DesignCheck _f3280_ { get { return missing_translations; } }
+            public DesignCheck _f3281_ { get { return translated_numbers; } }
+            public DesignCheck _f3282_ { get { return ambiguous_label_links; } }
+            public List<DesignCheck> _f3289_ { get { return all; } }
         }
 
-        public partial struct _s17_
+        public partial struct ObjectRow
         {
             public FTObject _f2e51_ { get { return obj; } set { obj = value; } }
             public bool _f2e52_ { get { return selected; } set { selected = value; } }
         }
 
-        public partial struct _s18_
+        public partial struct ExportCell
         {
             public string _f2d_ { get { return displayText; } set { displayText = value; } }
             public bool _f2e53_ { get { return isHeader; } set { isHeader = value; } }
         }
 
-        public partial struct _s19_
+        public partial struct ExportTableData
         {
             public bool _f2e54_ { get { return isVisible; } set { isVisible = value; } }
-            public _s18_[] _f2e55_ { get { return cells; } set { cells = value; } }
+            public ExportCell[] _f2e55_ { get { return cells; } set { cells = value; } }
             public static bool _f2e56_(Dictionary<string, bool> added_headers, string text) { return IsHeaderAdded(added_headers, text); }
         }
 
-        public partial struct _s1d_
+        public partial struct LineIndex
         {
             public int _fe11_ { get { return index; } set { index = value; } }
         }
 
-        private partial struct _s1f_
+        private partial struct CircuitSnapshot
         {
             public string _f2ee8_;
             public bool _f2f18_;

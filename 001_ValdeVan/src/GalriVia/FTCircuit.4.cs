@@ -58,7 +58,7 @@ public partial class FTCircuit
   /// These getters share one pattern. A local value is used when the flag says not to inherit or no
   /// tree node is found, otherwise the node supplies it.
   /// </summary>
-  public List<_c164_> FindCircuitAutoAttributeDisplay(FTProject prj)
+  public List<AutoAttributeDisplay> FindCircuitAutoAttributeDisplay(FTProject prj)
   {
     if(!_f2dda_) { return _f2dd9_; } // do not inherit value
     if(prj == null || prj._f4377_ == null) { return _f2dd9_; }
@@ -119,7 +119,7 @@ public partial class FTCircuit
   }
 
   // rescale all comps with factor new_basic_unit / _fecf_
-  public static bool _f2f03_(_c162_<FTComponent> comps, double new_basic_unit, bool scale_font_size = false)
+  public static bool _f2f03_(ComponentList<FTComponent> comps, double new_basic_unit, bool scale_font_size = false)
   {
     if(comps == null) { return false; }
     var old_unit = comps._fecf_;
@@ -169,7 +169,7 @@ public partial class FTCircuit
   }
 
   // Component specific translation for boardlists, tablelists and databases in tree exports
-  public static bool _f2f05_(_c162_<FTComponent> comps, List<XMLInOut.DkiDbStruct> db_entries, string language, BackgroundWorker worker)
+  public static bool _f2f05_(ComponentList<FTComponent> comps, List<XMLInOut.DkiDbStruct> db_entries, string language, BackgroundWorker worker)
   {
     // Translation is skipped entirely when this menu flag is set, and the method then reports no
     // change.
@@ -381,7 +381,7 @@ public partial class FTCircuit
       SetChangedFlag();
     }
   }
-  public static bool _f2f05_(_c162_<FTComponent> comps, FTCircuit ref_circ, FTProject prj, SharedResources._c19f_ translations, BackgroundWorker worker)
+  public static bool _f2f05_(ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj, SharedResources._c19f_ translations, BackgroundWorker worker)
   {
     bool changed = false;
     try
@@ -569,24 +569,24 @@ public partial class FTCircuit
     circ._f2f44_(false);
     // Takes over the other circuit's undo stack. Its array is cloned and then the source reference
     // is nulled, so the two circuits never share the same stack.
-    _f2f19_ = (_s1f_[]) circ._f2f19_.Clone();
+    _f2f19_ = (CircuitSnapshot[]) circ._f2f19_.Clone();
     _f2f1a_ = circ._f2f1a_;
     _f107e_ = circ._f107e_;
     _f2f1b_ = circ._f2f1b_;
     circ._f2f19_ = null;
     circ._f2f46_();
   }
-  public _c177_ _f2f21_(string description)
+  public UndoSnapshot _f2f21_(string description)
   {
     if(_f2f19_ == null) { return null; }
     try
     {
-      var lst = new List<_c177_>();
+      var lst = new List<UndoSnapshot>();
       for(int i = 0; i < _f107e_; ++i)
       {
         if(_f2f19_[i].Components != null)
         {
-          var uredo = new _c177_(_f2f19_[i].Components, description, _f2f19_[i]._f2f14_, i,
+          var uredo = new UndoSnapshot(_f2f19_[i].Components, description, _f2f19_[i]._f2f14_, i,
                                 _f2f19_[i]._fecf_, _f2f19_[i]._f2ee8_, _f2f19_[i]._f2f18_, _f2f19_[i]._f2e4b_);
           lst.Add(uredo);
           // Stops at the first level that still holds components in memory, so the result is the
@@ -616,7 +616,7 @@ public partial class FTCircuit
     }
   }
 
-  private _c162_<FTComponent> _f2f23_(int level)
+  private ComponentList<FTComponent> _f2f23_(int level)
   {
     if(_f2f19_ == null) { return null; }
     try
@@ -693,7 +693,7 @@ public partial class FTCircuit
   /// Detaches operand texts whose parent attribute has an empty value. Both links and the operand
   /// are cleared, and the search stops after the first match per component.
   /// </summary>
-  public static bool _f2f26_(_c162_<FTComponent> components)
+  public static bool _f2f26_(ComponentList<FTComponent> components)
   {
     bool changed = false;
     foreach(var comp in components)

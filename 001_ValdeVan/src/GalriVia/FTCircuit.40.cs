@@ -7,7 +7,7 @@ namespace GalriVia
     // member. Plus plain data of a page that callers keep and no piece declared.
     public partial class FTCircuit
     {
-        public partial class _c162_<T>
+        public partial class ComponentList<T>
         {
             public double _fecf_ { get { return Scale; } set { Scale = value; } }
             public List<long> _f2dab_ { get { return RemovedIDs; } set { RemovedIDs = value; } }
@@ -45,23 +45,23 @@ namespace GalriVia
         // _f2fb3_(comps, true) is static, _f2fb6_(line, con, syncid) returns the new end component,
         // _f2fb7_ may return null (nothing selected), _f2fbd_(true, true) returns the cut components).
         public void _f2fb2_(bool deep_copy = false) { PushUndo(deep_copy); }
-        public static void _f2fb3_(_c162_<FTComponent> comps, bool keep_animated = true) { DeselectComps(comps, keep_animated); }
+        public static void _f2fb3_(ComponentList<FTComponent> comps, bool keep_animated = true) { DeselectComps(comps, keep_animated); }
         public void _f2fb3_(bool keep_animated = true) { DeselectComps(keep_animated); }
         public void _f2fb4_() { ResetAllCompPositions(); }
         public void _f2fb5_() { AlignAllCompsToGrid(); }
         public FTComponent _f2fb6_(FTLine l, FTConnector con, long syncid) { return convert_line_to_end(l, con, syncid); }
-        public _c162_<FTComponent> _f2fb7_(bool combine_tri_lines, bool keep_lines, bool include_logo_box_comps) { return duplicate_selection(combine_tri_lines, keep_lines, include_logo_box_comps); }
+        public ComponentList<FTComponent> _f2fb7_(bool combine_tri_lines, bool keep_lines, bool include_logo_box_comps) { return duplicate_selection(combine_tri_lines, keep_lines, include_logo_box_comps); }
         public void _f2fbb_() { ClearHighlighting(); }
         public void _f2fbc_() { DeleteLocked(); }
-        public _c162_<FTComponent> _f2fbd_(bool include_logo_box_comps, bool keep_lines) { return duplicate_selection(include_logo_box_comps, keep_lines); }
-        private FTCircuit._c162_<FTComponent> Components_GetSelected() { return _f330c_(); }
+        public ComponentList<FTComponent> _f2fbd_(bool include_logo_box_comps, bool keep_lines) { return duplicate_selection(include_logo_box_comps, keep_lines); }
+        private FTCircuit.ComponentList<FTComponent> Components_GetSelected() { return _f330c_(); }
 
-        public static void _f2ef2_(FTCircuit._c162_<FTComponent> comps, ref Dictionary<int, List<FTConnector>> con_cols, ref Dictionary<FTConnector, PointD> con_origins)
+        public static void _f2ef2_(FTCircuit.ComponentList<FTComponent> comps, ref Dictionary<int, List<FTConnector>> con_cols, ref Dictionary<FTConnector, PointD> con_origins)
         {
             CollectConnectorColumns(comps, ref con_cols, ref con_origins);
         }
 
-        public FTCircuit._c169_ _f2ef3_(FTProject prj) { return GetDrawingLayers(prj); }
+        public FTCircuit.DrawingLayerSet _f2ef3_(FTProject prj) { return GetDrawingLayers(prj); }
         public string _f2ef4_(FTProject prj) { return GetDrawingLayerName(prj); }
         public bool _f2ef5_(FTProject prj) { return GetPartNumbersVisible(prj); }
         public string _f2ef6_(FTProject prj, FTComponent.DesignatingSystem system) { return GetDesignationFormatString(prj, system); }
@@ -75,7 +75,7 @@ namespace GalriVia
         public FTComponent[] _f30a8_() { return GetCables(); }
         public static FTConnector[] _f2e1b_(FTComponent[] comps, long connector_id, TelriBex.ConnectionRules kb) { return FindConnectedConnectors(comps, connector_id, kb); }
 
-        private static void _f32c6_(FTCircuit._s18_ id_header_entry, List<FTCircuit._s18_> header_entries, Dictionary<string, bool> added_header_strings)
+        private static void _f32c6_(FTCircuit.ExportCell id_header_entry, List<FTCircuit.ExportCell> header_entries, Dictionary<string, bool> added_header_strings)
         {
             AddHeaderEntry(id_header_entry, header_entries, added_header_strings);
         }

@@ -35,8 +35,8 @@ namespace GalriVia
 
         // Steps of the page update that 004's MainFrame.9.cs runs under these names; argument lists
         // match the readable declarations one to one.
-        public static _c162_<FTComponent> _f2e29_(_c162_<FTComponent> comps, FTCircuit ref_circ, FTProject prj, out bool changed, System.ComponentModel.BackgroundWorker worker) { return UpdateDesignations(comps, ref_circ, prj, out changed, worker); }
-        public static _c162_<FTComponent> _f30af_(_c162_<FTComponent> comps, FTCircuit circ, FTProject prj, FTComponent[] pot_tri_cons, System.ComponentModel.BackgroundWorker worker, out bool changed) { return UpdateTerminalJumpers(comps, circ, prj, pot_tri_cons, worker, out changed); }
+        public static ComponentList<FTComponent> _f2e29_(ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj, out bool changed, System.ComponentModel.BackgroundWorker worker) { return UpdateDesignations(comps, ref_circ, prj, out changed, worker); }
+        public static ComponentList<FTComponent> _f30af_(ComponentList<FTComponent> comps, FTCircuit circ, FTProject prj, FTComponent[] pot_tri_cons, System.ComponentModel.BackgroundWorker worker, out bool changed) { return UpdateTerminalJumpers(comps, circ, prj, pot_tri_cons, worker, out changed); }
         public static bool _f3244_(FTCircuit circ, FTProject prj, out FTProject.ReferenceTree ref_tree, out FTObject._c1a8_ references, out System.Collections.Hashtable objectIds, out Dictionary<long, FTCircuit> componentCircuits, bool add_local_references = true) { return CollectReferenceData(circ, prj, out ref_tree, out references, out objectIds, out componentCircuits, add_local_references); }
         public static string _f3241_(FTProject prj, FTCircuit display_circ, FTComponent comp, bool checkPageSuppression, Dictionary<long, FTCircuit> componentCircuits) { return FormatReferenceText(prj, display_circ, comp, checkPageSuppression, componentCircuits); }
 
@@ -48,15 +48,15 @@ namespace GalriVia
         private static string _f3260_(FTCircuit ref_circ, FTProject prj, FTComponent c, FTCircuit c_circ, string label) { return label_prefix(ref_circ, prj, c, c_circ, label); }
         // 004's MainFrame.9 runs _f328b_(comps, out changed, worker) right after _f3261_ (PreGraph); FTCircuit.26's
         // Graph is the step with that argument list that follows PreGraph.
-        public static _c162_<FTComponent> _f328b_(_c162_<FTComponent> comps, out bool changed, System.ComponentModel.BackgroundWorker worker) { return Graph(comps, out changed, worker); }
-        public static _c162_<FTComponent> _f3261_(_c162_<FTComponent> comps, System.ComponentModel.BackgroundWorker worker) { return PreGraph(comps, worker); }
+        public static ComponentList<FTComponent> _f328b_(ComponentList<FTComponent> comps, out bool changed, System.ComponentModel.BackgroundWorker worker) { return Graph(comps, out changed, worker); }
+        public static ComponentList<FTComponent> _f3261_(ComponentList<FTComponent> comps, System.ComponentModel.BackgroundWorker worker) { return PreGraph(comps, worker); }
         private static bool _f3263_(double p1, double p2, double q1, double q2) { return intersects(p1, p2, q1, q2); }
-        public static _c162_<FTComponent> _f32be_(_c162_<FTComponent> comps, System.ComponentModel.BackgroundWorker worker) { return RemoveOuterConnectors(comps, worker); }
-        public static _c162_<FTComponent> _f32bf_(_c162_<FTComponent> comps, FTCircuit ref_circ, ref bool any_changed, System.ComponentModel.BackgroundWorker worker, bool first_option, bool second_option) { return SetLabelDesignations(comps, ref_circ, ref any_changed, worker, first_option, second_option); }
-        public static _c162_<FTComponent> _f32c1_(_c162_<FTComponent> comps, System.ComponentModel.BackgroundWorker worker) { return HidePlanningAttributes(comps, worker); }
-        public static _c162_<FTComponent> _f32c2_(_c162_<FTComponent> comps, FTKB kb, System.ComponentModel.BackgroundWorker worker) { return ClearHiddenTraceReferences(comps, kb, worker); }
-        public static _c162_<FTComponent> _f32c3_(_c162_<FTComponent> comps, System.ComponentModel.BackgroundWorker worker) { return RemoveInvisibleObjects(comps, worker); }
-        public static _s19_ _f32c4_(_c162_<FTComponent> comps, FTCircuit ref_circ, FTProject prj, _c165_[] Layers, bool layer_option, System.ComponentModel.BackgroundWorker worker) { return ConvertToXmlCircuit(comps, ref_circ, prj, Layers, layer_option, worker); }
+        public static ComponentList<FTComponent> _f32be_(ComponentList<FTComponent> comps, System.ComponentModel.BackgroundWorker worker) { return RemoveOuterConnectors(comps, worker); }
+        public static ComponentList<FTComponent> _f32bf_(ComponentList<FTComponent> comps, FTCircuit ref_circ, ref bool any_changed, System.ComponentModel.BackgroundWorker worker, bool first_option, bool second_option) { return SetLabelDesignations(comps, ref_circ, ref any_changed, worker, first_option, second_option); }
+        public static ComponentList<FTComponent> _f32c1_(ComponentList<FTComponent> comps, System.ComponentModel.BackgroundWorker worker) { return HidePlanningAttributes(comps, worker); }
+        public static ComponentList<FTComponent> _f32c2_(ComponentList<FTComponent> comps, FTKB kb, System.ComponentModel.BackgroundWorker worker) { return ClearHiddenTraceReferences(comps, kb, worker); }
+        public static ComponentList<FTComponent> _f32c3_(ComponentList<FTComponent> comps, System.ComponentModel.BackgroundWorker worker) { return RemoveInvisibleObjects(comps, worker); }
+        public static ExportTableData _f32c4_(ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj, DrawingLayer[] Layers, bool layer_option, System.ComponentModel.BackgroundWorker worker) { return ConvertToXmlCircuit(comps, ref_circ, prj, Layers, layer_option, worker); }
 
         // FTCircuit.2.cs and FTCircuit.33.cs, matched by argument lists and use: accessory part
         // numbers (ExtendedPartNumberMapping), extra table pages, main ids (FTTreeNode._f2e06_ is the
@@ -84,21 +84,21 @@ namespace GalriVia
 
         // Helpers the obfuscated pieces call by id; the readable pieces declare them under these
         // names with the same argument lists (FTCircuit.3/5/6/20/22/28/34.cs).
-        private static PointD _f2e21_(_c162_<FTComponent> comps, FTComponent c, double scale, double spacing, double x_offset, double y_offset, int row, int column) { return GetLabelLocation(comps, c, scale, spacing, x_offset, y_offset, row, column); }
+        private static PointD _f2e21_(ComponentList<FTComponent> comps, FTComponent c, double scale, double spacing, double x_offset, double y_offset, int row, int column) { return GetLabelLocation(comps, c, scale, spacing, x_offset, y_offset, row, column); }
         private static void _f30a4_(Dictionary<long, FTCircuit> all_tubes, Dictionary<long, FTCircuit> all_wires, Dictionary<long, long> all_wire_ids, Dictionary<string, List<FTComponent>> all_potentials, List<FTConnector> buffer, FTCircuit circ) { CollectTubesWiresAndPotentials(all_tubes, all_wires, all_wire_ids, all_potentials, buffer, circ); }
         private static List<FTConnector> _f30bc_(FTComponent tri, FTConnector src_con, List<FTConnector> cons) { return SortTriConnectorOutputs(tri, src_con, cons); }
         private static string _f30c2_(FTComponent comp, List<FTConnector> cons) { return BuildConnectionKey(comp, cons); }
-        private static FTConnector _f320a_(_c162_<FTComponent> comps, Dictionary<string, List<FTComponent>> pot_comps, FTConnector con, FTProject prj) { return FollowPotentialTarget(comps, pot_comps, con, prj); }
-        private static FTConnector _f3325_(_c162_<FTComponent> comps, FTConnector con, Dictionary<string, List<FTComponent>> pot_comps, FTProject prj, HashSet<long> visited) { return FollowStackedConnector(comps, con, pot_comps, prj, visited); }
+        private static FTConnector _f320a_(ComponentList<FTComponent> comps, Dictionary<string, List<FTComponent>> pot_comps, FTConnector con, FTProject prj) { return FollowPotentialTarget(comps, pot_comps, con, prj); }
+        private static FTConnector _f3325_(ComponentList<FTComponent> comps, FTConnector con, Dictionary<string, List<FTComponent>> pot_comps, FTProject prj, HashSet<long> visited) { return FollowStackedConnector(comps, con, pot_comps, prj, visited); }
         private static void _f32b9_(FTComponent comp, Dictionary<string, List<FTLine>> designations, List<FTConnector> connector_buffer, HashSet<long> circ_lines) { AddLineDesignations(comp, designations, connector_buffer, circ_lines); }
         private static bool _f32ba_(FTComponent tri, FTComponent comp) { return IntersectsComponent(tri, comp); }
         private static bool _f32ba_(SegmentD l, FTComponent comp) { return IntersectsComponent(l, comp); }
-        private static void _f32bc_(Dictionary<string, _c162_<FTComponent>> designations, Dictionary<long, _c162_<FTComponent>> terminal_references, FTComponent comp) { CollectDesignations(designations, terminal_references, comp); }
+        private static void _f32bc_(Dictionary<string, ComponentList<FTComponent>> designations, Dictionary<long, ComponentList<FTComponent>> terminal_references, FTComponent comp) { CollectDesignations(designations, terminal_references, comp); }
         private static string _f32c5_(FTComponent c) { return JoinConnectorDesignations(c); }
         private static System.Xml.XmlElement _f2f65_(System.Xml.XmlDocument xml, string elem_name, string height_text, string[] descriptions, bool IsDescendingOrder, double[] tabs) { return CreateNumberingElement(xml, elem_name, height_text, descriptions, IsDescendingOrder, tabs); }
 
         /// <summary>Updates the drawing frame borders of the page (FTCircuit.6.cs UpdatePageBorder) and returns the list.</summary>
-        public static _c162_<FTComponent> _f1ba0_(_c162_<FTComponent> comps, FTCircuit ref_circ) { return (UpdatePageBorder(comps, ref_circ) as _c162_<FTComponent>) ?? comps; }
+        public static ComponentList<FTComponent> _f1ba0_(ComponentList<FTComponent> comps, FTCircuit ref_circ) { return (UpdatePageBorder(comps, ref_circ) as ComponentList<FTComponent>) ?? comps; }
 
         /// <summary>Adds the ids of every object of the page (the keys CollectObjectIDs collects) to ids.</summary>
         public HashSet<long> _f3324_(HashSet<long> ids)
@@ -125,12 +125,12 @@ namespace GalriVia
         // FTCircuit.3.cs / FTCircuit.6.cs members 004 calls by id (argument lists match; order in FTCircuit.3:
         // RefreshComponents _f2e58_, JoinSelectedComponents _f2e5a_, JoinTerminalStrip _f2e5d_, MoveTriangle _f2e5f_).
         public bool _f2e3c_(FTProject prj) { return UpdateDesignations(prj); }
-        public bool _f2e5a_(Color color, double thickness, LineStyle style, out List<_s1e_> cons) { return JoinSelectedComponents(color, thickness, style, out cons); }
+        public bool _f2e5a_(Color color, double thickness, LineStyle style, out List<JoinedConnection> cons) { return JoinSelectedComponents(color, thickness, style, out cons); }
         public bool _f2e5d_(FTComponent term) { return JoinTerminalStrip(term); }
         public bool _f2e5f_(FTComponent tri, PointD new_center, FTLine line, int segment) { return MoveTriangle(tri, new_center, line, segment); }
         public static PointD _f2f97_(FTComponent comp, double x, double y, double xy_offset) { return GetConnectionPoint(comp, x, y, xy_offset); }
 
-        public partial class _c163_
+        public partial class CircuitModuleItem
         {
             /// <summary>The module the print entry refers to (004 builds entries with (circ, _fc96_, _f2dd2_)).</summary>
             public long _fc96_ { get { return ModuleID; } set { ModuleID = value; } }
@@ -139,7 +139,7 @@ namespace GalriVia
 
         // Page setup (XMLInOut.10 reads, XMLInOut.16 writes these with exactly the initializers of
         // FTCircuit.34.cs, in declaration order).
-        public partial class _c167_
+        public partial class PageSetup
         {
             public string _f2e3d_ { get { return paperName; } set { paperName = value; } }
             public bool _f2e3e_ { get { return portrait; } set { portrait = value; } }
@@ -150,9 +150,9 @@ namespace GalriVia
             public double _f2e43_ { get { return marginRight; } set { marginRight = value; } }
             public double _f2e44_ { get { return marginBottom; } set { marginBottom = value; } }
             public double _f2e45_ { get { return headerOffset; } set { headerOffset = value; } }
-            public _c168_[] _f2e47_ { get { return stamps; } set { stamps = value; } }
+            public PageStamp[] _f2e47_ { get { return stamps; } set { stamps = value; } }
 
-            public partial class _c168_
+            public partial class PageStamp
             {
                 public string _f2e46_ { get { return name; } set { name = value; } }
                 public double _f247_ { get { return width; } set { width = value; } }
@@ -163,7 +163,7 @@ namespace GalriVia
             }
         }
 
-        public partial class _c179_
+        public partial class TextStyleProperties
         {
             public FTComponent.ComponentGraphics._f3624_ _f2ff7_ { get { return text_alignment; } set { text_alignment = value; } }
             public FTComponent.ComponentGraphics._f3623_ _f2ff8_ { get { return text_position; } set { text_position = value; } }
@@ -172,20 +172,20 @@ namespace GalriVia
             public Color _f2e82_ { get { return background_color; } set { background_color = value; } }
         }
 
-        public partial class _c169_
+        public partial class DrawingLayerSet
         {
             /// <summary>Whether hidden objects are drawn (004's layer options dialog sets and reads it).</summary>
             [XmlIgnore] public bool _f1b44_;
         }
 
-        public partial class _c170_
+        public partial class StateDiagramData
         {
-            public partial class _c171_
+            public partial class DiagramComponent
             {
                 public string _f106e_ { get { return designation; } set { designation = value; } }
                 public long _f23d_ { get { return componentID; } set { componentID = value; } }
 
-                public partial class _c172_
+                public partial class DiagramParameter
                 {
                     public string _f52d_ { get { return key; } set { key = value; } }
                     /// <summary>The parameter's name (the state diagram lists an entry as "display name (name)").</summary>
@@ -223,11 +223,11 @@ namespace GalriVia
 
         // The tables' text is never drawn flipped: no setting of these tables holds a flip, and
         // nothing sets these flags (FTComponent.12.cs reads them).
-        public partial class _c16b_ { [XmlIgnore] public bool _FlipUpDown, _FlipLeftRight; }
-        public partial class _c16d_ { [XmlIgnore] public bool _FlipUpDown, _FlipLeftRight; }
-        public partial class _c16e_ { [XmlIgnore] public bool _FlipUpDown, _FlipLeftRight; }
-        public partial class _c173_ { [XmlIgnore] public bool _FlipUpDown, _FlipLeftRight; }
-        public partial class _c174_ { [XmlIgnore] public bool _FlipUpDown, _FlipLeftRight; }
-        public partial class _c175_ { [XmlIgnore] public bool _FlipUpDown, _FlipLeftRight; }
+        public partial class TableLinkInfo { [XmlIgnore] public bool _FlipUpDown, _FlipLeftRight; }
+        public partial class TerminalDiagramSettings { [XmlIgnore] public bool _FlipUpDown, _FlipLeftRight; }
+        public partial class CableMapSettings { [XmlIgnore] public bool _FlipUpDown, _FlipLeftRight; }
+        public partial class CableListSettings { [XmlIgnore] public bool _FlipUpDown, _FlipLeftRight; }
+        public partial class ConnectionListSettings { [XmlIgnore] public bool _FlipUpDown, _FlipLeftRight; }
+        public partial class SwitchingTableSettings { [XmlIgnore] public bool _FlipUpDown, _FlipLeftRight; }
     }
 }

@@ -48,7 +48,7 @@ namespace GalriVia
             AssignTerminalsToStrips(terminals, strips, object_table, terminalref, format, separator, prefix, suffix, worker);
         }
 
-        private static void UpdateSwitchLinks(FTProject prj, FTCircuit ref_circ, _c162_<FTComponent> comps, Dictionary<FTComponent, FTCircuit> switch_comps, Dictionary<long, FTCircuit> component_circs, ref bool changed, BackgroundWorker worker)
+        private static void UpdateSwitchLinks(FTProject prj, FTCircuit ref_circ, ComponentList<FTComponent> comps, Dictionary<FTComponent, FTCircuit> switch_comps, Dictionary<long, FTCircuit> component_circs, ref bool changed, BackgroundWorker worker)
         {
             UpdateSwitchingTables(prj, ref_circ, comps, switch_comps, component_circs, ref changed, worker);
         }
@@ -59,17 +59,17 @@ namespace GalriVia
         // translation of linked texts and the removal of the separators.
         private static void UpdateTerminalPotentials(FTComponent[] terminals, FTCircuit circ, FTProject prj, BackgroundWorker worker) { _f3042_(terminals, circ, prj, worker); }
 
-        private static void UpdateTerminalConnections(_c162_<FTComponent> comps, FTCircuit circ, FTProject prj, Hashtable object_table, FTObject._c1a8_ references, PageDivisionData divider, FTComponent[] pot_tri_cons, ref bool changed, BackgroundWorker worker)
+        private static void UpdateTerminalConnections(ComponentList<FTComponent> comps, FTCircuit circ, FTProject prj, Hashtable object_table, FTObject._c1a8_ references, PageDivisionData divider, FTComponent[] pot_tri_cons, ref bool changed, BackgroundWorker worker)
         {
             _f30db_(comps, circ, prj, object_table, references, divider, pot_tri_cons, ref changed, worker);
         }
 
-        private static void UpdateParentObjectReferences(_c162_<FTComponent> comps, FTCircuit ref_circ, FTProject prj, Hashtable object_table, FTObject._c1a8_ references, ref bool changed, BackgroundWorker worker)
+        private static void UpdateParentObjectReferences(ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj, Hashtable object_table, FTObject._c1a8_ references, ref bool changed, BackgroundWorker worker)
         {
             _f30de_(comps, ref_circ, prj, object_table, references, ref changed, worker);
         }
 
-        private static void UpdateObjectReferences(_c162_<FTComponent> comps, FTCircuit ref_circ, FTProject prj, Hashtable object_table, FTObject._c1a8_ references, ref bool changed, BackgroundWorker worker)
+        private static void UpdateObjectReferences(ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj, Hashtable object_table, FTObject._c1a8_ references, ref bool changed, BackgroundWorker worker)
         {
             _f30df_(comps, ref_circ, prj, object_table, references, ref changed, worker);
         }
@@ -118,13 +118,13 @@ namespace GalriVia
         /// <summary>A page that shows the inner circuit of one component; this model has no such pages.</summary>
         public bool is_component_circuit;
 
-        public partial class _c162_<T>
+        public partial class ComponentList<T>
         {
             /// <summary>The value a new list of the same kind is made with (its scale).</summary>
             public double comparer { get { return Scale; } }
         }
 
-        public partial class _c16b_
+        public partial class TableLinkInfo
         {
             /// <summary>Set while renamed links are still to be applied to the table's own links (UpdateTextLinks).</summary>
             [System.Xml.Serialization.XmlIgnore]

@@ -21,7 +21,7 @@ namespace GalriVia
             return _f3009_(operation, set_modified, sec_selection_state, orig_timestamp, undo_flag, redo_flag);
         }
 
-        public partial class _c175_
+        public partial class SwitchingTableSettings
         {
             /// <summary>The table anchored right / at the bottom, and its colour (the frame colour beside the font colour).</summary>
             public bool align_right { get { return _f245_; } set { _f245_ = value; } }

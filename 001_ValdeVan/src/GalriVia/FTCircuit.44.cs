@@ -30,17 +30,17 @@ namespace GalriVia
         public Dictionary<string, string> GetVariablesDictForGrafcet(FTProject prj, bool expert_mode, bool verbose) { return GetVariableMap(prj, expert_mode, verbose); }
         public List<string> GetStringsFromListOfGrafcetConditions(FTProject prj, bool expert_mode, bool verbose) { return GetVariableNames(prj, expert_mode, verbose); }
 
-        public partial class _c163_
+        public partial class CircuitModuleItem
         {
             public FTCircuit Circuit { get { return circ; } set { circ = value; } }
         }
 
-        public partial class _c170_
+        public partial class StateDiagramData
         {
-            public _c171_ _f24d4_(FTComponent comp, bool add) { return GetOrAddComponent(comp, add); }
+            public DiagramComponent _f24d4_(FTComponent comp, bool add) { return GetOrAddComponent(comp, add); }
         }
 
-        public partial class _c176_
+        public partial class PartsListConfiguration
         {
             /// <summary>The checksum of the listed objects at the last update (runtime; -1: none yet).</summary>
             [System.Xml.Serialization.XmlIgnore]
@@ -51,9 +51,9 @@ namespace GalriVia
         }
 
         // A page snapshot for the undo history, under the names 004's snapshot writer reads.
-        public partial class _c177_
+        public partial class UndoSnapshot
         {
-            public _c162_<FTComponent> _f2f1f_ { get { return components; } set { components = value; } }
+            public ComponentList<FTComponent> _f2f1f_ { get { return components; } set { components = value; } }
             public string _f1d7a_ { get { return description; } set { description = value; } }
             public FTTreeNode _f2f20_ { get { return project_node; } set { project_node = value; } }
             public string _f2ee8_ { get { return position_no; } set { position_no = value; } }
@@ -80,7 +80,7 @@ namespace GalriVia
         public bool ReadOnly { get { return _f14_; } }
 
         // The page's components under other names; empty as the project view tests it (no components).
-        public _c162_<FTComponent> compList { get { return Components; } }
+        public ComponentList<FTComponent> compList { get { return Components; } }
         public int comp_count { get { return Components != null ? Components.Count : 0; } }
         public bool IsEmpty { get { return Components == null || Components.Count == 0; } }
         /// <summary>The knowledge base the page was made with (a new page for the same owner takes it).</summary>

@@ -25,13 +25,13 @@ namespace GalriVia
 		public string _f1294_ = "";
 		public bool _f2dd0_ = true;
 		public string template = "";
-		public List <FTCircuit._c164_> _f2dd9_ = new List <FTCircuit._c164_>();
+		public List <FTCircuit.AutoAttributeDisplay> _f2dd9_ = new List <FTCircuit.AutoAttributeDisplay>();
 		public bool _f2dda_ = true;
-		public FTCircuit._c169_ DrawingLayers = new FTCircuit._c169_();
-		public FTCircuit._c16a_ _f2e50_ = new FTCircuit._c16a_();
+		public FTCircuit.DrawingLayerSet DrawingLayers = new FTCircuit.DrawingLayerSet();
+		public FTCircuit.PageViewInfo _f2e50_ = new FTCircuit.PageViewInfo();
 		public string _f2e30_ = "1";
 		public DateTime _f2ed6_ = DateTime.UtcNow;
-		public FTCircuit._c176_ PartsListSettings = new FTCircuit._c176_();
+		public FTCircuit.PartsListConfiguration PartsListSettings = new FTCircuit.PartsListConfiguration();
 		public _c1a2_ _f2eda_ = new _c1a2_();
 		public PageDivisionData _f2edb_ = new PageDivisionData();
 		public bool _f2ee1_ = true;
@@ -356,7 +356,7 @@ namespace GalriVia
 		private void InitFrameLayer()
 		{
 			// Layer 0 is always the drawing frame layer and is created not editable.
-			DrawingLayers.Layers[0] = new _c165_();
+			DrawingLayers.Layers[0] = new DrawingLayer();
 			DrawingLayers.Layers[0].editable = false;
 			DrawingLayers.Layers[0].description = "~LabelDrawingFrame";
 		}
@@ -366,7 +366,7 @@ namespace GalriVia
 			InitFrameLayer();
 			if(ct_file_name != null) {
 				_c231_._s42_ ct_data;
-				FTCircuit._c176_ part_list_settings;
+				FTCircuit.PartsListConfiguration part_list_settings;
 				Components = _c231_._f3f0c_(file_name = ct_file_name, _f132f_, DrawingLayers.Layers, out ct_data, out _f26b1_, out part_list_settings, Kb != null ? Kb._f22ea_ : null);
 				if(file_name != null && File.Exists(file_name)) {
 					DateTime dtUTC = File.GetLastWriteTimeUtc(file_name);
@@ -383,7 +383,7 @@ namespace GalriVia
 			// If loading fails or no source is given, an empty collection is used so callers never
 			// see a null Components.
 			if(Components == null) {
-				Components = new FTCircuit._c162_ <FTComponent>(100, 1);
+				Components = new FTCircuit.ComponentList <FTComponent>(100, 1);
 			}
 		}
 		public FTCircuit(Stream fs, FTKB Kb, PackedBinary packed = null)
@@ -392,7 +392,7 @@ namespace GalriVia
 			InitFrameLayer();
 			if(fs != null) {
 				_c231_._s42_ ct_data;
-				FTCircuit._c176_ part_list_settings;
+				FTCircuit.PartsListConfiguration part_list_settings;
 				Components = _c231_._f3f0c_(fs, _f132f_, DrawingLayers.Layers, out ct_data, out _f26b1_, out part_list_settings, Kb != null ? Kb._f22ea_ : null, packed);
 				PartsListSettings = part_list_settings;
 				if((ct_data._f3eff_ != null) && (ct_data._f3eff_.Length > 0)) {
@@ -403,7 +403,7 @@ namespace GalriVia
 				_f2edd_ = true;
 			}
 			if(Components == null) {
-				Components = new FTCircuit._c162_ <FTComponent>(1, 1);
+				Components = new FTCircuit.ComponentList <FTComponent>(1, 1);
 			}
 		}
 		public FTCircuit(FTKB Kb)
@@ -412,11 +412,11 @@ namespace GalriVia
 			InitFrameLayer();
 			_f26b1_._f34bc_();
 			_f2edb_._f347d_(_f26b1_._f187e_, _f26b1_._f187f_, _f26b1_._f34b4_);
-			Components = new FTCircuit._c162_ <FTComponent>(100, 1);
+			Components = new FTCircuit.ComponentList <FTComponent>(100, 1);
 			file_name = "";
 			bool id_counter = SharedResources._f346e_;
 		}
-		public FTCircuit(FTKB Kb, FTCircuit._c162_ <FTComponent> comps)
+		public FTCircuit(FTKB Kb, FTCircuit.ComponentList <FTComponent> comps)
 		{
 			_f132f_ = Kb;
 			InitFrameLayer();
@@ -482,7 +482,7 @@ namespace GalriVia
 		{
 			FTCircuit._f2f4f_(Components, comp);
 		}
-		public static void _f2f4f_(FTCircuit._c162_ <FTComponent> comps, FTComponent comp)
+		public static void _f2f4f_(FTCircuit.ComponentList <FTComponent> comps, FTComponent comp)
 		{
 			// The component is detached from its group parent before it leaves the collection.
 			FTComponent parent = comp.GroupParent;
@@ -507,7 +507,7 @@ namespace GalriVia
 			}
 			comps.Remove(comp);
 		}
-		public static bool _f2f50_(FTCircuit._c162_ <FTComponent> comps, string from_text, string to_text)
+		public static bool _f2f50_(FTCircuit.ComponentList <FTComponent> comps, string from_text, string to_text)
 		{
 			return (false);
 		}
@@ -515,10 +515,10 @@ namespace GalriVia
 		{
 			return (false);
 		}
-		public FTCircuit._c162_ <FTComponent> _f2f58_(int max_comps = -1)
+		public FTCircuit.ComponentList <FTComponent> _f2f58_(int max_comps = -1)
 		{
 			try {
-				FTCircuit._c162_ <FTComponent> comps = new FTCircuit._c162_ <FTComponent>(Components.Count, _fecf_);
+				FTCircuit.ComponentList <FTComponent> comps = new FTCircuit.ComponentList <FTComponent>(Components.Count, _fecf_);
 				int added = 0;
 				foreach(FTComponent c in Components) {
 					// Only real components with a positive _f3a50_ are taken, and among those only
@@ -628,19 +628,19 @@ namespace GalriVia
 			FTComponent.ComponentGraphics._c1b2_._c1b6_ options = new FTComponent.ComponentGraphics._c1b2_._c1b6_(true, true, true, true, true, true, true);
 			return GetRealExtent(Components, filter_id, options);
 		}
-		public static RectangleD GetRealExtent(FTCircuit._c162_ <FTComponent> comps)
+		public static RectangleD GetRealExtent(FTCircuit.ComponentList <FTComponent> comps)
 		{
 			FTComponent.ComponentGraphics._c1b2_._c1b6_ options = new FTComponent.ComponentGraphics._c1b2_._c1b6_(true, true, true, true, true, true, true);
 			return GetRealExtent(comps, -1, options);
 		}
-		public static RectangleD GetRealExtent(long filter_id, FTCircuit._c162_ <FTComponent> comps)
+		public static RectangleD GetRealExtent(long filter_id, FTCircuit.ComponentList <FTComponent> comps)
 		{
 			FTComponent.ComponentGraphics._c1b2_._c1b6_ options = new FTComponent.ComponentGraphics._c1b2_._c1b6_(true, true, true, true, true, true, true);
 			return GetRealExtent(comps, filter_id, options);
 		}
 		public RectangleD _f2f5a_()
 		{
-			FTCircuit._c162_ <FTComponent> comps = new FTCircuit._c162_ <FTComponent>();
+			FTCircuit.ComponentList <FTComponent> comps = new FTCircuit.ComponentList <FTComponent>();
 			foreach(FTComponent comp in Components) {
 				if(comp.GraphProps.layer > 0) {
 					comps.Add(comp);
@@ -723,7 +723,7 @@ namespace GalriVia
 			} catch {
 			}
 		}
-		public RectangleD SetDrawingFrameComponents(FTCircuit._c162_ <FTComponent> frame_comps, string frame_data)
+		public RectangleD SetDrawingFrameComponents(FTCircuit.ComponentList <FTComponent> frame_comps, string frame_data)
 		{
 			RectangleD ret;
 			ret = new RectangleD(0, 0, 0, 0);
@@ -739,7 +739,7 @@ namespace GalriVia
 					_f2edb_._f347b_ = PageDivisionData._f347a_._ecf_;
 				}
 				bool no_offset = !_f2eda_._f348c_;
-				_c162_ <FTComponent> comps_no_ruler = new _c162_ <FTComponent>(frame_comps.Count, _fecf_);
+				ComponentList <FTComponent> comps_no_ruler = new ComponentList <FTComponent>(frame_comps.Count, _fecf_);
                 bool add_attr = false;
 				foreach(FTComponent comp in frame_comps) {
 					if(comp.GetAttributeValue("$DRAWINGFRAME_BORDER") != null) {
@@ -788,7 +788,7 @@ namespace GalriVia
 			}
 			return ret;
 		}
-		public void _f2f63_(_c162_ <FTComponent> frame_comps)
+		public void _f2f63_(ComponentList <FTComponent> frame_comps)
 		{
 			try {
 				Dictionary <string, bool> attr_hash = new Dictionary <string, bool>();

@@ -314,7 +314,7 @@ namespace GalriVia {
                 if (_f2dcc_ != _f2dcb_.File) {
                     return;
                 }
-                pending_undo_data = new _c178_(Clone(deep_copy, false, true), _fecf_, _f2ee8_, _f2db2_, _f2db3_);
+                pending_undo_data = new PendingUndoData(Clone(deep_copy, false, true), _fecf_, _f2ee8_, _f2db2_, _f2db3_);
             } catch {
             }
         }
@@ -328,7 +328,7 @@ namespace GalriVia {
         /// (unselected) state. The animated highlight flag is kept with keep_animated and cleared
         /// otherwise.
         /// </summary>
-        public static void DeselectComps(_c162_<FTComponent> comps, bool keep_animated = true) {
+        public static void DeselectComps(ComponentList<FTComponent> comps, bool keep_animated = true) {
             List<FTConnector> conlist = new List<FTConnector>();
 
             foreach (FTComponent thisComp in comps) {
@@ -443,8 +443,8 @@ namespace GalriVia {
         /// or copied. Every link that points outside the selection is cleared. Returns null when
         /// nothing is selected.
         /// </summary>
-        public _c162_<FTComponent> duplicate_selection(bool combine_tri_lines, bool keep_lines, bool include_logo_box_comps) {
-            _c162_<FTComponent> dupl_comps = Components_GetSelected();
+        public ComponentList<FTComponent> duplicate_selection(bool combine_tri_lines, bool keep_lines, bool include_logo_box_comps) {
+            ComponentList<FTComponent> dupl_comps = Components_GetSelected();
             if (dupl_comps.Count < 1) {
                 return null;
             }
@@ -679,9 +679,9 @@ namespace GalriVia {
         /// Detaches the selection and then removes it from Components, together with each cable's
         /// master-line parent. Returns null when nothing was selected or an exception occurred.
         /// </summary>
-        public _c162_<FTComponent> duplicate_selection(bool include_logo_box_comps, bool keep_lines) {
+        public ComponentList<FTComponent> duplicate_selection(bool include_logo_box_comps, bool keep_lines) {
             try {
-                _c162_<FTComponent> dupl_comps = duplicate_selection(true, keep_lines, include_logo_box_comps);
+                ComponentList<FTComponent> dupl_comps = duplicate_selection(true, keep_lines, include_logo_box_comps);
                 if (dupl_comps != null) {
                     // Selected IDs are collected first, so that a component is only taken out of a
                     // group when the group itself is not being removed.

@@ -45,7 +45,7 @@ namespace GalriVia {
         public string _f1292_;
         public string _f1293_;
         public bool _f2dd1_;
-        public System.Collections.Generic.List<FTCircuit._c167_> _f2e48_;
+        public System.Collections.Generic.List<FTCircuit.PageSetup> _f2e48_;
         public int _fc94_;
         public const int _f2eca_ = 1000;
 
@@ -74,10 +74,10 @@ namespace GalriVia {
         private string _f2ed3_;
         public string _f2ed4_;
         public string _f2ed5_;
-        public FTCircuit._c162_<FTComponent> Components;
+        public FTCircuit.ComponentList<FTComponent> Components;
         public string _f1d41_;
-        public FTCircuit._s19_ _f2ed7_;
-        public FTCircuit._s1c_ _f2ed8_;
+        public FTCircuit.ExportTableData _f2ed7_;
+        public FTCircuit.LineTable _f2ed8_;
         public FTCircuit.DefaultView _f2ed9_;
         public System.Collections.Generic.List<FTComponent.ComponentAttribute> UserAttributes;
         private bool _f2edc_;
@@ -97,12 +97,12 @@ namespace GalriVia {
         public bool _f2eeb_;
         public const int _f2ef1_ = 16;
 
-        private FTCircuit._s1f_[] _f2f19_;
+        private FTCircuit.CircuitSnapshot[] _f2f19_;
         private int _f107e_;
         public FTKB _f132f_;
         private bool _f2f42_;
         public bool _f1b3c_;
-        private FTCircuit._c178_ pending_undo_data;
+        private FTCircuit.PendingUndoData pending_undo_data;
 
         /// <summary>
         /// Decides whether obj passes the selection filter given by the flag set type. Without the
@@ -247,7 +247,7 @@ namespace GalriVia {
             return (flags & types) == types;
         }
 
-        public static FTCircuit._c162_<FTComponent> _f2de5_(FTCircuit._c162_<FTComponent> comps) {
+        public static FTCircuit.ComponentList<FTComponent> _f2de5_(FTCircuit.ComponentList<FTComponent> comps) {
             try {
                 bool removed = true;
                 // Restarts the scan after every removal because the foreach enumerator is invalid
@@ -711,7 +711,7 @@ namespace GalriVia {
         /// Removes from each sub-list any entry whose ID is not in comps, then prunes empty groups.
         /// A failure in the first step still lets the pruning run.
         /// </summary>
-        public static FTCircuit._c162_<FTComponent> _f2dec_(FTCircuit._c162_<FTComponent> comps) {
+        public static FTCircuit.ComponentList<FTComponent> _f2dec_(FTCircuit.ComponentList<FTComponent> comps) {
             try {
                 System.Collections.Generic.HashSet<long> ids = new System.Collections.Generic.HashSet<long>();
                 foreach (FTComponent comp in comps) {

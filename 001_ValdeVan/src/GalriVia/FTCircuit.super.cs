@@ -14,7 +14,7 @@ namespace GalriVia
         /// background worker asks to cancel; any other failure is swallowed, and comps comes back
         /// with whatever was added so far.
         /// </summary>
-        private static FTCircuit._c162_<FTComponent> _f307b_(FTCircuit._c162_<FTComponent> comps, FTCircuit ref_circ, FTProject prj,
+        private static FTCircuit.ComponentList<FTComponent> _f307b_(FTCircuit.ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj,
             Hashtable _f1ceb_, SharedResources._c19f_ translations, System.ComponentModel.BackgroundWorker _f31a3_)
         {
             // The outer catch keeps a failure in the gathering pass from aborting the caller.
@@ -83,7 +83,7 @@ namespace GalriVia
                 // the dictionary.
                 long[] all_connects_IDs = new long[all_connects.Keys.Count];
                 all_connects.Keys.CopyTo(all_connects_IDs, 0);
-                var CableListComps = new _c162_<FTComponent>();
+                var CableListComps = new ComponentList<FTComponent>();
                 foreach (FTComponent comp in comps)
                 {
                     // Each table is wrapped in its own try, so one table that fails does not stop
@@ -206,13 +206,13 @@ namespace GalriVia
                                 FTComponent connect_comp = (FTComponent)_f1ceb_[connect_comp_id];
                                 FTCircuit connect_circ = (FTCircuit)_f1ceb_[-connect_comp_id];
                                 // With the default scope, only connections on ref_circ are listed.
-                                if (CableList._f2ea2_._f2e6c_ == default(_c16f_._f2e6b_) && connect_circ != ref_circ)
+                                if (CableList._f2ea2_._f2e6c_ == default(ListScope._f2e6b_) && connect_circ != ref_circ)
                                 {
                                     continue;
                                 }
                                 // With scope _ec4_, the circuit must pass the list's own _f2e71_
                                 // filter against the project.
-                                if (CableList._f2ea2_._f2e6c_ == _c16f_._f2e6b_._ec4_ && !CableList._f2ea2_._f2e71_(connect_circ, prj))
+                                if (CableList._f2ea2_._f2e6c_ == ListScope._f2e6b_._ec4_ && !CableList._f2ea2_._f2e71_(connect_circ, prj))
                                 {
                                     continue;
                                 }
@@ -798,10 +798,10 @@ namespace GalriVia
                                     var cr_main = new FTComponent(FTObject.ObjectType._e166_);
                                     cr_main._f3993_ = true;
                                     var comp_main = new FTComponent(FTObject.ObjectType.Component);
-                                    cr_main._f3977_ = new _c162_<FTComponent>(1, comps._fecf_);
+                                    cr_main._f3977_ = new ComponentList<FTComponent>(1, comps._fecf_);
                                     cr_main._f3977_.Add(comp_main);
                                     comp_main.GroupParent = cr_main;
-                                    circ.Components = new _c162_<FTComponent>(2, comps._fecf_);
+                                    circ.Components = new ComponentList<FTComponent>(2, comps._fecf_);
                                     circ.Components.Add(comp_main);
                                     circ.Components.Add(cr_main);
                                 }

@@ -19,7 +19,7 @@ namespace GalriVia
 		/// passed by ref but never written here. Null collections are rebuilt from prj, or from
 		/// ref_circ alone when it is not part of prj.
 		/// </summary>
-		public static _c162_<FTComponent> UpdateTextLinks(_c162_<FTComponent> comps, FTCircuit ref_circ, FTProject prj,
+		public static ComponentList<FTComponent> UpdateTextLinks(ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj,
 			FTObject._c1a8_ references, FTProject.ReferenceTree ref_tree, Hashtable object_table
 			, Dictionary<long, FTCircuit> component_circs, FTComponent[] pot_tri_cons, FTKB kb
 			, out bool changed, out bool props_updated, out bool drg_param_wires_updated, ref bool ces_updated
@@ -253,7 +253,7 @@ namespace GalriVia
             // cableref maps a cable bundle ID to a Hashtable of cable ID to cable component,
             // filled by CollectCables.
             Hashtable cableref = new Hashtable(comps.Count);
-			_c162_<FTComponent> cable_bundles = new _c162_<FTComponent>();
+			ComponentList<FTComponent> cable_bundles = new ComponentList<FTComponent>();
 			foreach (FTComponent comp in comps)
             {
 				if (comp.component_type == FTObject.ObjectType.CableBundle)
@@ -262,7 +262,7 @@ namespace GalriVia
 				}
 			}
 
-			_c162_<FTComponent> cables_of_ref_circ = new _c162_<FTComponent>();
+			ComponentList<FTComponent> cables_of_ref_circ = new ComponentList<FTComponent>();
 			foreach (FTComponent comp in comps)
 			{
 				// Alien wires are left out, and so they never become bundle entries.
@@ -413,7 +413,7 @@ namespace GalriVia
             // terminalref maps a terminal strip ID to its terminals keyed by terminal ID, filled
             // by CollectTerminals.
             Dictionary<long, Dictionary<long, FTComponent>> terminalref = new Dictionary<long, Dictionary<long, FTComponent>>(comps.Count);
-            _c162_<FTComponent> tstrips = new _c162_<FTComponent>();
+            ComponentList<FTComponent> tstrips = new ComponentList<FTComponent>();
 			foreach (FTComponent comp in comps)
             {
 				if (comp.component_type == FTObject.ObjectType.TerminalStrip)
@@ -422,7 +422,7 @@ namespace GalriVia
 				}
             }
 
-            _c162_<FTComponent> terminals = new _c162_<FTComponent>();
+            ComponentList<FTComponent> terminals = new ComponentList<FTComponent>();
 			foreach (FTComponent comp in comps)
             {
 				if (comp.component_type == FTObject.ObjectType.Terminal)
@@ -583,7 +583,7 @@ namespace GalriVia
 			}
 			if (bieds != null && bieds.Length > 0)
 			{
-				Dictionary<string, _c162_<FTComponent>> components_bypotid = new Dictionary<string, _c162_<FTComponent>>();
+				Dictionary<string, ComponentList<FTComponent>> components_bypotid = new Dictionary<string, ComponentList<FTComponent>>();
 				foreach (FTComponent c in bieds)
 				{
 					// A component that has a potential designation attribute object is marked as
@@ -601,7 +601,7 @@ namespace GalriVia
 						{
 							if (!components_bypotid.ContainsKey(potid))
 							{
-								components_bypotid.Add(potid, new _c162_<FTComponent>(1, comps.comparer));
+								components_bypotid.Add(potid, new ComponentList<FTComponent>(1, comps.comparer));
 							}
 							components_bypotid[potid].Add(c);
 						}
@@ -657,14 +657,14 @@ namespace GalriVia
 			{
 				try
 				{
-					Dictionary<string, _c162_<FTComponent>> components_byuri = new Dictionary<string, _c162_<FTComponent>>();
+					Dictionary<string, ComponentList<FTComponent>> components_byuri = new Dictionary<string, ComponentList<FTComponent>>();
 					foreach (FTComponent c in cross_ref_comps)
 					{
 						if (!string.IsNullOrEmpty(c.cross_reference_uri))
 						{
 							if (!components_byuri.ContainsKey(c.cross_reference_uri))
 							{
-								components_byuri.Add(c.cross_reference_uri, new _c162_<FTComponent>(1, comps.comparer));
+								components_byuri.Add(c.cross_reference_uri, new ComponentList<FTComponent>(1, comps.comparer));
 							}
 							components_byuri[c.cross_reference_uri].Add(c);
 						}
@@ -697,7 +697,7 @@ namespace GalriVia
 								}
 								if (!string.IsNullOrEmpty(comp.cross_reference_uri) && comp.cross_reference_linked && components_byuri.ContainsKey(comp.cross_reference_uri))
 								{
-									_c162_<FTComponent> comps2 = components_byuri[comp.cross_reference_uri];
+									ComponentList<FTComponent> comps2 = components_byuri[comp.cross_reference_uri];
 									// With no partner, clearing counts as a change only if there
 									// was old text and the first label is not a page reference.
 									if (comps2 == null || comps2.Count < 2)

@@ -12,7 +12,7 @@ namespace GalriVia
         public static int _f4063_(string v1, string v2) { return CompareVersionString(v1, v2); }
         public static bool _f4068_(string str) { return SkipComponentForComparison(str); }
         public static string _f4069_(string label) { return CreateUniqueLabel(label); }
-        public static bool _f4070_(FTCircuit._c169_ p1, FTCircuit._c169_ p2, bool compare_inherit, bool compare_default_layer) { return SymbolGraphPropsEqual(p1, p2, compare_inherit, compare_default_layer); }
+        public static bool _f4070_(FTCircuit.DrawingLayerSet p1, FTCircuit.DrawingLayerSet p2, bool compare_inherit, bool compare_default_layer) { return SymbolGraphPropsEqual(p1, p2, compare_inherit, compare_default_layer); }
         public static bool _f4072_(FTComponent.ComponentGraphics._c1b2_._c1b4_ c1, FTComponent.ComponentGraphics._c1b2_._c1b4_ c2) { return FillPatternsEqual(c1, c2); }
         public static bool _f4075_(PageDivisionData pd1, PageDivisionData pd2) { return SymbolPageFramesEqual(pd1, pd2); }
         /// <summary>The sortable form of a label (its number padded), as _f4069_.</summary>

@@ -228,7 +228,7 @@ namespace GalriVia
 	    return false;
 	}
 
-	public static bool SymbolLayerEqual(FTCircuit._c165_ l1, FTCircuit._c165_ l2)
+	public static bool SymbolLayerEqual(FTCircuit.DrawingLayer l1, FTCircuit.DrawingLayer l2)
 	{
 	    if (l1 == l2)
 		return true;
@@ -268,7 +268,7 @@ namespace GalriVia
 	    return false;
 	}
 
-	public static bool SymbolGraphPropsEqual(FTCircuit._c169_ p1, FTCircuit._c169_ p2, bool compare_inherit, bool compare_default_layer)
+	public static bool SymbolGraphPropsEqual(FTCircuit.DrawingLayerSet p1, FTCircuit.DrawingLayerSet p2, bool compare_inherit, bool compare_default_layer)
 	{
 	    if (p1 == p2)
 		return true;
@@ -293,7 +293,7 @@ namespace GalriVia
 			return false;
 		    for (int i = 0; i < p1.Layers.Length; i++)
 		    {
-			FTCircuit._c165_ l1, l2;
+			FTCircuit.DrawingLayer l1, l2;
 			l1 = p1.Layers[i];
 			l2 = p2.Layers[i];
 			if (!SymbolLayerEqual(l1, l2))

@@ -269,11 +269,11 @@ namespace GalriVia
                     // Only the table type that matches gets a settings object. The others stay
                     // null until assigned elsewhere.
                     if (type == TextType.TerminalAssignmentDiagram)
-                        this.TerminalAssignmentDiagram = new FTCircuit._c16d_();
+                        this.TerminalAssignmentDiagram = new FTCircuit.TerminalDiagramSettings();
                     else if (type == TextType.CableMap)
-                        this.CableMap = new FTCircuit._c16e_();
+                        this.CableMap = new FTCircuit.CableMapSettings();
                     else if (type == TextType.SwitchingElementsTable)
-                        this.SwitchingElementsTable = new FTCircuit._c175_();
+                        this.SwitchingElementsTable = new FTCircuit.SwitchingTableSettings();
                 }
                 public FTTextBox(string[] lines, string fontName, double h, FontStyle style, double rot, Color col, ADJUSTMENTTYPE hadj, ADJUSTMENTTYPE vadj, TextType type)
                 {
@@ -305,7 +305,7 @@ namespace GalriVia
                     // Only this type gets a PartsListSettings here. The measuring code for the
                     // table layout reads it without a null check.
                     if (type == TextType._ec8_)
-                        this.PartsListSettings = new FTCircuit._c176_();
+                        this.PartsListSettings = new FTCircuit.PartsListConfiguration();
                 }
 
                 /// <summary>

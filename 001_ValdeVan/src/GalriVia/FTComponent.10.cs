@@ -24,7 +24,7 @@ namespace GalriVia
                 // state and layout changes never reach this component.
                 var circuit = new FTCircuit((FTKB)null);
                 circuit._f2db5_ = false;
-                circuit.Components = new FTCircuit._c162_<FTComponent>();
+                circuit.Components = new FTCircuit.ComponentList<FTComponent>();
                 var root_component = this.Clone(true, true, true);
                 circuit.Components.Add(root_component);
                 // Components in _f3977_ are added through the clone's _f3a0d_ so they appear in
@@ -1154,9 +1154,9 @@ namespace GalriVia
         /// </summary>
         /// <param name="remove_relation"></param>
         /// <returns></returns>
-        public FTCircuit._c162_<FTComponent> GetRelatedComponents(bool remove_relation = false)
+        public FTCircuit.ComponentList<FTComponent> GetRelatedComponents(bool remove_relation = false)
         {
-            FTCircuit._c162_<FTComponent> comps = new FTCircuit._c162_<FTComponent>();
+            FTCircuit.ComponentList<FTComponent> comps = new FTCircuit.ComponentList<FTComponent>();
             try
             {
                 if (this._f34ef_ != null)
@@ -1224,9 +1224,9 @@ namespace GalriVia
         /// Does not remove references
         /// </summary>
         /// <returns></returns>
-        public FTCircuit._c162_<FTComponent> GetAllRelatedComponents()
+        public FTCircuit.ComponentList<FTComponent> GetAllRelatedComponents()
         {
-            FTCircuit._c162_<FTComponent> comps = new FTCircuit._c162_<FTComponent>();
+            FTCircuit.ComponentList<FTComponent> comps = new FTCircuit.ComponentList<FTComponent>();
             try
             {
                 if (this._f34ef_ != null)

@@ -44,7 +44,7 @@ namespace GalriVia
             public FTComponent.ComponentGraphics._c1aa_[] elements;
 
             RectangleD cachedBounds;
-            public FTCircuit._c170_ circuitData;
+            public FTCircuit.StateDiagramData circuitData;
             public List<string> tags;
 
             public double rotation;
@@ -817,13 +817,13 @@ namespace GalriVia
 
                     if (list.Count > 0)
                     {
-                        list.Sort(new FTCircuit._c18e_());
+                        list.Sort(new FTCircuit.ConnectorColumnComparer());
                     }
 
 
                     if (list_virtual.Count > 0)
                     {
-                        list_virtual.Sort(new FTCircuit._c18e_());
+                        list_virtual.Sort(new FTCircuit.ConnectorColumnComparer());
                         list.AddRange(list_virtual);
                     }
                 }
@@ -1053,11 +1053,11 @@ namespace GalriVia
                 // The comparer differs between the default and the American standard layout.
                 if (!american_standard)
                 {
-                    list.Sort(new FTCircuit._c18c_());
+                    list.Sort(new FTCircuit.AttachedConnectorYXComparer());
                 }
                 else
                 {
-                    list.Sort(new FTCircuit._c18d_());
+                    list.Sort(new FTCircuit.AttachedConnectorXYComparer());
                 }
             }
             catch
@@ -1098,7 +1098,7 @@ namespace GalriVia
 
                     if (con.line != null)
                     {
-                        FTCircuit._c162_<FTComponent> line_comps = con.line._f351d_();
+                        FTCircuit.ComponentList<FTComponent> line_comps = con.line._f351d_();
                         if (line_comps != null)
                         {
                             foreach (FTComponent comp in line_comps)
@@ -1111,7 +1111,7 @@ namespace GalriVia
                     {
                         if (con.connection.line != null)
                         {
-                            FTCircuit._c162_<FTComponent> line_comps = con.connection.line._f351d_();
+                            FTCircuit.ComponentList<FTComponent> line_comps = con.connection.line._f351d_();
                             if (line_comps != null)
                             {
                                 foreach (FTComponent comp in line_comps)
@@ -1126,7 +1126,7 @@ namespace GalriVia
 
 
 
-                FTCircuit._c162_<FTComponent> child_comps = this._f3a4f_();
+                FTCircuit.ComponentList<FTComponent> child_comps = this._f3a4f_();
 
                 if (child_comps != null)
                 {

@@ -78,14 +78,14 @@ namespace GalriVia
         private static object _f391e_ { get { return idLock; } }
         public FTComponent _f3920_() { return GetFirstComponentHavingElement(); }
         public FTComponent _f3921_() { return GetComponentHavingTarget(); }
-        public FTCircuit._c162_<FTComponent> _f3a0d_() { return GetAllSubComponents(); }
+        public FTCircuit.ComponentList<FTComponent> _f3a0d_() { return GetAllSubComponents(); }
         public bool _f3a25_(PageDivisionData pdd, string page_new) { return ChangePageIfChanged(pdd, page_new); }
         public FTConnector[] _f3a5c_(List<FTConnector> list) { return GetReferenceConnectors(list); }
         public List<FTConnector> _f3a5f_() { return GetMarkedConnectors(); }
         public FTConnector[] _f3a68_(bool list_also_virtual_inherited_cons, bool normal_position, bool american_standard = false) { return GetConnectorsInOrder(list_also_virtual_inherited_cons, normal_position, american_standard); }
         public List<FTConnector> _f3a73_() { return GetVisibleReferenceConnectors(); }
         public FTConnector _f3a75_() { return GetGroupTerminalConnector(); }
-        public FTCircuit._c162_<FTComponent> _f3a4f_() { return GetAllRelatedComponents(); }
+        public FTCircuit.ComponentList<FTComponent> _f3a4f_() { return GetAllRelatedComponents(); }
         public ComponentAttribute _f3a4d_() { return GetTypeAttribute(); }
         public string _f3a4c_(string name_str) { return GetAttributeValueOrDefault(name_str); }
         public bool _f3a4b_ { get { return IsSymbol900001; } }
@@ -94,8 +94,8 @@ namespace GalriVia
         public string _f34d8_() { return GetDefaultDesignation(); }
         public bool _f3a53_ { get { return IsCompact; } }
         public double _f3a0f_(bool real_extent, string unit_str) { return GetDimensionValue(real_extent, unit_str); }
-        public void _f39b0_(double new_x_flip, double new_y_flip, double new_rot, double new_locked_x, double new_locked_y, FTCircuit._c162_<FTComponent> comps) { UpdateComponentTransform(new_x_flip, new_y_flip, new_rot, new_locked_x, new_locked_y, comps); }
-        public void _f39a3_(double new_x_flip, double new_y_flip, double new_rot, FTCircuit._c162_<FTComponent> comps) { UpdatePositionSel(new_x_flip, new_y_flip, new_rot, comps); }
+        public void _f39b0_(double new_x_flip, double new_y_flip, double new_rot, double new_locked_x, double new_locked_y, FTCircuit.ComponentList<FTComponent> comps) { UpdateComponentTransform(new_x_flip, new_y_flip, new_rot, new_locked_x, new_locked_y, comps); }
+        public void _f39a3_(double new_x_flip, double new_y_flip, double new_rot, FTCircuit.ComponentList<FTComponent> comps) { UpdatePositionSel(new_x_flip, new_y_flip, new_rot, comps); }
 
         // display_in_lists: the writer stores it only when false, so a component shows in the lists
         // unless told otherwise.

@@ -12,9 +12,9 @@ namespace GalriVia
         public long ParentID { get { return _f397a_; } set { _f397a_ = value; } }
         public FTComponent Table { get { return _f3978_; } set { _f3978_ = value; } }
         public int HasConnectors { get { return ConnectorCount; } }
-        public FTCircuit._c162_<FTComponent> connections { get { return _f3979_; } set { _f3979_ = value; } }
-        public FTCircuit._c162_<FTComponent> components { get { return _f3977_; } set { _f3977_ = value; } }
-        public FTCircuit._c162_<FTComponent> GroupMembers { get { return _f3977_; } set { _f3977_ = value; } }
+        public FTCircuit.ComponentList<FTComponent> connections { get { return _f3979_; } set { _f3979_ = value; } }
+        public FTCircuit.ComponentList<FTComponent> components { get { return _f3977_; } set { _f3977_ = value; } }
+        public FTCircuit.ComponentList<FTComponent> GroupMembers { get { return _f3977_; } set { _f3977_ = value; } }
         public FTObject GroupAnchor { get { return _f39c4_; } set { _f39c4_ = value; } }
         public FTComponent _GroupParent { get { return GroupParent; } set { GroupParent = value; } }
         public string prefix_location { get { return _f2f1_; } set { _f2f1_ = value; } }
@@ -54,7 +54,7 @@ namespace GalriVia
         public FTConnector[] GetConnectors(System.Collections.Generic.List<FTConnector> list) { return GetAllConnectors(list); }
         public PointD GetProposedNotification() { return _f353c_(); }
         public PointD _f353c_(FTKB kb, FTConnector con, out ComponentGraphics._f3623_ h_align, out ComponentGraphics._f3624_ v_align, ref string notification_pin_name, bool consider_exceptions, double scale) { return GetNotificationPoint(kb, con, out h_align, out v_align, ref notification_pin_name, consider_exceptions, scale); }
-        public FTCircuit._c162_<FTComponent> subComponents { get { return _f3977_; } set { _f3977_ = value; } }
+        public FTCircuit.ComponentList<FTComponent> subComponents { get { return _f3977_; } set { _f3977_ = value; } }
         public double FixAngle(double deg) { return _f3911_(deg); }
         /// <summary>
         /// The position of an object that is not scaled itself: the offset it is placed by already
@@ -107,7 +107,7 @@ namespace GalriVia
                 public bool is_cross_ref_target { get { return text_type == TextType.CrossReferenceTarget; } }
                 /// <summary>The element a reference text stands for.</summary>
                 public object element;
-                public FTCircuit._c16b_ _FDGroup { get { return _f3687_; } set { _f3687_ = value; } }
+                public FTCircuit.TableLinkInfo _FDGroup { get { return _f3687_; } set { _f3687_ = value; } }
                 /// <summary>Link to an external text editor document; no part of this program sets it.</summary>
                 public FDLink _FDLink;
                 public class FDLink

@@ -4,8 +4,8 @@ namespace GalriVia
     // the files declare under another name (matched by type, declaration order and use).
     public partial class FTComponent
     {
-        public FTCircuit._c162_<FTComponent> _f351d_(bool remove_relation = false) { return GetRelatedComponents(remove_relation); }
-        public bool _f399f_(FTCircuit._c165_[] layers) { return HasEditableLayer(layers); }
+        public FTCircuit.ComponentList<FTComponent> _f351d_(bool remove_relation = false) { return GetRelatedComponents(remove_relation); }
+        public bool _f399f_(FTCircuit.DrawingLayer[] layers) { return HasEditableLayer(layers); }
         public FTComponent _f3a4e_() { return GetDimensionValueTextComponent(); }
         public void _f3a17_() { ResizeDimension(); }
         public void _f3a14_(bool update_dim_text) { UpdateDimensionValue(update_dim_text); }
@@ -52,7 +52,7 @@ namespace GalriVia
     public partial class FTConnector
     {
         public bool _f3a83_ { get { return is_unattached; } }
-        public bool _f3a80_(FTCircuit._c162_<FTComponent> comps) { return IsConnectionWithoutSysoptThere(comps); }
+        public bool _f3a80_(FTCircuit.ComponentList<FTComponent> comps) { return IsConnectionWithoutSysoptThere(comps); }
         public bool _f3a80_(System.Collections.Generic.Dictionary<FTConnector, FTComponent> connectors, System.Collections.Generic.Dictionary<FTConnector, PointD> origins_list) { return IsConnectionWithoutSysoptThere(connectors, origins_list); }
     }
 }

@@ -11,7 +11,7 @@ namespace GalriVia
         public FTObject linkedObject { get { return _f39c4_; } set { _f39c4_ = value; } }
         public FTObject AttachedObject { get { return _f39c4_; } set { _f39c4_ = value; } }
         public FTComponent linked_component { get { return _f39c4_ as FTComponent; } }
-        public bool IsSelectable(FTCircuit._c165_[] layers) { return HasEditableLayer(layers); }
+        public bool IsSelectable(FTCircuit.DrawingLayer[] layers) { return HasEditableLayer(layers); }
         public bool IsPositionSensor { get { return is_position_sensor; } }
         public bool HasPotential { get { return _f35c2_; } }
         public bool has_potential { get { return _f35c2_; } set { _f35c2_ = value; } }
@@ -143,7 +143,7 @@ namespace GalriVia
                 public bool is_reference { get { return _f368e_; } set { _f368e_ = value; } }
                 public string controller_info { get { return _f22fc_; } }
                 public bool auto_size { get { return _f3677_; } }
-                public FTCircuit._c16b_ table_link { get { return _f3687_; } }
+                public FTCircuit.TableLinkInfo table_link { get { return _f3687_; } }
                 public string[] display_contents;
                 public static string[][] SplitLabel(string line, char separator) { return _f367b_(line, separator); }
             }

@@ -70,7 +70,7 @@ namespace GalriVia
 
         /// <summary>The connectors of this component matched to the given components (004's name of the two overloads).</summary>
         public FTConnector[] _f39b7_(List<FTComponent> comps) { return GetMatchingConnectorsInComponentList(comps); }
-        public static HashSet<FTConnector> _f39b7_(FTCircuit._c162_<FTComponent> comps) { return GetMatchingConnectorsInComponentList(comps); }
+        public static HashSet<FTConnector> _f39b7_(FTCircuit.ComponentList<FTComponent> comps) { return GetMatchingConnectorsInComponentList(comps); }
 
         public partial class _c1c2_
         {

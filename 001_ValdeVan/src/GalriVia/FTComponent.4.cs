@@ -12,7 +12,7 @@ namespace GalriVia
 {
     public partial class FTComponent : FTObject, IEnumerable
 	{
-        public void AssembleCylinder( FTCircuit._c162_<FTComponent> circ_comps, bool remove_lost_connector_objects, double piston_pos, double piston_max_pos, bool is_single_acting_re, bool is_single_acting_ex, bool is_double_acting, bool has_left_spring, bool has_right_spring, bool has_cushioning, bool has_adjustable_cushioning, bool has_pps_cushioning, FTComponent cyl_type, FTComponent piston, FTComponent piston_rod)
+        public void AssembleCylinder( FTCircuit.ComponentList<FTComponent> circ_comps, bool remove_lost_connector_objects, double piston_pos, double piston_max_pos, bool is_single_acting_re, bool is_single_acting_ex, bool is_double_acting, bool has_left_spring, bool has_right_spring, bool has_cushioning, bool has_adjustable_cushioning, bool has_pps_cushioning, FTComponent cyl_type, FTComponent piston, FTComponent piston_rod)
         {
             // Template holding every cylinder part as a named layer; its layers are cloned below
             // and never changed in place.

@@ -15,7 +15,7 @@ namespace GalriVia
 	    /// <summary>
         /// Rebuilds the valve symbol layers from the template according to the selected actuators and options.
         /// </summary>
-        public void _f922_(FTCircuit._c162_<FTComponent> circ_comps, int pins,
+        public void _f922_(FTCircuit.ComponentList<FTComponent> circ_comps, int pins,
             bool remove_lost_connector_obects, bool _f3f5e_, bool _f3f5f_, bool _f3f60_, bool _f3f61_, bool _f3f62_, bool _f3f63_, bool _f3f64_, bool _f3f65_, bool _f3f66_, bool _f3f67_, bool _f3f68_,
             bool _f38dd_, bool _f38de_, bool _f38df_, bool _f38e0_, bool _f38e1_, bool _f38e2_, bool _f38e3_, bool _f38e4_, FTComponent symLeftManualAct_selected_comp, FTComponent symRightManualAct_selected_comp, FTComponent symLeftElPneuAct_selected_comp, FTComponent symRightElPneuAct_selected_comp, FTComponent symLeftMechAct_selected_comp, FTComponent symRightMechAct_selected_comp, FTComponent symBody1_selected_comp, FTComponent symBody2_selected_comp, FTComponent symBody3_selected_comp, FTComponent symBody4_selected_comp)
 		{

@@ -596,7 +596,7 @@ namespace GalriVia
 
 		public FTComponent[] _f38fc_(bool showText, double spacing, FTKB kb, HashSet<long> old_con_ids)
 		{
-			FTCircuit._c162_<FTComponent> texts = new FTCircuit._c162_<FTComponent>();
+			FTCircuit.ComponentList<FTComponent> texts = new FTCircuit.ComponentList<FTComponent>();
 
 			foreach (FTConnector con in GetAllConnectors())
 			{
@@ -697,7 +697,7 @@ namespace GalriVia
 
 				if (insert_comp == this)
 				{
-					foreach (FTCircuit._c164_ display in circ.FindCircuitAutoAttributeDisplay(prj))
+					foreach (FTCircuit.AutoAttributeDisplay display in circ.FindCircuitAutoAttributeDisplay(prj))
 					{
 						// If the circuit defines an automatic display for this attribute, that
 						// display is used instead of a plain text box.

@@ -1064,7 +1064,7 @@ namespace GalriVia
             return GetParentMostComponentSpecial(this);
         }
 
-        public bool HasEditableLayer(FTCircuit._c165_[] layers)
+        public bool HasEditableLayer(FTCircuit.DrawingLayer[] layers)
         {
             // Only unpacked groups with children are checked. Any other component counts as
             // editable.

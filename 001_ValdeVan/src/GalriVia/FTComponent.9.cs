@@ -163,7 +163,7 @@ namespace GalriVia {
 		/// attribute label layers, and linked text objects. Each block swallows its own errors, so
 		/// a failure in one does not stop the others.
 		/// </summary>
-		public void UpdateComponentTransform(double new_x_flip, double new_y_flip, double new_rot, double new_locked_x, double new_locked_y, FTCircuit._c162_<FTComponent> comps) {
+		public void UpdateComponentTransform(double new_x_flip, double new_y_flip, double new_rot, double new_locked_x, double new_locked_y, FTCircuit.ComponentList<FTComponent> comps) {
 			if (page_next != null) {
 				page_next.UpdateGroupTransform(this, new_x_flip, new_y_flip, new_rot, new_locked_x, new_locked_y, false, false);
 			}
@@ -287,7 +287,7 @@ namespace GalriVia {
 		}
 
 		/*! updates all transformation-based positions */
-		public void UpdatePositionSel(double new_x_flip, double new_y_flip, double new_rot, FTCircuit._c162_<FTComponent> comps) {
+		public void UpdatePositionSel(double new_x_flip, double new_y_flip, double new_rot, FTCircuit.ComponentList<FTComponent> comps) {
 			// The pivot uses m_origin, the stored origin, and not the current one. This keeps the
 			// centre the same across repeated transform updates during an edit.
 			double x = GraphProps.m_origin.X + GraphProps.extent.Width / 2;
@@ -345,7 +345,7 @@ namespace GalriVia {
 		/// that shares a point with an earlier one is returned, together with that earlier one.
 		/// Line objects and hidden connectors are left out. Null or empty input gives an empty set.
 		/// </summary>
-		public static HashSet<FTConnector> GetMatchingConnectorsInComponentList(FTCircuit._c162_<FTComponent> comps) {
+		public static HashSet<FTConnector> GetMatchingConnectorsInComponentList(FTCircuit.ComponentList<FTComponent> comps) {
 			HashSet<FTConnector> visited = new HashSet<FTConnector>();
 			try {
 				if (comps != null && comps.Count > 0) {
@@ -1012,8 +1012,8 @@ namespace GalriVia {
 		}
 
 		/*! get all components in struct_element */
-		public FTCircuit._c162_<FTComponent> GetAllSubComponents() {
-			FTCircuit._c162_<FTComponent> local_comps = new FTCircuit._c162_<FTComponent>();
+		public FTCircuit.ComponentList<FTComponent> GetAllSubComponents() {
+			FTCircuit.ComponentList<FTComponent> local_comps = new FTCircuit.ComponentList<FTComponent>();
 			try {
 				if (components != null) {
 					foreach (FTComponent comp in components) {

@@ -17,10 +17,10 @@ namespace GalriVia
         public string _f1d2c_;
         public string _f35fd_;
         public List<FTComponent._c1bc_> event_handlers;
-        public FTCircuit._c162_<FTComponent> _f3977_;
+        public FTCircuit.ComponentList<FTComponent> _f3977_;
         public FTComponent GroupParent;
         public FTComponent _f3978_;
-        public FTCircuit._c162_<FTComponent> _f3979_;
+        public FTCircuit.ComponentList<FTComponent> _f3979_;
         public long _f397a_;
         public List<FTComponent> _f397b_;
         private FTComponent _f397c_;
@@ -271,7 +271,7 @@ namespace GalriVia
         public void _f35ae_(FTComponent obj)
         {
             if (_f3979_ == null)
-                _f3979_ = new FTCircuit._c162_<FTComponent> { obj };
+                _f3979_ = new FTCircuit.ComponentList<FTComponent> { obj };
             else if (!_f3979_.Contains(obj))
                 _f3979_.Add(obj);
             obj._f397a_ = ID;

@@ -39,11 +39,11 @@ namespace GalriVia
         public void _f3ad6_(FTConnector c_gate, double dx, double dy) { AdjustLineEnds(c_gate, dx, dy); }
         public void _f3a8f_(FTComponent term, FTCircuit circ, FTProject prj) { CreateTerminalLabel(term, circ, prj); }
         public List<FTConnector> _f3aab_(List<FTComponent> comps) { return GetAttachedConnectors(comps); }
-        public List<FTConnector> _f3aab_(FTCircuit._c162_<FTComponent> comps) { return GetAttachedConnectors(comps); }
+        public List<FTConnector> _f3aab_(FTCircuit.ComponentList<FTComponent> comps) { return GetAttachedConnectors(comps); }
         public List<FTConnector> _f3aab_(Dictionary<int, List<FTConnector>> con_cols, Dictionary<FTConnector, PointD> origins_list) { return GetAttachedConnectors(con_cols, origins_list); }
-        public FTComponent _f3ab0_(FTCircuit._c162_<FTComponent> component_list) { return GetAttachedComponent(component_list); }
+        public FTComponent _f3ab0_(FTCircuit.ComponentList<FTComponent> component_list) { return GetAttachedComponent(component_list); }
         public FTComponent _f3ab0_(Dictionary<int, List<FTConnector>> con_cols, Dictionary<FTConnector, PointD> origins_list) { return GetAttachedComponent(con_cols, origins_list); }
-        public FTComponent _f3ab0_(FTCircuit._c162_<FTComponent> comps, Dictionary<int, List<FTConnector>> con_cols, Dictionary<FTConnector, PointD> origins_list) { return GetAttachedComponent(comps, con_cols, origins_list); }
+        public FTComponent _f3ab0_(FTCircuit.ComponentList<FTComponent> comps, Dictionary<int, List<FTConnector>> con_cols, Dictionary<FTConnector, PointD> origins_list) { return GetAttachedComponent(comps, con_cols, origins_list); }
 
         /// <summary>
         /// What a symbol's library says about one of its connectors: its kind (_f13f0_), whether

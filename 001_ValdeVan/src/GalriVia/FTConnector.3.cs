@@ -13,13 +13,13 @@ namespace GalriVia
         public string _f3aa3_ { get { return DesignationUnique; } set { DesignationUnique = value; } }
         public string _f3a82_(out long id) { return GetComponentDesignation(out id); }
         public string _f3a82_() { return GetComponentDesignation(); }
-        public void _f3ab2_(FTCircuit._c162_<FTComponent> components, FTComponent term, FTConnector.Pos con_pos) { AttachTerminal(components, term, con_pos); }
+        public void _f3ab2_(FTCircuit.ComponentList<FTComponent> components, FTComponent term, FTConnector.Pos con_pos) { AttachTerminal(components, term, con_pos); }
         public bool _f3aa5_ { get { return IsLabel; } }
         public PointD _f3aba_ { get { return OriginBeforeMove; } }
         public PointD _f3abb_ { get { return CenterBeforeMove; } }
         public void _f3aa8_() { AssignFunction(); }
-        public bool _f39b6_(FTCircuit._c162_<FTComponent> components) { return SelectFittingTerminatorConnections(components); }
-        public void _f3aa7_(FTComponent term, FTCircuit._c162_<FTComponent> comps, bool prefix, System.Collections.Generic.Dictionary<int, System.Collections.Generic.List<FTConnector>> con_cols = default, System.Collections.Generic.Dictionary<FTConnector, PointD> con_origins = default) { AssignTerminalDesignation(term, comps, prefix, con_cols, con_origins); }
+        public bool _f39b6_(FTCircuit.ComponentList<FTComponent> components) { return SelectFittingTerminatorConnections(components); }
+        public void _f3aa7_(FTComponent term, FTCircuit.ComponentList<FTComponent> comps, bool prefix, System.Collections.Generic.Dictionary<int, System.Collections.Generic.List<FTConnector>> con_cols = default, System.Collections.Generic.Dictionary<FTConnector, PointD> con_origins = default) { AssignTerminalDesignation(term, comps, prefix, con_cols, con_origins); }
         public FTComponent linked_component { get { return _f3a9a_; } set { _f3a9a_ = value; } }
         public FTObject._c2f4_ symbol_type { get { return conType; } set { conType = value; } }
 

@@ -45,7 +45,7 @@ namespace GalriVia
     /// True when this connector's component is a fitting and any connector attached to any of its
     /// connectors is selected. Exceptions count as false.
     /// </summary>
-    public bool SelectFittingTerminatorConnections(FTCircuit._c162_<FTComponent> components)
+    public bool SelectFittingTerminatorConnections(FTCircuit.ComponentList<FTComponent> components)
     {
       bool flag = false;
       try
@@ -680,7 +680,7 @@ namespace GalriVia
     /// </summary>
     public void AssignTerminalDesignation(
       FTComponent term,
-      FTCircuit._c162_<FTComponent> comps,
+      FTCircuit.ComponentList<FTComponent> comps,
       bool prefix,
       Dictionary<int, List<FTConnector>> con_cols = null,
       Dictionary<FTConnector, PointD> con_origins = null)
@@ -901,7 +901,7 @@ namespace GalriVia
     /// Like GetAttachedConnectors but without the type filter, and it uses the other distance
     /// compare.
     /// </summary>
-    public List<FTConnector> GetConnectorsAtOrigin(FTCircuit._c162_<FTComponent> comps)
+    public List<FTConnector> GetConnectorsAtOrigin(FTCircuit.ComponentList<FTComponent> comps)
     {
       List<FTConnector> ftConnectorList = null;
       if (this.GraphProps.visible)
@@ -937,7 +937,7 @@ namespace GalriVia
     /// </summary>
     public List<FTConnector> GetAttachedConnectors(List<FTComponent> comps)
     {
-      return comps == null ? null : this.GetAttachedConnectors(new FTCircuit._c162_<FTComponent>((IEnumerable<FTComponent>) comps));
+      return comps == null ? null : this.GetAttachedConnectors(new FTCircuit.ComponentList<FTComponent>((IEnumerable<FTComponent>) comps));
     }
 
     /// <summary>
@@ -945,7 +945,7 @@ namespace GalriVia
     /// Component and LineEnd types count. It returns null rather than an empty list when nothing
     /// matches.
     /// </summary>
-    public List<FTConnector> GetAttachedConnectors(FTCircuit._c162_<FTComponent> comps)
+    public List<FTConnector> GetAttachedConnectors(FTCircuit.ComponentList<FTComponent> comps)
     {
       List<FTConnector> ftConnectorList = null;
       if (comps != null && this.GraphProps.visible)
@@ -1023,7 +1023,7 @@ namespace GalriVia
     /// Treats as touching any visible connector within 1 unit on another component of the same
     /// group, when neither is of NodeObjectType.
     /// </summary>
-    public bool IsConnectionWithoutSysoptThere(FTCircuit._c162_<FTComponent> comps)
+    public bool IsConnectionWithoutSysoptThere(FTCircuit.ComponentList<FTComponent> comps)
     {
       if (this.GraphProps.visible)
       {
@@ -1163,7 +1163,7 @@ namespace GalriVia
     /// no line of its own, the group check passes, and the other is a single-connector part or a
     /// fitting.
     /// </summary>
-    public FTComponent GetAttachedComponent(FTCircuit._c162_<FTComponent> component_list)
+    public FTComponent GetAttachedComponent(FTCircuit.ComponentList<FTComponent> component_list)
     {
       try
       {
@@ -1213,7 +1213,7 @@ namespace GalriVia
     /// comps is not used. Lookups go through the column index.
     /// </summary>
     public FTComponent GetAttachedComponent(
-      FTCircuit._c162_<FTComponent> comps,
+      FTCircuit.ComponentList<FTComponent> comps,
       Dictionary<int, List<FTConnector>> con_cols,
       Dictionary<FTConnector, PointD> origins_list)
     {
@@ -1226,7 +1226,7 @@ namespace GalriVia
     /// terminal without that connector fails here.
     /// </summary>
     public void AttachTerminal(
-      FTCircuit._c162_<FTComponent> components,
+      FTCircuit.ComponentList<FTComponent> components,
       FTComponent term,
       FTConnector.Pos con_pos)
     {
@@ -1259,7 +1259,7 @@ namespace GalriVia
         ftComponent.GraphProps.layer = gate.GraphProps.layer;
         components.Add(ftComponent);
         gate.GroupParent = ftComponent;
-        ftComponent._f3977_ = new FTCircuit._c162_<FTComponent>(2, components._fecf_);
+        ftComponent._f3977_ = new FTCircuit.ComponentList<FTComponent>(2, components._fecf_);
         ftComponent._f3977_.Add(gate);
       }
       term.GroupParent = ftComponent;
@@ -1303,7 +1303,7 @@ namespace GalriVia
     }
 
     public void AttachFittingToFitting(
-      FTCircuit._c162_<FTComponent> components,
+      FTCircuit.ComponentList<FTComponent> components,
       FTComponent term,
       FTConnector.Pos con_pos)
     {
@@ -1341,7 +1341,7 @@ namespace GalriVia
           ftComponent1.GraphProps.layer = gate.GraphProps.layer;
           components.Add(ftComponent1);
           gate.GroupParent = ftComponent1;
-          ftComponent1._f3977_ = new FTCircuit._c162_<FTComponent>(2, components._fecf_);
+          ftComponent1._f3977_ = new FTCircuit.ComponentList<FTComponent>(2, components._fecf_);
           ftComponent1._f3977_.Add(gate);
           ftComponent1.GraphProps.rotation = this.component.GraphProps.rotation;
         }

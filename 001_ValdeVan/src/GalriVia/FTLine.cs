@@ -272,9 +272,9 @@ namespace GalriVia
             return false;
         }
 
-        public List<FTCircuit._c164_> GetShownAttributes()
+        public List<FTCircuit.AutoAttributeDisplay> GetShownAttributes()
         {
-            List<FTCircuit._c164_> list = new List<FTCircuit._c164_>();
+            List<FTCircuit.AutoAttributeDisplay> list = new List<FTCircuit.AutoAttributeDisplay>();
             try
             {
                 foreach (FTComponent.ComponentAttribute a in _f351c_)
@@ -291,10 +291,10 @@ namespace GalriVia
                         if (h == FTComponent.ComponentGraphics._f3623_.Right && v == FTComponent.ComponentGraphics._f3624_.Center) pos = DesignationPos.E;
                         if (h == FTComponent.ComponentGraphics._f3623_.Center && v == FTComponent.ComponentGraphics._f3624_.Bottom) pos = DesignationPos.S;
                         if (h == FTComponent.ComponentGraphics._f3623_.Center && v == FTComponent.ComponentGraphics._f3624_.Top) pos = DesignationPos.N;
-                        FTCircuit._c164_ info = null;
-                        if (a.id != null) info = new FTCircuit._c164_(true, a.id, false, a._f3970_.GraphProps.text_box._f2dd3_, pos);
+                        FTCircuit.AutoAttributeDisplay info = null;
+                        if (a.id != null) info = new FTCircuit.AutoAttributeDisplay(true, a.id, false, a._f3970_.GraphProps.text_box._f2dd3_, pos);
                         else if (a.name != null)
-                            info = new FTCircuit._c164_(true, a.name, true, a._f3970_.GraphProps.text_box._f2dd3_, pos);
+                            info = new FTCircuit.AutoAttributeDisplay(true, a.name, true, a._f3970_.GraphProps.text_box._f2dd3_, pos);
                         list.Add(info);
                     }
             }
@@ -302,16 +302,16 @@ namespace GalriVia
             return list;
         }
 
-        public Dictionary<string, FTCircuit._c179_> GetShownAttribsProps()
+        public Dictionary<string, FTCircuit.TextStyleProperties> GetShownAttribsProps()
         {
-            Dictionary<string, FTCircuit._c179_> text_props = new Dictionary<string, FTCircuit._c179_>();
+            Dictionary<string, FTCircuit.TextStyleProperties> text_props = new Dictionary<string, FTCircuit.TextStyleProperties>();
 
             Action<string, FTComponent.ComponentGraphics> set_attr_props = delegate(string key, FTComponent.ComponentGraphics def_text_graphics)
             {
                 try
                 {
                     FTComponent.ComponentGraphics.FTTextBox tb = def_text_graphics.text_box;
-                    FTCircuit._c179_ p = new FTCircuit._c179_();
+                    FTCircuit.TextStyleProperties p = new FTCircuit.TextStyleProperties();
                     p._f2ff8_ = tb._f2ff8_;
                     p._f2ff7_ = tb._f2ff7_;
                     p.font_name = tb.font_name;
@@ -898,9 +898,9 @@ namespace GalriVia
             catch { }
         }
 
-        public FTCircuit._c162_<FTComponent> _f351d_()
+        public FTCircuit.ComponentList<FTComponent> _f351d_()
         {
-            FTCircuit._c162_<FTComponent> list = new FTCircuit._c162_<FTComponent>();
+            FTCircuit.ComponentList<FTComponent> list = new FTCircuit.ComponentList<FTComponent>();
             try
             {
                 if (_f34ef_ != null) list.Add(_f34ef_);

@@ -112,7 +112,7 @@ namespace GalriVia
         /// <summary>The tree node with the ID, or null.</summary>
         public FTTreeNode FindTreeNode(long id) { return _f4330_(id); }
         /// <summary>A page with copies of the global components the given components refer to (for the clipboard), or null.</summary>
-        public FTCircuit CopyComponentsAcrossCircuits(FTCircuit ref_circ, FTCircuit._c162_<FTComponent> components) { return _f43c0_(ref_circ, components); }
+        public FTCircuit CopyComponentsAcrossCircuits(FTCircuit ref_circ, FTCircuit.ComponentList<FTComponent> components) { return _f43c0_(ref_circ, components); }
         /// <summary>The cable bundle with the designation and its page.</summary>
         public FTComponent FindCableBundle(string designation, out FTCircuit circ) { return _f2027_(designation, out circ); }
         /// <summary>The global terminal strip with the designation and its page (the callers pass a terminal's parent strip).</summary>

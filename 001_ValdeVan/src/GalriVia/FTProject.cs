@@ -33,7 +33,7 @@ namespace GalriVia
         public bool _f2e62_;
         public bool _f437b_;
 
-        public System.Collections.Generic.List<FTCircuit._c163_> print_collection;
+        public System.Collections.Generic.List<FTCircuit.CircuitModuleItem> print_collection;
         public bool _fc83_;
 
         /// <summary>
@@ -722,8 +722,8 @@ namespace GalriVia
             }
         }
 
-        public delegate bool AddRelatedComponentsDelegate(FTProject Project, FTCircuit._c162_<FTComponent> inserted_comps, System.Collections.Generic.List<long> _f1b4f_);
-        public delegate void AddRelatedComponentsToUnplacedProjectDelegate(FTProject Project, FTCircuit._c162_<FTComponent> comp_copy, System.Collections.Generic.List<long> _f1b4f_);
+        public delegate bool AddRelatedComponentsDelegate(FTProject Project, FTCircuit.ComponentList<FTComponent> inserted_comps, System.Collections.Generic.List<long> _f1b4f_);
+        public delegate void AddRelatedComponentsToUnplacedProjectDelegate(FTProject Project, FTCircuit.ComponentList<FTComponent> comp_copy, System.Collections.Generic.List<long> _f1b4f_);
         /// <summary>
         /// This is a node of the reference tree. Every constructor creates empty attribute, _f438a_
         /// and child lists, so those lists are never null after construction.
@@ -1759,10 +1759,10 @@ namespace GalriVia
                                         circ._f2fb2_();
                                     }
                                 }
-                                System.Collections.Generic.List<FTCircuit._c164_> auto_attributes = circ.FindCircuitAutoAttributeDisplay(this);
+                                System.Collections.Generic.List<FTCircuit.AutoAttributeDisplay> auto_attributes = circ.FindCircuitAutoAttributeDisplay(this);
 
                                 if (auto_attributes != null && StaticPosNo != null && !string.IsNullOrEmpty(StaticPosNo._f5dcb_)) {
-                                    foreach (FTCircuit._c164_ item in auto_attributes) {
+                                    foreach (FTCircuit.AutoAttributeDisplay item in auto_attributes) {
                                         if (item._f2e_ == StaticPosNo._f5dcb_) {
                                             _ = item.pos;
                                             break;
@@ -2189,11 +2189,11 @@ namespace GalriVia
                                             // Here changed_circ is used without a null check. A
                                             // null value is caught by the outer try, and the whole
                                             // result is then cut short.
-                                            if (comp.GraphProps.text_box.ConnectionList._f2ea3_._f2e6c_ == FTCircuit._c16f_._f2e6b_._ec2_ && circ.ID == changed_circ.ID) {
+                                            if (comp.GraphProps.text_box.ConnectionList._f2ea3_._f2e6c_ == FTCircuit.ListScope._f2e6b_._ec2_ && circ.ID == changed_circ.ID) {
                                                 ID_circs[circ.ID] = true;
                                                 break;
                                             }
-                                            else if (comp.GraphProps.text_box.ConnectionList._f2ea3_._f2e6c_ == FTCircuit._c16f_._f2e6b_._ec4_) {
+                                            else if (comp.GraphProps.text_box.ConnectionList._f2ea3_._f2e6c_ == FTCircuit.ListScope._f2e6b_._ec4_) {
                                                 comp.GraphProps.text_box.ConnectionList._f2ea3_._f2e71_(changed_circ, this);
 
                                                 ID_circs[circ.ID] = true;
@@ -2202,11 +2202,11 @@ namespace GalriVia
                                             else { ID_circs[circ.ID] = true; break; }
                                         }
                                         else if (comp.GraphProps.text_box.CableList != null) {
-                                            if (comp.GraphProps.text_box.CableList._f2ea2_._f2e6c_ == FTCircuit._c16f_._f2e6b_._ec2_ && circ.ID == changed_circ.ID) {
+                                            if (comp.GraphProps.text_box.CableList._f2ea2_._f2e6c_ == FTCircuit.ListScope._f2e6b_._ec2_ && circ.ID == changed_circ.ID) {
                                                 ID_circs[circ.ID] = true;
                                                 break;
                                             }
-                                            else if (comp.GraphProps.text_box.CableList._f2ea2_._f2e6c_ == FTCircuit._c16f_._f2e6b_._ec4_) {
+                                            else if (comp.GraphProps.text_box.CableList._f2ea2_._f2e6c_ == FTCircuit.ListScope._f2e6b_._ec4_) {
                                                 comp.GraphProps.text_box.CableList._f2ea2_._f2e71_(changed_circ, this);
 
                                                 ID_circs[circ.ID] = true;
@@ -2215,11 +2215,11 @@ namespace GalriVia
                                             else { ID_circs[circ.ID] = true; break; }
                                         }
                                         else if (comp.GraphProps.text_box._f3688_ != null) {
-                                            if (comp.GraphProps.text_box._f3688_._f2e64_._f2e6c_ == FTCircuit._c16f_._f2e6b_._ec2_ && circ.ID == changed_circ.ID) {
+                                            if (comp.GraphProps.text_box._f3688_._f2e64_._f2e6c_ == FTCircuit.ListScope._f2e6b_._ec2_ && circ.ID == changed_circ.ID) {
                                                 ID_circs[circ.ID] = true;
                                                 break;
                                             }
-                                            else if (comp.GraphProps.text_box._f3688_._f2e64_._f2e6c_ == FTCircuit._c16f_._f2e6b_._ec4_) {
+                                            else if (comp.GraphProps.text_box._f3688_._f2e64_._f2e6c_ == FTCircuit.ListScope._f2e6b_._ec4_) {
                                                 comp.GraphProps.text_box._f3688_._f2e64_._f2e71_(changed_circ, this);
 
                                                 ID_circs[circ.ID] = true;
@@ -2943,7 +2943,7 @@ namespace GalriVia
         /// </summary>
         /// <param name="node"></param>
         /// <param name="components"></param>
-        private void _f43bb_(FTTreeNode node, FTCircuit._c162_<FTComponent> components, PageDivisionData pd, _c1a2_ fd) {
+        private void _f43bb_(FTTreeNode node, FTCircuit.ComponentList<FTComponent> components, PageDivisionData pd, _c1a2_ fd) {
             try {
                 if (node.Circuits != null) {
                     foreach (FTCircuit circ in node.Circuits) {
@@ -3205,7 +3205,7 @@ namespace GalriVia
         /// <summary>
         /// Build a circuit with copies of the global components referenced by the given components
         /// </summary>
-        public FTCircuit _f43c0_(FTCircuit ref_circ, FTCircuit._c162_<FTComponent> Components) {
+        public FTCircuit _f43c0_(FTCircuit ref_circ, FTCircuit.ComponentList<FTComponent> Components) {
             try {
                 if (_f4377_ != null) {
                     if (_f2e71_(ref_circ)) {
@@ -3247,7 +3247,7 @@ namespace GalriVia
                             if (found_comps.Count > 0) {
                                 FTCircuit glob_circ2 = new FTCircuit(ref_circ._f132f_);
                                 glob_circ2.description = glob_circ.description;
-                                glob_circ2.Components = new FTCircuit._c162_<FTComponent>();
+                                glob_circ2.Components = new FTCircuit.ComponentList<FTComponent>();
 
                                 // The result is a separate circuit named "GLOBAL.circ" that holds
                                 // copies marked with _f3a52_. It is not added to the tree.

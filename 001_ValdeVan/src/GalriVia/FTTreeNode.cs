@@ -78,7 +78,7 @@ namespace GalriVia
         public List<FTCircuit> _f431c_ = null;
 
         public _c25a_ AllCircuits;
-        public FTCircuit._c169_ DrawingLayers = new FTCircuit._c169_();
+        public FTCircuit.DrawingLayerSet DrawingLayers = new FTCircuit.DrawingLayerSet();
 
         public bool visible { get; set; } = true;
 
@@ -199,7 +199,7 @@ namespace GalriVia
 
         public bool _f2dd1_;
 
-        public List<FTCircuit._c164_> _f2dd9_ = new List<FTCircuit._c164_>();
+        public List<FTCircuit.AutoAttributeDisplay> _f2dd9_ = new List<FTCircuit.AutoAttributeDisplay>();
 
         public bool _f2dda_ = true;
 
@@ -233,7 +233,7 @@ namespace GalriVia
         /// unless it is marked as inheriting, in which case the lookup moves to the parent. At the
         /// root the global default from SharedResources is used.
         /// </summary>
-        public FTCircuit._c169_ _f4343_
+        public FTCircuit.DrawingLayerSet _f4343_
         {
             get
             {
@@ -475,7 +475,7 @@ namespace GalriVia
 
         /// <summary>
         /// A root node owns its settings instead of inheriting them. It also starts with the
-        /// default attribute displays from _c164_._f2dd5_().
+        /// default attribute displays from AutoAttributeDisplay._f2dd5_().
         /// </summary>
         public FTTreeNode(FTTreeNode parent)
         {
@@ -487,7 +487,7 @@ namespace GalriVia
                 _f2ee7_ = false;
                 _f2dda_ = false;
                 _f2dd0_ = false;
-                _f2dd9_ = FTCircuit._c164_._f2dd5_();
+                _f2dd9_ = FTCircuit.AutoAttributeDisplay._f2dd5_();
             }
             // When _f346e_ is set, new nodes start in inches with a factor of 1.016.
             if (SharedResources._f346e_)
@@ -615,7 +615,7 @@ namespace GalriVia
         /// yet defined. Names starting with "%" are left out, and components with _f39c4_ set are
         /// skipped.
         /// </summary>
-        public void _f2f63_(FTCircuit._c162_<FTComponent> frame_comps)
+        public void _f2f63_(FTCircuit.ComponentList<FTComponent> frame_comps)
         {
             try
             {
@@ -698,7 +698,7 @@ namespace GalriVia
                 {
                     return true;
                 }
-                foreach (FTCircuit._c164_ item in _f2dd9_)
+                foreach (FTCircuit.AutoAttributeDisplay item in _f2dd9_)
                 {
                     if (!item._f2dd7_)
                     {
@@ -821,7 +821,7 @@ namespace GalriVia
         /// Renames the first display with the old name. If a display already has the new name, that
         /// display is removed so that only one remains. If the old name is absent, nothing changes.
         /// </summary>
-        private static void RenameAttributeDisplays(string old_attrib_name, string new_attrib_name, List<FTCircuit._c164_> displays)
+        private static void RenameAttributeDisplays(string old_attrib_name, string new_attrib_name, List<FTCircuit.AutoAttributeDisplay> displays)
         {
             try
             {
@@ -829,8 +829,8 @@ namespace GalriVia
                 {
                     return;
                 }
-                FTCircuit._c164_ existing = null;
-                foreach (FTCircuit._c164_ display in displays)
+                FTCircuit.AutoAttributeDisplay existing = null;
+                foreach (FTCircuit.AutoAttributeDisplay display in displays)
                 {
                     if (display._f2e_ == new_attrib_name)
                     {
@@ -838,7 +838,7 @@ namespace GalriVia
                         break;
                     }
                 }
-                foreach (FTCircuit._c164_ display in displays)
+                foreach (FTCircuit.AutoAttributeDisplay display in displays)
                 {
                     if (display._f2e_ == old_attrib_name)
                     {
@@ -1760,7 +1760,7 @@ namespace GalriVia
         /// Returns the nearest display list whose owner does not inherit. The root returns its own
         /// list either way.
         /// </summary>
-        public List<FTCircuit._c164_> FindNodeAutoAttributeDisplay()
+        public List<FTCircuit.AutoAttributeDisplay> FindNodeAutoAttributeDisplay()
         {
             if (!_f2dda_)
             {
@@ -2333,7 +2333,7 @@ namespace GalriVia
                 {
                     if (_f4329_)
                     {
-                        FTCircuit._c162_<FTComponent> comps = null;
+                        FTCircuit.ComponentList<FTComponent> comps = null;
                         foreach (FTCircuit item in (IEnumerable)this)
                         {
                             FTComponent[] crossRefs = item._f2db_();
@@ -2341,7 +2341,7 @@ namespace GalriVia
                             {
                                 if (comps == null)
                                 {
-                                    comps = new FTCircuit._c162_<FTComponent>();
+                                    comps = new FTCircuit.ComponentList<FTComponent>();
                                 }
                                 comps.AddRange(crossRefs);
                             }
@@ -2435,7 +2435,7 @@ namespace GalriVia
                 {
                     if (_f4329_)
                     {
-                        FTCircuit._c162_<FTComponent> comps = null;
+                        FTCircuit.ComponentList<FTComponent> comps = null;
                         foreach (FTCircuit item in (IEnumerable)this)
                         {
                             foreach (FTComponent component in item.Components)
@@ -2444,7 +2444,7 @@ namespace GalriVia
                                 {
                                     if (comps == null)
                                     {
-                                        comps = new FTCircuit._c162_<FTComponent>();
+                                        comps = new FTCircuit.ComponentList<FTComponent>();
                                     }
                                     comps.Add(component);
                                 }
@@ -2484,7 +2484,7 @@ namespace GalriVia
                 {
                     if (_f4329_)
                     {
-                        FTCircuit._c162_<FTComponent> comps = null;
+                        FTCircuit.ComponentList<FTComponent> comps = null;
                         foreach (FTCircuit item in (IEnumerable)this)
                         {
                             foreach (FTComponent component in item.Components)
@@ -2493,7 +2493,7 @@ namespace GalriVia
                                 {
                                     if (comps == null)
                                     {
-                                        comps = new FTCircuit._c162_<FTComponent>();
+                                        comps = new FTCircuit.ComponentList<FTComponent>();
                                     }
                                     comps.Add(component);
                                 }
@@ -2520,7 +2520,7 @@ namespace GalriVia
                 {
                     if (_f4329_)
                     {
-                        FTCircuit._c162_<FTComponent> comps = null;
+                        FTCircuit.ComponentList<FTComponent> comps = null;
                         foreach (FTCircuit item in (IEnumerable)this)
                         {
                             foreach (FTComponent component in item.Components)
@@ -2529,7 +2529,7 @@ namespace GalriVia
                                 {
                                     if (comps == null)
                                     {
-                                        comps = new FTCircuit._c162_<FTComponent>();
+                                        comps = new FTCircuit.ComponentList<FTComponent>();
                                     }
                                     comps.Add(component);
                                 }
@@ -2560,7 +2560,7 @@ namespace GalriVia
                 {
                     if (_f4329_)
                     {
-                        FTCircuit._c162_<FTComponent> comps = null;
+                        FTCircuit.ComponentList<FTComponent> comps = null;
                         foreach (FTCircuit item in (IEnumerable)this)
                         {
                             foreach (FTComponent component in item.Components)
@@ -2569,7 +2569,7 @@ namespace GalriVia
                                 {
                                     if (comps == null)
                                     {
-                                        comps = new FTCircuit._c162_<FTComponent>();
+                                        comps = new FTCircuit.ComponentList<FTComponent>();
                                     }
                                     comps.Add(component);
                                 }
@@ -2609,7 +2609,7 @@ namespace GalriVia
                 {
                     if (_f4329_)
                     {
-                        FTCircuit._c162_<FTComponent> comps = null;
+                        FTCircuit.ComponentList<FTComponent> comps = null;
                         foreach (FTCircuit item in (IEnumerable)this)
                         {
                             foreach (FTComponent component in item.Components)
@@ -2618,7 +2618,7 @@ namespace GalriVia
                                 {
                                     if (comps == null)
                                     {
-                                        comps = new FTCircuit._c162_<FTComponent>();
+                                        comps = new FTCircuit.ComponentList<FTComponent>();
                                     }
                                     comps.Add(component);
                                 }
@@ -2736,7 +2736,7 @@ namespace GalriVia
                 {
                     if (_f4329_)
                     {
-                        FTCircuit._c162_<FTComponent> comps = null;
+                        FTCircuit.ComponentList<FTComponent> comps = null;
                         foreach (FTCircuit item in (IEnumerable)this)
                         {
                             if (item._f2daf_)
@@ -2749,7 +2749,7 @@ namespace GalriVia
                                 {
                                     if (comps == null)
                                     {
-                                        comps = new FTCircuit._c162_<FTComponent>();
+                                        comps = new FTCircuit.ComponentList<FTComponent>();
                                     }
                                     comps.Add(component);
                                 }
@@ -2789,7 +2789,7 @@ namespace GalriVia
                 {
                     if (_f4329_)
                     {
-                        FTCircuit._c162_<FTComponent> comps = new FTCircuit._c162_<FTComponent>();
+                        FTCircuit.ComponentList<FTComponent> comps = new FTCircuit.ComponentList<FTComponent>();
                         foreach (FTCircuit item in (IEnumerable)this)
                         {
                             if (!item._f2daf_)
@@ -2824,7 +2824,7 @@ namespace GalriVia
                 {
                     if (_f4329_)
                     {
-                        FTCircuit._c162_<FTComponent> comps = new FTCircuit._c162_<FTComponent>();
+                        FTCircuit.ComponentList<FTComponent> comps = new FTCircuit.ComponentList<FTComponent>();
                         foreach (FTCircuit item in (IEnumerable)this)
                         {
                             if (item.ID != exclude_circ_id && !item._f2daf_)
@@ -2856,7 +2856,7 @@ namespace GalriVia
                 {
                     if (_f4329_)
                     {
-                        FTCircuit._c162_<FTComponent> comps = new FTCircuit._c162_<FTComponent>();
+                        FTCircuit.ComponentList<FTComponent> comps = new FTCircuit.ComponentList<FTComponent>();
                         foreach (FTCircuit item in (IEnumerable)this)
                         {
                             if (!item._f2daf_)
@@ -2891,7 +2891,7 @@ namespace GalriVia
                 {
                     if (_f4329_)
                     {
-                        FTCircuit._c162_<FTComponent> comps = new FTCircuit._c162_<FTComponent>();
+                        FTCircuit.ComponentList<FTComponent> comps = new FTCircuit.ComponentList<FTComponent>();
                         foreach (FTCircuit item in (IEnumerable)this)
                         {
                             if (!item._f2daf_)
@@ -2944,7 +2944,7 @@ namespace GalriVia
                 {
                     if (_f4329_)
                     {
-                        FTCircuit._c162_<FTComponent> comps = new FTCircuit._c162_<FTComponent>();
+                        FTCircuit.ComponentList<FTComponent> comps = new FTCircuit.ComponentList<FTComponent>();
                         foreach (FTCircuit item in (IEnumerable)this)
                         {
                             foreach (FTComponent component in item.Components)
@@ -2976,7 +2976,7 @@ namespace GalriVia
                 {
                     if (_f4329_)
                     {
-                        FTCircuit._c162_<FTComponent> comps = new FTCircuit._c162_<FTComponent>();
+                        FTCircuit.ComponentList<FTComponent> comps = new FTCircuit.ComponentList<FTComponent>();
                         foreach (FTCircuit item in (IEnumerable)this)
                         {
                             foreach (FTComponent component in item.Components)

@@ -11,5 +11,5 @@ global using SymbolFileSpec = GalriVia.SymbolSpec;
 global using _c142_ = GalriVia.FTComponent._c1ca_._c142_;
 global using HatchingOutline = GalriVia.HatchingSymbol;
 global using ExtentD = GalriVia.SizeD;
-global using RelatedTerminalComparer = GalriVia.FTCircuit._c180_;
-global using TableLinkInfo = GalriVia.FTCircuit._c16b_;
+global using RelatedTerminalComparer = GalriVia.FTCircuit.RelatedTerminalComparer;
+global using TableLinkInfo = GalriVia.FTCircuit.TableLinkInfo;

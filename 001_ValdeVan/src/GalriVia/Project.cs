@@ -227,7 +227,7 @@ namespace GalriVia
     }
 
     /// <summary>
-    /// System.ComponentModel.TypeConverter for the <see cref="FTCircuit._c165_"/> collection.
+    /// System.ComponentModel.TypeConverter for the <see cref="FTCircuit.DrawingLayer"/> collection.
     /// </summary>
     public class CircuitStyleArrayConverter : TypeConverter
     {
@@ -252,7 +252,7 @@ namespace GalriVia
             // Items are separated by '|' and fields by ';'; empty items are dropped, so "a||b"
             // yields two entries.
             string[] items = DelimitedString.Split(s, itemSeparator, StringSplitOptions.RemoveEmptyEntries);
-            var result = new FTCircuit._c165_[items.Length];
+            var result = new FTCircuit.DrawingLayer[items.Length];
 
             for (int r = 0; r < items.Length; r++)
             {
@@ -261,7 +261,7 @@ namespace GalriVia
                 if (string.Equals("default", items[r], StringComparison.OrdinalIgnoreCase))
                     continue;
 
-                result[r] = new FTCircuit._c165_();
+                result[r] = new FTCircuit.DrawingLayer();
                 // Needs at least six fields; fewer makes the indexing below throw.
                 string[] fields = DelimitedString.Split(items[r], groupSeparator, StringSplitOptions.None);
 
@@ -286,7 +286,7 @@ namespace GalriVia
 
         public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType)
         {
-            FTCircuit._c165_[] cons = value as FTCircuit._c165_[];
+            FTCircuit.DrawingLayer[] cons = value as FTCircuit.DrawingLayer[];
             if (destinationType != typeof(string) || cons == null) return base.ConvertTo(context, culture, value, destinationType);
 
             var items = new List<string>(cons.Length);

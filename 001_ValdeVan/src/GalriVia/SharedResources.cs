@@ -283,7 +283,7 @@ namespace GalriVia
                             // exists.
                             if (term_circ._f2e48_ != null)
                             {
-                                foreach (FTCircuit._c167_ vari in term_circ._f2e48_)
+                                foreach (FTCircuit.PageSetup vari in term_circ._f2e48_)
                                 {
                                     try
                                     {
@@ -293,7 +293,7 @@ namespace GalriVia
 
                                         List<FTComponent.ComponentGraphics._c1b2_> layers = new List<FTComponent.ComponentGraphics._c1b2_>();
 
-                                        foreach (FTCircuit._c167_._c168_ field in vari._f2e47_)
+                                        foreach (FTCircuit.PageSetup.PageStamp field in vari._f2e47_)
                                         {
                                             FTComponent.ComponentGraphics._c1b2_ layer = tc.GraphProps._f364b_(field._f2e46_);
                                             if (layer != null)
@@ -1503,7 +1503,7 @@ namespace GalriVia
         public static bool _f235a_ = FTConst._f400f_;
         public static bool _f235b_ = FTConst._f4010_;
         public static bool _f25d4_ = false;
-        public static FTCircuit._c169_ _f2584_ = new FTCircuit._c169_();
+        public static FTCircuit.DrawingLayerSet _f2584_ = new FTCircuit.DrawingLayerSet();
         public static string _f3400_ = "ENUS";
         public static string language_program = "DE";
         private static string language_secondary = "DE";
@@ -2384,7 +2384,7 @@ namespace GalriVia
         /// The id is drawn and stamped onto all components inside connect_lock. This way no other
         /// caller can take the next id while the group is being marked.
         /// </summary>
-        public static long _f344b_(FTCircuit._c162_<FTComponent> Components)
+        public static long _f344b_(FTCircuit.ComponentList<FTComponent> Components)
         {
             lock (connect_lock)
             {

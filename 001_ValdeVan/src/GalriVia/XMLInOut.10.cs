@@ -42,10 +42,10 @@ namespace GalriVia
 			// The collections below are keyed by XML ids from the document. The resolution passes
 			// after the read loop use them to turn those ids into live objects and runtime IDs.
 			List<FTComponent.ComponentGraphics> symbol_library = new List<FTComponent.ComponentGraphics>();
-			FTCircuit._c162_<FTComponent> components = new FTCircuit._c162_<FTComponent>();
-			List<FTCircuit._c164_> layers = new List<FTCircuit._c164_>();
+			FTCircuit.ComponentList<FTComponent> components = new FTCircuit.ComponentList<FTComponent>();
+			List<FTCircuit.AutoAttributeDisplay> layers = new List<FTCircuit.AutoAttributeDisplay>();
 			List<FTComponent.ComponentAttribute> custom_attributes = new List<FTComponent.ComponentAttribute>();
-			List<FTCircuit._c167_> component_parameter_sets = new List<FTCircuit._c167_>();
+			List<FTCircuit.PageSetup> component_parameter_sets = new List<FTCircuit.PageSetup>();
 			Dictionary<string, FTComponent.ComponentGraphics> loaded_symbols = new Dictionary<string, FTComponent.ComponentGraphics>();
 			Dictionary<string, string> symbols = new Dictionary<string, string>();
 			Dictionary<string, string> connector_sets = new Dictionary<string, string>();
@@ -63,7 +63,7 @@ namespace GalriVia
 			List<_s5d_> components_groups = new List<_s5d_>();
 			List<_s5e_> lines_text_displays = new List<_s5e_>();
 			List<_s5b_> cons_text_displays = new List<_s5b_>();
-			FTCircuit._c176_ parts_list_settings = null;
+			FTCircuit.PartsListConfiguration parts_list_settings = null;
 			FTCircuit.DefaultView display_filter = FTCircuit.DefaultView.Circuit;
 			FTCircuit._f2db8_ element_visibility = FTCircuit._f2db8_.Individual;
 			FTCircuit._f2dbb_ electric_label_visibility = FTCircuit._f2dbb_.Individual;
@@ -111,7 +111,7 @@ namespace GalriVia
 			string document_nr = "";
 			string revision_index = "";
 			long document_id = 0;
-			FTCircuit._c169_ drawing_layers = new FTCircuit._c169_();
+			FTCircuit.DrawingLayerSet drawing_layers = new FTCircuit.DrawingLayerSet();
 			bool project_found = false;
 
 			// read the XML file
@@ -603,7 +603,7 @@ namespace GalriVia
 															// Parameter sets without an id are dropped. Any
 															// exception while reading one set discards only that
 															// set.
-															FTCircuit._c167_ s = new FTCircuit._c167_(id);
+															FTCircuit.PageSetup s = new FTCircuit.PageSetup(id);
 															s.comment = _f48e3_(_f474b_, "");
 
 															string symbol_name = _f48e3_(_f475c_, null);
@@ -622,7 +622,7 @@ namespace GalriVia
 															s._f2e44_ = _f48dd_(_f4765_, 0.25);
 															s._f2e45_ = _f48dd_(_f4766_, -2.0);
 
-															List<FTCircuit._c167_._c168_> set_items = new List<FTCircuit._c167_._c168_>();
+															List<FTCircuit.PageSetup.PageStamp> set_items = new List<FTCircuit.PageSetup.PageStamp>();
 															Dictionary<string, bool> set_item_ids = new Dictionary<string, bool>();
 
 															if (!input.IsEmptyElement)
@@ -635,7 +635,7 @@ namespace GalriVia
 																		{
 																			if (input.HasAttributes)
 																			{
-																				FTCircuit._c167_._c168_ item = new FTCircuit._c167_._c168_();
+																				FTCircuit.PageSetup.PageStamp item = new FTCircuit.PageSetup.PageStamp();
 																				item._f2e46_ = _f48e3_(_f4715_, null);
 																				item._f247_ = _f48de_(_f46af_, 1.0);
 																				item._f248_ = _f48de_(_f46b0_, 1.0);
@@ -1735,7 +1735,7 @@ namespace GalriVia
 			{
 				if (c._f358f_ == FTObject.ObjectType._e16e_ && c.GraphProps._e16e_ != null && c.GraphProps._e16e_.components != null)
 				{
-					foreach (FTCircuit._c170_._c171_ entry in c.GraphProps._e16e_.components)
+					foreach (FTCircuit.StateDiagramData.DiagramComponent entry in c.GraphProps._e16e_.components)
 					{
 						// The entries store the numeric part of ids that start with "O". For
 						// example, 12 is looked up as "O12". Unresolved entries become 0.
@@ -2133,7 +2133,7 @@ namespace GalriVia
 				}
 			}
 
-			FTCircuit._c162_<FTComponent> hidden_components = new FTCircuit._c162_<FTComponent>();
+			FTCircuit.ComponentList<FTComponent> hidden_components = new FTCircuit.ComponentList<FTComponent>();
 
 			// Hidden components without an owner text binding are removed, apart from terminal
 			// strips and _e16b_ components. They are first collected, because the list must not
@@ -2391,7 +2391,7 @@ namespace GalriVia
 
 			FTCircuit._f3261_(circuit1.Components, null);
 
-			FTCircuit._c162_<FTComponent> empty_groups = new FTCircuit._c162_<FTComponent>();
+			FTCircuit.ComponentList<FTComponent> empty_groups = new FTCircuit.ComponentList<FTComponent>();
 
 			foreach (FTComponent c in circuit1.Components)
 			{

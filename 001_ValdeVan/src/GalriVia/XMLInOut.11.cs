@@ -15,9 +15,9 @@ namespace GalriVia
         /// Reads the drawing-layer settings. Any parse error leaves whatever was read so far, and
         /// the defaults are returned instead of an exception.
         /// </summary>
-        private FTCircuit._c169_ _f4a2e_()
+        private FTCircuit.DrawingLayerSet _f4a2e_()
             {
-            FTCircuit._c169_ parms = new FTCircuit._c169_();
+            FTCircuit.DrawingLayerSet parms = new FTCircuit.DrawingLayerSet();
             if (!string.IsNullOrWhiteSpace(_f1d41_))
                 {
                 if (FTCompare._f4063_(_f1d41_, "6.0.0.0") < 1)
@@ -53,7 +53,7 @@ namespace GalriVia
                                         // the inner catch, so the remaining layers still load.
                                         if (idx >= 0 && idx < parms.Layers.Length)
                                             {
-                                            var sh = new FTCircuit._c165_();
+                                            var sh = new FTCircuit.DrawingLayer();
                                             parms.Layers[idx] = sh;
                                             sh.description = _f48e3_(_f4715_, null);
                                             sh._fef7_ = _f48dd_(_f466e_, -1d);
@@ -314,9 +314,9 @@ namespace GalriVia
         /// Reads the display settings for automatic attributes. Failures end reading silently and
         /// return the entries collected so far.
         /// </summary>
-        private List<FTCircuit._c164_> XMLReadAutoAttribDisplay()
+        private List<FTCircuit.AutoAttributeDisplay> XMLReadAutoAttribDisplay()
             {
-            var attribs = new List<FTCircuit._c164_>();
+            var attribs = new List<FTCircuit.AutoAttributeDisplay>();
 
             try
                 {
@@ -344,7 +344,7 @@ namespace GalriVia
                             if (!string.IsNullOrEmpty(idx))
                                 {
                                 // store them
-                                var aad = new FTCircuit._c164_(invisible, idx, string.IsNullOrEmpty(oname), text_style, p_visi);
+                                var aad = new FTCircuit.AutoAttributeDisplay(invisible, idx, string.IsNullOrEmpty(oname), text_style, p_visi);
                                 attribs.Add(aad);
                                 }
                             }

@@ -560,7 +560,7 @@ namespace GalriVia
         /// Applies the same rule as the parts list. The list is replaced only when every stored
         /// name maps, and is otherwise set to null. An empty list is left unchanged.
         /// </summary>
-        private void RemapDisplayFileList(FTCircuit._c16f_ display_file_list)
+        private void RemapDisplayFileList(FTCircuit.ListScope display_file_list)
         {
             try
             {
@@ -754,14 +754,14 @@ namespace GalriVia
             return false;
         }
 
-        public Dictionary<string, FTCircuit._c162_<FTComponent>> XMLReadClipboardComponents(double new_basic_scale, string symbol_service_data = null)
+        public Dictionary<string, FTCircuit.ComponentList<FTComponent>> XMLReadClipboardComponents(double new_basic_scale, string symbol_service_data = null)
         {
             // When symbol service data is given, it is read instead of the clipboard.
             if (symbol_service_data is null && !ClipboardContainsData())
             {
                 return null;
             }
-            Dictionary<string, FTCircuit._c162_<FTComponent>> result = new Dictionary<string, FTCircuit._c162_<FTComponent>>();
+            Dictionary<string, FTCircuit.ComponentList<FTComponent>> result = new Dictionary<string, FTCircuit.ComponentList<FTComponent>>();
             try
             {
                 string data = symbol_service_data ?? (string)System.Windows.Forms.Clipboard.GetData(FTClipBoardDataFormat);
@@ -858,7 +858,7 @@ namespace GalriVia
                                                         // extension. A repeated name throws. That is caught
                                                         // after the reader closes, and the entries added
                                                         // before it are still returned.
-                                                        result.Add(Path.GetFileNameWithoutExtension(circ.file_name), new FTCircuit._c162_<FTComponent>(circ.Components));
+                                                        result.Add(Path.GetFileNameWithoutExtension(circ.file_name), new FTCircuit.ComponentList<FTComponent>(circ.Components));
                                                     }
                                                 }
                                             }
@@ -896,13 +896,13 @@ namespace GalriVia
             return XMLReadClipboardComponentsBeforeV62(new_basic_scale);
         }
 
-        public Dictionary<string, FTCircuit._c162_<FTComponent>> XMLReadClipboardComponentsBeforeV62(double new_basic_scale)
+        public Dictionary<string, FTCircuit.ComponentList<FTComponent>> XMLReadClipboardComponentsBeforeV62(double new_basic_scale)
         {
             if (!ClipboardContainsData())
             {
                 return null;
             }
-            Dictionary<string, FTCircuit._c162_<FTComponent>> result = new Dictionary<string, FTCircuit._c162_<FTComponent>>();
+            Dictionary<string, FTCircuit.ComponentList<FTComponent>> result = new Dictionary<string, FTCircuit.ComponentList<FTComponent>>();
             try
             {
                 string data = (string)System.Windows.Forms.Clipboard.GetData(FTClipBoardDataFormat);
@@ -939,7 +939,7 @@ namespace GalriVia
                                             }
                                             circ._f2f03_(new_basic_scale, false);
                                             // The single circuit is stored under an empty key.
-                                            result.Add("", new FTCircuit._c162_<FTComponent>(circ.Components));
+                                            result.Add("", new FTCircuit.ComponentList<FTComponent>(circ.Components));
                                             circ.file_name = "";
                                         }
                                     }

@@ -354,9 +354,9 @@ namespace GalriVia {
         /// nothing differs, no element is written at all. The fresh instance also supplies the
         /// default font size comparison.
         /// </summary>
-        private void _f4a5f_(FTCircuit._c176_ parts_list_data, string type_name)
+        private void _f4a5f_(FTCircuit.PartsListConfiguration parts_list_data, string type_name)
         {
-            FTCircuit._c176_ obj = new FTCircuit._c176_();
+            FTCircuit.PartsListConfiguration obj = new FTCircuit.PartsListConfiguration();
             // _f4089_ is compared against a default-constructed object. Any field change, even in
             // a value that is not written below, causes the element to be written.
             if (!FTCompare._f4089_(obj, parts_list_data))
@@ -394,9 +394,9 @@ namespace GalriVia {
                 }
                 // _ec2_ writes nothing and _ec3_ writes only the marker attribute. Any other mode
                 // writes the explicit file list, and nothing when that list is empty or null.
-                if (parts_list_data._f2e6c_ != FTCircuit._c176_._f2e6b_._ec2_)
+                if (parts_list_data._f2e6c_ != FTCircuit.PartsListConfiguration._f2e6b_._ec2_)
                 {
-                    if (parts_list_data._f2e6c_ == FTCircuit._c176_._f2e6b_._ec3_)
+                    if (parts_list_data._f2e6c_ == FTCircuit.PartsListConfiguration._f2e6b_._ec3_)
                     {
                         this._f48db_(XMLInOut._f473a_);
                         this._f48d8_(XMLInOut._f4786_, XMLInOut._f4787_);
@@ -490,16 +490,16 @@ namespace GalriVia {
                 }
                 this.output.WriteEndElement();
                 // The column element is needed when a column mode is set or a column list exists.
-                if (parts_list_data._f2ea6_ != FTCircuit._c176_._f2ea5_.None || parts_list_data._f2eb0_() > 0)
+                if (parts_list_data._f2ea6_ != FTCircuit.PartsListConfiguration._f2ea5_.None || parts_list_data._f2eb0_() > 0)
                 {
                     this._f48db_(XMLInOut._f4706_);
                     // A column list written with mode None still records the None marker, so the
                     // list is not read as a selection.
-                    if (parts_list_data._f2ea6_ == FTCircuit._c176_._f2ea5_.None)
+                    if (parts_list_data._f2ea6_ == FTCircuit.PartsListConfiguration._f2ea5_.None)
                     {
                         this._f48d8_(XMLInOut._f4786_, XMLInOut._f4787_);
                     }
-                    else if (parts_list_data._f2ea6_ == FTCircuit._c176_._f2ea5_.ListSelectedAttribs)
+                    else if (parts_list_data._f2ea6_ == FTCircuit.PartsListConfiguration._f2ea5_.ListSelectedAttribs)
                     {
                         this._f48d8_(XMLInOut._f4786_, XMLInOut._f4788_);
                     }
@@ -647,7 +647,7 @@ namespace GalriVia {
         /// A null or empty list writes nothing. There is no wrapping element, so each entry is
         /// written directly into the caller's open element.
         /// </summary>
-        private void _f4a64_(List<FTCircuit._c164_> designations)
+        private void _f4a64_(List<FTCircuit.AutoAttributeDisplay> designations)
         {
             if (designations != null)
             {
@@ -656,7 +656,7 @@ namespace GalriVia {
                     // Any exception is passed on to the caller.
                     try
                     {
-                        foreach (FTCircuit._c164_ designation in designations)
+                        foreach (FTCircuit.AutoAttributeDisplay designation in designations)
                         {
                             // An entry is written when it is shown, or when _f2dd7_ is false. A
                             // hidden entry with _f2dd7_ set is left out.
@@ -699,9 +699,9 @@ namespace GalriVia {
         /// Defaults come from a fresh instance. The style element is always written, even when
         /// empty.
         /// </summary>
-        private void _f4a65_(FTCircuit._c16d_ term_assign_data, string type_name)
+        private void _f4a65_(FTCircuit.TerminalDiagramSettings term_assign_data, string type_name)
         {
-            FTCircuit._c16d_ obj = new FTCircuit._c16d_();
+            FTCircuit.TerminalDiagramSettings obj = new FTCircuit.TerminalDiagramSettings();
             this._f48db_(XMLInOut._f46c1_);
             this._f48d8_(XMLInOut._f469d_, type_name);
             if (!string.IsNullOrEmpty(term_assign_data._f1288_))
@@ -777,9 +777,9 @@ namespace GalriVia {
             this.output.WriteEndElement();
         }
 
-        private void _f4a66_(FTCircuit._c16e_ cable_map_data, string type_name)
+        private void _f4a66_(FTCircuit.CableMapSettings cable_map_data, string type_name)
         {
-            FTCircuit._c16e_ obj = new FTCircuit._c16e_();
+            FTCircuit.CableMapSettings obj = new FTCircuit.CableMapSettings();
             this._f48db_(XMLInOut._f46c1_);
             this._f48d8_(XMLInOut._f469d_, type_name);
             if (!string.IsNullOrEmpty(cable_map_data._f2e69_))
@@ -850,16 +850,16 @@ namespace GalriVia {
             this.output.WriteEndElement();
         }
 
-        private void _f4a67_(FTCircuit._c173_ cable_list_data, string type_name)
+        private void _f4a67_(FTCircuit.CableListSettings cable_list_data, string type_name)
         {
-            FTCircuit._c173_ obj = new FTCircuit._c173_();
+            FTCircuit.CableListSettings obj = new FTCircuit.CableListSettings();
             this._f48db_(XMLInOut._f46c1_);
             this._f48d8_(XMLInOut._f469d_, type_name);
             // The file list follows the same scheme as the parts list: _ec2_ writes nothing, _ec3_
             // writes the marker, and other modes write the names.
-            if (cable_list_data._f2ea2_._f2e6c_ != FTCircuit._c16f_._f2e6b_._ec2_)
+            if (cable_list_data._f2ea2_._f2e6c_ != FTCircuit.ListScope._f2e6b_._ec2_)
             {
-                if (cable_list_data._f2ea2_._f2e6c_ == FTCircuit._c16f_._f2e6b_._ec3_)
+                if (cable_list_data._f2ea2_._f2e6c_ == FTCircuit.ListScope._f2e6b_._ec3_)
                 {
                     this._f48db_(XMLInOut._f473a_);
                     this._f48d8_(XMLInOut._f4786_, XMLInOut._f4787_);
@@ -931,7 +931,7 @@ namespace GalriVia {
         /// Writes the file list only when _f2e70_ reports entries. IDs are paired by position only
         /// when both lists have equal length.
         /// </summary>
-        private void _f4a68_(FTCircuit._c16f_ display_file_list)
+        private void _f4a68_(FTCircuit.ListScope display_file_list)
         {
             if (display_file_list._f2e70_() > 0)
             {
@@ -961,9 +961,9 @@ namespace GalriVia {
             }
         }
 
-        private void _f4a69_(FTCircuit._c174_ connection_list_data, string type_name)
+        private void _f4a69_(FTCircuit.ConnectionListSettings connection_list_data, string type_name)
         {
-            FTCircuit._c174_ obj = new FTCircuit._c174_();
+            FTCircuit.ConnectionListSettings obj = new FTCircuit.ConnectionListSettings();
             this._f48db_(XMLInOut._f46c1_);
             this._f48d8_(XMLInOut._f469d_, type_name);
             if (!string.IsNullOrEmpty(connection_list_data.template))
@@ -972,9 +972,9 @@ namespace GalriVia {
                 this._f48d8_(XMLInOut._f473b_, connection_list_data.template);
                 this.output.WriteEndElement();
             }
-            if (connection_list_data._f2ea3_._f2e6c_ != FTCircuit._c16f_._f2e6b_._ec2_)
+            if (connection_list_data._f2ea3_._f2e6c_ != FTCircuit.ListScope._f2e6b_._ec2_)
             {
-                if (connection_list_data._f2ea3_._f2e6c_ == FTCircuit._c16f_._f2e6b_._ec3_)
+                if (connection_list_data._f2ea3_._f2e6c_ == FTCircuit.ListScope._f2e6b_._ec3_)
                 {
                     this._f48db_(XMLInOut._f473a_);
                     this._f48d8_(XMLInOut._f4786_, XMLInOut._f4787_);
@@ -1042,9 +1042,9 @@ namespace GalriVia {
             this.output.WriteEndElement();
         }
 
-        private void _f4a6a_(FTCircuit._c175_ switching_table_data, string type_name)
+        private void _f4a6a_(FTCircuit.SwitchingTableSettings switching_table_data, string type_name)
         {
-            FTCircuit._c175_ obj = new FTCircuit._c175_();
+            FTCircuit.SwitchingTableSettings obj = new FTCircuit.SwitchingTableSettings();
             this._f48db_(XMLInOut._f46c1_);
             this._f48d8_(XMLInOut._f469d_, type_name);
             this._f48db_(XMLInOut._f4746_);
@@ -1090,15 +1090,15 @@ namespace GalriVia {
         /// list_name is always written, so the reader can tell several lists of the same type
         /// apart.
         /// </summary>
-        private void _f4a6b_(FTCircuit._c16c_ flex_list_data, string list_name, string type_name)
+        private void _f4a6b_(FTCircuit.FlexListSettings flex_list_data, string list_name, string type_name)
         {
-            FTCircuit._c16c_ obj = new FTCircuit._c16c_();
+            FTCircuit.FlexListSettings obj = new FTCircuit.FlexListSettings();
             this._f48db_(XMLInOut._f46c1_);
             this._f48d8_(XMLInOut._f469d_, type_name);
             this._f48d8_(XMLInOut._f4827_, list_name);
-            if (flex_list_data._f2e64_._f2e6c_ != FTCircuit._c16f_._f2e6b_._ec2_)
+            if (flex_list_data._f2e64_._f2e6c_ != FTCircuit.ListScope._f2e6b_._ec2_)
             {
-                if (flex_list_data._f2e64_._f2e6c_ == FTCircuit._c16f_._f2e6b_._ec3_)
+                if (flex_list_data._f2e64_._f2e6c_ == FTCircuit.ListScope._f2e6b_._ec3_)
                 {
                     this._f48db_(XMLInOut._f473a_);
                     this._f48d8_(XMLInOut._f4786_, XMLInOut._f4787_);

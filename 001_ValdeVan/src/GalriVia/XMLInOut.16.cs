@@ -903,7 +903,7 @@ namespace GalriVia
                         {
                             _f48db_(_f46c1_);
                             _f48d8_(_f469d_, _f475e_);
-                            foreach (FTCircuit._c167_ ps in circuit._f2e48_)
+                            foreach (FTCircuit.PageSetup ps in circuit._f2e48_)
                             {
                                 if (ps._f2e47_ != null)
                                 {
@@ -928,7 +928,7 @@ namespace GalriVia
                                         _f48ad_(_f4765_, ps._f2e44_);
                                         _f48ad_(_f4766_, ps._f2e45_);
                                     }
-                                    foreach (FTCircuit._c167_._c168_ lv in ps._f2e47_)
+                                    foreach (FTCircuit.PageSetup.PageStamp lv in ps._f2e47_)
                                     {
                                         _f48db_(_f4768_);
                                         _f48d8_(_f4715_, lv._f2e46_);
@@ -1033,7 +1033,7 @@ namespace GalriVia
                             {
                             }
                             output.WriteEndElement();
-                            FTCircuit._c162_<FTComponent> separated_components = new FTCircuit._c162_<FTComponent>();
+                            FTCircuit.ComponentList<FTComponent> separated_components = new FTCircuit.ComponentList<FTComponent>();
                             foreach (FTComponent cmp in circuit.Components)
                             {
                                 if (cmp._f3a52_)

@@ -23,7 +23,7 @@ namespace GalriVia
     /// written, so a reader must apply the same defaults. An exception skips the rest of the layers
     /// but still closes the element.
     /// </summary>
-    private void _f4a7e_(FTCircuit._c169_ drawingLayers)
+    private void _f4a7e_(FTCircuit.DrawingLayerSet drawingLayers)
     {
       _f48db_(_f46c1_);
       _f48d8_(_f469d_, _f4752_);
@@ -45,12 +45,12 @@ namespace GalriVia
         {
           _f48ae_(_f474d_, false);
         }
-        FTCircuit._c165_ defaults = new FTCircuit._c165_(); /* Default values */
+        FTCircuit.DrawingLayer defaults = new FTCircuit.DrawingLayer(); /* Default values */
         // Layers.Length is read before the null check inside the loop. A null Layers array
         // therefore throws, which the empty catch absorbs.
         for (int i = 0; i < drawingLayers.Layers.Length; i++)
         {
-          FTCircuit._c165_ layerSettings = drawingLayers.Layers != null ? drawingLayers.Layers[i] : null;
+          FTCircuit.DrawingLayer layerSettings = drawingLayers.Layers != null ? drawingLayers.Layers[i] : null;
           if ((layerSettings != null) && (!FTCompare.SymbolLayerEqual(layerSettings, defaults)))
           {
             _f48db_(_f4753_);

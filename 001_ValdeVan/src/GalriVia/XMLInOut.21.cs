@@ -790,7 +790,7 @@ namespace GalriVia
 
 			public _c284_(DkiDbStruct dki_db_struct,
 									 SharedResources._c19c_._c19d_ part_map_x = null,
-									 FTCircuit._c162_<FTComponent> circuit = null)
+									 FTCircuit.ComponentList<FTComponent> circuit = null)
 			{
 				this.DkiDbStruct = dki_db_struct;
 				if (part_map_x != null && circuit != null)
@@ -840,14 +840,14 @@ namespace GalriVia
 
 			public class _c285_
 			{
-				public FTCircuit._c162_<FTComponent> circuit;
+				public FTCircuit.ComponentList<FTComponent> circuit;
 				public SharedResources._c19c_._c19d_ part_map;
 
 				public SharedResources._c19c_._c19d_ _c19d_ { get { return part_map; } set { part_map = value; } }
-				public FTCircuit._c162_<FTComponent> _f49cd_ { get { return circuit; } set { circuit = value; } }
+				public FTCircuit.ComponentList<FTComponent> _f49cd_ { get { return circuit; } set { circuit = value; } }
 
 				public _c285_(SharedResources._c19c_._c19d_ part_map_x,
-							  FTCircuit._c162_<FTComponent> circuit = null)
+							  FTCircuit.ComponentList<FTComponent> circuit = null)
 				{
 					part_map = part_map_x;
 					this.circuit = circuit;
@@ -861,7 +861,7 @@ namespace GalriVia
 					{
 						// The clone gets a new circuit list holding the same component objects;
 						// the components themselves are shared.
-						clone.circuit = new FTCircuit._c162_<FTComponent>();
+						clone.circuit = new FTCircuit.ComponentList<FTComponent>();
 						foreach (FTComponent comp in this.circuit)
 						{
 							clone.circuit.Add(comp);

@@ -29,7 +29,7 @@ namespace GalriVia
             Dictionary<string, string> connector_sets,
             Dictionary<string, FTComponent._c1b9_._c1ba_> picture_data,
             Dictionary<string, FTComponent> components_by_xml_id,
-            FTCircuit._c162_<FTComponent> components,
+            FTCircuit.ComponentList<FTComponent> components,
             List<_s5c_> components_text_displays,
             List<_s5d_> components_groups,
             Dictionary<long, long> component_group_ids,
@@ -324,7 +324,7 @@ namespace GalriVia
                                 {
                                     child.GroupParent = comp;
                                     if (comp._f3977_ == null)
-                                        comp._f3977_ = new FTCircuit._c162_<FTComponent>();
+                                        comp._f3977_ = new FTCircuit.ComponentList<FTComponent>();
                                     comp._f3977_.Add(child);
                                 }
                                 else
@@ -416,7 +416,7 @@ namespace GalriVia
             FTComponent.ComponentGraphics.FTTextBox empty = new FTComponent.ComponentGraphics.FTTextBox();
             empty.text_type = text_type;
             if (text_type == FTComponent.ComponentGraphics.FTTextBox.TextType._ec8_)
-                empty.PartsListSettings = new FTCircuit._c176_();
+                empty.PartsListSettings = new FTCircuit.PartsListConfiguration();
             return empty;
         }
 
@@ -549,9 +549,9 @@ namespace GalriVia
         /// The state-diagram block (state-diag-data): colours, range, step and display switches,
         /// and its component entries.
         /// </summary>
-        private FTCircuit._c170_ _f4954_()
+        private FTCircuit.StateDiagramData _f4954_()
         {
-            FTCircuit._c170_ diagram = new FTCircuit._c170_();
+            FTCircuit.StateDiagramData diagram = new FTCircuit.StateDiagramData();
             diagram.color = _f4909_(_f466f_, diagram.color);
             diagram._f2e82_ = _f4909_(_f467d_, diagram._f2e82_);
             diagram.start = _f48dd_(_f4686_, diagram.start);
@@ -651,9 +651,9 @@ namespace GalriVia
         /// attribute columns with their widths and the page header. What is not written keeps the
         /// value of new settings. The reader ends on the section's end tag.
         /// </summary>
-        private FTCircuit._c176_ _f49e2_()
+        private FTCircuit.PartsListConfiguration _f49e2_()
         {
-            FTCircuit._c176_ plist = new FTCircuit._c176_();
+            FTCircuit.PartsListConfiguration plist = new FTCircuit.PartsListConfiguration();
 
             plist._f2eac_ = _f4908_(_f47c4_, plist._f2eac_);
             plist._f2ead_ = _f48e3_(_f47c5_, null) == _f47c6_;
@@ -676,12 +676,12 @@ namespace GalriVia
                         // The drawings listed: all of them, or the file references (as the other
                         // lists read them).
                         if (input.HasAttributes && _f48e3_(_f4786_, "") == _f4787_)
-                            plist._f2e6c_ = FTCircuit._c176_._f2e6b_._ec3_;
-                        if (!input.IsEmptyElement && plist._f2e6c_ != FTCircuit._c176_._f2e6b_._ec3_)
+                            plist._f2e6c_ = FTCircuit.PartsListConfiguration._f2e6b_._ec3_;
+                        if (!input.IsEmptyElement && plist._f2e6c_ != FTCircuit.PartsListConfiguration._f2e6b_._ec3_)
                         {
                             List<string> keys = new List<string>();
                             List<long> vals = new List<long>();
-                            plist._f2e6c_ = FTCircuit._c176_._f2e6b_._ec4_;
+                            plist._f2e6c_ = FTCircuit.PartsListConfiguration._f2e6b_._ec4_;
                             ReadParameters(keys, vals);
                             if (keys.Count > 0)
                                 plist._f2e6e_ = keys;
@@ -710,7 +710,7 @@ namespace GalriVia
                     else if (input.Name == _f4706_)
                     {
                         string mode = _f48e3_(_f4786_, null);
-                        plist._f2ea6_ = mode == _f4788_ ? FTCircuit._c176_._f2ea5_.ListSelectedAttribs : FTCircuit._c176_._f2ea5_.None;
+                        plist._f2ea6_ = mode == _f4788_ ? FTCircuit.PartsListConfiguration._f2ea5_.ListSelectedAttribs : FTCircuit.PartsListConfiguration._f2ea5_.None;
                         if (!input.IsEmptyElement)
                         {
                             while (input.Read())

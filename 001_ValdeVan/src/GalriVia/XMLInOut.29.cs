@@ -86,7 +86,7 @@ namespace GalriVia
         public bool CopyCircuitsToClipboard(System.Windows.Forms.DataObject DataObj, System.Collections.ArrayList items, bool write_plain_mode) { return _f4a8c_(DataObj, items, write_plain_mode); }
 
         /// <summary>Objects of clipboard data given as text (XMLInOut.12.cs).</summary>
-        public Dictionary<string, FTCircuit._c162_<FTComponent>> _f4b00_(double new_basic_scale, string clip_data) { return XMLReadClipboardComponents(new_basic_scale, clip_data); }
+        public Dictionary<string, FTCircuit.ComponentList<FTComponent>> _f4b00_(double new_basic_scale, string clip_data) { return XMLReadClipboardComponents(new_basic_scale, clip_data); }
 
         /// <summary>
         /// Writes a symbol string table (lang_sym.xml) as ReadLanguageStrings reads it back: one text

@@ -245,9 +245,9 @@ namespace GalriVia
         /// Reads the line position entries of one circuit entry and replaces SC.entries with them.
         /// The array is built from scratch on every call.
         /// </summary>
-        private void _f4930_(FTCircuit._c170_._c171_ SC)
+        private void _f4930_(FTCircuit.StateDiagramData.DiagramComponent SC)
         {
-            System.Collections.Generic.List<FTCircuit._c170_._c171_._c172_> SC_entry = new System.Collections.Generic.List<FTCircuit._c170_._c171_._c172_>();
+            System.Collections.Generic.List<FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter> SC_entry = new System.Collections.Generic.List<FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter>();
             while (this.input.Read())
             {
                 if (this.input.NodeType == System.Xml.XmlNodeType.Element)
@@ -257,7 +257,7 @@ namespace GalriVia
                         if (this.input.HasAttributes)
                         {
                             string positionId = this._f48e3_(_f46f6_, "");
-                            FTCircuit._c170_._c171_._c172_ l_p = new FTCircuit._c170_._c171_._c172_();
+                            FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter l_p = new FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter();
                             // The entry is added before its fields are filled. This is harmless
                             // because the list holds the same object.
                             SC_entry.Add(l_p);
@@ -290,9 +290,9 @@ namespace GalriVia
         /// Reads the component entries of a circuit and assigns the list itself to SD.components,
         /// so later changes to that list are visible through SD.
         /// </summary>
-        private void _f4931_(FTCircuit._c170_ SD)
+        private void _f4931_(FTCircuit.StateDiagramData SD)
         {
-            System.Collections.Generic.List<FTCircuit._c170_._c171_> SD_entry = new System.Collections.Generic.List<FTCircuit._c170_._c171_>();
+            System.Collections.Generic.List<FTCircuit.StateDiagramData.DiagramComponent> SD_entry = new System.Collections.Generic.List<FTCircuit.StateDiagramData.DiagramComponent>();
             while (this.input.Read())
             {
                 if (this.input.NodeType == System.Xml.XmlNodeType.Element)
@@ -301,7 +301,7 @@ namespace GalriVia
                     {
                         string designation = this._f48e3_(_f4707_, "");
                         string linkRef = this._f48e3_(_f46f9_, "");
-                        FTCircuit._c170_._c171_ c_entry = new FTCircuit._c170_._c171_();
+                        FTCircuit.StateDiagramData.DiagramComponent c_entry = new FTCircuit.StateDiagramData.DiagramComponent();
                         c_entry._f106e_ = designation;
                         // The link reference is parsed after its first character, for example
                         // "x15" gives 15. Failures store 0.

@@ -10,7 +10,7 @@ namespace GalriVia
 	{
    
 
-		private FTComponent ReadXmlComponent(Dictionary<string, FTComponent.ComponentGraphics> prototype_graphs, Dictionary<string, string> flex_list_map, Dictionary<string, string> static_table_map, Dictionary<string, FTComponent.ComponentExtensions.ModuleDef> mod_map, Dictionary<string, FTComponent> _comp_map, FTCircuit._c162_<FTComponent> components, List<FTulcComponent> _ulc, List<XmlLink> links, Dictionary<long, long> logo_box_refs, Dictionary<string, FTCircuit> sym_lib_graphics, Dictionary<string, string> ULC_map, Dictionary<string,string> old_designation_mapping)
+		private FTComponent ReadXmlComponent(Dictionary<string, FTComponent.ComponentGraphics> prototype_graphs, Dictionary<string, string> flex_list_map, Dictionary<string, string> static_table_map, Dictionary<string, FTComponent.ComponentExtensions.ModuleDef> mod_map, Dictionary<string, FTComponent> _comp_map, FTCircuit.ComponentList<FTComponent> components, List<FTulcComponent> _ulc, List<XmlLink> links, Dictionary<long, long> logo_box_refs, Dictionary<string, FTCircuit> sym_lib_graphics, Dictionary<string, string> ULC_map, Dictionary<string,string> old_designation_mapping)
 		{
 			if (input.HasAttributes)
 			{
@@ -198,7 +198,7 @@ namespace GalriVia
 								// The library key is looked up in lower case. Clone() gives a
 								// fresh copy for each placement, and all cloned parts join
 								// components before one of them is picked as the shape.
-								FTCircuit._c162_<FTComponent> l = sym_lib_graphics[symbolShapeId.ToLower()].Clone(true, true, true);
+								FTCircuit.ComponentList<FTComponent> l = sym_lib_graphics[symbolShapeId.ToLower()].Clone(true, true, true);
 								components.AddRange(l);
 								FTComponent symbolShape = null;
 
@@ -1101,7 +1101,7 @@ namespace GalriVia
 										FTComponent temp = ReadXmlComponent(prototype_graphs, flex_list_map, static_table_map, mod_map, _comp_map, components, _ulc, links, logo_box_refs, sym_lib_graphics, ULC_map, old_designation_mapping);
 										if (comp._embCircuits == null)
 										{
-											comp._embCircuits = new FTCircuit._c162_<FTComponent>();
+											comp._embCircuits = new FTCircuit.ComponentList<FTComponent>();
 										}
 										comp._embCircuits.Add(temp);
 									}

@@ -18,9 +18,9 @@ namespace GalriVia
         /// start element. An empty element yields a label with every field at its constructor
         /// default.
         /// </summary>
-        FTCircuit._c16d_ ReadComponentLabel(bool read_ids)
+        FTCircuit.TerminalDiagramSettings ReadComponentLabel(bool read_ids)
             {
-            FTCircuit._c16d_ r = new FTCircuit._c16d_();
+            FTCircuit.TerminalDiagramSettings r = new FTCircuit.TerminalDiagramSettings();
 
             // An empty element has no matching end element. Entering the loop here would consume
             // the parent's end tag and the caller would lose its place.
@@ -93,9 +93,9 @@ namespace GalriVia
         /// <summary>
         /// Same layout as the component label, but with no template element.
         /// </summary>
-        FTCircuit._c16e_ ReadNamedLabel(bool read_ids)
+        FTCircuit.CableMapSettings ReadNamedLabel(bool read_ids)
             {
-            FTCircuit._c16e_ r = new FTCircuit._c16e_();
+            FTCircuit.CableMapSettings r = new FTCircuit.CableMapSettings();
 
             if (input.IsEmptyElement == false)
                 {
@@ -153,9 +153,9 @@ namespace GalriVia
         /// Reads a parameter label. Keys and values are collected across all parameter blocks and
         /// attached only after the whole element has been read.
         /// </summary>
-        FTCircuit._c173_ ReadParameterLabel(bool read_ids)
+        FTCircuit.CableListSettings ReadParameterLabel(bool read_ids)
             {
-            FTCircuit._c173_ r = new FTCircuit._c173_();
+            FTCircuit.CableListSettings r = new FTCircuit.CableListSettings();
             List<string> keys = new List<string>();
             List<long> vals = new List<long>();
 
@@ -171,13 +171,13 @@ namespace GalriVia
                             // _ec3_. Its children are then never read, even if it has some.
                             if (input.HasAttributes && _f48e3_(_f4786_, "") == _f4787_)
                                 {
-                                r._f2ea2_._f2e6c_ = FTCircuit._c16f_._f2e6b_._ec3_;
+                                r._f2ea2_._f2e6c_ = FTCircuit.ListScope._f2e6b_._ec3_;
                                 }
                             // Once the mode is _ec3_, later blocks in the same label are skipped
                             // as well, because the mode is checked here before it could be reset.
-                            if (input.IsEmptyElement == false && r._f2ea2_._f2e6c_ != FTCircuit._c16f_._f2e6b_._ec3_)
+                            if (input.IsEmptyElement == false && r._f2ea2_._f2e6c_ != FTCircuit.ListScope._f2e6b_._ec3_)
                                 {
-                                r._f2ea2_._f2e6c_ = FTCircuit._c16f_._f2e6b_._ec4_;
+                                r._f2ea2_._f2e6c_ = FTCircuit.ListScope._f2e6b_._ec4_;
                                 ReadParameters(keys, vals);
                                 }
                             }
@@ -234,9 +234,9 @@ namespace GalriVia
         /// Reads a flexible list label. The list body is looked up in flex_list_map by an id
         /// attribute on the current element.
         /// </summary>
-        FTCircuit._c16c_ ReadFlexListLabel(Dictionary<string, string> flex_list_map, bool read_ids)
+        FTCircuit.FlexListSettings ReadFlexListLabel(Dictionary<string, string> flex_list_map, bool read_ids)
             {
-            FTCircuit._c16c_ r = new FTCircuit._c16c_();
+            FTCircuit.FlexListSettings r = new FTCircuit.FlexListSettings();
 
             // The id attribute is read before the loop, while the reader is still on the label's
             // start element. Moving this call below the loop would read it from a different node.
@@ -268,11 +268,11 @@ namespace GalriVia
                             // parameters from being read.
                             if (input.HasAttributes && _f48e3_(_f4786_, "") == _f4787_)
                                 {
-                                r._f2e64_._f2e6c_ = FTCircuit._c16f_._f2e6b_._ec3_;
+                                r._f2e64_._f2e6c_ = FTCircuit.ListScope._f2e6b_._ec3_;
                                 }
-                            if (input.IsEmptyElement == false && r._f2e64_._f2e6c_ != FTCircuit._c16f_._f2e6b_._ec3_)
+                            if (input.IsEmptyElement == false && r._f2e64_._f2e6c_ != FTCircuit.ListScope._f2e6b_._ec3_)
                                 {
-                                r._f2e64_._f2e6c_ = FTCircuit._c16f_._f2e6b_._ec4_;
+                                r._f2e64_._f2e6c_ = FTCircuit.ListScope._f2e6b_._ec4_;
                                 ReadParameters(keys, vals);
                                 }
                             }
@@ -299,9 +299,9 @@ namespace GalriVia
         /// Reads a static table label. The table text comes from static_table_map by the id on the
         /// current element, read before any child nodes.
         /// </summary>
-        FTCircuit._c16b_ ReadStaticTableLabel(Dictionary<string, string> static_table_map, bool read_ids)
+        FTCircuit.TableLinkInfo ReadStaticTableLabel(Dictionary<string, string> static_table_map, bool read_ids)
             {
-            FTCircuit._c16b_ r = new FTCircuit._c16b_();
+            FTCircuit.TableLinkInfo r = new FTCircuit.TableLinkInfo();
 
             string id = _f48e3_(_f4827_, "");
             if (id != null && id.Length > 0 && static_table_map.ContainsKey(id) == true)
@@ -351,9 +351,9 @@ namespace GalriVia
         /// Reads a template parameter label. It combines the parameter rules with the template
         /// element.
         /// </summary>
-        FTCircuit._c174_ ReadTemplateParameterLabel(bool read_ids)
+        FTCircuit.ConnectionListSettings ReadTemplateParameterLabel(bool read_ids)
             {
-            FTCircuit._c174_ r = new FTCircuit._c174_();
+            FTCircuit.ConnectionListSettings r = new FTCircuit.ConnectionListSettings();
             List<string> keys = new List<string>();
             List<long> vals = new List<long>();
 
@@ -367,13 +367,13 @@ namespace GalriVia
                             {
                             if (input.HasAttributes && _f48e3_(_f4786_, "") == _f4787_)
                                 {
-                                r._f2ea3_._f2e6c_ = FTCircuit._c16f_._f2e6b_._ec3_;
+                                r._f2ea3_._f2e6c_ = FTCircuit.ListScope._f2e6b_._ec3_;
                                 }
                             // Once the _ec3_ mode is set, later parameter blocks in this label are
                             // not read.
-                            if (input.IsEmptyElement == false && r._f2ea3_._f2e6c_ != FTCircuit._c16f_._f2e6b_._ec3_)
+                            if (input.IsEmptyElement == false && r._f2ea3_._f2e6c_ != FTCircuit.ListScope._f2e6b_._ec3_)
                                 {
-                                r._f2ea3_._f2e6c_ = FTCircuit._c16f_._f2e6b_._ec4_;
+                                r._f2ea3_._f2e6c_ = FTCircuit.ListScope._f2e6b_._ec4_;
                                 ReadParameters(keys, vals);
                                 }
                             }
@@ -467,9 +467,9 @@ namespace GalriVia
         /// Reads a plain font label. Unlike the other labels it stores the fourth colour attribute
         /// in _f244_.
         /// </summary>
-        FTCircuit._c175_ ReadFontLabel(bool read_ids)
+        FTCircuit.SwitchingTableSettings ReadFontLabel(bool read_ids)
             {
-            FTCircuit._c175_ r = new FTCircuit._c175_();
+            FTCircuit.SwitchingTableSettings r = new FTCircuit.SwitchingTableSettings();
 
             if (input.IsEmptyElement == false)
                 {

@@ -14,9 +14,9 @@ namespace GalriVia
         /// comma-separated list, for example "a, b". With neither flag, no such attribute is
         /// written.
         /// </summary>
-        private void _f4a6c_(FTCircuit._c16b_ atatic_table_data, string table_id, string element_name)
+        private void _f4a6c_(FTCircuit.TableLinkInfo atatic_table_data, string table_id, string element_name)
         {
-            FTCircuit._c16b_ defaults = new FTCircuit._c16b_();
+            FTCircuit.TableLinkInfo defaults = new FTCircuit.TableLinkInfo();
             _f48db_(_f46c1_);
             _f48d8_(_f469d_, element_name);
             _f48d8_(_f4827_, table_id);
@@ -971,14 +971,14 @@ namespace GalriVia
 
                         if (component.GraphProps._e16e_.components != null && component.GraphProps._e16e_.components.Count > 0)
                         {
-                            foreach (FTCircuit._c170_._c171_ legendComponent in component.GraphProps._e16e_.components)
+                            foreach (FTCircuit.StateDiagramData.DiagramComponent legendComponent in component.GraphProps._e16e_.components)
                             {
                                 _f48db_(_f4697_);
                                 _f48d8_(_f4707_, legendComponent._f106e_);
                                 _f48d8_(_f46f9_, "O" + legendComponent._f23d_);
                                 if (legendComponent.entries != null)
                                 {
-                                    foreach (FTCircuit._c170_._c171_._c172_ entry in legendComponent.entries)
+                                    foreach (FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter entry in legendComponent.entries)
                                     {
                                         if (entry != null && !string.IsNullOrEmpty(entry._f52d_))
                                         {

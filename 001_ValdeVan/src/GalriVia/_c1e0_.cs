@@ -2782,7 +2782,7 @@ namespace GalriVia
 		/// Layer names come from the layer description with non-identifier characters replaced, or
 		/// from the index when there is no description. Each name is set only once.
 		/// </summary>
-		private static void EnsureLayerName(FTCircuit._c165_[] circuit_layers, string[] layerNames, int layerIndex)
+		private static void EnsureLayerName(FTCircuit.DrawingLayer[] circuit_layers, string[] layerNames, int layerIndex)
 		{
 			if (layerNames[layerIndex] == null)
 			{
@@ -3388,9 +3388,9 @@ namespace GalriVia
 			return null;
 		}
 
-		private FTCircuit._c162_<FTComponent> save_fluidsim_blocks(double zoom, double offsetX, double offsetY, int flags)
+		private FTCircuit.ComponentList<FTComponent> save_fluidsim_blocks(double zoom, double offsetX, double offsetY, int flags)
 		{
-			FTCircuit._c162_<FTComponent> components = new FTCircuit._c162_<FTComponent>(blocks.Count, 1.0);
+			FTCircuit.ComponentList<FTComponent> components = new FTCircuit.ComponentList<FTComponent>(blocks.Count, 1.0);
 			string prefix = "";
 			DxfBlock entities = FindBlock("ENTITIES");
 			if (entities == null)
@@ -3403,10 +3403,10 @@ namespace GalriVia
 			{
 				FTMatrix transform = new FTMatrix();
 				transform._f333e_(zoom, zoom);
-				FTCircuit._c162_<FTComponent> created = CreateComponents(0.0, 0.0, zoom, zoom, 0.0, entities, insert: true, only_insert: false, prefix, x_minus: false, transform);
+				FTCircuit.ComponentList<FTComponent> created = CreateComponents(0.0, 0.0, zoom, zoom, 0.0, entities, insert: true, only_insert: false, prefix, x_minus: false, transform);
 				if (created != null)
 				{
-					FTCircuit._c162_<FTComponent> topLevel = new FTCircuit._c162_<FTComponent>(created.Count, 1.0);
+					FTCircuit.ComponentList<FTComponent> topLevel = new FTCircuit.ComponentList<FTComponent>(created.Count, 1.0);
 					foreach (FTComponent item in created)
 					{
 						item.GraphProps.origin += new SizeD(offsetX, offsetY);
@@ -3421,7 +3421,7 @@ namespace GalriVia
 					if (components.Count > 1)
 					{
 						FTComponent group = new FTComponent(FTObject.ObjectType._e166_);
-						group._f3977_ = new FTCircuit._c162_<FTComponent>();
+						group._f3977_ = new FTCircuit.ComponentList<FTComponent>();
 						group._f3977_.AddRange(topLevel);
 						components.Add(group);
 					}
@@ -3542,9 +3542,9 @@ namespace GalriVia
 			return components;
 		}
 
-		private FTCircuit._c162_<FTComponent> CreateComponents(double x, double y, double x_scal, double y_scal, double angle, DxfBlock block, bool insert, bool only_insert, string prefix, bool x_minus, FTMatrix transform)
+		private FTCircuit.ComponentList<FTComponent> CreateComponents(double x, double y, double x_scal, double y_scal, double angle, DxfBlock block, bool insert, bool only_insert, string prefix, bool x_minus, FTMatrix transform)
 		{
-			FTCircuit._c162_<FTComponent> components = new FTCircuit._c162_<FTComponent>(1, 1.0);
+			FTCircuit.ComponentList<FTComponent> components = new FTCircuit.ComponentList<FTComponent>(1, 1.0);
 			FTComponent component = new FTComponent(FTObject.ObjectType.Component);
 			component.GraphProps._f3646_("default");
 			ArrayList primitives = new ArrayList(block.entities.Count);
@@ -3682,7 +3682,7 @@ namespace GalriVia
 					catch
 					{
 					}
-					FTCircuit._c162_<FTComponent> inserted = CreateComponents(px[0], py[0], x_scal * entity.r[1], y_scal * entity.r[2], angle + entity.angle[0] * (double)Math.Sign(x_scal) * (double)Math.Sign(y_scal), FindBlock(entity.name), insert: true, only_insert: false, prefix, x_minus: entity.flags[5] < 0, insertTransform);
+					FTCircuit.ComponentList<FTComponent> inserted = CreateComponents(px[0], py[0], x_scal * entity.r[1], y_scal * entity.r[2], angle + entity.angle[0] * (double)Math.Sign(x_scal) * (double)Math.Sign(y_scal), FindBlock(entity.name), insert: true, only_insert: false, prefix, x_minus: entity.flags[5] < 0, insertTransform);
 					components.AddRange(inserted);
 					if (inserted.Count <= 1)
 					{
@@ -3690,7 +3690,7 @@ namespace GalriVia
 					}
 					// A nested insert with several parts is wrapped in its own group.
 					FTComponent group = new FTComponent(FTObject.ObjectType._e166_);
-					group._f3977_ = new FTCircuit._c162_<FTComponent>();
+					group._f3977_ = new FTCircuit.ComponentList<FTComponent>();
 					group._f3977_.AddRange(inserted);
 					foreach (FTComponent member in inserted)
 					{

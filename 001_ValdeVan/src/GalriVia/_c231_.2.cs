@@ -119,9 +119,9 @@ namespace GalriVia
 			string result = null;
 			return result;
 		}
-		public static FTCircuit._c162_<FTComponent> _f3f44_(string path)
+		public static FTCircuit.ComponentList<FTComponent> _f3f44_(string path)
 		{
-			FTCircuit._c162_<FTComponent> components = new FTCircuit._c162_<FTComponent>();
+			FTCircuit.ComponentList<FTComponent> components = new FTCircuit.ComponentList<FTComponent>();
 			// A single buffer of 100000 elements is shared by every file, and count restarts at 0
 			// for each file. A file with more drawing lines than that throws out of this method.
 			FTComponent.ComponentGraphics._c1b2_._s2d_[] lines = new FTComponent.ComponentGraphics._c1b2_._s2d_[100000];
@@ -469,7 +469,7 @@ namespace GalriVia
 		/// derived parameters. Any exception, including a template key missing from the library, is
 		/// swallowed, so the component can be left partly rebuilt.
 		/// </summary>
-		private static void _f3f47_(FTComponent comp, FTComponent lib_wnd_SymbolTemplateCyl, FTCircuit._c162_<FTComponent> circ_comps)
+		private static void _f3f47_(FTComponent comp, FTComponent lib_wnd_SymbolTemplateCyl, FTCircuit.ComponentList<FTComponent> circ_comps)
 		{
 			try
 			{

@@ -12,7 +12,7 @@ namespace GalriVia
         /// attributes are mapped to template parts. Any exception leaves the component as far as it
         /// got, with no rethrow.
         /// </summary>
-        private static void ConvertDirectionalValve(FTComponent comp, FTComponent templateWV, FTCircuit._c162_<FTComponent> circ_comps)
+        private static void ConvertDirectionalValve(FTComponent comp, FTComponent templateWV, FTCircuit.ComponentList<FTComponent> circ_comps)
         {
             try
             {

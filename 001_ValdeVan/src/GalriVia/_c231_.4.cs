@@ -43,11 +43,11 @@ namespace GalriVia
         /// the header and preview records are read, by _f3f01_), so a legacy circuit is reported
         /// as unreadable: null components and empty properties, as for a missing file.
         /// </summary>
-        public static FTCircuit._c162_<FTComponent> _f3f0c_(Stream fs, FTKB Kb, FTCircuit._c165_[] layers, out _s42_ circ_props, out GalriVia.PageSettings _f26b1_, out FTCircuit._c176_ parts_list_options, Dictionary<string, FTComponent> _f22ea_, PackedBinary packed)
+        public static FTCircuit.ComponentList<FTComponent> _f3f0c_(Stream fs, FTKB Kb, FTCircuit.DrawingLayer[] layers, out _s42_ circ_props, out GalriVia.PageSettings _f26b1_, out FTCircuit.PartsListConfiguration parts_list_options, Dictionary<string, FTComponent> _f22ea_, PackedBinary packed)
         {
             circ_props = new _s42_();
             _f26b1_ = new GalriVia.PageSettings();
-            parts_list_options = new FTCircuit._c176_();
+            parts_list_options = new FTCircuit.PartsListConfiguration();
             return null;
         }
 

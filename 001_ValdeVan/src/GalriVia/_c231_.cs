@@ -465,7 +465,7 @@ namespace GalriVia {
       return null;
     }
 
-    public static FTCircuit._c162_<FTComponent> _f3f0c_(string filename, FTKB Kb, FTCircuit._c165_[] layers, out _s42_ circ_props, out GalriVia.PageSettings _f26b1_, out FTCircuit._c176_ parts_list_options, Dictionary<string, FTComponent> _f22ea_) {
+    public static FTCircuit.ComponentList<FTComponent> _f3f0c_(string filename, FTKB Kb, FTCircuit.DrawingLayer[] layers, out _s42_ circ_props, out GalriVia.PageSettings _f26b1_, out FTCircuit.PartsListConfiguration parts_list_options, Dictionary<string, FTComponent> _f22ea_) {
       try {
         // A missing or unreadable file returns null, with empty property objects in the out
         // parameters.
@@ -478,7 +478,7 @@ namespace GalriVia {
       }
       circ_props = new _s42_();
       _f26b1_ = new GalriVia.PageSettings();
-      parts_list_options = new FTCircuit._c176_();
+      parts_list_options = new FTCircuit.PartsListConfiguration();
       return null;
     }
   }

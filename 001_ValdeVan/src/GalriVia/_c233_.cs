@@ -17,7 +17,7 @@ namespace GalriVia
         /// reordering them changes the result. Any exception ends the whole layout silently and
         /// leaves the steps done so far in place.
         /// </summary>
-        public void _f3f87_(FTCircuit._c162_<FTComponent> components, Dictionary<FTConnector, List<FTConnector>> multi_connect, FTCircuit circuit, List<XMLInOut._c27c_> attributeLabels, List<XMLInOut._c27d_> designationLabels, FTKB kb)
+        public void _f3f87_(FTCircuit.ComponentList<FTComponent> components, Dictionary<FTConnector, List<FTConnector>> multi_connect, FTCircuit circuit, List<XMLInOut._c27c_> attributeLabels, List<XMLInOut._c27d_> designationLabels, FTKB kb)
         {
             try
             {
@@ -1084,7 +1084,7 @@ namespace GalriVia
                 // start at 0 and rely on this.
                 if (circuitBounds.Left > -100.0 && circuitBounds.Top > -200.0)
                 {
-                    FTCircuit._c162_<FTComponent> allComponents = new FTCircuit._c162_<FTComponent>(circuit.Components.Count, circuit._fecf_);
+                    FTCircuit.ComponentList<FTComponent> allComponents = new FTCircuit.ComponentList<FTComponent>(circuit.Components.Count, circuit._fecf_);
                     foreach (FTComponent component in circuit.Components)
                     {
                         allComponents.Add(component);
@@ -1103,7 +1103,7 @@ namespace GalriVia
                     RectangleD row = new RectangleD(0.0, rowTop, circuitBounds.Width, rowHeight);
                     double nextTop = 1E+10;
                     bool rowEmpty = true;
-                    FTCircuit._c162_<FTComponent> below = new FTCircuit._c162_<FTComponent>();
+                    FTCircuit.ComponentList<FTComponent> below = new FTCircuit.ComponentList<FTComponent>();
                     List<RectangleD> wires = new List<RectangleD>();
                     foreach (FTComponent component in circuit.Components)
                     {
@@ -1406,7 +1406,7 @@ namespace GalriVia
                     RectangleD column = new RectangleD(columnLeft, circuitBounds.Top - 10.0, columnWidth, circuitBounds.Height * 2.0);
                     double nextLeft = 1E+10;
                     bool columnEmpty = true;
-                    FTCircuit._c162_<FTComponent> right = new FTCircuit._c162_<FTComponent>();
+                    FTCircuit.ComponentList<FTComponent> right = new FTCircuit.ComponentList<FTComponent>();
                     List<RectangleD> wires = new List<RectangleD>();
                     foreach (FTComponent component in circuit.Components)
                     {
@@ -2062,7 +2062,7 @@ namespace GalriVia
         /// with one already collected, until a round adds nothing. Components are keyed by ID, so
         /// each appears once. On any exception the result is null, and callers skip null.
         /// </summary>
-        private static List<FTComponent> CollectConnectedComponents(FTComponent start, FTCircuit._c162_<FTComponent> comps)
+        private static List<FTComponent> CollectConnectedComponents(FTComponent start, FTCircuit.ComponentList<FTComponent> comps)
         {
             try
             {

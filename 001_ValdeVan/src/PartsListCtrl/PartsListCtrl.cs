@@ -21,7 +21,7 @@ namespace PartsListCtrl
     {
         //-----------------------------------------------------------
         private FTCircuit ref_circ;
-        private FTCircuit._c176_ dpl;
+        private FTCircuit.PartsListConfiguration dpl;
         private FTProject prj;
         private PartsListPropsCallBackDelegate doPropsCallBack;
         private PartsListExportCallBackDelegate doExportCallBack;
@@ -138,7 +138,7 @@ namespace PartsListCtrl
                         }
                     }
 
-                    foreach (FTCircuit._s17_ l in circ._f2ed7_.lines)
+                    foreach (FTCircuit.ObjectRow l in circ._f2ed7_.lines)
                     {
                         if (visible || !l._f2e52_)
                         {
@@ -530,7 +530,7 @@ namespace PartsListCtrl
 		///  Initialise Partlist
 		/// </summary>
         //-----------------------------------------------------------
-        public int Setup(FTCircuit._c176_ dpl, FTCircuit circuit, FTProject project, 
+        public int Setup(FTCircuit.PartsListConfiguration dpl, FTCircuit circuit, FTProject project, 
             List<XMLInOut.DkiDbStruct> dki_db, SharedResources._c19f_ translations)
         //-----------------------------------------------------------
         {
@@ -1333,7 +1333,7 @@ namespace PartsListCtrl
                                                         if (comp.detailed_designation._f39ce_)
                                                         {
                                                             // user intended to set things in dialog, or accepted things; so lets commit dialog state
-                                                            FTCircuit.UpdateDesignations(new FTCircuit._c162_<FTComponent>() { { comp } }, circ, prj, out _, null);
+                                                            FTCircuit.UpdateDesignations(new FTCircuit.ComponentList<FTComponent>() { { comp } }, circ, prj, out _, null);
                                                             dataGridView1.Rows[row_idx].Cells[col_idx].Value = comp.designation;
                                                         }
                                                     }
@@ -2631,13 +2631,13 @@ namespace PartsListCtrl
 
         #region parts lists graphics and prints
         /// <summary>The stepwise drawing under the name the exporter calls it by.</summary>
-        public bool _f2ebf_(FTCircuit._c176_ dpl, string title, Graphics g, ref int colNum, ref int rowNum, Rectangle bounds, double scaling, bool invisible)
+        public bool _f2ebf_(FTCircuit.PartsListConfiguration dpl, string title, Graphics g, ref int colNum, ref int rowNum, Rectangle bounds, double scaling, bool invisible)
         {
             return DrawGraphicsStepwise(dpl, title, g, ref colNum, ref rowNum, bounds, scaling, invisible);
         }
 
         //-----------------------------------------------------------
-        public bool DrawGraphicsStepwise(FTCircuit._c176_ dpl, string title,
+        public bool DrawGraphicsStepwise(FTCircuit.PartsListConfiguration dpl, string title,
             Graphics g, ref int colNum, ref int rowNum, Rectangle bounds,
             double scaling, bool invisible)
         //-----------------------------------------------------------

@@ -5,7 +5,7 @@ namespace PartsListCtrl
     // The callbacks the host hands to the parts list control (PartsListControl), in the form the control calls them.
 
     /// <summary>Opens the parts list settings; comp is the parts list object, or null for the circuit's own list.</summary>
-    public delegate void PartsListPropsCallBackDelegate(FTCircuit._c176_ dpl, PartsListControl ctrl, FTCircuit circ, FTComponent comp);
+    public delegate void PartsListPropsCallBackDelegate(FTCircuit.PartsListConfiguration dpl, PartsListControl ctrl, FTCircuit circ, FTComponent comp);
 
     /// <summary>Exports the parts list of the circuit.</summary>
     public delegate void PartsListExportCallBackDelegate(PartsListControl ctrl, FTCircuit circ);

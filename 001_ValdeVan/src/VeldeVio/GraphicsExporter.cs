@@ -222,7 +222,7 @@ namespace VeldeVio
         /// deleted. For non-PDF output, and for PDF when the single-file flag is off, each page
         /// gets its own file named name_2, name_3 and so on.
         /// </summary>
-        public bool _f1ff3_(List<FTCircuit._c163_> circs, FTComponent.ComponentGraphics._c1b2_._c1b6_ draw_options, RectangleD rect, string file_name, bool _fc81_, InvalidateAllViewsDelegate InvalidateAllViews,
+        public bool _f1ff3_(List<FTCircuit.CircuitModuleItem> circs, FTComponent.ComponentGraphics._c1b2_._c1b6_ draw_options, RectangleD rect, string file_name, bool _fc81_, InvalidateAllViewsDelegate InvalidateAllViews,
             _c258_.SetProgressBarValueDelegateEx _fd01_)
         {
             try
@@ -245,7 +245,7 @@ namespace VeldeVio
                 }
                 // The list must not be empty, because indexing the last element of an empty list
                 // throws and the outer catch then returns false.
-                FTCircuit._c163_ lastCirc = circs[circs.Count - 1];
+                FTCircuit.CircuitModuleItem lastCirc = circs[circs.Count - 1];
 
                 if (_fd01_ != null)
                     _fd01_(0, null);
@@ -277,7 +277,7 @@ namespace VeldeVio
                 int pageCount = circs.Count;
                 var combinePages = exportParams.printOverviewPage;
                 if (combinePages)
-                    foreach (FTCircuit._c163_ c in circs)
+                    foreach (FTCircuit.CircuitModuleItem c in circs)
                         pageCount += c.circ._f2e03_();
 
                 // The offsets, scale and first-page flag are reset on each pass, so both passes
@@ -290,7 +290,7 @@ namespace VeldeVio
                     double scale = 1d;
                     SizeD sbb = new SizeD(-1, -1);
 
-                    foreach (FTCircuit._c163_ circ in circs)
+                    foreach (FTCircuit.CircuitModuleItem circ in circs)
                     {
                         if (_f2b95_.IsCancellationRequested)
                         {
@@ -350,7 +350,7 @@ namespace VeldeVio
                                         if (!SharedResources._f3391_[i])
                                         {
                                             if (circuit.DrawingLayers.Layers[i] == null)
-                                                circuit.DrawingLayers.Layers[i] = new GalriVia.FTCircuit._c165_();
+                                                circuit.DrawingLayers.Layers[i] = new GalriVia.FTCircuit.DrawingLayer();
 
                                             circuit.DrawingLayers.Layers[i].visible = false;
                                         }
@@ -1668,7 +1668,7 @@ namespace VeldeVio
                 project = new FTProject(new FTTreeNode(null));
                 project._f436c_(firstCirc);
             }
-            List<FTCircuit._c163_> circuits = new List<FTCircuit._c163_>();
+            List<FTCircuit.CircuitModuleItem> circuits = new List<FTCircuit.CircuitModuleItem>();
 
             try
             {
@@ -1686,7 +1686,7 @@ namespace VeldeVio
                     if (firstCirc == null)
                         firstCirc = circ;
 
-                    circuits.Add(new GalriVia.FTCircuit._c163_(circ, null));
+                    circuits.Add(new GalriVia.FTCircuit.CircuitModuleItem(circ, null));
                     string dbKey = circ._f2efc_(project);
 
                     // Each database list is read only once per key. The lock guards the dictionary

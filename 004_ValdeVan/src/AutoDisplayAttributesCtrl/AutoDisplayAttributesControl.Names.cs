@@ -12,16 +12,16 @@ namespace AutoDisplayAttributesCtrl
     public class _c3_ : AutoDisplayAttributesControl
     {
         /// <summary>The settings shown.</summary>
-        public FTCircuit._c164_[] _f16_
+        public FTCircuit.AutoAttributeDisplay[] _f16_
         {
             get { return AutoDisplayAttributes; }
             set { AutoDisplayAttributes = value; }
         }
 
         /// <summary>The settings as edited, in the order of the rows.</summary>
-        public List<FTCircuit._c164_> GetAutoAttribList()
+        public List<FTCircuit.AutoAttributeDisplay> GetAutoAttribList()
         {
-            return new List<FTCircuit._c164_>(AutoDisplayAttributes);
+            return new List<FTCircuit.AutoAttributeDisplay>(AutoDisplayAttributes);
         }
 
         /// <summary>The table can be read but not edited (no rows added or deleted).</summary>

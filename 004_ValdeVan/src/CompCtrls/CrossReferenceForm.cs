@@ -125,7 +125,7 @@ namespace CompCtrls
             {
                 if (circ.DrawingLayers.Layers[i] == null)
                 {
-                    circ.DrawingLayers.Layers[i] = new GalriVia.FTCircuit._c165_();
+                    circ.DrawingLayers.Layers[i] = new GalriVia.FTCircuit.DrawingLayer();
                 }
 
                 string layer_desc = (circ.DrawingLayers.Layers[i].description != null) ? circ.DrawingLayers.Layers[i].description : "";

@@ -621,12 +621,12 @@ public class CylinderConfigCtrl : UserControl
 	/// works on the whole circuit and removes them.
 	/// </summary>
 	private void AssembleCylinder()
-		{AssembleCylinder(new FTCircuit._c162_<FTComponent> { comp }, comp, false);}
+		{AssembleCylinder(new FTCircuit.ComponentList<FTComponent> { comp }, comp, false);}
 
 	public void AssembleCylinder(FTComponent c, FTCircuit circ)
 		=> AssembleCylinder(circ.Components, c, true);
 
-	void AssembleCylinder(FTCircuit._c162_<FTComponent> comps, FTComponent c, bool remove_lost_connector_objects)
+	void AssembleCylinder(FTCircuit.ComponentList<FTComponent> comps, FTComponent c, bool remove_lost_connector_objects)
 	{
 		// UpdateData sets check boxes and the slider, and their change events call back into here.
 		// This guard stops the symbol being rebuilt from a half-reset panel. ConfigChanged is

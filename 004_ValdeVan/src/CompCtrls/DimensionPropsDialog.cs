@@ -93,7 +93,7 @@ namespace CompCtrls {
 				// Layers 1..255 map to combo index layer-1. Empty slots are created in the circuit
 				// here so every entry has a description.
 				for (int i=1; i<256; i++) {
-					if (circ.DrawingLayers.Layers[i] == null) circ.DrawingLayers.Layers[i] = new FTCircuit._c165_();
+					if (circ.DrawingLayers.Layers[i] == null) circ.DrawingLayers.Layers[i] = new FTCircuit.DrawingLayer();
 					string desc = circ.DrawingLayers.Layers[i].description != null ? circ.DrawingLayers.Layers[i].description : "";
 					comboBoxLayer.Items.Add(i.ToString() + " " + desc);
 				}

@@ -82,7 +82,7 @@ namespace CompCtrls
 			{
 				if ( circ.DrawingLayers.Layers[i] == null )
 				{
-					circ.DrawingLayers.Layers[i] = new FTCircuit._c165_();
+					circ.DrawingLayers.Layers[i] = new FTCircuit.DrawingLayer();
 				}
 
 				string name = ( circ.DrawingLayers.Layers[i].description != null ) ?

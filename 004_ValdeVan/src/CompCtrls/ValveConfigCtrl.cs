@@ -621,7 +621,7 @@ namespace CompCtrls
 		/// Passes the full panel state to c._f922_. comps is the set of components to work on, and
 		/// remove_lost_connector_obects is passed through unchanged.
 		/// </summary>
-		private void ApplyConfiguration(FTCircuit._c162_<FTComponent> comps, FTComponent c, int pins, bool remove_lost_connector_obects)
+		private void ApplyConfiguration(FTCircuit.ComponentList<FTComponent> comps, FTComponent c, int pins, bool remove_lost_connector_obects)
 		{
 			if (this.updating)
 			{
@@ -639,7 +639,7 @@ namespace CompCtrls
 		/// </summary>
 		private void ApplyConfiguration()
 		{
-			this.ApplyConfiguration(new FTCircuit._c162_<FTComponent>
+			this.ApplyConfiguration(new FTCircuit.ComponentList<FTComponent>
 			{
 				comp
 			}, comp, this.pinCount, false);

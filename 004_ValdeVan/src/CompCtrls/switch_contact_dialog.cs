@@ -337,7 +337,7 @@ namespace CompCtrls
                         // The preview draws a clone in a throwaway circuit, so the real component
                         // is not touched before Apply.
                         FTComponent small_comp = comp.Clone(true, true, true);
-                        FTCircuit._c175_ par = small_comp.GraphProps.text_box.SwitchingElementsTable;
+                        FTCircuit.SwitchingTableSettings par = small_comp.GraphProps.text_box.SwitchingElementsTable;
 
                         par.font_name = this.font_name;
                         par.font_size = this.font_size;
@@ -738,7 +738,7 @@ namespace CompCtrls
             // Circuits and components are collected first, so every circuit is deselected before
             // any component is selected. This keeps rows from several pages selected together.
             List<FTCircuit> ref_circ_list = new List<FTCircuit>();
-            FTCircuit._c162_<FTComponent> comp_list = new FTCircuit._c162_<FTComponent>();
+            FTCircuit.ComponentList<FTComponent> comp_list = new FTCircuit.ComponentList<FTComponent>();
 
             foreach (DataGridViewRow ref_dgvr in dataGridViewContacts.SelectedRows)
             {

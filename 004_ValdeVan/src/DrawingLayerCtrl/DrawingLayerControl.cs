@@ -41,7 +41,7 @@ namespace DrawingLayerCtrl
             SelectionMode = DataGridViewSelectionMode.CellSelect,
             BackgroundColor = System.Drawing.SystemColors.Window
         };
-        FTCircuit._c165_[] layers = new FTCircuit._c165_[0];
+        FTCircuit.DrawingLayer[] layers = new FTCircuit.DrawingLayer[0];
         bool filling;
 
         public event EventHandler<_c65_> CellEndEdit;
@@ -69,12 +69,12 @@ namespace DrawingLayerCtrl
         }
 
         /// <summary>The layers, indexed by layer number (the array is the control's; set it to show others).</summary>
-        public FTCircuit._c165_[] Layers
+        public FTCircuit.DrawingLayer[] Layers
         {
             get { return layers; }
             set
             {
-                layers = value ?? new FTCircuit._c165_[0];
+                layers = value ?? new FTCircuit.DrawingLayer[0];
                 Fill();
             }
         }
@@ -92,7 +92,7 @@ namespace DrawingLayerCtrl
             grid.Rows.Clear();
             for (int i = 0; i < layers.Length; i++)
             {
-                FTCircuit._c165_ layer = layers[i];
+                FTCircuit.DrawingLayer layer = layers[i];
                 grid.Rows.Add(i.ToString(), layer?.description, layer == null || layer.visible, layer == null || layer.editable);
             }
             filling = false;
@@ -104,7 +104,7 @@ namespace DrawingLayerCtrl
                 return;
             DataGridViewCell cell = grid.Rows[e.RowIndex].Cells[e.ColumnIndex];
             string name = grid.Columns[e.ColumnIndex].Name;
-            FTCircuit._c165_ layer = layers[e.RowIndex] ?? (layers[e.RowIndex] = new FTCircuit._c165_());
+            FTCircuit.DrawingLayer layer = layers[e.RowIndex] ?? (layers[e.RowIndex] = new FTCircuit.DrawingLayer());
             string text = cell.Value as string;
             if (string.IsNullOrEmpty(text))
                 text = null;

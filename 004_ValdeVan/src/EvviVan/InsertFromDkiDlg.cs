@@ -1937,7 +1937,7 @@ namespace FluidTools
                         #region Try mapping list
                         bool try_ident_codes;
                         bool mapped;
-                        GalriVia.FTCircuit._c162_<GalriVia.FTComponent> symbols = main_frame._f14db_._f13e2_(lang, dbs.DkiDbStruct.ident1, dbs.DkiDbStruct.ident2, dbs.DkiDbStruct.partno, out try_ident_codes, out mapped);
+                        GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> symbols = main_frame._f14db_._f13e2_(lang, dbs.DkiDbStruct.ident1, dbs.DkiDbStruct.ident2, dbs.DkiDbStruct.partno, out try_ident_codes, out mapped);
                         if (symbols != null)
                         {
                             dbs.Symbols.Add(new XMLInOut._c284_._c285_(new GalriVia.SharedResources._c19c_._c19d_(null, null, false, "1", "0", "99", this.SelectPlanTypes(symbols), false), symbols));
@@ -1955,7 +1955,7 @@ namespace FluidTools
                 if (dbs.Symbols.Count < max_symbols && !string.IsNullOrEmpty(dbs.DkiDbStruct.ident1))
                 {
                     string abw;
-                    GalriVia.FTCircuit._c162_<GalriVia.FTComponent> symbols = main_frame._f14db_.AssembleIdentCode(dbs.DkiDbStruct.ident1, false, false, 1, null, out abw, true);
+                    GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> symbols = main_frame._f14db_.AssembleIdentCode(dbs.DkiDbStruct.ident1, false, false, 1, null, out abw, true);
                     if (symbols != null && symbols.Count > 0)
                     {
                         dbs.Symbols.Add(new XMLInOut._c284_._c285_(new GalriVia.SharedResources._c19c_._c19d_(null, null, false, "1", "0", "99", this.SelectPlanTypes(symbols), false), symbols));
@@ -1977,7 +1977,7 @@ namespace FluidTools
                 if (dbs.Symbols.Count < max_symbols && !string.IsNullOrEmpty(dbs.DkiDbStruct.ident2))
                 {
                     string abz;
-                    GalriVia.FTCircuit._c162_<GalriVia.FTComponent> symbols = main_frame._f14db_.AssembleIdentCode(dbs.DkiDbStruct.ident2, false, false, 1, null, out abz, true);
+                    GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> symbols = main_frame._f14db_.AssembleIdentCode(dbs.DkiDbStruct.ident2, false, false, 1, null, out abz, true);
                     if (symbols != null && symbols.Count > 0)
                     {
                         dbs.Symbols.Add(new XMLInOut._c284_._c285_(new GalriVia.SharedResources._c19c_._c19d_(null, null, false, "1", "0", "99", this.SelectPlanTypes(symbols), false), symbols));
@@ -1998,7 +1998,7 @@ namespace FluidTools
             catch { }
         }
 
-        private string SelectPlanTypes(GalriVia.FTCircuit._c162_<GalriVia.FTComponent> symbols)
+        private string SelectPlanTypes(GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> symbols)
         {
             try
             {
@@ -2879,7 +2879,7 @@ namespace FluidTools
                         {
                             if (symbol._c19d_.SortOrder > 0)
                             {
-                                GalriVia.FTCircuit._c162_<GalriVia.FTComponent> comps = symbol._f49cd_;
+                                GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> comps = symbol._f49cd_;
 
                                 GalriVia.FTCircuit circuit = new GalriVia.FTCircuit(main_frame._f132f_, comps);
 

@@ -47,7 +47,7 @@ namespace FluidTools
 		/// is not a parentless detailed designation. A designation text is then added unless the
 		/// circuit's auto-attribute display hides designations.
 		/// </summary>
-		private void CreateAutoSymbols(FTProject Project, FTCircuit._c162_<FTComponent> all_inserted_comps_and_texts, FTComponent comp)
+		private void CreateAutoSymbols(FTProject Project, FTCircuit.ComponentList<FTComponent> all_inserted_comps_and_texts, FTComponent comp)
 		{
 			if (comp._f3977_ != null) //comp is a group
 			{
@@ -73,10 +73,10 @@ namespace FluidTools
 				bool insert_designation_text = true;
 				try
 				{
-					List<FTCircuit._c164_> aad_list = _f1aca_._fdac_.FindCircuitAutoAttributeDisplay(Project);
+					List<FTCircuit.AutoAttributeDisplay> aad_list = _f1aca_._fdac_.FindCircuitAutoAttributeDisplay(Project);
 					if (aad_list != null)
 					{
-						foreach (FTCircuit._c164_ aad in aad_list)
+						foreach (FTCircuit.AutoAttributeDisplay aad in aad_list)
 						{
 							// Only the first designation entry decides; when the list is missing
 							// or the lookup throws, the text is inserted by default.
@@ -120,7 +120,7 @@ namespace FluidTools
 		/// Stops counting at 2, so callers can only tell 0, 1 or "more than one" apart. All IDs are
 		/// gathered into a set first.
 		/// </summary>
-		private static int CountMutiplePropertyFormat(FTCircuit._c162_<FTComponent> comp_copy)
+		private static int CountMutiplePropertyFormat(FTCircuit.ComponentList<FTComponent> comp_copy)
         {
 			int count_multiple_property_format = 0;
 			HashSet<long> component_format_comp_ids = new HashSet<long>();
@@ -258,7 +258,7 @@ namespace FluidTools
 									try
 									{
 										Dictionary<string, int> next_detail_numbers = new Dictionary<string, int>();
-										FTCircuit._c162_<FTComponent> group_comps = new FTCircuit._c162_<FTComponent>(comp._f39a1_);
+										FTCircuit.ComponentList<FTComponent> group_comps = new FTCircuit.ComponentList<FTComponent>(comp._f39a1_);
 										// The children are sorted first, so numbering follows that
 										// order and starts again from 1 on every call, because the
 										// dictionary is rebuilt here each time.
@@ -360,16 +360,16 @@ namespace FluidTools
 
 
 		//returns max_dimension_y
-		private double InsertAllAutoAttributes(ref double max_dimension_x, ref double max_dimension_y, FTCircuit._c162_<FTComponent> all_inserted_comps_and_texts, FTComponent comp, int layer, string prefered_attribute_name, string language, List<FTCircuit._c164_> aad_list)
+		private double InsertAllAutoAttributes(ref double max_dimension_x, ref double max_dimension_y, FTCircuit.ComponentList<FTComponent> all_inserted_comps_and_texts, FTComponent comp, int layer, string prefered_attribute_name, string language, List<FTCircuit.AutoAttributeDisplay> aad_list)
 		{
 			try
 			{
 				// Only entries that are shown and do not have _f2dd4_ set are used. A duplicate
 				// key makes Add throw, and the outer catch then ends the method early.
-				Dictionary<string, FTCircuit._c164_> aad_dictionary = new Dictionary<string, FTCircuit._c164_>();
+				Dictionary<string, FTCircuit.AutoAttributeDisplay> aad_dictionary = new Dictionary<string, FTCircuit.AutoAttributeDisplay>();
 				if (aad_list != null)
 				{
-					foreach (FTCircuit._c164_ aad in aad_list)
+					foreach (FTCircuit.AutoAttributeDisplay aad in aad_list)
 					{
 						if (aad.show && !aad._f2dd4_)
 						{

@@ -22,8 +22,8 @@ namespace FluidTools
         /// those objects were re-registered under new IDs. Any exception anywhere is swallowed, so
         /// a partial update is possible and the caller is never told.
         /// </summary>
-        public void _f1d29_(GalriVia.FTCircuit._c162_<GalriVia.FTComponent> objects_to_be_moved,
-            GalriVia.FTCircuit._c162_<GalriVia.FTComponent> glob_objs,
+        public void _f1d29_(GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> objects_to_be_moved,
+            GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> glob_objs,
             GalriVia.FTProject Project,
             Dictionary<string, GalriVia.FTComponent> old_global_objects)
         {
@@ -334,7 +334,7 @@ namespace FluidTools
                                             // A text ending in _f3ff6_ is bound to the whole
                                             // global object, which is searched among the
                                             // destination's virtual-circuit components.
-                                            foreach (GalriVia.FTComponent go in (prj_vcirc != null ? prj_vcirc.Components : new GalriVia.FTCircuit._c162_<GalriVia.FTComponent>()))
+                                            foreach (GalriVia.FTComponent go in (prj_vcirc != null ? prj_vcirc.Components : new GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent>()))
                                             {
                                                 if (text.EndsWith(GalriVia.FTConst._f3ff8_ + "." + go.designation + "." + GalriVia.FTConst._f3ff6_))
                                                 {
@@ -485,13 +485,13 @@ namespace FluidTools
                 // array is passed, the scale is 1.0, and the circuit ID is -1.
                 if (_f14db_._f13fa_())
                 {
-                    GalriVia.FTCircuit._c162_<GalriVia.FTComponent> checked_components
-                        = new GalriVia.FTCircuit._c162_<GalriVia.FTComponent>();
+                    GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> checked_components
+                        = new GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent>();
                     // This replaces the empty collection created just above.
                     checked_components = _f14db_._f1375_();
                     _f1d12_((GalriVia.FTCircuit)null,
                         checked_components,
-                        (GalriVia.FTCircuit._c165_[])null,
+                        (GalriVia.FTCircuit.DrawingLayer[])null,
                         1.0d,
                         false,
                         false,
@@ -508,7 +508,7 @@ namespace FluidTools
                 return;
             }
             // With true, _f2fda_ collects the selected objects to delete.
-            GalriVia.FTCircuit._c162_<GalriVia.FTComponent> objects = circ._f2fda_(true);
+            GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> objects = circ._f2fda_(true);
 
             _f1d12_(circ, objects, circ.DrawingLayers.Layers, circ._fecf_, circ._f2db5_, circ._f2db7_, circ.ID);
 
@@ -1156,7 +1156,7 @@ namespace FluidTools
                 circ._f2eda_ = new GalriVia._c1a2_();
                 circ._f2eda_._f348b_ = true;
                 sel_prj._f4377_.DrawingLayers = circ.DrawingLayers;
-                circ.DrawingLayers = new GalriVia.FTCircuit._c169_();
+                circ.DrawingLayers = new GalriVia.FTCircuit.DrawingLayerSet();
                 circ.DrawingLayers._f2e4c_ = true;
                 sel_prj._f4377_._f2dce_ = circ._f2dce_;
                 circ._f2dce_ = new GalriVia.DesignationFormat();

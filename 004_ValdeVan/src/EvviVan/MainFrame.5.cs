@@ -835,7 +835,7 @@ namespace FluidTools
                     new_Project._f4377_.DrawingLayers._f2e4c_ = false;
                     new_Project._f4377_._f2ee6_ = _f1aa9_._f2587_ ? GalriVia.FTCircuit._f2ee5_.Arc : GalriVia.FTCircuit._f2ee5_.None;
                     new_Project._f4377_._f2ee7_ = false;
-                    new_Project._f4377_._f2dd9_ = new List<GalriVia.FTCircuit._c164_>(GalriVia.Options._c1e9_.AutoAttribDisplay.Value);
+                    new_Project._f4377_._f2dd9_ = new List<GalriVia.FTCircuit.AutoAttributeDisplay>(GalriVia.Options._c1e9_.AutoAttribDisplay.Value);
                     new_Project._f4377_._f2dda_ = false;
                     new_Project._f4377_._f2dd0_ = false;
                     new_Project._f4377_._f2dd1_ = GalriVia.Options._c1e9_.VerboseDesignationVariableFormat.Value;

@@ -514,10 +514,10 @@ namespace FluidTools
         // mode there is nothing to set up.
         if (pl_obj != null)
         {
-            if (pl_obj.GraphProps.text_box.PartsListSettings._f2ea6_ == GalriVia.FTCircuit._c176_._f2ea5_._ec4_)
+            if (pl_obj.GraphProps.text_box.PartsListSettings._f2ea6_ == GalriVia.FTCircuit.PartsListConfiguration._f2ea5_._ec4_)
                 return;
         }
-        else if (ref_circ.PartsListSettings._f2ea6_ == GalriVia.FTCircuit._c176_._f2ea5_._ec4_)
+        else if (ref_circ.PartsListSettings._f2ea6_ == GalriVia.FTCircuit.PartsListConfiguration._f2ea5_._ec4_)
             return;
 
         List<string> available_attribs = null;
@@ -569,11 +569,11 @@ namespace FluidTools
     #endregion
 
     #region Parts list settings
-    public bool EditPartsListSettings(GalriVia.FTCircuit._c176_ settings, PartsListCtrl.PartsListControl parts_list_ctrl, GalriVia.FTCircuit ref_circ, GalriVia.FTComponent pl_obj)
+    public bool EditPartsListSettings(GalriVia.FTCircuit.PartsListConfiguration settings, PartsListCtrl.PartsListControl parts_list_ctrl, GalriVia.FTCircuit ref_circ, GalriVia.FTComponent pl_obj)
     {
         return EditPartsListSettings(settings, parts_list_ctrl, ref_circ, pl_obj, PartsListDialog.PartsListTab.TabPages);
     }
-    public bool EditPartsListSettings(GalriVia.FTCircuit._c176_ settings, PartsListCtrl.PartsListControl parts_list_ctrl, GalriVia.FTCircuit ref_circ, GalriVia.FTComponent pl_obj, PartsListDialog.PartsListTab selected_tab)
+    public bool EditPartsListSettings(GalriVia.FTCircuit.PartsListConfiguration settings, PartsListCtrl.PartsListControl parts_list_ctrl, GalriVia.FTCircuit ref_circ, GalriVia.FTComponent pl_obj, PartsListDialog.PartsListTab selected_tab)
     {
         try
         {
@@ -629,16 +629,16 @@ namespace FluidTools
                     settings._f2e6f_();
 
                     if (dlg._f2660_.Checked)
-                        settings._f2e6c_ = GalriVia.FTCircuit._c176_._f2e6b_._ec3_;
+                        settings._f2e6c_ = GalriVia.FTCircuit.PartsListConfiguration._f2e6b_._ec3_;
                     else if (dlg._f265f_.Checked)
-                        settings._f2e6c_ = GalriVia.FTCircuit._c176_._f2e6b_._ec2_;
+                        settings._f2e6c_ = GalriVia.FTCircuit.PartsListConfiguration._f2e6b_._ec2_;
                     else
-                        settings._f2e6c_ = GalriVia.FTCircuit._c176_._f2e6b_._ec4_;
+                        settings._f2e6c_ = GalriVia.FTCircuit.PartsListConfiguration._f2e6b_._ec4_;
 
                     if (dlg._f2665_.Checked)
-                        settings._f2ea6_ = GalriVia.FTCircuit._c176_._f2ea5_._ec5_;
+                        settings._f2ea6_ = GalriVia.FTCircuit.PartsListConfiguration._f2ea5_._ec5_;
                     else
-                        settings._f2ea6_ = GalriVia.FTCircuit._c176_._f2ea5_.ListSelectedAttribs;
+                        settings._f2ea6_ = GalriVia.FTCircuit.PartsListConfiguration._f2ea5_.ListSelectedAttribs;
 
                     settings.user_attribs_override_catalog_data = dlg.user_attribs_override_catalog_data;
 
@@ -799,7 +799,7 @@ namespace FluidTools
                 if (circ != null)
                 {
                     circ._f2ed9_ = GalriVia.FTCircuit.DefaultView._ec8_;
-                    circ.PartsListSettings._f2e6c_ = GalriVia.FTCircuit._c176_._f2e6b_._ec3_;
+                    circ.PartsListSettings._f2e6c_ = GalriVia.FTCircuit.PartsListConfiguration._f2e6b_._ec3_;
                     circ._f2eea_ = node._f2eea_;
                     circ._fecf_ = node._fecf_; // keep the same scale as the parent node
                     _f1aca_._fe85_(_c95_._fdcd_._e48_, true);

@@ -61,7 +61,7 @@ namespace FluidTools
                 _f1ea8_(language, new List<DkiDbStruct> { dkiStruct },
                         !((Control.ModifierKeys & Keys.Shift) == Keys.Shift));
 
-                FTCircuit._c162_<FTComponent> comps = circ._f330c_();
+                FTCircuit.ComponentList<FTComponent> comps = circ._f330c_();
                 PartCatalog._f10e3_();
 
                 // This check comes after PartCatalog._f10e3_() so that the call runs even when
@@ -211,7 +211,7 @@ namespace FluidTools
                                 conn_to._f3a98_ = conn._f3a98_; // V7.10.111
                             }
                         }
-                        FTCircuit._c162_<FTComponent> cl = c._f351d_(false);
+                        FTCircuit.ComponentList<FTComponent> cl = c._f351d_(false);
                         if (cl != null)
                         {
                             foreach (FTComponent c2 in cl)
@@ -412,7 +412,7 @@ namespace FluidTools
                 // locked_comp is not already a group.
                 if (added.Count > 0 && locked_comp._f3977_ == null)
                 {
-                    FTCircuit._c162_<FTComponent> t1 = new FTCircuit._c162_<FTComponent>() { locked_comp };
+                    FTCircuit.ComponentList<FTComponent> t1 = new FTCircuit.ComponentList<FTComponent>() { locked_comp };
                     t1.AddRange(added);
                     if (t1.Count > 1)
                     {

@@ -532,7 +532,7 @@ public partial class MainFrame : Form
                                             group_parents[ori_circ.ID] = _c2f6_._f22d1_(out_ClMove_Components, ori_circ, _f1aca_._fdd4_);
 
                                             foreach (FTComponent comp in global_objects_to_transport) {
-                                                _c2f6_._f22cb_(comp, new FTCircuit._c162_<FTComponent>(out_ClMove_Components.Values), true);
+                                                _c2f6_._f22cb_(comp, new FTCircuit.ComponentList<FTComponent>(out_ClMove_Components.Values), true);
                                             }
 
                                             continue;
@@ -541,7 +541,7 @@ public partial class MainFrame : Form
                                         FTCircuit newCircuit = first_clusters_list[first_clusters_list_ins++];
                                         // the undo entry of the new circuit is created on an empty component list
                                         var pr = newCircuit.Components;
-                                        newCircuit.Components = new FTCircuit._c162_<FTComponent>();
+                                        newCircuit.Components = new FTCircuit.ComponentList<FTComponent>();
                                         newCircuit._f2fb2_(true);
                                         newCircuit._f3009_("~ActionDistributeObjects", true, false, ori_circ_ID, true, false);
                                         newCircuit.Components = pr;
@@ -642,7 +642,7 @@ public partial class MainFrame : Form
                                                 // the attributes of the copies, not the originals.
                                                 ori_circ.Components.Remove(comp);
                                             }
-                                            FTCircuit._c162_<FTComponent> new_cluster_clist = new FTCircuit._c162_<FTComponent>();
+                                            FTCircuit.ComponentList<FTComponent> new_cluster_clist = new FTCircuit.ComponentList<FTComponent>();
                                             List<FTConnector> tmp_conns = new List<FTConnector>();
                                             List<FTConnector> tmp2_conns = new List<FTConnector>();
                                             List<FTConnector> tmp3_conns = new List<FTConnector>();

@@ -21,7 +21,7 @@ namespace FluidTools
     /// differ or nothing qualifies. With start true it reads start caps, otherwise end caps. Only
     /// the first entry of the first layer is read for each component.
     /// </summary>
-    private LineEndCap get_common_line_ends(out FTCircuit._c162_<FTComponent> sel_comps, out List<GalriVia.FTLine> sel_lines, bool start)
+    private LineEndCap get_common_line_ends(out FTCircuit.ComponentList<FTComponent> sel_comps, out List<GalriVia.FTLine> sel_lines, bool start)
     {
       // Any exception falls through to the code below the catch, which hands back empty lists so
       // callers can still read Count on both.
@@ -83,7 +83,7 @@ namespace FluidTools
       catch
       {
       }
-      sel_comps = new FTCircuit._c162_<FTComponent>();
+      sel_comps = new FTCircuit.ComponentList<FTComponent>();
       sel_lines = new List<GalriVia.FTLine>();
       return LineEndCap.CAP_NO_VALUE;
     }
@@ -274,7 +274,7 @@ namespace FluidTools
 
       try
       {
-        FTCircuit._c162_<FTComponent> sel_comps;
+        FTCircuit.ComponentList<FTComponent> sel_comps;
         List<GalriVia.FTLine> sel_lines;
         LineEndCap lec1 = get_common_line_ends(out sel_comps, out sel_lines, false);
 
@@ -492,7 +492,7 @@ namespace FluidTools
 
       try
       {
-        FTCircuit._c162_<FTComponent> sel_comps;
+        FTCircuit.ComponentList<FTComponent> sel_comps;
         List<GalriVia.FTLine> sel_lines;
         LineEndCap lec1 = get_common_line_ends(out sel_comps, out sel_lines, true);
 
@@ -538,7 +538,7 @@ namespace FluidTools
     /// Returns the tri-con style shared by all components from _f330f_, or Undefined when the
     /// styles differ or the selection is empty. On an exception it returns an empty list.
     /// </summary>
-    private FTComponent.ComponentGraphics.TriConStyle get_common_tri_con_styles(out FTCircuit._c162_<FTComponent> sel_comps)
+    private FTComponent.ComponentGraphics.TriConStyle get_common_tri_con_styles(out FTCircuit.ComponentList<FTComponent> sel_comps)
     {
       try
       {
@@ -563,7 +563,7 @@ namespace FluidTools
       catch
       {
       }
-      sel_comps = new FTCircuit._c162_<FTComponent>();
+      sel_comps = new FTCircuit.ComponentList<FTComponent>();
       return FTComponent.ComponentGraphics.TriConStyle.Undefined;
     }
     /// <summary>
@@ -763,7 +763,7 @@ namespace FluidTools
 
         try
         {
-          FTCircuit._c162_<FTComponent> sel_comps;
+          FTCircuit.ComponentList<FTComponent> sel_comps;
           FTComponent.ComponentGraphics.TriConStyle lec1 = get_common_tri_con_styles(out sel_comps);
 
           // Undefined from a mixed selection never equals a chosen style, so the user is always

@@ -17,7 +17,7 @@ namespace FluidTools
     public partial class PartsListDialog : Form
     {
         private GalriVia.FTCircuit ref_circ;
-        private GalriVia.FTCircuit._c176_ pl;
+        private GalriVia.FTCircuit.PartsListConfiguration pl;
         private GalriVia.FTProject prj;
         private PartsListCtrl.PartsListControl plf_ctrl;
         private GalriVia.FTComponent ref_pl_obj;
@@ -132,7 +132,7 @@ namespace FluidTools
         /// <summary>
         /// ref_circ must be non-null, since its language is resolved here.
         /// </summary>
-        public PartsListDialog(GalriVia.FTCircuit._c176_ dpl, GalriVia.FTCircuit circuit, GalriVia.FTComponent pl_obj, GalriVia.FTProject project,
+        public PartsListDialog(GalriVia.FTCircuit.PartsListConfiguration dpl, GalriVia.FTCircuit circuit, GalriVia.FTComponent pl_obj, GalriVia.FTProject project,
             PartsListCtrl.PartsListControl plf, GalriVia.AdoDb._s15_[] dlangs, PartsListTab selected_tab)
         {
             InitializeComponent();
@@ -189,7 +189,7 @@ namespace FluidTools
                         {
                             // _f2d_ is used when set, otherwise the text; either way each key
                             // enters al once.
-                            foreach (FTCircuit._s18_ efql in circ._f2ed7_._f2e55_)
+                            foreach (FTCircuit.ExportCell efql in circ._f2ed7_._f2e55_)
                             {
                                 if (efql._f2d_ != null)
                                 {
@@ -212,7 +212,7 @@ namespace FluidTools
                 // prj may be null on this path; ref_circ must not be.
                 if (ref_circ._f2ed7_._f2e55_ != null)
                 {
-                    foreach (FTCircuit._s18_ efqa in ref_circ._f2ed7_._f2e55_)
+                    foreach (FTCircuit.ExportCell efqa in ref_circ._f2ed7_._f2e55_)
                     {
                         if (efqa._f2d_ != null)
                         {
@@ -289,7 +289,7 @@ namespace FluidTools
                 {
                     if (ref_circ.DrawingLayers.Layers[i] == null)
                     {
-                        ref_circ.DrawingLayers.Layers[i] = new FTCircuit._c165_();
+                        ref_circ.DrawingLayers.Layers[i] = new FTCircuit.DrawingLayer();
                     }
                     string d = ref_circ.DrawingLayers.Layers[i].description != null ? ref_circ.DrawingLayers.Layers[i].description : "";
                     comboBoxDrawingLayer.Items.Add(i.ToString() + " " + d);
@@ -313,9 +313,9 @@ namespace FluidTools
         {
             checkedListBoxCircuits.SuspendLayout();
             checkBoxHideGlobalObjects.Checked = !pl._f2eaf_;
-            radioButtonCircuitsAll.Checked = pl._f2e6c_ == GalriVia.FTCircuit._c176_._f2e6b_.ShowAll;
-            radioButtonCircuitsSelected.Checked = pl._f2e6c_ == GalriVia.FTCircuit._c176_._f2e6b_.ShowSelected;
-            radioButtonCircuitsDoShowNone.Checked = pl._f2e6c_ == GalriVia.FTCircuit._c176_._f2e6b_.DontShow;
+            radioButtonCircuitsAll.Checked = pl._f2e6c_ == GalriVia.FTCircuit.PartsListConfiguration._f2e6b_.ShowAll;
+            radioButtonCircuitsSelected.Checked = pl._f2e6c_ == GalriVia.FTCircuit.PartsListConfiguration._f2e6b_.ShowSelected;
+            radioButtonCircuitsDoShowNone.Checked = pl._f2e6c_ == GalriVia.FTCircuit.PartsListConfiguration._f2e6b_.DontShow;
             // Without a project, or when prj._f2e71_(ref_circ) is false, only this circuit can be
             // listed and the other two choices are disabled.
             if (prj != null && prj._f4377_ != null && prj._f2e71_(ref_circ))
@@ -337,8 +337,8 @@ namespace FluidTools
             checkedListBoxCircuits.Enabled = radioButtonCircuitsSelected.Checked;
             checkedListBoxCircuits.ResumeLayout();
 
-            radioButtonAttribsAll.Checked = pl._f2ea6_ == GalriVia.FTCircuit._c176_._f2ea5_.ListAllAttribs;
-            radioButtonAttribsSelected.Checked = pl._f2ea6_ == GalriVia.FTCircuit._c176_._f2ea5_.ListSelectedAttribs;
+            radioButtonAttribsAll.Checked = pl._f2ea6_ == GalriVia.FTCircuit.PartsListConfiguration._f2ea5_.ListAllAttribs;
+            radioButtonAttribsSelected.Checked = pl._f2ea6_ == GalriVia.FTCircuit.PartsListConfiguration._f2ea5_.ListSelectedAttribs;
             checkBoxUseUserAttribsOnly.Checked = pl.user_attribs_override_catalog_data;
 
             // Cleared only here, after all option controls hold pl's values. Clearing it earlier

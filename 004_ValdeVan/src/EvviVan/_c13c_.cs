@@ -1138,7 +1138,7 @@ namespace FluidTools
 
 				// A clone is used so that showing the default layers does not change the stored
 				// options.
-				FTCircuit._c169_ layers_copy = this._f23f_._f1aa9_._f2584_.Clone();
+				FTCircuit.DrawingLayerSet layers_copy = this._f23f_._f1aa9_._f2584_.Clone();
 
 				layers_copy._f2e4c_ = false;
 
@@ -1314,10 +1314,10 @@ namespace FluidTools
 				HashSet<string> AllUserAttribs = new HashSet<string>();
 				HashSet<string> AllDKIAttribs = new HashSet<string>();
 
-				Dictionary<string, FTCircuit._c164_> TopLevelComponents = new Dictionary<string, FTCircuit._c164_>();
-				Dictionary<string, FTCircuit._c164_> SubLevelComponents = new Dictionary<string, FTCircuit._c164_>();
+				Dictionary<string, FTCircuit.AutoAttributeDisplay> TopLevelComponents = new Dictionary<string, FTCircuit.AutoAttributeDisplay>();
+				Dictionary<string, FTCircuit.AutoAttributeDisplay> SubLevelComponents = new Dictionary<string, FTCircuit.AutoAttributeDisplay>();
 
-				foreach( FTCircuit._c164_ attrib in FTCircuit._c164_._f2dd8_() )
+				foreach( FTCircuit.AutoAttributeDisplay attrib in FTCircuit.AutoAttributeDisplay._f2dd8_() )
 				{
 					if( attrib._f2dd4_ )
 					{
@@ -1337,7 +1337,7 @@ namespace FluidTools
 					bool old_mode = this.circ._f2dda_;
 
 					this.circ._f2dda_ = _f2dda_;
-					List<FTCircuit._c164_> found = this.circ.FindCircuitAutoAttributeDisplay( this.prj );
+					List<FTCircuit.AutoAttributeDisplay> found = this.circ.FindCircuitAutoAttributeDisplay( this.prj );
 					this.circ._f2dda_ = old_mode;
 
 					// war der Modus ursprünglich gesetzt, werden die gefundenen Symbole übernommen
@@ -1345,13 +1345,13 @@ namespace FluidTools
 					{
 						// Found symbols are stored only when the mode was already on; when the
 						// mode was off the search result is dropped after use.
-						this.circ._f2dd9_ = new List<FTCircuit._c164_>( found );
+						this.circ._f2dd9_ = new List<FTCircuit.AutoAttributeDisplay>( found );
 					}
 
 
 					if( found != null && found.Count > 0 )
 					{
-						foreach( FTCircuit._c164_ symbol in found )
+						foreach( FTCircuit.AutoAttributeDisplay symbol in found )
 						{
 							if( symbol != null )
 							{
@@ -1385,18 +1385,18 @@ namespace FluidTools
 					bool old_mode = this.node._f2dda_;
 
 					this.node._f2dda_ = _f2dda_;
-					List<FTCircuit._c164_> found = this.node.FindNodeAutoAttributeDisplay();
+					List<FTCircuit.AutoAttributeDisplay> found = this.node.FindNodeAutoAttributeDisplay();
 					this.node._f2dda_ = old_mode;
 
 					// war der Modus ursprünglich gesetzt, werden die gefundenen Symbole übernommen
 					if( old_mode )
 					{
-						this.node._f2dd9_ = new List<FTCircuit._c164_>( found );
+						this.node._f2dd9_ = new List<FTCircuit.AutoAttributeDisplay>( found );
 					}
 
 					if( found != null && found.Count > 0 )
 					{
-						foreach( FTCircuit._c164_ symbol in found )
+						foreach( FTCircuit.AutoAttributeDisplay symbol in found )
 						{
 							if( symbol._f2dd4_ )
 							{
@@ -1435,14 +1435,14 @@ namespace FluidTools
 				}
 
 				{
-					List<FTCircuit._c164_> AllDisplayedAttribs = new List<FTCircuit._c164_>();
+					List<FTCircuit.AutoAttributeDisplay> AllDisplayedAttribs = new List<FTCircuit.AutoAttributeDisplay>();
 
 					foreach( string str in AllDKIAttribs )
 					{
-						FTCircuit._c164_ entry = new FTCircuit._c164_( str, false );
+						FTCircuit.AutoAttributeDisplay entry = new FTCircuit.AutoAttributeDisplay( str, false );
 
 						// ist das Attribut ein relevantes SubLevel Symbol?
-						FTCircuit._c164_ existing;
+						FTCircuit.AutoAttributeDisplay existing;
 						if( SubLevelComponents.TryGetValue( str, out existing ) )
 						{
 							// ja, dann darf auch nur dieses in der Liste erscheinen!
@@ -1460,10 +1460,10 @@ namespace FluidTools
 					// wir gehen davon aus, daß aber alle UserAttribs sowieso sichtbare Symbole für Top Level Komponenten sind
 					foreach( string str in AllUserAttribs )
 					{
-						FTCircuit._c164_ entry = new FTCircuit._c164_( str, true );
+						FTCircuit.AutoAttributeDisplay entry = new FTCircuit.AutoAttributeDisplay( str, true );
 
 						// ist das Symbol ein relevantes TopLevel Symbol?
-						FTCircuit._c164_ existing;
+						FTCircuit.AutoAttributeDisplay existing;
 						if( TopLevelComponents.TryGetValue( str, out existing ) )
 						{
 							// ja, dann darf auch nur dieses in der Liste erscheinen!

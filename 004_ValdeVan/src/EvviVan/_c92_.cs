@@ -282,7 +282,7 @@ namespace FluidTools
             {
                 if (circ.DrawingLayers.Layers[i] == null)
                 {
-                    circ.DrawingLayers.Layers[i] = new FTCircuit._c165_();
+                    circ.DrawingLayers.Layers[i] = new FTCircuit.DrawingLayer();
                 }
                 desc = circ.DrawingLayers.Layers[i].description != null ? circ.DrawingLayers.Layers[i].description : "";
                 comboBoxLayer.Items.Add(i.ToString() + " " + desc);
@@ -1634,7 +1634,7 @@ namespace FluidTools
                     bool createText = true;
                     // The text is not created when an automatic attribute display already shows
                     // _f3ff6_ at a non-zero position.
-                    foreach (FTCircuit._c164_ display in circ.FindCircuitAutoAttributeDisplay(prj))
+                    foreach (FTCircuit.AutoAttributeDisplay display in circ.FindCircuitAutoAttributeDisplay(prj))
                     {
                         if (display._f2e_ == FTConst._f3ff6_ && !display._f2dd4_)
                         {
@@ -1810,7 +1810,7 @@ namespace FluidTools
                 catch
                 {
                 }
-                cb5._f2fd9_(new FTCircuit._c162_<FTComponent>(components.ToArray()),
+                cb5._f2fd9_(new FTCircuit.ComponentList<FTComponent>(components.ToArray()),
                     prj, true, true, false, false, hiddenAttributes, false);
                 SaveChangedAndUndo(changedCircuits, undoCircuits, undoTexts,
                     cb5, "~ActionEditComponentProperties");

@@ -61,7 +61,7 @@ namespace FluidTools
                 {
                     FTProject prj = ParentWnd._f1456_(_fdac_);
 
-                    FTCircuit._c162_<FTComponent> components = new FTCircuit._c162_<FTComponent> { new_tri };
+                    FTCircuit.ComponentList<FTComponent> components = new FTCircuit.ComponentList<FTComponent> { new_tri };
 
                     // Numbering is reset only when both _f10a7_ and the pneumatic-distributor
                     // enumeration option are on.
@@ -115,7 +115,7 @@ namespace FluidTools
                                 line._f34f1_(_fdac_, line._f3586_(df), prj, true);
                             // source_line was already dereferenced above, so this null check
                             // always finds a value here.
-                            List<FTCircuit._c164_> shown_attribs = source_line != null ? source_line.GetShownAttributes() : null;
+                            List<FTCircuit.AutoAttributeDisplay> shown_attribs = source_line != null ? source_line.GetShownAttributes() : null;
                             _fdac_._f2fd9_(new List<GalriVia.FTLine> { line }, ParentWnd._f1456_(_fdac_), true, false, true, null, shown_attribs);
                         }
                     }
@@ -170,7 +170,7 @@ namespace FluidTools
                     // _f2fcb_ flag was just set above.
                     if (GalriVia.Options._c1e9_.AutoDesignationEnumLinesV7.Value || connector.line._f2fcb_)
                     {
-                        List<FTCircuit._c164_> shown_attribs = source_line != null ? source_line.GetShownAttributes() : null;
+                        List<FTCircuit.AutoAttributeDisplay> shown_attribs = source_line != null ? source_line.GetShownAttributes() : null;
                         _fdac_._f2fd9_(new List<GalriVia.FTLine> { connector.line }, prj, true, false, true, null, shown_attribs);
                     }
 
@@ -197,7 +197,7 @@ namespace FluidTools
         /// </summary>
         private void _f10a9_(FTLine line, FTProject prj)
         {
-            void ApplyDefaultTextProps(FTComponent.ComponentGraphics new_text_graphics, FTCircuit._c179_ def_text_props)
+            void ApplyDefaultTextProps(FTComponent.ComponentGraphics new_text_graphics, FTCircuit.TextStyleProperties def_text_props)
             {
                 try
                 {
@@ -284,7 +284,7 @@ namespace FluidTools
                                 {
                                     if (at._f3970_ != null)
                                     {
-                                        FTCircuit._c179_ def_text_props = FTCircuit._f2ff9_(at);
+                                        FTCircuit.TextStyleProperties def_text_props = FTCircuit._f2ff9_(at);
                                         if (def_text_props != null)
                                             ApplyDefaultTextProps(at._f3970_.GraphProps, def_text_props);
                                     }
@@ -293,7 +293,7 @@ namespace FluidTools
                                 if (line._f34ef_ != null)
                                 {
                                     if (FTCircuit.TemplateShownAttribsProps.TryGetValue(
-                                        GalriVia.FTConst._f3ff6_, out FTCircuit._c179_ def_text_props))
+                                        GalriVia.FTConst._f3ff6_, out FTCircuit.TextStyleProperties def_text_props))
                                     {
                                         ApplyDefaultTextProps(line._f34ef_.GraphProps, def_text_props);
                                     }
@@ -374,7 +374,7 @@ namespace FluidTools
                     try
                     {
                         bool show_designation = true;
-                        foreach (FTCircuit._c164_ sa in _fdac_.FindCircuitAutoAttributeDisplay(ParentWnd._f1456_(_fdac_)))
+                        foreach (FTCircuit.AutoAttributeDisplay sa in _fdac_.FindCircuitAutoAttributeDisplay(ParentWnd._f1456_(_fdac_)))
                         {
                             // Any designation auto-attribute that is not shown, or is not placed
                             // at Property, turns off the designation text.
@@ -542,7 +542,7 @@ namespace FluidTools
         /// an identification text such as "L2" or "P5" that is unique across the project. Every
         /// failure is swallowed, so a partial result can be left behind.
         /// </summary>
-        private void _f10af_(FTCircuit._c162_<FTComponent> tricon_list, bool add_ident, bool use_prefix, FTCircuit circ, FTProject prj)
+        private void _f10af_(FTCircuit.ComponentList<FTComponent> tricon_list, bool add_ident, bool use_prefix, FTCircuit circ, FTProject prj)
         {
             try
             {

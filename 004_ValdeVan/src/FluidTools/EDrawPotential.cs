@@ -223,7 +223,7 @@ namespace FluidTools
          int i;
          for (i = 1; i < 256; i++) {
             if (circ.DrawingLayers.Layers[i] == null) {
-               circ.DrawingLayers.Layers[i] = new GalriVia.FTCircuit._c165_();
+               circ.DrawingLayers.Layers[i] = new GalriVia.FTCircuit.DrawingLayer();
             }
             string num = circ.DrawingLayers.Layers[i].description != null ? circ.DrawingLayers.Layers[i].description : "";
             comboBoxLayer.Items.Add(i.ToString() + " " + num);
@@ -479,7 +479,7 @@ namespace FluidTools
          lockedCircuits = null;
          List<FTCircuit> usedCircuits = new List<FTCircuit>(); 
          try {
-         FTCircuit._c162_<FTComponent> list = new FTCircuit._c162_<FTComponent>();
+         FTCircuit.ComponentList<FTComponent> list = new FTCircuit.ComponentList<FTComponent>();
          Dictionary<string, bool> links = new Dictionary<string, bool>();
          string link = comp.GetAttributeLink(FTConst.AttrTarget);
          if (!string.IsNullOrEmpty(link)) links.Add(link, true);
@@ -493,7 +493,7 @@ namespace FluidTools
             try {
                if (triCircuits != null) {
 
-                  FTCircuit._c162_<FTComponent> cl = new FTCircuit._c162_<FTComponent>(triCircuits.Keys);
+                  FTCircuit.ComponentList<FTComponent> cl = new FTCircuit.ComponentList<FTComponent>(triCircuits.Keys);
 
                   FTComponent[] connected = this.CollectConnectedTris(comp);
                   if (connected != null) {

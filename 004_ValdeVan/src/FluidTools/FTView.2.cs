@@ -394,7 +394,7 @@ namespace FluidTools
 				int cnt = 0;
 				// With just_check, each query is limited to 2 items, enough to tell none, one or
 				// several apart. Otherwise -1 returns every item.
-				GalriVia.FTCircuit._c162_<GalriVia.FTComponent> objs = _fdac_._f330c_( just_check ? 2 : -1);
+				GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> objs = _fdac_._f330c_( just_check ? 2 : -1);
 				cnt += objs.Count;
 				System.Collections.Generic.List<GalriVia.FTLine> lines = _fdac_._f3307_( just_check ? 2 : -1);
 				cnt += lines.Count;
@@ -409,7 +409,7 @@ namespace FluidTools
 					}
 
 					GalriVia.SharedResources._f3474_( "sel_top_comps");
-					GalriVia.FTCircuit._c162_<GalriVia.FTComponent> t = _fdac_._f331a_(); //selected top level (collect group members too and remove)
+					GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> t = _fdac_._f331a_(); //selected top level (collect group members too and remove)
 
 					try
 					{
@@ -417,7 +417,7 @@ namespace FluidTools
 						// to something is treated as that one member, so its own dialog opens.
 						if( t.Count == 1 && t[ 0]._f3995_) //is a group
 						{
-							GalriVia.FTCircuit._c162_<GalriVia.FTComponent> m = new GalriVia.FTCircuit._c162_<GalriVia.FTComponent>( t[ 0]._f3977_);
+							GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> m = new GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent>( t[ 0]._f3977_);
 
 
 							//remove all objects which are supported by boiler or other, to find out if the component is the only one on top level without a support
@@ -459,12 +459,12 @@ namespace FluidTools
 							// all of them belong to it.
 							if( tm1._f398c_ && tm1._f35df_ != null && tm1._f35df_._f35dd_ == tm2.ID)
 							{
-								t = new GalriVia.FTCircuit._c162_<GalriVia.FTComponent> { tm2 };
+								t = new GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> { tm2 };
 							}
 
 							if( tm2._f398c_ && tm2._f35df_ != null && tm2._f35df_._f35dd_ == tm1.ID)
 							{
-								t = new GalriVia.FTCircuit._c162_<GalriVia.FTComponent> { tm1 };
+								t = new GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> { tm1 };
 							}
 
 
@@ -814,10 +814,10 @@ namespace FluidTools
 					_fdac_._f3314_();
 				}
 
-				GalriVia.FTCircuit._c162_<GalriVia.FTComponent> comps = _fdac_._f3313_();
+				GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> comps = _fdac_._f3313_();
 				// Symbols whose owner is selected as well are removed, because they move with that
 				// owner and would otherwise be shifted twice.
-				GalriVia.FTCircuit._c162_<GalriVia.FTComponent> exclude = new GalriVia.FTCircuit._c162_<GalriVia.FTComponent>(); //remove conns and their comps from comps
+				GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> exclude = new GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent>(); //remove conns and their comps from comps
 
 				foreach( GalriVia.FTComponent com in comps)
 				{
@@ -946,7 +946,7 @@ namespace FluidTools
 		{
 			if( _fdac_ != null)
 			{
-				GalriVia.FTCircuit._c162_<GalriVia.FTComponent> comps = _fdac_._f3313_();
+				GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> comps = _fdac_._f3313_();
 
 				// For a cross reference the test-only check also accepts one symbol, unless that
 				// symbol is already a cross reference. Other groups need at least two symbols.
@@ -1200,7 +1200,7 @@ namespace FluidTools
 					_fdac_._f3314_();
 				}
 
-				GalriVia.FTCircuit._c162_<GalriVia.FTComponent> comps = _fdac_._f3313_();
+				GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> comps = _fdac_._f3313_();
 				if( comps.Count > 0)
 				{
 					if( testonly)
@@ -1285,7 +1285,7 @@ namespace FluidTools
 					_fdac_._f3314_();
 				}
 
-				GalriVia.FTCircuit._c162_<GalriVia.FTComponent> c = _fdac_._f3313_();
+				GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> c = _fdac_._f3313_();
 				if( c.Count > 0)
 				{
 					if( testonly)

@@ -107,7 +107,7 @@ namespace FluidTools
                 {
                     // Sorts the circuits and child nodes at each level, then recurses. An
                     // exception at any level quietly stops the sort below that point.
-                    tree.Circuits.Sort(new FTCircuit._c166_());
+                    tree.Circuits.Sort(new FTCircuit.CircuitNameComparer());
                 }
                 if (tree.TreeNodes != null)
                 {
@@ -325,11 +325,11 @@ namespace FluidTools
             catch { }
             IMXFileCache.Clear();
         }
-        bool _f13de_(FTCircuit._c162_<FTComponent> comps)
+        bool _f13de_(FTCircuit.ComponentList<FTComponent> comps)
         {
             return PritaToCode._f13de_(comps);
         }
-        private FTCircuit._c162_<FTComponent> _f13df_(string _f105f_, string domain, string fd_main, int build, int _f13db_, double _f512_, out RectangleD bounding_box)
+        private FTCircuit.ComponentList<FTComponent> _f13df_(string _f105f_, string domain, string fd_main, int build, int _f13db_, double _f512_, out RectangleD bounding_box)
         {
             // Makes sure the symbol lookup map exists before circuit files are turned into
             // components.
@@ -339,7 +339,7 @@ namespace FluidTools
         public async Task<bool> _f28ac_(string _f13e5_, string _f13e6_, string _f13e8_)
         {
             var tmp_circ_files = new Dictionary<string, _s8_>();
-            FTCircuit._c162_<FTComponent> components_total = null;
+            FTCircuit.ComponentList<FTComponent> components_total = null;
 
             bool offline = false;
 
@@ -407,7 +407,7 @@ namespace FluidTools
                                 circuit.Item5.Save(tmp_circ_files[key].file_name);
 
                                 if (components_total == null)
-                                    components_total = new FTCircuit._c162_<FTComponent>();
+                                    components_total = new FTCircuit.ComponentList<FTComponent>();
                                 // Unlike the batch path, this call always stacks at the previous
                                 // bounding box bottom plus 144, even when the previous circuit
                                 // returned no components.
@@ -449,7 +449,7 @@ namespace FluidTools
             }
             return false;
         }
-        public FTCircuit._c162_<FTComponent> _f13e2_(string lang, string _f13e5_, string _f13e6_, string _f13e8_, out bool _f13e0_, out bool _f13f3_)
+        public FTCircuit.ComponentList<FTComponent> _f13e2_(string lang, string _f13e5_, string _f13e6_, string _f13e8_, out bool _f13e0_, out bool _f13f3_)
         {
             _f13e0_ = false;
             _f13f3_ = false;
@@ -464,9 +464,9 @@ namespace FluidTools
             catch { }
             return null;
         }
-        public FTCircuit._c162_<FTComponent>[] _f13e3_(string lang, string[] ident_codes1, string[] ident_codes2, string[] part_nos, out bool _f13e0_, out bool _f13f3_)
+        public FTCircuit.ComponentList<FTComponent>[] _f13e3_(string lang, string[] ident_codes1, string[] ident_codes2, string[] part_nos, out bool _f13e0_, out bool _f13f3_)
         {
-            FTCircuit._c162_<FTComponent>[] ret_comps;
+            FTCircuit.ComponentList<FTComponent>[] ret_comps;
             HashSet<string> failed_ident_codes;
             bool retry_later;
             _f13e0_ = false;
@@ -477,7 +477,7 @@ namespace FluidTools
                 failed_ident_codes = new HashSet<string>();
                 // The result array has one entry per code. ident_codes2 and part_nos must be at
                 // least as long as ident_codes1.
-                ret_comps = new FTCircuit._c162_<FTComponent>[ident_codes1.Length];
+                ret_comps = new FTCircuit.ComponentList<FTComponent>[ident_codes1.Length];
                 string working_directory = Directory.GetCurrentDirectory();
                 for (int i = 0; i < ident_codes1.Length; i++)
                 {
@@ -492,7 +492,7 @@ namespace FluidTools
                         string k = _f13e5_ + "\t" + _f13e6_;
                         try
                         {
-                            FTCircuit._c162_<FTComponent> components_total = null;
+                            FTCircuit.ComponentList<FTComponent> components_total = null;
                             // element was resolved before, just return
                             if (IMXFileCache.ContainsKey(k))
                             {
@@ -509,7 +509,7 @@ namespace FluidTools
                                             xMLInOut._f33a5_ = "FluidDraw Professional";
                                             string clip_data = File.ReadAllText(sym.file_name);
                                             var components = xMLInOut._f4b00_(1, clip_data);
-                                            if (components != null && components.TryGetValue(PritaToCode._f3cd3_, out FTCircuit._c162_<FTComponent> comps))
+                                            if (components != null && components.TryGetValue(PritaToCode._f3cd3_, out FTCircuit.ComponentList<FTComponent> comps))
                                             {
                                                 ret_comps[i] = comps;
                                             }
@@ -531,7 +531,7 @@ namespace FluidTools
                                             if (components != null)
                                             {
                                                 if (components_total == null)
-                                                    components_total = new FTCircuit._c162_<FTComponent>();
+                                                    components_total = new FTCircuit.ComponentList<FTComponent>();
                                                 components_total.AddRange(components);
                                             }
                                         }
@@ -656,7 +656,7 @@ namespace FluidTools
                                         {
                                             dlg.OperationName = _f13e6_ + " " + _f13e5_;
                                             options["part-number"] = _f13e8_;
-                                            FTCircuit._c162_<FTComponent> components_total = null;
+                                            FTCircuit.ComponentList<FTComponent> components_total = null;
                                             IMX.CircuitGenerationResult ret = null;
                                             if (SharedResources._f3369_(SharedResources._f3363_.FluidDrawV7))
                                             {
@@ -684,7 +684,7 @@ namespace FluidTools
                                                     tmp[key] = new _s8_(_f12e6_._f1d04_("imx" + key, "circ", Path.GetTempPath(), true, null), circuit.Item1, circuit.Item2, circuit.Item3, circuit.Item4, null);
                                                     circuit.Item5.Save(tmp[key].file_name);
                                                     if (components_total == null)
-                                                        components_total = new FTCircuit._c162_<FTComponent>();
+                                                        components_total = new FTCircuit.ComponentList<FTComponent>();
                                                     // Each circuit is placed 144 units below the lowest
                                                     // bottom edge accepted so far. height_so_far only
                                                     // advances when a circuit yields components, so an

@@ -281,7 +281,7 @@ namespace FluidTools
         {
             // Marked parts are gathered first because Components cannot be changed while it is
             // being enumerated.
-            GalriVia.FTCircuit._c162_<GalriVia.FTComponent> markedComponents = new GalriVia.FTCircuit._c162_<GalriVia.FTComponent>();
+            GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> markedComponents = new GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent>();
             foreach (GalriVia.FTComponent component in _fdac_.Components)
             {
                 if (component.GraphProps._f3618_)

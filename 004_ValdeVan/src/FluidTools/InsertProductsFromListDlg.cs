@@ -1057,7 +1057,7 @@ namespace FluidTools
                         {
                             if (x._SymbolProperties.SortOrder > 0)
                             {
-                                GalriVia.FTCircuit._c162_<GalriVia.FTComponent> selected_circuits = x._FTCircuit_SymbolCollection;
+                                GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> selected_circuits = x._FTCircuit_SymbolCollection;
                                 GalriVia.FTCircuit ftCircuit = new GalriVia.FTCircuit(_Parent.FTCircuitSymbolLibrary, selected_circuits);
                         Bitmap bitmap = (Bitmap) null;
                         double angle = -1.0;

@@ -859,15 +859,15 @@ namespace FluidTools
     /// enhanced metafile and, for a single text or note, plain text. Each format is wrapped on its
     /// own, so if one fails the others are still placed.
     /// </summary>
-    public void SetToClipboard(FTCircuit._c162_<FTComponent> components, FTCircuit._c165_[] layers, double factor, bool linked, bool extended, long source_id)
+    public void SetToClipboard(FTCircuit.ComponentList<FTComponent> components, FTCircuit.DrawingLayer[] layers, double factor, bool linked, bool extended, long source_id)
     {
       SetToClipboard(null, components, layers, factor, linked, extended, source_id);
     }
 
     public void SetToClipboard(
       FTCircuit ref_circ,
-      FTCircuit._c162_<FTComponent> components,
-      FTCircuit._c165_[] layers,
+      FTCircuit.ComponentList<FTComponent> components,
+      FTCircuit.DrawingLayer[] layers,
       double factor,
       bool linked,
       bool extended,
@@ -1048,7 +1048,7 @@ namespace FluidTools
             circ.BeginUndoStep();
             try
             {
-              FTCircuit._c162_<FTComponent> selection = new FTCircuit._c162_<FTComponent>();
+              FTCircuit.ComponentList<FTComponent> selection = new FTCircuit.ComponentList<FTComponent>();
               if ((selection = circ.GetSelectedComponents(true, true)) != null)
               {
                 SetToClipboard(circ, selection, circ.DrawingLayers.Layers, circ.Factor, circ.Linked, circ.Extended, 0L);
@@ -1118,7 +1118,7 @@ namespace FluidTools
     /// to through refid, when nothing in the opened drawings refers to them any more. Returns true
     /// only when something was removed.
     /// </summary>
-    private bool CleanupReferenced(FTCircuit circ, FTCircuit._c162_<FTComponent> components, FTProject prj)
+    private bool CleanupReferenced(FTCircuit circ, FTCircuit.ComponentList<FTComponent> components, FTProject prj)
     {
       if (components == null || components.Count < 1)
       {

@@ -118,7 +118,7 @@ namespace FluidTools
                     }
 
                     // A non-null result counts as a change even when it holds no components.
-                    GalriVia.FTCircuit._c162_<GalriVia.FTComponent> cut_comps = circ._f2fbd_(true, true);
+                    GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> cut_comps = circ._f2fbd_(true, true);
                     if (cut_comps != null)
                     {
                         nachfolger_changed = true;
@@ -203,7 +203,7 @@ namespace FluidTools
         /// input it returns an empty map. Example: main 17 is referenced by 42 and 55 on the same
         /// page, so the result is {17 → 42}.
         /// </summary>
-        private Dictionary<long, long> AskForMakeNewMainComponent(GalriVia.FTCircuit circ, GalriVia.FTCircuit._c162_<GalriVia.FTComponent> cut_comps, GalriVia.FTProject Project, bool askUser)
+        private Dictionary<long, long> AskForMakeNewMainComponent(GalriVia.FTCircuit circ, GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> cut_comps, GalriVia.FTProject Project, bool askUser)
         {
             Dictionary<long, long> new_main_comps = new Dictionary<long, long>();
             try
@@ -269,7 +269,7 @@ namespace FluidTools
         /// Turns each chosen reference into the new main object and repoints the other references
         /// to it. Pages other than circ are recorded as separate actions linked to circ.
         /// </summary>
-        private void _f1d1b_(GalriVia.FTCircuit circ, GalriVia.FTProject Project, Dictionary<long, long> new_main_comps, GalriVia.FTCircuit._c162_<GalriVia.FTComponent> cut_comps)
+        private void _f1d1b_(GalriVia.FTCircuit circ, GalriVia.FTProject Project, Dictionary<long, long> new_main_comps, GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> cut_comps)
         {
             try
             {
@@ -362,7 +362,7 @@ namespace FluidTools
         /// onto its successor. Connectors are matched by _f2e1f_; an old connector with no match on
         /// the successor is skipped.
         /// </summary>
-        private static void _f1d1c_(GalriVia.FTCircuit._c162_<GalriVia.FTComponent> cut_comps, long oldMainId, GalriVia.FTComponent new_main)
+        private static void _f1d1c_(GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> cut_comps, long oldMainId, GalriVia.FTComponent new_main)
         {
             try
             { // copy old main, because Circuit-Components have not been reloaded from xml yet
@@ -403,7 +403,7 @@ namespace FluidTools
         /// It first tries to remove that object together with all its references. If that does not
         /// happen, it falls back to an ordinary deletion.
         /// </summary>
-        public void _f1d1d_(GalriVia.FTCircuit circ, GalriVia.FTCircuit._c162_<GalriVia.FTComponent> sel_comps)
+        public void _f1d1d_(GalriVia.FTCircuit circ, GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> sel_comps)
         {
             try
             {
@@ -422,7 +422,7 @@ namespace FluidTools
                         {
                             // A false result means the user declined or nothing referred to the
                             // object. Either way, the selection is then deleted normally.
-                            if (_f1d1f_(ref_circ, new FTCircuit._c162_<FTComponent>() { main }, Project, "~ActionDeleteObjects"))
+                            if (_f1d1f_(ref_circ, new FTCircuit.ComponentList<FTComponent>() { main }, Project, "~ActionDeleteObjects"))
                             {
                                 if (_f1aca_ != null && _f1aca_._fdac_ == circ)
                                 {
@@ -468,7 +468,7 @@ namespace FluidTools
         /// attributes. The user is asked first. It returns true only when the user agreed and at
         /// least one such component was listed.
         /// </summary>
-        private bool _f1d1f_(GalriVia.FTCircuit circ, GalriVia.FTCircuit._c162_<GalriVia.FTComponent> cut_comps, GalriVia.FTProject Project, string actionName)
+        private bool _f1d1f_(GalriVia.FTCircuit circ, GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> cut_comps, GalriVia.FTProject Project, string actionName)
         {
             bool cupco = false;
             try
@@ -595,12 +595,12 @@ namespace FluidTools
                         return;
                     }
                     // read Clipboard
-                    Dictionary<string, FTCircuit._c162_<FTComponent>> Clipbrds = new XMLInOut(_f132f_) { _f33a5_ = MainFrame.AppName }._f4b00_(_f1aca_._fdac_._fecf_, null);
+                    Dictionary<string, FTCircuit.ComponentList<FTComponent>> Clipbrds = new XMLInOut(_f132f_) { _f33a5_ = MainFrame.AppName }._f4b00_(_f1aca_._fdac_._fecf_, null);
                     // Null means the clipboard holds no objects in the program's own format. Text
                     // is tried first, then an image, then a metafile.
                     if (Clipbrds == null)
                     {
-                        Clipbrds = new Dictionary<string, FTCircuit._c162_<FTComponent>>();
+                        Clipbrds = new Dictionary<string, FTCircuit.ComponentList<FTComponent>>();
 
                         if (Clipboard.ContainsText())
                         {
@@ -707,7 +707,7 @@ namespace FluidTools
                                             }
 
                                             string answerId;
-                                            Dictionary<string, FTCircuit._c162_<FTComponent>> tmpClipBrd;
+                                            Dictionary<string, FTCircuit.ComponentList<FTComponent>> tmpClipBrd;
                                             bool goto_std_paste;
                                             if (_f14db_._f13ed_(filter, dkiDbStruct.ident1, dkiDbStruct.ident2, dkiDbStruct.partno, dkiDbStruct._f1733_, _f1aca_._fdac_._fecf_, repair_uri, true, out answerId, out tmpClipBrd, out goto_std_paste)
                                               && tmpClipBrd != null && tmpClipBrd.Count > 0)
@@ -778,7 +778,7 @@ namespace FluidTools
                                     newComp.GraphProps.layer = _f1aca_._fdac_.DrawingLayers._f2e4a_;
                                 }
 
-                                FTCircuit._c162_<FTComponent> pasteDataComps = new FTCircuit._c162_<FTComponent>(1, _f1aca_._fdac_._fecf_);
+                                FTCircuit.ComponentList<FTComponent> pasteDataComps = new FTCircuit.ComponentList<FTComponent>(1, _f1aca_._fdac_._fecf_);
                                 pasteDataComps.Add(newComp);
                                 // The empty key is used because this dictionary was created empty
                                 // above.
@@ -818,8 +818,8 @@ namespace FluidTools
 
                                 // A new dictionary is made here, unlike in the bitmap branch, but
                                 // it starts just as empty.
-                                Clipbrds = new Dictionary<string, FTCircuit._c162_<FTComponent>>();
-                                FTCircuit._c162_<FTComponent> pasteDataComps = new FTCircuit._c162_<FTComponent>(1, _f1aca_._fdac_._fecf_);
+                                Clipbrds = new Dictionary<string, FTCircuit.ComponentList<FTComponent>>();
+                                FTCircuit.ComponentList<FTComponent> pasteDataComps = new FTCircuit.ComponentList<FTComponent>(1, _f1aca_._fdac_._fecf_);
                                 pasteDataComps.Add(newComp);
                                 Clipbrds.Add("", pasteDataComps);
                             }
@@ -842,19 +842,19 @@ namespace FluidTools
             catch { }
         }
 
-        private bool _f1d26_(bool pasteStd, Dictionary<string, FTCircuit._c162_<FTComponent>> Clipbrds)
+        private bool _f1d26_(bool pasteStd, Dictionary<string, FTCircuit.ComponentList<FTComponent>> Clipbrds)
         {
             try
             {
                 // The undo state is saved. Placement follows the _f22c7_ setting, and automatic
                 // attribute text is added.
-                return _f1d27_(pasteStd, new List<Dictionary<string, FTCircuit._c162_<FTComponent>>>() { Clipbrds }, null, true, _f1aa9_._f22c7_, true);
+                return _f1d27_(pasteStd, new List<Dictionary<string, FTCircuit.ComponentList<FTComponent>>>() { Clipbrds }, null, true, _f1aa9_._f22c7_, true);
             }
             catch { }
             return false;
         }
 
-        private bool _f1d27_(bool pasteStd, List<Dictionary<string, FTCircuit._c162_<FTComponent>>> ClipbrdsList,
+        private bool _f1d27_(bool pasteStd, List<Dictionary<string, FTCircuit.ComponentList<FTComponent>>> ClipbrdsList,
           Dictionary<FTComponent, FTComponent> new_global_objects, bool save_undo, bool moveWithMouse, bool insert_auto_attrib_text)
         {
             try
@@ -891,16 +891,16 @@ namespace FluidTools
                         old_ids.Add(compo.ID); // remember all old IDs, to make all new ones selected
                     }
                     FTProject Project = _f1456_(_f1aca_._fdac_);
-                    foreach (Dictionary<string, FTCircuit._c162_<FTComponent>> Clipbrds in ClipbrdsList)
+                    foreach (Dictionary<string, FTCircuit.ComponentList<FTComponent>> Clipbrds in ClipbrdsList)
                     {
-                        FTCircuit._c162_<GalriVia.FTComponent> pasteComponents = GalriVia.PritaToCode._f3d1d_(Clipbrds);
+                        FTCircuit.ComponentList<GalriVia.FTComponent> pasteComponents = GalriVia.PritaToCode._f3d1d_(Clipbrds);
 
                         try
                         {
                             // Objects land in place when _f1a8c_ is -1 or matches the ID of this
                             // page. Otherwise they go to the point from _fe57_.
                             bool pasteInPlace = (_f1a8c_ == -1 || _f1a8c_ == _f1aca_._fdac_.ID);
-                            FTCircuit._c162_<GalriVia.FTComponent> pasteObjects = pasteComponents;
+                            FTCircuit.ComponentList<GalriVia.FTComponent> pasteObjects = pasteComponents;
                             GalriVia.FTCircuit otherCircuit = null;
 
                             if (Project != null && pasteObjects != null)

@@ -118,10 +118,10 @@ namespace FluidTools {
                             ce.useProjectTree = true;
                             // Every circuit of the project goes into the print collection with no
                             // component, so each is exported as a page.
-                            prj.print_collection = new List<FTCircuit._c163_>(prj._f4377_.AllCircuits.Count);
+                            prj.print_collection = new List<FTCircuit.CircuitModuleItem>(prj._f4377_.AllCircuits.Count);
                             foreach (FTCircuit circT in prj._f4377_) {
                                 FTComponent comp = null;
-                                prj.print_collection.Add(new FTCircuit._c163_(circT, comp));
+                                prj.print_collection.Add(new FTCircuit.CircuitModuleItem(circT, comp));
                             }
                         }
                         this._f1ff3_(false, circ, pars, extent, prj, ce, file_name);
@@ -162,10 +162,10 @@ namespace FluidTools {
                         ce.RecalculateSizes(); // circuit array must not have pages filtered out, normal circuits put into project list
                         if (save_project && prj != null) {
                             ce.useProjectTree = true;
-                            prj.print_collection = new List<FTCircuit._c163_>(prj._f4377_.AllCircuits.Count);
+                            prj.print_collection = new List<FTCircuit.CircuitModuleItem>(prj._f4377_.AllCircuits.Count);
                             foreach (FTCircuit circT in prj._f4377_) {
                                 FTComponent comp = null;
-                                prj.print_collection.Add(new FTCircuit._c163_(circT, comp));
+                                prj.print_collection.Add(new FTCircuit.CircuitModuleItem(circT, comp));
                             }
                         }
                         this._f1ff3_(false, circ, pars, extent, prj, ce, file_name);

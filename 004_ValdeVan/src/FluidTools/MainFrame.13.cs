@@ -207,7 +207,7 @@ namespace FluidTools {
                                 // not placed, but the branch still marks the file as loaded, which
                                 // ends the format loop with a null circuit.
                                 if (b.Width > 0 && b.Height > 0 && b.Width < 50000 && b.Height < 50000) {
-                                    FTCircuit._c162_<FTComponent> objects = new FTCircuit._c162_<FTComponent>(1, 1.0);
+                                    FTCircuit.ComponentList<FTComponent> objects = new FTCircuit.ComponentList<FTComponent>(1, 1.0);
                                     FTComponent.ComponentGraphics._c1b2_._s2d_ link;
                                     link = new FTComponent.ComponentGraphics._c1b2_._s2d_();
 

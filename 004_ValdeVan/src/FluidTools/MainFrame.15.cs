@@ -123,7 +123,7 @@ namespace FluidTools
 					newCirc.description = circ.description;
 					newCirc._f2e30_ = (circuitNumber++).ToString();
 					new_circs.Add(newCirc, node);
-					GalriVia.FTCircuit._c162_<GalriVia.FTComponent> comps = new GalriVia.FTCircuit._c162_<GalriVia.FTComponent>(newCirc.Components.Count, newCirc._fecf_);
+					GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> comps = new GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent>(newCirc.Components.Count, newCirc._fecf_);
 					foreach (GalriVia.FTComponent comp in newCirc.Components)
 						if (comp.GraphProps.layer > 0)
 							comps.Add(comp);
@@ -346,7 +346,7 @@ namespace FluidTools
 					// margin.
 					GalriVia.FTCircuit.MoveObjects(comps, new PointD(-ret.X + x, -ret.Y + y), false);
 				
-					GalriVia.FTCircuit._c162_<GalriVia.FTComponent> xcomps = new GalriVia.FTCircuit._c162_<GalriVia.FTComponent>();
+					GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> xcomps = new GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent>();
 					foreach (GalriVia.FTComponent comp in comps)
 					{
 						// Only components whose _f3a50_ is 1 are candidates for closing up wide

@@ -787,7 +787,7 @@ namespace FluidTools
                         {
                             circ._f2fb2_(); // refresh display
                         }
-                        circ._f2fd9_(new GalriVia.FTCircuit._c162_<GalriVia.FTComponent>(circ.Components),
+                        circ._f2fd9_(new GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent>(circ.Components),
                             prj, dialog._fd20_, dialog.AddText, dialog._fd1f_, true);
                         if (firstCircuit == null)
                         {// update first circuit
@@ -835,7 +835,7 @@ namespace FluidTools
                     // Copies the display settings of the first root entry whose _f2e_ matches the
                     // provider's _f5dcb_ into the provider. Unknown frame styles map to None,
                     // unknown positions to NorthWest.
-                    foreach( GalriVia.FTCircuit._c164_ entry in Project._f4377_._f2dd9_ )
+                    foreach( GalriVia.FTCircuit.AutoAttributeDisplay entry in Project._f4377_._f2dd9_ )
                     {
                         if( entry._f2e_ == Project.StaticPosNo._f5dcb_ )
                         {
@@ -918,7 +918,7 @@ namespace FluidTools
                         Project.StaticPosNo = dialog.Provider;
 
                         {
-                            var newEntry = new GalriVia.FTCircuit._c164_( Project.StaticPosNo._f5dcb_, true );
+                            var newEntry = new GalriVia.FTCircuit.AutoAttributeDisplay( Project.StaticPosNo._f5dcb_, true );
                             newEntry.show = Project.StaticPosNo._f6055_;
 
                             if( Project.StaticPosNo._f6057_ == ValdeVan.FluidTools.FlexList.Base.StaticPosNo.FrameShape.Rectangle )
@@ -983,7 +983,7 @@ namespace FluidTools
                             // Removes at most one old entry with the same _f5dcb_ before adding
                             // the new one, so each _f5dcb_ has a single entry. The break also
                             // keeps the foreach from going on over the changed list.
-                            foreach( GalriVia.FTCircuit._c164_ oldEntry in Project._f4377_._f2dd9_ )
+                            foreach( GalriVia.FTCircuit.AutoAttributeDisplay oldEntry in Project._f4377_._f2dd9_ )
                             {
                                 if( oldEntry._f2e_ == Project.StaticPosNo._f5dcb_ )
                                 {

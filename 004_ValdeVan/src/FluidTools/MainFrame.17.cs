@@ -435,7 +435,7 @@ namespace FluidTools
         _f1aca_._fdac_._f2f44_(false);
 
         // get identification codes from element, group, circuit or project
-        FTCircuit._c162_<FTComponent> list = _f1aca_._fdac_._f3318_(-1);
+        FTCircuit.ComponentList<FTComponent> list = _f1aca_._fdac_._f3318_(-1);
         FTComponent cmp = null;
         FTComponent group = null;
         FTCircuit vt_container = null;

@@ -117,7 +117,7 @@ namespace FluidTools
                                                 if (comp.GroupParent == null && parent == comp && comp._f34d7_._f39ce_ && comp._f34d7_._f14d8_ == mptsym.ID)
                                                 {
                                                     parent = new FTComponent(FTObject.ObjectType._e166_);
-                                                    parent._f3977_ = new FTCircuit._c162_<FTComponent>() { comp };
+                                                    parent._f3977_ = new FTCircuit.ComponentList<FTComponent>() { comp };
                                                     var subele = comp._f3a4f_();
                                                     if (subele != null && subele.Count > 0)
                                                     {
@@ -163,7 +163,7 @@ namespace FluidTools
                                         Dictionary<FTComponent, HashSet<FTComponent>> compModule = new Dictionary<FTComponent, HashSet<FTComponent>>();
                                         List<HashSet<FTComponent>> moduleSets         = new List<HashSet<FTComponent>>();
 
-                                        FTCircuit._c162_<FTComponent> allmastercomps          = new FTCircuit._c162_<FTComponent>(master._f39a1_);
+                                        FTCircuit.ComponentList<FTComponent> allmastercomps          = new FTCircuit.ComponentList<FTComponent>(master._f39a1_);
 
                                         // Group the master's components into modules. A module is
                                         // a component plus everything reachable through its open

@@ -43,11 +43,11 @@ namespace FluidTools
 
 				try
 				{
-					GalriVia.FTCircuit._c162_<GalriVia.FTComponent> sel_list  = _f1aca_._fdac_._f330c_();
+					GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> sel_list  = _f1aca_._fdac_._f330c_();
 
 					if (sel_list != null && sel_list.Count > 0)
 					{
-						GalriVia.FTCircuit._c162_<GalriVia.FTComponent> comp_list = _f1aca_._fdac_._f3315_();
+						GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> comp_list = _f1aca_._fdac_._f3315_();
 
 						// A lone selected object with either flag set is handled by _f10f9_ first,
 						// and the selection is then read again.
@@ -632,11 +632,11 @@ namespace FluidTools
                 if (!ReferenceEquals(src_prj, dest_prj) && src_prj != null && dest_prj != null && src_prj.print_collection != null)
                 {
                     dest_prj._fc83_ = src_prj._fc83_;
-                    dest_prj.print_collection = new List<FTCircuit._c163_>();
+                    dest_prj.print_collection = new List<FTCircuit.CircuitModuleItem>();
 
-                    foreach (FTCircuit._c163_ circ_ptr in src_prj.print_collection)
+                    foreach (FTCircuit.CircuitModuleItem circ_ptr in src_prj.print_collection)
                     {
-                        dest_prj.print_collection.Add(new FTCircuit._c163_(dest_prj._f4377_._f4363_(circ_ptr.circ.file_name), circ_ptr._fc96_, circ_ptr._f2dd2_));
+                        dest_prj.print_collection.Add(new FTCircuit.CircuitModuleItem(dest_prj._f4377_._f4363_(circ_ptr.circ.file_name), circ_ptr._fc96_, circ_ptr._f2dd2_));
                     }
                 }
 			}

@@ -189,7 +189,7 @@ namespace FluidTools
                                 if (circ.DrawingLayers.Layers[i] != null) layer_visibility[i] = circ.DrawingLayers.Layers[i].visible;
                                 if (!_f3391_[i])
                                 {
-                                    if (circ.DrawingLayers.Layers[i] == null) circ.DrawingLayers.Layers[i] = new _c165_();
+                                    if (circ.DrawingLayers.Layers[i] == null) circ.DrawingLayers.Layers[i] = new DrawingLayer();
                                     circ.DrawingLayers.Layers[i].visible = false;
                                 }
                                 else
@@ -363,7 +363,7 @@ namespace FluidTools
         /// </summary>
         public void _f1e7d_(object sender, System.Drawing.Printing.PrintEventArgs e)
         {
-            _f2383_ = new List<_c163_>();
+            _f2383_ = new List<CircuitModuleItem>();
 
             // Single-circuit printing queues only the current circuit, optionally filtered to one
             // component. Otherwise the project's print collection is queued.
@@ -376,9 +376,9 @@ namespace FluidTools
                 if (_f1e67_ != null)
                 {
                     if (_f1e67_._fdd4_ > 0) filter_comp = _f1e67_.Circuit.FindComponent(_f1e67_._fdd4_);
-                    _f2383_.Add(new _c163_(_f1e67_.Circuit, filter_comp));
+                    _f2383_.Add(new CircuitModuleItem(_f1e67_.Circuit, filter_comp));
                 }
-                else _f2383_.Add(new _c163_(_f1aca_._fdac_, filter_comp));
+                else _f2383_.Add(new CircuitModuleItem(_f1aca_._fdac_, filter_comp));
             }
             else
             {
@@ -1016,6 +1016,6 @@ namespace FluidTools
         private int _f1e5c_;
         private int _f1e5d_;
         private BackgroundWorker _f1e90_;
-        private List<_c163_> _f2383_;
+        private List<CircuitModuleItem> _f2383_;
     }
 }

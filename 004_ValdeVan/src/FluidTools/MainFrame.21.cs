@@ -26,7 +26,7 @@ namespace FluidTools
         /// <param name="connect_to_reference">Set to true to connect the parent component to the reference component.</param>
         /// <param name="link_to_reference">Set to true to link all parent components to the reference component</param>
         /// <param name="link_comp">The optional linked child component of the reference component</param>
-        private void _f1eb2_(FTCircuit circ, long start_comp_id, double offset_x, double offset_y, string lang, List<XMLInOut._c284_> res_list, long reference_comp_id, SharedResources._c19c_._c19d_ reference_mapping, bool connect_to_reference, bool link_to_reference, FTComponent link_comp, Dictionary<XMLInOut._c284_, FTCircuit._c162_<FTComponent>> new_local_components = null)
+        private void _f1eb2_(FTCircuit circ, long start_comp_id, double offset_x, double offset_y, string lang, List<XMLInOut._c284_> res_list, long reference_comp_id, SharedResources._c19c_._c19d_ reference_mapping, bool connect_to_reference, bool link_to_reference, FTComponent link_comp, Dictionary<XMLInOut._c284_, FTCircuit.ComponentList<FTComponent>> new_local_components = null)
         {
             try
             {
@@ -38,7 +38,7 @@ namespace FluidTools
                 HashSet<FTCircuit> updated = new() { circ };
                 // ^^ all circuits that are updated with some inserted object
 
-                FTCircuit._c162_<FTComponent> all_inserted_comps_and_texts = new();
+                FTCircuit.ComponentList<FTComponent> all_inserted_comps_and_texts = new();
                 FTCircuit mapping_circuit = null;
                 bool mapping_written = false;
                 FTComponent reference_parent = null;
@@ -116,7 +116,7 @@ namespace FluidTools
                         // passes are -1, 0 and 1, and pass 1 does the work.
                         for (int pass = -1; pass < iterations; pass++)
                         {
-                            FTCircuit._c162_<FTComponent> comps = null;
+                            FTCircuit.ComponentList<FTComponent> comps = null;
                             // Every earlier pass leaves comps null and skips the body below. This
                             // branch runs at most once per symbol because the loop ends right
                             // after it.
@@ -216,7 +216,7 @@ namespace FluidTools
                                 FTCircuit._f2f03_(comps, circ._fecf_);
                                 double max_width = 10;
                                 bool data_set = false;
-                                FTCircuit._c162_<FTComponent> texts = new();
+                                FTCircuit.ComponentList<FTComponent> texts = new();
                                 double left = 0;
                                 double top = 0;
                                 // left and top become the minimum origin over all comps, so that
@@ -900,7 +900,7 @@ namespace FluidTools
         /// Recursive. Each child symbol placed here is searched again for its own mapped children.
         /// The mapping must not be cyclic, or the recursion does not end.
         /// </summary>
-        private void _f1ebe_(FTComponent comp, SharedResources._c19c_ mapping, FTCircuit._c162_<FTComponent> all_inserted_comps_and_texts, double left, double top, double offset_x, double offset_y, ref double x, ref double y, ref double max_width, ref double row_height)
+        private void _f1ebe_(FTComponent comp, SharedResources._c19c_ mapping, FTCircuit.ComponentList<FTComponent> all_inserted_comps_and_texts, double left, double top, double offset_x, double offset_y, ref double x, ref double y, ref double max_width, ref double row_height)
         {
             // Insert the symbols that are mapped as children of the component and link them to its ports
             if (SharedResources._f3369_(SharedResources._f3363_.ExtendedPartNumberMapping))
@@ -939,7 +939,7 @@ namespace FluidTools
                                             // as the main insert loop.
                                             x = x + max_width + 20;
                                             if (x > 500) { x = 10; y = y + row_height + 20; row_height = 10; }
-                                            FTCircuit._c162_<FTComponent> comps = sym_circ.Clone(true, true, true);
+                                            FTCircuit.ComponentList<FTComponent> comps = sym_circ.Clone(true, true, true);
                                             foreach (FTComponent c in comps)
                                             {
                                                 c.GraphProps.origin.Offset(x + offset_x - left, y + offset_y - top);

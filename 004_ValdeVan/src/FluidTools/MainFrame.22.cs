@@ -20,7 +20,7 @@ namespace FluidTools
 		#region common/static methods
 
 		//create a side element and connect it to an interface point
-		private void _f1ec0_(ref double posY, GalriVia.FTCircuit._c162_<GalriVia.FTComponent> all_inserted_comps_and_texts, ref GalriVia.FTComponent global_object, GalriVia.FTComponent id_text, string interfaceName, GalriVia.FTCircuit._c162_<GalriVia.FTComponent> comp_copy, ref double posX, GalriVia.FTCircuit._c162_<GalriVia.FTComponent> interfaceComps)
+		private void _f1ec0_(ref double posY, GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> all_inserted_comps_and_texts, ref GalriVia.FTComponent global_object, GalriVia.FTComponent id_text, string interfaceName, GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> comp_copy, ref double posX, GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> interfaceComps)
 		{
 			try
 			{
@@ -196,7 +196,7 @@ namespace FluidTools
 		}
 
 		//add the missing symbol name and empty standard attributes to the comps
-		public void _f1ec5_(GalriVia.FTCircuit._c162_<GalriVia.FTComponent> comps, GalriVia.FTCircuit circ = null)
+		public void _f1ec5_(GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> comps, GalriVia.FTCircuit circ = null)
 		{
 			// Only empty or missing attributes are written, so existing values survive.
 			void SetEmptyAttribute(FTComponent comp, string attributeName)
@@ -319,7 +319,7 @@ namespace FluidTools
 									double marginY = 10;
 									// The search result is cloned, so placing and renumbering
 									// never alter the found circuit.
-									GalriVia.FTCircuit._c162_<FTComponent> comp_copy = foundCircuit.Clone(true, true, true);
+									GalriVia.FTCircuit.ComponentList<FTComponent> comp_copy = foundCircuit.Clone(true, true, true);
 
 									// Place the copy and adapt ID's, etc.
 									GalriVia.FTCircuit._f2f03_(comp_copy, _f1aca_._fdac_._fecf_, false);
@@ -420,7 +420,7 @@ namespace FluidTools
 		}
 
 		//METHOD: create the circuits required by the inserted comps as objects to be placed in the project
-		private bool _f1069_(FTProject Project, GalriVia.FTCircuit._c162_<GalriVia.FTComponent> inserted_comps, List<long> insertedIds)
+		private bool _f1069_(FTProject Project, GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> inserted_comps, List<long> insertedIds)
 		{
 			bool result = false;
 
@@ -651,7 +651,7 @@ namespace FluidTools
 			return result;
 		}
 		//METHOD: create the required circuits and mark the project as changed
-		private void _f1ecd_(FTProject Project, GalriVia.FTCircuit._c162_<FTComponent> comp_copy, List<long> insertedIds)
+		private void _f1ecd_(FTProject Project, GalriVia.FTCircuit.ComponentList<FTComponent> comp_copy, List<long> insertedIds)
 		{
 			try
 			{

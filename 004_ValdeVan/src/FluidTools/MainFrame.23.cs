@@ -42,7 +42,7 @@ namespace FluidTools
 			string oldStandardPath = SharedResources._f3423_;
 			// This is a clone, so edits made in the dialog cannot change the snapshot that
 			// FTCompare checks later on.
-			FTCircuit._c169_ oldCircuitSettings = SharedResources._f2584_.Clone();
+			FTCircuit.DrawingLayerSet oldCircuitSettings = SharedResources._f2584_.Clone();
 			bool oldAutoUpdate = this._f1aa9_._f259e_;
 			bool sameDesignations = false;
 			// Holding Shift always shows the separate fluidic and electric designation fields.

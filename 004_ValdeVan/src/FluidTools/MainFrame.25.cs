@@ -850,12 +850,12 @@ namespace FluidTools
 				// Argument layout, as built in CheckDrawing: component list, circuit, warning
 				// list, and a project that may be null.
 				object[] args = (object[])e.Argument;
-				FTCircuit._c162_<FTComponent> component_list = (FTCircuit._c162_<FTComponent>)args[0];
+				FTCircuit.ComponentList<FTComponent> component_list = (FTCircuit.ComponentList<FTComponent>)args[0];
 				FTCircuit circuit = (FTCircuit)args[1];
 				SizeD ds_list = (SizeD)args[2];
 				FTProject prj = (FTProject)args[3];
 
-				FTCircuit._f3268_(component_list, circuit, _f401_, ds_list, prj, new FTCircuit._c198_(), bw);
+				FTCircuit._f3268_(component_list, circuit, _f401_, ds_list, prj, new FTCircuit.DesignCheckSettings(), bw);
 			}
 			catch { }
 		}
@@ -1072,7 +1072,7 @@ namespace FluidTools
                     // Drawings with 500 or more components, or projects whose _f4377_._f435e_()
                     // array holds 500 or more entries, are checked on the _f1b35_ worker behind
                     // the _f1a89_ wait dialog; smaller drawings are checked inline on the UI
-                    // thread with a fresh _c198_ whose entries are all marked selected.
+                    // thread with a fresh DesignCheckSettings whose entries are all marked selected.
                     if (circ.Components.Count >= 500 || ( is_project && prj._f4377_._f435e_() != null && prj._f4377_._f435e_().Length >= 500 ))
                     {
                         // A previous check is still running and the wait dialog did not return a
@@ -1100,9 +1100,9 @@ namespace FluidTools
                     }
                     else
                     {					
-					    FTCircuit._c198_ ds_list = new FTCircuit._c198_();
+					    FTCircuit.DesignCheckSettings ds_list = new FTCircuit.DesignCheckSettings();
 
-					    foreach (FTCircuit._c197_ ws in ds_list._f3289_)
+					    foreach (FTCircuit.DesignCheck ws in ds_list._f3289_)
 					    {
 						    ws._f326a_ = true;
 					    }
@@ -1116,7 +1116,7 @@ namespace FluidTools
 					// flag, each connector's flag and each connected line's flag add one each.
 					// With only_selected_warnings set, entries whose _f326a_ is false stay at
 					// zero.
-					foreach (FTCircuit._c197_ ws in _f1aa9_._f1753_._f3289_)
+					foreach (FTCircuit.DesignCheck ws in _f1aa9_._f1753_._f3289_)
 					{
 						ws._f326b_ = 0;
 
@@ -1151,7 +1151,7 @@ namespace FluidTools
 
 					bool HasWarnings = false;
 
-					foreach (FTCircuit._c197_ ws in _f1aa9_._f1753_._f3289_)
+					foreach (FTCircuit.DesignCheck ws in _f1aa9_._f1753_._f3289_)
 					{
 						if (ws._f326b_ > 0)
 						{
@@ -1186,7 +1186,7 @@ namespace FluidTools
 								int critical_mask = 0;
 								int other_mask = 0;
 
-								foreach (FTCircuit._c197_ ws in _f1aa9_._f1753_._f3289_)
+								foreach (FTCircuit.DesignCheck ws in _f1aa9_._f1753_._f3289_)
 								{
 									if (ws._f326a_)
 									{

@@ -164,7 +164,7 @@ namespace FluidTools
                 // the reference c is then replaced.
                 long id = c.ID;
 
-                GalriVia.FTCircuit._c162_<GalriVia.FTComponent> nc = null;
+                GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> nc = null;
 
                 // Holding Shift forces the external editor even when the built-in one is
                 // available; without the built-in one the external editor is the only choice.
@@ -207,10 +207,10 @@ namespace FluidTools
                     if (new_layer > 0)
                     {
                         // Fixed buffer of 256 reference slots passed to the importer.
-                        GalriVia.FTCircuit._c165_[] references = new GalriVia.FTCircuit._c165_[256];
+                        GalriVia.FTCircuit.DrawingLayer[] references = new GalriVia.FTCircuit.DrawingLayer[256];
                         GalriVia._c231_._s42_ import_info;
                         GalriVia.PageSettings import_header;
-                        GalriVia.FTCircuit._c176_ import_options;
+                        GalriVia.FTCircuit.PartsListConfiguration import_options;
                         nc = GalriVia._c231_._f3f0c_(tempFileName, _f132f_, references, out import_info, out import_header, out import_options, _f132f_ != null ? _f132f_._f22ea_ : null);
                     }
                     System.IO.File.Delete(tempFileName);
@@ -658,7 +658,7 @@ namespace FluidTools
 			        int all_print_collection_pages = 0;
 			        bool for_all_branches = _fc78_.useProjectTree;
         			
-			        List<FTCircuit._c163_> circs = new List<FTCircuit._c163_>();
+			        List<FTCircuit.CircuitModuleItem> circs = new List<FTCircuit.CircuitModuleItem>();
 			        // With useProjectTree set every circuit in the print collection is exported;
 			        // otherwise only the active circuit with its selected component.
 			        if (_fc78_.useProjectTree)
@@ -667,7 +667,7 @@ namespace FluidTools
 				        {
 					        if (firstExport)
 						        SharedResources._f3378_ = Project;
-					        foreach (FTCircuit._c163_ c in Project.print_collection)
+					        foreach (FTCircuit.CircuitModuleItem c in Project.print_collection)
 					        {
 						        circs.Add(c);
 					        }
@@ -675,7 +675,7 @@ namespace FluidTools
 			        }
 			        else
 			        {
-					   circs.Add( new  FTCircuit._c163_(active_circ, active_circ.FindComponent(_f1aca_._fdd4_)));
+					   circs.Add( new  FTCircuit.CircuitModuleItem(active_circ, active_circ.FindComponent(_f1aca_._fdd4_)));
 			        }
 			        ret = false;
 			        var eath = new Func<CancellableProgressDialog, CancellationToken, Task>((dlg, token) =>
@@ -684,9 +684,9 @@ namespace FluidTools
 				        {
 					        bool include_connection_points = is_pdf && pdf_include_connection_points;
                             int thread_count = SharedResources.get_max_thread_count();
-                            System.Collections.Concurrent.ConcurrentBag<_c17b_> print_pages = new System.Collections.Concurrent.ConcurrentBag<_c17b_>();
+                            System.Collections.Concurrent.ConcurrentBag<TableRowComparer> print_pages = new System.Collections.Concurrent.ConcurrentBag<TableRowComparer>();
 
-                            CollectionWithStringKeyLookup<FTCircuit._c163_> circs1 = null;
+                            CollectionWithStringKeyLookup<FTCircuit.CircuitModuleItem> circs1 = null;
                             if (_fc78_.useProjectTree)
                             {
                                 foreach (GalriVia.FTProject.PrintSettings ps in Project.print_collection._f2baa_)
@@ -694,14 +694,14 @@ namespace FluidTools
                                 foreach (var c1 in circs)
                                 {
                                     c1.Circuit._f1472_ = true;
-                                    FTCircuit._c163_ c2 = c1;
+                                    FTCircuit.CircuitModuleItem c2 = c1;
                                     Project.GetBranchesFromSchaltplans(c1.Circuit, ref c2);
                                     // The branch lists of all circuits are joined into one
                                     // collection, which is rebuilt on each pass.
                                     if (circs1 == null)
-                                        circs1 = new CollectionWithStringKeyLookup<FTCircuit._c163_>(c2);
+                                        circs1 = new CollectionWithStringKeyLookup<FTCircuit.CircuitModuleItem>(c2);
                                     else
-                                        circs1 = new CollectionWithStringKeyLookup<FTCircuit._c163_>(circs1.Concat(c2));
+                                        circs1 = new CollectionWithStringKeyLookup<FTCircuit.CircuitModuleItem>(circs1.Concat(c2));
                                 }
                                 
                                 foreach (var flc in circs1)

@@ -352,7 +352,7 @@ namespace FluidTools
 		/// Returns the thickness shared by the selection, or -1 when the selection is empty or
 		/// thicknesses differ. For example, widths 3.0 and 3.0 give 3.0; 3.0 and 6.0 give -1.
 		/// </summary>
-		private double _f203b_(out FTCircuit._c162_<FTComponent> sel_comps, out List<FTLine> sel_lines) {
+		private double _f203b_(out FTCircuit.ComponentList<FTComponent> sel_comps, out List<FTLine> sel_lines) {
             try
                 {
                 double line_width = -1;
@@ -398,7 +398,7 @@ namespace FluidTools
 
             // On any failure both out lists are set to empty collections, so callers can always
             // read their Count.
-            sel_comps = new FTCircuit._c162_<FTComponent>();
+            sel_comps = new FTCircuit.ComponentList<FTComponent>();
             sel_lines = new List<FTLine>();
             return -1;
 			}
@@ -504,7 +504,7 @@ namespace FluidTools
 			// runs if applying fails.
 			_f1aca_._fdac_._f2f44_();
 			try {
-				FTCircuit._c162_<FTComponent> sel_comps;
+				FTCircuit.ComponentList<FTComponent> sel_comps;
 				List<FTLine> sel_lines;
 				double prev_line_width = _f203b_( out sel_comps, out sel_lines);
 				// The question is asked only when something is selected and the new width differs
@@ -564,7 +564,7 @@ namespace FluidTools
 		/// Returns the line style shared by the selection, or STY_NO_VALUE when nothing is selected
 		/// or styles differ. It applies the same type rules and failure handling as _f203b_.
 		/// </summary>
-		private LineStyle _f2044_( out FTCircuit._c162_<FTComponent> sel_comps, out List<FTLine> sel_lines)
+		private LineStyle _f2044_( out FTCircuit.ComponentList<FTComponent> sel_comps, out List<FTLine> sel_lines)
 		{
 			try
 			{
@@ -606,7 +606,7 @@ namespace FluidTools
 
 			catch {}
 
-			sel_comps = new FTCircuit._c162_<FTComponent>();
+			sel_comps = new FTCircuit.ComponentList<FTComponent>();
 			sel_lines = new List<FTLine>();
 			return LineStyle.STY_NO_VALUE;
 		}
@@ -712,7 +712,7 @@ namespace FluidTools
 
 					_f1aca_._fdac_._f2f44_();
                 try {
-                    FTCircuit._c162_<FTComponent> sel_comps;
+                    FTCircuit.ComponentList<FTComponent> sel_comps;
                     List<FTLine> sel_lines;
                     LineStyle prev_line_style = _f2044_( out sel_comps, out sel_lines);
                     if ( sel_comps.Count + sel_lines.Count > 0 &&
@@ -766,7 +766,7 @@ namespace FluidTools
 		/// colours differ. The selection comes from _f330e_ and not from _f330c_ like the width and
 		/// style reads.
 		/// </summary>
-		private Color _f204a_( out FTCircuit._c162_<FTComponent> sel_comps, out List<FTLine> sel_lines) {
+		private Color _f204a_( out FTCircuit.ComponentList<FTComponent> sel_comps, out List<FTLine> sel_lines) {
             try
                 {
                 Color line_color = Color.Transparent;
@@ -819,7 +819,7 @@ namespace FluidTools
 
             catch {}
 
-            sel_comps = new FTCircuit._c162_<FTComponent>();
+            sel_comps = new FTCircuit.ComponentList<FTComponent>();
             sel_lines = new List<FTLine>();
             return Color.Transparent;
 			}
@@ -909,7 +909,7 @@ namespace FluidTools
 
 			_f1aca_._fdac_._f2f44_();
 			try {
-				FTCircuit._c162_<FTComponent> sel_comps;
+				FTCircuit.ComponentList<FTComponent> sel_comps;
 				List<FTLine> sel_lines;
 				Color prev_line_color = _f204a_( out sel_comps, out sel_lines);
 				if ( sel_comps.Count + sel_lines.Count > 0 &&

@@ -728,7 +728,7 @@ namespace FluidTools
         // the collection is not changed while it is being enumerated.
         if (mode == FTCircuit._f2db8_.All)
         {
-          FTCircuit._c162_<FTComponent> secondary = new FTCircuit._c162_<FTComponent>();
+          FTCircuit.ComponentList<FTComponent> secondary = new FTCircuit.ComponentList<FTComponent>();
           foreach (FTComponent comp in _f1aca_.circ.Components)
           {
             FTComponent[] sec = comp._f38fc_(false, circ._fecf_, _f132f_, null);

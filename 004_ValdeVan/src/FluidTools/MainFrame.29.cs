@@ -23,7 +23,7 @@ namespace FluidTools
 		/// </summary>
 		/// <param name="objects_to_be_moved">Objects that shall be inserted into another project.</param>
 		/// <param name="virtual_circ">Resulting circuit after the operation</param>
-		public bool SynchronizeObjectsBetweenCircs(GalriVia.FTProject Project, GalriVia.FTCircuit._c162_<GalriVia.FTComponent> objects_to_be_moved, System.Collections.Generic.Dictionary<string, GalriVia.FTComponent> copied_global_objects, System.Collections.Generic.Dictionary<string, GalriVia.FTComponent> replaced_global_objects, ref GalriVia.FTCircuit virtual_circ, bool make_new_global_obj_all = false)
+		public bool SynchronizeObjectsBetweenCircs(GalriVia.FTProject Project, GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> objects_to_be_moved, System.Collections.Generic.Dictionary<string, GalriVia.FTComponent> copied_global_objects, System.Collections.Generic.Dictionary<string, GalriVia.FTComponent> replaced_global_objects, ref GalriVia.FTCircuit virtual_circ, bool make_new_global_obj_all = false)
 		{
 			// A null project or object list is treated as nothing to do and reports success; only
 			// a user Cancel makes this method return false.
@@ -316,7 +316,7 @@ namespace FluidTools
 
 									// The clone is registered with the graphics list before being
 									// added to the component list.
-									virtual_circ.SyncGraphicsObjectsAndCircuitToGraphicsList(new GalriVia.FTCircuit._c162_<GalriVia.FTComponent>() { copied_global_obj }, false, _f1aa9_.kb, _f1aa9_.settings, true, true, Project, false, false);
+									virtual_circ.SyncGraphicsObjectsAndCircuitToGraphicsList(new GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent>() { copied_global_obj }, false, _f1aa9_.kb, _f1aa9_.settings, true, true, Project, false, false);
 									virtual_circ.Components.Add(copied_global_obj);
 
 									foreach (GalriVia.FTComponent obj in objects_to_be_moved)
@@ -571,7 +571,7 @@ namespace FluidTools
 							foreach (FTComponent o in target_circ.Components)
 								target_glob_comps[o.designation] = o;
 
-							var copied_global_objects = new FTCircuit._c162_<FTComponent>();
+							var copied_global_objects = new FTCircuit.ComponentList<FTComponent>();
 							foreach (FTComponent o in glob_comps)
 							{
 								if (!new_glob_syms_or_attribs.ContainsKey(o.ID))

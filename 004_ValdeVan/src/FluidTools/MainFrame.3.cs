@@ -344,7 +344,7 @@ namespace FluidTools
 		/// if nothing is selected or an error occurs. On error both out lists are empty rather than
 		/// null.
 		/// </summary>
-		private int _f1ae3_(out GalriVia.FTCircuit._c162_<GalriVia.FTComponent> sel_comps, out List<GalriVia.FTLine> sel_lines)
+		private int _f1ae3_(out GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> sel_comps, out List<GalriVia.FTLine> sel_lines)
 		{
 			try
 			{
@@ -373,13 +373,13 @@ namespace FluidTools
 				return layer;
 			}
 			catch { }
-			sel_comps = new GalriVia.FTCircuit._c162_<GalriVia.FTComponent>();
+			sel_comps = new GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent>();
 			sel_lines = new List<GalriVia.FTLine>();
 			return -1;
 		}
 		private int _f1ae3_()
 		{
-			GalriVia.FTCircuit._c162_<GalriVia.FTComponent> sel_comps;
+			GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> sel_comps;
 			List<GalriVia.FTLine> sel_lines;
 			return _f1ae3_(out sel_comps, out sel_lines);
 		}

@@ -68,7 +68,7 @@ namespace FluidTools
 									// processes them, then put back. The circuit is therefore
 									// empty during that call, and the order clear, process, add
 									// must be kept.
-									FTCircuit._c162_<FTComponent> componentCopy = new FTCircuit._c162_<FTComponent>(ftcircuit2.Components);
+									FTCircuit.ComponentList<FTComponent> componentCopy = new FTCircuit.ComponentList<FTComponent>(ftcircuit2.Components);
 									ftcircuit2.Components.Clear();
 									ftcircuit2._f2fc1_(componentCopy, false, this._f1aa9_._f10a7_, this._f1aa9_._f22f8_, false, true, dest_prj, false, false);
 									ftcircuit2.Components.AddRange(componentCopy);
@@ -690,7 +690,7 @@ namespace FluidTools
 					{
 						continue;
 					}
-					FTCircuit._c165_[] layers = ftcircuit2.DrawingLayers.Layers;
+					FTCircuit.DrawingLayer[] layers = ftcircuit2.DrawingLayers.Layers;
 					foreach (FTComponent ftcomponent in ftcircuit2.Components)
 					{
 						bool flag6 = !ftcomponent._f127b_ || ftcomponent._f39a2_ || ftcomponent._f3995_ || ftcomponent._f35c2_ || ftcomponent._f35c4_;
@@ -793,7 +793,7 @@ namespace FluidTools
 					{
 						continue;
 					}
-					FTCircuit._c165_[] layers = ftcircuit2.DrawingLayers.Layers;
+					FTCircuit.DrawingLayer[] layers = ftcircuit2.DrawingLayers.Layers;
 					bool flag6 = false;
 					foreach (FTComponent ftcomponent in ftcircuit2.Components)
 					{

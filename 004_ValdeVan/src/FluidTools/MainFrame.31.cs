@@ -487,7 +487,7 @@ namespace FluidTools
                         // This is paired with _f2f46_ below, which runs whatever the user
                         // answered.
                         _f1aca_._fdac_._f2f44_();
-                        FTCircuit._c162_<FTComponent> selectedComponents;
+                        FTCircuit.ComponentList<FTComponent> selectedComponents;
                         List<FTLine> lines;
                         int decimals = this._f1ae3_(out selectedComponents, out lines);
                         // The question is asked only when something is selected and the value

@@ -452,7 +452,7 @@ namespace FluidTools {
       /// <summary>
       /// Anzeige-Parameter Schaltkreis
       /// </summary>
-      public FTCircuit._c169_ _f2584_ = new FTCircuit._c169_ ();
+      public FTCircuit.DrawingLayerSet _f2584_ = new FTCircuit.DrawingLayerSet ();
 
       /// <summary>
       /// Zustandsinspektor
@@ -481,7 +481,7 @@ namespace FluidTools {
       /// <summary>
       /// Parameters for simulation (3D objects)
       /// </summary>
-      public FTCircuit._c198_ _f1753_ = new FTCircuit._c198_ ();
+      public FTCircuit.DesignCheckSettings _f1753_ = new FTCircuit.DesignCheckSettings ();
 
       public bool _f2300_ = true;
 

@@ -34,8 +34,8 @@ namespace FluidTools
                 }
 
                 // Value and DefaultValue are both set from the default display list (_f2dd5_).
-                GalriVia.Options.GlobalOptions.AutoAttribDisplay.Value = GalriVia.FTCircuit._c164_._f2dd5_().ToArray();
-                GalriVia.Options.GlobalOptions.AutoAttribDisplay.DefaultValue = GalriVia.FTCircuit._c164_._f2dd5_().ToArray();
+                GalriVia.Options.GlobalOptions.AutoAttribDisplay.Value = GalriVia.FTCircuit.AutoAttributeDisplay._f2dd5_().ToArray();
+                GalriVia.Options.GlobalOptions.AutoAttribDisplay.DefaultValue = GalriVia.FTCircuit.AutoAttributeDisplay._f2dd5_().ToArray();
 
 
                 // Every later GlobalOptions read in this constructor depends on this load having
@@ -605,7 +605,7 @@ namespace FluidTools
                         // whose Ident equals its OptionIdent without the first character, e.g.
                         // "#Supply" matches "Supply". The first match wins; with no match the
                         // value stays unchanged. An empty OptionIdent makes Substring(1) throw.
-                        foreach (GalriVia.FTCircuit._c197_ supCfg in supplyConfigurations._f3289_)
+                        foreach (GalriVia.FTCircuit.DesignCheck supCfg in supplyConfigurations._f3289_)
                         {
                             foreach (IOption im in GalriVia.Options.GlobalOptions.All)
                             {

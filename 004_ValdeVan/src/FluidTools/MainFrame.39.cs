@@ -379,7 +379,7 @@ namespace FluidTools {
 				// _c35d_ are matched, and break stops at the first match. Substring(1) throws if
 				// that name is empty, which would abort the save before the final options are
 				// written.
-				foreach (FTCircuit._c197_ tmp in _f1753_._f3289_) {
+				foreach (FTCircuit.DesignCheck tmp in _f1753_._f3289_) {
 					foreach (GlobalOptions_FluidDrawM.IOption o in Options._c1e9_.All) {
 						if ((o is GlobalOptions_FluidDrawM.BoolOption) && (o.Ident == tmp._f326c_.Substring(1))) {
 							((GlobalOptions_FluidDrawM.BoolOption)o).Value = tmp._f326a_;

@@ -450,7 +450,7 @@ namespace FluidTools
 
                 foreach (_c95_ view in _f1a42_)
                 {
-                    if (view._fdac_ == circ || view._fdac_.PartsListSettings._f2e6c_ == FTCircuit._c176_._f2e6b_._ec3_ || view._fdac_.PartsListSettings._f2e71_(circ, prj))
+                    if (view._fdac_ == circ || view._fdac_.PartsListSettings._f2e6c_ == FTCircuit.PartsListConfiguration._f2e6b_._ec3_ || view._fdac_.PartsListSettings._f2e71_(circ, prj))
                     {
                         view._fe72_();
                         if (force_refresh)
@@ -464,7 +464,7 @@ namespace FluidTools
                         if (component.GraphProps.text_box != null && component.GraphProps.text_box._f368f_ && component.GraphProps.text_box.PartsListSettings != null)
                         {
                             if (view._fdac_ == circ || 
-                                component.GraphProps.text_box.PartsListSettings._f2e6c_ == FTCircuit._c176_._f2e6b_._ec3_ || 
+                                component.GraphProps.text_box.PartsListSettings._f2e6c_ == FTCircuit.PartsListConfiguration._f2e6b_._ec3_ || 
                                 component.GraphProps.text_box.PartsListSettings._f2e71_(circ, prj)) 
                             {
                                 // The owning circuit's data is refreshed before the forms that

@@ -853,7 +853,7 @@ namespace FluidTools
                 circuit.Components = tab.Model.Clone(true, true, true);
                 // The layer array is cloned so the preview does not share the array instance with
                 // the open document.
-                circuit.DrawingLayers.Layers = (FTCircuit._c165_[])tab.Model.DrawingLayers.Layers.Clone();
+                circuit.DrawingLayers.Layers = (FTCircuit.DrawingLayer[])tab.Model.DrawingLayers.Layers.Clone();
                 _f11ef_.Tag = circuit;
 #if OTHER_VERSION // left out: another version's members (no twin in this model)
                 tab.Model.EndPreview();

@@ -629,7 +629,7 @@ namespace FluidTools
                                             var clone = _circ1_.Clone(
                                                 _circ1_._f1b3c_, false, false);
                                             _f1b50_.components = clone;
-                                            _f1b50_.Layers = (FTCircuit._c165_[])_circ1_.DrawingLayers.Layers.Clone();
+                                            _f1b50_.Layers = (FTCircuit.DrawingLayer[])_circ1_.DrawingLayers.Layers.Clone();
                                             _f1b50_._f1b44_ = _circ1_.DrawingLayers._f1b44_;
                                             _f1b50_._f1b3c_ = _circ1_._f1b3c_;
                                         }
@@ -638,7 +638,7 @@ namespace FluidTools
                                             var clone = _circ1_.Clone(
                                                 false, false, false);
                                             _f1b50_.components = clone;
-                                            _f1b50_.Layers = (FTCircuit._c165_[])_circ1_.DrawingLayers.Layers.Clone();
+                                            _f1b50_.Layers = (FTCircuit.DrawingLayer[])_circ1_.DrawingLayers.Layers.Clone();
                                             _f1b50_._f1b44_ = _circ1_.DrawingLayers._f1b44_;
                                             _f1b50_._f1b47_ = true;
                                         }
@@ -715,7 +715,7 @@ namespace FluidTools
                                                     var clone = _circ1_.Clone(
                                                         _circ1_._f1b3c_, false, false);
                                                     _f1b51_.components = clone;
-                                                    _f1b51_.Layers = (FTCircuit._c165_[])_circ1_.DrawingLayers.Layers.Clone();
+                                                    _f1b51_.Layers = (FTCircuit.DrawingLayer[])_circ1_.DrawingLayers.Layers.Clone();
                                                     _f1b51_._f1b44_ = _circ1_.DrawingLayers._f1b44_;
                                                     _f1b51_._f1b3c_ = _circ1_._f1b3c_;
                                                 }
@@ -724,7 +724,7 @@ namespace FluidTools
                                                     var clone = _circ1_.Clone(
                                                         false, false, false);
                                                     _f1b51_.components = clone;
-                                                    _f1b51_.Layers = (FTCircuit._c165_[])_circ1_.DrawingLayers.Layers.Clone();
+                                                    _f1b51_.Layers = (FTCircuit.DrawingLayer[])_circ1_.DrawingLayers.Layers.Clone();
                                                     _f1b51_._f1b44_ = _circ1_.DrawingLayers._f1b44_;
                                                     _f1b51_._f1b47_ = true;
                                                 }
@@ -853,7 +853,7 @@ namespace FluidTools
                                                                     false, false, false);
 
                                                                 request.components = clone;
-                                                                request.Layers = (FTCircuit._c165_[])_circ1_.DrawingLayers.Layers.Clone();
+                                                                request.Layers = (FTCircuit.DrawingLayer[])_circ1_.DrawingLayers.Layers.Clone();
                                                                 request._f1b44_ = _circ1_.DrawingLayers._f1b44_;
 
                                                                 request.ref_circ = _circ1_;
@@ -988,7 +988,7 @@ namespace FluidTools
                 // after cloning, so the regenerated layers keep it.
                 if (circ.DrawingLayers._f2e4c_)
                 {
-                    FTCircuit._c169_ layers;
+                    FTCircuit.DrawingLayerSet layers;
 
                     layers = circ._f2ef3_(FindProject(circ));
 

@@ -457,8 +457,8 @@ namespace FluidTools
                                 {
                                     try
                                     {
-                                        FTCircuit._c162_<FTComponent> components1 = fin.components;
-                                        FTCircuit._s19_ lines = fin._f1b43_;
+                                        FTCircuit.ComponentList<FTComponent> components1 = fin.components;
+                                        FTCircuit.ExportTableData lines = fin._f1b43_;
                                         // Results are applied only if the view is in the right
                                         // state and has no unsaved edits; without a view, only if
                                         // the circuit is neither frozen nor changed since the
@@ -470,7 +470,7 @@ namespace FluidTools
                                             {
                                                 lock (ref_circ)
                                                 {
-                                                    FTCircuit._c162_<FTComponent> components2 = ref_circ.Components;
+                                                    FTCircuit.ComponentList<FTComponent> components2 = ref_circ.Components;
                                                     // If the live component count changed since the
                                                     // worker started, the result is stale and dropped.
                                                     // The return also skips the cleanup after the error

@@ -581,7 +581,7 @@ namespace FluidTools
 					{
 						propsDlg = new ValdeVan.FluidTools.FlexList.Controls.FlexListPropertiesDialog(p, c.GraphProps.text_box._f3688_._f2e65_,
 							new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory().CreateProjectAdapter(project, circ, _f229d_), Options._c1eb_.ListTemplates.Value);
-						if (c.GraphProps.text_box._f3688_._f2e64_._f2e6c_ == FTCircuit._c16f_._f2e6b_._ec4_ && project != null && project._f4377_ != null && project._f2e71_(circ))
+						if (c.GraphProps.text_box._f3688_._f2e64_._f2e6c_ == FTCircuit.ListScope._f2e6b_._ec4_ && project != null && project._f4377_ != null && project._f2e71_(circ))
 						{
 							propsDlg.CircuitSelection = ValdeVan.FluidTools.FlexList.Controls.QuickObjectSelectionControl.CircuitSelectionMode.SelectedCircuits;
 							List<long> circ_ids = new List<long>();
@@ -590,7 +590,7 @@ namespace FluidTools
 									circ_ids.Add(c1.ID);
 							propsDlg.SelectedCircuits = circ_ids.ToArray();
 						}
-						else if (c.GraphProps.text_box._f3688_._f2e64_._f2e6c_ == FTCircuit._c16f_._f2e6b_._ec3_)
+						else if (c.GraphProps.text_box._f3688_._f2e64_._f2e6c_ == FTCircuit.ListScope._f2e6b_._ec3_)
 							propsDlg.CircuitSelection = ValdeVan.FluidTools.FlexList.Controls.QuickObjectSelectionControl.CircuitSelectionMode.AllCircuits;
 						else
 							propsDlg.CircuitSelection = ValdeVan.FluidTools.FlexList.Controls.QuickObjectSelectionControl.CircuitSelectionMode.CurrentCircuit;
@@ -616,13 +616,13 @@ namespace FluidTools
 						if (propsDlg.CircuitSelection == ValdeVan.FluidTools.FlexList.Controls.QuickObjectSelectionControl.CircuitSelectionMode.SelectedCircuits &&
 							propsDlg.SelectedCircuits != null && propsDlg.SelectedCircuits.Length > 0)
 						{
-							c.GraphProps.text_box._f3688_._f2e64_._f2e6c_ = FTCircuit._c16f_._f2e6b_._ec4_;
+							c.GraphProps.text_box._f3688_._f2e64_._f2e6c_ = FTCircuit.ListScope._f2e6b_._ec4_;
 							c.GraphProps.text_box._f3688_._f2e64_._f2e6d_ = new List<long>(propsDlg.SelectedCircuits);
 						}
 						else if (propsDlg.CircuitSelection == ValdeVan.FluidTools.FlexList.Controls.QuickObjectSelectionControl.CircuitSelectionMode.AllCircuits)
-							c.GraphProps.text_box._f3688_._f2e64_._f2e6c_ = FTCircuit._c16f_._f2e6b_._ec3_;
+							c.GraphProps.text_box._f3688_._f2e64_._f2e6c_ = FTCircuit.ListScope._f2e6b_._ec3_;
 						else
-							c.GraphProps.text_box._f3688_._f2e64_._f2e6c_ = FTCircuit._c16f_._f2e6b_._ec2_;
+							c.GraphProps.text_box._f3688_._f2e64_._f2e6c_ = FTCircuit.ListScope._f2e6b_._ec2_;
 						circ._f3009_("~ActionEditComponentProperties", true, false, -1, false, false);
 					}
 					else

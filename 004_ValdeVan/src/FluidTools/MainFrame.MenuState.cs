@@ -44,8 +44,8 @@ namespace FluidTools
 				// steps, the next one first, each named by the level ActionUndo_Click reads; with none the command is off.
 				ToolStripSplitButtonUndo.DropDownItems.Clear();
 				ToolStripSplitButtonRedo.DropDownItems.Clear();
-				var undo = new System.Collections.Generic.Dictionary<long, FTCircuit._c17a_>();
-				var redo = new System.Collections.Generic.Dictionary<long, FTCircuit._c17a_>();
+				var undo = new System.Collections.Generic.Dictionary<long, FTCircuit.UndoOperation>();
+				var redo = new System.Collections.Generic.Dictionary<long, FTCircuit.UndoOperation>();
 				if (active != null && !active._f14_)
 				{
 					active._f300c_(undo, 25);

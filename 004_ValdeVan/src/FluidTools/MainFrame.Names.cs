@@ -139,7 +139,7 @@ namespace FluidTools
 		public void _f1a63_(_c95_ wnd) { SetActiveProjectWindow(wnd); }
 		public bool _fe71_(GalriVia.FTCircuit circ, bool force_refresh = false) { return UpdatePartsLists(circ, force_refresh); }
 
-		private double _f1f52_(ref double x, ref double y, GalriVia.FTCircuit._c162_<GalriVia.FTComponent> texts, GalriVia.FTComponent comp, int layer, string format, string lang, System.Collections.Generic.List<GalriVia.FTCircuit._c164_> display) { return InsertAllAutoAttributes(ref x, ref y, texts, comp, layer, format, lang, display); }
+		private double _f1f52_(ref double x, ref double y, GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> texts, GalriVia.FTComponent comp, int layer, string format, string lang, System.Collections.Generic.List<GalriVia.FTCircuit.AutoAttributeDisplay> display) { return InsertAllAutoAttributes(ref x, ref y, texts, comp, layer, format, lang, display); }
 
 		public GalriVia.FTProject _f1456_(GalriVia.FTCircuit circ) { return FindProject(circ); }
 

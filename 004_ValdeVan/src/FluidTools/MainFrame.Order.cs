@@ -73,8 +73,8 @@ namespace FluidTools
 		public void _f1dd6_(FTProject Project, FTTreeNode node) { OpenNodeProps(Project, node); }
 		public void _f1dd6_(FTProject Project, FTTreeNode node, string selected_row) { OpenNodeProps(Project, node, selected_row); }
 		private bool _f1dff_(FTCircuit circ, FTProject Project, FTComponent main_comp, FTCircuit v_circ, FTComponent v_comp, string a, string b, string c) { return ReplaceComponentPart(circ, Project, main_comp, v_circ, v_comp, a, b, c); }
-		private void _f1f4d_(FTProject Project, FTCircuit._c162_<FTComponent> comps, FTComponent comp) { CreateAutoSymbols(Project, comps, comp); }
-		private static int _f1f4f_(FTCircuit._c162_<FTComponent> comp_copy) { return CountMutiplePropertyFormat(comp_copy); }
+		private void _f1f4d_(FTProject Project, FTCircuit.ComponentList<FTComponent> comps, FTComponent comp) { CreateAutoSymbols(Project, comps, comp); }
+		private static int _f1f4f_(FTCircuit.ComponentList<FTComponent> comp_copy) { return CountMutiplePropertyFormat(comp_copy); }
 		private static FTComponent _f1f50_(FTComponent comp, DesignationFormat c_fmt, FTComponent global_object) { return InsertDetailedDesignation(comp, c_fmt, global_object); }
 		public bool _f1f54_(FTProject Project) { return SaveProjectAndRemoveCircuitFiles(Project); }
 		private void _f1f55_(FTProject Project, string file_name, bool delete_ori_file) { RemoveCircuitFile(Project, file_name, delete_ori_file); }
@@ -222,8 +222,8 @@ namespace FluidTools
 
 		/// <summary>The parts list's commands (PartsListCtrl calls them back): export the list, edit its settings.</summary>
 		public void _c10b_(PartsListCtrl.PartsListControl parts_list_ctrl, FTCircuit ref_circ) { ExportPartsList(parts_list_ctrl, ref_circ); }
-		public void _c10c_(FTCircuit._c176_ settings, PartsListCtrl.PartsListControl parts_list_ctrl, FTCircuit ref_circ, FTComponent pl_obj) { EditPartsListSettings(settings, parts_list_ctrl, ref_circ, pl_obj); }
-		public bool _c10c_(FTCircuit._c176_ settings, PartsListCtrl.PartsListControl parts_list_ctrl, FTCircuit ref_circ, FTComponent pl_obj, PartsListDialog.PartsListTab selected_tab) { return EditPartsListSettings(settings, parts_list_ctrl, ref_circ, pl_obj, selected_tab); }
+		public void _c10c_(FTCircuit.PartsListConfiguration settings, PartsListCtrl.PartsListControl parts_list_ctrl, FTCircuit ref_circ, FTComponent pl_obj) { EditPartsListSettings(settings, parts_list_ctrl, ref_circ, pl_obj); }
+		public bool _c10c_(FTCircuit.PartsListConfiguration settings, PartsListCtrl.PartsListControl parts_list_ctrl, FTCircuit ref_circ, FTComponent pl_obj, PartsListDialog.PartsListTab selected_tab) { return EditPartsListSettings(settings, parts_list_ctrl, ref_circ, pl_obj, selected_tab); }
 	}
 }
 
@@ -445,7 +445,7 @@ namespace FluidTools
 			_f1aeb_();
 		}
 
-		public void _f1d12_(FTCircuit ref_circ, FTCircuit._c162_<FTComponent> components, FTCircuit._c165_[] layers, double factor, bool linked, bool extended, int source_id) { _f1d12_(ref_circ, components, layers, factor, linked, extended, (long)source_id); }
+		public void _f1d12_(FTCircuit ref_circ, FTCircuit.ComponentList<FTComponent> components, FTCircuit.DrawingLayer[] layers, double factor, bool linked, bool extended, int source_id) { _f1d12_(ref_circ, components, layers, factor, linked, extended, (long)source_id); }
 	}
 }
 

@@ -205,7 +205,7 @@ namespace FluidTools
                                     }
                                 }
 
-                                GalriVia.XMLInOut._c284_ inst = new GalriVia.XMLInOut._c284_(final, (GalriVia.SharedResources._c19c_._c19d_)null, (GalriVia.FTCircuit._c162_<GalriVia.FTComponent>)null);
+                                GalriVia.XMLInOut._c284_ inst = new GalriVia.XMLInOut._c284_(final, (GalriVia.SharedResources._c19c_._c19d_)null, (GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent>)null);
                                 inst.Symbols = selected_symbols[part];
                                 // Failure entries whose name is reserved, or which have no name or
                                 // value, are left out. A bad entry is skipped alone, so the others
@@ -239,13 +239,13 @@ namespace FluidTools
                         // picked up as newly selected later.
                         cwnd._fdac_._ff61_();
 
-                        GalriVia.FTCircuit._c162_<GalriVia.FTComponent> moved_components = null;
-                        Dictionary<GalriVia.XMLInOut._c284_, GalriVia.FTCircuit._c162_<GalriVia.FTComponent>> instance_components = new Dictionary<GalriVia.XMLInOut._c284_, GalriVia.FTCircuit._c162_<GalriVia.FTComponent>>();
+                        GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> moved_components = null;
+                        Dictionary<GalriVia.XMLInOut._c284_, GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent>> instance_components = new Dictionary<GalriVia.XMLInOut._c284_, GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent>>();
 
                         //process the axis
                         if (GalriVia.SharedResources._f1f1a_)
                         {
-                            List<Dictionary<string, GalriVia.FTCircuit._c162_<GalriVia.FTComponent>>> inserted_sets = new List<Dictionary<string, GalriVia.FTCircuit._c162_<GalriVia.FTComponent>>>();
+                            List<Dictionary<string, GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent>>> inserted_sets = new List<Dictionary<string, GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent>>>();
                             Dictionary<long, GalriVia.XMLInOut.DkiDbStruct> instance_dki = new Dictionary<long, GalriVia.XMLInOut.DkiDbStruct>();
                             // Both loops run over copies because symbols and instances are removed
                             // from the lists while they are walked.
@@ -260,7 +260,7 @@ namespace FluidTools
                                     if (GalriVia.Options._c1e9_.InsertLegacyValveTerminalSymbols.Value) symbol_type = "MF0";
 
                                     string circuit_name;
-                                    Dictionary<string, GalriVia.FTCircuit._c162_<GalriVia.FTComponent>> assembled;
+                                    Dictionary<string, GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent>> assembled;
                                     bool cancelled;
 
                                     _f14db_._f13ed_(symbol_type, inst.DkiDbStruct.ident1, inst.DkiDbStruct.ident2, inst.DkiDbStruct.partno, inst.DkiDbStruct._f1733_, _f1aca_._fdac_._fecf_, project_key, false, out circuit_name, out assembled, out cancelled);
@@ -291,7 +291,7 @@ namespace FluidTools
                                         // A component is judged by its parent's domain when it has
                                         // one, so the parts inside a group are kept or dropped
                                         // together with the group.
-                                        GalriVia.FTCircuit._c162_<GalriVia.FTComponent> components = GalriVia.PritaToCode._f3d1d_(assembled);
+                                        GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> components = GalriVia.PritaToCode._f3d1d_(assembled);
 
                                         foreach (GalriVia.FTComponent comp in components.ToArray())
                                         {
@@ -354,7 +354,7 @@ namespace FluidTools
                                 _f1d27_(true, inserted_sets, old_new_dev, false, true, false);
                                 foreach (var key in instance_components.Keys.ToArray())
                                 {
-                                    var save = new GalriVia.FTCircuit._c162_<GalriVia.FTComponent>();
+                                    var save = new GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent>();
                                     foreach (GalriVia.FTComponent dev in instance_components[key])
                                     {
                                         GalriVia.FTComponent replaced;
@@ -474,7 +474,7 @@ namespace FluidTools
                 }
                 catch { }
 
-                GalriVia.FTCircuit._c162_<GalriVia.FTComponent> new_components = new GalriVia.FTCircuit._c162_<GalriVia.FTComponent>();
+                GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> new_components = new GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent>();
                 Dictionary<GalriVia.FTComponent, string> designations = new Dictionary<GalriVia.FTComponent, string>();
 
                 // Only the ident lookups run before the library fallback. With the extra symbol
@@ -552,7 +552,7 @@ namespace FluidTools
                                 // succeeds, the later sources are skipped.
                                 for (int step = -2; step < step_max; step++)
                                 {
-                                    GalriVia.FTCircuit._c162_<GalriVia.FTComponent> inserted = null;
+                                    GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> inserted = null;
 
                                     if (!ok_finded_data && !jump_project && !single_ident_found && is_ident)
                                     {
@@ -728,7 +728,7 @@ namespace FluidTools
                                                 p.GraphProps.text_box._f303a_ = new string[1] { check };
                                                 p.GraphProps._f3641_();
                                             }
-                                            inserted = new GalriVia.FTCircuit._c162_<GalriVia.FTComponent>(1, cwnd._fdac_._fecf_);
+                                            inserted = new GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent>(1, cwnd._fdac_._fecf_);
                                             inserted.Add(p);
                                         }
                                     }
@@ -737,7 +737,7 @@ namespace FluidTools
                                     {
                                         double max_x = 10;
                                         bool dki_assigned = false;
-                                        GalriVia.FTCircuit._c162_<GalriVia.FTComponent> extra_components = new GalriVia.FTCircuit._c162_<GalriVia.FTComponent>();
+                                        GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> extra_components = new GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent>();
                                         double min_x = double.MaxValue;
                                         double min_y = double.MaxValue;
 
@@ -935,7 +935,7 @@ namespace FluidTools
                         {
                             if (!object_circuit_changed) object_circuit._f2fb2_(false);
                             object_circuit_changed = true;
-                            object_circuit._f2fc1_(new GalriVia.FTCircuit._c162_<GalriVia.FTComponent>() { locker },
+                            object_circuit._f2fc1_(new GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent>() { locker },
                                 true, _f1aa9_._f10a7_, _f1aa9_._f22f8_, true, true, project, true, false);
                             object_circuit.Components.Add(locker);
                             object_circuit.SetChangedFlag();
@@ -986,7 +986,7 @@ namespace FluidTools
                 {
                     // The project links receive both the new components and the lockers, so
                     // lockers are linked even though they live in the object circuit.
-                    GalriVia.FTCircuit._c162_<GalriVia.FTComponent> all_components = new GalriVia.FTCircuit._c162_<GalriVia.FTComponent>(new_components);
+                    GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> all_components = new GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent>(new_components);
                     all_components.AddRange(new_lockers);
                     project._f439b_(all_components, new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory().CreateProjectAdapter(project));
                     foreach (GalriVia.FTComponent c in new_components)

@@ -353,7 +353,7 @@ namespace FluidTools
 		/// the paste re-points the pasted objects at the project's global objects and adds the missing ones to the
 		/// project's global page itself (_f1d29_, EvviVan/MainFrame.4.cs), so the paste goes on: nothing is left to refuse.
 		/// </summary>
-		public bool _f20c9_(FTProject Project, FTCircuit._c162_<FTComponent> objects_to_be_moved, Dictionary<string, FTComponent> copied_global_objects, Dictionary<string, FTComponent> replaced_global_objects, ref FTCircuit virtual_circ, bool make_new_global_obj_all = false)
+		public bool _f20c9_(FTProject Project, FTCircuit.ComponentList<FTComponent> objects_to_be_moved, Dictionary<string, FTComponent> copied_global_objects, Dictionary<string, FTComponent> replaced_global_objects, ref FTCircuit virtual_circ, bool make_new_global_obj_all = false)
 		{
 			return true;
 		}

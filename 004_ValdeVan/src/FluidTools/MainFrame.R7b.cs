@@ -19,10 +19,10 @@ namespace FluidTools
 		/// <summary>Undo/redo of a drawing to the given step (MainFrame.9.cs _f1ced_/_f1cee_): MainFrame.10.cs ActionUndo.</summary>
 		private void _f1cef_(FTCircuit circ, int level, _f1cec_ action) { ActionUndo(circ, level, action); }
 		/// <summary>After a cut in a project page (MainFrame.11.cs): MainFrame.10.cs CleanupReferenced (the project's global page _f43b6_).</summary>
-		private void _f1d15_(FTCircuit circ, FTCircuit._c162_<FTComponent> cut_comps, FTProject Project) { CleanupReferenced(circ, cut_comps, Project); }
+		private void _f1d15_(FTCircuit circ, FTCircuit.ComponentList<FTComponent> cut_comps, FTProject Project) { CleanupReferenced(circ, cut_comps, Project); }
 
 		/// <summary>The objects to the clipboard (_ca5_.4.cs, EvviVan/MainFrame.4.cs): MainFrame.10.cs SetToClipboard.</summary>
-		public void _f1d12_(FTCircuit ref_circ, FTCircuit._c162_<FTComponent> components, FTCircuit._c165_[] layers, double factor, bool linked, bool extended, long source_id) { SetToClipboard(ref_circ, components, layers, factor, linked, extended, source_id); }
+		public void _f1d12_(FTCircuit ref_circ, FTCircuit.ComponentList<FTComponent> components, FTCircuit.DrawingLayer[] layers, double factor, bool linked, bool extended, long source_id) { SetToClipboard(ref_circ, components, layers, factor, linked, extended, source_id); }
 
 		/// <summary>
 		/// Marks the drawing stored under the file name as changed (MainFrame.10.cs, after an undo step of the project's

@@ -27,11 +27,11 @@ namespace FluidTools
             public int _f1b3e_;
             /// <summary>Set to 1 to ask the running job to stop.</summary>
             public int _f1b3f_;
-            public FTCircuit._c177_ _f1b40_;
+            public FTCircuit.UndoSnapshot _f1b40_;
             /// <summary>Temporary snapshot files written by the job.</summary>
             public string _f1b41_;
             public string _f1b42_;
-            public FTCircuit._s19_ _f1b43_;
+            public FTCircuit.ExportTableData _f1b43_;
             public bool _f1b44_;
             public bool _f1b45_;
             public bool _f1b46_;
@@ -47,8 +47,8 @@ namespace FluidTools
             public bool _f404_;
             public bool _f405_;
             /// <summary>The copies of the components the job works on.</summary>
-            public FTCircuit._c162_<FTComponent> components;
-            public FTCircuit._c165_[] Layers;
+            public FTCircuit.ComponentList<FTComponent> components;
+            public FTCircuit.DrawingLayer[] Layers;
             /// <summary>The live circuit the copies come from.</summary>
             public FTCircuit ref_circ;
 
@@ -70,7 +70,7 @@ namespace FluidTools
                 _f1b3e_ = _f1b3f_ = 0;
                 _f1b40_ = null;
                 _f1b41_ = _f1b42_ = null;
-                _f1b43_ = default(FTCircuit._s19_);
+                _f1b43_ = default(FTCircuit.ExportTableData);
                 _f1b44_ = _f1b45_ = _f1b46_ = _f1b47_ = _f1b49_ = _f1b4b_ = _f1b4c_ = _f1b4e_ = _f251_ = _f404_ = _f405_ = false;
                 _f1b4d_ = null;
                 _f1b4f_ = null;

@@ -89,7 +89,7 @@ namespace FluidTools
 			private bool insertFluidDrawSymbolInsteadOfCatalogSymbol { get { return _f25ce_; } set { _f25ce_ = value; } }
 			private string languageCustom { get { return _f22fc_; } set { _f22fc_ = value; } }
 			private string languageProductCatalogue { get { return _f22fb_; } set { _f22fb_ = value; } }
-			private GalriVia.FTCircuit._c169_ layerSettings { get { return _f2584_; } set { _f2584_ = value; } }
+			private GalriVia.FTCircuit.DrawingLayerSet layerSettings { get { return _f2584_; } set { _f2584_ = value; } }
 			private bool numberBeforeComponent { get { return _f25d4_; } set { _f25d4_ = value; } }
 			private bool openFilesMaximized { get { return _f25a7_; } set { _f25a7_ = value; } }
 			private char partsListExportDelimiter { get { return _f235e_; } set { _f235e_ = value; } }
@@ -128,7 +128,7 @@ namespace FluidTools
 			private bool snapToIntersection { get { return _f230e_; } set { _f230e_ = value; } }
 			private bool snapToMidPoint { get { return _f230c_; } set { _f230c_ = value; } }
 			private bool strictConnections { get { return _fed2_; } set { _fed2_ = value; } }
-			private GalriVia.FTCircuit._c198_ supplyConfigurations { get { return _f1753_; } set { _f1753_ = value; } }
+			private GalriVia.FTCircuit.DesignCheckSettings supplyConfigurations { get { return _f1753_; } set { _f1753_ = value; } }
 			private double terminalAssignmentDiagFontSize { get { return _f2352_; } set { _f2352_ = value; } }
 			private int toolStripAlignTransform_pos_x { get { return _f2362_; } set { _f2362_ = value; } }
 			private int toolStripAlignTransform_pos_y { get { return _f2363_; } set { _f2363_ = value; } }

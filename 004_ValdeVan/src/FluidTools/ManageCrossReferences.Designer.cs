@@ -466,7 +466,7 @@ namespace FluidTools
 			try
 			{
 				List<FTCircuit> list = new List<FTCircuit>();
-				FTCircuit._c162_<FTComponent> sortedList = new FTCircuit._c162_<FTComponent>();
+				FTCircuit.ComponentList<FTComponent> sortedList = new FTCircuit.ComponentList<FTComponent>();
 				foreach (DataGridViewRow selectedRow in this._f23a3_.SelectedRows)
 				{
 					if (selectedRow.Tag == null || selectedRow.IsNewRow)

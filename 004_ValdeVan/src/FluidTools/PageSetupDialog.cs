@@ -210,11 +210,11 @@ namespace FluidTools
 		/// <summary>
 		/// Matches on circuit reference only. Any exception counts as not contained.
 		/// </summary>
-		bool contains_print_collection_item(List<FTCircuit._c163_> print_collection, FTCircuit circ, long id)
+		bool contains_print_collection_item(List<FTCircuit.CircuitModuleItem> print_collection, FTCircuit circ, long id)
 		{
 			try
 			{
-				foreach (FTCircuit._c163_ pi in print_collection)
+				foreach (FTCircuit.CircuitModuleItem pi in print_collection)
 				{
 					if (pi.circ == circ)
 					{
@@ -259,13 +259,13 @@ namespace FluidTools
 					print_projfiles = prj._fc83_;//use the control we have
 					if (prj.print_collection == null)
 					{
-						prj.print_collection = new List<FTCircuit._c163_>(prj._f4377_.AllCircuits.Count);
+						prj.print_collection = new List<FTCircuit.CircuitModuleItem>(prj._f4377_.AllCircuits.Count);
 					}
 					foreach (FTCircuit c in prj._f4377_)
 					{//add Circuits that are not Templates and not Mountings
 						if (!c._f2daf_ && !c._f2db1_)
 						{
-							checkedListBox_prjfiles.Items.Add(new FTCircuit._c163_(c, null), (prj.print_collection != null && contains_print_collection_item(prj.print_collection, c, -1)));
+							checkedListBox_prjfiles.Items.Add(new FTCircuit.CircuitModuleItem(c, null), (prj.print_collection != null && contains_print_collection_item(prj.print_collection, c, -1)));
 						}
 					}
 				}
@@ -1180,7 +1180,7 @@ namespace FluidTools
 			{
 				if (checkedListBox_prjfiles.GetItemChecked(i))
 				{
-					prj.print_collection.Add((FTCircuit._c163_)checkedListBox_prjfiles.Items[i]);
+					prj.print_collection.Add((FTCircuit.CircuitModuleItem)checkedListBox_prjfiles.Items[i]);
 				}
 			}
 			update_on_timer = true;
@@ -1333,7 +1333,7 @@ namespace FluidTools
 				{
 					if (prj.print_collection != null)
 					{
-						foreach (FTCircuit._c163_ pi in prj.print_collection)
+						foreach (FTCircuit.CircuitModuleItem pi in prj.print_collection)
 						{
 							circs.Add(pi.circ);
 						}
@@ -1351,7 +1351,7 @@ namespace FluidTools
 						{
 							desc[k] = new Dictionary<string, bool>();
 						}
-						FTCircuit._c165_ dla = ci.DrawingLayers.Layers[k];
+						FTCircuit.DrawingLayer dla = ci.DrawingLayers.Layers[k];
 						// Without a global override, a slot is active if any printed circuit has
 						// that layer missing or visible. Slots beyond every circuit's layer count
 						// stay inactive and count as hidden.

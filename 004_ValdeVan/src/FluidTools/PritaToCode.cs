@@ -33,7 +33,7 @@ namespace GalriVia
 		/// The symbols of an ident code, scaled to the drawing's basic unit; null with a message when no library holds a
 		/// symbol of that name.
 		/// </summary>
-		public FTCircuit._c162_<FTComponent> Assemble(string ident_code, double basic_unit, out string message)
+		public FTCircuit.ComponentList<FTComponent> Assemble(string ident_code, double basic_unit, out string message)
 		{
 			message = null;
 			if (string.IsNullOrWhiteSpace(ident_code))
@@ -51,7 +51,7 @@ namespace GalriVia
 					{
 						if (circ.file_name == null || circ.Components == null || string.Compare(Path.GetFileNameWithoutExtension(circ.file_name), name, true) != 0)
 							continue;
-						FTCircuit._c162_<FTComponent> comps = circ.Clone(true, true, true);
+						FTCircuit.ComponentList<FTComponent> comps = circ.Clone(true, true, true);
 						if (basic_unit > 0 && basic_unit != 1d)
 							FTCircuit._f2f03_(comps, basic_unit, false);
 						return comps;
@@ -62,7 +62,7 @@ namespace GalriVia
 		}
 
 		/// <summary>Drops the assembled objects that have no graphics; whether any remain.</summary>
-		public static bool _f13de_(FTCircuit._c162_<FTComponent> comps)
+		public static bool _f13de_(FTCircuit.ComponentList<FTComponent> comps)
 		{
 			if (comps == null)
 				return false;
@@ -75,7 +75,7 @@ namespace GalriVia
 		/// <summary>
 		/// Reads a circuit document of the IMX generator with the library's symbol graphics and places it with its top at y.
 		/// </summary>
-		public static FTCircuit._c162_<FTComponent> _f13df_(FTKB kb, Dictionary<string, FTCircuit> sym_lib_graphics, string file_name, string domain, string fd_main, int build, int variant, double y, out RectangleD bounding_box)
+		public static FTCircuit.ComponentList<FTComponent> _f13df_(FTKB kb, Dictionary<string, FTCircuit> sym_lib_graphics, string file_name, string domain, string fd_main, int build, int variant, double y, out RectangleD bounding_box)
 		{
 			bounding_box = new RectangleD();
 			try
@@ -97,12 +97,12 @@ namespace GalriVia
 		}
 
 		/// <summary>The symbols of the assembler's own type (else of the first type) of an assembled set.</summary>
-		public static FTCircuit._c162_<FTComponent> _f3d1d_(Dictionary<string, FTCircuit._c162_<FTComponent>> assembled)
+		public static FTCircuit.ComponentList<FTComponent> _f3d1d_(Dictionary<string, FTCircuit.ComponentList<FTComponent>> assembled)
 		{
-			FTCircuit._c162_<FTComponent> list = new FTCircuit._c162_<FTComponent>();
+			FTCircuit.ComponentList<FTComponent> list = new FTCircuit.ComponentList<FTComponent>();
 			if (assembled == null || assembled.Count < 1)
 				return list;
-			FTCircuit._c162_<FTComponent> main;
+			FTCircuit.ComponentList<FTComponent> main;
 			if (!assembled.TryGetValue(_f3cd3_, out main))
 				main = assembled.Values.First();
 			if (main != null)
@@ -111,13 +111,13 @@ namespace GalriVia
 		}
 
 		/// <summary>The symbols of the other types of an assembled set.</summary>
-		public static FTCircuit._c162_<FTComponent> _f3d1c_(Dictionary<string, FTCircuit._c162_<FTComponent>> assembled)
+		public static FTCircuit.ComponentList<FTComponent> _f3d1c_(Dictionary<string, FTCircuit.ComponentList<FTComponent>> assembled)
 		{
-			FTCircuit._c162_<FTComponent> list = new FTCircuit._c162_<FTComponent>();
+			FTCircuit.ComponentList<FTComponent> list = new FTCircuit.ComponentList<FTComponent>();
 			if (assembled == null || assembled.Count < 1)
 				return list;
-			FTCircuit._c162_<FTComponent> main = _f3d1d_(assembled);
-			foreach (FTCircuit._c162_<FTComponent> comps in assembled.Values)
+			FTCircuit.ComponentList<FTComponent> main = _f3d1d_(assembled);
+			foreach (FTCircuit.ComponentList<FTComponent> comps in assembled.Values)
 				if (comps != null)
 					foreach (FTComponent comp in comps)
 						if (!main.Contains(comp))

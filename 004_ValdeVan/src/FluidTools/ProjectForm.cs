@@ -1674,7 +1674,7 @@ namespace FluidTools
                             {
                                 // The title is made unique within the target's root folder.
                                 new_circ.Title = other_prj._f438c_(dragdestinFolder, new_circ.Title);
-                                GalriVia.FTCircuit._c162_<GalriVia.FTComponent> comp_objs = new GalriVia.FTCircuit._c162_<GalriVia.FTComponent>(new_circ.Components);
+                                GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> comp_objs = new GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent>(new_circ.Components);
                                 // The list is emptied before InsertComponents and refilled after
                                 // it, so the circuit holds none of the components during that
                                 // call. The call runs against the target project with the current
@@ -1900,7 +1900,7 @@ namespace FluidTools
                     if (mainFrame.AddCircuitToProject(new_circ, -1, prj, dragdestinFolder, false))
                     {
                         new_circ.Title = prj._f438c_(dragdestinFolder, new_circ.Title);
-                        GalriVia.FTCircuit._c162_<GalriVia.FTComponent> comp_objs = new GalriVia.FTCircuit._c162_<GalriVia.FTComponent>(new_circ.Components);
+                        GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> comp_objs = new GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent>(new_circ.Components);
                         new_circ.Components.Clear();
                         FTCircuit.UpdateTextLinks(new_circ, prj, mainFrame._f132f_);
                         new_circ.Components.AddRange(comp_objs);

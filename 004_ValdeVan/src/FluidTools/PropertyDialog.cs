@@ -272,7 +272,7 @@ namespace FluidTools
                         {
                             if (comp.GraphProps.text_box._f3687_ != null)
                             {
-                                FTCircuit._c16b_ col_rows = comp.GraphProps.text_box._f3687_;
+                                FTCircuit.TableLinkInfo col_rows = comp.GraphProps.text_box._f3687_;
                                 if (col_rows._f2e61_ != null)
                                 {
                                     col_rows._f2e61_.CollectUsedTableStyles(ref used_table_styles);
@@ -280,7 +280,7 @@ namespace FluidTools
                             }
                             if (comp.GraphProps.text_box._f3688_ != null)
                             {
-                                FTCircuit._c16c_ row_cols = comp.GraphProps.text_box._f3688_;
+                                FTCircuit.FlexListSettings row_cols = comp.GraphProps.text_box._f3688_;
                                 if (row_cols._f2e65_ != null)
                                 {
                                     row_cols._f2e65_.CollectUsedTableStyles(ref used_table_styles);
@@ -971,7 +971,7 @@ namespace FluidTools
             catch { }
             return c;
         }
-        private FTComponent ApplyAttributeDisplay(FTComponent.ComponentAttribute attrib, FTObject obj, CheckState state, FTCircuit._c164_ ad_item)
+        private FTComponent ApplyAttributeDisplay(FTComponent.ComponentAttribute attrib, FTObject obj, CheckState state, FTCircuit.AutoAttributeDisplay ad_item)
         {
             try
             {
@@ -1032,14 +1032,14 @@ namespace FluidTools
                             {
                                 if (display_attrib_list != null)
                                 {
-                                    List<FTCircuit._c164_> defaults = circ.FindCircuitAutoAttributeDisplay(prj);
+                                    List<FTCircuit.AutoAttributeDisplay> defaults = circ.FindCircuitAutoAttributeDisplay(prj);
                                     foreach (PropertyDialogController._c94_ attrib_item in display_attrib_list)
                                     {
-                                        FTCircuit._c164_ ad_item_found = null;
+                                        FTCircuit.AutoAttributeDisplay ad_item_found = null;
                                         FTComponent.ComponentAttribute display_attrib = comp.DKI != null ? comp.DKI._f3a08_(attrib_item._f2d_) : null;
                                         if (display_attrib != null)
                                         {
-                                            foreach (FTCircuit._c164_ ad_item in defaults)
+                                            foreach (FTCircuit.AutoAttributeDisplay ad_item in defaults)
                                             {
                                                 if (!ad_item._f2dd4_ && ad_item._f2e_ == attrib_item._f2d_)
                                                 {
@@ -1053,7 +1053,7 @@ namespace FluidTools
                                             display_attrib = comp._f34ec_(attrib_item._f2e_);
                                             if (display_attrib != null)
                                             {
-                                                foreach (FTCircuit._c164_ ad_item in defaults)
+                                                foreach (FTCircuit.AutoAttributeDisplay ad_item in defaults)
                                                 {
                                                     if (ad_item._f2dd4_ && ad_item._f2e_ == attrib_item._f2e_)
                                                     {
@@ -1885,14 +1885,14 @@ namespace FluidTools
                                 {
                                     if (display_attrib_list != null)
                                     {
-                                        List<FTCircuit._c164_> defaults = circ.FindCircuitAutoAttributeDisplay(prj);
+                                        List<FTCircuit.AutoAttributeDisplay> defaults = circ.FindCircuitAutoAttributeDisplay(prj);
                                         foreach (PropertyDialogController._c94_ attrib_item in display_attrib_list)
                                         {
-                                            FTCircuit._c164_ ad_item_found = null;
+                                            FTCircuit.AutoAttributeDisplay ad_item_found = null;
                                             FTComponent.ComponentAttribute display_attrib = line.DKI != null ? line.DKI._f3a08_(attrib_item._f2d_) : null;
                                             if (display_attrib != null)
                                             {
-                                                foreach (FTCircuit._c164_ ad_item in defaults)
+                                                foreach (FTCircuit.AutoAttributeDisplay ad_item in defaults)
                                                 {
                                                     if (!ad_item._f2dd4_ && ad_item._f2e_ == attrib_item._f2d_)
                                                     {
@@ -1906,7 +1906,7 @@ namespace FluidTools
                                                 display_attrib = line._f34ec_(attrib_item._f2e_);
                                                 if (display_attrib != null)
                                                 {
-                                                    foreach (FTCircuit._c164_ ad_item in defaults)
+                                                    foreach (FTCircuit.AutoAttributeDisplay ad_item in defaults)
                                                     {
                                                         if (ad_item._f2dd4_ && ad_item._f2e_ == attrib_item._f2e_)
                                                         {
@@ -2153,7 +2153,7 @@ namespace FluidTools
                 circ.SetChangedFlag();
                 try
                 {
-                    FTCircuit._c162_<FTComponent> layupdate = new FTCircuit._c162_<FTComponent>();
+                    FTCircuit.ComponentList<FTComponent> layupdate = new FTCircuit.ComponentList<FTComponent>();
                     foreach (FTObject item in lay_update_list)
                     {
                         FTComponent item_comp = item as FTComponent;

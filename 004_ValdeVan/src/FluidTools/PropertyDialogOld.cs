@@ -111,7 +111,7 @@ namespace FluidTools
                 LabelLayer.ValueNames = new List<string>();
                 for (int i = 1; i < 256; ++i)
                 {
-                    if (circ.DrawingLayers.Layers[i] == null) circ.DrawingLayers.Layers[i] = new FTCircuit._c165_();
+                    if (circ.DrawingLayers.Layers[i] == null) circ.DrawingLayers.Layers[i] = new FTCircuit.DrawingLayer();
                     string descr = (circ.DrawingLayers.Layers[i].description != null) ? circ.DrawingLayers.Layers[i].description : "";
                     LayerNames.Add(i, i.ToString() + " " + descr);
                     LabelLayer.ValueRange.Add(i.ToString());

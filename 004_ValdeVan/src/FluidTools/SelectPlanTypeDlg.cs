@@ -21,7 +21,7 @@ namespace SelectPlanTypeDlg
 		/// <summary>Number of plan types to choose from.</summary>
 		public int Options { get { return types.Items.Count; } }
 
-		public _c288_(FTKB kb, IEnumerable<string> allowed_types, bool first_available, FTCircuit._c162_<FTComponent> symbols)
+		public _c288_(FTKB kb, IEnumerable<string> allowed_types, bool first_available, FTCircuit.ComponentList<FTComponent> symbols)
 		{
 			Text = "~TitleSelectSymbolType";
 			FormBorderStyle = FormBorderStyle.FixedDialog;

@@ -19,7 +19,7 @@ namespace FluidTools
 
 		Cursor cursorMove, cursorStop, cursorMoveAdd;
 		System.Drawing.Point dragOffset;
-		FTCircuit._c162_<FTComponent> dragList = new FTCircuit._c162_<FTComponent>();
+		FTCircuit.ComponentList<FTComponent> dragList = new FTCircuit.ComponentList<FTComponent>();
 		TreeNode dragStartNode = null;
 
 		private System.ComponentModel.IContainer components;
@@ -116,7 +116,7 @@ namespace FluidTools
 			{
 				if (circ.DrawingLayers.Layers[i] == null)
 				{
-					circ.DrawingLayers.Layers[i] = new FTCircuit._c165_();
+					circ.DrawingLayers.Layers[i] = new FTCircuit.DrawingLayer();
 				}
 				string desc = (circ.DrawingLayers.Layers[i].description != null) ? circ.DrawingLayers.Layers[i].description : "";
 				comboBoxLayer.Items.Add(i.ToString() + " " + desc);
@@ -150,7 +150,7 @@ namespace FluidTools
 
 				PopulateLayerList();
 
-				FTCircuit._c170_ props = comp.GraphProps._e16e_;
+				FTCircuit.StateDiagramData props = comp.GraphProps._e16e_;
 
 				this.colorControlFill.color = props.color;
 
@@ -180,7 +180,7 @@ namespace FluidTools
 			}
 		}
 
-		private FTCircuit._c170_ PopulateValueTree(FTCircuit._c170_ diagramProps)
+		private FTCircuit.StateDiagramData PopulateValueTree(FTCircuit.StateDiagramData diagramProps)
 		{
 			try
 			{
@@ -195,7 +195,7 @@ namespace FluidTools
 				{
 					System.Collections.Generic.List<TreeNode> nodes = new System.Collections.Generic.List<TreeNode>();
 
-					foreach (FTCircuit._c170_._c171_ c in diagramProps.components)
+					foreach (FTCircuit.StateDiagramData.DiagramComponent c in diagramProps.components)
 					{
 						if (c._f23d_ > 0L && c.entries != null)
 						{
@@ -209,7 +209,7 @@ namespace FluidTools
 							tn1.Tag = c;
 
 							bool flag = false;
-							foreach (FTCircuit._c170_._c171_._c172_ e in c.entries)
+							foreach (FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter e in c.entries)
 							{
 								if (e != null && !string.IsNullOrEmpty(e._f52d_))
 								{
@@ -248,13 +248,13 @@ namespace FluidTools
 						{
 							try
 							{
-								if (treeViewValues.SelectedNode.Tag is FTCircuit._c170_._c171_)
-									id = ((FTCircuit._c170_._c171_)treeViewValues.SelectedNode.Tag)._f23d_;
-								if (treeViewValues.SelectedNode.Tag is FTCircuit._c170_._c171_._c172_)
+								if (treeViewValues.SelectedNode.Tag is FTCircuit.StateDiagramData.DiagramComponent)
+									id = ((FTCircuit.StateDiagramData.DiagramComponent)treeViewValues.SelectedNode.Tag)._f23d_;
+								if (treeViewValues.SelectedNode.Tag is FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter)
 								{
-									if (treeViewValues.SelectedNode.Parent.Tag is FTCircuit._c170_._c171_)
-										id = ((FTCircuit._c170_._c171_)treeViewValues.SelectedNode.Parent.Tag)._f23d_;
-									entryKey = ((FTCircuit._c170_._c171_._c172_)treeViewValues.SelectedNode.Tag)._f52d_;
+									if (treeViewValues.SelectedNode.Parent.Tag is FTCircuit.StateDiagramData.DiagramComponent)
+										id = ((FTCircuit.StateDiagramData.DiagramComponent)treeViewValues.SelectedNode.Parent.Tag)._f23d_;
+									entryKey = ((FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter)treeViewValues.SelectedNode.Tag)._f52d_;
 								}
 							}
 							catch
@@ -273,17 +273,17 @@ namespace FluidTools
 						{
 							try
 							{
-								if (tn.Tag is FTCircuit._c170_._c171_
-									&& ((FTCircuit._c170_._c171_)tn.Tag)._f23d_ == id)
+								if (tn.Tag is FTCircuit.StateDiagramData.DiagramComponent
+									&& ((FTCircuit.StateDiagramData.DiagramComponent)tn.Tag)._f23d_ == id)
 								{
 									treeViewValues.SelectedNode = tn;
 								}
 
 								if (tn.Parent != null
-									&& tn.Parent.Tag is FTCircuit._c170_._c171_
-									&& ((FTCircuit._c170_._c171_)tn.Parent.Tag)._f23d_ == id
-									&& tn.Tag is FTCircuit._c170_._c171_._c172_
-									&& ((FTCircuit._c170_._c171_._c172_)tn.Tag)._f52d_ == entryKey)
+									&& tn.Parent.Tag is FTCircuit.StateDiagramData.DiagramComponent
+									&& ((FTCircuit.StateDiagramData.DiagramComponent)tn.Parent.Tag)._f23d_ == id
+									&& tn.Tag is FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter
+									&& ((FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter)tn.Tag)._f52d_ == entryKey)
 								{
 									treeViewValues.SelectedNode = tn;
 								}
@@ -404,9 +404,9 @@ namespace FluidTools
 		{
 			try
 			{
-				if (e.Node != null && e.Node.Tag is FTCircuit._c170_._c171_._c172_)
+				if (e.Node != null && e.Node.Tag is FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter)
 				{
-					FTCircuit._c170_._c171_._c172_ props = (FTCircuit._c170_._c171_._c172_)e.Node.Tag;
+					FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter props = (FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter)e.Node.Tag;
 
 					this.colorControlLine.color = props.color;
 					this.colorControlLine.Enabled = true;
@@ -447,7 +447,7 @@ namespace FluidTools
 
 			// Delete acts only on component nodes, so it stays off for entry nodes even when an
 			// exception skipped the branch above.
-			buttonDelete.Enabled = (treeViewValues.SelectedNode != null && treeViewValues.SelectedNode.Tag is FTCircuit._c170_._c171_);
+			buttonDelete.Enabled = (treeViewValues.SelectedNode != null && treeViewValues.SelectedNode.Tag is FTCircuit.StateDiagramData.DiagramComponent);
 		}
 
 		private void colorControlLine_ValueChanged(object sender, System.EventArgs e)
@@ -455,9 +455,9 @@ namespace FluidTools
 			try
 			{
 				TreeNode tn = treeViewValues.SelectedNode;
-				if (tn != null && tn.Tag is FTCircuit._c170_._c171_._c172_)
+				if (tn != null && tn.Tag is FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter)
 				{
-					((FTCircuit._c170_._c171_._c172_)tn.Tag).color = this.colorControlLine.color;
+					((FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter)tn.Tag).color = this.colorControlLine.color;
 					treeViewValues.Focus();
 					treeViewValues.Invalidate();
 				}
@@ -470,9 +470,9 @@ namespace FluidTools
 			try
 			{
 				TreeNode tn = treeViewValues.SelectedNode;
-				if (tn != null && tn.Tag is FTCircuit._c170_._c171_._c172_)
+				if (tn != null && tn.Tag is FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter)
 				{
-					((FTCircuit._c170_._c171_._c172_)tn.Tag).thickness = this.thicknessControl.thickness;
+					((FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter)tn.Tag).thickness = this.thicknessControl.thickness;
 					treeViewValues.Focus();
 					treeViewValues.Invalidate();
 				}
@@ -485,9 +485,9 @@ namespace FluidTools
 			try
 			{
 				TreeNode tn = treeViewValues.SelectedNode;
-				if (tn != null && tn.Tag is FTCircuit._c170_._c171_._c172_)
+				if (tn != null && tn.Tag is FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter)
 				{
-					((FTCircuit._c170_._c171_._c172_)tn.Tag).style = this.lineStyleControl.style;
+					((FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter)tn.Tag).style = this.lineStyleControl.style;
 					treeViewValues.Focus();
 					treeViewValues.Invalidate();
 				}
@@ -528,11 +528,11 @@ namespace FluidTools
 			try
 			{
 				TreeNode tn = e.Node;
-				if (tn != null && tn.Tag is FTCircuit._c170_._c171_._c172_)
+				if (tn != null && tn.Tag is FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter)
 				{
-					((FTCircuit._c170_._c171_._c172_)tn.Tag).active = tn.Checked;
+					((FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter)tn.Tag).active = tn.Checked;
 				}
-				else if (tn != null && tn.Tag is FTCircuit._c170_._c171_)
+				else if (tn != null && tn.Tag is FTCircuit.StateDiagramData.DiagramComponent)
 				{
 					// Setting Checked on each child raises AfterCheck again for that child, which
 					// is what writes the active flag into each entry.
@@ -654,10 +654,10 @@ namespace FluidTools
 					// Only a valid range is written to the selected entry, so an entry never holds
 					// min >= max from this box.
 					TreeNode tn = treeViewValues.SelectedNode;
-					if (tn != null && tn.Tag is FTCircuit._c170_._c171_._c172_)
+					if (tn != null && tn.Tag is FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter)
 					{
-						FTCircuit._c170_._c171_._c172_ props =
-							(FTCircuit._c170_._c171_._c172_)tn.Tag;
+						FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter props =
+							(FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter)tn.Tag;
 
 						props._f2e73_ = d1;
 						props._f2e74_ = d2;
@@ -833,7 +833,7 @@ namespace FluidTools
 				{
 					// Components already in the tree are skipped, so dropping the same selection
 					// twice adds each one only once.
-					FTCircuit._c170_ props = (FTCircuit._c170_)treeViewValues.Tag;
+					FTCircuit.StateDiagramData props = (FTCircuit.StateDiagramData)treeViewValues.Tag;
 
 					foreach (long id in selection.Keys)
 					{
@@ -841,8 +841,8 @@ namespace FluidTools
 
 						foreach (TreeNode tn in treeViewValues.Nodes)
 						{
-							if (tn.Tag is FTCircuit._c170_._c171_
-								&& ((FTCircuit._c170_._c171_)tn.Tag)._f23d_ == id)
+							if (tn.Tag is FTCircuit.StateDiagramData.DiagramComponent
+								&& ((FTCircuit.StateDiagramData.DiagramComponent)tn.Tag)._f23d_ == id)
 							{
 								exists = true;
 								break;
@@ -853,7 +853,7 @@ namespace FluidTools
 						if (!exists && comp._f34d1_.Parameter != null)
 						{
 							if (props == null)
-								props = new FTCircuit._c170_();
+								props = new FTCircuit.StateDiagramData();
 
 							props._f24d4_(comp, true);
 						}
@@ -879,7 +879,7 @@ namespace FluidTools
 			this.Capture = capture;
 		}
 
-		public void ReceiveDragList(FTCircuit._c162_<FTComponent> list,
+		public void ReceiveDragList(FTCircuit.ComponentList<FTComponent> list,
 			System.Drawing.Point offset, double old_basic_unit)
 		{
 			// The offset is scaled by the list's unit factor; for example an offset of (10, 4)
@@ -911,12 +911,12 @@ namespace FluidTools
 			{
 				if (treeViewValues.SelectedNode != null)
 				{
-					FTCircuit._c170_ props = (FTCircuit._c170_)treeViewValues.Tag;
+					FTCircuit.StateDiagramData props = (FTCircuit.StateDiagramData)treeViewValues.Tag;
 
-					foreach (FTCircuit._c170_._c171_ c in props.components)
+					foreach (FTCircuit.StateDiagramData.DiagramComponent c in props.components)
 					{
-						if (treeViewValues.SelectedNode.Tag is FTCircuit._c170_._c171_
-							&& c._f23d_ == ((FTCircuit._c170_._c171_)treeViewValues.SelectedNode.Tag)._f23d_)
+						if (treeViewValues.SelectedNode.Tag is FTCircuit.StateDiagramData.DiagramComponent
+							&& c._f23d_ == ((FTCircuit.StateDiagramData.DiagramComponent)treeViewValues.SelectedNode.Tag)._f23d_)
 						{
 							// The loop returns right after Remove, so the collection is never
 							// enumerated again after it has been changed.
@@ -940,16 +940,16 @@ namespace FluidTools
 
 				if (node != null)
 				{
-					if (e.Data.GetDataPresent(typeof(FTCircuit._c170_._c171_)))
+					if (e.Data.GetDataPresent(typeof(FTCircuit.StateDiagramData.DiagramComponent)))
 					{
-						if (node.Tag is FTCircuit._c170_._c171_)
+						if (node.Tag is FTCircuit.StateDiagramData.DiagramComponent)
 						{
-							FTCircuit._c170_._c171_ source = (FTCircuit._c170_._c171_)e.Data.GetData(typeof(FTCircuit._c170_._c171_));
-							FTCircuit._c170_._c171_ target = (FTCircuit._c170_._c171_)node.Tag;
+							FTCircuit.StateDiagramData.DiagramComponent source = (FTCircuit.StateDiagramData.DiagramComponent)e.Data.GetData(typeof(FTCircuit.StateDiagramData.DiagramComponent));
+							FTCircuit.StateDiagramData.DiagramComponent target = (FTCircuit.StateDiagramData.DiagramComponent)node.Tag;
 
 							if (source != target)
 							{
-								FTCircuit._c170_ props = (FTCircuit._c170_)treeViewValues.Tag;
+								FTCircuit.StateDiagramData props = (FTCircuit.StateDiagramData)treeViewValues.Tag;
 
 								// The source is taken out before the target's index is searched,
 								// so the source lands just before the target in the shifted list.
@@ -970,21 +970,21 @@ namespace FluidTools
 							}
 						}
 					}
-					else if (e.Data.GetDataPresent(typeof(FTCircuit._c170_._c171_._c172_)))
+					else if (e.Data.GetDataPresent(typeof(FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter)))
 					{
-						if (node.Tag is FTCircuit._c170_._c171_._c172_
-							&& node.Parent.Tag is FTCircuit._c170_._c171_)
+						if (node.Tag is FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter
+							&& node.Parent.Tag is FTCircuit.StateDiagramData.DiagramComponent)
 						{
-							FTCircuit._c170_._c171_ parent = (FTCircuit._c170_._c171_)node.Parent.Tag;
-							FTCircuit._c170_._c171_._c172_ source = (FTCircuit._c170_._c171_._c172_)e.Data.GetData(typeof(FTCircuit._c170_._c171_._c172_));
-							FTCircuit._c170_._c171_._c172_ target = (FTCircuit._c170_._c171_._c172_)node.Tag;
+							FTCircuit.StateDiagramData.DiagramComponent parent = (FTCircuit.StateDiagramData.DiagramComponent)node.Parent.Tag;
+							FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter source = (FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter)e.Data.GetData(typeof(FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter));
+							FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter target = (FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter)node.Tag;
 
-							System.Collections.Generic.List<FTCircuit._c170_._c171_._c172_> l =
-								new System.Collections.Generic.List<FTCircuit._c170_._c171_._c172_>(parent.entries.Length);
+							System.Collections.Generic.List<FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter> l =
+								new System.Collections.Generic.List<FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter>(parent.entries.Length);
 
 							// Entries are rebuilt in one pass: the source goes in just before the
 							// target and is skipped where it stood, so it appears only once.
-							foreach (FTCircuit._c170_._c171_._c172_ e1 in parent.entries)
+							foreach (FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter e1 in parent.entries)
 							{
 								if (e1 == target)
 									l.Add(source);
@@ -996,7 +996,7 @@ namespace FluidTools
 							parent.entries = l.ToArray();
 							treeViewValues.SelectedNode = dragStartNode;
 
-							FTCircuit._c170_ props = (FTCircuit._c170_)treeViewValues.Tag;
+							FTCircuit.StateDiagramData props = (FTCircuit.StateDiagramData)treeViewValues.Tag;
 							PopulateValueTree(props);
 						}
 					}
@@ -1027,31 +1027,31 @@ namespace FluidTools
 				if (node == null)
 					return;
 
-				if (e.Data.GetDataPresent(typeof(FTCircuit._c170_._c171_)))
+				if (e.Data.GetDataPresent(typeof(FTCircuit.StateDiagramData.DiagramComponent)))
 				{
 					treeViewValues.SelectedNode = node;
 
-					if (node.Tag is FTCircuit._c170_._c171_)
+					if (node.Tag is FTCircuit.StateDiagramData.DiagramComponent)
 					{ e.Effect = DragDropEffects.Move; }
 					else
 					{ e.Effect = DragDropEffects.None; }
 				}
-				else if (e.Data.GetDataPresent(typeof(FTCircuit._c170_._c171_._c172_)))
+				else if (e.Data.GetDataPresent(typeof(FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter)))
 				{
 					treeViewValues.SelectedNode = node;
 
-					if (node.Tag is FTCircuit._c170_._c171_._c172_)
+					if (node.Tag is FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter)
 					{
-						FTCircuit._c170_._c171_._c172_ source = (FTCircuit._c170_._c171_._c172_)e.Data.GetData(typeof(FTCircuit._c170_._c171_._c172_));
+						FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter source = (FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter)e.Data.GetData(typeof(FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter));
 
 						if (source != null)
 						{
 							TreeNode parent = treeViewValues.SelectedNode.Parent;
-							if (parent.Tag is FTCircuit._c170_._c171_)
+							if (parent.Tag is FTCircuit.StateDiagramData.DiagramComponent)
 							{
 								// A moved entry is only accepted under the component that already
 								// owns it, so entries cannot be dragged between components.
-								foreach (FTCircuit._c170_._c171_._c172_ e1 in ((FTCircuit._c170_._c171_)parent.Tag).entries)
+								foreach (FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter e1 in ((FTCircuit.StateDiagramData.DiagramComponent)parent.Tag).entries)
 								{
 									if (e1 == source)
 									{
@@ -1085,12 +1085,12 @@ namespace FluidTools
 					treeViewValues.SelectedNode = node;
 
 				if (treeViewValues.SelectedNode.Tag != null
-					&& treeViewValues.SelectedNode.Tag is FTCircuit._c170_._c171_)
+					&& treeViewValues.SelectedNode.Tag is FTCircuit.StateDiagramData.DiagramComponent)
 				{
 					treeViewValues.DoDragDrop(treeViewValues.SelectedNode.Tag, DragDropEffects.Move);
 				}
 				else if (treeViewValues.SelectedNode.Tag != null
-					&& treeViewValues.SelectedNode.Tag is FTCircuit._c170_._c171_._c172_)
+					&& treeViewValues.SelectedNode.Tag is FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter)
 				{
 					treeViewValues.DoDragDrop(treeViewValues.SelectedNode.Tag, DragDropEffects.Move);
 				}
@@ -1110,14 +1110,14 @@ namespace FluidTools
 				{
 					if (e.Bounds.Height > 0
 						&& e.Node != null
-						&& e.Node.Tag is FTCircuit._c170_._c171_._c172_)
+						&& e.Node.Tag is FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter)
 					{
 						int left = e.Bounds.Left;
 						int top = e.Bounds.Top;
 						int height = e.Bounds.Height;
 
-						FTCircuit._c170_._c171_._c172_ props =
-							(FTCircuit._c170_._c171_._c172_)e.Node.Tag;
+						FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter props =
+							(FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter)e.Node.Tag;
 
 						System.Drawing.Color color = props.color;
 						double thickness = props.thickness;
@@ -1144,15 +1144,15 @@ namespace FluidTools
 			{
 				if (treeViewValues.SelectedNode != null)
 				{
-					foreach (FTCircuit._c170_._c171_ c in ((FTCircuit._c170_)treeViewValues.Tag).components)
+					foreach (FTCircuit.StateDiagramData.DiagramComponent c in ((FTCircuit.StateDiagramData)treeViewValues.Tag).components)
 					{
 						long id = 0L;
 
-						if (treeViewValues.SelectedNode.Tag is FTCircuit._c170_._c171_)
-							id = ((FTCircuit._c170_._c171_)treeViewValues.SelectedNode.Tag)._f23d_;
-						else if (treeViewValues.SelectedNode.Tag is FTCircuit._c170_._c171_._c172_
-							&& treeViewValues.SelectedNode.Parent.Tag is FTCircuit._c170_._c171_)
-							id = ((FTCircuit._c170_._c171_)treeViewValues.SelectedNode.Parent.Tag)._f23d_;
+						if (treeViewValues.SelectedNode.Tag is FTCircuit.StateDiagramData.DiagramComponent)
+							id = ((FTCircuit.StateDiagramData.DiagramComponent)treeViewValues.SelectedNode.Tag)._f23d_;
+						else if (treeViewValues.SelectedNode.Tag is FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter
+							&& treeViewValues.SelectedNode.Parent.Tag is FTCircuit.StateDiagramData.DiagramComponent)
+							id = ((FTCircuit.StateDiagramData.DiagramComponent)treeViewValues.SelectedNode.Parent.Tag)._f23d_;
 
 						if (c._f23d_ == id)
 						{
@@ -1216,9 +1216,9 @@ namespace FluidTools
 			try
 			{
 				TreeNode tn = treeViewValues.SelectedNode;
-				if (tn != null && tn.Tag is FTCircuit._c170_._c171_._c172_)
+				if (tn != null && tn.Tag is FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter)
 				{
-					((FTCircuit._c170_._c171_._c172_)tn.Tag)._f2e72_ = checkBoxAutoScale.Checked;
+					((FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter)tn.Tag)._f2e72_ = checkBoxAutoScale.Checked;
 					treeViewValues.Focus();
 					treeViewValues.Invalidate();
 				}

@@ -268,8 +268,8 @@ namespace FluidTools
             return false;
         }
 
-        private Dictionary<CheckBox, FTCircuit._c162_<FTComponent>> checkBoxSymbols = new Dictionary<CheckBox, FTCircuit._c162_<FTComponent>>();
-        private Dictionary<SharedResources._c19c_._c19d_, FTCircuit._c162_<FTComponent>> selected_all_symbols = new Dictionary<SharedResources._c19c_._c19d_, FTCircuit._c162_<FTComponent>>();
+        private Dictionary<CheckBox, FTCircuit.ComponentList<FTComponent>> checkBoxSymbols = new Dictionary<CheckBox, FTCircuit.ComponentList<FTComponent>>();
+        private Dictionary<SharedResources._c19c_._c19d_, FTCircuit.ComponentList<FTComponent>> selected_all_symbols = new Dictionary<SharedResources._c19c_._c19d_, FTCircuit.ComponentList<FTComponent>>();
         private Dictionary<SharedResources._c19c_._c19d_, SharedResources._c19c_._c19d_> selected_all_px = new Dictionary<SharedResources._c19c_._c19d_, SharedResources._c19c_._c19d_>();
         private List<Control> createdControls = new List<Control>();
         private GalriVia.XMLInOut._c284_ list;
@@ -543,7 +543,7 @@ namespace FluidTools
                                                                 // dropped.
                                                                 if (string.IsNullOrEmpty(dbStruct.ident1) || dbStruct.ident1 == dbStruct.type)
                                                                 {
-                                                                    var syms = (FTCircuit._c162_<FTComponent>)null;
+                                                                    var syms = (FTCircuit.ComponentList<FTComponent>)null;
                                                                     if (SharedResources._f1f1a_) //external symbol DB available
                                                                         syms = LoadExternalSymbol(dbStruct.partno + ".circ");
                                                                     string warnings;
@@ -604,7 +604,7 @@ namespace FluidTools
                                         if (!string.IsNullOrEmpty(dbStruct.ident1) || !string.IsNullOrEmpty(dbStruct.ident2))
                                         {
                                             string warnings;
-                                            FTCircuit._c162_<FTComponent> syms = null;
+                                            FTCircuit.ComponentList<FTComponent> syms = null;
                                             if (!string.IsNullOrEmpty(dbStruct.ident1))
                                                 syms = AssembleIdentCode(dbStruct.ident1, callSymbolService, false, scale, null, out warnings, false);
                                             if (syms == null && !string.IsNullOrEmpty(dbStruct.ident2))
@@ -850,7 +850,7 @@ namespace FluidTools
             return false;
         }
 
-        private FTCircuit._c162_<FTComponent> LoadExternalSymbol(string partno)
+        private FTCircuit.ComponentList<FTComponent> LoadExternalSymbol(string partno)
         {
             try
             {
@@ -963,7 +963,7 @@ namespace FluidTools
                     bmp_preview.Save(tempFile);
                     link.AddImageLink(tempFile, new PointD(-comp.GraphProps.extent.Width / 2, -comp.GraphProps.extent.Height / 2), comp.GraphProps.extent, false);
                     comp.GraphProps._f37e5_(new FTComponent.ComponentGraphics._c1b2_._s2d_[] { link }, 0);
-                    checkBoxSymbols[chk] = new FTCircuit._c162_<FTComponent>(1, 1.0);
+                    checkBoxSymbols[chk] = new FTCircuit.ComponentList<FTComponent>(1, 1.0);
                     checkBoxSymbols[chk].Add(comp);
                 }
                 else if (sym_preview != null)
@@ -1531,9 +1531,9 @@ namespace FluidTools
             }
         }
 
-        public delegate FTCircuit._c162_<FTComponent> AssembleIdentCodeDelegate(string identCode, bool call_symbol_service, bool set_used_layer_debug, double scale, string domain, out string warnings, bool flag = true);
+        public delegate FTCircuit.ComponentList<FTComponent> AssembleIdentCodeDelegate(string identCode, bool call_symbol_service, bool set_used_layer_debug, double scale, string domain, out string warnings, bool flag = true);
         public delegate Task<bool> AssembleIdentCodeIMXBgDelegate(string ident1, string ident2, string partno);
-        public delegate FTCircuit._c162_<FTComponent>[] AssembleIdentCodesIMXDelegate(string lang, string[] ident1, string[] ident2, string[] partno, out bool retry, out bool failed);
+        public delegate FTCircuit.ComponentList<FTComponent>[] AssembleIdentCodesIMXDelegate(string lang, string[] ident1, string[] ident2, string[] partno, out bool retry, out bool failed);
         public delegate FTCircuit GetSymbolBySymNameDelegate(string symName, string source = null);
 
       // the names the insert dialogs use for these members

@@ -242,7 +242,7 @@ namespace FluidTools
 
             if (SharedResources._f3369_(SharedResources._f3363_._f3289_) || SharedResources._f336a_(SharedResources._f3363_._f3289_))
             {
-                foreach (FTCircuit._c197_ ch in options._f1753_._f3289_)
+                foreach (FTCircuit.DesignCheck ch in options._f1753_._f3289_)
                 {
                     checkedListBoxWarnings.Items.Add(ch, ch._f326a_);
                 }
@@ -683,7 +683,7 @@ namespace FluidTools
 
             if (SharedResources._f3369_(SharedResources._f3363_._f3289_) || SharedResources._f336a_(SharedResources._f3363_._f3289_))
             {
-                foreach (FTCircuit._c197_ ch in checkedListBoxWarnings.Items)
+                foreach (FTCircuit.DesignCheck ch in checkedListBoxWarnings.Items)
                 {
                     ch._f326a_ = checkedListBoxWarnings.CheckedItems.Contains(ch);
                 }
@@ -917,7 +917,7 @@ namespace FluidTools
             catch { }
         }
 
-        void LoadDrawingLayers(GalriVia.FTCircuit._c169_ DrawingLayers)
+        void LoadDrawingLayers(GalriVia.FTCircuit.DrawingLayerSet DrawingLayers)
         {
             FillDefaultLayers(DrawingLayers.Layers);
 
@@ -930,7 +930,7 @@ namespace FluidTools
             checkBoxDisplayHiddenObjects.Checked = DrawingLayers._f1b44_;
         }
 
-        void FillDefaultLayers(GalriVia.FTCircuit._c165_[] layers)
+        void FillDefaultLayers(GalriVia.FTCircuit.DrawingLayer[] layers)
         {
             int sel_index = comboBoxDefaultLayer.SelectedIndex;
 
@@ -1342,10 +1342,10 @@ namespace FluidTools
 
         private void InitializeComponent()
         {
-            FTCircuit._c165_[] defaultLayers = new FTCircuit._c165_[256];
+            FTCircuit.DrawingLayer[] defaultLayers = new FTCircuit.DrawingLayer[256];
             for (int layer = 0; layer < defaultLayers.Length; layer++)
             {
-                defaultLayers[layer] = new FTCircuit._c165_();
+                defaultLayers[layer] = new FTCircuit.DrawingLayer();
             }
 
             ButtonCancel = new Button();

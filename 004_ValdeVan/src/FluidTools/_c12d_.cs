@@ -97,7 +97,7 @@ namespace FluidTools
                 // also changes the circuit. Slot 0 is never listed or filled.
                 if (circ.DrawingLayers.Layers[i] == null)
                 {
-                    circ.DrawingLayers.Layers[i] = new FTCircuit._c165_();
+                    circ.DrawingLayers.Layers[i] = new FTCircuit.DrawingLayer();
                 }
 
                 string s = (circ.DrawingLayers.Layers[i].description != null) ? circ.DrawingLayers.Layers[i].description : "";

@@ -310,7 +310,7 @@ namespace FluidTools
             {
                 if (circ.DrawingLayers.Layers[i] == null)
                 {
-                    circ.DrawingLayers.Layers[i] = new GalriVia.FTCircuit._c165_();
+                    circ.DrawingLayers.Layers[i] = new GalriVia.FTCircuit.DrawingLayer();
                 }
 
                 string desc;
@@ -336,7 +336,7 @@ namespace FluidTools
             combo_Layer.ResumeLayout();
         }
 
-        private void PopulateIncludedFiles(GalriVia.FTCircuit._c173_ CD, GalriVia.FTProject prj)
+        private void PopulateIncludedFiles(GalriVia.FTCircuit.CableListSettings CD, GalriVia.FTProject prj)
         {
             if (CD != null)
             {
@@ -345,9 +345,9 @@ namespace FluidTools
                 // Each radio button matches one mode: _f2660_ (all project files) with _ec3_,
                 // _f2661_ (selected files) with _ec4_, and _f265f_ (this circuit's components
                 // only) with _ec2_. Apply maps them back the same way.
-                _f2660_.Checked = (CD._f2ea2_._f2e6c_ == GalriVia.FTCircuit._c16f_._f2e6b_._ec3_);
-                _f2661_.Checked = (CD._f2ea2_._f2e6c_ == GalriVia.FTCircuit._c16f_._f2e6b_._ec4_);
-                _f265f_.Checked = (CD._f2ea2_._f2e6c_ == GalriVia.FTCircuit._c16f_._f2e6b_._ec2_);
+                _f2660_.Checked = (CD._f2ea2_._f2e6c_ == GalriVia.FTCircuit.ListScope._f2e6b_._ec3_);
+                _f2661_.Checked = (CD._f2ea2_._f2e6c_ == GalriVia.FTCircuit.ListScope._f2e6b_._ec4_);
+                _f265f_.Checked = (CD._f2ea2_._f2e6c_ == GalriVia.FTCircuit.ListScope._f2e6b_._ec2_);
                 if (prj != null &&
                     prj._f4377_ != null)
                 {
@@ -377,15 +377,15 @@ namespace FluidTools
             }
         }
 
-        private void PopulateIncludedFiles(GalriVia.FTCircuit._c174_ TD, GalriVia.FTProject prj)
+        private void PopulateIncludedFiles(GalriVia.FTCircuit.ConnectionListSettings TD, GalriVia.FTProject prj)
         {
             if (TD != null)
             {
                 cklbIncludeFiles.SuspendLayout();
                 cklbIncludeFiles.Items.Clear();
-                _f2660_.Checked = (TD._f2ea3_._f2e6c_ == GalriVia.FTCircuit._c16f_._f2e6b_._ec3_);
-                _f2661_.Checked = (TD._f2ea3_._f2e6c_ == GalriVia.FTCircuit._c16f_._f2e6b_._ec4_);
-                _f265f_.Checked = (TD._f2ea3_._f2e6c_ == GalriVia.FTCircuit._c16f_._f2e6b_._ec2_);
+                _f2660_.Checked = (TD._f2ea3_._f2e6c_ == GalriVia.FTCircuit.ListScope._f2e6b_._ec3_);
+                _f2661_.Checked = (TD._f2ea3_._f2e6c_ == GalriVia.FTCircuit.ListScope._f2e6b_._ec4_);
+                _f265f_.Checked = (TD._f2ea3_._f2e6c_ == GalriVia.FTCircuit.ListScope._f2e6b_._ec2_);
                 if (prj != null &&
                     prj._f4377_ != null)
                 {
@@ -905,15 +905,15 @@ namespace FluidTools
 
                 if (_f2660_.Checked)
                 {
-                    p._f2ea2_._f2e6c_ = GalriVia.FTCircuit._c16f_._f2e6b_._ec3_;
+                    p._f2ea2_._f2e6c_ = GalriVia.FTCircuit.ListScope._f2e6b_._ec3_;
                 }
                 else if (_f265f_.Checked)
                 {
-                    p._f2ea2_._f2e6c_ = GalriVia.FTCircuit._c16f_._f2e6b_._ec2_;
+                    p._f2ea2_._f2e6c_ = GalriVia.FTCircuit.ListScope._f2e6b_._ec2_;
                 }
                 else
                 {
-                    p._f2ea2_._f2e6c_ = GalriVia.FTCircuit._c16f_._f2e6b_._ec4_;
+                    p._f2ea2_._f2e6c_ = GalriVia.FTCircuit.ListScope._f2e6b_._ec4_;
                 }
                 // The ID list is rebuilt from the ticked entries only in selected-files mode. In
                 // the other modes the field is stored as it stands, which is null unless an
@@ -989,15 +989,15 @@ namespace FluidTools
 
                 if (_f2660_.Checked)
                 {
-                    p._f2ea3_._f2e6c_ = GalriVia.FTCircuit._c16f_._f2e6b_._ec3_;
+                    p._f2ea3_._f2e6c_ = GalriVia.FTCircuit.ListScope._f2e6b_._ec3_;
                 }
                 else if (_f265f_.Checked)
                 {
-                    p._f2ea3_._f2e6c_ = GalriVia.FTCircuit._c16f_._f2e6b_._ec2_;
+                    p._f2ea3_._f2e6c_ = GalriVia.FTCircuit.ListScope._f2e6b_._ec2_;
                 }
                 else
                 {
-                    p._f2ea3_._f2e6c_ = GalriVia.FTCircuit._c16f_._f2e6b_._ec4_;
+                    p._f2ea3_._f2e6c_ = GalriVia.FTCircuit.ListScope._f2e6b_._ec4_;
                 }
                 if (_f2661_.Checked)
                 {

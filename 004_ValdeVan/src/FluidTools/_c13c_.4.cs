@@ -13,9 +13,9 @@ namespace FluidTools {
         private void InitializeComponent() {
             DataGridViewCellStyle actionCellStyle = new DataGridViewCellStyle();
             ComponentResourceManager resources = new ValdeVan.Common.Controls.BlankImageComponentResourceManager(typeof(_c13c_));
-            _c165_[] defaultLayers = new _c165_[256];
+            DrawingLayer[] defaultLayers = new DrawingLayer[256];
             for (int layerIndex = 0; layerIndex < defaultLayers.Length; layerIndex++)
-                defaultLayers[layerIndex] = new _c165_();
+                defaultLayers[layerIndex] = new DrawingLayer();
             ButtonCancel = new Button();
             ButtonOK = new Button();
             _f2a72_ = new DataGridView();
@@ -1691,7 +1691,7 @@ namespace FluidTools {
             _f2abd_.UseVisualStyleBackColor = true;
             _f2abd_.CheckedChanged += new EventHandler(_f2a64_);
             _f2ac0_.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-            _f2ac0_._f16_ = new _c164_[0];
+            _f2ac0_._f16_ = new AutoAttributeDisplay[0];
             _f2ac0_.Location = new Point(2, 34);
             _f2ac0_.Name = "_f2ac0_";
             _f2ac0_.Size = new Size(606, 279);

@@ -33,12 +33,12 @@ namespace FluidTools
 		/// Writes the layer page into the given layer settings (OK calls it for the circuit's or node's layers): the layer
 		/// table, the layer new objects are placed on, whether objects keep their layer and whether the layers are inherited.
 		/// </summary>
-		private void _f24f1_(FTCircuit._c169_ layers)
+		private void _f24f1_(FTCircuit.DrawingLayerSet layers)
 		{
 			try
 			{
 				if (layers == null) return;
-				FTCircuit._c165_[] table = _f19ba_.Layers;
+				FTCircuit.DrawingLayer[] table = _f19ba_.Layers;
 				if (table != null)
 				{
 					for (int i = 0; i < table.Length && i < layers.Layers.Length; i++)
@@ -209,7 +209,7 @@ namespace FluidTools
 			try
 			{
 				// drawing layers
-				FTCircuit._c169_ layers = circ != null ? circ.DrawingLayers : node.DrawingLayers;
+				FTCircuit.DrawingLayerSet layers = circ != null ? circ.DrawingLayers : node.DrawingLayers;
 				if (layers != null)
 				{
 					FillLayerComboBox(_f19ba_.Layers);
@@ -729,7 +729,7 @@ namespace FluidTools
 		{
 			try
 			{
-				List<FTCircuit._c164_> list = _f2ac0_.GetAutoAttribList();
+				List<FTCircuit.AutoAttributeDisplay> list = _f2ac0_.GetAutoAttribList();
 				if (circ != null)
 				{
 					circ._f2dd9_ = list;
@@ -768,9 +768,9 @@ namespace FluidTools
 			try
 			{
 				_f2abd_.Checked = false;
-				FTCircuit._c164_[] global = Options._c1e9_.AutoAttribDisplay.Value;
+				FTCircuit.AutoAttributeDisplay[] global = Options._c1e9_.AutoAttribDisplay.Value;
 				if (global != null)
-					_f2ac0_._f16_ = (FTCircuit._c164_[])global.Clone();
+					_f2ac0_._f16_ = (FTCircuit.AutoAttributeDisplay[])global.Clone();
 			}
 			catch
 			{

@@ -39,6 +39,6 @@ namespace FluidTools
 		private bool _f2a35_, _f2a36_, _f2a37_;
 
 		/// <summary>Shows the layers' names in the layer choice (the default layers were just put in the layer table).</summary>
-		private void _f24f2_(GalriVia.FTCircuit._c169_ layers) { FillLayerComboBox(layers.Layers); }
+		private void _f24f2_(GalriVia.FTCircuit.DrawingLayerSet layers) { FillLayerComboBox(layers.Layers); }
 	}
 }

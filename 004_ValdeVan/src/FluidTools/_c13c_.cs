@@ -36,7 +36,7 @@ namespace FluidTools
 		private int drop_row_index;
 		private bool initializing;
 		private bool layers_modified;
-		private List<GalriVia.FTCircuit._c164_> ori_auto_attrib_display;
+		private List<GalriVia.FTCircuit.AutoAttributeDisplay> ori_auto_attrib_display;
 		public bool DividerChanged;
 		public bool DividerInherit;
 		public int Divider1Count;
@@ -311,7 +311,7 @@ namespace FluidTools
 		}
 		
 		// fill the drawing layer combobox with the correct entries
-		private void FillLayerComboBox(GalriVia.FTCircuit._c165_[] layers)
+		private void FillLayerComboBox(GalriVia.FTCircuit.DrawingLayer[] layers)
 		{
 			try
 			{

@@ -71,7 +71,7 @@ namespace FluidTools
 		/// Places an attribute text of a moved cluster: an ident code centred above the cluster, another text left above
 		/// it, at least 48 units from the left edge.
 		/// </summary>
-		public static void _f22cb_(FTComponent attrib_text, FTCircuit._c162_<FTComponent> move_comps_lst, bool is_ident_code)
+		public static void _f22cb_(FTComponent attrib_text, FTCircuit.ComponentList<FTComponent> move_comps_lst, bool is_ident_code)
 		{
 			try
 			{
@@ -93,7 +93,7 @@ namespace FluidTools
 		/// Groups the moved objects of a page (their top parents on layers above 0) so they stay together; returns the new
 		/// group, or null when there are fewer than two.
 		/// </summary>
-		public static FTComponent _f22d1_(FTCircuit._c162_<FTComponent> move_comps, FTCircuit circ, long project_id)
+		public static FTComponent _f22d1_(FTCircuit.ComponentList<FTComponent> move_comps, FTCircuit circ, long project_id)
 		{
 			try
 			{
@@ -104,7 +104,7 @@ namespace FluidTools
 				if (parents.Count > 1)
 				{
 					FTComponent group = new FTComponent(FTObject.ObjectType._e166_, circ.FindComponent(project_id), true);
-					group._f3977_ = new FTCircuit._c162_<FTComponent>(parents);
+					group._f3977_ = new FTCircuit.ComponentList<FTComponent>(parents);
 					group.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Normal;
 					circ.Components.Add(group);
 					FTCircuit._f32ca_(circ.Components);
@@ -121,7 +121,7 @@ namespace FluidTools
 		/// <summary>As above for the moved objects by id; texts attached to an object are left out (they move with it).</summary>
 		public static FTComponent _f22d1_(Dictionary<long, FTComponent> move_comps, FTCircuit circ, long project_id)
 		{
-			FTCircuit._c162_<FTComponent> list = new FTCircuit._c162_<FTComponent>();
+			FTCircuit.ComponentList<FTComponent> list = new FTCircuit.ComponentList<FTComponent>();
 			foreach (FTComponent comp in move_comps.Values)
 				if (!(comp._f358f_ == FTObject.ObjectType.Text && comp.parent != null && !(comp.parent is FTConnector) && comp.GroupParent == null))
 					list.Add(comp);
@@ -198,18 +198,18 @@ namespace FluidTools
 		}
 
 		/// <summary>A copy of the ident code text of a cluster, placed above the cluster and attached to its first object.</summary>
-		public static void _f22cc_(FTComponent text, FTCircuit circ, FTCircuit._c162_<FTComponent> move_comps_lst)
+		public static void _f22cc_(FTComponent text, FTCircuit circ, FTCircuit.ComponentList<FTComponent> move_comps_lst)
 		{
 			CopyTextToCluster(text, circ, move_comps_lst, true);
 		}
 
 		/// <summary>A copy of the designation text of a cluster, placed left above the cluster and attached to its first object.</summary>
-		public static void _f22cd_(FTComponent designation_text, FTCircuit circ, FTCircuit._c162_<FTComponent> move_comps_lst)
+		public static void _f22cd_(FTComponent designation_text, FTCircuit circ, FTCircuit.ComponentList<FTComponent> move_comps_lst)
 		{
 			CopyTextToCluster(designation_text, circ, move_comps_lst, false);
 		}
 
-		private static void CopyTextToCluster(FTComponent text, FTCircuit circ, FTCircuit._c162_<FTComponent> move_comps_lst, bool is_ident_code)
+		private static void CopyTextToCluster(FTComponent text, FTCircuit circ, FTCircuit.ComponentList<FTComponent> move_comps_lst, bool is_ident_code)
 		{
 			try
 			{

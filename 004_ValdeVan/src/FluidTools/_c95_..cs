@@ -485,7 +485,7 @@ namespace FluidTools
 																	component.DKI.SetAttribute(dkiName, SharedResources._f343d_(dkiName, circuitContext, false), value, (componentAttribute != null) ? componentAttribute.comment : "");
 																	if (project != null)
 																	{
-																		project._f439b_(new FTCircuit._c162_<FTComponent>
+																		project._f439b_(new FTCircuit.ComponentList<FTComponent>
 																		{
 																			component
 																		}, new FlexListAdapterFactory().CreateProjectAdapter(project));
@@ -533,7 +533,7 @@ namespace FluidTools
 																		component.SetAttribute(attributeName, value, realAttributeName ?? "");
 																		if (project != null)
 																		{
-																			project._f439b_(new FTCircuit._c162_<FTComponent>
+																			project._f439b_(new FTCircuit.ComponentList<FTComponent>
 																			{
 																				component
 																			}, new FlexListAdapterFactory().CreateProjectAdapter(project));
@@ -722,7 +722,7 @@ namespace FluidTools
 																				if (component._f34d7_._f39ce_)
 																				{
 																					bool updated;
-																					FTCircuit._f2e29_(new FTCircuit._c162_<FTComponent>(1, owner._fecf_)
+																					FTCircuit._f2e29_(new FTCircuit.ComponentList<FTComponent>(1, owner._fecf_)
 																				{
 																					component
 																				}, owner, project, out updated, null);

@@ -36,7 +36,7 @@ namespace FluidTools
                 // reach the open document.
                 FTCircuit _fcd0 = new FTCircuit(ParentWnd._f132f_, _fdac_.Clone(true, true, true));  // clone, to avoid changes on document
                 _fcd0._f3314_();    // unselect all, to put parent components to sub-circuits
-                FTCircuit._c162_<FTComponent> _l8 = _fcd0._f331a_();
+                FTCircuit.ComponentList<FTComponent> _l8 = _fcd0._f331a_();
                 List<FTCircuit> _lc9 = new List<FTCircuit>(_l8.Count);
 
                 foreach (FTComponent _c in _l8)
@@ -146,7 +146,7 @@ namespace FluidTools
                                     _clc.Components.AddRange(_c._f39a1_);
                                     _clc.Components.Add(_c);
 
-                                    FTCircuit._c162_<FTComponent> _l9 = new FTCircuit._c162_<FTComponent>();
+                                    FTCircuit.ComponentList<FTComponent> _l9 = new FTCircuit.ComponentList<FTComponent>();
 
                                     foreach (FTComponent _c1 in _clc.Components)
                                     {
@@ -370,7 +370,7 @@ namespace FluidTools
                 // the unselected state.
                 _fdac_._f3314_();   // unselect all, to get components easily
 
-                FTCircuit._c162_<FTComponent> _c1 = _fdac_._f3313_();
+                FTCircuit.ComponentList<FTComponent> _c1 = _fdac_._f3313_();
 
                 List<FTLine> line = _fdac_._f3307_(-1); // get all selected lines, not only within visible layers
 
@@ -385,8 +385,8 @@ namespace FluidTools
                     }
                     _fdac_._f2fb4_();
 
-                    FTCircuit._c162_<FTComponent> _cu = _fdac_._f330c_();
-                    FTCircuit._c162_<FTComponent> _cu2 = _fdac_._f3317_(-1);
+                    FTCircuit.ComponentList<FTComponent> _cu = _fdac_._f330c_();
+                    FTCircuit.ComponentList<FTComponent> _cu2 = _fdac_._f3317_(-1);
 
                     double _dx = dx, _dy = dy;
                     SegmentD[] _p;

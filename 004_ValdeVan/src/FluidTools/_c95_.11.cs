@@ -94,7 +94,7 @@ namespace FluidTools
 						_f116b_ = PDlg._f116b_;
 						filter = PDlg.filter;
 
-						var components = new FTCircuit._c162_<FTComponent>(_fdac_.Components.Count, _fdac_._fecf_);
+						var components = new FTCircuit.ComponentList<FTComponent>(_fdac_.Components.Count, _fdac_._fecf_);
 						var drive_components = new List<_s7_>();
 						var drive_component_dictionary = new Dictionary<long, FTComponent>(_fdac_.Components.Count);
 						var lines = new List<FTLine>(_fdac_.Components.Count * 3);
@@ -165,7 +165,7 @@ namespace FluidTools
 									if (_f116b_)
 									{
 										int i = 0;
-										var storedComps = new FTCircuit._c162_<FTComponent>(drive_components.Count, _fdac_._fecf_);
+										var storedComps = new FTCircuit.ComponentList<FTComponent>(drive_components.Count, _fdac_._fecf_);
 
 										foreach (_s7_ IDRel in drive_components)
 										{
@@ -273,7 +273,7 @@ namespace FluidTools
 											String Prefix = Circuit._f2eff_(prj);
 											String Suffix = Circuit._f2f00_(prj);
 											String Separator = Circuit._f2f01_(prj);
-											var comps = new FTCircuit._c162_<FTComponent>(Circuit.Components.Count, Circuit._fecf_);
+											var comps = new FTCircuit.ComponentList<FTComponent>(Circuit.Components.Count, Circuit._fecf_);
 											var cur_lines = new List<FTLine>(Circuit.Components.Count * 3);
 
 											if (currentComponentSameInMultiply)
@@ -373,7 +373,7 @@ namespace FluidTools
 											// working list while the new name is derived and put
 											// back afterwards; the swap and restore must stay
 											// paired around the naming code.
-											FTCircuit._c162_<FTComponent> restored_components = _fdac_.Components;
+											FTCircuit.ComponentList<FTComponent> restored_components = _fdac_.Components;
 
 											// Only components that are not _f3965_ and were not
 											// already in the working list get a proposed name; the
@@ -586,7 +586,7 @@ namespace FluidTools
 												if (!component_designations.ContainsKey(actLine.ID))
 													component_designations.Add(actLine.ID, old_designation);
 
-												FTCircuit._c162_<FTComponent> restored_lines = _fdac_.Components;
+												FTCircuit.ComponentList<FTComponent> restored_lines = _fdac_.Components;
 												bool restore_line = true;
 												if (lines.Contains(actLine))
 												{

@@ -20,7 +20,7 @@ namespace FluidTools
 	public partial class _c95_ : System.Windows.Forms.Form
 	{
 		void CollectSelectableObjects(bool showUndesignated, bool showFluid, bool showElectric, bool showUserDefined, bool onlyMarked, bool onlyListed, string filter,
-					 FTCircuit._c162_<FTComponent> done_comps,
+					 FTCircuit.ComponentList<FTComponent> done_comps,
 					 List<_s7_> Components, Dictionary<long, FTComponent> comps_list,
 					 List<FTLine> skippedLines, List<_s7_> Lines, Dictionary<long, FTLine> linesList)
 		{

@@ -32,7 +32,7 @@ namespace FluidTools
         {
             try
             {
-                GalriVia.FTCircuit._c162_<GalriVia.FTComponent> list = _fdac_._f331a_();
+                GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> list = _fdac_._f331a_();
                 if (list.Count == 1 && list[index: 0].GraphProps.text_box._f3688_ != null)
                 {
                     FlexListDefinition fjfd = list[index: 0].GraphProps
@@ -224,7 +224,7 @@ namespace FluidTools
         {
             try
             {
-                GalriVia.FTCircuit._c162_<GalriVia.FTComponent> list = _fdac_._f331a_();
+                GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> list = _fdac_._f331a_();
                 if (list.Count == 1)
                 {
                     if (list[index: 0].GraphProps.text_box._f3687_ != null)
@@ -400,7 +400,7 @@ namespace FluidTools
                     }
                 }
 
-                GalriVia.FTCircuit._c162_<FTComponent> selection = _fdac_._f330c_();
+                GalriVia.FTCircuit.ComponentList<FTComponent> selection = _fdac_._f330c_();
                 foreach (FTComponent item2 in selection)
                 {
                     ids.Add(item2.ID);
@@ -714,7 +714,7 @@ namespace FluidTools
                 try
                 {
                     flag = _fdac_._f2f44_(false);
-                    GalriVia.FTCircuit._c162_<FTComponent> selection = _fdac_._f331a_(2);
+                    GalriVia.FTCircuit.ComponentList<FTComponent> selection = _fdac_._f331a_(2);
                     try
                     {
                         // A multi-selection is reduced to its first item when every selected item
@@ -735,7 +735,7 @@ namespace FluidTools
 
                             if (all_same)
                             {
-                                selection = new GalriVia.FTCircuit._c162_<FTComponent>()
+                                selection = new GalriVia.FTCircuit.ComponentList<FTComponent>()
                                     { selection[index: 0] };
                             }
                         }
@@ -963,7 +963,7 @@ namespace FluidTools
         {
             try
             {
-                GalriVia.FTCircuit._c162_<FTComponent> selection = _fdac_._f330c_(-1);
+                GalriVia.FTCircuit.ComponentList<FTComponent> selection = _fdac_._f330c_(-1);
                 List<FTComponent> texts = new List<FTComponent>();
                 FTComponent anchor = null;
                 bool has_anchored = false;

@@ -436,12 +436,12 @@ namespace FluidTools
             bool undo_flag = _fdac_._f2f44_(false);
 
             // The component list is kept so it can be restored if moving parts fails partway.
-            FTCircuit._c162_<GalriVia.FTComponent> saved_components = _fdac_.Components;
+            FTCircuit.ComponentList<GalriVia.FTComponent> saved_components = _fdac_.Components;
 
 			try 
 			{
-                FTCircuit._c162_<FTComponent> real_comps = new FTCircuit._c162_<FTComponent>(_fdac_.Components.Count, _fdac_._fecf_);
-                FTCircuit._c162_<FTComponent> layer_comps = new FTCircuit._c162_<FTComponent>(_fdac_.Components.Count, _fdac_._fecf_);
+                FTCircuit.ComponentList<FTComponent> real_comps = new FTCircuit.ComponentList<FTComponent>(_fdac_.Components.Count, _fdac_._fecf_);
+                FTCircuit.ComponentList<FTComponent> layer_comps = new FTCircuit.ComponentList<FTComponent>(_fdac_.Components.Count, _fdac_._fecf_);
 
                 foreach (FTComponent component in _fdac_.Components)
                 {

@@ -91,7 +91,7 @@ namespace FluidTools
                 ParentWnd._f1aeb_();
                 if (sender == EditTablePopupButton)
                 {
-                    FTCircuit._c162_<FTComponent> selected = _fdac_._f331b_(2);
+                    FTCircuit.ComponentList<FTComponent> selected = _fdac_._f331b_(2);
                     // The table editor opens only when exactly one component is selected and its
                     // _f3978_ is set.
                     if (selected != null && selected.Count == 1 && selected[0]._f3978_ != null)

@@ -457,7 +457,7 @@ namespace FluidTools
 									// object (_f2e4b_ false), the new object goes to the current
 									// layer _f2e4a_.
 									potentialComponent.GraphProps.layer = _fdac_.DrawingLayers._f2e4b_ ? potentialComponent.GraphProps.layer : _fdac_.DrawingLayers._f2e4a_;
-									_f10af_(new FTCircuit._c162_<FTComponent>() { potentialComponent }, ParentWnd._f200c_, true, _fdac_, ParentWnd._f1456_(_fdac_));
+									_f10af_(new FTCircuit.ComponentList<FTComponent>() { potentialComponent }, ParentWnd._f200c_, true, _fdac_, ParentWnd._f1456_(_fdac_));
 									_fdc7_ = _fdc1_.NormalMode;
 									_fdac_.SetChangedFlag();
 									undoIndex = _fdac_._f3009_("~ActionSetPotential", true, false, -1, false, false);
@@ -639,7 +639,7 @@ namespace FluidTools
 									// Auto-numbering runs for the single new terminal only, and
 									// only when _f1008_ is set.
 									if (_f1008_)
-										_fdac_._f2fd9_(new FTCircuit._c162_<FTComponent>()
+										_fdac_._f2fd9_(new FTCircuit.ComponentList<FTComponent>()
 										{
 											terminal
 										}, project,			// auto-number
@@ -673,8 +673,8 @@ namespace FluidTools
 					{
 						if (_fdc7_ == _fdc1_._e42_ || _fdc7_ == _fdc1_._e43_)
 						{
-							FTCircuit._c162_<FTComponent> sourceComponents = new FTCircuit._c162_<FTComponent>();
-							FTCircuit._c162_<FTComponent> targetComponents = new FTCircuit._c162_<FTComponent>();
+							FTCircuit.ComponentList<FTComponent> sourceComponents = new FTCircuit.ComponentList<FTComponent>();
+							FTCircuit.ComponentList<FTComponent> targetComponents = new FTCircuit.ComponentList<FTComponent>();
 							draw_point2 = new PointD(mx / (double)zoom, my / (double)zoom);
 							_fdc7_ = _fdc1_._e41_;
 							FTConnector hitConnector = _ff5e_(mx / (double)zoom, my / (double)zoom, false, true, FTObject._c2f4_.NA);
@@ -905,7 +905,7 @@ namespace FluidTools
 							if (!FTCompare._f3bf1_(_fdc3_, draw_point2))
 							{
 								FTComponent cable = _f10ab_(_fdc3_, draw_point2);
-								_fdac_._f2fd9_(new FTCircuit._c162_<FTComponent>() { cable },
+								_fdac_._f2fd9_(new FTCircuit.ComponentList<FTComponent>() { cable },
 								    ParentWnd._f1456_(_fdac_), true, true, false, false, null, false);
 								undoIndex = _fdac_._f3009_("~ActionDrawElectricCable", true, false, -1, false, false);
 								_fdac_.SetChangedFlag();
@@ -1150,7 +1150,7 @@ namespace FluidTools
 							newComponent.GraphProps.origin = new PointD(_fdc3_.X, _fdc3_.Y);
 							newComponent.GraphProps.extent = new SizeD(20, 20);
 							newComponent.GraphProps.text_box._f368f_ = true;
-							newComponent.GraphProps.text_box.PartsListSettings = new FTCircuit._c176_();
+							newComponent.GraphProps.text_box.PartsListSettings = new FTCircuit.PartsListConfiguration();
 							newComponent.GraphProps.text_box.PartsListSettings.font_name = ParentWnd._f1aa9_._f22ef_;
 							newComponent.GraphProps.text_box.PartsListSettings._f241_ = ParentWnd._f1aa9_._f2351_;
 							newComponent.GraphProps.text_box.PartsListSettings._f242_ = ParentWnd._f1aa9_._f22f0_;
@@ -1184,7 +1184,7 @@ namespace FluidTools
 							newComponent.GraphProps.extent = new SizeD(20, 20);
 							newComponent.GraphProps.text_box._f303a_ = new string[] { "<...>"};
 							newComponent.GraphProps.text_box._f3690_ = true;
-							newComponent.GraphProps.text_box.TerminalAssignmentDiagram = new FTCircuit._c16d_();
+							newComponent.GraphProps.text_box.TerminalAssignmentDiagram = new FTCircuit.TerminalDiagramSettings();
 							newComponent.GraphProps.text_box.TerminalAssignmentDiagram.font_name = ParentWnd._f1aa9_._f22ef_;
 							newComponent.GraphProps.text_box.TerminalAssignmentDiagram._f241_ = ParentWnd._f1aa9_._f2352_;
 							newComponent.GraphProps.text_box.TerminalAssignmentDiagram._f242_ = ParentWnd._f1aa9_._f22f0_;
@@ -1217,7 +1217,7 @@ namespace FluidTools
 							newComponent.GraphProps.extent = new SizeD(20, 20);
 							newComponent.GraphProps.text_box._f303a_ = new string[] { "<...>" };
 							newComponent.GraphProps.text_box._f3693_ = true;
-							newComponent.GraphProps.text_box.CableMap = new FTCircuit._c16e_();
+							newComponent.GraphProps.text_box.CableMap = new FTCircuit.CableMapSettings();
 							newComponent.GraphProps.text_box.CableMap.font_name = ParentWnd._f1aa9_._f22ef_;
 							newComponent.GraphProps.text_box.CableMap._f241_ = ParentWnd._f1aa9_._f2353_;
 							newComponent.GraphProps.text_box.CableMap._f242_ = ParentWnd._f1aa9_._f22f0_;
@@ -1250,7 +1250,7 @@ namespace FluidTools
 							newComponent.GraphProps.extent = new SizeD(20, 20);
 							newComponent.GraphProps.text_box._f303a_ = new string[] { "<...>" };
 							newComponent.GraphProps.text_box._f3694_ = true;
-							newComponent.GraphProps.text_box.CableList = new FTCircuit._c173_();
+							newComponent.GraphProps.text_box.CableList = new FTCircuit.CableListSettings();
 							newComponent.GraphProps.text_box.CableList.font_name = ParentWnd._f1aa9_._f22ef_;
 							newComponent.GraphProps.text_box.CableList._f241_ = ParentWnd._f1aa9_._f2354_;
 							newComponent.GraphProps.text_box.CableList._f242_ = ParentWnd._f1aa9_._f22f0_;
@@ -1283,7 +1283,7 @@ namespace FluidTools
 							newComponent.GraphProps.extent = new SizeD(20, 20);
 							newComponent.GraphProps.text_box._f303a_ = new string[] { "<...>" };
 							newComponent.GraphProps.text_box._f3695_ = true;
-							newComponent.GraphProps.text_box.ConnectionList = new FTCircuit._c174_();
+							newComponent.GraphProps.text_box.ConnectionList = new FTCircuit.ConnectionListSettings();
 							newComponent.GraphProps.text_box.ConnectionList.font_name = ParentWnd._f1aa9_._f22ef_;
 							newComponent.GraphProps.text_box.ConnectionList._f241_ = ParentWnd._f1aa9_._f25be_;
 							newComponent.GraphProps.text_box.ConnectionList._f242_ = ParentWnd._f1aa9_._f22f0_;
@@ -1316,7 +1316,7 @@ namespace FluidTools
 							newComponent.GraphProps.extent = new SizeD(20, 20);
 							newComponent.GraphProps.text_box._f303a_ = new string[] { "<...>" };
 							newComponent.GraphProps.text_box._f3696_ = true;
-							newComponent.GraphProps.text_box.ConnectionList = new FTCircuit._c174_();
+							newComponent.GraphProps.text_box.ConnectionList = new FTCircuit.ConnectionListSettings();
 							newComponent.GraphProps.text_box.ConnectionList.font_name = ParentWnd._f1aa9_._f22ef_;
 							newComponent.GraphProps.text_box.ConnectionList._f241_ = ParentWnd._f1aa9_._f25bf_;
 							newComponent.GraphProps.text_box.ConnectionList._f242_ = ParentWnd._f1aa9_._f22f0_;
@@ -1363,13 +1363,13 @@ namespace FluidTools
 									newComponent.GraphProps.extent = new SizeD(20, 20);
 									newComponent.GraphProps.text_box._f303a_ = new string[] { "<...>" };
 									newComponent.GraphProps.text_box._f3691_ = true;
-									newComponent.GraphProps.text_box._f3688_ = new FTCircuit._c16c_();
+									newComponent.GraphProps.text_box._f3688_ = new FTCircuit.FlexListSettings();
 									newComponent.GraphProps.text_box._f3688_._f2e65_ = new FlexListDefinition();
 									newComponent.GraphProps.text_box._f3688_._f2e65_.Load(templateData.FileName);
 									// Templates flagged _f5f22_ switch the list data mode to
 									// _ec3_.
 									if (newComponent.GraphProps.text_box._f3688_._f2e65_._f5f22_)
-										newComponent.GraphProps.text_box._f3688_._f2e64_._f2e6c_ = FTCircuit._c16f_._f2e6b_._ec3_;
+										newComponent.GraphProps.text_box._f3688_._f2e64_._f2e6c_ = FTCircuit.ListScope._f2e6b_._ec3_;
 
 									IFlexListObject flexListObject = new FlexListAdapterFactory().CreateProjectAdapter(ParentWnd._f1a5f_, _fdac_, ParentWnd._f229d_);
 									newComponent.GraphProps.text_box._f3688_._f2e65_.CorrectInitialSelectionInCableAndTerminalstripReports(flexListObject);
@@ -1433,7 +1433,7 @@ namespace FluidTools
 								newComponent.GraphProps.extent = new SizeD(20, 20);
 								newComponent.GraphProps.text_box._f303a_ = new string[] { "<...>" };
 								newComponent.GraphProps.text_box._f3692_ = true;
-								newComponent.GraphProps.text_box._f3687_ = new FTCircuit._c16b_();
+								newComponent.GraphProps.text_box._f3687_ = new FTCircuit.TableLinkInfo();
 								newComponent.GraphProps.text_box._f3687_._f2e61_ = table;
 								if (_fdac_.DrawingLayers._f2e4b_ == false) newComponent.GraphProps.layer = _fdac_.DrawingLayers._f2e4a_;
 								_fdac_.Components.Add(newComponent);
@@ -1470,10 +1470,10 @@ namespace FluidTools
 								newComponent.GraphProps.extent = new SizeD(20, 20);
 								newComponent.GraphProps.text_box._f303a_ = new string[] { "<...>" };
 								newComponent.GraphProps.text_box._f3691_ = true;
-								newComponent.GraphProps.text_box._f3688_ = new FTCircuit._c16c_();
+								newComponent.GraphProps.text_box._f3688_ = new FTCircuit.FlexListSettings();
 								newComponent.GraphProps.text_box._f3688_._f2e65_ = _fdca_;
 								if (newComponent.GraphProps.text_box._f3688_._f2e65_._f5f22_)
-									newComponent.GraphProps.text_box._f3688_._f2e64_._f2e6c_ = FTCircuit._c16f_._f2e6b_._ec3_;
+									newComponent.GraphProps.text_box._f3688_._f2e64_._f2e6c_ = FTCircuit.ListScope._f2e6b_._ec3_;
 
 								var tableDefinition = newComponent.GraphProps.text_box._f3688_._f2e65_._f5f1e_;
 								newComponent.GraphProps.layer = tableDefinition.DrawingLayer;
@@ -1907,7 +1907,7 @@ namespace FluidTools
 						{
 							long linkedId = -1;
 							bool linkFound = false;
-							FTCircuit._c170_ linkInfo = linkComponent.GraphProps._e16e_;
+							FTCircuit.StateDiagramData linkInfo = linkComponent.GraphProps._e16e_;
 							// When several selected components match the link, the last one found
 							// supplies the linked ID.
 							foreach (FTComponent selected in _fdac_._f330c_())
@@ -1915,7 +1915,7 @@ namespace FluidTools
 								// A link object without link data gets a new empty record before
 								// the match test.
 								if (linkInfo == null)
-									linkInfo = linkComponent.GraphProps._e16e_ = new FTCircuit._c170_();
+									linkInfo = linkComponent.GraphProps._e16e_ = new FTCircuit.StateDiagramData();
 								if (selected != null && selected._f34d1_ != null && selected._f34d1_.Parameter != null && linkInfo._f24d4_(selected, true) != null)
 								{
 									linkFound = true;
@@ -2067,11 +2067,11 @@ namespace FluidTools
 						if (!notMoved && ParentWnd._f1aa9_._f259e_)
 						{
 							_fdac_._f2fb2_();
-							List<FTCircuit._s1e_> modifiedLines;
+							List<FTCircuit.JoinedConnection> modifiedLines;
 							bool xModified = _fdac_._f2e5a_(ParentWnd._f1aa9_._f22ee_, ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ed_, out modifiedLines);
 							if (xModified && modifiedLines != null)
 							{
-								foreach (FTCircuit._s1e_ modified in modifiedLines)
+								foreach (FTCircuit.JoinedConnection modified in modifiedLines)
 								{
 									_f10a8_(modified.con1, modified.line);
 									_f10a8_(modified.con2, modified.line);
@@ -2127,7 +2127,7 @@ namespace FluidTools
 							{
 								if (project != null)
 								{
-									FTCircuit._c162_<FTComponent> lineComponents = new FTCircuit._c162_<FTComponent>();
+									FTCircuit.ComponentList<FTComponent> lineComponents = new FTCircuit.ComponentList<FTComponent>();
 									Dictionary<FTComponent, int> indices = new Dictionary<FTComponent, int>();
 									foreach (FTComponent pasted in _fdb5_)
 									{
@@ -2257,11 +2257,11 @@ namespace FluidTools
 							if (ParentWnd._f1aa9_._f259e_)
 							{
 								_fdac_._f2fb2_();
-								List<FTCircuit._s1e_> modifiedLines;
+								List<FTCircuit.JoinedConnection> modifiedLines;
 								bool xModified = _fdac_._f2e5a_(ParentWnd._f1aa9_._f22ee_, ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ed_, out modifiedLines);
 								if (xModified && modifiedLines != null)
 								{
-									foreach (FTCircuit._s1e_ modified in modifiedLines)
+									foreach (FTCircuit.JoinedConnection modified in modifiedLines)
 									{
 										_f10a8_(modified.con1, modified.line);
 										_f10a8_(modified.con2, modified.line);
@@ -2658,7 +2658,7 @@ namespace FluidTools
 											{
 												try
 												{
-													FTCircuit._c162_<FTComponent> sourceComponents = new FTCircuit._c162_<FTComponent>();
+													FTCircuit.ComponentList<FTComponent> sourceComponents = new FTCircuit.ComponentList<FTComponent>();
 													sourceComponents.Add(_fe0d_.component);
 													_f10af_(sourceComponents, ParentWnd._f2008_, ParentWnd._f2009_, _fdac_, ParentWnd._f1456_(_fdac_));
 												}

@@ -275,7 +275,7 @@ namespace FluidTools
                 #region GOTO OBJECT
                 try
                 {
-                    FTCircuit._c162_<FTComponent> comp_list = _fdac_._f3316_(-1);
+                    FTCircuit.ComponentList<FTComponent> comp_list = _fdac_._f3316_(-1);
                     FTConnector po_conn = null;
                     // With no component selected, a single selected connector stands in for its
                     // component. po_conn then limits the connector scan below to that connector.
@@ -285,7 +285,7 @@ namespace FluidTools
                         if (lst_conn != null && lst_conn.Count == 1)
                         {
                             po_conn = lst_conn[0];
-                            comp_list = new FTCircuit._c162_<FTComponent>();
+                            comp_list = new FTCircuit.ComponentList<FTComponent>();
                             comp_list.Add(po_conn.component);
                         }
                     }

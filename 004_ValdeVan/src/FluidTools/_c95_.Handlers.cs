@@ -52,7 +52,7 @@ namespace FluidTools
 		private int hoverPointIndex { get { return _fe27_; } }
 		private int hoverSegmentIndex { get { return _fe28_; } }
 		private bool dragInProgress { get { return _fdb7_; } }
-		private FTCircuit._c162_<FTComponent> resizeComponet { get { return _fdb5_; } }
+		private FTCircuit.ComponentList<FTComponent> resizeComponet { get { return _fdb5_; } }
 		private Point scrollOffset { get { return _fe61_; } }
 		private bool snapIndicatorEnabled { get { return _fe43_; } }
 		private bool pageOrigin { get { return _fe45_; } }

@@ -217,7 +217,7 @@ namespace FluidTools
 		private void DragSelection(double px, double py)
 		{
 			double moved_x = 0, moved_y = 0;
-			FTCircuit._c162_<FTComponent> selection = _fdac_._f330c_();
+			FTCircuit.ComponentList<FTComponent> selection = _fdac_._f330c_();
 			if (selection != null && selection.Count > 0)
 			{
 				moved_x = selection[0].GraphProps.origin.X - selection[0].GraphProps._f3603_.X;

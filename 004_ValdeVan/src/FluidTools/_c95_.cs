@@ -100,7 +100,7 @@ namespace FluidTools
 		private Stopwatch m_Stopwatch = new Stopwatch();
 
 		public bool _fdb6_ { get { return (_fdb5_ != null); } }
-		FTCircuit._c162_<FTComponent> _fdb5_ = null;
+		FTCircuit.ComponentList<FTComponent> _fdb5_ = null;
 
 		bool _fdb7_ = false;
 		public bool _fdb8_ { get { return (_fdb7_); } }
@@ -803,7 +803,7 @@ namespace FluidTools
 		}
 
 //==============================================================================================================================		
-		public void _fe6e_(FTCircuit._c162_<FTComponent> list, Point offset, double ori_basic_unit, bool use_alt_mode, bool convert_unit_system)
+		public void _fe6e_(FTCircuit.ComponentList<FTComponent> list, Point offset, double ori_basic_unit, bool use_alt_mode, bool convert_unit_system)
 		{
 			_fdb5_ = list;
 			// The list's unit is overwritten with the given one before the conversion to the

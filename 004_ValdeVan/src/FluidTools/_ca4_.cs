@@ -142,7 +142,7 @@ namespace FluidTools
 				for( int k = 1; k < 256; k++ )
 				{
 					if( circ.DrawingLayers.Layers[k] == null )
-						circ.DrawingLayers.Layers[k] = new GalriVia.FTCircuit._c165_();
+						circ.DrawingLayers.Layers[k] = new GalriVia.FTCircuit.DrawingLayer();
 					string desc = circ.DrawingLayers.Layers[k].description != null ? circ.DrawingLayers.Layers[k].description : "";
 					comboBoxLayer.Items.Add( k.ToString() + " " + desc );
 				}

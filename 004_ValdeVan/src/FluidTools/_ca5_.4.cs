@@ -403,7 +403,7 @@ namespace FluidTools
 			_c95_ view = ParentWnd._f1aca_;
 			if (hit == null || view == null || view._fdac_ == null)
 				return;
-			FTCircuit._c162_<FTComponent> components = _f1375_();
+			FTCircuit.ComponentList<FTComponent> components = _f1375_();
 			if (components.Count < 1)
 				return;
 			ParentWnd._f1ec5_(components, view._fdac_);
@@ -699,7 +699,7 @@ namespace FluidTools
 		{
 			try
 			{
-				FTCircuit._c162_<FTComponent> comps = _f1375_();
+				FTCircuit.ComponentList<FTComponent> comps = _f1375_();
 				if (comps.Count > 0)
 					ParentWnd._f1d12_(null, comps, null, 1d, false, false, -1L);
 			}
@@ -719,7 +719,7 @@ namespace FluidTools
 				if (data == null)
 					return;
 				FTTreeNode target = _f1373_ ?? _f12e9_._f4377_;
-				foreach (FTCircuit._c162_<FTComponent> comps in data.Values)
+				foreach (FTCircuit.ComponentList<FTComponent> comps in data.Values)
 				{
 					if (comps == null || comps.Count < 1)
 						continue;
@@ -1778,13 +1778,13 @@ namespace FluidTools
 		// ---------------------------------------------------------------- ident codes
 
 		/// <summary>The symbols of an ident code (the assembler over the open libraries and the product list of the symbol library setting).</summary>
-		public FTCircuit._c162_<FTComponent> AssembleIdentCode(string ident_code, bool call_symbol_service, bool set_used_layer_debug, double basic_unit, string domain, out string message, bool show_errors)
+		public FTCircuit.ComponentList<FTComponent> AssembleIdentCode(string ident_code, bool call_symbol_service, bool set_used_layer_debug, double basic_unit, string domain, out string message, bool show_errors)
 		{
 			message = null;
 			try
 			{
 				PritaToCode assembler = _f13d7_() ?? new PritaToCode(_f12ef_, new List<FTProject>(_f1351_()), null, false);
-				FTCircuit._c162_<FTComponent> comps = assembler.Assemble(ident_code, basic_unit, out message);
+				FTCircuit.ComponentList<FTComponent> comps = assembler.Assemble(ident_code, basic_unit, out message);
 				if (comps == null && show_errors && !string.IsNullOrEmpty(message))
 					_f12e6_._f1bbe_(message);
 				return comps;
@@ -1796,7 +1796,7 @@ namespace FluidTools
 		/// <summary>
 		/// The symbols of a part by its ident codes, keyed by plan type (the IMX generator first, then the assembler).
 		/// </summary>
-		public bool _f13ed_(string types, string ident1, string ident2, string part_no, List<XMLInOut.DkiDbStruct._c283_> orderings, double basic_unit, string key, bool show_errors, out string circuit_name, out Dictionary<string, FTCircuit._c162_<FTComponent>> assembled, out bool cancelled)
+		public bool _f13ed_(string types, string ident1, string ident2, string part_no, List<XMLInOut.DkiDbStruct._c283_> orderings, double basic_unit, string key, bool show_errors, out string circuit_name, out Dictionary<string, FTCircuit.ComponentList<FTComponent>> assembled, out bool cancelled)
 		{
 			circuit_name = null;
 			assembled = null;
@@ -1804,8 +1804,8 @@ namespace FluidTools
 			try
 			{
 				bool retry;
-				FTCircuit._c162_<FTComponent>[] imx = _f13e3_(SharedResources.language_program, new string[] { ident1 }, new string[] { ident2 }, new string[] { part_no }, out retry, out cancelled);
-				FTCircuit._c162_<FTComponent> comps = imx != null && imx.Length > 0 ? imx[0] : null;
+				FTCircuit.ComponentList<FTComponent>[] imx = _f13e3_(SharedResources.language_program, new string[] { ident1 }, new string[] { ident2 }, new string[] { part_no }, out retry, out cancelled);
+				FTCircuit.ComponentList<FTComponent> comps = imx != null && imx.Length > 0 ? imx[0] : null;
 				if (cancelled)
 					return false;
 				string message;
@@ -1816,7 +1816,7 @@ namespace FluidTools
 				if (basic_unit > 0 && basic_unit != 1d && imx != null && imx.Length > 0 && imx[0] != null)
 					FTCircuit._f2f03_(comps, basic_unit, false);
 				string type = string.IsNullOrEmpty(types) ? PritaToCode._f3cd3_ : types.Split(';')[0];
-				assembled = new Dictionary<string, FTCircuit._c162_<FTComponent>> { { type, comps } };
+				assembled = new Dictionary<string, FTCircuit.ComponentList<FTComponent>> { { type, comps } };
 				circuit_name = string.IsNullOrEmpty(ident1) ? ident2 : ident1;
 				return true;
 			}
@@ -1859,10 +1859,10 @@ namespace FluidTools
 		/// Stand-in for the maker's online symbol service (not part of this code): every request fails with a reason, so
 		/// the callers report the ident code as unresolved.
 		/// </summary>
-		private System.Threading.Tasks.Task<(bool success, string failure_reason, Dictionary<string, FTCircuit._c162_<FTComponent>> comps, string save_filename, bool cancelled)>
+		private System.Threading.Tasks.Task<(bool success, string failure_reason, Dictionary<string, FTCircuit.ComponentList<FTComponent>> comps, string save_filename, bool cancelled)>
 			GetSymbolsFromSymbolServiceAsync(string type, string ident1, string ident2, string part_no, string domain, double timeout, string lang, bool debug, CancellationToken token, bool save)
 		{
-			return System.Threading.Tasks.Task.FromResult((false, SharedResources.TransProg("~MessageNoInternetConnectionAvailable"), (Dictionary<string, FTCircuit._c162_<FTComponent>>)null, (string)null, token.IsCancellationRequested));
+			return System.Threading.Tasks.Task.FromResult((false, SharedResources.TransProg("~MessageNoInternetConnectionAvailable"), (Dictionary<string, FTCircuit.ComponentList<FTComponent>>)null, (string)null, token.IsCancellationRequested));
 		}
 
 		private FTTreeNode _f1373_;

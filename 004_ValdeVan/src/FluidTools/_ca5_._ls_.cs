@@ -191,7 +191,7 @@ Form
 			string					_fd_main,
 			int						_build,
 			int						_pneu_ident,
-			FTCircuit._c162_<FTComponent>
+			FTCircuit.ComponentList<FTComponent>
 			_comps	=	null
 		)
 		{
@@ -209,7 +209,7 @@ Form
 		public int						build;
 		public int						_f13db_;
 
-		public FTCircuit._c162_
+		public FTCircuit.ComponentList
 		<FTComponent>					comps;
 	}
 

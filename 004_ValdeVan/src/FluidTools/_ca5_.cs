@@ -841,7 +841,7 @@ namespace FluidTools
                     // Mouse capture passes from this window to the editor, which continues the
                     // drag with cloned components.
                     SetCapture(false);
-                    FTCircuit._c162_<FTComponent> components = _f1375_();
+                    FTCircuit.ComponentList<FTComponent> components = _f1375_();
                     ParentWnd._f1ec5_(components, editor._fdac_);
                     if (SharedResources._f3369_(SharedResources._f3363_.CustomProductDataBase))
                     {
@@ -902,7 +902,7 @@ namespace FluidTools
         {
             return _f12e9_ == null || _f12e9_._f14_;
         }
-        public void _fe6e_(FTCircuit._c162_<FTComponent> list, Point offset, double old_basic_unit)
+        public void _fe6e_(FTCircuit.ComponentList<FTComponent> list, Point offset, double old_basic_unit)
         {
             _f12ed_ = new List<FTCircuit>(1);
             // Wraps the components in a single new circuit that becomes the drag list, rescaled
@@ -939,9 +939,9 @@ namespace FluidTools
                     tree_circ._f2e50_.visible = true;
             }
         }
-        public FTCircuit._c162_<FTComponent> _f1375_()
+        public FTCircuit.ComponentList<FTComponent> _f1375_()
         {
-            FTCircuit._c162_<FTComponent> list = new FTCircuit._c162_<FTComponent>();
+            FTCircuit.ComponentList<FTComponent> list = new FTCircuit.ComponentList<FTComponent>();
             FTComponent.ComponentGraphics._c1b2_._c1b6_ extent_options = new FTComponent.ComponentGraphics._c1b2_._c1b6_(true, true, true, true, true, true, true);
             Point scroll = _f3cd_.AutoScrollPosition;
             int scroll_x = scroll.X;
@@ -955,7 +955,7 @@ namespace FluidTools
                     RectangleD extent = circ.GetRealExtent(extent_options);
                     if (circ.Components != null)
                     {
-                        FTCircuit._c162_<FTComponent> clone = circ.Clone(true, true, true);
+                        FTCircuit.ComponentList<FTComponent> clone = circ.Clone(true, true, true);
                         foreach (FTComponent comp in clone)
                         {
                             if (comp._f397e_ == null)

@@ -1260,7 +1260,7 @@ namespace FluidTools
                         // either _f3677_ is set or the box was empty before the edit.
                         if (!component.GraphProps.text_box._f368e_ && (component.GraphProps.text_box._f3677_ || flag6))
                         {
-                            FTCircuit._c162_<FTComponent> componentList = new FTCircuit._c162_<FTComponent>(1, circ._fecf_);
+                            FTCircuit.ComponentList<FTComponent> componentList = new FTCircuit.ComponentList<FTComponent>(1, circ._fecf_);
                             componentList.Add(component);
                             SharedResources._c19f_ globalVariables = SharedResources._f3432_(circ, prj);
                             FTCircuit._f2f05_(componentList, circ, prj, globalVariables, null);
@@ -1599,7 +1599,7 @@ namespace FluidTools
                         }
                         if (!flag10)
                         {
-                            prj._f439b_(new FTCircuit._c162_<FTComponent>
+                            prj._f439b_(new FTCircuit.ComponentList<FTComponent>
                             {
                                 ftcomponent9
                             }, null, new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory().CreateProjectAdapter(prj));
@@ -1621,7 +1621,7 @@ namespace FluidTools
                             SaveChangedAndUndo(_f662_, _f663_, _f14fd_, ftcircuit, null);
                         }
                     }
-                    circ._f2fd9_(new FTCircuit._c162_<FTComponent>
+                    circ._f2fd9_(new FTCircuit.ComponentList<FTComponent>
                     {
                         ftcomponent9
                     }, prj, true, true, false, false, _f14fe_, false);

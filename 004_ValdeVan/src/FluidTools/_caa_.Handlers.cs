@@ -105,7 +105,7 @@ namespace FluidTools
 		private void SetupLayerList(FTComponent c)
 		{
 			_f316_.Items.Clear();
-			FTCircuit._c165_[] layers = circ.DrawingLayers.Layers;
+			FTCircuit.DrawingLayer[] layers = circ.DrawingLayers.Layers;
 			for (int i = 1; i < layers.Length; i++)
 			{
 				string description = layers[i] == null || layers[i].description == null ? "" : layers[i].description;

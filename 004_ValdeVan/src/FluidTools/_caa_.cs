@@ -146,7 +146,7 @@ namespace FluidTools
 						{
 							// A one-element list is built so the list-based localization call can
 							// be applied to the preview component alone.
-							FTCircuit._c162_<FTComponent> components2 = new FTCircuit._c162_<FTComponent>(1, this.circ._fecf_);
+							FTCircuit.ComponentList<FTComponent> components2 = new FTCircuit.ComponentList<FTComponent>(1, this.circ._fecf_);
 							components2.Add(preview_comp);
 							preview_comp.GraphProps.text_box._f303a_ = string.Join("\n", this._f1670_.Lines).Replace("\t", " ").Split('\n');
 							preview_comp.GraphProps.text_box._f367e_ = null;
@@ -547,7 +547,7 @@ namespace FluidTools
 				{
 					if (this.circ.DrawingLayers.Layers[i] == null)
 					{
-						this.circ.DrawingLayers.Layers[i] = new FTCircuit._c165_();
+						this.circ.DrawingLayers.Layers[i] = new FTCircuit.DrawingLayer();
 					}
 					string layer_description = (this.circ.DrawingLayers.Layers[i].description != null) ? this.circ.DrawingLayers.Layers[i].description : "";
 					this._f316_.Items.Add(i + " " + layer_description);

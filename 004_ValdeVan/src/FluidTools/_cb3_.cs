@@ -155,7 +155,7 @@ namespace FluidTools
 				{
 					if (this.circ.DrawingLayers.Layers[i] == null)
 					{
-						this.circ.DrawingLayers.Layers[i] = new FTCircuit._c165_();
+						this.circ.DrawingLayers.Layers[i] = new FTCircuit.DrawingLayer();
 					}
 					string description = (this.circ.DrawingLayers.Layers[i].description != null ? this.circ.DrawingLayers.Layers[i].description : "");
 					this.comboBoxLayer.Items.Add(i.ToString() + " " + description);

@@ -7,14 +7,14 @@ namespace FluidTools
 {
 	/// <summary>
 	/// The warnings of the drawing check (MainFrame, after the check found some): each kind found, with its count; the
-	/// checked kinds (<see cref="FTCircuit._c197_._f326a_"/>) are the ones the caller marks in the drawing after OK.
+	/// checked kinds (<see cref="FTCircuit.DesignCheck._f326a_"/>) are the ones the caller marks in the drawing after OK.
 	/// </summary>
 	public class _cb8_ : Form
 	{
 		private readonly CheckedListBox warnings = new CheckedListBox { CheckOnClick = true };
-		private readonly List<FTCircuit._c197_> shown = new List<FTCircuit._c197_>();
+		private readonly List<FTCircuit.DesignCheck> shown = new List<FTCircuit.DesignCheck>();
 
-		public _cb8_(FTCircuit._c198_ results)
+		public _cb8_(FTCircuit.DesignCheckSettings results)
 		{
 			Text = "~TitleDrawingCheck";
 			FormBorderStyle = FormBorderStyle.Sizable;
@@ -24,7 +24,7 @@ namespace FluidTools
 			ClientSize = new Size(460, 300);
 			warnings.SetBounds(12, 12, 436, 246);
 			warnings.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-			foreach (FTCircuit._c197_ ws in results._f3289_)
+			foreach (FTCircuit.DesignCheck ws in results._f3289_)
 				if (ws._f326b_ > 0)
 				{
 					shown.Add(ws);

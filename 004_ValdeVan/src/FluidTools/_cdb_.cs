@@ -166,7 +166,7 @@ namespace FluidTools
             {
                 if (circ.DrawingLayers.Layers[i] == null)
                 {
-                    circ.DrawingLayers.Layers[i] = new FTCircuit._c165_();
+                    circ.DrawingLayers.Layers[i] = new FTCircuit.DrawingLayer();
                 }
                 descr = circ.DrawingLayers.Layers[i].description != null ? circ.DrawingLayers.Layers[i].description : "";
                 comboBoxLayer.Items.Add(i.ToString() + " " + descr);
@@ -1081,7 +1081,7 @@ namespace FluidTools
                 }
             }
 
-            circ._f2fd9_(new List<FTLine>() { line }, prj, true, false, false, changedAttributeIds, (List<FTCircuit._c164_>)null);
+            circ._f2fd9_(new List<FTLine>() { line }, prj, true, false, false, changedAttributeIds, (List<FTCircuit.AutoAttributeDisplay>)null);
 
             circ._f2f46_();
 

@@ -398,7 +398,7 @@ namespace GrafcetDialogs
 			{
 				if (circ.DrawingLayers.Layers[i] == null)
 				{
-					circ.DrawingLayers.Layers[i] = new GalriVia.FTCircuit._c165_();
+					circ.DrawingLayers.Layers[i] = new GalriVia.FTCircuit.DrawingLayer();
 				}
 
 				String s = circ.DrawingLayers.Layers[i].description != null ?

@@ -231,7 +231,7 @@ namespace GrafcetDialogs
 				// Empty layer slots from 1 to 255 are filled in the circuit itself. Combo index i
 				// - 1 stands for layer i.
 				if (circ.DrawingLayers.Layers[i] == null)
-					circ.DrawingLayers.Layers[i] = new FTCircuit._c165_();
+					circ.DrawingLayers.Layers[i] = new FTCircuit.DrawingLayer();
 				string desc = (circ.DrawingLayers.Layers[i].description != null) ? circ.DrawingLayers.Layers[i].description : "";
 				comboBoxLayer.Items.Add(i.ToString() + " " + desc);
 			}

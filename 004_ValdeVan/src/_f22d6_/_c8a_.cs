@@ -193,14 +193,14 @@ namespace _f22d6_
 				// The print collection is created here when missing, so later code can Clear and
 				// Add to it without a null check.
 				if (prj.print_collection == null)
-					prj.print_collection = new List<FTCircuit._c163_>(
+					prj.print_collection = new List<FTCircuit.CircuitModuleItem>(
 					prj._f4377_.AllCircuits.Count);
 				foreach (FTCircuit cur in prj._f4377_)
 				{
 					// Circuits with _f2daf_ or _f2db1_ set are not listed. Items already in the
 					// print collection start checked.
 					if (!cur._f2daf_ && !cur._f2db1_)
-						this.checklist_maincircuits.Items.Add(new FTCircuit._c163_(
+						this.checklist_maincircuits.Items.Add(new FTCircuit.CircuitModuleItem(
 							cur, null), prj.print_collection != null && this.IsInPrintCollection(
 							prj.print_collection, cur, -1));
 				}
@@ -256,12 +256,12 @@ namespace _f22d6_
 				}	
 				// The checked items are copied here on the UI thread. The worker must not read the
 				// list box control itself.
-				List<FTCircuit._c163_> print_items = new System.Collections.Generic.List<FTCircuit._c163_>(this.checklist_maincircuits.CheckedItems.Count);
-				foreach (FTCircuit._c163_ cur in checklist_maincircuits.CheckedItems)
+				List<FTCircuit.CircuitModuleItem> print_items = new System.Collections.Generic.List<FTCircuit.CircuitModuleItem>(this.checklist_maincircuits.CheckedItems.Count);
+				foreach (FTCircuit.CircuitModuleItem cur in checklist_maincircuits.CheckedItems)
 					print_items.Add(cur);
 
 				this.previewWorker.RunWorkerAsync(new PreviewArgs() { width = this.pictureBox_resultingImage.Width, height = this.pictureBox_resultingImage.Height, print_items = print_items,
-					selected_item = (FTCircuit._c163_)this.checklist_maincircuits.SelectedItem, overview = this.checkBox_exportProject.Checked && this.checkbox_overviewPage.Enabled && this.checkbox_overviewPage.Checked, export_project = this.checkBox_exportProject.Checked });
+					selected_item = (FTCircuit.CircuitModuleItem)this.checklist_maincircuits.SelectedItem, overview = this.checkBox_exportProject.Checked && this.checkbox_overviewPage.Enabled && this.checkbox_overviewPage.Checked, export_project = this.checkBox_exportProject.Checked });
 			}
 			catch { }
 		}
@@ -270,7 +270,7 @@ namespace _f22d6_
 		/// Runs on the worker thread. It returns null when cancelled. Otherwise it returns either
 		/// an overview sheet of all pages or the single selected circuit, and results are cached.
 		/// </summary>
-		private Bitmap UpdatePreview(int width, int height, List<FTCircuit._c163_> print_items, FTCircuit._c163_ selected_item, bool overview, bool export_project, BackgroundWorker worker)
+		private Bitmap UpdatePreview(int width, int height, List<FTCircuit.CircuitModuleItem> print_items, FTCircuit.CircuitModuleItem selected_item, bool overview, bool export_project, BackgroundWorker worker)
 		{
 			// Cached bitmaps are disposed and dropped once either cache holds more than 200
 			// entries, which keeps memory bounded.
@@ -287,7 +287,7 @@ namespace _f22d6_
 				if (overview && non_unique_circs > 0)
 				{
 					StringBuilder sb = new StringBuilder();
-					foreach (FTCircuit._c163_ cur in print_items)
+					foreach (FTCircuit.CircuitModuleItem cur in print_items)
 					{
 						sb.Append(cur.circ.ID.ToString() + ".");
 						non_unique_circs += cur.circ._f2e03_();
@@ -329,7 +329,7 @@ namespace _f22d6_
 					{
 						g.Clear(Color.White);
 
-						foreach (FTCircuit._c163_ cur in print_items)
+						foreach (FTCircuit.CircuitModuleItem cur in print_items)
 						{
 							FTCircuit circ = cur.circ;
 							SizeD new_d = (circ._f26b1_._f34b4_) ? new SizeD(circ._f26b1_._f187f_, circ._f26b1_._f187e_) : new SizeD(circ._f26b1_._f187e_, circ._f26b1_._f187f_);
@@ -534,7 +534,7 @@ namespace _f22d6_
 						if (!SharedResources._f3391_[a])
 						{
 							if (circ.DrawingLayers.Layers[a] == null)
-								circ.DrawingLayers.Layers[a] = new FTCircuit._c165_();
+								circ.DrawingLayers.Layers[a] = new FTCircuit.DrawingLayer();
 							circ.DrawingLayers.Layers[a].visible = false;
 						}
 						else
@@ -881,7 +881,7 @@ namespace _f22d6_
 					this.prj.print_collection.Clear();
 					for (int i = 0; i < this.checklist_maincircuits.Items.Count; ++i)
 						if (this.checklist_maincircuits.GetItemChecked(i))
-							this.prj.print_collection.Add((FTCircuit._c163_)
+							this.prj.print_collection.Add((FTCircuit.CircuitModuleItem)
 								this.checklist_maincircuits.Items[i]);
 
 					UpdateControlStates();
@@ -918,11 +918,11 @@ namespace _f22d6_
 		/// <summary>
 		/// Matches on the circuit only. The box ID is not compared.
 		/// </summary>
-		private bool IsInPrintCollection(List<FTCircuit._c163_> print_collection, FTCircuit circ, long circuit_box_id)
+		private bool IsInPrintCollection(List<FTCircuit.CircuitModuleItem> print_collection, FTCircuit circ, long circuit_box_id)
 		{
 			try
 			{
-				foreach (FTCircuit._c163_ cur in print_collection)
+				foreach (FTCircuit.CircuitModuleItem cur in print_collection)
 					if (cur.circ == circ)
 						return true;
 			}
@@ -1220,7 +1220,7 @@ namespace _f22d6_
 			if (checkBox_exportProject.Checked && prj != null && prj._f4377_ != null)
 			{
 		if (prj.print_collection != null)
-				foreach (FTCircuit._c163_ cur in prj.print_collection)
+				foreach (FTCircuit.CircuitModuleItem cur in prj.print_collection)
 					_circs.Add(cur.circ);
 			}
 			else
@@ -1233,7 +1233,7 @@ namespace _f22d6_
 		{
 			if (_descriptions[i] == null)
 			_descriptions[i] = new Dictionary<string, bool>();
-			FTCircuit._c165_ _layer = _circ.DrawingLayers.Layers[i];
+			FTCircuit.DrawingLayer _layer = _circ.DrawingLayers.Layers[i];
 			if (SharedResources._f3391_ == null) {
 			if (_layer == null)
 			_layers[i].active = true;
@@ -2175,8 +2175,8 @@ namespace _f22d6_
 			public int height;
 			public bool overview;
 			public bool export_project;
-			public List<FTCircuit._c163_> print_items { get; set; }
-			public FTCircuit._c163_ selected_item { get; set; }
+			public List<FTCircuit.CircuitModuleItem> print_items { get; set; }
+			public FTCircuit.CircuitModuleItem selected_item { get; set; }
 		}
 }
 }

@@ -16,7 +16,7 @@ namespace FluidTools.Tests.Dlg004
         [Fact]
         public void TheCheckedWarningKindsAreTheOnesMarked()
         {
-            var results = new FTCircuit._c198_();
+            var results = new FTCircuit.DesignCheckSettings();
             results.duplicated_ids.count = 2;
             results.unresolved_links.count = 1;
             results.unresolved_links.enabled = false;

@@ -22,9 +22,9 @@ namespace ValdeVan.Tests.Export
             foreach (FTComponent c in circ.Components.Where(c => c.designation != null))
                 c.DKI.SetAttribute(FTConst.DKIPartNumber, "Part number", c.designation == "1G1" ? "9000" : "8000", "");
             circ._f2ed7_ = FTCircuit._f32c4_(circ.Components, circ, prj, circ.DrawingLayers.Layers, circ.DrawingLayers._f1b44_, null);
-            var settings = new FTCircuit._c176_
+            var settings = new FTCircuit.PartsListConfiguration
             {
-                connected_drawings = FTCircuit._c176_._f2ea5_.ListSelectedAttribs,
+                connected_drawings = FTCircuit.PartsListConfiguration._f2ea5_.ListSelectedAttribs,
                 attrib_list = Columns.ToList(),
                 group_components = group,
                 prepend_column = true

@@ -95,8 +95,8 @@ namespace ValdeVan.Tests.GalriVia
                 return con;
             }
             FTConnector a = ElectricPin(0, 0), b = ElectricPin(0, 0), lone = ElectricPin(200, 0);
-            FTCircuit._c198_ warnings = new FTCircuit._c198_();
-            foreach (FTCircuit._c197_ check in warnings._f3289_)
+            FTCircuit.DesignCheckSettings warnings = new FTCircuit.DesignCheckSettings();
+            foreach (FTCircuit.DesignCheck check in warnings._f3289_)
                 check._f326a_ = false;
             warnings._f3278_._f326a_ = true;
 
@@ -116,7 +116,7 @@ namespace ValdeVan.Tests.GalriVia
             Pin(cut).Connect(b, new[] { new PointD(0, 0), new PointD(100, 0) }, false, false);
             cut.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
 
-            FTCircuit._c162_<FTComponent> removed = page._f2fbd_(false, false);
+            FTCircuit.ComponentList<FTComponent> removed = page._f2fbd_(false, false);
 
             Assert.Equal(new[] { cut }, removed.ToArray());
             Assert.DoesNotContain(cut, page.Components);

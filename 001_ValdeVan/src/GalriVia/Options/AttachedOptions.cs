@@ -3,8 +3,8 @@ using static GalriVia.FTCircuit;
 using ValdeVan.FluidTools.Config.Base.Options;
 using ValdeVan.FluidTools.Config.Base.IO;
 using System.ComponentModel;
-using AttributeDisplaySetting = GalriVia.FTCircuit._c164_;
-using DrawingLayer = GalriVia.FTCircuit._c165_;
+using AttributeDisplaySetting = GalriVia.FTCircuit.AutoAttributeDisplay;
+using DrawingLayer = GalriVia.FTCircuit.DrawingLayer;
 using DrawingLayerArrayConverter = GalriVia.CircuitStyleArrayConverter;
 
 namespace GalriVia.Options;

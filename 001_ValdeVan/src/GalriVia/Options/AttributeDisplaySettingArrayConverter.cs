@@ -8,7 +8,7 @@ namespace GalriVia.Options
 {
     /// <summary>
     /// System.ComponentModel.TypeConverter for the automatic attribute display settings
-    /// (<see cref="FTCircuit._c164_"/>[], the value of AutoAttribDisplayOption), in the same text
+    /// (<see cref="FTCircuit.AutoAttributeDisplay"/>[], the value of AutoAttribDisplayOption), in the same text
     /// form as CircuitStyleArrayConverter uses for the drawing layers: items separated by '|',
     /// fields by ';', a null slot written as "default". The fields of an item are the attribute
     /// name, the show flag, the user-attribute flag, the frame style and the position, the last two
@@ -37,7 +37,7 @@ namespace GalriVia.Options
             if (s == null) return base.ConvertFrom(context, culture, value);
 
             string[] items = DelimitedString.Split(s, itemSeparator, StringSplitOptions.RemoveEmptyEntries);
-            var result = new FTCircuit._c164_[items.Length];
+            var result = new FTCircuit.AutoAttributeDisplay[items.Length];
             for (int r = 0; r < items.Length; r++)
             {
                 if (string.Equals("default", items[r], StringComparison.OrdinalIgnoreCase))
@@ -45,7 +45,7 @@ namespace GalriVia.Options
 
                 // Fields that are missing or do not parse keep the value of a new setting.
                 string[] fields = DelimitedString.Split(items[r], groupSeparator, StringSplitOptions.None);
-                var item = new FTCircuit._c164_();
+                var item = new FTCircuit.AutoAttributeDisplay();
                 item.AttributeName = fields[0];
                 if (fields.Length > 1 && bool.TryParse(fields[1], out bool show))
                     item.show = show;
@@ -62,11 +62,11 @@ namespace GalriVia.Options
 
         public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType)
         {
-            FTCircuit._c164_[] items = value as FTCircuit._c164_[];
+            FTCircuit.AutoAttributeDisplay[] items = value as FTCircuit.AutoAttributeDisplay[];
             if (destinationType != typeof(string) || items == null) return base.ConvertTo(context, culture, value, destinationType);
 
             var list = new List<string>(items.Length);
-            foreach (FTCircuit._c164_ item in items)
+            foreach (FTCircuit.AutoAttributeDisplay item in items)
             {
                 if (item == null)
                     list.Add("default");

@@ -33,10 +33,10 @@ namespace GalriVia.Options
                 // attributes missing from an item fall back to a fresh layer's defaults rather
                 // than to earlier values.
                 option.Reset();
-                var list = new System.Collections.Generic.Dictionary<int, _c165_>();
+                var list = new System.Collections.Generic.Dictionary<int, DrawingLayer>();
                 foreach (System.Xml.XmlNode node in optionNode.ChildNodes)
                 {
-                    var layer = new _c165_();
+                    var layer = new DrawingLayer();
 
                     // Items without a Layer attribute get -1 and are dropped below; a repeated
                     // layer number makes Dictionary.Add throw, which ends the whole read in the
@@ -68,7 +68,7 @@ namespace GalriVia.Options
                 // new array.
                 if (maxPos >= option.Value.Length)
                 {
-                    var grown = new _c165_[maxPos + 1];
+                    var grown = new DrawingLayer[maxPos + 1];
                     Array.Copy(option.Value, grown, option.Value.Length);
                     option.Value = grown;
                 }
@@ -98,7 +98,7 @@ namespace GalriVia.Options
                 // Existing entries are keyed by name plus the flag text, so "Foo" + "True" and
                 // "Foo" + "False" are separate entries and a file item only overwrites the entry
                 // with the same key.
-                var list = new System.Collections.Generic.Dictionary<string, _c164_>(option.Value.Length);
+                var list = new System.Collections.Generic.Dictionary<string, AutoAttributeDisplay>(option.Value.Length);
                 foreach (var item in option.Value)
                 {
                     if (item != null)
@@ -107,7 +107,7 @@ namespace GalriVia.Options
 
                 foreach (System.Xml.XmlNode node in optionNode.ChildNodes)
                 {
-                    var item = new _c164_();
+                    var item = new AutoAttributeDisplay();
                     item._f2e_ = ValdeVan.Common.Extensions.XmlNodeExtensions.GetAttribute(node, FTSettingsReaderWriterConsts.XmlTags.Ident, item._f2e_);
                     // An item with no Ident is read from its Name attribute and marked with the
                     // flag, and the writer turns that flag back into a Name attribute.
@@ -127,7 +127,7 @@ namespace GalriVia.Options
 
                 // The resulting array order follows the dictionary's enumeration order, not the
                 // order of the file.
-                option.Value = new _c164_[list.Count];
+                option.Value = new AutoAttributeDisplay[list.Count];
                 int counter = 0;
                 foreach (var item in list.Values)
                 {
@@ -164,7 +164,7 @@ namespace GalriVia.Options
                 // The option element is still written when the value is null, so a later read sees
                 // it with no items.
                 if (option.Value == null) return;
-                var defLayer = new _c165_();
+                var defLayer = new DrawingLayer();
 
                 for (int a = 0; a < option.Value.Length; a++)
                 {
@@ -213,7 +213,7 @@ namespace GalriVia.Options
                 var optionNode = AppendOption(m_OutputRootNode, option.Ident, null, option.Visible);
 
                 if (option.Value == null) return;
-                var defItem = new _c164_();
+                var defItem = new AutoAttributeDisplay();
 
                 for (int a = 0; a < option.Value.Length; a++)
                 {

@@ -45,7 +45,7 @@ namespace GalriVia.Options
                         return;
 
                     // parsed layer info from registry into dictionary indexed by the layer-index
-                    Dictionary<int, FTCircuit._c165_> moduleSettings = new Dictionary<int, FTCircuit._c165_>();
+                    Dictionary<int, FTCircuit.DrawingLayer> moduleSettings = new Dictionary<int, FTCircuit.DrawingLayer>();
                     foreach (String valueName in restoreKey.GetValueNames())
                     {
                         int layerIndex;
@@ -53,12 +53,12 @@ namespace GalriVia.Options
                         // layer gets one fresh default entry.
                         if (!String.IsNullOrEmpty(valueName) && int.TryParse(m_DigitContainingValueName.Match(valueName).Value, out layerIndex))
                             if (!moduleSettings.ContainsKey(layerIndex))
-                                moduleSettings.Add(layerIndex, new FTCircuit._c165_());
+                                moduleSettings.Add(layerIndex, new FTCircuit.DrawingLayer());
                     }
 
-                    foreach (KeyValuePair<int, FTCircuit._c165_> mss in moduleSettings)
+                    foreach (KeyValuePair<int, FTCircuit.DrawingLayer> mss in moduleSettings)
                     {
-                        FTCircuit._c165_ moduleLayerInfo = mss.Value; // alias for better readability of following lines
+                        FTCircuit.DrawingLayer moduleLayerInfo = mss.Value; // alias for better readability of following lines
 
                         // The plain prefix plus index names the description value; each other
                         // field adds its suffix to this prefix.
@@ -106,15 +106,15 @@ namespace GalriVia.Options
                         // The array keeps at least 256 slots (0..255); a higher stored index, say
                         // 300, grows it to 301.
                         int maxLayerWithModuleSettings = 255; // 0..255 is the sane minimum for layer indexing
-                        foreach (KeyValuePair<int, FTCircuit._c165_> mss in moduleSettings)
+                        foreach (KeyValuePair<int, FTCircuit.DrawingLayer> mss in moduleSettings)
                             if (mss.Key > maxLayerWithModuleSettings) maxLayerWithModuleSettings = mss.Key;
 
                         // The array is only replaced when too short, and replacing it drops any
                         // other entries; a negative index would throw and be ignored by the catch.
                         if (maxLayerWithModuleSettings >= option.Value.Length)
-                            option.Value = new FTCircuit._c165_[maxLayerWithModuleSettings + 1];
+                            option.Value = new FTCircuit.DrawingLayer[maxLayerWithModuleSettings + 1];
 
-                        foreach (KeyValuePair<int, FTCircuit._c165_> mss in moduleSettings)
+                        foreach (KeyValuePair<int, FTCircuit.DrawingLayer> mss in moduleSettings)
                             option.Value[mss.Key] = mss.Value;
                     }
                 }
@@ -155,10 +155,10 @@ namespace GalriVia.Options
                 if (option.Value == null)
                     return;
 
-                FTCircuit._c165_ default_mls = new FTCircuit._c165_();
+                FTCircuit.DrawingLayer default_mls = new FTCircuit.DrawingLayer();
                 for (int i = 0; i < option.Value.Length; ++i)
                 {
-                    FTCircuit._c165_ layerInfo = option.Value[i];
+                    FTCircuit.DrawingLayer layerInfo = option.Value[i];
 
                     // Layers equal to a default layer are not written at all, keeping the
                     // key small.

@@ -1100,7 +1100,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
                 for (int layerIndex = 0; layerIndex < circuit.DrawingLayers.Layers.Length; layerIndex++)
                 {
-                    FTCircuit._c165_ drawingLayer = circuit.DrawingLayers.Layers[layerIndex];
+                    FTCircuit.DrawingLayer drawingLayer = circuit.DrawingLayers.Layers[layerIndex];
 
                     // Null layer entries are treated as visible and are not excluded.
                     if (drawingLayer != null)

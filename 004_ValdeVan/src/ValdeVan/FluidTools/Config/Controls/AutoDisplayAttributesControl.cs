@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using GalriVia;
-using AutoDisplayAttribute = GalriVia.FTCircuit._c164_;
+using AutoDisplayAttribute = GalriVia.FTCircuit.AutoAttributeDisplay;
 using TextFrameStyle = GalriVia.FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle;
 
 namespace AutoDisplayAttributesCtrl

@@ -671,7 +671,7 @@ namespace ValdeVan.FluidTools.Config.Controls
 					m_Updating = true;
 					// The converter result is cast to the layer array, so text that converts to
 					// another type throws here.
-					CellControl.Layers = (FTCircuit._c165_[])m_Converter.ConvertFromInvariantString(value);
+					CellControl.Layers = (FTCircuit.DrawingLayer[])m_Converter.ConvertFromInvariantString(value);
 					m_Updating = false;
 				}
 			}

@@ -5,7 +5,7 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
-using AutoDisplayAttribute = GalriVia.FTCircuit._c164_;
+using AutoDisplayAttribute = GalriVia.FTCircuit.AutoAttributeDisplay;
 
 namespace ValdeVan.FluidTools.Config.Controls
 {

@@ -39,7 +39,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
         public Func<FTProject[]> _f1351_ { get => GetProjects; set => GetProjects = value; }
 
         /// <summary>Copies components to the clipboard, to be inserted (InsertComponents; MainFrame._f1d12_).</summary>
-        public Action<FTCircuit, FTCircuit._c162_<FTComponent>, FTCircuit._c165_[], double, bool, bool, long> _f1d12_ { get => InsertComponents; set => InsertComponents = value; }
+        public Action<FTCircuit, FTCircuit.ComponentList<FTComponent>, FTCircuit.DrawingLayer[], double, bool, bool, long> _f1d12_ { get => InsertComponents; set => InsertComponents = value; }
 
         /// <summary>Forgets a closed companion dialog of the main window.</summary>
         public Action<Form> CompanionDialogClosed { get; set; }

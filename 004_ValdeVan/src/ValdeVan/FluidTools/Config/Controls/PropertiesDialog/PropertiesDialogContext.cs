@@ -32,11 +32,11 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
 		public Action<FTCircuit, FTComponent> OpenCompPropsDlg { get; set; }
 		public Action<FTCircuit, FTLine> OpenLineDlg { get; set; }
 		public Action<FTCircuit, FTConnector> OpenConnectorDlg { get; set; }
-		public Action<FTCircuit._c162_<FTComponent>, PointD[], double, bool, bool, long> RedrawString { get; set; }
+		public Action<FTCircuit.ComponentList<FTComponent>, PointD[], double, bool, bool, long> RedrawString { get; set; }
 		/// <summary>Brings the drawing window of a circuit to the front.</summary>
 		public Action<FTCircuit> SetCircuitViewCallBack { get; set; }
 		/// <summary>Copies components (with their circuit, layers, scale, linked/extended flags and source circuit id) to the clipboard, to be inserted.</summary>
-		public Action<FTCircuit, FTCircuit._c162_<FTComponent>, FTCircuit._c165_[], double, bool, bool, long> InsertComponents { get; set; }
+		public Action<FTCircuit, FTCircuit.ComponentList<FTComponent>, FTCircuit.DrawingLayer[], double, bool, bool, long> InsertComponents { get; set; }
 		public Func<FTProject[]> GetProjects { get; set; }
 		public Func<FTProject[]> GetOpenProjects { get => GetProjects; set => GetProjects = value; }
 		public Action<Form> SwitchToWorkspace { get; set; }

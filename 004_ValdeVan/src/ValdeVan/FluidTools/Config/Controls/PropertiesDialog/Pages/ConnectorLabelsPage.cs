@@ -921,7 +921,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                                 FTCircuit file = Array.Find(prj.GetFTCircuits(), x => x.file_name == fileName);
                                 if (file != null)
                                 {
-                                    FTCircuit._c162_<FTComponent> newComponents = new FTCircuit._c162_<FTComponent>();
+                                    FTCircuit.ComponentList<FTComponent> newComponents = new FTCircuit.ComponentList<FTComponent>();
                                     newComponents = file.Components;
                                     _context.InsertComponents.Invoke(file, newComponents, file.DrawingLayers.Layers, file._fecf_, false, false, 0);
                                     return;
