@@ -244,7 +244,7 @@ namespace GalriVia
                                     // In ellipsis mode horizontal separators are always drawn, and
                                     // the column widths are a single column spanning the whole
                                     // scaled box.
-                                    _c1b2_._s2d_._f3730_(g, m, solidBrush, (((x0 + (width / 2.0)) - (num3 / 2.0) + num11) * zoom + _fe5a_.X), (((y0 + (height2 / 2.0)) - (num4 / 2.0) + num12) * zoom + _fe5a_.Y), width * zoom, height2 * zoom,
+                                    LayerInfo._s2d_._f3730_(g, m, solidBrush, (((x0 + (width / 2.0)) - (num3 / 2.0) + num11) * zoom + _fe5a_.X), (((y0 + (height2 / 2.0)) - (num4 / 2.0) + num12) * zoom + _fe5a_.Y), width * zoom, height2 * zoom,
                                         font_name, height * zoom, _f2ff8_, _f2ff7_,
                                         _f242_, _f303a_, ref _f369c_, false, true, _f3678_,
                                         r, num6,
@@ -252,7 +252,7 @@ namespace GalriVia
                                         _f368f_ ? PartsListSettings.header_bg_color : Color.Transparent, _f37d6_, new int[] { (int)(width * zoom) });
                                 }
                                 else 
-                                    _c1b2_._s2d_._f3730_(g,  m, solidBrush, (((x0 + (width / 2.0)) - (num3 / 2.0) + num11) * zoom + _fe5a_.X), (((y0 + (height2 / 2.0)) - (num4 / 2.0) + num12) * zoom + _fe5a_.Y), width * zoom, height2 * zoom,
+                                    LayerInfo._s2d_._f3730_(g,  m, solidBrush, (((x0 + (width / 2.0)) - (num3 / 2.0) + num11) * zoom + _fe5a_.X), (((y0 + (height2 / 2.0)) - (num4 / 2.0) + num12) * zoom + _fe5a_.Y), width * zoom, height2 * zoom,
                                                       font_name, height * zoom, _f2ff8_, _f2ff7_,
                                                       _f242_, _f303a_, ref _f369c_, false, draw_h_separators, _f3678_,
                                                       r, num6,
@@ -363,7 +363,7 @@ namespace GalriVia
                                     else if (ellipsis)
                                     {
                                         Color frame_color = Color.Transparent; // no frame, use PartsListSettings on Header and Cell Row
-                                        _c1b2_._s2d_._f3730_(gx, m, solidBrush, num11 * zoom, num12 * zoom, width * zoom, height2 * zoom,
+                                        LayerInfo._s2d_._f3730_(gx, m, solidBrush, num11 * zoom, num12 * zoom, width * zoom, height2 * zoom,
                                             font_name, height * zoom, _f2ff8_, _f2ff7_,
                                             _f242_, _f303a_, ref _f369c_, false, true, _f3678_,
                                             r, num6,
@@ -373,7 +373,7 @@ namespace GalriVia
                                     else
                                     {
                                         Color frame_color = Color.Transparent; // no frame, use PartsListSettings on Header and Cell Row
-                                        _c1b2_._s2d_._f3730_(gx, m, solidBrush, num11 * zoom, num12 * zoom, width * zoom, height2 * zoom,
+                                        LayerInfo._s2d_._f3730_(gx, m, solidBrush, num11 * zoom, num12 * zoom, width * zoom, height2 * zoom,
                                                   font_name, height * zoom, _f2ff8_, _f2ff7_,
                                                   _f242_, _f303a_, ref _f369c_, false, draw_h_separators, _f3678_,
                                                   r, num6,
@@ -451,11 +451,11 @@ namespace GalriVia
                                         // Other angles go through helpers that return rotated
                                         // points.
                                         if ((FTCompare._f3bf1_(rotation % 360.0, 0f)) || (FTCompare._f3bf1_(rotation, 180f)))
-                                            _c1b2_._s2d_.DrawEllipse(g, pen, r2.X, r2.Y, r2.Width, r2.Height);
+                                            LayerInfo._s2d_.DrawEllipse(g, pen, r2.X, r2.Y, r2.Width, r2.Height);
                                         else
                                         {
                                             PointD[] ellipse_points = FTMath._f41c7_(zoom, r2, _f247_, _f248_, rotation);
-                                            _c1b2_._s2d_.DrawLines(g, pen, ellipse_points);
+                                            LayerInfo._s2d_.DrawLines(g, pen, ellipse_points);
                                         }
                                     }
                                     else
@@ -476,15 +476,15 @@ namespace GalriVia
 
                                         if ((FTCompare._f3bf1_(rotation % 360.0, 0f)) || (FTCompare._f3bf1_(rotation, 180f)))
                                         {
-                                            _c1b2_._s2d_.DrawArc(g, pen, rounded_rect.X, rounded_rect.Y, 2.0 * radius, 2.0 * radius, 180, 90);
-                                            _c1b2_._s2d_.DrawArc(g, pen, rounded_rect.X, rounded_rect.Bottom - 2.0 * radius, 2.0 * radius, 2.0 * radius, 90, 90);
-                                            _c1b2_._s2d_.DrawArc(g, pen, rounded_rect.Right - 2.0 * radius, rounded_rect.Y, 2.0 * radius, 2.0 * radius, 270, 90);
-                                            _c1b2_._s2d_.DrawArc(g, pen, rounded_rect.Right - 2.0 * radius, rounded_rect.Bottom - 2.0 * radius, 2.0 * radius, 2.0 * radius, 0, 90);
+                                            LayerInfo._s2d_.DrawArc(g, pen, rounded_rect.X, rounded_rect.Y, 2.0 * radius, 2.0 * radius, 180, 90);
+                                            LayerInfo._s2d_.DrawArc(g, pen, rounded_rect.X, rounded_rect.Bottom - 2.0 * radius, 2.0 * radius, 2.0 * radius, 90, 90);
+                                            LayerInfo._s2d_.DrawArc(g, pen, rounded_rect.Right - 2.0 * radius, rounded_rect.Y, 2.0 * radius, 2.0 * radius, 270, 90);
+                                            LayerInfo._s2d_.DrawArc(g, pen, rounded_rect.Right - 2.0 * radius, rounded_rect.Bottom - 2.0 * radius, 2.0 * radius, 2.0 * radius, 0, 90);
 
-                                            _c1b2_._s2d_.DrawLine(g, pen, rounded_rect.X + radius, rounded_rect.Y, rounded_rect.Right - radius, rounded_rect.Y);
-                                            _c1b2_._s2d_.DrawLine(g, pen, rounded_rect.X + radius, rounded_rect.Bottom, rounded_rect.Right - radius, rounded_rect.Bottom);
-                                            _c1b2_._s2d_.DrawLine(g, pen, rounded_rect.X, rounded_rect.Y + radius, rounded_rect.X, rounded_rect.Bottom - radius);
-                                            _c1b2_._s2d_.DrawLine(g, pen, rounded_rect.Right, rounded_rect.Y + radius, rounded_rect.Right, rounded_rect.Bottom - radius);
+                                            LayerInfo._s2d_.DrawLine(g, pen, rounded_rect.X + radius, rounded_rect.Y, rounded_rect.Right - radius, rounded_rect.Y);
+                                            LayerInfo._s2d_.DrawLine(g, pen, rounded_rect.X + radius, rounded_rect.Bottom, rounded_rect.Right - radius, rounded_rect.Bottom);
+                                            LayerInfo._s2d_.DrawLine(g, pen, rounded_rect.X, rounded_rect.Y + radius, rounded_rect.X, rounded_rect.Bottom - radius);
+                                            LayerInfo._s2d_.DrawLine(g, pen, rounded_rect.Right, rounded_rect.Y + radius, rounded_rect.Right, rounded_rect.Bottom - radius);
                                         }
                                         else
                                         {
@@ -502,15 +502,15 @@ namespace GalriVia
                                             // each corner arc stays attached to its rotated
                                             // corner. Entries 4 to 11 of corner_points are the end
                                             // points of the four straight edges.
-                                            _c1b2_._s2d_.DrawArc(g, pen, cx1 - radius, cy1 - radius, 2.0 * radius, 2.0 * radius, 180 - rotation, 90);
-                                            _c1b2_._s2d_.DrawArc(g, pen, cx2 - radius, cy2 - radius, 2.0 * radius, 2.0 * radius, 90 - rotation, 90);
-                                            _c1b2_._s2d_.DrawArc(g, pen, cx3 - radius, cy3 - radius, 2.0 * radius, 2.0 * radius, 270 - rotation, 90);
-                                            _c1b2_._s2d_.DrawArc(g, pen, cx4 - radius, cy4 - radius, 2.0 * radius, 2.0 * radius, 0 - rotation, 90);
+                                            LayerInfo._s2d_.DrawArc(g, pen, cx1 - radius, cy1 - radius, 2.0 * radius, 2.0 * radius, 180 - rotation, 90);
+                                            LayerInfo._s2d_.DrawArc(g, pen, cx2 - radius, cy2 - radius, 2.0 * radius, 2.0 * radius, 90 - rotation, 90);
+                                            LayerInfo._s2d_.DrawArc(g, pen, cx3 - radius, cy3 - radius, 2.0 * radius, 2.0 * radius, 270 - rotation, 90);
+                                            LayerInfo._s2d_.DrawArc(g, pen, cx4 - radius, cy4 - radius, 2.0 * radius, 2.0 * radius, 0 - rotation, 90);
 
-                                            _c1b2_._s2d_.DrawLine(g, pen, corner_points[0 + 4].X, corner_points[0 + 4].Y, corner_points[1 + 4].X, corner_points[1 + 4].Y);
-                                            _c1b2_._s2d_.DrawLine(g, pen, corner_points[2 + 4].X, corner_points[2 + 4].Y, corner_points[3 + 4].X, corner_points[3 + 4].Y);
-                                            _c1b2_._s2d_.DrawLine(g, pen, corner_points[4 + 4].X, corner_points[4 + 4].Y, corner_points[5 + 4].X, corner_points[5 + 4].Y);
-                                            _c1b2_._s2d_.DrawLine(g, pen, corner_points[6 + 4].X, corner_points[6 + 4].Y, corner_points[7 + 4].X, corner_points[7 + 4].Y);
+                                            LayerInfo._s2d_.DrawLine(g, pen, corner_points[0 + 4].X, corner_points[0 + 4].Y, corner_points[1 + 4].X, corner_points[1 + 4].Y);
+                                            LayerInfo._s2d_.DrawLine(g, pen, corner_points[2 + 4].X, corner_points[2 + 4].Y, corner_points[3 + 4].X, corner_points[3 + 4].Y);
+                                            LayerInfo._s2d_.DrawLine(g, pen, corner_points[4 + 4].X, corner_points[4 + 4].Y, corner_points[5 + 4].X, corner_points[5 + 4].Y);
+                                            LayerInfo._s2d_.DrawLine(g, pen, corner_points[6 + 4].X, corner_points[6 + 4].Y, corner_points[7 + 4].X, corner_points[7 + 4].Y);
                                         }
                                     }
                                     else
@@ -523,11 +523,11 @@ namespace GalriVia
                                         double radius = stadium_rect.Height / 2.0;
                                         if ((FTCompare._f3bf1_(rotation % 360.0, 0f)) || (FTCompare._f3bf1_(rotation, 180f)))
                                         {
-                                            _c1b2_._s2d_.DrawArc(g, pen, stadium_rect.X, stadium_rect.Y, 2.0 * radius, 2.0 * radius, 90, 180);
-                                            _c1b2_._s2d_.DrawArc(g, pen, stadium_rect.Right - 2.0 * radius, stadium_rect.Y, 2.0 * radius, 2.0 * radius, 270, 180);
+                                            LayerInfo._s2d_.DrawArc(g, pen, stadium_rect.X, stadium_rect.Y, 2.0 * radius, 2.0 * radius, 90, 180);
+                                            LayerInfo._s2d_.DrawArc(g, pen, stadium_rect.Right - 2.0 * radius, stadium_rect.Y, 2.0 * radius, 2.0 * radius, 270, 180);
 
-                                            _c1b2_._s2d_.DrawLine(g, pen, stadium_rect.X + radius, stadium_rect.Y, stadium_rect.Right - radius, stadium_rect.Y);
-                                            _c1b2_._s2d_.DrawLine(g, pen, stadium_rect.X + radius, stadium_rect.Bottom, stadium_rect.Right - radius, stadium_rect.Bottom);
+                                            LayerInfo._s2d_.DrawLine(g, pen, stadium_rect.X + radius, stadium_rect.Y, stadium_rect.Right - radius, stadium_rect.Y);
+                                            LayerInfo._s2d_.DrawLine(g, pen, stadium_rect.X + radius, stadium_rect.Bottom, stadium_rect.Right - radius, stadium_rect.Bottom);
                                         }
                                         else
                                         {
@@ -537,23 +537,23 @@ namespace GalriVia
                                             double cx2 = stadium_points[1].X;
                                             double cy2 = stadium_points[1].Y;
 
-                                            _c1b2_._s2d_.DrawArc(g, pen, cx1 - radius, cy1 - radius, 2.0 * radius, 2.0 * radius, 90 - rotation, 180);
-                                            _c1b2_._s2d_.DrawArc(g, pen, cx2 - radius, cy2 - radius, 2.0 * radius, 2.0 * radius, 270 - rotation, 180);
+                                            LayerInfo._s2d_.DrawArc(g, pen, cx1 - radius, cy1 - radius, 2.0 * radius, 2.0 * radius, 90 - rotation, 180);
+                                            LayerInfo._s2d_.DrawArc(g, pen, cx2 - radius, cy2 - radius, 2.0 * radius, 2.0 * radius, 270 - rotation, 180);
 
-                                            _c1b2_._s2d_.DrawLine(g, pen, stadium_points[0 + 2].X, stadium_points[0 + 2].Y, stadium_points[1 + 2].X, stadium_points[1 + 2].Y);
-                                            _c1b2_._s2d_.DrawLine(g, pen, stadium_points[2 + 2].X, stadium_points[2 + 2].Y, stadium_points[3 + 2].X, stadium_points[3 + 2].Y);
+                                            LayerInfo._s2d_.DrawLine(g, pen, stadium_points[0 + 2].X, stadium_points[0 + 2].Y, stadium_points[1 + 2].X, stadium_points[1 + 2].Y);
+                                            LayerInfo._s2d_.DrawLine(g, pen, stadium_points[2 + 2].X, stadium_points[2 + 2].Y, stadium_points[3 + 2].X, stadium_points[3 + 2].Y);
                                         }
                                     }
                                     else
                                     if ((FTCompare._f3bf1_(rotation % 360d, 0f)) || (FTCompare._f3bf1_(rotation, 180f)))
-                                        _c1b2_._s2d_.DrawRectangle(g, pen, r2);
+                                        LayerInfo._s2d_.DrawRectangle(g, pen, r2);
                                     else
                                     {
                                         PointD[] rect_points = FTObject._f3599_(r2, rotation);
                                         // The first corner is repeated so the polyline closes the
                                         // rectangle.
                                         PointF[] p = new PointF[5] { rect_points[0]._f332a_(), rect_points[1]._f332a_(), rect_points[2]._f332a_(), rect_points[3]._f332a_(), rect_points[0]._f332a_() };
-                                        _c1b2_._s2d_.DrawLines(g, pen, p);
+                                        LayerInfo._s2d_.DrawLines(g, pen, p);
                                     }
 
                                     // The drawing cache is released when there is no page count
@@ -591,7 +591,7 @@ namespace GalriVia
                 }
             }
 
-            public partial class _c1b2_
+            public partial class LayerInfo
             {
                 public _c1b3_ Animations;
 
@@ -728,7 +728,7 @@ namespace GalriVia
                         FTCircuit circuit = new FTCircuit(null);
                         circuit.Components = new FTCircuit.ComponentList<FTComponent>();
                         FTComponent e = new FTComponent(FTObject.ObjectType.Component);
-                        e.GraphProps.Layers = new _c1b2_[1];
+                        e.GraphProps.Layers = new LayerInfo[1];
                         e.GraphProps.Layers[0] = Clone(true, false);
                         // When these flags are set, the component's scale and rotation are
                         // applied, so the hatching follows the shape's transform. The settings

@@ -25,9 +25,9 @@ namespace GalriVia
             public void _f3530_(int antimask) { ClearToBeUpdated(antimask); }
             public void _f3530_() { ClearToBeUpdated(); }
             public void _f3532_() { ClearToBeUpdated(); }
-            public _c1b2_ _f3646_(string name) { return AddLayer(name); }
-            public _c1b2_ _f364b_(string name) { return GetLayer(name); }
-            public _c1b2_ _f364b_(long conID) { return GetLayer(conID); }
+            public LayerInfo _f3646_(string name) { return AddLayer(name); }
+            public LayerInfo _f364b_(string name) { return GetLayer(name); }
+            public LayerInfo _f364b_(long conID) { return GetLayer(conID); }
             public bool _f3647_(FTConnector con, bool check_only) { return SymbolConnectsToBlindPlug(con, check_only); }
             public void _f3649_(double scale, bool scale_font_size, bool scale_line_segments) { Rescale(scale, scale_font_size, scale_line_segments); }
             public void _f364a_(double xoffset, double yoffset) { MoveOrigin(xoffset, yoffset); }
@@ -111,7 +111,7 @@ namespace GalriVia
                 public ComponentGraphics._f3624_ alignmentVert { get { return _f2ff7_; } set { _f2ff7_ = value; } }
             }
 
-            public partial class _c1b2_
+            public partial class LayerInfo
             {
                 public _s2d_[] dwg_primitives { get { return _f37e1_; } }
                 public _s2d_[] components { get { return _f37e1_; } }
@@ -154,8 +154,8 @@ namespace GalriVia
                     public PointD _f376a_(double angle, double zoom_x, double zoom_y) { return GetAnglePoint(angle, zoom_x, zoom_y); }
                     public static double _f36fe_(System.Drawing.Graphics e, double w, ComponentGraphics._f3623_ align, string text, System.Drawing.Font drawFont, System.Drawing.StringFormat format, System.Drawing.SizeF layoutSize, double scaleX, out double[] charWidths) { return MeasureCharacterWidths(e, w, align, text, drawFont, format, layoutSize, scaleX, out charWidths); }
                     public static void _f3704_(System.Drawing.Graphics e, System.Drawing.SolidBrush brush, double x1, double y1, double box_w, double w, ComponentGraphics._f3623_ align, string text, System.Drawing.Font drawFont, System.Drawing.StringFormat format, double[] charWidths, double scale) { DrawSpacedText(e, brush, x1, y1, box_w, w, align, text, drawFont, format, charWidths, scale); }
-                    public bool _f376b_(SegmentD line, PointD pref, double rotation, double dx, double dy, double zoom_x, double zoom_y, out PointD hit_point, out int index, bool allow_line_crossing, int max_allowed_poly_intersections, double tolerance, _c1b6_ options) { return HitTest(line, pref, rotation, dx, dy, zoom_x, zoom_y, out hit_point, out index, allow_line_crossing, max_allowed_poly_intersections, tolerance, options); }
-                    public bool _f3793_(PointD point, PointD from, PointD pref, double rotation, double offsetX, double offsetY, double scaleX, double scaleY, bool check_outside, out PointD hit_point, System.Collections.Generic.List<PointD> candidates, int index, double tolerance, _c1b6_ options) { return GetTangentPoint(point, from, pref, rotation, offsetX, offsetY, scaleX, scaleY, check_outside, out hit_point, candidates, index, tolerance, options); }
+                    public bool _f376b_(SegmentD line, PointD pref, double rotation, double dx, double dy, double zoom_x, double zoom_y, out PointD hit_point, out int index, bool allow_line_crossing, int max_allowed_poly_intersections, double tolerance, ExtentOptions options) { return HitTest(line, pref, rotation, dx, dy, zoom_x, zoom_y, out hit_point, out index, allow_line_crossing, max_allowed_poly_intersections, tolerance, options); }
+                    public bool _f3793_(PointD point, PointD from, PointD pref, double rotation, double offsetX, double offsetY, double scaleX, double scaleY, bool check_outside, out PointD hit_point, System.Collections.Generic.List<PointD> candidates, int index, double tolerance, ExtentOptions options) { return GetTangentPoint(point, from, pref, rotation, offsetX, offsetY, scaleX, scaleY, check_outside, out hit_point, candidates, index, tolerance, options); }
                     public double[] PointArrayX { get { return x_values; } set { x_values = value; } }
                     public double[] PointArrayY { get { return y_values; } set { y_values = value; } }
                     public double[] poly_x { get { return x_values; } set { x_values = value; } }

@@ -17,7 +17,7 @@ namespace GalriVia
 		/// </summary>
 		public partial class ComponentGraphics
 		{
-			public bool _f37e5_(_c1b2_._s2d_[] _f35e9_, string _f2e46_, int add_count)
+			public bool _f37e5_(LayerInfo._s2d_[] _f35e9_, string _f2e46_, int add_count)
 			{
 				// Layer 0 is auto-named "default" with no suffix, so the name "default0" is routed
 				// to index 0 explicitly.
@@ -32,17 +32,17 @@ namespace GalriVia
 				return _f37e5_(_f35e9_, Layers.Length - 1, add_count);
 			}
 
-			public bool _f37e5_(_c1b2_._s2d_[] _f35e9_, int num, int add_count)
+			public bool _f37e5_(LayerInfo._s2d_[] _f35e9_, int num, int add_count)
 			{
 				// The array grows to hold index num, and existing layers are kept in place.
-				if (Layers == null) Layers = new _c1b2_[num + 1];
+				if (Layers == null) Layers = new LayerInfo[num + 1];
 				if (Layers.Length < num + 1)
 				{
-					_c1b2_[] grown = new _c1b2_[num + 1];
+					LayerInfo[] grown = new LayerInfo[num + 1];
 					Layers.CopyTo(grown, 0);
 					Layers = grown;
 				}
-				if (Layers[num] == null) Layers[num] = new _c1b2_();
+				if (Layers[num] == null) Layers[num] = new LayerInfo();
 				// A layer that already holds primitives is never refilled here; the call returns
 				// false. The _f37e4_ overloads call _f37e3_ on a non-empty layer first.
 				if (Layers[num].get_prim_count > 0) return false;
@@ -61,22 +61,22 @@ namespace GalriVia
 				return Layers[num]._f37e4_(_f35e9_, add_count);
 			}
 
-			public bool _f37e5_(_c1b2_._s2d_[] _f35e9_, int num)
+			public bool _f37e5_(LayerInfo._s2d_[] _f35e9_, int num)
 			{
 				return _f37e5_(_f35e9_, num, _f35e9_.Length);
 			}
 
-			public bool _f37e4_(_c1b2_._s2d_[] _f35e9_, int num)
+			public bool _f37e4_(LayerInfo._s2d_[] _f35e9_, int num)
 			{
 				if (Layers != null && Layers.Length > num && Layers[num] != null && Layers[num].get_prim_count > 0) Layers[num]._f37e3_();
 				return _f37e5_(_f35e9_, num, _f35e9_.Length);
 			}
-			public bool _f37e4_(_c1b2_._s2d_[] _f35e9_, int num, Color col, double thickness)
+			public bool _f37e4_(LayerInfo._s2d_[] _f35e9_, int num, Color col, double thickness)
 			{
-				List<_c1b2_._s2d_> list = new List<_c1b2_._s2d_>(_f35e9_.Length);
-				foreach (_c1b2_._s2d_ prim in _f35e9_)
+				List<LayerInfo._s2d_> list = new List<LayerInfo._s2d_>(_f35e9_.Length);
+				foreach (LayerInfo._s2d_ prim in _f35e9_)
 				{
-					_c1b2_._s2d_ copy = prim.Clone();
+					LayerInfo._s2d_ copy = prim.Clone();
 					copy.color = col;
 					copy.thickness = thickness;
 					list.Add(copy);
@@ -101,7 +101,7 @@ namespace GalriVia
 				}
 				else if (Layers != null)
 				{
-					componentGraphics.Layers = new _c1b2_[Layers.Length];
+					componentGraphics.Layers = new LayerInfo[Layers.Length];
 					for (int count = 0; count < Layers.Length; count++)
 					{
 						if (Layers[count] != null)
@@ -117,7 +117,7 @@ namespace GalriVia
 				return componentGraphics;
 			}
 
-			public bool _f3812_(Graphics g, _c1b2_ layer, _c1b2_._s2d_ prim, Color color, double zoom, PointF _fe5a_, _c1b2_._c1b6_ options)
+			public bool _f3812_(Graphics g, LayerInfo layer, LayerInfo._s2d_ prim, Color color, double zoom, PointF _fe5a_, LayerInfo.ExtentOptions options)
 			{
 				if (text_box != null)
 				{
@@ -138,7 +138,7 @@ namespace GalriVia
 				return true;
 			}
 
-			public bool _f3813_(Graphics g, _c1b2_ layer, double zoom, PointF _fe5a_, _c1b2_._c1b6_ options)
+			public bool _f3813_(Graphics g, LayerInfo layer, double zoom, PointF _fe5a_, LayerInfo.ExtentOptions options)
 			{
 				if (text_box != null)
 				{
@@ -155,7 +155,7 @@ namespace GalriVia
 				return true;
 			}
 
-			public bool Draw(Graphics g, double zoom, PointF _fe5a_, _c1b2_._c1b6_ options)
+			public bool Draw(Graphics g, double zoom, PointF _fe5a_, LayerInfo.ExtentOptions options)
 			{
 				if (!visible) return false;
 				if ((_f3630_ & _f3625_.NoScroll) != 0)
@@ -206,14 +206,14 @@ namespace GalriVia
 								// polygon path.
 								if (FTCompare._f3bf1_(rotation % 360.0, 0f) || FTCompare._f3bf1_(rotation, 180f))
 								{
-									_c1b2_._s2d_.FillEllipse(g, brush,
+									LayerInfo._s2d_.FillEllipse(g, brush,
 										rectangleD.X, rectangleD.Y,
 										rectangleD.Width, rectangleD.Height);
 								}
 								else
 								{
 									PointD[] array = FTMath._f41c7_(zoom, rectangleD, _f247_, _f248_, rotation);
-									_c1b2_._s2d_.FillPolygon(g, brush, array);
+									LayerInfo._s2d_.FillPolygon(g, brush, array);
 								}
 							}
 							else if (this.text_box._f3699_ || (this.text_box._f369a_ && !flag3))
@@ -231,26 +231,26 @@ namespace GalriVia
 								{
 									// Four quarter pies sit at the corners, and two overlapping
 									// rectangles form a cross that fills the rest.
-									_c1b2_._s2d_.FillPie(g, brush,
+									LayerInfo._s2d_.FillPie(g, brush,
 										rectangleD2.X, rectangleD2.Y,
 										2.0 * num2, 2.0 * num2,
 										180.0, 90.0);
-									_c1b2_._s2d_.FillPie(g, brush,
+									LayerInfo._s2d_.FillPie(g, brush,
 										rectangleD2.X, rectangleD2.Bottom - 2.0 * num2,
 										2.0 * num2, 2.0 * num2,
 										90.0, 90.0);
-									_c1b2_._s2d_.FillPie(g, brush,
+									LayerInfo._s2d_.FillPie(g, brush,
 										rectangleD2.Right - 2.0 * num2, rectangleD2.Y,
 										2.0 * num2, 2.0 * num2,
 										270.0, 90.0);
-									_c1b2_._s2d_.FillPie(g, brush,
+									LayerInfo._s2d_.FillPie(g, brush,
 										rectangleD2.Right - 2.0 * num2, rectangleD2.Bottom - 2.0 * num2,
 										2.0 * num2, 2.0 * num2,
 										0.0, 90.0);
-									_c1b2_._s2d_.FillRectangle(g, brush,
+									LayerInfo._s2d_.FillRectangle(g, brush,
 										rectangleD2.X, rectangleD2.Y + num2,
 										rectangleD2.Width, rectangleD2.Height - 2.0 * num2);
-									_c1b2_._s2d_.FillRectangle(g, brush,
+									LayerInfo._s2d_.FillRectangle(g, brush,
 										rectangleD2.X + num2, rectangleD2.Y,
 										rectangleD2.Width - 2.0 * num2, rectangleD2.Height);
 								}
@@ -268,25 +268,25 @@ namespace GalriVia
 									// Each corner arc's start angle is shifted by -rotation so the
 									// arc turns with the box. Points 0 to 3 of array2 are used as
 									// the arc centres.
-									_c1b2_._s2d_.FillPie(g, brush,
+									LayerInfo._s2d_.FillPie(g, brush,
 										X - num2, Y - num2,
 										2.0 * num2, 2.0 * num2,
 										180.0 - rotation, 90.0);
-									_c1b2_._s2d_.FillPie(g, brush,
+									LayerInfo._s2d_.FillPie(g, brush,
 										X2 - num2, Y2 - num2,
 										2.0 * num2, 2.0 * num2,
 										90.0 - rotation, 90.0);
-									_c1b2_._s2d_.FillPie(g, brush,
+									LayerInfo._s2d_.FillPie(g, brush,
 										X3 - num2, Y3 - num2,
 										2.0 * num2, 2.0 * num2,
 										270.0 - rotation, 90.0);
-									_c1b2_._s2d_.FillPie(g, brush,
+									LayerInfo._s2d_.FillPie(g, brush,
 										X4 - num2, Y4 - num2,
 										2.0 * num2, 2.0 * num2,
 										0.0 - rotation, 90.0);
 									// The quad points are taken in the order 4,5,7,6 and
 									// 8,9,11,10, not in array order.
-									_c1b2_._s2d_.FillPolygon(g, brush,
+									LayerInfo._s2d_.FillPolygon(g, brush,
 										new PointD[]
 										{
 											array2[4],
@@ -294,7 +294,7 @@ namespace GalriVia
 											array2[7],
 											array2[6]
 										});
-									_c1b2_._s2d_.FillPolygon(g, brush, new PointD[]
+									LayerInfo._s2d_.FillPolygon(g, brush, new PointD[]
 										{
 											array2[8],
 											array2[9],
@@ -312,15 +312,15 @@ namespace GalriVia
 								double num3 = rectangleD3.Height / 2.0;
 								if (FTCompare._f3bf1_(rotation % 360.0, 0f) || FTCompare._f3bf1_(rotation, 180f))
 								{
-									_c1b2_._s2d_.FillPie(g, brush,
+									LayerInfo._s2d_.FillPie(g, brush,
 										rectangleD3.X, rectangleD3.Y,
 										rectangleD3.Height, rectangleD3.Height,
 										90.0, 180.0);
-									_c1b2_._s2d_.FillPie(g, brush,
+									LayerInfo._s2d_.FillPie(g, brush,
 										rectangleD3.Right - 2.0 * num3, rectangleD3.Y,
 										rectangleD3.Height, rectangleD3.Height,
 										270.0, 180.0);
-									_c1b2_._s2d_.FillRectangle(g, brush,
+									LayerInfo._s2d_.FillRectangle(g, brush,
 										rectangleD3.X + num3, rectangleD3.Y,
 										rectangleD3.Width - 2.0 * num3, rectangleD3.Height);
 								}
@@ -331,15 +331,15 @@ namespace GalriVia
 									double Y5 = array3[0].Y;
 									double X6 = array3[1].X;
 									double Y6 = array3[1].Y;
-									_c1b2_._s2d_.FillPie(g, brush,
+									LayerInfo._s2d_.FillPie(g, brush,
 										X5 - num3, Y5 - num3,
 										2.0 * num3, 2.0 * num3,
 										90.0 - rotation, 180.0);
-									_c1b2_._s2d_.FillPie(g, brush,
+									LayerInfo._s2d_.FillPie(g, brush,
 										X6 - num3, Y6 - num3,
 										2.0 * num3, 2.0 * num3,
 										270.0 - rotation, 180.0);
-									_c1b2_._s2d_.FillPolygon(g, brush,
+									LayerInfo._s2d_.FillPolygon(g, brush,
 										new PointD[]
 										{
 											array3[2],
@@ -351,12 +351,12 @@ namespace GalriVia
 							}
 							else if (FTCompare._f4083_(rotation) || FTCompare._f4082_(rotation, 180.0))
 							{
-								_c1b2_._s2d_.FillRectangle(g, brush, rectangleD);
+								LayerInfo._s2d_.FillRectangle(g, brush, rectangleD);
 							}
 							else
 							{
 								PointD[] array4 = FTObject._f3599_(rectangleD, rectangleD.Center, rotation);
-								_c1b2_._s2d_.FillPolygon(g, brush, array4);
+								LayerInfo._s2d_.FillPolygon(g, brush, array4);
 							}
 						}
 						// A non-transparent override colour wins. Otherwise, under _fed1_, black
@@ -378,7 +378,7 @@ namespace GalriVia
 					{
 						for (int i = 0; i < Layers.Length; i++)
 						{
-							_c1b2_ current = Layers[i];
+							LayerInfo current = Layers[i];
 							if (current != null && current.visible)
 							{
 								double num4 = _f247_;
@@ -447,13 +447,13 @@ namespace GalriVia
 				{
 					// These settings live on a shared static options object. They hold only for
 					// this call and are reset afterwards to 1.0, true and false.
-					if (_f361a_) _c1b2_._f37de_._f37dd_ = true;
-					_c1b2_._f37de_._fecf_ = _fecf_;
-					_c1b2_._f37de_._f37db_ = _f37db_;
-					bool result = Draw(g, zoom, _fe5a_, _c1b2_._f37de_);
-					_c1b2_._f37de_._fecf_ = 1.0;
-					_c1b2_._f37de_._f37db_ = true;
-					_c1b2_._f37de_._f37dd_ = false;
+					if (_f361a_) LayerInfo._f37de_._f37dd_ = true;
+					LayerInfo._f37de_._fecf_ = _fecf_;
+					LayerInfo._f37de_._f37db_ = _f37db_;
+					bool result = Draw(g, zoom, _fe5a_, LayerInfo._f37de_);
+					LayerInfo._f37de_._fecf_ = 1.0;
+					LayerInfo._f37de_._f37db_ = true;
+					LayerInfo._f37de_._f37dd_ = false;
 					return result;
 				}
 				catch
@@ -463,7 +463,7 @@ namespace GalriVia
 			}
 
 
-			public RectangleD GetRealExtent(_c1b2_._c1b6_ options)
+			public RectangleD GetRealExtent(LayerInfo.ExtentOptions options)
 			{
 				RectangleD result = default(RectangleD);
 
@@ -550,7 +550,7 @@ namespace GalriVia
 							}
 						for (int i = 0; i < Layers.Length; i++)
 						{
-							_c1b2_ current = Layers[i];
+							LayerInfo current = Layers[i];
 							if (current != null && current.visible)
 							{
 								if (all_layers_include_face && current.get_prim_count == 0) continue;
@@ -622,12 +622,12 @@ namespace GalriVia
 
 			public RectangleD GetRealExtent()
 			{
-				_c1b2_._c1b6_ options = new _c1b2_._c1b6_(true, true, true, true, true, true, true);
+				LayerInfo.ExtentOptions options = new LayerInfo.ExtentOptions(true, true, true, true, true, true, true);
 				return GetRealExtent(options);
 			}
 			public RectangleD _f381a_()
 			{
-				_c1b2_._c1b6_ options = new _c1b2_._c1b6_(true, true, true, true, true, true, true);
+				LayerInfo.ExtentOptions options = new LayerInfo.ExtentOptions(true, true, true, true, true, true, true);
 				// The same as GetRealExtent(), plus the _f362b_ to _f362e_ margins on each side.
 				options._f37cb_ = true;
 				return GetRealExtent(options);

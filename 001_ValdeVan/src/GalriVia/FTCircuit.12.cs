@@ -985,7 +985,7 @@ namespace GalriVia
             try
             {
                 var hidden_items = new List<FTComponent>();
-                var hidden_frames = new List<FTComponent.ComponentGraphics._c1b2_>();
+                var hidden_frames = new List<FTComponent.ComponentGraphics.LayerInfo>();
                 foreach (var item in this.Components)
                 {
                     // Text objects that belong to a cross-reference owner are hidden for this
@@ -1070,7 +1070,7 @@ namespace GalriVia
                     int width = (w < 1 ? (int)g.VisibleClipBounds.Width : w);
                     int height = (h < 1 ? (int)g.VisibleClipBounds.Height : h);
 
-                    var filter = new FTComponent.ComponentGraphics._c1b2_._c1b6_(true, true, true, true, true, true, true);
+                    var filter = new FTComponent.ComponentGraphics.LayerInfo.ExtentOptions(true, true, true, true, true, true, true);
                     filter._f37c9_ = true;
                     RectangleD extent = this.GetRealExtent(_fc96_, filter);
 

@@ -197,7 +197,7 @@ namespace GalriVia
                             }
                             // The pen width scales with the zoom, so the dotted line keeps its
                             // width relative to the drawing.
-                            FTComponent.ComponentGraphics._c1b2_._s2d_.DrawLines(g, SharedResources.GetPen(Color.Black, SharedResources._f33a0_ * _fee7_, LineStyle.STY_DOT), linelist.ToArray());
+                            FTComponent.ComponentGraphics.LayerInfo._s2d_.DrawLines(g, SharedResources.GetPen(Color.Black, SharedResources._f33a0_ * _fee7_, LineStyle.STY_DOT), linelist.ToArray());
                         }
                     }
                 }
@@ -215,7 +215,7 @@ namespace GalriVia
                 // _f3353_ is cleared for the length of the draw and set back to true in the
                 // finally block on every exit path.
                 SharedResources._f3353_ = false;
-                FTComponent.ComponentGraphics._c1b2_._c1b6_ gDrawConfig = new FTComponent.ComponentGraphics._c1b2_._c1b6_(true, true, true, true, true, true, true);
+                FTComponent.ComponentGraphics.LayerInfo.ExtentOptions gDrawConfig = new FTComponent.ComponentGraphics.LayerInfo.ExtentOptions(true, true, true, true, true, true, true);
                 gDrawConfig._fecf_ = this._fecf_ ;
                 gDrawConfig._f37d7_ = false;
                 // The image cache flag is saved here and restored on every return so that turning
@@ -369,21 +369,21 @@ namespace GalriVia
                                                         // A layer colour overrides the default black only
                                                         // when it is not transparent.
                                                         System.Drawing.SolidBrush brush = SharedResources._f3469_(!FTCompare._f4085_(layer_color, Color.Transparent) ? layer_color : Color.Black);
-                                                        FTComponent.ComponentGraphics._c1b2_._s2d_.FillEllipse(g, brush, (float)((wp.GraphProps.origin.X + x_crossing) * _fee7_), (float)((wp.GraphProps.origin.Y + x_crossing) * _fee7_), (float)(crossing_dia * _fee7_), (float)(crossing_dia * _fee7_));
+                                                        FTComponent.ComponentGraphics.LayerInfo._s2d_.FillEllipse(g, brush, (float)((wp.GraphProps.origin.X + x_crossing) * _fee7_), (float)((wp.GraphProps.origin.Y + x_crossing) * _fee7_), (float)(crossing_dia * _fee7_), (float)(crossing_dia * _fee7_));
                                                     }
                                                     else if (wp.GraphProps._f22f3_ == GalriVia.FTComponent.ComponentGraphics.TriConStyle.Small)
                                                     {
                                                         double crossing_dia = 3;
                                                         double x_crossing = (wp.GraphProps.extent.Width - crossing_dia) / 2;
                                                         System.Drawing.SolidBrush brush = SharedResources._f3469_(!FTCompare._f4085_(layer_color, Color.Transparent) ? layer_color : Color.Black);
-                                                        FTComponent.ComponentGraphics._c1b2_._s2d_.FillEllipse(g, brush, (float)((wp.GraphProps.origin.X + x_crossing) * _fee7_), (float)((wp.GraphProps.origin.Y + x_crossing) * _fee7_), (float)(crossing_dia * _fee7_), (float)(crossing_dia * _fee7_));
+                                                        FTComponent.ComponentGraphics.LayerInfo._s2d_.FillEllipse(g, brush, (float)((wp.GraphProps.origin.X + x_crossing) * _fee7_), (float)((wp.GraphProps.origin.Y + x_crossing) * _fee7_), (float)(crossing_dia * _fee7_), (float)(crossing_dia * _fee7_));
                                                     }
                                                     else if (wp.GraphProps._f22f3_ == GalriVia.FTComponent.ComponentGraphics.TriConStyle.Circle)
                                                     {
                                                         System.Drawing.Pen pen = SharedResources.GetPen(!FTCompare._f4085_(layer_color, Color.Transparent) ? layer_color : Color.Black);
                                                         // The circle is inset by 3 units on each side, so
                                                         // its size is the extent minus 6.
-                                                        FTComponent.ComponentGraphics._c1b2_._s2d_.DrawEllipse(g, pen, (float)((wp.GraphProps.origin.X + 3) * _fee7_), (float)((wp.GraphProps.origin.Y + 3) * _fee7_), (float)((wp.GraphProps.extent.Width - 6) * _fee7_), (float)((wp.GraphProps.extent.Height - 6) * _fee7_));
+                                                        FTComponent.ComponentGraphics.LayerInfo._s2d_.DrawEllipse(g, pen, (float)((wp.GraphProps.origin.X + 3) * _fee7_), (float)((wp.GraphProps.origin.Y + 3) * _fee7_), (float)((wp.GraphProps.extent.Width - 6) * _fee7_), (float)((wp.GraphProps.extent.Height - 6) * _fee7_));
                                                     }
                                                 }
                                             } else
@@ -706,8 +706,8 @@ namespace GalriVia
                                                         lnk_color = wp.GraphProps.color;
                                                     }
                                                     System.Drawing.Pen link_pen = SharedResources.GetPen(!FTCompare._f4085_(layer_color, Color.Transparent) ? layer_color : lnk_color, lnk_thk * _fee7_);
-                                                    FTComponent.ComponentGraphics._c1b2_._s2d_.DrawLine(g, link_pen, link_line[0], link_line[1]);
-                                                    FTComponent.ComponentGraphics._c1b2_._s2d_.FillPolygon(g, SharedResources._f3469_(!FTCompare._f4085_(layer_color, Color.Transparent) ? layer_color : lnk_color), arrow);
+                                                    FTComponent.ComponentGraphics.LayerInfo._s2d_.DrawLine(g, link_pen, link_line[0], link_line[1]);
+                                                    FTComponent.ComponentGraphics.LayerInfo._s2d_.FillPolygon(g, SharedResources._f3469_(!FTCompare._f4085_(layer_color, Color.Transparent) ? layer_color : lnk_color), arrow);
                                                 }
                                             }
 
@@ -754,7 +754,7 @@ namespace GalriVia
                                                         // The start and end segment interruptions come from
                                                         // the maps built by _f2fe8_; the oblique line set is
                                                         // only passed when line crossing data was loaded.
-                                                        line.Draw(g, line_pen, new SizeD(con.Origin.X + 5, con.Origin.Y + 5), 1, 1, _fee7_, this._fecf_ , new SizeD(-offset.Width * _fee7_, -offset.Height * _fee7_)._f332a_(), -1, show_selection && (line.GraphProps.state == FTLine._c1a5_.State.Selected) ? SharedResources._fee1_ : null, interrupt_first_line_segment.ContainsKey(line.ID), interrupt_last_line_segment.ContainsKey(line.ID), false,
+                                                        line.Draw(g, line_pen, new SizeD(con.Origin.X + 5, con.Origin.Y + 5), 1, 1, _fee7_, this._fecf_ , new SizeD(-offset.Width * _fee7_, -offset.Height * _fee7_)._f332a_(), -1, show_selection && (line.GraphProps.state == FTLine.LineGraphics.State.Selected) ? SharedResources._fee1_ : null, interrupt_first_line_segment.ContainsKey(line.ID), interrupt_last_line_segment.ContainsKey(line.ID), false,
                                                             lcof, lcov, lcnf, lcnv, lc ? _oblique_lines : null);
                                                     }
                                                 }

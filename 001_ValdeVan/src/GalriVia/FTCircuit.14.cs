@@ -220,7 +220,7 @@ namespace GalriVia
 				{
 					foreach( FTConnector connector in comp.GetAllConnectors(connectors ))
 					{
-						if( connector == null || connector.GraphProps.state != FTConnector._c1cc_.State.Selected || connector.connection != null)
+						if( connector == null || connector.GraphProps.state != FTConnector.ConnectorGraphics.State.Selected || connector.connection != null)
 						{
 							continue;
 						}
@@ -295,7 +295,7 @@ namespace GalriVia
 						FTConnector conn = connector;
 						if( conn != null)
 						{
-							if( conn.component._f358f_ == FTObject.ObjectType.LineEnd && conn.GraphProps.state == FTConnector._c1cc_.State.Selected)
+							if( conn.component._f358f_ == FTObject.ObjectType.LineEnd && conn.GraphProps.state == FTConnector.ConnectorGraphics.State.Selected)
 							{
 								if( check_only == true)
 								{
@@ -307,10 +307,10 @@ namespace GalriVia
 								FTConnector first = conn.component.GraphProps.Layers[0]._f37bc_[0];
 								FTConnector second = conn.component.GraphProps.Layers[0]._f37bc_[1];
 								conn = (first.connection != null ? first : second);
-								conn.GraphProps.state = FTConnector._c1cc_.State.Selected;
+								conn.GraphProps.state = FTConnector.ConnectorGraphics.State.Selected;
 							}
-							if( (conn.GraphProps.state == FTConnector._c1cc_.State.Selected && conn.connection != null) || 
-								(conn.line != null && conn.line.GraphProps.state == FTLine._c1a5_.State.Selected ))
+							if( (conn.GraphProps.state == FTConnector.ConnectorGraphics.State.Selected && conn.connection != null) || 
+								(conn.line != null && conn.line.GraphProps.state == FTLine.LineGraphics.State.Selected ))
 							{
 								if( check_only == true)
 								{

@@ -17,7 +17,7 @@ namespace GalriVia
         /// component, connector or line) for designations and attributes, then the reference table,
         /// then the component's own attributes. The result has one slot per text entry.
         /// </summary>
-        private static string[] _f3014_(string prefix, string alternative_prefix, FTObject._c1a8_ references, FTComponent comp,
+        private static string[] _f3014_(string prefix, string alternative_prefix, FTObject.ReferenceDictionary references, FTComponent comp,
             string[] text, string[] values, DesignationFormat format, string format_arg1, string format_arg2, string format_arg3,
             string circuit_prefix, FTProject prj, long preferred_id, FTCircuit circ, char separator,
             ref long[] source_ids, ref long[][] source_id_lists)

@@ -507,7 +507,7 @@ namespace GalriVia
 
                                     int entry_count = 0;
 
-                                    foreach (FTComponent._c1be_._c1bf_ entry in _l_s_f_para_comp._f3a45_._f39e8_)
+                                    foreach (FTComponent.SwitchingTableInfo.SwitchingTableEntry entry in _l_s_f_para_comp._f3a45_._f39e8_)
                                     {
 
                                         // Numeric pins are padded to eight digits so the string

@@ -30,7 +30,7 @@ namespace GalriVia	{
                                 if (obj is FTComponent) {
                                     FTComponent comp_link = (FTComponent)obj;
                                     int row_counter = 1;
-                                    foreach (FTComponent._c1c2_._c1c3_ terminal in comp_link.TerminalStrip.terminals) {
+                                    foreach (FTComponent.TerminalStripInfo.TerminalEntry terminal in comp_link.TerminalStrip.terminals) {
                                         // ext_circ starts as the current circuit and is replaced
                                         // only when the terminal target is found elsewhere in the
                                         // project. The page name and the connector lookups below

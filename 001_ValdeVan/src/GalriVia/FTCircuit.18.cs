@@ -229,7 +229,7 @@ namespace GalriVia
                                     cl = cc._f3a4c_(FTConst._f3ff3_); 
                                     cla = cc._f3a4c_(FTConst._f3ff2_);
 
-                                    foreach (FTComponent._c1c7_._c1c8_ ci in cc._e16b_.cables)
+                                    foreach (FTComponent.HarnessInfo.HarnessCable ci in cc._e16b_.cables)
                                     {
                                         long id = ci._fd4a_;
                                         if (objectTable.ContainsKey(id))
@@ -237,7 +237,7 @@ namespace GalriVia
                                             object cavv = objectTable[id];
                                             if (cavv is FTComponent)
                                             {
-                                                foreach (FTComponent._c1c5_._c1c6_ cav in ((FTComponent)cavv).Cable.wires)
+                                                foreach (FTComponent.CableInfo.CableWireEntry cav in ((FTComponent)cavv).Cable.wires)
                                                 {
                                                     //INFO - Line keres
                                                     FTCircuit ref_circuit = ref_circ;

@@ -35,7 +35,7 @@ namespace GalriVia {
           if (cables != null && cables.Length > 0) {
             foreach (FTComponent cable in cables) {
               if ((cable.Cable != null) && (cable.Cable.wires != null)) {
-                foreach (FTComponent._c1c5_._c1c6_ wire_pair in cable.Cable.wires) {
+                foreach (FTComponent.CableInfo.CableWireEntry wire_pair in cable.Cable.wires) {
                   // A wire that appears in several cables is mapped to the first cable that lists
                   // it.
                   if (!wireHash.ContainsKey(wire_pair.Id))

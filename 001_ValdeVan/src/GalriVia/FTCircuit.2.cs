@@ -415,7 +415,7 @@ namespace GalriVia
                                 changed_circ = circ;
 
                             int counter = 0;
-                            foreach (FTComponent._c1c2_._c1c3_ last_term_term in last_term.TerminalStrip.terminals)
+                            foreach (FTComponent.TerminalStripInfo.TerminalEntry last_term_term in last_term.TerminalStrip.terminals)
                             {
                                 counter++;
                                 // The freed slot gets back its 1-based position as its
@@ -731,7 +731,7 @@ namespace GalriVia
                 {
                     List<FTComponent> comps = new List<FTComponent>();
                     FTProject.ReferenceTree ref_tree = null;
-                    FTObject._c1a8_ comp_refs = null;
+                    FTObject.ReferenceDictionary comp_refs = null;
                     prj.CollectReferences(circ, out ref_tree, out comp_refs, true, true, true, true, true, false, false, true, false);
                     var comp_ref = comp_refs.GetValue(link + FTConst._f3ff7_);
                     if (comp_ref != null && comp_ref.Count > 0)
@@ -791,7 +791,7 @@ namespace GalriVia
                 {
                     List<FTLine> lines = new List<FTLine>();
                     FTProject.ReferenceTree ref_tree = null;
-                    FTObject._c1a8_ line_refs = null;
+                    FTObject.ReferenceDictionary line_refs = null;
                     prj.CollectReferences(circ, out ref_tree, out line_refs, true, true, true, true, true, false, false, true, false);
                     var line_ref = line_refs.GetValue(link + FTConst._f3ff7_);
                     if (line_ref != null && line_ref.Count > 0)
@@ -935,12 +935,12 @@ namespace GalriVia
             try
             {
                 FTComponent pin = new FTComponent(FTObject.ObjectType._e165_, parent, true);
-                pin._e165_ = new FTComponent._c1c0_();
+                pin._e165_ = new FTComponent.TerminalInfo();
 
                 pin._f34d1_.MoName = FTObject._f3593_(pin._f358f_, connector_type);
                 pin._f127b_ = false;
 
-                FTComponent.ComponentGraphics._c1b2_._s2d_[] symb = new FTComponent.ComponentGraphics._c1b2_._s2d_[3];
+                FTComponent.ComponentGraphics.LayerInfo._s2d_[] symb = new FTComponent.ComponentGraphics.LayerInfo._s2d_[3];
                 symb[0]._f36e1_(new PointD(0, 0), 4, line_width, color, Color.Transparent, LineStyle.STY_STDLINE, true);
                 symb[1].AddLine(0, 4, 0, 12, line_width, color, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
                 symb[2].AddLine(0, -4, 0, -12, line_width, color, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);

@@ -141,7 +141,7 @@ public partial class FTCircuit
 						&& val2.TerminalStrip != null
 						&& val2.TerminalStrip.terminals != null)
 						{
-							foreach (FTComponent._c1c2_._c1c3_ val3 in val2.TerminalStrip.terminals)
+							foreach (FTComponent.TerminalStripInfo.TerminalEntry val3 in val2.TerminalStrip.terminals)
 							{
 								if (val3.item_id == val.ID)
 								{
@@ -250,7 +250,7 @@ public partial class FTCircuit
 					{
 						if (val2.ObjType == FTObject.ObjectType.Harness && val2._e16b_ != null && val2._e16b_.cables != null)
 						{
-							foreach (FTComponent._c1c7_._c1c8_ val3 in val2._e16b_.cables)
+							foreach (FTComponent.HarnessInfo.HarnessCable val3 in val2._e16b_.cables)
 							{
 								if (val3.Id == val.ID)
 								{
@@ -666,13 +666,13 @@ public partial class FTCircuit
 					continue;
 				}
 				FTComponent owner = connector.component;
-				owner.SwitchingTable = new FTComponent._c1be_();
-				owner.SwitchingTable.entries = new FTComponent._c1be_._c1bf_[0];
+				owner.SwitchingTable = new FTComponent.SwitchingTableInfo();
+				owner.SwitchingTable.entries = new FTComponent.SwitchingTableInfo.SwitchingTableEntry[0];
 				if (owner.designation == null || !byDesignation.ContainsKey(owner.designation))
 				{
 					continue;
 				}
-				List<FTComponent._c1be_._c1bf_> entries = new List<FTComponent._c1be_._c1bf_>();
+				List<FTComponent.SwitchingTableInfo.SwitchingTableEntry> entries = new List<FTComponent.SwitchingTableInfo.SwitchingTableEntry>();
 				foreach (FTComponent sw in byDesignation[owner.designation])
 				{
 					bool is_n = sw.DKI != null && sw.DKI.sym_name != null && sw.DKI.sym_name.EndsWith("_N");
@@ -687,7 +687,7 @@ public partial class FTCircuit
 					}
 					foreach (SymbolSpecElement element in specs[symbol.ToUpper()].elements)
 					{
-						FTComponent._c1be_._c1bf_ entry = new FTComponent._c1be_._c1bf_();
+						FTComponent.SwitchingTableInfo.SwitchingTableEntry entry = new FTComponent.SwitchingTableInfo.SwitchingTableEntry();
 						entry.type = element.type;
 						FTConnector[] pins = sw.GetSwitchConnectors(false, true, is_n);
 						FTConnector pin1 = null;

@@ -580,7 +580,7 @@ namespace GalriVia
                     if (con_line._f353a_ == null) {
                       // Bridge data is created only where missing; _f251_ reports that new data
                       // was added, not that a flag changed.
-                      con_line._f353a_ = new FTLine._c1a6_();
+                      con_line._f353a_ = new FTLine.LineLevel();
                       c.changed = _f251_ = true;
                     }
 
@@ -617,7 +617,7 @@ namespace GalriVia
     /// <summary>
     /// defines current to which each connector belongs within a circuit area
     /// </summary>
-    public static ComponentList<FTComponent> _f30db_(ComponentList<FTComponent> comps, FTCircuit circ, FTProject prj, Hashtable _f1ceb_, FTObject._c1a8_ references, PageDivisionData divider, FTComponent[] pot_tri_cons, ref bool _f251_, BackgroundWorker _f31a3_) {
+    public static ComponentList<FTComponent> _f30db_(ComponentList<FTComponent> comps, FTCircuit circ, FTProject prj, Hashtable _f1ceb_, FTObject.ReferenceDictionary references, PageDivisionData divider, FTComponent[] pot_tri_cons, ref bool _f251_, BackgroundWorker _f31a3_) {
 
       try {
         Dictionary<long, List<FTConnector>> cache = new Dictionary<long, List<FTConnector>>(comps.Count * 5);

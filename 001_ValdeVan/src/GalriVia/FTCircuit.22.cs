@@ -8,7 +8,7 @@ namespace GalriVia
 	public partial class FTCircuit
 	{
 		public static ComponentList<FTComponent> _f30de_(ComponentList<FTComponent> comps, FTCircuit ref_circ,
-			FTProject prj, Hashtable objectIds, FTObject._c1a8_ references,
+			FTProject prj, Hashtable objectIds, FTObject.ReferenceDictionary references,
 			ref bool changed, System.ComponentModel.BackgroundWorker worker)
 		{
 			try
@@ -77,7 +77,7 @@ namespace GalriVia
 		}
 
 		public static ComponentList<FTComponent> _f30df_(ComponentList<FTComponent> comps, FTCircuit ref_circ,
-			FTProject prj, Hashtable objectIds, FTObject._c1a8_ references,
+			FTProject prj, Hashtable objectIds, FTObject.ReferenceDictionary references,
 			ref bool changed, System.ComponentModel.BackgroundWorker worker)
 		{
 			try
@@ -224,7 +224,7 @@ namespace GalriVia
 				if (item.TerminalStrip == null || item.TerminalStrip.terminals == null)
 					continue;
 
-				foreach (FTComponent._c1c2_._c1c3_ terminal in item.TerminalStrip.terminals)
+				foreach (FTComponent.TerminalStripInfo.TerminalEntry terminal in item.TerminalStrip.terminals)
 				{
 					if (terminal._fd4a_ <= 0)
 						continue;
@@ -256,7 +256,7 @@ namespace GalriVia
 
 				HashSet<long> duplicates = bad_comps[cmpnnt.ID];
 				int index = 0;
-				foreach (FTComponent._c1c2_._c1c3_ terminal in cmpnnt.TerminalStrip.terminals)
+				foreach (FTComponent.TerminalStripInfo.TerminalEntry terminal in cmpnnt.TerminalStrip.terminals)
 				{
 					// postojanje stezaljke sa ID - jem koji se nalazi u listi duplikata, onda je pobriši ta stezaljka je dvostruk slučaj
 					index++;
@@ -287,12 +287,12 @@ namespace GalriVia
 
 					if (final_parent_comp.TerminalStrip == null || final_parent_comp.TerminalStrip.terminals == null)
 						continue;
-					foreach (FTComponent._c1c2_._c1c3_ terminal in final_parent_comp.TerminalStrip.terminals)
+					foreach (FTComponent.TerminalStripInfo.TerminalEntry terminal in final_parent_comp.TerminalStrip.terminals)
 					{
 						if (terminal._fd4a_ != cmpnnt.ID)
 							continue;
 						if (cmpnnt._e165_ == null)
-							cmpnnt._e165_ = new FTComponent._c1c0_();
+							cmpnnt._e165_ = new FTComponent.TerminalInfo();
 						cmpnnt._e165_._f1080_ = final_parent_comp.designation;
 						if (final_parent_comp._f34d7_._f39ce_)
 						{
@@ -435,7 +435,7 @@ namespace GalriVia
 
 			HashSet<long> used_line_ids = new HashSet<long>();
 			HashSet<string> used_lines = new HashSet<string>();
-			List<FTComponent._c1c7_._c1c8_> invalid_cables = new List<FTComponent._c1c7_._c1c8_>();
+			List<FTComponent.HarnessInfo.HarnessCable> invalid_cables = new List<FTComponent.HarnessInfo.HarnessCable>();
 			Dictionary<long, HashSet<long>> bad_comps = new Dictionary<long, HashSet<long>>();
 
 			foreach (FTComponent item in stripInfo.Keys)
@@ -443,7 +443,7 @@ namespace GalriVia
 				if (item._e16b_ == null || item._e16b_.cables == null)
 					continue;
 
-				foreach (FTComponent._c1c7_._c1c8_ cableEntry in item._e16b_.cables)
+				foreach (FTComponent.HarnessInfo.HarnessCable cableEntry in item._e16b_.cables)
 				{
 					if (cableEntry._fd4a_ > 0)
 					{
@@ -481,7 +481,7 @@ namespace GalriVia
 					// invalid_cables is not cleared between strips, so each strip tries to remove
 					// every entry collected so far. List.Remove just returns false for an entry
 					// this strip does not hold.
-					foreach (FTComponent._c1c7_._c1c8_ invalid_cable in invalid_cables)
+					foreach (FTComponent.HarnessInfo.HarnessCable invalid_cable in invalid_cables)
 						item._e16b_.cables.Remove(invalid_cable);
 				}
 				catch { }
@@ -497,7 +497,7 @@ namespace GalriVia
 				if (!bad_comps.ContainsKey(cmpnnt.ID))
 					continue;
 				HashSet<long> duplicates = bad_comps[cmpnnt.ID];
-				foreach (FTComponent._c1c7_._c1c8_ cableEntry in cmpnnt._e16b_.cables)
+				foreach (FTComponent.HarnessInfo.HarnessCable cableEntry in cmpnnt._e16b_.cables)
 				{
 					// postojanje zavodnja sa ID - jem koji se nalazi u listi duplikata, onda je pobriši ta stezaljka je dvostruk slučaj
 					if (duplicates.Contains(cableEntry._fd4a_))
@@ -531,13 +531,13 @@ namespace GalriVia
 
 							if (final_parent_comp._e16b_ == null || final_parent_comp._e16b_.cables == null)
 								continue;
-							foreach (FTComponent._c1c7_._c1c8_ cable in final_parent_comp._e16b_.cables)
+							foreach (FTComponent.HarnessInfo.HarnessCable cable in final_parent_comp._e16b_.cables)
 							{
 								if (cable._fd4a_ != cmprnt.ID)
 									continue;
 								source_comp_found = true;
 								if (cmprnt.Cable == null)
-									cmprnt.Cable = new FTComponent._c1c5_();
+									cmprnt.Cable = new FTComponent.CableInfo();
 								cmprnt.Cable._f39fb_ = final_parent_comp.designation;
 								if (final_parent_comp._f34d7_._f39ce_)
 								{

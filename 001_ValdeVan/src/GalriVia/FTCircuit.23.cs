@@ -302,7 +302,7 @@ namespace GalriVia
         /// returned.
         /// </summary>
         static public FTCircuit.ComponentList<FTComponent> _f3225_(FTCircuit.ComponentList<FTComponent> comps,
-            FTCircuit ref_circ, FTProject prj, Hashtable objectIds, FTObject._c1a8_ references,
+            FTCircuit ref_circ, FTProject prj, Hashtable objectIds, FTObject.ReferenceDictionary references,
             FTProject.ReferenceTree ref_tree,
             FTComponent[] pot_tri_cons, ref bool modified, BackgroundWorker worker)
         {
@@ -322,7 +322,7 @@ namespace GalriVia
                 else
                 {
                     // Without a project context, references and ids come from this circuit alone.
-                    references = new FTObject._c1a8_();
+                    references = new FTObject.ReferenceDictionary();
                     ref_tree = new FTProject.ReferenceTree(SharedResources.TransProg("~AttributeTree"), 0, null, null);
                     ref_tree = FTTreeNode.AddCircuitReferences(ref_circ, null, "", references, ref_tree,
                         true, true, true, true, true, true, false, false, null, false);
@@ -466,17 +466,17 @@ namespace GalriVia
                             if (!cab.Cable._f39fa_ && cab.Cable._f39f9_ == 1 &&
                             cab.Cable.wires != null)
                             {
-                                foreach (FTComponent._c1c5_._c1c6_ wire in cab.Cable.wires)
+                                foreach (FTComponent.CableInfo.CableWireEntry wire in cab.Cable.wires)
                                 {
                                     already_attached_to_cable.Add(wire._f19be_);
                                 }
                             }
 
-                            List<FTComponent.ComponentGraphics._c1b2_._s2d_> burs = new List<FTComponent.ComponentGraphics._c1b2_._s2d_>();
+                            List<FTComponent.ComponentGraphics.LayerInfo._s2d_> burs = new List<FTComponent.ComponentGraphics.LayerInfo._s2d_>();
                             // The first element of the first layer is taken to be the cable's
                             // outline rectangle. It is kept as the first element when the layer is
                             // rebuilt.
-                            FTComponent.ComponentGraphics._c1b2_._s2d_ bur = cab.GraphProps.Layers[0]._f37e1_[0];
+                            FTComponent.ComponentGraphics.LayerInfo._s2d_ bur = cab.GraphProps.Layers[0]._f37e1_[0];
                             burs.Add(bur);        // the big rectangle
                             double dRotation = cab.GraphProps.rotation;
                             // The outline corners are rotated about the centre to give drawing
@@ -504,7 +504,7 @@ namespace GalriVia
                                     {
                                         if (cab.Cable._f39f7_ == null)
                                         {
-                                            cab.Cable._f39f7_ = new FTComponent._c1c5_._c1c6_();
+                                            cab.Cable._f39f7_ = new FTComponent.CableInfo.CableWireEntry();
                                         }
                                         cab.Cable._f39f7_._f19be_ = lin.ID;
                                         // Uses the mapped ID when the connector has one greater
@@ -527,8 +527,8 @@ namespace GalriVia
                                 cab.Cable._f39f7_ = null;
 
                             RectangleD cab_bnds = cab.GraphProps.GetRealExtent();
-                            List<FTComponent._c1c5_._c1c6_> wires = new List<FTComponent._c1c5_._c1c6_>();
-                            Dictionary<FTLine, FTComponent._c1c5_._c1c6_> lindic = new Dictionary<FTLine, FTComponent._c1c5_._c1c6_>();
+                            List<FTComponent.CableInfo.CableWireEntry> wires = new List<FTComponent.CableInfo.CableWireEntry>();
+                            Dictionary<FTLine, FTComponent.CableInfo.CableWireEntry> lindic = new Dictionary<FTLine, FTComponent.CableInfo.CableWireEntry>();
                             int cable_no = 0;
                             foreach (FTLine ln in ls)
                             {
@@ -555,7 +555,7 @@ namespace GalriVia
                                             double x = FTObject._f3595_(1, -dRotation, crossing.X, crossing.Y);
                                             double y = FTObject._f3595_(0, -dRotation, crossing.X, crossing.Y);
 
-                                            FTComponent.ComponentGraphics._c1b2_._s2d_ tri = new FTComponent.ComponentGraphics._c1b2_._s2d_();
+                                            FTComponent.ComponentGraphics.LayerInfo._s2d_ tri = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
                                             // Half-size of the diagonal tick drawn where the wire
                                             // crosses the cable. It uses the outline's thickness
                                             // and colour.
@@ -571,7 +571,7 @@ namespace GalriVia
                                                 bur.thickness, bur.color, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
                                             burs.Add(tri);
 
-                                            FTComponent._c1c5_._c1c6_ wi = new FTComponent._c1c5_._c1c6_();
+                                            FTComponent.CableInfo.CableWireEntry wi = new FTComponent.CableInfo.CableWireEntry();
                                             wi._f19be_ = ln.ID;
                                             wi._f39f4_ = ln.connector.ID;
                                             wi._f39f5_ = ln.connector.connection.ID;
@@ -610,7 +610,7 @@ namespace GalriVia
                                                     // keeps the user's position.
                                                     for (int wix = 0; wix < cab.Cable.wires.Count; wix++)
                                                     {
-                                                        FTComponent._c1c5_._c1c6_ w = cab.Cable.wires[wix];
+                                                        FTComponent.CableInfo.CableWireEntry w = cab.Cable.wires[wix];
                                                         if (ln.ID == w._f19be_)
                                                         {
                                                             move = false;
@@ -716,12 +716,12 @@ namespace GalriVia
                             cab.GraphProps.Layers[0]._f37e4_(burs);
                             cab._f2e58_();
 
-                            List<FTComponent._c1c5_._c1c6_> wr = new List<FTComponent._c1c5_._c1c6_>(wires.Count);
+                            List<FTComponent.CableInfo.CableWireEntry> wr = new List<FTComponent.CableInfo.CableWireEntry>(wires.Count);
                             // Keeps the previous order for wires still attached. New wires follow
                             // in sorted order. Wires no longer crossing are dropped.
-                            foreach (FTComponent._c1c5_._c1c6_ w1 in cab.Cable.wires)
+                            foreach (FTComponent.CableInfo.CableWireEntry w1 in cab.Cable.wires)
                             {
-                                foreach (FTComponent._c1c5_._c1c6_ w2 in wires)
+                                foreach (FTComponent.CableInfo.CableWireEntry w2 in wires)
                                 {
                                     if (w1._f19be_ == w2._f19be_)
                                     {
@@ -743,8 +743,8 @@ namespace GalriVia
                             {
                                 for (int i = 0; i < cab.Cable.wires.Count; i++)
                                 {
-                                    FTComponent._c1c5_._c1c6_ w1 = cab.Cable.wires[i];
-                                    FTComponent._c1c5_._c1c6_ w2 = wr[i];
+                                    FTComponent.CableInfo.CableWireEntry w1 = cab.Cable.wires[i];
+                                    FTComponent.CableInfo.CableWireEntry w2 = wr[i];
                                     if (w1._f19be_ != w2._f19be_ ||
                                         w1._f39f4_ != w2._f39f4_ || w1._f39f5_ != w2._f39f5_)  // wire order or ends changed
                                     {

@@ -141,7 +141,7 @@ namespace GalriVia
                                         {
                                             if (comp.Cable.wires != null)
                                             {
-                                                foreach (FTComponent._c1c5_._c1c6_ wire in comp.Cable.wires)
+                                                foreach (FTComponent.CableInfo.CableWireEntry wire in comp.Cable.wires)
                                                 {
                                                     if (wire._f19be_ > 0)
                                                     {
@@ -257,7 +257,7 @@ namespace GalriVia
                                         if (n != otherId && list1.ContainsKey(otherId) && list1[n] > list1[otherId])
                                         {
                                             // we found a better component, so we will check out which wire ends on it.
-                                            foreach (FTComponent._c1c5_._c1c6_ wire in comp.Cable.wires)
+                                            foreach (FTComponent.CableInfo.CableWireEntry wire in comp.Cable.wires)
                                             {
                                                 long wire_id = wire._f19be_;
                                                 FTLine line = _ff5a_(comps, wire_id);
@@ -429,7 +429,7 @@ namespace GalriVia
         /// the second is the receiver (_f34fe_). When _f28fd_ is set, the counter starts at -1, so
         /// neither pass counts as the sender.
         /// </summary>
-        public static FTCircuit.ComponentList<FTComponent> _f323a_(FTCircuit.ComponentList<FTComponent> comps, FTCircuit circ, FTProject prj, Hashtable id_map, FTObject._c1a8_ references, FTLine[] wire_lines, PageDivisionData divider, FTComponent[] pot_tri_cons, ref bool changed, System.ComponentModel.BackgroundWorker worker)
+        public static FTCircuit.ComponentList<FTComponent> _f323a_(FTCircuit.ComponentList<FTComponent> comps, FTCircuit circ, FTProject prj, Hashtable id_map, FTObject.ReferenceDictionary references, FTLine[] wire_lines, PageDivisionData divider, FTComponent[] pot_tri_cons, ref bool changed, System.ComponentModel.BackgroundWorker worker)
         {
             try
             {
@@ -740,7 +740,7 @@ namespace GalriVia
         /// also among the candidates wins, and failing that the first connector of the reference.
         /// Returns null on any exception.
         /// </summary>
-        private static FTConnector _f323d_(Hashtable id_map, FTObject._c1a8_ references, string ref_name, List<FTConnector> candidates)
+        private static FTConnector _f323d_(Hashtable id_map, FTObject.ReferenceDictionary references, string ref_name, List<FTConnector> candidates)
         {
             FTConnector conn = null;
             try
@@ -821,7 +821,7 @@ namespace GalriVia
         /// when anything was changed that needs a cleanup. Always false for a ref_circ with _f2daf_
         /// set, or on cancellation.
         /// </summary>
-        public static bool _f323e_(Dictionary<string, SymbolSpec> specs, FTCircuit.ComponentList<FTComponent> comps, FTCircuit ref_circ, List<long> related_comps_to_be_added, FTProject prj, FTObject._c1a8_ references, FTProject.ReferenceTree ref_tree, Hashtable id_map, System.ComponentModel.BackgroundWorker worker)
+        public static bool _f323e_(Dictionary<string, SymbolSpec> specs, FTCircuit.ComponentList<FTComponent> comps, FTCircuit ref_circ, List<long> related_comps_to_be_added, FTProject prj, FTObject.ReferenceDictionary references, FTProject.ReferenceTree ref_tree, Hashtable id_map, System.ComponentModel.BackgroundWorker worker)
         {
             bool cleanIt = false;
             if (ref_circ._f2daf_)

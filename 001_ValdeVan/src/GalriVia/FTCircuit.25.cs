@@ -116,9 +116,9 @@ namespace GalriVia {
         /// All out values are set to empty objects before the work starts, so callers get non-null
         /// results even when false is returned.
         /// </summary>
-        public static bool CollectReferenceData(FTCircuit circ, FTProject prj, out FTProject.ReferenceTree ref_tree, out FTObject._c1a8_ references, out Hashtable objectIds, out Dictionary<long, FTCircuit> componentCircuits, bool add_local_references = true) {
+        public static bool CollectReferenceData(FTCircuit circ, FTProject prj, out FTProject.ReferenceTree ref_tree, out FTObject.ReferenceDictionary references, out Hashtable objectIds, out Dictionary<long, FTCircuit> componentCircuits, bool add_local_references = true) {
             ref_tree = new FTProject.ReferenceTree();
-            references = new FTObject._c1a8_();
+            references = new FTObject.ReferenceDictionary();
             objectIds = new Hashtable();
             componentCircuits = new Dictionary<long, FTCircuit>();
             try {

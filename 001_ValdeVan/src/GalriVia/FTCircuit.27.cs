@@ -131,10 +131,10 @@ namespace GalriVia
                     }
                     foreach (var con in c.GetAllConnectors(temp2))
                     {
-                        if (con.GraphProps._f352d_(FTConnector._c1cc_._f3522_.AnimatedHighlighted))
+                        if (con.GraphProps._f352d_(FTConnector.ConnectorGraphics._f3522_.AnimatedHighlighted))
                         {
                             con.GraphProps._f3532_();
-                            con.GraphProps._f352f_(FTConnector._c1cc_._f3522_.AnimatedHighlighted);
+                            con.GraphProps._f352f_(FTConnector.ConnectorGraphics._f3522_.AnimatedHighlighted);
                         }
                         else
                         {
@@ -145,10 +145,10 @@ namespace GalriVia
                         // comps.
                         if (con.line != null)
                         {
-                            if (con.line.GraphProps._f352d_(FTLine._c1a5_._f3522_.AnimatedHighlighted))
+                            if (con.line.GraphProps._f352d_(FTLine.LineGraphics._f3522_.AnimatedHighlighted))
                             {
                                 con.line.GraphProps._f3532_();
-                                con.line.GraphProps._f352f_(FTLine._c1a5_._f3522_.AnimatedHighlighted);
+                                con.line.GraphProps._f352f_(FTLine.LineGraphics._f3522_.AnimatedHighlighted);
                             }
                             else
                             {

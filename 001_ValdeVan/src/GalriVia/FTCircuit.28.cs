@@ -64,10 +64,10 @@ namespace GalriVia
                 // false.
                 if (tri._f358f_ == FTObject.ObjectType._e164_)
                 {
-                    FTComponent.ComponentGraphics._c1b2_._s2d_ crossings = new FTComponent.ComponentGraphics._c1b2_._s2d_();
-                    FTComponent.ComponentGraphics._c1b2_._c1b6_ require = new FTComponent.ComponentGraphics._c1b2_._c1b6_(false, false, false, false, false, false, false);
+                    FTComponent.ComponentGraphics.LayerInfo._s2d_ crossings = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
+                    FTComponent.ComponentGraphics.LayerInfo.ExtentOptions require = new FTComponent.ComponentGraphics.LayerInfo.ExtentOptions(false, false, false, false, false, false, false);
                     double hline_height = 5.0;
-                    foreach (FTComponent.ComponentGraphics._c1b2_ l in comp.GraphProps.Layers)
+                    foreach (FTComponent.ComponentGraphics.LayerInfo l in comp.GraphProps.Layers)
                     {
                         // p1 is rebuilt for every layer, so the transform is never applied twice.
                         // The transform is skipped when rotation is zero and both scales are 1.
@@ -101,11 +101,11 @@ namespace GalriVia
         {
             try
             {
-                FTComponent.ComponentGraphics._c1b2_._s2d_ crossings = new FTComponent.ComponentGraphics._c1b2_._s2d_();
-                FTComponent.ComponentGraphics._c1b2_._c1b6_ require = new FTComponent.ComponentGraphics._c1b2_._c1b6_(false, false, false, false, false, false, false);
+                FTComponent.ComponentGraphics.LayerInfo._s2d_ crossings = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
+                FTComponent.ComponentGraphics.LayerInfo.ExtentOptions require = new FTComponent.ComponentGraphics.LayerInfo.ExtentOptions(false, false, false, false, false, false, false);
                 double hline_height = 5.0;
                 List<SegmentD> rotatedSegments = new List<SegmentD>();
-                foreach (FTComponent.ComponentGraphics._c1b2_ l2 in comp.GraphProps.Layers)
+                foreach (FTComponent.ComponentGraphics.LayerInfo l2 in comp.GraphProps.Layers)
                 {
                     PointD p1 = l.p1;
                     PointD p2 = l.p2;
@@ -203,7 +203,7 @@ namespace GalriVia
             {
                 if (comp._f358f_ == FTObject.ObjectType.TerminalStrip && comp.TerminalStrip != null && comp.TerminalStrip.terminals != null)
                 {
-                    foreach (FTComponent._c1c2_._c1c3_ ts_terminal in comp.TerminalStrip.terminals)
+                    foreach (FTComponent.TerminalStripInfo.TerminalEntry ts_terminal in comp.TerminalStrip.terminals)
                     {
                         // Zero or negative terminal IDs are ignored. Each component is listed at
                         // most once per ID.
@@ -691,7 +691,7 @@ namespace GalriVia
         public static ExportTableData ConvertToXmlCircuit(FTCircuit.ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj, FTCircuit.DrawingLayer[] Layers, bool layer_option, BackgroundWorker worker)
         {
             FTProject.ReferenceTree reference_tree;
-            FTObject._c1a8_ kb_skip_list;
+            FTObject.ReferenceDictionary kb_skip_list;
             // References are collected for a new circuit built from the reference circuit's value,
             // and the skip list and tree are passed on to the conversion.
             prj.CollectReferences(new FTCircuit(ref_circ._f132f_), out reference_tree, out kb_skip_list,

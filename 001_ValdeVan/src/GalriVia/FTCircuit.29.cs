@@ -19,7 +19,7 @@ namespace GalriVia
         /// when _f2e54_ is true on return. A cancelled run returns early with that flag still
         /// false.
         /// </summary>
-        public static ExportTableData _f32c4_(ComponentList<FTComponent> circ_comps, FTCircuit ref_circ, FTProject prj, FTObject._c1a8_ references, FTProject.ReferenceTree ref_tree, Dictionary<long, FTCircuit> _f240d_, DrawingLayer[] Layers, bool _f211a_, BackgroundWorker _f31a3_)
+        public static ExportTableData _f32c4_(ComponentList<FTComponent> circ_comps, FTCircuit ref_circ, FTProject prj, FTObject.ReferenceDictionary references, FTProject.ReferenceTree ref_tree, Dictionary<long, FTCircuit> _f240d_, DrawingLayer[] Layers, bool _f211a_, BackgroundWorker _f31a3_)
         {
             ExportTableData t = new ExportTableData();
             // For either circuit flag, the empty table comes back untouched, so _f2e54_ keeps its
@@ -768,14 +768,14 @@ namespace GalriVia
                     // exactly "PVWPV_DXF", and a null name only fails the first test.
                     if (f1._f358e_ != null && f1._f358e_.StartsWith("WV_") || f1._f358e_ == "PVWPV_DXF")
                     {
-                        List<FTComponent.ComponentGraphics._c1b2_._s2d_> list = new List<FTComponent.ComponentGraphics._c1b2_._s2d_>();
+                        List<FTComponent.ComponentGraphics.LayerInfo._s2d_> list = new List<FTComponent.ComponentGraphics.LayerInfo._s2d_>();
                         foreach (FTConnector f3 in f1.GetAllConnectors(tmpConnectors))
                         {
                             // As written, this takes visible pneumatic ports and every hydraulic
                             // port, whether visible or not.
                             if ((f3.GraphProps.visible && f3._f28db_ == FTObject._c2f4_.Pneumatic || f3._f28db_ == FTObject._c2f4_.Hydraulic))
                             {
-                                FTComponent.ComponentGraphics._c1b2_._s2d_ graphic = new FTComponent.ComponentGraphics._c1b2_._s2d_();
+                                FTComponent.ComponentGraphics.LayerInfo._s2d_ graphic = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
 
                                 double add_x = 0, add_y = 0;
 

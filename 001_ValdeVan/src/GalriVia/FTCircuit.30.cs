@@ -45,14 +45,14 @@ namespace GalriVia
 			 for( int i = 0 ; i < prim_count ; i ++ )
 			 {
 				   int curr_img_prim_index = 0 ;
-				   FTComponent.ComponentGraphics._c1b2_ curr_img_prim_layer = comp.GraphProps.Layers[ i ];
-				   FTComponent.ComponentGraphics._c1b2_._s2d_[] 
+				   FTComponent.ComponentGraphics.LayerInfo curr_img_prim_layer = comp.GraphProps.Layers[ i ];
+				   FTComponent.ComponentGraphics.LayerInfo._s2d_[] 
 				   curr_img_prims =  curr_img_prim_layer._f37e1_;
 				   if( curr_img_prims != null && curr_img_prims.Length > 0 )
 				   {
-					 foreach( FTComponent.ComponentGraphics._c1b2_._s2d_ prim in curr_img_prims )
+					 foreach( FTComponent.ComponentGraphics.LayerInfo._s2d_ prim in curr_img_prims )
 					 {
-						  if( prim._f36d0_ == FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Text )
+						  if( prim._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Text )
 						  {
 
 
@@ -259,18 +259,18 @@ namespace GalriVia
 			 for( int i = 0 ; i < si.GraphProps.Layers.Length ; i ++ )
 			 {
 			
-			 FTComponent.ComponentGraphics._c1b2_ fgl = si.GraphProps.Layers[ i ];
+			 FTComponent.ComponentGraphics.LayerInfo fgl = si.GraphProps.Layers[ i ];
 
-			 FTComponent.ComponentGraphics._c1b2_._s2d_[] all_img_prims =  fgl._f37e1_;
+			 FTComponent.ComponentGraphics.LayerInfo._s2d_[] all_img_prims =  fgl._f37e1_;
 				  if( all_img_prims != null && all_img_prims.Length > 0 )
 				   {
-					List<FTComponent.ComponentGraphics._c1b2_._s2d_> new_img_prims = new List<FTComponent.ComponentGraphics._c1b2_._s2d_>();
-					 foreach( FTComponent.ComponentGraphics._c1b2_._s2d_ prim in all_img_prims )
+					List<FTComponent.ComponentGraphics.LayerInfo._s2d_> new_img_prims = new List<FTComponent.ComponentGraphics.LayerInfo._s2d_>();
+					 foreach( FTComponent.ComponentGraphics.LayerInfo._s2d_ prim in all_img_prims )
 					 {
-						 FTComponent.ComponentGraphics._c1b2_._s2d_ p = prim.Clone();
+						 FTComponent.ComponentGraphics.LayerInfo._s2d_ p = prim.Clone();
 						 //relocate the connector text
 
-						 if( p._f36d0_ == FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Text 
+						 if( p._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Text 
 							 && p.text == "1"
 							 && p._f2ff8_ == FTComponent.ComponentGraphics._f3623_.Left
 							 )
@@ -303,17 +303,17 @@ namespace GalriVia
 			 for( int i = 0 ; i < comp.GraphProps.Layers.Length ; i ++ )
 			 {
 			
-			 FTComponent.ComponentGraphics._c1b2_ fgl = comp.GraphProps.Layers[ i ];
+			 FTComponent.ComponentGraphics.LayerInfo fgl = comp.GraphProps.Layers[ i ];
 
-			 FTComponent.ComponentGraphics._c1b2_._s2d_[] all_img_prims =  fgl._f37e1_;
+			 FTComponent.ComponentGraphics.LayerInfo._s2d_[] all_img_prims =  fgl._f37e1_;
 				  if( all_img_prims != null && all_img_prims.Length > 0 )
 				   {
-					List<FTComponent.ComponentGraphics._c1b2_._s2d_> new_img_prims = new List<FTComponent.ComponentGraphics._c1b2_._s2d_>();
-					 foreach( FTComponent.ComponentGraphics._c1b2_._s2d_ prim in all_img_prims )
+					List<FTComponent.ComponentGraphics.LayerInfo._s2d_> new_img_prims = new List<FTComponent.ComponentGraphics.LayerInfo._s2d_>();
+					 foreach( FTComponent.ComponentGraphics.LayerInfo._s2d_ prim in all_img_prims )
 					 {
-						 FTComponent.ComponentGraphics._c1b2_._s2d_ p = prim.Clone();
+						 FTComponent.ComponentGraphics.LayerInfo._s2d_ p = prim.Clone();
 						 //mark the text
-						 if( p._f36d0_ == FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Text )
+						 if( p._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Text )
 						 {
 							 p.color = Color.LightGreen;
 						 }
@@ -352,12 +352,12 @@ namespace GalriVia
 				 // claimed by only one connector.
 				 bool[][] done = new bool[ prim_count ][];
 
-				 List<FTComponent.ComponentGraphics._c1b2_._s2d_>[] new_layers = new List<FTComponent.ComponentGraphics._c1b2_._s2d_>[ prim_count ];
+				 List<FTComponent.ComponentGraphics.LayerInfo._s2d_>[] new_layers = new List<FTComponent.ComponentGraphics.LayerInfo._s2d_>[ prim_count ];
 				 for( int i = 0 ; i < prim_count ; i ++ )
 				 {
 					 int prim_count_2 = comp.GraphProps.Layers[ i ].get_prim_count;
 					 done[ i ] = new bool[ prim_count_2 ];
-                     new_layers[ i ] = new List<FTComponent.ComponentGraphics._c1b2_._s2d_>( prim_count_2 );
+                     new_layers[ i ] = new List<FTComponent.ComponentGraphics.LayerInfo._s2d_>( prim_count_2 );
 
 				 }
 
@@ -379,7 +379,7 @@ namespace GalriVia
 							 {
                                  //mark connector text as done
 						         done[ img_prim_index ][ ti ] = true;
-						         FTComponent.ComponentGraphics._c1b2_._s2d_[] img_prims2 = comp.GraphProps.Layers[ img_prim_index ]._f37e1_;
+						         FTComponent.ComponentGraphics.LayerInfo._s2d_[] img_prims2 = comp.GraphProps.Layers[ img_prim_index ]._f37e1_;
                                  new_layers[ img_prim_index ].Add( img_prims2[ ti ] );
 
 							 }
@@ -444,12 +444,12 @@ namespace GalriVia
 							 int prim_count = comp.GraphProps.Layers.Length;
 							 bool[][] done = new bool[ prim_count ][];
 
-							 List<FTComponent.ComponentGraphics._c1b2_._s2d_>[] new_layers = new List<FTComponent.ComponentGraphics._c1b2_._s2d_>[ prim_count ];
+							 List<FTComponent.ComponentGraphics.LayerInfo._s2d_>[] new_layers = new List<FTComponent.ComponentGraphics.LayerInfo._s2d_>[ prim_count ];
 								for( int i = 0 ; i < prim_count ; i ++ )
 								 {
 									 int prim_count_2 = comp.GraphProps.Layers[ i ].get_prim_count;
 									 done[ i ] = new bool[ prim_count_2 ];
-									 new_layers[ i ] = new List<FTComponent.ComponentGraphics._c1b2_._s2d_>( prim_count_2 );
+									 new_layers[ i ] = new List<FTComponent.ComponentGraphics.LayerInfo._s2d_>( prim_count_2 );
 								 }
 
 
@@ -510,8 +510,8 @@ namespace GalriVia
 										  {
 											  //mark connector text as done
 											  done[ img_prim_index ][ ti ] = true;
-											  FTComponent.ComponentGraphics._c1b2_ layer = comp.GraphProps.Layers[ img_prim_index ];
-											  FTComponent.ComponentGraphics._c1b2_._s2d_[] img_prims2 = layer._f37e1_;
+											  FTComponent.ComponentGraphics.LayerInfo layer = comp.GraphProps.Layers[ img_prim_index ];
+											  FTComponent.ComponentGraphics.LayerInfo._s2d_[] img_prims2 = layer._f37e1_;
 									          new_layers[ img_prim_index ].Add( img_prims2[ ti ] );
 											  con.designation = img_prims2[ ti ].text;
  
@@ -616,19 +616,19 @@ namespace GalriVia
 						if( comp.GraphProps.Layers != null && comp.GraphProps.Layers.Length > 0 ) // this may be a dynamic link
 						{
 			 
-							FTComponent.ComponentGraphics._c1b2_ which_layer = null;
+							FTComponent.ComponentGraphics.LayerInfo which_layer = null;
 
 							 int ti = -1;
 
-							foreach( FTComponent.ComponentGraphics._c1b2_ layer in comp.GraphProps.Layers )
+							foreach( FTComponent.ComponentGraphics.LayerInfo layer in comp.GraphProps.Layers )
 							{
 								int j = 0;
 								// The break below leaves only this inner loop, so a later layer
 								// with a visible text replaces an earlier choice. The result is
 								// the first visible text of the last such layer.
-								foreach( FTComponent.ComponentGraphics._c1b2_._s2d_ img_prim in layer._f37e1_ )
+								foreach( FTComponent.ComponentGraphics.LayerInfo._s2d_ img_prim in layer._f37e1_ )
 								{
-									if( img_prim._f36d0_ == FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Text
+									if( img_prim._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Text
 										&& img_prim._f36d8_ //visible
 										)
 									{
@@ -649,8 +649,8 @@ namespace GalriVia
 
 
 
-								  FTComponent.ComponentGraphics._c1b2_ layer = which_layer;
-								  FTComponent.ComponentGraphics._c1b2_._s2d_[] img_prims2 = layer._f37e1_;
+								  FTComponent.ComponentGraphics.LayerInfo layer = which_layer;
+								  FTComponent.ComponentGraphics.LayerInfo._s2d_[] img_prims2 = layer._f37e1_;
 
 
 

@@ -46,14 +46,14 @@ namespace GalriVia
 			// connector.
 			if (comp == null)
 			{
-				FTComponent.ComponentGraphics._c1b2_._s2d_[] prim = null;
+				FTComponent.ComponentGraphics.LayerInfo._s2d_[] prim = null;
 
 				comp = new FTComponent(FTObject.ObjectType.Component);
 				comp._f127b_ = false;
 				
 				if (type == FTConnector._f3a9b_.BlindPlug)
 				{
-					prim = new FTComponent.ComponentGraphics._c1b2_._s2d_[2];
+					prim = new FTComponent.ComponentGraphics.LayerInfo._s2d_[2];
 					comp.GraphProps.extent = new SizeD(8,5);
 					double x = 0.0, y = -2.5;
 					PointD pt1 = new PointD(x, y); // line
@@ -68,7 +68,7 @@ namespace GalriVia
 
 				if (type == FTConnector._f3a9b_.Fitting)
 				{
-					prim = new FTComponent.ComponentGraphics._c1b2_._s2d_[2];
+					prim = new FTComponent.ComponentGraphics.LayerInfo._s2d_[2];
 					comp.GraphProps.extent = new SizeD(8, 5);
 					double x = 0.0, y = -3.0;
 					PointD pt1 = new PointD(x, y); // line
@@ -82,7 +82,7 @@ namespace GalriVia
 				else
 				if (type == FTConnector._f3a9b_._e1ce_)
 				{
-					prim = new FTComponent.ComponentGraphics._c1b2_._s2d_[3];
+					prim = new FTComponent.ComponentGraphics.LayerInfo._s2d_[3];
 					comp.GraphProps.extent = new SizeD(10, 8);
 					double x = 0, y = -4;
 					PointD ctr = new PointD(x, y); // triangle
@@ -98,7 +98,7 @@ namespace GalriVia
 				else
 				if (type == FTConnector._f3a9b_._e1cf_ && create_connector_pin == false)
 				{
-					prim = new FTComponent.ComponentGraphics._c1b2_._s2d_[3];
+					prim = new FTComponent.ComponentGraphics.LayerInfo._s2d_[3];
 					comp.GraphProps.extent = new SizeD(10, 8);
 					double x = 0, y = -4;
 					PointD ctr = new PointD(x, y); // triangle
@@ -115,7 +115,7 @@ namespace GalriVia
 					// This variant is used only when a connector pin is requested. It adds a
 					// fourth, red line from the top edge midpoint (0,-4) up to (0,-12), which lies
 					// outside the 10x8 extent.
-					prim = new FTComponent.ComponentGraphics._c1b2_._s2d_[4];
+					prim = new FTComponent.ComponentGraphics.LayerInfo._s2d_[4];
                     comp.GraphProps.extent = new SizeD(10, 8);
 					double x = 0, y = -4;
 					PointD ctr = new PointD(x, y); // triangle
@@ -131,7 +131,7 @@ namespace GalriVia
 				else
 				if (type == FTConnector._f3a9b_._e1d2_)
 				{
-					prim = new FTComponent.ComponentGraphics._c1b2_._s2d_[3];
+					prim = new FTComponent.ComponentGraphics.LayerInfo._s2d_[3];
                     // The triangle runs from y=-7 to y=1. It is not centred in the 11-high extent,
                     // and its connector is placed at the bottom edge (+5.5) instead of the top.
                     comp.GraphProps.extent = new SizeD(10, 11);
@@ -149,7 +149,7 @@ namespace GalriVia
 				{
 					// The outline is 6 wide and 12 high, and two slanted lines meet at (0,7.25)
 					// below it. Together these fill the 6x14.5 extent from y=-7.25 to +7.25.
-					prim = new FTComponent.ComponentGraphics._c1b2_._s2d_[9];
+					prim = new FTComponent.ComponentGraphics.LayerInfo._s2d_[9];
 					comp.GraphProps.extent = new SizeD(6, 14.5);
 					double x = 0, y = -7.25;
 					PointD ctr = new PointD(x, y); // line
@@ -181,7 +181,7 @@ namespace GalriVia
 				else
 				if (type == FTConnector._f3a9b_._e1d0_)
                 {
-                    prim = new FTComponent.ComponentGraphics._c1b2_._s2d_[9];
+                    prim = new FTComponent.ComponentGraphics.LayerInfo._s2d_[9];
                     comp.GraphProps.extent = new SizeD(12, 29);
                     double x = 0, y = -14.5;
                     PointD ctr = new PointD(x, y); // line
@@ -216,7 +216,7 @@ namespace GalriVia
                     // This is the same outline as the branch above, with the inner strokes offset
                     // sideways and one extra vertical centre line, so it needs ten primitives
                     // instead of nine.
-                    prim = new FTComponent.ComponentGraphics._c1b2_._s2d_[10];
+                    prim = new FTComponent.ComponentGraphics.LayerInfo._s2d_[10];
                     comp.GraphProps.extent = new SizeD(12, 29);
                     double x = 0, y = -14.5;
                     PointD ctr = new PointD(x, y); // line
@@ -401,7 +401,7 @@ namespace GalriVia
 							// For _e169_, the first primitive is removed and re-added after being
 							// shifted. This keeps it in place relative to the content while the
 							// frame centre moves to the content centre.
-							FTComponent.ComponentGraphics._c1b2_._s2d_[] prim = c.GraphProps.Layers[0]._f37e1_;
+							FTComponent.ComponentGraphics.LayerInfo._s2d_[] prim = c.GraphProps.Layers[0]._f37e1_;
 							c.GraphProps.Layers[0]._f380e_(prim[0]);
 
 							// dx and dy are the frame centre minus the content centre. For
@@ -418,7 +418,7 @@ namespace GalriVia
 							prim[0].x1 -= nx;
 							prim[0].y1 -= ny;
 
-							c.GraphProps.Layers[0]._f37e5_(new FTComponent.ComponentGraphics._c1b2_._s2d_[] { prim[0] });
+							c.GraphProps.Layers[0]._f37e5_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[] { prim[0] });
 						}
 
 						// At 90 or 270 degrees the stored extent is unrotated, so width and height

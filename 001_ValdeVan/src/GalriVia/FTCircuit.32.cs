@@ -63,7 +63,7 @@ namespace GalriVia
                 {
                     foreach (FTConnector c in com.GetAllConnectors(list))
                     {
-                        if (c.GraphProps.state == FTConnector._c1cc_.State.Selected)
+                        if (c.GraphProps.state == FTConnector.ConnectorGraphics.State.Selected)
                         {
                             connectors.Add(c);
                             // With max = 1, the result holds at most one item, which is how
@@ -148,7 +148,7 @@ namespace GalriVia
                 {
                     foreach (FTConnector c in com.GetAllConnectors(list))
                     {
-                        if (c.line != null && c.line.GraphProps.state == FTLine._c1a5_.State.Selected)
+                        if (c.line != null && c.line.GraphProps.state == FTLine.LineGraphics.State.Selected)
                         {
                             lines.Add(c.line);
                             if (max > 0 && lines.Count >= max)
@@ -442,7 +442,7 @@ namespace GalriVia
                         {
                             ok = true;
                         }
-                        else if (com._f39c4_ is FTConnector && ((FTConnector)com._f39c4_).GraphProps.state != FTConnector._c1cc_.State.Selected && ((FTConnector)com._f39c4_).component.GraphProps.state != FTComponent.ComponentGraphics._f361c_.Selected)
+                        else if (com._f39c4_ is FTConnector && ((FTConnector)com._f39c4_).GraphProps.state != FTConnector.ConnectorGraphics.State.Selected && ((FTConnector)com._f39c4_).component.GraphProps.state != FTComponent.ComponentGraphics._f361c_.Selected)
                         {
                             ok = true;
                         }
@@ -478,7 +478,7 @@ namespace GalriVia
                         {
                             ok = true;
                         }
-                        else if (com._f39c4_ is FTConnector && ((FTConnector)com._f39c4_).GraphProps.state != FTConnector._c1cc_.State.Selected && ((FTConnector)com._f39c4_).component.GraphProps.state != FTComponent.ComponentGraphics._f361c_.Selected)
+                        else if (com._f39c4_ is FTConnector && ((FTConnector)com._f39c4_).GraphProps.state != FTConnector.ConnectorGraphics.State.Selected && ((FTConnector)com._f39c4_).component.GraphProps.state != FTComponent.ComponentGraphics._f361c_.Selected)
                         {
                             ok = true;
                         }
@@ -516,7 +516,7 @@ namespace GalriVia
                         {
                             ok = true;
                         }
-                        else if (com._f39c4_ is FTConnector && ((FTConnector)com._f39c4_).GraphProps.state != FTConnector._c1cc_.State.Selected && ((FTConnector)com._f39c4_).component.GraphProps.state != FTComponent.ComponentGraphics._f361c_.Selected)
+                        else if (com._f39c4_ is FTConnector && ((FTConnector)com._f39c4_).GraphProps.state != FTConnector.ConnectorGraphics.State.Selected && ((FTConnector)com._f39c4_).component.GraphProps.state != FTComponent.ComponentGraphics._f361c_.Selected)
                         {
                             ok = true;
                         }
@@ -695,8 +695,8 @@ namespace GalriVia
                     dictionary.Add(com.ID, com2);
                     for (int i = 0; i < com.GraphProps.Layers.Length; i++)
                     {
-                        FTComponent.ComponentGraphics._c1b2_ layer = com.GraphProps.Layers[i];
-                        FTComponent.ComponentGraphics._c1b2_ layerCopy = com2.GraphProps.Layers[i];
+                        FTComponent.ComponentGraphics.LayerInfo layer = com.GraphProps.Layers[i];
+                        FTComponent.ComponentGraphics.LayerInfo layerCopy = com2.GraphProps.Layers[i];
                         if (layer._f37bc_ != null && layer._f37bc_.Length != 0)
                         {
                             for (int j = 0; j < layer._f37bc_.Length; j++)
@@ -1001,7 +1001,7 @@ namespace GalriVia
                         }
                         if (com2._f358f_ == FTObject.ObjectType.TerminalStrip && com2.TerminalStrip != null && com2.TerminalStrip.terminals != null)
                         {
-                            foreach (FTComponent._c1c2_._c1c3_ terminal in com2.TerminalStrip.terminals)
+                            foreach (FTComponent.TerminalStripInfo.TerminalEntry terminal in com2.TerminalStrip.terminals)
                             {
                                 long key = terminal._fd4a_;
                                 if (ids.ContainsKey(key))
@@ -1016,7 +1016,7 @@ namespace GalriVia
                         }
                         if (com2._f358f_ == FTObject.ObjectType._e16b_ && com2._e16b_ != null && com2._e16b_.cables != null)
                         {
-                            foreach (FTComponent._c1c7_._c1c8_ cable in com2._e16b_.cables)
+                            foreach (FTComponent.HarnessInfo.HarnessCable cable in com2._e16b_.cables)
                             {
                                 long key = cable._fd4a_;
                                 if (ids.ContainsKey(key))
@@ -1031,7 +1031,7 @@ namespace GalriVia
                         }
                         if (com2._f358f_ == FTObject.ObjectType.Cable && com2.Cable != null && com2.Cable.wires != null)
                         {
-                            foreach (FTComponent._c1c5_._c1c6_ wire in com2.Cable.wires)
+                            foreach (FTComponent.CableInfo.CableWireEntry wire in com2.Cable.wires)
                             {
                                 // The two endpoint IDs are remapped only if they resolve to
                                 // connectors, and the third only if it resolves to a line. An ID

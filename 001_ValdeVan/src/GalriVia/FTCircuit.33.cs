@@ -397,7 +397,7 @@ namespace GalriVia
 			FTCircuit circuit = this;
 			FTComponent comp = null;
 			FTLine line = null;
-			FTComponent._c1c9_ autoAutr = null;
+			FTComponent.DkiInfo autoAutr = null;
 
 			int attr_layer = 0;
 			string address = null;

@@ -185,7 +185,7 @@ namespace GalriVia
                     }
                     foreach (FTConnector con in c.GetAllConnectors())
                     {
-                        if (con.line != null && con.line.GraphProps.state == FTLine._c1a5_.State.Selected)
+                        if (con.line != null && con.line.GraphProps.state == FTLine.LineGraphics.State.Selected)
                         {
                             AllSelectedObjectIDs.Add(con.line.ID);
                         }

@@ -862,8 +862,8 @@ namespace GalriVia
             public int count;
             public string text;
             public FTComponent.ComponentGraphics._f3522_ comp_state;
-            public FTConnector._c1cc_._f3522_ con_state;
-            public FTLine._c1a5_._f3522_ line_state;
+            public FTConnector.ConnectorGraphics._f3522_ con_state;
+            public FTLine.LineGraphics._f3522_ line_state;
 
             public override string ToString() => SharedResources.TransProg(this.text);
 
@@ -871,8 +871,8 @@ namespace GalriVia
                 bool check,
                 string text,
                 FTComponent.ComponentGraphics._f3522_ comp_state,
-                FTConnector._c1cc_._f3522_ con_state,
-                FTLine._c1a5_._f3522_ line_state)
+                FTConnector.ConnectorGraphics._f3522_ con_state,
+                FTLine.LineGraphics._f3522_ line_state)
             {
                 this.enabled = check;
                 this.text = text;
@@ -895,29 +895,29 @@ namespace GalriVia
 
         public partial class DesignCheckSettings
         {
-            public FTCircuit.DesignCheck duplicated_ids = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningDuplicatedIdentificationLabels", FTComponent.ComponentGraphics._f3522_.DoubleIds, FTConnector._c1cc_._f3522_.DoubleIds, FTLine._c1a5_._f3522_.DoubleIds);
+            public FTCircuit.DesignCheck duplicated_ids = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningDuplicatedIdentificationLabels", FTComponent.ComponentGraphics._f3522_.DoubleIds, FTConnector.ConnectorGraphics._f3522_.DoubleIds, FTLine.LineGraphics._f3522_.DoubleIds);
             public FTCircuit.DesignCheck duplicated_cross_references = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningDuplicatedCrossReferenceLabels", FTComponent.ComponentGraphics._f3522_.DoubleReferenceLabels);
             public FTCircuit.DesignCheck unresolved_links = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningUnresolvedObjectLinks", FTComponent.ComponentGraphics._f3522_.LostLink);
-            public FTCircuit.DesignCheck superimposed_objects = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningSuperimposedObjects", FTComponent.ComponentGraphics._f3522_.Intersect, FTConnector._c1cc_._f3522_.ConIntersect, FTLine._c1a5_._f3522_.CompIntersect);
-            public FTCircuit.DesignCheck superimposed_lines = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningSuperimposedLines", FTComponent.ComponentGraphics._f3522_.None, FTConnector._c1cc_._f3522_.None, FTLine._c1a5_._f3522_._f4095_);
-            public FTCircuit.DesignCheck lines_through_connectors = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningLinesThroughConnectors", FTComponent.ComponentGraphics._f3522_.None, FTConnector._c1cc_._f3522_._f4095_, FTLine._c1a5_._f3522_.ConIntersect);
-            public FTCircuit.DesignCheck open_pneumatic_connectors = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningOpenPneumaticConnectors", FTComponent.ComponentGraphics._f3522_.None, FTConnector._c1cc_._f3522_.OpenPneumatic, FTLine._c1a5_._f3522_.None);
-            public FTCircuit.DesignCheck open_hydraulic_connectors = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningOpenHydraulicConnectors", FTComponent.ComponentGraphics._f3522_.None, FTConnector._c1cc_._f3522_.OpenHydraulic, FTLine._c1a5_._f3522_.None);
+            public FTCircuit.DesignCheck superimposed_objects = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningSuperimposedObjects", FTComponent.ComponentGraphics._f3522_.Intersect, FTConnector.ConnectorGraphics._f3522_.ConIntersect, FTLine.LineGraphics._f3522_.CompIntersect);
+            public FTCircuit.DesignCheck superimposed_lines = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningSuperimposedLines", FTComponent.ComponentGraphics._f3522_.None, FTConnector.ConnectorGraphics._f3522_.None, FTLine.LineGraphics._f3522_._f4095_);
+            public FTCircuit.DesignCheck lines_through_connectors = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningLinesThroughConnectors", FTComponent.ComponentGraphics._f3522_.None, FTConnector.ConnectorGraphics._f3522_._f4095_, FTLine.LineGraphics._f3522_.ConIntersect);
+            public FTCircuit.DesignCheck open_pneumatic_connectors = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningOpenPneumaticConnectors", FTComponent.ComponentGraphics._f3522_.None, FTConnector.ConnectorGraphics._f3522_.OpenPneumatic, FTLine.LineGraphics._f3522_.None);
+            public FTCircuit.DesignCheck open_hydraulic_connectors = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningOpenHydraulicConnectors", FTComponent.ComponentGraphics._f3522_.None, FTConnector.ConnectorGraphics._f3522_.OpenHydraulic, FTLine.LineGraphics._f3522_.None);
             /// <summary>
             /// The electric and digital open-connector checks start disabled. All other checks
             /// start enabled.
             /// </summary>
-            public FTCircuit.DesignCheck open_electric_connectors = new FTCircuit.DesignCheck(false, "~MessageDrawingWarningOpenElectricConnectors", FTComponent.ComponentGraphics._f3522_.None, FTConnector._c1cc_._f3522_.OpenElectric, FTLine._c1a5_._f3522_.None);
-            public FTCircuit.DesignCheck open_digital_connectors = new FTCircuit.DesignCheck(false, "~MessageDrawingWarningOpenDigitalConnectors", FTComponent.ComponentGraphics._f3522_.None, FTConnector._c1cc_._f3522_.OpenDigital, FTLine._c1a5_._f3522_.None);
+            public FTCircuit.DesignCheck open_electric_connectors = new FTCircuit.DesignCheck(false, "~MessageDrawingWarningOpenElectricConnectors", FTComponent.ComponentGraphics._f3522_.None, FTConnector.ConnectorGraphics._f3522_.OpenElectric, FTLine.LineGraphics._f3522_.None);
+            public FTCircuit.DesignCheck open_digital_connectors = new FTCircuit.DesignCheck(false, "~MessageDrawingWarningOpenDigitalConnectors", FTComponent.ComponentGraphics._f3522_.None, FTConnector.ConnectorGraphics._f3522_.OpenDigital, FTLine.LineGraphics._f3522_.None);
             public FTCircuit.DesignCheck objects_outside = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningObjectsOutsideDrawingArea", FTComponent.ComponentGraphics._f3522_.Outside);
             public FTCircuit.DesignCheck cyclic_references = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningCyclicObjectReferences", FTComponent.ComponentGraphics._f3522_.CyclicObjectReferences);
-            public FTCircuit.DesignCheck incompatible_connections = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningIncompatibleConnections", FTComponent.ComponentGraphics._f3522_.None, FTConnector._c1cc_._f3522_.IncompatibleConnection, FTLine._c1a5_._f3522_.IncompatibleConnection);
+            public FTCircuit.DesignCheck incompatible_connections = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningIncompatibleConnections", FTComponent.ComponentGraphics._f3522_.None, FTConnector.ConnectorGraphics._f3522_.IncompatibleConnection, FTLine.LineGraphics._f3522_.IncompatibleConnection);
             public FTCircuit.DesignCheck ambiguous_terminal_references = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningAmbiguousTerminalStripReferences", FTComponent.ComponentGraphics._f3522_.DoubleTerminalReferences);
             public FTCircuit.DesignCheck unassigned_terminals = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningUnassignedTerminals", FTComponent.ComponentGraphics._f3522_.UnassignedTerminal);
             public FTCircuit.DesignCheck unassigned_cables = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningUnassignedCables", FTComponent.ComponentGraphics._f3522_.UnassignedCable);
             public FTCircuit.DesignCheck missing_translations = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningMissingTranslationTexts", FTComponent.ComponentGraphics._f3522_.MissingTranslation);
             public FTCircuit.DesignCheck translated_numbers = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningTranslatedNumbers", FTComponent.ComponentGraphics._f3522_.TranslatedNumbers);
-            public FTCircuit.DesignCheck ambiguous_label_links = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningAmbiguousLabelLinks", FTComponent.ComponentGraphics._f3522_.DoubleObjectReferences, FTConnector._c1cc_._f3522_.DoubleObjectReferences, FTLine._c1a5_._f3522_.None);
+            public FTCircuit.DesignCheck ambiguous_label_links = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningAmbiguousLabelLinks", FTComponent.ComponentGraphics._f3522_.DoubleObjectReferences, FTConnector.ConnectorGraphics._f3522_.DoubleObjectReferences, FTLine.LineGraphics._f3522_.None);
             public List<FTCircuit.DesignCheck> all = new List<FTCircuit.DesignCheck>();
 
             public DesignCheckSettings()

@@ -258,8 +258,8 @@ namespace GalriVia
             public int _f326b_ { get { return count; } set { count = value; } }
             public string _f326c_ { get { return text; } set { text = value; } }
             public FTComponent.ComponentGraphics._f3522_ _f326d_ { get { return comp_state; } set { comp_state = value; } }
-            public FTConnector._c1cc_._f3522_ _f326e_ { get { return con_state; } set { con_state = value; } }
-            public FTLine._c1a5_._f3522_ _f326f_ { get { return line_state; } set { line_state = value; } }
+            public FTConnector.ConnectorGraphics._f3522_ _f326e_ { get { return con_state; } set { con_state = value; } }
+            public FTLine.LineGraphics._f3522_ _f326f_ { get { return line_state; } set { line_state = value; } }
         }
 
         public partial class DesignCheckSettings

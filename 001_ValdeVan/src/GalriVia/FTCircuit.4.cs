@@ -309,7 +309,7 @@ public partial class FTCircuit
   }
 
   // change component specific values to encourage boardlist and tablelists export
-  private static bool _f2f0b_(string language, FTComponent._c1c9_ dki)
+  private static bool _f2f0b_(string language, FTComponent.DkiInfo dki)
   {
     bool changed = false;
     try
@@ -338,7 +338,7 @@ public partial class FTCircuit
   }
 
   // change component specific values to encourage boardlist and tablelists export
-  private static bool _f2f0c_(string language, Dictionary<string, XMLInOut.DkiDbStruct> part_nr_mapping, FTComponent._c1c9_ dki)
+  private static bool _f2f0c_(string language, Dictionary<string, XMLInOut.DkiDbStruct> part_nr_mapping, FTComponent.DkiInfo dki)
   {
     bool changed = false;
     try

@@ -59,22 +59,22 @@ namespace GalriVia
         // translation of linked texts and the removal of the separators.
         private static void UpdateTerminalPotentials(FTComponent[] terminals, FTCircuit circ, FTProject prj, BackgroundWorker worker) { _f3042_(terminals, circ, prj, worker); }
 
-        private static void UpdateTerminalConnections(ComponentList<FTComponent> comps, FTCircuit circ, FTProject prj, Hashtable object_table, FTObject._c1a8_ references, PageDivisionData divider, FTComponent[] pot_tri_cons, ref bool changed, BackgroundWorker worker)
+        private static void UpdateTerminalConnections(ComponentList<FTComponent> comps, FTCircuit circ, FTProject prj, Hashtable object_table, FTObject.ReferenceDictionary references, PageDivisionData divider, FTComponent[] pot_tri_cons, ref bool changed, BackgroundWorker worker)
         {
             _f30db_(comps, circ, prj, object_table, references, divider, pot_tri_cons, ref changed, worker);
         }
 
-        private static void UpdateParentObjectReferences(ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj, Hashtable object_table, FTObject._c1a8_ references, ref bool changed, BackgroundWorker worker)
+        private static void UpdateParentObjectReferences(ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj, Hashtable object_table, FTObject.ReferenceDictionary references, ref bool changed, BackgroundWorker worker)
         {
             _f30de_(comps, ref_circ, prj, object_table, references, ref changed, worker);
         }
 
-        private static void UpdateObjectReferences(ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj, Hashtable object_table, FTObject._c1a8_ references, ref bool changed, BackgroundWorker worker)
+        private static void UpdateObjectReferences(ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj, Hashtable object_table, FTObject.ReferenceDictionary references, ref bool changed, BackgroundWorker worker)
         {
             _f30df_(comps, ref_circ, prj, object_table, references, ref changed, worker);
         }
 
-        private static string[] FormatContents(string prefix, string alternative_prefix, FTObject._c1a8_ references, FTComponent comp, string[] labels, string[] values, DesignationFormat format, string format_arg1, string format_arg2, string format_arg3, string circuit_prefix, FTProject prj, long preferred_id, FTCircuit circ, char separator, ref long[] ref_ids, ref long[][] ref_id_parts)
+        private static string[] FormatContents(string prefix, string alternative_prefix, FTObject.ReferenceDictionary references, FTComponent comp, string[] labels, string[] values, DesignationFormat format, string format_arg1, string format_arg2, string format_arg3, string circuit_prefix, FTProject prj, long preferred_id, FTCircuit circ, char separator, ref long[] ref_ids, ref long[][] ref_id_parts)
         {
             return _f3014_(prefix, alternative_prefix, references, comp, labels, values, format, format_arg1, format_arg2, format_arg3, circuit_prefix, prj, preferred_id, circ, separator, ref ref_ids, ref ref_id_parts);
         }

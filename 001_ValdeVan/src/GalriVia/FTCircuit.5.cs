@@ -233,11 +233,11 @@ namespace GalriVia
 						List <FTConnector> conn_list = new List <FTConnector>();
 						foreach(FTComponent comp in Components) {
 							foreach(FTConnector conn in comp.GetAllConnectors(conn_list)) {
-								if(conn.GraphProps._f352d_(FTConnector._c1cc_._f3522_.AnimatedHighlighted) == true) {
+								if(conn.GraphProps._f352d_(FTConnector.ConnectorGraphics._f3522_.AnimatedHighlighted) == true) {
 									return(true);
 								}
 								if(conn.line != null) {
-									if(conn.line.GraphProps._f352d_(FTLine._c1a5_._f3522_.AnimatedHighlighted) == true) {
+									if(conn.line.GraphProps._f352d_(FTLine.LineGraphics._f3522_.AnimatedHighlighted) == true) {
 										return(true);
 									}
 								}
@@ -542,7 +542,7 @@ namespace GalriVia
 			}
 			return null;
 		}
-		public static RectangleD GetRealExtent(List <FTComponent> comps, long filter_id, FTComponent.ComponentGraphics._c1b2_._c1b6_ options)
+		public static RectangleD GetRealExtent(List <FTComponent> comps, long filter_id, FTComponent.ComponentGraphics.LayerInfo.ExtentOptions options)
 		{
 			try {
 				double left = 1e12;
@@ -607,11 +607,11 @@ namespace GalriVia
 			}
 			return new RectangleD(0.0, 0.0, 0.0, 0.0);
 		}
-		public RectangleD GetRealExtent(FTComponent.ComponentGraphics._c1b2_._c1b6_ options)
+		public RectangleD GetRealExtent(FTComponent.ComponentGraphics.LayerInfo.ExtentOptions options)
 		{
 			return GetRealExtent(Components, -1, options);
 		}
-		public RectangleD GetRealExtent(long filter_id, FTComponent.ComponentGraphics._c1b2_._c1b6_ options)
+		public RectangleD GetRealExtent(long filter_id, FTComponent.ComponentGraphics.LayerInfo.ExtentOptions options)
 		{
 			if(options._f37da_) {
 				return GetRealExtent(Components, filter_id, options);
@@ -620,22 +620,22 @@ namespace GalriVia
 		}
 		public RectangleD GetRealExtent()
 		{
-			FTComponent.ComponentGraphics._c1b2_._c1b6_ options = new FTComponent.ComponentGraphics._c1b2_._c1b6_(true, true, true, true, true, true, true);
+			FTComponent.ComponentGraphics.LayerInfo.ExtentOptions options = new FTComponent.ComponentGraphics.LayerInfo.ExtentOptions(true, true, true, true, true, true, true);
 			return GetRealExtent(Components, -1, options);
 		}
 		public RectangleD GetRealExtent(long filter_id)
 		{
-			FTComponent.ComponentGraphics._c1b2_._c1b6_ options = new FTComponent.ComponentGraphics._c1b2_._c1b6_(true, true, true, true, true, true, true);
+			FTComponent.ComponentGraphics.LayerInfo.ExtentOptions options = new FTComponent.ComponentGraphics.LayerInfo.ExtentOptions(true, true, true, true, true, true, true);
 			return GetRealExtent(Components, filter_id, options);
 		}
 		public static RectangleD GetRealExtent(FTCircuit.ComponentList <FTComponent> comps)
 		{
-			FTComponent.ComponentGraphics._c1b2_._c1b6_ options = new FTComponent.ComponentGraphics._c1b2_._c1b6_(true, true, true, true, true, true, true);
+			FTComponent.ComponentGraphics.LayerInfo.ExtentOptions options = new FTComponent.ComponentGraphics.LayerInfo.ExtentOptions(true, true, true, true, true, true, true);
 			return GetRealExtent(comps, -1, options);
 		}
 		public static RectangleD GetRealExtent(long filter_id, FTCircuit.ComponentList <FTComponent> comps)
 		{
-			FTComponent.ComponentGraphics._c1b2_._c1b6_ options = new FTComponent.ComponentGraphics._c1b2_._c1b6_(true, true, true, true, true, true, true);
+			FTComponent.ComponentGraphics.LayerInfo.ExtentOptions options = new FTComponent.ComponentGraphics.LayerInfo.ExtentOptions(true, true, true, true, true, true, true);
 			return GetRealExtent(comps, filter_id, options);
 		}
 		public RectangleD _f2f5a_()
@@ -646,7 +646,7 @@ namespace GalriVia
 					comps.Add(comp);
 				}
 			}
-			FTComponent.ComponentGraphics._c1b2_._c1b6_ options = new FTComponent.ComponentGraphics._c1b2_._c1b6_(true, true, true, true, true, true, true);
+			FTComponent.ComponentGraphics.LayerInfo.ExtentOptions options = new FTComponent.ComponentGraphics.LayerInfo.ExtentOptions(true, true, true, true, true, true, true);
 			return GetRealExtent(comps, -1, options);
 		}
 		public List <FTComponent> _f2f5c_(int layer)
@@ -701,7 +701,7 @@ namespace GalriVia
 				List <FTComponent> drawing_frame_comps = _f2f5c_(0);
 				if(drawing_frame_comps != null) {
 					if(drawing_frame_comps.Count > 0) {
-						FTComponent.ComponentGraphics._c1b2_._c1b6_ options = new FTComponent.ComponentGraphics._c1b2_._c1b6_(true, true, true, true, true, true, true);
+						FTComponent.ComponentGraphics.LayerInfo.ExtentOptions options = new FTComponent.ComponentGraphics.LayerInfo.ExtentOptions(true, true, true, true, true, true, true);
 						options._f37c9_ = true;
 						options._f37ca_ = true;
 						RectangleD extent = GetRealExtent(drawing_frame_comps, -1, options);
@@ -773,7 +773,7 @@ namespace GalriVia
 						foreach(FTConnector conn in comp.GetAllConnectors(clist)) {
 							if(conn.line != null) {
 								conn.line.GraphProps.layer = 0;
-								conn.line.GraphProps.state = FTLine._c1a5_.State.Normal;
+								conn.line.GraphProps.state = FTLine.LineGraphics.State.Normal;
 							}
 						}
 						Components.Add(comp);

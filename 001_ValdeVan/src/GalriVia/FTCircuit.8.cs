@@ -66,7 +66,7 @@ namespace GalriVia
                         }
                     }
                 }
-                var lines3 = new List<FTComponent.ComponentGraphics._c1b2_._s2d_>(Components.Count * 4);
+                var lines3 = new List<FTComponent.ComponentGraphics.LayerInfo._s2d_>(Components.Count * 4);
                 var connectors = new List<FTConnector>();
                 foreach (FTComponent component in Components)
                 {
@@ -213,7 +213,7 @@ namespace GalriVia
 
                         if (component._f358f_ == FTObject.ObjectType.Text || component.GraphProps.text_box != null)
                         {
-                            _f2f9b_(snap_mode, ggx2_1, ggy_1, points_used_comp, lines3, component, null, default(FTComponent.ComponentGraphics._c1b2_._s2d_));
+                            _f2f9b_(snap_mode, ggx2_1, ggy_1, points_used_comp, lines3, component, null, default(FTComponent.ComponentGraphics.LayerInfo._s2d_));
                         }
                         if (component._f358f_ == FTObject.ObjectType._e169_)
                         {
@@ -227,7 +227,7 @@ namespace GalriVia
 
                 {
                     // These are options passed to _f37f8_ for the intersection search below.
-                    var dg = new FTComponent.ComponentGraphics._c1b2_._c1b6_(false, false, false, false, false, false, false);
+                    var dg = new FTComponent.ComponentGraphics.LayerInfo.ExtentOptions(false, false, false, false, false, false, false);
                     try
                     {
                         if (path_points != null)

@@ -338,14 +338,14 @@ namespace GalriVia {
                 }
                 foreach (FTConnector thisConn in thisComp.GetAllConnectors(conlist)) {
                     if (thisConn.line != null) {
-                        thisConn.line.GraphProps.state = FTLine._c1a5_.State.Normal;
+                        thisConn.line.GraphProps.state = FTLine.LineGraphics.State.Normal;
                         if (!keep_animated) {
-                            thisConn.line.GraphProps._f3530_(FTLine._c1a5_._f3522_.AnimatedHighlighted);
+                            thisConn.line.GraphProps._f3530_(FTLine.LineGraphics._f3522_.AnimatedHighlighted);
                         }
                     }
-                    thisConn.GraphProps.state = FTConnector._c1cc_.State.Normal;
+                    thisConn.GraphProps.state = FTConnector.ConnectorGraphics.State.Normal;
                     if (!keep_animated) {
-                        thisConn.GraphProps._f3530_(FTConnector._c1cc_._f3522_.AnimatedHighlighted);
+                        thisConn.GraphProps._f3530_(FTConnector.ConnectorGraphics._f3522_.AnimatedHighlighted);
                     }
                 }
             }
@@ -635,9 +635,9 @@ namespace GalriVia {
             foreach (FTComponent thisComp in this.Components) {
                 thisComp.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Normal;
                 foreach (FTConnector thisConn in thisComp.GetAllConnectors(conlist)) {
-                    thisConn.GraphProps.state = FTConnector._c1cc_.State.Normal;
+                    thisConn.GraphProps.state = FTConnector.ConnectorGraphics.State.Normal;
                     if (thisConn.line != null) {
-                        thisConn.line.GraphProps.state = FTLine._c1a5_.State.Normal;
+                        thisConn.line.GraphProps.state = FTLine.LineGraphics.State.Normal;
                         thisConn.line.GraphProps.previousHighlighted = -1;
                     }
                 }
@@ -666,9 +666,9 @@ namespace GalriVia {
                     thisComp.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Normal;
 
                     foreach (FTConnector thisConn in thisComp.GetAllConnectors(conlist)) {
-                        thisConn.GraphProps.state = FTConnector._c1cc_.State.Normal;
+                        thisConn.GraphProps.state = FTConnector.ConnectorGraphics.State.Normal;
                         if (thisConn.line != null) {
-                            thisConn.line.GraphProps.state = FTLine._c1a5_.State.Normal;
+                            thisConn.line.GraphProps.state = FTLine.LineGraphics.State.Normal;
                         }
                     }
                 }
@@ -697,7 +697,7 @@ namespace GalriVia {
                             foreach (FTComponent comp in dupl_comps) {
                                 try {
                                     if (comp.Cable != null) {
-                                        foreach (FTComponent._c1c5_._c1c6_ wire in comp.Cable.wires) {
+                                        foreach (FTComponent.CableInfo.CableWireEntry wire in comp.Cable.wires) {
                                             if (wire.Id > 0 && allObjectIDs.ContainsKey(wire.Id) && allObjectIDs[wire.Id] is FTLine) {
                                                 FTLine line = (FTLine)allObjectIDs[wire.Id];
                                                 if (line.parent is FTComponent) {

@@ -613,7 +613,7 @@ namespace GalriVia {
                             layer = o_line.GraphProps.layer;
                             // Line states use another enum, so only the selected state is carried
                             // over to the label.
-                            if (o_line.GraphProps.state == FTLine._c1a5_.State.Selected) {
+                            if (o_line.GraphProps.state == FTLine.LineGraphics.State.Selected) {
                                 state = FTComponent.ComponentGraphics._f361c_.Selected;
                             }
                         }

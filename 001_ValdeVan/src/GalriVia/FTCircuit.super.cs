@@ -260,14 +260,14 @@ namespace GalriVia
                                     // across all cables of this connection. This is the used count
                                     // that is set against _f24d7_ below.
                                     int comps_connected = 0;
-                                    foreach (FTComponent._c1c7_._c1c8_ ln_conn in connect_comp._e16b_.cables)
+                                    foreach (FTComponent.HarnessInfo.HarnessCable ln_conn in connect_comp._e16b_.cables)
                                     {
                                         if (_f1ceb_.ContainsKey(ln_conn._fd4a_) && _f1ceb_[ln_conn._fd4a_] is FTComponent)
                                         {
                                             FTComponent ln_comp = (FTComponent)_f1ceb_[ln_conn._fd4a_];
                                             if (ln_comp.Cable != null && ln_comp.Cable.wires != null)
                                             {
-                                                foreach (FTComponent._c1c5_._c1c6_ ln_wire in ln_comp.Cable.wires)
+                                                foreach (FTComponent.CableInfo.CableWireEntry ln_wire in ln_comp.Cable.wires)
                                                 {
                                                     if (ln_wire._f19be_ > 0 && _f1ceb_.ContainsKey(ln_wire._f19be_) && _f1ceb_[ln_wire._f19be_] is FTLine)
                                                     {
@@ -281,8 +281,8 @@ namespace GalriVia
                                     // Groups wire records by their end-pin pair, keyed as
                                     // "endA\tendB". This way each distinct pair of pins gives one
                                     // row, even when several wires share it.
-                                    var conductors = new Dictionary<string, List<FTComponent._c1c5_._c1c6_>>();
-                                    foreach (FTComponent._c1c7_._c1c8_ ln_conn in connect_comp._e16b_.cables)
+                                    var conductors = new Dictionary<string, List<FTComponent.CableInfo.CableWireEntry>>();
+                                    foreach (FTComponent.HarnessInfo.HarnessCable ln_conn in connect_comp._e16b_.cables)
                                     {
                                         if (_f1ceb_.ContainsKey(ln_conn._fd4a_) && _f1ceb_[ln_conn._fd4a_] is FTComponent)
                                         {
@@ -300,13 +300,13 @@ namespace GalriVia
                                                     // appending _f39f7_ never changes the cable's own
                                                     // wires collection.
                                                     var ln_wires = ln_comp.Cable.wires != null
-                                                        ? new List<FTComponent._c1c5_._c1c6_>(ln_comp.Cable.wires)
-                                                        : new List<FTComponent._c1c5_._c1c6_>();
+                                                        ? new List<FTComponent.CableInfo.CableWireEntry>(ln_comp.Cable.wires)
+                                                        : new List<FTComponent.CableInfo.CableWireEntry>();
                                                     if (ln_comp.Cable._f39f7_ != null)
                                                     {
                                                         ln_wires.Add(ln_comp.Cable._f39f7_);
                                                     }
-                                                    foreach (FTComponent._c1c5_._c1c6_ ln_wire in ln_wires)
+                                                    foreach (FTComponent.CableInfo.CableWireEntry ln_wire in ln_wires)
                                                     {
                                                         if (ln_wire._f19be_ > 0
                                                             && _f1ceb_.ContainsKey(ln_wire._f19be_)
@@ -442,7 +442,7 @@ namespace GalriVia
                                                                     }
                                                                 }
                                                                 if (!conductors.ContainsKey(line + "\t" + pins2))
-                                                                    conductors[line + "\t" + pins2] = new List<FTComponent._c1c5_._c1c6_>(1);
+                                                                    conductors[line + "\t" + pins2] = new List<FTComponent.CableInfo.CableWireEntry>(1);
                                                                 conductors[line + "\t" + pins2].Add(ln_wire);
                                                             }
                                                         }

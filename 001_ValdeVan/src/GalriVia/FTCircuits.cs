@@ -20,7 +20,7 @@ namespace GalriVia
 		/// ref_circ alone when it is not part of prj.
 		/// </summary>
 		public static ComponentList<FTComponent> UpdateTextLinks(ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj,
-			FTObject._c1a8_ references, FTProject.ReferenceTree ref_tree, Hashtable object_table
+			FTObject.ReferenceDictionary references, FTProject.ReferenceTree ref_tree, Hashtable object_table
 			, Dictionary<long, FTCircuit> component_circs, FTComponent[] pot_tri_cons, FTKB kb
 			, out bool changed, out bool props_updated, out bool drg_param_wires_updated, ref bool ces_updated
 			, BackgroundWorker bgw)
@@ -206,7 +206,7 @@ namespace GalriVia
 			{
 				// A circuit outside any project gets its reference tree and object table built
 				// from that circuit alone.
-				references = new FTObject._c1a8_();
+				references = new FTObject.ReferenceDictionary();
 				ref_tree = new FTProject.ReferenceTree(SharedResources.TransProg("~AttributeTree"), 0, null, null);
 				ref_tree = FTTreeNode.AddCircuitReferences(ref_circ, null, "", references, ref_tree, 
 					true, true, true, true, true, true, false, false, null, false);
@@ -297,7 +297,7 @@ namespace GalriVia
                     {
                         if (comp.CableBundle == null)
                         {
-                            comp.CableBundle = new FTComponent._c1c7_();
+                            comp.CableBundle = new FTComponent.HarnessInfo();
                         }
 
                         // cables2 starts as the set of cables that should be in the bundle; each
@@ -305,12 +305,12 @@ namespace GalriVia
                         Hashtable cables2 = (Hashtable)cableref[comp.ID];
                         // changed_cables refers to the same list as CableBundle.cables, so
                         // additions and removals apply to the bundle itself.
-                        List<FTComponent._c1c7_._c1c8_> changed_cables = comp.CableBundle.cables;
-                        List<FTComponent._c1c7_._c1c8_> del_cab
-                            = new List<FTComponent._c1c7_._c1c8_>();
+                        List<FTComponent.HarnessInfo.HarnessCable> changed_cables = comp.CableBundle.cables;
+                        List<FTComponent.HarnessInfo.HarnessCable> del_cab
+                            = new List<FTComponent.HarnessInfo.HarnessCable>();
 						// Removals are only recorded in del_cab inside this loop, because the list
 						// being walked must not change during enumeration.
-						foreach (FTComponent._c1c7_._c1c8_ cable_info in comp.CableBundle.cables)
+						foreach (FTComponent.HarnessInfo.HarnessCable cable_info in comp.CableBundle.cables)
                         {
                             // A stored ID that is no longer in the bundle set is looked up again
                             // by its designation through the original name reference, in case the
@@ -386,7 +386,7 @@ namespace GalriVia
                         {
                             foreach (FTComponent c in cables2.Values)
                             {
-                                FTComponent._c1c7_._c1c8_ ci = new FTComponent._c1c7_._c1c8_();
+                                FTComponent.HarnessInfo.HarnessCable ci = new FTComponent.HarnessInfo.HarnessCable();
                                 ci.cable_id = c.ID;
                                 FTCircuit cir = (FTCircuit)object_table[-c.ID];
 
@@ -395,7 +395,7 @@ namespace GalriVia
                                 drg_param_wires_updated = changed = true;
                             }
                         }
-						foreach (FTComponent._c1c7_._c1c8_ ci in del_cab)
+						foreach (FTComponent.HarnessInfo.HarnessCable ci in del_cab)
                         {
                             changed_cables.Remove(ci);
                             drg_param_wires_updated = changed = true;
@@ -461,14 +461,14 @@ namespace GalriVia
                     {
                         if (comp.TerminalStrip == null)
                         {
-                            comp.TerminalStrip = new FTComponent._c1c2_();
+                            comp.TerminalStrip = new FTComponent.TerminalStripInfo();
                         }
 
                         Dictionary<long, FTComponent> terminals2 = terminalref.ContainsKey(comp.ID)
                             ? terminalref[comp.ID] : null;
 						// Every entry is marked deleted first; only entries matched to a current
 						// terminal are cleared again.
-						foreach (FTComponent._c1c2_._c1c3_ ti in comp.TerminalStrip.terminals)
+						foreach (FTComponent.TerminalStripInfo.TerminalEntry ti in comp.TerminalStrip.terminals)
                         {
                             try
                             {
@@ -547,7 +547,7 @@ namespace GalriVia
 								int idx = comp.TerminalStrip.FindTerminalIndex(terminal_comp.Terminal);
                                 if (idx >= 0)
                                 {
-                                    FTComponent._c1c2_._c1c3_ ti
+                                    FTComponent.TerminalStripInfo.TerminalEntry ti
                                         = comp.TerminalStrip.terminals[idx];
 									ti.terminal_id = terminal_comp.ID;
                                     FTCircuit terminalcirc = (FTCircuit)object_table[-terminal_comp.ID];

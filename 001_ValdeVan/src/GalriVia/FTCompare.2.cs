@@ -13,7 +13,7 @@ namespace GalriVia
         public static bool _f4068_(string str) { return SkipComponentForComparison(str); }
         public static string _f4069_(string label) { return CreateUniqueLabel(label); }
         public static bool _f4070_(FTCircuit.DrawingLayerSet p1, FTCircuit.DrawingLayerSet p2, bool compare_inherit, bool compare_default_layer) { return SymbolGraphPropsEqual(p1, p2, compare_inherit, compare_default_layer); }
-        public static bool _f4072_(FTComponent.ComponentGraphics._c1b2_._c1b4_ c1, FTComponent.ComponentGraphics._c1b2_._c1b4_ c2) { return FillPatternsEqual(c1, c2); }
+        public static bool _f4072_(FTComponent.ComponentGraphics.LayerInfo._c1b4_ c1, FTComponent.ComponentGraphics.LayerInfo._c1b4_ c2) { return FillPatternsEqual(c1, c2); }
         public static bool _f4075_(PageDivisionData pd1, PageDivisionData pd2) { return SymbolPageFramesEqual(pd1, pd2); }
         /// <summary>The sortable form of a label (its number padded), as _f4069_.</summary>
         public static string NaturalKey(string label) { return CreateUniqueLabel(label); }
@@ -47,7 +47,7 @@ namespace GalriVia
         public static bool _f4087_(Color col) { return ColorIsBlack(col); }
         public static bool _f4088_(double x, double y) { return SymbolAngleEquals(x, y); }
         public static bool _f408d_(FTConnector c1, FTConnector c2) { return FTConnectorEqual(c1, c2); }
-        public static bool _f408e_(FTComponent._c1c9_ dki1, FTComponent._c1c9_ dki2) { return DKIEqual(dki1, dki2); }
+        public static bool _f408e_(FTComponent.DkiInfo dki1, FTComponent.DkiInfo dki2) { return DKIEqual(dki1, dki2); }
         public static bool _f408f_(FTComponent c1, FTComponent c2, string exclude_attrib = null) { return FTComponentEqual(c1, c2, exclude_attrib); }
         public static bool _f4090_(FTComponent t1, FTComponent t2) { return LabelEqual(t1, t2); }
         public static double _f4091_(PointD p1, PointD p2) { return Distance(p1, p2); }
@@ -133,7 +133,7 @@ namespace GalriVia
     {
         public static bool AreEqual(double x, double y) { return SymbolDoublesEqual(x, y); }
         public static bool AreEqual(PointD a, PointD b) { return SymbolDoublesEqual(a, b); }
-        public static bool AreEqual(FTComponent.ComponentGraphics._c1b2_._s2d_ p1, FTComponent.ComponentGraphics._c1b2_._s2d_ p2) { return SymbolComponentsEqual(p1, p2); }
+        public static bool AreEqual(FTComponent.ComponentGraphics.LayerInfo._s2d_ p1, FTComponent.ComponentGraphics.LayerInfo._s2d_ p2) { return SymbolComponentsEqual(p1, p2); }
         public static bool FuzzyComp(double x, double y) { return SymbolDoublesEqual(x, y); }
         public static bool equal(double x, double y) { return SymbolDoublesEqual(x, y); }
         public static bool equal(PointD a, PointD b) { return SymbolDoublesEqual(a, b); }

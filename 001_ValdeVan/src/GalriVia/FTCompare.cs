@@ -322,7 +322,7 @@ namespace GalriVia
 	    return false;
 	}
 
-	public static bool ParameterLabelsEqual(FTComponent._c1ca_ v1, FTComponent._c1ca_ v2)
+	public static bool ParameterLabelsEqual(FTComponent.MeasuringChannelInfo v1, FTComponent.MeasuringChannelInfo v2)
 	{
 	    try
 	    {
@@ -339,7 +339,7 @@ namespace GalriVia
 	    { }
 	    return false;
 	}
-	public static bool FillPatternsEqual(FTComponent.ComponentGraphics._c1b2_._c1b4_ c1, FTComponent.ComponentGraphics._c1b2_._c1b4_ c2)
+	public static bool FillPatternsEqual(FTComponent.ComponentGraphics.LayerInfo._c1b4_ c1, FTComponent.ComponentGraphics.LayerInfo._c1b4_ c2)
 	{
 	    if (c1 == c2)
 		return true;
@@ -374,7 +374,7 @@ namespace GalriVia
 	    return false;
 	}
 
-	public static bool SymbolComponentsEqual(FTComponent.ComponentGraphics._c1b2_._s2d_ p1, FTComponent.ComponentGraphics._c1b2_._s2d_ p2)
+	public static bool SymbolComponentsEqual(FTComponent.ComponentGraphics.LayerInfo._s2d_ p1, FTComponent.ComponentGraphics.LayerInfo._s2d_ p2)
 	{
 	    try
 	    {
@@ -425,7 +425,7 @@ namespace GalriVia
 	    return true;
 	}
 
-	public static bool SymbolComponentArraysEqual(FTComponent.ComponentGraphics._c1b2_._s2d_[] p1s, FTComponent.ComponentGraphics._c1b2_._s2d_[] p2s)
+	public static bool SymbolComponentArraysEqual(FTComponent.ComponentGraphics.LayerInfo._s2d_[] p1s, FTComponent.ComponentGraphics.LayerInfo._s2d_[] p2s)
 	{
 	    try
 	    {
@@ -1004,12 +1004,12 @@ namespace GalriVia
 		    return false;
 		if (c1._f3a98_ != null && c2._f3a98_ != null)
 		{
-		    FTConnector._c1cb_ c1dp = c1._f3a98_;
-		    FTConnector._c1cb_ c2dp = c2._f3a98_;
-		    // Every public field of _c1cb_ is compared through Equals, so fields
+		    FTConnector.ConnectorLabelInfo c1dp = c1._f3a98_;
+		    FTConnector.ConnectorLabelInfo c2dp = c2._f3a98_;
+		    // Every public field of ConnectorLabelInfo is compared through Equals, so fields
 		    // added later are included automatically. Only custom_draw takes part in this
 		    // comparison.
-		    System.Reflection.FieldInfo[] fields = typeof(FTConnector._c1cb_).GetFields();
+		    System.Reflection.FieldInfo[] fields = typeof(FTConnector.ConnectorLabelInfo).GetFields();
 		    foreach (System.Reflection.FieldInfo k in fields)
 		    {
 			object v1 = k.GetValue(c1dp);
@@ -1034,7 +1034,7 @@ namespace GalriVia
 
 
 
-	public static bool DKIEqual(FTComponent._c1c9_ dki1, FTComponent._c1c9_ dki2)
+	public static bool DKIEqual(FTComponent.DkiInfo dki1, FTComponent.DkiInfo dki2)
 	{
 	    try
 	    {
@@ -1184,7 +1184,7 @@ namespace GalriVia
 		{
 		    if (t1.GraphProps.Layers[l].get_prim_count != t2.GraphProps.Layers[l].get_prim_count)
 			return false;
-		    FTComponent.ComponentGraphics._c1b2_._s2d_[] components1, components2;
+		    FTComponent.ComponentGraphics.LayerInfo._s2d_[] components1, components2;
 		    components1 = t1.GraphProps.Layers[l].components;
 		    components2 = t2.GraphProps.Layers[l].components;
 

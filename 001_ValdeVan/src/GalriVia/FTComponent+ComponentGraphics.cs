@@ -399,7 +399,7 @@ namespace GalriVia
                     // The fallback bitmap and the reference device are shared by every text box.
                     // This lock serialises both their creation and the Graphics objects drawn from
                     // them.
-                    lock (ComponentGraphics._c1b2_._s2d_._f3739_)
+                    lock (ComponentGraphics.LayerInfo._s2d_._f3739_)
                     {
                         try
                         {

@@ -41,7 +41,7 @@ namespace GalriVia
                 }
                 circuit.Components = circuit._f2fb7_(false, false, false);
 
-                ComponentGraphics._c1b2_._c1b6_ param = new ComponentGraphics._c1b2_._c1b6_(true, true, true,
+                ComponentGraphics.LayerInfo.ExtentOptions param = new ComponentGraphics.LayerInfo.ExtentOptions(true, true, true,
                                                                   true, true, true, true);
                 param._f37c9_ = true;
 
@@ -65,7 +65,7 @@ namespace GalriVia
         {
             if (GraphProps.Layers != null)
             {
-                foreach (ComponentGraphics._c1b2_ layer in GraphProps.Layers)
+                foreach (ComponentGraphics.LayerInfo layer in GraphProps.Layers)
                 {
                     if (layer._f37bc_ != null)
                     {
@@ -112,12 +112,12 @@ namespace GalriVia
                         && GraphProps.Layers.Length > 0
                         && GraphProps.Layers[0].get_prim_count > 2)
                     {
-                        ComponentGraphics._c1b2_._s2d_ prim = GraphProps.Layers[0]._f37e1_[2];
-                        if (prim._f36d0_ == ComponentGraphics._c1b2_._s2d_._f36cc_.Rectangle)
+                        ComponentGraphics.LayerInfo._s2d_ prim = GraphProps.Layers[0]._f37e1_[2];
+                        if (prim._f36d0_ == ComponentGraphics.LayerInfo._s2d_._f36cc_.Rectangle)
                         {
                             double sx = Math.Abs(GraphProps._f247_),
                                    sy = Math.Abs(GraphProps._f248_);
-                            ComponentGraphics._c1b2_._s2d_ prim2 = GraphProps.Layers[0]._f37e1_[0];
+                            ComponentGraphics.LayerInfo._s2d_ prim2 = GraphProps.Layers[0]._f37e1_[0];
                             val = FTCompare._f4091_(new PointD(prim2.x1 * sx,
                                                                        prim2.y1 * sy),
                                                             new PointD(prim2.x2 * sx,
@@ -173,8 +173,8 @@ namespace GalriVia
                         && GraphProps.Layers.Length > 0
                         && GraphProps.Layers[0].get_prim_count > 0)
                     {
-                        ComponentGraphics._c1b2_._s2d_ prim = GraphProps.Layers[0]._f37e1_[GraphProps.Layers[0].get_prim_count - 1];
-                        if (prim._f36d0_ == ComponentGraphics._c1b2_._s2d_._f36cc_.Arc)
+                        ComponentGraphics.LayerInfo._s2d_ prim = GraphProps.Layers[0]._f37e1_[GraphProps.Layers[0].get_prim_count - 1];
+                        if (prim._f36d0_ == ComponentGraphics.LayerInfo._s2d_._f36cc_.Arc)
                         {
                             double sx = Math.Abs(GraphProps._f247_),
                                    sy = Math.Abs(GraphProps._f248_);
@@ -302,21 +302,21 @@ namespace GalriVia
                     // changes only this layer and not a layer that may be shared with another
                     // component.
                     GraphProps.Layers[0] = GraphProps.Layers[0].Clone(true, false);
-                    ComponentGraphics._c1b2_._s2d_[] prims = GraphProps.Layers[0]._f37e1_;
+                    ComponentGraphics.LayerInfo._s2d_[] prims = GraphProps.Layers[0]._f37e1_;
                     if (prims.Length > 0)
                     {
                         int last = prims.Length - 1;
-                        if (prims[last]._f36d0_ == ComponentGraphics._c1b2_._s2d_._f36cc_.Arc)
+                        if (prims[last]._f36d0_ == ComponentGraphics.LayerInfo._s2d_._f36cc_.Arc)
                         {
                             double sgn = Math.Sign(sy);
-                            if (prims.Length > 1 && prims[0]._f36d0_ == ComponentGraphics._c1b2_._s2d_._f36cc_.Line)
+                            if (prims.Length > 1 && prims[0]._f36d0_ == ComponentGraphics.LayerInfo._s2d_._f36cc_.Line)
                             {
                                 prims[0].x1 = prims[0].x1 * sx;
                                 prims[0].y1 = prims[0].y1 * sy;
                                 prims[0].x2 = prims[0].x2 * sx;
                                 prims[0].y2 = prims[0].y2 * sy;
                             }
-                            if (prims.Length > 2 && prims[1]._f36d0_ == ComponentGraphics._c1b2_._s2d_._f36cc_.Line)
+                            if (prims.Length > 2 && prims[1]._f36d0_ == ComponentGraphics.LayerInfo._s2d_._f36cc_.Line)
                             {
                                 prims[1].x1 = prims[1].x1 * sx;
                                 prims[1].y1 = prims[1].y1 * sy;
@@ -379,7 +379,7 @@ namespace GalriVia
                         else
                         {
                             // must be Path
-                            if (prims[2]._f36d0_ == ComponentGraphics._c1b2_._s2d_._f36cc_.Line)
+                            if (prims[2]._f36d0_ == ComponentGraphics.LayerInfo._s2d_._f36cc_.Line)
                             {
                                 // two end lines
                                 if (prims.Length > 2)
@@ -662,7 +662,7 @@ namespace GalriVia
             set
             {
                 if (this._f3a3c_ == null)
-                    this._f3a3c_ = new _c1bb_();
+                    this._f3a3c_ = new SymbolData();
                 this._f3a3c_._f3965_ = value; 
             }
         }
@@ -993,7 +993,7 @@ namespace GalriVia
                 var prims = component.GraphProps.Layers[0]._f37e1_;
                 // Primitive 2 decides the offset. A line gives a vertical offset of its y1, and an
                 // arc gives its midpoint.
-                if (prims[2]._f36d0_ == ComponentGraphics._c1b2_._s2d_._f36cc_.Line)
+                if (prims[2]._f36d0_ == ComponentGraphics.LayerInfo._s2d_._f36cc_.Line)
                 {
                     add_y = prims[2].y1 * sgn_y;
                     if (prims.Length > 2
@@ -1294,7 +1294,7 @@ namespace GalriVia
                 // original's ID.
                 component.ID = SharedResources._f3447_; // assures that this ID won't be used by the next object
                 if (this._f35df_ != null)
-                    component._f35df_ = new _c1a9_();
+                    component._f35df_ = new OwnerInfo();
             }
 
             component._f34d7_ = this._f34d7_.Clone();

@@ -40,7 +40,7 @@ namespace GalriVia
             public SizeD extent;
             public SizeD extent_before_move;
 
-            public List<FTComponent.ComponentGraphics._c1b2_> animation_layers;
+            public List<FTComponent.ComponentGraphics.LayerInfo> animation_layers;
             public FTComponent.ComponentGraphics._c1aa_[] elements;
 
             RectangleD cachedBounds;
@@ -82,7 +82,7 @@ namespace GalriVia
 
 
 
-            public FTComponent.ComponentGraphics._c1b2_[] Layers;
+            public FTComponent.ComponentGraphics.LayerInfo[] Layers;
 
             public FTTextBox text_box;
 
@@ -118,7 +118,7 @@ namespace GalriVia
                         {
                             if (Layers != null && Layers.Length > 0)
                             {
-                                foreach (_c1b2_ layer in Layers)
+                                foreach (LayerInfo layer in Layers)
                                 {
                                     layer._f3679_();
                                 }
@@ -293,7 +293,7 @@ namespace GalriVia
                 state_before_move = state;
                 rotation_before_move = this.rotation;
 
-                foreach (FTComponent.ComponentGraphics._c1b2_ layer in Layers)
+                foreach (FTComponent.ComponentGraphics.LayerInfo layer in Layers)
                 {
                     layer._f37be_ = layer.reference_x;
                     layer.reference_y_before_move = layer.reference_y;
@@ -329,7 +329,7 @@ namespace GalriVia
 
                 this.rotation = this.rotation_before_move;
 
-                foreach (ComponentGraphics._c1b2_ layer in this.Layers)
+                foreach (ComponentGraphics.LayerInfo layer in this.Layers)
                 {
                     layer.reference_x = layer._f37be_;
                     layer.reference_y = layer.reference_y_before_move;
@@ -577,13 +577,13 @@ namespace GalriVia
         /// is attached only if the given layer belongs to this component and the layer accepts it;
         /// otherwise it returns false.
         /// </summary>
-        public bool AddConnector(FTComponent.ComponentGraphics._c1b2_ layer, FTConnector con)
+        public bool AddConnector(FTComponent.ComponentGraphics.LayerInfo layer, FTConnector con)
         {
             this._f3a48_ = null;
             this._f3648_ = null;
             try
             {
-                foreach (FTComponent.ComponentGraphics._c1b2_ layer1 in this.GraphProps.Layers)
+                foreach (FTComponent.ComponentGraphics.LayerInfo layer1 in this.GraphProps.Layers)
                 {
                     if (layer1 == layer)
                     {
@@ -616,7 +616,7 @@ namespace GalriVia
 
             try
             {
-                FTComponent.ComponentGraphics._c1b2_ layer = con.layer;
+                FTComponent.ComponentGraphics.LayerInfo layer = con.layer;
                 if (con.connection != null)
                 {
                     con.connection.connection = null;
@@ -704,7 +704,7 @@ namespace GalriVia
 
                 if (this.GraphProps != null && this.GraphProps.Layers != null)
                 {
-                    foreach (FTComponent.ComponentGraphics._c1b2_ layer in this.GraphProps.Layers)
+                    foreach (FTComponent.ComponentGraphics.LayerInfo layer in this.GraphProps.Layers)
                     {
                         if (layer._f37bc_ != null)
                         {
@@ -755,7 +755,7 @@ namespace GalriVia
 
                 if (this.GraphProps != null && this.GraphProps.Layers != null)
                 {
-                    foreach (FTComponent.ComponentGraphics._c1b2_ layer in this.GraphProps.Layers)
+                    foreach (FTComponent.ComponentGraphics.LayerInfo layer in this.GraphProps.Layers)
                     {
                         if (layer._f37bc_ != null)
                         {
@@ -804,7 +804,7 @@ namespace GalriVia
                 {
 
                     List<FTConnector> list_virtual = new List<FTConnector>();
-                    foreach (FTComponent.ComponentGraphics._c1b2_ layer in this.GraphProps.Layers)
+                    foreach (FTComponent.ComponentGraphics.LayerInfo layer in this.GraphProps.Layers)
                     {
                         if (layer._f37bc_ != null)
                         {
@@ -1194,7 +1194,7 @@ namespace GalriVia
             {
                 string layer_name = names[0];
                 string con_name = names[1];
-                foreach (ComponentGraphics._c1b2_ layer in this.GraphProps.Layers)
+                foreach (ComponentGraphics.LayerInfo layer in this.GraphProps.Layers)
                 {
                     if (layer._f37bc_ != null && layer.name == layer_name)
                     {
@@ -1355,7 +1355,7 @@ namespace GalriVia
                 if (has_connected == false)
                 {
                     FTConnector virtual_con = this.GetVirtualConnector();
-                    ComponentGraphics._c1b2_ lay = this.GraphProps._f364b_(virtual_con.ID);
+                    ComponentGraphics.LayerInfo lay = this.GraphProps._f364b_(virtual_con.ID);
                     if (lay != null)
                     {
                         // Both connector caches are cleared before the layer changes.

@@ -48,7 +48,7 @@ namespace GalriVia
       {
 				// Starts with no layers rather than null, so loops over Layers do not have to
 				// check for null.
-				Layers = new ComponentGraphics._c1b2_[0];
+				Layers = new ComponentGraphics.LayerInfo[0];
 			}
 
 			/// <summary>
@@ -359,7 +359,7 @@ namespace GalriVia
           // throws, because the catch below swallows every exception. Layer 0 must exist.
           PointD mypoint = con.GraphProps.NonInverted_Connect_To_Graphical_Point;		// This is the point of the connector (in its inverted state, i.e. positioned on the symbol, so no need to transform this!)
 
-          List<ComponentGraphics._c1b2_._s2d_> prim_found = new List<ComponentGraphics._c1b2_._s2d_>();
+          List<ComponentGraphics.LayerInfo._s2d_> prim_found = new List<ComponentGraphics.LayerInfo._s2d_>();
 
           // The scan stops at the first index that found anything, so at most one blind plug group
           // is removed per call. A single line can be added twice when it passes both the X and
@@ -369,8 +369,8 @@ namespace GalriVia
             if (prim_found.Count > 0)
               break;
 
-            ComponentGraphics._c1b2_._s2d_ t = this.Layers[0].dwg_primitives[i];
-            if (t.primitive == ComponentGraphics._c1b2_._s2d_._f36cc_.Line)
+            ComponentGraphics.LayerInfo._s2d_ t = this.Layers[0].dwg_primitives[i];
+            if (t.primitive == ComponentGraphics.LayerInfo._s2d_._f36cc_.Line)
             {
               if (t.ep1 == LineEndCap.CAP_BLIND_PLUG0 || t.ep1 == LineEndCap.CAP_BLIND_PLUG1)
               {
@@ -412,11 +412,11 @@ namespace GalriVia
             // multiline point and inside the rectangle grown by 2 on each side. With a rectangle
             // at (0,0) that is 18 wide and 9 high, the test area runs from -2 to 20 in X and from
             // -2 to 11 in Y.
-            if (t.primitive == ComponentGraphics._c1b2_._s2d_._f36cc_._e19c_ &&
-                this.Layers[0].dwg_primitives[i + 1].primitive == ComponentGraphics._c1b2_._s2d_._f36cc_.Line &&
-                this.Layers[0].dwg_primitives[i + 2].primitive == ComponentGraphics._c1b2_._s2d_._f36cc_.Line &&
-                this.Layers[0].dwg_primitives[i + 3].primitive == ComponentGraphics._c1b2_._s2d_._f36cc_.Line &&
-                this.Layers[0].dwg_primitives[i + 4].primitive == ComponentGraphics._c1b2_._s2d_._f36cc_.Rectangle &&
+            if (t.primitive == ComponentGraphics.LayerInfo._s2d_._f36cc_._e19c_ &&
+                this.Layers[0].dwg_primitives[i + 1].primitive == ComponentGraphics.LayerInfo._s2d_._f36cc_.Line &&
+                this.Layers[0].dwg_primitives[i + 2].primitive == ComponentGraphics.LayerInfo._s2d_._f36cc_.Line &&
+                this.Layers[0].dwg_primitives[i + 3].primitive == ComponentGraphics.LayerInfo._s2d_._f36cc_.Line &&
+                this.Layers[0].dwg_primitives[i + 4].primitive == ComponentGraphics.LayerInfo._s2d_._f36cc_.Rectangle &&
                 Math.Abs(this.Layers[0].dwg_primitives[i + 4].w - 18) < 0.0001 &&
                 Math.Abs(this.Layers[0].dwg_primitives[i + 4].h - 9) < 0.0001 &&
                 t.PointArrayX.Length > 1)
@@ -437,11 +437,11 @@ namespace GalriVia
             }
 
             // LVLO plug
-            if (t.primitive == ComponentGraphics._c1b2_._s2d_._f36cc_._e19c_ &&
-                this.Layers[0].dwg_primitives[i + 1].primitive == ComponentGraphics._c1b2_._s2d_._f36cc_.Line &&
-                this.Layers[0].dwg_primitives[i + 2].primitive == ComponentGraphics._c1b2_._s2d_._f36cc_.Line &&
-                this.Layers[0].dwg_primitives[i + 3].primitive == ComponentGraphics._c1b2_._s2d_._f36cc_.Line &&
-                this.Layers[0].dwg_primitives[i + 4].primitive == ComponentGraphics._c1b2_._s2d_._f36cc_.Rectangle &&
+            if (t.primitive == ComponentGraphics.LayerInfo._s2d_._f36cc_._e19c_ &&
+                this.Layers[0].dwg_primitives[i + 1].primitive == ComponentGraphics.LayerInfo._s2d_._f36cc_.Line &&
+                this.Layers[0].dwg_primitives[i + 2].primitive == ComponentGraphics.LayerInfo._s2d_._f36cc_.Line &&
+                this.Layers[0].dwg_primitives[i + 3].primitive == ComponentGraphics.LayerInfo._s2d_._f36cc_.Line &&
+                this.Layers[0].dwg_primitives[i + 4].primitive == ComponentGraphics.LayerInfo._s2d_._f36cc_.Rectangle &&
                 Math.Abs(this.Layers[0].dwg_primitives[i + 4].w - 16) < 0.0001 &&
                 Math.Abs(this.Layers[0].dwg_primitives[i + 4].h - 32) < 0.0001 &&
                 t.PointArrayX.Length > 1)
@@ -462,13 +462,13 @@ namespace GalriVia
             }
 
             // style RVLO
-            if (t.primitive == ComponentGraphics._c1b2_._s2d_._f36cc_._e19c_ &&
-                this.Layers[0].dwg_primitives[i + 1].primitive == ComponentGraphics._c1b2_._s2d_._f36cc_.Line &&
-                this.Layers[0].dwg_primitives[i + 2].primitive == ComponentGraphics._c1b2_._s2d_._f36cc_.Line &&
-                this.Layers[0].dwg_primitives[i + 3].primitive == ComponentGraphics._c1b2_._s2d_._f36cc_.Line &&
-                this.Layers[0].dwg_primitives[i + 4].primitive == ComponentGraphics._c1b2_._s2d_._f36cc_._e19c_)
+            if (t.primitive == ComponentGraphics.LayerInfo._s2d_._f36cc_._e19c_ &&
+                this.Layers[0].dwg_primitives[i + 1].primitive == ComponentGraphics.LayerInfo._s2d_._f36cc_.Line &&
+                this.Layers[0].dwg_primitives[i + 2].primitive == ComponentGraphics.LayerInfo._s2d_._f36cc_.Line &&
+                this.Layers[0].dwg_primitives[i + 3].primitive == ComponentGraphics.LayerInfo._s2d_._f36cc_.Line &&
+                this.Layers[0].dwg_primitives[i + 4].primitive == ComponentGraphics.LayerInfo._s2d_._f36cc_._e19c_)
             {
-              ComponentGraphics._c1b2_._s2d_ plug = this.Layers[0].dwg_primitives[i + 4];
+              ComponentGraphics.LayerInfo._s2d_ plug = this.Layers[0].dwg_primitives[i + 4];
               // The plug multiline needs at least 5 points, because its first three points are
               // measured against the 9/18 and 12/24 side pairs. Those pairs accept the plug drawn
               // either horizontally or vertically.
@@ -523,15 +523,15 @@ namespace GalriVia
             }
 
             // style LVRO
-            if (t.primitive == ComponentGraphics._c1b2_._s2d_._f36cc_.Line &&
-                this.Layers[0].dwg_primitives[i + 1].primitive == ComponentGraphics._c1b2_._s2d_._f36cc_.Line &&
-                this.Layers[0].dwg_primitives[i + 2].primitive == ComponentGraphics._c1b2_._s2d_._f36cc_.Line &&
-                this.Layers[0].dwg_primitives[i + 3].primitive == ComponentGraphics._c1b2_._s2d_._f36cc_._e19c_ &&
-                this.Layers[0].dwg_primitives[i + 4].primitive == ComponentGraphics._c1b2_._s2d_._f36cc_._e19c_ &&
+            if (t.primitive == ComponentGraphics.LayerInfo._s2d_._f36cc_.Line &&
+                this.Layers[0].dwg_primitives[i + 1].primitive == ComponentGraphics.LayerInfo._s2d_._f36cc_.Line &&
+                this.Layers[0].dwg_primitives[i + 2].primitive == ComponentGraphics.LayerInfo._s2d_._f36cc_.Line &&
+                this.Layers[0].dwg_primitives[i + 3].primitive == ComponentGraphics.LayerInfo._s2d_._f36cc_._e19c_ &&
+                this.Layers[0].dwg_primitives[i + 4].primitive == ComponentGraphics.LayerInfo._s2d_._f36cc_._e19c_ &&
                 Math.Abs(this.Layers[0].dwg_primitives[i + 1].y1 - this.Layers[0].dwg_primitives[i + 1].y2) - 6 < 0.0001)
             {
-              ComponentGraphics._c1b2_._s2d_ plug = this.Layers[0].dwg_primitives[i + 3];
-              ComponentGraphics._c1b2_._s2d_ l = this.Layers[0].dwg_primitives[i + 4];
+              ComponentGraphics.LayerInfo._s2d_ plug = this.Layers[0].dwg_primitives[i + 3];
+              ComponentGraphics.LayerInfo._s2d_ l = this.Layers[0].dwg_primitives[i + 4];
 
               if (plug.PointArrayY.Length > 1 && l.PointArrayX.Length > 3)
               {
@@ -554,15 +554,15 @@ namespace GalriVia
               }
             }
             // style LVRO direct text
-            if (t.primitive == ComponentGraphics._c1b2_._s2d_._f36cc_._e19c_ &&
-                this.Layers[0].dwg_primitives[i + 1].primitive == ComponentGraphics._c1b2_._s2d_._f36cc_.Line &&
-                this.Layers[0].dwg_primitives[i + 2].primitive == ComponentGraphics._c1b2_._s2d_._f36cc_.Line &&
-                this.Layers[0].dwg_primitives[i + 3].primitive == ComponentGraphics._c1b2_._s2d_._f36cc_.Line &&
-                this.Layers[0].dwg_primitives[i + 4].primitive == ComponentGraphics._c1b2_._s2d_._f36cc_._e19c_ &&
+            if (t.primitive == ComponentGraphics.LayerInfo._s2d_._f36cc_._e19c_ &&
+                this.Layers[0].dwg_primitives[i + 1].primitive == ComponentGraphics.LayerInfo._s2d_._f36cc_.Line &&
+                this.Layers[0].dwg_primitives[i + 2].primitive == ComponentGraphics.LayerInfo._s2d_._f36cc_.Line &&
+                this.Layers[0].dwg_primitives[i + 3].primitive == ComponentGraphics.LayerInfo._s2d_._f36cc_.Line &&
+                this.Layers[0].dwg_primitives[i + 4].primitive == ComponentGraphics.LayerInfo._s2d_._f36cc_._e19c_ &&
                 Math.Abs(this.Layers[0].dwg_primitives[i + 2].y1 - this.Layers[0].dwg_primitives[i + 2].y2) - 6 < 0.0001)
             {
-              ComponentGraphics._c1b2_._s2d_ plug = t;
-              ComponentGraphics._c1b2_._s2d_ l = this.Layers[0].dwg_primitives[i + 4];
+              ComponentGraphics.LayerInfo._s2d_ plug = t;
+              ComponentGraphics.LayerInfo._s2d_ l = this.Layers[0].dwg_primitives[i + 4];
 
               if (plug.PointArrayY.Length > 1 && l.PointArrayX.Length > 3)
               {
@@ -621,7 +621,7 @@ namespace GalriVia
           if (parent == null)
             parent = this.Layers[0];
 
-          List<ComponentGraphics._c1b2_._s2d_> moved = new List<ComponentGraphics._c1b2_._s2d_>();
+          List<ComponentGraphics.LayerInfo._s2d_> moved = new List<ComponentGraphics.LayerInfo._s2d_>();
           List<FTConnector> moved_cons = new List<FTConnector>();
 
           foreach (LayerInfo l in this.Layers)
@@ -785,17 +785,17 @@ namespace GalriVia
           {
             // The copy array is sized by prim_count while the loop runs over dwg_primitives. The
             // two must agree in length.
-            FTComponent.ComponentGraphics._c1b2_._s2d_[] p = new FTComponent.ComponentGraphics._c1b2_._s2d_[l.get_prim_count];
+            FTComponent.ComponentGraphics.LayerInfo._s2d_[] p = new FTComponent.ComponentGraphics.LayerInfo._s2d_[l.get_prim_count];
             int k = 0;
 
-            foreach (FTComponent.ComponentGraphics._c1b2_._s2d_ t in l.dwg_primitives)
+            foreach (FTComponent.ComponentGraphics.LayerInfo._s2d_ t in l.dwg_primitives)
             {
               // The primitives are cloned so the originals stay untouched until ReplacePrimitives
               // swaps in the whole set.
               p[k] = t.Clone();
               switch (t.primitive)
               {
-                case FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Line:
+                case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Line:
                   p[k].x1 += xoffset;
                   if (use_ForceTop == true)
                     p[k].y1 = -p[k].y1 - yoffset;
@@ -807,7 +807,7 @@ namespace GalriVia
                   else
                     p[k].y2 += yoffset;
                   break;
-                case FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Text:
+                case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Text:
                   p[k].x1 += xoffset;
                   if (use_ForceTop == true)
                   {
@@ -822,20 +822,20 @@ namespace GalriVia
                   else
                     p[k].y1 += yoffset;
                   break;
-                case FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Rectangle:
-                case FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_._e19d_:
-                case FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Circle:
-                case FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Arc:
-                case FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Ellipse:
-                case FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_._e19e_:
-                case FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Marker:
+                case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Rectangle:
+                case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19d_:
+                case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Circle:
+                case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Arc:
+                case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Ellipse:
+                case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19e_:
+                case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Marker:
                   p[k].x1 += xoffset;
                   if (use_ForceTop == true)
                     p[k].y1 = -p[k].y1 - yoffset;
                   else
                     p[k].y1 += yoffset;
                   break;
-                case FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_._e19c_:
+                case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19c_:
                   for (int i = 0; i < p[k].PointArrayX.Length; i++)
                   {
                     p[k].PointArrayX[i] += xoffset;
@@ -911,7 +911,7 @@ namespace GalriVia
 			public RectangleD GetRealRect()
 			{
 				// Every output option is enabled, and the result is cached in _f360f_.
-				FTComponent.ComponentGraphics._c1b2_._c1b6_ opts = new FTComponent.ComponentGraphics._c1b2_._c1b6_(true, true, true, true, true, true, true);
+				FTComponent.ComponentGraphics.LayerInfo.ExtentOptions opts = new FTComponent.ComponentGraphics.LayerInfo.ExtentOptions(true, true, true, true, true, true, true);
 				_f360f_ = GetRealExtent(opts);
 				return _f360f_;
 			}
@@ -920,7 +920,7 @@ namespace GalriVia
 			{
 				RectangleD prev;
 				// These options are not used here. GetRealRect() builds its own set.
-				FTComponent.ComponentGraphics._c1b2_._c1b6_ opts = new FTComponent.ComponentGraphics._c1b2_._c1b6_(true, true, true, true, true, true, true);
+				FTComponent.ComponentGraphics.LayerInfo.ExtentOptions opts = new FTComponent.ComponentGraphics.LayerInfo.ExtentOptions(true, true, true, true, true, true, true);
 
 				prev = GetRealRect();
 				return new RectangleD(prev.Left * zoom + xoffset, prev.Top * zoom + yoffset, prev.Width * zoom, prev.Height * zoom);

@@ -16,7 +16,7 @@ namespace GalriVia
 	{
 		public partial class ComponentGraphics
 		{
-			public partial class _c1b2_
+			public partial class LayerInfo
 			{
 				public _s2d_[] _f37e1_ { get { return _f37ba_; } }
 
@@ -65,9 +65,9 @@ namespace GalriVia
 				/// hatching and a new cache are copied too. Connectors are always cloned and moved
 				/// onto the copy.
 				/// </summary>
-				public _c1b2_ Clone(bool copy_primitives, bool new_ids)
+				public LayerInfo Clone(bool copy_primitives, bool new_ids)
 				{
-					_c1b2_ cs = (_c1b2_)this.MemberwiseClone();
+					LayerInfo cs = (LayerInfo)this.MemberwiseClone();
 					Dictionary<long, int> con_dic = null;
 
 					if (copy_primitives)
@@ -411,7 +411,7 @@ namespace GalriVia
 						Graphics g, PointD ori_point, PointD ref_point,
 						double scale_x, double scale_y, double c_rotation,
 						double zoom, PointF offset, 
-						_c1b6_ options, Color override_color, bool keep_rect_fill = false
+						ExtentOptions options, Color override_color, bool keep_rect_fill = false
 					)
 				{
 					if (_f37ba_ != null)
@@ -631,7 +631,7 @@ namespace GalriVia
 					Graphics g, _s2d_ prim, PointD ori_point, PointD ref_point,
 					double scale_x, double scale_y, double c_rotation,
 					double zoom, PointF offset,
-					_c1b6_ options)
+					ExtentOptions options)
 				{
 					if (options._f37d0_)
 					{
@@ -666,7 +666,7 @@ namespace GalriVia
 				/// reference_y/_fde9_. The raw extent is cached and only rebuilt when _f37c1_ is
 				/// false or when the angle or scales differ from the values used last time.
 				/// </summary>
-				public RectangleD GetRealExtent(_c1b6_ options)
+				public RectangleD GetRealExtent(ExtentOptions options)
 				{
 					double angle = options._f37cf_ ? rotation : 0;
 					double sx = options._f37ce_ ? _f247_ : 1;
@@ -758,7 +758,7 @@ namespace GalriVia
 
 				public RectangleD GetRealExtent()
 				{
-					_c1b6_ options = new _c1b6_(true, true, true, true, true, true, true);
+					ExtentOptions options = new ExtentOptions(true, true, true, true, true, true, true);
 					return GetRealExtent(options);
 				}
 
@@ -917,7 +917,7 @@ namespace GalriVia
 					return null;
 				}
 
-				public FTConnector _ff5e_(PointD point, PointD o, out PointD hit_point, double tolerance, _c1b6_ options)
+				public FTConnector _ff5e_(PointD point, PointD o, out PointD hit_point, double tolerance, ExtentOptions options)
 				{
 					hit_point = new PointD();
 					FTConnector hit_con = null;
@@ -960,7 +960,7 @@ namespace GalriVia
 					return hit_con;
 				}
 
-				public List<FTConnector> _f37f5_(RectangleD rect, PointD o, _c1b6_ options)
+				public List<FTConnector> _f37f5_(RectangleD rect, PointD o, ExtentOptions options)
 				{
 					List<FTConnector> list = new List<FTConnector>();
 
@@ -999,7 +999,7 @@ namespace GalriVia
 				/// Returns the first shape hit by line, in array order. On a miss, it returns a
 				/// default shape with index 0.
 				/// </summary>
-				public _s2d_ _f364d_(SegmentD line, PointD o, out PointD hit_point, out int index, bool allow_line_crossing, int max_allowed_poly_intersections, double tolerance, _c1b6_ options)
+				public _s2d_ _f364d_(SegmentD line, PointD o, out PointD hit_point, out int index, bool allow_line_crossing, int max_allowed_poly_intersections, double tolerance, ExtentOptions options)
 				{
 					if (_f37ba_ != null && this.visible)
 					{
@@ -1019,7 +1019,7 @@ namespace GalriVia
 					return new _s2d_();
 				}
 
-				public _s2d_ _f37f6_(_s2d_ prim, PointD point, PointD o, out PointD hit_point, out int index, double tolerance, _c1b6_ options)
+				public _s2d_ _f37f6_(_s2d_ prim, PointD point, PointD o, out PointD hit_point, out int index, double tolerance, ExtentOptions options)
 				{
 					if (_f37ba_ != null && this.visible)
 					{
@@ -1039,7 +1039,7 @@ namespace GalriVia
 					return new _s2d_();
 				}
 
-				public _s2d_ _f364d_(PointD point, PointD o, out PointD hit_point, out int index, double tolerance, _c1b6_ options)
+				public _s2d_ _f364d_(PointD point, PointD o, out PointD hit_point, out int index, double tolerance, ExtentOptions options)
 				{
 					if (_f37ba_ != null && this.visible)
 					{
@@ -1066,7 +1066,7 @@ namespace GalriVia
 				/// <summary>
 				/// Returns the hit shape closest to point. Hits 1e+07 or more away are ignored.
 				/// </summary>
-				public _s2d_ _f364d_(PointD point, PointD o, bool consider_bounding_box, out PointD hit_point, double tolerance, _c1b6_ options)
+				public _s2d_ _f364d_(PointD point, PointD o, bool consider_bounding_box, out PointD hit_point, double tolerance, ExtentOptions options)
 				{
 					int index = 0;
 
@@ -1102,7 +1102,7 @@ namespace GalriVia
 					return new _s2d_();
 				}
 
-				public List<_s2d_> _f37f7_(Graphics g, RectangleD rect, PointD o, _c1b6_ options)
+				public List<_s2d_> _f37f7_(Graphics g, RectangleD rect, PointD o, ExtentOptions options)
 				{
 					List<_s2d_> list = new List<_s2d_>();
 

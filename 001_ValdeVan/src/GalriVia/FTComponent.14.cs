@@ -9,7 +9,7 @@ namespace GalriVia {
     public partial class FTComponent : FTObject, System.Collections.IEnumerable {
         /// <summary> ComponentGraphics represents the graphics that from one or more FTPart. </summary>
         public partial class ComponentGraphics {
-            public partial class _c1b2_ {
+            public partial class LayerInfo {
                 private _c1d2_ _fea4_ = SharedResources._f3377_ ? new _c1d2_() : null;
                 public string description = "";
                 private double _f37bf_ = 1.0;
@@ -17,7 +17,7 @@ namespace GalriVia {
                 private double _f37c3_ = 1.0;
                 private double _f37c4_ = 1.0;
                 public bool visible = true;
-                public static _c1b6_ _f37de_ = new _c1b6_(true, true, true, true, true, true, false);
+                public static ExtentOptions _f37de_ = new ExtentOptions(true, true, true, true, true, true, false);
                 /// <summary>_f37f8_ loops through the primitives that make up 
                 /// the component and for each primitive finds out if point passed in is near the primitive.
                 /// if an overlap is found, then a second primitive that has some overlap is returned as well.
@@ -29,7 +29,7 @@ namespace GalriVia {
                 /// <param name="_f2fa3_">Output points for snap to endpoint</param>
                 /// <param name="_f2f8c_">The radius in world coordinates that we use for selection.</param>
                 public System.Collections.Generic.List<_s2d_> _f37f8_(PointD point, PointD o, out PointD hit_point,
-                    System.Collections.Generic.List<PointD> _f2fa3_,double _f2f8c_, _c1b6_ options) {
+                    System.Collections.Generic.List<PointD> _f2fa3_,double _f2f8c_, ExtentOptions options) {
                     // sub_prim1 is an out value of the first hit test and is reused in every later
                     // GetYPoint call on s, so each evaluation stays on the same segment of s that
                     // the cursor hit.
@@ -262,7 +262,7 @@ namespace GalriVia {
                 /// <param name="_f2fa3_">Output points for endpoint</param>
                 /// <param name="_f2f8c_">Snap radius in world coordinates.</param>
                 public System.Collections.Generic.List<_s2d_> _f3805_(PointD point, PointD o, out PointD hit_point , System.Collections.Generic.List<PointD> _f2fa3_,
-                    double _f2f8c_, _c1b6_ options) { /* find endpoints in point */
+                    double _f2f8c_, ExtentOptions options) { /* find endpoints in point */
                     int sub_prim = 0;
                     if(_f37ba_ == null) goto some_error;
                     if(_f37ba_.Length == 0) goto some_error;
@@ -308,7 +308,7 @@ namespace GalriVia {
                 /// <param name="hit_point">The point on the primitive nearest to the point passed into it.</param>
                 /// <param name="_f2f8c_">The radius in world coordinates.</param>
                 public System.Collections.Generic.List<_s2d_> _f3806_(PointD point, PointD o, out PointD hit_point, 
-                    double _f2f8c_, _c1b6_ options) {
+                    double _f2f8c_, ExtentOptions options) {
                     int sub_prim = 0;
                     if(_f37ba_ == null) goto some_error;
                     if(_f37ba_.Length == 0) goto some_error;                
@@ -361,7 +361,7 @@ namespace GalriVia {
                 /// <param name="_f2fa3_">Output points for snap to endpoint</param>
                 /// <param name="_f2f8c_">The radius in world coordinates.</param>
                 public System.Collections.Generic.List<_s2d_> _f3807_(PointD point, PointD o, out PointD hit_point, System.Collections.Generic.List<PointD> _f2fa3_,
-                    double _f2f8c_, _c1b6_ options) {
+                    double _f2f8c_, ExtentOptions options) {
                     int sub_prim = 0;
                     if(_f37ba_ == null) goto some_error;
                     if(_f37ba_.Length == 0) goto some_error;
@@ -429,7 +429,7 @@ namespace GalriVia {
                 /// the hit test and the use of _f3792_ to gather snap points.
                 /// </summary>
                 public System.Collections.Generic.List<_s2d_> _f380b_(PointD point, PointD o, out PointD hit_point, System.Collections.Generic.List<PointD> _f2fa3_,
-                    double _f2f8c_, _c1b6_ options) { /* find prim in group */
+                    double _f2f8c_, ExtentOptions options) { /* find prim in group */
                     int sub_prim = 0;
                     if(_f37ba_ == null) goto some_error;
                     if(_f37ba_.Length == 0) goto some_error;
@@ -489,7 +489,7 @@ namespace GalriVia {
                 /// candidate counts only if the point it returns is still on the primitive.
                 /// </summary>
                 public System.Collections.Generic.List<_s2d_> _f380c_(PointD point, PointD _f242c_, PointD o, out PointD hit_point,
-                    System.Collections.Generic.List<PointD> _f2fa3_, double _f2f8c_, _c1b6_ options) {
+                    System.Collections.Generic.List<PointD> _f2fa3_, double _f2f8c_, ExtentOptions options) {
                     int sub_prim = 0;
                     // There is no separate empty-array check. An empty array simply skips the loop
                     // and returns the empty result.
@@ -538,7 +538,7 @@ namespace GalriVia {
                 /// Same flow as _f380c_, with _f3798_ deriving the point from _f242c_.
                 /// </summary>
                 public System.Collections.Generic.List<_s2d_> _f380d_(PointD point, PointD _f242c_, PointD o, out PointD hit_point,
-                    System.Collections.Generic.List<PointD> _f2fa3_, double _f2f8c_, _c1b6_ options) {
+                    System.Collections.Generic.List<PointD> _f2fa3_, double _f2f8c_, ExtentOptions options) {
                     int sub_prim = 0;
                     if(_f37ba_ == null) goto some_error;
                     if(!visible) goto some_error;

@@ -7,7 +7,7 @@ public partial class FTComponent : FTObject, IEnumerable
 {
     public partial class ComponentGraphics
     {
-        public partial class _c1b2_
+        public partial class LayerInfo
         {
             public partial struct _s2d_
             {

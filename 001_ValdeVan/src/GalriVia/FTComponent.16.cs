@@ -5,7 +5,7 @@ using System.Drawing.Drawing2D;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Linq;
-using static GalriVia.FTComponent.ComponentGraphics._c1b2_;
+using static GalriVia.FTComponent.ComponentGraphics.LayerInfo;
 using static GalriVia.FTObject;
 
 namespace GalriVia
@@ -15,7 +15,7 @@ namespace GalriVia
 #region 組件類Graphics對象
 		public partial class ComponentGraphics
 		{
-			public partial class _c1b2_
+			public partial class LayerInfo
 			{
 				public partial struct _s2d_
 				{
@@ -571,7 +571,7 @@ namespace GalriVia
 					/// = 5, scale_x = 2 gives (10+5)*2-5 = 25.
 					/// </summary>
 					private static void DrawPolyLine(Graphics g, PointD ori_point, PointD ref_point, PointD center, 
-						double scale_x, double scale_y, double c_rotation, double zoom, PointF offset, _c1b6_ options, 
+						double scale_x, double scale_y, double c_rotation, double zoom, PointF offset, ExtentOptions options, 
 						double line_scale_x, double line_scale_y, double line_rotation, double[] x_points, double[] y_points, Color color, 
 						Color fill_color, double thickness, LineStyle style, LineEndCap start_cap, LineEndCap end_cap, double corner_radius, bool draw_only_caps)
 					{

@@ -18,7 +18,7 @@ namespace GalriVia
     {
         public partial class ComponentGraphics
         {
-            public partial class _c1b2_
+            public partial class LayerInfo
             {
                 public partial struct _s2d_
                 {
@@ -524,7 +524,7 @@ namespace GalriVia
 
                                 try
                                 {
-                                    List<_c1b5_> parts = new List<_c1b5_>();
+                                    List<TextDrawItem> parts = new List<TextDrawItem>();
                                     var oldf = drawFont;
                                     var scriptFont = SharedResources.GetFont(null, drawFont.Name, oldf.Size * 0.7f, oldf.Style);
 
@@ -564,7 +564,7 @@ namespace GalriVia
                                                 oldf = scriptFont;
                                             else
                                                 oldf = drawFont;
-                                            parts.Add(new _c1b5_() { str = p.Text, font = oldf, _ff06_ = brush, x = (float)((pos + p.Location.X * scale)),
+                                            parts.Add(new TextDrawItem() { str = p.Text, font = oldf, _ff06_ = brush, x = (float)((pos + p.Location.X * scale)),
                                                 y = (float)(y1 + p.Location.Y), _f28ae_ = format, m=e.Transform});
                                             // extent is the rightmost reach of all parts and is
                                             // used afterwards to right-align or center the whole

@@ -26,7 +26,7 @@ namespace GalriVia
 
         public partial class ComponentGraphics
         {
-            public partial class _c1b2_
+            public partial class LayerInfo
             {
                 public partial struct _s2d_
                 {

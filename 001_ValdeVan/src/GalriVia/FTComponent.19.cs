@@ -9,7 +9,7 @@ namespace GalriVia
 		public partial class ComponentGraphics
 		{
 			/**** Structs ****/
-			public partial class _c1b2_ 
+			public partial class LayerInfo 
 			{
 				public partial struct _s2d_
 				{
@@ -586,7 +586,7 @@ namespace GalriVia
 					}
 
 					public bool Draw(System.Drawing.Graphics g, PointD ori_point, PointD ref_point,
-					double factorX, double factorY, double rotation, double zoom, System.Drawing.PointF offset, _c1b6_ options)
+					double factorX, double factorY, double rotation, double zoom, System.Drawing.PointF offset, ExtentOptions options)
 					{
 						// Convenience overload: passes a default reference point, unit factors and
 						// zero for the extra parameters of the full Draw.

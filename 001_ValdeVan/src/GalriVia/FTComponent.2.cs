@@ -114,7 +114,7 @@ namespace GalriVia
         {
             const bool include_width = true;
             const bool include_height = true;
-            ComponentGraphics._c1b2_._c1b6_ options = new ComponentGraphics._c1b2_._c1b6_(
+            ComponentGraphics.LayerInfo.ExtentOptions options = new ComponentGraphics.LayerInfo.ExtentOptions(
                 true, true, true, true,
                 include_width, include_height, true);
             options._f37cb_ = true;
@@ -563,7 +563,7 @@ namespace GalriVia
                     {
                         if (rich_text)
                         {
-                            ComponentGraphics._c1b2_._s2d_._f370d_(g, text, font, brush, (int)Math.Round(text_pos.X), (int)Math.Round(text_pos.Y), format);
+                            ComponentGraphics.LayerInfo._s2d_._f370d_(g, text, font, brush, (int)Math.Round(text_pos.X), (int)Math.Round(text_pos.Y), format);
                         }
                         else
                         {

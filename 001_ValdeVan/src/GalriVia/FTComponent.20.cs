@@ -20,7 +20,7 @@ public partial class FTComponent: FTObject, System.Collections.IEnumerable{
         /// <summary>
         /// Описывает геометрию нарисованного компонента
         /// </summary>
-        public partial class _c1b2_{
+        public partial class LayerInfo{
             /// <summary>
             /// Описывает фигуру
             /// </summary>
@@ -188,7 +188,7 @@ public partial class FTComponent: FTObject, System.Collections.IEnumerable{
                                     double zoom_x, double zoom_y, 
                                     out PointD hit_point, out int index,
                                     bool allow_line_crossing, int max_allowed_poly_intersections,
-                                    double tolerance, _c1b6_ options)
+                                    double tolerance, ExtentOptions options)
                 {
                   PointD p1=line.p1; double p1_x=p1.X, p1_y=p1.Y;
                   p1=line.p2; double p2_x=p1.X, p2_y=p1.Y;

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace GalriVia {
   public partial class FTComponent : FTObject, IEnumerable {
     public partial class ComponentGraphics {
-      public partial class _c1b2_ {
+      public partial class LayerInfo {
         public partial struct _s2d_ {
           /// <summary>
           /// Endpoint snap for one drawn element. Line and poly-line segments always return true
@@ -15,7 +15,7 @@ namespace GalriVia {
           /// </summary>
           public bool _f378c_(PointD point, PointD pref, double rotation, double offset_x, double offset_y,
                             double scale_x, double scale_y, bool check_outside, out PointD hit_point,
-                            List<PointD> snap_points, int index, double tolerance, _c1b6_ options) {
+                            List<PointD> snap_points, int index, double tolerance, ExtentOptions options) {
             double px = point.X, py = point.Y, rx = pref.X, ry = pref.Y;
             double r = options._f37cf_ ? rotation : 0;
             double sx = options._f37ce_ ? scale_x : 1;
@@ -207,7 +207,7 @@ namespace GalriVia {
           /// position; there is no snap_points output.
           /// </summary>
           public bool _f378e_(PointD point, PointD pref, double rotation, double offset_x, double offset_y,
-                            double scale_x, double scale_y, out PointD hit_point, double tolerance, _c1b6_ options) {
+                            double scale_x, double scale_y, out PointD hit_point, double tolerance, ExtentOptions options) {
             double px = point.X, py = point.Y, rx = pref.X, ry = pref.Y;
             double r = options._f37cf_ ? rotation : 0;
             double sx = options._f37ce_ ? scale_x : 1;
@@ -236,7 +236,7 @@ namespace GalriVia {
           /// </summary>
           public bool _f378f_(PointD point, PointD pref, double rotation, double offset_x, double offset_y,
                             double scale_x, double scale_y, bool check_outside, out PointD hit_point,
-                            List<PointD> snap_points, int index, double tolerance, _c1b6_ options) {
+                            List<PointD> snap_points, int index, double tolerance, ExtentOptions options) {
             double px = point.X, py = point.Y, rx = pref.X, ry = pref.Y;
             double r = options._f37cf_ ? rotation : 0;
             double sx = options._f37ce_ ? scale_x : 1;
@@ -467,7 +467,7 @@ namespace GalriVia {
           /// </summary>
           public bool _f3792_(PointD point, PointD pref, double rotation, double offset_x, double offset_y,
                             double scale_x, double scale_y, out PointD hit_point, List<PointD> snap_points, int index,
-                            double tolerance, _c1b6_ options) {
+                            double tolerance, ExtentOptions options) {
             double px = point.X, py = point.Y, rx = pref.X, ry = pref.Y;
             double r = options._f37cf_ ? rotation : 0;
             double sx = options._f37ce_ ? scale_x : 1;

@@ -7,7 +7,7 @@ namespace GalriVia
     {
         public partial class ComponentGraphics
         {
-            public partial class _c1b2_
+            public partial class LayerInfo
             {
                 public partial struct _s2d_
                 {
@@ -17,7 +17,7 @@ namespace GalriVia
                     /// nearer `point` in hit_point. The options flags switch rotation, scale and
                     /// offset on or off independently. `index` is not read.
                     /// </summary>
-                    public bool GetTangentPoint(PointD point, PointD from, PointD pref, double rotation, double offsetX, double offsetY, double scaleX, double scaleY, bool check_outside, out PointD hit_point, List<PointD> candidates, int index, double tolerance, _c1b6_ options)
+                    public bool GetTangentPoint(PointD point, PointD from, PointD pref, double rotation, double offsetX, double offsetY, double scaleX, double scaleY, bool check_outside, out PointD hit_point, List<PointD> candidates, int index, double tolerance, ExtentOptions options)
                     {
                         double px = point.X;
                         double py = point.Y;

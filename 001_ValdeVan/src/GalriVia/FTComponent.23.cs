@@ -16,7 +16,7 @@ namespace GalriVia
             /// <summary>
             /// Class containing information of graphic element of component
             /// </summary>
-            public partial class _c1b2_
+            public partial class LayerInfo
             {
                 public partial struct _s2d_
                 {
@@ -27,7 +27,7 @@ namespace GalriVia
                     /// receives the one nearest the test point. Returns false with hit_point at its
                     /// default when none is found.
                     /// </summary>
-                    public bool _f3798_(PointD point, PointD sourcePoint, PointD pref, double rotation, double offsetX, double offsetY, double scaleX, double scaleY, bool check_outside, out PointD hit_point, List<PointD> intersections, int index, double tolerance, _c1b6_ options)
+                    public bool _f3798_(PointD point, PointD sourcePoint, PointD pref, double rotation, double offsetX, double offsetY, double scaleX, double scaleY, bool check_outside, out PointD hit_point, List<PointD> intersections, int index, double tolerance, ExtentOptions options)
                     {
                         double px = point.X, py = point.Y;
                         // Each option flag disables one transform: rotation falls back to 0, scale

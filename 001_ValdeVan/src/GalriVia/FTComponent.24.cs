@@ -12,7 +12,7 @@ namespace GalriVia {
 
     public partial class ComponentGraphics {
 
-      public partial class _c1b2_ {
+      public partial class LayerInfo {
         public struct _s2c_ {
           public string _f36c2_;
           public double Multiplier;
@@ -51,7 +51,7 @@ namespace GalriVia {
           static double _f36e9_ = 6;
           static double _f36ea_ = 8;
           static double _f36eb_ = 4;
-          internal class _c1b5_ {
+          internal class TextDrawItem {
             public string str;
             public Font font;
             public SolidBrush _ff06_;
@@ -557,8 +557,8 @@ namespace GalriVia {
             }
           }
         }
-        public class _c1b6_ {
-          public _c1b6_(bool firstOption, bool secondOption, bool line_caps, bool scale, bool rotation, bool offset, bool offscreen_context) {
+        public class ExtentOptions {
+          public ExtentOptions(bool firstOption, bool secondOption, bool line_caps, bool scale, bool rotation, bool offset, bool offscreen_context) {
             _f37cc_ = firstOption;
             _f1511_ = secondOption;
             _f37cd_ = line_caps;
@@ -714,14 +714,14 @@ namespace GalriVia {
       public Color color;
       public LineStyle style;
     }
-    public class _c1b8_ : IComparer<FTComponent._s30_> {
-      public int Compare(FTComponent._s30_ first, FTComponent._s30_ second) {
+    public class SlotInfoComparer : IComparer<FTComponent.SlotInfo> {
+      public int Compare(FTComponent.SlotInfo first, FTComponent.SlotInfo second) {
         // Orders spans by the sum of left and right, which sorts them by midpoint without
         // dividing. Sums are not checked for overflow.
         return Math.Sign((first.left + first.right) - (second.left + second.right));
       }
     }
-    public partial class _c1b9_ {
+    public partial class ComponentModelInfo {
       /// <summary>
       /// True if cls matches one whole dot-separated part of MoName exactly, case-sensitive. "a.b"
       /// matches "b" but not "a.b".
@@ -828,8 +828,8 @@ namespace GalriVia {
       /// <summary>
       /// Make a copy of Parameter (deep)
       /// </summary>
-      public _c1b9_ Clone() {
-        var clone = (_c1b9_) MemberwiseClone();
+      public ComponentModelInfo Clone() {
+        var clone = (ComponentModelInfo) MemberwiseClone();
         if(Parameter != null) {
           var newParameter = new Dictionary<string, FTKB._c1ec_._c21c_>(Parameter.Count);
           foreach(string key in Parameter.Keys) {

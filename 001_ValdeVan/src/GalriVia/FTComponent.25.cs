@@ -216,9 +216,9 @@ namespace GalriVia
 			public bool Show = true;
 		}
 
-		public partial class _c1be_
+		public partial class SwitchingTableInfo
 		{
-			public partial class _c1bf_
+			public partial class SwitchingTableEntry
 			{
 				public string pin1;
 
@@ -233,12 +233,12 @@ namespace GalriVia
 				public long Id;
 			}
 
-			public FTComponent._c1be_._c1bf_[] Entries = new FTComponent._c1be_._c1bf_[0];
+			public FTComponent.SwitchingTableInfo.SwitchingTableEntry[] Entries = new FTComponent.SwitchingTableInfo.SwitchingTableEntry[0];
 		}
 
-		public partial class _c1c0_
+		public partial class TerminalInfo
 		{
-			public partial class _c1c1_
+			public partial class TerminalConnection
 			{
 				public string target;
 
@@ -252,11 +252,11 @@ namespace GalriVia
 
 				public long[] Ids;
 
-				public FTComponent._c1c0_._c1c1_ Clone()
+				public FTComponent.TerminalInfo.TerminalConnection Clone()
 				{
 					// MemberwiseClone shares arrays, so Ids is copied to keep the copy's ID list
 					// independent.
-					FTComponent._c1c0_._c1c1_ copy = (FTComponent._c1c0_._c1c1_)MemberwiseClone();
+					FTComponent.TerminalInfo.TerminalConnection copy = (FTComponent.TerminalInfo.TerminalConnection)MemberwiseClone();
 					if(Ids != null)
 					{
 						copy.Ids = (long[])Ids.Clone();
@@ -275,9 +275,9 @@ namespace GalriVia
 
 			public int level = 1;
 
-			public _c1c1_ Source = new _c1c1_();
+			public TerminalConnection Source = new TerminalConnection();
 
-			public _c1c1_ Destination = new _c1c1_();
+			public TerminalConnection Destination = new TerminalConnection();
 
 			public bool IsLocked;
 
@@ -325,20 +325,20 @@ namespace GalriVia
 				}
 			}
 
-			public FTComponent._c1c0_ Clone()
+			public FTComponent.TerminalInfo Clone()
 			{
 				// Source and Destination are cloned so that edits to a copy's connection ends do
 				// not affect the original.
-				FTComponent._c1c0_ copy = (FTComponent._c1c0_)MemberwiseClone();
+				FTComponent.TerminalInfo copy = (FTComponent.TerminalInfo)MemberwiseClone();
 				copy.Source = Source.Clone();
 				copy.Destination = Destination.Clone();
 				return copy;
 			}
 		}
 
-		public partial class _c1c2_
+		public partial class TerminalStripInfo
 		{
-			public partial class _c1c3_
+			public partial class TerminalEntry
 			{
 				public string Name;
 
@@ -348,20 +348,20 @@ namespace GalriVia
 
 				public string Label;
 
-				public FTComponent._c1c2_._c1c3_ Clone()
+				public FTComponent.TerminalStripInfo.TerminalEntry Clone()
 				{
-					return (FTComponent._c1c2_._c1c3_)MemberwiseClone();
+					return (FTComponent.TerminalStripInfo.TerminalEntry)MemberwiseClone();
 				}
 			}
 
-			public FTComponent._c1c2_._c1c3_[] terminals = new FTComponent._c1c2_._c1c3_[0];
+			public FTComponent.TerminalStripInfo.TerminalEntry[] terminals = new FTComponent.TerminalStripInfo.TerminalEntry[0];
 
-			public FTComponent._c1c2_ Clone()
+			public FTComponent.TerminalStripInfo Clone()
 			{
-				FTComponent._c1c2_ copy = (FTComponent._c1c2_)MemberwiseClone();
+				FTComponent.TerminalStripInfo copy = (FTComponent.TerminalStripInfo)MemberwiseClone();
 				if(terminals != null)
 				{
-					copy.terminals = new FTComponent._c1c2_._c1c3_[terminals.Length];
+					copy.terminals = new FTComponent.TerminalStripInfo.TerminalEntry[terminals.Length];
 					for(int i = 0; i < terminals.Length; i++)
 					{
 						copy.terminals[i] = terminals[i].Clone();
@@ -379,7 +379,7 @@ namespace GalriVia
 				try
 				{
 					int num = 1;
-					foreach(FTComponent._c1c2_._c1c3_ terminal in terminals)
+					foreach(FTComponent.TerminalStripInfo.TerminalEntry terminal in terminals)
 					{
 						if(terminal.Id == t_id)
 						{
@@ -399,7 +399,7 @@ namespace GalriVia
 			/// 1-based position, then a free terminal whose Name equals the designation, then the
 			/// first free terminal. Returns -1 when none is free.
 			/// </summary>
-			public int FindTerminalIndex(FTComponent._c1c0_ td)
+			public int FindTerminalIndex(FTComponent.TerminalInfo td)
 			{
 				try
 				{
@@ -478,9 +478,9 @@ namespace GalriVia
 			public Bitmap bmp;
 		}
 
-		public partial class _c1c5_
+		public partial class CableInfo
 		{
-			public partial class _c1c6_
+			public partial class CableWireEntry
 			{
 				public string Name;
 
@@ -490,15 +490,15 @@ namespace GalriVia
 
 				public long EndId = -1L;
 
-				public FTComponent._c1c5_._c1c6_ Clone()
+				public FTComponent.CableInfo.CableWireEntry Clone()
 				{
-					return (FTComponent._c1c5_._c1c6_)MemberwiseClone();
+					return (FTComponent.CableInfo.CableWireEntry)MemberwiseClone();
 				}
 			}
 
-			public List<FTComponent._c1c5_._c1c6_> wires = new List<FTComponent._c1c5_._c1c6_>();
+			public List<FTComponent.CableInfo.CableWireEntry> wires = new List<FTComponent.CableInfo.CableWireEntry>();
 
-			public FTComponent._c1c5_._c1c6_ MainWire;
+			public FTComponent.CableInfo.CableWireEntry MainWire;
 
 			public bool IsBundled;
 
@@ -526,14 +526,14 @@ namespace GalriVia
 				}
 			}
 
-			public FTComponent._c1c5_ Clone()
+			public FTComponent.CableInfo Clone()
 			{
 				// The wire list and MainWire are copied separately. MainWire becomes its own
 				// object even if it was one of the listed wires.
-				FTComponent._c1c5_ copy = (FTComponent._c1c5_)MemberwiseClone();
+				FTComponent.CableInfo copy = (FTComponent.CableInfo)MemberwiseClone();
 				if(wires != null)
 				{
-					copy.wires = new List<FTComponent._c1c5_._c1c6_>(wires.Count);
+					copy.wires = new List<FTComponent.CableInfo.CableWireEntry>(wires.Count);
 					for(int i = 0; i < wires.Count; i++)
 					{
 						copy.wires.Add(wires[i].Clone());
@@ -547,19 +547,19 @@ namespace GalriVia
 			}
 		}
 
-		public partial class _c1c7_
+		public partial class HarnessInfo
 		{
-			public partial class _c1c8_
+			public partial class HarnessCable
 			{
 				public long Id;
 
 				public string Name;
 
-				public FTComponent._c1c7_._c1c8_ Clone()
+				public FTComponent.HarnessInfo.HarnessCable Clone()
 				{
 					// A field-by-field copy. The result is equivalent to MemberwiseClone for these
 					// two fields.
-					return new FTComponent._c1c7_._c1c8_
+					return new FTComponent.HarnessInfo.HarnessCable
 					{
 						Id = Id,
 						Name = Name
@@ -567,16 +567,16 @@ namespace GalriVia
 				}
 			}
 
-			public List<FTComponent._c1c7_._c1c8_> cables = new List<FTComponent._c1c7_._c1c8_>();
+			public List<FTComponent.HarnessInfo.HarnessCable> cables = new List<FTComponent.HarnessInfo.HarnessCable>();
 
 			public int Count = 1;
 
-			public FTComponent._c1c7_ Clone()
+			public FTComponent.HarnessInfo Clone()
 			{
-				FTComponent._c1c7_ copy = (FTComponent._c1c7_)MemberwiseClone();
+				FTComponent.HarnessInfo copy = (FTComponent.HarnessInfo)MemberwiseClone();
 				if(cables != null)
 				{
-					copy.cables = new List<FTComponent._c1c7_._c1c8_>(cables.Count);
+					copy.cables = new List<FTComponent.HarnessInfo.HarnessCable>(cables.Count);
 					for(int i = 0; i < cables.Count; i++)
 					{
 						copy.cables.Add(cables[i].Clone());
@@ -586,7 +586,7 @@ namespace GalriVia
 			}
 		}
 
-		public partial class _c1c9_ : System.Collections.IEnumerable
+		public partial class DkiInfo : System.Collections.IEnumerable
 		{
 			private string partNr;
 
@@ -676,11 +676,11 @@ namespace GalriVia
 				}
 			}
 
-			public FTComponent._c1c9_ Clone(bool deep_copy)
+			public FTComponent.DkiInfo Clone(bool deep_copy)
 			{
 				// Each attribute is cloned, with deep_copy passed on to the ComponentAttribute
 				// clone.
-				FTComponent._c1c9_ copy = (FTComponent._c1c9_)MemberwiseClone();
+				FTComponent.DkiInfo copy = (FTComponent.DkiInfo)MemberwiseClone();
 				if(Attributes != null)
 				{
 					copy.Attributes = new List<FTComponent.ComponentAttribute>(Attributes.Count);
@@ -1004,7 +1004,7 @@ namespace GalriVia
 			}
 		}
 
-		public partial class _c1ca_
+		public partial class MeasuringChannelInfo
 		{
 			public long[] ConnectorIDs = new long[3];
 
@@ -1018,7 +1018,7 @@ namespace GalriVia
 
 			public bool ShowValue = true;
 
-			public _c142_ MeasuringKind;
+			public MeasuringChannel MeasuringKind;
 
 			public string ErrorText;
 
@@ -1038,7 +1038,7 @@ namespace GalriVia
 			/// Returns the part of the mapped text before the first colon, or "" when the type is
 			/// unmapped.
 			/// </summary>
-			public static string GetMeasuringName(_c142_ type)
+			public static string GetMeasuringName(MeasuringChannel type)
 			{
 				try
 				{
@@ -1053,11 +1053,11 @@ namespace GalriVia
 				return "";
 			}
 
-			public static bool IsFluidMeasuring(_c142_ type)
+			public static bool IsFluidMeasuring(MeasuringChannel type)
 			{
-				if(type!=_c142_.AbsolutePressure && type!=_c142_.RelativePressure && type!=_c142_.PressureDifference && type!=_c142_.HydraulicFlow && type!=_c142_.HydraulicVolume && type!=_c142_.PneumaticMassFlow)
+				if(type!=MeasuringChannel.AbsolutePressure && type!=MeasuringChannel.RelativePressure && type!=MeasuringChannel.PressureDifference && type!=MeasuringChannel.HydraulicFlow && type!=MeasuringChannel.HydraulicVolume && type!=MeasuringChannel.PneumaticMassFlow)
 				{
-					return type == _c142_.PneumaticMass;
+					return type == MeasuringChannel.PneumaticMass;
 				}
 				return true;
 			}
@@ -1066,20 +1066,20 @@ namespace GalriVia
 			/// The default value counts as neither fluid nor electric. Every other non-fluid kind
 			/// counts as electric.
 			/// </summary>
-			public static bool IsElectricMeasuring(_c142_ type)
+			public static bool IsElectricMeasuring(MeasuringChannel type)
 			{
-				if(type != default(_c142_))
+				if(type != default(MeasuringChannel))
 				{
 					return !IsFluidMeasuring(type);
 				}
 				return false;
 			}
 
-			public static bool IsPotentialMeasuring(_c142_ type)
+			public static bool IsPotentialMeasuring(MeasuringChannel type)
 			{
-				if(type!=_c142_.CurrentVoltage && type!=_c142_.RMSVoltageWithDC && type!=_c142_.RMSVoltageWithoutDC && type!=_c142_.AverageVoltage && type!=_c142_.AbsolutePressure && type!=_c142_.RelativePressure)
+				if(type!=MeasuringChannel.CurrentVoltage && type!=MeasuringChannel.RMSVoltageWithDC && type!=MeasuringChannel.RMSVoltageWithoutDC && type!=MeasuringChannel.AverageVoltage && type!=MeasuringChannel.AbsolutePressure && type!=MeasuringChannel.RelativePressure)
 				{
-					return type == _c142_.PressureDifference;
+					return type == MeasuringChannel.PressureDifference;
 				}
 				return true;
 			}
@@ -1088,7 +1088,7 @@ namespace GalriVia
 			/// An ID counts as connected only when it is positive. A type missing from
 			/// usedConnectorsMapping throws inside the try and yields false.
 			/// </summary>
-			public static bool LacksConnectors(_c142_ type, long con1ID, long con2ID, long con3ID)
+			public static bool LacksConnectors(MeasuringChannel type, long con1ID, long con2ID, long con3ID)
 			{
 				try
 				{
@@ -1252,7 +1252,7 @@ namespace GalriVia
 			/// Up to three IDs are taken from the array. Extra entries are ignored, and missing
 			/// ones stay 0, meaning not connected.
 			/// </summary>
-			public _c1ca_(long[] connector_ids, FTObject._c2f4_ type)
+			public MeasuringChannelInfo(long[] connector_ids, FTObject._c2f4_ type)
 			{
 				try
 				{
@@ -1283,9 +1283,9 @@ namespace GalriVia
 				param._f3da1_ = FTKB._c1ec_._c21c_._f3da0_.Variable;
 			}
 
-			public FTComponent._c1ca_ Clone()
+			public FTComponent.MeasuringChannelInfo Clone()
 			{
-				FTComponent._c1ca_ copy = (FTComponent._c1ca_)MemberwiseClone();
+				FTComponent.MeasuringChannelInfo copy = (FTComponent.MeasuringChannelInfo)MemberwiseClone();
 				// Connector IDs and the parameter get their own copies. ConnectorNames is still
 				// shared with the original.
 				copy.ConnectorIDs = new long[3]

@@ -3,18 +3,18 @@ using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.Security.Cryptography;
 using System.Windows.Forms;
-using MeasuringChannels = GalriVia.FTComponent._c1ca_._c142_;
+using MeasuringChannels = GalriVia.FTComponent.MeasuringChannelInfo.MeasuringChannel;
 
 namespace GalriVia
 {
 	public partial class FTComponent : FTObject, IEnumerable
 	{
-		public partial class _c1ca_
+		public partial class MeasuringChannelInfo
 		{
 			/**
 			 * IDs of the measuring channels
 			 */
-			public enum _c142_
+			public enum MeasuringChannel
 			{
 				/// <summary>
 				/// Members after None are numbered implicitly from 1, so inserting one shifts the
@@ -275,7 +275,7 @@ namespace GalriVia
 		}
 
 		/// <summary>
-		/// Same layout as _s30_, both with a length unit.
+		/// Same layout as SlotInfo, both with a length unit.
 		/// </summary>
 		public struct CylinderInfo
 		{
@@ -290,7 +290,7 @@ namespace GalriVia
 			public FTUnitLength unit;
 		}
 
-		public struct _s30_
+		public struct SlotInfo
 		{
 			public int number;
 

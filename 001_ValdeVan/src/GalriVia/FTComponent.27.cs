@@ -6,7 +6,7 @@ namespace GalriVia
         /// The owner a component stands for: _f35dd_ is the ID of the owning component (0 or less:
         /// none).
         /// </summary>
-        public class _c1a9_
+        public class OwnerInfo
         {
             public long _f35dd_;
         }

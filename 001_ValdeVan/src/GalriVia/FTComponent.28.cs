@@ -67,7 +67,7 @@ namespace GalriVia
         public bool _f39bf_ { get { return HasDigitalConnectors; } }
         public bool _f39c0_ { get { return HasGrafcetConnectors; } }
         public bool _f39c1_ { get { return HasConnectorsRecursive; } }
-        public _s30_[] _f3922_(bool use_mo_unit) { return GetSlotInfos(use_mo_unit); }
+        public SlotInfo[] _f3922_(bool use_mo_unit) { return GetSlotInfos(use_mo_unit); }
         public int _f3928_() { return GetNumberOfSlots(); }
         public bool _f39e0_(FTCircuit circ, FTProject prj) { return checkRecursionDeep(circ, prj); }
         public bool _f39e1_(FTCircuit circ, FTProject prj) { return checkRecursionDeepCR(circ, prj); }

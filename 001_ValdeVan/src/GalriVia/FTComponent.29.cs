@@ -5,17 +5,17 @@ namespace GalriVia
     // designation) that the files declare under another name, and the fields no file held.
     public partial class FTComponent
     {
-        public partial class _c1c0_
+        public partial class TerminalInfo
         {
-            public _c1c0_._c1c1_ _f34fe_ { get { return Source; } set { Source = value; } }
-            public _c1c0_._c1c1_ _f34ff_ { get { return Destination; } set { Destination = value; } }
+            public TerminalInfo.TerminalConnection _f34fe_ { get { return Source; } set { Source = value; } }
+            public TerminalInfo.TerminalConnection _f34ff_ { get { return Destination; } set { Destination = value; } }
             public string _f1080_, _f39ea_, _f39eb_, _f39ed_, _f34ce_, GroupMemberships;
-            public _c1c1_ internalConnection { get { return Source; } set { Source = value; } }
-            public _c1c1_ externalConnection { get { return Destination; } set { Destination = value; } }
+            public TerminalConnection internalConnection { get { return Source; } set { Source = value; } }
+            public TerminalConnection externalConnection { get { return Destination; } set { Destination = value; } }
             public string strip { get { return _f1080_; } set { _f1080_ = value; } }
             public bool _f28fd_, _f1285_, _f39ec_;
 
-            public partial class _c1c1_
+            public partial class TerminalConnection
             {
                 public long _f110e_ { get { return TargetId; } set { TargetId = value; } }
                 public string _f34f8_ { get { return TargetName; } set { TargetName = value; } }
@@ -24,13 +24,13 @@ namespace GalriVia
                 public long[] _f34fb_ { get { return Ids; } set { Ids = value; } }
             }
         }
-        public partial class _c1c2_
+        public partial class TerminalStripInfo
         {
             public int _f39f0_(long t_id) { return GetTerminalNumber(t_id); }
-            public int _f39f1_(_c1c0_ td) { return FindTerminalIndex(td); }
+            public int _f39f1_(TerminalInfo td) { return FindTerminalIndex(td); }
             public string[] _f39f3_(int p, out string p_string) { return GetTerminalList(p, out p_string); }
 
-            public partial class _c1c3_
+            public partial class TerminalEntry
             {
                 public long _fd4a_ { get { return Id; } set { Id = value; } }
                 public long iD { get { return Id; } set { Id = value; } }
@@ -39,16 +39,16 @@ namespace GalriVia
                 public bool _f39ef_ { get { return IsFree; } set { IsFree = value; } }
             }
         }
-        public partial class _c1c5_
+        public partial class CableInfo
         {
-            public _c1c5_._c1c6_ _f39f7_ { get { return MainWire; } set { MainWire = value; } }
+            public CableInfo.CableWireEntry _f39f7_ { get { return MainWire; } set { MainWire = value; } }
             public bool _f39f8_ { get { return IsBundled; } set { IsBundled = value; } }
             public int _f39f9_ { get { return Count; } set { Count = value; } }
             public bool _f39fa_ { get { return Visible; } set { Visible = value; } }
             public string _f39fb_ { get { return DefaultText; } set { DefaultText = value; } }
             public string _f39fd_ { get { return Text; } set { Text = value; } }
 
-            public partial class _c1c6_
+            public partial class CableWireEntry
             {
                 public long _f19be_ { get { return Id; } set { Id = value; } }
                 public long _f39f4_ { get { return StartId; } set { StartId = value; } }
@@ -56,27 +56,27 @@ namespace GalriVia
                 public string _f39f6_ { get { return Name; } set { Name = value; } }
             }
         }
-        public partial class _c1c7_
+        public partial class HarnessInfo
         {
             public int _f24d7_ { get { return Count; } set { Count = value; } }
 
-            public partial class _c1c8_
+            public partial class HarnessCable
             {
                 public long _fd4a_ { get { return Id; } set { Id = value; } }
                 public string _fd58_ { get { return Name; } set { Name = value; } }
             }
         }
-        public partial class _c1be_
+        public partial class SwitchingTableInfo
         {
-            public _c1be_._c1bf_[] _f39e8_ { get { return Entries; } set { Entries = value; } }
+            public SwitchingTableInfo.SwitchingTableEntry[] _f39e8_ { get { return Entries; } set { Entries = value; } }
 
-            public partial class _c1bf_
+            public partial class SwitchingTableEntry
             {
                 public long _fd4a_ { get { return Id; } set { Id = value; } }
                 public string _f39e7_, _f406_;
             }
         }
-        public partial class _c1c9_
+        public partial class DkiInfo
         {
             public string _f3a01_(SharedResources._c19f_ translations) { return GetDescription(translations); }
             public int _f3a02_ { get { return AttributeCount; } }
@@ -95,9 +95,9 @@ namespace GalriVia
             /// <summary>The catalogue entry's pneumatic identification (beside domain and build; 1 and 2 pick the text format of an inserted text, as the library window's symbol entries carry it).</summary>
             public int _f13db_ { get; set; }
         }
-        public partial class _c1ca_
+        public partial class MeasuringChannelInfo
         {
-            public static string _f3a26_(_c1ca_._c142_ type) { return GetMeasuringName(type); }
+            public static string _f3a26_(MeasuringChannelInfo.MeasuringChannel type) { return GetMeasuringName(type); }
             public long[] _f3a2d_ { get { return ConnectorIDs; } set { ConnectorIDs = value; } }
             public string[] _f3a2e_ { get { return ConnectorNames; } set { ConnectorNames = value; } }
             /// <summary>The number of probes placed (the writer saves the probes when there are any; the meter dialog compares it with _f3a39_).</summary>
@@ -107,7 +107,7 @@ namespace GalriVia
             /// <summary>Set back to 0 whenever the probes change (swapped or a tip deleted); nothing here reads it.</summary>
             public int _f3a31_;
             public bool _f3a32_ { get { return ShowValue; } set { ShowValue = value; } }
-            public _c1ca_._c142_ _f3a34_ { get { return MeasuringKind; } set { MeasuringKind = value; } }
+            public MeasuringChannelInfo.MeasuringChannel _f3a34_ { get { return MeasuringKind; } set { MeasuringKind = value; } }
             public string _f3a35_ { get { return ErrorText; } set { ErrorText = value; } }
             public bool _f3a36_ { get { return Recording; } set { Recording = value; } }
             public bool _f3a37_ { get { return Selected; } set { Selected = value; } }
@@ -116,7 +116,7 @@ namespace GalriVia
             public FTUnitTime _f3a3b_ { get { return Format; } set { Format = value; } }
             public bool _f3a33_;
         }
-        public partial class _c1b9_
+        public partial class ComponentModelInfo
         {
             public FTKB._c1ec_._c21c_ GetParameterByName(string name) { return _f1641_(name); }
             public string GetAttributeValue(string name) { return _f3960_(name); }
@@ -125,7 +125,7 @@ namespace GalriVia
             public FTKB._c1ec_._c21c_ SetAttributeValue(string name, double val) { return _f3962_(name, val); }
             public FTKB._c1ec_._c21c_ SetAttributeValue(string name, string val) { return _f3962_(name, val); }
         }
-        public partial class _c1bb_
+        public partial class SymbolData
         {
             public string sym_type { get { return _f52a_; } set { _f52a_ = value; } }
             public bool is_cross_reference { get { return _f3964_; } set { _f3964_ = value; } }

@@ -493,11 +493,11 @@ namespace GalriVia
 								}
 								// The TRI layer is created even when there is no sample to copy
 								// from, and it starts hidden.
-								ComponentGraphics._c1b2_ triangle = GraphProps._f3646_("TRI");
+								ComponentGraphics.LayerInfo triangle = GraphProps._f3646_("TRI");
 								FTComponent sample = SharedResources._f33aa_;
 								if (sample != null)
 								{
-									ComponentGraphics._c1b2_ sampleTriangle = sample.GraphProps._f364b_("TRI");
+									ComponentGraphics.LayerInfo sampleTriangle = sample.GraphProps._f364b_("TRI");
 									if (sampleTriangle != null)
 									{
 										triangle._f37e4_(sampleTriangle.Clone(true, true)._f37e1_);
@@ -508,11 +508,11 @@ namespace GalriVia
 							}
 							else if (_f34d1_.MoName != null && _f34d1_.MoName == "Pneu.Sensor.Flowmeter")
 							{
-								ComponentGraphics._c1b2_ volumeBar = GraphProps._f3646_("VOLM");
+								ComponentGraphics.LayerInfo volumeBar = GraphProps._f3646_("VOLM");
 								FTComponent flowSample = SharedResources._f33aa_;
 								if (flowSample != null)
 								{
-									ComponentGraphics._c1b2_ sampleBar = flowSample.GraphProps._f364b_("VOLM");
+									ComponentGraphics.LayerInfo sampleBar = flowSample.GraphProps._f364b_("VOLM");
 									if (sampleBar != null)
 									{
 										volumeBar._f37e4_(sampleBar.Clone(true, true)._f37e1_);
@@ -556,7 +556,7 @@ namespace GalriVia
 									offsetX = symbol.GraphProps.origin.X - symbol.GraphProps.extent.Width / 2.0 - connector.GraphProps._f3a8a_.X;
 									offsetY = symbol.GraphProps.origin.Y - symbol.GraphProps.extent.Height / 2.0 - connector.GraphProps._f3a8a_.Y;
 								}
-								ComponentGraphics._c1b2_ layer = symbol.GraphProps.Layers[0];
+								ComponentGraphics.LayerInfo layer = symbol.GraphProps.Layers[0];
 								layer._f37a6_(0.0 - offsetX, 0.0 - offsetY);
 								GraphProps.Layers[0]._f37e4_(layer._f37e1_);
 								GraphProps._f3621_ = ComponentGraphics._f361f_.Normal;
@@ -579,11 +579,11 @@ namespace GalriVia
 								arrowX = GraphProps.extent.Width / 2.0;
 								factor = -0.5;
 							}
-							ComponentGraphics._c1b2_ camera = GraphProps._f3646_("CAM");
+							ComponentGraphics.LayerInfo camera = GraphProps._f3646_("CAM");
 							FTComponent camSample = SharedResources._f33aa_;
 							if (camSample != null)
 							{
-								ComponentGraphics._c1b2_ sampleLayer = camSample.GraphProps._f364b_(elementName);
+								ComponentGraphics.LayerInfo sampleLayer = camSample.GraphProps._f364b_(elementName);
 								if (sampleLayer != null)
 								{
 									camera._f37e4_(sampleLayer.Clone(true, true)._f37e1_);

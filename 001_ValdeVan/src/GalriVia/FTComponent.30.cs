@@ -37,11 +37,11 @@ namespace GalriVia
         public ObjectType objecttype { get { return _f358f_; } set { _f358f_ = value; } }
         public ObjectType ObjectKind { get { return _f358f_; } set { _f358f_ = value; } }
         public bool isCable { get { return _f358f_ == ObjectType.Cable; } }
-        public _c1c0_ Terminal { get { return _e165_; } set { _e165_ = value; } }
-        public _c1c0_ terminal { get { return _e165_; } set { _e165_ = value; } }
-        public _c1c7_ CableBundle { get { return _e16b_; } set { _e16b_ = value; } }
+        public TerminalInfo Terminal { get { return _e165_; } set { _e165_ = value; } }
+        public TerminalInfo terminal { get { return _e165_; } set { _e165_ = value; } }
+        public HarnessInfo CableBundle { get { return _e16b_; } set { _e16b_ = value; } }
         public FTComponent GetTopParent() { return GetParentMostComponent(); }
-        public _c1c7_ Harness { get { return _e16b_; } set { _e16b_ = value; } }
+        public HarnessInfo Harness { get { return _e16b_; } set { _e16b_ = value; } }
         /// <summary>An attribute whose comment is the default-text keyword is read from the component's own attributes.</summary>
         public string eplanKeyInformation(string key) { return GetAttributeComment(key); }
         /// <summary>The component's only connector; null when it has none or several.</summary>
@@ -119,7 +119,7 @@ namespace GalriVia
                 public void Recalculate() { _f3679_(); }
             }
 
-            public partial class _c1b2_
+            public partial class LayerInfo
             {
                 public void Recalculate() { _f3679_(); }
                 public void ResetRect() { _f3679_(); }
@@ -145,7 +145,7 @@ namespace GalriVia
     {
         public FTObject._c2f4_ domain { get { return conType; } set { conType = value; } }
         public FTObject._c2f4_ connType { get { return conType; } set { conType = value; } }
-        public _c1cb_ custom_draw { get { return _f3a98_; } set { _f3a98_ = value; } }
+        public ConnectorLabelInfo custom_draw { get { return _f3a98_; } set { _f3a98_ = value; } }
         public int GetDirection() { return GetLineDirection(); }
         public bool IsHidden { get { return !GraphProps.visible; } }
         public bool IsTube { get { return IsFluid; } }

@@ -8,7 +8,7 @@ namespace GalriVia
     {
         public partial class ComponentGraphics
         {
-            public partial class _c1b2_
+            public partial class LayerInfo
             {
                 public partial struct _s2d_
                 {
@@ -22,7 +22,7 @@ namespace GalriVia
                     /// </summary>
                     public bool Draw(Graphics g, PointD ori_point, PointD ref_point, PointD offset,
                         double scale_x, double zoom_x, double scale_y, double zoom_y,
-                        double c_rotation, double rotation, double zoom, PointF origin, _c1b6_ options)
+                        double c_rotation, double rotation, double zoom, PointF origin, ExtentOptions options)
                     {
                         try
                         {
@@ -108,7 +108,7 @@ namespace GalriVia
                     /// </summary>
                     bool DrawRound(Graphics g, PointD ori_point, PointD ref_point, PointD offset,
                         double scale_x, double zoom_x, double scale_y, double zoom_y,
-                        double c_rotation, double rotation, double zoom, PointF origin, _c1b6_ options)
+                        double c_rotation, double rotation, double zoom, PointF origin, ExtentOptions options)
                     {
                         bool full = type == _f36cc_.Circle || type == _f36cc_.Ellipse;
                         double beg_a = full ? 0 : begin;

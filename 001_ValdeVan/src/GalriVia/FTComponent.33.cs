@@ -34,12 +34,12 @@ namespace GalriVia
             public long _f352a_ { get { return mIndex; } set { mIndex = value; } }
         }
 
-        public partial class _c1ca_
+        public partial class MeasuringChannelInfo
         {
-            public static bool _f3a28_(_c1ca_._c142_ type) { return IsFluidMeasuring(type); }
-            public static bool _f3a29_(_c1ca_._c142_ type) { return IsElectricMeasuring(type); }
-            public static bool _f3a2a_(_c1ca_._c142_ type) { return IsPotentialMeasuring(type); }
-            public static bool _f3a2b_(_c1ca_._c142_ type, long con1ID, long con2ID, long con3ID) { return LacksConnectors(type, con1ID, con2ID, con3ID); }
+            public static bool _f3a28_(MeasuringChannelInfo.MeasuringChannel type) { return IsFluidMeasuring(type); }
+            public static bool _f3a29_(MeasuringChannelInfo.MeasuringChannel type) { return IsElectricMeasuring(type); }
+            public static bool _f3a2a_(MeasuringChannelInfo.MeasuringChannel type) { return IsPotentialMeasuring(type); }
+            public static bool _f3a2b_(MeasuringChannelInfo.MeasuringChannel type, long con1ID, long con2ID, long con3ID) { return LacksConnectors(type, con1ID, con2ID, con3ID); }
             public FTObject._c2f4_ _c2f4_ { get { return Domain; } }
         }
 

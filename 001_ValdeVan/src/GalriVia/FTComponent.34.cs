@@ -19,11 +19,11 @@ namespace GalriVia
         public string GetAttributeLinkId(string name) { return _f3519_(name); }
         public long GetAttributeObjectId(string name) { return _f351b_(name); }
         public FTObject._c2f4_ GetTriConType() { FTConnector[] c = GetAllConnectors(); return c.Length > 0 ? c[0].conType : FTObject._c2f4_.NA; }
-        public _c1be_ SwitchingTable { get { return _f3a45_; } set { _f3a45_ = value; } }
-        public _c1bb_ Symbol { get { return _f3a3c_; } }
-        public _c1bb_ switch_info { get { return _f3a3c_; } }
+        public SwitchingTableInfo SwitchingTable { get { return _f3a45_; } set { _f3a45_ = value; } }
+        public SymbolData Symbol { get { return _f3a3c_; } }
+        public SymbolData switch_info { get { return _f3a3c_; } }
         public FTConnector[] GetSwitchConnectors(bool a, bool b, bool american) { return GetConnectorsInOrder(a, b, american); }
-        public _c1b9_ TypeInfo { get { return _f34d1_; } }
+        public ComponentModelInfo TypeInfo { get { return _f34d1_; } }
         public bool is_grafcet { get { return _f35d4_; } }
         public bool is_grafcet_step { get { return _f35d0_; } }
         public string cross_reference_uri { get { return _f35c0_; } set { _f35c0_ = value; } }
@@ -44,7 +44,7 @@ namespace GalriVia
         public void CreateInternal()
         {
             if (GraphProps.Layers != null)
-                foreach (ComponentGraphics._c1b2_ layer in GraphProps.Layers)
+                foreach (ComponentGraphics.LayerInfo layer in GraphProps.Layers)
                     layer?._f3679_();
             GraphProps.ResetRects();
         }
@@ -62,19 +62,19 @@ namespace GalriVia
         public string GetLabelDesignation(bool simple_recursive, FTCircuit comp_circ, FTCircuit ref_circ, FTProject prj, out bool tolerance_format) { tolerance_format = false; return designation; }
         public string GetEndDesignation(bool attached_to_end, FTCircuit comp_circ, FTCircuit ref_circ, FTProject prj, out bool tolerance_format) { tolerance_format = false; return designation; }
 
-        public partial class _c1c9_
+        public partial class DkiInfo
         {
             public string FormatDescription(SharedResources._c19f_ t) { return _f3a01_(t); }
         }
 
-        public partial class _c1c0_
+        public partial class TerminalInfo
         {
             public string jumpers { get { return _f39ed_; } set { _f39ed_ = value; } }
         }
 
-        public partial class _c1c2_
+        public partial class TerminalStripInfo
         {
-            public partial class _c1c3_
+            public partial class TerminalEntry
             {
                 public long item_id { get { return Id; } set { Id = value; } }
                 public long terminal_id { get { return Id; } set { Id = value; } }
@@ -84,25 +84,25 @@ namespace GalriVia
             }
         }
 
-        public partial class _c1c7_
+        public partial class HarnessInfo
         {
-            public partial class _c1c8_
+            public partial class HarnessCable
             {
                 public long cable_id { get { return Id; } set { Id = value; } }
                 public string designation { get { return Name; } set { Name = value; } }
             }
         }
 
-        public partial class _c1c5_
+        public partial class CableInfo
         {
             public bool is_virtual, alien_wire;
             public string harness_designation;
         }
 
-        public partial class _c1be_
+        public partial class SwitchingTableInfo
         {
-            public _c1bf_[] entries { get { return Entries; } set { Entries = value; } }
-            public partial class _c1bf_
+            public SwitchingTableEntry[] entries { get { return Entries; } set { Entries = value; } }
+            public partial class SwitchingTableEntry
             {
                 public string type { get { return _f406_; } set { _f406_ = value; } }
                 public string location { get { return _f39e7_; } set { _f39e7_ = value; } }
@@ -110,13 +110,13 @@ namespace GalriVia
             }
         }
 
-        public partial class _c1bb_
+        public partial class SymbolData
         {
             public string name { get { return _f52a_; } }
             public bool on { get { return _f3966_; } }
         }
 
-        public partial class _c1b9_
+        public partial class ComponentModelInfo
         {
             public string GetParameter(string name) { return _f3960_(name); }
         }
@@ -130,7 +130,7 @@ namespace GalriVia
             public RectangleD GetTextExtent() { return GetRealExtent(); }
             public bool component_name_Suffix_without_component_style;
 
-            public partial class _c1b2_
+            public partial class LayerInfo
             {
                 public FTConnector[] connector { get { return _f37bc_; } set { _f37bc_ = value; } }
                 public _s2d_[] prim { get { return _f37e1_; } }
@@ -164,7 +164,7 @@ namespace GalriVia
         public ComponentConnectorInfo connector_info;
         public string designation2_effectiv;
 
-        public partial class _c1cc_
+        public partial class ConnectorGraphics
         {
             public ref PointD cOrigin => ref position;
         }
@@ -175,9 +175,9 @@ namespace GalriVia
         public bool IsPointOnLineX(double x) { return _f354d_(x); }
         public bool IsPointOnLineY(double y) { return _f354e_(y); }
         public void _reset_linepos() { _f3585_(); }
-        public _c1a6_ LevelInfo { get { return _f353a_; } set { _f353a_ = value; } }
+        public LineLevel LevelInfo { get { return _f353a_; } set { _f353a_ = value; } }
 
-        public partial class _c1a5_
+        public partial class LineGraphics
         {
             public int previousHighlighted { get { return _f3520_; } set { _f3520_ = value; } }
         }

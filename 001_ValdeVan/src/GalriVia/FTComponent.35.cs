@@ -24,15 +24,15 @@ namespace GalriVia
         /// <summary>The grid position ("column\trow") of the component on the page division.</summary>
         public string GridPosition { get { return plc_address; } }
         // The simulation model of the component (its model name and parameters).
-        public _c1b9_ _prop_model { get { return _f34d1_; } set { _f34d1_ = value; } }
-        public _c1b9_ ModelInfo { get { return _f34d1_; } set { _f34d1_ = value; } }
-        public _c1b9_ compDef { get { return _f34d1_; } set { _f34d1_ = value; } }
-        public _c1b9_ StdPart { get { return _f34d1_; } set { _f34d1_ = value; } }
+        public ComponentModelInfo _prop_model { get { return _f34d1_; } set { _f34d1_ = value; } }
+        public ComponentModelInfo ModelInfo { get { return _f34d1_; } set { _f34d1_ = value; } }
+        public ComponentModelInfo compDef { get { return _f34d1_; } set { _f34d1_ = value; } }
+        public ComponentModelInfo StdPart { get { return _f34d1_; } set { _f34d1_ = value; } }
         // The designation details (system, inherited parts, the reference to another object).
         public DetailedDesignation ExtProps { get { return _f34d7_; } set { _f34d7_ = value; } }
         public DetailedDesignation TagProps { get { return _f34d7_; } set { _f34d7_ = value; } }
 
-        public partial class _c1b9_
+        public partial class ComponentModelInfo
         {
             public FTKB._c1ec_._c21c_ FindParameter(string name) { return GetParameterByName(name); }
         }
@@ -49,12 +49,12 @@ namespace GalriVia
             public long refid { get { return _f14d8_; } set { _f14d8_ = value; } }
         }
 
-        public partial class _c1c0_
+        public partial class TerminalInfo
         {
-            public _c1c1_ External { get { return externalConnection; } set { externalConnection = value; } }
-            public _c1c1_ Internal { get { return internalConnection; } set { internalConnection = value; } }
+            public TerminalConnection External { get { return externalConnection; } set { externalConnection = value; } }
+            public TerminalConnection Internal { get { return internalConnection; } set { internalConnection = value; } }
 
-            public partial class _c1c1_
+            public partial class TerminalConnection
             {
                 public long ConnectorId { get { return TargetId; } set { TargetId = value; } }
                 public long[] ConnectorIds { get { return Ids; } set { Ids = value; } }
@@ -62,7 +62,7 @@ namespace GalriVia
             }
         }
 
-        public partial class _c1ca_
+        public partial class MeasuringChannelInfo
         {
             /// <summary>The number of probes the measuring kind uses.</summary>
             public int _f3a39_ { get { return UsedConnectorCount; } }
@@ -72,9 +72,9 @@ namespace GalriVia
         public FTConnector[] _f39b7_(List<FTComponent> comps) { return GetMatchingConnectorsInComponentList(comps); }
         public static HashSet<FTConnector> _f39b7_(FTCircuit.ComponentList<FTComponent> comps) { return GetMatchingConnectorsInComponentList(comps); }
 
-        public partial class _c1c2_
+        public partial class TerminalStripInfo
         {
-            public partial class _c1c3_
+            public partial class TerminalEntry
             {
                 public long ComponentId { get { return Id; } set { Id = value; } }
                 public long connected_object_id { get { return Id; } set { Id = value; } }
@@ -82,28 +82,28 @@ namespace GalriVia
             }
         }
 
-        public partial class _c1c5_
+        public partial class CableInfo
         {
-            public partial class _c1c6_
+            public partial class CableWireEntry
             {
                 public long connectId { get { return Id; } set { Id = value; } }
                 public string text_cid { get { return Name; } set { Name = value; } }
             }
         }
 
-        public partial class _c1c9_
+        public partial class DkiInfo
         {
             public ComponentAttribute Find(long id) { return GetAttributeById(id); }
             public ComponentAttribute Find(string name) { return FindAttribute(name); }
             public string _f3519_(string name) { return GetAttributeComment(name); }
         }
 
-        public partial class _c1c7_
+        public partial class HarnessInfo
         {
             /// <summary>The number of wires of the bundle (what the cable dialog sets).</summary>
             public int nofWires { get { return _f24d7_; } set { _f24d7_ = value; } }
 
-            public partial class _c1c8_
+            public partial class HarnessCable
             {
                 public long connected_object_id { get { return Id; } set { Id = value; } }
             }
@@ -128,9 +128,9 @@ namespace GalriVia
             public double block_scale_y { get { return scale_height; } set { scale_height = value; } }
             public TriConStyle style { get { return triConStyle; } set { triConStyle = value; } }
             public TriConStyle tri_con_style { get { return triConStyle; } set { triConStyle = value; } }
-            public bool AddPrims(_c1b2_._s2d_[] prims, int layer) { return _f37e5_(prims, layer); }
+            public bool AddPrims(LayerInfo._s2d_[] prims, int layer) { return _f37e5_(prims, layer); }
 
-            public partial class _c1b2_
+            public partial class LayerInfo
             {
                 public _s2d_[] prims { get { return _f37ba_; } set { _f37ba_ = value; } }
                 public bool RemovePrim(_s2d_ prim) { return RemovePrimitives(new List<_s2d_> { prim }); }

@@ -52,7 +52,7 @@ namespace GalriVia
                     string con3n = "";
                     // Only the first layer whose name starts with "CON" is used. Its name selects
                     // the matching template layer.
-                    foreach ( ComponentGraphics._c1b2_ ge in this.GraphProps.Layers)
+                    foreach ( ComponentGraphics.LayerInfo ge in this.GraphProps.Layers)
                     {
                         if ( ge.name.StartsWith( "CON"))
                         {
@@ -62,7 +62,7 @@ namespace GalriVia
                         }
                     }
 
-                    foreach ( ComponentGraphics._c1b2_ ge in assembly_comp.GraphProps.Layers)
+                    foreach ( ComponentGraphics.LayerInfo ge in assembly_comp.GraphProps.Layers)
                     {
                         if ( ge.name == con3n)
                         {
@@ -118,11 +118,11 @@ namespace GalriVia
                     // swallows, leaving the drawing unchanged.
                     Hashtable ht = new Hashtable();
                     { // collect layers
-                        foreach (ComponentGraphics._c1b2_ ge in assembly_comp.GraphProps.Layers)
+                        foreach (ComponentGraphics.LayerInfo ge in assembly_comp.GraphProps.Layers)
                         {
                             FTComponent ov = new FTComponent(ObjectType.Component);
-                            ov.GraphProps.Layers = new ComponentGraphics._c1b2_[1];
-                            ComponentGraphics._c1b2_ ge1 = ge.Clone(true, true);
+                            ov.GraphProps.Layers = new ComponentGraphics.LayerInfo[1];
+                            ComponentGraphics.LayerInfo ge1 = ge.Clone(true, true);
                             ov.GraphProps.Layers[0] = ge1;
                             ge1.reference_x = ge1.reference_y = 0;
                             RectangleD ex1 = ge1.GetRealExtent();
@@ -170,7 +170,7 @@ namespace GalriVia
                     }
 
                     {
-                        List<ComponentGraphics._c1b2_> layers = new List<ComponentGraphics._c1b2_>();
+                        List<ComponentGraphics.LayerInfo> layers = new List<ComponentGraphics.LayerInfo>();
 
                         bool is_tandem = false;
                         bool is_double_rod = false;
@@ -206,7 +206,7 @@ namespace GalriVia
                         // connector layer
                         if ( oD1_1 != null)
                         {
-                            ComponentGraphics._c1b2_ d1_g = oD1_1.GraphProps.Layers[0].Clone(true, true);
+                            ComponentGraphics.LayerInfo d1_g = oD1_1.GraphProps.Layers[0].Clone(true, true);
                             if ( d1_g._f37bc_ != null)
                             {
                                 char cng = 'A';
@@ -262,7 +262,7 @@ namespace GalriVia
                         // body
                         if ( oB2 != null)
                         {
-                            ComponentGraphics._c1b2_ cyl_body = oB2.GraphProps.Layers[0].Clone(true, true);
+                            ComponentGraphics.LayerInfo cyl_body = oB2.GraphProps.Layers[0].Clone(true, true);
                             layers.Add( cyl_body);
                         }
 
@@ -272,7 +272,7 @@ namespace GalriVia
                         // piston
                         if ( piston != null)
                         {
-                            ComponentGraphics._c1b2_ d1_piston = piston.GraphProps.Layers[0].Clone( true, true);
+                            ComponentGraphics.LayerInfo d1_piston = piston.GraphProps.Layers[0].Clone( true, true);
                             if ( is_tandem)
                             {
                                 // Every "S" in the name is replaced, not just the suffix. If no
@@ -299,7 +299,7 @@ namespace GalriVia
                         // damping
                         if ( oB1 != null)
                         {
-                            ComponentGraphics._c1b2_ d1_with = oB1.GraphProps.Layers[0].Clone( true, true);
+                            ComponentGraphics.LayerInfo d1_with = oB1.GraphProps.Layers[0].Clone( true, true);
                             if ( is_tandem)
                             {
                                 string damping_name = d1_with.name.Replace( "S", "T");
@@ -324,7 +324,7 @@ namespace GalriVia
                         // rod
                         if ( piston_rod != null)
                         {
-                            ComponentGraphics._c1b2_ dg_lc = piston_rod.GraphProps.Layers[0].Clone( true, true);
+                            ComponentGraphics.LayerInfo dg_lc = piston_rod.GraphProps.Layers[0].Clone( true, true);
                             // The extra rod piece (LC_T or LC_S) is added only for rods ending _3,
                             // _4 or _6. A missing lookup throws, is swallowed, and only that piece
                             // is skipped.
@@ -332,7 +332,7 @@ namespace GalriVia
                             {
                                 if ( dg_lc.name.EndsWith( "_3") || dg_lc.name.EndsWith( "_4") || dg_lc.name.EndsWith( "_6"))
                                 {
-                                    ComponentGraphics._c1b2_ d1_lc = ((FTComponent)ht[ is_tandem ? "LC_T" : "LC_S"]).GraphProps.Layers[0].Clone( true, true);
+                                    ComponentGraphics.LayerInfo d1_lc = ((FTComponent)ht[ is_tandem ? "LC_T" : "LC_S"]).GraphProps.Layers[0].Clone( true, true);
                                     if ( oB1 != null)
                                         d1_lc.reference_x += damping_margin;
                                     layers.Add( d1_lc);
@@ -352,7 +352,7 @@ namespace GalriVia
 
                                     // Middle parts follow the rod offset: 6, plus 3 with
                                     // cushioning, plus 12 with a piston, plus len*30.
-                                    ComponentGraphics._c1b2_ d1_mc = oMcR.GraphProps.Layers[0].Clone( true, true);
+                                    ComponentGraphics.LayerInfo d1_mc = oMcR.GraphProps.Layers[0].Clone( true, true);
                                     d1_mc.reference_x += max_spring_len_ratio;
                                     if ( oB1 != null)
                                         d1_mc.reference_x += damping_margin;
@@ -416,7 +416,7 @@ namespace GalriVia
                         // springs
                         if ( oD2_1 != null)
                         {
-                            ComponentGraphics._c1b2_ d1_lsp = oD2_1.GraphProps.Layers[0].Clone( true, true);
+                            ComponentGraphics.LayerInfo d1_lsp = oD2_1.GraphProps.Layers[0].Clone( true, true);
                             if ( is_tandem)
                             {
                                 string lul2 = d1_lsp.name.Replace("_S", "_T");
@@ -440,7 +440,7 @@ namespace GalriVia
 
                         if ( oD2_2 != null)
                         {
-                            ComponentGraphics._c1b2_ d1_rsp = oD2_2.GraphProps.Layers[0].Clone( true, true);
+                            ComponentGraphics.LayerInfo d1_rsp = oD2_2.GraphProps.Layers[0].Clone( true, true);
                             if ( is_tandem)
                             {
                                 string lur2 = d1_rsp.name.Replace("_S", "_T");
@@ -470,8 +470,8 @@ namespace GalriVia
                             // Current layers that carry connectors are kept by name, so connector
                             // objects (and their connections) can be moved onto rebuilt layers
                             // with the same name.
-                            Dictionary<string, ComponentGraphics._c1b2_> old_layers = new Dictionary<string, ComponentGraphics._c1b2_>();
-                            foreach (ComponentGraphics._c1b2_ ge in GraphProps.Layers)
+                            Dictionary<string, ComponentGraphics.LayerInfo> old_layers = new Dictionary<string, ComponentGraphics.LayerInfo>();
+                            foreach (ComponentGraphics.LayerInfo ge in GraphProps.Layers)
                             {
                                 if (ge._f37bc_ != null && ge._f37bc_.Length != 0)
                                 {
@@ -492,8 +492,8 @@ namespace GalriVia
                                 // update layers, remove unecessary connections, and check old layers
 
                                 int layer_index = 0;
-                                GraphProps.Layers = new ComponentGraphics._c1b2_[layers.Count];
-                                foreach ( ComponentGraphics._c1b2_ ge in layers)
+                                GraphProps.Layers = new ComponentGraphics.LayerInfo[layers.Count];
+                                foreach ( ComponentGraphics.LayerInfo ge in layers)
                                 {
                                     GraphProps.Layers[layer_index++] = ge;
                                     // A layer that existed before takes over the old connector
@@ -501,7 +501,7 @@ namespace GalriVia
                                     // only the layers that disappeared.
                                     if ( old_layers.ContainsKey( ge.name))
                                     {
-                                        ComponentGraphics._c1b2_ ge2 = old_layers[ ge.name];
+                                        ComponentGraphics.LayerInfo ge2 = old_layers[ ge.name];
                                         ge._f37bc_ = ge2._f37bc_;
                                         ge._f37be_ = ge2._f37be_;
                                         ge.reference_y_before_move = ge2.reference_y_before_move;
@@ -533,7 +533,7 @@ namespace GalriVia
                                     // discarded connector.
                                     if ( remove_lost_connector_objects && old_layers.Count > 0)
                                     {
-                                        foreach ( ComponentGraphics._c1b2_ ge in old_layers.Values)
+                                        foreach ( ComponentGraphics.LayerInfo ge in old_layers.Values)
                                         {
                                             foreach ( FTConnector conn0 in ge._f37bc_)
                                             {
@@ -642,7 +642,7 @@ namespace GalriVia
                                     double y_min = 0;
                                     double y_max = 0;
 
-                                    foreach ( ComponentGraphics._c1b2_ ge in GraphProps.Layers)
+                                    foreach ( ComponentGraphics.LayerInfo ge in GraphProps.Layers)
                                     {
                                         RectangleD ex1 = ge.GetRealExtent();
                                         if ( ex1.X < x_min)
@@ -662,7 +662,7 @@ namespace GalriVia
 
                                     double d = 0;
 
-                                    foreach ( ComponentGraphics._c1b2_ ge in GraphProps.Layers)
+                                    foreach ( ComponentGraphics.LayerInfo ge in GraphProps.Layers)
                                     {
                                         ge.reference_x -= cx;
                                         ge.reference_y -= cy;
@@ -734,9 +734,9 @@ namespace GalriVia
         /// Adds a clone of lc's first layer, shifted right by x, and returns it so the caller can
         /// adjust it further.
         /// </summary>
-        ComponentGraphics._c1b2_ _f1524_(List<ComponentGraphics._c1b2_> layers, FTComponent lc, double x)
+        ComponentGraphics.LayerInfo _f1524_(List<ComponentGraphics.LayerInfo> layers, FTComponent lc, double x)
         {
-            ComponentGraphics._c1b2_ layer = lc.GraphProps.Layers[0].Clone(true, true);
+            ComponentGraphics.LayerInfo layer = lc.GraphProps.Layers[0].Clone(true, true);
 
             layer.reference_x += x;
             layers.Add(layer);
@@ -746,9 +746,9 @@ namespace GalriVia
 		/// Appends a body segment at x and advances x by that segment's width, so consecutive calls
 		/// place segments side by side. count tracks how many were added.
 		/// </summary>
-		static void _f91e_(FTComponent body, List<ComponentGraphics._c1b2_> layers, ref double x, ref int count)
+		static void _f91e_(FTComponent body, List<ComponentGraphics.LayerInfo> layers, ref double x, ref int count)
 		{
-			ComponentGraphics._c1b2_ cyl_body1 = body.GraphProps.Layers[0].Clone(true, true);
+			ComponentGraphics.LayerInfo cyl_body1 = body.GraphProps.Layers[0].Clone(true, true);
 			cyl_body1.reference_x += x;
 			RectangleD ex1 = cyl_body1.GetRealExtent();
 			layers.Add(cyl_body1);

@@ -52,7 +52,7 @@ namespace GalriVia
 					v_conns_pos.Add(v_conn, v_conn.GraphProps._f3a8a_);
 				}
 				RectangleD v_template_extent = default(RectangleD);
-				foreach (ComponentGraphics._c1b2_ v_layer in v_comp_in.GraphProps.Layers)
+				foreach (ComponentGraphics.LayerInfo v_layer in v_comp_in.GraphProps.Layers)
 				{
 					// Only the template layer named "CON" plus the pin count is used as the size
 					// reference. For example, pins = 4 matches "CON4".
@@ -62,7 +62,7 @@ namespace GalriVia
 						break;
 					}
 				}
-				foreach (ComponentGraphics._c1b2_ v_layer in GraphProps.Layers)
+				foreach (ComponentGraphics.LayerInfo v_layer in GraphProps.Layers)
 				{
 					if (v_layer.name.Equals("CON" + pins.ToString()))
 					{
@@ -113,13 +113,13 @@ namespace GalriVia
 				FTComponent v_domsym = null;
                 #endregion
                 #region Generate body
-                foreach (ComponentGraphics._c1b2_ v_comp_layer in v_comp_in.GraphProps.Layers)
+                foreach (ComponentGraphics.LayerInfo v_comp_layer in v_comp_in.GraphProps.Layers)
 				{
                     FTComponent v_comp = new FTComponent(ObjectType.Component);
-                    v_comp.GraphProps.Layers = new ComponentGraphics._c1b2_[1];
+                    v_comp.GraphProps.Layers = new ComponentGraphics.LayerInfo[1];
 					// Layers are deep-cloned with their reference reset to 0,0, so changes to
 					// positions never reach the template.
-					ComponentGraphics._c1b2_ v_layer = v_comp_layer.Clone(true, true);
+					ComponentGraphics.LayerInfo v_layer = v_comp_layer.Clone(true, true);
 					v_comp.GraphProps.Layers[0] = v_layer;
 					v_layer.reference_x = v_layer.reference_y = 0d;
 					RectangleD v_extent = v_layer.GetRealExtent();
@@ -346,7 +346,7 @@ namespace GalriVia
 				_f34d1_._f3962_("aFR", _f3f64_ && _f3f65_ ? 5 : 10);
 
 				#endregion
-				List<ComponentGraphics._c1b2_> v_layout = new List<ComponentGraphics._c1b2_>();
+				List<ComponentGraphics.LayerInfo> v_layout = new List<ComponentGraphics.LayerInfo>();
 				double v_offsetShift = 0d;
 				FTConnector v_internalPilotLabelL_mech = null;
 				FTConnector v_internalPilotLabelL_elec = null;
@@ -373,7 +373,7 @@ namespace GalriVia
 						// Left-side parts are added directly at negative x, before any body
 						// exists. That is why these checks compare against 0 without
 						// v_offsetShift.
-						ComponentGraphics._c1b2_ v_mechComp = v_springl_selected_comp.GraphProps.Layers[0].Clone(true, true);
+						ComponentGraphics.LayerInfo v_mechComp = v_springl_selected_comp.GraphProps.Layers[0].Clone(true, true);
 						v_layout.Add(v_mechComp);
 						v_internalPilotLabelL_mech = v_mechComp._f37ef_(_c2f4_.MechanicalLabel);
 						if (v_mechl_selected_comp != null || v_pilotl_selected_comp != null)
@@ -410,7 +410,7 @@ namespace GalriVia
 					}
 					if (v_mechl_selected_comp != null)
 					{
-						ComponentGraphics._c1b2_ v_manualComp = v_mechl_selected_comp.GraphProps.Layers[0].Clone(true, true);
+						ComponentGraphics.LayerInfo v_manualComp = v_mechl_selected_comp.GraphProps.Layers[0].Clone(true, true);
 						v_layout.Add(v_manualComp);
 						if (v_pilotl_selected_comp != null)
 						{
@@ -445,7 +445,7 @@ namespace GalriVia
 					}
 					if (v_pilotl_selected_comp != null)
 					{
-						ComponentGraphics._c1b2_ v_pilotComp = v_pilotl_selected_comp.GraphProps.Layers[0].Clone(true, true);
+						ComponentGraphics.LayerInfo v_pilotComp = v_pilotl_selected_comp.GraphProps.Layers[0].Clone(true, true);
 						v_layout.Add(v_pilotComp);
 						v_internalPilotLabelL_elec = v_pilotComp._f37ef_(_c2f4_.ElectricLabel);
 						v_internalPilotLabelL_pneu = v_pilotComp._f37ef_(_c2f4_.Pneumatic);
@@ -545,7 +545,7 @@ namespace GalriVia
 					}
 					if (v_springr_selected_comp != null)
 					{
-						ComponentGraphics._c1b2_ v_mechComp = _f1524_(v_layout, v_springr_selected_comp, v_offsetShift);
+						ComponentGraphics.LayerInfo v_mechComp = _f1524_(v_layout, v_springr_selected_comp, v_offsetShift);
 						v_internalPilotLabelR_mech = v_mechComp._f37ef_(_c2f4_.MechanicalLabel);
 						if (v_mechr_selected_comp != null || v_pilotr_selected_comp != null)
 						{
@@ -577,7 +577,7 @@ namespace GalriVia
 					}
 					if (v_mechr_selected_comp != null)
 					{
-						ComponentGraphics._c1b2_ v_manualComp = _f1524_(v_layout, v_mechr_selected_comp, v_offsetShift);
+						ComponentGraphics.LayerInfo v_manualComp = _f1524_(v_layout, v_mechr_selected_comp, v_offsetShift);
 						if (v_pilotr_selected_comp != null)
 						{
 							v_manualComp._f247_ = 0.7;
@@ -610,7 +610,7 @@ namespace GalriVia
 					}
 					if (v_pilotr_selected_comp != null)
 					{
-						ComponentGraphics._c1b2_ v_pilotComp = _f1524_(v_layout, v_pilotr_selected_comp, v_offsetShift);
+						ComponentGraphics.LayerInfo v_pilotComp = _f1524_(v_layout, v_pilotr_selected_comp, v_offsetShift);
 						v_internalPilotLabelR_elec = v_pilotComp._f37ef_(_c2f4_.ElectricLabel);
 						v_internalPilotLabelR_pneu = v_pilotComp._f37ef_(_c2f4_.Pneumatic);
 						v_internalPilotLabelR_hyd = v_pilotComp._f37ef_(_c2f4_.Hydraulic);
@@ -637,12 +637,12 @@ namespace GalriVia
 				if (v_layout.Count > 0)
 				{
 					PointD v_prevReferenceCorner = new PointD(); // Corner where connectors are attached, might not be origin.
-					Dictionary<string, ComponentGraphics._c1b2_> v_prevLayers = new Dictionary<string, ComponentGraphics._c1b2_>();
+					Dictionary<string, ComponentGraphics.LayerInfo> v_prevLayers = new Dictionary<string, ComponentGraphics.LayerInfo>();
 					Dictionary<long, PointD> v_prevConnLocations = new Dictionary<long, PointD>();
 					// Previous layers are indexed by name so the rebuilt layers can reclaim their
 					// connectors. Duplicate layer names or connector IDs make Add throw, which
 					// aborts the rest of the rebuild through the outer catch.
-					foreach (ComponentGraphics._c1b2_ v_prevLayer in GraphProps.Layers)
+					foreach (ComponentGraphics.LayerInfo v_prevLayer in GraphProps.Layers)
 					{
 						if (v_prevLayer._f37bc_ != null && v_prevLayer._f37bc_.Length > 0)
 						{
@@ -664,17 +664,17 @@ namespace GalriVia
 					int v_index3 = 0;
 					// This replaces the previous layer array. From here on the old layers are
 					// reachable only through v_prevLayers.
-					GraphProps.Layers = new ComponentGraphics._c1b2_[v_layout.Count];
+					GraphProps.Layers = new ComponentGraphics.LayerInfo[v_layout.Count];
 
 					#region Grouping layers
-					foreach (ComponentGraphics._c1b2_ v_layer2 in v_layout)
+					foreach (ComponentGraphics.LayerInfo v_layer2 in v_layout)
 					{
 						GraphProps.Layers[v_index3++] = v_layer2;
 
 						// making sure that any existing connections are not lost
 						if (v_prevLayers.ContainsKey(v_layer2.name))
 						{
-							ComponentGraphics._c1b2_ v_matchingLayer = v_prevLayers[v_layer2.name];
+							ComponentGraphics.LayerInfo v_matchingLayer = v_prevLayers[v_layer2.name];
 							// A layer that was present before keeps its old connector objects, so
 							// any attached conduits and labels stay connected.
 							v_layer2._f37be_ = v_matchingLayer._f37be_;
@@ -719,7 +719,7 @@ namespace GalriVia
 					// remove_lost_connector_obects is set.
 					if (remove_lost_connector_obects && v_prevLayers.Count > 0)
 					{
-						foreach (ComponentGraphics._c1b2_ v_prevLayer in v_prevLayers.Values)
+						foreach (ComponentGraphics.LayerInfo v_prevLayer in v_prevLayers.Values)
 						{
 							foreach (FTConnector v_prevConn in v_prevLayer._f37bc_)
 							{
@@ -853,7 +853,7 @@ namespace GalriVia
 					double v_maxy = 0d;
 					double v_corner_shift = 0d;
 					#region Locating the new origin
-					foreach (ComponentGraphics._c1b2_ v_col in GraphProps.Layers)
+					foreach (ComponentGraphics.LayerInfo v_col in GraphProps.Layers)
 					{
 						RectangleD v_r = v_col.GetRealExtent();
 						if (v_r.X < v_minx)
@@ -879,7 +879,7 @@ namespace GalriVia
 					double v_center_x = (v_minx + v_maxx) / 2.0;
 					double v_center_y = (v_miny + v_maxy) / 2.0;
 
-					foreach (ComponentGraphics._c1b2_ v_col in GraphProps.Layers)
+					foreach (ComponentGraphics.LayerInfo v_col in GraphProps.Layers)
 					{
 						v_col.reference_x -= v_center_x;
 						v_col.reference_y -= v_center_y;

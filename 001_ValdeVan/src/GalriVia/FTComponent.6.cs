@@ -126,7 +126,7 @@ namespace GalriVia
 							 int act_elpneu_y_pos, int spring_y_pos, int act_mech_y_pos, int act_man_y_pos, int act_elpneu_x_pos, int act_mech_x_pos, int act_man_x_pos, 
 							 double act_mech_xy_scal, double act_man_xy_scal, 
 							 FTComponent spring, 
-							 List<ComponentGraphics._c1b2_> layers, 
+							 List<ComponentGraphics.LayerInfo> layers, 
 							 ref double x, 
 							 ref FTConnector mech, ref FTConnector el, ref FTConnector pneu, ref FTConnector hyd)
 		{
@@ -156,7 +156,7 @@ namespace GalriVia
 			// Insert the electric/pneumatic/hydraulic actuator
 			if (act_elpneu != null)
 			{
-				ComponentGraphics._c1b2_ lyrs = _f1524_(layers, act_elpneu, x);
+				ComponentGraphics.LayerInfo lyrs = _f1524_(layers, act_elpneu, x);
 				// The connectors are taken from the inserted copy, and the ref parameters are
 				// overwritten only for actuators that exist; otherwise the caller's values stay.
 				el = lyrs._f37ef_(_c2f4_.ElectricLabel);
@@ -173,7 +173,7 @@ namespace GalriVia
 			// Insert the mechanical actuator
 			if (act_mech != null)
 			{
-				ComponentGraphics._c1b2_ lyrs = _f1524_(layers, act_mech, x);
+				ComponentGraphics.LayerInfo lyrs = _f1524_(layers, act_mech, x);
 				mech = lyrs._f37ef_(_c2f4_.MechanicalLabel);
 
 				lyrs.reference_y -= cellHeight / 2 * act_mech_y_pos;
@@ -186,7 +186,7 @@ namespace GalriVia
 			// Insert a manual actuator
 			if (act_man != null)
 			{
-				ComponentGraphics._c1b2_ lyrs = _f1524_(layers, act_man, x);
+				ComponentGraphics.LayerInfo lyrs = _f1524_(layers, act_man, x);
 
 				lyrs.reference_y -= cellHeight / 2 * act_man_y_pos;
 				lyrs.reference_x += dir * (cellWidth * 3 / 4 * act_man_x_pos);
@@ -254,7 +254,7 @@ namespace GalriVia
 	each LineDrawCommand in the layer, compares its endpoints and scales the
 	line only if the x1 and x2 values are the same.
 	*/
-	private static void _f38f9_(double act_xy_scal, ComponentGraphics._c1b2_ layer)
+	private static void _f38f9_(double act_xy_scal, ComponentGraphics.LayerInfo layer)
 	{
 		// Handle scale expansion
 		layer._f247_ = act_xy_scal;
@@ -266,20 +266,20 @@ namespace GalriVia
 		if (!FTCompare._f3bf1_(act_xy_scal, 1f))
 		{
 			// Initalize a new array of the same length as passed in array
-			ComponentGraphics._c1b2_._s2d_[] act_xy_scal_adj = new ComponentGraphics._c1b2_._s2d_[layer.get_prim_count];
+			ComponentGraphics.LayerInfo._s2d_[] act_xy_scal_adj = new ComponentGraphics.LayerInfo._s2d_[layer.get_prim_count];
 
 			// For each line drawing command
 			int i = 0;
 			// Commands are cloned, and the layer is replaced in one call afterwards, so the source
 			// layer's commands are never changed while they are iterated. The array size comes
 			// from get_prim_count and must match the number of commands enumerated.
-			foreach (ComponentGraphics._c1b2_._s2d_ command in layer._f37e1_)
+			foreach (ComponentGraphics.LayerInfo._s2d_ command in layer._f37e1_)
 			{
 				// Copy from the original layer
 				act_xy_scal_adj[i] = command.Clone();
 
 				// Ensure the scaling is in fact needed
-				if (act_xy_scal_adj[i]._f36d0_ == ComponentGraphics._c1b2_._s2d_._f36cc_.Line
+				if (act_xy_scal_adj[i]._f36d0_ == ComponentGraphics.LayerInfo._s2d_._f36cc_.Line
 					&& FTCompare._f3bf1_(act_xy_scal_adj[i].x1, act_xy_scal_adj[i].x2)
 					&& FTCompare._f4083_(act_xy_scal_adj[i].x1)
 					&& FTCompare._f4083_(act_xy_scal_adj[i].y1))

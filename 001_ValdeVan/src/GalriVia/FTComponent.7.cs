@@ -28,10 +28,10 @@ namespace GalriVia
             // already present is never added twice, so equal primitives collapse to the first one
             // met.
             Hashtable seen = new Hashtable();
-            List<FTComponent.ComponentGraphics._c1b2_._s2d_> prims = new List<FTComponent.ComponentGraphics._c1b2_._s2d_>();
+            List<FTComponent.ComponentGraphics.LayerInfo._s2d_> prims = new List<FTComponent.ComponentGraphics.LayerInfo._s2d_>();
             List<FTConnector> connectors = new List<FTConnector>();
             int index = 0;
-            foreach (FTComponent.ComponentGraphics._c1b2_ layer in component.GraphProps.Layers)
+            foreach (FTComponent.ComponentGraphics.LayerInfo layer in component.GraphProps.Layers)
             {
                 // A layer with neither primitives nor the counted value skips the shift. Its
                 // connectors are then neither collected nor moved.
@@ -59,14 +59,14 @@ namespace GalriVia
                     }
                     if (layer.get_prim_count > 0)
                     {
-                        foreach (FTComponent.ComponentGraphics._c1b2_._s2d_ prim in layer._f37e1_)
+                        foreach (FTComponent.ComponentGraphics.LayerInfo._s2d_ prim in layer._f37e1_)
                         {
-                            if (prim._f36d0_ != FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Marker)
+                            if (prim._f36d0_ != FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Marker)
                             {
                                 // The clone is what goes into the merged layer, so the source
                                 // layers are left as they were.
-                                FTComponent.ComponentGraphics._c1b2_._s2d_ m = prim.Clone();
-                                if (m._f36d0_ == FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Text)
+                                FTComponent.ComponentGraphics.LayerInfo._s2d_ m = prim.Clone();
+                                if (m._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Text)
                                 {
                                     // These two fields are copied back by hand after the clone,
                                     // which suggests Clone does not carry them over for text.
@@ -93,7 +93,7 @@ namespace GalriVia
                     }
                 }
             }
-            List<FTComponent.ComponentGraphics._c1b2_._s2d_> optimized = prims;
+            List<FTComponent.ComponentGraphics.LayerInfo._s2d_> optimized = prims;
             try
             {
                 // Merges collinear, overlapping lines with the same thickness, style and colour.
@@ -106,14 +106,14 @@ namespace GalriVia
                     // equal. For example, 12.34567 becomes 123457 and merges with 12.345671.
                     // Values finer than 1/10000 are lost in merged lines.
                     double scale = 10000;
-                    optimized = new List<FTComponent.ComponentGraphics._c1b2_._s2d_>(prims.Count);
+                    optimized = new List<FTComponent.ComponentGraphics.LayerInfo._s2d_>(prims.Count);
                     Hashtable verticalLines = new Hashtable();
                     Hashtable horizontalLines = new Hashtable();
-                    foreach (FTComponent.ComponentGraphics._c1b2_._s2d_ prim in prims)
+                    foreach (FTComponent.ComponentGraphics.LayerInfo._s2d_ prim in prims)
                     {
                         // Only lines with no end caps on either side are merged. Merging capped
                         // lines would move or drop the arrow heads.
-                        if (prim._f36d0_ == FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Line && prim._f3527_ == LineEndCap.CAP_NONE && prim._f3528_ == LineEndCap.CAP_NONE)
+                        if (prim._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Line && prim._f3527_ == LineEndCap.CAP_NONE && prim._f3528_ == LineEndCap.CAP_NONE)
                         {
                             long x1 = (long)Math.Round(prim.x1 * scale);
                             long y1 = (long)Math.Round(prim.y1 * scale);
@@ -260,7 +260,7 @@ namespace GalriVia
                     {
                         foreach (FTComponent._c1b7_ segment in (List<FTComponent._c1b7_>)verticalLines[lineX])
                         {
-                            FTComponent.ComponentGraphics._c1b2_._s2d_ item = new FTComponent.ComponentGraphics._c1b2_._s2d_();
+                            FTComponent.ComponentGraphics.LayerInfo._s2d_ item = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
                             // Rebuilds each merged segment as a new capless line, dividing by the
                             // same scale to return to drawing units.
                             item.AddLine(lineX / scale, segment._f2f9c_ / scale, lineX / scale, segment.end / scale, segment._f38ff_ / scale, segment.color, segment.style, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
@@ -271,7 +271,7 @@ namespace GalriVia
                     {
                         foreach (FTComponent._c1b7_ segment in (List<FTComponent._c1b7_>)horizontalLines[lineY])
                         {
-                            FTComponent.ComponentGraphics._c1b2_._s2d_ item = new FTComponent.ComponentGraphics._c1b2_._s2d_();
+                            FTComponent.ComponentGraphics.LayerInfo._s2d_ item = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
                             item.AddLine(segment._f2f9c_ / scale, lineY / scale, segment.end / scale, lineY / scale, segment._f38ff_ / scale, segment.color, segment.style, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
                             optimized.Add(item);
                         }
@@ -316,7 +316,7 @@ namespace GalriVia
             {
                 if (this.GraphProps != null && this.GraphProps.Layers != null)
                 {
-                    foreach (FTComponent.ComponentGraphics._c1b2_ layer in this.GraphProps.Layers)
+                    foreach (FTComponent.ComponentGraphics.LayerInfo layer in this.GraphProps.Layers)
                     {
                         if (layer._f37bc_ != null)
                         {
@@ -820,7 +820,7 @@ namespace GalriVia
         {
             try
             {
-                foreach (FTComponent.ComponentGraphics._c1b2_ layer in this.GraphProps.Layers)
+                foreach (FTComponent.ComponentGraphics.LayerInfo layer in this.GraphProps.Layers)
                 {
                     layer._f3679_();
                 }

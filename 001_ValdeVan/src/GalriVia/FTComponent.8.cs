@@ -91,7 +91,7 @@ namespace GalriVia
                 if (con != null)
                 {
                     connectors = new List<DomainTools.FTConnector>();
-                    foreach (FTComponent.ComponentGraphics._c1b2_ layer in GraphProps.Layers)
+                    foreach (FTComponent.ComponentGraphics.LayerInfo layer in GraphProps.Layers)
                     {
                         if (layer.Connectors != null)
                         {
@@ -449,9 +449,9 @@ namespace GalriVia
         /// dictionary keys label0.., pos0.., pos_l_0.., pos_r_0... Only position sensors return
         /// anything.
         /// </summary>
-        public FTComponent._s30_[] GetSlotInfos(bool use_mo_unit)
+        public FTComponent.SlotInfo[] GetSlotInfos(bool use_mo_unit)
         {
-            List<FTComponent._s30_> temp_slots = new List<_s30_>();
+            List<FTComponent.SlotInfo> temp_slots = new List<SlotInfo>();
             if (!this.is_position_sensor)
             {
                 return temp_slots.ToArray();
@@ -499,7 +499,7 @@ namespace GalriVia
                                     left = temp;
                                 }
 
-                                _s30_ info = new _s30_()
+                                SlotInfo info = new SlotInfo()
                                  {
                                      number = i,
                                      label = label_str,
@@ -571,7 +571,7 @@ namespace GalriVia
                                     pr = pl;
                                     pl = temp;
                                 }
-                                _s30_ new_info = new _s30_()
+                                SlotInfo new_info = new SlotInfo()
                                  {
                                      number = count,
                                      label = u_name,
@@ -593,7 +593,7 @@ namespace GalriVia
                 catch { }
             }
             var sorted = temp_slots.ToArray();
-            Array.Sort(sorted, new FTComponent._c1b8_());
+            Array.Sort(sorted, new FTComponent.SlotInfoComparer());
             return sorted;
         }
 

@@ -34,8 +34,8 @@ namespace GalriVia {
 					// centre.
 					Rotate(-a, x, y, true);
 				}
-				ComponentGraphics._c1b2_._c1b6_ p;
-				p = new ComponentGraphics._c1b2_._c1b6_(true, true, true, true, true, true, true);
+				ComponentGraphics.LayerInfo.ExtentOptions p;
+				p = new ComponentGraphics.LayerInfo.ExtentOptions(true, true, true, true, true, true, true);
 				RectangleD r = GraphProps.GetRealExtent(p);
 				GraphProps.origin = new PointD(r.X, r.Y);
 				GraphProps.extent = new FTSize(r.Width, r.Height);
@@ -105,12 +105,12 @@ namespace GalriVia {
 					// Only Normal and show_source_of_link are copied onto connectors. Other states
 					// leave connector states unchanged.
 					foreach (FTConnector c in GetAllConnectors()) {
-						c.GraphProps.state = FTConnector._c1cc_.State.Normal;
+						c.GraphProps.state = FTConnector.ConnectorGraphics.State.Normal;
 					}
 				}
 				if (state == ComponentGraphics._f361c_._f12e0_) {
 					foreach (FTConnector c in GetAllConnectors()) {
-						c.GraphProps.state = FTConnector._c1cc_.State._f12e0_;
+						c.GraphProps.state = FTConnector.ConnectorGraphics.State._f12e0_;
 					}
 				}
 				

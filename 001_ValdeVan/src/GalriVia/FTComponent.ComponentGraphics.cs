@@ -8,7 +8,7 @@ namespace GalriVia
 	{
 		public partial class ComponentGraphics
 		{
-			public partial class _c1b2_
+			public partial class LayerInfo
 			{
 				public partial struct _s2d_
 				{
@@ -19,7 +19,7 @@ namespace GalriVia
 					/// is true, points beyond a line's ends or an arc's span also count, and the
 					/// corners of a circle or ellipse's bounding box snap.
 					/// </summary>
-					public bool _f377b_(PointD point, PointD pref, double rotation, double offsetX, double offsetY, double scaleX, double scaleY, bool check_outside, out PointD hit_point, out bool onShape, out int index, double tolerance, _c1b6_ options)
+					public bool _f377b_(PointD point, PointD pref, double rotation, double offsetX, double offsetY, double scaleX, double scaleY, bool check_outside, out PointD hit_point, out bool onShape, out int index, double tolerance, ExtentOptions options)
 					{
 						double px = point.X;
 						double py = point.Y;
@@ -662,7 +662,7 @@ namespace GalriVia
 					/// </summary>
 					public bool GetYPoint(PointD point, PointD pref, double rotation, double offsetX,
 						double offsetY, double scaleX, double scaleY, bool check_outside,
-						out PointD hit_point, int index, _c1b6_ options)
+						out PointD hit_point, int index, ExtentOptions options)
 					{
 						try
 						{

@@ -13,7 +13,7 @@ namespace GalriVia
     public partial class FTComponent
     {
         // All the user configurable data for the part ...
-        public partial class _c1b9_
+        public partial class ComponentModelInfo
         {
             // Indicates whether a value (value includes bool, int, and string) with the specified name is included.
             public bool _f395f_(string name, out int val)

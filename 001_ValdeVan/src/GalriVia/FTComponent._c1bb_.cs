@@ -14,7 +14,7 @@ namespace GalriVia
         /// Symbol-related settings for a component. _f52a_ is a symbol name looked up
         /// case-insensitively by upper-casing it.
         /// </summary>
-        public partial class _c1bb_
+        public partial class SymbolData
         {
             public string _f52a_;
             public bool _f3963_;
@@ -71,9 +71,9 @@ namespace GalriVia
             /// <summary>
             /// The copy is shallow, so the clone shares the same _f3968_ list with the original.
             /// </summary>
-            public _c1bb_ Clone()
+            public SymbolData Clone()
             {
-                return (_c1bb_)this.MemberwiseClone();
+                return (SymbolData)this.MemberwiseClone();
             }
         }
     }

@@ -10,12 +10,12 @@ namespace GalriVia
     public partial class FTComponent
     {
         // A type used to represent a menu item like object in a GUI display
-        public class _c1bc_
+        public class EventHandlerItem
         {
             /// <summary>
             /// A GUI menu entry: an object kind, an action, and the obj string the action targets.
             /// </summary>
-            public _c1bc_(_f3969_ t, string o, _f396a_ a)
+            public EventHandlerItem(_f3969_ t, string o, _f396a_ a)
             {
                 _f396b_ = t;
                 _f520_ = a;

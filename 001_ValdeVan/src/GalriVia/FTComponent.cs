@@ -12,11 +12,11 @@ namespace GalriVia
         public string _f35c0_;
         public bool _f35c1_;
         public bool _f35c2_;
-        public FTComponent._c1a9_ _f35df_;
+        public FTComponent.OwnerInfo _f35df_;
         public long _f9de_;
         public string _f1d2c_;
         public string _f35fd_;
-        public List<FTComponent._c1bc_> event_handlers;
+        public List<FTComponent.EventHandlerItem> event_handlers;
         public FTCircuit.ComponentList<FTComponent> _f3977_;
         public FTComponent GroupParent;
         public FTComponent _f3978_;
@@ -31,15 +31,15 @@ namespace GalriVia
         public bool _f3997_;
         public FTObject _f39c4_;
         private string _f34ce_;
-        public FTComponent._c1ca_ _e16f_;
-        public FTComponent._c1bb_ _f3a3c_;
+        public FTComponent.MeasuringChannelInfo _e16f_;
+        public FTComponent.SymbolData _f3a3c_;
         public Dictionary<string, string> Slots;
-        public FTComponent._c1c9_ DKI;
-        public FTComponent._c1c0_ _e165_;
-        public FTComponent._c1c2_ TerminalStrip;
-        public FTComponent._c1c7_ _e16b_;
-        public FTComponent._c1be_ _f3a45_;
-        public FTComponent._c1c5_ Cable;
+        public FTComponent.DkiInfo DKI;
+        public FTComponent.TerminalInfo _e165_;
+        public FTComponent.TerminalStripInfo TerminalStrip;
+        public FTComponent.HarnessInfo _e16b_;
+        public FTComponent.SwitchingTableInfo _f3a45_;
+        public FTComponent.CableInfo Cable;
         public FTComponent._c1c4_ _f3a46_;
         public List<FTComponent.ComponentAttribute> UserAttributes;
         private FTConnector[] _f3a48_;
@@ -55,7 +55,7 @@ namespace GalriVia
             // treats names starting with "?" as unset.
             _f358f_ = _f240a_;
             designation = "?" + ID.ToString();
-            DKI = new FTComponent._c1c9_();
+            DKI = new FTComponent.DkiInfo();
         }
 
         // Constructor 2
@@ -67,7 +67,7 @@ namespace GalriVia
             // display_in_lists feeds _f127b_, which decides list visibility in _f35a9_.
             _f127b_ = display_in_lists;
             designation = "?" + ID.ToString();
-            DKI = new FTComponent._c1c9_();
+            DKI = new FTComponent.DkiInfo();
         }
 
         // ============================================================
@@ -101,7 +101,7 @@ namespace GalriVia
 
         private bool _f39e6_ = true;
         public FTComponent.ComponentGraphics GraphProps = new FTComponent.ComponentGraphics();
-        public FTComponent._c1b9_ _f34d1_ = new FTComponent._c1b9_();
+        public FTComponent.ComponentModelInfo _f34d1_ = new FTComponent.ComponentModelInfo();
 
         // DesignationPos
         public DesignationPos _f3a44_ = DesignationPos.NW;

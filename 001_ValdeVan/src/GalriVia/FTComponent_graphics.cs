@@ -14,7 +14,7 @@ namespace GalriVia
     {
         public partial class ComponentGraphics
         {
-            public partial class _c1b2_
+            public partial class LayerInfo
             {
                 // String drawing function
                 public partial struct _s2d_

@@ -7,7 +7,7 @@ namespace GalriVia
     public partial class FTConnector
     {
         /// <summary>How the connector stands in its symbol's library: kind, owner and links.</summary>
-        public FTConnector._c1cb_ _f3a98_;
+        public FTConnector.ConnectorLabelInfo _f3a98_;
 
         /// <summary>The text component that shows this connector's designation.</summary>
         public FTComponent _f3a9a_;
@@ -50,7 +50,7 @@ namespace GalriVia
         /// it is virtual and inherited from a sub-symbol (_f3a79_), the IDs of the component that
         /// owns it (_f3a7c_) and of linked objects, and its reference text.
         /// </summary>
-        public class _c1cb_
+        public class ConnectorLabelInfo
         {
             public string _f13f0_;
             public bool _f3a79_;
@@ -66,13 +66,13 @@ namespace GalriVia
             public string description;
             public bool editable = true;
 
-            public FTConnector._c1cb_ Clone()
+            public FTConnector.ConnectorLabelInfo Clone()
             {
-                return (FTConnector._c1cb_)MemberwiseClone();
+                return (FTConnector.ConnectorLabelInfo)MemberwiseClone();
             }
         }
 
-        public partial class _c1cc_
+        public partial class ConnectorGraphics
         {
             /// <summary>Rotation of the connector within its symbol, in degrees.</summary>
             public double _f3a8c_;
@@ -81,17 +81,17 @@ namespace GalriVia
 
             public ref PointD _f3a8b_ => ref savedPosition;
 
-            public FTConnector._c1cc_.State _f3521_
+            public FTConnector.ConnectorGraphics.State _f3521_
             {
                 get { return previousState; }
                 set { previousState = value; }
             }
 
             public bool _f352e_ { get { return HasNoSpecialState; } }
-            public bool _f352d_(FTConnector._c1cc_._f3522_ state) { return HasSpecialState(state); }
-            public bool _f352d_(params FTConnector._c1cc_._f3522_[] states) { foreach (FTConnector._c1cc_._f3522_ s in states) if (HasSpecialState(s)) return true; return false; }
-            public void _f352f_(FTConnector._c1cc_._f3522_ state) { SetSpecialState(state); }
-            public void _f3530_(FTConnector._c1cc_._f3522_ state) { ClearSpecialState(state); }
+            public bool _f352d_(FTConnector.ConnectorGraphics._f3522_ state) { return HasSpecialState(state); }
+            public bool _f352d_(params FTConnector.ConnectorGraphics._f3522_[] states) { foreach (FTConnector.ConnectorGraphics._f3522_ s in states) if (HasSpecialState(s)) return true; return false; }
+            public void _f352f_(FTConnector.ConnectorGraphics._f3522_ state) { SetSpecialState(state); }
+            public void _f3530_(FTConnector.ConnectorGraphics._f3522_ state) { ClearSpecialState(state); }
             public void _f3532_() { ResetSpecialStates(); }
         }
     }

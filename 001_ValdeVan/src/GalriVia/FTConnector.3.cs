@@ -28,7 +28,7 @@ namespace GalriVia
         /// <summary>Offset of the connector text from the connector position.</summary>
         public PointD _f3a9f_;
 
-        public partial class _c1cc_
+        public partial class ConnectorGraphics
         {
             public ref PointD offset => ref position;
             public PointD NonInverted_Connect_To_Graphical_Point { get { return position; } }

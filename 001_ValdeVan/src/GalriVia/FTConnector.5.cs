@@ -12,9 +12,9 @@ namespace GalriVia
         public string _id_string { get { return _f2e1f_; } set { _f2e1f_ = value; } }
         public FTObject._c2f4_ Medium { get { return _f28db_; } set { _f28db_ = value; } }
         public FTObject._c2f4_ type { get { return _f28db_; } set { _f28db_ = value; } }
-        /// <summary>The connector's label data (_c1cb_: kind, left/right position, description, editable, inherited designation).</summary>
-        public _c1cb_ LabelInfo { get { return _f3a98_; } set { _f3a98_ = value; } }
-        public partial class _c1cc_
+        /// <summary>The connector's label data (ConnectorLabelInfo: kind, left/right position, description, editable, inherited designation).</summary>
+        public ConnectorLabelInfo LabelInfo { get { return _f3a98_; } set { _f3a98_ = value; } }
+        public partial class ConnectorGraphics
         {
             public ref PointD Position => ref position;
             // As ComponentGraphics._f3531_: keep only the special states of the mask / clear one.

@@ -19,7 +19,7 @@ namespace GalriVia
     public FTComponent component;
     public FTComponent parentMacro;
     public bool hasPreviewLine;
-    public FTComponent.ComponentGraphics._c1b2_ layer;
+    public FTComponent.ComponentGraphics.LayerInfo layer;
     public string name;
     public string label;
     public int con_state;
@@ -28,7 +28,7 @@ namespace GalriVia
     private string designationUnique;
     public string Function;
     public const double connectionThruertWidth = 1.0;
-    public FTConnector._c1cc_ GraphProps = new FTConnector._c1cc_();
+    public FTConnector.ConnectorGraphics GraphProps = new FTConnector.ConnectorGraphics();
     public FTConnector._f3a9b_ fitting_type = FTConnector._f3a9b_.None;
 
     public override string ToString()
@@ -59,7 +59,7 @@ namespace GalriVia
             {
               foreach (FTConnector ftConnector in ftConnectorList)
               {
-                if (ftConnector.GraphProps.state == FTConnector._c1cc_.State.Selected)
+                if (ftConnector.GraphProps.state == FTConnector.ConnectorGraphics.State.Selected)
                 {
                   flag = true;
                   break;
@@ -272,7 +272,7 @@ namespace GalriVia
     /// connector. Vertical lines are tried before horizontal ones.
     /// </summary>
     private bool GetEndArrowParams(
-      FTComponent.ComponentGraphics._c1b2_._s2d_ p,
+      FTComponent.ComponentGraphics.LayerInfo._s2d_ p,
       out double x,
       out double y,
       out double bx,
@@ -284,7 +284,7 @@ namespace GalriVia
       vertical = false;
       try
       {
-        if (p._f36d0_ == FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Line)
+        if (p._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Line)
         {
           PointD position = this.GraphProps.position;
           if (Math.Abs(p.x1 - p.x2) < 15.0 * bus && Math.Abs(p.y1 - p.y2) < 15.0 * bus)
@@ -360,7 +360,7 @@ namespace GalriVia
     /// be within 0.2 * bus of the edge's line and at least 1 * bus inside both its ends.
     /// </summary>
     private bool IsOnEdge(
-      FTComponent.ComponentGraphics._c1b2_._s2d_ p,
+      FTComponent.ComponentGraphics.LayerInfo._s2d_ p,
       PointD point,
       double dx,
       double dy,
@@ -372,19 +372,19 @@ namespace GalriVia
         point.Offset(dx, dy);
         double num1 = bus * 1.0;
         double num2 = bus * 0.2;
-        if (p._f36d0_ == FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Line)
+        if (p._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Line)
         {
           if (vertical && FTCompare._f3bf1_(p.y1, p.y2) && Math.Abs(p.y1 - point.Y) < num2 && (p.x1 <= point.X - num1 && p.x2 >= point.X + num1 || p.x2 <= point.X - num1 && p.x1 >= point.X + num1) && Math.Abs(p.x1 - p.x2) > 15.0 * bus)
             return true;
         }
-        else if (p._f36d0_ == FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Rectangle && (vertical && (Math.Abs(p.y1 - point.Y) < num2 || Math.Abs(p.y1 + p.h - point.Y) < num2) && (p.x1 <= point.X - num1 && p.x1 + p.w >= point.X + num1 || p.x1 + p.w <= point.X - num1 && p.x1 >= point.X + num1) && Math.Abs(p.w) > 15.0 * bus))
+        else if (p._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Rectangle && (vertical && (Math.Abs(p.y1 - point.Y) < num2 || Math.Abs(p.y1 + p.h - point.Y) < num2) && (p.x1 <= point.X - num1 && p.x1 + p.w >= point.X + num1 || p.x1 + p.w <= point.X - num1 && p.x1 >= point.X + num1) && Math.Abs(p.w) > 15.0 * bus))
           return true;
-        if (!vertical && p._f36d0_ == FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Line)
+        if (!vertical && p._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Line)
         {
           if (FTCompare._f3bf1_(p.x1, p.x2) && Math.Abs(p.x1 - point.X) < num2 && (p.y1 <= point.Y - num1 && p.y2 >= point.Y + num1 || p.y2 <= point.Y - num1 && p.y1 >= point.Y + num1) && Math.Abs(p.y1 - p.y2) > 15.0 * bus)
             return true;
         }
-        else if (p._f36d0_ == FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Rectangle && !vertical && (Math.Abs(p.x1 - point.X) < num2 || Math.Abs(p.x1 + p.w - point.X) < num2) && (p.y1 <= point.Y - num1 && p.y1 + p.h >= point.Y + num1 || p.y1 + p.h <= point.Y - num1 && p.y1 >= point.Y + num1) && Math.Abs(p.h) > 15.0 * bus)
+        else if (p._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Rectangle && !vertical && (Math.Abs(p.x1 - point.X) < num2 || Math.Abs(p.x1 + p.w - point.X) < num2) && (p.y1 <= point.Y - num1 && p.y1 + p.h >= point.Y + num1 || p.y1 + p.h <= point.Y - num1 && p.y1 >= point.Y + num1) && Math.Abs(p.h) > 15.0 * bus)
           return true;
       }
       catch
@@ -394,12 +394,12 @@ namespace GalriVia
     }
 
     private bool IsLineEndAt(
-      FTComponent.ComponentGraphics._c1b2_._s2d_ p,
+      FTComponent.ComponentGraphics.LayerInfo._s2d_ p,
       PointD point)
     {
       try
       {
-        if (p._f36d0_ == FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Line)
+        if (p._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Line)
         {
           if (FTCompare._f3bf1_(p.x1, point.X) && FTCompare._f3bf1_(p.y1, point.Y) || FTCompare._f3bf1_(p.x2, point.X) && FTCompare._f3bf1_(p.y2, point.Y))
             return true;
@@ -426,26 +426,26 @@ namespace GalriVia
         {
           if (this.hasPreviewLine)
             return true;
-          foreach (FTComponent.ComponentGraphics._c1b2_ outerLayer in this.component.GraphProps.Layers)
+          foreach (FTComponent.ComponentGraphics.LayerInfo outerLayer in this.component.GraphProps.Layers)
           {
             if (outerLayer.get_prim_count > 0)
             {
-              foreach (FTComponent.ComponentGraphics._c1b2_._s2d_ p1 in outerLayer._f37e1_)
+              foreach (FTComponent.ComponentGraphics.LayerInfo._s2d_ p1 in outerLayer._f37e1_)
               {
                 double x;
                 double y;
                 double bx;
                 double by;
                 bool vertical;
-                if (p1._f36d0_ == FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Line && this.GetEndArrowParams(p1, out x, out y, out bx, out by, out vertical, scale))
+                if (p1._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Line && this.GetEndArrowParams(p1, out x, out y, out bx, out by, out vertical, scale))
                 {
-                  foreach (FTComponent.ComponentGraphics._c1b2_ innerLayer in this.component.GraphProps.Layers)
+                  foreach (FTComponent.ComponentGraphics.LayerInfo innerLayer in this.component.GraphProps.Layers)
                   {
                     if (innerLayer.get_prim_count > 0)
                     {
-                      foreach (FTComponent.ComponentGraphics._c1b2_._s2d_ p2 in innerLayer._f37e1_)
+                      foreach (FTComponent.ComponentGraphics.LayerInfo._s2d_ p2 in innerLayer._f37e1_)
                       {
-                        if ((p2._f36d0_ == FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Line || p2._f36d0_ == FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Rectangle) && this.IsOnEdge(p2, new PointD(bx, by), outerLayer.reference_x - innerLayer.reference_x, outerLayer.reference_y - innerLayer.reference_y, vertical, scale))
+                        if ((p2._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Line || p2._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Rectangle) && this.IsOnEdge(p2, new PointD(bx, by), outerLayer.reference_x - innerLayer.reference_x, outerLayer.reference_y - innerLayer.reference_y, vertical, scale))
                           return true;
                       }
                     }
@@ -458,28 +458,28 @@ namespace GalriVia
         }
         if (!this.hasPreviewLine && this.is_unattached)
         {
-          foreach (FTComponent.ComponentGraphics._c1b2_ outerLayer in this.component.GraphProps.Layers)
+          foreach (FTComponent.ComponentGraphics.LayerInfo outerLayer in this.component.GraphProps.Layers)
           {
             if (outerLayer.get_prim_count > 0)
             {
-              List<FTComponent.ComponentGraphics._c1b2_._s2d_> primitives = new List<FTComponent.ComponentGraphics._c1b2_._s2d_>();
-              foreach (FTComponent.ComponentGraphics._c1b2_._s2d_ p3 in outerLayer._f37e1_)
+              List<FTComponent.ComponentGraphics.LayerInfo._s2d_> primitives = new List<FTComponent.ComponentGraphics.LayerInfo._s2d_>();
+              foreach (FTComponent.ComponentGraphics.LayerInfo._s2d_ p3 in outerLayer._f37e1_)
               {
-                FTComponent.ComponentGraphics._c1b2_._s2d_ p4 = p3;
+                FTComponent.ComponentGraphics.LayerInfo._s2d_ p4 = p3;
                 double x;
                 double y;
                 double bx;
                 double by;
                 bool vertical;
-                if (!this.hasPreviewLine && p3._f36d0_ == FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Line && this.GetEndArrowParams(p3, out x, out y, out bx, out by, out vertical, scale))
+                if (!this.hasPreviewLine && p3._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Line && this.GetEndArrowParams(p3, out x, out y, out bx, out by, out vertical, scale))
                 {
-                  foreach (FTComponent.ComponentGraphics._c1b2_ innerLayer in this.component.GraphProps.Layers)
+                  foreach (FTComponent.ComponentGraphics.LayerInfo innerLayer in this.component.GraphProps.Layers)
                   {
                     if (innerLayer.get_prim_count > 0)
                     {
-                      foreach (FTComponent.ComponentGraphics._c1b2_._s2d_ p5 in innerLayer._f37e1_)
+                      foreach (FTComponent.ComponentGraphics.LayerInfo._s2d_ p5 in innerLayer._f37e1_)
                       {
-                        if ((p5._f36d0_ == FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Line || p5._f36d0_ == FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Rectangle) && this.IsOnEdge(p5, new PointD(bx, by), outerLayer.reference_x - innerLayer.reference_x, outerLayer.reference_y - innerLayer.reference_y, vertical, scale))
+                        if ((p5._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Line || p5._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Rectangle) && this.IsOnEdge(p5, new PointD(bx, by), outerLayer.reference_x - innerLayer.reference_x, outerLayer.reference_y - innerLayer.reference_y, vertical, scale))
                         {
                           this.fitting_type = FTConnector._f3a9b_.None;
                           this.hasPreviewLine = true;
@@ -551,12 +551,12 @@ namespace GalriVia
         {
           this.hasPreviewLine = false;
           this.fitting_type = FTConnector._f3a9b_.None;
-          foreach (FTComponent.ComponentGraphics._c1b2_ graphicsLayer in this.component.GraphProps.Layers)
+          foreach (FTComponent.ComponentGraphics.LayerInfo graphicsLayer in this.component.GraphProps.Layers)
           {
-            List<FTComponent.ComponentGraphics._c1b2_._s2d_> primitives = new List<FTComponent.ComponentGraphics._c1b2_._s2d_>();
-            foreach (FTComponent.ComponentGraphics._c1b2_._s2d_ p in graphicsLayer._f37e1_)
+            List<FTComponent.ComponentGraphics.LayerInfo._s2d_> primitives = new List<FTComponent.ComponentGraphics.LayerInfo._s2d_>();
+            foreach (FTComponent.ComponentGraphics.LayerInfo._s2d_ p in graphicsLayer._f37e1_)
             {
-              FTComponent.ComponentGraphics._c1b2_._s2d_ p1 = p;
+              FTComponent.ComponentGraphics.LayerInfo._s2d_ p1 = p;
               // && binds tighter than ||, so any primitive ending at savedPosition matches even
               // when it is not marked.
               if (p._f36d4_ && this.IsLineEndAt(p, this.GraphProps.position) || this.IsLineEndAt(p, this.GraphProps.savedPosition))
@@ -598,7 +598,7 @@ namespace GalriVia
 
     public void SelectObject()
     {
-      this.GraphProps.state = FTConnector._c1cc_.State.Selected;
+      this.GraphProps.state = FTConnector.ConnectorGraphics.State.Selected;
     }
 
     public FTLine line
@@ -784,7 +784,7 @@ namespace GalriVia
           if (Options._c1e9_.SkipSubObjectsForAutoLineDesignation.Value && term._f3a4b_)
           {
             if (term._f3a3c_ == null)
-              term._f3a3c_ = new FTComponent._c1bb_();
+              term._f3a3c_ = new FTComponent.SymbolData();
             term._f3a3c_._f3964_ = true;
           }
         }
@@ -1390,8 +1390,8 @@ namespace GalriVia
         pointD3.RotateAt(pointD1, rotation);
         pointD4.RotateAt(pointD1, rotation);
       }
-      FTComponent.ComponentGraphics._c1b2_._s2d_.DrawLine(g, pen, pointD1, pointD2);
-      FTComponent.ComponentGraphics._c1b2_._s2d_.DrawLine(g, pen, pointD3, pointD4);
+      FTComponent.ComponentGraphics.LayerInfo._s2d_.DrawLine(g, pen, pointD1, pointD2);
+      FTComponent.ComponentGraphics.LayerInfo._s2d_.DrawLine(g, pen, pointD3, pointD4);
     }
 
     public void DrawFilterOrValve(
@@ -1423,9 +1423,9 @@ namespace GalriVia
         pointD3.RotateAt(pointD1, rotation);
         pointD4.RotateAt(pointD1, rotation);
       }
-      FTComponent.ComponentGraphics._c1b2_._s2d_.DrawLine(g, pen, pointD2, pointD3);
-      FTComponent.ComponentGraphics._c1b2_._s2d_.DrawLine(g, pen, pointD3, pointD4);
-      FTComponent.ComponentGraphics._c1b2_._s2d_.DrawLine(g, pen, pointD4, pointD2);
+      FTComponent.ComponentGraphics.LayerInfo._s2d_.DrawLine(g, pen, pointD2, pointD3);
+      FTComponent.ComponentGraphics.LayerInfo._s2d_.DrawLine(g, pen, pointD3, pointD4);
+      FTComponent.ComponentGraphics.LayerInfo._s2d_.DrawLine(g, pen, pointD4, pointD2);
     }
 
     /// <summary>
@@ -1491,15 +1491,15 @@ namespace GalriVia
         pointD13.RotateAt(pointD1, rotation);
         pointD14.RotateAt(pointD1, rotation);
       }
-      FTComponent.ComponentGraphics._c1b2_._s2d_.DrawLine(g, pen, pointD2, pointD3);
-      FTComponent.ComponentGraphics._c1b2_._s2d_.DrawLine(g, pen, pointD2, pointD4);
-      FTComponent.ComponentGraphics._c1b2_._s2d_.DrawLine(g, pen, pointD3, pointD5);
-      FTComponent.ComponentGraphics._c1b2_._s2d_.DrawLine(g, pen, pointD4, pointD5);
-      FTComponent.ComponentGraphics._c1b2_._s2d_.DrawLine(g, pen, pointD6, pointD7);
-      FTComponent.ComponentGraphics._c1b2_._s2d_.DrawLine(g, pen, pointD8, pointD9);
-      FTComponent.ComponentGraphics._c1b2_._s2d_.DrawLine(g, pen, pointD10, pointD11);
-      FTComponent.ComponentGraphics._c1b2_._s2d_.DrawLine(g, pen, pointD12, pointD14);
-      FTComponent.ComponentGraphics._c1b2_._s2d_.DrawLine(g, pen, pointD13, pointD14);
+      FTComponent.ComponentGraphics.LayerInfo._s2d_.DrawLine(g, pen, pointD2, pointD3);
+      FTComponent.ComponentGraphics.LayerInfo._s2d_.DrawLine(g, pen, pointD2, pointD4);
+      FTComponent.ComponentGraphics.LayerInfo._s2d_.DrawLine(g, pen, pointD3, pointD5);
+      FTComponent.ComponentGraphics.LayerInfo._s2d_.DrawLine(g, pen, pointD4, pointD5);
+      FTComponent.ComponentGraphics.LayerInfo._s2d_.DrawLine(g, pen, pointD6, pointD7);
+      FTComponent.ComponentGraphics.LayerInfo._s2d_.DrawLine(g, pen, pointD8, pointD9);
+      FTComponent.ComponentGraphics.LayerInfo._s2d_.DrawLine(g, pen, pointD10, pointD11);
+      FTComponent.ComponentGraphics.LayerInfo._s2d_.DrawLine(g, pen, pointD12, pointD14);
+      FTComponent.ComponentGraphics.LayerInfo._s2d_.DrawLine(g, pen, pointD13, pointD14);
     }
 
     public void Draw(Graphics g, double zoom, PointF offset)
@@ -1609,7 +1609,7 @@ namespace GalriVia
         return FTConnector.Pos.Center;
       if (this.component._f358f_ == FTObject.ObjectType._e164_ || this.component._f358f_ == NodeObjectType)
         return FTConnector.Pos.Center;
-      FTComponent.ComponentGraphics._c1b2_._c1b6_ extentOptions = new FTComponent.ComponentGraphics._c1b2_._c1b6_(true, true, true, true, true, true, true);
+      FTComponent.ComponentGraphics.LayerInfo.ExtentOptions extentOptions = new FTComponent.ComponentGraphics.LayerInfo.ExtentOptions(true, true, true, true, true, true, true);
       extentOptions._f37c8_ = false;
       RectangleD extent = this.component.GraphProps.GetRealExtent(extentOptions);
       // Tiny symbols with an empty first layer have no usable drawn extent, so the logical bounds
@@ -1652,9 +1652,9 @@ namespace GalriVia
             {
               double x = this.GraphProps.position.X;
               double y = this.GraphProps.position.Y;
-              foreach (FTComponent.ComponentGraphics._c1b2_._s2d_ p in this.component.GraphProps.Layers[0]._f37e1_)
+              foreach (FTComponent.ComponentGraphics.LayerInfo._s2d_ p in this.component.GraphProps.Layers[0]._f37e1_)
               {
-                if (p._f36d0_ == FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Line && FTCompare._f3bf1_(p.y1, p.y2) && FTCompare._f3bf1_(p.y1, y) && (FTCompare._f3bf1_(p.x1, x) || FTCompare._f3bf1_(p.x2, x)))
+                if (p._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Line && FTCompare._f3bf1_(p.y1, p.y2) && FTCompare._f3bf1_(p.y1, y) && (FTCompare._f3bf1_(p.x1, x) || FTCompare._f3bf1_(p.x2, x)))
                   horizontalLine = true;
               }
             }
@@ -3410,18 +3410,18 @@ namespace GalriVia
       public bool targetLineVisible = true;
     }
 
-    public partial class _c1cc_
+    public partial class ConnectorGraphics
     {
       public PointD position;
       public PointD savedPosition;
       public SizeD extent;
       public double weight;
       public int Layer;
-      public FTConnector._c1cc_.State currentState;
-      public FTConnector._c1cc_.State previousState;
+      public FTConnector.ConnectorGraphics.State currentState;
+      public FTConnector.ConnectorGraphics.State previousState;
       private int specialStates;
 
-      public FTConnector._c1cc_.State state
+      public FTConnector.ConnectorGraphics.State state
       {
         get => this.currentState;
         set => this.currentState = value;
@@ -3430,14 +3430,14 @@ namespace GalriVia
       /// <summary>
       /// All bits of the given state must be set. Passing None is always true.
       /// </summary>
-      public bool HasSpecialState(FTConnector._c1cc_._f3522_ state)
+      public bool HasSpecialState(FTConnector.ConnectorGraphics._f3522_ state)
       {
         return (this.specialStates & (int) state) == (int) state;
       }
 
-      public bool HasSpecialState(FTConnector._c1cc_._f3522_[] states)
+      public bool HasSpecialState(FTConnector.ConnectorGraphics._f3522_[] states)
       {
-        foreach (FTConnector._c1cc_._f3522_ state in states)
+        foreach (FTConnector.ConnectorGraphics._f3522_ state in states)
         {
           if (this.HasSpecialState(state))
             return true;
@@ -3450,12 +3450,12 @@ namespace GalriVia
         get => this.specialStates == 0;
       }
 
-      public void SetSpecialState(FTConnector._c1cc_._f3522_ state)
+      public void SetSpecialState(FTConnector.ConnectorGraphics._f3522_ state)
       {
         this.specialStates |= (int) state;
       }
 
-      public void ClearSpecialState(FTConnector._c1cc_._f3522_ state)
+      public void ClearSpecialState(FTConnector.ConnectorGraphics._f3522_ state)
       {
         this.specialStates &= ~(int) state;
       }
@@ -3467,9 +3467,9 @@ namespace GalriVia
 
       public void ResetSpecialStates() => this.specialStates = 0;
 
-      public FTConnector._c1cc_ Clone()
+      public FTConnector.ConnectorGraphics Clone()
       {
-        return (FTConnector._c1cc_) this.MemberwiseClone();
+        return (FTConnector.ConnectorGraphics) this.MemberwiseClone();
       }
 
       public bool visible = true;

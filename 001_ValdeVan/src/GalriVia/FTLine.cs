@@ -13,37 +13,37 @@ namespace GalriVia
 {
     public partial class FTLine : FTObject, IEnumerable
     {
-        public class _c1a3_
+        public class LineEndPair
         {
             bool reversed;
             public bool _f28fd_ { get { return reversed; } }
             public void Reverse() { reversed = !reversed; }
             public void _f34f7_(bool val) { reversed = val; }
 
-            _c1a4_ first_end = new _c1a4_(), second_end = new _c1a4_();
-            public _c1a4_ _f34fe_ { get { return !reversed ? first_end : second_end; } }
-            public _c1a4_ _f34ff_ { get { return !reversed ? second_end : first_end; } }
+            LineEndInfo first_end = new LineEndInfo(), second_end = new LineEndInfo();
+            public LineEndInfo _f34fe_ { get { return !reversed ? first_end : second_end; } }
+            public LineEndInfo _f34ff_ { get { return !reversed ? second_end : first_end; } }
 
             public int position;
 
-            public _c1a3_ Clone()
+            public LineEndPair Clone()
             {
-                _c1a3_ clone = (_c1a3_)MemberwiseClone();
+                LineEndPair clone = (LineEndPair)MemberwiseClone();
                 clone.first_end = first_end.Clone();
                 clone.second_end = second_end.Clone();
                 return clone;
             }
              
-            public class _c1a4_
+            public class LineEndInfo
             {
                 public String target;
                 public long _f110e_;
                 public String _f34f8_, _f34f9_, _f34fa_;
                 public long[] _f34fb_;
 
-                public _c1a4_ Clone()
+                public LineEndInfo Clone()
                 {
-                    _c1a4_ clone = (_c1a4_)MemberwiseClone();
+                    LineEndInfo clone = (LineEndInfo)MemberwiseClone();
                     if (_f34fb_ != null) clone._f34fb_ = (long[])_f34fb_.Clone();
                     return clone;
                 }
@@ -262,7 +262,7 @@ namespace GalriVia
             return designation;
         }
 
-        public FTComponent._c1b9_ _f34d1_;
+        public FTComponent.ComponentModelInfo _f34d1_;
 
         public bool _f2fcb_;
         public bool _f34d2_;
@@ -347,7 +347,7 @@ namespace GalriVia
             designation_text = "?" + ID;
 
             _f358f_ = ObjectType.Line;
-            DKI = new FTComponent._c1c9_();
+            DKI = new FTComponent.DkiInfo();
         }
 
         public override string ToString()
@@ -626,7 +626,7 @@ namespace GalriVia
 
         public List<FTComponent.ComponentAttribute> UserAttributes;
 
-        public FTComponent._c1c9_ DKI;
+        public FTComponent.DkiInfo DKI;
 
         public FTComponent.ComponentAttribute SetAttribute(string name_str, string value_str, string comment_str)
         {
@@ -992,11 +992,11 @@ namespace GalriVia
             return null;
         }
 
-        public void _f353b_(_c1a5_.State new_state)
+        public void _f353b_(LineGraphics.State new_state)
         {
             GraphProps.state = new_state;
             FTComponent.ComponentGraphics._f361c_ comp_new_state;
-            if (new_state == FTLine._c1a5_.State.Selected) comp_new_state = FTComponent.ComponentGraphics._f361c_.Selected;
+            if (new_state == FTLine.LineGraphics.State.Selected) comp_new_state = FTComponent.ComponentGraphics._f361c_.Selected;
             else comp_new_state = FTComponent.ComponentGraphics._f361c_.Normal;
 
             if (_f34ef_ != null) _f34ef_.GraphProps.state = comp_new_state;
@@ -1120,7 +1120,7 @@ namespace GalriVia
 
         public void SelectObject()
         {
-            GraphProps.state = _c1a5_.State.Selected;
+            GraphProps.state = LineGraphics.State.Selected;
         }
 
         IEnumerator IEnumerable.GetEnumerator()
@@ -1340,7 +1340,7 @@ namespace GalriVia
             GraphProps.point = points;
         }
 
-        public partial class _c1a5_
+        public partial class LineGraphics
         {
             public enum State { Normal, Selected, _f12e0_, _f12df_ }
             public State _f351e_;
@@ -1386,9 +1386,9 @@ namespace GalriVia
             /// The saved-points array is not shared. The clone has to call _f3585_ before it can be
             /// compared or restored.
             /// </summary>
-            public _c1a5_ Clone()
+            public LineGraphics Clone()
             {
-                _c1a5_ clone = (_c1a5_)MemberwiseClone();
+                LineGraphics clone = (LineGraphics)MemberwiseClone();
                 if (point != null) clone.point = new List<PointD>(point);
                 clone._f3526_ = null;
                 return clone;
@@ -1416,9 +1416,9 @@ namespace GalriVia
             public void _f3532_() { flags = 0; }
         }
 
-        public _c1a5_ GraphProps = new _c1a5_();
+        public LineGraphics GraphProps = new LineGraphics();
 
-        public class _c1a6_
+        public class LineLevel
         {
             public enum _f3538_ { _e163_, Wire }
             public bool _f3539_;
@@ -1427,12 +1427,12 @@ namespace GalriVia
             /// A level below 1 means Wire.
             /// </summary>
             public _f3538_ type { get { return level < 1 ? _f3538_.Wire : _f3538_._e163_; } }
-            public _c1a6_ Clone() { return (_c1a6_)MemberwiseClone(); }
+            public LineLevel Clone() { return (LineLevel)MemberwiseClone(); }
         }
 
-        public _c1a3_ Wire = new _c1a3_();
+        public LineEndPair Wire = new LineEndPair();
 
-        public _c1a6_ _f353a_;
+        public LineLevel _f353a_;
         private FTConnector con;
 
         public bool _f3556_
@@ -1871,14 +1871,14 @@ namespace GalriVia
                             {
                                 int i2 = screen_point.Length - 1;
                                 double angle_deg = -Math.Atan2(screen_point[0].Y - screen_point[i2].Y, screen_point[0].X - screen_point[i2].X) * 180 / Math.PI;
-                                FTComponent.ComponentGraphics._c1b2_._s2d_._f2050_(g, pen, pen.Color, new PointD(screen_point[0]), GraphProps._f3527_, 1, 1, 1, 1,
+                                FTComponent.ComponentGraphics.LayerInfo._s2d_._f2050_(g, pen, pen.Color, new PointD(screen_point[0]), GraphProps._f3527_, 1, 1, 1, 1,
                                        pen.Width, zoom, angle_deg, 0, 0, false, false, _f1cde_);
                             }
                             if (GraphProps._f3528_ != LineEndCap.CAP_NONE)
                             {
                                 int i2 = screen_point.Length - 1;
                                 double angle_deg = -Math.Atan2(screen_point[i2].Y - screen_point[0].Y, screen_point[i2].X - screen_point[0].X) * 180 / Math.PI;
-                                FTComponent.ComponentGraphics._c1b2_._s2d_._f2050_(g, pen, pen.Color, new PointD(screen_point[i2]), GraphProps._f3528_, 1, 1, 1, 1,
+                                FTComponent.ComponentGraphics.LayerInfo._s2d_._f2050_(g, pen, pen.Color, new PointD(screen_point[i2]), GraphProps._f3528_, 1, 1, 1, 1,
                                        pen.Width, zoom, angle_deg, 0, 0, false, false, _f1cde_);
                             }
                         }
@@ -1936,14 +1936,14 @@ namespace GalriVia
                             // The cap angle comes from the first or last segment in screen space
                             // and is negated, because screen Y grows downward.
                             double angle_deg = -Math.Atan2(screen_point[0].Y - screen_point[1].Y, screen_point[0].X - screen_point[1].X) * 180 / Math.PI;
-                            FTComponent.ComponentGraphics._c1b2_._s2d_._f2050_(g, pen, pen.Color, new PointD(screen_point[0]), GraphProps._f3527_, 1, 1, 1, 1,
+                            FTComponent.ComponentGraphics.LayerInfo._s2d_._f2050_(g, pen, pen.Color, new PointD(screen_point[0]), GraphProps._f3527_, 1, 1, 1, 1,
                                    pen.Width, zoom, angle_deg, 0, 0, false, false, _f1cde_);
                         }
                         if (GraphProps._f3528_ != LineEndCap.CAP_NONE)
                         {
                             int i2 = screen_point.Length - 1;
                             double angle_deg = -Math.Atan2(screen_point[i2].Y - screen_point[i2 - 1].Y, screen_point[i2].X - screen_point[i2 - 1].X) * 180 / Math.PI;
-                            FTComponent.ComponentGraphics._c1b2_._s2d_._f2050_(g, pen, pen.Color, new PointD(screen_point[i2]), GraphProps._f3528_, 1, 1, 1, 1,
+                            FTComponent.ComponentGraphics.LayerInfo._s2d_._f2050_(g, pen, pen.Color, new PointD(screen_point[i2]), GraphProps._f3528_, 1, 1, 1, 1,
                                    pen.Width, zoom, angle_deg, 0, 0, false, false, _f1cde_);
                         }
                     }
@@ -2030,10 +2030,10 @@ namespace GalriVia
         /// Orders points by their projection onto the start-to-end direction, so crossings can be
         /// sorted along the line's drawing direction.
         /// </summary>
-        public class _c1a7_ : IComparer<Point>
+        public class PointProjectionComparer : IComparer<Point>
         {
             int dir_x, dir_y;
-            public _c1a7_(PointF start, PointF end)
+            public PointProjectionComparer(PointF start, PointF end)
             {
                 dir_x = start.X < end.X ? 1 : -1;
                 dir_y = start.Y < end.Y ? 1 : -1;

@@ -58,7 +58,7 @@ namespace GalriVia
 
         /// <summary>
         /// The connector list of the entry (attribute "connectors"); a symbol whose entry has one
-        /// is treated like a relay with listed contacts (FTComponent._c1bb_._f3966_).
+        /// is treated like a relay with listed contacts (FTComponent.SymbolData._f3966_).
         /// </summary>
         public string _f3e45_
         {
@@ -71,7 +71,7 @@ namespace GalriVia
         /// carry the same designation (FTCircuit.UpdateSwitchingTables); the symbol file reader of this version fills none.</summary>
         public List<SymbolSpecElement> elements = new List<SymbolSpecElement>();
 
-        // The names part 004 reads them by: the symbol kind ("cylinder...", "...-valve", as _c1bb_._f52a_ and
+        // The names part 004 reads them by: the symbol kind ("cylinder...", "...-valve", as SymbolData._f52a_ and
         // Requirement._f52a_), the plain designation and the US designation ("designation_us").
         public string _f52a_ { get { return config_params; } set { config_params = value; } }
         public string _f1183_ { get { return _designation_1; } set { _designation_1 = value; } }

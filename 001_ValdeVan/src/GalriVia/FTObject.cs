@@ -424,12 +424,12 @@ namespace GalriVia
             };
         }
 
-        public struct _s2a_
+        public struct ReferenceItem
         {
             public long id;
             public string text;
 
-            public _s2a_(long id, string txt)
+            public ReferenceItem(long id, string txt)
             {
                 this.id = id;
                 text = txt;
@@ -442,12 +442,12 @@ namespace GalriVia
         }
 
         /// <summary>
-        /// A key holds either a single _s2a_ or, once a second item arrives, a Dictionary from id
+        /// A key holds either a single ReferenceItem or, once a second item arrives, a Dictionary from id
         /// to text; readers must handle both forms.
         /// </summary>
-        public class _c1a8_ : Dictionary<string, object>
+        public class ReferenceDictionary : Dictionary<string, object>
         {
-            public void Add(string key, _s2a_ ri)
+            public void Add(string key, ReferenceItem ri)
             {
                 if (ContainsKey(key))
                 {
@@ -463,11 +463,11 @@ namespace GalriVia
 
                     object existing = base[key];
 
-                    // The second item under a key turns the single _s2a_ into a two-entry
+                    // The second item under a key turns the single ReferenceItem into a two-entry
                     // dictionary.
-                    if (existing is _s2a_)
+                    if (existing is ReferenceItem)
                     {
-                        _s2a_ first = (_s2a_)existing;
+                        ReferenceItem first = (ReferenceItem)existing;
                         values = new Dictionary<long, string>(2);
                         values[first.id] = first.text;
                         values[ri.id] = ri.text;
@@ -477,7 +477,7 @@ namespace GalriVia
                 }
                 else
                 {
-                    // The first item under a key is stored as a bare _s2a_ to avoid a dictionary
+                    // The first item under a key is stored as a bare ReferenceItem to avoid a dictionary
                     // per key.
                     base.Add(key, ri);
                 }
@@ -493,7 +493,7 @@ namespace GalriVia
             }
 
             /// <summary>
-            /// Returns null for an unknown key; a single _s2a_ is converted in place to a
+            /// Returns null for an unknown key; a single ReferenceItem is converted in place to a
             /// one-entry dictionary, so reading changes what is stored.
             /// </summary>
             public Dictionary<long, string> GetValue(string key)
@@ -509,9 +509,9 @@ namespace GalriVia
 
                     object existing = base[key];
 
-                    if (existing is _s2a_)
+                    if (existing is ReferenceItem)
                     {
-                        _s2a_ first = (_s2a_)existing;
+                        ReferenceItem first = (ReferenceItem)existing;
                         values = new Dictionary<long, string>(1);
                         values[first.id] = first.text;
                         base[key] = values;

@@ -323,7 +323,7 @@ namespace GalriVia
                     // running at the same time would mix their progress.
                     done_work_load = 0;
 
-                    FTObject._c1a8_ references = null;
+                    FTObject.ReferenceDictionary references = null;
                     FTProject.ReferenceTree ref_tree = null;
                     System.Collections.Hashtable ID_tbl = null;
                     bool unchanged_before = false;
@@ -574,7 +574,7 @@ namespace GalriVia
         /// and returns false as soon as cancellation is requested.
         /// </summary>
         private static async System.Threading.Tasks.Task<bool> UpdateProjectCircuit(bool do_all_updates, FTKB _f132f_, System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<XMLInOut.DkiDbStruct>> _f229d_, System.Collections.Generic.Dictionary<long, FTCircuit> _f240d_,
-                                                        FTObject._c1a8_ references, FTProject.ReferenceTree ref_tree, System.Collections.Hashtable ID_tbl,
+                                                        FTObject.ReferenceDictionary references, FTProject.ReferenceTree ref_tree, System.Collections.Hashtable ID_tbl,
                                                         System.Collections.Generic.Dictionary<long, FTComponent[]> circ_pot_tri_cons,
                                                         FTCircuit[] circs, int WORK_LOAD, FTProject prj, _c258_.SetProgressBarValueDelegate set_progress_val, System.Threading.CancellationToken token) {
             bool changed = false;
@@ -677,7 +677,7 @@ namespace GalriVia
             int WORK_LOAD = full_work_load * 6;
             done_work_load = 0;
 
-            FTObject._c1a8_ references = null;
+            FTObject.ReferenceDictionary references = null;
             FTProject.ReferenceTree ref_tree = null;
             System.Collections.Hashtable ID_tbl = null;
 
@@ -1379,10 +1379,10 @@ namespace GalriVia
         /// <summary>
         /// Build the reference tree and the references of the project and the given circuit
         /// </summary>
-        public void CollectReferences(FTCircuit circ, out FTProject.ReferenceTree ref_tree, out FTObject._c1a8_ references, bool _f32_, bool _f33_, bool _f34_, bool _f35_, bool add_attrib_links, bool add_labels, bool hierarchial_component_view, bool add_local_references, bool _f31_ = false) {
+        public void CollectReferences(FTCircuit circ, out FTProject.ReferenceTree ref_tree, out FTObject.ReferenceDictionary references, bool _f32_, bool _f33_, bool _f34_, bool _f35_, bool add_attrib_links, bool add_labels, bool hierarchial_component_view, bool add_local_references, bool _f31_ = false) {
             lock (_f3739_) {
                 try {
-                    references = new FTObject._c1a8_();
+                    references = new FTObject.ReferenceDictionary();
                     ref_tree = new FTProject.ReferenceTree(SharedResources.TransProg("~AttributeTree"), 0, null, null);
                     if (_f4377_ != null) {
                         bool added;
@@ -2112,7 +2112,7 @@ namespace GalriVia
                                         comp_deps[comp.ID] = new System.Collections.Generic.List<long>(comp._e16b_.cables.Count);
                                     System.Collections.Generic.List<long> cond_deps = comp_deps[comp.ID];
 
-                                    foreach (FTComponent._c1c7_._c1c8_ cable in comp._e16b_.cables) {
+                                    foreach (FTComponent.HarnessInfo.HarnessCable cable in comp._e16b_.cables) {
                                         if (cable._fd4a_ > 0) {
                                             cond_deps.Add(cable._fd4a_);
                                             cab_comp_ID_dict[cable._fd4a_] = comp.ID;
@@ -2128,7 +2128,7 @@ namespace GalriVia
                                         comp_deps[comp.ID] = new System.Collections.Generic.List<long>(comp.Cable.wires.Count);
                                     System.Collections.Generic.List<long> cond_deps = comp_deps[comp.ID];
                                     if (comp.Cable.wires != null) {
-                                        foreach (FTComponent._c1c5_._c1c6_ cond in comp.Cable.wires) {
+                                        foreach (FTComponent.CableInfo.CableWireEntry cond in comp.Cable.wires) {
                                             if (cond._f39f5_ > 0)
                                                 cond_deps.Add(cond._f39f5_);
                                             if (cond._f39f4_ > 0)
@@ -2147,7 +2147,7 @@ namespace GalriVia
                                     if (!comp_deps.ContainsKey(comp.ID))
                                         comp_deps[comp.ID] = new System.Collections.Generic.List<long>(comp.TerminalStrip.terminals.Length);
                                     System.Collections.Generic.List<long> terms_deps = comp_deps[comp.ID];
-                                    foreach (FTComponent._c1c2_._c1c3_ term in comp.TerminalStrip.terminals) {
+                                    foreach (FTComponent.TerminalStripInfo.TerminalEntry term in comp.TerminalStrip.terminals) {
                                         if (term._fd4a_ > 0) {
                                             terms_deps.Add(term._fd4a_);
                                         }
@@ -2236,7 +2236,7 @@ namespace GalriVia
 
                                         // ensure references to components are also an update from the component
                                         if (comp._f358f_ == FTObject.ObjectType.TerminalStrip && comp.TerminalStrip != null && comp_deps.ContainsKey(comp.ID)) {
-                                            foreach (FTComponent._c1c2_._c1c3_ term in comp.TerminalStrip.terminals) {
+                                            foreach (FTComponent.TerminalStripInfo.TerminalEntry term in comp.TerminalStrip.terminals) {
                                                 if (term._fd4a_ > 0 && comp_deps[comp.ID].Contains(term._fd4a_)) {
                                                     ID_circs[circ.ID] = true;
                                                     break;
@@ -2244,7 +2244,7 @@ namespace GalriVia
                                             }
                                         }
                                         if (comp._f358f_ == FTObject.ObjectType._e16b_ && comp._e16b_ != null) {
-                                            foreach (FTComponent._c1c7_._c1c8_ coas in comp._e16b_.cables) {
+                                            foreach (FTComponent.HarnessInfo.HarnessCable coas in comp._e16b_.cables) {
                                                 // comp_deps[comp.ID] throws if it is missing, and
                                                 // the surrounding try swallows that error.
                                                 if (coas._fd4a_ > 0 && comp_deps[comp.ID].Contains(coas._fd4a_)) {

@@ -891,7 +891,7 @@ namespace GalriVia
         /// references as "name_path.var". includes_ref_circ reports whether ref_circ lies anywhere
         /// in this subtree.
         /// </summary>
-        public FTProject.ReferenceTree AddReferences(FTCircuit ref_circ, FTProject prj, string name_path, FTObject._c1a8_ references, out bool includes_ref_circ, bool _f32_, bool _f33_, bool _f34_, bool _f35_, bool add_attrib_links, bool add_labels, bool hierarchial_component_view, bool add_local_references, bool _f31_ = false)
+        public FTProject.ReferenceTree AddReferences(FTCircuit ref_circ, FTProject prj, string name_path, FTObject.ReferenceDictionary references, out bool includes_ref_circ, bool _f32_, bool _f33_, bool _f34_, bool _f35_, bool add_attrib_links, bool add_labels, bool hierarchial_component_view, bool add_local_references, bool _f31_ = false)
         {
             SharedResources._f3474_("FTProject.ReferenceTree AddReferences " + name_path);
             includes_ref_circ = false;
@@ -918,10 +918,10 @@ namespace GalriVia
                             ownNames.Add(userAttribute.name);
                         }
                         referenceTree.Attributes.Add(userAttribute);
-                        references.Add(name_path + "." + userAttribute.name, new FTObject._s2a_(userAttribute.ID, userAttribute.value));
+                        references.Add(name_path + "." + userAttribute.name, new FTObject.ReferenceItem(userAttribute.ID, userAttribute.value));
                         if (includes_ref_circ)
                         {
-                            references.Add(userAttribute.name, new FTObject._s2a_(userAttribute.ID, userAttribute.value));
+                            references.Add(userAttribute.name, new FTObject.ReferenceItem(userAttribute.ID, userAttribute.value));
                         }
                     }
                     else
@@ -965,10 +965,10 @@ namespace GalriVia
                         usedInherited.Add(componentAttribute);
                     }
                     referenceTree.Attributes.Add(componentAttribute);
-                    references.Add(name_path + "." + componentAttribute.name, new FTObject._s2a_(componentAttribute.ID, componentAttribute.value));
+                    references.Add(name_path + "." + componentAttribute.name, new FTObject.ReferenceItem(componentAttribute.ID, componentAttribute.value));
                     if (includes_ref_circ)
                     {
-                        references.Add(componentAttribute.name, new FTObject._s2a_(componentAttribute.ID, componentAttribute.value));
+                        references.Add(componentAttribute.name, new FTObject.ReferenceItem(componentAttribute.ID, componentAttribute.value));
                     }
                 }
                 // Inherited copies whose name no longer exists in the parent are removed, so
@@ -1029,7 +1029,7 @@ namespace GalriVia
             return referenceTree;
         }
 
-        internal static FTProject.ReferenceTree AddCircuitReferences(FTCircuit circ, FTProject prj, string name_path, FTObject._c1a8_ references, FTProject.ReferenceTree tree, bool includes_ref_circ, bool _f32_, bool _f33_, bool _f34_, bool _f35_, bool add_attrib_links, bool add_labels, bool hierarchial_component_view, List<FTComponent.ComponentAttribute> parent_attribs, bool _f31_ = false)
+        internal static FTProject.ReferenceTree AddCircuitReferences(FTCircuit circ, FTProject prj, string name_path, FTObject.ReferenceDictionary references, FTProject.ReferenceTree tree, bool includes_ref_circ, bool _f32_, bool _f33_, bool _f34_, bool _f35_, bool add_attrib_links, bool add_labels, bool hierarchial_component_view, List<FTComponent.ComponentAttribute> parent_attribs, bool _f31_ = false)
         {
             SharedResources._f3474_("FTProject.ReferenceTree AddCircuitReferences " + name_path);
             // Counts as inside the project when there is no project or no project tree, so
@@ -1081,10 +1081,10 @@ namespace GalriVia
                         }
                     }
                     string keyIN = prefix + FTConst._f4029_;
-                    references.Add(keyIN, new FTObject._s2a_(circ.ID, valueIN));
+                    references.Add(keyIN, new FTObject.ReferenceItem(circ.ID, valueIN));
                     if (includes_ref_circ && inProject)
                     {
-                        references.Add(FTConst._f4029_, new FTObject._s2a_(circ.ID, valueIN));
+                        references.Add(FTConst._f4029_, new FTObject.ReferenceItem(circ.ID, valueIN));
                     }
                     if (_f35_)
                     {
@@ -1102,10 +1102,10 @@ namespace GalriVia
                         }
                     }
                     string keyCT = prefix + FTConst._f4027_;
-                    references.Add(keyCT, new FTObject._s2a_(circ.ID, valueCT));
+                    references.Add(keyCT, new FTObject.ReferenceItem(circ.ID, valueCT));
                     if (includes_ref_circ && inProject)
                     {
-                        references.Add(FTConst._f4027_, new FTObject._s2a_(circ.ID, valueCT));
+                        references.Add(FTConst._f4027_, new FTObject.ReferenceItem(circ.ID, valueCT));
                     }
                     if (_f35_)
                     {
@@ -1123,10 +1123,10 @@ namespace GalriVia
                         }
                     }
                     string keyLC = prefix + FTConst._f4028_;
-                    references.Add(keyLC, new FTObject._s2a_(circ.ID, valueLC));
+                    references.Add(keyLC, new FTObject.ReferenceItem(circ.ID, valueLC));
                     if (includes_ref_circ && inProject)
                     {
-                        references.Add(FTConst._f4028_, new FTObject._s2a_(circ.ID, valueLC));
+                        references.Add(FTConst._f4028_, new FTObject.ReferenceItem(circ.ID, valueLC));
                     }
                     if (_f35_)
                     {
@@ -1148,10 +1148,10 @@ namespace GalriVia
                             pageId = pageId + "-" + (circ._fc94_ + 1).ToString();
                         }
                         string pageIdKey = prefix + FTConst._f4025_;
-                        references.Add(pageIdKey, new FTObject._s2a_(circ.ID, pageId));
+                        references.Add(pageIdKey, new FTObject.ReferenceItem(circ.ID, pageId));
                         if (includes_ref_circ && inProject)
                         {
-                            references.Add(FTConst._f4025_, new FTObject._s2a_(circ.ID, pageId));
+                            references.Add(FTConst._f4025_, new FTObject.ReferenceItem(circ.ID, pageId));
                         }
                         if (_f35_)
                         {
@@ -1161,10 +1161,10 @@ namespace GalriVia
                     if (!string.IsNullOrEmpty(circ.description))
                     {
                         string descriptionKey = prefix + FTConst._f4026_;
-                        references.Add(descriptionKey, new FTObject._s2a_(circ.ID, circ.description));
+                        references.Add(descriptionKey, new FTObject.ReferenceItem(circ.ID, circ.description));
                         if (includes_ref_circ && inProject)
                         {
-                            references.Add(FTConst._f4026_, new FTObject._s2a_(circ.ID, circ.description));
+                            references.Add(FTConst._f4026_, new FTObject.ReferenceItem(circ.ID, circ.description));
                         }
                         if (_f35_)
                         {
@@ -1174,10 +1174,10 @@ namespace GalriVia
                     if (!string.IsNullOrEmpty(Environment.UserName))
                     {
                         string userKey = prefix + FTConst._f4033_;
-                        references.Add(userKey, new FTObject._s2a_(circ.ID, Environment.UserName));
+                        references.Add(userKey, new FTObject.ReferenceItem(circ.ID, Environment.UserName));
                         if (includes_ref_circ && inProject)
                         {
-                            references.Add(FTConst._f4033_, new FTObject._s2a_(circ.ID, Environment.UserName));
+                            references.Add(FTConst._f4033_, new FTObject.ReferenceItem(circ.ID, Environment.UserName));
                         }
                         if (_f35_)
                         {
@@ -1191,17 +1191,17 @@ namespace GalriVia
                         {
                             // The file variable holds the name without extension. If Path throws
                             // on the name, the raw file name is stored instead.
-                            references.Add(fileNameKey, new FTObject._s2a_(circ.ID, Path.GetFileNameWithoutExtension(circ.file_name)));
+                            references.Add(fileNameKey, new FTObject.ReferenceItem(circ.ID, Path.GetFileNameWithoutExtension(circ.file_name)));
                         }
                         catch
                         {
-                            references.Add(fileNameKey, new FTObject._s2a_(circ.ID, circ.file_name));
+                            references.Add(fileNameKey, new FTObject.ReferenceItem(circ.ID, circ.file_name));
                         }
                         if (includes_ref_circ && inProject)
                         {
                             try
                             {
-                                references.Add(FTConst._f402b_, new FTObject._s2a_(circ.ID, Path.GetFileNameWithoutExtension(circ.file_name)));
+                                references.Add(FTConst._f402b_, new FTObject.ReferenceItem(circ.ID, Path.GetFileNameWithoutExtension(circ.file_name)));
                                 if (_f35_)
                                 {
                                     AddPredefinedVariable(circTree, circ.ID, FTConst._f402b_, Path.GetFileNameWithoutExtension(circ.file_name));
@@ -1209,7 +1209,7 @@ namespace GalriVia
                             }
                             catch
                             {
-                                references.Add(FTConst._f402b_, new FTObject._s2a_(circ.ID, circ.file_name));
+                                references.Add(FTConst._f402b_, new FTObject.ReferenceItem(circ.ID, circ.file_name));
                             }
                         }
                     }
@@ -1218,10 +1218,10 @@ namespace GalriVia
                         try
                         {
                             string filePathKey = prefix + FTConst._f402c_;
-                            references.Add(filePathKey, new FTObject._s2a_(circ.ID, circ.file_name));
+                            references.Add(filePathKey, new FTObject.ReferenceItem(circ.ID, circ.file_name));
                             if (includes_ref_circ && inProject)
                             {
-                                references.Add(FTConst._f402c_, new FTObject._s2a_(circ.ID, circ.file_name));
+                                references.Add(FTConst._f402c_, new FTObject.ReferenceItem(circ.ID, circ.file_name));
                             }
                             if (_f35_)
                             {
@@ -1239,10 +1239,10 @@ namespace GalriVia
                         try
                         {
                             string projectKey = prefix + FTConst._f402d_;
-                            references.Add(projectKey, new FTObject._s2a_(circ.ID, prj.file_name));
+                            references.Add(projectKey, new FTObject.ReferenceItem(circ.ID, prj.file_name));
                             if (includes_ref_circ && inProject)
                             {
-                                references.Add(FTConst._f402d_, new FTObject._s2a_(circ.ID, prj.file_name));
+                                references.Add(FTConst._f402d_, new FTObject.ReferenceItem(circ.ID, prj.file_name));
                             }
                         }
                         catch
@@ -1262,10 +1262,10 @@ namespace GalriVia
                                 if (!string.IsNullOrEmpty(node._f3023_))
                                 {
                                     string parentKey = prefix + variable;
-                                    references.Add(parentKey, new FTObject._s2a_(circ.ID, node._f3023_));
+                                    references.Add(parentKey, new FTObject.ReferenceItem(circ.ID, node._f3023_));
                                     if (includes_ref_circ && inProject)
                                     {
-                                        references.Add(variable, new FTObject._s2a_(circ.ID, node._f3023_));
+                                        references.Add(variable, new FTObject.ReferenceItem(circ.ID, node._f3023_));
                                     }
                                 }
                                 node = node.Parent;
@@ -1286,12 +1286,12 @@ namespace GalriVia
                             string rootKey = prefix + FTConst._f4032_;
                             if (!string.IsNullOrEmpty(prj._f4377_._f3023_))
                             {
-                                references.Add(rootKey, new FTObject._s2a_(circ.ID, prj._f4377_._f3023_));
+                                references.Add(rootKey, new FTObject.ReferenceItem(circ.ID, prj._f4377_._f3023_));
                                 // This unqualified key, like the page total below, does not check
                                 // inProject.
                                 if (includes_ref_circ)
                                 {
-                                    references.Add(FTConst._f4032_, new FTObject._s2a_(circ.ID, prj._f4377_._f3023_));
+                                    references.Add(FTConst._f4032_, new FTObject.ReferenceItem(circ.ID, prj._f4377_._f3023_));
                                 }
                             }
                         }
@@ -1329,10 +1329,10 @@ namespace GalriVia
                         pageTotalText = prj.print_collection.Count.ToString();
                     }
                     string pageTotalKey = prefix + FTConst._f4030_;
-                    references.Add(pageTotalKey, new FTObject._s2a_(circ.ID, pageTotalText));
+                    references.Add(pageTotalKey, new FTObject.ReferenceItem(circ.ID, pageTotalText));
                     if (includes_ref_circ)
                     {
-                        references.Add(FTConst._f4030_, new FTObject._s2a_(circ.ID, pageTotalText));
+                        references.Add(FTConst._f4030_, new FTObject.ReferenceItem(circ.ID, pageTotalText));
                     }
                 }
                 catch
@@ -1361,10 +1361,10 @@ namespace GalriVia
                         DateTime lastWriteTime = File.GetLastWriteTime(dateSource);
                         string value = lastWriteTime.ToString();
                         string dateKey = prefix + FTConst._f402a_;
-                        references.Add(dateKey, new FTObject._s2a_(circ.ID, value));
+                        references.Add(dateKey, new FTObject.ReferenceItem(circ.ID, value));
                         if (includes_ref_circ && inProject)
                         {
-                            references.Add(FTConst._f402a_, new FTObject._s2a_(circ.ID, value));
+                            references.Add(FTConst._f402a_, new FTObject.ReferenceItem(circ.ID, value));
                         }
                         if (_f35_)
                         {
@@ -1372,10 +1372,10 @@ namespace GalriVia
                         }
                         value = lastWriteTime.ToShortDateString();
                         dateKey = prefix + FTConst._f402e_;
-                        references.Add(dateKey, new FTObject._s2a_(circ.ID, value));
+                        references.Add(dateKey, new FTObject.ReferenceItem(circ.ID, value));
                         if (includes_ref_circ && inProject)
                         {
-                            references.Add(FTConst._f402e_, new FTObject._s2a_(circ.ID, value));
+                            references.Add(FTConst._f402e_, new FTObject.ReferenceItem(circ.ID, value));
                         }
                         if (_f35_)
                         {
@@ -1383,10 +1383,10 @@ namespace GalriVia
                         }
                         value = lastWriteTime.ToShortTimeString();
                         dateKey = prefix + FTConst._f402f_;
-                        references.Add(dateKey, new FTObject._s2a_(circ.ID, value));
+                        references.Add(dateKey, new FTObject.ReferenceItem(circ.ID, value));
                         if (includes_ref_circ && inProject)
                         {
-                            references.Add(FTConst._f402f_, new FTObject._s2a_(circ.ID, value));
+                            references.Add(FTConst._f402f_, new FTObject.ReferenceItem(circ.ID, value));
                         }
                         if (_f35_)
                         {
@@ -1413,10 +1413,10 @@ namespace GalriVia
                             }
                             circTree.Attributes.Add(userAttribute);
                             string attributeKey = prefix + userAttribute.name;
-                            references.Add(attributeKey, new FTObject._s2a_(userAttribute.ID, userAttribute.value));
+                            references.Add(attributeKey, new FTObject.ReferenceItem(userAttribute.ID, userAttribute.value));
                             if (includes_ref_circ)
                             {
-                                references.Add(userAttribute.name, new FTObject._s2a_(userAttribute.ID, userAttribute.value));
+                                references.Add(userAttribute.name, new FTObject.ReferenceItem(userAttribute.ID, userAttribute.value));
                             }
                         }
                         else
@@ -1458,10 +1458,10 @@ namespace GalriVia
                         }
                         circTree.Attributes.Add(componentAttribute);
                         string inheritedKey = prefix + componentAttribute.name;
-                        references.Add(inheritedKey, new FTObject._s2a_(componentAttribute.ID, componentAttribute.value));
+                        references.Add(inheritedKey, new FTObject.ReferenceItem(componentAttribute.ID, componentAttribute.value));
                         if (includes_ref_circ)
                         {
-                            references.Add(componentAttribute.name, new FTObject._s2a_(componentAttribute.ID, componentAttribute.value));
+                            references.Add(componentAttribute.name, new FTObject.ReferenceItem(componentAttribute.ID, componentAttribute.value));
                         }
                     }
                     // Removes inherited copies on the page that the folder no longer provides.
@@ -1538,12 +1538,12 @@ namespace GalriVia
                             compTree.Attributes.Add(designationAttribute);
                             string designationVar = component.designation + FTConst._f3ff7_;
                             string designationKey = prefix + designationVar;
-                            references.Add(designationKey, new FTObject._s2a_(component.ID, component.designation));
+                            references.Add(designationKey, new FTObject.ReferenceItem(component.ID, component.designation));
                             // Unqualified keys are added for the reference page, and also for any
                             // component whose _f34d7_._f39ce_ is set.
                             if (includes_ref_circ || component._f34d7_._f39ce_)
                             {
-                                references.Add(designationVar, new FTObject._s2a_(component.ID, component.designation));
+                                references.Add(designationVar, new FTObject.ReferenceItem(component.ID, component.designation));
                             }
                             string location = component._f2f1_;
                             if (location == null)
@@ -1557,18 +1557,18 @@ namespace GalriVia
                             {
                                 string placeVar = component.designation + FTConst._f3ffa_;
                                 string placeKey = prefix + placeVar;
-                                references.Add(placeKey, new FTObject._s2a_(component.ID, location));
+                                references.Add(placeKey, new FTObject.ReferenceItem(component.ID, location));
                                 if (includes_ref_circ || component._f34d7_._f39ce_)
                                 {
-                                    references.Add(placeVar, new FTObject._s2a_(component.ID, location));
+                                    references.Add(placeVar, new FTObject.ReferenceItem(component.ID, location));
                                 }
                             }
                             string positionVar = component.designation + FTConst._f3ffc_;
                             string positionKey = prefix + positionVar;
-                            references.Add(positionKey, new FTObject._s2a_(component.ID, location));
+                            references.Add(positionKey, new FTObject.ReferenceItem(component.ID, location));
                             if (includes_ref_circ || component._f34d7_._f39ce_)
                             {
-                                references.Add(positionVar, new FTObject._s2a_(component.ID, location));
+                                references.Add(positionVar, new FTObject.ReferenceItem(component.ID, location));
                             }
                             foreach (FTComponent.ComponentAttribute attribute in component._f351c_)
                             {
@@ -1585,10 +1585,10 @@ namespace GalriVia
                                     attributeVar = component.designation + "." + attribute.name;
                                 }
                                 string attributeKey = prefix + attributeVar;
-                                references.Add(attributeKey, new FTObject._s2a_(attribute.ID, attribute.value));
+                                references.Add(attributeKey, new FTObject.ReferenceItem(attribute.ID, attribute.value));
                                 if (includes_ref_circ || component._f34d7_._f39ce_)
                                 {
-                                    references.Add(attributeVar, new FTObject._s2a_(attribute.ID, attribute.value));
+                                    references.Add(attributeVar, new FTObject.ReferenceItem(attribute.ID, attribute.value));
                                 }
                             }
                             if (component.DKI._f3a03_ != null)
@@ -1597,10 +1597,10 @@ namespace GalriVia
                                 {
                                     string dkiVar = component.designation + "." + dkiAttribute.name;
                                     string dkiKey = prefix + dkiVar;
-                                    references.Add(dkiKey, new FTObject._s2a_(dkiAttribute.ID, dkiAttribute.value));
+                                    references.Add(dkiKey, new FTObject.ReferenceItem(dkiAttribute.ID, dkiAttribute.value));
                                     if (includes_ref_circ || component._f34d7_._f39ce_)
                                     {
-                                        references.Add(dkiVar, new FTObject._s2a_(dkiAttribute.ID, dkiAttribute.value));
+                                        references.Add(dkiVar, new FTObject.ReferenceItem(dkiAttribute.ID, dkiAttribute.value));
                                     }
                                 }
                             }
@@ -1633,10 +1633,10 @@ namespace GalriVia
                                 connectorTree.Attributes.Add(connectorAttribute);
                                 string connectorVar = component.designation + "." + connector.designation + "." + FTConst._f3ff6_;
                                 string connectorKey = prefix + connectorVar;
-                                references.Add(connectorKey, new FTObject._s2a_(connector.ID, connector.designation));
+                                references.Add(connectorKey, new FTObject.ReferenceItem(connector.ID, connector.designation));
                                 if (includes_ref_circ || component._f34d7_._f39ce_)
                                 {
-                                    references.Add(connectorVar, new FTObject._s2a_(connector.ID, connector.designation));
+                                    references.Add(connectorVar, new FTObject.ReferenceItem(connector.ID, connector.designation));
                                 }
                             }
                         }
@@ -1703,10 +1703,10 @@ namespace GalriVia
                                 lineTree.Attributes.Add(lineAttribute);
                                 string lineVar = line.designation + "." + FTConst._f3ff6_;
                                 string lineKey = prefix + lineVar;
-                                references.Add(lineKey, new FTObject._s2a_(line.ID, line.designation));
+                                references.Add(lineKey, new FTObject.ReferenceItem(line.ID, line.designation));
                                 if (includes_ref_circ || lineComponent._f34d7_._f39ce_)
                                 {
-                                    references.Add(lineVar, new FTObject._s2a_(line.ID, line.designation));
+                                    references.Add(lineVar, new FTObject.ReferenceItem(line.ID, line.designation));
                                 }
                                 // A line without user attributes keeps only its designation entry
                                 // and moves on to the next connector.
@@ -1727,10 +1727,10 @@ namespace GalriVia
                                         attributeVar = line.designation + "." + attribute.name;
                                     }
                                     string attributeKey = prefix + attributeVar;
-                                    references.Add(attributeKey, new FTObject._s2a_(attribute.ID, attribute.value));
+                                    references.Add(attributeKey, new FTObject.ReferenceItem(attribute.ID, attribute.value));
                                     if (includes_ref_circ || lineComponent._f34d7_._f39ce_)
                                     {
-                                        references.Add(attributeVar, new FTObject._s2a_(attribute.ID, attribute.value));
+                                        references.Add(attributeVar, new FTObject.ReferenceItem(attribute.ID, attribute.value));
                                     }
                                 }
                             }

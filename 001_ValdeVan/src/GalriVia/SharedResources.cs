@@ -291,14 +291,14 @@ namespace GalriVia
 
                                         new_tc.DKI.sym_name = vari.description;
 
-                                        List<FTComponent.ComponentGraphics._c1b2_> layers = new List<FTComponent.ComponentGraphics._c1b2_>();
+                                        List<FTComponent.ComponentGraphics.LayerInfo> layers = new List<FTComponent.ComponentGraphics.LayerInfo>();
 
                                         foreach (FTCircuit.PageSetup.PageStamp field in vari._f2e47_)
                                         {
-                                            FTComponent.ComponentGraphics._c1b2_ layer = tc.GraphProps._f364b_(field._f2e46_);
+                                            FTComponent.ComponentGraphics.LayerInfo layer = tc.GraphProps._f364b_(field._f2e46_);
                                             if (layer != null)
                                             {
-                                                var nl = (FTComponent.ComponentGraphics._c1b2_)layer.Clone(true, true);
+                                                var nl = (FTComponent.ComponentGraphics.LayerInfo)layer.Clone(true, true);
                                                 nl.visible = true;
                                                 layers.Add(nl);
                                                 nl._f37ed_(field._f247_, field._f248_, false, true);

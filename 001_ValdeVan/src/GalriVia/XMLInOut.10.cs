@@ -49,7 +49,7 @@ namespace GalriVia
 			Dictionary<string, FTComponent.ComponentGraphics> loaded_symbols = new Dictionary<string, FTComponent.ComponentGraphics>();
 			Dictionary<string, string> symbols = new Dictionary<string, string>();
 			Dictionary<string, string> connector_sets = new Dictionary<string, string>();
-			Dictionary<string, FTComponent._c1b9_._c1ba_> picture_data = new Dictionary<string, FTComponent._c1b9_._c1ba_>();
+			Dictionary<string, FTComponent.ComponentModelInfo._c1ba_> picture_data = new Dictionary<string, FTComponent.ComponentModelInfo._c1ba_>();
 			Dictionary<long, long> component_group_ids = new Dictionary<long, long>();
 			Dictionary<string, string> file_resources = new Dictionary<string, string>();
 			Dictionary<string, FTComponent> components_by_xml_id = new Dictionary<string, FTComponent>();
@@ -568,7 +568,7 @@ namespace GalriVia
 															return null;
 														}
 
-														picture_data[id] = new FTComponent._c1b9_._c1ba_(binary, picture_creation_version);
+														picture_data[id] = new FTComponent.ComponentModelInfo._c1ba_(binary, picture_creation_version);
 													}
 												}
 											}
@@ -823,7 +823,7 @@ namespace GalriVia
 
 																	// A value of _f46d1_ in the type attribute forces
 																	// level 0 and overrides the level attribute.
-																	line._f353a_ = new FTLine._c1a6_();
+																	line._f353a_ = new FTLine.LineLevel();
 
 																	if (input.HasAttributes)
 																	{
@@ -1143,7 +1143,7 @@ namespace GalriVia
 
 																		if (_f4908_(_f4757_, false))
 																		{
-																			l.GraphProps.state = FTLine._c1a5_.State.Selected;
+																			l.GraphProps.state = FTLine.LineGraphics.State.Selected;
 																			int active_control_point = _f48ff_(_f4758_, -1);
 
 																			// The active control point is kept only if it
@@ -1663,7 +1663,7 @@ namespace GalriVia
 				if (c._f358f_ == FTObject.ObjectType._e165_)
 				{
 					if(c._e165_ == null)
-						c._e165_ = new FTComponent._c1c0_();
+						c._e165_ = new FTComponent.TerminalInfo();
 
 					string start_ref = c._e165_._f34fe_._f34fa_;
 
@@ -1713,7 +1713,7 @@ namespace GalriVia
 			{
 				if (c._f358f_ == FTObject.ObjectType.TerminalStrip && c.TerminalStrip != null && c.TerminalStrip.terminals != null)
 				{
-					foreach (FTComponent._c1c2_._c1c3_ terminal in c.TerminalStrip.terminals)
+					foreach (FTComponent.TerminalStripInfo.TerminalEntry terminal in c.TerminalStrip.terminals)
 					{
 						FTComponent c2 = _f4a09_(components_by_xml_id, terminal._fd4a_);
 
@@ -1862,7 +1862,7 @@ namespace GalriVia
 				{
 					if (c._f358f_ == FTObject.ObjectType._e16f_)
 					{
-						FTComponent._c1ca_ refs = c._e16f_;
+						FTComponent.MeasuringChannelInfo refs = c._e16f_;
 
 						if (refs != null)
 						{
@@ -2011,29 +2011,29 @@ namespace GalriVia
 			{
 				try
 				{
-					FTComponent.ComponentGraphics._c1b2_ not_broken = indicator_component.GraphProps._f364b_(not_broken_layer);
+					FTComponent.ComponentGraphics.LayerInfo not_broken = indicator_component.GraphProps._f364b_(not_broken_layer);
 
 					if (not_broken != null)
 					{
-						FTComponent.ComponentGraphics._c1b2_ indicator = indicator_component.GraphProps._f364b_(indicator_layer);
+						FTComponent.ComponentGraphics.LayerInfo indicator = indicator_component.GraphProps._f364b_(indicator_layer);
 
 						if (indicator != null)
 						{
-							FTComponent.ComponentGraphics._c1b2_._s2d_[] indicator_prims = indicator._f37e1_;
+							FTComponent.ComponentGraphics.LayerInfo._s2d_[] indicator_prims = indicator._f37e1_;
 
-							if (indicator_prims.Length == 1 && indicator_prims[0]._f36d0_ == FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_._e19c_)
+							if (indicator_prims.Length == 1 && indicator_prims[0]._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19c_)
 							{
-								FTComponent.ComponentGraphics._c1b2_._s2d_[] not_broken_prims = not_broken._f37e1_;
+								FTComponent.ComponentGraphics.LayerInfo._s2d_[] not_broken_prims = not_broken._f37e1_;
 
 								if (not_broken_prims.Length == 2)
 								{
 									for (int k = 0; k < 2; k++)
 									{
-										if (not_broken_prims[k]._f36d0_ == FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_._e19c_ && FTCompare._f4087_(not_broken_prims[k]._f2e82_))
+										if (not_broken_prims[k]._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19c_ && FTCompare._f4087_(not_broken_prims[k]._f2e82_))
 										{
-											not_broken._f37e4_(new FTComponent.ComponentGraphics._c1b2_._s2d_[] { not_broken_prims[1 - k] });
+											not_broken._f37e4_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[] { not_broken_prims[1 - k] });
 											indicator_prims[0]._f2e82_ = Color.Black;
-											indicator._f37e4_(new FTComponent.ComponentGraphics._c1b2_._s2d_[] { indicator_prims[0] });
+											indicator._f37e4_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[] { indicator_prims[0] });
 											return true;
 										}
 									}
@@ -2057,7 +2057,7 @@ namespace GalriVia
 					// resolved. Unresolved references are negated, as for terminals.
 					c.SetAttribute(FTConst._f3fcf_, c._e16b_._f24d7_.ToString(), c._f3519_(FTConst._f3fcf_));
 
-					foreach (FTComponent._c1c7_._c1c8_ cable in c._e16b_.cables)
+					foreach (FTComponent.HarnessInfo.HarnessCable cable in c._e16b_.cables)
 					{
 						FTComponent c2 = _f4a09_(components_by_xml_id, cable._fd4a_);
 
@@ -2203,7 +2203,7 @@ namespace GalriVia
 						c.DKI.sym_name = "CONFDV";
 
 						if (c._f3a3c_ == null)
-							c._f3a3c_ = new FTComponent._c1bb_();
+							c._f3a3c_ = new FTComponent.SymbolData();
 
 						c._f3a3c_._f52a_ = "directional-valve";
 
@@ -2211,20 +2211,20 @@ namespace GalriVia
 						{
 							con._f3aa8_();
 
-							foreach (FTComponent.ComponentGraphics._c1b2_ layer in c.GraphProps.Layers)
+							foreach (FTComponent.ComponentGraphics.LayerInfo layer in c.GraphProps.Layers)
 							{
-								FTComponent.ComponentGraphics._c1b2_._s2d_[] prims = layer._f37e1_;
+								FTComponent.ComponentGraphics.LayerInfo._s2d_[] prims = layer._f37e1_;
 
 								if (prims != null && prims.Length != 0)
 								{
-									FTComponent.ComponentGraphics._c1b2_._s2d_[] new_prims = new FTComponent.ComponentGraphics._c1b2_._s2d_[prims.Length];
+									FTComponent.ComponentGraphics.LayerInfo._s2d_[] new_prims = new FTComponent.ComponentGraphics.LayerInfo._s2d_[prims.Length];
 									bool modified = false;
 
 									for (int i = 0; i < prims.Length; i++)
 									{
-										FTComponent.ComponentGraphics._c1b2_._s2d_ prim = prims[i];
+										FTComponent.ComponentGraphics.LayerInfo._s2d_ prim = prims[i];
 
-										if (prim._f36d0_ == FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Line || prim._f36d0_ == FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_._e19c_)
+										if (prim._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Line || prim._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19c_)
 										{
 											if (prim._f3527_ == LineEndCap.CAP_ARROW2)
 											{
@@ -2259,7 +2259,7 @@ namespace GalriVia
 						c.DKI.sym_name = "CONFCYL";
 
 					if (c._f3a3c_ == null)
-						c._f3a3c_ = new FTComponent._c1bb_();
+						c._f3a3c_ = new FTComponent.SymbolData();
 
 					c._f3a3c_._f52a_ = "cylinder";
 
@@ -2405,7 +2405,7 @@ namespace GalriVia
 					{
 						if (child.GraphProps.Layers != null && child.GraphProps.Layers.Length != 0)
 						{
-							foreach (FTComponent.ComponentGraphics._c1b2_ layer in child.GraphProps.Layers)
+							foreach (FTComponent.ComponentGraphics.LayerInfo layer in child.GraphProps.Layers)
 							{
 								if (layer.get_prim_count > 0)
 								{
@@ -2650,7 +2650,7 @@ namespace GalriVia
 			{
 				foreach (FTComponent c in circuit1.Components)
 				{
-					foreach (FTComponent.ComponentGraphics._c1b2_ layer in c.GraphProps.Layers)
+					foreach (FTComponent.ComponentGraphics.LayerInfo layer in c.GraphProps.Layers)
 					{
 						layer.reference_x *= circuit1._fecf_;
 						layer.reference_y *= circuit1._fecf_;

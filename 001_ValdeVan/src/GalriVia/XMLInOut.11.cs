@@ -102,7 +102,7 @@ namespace GalriVia
                 // load dki from kb since no parameters where already loaded
                 if (line._f34d1_ == null)
                     {
-                    line._f34d1_ = new FTComponent._c1b9_();
+                    line._f34d1_ = new FTComponent.ComponentModelInfo();
                     line._f34d1_.MoName = mo_name;
                     }
                 var mo = _f132f_._f3e2e_(line._f34d1_.MoName);
@@ -402,28 +402,28 @@ namespace GalriVia
                             {
                             // only one layer with exactly one primitive
                             var primlist = new_component.GraphProps.Layers[0]._f37e1_;
-                            if (primlist[0]._f36d0_ == FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Circle)
+                            if (primlist[0]._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Circle)
                                 new_component._f358f_ = FTObject.ObjectType._e169_;
-                            if (FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Arc == primlist[0]._f36d0_)
+                            if (FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Arc == primlist[0]._f36d0_)
                                 new_component._f358f_ = FTObject.ObjectType._e169_;
-                            if (FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Ellipse == primlist[0]._f36d0_)
+                            if (FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Ellipse == primlist[0]._f36d0_)
                                 new_component._f358f_ = FTObject.ObjectType._e169_;
-                            if (FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Pie == primlist[0]._f36d0_)
+                            if (FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Pie == primlist[0]._f36d0_)
                                 new_component._f358f_ = FTObject.ObjectType._e169_;
                             else
-                            if (FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Rectangle == primlist[0]._f36d0_)
+                            if (FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Rectangle == primlist[0]._f36d0_)
                                 new_component._f358f_ = FTObject.ObjectType._e167_;
 
                             else
-                            if (FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Line == primlist[0]._f36d0_)
+                            if (FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Line == primlist[0]._f36d0_)
                                 new_component._f358f_ = FTObject.ObjectType._e16a_;
 
                             else
-                            if (FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Polygon == primlist[0]._f36d0_)
+                            if (FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Polygon == primlist[0]._f36d0_)
                                 new_component._f358f_ = FTObject.ObjectType._e168_;
 
                             else
-                            if (FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Bitmap == primlist[0]._f36d0_)
+                            if (FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Bitmap == primlist[0]._f36d0_)
                                 new_component._f358f_ = FTObject.ObjectType.Bitmap;
                             }
 

@@ -828,7 +828,7 @@ namespace GalriVia
                                                                     {
                                                                         if (subComp.DKI == null)
                                                                         {
-                                                                            subComp.DKI = new FTComponent._c1c9_();
+                                                                            subComp.DKI = new FTComponent.DkiInfo();
                                                                         }
                                                                         subComp.DKI.domain = comp.DKI.domain;
                                                                     }
@@ -843,7 +843,7 @@ namespace GalriVia
                                                                     {
                                                                         if (par.DKI == null)
                                                                         {
-                                                                            par.DKI = new FTComponent._c1c9_();
+                                                                            par.DKI = new FTComponent.DkiInfo();
                                                                         }
                                                                         par.DKI.domain = comp.DKI.domain;
                                                                         par = par.GroupParent;
@@ -1031,7 +1031,7 @@ namespace GalriVia
                                             // The graphics start under a placeholder name. They
                                             // are added as an object only if reading them changed
                                             // that name.
-                                            FTComponent.ComponentGraphics._c1b2_ graphics = comp._f3646_("tmp$$$");
+                                            FTComponent.ComponentGraphics.LayerInfo graphics = comp._f3646_("tmp$$$");
                                             List<_s5b_> gtok = new List<_s5b_>();
                                             _f4912_(comp, graphics, gtok, null, null);
 
@@ -1145,12 +1145,12 @@ namespace GalriVia
                 int open_elements = 0;
                 try
                 {
-                    FTComponent._c1bb_ comp_src = comp._f3a3c_;
+                    FTComponent.SymbolData comp_src = comp._f3a3c_;
                     if (comp_src is null)
                     {
                         // A component with no source data still gets written, and falls back to
                         // the "_unknown" type.
-                        comp_src = new FTComponent._c1bb_();
+                        comp_src = new FTComponent.SymbolData();
                     }
                     if (comp_src != null)
                     {

@@ -81,7 +81,7 @@ namespace GalriVia
 			{
 				_f48ad_(_f468b_, con.GraphProps._f3a8c_);
 			}
-			if (save_selection_flag && con.GraphProps.state == FTConnector._c1cc_.State.Selected)
+			if (save_selection_flag && con.GraphProps.state == FTConnector.ConnectorGraphics.State.Selected)
 			{
 				_f48ae_(_f4757_, true);      
 			}
@@ -112,7 +112,7 @@ namespace GalriVia
 			// connectors never get a key in mo_mappings.
 			if (con.component != null)
 			{
-				FTComponent.ComponentGraphics._c1b2_ layer = con.layer;
+				FTComponent.ComponentGraphics.LayerInfo layer = con.layer;
 				
 				if (layer != null)
 				{
@@ -437,7 +437,7 @@ namespace GalriVia
 			        	//<!-- Inhalt ist obsolet -->
 			            _f48db_ (_f46d0_);
 				            
-			            if (l_line._f353a_.type == FTLine._c1a6_._f3538_.Wire)
+			            if (l_line._f353a_.type == FTLine.LineLevel._f3538_.Wire)
 			              {
 			                _f48d8_ (_f469d_, _f46d1_);
 			              }
@@ -587,7 +587,7 @@ namespace GalriVia
 			          }
 
 			        if (save_selection_flag && 
-			            l_line.GraphProps.state == FTLine._c1a5_.State.Selected)
+			            l_line.GraphProps.state == FTLine.LineGraphics.State.Selected)
 			          {
 			            _f48ae_ (_f4757_, true);
 			            // The selected point index is stored only when it lies within the point
@@ -606,13 +606,13 @@ namespace GalriVia
 		
         #region Private methods - graphics
 
-		private void _f4a58_(FTComponent.ComponentGraphics._c1b2_._s2d_ prim,
+		private void _f4a58_(FTComponent.ComponentGraphics.LayerInfo._s2d_ prim,
 		                     Dictionary<System.String, System.Int32> bin_ref,
 		                     System.Collections.Hashtable text_refs)
 		  {    
 			switch (prim._f36d0_)
 			  {
-			  case FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Line:
+			  case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Line:
 			  {
 			    _f48db_ (_f4668_);
 			    
@@ -680,7 +680,7 @@ namespace GalriVia
 			    output.WriteEndElement ();
 			    break;
 			  }
-			  case FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Marker:
+			  case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Marker:
 			  {
 			    _f48db_ (_f4681_);
 			    
@@ -700,7 +700,7 @@ namespace GalriVia
 					output.WriteEndElement();			    
 					break;			    
 			  }
-			  case FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Rectangle:
+			  case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Rectangle:
 			  {
 			    _f48db_ (_f467a_);
 			    
@@ -743,7 +743,7 @@ namespace GalriVia
 			    output.WriteEndElement ();
 			    break;
 			  }
-			  case FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_._e19d_:
+			  case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19d_:
 			  {
 			    _f48db_ (_f46c3_);
 			    
@@ -775,7 +775,7 @@ namespace GalriVia
 			    output.WriteEndElement ();
 			    break;
 			  }
-			  case FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_._e19c_:
+			  case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19c_:
 			    // A polyline with fewer than two points in either array is skipped completely,
 			    // with no element written.
 			    if (prim._f36da_.Length > 1 &&
@@ -838,7 +838,7 @@ namespace GalriVia
 			        break;
 			      }
 			    break;
-			  case FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Circle:
+			  case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Circle:
 			  {
 			    _f48db_ (_f4680_);
 			    
@@ -872,7 +872,7 @@ namespace GalriVia
 			    output.WriteEndElement ();
 			    break;
 			  }
-			  case FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Arc:
+			  case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Arc:
 			  {
 			    _f48db_ (_f4685_);
 			    
@@ -914,7 +914,7 @@ namespace GalriVia
 			    output.WriteEndElement ();
 			    break;
 			  }
-			  case FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Ellipse:
+			  case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Ellipse:
 			  {
 			    _f48db_ (_f4688_);
 			    
@@ -953,7 +953,7 @@ namespace GalriVia
 			    output.WriteEndElement ();
 			    break;
 			  }
-			  case FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_._e19e_:
+			  case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19e_:
 			  {
 			    _f48db_ (_f468c_);
 			    
@@ -1000,7 +1000,7 @@ namespace GalriVia
 			    output.WriteEndElement ();
 			    break;
 			  }
-			  case FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Text:
+			  case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Text:
 			  {
 			    _f48db_ (_f468f_);
 			    

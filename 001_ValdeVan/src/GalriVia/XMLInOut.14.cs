@@ -237,26 +237,26 @@ namespace GalriVia {
         /// Writes one component event as an element with a type attribute and a target attribute.
         /// Which target attribute name holds ev.obj depends on the second kind.
         /// </summary>
-        private void _f4a5a_(FTComponent._c1bc_ ev)
+        private void _f4a5a_(FTComponent.EventHandlerItem ev)
         {
             this.output.WriteStartElement(XMLInOut._f4791_);
             // An event kind outside the five listed cases writes no type attribute. The element is
             // still written.
             switch (ev._f396b_)
             {
-                case FTComponent._c1bc_._f3969_._e19f_:
+                case FTComponent.EventHandlerItem._f3969_._e19f_:
                     this.output.WriteAttributeString(XMLInOut._f469d_, XMLInOut._f4792_);
                     break;
-                case FTComponent._c1bc_._f3969_._e1a0_:
+                case FTComponent.EventHandlerItem._f3969_._e1a0_:
                     this.output.WriteAttributeString(XMLInOut._f469d_, XMLInOut._f4793_);
                     break;
-                case FTComponent._c1bc_._f3969_._e1a1_:
+                case FTComponent.EventHandlerItem._f3969_._e1a1_:
                     this.output.WriteAttributeString(XMLInOut._f469d_, XMLInOut._f4794_);
                     break;
-                case FTComponent._c1bc_._f3969_._e1a2_:
+                case FTComponent.EventHandlerItem._f3969_._e1a2_:
                     this.output.WriteAttributeString(XMLInOut._f469d_, XMLInOut._f4795_);
                     break;
-                case FTComponent._c1bc_._f3969_._e1a3_:
+                case FTComponent.EventHandlerItem._f3969_._e1a3_:
                     this.output.WriteAttributeString(XMLInOut._f469d_, XMLInOut._f4796_);
                     break;
             }
@@ -264,23 +264,23 @@ namespace GalriVia {
             // five listed cases writes only the element, with no target.
             switch (ev._f520_)
             {
-                case FTComponent._c1bc_._f396a_._e1a4_:
+                case FTComponent.EventHandlerItem._f396a_._e1a4_:
                     this.output.WriteAttributeString(XMLInOut._f47a1_, XMLInOut._f4797_);
                     this.output.WriteAttributeString(XMLInOut._f46f9_, ev.obj);
                     break;
-                case FTComponent._c1bc_._f396a_._e1a5_:
+                case FTComponent.EventHandlerItem._f396a_._e1a5_:
                     this.output.WriteAttributeString(XMLInOut._f47a1_, XMLInOut._f4798_);
                     this.output.WriteAttributeString(XMLInOut._f479f_, ev.obj);
                     break;
-                case FTComponent._c1bc_._f396a_._e1a6_:
+                case FTComponent.EventHandlerItem._f396a_._e1a6_:
                     this.output.WriteAttributeString(XMLInOut._f47a1_, XMLInOut._f4799_);
                     this.output.WriteAttributeString(XMLInOut._f46f9_, ev.obj);
                     break;
-                case FTComponent._c1bc_._f396a_._e1a7_:
+                case FTComponent.EventHandlerItem._f396a_._e1a7_:
                     this.output.WriteAttributeString(XMLInOut._f47a1_, XMLInOut._f479a_);
                     this.output.WriteAttributeString(XMLInOut._f479f_, ev.obj);
                     break;
-                case FTComponent._c1bc_._f396a_._e1a8_:
+                case FTComponent.EventHandlerItem._f396a_._e1a8_:
                     this.output.WriteAttributeString(XMLInOut._f47a1_, XMLInOut._f479b_);
                     this.output.WriteAttributeString(XMLInOut._f46f9_, ev.obj);
                     break;

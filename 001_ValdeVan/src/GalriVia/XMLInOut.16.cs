@@ -305,13 +305,13 @@ namespace GalriVia
                 {
                     if (cmp.GraphProps.text_box == null)
                     {
-                        foreach (FTComponent.ComponentGraphics._c1b2_ lyr in cmp.GraphProps.Layers)
+                        foreach (FTComponent.ComponentGraphics.LayerInfo lyr in cmp.GraphProps.Layers)
                         {
                             if (lyr._f37e1_ != null && lyr._f37e1_.Length > 0)
                             {
-                                foreach (FTComponent.ComponentGraphics._c1b2_._s2d_ txt in lyr._f37e1_)
+                                foreach (FTComponent.ComponentGraphics.LayerInfo._s2d_ txt in lyr._f37e1_)
                                 {
-                                    if (txt._f36d0_ == FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_._e19d_ && !txt._f106d_)
+                                    if (txt._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19d_ && !txt._f106d_)
                                     {
                                         string link = txt.image_link;
                                         if (link != null && !bin_ref.ContainsKey(link))
@@ -695,8 +695,8 @@ namespace GalriVia
                                 {
                                     FTComponent.ComponentGraphics.FTTextBox tb = cmp.GraphProps.text_box;
                                     _f48db_(_f46b3_);
-                                    FTComponent.ComponentGraphics._c1b2_._s2d_ xs;
-                                    xs = default(FTComponent.ComponentGraphics._c1b2_._s2d_);
+                                    FTComponent.ComponentGraphics.LayerInfo._s2d_ xs;
+                                    xs = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
                                     string[] formula = tb._f303a_;
                                     if (tb._f368e_)
                                     {
@@ -717,7 +717,7 @@ namespace GalriVia
                                     {
                                         original_gr = cmp.GraphProps;
                                         cmp.GraphProps = original_gr.Clone(true, false);
-                                        foreach (FTComponent.ComponentGraphics._c1b2_ lyr in cmp.GraphProps.Layers)
+                                        foreach (FTComponent.ComponentGraphics.LayerInfo lyr in cmp.GraphProps.Layers)
                                         {
                                             if (lyr._f37bc_ != null)
                                             {
@@ -734,7 +734,7 @@ namespace GalriVia
                                             }
                                         }
                                     }
-                                    foreach (FTComponent.ComponentGraphics._c1b2_ lyr in cmp.GraphProps.Layers)
+                                    foreach (FTComponent.ComponentGraphics.LayerInfo lyr in cmp.GraphProps.Layers)
                                     {
                                         // json_dictionary is filled here and read again when the
                                         // parts are placed, so the symbols must be written first.
@@ -1010,7 +1010,7 @@ namespace GalriVia
                                 {
                                     if (cmp.GraphProps != null && cmp.GraphProps.Layers != null && cmp.GraphProps.Layers.Length > 0)
                                     {
-                                        foreach (FTComponent.ComponentGraphics._c1b2_ lyr in cmp.GraphProps.Layers)
+                                        foreach (FTComponent.ComponentGraphics.LayerInfo lyr in cmp.GraphProps.Layers)
                                         {
                                             if (lyr._f37bc_ != null)
                                             {

@@ -94,7 +94,7 @@ namespace GalriVia
     /// Connectors are numbered from 1 in list order, and connectorIndices maps each connector ID to
     /// that number for later lookups.
     /// </summary>
-    private void _f4a7f_(bool only_symbol_graphics, bool save_selection_flag, Dictionary<string, int> bin_ref, Dictionary<long, int> connectorIndices, FTComponent.ComponentGraphics._c1b2_ layer)
+    private void _f4a7f_(bool only_symbol_graphics, bool save_selection_flag, Dictionary<string, int> bin_ref, Dictionary<long, int> connectorIndices, FTComponent.ComponentGraphics.LayerInfo layer)
     {
       _f48db_(_f46b3_);
       _f48d8_(_f46f6_, layer.name);
@@ -109,7 +109,7 @@ namespace GalriVia
       if (layer.Hatching != null)
       {
         _f48ae_(_f4804_, true);
-        FTComponent.ComponentGraphics._c1b2_._c1b4_ defaultHatching = new FTComponent.ComponentGraphics._c1b2_._c1b4_(); // default values
+        FTComponent.ComponentGraphics.LayerInfo._c1b4_ defaultHatching = new FTComponent.ComponentGraphics.LayerInfo._c1b4_(); // default values
         if (!FTCompare._f3bf1_(defaultHatching.angle, layer.Hatching.angle))
         {
           _f48ad_(_f4805_, layer.Hatching.angle);
@@ -256,7 +256,7 @@ namespace GalriVia
             }
           }
         }
-        foreach (FTComponent.ComponentGraphics._c1b2_._s2d_ shape in layer._f37e1_)
+        foreach (FTComponent.ComponentGraphics.LayerInfo._s2d_ shape in layer._f37e1_)
         {
           _f4a58_(shape, bin_ref, connectorNames);
         }
@@ -898,11 +898,11 @@ namespace GalriVia
           Hashtable connectorNames = new Hashtable(items.Count);
           foreach (object graph in items)
           {
-            if (graph is FTComponent.ComponentGraphics._c1b2_[])
+            if (graph is FTComponent.ComponentGraphics.LayerInfo[])
             {
               Dictionary<string, int> bin_ref = new Dictionary<string, int>();
               Dictionary<long, int> connectorIndices = new Dictionary<long, int>();
-              foreach (FTComponent.ComponentGraphics._c1b2_ layer in (FTComponent.ComponentGraphics._c1b2_[])graph)
+              foreach (FTComponent.ComponentGraphics.LayerInfo layer in (FTComponent.ComponentGraphics.LayerInfo[])graph)
               {
                 _f4a7f_(true, false, bin_ref, connectorIndices, layer);
               }
@@ -910,13 +910,13 @@ namespace GalriVia
           }
           foreach (object obj in items)
           {
-            if (obj is FTComponent.ComponentGraphics._c1b2_)
+            if (obj is FTComponent.ComponentGraphics.LayerInfo)
             {
               _f48db_(_f4716_);
-              _f48d8_(_f4715_, ((FTComponent.ComponentGraphics._c1b2_)obj).name);
-              _f48d8_(_f4739_, ((FTComponent.ComponentGraphics._c1b2_)obj).description);
-              _f48ad_(_f46ad_, ((FTComponent.ComponentGraphics._c1b2_)obj).reference_x);
-              _f48ad_(_f46ae_, ((FTComponent.ComponentGraphics._c1b2_)obj).reference_y);
+              _f48d8_(_f4715_, ((FTComponent.ComponentGraphics.LayerInfo)obj).name);
+              _f48d8_(_f4739_, ((FTComponent.ComponentGraphics.LayerInfo)obj).description);
+              _f48ad_(_f46ad_, ((FTComponent.ComponentGraphics.LayerInfo)obj).reference_x);
+              _f48ad_(_f46ae_, ((FTComponent.ComponentGraphics.LayerInfo)obj).reference_y);
               output.WriteEndElement();
               break;
             }
@@ -938,9 +938,9 @@ namespace GalriVia
           connectorNumber = 100000;
           foreach (object obj in items)
           {
-            if (obj is FTComponent.ComponentGraphics._c1b2_._s2d_)
+            if (obj is FTComponent.ComponentGraphics.LayerInfo._s2d_)
             {
-              FTComponent.ComponentGraphics._c1b2_._s2d_ shape = (FTComponent.ComponentGraphics._c1b2_._s2d_)obj;
+              FTComponent.ComponentGraphics.LayerInfo._s2d_ shape = (FTComponent.ComponentGraphics.LayerInfo._s2d_)obj;
               _f4a58_(shape, null, connectorNames);
             }
             else if (obj is FTConnector)

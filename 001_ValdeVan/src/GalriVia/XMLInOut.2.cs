@@ -616,7 +616,7 @@ namespace GalriVia
             return null;
         }
 
-        private List<FTComponent.ComponentGraphics._c1b2_._s2d_> _f488f_ = new List<FTComponent.ComponentGraphics._c1b2_._s2d_>();
+        private List<FTComponent.ComponentGraphics.LayerInfo._s2d_> _f488f_ = new List<FTComponent.ComponentGraphics.LayerInfo._s2d_>();
 
         private static string _f490a_ = "entire-component";
         private static string _f490b_ = "specific-failure";

@@ -27,7 +27,7 @@ namespace GalriVia
         private FTComponent _f494f_(Dictionary<string, FTComponent.ComponentGraphics> loaded_symbols,
             Dictionary<string, string> symbols,
             Dictionary<string, string> connector_sets,
-            Dictionary<string, FTComponent._c1b9_._c1ba_> picture_data,
+            Dictionary<string, FTComponent.ComponentModelInfo._c1ba_> picture_data,
             Dictionary<string, FTComponent> components_by_xml_id,
             FTCircuit.ComponentList<FTComponent> components,
             List<_s5c_> components_text_displays,
@@ -245,19 +245,19 @@ namespace GalriVia
                             {
                                 // Key data, user data and the terminal block share one reader.
                                 if (name == _f4776_ && comp._e165_ == null)
-                                    comp._e165_ = new FTComponent._c1c0_();
+                                    comp._e165_ = new FTComponent.TerminalInfo();
                                 if (!input.IsEmptyElement)
                                     _f4941_(comp, components_text_displays, symbol_coll_xml);
                             }
                             else if (name == _f4732_)
                             {
-                                comp._f3a3c_ = new FTComponent._c1bb_();
+                                comp._f3a3c_ = new FTComponent.SymbolData();
                                 if (!input.IsEmptyElement)
                                     _f4948_(comp);
                             }
                             else if (name == _f481d_)
                             {
-                                FTComponent._c1ca_ meter = new FTComponent._c1ca_(null, FTObject._c2f4_.NA);
+                                FTComponent.MeasuringChannelInfo meter = new FTComponent.MeasuringChannelInfo(null, FTObject._c2f4_.NA);
                                 meter._f3a32_ = _f4908_(_f4673_, meter._f3a32_);
                                 meter.ShowUnit = _f4908_(_f481e_, meter.ShowUnit);
                                 meter._f3a33_ = _f4908_(_f481f_, meter._f3a33_);
@@ -270,20 +270,20 @@ namespace GalriVia
                             else if (name == _f4778_)
                             {
                                 if (comp.TerminalStrip == null)
-                                    comp.TerminalStrip = new FTComponent._c1c2_();
-                                comp.TerminalStrip.terminals = input.IsEmptyElement ? new FTComponent._c1c2_._c1c3_[0] : _f492d_();
+                                    comp.TerminalStrip = new FTComponent.TerminalStripInfo();
+                                comp.TerminalStrip.terminals = input.IsEmptyElement ? new FTComponent.TerminalStripInfo.TerminalEntry[0] : _f492d_();
                             }
                             else if (name == _f477a_)
                             {
                                 if (comp._e16b_ == null)
-                                    comp._e16b_ = new FTComponent._c1c7_();
+                                    comp._e16b_ = new FTComponent.HarnessInfo();
                                 comp._e16b_._f24d7_ = _f48ff_(_f4783_, 1);
-                                comp._e16b_.cables = input.IsEmptyElement ? new List<FTComponent._c1c7_._c1c8_>() : XMLReadCables();
+                                comp._e16b_.cables = input.IsEmptyElement ? new List<FTComponent.HarnessInfo.HarnessCable>() : XMLReadCables();
                             }
                             else if (name == _f477c_)
                             {
                                 if (comp.Cable == null)
-                                    comp.Cable = new FTComponent._c1c5_();
+                                    comp.Cable = new FTComponent.CableInfo();
                                 comp.Cable._f39fa_ = _f4908_(_f47f9_, true);
                                 if (!input.IsEmptyElement)
                                     _f4939_(comp.Cable);
@@ -397,13 +397,13 @@ namespace GalriVia
 
             if (symbol_graphics != null && symbol_graphics.Layers != null)
             {
-                foreach (FTComponent.ComponentGraphics._c1b2_ layer in symbol_graphics.Layers)
+                foreach (FTComponent.ComponentGraphics.LayerInfo layer in symbol_graphics.Layers)
                 {
                     if (layer == null || layer._f37e1_ == null)
                         continue;
-                    foreach (FTComponent.ComponentGraphics._c1b2_._s2d_ prim in layer._f37e1_)
+                    foreach (FTComponent.ComponentGraphics.LayerInfo._s2d_ prim in layer._f37e1_)
                     {
-                        if (prim._f36d0_ == FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Text)
+                        if (prim._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Text)
                         {
                             FTComponent.ComponentGraphics.FTTextBox box = new FTComponent.ComponentGraphics.FTTextBox(prim._f303a_, prim.font_name, prim._f110c_, prim._f242_, 0.0, prim._f334b_, prim._f2ff8_, prim._f2ff7_, text_type);
                             box._f2e82_ = prim._f2e82_;
@@ -485,7 +485,7 @@ namespace GalriVia
         /// of that ident, as the parameter writer _f4a59_ wrote them. An ident the model does not
         /// have is ignored. The reader stays on the element.
         /// </summary>
-        private void _f4953_(FTComponent._c1b9_ model)
+        private void _f4953_(FTComponent.ComponentModelInfo model)
         {
             if (model == null || !input.HasAttributes)
                 return;
@@ -586,7 +586,7 @@ namespace GalriVia
                 if (dot > 0 && int.TryParse(place.Substring(dot + 1), NumberStyles.Integer, CultureInfo.InvariantCulture, out number))
                 {
                     string layer_name = place.Substring(0, dot);
-                    foreach (FTComponent.ComponentGraphics._c1b2_ layer in comp.GraphProps.Layers)
+                    foreach (FTComponent.ComponentGraphics.LayerInfo layer in comp.GraphProps.Layers)
                     {
                         if (layer != null && layer.name == layer_name && layer._f37bc_ != null && number >= 1 && number <= layer._f37bc_.Length)
                         {
@@ -619,7 +619,7 @@ namespace GalriVia
                     if (input.Name == _f4737_)
                     {
                         if (con._f3a98_ == null)
-                            con._f3a98_ = new FTConnector._c1cb_();
+                            con._f3a98_ = new FTConnector.ConnectorLabelInfo();
                         // The writer leaves the position element out for the default (true).
                         con._f3a98_._f3a7e_ = true;
                         if (!input.IsEmptyElement)

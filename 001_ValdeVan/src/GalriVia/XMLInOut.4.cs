@@ -568,7 +568,7 @@ namespace GalriVia
         /// links are queued in the list passed in for later resolution. Always returns true.
         /// </summary>
         private bool _f4912_(FTComponent.ComponentGraphics graphics,
-            FTComponent.ComponentGraphics._c1b2_ new_layer, System.Collections.Generic.List<XMLInOut._s5b_> _f4a14_,
+            FTComponent.ComponentGraphics.LayerInfo new_layer, System.Collections.Generic.List<XMLInOut._s5b_> _f4a14_,
             System.Collections.Generic.Dictionary<string, string> _f4afc_, System.Collections.Generic.Dictionary<string, string> old_designation_mapping)
         {
             System.Collections.Generic.Dictionary<string, int> txt_note_indices = new System.Collections.Generic.Dictionary<string, int>();
@@ -579,7 +579,7 @@ namespace GalriVia
             {
                 if (input.NodeType == System.Xml.XmlNodeType.Element)
                 {
-                    FTComponent.ComponentGraphics._c1b2_._s2d_ new_prim = new FTComponent.ComponentGraphics._c1b2_._s2d_();
+                    FTComponent.ComponentGraphics.LayerInfo._s2d_ new_prim = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
                     if (input.Name == ELEM_NAME_LAYER)
                     {
                         if (input.HasAttributes)
@@ -660,7 +660,7 @@ namespace GalriVia
                             // When no secondary colour is given, it falls back to the fill colour,
                             // which gives a uniform fill.
                             System.Drawing.Color secondary_fill_color = _f4909_(ATTR_NAME_SECCOLOR, fill_color);
-                            new_prim._f36e0_(ptpos, ptext, _f48dd_(ATTR_NAME_THICKNESS, DEF_LINE_THICKNESS), line_color, fill_color, secondary_fill_color, _f48ea_(ATTR_NAME_STYLE, LineStyle.STY_STDLINE), _f48ec_(ATTR_NAME_DIRECTION, FTComponent.ComponentGraphics._c1b2_._s2d_.GratientDirection.None));
+                            new_prim._f36e0_(ptpos, ptext, _f48dd_(ATTR_NAME_THICKNESS, DEF_LINE_THICKNESS), line_color, fill_color, secondary_fill_color, _f48ea_(ATTR_NAME_STYLE, LineStyle.STY_STDLINE), _f48ec_(ATTR_NAME_DIRECTION, FTComponent.ComponentGraphics.LayerInfo._s2d_.GratientDirection.None));
                         }
                     }
                     else if (input.Name == ELEM_NAME_IMAGELINK && input.HasAttributes)
@@ -914,7 +914,7 @@ namespace GalriVia
 
                             if (!string.IsNullOrEmpty(symbol_filename))
                             {
-                                new_cnr._f3a98_ = new FTConnector._c1cb_();
+                                new_cnr._f3a98_ = new FTConnector.ConnectorLabelInfo();
                                 new_cnr._f3a98_._f13f0_ = symbol_filename;
                             }
                         }
@@ -930,7 +930,7 @@ namespace GalriVia
 
                         if (_f4908_(ATTR_NAME_SELECTED, false))
                         {
-                            new_cnr.GraphProps.state = FTConnector._c1cc_.State.Selected;
+                            new_cnr.GraphProps.state = FTConnector.ConnectorGraphics.State.Selected;
                         }
 
                         // The file's connector ID replaces the constructor's ID only when this
@@ -949,7 +949,7 @@ namespace GalriVia
                     }
                     // A primitive is stored only when one of the Add calls above gave it a shape.
                     // Elements that were skipped, and connectors, leave it NULL.
-                    if (new_prim._f36d0_ != FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.None)
+                    if (new_prim._f36d0_ != FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.None)
                     {
                         _f488f_.Add(new_prim);
                     }
@@ -1006,7 +1006,7 @@ namespace GalriVia
             {
                 // The layer name falls back to the default designation text when the name
                 // attribute is absent.
-                FTComponent.ComponentGraphics._c1b2_ new_layer = graphics._f3646_(_f48e3_(ATTR_NAME_NAME, DESIGNATION_POS_DEFAULT));
+                FTComponent.ComponentGraphics.LayerInfo new_layer = graphics._f3646_(_f48e3_(ATTR_NAME_NAME, DESIGNATION_POS_DEFAULT));
                 if (input.HasAttributes)
                 {
                     new_layer.description = _f48e3_(ATTR_NAME_DESCRIPTION, "");
@@ -1026,13 +1026,13 @@ namespace GalriVia
                         new_layer._fed0_ = new RectangleD(clip_x, clip_y, clip_w, clip_h);
                     }
                     new_layer._f37c5_ = _f4908_(ATTR_NAME_LOCK, false);
-                    FTComponent.ComponentGraphics._c1b2_._c1b4_ hatching;
+                    FTComponent.ComponentGraphics.LayerInfo._c1b4_ hatching;
                     // Hatching is built only when the hatching flag is true. Every attribute then
                     // falls back to the value of a freshly created hatching object, so a missing
                     // attribute keeps that default.
                     if (_f4908_(ELEM_NAME_HATCHING, false))
                     {
-                        hatching = new FTComponent.ComponentGraphics._c1b2_._c1b4_();
+                        hatching = new FTComponent.ComponentGraphics.LayerInfo._c1b4_();
                         hatching.angle = _f48dd_(ELEM_NAME_HATCHING_ATTR_ANGLE, hatching.angle);
                         hatching.col = _f4909_(ELEM_NAME_HATCHING_ATTR_COLOR, hatching.col);
                         hatching.spacing = _f48dd_(ELEM_NAME_HATCHING_ATTR_SPACING, hatching.spacing);
@@ -1061,7 +1061,7 @@ namespace GalriVia
                             // order.
                             if (new_layer.Animations == null)
                             {
-                                new_layer.Animations = new FTComponent.ComponentGraphics._c1b2_._c1b3_();
+                                new_layer.Animations = new FTComponent.ComponentGraphics.LayerInfo._c1b3_();
                             }
                             new_layer.Animations.ScaleX._f36c2_ = var_name_sx;
                             new_layer.Animations.ScaleX.Multiplier = var_mult_sx;
@@ -1075,7 +1075,7 @@ namespace GalriVia
                         {
                             if (new_layer.Animations == null)
                             {
-                                new_layer.Animations = new FTComponent.ComponentGraphics._c1b2_._c1b3_();
+                                new_layer.Animations = new FTComponent.ComponentGraphics.LayerInfo._c1b3_();
                             }
                             new_layer.Animations.ScaleY._f36c2_ = var_name_sy;
                             new_layer.Animations.ScaleY.Multiplier = var_mult_sy;
@@ -1089,7 +1089,7 @@ namespace GalriVia
                         {
                             if (new_layer.Animations == null)
                             {
-                                new_layer.Animations = new FTComponent.ComponentGraphics._c1b2_._c1b3_();
+                                new_layer.Animations = new FTComponent.ComponentGraphics.LayerInfo._c1b3_();
                             }
                             new_layer.Animations.Rotation._f36c2_ = var_name_rot;
                             new_layer.Animations.Rotation.Multiplier = var_mult_rot;
@@ -1103,7 +1103,7 @@ namespace GalriVia
                         {
                             if (new_layer.Animations == null)
                             {
-                                new_layer.Animations = new FTComponent.ComponentGraphics._c1b2_._c1b3_();
+                                new_layer.Animations = new FTComponent.ComponentGraphics.LayerInfo._c1b3_();
                             }
                             new_layer.Animations._f36c3_._f36c2_ = var_name_ox;
                             new_layer.Animations._f36c3_.Multiplier = var_mult_ox;
@@ -1117,7 +1117,7 @@ namespace GalriVia
                         {
                             if (new_layer.Animations == null)
                             {
-                                new_layer.Animations = new FTComponent.ComponentGraphics._c1b2_._c1b3_();
+                                new_layer.Animations = new FTComponent.ComponentGraphics.LayerInfo._c1b3_();
                             }
                             new_layer.Animations._f36c4_._f36c2_ = var_name_oy;
                             new_layer.Animations._f36c4_.Multiplier = var_mult_oy;

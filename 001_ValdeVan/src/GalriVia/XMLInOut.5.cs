@@ -152,9 +152,9 @@ namespace GalriVia
         /// Collects network references until the enclosing end tag. Every matching element yields
         /// an entry, even one with all attributes missing, so the order and count follow the file.
         /// </summary>
-        private FTComponent._c1c2_._c1c3_[] _f492d_()
+        private FTComponent.TerminalStripInfo.TerminalEntry[] _f492d_()
         {
-            List<FTComponent._c1c2_._c1c3_> netref_list = new List<FTComponent._c1c2_._c1c3_>();
+            List<FTComponent.TerminalStripInfo.TerminalEntry> netref_list = new List<FTComponent.TerminalStripInfo.TerminalEntry>();
             while (this.input.Read())
             {
                 if (this.input.NodeType == System.Xml.XmlNodeType.Element)
@@ -164,7 +164,7 @@ namespace GalriVia
                         string netref_url = this._f48e3_(_f4707_, "");
                         string netref_id = this._f48e3_(_f4774_, "");
                         string netref_string = this._f48e3_(_f4739_, "");
-                        FTComponent._c1c2_._c1c3_ netref = new FTComponent._c1c2_._c1c3_();
+                        FTComponent.TerminalStripInfo.TerminalEntry netref = new FTComponent.TerminalStripInfo.TerminalEntry();
                         netref._fd58_ = netref_url;
                         // The id is the text after its first character. For example, "n42" gives
                         // 42. A one-character id, or a non-numeric one, makes Parse throw and
@@ -200,9 +200,9 @@ namespace GalriVia
         /// Same reading pattern as the network references. Cables keep only the designation and the
         /// numeric reference, and the list is returned rather than an array.
         /// </summary>
-        private System.Collections.Generic.List<FTComponent._c1c7_._c1c8_> XMLReadCables()
+        private System.Collections.Generic.List<FTComponent.HarnessInfo.HarnessCable> XMLReadCables()
         {
-            System.Collections.Generic.List<FTComponent._c1c7_._c1c8_> netref_list = new System.Collections.Generic.List<FTComponent._c1c7_._c1c8_>();
+            System.Collections.Generic.List<FTComponent.HarnessInfo.HarnessCable> netref_list = new System.Collections.Generic.List<FTComponent.HarnessInfo.HarnessCable>();
             while (this.input.Read())
             {
                 if (this.input.NodeType == System.Xml.XmlNodeType.Element)
@@ -211,7 +211,7 @@ namespace GalriVia
                     {
                         string cable_designtion = this._f48e3_(_f4707_, "");
                         string cable_ref = this._f48e3_(_f477b_, "");
-                        FTComponent._c1c7_._c1c8_ cable = new FTComponent._c1c7_._c1c8_();
+                        FTComponent.HarnessInfo.HarnessCable cable = new FTComponent.HarnessInfo.HarnessCable();
                         cable._fd58_ = cable_designtion;
                         // The first character of the reference is dropped before parsing, so "c7"
                         // gives 7. Any parse failure stores 0.
@@ -384,7 +384,7 @@ namespace GalriVia
         /// Reads measuring settings: the measured quantity, the time value with its unit, the
         /// connector designations and the variable's value.
         /// </summary>
-        private void _f4934_(FTComponent._c1ca_ vp, System.Collections.Generic.Dictionary<string, FTComponent> componentsByName)
+        private void _f4934_(FTComponent.MeasuringChannelInfo vp, System.Collections.Generic.Dictionary<string, FTComponent> componentsByName)
         {
             while (this.input.Read())
             {
@@ -395,16 +395,16 @@ namespace GalriVia
                         string subtype = this._f48e3_(_f4707_, "");
                         // An unknown subtype keeps the previous _f3a34_. The parameter below is
                         // still rebuilt from that kept type.
-                        if (FTComponent._c1ca_.MeasuringTypeMapping.ContainsKey(subtype))
+                        if (FTComponent.MeasuringChannelInfo.MeasuringTypeMapping.ContainsKey(subtype))
                         {
-                            vp._f3a34_ = FTComponent._c1ca_.MeasuringTypeMapping[subtype];
+                            vp._f3a34_ = FTComponent.MeasuringChannelInfo.MeasuringTypeMapping[subtype];
                         }
                         // The parameter is rebuilt before its unit is set. A later VAR element
                         // then fills in this new parameter.
-                        vp.param._f66e_ = FTComponent._c1ca_._f3a26_(vp._f3a34_);
-                        if (FTComponent._c1ca_.MeasuringMoUnitMapping.ContainsKey(vp._f3a34_))
+                        vp.param._f66e_ = FTComponent.MeasuringChannelInfo._f3a26_(vp._f3a34_);
+                        if (FTComponent.MeasuringChannelInfo.MeasuringMoUnitMapping.ContainsKey(vp._f3a34_))
                         {
-                            vp.param._f1075_ = FTKB._c1ec_.ParameterUnit.GetParameterUnit(FTComponent._c1ca_.MeasuringMoUnitMapping[vp._f3a34_]);
+                            vp.param._f1075_ = FTKB._c1ec_.ParameterUnit.GetParameterUnit(FTComponent.MeasuringChannelInfo.MeasuringMoUnitMapping[vp._f3a34_]);
                         }
                     }
                     else if (this.input.Name == _f4820_)
@@ -455,9 +455,9 @@ namespace GalriVia
                 }
             }
         }
-        private void _f4939_(FTComponent._c1c5_ CD)
+        private void _f4939_(FTComponent.CableInfo CD)
         {
-            System.Collections.Generic.List<FTComponent._c1c5_._c1c6_> CD_entry = new System.Collections.Generic.List<FTComponent._c1c5_._c1c6_>();
+            System.Collections.Generic.List<FTComponent.CableInfo.CableWireEntry> CD_entry = new System.Collections.Generic.List<FTComponent.CableInfo.CableWireEntry>();
             while (this.input.Read())
             {
                 if (this.input.NodeType == System.Xml.XmlNodeType.Element)
@@ -465,7 +465,7 @@ namespace GalriVia
                     if (this.input.Name == _f4782_)
                     {
                         string wireRef = this._f48e3_(_f4784_, "");
-                        FTComponent._c1c5_._c1c6_ w_entry = new FTComponent._c1c5_._c1c6_();
+                        FTComponent.CableInfo.CableWireEntry w_entry = new FTComponent.CableInfo.CableWireEntry();
                         if (wireRef != null && wireRef.Length > 0)
                         {
                             try
@@ -1147,59 +1147,59 @@ namespace GalriVia
                             }
                             if (eventName != null && modifier != null && handler != null)
                             {
-                                FTComponent._c1bc_._f3969_ eventType = FTComponent._c1bc_._f3969_.None;
+                                FTComponent.EventHandlerItem._f3969_ eventType = FTComponent.EventHandlerItem._f3969_.None;
                                 if (eventName == _f4792_)
                                 {
-                                    eventType = FTComponent._c1bc_._f3969_._e19f_;
+                                    eventType = FTComponent.EventHandlerItem._f3969_._e19f_;
                                 }
                                 else if (eventName == _f4793_)
                                 {
-                                    eventType = FTComponent._c1bc_._f3969_._e1a0_;
+                                    eventType = FTComponent.EventHandlerItem._f3969_._e1a0_;
                                 }
                                 else if (eventName == _f4794_)
                                 {
-                                    eventType = FTComponent._c1bc_._f3969_._e1a1_;
+                                    eventType = FTComponent.EventHandlerItem._f3969_._e1a1_;
                                 }
                                 else if (eventName == _f4795_)
                                 {
-                                    eventType = FTComponent._c1bc_._f3969_._e1a2_;
+                                    eventType = FTComponent.EventHandlerItem._f3969_._e1a2_;
                                 }
                                 else if (eventName == _f4796_)
                                 {
-                                    eventType = FTComponent._c1bc_._f3969_._e1a3_;
+                                    eventType = FTComponent.EventHandlerItem._f3969_._e1a3_;
                                 }
-                                FTComponent._c1bc_._f396a_ modifierType = FTComponent._c1bc_._f396a_.None;
+                                FTComponent.EventHandlerItem._f396a_ modifierType = FTComponent.EventHandlerItem._f396a_.None;
                                 if (modifier == _f4797_)
                                 {
-                                    modifierType = FTComponent._c1bc_._f396a_._e1a4_;
+                                    modifierType = FTComponent.EventHandlerItem._f396a_._e1a4_;
                                 }
                                 else if (modifier == _f4798_)
                                 {
-                                    modifierType = FTComponent._c1bc_._f396a_._e1a5_;
+                                    modifierType = FTComponent.EventHandlerItem._f396a_._e1a5_;
                                 }
                                 else if (modifier == _f4799_)
                                 {
-                                    modifierType = FTComponent._c1bc_._f396a_._e1a6_;
+                                    modifierType = FTComponent.EventHandlerItem._f396a_._e1a6_;
                                 }
                                 else if (modifier == _f479a_)
                                 {
-                                    modifierType = FTComponent._c1bc_._f396a_._e1a7_;
+                                    modifierType = FTComponent.EventHandlerItem._f396a_._e1a7_;
                                 }
                                 else if (modifier == _f479b_)
                                 {
-                                    modifierType = FTComponent._c1bc_._f396a_._e1a8_;
+                                    modifierType = FTComponent.EventHandlerItem._f396a_._e1a8_;
                                 }
                                 // Unknown event or modifier names give None and drop the handler
                                 // without notice. The list is created only when a first handler is
                                 // accepted.
-                                if (eventType != FTComponent._c1bc_._f3969_.None &&
-                                    modifierType != FTComponent._c1bc_._f396a_.None &&
+                                if (eventType != FTComponent.EventHandlerItem._f3969_.None &&
+                                    modifierType != FTComponent.EventHandlerItem._f396a_.None &&
                                     handler != null)
                                 {
-                                    FTComponent._c1bc_ eventHandler = new FTComponent._c1bc_(eventType, handler, modifierType);
+                                    FTComponent.EventHandlerItem eventHandler = new FTComponent.EventHandlerItem(eventType, handler, modifierType);
                                     if (component.event_handlers == null)
                                     {
-                                        component.event_handlers = new List<FTComponent._c1bc_>();
+                                        component.event_handlers = new List<FTComponent.EventHandlerItem>();
                                     }
                                     component.event_handlers.Add(eventHandler);
                                 }

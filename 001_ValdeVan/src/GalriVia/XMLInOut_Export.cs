@@ -661,7 +661,7 @@ namespace GalriVia
                     // A measuring block is written only when its kind has an entry in
                     // MeasuringStringMapping, because that name is written inside the block.
                     // Unmapped kinds leave no measuring block at all.
-                    if (component._e16f_ != null && component._e16f_.param != null && FTComponent._c1ca_.MeasuringStringMapping.ContainsKey(component._e16f_._f3a34_))
+                    if (component._e16f_ != null && component._e16f_.param != null && FTComponent.MeasuringChannelInfo.MeasuringStringMapping.ContainsKey(component._e16f_._f3a34_))
                     {
                         _f48db_(_f481d_);
                         _f48ae_(_f4673_, component._e16f_._f3a32_);
@@ -676,7 +676,7 @@ namespace GalriVia
                             }
                         }
                         output.WriteStartElement(_f469d_);
-                        _f48d8_(_f4707_, FTComponent._c1ca_.MeasuringStringMapping[component._e16f_._f3a34_]);
+                        _f48d8_(_f4707_, FTComponent.MeasuringChannelInfo.MeasuringStringMapping[component._e16f_._f3a34_]);
                         output.WriteEndElement();
                         output.WriteStartElement(_f4820_);
                         // The converter is built fresh for each measuring point with a fixed "s"
@@ -827,7 +827,7 @@ namespace GalriVia
                         _f48db_(_f4778_);
                         if (component.TerminalStrip.terminals != null)
                         {
-                            foreach (FTComponent._c1c2_._c1c3_ terminal in component.TerminalStrip.terminals)
+                            foreach (FTComponent.TerminalStripInfo.TerminalEntry terminal in component.TerminalStrip.terminals)
                             {
                                 output.WriteStartElement(_f4773_);
                                 if (!string.IsNullOrEmpty(terminal._fd58_))
@@ -862,7 +862,7 @@ namespace GalriVia
 
                         if (component._e16b_.cables != null)
                         {
-                            foreach (FTComponent._c1c7_._c1c8_ cable in component._e16b_.cables)
+                            foreach (FTComponent.HarnessInfo.HarnessCable cable in component._e16b_.cables)
                             {
                                 // Cables with no positive reference are skipped completely, so no
                                 // empty cable element appears.
@@ -904,7 +904,7 @@ namespace GalriVia
 
                         if (component.Cable.wires != null)
                         {
-                            foreach (FTComponent._c1c5_._c1c6_ wire in component.Cable.wires)
+                            foreach (FTComponent.CableInfo.CableWireEntry wire in component.Cable.wires)
                             {
                                 output.WriteStartElement(_f4782_);
                                 if (wire._f19be_ > 0)
@@ -1038,7 +1038,7 @@ namespace GalriVia
                     if (component.event_handlers != null && component.event_handlers.Count > 0)
                     {
                         _f48db_(_f4790_);
-                        foreach (FTComponent._c1bc_ handler in component.event_handlers)
+                        foreach (FTComponent.EventHandlerItem handler in component.event_handlers)
                         {
                             _f4a5a_(handler);
                         }

@@ -506,7 +506,7 @@ namespace GalriVia
 		/// Writes one primitive with its own DXF entities. Y is negated because the drawing is
 		/// Y-down. ox/oy are the layer reference, scaled here into DXF units.
 		/// </summary>
-		private void WritePrimitive(FTComponent.ComponentGraphics._c1b2_._s2d_ prim, LineStyle style, string layer, string pen, double ox, double oy, double sx, double sy, FTComponent.ComponentGraphics._c1b2_._c1b6_ options, bool has_hatching)
+		private void WritePrimitive(FTComponent.ComponentGraphics.LayerInfo._s2d_ prim, LineStyle style, string layer, string pen, double ox, double oy, double sx, double sy, FTComponent.ComponentGraphics.LayerInfo.ExtentOptions options, bool has_hatching)
 		{
 			Color color = prim.color;
 			// Fully transparent pen colours produce no output.
@@ -520,7 +520,7 @@ namespace GalriVia
 			bool unfilled = FTCompare._f4085_(prim._f2e82_, Color.Transparent) || FTCompare._f4085_(prim._f2e82_, Color.White);
 			switch (prim._f36d0_)
 			{
-			case FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Line:
+			case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Line:
 			{
 				double x1 = prim.x1 * unitScale;
 				double y1 = (0.0 - prim.y1) * unitScale;
@@ -553,7 +553,7 @@ namespace GalriVia
 				}
 				break;
 			}
-			case FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Rectangle:
+			case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Rectangle:
 			{
 				List<PointD> corners = new List<PointD>(5);
 				double left = prim.x1 + ox;
@@ -575,7 +575,7 @@ namespace GalriVia
 					WritePolyline(corners, prim.style, layer, pen, 0.0, y_max);
 					break;
 				}
-				FTComponent.ComponentGraphics._c1b2_._s2d_ solid = default(FTComponent.ComponentGraphics._c1b2_._s2d_);
+				FTComponent.ComponentGraphics.LayerInfo._s2d_ solid = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
 				solid._f36da_ = new double[5]
 				{
 					corner.X,
@@ -599,7 +599,7 @@ namespace GalriVia
 				WriteSolid(solid, layer, pen, 0.0, 0.0, 2, 3, 0);
 				break;
 			}
-			case FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_._e19c_:
+			case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19c_:
 			{
 				if (unfilled)
 				{
@@ -699,7 +699,7 @@ namespace GalriVia
 				}
 				break;
 			}
-			case FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Circle:
+			case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Circle:
 			{
 				double centerX = prim.x1 * unitScale;
 				double centerY = (0.0 - prim.y1) * unitScale;
@@ -733,7 +733,7 @@ namespace GalriVia
 				}
 				break;
 			}
-			case FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Arc:
+			case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Arc:
 			{
 				double centerX = prim.x1 * unitScale;
 				double centerY = (0.0 - prim.y1) * unitScale;
@@ -790,7 +790,7 @@ namespace GalriVia
 				}
 				break;
 			}
-			case FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Ellipse:
+			case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Ellipse:
 			{
 				double centerX = prim.x1 * unitScale;
 				double centerY = (0.0 - prim.y1) * unitScale;
@@ -799,7 +799,7 @@ namespace GalriVia
 				WriteEllipseArc(centerX, centerY, radiusX, radiusY, 0.0, 360.0, 0.0, style, layer, pen, offsetX, offsetY, false, !unfilled, prim._f36d6_);
 				break;
 			}
-			case FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.SectorEllipse:
+			case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.SectorEllipse:
 			{
 				double centerX = prim.x1 * unitScale;
 				double centerY = (0.0 - prim.y1) * unitScale;
@@ -813,8 +813,8 @@ namespace GalriVia
 				{
 					// For ellipse sectors the caps take their tangent from parametric angles 0.1°
 					// beyond each end, rotated like the sector itself.
-					PointD angles = FTComponent.ComponentGraphics._c1b2_._s2d_._f36dc_(radiusX, radiusY, start, end);
-					PointD anglesWide = FTComponent.ComponentGraphics._c1b2_._s2d_._f36dc_(radiusX, radiusY, start - 0.1, end + 0.1);
+					PointD angles = FTComponent.ComponentGraphics.LayerInfo._s2d_._f36dc_(radiusX, radiusY, start, end);
+					PointD anglesWide = FTComponent.ComponentGraphics.LayerInfo._s2d_._f36dc_(radiusX, radiusY, start - 0.1, end + 0.1);
 					double dx1 = Math.Cos(angles.Y) * radiusX;
 					double dy1 = Math.Sin(angles.Y) * radiusY;
 					double dx2 = Math.Cos(anglesWide.Y) * radiusX;
@@ -839,8 +839,8 @@ namespace GalriVia
 				}
 				if (prim._f3527_ != LineEndCap.CAP_NONE)
 				{
-					PointD anglesWide = FTComponent.ComponentGraphics._c1b2_._s2d_._f36dc_(radiusX, radiusY, start - 0.1, end + 0.1);
-					PointD angles = FTComponent.ComponentGraphics._c1b2_._s2d_._f36dc_(radiusX, radiusY, start, end);
+					PointD anglesWide = FTComponent.ComponentGraphics.LayerInfo._s2d_._f36dc_(radiusX, radiusY, start - 0.1, end + 0.1);
+					PointD angles = FTComponent.ComponentGraphics.LayerInfo._s2d_._f36dc_(radiusX, radiusY, start, end);
 					double dx1 = Math.Cos(anglesWide.X) * radiusX;
 					double dy1 = Math.Sin(anglesWide.X) * radiusY;
 					double dx2 = Math.Cos(angles.X) * radiusX;
@@ -865,7 +865,7 @@ namespace GalriVia
 				}
 				break;
 			}
-			case FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Text:
+			case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Text:
 			{
 				double left = prim.x1 * unitScale;
 				double top = (0.0 - prim.y1) * unitScale;
@@ -946,7 +946,7 @@ namespace GalriVia
 		/// exists, else i2 is repeated. Corners 3 and 4 are written swapped to match DXF's zig-zag
 		/// corner order.
 		/// </summary>
-		private void WriteSolid(FTComponent.ComponentGraphics._c1b2_._s2d_ prim, string layer, string pen, double offsetX, double offsetY, int i0, int i1, int i2)
+		private void WriteSolid(FTComponent.ComponentGraphics.LayerInfo._s2d_ prim, string layer, string pen, double offsetX, double offsetY, int i0, int i1, int i2)
 		{
 			double x0 = prim._f36da_[i0] * unitScale;
 			double y0 = (0.0 - prim._f36db_[i0]) * unitScale;
@@ -1066,7 +1066,7 @@ namespace GalriVia
 				break;
 			}
 			text += "\n 70\n0\n 66\n1\n 40\n0\n 41\n0";
-			PointD angles = FTComponent.ComponentGraphics._c1b2_._s2d_._f36dc_(rx, ry, start, end);
+			PointD angles = FTComponent.ComponentGraphics.LayerInfo._s2d_._f36dc_(rx, ry, start, end);
 			double startAngle = angles.X;
 			double endAngle = angles.Y;
 			double span = ((start < end) ? (end - start) : (360.0 + (end - start)));
@@ -1331,7 +1331,7 @@ namespace GalriVia
 		/// Laser export copies the template line by line. After the line starting with ENTITIES it
 		/// inserts merged outline polygons. The template's remaining lines then follow unchanged.
 		/// </summary>
-		public bool _f3bfd_(string filename, FTCircuit circuit, string laser_template, double zoom, FTComponent.ComponentGraphics._c1b2_._c1b6_ options, long pageId, double maxWidth, double maxHeight, double line_cap_scal_x, double line_cap_scal_y, bool reverseOrientation, bool clean_polys)
+		public bool _f3bfd_(string filename, FTCircuit circuit, string laser_template, double zoom, FTComponent.ComponentGraphics.LayerInfo.ExtentOptions options, long pageId, double maxWidth, double maxHeight, double line_cap_scal_x, double line_cap_scal_y, bool reverseOrientation, bool clean_polys)
 		{
 			try
 			{
@@ -1365,7 +1365,7 @@ namespace GalriVia
 						// Each component is placed relative to the centre of the drawing width.
 						// The 20-unit drop keeps shapes below the top edge.
 						double offsetY = center.Y + y_min - (y_max - y_min) - 20.0;
-						foreach (FTComponent.ComponentGraphics._c1b2_ graphicsLayer in component.GraphProps.Layers)
+						foreach (FTComponent.ComponentGraphics.LayerInfo graphicsLayer in component.GraphProps.Layers)
 						{
 							if (!graphicsLayer.visible || graphicsLayer._f37e1_ == null || graphicsLayer._f37e1_.Length == 0)
 							{
@@ -1386,7 +1386,7 @@ namespace GalriVia
 							double reference_y = graphicsLayer.reference_y;
 							double scal_x = graphicsLayer._f247_;
 							double scal_y = graphicsLayer._f248_;
-							foreach (FTComponent.ComponentGraphics._c1b2_._s2d_ prim in graphicsLayer._f37e1_)
+							foreach (FTComponent.ComponentGraphics.LayerInfo._s2d_ prim in graphicsLayer._f37e1_)
 							{
 								// Stroke half-width is a third of the line thickness in DXF units,
 								// with a floor of 0.01 so lines never vanish.
@@ -1408,7 +1408,7 @@ namespace GalriVia
 								double arrow3Width = (4.0 * options._fecf_ + 0.6) * capScale * 1.4 + thickness;
 								switch (prim._f36d0_)
 								{
-								case FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Line:
+								case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Line:
 								{
 									double x1 = (offsetX + reference_x + prim.x1) * unitScale;
 									double y1 = (y_max - reference_y - offsetY - prim.y1) * unitScale;
@@ -1429,7 +1429,7 @@ namespace GalriVia
 									}
 									break;
 								}
-								case FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Rectangle:
+								case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Rectangle:
 								{
 									bool filled = !prim._f2e82_.Equals(Color.Transparent) && !prim._f2e82_.Equals(Color.White);
 									RectangleD rect = new RectangleD(prim.x1, prim.y1, prim.w, prim.h);
@@ -1460,8 +1460,8 @@ namespace GalriVia
 									filledPolygons.Add(corners);
 									break;
 								}
-								case FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Circle:
-								case FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Ellipse:
+								case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Circle:
+								case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Ellipse:
 								{
 									bool filled = !prim._f2e82_.Equals(Color.Transparent) && !prim._f2e82_.Equals(Color.White);
 									double centerX = prim.x1 + reference_x + offsetX;
@@ -1494,8 +1494,8 @@ namespace GalriVia
 									filledPolygons.Add(ellipse);
 									break;
 								}
-								case FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Arc:
-								case FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.SectorEllipse:
+								case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Arc:
+								case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.SectorEllipse:
 								{
 									bool filled = !prim._f2e82_.Equals(Color.Transparent) && !prim._f2e82_.Equals(Color.White);
 									double centerX = prim.x1 + reference_x + offsetX;
@@ -1544,7 +1544,7 @@ namespace GalriVia
 									}
 									else
 									{
-										PointD angles = FTComponent.ComponentGraphics._c1b2_._s2d_._f36dc_(radiusX, radiusY, start, end);
+										PointD angles = FTComponent.ComponentGraphics.LayerInfo._s2d_._f36dc_(radiusX, radiusY, start, end);
 										double startAngle = angles.X;
 										double endAngle = angles.Y;
 										angle = startAngle;
@@ -1571,7 +1571,7 @@ namespace GalriVia
 									AddThickLine(outlinePolygons, thickness, arc, prim.style, capScale);
 									break;
 								}
-								case FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_._e19c_:
+								case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19c_:
 								{
 									bool filled = !prim._f2e82_.Equals(Color.Transparent) && !prim._f2e82_.Equals(Color.White);
 									List<PointD> polygon = new List<PointD>(prim._f36da_.Length);
@@ -1594,7 +1594,7 @@ namespace GalriVia
 									AddThickLine(outlinePolygons, thickness, polygon, prim.style, capScale);
 									break;
 								}
-								case FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Text:
+								case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Text:
 								{
 									double textX = offsetX + reference_x + prim.x1;
 									double textY = offsetY + reference_y + prim.y1;
@@ -1776,7 +1776,7 @@ namespace GalriVia
 		/// <summary>
 		/// Adds caps at the first and last segments of a point list. At least 2 points are needed.
 		/// </summary>
-		private void AddLineCapsForPoints(List<List<PointD>> all_outline_polygons, List<List<PointD>> all_filled_polygons, FTComponent.ComponentGraphics._c1b2_._s2d_ prim, double thickness, double capScale, double arrow1Length, double arrow1Width, double arrow2Length, double arrow2Width, double arrow3Length, double arrow3Width, List<PointD> points)
+		private void AddLineCapsForPoints(List<List<PointD>> all_outline_polygons, List<List<PointD>> all_filled_polygons, FTComponent.ComponentGraphics.LayerInfo._s2d_ prim, double thickness, double capScale, double arrow1Length, double arrow1Width, double arrow2Length, double arrow2Width, double arrow3Length, double arrow3Width, List<PointD> points)
 		{
 			if (prim._f3527_ != LineEndCap.CAP_NONE)
 			{
@@ -2063,7 +2063,7 @@ namespace GalriVia
 
 		private double MeasureTextWidth(string str, double h)
 		{
-			FTComponent.ComponentGraphics._c1b2_._s2d_ prim = default(FTComponent.ComponentGraphics._c1b2_._s2d_);
+			FTComponent.ComponentGraphics.LayerInfo._s2d_ prim = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
 			prim.AddText(new PointD(0.0, 0.0), "Arial", FontStyle.Regular, h, ADJUSTMENTTYPE.ADJ_LEFT, ADJUSTMENTTYPE.ADJ_TOP, 0.0, Color.Black, Color.Transparent, new string[1] { str });
 			return prim._f373a_(new PointD(0.0, 0.0)).Width;
 		}
@@ -2092,7 +2092,7 @@ namespace GalriVia
 		/// written. Each visible component on the page becomes a block. An ENTITIES section then
 		/// holds the inserts and connection polylines.
 		/// </summary>
-		public bool _f3c1c_(string filename, FTCircuit circuit, double zoom, FTComponent.ComponentGraphics._c1b2_._c1b6_ options, long pageId, bool escapeUnicode)
+		public bool _f3c1c_(string filename, FTCircuit circuit, double zoom, FTComponent.ComponentGraphics.LayerInfo.ExtentOptions options, long pageId, bool escapeUnicode)
 		{
 			unitScale = zoom / 4.0;
 			FTCircuit._f32ca_(circuit.Components);
@@ -2518,7 +2518,7 @@ namespace GalriVia
 							}
 							else if (component.GraphProps.Layers.Length != 0)
 							{
-								foreach (FTComponent.ComponentGraphics._c1b2_ graphicsLayer in component.GraphProps.Layers)
+								foreach (FTComponent.ComponentGraphics.LayerInfo graphicsLayer in component.GraphProps.Layers)
 								{
 									if (graphicsLayer.visible && graphicsLayer._f37e1_ != null && graphicsLayer._f37e1_.Length != 0)
 									{
@@ -2544,7 +2544,7 @@ namespace GalriVia
 										{
 											lineStyle = circuit.DrawingLayers.Layers[layerIndex]._f986_;
 										}
-										foreach (FTComponent.ComponentGraphics._c1b2_._s2d_ prim in graphicsLayer._f37e1_)
+										foreach (FTComponent.ComponentGraphics.LayerInfo._s2d_ prim in graphicsLayer._f37e1_)
 										{
 											WritePrimitive(prim, (lineStyle != LineStyle.STY_NO_VALUE) ? lineStyle : prim.style, layerName, "7", reference_x, reference_y, scal_x, scal_y, options, component.GraphProps.Layers[0].Hatching != null);
 										}
@@ -3596,13 +3596,13 @@ namespace GalriVia
 				}
 				if (entity.obj == DxfObjectType.OBJ_LINE)
 				{
-					FTComponent.ComponentGraphics._c1b2_._s2d_ line = default(FTComponent.ComponentGraphics._c1b2_._s2d_);
+					FTComponent.ComponentGraphics.LayerInfo._s2d_ line = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
 					line.AddLine(new PointD(px[0], py[0]), new PointD(px[1], py[1]), SharedResources._f33a0_, entity.color, entity.lineStyle, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
 					primitives.Add(line);
 				}
 				else if (entity.obj == DxfObjectType.OBJ_CIRCLE)
 				{
-					FTComponent.ComponentGraphics._c1b2_._s2d_ circle = default(FTComponent.ComponentGraphics._c1b2_._s2d_);
+					FTComponent.ComponentGraphics.LayerInfo._s2d_ circle = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
 					// Equal absolute scales keep a circle. Unequal scales turn it into an ellipse
 					// rotated by the accumulated insert angle.
 					if (FTCompare._f3bf1_(Math.Abs(x_scal), Math.Abs(y_scal)))
@@ -3617,7 +3617,7 @@ namespace GalriVia
 				}
 				else if (entity.obj == DxfObjectType.OBJ_ARC)
 				{
-					FTComponent.ComponentGraphics._c1b2_._s2d_ arc = default(FTComponent.ComponentGraphics._c1b2_._s2d_);
+					FTComponent.ComponentGraphics.LayerInfo._s2d_ arc = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
 					if (FTCompare._f3bf1_(x_scal, y_scal))
 					{
 						arc._f36e3_(new PointD(px[0], py[0]), entity.r[0] * x_scal, angle + entity.angle[0], angle + entity.angle[1], SharedResources._f33a0_, entity.color, Color.Transparent, entity.lineStyle, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE, true);
@@ -3700,7 +3700,7 @@ namespace GalriVia
 				}
 				else if (entity.obj == DxfObjectType.OBJ_SOLID)
 				{
-					FTComponent.ComponentGraphics._c1b2_._s2d_ solid = default(FTComponent.ComponentGraphics._c1b2_._s2d_);
+					FTComponent.ComponentGraphics.LayerInfo._s2d_ solid = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
 					List<PointD> corners = new List<PointD>(4);
 					for (int m = 0; m < 4; m++)
 					{
@@ -3790,31 +3790,31 @@ namespace GalriVia
 							int v4 = entity.c4[i];
 							if (v1 > 0)
 							{
-								FTComponent.ComponentGraphics._c1b2_._s2d_ edge = default(FTComponent.ComponentGraphics._c1b2_._s2d_);
+								FTComponent.ComponentGraphics.LayerInfo._s2d_ edge = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
 								edge.AddLine(new PointD(px[v1 - 1], py[v1 - 1]), new PointD(px[Math.Abs(v2) - 1], py[Math.Abs(v2) - 1]), SharedResources._f33a0_, entity.color, entity.lineStyle, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
 								primitives.Add(edge);
 							}
 							if (v2 > 0 && v3 == 0)
 							{
-								FTComponent.ComponentGraphics._c1b2_._s2d_ edge = default(FTComponent.ComponentGraphics._c1b2_._s2d_);
+								FTComponent.ComponentGraphics.LayerInfo._s2d_ edge = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
 								edge.AddLine(new PointD(px[v2 - 1], py[v2 - 1]), new PointD(px[Math.Abs(v1) - 1], py[Math.Abs(v1) - 1]), SharedResources._f33a0_, entity.color, entity.lineStyle, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
 								primitives.Add(edge);
 							}
 							if (v2 > 0 && v3 != 0)
 							{
-								FTComponent.ComponentGraphics._c1b2_._s2d_ edge = default(FTComponent.ComponentGraphics._c1b2_._s2d_);
+								FTComponent.ComponentGraphics.LayerInfo._s2d_ edge = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
 								edge.AddLine(new PointD(px[v2 - 1], py[v2 - 1]), new PointD(px[Math.Abs(v3) - 1], py[Math.Abs(v3) - 1]), SharedResources._f33a0_, entity.color, entity.lineStyle, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
 								primitives.Add(edge);
 							}
 							if (v3 > 0 && v4 == 0)
 							{
-								FTComponent.ComponentGraphics._c1b2_._s2d_ edge = default(FTComponent.ComponentGraphics._c1b2_._s2d_);
+								FTComponent.ComponentGraphics.LayerInfo._s2d_ edge = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
 								edge.AddLine(new PointD(px[v3 - 1], py[v3 - 1]), new PointD(px[Math.Abs(v1) - 1], py[Math.Abs(v1) - 1]), SharedResources._f33a0_, entity.color, entity.lineStyle, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
 								primitives.Add(edge);
 							}
 							if (v3 > 0 && v4 != 0)
 							{
-								FTComponent.ComponentGraphics._c1b2_._s2d_ edge = default(FTComponent.ComponentGraphics._c1b2_._s2d_);
+								FTComponent.ComponentGraphics.LayerInfo._s2d_ edge = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
 								edge.AddLine(new PointD(px[v3 - 1], py[v3 - 1]), new PointD(px[Math.Abs(v4) - 1], py[Math.Abs(v4) - 1]), SharedResources._f33a0_, entity.color, entity.lineStyle, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
 								primitives.Add(edge);
 							}
@@ -3822,7 +3822,7 @@ namespace GalriVia
 							{
 								continue;
 							}
-							FTComponent.ComponentGraphics._c1b2_._s2d_ lastEdge = default(FTComponent.ComponentGraphics._c1b2_._s2d_);
+							FTComponent.ComponentGraphics.LayerInfo._s2d_ lastEdge = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
 							lastEdge.AddLine(new PointD(px[v4 - 1], py[v4 - 1]), new PointD(px[Math.Abs(v1) - 1], py[Math.Abs(v1) - 1]), SharedResources._f33a0_, entity.color, entity.lineStyle, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
 							primitives.Add(lastEdge);
 						}
@@ -3842,7 +3842,7 @@ namespace GalriVia
 						}
 						if (straight)
 						{
-							FTComponent.ComponentGraphics._c1b2_._s2d_ polyline = default(FTComponent.ComponentGraphics._c1b2_._s2d_);
+							FTComponent.ComponentGraphics.LayerInfo._s2d_ polyline = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
 							polyline._f36df_(px, py, SharedResources._f33a0_, entity.color, Color.Transparent, entity.lineStyle, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
 							primitives.Add(polyline);
 							continue;
@@ -3851,7 +3851,7 @@ namespace GalriVia
 						{
 							if (FTCompare._f4083_(entity.r[i]))
 							{
-								FTComponent.ComponentGraphics._c1b2_._s2d_ segment = default(FTComponent.ComponentGraphics._c1b2_._s2d_);
+								FTComponent.ComponentGraphics.LayerInfo._s2d_ segment = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
 								segment.AddLine(new PointD(px[i], py[i]), new PointD(px[i + 1], py[i + 1]), SharedResources._f33a0_, entity.color, entity.lineStyle, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
 								primitives.Add(segment);
 								continue;
@@ -3908,7 +3908,7 @@ namespace GalriVia
 							}
 							double centerX = midX + _f3bd4_(1, a, cx - midX, cy - midY);
 							double centerY = midY + _f3bd4_(0, a, cx - midX, cy - midY);
-							FTComponent.ComponentGraphics._c1b2_._s2d_ arcSegment = default(FTComponent.ComponentGraphics._c1b2_._s2d_);
+							FTComponent.ComponentGraphics.LayerInfo._s2d_ arcSegment = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
 							arcSegment._f36e3_(new PointD(centerX, centerY), radius, endAngle, startAngle, SharedResources._f33a0_, entity.color, Color.Transparent, entity.lineStyle, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE, true);
 							primitives.Add(arcSegment);
 						}
@@ -3921,14 +3921,14 @@ namespace GalriVia
 			{
 				if (primitives.Count > 0)
 				{
-					FTComponent.ComponentGraphics._c1b2_._s2d_[] prims = (FTComponent.ComponentGraphics._c1b2_._s2d_[])primitives.ToArray(typeof(FTComponent.ComponentGraphics._c1b2_._s2d_));
+					FTComponent.ComponentGraphics.LayerInfo._s2d_[] prims = (FTComponent.ComponentGraphics.LayerInfo._s2d_[])primitives.ToArray(typeof(FTComponent.ComponentGraphics.LayerInfo._s2d_));
 					component.GraphProps._f37e5_(prims, 0);
 					components.Add(component);
 				}
 			}
 			else
 			{
-				component.GraphProps.Layers = new FTComponent.ComponentGraphics._c1b2_[0];
+				component.GraphProps.Layers = new FTComponent.ComponentGraphics.LayerInfo[0];
 				component._f358f_ = FTObject.ObjectType.Text;
 			}
 			return components;

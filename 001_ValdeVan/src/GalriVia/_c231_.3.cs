@@ -94,7 +94,7 @@ namespace GalriVia
                 double num = 1E+06;
                 // Finds the leftmost X among fluid connectors on the template layer for this pin
                 // count. Only the first layer with that name is used, because of the break.
-                foreach (FTComponent.ComponentGraphics._c1b2_ templateLayer in templateWV.GraphProps.Layers)
+                foreach (FTComponent.ComponentGraphics.LayerInfo templateLayer in templateWV.GraphProps.Layers)
                 {
                     // Reading "CON" + pin count, for example "CON4", ties this search to the layer
                     // that is renamed to the same name below.
@@ -116,7 +116,7 @@ namespace GalriVia
                 }
                 // Every connector layer of the component is either rebuilt around its 'C'
                 // connectors or emptied.
-                foreach (FTComponent.ComponentGraphics._c1b2_ layer in comp.GraphProps.Layers)
+                foreach (FTComponent.ComponentGraphics.LayerInfo layer in comp.GraphProps.Layers)
                 {
                     if (layer._f37bc_ != null)
                     {
@@ -235,10 +235,10 @@ namespace GalriVia
                             }
                             // The layer keeps only the 'C' ports, in the order they were found.
                             layer._f37bc_ = list.ToArray();
-                            FTComponent.ComponentGraphics._c1b2_._s2d_ frame = default(FTComponent.ComponentGraphics._c1b2_._s2d_);
+                            FTComponent.ComponentGraphics.LayerInfo._s2d_ frame = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
                             resetPosition = positionCount = 1;
                             frame._f36e0_(new RectangleD((float)(-18 * resetPosition + 6), -24.0, (float)(36 * positionCount), 48.0), 0.0, Color.Black, Color.Transparent, LineStyle.STY_STDLINE);
-                            layer._f37e4_(new FTComponent.ComponentGraphics._c1b2_._s2d_[] { frame });
+                            layer._f37e4_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[] { frame });
                         }
                         else
                         {
@@ -297,13 +297,13 @@ namespace GalriVia
                     flag5 = true;
                     // The external supply connector "SEL" is moved onto the layer named "EXTSUPL"
                     // and placed like the template part's connector of the same name.
-                    FTComponent.ComponentGraphics._c1b2_ supplyLeftLayer = comp.GraphProps._f3646_("EXTSUPL");
+                    FTComponent.ComponentGraphics.LayerInfo supplyLeftLayer = comp.GraphProps._f3646_("EXTSUPL");
                     AssignActuationConnector("SEL", "EXTSUPL", dictionary, dictionary4, supplyLeftLayer);
                 }
                 if (comp._f3a3d_("EXT_R") == "T")
                 {
                     flag6 = true;
-                    FTComponent.ComponentGraphics._c1b2_ supplyRightLayer = comp.GraphProps._f3646_("EXTSUPR");
+                    FTComponent.ComponentGraphics.LayerInfo supplyRightLayer = comp.GraphProps._f3646_("EXTSUPR");
                     AssignActuationConnector("SER", "EXTSUPR", dictionary, dictionary4, supplyRightLayer);
                 }
                 // Any non-empty value other than "1" sets flag7. The values "2" and "0.5" also set
@@ -575,7 +575,7 @@ namespace GalriVia
                     if (text9 != null && dictionary4.ContainsKey(text9))
                     {
                         mechanicalLeft = dictionary4[text9];
-                        FTComponent.ComponentGraphics._c1b2_ mechanicalLeftLayer = comp.GraphProps._f3646_(text9);
+                        FTComponent.ComponentGraphics.LayerInfo mechanicalLeftLayer = comp.GraphProps._f3646_(text9);
                         // The mechanical actuator connector is moved onto the layer named after
                         // the template key and positioned from that template part.
                         AssignActuationConnector("ML", text9, dictionary, dictionary4, mechanicalLeftLayer);
@@ -627,7 +627,7 @@ namespace GalriVia
                     if (text11 != null && dictionary4.ContainsKey(text11))
                     {
                         mechanicalRight = dictionary4[text11];
-                        FTComponent.ComponentGraphics._c1b2_ mechanicalRightLayer = comp.GraphProps._f3646_(text11);
+                        FTComponent.ComponentGraphics.LayerInfo mechanicalRightLayer = comp.GraphProps._f3646_(text11);
                         AssignActuationConnector("MR", text11, dictionary, dictionary4, mechanicalRightLayer);
                     }
                 }
@@ -670,7 +670,7 @@ namespace GalriVia
                     if (text13 != null && dictionary4.ContainsKey(text13))
                     {
                         electricLeft = dictionary4[text13];
-                        FTComponent.ComponentGraphics._c1b2_ electricLeftLayer = comp.GraphProps._f3646_(text13);
+                        FTComponent.ComponentGraphics.LayerInfo electricLeftLayer = comp.GraphProps._f3646_(text13);
                         // The pilot connector keeps its name. The electric connector is renamed
                         // "Y1" and, as an electric label, gets coil target data.
                         AssignActuationConnector("PL", text13, dictionary, dictionary4, electricLeftLayer);
@@ -716,7 +716,7 @@ namespace GalriVia
                     if (text15 != null && dictionary4.ContainsKey(text15))
                     {
                         electricRight = dictionary4[text15];
-                        FTComponent.ComponentGraphics._c1b2_ electricRightLayer = comp.GraphProps._f3646_(text15);
+                        FTComponent.ComponentGraphics.LayerInfo electricRightLayer = comp.GraphProps._f3646_(text15);
                         AssignActuationConnector("PR", text15, dictionary, dictionary4, electricRightLayer);
                         // On the right side the electric connector becomes "Y2", and its flag is
                         // false because only "EL" sets it.
@@ -753,7 +753,7 @@ namespace GalriVia
                 comp.DKI.sym_name = "CONFDV";
                 if (comp._f3a3c_ == null)
                 {
-                    comp._f3a3c_ = new FTComponent._c1bb_();
+                    comp._f3a3c_ = new FTComponent.SymbolData();
                 }
                 comp._f3a3c_._f52a_ = "directional-valve";
             }
@@ -765,7 +765,7 @@ namespace GalriVia
         /// Moves the named connector onto the given layer. When the template part exists, the
         /// connector takes the position of the template part's connector named new_con_name.
         /// </summary>
-        private static void AssignActuationConnector(string con_name, string new_con_name, string tpl_layer_name, Dictionary<string, FTConnector> connectors, Dictionary<string, FTComponent> layer_components, FTComponent.ComponentGraphics._c1b2_ layer)
+        private static void AssignActuationConnector(string con_name, string new_con_name, string tpl_layer_name, Dictionary<string, FTConnector> connectors, Dictionary<string, FTComponent> layer_components, FTComponent.ComponentGraphics.LayerInfo layer)
         {
             try
             {
@@ -791,7 +791,7 @@ namespace GalriVia
                     {
                         if (connector._f3a98_ == null)
                         {
-                            connector._f3a98_ = new FTConnector._c1cb_();
+                            connector._f3a98_ = new FTConnector.ConnectorLabelInfo();
                         }
                         connector._f3a98_._f13f0_ = "solenoid-valve-coil-target";
                         connector._f3a98_.description = "~ElectricValveActuation";
@@ -809,7 +809,7 @@ namespace GalriVia
         /// Same as the overload above, with the connector keeping its own name when looked up in
         /// the template.
         /// </summary>
-        private static void AssignActuationConnector(string con_name, string tpl_layer_name, Dictionary<string, FTConnector> connectors, Dictionary<string, FTComponent> layer_components, FTComponent.ComponentGraphics._c1b2_ layer)
+        private static void AssignActuationConnector(string con_name, string tpl_layer_name, Dictionary<string, FTConnector> connectors, Dictionary<string, FTComponent> layer_components, FTComponent.ComponentGraphics.LayerInfo layer)
         {
             AssignActuationConnector(con_name, con_name, tpl_layer_name, connectors, layer_components, layer);
         }

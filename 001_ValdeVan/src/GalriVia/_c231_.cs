@@ -406,7 +406,7 @@ namespace GalriVia {
     static void _f3f08_(string source_file, FTComponent comp, string image_file) {
       try {
         if (image_file == null) image_file = source_file;
-        FTComponent.ComponentGraphics._c1b2_._s2d_[] list = new FTComponent.ComponentGraphics._c1b2_._s2d_[1];
+        FTComponent.ComponentGraphics.LayerInfo._s2d_[] list = new FTComponent.ComponentGraphics.LayerInfo._s2d_[1];
         System.Drawing.Size s = comp.GraphProps.extent._f3327_();
         try {
           // SWF files keep the component extent as their size. Bitmaps take their own pixel size,

@@ -491,7 +491,7 @@ namespace PartsListCtrl
                                     {
                                         selected[row] = true;
                                     }
-                                    else if (l.obj is FTLine && ((FTLine)l.obj).GraphProps.state == FTLine._c1a5_.State.Selected)
+                                    else if (l.obj is FTLine && ((FTLine)l.obj).GraphProps.state == FTLine.LineGraphics.State.Selected)
                                     {
                                         selected[row] = true;
                                     }
@@ -1028,7 +1028,7 @@ namespace PartsListCtrl
                                             FTLine line = circ._ff5a_(gpc.id);
                                             if (line != null)
                                             {
-                                                line.GraphProps._f352f_(FTLine._c1a5_._f3522_.AnimatedHighlighted);
+                                                line.GraphProps._f352f_(FTLine.LineGraphics._f3522_.AnimatedHighlighted);
                                             }
                                         }
                                     }
@@ -1695,8 +1695,8 @@ namespace PartsListCtrl
                         // show their parts with an animated underlay instead of the selection
                         // state.
                         FTComponent.ComponentGraphics._f3522_ underlay_state = FTComponent.ComponentGraphics._f3522_.None;
-                        FTLine._c1a5_.State stateLine = ((row.State & DataGridViewElementStates.Selected) != 0) ? FTLine._c1a5_.State.Selected : FTLine._c1a5_.State.Normal;
-                        FTLine._c1a5_._f3522_ underlay_stateLine = FTLine._c1a5_._f3522_.None;
+                        FTLine.LineGraphics.State stateLine = ((row.State & DataGridViewElementStates.Selected) != 0) ? FTLine.LineGraphics.State.Selected : FTLine.LineGraphics.State.Normal;
+                        FTLine.LineGraphics._f3522_ underlay_stateLine = FTLine.LineGraphics._f3522_.None;
 
                         if (state != FTComponent.ComponentGraphics._f361c_.Selected)
                         {
@@ -1706,7 +1706,7 @@ namespace PartsListCtrl
                                 if (cell.Selected)
                                 {
                                     underlay_state = FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted;
-                                    underlay_stateLine = FTLine._c1a5_._f3522_.AnimatedHighlighted;
+                                    underlay_stateLine = FTLine.LineGraphics._f3522_.AnimatedHighlighted;
                                     break;
                                 }
                             }
@@ -1767,10 +1767,10 @@ namespace PartsListCtrl
                                         line._f353b_(line.GraphProps.state);
                                     }
 
-                                    if (line.GraphProps._f352d_(FTLine._c1a5_._f3522_.AnimatedHighlighted) && underlay_stateLine != FTLine._c1a5_._f3522_.AnimatedHighlighted ||
-                                        !line.GraphProps._f352d_(FTLine._c1a5_._f3522_.AnimatedHighlighted) && underlay_stateLine == FTLine._c1a5_._f3522_.AnimatedHighlighted)
+                                    if (line.GraphProps._f352d_(FTLine.LineGraphics._f3522_.AnimatedHighlighted) && underlay_stateLine != FTLine.LineGraphics._f3522_.AnimatedHighlighted ||
+                                        !line.GraphProps._f352d_(FTLine.LineGraphics._f3522_.AnimatedHighlighted) && underlay_stateLine == FTLine.LineGraphics._f3522_.AnimatedHighlighted)
                                     {
-                                        line.GraphProps._f3530_(FTLine._c1a5_._f3522_.AnimatedHighlighted);
+                                        line.GraphProps._f3530_(FTLine.LineGraphics._f3522_.AnimatedHighlighted);
                                         line.GraphProps._f352f_(underlay_stateLine);
                                         if (!_undo_circs.Contains(c) && !_refresh_circs.Contains(c))
                                             _refresh_circs.Add(c);
@@ -1853,7 +1853,7 @@ namespace PartsListCtrl
                                         {
                                             if (conn.line != null)
                                             {
-                                                conn.line.GraphProps._f3530_(FTLine._c1a5_._f3522_.AnimatedHighlighted);
+                                                conn.line.GraphProps._f3530_(FTLine.LineGraphics._f3522_.AnimatedHighlighted);
                                             }
                                         }
                                     }
@@ -1865,7 +1865,7 @@ namespace PartsListCtrl
                                 FTLine line = circ._ff5a_(gpc.id);
                                 if (line != null)
                                 {
-                                    if (line.GraphProps.state == FTLine._c1a5_.State.Selected)
+                                    if (line.GraphProps.state == FTLine.LineGraphics.State.Selected)
                                     {
                                         // this state never changes, so just make sure underlays are resetted
                                         foreach (FTComponent compLine in circ.Components)
@@ -1875,7 +1875,7 @@ namespace PartsListCtrl
                                             {
                                                 if (conn.line != null && conn.line != line)
                                                 {
-                                                    conn.line.GraphProps._f3530_(FTLine._c1a5_._f3522_.AnimatedHighlighted);
+                                                    conn.line.GraphProps._f3530_(FTLine.LineGraphics._f3522_.AnimatedHighlighted);
                                                 }
                                             }
                                         }
@@ -1935,7 +1935,7 @@ namespace PartsListCtrl
                                     {
                                         if (conn.line != null)
                                         {
-                                            conn.line.GraphProps._f3530_(FTLine._c1a5_._f3522_.AnimatedHighlighted);
+                                            conn.line.GraphProps._f3530_(FTLine.LineGraphics._f3522_.AnimatedHighlighted);
                                         }
                                     }
                                 }
@@ -1976,7 +1976,7 @@ namespace PartsListCtrl
                                     FTLine line = circ._ff5a_(gpc.id);
                                     if (line != null)
                                     {
-                                        line.GraphProps._f352f_(FTLine._c1a5_._f3522_.AnimatedHighlighted);
+                                        line.GraphProps._f352f_(FTLine.LineGraphics._f3522_.AnimatedHighlighted);
                                     }
                                 }
                             }

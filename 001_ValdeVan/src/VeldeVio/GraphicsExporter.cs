@@ -222,7 +222,7 @@ namespace VeldeVio
         /// deleted. For non-PDF output, and for PDF when the single-file flag is off, each page
         /// gets its own file named name_2, name_3 and so on.
         /// </summary>
-        public bool _f1ff3_(List<FTCircuit.CircuitModuleItem> circs, FTComponent.ComponentGraphics._c1b2_._c1b6_ draw_options, RectangleD rect, string file_name, bool _fc81_, InvalidateAllViewsDelegate InvalidateAllViews,
+        public bool _f1ff3_(List<FTCircuit.CircuitModuleItem> circs, FTComponent.ComponentGraphics.LayerInfo.ExtentOptions draw_options, RectangleD rect, string file_name, bool _fc81_, InvalidateAllViewsDelegate InvalidateAllViews,
             _c258_.SetProgressBarValueDelegateEx _fd01_)
         {
             try
@@ -819,7 +819,7 @@ namespace VeldeVio
         public bool _f22d6_(FTCircuit circ, long _fdd4_, string file_name, string[] title_tree, bool _f1ff1_, bool new_pdf_page, double pdf_offset_x, double pdf_offset_y, double pdf_zoom)
         {
             _f1ff1_ = false;
-            FTComponent.ComponentGraphics._c1b2_._c1b6_ draw_options = new FTComponent.ComponentGraphics._c1b2_._c1b6_(true, true, true, true, true, true, true);
+            FTComponent.ComponentGraphics.LayerInfo.ExtentOptions draw_options = new FTComponent.ComponentGraphics.LayerInfo.ExtentOptions(true, true, true, true, true, true, true);
             draw_options._f37d4_ = true;
             draw_options._f37c9_ = true;
             draw_options._fecf_ = circ._fecf_;
@@ -1707,7 +1707,7 @@ namespace VeldeVio
 
                 project._f1e6c_(kb, dbLists, false, null, null, default(CancellationToken), null, null);
 
-                FTComponent.ComponentGraphics._c1b2_._c1b6_ drawOptions = new FTComponent.ComponentGraphics._c1b2_._c1b6_(true, true, true, true, true, true, true);
+                FTComponent.ComponentGraphics.LayerInfo.ExtentOptions drawOptions = new FTComponent.ComponentGraphics.LayerInfo.ExtentOptions(true, true, true, true, true, true, true);
                 drawOptions._f37d4_ = true;
                 drawOptions._f37c9_ = true;
                 RectangleD extent = firstCirc.GetRealExtent(drawOptions);

@@ -393,7 +393,7 @@ namespace BrowseObjectsCtrl
 			treeView1.Nodes.Clear();
 
 			GalriVia.FTProject.ReferenceTree tree;
-			GalriVia.FTObject._c1a8_ err;
+			GalriVia.FTObject.ReferenceDictionary err;
 
         project.CollectReferences(circ, out tree, out err, withComponents, withConnectors, withConLines, withAttributes,false,addLabels, true, true, ShowQuestionMarkDesignations);
 

@@ -459,12 +459,12 @@ public class CylinderConfigCtrl : UserControl
 			optSingleRod.Checked = true;
 			slPistonPos.Value = 0;
 
-			foreach (FTComponent.ComponentGraphics._c1b2_ l in cyl.GraphProps.Layers)
+			foreach (FTComponent.ComponentGraphics.LayerInfo l in cyl.GraphProps.Layers)
 			{
 				FTComponent n = new FTComponent(FTObject.ObjectType.Component);
 				n.DKI.description = LayerCheck(l.name);
-				n.GraphProps.Layers = new FTComponent.ComponentGraphics._c1b2_[1];
-				FTComponent.ComponentGraphics._c1b2_ lay = l.Clone(true, true);
+				n.GraphProps.Layers = new FTComponent.ComponentGraphics.LayerInfo[1];
+				FTComponent.ComponentGraphics.LayerInfo lay = l.Clone(true, true);
 				n.GraphProps.Layers[0] = lay;
 				// The reference is zeroed so each entry is measured and drawn from its own origin,
 				// not its place in the template.
@@ -496,7 +496,7 @@ public class CylinderConfigCtrl : UserControl
 			double CONPlayerRx = 0;
 			double PSPlayerRx = 0;
 			bool PScushed = false, SDRON = false, SDRP = false, chamber1 = false;
-			foreach (FTComponent.ComponentGraphics._c1b2_ l in c.GraphProps.Layers)
+			foreach (FTComponent.ComponentGraphics.LayerInfo l in c.GraphProps.Layers)
 			{
 				if (dicSymbolsByLayerName.ContainsKey(l.name))
 				{

@@ -118,12 +118,12 @@ namespace CompCtrls
 				// Each template layer becomes a standalone one-layer component with its reference
 				// point zeroed and its extent taken from the drawn size. It is kept by name so the
 				// layers read from c below map to the same instances held in items.
-				foreach (FTComponent.ComponentGraphics._c1b2_ layer in template.GraphProps.Layers)
+				foreach (FTComponent.ComponentGraphics.LayerInfo layer in template.GraphProps.Layers)
 				{
 					FTComponent symbol = new FTComponent(FTObject.ObjectType.Component);
 					symbol.DKI.description = this.GetLayerDescription(layer.name);
-					symbol.GraphProps.Layers = new FTComponent.ComponentGraphics._c1b2_[1];
-					FTComponent.ComponentGraphics._c1b2_ clone = layer.Clone(true, true);
+					symbol.GraphProps.Layers = new FTComponent.ComponentGraphics.LayerInfo[1];
+					FTComponent.ComponentGraphics.LayerInfo clone = layer.Clone(true, true);
 					symbol.GraphProps.Layers[0] = clone;
 					clone.reference_x = (clone.reference_y = 0.0);
 					RectangleD realExtent = clone.GetRealExtent();
@@ -168,7 +168,7 @@ namespace CompCtrls
 				{
 				}
 				double connectorX = 0.0;
-				foreach (FTComponent.ComponentGraphics._c1b2_ layer in c.GraphProps.Layers)
+				foreach (FTComponent.ComponentGraphics.LayerInfo layer in c.GraphProps.Layers)
 				{
 					// The connector layer "CON" + pins gives the reference x for the initial
 					// position. If no such layer is found, connectorX stays 0.
@@ -182,7 +182,7 @@ namespace CompCtrls
 				// matching layer goes to body1, and so on. A fifth or later body layer is counted
 				// but assigned to nothing.
 				int bodyIndex = 1;
-				foreach (FTComponent.ComponentGraphics._c1b2_ layer in c.GraphProps.Layers)
+				foreach (FTComponent.ComponentGraphics.LayerInfo layer in c.GraphProps.Layers)
 				{
 					if (layerComponents.ContainsKey(layer.name))
 					{
@@ -551,7 +551,7 @@ namespace CompCtrls
 
 		private static void AppendLayer(FTComponent body, ArrayList layers, ref double x, ref int layerCount)
 		{
-			FTComponent.ComponentGraphics._c1b2_ layer = body.GraphProps.Layers[0].Clone(true, true);
+			FTComponent.ComponentGraphics.LayerInfo layer = body.GraphProps.Layers[0].Clone(true, true);
 			layer.reference_x += x;
 			RectangleD realExtent = layer.GetRealExtent();
 			layers.Add(layer);

@@ -640,7 +640,7 @@ namespace CompCtrls
 
                   if (ref_line != null)
                   {
-                      ref_line.GraphProps._f352f_(FTLine._c1a5_._f3522_.AnimatedHighlighted);
+                      ref_line.GraphProps._f352f_(FTLine.LineGraphics._f3522_.AnimatedHighlighted);
                   }
               }
           }

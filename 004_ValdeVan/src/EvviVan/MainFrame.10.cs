@@ -327,7 +327,7 @@ namespace FluidTools
 										comp.designation = "?"; //remove old designation               
 										comp._f34d7_ = new FTComponent.DetailedDesignation(); //remove old detailed designations
 										comp.UserAttributes = null; //clear auto create flag also
-										comp.DKI = new FTComponent._c1c9_(); //remove old DKI
+										comp.DKI = new FTComponent.DkiInfo(); //remove old DKI
 									}
 									catch { }
 								}

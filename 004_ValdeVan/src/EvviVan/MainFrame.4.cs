@@ -286,8 +286,8 @@ namespace FluidTools
                                     {
                                         if (go._e16b_ != null)
                                         {
-                                            GalriVia.FTComponent._c1c7_._c1c8_ conn
-                                                = new GalriVia.FTComponent._c1c7_._c1c8_();
+                                            GalriVia.FTComponent.HarnessInfo.HarnessCable conn
+                                                = new GalriVia.FTComponent.HarnessInfo.HarnessCable();
 
                                             conn._fd4a_ = movo.ID;
 
@@ -1242,7 +1242,7 @@ namespace FluidTools
                                     top.designation = "?" + top.ID.ToString();
                                     top._f34d7_ = new GalriVia.FTComponent.DetailedDesignation();
                                     top.UserAttributes = null;
-                                    top.DKI = new GalriVia.FTComponent._c1c9_();
+                                    top.DKI = new GalriVia.FTComponent.DkiInfo();
                                     top._f127b_ = false;
                                     top._f34ef_ = null;
 

@@ -180,7 +180,7 @@ namespace FluidTools
                         {
                             if (c_to.DKI == null)
                             {
-                                c_to.DKI = new FTComponent._c1c9_();
+                                c_to.DKI = new FTComponent.DkiInfo();
                             }
                             else if (c.DKI.sym_name == c_to.DKI.sym_name)
                             {

@@ -853,9 +853,9 @@ public partial class MainFrame : Form
 
                                                             comp_cable = new FTComponent(FTObject.ObjectType.Component);
                                                             var grp = comp_cable.GraphProps._f3646_("default");
-                                                            var gfxData = default(FTComponent.ComponentGraphics._c1b2_._s2d_);
+                                                            var gfxData = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
                                                             gfxData.AddLine(0, -bar_height / 2, 0, bar_height / 2, SharedResources._f33a0_, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
-                                                            grp._f37e4_(new FTComponent.ComponentGraphics._c1b2_._s2d_[] { gfxData });
+                                                            grp._f37e4_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[] { gfxData });
 
                                                             double YTop = minY - 6;
                                                             double XOff = (has_left_stand ? -12 : 12);
@@ -894,7 +894,7 @@ public partial class MainFrame : Form
                                                                 conn_reference.GraphProps._f3a8a_ = new PointD(_fe55_, 0);
                                                                 gfxData.AddLine(_fe55_, 0, 0, 0, SharedResources._f33a0_, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
                                                             }
-                                                            grp._f37e5_(new FTComponent.ComponentGraphics._c1b2_._s2d_[] { gfxData });
+                                                            grp._f37e5_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[] { gfxData });
                                                             connect_y = comp_cable.GraphProps.center.Y;
                                                         }
                                                         if (has_left_stand) {

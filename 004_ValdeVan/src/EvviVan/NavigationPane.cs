@@ -100,7 +100,7 @@ namespace FluidTools
 
                     RectangleD f = new RectangleD(s, new SizeD(e1.X - s.X, e1.Y - s.Y));
 
-                    _c1b2_._c1b6_ g1 = new _c1b2_._c1b6_(true, true, true, true, true, true, true);
+                    LayerInfo.ExtentOptions g1 = new LayerInfo.ExtentOptions(true, true, true, true, true, true, true);
                     g1._f37d0_ = false;
                     g1._f37cf_ = false;
                     g1._f37ce_ = false;
@@ -188,7 +188,7 @@ namespace FluidTools
                     if(paneBuffer == null || RefreshBuffer)
                     {
                         // generate screen buffer bitmap
-                        _c1b2_._c1b6_ g1 = new _c1b2_._c1b6_(true, true, true, true, true, true, true);
+                        LayerInfo.ExtentOptions g1 = new LayerInfo.ExtentOptions(true, true, true, true, true, true, true);
 
                         if(paneBuffer != null) paneBuffer.Dispose();
                         RefreshBuffer = false;

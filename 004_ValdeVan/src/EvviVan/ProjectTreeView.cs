@@ -554,7 +554,7 @@ namespace FluidTools
 						else if (comp._f358f_ == GalriVia.FTObject.ObjectType.TerminalStrip)
 						{
 							terminal_strips[comp.ID] = comp;
-							foreach (GalriVia.FTComponent._c1c2_._c1c3_ terminal in comp.TerminalStrip.terminals)
+							foreach (GalriVia.FTComponent.TerminalStripInfo.TerminalEntry terminal in comp.TerminalStrip.terminals)
 							{
 								if (terminal._fd4a_ > 0)
 								{
@@ -572,7 +572,7 @@ namespace FluidTools
 						else if (comp._f358f_ == GalriVia.FTObject.ObjectType._e16b_)
 						{
 							cable_bundles[comp.ID] = comp;
-							foreach (GalriVia.FTComponent._c1c7_._c1c8_ cable in comp._e16b_.cables)
+							foreach (GalriVia.FTComponent.HarnessInfo.HarnessCable cable in comp._e16b_.cables)
 							{
 								if (cable._fd4a_ > 0)
 								{
@@ -809,7 +809,7 @@ namespace FluidTools
 							{
 								TreeItem terminals_node = new TreeItem(terminal_strip_node, -2, "~MenuItemSelectionTerminals", "", GalriVia.FTObject.ObjectType.NA);
 
-								foreach (GalriVia.FTComponent._c1c2_._c1c3_ temp_terminal in comp.TerminalStrip.terminals)
+								foreach (GalriVia.FTComponent.TerminalStripInfo.TerminalEntry temp_terminal in comp.TerminalStrip.terminals)
 								{
 									// Only terminals that were themselves collected (visible, not
 									// skipped) are listed under their strip.
@@ -847,7 +847,7 @@ namespace FluidTools
 						{
 							GalriVia.FTCircuit circ_temp = pages[comp.ID];
 							TreeItem cable_strip_node = new TreeItem(null, comp.ID, comp.designation, comp.DKI.description, GalriVia.FTObject.ObjectType._e16b_);
-							foreach (GalriVia.FTComponent._c1c7_._c1c8_ temp_cable in comp._e16b_.cables)
+							foreach (GalriVia.FTComponent.HarnessInfo.HarnessCable temp_cable in comp._e16b_.cables)
 							{
 								if (temp_cable._fd4a_ > 0 && cables.ContainsKey(temp_cable._fd4a_))
 								{
@@ -867,7 +867,7 @@ namespace FluidTools
 									if ((types & GalriVia._f34cc_.Wires) == GalriVia._f34cc_.Wires && wire_count > 0)
 									{
 										TreeItem wires_node = new TreeItem(cable_node, -4096, "~ElectricWires", "", GalriVia.FTObject.ObjectType.NA);
-										foreach (GalriVia.FTComponent._c1c5_._c1c6_ temp_wire in subCable.Cable.wires)
+										foreach (GalriVia.FTComponent.CableInfo.CableWireEntry temp_wire in subCable.Cable.wires)
 										{
 											if (lines.ContainsKey(temp_wire._f19be_))
 											{

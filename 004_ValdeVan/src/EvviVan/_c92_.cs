@@ -374,7 +374,7 @@ namespace FluidTools
             comboBoxCable.ResumeLayout();
         }
 
-        void PopulateWires(FTComponent._c1c5_ CD, FTCircuit circ, FTProject prj, List<long> selectedIds, bool clear)
+        void PopulateWires(FTComponent.CableInfo CD, FTCircuit circ, FTProject prj, List<long> selectedIds, bool clear)
         {
             if (CD == null)
             {
@@ -410,7 +410,7 @@ namespace FluidTools
             style.BackColor = Color.FromKnownColor(KnownColor.ControlLight);
 
             int index = 0;
-            foreach (FTComponent._c1c5_._c1c6_ loop in CD.wires)
+            foreach (FTComponent.CableInfo.CableWireEntry loop in CD.wires)
             {
                 try
                 {
@@ -670,7 +670,7 @@ namespace FluidTools
                     FTComponent comp2 = mainFrame._f2027_(comp.Cable._f39fb_, ref cb);
                     if (comp2 != null && comp2._e16b_ != null)
                     {
-                        foreach (FTComponent._c1c7_._c1c8_ cable_list in comp2._e16b_.cables)
+                        foreach (FTComponent.HarnessInfo.HarnessCable cable_list in comp2._e16b_.cables)
                         {
                             if (cable_list._fd4a_ >= 1)
                             {
@@ -864,7 +864,7 @@ namespace FluidTools
                     }
                     if (line != null)
                     {
-                        line.GraphProps._f352f_(FTLine._c1a5_._f3522_.AnimatedHighlighted);
+                        line.GraphProps._f352f_(FTLine.LineGraphics._f3522_.AnimatedHighlighted);
                     }
                 }
             }
@@ -929,7 +929,7 @@ namespace FluidTools
                         catch
                         {
                         }
-                        line.GraphProps._f352f_(FTLine._c1a5_._f3522_.AnimatedHighlighted);
+                        line.GraphProps._f352f_(FTLine.LineGraphics._f3522_.AnimatedHighlighted);
                         highlightCircuit = cb;
                         highlightLineId = line.ID;
                         highlightCount = 10;
@@ -1268,7 +1268,7 @@ namespace FluidTools
                         // ignored. For example, "1", "2" and "x" give 3. With no other symbols,
                         // the start is 1.
                         int max = 0;
-                        foreach (FTComponent._c1c7_._c1c8_ cable_list in cable_comp._e16b_.cables)
+                        foreach (FTComponent.HarnessInfo.HarnessCable cable_list in cable_comp._e16b_.cables)
                         {
                             // This symbol's own wires are skipped, so renumbering does not count
                             // the labels it is about to replace.
@@ -1282,7 +1282,7 @@ namespace FluidTools
                                 }
                                 if (other_cable != null && other_cable.Cable != null && cb2 != null)
                                 {
-                                    foreach (FTComponent._c1c5_._c1c6_ loop2 in other_cable.Cable.wires)
+                                    foreach (FTComponent.CableInfo.CableWireEntry loop2 in other_cable.Cable.wires)
                                     {
                                         int index;
                                         if (int.TryParse(loop2._f39f6_, out index) &&
@@ -1356,7 +1356,7 @@ namespace FluidTools
             comp._f344c_ = GalriVia.SharedResources._f344a_;
             if (comp.Cable == null)
             {
-                comp.Cable = new FTComponent._c1c5_();
+                comp.Cable = new FTComponent.CableInfo();
             }
             FTProject prj = mainFrame._f1456_(circ);
             List<FTCircuit> changedCircuits = new List<FTCircuit>();
@@ -1367,14 +1367,14 @@ namespace FluidTools
             // The wire list is rebuilt from the grid rows in their current order, so moving rows
             // up or down changes the stored wire order. Rows without a Tag still add an empty wire
             // entry and keep their place in the list.
-            comp.Cable.wires = new List<FTComponent._c1c5_._c1c6_>(_fd63_.Rows.Count);
+            comp.Cable.wires = new List<FTComponent.CableInfo.CableWireEntry>(_fd63_.Rows.Count);
             foreach (DataGridViewRow r in _fd63_.Rows)
             {
                 try
                 {
                     if (r.IsNewRow) continue;
                     DataGridViewTextBoxCell cable_name = (DataGridViewTextBoxCell)r.Cells[1];
-                    FTComponent._c1c5_._c1c6_ loop = new FTComponent._c1c5_._c1c6_();
+                    FTComponent.CableInfo.CableWireEntry loop = new FTComponent.CableInfo.CableWireEntry();
                     comp.Cable.wires.Add(loop);
                     if (r.Tag != null)
                     {
@@ -1558,7 +1558,7 @@ namespace FluidTools
                             restart = false;
                             lock (cb)
                             {
-                                foreach (FTComponent._c1c7_._c1c8_ loop in cable_comp._e16b_.cables)
+                                foreach (FTComponent.HarnessInfo.HarnessCable loop in cable_comp._e16b_.cables)
                                 {
                                     if (loop._fd4a_ == componentId)
                                     {
@@ -1583,8 +1583,8 @@ namespace FluidTools
                         {
                             lock (cb)
                             {
-                                FTComponent._c1c7_._c1c8_ loop =
-                                    new FTComponent._c1c7_._c1c8_();
+                                FTComponent.HarnessInfo.HarnessCable loop =
+                                    new FTComponent.HarnessInfo.HarnessCable();
                                 loop._fd4a_ = componentId;
                                 loop._fd58_ = cableRef;
                                 cable_comp._e16b_.cables.Add(loop);
@@ -1665,7 +1665,7 @@ namespace FluidTools
             FTComponent comp2 = mainFrame._f2027_(comp.Cable._f39fb_, ref cb3);
             if (comp2 != null && comp2._e16b_ != null)
             {
-                foreach (FTComponent._c1c7_._c1c8_ cable_list in comp2._e16b_.cables)
+                foreach (FTComponent.HarnessInfo.HarnessCable cable_list in comp2._e16b_.cables)
                 {
                     // Entries with _fd4a_ below 1 are skipped as not pointing to a symbol.
                     if (cable_list._fd4a_ >= 1)
@@ -1757,7 +1757,7 @@ namespace FluidTools
                     {
                         if (comp1 != comp && comp1.Cable != null && comp1.Cable.wires != null)
                         {
-                            foreach (FTComponent._c1c5_._c1c6_ loop in comp1.Cable.wires)
+                            foreach (FTComponent.CableInfo.CableWireEntry loop in comp1.Cable.wires)
                             {
                                 loop._f19be_ = 0;
                             }

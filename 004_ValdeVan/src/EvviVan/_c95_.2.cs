@@ -321,7 +321,7 @@ namespace FluidTools
         {
             try
             {
-                FTComponent.ComponentGraphics._c1b2_._s2d_ cable_shape = new FTComponent.ComponentGraphics._c1b2_._s2d_();
+                FTComponent.ComponentGraphics.LayerInfo._s2d_ cable_shape = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
                 PointD c = new PointD((_f242c_.X + _f242d_.X) / 2, (_f242c_.Y + _f242d_.Y) / 2);
                 // Both points are shifted so the midpoint becomes the origin. For example, (0,0)
                 // and (10,0) become (-5,0) and (5,0), with width 10 and rotation 0.
@@ -344,13 +344,13 @@ namespace FluidTools
 
 
                 FTComponent cable = new FTComponent(FTObject.ObjectType.Cable, _fdac_.FindComponent(_fdd4_), true);
-                cable.Cable = new FTComponent._c1c5_();
+                cable.Cable = new FTComponent.CableInfo();
                 cable.Cable._f39fb_ = cable._f34d8_();
                 cable.Cable._f39fa_ = true;
                 cable._f127b_ = false;    // do not export to reports
                 cable.GraphProps._f3646_("default");
                 cable.GraphProps._f362f_ = FTComponent.ComponentGraphics.ZLocation.Symbols;
-                cable.GraphProps._f37e5_(new FTComponent.ComponentGraphics._c1b2_._s2d_[] { cable_shape }, 0);
+                cable.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[] { cable_shape }, 0);
                 cable.GraphProps.rotation = rotation;
                 // The box is 2 units wider and 4 units taller than the line, centred on c.
                 cable.GraphProps.origin = new PointD(c.X - width / 2 - 1, c.Y - 2);
@@ -442,7 +442,7 @@ namespace FluidTools
             {
                 if (_f1045_(line.connector))
                 {
-                    GalriVia.FTComponent._c1ca_._c142_ demo_type = _fdcb_;
+                    GalriVia.FTComponent.MeasuringChannelInfo.MeasuringChannel demo_type = _fdcb_;
                     FTComponent component = _fdac_.FindComponent(_fdc5_);
                     if (component != null)
                         demo_type = component._e16f_._f3a34_;
@@ -459,21 +459,21 @@ namespace FluidTools
                         // taken instead, as long as that end qualifies.
                         if (distance1 < distance2
                             && (conn1.component._f358f_ != FTObject.ObjectType._e164_ ||
-                                FTComponent._c1ca_._f3a2a_(demo_type)))
+                                FTComponent.MeasuringChannelInfo._f3a2a_(demo_type)))
                         {
                             conn = conn1;
                         }
                         else
                         {
                             if (conn2.component._f358f_ != FTObject.ObjectType._e164_ ||
-                                FTComponent._c1ca_._f3a2a_(demo_type))
+                                FTComponent.MeasuringChannelInfo._f3a2a_(demo_type))
                                 conn = conn2;
                         }
                     }
                     else
                     {
                         if (conn1.component._f358f_ != FTObject.ObjectType._e164_ ||
-                            FTComponent._c1ca_._f3a2a_(demo_type))
+                            FTComponent.MeasuringChannelInfo._f3a2a_(demo_type))
                             conn = conn1;
                     }
                 }
@@ -493,9 +493,9 @@ namespace FluidTools
             {
                 if (_fe17_ != null && _fe17_.event_handlers != null)
                 {
-                    foreach (GalriVia.FTComponent._c1bc_ evh in _fe17_.event_handlers)
+                    foreach (GalriVia.FTComponent.EventHandlerItem evh in _fe17_.event_handlers)
                     {
-                        if (evh._f396b_ == GalriVia.FTComponent._c1bc_._f3969_._e19f_)
+                        if (evh._f396b_ == GalriVia.FTComponent.EventHandlerItem._f3969_._e19f_)
                         {
                             if (ParentWnd._f1d6f_(null, _fdac_, true))
                                 _f1062_(evh);
@@ -522,8 +522,8 @@ namespace FluidTools
                             {
                                 if (ParentWnd._f1d6f_(null, _fdac_, true))
                                 {
-                                    FTComponent._c1bc_._f396a_ action = FTComponent._c1bc_._f396a_._e1a5_;
-                                    FTComponent._c1bc_ evh = new FTComponent._c1bc_((FTComponent._c1bc_._f3969_._e19f_), target, action);
+                                    FTComponent.EventHandlerItem._f396a_ action = FTComponent.EventHandlerItem._f396a_._e1a5_;
+                                    FTComponent.EventHandlerItem evh = new FTComponent.EventHandlerItem((FTComponent.EventHandlerItem._f3969_._e19f_), target, action);
                                     _f1062_(evh);
                                 }
                                 else

@@ -8,7 +8,7 @@ namespace FluidTools
 {
     public partial class _c95_ : Form
     {
-        private bool HighlightEventObject(GalriVia.FTComponent._c1bc_ ev)
+        private bool HighlightEventObject(GalriVia.FTComponent.EventHandlerItem ev)
         {
             // только подсветка, надо определить, где искать объект в 1 или всем проекте
 
@@ -18,7 +18,7 @@ namespace FluidTools
 
             switch (ev._f520_)
             {
-                case GalriVia.FTComponent._c1bc_._f396a_._e1a4_: // designation
+                case GalriVia.FTComponent.EventHandlerItem._f396a_._e1a4_: // designation
 
                     foreach (FTCircuit c in prj._f4377_)
                     {
@@ -41,7 +41,7 @@ namespace FluidTools
                     }
                     return false;
 
-                case GalriVia.FTComponent._c1bc_._f396a_._e1a5_: // circuit designation
+                case GalriVia.FTComponent.EventHandlerItem._f396a_._e1a5_: // circuit designation
 
                     foreach (FTCircuit c in prj._f4377_)
                     {
@@ -467,13 +467,13 @@ namespace FluidTools
                                 if (obj is FTConnector)
                                 {
                                     FTConnector con = (FTConnector)obj;
-                                    con.GraphProps._f352f_(GalriVia.FTConnector._c1cc_._f3522_.AnimatedHighlighted);
+                                    con.GraphProps._f352f_(GalriVia.FTConnector.ConnectorGraphics._f3522_.AnimatedHighlighted);
                                 }
                                 else
                                 if (obj is FTLine)
                                 {
                                     FTLine l = (FTLine)obj;
-                                    l.GraphProps._f352f_(GalriVia.FTLine._c1a5_._f3522_.AnimatedHighlighted);
+                                    l.GraphProps._f352f_(GalriVia.FTLine.LineGraphics._f3522_.AnimatedHighlighted);
                                 }
                             }
                         }
@@ -549,13 +549,13 @@ namespace FluidTools
                                     if (obj is FTConnector)
                                     {
                                         FTConnector con = (FTConnector)obj;
-                                        con.GraphProps._f352f_(GalriVia.FTConnector._c1cc_._f3522_.AnimatedHighlighted);
+                                        con.GraphProps._f352f_(GalriVia.FTConnector.ConnectorGraphics._f3522_.AnimatedHighlighted);
                                     }
                                     else
                                     if (obj is FTLine)
                                     {
                                         FTLine l = (FTLine)obj;
-                                        l.GraphProps._f352f_(GalriVia.FTLine._c1a5_._f3522_.AnimatedHighlighted);
+                                        l.GraphProps._f352f_(GalriVia.FTLine.LineGraphics._f3522_.AnimatedHighlighted);
                                     }
                                 }
                             }

@@ -44,7 +44,7 @@ namespace FluidTools
 		// ---------------------------------------------
 
 		//---------------------------------------------
-		private void SetupTerminalStrip(FTComponent._c1c2_ TSD)
+		private void SetupTerminalStrip(FTComponent.TerminalStripInfo TSD)
 		{
 			try {
 				_f16b4_.SuspendLayout();
@@ -89,7 +89,7 @@ namespace FluidTools
 				List<DataGridViewRow> dataGridViewRows = new List<DataGridViewRow>(TSD.terminals.Length);
 
 				// 51. For all terminals in the terminal strip
-				foreach (FTComponent._c1c2_._c1c3_ T in TSD.terminals) {
+				foreach (FTComponent.TerminalStripInfo.TerminalEntry T in TSD.terminals) {
 					try {
 
 						// 52. One more terminal number
@@ -328,7 +328,7 @@ namespace FluidTools
 		//---------------------------------------------
 
 		// ------------------------------------------------
-		private int SetupCableBundle(FTComponent._c1c7_ CD)
+		private int SetupCableBundle(FTComponent.HarnessInfo CD)
 		{
 			// 129. Return the number of wires in this bundle
 			int NOW = 0;
@@ -375,7 +375,7 @@ namespace FluidTools
 
 				// 5. For all cables in the bundle
 				int maxPairNo = 0;
-				foreach (FTComponent._c1c7_._c1c8_ B in CD.cables) {
+				foreach (FTComponent.HarnessInfo.HarnessCable B in CD.cables) {
 
 					// A cable ID below 1 means an empty slot. It is skipped and does not use up a
 					// cable number.
@@ -407,7 +407,7 @@ namespace FluidTools
 						int WP = 0;
 						if (B_Connected != null && B_Connected.Cable != null && B_Connected.Cable.wires != null) {
 							string WN = "";
-							foreach (FTComponent._c1c5_._c1c6_ WD in B_Connected.Cable.wires) {
+							foreach (FTComponent.CableInfo.CableWireEntry WD in B_Connected.Cable.wires) {
 								// Only wires whose _f19be_ is greater than 0 are listed and
 								// counted. The names are joined with a trailing space, for example
 								// "1 2 3 ", with WP set to 3.

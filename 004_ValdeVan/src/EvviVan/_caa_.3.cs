@@ -69,12 +69,12 @@ namespace FluidTools
 				// Keyed by layer name; a template with two layers of the same name makes Add
 				// throw, and the outer catch then ends setup early.
 				Dictionary<string, GalriVia.FTComponent> dict = new Dictionary<string, GalriVia.FTComponent>();
-				foreach (GalriVia.FTComponent.ComponentGraphics._c1b2_ layer in template_comp.GraphProps.Layers)
+				foreach (GalriVia.FTComponent.ComponentGraphics.LayerInfo layer in template_comp.GraphProps.Layers)
 				{
 					GalriVia.FTComponent temp = new GalriVia.FTComponent(GalriVia.FTObject.ObjectType.Component);
 					temp.DKI.description = _f363_(layer.name);
-					temp.GraphProps.Layers = new GalriVia.FTComponent.ComponentGraphics._c1b2_[1];
-					GalriVia.FTComponent.ComponentGraphics._c1b2_ layer2 = layer.Clone(true, true);
+					temp.GraphProps.Layers = new GalriVia.FTComponent.ComponentGraphics.LayerInfo[1];
+					GalriVia.FTComponent.ComponentGraphics.LayerInfo layer2 = layer.Clone(true, true);
 					temp.GraphProps.Layers[0] = layer2;
 					// Zeroing the reference point makes each choice preview start at the origin,
 					// whatever its place in the template.
@@ -149,7 +149,7 @@ namespace FluidTools
 				double CON_x_offset = 0;
 				// The x position of the "CON" layer for this pin count is the reference for the
 				// branch check below. If the valve has no such layer the offset stays 0.
-				foreach (GalriVia.FTComponent.ComponentGraphics._c1b2_ layer in c.GraphProps.Layers)
+				foreach (GalriVia.FTComponent.ComponentGraphics.LayerInfo layer in c.GraphProps.Layers)
 				{
 					if (dict.ContainsKey(layer.name) && layer.name.Equals("CON" + pins.ToString()))
 					{
@@ -162,7 +162,7 @@ namespace FluidTools
 				// goes to body 1, the second to body 2, and so on. A fifth or later one is counted
 				// but not shown.
 				int nth_branch = 1;
-				foreach (GalriVia.FTComponent.ComponentGraphics._c1b2_ layer in c.GraphProps.Layers)
+				foreach (GalriVia.FTComponent.ComponentGraphics.LayerInfo layer in c.GraphProps.Layers)
 				{
 					if (dict.ContainsKey(layer.name))
 					{
@@ -448,9 +448,9 @@ namespace FluidTools
 			);
 		}
 
-		private GalriVia.FTComponent.ComponentGraphics._c1b2_ AddLayer(ArrayList layers, GalriVia.FTComponent lc, double x)
+		private GalriVia.FTComponent.ComponentGraphics.LayerInfo AddLayer(ArrayList layers, GalriVia.FTComponent lc, double x)
 		{
-			GalriVia.FTComponent.ComponentGraphics._c1b2_ layer = lc.GraphProps.Layers[0].Clone(true, true);
+			GalriVia.FTComponent.ComponentGraphics.LayerInfo layer = lc.GraphProps.Layers[0].Clone(true, true);
 			layer.reference_x += x;
 			layers.Add(layer);
 			return layer;
@@ -460,7 +460,7 @@ namespace FluidTools
 		{
 			// Each body is placed right after the previous one: x grows by this layer's width, so
 			// bodies 30 and 25 wide start at 0, 30, and the next at 55.
-			GalriVia.FTComponent.ComponentGraphics._c1b2_ layer = body.GraphProps.Layers[0].Clone(true, true);
+			GalriVia.FTComponent.ComponentGraphics.LayerInfo layer = body.GraphProps.Layers[0].Clone(true, true);
 			layer.reference_x += x;
 			GalriVia.RectangleD r = layer.GetRealExtent();
 			layers.Add(layer);

@@ -987,7 +987,7 @@ namespace FluidTools {
                     circ._f2f44_(false);
                     // Only terminals with a positive _fd4a_ are linked to a component, so the
                     // others are skipped.
-                    foreach (GalriVia.FTComponent._c1c2_._c1c3_ terminal in c.TerminalStrip.terminals)
+                    foreach (GalriVia.FTComponent.TerminalStripInfo.TerminalEntry terminal in c.TerminalStrip.terminals)
                         if (terminal._fd4a_ > 0)
                         {
                             GalriVia.FTCircuit c2 = circ;

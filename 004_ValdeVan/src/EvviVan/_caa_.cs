@@ -581,7 +581,7 @@ namespace FluidTools
         }
 
         // DKI
-        private void SetupDKIAttributes(FTComponent._c1c9_ DKI, bool restore_boxes)
+        private void SetupDKIAttributes(FTComponent.DkiInfo DKI, bool restore_boxes)
         {
             // Rebuilds the attribute grid from DKI, one row per attribute. When restore_boxes is
             // true, the display checkboxes the user has already set are carried over by attribute

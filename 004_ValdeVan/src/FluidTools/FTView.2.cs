@@ -873,7 +873,7 @@ namespace FluidTools
 						return false;
 					}
 
-					GalriVia.FTComponent.ComponentGraphics._c1b2_._c1b6_ props = new GalriVia.FTComponent.ComponentGraphics._c1b2_._c1b6_( true, true, true, true, true, true, true);
+					GalriVia.FTComponent.ComponentGraphics.LayerInfo.ExtentOptions props = new GalriVia.FTComponent.ComponentGraphics.LayerInfo.ExtentOptions( true, true, true, true, true, true, true);
 
 					// The bounding box starts from the first symbol even if it fails _feca_, so
 					// that symbol always helps set the edges.

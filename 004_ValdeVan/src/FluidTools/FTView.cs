@@ -363,7 +363,7 @@ namespace FluidTools
             _fdc7_ = SubEditMode._e41_;
             _ff6f_();
         }
-        public void ActivateComponentTool(FTComponent._c1ca_._c142_ type)
+        public void ActivateComponentTool(FTComponent.MeasuringChannelInfo.MeasuringChannel type)
         {
         }
         public void ResetComponentTool()
@@ -465,7 +465,7 @@ namespace FluidTools
         {
             return _fdbf_ == EditMode.NormalMode;
         }
-        public bool IsComponentToolActive(FTComponent._c1ca_._c142_ type)
+        public bool IsComponentToolActive(FTComponent.MeasuringChannelInfo.MeasuringChannel type)
         {
             // The overload with a type is true only if the component tool is active and the chosen
             // component type matches. The overload without a type checks only the mode.
@@ -564,30 +564,30 @@ namespace FluidTools
                     {
                         if (comp._e16f_._c2f4_ == FTObject._c2f4_._e1a9_ && con._f28db_ == FTObject._c2f4_.Pneumatic && !comp._e16f_._f3a30_(_fdac_, FTObject._c2f4_.Hydraulic))
                         {
-                            return con.component._f358f_ != FTObject.ObjectType._e164_ ? true : FTComponent._c1ca_._f3a2a_(comp._e16f_._f3a34_);
+                            return con.component._f358f_ != FTObject.ObjectType._e164_ ? true : FTComponent.MeasuringChannelInfo._f3a2a_(comp._e16f_._f3a34_);
                         }
                         else if (comp._e16f_._c2f4_ == FTObject._c2f4_._e1a9_ && con._f28db_ == FTObject._c2f4_.Hydraulic && !comp._e16f_._f3a30_(_fdac_, FTObject._c2f4_.Pneumatic))
                         {
-                            return con.component._f358f_ != FTObject.ObjectType._e164_ ? true : FTComponent._c1ca_._f3a2a_(comp._e16f_._f3a34_);
+                            return con.component._f358f_ != FTObject.ObjectType._e164_ ? true : FTComponent.MeasuringChannelInfo._f3a2a_(comp._e16f_._f3a34_);
                         }
                         return false;
                     }
                     // When the lookup finds no component, the result is true.
-                    return comp == null || (con.component._f358f_ != FTObject.ObjectType._e164_ ? true : FTComponent._c1ca_._f3a2a_(comp._e16f_._f3a34_));
+                    return comp == null || (con.component._f358f_ != FTObject.ObjectType._e164_ ? true : FTComponent.MeasuringChannelInfo._f3a2a_(comp._e16f_._f3a34_));
                 }
-                else if (_fdcb_ != FTComponent._c1ca_._c142_._e14b_)
+                else if (_fdcb_ != FTComponent.MeasuringChannelInfo.MeasuringChannel._e14b_)
                 {
                     // Electric connectors are checked with _f3a29_. Pneumatic and hydraulic
                     // connectors share the _f3a28_ check.
-                    if (con._f28db_ == FTObject._c2f4_.Electric && FTComponent._c1ca_._f3a29_(_fdcb_))
+                    if (con._f28db_ == FTObject._c2f4_.Electric && FTComponent.MeasuringChannelInfo._f3a29_(_fdcb_))
                     {
                         return true;
                     }
-                    else if (con._f28db_ == FTObject._c2f4_.Pneumatic && FTComponent._c1ca_._f3a28_(_fdcb_))
+                    else if (con._f28db_ == FTObject._c2f4_.Pneumatic && FTComponent.MeasuringChannelInfo._f3a28_(_fdcb_))
                     {
                         return true;
                     }
-                    else if (con._f28db_ == FTObject._c2f4_.Hydraulic && FTComponent._c1ca_._f3a28_(_fdcb_))
+                    else if (con._f28db_ == FTObject._c2f4_.Hydraulic && FTComponent.MeasuringChannelInfo._f3a28_(_fdcb_))
                     {
                         return true;
                     }

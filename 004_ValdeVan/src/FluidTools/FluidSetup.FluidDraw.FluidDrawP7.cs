@@ -56,7 +56,7 @@ namespace FluidTools
                                             {
                                                 if (GalriVia.FTCircuit._f2ddf_(tconn, ParentWnd._f1a58_, ParentWnd._f1a56_, _fdac_.DrawingLayers._f2e4a_))
                                                 {
-                                                    tconn.GraphProps.state = GalriVia.FTConnector._c1cc_.State.Selected;
+                                                    tconn.GraphProps.state = GalriVia.FTConnector.ConnectorGraphics.State.Selected;
                                                 }
                                                 GalriVia.FTLine ftline = tconn.line;
                                                 if (ftline != null && ftline.GraphProps.point != null)
@@ -68,7 +68,7 @@ namespace FluidTools
                                                     // connector is selected.
                                                     if (nLayerl != 0 && nLayerl >= 0 && nLayerl <= 255 && (_fdac_.DrawingLayers.Layers[nLayerl] == null || _fdac_.DrawingLayers.Layers[nLayerl].editable) && GalriVia.FTCircuit._f2ddf_(ftline, ParentWnd._f1a58_, ParentWnd._f1a56_, _fdac_.DrawingLayers._f2e4a_))
                                                     {
-                                                        ftline.GraphProps.state = GalriVia.FTLine._c1a5_.State.Selected;
+                                                        ftline.GraphProps.state = GalriVia.FTLine.LineGraphics.State.Selected;
                                                     }
                                                 }
                                             }
@@ -85,10 +85,10 @@ namespace FluidTools
                                         }
                                         foreach (GalriVia.FTConnector tconn in c.GetAllConnectors())
                                         {
-                                            tconn.GraphProps.state = GalriVia.FTConnector._c1cc_.State.Normal;
+                                            tconn.GraphProps.state = GalriVia.FTConnector.ConnectorGraphics.State.Normal;
                                             if (tconn.line != null)
                                             {
-                                                tconn.line.GraphProps.state = GalriVia.FTLine._c1a5_.State.Normal;
+                                                tconn.line.GraphProps.state = GalriVia.FTLine.LineGraphics.State.Normal;
                                             }
                                         }
                                     }

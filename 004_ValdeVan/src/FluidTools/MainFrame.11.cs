@@ -81,7 +81,7 @@ namespace FluidTools
                                     nachfolger_changed = true;
                                 }
                             }
-                            else if (comp._f39c4_ is GalriVia.FTLine && ((GalriVia.FTLine)comp._f39c4_).GraphProps.state != GalriVia.FTLine._c1a5_.State.Selected)
+                            else if (comp._f39c4_ is GalriVia.FTLine && ((GalriVia.FTLine)comp._f39c4_).GraphProps.state != GalriVia.FTLine.LineGraphics.State.Selected)
                             {
                                 // An unselected line keeps the component only when its _f3500_ or
                                 // _f3501_ flag is set.
@@ -749,7 +749,7 @@ namespace FluidTools
                             }
                             if (img != null)
                             {
-                                FTComponent.ComponentGraphics._c1b2_._s2d_ imageLink = new FTComponent.ComponentGraphics._c1b2_._s2d_();
+                                FTComponent.ComponentGraphics.LayerInfo._s2d_ imageLink = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
                                 FTComponent newComp = new FTComponent(FTObject.ObjectType.Bitmap);
                                 newComp.GraphProps._f362f_ = FTComponent.ComponentGraphics.ZLocation.Foreground;
                                 newComp._f127b_ = false;
@@ -769,7 +769,7 @@ namespace FluidTools
                                 // The link is offset by half the extent, so the image is centred
                                 // on the origin. Example: 100 x 40 gives an offset of (-50, -20).
                                 imageLink.AddImageLink(tmp, new PointD(-newComp.GraphProps.extent.Width / 2, -newComp.GraphProps.extent.Height / 2), newComp.GraphProps.extent, false, null);
-                                newComp.GraphProps._f37e5_(new FTComponent.ComponentGraphics._c1b2_._s2d_[] { imageLink }, 0);
+                                newComp.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[] { imageLink }, 0);
                                 newComp.GraphProps.origin = new PointD(_fe55_, _fe55_);
 
                                 // The current layer is assigned only when _f2e4b_ is false.
@@ -791,7 +791,7 @@ namespace FluidTools
                             Metafile img = GalriVia.OS.Win32InteropClipboard.GetEnhMetafileFromClipboard(this.Handle);
                             if (img != null)
                             {
-                                FTComponent.ComponentGraphics._c1b2_._s2d_ imageLink = new FTComponent.ComponentGraphics._c1b2_._s2d_();
+                                FTComponent.ComponentGraphics.LayerInfo._s2d_ imageLink = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
                                 FTComponent newComp = new FTComponent(FTObject.ObjectType.Bitmap);
                                 newComp.GraphProps._f362f_ = FTComponent.ComponentGraphics.ZLocation.Foreground;
                                 newComp._f127b_ = false;
@@ -808,7 +808,7 @@ namespace FluidTools
                                 string tmp = SharedResources.GetTempFileName();
                                 img.Save(tmp);
                                 imageLink.AddImageLink(tmp, new PointD(-newComp.GraphProps.extent.Width / 2, -newComp.GraphProps.extent.Height / 2), newComp.GraphProps.extent, false, null);
-                                newComp.GraphProps._f37e5_(new FTComponent.ComponentGraphics._c1b2_._s2d_[] { imageLink }, 0);
+                                newComp.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[] { imageLink }, 0);
                                 newComp.GraphProps.origin = new PointD(_fe55_, _fe55_);
 
                                 if (!_f1aca_._fdac_.DrawingLayers._f2e4b_)

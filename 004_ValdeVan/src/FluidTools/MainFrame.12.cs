@@ -97,7 +97,7 @@ namespace FluidTools {
                         // Output goes next to the source file with the extension replaced, e.g.
                         // plan.ftp becomes plan.tif.
                         string file_name = Path.ChangeExtension(prj != null ? prj.file_name : circ.file_name, ".tif");
-                        FTComponent.ComponentGraphics._c1b2_._c1b6_ pars = new FTComponent.ComponentGraphics._c1b2_._c1b6_(true, true, true, true, true, true, true);
+                        FTComponent.ComponentGraphics.LayerInfo.ExtentOptions pars = new FTComponent.ComponentGraphics.LayerInfo.ExtentOptions(true, true, true, true, true, true, true);
                         pars._f37d4_ = true;
                         pars._f37c9_ = true;
                         // Dereferences circ: a project whose first circuit is missing throws here
@@ -149,7 +149,7 @@ namespace FluidTools {
 
                     if (circ != null || prj != null) {
                         string file_name = Path.ChangeExtension(prj != null ? prj.file_name : circ.file_name, ".pdf");
-                        FTComponent.ComponentGraphics._c1b2_._c1b6_ pars = new FTComponent.ComponentGraphics._c1b2_._c1b6_(true, true, true, true, true, true, true);
+                        FTComponent.ComponentGraphics.LayerInfo.ExtentOptions pars = new FTComponent.ComponentGraphics.LayerInfo.ExtentOptions(true, true, true, true, true, true, true);
                         pars._f37d4_ = true;
                         pars._f37c9_ = true;
                         pars._f37d8_ = circ._f2db5_; // override noncompatible settings to make symbols display OK

@@ -825,7 +825,7 @@ namespace FluidTools
             try
             {
                 FocusComponent(con.component);
-                con.GraphProps._f352f_(FTConnector._c1cc_._f3522_.AnimatedHighlighted);
+                con.GraphProps._f352f_(FTConnector.ConnectorGraphics._f3522_.AnimatedHighlighted);
                 con.component.GraphProps._f3530_(FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted);
             }
             catch { }
@@ -838,7 +838,7 @@ namespace FluidTools
                 if (line.connector != null)
                 {
                     FocusComponent(line.connector.component);
-                    line.GraphProps._f352f_(FTLine._c1a5_._f3522_.AnimatedHighlighted);
+                    line.GraphProps._f352f_(FTLine.LineGraphics._f3522_.AnimatedHighlighted);
                     line.connector.component.GraphProps._f3530_(FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted);
                 }
             }

@@ -169,7 +169,7 @@ namespace FluidTools
                     // parts list.
                     if (circ._f2ed9_ == 0)
                     {
-                        GalriVia.FTComponent.ComponentGraphics._c1b2_._c1b6_ p = new GalriVia.FTComponent.ComponentGraphics._c1b2_._c1b6_(true, true, true, true, true, true, true);
+                        GalriVia.FTComponent.ComponentGraphics.LayerInfo.ExtentOptions p = new GalriVia.FTComponent.ComponentGraphics.LayerInfo.ExtentOptions(true, true, true, true, true, true, true);
                         p._f37c9_ = true;
                         p._f37d8_ = circ._f2db5_;
                         p._f37da_ = false;

@@ -536,7 +536,7 @@ namespace FluidTools
 																	sideComp.AddConnector(sideComp.GraphProps.Layers[0], electricConnector);
 																	electricConnector.GraphProps.visible = false;
 																}
-																electricConnector._f3a98_ = new FTConnector._c1cb_();
+																electricConnector._f3a98_ = new FTConnector.ConnectorLabelInfo();
 																electricConnector._f3a98_._f3a79_ = true;
 																sideComp._f3a3c_._f52a_ = "universal-interface";
 																electricConnector._f3a98_.description = "~ElectricContact";
@@ -548,7 +548,7 @@ namespace FluidTools
 															{
 																if (connector._f3a98_ == null)
 																{
-																	connector._f3a98_ = new FTConnector._c1cb_();
+																	connector._f3a98_ = new FTConnector.ConnectorLabelInfo();
 																}
 																// The target side is marked so that it pairs with
 																// the side element's "universal-interface" source.

@@ -1133,14 +1133,14 @@ namespace FluidTools
 							{
 								if (!only_selected_warnings || ws._f326a_)
 								{
-									if (ws._f326e_ != FTConnector._c1cc_._f3522_.None && conn.GraphProps._f352d_(ws._f326e_))
+									if (ws._f326e_ != FTConnector.ConnectorGraphics._f3522_.None && conn.GraphProps._f352d_(ws._f326e_))
 									{
 										ws._f326b_++;
 									}
 								}
 								if (!only_selected_warnings || ws._f326a_)
 								{
-									if (ws._f326f_ != FTLine._c1a5_._f3522_.None && conn.line != null && conn.line.GraphProps._f352d_(ws._f326f_))
+									if (ws._f326f_ != FTLine.LineGraphics._f3522_.None && conn.line != null && conn.line.GraphProps._f352d_(ws._f326f_))
 									{
 										ws._f326b_++;
 									}

@@ -522,7 +522,7 @@ namespace FluidTools
 		        }
 		        if (circ != null)
 		        {
-                    GalriVia.FTComponent.ComponentGraphics._c1b2_._c1b6_ draw_options = new GalriVia.FTComponent.ComponentGraphics._c1b2_._c1b6_(true, true, true, true, true, true, true);
+                    GalriVia.FTComponent.ComponentGraphics.LayerInfo.ExtentOptions draw_options = new GalriVia.FTComponent.ComponentGraphics.LayerInfo.ExtentOptions(true, true, true, true, true, true, true);
 			        draw_options._f37d4_ = true;
 			        draw_options._f37c9_ = true;
 			        draw_options._f37d8_ = circ._f2db5_;
@@ -619,7 +619,7 @@ namespace FluidTools
 	        }
         }
 
-        bool _f1ff3_(bool export_async, GalriVia.FTCircuit active_circ, GalriVia.FTComponent.ComponentGraphics._c1b2_._c1b6_ draw_options, GalriVia.RectangleD rect, FTProject Project, VeldeVio.GraphicsExporter.ExportParams _fc78_, string file_name)
+        bool _f1ff3_(bool export_async, GalriVia.FTCircuit active_circ, GalriVia.FTComponent.ComponentGraphics.LayerInfo.ExtentOptions draw_options, GalriVia.RectangleD rect, FTProject Project, VeldeVio.GraphicsExporter.ExportParams _fc78_, string file_name)
         {
 	        GalriVia.RectangleD extent = rect;
 	        bool ret = false;

@@ -68,11 +68,11 @@ namespace FluidTools
         comp = new FTComponent(objectType);
         if (objectType == FTObject.ObjectType._e16b_)
         {
-          comp.CableBundle = new FTComponent._c1c7_();
+          comp.CableBundle = new FTComponent.HarnessInfo();
         }
         else if (objectType == FTObject.ObjectType.TerminalStrip)
         {
-          comp.TerminalStrip = new FTComponent._c1c2_();
+          comp.TerminalStrip = new FTComponent.TerminalStripInfo();
         }
         if (objectType == FTObject.ObjectType._e16b_ || objectType == FTObject.ObjectType.TerminalStrip)
         {
@@ -210,7 +210,7 @@ namespace FluidTools
             int i;
             if (objectType == FTObject.ObjectType._e16b_)
             {
-              comp.CableBundle.cables = new List<FTComponent._c1c7_._c1c8_>();
+              comp.CableBundle.cables = new List<FTComponent.HarnessInfo.HarnessCable>();
               // dlg is non-null here, because the cable branch always builds a dialog.
               comp.CableBundle._f24d7_ = dlg._f1289_;
             }
@@ -218,10 +218,10 @@ namespace FluidTools
             {
               // One terminal per count from the dialog, numbered as text from 1. Example: a count
               // of 3 gives terminals "1", "2" and "3".
-              comp.TerminalStrip.terminals = new FTComponent._c1c2_._c1c3_[dlg._f1289_];
+              comp.TerminalStrip.terminals = new FTComponent.TerminalStripInfo.TerminalEntry[dlg._f1289_];
               for (i = 0; i < dlg._f1289_; i++)
               {
-                FTComponent._c1c2_._c1c3_ term = new FTComponent._c1c2_._c1c3_();
+                FTComponent.TerminalStripInfo.TerminalEntry term = new FTComponent.TerminalStripInfo.TerminalEntry();
                 term.Name = (i + 1).ToString();
                 comp.TerminalStrip.terminals[i] = term;
               }

@@ -691,7 +691,7 @@ namespace FluidTools
         {
             public ulong _f1b38_ = 0;
             public GalriVia.FTProject.ReferenceTree _f1ce7_;
-            public GalriVia.FTObject._c1a8_ _f1ce8_;
+            public GalriVia.FTObject.ReferenceDictionary _f1ce8_;
             public System.Collections.Hashtable _f1ce9_ = null;
             public System.Collections.Generic.Dictionary<long, GalriVia.FTCircuit> common_comp_circs;
             public _cf3_(ulong jn)

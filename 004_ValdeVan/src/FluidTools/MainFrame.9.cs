@@ -76,7 +76,7 @@ namespace FluidTools
                     db_diag = SharedResources._f3432_(fin.ref_circ, fin._f1b3b_);
 
                     FTProject.ReferenceTree ref_tree;
-                    FTObject._c1a8_ ref_comps;
+                    FTObject.ReferenceDictionary ref_comps;
                     Hashtable ref_cross;
                     Dictionary<long, FTCircuit> common_comp_circs;
 

@@ -176,7 +176,7 @@ namespace FluidTools
 								FTComponent c = _f1aca_._f10ab_(p_0, p_1);
 								if (c != null)
 								{
-									c.Cable._f39f7_ = new FTComponent._c1c5_._c1c6_();
+									c.Cable._f39f7_ = new FTComponent.CableInfo.CableWireEntry();
 									c.Cable._f39fb_ = "";
 									c.Cable._f39fa_ = false;
 									// Linking the new cable to the line by ID is what lets the

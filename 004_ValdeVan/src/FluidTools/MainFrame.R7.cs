@@ -395,9 +395,9 @@ namespace FluidTools
 	/// <summary>The drawing window's test whether a connector shows any of several states (_c95_.4.cs).</summary>
 	internal static class ConnectorStateExtensions
 	{
-		public static bool _f352d_(this FTConnector._c1cc_ graphics, FTConnector._c1cc_._f3522_[] states)
+		public static bool _f352d_(this FTConnector.ConnectorGraphics graphics, FTConnector.ConnectorGraphics._f3522_[] states)
 		{
-			foreach (FTConnector._c1cc_._f3522_ state in states)
+			foreach (FTConnector.ConnectorGraphics._f3522_ state in states)
 			{
 				if (graphics._f352d_(state)) return true;
 			}

@@ -751,7 +751,7 @@ namespace FluidTools
                                     comp.TerminalStrip.terminals != null)
                                 {
                                     int index2 = 0;
-                                    foreach (FTComponent._c1c2_._c1c3_ t in comp.TerminalStrip.terminals)
+                                    foreach (FTComponent.TerminalStripInfo.TerminalEntry t in comp.TerminalStrip.terminals)
                                     {
                                         // Incremented before the check, so the first terminal gets
                                         // local label "1".

@@ -75,7 +75,7 @@ namespace FluidTools
             HashSet<double> LineWidth_values = new HashSet<double>();
             HashSet<int> BackgroundColor_values = new HashSet<int>();
             HashSet<bool> FillArea_values = new HashSet<bool>();
-            HashSet<FTComponent.ComponentGraphics._c1b2_._c1b4_> hatching_values = new HashSet<FTComponent.ComponentGraphics._c1b2_._c1b4_>();
+            HashSet<FTComponent.ComponentGraphics.LayerInfo._c1b4_> hatching_values = new HashSet<FTComponent.ComponentGraphics.LayerInfo._c1b4_>();
             HashSet<bool> hatching_enabled_values = new HashSet<bool>();
             HashSet<bool> hatching_scale_values = new HashSet<bool>();
             HashSet<FillModeValue> FillMode_values = new HashSet<FillModeValue>();
@@ -87,7 +87,7 @@ namespace FluidTools
             HashSet<bool> WiringLists_values = new HashSet<bool>();
             HashSet<bool> LineIsBridge_values = new HashSet<bool>();
             HashSet<string> BridgeLevel_values = new HashSet<string>();
-            HashSet<FTLine._c1a6_._f3538_> BridgeType_values = new HashSet<FTLine._c1a6_._f3538_>();
+            HashSet<FTLine.LineLevel._f3538_> BridgeType_values = new HashSet<FTLine.LineLevel._f3538_>();
             HashSet<string> FontName_values = new HashSet<string>();
             HashSet<FontStyle> FontStyle_values = new HashSet<FontStyle>();
             HashSet<int> FontSize_values = new HashSet<int>();
@@ -290,7 +290,7 @@ namespace FluidTools
                         if (comp._f358f_ == FTObject.ObjectType._e167_ || comp._f358f_ == FTObject.ObjectType._e169_ ||
                             comp._f358f_ == FTObject.ObjectType._e168_)
                         {
-                            FTComponent.ComponentGraphics._c1b2_._s2d_[] gfx = comp.GraphProps.Layers[0]._f37e1_;
+                            FTComponent.ComponentGraphics.LayerInfo._s2d_[] gfx = comp.GraphProps.Layers[0]._f37e1_;
                             if (gfx != null && comp.GraphProps.Layers[0]._f37df_ == 1)
                             {
                                 color = gfx[0]._f334b_;
@@ -306,14 +306,14 @@ namespace FluidTools
                         if (comp._f358f_ == FTObject.ObjectType._e16a_ || comp._f358f_ == FTObject.ObjectType._e167_ ||
                             comp._f358f_ == FTObject.ObjectType._e169_ || comp._f358f_ == FTObject.ObjectType._e168_ || comp._f358f_ == FTObject.ObjectType._e16c_)
                         {
-                            FTComponent.ComponentGraphics._c1b2_._s2d_[] gfx = comp.GraphProps.Layers[0]._f37e1_;
-                            FTComponent.ComponentGraphics._c1b2_._s2d_ gfx0 = gfx[0];
+                            FTComponent.ComponentGraphics.LayerInfo._s2d_[] gfx = comp.GraphProps.Layers[0]._f37e1_;
+                            FTComponent.ComponentGraphics.LayerInfo._s2d_ gfx0 = gfx[0];
                             if (comp._f358f_ == FTObject.ObjectType._e169_)
                             {
-                                if (gfx0._f36d0_ == FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Arc ||
-                                    gfx0._f36d0_ == FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_._e19e_ ||
-                                    gfx0._f36d0_ == FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Circle ||
-                                    gfx0._f36d0_ == FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Ellipse)
+                                if (gfx0._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Arc ||
+                                    gfx0._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19e_ ||
+                                    gfx0._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Circle ||
+                                    gfx0._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Ellipse)
                                 {
                                     ArcStartingAngle_values.Add(gfx0._f2f9c_);
                                     ArcEndingAngle_values.Add(gfx0.end);
@@ -321,10 +321,10 @@ namespace FluidTools
                             }
                             if (comp._f358f_ == FTObject.ObjectType._e16a_ || comp._f358f_ == FTObject.ObjectType._e169_ || comp._f358f_ == FTObject.ObjectType._e168_)
                             {
-                                if (gfx0._f36d0_ == FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Arc ||
-                                    gfx0._f36d0_ == FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_._e19e_ ||
-                                    gfx0._f36d0_ == FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Line ||
-                                    gfx0._f36d0_ == FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_._e19c_)
+                                if (gfx0._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Arc ||
+                                    gfx0._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19e_ ||
+                                    gfx0._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Line ||
+                                    gfx0._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19c_)
                                 {
                                     LineStartCap_values.Add(gfx0._f3527_);
                                     LineEndCap_values.Add(gfx0._f3528_);
@@ -332,7 +332,7 @@ namespace FluidTools
                             }
                             if (comp._f358f_ == FTObject.ObjectType._e167_ || comp._f358f_ == FTObject.ObjectType._e169_ || comp._f358f_ == FTObject.ObjectType._e168_)
                             {
-                                FTComponent.ComponentGraphics._c1b2_ lay_0 = comp.GraphProps.Layers[0];
+                                FTComponent.ComponentGraphics.LayerInfo lay_0 = comp.GraphProps.Layers[0];
                                 if (lay_0 != null)
                                 {
                                     hatching_enabled_values.Add(lay_0.Hatching != null);
@@ -537,7 +537,7 @@ namespace FluidTools
                         if (line._f353a_ != null)
                         {
                             LineIsBridge_values.Add(true);
-                            if (line._f353a_.type == FTLine._c1a6_._f3538_._e163_)
+                            if (line._f353a_.type == FTLine.LineLevel._f3538_._e163_)
                             {
                                 BridgeLevel_values.Add(line._f353a_.level.ToString());
                             }
@@ -708,7 +708,7 @@ namespace FluidTools
                 {
                     StartPage(xml_string, "LabelElectricBridge", "~LabelElectricBridge", "help", 5);
                     AddCheckBox(xml_string, OptionLineIsBridge, LineIsBridge_values, null, true, true);
-                    if (BridgeType_values.Count < 1) BridgeType_values.Add(FTLine._c1a6_._f3538_.Wire);
+                    if (BridgeType_values.Count < 1) BridgeType_values.Add(FTLine.LineLevel._f3538_.Wire);
                     AddRadioButton(xml_string, ElectricBridgeType, BridgeType_values, OptionLineIsBridge.Ident);
                     AddComboBox(xml_string, BridgeLevel, BridgeLevel_values, 1, true);
                     xml_string.Append("</page>");
@@ -1135,7 +1135,7 @@ namespace FluidTools
                                 {
                                     if (OptionSkipFittingsForLineDesignation.Value)
                                     {
-                                        if (comp._f3a3c_ == null) comp._f3a3c_ = new FTComponent._c1bb_();
+                                        if (comp._f3a3c_ == null) comp._f3a3c_ = new FTComponent.SymbolData();
                                         comp._f3a3c_._f3964_ = true;
                                     }
                                     else if (comp._f3a3c_ != null)
@@ -1318,7 +1318,7 @@ namespace FluidTools
                                 if (comp._f358f_ == FTObject.ObjectType._e167_ || comp._f358f_ == FTObject.ObjectType._e169_ ||
                                     comp._f358f_ == FTObject.ObjectType._e168_)
                                 {
-                                    FTComponent.ComponentGraphics._c1b2_._s2d_[] gfx = comp.GraphProps.Layers[0]._f37e1_;
+                                    FTComponent.ComponentGraphics.LayerInfo._s2d_[] gfx = comp.GraphProps.Layers[0]._f37e1_;
                                     if (gfx != null && comp.GraphProps.Layers[0]._f37df_ == 1)
                                     {
                                         if (!DoOverrideColor.Indeterminate)
@@ -1372,7 +1372,7 @@ namespace FluidTools
                                 if (comp._f358f_ == FTObject.ObjectType._e16a_ || comp._f358f_ == FTObject.ObjectType._e167_ ||
                                     comp._f358f_ == FTObject.ObjectType._e169_ || comp._f358f_ == FTObject.ObjectType._e168_ || comp._f358f_ == FTObject.ObjectType._e16c_)
                                 {
-                                    FTComponent.ComponentGraphics._c1b2_._s2d_[] gfx = comp.GraphProps.Layers[0]._f37e1_;
+                                    FTComponent.ComponentGraphics.LayerInfo._s2d_[] gfx = comp.GraphProps.Layers[0]._f37e1_;
                                     if (gfx != null && gfx.Length > 0)
                                     {
                                         for (int i = 0; i < gfx.Length; i++)
@@ -1386,8 +1386,8 @@ namespace FluidTools
                                                 gfx[i].thickness = LabelLineWidth.Value;
                                             }
                                         }
-                                        if (gfx[0]._f36d0_ == FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Line || gfx[0]._f36d0_ == FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Arc ||
-                                            gfx[0]._f36d0_ == FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_._e19e_ || gfx[0]._f36d0_ == FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_._e19c_)
+                                        if (gfx[0]._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Line || gfx[0]._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Arc ||
+                                            gfx[0]._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19e_ || gfx[0]._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19c_)
                                         {
                                             if (!LabelLineStartCap.Indeterminate)
                                             {
@@ -1398,8 +1398,8 @@ namespace FluidTools
                                                 gfx[0]._f3528_ = LabelLineEndCap.Value;
                                             }
                                         }
-                                        if (gfx[0]._f36d0_ == FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Arc || gfx[0]._f36d0_ == FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_._e19e_ ||
-                                            gfx[0]._f36d0_ == FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Circle || gfx[0]._f36d0_ == FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Ellipse)
+                                        if (gfx[0]._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Arc || gfx[0]._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19e_ ||
+                                            gfx[0]._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Circle || gfx[0]._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Ellipse)
                                         {
                                             double arcStart = gfx[0]._f2f9c_;
                                             double arcEnd = gfx[0].end;
@@ -1407,40 +1407,40 @@ namespace FluidTools
                                             if (!ArcEndingAngle.Indeterminate) arcEnd = ArcEndingAngle.Value;
                                             if ((arcStart != 0.0d || arcEnd != 0.0d) && arcStart != arcEnd)
                                             {
-                                                if (gfx[0]._f36d0_ == FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Circle)
+                                                if (gfx[0]._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Circle)
                                                 {
-                                                    FTComponent.ComponentGraphics._c1b2_._s2d_ gfx0_ = new FTComponent.ComponentGraphics._c1b2_._s2d_();
+                                                    FTComponent.ComponentGraphics.LayerInfo._s2d_ gfx0_ = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
                                                     gfx0_._f36e3_(new PointD(gfx[0].x1, gfx[0].y1), gfx[0].r1, arcStart, arcEnd,
                                                                   gfx[0].thickness, gfx[0].color, gfx[0]._f2e82_, gfx[0].style, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE, true);
                                                     comp.GraphProps.Layers[0]._f380e_(gfx[0]);
-                                                    comp.GraphProps._f37e5_(new FTComponent.ComponentGraphics._c1b2_._s2d_[] { gfx0_ }, 0);
+                                                    comp.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[] { gfx0_ }, 0);
                                                 }
-                                                if (gfx[0]._f36d0_ == FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Ellipse)
+                                                if (gfx[0]._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Ellipse)
                                                 {
-                                                    FTComponent.ComponentGraphics._c1b2_._s2d_ gfx0_ = new FTComponent.ComponentGraphics._c1b2_._s2d_();
+                                                    FTComponent.ComponentGraphics.LayerInfo._s2d_ gfx0_ = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
                                                     gfx0_._f36e4_(new PointD(gfx[0].x1, gfx[0].y1), gfx[0].r1, gfx[0]._f36d3_, arcStart, arcEnd, gfx[0]._f36d5_,
                                                                   gfx[0].thickness, gfx[0].color, gfx[0]._f2e82_, gfx[0].style, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE, true);
                                                     comp.GraphProps.Layers[0]._f380e_(gfx[0]);
-                                                    comp.GraphProps._f37e5_(new FTComponent.ComponentGraphics._c1b2_._s2d_[] { gfx0_ }, 0);
+                                                    comp.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[] { gfx0_ }, 0);
                                                 }
                                                 gfx[0]._f2f9c_ = arcStart;
                                                 gfx[0].end = arcEnd;
                                             }
                                             else
                                             {
-                                                if (gfx[0]._f36d0_ == FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Arc)
+                                                if (gfx[0]._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Arc)
                                                 {
-                                                    FTComponent.ComponentGraphics._c1b2_._s2d_ gfx0_ = new FTComponent.ComponentGraphics._c1b2_._s2d_();
+                                                    FTComponent.ComponentGraphics.LayerInfo._s2d_ gfx0_ = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
                                                     gfx0_._f36e1_(new PointD(gfx[0].x1, gfx[0].y1), gfx[0].r1, gfx[0].thickness, gfx[0].color, gfx[0]._f2e82_, gfx[0].style, true);
                                                     comp.GraphProps.Layers[0]._f380e_(gfx[0]);
-                                                    comp.GraphProps._f37e5_(new FTComponent.ComponentGraphics._c1b2_._s2d_[] { gfx0_ }, 0);
+                                                    comp.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[] { gfx0_ }, 0);
                                                 }
-                                                if (gfx[0]._f36d0_ == FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_._e19e_)
+                                                if (gfx[0]._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19e_)
                                                 {
-                                                    FTComponent.ComponentGraphics._c1b2_._s2d_ gfx0_ = new FTComponent.ComponentGraphics._c1b2_._s2d_();
+                                                    FTComponent.ComponentGraphics.LayerInfo._s2d_ gfx0_ = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
                                                     gfx0_._f36e2_(new PointD(gfx[0].x1, gfx[0].y1), gfx[0].r1, gfx[0]._f36d3_, gfx[0]._f36d5_, gfx[0].thickness, gfx[0].color, gfx[0]._f2e82_, gfx[0].style, true);
                                                     comp.GraphProps.Layers[0]._f380e_(gfx[0]);
-                                                    comp.GraphProps._f37e5_(new FTComponent.ComponentGraphics._c1b2_._s2d_[] { gfx0_ }, 0);
+                                                    comp.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[] { gfx0_ }, 0);
                                                 }
                                             }
                                             gfx = comp.GraphProps.Layers[0]._f37e1_;
@@ -2036,11 +2036,11 @@ namespace FluidTools
                                             {
                                                 if (line._f353a_ == null)
                                                 {
-                                                    line._f353a_ = new FTLine._c1a6_();
+                                                    line._f353a_ = new FTLine.LineLevel();
                                                 }
                                                 if (!ElectricBridgeType.Indeterminate)
                                                 {
-                                                    if (String2BridgeType[ElectricBridgeType.Value] == FTLine._c1a6_._f3538_.Wire)
+                                                    if (String2BridgeType[ElectricBridgeType.Value] == FTLine.LineLevel._f3538_.Wire)
                                                     {
                                                         line._f353a_.level = 0;
                                                     }
@@ -2335,7 +2335,7 @@ namespace FluidTools
                 options_control.Options.Add(option);
             }
         }
-        private void AddRadioButton(StringBuilder sb, StringOption option, HashSet<FTLine._c1a6_._f3538_> values, String enabled_id = null)
+        private void AddRadioButton(StringBuilder sb, StringOption option, HashSet<FTLine.LineLevel._f3538_> values, String enabled_id = null)
         {
             if (values.Count > 0)
             {
@@ -2682,7 +2682,7 @@ namespace FluidTools
             }
         }
         private void AddHatchingButton(StringBuilder sb, GalriVia.Options.HatchingCtrlOption option,
-                                       HashSet<FTComponent.ComponentGraphics._c1b2_._c1b4_> values, bool show_label, bool start_row = true, bool end_row = true)
+                                       HashSet<FTComponent.ComponentGraphics.LayerInfo._c1b4_> values, bool show_label, bool start_row = true, bool end_row = true)
         {
             if (values.Count > 0)
             {

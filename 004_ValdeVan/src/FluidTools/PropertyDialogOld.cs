@@ -277,9 +277,9 @@ namespace FluidTools
         public StringOption CableType = new StringOption("DKICableType");
         public BooleanOption OptionStraightConnectionLine = new BooleanOption("OptionStraightConnectionLine", false);
         public BooleanOption OptionLineIsBridge = new BooleanOption("OptionLineIsBridge", false);
-        public StringOption ElectricBridgeType { get; set; } = new StringOption("LabelElectricBridge", BridgeType2String[FTLine._c1a6_._f3538_.Wire])
+        public StringOption ElectricBridgeType { get; set; } = new StringOption("LabelElectricBridge", BridgeType2String[FTLine.LineLevel._f3538_.Wire])
         {
-            ValueRange = new List<string>() { BridgeType2String[FTLine._c1a6_._f3538_._e163_], BridgeType2String[FTLine._c1a6_._f3538_.Wire] },
+            ValueRange = new List<string>() { BridgeType2String[FTLine.LineLevel._f3538_._e163_], BridgeType2String[FTLine.LineLevel._f3538_.Wire] },
             ValueNames = new List<string>() { "~OptionElectricalLinkPlug", "~OptionElectricalLinkCable" }
         };
         public StringOption BridgeLevel { get; set; } = new StringOption("LabelLevel", "1")
@@ -337,15 +337,15 @@ namespace FluidTools
             { "fg", FTComponent.ComponentGraphics.ZLocation.Foreground },
             { "bg", FTComponent.ComponentGraphics.ZLocation.Background }
         };
-        private static Dictionary<FTLine._c1a6_._f3538_, string> BridgeType2String = new Dictionary<FTLine._c1a6_._f3538_, string>()
+        private static Dictionary<FTLine.LineLevel._f3538_, string> BridgeType2String = new Dictionary<FTLine.LineLevel._f3538_, string>()
         {
-            { FTLine._c1a6_._f3538_._e163_, "s" },
-            { FTLine._c1a6_._f3538_.Wire, "w" }
+            { FTLine.LineLevel._f3538_._e163_, "s" },
+            { FTLine.LineLevel._f3538_.Wire, "w" }
         };
-        private static Dictionary<string, FTLine._c1a6_._f3538_> String2BridgeType = new Dictionary<string, FTLine._c1a6_._f3538_>()
+        private static Dictionary<string, FTLine.LineLevel._f3538_> String2BridgeType = new Dictionary<string, FTLine.LineLevel._f3538_>()
         {
-            { "s", FTLine._c1a6_._f3538_._e163_ },
-            { "w", FTLine._c1a6_._f3538_.Wire }
+            { "s", FTLine.LineLevel._f3538_._e163_ },
+            { "w", FTLine.LineLevel._f3538_.Wire }
         };
 
         private class PositionComparer : IComparer<FTObject>

@@ -114,7 +114,7 @@ namespace FluidTools
                     // Both valve prototypes get the same symbol name and the directional-valve
                     // type.
                     com.DKI.sym_name = "CONFDV";
-                    com._f3a3c_ = new FTComponent._c1bb_();
+                    com._f3a3c_ = new FTComponent.SymbolData();
                     com._f3a3c_._f52a_ = "directional-valve";
                     SharedResources._f33a8_ = com;
                     FTConnector[] cons = com.GetAllConnectors();
@@ -134,7 +134,7 @@ namespace FluidTools
                     FTComponent com = cir.Components[0];
 
                     com.DKI.sym_name = "CONFDV";
-                    com._f3a3c_ = new FTComponent._c1bb_();
+                    com._f3a3c_ = new FTComponent.SymbolData();
                     com._f3a3c_._f52a_ = "directional-valve";
                     SharedResources._f33a9_ = com;
                     FTConnector[] cons = com.GetAllConnectors();
@@ -155,7 +155,7 @@ namespace FluidTools
                     // Both cylinder prototypes get the same symbol name and the cylinder type, but
                     // their connectors are left as loaded.
                     com.DKI.sym_name = "CONFCYL";
-                    com._f3a3c_ = new FTComponent._c1bb_();
+                    com._f3a3c_ = new FTComponent.SymbolData();
                     com._f3a3c_._f52a_ = "cylinder";
                     SharedResources._f33a6_ = com;
                 }
@@ -172,7 +172,7 @@ namespace FluidTools
                     FTComponent com = cir.Components[0];
 
                     com.DKI.sym_name = "CONFCYL";
-                    com._f3a3c_ = new FTComponent._c1bb_();
+                    com._f3a3c_ = new FTComponent.SymbolData();
                     com._f3a3c_._f52a_ = "cylinder";
                     SharedResources._f33a7_ = com;
                 }

@@ -127,22 +127,22 @@ namespace FluidTools {
         private void UpdateDialog(FTComponent c) {
 			this.comboBoxMeasurementMode.Items.Clear();
 			if (this.radioButtonElectric.Checked) {
-				this.comboBoxMeasurementMode.Items.Add(new MeasuringTypeItem(FTComponent._c1ca_._c142_.CurrentVoltage));
-				this.comboBoxMeasurementMode.Items.Add(new MeasuringTypeItem(FTComponent._c1ca_._c142_.RMSVoltageWithDC));
-				this.comboBoxMeasurementMode.Items.Add(new MeasuringTypeItem(FTComponent._c1ca_._c142_.RMSVoltageWithoutDC));
-				this.comboBoxMeasurementMode.Items.Add(new MeasuringTypeItem(FTComponent._c1ca_._c142_.AverageVoltage));
-				this.comboBoxMeasurementMode.Items.Add(new MeasuringTypeItem(FTComponent._c1ca_._c142_.CurrentCurrent));
-				this.comboBoxMeasurementMode.Items.Add(new MeasuringTypeItem(FTComponent._c1ca_._c142_.RMSCurrentWithDC));
-				this.comboBoxMeasurementMode.Items.Add(new MeasuringTypeItem(FTComponent._c1ca_._c142_.RMSCurrentWithoutDC));
-				this.comboBoxMeasurementMode.Items.Add(new MeasuringTypeItem(FTComponent._c1ca_._c142_.AverageCurrent));
-				this.comboBoxMeasurementMode.Items.Add(new MeasuringTypeItem(FTComponent._c1ca_._c142_.linesEffectivePower));
-				this.comboBoxMeasurementMode.Items.Add(new MeasuringTypeItem(FTComponent._c1ca_._c142_.linesApparentPower));
-				this.comboBoxMeasurementMode.Items.Add(new MeasuringTypeItem(FTComponent._c1ca_._c142_.linesReactivePower));
-				this.comboBoxMeasurementMode.Items.Add(new MeasuringTypeItem(FTComponent._c1ca_._c142_.linesPowerFactor));
-                this.comboBoxMeasurementMode.Items.Add(new MeasuringTypeItem(FTComponent._c1ca_._c142_.EffectivePower));
-				this.comboBoxMeasurementMode.Items.Add(new MeasuringTypeItem(FTComponent._c1ca_._c142_.ApparentPower));
-				this.comboBoxMeasurementMode.Items.Add(new MeasuringTypeItem(FTComponent._c1ca_._c142_.ReactivePower));
-				this.comboBoxMeasurementMode.Items.Add(new MeasuringTypeItem(FTComponent._c1ca_._c142_.PowerFactor));
+				this.comboBoxMeasurementMode.Items.Add(new MeasuringTypeItem(FTComponent.MeasuringChannelInfo.MeasuringChannel.CurrentVoltage));
+				this.comboBoxMeasurementMode.Items.Add(new MeasuringTypeItem(FTComponent.MeasuringChannelInfo.MeasuringChannel.RMSVoltageWithDC));
+				this.comboBoxMeasurementMode.Items.Add(new MeasuringTypeItem(FTComponent.MeasuringChannelInfo.MeasuringChannel.RMSVoltageWithoutDC));
+				this.comboBoxMeasurementMode.Items.Add(new MeasuringTypeItem(FTComponent.MeasuringChannelInfo.MeasuringChannel.AverageVoltage));
+				this.comboBoxMeasurementMode.Items.Add(new MeasuringTypeItem(FTComponent.MeasuringChannelInfo.MeasuringChannel.CurrentCurrent));
+				this.comboBoxMeasurementMode.Items.Add(new MeasuringTypeItem(FTComponent.MeasuringChannelInfo.MeasuringChannel.RMSCurrentWithDC));
+				this.comboBoxMeasurementMode.Items.Add(new MeasuringTypeItem(FTComponent.MeasuringChannelInfo.MeasuringChannel.RMSCurrentWithoutDC));
+				this.comboBoxMeasurementMode.Items.Add(new MeasuringTypeItem(FTComponent.MeasuringChannelInfo.MeasuringChannel.AverageCurrent));
+				this.comboBoxMeasurementMode.Items.Add(new MeasuringTypeItem(FTComponent.MeasuringChannelInfo.MeasuringChannel.linesEffectivePower));
+				this.comboBoxMeasurementMode.Items.Add(new MeasuringTypeItem(FTComponent.MeasuringChannelInfo.MeasuringChannel.linesApparentPower));
+				this.comboBoxMeasurementMode.Items.Add(new MeasuringTypeItem(FTComponent.MeasuringChannelInfo.MeasuringChannel.linesReactivePower));
+				this.comboBoxMeasurementMode.Items.Add(new MeasuringTypeItem(FTComponent.MeasuringChannelInfo.MeasuringChannel.linesPowerFactor));
+                this.comboBoxMeasurementMode.Items.Add(new MeasuringTypeItem(FTComponent.MeasuringChannelInfo.MeasuringChannel.EffectivePower));
+				this.comboBoxMeasurementMode.Items.Add(new MeasuringTypeItem(FTComponent.MeasuringChannelInfo.MeasuringChannel.ApparentPower));
+				this.comboBoxMeasurementMode.Items.Add(new MeasuringTypeItem(FTComponent.MeasuringChannelInfo.MeasuringChannel.ReactivePower));
+				this.comboBoxMeasurementMode.Items.Add(new MeasuringTypeItem(FTComponent.MeasuringChannelInfo.MeasuringChannel.PowerFactor));
 
 				//All three probes may be used for electric systems
 				this.buttonProbe3.Visible = buttonDeleteProbe3.Visible = true;
@@ -151,24 +151,24 @@ namespace FluidTools {
 			if (this.radioButtonFluidics.Checked) {
 				//Configure dialog for pneumatic values
                 bool applyForHydraulicFlow =
-                   (c._e16f_._f3a34_ == FTComponent._c1ca_._c142_.RelativePressure) ||
-                   (c._e16f_._f3a34_ == FTComponent._c1ca_._c142_.HydraulicFlow) ||
-                   (c._e16f_._f3a34_ == FTComponent._c1ca_._c142_.HydraulicVolume);
+                   (c._e16f_._f3a34_ == FTComponent.MeasuringChannelInfo.MeasuringChannel.RelativePressure) ||
+                   (c._e16f_._f3a34_ == FTComponent.MeasuringChannelInfo.MeasuringChannel.HydraulicFlow) ||
+                   (c._e16f_._f3a34_ == FTComponent.MeasuringChannelInfo.MeasuringChannel.HydraulicVolume);
 
                 // The hydraulic list is offered only when the current mode is already one of the
                 // three hydraulic ones. Otherwise the pneumatic list is shown.
                 if (!applyForHydraulicFlow) {
-                    this.comboBoxMeasurementMode.Items.Add(new MeasuringTypeItem(FTComponent._c1ca_._c142_.AbsolutePressure));
-                    this.comboBoxMeasurementMode.Items.Add(new MeasuringTypeItem(FTComponent._c1ca_._c142_.PressureDifference));
-                    this.comboBoxMeasurementMode.Items.Add(new MeasuringTypeItem(FTComponent._c1ca_._c142_.PneumaticMassFlow));
-                    this.comboBoxMeasurementMode.Items.Add(new MeasuringTypeItem(FTComponent._c1ca_._c142_.PneumaticMass));
+                    this.comboBoxMeasurementMode.Items.Add(new MeasuringTypeItem(FTComponent.MeasuringChannelInfo.MeasuringChannel.AbsolutePressure));
+                    this.comboBoxMeasurementMode.Items.Add(new MeasuringTypeItem(FTComponent.MeasuringChannelInfo.MeasuringChannel.PressureDifference));
+                    this.comboBoxMeasurementMode.Items.Add(new MeasuringTypeItem(FTComponent.MeasuringChannelInfo.MeasuringChannel.PneumaticMassFlow));
+                    this.comboBoxMeasurementMode.Items.Add(new MeasuringTypeItem(FTComponent.MeasuringChannelInfo.MeasuringChannel.PneumaticMass));
                     this.buttonProbe3.Visible = buttonDeleteProbe3.Visible = false;
                 } else {
                     //Hydraulics
-                    this.comboBoxMeasurementMode.Items.Add(new MeasuringTypeItem(FTComponent._c1ca_._c142_.RelativePressure));
-                    this.comboBoxMeasurementMode.Items.Add(new MeasuringTypeItem(FTComponent._c1ca_._c142_.PressureDifference));
-                    this.comboBoxMeasurementMode.Items.Add(new MeasuringTypeItem(FTComponent._c1ca_._c142_.HydraulicFlow));
-                    this.comboBoxMeasurementMode.Items.Add(new MeasuringTypeItem(FTComponent._c1ca_._c142_.HydraulicVolume));
+                    this.comboBoxMeasurementMode.Items.Add(new MeasuringTypeItem(FTComponent.MeasuringChannelInfo.MeasuringChannel.RelativePressure));
+                    this.comboBoxMeasurementMode.Items.Add(new MeasuringTypeItem(FTComponent.MeasuringChannelInfo.MeasuringChannel.PressureDifference));
+                    this.comboBoxMeasurementMode.Items.Add(new MeasuringTypeItem(FTComponent.MeasuringChannelInfo.MeasuringChannel.HydraulicFlow));
+                    this.comboBoxMeasurementMode.Items.Add(new MeasuringTypeItem(FTComponent.MeasuringChannelInfo.MeasuringChannel.HydraulicVolume));
                     //The third probe is not necessary for hydraulics
                     this.buttonProbe3.Visible = buttonDeleteProbe3.Visible = false;
                 }
@@ -437,36 +437,36 @@ namespace FluidTools {
 							// mode keeps them, and so does switching between a current mode and a
 							// voltage mode, in either direction. Any other change clears them
 							// further down if the connection count differs.
-							FTComponent._c1ca_._c142_ pm = comp._e16f_._f3a34_;
-							FTComponent._c1ca_._c142_ cm = comp_copy._e16f_._f3a34_;
+							FTComponent.MeasuringChannelInfo.MeasuringChannel pm = comp._e16f_._f3a34_;
+							FTComponent.MeasuringChannelInfo.MeasuringChannel cm = comp_copy._e16f_._f3a34_;
 							
 							if (pm == cm) {
 								forceNotReset = true;
 							} else if (
-								pm == FTComponent._c1ca_._c142_.AverageCurrent ||
-								pm == FTComponent._c1ca_._c142_.CurrentCurrent ||
-								pm == FTComponent._c1ca_._c142_.RMSCurrentWithDC ||
-								pm == FTComponent._c1ca_._c142_.RMSCurrentWithoutDC
+								pm == FTComponent.MeasuringChannelInfo.MeasuringChannel.AverageCurrent ||
+								pm == FTComponent.MeasuringChannelInfo.MeasuringChannel.CurrentCurrent ||
+								pm == FTComponent.MeasuringChannelInfo.MeasuringChannel.RMSCurrentWithDC ||
+								pm == FTComponent.MeasuringChannelInfo.MeasuringChannel.RMSCurrentWithoutDC
 								) {
 								if (
-									cm == FTComponent._c1ca_._c142_.AverageVoltage ||
-									cm == FTComponent._c1ca_._c142_.CurrentVoltage ||
-									cm == FTComponent._c1ca_._c142_.RMSVoltageWithDC ||
-									cm == FTComponent._c1ca_._c142_.RMSVoltageWithoutDC
+									cm == FTComponent.MeasuringChannelInfo.MeasuringChannel.AverageVoltage ||
+									cm == FTComponent.MeasuringChannelInfo.MeasuringChannel.CurrentVoltage ||
+									cm == FTComponent.MeasuringChannelInfo.MeasuringChannel.RMSVoltageWithDC ||
+									cm == FTComponent.MeasuringChannelInfo.MeasuringChannel.RMSVoltageWithoutDC
 									) {
 									forceNotReset = true;
 								}
 							} else if (
-								pm == FTComponent._c1ca_._c142_.AverageVoltage ||
-								pm == FTComponent._c1ca_._c142_.CurrentVoltage ||
-								pm == FTComponent._c1ca_._c142_.RMSVoltageWithDC ||
-								pm == FTComponent._c1ca_._c142_.RMSVoltageWithoutDC
+								pm == FTComponent.MeasuringChannelInfo.MeasuringChannel.AverageVoltage ||
+								pm == FTComponent.MeasuringChannelInfo.MeasuringChannel.CurrentVoltage ||
+								pm == FTComponent.MeasuringChannelInfo.MeasuringChannel.RMSVoltageWithDC ||
+								pm == FTComponent.MeasuringChannelInfo.MeasuringChannel.RMSVoltageWithoutDC
 								) {
 								if (
-									cm == FTComponent._c1ca_._c142_.AverageCurrent ||
-									cm == FTComponent._c1ca_._c142_.CurrentCurrent ||
-									cm == FTComponent._c1ca_._c142_.RMSCurrentWithDC ||
-									cm == FTComponent._c1ca_._c142_.RMSCurrentWithoutDC
+									cm == FTComponent.MeasuringChannelInfo.MeasuringChannel.AverageCurrent ||
+									cm == FTComponent.MeasuringChannelInfo.MeasuringChannel.CurrentCurrent ||
+									cm == FTComponent.MeasuringChannelInfo.MeasuringChannel.RMSCurrentWithDC ||
+									cm == FTComponent.MeasuringChannelInfo.MeasuringChannel.RMSCurrentWithoutDC
 									) {
 
 									forceNotReset = true;
@@ -505,7 +505,7 @@ namespace FluidTools {
 							// Electric modes keep only probes on electric connectors. Fluidic
 							// modes below accept either pneumatic or hydraulic connectors. A probe
 							// on the wrong kind of connector is cleared to 0.
-							if (_c1ca_._f3a29_(comp._e16f_._f3a34_)) {
+							if (MeasuringChannelInfo._f3a29_(comp._e16f_._f3a34_)) {
 								//Only electric connections
 								if (c1 != null && c1._f28db_ != FTObject._c2f4_.Electric) {
 									comp._e16f_._f3a2d_[0] = 0;
@@ -517,7 +517,7 @@ namespace FluidTools {
 									comp._e16f_._f3a2d_[2] = 0;
 								}
 							}
-							if (_c1ca_._f3a28_(comp._e16f_._f3a34_)) {
+							if (MeasuringChannelInfo._f3a28_(comp._e16f_._f3a34_)) {
 								//Only fluidic connections
 								if (c1 != null && c1._f28db_ != FTObject._c2f4_.Pneumatic && c1._f28db_ != FTObject._c2f4_.Hydraulic) {
 									comp._e16f_._f3a2d_[0] = 0;
@@ -973,14 +973,14 @@ namespace FluidTools {
         private class MeasuringTypeItem {
 
             public string str;
-            public FTComponent._c1ca_._c142_ type;
+            public FTComponent.MeasuringChannelInfo.MeasuringChannel type;
 
             /// <summary>
             /// Holds the untranslated key. ToString translates it, so the combo box shows the
             /// localized name, while the type field is what gets compared and stored.
             /// </summary>
-            public MeasuringTypeItem(FTComponent._c1ca_._c142_ t) {
-                str = FTComponent._c1ca_.MeasuringTypeString[t];
+            public MeasuringTypeItem(FTComponent.MeasuringChannelInfo.MeasuringChannel t) {
+                str = FTComponent.MeasuringChannelInfo.MeasuringTypeString[t];
                 type = t;
             }
             public override string ToString() {
@@ -989,22 +989,22 @@ namespace FluidTools {
         }
 
 
-        private static readonly List<FTComponent._c1ca_._c142_> IntervalParams =
-            new List<FTComponent._c1ca_._c142_> {
-                FTComponent._c1ca_._c142_.RMSVoltageWithDC,
-                FTComponent._c1ca_._c142_.RMSVoltageWithoutDC,
-                FTComponent._c1ca_._c142_.AverageVoltage,
-                FTComponent._c1ca_._c142_.RMSCurrentWithDC,
-                FTComponent._c1ca_._c142_.RMSCurrentWithoutDC,
-                FTComponent._c1ca_._c142_.AverageCurrent,
-                FTComponent._c1ca_._c142_.EffectivePower,
-                FTComponent._c1ca_._c142_.ApparentPower,
-                FTComponent._c1ca_._c142_.ReactivePower,
-                FTComponent._c1ca_._c142_.PowerFactor,
-                FTComponent._c1ca_._c142_.linesEffectivePower,
-                FTComponent._c1ca_._c142_.linesApparentPower,
-                FTComponent._c1ca_._c142_.linesReactivePower,
-                FTComponent._c1ca_._c142_.linesPowerFactor
+        private static readonly List<FTComponent.MeasuringChannelInfo.MeasuringChannel> IntervalParams =
+            new List<FTComponent.MeasuringChannelInfo.MeasuringChannel> {
+                FTComponent.MeasuringChannelInfo.MeasuringChannel.RMSVoltageWithDC,
+                FTComponent.MeasuringChannelInfo.MeasuringChannel.RMSVoltageWithoutDC,
+                FTComponent.MeasuringChannelInfo.MeasuringChannel.AverageVoltage,
+                FTComponent.MeasuringChannelInfo.MeasuringChannel.RMSCurrentWithDC,
+                FTComponent.MeasuringChannelInfo.MeasuringChannel.RMSCurrentWithoutDC,
+                FTComponent.MeasuringChannelInfo.MeasuringChannel.AverageCurrent,
+                FTComponent.MeasuringChannelInfo.MeasuringChannel.EffectivePower,
+                FTComponent.MeasuringChannelInfo.MeasuringChannel.ApparentPower,
+                FTComponent.MeasuringChannelInfo.MeasuringChannel.ReactivePower,
+                FTComponent.MeasuringChannelInfo.MeasuringChannel.PowerFactor,
+                FTComponent.MeasuringChannelInfo.MeasuringChannel.linesEffectivePower,
+                FTComponent.MeasuringChannelInfo.MeasuringChannel.linesApparentPower,
+                FTComponent.MeasuringChannelInfo.MeasuringChannel.linesReactivePower,
+                FTComponent.MeasuringChannelInfo.MeasuringChannel.linesPowerFactor
             };
 
         ///Callback delegate

@@ -379,7 +379,7 @@ namespace FluidTools
          GalriVia.DesignationFormat fmt = this.circ._f2ef8_(this.prj);
          if (component._e165_ == null)
          {
-            component._e165_ = new GalriVia.FTComponent._c1c0_();
+            component._e165_ = new GalriVia.FTComponent.TerminalInfo();
          }
          if (this.comboBoxLevel.SelectedIndex >= 0)
          {
@@ -416,7 +416,7 @@ namespace FluidTools
                   lock (pg_circ)
                   {
                      int index = 0;
-                     foreach (GalriVia.FTComponent._c1c2_._c1c3_ terminal in strip.TerminalStrip.terminals)
+                     foreach (GalriVia.FTComponent.TerminalStripInfo.TerminalEntry terminal in strip.TerminalStrip.terminals)
                      {
                         index++;
                         if (terminal._fd4a_ == this.componentId)
@@ -453,7 +453,7 @@ namespace FluidTools
                         {
                            this.SaveChangedAndUndo(changedCircuits, undoCircuits, undoActions, pg_circ, "~ActionEditComponentProperties");
                         }
-                        GalriVia.FTComponent._c1c2_._c1c3_ newTerminal = strip.TerminalStrip.terminals[position - 1];
+                        GalriVia.FTComponent.TerminalStripInfo.TerminalEntry newTerminal = strip.TerminalStrip.terminals[position - 1];
                         newTerminal._fd4a_ = this.componentId;
                         newTerminal._f39ef_ = false;
                         // The target moves with the terminal, so a connection made at the old slot
@@ -781,7 +781,7 @@ namespace FluidTools
          this.circ._f2f44_(false);
          if (component._e165_ == null)
          {
-            component._e165_ = new GalriVia.FTComponent._c1c0_();
+            component._e165_ = new GalriVia.FTComponent.TerminalInfo();
          }
          // Flips the direction flag and swaps the IDs and targets of the two ends together, so
          // each link keeps its target. Apply then records the swap for undo.

@@ -580,7 +580,7 @@ namespace FluidTools
 												if (actLine._f34d7_ == null)
 													actLine._f34d7_ = new FTComponent.DetailedDesignation();
 												line = actLine;
-												actLine.GraphProps._f352f_(FTLine._c1a5_._f3522_.AnimatedHighlighted);
+												actLine.GraphProps._f352f_(FTLine.LineGraphics._f3522_.AnimatedHighlighted);
 
 												string old_designation = actLine.designation;
 												if (!component_designations.ContainsKey(actLine.ID))

@@ -238,15 +238,15 @@ namespace FluidTools
                       SetPanelCursor(this.cursorForbidden);
                     else if (IsComponentConnectMode() && !IsConnectorAllowed(this.highlighted_con_end))
                       SetPanelCursor(this.cursorForbidden);
-                    else if (IsComponentConnectMode() && this.connectionKind != FTComponent._c1ca_._c142_._e14b_ && !FTComponent._c1ca_._f3a2b_(this.connectionKind, this.connector1ID, this.connector2ID, this.connector3ID))
+                    else if (IsComponentConnectMode() && this.connectionKind != FTComponent.MeasuringChannelInfo.MeasuringChannel._e14b_ && !FTComponent.MeasuringChannelInfo._f3a2b_(this.connectionKind, this.connector1ID, this.connector2ID, this.connector3ID))
                       SetPanelCursor(this.cursorForbidden);
-                    else if ((IsLineConnectMode() || IsComponentConnectMode()) && (this.highlighted_con_end.component != null && this.highlighted_con_end.component._f358f_ == FTObject.ObjectType._e164_ && !FTComponent._c1ca_._f3a2a_(this.connectionKind)))
+                    else if ((IsLineConnectMode() || IsComponentConnectMode()) && (this.highlighted_con_end.component != null && this.highlighted_con_end.component._f358f_ == FTObject.ObjectType._e164_ && !FTComponent.MeasuringChannelInfo._f3a2a_(this.connectionKind)))
                     {
                       // A positive componentID refers to the component being connected; its kind
                       // then decides whether the generic endpoint is accepted.
                       if (componentID > 0L)
                       {
-                        if (FTComponent._c1ca_._f3a2a_(circuit.FindComponent(componentID)._e16f_._f3a34_))
+                        if (FTComponent.MeasuringChannelInfo._f3a2a_(circuit.FindComponent(componentID)._e16f_._f3a34_))
                           SetPanelCursor(this.cursorConnect);
                         else
                           SetPanelCursor(this.cursorForbidden);
@@ -270,7 +270,7 @@ namespace FluidTools
                     }
                     else if (IsComponentConnectMode() && this.highlighted_line.connector != null)
                     {
-                      if (FindConnectorAtLine(new PointD((double)(ptm.X - location.X) / zoom_, (double)(ptm.Y - location.Y) / zoom_), this.highlighted_line) != null && this.connectionKind != FTComponent._c1ca_._c142_._e14b_ && FTComponent._c1ca_._f3a2b_(this.connectionKind, this.connector1ID, this.connector2ID, this.connector3ID))
+                      if (FindConnectorAtLine(new PointD((double)(ptm.X - location.X) / zoom_, (double)(ptm.Y - location.Y) / zoom_), this.highlighted_line) != null && this.connectionKind != FTComponent.MeasuringChannelInfo.MeasuringChannel._e14b_ && FTComponent.MeasuringChannelInfo._f3a2b_(this.connectionKind, this.connector1ID, this.connector2ID, this.connector3ID))
                         SetPanelCursor(this.cursorConnect);
                       else
                         SetPanelCursor(this.cursorForbidden);
@@ -528,7 +528,7 @@ namespace FluidTools
                                 msg = string.Format((IFormatProvider)numberFormat, "{0:F2}:{1:F2}", (object)(comp.GraphProps._f247_ * comp.GraphProps._f3613_), (object)(comp.GraphProps._f248_ * comp.GraphProps._f3614_));
                               if (comp._f358f_ == FTObject.ObjectType._e167_)
                               {
-                                ComponentGraphics._c1b2_._s2d_[] drawing = comp.GraphProps.Layers[0]._f37e1_;
+                                ComponentGraphics.LayerInfo._s2d_[] drawing = comp.GraphProps.Layers[0]._f37e1_;
                                 FTUnitLength unit = ParentWnd._f1aa9_._f2301_;
                                 // Unit_Modul is not shown directly; it becomes one of two units
                                 // depending on _f346e_. The same mapping is repeated in each
@@ -539,7 +539,7 @@ namespace FluidTools
                               }
                               else if (comp._f358f_ == FTObject.ObjectType._e169_)
                               {
-                                ComponentGraphics._c1b2_._s2d_[] drawing = comp.GraphProps.Layers[0]._f37e1_;
+                                ComponentGraphics.LayerInfo._s2d_[] drawing = comp.GraphProps.Layers[0]._f37e1_;
                                 FTUnitLength unit = ParentWnd._f1aa9_._f2301_;
                                 if (unit == FTUnitLength.Unit_Modul)
                                   unit = SharedResources._f346e_ ? FTUnitLength.Unit_wlength : FTUnitLength.Unit_Module;
@@ -547,7 +547,7 @@ namespace FluidTools
                               }
                               else if (comp._f35d3_)
                               {
-                                ComponentGraphics._c1b2_._s2d_[] drawing = comp.GraphProps.Layers[0]._f37e1_;
+                                ComponentGraphics.LayerInfo._s2d_[] drawing = comp.GraphProps.Layers[0]._f37e1_;
                                 FTUnitLength ul1 = ParentWnd._f1aa9_._f2301_;
                                 if (ul1 == FTUnitLength.Unit_Modul)
                                   ul1 = SharedResources._f346e_ ? FTUnitLength.Unit_wlength : FTUnitLength.Unit_Module;
@@ -826,7 +826,7 @@ namespace FluidTools
                               int hornMode;
                               if (comp._f34d1_._f395f_("mode", out hornMode))
                               {
-                                ComponentGraphics._c1b2_ camLayer = comp.GraphProps._f364b_("CAM");
+                                ComponentGraphics.LayerInfo camLayer = comp.GraphProps._f364b_("CAM");
                                 if (camLayer != null)
                                 {
                                   // The horn layer blinks: it is shown during the first half of
@@ -848,7 +848,7 @@ namespace FluidTools
                             int fnType;
                             if (comp._f34d1_.MoName != null && comp._f34d1_.MoName.StartsWith("ET.Source.GeneratorV") && comp._f34d1_._f395f_("fnType", out fnType))
                             {
-                              foreach (ComponentGraphics._c1b2_ layer in comp.GraphProps.Layers)
+                              foreach (ComponentGraphics.LayerInfo layer in comp.GraphProps.Layers)
                               {
                                 bool wasVisible = layer.visible;
                                 // Exactly one of the layers default..default4 is visible, chosen
@@ -915,7 +915,7 @@ namespace FluidTools
                             // below.
                             if (SharedResources._f3369_(SharedResources._f3363_.Grafcet) && circuit._f2dcc_ != FTCircuit._f2dcb_.Off && comp._f35c4_ && penStyle != LineStyle.STY_NO_VALUE)
                             {
-                              ComponentGraphics._c1b2_._c1b6_ drawParams = new ComponentGraphics._c1b2_._c1b6_(true, true, true, true, true, true, true);
+                              ComponentGraphics.LayerInfo.ExtentOptions drawParams = new ComponentGraphics.LayerInfo.ExtentOptions(true, true, true, true, true, true, true);
                               drawParams._f37d6_ = penWidth;
                               drawParams._f22ee_ = Color.Black;
                               drawParams._f22ed_ = penStyle;
@@ -940,7 +940,7 @@ namespace FluidTools
                               }
                               else
                               {
-                                ComponentGraphics._c1b2_._c1b6_ drawParams = new ComponentGraphics._c1b2_._c1b6_(true, true, true, true, true, true, true);
+                                ComponentGraphics.LayerInfo.ExtentOptions drawParams = new ComponentGraphics.LayerInfo.ExtentOptions(true, true, true, true, true, true, true);
                                 if (circuit._f2dcc_ == FTCircuit._f2dcb_.Start)
                                   drawParams._f2dcd_ = circuit._f2dcd_;
                                 drawParams._f37d6_ = penWidth;
@@ -1018,9 +1018,9 @@ namespace FluidTools
                                   global_drawing_cache._f3b1a_(conBrush, cx - innerRx + location.X, cy - innerRy + location.Y, 2 * innerRx, 2 * innerRy);
                                 }
                               }
-                              else if (con.GraphProps.state == FTConnector._c1cc_.State.Selected || con.GraphProps.state == FTConnector._c1cc_.State._f12df_)
+                              else if (con.GraphProps.state == FTConnector.ConnectorGraphics.State.Selected || con.GraphProps.state == FTConnector.ConnectorGraphics.State._f12df_)
                                 global_drawing_cache._f3b1a_(brush_selected, cx - outerRx + location.X, cy - outerRy + location.Y, 2 * outerRx, 2 * outerRy);
-                              if (con.GraphProps._f352d_(FTConnector._c1cc_._f3522_.Flagged))
+                              if (con.GraphProps._f352d_(FTConnector.ConnectorGraphics._f3522_.Flagged))
                                 global_drawing_cache._f3b1a_(brush_selected, cx - innerRx + location.X, cy - innerRy + location.Y, 2 * innerRx, 2 * innerRy);
                               if (flag2)
                               {
@@ -1033,20 +1033,20 @@ namespace FluidTools
                                   }
                                 }
                               }
-                              if (con.GraphProps._f352d_(new FTConnector._c1cc_._f3522_[]{FTConnector._c1cc_._f3522_.OpenPneumatic, FTConnector._c1cc_._f3522_.OpenHydraulic, FTConnector._c1cc_._f3522_.OpenElectric, FTConnector._c1cc_._f3522_.OpenDigital}))
+                              if (con.GraphProps._f352d_(new FTConnector.ConnectorGraphics._f3522_[]{FTConnector.ConnectorGraphics._f3522_.OpenPneumatic, FTConnector.ConnectorGraphics._f3522_.OpenHydraulic, FTConnector.ConnectorGraphics._f3522_.OpenElectric, FTConnector.ConnectorGraphics._f3522_.OpenDigital}))
                                 global_drawing_cache._f36e2_(pen_open_electric, cx - outerRx + location.X, cy - outerRy + location.Y, 2 * outerRx, 2 * outerRy);
-                              if (con.GraphProps._f352d_(FTConnector._c1cc_._f3522_.DoubleIds))
+                              if (con.GraphProps._f352d_(FTConnector.ConnectorGraphics._f3522_.DoubleIds))
                                 global_drawing_cache._f36e2_(pen_open_electric, cx - outerRx + location.X, cy - outerRy + location.Y, 2 * outerRx, 2 * outerRy);
-                              if (con.GraphProps._f352d_(new FTConnector._c1cc_._f3522_[]{FTConnector._c1cc_._f3522_._f4095_, FTConnector._c1cc_._f3522_.GrafcetConnection, FTConnector._c1cc_._f3522_.IncompatibleConnection, FTConnector._c1cc_._f3522_.DoubleObjectReferences}))
+                              if (con.GraphProps._f352d_(new FTConnector.ConnectorGraphics._f3522_[]{FTConnector.ConnectorGraphics._f3522_._f4095_, FTConnector.ConnectorGraphics._f3522_.GrafcetConnection, FTConnector.ConnectorGraphics._f3522_.IncompatibleConnection, FTConnector.ConnectorGraphics._f3522_.DoubleObjectReferences}))
                                 global_drawing_cache._f3b1a_(brush_con_error, cx - midRx + location.X, cy - midRy + location.Y, 2 * midRx, 2 * midRy);
-                              if (con.GraphProps._f352d_(FTConnector._c1cc_._f3522_.ConIntersect))
+                              if (con.GraphProps._f352d_(FTConnector.ConnectorGraphics._f3522_.ConIntersect))
                               {
                                 global_drawing_cache._f3b1a_(brush_greenyellow, cx - midRx + location.X, cy - midRy + location.Y, 2 * midRx, 2 * midRy);
                                 global_drawing_cache._f36e2_(pen_indicator_selected2, cx - outerRx + location.X, cy - outerRy + location.Y, 2 * outerRx, 2 * outerRy);
                               }
                               con.Draw(graphics, zoom_, (PointF)location);
                             }
-                            if (con.GraphProps._f352d_(FTConnector._c1cc_._f3522_.AnimatedHighlighted))
+                            if (con.GraphProps._f352d_(FTConnector.ConnectorGraphics._f3522_.AnimatedHighlighted))
                             {
                               RectangleD animRect = new RectangleD(con.Center, new GalriVia.SizeD(0.0, 0.0));
                               animRect.Inflate(con.GraphProps.extent.Width / 2.0, con.GraphProps.extent.Height / 2.0);
@@ -1089,19 +1089,19 @@ namespace FluidTools
                                   if (contentClip.IntersectsWith(segRect))
                                   {
                                     SolidBrush selection = null;
-                                    if (line.GraphProps.state == GalriVia.FTLine._c1a5_.State.Selected || line.GraphProps.state == GalriVia.FTLine._c1a5_.State._f12df_)
+                                    if (line.GraphProps.state == GalriVia.FTLine.LineGraphics.State.Selected || line.GraphProps.state == GalriVia.FTLine.LineGraphics.State._f12df_)
                                     {
                                       selection = brush_selected;
                                     }
-                                    else if (line.GraphProps._f352d_(new GalriVia.FTLine._c1a5_._f3522_[]
+                                    else if (line.GraphProps._f352d_(new GalriVia.FTLine.LineGraphics._f3522_[]
                                     {
-                                      GalriVia.FTLine._c1a5_._f3522_.CompIntersect,
-                                      GalriVia.FTLine._c1a5_._f3522_.ConIntersect,
-                                      GalriVia.FTLine._c1a5_._f3522_._f4095_,
-                                      GalriVia.FTLine._c1a5_._f3522_.DigitalOutputsConnected,
-                                      GalriVia.FTLine._c1a5_._f3522_.DigitalLoop,
-                                      GalriVia.FTLine._c1a5_._f3522_.IncompatibleConnection,
-                                      GalriVia.FTLine._c1a5_._f3522_.DoubleIds
+                                      GalriVia.FTLine.LineGraphics._f3522_.CompIntersect,
+                                      GalriVia.FTLine.LineGraphics._f3522_.ConIntersect,
+                                      GalriVia.FTLine.LineGraphics._f3522_._f4095_,
+                                      GalriVia.FTLine.LineGraphics._f3522_.DigitalOutputsConnected,
+                                      GalriVia.FTLine.LineGraphics._f3522_.DigitalLoop,
+                                      GalriVia.FTLine.LineGraphics._f3522_.IncompatibleConnection,
+                                      GalriVia.FTLine.LineGraphics._f3522_.DoubleIds
                                     }))
                                     {
                                       selection = brush_flagged;
@@ -1132,7 +1132,7 @@ namespace FluidTools
                                     break;
                                   }
                                 }
-                                if (line.GraphProps._f352d_(GalriVia.FTLine._c1a5_._f3522_.AnimatedHighlighted))
+                                if (line.GraphProps._f352d_(GalriVia.FTLine.LineGraphics._f3522_.AnimatedHighlighted))
                                 {
                                   for (int segment = 1; segment < line.GraphProps.point.Count; ++segment)
                                   {
@@ -1178,7 +1178,7 @@ namespace FluidTools
                                     // Moves the mark from connector-relative to content
                                     // coordinates.
                                     markRect.Offset(con.Center._f3327_());
-                                    if (line.GraphProps._f352d_(GalriVia.FTLine._c1a5_._f3522_.Repaired))
+                                    if (line.GraphProps._f352d_(GalriVia.FTLine.LineGraphics._f3522_.Repaired))
                                     {
                                       int markX = (int)((markRect.X + markRect.Width / 2) * zoom_) + location.X;
                                       int markY = (int)((markRect.Y + markRect.Height / 2) * zoom_) + location.Y;
@@ -1190,7 +1190,7 @@ namespace FluidTools
                                         new GalriVia.PointD(markX + 10.0 * this.zoom, markY - 16.0 * this.zoom)._f3327_()
                                       });
                                     }
-                                    else if (line.GraphProps._f352d_(GalriVia.FTLine._c1a5_._f3522_.IncorrectDefect))
+                                    else if (line.GraphProps._f352d_(GalriVia.FTLine.LineGraphics._f3522_.IncorrectDefect))
                                     {
                                       int markX = (int)((markRect.X + markRect.Width / 2) * zoom_) + location.X;
                                       int markY = (int)((markRect.Y + markRect.Height / 2) * zoom_) + location.Y;
@@ -1589,7 +1589,7 @@ namespace FluidTools
                         {
                           if (blackBackground)
                           {
-                            ComponentGraphics._c1b2_._c1b6_ drawParams = new ComponentGraphics._c1b2_._c1b6_(true, true, true, true, true, true, true);
+                            ComponentGraphics.LayerInfo.ExtentOptions drawParams = new ComponentGraphics.LayerInfo.ExtentOptions(true, true, true, true, true, true, true);
                             drawParams._fecf_ = colorFactor2;
                             drawParams._fed1_ = blackBackground;
                             component.GraphProps.Draw(graphics, zoom_, (PointF)location, drawParams);

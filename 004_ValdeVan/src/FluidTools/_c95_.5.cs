@@ -41,12 +41,12 @@ namespace FluidTools
         /// </summary>
         static void DrawSignalIndicator(FTComponent c, double value, int l, double centerX, double centerY)
         {
-            FTComponent.ComponentGraphics._c1b2_ cg = new FTComponent.ComponentGraphics._c1b2_();
-            List<FTComponent.ComponentGraphics._c1b2_._s2d_> list = new List<FTComponent.ComponentGraphics._c1b2_._s2d_>();
+            FTComponent.ComponentGraphics.LayerInfo cg = new FTComponent.ComponentGraphics.LayerInfo();
+            List<FTComponent.ComponentGraphics.LayerInfo._s2d_> list = new List<FTComponent.ComponentGraphics.LayerInfo._s2d_>();
 
-            FTComponent.ComponentGraphics._c1b2_._s2d_ sShape;
+            FTComponent.ComponentGraphics.LayerInfo._s2d_ sShape;
 
-            sShape = new FTComponent.ComponentGraphics._c1b2_._s2d_();
+            sShape = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
             // The radius is 6 unless the width is between 12 and 50, in which case it is half the
             // width. A width of 30 gives r 15.
             double r = 6;
@@ -90,15 +90,15 @@ namespace FluidTools
                 double xa = centerX - rdelta, xb = centerX + rdelta;
                 double ya = centerY - rdelta, yb = centerY + rdelta;
 
-                FTComponent.ComponentGraphics._c1b2_._s2d_ cross;
-                cross = new FTComponent.ComponentGraphics._c1b2_._s2d_();
+                FTComponent.ComponentGraphics.LayerInfo._s2d_ cross;
+                cross = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
 
                 cross.AddLine(new PointD(xa, ya), new PointD(xb, yb), SharedResources._f33a0_ /*STANDARD_LINE_WIDTH*/,
                  Color.Green, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
                 list.Add(cross);
 
-                FTComponent.ComponentGraphics._c1b2_._s2d_ cross1;
-                cross1 = new FTComponent.ComponentGraphics._c1b2_._s2d_();
+                FTComponent.ComponentGraphics.LayerInfo._s2d_ cross1;
+                cross1 = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
                 cross1.AddLine(new PointD(xa, yb), new PointD(xb, ya), SharedResources._f33a0_ /*STANDARD_LINE_WIDTH*/,
                  Color.Green, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
                 list.Add(cross1);
@@ -133,7 +133,7 @@ namespace FluidTools
 
                     // The shape is cloned so the shifting below doesn't move the shared library
                     // picture.
-                    FTComponent.ComponentGraphics._c1b2_ cs1 = cs.GraphProps.Layers[0].Clone(true, true);
+                    FTComponent.ComponentGraphics.LayerInfo cs1 = cs.GraphProps.Layers[0].Clone(true, true);
                     cs1._f37a6_(-ox, -oy);
                     c.GraphProps._f37e4_(cs1._f37e1_, layer, drawColor, drawWidth);
                 }
@@ -299,7 +299,7 @@ namespace FluidTools
                 {
                     // Only the first shape of layer 0 is inspected, and it is assumed to exist.
                     var shape = c_min.GraphProps.Layers[0]._f37e1_[0];
-                    if (shape._f36d0_ == FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Line)
+                    if (shape._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Line)
                     {
                         PointD start = FTCircuit._f2f97_(c_min, shape.x1, shape.y1, 0);
                         PointD end = FTCircuit._f2f97_(c_min, shape.x2, shape.y2, 0);
@@ -314,7 +314,7 @@ namespace FluidTools
                 else if (ParentWnd._f1a9a_ && c_min._f358f_ == FTObject.ObjectType._e168_) // IsPolygon
                 {
                     var shape = c_min.GraphProps.Layers[0]._f37e1_[0];
-                    if (shape._f36d0_ == FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_._e19c_ && shape._f36da_ != null && shape._f36db_ != null)
+                    if (shape._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19c_ && shape._f36da_ != null && shape._f36db_ != null)
                     {
                         Int32 nPoints = shape._f36da_.Length;
                         if (nPoints > 0)
@@ -870,25 +870,25 @@ namespace FluidTools
                         }
                         foreach (FTConnector conn in c.GetAllConnectors())
                         {
-                            if (conn.GraphProps._f3521_ == FTConnector._c1cc_.State.Selected)
+                            if (conn.GraphProps._f3521_ == FTConnector.ConnectorGraphics.State.Selected)
                             {
                                 if (FTCircuit._f2ddf_(conn, ParentWnd._f1a58_, ParentWnd._f1a56_,
                                     _fdac_.DrawingLayers._f2e4a_))
-                                    conn.GraphProps.state = FTConnector._c1cc_.State.Selected;
+                                    conn.GraphProps.state = FTConnector.ConnectorGraphics.State.Selected;
                                 else
-                                    conn.GraphProps.state = FTConnector._c1cc_.State.Normal;
+                                    conn.GraphProps.state = FTConnector.ConnectorGraphics.State.Normal;
                             }
 
                             FTLine line = conn.line;
                             if (line != null)
                             {
-                                if (line.GraphProps._f3521_ == FTLine._c1a5_.State.Selected)
+                                if (line.GraphProps._f3521_ == FTLine.LineGraphics.State.Selected)
                                 {
                                     if (FTCircuit._f2ddf_(line, ParentWnd._f1a58_, ParentWnd._f1a56_,
                                         _fdac_.DrawingLayers._f2e4a_))
-                                        line.GraphProps.state = FTLine._c1a5_.State.Selected;
+                                        line.GraphProps.state = FTLine.LineGraphics.State.Selected;
                                     else
-                                        line.GraphProps.state = FTLine._c1a5_.State.Normal;
+                                        line.GraphProps.state = FTLine.LineGraphics.State.Normal;
                                 }
                             }
                         }

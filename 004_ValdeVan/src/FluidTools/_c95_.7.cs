@@ -197,7 +197,7 @@ namespace FluidTools
                                             // are skipped.
                                             foreach (var gm1 in ParentWnd._f1aa9_._f1753_._f3289_)
                                             {
-                                                if (gm1._f326e_ != GalriVia.FTConnector._c1cc_._f3522_.None && hc.GraphProps._f352d_(gm1._f326e_))
+                                                if (gm1._f326e_ != GalriVia.FTConnector.ConnectorGraphics._f3522_.None && hc.GraphProps._f352d_(gm1._f326e_))
                                                     sb.AppendLine(GalriVia.SharedResources.TransProg(gm1._f326c_));
                                             }
                                             // The old tooltip is stopped and hidden before a new
@@ -348,7 +348,7 @@ namespace FluidTools
 
                                                 foreach (var gm1 in ParentWnd._f1aa9_._f1753_._f3289_)
                                                 {
-                                                    if (gm1._f326f_ != GalriVia.FTLine._c1a5_._f3522_.None && hl.GraphProps._f352d_(gm1._f326f_))
+                                                    if (gm1._f326f_ != GalriVia.FTLine.LineGraphics._f3522_.None && hl.GraphProps._f352d_(gm1._f326f_))
                                                         sb.AppendLine(GalriVia.SharedResources.TransProg(gm1._f326c_));
                                                 }
                                                 _ffd7_();

@@ -387,17 +387,17 @@ namespace FluidTools
 									// interface target.
 									if (_fdc2_ == FTObject._c2f4_.ElectricLabel)	// set solenoid-valve-coil-target for defining electric connections as magnetic in addition
 									{
-										newConnector._f3a98_ = new FTConnector._c1cb_();
+										newConnector._f3a98_ = new FTConnector.ConnectorLabelInfo();
 										newConnector._f3a98_._f13f0_ = "solenoid-valve-coil-target";
 										newConnector._f3a98_.description = "~ElectricValveActuation";
 									}
 									if (_fdc2_ == FTObject._c2f4_.ElectricSinglePole)	// set motor-interface-target for defining electric connections as motors in addition
 									{
-										newConnector._f3a98_ = new FTConnector._c1cb_();
+										newConnector._f3a98_ = new FTConnector.ConnectorLabelInfo();
 										newConnector._f3a98_._f13f0_ = "motor-interface-target";
 									}
 									newConnector.GraphProps.extent = new SizeD(10, 10);
-									FTComponent.ComponentGraphics._c1b2_ layer = hitComponent.GraphProps.Layers[0];
+									FTComponent.ComponentGraphics.LayerInfo layer = hitComponent.GraphProps.Layers[0];
 									newConnector.GraphProps._f3a8a_ = new PointD(rotX / (double)hitComponent.GraphProps._f247_ - layer.reference_x,
 									                                         rotY / (double)hitComponent.GraphProps._f248_ - layer.reference_y);
 									hitComponent.AddConnector(layer, newConnector);
@@ -813,7 +813,7 @@ namespace FluidTools
 							//---- source component must be deselected if it is a line-end object
 							if (_fe0d_ != null && _fe0d_.component._f358f_ == FTObject.ObjectType._e164_)	// line-end
 							{
-								_fe0d_.GraphProps.state = FTConnector._c1cc_.State.Normal;	// but the line-end symbol will show the start of the connection
+								_fe0d_.GraphProps.state = FTConnector.ConnectorGraphics.State.Normal;	// but the line-end symbol will show the start of the connection
 								_fe0d_.component.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
 							}
 							// Source and target components are handled with separate settings
@@ -846,7 +846,7 @@ namespace FluidTools
 							}
 							if(!FTCompare._f3bf1_(_fdc3_, draw_point2))
 							{
-								FTComponent.ComponentGraphics._c1b2_._s2d_ shape = new FTComponent.ComponentGraphics._c1b2_._s2d_();
+								FTComponent.ComponentGraphics.LayerInfo._s2d_ shape = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
 								// The line is stored horizontally, centred on the origin, and
 								// turned by angle. Y is negated in Atan2 because screen Y grows
 								// downward. Example: from (0,0) to (10,10), the centre is (5,5),
@@ -864,7 +864,7 @@ namespace FluidTools
 								newComponent._f127b_ = false;
 								newComponent.GraphProps._f3646_("default");
 								newComponent.GraphProps._f362f_ = FTComponent.ComponentGraphics.ZLocation.Foreground;
-								newComponent.GraphProps._f37e5_(new FTComponent.ComponentGraphics._c1b2_._s2d_[] { shape }, 0);
+								newComponent.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[] { shape }, 0);
 								newComponent.GraphProps.rotation = angle;
 								// The bounding box is the length plus 1 at each end and 4 units
 								// high around the centre, so a horizontal line still has a
@@ -928,7 +928,7 @@ namespace FluidTools
 							_fdc7_ = _fdc1_._e41_;
 							if (_fdc6_.Count > 1)
 							{
-								FTComponent.ComponentGraphics._c1b2_._s2d_ shape = new FTComponent.ComponentGraphics._c1b2_._s2d_();
+								FTComponent.ComponentGraphics.LayerInfo._s2d_ shape = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
 								double angle = 0;
 								shape._f36df_(_fdc6_.ToArray(), ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ee_, System.Drawing.Color.Transparent,
 									ParentWnd._f1aa9_._f22ed_, ParentWnd._f1aa9_._f22f1_, ParentWnd._f1aa9_._f22f2_);
@@ -936,7 +936,7 @@ namespace FluidTools
 								newComponent._f127b_ = false;
 								newComponent.GraphProps._f3646_("default");
 								newComponent.GraphProps._f362f_ = FTComponent.ComponentGraphics.ZLocation.Foreground;
-								newComponent.GraphProps._f37e5_(new FTComponent.ComponentGraphics._c1b2_._s2d_[] { shape }, 0);
+								newComponent.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[] { shape }, 0);
 								newComponent.GraphProps.rotation = angle;
 								// The extent is the real shape bounds, at least 4x4. Layer 0 is
 								// shifted so the shape is centred on the origin, and origin is the
@@ -978,7 +978,7 @@ namespace FluidTools
 							// axis creates nothing.
 							if (!FTCompare._f3bf1_(_fdc3_.X, draw_point2.X) && !FTCompare._f3bf1_(_fdc3_.Y, draw_point2.Y))
 							{
-								FTComponent.ComponentGraphics._c1b2_._s2d_ shape = new FTComponent.ComponentGraphics._c1b2_._s2d_();
+								FTComponent.ComponentGraphics.LayerInfo._s2d_ shape = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
 								PointD center = new PointD((_fdc3_.X + draw_point2.X) / 2, (_fdc3_.Y + draw_point2.Y) / 2);
 								_fdc3_.Offset(-center.X, -center.Y);
 								draw_point2.Offset(-center.X, -center.Y);
@@ -990,12 +990,12 @@ namespace FluidTools
 								double height = maxY - minY;
 								shape._f36e0_(new PointD(-width/2, -height/2), new SizeD(width, height),
 								    ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ee_, System.Drawing.Color.Transparent, Color.Transparent,
-								    ParentWnd._f1aa9_._f22ed_, FTComponent.ComponentGraphics._c1b2_._s2d_.GratientDirection.None);
+								    ParentWnd._f1aa9_._f22ed_, FTComponent.ComponentGraphics.LayerInfo._s2d_.GratientDirection.None);
 								FTComponent newComponent = new FTComponent(FTObject.ObjectType._e167_, _fdac_.FindComponent(_fdd4_), true);
 								newComponent.GraphProps._f362f_ = FTComponent.ComponentGraphics.ZLocation.Foreground;
 								newComponent._f127b_ = false;
 								newComponent.GraphProps._f3646_("default");
-								newComponent.GraphProps._f37e5_(new FTComponent.ComponentGraphics._c1b2_._s2d_[] { shape }, 0);
+								newComponent.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[] { shape }, 0);
 								newComponent.GraphProps.origin = new PointD(center.X - width/2, center.Y - height/2);
 								newComponent.GraphProps.extent = new SizeD(width, height);
 								if (_fdac_.DrawingLayers._f2e4b_ == false) newComponent.GraphProps.layer = _fdac_.DrawingLayers._f2e4a_;
@@ -1023,7 +1023,7 @@ namespace FluidTools
 							_fdc7_ = _fdc1_._e41_;
 							if (!FTCompare._f3bf1_(_fdc3_, draw_point2))
 							{
-								FTComponent.ComponentGraphics._c1b2_._s2d_ shape = new FTComponent.ComponentGraphics._c1b2_._s2d_();
+								FTComponent.ComponentGraphics.LayerInfo._s2d_ shape = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
 								// The circle is centred on the press point, and the radius is the
 								// distance to the release point.
 								PointD center = _fdc3_;
@@ -1035,7 +1035,7 @@ namespace FluidTools
 								newComponent.GraphProps._f362f_ = FTComponent.ComponentGraphics.ZLocation.Foreground;
 								newComponent._f127b_ = false;
 								newComponent.GraphProps._f3646_("default");
-								newComponent.GraphProps._f37e5_(new FTComponent.ComponentGraphics._c1b2_._s2d_[] { shape }, 0);
+								newComponent.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[] { shape }, 0);
 								newComponent.GraphProps.origin = new PointD(center.X - radius, center.Y - radius);
 								newComponent.GraphProps.extent = new SizeD(2 * radius, 2 * radius);
 								if (_fdac_.DrawingLayers._f2e4b_ == false) newComponent.GraphProps.layer = _fdac_.DrawingLayers._f2e4a_;
@@ -1075,7 +1075,7 @@ namespace FluidTools
 							// radius comes from draw_point2 and the Y radius from draw_point3.
 							if (!FTCompare._f3bf1_(_fdc3_.X, draw_point2.X) && !FTCompare._f3bf1_(_fdc3_.Y, draw_point3.Y))
 							{
-								FTComponent.ComponentGraphics._c1b2_._s2d_ shape = new FTComponent.ComponentGraphics._c1b2_._s2d_();
+								FTComponent.ComponentGraphics.LayerInfo._s2d_ shape = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
 								PointD center = _fdc3_;
 								_fdc3_.Offset(-center.X, -center.Y);
 								draw_point2.Offset(-center.X, -center.Y);
@@ -1088,7 +1088,7 @@ namespace FluidTools
 								newComponent.GraphProps._f362f_ = FTComponent.ComponentGraphics.ZLocation.Foreground;
 								newComponent._f127b_ = false;
 								newComponent.GraphProps._f3646_("default");
-								newComponent.GraphProps._f37e5_(new FTComponent.ComponentGraphics._c1b2_._s2d_[] { shape }, 0);
+								newComponent.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[] { shape }, 0);
 								newComponent.GraphProps.origin = new PointD(center.X - radiusX, center.Y - radiusY);
 								newComponent.GraphProps.extent = new SizeD(2 * radiusX, 2 * radiusY);
 								if (_fdac_.DrawingLayers._f2e4b_ == false) newComponent.GraphProps.layer = _fdac_.DrawingLayers._f2e4a_;
@@ -1511,7 +1511,7 @@ namespace FluidTools
 							{
 								_fdac_._f2fb2_();
 								_fdc7_ = _fdc1_._e41_;
-								FTComponent.ComponentGraphics._c1b2_._s2d_ shape = new FTComponent.ComponentGraphics._c1b2_._s2d_();
+								FTComponent.ComponentGraphics.LayerInfo._s2d_ shape = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
 								FTComponent newComponent = new FTComponent(FTObject.ObjectType.Bitmap, _fdac_.FindComponent(_fdd4_), true);
 								newComponent.GraphProps._f362f_ = FTComponent.ComponentGraphics.ZLocation.Foreground;
 								newComponent._f127b_ = false;
@@ -1530,7 +1530,7 @@ namespace FluidTools
 								// The image is centred on the layer origin. It is linked rather
 								// than embedded when the EmbedImages option is off.
 								shape.AddImageLink(imageFile, new PointD(-newComponent.GraphProps.extent.Width / 2, -newComponent.GraphProps.extent.Height / 2), newComponent.GraphProps.extent, !GalriVia.Options._c1e9_.EmbedImages.Value, imageFile);
-								newComponent.GraphProps._f37e5_(new FTComponent.ComponentGraphics._c1b2_._s2d_[] { shape }, 0);
+								newComponent.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[] { shape }, 0);
 								newComponent.GraphProps.origin = new PointD(_fdc3_.X, _fdc3_.Y);
 								if (_fdac_.DrawingLayers._f2e4b_ == false) newComponent.GraphProps.layer = _fdac_.DrawingLayers._f2e4a_;
 								_f10a5_(newComponent);
@@ -1588,9 +1588,9 @@ namespace FluidTools
 							}
 							if(!FTCompare._f3bf1_(_fdc3_.X, draw_point2.X))
 							{
-								FTComponent.ComponentGraphics._c1b2_._s2d_[] shapes = { new FTComponent.ComponentGraphics._c1b2_._s2d_(),
-									  new FTComponent.ComponentGraphics._c1b2_._s2d_(),
-									  new FTComponent.ComponentGraphics._c1b2_._s2d_() };
+								FTComponent.ComponentGraphics.LayerInfo._s2d_[] shapes = { new FTComponent.ComponentGraphics.LayerInfo._s2d_(),
+									  new FTComponent.ComponentGraphics.LayerInfo._s2d_(),
+									  new FTComponent.ComponentGraphics.LayerInfo._s2d_() };
 								double dist = System.Math.Abs(_fdc3_.X - draw_point2.X);
 								double lineHeight = 3 * 2;	// line draw height
 								// Each extension line runs from its end point towards the
@@ -1747,9 +1747,9 @@ namespace FluidTools
 							double arcRotation = 0;
 							if (!FTCompare._f3bf1_(_fdc3_, draw_point2) || !FTCompare._f3bf1_(_fdc3_, draw_point3))
 							{
-								FTComponent.ComponentGraphics._c1b2_._s2d_[] shapes = {new FTComponent.ComponentGraphics._c1b2_._s2d_(),
-									  new FTComponent.ComponentGraphics._c1b2_._s2d_(),
-									  new FTComponent.ComponentGraphics._c1b2_._s2d_() };
+								FTComponent.ComponentGraphics.LayerInfo._s2d_[] shapes = {new FTComponent.ComponentGraphics.LayerInfo._s2d_(),
+									  new FTComponent.ComponentGraphics.LayerInfo._s2d_(),
+									  new FTComponent.ComponentGraphics.LayerInfo._s2d_() };
 								double dist = System.Math.Abs(_fdc3_.X - draw_point2.X);
 								double lineHeight = 3 * 2;	// line draw height
 								double sign1 = System.Math.Sign(_fdc3_.Y - draw_point3.Y);
@@ -2044,8 +2044,8 @@ namespace FluidTools
 						{
 							ArrayList selection = _fdac_._f3311_();
 							if (selection.Count == 1)
-								foreach (FTComponent._c1bc_ handler in ((FTComponent)selection[0]).event_handlers)
-									if (handler._f396b_ == FTComponent._c1bc_._f3969_._e19f_)
+								foreach (FTComponent.EventHandlerItem handler in ((FTComponent)selection[0]).event_handlers)
+									if (handler._f396b_ == FTComponent.EventHandlerItem._f3969_._e19f_)
 										_f1062_(handler);
 						}
 	#region line moving - if the line still has the line-end symbol, activate it by moving it
@@ -2056,7 +2056,7 @@ namespace FluidTools
 						    FTCircuit._f2ddf_(auto_move_sel_line, ParentWnd._f1a58_, ParentWnd._f1a56_, _fdac_.DrawingLayers._f2e4a_))
 						{
 							_ff61_();
-							auto_move_sel_line._f353b_(FTLine._c1a5_.State.Selected);
+							auto_move_sel_line._f353b_(FTLine.LineGraphics.State.Selected);
 							auto_move_sel_line.GraphProps._f19bf_ = _fe15_;
 						}
 						auto_move_sel_line = null;
@@ -2968,34 +2968,34 @@ namespace FluidTools
 							for (int index = 0; index < connectors.Length; index++)
 							{
 								FTConnector connector = connectors[index];
-								if (connector.GraphProps.state == FTConnector._c1cc_.State._f12df_)
+								if (connector.GraphProps.state == FTConnector.ConnectorGraphics.State._f12df_)
 								{
-									if (connector.GraphProps.state != FTConnector._c1cc_.State.Selected)
+									if (connector.GraphProps.state != FTConnector.ConnectorGraphics.State.Selected)
 									{
 										if ((component.GraphProps._f3630_ & FTComponent.ComponentGraphics._f3625_.Static) == 0)
-											connector.GraphProps.state = FTConnector._c1cc_.State.Selected;
+											connector.GraphProps.state = FTConnector.ConnectorGraphics.State.Selected;
 										selectionChanged = true;
 									}
 								}
-								else if (connector.GraphProps.state == FTConnector._c1cc_.State._f12e0_)
-									if (connector.GraphProps.state != FTConnector._c1cc_.State.Normal)
+								else if (connector.GraphProps.state == FTConnector.ConnectorGraphics.State._f12e0_)
+									if (connector.GraphProps.state != FTConnector.ConnectorGraphics.State.Normal)
 									{
-										connector.GraphProps.state = FTConnector._c1cc_.State.Normal;
+										connector.GraphProps.state = FTConnector.ConnectorGraphics.State.Normal;
 										selectionChanged = true;
 									}
 								if (connector.line != null)
-									if (connector.line.GraphProps.state == FTLine._c1a5_.State._f12df_)
+									if (connector.line.GraphProps.state == FTLine.LineGraphics.State._f12df_)
 									{
-										if (connector.line.GraphProps.state != FTLine._c1a5_.State.Selected)
+										if (connector.line.GraphProps.state != FTLine.LineGraphics.State.Selected)
 										{
-											connector.line.GraphProps.state = FTLine._c1a5_.State.Selected;
+											connector.line.GraphProps.state = FTLine.LineGraphics.State.Selected;
 											selectionChanged = true;
 										}
 									}
-									else if (connector.line.GraphProps.state == FTLine._c1a5_.State._f12e0_)
-										if (connector.line.GraphProps.state != FTLine._c1a5_.State.Normal)
+									else if (connector.line.GraphProps.state == FTLine.LineGraphics.State._f12e0_)
+										if (connector.line.GraphProps.state != FTLine.LineGraphics.State.Normal)
 										{
-											connector.line.GraphProps.state = FTLine._c1a5_.State.Normal;
+											connector.line.GraphProps.state = FTLine.LineGraphics.State.Normal;
 											selectionChanged = true;
 										}
 								if (connector.GraphProps.state != connector.GraphProps._f3521_)

@@ -62,7 +62,7 @@ namespace FluidTools
 		private long debugPointSettings { get { return _fdd4_; } }
 		private long connector1ID { get { return _fdc4_; } }
 		private long componentID { get { return _fdc5_; } }
-		private FTComponent._c1ca_._c142_ connectionKind { get { return _fdcb_; } }
+		private FTComponent.MeasuringChannelInfo.MeasuringChannel connectionKind { get { return _fdcb_; } }
 		private ToolTip measureToolTip { get { return _f11f0_; } }
 		private static IFormatProvider numberFormat { get { return _f138_; } }
 

@@ -110,7 +110,7 @@ namespace FluidTools
 			{
 				if (!toggle)
 					_ff61_();
-				line._f353b_(FTLine._c1a5_.State.Selected);
+				line._f353b_(FTLine.LineGraphics.State.Selected);
 				line.GraphProps._f19bf_ = segment;
 				_fe10_ = line;
 				_fe11_ = _fe16_ = segment;
@@ -285,15 +285,15 @@ namespace FluidTools
 					    FTCircuit._f2ddf_(con, ParentWnd._f1a58_, ParentWnd._f1a56_, _fdac_.DrawingLayers._f2e4a_))
 					{
 						bool holds = area.Contains(con.Center);
-						FTConnector._c1cc_.State con_state = con.GraphProps.state;
-						if (holds && con_state == FTConnector._c1cc_.State.Normal)
-							con.GraphProps.state = FTConnector._c1cc_.State._f12df_;
-						else if (holds && con_state == FTConnector._c1cc_.State.Selected)
-							con.GraphProps.state = FTConnector._c1cc_.State._f12e0_;
-						else if (!holds && con_state == FTConnector._c1cc_.State._f12df_)
-							con.GraphProps.state = FTConnector._c1cc_.State.Normal;
-						else if (!holds && con_state == FTConnector._c1cc_.State._f12e0_)
-							con.GraphProps.state = FTConnector._c1cc_.State.Selected;
+						FTConnector.ConnectorGraphics.State con_state = con.GraphProps.state;
+						if (holds && con_state == FTConnector.ConnectorGraphics.State.Normal)
+							con.GraphProps.state = FTConnector.ConnectorGraphics.State._f12df_;
+						else if (holds && con_state == FTConnector.ConnectorGraphics.State.Selected)
+							con.GraphProps.state = FTConnector.ConnectorGraphics.State._f12e0_;
+						else if (!holds && con_state == FTConnector.ConnectorGraphics.State._f12df_)
+							con.GraphProps.state = FTConnector.ConnectorGraphics.State.Normal;
+						else if (!holds && con_state == FTConnector.ConnectorGraphics.State._f12e0_)
+							con.GraphProps.state = FTConnector.ConnectorGraphics.State.Selected;
 					}
 					FTLine line = con.line;
 					if (line == null || line.connector != con || line.GraphProps.point == null || line.GraphProps.point.Count < 2 ||
@@ -310,15 +310,15 @@ namespace FluidTools
 					RectangleD bounds = new RectangleD(low, high);
 					bounds.Offset(con.Origin.X + 5, con.Origin.Y + 5);
 					bool inside = bounds.IntersectsWith(area);
-					FTLine._c1a5_.State state = line.GraphProps.state;
-					if (inside && state == FTLine._c1a5_.State.Normal)
-						line.GraphProps.state = FTLine._c1a5_.State._f12df_;
-					else if (inside && state == FTLine._c1a5_.State.Selected)
-						line.GraphProps.state = FTLine._c1a5_.State._f12e0_;
-					else if (!inside && state == FTLine._c1a5_.State._f12df_)
-						line.GraphProps.state = FTLine._c1a5_.State.Normal;
-					else if (!inside && state == FTLine._c1a5_.State._f12e0_)
-						line.GraphProps.state = FTLine._c1a5_.State.Selected;
+					FTLine.LineGraphics.State state = line.GraphProps.state;
+					if (inside && state == FTLine.LineGraphics.State.Normal)
+						line.GraphProps.state = FTLine.LineGraphics.State._f12df_;
+					else if (inside && state == FTLine.LineGraphics.State.Selected)
+						line.GraphProps.state = FTLine.LineGraphics.State._f12e0_;
+					else if (!inside && state == FTLine.LineGraphics.State._f12df_)
+						line.GraphProps.state = FTLine.LineGraphics.State.Normal;
+					else if (!inside && state == FTLine.LineGraphics.State._f12e0_)
+						line.GraphProps.state = FTLine.LineGraphics.State.Selected;
 				}
 			}
 		}

@@ -16,7 +16,7 @@ namespace FluidTools
 		private FTConnector _ff5e_(double x, double y, bool flag1, bool flag2, FTObject._c2f4_ type = FTObject._c2f4_.NA) { return FindConnector(x, y, flag1, flag2, type); }
 		public bool _f10f7_(bool flag1, bool flag2, bool flag3) { return GroupSelectedObjects(flag1, flag2, flag3); }
 		public bool _f10f9_(bool flag1, bool flag2) { return UngroupSelectedObjects(flag1, flag2); }
-		private bool _f1062_(FTComponent._c1bc_ obj) { return HighlightEventObject(obj); }
+		private bool _f1062_(FTComponent.EventHandlerItem obj) { return HighlightEventObject(obj); }
 		private void _f1067_(FTConnector con) { OpenConnectorPropsDlg(con); }
 		private bool _f1068_() { return AddNewWires(); }
 		private bool _f106c_(bool open_web_link) { return NavigateToLink(open_web_link); }

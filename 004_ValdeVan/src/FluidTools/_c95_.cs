@@ -133,7 +133,7 @@ namespace FluidTools
 		Table2D _fdc9_;
 		FlexListDefinition _fdca_;
 		PackedBinary _f67_;
-		FTComponent._c1ca_._c142_ _fdcb_;
+		FTComponent.MeasuringChannelInfo.MeasuringChannel _fdcb_;
 		bool _fdcc_;
 		public _fdcd_ _fdce_;
 		Font _fdd0_;

@@ -274,7 +274,7 @@ namespace FluidTools
 			bool show_target_desc_set = false;
 			string terminal_string = "";
 			bool termstr_set = false;
-			GalriVia.FTComponent.ComponentGraphics._c1b2_._c1b4_ hatching = new GalriVia.FTComponent.ComponentGraphics._c1b2_._c1b4_();
+			GalriVia.FTComponent.ComponentGraphics.LayerInfo._c1b4_ hatching = new GalriVia.FTComponent.ComponentGraphics.LayerInfo._c1b4_();
 			bool hatching_set = false;
 			GalriVia.FTComponent.ComponentGraphics.TriConStyle tricon_style = GalriVia.FTComponent.ComponentGraphics.TriConStyle.Normal;
 			bool tricon_style_set = false;
@@ -402,7 +402,7 @@ namespace FluidTools
 					{
 						if( c._f358f_ == GalriVia.FTObject.ObjectType._e167_ || c._f358f_ == GalriVia.FTObject.ObjectType._e169_ || c._f358f_ == GalriVia.FTObject.ObjectType._e168_ )
 						{
-							GalriVia.FTComponent.ComponentGraphics._c1b2_._s2d_[] shapes = c.GraphProps.Layers[0]._f37e1_;
+							GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_[] shapes = c.GraphProps.Layers[0]._f37e1_;
 							if( shapes != null && c.GraphProps.Layers[0]._f37df_ == 1 )																
 								colorControlLine.color = obj_color = shapes[ 0 ]._f334b_;							
 						}
@@ -413,7 +413,7 @@ namespace FluidTools
 					}
 					else if ( c._f358f_ == GalriVia.FTObject.ObjectType._e167_ || c._f358f_ == GalriVia.FTObject.ObjectType._e169_ || c._f358f_ == GalriVia.FTObject.ObjectType._e168_ )
 					{
-						GalriVia.FTComponent.ComponentGraphics._c1b2_._s2d_[] shapes = c.GraphProps.Layers[0]._f37e1_;
+						GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_[] shapes = c.GraphProps.Layers[0]._f37e1_;
 						if ( shapes != null && c.GraphProps.Layers[0]._f37df_ == 1 && !GalriVia.FTCompare._f4085_( shapes[ 0 ]._f334b_, obj_color ) )
 						{
 							colorControlLine.color = Color.Black;
@@ -427,7 +427,7 @@ namespace FluidTools
 					}
 					if( c._f358f_ == GalriVia.FTObject.ObjectType._e167_ || c._f358f_ == GalriVia.FTObject.ObjectType._e169_ || c._f358f_ == GalriVia.FTObject.ObjectType._e168_ )
 					{
-						GalriVia.FTComponent.ComponentGraphics._c1b2_._s2d_[] shapes = c.GraphProps.Layers[0]._f37e1_;
+						GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_[] shapes = c.GraphProps.Layers[0]._f37e1_;
 						if( shapes != null && c.GraphProps.Layers[0]._f37df_ == 1 )
 						{
 							if( !fillclr_flag )
@@ -445,7 +445,7 @@ namespace FluidTools
 					}
 					if( c._f358f_ == GalriVia.FTObject.ObjectType._e169_ )
 					{
-						GalriVia.FTComponent.ComponentGraphics._c1b2_._s2d_[] shapes = c.GraphProps.Layers[0]._f37e1_;
+						GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_[] shapes = c.GraphProps.Layers[0]._f37e1_;
 						if( shapes != null && c.GraphProps.Layers[0]._f37df_ == 1 )
 						{
 							if( !sector_fill_set )
@@ -460,7 +460,7 @@ namespace FluidTools
 					}
 					if( c._f358f_ == GalriVia.FTObject.ObjectType._e167_ || c._f358f_ == GalriVia.FTObject.ObjectType._e169_ || c._f358f_ == GalriVia.FTObject.ObjectType._e168_ )
 					{
-						GalriVia.FTComponent.ComponentGraphics._c1b2_ first_layer = c.GraphProps.Layers[0];
+						GalriVia.FTComponent.ComponentGraphics.LayerInfo first_layer = c.GraphProps.Layers[0];
 						if ( first_layer != null )
 						{
 							if( !hatching_set )
@@ -595,10 +595,10 @@ namespace FluidTools
 						}
 						if( c._f358f_ == GalriVia.FTObject.ObjectType._e16a_ || c._f358f_ == GalriVia.FTObject.ObjectType._e167_ || c._f358f_ == GalriVia.FTObject.ObjectType._e169_ || c._f358f_ == GalriVia.FTObject.ObjectType._e168_ || c._f358f_ == GalriVia.FTObject.ObjectType._e16c_ )
 						{
-							GalriVia.FTComponent.ComponentGraphics._c1b2_._s2d_ shape = c.GraphProps.Layers[0]._f37e1_[0];
+							GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_ shape = c.GraphProps.Layers[0]._f37e1_[0];
 							if( c._f358f_ == GalriVia.FTObject.ObjectType._e169_ )
 							{
-								if ( shape._f36d0_ == GalriVia.FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Arc || shape._f36d0_ == GalriVia.FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_._e19e_ || shape._f36d0_ == GalriVia.FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Circle || shape._f36d0_ == GalriVia.FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Ellipse )
+								if ( shape._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Arc || shape._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19e_ || shape._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Circle || shape._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Ellipse )
 								{
 									if ( !arc_start_set )
 									{
@@ -618,7 +618,7 @@ namespace FluidTools
 							}
 							if( c._f358f_ == GalriVia.FTObject.ObjectType._e16a_ || c._f358f_ == GalriVia.FTObject.ObjectType._e169_ || c._f358f_ == GalriVia.FTObject.ObjectType._e168_ )
 							{
-								if ( shape._f36d0_ == GalriVia.FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Arc || shape._f36d0_ == GalriVia.FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_._e19e_ || shape._f36d0_ == GalriVia.FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Line || shape._f36d0_ == GalriVia.FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_._e19c_ )
+								if ( shape._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Arc || shape._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19e_ || shape._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Line || shape._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19c_ )
 								{
 									if ( !start_cap_set )
 									{
@@ -1050,7 +1050,7 @@ namespace FluidTools
 							if( objclr_flag )
 								if( c._f358f_ == GalriVia.FTObject.ObjectType._e167_ || c._f358f_ == GalriVia.FTObject.ObjectType._e169_ || c._f358f_ == GalriVia.FTObject.ObjectType._e168_ )
 								{
-									GalriVia.FTComponent.ComponentGraphics._c1b2_._s2d_[] shapes = c.GraphProps.Layers[ 0 ]._f37e1_;
+									GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_[] shapes = c.GraphProps.Layers[ 0 ]._f37e1_;
 									if( shapes != null && c.GraphProps.Layers[ 0 ]._f37df_ == 1 ) 										
 										shapes[ 0 ]._f334b_ = line_color;
 								}
@@ -1060,14 +1060,14 @@ namespace FluidTools
 							{
 								if( c._f358f_ == GalriVia.FTObject.ObjectType._e167_ || c._f358f_ == GalriVia.FTObject.ObjectType._e169_ || c._f358f_ == GalriVia.FTObject.ObjectType._e168_ )
 								{
-									GalriVia.FTComponent.ComponentGraphics._c1b2_._s2d_[] shapes = c.GraphProps.Layers[ 0 ]._f37e1_;
+									GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_[] shapes = c.GraphProps.Layers[ 0 ]._f37e1_;
 									if( shapes != null && c.GraphProps.Layers[ 0 ]._f37df_ == 1 ) shapes[ 0 ]._f2e82_ = fill_color;
 								}
 							}
 							if( sector_fill_set )
 								if( c._f358f_ == GalriVia.FTObject.ObjectType._e167_ || c._f358f_ == GalriVia.FTObject.ObjectType._e169_ || c._f358f_ == GalriVia.FTObject.ObjectType._e168_ )
 								{
-									GalriVia.FTComponent.ComponentGraphics._c1b2_._s2d_[] pf = c.GraphProps.Layers[ 0 ]._f37e1_;
+									GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_[] pf = c.GraphProps.Layers[ 0 ]._f37e1_;
 									if( pf != null && c.GraphProps.Layers[ 0 ]._f37df_ == 1 ) 
 										pf[ 0 ]._f36d6_ = sector_fill;
 								}
@@ -1233,7 +1233,7 @@ namespace FluidTools
 									c.GraphProps._f362f_ = GalriVia.FTComponent.ComponentGraphics.ZLocation.Foreground;
 								if( c._f358f_ == GalriVia.FTObject.ObjectType._e16a_ || c._f358f_ == GalriVia.FTObject.ObjectType._e167_ || c._f358f_ == GalriVia.FTObject.ObjectType._e169_ || c._f358f_ == GalriVia.FTObject.ObjectType._e168_ || c._f358f_ == GalriVia.FTObject.ObjectType._e16c_ )
 								{
-									GalriVia.FTComponent.ComponentGraphics._c1b2_._s2d_[] shapes = c.GraphProps.Layers[ 0 ]._f37e1_;
+									GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_[] shapes = c.GraphProps.Layers[ 0 ]._f37e1_;
 									for( int idx = 0; idx < shapes.Length; idx++ )
 									{
 										// Shapes with this flag set keep their own style and
@@ -1245,12 +1245,12 @@ namespace FluidTools
 											if( lineWidthControl.thickness >= 0 ) 
 												shapes[ idx ].thickness = lineWidthControl.thickness;
 									}
-									if ( shapes[ 0 ]._f36d0_ == GalriVia.FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Line || shapes[ 0 ]._f36d0_ == GalriVia.FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Arc || shapes[ 0 ]._f36d0_ == GalriVia.FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_._e19e_ || shapes[ 0 ]._f36d0_ == GalriVia.FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_._e19c_ )
+									if ( shapes[ 0 ]._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Line || shapes[ 0 ]._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Arc || shapes[ 0 ]._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19e_ || shapes[ 0 ]._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19c_ )
 									{
 										if( startCapControl.cap != GalriVia.LineEndCap.CAP_NO_VALUE  ) shapes[ 0 ]._f3527_ = startCapControl.cap;
 										if( endCapControl.cap != GalriVia.LineEndCap.CAP_NO_VALUE ) shapes[ 0 ]._f3528_ = endCapControl.cap;
 									}
-									if ( shapes[ 0 ]._f36d0_ == GalriVia.FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Arc || shapes[ 0 ]._f36d0_ == GalriVia.FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_._e19e_ || shapes[ 0 ]._f36d0_ == GalriVia.FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Circle || shapes[ 0 ]._f36d0_ == GalriVia.FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Ellipse )
+									if ( shapes[ 0 ]._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Arc || shapes[ 0 ]._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19e_ || shapes[ 0 ]._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Circle || shapes[ 0 ]._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Ellipse )
 									{
 										double st = shapes[ 0 ]._f2f9c_, en = shapes[ 0 ].end;
 										try{ if( textBoxArcStart.Text.Length > 0 )st = double.Parse( textBoxArcStart.Text.Replace( ',', '.' ), _f138_ ); }catch{}
@@ -1261,45 +1261,45 @@ namespace FluidTools
 										// closed shape.
 										if( ( st != 0.0 || en != 0.0 ) && st != en )
 										{
-											if( shapes[ 0 ]._f36d0_ == GalriVia.FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Circle )
+											if( shapes[ 0 ]._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Circle )
 											{
-												GalriVia.FTComponent.ComponentGraphics._c1b2_._s2d_ gd;
-												gd = new GalriVia.FTComponent.ComponentGraphics._c1b2_._s2d_();
+												GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_ gd;
+												gd = new GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_();
 												gd._f36e3_( new GalriVia.PointD( shapes[ 0 ].x1, shapes[ 0 ].y1 ),
 													shapes[ 0 ].r1, st, en, shapes[ 0 ].thickness, shapes[ 0 ].color, shapes[ 0 ]._f2e82_, shapes[ 0 ].style, GalriVia.LineEndCap.CAP_NONE, GalriVia.LineEndCap.CAP_NONE, true );
 												c.GraphProps.Layers[ 0 ]._f380e_( shapes[ 0 ] );
-												c.GraphProps._f37e5_( new GalriVia.FTComponent.ComponentGraphics._c1b2_._s2d_[] { gd }, 0 );
+												c.GraphProps._f37e5_( new GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_[] { gd }, 0 );
 											}
-											if( shapes[ 0 ]._f36d0_ == GalriVia.FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Ellipse )
+											if( shapes[ 0 ]._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Ellipse )
 											{
-												GalriVia.FTComponent.ComponentGraphics._c1b2_._s2d_ s2d;
-												s2d = new GalriVia.FTComponent.ComponentGraphics._c1b2_._s2d_();
+												GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_ s2d;
+												s2d = new GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_();
 												s2d._f36e4_( new GalriVia.PointD( shapes[ 0 ].x1, shapes[ 0 ].y1 ),
 													shapes[ 0 ].r1, shapes[ 0 ]._f36d3_, st, en, shapes[ 0 ]._f36d5_,
 													shapes[ 0 ].thickness, shapes[ 0 ].color, shapes[ 0 ]._f2e82_, shapes[ 0 ].style, GalriVia.LineEndCap.CAP_NONE, GalriVia.LineEndCap.CAP_NONE, true );
 												c.GraphProps.Layers[ 0 ]._f380e_( shapes[ 0 ] );
-												c.GraphProps._f37e5_( new GalriVia.FTComponent.ComponentGraphics._c1b2_._s2d_[] { s2d }, 0 );
+												c.GraphProps._f37e5_( new GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_[] { s2d }, 0 );
 											}
 											shapes[ 0 ]._f2f9c_ = st; shapes[ 0 ].end = en;
 										}
 										else
 										{
-											if ( shapes[ 0 ]._f36d0_ == GalriVia.FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_.Arc )
+											if ( shapes[ 0 ]._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Arc )
 											{
-												GalriVia.FTComponent.ComponentGraphics._c1b2_._s2d_ circle;
-												circle = new GalriVia.FTComponent.ComponentGraphics._c1b2_._s2d_();
+												GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_ circle;
+												circle = new GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_();
 												circle._f36e1_( new GalriVia.PointD( shapes[ 0 ].x1, shapes[ 0 ].y1 ), shapes[ 0 ].r1,
 													shapes[ 0 ].thickness, shapes[ 0 ].color, shapes[ 0 ]._f2e82_, shapes[ 0 ].style, true );
 												c.GraphProps.Layers[ 0 ]._f380e_( shapes[ 0 ] );
-												c.GraphProps._f37e5_( new GalriVia.FTComponent.ComponentGraphics._c1b2_._s2d_[] { circle }, 0 );
+												c.GraphProps._f37e5_( new GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_[] { circle }, 0 );
 											}
-											if ( shapes[ 0 ]._f36d0_ == GalriVia.FTComponent.ComponentGraphics._c1b2_._s2d_._f36cc_._e19e_ )
+											if ( shapes[ 0 ]._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19e_ )
 											{
-												GalriVia.FTComponent.ComponentGraphics._c1b2_._s2d_ ellipse;
-												ellipse = new GalriVia.FTComponent.ComponentGraphics._c1b2_._s2d_();
+												GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_ ellipse;
+												ellipse = new GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_();
 												ellipse._f36e2_( new GalriVia.PointD( shapes[ 0 ].x1, shapes[ 0 ].y1 ), shapes[ 0 ].r1, shapes[ 0 ]._f36d3_, shapes[ 0 ]._f36d5_, shapes[ 0 ].thickness, shapes[ 0 ].color, shapes[ 0 ]._f2e82_, shapes[ 0 ].style, true );
 												c.GraphProps.Layers[ 0 ]._f380e_( shapes[ 0 ] );
-												c.GraphProps._f37e5_( new GalriVia.FTComponent.ComponentGraphics._c1b2_._s2d_[] { ellipse }, 0 );
+												c.GraphProps._f37e5_( new GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_[] { ellipse }, 0 );
 											}
 										}
 										// The shape array was replaced by the conversions above,
@@ -1383,10 +1383,10 @@ namespace FluidTools
 							if( c._f358f_ == GalriVia.FTObject.ObjectType._e167_ || c._f358f_ == GalriVia.FTObject.ObjectType._e169_ || c._f358f_ == GalriVia.FTObject.ObjectType._e168_ )
 								try
 								{
-									GalriVia.FTComponent.ComponentGraphics._c1b2_._s2d_[] shapes = c.GraphProps.Layers[ 0 ]._f37e1_;
+									GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_[] shapes = c.GraphProps.Layers[ 0 ]._f37e1_;
 									if( hatching_set )
 									{
-										GalriVia.FTComponent.ComponentGraphics._c1b2_._c1b4_ old_hatching = c.GraphProps.Layers[ 0 ].Hatching ?? new GalriVia.FTComponent.ComponentGraphics._c1b2_._c1b4_();
+										GalriVia.FTComponent.ComponentGraphics.LayerInfo._c1b4_ old_hatching = c.GraphProps.Layers[ 0 ].Hatching ?? new GalriVia.FTComponent.ComponentGraphics.LayerInfo._c1b4_();
 										if( shapes != null && c.GraphProps.Layers[ 0 ]._f37df_ == 1 )
 											c.GraphProps.Layers[ 0 ]._f37c6_( hatching, c.GraphProps._f247_, c.GraphProps._f248_, c.GraphProps.rotation, circ._fecf_, !shapes[ 0 ]._f36d6_, old_hatching._f1247_, old_hatching._f1248_ );
 									}

@@ -1334,7 +1334,7 @@ namespace FluidTools
 
 		static void SymbolInfo(FTTreeNode tree, StringBuilder str)
 		{
-			FTComponent.ComponentGraphics._c1b2_._c1b6_ extent_options = new FTComponent.ComponentGraphics._c1b2_._c1b6_(true, true, true, true, true, true, true);
+			FTComponent.ComponentGraphics.LayerInfo.ExtentOptions extent_options = new FTComponent.ComponentGraphics.LayerInfo.ExtentOptions(true, true, true, true, true, true, true);
 			foreach (FTCircuit circ in tree)
 			{
 				try
@@ -1766,7 +1766,7 @@ namespace FluidTools
 						if (!string.IsNullOrEmpty(spec.config_params))
 						{
 							if (comp._f3a3c_ == null)
-								comp._f3a3c_ = new FTComponent._c1bb_();
+								comp._f3a3c_ = new FTComponent.SymbolData();
 							comp._f3a3c_._f52a_ = spec.config_params;
 						}
 					}

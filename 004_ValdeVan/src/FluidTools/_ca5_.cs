@@ -942,7 +942,7 @@ namespace FluidTools
         public FTCircuit.ComponentList<FTComponent> _f1375_()
         {
             FTCircuit.ComponentList<FTComponent> list = new FTCircuit.ComponentList<FTComponent>();
-            FTComponent.ComponentGraphics._c1b2_._c1b6_ extent_options = new FTComponent.ComponentGraphics._c1b2_._c1b6_(true, true, true, true, true, true, true);
+            FTComponent.ComponentGraphics.LayerInfo.ExtentOptions extent_options = new FTComponent.ComponentGraphics.LayerInfo.ExtentOptions(true, true, true, true, true, true, true);
             Point scroll = _f3cd_.AutoScrollPosition;
             int scroll_x = scroll.X;
             int scroll_y = scroll.Y;
@@ -978,7 +978,7 @@ namespace FluidTools
                                 if (connector != null && connector._f3a98_ != null)
                                     connector._f3a98_._f3a7d_ = circ._f2dac_;
                             }
-                            foreach (FTComponent.ComponentGraphics._c1b2_ layer in comp.GraphProps.Layers)
+                            foreach (FTComponent.ComponentGraphics.LayerInfo layer in comp.GraphProps.Layers)
                             {
                                 layer._f37be_ = layer.reference_x;
                                 layer.reference_y_before_move = layer.reference_y;

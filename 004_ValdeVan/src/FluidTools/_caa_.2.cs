@@ -253,7 +253,7 @@ namespace FluidTools
                                 {
                                     if (component._f3a3c_ == null)
                                     {
-                                        component._f3a3c_ = new FTComponent._c1bb_();
+                                        component._f3a3c_ = new FTComponent.SymbolData();
                                     }
                                     component._f3a3c_._f3963_ = true;
                                     if (component._f3a6d_() == null)
@@ -261,14 +261,14 @@ namespace FluidTools
                                         FTConnector ftconnector3 = new FTConnector(FTObject._c2f4_.ElectricLabel);
                                         ftconnector3._f2e1f_ = "E";
                                         ftconnector3.GraphProps._f3a8a_ = new PointD(0.0, 0.0);
-                                        ftconnector3._f3a98_ = new FTConnector._c1cb_();
+                                        ftconnector3._f3a98_ = new FTConnector.ConnectorLabelInfo();
                                         ftconnector3._f3a98_._f3a79_ = true;
                                         ftconnector3._f3a98_.description = "~ElectricContact";
                                         if (component.GraphProps.Layers.Length < 1)
                                         {
                                             component.GraphProps._f3646_("default");
                                         }
-                                        FTComponent.ComponentGraphics._c1b2_ firstLayer = component.GraphProps.Layers[0];
+                                        FTComponent.ComponentGraphics.LayerInfo firstLayer = component.GraphProps.Layers[0];
                                         component.AddConnector(firstLayer, ftconnector3);
                                     }
                                     FTConnector ftconnector4 = component._f3a6d_();
@@ -300,7 +300,7 @@ namespace FluidTools
                         // Copy of the terminals as they were before the rebuild. The removal pass
                         // below compares against this list, because the strip's array is replaced
                         // in place.
-                        List<FTComponent._c1c2_._c1c3_> list2 = new List<FTComponent._c1c2_._c1c3_>(component.TerminalStrip.terminals);
+                        List<FTComponent.TerminalStripInfo.TerminalEntry> list2 = new List<FTComponent.TerminalStripInfo.TerminalEntry>(component.TerminalStrip.terminals);
                         try
                         {
                             // The scroll position is saved so the terminal grid can be restored to
@@ -316,14 +316,14 @@ namespace FluidTools
                         // new-row placeholder, so three terminal rows plus the placeholder give a
                         // length of 3. The loop below skips that placeholder, so indices stay in
                         // range.
-                        component.TerminalStrip.terminals = new FTComponent._c1c2_._c1c3_[_f16b4_.Rows.Count - 1];
+                        component.TerminalStrip.terminals = new FTComponent.TerminalStripInfo.TerminalEntry[_f16b4_.Rows.Count - 1];
                         foreach (object obj2 in _f16b4_.Rows)
                         {
                             DataGridViewRow dataGridViewRow = (DataGridViewRow)obj2;
                             if (!dataGridViewRow.IsNewRow)
                             {
                                 DataGridViewTextBoxCell dataGridViewTextBoxCell = (DataGridViewTextBoxCell)dataGridViewRow.Cells[1];
-                                FTComponent._c1c2_._c1c3_ terminal = new FTComponent._c1c2_._c1c3_();
+                                FTComponent.TerminalStripInfo.TerminalEntry terminal = new FTComponent.TerminalStripInfo.TerminalEntry();
                                 component.TerminalStrip.terminals[num++] = terminal;
                                 if (dataGridViewTextBoxCell.Value != null)
                                 {
@@ -469,10 +469,10 @@ namespace FluidTools
                         // Terminals that were in the strip before the edit but have no row with
                         // the same linked ID now are deleted from whichever circuit holds them.
                         // That circuit's undo entry is relabelled as a delete action.
-                        foreach (FTComponent._c1c2_._c1c3_ oldTerminal in list2)
+                        foreach (FTComponent.TerminalStripInfo.TerminalEntry oldTerminal in list2)
                         {
                             bool flag = false;
-                            foreach (FTComponent._c1c2_._c1c3_ newTerminal in component.TerminalStrip.terminals)
+                            foreach (FTComponent.TerminalStripInfo.TerminalEntry newTerminal in component.TerminalStrip.terminals)
                             {
                                 if (oldTerminal._fd4a_ == newTerminal._fd4a_)
                                 {
@@ -542,7 +542,7 @@ namespace FluidTools
                     {
                         try
                         {
-                            FTComponent.ComponentGraphics._c1b2_._s2d_[] arr2 = component.GraphProps.Layers[0]._f37e1_;
+                            FTComponent.ComponentGraphics.LayerInfo._s2d_[] arr2 = component.GraphProps.Layers[0]._f37e1_;
                             double num10 = 0.0;
                             double num11 = 0.0;
                             double num12 = arr2[0].r1;
@@ -557,8 +557,8 @@ namespace FluidTools
                                 arr2[0].r1 = num12 = num8;
                                 arr2[0]._f36d3_ = num13 = num9;
                             }
-                            FTComponent.ComponentGraphics._c1b2_._s2d_ s;
-                            s = default(FTComponent.ComponentGraphics._c1b2_._s2d_);
+                            FTComponent.ComponentGraphics.LayerInfo._s2d_ s;
+                            s = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
                             // A start and end value that are not both zero and that differ produce
                             // an open arc element. Otherwise a full closed shape is built. Equal
                             // radii, within 1E-08, use the circular builder and unequal radii use
@@ -577,7 +577,7 @@ namespace FluidTools
                                 // is inserted at index 0, so the shape stays the first element,
                                 // which later code reads.
                                 component.GraphProps.Layers[0]._f380e_(arr2[0]);
-                                component.GraphProps._f37e5_(new FTComponent.ComponentGraphics._c1b2_._s2d_[]
+                                component.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[]
                                 {
                                     s
                                 }, 0);
@@ -595,7 +595,7 @@ namespace FluidTools
                                     s._f36e2_(new PointD(arr2[0].x1, arr2[0].y1), num12, num13, arr2[0]._f36d5_, arr2[0].thickness, arr2[0].color, arr2[0]._f2e82_, arr2[0].style, closed);
                                 }
                                 component.GraphProps.Layers[0]._f380e_(arr2[0]);
-                                component.GraphProps._f37e5_(new FTComponent.ComponentGraphics._c1b2_._s2d_[]
+                                component.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[]
                                 {
                                     s
                                 }, 0);
@@ -648,7 +648,7 @@ namespace FluidTools
                         {
                             try
                             {
-                                FTComponent.ComponentGraphics._c1b2_._s2d_[] arr3 = component.GraphProps.Layers[0]._f37e1_;
+                                FTComponent.ComponentGraphics.LayerInfo._s2d_[] arr3 = component.GraphProps.Layers[0]._f37e1_;
                                 if (!FTCompare._f4084_(_f14dd_, num8, 1E-08) || !FTCompare._f4084_(_f5c0a_, num9, 1E-08))
                                 {
                                     // The rectangle is resized about its centre. For example, a
@@ -680,7 +680,7 @@ namespace FluidTools
                             {
                                 num20 += 360.0;
                             }
-                            FTComponent.ComponentGraphics._c1b2_._s2d_[] arr4 = component.GraphProps.Layers[0]._f37e1_;
+                            FTComponent.ComponentGraphics.LayerInfo._s2d_[] arr4 = component.GraphProps.Layers[0]._f37e1_;
                             // num21 is the part of the extent that lies outside the first element.
                             // It is kept when the length changes, and num6 and num7 become the new
                             // top-left corner.
@@ -726,7 +726,7 @@ namespace FluidTools
                             // element centre, not by its extent corner.
                             if (component._f358f_ == FTObject.ObjectType._e169_)
                             {
-                                FTComponent.ComponentGraphics._c1b2_._s2d_[] graphData = component.GraphProps.Layers[0]._f37e1_;
+                                FTComponent.ComponentGraphics.LayerInfo._s2d_[] graphData = component.GraphProps.Layers[0]._f37e1_;
                                 if (graphData != null && component.GraphProps.Layers[0]._f37df_ == 1)
                                 {
                                     num24 = num6 - (component.GraphProps.origin.X + component.GraphProps.extent.Width / 2.0 + graphData[0].x1);
@@ -850,7 +850,7 @@ namespace FluidTools
                                     // For example, bounds that start at (10,20) stay at (10,20).
                                     component.GraphProps.Layers[0]._f3679_();
                                     RectangleD rectangleD = component.GraphProps.GetRealExtent();
-                                    FTComponent.ComponentGraphics._c1b2_._s2d_[] graphData2 = new FTComponent.ComponentGraphics._c1b2_._s2d_[1];
+                                    FTComponent.ComponentGraphics.LayerInfo._s2d_[] graphData2 = new FTComponent.ComponentGraphics.LayerInfo._s2d_[1];
                                     // The image is centred on the origin. A 200×100 bitmap spans
                                     // -100..100 and -50..50.
                                     graphData2[0].AddImageLink(text4, new PointD(-size.Width / 2, -size.Height / 2), new SizeD(size), flag4, _f16a2_.Text);
@@ -913,7 +913,7 @@ namespace FluidTools
                         component.DKI.sym_name = "CONFDV";
                         if (component._f3a3c_ == null)
                         {
-                            component._f3a3c_ = new FTComponent._c1bb_();
+                            component._f3a3c_ = new FTComponent.SymbolData();
                         }
                         component._f3a3c_._f52a_ = "directional-valve";
                         FTComponent[] array = component._f38fc_(true, circ._fecf_, circ._f132f_, hashSet);
@@ -959,7 +959,7 @@ namespace FluidTools
                         AssembleCylinder(component, true);
                         if (component._f3a3c_ == null)
                         {
-                            component._f3a3c_ = new FTComponent._c1bb_();
+                            component._f3a3c_ = new FTComponent.SymbolData();
                         }
                         component._f3a3c_._f52a_ = "cylinder";
                         if (component.GroupParent != null)
@@ -991,7 +991,7 @@ namespace FluidTools
                     }
                     if (component._f358f_ == FTObject.ObjectType._e16a_ || component._f358f_ == FTObject.ObjectType._e167_ || component._f358f_ == FTObject.ObjectType._e169_ || component._f358f_ == FTObject.ObjectType._e168_)
                     {
-                        FTComponent.ComponentGraphics._c1b2_._s2d_[] arr5 = component.GraphProps.Layers[0]._f37e1_;
+                        FTComponent.ComponentGraphics.LayerInfo._s2d_[] arr5 = component.GraphProps.Layers[0]._f37e1_;
                         arr5[0].style = _f3a7_.style;
                         arr5[0].thickness = _f3a8_.thickness;
                         if (component._f358f_ == FTObject.ObjectType._e16a_ || component._f358f_ == FTObject.ObjectType._e169_ || component._f358f_ == FTObject.ObjectType._e168_)
@@ -1459,31 +1459,31 @@ namespace FluidTools
                     // text is not empty and an entry past index 0 is chosen, and null is stored
                     // when none qualify.
                     component.event_handlers = null;
-                    List<FTComponent._c1bc_> list4 = new List<FTComponent._c1bc_>();
+                    List<FTComponent.EventHandlerItem> list4 = new List<FTComponent.EventHandlerItem>();
                     if (_f1679_.Text.Length > 0 && _f1686_.SelectedIndex > 0)
                     {
-                        FTComponent._c1bc_ handler = (FTComponent._c1bc_)_f1686_.SelectedItem;
-                        list4.Add(new FTComponent._c1bc_(FTComponent._c1bc_._f3969_._e19f_, _f1679_.Text, handler._f520_));
+                        FTComponent.EventHandlerItem handler = (FTComponent.EventHandlerItem)_f1686_.SelectedItem;
+                        list4.Add(new FTComponent.EventHandlerItem(FTComponent.EventHandlerItem._f3969_._e19f_, _f1679_.Text, handler._f520_));
                     }
                     if (_f1681_.Text.Length > 0 && _f1685_.SelectedIndex > 0)
                     {
-                        FTComponent._c1bc_ handler2 = (FTComponent._c1bc_)_f1685_.SelectedItem;
-                        list4.Add(new FTComponent._c1bc_(FTComponent._c1bc_._f3969_._e1a0_, _f1681_.Text, handler2._f520_));
+                        FTComponent.EventHandlerItem handler2 = (FTComponent.EventHandlerItem)_f1685_.SelectedItem;
+                        list4.Add(new FTComponent.EventHandlerItem(FTComponent.EventHandlerItem._f3969_._e1a0_, _f1681_.Text, handler2._f520_));
                     }
                     if (_f167f_.Text.Length > 0 && _f1684_.SelectedIndex > 0)
                     {
-                        FTComponent._c1bc_ handler3 = (FTComponent._c1bc_)_f1684_.SelectedItem;
-                        list4.Add(new FTComponent._c1bc_(FTComponent._c1bc_._f3969_._e1a1_, _f167f_.Text, handler3._f520_));
+                        FTComponent.EventHandlerItem handler3 = (FTComponent.EventHandlerItem)_f1684_.SelectedItem;
+                        list4.Add(new FTComponent.EventHandlerItem(FTComponent.EventHandlerItem._f3969_._e1a1_, _f167f_.Text, handler3._f520_));
                     }
                     if (_f167d_.Text.Length > 0 && _f1683_.SelectedIndex > 0)
                     {
-                        FTComponent._c1bc_ handler4 = (FTComponent._c1bc_)_f1683_.SelectedItem;
-                        list4.Add(new FTComponent._c1bc_(FTComponent._c1bc_._f3969_._e1a2_, _f167d_.Text, handler4._f520_));
+                        FTComponent.EventHandlerItem handler4 = (FTComponent.EventHandlerItem)_f1683_.SelectedItem;
+                        list4.Add(new FTComponent.EventHandlerItem(FTComponent.EventHandlerItem._f3969_._e1a2_, _f167d_.Text, handler4._f520_));
                     }
                     if (_f167b_.Text.Length > 0 && _f1682_.SelectedIndex > 0)
                     {
-                        FTComponent._c1bc_ handler5 = (FTComponent._c1bc_)_f1682_.SelectedItem;
-                        list4.Add(new FTComponent._c1bc_(FTComponent._c1bc_._f3969_._e1a3_, _f167b_.Text, handler5._f520_));
+                        FTComponent.EventHandlerItem handler5 = (FTComponent.EventHandlerItem)_f1682_.SelectedItem;
+                        list4.Add(new FTComponent.EventHandlerItem(FTComponent.EventHandlerItem._f3969_._e1a3_, _f167b_.Text, handler5._f520_));
                     }
                     if (list4.Count > 0)
                     {
@@ -1513,7 +1513,7 @@ namespace FluidTools
                     {
                         if (component._f3a3c_ == null)
                         {
-                            component._f3a3c_ = new FTComponent._c1bb_();
+                            component._f3a3c_ = new FTComponent.SymbolData();
                         }
                         component._f3a3c_._f3964_ = true;
                         // With a linked label, lines to connectors whose component carries the

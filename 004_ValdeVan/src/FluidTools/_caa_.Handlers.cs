@@ -166,7 +166,7 @@ namespace FluidTools
 			}
 			bool cylinder = false;
 			if (template != null && template.GraphProps.Layers != null)
-				foreach (FTComponent.ComponentGraphics._c1b2_ layer in template.GraphProps.Layers)
+				foreach (FTComponent.ComponentGraphics.LayerInfo layer in template.GraphProps.Layers)
 					if (layer.name != null && layer.name.StartsWith("CT_")) { cylinder = true; break; }
 			if (cylinder && c.DKI.sym_name != "CONFDV")
 				_f35a_(c, template);
@@ -245,7 +245,7 @@ namespace FluidTools
 			FillLengthUnits(_f16b0_); FillLengthUnits(_f16af_); FillLengthUnits(_f16b2_); FillLengthUnits(_f16b1_);
 			FTComponent.ComponentGraphics g = c.GraphProps;
 			double x = g.origin.X, y = g.origin.Y, w = g.extent.Width, h = g.extent.Height;
-			FTComponent.ComponentGraphics._c1b2_._s2d_[] prims = g.Layers != null && g.Layers.Length > 0 ? g.Layers[0]._f37e1_ : null;
+			FTComponent.ComponentGraphics.LayerInfo._s2d_[] prims = g.Layers != null && g.Layers.Length > 0 ? g.Layers[0]._f37e1_ : null;
 			bool has_prim = prims != null && prims.Length > 0;
 			if (c._f358f_ == FTObject.ObjectType._e169_ && has_prim)
 			{
@@ -310,17 +310,17 @@ namespace FluidTools
 		{
 			ComboBox[] combos = { _f1686_, _f1685_, _f1684_, _f1683_, _f1682_ };
 			TextBox[] boxes = { _f1679_, _f1681_, _f167f_, _f167d_, _f167b_ };
-			FTComponent._c1bc_._f3969_[] kinds = { FTComponent._c1bc_._f3969_._e19f_, FTComponent._c1bc_._f3969_._e1a0_, FTComponent._c1bc_._f3969_._e1a1_, FTComponent._c1bc_._f3969_._e1a2_, FTComponent._c1bc_._f3969_._e1a3_ };
+			FTComponent.EventHandlerItem._f3969_[] kinds = { FTComponent.EventHandlerItem._f3969_._e19f_, FTComponent.EventHandlerItem._f3969_._e1a0_, FTComponent.EventHandlerItem._f3969_._e1a1_, FTComponent.EventHandlerItem._f3969_._e1a2_, FTComponent.EventHandlerItem._f3969_._e1a3_ };
 			for (int i = 0; i < combos.Length; i++)
 			{
 				combos[i].Items.Clear();
 				// Entry 0 is "no action"; Apply stores only the others.
-				foreach (FTComponent._c1bc_._f396a_ action in Enum.GetValues(typeof(FTComponent._c1bc_._f396a_)))
-					combos[i].Items.Add(new FTComponent._c1bc_(kinds[i], "", action));
+				foreach (FTComponent.EventHandlerItem._f396a_ action in Enum.GetValues(typeof(FTComponent.EventHandlerItem._f396a_)))
+					combos[i].Items.Add(new FTComponent.EventHandlerItem(kinds[i], "", action));
 				combos[i].SelectedIndex = 0;
 				boxes[i].Text = "";
 				if (c.event_handlers == null) continue;
-				foreach (FTComponent._c1bc_ handler in c.event_handlers)
+				foreach (FTComponent.EventHandlerItem handler in c.event_handlers)
 				{
 					if (handler._f396b_ != kinds[i]) continue;
 					boxes[i].Text = handler.obj ?? "";
@@ -367,7 +367,7 @@ namespace FluidTools
 			try
 			{
 				int chosen = _f14ee_.SelectedVariant, n = 0;
-				foreach (FTComponent.ComponentGraphics._c1b2_ layer in c.GraphProps.Layers)
+				foreach (FTComponent.ComponentGraphics.LayerInfo layer in c.GraphProps.Layers)
 				{
 					if (layer.name == null || !layer.name.StartsWith("VARIANT")) continue;
 					layer.visible = n++ == chosen;

@@ -229,7 +229,7 @@ namespace FluidTools
 					}
 					if (preview_comp._f358f_ == FTObject.ObjectType._e167_)
 					{
-						FTComponent.ComponentGraphics._c1b2_._s2d_[] drawings2 = preview_comp.GraphProps.Layers[0]._f37e1_;
+						FTComponent.ComponentGraphics.LayerInfo._s2d_[] drawings2 = preview_comp.GraphProps.Layers[0]._f37e1_;
 						try
 						{
 							if (this._f169c_.Text.Length > 0)
@@ -255,7 +255,7 @@ namespace FluidTools
 					}
 					if (preview_comp._f358f_ == FTObject.ObjectType._e169_)
 					{
-						FTComponent.ComponentGraphics._c1b2_._s2d_[] drawings = preview_comp.GraphProps.Layers[0]._f37e1_;
+						FTComponent.ComponentGraphics.LayerInfo._s2d_[] drawings = preview_comp.GraphProps.Layers[0]._f37e1_;
 						try
 						{
 							if (this._f12ad_.Text.Length > 0)
@@ -304,7 +304,7 @@ namespace FluidTools
 						// values. The last argument passes the inverse of _f36d6_.
 						if (!FTCompare._f4083_(drawings[0]._f2f9c_) || !FTCompare._f4083_(drawings[0].end))
 						{
-							FTComponent.ComponentGraphics._c1b2_._s2d_[] arc = new FTComponent.ComponentGraphics._c1b2_._s2d_[1];
+							FTComponent.ComponentGraphics.LayerInfo._s2d_[] arc = new FTComponent.ComponentGraphics.LayerInfo._s2d_[1];
 							arc[0]._f36e4_(new PointD(drawings[0].x1, drawings[0].y1), drawings[0].r1, drawings[0]._f36d3_, drawings[0]._f2f9c_, drawings[0].end, drawings[0]._f36d5_, drawings[0].thickness, drawings[0]._f334b_, drawings[0]._f2e82_, drawings[0].style, drawings[0]._f3527_, drawings[0]._f3528_, !drawings[0]._f36d6_);
 							preview_comp.GraphProps.Layers[0]._f37e4_(arc);
 						}
@@ -322,7 +322,7 @@ namespace FluidTools
 						if (start_or_end_updated && preview_comp.GraphProps.Layers[0]._f37df_ == 1)
 						{
 							preview_comp.GraphProps.color = Color.Transparent;
-							FTComponent.ComponentGraphics._c1b2_._s2d_[] array = preview_comp.GraphProps.Layers[0]._f37e1_;
+							FTComponent.ComponentGraphics.LayerInfo._s2d_[] array = preview_comp.GraphProps.Layers[0]._f37e1_;
 							array[0].color = this._f3a6_.color;
 							if (this._f12ca_.Enabled)
 							{
@@ -510,9 +510,9 @@ namespace FluidTools
 					{
 						if (ReferenceEquals(c.GraphProps.Layers[i], conn.layer))
 						{
-							FTComponent.ComponentGraphics._c1b2_._s2d_ crc = default(FTComponent.ComponentGraphics._c1b2_._s2d_);
+							FTComponent.ComponentGraphics.LayerInfo._s2d_ crc = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
 							crc._f36e1_(new PointD(convx, convy), d, d / 2.0, Color.Black, Color.Red, LineStyle.STY_STDLINE, true);
-							preview_comp.GraphProps.Layers[i]._f37e5_(new FTComponent.ComponentGraphics._c1b2_._s2d_[1]
+							preview_comp.GraphProps.Layers[i]._f37e5_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[1]
 							{
 							crc
 							});
@@ -617,13 +617,13 @@ namespace FluidTools
 				this._f375_.Checked = (this._f374_.Checked = (this._f373_.Checked = false));
 				this._f36b_.Checked = true;
 				this._f37d_.Value = 0;
-				FTComponent.ComponentGraphics._c1b2_[] layers = template_comp.GraphProps.Layers;
-				foreach (FTComponent.ComponentGraphics._c1b2_ crc in layers)
+				FTComponent.ComponentGraphics.LayerInfo[] layers = template_comp.GraphProps.Layers;
+				foreach (FTComponent.ComponentGraphics.LayerInfo crc in layers)
 				{
 					FTComponent preview_c = new FTComponent(FTObject.ObjectType.Component);
 					preview_c.DKI.description = this._f363_(crc.name);
-					preview_c.GraphProps.Layers = new FTComponent.ComponentGraphics._c1b2_[1];
-					FTComponent.ComponentGraphics._c1b2_ new_crc = crc.Clone(true, true);
+					preview_c.GraphProps.Layers = new FTComponent.ComponentGraphics.LayerInfo[1];
+					FTComponent.ComponentGraphics.LayerInfo new_crc = crc.Clone(true, true);
 					preview_c.GraphProps.Layers[0] = new_crc;
 					new_crc.reference_x = (new_crc.reference_y = 0.0);
 					RectangleD preview_comp_rect = new_crc.GetRealExtent();
@@ -661,8 +661,8 @@ namespace FluidTools
 				bool rodpist_found = false;
 				bool dual_rod = false;
 				bool multi_cu1 = false;
-				FTComponent.ComponentGraphics._c1b2_[] layers2 = c.GraphProps.Layers;
-				foreach (FTComponent.ComponentGraphics._c1b2_ crc2 in layers2)
+				FTComponent.ComponentGraphics.LayerInfo[] layers2 = c.GraphProps.Layers;
+				foreach (FTComponent.ComponentGraphics.LayerInfo crc2 in layers2)
 				{
 					// Only layers that also exist in the template are examined.
 					if (!body_rod_dict.ContainsKey(crc2.name))
@@ -791,8 +791,8 @@ namespace FluidTools
 				{
 					RectangleD con_rect = default(RectangleD);
 					string con_name = "";
-					FTComponent.ComponentGraphics._c1b2_[] layers3 = c.GraphProps.Layers;
-					foreach (FTComponent.ComponentGraphics._c1b2_ crc3 in layers3)
+					FTComponent.ComponentGraphics.LayerInfo[] layers3 = c.GraphProps.Layers;
+					foreach (FTComponent.ComponentGraphics.LayerInfo crc3 in layers3)
 					{
 						if (crc3.name.StartsWith("CON"))
 						{
@@ -801,8 +801,8 @@ namespace FluidTools
 							break;
 						}
 					}
-					FTComponent.ComponentGraphics._c1b2_[] layers4 = template_comp.GraphProps.Layers;
-					foreach (FTComponent.ComponentGraphics._c1b2_ crc4 in layers4)
+					FTComponent.ComponentGraphics.LayerInfo[] layers4 = template_comp.GraphProps.Layers;
+					foreach (FTComponent.ComponentGraphics.LayerInfo crc4 in layers4)
 					{
 						if (crc4.name == con_name)
 						{

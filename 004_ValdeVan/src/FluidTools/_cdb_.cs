@@ -185,7 +185,7 @@ namespace FluidTools
         /// its attribute, and Apply reads that Tag back. A failing attribute is skipped without
         /// aborting the rest.
         /// </summary>
-        private void SetupDKIAttributes(FTComponent._c1c9_ DKI)
+        private void SetupDKIAttributes(FTComponent.DkiInfo DKI)
         {
             _f1667_.Rows.Clear();
             foreach (FTComponent.ComponentAttribute att in DKI)
@@ -613,8 +613,8 @@ namespace FluidTools
                         // index 1. A cable bridge stores level 0, which throws here and is
                         // swallowed by the catch.
                         comboBoxLevel.SelectedIndex = line._f353a_.level - 1;
-                        radioButtonPlug.Checked = line._f353a_.type == FTLine._c1a6_._f3538_._e163_;
-                        radioButtonCable.Checked = line._f353a_.type == FTLine._c1a6_._f3538_.Wire;
+                        radioButtonPlug.Checked = line._f353a_.type == FTLine.LineLevel._f3538_._e163_;
+                        radioButtonCable.Checked = line._f353a_.type == FTLine.LineLevel._f3538_.Wire;
                         if (radioButtonPlug.Checked)
                         {
                             labelLevel.Enabled = true;
@@ -1012,7 +1012,7 @@ namespace FluidTools
                 // gets combo index + 1, e.g. index 3 → level 4. Unchecked removes the bridge.
                 if (checkBoxBridge.Checked)
                 {
-                    line._f353a_ = new FTLine._c1a6_();
+                    line._f353a_ = new FTLine.LineLevel();
 
                     if (radioButtonCable.Checked)
                     {

@@ -291,7 +291,7 @@ private LabelItem FindLabelItem(string label)
 		}catch{
 		}
 	}
-	private void FillLabels( FTConnector._c1cb_ link_props,
+	private void FillLabels( FTConnector.ConnectorLabelInfo link_props,
 						  FTConnector[]		cons,
 						  FTComponent[] dist_rule_comps,
 						  FTComponent[]	label_comps
@@ -371,10 +371,10 @@ private LabelItem FindLabelItem(string label)
 			{
 				foreach(FTComponent	distComp in dist_rule_comps)
 				{
-					FTComponent._s30_[]	ruleLabels
+					FTComponent.SlotInfo[]	ruleLabels
 									= distComp._f3922_(false);
 					if(ruleLabels != null)
-						foreach(FTComponent._s30_ ruleLabel in ruleLabels)
+						foreach(FTComponent.SlotInfo ruleLabel in ruleLabels)
 						{	
 							if(!string.IsNullOrEmpty( ruleLabel.label))
 								items.Add(new LabelItem(ruleLabel.label,

@@ -79,7 +79,7 @@ namespace SymCtrl
                     // The box starts at the origin, so it always contains (0,0) even when every
                     // layer lies on one side of it.
                     double l = 0, r = 0, t = 0, b = 0;
-                    foreach (FTComponent.ComponentGraphics._c1b2_ layer in sym.GraphProps.Layers)
+                    foreach (FTComponent.ComponentGraphics.LayerInfo layer in sym.GraphProps.Layers)
                     {
                         RectangleD bounds = layer.GetRealExtent();
                         if (bounds.X < l) l = bounds.X;
@@ -90,7 +90,7 @@ namespace SymCtrl
                     // Moving every layer by the box centre puts the graphic's midpoint at the
                     // origin, so the deltas below can centre it.
                     double centerX = (l + r) / 2, centerY = (t + b) / 2;
-                    foreach (FTComponent.ComponentGraphics._c1b2_ layer in sym.GraphProps.Layers)
+                    foreach (FTComponent.ComponentGraphics.LayerInfo layer in sym.GraphProps.Layers)
                     {
                         layer.reference_x -= centerX;
                         layer.reference_y -= centerY;

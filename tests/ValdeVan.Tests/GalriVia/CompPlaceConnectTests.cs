@@ -13,7 +13,7 @@ namespace ValdeVan.Tests.GalriVia
             FTComponent comp = new FTComponent(FTObject.ObjectType.Component);
             comp.GraphProps.origin = new PointD(x, y);
             comp.GraphProps.extent = new SizeD(20, 20);
-            FTComponent.ComponentGraphics._c1b2_ layer = comp.GraphProps.AddLayer("default");
+            FTComponent.ComponentGraphics.LayerInfo layer = comp.GraphProps.AddLayer("default");
             foreach (string ident in connector_idents)
             {
                 FTConnector con = new FTConnector(FTObject._c2f4_.Pneumatic);

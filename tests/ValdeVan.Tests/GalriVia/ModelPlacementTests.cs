@@ -102,9 +102,9 @@ namespace ValdeVan.Tests.GalriVia
 
             FTCircuit._f3268_(page.Components, page, null, default, null, warnings, null);
 
-            Assert.True(lone.GraphProps._f352d_(FTConnector._c1cc_._f3522_.OpenElectric));
-            Assert.False(a.GraphProps._f352d_(FTConnector._c1cc_._f3522_.OpenElectric));
-            Assert.False(b.GraphProps._f352d_(FTConnector._c1cc_._f3522_.OpenElectric));
+            Assert.True(lone.GraphProps._f352d_(FTConnector.ConnectorGraphics._f3522_.OpenElectric));
+            Assert.False(a.GraphProps._f352d_(FTConnector.ConnectorGraphics._f3522_.OpenElectric));
+            Assert.False(b.GraphProps._f352d_(FTConnector.ConnectorGraphics._f3522_.OpenElectric));
         }
 
         [Fact]

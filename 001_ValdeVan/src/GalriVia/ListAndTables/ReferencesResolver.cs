@@ -10,7 +10,7 @@ namespace GalriVia.ListAndTables
 {
     public class ReferencesResolver  : IReferencesResolver
     {
-        FTObject._c1a8_ m_ReferenceHashtable;
+        FTObject.ReferenceDictionary m_ReferenceHashtable;
         FTProject.ReferenceTree m_ReferenceTree;
         Dictionary<long, FTCircuit> m_ComponentCircuits;
         FTProject m_CurrentProject;
@@ -112,7 +112,7 @@ namespace GalriVia.ListAndTables
                 }
                 else if (m_CurrentCircuit != null)
                 {
-                    m_ReferenceHashtable = new FTObject._c1a8_();
+                    m_ReferenceHashtable = new FTObject.ReferenceDictionary();
                     m_ReferenceTree = FTTreeNode.AddCircuitReferences(m_CurrentCircuit, null, "", m_ReferenceHashtable,
                         new FTProject.ReferenceTree(SharedResources.TransProg("~AttributeTree"), 0, null, null),
                         true, true, true, true, true, true, false, false, null, false);

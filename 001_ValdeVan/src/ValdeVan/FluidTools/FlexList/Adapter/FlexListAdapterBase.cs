@@ -995,7 +995,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
         /// A product of the parts provider's catalogue: its catalogue record has a part number, or
         /// it is part of a configured wire bus.
         /// </summary>
-        protected static bool IsZalleviaProduct(FTComponent._c1c9_ dki, string wireBusId)
+        protected static bool IsZalleviaProduct(FTComponent.DkiInfo dki, string wireBusId)
         {
             return (dki != null && !String.IsNullOrWhiteSpace(dki.part_nr)) || !String.IsNullOrWhiteSpace(wireBusId);
         }
@@ -1054,7 +1054,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
         /// Returns true, if a component should be treated as parts provider in flex.list exports. This requires
         /// the part number to be set correctly and the component must have a valid supplier.
         /// </summary>
-        public static bool IsPartsProviderComponentForExport(FTComponent._c1c9_ pdrConfig, string supplier)
+        public static bool IsPartsProviderComponentForExport(FTComponent.DkiInfo pdrConfig, string supplier)
         {
             if (pdrConfig == null)
             {

@@ -121,7 +121,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                             FTComponent cableBundle = kvp.Value;
                             if (cableBundle._e16b_ != null && cableBundle._e16b_.cables != null)
                             {
-                                foreach (FTComponent._c1c7_._c1c8_ cable in cableBundle._e16b_.cables)
+                                foreach (FTComponent.HarnessInfo.HarnessCable cable in cableBundle._e16b_.cables)
                                 {
                                     FTComponent cableSymbol;
                                     // Each cable id from a bundle is looked up in the same map to
@@ -129,7 +129,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                                     // this line.
                                     if (allCableBundlesAndCableSymbols.TryGetValue(cable.Id, out cableSymbol) && cableSymbol.Cable != null && cableSymbol.Cable.wires != null)
                                     {
-                                        foreach (FTComponent._c1c5_._c1c6_ wire in cableSymbol.Cable.wires)
+                                        foreach (FTComponent.CableInfo.CableWireEntry wire in cableSymbol.Cable.wires)
                                         {
                                             if (wire.Id == Line.ID)
                                             {
@@ -166,7 +166,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                             // skipped because they carry _cablebundle_data.
                             if (cableSymbol._e16b_ == null && cableSymbol.Cable != null && !cableSymbol.Cable.IsBundled)
                             {
-                                foreach (FTComponent._c1c5_._c1c6_ wire in cableSymbol.Cable.wires)
+                                foreach (FTComponent.CableInfo.CableWireEntry wire in cableSymbol.Cable.wires)
                                 {
                                     if (wire.Id == Line.ID)
                                     {

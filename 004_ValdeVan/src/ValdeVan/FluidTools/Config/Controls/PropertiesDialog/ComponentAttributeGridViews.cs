@@ -191,7 +191,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
         /// Rebuilds the right-hand catalogue grid from DKI; with restore_boxes the display
         /// checkboxes are kept per attribute name.
         /// </summary>
-        private void SetupDKIAttributes(FTComponent._c1c9_ DKI, bool restore_boxes)
+        private void SetupDKIAttributes(FTComponent.DkiInfo DKI, bool restore_boxes)
         {
             try
             {

@@ -560,7 +560,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
                         // For pistons and cylinder rods
                         if ( c._f3985_ || c._f3989_ || c._f3988_ ) {
                             if ( xMax > 0 && xStart <= xMax ) {
-                                foreach ( FTComponent.ComponentGraphics._c1b2_ layer in c.GraphProps.Layers ) {
+                                foreach ( FTComponent.ComponentGraphics.LayerInfo layer in c.GraphProps.Layers ) {
                                     if ( layer.Animations != null ) {
                                         if ( !string.IsNullOrEmpty( layer.Animations._f36c3_._f36c2_ ) && layer.Animations._f36c3_._f36c2_ == "PIC_x" ) {
                                             // The layer offset is the stroke fraction times the
@@ -603,7 +603,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
                         }
                         // Cylinder with animation
                         if ( c._f3981_ && xMax > 0 && xStart <= xMax ) {
-                            foreach ( FTComponent.ComponentGraphics._c1b2_ layer in c.GraphProps.Layers ) {
+                            foreach ( FTComponent.ComponentGraphics.LayerInfo layer in c.GraphProps.Layers ) {
                                 if ( layer.Animations != null ) {
                                     if ( !string.IsNullOrEmpty( layer.Animations._f36c3_._f36c2_ ) && layer.Animations._f36c3_._f36c2_ == "PIC_CYL_x" ) {
                                         double picX5 = ( xStart / xMax ) * layer.Animations._f36c3_.Multiplier;
@@ -1463,7 +1463,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
                 this.CylinderConfiguration?.ApplyValuesTo( c, circ );
 
                 if ( c._f3a3c_ == null ) {
-                    c._f3a3c_ = new FTComponent._c1bb_();
+                    c._f3a3c_ = new FTComponent.SymbolData();
                 }
                 c._f3a3c_._f52a_ = "cylinder";
                 if ( c.GroupParent != null ) {
@@ -1497,7 +1497,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
                 this.ValveConfiguration?.ApplyValuesTo( c, circ, prj, this.DialogContext._f132f_ );
                 c.DKI.sym_name = "CONFDV";  // Rebuild symbol on apply
                 if ( c._f3a3c_ == null ) {
-                    c._f3a3c_ = new GalriVia.FTComponent._c1bb_();
+                    c._f3a3c_ = new GalriVia.FTComponent.SymbolData();
                 }
                 c._f3a3c_._f52a_ = "directional-valve";
                 GalriVia.FTComponent[] fc = c._f38fc_( true, circ._fecf_, circ._f132f_, switch_ids ); // update switches

@@ -326,7 +326,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             _component = component;
 
             List<long> selectedCableIDs;
-            FTComponent._c1c7_ cb;
+            FTComponent.HarnessInfo cb;
 
             try
             {

@@ -531,7 +531,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                         {
                             if (c._f3a3c_ == null)
                             {
-                                c._f3a3c_ = new FTComponent._c1bb_();
+                                c._f3a3c_ = new FTComponent.SymbolData();
                             }
 
                             c._f3a3c_._f3963_ = true;
@@ -540,7 +540,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                                 var electricLabel = new FTConnector(FTObject._c2f4_.ElectricLabel);
                                 electricLabel._f2e1f_ = "E";
                                 electricLabel.GraphProps._f3a8a_ = new PointD(0.0, 0.0);
-                                electricLabel._f3a98_ = new FTConnector._c1cb_();
+                                electricLabel._f3a98_ = new FTConnector.ConnectorLabelInfo();
                                 electricLabel._f3a98_._f3a79_ = true;
                                 electricLabel._f3a98_.description = "~ElectricContact";
                                 if (c.GraphProps.Layers.Length < 1)

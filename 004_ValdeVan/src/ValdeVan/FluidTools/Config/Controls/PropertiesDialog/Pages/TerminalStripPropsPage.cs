@@ -414,7 +414,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 }
                 _gridTerminals.Rows.Clear();
 
-                FTComponent._c1c2_ terminalStrip = _component.TerminalStrip;
+                FTComponent.TerminalStripInfo terminalStrip = _component.TerminalStrip;
                 if (terminalStrip is null || terminalStrip.terminals is null) { return; }
 
                 HashSet<FTCircuit> ChangedCircuits = new HashSet<FTCircuit>();
@@ -649,13 +649,13 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             {
                 // The previous entries are copied first so removed terminals can be found after
                 // the array is replaced.
-                var terminalStripTerms = new List<FTComponent._c1c2_._c1c3_>(c.TerminalStrip.terminals);
+                var terminalStripTerms = new List<FTComponent.TerminalStripInfo.TerminalEntry>(c.TerminalStrip.terminals);
 
                 try { _firstDisplayedRowIndex = _gridTerminals.FirstDisplayedScrollingRowIndex; } catch { }
                 int i = 0;
                 // One entry per real row. The trailing new-entry row is skipped, so i never
                 // reaches the array length.
-                c.TerminalStrip.terminals = new FTComponent._c1c2_._c1c3_[_gridTerminals.Rows.Count - 1];
+                c.TerminalStrip.terminals = new FTComponent.TerminalStripInfo.TerminalEntry[_gridTerminals.Rows.Count - 1];
                 foreach (DataGridViewRow row in _gridTerminals.Rows)
                 {
                     if (!row.IsNewRow)
@@ -663,7 +663,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                         // Column 1 is the description, which is written back as the terminal
                         // designation.
                         DataGridViewTextBoxCell cellt = (DataGridViewTextBoxCell)row.Cells[1];
-                        FTComponent._c1c2_._c1c3_ term = new FTComponent._c1c2_._c1c3_();
+                        FTComponent.TerminalStripInfo.TerminalEntry term = new FTComponent.TerminalStripInfo.TerminalEntry();
                         c.TerminalStrip.terminals[i++] = term;
                         if (cellt.Value is not null) { term.Name = cellt.Value.ToString(); }
                         // Rows without a Tag are placeholders and keep ComponentId at its default.
