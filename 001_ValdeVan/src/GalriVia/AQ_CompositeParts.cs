@@ -1144,7 +1144,7 @@ namespace GalriVia
 			X = dp.X;
 			Y = dp.Y;
 		}
-		public DoublePoint(_s45_ ip)
+		public DoublePoint(IntPolygonPoint ip)
 		{
 			X = ip.X;
 			Y = ip.Y;
@@ -1207,7 +1207,7 @@ namespace GalriVia
 			return result;
 		}
 		internal PolyNode parent;
-		internal List<_s45_> polygon = new List<_s45_>();
+		internal List<IntPolygonPoint> polygon = new List<IntPolygonPoint>();
 		internal System.Int32 index;
 		internal _f4244_ joinType;
 		internal _f4245_ endType;
@@ -1219,7 +1219,7 @@ namespace GalriVia
 				return this.children.Count;
 			}
 		}
-		public List<_s45_> Contour
+		public List<IntPolygonPoint> Contour
 		{
 			get
 			{

@@ -214,7 +214,7 @@ namespace GalriVia
                                         // The rich-text renderer is created once, on first draw,
                                         // from the first text entry and the unscaled box size, and
                                         // later calls reuse it.
-                                        _f3689_ = new _c25c_((int)width, (int)height2, b_draw_borders);
+                                        _f3689_ = new RichTextRenderer((int)width, (int)height2, b_draw_borders);
                                         _f3689_._f43d1_(_f303a_[0]);
                                     }
                                     // Devices below 96 DPI are printed with a different last flag
@@ -338,7 +338,7 @@ namespace GalriVia
                                         if (_f3689_ == null)
                                         {
                                             bool draw_borders = _f303a_[0].Contains("\\brdrs\\cellx");
-                                            _f3689_ = new _c25c_((int)width, (int)height2, draw_borders);
+                                            _f3689_ = new RichTextRenderer((int)width, (int)height2, draw_borders);
                                             _f3689_._f43d1_(_f303a_[0]);
                                         }
                                         {
@@ -593,9 +593,9 @@ namespace GalriVia
 
             public partial class LayerInfo
             {
-                public _c1b3_ Animations;
+                public ScaleRotationSettings Animations;
 
-                public _c1b4_ Hatching;
+                public HatchFillOptions Hatching;
 
                 public string name;
 
@@ -791,7 +791,7 @@ namespace GalriVia
                         return;
                     }
                     if (this.Hatching == null)
-                        this.Hatching = new _c1b4_();
+                        this.Hatching = new HatchFillOptions();
                     this.Hatching.angle = new_hatching_settings.Angle;
                     // Spacing is converted from the setting's unit to internal length and divided
                     // by _f53ee_, which must not be zero.

@@ -670,7 +670,7 @@ namespace GalriVia
 					public bool _f3662_;
 					public string _f3664_;
 					public string _f3665_;
-					public FTKB._c1ec_._c21c_ _f3666_;
+					public FTKB.KBClass.FTParameter _f3666_;
 					public string _f3667_;
 					public string _f3668_;
 					public long _f3669_;
@@ -785,7 +785,7 @@ namespace GalriVia
 				public FTCircuit.ConnectionListSettings ConnectionList;
 				public FTCircuit.SwitchingTableSettings SwitchingElementsTable;
 				public FTCircuit.FlexListSettings _f3688_;
-				public _c25c_ _f3689_;
+				public RichTextRenderer _f3689_;
 				public string _f368a_;
 				public int _f368b_;
 				public FontStyle _f242_;

@@ -515,7 +515,7 @@ namespace GalriVia
                                                                     string custom_net_name = rhs._f3519_(FTConst._f4007_);
                                                                     if (!String.IsNullOrEmpty(custom_net_name))
                                                                     {
-                                                                        FTComponent[] nets = this._f19c6_(GalriVia.FTObject._c2f4_.NA, false,rhs.ID, prj);
+                                                                        FTComponent[] nets = this._f19c6_(GalriVia.FTObject.SymbolType.NA, false,rhs.ID, prj);
                                                                         if (nets != null)
                                                                         {
                                                                             foreach (FTComponent net_t in nets)

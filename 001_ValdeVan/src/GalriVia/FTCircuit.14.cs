@@ -125,7 +125,7 @@ namespace GalriVia
 			}
 			else
 			{
-				_f2ff3_ = FTObject._c2f4_.NA;
+				_f2ff3_ = FTObject.SymbolType.NA;
 				_f2ff4_ = false;
 				_f2ff2_ = null;
 			}

@@ -930,7 +930,7 @@ namespace GalriVia
         /// on dx,dy. Example: at rot 0 and point (100,50) the origin is (94,38). Any rotation other
         /// than 0 uses the swapped offsets.
         /// </summary>
-        public FTComponent AddTerminalPin(FTObject._c2f4_ connector_type, double dx, double dy, double rot, double line_width, Color color, FTComponent parent)
+        public FTComponent AddTerminalPin(FTObject.SymbolType connector_type, double dx, double dy, double rot, double line_width, Color color, FTComponent parent)
         {
             try
             {

@@ -302,7 +302,7 @@ public partial class FTCircuit
 	/// candidate whose potential occurs on more than one tri-connector is dropped. Returns null on
 	/// failure.
 	/// </summary>
-	public FTComponent[] GetPotentialTriConnectors(FTObject._c2f4_ type, bool only_free, long exclude_id, FTProject prj)
+	public FTComponent[] GetPotentialTriConnectors(FTObject.SymbolType type, bool only_free, long exclude_id, FTProject prj)
 	{
 		try
 		{
@@ -342,7 +342,7 @@ public partial class FTCircuit
 
 					try
 					{
-						if (type == FTObject._c2f4_.NA
+						if (type == FTObject.SymbolType.NA
 							|| val3.GetTriConType() == type
 							|| !string.IsNullOrEmpty(text)
 								&& text == val3.GetPropertyValue(FTConst.Potential))
@@ -373,7 +373,7 @@ public partial class FTCircuit
 					}
 				}
 				// With no filter and no type, the count step is skipped entirely.
-				if (!only_free && type == FTObject._c2f4_.NA)
+				if (!only_free && type == FTObject.SymbolType.NA)
 				{
 					return val.ToArray();
 				}
@@ -546,7 +546,7 @@ public partial class FTCircuit
 					// Fetched lazily once and then reused for all terminals through the parameter.
 					if (pot_tri_cons == null)
 					{
-						pot_tri_cons = circ.GetPotentialTriConnectors(FTObject._c2f4_.NA, false, -1L, prj);
+						pot_tri_cons = circ.GetPotentialTriConnectors(FTObject.SymbolType.NA, false, -1L, prj);
 					}
 					if (pot_tri_cons != null)
 					{

@@ -59,7 +59,7 @@ namespace GalriVia
               comp_connectors = new List<FTConnector>();
               if (selected_connectors != null)
                 foreach (var selected_con in selected_connectors) {
-                  if (selected_con._f28db_ == FTObject._c2f4_.Electric) comp_connectors.Add(selected_con);
+                  if (selected_con._f28db_ == FTObject.SymbolType.Electric) comp_connectors.Add(selected_con);
               }
             }
 
@@ -273,7 +273,7 @@ namespace GalriVia
           // vertical connecting of components connectors
           foreach (FTComponent c in this.Components)
             foreach (FTConnector c2 in c._f3a5f_())
-              if ((pneu_ver && c2._f28db_ == FTObject._c2f4_.Pneumatic) || (el_ver && c2._f28db_ == FTObject._c2f4_.Electric) || (el_ver && c2._f28db_ == FTObject._c2f4_.ElectricSinglePole) || (hyd_ver && c2._f28db_ == FTObject._c2f4_.Hydraulic) || (digi_ver && c2._f28db_ == FTObject._c2f4_.Digital) || (gr_ver && c2._f28db_ == FTObject._c2f4_.Grafcet)) {
+              if ((pneu_ver && c2._f28db_ == FTObject.SymbolType.Pneumatic) || (el_ver && c2._f28db_ == FTObject.SymbolType.Electric) || (el_ver && c2._f28db_ == FTObject.SymbolType.ElectricSinglePole) || (hyd_ver && c2._f28db_ == FTObject.SymbolType.Hydraulic) || (digi_ver && c2._f28db_ == FTObject.SymbolType.Digital) || (gr_ver && c2._f28db_ == FTObject.SymbolType.Grafcet)) {
                 // we need more accuratly distiguish connectors in different groups - in fact the definition of a group is
                 // not accurate enough - connectors from different components may appear in the same group by e.g. 0.2 pixels
                 int x = (int)Math.Round(c2.Center.X);
@@ -396,7 +396,7 @@ namespace GalriVia
           // horizontal connecting of components connectors
           foreach (FTComponent c in this.Components)
             foreach (FTConnector c2 in c._f3a5f_())
-              if ((pneu_hor && c2._f28db_ == FTObject._c2f4_.Pneumatic) || (el_hor && c2._f28db_ == FTObject._c2f4_.Electric) || (el_hor && c2._f28db_ == FTObject._c2f4_.ElectricSinglePole) || (hyd_hor && c2._f28db_ == FTObject._c2f4_.Hydraulic) || (digi_hor && c2._f28db_ == FTObject._c2f4_.Digital) || (gr_hor && c2._f28db_ == FTObject._c2f4_.Grafcet)) {
+              if ((pneu_hor && c2._f28db_ == FTObject.SymbolType.Pneumatic) || (el_hor && c2._f28db_ == FTObject.SymbolType.Electric) || (el_hor && c2._f28db_ == FTObject.SymbolType.ElectricSinglePole) || (hyd_hor && c2._f28db_ == FTObject.SymbolType.Hydraulic) || (digi_hor && c2._f28db_ == FTObject.SymbolType.Digital) || (gr_hor && c2._f28db_ == FTObject.SymbolType.Grafcet)) {
                 // we need more accuratly distiguish connectors in different groups - in fact the definition of a group is
                 // not accurate enough - connectors from different components may appear in the same group by e.g. 0.2 pixels
                 int y = (int)Math.Round(c2.Center.Y);
@@ -656,7 +656,7 @@ namespace GalriVia
                   // Potential tri-cons are fetched once on first need and then reused for every
                   // following connector and component in this call.
                   if (pot_tri_cons == null)
-                    pot_tri_cons = circ._f19c6_(FTObject._c2f4_.NA, false, -1, prj); // potential tri-cons
+                    pot_tri_cons = circ._f19c6_(FTObject.SymbolType.NA, false, -1, prj); // potential tri-cons
 
                   // find all the connectors using 'additional rules'
                   if (pot_tri_cons != null) {

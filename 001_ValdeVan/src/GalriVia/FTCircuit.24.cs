@@ -25,11 +25,11 @@ namespace GalriVia
                 {
                     return true;
                 }
-                if(con1._f28db_ == FTObject._c2f4_.ElectricLabel && con2._f28db_ == FTObject._c2f4_.ElectricSinglePole)
+                if(con1._f28db_ == FTObject.SymbolType.ElectricLabel && con2._f28db_ == FTObject.SymbolType.ElectricSinglePole)
                 {
                     return true;
                 }
-                if(con1._f28db_ == FTObject._c2f4_.ElectricSinglePole && con2._f28db_ == FTObject._c2f4_.ElectricLabel)
+                if(con1._f28db_ == FTObject.SymbolType.ElectricSinglePole && con2._f28db_ == FTObject.SymbolType.ElectricLabel)
                 {
                     return true;
                 }
@@ -481,7 +481,7 @@ namespace GalriVia
                             // lines, because the parameter itself is reassigned.
                             if (pot_tri_cons == null)
                             {
-                                pot_tri_cons = circ._f19c6_(FTObject._c2f4_.NA, false, -1L, prj);
+                                pot_tri_cons = circ._f19c6_(FTObject.SymbolType.NA, false, -1L, prj);
                             }
 
                             if (pot_tri_cons != null)

@@ -82,7 +82,7 @@ namespace GalriVia
                         if (con.GraphProps.visible && con.connection == null &&
                           c._f358f_ != ObjectType._e164_)
                         {
-                            if (con._f28db_ == _c2f4_.Pneumatic || con._f28db_ == _c2f4_.Hydraulic)
+                            if (con._f28db_ == SymbolType.Pneumatic || con._f28db_ == SymbolType.Hydraulic)
                             {
                                 List<FTConnector> conlist;
                                 if (cons_org.ContainsKey(csp))
@@ -94,7 +94,7 @@ namespace GalriVia
                                 }
                                 conlist.Add(con);
                             }
-                            else if (con._f28db_ == _c2f4_.Electric || con._f28db_ == _c2f4_.ElectricSinglePole || con._f28db_ == _c2f4_.Digital)
+                            else if (con._f28db_ == SymbolType.Electric || con._f28db_ == SymbolType.ElectricSinglePole || con._f28db_ == SymbolType.Digital)
                             {
                                 if (!cons_elec.ContainsKey(csp))
                                     cons_elec.Add(csp, new List<FTConnector>());
@@ -165,7 +165,7 @@ namespace GalriVia
                             if (con.GraphProps.visible && con.connection == null &&
                               c._f358f_ != ObjectType._e164_)
                             {
-                                if (con._f28db_ == _c2f4_.Pneumatic || con._f28db_ == _c2f4_.Hydraulic)
+                                if (con._f28db_ == SymbolType.Pneumatic || con._f28db_ == SymbolType.Hydraulic)
                                 {
                                     // Active, but not connected, pneumatic check.
                                     if (con._f3a9d_ || (con._f3a98_ != null && !con._f3a98_._f3a7f_))
@@ -194,9 +194,9 @@ namespace GalriVia
                                     }
                                     if (!OK)
                                     {
-                                        if (warnings._f3276_._f326a_ && con._f28db_ == _c2f4_.Pneumatic)
+                                        if (warnings._f3276_._f326a_ && con._f28db_ == SymbolType.Pneumatic)
                                             con.GraphProps._f352f_(warnings._f3276_._f326e_);
-                                        if (warnings._f3277_._f326a_ && con._f28db_ == _c2f4_.Hydraulic)
+                                        if (warnings._f3277_._f326a_ && con._f28db_ == SymbolType.Hydraulic)
                                             con.GraphProps._f352f_(warnings._f3277_._f326e_);
                                     }
                                 }
@@ -212,7 +212,7 @@ namespace GalriVia
                                 // Electric leads are looked up in cons_elec, which groups the
                                 // unconnected electric, single pole and digital connectors by
                                 // their rounded point.
-                                if (con._f28db_ == _c2f4_.Electric || con._f28db_ == _c2f4_.ElectricSinglePole || con._f28db_ == _c2f4_.Digital)
+                                if (con._f28db_ == SymbolType.Electric || con._f28db_ == SymbolType.ElectricSinglePole || con._f28db_ == SymbolType.Digital)
                                 {
                                     Point csp = gid_org[con.ID];
                                     bool OK = false;
@@ -234,13 +234,13 @@ namespace GalriVia
                                     }
                                     if (!OK)
                                     {
-                                        if (warnings._f3278_._f326a_ && con._f28db_ == _c2f4_.Electric)
+                                        if (warnings._f3278_._f326a_ && con._f28db_ == SymbolType.Electric)
                                             con.GraphProps._f352f_(warnings._f3278_._f326e_);
                                         // Single pole connectors use the same warning setting and
                                         // flag as normal electric ones.
-                                        if (warnings._f3278_._f326a_ && con._f28db_ == _c2f4_.ElectricSinglePole)
+                                        if (warnings._f3278_._f326a_ && con._f28db_ == SymbolType.ElectricSinglePole)
                                             con.GraphProps._f352f_(warnings._f3278_._f326e_);
-                                        if (warnings._f3279_._f326a_ && con._f28db_ == _c2f4_.Digital)
+                                        if (warnings._f3279_._f326a_ && con._f28db_ == SymbolType.Digital)
                                             con.GraphProps._f352f_(warnings._f3279_._f326e_);
                                     }
                                 }

@@ -630,13 +630,13 @@ namespace GalriVia
                 // The reference parts are stored in static fields and built once, using the _fecf_
                 // from the first call. A part that fails to build stays null, and its type is then
                 // never matched.
-                if (_f32cb_ == null) _f32cb_ = _f32e8_(1, FTConnector._f3a9b_.BlindPlug, FTObject._c2f4_.NA, _fecf_, false);
-                if (_f32cc_ == null) _f32cc_ = _f32e8_(1, FTConnector._f3a9b_._e1cf_, FTObject._c2f4_.NA, _fecf_, false);
-                if (_f32cd_ == null) _f32cd_ = _f32e8_(1, FTConnector._f3a9b_.Silencer, FTObject._c2f4_.NA, _fecf_, false);
-                if (_f32ce_ == null) _f32ce_ = _f32e8_(1, FTConnector._f3a9b_._e1d0_, FTObject._c2f4_.NA, _fecf_, false);
-                if (_f32cf_ == null) _f32cf_ = _f32e8_(1, FTConnector._f3a9b_._e1d1_, FTObject._c2f4_.NA, _fecf_, false);
-                if (_f32d0_ == null) _f32d0_ = _f32e8_(1, FTConnector._f3a9b_.Fitting, FTObject._c2f4_.NA, _fecf_, false);
-                if (_f32d1_ == null) _f32d1_ = _f32e8_(1, FTConnector._f3a9b_._f33ae_, FTObject._c2f4_.NA, _fecf_, false);
+                if (_f32cb_ == null) _f32cb_ = _f32e8_(1, FTConnector._f3a9b_.BlindPlug, FTObject.SymbolType.NA, _fecf_, false);
+                if (_f32cc_ == null) _f32cc_ = _f32e8_(1, FTConnector._f3a9b_._e1cf_, FTObject.SymbolType.NA, _fecf_, false);
+                if (_f32cd_ == null) _f32cd_ = _f32e8_(1, FTConnector._f3a9b_.Silencer, FTObject.SymbolType.NA, _fecf_, false);
+                if (_f32ce_ == null) _f32ce_ = _f32e8_(1, FTConnector._f3a9b_._e1d0_, FTObject.SymbolType.NA, _fecf_, false);
+                if (_f32cf_ == null) _f32cf_ = _f32e8_(1, FTConnector._f3a9b_._e1d1_, FTObject.SymbolType.NA, _fecf_, false);
+                if (_f32d0_ == null) _f32d0_ = _f32e8_(1, FTConnector._f3a9b_.Fitting, FTObject.SymbolType.NA, _fecf_, false);
+                if (_f32d1_ == null) _f32d1_ = _f32e8_(1, FTConnector._f3a9b_._f33ae_, FTObject.SymbolType.NA, _fecf_, false);
             }
             catch { }
             try
@@ -773,7 +773,7 @@ namespace GalriVia
                         {
                             // As written, this takes visible pneumatic ports and every hydraulic
                             // port, whether visible or not.
-                            if ((f3.GraphProps.visible && f3._f28db_ == FTObject._c2f4_.Pneumatic || f3._f28db_ == FTObject._c2f4_.Hydraulic))
+                            if ((f3.GraphProps.visible && f3._f28db_ == FTObject.SymbolType.Pneumatic || f3._f28db_ == FTObject.SymbolType.Hydraulic))
                             {
                                 FTComponent.ComponentGraphics.LayerInfo._s2d_ graphic = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
 

@@ -337,7 +337,7 @@ namespace GalriVia
 		/// Claims the nearest text for each connector whose type is not in export_types, then hands
 		/// each layer the list of texts it claimed. A layer with no claims gets an empty list.
 		/// </summary>
-		public static void _f32dd_( FTComponent comp , List<FTObject._c2f4_> export_types , bool explicit_link )
+		public static void _f32dd_( FTComponent comp , List<FTObject.SymbolType> export_types , bool explicit_link )
 		{
 
 			List<FTConnector> cons = new List<FTConnector>();

@@ -15,7 +15,7 @@ namespace GalriVia
 		/// template if one exists, and otherwise draws the symbol from primitives. Any exception
 		/// while cloning is swallowed, so a failing template falls back to the drawn symbol.
 		/// </summary>
-		public static FTComponent _f32e8_(int layer, FTConnector._f3a9b_ type, FTObject._c2f4_ _f28db_, double _fecf_, bool create_connector_pin)
+		public static FTComponent _f32e8_(int layer, FTConnector._f3a9b_ type, FTObject.SymbolType _f28db_, double _fecf_, bool create_connector_pin)
 		{
 			FTComponent comp = null;
 
@@ -260,7 +260,7 @@ namespace GalriVia
 					comp.GraphProps.layer = layer;
 
 					// With an unspecified medium, the symbol is created without any connector.
-					if (_f28db_ != FTObject._c2f4_.Unspecified)
+					if (_f28db_ != FTObject.SymbolType.Unspecified)
 					{
 						FTConnector c = new FTConnector(_f28db_);
 						{
@@ -294,9 +294,9 @@ namespace GalriVia
 						break;
 
 					default:
-						if (_f28db_ == FTObject._c2f4_.Pneumatic)
+						if (_f28db_ == FTObject.SymbolType.Pneumatic)
 							comp._f34d1_.MoName = "Pneu.Supply.Silencer";
-						if (_f28db_ == FTObject._c2f4_.Hydraulic)
+						if (_f28db_ == FTObject.SymbolType.Hydraulic)
 							comp._f34d1_.MoName = "Hyd.Supply.Silencer";
 						break;
 				}
@@ -305,7 +305,7 @@ namespace GalriVia
 				// whatever name the template or constructor gave it.
 				if (type == FTConnector._f3a9b_._f33ae_)
                 {
-                    if (_f28db_ == FTObject._c2f4_.Pneumatic)
+                    if (_f28db_ == FTObject.SymbolType.Pneumatic)
                         comp._f34d1_.MoName = "Pneu.Supply.AirSupply";
                 }
 
@@ -330,29 +330,29 @@ namespace GalriVia
 
 		public static Dictionary<FTConnector._f3a9b_, FTComponent> CreatePneuTerminators( double _fecf_ )
 		{
-            FTComponent vent = _f32e8_(1, FTConnector._f3a9b_._e1d2_, FTObject._c2f4_.Pneumatic, _fecf_, false);
+            FTComponent vent = _f32e8_(1, FTConnector._f3a9b_._e1d2_, FTObject.SymbolType.Pneumatic, _fecf_, false);
             // Both properties get the same value per symbol type: 0.30 for vents and blind plugs,
             // 0.60 for plugs and 0.70 for silencers. Filters, separators, fittings and supplies
             // keep their defaults.
             vent.GraphProps._f247_ = vent.GraphProps._f248_ = 0.30;
 
-            FTComponent blindplug = _f32e8_(1, FTConnector._f3a9b_.BlindPlug, FTObject._c2f4_.Pneumatic, _fecf_, false);
+            FTComponent blindplug = _f32e8_(1, FTConnector._f3a9b_.BlindPlug, FTObject.SymbolType.Pneumatic, _fecf_, false);
             blindplug.GraphProps._f247_ = blindplug.GraphProps._f248_ = 0.30;
 
             // The plug is the only terminator built with the connector-pin variant.
-            FTComponent plug = _f32e8_(1, FTConnector._f3a9b_._e1cf_, FTObject._c2f4_.Pneumatic, _fecf_, true);
+            FTComponent plug = _f32e8_(1, FTConnector._f3a9b_._e1cf_, FTObject.SymbolType.Pneumatic, _fecf_, true);
             plug.GraphProps._f247_ = plug.GraphProps._f248_ = 0.60;
 
-            FTComponent silencer = _f32e8_(1, FTConnector._f3a9b_.Silencer, FTObject._c2f4_.Pneumatic, _fecf_, false);
+            FTComponent silencer = _f32e8_(1, FTConnector._f3a9b_.Silencer, FTObject.SymbolType.Pneumatic, _fecf_, false);
             silencer.GraphProps._f247_ = silencer.GraphProps._f248_ = 0.70;
 
-            FTComponent filter = _f32e8_(1, FTConnector._f3a9b_._e1d0_, FTObject._c2f4_.Pneumatic, _fecf_, false);
+            FTComponent filter = _f32e8_(1, FTConnector._f3a9b_._e1d0_, FTObject.SymbolType.Pneumatic, _fecf_, false);
 
-            FTComponent separator = _f32e8_(1, FTConnector._f3a9b_._e1d1_, FTObject._c2f4_.Pneumatic, _fecf_, false);
+            FTComponent separator = _f32e8_(1, FTConnector._f3a9b_._e1d1_, FTObject.SymbolType.Pneumatic, _fecf_, false);
 
-            FTComponent fitting = _f32e8_(1, FTConnector._f3a9b_.Fitting, FTObject._c2f4_.Pneumatic, _fecf_, false);
+            FTComponent fitting = _f32e8_(1, FTConnector._f3a9b_.Fitting, FTObject.SymbolType.Pneumatic, _fecf_, false);
 
-			FTComponent supply = _f32e8_(1, FTConnector._f3a9b_._f33ae_, FTObject._c2f4_.Pneumatic, _fecf_, false);
+			FTComponent supply = _f32e8_(1, FTConnector._f3a9b_._f33ae_, FTObject.SymbolType.Pneumatic, _fecf_, false);
 
 			return new Dictionary<FTConnector._f3a9b_, FTComponent>() 
 			{
@@ -373,7 +373,7 @@ namespace GalriVia
 		/// </summary>
 		public static Dictionary<FTConnector._f3a9b_, FTComponent> CreateHydTerminators(double _fecf_)
 		{
-			FTComponent blindplug = _f32e8_(1, FTConnector._f3a9b_.BlindPlug, FTObject._c2f4_.Hydraulic, _fecf_, false);
+			FTComponent blindplug = _f32e8_(1, FTConnector._f3a9b_.BlindPlug, FTObject.SymbolType.Hydraulic, _fecf_, false);
 	        blindplug.GraphProps._f247_ = blindplug.GraphProps._f248_ = 0.30;
 
 			return new Dictionary<FTConnector._f3a9b_, FTComponent>()

@@ -15,7 +15,7 @@ namespace GalriVia
 		/// Builds a 12x12 junction centred on (cx, cy) with four connectors of size 10x10 at local
 		/// (0,0). For example, a centre of (100, 50) gives an origin of (94, 44).
 		/// </summary>
-		public FTComponent CreateTriConComp(FTObject._c2f4_ objectKind, double cx, double cy, FTComponent.ComponentGraphics.TriConStyle style, bool withMarker, FTComponent parentComponent)
+		public FTComponent CreateTriConComp(FTObject.SymbolType objectKind, double cx, double cy, FTComponent.ComponentGraphics.TriConStyle style, bool withMarker, FTComponent parentComponent)
 		{
 		    FTComponent tricomp = new FTComponent(FTObject.ObjectType._e164_, parentComponent, true);
 		    tricomp.GraphProps._f22f3_ = style;
@@ -56,7 +56,7 @@ namespace GalriVia
 		    return tricomp;
 		}
 
-		public FTComponent CreateTriConComp(FTObject._c2f4_ objectKind, PointD center, FTComponent.ComponentGraphics.TriConStyle style, bool withMarker, FTComponent parentComponent)
+		public FTComponent CreateTriConComp(FTObject.SymbolType objectKind, PointD center, FTComponent.ComponentGraphics.TriConStyle style, bool withMarker, FTComponent parentComponent)
 		{
 			return CreateTriConComp(objectKind, center.X, center.Y, style, withMarker, parentComponent);
 		}
@@ -898,17 +898,17 @@ namespace GalriVia
 	                {
 	                    if (component._f34d1_ != null && component._f34d1_.Parameter != null)
 	                    {
-	                        foreach (FTKB._c1ec_._c21c_ dkb in component._f34d1_.Parameter.Values)
+	                        foreach (FTKB.KBClass.FTParameter dkb in component._f34d1_.Parameter.Values)
 	                        {
 	                            // The controller itself may contribute both _e1e5_ and State
 	                            // entries when only parameters are wanted. Other components may
 	                            // contribute only _e1e5_, or only State when _f35c3_ is set.
 	                            if (component.ID == requestUidFrom)
 	                            {
-	                                if (only_parameters && dkb._f3da1_ != FTKB._c1ec_._c21c_._f3da0_._e1e5_ && dkb._f3da1_ != FTKB._c1ec_._c21c_._f3da0_.State)
+	                                if (only_parameters && dkb._f3da1_ != FTKB.KBClass.FTParameter._f3da0_._e1e5_ && dkb._f3da1_ != FTKB.KBClass.FTParameter._f3da0_.State)
 	                                    continue;
 	                            }
-	                            else if ((!component._f35c3_ && only_parameters && dkb._f3da1_ != FTKB._c1ec_._c21c_._f3da0_._e1e5_) || (component._f35c3_ && only_parameters && dkb._f3da1_ != FTKB._c1ec_._c21c_._f3da0_.State))
+	                            else if ((!component._f35c3_ && only_parameters && dkb._f3da1_ != FTKB.KBClass.FTParameter._f3da0_._e1e5_) || (component._f35c3_ && only_parameters && dkb._f3da1_ != FTKB.KBClass.FTParameter._f3da0_.State))
 	                                continue;
 	                            // Entries with no _f66e_ or with _f1574_ outside 1..layer are
 	                            // skipped. With layer 1 only level-1 entries pass, and extended

@@ -143,7 +143,7 @@ namespace GalriVia
             private set;
         } = null;
 
-        public static FTObject._c2f4_ CurrentObjectKind = FTObject._c2f4_.NA;
+        public static FTObject.SymbolType CurrentObjectKind = FTObject.SymbolType.NA;
 
         public static bool GlobalFlag = false;
 
@@ -1183,10 +1183,10 @@ namespace GalriVia
 
 
                     [XmlIgnore]
-                    public FTKB._c1ec_._c21c_ param;
+                    public FTKB.KBClass.FTParameter param;
 
                     [XmlIgnore]
-                    public FTKB._c1ec_._c21c_.ValueRecorder ParamType
+                    public FTKB.KBClass.FTParameter.ValueRecorder ParamType
                     {
                         get
                         {
@@ -1493,7 +1493,7 @@ namespace GalriVia
                         // out.
                         for (int order = 0; order < comp._f34d1_.Parameter.Values.Count; order++)
                         {
-                            foreach (FTKB._c1ec_._c21c_ xx in comp._f34d1_.Parameter.Values)
+                            foreach (FTKB.KBClass.FTParameter xx in comp._f34d1_.Parameter.Values)
                             {
                                 if (xx._f3da7_ != order)
                                 {

@@ -683,7 +683,7 @@ public partial class FTCircuit
     return _f2f19_[level]._f2f14_;
   }
 
-  public string _f2f25_(FTObject._c2f4_ domain, int n)
+  public string _f2f25_(FTObject.SymbolType domain, int n)
   {
     // Always returns null, whatever the domain or index.
     return null;
@@ -808,7 +808,7 @@ public partial class FTCircuit
           {
             foreach(var con in comp.GetAllConnectors(cons))
             {
-              if(con._f28db_ == FTObject._c2f4_.Rotational) { return true; }
+              if(con._f28db_ == FTObject.SymbolType.Rotational) { return true; }
             }
           }
         }
@@ -831,7 +831,7 @@ public partial class FTCircuit
           {
             foreach(var con in comp.GetAllConnectors(cons))
             {
-              if(con._f28db_ == FTObject._c2f4_.Electric) { return true; }
+              if(con._f28db_ == FTObject.SymbolType.Electric) { return true; }
             }
           }
         }

@@ -30,7 +30,7 @@ namespace GalriVia
 
         /// <summary>Line properties copied by the format brush (_f2ff5_) for the next lines.</summary>
         public static FTLine _f2ff2_;
-        public static FTObject._c2f4_ _f2ff3_;
+        public static FTObject.SymbolType _f2ff3_;
         public static bool _f2ff4_;
         public static FTCircuit._f2ff1_ _f88a_;
 
@@ -68,7 +68,7 @@ namespace GalriVia
         public FTTreeNode _f2ef7_(FTProject prj) { return GetInheritedFormatPage(prj); }
         public DesignationFormat _f2ef8_(FTProject prj) { return GetDesignationFormat(prj); }
         public bool _f2ecd_(SharedResources._c19f_ translations, FTProject prj) { return UpdateTranslation(translations, prj); }
-        public FTComponent[] _f19c6_(FTObject._c2f4_ type, bool only_free, long exclude_id, FTProject prj) { return GetPotentialTriConnectors(type, only_free, exclude_id, prj); }
+        public FTComponent[] _f19c6_(FTObject.SymbolType type, bool only_free, long exclude_id, FTProject prj) { return GetPotentialTriConnectors(type, only_free, exclude_id, prj); }
         // As FTTreeNode's getters of the same names: _f30a5_ the terminal strips, _f30a7_ the cable bundles (_e16b_).
         public FTComponent[] _f30a5_() { return GetTerminalStrips(); }
         public FTComponent[] _f30a7_() { return GetHarnesses(); }

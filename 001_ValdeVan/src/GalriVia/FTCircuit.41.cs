@@ -22,7 +22,7 @@ namespace GalriVia
         public static string GetComponentLocation(FTProject prj, FTCircuit display_circ, FTComponent comp, bool checkPageSuppression, Dictionary<long, FTCircuit> componentCircuits) { return FormatReferenceText(prj, display_circ, comp, checkPageSuppression, componentCircuits); }
         /// <summary>The page's own sheet name, which FTLine.cs passes as the source sheet.</summary>
         public string source_id { get { return _f2e30_; } set { _f2e30_ = value; } }
-        public FTComponent _f2e20_(FTObject._c2f4_ connector_type, double dx, double dy, double rot, double line_width, Color color, FTComponent parent) { return AddTerminalPin(connector_type, dx, dy, rot, line_width, color, parent); }
+        public FTComponent _f2e20_(FTObject.SymbolType connector_type, double dx, double dy, double rot, double line_width, Color color, FTComponent parent) { return AddTerminalPin(connector_type, dx, dy, rot, line_width, color, parent); }
         public DesignationFormat GetActiveDesignationFormat(FTProject prj) { return GetDesignationFormat(prj); }
 
         public static bool IsComponentAllowedInSelectionResult(FTObject obj, _f2dca_ type, bool SelectionActiverLayerOnly, int active_layer)
@@ -71,8 +71,8 @@ namespace GalriVia
         public FTCircuit _f2e08_(string strip_name, FTComponent term, FTProject prj, bool auto_designation, string designation_pattern, int show_designation, int show_strip_label, int show_level, List<FTCircuit> changed_circuits) { return AssignTerminalToStrip(strip_name, term, prj, auto_designation, designation_pattern, show_designation, show_strip_label, show_level, changed_circuits); }
         public static int _f2e23_(FTProject prj, FTCircuit circ, string selected_designation, long tsd_id, List<string> designations) { return GetTerminalStripDesignations(prj, circ, selected_designation, tsd_id, designations); }
         public static int _f2e27_(FTProject prj, FTCircuit circ, string selected_designation, List<string> designations) { return GetUniqueTerminalStripDesignations(prj, circ, selected_designation, designations); }
-        public FTComponent _f331c_(FTObject._c2f4_ objectKind, double cx, double cy, FTComponent.ComponentGraphics.TriConStyle style, bool withMarker, FTComponent parentComponent) { return CreateTriConComp(objectKind, cx, cy, style, withMarker, parentComponent); }
-        public FTComponent _f331c_(FTObject._c2f4_ objectKind, PointD center, FTComponent.ComponentGraphics.TriConStyle style, bool withMarker, FTComponent parentComponent) { return CreateTriConComp(objectKind, center, style, withMarker, parentComponent); }
+        public FTComponent _f331c_(FTObject.SymbolType objectKind, double cx, double cy, FTComponent.ComponentGraphics.TriConStyle style, bool withMarker, FTComponent parentComponent) { return CreateTriConComp(objectKind, cx, cy, style, withMarker, parentComponent); }
+        public FTComponent _f331c_(FTObject.SymbolType objectKind, PointD center, FTComponent.ComponentGraphics.TriConStyle style, bool withMarker, FTComponent parentComponent) { return CreateTriConComp(objectKind, center, style, withMarker, parentComponent); }
         public void _f331d_(FTObject obj, System.Windows.Forms.DataGridView grid, int placement, FTProject prj) { ApplyUserAttributes(obj, grid, placement, prj); }
         public void _f331f_(FTObject obj, System.Windows.Forms.DataGridView grid, int placement, FTProject prj) { ApplyAutoAttributes(obj, grid, placement, prj); }
 

@@ -33,7 +33,7 @@ namespace GalriVia
 
         /// <summary>The terminal of the knowledge base that connector n of a new part of the given domain is bound to
         /// (FTCircuit.9.cs convert_line_to_end; FTCircuit.33.cs binds tri connectors the same way through _f2f25_).</summary>
-        public string FindConnectorIndex(FTObject._c2f4_ domain, int n) { return _f2f25_(domain, n); }
+        public string FindConnectorIndex(FTObject.SymbolType domain, int n) { return _f2f25_(domain, n); }
 
         // FTCircuits.cs (UpdateTextLinks, written against another version) calls its steps under other names. Each is
         // joined to the member of this model that takes the same arguments and does that step:

@@ -64,7 +64,7 @@ namespace GalriVia
 				if(Components != null) {
 					if((kb != null) && kb._f3e3b_) {
 						foreach(FTComponent comp in Components) {
-							FTKB._c1ec_ kr = kb._f3e2e_(comp);
+							FTKB.KBClass kr = kb._f3e2e_(comp);
 							if(kr != null) {
 								if(kr._f3d29_ > level) {
 									level = kr._f3d29_;
@@ -88,7 +88,7 @@ namespace GalriVia
 					if(Components != null) {
 						foreach(FTComponent com in Components) {
 							foreach(FTConnector conn in com.GetAllConnectors()) {
-								if(conn._f28db_ == FTObject._c2f4_.ElectricSinglePole) {
+								if(conn._f28db_ == FTObject.SymbolType.ElectricSinglePole) {
 									return(true);
 								}
 							}
@@ -105,7 +105,7 @@ namespace GalriVia
 					if(Components != null) {
 						foreach(FTComponent com in Components) {
 							foreach(FTConnector conn in com.GetAllConnectors()) {
-								if(conn._f28db_ == FTObject._c2f4_.ContactConnection) {
+								if(conn._f28db_ == FTObject.SymbolType.ContactConnection) {
 									return(true);
 								}
 							}

@@ -279,7 +279,7 @@ namespace GalriVia {
             FTComponent smallcomp = new FTComponent(FTObject.ObjectType.NA);
             smallcomp.GraphProps._f3646_("default");
             smallcomp.GraphProps.Layers[0].connector = new FTConnector[1];
-            FTConnector con = smallcomp.GraphProps.Layers[0].connector[0] = new FTConnector(FTObject._c2f4_.NA);
+            FTConnector con = smallcomp.GraphProps.Layers[0].connector[0] = new FTConnector(FTObject.SymbolType.NA);
             con.component = smallcomp;
             con.layer = smallcomp.GraphProps.Layers[0];
             con.GraphProps.cOrigin = new PointD(0, 0);

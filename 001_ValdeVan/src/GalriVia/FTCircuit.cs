@@ -201,7 +201,7 @@ namespace GalriVia {
                             return false;
                         }
                         // Mechanical connectors never pass, whatever the filter.
-                        if (conn._f28db_ == FTObject._c2f4_.Mechanical) {
+                        if (conn._f28db_ == FTObject.SymbolType.Mechanical) {
                             return false;
                         }
                         if (SelectionActiverLayerOnly && active_layer != conn.component.GraphProps.layer) {
@@ -305,7 +305,7 @@ namespace GalriVia {
                         return false;
                     }
                 }
-                if (con._f28db_ == FTObject._c2f4_.Pneumatic || con._f28db_ == FTObject._c2f4_.Hydraulic) {
+                if (con._f28db_ == FTObject.SymbolType.Pneumatic || con._f28db_ == FTObject.SymbolType.Hydraulic) {
                     FTComponent new_comp = _f32e8_(1, term_type, con._f28db_, _fecf_, false);
                     con._f3aa7_(new_comp, Components, _f2fd5_(prj), null, null);
                     // The position and the old fitting are read before anything is deleted, so
@@ -755,7 +755,7 @@ namespace GalriVia {
                 foreach (var comp in Components) {
                     System.Collections.Generic.List<FTConnector> mechanical = new System.Collections.Generic.List<FTConnector>();
                     foreach (FTConnector conn in comp.GetAllConnectors(all_connectors)) {
-                        if (conn._f28db_ == FTObject._c2f4_.Mechanical) {
+                        if (conn._f28db_ == FTObject.SymbolType.Mechanical) {
                             mechanical.Add(conn);
                         }
                     }

@@ -13,13 +13,13 @@ namespace GalriVia
         public static bool _f4068_(string str) { return SkipComponentForComparison(str); }
         public static string _f4069_(string label) { return CreateUniqueLabel(label); }
         public static bool _f4070_(FTCircuit.DrawingLayerSet p1, FTCircuit.DrawingLayerSet p2, bool compare_inherit, bool compare_default_layer) { return SymbolGraphPropsEqual(p1, p2, compare_inherit, compare_default_layer); }
-        public static bool _f4072_(FTComponent.ComponentGraphics.LayerInfo._c1b4_ c1, FTComponent.ComponentGraphics.LayerInfo._c1b4_ c2) { return FillPatternsEqual(c1, c2); }
+        public static bool _f4072_(FTComponent.ComponentGraphics.LayerInfo.HatchFillOptions c1, FTComponent.ComponentGraphics.LayerInfo.HatchFillOptions c2) { return FillPatternsEqual(c1, c2); }
         public static bool _f4075_(PageDivisionData pd1, PageDivisionData pd2) { return SymbolPageFramesEqual(pd1, pd2); }
         /// <summary>The sortable form of a label (its number padded), as _f4069_.</summary>
         public static string NaturalKey(string label) { return CreateUniqueLabel(label); }
 
         /// <summary>NaturalComparer under the program's name.</summary>
-        public static class _c238_
+        public static class NaturalStringOrder
         {
             public static int Compare(string x, string y) { return NaturalComparer.Compare(x, y); }
         }

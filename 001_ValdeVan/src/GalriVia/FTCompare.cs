@@ -339,7 +339,7 @@ namespace GalriVia
 	    { }
 	    return false;
 	}
-	public static bool FillPatternsEqual(FTComponent.ComponentGraphics.LayerInfo._c1b4_ c1, FTComponent.ComponentGraphics.LayerInfo._c1b4_ c2)
+	public static bool FillPatternsEqual(FTComponent.ComponentGraphics.LayerInfo.HatchFillOptions c1, FTComponent.ComponentGraphics.LayerInfo.HatchFillOptions c2)
 	{
 	    if (c1 == c2)
 		return true;

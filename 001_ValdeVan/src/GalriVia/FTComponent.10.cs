@@ -707,7 +707,7 @@ namespace GalriVia
                                 || kb_param.popup == "wheel"
                                 || kb_param.popup == "scope")
                             {
-                                if (kb_param is FTKB._c1ec_.FTParameterReal)
+                                if (kb_param is FTKB.KBClass.FTParameterReal)
                                 {
                                     if (!this._f34d1_.Parameter.ContainsKey("use_F_const")
                                         || this._f34d1_._f395d_("use_F_const"))
@@ -1412,7 +1412,7 @@ namespace GalriVia
             }
         }
 
-        public int CountConnectors(FTObject._c2f4_ connector_type)
+        public int CountConnectors(FTObject.SymbolType connector_type)
         {
             int count = 0;
             foreach (var conn in this.GetAllConnectors())

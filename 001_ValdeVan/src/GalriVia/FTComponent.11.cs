@@ -1003,7 +1003,7 @@ namespace GalriVia
             return new List<FTConnector>();
         }
 
-        public FTComponent._c2f4_ GetFirstConnectorType()
+        public FTComponent.SymbolType GetFirstConnectorType()
         {
             FTConnector[] cons = this.GetAllConnectors();
             for (int i = 0; i < cons.Length; i++)
@@ -1011,7 +1011,7 @@ namespace GalriVia
                 return (cons[i]._f28db_);
             }
 
-            return FTComponent._c2f4_.NA;
+            return FTComponent.SymbolType.NA;
         }
 
 
@@ -1242,7 +1242,7 @@ namespace GalriVia
         {
             foreach (FTConnector con in this.GetAllConnectors())
             {
-                if (con._f3a98_ == null && con.GraphProps.visible == false && con._f28db_ == FTComponent._c2f4_.ElectricLabel)
+                if (con._f3a98_ == null && con.GraphProps.visible == false && con._f28db_ == FTComponent.SymbolType.ElectricLabel)
                 {
                     return con;
                 }
@@ -1304,7 +1304,7 @@ namespace GalriVia
 
                 foreach (FTConnector con in this.GetAllConnectors())
                 {
-                    if (con._f28db_ == FTComponent._c2f4_.ContactConnection && con.GraphProps.visible == false)
+                    if (con._f28db_ == FTComponent.SymbolType.ContactConnection && con.GraphProps.visible == false)
                     {
                         if (con.connection == null)
                         {
@@ -1363,8 +1363,8 @@ namespace GalriVia
                         // the two new connectors, and the recursive call would find nothing.
                         this._f3a48_ = null;
                         this._f3648_ = null;
-                        FTConnector c1 = new FTConnector(FTComponent._c2f4_.ContactConnection);
-                        FTConnector c2 = new FTConnector(FTComponent._c2f4_.ContactConnection);
+                        FTConnector c1 = new FTConnector(FTComponent.SymbolType.ContactConnection);
+                        FTConnector c2 = new FTConnector(FTComponent.SymbolType.ContactConnection);
                         lay.AddConnector(c1);
                         lay.AddConnector(c2);
 
@@ -1413,7 +1413,7 @@ namespace GalriVia
 
             foreach (FTConnector con in this.GetAllConnectors())
             {
-                if (con._f28db_ == FTComponent._c2f4_.ContactConnection && con.connection != null && con.GraphProps.visible == false)
+                if (con._f28db_ == FTComponent.SymbolType.ContactConnection && con.connection != null && con.GraphProps.visible == false)
                 {
                     con._f3ac4_();
                 }

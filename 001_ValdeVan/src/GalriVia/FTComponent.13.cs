@@ -897,7 +897,7 @@ namespace GalriVia
 					return get_prim_count > 0;
 				}
 
-				public FTConnector _f37ef_(_c2f4_ type)
+				public FTConnector _f37ef_(SymbolType type)
 				{
 					try
 					{

@@ -636,18 +636,18 @@ namespace GalriVia {
                     return true;
                 }
 
-                /// <summary>_c1b3_ holds the settings for scaling and rotation.</summary>
-                public class _c1b3_ {
+                /// <summary>ScaleRotationSettings holds the settings for scaling and rotation.</summary>
+                public class ScaleRotationSettings {
                     public _s2c_ ScaleX = new _s2c_();
                     public _s2c_ ScaleY = new _s2c_();
                     public _s2c_ Rotation = new _s2c_();
                     public _s2c_ _f36c3_ = new _s2c_();
                     public _s2c_ _f36c4_ = new _s2c_();
                 }
-                /// <summary>_c1b4_ holds the selected hatch fill options (spacing, angle, color, line style).
+                /// <summary>HatchFillOptions holds the selected hatch fill options (spacing, angle, color, line style).
                 /// Useful for saving and restoring selections, and to
                 /// transfer options from component to component.</summary>
-                public class _c1b4_ {
+                public class HatchFillOptions {
                     /// <summary>
                     /// These are distances in drawing units before scaling. _f36cb_ multiplies
                     /// spacing and _f36c5_ by its factor, but not the thicknesses or the angles.
@@ -689,7 +689,7 @@ namespace GalriVia {
                     /// MemberwiseClone is shallow. All fields here are value types, enums or Color,
                     /// so the copy shares no mutable state with the source.
                     /// </summary>
-                    public _c1b4_ Clone() { return (_c1b4_)MemberwiseClone(); }
+                    public HatchFillOptions Clone() { return (HatchFillOptions)MemberwiseClone(); }
                 }
                 /// <summary>_s2d_ holds one drawing primitive of a component, such as a line,
                 /// rectangle or text, with its coordinates, colors and text settings.

@@ -744,13 +744,13 @@ namespace GalriVia {
       /// Looks up by dictionary key first, then by _f1d35_. A key hit wins over a parameter whose
       /// _f1d35_ is the same name. Any exception gives null.
       /// </summary>
-      public FTKB._c1ec_._c21c_ _f1641_(string name) {
+      public FTKB.KBClass.FTParameter _f1641_(string name) {
         try {
           if(Parameter != null) {
             if(Parameter.ContainsKey(name)) {
               return Parameter[name];
             }
-            foreach(FTKB._c1ec_._c21c_ p in Parameter.Values) {
+            foreach(FTKB.KBClass.FTParameter p in Parameter.Values) {
               if(p._f1d35_==name) {
                 return p;
               }
@@ -764,10 +764,10 @@ namespace GalriVia {
       /// Linear search that returns the first match in dictionary enumeration order. Duplicates
       /// past the first are never returned.
       /// </summary>
-      public FTKB._c1ec_._c21c_ _f395a_(string identifier) {
+      public FTKB.KBClass.FTParameter _f395a_(string identifier) {
         try {
           if(Parameter != null) {
-            foreach(FTKB._c1ec_._c21c_ t in Parameter.Values) {
+            foreach(FTKB.KBClass.FTParameter t in Parameter.Values) {
               if(t._f1d35_==identifier) {
                 return t;
               }
@@ -777,10 +777,10 @@ namespace GalriVia {
         }
         return null;
       }
-      public FTKB._c1ec_._c21c_ _f395b_(string caption) {
+      public FTKB.KBClass.FTParameter _f395b_(string caption) {
         try {
           if(Parameter != null) {
-            foreach(FTKB._c1ec_._c21c_ t in Parameter.Values) {
+            foreach(FTKB.KBClass.FTParameter t in Parameter.Values) {
               if(t._f66e_==caption) {
                 return t;
               }
@@ -790,10 +790,10 @@ namespace GalriVia {
         }
         return null;
       }
-      public FTKB._c1ec_._c21c_ _f395c_(string alias) {
+      public FTKB.KBClass.FTParameter _f395c_(string alias) {
         try {
           if(Parameter != null) {
-            foreach(FTKB._c1ec_._c21c_ t in Parameter.Values) {
+            foreach(FTKB.KBClass.FTParameter t in Parameter.Values) {
               if(t._f1653_==alias) {
                 return t;
               }
@@ -808,8 +808,8 @@ namespace GalriVia {
       /// apart.
       /// </summary>
       public bool _f395d_(string name) {
-        FTKB._c1ec_._c21c_ parameter = _f1641_(name);
-        return parameter != null && parameter is FTKB._c1ec_.FTParameterBool && ((FTKB._c1ec_.FTParameterBool) parameter)._f3e09_;
+        FTKB.KBClass.FTParameter parameter = _f1641_(name);
+        return parameter != null && parameter is FTKB.KBClass.FTParameterBool && ((FTKB.KBClass.FTParameterBool) parameter)._f3e09_;
       }
       /// <summary>
       /// val is 0 and the result false when there is no real parameter. The value is converted to
@@ -817,9 +817,9 @@ namespace GalriVia {
       /// </summary>
       public bool _f395e_(string name,
         out double val) {
-        FTKB._c1ec_._c21c_ parameter = _f1641_(name);
-        if(parameter != null && parameter is FTKB._c1ec_.FTParameterReal) {
-          val = ((FTKB._c1ec_.FTParameterReal) parameter).GetMoUnitValue();
+        FTKB.KBClass.FTParameter parameter = _f1641_(name);
+        if(parameter != null && parameter is FTKB.KBClass.FTParameterReal) {
+          val = ((FTKB.KBClass.FTParameterReal) parameter).GetMoUnitValue();
           return true;
         }
         val = 0;
@@ -831,7 +831,7 @@ namespace GalriVia {
       public ComponentModelInfo Clone() {
         var clone = (ComponentModelInfo) MemberwiseClone();
         if(Parameter != null) {
-          var newParameter = new Dictionary<string, FTKB._c1ec_._c21c_>(Parameter.Count);
+          var newParameter = new Dictionary<string, FTKB.KBClass.FTParameter>(Parameter.Count);
           foreach(string key in Parameter.Keys) {
             newParameter.Add(key, Parameter[key].Clone());
           }
@@ -841,7 +841,7 @@ namespace GalriVia {
       }
       public string MoName;
       public bool _f15b6_;
-      public Dictionary<string, FTKB._c1ec_._c21c_> Parameter;
+      public Dictionary<string, FTKB.KBClass.FTParameter> Parameter;
 
       public _c1ba_ _f3936_;
     }

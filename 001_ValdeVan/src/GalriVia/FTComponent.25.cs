@@ -1032,7 +1032,7 @@ namespace GalriVia
 
 			public FTUnitTime Format;
 
-			public FTKB._c1ec_.FTParameterReal param = new FTKB._c1ec_.FTParameterReal("param", null, 0d, 0d, 0d);
+			public FTKB.KBClass.FTParameterReal param = new FTKB.KBClass.FTParameterReal("param", null, 0d, 0d, 0d);
 
 			/// <summary>
 			/// Returns the part of the mapped text before the first colon, or "" when the type is
@@ -1145,19 +1145,19 @@ namespace GalriVia
 			/// Fluid kinds map to _e1a9_, which HasConnectorOfDomain also treats as matching
 			/// Pneumatic and Hydraulic connectors.
 			/// </summary>
-			public FTObject._c2f4_ Domain
+			public FTObject.SymbolType Domain
 			{
 				get
 				{
 					if(IsElectricMeasuring(MeasuringKind))
 					{
-						return FTObject._c2f4_.Electric;
+						return FTObject.SymbolType.Electric;
 					}
 					if(IsFluidMeasuring(MeasuringKind))
 					{
-						return FTObject._c2f4_._e1a9_;
+						return FTObject.SymbolType._e1a9_;
 					}
-					return FTObject._c2f4_.NA;
+					return FTObject.SymbolType.NA;
 				}
 			}
 
@@ -1165,7 +1165,7 @@ namespace GalriVia
 			/// Checks each connected connector in turn. A lookup that returns null throws and ends
 			/// with false.
 			/// </summary>
-			public bool HasConnectorOfDomain(FTCircuit circ, FTObject._c2f4_ type)
+			public bool HasConnectorOfDomain(FTCircuit circ, FTObject.SymbolType type)
 			{
 				try
 				{
@@ -1176,11 +1176,11 @@ namespace GalriVia
 						{
 							return true;
 						}
-						if(type == FTObject._c2f4_._e1a9_ && firstConnector._f28db_ == FTObject._c2f4_.Pneumatic)
+						if(type == FTObject.SymbolType._e1a9_ && firstConnector._f28db_ == FTObject.SymbolType.Pneumatic)
 						{
 							return true;
 						}
-						if(type == FTObject._c2f4_._e1a9_ && firstConnector._f28db_ == FTObject._c2f4_.Hydraulic)
+						if(type == FTObject.SymbolType._e1a9_ && firstConnector._f28db_ == FTObject.SymbolType.Hydraulic)
 						{
 							return true;
 						}
@@ -1192,11 +1192,11 @@ namespace GalriVia
 						{
 							return true;
 						}
-						if(type == FTObject._c2f4_._e1a9_ && secondConnector._f28db_ == FTObject._c2f4_.Pneumatic)
+						if(type == FTObject.SymbolType._e1a9_ && secondConnector._f28db_ == FTObject.SymbolType.Pneumatic)
 						{
 							return true;
 						}
-						if(type == FTObject._c2f4_._e1a9_ && secondConnector._f28db_ == FTObject._c2f4_.Hydraulic)
+						if(type == FTObject.SymbolType._e1a9_ && secondConnector._f28db_ == FTObject.SymbolType.Hydraulic)
 						{
 							return true;
 						}
@@ -1208,11 +1208,11 @@ namespace GalriVia
 						{
 							return true;
 						}
-						if(type == FTObject._c2f4_._e1a9_ && thirdConnector._f28db_ == FTObject._c2f4_.Pneumatic)
+						if(type == FTObject.SymbolType._e1a9_ && thirdConnector._f28db_ == FTObject.SymbolType.Pneumatic)
 						{
 							return true;
 						}
-						if(type == FTObject._c2f4_._e1a9_ && thirdConnector._f28db_ == FTObject._c2f4_.Hydraulic)
+						if(type == FTObject.SymbolType._e1a9_ && thirdConnector._f28db_ == FTObject.SymbolType.Hydraulic)
 						{
 							return true;
 						}
@@ -1252,7 +1252,7 @@ namespace GalriVia
 			/// Up to three IDs are taken from the array. Extra entries are ignored, and missing
 			/// ones stay 0, meaning not connected.
 			/// </summary>
-			public MeasuringChannelInfo(long[] connector_ids, FTObject._c2f4_ type)
+			public MeasuringChannelInfo(long[] connector_ids, FTObject.SymbolType type)
 			{
 				try
 				{
@@ -1280,7 +1280,7 @@ namespace GalriVia
 				{
 				}
 				// The parameter is marked as a variable on every construction.
-				param._f3da1_ = FTKB._c1ec_._c21c_._f3da0_.Variable;
+				param._f3da1_ = FTKB.KBClass.FTParameter._f3da0_.Variable;
 			}
 
 			public FTComponent.MeasuringChannelInfo Clone()
@@ -1296,7 +1296,7 @@ namespace GalriVia
 				};
 				if(param != null)
 				{
-					copy.param = (FTKB._c1ec_.FTParameterReal)param.Clone();
+					copy.param = (FTKB.KBClass.FTParameterReal)param.Clone();
 				}
 				return copy;
 			}

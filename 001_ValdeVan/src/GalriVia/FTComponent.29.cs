@@ -103,7 +103,7 @@ namespace GalriVia
             /// <summary>The number of probes placed (the writer saves the probes when there are any; the meter dialog compares it with _f3a39_).</summary>
             public int _f3a2f_ { get { return ConnectedCount; } }
             /// <summary>A probe of the meter sits on a connector of the domain (_e1a9_: pneumatic or hydraulic).</summary>
-            public bool _f3a30_(FTCircuit circ, FTObject._c2f4_ type) { return HasConnectorOfDomain(circ, type); }
+            public bool _f3a30_(FTCircuit circ, FTObject.SymbolType type) { return HasConnectorOfDomain(circ, type); }
             /// <summary>Set back to 0 whenever the probes change (swapped or a tip deleted); nothing here reads it.</summary>
             public int _f3a31_;
             public bool _f3a32_ { get { return ShowValue; } set { ShowValue = value; } }
@@ -118,12 +118,12 @@ namespace GalriVia
         }
         public partial class ComponentModelInfo
         {
-            public FTKB._c1ec_._c21c_ GetParameterByName(string name) { return _f1641_(name); }
+            public FTKB.KBClass.FTParameter GetParameterByName(string name) { return _f1641_(name); }
             public string GetAttributeValue(string name) { return _f3960_(name); }
-            public FTKB._c1ec_._c21c_ SetAttributeValue(string name, bool val) { return _f3962_(name, val); }
-            public FTKB._c1ec_._c21c_ SetAttributeValue(string name, int val) { return _f3962_(name, val); }
-            public FTKB._c1ec_._c21c_ SetAttributeValue(string name, double val) { return _f3962_(name, val); }
-            public FTKB._c1ec_._c21c_ SetAttributeValue(string name, string val) { return _f3962_(name, val); }
+            public FTKB.KBClass.FTParameter SetAttributeValue(string name, bool val) { return _f3962_(name, val); }
+            public FTKB.KBClass.FTParameter SetAttributeValue(string name, int val) { return _f3962_(name, val); }
+            public FTKB.KBClass.FTParameter SetAttributeValue(string name, double val) { return _f3962_(name, val); }
+            public FTKB.KBClass.FTParameter SetAttributeValue(string name, string val) { return _f3962_(name, val); }
         }
         public partial class SymbolData
         {

@@ -20,7 +20,7 @@ namespace GalriVia
 		/// so a bad attribute leaves the element partly drawn and never stops the rest of the
 		/// diagram from painting.
 		/// </summary>
-		public void _f382b_(System.Drawing.Graphics g, FTKB._c1ec_ picMap, _c1d2_ renderer, double zoom, double scale, Point offset, bool is_screen, _f2dcb_ mode, _f2dbb_ gfc_display, FTCircuit circ, bool simulating)
+		public void _f382b_(System.Drawing.Graphics g, FTKB.KBClass picMap, _c1d2_ renderer, double zoom, double scale, Point offset, bool is_screen, _f2dcb_ mode, _f2dbb_ gfc_display, FTCircuit circ, bool simulating)
 		{
 			try
 			{
@@ -441,7 +441,7 @@ namespace GalriVia
 				}
 				if (kb != null)
 				{
-					FTKB._c1ec_ picMap = kb._f3e3d_(_f358e_);
+					FTKB.KBClass picMap = kb._f3e3d_(_f358e_);
 					if (picMap != null)
 					{
 						if (string.IsNullOrEmpty(picture))

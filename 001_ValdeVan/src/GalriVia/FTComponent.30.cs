@@ -1,4 +1,4 @@
-using SymbolType = GalriVia.FTObject._c2f4_;
+using SymbolType = GalriVia.FTObject.SymbolType;
 
 namespace GalriVia
 {
@@ -143,8 +143,8 @@ namespace GalriVia
 
     public partial class FTConnector
     {
-        public FTObject._c2f4_ domain { get { return conType; } set { conType = value; } }
-        public FTObject._c2f4_ connType { get { return conType; } set { conType = value; } }
+        public FTObject.SymbolType domain { get { return conType; } set { conType = value; } }
+        public FTObject.SymbolType connType { get { return conType; } set { conType = value; } }
         public ConnectorLabelInfo custom_draw { get { return _f3a98_; } set { _f3a98_ = value; } }
         public int GetDirection() { return GetLineDirection(); }
         public bool IsHidden { get { return !GraphProps.visible; } }

@@ -14,7 +14,7 @@ namespace GalriVia
         public ComponentAttribute _f3a77_(long id) { return GetAttribute(id); }
         public System.Collections.Generic.List<FTComponent> _f3a69_() { return CollectLinkedComponents(); }
         public System.Collections.Generic.HashSet<long> _f3a5e_() { return GetMarkedConnectorIds(); }
-        public int _f3a58_(FTObject._c2f4_ connector_type) { return CountConnectors(connector_type); }
+        public int _f3a58_(FTObject.SymbolType connector_type) { return CountConnectors(connector_type); }
         public ComponentAttribute _f34eb_(string name_str) { return GetAttributeOrDefault(name_str); }
         public ComponentAttribute[] attributes { get { return _aAllAttributes; } }
         public ComponentAttribute[] Attributes { get { return _aAllAttributes; } }
@@ -40,7 +40,7 @@ namespace GalriVia
             public static bool _f3a29_(MeasuringChannelInfo.MeasuringChannel type) { return IsElectricMeasuring(type); }
             public static bool _f3a2a_(MeasuringChannelInfo.MeasuringChannel type) { return IsPotentialMeasuring(type); }
             public static bool _f3a2b_(MeasuringChannelInfo.MeasuringChannel type, long con1ID, long con2ID, long con3ID) { return LacksConnectors(type, con1ID, con2ID, con3ID); }
-            public FTObject._c2f4_ _c2f4_ { get { return Domain; } }
+            public FTObject.SymbolType SymbolType { get { return Domain; } }
         }
 
         public partial class DetailedDesignation

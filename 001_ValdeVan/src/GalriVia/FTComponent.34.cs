@@ -18,7 +18,7 @@ namespace GalriVia
         public string GetPropertyValue(string name) { return _f3519_(name); }
         public string GetAttributeLinkId(string name) { return _f3519_(name); }
         public long GetAttributeObjectId(string name) { return _f351b_(name); }
-        public FTObject._c2f4_ GetTriConType() { FTConnector[] c = GetAllConnectors(); return c.Length > 0 ? c[0].conType : FTObject._c2f4_.NA; }
+        public FTObject.SymbolType GetTriConType() { FTConnector[] c = GetAllConnectors(); return c.Length > 0 ? c[0].conType : FTObject.SymbolType.NA; }
         public SwitchingTableInfo SwitchingTable { get { return _f3a45_; } set { _f3a45_ = value; } }
         public SymbolData Symbol { get { return _f3a3c_; } }
         public SymbolData switch_info { get { return _f3a3c_; } }

@@ -34,7 +34,7 @@ namespace GalriVia
 
         public partial class ComponentModelInfo
         {
-            public FTKB._c1ec_._c21c_ FindParameter(string name) { return GetParameterByName(name); }
+            public FTKB.KBClass.FTParameter FindParameter(string name) { return GetParameterByName(name); }
         }
 
         public partial class DetailedDesignation

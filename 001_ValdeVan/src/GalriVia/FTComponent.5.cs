@@ -375,7 +375,7 @@ namespace GalriVia
 						// v_offsetShift.
 						ComponentGraphics.LayerInfo v_mechComp = v_springl_selected_comp.GraphProps.Layers[0].Clone(true, true);
 						v_layout.Add(v_mechComp);
-						v_internalPilotLabelL_mech = v_mechComp._f37ef_(_c2f4_.MechanicalLabel);
+						v_internalPilotLabelL_mech = v_mechComp._f37ef_(SymbolType.MechanicalLabel);
 						if (v_mechl_selected_comp != null || v_pilotl_selected_comp != null)
 						{
 							// When it shares the side with a manual or pilot actuator, the spring
@@ -447,9 +447,9 @@ namespace GalriVia
 					{
 						ComponentGraphics.LayerInfo v_pilotComp = v_pilotl_selected_comp.GraphProps.Layers[0].Clone(true, true);
 						v_layout.Add(v_pilotComp);
-						v_internalPilotLabelL_elec = v_pilotComp._f37ef_(_c2f4_.ElectricLabel);
-						v_internalPilotLabelL_pneu = v_pilotComp._f37ef_(_c2f4_.Pneumatic);
-						v_internalPilotLabelL_hyd = v_pilotComp._f37ef_(_c2f4_.Hydraulic);
+						v_internalPilotLabelL_elec = v_pilotComp._f37ef_(SymbolType.ElectricLabel);
+						v_internalPilotLabelL_pneu = v_pilotComp._f37ef_(SymbolType.Pneumatic);
+						v_internalPilotLabelL_hyd = v_pilotComp._f37ef_(SymbolType.Hydraulic);
 						if (v_pltl != null)
 						{
 							v_pilotComp.reference_x -= v_reference_x_conn * 3d / 4d;
@@ -546,7 +546,7 @@ namespace GalriVia
 					if (v_springr_selected_comp != null)
 					{
 						ComponentGraphics.LayerInfo v_mechComp = _f1524_(v_layout, v_springr_selected_comp, v_offsetShift);
-						v_internalPilotLabelR_mech = v_mechComp._f37ef_(_c2f4_.MechanicalLabel);
+						v_internalPilotLabelR_mech = v_mechComp._f37ef_(SymbolType.MechanicalLabel);
 						if (v_mechr_selected_comp != null || v_pilotr_selected_comp != null)
 						{
 							v_mechComp._f247_ = 0.7;
@@ -611,9 +611,9 @@ namespace GalriVia
 					if (v_pilotr_selected_comp != null)
 					{
 						ComponentGraphics.LayerInfo v_pilotComp = _f1524_(v_layout, v_pilotr_selected_comp, v_offsetShift);
-						v_internalPilotLabelR_elec = v_pilotComp._f37ef_(_c2f4_.ElectricLabel);
-						v_internalPilotLabelR_pneu = v_pilotComp._f37ef_(_c2f4_.Pneumatic);
-						v_internalPilotLabelR_hyd = v_pilotComp._f37ef_(_c2f4_.Hydraulic);
+						v_internalPilotLabelR_elec = v_pilotComp._f37ef_(SymbolType.ElectricLabel);
+						v_internalPilotLabelR_pneu = v_pilotComp._f37ef_(SymbolType.Pneumatic);
+						v_internalPilotLabelR_hyd = v_pilotComp._f37ef_(SymbolType.Hydraulic);
 						if (v_pltr != null)
 						{
 							v_pilotComp.reference_x += v_reference_x_conn * 3d / 4d;
@@ -723,13 +723,13 @@ namespace GalriVia
 						{
 							foreach (FTConnector v_prevConn in v_prevLayer._f37bc_)
 							{
-								if (v_prevConn._f28db_ == _c2f4_.Pneumatic || v_prevConn._f28db_ == _c2f4_.Hydraulic)
+								if (v_prevConn._f28db_ == SymbolType.Pneumatic || v_prevConn._f28db_ == SymbolType.Hydraulic)
 								{
 									// The side is inferred from the layer name: a name ending in
 									// "R" is treated as right, and any other name as left.
 									FTConnector v_pneuLabel = v_prevLayer.name.ToUpper().EndsWith("R") ? v_internalPilotLabelR_pneu : v_internalPilotLabelL_pneu;
 									FTConnector v_hydLabel = v_prevLayer.name.ToUpper().EndsWith("R") ? v_internalPilotLabelR_hyd : v_internalPilotLabelL_hyd;
-									FTConnector v_newLabel = v_prevConn._f28db_ == _c2f4_.Pneumatic ? v_pneuLabel : v_hydLabel;
+									FTConnector v_newLabel = v_prevConn._f28db_ == SymbolType.Pneumatic ? v_pneuLabel : v_hydLabel;
 
 									// A fluid connection moves to the new label only when _f2e1f_
 									// is the same on both. The line end is then shifted by the
@@ -789,13 +789,13 @@ namespace GalriVia
 										}
 									}
 								}
-								else if (v_prevConn._f28db_ == _c2f4_.MechanicalLabel || v_prevConn._f28db_ == _c2f4_.ElectricLabel)
+								else if (v_prevConn._f28db_ == SymbolType.MechanicalLabel || v_prevConn._f28db_ == SymbolType.ElectricLabel)
 								{
 									// Mechanical labels pick their side by whether the name
 									// contains "MECHR", while electric labels use the ending "R".
 									FTConnector v_mechLabel = v_prevLayer.name.ToUpper().Contains("MECHR") ? v_internalPilotLabelR_mech : v_internalPilotLabelL_mech;
 									FTConnector v_electricLabel = v_prevLayer.name.ToUpper().EndsWith("R") ? v_internalPilotLabelR_elec : v_internalPilotLabelL_elec;
-									FTConnector v_prevLabel = v_prevConn._f28db_ == _c2f4_.MechanicalLabel ? v_mechLabel : v_electricLabel;
+									FTConnector v_prevLabel = v_prevConn._f28db_ == SymbolType.MechanicalLabel ? v_mechLabel : v_electricLabel;
 
 									if (v_prevLabel != null)
 									{

@@ -103,21 +103,21 @@ namespace GalriVia
                                 {
                                     connector = new DomainTools.FTConnector();
                                     connector.ID = fcon.ID;
-                                    if (fcon.domain == FTObject._c2f4_.Electric)
+                                    if (fcon.domain == FTObject.SymbolType.Electric)
                                     {
                                         connector.domain = DomainTools.FTDomain.E;
                                     }
-                                    else if (fcon.domain == FTObject._c2f4_.ElectricLabel)
+                                    else if (fcon.domain == FTObject.SymbolType.ElectricLabel)
                                     {
                                         // ElectricLabel and PropElectricLabel both map to Z. Every
                                         // domain not listed falls through to P.
                                         connector.domain = DomainTools.FTDomain.Z;
                                     }
-                                    else if (fcon.domain == FTObject._c2f4_.PropElectricLabel)
+                                    else if (fcon.domain == FTObject.SymbolType.PropElectricLabel)
                                     {
                                         connector.domain = DomainTools.FTDomain.Z;
                                     }
-                                    else if (fcon.domain == FTObject._c2f4_.Hydraulic)
+                                    else if (fcon.domain == FTObject.SymbolType.Hydraulic)
                                     {
                                         connector.domain = DomainTools.FTDomain.H;
                                     }
@@ -470,25 +470,25 @@ namespace GalriVia
                         string x2 = "x" + i + "2";
                         double left = 0, right = 0;
                         FTUnitLength unit = FTUnitLength.Unit_mm;
-                        FTKB._c1ec_._c21c_ p1 = _f34d1_.GetParameterByName(x1);
-                        if (p1 != null && p1 is FTKB._c1ec_.FTParameterReal)
+                        FTKB.KBClass.FTParameter p1 = _f34d1_.GetParameterByName(x1);
+                        if (p1 != null && p1 is FTKB.KBClass.FTParameterReal)
                         {
                             if (use_mo_unit)
                             {
-                                left = ((FTKB._c1ec_.FTParameterReal)p1).GetMoUnitValue();
+                                left = ((FTKB.KBClass.FTParameterReal)p1).GetMoUnitValue();
                                 // The left value fixes the unit. The right value is read in that
                                 // same unit, so both ends are comparable.
                                 unit = FTConvert.GetFTUnitLength(p1.mo_unit.GetUnitString());
                             }
                             else
                             {
-                                left = ((FTKB._c1ec_.FTParameterReal)p1).GetValue(p1.unit.GetUnitString());
+                                left = ((FTKB.KBClass.FTParameterReal)p1).GetValue(p1.unit.GetUnitString());
                                 unit = FTConvert.GetFTUnitLength(p1.unit.GetUnitString());
                             }
-                            FTKB._c1ec_._c21c_ p2 = _f34d1_.GetParameterByName(x2);
-                            if (p2 != null && p2 is FTKB._c1ec_.FTParameterReal)
+                            FTKB.KBClass.FTParameter p2 = _f34d1_.GetParameterByName(x2);
+                            if (p2 != null && p2 is FTKB.KBClass.FTParameterReal)
                             {
-                                right = ((FTKB._c1ec_.FTParameterReal)p2).GetValue(FTConvert.GetUnitLengthStr(unit));
+                                right = ((FTKB.KBClass.FTParameterReal)p2).GetValue(FTConvert.GetUnitLengthStr(unit));
 
                                 // Ends are swapped only when both are non-negative. A negative
                                 // value marks an unset end and keeps its place.
@@ -647,23 +647,23 @@ namespace GalriVia
                         string x2 = "x" + index + "2";
                         double left = 0, right = 0;
                         FTUnitAngle unit = FTUnitAngle.Unit_deg;
-                        FTKB._c1ec_._c21c_ p1 = _f34d1_.GetParameterByName(x1);
-                        if (p1 != null && p1 is FTKB._c1ec_.FTParameterReal)
+                        FTKB.KBClass.FTParameter p1 = _f34d1_.GetParameterByName(x1);
+                        if (p1 != null && p1 is FTKB.KBClass.FTParameterReal)
                         {
                             if (use_mo_unit)
                             {
-                                left = ((FTKB._c1ec_.FTParameterReal)p1).GetMoUnitValue();
+                                left = ((FTKB.KBClass.FTParameterReal)p1).GetMoUnitValue();
                                 unit = FTConvert.GetFTUnitAngle(p1.mo_unit.GetUnitString());
                             }
                             else
                             {
-                                left = ((FTKB._c1ec_.FTParameterReal)p1).GetValue(p1.unit.GetUnitString());
+                                left = ((FTKB.KBClass.FTParameterReal)p1).GetValue(p1.unit.GetUnitString());
                                 unit = FTConvert.GetFTUnitAngle(p1.unit.GetUnitString());
                             }
-                            FTKB._c1ec_._c21c_ p2 = _f34d1_.GetParameterByName(x2);
-                            if (p2 != null && p2 is FTKB._c1ec_.FTParameterReal)
+                            FTKB.KBClass.FTParameter p2 = _f34d1_.GetParameterByName(x2);
+                            if (p2 != null && p2 is FTKB.KBClass.FTParameterReal)
                             {
-                                right = ((FTKB._c1ec_.FTParameterReal)p2).GetValue(FTConvert.GetUnitAngleStr(unit));
+                                right = ((FTKB.KBClass.FTParameterReal)p2).GetValue(FTConvert.GetUnitAngleStr(unit));
                                 if (left >= 0 && right >= 0 && right < left)
                                 {
                                     double temp = right;
@@ -707,23 +707,23 @@ namespace GalriVia
                         string x2 = "x" + index + "2";
                         double left = 0, right = 0;
                         FTUnitLength unit = FTUnitLength.Unit_mm;
-                        FTKB._c1ec_._c21c_ p1 = _f34d1_.GetParameterByName(x1);
-                        if (p1 != null && p1 is FTKB._c1ec_.FTParameterReal)
+                        FTKB.KBClass.FTParameter p1 = _f34d1_.GetParameterByName(x1);
+                        if (p1 != null && p1 is FTKB.KBClass.FTParameterReal)
                         {
                             if (use_mo_unit)
                             {
-                                left = ((FTKB._c1ec_.FTParameterReal)p1).GetMoUnitValue();
+                                left = ((FTKB.KBClass.FTParameterReal)p1).GetMoUnitValue();
                                 unit = FTConvert.GetFTUnitLength(p1.mo_unit.GetUnitString());
                             }
                             else
                             {
-                                left = ((FTKB._c1ec_.FTParameterReal)p1).GetValue(p1.unit.GetUnitString());
+                                left = ((FTKB.KBClass.FTParameterReal)p1).GetValue(p1.unit.GetUnitString());
                                 unit = FTConvert.GetFTUnitLength(p1.unit.GetUnitString());
                             }
-                            FTKB._c1ec_._c21c_ p2 = _f34d1_.GetParameterByName(x2);
-                            if (p2 != null && p2 is FTKB._c1ec_.FTParameterReal)
+                            FTKB.KBClass.FTParameter p2 = _f34d1_.GetParameterByName(x2);
+                            if (p2 != null && p2 is FTKB.KBClass.FTParameterReal)
                             {
-                                right = ((FTKB._c1ec_.FTParameterReal)p2).GetValue(FTConvert.GetUnitLengthStr(unit));
+                                right = ((FTKB.KBClass.FTParameterReal)p2).GetValue(FTConvert.GetUnitLengthStr(unit));
                                 if (left >= 0 && right >= 0 && right < left)
                                 {
                                     double temp = right;

@@ -9,7 +9,7 @@ using System.Xml.Serialization;
 using GalriVia;
 using System.Security.Cryptography;
 using System.Security.AccessControl;
-using SymbolType = GalriVia.FTObject._c2f4_;
+using SymbolType = GalriVia.FTObject.SymbolType;
 using FTSize = GalriVia.SizeD;
 
 

@@ -20,19 +20,19 @@ namespace GalriVia
             {
                 // Resolves the name through _f1641_ first, so the name-matching rules are whatever
                 // that helper applies.
-                FTKB._c1ec_._c21c_ p = _f1641_(name);
+                FTKB.KBClass.FTParameter p = _f1641_(name);
                 // An integer parameter yields its stored integer directly.
-                if (p != null && p is FTKB._c1ec_.FTParameterInt)
+                if (p != null && p is FTKB.KBClass.FTParameterInt)
                 {
-                    val = ((FTKB._c1ec_.FTParameterInt)p)._fa87_;
+                    val = ((FTKB.KBClass.FTParameterInt)p)._fa87_;
                     return true;
                 }
 
                 // A string parameter counts as a value only when its current text is a key in
                 // mo_value_mapping; the mapped integer is returned in place of the text.
-                if (p != null && p is FTKB._c1ec_.FTParameterString)
+                if (p != null && p is FTKB.KBClass.FTParameterString)
                 {
-                    string text = ((FTKB._c1ec_.FTParameterString)p)._f3e1e_;
+                    string text = ((FTKB.KBClass.FTParameterString)p)._f3e1e_;
                     // Empty text, a missing mapping or an unmapped text all fall through to the
                     // false result.
                     if (!string.IsNullOrEmpty(text)
@@ -55,10 +55,10 @@ namespace GalriVia
             /// </summary>
             public string _f3960_(string name)
             {
-                FTKB._c1ec_._c21c_ p = _f1641_(name);
-                if (p != null && p is FTKB._c1ec_.FTParameterString)
+                FTKB.KBClass.FTParameter p = _f1641_(name);
+                if (p != null && p is FTKB.KBClass.FTParameterString)
                 {
-                    return ((FTKB._c1ec_.FTParameterString)p)._f3e1e_;
+                    return ((FTKB.KBClass.FTParameterString)p)._f3e1e_;
                 }
 
                 return null;
@@ -69,7 +69,7 @@ namespace GalriVia
             /// parameter is returned. Any other type matched by name still has its flag set, and
             /// the search goes on.
             /// </summary>
-            public FTKB._c1ec_.FTParameterReal _f3961_(string name, bool val, double _f3e11_)
+            public FTKB.KBClass.FTParameterReal _f3961_(string name, bool val, double _f3e11_)
             {
                 // A null Parameter table means nothing can match, so the method returns null.
                 if (this.Parameter != null)
@@ -77,20 +77,20 @@ namespace GalriVia
                     // Attempt fast track first: object name = parameter key name
                     if (this.Parameter.ContainsKey(name))
                     {
-                        FTKB._c1ec_._c21c_ p = this.Parameter[name];
+                        FTKB.KBClass.FTParameter p = this.Parameter[name];
                         // The flag is set before the type check. A non-real parameter under this
                         // key is still changed even though null may come back.
                         p._f3da6_ = val;
-                        if (p is FTKB._c1ec_.FTParameterReal)
+                        if (p is FTKB.KBClass.FTParameterReal)
                         {
-                            FTKB._c1ec_.FTParameterReal r = (FTKB._c1ec_.FTParameterReal)p;
+                            FTKB.KBClass.FTParameterReal r = (FTKB.KBClass.FTParameterReal)p;
                             r._f3e12_(_f3e11_);
                             return r;
                         }
                     }
 
                     // Fall back to linear search if need to ...
-                    foreach (FTKB._c1ec_._c21c_ pval in this.Parameter.Values)
+                    foreach (FTKB.KBClass.FTParameter pval in this.Parameter.Values)
                     {
                         // The linear search matches on the parameter's own _f1d35_ rather than the
                         // dictionary key. It finds parameters stored under a different key, and
@@ -98,9 +98,9 @@ namespace GalriVia
                         if (pval._f1d35_ == name)
                         {
                             pval._f3da6_ = val;
-                            if (pval is FTKB._c1ec_.FTParameterReal)
+                            if (pval is FTKB.KBClass.FTParameterReal)
                             {
-                                FTKB._c1ec_.FTParameterReal r = (FTKB._c1ec_.FTParameterReal)pval;
+                                FTKB.KBClass.FTParameterReal r = (FTKB.KBClass.FTParameterReal)pval;
                                 r._f3e12_(_f3e11_);
                                 return r;
                             }
@@ -116,15 +116,15 @@ namespace GalriVia
             /// parameter changed, or null if no bool parameter has that name. A non-bool parameter
             /// with the name is left untouched.
             /// </summary>
-            public FTKB._c1ec_._c21c_ _f3962_(string name, bool val)
+            public FTKB.KBClass.FTParameter _f3962_(string name, bool val)
             {
                 if (this.Parameter != null)
                 {
                     // Attempt fast track first: object name = parameter key name
                     if (this.Parameter.ContainsKey(name))
                     {
-                        FTKB._c1ec_._c21c_ p = this.Parameter[name];
-                        if (p is FTKB._c1ec_.FTParameterBool)
+                        FTKB.KBClass.FTParameter p = this.Parameter[name];
+                        if (p is FTKB.KBClass.FTParameterBool)
                         {
                             p.SetValue(val);
                             return p;
@@ -132,10 +132,10 @@ namespace GalriVia
                     }
 
                     // Fall back to linear search if need to ...
-                    foreach (FTKB._c1ec_._c21c_ pval in this.Parameter.Values)
+                    foreach (FTKB.KBClass.FTParameter pval in this.Parameter.Values)
                     {
                         if (pval._f1d35_ == name
-                            && pval is FTKB._c1ec_.FTParameterBool)
+                            && pval is FTKB.KBClass.FTParameterBool)
                         {
                             pval.SetValue(val);
                             return pval;
@@ -150,15 +150,15 @@ namespace GalriVia
             /// Accepts both integer and real parameters, so an int can be written into a real. The
             /// empty second argument to SetValue is passed the same way for every numeric setter.
             /// </summary>
-            public FTKB._c1ec_._c21c_ _f3962_(string name, int val)
+            public FTKB.KBClass.FTParameter _f3962_(string name, int val)
             {
                 if (this.Parameter != null)
                 {
                     // Attempt fast track first: object name = parameter key name
                     if (this.Parameter.ContainsKey(name))
                     {
-                        FTKB._c1ec_._c21c_ p = this.Parameter[name];
-                        if (p is FTKB._c1ec_.FTParameterInt || p is FTKB._c1ec_.FTParameterReal)
+                        FTKB.KBClass.FTParameter p = this.Parameter[name];
+                        if (p is FTKB.KBClass.FTParameterInt || p is FTKB.KBClass.FTParameterReal)
                         {
                             p.SetValue(val, "");
                             return p;
@@ -166,11 +166,11 @@ namespace GalriVia
                     }
 
                     // Fall back to linear search if need to ...
-                    foreach (FTKB._c1ec_._c21c_ pval in this.Parameter.Values)
+                    foreach (FTKB.KBClass.FTParameter pval in this.Parameter.Values)
                     {
                         if (pval._f1d35_ == name)
                         {
-                            if (pval is FTKB._c1ec_.FTParameterInt || pval is FTKB._c1ec_.FTParameterReal)
+                            if (pval is FTKB.KBClass.FTParameterInt || pval is FTKB.KBClass.FTParameterReal)
                             {
                                 pval.SetValue(val, "");
                                 return pval;
@@ -186,15 +186,15 @@ namespace GalriVia
             /// Same lookup as the int overload. Writing a double into an integer parameter leaves
             /// any conversion to that parameter's SetValue.
             /// </summary>
-            public FTKB._c1ec_._c21c_ _f3962_(string name, double val)
+            public FTKB.KBClass.FTParameter _f3962_(string name, double val)
             {
                 if (this.Parameter != null)
                 {
                     // Attempt fast track first: object name = parameter key name
                     if (this.Parameter.ContainsKey(name))
                     {
-                        FTKB._c1ec_._c21c_ p = this.Parameter[name];
-                        if (p is FTKB._c1ec_.FTParameterInt || p is FTKB._c1ec_.FTParameterReal)
+                        FTKB.KBClass.FTParameter p = this.Parameter[name];
+                        if (p is FTKB.KBClass.FTParameterInt || p is FTKB.KBClass.FTParameterReal)
                         {
                             p.SetValue(val, "");
                             return p;
@@ -202,11 +202,11 @@ namespace GalriVia
                     }
 
                     // Fall back to linear search if need to ...
-                    foreach (FTKB._c1ec_._c21c_ pval in this.Parameter.Values)
+                    foreach (FTKB.KBClass.FTParameter pval in this.Parameter.Values)
                     {
                         if (pval._f1d35_ == name)
                         {
-                            if (pval is FTKB._c1ec_.FTParameterInt || pval is FTKB._c1ec_.FTParameterReal)
+                            if (pval is FTKB.KBClass.FTParameterInt || pval is FTKB.KBClass.FTParameterReal)
                             {
                                 pval.SetValue(val, "");
                                 return pval;
@@ -222,15 +222,15 @@ namespace GalriVia
             /// Only string parameters are written. A key that exists with another type falls
             /// through to the linear search, which also requires a string type.
             /// </summary>
-            public FTKB._c1ec_._c21c_ _f3962_(string name, string val)
+            public FTKB.KBClass.FTParameter _f3962_(string name, string val)
             {
                 if (this.Parameter != null)
                 {
                     // Attempt fast track first: object name = parameter key name
                     if (this.Parameter.ContainsKey(name))
                     {
-                        FTKB._c1ec_._c21c_ p = this.Parameter[name];
-                        if (p is FTKB._c1ec_.FTParameterString)
+                        FTKB.KBClass.FTParameter p = this.Parameter[name];
+                        if (p is FTKB.KBClass.FTParameterString)
                         {
                             p.SetValue(val, "");
                             return p;
@@ -238,10 +238,10 @@ namespace GalriVia
                     }
 
                     // Fall back to linear search if need to ...
-                    foreach (FTKB._c1ec_._c21c_ pval in this.Parameter.Values)
+                    foreach (FTKB.KBClass.FTParameter pval in this.Parameter.Values)
                     {
                         if (pval._f1d35_ == name
-                            && pval is FTKB._c1ec_.FTParameterString)
+                            && pval is FTKB.KBClass.FTParameterString)
                         {
                             pval.SetValue(val, "");
                             return pval;

@@ -21,7 +21,7 @@ namespace GalriVia
         public bool _f39b6_(FTCircuit.ComponentList<FTComponent> components) { return SelectFittingTerminatorConnections(components); }
         public void _f3aa7_(FTComponent term, FTCircuit.ComponentList<FTComponent> comps, bool prefix, System.Collections.Generic.Dictionary<int, System.Collections.Generic.List<FTConnector>> con_cols = default, System.Collections.Generic.Dictionary<FTConnector, PointD> con_origins = default) { AssignTerminalDesignation(term, comps, prefix, con_cols, con_origins); }
         public FTComponent linked_component { get { return _f3a9a_; } set { _f3a9a_ = value; } }
-        public FTObject._c2f4_ symbol_type { get { return conType; } set { conType = value; } }
+        public FTObject.SymbolType symbol_type { get { return conType; } set { conType = value; } }
 
         /// <summary>Free connector, that a line can start at or end on (declared between IsLabel and AssignTerminalDesignation).</summary>
         public bool _f3aa6_ { get { return is_unattached; } }

@@ -12,7 +12,7 @@ namespace GalriVia
     public List<FTComponent.ComponentAttribute> UserAttributes;
     private bool _show_p;
     private bool _show_q;
-    public FTObject._c2f4_ conType;
+    public FTObject.SymbolType conType;
     public FTConnector.CableProperties cableProperties;
     private FTLine _line;
     public FTConnector connection;
@@ -103,11 +103,11 @@ namespace GalriVia
     {
       get
       {
-        return this.conType == FTObject._c2f4_.Pneumatic || this.conType == FTObject._c2f4_.Hydraulic || this.conType == FTObject._c2f4_.Electric || this.conType == FTObject._c2f4_.ElectricSinglePole || this.conType == FTObject._c2f4_.Digital || this.conType == FTObject._c2f4_.Grafcet || this.conType == FTObject._c2f4_.Rotational || this.conType == FTObject._c2f4_.Mechanical1d;
+        return this.conType == FTObject.SymbolType.Pneumatic || this.conType == FTObject.SymbolType.Hydraulic || this.conType == FTObject.SymbolType.Electric || this.conType == FTObject.SymbolType.ElectricSinglePole || this.conType == FTObject.SymbolType.Digital || this.conType == FTObject.SymbolType.Grafcet || this.conType == FTObject.SymbolType.Rotational || this.conType == FTObject.SymbolType.Mechanical1d;
       }
     }
 
-    public bool IsSimOnly(FTKB._c1ec_ kb)
+    public bool IsSimOnly(FTKB.KBClass kb)
     {
       try
       {
@@ -126,7 +126,7 @@ namespace GalriVia
       return false;
     }
 
-    public bool IsContactConnection => this.conType == FTObject._c2f4_.ContactConnection && this.connection != null;
+    public bool IsContactConnection => this.conType == FTObject.SymbolType.ContactConnection && this.connection != null;
 
     public bool show_p
     {
@@ -618,9 +618,9 @@ namespace GalriVia
       set => this._designation = value;
     }
 
-    public bool IsFluid => this.conType == FTObject._c2f4_.Pneumatic || this.conType == FTObject._c2f4_.Hydraulic;
+    public bool IsFluid => this.conType == FTObject.SymbolType.Pneumatic || this.conType == FTObject.SymbolType.Hydraulic;
 
-    public bool IsElectric => this.conType == FTObject._c2f4_.Electric;
+    public bool IsElectric => this.conType == FTObject.SymbolType.Electric;
 
     public string DesignationUnique
     {
@@ -652,7 +652,7 @@ namespace GalriVia
       }
     }
 
-    public FTConnector(FTObject._c2f4_ type)
+    public FTConnector(FTObject.SymbolType type)
     {
       this._f358f_ = FTObject.ObjectType.Connector;
       this.conType = type;
@@ -663,7 +663,7 @@ namespace GalriVia
     {
       get
       {
-        return this.conType == FTObject._c2f4_.DigitalLabel || this.conType == FTObject._c2f4_.ElectricLabel || this.conType == FTObject._c2f4_.MechanicalLabel || this.conType == FTObject._c2f4_.PropElectricLabel || this.conType == FTObject._c2f4_.RotationalLabel;
+        return this.conType == FTObject.SymbolType.DigitalLabel || this.conType == FTObject.SymbolType.ElectricLabel || this.conType == FTObject.SymbolType.MechanicalLabel || this.conType == FTObject.SymbolType.PropElectricLabel || this.conType == FTObject.SymbolType.RotationalLabel;
       }
     }
 
@@ -671,7 +671,7 @@ namespace GalriVia
     /// Free means no connection, no fitting and no marker, and either visible or a contact
     /// connection. Connect requires this of the drop target.
     /// </summary>
-    public bool is_unattached => this.connection == null && this.fitting_type == FTConnector._f3a9b_.None && !this.hasPreviewLine && (this.GraphProps.visible || this.conType == FTObject._c2f4_.ContactConnection);
+    public bool is_unattached => this.connection == null && this.fitting_type == FTConnector._f3a9b_.None && !this.hasPreviewLine && (this.GraphProps.visible || this.conType == FTObject.SymbolType.ContactConnection);
 
     /// <summary>
     /// Gives the terminal a designation unique among the designations of the components attached to
@@ -805,7 +805,7 @@ namespace GalriVia
     {
       try
       {
-        if (this.conType == FTObject._c2f4_.ElectricLabel)
+        if (this.conType == FTObject.SymbolType.ElectricLabel)
         {
           if (this.cableProperties == null)
             this.cableProperties = new FTConnector.CableProperties();
@@ -845,7 +845,7 @@ namespace GalriVia
             this.cableProperties.leftSide = false;
           }
         }
-        else if (this.conType == FTObject._c2f4_.Pneumatic)
+        else if (this.conType == FTObject.SymbolType.Pneumatic)
         {
           if (this.layer.name.ToUpper() == "EXTSUPL")
             this.Function = "SEL";
@@ -864,7 +864,7 @@ namespace GalriVia
           else if (this.layer.name.ToUpper() == "PLAIREXR")
             this.Function = "PRE";
         }
-        else if (this.conType == FTObject._c2f4_.Hydraulic)
+        else if (this.conType == FTObject.SymbolType.Hydraulic)
         {
           if (this.layer.name.ToUpper() == "EXTSUPL")
             this.Function = "SEL";
@@ -879,7 +879,7 @@ namespace GalriVia
           else if (this.layer.name.ToUpper() == "AHYDEMR")
             this.Function = "HR";
         }
-        else if (this.conType == FTObject._c2f4_.MechanicalLabel)
+        else if (this.conType == FTObject.SymbolType.MechanicalLabel)
         {
           // Mechanical labels are renamed only when blank or still "1", so user-set functions
           // stay.
@@ -2061,9 +2061,9 @@ namespace GalriVia
               if (SharedResources._f3369_(SharedResources._f3363_.FluidDrawV7))
               {
                 inPartsList = Options._c1e9_.DisplayLinesInPartsListsV7.Value;
-                if (this.conType == FTObject._c2f4_.Pneumatic && Options._c1e9_.DisplayLinesInTubeListsV7.Value)
+                if (this.conType == FTObject.SymbolType.Pneumatic && Options._c1e9_.DisplayLinesInTubeListsV7.Value)
                   inTubeList = true;
-                else if (this.conType == FTObject._c2f4_.Electric && Options._c1e9_.DisplayLinesInWiringListsV7.Value)
+                else if (this.conType == FTObject.SymbolType.Electric && Options._c1e9_.DisplayLinesInWiringListsV7.Value)
                   inTubeList = true;
               }
               newLine = new FTLine(inPartsList, inTubeList);

@@ -333,7 +333,7 @@ namespace GalriVia
 
                 if (GetNextInnerIntersection(out firstIndex, out secondIndex, out otherFirstIndex, out otherSecondIndex, out intersectionPoint))
                 {
-                    _c14b_ comparer = new _c14b_(3);
+                    VectorRoundingComparer comparer = new VectorRoundingComparer(3);
 
                     int offset = 0;
                     if (comparer.Compare(_points[firstIndex], intersectionPoint) != 0)
@@ -447,7 +447,7 @@ namespace GalriVia
                             if (foundPoints.Count == 1)
                             {
                                 bool flag = false;
-                                _c14b_ comparer = new _c14b_(3);
+                                VectorRoundingComparer comparer = new VectorRoundingComparer(3);
 
                                 // A crossing that is not an existing vertex is accepted at once.
                                 foreach (System.Windows.Vector point in _points)

@@ -102,11 +102,11 @@ namespace GalriVia
     /// Orders vectors like PointDoubleComparer: by X, then Y, after rounding to the given number
     /// of decimals, so points closer than that compare equal (FTHatchingPolyline uses 3).
     /// </summary>
-    public class _c14b_ : System.Collections.Generic.IComparer<System.Windows.Vector>
+    public class VectorRoundingComparer : System.Collections.Generic.IComparer<System.Windows.Vector>
     {
         private readonly PointDoubleComparer comparer;
 
-        public _c14b_(int decimals)
+        public VectorRoundingComparer(int decimals)
         {
             comparer = new PointDoubleComparer(decimals);
         }

@@ -7,16 +7,16 @@ namespace GalriVia
     {
         public Dictionary<string, FTComponent> _f22ea_ { get { return Components; } set { Components = value; } }
         public bool _f3e3b_ { get { return HasClasses; } }
-        public _c1ec_ _f3e2e_(string mo_name) { return GetClass(mo_name); }
-        public _c1ec_ _f3e2e_(FTComponent comp) { return GetClass(comp); }
-        public _c1ec_ _f3e3d_(string alias) { return GetClassByAlias(alias); }
+        public KBClass _f3e2e_(string mo_name) { return GetClass(mo_name); }
+        public KBClass _f3e2e_(FTComponent comp) { return GetClass(comp); }
+        public KBClass _f3e3d_(string alias) { return GetClassByAlias(alias); }
 
         // The knowledge-base reader (XMLInOut.19.cs) adds classes and the grafcet existence
         // conditions under these names.
-        public _c1ec_ AddClass(string ident, _c1ec_ father, int version, bool create) { return GetClass(ident, father, version, create); }
+        public KBClass AddClass(string ident, KBClass father, int version, bool create) { return GetClass(ident, father, version, create); }
         public List<KBHint> Conditions { get { return Hints; } }
         /// <summary>All classes of the knowledge base (the start registers their help aliases).</summary>
-        public _c1ec_[] _f3e30_ { get { return AllClasses; } }
+        public KBClass[] _f3e30_ { get { return AllClasses; } }
 
         /// <summary>
         /// Description of an element's fields as a project file lists them
@@ -36,12 +36,12 @@ namespace GalriVia
             }
         }
 
-        public partial class _c1ec_
+        public partial class KBClass
         {
             public int _f3d29_ { get { return file_version; } set { file_version = value; } }
             /// <summary>The picture a class maps a model's picture to (the class found by the picture's alias).</summary>
             public string _f3d27_ { get { return Picture; } set { Picture = value; } }
-            public List<_c1ec_> classes { get { return Children ?? new List<_c1ec_>(); } }
+            public List<KBClass> classes { get { return Children ?? new List<KBClass>(); } }
             /// <summary>
             /// The class's ident and its help topic, as the start registers help aliases
             /// (004 MainFrame.6.cs RegisterHelpAnchorAliases: the ident becomes an alias of the
@@ -95,7 +95,7 @@ namespace GalriVia
             public FTParameterBool AddSlot(string name, string label, bool value) { return Labeled(AddParameter(name, null, value), label); }
             public FTParameterBool AddSlot(string name, string label, bool value, bool start_value) { return Labeled(AddParameter(name, null, value, start_value), label); }
 
-            private static T Labeled<T>(T parameter, string label) where T : _c21c_
+            private static T Labeled<T>(T parameter, string label) where T : FTParameter
             {
                 if (parameter != null && !string.IsNullOrEmpty(label))
                     parameter.label = label;
@@ -110,7 +110,7 @@ namespace GalriVia
             public bool AddOffsetIdentifier(string param_name, double factor) { return SetParameterFactor(param_name, factor); }
             public bool AddUseRandomControl(string param_name) { return MarkParameter(param_name); }
 
-            public abstract partial class _c21c_
+            public abstract partial class FTParameter
             {
                 public _f3da0_ _f3da1_ { get { return Kind; } set { Kind = value; } }
                 /// <summary>The parameter's own name (the key it is usually stored under).</summary>

@@ -16,26 +16,26 @@ namespace GalriVia
 
 		public List<KBHint> Hints = new List<KBHint>();
 
-		public _c1ec_ root = new _c1ec_("root", null);
+		public KBClass root = new KBClass("root", null);
 
-		private Dictionary<string, _c1ec_> Classes = new Dictionary<string, _c1ec_>();
+		private Dictionary<string, KBClass> Classes = new Dictionary<string, KBClass>();
 
-		private Dictionary<string, _c1ec_> Aliases = new Dictionary<string, _c1ec_>();
+		private Dictionary<string, KBClass> Aliases = new Dictionary<string, KBClass>();
 
-		public _c1ec_[] AllClasses
+		public KBClass[] AllClasses
 		{
 			get
 			{
 				try
 				{
-					_c1ec_[] array = new _c1ec_[Classes.Count];
+					KBClass[] array = new KBClass[Classes.Count];
 					Classes.Values.CopyTo(array, 0);
 					return array;
 				}
 				catch
 				{
 				}
-				return new _c1ec_[0];
+				return new KBClass[0];
 			}
 		}
 
@@ -52,21 +52,21 @@ namespace GalriVia
 		/// create, a new class replaces it under the same key. Children of "root" are keyed by
 		/// their bare ident, all others by the father's dotted name.
 		/// </summary>
-		public _c1ec_ GetClass(string ident, _c1ec_ father, int version, bool create)
+		public KBClass GetClass(string ident, KBClass father, int version, bool create)
 		{
 			try
 			{
-				// Mirrors the naming in the _c1ec_ constructor, so a class is found under the key
+				// Mirrors the naming in the KBClass constructor, so a class is found under the key
 				// that matches its own name.
 				string key = father.ident != "root" ? father.name + "." + ident : ident;
-				_c1ec_ kbClass = Classes.ContainsKey(key) ? Classes[key] : null;
+				KBClass kbClass = Classes.ContainsKey(key) ? Classes[key] : null;
 				if (kbClass != null && kbClass.version >= version)
 				{
 					return kbClass;
 				}
 				if (create)
 				{
-					kbClass = new _c1ec_(ident, father);
+					kbClass = new KBClass(ident, father);
 					kbClass.version = version;
 					Classes[key] = kbClass;
 					return kbClass;
@@ -78,7 +78,7 @@ namespace GalriVia
 			return null;
 		}
 
-		public _c1ec_ GetClass(string name)
+		public KBClass GetClass(string name)
 		{
 			if (name == null || !Classes.ContainsKey(name))
 			{
@@ -91,7 +91,7 @@ namespace GalriVia
 		{
 			try
 			{
-				_c1ec_ kbClass = GetClass(name);
+				KBClass kbClass = GetClass(name);
 				if (kbClass != null)
 				{
 					if (kbClass.display_names.ContainsKey(SharedResources.language_program))
@@ -141,7 +141,7 @@ namespace GalriVia
 		/// Exact alias match first, then any space-separated word of an alias. Both hits and misses
 		/// are cached, so a class added later is not found under an alias that missed before.
 		/// </summary>
-		public _c1ec_ GetClassByAlias(string alias)
+		public KBClass GetClassByAlias(string alias)
 		{
 			try
 			{
@@ -153,7 +153,7 @@ namespace GalriVia
 				{
 					return Aliases[alias];
 				}
-				foreach (_c1ec_ kbClass in Classes.Values)
+				foreach (KBClass kbClass in Classes.Values)
 				{
 					if (kbClass.Alias == alias)
 					{
@@ -161,7 +161,7 @@ namespace GalriVia
 						return kbClass;
 					}
 				}
-				foreach (_c1ec_ kbClass in Classes.Values)
+				foreach (KBClass kbClass in Classes.Values)
 				{
 					if (kbClass.Alias != null)
 					{
@@ -183,7 +183,7 @@ namespace GalriVia
 			return null;
 		}
 
-		public _c1ec_ GetClass(FTComponent comp)
+		public KBClass GetClass(FTComponent comp)
 		{
 			try
 			{
@@ -197,7 +197,7 @@ namespace GalriVia
 			return null;
 		}
 
-		public _c1ec_ GetClass(FTLine line)
+		public KBClass GetClass(FTLine line)
 		{
 			try
 			{
@@ -212,7 +212,7 @@ namespace GalriVia
 			return null;
 		}
 
-		public partial class _c1ec_
+		public partial class KBClass
 		{
 			public string ident;
 
@@ -242,9 +242,9 @@ namespace GalriVia
 
 			public string Help;
 
-			public _c1ec_ Father;
+			public KBClass Father;
 
-			public List<_c1ec_> Children;
+			public List<KBClass> Children;
 
 			public int version = 100;
 
@@ -258,15 +258,15 @@ namespace GalriVia
 
 			public Dictionary<string, KBSlot> Slot = new Dictionary<string, KBSlot>();
 
-			public Dictionary<string, _c21c_> Parameter = new Dictionary<string, _c21c_>();
+			public Dictionary<string, FTParameter> Parameter = new Dictionary<string, FTParameter>();
 
-			public static Dictionary<_c21c_, bool> GlobalAllParameters = new Dictionary<_c21c_, bool>();
+			public static Dictionary<FTParameter, bool> GlobalAllParameters = new Dictionary<FTParameter, bool>();
 
 			/// <summary>
 			/// Registers itself in the father's Children list; a class under "root" is named by its
 			/// ident only.
 			/// </summary>
-			public _c1ec_(string id, _c1ec_ father)
+			public KBClass(string id, KBClass father)
 			{
 				ident = id;
 				Father = father;
@@ -275,7 +275,7 @@ namespace GalriVia
 				{
 					if (father.Children == null)
 					{
-						father.Children = new List<_c1ec_>();
+						father.Children = new List<KBClass>();
 					}
 					father.Children.Add(this);
 				}
@@ -285,7 +285,7 @@ namespace GalriVia
 			{
 				try
 				{
-					_c21c_ parameter = Parameter[param_name];
+					FTParameter parameter = Parameter[param_name];
 					if (parameter != null)
 					{
 						parameter.mo_value_mapping = mo_value_mapping;
@@ -300,7 +300,7 @@ namespace GalriVia
 			{
 				try
 				{
-					_c21c_ parameter = Parameter[param_name];
+					FTParameter parameter = Parameter[param_name];
 					if (parameter != null)
 					{
 						parameter.SetKind(tag_str);
@@ -319,7 +319,7 @@ namespace GalriVia
 			{
 				try
 				{
-					_c21c_ parameter = Parameter[param_name];
+					FTParameter parameter = Parameter[param_name];
 					if (parameter != null)
 					{
 						parameter.Index = index;
@@ -336,7 +336,7 @@ namespace GalriVia
 			{
 				try
 				{
-					_c21c_ parameter = Parameter[param_name];
+					FTParameter parameter = Parameter[param_name];
 					if (parameter != null && parameter is FTParameterReal)
 					{
 						((FTParameterReal)parameter).latency_ms = (int)(latency * 1000.0);
@@ -353,7 +353,7 @@ namespace GalriVia
 			{
 				try
 				{
-					_c21c_ parameter = Parameter[param_name];
+					FTParameter parameter = Parameter[param_name];
 					if (parameter != null)
 					{
 						parameter.Marked = true;
@@ -370,7 +370,7 @@ namespace GalriVia
 			{
 				try
 				{
-					_c21c_ parameter = Parameter[param_name];
+					FTParameter parameter = Parameter[param_name];
 					if (parameter != null && parameter is FTParameterReal)
 					{
 						((FTParameterReal)parameter).Factor = factor;
@@ -484,11 +484,11 @@ namespace GalriVia
 			/// Child parameters are added first, so a child's entry hides one of the same name in a
 			/// father.
 			/// </summary>
-			private Dictionary<string, _c21c_> CollectParams(Dictionary<string, _c21c_> param_list)
+			private Dictionary<string, FTParameter> CollectParams(Dictionary<string, FTParameter> param_list)
 			{
 				if (Parameter.Count > 0)
 				{
-					foreach (_c21c_ parameter in Parameter.Values)
+					foreach (FTParameter parameter in Parameter.Values)
 					{
 						if (!param_list.ContainsKey(parameter.name))
 						{
@@ -507,14 +507,14 @@ namespace GalriVia
 			/// Every parameter in the inheritance chain is cloned, so an instance can change its
 			/// values without touching the class definitions.
 			/// </summary>
-			public Dictionary<string, _c21c_> CopyParamList()
+			public Dictionary<string, FTParameter> CopyParamList()
 			{
-				Dictionary<string, _c21c_> collected = new Dictionary<string, _c21c_>();
+				Dictionary<string, FTParameter> collected = new Dictionary<string, FTParameter>();
 				CollectParams(collected);
-				Dictionary<string, _c21c_> copy = new Dictionary<string, _c21c_>(collected.Count);
+				Dictionary<string, FTParameter> copy = new Dictionary<string, FTParameter>(collected.Count);
 				foreach (string key in collected.Keys)
 				{
-					_c21c_ parameter = collected[key].Clone();
+					FTParameter parameter = collected[key].Clone();
 					copy.Add(key, parameter);
 				}
 				return copy;
@@ -2194,7 +2194,7 @@ namespace GalriVia
 				}
 			}
 
-			public abstract partial class _c21c_
+			public abstract partial class FTParameter
 			{
 				public partial class OpcBinding
 				{
@@ -3154,7 +3154,7 @@ namespace GalriVia
 				/// </summary>
 				private short flags = 2;
 
-				protected _c21c_()
+				protected FTParameter()
 				{
 				}
 
@@ -3500,9 +3500,9 @@ namespace GalriVia
 				/// Shallow copy: the unit is copied so unit changes stay local, but the recorder is
 				/// shared and its reference count raised. mo_unit, controller and opc stay shared.
 				/// </summary>
-				public _c21c_ Clone()
+				public FTParameter Clone()
 				{
-					_c21c_ parameter = (_c21c_)MemberwiseClone();
+					FTParameter parameter = (FTParameter)MemberwiseClone();
 					parameter.unit = unit.Clone();
 					if (parameter.Recorder != null)
 					{
@@ -3515,7 +3515,7 @@ namespace GalriVia
 				/// Drops this parameter's reference to the recorder and disposes it when no
 				/// reference is left.
 				/// </summary>
-				~_c21c_()
+				~FTParameter()
 				{
 					try
 					{
@@ -3557,7 +3557,7 @@ namespace GalriVia
 				/// </summary>
 				private void ApplyMetricUnits(UnitSystem unit_system)
 				{
-					_c21c_ parameter = this;
+					FTParameter parameter = this;
 					if (parameter.unit is ParameterUnit.PressureUnit)
 					{
 						if (unit_system == UnitSystem.UnitSystemMetricBar)
@@ -3644,7 +3644,7 @@ namespace GalriVia
 				/// </summary>
 				private void ApplyImperialUnits(UnitSystem unit_system, bool pneumatic)
 				{
-					_c21c_ parameter = this;
+					FTParameter parameter = this;
 					if (parameter.unit is ParameterUnit.Quantity27Unit)
 					{
 						if (unit_system == UnitSystem.UnitSystemImperialUS)
@@ -3821,12 +3821,12 @@ namespace GalriVia
 				{
 				}
 
-				public virtual bool ValueEqual(_c21c_ p)
+				public virtual bool ValueEqual(FTParameter p)
 				{
 					return false;
 				}
 
-				public virtual bool SetValue(_c21c_ p)
+				public virtual bool SetValue(FTParameter p)
 				{
 					return false;
 				}
@@ -4086,7 +4086,7 @@ namespace GalriVia
 
 			public class ParameterChoice
 			{
-				public _c21c_ param;
+				public FTParameter param;
 
 				public int[] values;
 
@@ -4104,7 +4104,7 @@ namespace GalriVia
 					style = ChoiceStyle.Slider;
 				}
 
-				public ParameterChoice(_c21c_ p, int[] r, string[] n, string[] enable, string[] disable, string s)
+				public ParameterChoice(FTParameter p, int[] r, string[] n, string[] enable, string[] disable, string s)
 				{
 					param = p;
 					values = r;
@@ -4172,7 +4172,7 @@ namespace GalriVia
 				}
 			}
 
-			public partial class FTParameterReal : _c21c_
+			public partial class FTParameterReal : FTParameter
 			{
 				/// <summary>
 				/// Creating through this overload marks the start value as set; min and max also
@@ -4228,7 +4228,7 @@ namespace GalriVia
 					}
 				}
 
-				public override bool ValueEqual(_c21c_ p)
+				public override bool ValueEqual(FTParameter p)
 				{
 					try
 					{
@@ -4248,7 +4248,7 @@ namespace GalriVia
 					return false;
 				}
 
-				public override bool SetValue(_c21c_ p)
+				public override bool SetValue(FTParameter p)
 				{
 					try
 					{
@@ -5071,7 +5071,7 @@ namespace GalriVia
 				public static NumberFormatInfo NumberFormat = new CultureInfo("en-US", false).NumberFormat;
 			}
 
-			public partial class FTParameterInt : _c21c_
+			public partial class FTParameterInt : FTParameter
 			{
 				public FTParameterInt(string slot_name, string old_slot_name, int val, int min_val, int max_val, int start_val)
 				{
@@ -5140,7 +5140,7 @@ namespace GalriVia
 					}
 				}
 
-				public override bool ValueEqual(_c21c_ p)
+				public override bool ValueEqual(FTParameter p)
 				{
 					try
 					{
@@ -5160,7 +5160,7 @@ namespace GalriVia
 					return false;
 				}
 
-				public override bool SetValue(_c21c_ p)
+				public override bool SetValue(FTParameter p)
 				{
 					try
 					{
@@ -5366,7 +5366,7 @@ namespace GalriVia
 				public bool changed_pending;
 			}
 
-			public partial class FTParameterString : _c21c_
+			public partial class FTParameterString : FTParameter
 			{
 				public FTParameterString(string slot_name, string old_slot_name, string val)
 				{
@@ -5465,7 +5465,7 @@ namespace GalriVia
 				public string string_start_val;
 			}
 
-			public partial class FTParameterBool : _c21c_
+			public partial class FTParameterBool : FTParameter
 			{
 				public FTParameterBool(string slot_name, string old_slot_name, bool val)
 				{
@@ -5624,11 +5624,11 @@ namespace GalriVia
 					}
 				}
 
-				public _c1ec_ ObjectValue
+				public KBClass ObjectValue
 				{
 					get
 					{
-						return (_c1ec_)values[0];
+						return (KBClass)values[0];
 					}
 					set
 					{
@@ -5672,7 +5672,7 @@ namespace GalriVia
 
 			public int Order;
 
-			public ParameterEntry(string key, _c1ec_._c21c_ p, _c1ec_ kb_class, string dialog_group, bool visible)
+			public ParameterEntry(string key, KBClass.FTParameter p, KBClass kb_class, string dialog_group, bool visible)
 			{
 				Key = key;
 				ClassTitle = kb_class.Title;

@@ -106,29 +106,29 @@ namespace GalriVia
 
         public string _f34d8_()
         {
-            return _f34d8_(connector != null ? connector._f28db_ : _c2f4_.Unknown);
+            return _f34d8_(connector != null ? connector._f28db_ : SymbolType.Unknown);
         }
 
         /// <summary>
         /// Falls back to "W" when the option is empty or reading it throws. Without the EN 81346-2
         /// option, only the first letter is kept.
         /// </summary>
-        public static string _f34d8_(FTObject._c2f4_ _f211d_)
+        public static string _f34d8_(FTObject.SymbolType _f211d_)
         {
             string str = "W";
             try
             {
                 switch (_f211d_)
                 {
-                    case FTObject._c2f4_.Pneumatic:
+                    case FTObject.SymbolType.Pneumatic:
                         if (SharedResources._f346e_) str = GalriVia.Options._c1e9_.DefaultPneumaticLineDesignationUS.Value;
                         else str = GalriVia.Options._c1e9_.DefaultPneumaticLineDesignation.Value;
                         break;
-                    case FTObject._c2f4_.Hydraulic:
+                    case FTObject.SymbolType.Hydraulic:
                         if (SharedResources._f346e_) str = GalriVia.Options._c1e9_.DefaultHydraulicLineDesignationUS.Value;
                         else str = GalriVia.Options._c1e9_.DefaultHydraulicLineDesignation.Value;
                         break;
-                    case FTObject._c2f4_.Electric:
+                    case FTObject.SymbolType.Electric:
                         if (SharedResources._f346e_) str = GalriVia.Options._c1e9_.DefaultElectricLineDesignationUS.Value;
                         else str = GalriVia.Options._c1e9_.DefaultElectricLineDesignation.Value;
                         break;
@@ -393,7 +393,7 @@ namespace GalriVia
         {
             get
             {
-                return connector != null && connector._f28db_ == _c2f4_.Electric;
+                return connector != null && connector._f28db_ == SymbolType.Electric;
             }
         }
 
@@ -401,7 +401,7 @@ namespace GalriVia
         {
             get
             {
-                return connector != null && connector._f28db_ == _c2f4_.ElectricSinglePole;
+                return connector != null && connector._f28db_ == SymbolType.ElectricSinglePole;
             }
         }
 
@@ -409,7 +409,7 @@ namespace GalriVia
         {
             get
             {
-                return connector != null && connector._f28db_ == _c2f4_.Pneumatic;
+                return connector != null && connector._f28db_ == SymbolType.Pneumatic;
             }
         }
 
@@ -417,7 +417,7 @@ namespace GalriVia
         {
             get
             {
-                return connector != null && connector._f28db_ == _c2f4_.Hydraulic;
+                return connector != null && connector._f28db_ == SymbolType.Hydraulic;
             }
         }
 
@@ -433,7 +433,7 @@ namespace GalriVia
         {
             get
             {
-                return connector != null && connector._f28db_ == _c2f4_.Digital;
+                return connector != null && connector._f28db_ == SymbolType.Digital;
             }
         }
 
@@ -441,7 +441,7 @@ namespace GalriVia
         {
             get
             {
-                return connector != null && connector._f28db_ == _c2f4_.Grafcet;
+                return connector != null && connector._f28db_ == SymbolType.Grafcet;
             }
         }
 
@@ -449,7 +449,7 @@ namespace GalriVia
         {
             get
             {
-                return connector != null && connector._f28db_ == _c2f4_.Rotational;
+                return connector != null && connector._f28db_ == SymbolType.Rotational;
             }
         }
 
@@ -457,14 +457,14 @@ namespace GalriVia
         {
             get
             {
-                return connector != null && connector._f28db_ == _c2f4_.Mechanical;
+                return connector != null && connector._f28db_ == SymbolType.Mechanical;
             }
         }
         public bool _f3509_
         {
             get
             {
-                return connector != null && connector._f28db_ == _c2f4_.Mechanical1d;
+                return connector != null && connector._f28db_ == SymbolType.Mechanical1d;
             }
         }
 
@@ -472,7 +472,7 @@ namespace GalriVia
         {
             get
             {
-                return connector != null && connector._f28db_ == _c2f4_.ContactConnection;
+                return connector != null && connector._f28db_ == SymbolType.ContactConnection;
             }
         }
 
@@ -551,8 +551,8 @@ namespace GalriVia
                     if (connector.connection.component._f358f_ == FTObject.ObjectType._e164_ && connector.connection.component._f35c8_) return false;
                     if (connector.component._f35d0_ && connector.connection.component._f35d0_) return false;
                     if (connector.component._f35d2_ && connector.connection.component._f35d2_) return false;
-                    bool a = (connector._f28db_ == _c2f4_.Grafcet && (connector.component._f35c5_ || connector.component._f358f_ == FTObject.ObjectType._e164_));
-                    bool b = (connector.connection._f28db_ == _c2f4_.Grafcet && (connector.connection.component._f35c6_ || connector.connection.component._f358f_ == FTObject.ObjectType._e164_));
+                    bool a = (connector._f28db_ == SymbolType.Grafcet && (connector.component._f35c5_ || connector.component._f358f_ == FTObject.ObjectType._e164_));
+                    bool b = (connector.connection._f28db_ == SymbolType.Grafcet && (connector.connection.component._f35c6_ || connector.connection.component._f358f_ == FTObject.ObjectType._e164_));
                     bool c = (connector._f3aaf_() != 2 || connector.component._f358f_ == FTObject.ObjectType._e164_), d = (connector.connection._f3aaf_() != 8 || connector.connection.component._f358f_ == FTObject.ObjectType._e164_);
                     return a && c && b && d && connector.component.GraphProps.center.Y < connector.connection.component.GraphProps.center.Y && ReachesDownwardTarget(connector);
                 }
@@ -573,8 +573,8 @@ namespace GalriVia
                     if (connector.connection.component._f358f_ == FTObject.ObjectType._e164_ && connector.connection.component._f35c8_) return false;
                     if (connector.component._f35d0_ && connector.connection.component._f35d0_) return false;
                     if (connector.component._f35d2_ && connector.connection.component._f35d2_) return false;
-                    bool a = (connector._f28db_ == _c2f4_.Grafcet && (connector.component._f35c6_ || connector.component._f358f_ == FTObject.ObjectType._e164_));
-                    bool b = (connector.connection._f28db_ == _c2f4_.Grafcet && (connector.connection.component._f35c5_ || connector.connection.component._f358f_ == FTObject.ObjectType._e164_));
+                    bool a = (connector._f28db_ == SymbolType.Grafcet && (connector.component._f35c6_ || connector.component._f358f_ == FTObject.ObjectType._e164_));
+                    bool b = (connector.connection._f28db_ == SymbolType.Grafcet && (connector.connection.component._f35c5_ || connector.connection.component._f358f_ == FTObject.ObjectType._e164_));
                     bool c = (connector._f3aaf_() != 8 || connector.component._f358f_ == FTObject.ObjectType._e164_), d = (connector.connection._f3aaf_() != 2 || connector.connection.component._f358f_ == FTObject.ObjectType._e164_);
                     return a && c && b && d && connector.component.GraphProps.center.Y > connector.connection.component.GraphProps.center.Y && ReachesUpwardTarget(connector);
                 }
@@ -2059,10 +2059,10 @@ namespace GalriVia
                 PointD p_before = Point(_fe11_ - 1), p_after = Point(_fe11_);
                 bool vertical = Math.Abs(p_before.X - p_after.X) < Math.Abs(p_before.Y - p_after.Y);
                 FTConnector @this = connector, next_con = @this.connection;
-                _c2f4_ line_type = @this._f28db_;
+                SymbolType line_type = @this._f28db_;
                 // An end of type Unknown takes its type from the far connector, so the branch
                 // connectors match the medium.
-                if (line_type == _c2f4_.Unknown) line_type = next_con._f28db_;
+                if (line_type == SymbolType.Unknown) line_type = next_con._f28db_;
                 FTComponent triconnector = new FTComponent(FTObject.ObjectType._e164_, connector.component._f397e_, true);
                 triconnector.GraphProps.layer = _fdac_.DrawingLayers._f2e4b_ ? GraphProps.layer : _fdac_.DrawingLayers._f2e4a_;
                 triconnector._f34d1_.MoName = FTObject._f3593_(triconnector._f358f_, line_type);
@@ -2070,7 +2070,7 @@ namespace GalriVia
 
                 if (make_detailed_id && GalriVia.Options._c1e9_.AutoDesignationEnumPneumaticDistributors.Value)
                 {
-                    if (line_type == _c2f4_.Hydraulic || line_type == _c2f4_.Pneumatic)
+                    if (line_type == SymbolType.Hydraulic || line_type == SymbolType.Pneumatic)
                     {
                         triconnector._f34d7_._f39ce_ = true;
 
@@ -2285,8 +2285,8 @@ namespace GalriVia
                 }
 
                 FTConnector @this = connector, next_con = @this.connection;
-                _c2f4_ line_type = @this._f28db_;
-                if (line_type == _c2f4_.Unknown) line_type = next_con._f28db_;
+                SymbolType line_type = @this._f28db_;
+                if (line_type == SymbolType.Unknown) line_type = next_con._f28db_;
                 double rotation = 0, tri_x, tri_y;
                 if (vertical)
                 {

@@ -153,18 +153,18 @@ namespace GalriVia
     /// An integer polygon vertex for the polygon union of the DXF export (coordinates scaled to
     /// integers so the union is exact).
     /// </summary>
-    public struct _s45_
+    public struct IntPolygonPoint
     {
         public long X;
         public long Y;
 
-        public _s45_(long x, long y)
+        public IntPolygonPoint(long x, long y)
         {
             X = x;
             Y = y;
         }
 
-        public _s45_(double x, double y)
+        public IntPolygonPoint(double x, double y)
         {
             X = (long)Math.Round(x);
             Y = (long)Math.Round(y);
@@ -188,7 +188,7 @@ namespace GalriVia
     /// text once, zoom sets the scale, print draws it at a position and _f43e0_ renders it into a
     /// bitmap that the caller may keep in _f43c7_. _f43ca_ lists the links found in the text.
     /// </summary>
-    public class _c25c_
+    public class RichTextRenderer
     {
         private readonly int width;
         private readonly int height;
@@ -199,7 +199,7 @@ namespace GalriVia
 
         public Bitmap _f43c7_;
 
-        public _c25c_(int width, int height, bool draw_borders)
+        public RichTextRenderer(int width, int height, bool draw_borders)
         {
             this.width = Math.Max(1, width);
             this.height = Math.Max(1, height);
@@ -311,48 +311,48 @@ namespace GalriVia
 namespace GalriVia
 {
     /// <summary>
-    /// Polygon operations of the DXF export on integer polygons (_s45_), done by the Clipper2
+    /// Polygon operations of the DXF export on integer polygons (IntPolygonPoint), done by the Clipper2
     /// library: union of overlapping outlines, orientation and cleaning of near-duplicate vertices.
     /// </summary>
-    public static class _c255_
+    public static class DxfPolygonClipper
     {
-        private static Clipper2Lib.Path64 ToPath(List<_s45_> polygon)
+        private static Clipper2Lib.Path64 ToPath(List<IntPolygonPoint> polygon)
         {
             Clipper2Lib.Path64 path = new Clipper2Lib.Path64(polygon.Count);
-            foreach (_s45_ p in polygon)
+            foreach (IntPolygonPoint p in polygon)
                 path.Add(new Clipper2Lib.Point64(p.X, p.Y));
             return path;
         }
 
-        private static List<_s45_> FromPath(Clipper2Lib.Path64 path)
+        private static List<IntPolygonPoint> FromPath(Clipper2Lib.Path64 path)
         {
-            List<_s45_> polygon = new List<_s45_>(path.Count);
+            List<IntPolygonPoint> polygon = new List<IntPolygonPoint>(path.Count);
             foreach (Clipper2Lib.Point64 p in path)
-                polygon.Add(new _s45_(p.X, p.Y));
+                polygon.Add(new IntPolygonPoint(p.X, p.Y));
             return polygon;
         }
 
         /// <summary>The union of the polygons, with insides decided by the fill rule.</summary>
-        public static List<List<_s45_>> _f42f1_(List<List<_s45_>> polygons, _f4243_ fill)
+        public static List<List<IntPolygonPoint>> _f42f1_(List<List<IntPolygonPoint>> polygons, _f4243_ fill)
         {
             Clipper2Lib.Paths64 paths = new Clipper2Lib.Paths64(polygons.Count);
-            foreach (List<_s45_> polygon in polygons)
+            foreach (List<IntPolygonPoint> polygon in polygons)
                 paths.Add(ToPath(polygon));
             Clipper2Lib.Paths64 union = Clipper2Lib.Clipper.Union(paths, (Clipper2Lib.FillRule)(int)fill);
-            List<List<_s45_>> result = new List<List<_s45_>>(union.Count);
+            List<List<IntPolygonPoint>> result = new List<List<IntPolygonPoint>>(union.Count);
             foreach (Clipper2Lib.Path64 path in union)
                 result.Add(FromPath(path));
             return result;
         }
 
         /// <summary>True for a polygon with positive (counter-clockwise in y-up) orientation.</summary>
-        public static bool Orientation(List<_s45_> polygon)
+        public static bool Orientation(List<IntPolygonPoint> polygon)
         {
             return Clipper2Lib.Clipper.IsPositive(ToPath(polygon));
         }
 
         /// <summary>The polygon without vertices closer than distance to their neighbours or to the edge between them.</summary>
-        public static List<_s45_> _f42f7_(List<_s45_> polygon, double distance)
+        public static List<IntPolygonPoint> _f42f7_(List<IntPolygonPoint> polygon, double distance)
         {
             return FromPath(Clipper2Lib.Clipper.SimplifyPath(ToPath(polygon), distance, true));
         }

@@ -48,7 +48,7 @@ namespace GalriVia
             Rectangle = _e167_, Polyline = _e168_, Ellipse = _e169_, Junction = _e164_
         };
 
-        public enum _c2f4_ {
+        public enum SymbolType {
             NA,
             Pneumatic,
             Hydraulic,
@@ -177,19 +177,19 @@ namespace GalriVia
         }
 
         // returns the multi-pin symbol name for a multi-pin object of the given domain
-        public static string GetEplanMultiPinName(GalriVia.FTObject.ObjectType objStructType, GalriVia.FTObject._c2f4_ domain)
+        public static string GetEplanMultiPinName(GalriVia.FTObject.ObjectType objStructType, GalriVia.FTObject.SymbolType domain)
         {
             if(objStructType == ObjectType.MultiPin)
             {
                 switch(domain)
                 {
-                    case _c2f4_.Digital:               return "Digital.MultiPin";
-                    case _c2f4_.Electric:              return "ET.Interface.MultiPin";
-                    case _c2f4_.ElectricSinglePole:    return "ET.Interface.MultiPin";
-                    case _c2f4_.Pneumatic:             return "Pneu.Interface.MultiPin";
-                    case _c2f4_.Hydraulic:             return "Hyd.Interface.MultiPin";
-                    case _c2f4_.MechanicalLabel:       return "Mech.Interface.MultiPin";
-                    case _c2f4_.Grafcet:               return "Grafcet.MultiPin";
+                    case SymbolType.Digital:               return "Digital.MultiPin";
+                    case SymbolType.Electric:              return "ET.Interface.MultiPin";
+                    case SymbolType.ElectricSinglePole:    return "ET.Interface.MultiPin";
+                    case SymbolType.Pneumatic:             return "Pneu.Interface.MultiPin";
+                    case SymbolType.Hydraulic:             return "Hyd.Interface.MultiPin";
+                    case SymbolType.MechanicalLabel:       return "Mech.Interface.MultiPin";
+                    case SymbolType.Grafcet:               return "Grafcet.MultiPin";
                 }
             }
 

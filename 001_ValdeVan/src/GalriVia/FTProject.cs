@@ -333,7 +333,7 @@ namespace GalriVia
                     // compute it again.
                     System.Collections.Generic.Dictionary<long, FTComponent[]> circ_pot_tri_cons = new System.Collections.Generic.Dictionary<long, FTComponent[]>();
                     foreach (FTCircuit circ in _f4377_) {
-                        circ_pot_tri_cons[circ.ID] = circ._f19c6_(FTObject._c2f4_.NA, false, -1, this);
+                        circ_pot_tri_cons[circ.ID] = circ._f19c6_(FTObject.SymbolType.NA, false, -1, this);
                     }
 
                     // Up to 12 passes over all pages. A pass refreshes references and IDs, then
@@ -683,7 +683,7 @@ namespace GalriVia
 
             System.Collections.Generic.Dictionary<long, FTComponent[]> circ_pot_tri_cons = new System.Collections.Generic.Dictionary<long, FTComponent[]>();
             foreach (FTCircuit circ in _f4377_) {
-                circ_pot_tri_cons[circ.ID] = circ._f19c6_(FTObject._c2f4_.NA, false, -1, this);
+                circ_pot_tri_cons[circ.ID] = circ._f19c6_(FTObject.SymbolType.NA, false, -1, this);
             }
 
             for (int it = 0; it < 12; it++) {

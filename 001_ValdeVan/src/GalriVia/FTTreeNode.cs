@@ -13,7 +13,7 @@ namespace GalriVia
         /// <summary>
         /// Orders nodes by display text, ignoring case.
         /// </summary>
-        public class _c259_ : IComparer<FTTreeNode>
+        public class TreeNodeTextComparer : IComparer<FTTreeNode>
         {
             public int Compare(FTTreeNode a, FTTreeNode b)
             {
@@ -25,11 +25,11 @@ namespace GalriVia
         /// Counts the pages in the whole subtree by enumerating the node. Each read walks the full
         /// tree.
         /// </summary>
-        public class _c25a_
+        public class SubtreeCircuits
         {
             private FTTreeNode Node;
 
-            public _c25a_(FTTreeNode node)
+            public SubtreeCircuits(FTTreeNode node)
             {
                 Node = node;
             }
@@ -77,7 +77,7 @@ namespace GalriVia
 
         public List<FTCircuit> _f431c_ = null;
 
-        public _c25a_ AllCircuits;
+        public SubtreeCircuits AllCircuits;
         public FTCircuit.DrawingLayerSet DrawingLayers = new FTCircuit.DrawingLayerSet();
 
         public bool visible { get; set; } = true;
@@ -495,7 +495,7 @@ namespace GalriVia
                 _f2eea_ = FTUnitLength.Unit_in;
                 _fecf_ = 1.016;
             }
-            AllCircuits = new _c25a_(this);
+            AllCircuits = new SubtreeCircuits(this);
         }
 
         public override string ToString()

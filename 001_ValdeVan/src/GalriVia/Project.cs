@@ -158,7 +158,7 @@ namespace GalriVia
                     public string Source;
                     public int Quantity;
 
-                    public Dictionary<string, FTKB._c1ec_._c21c_> KnowledgeBaseEntries;
+                    public Dictionary<string, FTKB.KBClass.FTParameter> KnowledgeBaseEntries;
                     public List<_c1dd_._c1de_> Properties;
 
                     // The names the file reader and writer use for these fields.
@@ -166,7 +166,7 @@ namespace GalriVia
                     /// <summary>The kind of the failed object: its model name.</summary>
                     public string _f1fc3_ { get { return Kind; } set { Kind = value; } }
                     public List<_c1de_> _f3bbe_ { get { return Properties; } set { Properties = value; } }
-                    public Dictionary<string, FTKB._c1ec_._c21c_> _f4b03_ { get { return KnowledgeBaseEntries; } set { KnowledgeBaseEntries = value; } }
+                    public Dictionary<string, FTKB.KBClass.FTParameter> _f4b03_ { get { return KnowledgeBaseEntries; } set { KnowledgeBaseEntries = value; } }
 
                     public _c1da_._c1db_._c1dc_._c1dd_ Clone()
                     {
@@ -175,7 +175,7 @@ namespace GalriVia
                         _c1da_._c1db_._c1dc_._c1dd_ result = (_c1da_._c1db_._c1dc_._c1dd_)this.MemberwiseClone();
                         if (KnowledgeBaseEntries != null)
                         {
-                            result.KnowledgeBaseEntries = new Dictionary<string, FTKB._c1ec_._c21c_>(KnowledgeBaseEntries.Count);
+                            result.KnowledgeBaseEntries = new Dictionary<string, FTKB.KBClass.FTParameter>(KnowledgeBaseEntries.Count);
                             foreach (var kb in KnowledgeBaseEntries.Values)
                             {
                                 // Entries are keyed by each entry's own name, not its old key, and

@@ -93,7 +93,7 @@ namespace GalriVia
 
                             FTComponent comp = null;
                             FTConnector con = null;
-                            FTKB._c1ec_ func = null;
+                            FTKB.KBClass func = null;
                             string c_attrname = null;
                             FTLine line = null;
                             int next_section = 0, color_idx = 0;
@@ -490,10 +490,10 @@ namespace GalriVia
                                                     if (String.IsNullOrEmpty(attr))
                                                         continue;
 
-                                                    FTKB._c1ec_._c21c_ p = comp.model.GetParameter(attr);
+                                                    FTKB.KBClass.FTParameter p = comp.model.GetParameter(attr);
                                                     if (p != null)
                                                     {
-                                                        if (p is FTKB._c1ec_.FTParameterReal)
+                                                        if (p is FTKB.KBClass.FTParameterReal)
                                                         {
                                                             double val;
                                                             if (!double.TryParse(s_arr[4], NumberStyles.Float, nfi, out val))
@@ -503,7 +503,7 @@ namespace GalriVia
 
                                                             p.SetValue(val, (string)null);
                                                         }
-                                                        else if (p is FTKB._c1ec_.FTParameterInt)
+                                                        else if (p is FTKB.KBClass.FTParameterInt)
                                                         {
                                                             if (p.mo_value_mapping != null && p.mo_value_mapping.ContainsKey(s_arr[4]))
                                                             {
@@ -529,7 +529,7 @@ namespace GalriVia
 
                                                             p.SetValue(val, (string)null);
                                                         }
-                                                        else if (p is FTKB._c1ec_.FTParameterBool)
+                                                        else if (p is FTKB.KBClass.FTParameterBool)
                                                         {
                                                             if (attr == "mod_flag")
                                                             {
@@ -549,7 +549,7 @@ namespace GalriVia
                                                                 p.SetValue(s_arr[4].ToUpper().StartsWith("T"));
                                                             }
                                                         }
-                                                        else if (p is FTKB._c1ec_.FTParameterString)
+                                                        else if (p is FTKB.KBClass.FTParameterString)
                                                         {
                                                             string attr_value_new = "";
 
@@ -1792,7 +1792,7 @@ namespace GalriVia
 
                                             FTComponent.ComponentGraphics.FTGraphicsLayer l = up.GraphProps.Layers[0];
 
-                                            FTKB._c1ec_ func1 = Kb.GetMathObjectBySymbol(up._relative_descr);
+                                            FTKB.KBClass func1 = Kb.GetMathObjectBySymbol(up._relative_descr);
                                             if (func1 != null)
                                             {
                                                 string arg0 = "PLCtrl";
@@ -2449,7 +2449,7 @@ namespace GalriVia
 
                                                 if (go.model.Parameter == null)
                                                 {
-                                                    FTKB._c1ec_ mo = Kb.GetMathObject(valve_new_mo_name);
+                                                    FTKB.KBClass mo = Kb.GetMathObject(valve_new_mo_name);
                                                     if (mo != null)
                                                         go.model.Parameter = mo.CopyParamList();
                                                 }
@@ -2566,7 +2566,7 @@ namespace GalriVia
 
                                                 go.model.MoName = valve_new_mo_name;
 
-                                                FTKB._c1ec_ mo = Kb.GetMathObject(valve_new_mo_name);
+                                                FTKB.KBClass mo = Kb.GetMathObject(valve_new_mo_name);
                                                 if (mo != null)
                                                     go.model.Parameter = mo.CopyParamList();
 
@@ -2738,7 +2738,7 @@ namespace GalriVia
 
                                     if (SharedResources.COMP_ICON_PNEU_AN_PIC != null && SharedResources.COMP_ICON_PNEU_DIR_PIC != null && SharedResources.COMP_ICON_HYDR_DIR_PIC != null && valve_new_mo_name != null)
                                     {
-                                        FTKB._c1ec_ m = Kb.GetMathObject(valve_new_mo_name);
+                                        FTKB.KBClass m = Kb.GetMathObject(valve_new_mo_name);
 
                                         if (valve_new_mo_name.StartsWith("Pneu.Actuator.CYL_CONF"))
                                         {
@@ -3331,7 +3331,7 @@ namespace GalriVia
                                 {
                                     if (go.model.MoName != null)
                                     {
-                                        FTKB._c1ec_ mo = Kb.GetMathObject(go.model.MoName);
+                                        FTKB.KBClass mo = Kb.GetMathObject(go.model.MoName);
                                         if (mo != null)
                                         {
                                             foreach (FTConnector cn in go.GetAllConnectors())
@@ -3496,7 +3496,7 @@ namespace GalriVia
                                 if (string.IsNullOrEmpty(c.model.MoName))
                                     continue;
 
-                                FTKB._c1ec_ mo = Kb.GetMathObjectBySymbol(c._relative_descr);
+                                FTKB.KBClass mo = Kb.GetMathObjectBySymbol(c._relative_descr);
                                 bool relay_like = (mo != null && !string.IsNullOrEmpty(mo._esymbol) && mo.is_contact)
                                     || c.model.MoName.StartsWith("ET.Relay.Relay")
                                     || c.model.MoName.StartsWith("ET.Relay.ValveSolenoid")
@@ -3556,7 +3556,7 @@ namespace GalriVia
                                 {
                                     FTObject.ConnectorType ct = FTObject.ConnectorType.ElectricLabel;
 
-                                    FTKB._c1ec_ mo = Kb.GetMathObjectBySymbol(rc._relative_descr);
+                                    FTKB.KBClass mo = Kb.GetMathObjectBySymbol(rc._relative_descr);
                                     string con_label = null;
                                     if (mo != null)
                                     {
@@ -3684,7 +3684,7 @@ namespace GalriVia
                                             string labeli = "LabelIn" + i.ToString();
                                             if (co.model.GetAttributeClass(labeli) != null)
                                             {
-                                                FTKB._c1ec_._c21c_ yii = co.model.GetAttributeClass("in" + i.ToString());
+                                                FTKB.KBClass.FTParameter yii = co.model.GetAttributeClass("in" + i.ToString());
                                                 if (yii != null)
                                                     yii.description = co.model.Get<string>(labeli);
                                             }
@@ -3695,7 +3695,7 @@ namespace GalriVia
                                             string labeli = "LabelOut" + i.ToString();
                                             if (co.model.GetAttributeClass(labeli) != null)
                                             {
-                                                FTKB._c1ec_._c21c_ yii = co.model.GetAttributeClass("out" + i.ToString());
+                                                FTKB.KBClass.FTParameter yii = co.model.GetAttributeClass("out" + i.ToString());
                                                 if (yii != null)
                                                     yii.description = co.model.Get<string>(labeli);
                                             }
@@ -3777,7 +3777,7 @@ namespace GalriVia
             }
         }
 
-        private static void SetDefaultDesignation(FTKB._c1ec_ mo, FTConnector cn)
+        private static void SetDefaultDesignation(FTKB.KBClass mo, FTConnector cn)
         {
             if (mo.name == "Hyd.DirectionalValve.TwoPins")
             {
@@ -3843,7 +3843,7 @@ namespace GalriVia
             }
             else
             {
-                FTKB._c1ec_.SlotValue defaults = mo.GetSlot("default-id", false);
+                FTKB.KBClass.SlotValue defaults = mo.GetSlot("default-id", false);
                 if (defaults == null || defaults.values.Count < 1)
                     return;
 
@@ -3863,7 +3863,7 @@ namespace GalriVia
             }
         }
 
-        private static void AddGateOffset(FTKB._c1ec_.SlotValue offsets, FTComponent go, FTConnector cn, Dictionary<string, int> offset_list)
+        private static void AddGateOffset(FTKB.KBClass.SlotValue offsets, FTComponent go, FTConnector cn, Dictionary<string, int> offset_list)
         {
             if (offsets == null || offsets.values.Count < 1)
                 return;

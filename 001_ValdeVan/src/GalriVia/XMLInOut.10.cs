@@ -843,7 +843,7 @@ namespace GalriVia
 																		FTLine line = _f4a2f_(lines_by_xml_id, line_id, line_kind);
 
 																		string label_name = _f48e3_(_f46f6_, "");
-																		FTKB._c1ec_._c21c_ p = line._f34d1_._f1641_(label_name);
+																		FTKB.KBClass.FTParameter p = line._f34d1_._f1641_(label_name);
 
 																		if(p != null)
 																		{
@@ -873,7 +873,7 @@ namespace GalriVia
 
 																			string unit = _f48e3_(_f47ac_, "");
 
-																			if (p is FTKB._c1ec_.FTParameterReal)
+																			if (p is FTKB.KBClass.FTParameterReal)
 																			{
 																				p.SetValue(_f48dd_(_f4707_, 0.0), unit);
 																				// When no slider bounds are stored, the parameter's
@@ -882,17 +882,17 @@ namespace GalriVia
 																				p.SetSliderMaxValue(_f48dd_(_f4714_, p._f5a1d_(unit)), unit);
 																			}
 
-																			if (p is FTKB._c1ec_.FTParameterInt)
+																			if (p is FTKB.KBClass.FTParameterInt)
 																			{
 																				p.SetValue(_f48ff_(_f4707_, 0), unit);
 																			}
 
-																			if (p is FTKB._c1ec_.FTParameterBool)
+																			if (p is FTKB.KBClass.FTParameterBool)
 																			{
 																				p.SetValue(_f4908_(_f4707_, false));
 																			}
 
-																			if (p is FTKB._c1ec_.FTParameterString)
+																			if (p is FTKB.KBClass.FTParameterString)
 																			{
 																				p.SetValue(_f48e3_(_f4707_, ""));
 																			}
@@ -1797,7 +1797,7 @@ namespace GalriVia
 
 							foreach (FTConnector con in c.GetAllConnectors(connector_buffer))
 							{
-								if (con._f28db_ == FTObject._c2f4_.ElectricLabel && !con.GraphProps.visible)
+								if (con._f28db_ == FTObject.SymbolType.ElectricLabel && !con.GraphProps.visible)
 								{
 									if (previous_label != null && previous_label._f3a98_ == null && con._f3a98_ != null)
 									{
@@ -1915,12 +1915,12 @@ namespace GalriVia
 						{
 							if (entry_component != null && entry_component._f34d1_ != null && entry_component._f34d1_.Parameter != null)
 							{
-								foreach (FTKB._c1ec_._c21c_ component_parameter in entry_component._f34d1_.Parameter.Values)
+								foreach (FTKB.KBClass.FTParameter component_parameter in entry_component._f34d1_.Parameter.Values)
 								{
 									if (component_parameter.name.Contains("_err"))
 									{
 										if (entry._f4b03_ == null)
-											entry._f4b03_ = new Dictionary<string, FTKB._c1ec_._c21c_>();
+											entry._f4b03_ = new Dictionary<string, FTKB.KBClass.FTParameter>();
 
 										// The Add throws when two parameters share a name, and
 										// that aborts copying the rest of this entry's "_err"
@@ -1932,12 +1932,12 @@ namespace GalriVia
 
 							if (entry_line != null && entry_line._f34d1_ != null && entry_line._f34d1_.Parameter != null)
 							{
-								foreach (FTKB._c1ec_._c21c_ line_parameter in entry_line._f34d1_.Parameter.Values)
+								foreach (FTKB.KBClass.FTParameter line_parameter in entry_line._f34d1_.Parameter.Values)
 								{
 									if (line_parameter.name.Contains("_err"))
 									{
 										if (entry._f4b03_ == null)
-											entry._f4b03_ = new Dictionary<string, FTKB._c1ec_._c21c_>();
+											entry._f4b03_ = new Dictionary<string, FTKB.KBClass.FTParameter>();
 
 										entry._f4b03_.Add(line_parameter.name, line_parameter.Clone());
 									}
@@ -1957,26 +1957,26 @@ namespace GalriVia
 									// Each stored fault value becomes a clone of the matching
 									// parameter. An unknown name, or a value that does not parse,
 									// skips only that value.
-									FTKB._c1ec_._c21c_ template = entry_component != null ? entry_component._f34d1_._f1641_(fault_value.ident) : entry_line._f34d1_._f1641_(fault_value.ident);
+									FTKB.KBClass.FTParameter template = entry_component != null ? entry_component._f34d1_._f1641_(fault_value.ident) : entry_line._f34d1_._f1641_(fault_value.ident);
 
 									if (template != null)
 									{
-										FTKB._c1ec_._c21c_ fault_parameter = template.Clone();
+										FTKB.KBClass.FTParameter fault_parameter = template.Clone();
 
-										if (fault_parameter is FTKB._c1ec_.FTParameterReal)
+										if (fault_parameter is FTKB.KBClass.FTParameterReal)
 											fault_parameter.SetValue(double.Parse(fault_value.value, _f138_), fault_value.unit);
 
-										if (fault_parameter is FTKB._c1ec_.FTParameterInt)
+										if (fault_parameter is FTKB.KBClass.FTParameterInt)
 											fault_parameter.SetValue(int.Parse(fault_value.value), fault_value.unit);
 
-										if (fault_parameter is FTKB._c1ec_.FTParameterBool)
+										if (fault_parameter is FTKB.KBClass.FTParameterBool)
 											fault_parameter.SetValue(bool.Parse(fault_value.value));
 
-										if (fault_parameter is FTKB._c1ec_.FTParameterString)
+										if (fault_parameter is FTKB.KBClass.FTParameterString)
 											fault_parameter.SetValue(fault_value.value);
 
 										if (entry._f4b03_ == null)
-											entry._f4b03_ = new Dictionary<string, FTKB._c1ec_._c21c_>();
+											entry._f4b03_ = new Dictionary<string, FTKB.KBClass.FTParameter>();
 
 										entry._f4b03_[fault_parameter.name] = fault_parameter;
 									}

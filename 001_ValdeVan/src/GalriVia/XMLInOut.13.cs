@@ -24,7 +24,7 @@ namespace GalriVia
 
 			_f48db_ (_f4696_);
 			_f48d3_ (_f469d_, con._f28db_);
-			if (con._f28db_ == FTObject._c2f4_.ElectricSinglePole)
+			if (con._f28db_ == FTObject.SymbolType.ElectricSinglePole)
 			{
 				output.WriteAttributeString (_f484f_, _f4850_);
 			}
@@ -69,7 +69,7 @@ namespace GalriVia
 					_f48ad_(_f485e_, con._f3a9f_.Y);               
 				}
 			}
-			if (con._f28db_ == FTObject._c2f4_.Pneumatic && con._f3a9d_)
+			if (con._f28db_ == FTObject.SymbolType.Pneumatic && con._f3a9d_)
 			{
 				_f48ae_(_f4819_, false);
 			}
@@ -488,7 +488,7 @@ namespace GalriVia
 			        if (l_line._f34d1_ != null &&
 			            l_line._f34d1_.Parameter != null)
 			          {
-			            foreach (FTKB._c1ec_._c21c_ val in l_line._f34d1_.Parameter.Values)
+			            foreach (FTKB.KBClass.FTParameter val in l_line._f34d1_.Parameter.Values)
 			              {
 			                _f4a59_ (val);
 			              }

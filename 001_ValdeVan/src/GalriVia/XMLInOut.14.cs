@@ -4,13 +4,13 @@ using System.Drawing;
 
 namespace GalriVia {
     public partial class XMLInOut {
-        private void _f4a59_(FTKB._c1ec_._c21c_ param)
+        private void _f4a59_(FTKB.KBClass.FTParameter param)
         {
             // Static parameters never produce an element. Every other kind is written here, unless
             // the Output check below returns early.
-            if (param._f3da1_ != FTKB._c1ec_._c21c_._f3da0_.Static)
+            if (param._f3da1_ != FTKB.KBClass.FTParameter._f3da0_.Static)
             {
-                if (param._f3da1_ == FTKB._c1ec_._c21c_._f3da0_.Output)
+                if (param._f3da1_ == FTKB.KBClass.FTParameter._f3da0_.Output)
                 {
                     // An Output parameter with no OPC link, both texts empty and no unit has
                     // nothing to store beyond its defaults, so no element is written for it.
@@ -38,7 +38,7 @@ namespace GalriVia {
                     param = param.Clone();
                     // Output parameters have no stored value, so only their unit is recorded, both
                     // here and at the main value below.
-                    if (param._f3da1_ != FTKB._c1ec_._c21c_._f3da0_.Output)
+                    if (param._f3da1_ != FTKB.KBClass.FTParameter._f3da0_.Output)
                     {
                         this.output.WriteAttributeString(XMLInOut._f4864_, param._f3e15_(-1));
                     }
@@ -57,7 +57,7 @@ namespace GalriVia {
                 {
                     // Same scheme as the branch above, for the two volume units.
                     param = param.Clone();
-                    if (param._f3da1_ != FTKB._c1ec_._c21c_._f3da0_.Output)
+                    if (param._f3da1_ != FTKB.KBClass.FTParameter._f3da0_.Output)
                     {
                         this.output.WriteAttributeString(XMLInOut._f4864_, param._f3e15_(-1));
                     }
@@ -72,7 +72,7 @@ namespace GalriVia {
                 {
                     // Same scheme as above, with the conversion chosen from one pressure setting.
                     param = param.Clone();
-                    if (param._f3da1_ != FTKB._c1ec_._c21c_._f3da0_.Output)
+                    if (param._f3da1_ != FTKB.KBClass.FTParameter._f3da0_.Output)
                     {
                         this.output.WriteAttributeString(XMLInOut._f4864_, param._f3e15_(-1));
                     }
@@ -87,7 +87,7 @@ namespace GalriVia {
                 {
                     // Same scheme as above, with a different member of the same pressure setting.
                     param = param.Clone();
-                    if (param._f3da1_ != FTKB._c1ec_._c21c_._f3da0_.Output)
+                    if (param._f3da1_ != FTKB.KBClass.FTParameter._f3da0_.Output)
                     {
                         this.output.WriteAttributeString(XMLInOut._f4864_, param._f3e15_(-1));
                     }
@@ -102,7 +102,7 @@ namespace GalriVia {
                 {
                     // Same scheme as above, for the rotational speed unit.
                     param = param.Clone();
-                    if (param._f3da1_ != FTKB._c1ec_._c21c_._f3da0_.Output)
+                    if (param._f3da1_ != FTKB.KBClass.FTParameter._f3da0_.Output)
                     {
                         this.output.WriteAttributeString(XMLInOut._f4864_, param._f3e15_(-1));
                     }
@@ -114,13 +114,13 @@ namespace GalriVia {
                     param.ChangeUnit(text);
                 }
 
-                if (param._f3da1_ != FTKB._c1ec_._c21c_._f3da0_.Output)
+                if (param._f3da1_ != FTKB.KBClass.FTParameter._f3da0_.Output)
                 {
                     // A State parameter holding a real number, named with an "out" prefix and a
                     // Q-prefixed value in _f66e_, or an "in" prefix and an I-prefixed value, is
                     // stored as a boolean. Exactly 0.0 becomes "False" and any other value "True".
                     // If either name is null, the value is written as text instead.
-                    if (param._f3da1_ == FTKB._c1ec_._c21c_._f3da0_.State && param.name != null && param._f66e_ != null && param is FTKB._c1ec_.FTParameterReal)
+                    if (param._f3da1_ == FTKB.KBClass.FTParameter._f3da0_.State && param.name != null && param._f66e_ != null && param is FTKB.KBClass.FTParameterReal)
                     {
                         if ((param.name.StartsWith("out") && param._f66e_.StartsWith("Q")) || (param.name.StartsWith("in") && param._f66e_.StartsWith("I")))
                         {
@@ -210,9 +210,9 @@ namespace GalriVia {
                     this._f48ae_(XMLInOut._f480d_, !param._f3da6_);
                     // The recommended value is written only for real-valued parameters. Other
                     // types carry only the flag.
-                    if (param is FTKB._c1ec_.FTParameterReal)
+                    if (param is FTKB.KBClass.FTParameterReal)
                     {
-                        this.output.WriteAttributeString("recommended", ((FTKB._c1ec_.FTParameterReal)param)._f3e14_(-1));
+                        this.output.WriteAttributeString("recommended", ((FTKB.KBClass.FTParameterReal)param)._f3e14_(-1));
                     }
                 }
                 // A slider with equal minimum and maximum is treated as having no slider range.
@@ -631,7 +631,7 @@ namespace GalriVia {
                     {
                         // Document parameters go through the same parameter writer as components,
                         // so unit conversion and skipping apply to them too.
-                        foreach (FTKB._c1ec_._c21c_ doc_param in documents._f4b03_.Values)
+                        foreach (FTKB.KBClass.FTParameter doc_param in documents._f4b03_.Values)
                         {
                             this._f4a59_(doc_param);
                         }

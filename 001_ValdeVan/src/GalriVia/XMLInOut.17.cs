@@ -109,7 +109,7 @@ namespace GalriVia
       if (layer.Hatching != null)
       {
         _f48ae_(_f4804_, true);
-        FTComponent.ComponentGraphics.LayerInfo._c1b4_ defaultHatching = new FTComponent.ComponentGraphics.LayerInfo._c1b4_(); // default values
+        FTComponent.ComponentGraphics.LayerInfo.HatchFillOptions defaultHatching = new FTComponent.ComponentGraphics.LayerInfo.HatchFillOptions(); // default values
         if (!FTCompare._f3bf1_(defaultHatching.angle, layer.Hatching.angle))
         {
           _f48ad_(_f4805_, layer.Hatching.angle);

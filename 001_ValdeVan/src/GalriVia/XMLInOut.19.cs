@@ -416,7 +416,7 @@ public partial class XMLInOut
     /// Reads one class element and its nested children recursively. Any exception ends this class
     /// quietly, leaving what was already added.
     /// </summary>
-    private void LoadClasses(System.Xml.XmlReader input, FTKB._c1ec_ current_class, Dictionary<string, Dictionary<string, int>> enumerations, Dictionary<string, Dictionary<string, int>> parent_enum_mapping, Dictionary<string, Dictionary<string, string>> aliases)
+    private void LoadClasses(System.Xml.XmlReader input, FTKB.KBClass current_class, Dictionary<string, Dictionary<string, int>> enumerations, Dictionary<string, Dictionary<string, int>> parent_enum_mapping, Dictionary<string, Dictionary<string, string>> aliases)
     {
 	    bool not_release_version = GetBoolAtr("exclude-from-release-version", false);
 	    try
@@ -432,7 +432,7 @@ public partial class XMLInOut
 		    if (mo_names != null && mo_names.Length > 0)
 		    {
 			    int current_version = GetIntAtr(_f46be_, 100);
-			    FTKB._c1ec_  new_class = _f132f_.AddClass(mo_names, current_class, current_version, true);
+			    FTKB.KBClass  new_class = _f132f_.AddClass(mo_names, current_class, current_version, true);
 
 			    // AddClass can return a class with a higher version already present; in that case
 			    // this older definition is skipped entirely, children included.
@@ -636,14 +636,14 @@ public partial class XMLInOut
 										}
 									}
 
-									FTKB._c1ec_._c21c_ new_slot = null;
+									FTKB.KBClass.FTParameter new_slot = null;
 
 									// A value type that is neither a basic type nor a known
 									// enumeration adds no slot, but the domain and access entries
 									// below are still recorded for the name.
 									if (lblValueType == "Real")
 									{
-										FTKB._c1ec_.FTParameterReal param_real;
+										FTKB.KBClass.FTParameterReal param_real;
 										if (hasID)
 											param_real = new_class.AddSlot(pname, plabel, punit, pformat, GetDoubleAtr(_f4707_, 0), GetDoubleAtr(_f470a_, 0), GetDoubleAtr(_f470b_, 0), GetDoubleAtr(_f4686_, 0));
 										else
@@ -653,7 +653,7 @@ public partial class XMLInOut
 									}
 									else if (lblValueType == "Integer")
 									{
-										FTKB._c1ec_.FTParameterInt param_int;
+										FTKB.KBClass.FTParameterInt param_int;
 										if (hasID)
 											param_int = new_class.AddSlot(pname, plabel, GetIntAtr(_f4707_, 0), GetIntAtr(_f470a_, 0), GetIntAtr(_f470b_, 0), GetIntAtr(_f4686_, 0));
 										else
@@ -664,7 +664,7 @@ public partial class XMLInOut
 									}
 									else if (lblValueType == "String")
 									{
-										FTKB._c1ec_.FTParameterString param_str;
+										FTKB.KBClass.FTParameterString param_str;
 										if (hasID)
 											param_str = new_class.AddSlot(pname, plabel, GetStringAtr(_f4707_, ""), GetStringAtr(_f4686_, ""));
 										else
@@ -673,7 +673,7 @@ public partial class XMLInOut
 									}
 									else if (lblValueType == "Boolean")
 									{
-										FTKB._c1ec_.FTParameterBool param_boolean;
+										FTKB.KBClass.FTParameterBool param_boolean;
 										if (hasID)
 											param_boolean = new_class.AddSlot(pname, plabel, GetBoolAtr(_f4707_, false), GetBoolAtr(_f4686_, false));
 										else
@@ -690,7 +690,7 @@ public partial class XMLInOut
 										int enum_mapped = enumerations[lblValueType].ContainsKey(enum_name) ? enumerations[lblValueType][enum_name] : 0;
 										int enum_id_mapped = enumerations[lblValueType].ContainsKey(id_name) ? enumerations[lblValueType][id_name] : 0;
 
-										FTKB._c1ec_.FTParameterInt param_int;
+										FTKB.KBClass.FTParameterInt param_int;
 										if (hasID)
 											param_int = new_class.AddSlot(pname, plabel, enum_mapped, GetIntAtr(_f470a_, 0), GetIntAtr(_f470b_, 0), enum_id_mapped);
 										else

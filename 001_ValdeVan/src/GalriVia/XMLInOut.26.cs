@@ -142,7 +142,7 @@ namespace GalriVia
                 if (!string.IsNullOrEmpty(mo_name))
                 {
                     comp._f34d1_.MoName = mo_name;
-                    FTKB._c1ec_ mo = _f132f_ != null ? _f132f_._f3e2e_(mo_name) : null;
+                    FTKB.KBClass mo = _f132f_ != null ? _f132f_._f3e2e_(mo_name) : null;
                     if (mo != null)
                         comp._f34d1_.Parameter = mo.CopyParamList();
                 }
@@ -257,7 +257,7 @@ namespace GalriVia
                             }
                             else if (name == _f481d_)
                             {
-                                FTComponent.MeasuringChannelInfo meter = new FTComponent.MeasuringChannelInfo(null, FTObject._c2f4_.NA);
+                                FTComponent.MeasuringChannelInfo meter = new FTComponent.MeasuringChannelInfo(null, FTObject.SymbolType.NA);
                                 meter._f3a32_ = _f4908_(_f4673_, meter._f3a32_);
                                 meter.ShowUnit = _f4908_(_f481e_, meter.ShowUnit);
                                 meter._f3a33_ = _f4908_(_f481f_, meter._f3a33_);
@@ -490,7 +490,7 @@ namespace GalriVia
             if (model == null || !input.HasAttributes)
                 return;
 
-            FTKB._c1ec_._c21c_ p = model._f1641_(_f48e3_(_f46f6_, ""));
+            FTKB.KBClass.FTParameter p = model._f1641_(_f48e3_(_f46f6_, ""));
             if (p == null)
                 return;
 
@@ -512,7 +512,7 @@ namespace GalriVia
             string server_var = _f48e3_("opc-var", null);
             if (server_name != null || server_url != null || server_var != null)
             {
-                p._f3dac_ = new FTKB._c1ec_._c21c_.OpcBinding(server_name, server_url, server_var,
+                p._f3dac_ = new FTKB.KBClass.FTParameter.OpcBinding(server_name, server_url, server_var,
                     _f48dd_("opc-factor", 1.0), _f48dd_("opc-offset", 0.0), _f4908_("opc-active", true));
             }
 
@@ -520,7 +520,7 @@ namespace GalriVia
 
             string unit = _f48e3_(_f47ac_, "");
             string value = _f48e3_(_f4707_, null);
-            if (p is FTKB._c1ec_.FTParameterReal)
+            if (p is FTKB.KBClass.FTParameterReal)
             {
                 // Boolean states are stored as True/False (the writer's rule for in/out states).
                 if (value == "True" || value == "False")
@@ -532,15 +532,15 @@ namespace GalriVia
                 string recommended = _f48e3_("recommended", null);
                 double alternate;
                 if (recommended != null && double.TryParse(recommended, NumberStyles.Float, CultureInfo.InvariantCulture, out alternate))
-                    ((FTKB._c1ec_.FTParameterReal)p).SetAlternateValue(alternate, unit);
+                    ((FTKB.KBClass.FTParameterReal)p).SetAlternateValue(alternate, unit);
             }
             else if (value != null)
             {
-                if (p is FTKB._c1ec_.FTParameterInt)
+                if (p is FTKB.KBClass.FTParameterInt)
                     p.SetValue(_f48ff_(_f4707_, 0), unit);
-                else if (p is FTKB._c1ec_.FTParameterBool)
+                else if (p is FTKB.KBClass.FTParameterBool)
                     p.SetValue(_f4908_(_f4707_, false));
-                else if (p is FTKB._c1ec_.FTParameterString)
+                else if (p is FTKB.KBClass.FTParameterString)
                     p.SetValue(value);
             }
         }

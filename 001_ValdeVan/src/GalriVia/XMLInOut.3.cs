@@ -517,36 +517,36 @@ namespace GalriVia
 		/// back as Electric. ElectricSinglePole therefore does not survive a save and reload.
 		/// Unlisted values return null.
 		/// </summary>
-		public static string _f48d2_(FTObject._c2f4_ value)
+		public static string _f48d2_(FTObject.SymbolType value)
 		{
 			try {
-				if (value== FTObject._c2f4_.Pneumatic) {
+				if (value== FTObject.SymbolType.Pneumatic) {
 					return _f4650_;
-				} else if (value== FTObject._c2f4_.Hydraulic) {
+				} else if (value== FTObject.SymbolType.Hydraulic) {
 					return _f4651_;
-				} else if (value== FTObject._c2f4_.Electric) {
+				} else if (value== FTObject.SymbolType.Electric) {
 					return _f4653_;
-				} else if (value== FTObject._c2f4_.ElectricSinglePole) {
+				} else if (value== FTObject.SymbolType.ElectricSinglePole) {
 					return _f4653_;
-				} else if (value== FTObject._c2f4_.ElectricLabel) {
+				} else if (value== FTObject.SymbolType.ElectricLabel) {
 					return _f4654_;
-				} else if (value== FTObject._c2f4_.PropElectricLabel) {
+				} else if (value== FTObject.SymbolType.PropElectricLabel) {
 					return _f4655_;
-				} else if (value== FTObject._c2f4_.Digital) {
+				} else if (value== FTObject.SymbolType.Digital) {
 					return _f4656_;
-				} else if (value== FTObject._c2f4_.Grafcet) {
+				} else if (value== FTObject.SymbolType.Grafcet) {
 					return _f4657_;
-				} else if (value== FTObject._c2f4_.Mechanical) {
+				} else if (value== FTObject.SymbolType.Mechanical) {
 					return _f4658_;
-				} else if (value== FTObject._c2f4_.MechanicalLabel) {
+				} else if (value== FTObject.SymbolType.MechanicalLabel) {
 					return _f4659_;
-				} else if (value== FTObject._c2f4_.Rotational) {
+				} else if (value== FTObject.SymbolType.Rotational) {
 					return _f4637_;
-				} else if (value== FTObject._c2f4_.RotationalLabel) {
+				} else if (value== FTObject.SymbolType.RotationalLabel) {
 					return _f4822_;
-				} else if (value== FTObject._c2f4_.ContactConnection) {
+				} else if (value== FTObject.SymbolType.ContactConnection) {
 					return _f485b_;
-				} else if (value== FTObject._c2f4_.Mechanical1d) {
+				} else if (value== FTObject.SymbolType.Mechanical1d) {
 					return _f486c_;
 				}
 			}
@@ -557,7 +557,7 @@ namespace GalriVia
 		/// A value with no token, or an empty token, writes nothing and returns false. Callers can
 		/// tell that it is missing.
 		/// </summary>
-		private bool _f48d3_(string internal_name,FTObject._c2f4_ value)
+		private bool _f48d3_(string internal_name,FTObject.SymbolType value)
 		{
 			try {
 				string att_string=_f48d2_(value);
@@ -862,7 +862,7 @@ namespace GalriVia
 		/// Only a missing or empty attribute yields default_value. A present but unknown value
 		/// yields NA via _f3a67_.
 		/// </summary>
-		private FTObject._c2f4_ _f48e5_(string internal_name,FTObject._c2f4_ default_value)
+		private FTObject.SymbolType _f48e5_(string internal_name,FTObject.SymbolType default_value)
 		{
 			string att_val=input.GetAttribute(internal_name);
 			if (string.IsNullOrEmpty(att_val)) {
@@ -904,38 +904,38 @@ namespace GalriVia
 		/// <summary>
 		/// Inverse of _f48d2_. Null or any unknown string gives NA rather than a caller default.
 		/// </summary>
-		public static FTObject._c2f4_ _f3a67_(string value)
+		public static FTObject.SymbolType _f3a67_(string value)
 		{
 			if (value!=null) {
 				if (value==_f4650_) {
-					return FTObject._c2f4_.Pneumatic;
+					return FTObject.SymbolType.Pneumatic;
 				} else if (value==_f4651_) {
-					return FTObject._c2f4_.Hydraulic;
+					return FTObject.SymbolType.Hydraulic;
 				} else if (value==_f4653_) {
-					return FTObject._c2f4_.Electric;
+					return FTObject.SymbolType.Electric;
 				} else if (value==_f4654_) {
-					return FTObject._c2f4_.ElectricLabel;
+					return FTObject.SymbolType.ElectricLabel;
 				} else if (value==_f4655_) {
-					return FTObject._c2f4_.PropElectricLabel;
+					return FTObject.SymbolType.PropElectricLabel;
 				} else if (value==_f4656_) {
-					return FTObject._c2f4_.Digital;
+					return FTObject.SymbolType.Digital;
 				} else if (value==_f4657_) {
-					return FTObject._c2f4_.Grafcet;
+					return FTObject.SymbolType.Grafcet;
 				} else if (value==_f4658_) {
-					return FTObject._c2f4_.Mechanical;
+					return FTObject.SymbolType.Mechanical;
 				} else if (value==_f4659_) {
-					return FTObject._c2f4_.MechanicalLabel;
+					return FTObject.SymbolType.MechanicalLabel;
 				} else if (value==_f4637_) {
-					return FTObject._c2f4_.Rotational;
+					return FTObject.SymbolType.Rotational;
 				} else if (value==_f4822_) {
-					return FTObject._c2f4_.RotationalLabel;
+					return FTObject.SymbolType.RotationalLabel;
 				} else if (value==_f485b_) {
-					return FTObject._c2f4_.ContactConnection;
+					return FTObject.SymbolType.ContactConnection;
 				} else if (value==_f486c_) {
-					return FTObject._c2f4_.Mechanical1d;
+					return FTObject.SymbolType.Mechanical1d;
 				}
 			}
-			return FTObject._c2f4_.NA;
+			return FTObject.SymbolType.NA;
 		}
 		/// <summary>
 		/// Unknown values give default_value, like a missing attribute.

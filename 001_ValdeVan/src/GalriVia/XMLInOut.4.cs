@@ -854,12 +854,12 @@ namespace GalriVia
                     }
                     else if (input.Name == ELEM_NAME_CONNECTOR && input.HasAttributes)
                     {
-                        FTObject._c2f4_ cnrtype = _f48e5_(ATTR_NAME_TYPE, FTObject._c2f4_.NA);
+                        FTObject.SymbolType cnrtype = _f48e5_(ATTR_NAME_TYPE, FTObject.SymbolType.NA);
                         // An electric connector whose connection type reads single is stored under
                         // the single-pole type instead. Every other type is kept as read.
-                        if (cnrtype == FTObject._c2f4_.Electric && _f48e3_(ATTR_NAME_ELECTRIC_CONNTYPE, "") == ATTR_VALUE_ELECTRIC_CONNECTION_SINGLE)
+                        if (cnrtype == FTObject.SymbolType.Electric && _f48e3_(ATTR_NAME_ELECTRIC_CONNTYPE, "") == ATTR_VALUE_ELECTRIC_CONNECTION_SINGLE)
                         {
-                            cnrtype = FTObject._c2f4_.ElectricSinglePole;
+                            cnrtype = FTObject.SymbolType.ElectricSinglePole;
                         }
                         PointD ptpos = _f48e0_(ATTR_NAME_CENTERX, 0d, ATTR_NAME_CENTERY, 0d);
                         double ptsize = _f48dd_(ATTR_NAME_RADIUS, 0d);
@@ -918,7 +918,7 @@ namespace GalriVia
                                 new_cnr._f3a98_._f13f0_ = symbol_filename;
                             }
                         }
-                        if (new_cnr._f28db_ == FTObject._c2f4_.Pneumatic)
+                        if (new_cnr._f28db_ == FTObject.SymbolType.Pneumatic)
                         {
                             // The stored flag is the inverse of the auto-connect attribute. A
                             // missing attribute means auto-connect is on, so the flag is false.
@@ -1026,13 +1026,13 @@ namespace GalriVia
                         new_layer._fed0_ = new RectangleD(clip_x, clip_y, clip_w, clip_h);
                     }
                     new_layer._f37c5_ = _f4908_(ATTR_NAME_LOCK, false);
-                    FTComponent.ComponentGraphics.LayerInfo._c1b4_ hatching;
+                    FTComponent.ComponentGraphics.LayerInfo.HatchFillOptions hatching;
                     // Hatching is built only when the hatching flag is true. Every attribute then
                     // falls back to the value of a freshly created hatching object, so a missing
                     // attribute keeps that default.
                     if (_f4908_(ELEM_NAME_HATCHING, false))
                     {
-                        hatching = new FTComponent.ComponentGraphics.LayerInfo._c1b4_();
+                        hatching = new FTComponent.ComponentGraphics.LayerInfo.HatchFillOptions();
                         hatching.angle = _f48dd_(ELEM_NAME_HATCHING_ATTR_ANGLE, hatching.angle);
                         hatching.col = _f4909_(ELEM_NAME_HATCHING_ATTR_COLOR, hatching.col);
                         hatching.spacing = _f48dd_(ELEM_NAME_HATCHING_ATTR_SPACING, hatching.spacing);
@@ -1061,7 +1061,7 @@ namespace GalriVia
                             // order.
                             if (new_layer.Animations == null)
                             {
-                                new_layer.Animations = new FTComponent.ComponentGraphics.LayerInfo._c1b3_();
+                                new_layer.Animations = new FTComponent.ComponentGraphics.LayerInfo.ScaleRotationSettings();
                             }
                             new_layer.Animations.ScaleX._f36c2_ = var_name_sx;
                             new_layer.Animations.ScaleX.Multiplier = var_mult_sx;
@@ -1075,7 +1075,7 @@ namespace GalriVia
                         {
                             if (new_layer.Animations == null)
                             {
-                                new_layer.Animations = new FTComponent.ComponentGraphics.LayerInfo._c1b3_();
+                                new_layer.Animations = new FTComponent.ComponentGraphics.LayerInfo.ScaleRotationSettings();
                             }
                             new_layer.Animations.ScaleY._f36c2_ = var_name_sy;
                             new_layer.Animations.ScaleY.Multiplier = var_mult_sy;
@@ -1089,7 +1089,7 @@ namespace GalriVia
                         {
                             if (new_layer.Animations == null)
                             {
-                                new_layer.Animations = new FTComponent.ComponentGraphics.LayerInfo._c1b3_();
+                                new_layer.Animations = new FTComponent.ComponentGraphics.LayerInfo.ScaleRotationSettings();
                             }
                             new_layer.Animations.Rotation._f36c2_ = var_name_rot;
                             new_layer.Animations.Rotation.Multiplier = var_mult_rot;
@@ -1103,7 +1103,7 @@ namespace GalriVia
                         {
                             if (new_layer.Animations == null)
                             {
-                                new_layer.Animations = new FTComponent.ComponentGraphics.LayerInfo._c1b3_();
+                                new_layer.Animations = new FTComponent.ComponentGraphics.LayerInfo.ScaleRotationSettings();
                             }
                             new_layer.Animations._f36c3_._f36c2_ = var_name_ox;
                             new_layer.Animations._f36c3_.Multiplier = var_mult_ox;
@@ -1117,7 +1117,7 @@ namespace GalriVia
                         {
                             if (new_layer.Animations == null)
                             {
-                                new_layer.Animations = new FTComponent.ComponentGraphics.LayerInfo._c1b3_();
+                                new_layer.Animations = new FTComponent.ComponentGraphics.LayerInfo.ScaleRotationSettings();
                             }
                             new_layer.Animations._f36c4_._f36c2_ = var_name_oy;
                             new_layer.Animations._f36c4_.Multiplier = var_mult_oy;

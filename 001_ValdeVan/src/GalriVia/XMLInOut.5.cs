@@ -404,7 +404,7 @@ namespace GalriVia
                         vp.param._f66e_ = FTComponent.MeasuringChannelInfo._f3a26_(vp._f3a34_);
                         if (FTComponent.MeasuringChannelInfo.MeasuringMoUnitMapping.ContainsKey(vp._f3a34_))
                         {
-                            vp.param._f1075_ = FTKB._c1ec_.ParameterUnit.GetParameterUnit(FTComponent.MeasuringChannelInfo.MeasuringMoUnitMapping[vp._f3a34_]);
+                            vp.param._f1075_ = FTKB.KBClass.ParameterUnit.GetParameterUnit(FTComponent.MeasuringChannelInfo.MeasuringMoUnitMapping[vp._f3a34_]);
                         }
                     }
                     else if (this.input.Name == _f4820_)
@@ -412,7 +412,7 @@ namespace GalriVia
                         // The stored unit text defaults to the current one, so a missing unit
                         // keeps it.
                         vp._f3a3b_ = this._f48fa_(_f47ac_, vp._f3a3b_);
-                        FTKB._c1ec_.ParameterUnit.Quantity02Unit s = new FTKB._c1ec_.ParameterUnit.Quantity02Unit("s");
+                        FTKB.KBClass.ParameterUnit.Quantity02Unit s = new FTKB.KBClass.ParameterUnit.Quantity02Unit("s");
                         s.SetUnit(FTConvert._f40b0_(vp._f3a3b_));
                         // The value is read in the unit just set and converted to seconds. A
                         // missing value reuses the current _f3a3a_, which is taken as being in the
@@ -432,7 +432,7 @@ namespace GalriVia
                         string unit = this._f48e3_(_f47ac_, "");
                         if (!string.IsNullOrEmpty(unit))
                         {
-                            vp.param.unit = FTKB._c1ec_.ParameterUnit.GetParameterUnit(unit);
+                            vp.param.unit = FTKB.KBClass.ParameterUnit.GetParameterUnit(unit);
                         }
                         // The value is set first in the base unit. A display unit that differs
                         // from it then sets the value again from the display attribute, so the

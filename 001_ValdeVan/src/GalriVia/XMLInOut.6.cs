@@ -24,7 +24,7 @@ namespace GalriVia
 				FTCircuit.FTCircuitSwitchingElementsTableSettings switchingElementsTable = null;
 				FTCircuit.FTCircuitFlexListSettings flexListSettings = null;
 				FTCircuit.FTCircuitStatusListSettings statusListSettings = null;
-				FTKB._c1ec_ pkb = null;
+				FTKB.KBClass pkb = null;
 				string[] layout = null;
 				string refID = null;
 				bool is_legacy_intf = false;
@@ -828,7 +828,7 @@ namespace GalriVia
 								ParameterListEnsureAvailability(comp);
 
 								string opctag = attribute_get(REF_GUID_ATTR, "");
-								FTKB._c1ec_.ParameterItem parameterItem = comp._compExtProps.GetParameterItem(opctag);
+								FTKB.KBClass.ParameterItem parameterItem = comp._compExtProps.GetParameterItem(opctag);
 
 								if (parameterItem != null)
 								{
@@ -839,7 +839,7 @@ namespace GalriVia
 									// is given. Factor 1 and offset 0 are the identity defaults.
 									if (!string.IsNullOrWhiteSpace(opcServerName) || !string.IsNullOrWhiteSpace(opcServerItem))
 									{
-										FTKB._c1ec_.ParameterItem.FTParameterOPCData OPC = new FTKB._c1ec_.ParameterItem.FTParameterOPCData();
+										FTKB.KBClass.ParameterItem.FTParameterOPCData OPC = new FTKB.KBClass.ParameterItem.FTParameterOPCData();
 										OPC.opcServerName = opcServerName;
 										OPC.opcServerItem = opcServerItem;
 										OPC.opc_variable_name = attribute_get("opc-var", null);
@@ -871,12 +871,12 @@ namespace GalriVia
 									parameterItem.excludeFromEvaluation = !bool_get(EVALUATE_ATTR, true);
 
 									string reporting_unit = attribute_get(REPORTING_UOM_ATTR, "");
-									if (parameterItem is FTKB._c1ec_.FTParameterReal)
+									if (parameterItem is FTKB.KBClass.FTParameterReal)
 									{
 										parameterItem.SetValue(double_get(VALUE_ATTR, 0), reporting_unit);
 										parameterItem.SetSliderMinValue(double_get(SLIDER_MIN_ATTR, parameterItem.DefaultMin(reporting_unit)), reporting_unit);
 										parameterItem.SetSliderMaxValue(double_get(SLIDER_MAX_ATTR, parameterItem.DefaultMax(reporting_unit)), reporting_unit);
-										((FTKB._c1ec_.FTParameterReal)parameterItem).SetRecommendValue(double_get("recommended", 0), reporting_unit);
+										((FTKB.KBClass.FTParameterReal)parameterItem).SetRecommendValue(double_get("recommended", 0), reporting_unit);
 
 										string reporting_unit2 = attribute_get(REPORTING_UOM_ATTR_2, reporting_unit);
 
@@ -889,17 +889,17 @@ namespace GalriVia
 										}
 									}
 
-									if (parameterItem is FTKB._c1ec_.FTParameterInt)
+									if (parameterItem is FTKB.KBClass.FTParameterInt)
 									{
 										parameterItem.SetValue(int_get(VALUE_ATTR, 0), reporting_unit);
 									}
 
-									if (parameterItem is FTKB._c1ec_.FTParameterBool)
+									if (parameterItem is FTKB.KBClass.FTParameterBool)
 									{
 										parameterItem.SetValue(bool_get(VALUE_ATTR, false));
 									}
 
-									if (parameterItem is FTKB._c1ec_.FTParameterString)
+									if (parameterItem is FTKB.KBClass.FTParameterString)
 									{
 										string val = attribute_get(VALUE_ATTR, "");
 										parameterItem.SetValue(val);

@@ -443,7 +443,7 @@ namespace GalriVia
                     // here and the error passes to the caller.
                     if (component._f34d1_.Parameter != null)
                     {
-                        foreach (FTKB._c1ec_._c21c_ parameter in component._f34d1_.Parameter.Values)
+                        foreach (FTKB.KBClass.FTParameter parameter in component._f34d1_.Parameter.Values)
                         {
                             _f4a59_(parameter);
                         }
@@ -682,7 +682,7 @@ namespace GalriVia
                         // The converter is built fresh for each measuring point with a fixed "s"
                         // argument. The value written is the converted number, and the raw unit
                         // field goes into a separate attribute beside it.
-                        FTKB._c1ec_.ParameterUnit.Quantity02Unit unitConverter = new FTKB._c1ec_.ParameterUnit.Quantity02Unit("s");
+                        FTKB.KBClass.ParameterUnit.Quantity02Unit unitConverter = new FTKB.KBClass.ParameterUnit.Quantity02Unit("s");
                         _f48ad_(_f4707_, unitConverter.GetUnitValue(component._e16f_._f3a3a_, FTConvert._f40b0_(component._e16f_._f3a3b_)));
                         _f48c6_(_f47ac_, component._e16f_._f3a3b_);
                         output.WriteEndElement();

@@ -1725,7 +1725,7 @@ namespace GalriVia
 					// Coordinates become integers at 1e5 per unit for the union routine. Precision
 					// finer than 1e-5 units is lost.
 					double intScale = 100000.0;
-					List<List<_s45_>> intPolygons = new List<List<_s45_>>(outlinePolygons.Count + filledPolygons.Count + textPolygons.Count);
+					List<List<IntPolygonPoint>> intPolygons = new List<List<IntPolygonPoint>>(outlinePolygons.Count + filledPolygons.Count + textPolygons.Count);
 					ToIntPolygons(outlinePolygons, intPolygons, intScale, clean_polys, normalize_orientation: true, filled_orientation: true);
 					ToIntPolygons(filledPolygons, intPolygons, intScale, clean_polys, normalize_orientation: true, filled_orientation: true);
 					ToIntPolygons(textPolygons, intPolygons, intScale, clean_polys, normalize_orientation: false, filled_orientation: false);
@@ -1734,7 +1734,7 @@ namespace GalriVia
 					// single pass can leave touching pieces unmerged.
 					while (true)
 					{
-						intPolygons = _c255_._f42f1_(intPolygons, _f4243_._e1f8_);
+						intPolygons = DxfPolygonClipper._f42f1_(intPolygons, _f4243_._e1f8_);
 						if (previousCount == intPolygons.Count)
 						{
 							break;
@@ -1742,11 +1742,11 @@ namespace GalriVia
 						previousCount = intPolygons.Count;
 					}
 					outlinePolygons.Clear();
-					foreach (List<_s45_> intPolygon in intPolygons)
+					foreach (List<IntPolygonPoint> intPolygon in intPolygons)
 					{
 						List<PointD> polygon = new List<PointD>(intPolygon.Count + 1);
 						outlinePolygons.Add(polygon);
-						foreach (_s45_ point in intPolygon)
+						foreach (IntPolygonPoint point in intPolygon)
 						{
 							polygon.Add(new PointD((double)point.X / intScale, (double)point.Y / intScale));
 						}
@@ -1804,29 +1804,29 @@ namespace GalriVia
 		/// so letter holes survive the union. clean_polys drops vertices closer than about √2
 		/// integer units.
 		/// </summary>
-		private static void ToIntPolygons(List<List<PointD>> all_polygons, List<List<_s45_>> int_polys, double factor, bool clean_polys, bool normalize_orientation, bool filled_orientation)
+		private static void ToIntPolygons(List<List<PointD>> all_polygons, List<List<IntPolygonPoint>> int_polys, double factor, bool clean_polys, bool normalize_orientation, bool filled_orientation)
 		{
 			foreach (List<PointD> polygon in all_polygons)
 			{
-				List<_s45_> list = new List<_s45_>(polygon.Count);
+				List<IntPolygonPoint> list = new List<IntPolygonPoint>(polygon.Count);
 				foreach (PointD item in polygon)
 				{
-					list.Add(new _s45_(item.X * factor, item.Y * factor));
+					list.Add(new IntPolygonPoint(item.X * factor, item.Y * factor));
 				}
 				if (normalize_orientation)
 				{
-					if (!filled_orientation && _c255_.Orientation(list))
+					if (!filled_orientation && DxfPolygonClipper.Orientation(list))
 					{
 						list.Reverse();
 					}
-					else if (filled_orientation && !_c255_.Orientation(list))
+					else if (filled_orientation && !DxfPolygonClipper.Orientation(list))
 					{
 						list.Reverse();
 					}
 				}
 				if (clean_polys)
 				{
-					list = _c255_._f42f7_(list, 1.415);
+					list = DxfPolygonClipper._f42f7_(list, 1.415);
 				}
 				if (list.Count > 0)
 				{

@@ -38,7 +38,7 @@ namespace GalriVia
 		/// Entries look like "connector:value". Only the first entry for label_con is used, and
 		/// values that contain ':' split into more than two parts and are skipped.
 		/// </summary>
-		private static void _f3f3f_(FTComponent comp, FTKB._c1ec_ kbEntry, FTConnector label_con)
+		private static void _f3f3f_(FTComponent comp, FTKB.KBClass kbEntry, FTConnector label_con)
 		{
 			if (kbEntry != null)
 			{
@@ -485,7 +485,7 @@ namespace GalriVia
 					{
 						foreach (FTConnector connector in layer._f37bc_)
 						{
-							if (connector._f28db_ == FTObject._c2f4_.Pneumatic || connector._f28db_ == FTObject._c2f4_.Hydraulic)
+							if (connector._f28db_ == FTObject.SymbolType.Pneumatic || connector._f28db_ == FTObject.SymbolType.Hydraulic)
 							{
 								gate_map = connector.MoGateMapping;
 								new_pos = connector.Center;
@@ -605,8 +605,8 @@ namespace GalriVia
 				}
 				// These casts assume both parameters exist and are real-valued. Anything else
 				// throws, and the outer catch ends the rebuild.
-				FTKB._c1ec_.FTParameterReal xStart = (FTKB._c1ec_.FTParameterReal)comp._f34d1_._f1641_("xStart");
-				FTKB._c1ec_.FTParameterReal xMax = (FTKB._c1ec_.FTParameterReal)comp._f34d1_._f1641_("xMax");
+				FTKB.KBClass.FTParameterReal xStart = (FTKB.KBClass.FTParameterReal)comp._f34d1_._f1641_("xStart");
+				FTKB.KBClass.FTParameterReal xMax = (FTKB.KBClass.FTParameterReal)comp._f34d1_._f1641_("xMax");
 				comp.AssembleCylinder(circ_comps, true, xStart.GetMoUnitValue(), xMax.GetMoUnitValue(), single_acting_es, single_acting_se, double_acting, spring_L, spring_R, damping_L, damping_auto_adjust, piston_with_indent_ring, cylinderTemplate, psTemplate, prsTemplate);
 				comp.DKI.sym_name = "CONFCYL";
 				if (comp._f3a3c_ == null)

@@ -266,7 +266,7 @@ namespace BrowseObjectsCtrl
 								if (component != null && component._f34d1_ != null && component._f34d1_.Parameter != null && !string.IsNullOrWhiteSpace(component.designation))
 								{
 									if (ShowQuestionMarkDesignations || !component._f3556_) { // parameters of non-question designations
-										foreach(GalriVia.FTKB._c1ec_._c21c_ param in component._f34d1_.Parameter.Values) {
+										foreach(GalriVia.FTKB.KBClass.FTParameter param in component._f34d1_.Parameter.Values) {
                         if (param.CanBeMeasured) {
 													string param_name = param.display_name;
 
@@ -718,9 +718,9 @@ namespace BrowseObjectsCtrl
 			public long ID = -1;
 			public string name;
 			public string value;
-			public GalriVia.FTKB._c1ec_._c21c_ param;
+			public GalriVia.FTKB.KBClass.FTParameter param;
 
-			public NodeInfo(long _ID, string _name, string _value, GalriVia.FTKB._c1ec_._c21c_ _param)
+			public NodeInfo(long _ID, string _name, string _value, GalriVia.FTKB.KBClass.FTParameter _param)
 			{
 				ID = _ID;
 				name = _name;

@@ -262,7 +262,7 @@ namespace CompCtrls
         /// <param name="comp"></param>
         /// <param name="_var_name"></param>
         /// <param name="props"></param>
-        public AdvancedAttributes(FTComponent comp, string _var_name, FTKB._c1ec_._c21c_.OpcBinding props)
+        public AdvancedAttributes(FTComponent comp, string _var_name, FTKB.KBClass.FTParameter.OpcBinding props)
         {
             InitializeComponent();
             if (comp != null && _var_name != null)

@@ -121,7 +121,7 @@ namespace CompCtrls
 			try
 			{
 				// determine if parameter list has to be initialized to the defaults of the component type
-				GalriVia.FTKB._c1ec_ moDefinition = circ._f132f_._f3e2e_( compSelf._f34d1_.MoName );
+				GalriVia.FTKB.KBClass moDefinition = circ._f132f_._f3e2e_( compSelf._f34d1_.MoName );
 
 				// Only a component without a parameter list gets its type's defaults. The copy
 				// changes the circuit, so it is flagged as modified.

@@ -43,15 +43,15 @@ namespace CompCtrls
 		private DateTime lastUpdateTime = DateTime.Now;				// used to calculate delta t for velocity update
 		private int updateInterval = 30;								// update time in ms (delta t)
 
-		GalriVia.FTKB._c1ec_.FTParameterReal paramUserForce;  // param_user_force or freeform control value
-		GalriVia.FTKB._c1ec_.FTParameterReal attributeUserForce;  // attribute_user_force
+		GalriVia.FTKB.KBClass.FTParameterReal paramUserForce;  // param_user_force or freeform control value
+		GalriVia.FTKB.KBClass.FTParameterReal attributeUserForce;  // attribute_user_force
 
-		GalriVia.FTKB._c1ec_.FTParameterReal paramUserForce2;  // param_user_force2 or freeform control value
-		GalriVia.FTKB._c1ec_.FTParameterReal attributeUserForce2;  // attribute_user_force2
+		GalriVia.FTKB.KBClass.FTParameterReal paramUserForce2;  // param_user_force2 or freeform control value
+		GalriVia.FTKB.KBClass.FTParameterReal attributeUserForce2;  // attribute_user_force2
 
-		GalriVia.FTKB._c1ec_.FTParameterReal paramDeadZone;  // param_user_force_dead_zone
-		GalriVia.FTKB._c1ec_.FTParameterReal paramGradient;  // param_user_force_gradient
-		GalriVia.FTKB._c1ec_.FTParameterReal paramForceMax;  // param_user_force_force_max
+		GalriVia.FTKB.KBClass.FTParameterReal paramDeadZone;  // param_user_force_dead_zone
+		GalriVia.FTKB.KBClass.FTParameterReal paramGradient;  // param_user_force_gradient
+		GalriVia.FTKB.KBClass.FTParameterReal paramForceMax;  // param_user_force_force_max
 
 		/// <summary>
 		/// The pop-up closes as soon as it loses focus.
@@ -68,8 +68,8 @@ namespace CompCtrls
 		{
 		}
 
-		private void SetupJoystick( SteeringWheelCtrl._c2ba_ joystick, GalriVia.FTKB._c1ec_.FTParameterReal param_user_force,
-			GalriVia.FTKB._c1ec_.FTParameterReal attribute_user_force )
+		private void SetupJoystick( SteeringWheelCtrl._c2ba_ joystick, GalriVia.FTKB.KBClass.FTParameterReal param_user_force,
+			GalriVia.FTKB.KBClass.FTParameterReal attribute_user_force )
 		{
 		}
 
@@ -86,8 +86,8 @@ namespace CompCtrls
 		{
 		}
 
-		private void UpdateJoystick( SteeringWheelCtrl._c2ba_ joystick, GalriVia.FTKB._c1ec_.FTParameterReal param_user_force,
-			GalriVia.FTKB._c1ec_.FTParameterReal attribute_user_force, GalriVia.FTKB._c1ec_.FTParameterReal control_value )
+		private void UpdateJoystick( SteeringWheelCtrl._c2ba_ joystick, GalriVia.FTKB.KBClass.FTParameterReal param_user_force,
+			GalriVia.FTKB.KBClass.FTParameterReal attribute_user_force, GalriVia.FTKB.KBClass.FTParameterReal control_value )
 		{
 		}
 

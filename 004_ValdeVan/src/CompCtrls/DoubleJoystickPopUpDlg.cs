@@ -8,7 +8,7 @@ namespace CompCtrls
     using System.Drawing;
     using System.Globalization;
     using System.Windows.Forms;
-    using FTParameters = GalriVia.FTKB._c1ec_;
+    using FTParameters = GalriVia.FTKB.KBClass;
 
     public class DoubleJoystickPopUpDlg : Form
     {

@@ -13,7 +13,7 @@ namespace CompCtrls
     /// </summary>
     public class ExternalLoadCtrl : UserControl
     {
-        public GalriVia.FTKB._c1ec_.FTParameterReal mu_B_ext
+        public GalriVia.FTKB.KBClass.FTParameterReal mu_B_ext
         {
             get { return mu_B_ext_id; }
             // The field is assigned before formatting, so it changes even if GetValue throws.
@@ -30,7 +30,7 @@ namespace CompCtrls
             }
         }
 
-        public GalriVia.FTKB._c1ec_.FTParameterReal mu_M_ext
+        public GalriVia.FTKB.KBClass.FTParameterReal mu_M_ext
         {
             get { return mu_M_ext_id; }
             set
@@ -169,7 +169,7 @@ namespace CompCtrls
         /// lie within the parameter's min and max, with 1e-08 of slack. Comma replacement makes
         /// "0,15" read the same as "0.15".
         /// </summary>
-        private void OnSetValue(GalriVia.FTKB._c1ec_.FTParameterReal param,
+        private void OnSetValue(GalriVia.FTKB.KBClass.FTParameterReal param,
                                 TextBox box)
         {
             try
@@ -235,8 +235,8 @@ namespace CompCtrls
             OnSetValue(mu_B_ext, txtMUB);
         }
 
-        private GalriVia.FTKB._c1ec_.FTParameterReal mu_B_ext_id;
-        private GalriVia.FTKB._c1ec_.FTParameterReal mu_M_ext_id;
+        private GalriVia.FTKB.KBClass.FTParameterReal mu_B_ext_id;
+        private GalriVia.FTKB.KBClass.FTParameterReal mu_M_ext_id;
 
         #region Material selection
 

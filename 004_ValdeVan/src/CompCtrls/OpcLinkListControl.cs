@@ -78,7 +78,7 @@ namespace CompCtrls
                         {
                             if (((this.ComponentID <= 0) || (this.ComponentID == comp.ID)) && (comp.StdPart.Parameter != null))
                             {
-                                foreach (GalriVia.FTKB._c1ec_._c21c_ param in comp.StdPart.Parameter.Values)
+                                foreach (GalriVia.FTKB.KBClass.FTParameter param in comp.StdPart.Parameter.Values)
                                 {
                                     param.opc = null;
                                 }
@@ -96,7 +96,7 @@ namespace CompCtrls
                         {
                             if (comp.StdPart.Parameter != null)
                             {
-                                foreach (GalriVia.FTKB._c1ec_._c21c_ param in comp.StdPart.Parameter.Values)
+                                foreach (GalriVia.FTKB.KBClass.FTParameter param in comp.StdPart.Parameter.Values)
                                 {
                                     param.opc = null;
                                 }
@@ -154,7 +154,7 @@ namespace CompCtrls
                                         param_name = prop_name.Substring(ind2 + 1);
                                     }
 
-                                    GalriVia.FTKB._c1ec_._c21c_ param = null;
+                                    GalriVia.FTKB.KBClass.FTParameter param = null;
                                     if (param_name != null)
                                     {
                                         param = comp.StdPart.FindParameter(param_name);
@@ -178,7 +178,7 @@ namespace CompCtrls
                                             double F = factor;
                                             double Offs = offset;
 
-                                            param.opc = new GalriVia.FTKB._c1ec_._c21c_.OpcBinding(opc_group, opc_browsename, opc_itemid, F, Offs, active_scan);
+                                            param.opc = new GalriVia.FTKB.KBClass.FTParameter.OpcBinding(opc_group, opc_browsename, opc_itemid, F, Offs, active_scan);
                                         }
                                     }
                                 }
@@ -262,7 +262,7 @@ namespace CompCtrls
                     }
                 }
                 this.panel_props_.SuspendLayout();
-                OpcLinkPropertyControl new_prop = this.NewPropertyControl(max_bottom, null, null, new GalriVia.FTKB._c1ec_._c21c_.OpcBinding());
+                OpcLinkPropertyControl new_prop = this.NewPropertyControl(max_bottom, null, null, new GalriVia.FTKB.KBClass.FTParameter.OpcBinding());
                 if (max_width > 0)
                 {
                     new_prop.Width = max_width;
@@ -334,11 +334,11 @@ namespace CompCtrls
                     {
                         if (comp.StdPart.Parameter != null)
                         {
-                            foreach(GalriVia.FTKB._c1ec_._c21c_ param in comp.StdPart.Parameter.Values)
+                            foreach(GalriVia.FTKB.KBClass.FTParameter param in comp.StdPart.Parameter.Values)
                             {
                                 if (param.opc != null)
                                 {
-                                    GalriVia.FTKB._c1ec_._c21c_.OpcBinding p = param.opc;
+                                    GalriVia.FTKB.KBClass.FTParameter.OpcBinding p = param.opc;
                                     var new_prop = NewPropertyControl(y, comp, param.name, p);
                                     y += new_prop.Height;
                                     prop_ctrls.Add(new_prop);
@@ -363,7 +363,7 @@ namespace CompCtrls
         /// BeforeBrowseVariables subscribes the handlers present right now, so handlers attached to
         /// this control later do not reach existing rows.
         /// </summary>
-        private OpcLinkPropertyControl NewPropertyControl(int y, GalriVia.FTComponent comp, string param_name, GalriVia.FTKB._c1ec_._c21c_.OpcBinding props)
+        private OpcLinkPropertyControl NewPropertyControl(int y, GalriVia.FTComponent comp, string param_name, GalriVia.FTKB.KBClass.FTParameter.OpcBinding props)
         {
             var ctrl = new OpcLinkPropertyControl(comp, param_name, props);
             ctrl.RemoveControl = new OpcLinkPropertyControl.RemoveDelegate(RemoveControl);

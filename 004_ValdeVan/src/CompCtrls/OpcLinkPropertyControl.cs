@@ -11,7 +11,7 @@ namespace CompCtrls
     {
         public new delegate void RemoveDelegate(OpcLinkPropertyControl ctrl);
 
-        public OpcLinkPropertyControl(FTComponent comp, string param_name, FTKB._c1ec_._c21c_.OpcBinding props)
+        public OpcLinkPropertyControl(FTComponent comp, string param_name, FTKB.KBClass.FTParameter.OpcBinding props)
             : base(comp, param_name, props)
         {
             Remove = ctrl => RemoveControl?.Invoke(this);

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using static GalriVia.FTKB._c1ec_;
+using static GalriVia.FTKB.KBClass;
 using GalriVia;
 using System.Globalization;
 

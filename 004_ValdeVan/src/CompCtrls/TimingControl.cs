@@ -9,8 +9,8 @@ namespace CompCtrls {
     public class TimingControl : UserControl {
 
         public class ParameterButtonEventArgs : EventArgs {
-            public GalriVia.FTKB._c1ec_.FTParameterReal param;
-            public GalriVia.FTKB._c1ec_._c21c_._c21e_ settings;
+            public GalriVia.FTKB.KBClass.FTParameterReal param;
+            public GalriVia.FTKB.KBClass.FTParameter._c21e_ settings;
         }
 
         private System.ComponentModel.IContainer components;
@@ -25,9 +25,9 @@ namespace CompCtrls {
         private Button button3;
 
         public event EventHandler<ParameterButtonEventArgs> ButtonClicked;
-        GalriVia.FTKB._c1ec_._c21c_._c21e_ onTimeSettings = new GalriVia.FTKB._c1ec_._c21c_._c21e_();
-        GalriVia.FTKB._c1ec_._c21c_._c21e_ offTimeSettings = new GalriVia.FTKB._c1ec_._c21c_._c21e_();
-        GalriVia.FTKB._c1ec_._c21c_._c21e_ repetitionSettings = new GalriVia.FTKB._c1ec_._c21c_._c21e_();
+        GalriVia.FTKB.KBClass.FTParameter._c21e_ onTimeSettings = new GalriVia.FTKB.KBClass.FTParameter._c21e_();
+        GalriVia.FTKB.KBClass.FTParameter._c21e_ offTimeSettings = new GalriVia.FTKB.KBClass.FTParameter._c21e_();
+        GalriVia.FTKB.KBClass.FTParameter._c21e_ repetitionSettings = new GalriVia.FTKB.KBClass.FTParameter._c21e_();
         public TimingControl() {
             InitializeComponent();
         }
@@ -35,9 +35,9 @@ namespace CompCtrls {
             try {
                 // The editors hold Clone() results; the component's parameters receive them only
                 // through GetValues.
-                onTimeEditor.Parameter = (GalriVia.FTKB._c1ec_.FTParameterReal)c._f34d1_._f1641_("onTime").Clone();
-                offTimeEditor.Parameter = (GalriVia.FTKB._c1ec_.FTParameterReal)c._f34d1_._f1641_("offTime").Clone();
-                repetitionEditor.Parameter = (GalriVia.FTKB._c1ec_.FTParameterReal)c._f34d1_._f1641_("repetitionTime").Clone();
+                onTimeEditor.Parameter = (GalriVia.FTKB.KBClass.FTParameterReal)c._f34d1_._f1641_("onTime").Clone();
+                offTimeEditor.Parameter = (GalriVia.FTKB.KBClass.FTParameterReal)c._f34d1_._f1641_("offTime").Clone();
+                repetitionEditor.Parameter = (GalriVia.FTKB.KBClass.FTParameterReal)c._f34d1_._f1641_("repetitionTime").Clone();
                 button1.Text = onTimeEditor.Parameter._f66e_ + "...";
                 button2.Text = offTimeEditor.Parameter._f66e_ + "...";
                 button3.Text = repetitionEditor.Parameter._f66e_ + "...";

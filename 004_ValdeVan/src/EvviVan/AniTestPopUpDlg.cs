@@ -4,7 +4,7 @@ using System;
 using System.Globalization;
 using System.Windows.Forms;
 
-using static GalriVia.FTKB._c1ec_;
+using static GalriVia.FTKB.KBClass;
 
 namespace FluidTools
 {

@@ -291,11 +291,11 @@ namespace FluidTools
                     // also have an integer "error_mode" parameter, which is checked next.
                     if ((!error_objs.ContainsKey(comp.ID)) && (!String.IsNullOrEmpty(comp.designation)) && (comp.parameter_set != null))
                     {
-                        FTKB._c1ec_._c21c_ _error_mode1 = comp.parameter_set.FindParam("error_mode");
+                        FTKB.KBClass.FTParameter _error_mode1 = comp.parameter_set.FindParam("error_mode");
 
-                        if ((_error_mode1 != null) && (_error_mode1 is FTKB._c1ec_._c21c_Int)) 
+                        if ((_error_mode1 != null) && (_error_mode1 is FTKB.KBClass._c21c_Int)) 
                         {
-                            FTKB._c1ec_._c21c_Int _error_mode = (FTKB._c1ec_._c21c_Int)_error_mode1;
+                            FTKB.KBClass._c21c_Int _error_mode = (FTKB.KBClass._c21c_Int)_error_mode1;
                             string str_comp_designator = comp.designation;
                             if (str_comp_designator == null) str_comp_designator = "?";
 

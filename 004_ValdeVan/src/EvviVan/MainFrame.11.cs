@@ -518,7 +518,7 @@ namespace FluidTools
             // No dialog opens for a connector on a _e165_ component or for a GRAFCET connector.
             if ((con.component._f358f_ == GalriVia.FTObject.ObjectType._e165_)
                 ||
-                con._f28db_ == GalriVia.FTObject._c2f4_.Grafcet)
+                con._f28db_ == GalriVia.FTObject.SymbolType.Grafcet)
                 return;
             // Single instance: Connector connections dlg
             foreach (Form form in _f1aa3_)

@@ -120,7 +120,7 @@ namespace FluidTools
                         FTComponent c_from = from_comps[p];
                         // V7.10.107 - match string comps at the same side of pneumatic
                         if (c_from.DKI.sym_name == c.DKI.sym_name ||
-                            c_from._f3a58_(FTObject._c2f4_.Pneumatic) == c._f3a58_(FTObject._c2f4_.Pneumatic))
+                            c_from._f3a58_(FTObject.SymbolType.Pneumatic) == c._f3a58_(FTObject.SymbolType.Pneumatic))
                         {
                             re_map[c] = c_from;
                             re_map_rev[c_from] = c;
@@ -157,7 +157,7 @@ namespace FluidTools
                         foreach (FTComponent c_from in from_comps.Values)
                         {
                             if (!re_map_rev.ContainsKey(c_from) && c.DKI.sym_name == c_from.DKI.sym_name &&
-                                c_from._f3a58_(FTObject._c2f4_.Pneumatic) == c._f3a58_(FTObject._c2f4_.Pneumatic))
+                                c_from._f3a58_(FTObject.SymbolType.Pneumatic) == c._f3a58_(FTObject.SymbolType.Pneumatic))
                             {
                                 re_map[c] = c_from;
                                 re_map_rev[c_from] = c;

@@ -749,7 +749,7 @@ public partial class MainFrame : Form
                                             Dictionary<int, List<FTConnector>> dict_StackedP = new Dictionary<int, List<FTConnector>>();
                                             foreach (FTComponent comp in circuit_comps.Values) {
                                                 foreach (FTConnector con in comp.GetAllConnectors()) {
-                                                    if (con._f28db_ == FTObject._c2f4_.Pneumatic) {
+                                                    if (con._f28db_ == FTObject.SymbolType.Pneumatic) {
                                                         long check_con_id = con.ID;
                                                         // con_pos is keyed by original connector IDs, so a
                                                         // connector in a new page is looked up by the ID of

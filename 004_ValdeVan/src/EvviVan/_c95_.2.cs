@@ -690,7 +690,7 @@ namespace FluidTools
                             // tricons in this call, so a used number is never handed out twice.
                             // For example, if "P1" and "P2" already exist, the first free label is
                             // "P3".
-                            ident = (cmp._f3a68_(false, false, false)[0]._f28db_ == FTObject._c2f4_.Electric ? "L" : "P") + count;        // L2, P5 format
+                            ident = (cmp._f3a68_(false, false, false)[0]._f28db_ == FTObject.SymbolType.Electric ? "L" : "P") + count;        // L2, P5 format
                         }
                         while (existing_idents.ContainsKey(ident));
 

@@ -39,7 +39,7 @@ namespace FluidTools
         private double _f357_ = -1.0;
         private double _f358_ = -1.0;
         private double _f359_ = -1.0;
-        private FTKB._c1ec_ _f13ad_;
+        private FTKB.KBClass _f13ad_;
         private FTCircuit circ;
         private FTCircuit _f14da_;
         private FTProject prj;
@@ -52,7 +52,7 @@ namespace FluidTools
         private double _f5c0a_;
         private FTKB _f132f_;
         private GalriVia.XMLInOut xml;
-        private Dictionary<string, FTKB._c1ec_._c21c_._c21e_> controller_props = new Dictionary<string, FTKB._c1ec_._c21c_._c21e_>();
+        private Dictionary<string, FTKB.KBClass.FTParameter._c21e_> controller_props = new Dictionary<string, FTKB.KBClass.FTParameter._c21e_>();
         private int _f909_;
         private bool _f14de_;
         private int _f14df_;
@@ -73,8 +73,8 @@ namespace FluidTools
         private _c54_ _f14ec_;
         private _c57_ _f14ed_;
         private _c134_ _f14ee_;
-        private FTKB._c1ec_.FTParameterReal _f5bf7_;
-        private FTKB._c1ec_.FTParameterReal _f5bf8_;
+        private FTKB.KBClass.FTParameterReal _f5bf7_;
+        private FTKB.KBClass.FTParameterReal _f5bf8_;
         private _c3b_ _f14f0_;
         private TabPage TabPageDistanceRule;
         private TabPage TabPageForceProfile;
@@ -507,7 +507,7 @@ namespace FluidTools
             }
         }
 
-        public _caa_(FTCircuit ref_circ, long id, FTKB._c1ec_ cls, FTKB kb, MainFrame parent_wnd, _ca5_ parent_lib_wnd, AdoDb._s15_[] dlangs, _f14ff_ activated_tab, ManageDataBase.ManageProductDataBase Dlg, FTCircuit _f1181_ = null, long is_id = 0L, Form caller_dlg = null)
+        public _caa_(FTCircuit ref_circ, long id, FTKB.KBClass cls, FTKB kb, MainFrame parent_wnd, _ca5_ parent_lib_wnd, AdoDb._s15_[] dlangs, _f14ff_ activated_tab, ManageDataBase.ManageProductDataBase Dlg, FTCircuit _f1181_ = null, long is_id = 0L, Form caller_dlg = null)
         {
             // The designer controls must exist before anything below touches them, so
             // InitializeComponent runs outside the try.

@@ -21,6 +21,6 @@ namespace FT_FunctionDiagram
         }
 
         /// <summary>The connection chosen (SelectedConnectionType).</summary>
-        internal _f57bd_ _c2f4_ => (_f57bd_)SelectedConnectionType;
+        internal _f57bd_ SymbolType => (_f57bd_)SelectedConnectionType;
     }
 }

@@ -260,7 +260,7 @@ namespace FT_FunctionDiagram {
             // in both cases.
             using(_c32a_ dlg = new _c32a_(ele, null)) {
                 if(dlg.ShowDialog() == DialogResult.OK) {
-                    ele = dlg._c2f4_;
+                    ele = dlg.SymbolType;
                     switch(ele) {
                         case _c32a_._f57bd_.And:
                             type = 14;

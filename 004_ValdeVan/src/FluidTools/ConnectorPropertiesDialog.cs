@@ -115,7 +115,7 @@ namespace FluidTools
             labelNote.Visible = (circ._f2db9_ != GalriVia.FTCircuit._f2db8_.Individual);
             bool connGroupVisible = true;
 
-            if (connector._f28db_ == GalriVia.FTObject._c2f4_.Pneumatic || connector._f28db_ == GalriVia.FTObject._c2f4_.Hydraulic)
+            if (connector._f28db_ == GalriVia.FTObject.SymbolType.Pneumatic || connector._f28db_ == GalriVia.FTObject.SymbolType.Hydraulic)
             {
                 // Centres the terminator group horizontally in the form, and the quantity group
                 // below follows its left edge. Example: a form 540 wide and a group 204 wide give
@@ -138,7 +138,7 @@ namespace FluidTools
                     GalriVia.FTComponent T5 = null;
                     GalriVia.FTComponent fitting = null;
 
-                    if (connector._f28db_ == GalriVia.FTObject._c2f4_.Pneumatic)
+                    if (connector._f28db_ == GalriVia.FTObject.SymbolType.Pneumatic)
                     {
                         // A pneumatic list holds the NA placeholder plus eight terminators (nine
                         // if T5 exists). Fewer than 7 entries means it is missing or stale and is
@@ -878,25 +878,25 @@ namespace FluidTools
                 return;
             }
 
-            if (connector._f28db_ == GalriVia.FTObject._c2f4_.Pneumatic)
+            if (connector._f28db_ == GalriVia.FTObject.SymbolType.Pneumatic)
             {
                 Text = GalriVia.SharedResources.TransProg("~PneumaticConnector");
             }
-            else if (connector._f28db_ == GalriVia.FTObject._c2f4_.Hydraulic)
+            else if (connector._f28db_ == GalriVia.FTObject.SymbolType.Hydraulic)
             {
                 Text = GalriVia.SharedResources.TransProg("~HydraulicConnector");
             }
-            else if (connector._f28db_ == GalriVia.FTObject._c2f4_.ElectricSinglePole)
+            else if (connector._f28db_ == GalriVia.FTObject.SymbolType.ElectricSinglePole)
             {
                 Text = GalriVia.SharedResources.TransProg("~ElectricConnector, ~ElectricSinglePole", true);
             }
-            else if (connector._f28db_ == GalriVia.FTObject._c2f4_.Electric)
+            else if (connector._f28db_ == GalriVia.FTObject.SymbolType.Electric)
             {
                 Text = GalriVia.SharedResources.TransProg("~ElectricConnector");
                 checkBoxPressure.Text = GalriVia.SharedResources.TransProg("~ElectricVoltage");
                 checkBoxFlowRate.Text = GalriVia.SharedResources.TransProg("~ElectricCurrent");
             }
-            else if (connector._f28db_ == GalriVia.FTObject._c2f4_.Digital)
+            else if (connector._f28db_ == GalriVia.FTObject.SymbolType.Digital)
             {
                 Text = GalriVia.SharedResources.TransProg("~DigitalConnector");
                 checkBoxPressure.Text = GalriVia.SharedResources.TransProg("~DigitalState");

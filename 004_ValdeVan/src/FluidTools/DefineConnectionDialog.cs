@@ -15,7 +15,7 @@ namespace FluidTools
   {
     private System.ComponentModel.IContainer components;
 
-    public GalriVia.FTObject._c2f4_ connectionType = GalriVia.FTObject._c2f4_.Pneumatic;
+    public GalriVia.FTObject.SymbolType connectionType = GalriVia.FTObject.SymbolType.Pneumatic;
     public bool multiple = false;
     public Button buttonHelp;
     public Button ButtonCancel;
@@ -63,7 +63,7 @@ namespace FluidTools
     private RadioButton radioElectricSinglePole;
 
 
-    public DefineConnectionDialog(GalriVia.FTObject._c2f4_ type,
+    public DefineConnectionDialog(GalriVia.FTObject.SymbolType type,
                                   bool set_multi,
                                   bool line,
                                   bool potential,
@@ -151,17 +151,17 @@ namespace FluidTools
 
     private void DefineConnectionDialog_Load(object sender, EventArgs e)
     {
-      if (connectionType == GalriVia.FTObject._c2f4_.Electric)
+      if (connectionType == GalriVia.FTObject.SymbolType.Electric)
         radioElectric.Checked = true;
-      else if (connectionType == GalriVia.FTObject._c2f4_.ElectricSinglePole)
+      else if (connectionType == GalriVia.FTObject.SymbolType.ElectricSinglePole)
         radioElectricSinglePole.Checked = true;
-      else if ((radioElectricLabel.Visible) && (connectionType == GalriVia.FTObject._c2f4_.ElectricLabel))
+      else if ((radioElectricLabel.Visible) && (connectionType == GalriVia.FTObject.SymbolType.ElectricLabel))
         radioElectricLabel.Checked = true;
-      else if (connectionType == GalriVia.FTObject._c2f4_.Hydraulic)
+      else if (connectionType == GalriVia.FTObject.SymbolType.Hydraulic)
         radioHydraulic.Checked = true;
-      else if (connectionType == GalriVia.FTObject._c2f4_.Digital)
+      else if (connectionType == GalriVia.FTObject.SymbolType.Digital)
         radioDigital.Checked = true;
-      else if (connectionType == GalriVia.FTObject._c2f4_.Grafcet)
+      else if (connectionType == GalriVia.FTObject.SymbolType.Grafcet)
         radioGrafcet.Checked = true;
       else
         radioPneumatic.Checked = true;
@@ -222,19 +222,19 @@ namespace FluidTools
     private void ButtonOK_Click(object sender, EventArgs e)
     {
       if (radioPneumatic.Checked)
-        connectionType = GalriVia.FTObject._c2f4_.Pneumatic;
+        connectionType = GalriVia.FTObject.SymbolType.Pneumatic;
       else if (radioHydraulic.Checked)
-        connectionType = GalriVia.FTObject._c2f4_.Hydraulic;
+        connectionType = GalriVia.FTObject.SymbolType.Hydraulic;
       else if (radioElectric.Checked)
-        connectionType = GalriVia.FTObject._c2f4_.Electric;
+        connectionType = GalriVia.FTObject.SymbolType.Electric;
       else if (radioElectricSinglePole.Checked)
-        connectionType = GalriVia.FTObject._c2f4_.ElectricSinglePole;
+        connectionType = GalriVia.FTObject.SymbolType.ElectricSinglePole;
       else if (radioElectricLabel.Checked)
-        connectionType = GalriVia.FTObject._c2f4_.ElectricLabel;
+        connectionType = GalriVia.FTObject.SymbolType.ElectricLabel;
       else if (radioDigital.Checked)
-        connectionType = GalriVia.FTObject._c2f4_.Digital;
+        connectionType = GalriVia.FTObject.SymbolType.Digital;
       else if (radioGrafcet.Checked)
-        connectionType = GalriVia.FTObject._c2f4_.Grafcet;
+        connectionType = GalriVia.FTObject.SymbolType.Grafcet;
 
       multiple = checkMultiple.Checked;
       showObjectId = checkShowObjectId.Checked;
@@ -708,7 +708,7 @@ namespace FluidTools
     }
 
     // the names the main window reads these settings by
-    public GalriVia.FTObject._c2f4_ _f28db_ { get { return connectionType; } }
+    public GalriVia.FTObject.SymbolType _f28db_ { get { return connectionType; } }
     public bool _f28dc_ { get { return multiple; } }
     public bool _f28dd_ { get { return showObjectId; } }
     public int _f28de_ { get { return lineCount; } }

@@ -379,7 +379,7 @@ namespace FluidTools
          }
 
          comboBoxTarget.Items.Clear();
-         FTObject._c2f4_ medium = FTObject._c2f4_.NA;
+         FTObject.SymbolType medium = FTObject.SymbolType.NA;
 #if OTHER_VERSION // left out: this version's settings have no "filter by medium" option
          if (mainFrame.global_opts.filter_by_medium) {
             medium = comp.GetMedium();
@@ -602,7 +602,7 @@ namespace FluidTools
          return triCircuits;
       }
 
-      FTComponent[] GetPotentialTris(FTObject._c2f4_ type, bool only_free) {
+      FTComponent[] GetPotentialTris(FTObject.SymbolType type, bool only_free) {
          return circ.GetPotentialTriConnectors(type, only_free, this.componentId, prj);
       }
       private void ButtonApply_Click(object sender, System.EventArgs e)
@@ -630,7 +630,7 @@ namespace FluidTools
             comp.GraphProps.tri_con_style = triConStyleSelector.style;
 
             FTComponent.ComponentAttribute att_des = comp.SetAttribute(FTConst.AttrIdentifier, textBoxID.Text, "");
-            FTComponent[] avail_tris = GetPotentialTris(FTObject._c2f4_.NA, false);
+            FTComponent[] avail_tris = GetPotentialTris(FTObject.SymbolType.NA, false);
             bool targetChanged = false;
             if (comboBoxTarget.SelectedItem != null && comboBoxTarget.SelectedItem is PotentialItem)
             {
@@ -899,7 +899,7 @@ namespace FluidTools
                // loaded project.
                prj_ = new FTProject("");
             }
-            FTObject._c2f4_ medium = FTObject._c2f4_.NA;
+            FTObject.SymbolType medium = FTObject.SymbolType.NA;
 #if OTHER_VERSION // left out: this version's settings have no "filter by medium" option
             if (mainFrame.global_opts.filter_by_medium) {
                medium = comp.GetMedium();
@@ -977,7 +977,7 @@ namespace FluidTools
             // ignores the medium and "only free" filters.
             string link = c.GetAttributeLink(FTConst.AttrTarget);
             if (string.IsNullOrEmpty(link)) return null;
-            FTComponent[] tris = GetPotentialTris(FTObject._c2f4_.NA, false);
+            FTComponent[] tris = GetPotentialTris(FTObject.SymbolType.NA, false);
             if (tris != null)
                foreach (FTComponent p in tris) {
                   string plink = p.GetAttributeLink(FTConst.AttrTarget);
@@ -995,7 +995,7 @@ namespace FluidTools
             this.Close();
             return;
          }
-         FTObject._c2f4_ medium = FTObject._c2f4_.NA;
+         FTObject.SymbolType medium = FTObject.SymbolType.NA;
 #if OTHER_VERSION // left out: this version's settings have no "filter by medium" option
          if (mainFrame.global_opts.filter_by_medium) {
             medium = comp.GetMedium();

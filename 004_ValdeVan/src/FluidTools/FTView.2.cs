@@ -289,7 +289,7 @@ namespace FluidTools
 			_fdbf_ = EditMode._ef_;
 
 			{
-				GalriVia.FTConnector c = this._ff5e_( x / zoom, y / zoom, false, true, GalriVia.FTObject._c2f4_.NA);
+				GalriVia.FTConnector c = this._ff5e_( x / zoom, y / zoom, false, true, GalriVia.FTObject.SymbolType.NA);
 				if( c != null)
 				{
 					if( c.component != null && c.component._f358f_ == GalriVia.FTObject.ObjectType._e164_)
@@ -303,7 +303,7 @@ namespace FluidTools
 				}
 				else
 				{
-					GalriVia.FTLine l = this._ff5a_( x / zoom, y / zoom, out _fe11_, false, null, GalriVia.FTObject._c2f4_.NA);
+					GalriVia.FTLine l = this._ff5a_( x / zoom, y / zoom, out _fe11_, false, null, GalriVia.FTObject.SymbolType.NA);
 
 					if( l != null)
 					{

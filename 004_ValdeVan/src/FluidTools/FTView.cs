@@ -66,7 +66,7 @@ namespace FluidTools
         /// Sets the object type and the permanent-mode flag for the tool, unlike the untyped
         /// Activate methods, which always clear permanent mode.
         /// </summary>
-        public void ActivateTypedToolA(GalriVia.FTObject._c2f4_ type, bool permanent_mode)
+        public void ActivateTypedToolA(GalriVia.FTObject.SymbolType type, bool permanent_mode)
         {
             _fdc0_ = permanent_mode;
             _fdbf_ = EditMode._e1d_;
@@ -560,13 +560,13 @@ namespace FluidTools
                     // A component of type _e1a9_ accepts a pneumatic connector only if it is not
                     // already tied to hydraulic, and a hydraulic one only if it is not tied to
                     // pneumatic.
-                    if (comp != null && comp._e16f_._c2f4_ != FTObject._c2f4_._e19d_ && comp._e16f_._c2f4_ != con._f28db_)
+                    if (comp != null && comp._e16f_.SymbolType != FTObject.SymbolType._e19d_ && comp._e16f_.SymbolType != con._f28db_)
                     {
-                        if (comp._e16f_._c2f4_ == FTObject._c2f4_._e1a9_ && con._f28db_ == FTObject._c2f4_.Pneumatic && !comp._e16f_._f3a30_(_fdac_, FTObject._c2f4_.Hydraulic))
+                        if (comp._e16f_.SymbolType == FTObject.SymbolType._e1a9_ && con._f28db_ == FTObject.SymbolType.Pneumatic && !comp._e16f_._f3a30_(_fdac_, FTObject.SymbolType.Hydraulic))
                         {
                             return con.component._f358f_ != FTObject.ObjectType._e164_ ? true : FTComponent.MeasuringChannelInfo._f3a2a_(comp._e16f_._f3a34_);
                         }
-                        else if (comp._e16f_._c2f4_ == FTObject._c2f4_._e1a9_ && con._f28db_ == FTObject._c2f4_.Hydraulic && !comp._e16f_._f3a30_(_fdac_, FTObject._c2f4_.Pneumatic))
+                        else if (comp._e16f_.SymbolType == FTObject.SymbolType._e1a9_ && con._f28db_ == FTObject.SymbolType.Hydraulic && !comp._e16f_._f3a30_(_fdac_, FTObject.SymbolType.Pneumatic))
                         {
                             return con.component._f358f_ != FTObject.ObjectType._e164_ ? true : FTComponent.MeasuringChannelInfo._f3a2a_(comp._e16f_._f3a34_);
                         }
@@ -579,15 +579,15 @@ namespace FluidTools
                 {
                     // Electric connectors are checked with _f3a29_. Pneumatic and hydraulic
                     // connectors share the _f3a28_ check.
-                    if (con._f28db_ == FTObject._c2f4_.Electric && FTComponent.MeasuringChannelInfo._f3a29_(_fdcb_))
+                    if (con._f28db_ == FTObject.SymbolType.Electric && FTComponent.MeasuringChannelInfo._f3a29_(_fdcb_))
                     {
                         return true;
                     }
-                    else if (con._f28db_ == FTObject._c2f4_.Pneumatic && FTComponent.MeasuringChannelInfo._f3a28_(_fdcb_))
+                    else if (con._f28db_ == FTObject.SymbolType.Pneumatic && FTComponent.MeasuringChannelInfo._f3a28_(_fdcb_))
                     {
                         return true;
                     }
-                    else if (con._f28db_ == FTObject._c2f4_.Hydraulic && FTComponent.MeasuringChannelInfo._f3a28_(_fdcb_))
+                    else if (con._f28db_ == FTObject.SymbolType.Hydraulic && FTComponent.MeasuringChannelInfo._f3a28_(_fdcb_))
                     {
                         return true;
                     }
@@ -611,9 +611,9 @@ namespace FluidTools
         public void ActivateTypedToolB()
         {
             // With no arguments the tool defaults to Pneumatic, not permanent.
-            ActivateTypedToolB(FTObject._c2f4_.Pneumatic, false);
+            ActivateTypedToolB(FTObject.SymbolType.Pneumatic, false);
         }
-        public void ActivateTypedToolB(GalriVia.FTObject._c2f4_ type, bool permanent_mode)
+        public void ActivateTypedToolB(GalriVia.FTObject.SymbolType type, bool permanent_mode)
         {
             _fdbf_ = EditMode._e1a_;
             _fdc2_ = type;
@@ -623,7 +623,7 @@ namespace FluidTools
         {
             return _fdbf_ == EditMode._e1a_;
         }
-        public void ActivateTypedToolC(GalriVia.FTObject._c2f4_ type, bool option, bool permanent_mode)
+        public void ActivateTypedToolC(GalriVia.FTObject.SymbolType type, bool option, bool permanent_mode)
         {
             _fdbf_ = EditMode._e1e_;
             _fdc2_ = type;

@@ -207,7 +207,7 @@ namespace FluidTools
                         String[] arr_dirs = Directory.GetDirectories(path);
                         // Subfolders are sorted so the tree order does not depend on the order the
                         // file system returns them in.
-                        Array.Sort(arr_dirs, (a, b) => { return FTCompare._c238_.Compare(a, b); });
+                        Array.Sort(arr_dirs, (a, b) => { return FTCompare.NaturalStringOrder.Compare(a, b); });
 
                         if (arr_dirs != null && arr_dirs.Length > 0)
                         {

@@ -111,7 +111,7 @@ namespace FluidTools
                 }
                 if (tree.TreeNodes != null)
                 {
-                    tree.TreeNodes.Sort(new FTTreeNode._c259_());
+                    tree.TreeNodes.Sort(new FTTreeNode.TreeNodeTextComparer());
                     foreach (var subtree in tree.TreeNodes)
                     {
                         _f1390_(subtree);

@@ -52,7 +52,7 @@ namespace FluidTools
                                         {
                                             // Mechanical connectors are skipped, so neither they
                                             // nor their lines get selected.
-                                            if (tconn._f28db_ != GalriVia.FTObject._c2f4_.Mechanical)
+                                            if (tconn._f28db_ != GalriVia.FTObject.SymbolType.Mechanical)
                                             {
                                                 if (GalriVia.FTCircuit._f2ddf_(tconn, ParentWnd._f1a58_, ParentWnd._f1a56_, _fdac_.DrawingLayers._f2e4a_))
                                                 {
@@ -121,7 +121,7 @@ namespace FluidTools
             GalriVia.FTConnector connector;
             // The connector points back to its part and layer so it is handled like any other
             // part's connector.
-            comp.GraphProps.Layers[0]._f37bc_[0] = (connector = new GalriVia.FTConnector(GalriVia.FTObject._c2f4_.NA));
+            comp.GraphProps.Layers[0]._f37bc_[0] = (connector = new GalriVia.FTConnector(GalriVia.FTObject.SymbolType.NA));
             connector.component = comp;
             connector.layer = comp.GraphProps.Layers[0];
             GalriVia.FTConnector tconn = connector;

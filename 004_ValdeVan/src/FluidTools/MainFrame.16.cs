@@ -65,7 +65,7 @@ namespace FluidTools
                     }
                     foreach (GalriVia.FTCircuit circuit in visibleCircuits)
                     {
-                        var potTriCons = circuit._f19c6_(GalriVia.FTObject._c2f4_.NA, false, -1L, project);
+                        var potTriCons = circuit._f19c6_(GalriVia.FTObject.SymbolType.NA, false, -1L, project);
                         circ_pot_tri_cons[circuit.ID] = potTriCons;
 
                         // Passed by ref, so UpdateTextLinks may reset it; a fresh true is used for

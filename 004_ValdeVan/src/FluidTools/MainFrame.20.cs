@@ -869,7 +869,7 @@ namespace FluidTools
                         int act_idx_;
                         _c282_[] reslist = _f1c90_(sym_key, zallevia_file, out act_idx_);
                         if (open_zallevia_db) act_idx_ = 0;
-                        int pneumatic_id = comp != null ? comp._f3a58_(FTObject._c2f4_.Pneumatic) : -1;
+                        int pneumatic_id = comp != null ? comp._f3a58_(FTObject.SymbolType.Pneumatic) : -1;
 
                         string[] if_names = null;
                         DialogResult ret = DialogResult.Cancel;

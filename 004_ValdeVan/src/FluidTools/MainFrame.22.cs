@@ -523,14 +523,14 @@ namespace FluidTools
 																// at the origin of the first layer.
 																FTConnector existingConnector = sideComp._f3a6c_("E");
 																if (existingConnector != null
-																	&& connector._f28db_ == FTComponent._c2f4_.ElectricLabel
+																	&& connector._f28db_ == FTComponent.SymbolType.ElectricLabel
 																	&& connector._f3a98_ == null)
 																{
 																	electricConnector = existingConnector;
 																}
 																else
 																{
-																	electricConnector = new FTConnector(FTComponent._c2f4_.ElectricLabel);
+																	electricConnector = new FTConnector(FTComponent.SymbolType.ElectricLabel);
 																	electricConnector._f2e1f_ = "E";
 																	electricConnector.GraphProps._f3a8a_ = new PointD(0, 0);
 																	sideComp.AddConnector(sideComp.GraphProps.Layers[0], electricConnector);

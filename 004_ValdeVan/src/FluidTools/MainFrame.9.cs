@@ -140,7 +140,7 @@ namespace FluidTools
                         }
                     }
 
-                    FTComponent[] this_fin_com_ptr = fin.ref_circ._f19c6_(FTObject._c2f4_.NA, false, -1, fin._f1b3b_);
+                    FTComponent[] this_fin_com_ptr = fin.ref_circ._f19c6_(FTObject.SymbolType.NA, false, -1, fin._f1b3b_);
 
                     // The loop runs exactly once. It serves only as a block that the goto
                     // statements jump out of.

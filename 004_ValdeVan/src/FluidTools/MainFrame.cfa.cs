@@ -366,11 +366,11 @@ public partial class MainFrame : Form
 		/// is defined, so an out-of-range number yields an undefined eLineType rather than
 		/// default_value.
 		/// </summary>
-		private FTObject._c2f4_ GetRegValue(RegistryKey reg_key, string RegString, FTObject._c2f4_ default_value)
+		private FTObject.SymbolType GetRegValue(RegistryKey reg_key, string RegString, FTObject.SymbolType default_value)
 		{
 			try
 			{
-				return (FTObject._c2f4_)GetRegValue(reg_key, RegString, (int)default_value);
+				return (FTObject.SymbolType)GetRegValue(reg_key, RegString, (int)default_value);
 			}
 			catch
 			{

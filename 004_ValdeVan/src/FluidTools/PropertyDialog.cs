@@ -75,7 +75,7 @@ namespace FluidTools
             HashSet<double> LineWidth_values = new HashSet<double>();
             HashSet<int> BackgroundColor_values = new HashSet<int>();
             HashSet<bool> FillArea_values = new HashSet<bool>();
-            HashSet<FTComponent.ComponentGraphics.LayerInfo._c1b4_> hatching_values = new HashSet<FTComponent.ComponentGraphics.LayerInfo._c1b4_>();
+            HashSet<FTComponent.ComponentGraphics.LayerInfo.HatchFillOptions> hatching_values = new HashSet<FTComponent.ComponentGraphics.LayerInfo.HatchFillOptions>();
             HashSet<bool> hatching_enabled_values = new HashSet<bool>();
             HashSet<bool> hatching_scale_values = new HashSet<bool>();
             HashSet<FillModeValue> FillMode_values = new HashSet<FillModeValue>();
@@ -386,7 +386,7 @@ namespace FluidTools
                             if (comp._f35c2_) numberOfTriConnectorsMarked++;
                             foreach (FTConnector tricon_con in comp.GetAllConnectors())
                             {
-                                if (tricon_con._f28db_ == FTObject._c2f4_.Electric || tricon_con._f28db_ == FTObject._c2f4_.ElectricSinglePole)
+                                if (tricon_con._f28db_ == FTObject.SymbolType.Electric || tricon_con._f28db_ == FTObject.SymbolType.ElectricSinglePole)
                                 {
                                     numberOfElectricTriConnectors++;
                                 }
@@ -563,7 +563,7 @@ namespace FluidTools
                             DisplayObjectID_values.Add(rs);
                         }
                         FTComponent conn_term;
-                        if (connector._f28db_ == FTObject._c2f4_.Pneumatic)
+                        if (connector._f28db_ == FTObject.SymbolType.Pneumatic)
                         {
                             if (pneu_terms == null)
                             {
@@ -586,7 +586,7 @@ namespace FluidTools
                                 terminator_part_nrs.Add(connector.component.DKI.part_nr);
                             }
                         }
-                        else if (connector._f28db_ == FTObject._c2f4_.Hydraulic)
+                        else if (connector._f28db_ == FTObject.SymbolType.Hydraulic)
                         {
                             if (hyd_terms == null)
                             {
@@ -2682,7 +2682,7 @@ namespace FluidTools
             }
         }
         private void AddHatchingButton(StringBuilder sb, GalriVia.Options.HatchingCtrlOption option,
-                                       HashSet<FTComponent.ComponentGraphics.LayerInfo._c1b4_> values, bool show_label, bool start_row = true, bool end_row = true)
+                                       HashSet<FTComponent.ComponentGraphics.LayerInfo.HatchFillOptions> values, bool show_label, bool start_row = true, bool end_row = true)
         {
             if (values.Count > 0)
             {

@@ -30,9 +30,9 @@ namespace FluidTools
 		MainFrame mainFrame;
 		GalriVia.FTCircuit circ;
 
-		GalriVia.FTKB._c1ec_.FTParameterReal parameter1;
-		GalriVia.FTKB._c1ec_.FTParameterReal parameter2;
-		GalriVia.FTKB._c1ec_.FTParameterReal parameter3;
+		GalriVia.FTKB.KBClass.FTParameterReal parameter1;
+		GalriVia.FTKB.KBClass.FTParameterReal parameter2;
+		GalriVia.FTKB.KBClass.FTParameterReal parameter3;
 
 		double currentValue = 0;
 

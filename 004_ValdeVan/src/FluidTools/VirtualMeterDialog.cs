@@ -7,7 +7,7 @@ using System.Globalization;
 using GalriVia;
 using PluginFramework;
 using MPGUI;
-using FTGUI._c14b_;
+using FTGUI.VectorRoundingComparer;
 using FTGUI;
 using FTDraw.DialogForms;
 using FTDraw._c10e_;
@@ -179,12 +179,12 @@ namespace FluidTools {
             SharedResources.TranslateControls(this);
 
 			//Reset connections if type of system does not match connections
-            if (this.radioButtonElectric.Checked && c._e16f_._f3a30_(circ, FTObject._c2f4_._e1a9_)) {
+            if (this.radioButtonElectric.Checked && c._e16f_._f3a30_(circ, FTObject.SymbolType._e1a9_)) {
                 // Probes are cleared when the chosen system, electric or fluidic, does not match
                 // the connections that _f3a30_ reports.
                 c._e16f_._f3a2d_[0] = c._e16f_._f3a2d_[1] = c._e16f_._f3a2d_[2] = 0;
             }
-            if (this.radioButtonFluidics.Checked && c._e16f_._f3a30_(circ, FTObject._c2f4_.Electric)) {
+            if (this.radioButtonFluidics.Checked && c._e16f_._f3a30_(circ, FTObject.SymbolType.Electric)) {
                 c._e16f_._f3a2d_[0] = c._e16f_._f3a2d_[1] = c._e16f_._f3a2d_[2] = 0;
             }
 
@@ -387,7 +387,7 @@ namespace FluidTools {
                     System.Globalization.NumberStyles.Float,
                     SharedResources._f138_, out d)) {
 
-                    FTKB._c1ec_._c1f7_._c1f9_ u = new FTKB._c1ec_._c1f7_._c1f9_("s");
+                    FTKB.KBClass._c1f7_._c1f9_ u = new FTKB.KBClass._c1f7_._c1f9_("s");
                     u.SetUnit(comboBoxIntervalUnit.Text);
                     a._e16f_._f3a3a_ = u.GetUnitValue(d, "s");
                 }
@@ -404,7 +404,7 @@ namespace FluidTools {
 				// Stores the chosen unit before the text is rewritten, so the TextChanged round
 				// trip uses the new unit.
 				a._e16f_._f3a3b_ = FTConvert._f40af_(this.comboBoxIntervalUnit.Text);
-                FTKB._c1ec_._c1f7_._c1f9_ t = new FTKB._c1ec_._c1f7_._c1f9_(comboBoxIntervalUnit.Text);
+                FTKB.KBClass._c1f7_._c1f9_ t = new FTKB.KBClass._c1f7_._c1f9_(comboBoxIntervalUnit.Text);
                 t.SetUnit("s");
 				// Re-displays the stored seconds value in the newly selected unit. Setting Text
 				// raises TextChanged, which parses it back into seconds with the same unit.
@@ -507,25 +507,25 @@ namespace FluidTools {
 							// on the wrong kind of connector is cleared to 0.
 							if (MeasuringChannelInfo._f3a29_(comp._e16f_._f3a34_)) {
 								//Only electric connections
-								if (c1 != null && c1._f28db_ != FTObject._c2f4_.Electric) {
+								if (c1 != null && c1._f28db_ != FTObject.SymbolType.Electric) {
 									comp._e16f_._f3a2d_[0] = 0;
 								}
-								if (c2 != null && c2._f28db_ != FTObject._c2f4_.Electric) {
+								if (c2 != null && c2._f28db_ != FTObject.SymbolType.Electric) {
 									comp._e16f_._f3a2d_[1] = 0;
 								}
-								if (c3 != null && c3._f28db_ != FTObject._c2f4_.Electric) {
+								if (c3 != null && c3._f28db_ != FTObject.SymbolType.Electric) {
 									comp._e16f_._f3a2d_[2] = 0;
 								}
 							}
 							if (MeasuringChannelInfo._f3a28_(comp._e16f_._f3a34_)) {
 								//Only fluidic connections
-								if (c1 != null && c1._f28db_ != FTObject._c2f4_.Pneumatic && c1._f28db_ != FTObject._c2f4_.Hydraulic) {
+								if (c1 != null && c1._f28db_ != FTObject.SymbolType.Pneumatic && c1._f28db_ != FTObject.SymbolType.Hydraulic) {
 									comp._e16f_._f3a2d_[0] = 0;
 								}
-								if (c2 != null && c2._f28db_ != FTObject._c2f4_.Pneumatic && c2._f28db_ != FTObject._c2f4_.Hydraulic) {
+								if (c2 != null && c2._f28db_ != FTObject.SymbolType.Pneumatic && c2._f28db_ != FTObject.SymbolType.Hydraulic) {
 									comp._e16f_._f3a2d_[1] = 0;
 								}
-								if (c3 != null && c3._f28db_ != FTObject._c2f4_.Pneumatic && c3._f28db_ != FTObject._c2f4_.Hydraulic) {
+								if (c3 != null && c3._f28db_ != FTObject.SymbolType.Pneumatic && c3._f28db_ != FTObject.SymbolType.Hydraulic) {
 									comp._e16f_._f3a2d_[2] = 0;
 								}
 							}

@@ -32,7 +32,7 @@ namespace FTConn { }
 namespace FTDraw._c10e_ { }
 namespace FTDraw.DialogForms { }
 namespace FTGUI { }
-namespace FTGUI._c14b_ { }
+namespace FTGUI.VectorRoundingComparer { }
 namespace FTModule { }
 namespace FTWin { }
 namespace GalriVia.ASDB { }

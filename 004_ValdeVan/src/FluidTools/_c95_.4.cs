@@ -215,7 +215,7 @@ namespace FluidTools
                       SetPanelCursor(this.cursorForbidden);
                     else if (this.highlighted_comp != null && this.highlighted_comp._f35d3_)
                     {
-                      if (!strictConnectorTypes || connector._f28db_ == FTObject._c2f4_.Grafcet)
+                      if (!strictConnectorTypes || connector._f28db_ == FTObject.SymbolType.Grafcet)
                         SetPanelCursor(this.cursorConnectAllowed);
                       else
                         SetPanelCursor(this.cursorForbidden);
@@ -1028,7 +1028,7 @@ namespace FluidTools
                                 {
                                   if (con.connection != null || con.MoGateMapping == null || con.MoGateMapping != "GC_T_A")
                                   {
-                                    if (con._f28db_ != FTObject._c2f4_.Mechanical)
+                                    if (con._f28db_ != FTObject.SymbolType.Mechanical)
                                       global_drawing_cache._f36e2_(pen_digital, cx - innerRx + location.X, cy - innerRy + location.Y, 2 * innerRx, 2 * innerRy);
                                   }
                                 }

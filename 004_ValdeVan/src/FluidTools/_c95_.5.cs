@@ -613,7 +613,7 @@ namespace FluidTools
 
 
         FTLine FindLine(double x, double y, out int segmentIndex, bool exclude_selected,
-                      FTLine exclude_line, FTObject._c2f4_ type)
+                      FTLine exclude_line, FTObject.SymbolType type)
         {
             foreach (FTComponent c in _fdac_.Components)
             {
@@ -648,7 +648,7 @@ namespace FluidTools
 
                     if (ParentWnd._f1aa9_._fed2_)
                     {
-                        if (type != FTObject._c2f4_._fe06_)
+                        if (type != FTObject.SymbolType._fe06_)
                         {
                             if (connector._f28db_ != type)
                                 continue;
@@ -715,7 +715,7 @@ namespace FluidTools
 
 
         FTConnector FindConnector(double x, double y, bool exclude_selected, bool find_triconnector,
-                           FTObject._c2f4_ type)
+                           FTObject.SymbolType type)
         {
             FTConnector found = null;
 
@@ -742,17 +742,17 @@ namespace FluidTools
 
                 foreach (FTConnector connector in c.GetAllConnectors())
                 {
-                    if (connector._f28db_ == FTObject._c2f4_.Mechanical || !connector.GraphProps.visible)
+                    if (connector._f28db_ == FTObject.SymbolType.Mechanical || !connector.GraphProps.visible)
                         continue;
 
                     // Unless any type is requested, only connectors with _f3a83_ set are
                     // candidates.
-                    if (!connector._f3a83_ && type != _c2f4_._fe06_)
+                    if (!connector._f3a83_ && type != SymbolType._fe06_)
                         continue;
 
                     if (separateByType)
                     {
-                        if (type != FTObject._c2f4_._fe06_ && connector._f28db_ != type)
+                        if (type != FTObject.SymbolType._fe06_ && connector._f28db_ != type)
                             continue;
                     }
 

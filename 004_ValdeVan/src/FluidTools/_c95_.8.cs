@@ -299,7 +299,7 @@ namespace FluidTools
 							double mY = _fdc3_.Y;
 							// The hit test runs at the press point (_fdc3_), but the line hit test
 							// at 254 uses the release point.
-							FTConnector sourceConnector = _ff5e_(mX, mY, false, true, FTObject._c2f4_.NA);	// source component
+							FTConnector sourceConnector = _ff5e_(mX, mY, false, true, FTObject.SymbolType.NA);	// source component
 							int segmentIndex;
 							FTLine hitLine = _ff5a_(mx / (double)zoom, my / (double)zoom, out segmentIndex, false, null, _fdc2_);
 							FTComponent hitComponent = FindComponent(mX, mY, zoom, out _fe26_, out _fe27_, out _fe28_, true, false, false, false, (Panel)sender);
@@ -385,13 +385,13 @@ namespace FluidTools
 									// The electric kinds receive an extra target tag so the new
 									// connector can also be used as a valve-coil or motor
 									// interface target.
-									if (_fdc2_ == FTObject._c2f4_.ElectricLabel)	// set solenoid-valve-coil-target for defining electric connections as magnetic in addition
+									if (_fdc2_ == FTObject.SymbolType.ElectricLabel)	// set solenoid-valve-coil-target for defining electric connections as magnetic in addition
 									{
 										newConnector._f3a98_ = new FTConnector.ConnectorLabelInfo();
 										newConnector._f3a98_._f13f0_ = "solenoid-valve-coil-target";
 										newConnector._f3a98_.description = "~ElectricValveActuation";
 									}
-									if (_fdc2_ == FTObject._c2f4_.ElectricSinglePole)	// set motor-interface-target for defining electric connections as motors in addition
+									if (_fdc2_ == FTObject.SymbolType.ElectricSinglePole)	// set motor-interface-target for defining electric connections as motors in addition
 									{
 										newConnector._f3a98_ = new FTConnector.ConnectorLabelInfo();
 										newConnector._f3a98_._f13f0_ = "motor-interface-target";
@@ -427,9 +427,9 @@ namespace FluidTools
 						{
 							double pointX = _fdc3_.X;
 							double pointY = _fdc3_.Y;
-							FTConnector existingConnector = _ff5e_(pointX, pointY, false, true, FTObject._c2f4_.NA);
+							FTConnector existingConnector = _ff5e_(pointX, pointY, false, true, FTObject.SymbolType.NA);
 							int segmentIndex;
-							FTLine hitLine = _ff5a_(pointX, pointY, out segmentIndex, false, null, FTObject._c2f4_.NA);
+							FTLine hitLine = _ff5a_(pointX, pointY, out segmentIndex, false, null, FTObject.SymbolType.NA);
 							if (existingConnector == null &&
 							    (hitLine == null || hitLine != null && hitLine.GraphProps.point != null && segmentIndex >= 1 && segmentIndex < hitLine.GraphProps.point.Count))
 							{
@@ -442,7 +442,7 @@ namespace FluidTools
 										// When _f356e_ returns true the line has changed, so the
 										// hit test is repeated only to refresh segmentIndex.
 										if (hitLine._f356e_())
-											_ff5a_(pointX, pointY, out segmentIndex, false, null, FTObject._c2f4_.NA);
+											_ff5a_(pointX, pointY, out segmentIndex, false, null, FTObject.SymbolType.NA);
 										potentialComponent = hitLine._f3575_(_fdac_, segmentIndex, pointX, pointY,
 										    ParentWnd._f1aa9_._f22ee_, ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ed_, FTComponent.ComponentGraphics.TriConStyle.Small, false);
 										// A potential placed on a line is a junction marked with
@@ -493,9 +493,9 @@ namespace FluidTools
 						{
 							double pointX = _fdc3_.X;
 							double pointY = _fdc3_.Y;
-							FTConnector existingConnector = _ff5e_(pointX, pointY, false, true, FTObject._c2f4_.NA);
+							FTConnector existingConnector = _ff5e_(pointX, pointY, false, true, FTObject.SymbolType.NA);
 							int segmentIndex;
-							FTLine hitLine = _ff5a_(pointX, pointY, out segmentIndex, false, null, FTObject._c2f4_.NA);
+							FTLine hitLine = _ff5a_(pointX, pointY, out segmentIndex, false, null, FTObject.SymbolType.NA);
 							if (existingConnector == null &&
 							    (hitLine == null || hitLine != null && hitLine._f3500_ && hitLine.GraphProps.point != null && segmentIndex >= 1 && segmentIndex < hitLine.GraphProps.point.Count))
 							{
@@ -536,7 +536,7 @@ namespace FluidTools
 									if (hitLine != null)
 									{
 										if (hitLine._f356e_())
-											_ff5a_(pointX, pointY, out segmentIndex, false, null, FTObject._c2f4_.NA);
+											_ff5a_(pointX, pointY, out segmentIndex, false, null, FTObject.SymbolType.NA);
 										terminal = hitLine._f357a_(_fdac_, segmentIndex, pointX, pointY,
 										    ParentWnd._f1aa9_._f22ee_, ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ed_, _fdac_.FindComponent(_fdd4_));
 										terminal._e165_._f28fd_ = reversed;
@@ -544,7 +544,7 @@ namespace FluidTools
 											terminal._e165_._f1080_ = commonPotential;
 									}
 									else
-										terminal = _fdac_._f2e20_(FTObject._c2f4_.Electric,		// electric
+										terminal = _fdac_._f2e20_(FTObject.SymbolType.Electric,		// electric
 										    pointX, pointY,
 										    SC._f346e_ ? 90 : 0,		// automatic standard-dependent rotation
 										    ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ee_, _fdac_.FindComponent(_fdd4_));
@@ -579,9 +579,9 @@ namespace FluidTools
 						{
 							double pointX = _fdc3_.X;
 							double pointY = _fdc3_.Y;
-							FTConnector existingConnector = _ff5e_(pointX, pointY, false, true, FTObject._c2f4_.NA);
+							FTConnector existingConnector = _ff5e_(pointX, pointY, false, true, FTObject.SymbolType.NA);
 							int segmentIndex;
-							FTLine hitLine = _ff5a_(pointX, pointY, out segmentIndex, false, null, FTObject._c2f4_.NA);
+							FTLine hitLine = _ff5a_(pointX, pointY, out segmentIndex, false, null, FTObject.SymbolType.NA);
 							if (existingConnector == null &&
 							    (hitLine == null || hitLine != null && hitLine._f3500_ && hitLine.GraphProps.point != null && segmentIndex >= 1 && segmentIndex < hitLine.GraphProps.point.Count))
 							{
@@ -592,12 +592,12 @@ namespace FluidTools
 									if (hitLine != null)
 									{
 										if (hitLine._f356e_())
-											_ff5a_(pointX, pointY, out segmentIndex, false, null, FTObject._c2f4_.NA);
+											_ff5a_(pointX, pointY, out segmentIndex, false, null, FTObject.SymbolType.NA);
 										terminal = hitLine._f357a_(_fdac_, segmentIndex, pointX, pointY,
 										    ParentWnd._f1aa9_._f22ee_, ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ed_, _fdac_.FindComponent(_fdd4_));
 									}
 									else
-										terminal = _fdac_._f2e20_(FTObject._c2f4_.Electric,		// electric
+										terminal = _fdac_._f2e20_(FTObject.SymbolType.Electric,		// electric
 										    pointX, pointY,
 										    SC._f346e_ ? 90 : 0,		// automatic standard-dependent rotation
 										    ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ee_, _fdac_.FindComponent(_fdd4_));
@@ -677,9 +677,9 @@ namespace FluidTools
 							FTCircuit.ComponentList<FTComponent> targetComponents = new FTCircuit.ComponentList<FTComponent>();
 							draw_point2 = new PointD(mx / (double)zoom, my / (double)zoom);
 							_fdc7_ = _fdc1_._e41_;
-							FTConnector hitConnector = _ff5e_(mx / (double)zoom, my / (double)zoom, false, true, FTObject._c2f4_.NA);
+							FTConnector hitConnector = _ff5e_(mx / (double)zoom, my / (double)zoom, false, true, FTObject.SymbolType.NA);
 							int segmentIndex;
-							FTLine hitLine = _ff5a_(mx / (double)zoom, my / (double)zoom, out segmentIndex, true, null, FTObject._c2f4_.NA);
+							FTLine hitLine = _ff5a_(mx / (double)zoom, my / (double)zoom, out segmentIndex, true, null, FTObject.SymbolType.NA);
 							if (hitConnector == null && hitLine == null)
 							{
 								// When a handle was dragged, its old centre becomes the end point.
@@ -2456,7 +2456,7 @@ namespace FluidTools
 							{
 								undoIndex = _fdac_._f3009_("~ActionMoveConnectionLine", true, false, -1, false, false);
 								if (_fe10_._f356e_())
-									_fe10_ = _ff5a_(mx / (double)zoom, my / (double)zoom, out _fe11_, true, null, FTObject._c2f4_.NA);
+									_fe10_ = _ff5a_(mx / (double)zoom, my / (double)zoom, out _fe11_, true, null, FTObject.SymbolType.NA);
 							}
 						}
 					}
@@ -2545,7 +2545,7 @@ namespace FluidTools
 						// kind to it. This is refused when _fed2_ is on, except for Grafcet.
 						if (_fe0d_ != null && _fe0d_._f3aa6_ && _fe17_ != null && _fe17_._f35d3_)
 						{
-							if(!ParentWnd._f1aa9_._fed2_ || _fe0d_._f28db_ == FTObject._c2f4_.Grafcet)
+							if(!ParentWnd._f1aa9_._fed2_ || _fe0d_._f28db_ == FTObject.SymbolType.Grafcet)
 							{
 								FTConnector newConnector = new FTConnector(_fe0d_._f28db_);
 								if (_fe17_.GraphProps.Layers.Length < 1)	// if previously the object had no layers, we add one
@@ -2584,7 +2584,7 @@ namespace FluidTools
 								// on.
 								if (target == null)
 								{	// source can't be terminal or electric line
-									target = _ff5e_(mx / (double)zoom, my / (double)zoom, false, true, FTObject._c2f4_.NA);
+									target = _ff5e_(mx / (double)zoom, my / (double)zoom, false, true, FTObject.SymbolType.NA);
 									if (target != null && !target._f3a83_)		// target terminal? 
 										rejected = true;
 									if (target != null && ParentWnd._f1aa9_._fed2_)
@@ -2750,7 +2750,7 @@ namespace FluidTools
 							FTConnector addedConnector = null;
 							if (_fe0d_ != null && _fe0d_._f3aa6_ && _fe17_ != null && _fe17_._f35d3_)
 							{
-								if(!ParentWnd._f1aa9_._fed2_ || _fe0d_._f28db_ == FTObject._c2f4_.Grafcet)	// this code creates a target connector on the component
+								if(!ParentWnd._f1aa9_._fed2_ || _fe0d_._f28db_ == FTObject.SymbolType.Grafcet)	// this code creates a target connector on the component
 								{
 									FTConnector newConnector = new FTConnector(_fe0d_._f28db_);
 									if (_fe17_.GraphProps.Layers.Length < 1)	// if previously the object had no layers, we add one

@@ -95,7 +95,7 @@ namespace FluidTools
 		private void PressObject(double px, double py)
 		{
 			bool toggle = (Control.ModifierKeys & Keys.Control) == Keys.Control;
-			FTConnector con = _ff5e_(px, py, false, true, FTObject._c2f4_.NA);
+			FTConnector con = _ff5e_(px, py, false, true, FTObject.SymbolType.NA);
 			if (con != null && con.connection == null)
 			{
 				_fe0d_ = con;
@@ -105,7 +105,7 @@ namespace FluidTools
 				return;
 			}
 			int segment = -1;
-			FTLine line = con == null ? _ff5a_(px, py, out segment, false, null, FTObject._c2f4_.NA) : null;
+			FTLine line = con == null ? _ff5a_(px, py, out segment, false, null, FTObject.SymbolType.NA) : null;
 			if (line != null)
 			{
 				if (!toggle)

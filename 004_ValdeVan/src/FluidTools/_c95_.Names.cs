@@ -13,7 +13,7 @@ namespace FluidTools
 	/// </summary>
 	public partial class _c95_
 	{
-		private FTConnector _ff5e_(double x, double y, bool flag1, bool flag2, FTObject._c2f4_ type = FTObject._c2f4_.NA) { return FindConnector(x, y, flag1, flag2, type); }
+		private FTConnector _ff5e_(double x, double y, bool flag1, bool flag2, FTObject.SymbolType type = FTObject.SymbolType.NA) { return FindConnector(x, y, flag1, flag2, type); }
 		public bool _f10f7_(bool flag1, bool flag2, bool flag3) { return GroupSelectedObjects(flag1, flag2, flag3); }
 		public bool _f10f9_(bool flag1, bool flag2) { return UngroupSelectedObjects(flag1, flag2); }
 		private bool _f1062_(FTComponent.EventHandlerItem obj) { return HighlightEventObject(obj); }
@@ -29,7 +29,7 @@ namespace FluidTools
 		{
 			SetTerminalSettings(terminal_designation, next_terminal_designation, option1, option2, option3, terminal_layer, option4, option5, option6, terminal_level);
 		}
-		public void _f1010_(FTObject._c2f4_ type, bool permanent_mode) { ActivateTypedToolA(type, permanent_mode); }
+		public void _f1010_(FTObject.SymbolType type, bool permanent_mode) { ActivateTypedToolA(type, permanent_mode); }
 		public void _f1011_() { ActivateToolA(); }
 		public void _f1012_() { ActivateToolB(); }
 		public void _f1013_() { ActivatePolyLineTool(); }
@@ -54,8 +54,8 @@ namespace FluidTools
 		public bool _f1042_() { return IsToolGroupActive(); }
 		public bool _f1045_(FTConnector con) { return CanConnect(con); }
 		public void _f1047_() { ActivateTypedToolB(); }
-		public void _f1047_(FTObject._c2f4_ type, bool permanent_mode) { ActivateTypedToolB(type, permanent_mode); }
-		public void _f1049_(FTObject._c2f4_ type, bool option, bool permanent_mode) { ActivateTypedToolC(type, option, permanent_mode); }
+		public void _f1047_(FTObject.SymbolType type, bool permanent_mode) { ActivateTypedToolB(type, permanent_mode); }
+		public void _f1049_(FTObject.SymbolType type, bool option, bool permanent_mode) { ActivateTypedToolC(type, option, permanent_mode); }
 		public void _f104b_() { ActivateToolR(); }
 		public void _f104d_() { ActivateToolS(); }
 		public bool _f104e_() { return IsToolSActive(); }
@@ -75,7 +75,7 @@ namespace FluidTools
 		private FTComponent _ff54_(double x, double y, double zoom) { return FindGrafcetPlc(x, y, zoom); }
 		private static void _ff56_(double px, double py, FTComponent c, double rot, RectangleD rect, out double x, out double y) { UnrotatePoint(px, py, c, rot, rect, out x, out y); }
 		private static PointD _ff59_(double x, double y, FTComponent comp) { return ToComponentCoordinates(x, y, comp); }
-		private FTLine _ff5a_(double x, double y, out int segment, bool exclude_selected, FTLine exclude_line = null, FTObject._c2f4_ type = FTObject._c2f4_.NA)
+		private FTLine _ff5a_(double x, double y, out int segment, bool exclude_selected, FTLine exclude_line = null, FTObject.SymbolType type = FTObject.SymbolType.NA)
 		{
 			return FindLine(x, y, out segment, exclude_selected, exclude_line, type);
 		}

@@ -114,7 +114,7 @@ namespace FluidTools
 		PointD _fdc3_;
 		ArrayList _fdbd_ = new ArrayList();
 		ArrayList _fdbe_ = new ArrayList();
-		public FTObject._c2f4_ _fdc2_ = FTObject._c2f4_.Pneumatic;
+		public FTObject.SymbolType _fdc2_ = FTObject.SymbolType.Pneumatic;
 
 		PointD draw_point2;
 		PointD draw_point3;

@@ -274,7 +274,7 @@ namespace FluidTools
 			bool show_target_desc_set = false;
 			string terminal_string = "";
 			bool termstr_set = false;
-			GalriVia.FTComponent.ComponentGraphics.LayerInfo._c1b4_ hatching = new GalriVia.FTComponent.ComponentGraphics.LayerInfo._c1b4_();
+			GalriVia.FTComponent.ComponentGraphics.LayerInfo.HatchFillOptions hatching = new GalriVia.FTComponent.ComponentGraphics.LayerInfo.HatchFillOptions();
 			bool hatching_set = false;
 			GalriVia.FTComponent.ComponentGraphics.TriConStyle tricon_style = GalriVia.FTComponent.ComponentGraphics.TriConStyle.Normal;
 			bool tricon_style_set = false;
@@ -674,7 +674,7 @@ namespace FluidTools
 							while ( ii < cons.Length )
 							{
 								GalriVia.FTConnector con = cons[ ii ];
-								if( con._f28db_ != GalriVia.FTObject._c2f4_.Electric && con._f28db_ != GalriVia.FTObject._c2f4_.ElectricSinglePole ) break;
+								if( con._f28db_ != GalriVia.FTObject.SymbolType.Electric && con._f28db_ != GalriVia.FTObject.SymbolType.ElectricSinglePole ) break;
 								conns++;
 								break;
 							}							
@@ -1386,7 +1386,7 @@ namespace FluidTools
 									GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_[] shapes = c.GraphProps.Layers[ 0 ]._f37e1_;
 									if( hatching_set )
 									{
-										GalriVia.FTComponent.ComponentGraphics.LayerInfo._c1b4_ old_hatching = c.GraphProps.Layers[ 0 ].Hatching ?? new GalriVia.FTComponent.ComponentGraphics.LayerInfo._c1b4_();
+										GalriVia.FTComponent.ComponentGraphics.LayerInfo.HatchFillOptions old_hatching = c.GraphProps.Layers[ 0 ].Hatching ?? new GalriVia.FTComponent.ComponentGraphics.LayerInfo.HatchFillOptions();
 										if( shapes != null && c.GraphProps.Layers[ 0 ]._f37df_ == 1 )
 											c.GraphProps.Layers[ 0 ]._f37c6_( hatching, c.GraphProps._f247_, c.GraphProps._f248_, c.GraphProps.rotation, circ._fecf_, !shapes[ 0 ]._f36d6_, old_hatching._f1247_, old_hatching._f1248_ );
 									}

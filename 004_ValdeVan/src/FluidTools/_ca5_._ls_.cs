@@ -364,7 +364,7 @@ _ca9_
 		FTKB											_f132f_,
 		FTCircuit										circ,
 		FTComponent										c,
-		FTKB._c1ec_						_f13ad_,
+		FTKB.KBClass						_f13ad_,
 		MainFrame										_f23f_,
 		FTProject											prj,
 		bool													_f1f1b_

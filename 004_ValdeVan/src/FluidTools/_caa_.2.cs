@@ -258,7 +258,7 @@ namespace FluidTools
                                     component._f3a3c_._f3963_ = true;
                                     if (component._f3a6d_() == null)
                                     {
-                                        FTConnector ftconnector3 = new FTConnector(FTObject._c2f4_.ElectricLabel);
+                                        FTConnector ftconnector3 = new FTConnector(FTObject.SymbolType.ElectricLabel);
                                         ftconnector3._f2e1f_ = "E";
                                         ftconnector3.GraphProps._f3a8a_ = new PointD(0.0, 0.0);
                                         ftconnector3._f3a98_ = new FTConnector.ConnectorLabelInfo();

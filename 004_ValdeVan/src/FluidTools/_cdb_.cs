@@ -50,7 +50,7 @@ namespace FluidTools
         /// </summary>
         public bool _f3c0_ = true;
 
-        private FTKB._c1ec_ lineClass;
+        private FTKB.KBClass lineClass;
 
         private MainFrame mainFrame;
 
@@ -108,7 +108,7 @@ namespace FluidTools
         /// looked up by id on every use, so a deleted line closes the dialog later rather than
         /// failing here.
         /// </summary>
-        public _cdb_(FTCircuit ref_circ, long id, FTKB._c1ec_ cls, MainFrame parent_wnd, _f14ff_ activated_tab, ManageProductDataBase Dlg)
+        public _cdb_(FTCircuit ref_circ, long id, FTKB.KBClass cls, MainFrame parent_wnd, _f14ff_ activated_tab, ManageProductDataBase Dlg)
         {
             InitializeComponent();
             try
@@ -1103,10 +1103,10 @@ namespace FluidTools
         {
             foreach (FS5PropertyControlManual._c4d_ set in dyn_prop_tab)
             {
-                FTKB._c1ec_._c21c_ parameter = line._f34d1_._f1641_(set.Ident);
+                FTKB.KBClass.FTParameter parameter = line._f34d1_._f1641_(set.Ident);
                 if (parameter != null)
                 {
-                    if (parameter is FTKB._c1ec_.FTParameterReal)
+                    if (parameter is FTKB.KBClass.FTParameterReal)
                     {
                         double realValue;
                         // A comma is accepted as the decimal separator: "1,5" → 1.5.
@@ -1126,7 +1126,7 @@ namespace FluidTools
                             parameter.unit.SetUnit(set.Unit);
                         }
                     }
-                    else if (parameter is FTKB._c1ec_.FTParameterInt)
+                    else if (parameter is FTKB.KBClass.FTParameterInt)
                     {
                         int intValue;
                         if (int.TryParse(set.Value, out intValue))
@@ -1147,7 +1147,7 @@ namespace FluidTools
                             parameter.unit.SetUnit(set.Unit);
                         }
                     }
-                    else if (parameter is FTKB._c1ec_.FTParameterBool)
+                    else if (parameter is FTKB.KBClass.FTParameterBool)
                     {
                         int intValue;
                         // "1" means true and any other integer false; otherwise "True"/"False" are
@@ -1165,7 +1165,7 @@ namespace FluidTools
                             }
                         }
                     }
-                    else if (parameter is FTKB._c1ec_.FTParameterString)
+                    else if (parameter is FTKB.KBClass.FTParameterString)
                     {
                         parameter.SetValue(set.Value);
                     }
@@ -2239,7 +2239,7 @@ namespace FluidTools
             locked = false;
         }
 
-        private FTComponent[] GetConnectedComponents(long componentId, FTObject._c2f4_ type, bool only_free)
+        private FTComponent[] GetConnectedComponents(long componentId, FTObject.SymbolType type, bool only_free)
         {
             return circ._f19c6_(type, only_free, componentId, prj);
         }
@@ -2294,7 +2294,7 @@ namespace FluidTools
                                 FTComponent complist = connector.component;
                                 if (complist._f35c2_)
                                 {
-                                    FTComponent[] connected = GetConnectedComponents(complist.ID, FTObject._c2f4_.NA, false);
+                                    FTComponent[] connected = GetConnectedComponents(complist.ID, FTObject.SymbolType.NA, false);
                                     Dictionary<FTComponent, bool> visited = new Dictionary<FTComponent, bool>(connected.Length);
                                     // The start connector gets the inverse of the new direction
                                     // and the far connector gets the direction itself, so both

@@ -9,7 +9,7 @@ namespace FluidTools
 	/// </summary>
 	public class _cdc_ : _cdb_
 	{
-		public _cdc_(FTCircuit circ, long id, FTKB._c1ec_ mo, MainFrame parent_wnd)
+		public _cdc_(FTCircuit circ, long id, FTKB.KBClass mo, MainFrame parent_wnd)
 			: base(circ, id, mo, parent_wnd, _f14ff_._e5b_, null)
 		{
 		}

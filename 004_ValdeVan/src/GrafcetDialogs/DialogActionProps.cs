@@ -170,7 +170,7 @@ namespace GrafcetDialogs
 
 			try
 			{
-				GalriVia.FTKB._c1ec_ m = circ._f132f_._f3e2e_(c._f34d1_.MoName);
+				GalriVia.FTKB.KBClass m = circ._f132f_._f3e2e_(c._f34d1_.MoName);
 				// An action without its own parameter list gets a copy from its model, and that
 				// counts as a change to the circuit.
 				if (c._f34d1_.Parameter == null && m != null)

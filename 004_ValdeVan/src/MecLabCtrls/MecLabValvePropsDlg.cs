@@ -35,9 +35,9 @@ namespace MecLabCtrls
         /// One per parameter slot; null means the slot has no parameter name and counts as valid in
         /// every check.
         /// </summary>
-        GalriVia.FTKB._c1ec_._c21c_ tmp_p1 = null;
-        GalriVia.FTKB._c1ec_._c21c_ tmp_p2 = null;
-        GalriVia.FTKB._c1ec_._c21c_ tmp_p3 = null;
+        GalriVia.FTKB.KBClass.FTParameter tmp_p1 = null;
+        GalriVia.FTKB.KBClass.FTParameter tmp_p2 = null;
+        GalriVia.FTKB.KBClass.FTParameter tmp_p3 = null;
 
         private CheckBox checkParam1;
         private CheckBox checkParam2;
@@ -107,11 +107,11 @@ namespace MecLabCtrls
         }
 
         //FTKB
-        private static GalriVia.FTKB._c1ec_._c21c_ InitParameter(GalriVia.FTComponent c, string paramName, GroupBox groupBox, TextBox textBoxValue, ComboBox comboBoxUnit, Label labelUnitRange, string additional_text)
+        private static GalriVia.FTKB.KBClass.FTParameter InitParameter(GalriVia.FTComponent c, string paramName, GroupBox groupBox, TextBox textBoxValue, ComboBox comboBoxUnit, Label labelUnitRange, string additional_text)
         {
             if (!string.IsNullOrEmpty(paramName))
             {
-                GalriVia.FTKB._c1ec_._c21c_ tmp_p = c._f34d1_._f1641_(paramName).Clone();
+                GalriVia.FTKB.KBClass.FTParameter tmp_p = c._f34d1_._f1641_(paramName).Clone();
 
                 groupBox.Text = GalriVia.SharedResources.TransProg(tmp_p.display_name);
                 if (!string.IsNullOrEmpty(additional_text))
@@ -163,7 +163,7 @@ namespace MecLabCtrls
         /// against the new unit's range. An exception skips the remaining steps and leaves those
         /// controls as they were.
         /// </summary>
-        private void UnitChanged(GalriVia.FTKB._c1ec_._c21c_ tmp_p, TextBox textBoxValue, ComboBox comboBoxUnit, Label labelUnitRange)
+        private void UnitChanged(GalriVia.FTKB.KBClass.FTParameter tmp_p, TextBox textBoxValue, ComboBox comboBoxUnit, Label labelUnitRange)
         {
             if (this.updating)
             {
@@ -184,7 +184,7 @@ namespace MecLabCtrls
         /// Min and max are looked up for the unit now in the combo box. Any exception counts as
         /// invalid.
         /// </summary>
-        private static bool IsValueValid(GalriVia.FTKB._c1ec_._c21c_ tmp_p, TextBox textBoxValue, ComboBox comboBoxUnit)
+        private static bool IsValueValid(GalriVia.FTKB.KBClass.FTParameter tmp_p, TextBox textBoxValue, ComboBox comboBoxUnit)
         {
             try
             {
@@ -225,7 +225,7 @@ namespace MecLabCtrls
             ValueChanged(tmp_p3, textBoxValue3, comboBoxUnit3);
         }
 
-        private void ValueChanged(GalriVia.FTKB._c1ec_._c21c_ tmp_p, TextBox textBoxValue, ComboBox comboBoxUnit)
+        private void ValueChanged(GalriVia.FTKB.KBClass.FTParameter tmp_p, TextBox textBoxValue, ComboBox comboBoxUnit)
         {
             if (updating)
             {

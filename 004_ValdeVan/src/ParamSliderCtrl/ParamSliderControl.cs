@@ -6,7 +6,7 @@ using System.Drawing;
 using System.Globalization;
 using GalriVia;
 using static GalriVia.FTKB;
-using FTParameterTypes = GalriVia.FTKB._c1ec_;
+using FTParameterTypes = GalriVia.FTKB.KBClass;
 
 namespace ParamSliderCtrl
 {

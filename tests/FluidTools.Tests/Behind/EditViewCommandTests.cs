@@ -432,10 +432,10 @@ namespace FluidTools.Tests.Behind
                 BehindLicence.Click(f, "barCheckItemProtectConnectorDesignations");
                 Assert.True(f._f1aa9_._f257f_ && Checked(f, "barCheckItemProtectConnectorDesignations"));
 
-                Assert.Equal("W", FTLine._f34d8_(FTObject._c2f4_.NA));
+                Assert.Equal("W", FTLine._f34d8_(FTObject.SymbolType.NA));
                 BehindLicence.Click(f, "barCheckItemNewDesignationStandard");
                 Assert.True(GalriVia.Options._c1e9_.ReferenceDesignationEN81346_2.Value && Checked(f, "barCheckItemNewDesignationStandard"));
-                Assert.Equal("WP", FTLine._f34d8_(FTObject._c2f4_.NA));
+                Assert.Equal("WP", FTLine._f34d8_(FTObject.SymbolType.NA));
 
                 // off, the dragged valve moves as far as the pointer; with the grid it snaps to the grid
                 Assert.All(Snaps, s => Assert.False(Checked(f, s)));

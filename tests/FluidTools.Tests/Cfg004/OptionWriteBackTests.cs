@@ -11,7 +11,7 @@ namespace FluidTools.Tests.Cfg004
         [Fact]
         public void ABooleanOptionWritesThroughToItsParameter()
         {
-            var parameter = new FTKB._c1ec_.FTParameterBool("active", "active", false);
+            var parameter = new FTKB.KBClass.FTParameterBool("active", "active", false);
             var option = new FTParameterBoolOption("active", parameter);
 
             Assert.False(option.Value);
@@ -26,7 +26,7 @@ namespace FluidTools.Tests.Cfg004
         [Fact]
         public void ATextOptionWritesThroughToItsParameter()
         {
-            var parameter = new FTKB._c1ec_.FTParameterString("label", "label", "old");
+            var parameter = new FTKB.KBClass.FTParameterString("label", "label", "old");
             var option = new FTParameterStringOption("label", parameter);
 
             Assert.Equal("old", option.Value);
@@ -46,9 +46,9 @@ namespace FluidTools.Tests.Cfg004
         [Fact]
         public void ANumberWithAUnitThatEndsInAnotherUnitIsTakenInThatUnit()
         {
-            var parameter = new FTKB._c1ec_.FTParameterReal("time", "time", 1, 0, 1000);
-            parameter.unit = FTKB._c1ec_.ParameterUnit.GetParameterUnit("s");
-            parameter.mo_unit = FTKB._c1ec_.ParameterUnit.GetParameterUnit("s");
+            var parameter = new FTKB.KBClass.FTParameterReal("time", "time", 1, 0, 1000);
+            parameter.unit = FTKB.KBClass.ParameterUnit.GetParameterUnit("s");
+            parameter.mo_unit = FTKB.KBClass.ParameterUnit.GetParameterUnit("s");
             var option = new FTParameterRealOption("time", parameter);
 
             Assert.True(option.SetNewValue("500ms"));
@@ -60,9 +60,9 @@ namespace FluidTools.Tests.Cfg004
         public void TheExternalLoadPageKeepsAFrictionThatMatchesNoMaterial()
         {
             var component = new FTComponent(FTObject.ObjectType.Component);
-            component._f34d1_.Parameter = new System.Collections.Generic.Dictionary<string, FTKB._c1ec_._c21c_> {
-                { "mu_B_ext", new FTKB._c1ec_.FTParameterReal("mu_B_ext", "mu_B_ext", 0.2, 0, 2) },
-                { "mu_M_ext", new FTKB._c1ec_.FTParameterReal("mu_M_ext", "mu_M_ext", 0.15, 0, 2) } };
+            component._f34d1_.Parameter = new System.Collections.Generic.Dictionary<string, FTKB.KBClass.FTParameter> {
+                { "mu_B_ext", new FTKB.KBClass.FTParameterReal("mu_B_ext", "mu_B_ext", 0.2, 0, 2) },
+                { "mu_M_ext", new FTKB.KBClass.FTParameterReal("mu_M_ext", "mu_M_ext", 0.15, 0, 2) } };
             // 0.2 / 0.15 is a material of the page, so the page opens in material mode.
             var page = ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages.CylinderExternalLoadPage.Create(null, component);
 

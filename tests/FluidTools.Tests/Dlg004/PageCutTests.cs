@@ -9,8 +9,8 @@ namespace FluidTools.Tests.Dlg004
     {
         private static FTLine Connect(FTCircuit circ, out FTConnector c1, out FTConnector c2)
         {
-            var j1 = circ.CreateTriConComp(FTObject._c2f4_.Electric, 100, 100, FTComponent.ComponentGraphics.TriConStyle.Normal, false, null);
-            var j2 = circ.CreateTriConComp(FTObject._c2f4_.Electric, 200, 150, FTComponent.ComponentGraphics.TriConStyle.Normal, false, null);
+            var j1 = circ.CreateTriConComp(FTObject.SymbolType.Electric, 100, 100, FTComponent.ComponentGraphics.TriConStyle.Normal, false, null);
+            var j2 = circ.CreateTriConComp(FTObject.SymbolType.Electric, 200, 150, FTComponent.ComponentGraphics.TriConStyle.Normal, false, null);
             c1 = j1.GetAllConnectors()[0];
             c2 = j2.GetAllConnectors()[0];
             var d = new PointD(c2.Center.X - c1.Center.X, c2.Center.Y - c1.Center.Y);

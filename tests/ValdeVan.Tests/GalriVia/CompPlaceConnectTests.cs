@@ -16,7 +16,7 @@ namespace ValdeVan.Tests.GalriVia
             FTComponent.ComponentGraphics.LayerInfo layer = comp.GraphProps.AddLayer("default");
             foreach (string ident in connector_idents)
             {
-                FTConnector con = new FTConnector(FTObject._c2f4_.Pneumatic);
+                FTConnector con = new FTConnector(FTObject.SymbolType.Pneumatic);
                 con._f2e1f_ = ident;
                 Assert.True(comp.AddConnector(layer, con));
             }

@@ -16,7 +16,7 @@ namespace ValdeVan.Tests.GalriVia
 
         private static FTComponent Junction(FTCircuit page, double x, double y)
         {
-            return page.CreateTriConComp(FTObject._c2f4_.Pneumatic, x, y, FTComponent.ComponentGraphics.TriConStyle.Small, false, null);
+            return page.CreateTriConComp(FTObject.SymbolType.Pneumatic, x, y, FTComponent.ComponentGraphics.TriConStyle.Small, false, null);
         }
 
         private static FTConnector Pin(FTComponent comp, int n = 0)
@@ -35,7 +35,7 @@ namespace ValdeVan.Tests.GalriVia
             Assert.Equal(94, junction.GraphProps.origin.X, 6);
             Assert.Equal(44, junction.GraphProps.origin.Y, 6);
             Assert.Equal(4, junction.GetAllConnectors().Length);
-            Assert.All(junction.GetAllConnectors(), c => Assert.Equal(FTObject._c2f4_.Pneumatic, c.conType));
+            Assert.All(junction.GetAllConnectors(), c => Assert.Equal(FTObject.SymbolType.Pneumatic, c.conType));
         }
 
         // (Joining, a taken end and Disconnect are covered by CompPlaceConnectTests.)
@@ -89,7 +89,7 @@ namespace ValdeVan.Tests.GalriVia
                 FTComponent comp = new FTComponent(FTObject.ObjectType.Component);
                 comp.GraphProps.origin = new PointD(x, y);
                 comp.GraphProps.extent = new SizeD(20, 20);
-                FTConnector con = new FTConnector(FTObject._c2f4_.Electric);
+                FTConnector con = new FTConnector(FTObject.SymbolType.Electric);
                 Assert.True(comp.AddConnector(comp.GraphProps.AddLayer("default"), con));
                 page.Components.Add(comp);
                 return con;

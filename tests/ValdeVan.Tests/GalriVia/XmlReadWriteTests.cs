@@ -170,7 +170,7 @@ namespace ValdeVan.Tests.GalriVia
         [Fact]
         public void AMechanicalMultiPinNameReadsBackAsAMultiPin()
         {
-            string name = FTObject.GetEplanMultiPinName(FTObject.ObjectType.MultiPin, FTObject._c2f4_.MechanicalLabel);
+            string name = FTObject.GetEplanMultiPinName(FTObject.ObjectType.MultiPin, FTObject.SymbolType.MechanicalLabel);
             Assert.Equal(FTObject.ObjectType.MultiPin, FTObject.GetStructTypeUsingEplanMultiPinName(name));
         }
     }

@@ -165,22 +165,22 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 // name.
                 switch (Connector._f28db_)
                 {
-                    case GalriVia.FTObject._c2f4_.Pneumatic: return ("~Pneumatic"); // KEY:PressureMedia
-                    case GalriVia.FTObject._c2f4_.Hydraulic: return ("~Hydraulic"); // KEY:Hydraulic
-                    case GalriVia.FTObject._c2f4_._e1a9_: return ("~OptionFluidics"); // KEY:OptionFluidics
-                    case GalriVia.FTObject._c2f4_.Electric: return ("~Electric"); // KEY:Electric
-                    case GalriVia.FTObject._c2f4_.Digital: return ("~OptionDigitalConnector"); // KEY:OptionDigitalConnector
-                    case GalriVia.FTObject._c2f4_.Grafcet: return ("~OptionGrafcetConnector"); // KEY:OptionGrafcetConnector
-                    case GalriVia.FTObject._c2f4_.Mechanical: return ("~LabelMechanically"); // KEY:LabelMechanically
-                    case GalriVia.FTObject._c2f4_.ElectricLabel: return ("~Electric (~LabelReferenceLabel)"); // KEY:Electric, KEY:LabelReferenceLabel
-                    case GalriVia.FTObject._c2f4_.DigitalLabel: return ("~OptionDigitalConnector (~LabelReferenceLabel)"); // KEY:OptionDigitalConnector, KEY:LabelReferenceLabel
-                    case GalriVia.FTObject._c2f4_.MechanicalLabel: return ("~LabelMechanically (~LabelReferenceLabel)"); // KEY:LabelMechanically, KEY:LabelReferenceLabel
-                    case GalriVia.FTObject._c2f4_.PropElectricLabel: return ("~Electric (~LabelReferenceLabel)"); // KEY:Electric, KEY:LabelReferenceLabel
-                    case GalriVia.FTObject._c2f4_.Rotational: return ("~LabelRotation"); // KEY:LabelRotation
-                    case GalriVia.FTObject._c2f4_.RotationalLabel: return ("~LabelRotation (~LabelReferenceLabel)"); // KEY:LabelRotation, KEY:LabelReferenceLabel
-                    case GalriVia.FTObject._c2f4_.ElectricSinglePole: return ("~Electric (~ElectricSinglePole)"); // KEY:Electric, KEY:ElectricSinglePole
-                    case GalriVia.FTObject._c2f4_.Mechanical1d: return ("~LabelMechanically"); // KEY:LabelMechanically
-                    case GalriVia.FTObject._c2f4_.NA: break;
+                    case GalriVia.FTObject.SymbolType.Pneumatic: return ("~Pneumatic"); // KEY:PressureMedia
+                    case GalriVia.FTObject.SymbolType.Hydraulic: return ("~Hydraulic"); // KEY:Hydraulic
+                    case GalriVia.FTObject.SymbolType._e1a9_: return ("~OptionFluidics"); // KEY:OptionFluidics
+                    case GalriVia.FTObject.SymbolType.Electric: return ("~Electric"); // KEY:Electric
+                    case GalriVia.FTObject.SymbolType.Digital: return ("~OptionDigitalConnector"); // KEY:OptionDigitalConnector
+                    case GalriVia.FTObject.SymbolType.Grafcet: return ("~OptionGrafcetConnector"); // KEY:OptionGrafcetConnector
+                    case GalriVia.FTObject.SymbolType.Mechanical: return ("~LabelMechanically"); // KEY:LabelMechanically
+                    case GalriVia.FTObject.SymbolType.ElectricLabel: return ("~Electric (~LabelReferenceLabel)"); // KEY:Electric, KEY:LabelReferenceLabel
+                    case GalriVia.FTObject.SymbolType.DigitalLabel: return ("~OptionDigitalConnector (~LabelReferenceLabel)"); // KEY:OptionDigitalConnector, KEY:LabelReferenceLabel
+                    case GalriVia.FTObject.SymbolType.MechanicalLabel: return ("~LabelMechanically (~LabelReferenceLabel)"); // KEY:LabelMechanically, KEY:LabelReferenceLabel
+                    case GalriVia.FTObject.SymbolType.PropElectricLabel: return ("~Electric (~LabelReferenceLabel)"); // KEY:Electric, KEY:LabelReferenceLabel
+                    case GalriVia.FTObject.SymbolType.Rotational: return ("~LabelRotation"); // KEY:LabelRotation
+                    case GalriVia.FTObject.SymbolType.RotationalLabel: return ("~LabelRotation (~LabelReferenceLabel)"); // KEY:LabelRotation, KEY:LabelReferenceLabel
+                    case GalriVia.FTObject.SymbolType.ElectricSinglePole: return ("~Electric (~ElectricSinglePole)"); // KEY:Electric, KEY:ElectricSinglePole
+                    case GalriVia.FTObject.SymbolType.Mechanical1d: return ("~LabelMechanically"); // KEY:LabelMechanically
+                    case GalriVia.FTObject.SymbolType.NA: break;
                 }
             }
             catch (Exception)

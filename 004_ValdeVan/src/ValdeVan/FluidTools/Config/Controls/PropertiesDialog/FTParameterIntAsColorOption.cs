@@ -4,9 +4,9 @@ using ValdeVan.FluidTools.Config.Base;
 using ValdeVan.FluidTools.Config.Base.Options;
 using GalriVia;
 using static GalriVia.FTKB;
-using static GalriVia.FTKB._c1ec_;
-using FTParameter = GalriVia.FTKB._c1ec_._c21c_;
-using FTParameters = GalriVia.FTKB._c1ec_;
+using static GalriVia.FTKB.KBClass;
+using FTParameter = GalriVia.FTKB.KBClass.FTParameter;
+using FTParameters = GalriVia.FTKB.KBClass;
 using DisplayClasses = ValdeVan.FluidTools.Config.Base.OptionDisplayFlags;
 using IFTDependOption = ValdeVan.FluidTools.Config.Controls.PropertiesDialog.IFTParameterOption;
 

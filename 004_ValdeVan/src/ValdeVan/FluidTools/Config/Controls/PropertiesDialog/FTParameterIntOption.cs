@@ -2,8 +2,8 @@ using ValdeVan.FluidTools.Config.Base;
 using ValdeVan.FluidTools.Config.Base.Options;
 using GalriVia;
 using static GalriVia.FTKB;
-using static GalriVia.FTKB._c1ec_;
-using FTParameter = GalriVia.FTKB._c1ec_._c21c_;
+using static GalriVia.FTKB.KBClass;
+using FTParameter = GalriVia.FTKB.KBClass.FTParameter;
 using System;
 
 // which parameters a parameter page shows (with ShowAllSettings also the hidden ones)

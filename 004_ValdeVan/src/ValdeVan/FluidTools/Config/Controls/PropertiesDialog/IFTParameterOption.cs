@@ -1,6 +1,6 @@
 using System;
 using GalriVia;
-using FTParameter = GalriVia.FTKB._c1ec_._c21c_;
+using FTParameter = GalriVia.FTKB.KBClass.FTParameter;
 
 namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
 {

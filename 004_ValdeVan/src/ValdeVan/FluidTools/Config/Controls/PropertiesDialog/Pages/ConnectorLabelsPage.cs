@@ -61,7 +61,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                     {
                         foreach (FTConnector c in component.GetAllConnectors()) // AASRPD-5616, binary components don't have any direct connectors
                         {
-                            if (c._f3a98_ != null && c.Medium != FTObject._c2f4_.Pneumatic && c.Medium != FTObject._c2f4_.Hydraulic && c.GraphProps.visible) // PPB-8361, added connector type checking
+                            if (c._f3a98_ != null && c.Medium != FTObject.SymbolType.Pneumatic && c.Medium != FTObject.SymbolType.Hydraulic && c.GraphProps.visible) // PPB-8361, added connector type checking
                             {
                                 HasConnectors = true;
                                 break;

@@ -8,7 +8,7 @@ using ValdeVan.FluidTools.Config.Base.OptionsPageBuilder;
 using ValdeVan.FluidTools.Config.Controls.Properties;
 using GalriVia;
 using ValdeVan.FluidTools.Config.Base;
-using static GalriVia.FTKB._c1ec_;
+using static GalriVia.FTKB.KBClass;
 
 
 namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages

@@ -5,7 +5,7 @@ using GalriVia;
 using ValdeVan.FluidTools.Config.Base.OptionsPage;
 using ValdeVan.FluidTools.Config.Base.OptionsPage.EventDataTypes;
 using ValdeVan.FluidTools.Config.Base.OptionsPageBuilder;
-using FTParameterReal = GalriVia.FTKB._c1ec_.FTParameterReal;
+using FTParameterReal = GalriVia.FTKB.KBClass.FTParameterReal;
 
 namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 {

@@ -119,8 +119,8 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         private CompCtrls._c2e_ _forceProfileCtrl;
         #endregion tree ctrl quick access
 
-        private GalriVia.FTKB._c1ec_.FTParameterReal _constForceParameter;
-        private GalriVia.FTKB._c1ec_.FTParameterReal _profileForceParameter;
+        private GalriVia.FTKB.KBClass.FTParameterReal _constForceParameter;
+        private GalriVia.FTKB.KBClass.FTParameterReal _profileForceParameter;
 
         //! Sets up the controls of the page.
         public void SetupControl( FTComponent c )
@@ -168,8 +168,8 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 bool useForceConstOnly = c._f34d1_._f395d_( "use_F_const" );
                 // Two separate clones keep the constant force value and the profile point value
                 // apart, so switching modes does not overwrite either.
-                _constForceParameter = (GalriVia.FTKB._c1ec_.FTParameterReal)c._f34d1_._f1641_("F_extern_const").Clone();
-                _profileForceParameter = (GalriVia.FTKB._c1ec_.FTParameterReal)c._f34d1_._f1641_("F_extern_const").Clone();
+                _constForceParameter = (GalriVia.FTKB.KBClass.FTParameterReal)c._f34d1_._f1641_("F_extern_const").Clone();
+                _profileForceParameter = (GalriVia.FTKB.KBClass.FTParameterReal)c._f34d1_._f1641_("F_extern_const").Clone();
 
                 double reExMin, reExMax;
                 List<Canvas.BearPoint> rePointsExt = GetCylinderForceProfile( c, "F_var_ex", out reExMin, out reExMax );
@@ -215,7 +215,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 ActiveCanvasProvider._f23a_._f1b6_();
 
                 // Set values from component
-                GalriVia.FTKB._c1ec_.FTParameterReal xStart = (GalriVia.FTKB._c1ec_.FTParameterReal)c._f34d1_._f1641_( "xStart" ).Clone();
+                GalriVia.FTKB.KBClass.FTParameterReal xStart = (GalriVia.FTKB.KBClass.FTParameterReal)c._f34d1_._f1641_( "xStart" ).Clone();
                 // Limits the start position editor to the stroke so a bear point cannot be moved
                 // past xMax.
                 xStart.SetMaxValue( xMax );
@@ -282,7 +282,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 else
                     SetForceProfile( c, "F_var_re", _forceProfileCtrl._f4f1_ );
 
-                GalriVia.FTKB._c1ec_._c21c_ F_extern_const = c._f34d1_._f1641_( "F_extern_const" );
+                GalriVia.FTKB.KBClass.FTParameter F_extern_const = c._f34d1_._f1641_( "F_extern_const" );
                 string forceUnit = _forceProfileCtrl._f353_.Parameter.unit.GetUnitString();
                 // In constant mode the edited value is stored; in profile mode only the chosen
                 // unit is carried over, keeping the stored constant value.
@@ -291,7 +291,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 else
                     F_extern_const.unit.SetUnit( forceUnit );
 
-                GalriVia.FTKB._c1ec_._c21c_ xStart = c._f34d1_._f1641_( "xStart" );
+                GalriVia.FTKB.KBClass.FTParameter xStart = c._f34d1_._f1641_( "xStart" );
                 string xStartUnit = _forceProfileCtrl._f4ef_.Parameter.unit.GetUnitString();
                 xStart.unit.SetUnit( xStartUnit );
             }

@@ -537,7 +537,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                             c._f3a3c_._f3963_ = true;
                             if (c._f3a6d_() == null)
                             {
-                                var electricLabel = new FTConnector(FTObject._c2f4_.ElectricLabel);
+                                var electricLabel = new FTConnector(FTObject.SymbolType.ElectricLabel);
                                 electricLabel._f2e1f_ = "E";
                                 electricLabel.GraphProps._f3a8a_ = new PointD(0.0, 0.0);
                                 electricLabel._f3a98_ = new FTConnector.ConnectorLabelInfo();

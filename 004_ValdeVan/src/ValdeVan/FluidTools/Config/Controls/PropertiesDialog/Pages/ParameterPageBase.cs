@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 using GalriVia;
 using static GalriVia.FTKB;
-using static GalriVia.FTKB._c1ec_;
+using static GalriVia.FTKB.KBClass;
 
 using ValdeVan.FluidTools.Config.Base;
 using ValdeVan.FluidTools.Config.Base.OptionsPage;

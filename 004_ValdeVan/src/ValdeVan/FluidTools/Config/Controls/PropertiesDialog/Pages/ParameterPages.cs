@@ -8,8 +8,8 @@ using ValdeVan.FluidTools.Config.Base.Options;
 using ValdeVan.FluidTools.Config.Base.OptionsPage.EventDataTypes;
 using ValdeVan.FluidTools.Config.Base.OptionsPageBuilder;
 using ValdeVan.FluidTools.Config.Base.OptionsPageBuilder.Cells;
-using static GalriVia.FTKB._c1ec_;
-using FTParameter = GalriVia.FTKB._c1ec_._c21c_;
+using static GalriVia.FTKB.KBClass;
+using FTParameter = GalriVia.FTKB.KBClass.FTParameter;
 
 namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 {

@@ -173,8 +173,8 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 // labels and channels stay visible.
                 foreach (var con in connectors)
                 {
-                    if (con.type == FTObject._c2f4_.Electric ||
-                        con.type == FTObject._c2f4_.ElectricSinglePole)
+                    if (con.type == FTObject.SymbolType.Electric ||
+                        con.type == FTObject.SymbolType.ElectricSinglePole)
                         electric = true;
                     break;
                 }

@@ -10,8 +10,8 @@ using ValdeVan.FluidTools.Config.Base.OptionsPageBuilder;
 using GalriVia;
 using FluidSIMUserControls;
 using Canvas;
-using FTParameter = GalriVia.FTKB._c1ec_._c21c_;
-using FTParameterReal = GalriVia.FTKB._c1ec_.FTParameterReal;
+using FTParameter = GalriVia.FTKB.KBClass.FTParameter;
+using FTParameterReal = GalriVia.FTKB.KBClass.FTParameterReal;
 using VoltageProfileCanvas = CompCtrls.VoltageProfileCanvas;
 using CanvasPoint = Canvas.BearPoint;
 
