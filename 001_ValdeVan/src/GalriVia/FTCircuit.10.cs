@@ -12,7 +12,7 @@ namespace GalriVia
         /// lines, and optionally by lines elsewhere in the project. Any exception is swallowed, so
         /// on failure the copy keeps the designation it already had.
         /// </summary>
-        public void _f2fbf_(FTLine copiedLine, string copied_designation, FTProject prj, bool consider_project, System.Collections.Generic.HashSet<string> usedDesignations = null)
+        public void MakeCopiedLineDesignationUnique(FTLine copiedLine, string copied_designation, FTProject prj, bool consider_project, System.Collections.Generic.HashSet<string> usedDesignations = null)
         {
             if (!SharedResources._f3369_(SharedResources._f3363_.FluidDrawV7))
             {

@@ -780,7 +780,7 @@ namespace GalriVia
                                         if (SharedResources._f3369_(SharedResources._f3363_.FluidDrawV7))
                                         {
                                             // handled keeps each line designation to a single
-                                            // _f2fbf_ call.
+                                            // MakeCopiedLineDesignationUnique call.
                                             HashSet<string> handled = new HashSet<string>();
                                             foreach (FTComponent c in _f54f4_)
                                             {
@@ -788,7 +788,7 @@ namespace GalriVia
                                                 {
                                                     if (fc.line != null && !fc.line._f2fcb_ && !string.IsNullOrEmpty(fc.line.designation) && !fc.line.designation.StartsWith("?"))
                                                     {
-                                                        _f2fbf_(fc.line, fc.line.designation, prj, consider_project, handled);
+                                                        MakeCopiedLineDesignationUnique(fc.line, fc.line.designation, prj, consider_project, handled);
                                                         handled.Add(fc.line.designation);
                                                     }
                                                 }

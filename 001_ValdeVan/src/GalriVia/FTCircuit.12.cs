@@ -327,7 +327,7 @@ namespace GalriVia
                                         }
                                     }
 
-                                    this._f2de9_(comp, disp2._f2e_, disp2._f2dd4_, disp2.show, false, remove_existing_text, keep_existing_text_pos, true, style2, disp2.pos, target);
+                                    this.ShowAttributeLabel(comp, disp2._f2e_, disp2._f2dd4_, disp2.show, false, remove_existing_text, keep_existing_text_pos, true, style2, disp2.pos, target);
                                 }
 
                                 // When _f1171_ is set, lines on this component's connectors are
@@ -461,7 +461,7 @@ namespace GalriVia
                             // def_style holds the resolved frame style only for a designation
                             // display without an attribute. In every other case it is the
                             // display's own style, which may be Default.
-                            this._f2de9_(line, disp._f2e_, disp._f2dd4_, disp.show, true, remove_existing_text, keep_existing_text_pos, suppress_questionmark, def_style);
+                            this.ShowAttributeLabel(line, disp._f2e_, disp._f2dd4_, disp.show, true, remove_existing_text, keep_existing_text_pos, suppress_questionmark, def_style);
                         }
                     }
                 }
@@ -1133,7 +1133,7 @@ namespace GalriVia
                             // Drawing at 99 % of the scale leaves a little slack so edge lines are
                             // not clipped. A false return discards the partially drawn bitmap, and
                             // the caller gets null.
-                            if (!_f2fe4_(graphics, _fc96_, offset, scale * 0.99, false, false, prj, null, _f31a3_))
+                            if (!DrawPage(graphics, _fc96_, offset, scale * 0.99, false, false, prj, null, _f31a3_))
                             {
                                 image.Dispose();
                                 return null;
@@ -1156,15 +1156,15 @@ namespace GalriVia
             return comp.GraphProps.visible && !comp._f3a52_;
         }
         //----------------------------------------
-        public bool _f2fe4_(Graphics g, long _fdd4_, SizeD offset, double _fee7_,bool show_selection, bool use_drawing_cache, System.ComponentModel.BackgroundWorker _f31a3_)
+        public bool DrawPage(Graphics g, long _fdd4_, SizeD offset, double _fee7_,bool show_selection, bool use_drawing_cache, System.ComponentModel.BackgroundWorker _f31a3_)
         {
-            return _f2fe4_(g, _fdd4_, offset, _fee7_, show_selection, use_drawing_cache,null,null,_f31a3_) ;
+            return DrawPage(g, _fdd4_, offset, _fee7_, show_selection, use_drawing_cache,null,null,_f31a3_) ;
         }
         //----------------------------------------
-        public bool _f2fe4_(Graphics g, long _fdd4_, SizeD offset, double _fee7_,bool show_selection, bool use_drawing_cache, FTProject prj,bool _f2587_, System.ComponentModel.BackgroundWorker _f31a3_)
+        public bool DrawPage(Graphics g, long _fdd4_, SizeD offset, double _fee7_,bool show_selection, bool use_drawing_cache, FTProject prj,bool _f2587_, System.ComponentModel.BackgroundWorker _f31a3_)
         {
             // _f2587_ is not passed on, and the call goes to the overload with the two nulls.
-            return _f2fe4_(g, _fdd4_, offset, _fee7_, show_selection, use_drawing_cache, prj, null, _f31a3_);
+            return DrawPage(g, _fdd4_, offset, _fee7_, show_selection, use_drawing_cache, prj, null, _f31a3_);
         }
         //----------------------------------------
     }

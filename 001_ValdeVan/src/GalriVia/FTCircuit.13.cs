@@ -105,7 +105,7 @@ namespace GalriVia
         /// _fe5a_ is the screen offset and _fee7_ the zoom; a point maps to (X * _fee7_ + _fe5a_.X,
         /// Y * _fee7_ + _fe5a_.Y), so center (10,20) at zoom 2 with offset (5,5) lands at (25,45).
         /// </summary>
-        public void _f2fe9_(Graphics g, PointD _fe5a_, double _fee7_) 
+        public void DrawTerminalJoinLines(Graphics g, PointD _fe5a_, double _fee7_) 
         {
             if (this._f2db4_)
             {
@@ -208,7 +208,7 @@ namespace GalriVia
         /// finished; false when it was cancelled through _f31a3_ or an exception was caught. During
         /// a PDF pass it can fill PDFObjectRefPages instead of drawing.
         /// </summary>
-        public bool _f2fe4_(Graphics g, long _fdd4_, SizeD offset, double _fee7_, bool show_selection, bool use_drawing_cache, FTProject prj, object dummy_sp, BackgroundWorker _f31a3_) 
+        public bool DrawPage(Graphics g, long _fdd4_, SizeD offset, double _fee7_, bool show_selection, bool use_drawing_cache, FTProject prj, object dummy_sp, BackgroundWorker _f31a3_) 
         {
             try
             {
@@ -265,7 +265,7 @@ namespace GalriVia
                         Dictionary<int, List<Point>> lcof = null; Dictionary<int, List<Point>> lcov = null; Dictionary<int, List<Point>> lcnf = null; Dictionary<int, List<Point>> lcnv = null;bool lc = false;
                         // Line crossing data is filled only when _f2efd_ reports a nonzero
                         // setting; the four lists stay null and lc false otherwise.
-                        if (this._f2efd_(prj) != 0) this._f320c_(_fdd4_, ref lcof, ref lcov, ref lcnf, ref lcnv, ref lc);
+                        if (this._f2efd_(prj) != 0) this.FindWireCrossings(_fdd4_, ref lcof, ref lcov, ref lcnf, ref lcnv, ref lc);
                         // Components are drawn in one pass per ZLocation value in enum order, so
                         // later values paint over earlier ones.
                         foreach (FTComponent.ComponentGraphics.ZLocation z_location in ((FTComponent.ComponentGraphics.ZLocation[])
@@ -864,7 +864,7 @@ namespace GalriVia
                         #region add draw terminal connector lines
                         // Terminal joining lines are drawn after all z passes, so they lie on top
                         // of every component.
-                        this._f2fe9_(g, new PointD(-offset.Width * _fee7_, -offset.Height * _fee7_), _fee7_);
+                        this.DrawTerminalJoinLines(g, new PointD(-offset.Width * _fee7_, -offset.Height * _fee7_), _fee7_);
                         #endregion
                         //add the global cache to screen
                         if(SharedResources.global_drawing_cache != null)

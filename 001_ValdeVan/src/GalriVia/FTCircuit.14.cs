@@ -794,7 +794,7 @@ namespace GalriVia
 			}
 		}
 
-		public int _f1ced_( int new_level, string history_path, ref FTProject project, out bool sec_selection_state, out bool undo_flag)
+		public int UndoToLevel( int new_level, string history_path, ref FTProject project, out bool sec_selection_state, out bool undo_flag)
 		{
 			sec_selection_state = false;
 			undo_flag = false;
@@ -861,12 +861,12 @@ namespace GalriVia
 			return _f107e_;
 		}
 	
-		public int _f1ced_( int new_level)
+		public int UndoToLevel( int new_level)
 		{
 			bool sec_selection_state;
 			bool undo_flag;
 			FTProject project = null;
-			return _f1ced_( new_level, null, ref project, out sec_selection_state, out undo_flag);
+			return UndoToLevel( new_level, null, ref project, out sec_selection_state, out undo_flag);
 		}
 
 		public FTCircuit.ComponentList<FTComponent> _f3012_()
@@ -886,7 +886,7 @@ namespace GalriVia
 			pending_undo_data = null;
 		}
 
-		public int _f1cee_( int new_level, string history_path, ref FTProject project, out bool sec_selection_state, out bool redo_flag )
+		public int RedoToLevel( int new_level, string history_path, ref FTProject project, out bool sec_selection_state, out bool redo_flag )
 		{
 			sec_selection_state = false;
 			redo_flag = false;
@@ -944,11 +944,11 @@ namespace GalriVia
 			return _f107e_;
 		}
 
-		public int _f1cee_( int new_level )
+		public int RedoToLevel( int new_level )
 		{
 			bool sec_selection_state, redo_flag;
 			FTProject project = null;
-			return _f1cee_( new_level, null, ref project, out sec_selection_state, out redo_flag );
+			return RedoToLevel( new_level, null, ref project, out sec_selection_state, out redo_flag );
 		}
 	}
 }

@@ -353,7 +353,7 @@ namespace GalriVia
         /// part_nr. Returns null for any other ID, an unknown part number, or a null map or part
         /// number.
         /// </summary>
-        public static string _f301c_(string id, string part_nr, Dictionary<string, DkiDbStruct> part_nr_mapping)
+        public static string GetCatalogColumnValue(string id, string part_nr, Dictionary<string, DkiDbStruct> part_nr_mapping)
         {
             try
             {
@@ -387,7 +387,7 @@ namespace GalriVia
         /// same key are merged instead. It returns false only when a cell conflict is found and
         /// abort_on_double_entries is set. Exceptions are swallowed and reported as true.
         /// </summary>
-        private static bool _f301d_(FTCircuit circ, int header_count, 
+        private static bool AppendPartsListRows(FTCircuit circ, int header_count, 
             Dictionary<string, int> column_indices, Hashtable unique_rows, List<string[]> table, 
             List<DkiDbStruct> catalog, string lang,
             bool group_parts, bool user_attribs_override_catalog_data, 
@@ -518,7 +518,7 @@ namespace GalriVia
                                                     // value is kept.
                                                     if (((FTComponent)component._f2e51_).DKI._f1c96_ == null)
                                                     {
-                                                        dkival = _f301c_(id, part_nr, dkicache);
+                                                        dkival = GetCatalogColumnValue(id, part_nr, dkicache);
                                                     }
                                                 }
                                                 else if (component._f2e51_ is FTLine)
@@ -526,7 +526,7 @@ namespace GalriVia
                                                     part_nr = ((FTLine)component._f2e51_).DKI.part_nr;
                                                     if (((FTLine)component._f2e51_).DKI._f1c96_ == null)
                                                     {
-                                                        dkival = _f301c_(id, part_nr, dkicache);
+                                                        dkival = GetCatalogColumnValue(id, part_nr, dkicache);
                                                     }
                                                 }
 
@@ -703,7 +703,7 @@ namespace GalriVia
         /// Applies catalog data, and translations when the CustomLanguages feature is on. change is
         /// true when any of these steps reported a modification. The same collection is returned.
         /// </summary>
-        public static ComponentList<FTComponent> _f302a_(ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj,
+        public static ComponentList<FTComponent> ApplyCatalogDataAndTranslations(ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj,
             string _f3e_, List<DkiDbStruct> _f18a5_, SharedResources._c19f_ translations, out bool change,
             BackgroundWorker _f31a3_)
         {
@@ -743,7 +743,7 @@ namespace GalriVia
         /// cancellation is seen at the start of a box. An exception in one box is swallowed and the
         /// loop goes on with the next box.
         /// </summary>
-        public static ComponentList<FTComponent> _f3038_(ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj, 
+        public static ComponentList<FTComponent> UpdatePartsLists(ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj, 
             List<DkiDbStruct> _f18a5_, SharedResources._c19f_ translations,
             string _f3e_, BackgroundWorker _f31a3_)
         {
@@ -921,7 +921,7 @@ namespace GalriVia
                                             HashSet<long> added_components = new HashSet<long>();
                                             foreach (FTCircuit circuit in circuitlist)//go through all circuit diagrams (NON RECURSIVE) now
                                             {
-                                                if (!_f301d_(circuit, header_count, column_indices, uniquemap, lines, _f18a5_, _f3e_, comp.GraphProps.text_box.PartsListSettings._f2eac_, comp.GraphProps.text_box.PartsListSettings.user_attribs_override_catalog_data,
+                                                if (!AppendPartsListRows(circuit, header_count, column_indices, uniquemap, lines, _f18a5_, _f3e_, comp.GraphProps.text_box.PartsListSettings._f2eac_, comp.GraphProps.text_box.PartsListSettings.user_attribs_override_catalog_data,
                                                     translations, true, conflict_columns, comp.GraphProps.text_box.PartsListSettings._f2eaf_, added_components) && container_layout)
                                                 {
                                                     rebuild = true;
@@ -1102,7 +1102,7 @@ namespace GalriVia
         /// circ first, then across the project. The position becomes 0 when the strip is not found
         /// or the terminal is not on it. The circuit is locked for the whole pass.
         /// </summary>
-        public static void _f3042_(FTComponent[] comps, FTCircuit circ, FTProject prj, BackgroundWorker _f31a3_)
+        public static void UpdateTerminalStripPositions(FTComponent[] comps, FTCircuit circ, FTProject prj, BackgroundWorker _f31a3_)
         {
             lock (circ)
             {

@@ -21,7 +21,7 @@ namespace GalriVia
         /// A null from any step (cancellation) is passed straight back to the caller. changed is
         /// set by the last step or by a change in the component count.
         /// </summary>
-        public static ComponentList<FTComponent> _f3051_(ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj, FTComponent[] selected_comps, out bool changed, Dictionary<string, List<XMLInOut.DkiDbStruct>> dki_db, SharedResources._c19f_ translations, Hashtable object_ids, double contact_image_font_size, BackgroundWorker worker, IFlexListAdapterFactory flexListAdapterFactory)
+        public static ComponentList<FTComponent> RunGenerationSteps(ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj, FTComponent[] selected_comps, out bool changed, Dictionary<string, List<XMLInOut.DkiDbStruct>> dki_db, SharedResources._c19f_ translations, Hashtable object_ids, double contact_image_font_size, BackgroundWorker worker, IFlexListAdapterFactory flexListAdapterFactory)
         {
             changed = false;
 
@@ -121,21 +121,21 @@ namespace GalriVia
                     return null;
                 }
 
-                comps = _f3072_(comps, ref_circ, prj, object_ids, translations, worker);
+                comps = BuildCableMaps(comps, ref_circ, prj, object_ids, translations, worker);
                 if (comps is null)
                 {
 
                     return null;
                 }
 
-                comps = _f307b_(comps, ref_circ, prj, object_ids, translations, worker);
+                comps = BuildCableLists(comps, ref_circ, prj, object_ids, translations, worker);
                 if (comps is null)
                 {
 
                     return null;
                 }
 
-                comps = _f308c_(comps, ref_circ, prj, selected_comps, object_ids, translations, worker);
+                comps = BuildConnectionLists(comps, ref_circ, prj, selected_comps, object_ids, translations, worker);
                 if (comps is null)
                 {
 
@@ -152,14 +152,14 @@ namespace GalriVia
                     return null;
                 }
 
-                comps = _f306d_(comps, ref_circ, prj, dki_db, object_ids, translations, worker, flexListAdapterFactory);
+                comps = RenderFlexLists(comps, ref_circ, prj, dki_db, object_ids, translations, worker, flexListAdapterFactory);
                 if (comps is null)
                 {
 
                     return null;
                 }
 
-                comps = _f3069_(comps, ref_circ, prj, object_ids, translations, ref changed, worker);
+                comps = ApplyTables(comps, ref_circ, prj, object_ids, translations, ref changed, worker);
                 if (comps is null)
                 {
 
@@ -371,7 +371,7 @@ namespace GalriVia
                 // to the list after both passes.
                 new_comps.AddRange(table_circ.Components);
 
-                // The owner is linked to its frame. The stale-table check at the top of _f3051_
+                // The owner is linked to its frame. The stale-table check at the top of RunGenerationSteps
                 // reads this link.
                 comp._f3978_ = _l_s_f;
 
@@ -483,7 +483,7 @@ namespace GalriVia
                             && switching_elements_table_comp.GraphProps.text_box.SwitchingElementsTable is not null)
                         {
 
-                            // Cancellation returns null, which makes _f3051_ stop and return null
+                            // Cancellation returns null, which makes RunGenerationSteps stop and return null
                             // as well.
                             if (worker is not null && worker.CancellationPending is true)
                             {
@@ -795,7 +795,7 @@ namespace GalriVia
         /// object referenced by _f34d7_._f14d8_. It returns "" when neither has one or a lookup
         /// throws.
         /// </summary>
-        private static string _f305c_(FTComponent comp, Hashtable object_ids, SharedResources._c19f_ translations)
+        private static string GetComponentDescription(FTComponent comp, Hashtable object_ids, SharedResources._c19f_ translations)
         {
 
             try
@@ -812,7 +812,7 @@ namespace GalriVia
                     && object_ids[comp._f34d7_._f14d8_] is FTComponent)
                 {
 
-                    return _f305c_((FTComponent)object_ids[comp._f34d7_._f14d8_], object_ids, translations);
+                    return GetComponentDescription((FTComponent)object_ids[comp._f34d7_._f14d8_], object_ids, translations);
                 }
             }
             catch

@@ -123,7 +123,7 @@ namespace GalriVia	{
                                                             if (int_comp_ident == null) {
                                                                 int_comp_ident = "";
                                                             }
-                                                            int_comp_descr = _f305c_(linked_comp, id_refs, translations);
+                                                            int_comp_descr = GetComponentDescription(linked_comp, id_refs, translations);
                                                         }
                                                     }
                                                 }
@@ -177,7 +177,7 @@ namespace GalriVia	{
                                                             if (ext_comp_ident == null) {
                                                                 ext_comp_ident = "";
                                                             }
-                                                            ext_comp_descr = _f305c_(linked_comp, id_refs, translations);
+                                                            ext_comp_descr = GetComponentDescription(linked_comp, id_refs, translations);
                                                         }
                                                     }
                                                 }
@@ -569,7 +569,7 @@ namespace GalriVia	{
                                         if (tbl_circ != null) {
                                             // A page cut past the end of the strip gets a
                                             // placeholder: a dummy component inside an otherwise
-                                            // empty group, built the same way as in _f306c_.
+                                            // empty group, built the same way as in CreateTableGroup.
                                             if (is_cut && rows.Count < 1) {
                                                 FTComponent group = new FTComponent(FTObject.ObjectType._e166_);
                                                 group._f3993_ = true;
@@ -616,7 +616,7 @@ namespace GalriVia	{
         /// <param name="translations">Translations for component designations. Can be null.</param>
         /// <param name="changed">Set to true if a table was updated.</param>
         /// <returns>The modified list of circuit's components.</returns>
-        private static FTCircuit.ComponentList<FTComponent> _f3069_(FTCircuit.ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj, System.Collections.Hashtable id_refs, SharedResources._c19f_ translations, ref bool changed, System.ComponentModel.BackgroundWorker worker)	{
+        private static FTCircuit.ComponentList<FTComponent> ApplyTables(FTCircuit.ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj, System.Collections.Hashtable id_refs, SharedResources._c19f_ translations, ref bool changed, System.ComponentModel.BackgroundWorker worker)	{
             try	{
                 FTCircuit.ComponentList<FTComponent> circ_comps = new FTCircuit.ComponentList<FTComponent>();
                 foreach(FTComponent comp in comps)	{
@@ -636,7 +636,7 @@ namespace GalriVia	{
                                 }
                                 // changed is set only when at least one table actually produced
                                 // components. It is never cleared here.
-                                if (_f306a_(ref_circ, comp, comps._fecf_, circ_comps, translations, prj)) {
+                                if (RenderTableRows(ref_circ, comp, comps._fecf_, circ_comps, translations, prj)) {
                                     changed = true;
                                 }
                             }
@@ -661,7 +661,7 @@ namespace GalriVia	{
         /// <param name="comp">Component that must have the GraphProps.text_box</param>
         /// <param name="translations">Translations for component designations.</param>
         /// <returns>true if comp updated.</returns>
-        public static bool _f306a_(FTCircuit ref_circ, FTComponent comp, double _fecf_, FTCircuit.ComponentList<FTComponent> _f54f4_, SharedResources._c19f_ translations, FTProject prj)	{
+        public static bool RenderTableRows(FTCircuit ref_circ, FTComponent comp, double _fecf_, FTCircuit.ComponentList<FTComponent> _f54f4_, SharedResources._c19f_ translations, FTProject prj)	{
             bool updated = false;
             try	{
                 Table2D table = comp.GraphProps.text_box._f3687_._f2e61_;
@@ -714,7 +714,7 @@ namespace GalriVia	{
                 // table component is kept on that page. This also replaces any circuit the export
                 // produced.
                 if (ref_circ._fc94_ > 0 && export_params.NumberOfExportedRows < 1) {
-                    tbl_circ = _f306c_(ref_circ);
+                    tbl_circ = CreateTableGroup(ref_circ);
                 }
                 if (tbl_circ != null) {
                     _f3054_(ref_circ, _f54f4_, comp, scale_x, scale_y, tbl_circ, true);
@@ -749,7 +749,7 @@ namespace GalriVia	{
         /// Helper to create a group to preserve component group structure where this component belongs to in case the table has no or not enough rows and users will avoid deleting such table.
         /// </summary>
         /// <param name="ref_circ">The circuit.</param>
-        private static FTCircuit _f306c_(FTCircuit ref_circ)	{
+        private static FTCircuit CreateTableGroup(FTCircuit ref_circ)	{
             try {
                 FTCircuit tbl_circ = new FTCircuit((FTKB)null);
                 FTComponent group = new FTComponent(FTObject.ObjectType._e166_);
@@ -779,7 +779,7 @@ namespace GalriVia	{
         /// <param name="id_refs">Hashtable with ID-Component/Connector references, can be null.</param>
         /// <param name="translations">Translations for component designations. Can be null.</param>
         /// <returns>The circuit components with the new inserted ones</returns>
-        private static FTCircuit.ComponentList<FTComponent> _f306d_(FTCircuit.ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj, Dictionary<string, List<XMLInOut.DkiDbStruct>> dki_db_data, System.Collections.Hashtable id_refs, SharedResources._c19f_ translations, System.ComponentModel.BackgroundWorker worker, IFlexListAdapterFactory flexListAdapterFactory) {
+        private static FTCircuit.ComponentList<FTComponent> RenderFlexLists(FTCircuit.ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj, Dictionary<string, List<XMLInOut.DkiDbStruct>> dki_db_data, System.Collections.Hashtable id_refs, SharedResources._c19f_ translations, System.ComponentModel.BackgroundWorker worker, IFlexListAdapterFactory flexListAdapterFactory) {
             FTCircuit.ComponentList<FTComponent> circ_comps = new FTCircuit.ComponentList<FTComponent>();
             try {
                 // Flex lists are processed only when the FlexList feature is enabled. Otherwise
@@ -859,7 +859,7 @@ namespace GalriVia	{
                                 FlexListResult flexListResult;
                                 // Generated components are collected in circ_comps and added to
                                 // comps after the loop.
-                                _f306e_(ref_circ, prj, dki_db_data, comp, comps._fecf_, circ_comps, flexListAdapterFactory, out flexListResult);                                
+                                EvaluateFlexList(ref_circ, prj, dki_db_data, comp, comps._fecf_, circ_comps, flexListAdapterFactory, out flexListResult);                                
                             }
                         }
                         catch {

@@ -25,7 +25,7 @@ namespace GalriVia
         /// page's rows into _f54f4_. Returns false when evaluation fails, nothing could be placed,
         /// or an exception is raised.
         /// </summary>
-        public static bool _f306e_(FTCircuit ref_circ, FTProject prj, Dictionary<string, List<XMLInOut.DkiDbStruct>> _f15d0_, FTComponent comp, double _fecf_, ComponentList<FTComponent> _f54f4_, GalriVia.ListAndTables.IFlexListAdapterFactory flexListAdapterFactory, out ValdeVan.FluidTools.FlexList.Base.FlexListResult flr)
+        public static bool EvaluateFlexList(FTCircuit ref_circ, FTProject prj, Dictionary<string, List<XMLInOut.DkiDbStruct>> _f15d0_, FTComponent comp, double _fecf_, ComponentList<FTComponent> _f54f4_, GalriVia.ListAndTables.IFlexListAdapterFactory flexListAdapterFactory, out ValdeVan.FluidTools.FlexList.Base.FlexListResult flr)
         {
             flr = null;
             try
@@ -88,11 +88,11 @@ namespace GalriVia
                         }
                     }
 
-                    // A continuation page with no rows still gets a circuit from _f306c_, so the
+                    // A continuation page with no rows still gets a circuit from CreateTableGroup, so the
                     // page is not left without content.
                     if (ref_circ._fc94_ > 0 && config.NumberOfExportedRows < 1)
                     {
-                        list_circ = _f306c_(ref_circ);
+                        list_circ = CreateTableGroup(ref_circ);
                     }
                     
                     if (list_circ != null)
@@ -111,7 +111,7 @@ namespace GalriVia
         /// and translator when prj is set. On an exception, the parameters are returned partly
         /// filled.
         /// </summary>
-        private static ValdeVan.FluidTools.FlexList.Base.FlexListEvaluationParams _f306f_(ValdeVan.FluidTools.FlexList.Base.FlexListDefinition fdata, FTProject prj, FTCircuit list_circ, Dictionary<string, List<XMLInOut.DkiDbStruct>> dkiData, long[] circuitIds, GalriVia.ListAndTables.IFlexListAdapterFactory flexListAdapterFactory)
+        private static ValdeVan.FluidTools.FlexList.Base.FlexListEvaluationParams CreateFlexListEvaluationParams(ValdeVan.FluidTools.FlexList.Base.FlexListDefinition fdata, FTProject prj, FTCircuit list_circ, Dictionary<string, List<XMLInOut.DkiDbStruct>> dkiData, long[] circuitIds, GalriVia.ListAndTables.IFlexListAdapterFactory flexListAdapterFactory)
         {
             ValdeVan.FluidTools.FlexList.Base.FlexListEvaluationParams flexParams = new ValdeVan.FluidTools.FlexList.Base.FlexListEvaluationParams();
             try
@@ -145,7 +145,7 @@ namespace GalriVia
         /// Edges count as inside, so a center on a shared boundary gets the left column. An empty
         /// string is returned when no column matches or there is no divider.
         /// </summary>
-        public static string _f3070_(FTComponent comp, PageDivisionData divider)
+        public static string GetColumnDivisionLabel(FTComponent comp, PageDivisionData divider)
         {
             if (divider != null)
             {
@@ -170,7 +170,7 @@ namespace GalriVia
         /// Non-integer input, including values that overflow Int32, is returned unchanged. Negative
         /// values are padded after the minus sign.
         /// </summary>
-        private static string _f3071_(string str)
+        private static string PadInteger(string str)
         {
             int ival;
             if (Int32.TryParse(str, out ival))
@@ -185,7 +185,7 @@ namespace GalriVia
         /// _f3693_ flag set, then adds the results to comps. A failure on one component skips only
         /// that component.
         /// </summary>
-        private static ComponentList<FTComponent> _f3072_(ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj, Hashtable objectTable, SharedResources._c19f_ translations, BackgroundWorker worker)
+        private static ComponentList<FTComponent> BuildCableMaps(ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj, Hashtable objectTable, SharedResources._c19f_ translations, BackgroundWorker worker)
         {
             try
             {
@@ -328,7 +328,7 @@ namespace GalriVia
                                                                     int_c = int_c._f399d_();
                                                                 }
                                                                 int_cid = int_c._f399c_(); 
-                                                                int_path = _f305c_(int_c, objectTable, translations); 
+                                                                int_path = GetComponentDescription(int_c, objectTable, translations); 
                                                                 int_cdescr = cavw.Wire._f34fe_.target;
                                                             }
                                                         }
@@ -389,7 +389,7 @@ namespace GalriVia
                                                                     ext_c = ext_c._f399d_();
                                                                 }
                                                                 ext_cid = ext_c._f399c_();
-                                                                ext_path = _f305c_(ext_c, objectTable, translations);
+                                                                ext_path = GetComponentDescription(ext_c, objectTable, translations);
                                                                 ext_cdescr = cavw.Wire._f34ff_.target;
                                                             }
                                                         }
@@ -407,7 +407,7 @@ namespace GalriVia
                                                                     // "W00000012a" and sorts after "W9". A designation
                                                                     // with zero or several digit runs fails to match and
                                                                     // is kept as it is.
-                                                                    scav = mav.Groups[1]?.ToString() + _f3071_(mav.Groups[2].ToString()) + mav.Groups[3]?.ToString();
+                                                                    scav = mav.Groups[1]?.ToString() + PadInteger(mav.Groups[2].ToString()) + mav.Groups[3]?.ToString();
                                                                 }
                                                             }
                                                             catch
@@ -793,7 +793,7 @@ namespace GalriVia
         /// Sorts ids in place by designation and returns the same array. Components use eight-digit
         /// padding for their digit run; lines keep their raw designation.
         /// </summary>
-        private static long[] _f3081_(long[] ids, Hashtable objectTable)
+        private static long[] SortIdsByDesignation(long[] ids, Hashtable objectTable)
         {
             try
             {
@@ -812,7 +812,7 @@ namespace GalriVia
                                 Match m1 = Regex.Match(comp.designation, @"^(?<pre>[^\d]*)(?<d>\d+)(?<post>[^\d]*)$");
                                 if (m1.Groups.Count == 4)
                                 {
-                                    s = m1.Groups[1]?.ToString() + _f3071_(m1.Groups[2].ToString()) + m1.Groups[3]?.ToString();
+                                    s = m1.Groups[1]?.ToString() + PadInteger(m1.Groups[2].ToString()) + m1.Groups[3]?.ToString();
                                 }
                             }
                             catch

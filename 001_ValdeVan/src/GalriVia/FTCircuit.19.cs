@@ -12,7 +12,7 @@ namespace GalriVia {
 
     #region make connection list
 
-    private static ComponentList<FTComponent> _f308c_(ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj,
+    private static ComponentList<FTComponent> BuildConnectionLists(ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj,
       FTComponent[] cables, Hashtable objects, SharedResources._c19f_ translations, BackgroundWorker worker
     ) {
       try {
@@ -132,7 +132,7 @@ namespace GalriVia {
               List<Dictionary<string, string>> temp_attrs = new List<Dictionary<string, string>>(comps.Count * 4);
 
               int temp_pos = 1;
-              foreach (long line_id in _f3081_(wire_mode ? refkeys : ids, objects)) {
+              foreach (long line_id in SortIdsByDesignation(wire_mode ? refkeys : ids, objects)) {
                 FTLine line = (FTLine)objects[line_id];
                 FTCircuit line_ref_circ = (FTCircuit)objects[-line_id];
                 // A nonzero scope lets lines from any drawing pass the first test. The
@@ -162,7 +162,7 @@ namespace GalriVia {
                       FTComponent new_comp = new_connector.component;
                       if (new_comp._f39a2_) new_comp = new_comp._f399d_();
                       if (new_comp._f35c2_)
-                        _f3089_(comHash, ref new_connector, ref new_comp);
+                        FollowPotentialJunctions(comHash, ref new_connector, ref new_comp);
                       string new_dwg = "";
                       if (objects.ContainsKey(-new_comp.ID) &&
                         (objects[-new_comp.ID] is FTCircuit)) {
@@ -210,7 +210,7 @@ namespace GalriVia {
                       FTComponent old_comp = old_connector.component;
                       if (old_comp._f39a2_) old_comp = old_comp._f399d_();
                       if (old_comp._f35c2_)
-                        _f3089_(comHash, ref old_connector, ref old_comp);
+                        FollowPotentialJunctions(comHash, ref old_connector, ref old_comp);
                       string old_dwg = "";
                       if (objects.ContainsKey(-old_comp.ID) &&
                         (objects[-old_comp.ID] is FTCircuit)) {

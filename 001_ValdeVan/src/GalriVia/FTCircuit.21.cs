@@ -233,7 +233,7 @@ namespace GalriVia
     /// if they are at least semi-"moved" ... Trying hard to guess and create conenctions where really required ...
     /// </summary>
     /// <returns>collection of all connections created during the process</returns>
-    public FTLine[] _f1068_(bool pneu_hor, bool pneu_ver, bool el_hor, bool el_ver, bool hyd_hor, bool hyd_ver, bool digi_hor, bool digi_ver, bool gr_hor, bool gr_ver)
+    public FTLine[] AutoConnectComponents(bool pneu_hor, bool pneu_ver, bool el_hor, bool el_ver, bool hyd_hor, bool hyd_ver, bool digi_hor, bool digi_ver, bool gr_hor, bool gr_ver)
     {
       List<ConnectionPath> connections = new List<ConnectionPath>();
 
@@ -529,7 +529,7 @@ namespace GalriVia
     /// <summary>
     /// Analyses the circuit for "equipotential" tri-cons with bridges and sets specific flags for each tri-con component
     /// </summary>
-    public static ComponentList<FTComponent> _f30d3_(ComponentList<FTComponent> comps, out bool _f251_, BackgroundWorker _f31a3_) {
+    public static ComponentList<FTComponent> AnalyseEquipotentialTriConnectors(ComponentList<FTComponent> comps, out bool _f251_, BackgroundWorker _f31a3_) {
       _f251_ = false;
       try {
         List<FTConnector> all_cons = new List<FTConnector>();
@@ -720,14 +720,14 @@ namespace GalriVia
                       }
                       // A single result always wins as the target, even when the stored target ID
                       // matched nothing; with several results the stored ID is tried first and the
-                      // stored text through _f323d_ second.
+                      // stored text through ResolveReferenceConnector second.
                       if (found.Count == 1)
                         con2cons = found[0];
 
                       // The fallback lookup runs only when no result matched the stored target ID
                       // and a target text was stored earlier.
                       if (con2cons == null && !string.IsNullOrEmpty(c._e165_._f34fe_._f34fa_))
-                        con2cons = _f323d_(_f1ceb_, references, c._e165_._f34fe_._f34fa_, found);
+                        con2cons = ResolveReferenceConnector(_f1ceb_, references, c._e165_._f34fe_._f34fa_, found);
                       if (con2cons != null) { // we have a cross-reference
                         c._e165_._f34fe_._f110e_ = con2cons.ID;
                         c._e165_._f34fe_.target = con2cons.designation;
@@ -741,14 +741,14 @@ namespace GalriVia
                           // The casts to object force a reference comparison, so the same-page
                           // branch is taken only when the target is this very circuit instance.
                           if ((object)target_circ != (object)circ) {  // cross-referenc from different page
-                            c._e165_._f34fe_._f34fa_ = _f323c_(prj, con2cons, target_circ);
+                            c._e165_._f34fe_._f34fa_ = BuildCrossPageReference(prj, con2cons, target_circ);
                           } else { // cross-reference on the same page
                             // A same-page target is written as "O", the component ID, a dot and
                             // the connector's _f2e1f_, e.g. "O17.3" for component 17; a target on
-                            // another page gets its text from _f323c_.
+                            // another page gets its text from BuildCrossPageReference.
                             c._e165_._f34fe_._f34fa_ = "O" + con2cons.component.ID.ToString() + "." + con2cons._f2e1f_;
                           }
-                          c._e165_._f34fe_._f34f8_ = _f3070_(con2cons.component, target_circ._f2edb_);
+                          c._e165_._f34fe_._f34f8_ = GetColumnDivisionLabel(con2cons.component, target_circ._f2edb_);
                           c._e165_._f34fe_._f34f9_ = target_circ._f2ed2_;
                         }
                       }
@@ -770,7 +770,7 @@ namespace GalriVia
                         con2cons = found[0];
 
                       if (con2cons == null && !string.IsNullOrEmpty(c._e165_._f34ff_._f34fa_))
-                        con2cons = _f323d_(_f1ceb_, references, c._e165_._f34ff_._f34fa_, found);
+                        con2cons = ResolveReferenceConnector(_f1ceb_, references, c._e165_._f34ff_._f34fa_, found);
 
                       if (con2cons != null) { // we have a cross-reference
                         c._e165_._f34ff_._f110e_ = con2cons.ID;
@@ -781,11 +781,11 @@ namespace GalriVia
                         if (_f1ceb_.ContainsKey(pid) && _f1ceb_[pid] is FTCircuit) { // we have a cross-reference
                           var target_circ = (FTCircuit)_f1ceb_[pid];
                           if ((object)target_circ != (object)circ) {  // cross-referenc from different page
-                            c._e165_._f34ff_._f34fa_ = _f323c_(prj, con2cons, target_circ);
+                            c._e165_._f34ff_._f34fa_ = BuildCrossPageReference(prj, con2cons, target_circ);
                           } else { // cross-reference on the same page
                             c._e165_._f34ff_._f34fa_ = "O" + con2cons.component.ID.ToString() + "." + con2cons._f2e1f_;
                           }
-                          c._e165_._f34ff_._f34f8_ = _f3070_(con2cons.component, target_circ._f2edb_);
+                          c._e165_._f34ff_._f34f8_ = GetColumnDivisionLabel(con2cons.component, target_circ._f2edb_);
                           c._e165_._f34ff_._f34f9_ = target_circ._f2ed2_;
                         }
                       }

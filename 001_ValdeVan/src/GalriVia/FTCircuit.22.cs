@@ -563,7 +563,7 @@ namespace GalriVia
 									cmprnt.changed = changed = true;
 								}
 
-								if (_f3208_(cmprnt, final_parent_comp))
+								if (MirrorCableAttributes(cmprnt, final_parent_comp))
 									cmprnt.changed = changed = true;
 
 								break;
@@ -571,11 +571,11 @@ namespace GalriVia
 						}
 
 						// A cable that no strip references still has its description cleared by
-						// _f3208_. Its attributes are kept, because removal runs only when a
+						// MirrorCableAttributes. Its attributes are kept, because removal runs only when a
 						// source is given.
 						if (!source_comp_found)
 						{
-							if (_f3208_(cmprnt, null))
+							if (MirrorCableAttributes(cmprnt, null))
 								cmprnt.changed = changed = true;
 						}
 					}
@@ -625,7 +625,7 @@ namespace GalriVia
 		/// the cable changed. Attributes are matched by name, and one with a different id is
 		/// replaced by a clone rather than edited.
 		/// </summary>
-		public static bool _f3208_(FTComponent cable, FTComponent sourceComp)
+		public static bool MirrorCableAttributes(FTComponent cable, FTComponent sourceComp)
 		{
 			bool changed = false;
 			Dictionary<string, bool> used_attributes = new Dictionary<string, bool>();
@@ -699,7 +699,7 @@ namespace GalriVia
 		/// potentials, and then refreshes line designations. Components with _f3997_ set are
 		/// skipped.
 		/// </summary>
-		public static ComponentList<FTComponent> _f3209_(ComponentList<FTComponent> comps, FTCircuit ref_circ,
+		public static ComponentList<FTComponent> ResolveConnectionLineEnds(ComponentList<FTComponent> comps, FTCircuit ref_circ,
 			FTProject prj, ref bool changed, System.ComponentModel.BackgroundWorker worker)
 		{
 			try

@@ -17,7 +17,7 @@ namespace GalriVia
         /// least one crossing is found. On any exception, or when nothing crosses, all four outputs
         /// are set to null and false is returned.
         /// </summary>
-        public bool _f320c_(long scope, ref Dictionary<int, List<Point>> rowsTopLeft,
+        public bool FindWireCrossings(long scope, ref Dictionary<int, List<Point>> rowsTopLeft,
             ref Dictionary<int, List<Point>> rowsBottomLeft, ref Dictionary<int, List<Point>> columnsAscending,
             ref Dictionary<int, List<Point>> columnsDescending, ref bool hasDirectLines)
         {
@@ -766,7 +766,7 @@ namespace GalriVia
                 FTLine[] lns = new FTLine[dic.Keys.Count];
                 dic.Keys.CopyTo(lns, 0);
                 // Receives only wires that cross some cable.
-                _f323a_(comps, ref_circ, prj, objectIds, references, lns,
+                ResolveWireTargets(comps, ref_circ, prj, objectIds, references, lns,
                     ref_circ._f2edb_, pot_tri_cons, ref modified, worker);
 
                 if (cons.Count > 0)

@@ -45,7 +45,7 @@ namespace GalriVia
         /// comps whose current end scores lower than another target. Returns comps in both cases
         /// and sets changed only when a wire was reversed.
         /// </summary>
-        public static FTCircuit.ComponentList<FTComponent> _f3232_(FTCircuit.ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj, Hashtable id_map, ref bool changed, System.ComponentModel.BackgroundWorker worker)
+        public static FTCircuit.ComponentList<FTComponent> ReorientCableWires(FTCircuit.ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj, Hashtable id_map, ref bool changed, System.ComponentModel.BackgroundWorker worker)
         {
             List<FTCircuit> circs_to_check = new List<FTCircuit>();
             // All circuits are read under the project lock, so the scan sees a consistent
@@ -325,7 +325,7 @@ namespace GalriVia
         /// onto components in comps. A copy happens only when the source's _f344c_ is larger than
         /// the target's. Returns comps, and sets changed when _f35bc_ reports a change.
         /// </summary>
-        public static FTCircuit.ComponentList<FTComponent> _f3239_(
+        public static FTCircuit.ComponentList<FTComponent> CopyMasterFunctionData(
             FTCircuit.ComponentList<FTComponent> comps,
             FTCircuit ref_circ,
             FTProject prj,
@@ -429,7 +429,7 @@ namespace GalriVia
         /// the second is the receiver (_f34fe_). When _f28fd_ is set, the counter starts at -1, so
         /// neither pass counts as the sender.
         /// </summary>
-        public static FTCircuit.ComponentList<FTComponent> _f323a_(FTCircuit.ComponentList<FTComponent> comps, FTCircuit circ, FTProject prj, Hashtable id_map, FTObject.ReferenceDictionary references, FTLine[] wire_lines, PageDivisionData divider, FTComponent[] pot_tri_cons, ref bool changed, System.ComponentModel.BackgroundWorker worker)
+        public static FTCircuit.ComponentList<FTComponent> ResolveWireTargets(FTCircuit.ComponentList<FTComponent> comps, FTCircuit circ, FTProject prj, Hashtable id_map, FTObject.ReferenceDictionary references, FTLine[] wire_lines, PageDivisionData divider, FTComponent[] pot_tri_cons, ref bool changed, System.ComponentModel.BackgroundWorker worker)
         {
             try
             {
@@ -569,7 +569,7 @@ namespace GalriVia
                                 // there is no preferred selection
                                 if (detCon == null && !string.IsNullOrEmpty(line.Wire._f34ff_._f34fa_))
                                 {
-                                    detCon = _f323d_(id_map, references, line.Wire._f34ff_._f34fa_, con_comp);
+                                    detCon = ResolveReferenceConnector(id_map, references, line.Wire._f34ff_._f34fa_, con_comp);
                                 }
                                 
                                 // there was a match
@@ -591,18 +591,18 @@ namespace GalriVia
                                     {
                                         FTCircuit circ_det = (FTCircuit)id_map[-detCon.ID];
                                         // A target on another page gets a project-wide reference
-                                        // from _f323c_. A target on the same page gets the local
+                                        // from BuildCrossPageReference. A target on the same page gets the local
                                         // form "O<componentID>.<_f2e1f_>".
                                         if (circ_det != circ)
                                         {
-                                            line.Wire._f34ff_._f34fa_ = _f323c_(prj, detCon, circ_det);
+                                            line.Wire._f34ff_._f34fa_ = BuildCrossPageReference(prj, detCon, circ_det);
                                         }
                                         else
                                         {
                                             line.Wire._f34ff_._f34fa_ = "O" + detCon.component.ID.ToString() + "." + detCon._f2e1f_;
                                         }
 
-                                        line.Wire._f34ff_._f34f8_ = _f3070_(detCon.component, circ_det._f2edb_);
+                                        line.Wire._f34ff_._f34f8_ = GetColumnDivisionLabel(detCon.component, circ_det._f2edb_);
                                         line.Wire._f34ff_._f34f9_ = circ_det._f2ed2_;
                                     }
                                 }
@@ -641,7 +641,7 @@ namespace GalriVia
                                 // there is no preferred selection
                                 if (detCon == null && !string.IsNullOrEmpty(line.Wire._f34fe_._f34fa_))
                                 {
-                                    detCon = _f323d_(id_map, references, line.Wire._f34fe_._f34fa_, con_comp);
+                                    detCon = ResolveReferenceConnector(id_map, references, line.Wire._f34fe_._f34fa_, con_comp);
                                 }
 
                                 // there was a match
@@ -662,14 +662,14 @@ namespace GalriVia
 
                                         if (circ_det != circ)
                                         {
-                                            line.Wire._f34fe_._f34fa_ = _f323c_(prj, detCon, circ_det);
+                                            line.Wire._f34fe_._f34fa_ = BuildCrossPageReference(prj, detCon, circ_det);
                                         }
                                         else
                                         {
                                             line.Wire._f34fe_._f34fa_ = "O" + detCon.component.ID.ToString() + "." + detCon._f2e1f_;
                                         }
 
-                                        line.Wire._f34fe_._f34f8_ = _f3070_(detCon.component, circ_det._f2edb_);
+                                        line.Wire._f34fe_._f34f8_ = GetColumnDivisionLabel(detCon.component, circ_det._f2edb_);
                                         line.Wire._f34fe_._f34f9_ = circ_det._f2ed2_;
                                     }
                                 }
@@ -706,7 +706,7 @@ namespace GalriVia
         /// Then _f3ff7_ is added, followed by _f2e1f_ when no connector designation was used.
         /// Returns null when prj is null or on any exception.
         /// </summary>
-        public static string _f323c_(FTProject prj, FTConnector tcon, FTCircuit target_circ)
+        public static string BuildCrossPageReference(FTProject prj, FTConnector tcon, FTCircuit target_circ)
         {
             try
             {
@@ -740,7 +740,7 @@ namespace GalriVia
         /// also among the candidates wins, and failing that the first connector of the reference.
         /// Returns null on any exception.
         /// </summary>
-        private static FTConnector _f323d_(Hashtable id_map, FTObject.ReferenceDictionary references, string ref_name, List<FTConnector> candidates)
+        private static FTConnector ResolveReferenceConnector(Hashtable id_map, FTObject.ReferenceDictionary references, string ref_name, List<FTConnector> candidates)
         {
             FTConnector conn = null;
             try
@@ -821,7 +821,7 @@ namespace GalriVia
         /// when anything was changed that needs a cleanup. Always false for a ref_circ with _f2daf_
         /// set, or on cancellation.
         /// </summary>
-        public static bool _f323e_(Dictionary<string, SymbolSpec> specs, FTCircuit.ComponentList<FTComponent> comps, FTCircuit ref_circ, List<long> related_comps_to_be_added, FTProject prj, FTObject.ReferenceDictionary references, FTProject.ReferenceTree ref_tree, Hashtable id_map, System.ComponentModel.BackgroundWorker worker)
+        public static bool RefreshPageLinks(Dictionary<string, SymbolSpec> specs, FTCircuit.ComponentList<FTComponent> comps, FTCircuit ref_circ, List<long> related_comps_to_be_added, FTProject prj, FTObject.ReferenceDictionary references, FTProject.ReferenceTree ref_tree, Hashtable id_map, System.ComponentModel.BackgroundWorker worker)
         {
             bool cleanIt = false;
             if (ref_circ._f2daf_)

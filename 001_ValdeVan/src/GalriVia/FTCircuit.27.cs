@@ -23,7 +23,7 @@ namespace GalriVia
         /// worker asks to cancel. Any exception in the main body is swallowed, so a failing check
         /// leaves only the flags set so far and still returns comps.
         /// </summary>
-        public static ComponentList<FTComponent> _f3268_(ComponentList<FTComponent> comps, FTCircuit ref_circ, TelriBex.ConnectionRules kb, SizeD _f53ed_, FTProject prj, DesignCheckSettings warnings, BackgroundWorker _f31a3_)
+        public static ComponentList<FTComponent> RunDesignChecks(ComponentList<FTComponent> comps, FTCircuit ref_circ, TelriBex.ConnectionRules kb, SizeD _f53ed_, FTProject prj, DesignCheckSettings warnings, BackgroundWorker _f31a3_)
         {
             // Builds a key from both end names of a line, independent of their order.
             string _f32b7_(FTLine line)

@@ -697,7 +697,7 @@ namespace GalriVia
             prj.CollectReferences(new FTCircuit(ref_circ._f132f_), out reference_tree, out kb_skip_list,
                 true, true, true, true, true, false, false, false, false);
 
-            return _f32c4_(comps, ref_circ, prj, kb_skip_list, reference_tree, prj.GetComponentCircuits(), Layers, layer_option, worker);
+            return BuildExportTable(comps, ref_circ, prj, kb_skip_list, reference_tree, prj.GetComponentCircuits(), Layers, layer_option, worker);
         }
 
         /// <summary>

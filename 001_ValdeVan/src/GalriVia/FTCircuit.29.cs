@@ -19,7 +19,7 @@ namespace GalriVia
         /// when _f2e54_ is true on return. A cancelled run returns early with that flag still
         /// false.
         /// </summary>
-        public static ExportTableData _f32c4_(ComponentList<FTComponent> circ_comps, FTCircuit ref_circ, FTProject prj, FTObject.ReferenceDictionary references, FTProject.ReferenceTree ref_tree, Dictionary<long, FTCircuit> _f240d_, DrawingLayer[] Layers, bool _f211a_, BackgroundWorker _f31a3_)
+        public static ExportTableData BuildExportTable(ComponentList<FTComponent> circ_comps, FTCircuit ref_circ, FTProject prj, FTObject.ReferenceDictionary references, FTProject.ReferenceTree ref_tree, Dictionary<long, FTCircuit> _f240d_, DrawingLayer[] Layers, bool _f211a_, BackgroundWorker _f31a3_)
         {
             ExportTableData t = new ExportTableData();
             // For either circuit flag, the empty table comes back untouched, so _f2e54_ keeps its
@@ -88,14 +88,14 @@ namespace GalriVia
             // come the component DKI ids, the component user attribute names, the line DKI ids and
             // then the line user attribute names, in that order.
             _f32c6_(new ExportCell() { text = FTConst._f3ff6_, _f2d_ = FTConst._f3ff6_, _f2e53_ = true }, header, eplan_user_polderCollection);
-            _f32c6_(_f32c9_(FTConst._f3fce_, false), header, eplan_user_polderCollection);
-            _f32c6_(_f32c9_(FTConst._f3fc6_, false), header, eplan_user_polderCollection);
-            _f32c6_(_f32c9_(FTConst._f3fc9_, false), header, eplan_user_polderCollection);
-            _f32c6_(_f32c9_(FTConst._f3fcb_, false), header, eplan_user_polderCollection);
-            _f32c6_(_f32c9_(FTConst._f3fe6_, true), header, eplan_user_polderCollection);
-            _f32c6_(_f32c9_(FTConst._f3fe7_, true), header, eplan_user_polderCollection);
-            _f32c6_(_f32c9_(FTConst._f3fed_, true), header, eplan_user_polderCollection);
-            _f32c6_(_f32c9_(FTConst._f3fee_, true), header, eplan_user_polderCollection);
+            _f32c6_(MakeExportCell(FTConst._f3fce_, false), header, eplan_user_polderCollection);
+            _f32c6_(MakeExportCell(FTConst._f3fc6_, false), header, eplan_user_polderCollection);
+            _f32c6_(MakeExportCell(FTConst._f3fc9_, false), header, eplan_user_polderCollection);
+            _f32c6_(MakeExportCell(FTConst._f3fcb_, false), header, eplan_user_polderCollection);
+            _f32c6_(MakeExportCell(FTConst._f3fe6_, true), header, eplan_user_polderCollection);
+            _f32c6_(MakeExportCell(FTConst._f3fe7_, true), header, eplan_user_polderCollection);
+            _f32c6_(MakeExportCell(FTConst._f3fed_, true), header, eplan_user_polderCollection);
+            _f32c6_(MakeExportCell(FTConst._f3fee_, true), header, eplan_user_polderCollection);
             // First pass: collect the components that get a row and the DKI columns. The filter
             // chain must match the second pass exactly, or a component could get columns without a
             // row.
@@ -521,7 +521,7 @@ namespace GalriVia
         /// <summary>
         /// Makes a column whose display text and id are the same string. _f14_ sets _f2e53_.
         /// </summary>
-        private static ExportCell _f32c9_(string _f303c_, bool _f14_)
+        private static ExportCell MakeExportCell(string _f303c_, bool _f14_)
         {
             return new ExportCell
             {
@@ -536,10 +536,10 @@ namespace GalriVia
         /// parent. It also drops the child from the list of any previous parent. A null list is
         /// ignored.
         /// </summary>
-        public static void _f32ca_(ComponentList<FTComponent> component_list)
+        public static void RepairGroupLinks(ComponentList<FTComponent> component_list)
         {
             if (component_list == null) return;
-            _f2dec_(component_list);
+            PruneGroupLists(component_list);
             Dictionary<long, FTComponent> comp_col = new Dictionary<long, FTComponent>();
             foreach (FTComponent f1 in component_list)
             {
@@ -547,7 +547,7 @@ namespace GalriVia
                 comp_col[f1.ID] = f1;
                 if (f1._f358f_ == FTObject.ObjectType._e166_)
                 {
-                    f1._f32ca_();
+                    f1.RepairGroupLinks();
                 }
             }
 
@@ -555,7 +555,7 @@ namespace GalriVia
             {
                 if (f1._f358f_ == FTObject.ObjectType._e166_)
                 {
-                    f1._f32ca_();
+                    f1.RepairGroupLinks();
                 }
             }
 
@@ -623,20 +623,20 @@ namespace GalriVia
         /// Marks each port that leads to another part with a closure type: plug, silencer, fitting
         /// or another kind. It returns null if cancelled, otherwise the same list.
         /// </summary>
-        public static ComponentList<FTComponent> _f32d2_(ComponentList<FTComponent> component_list, double _fecf_, BackgroundWorker _f31a3_)
+        public static ComponentList<FTComponent> MarkPortClosures(ComponentList<FTComponent> component_list, double _fecf_, BackgroundWorker _f31a3_)
         {
             try
             {
                 // The reference parts are stored in static fields and built once, using the _fecf_
                 // from the first call. A part that fails to build stays null, and its type is then
                 // never matched.
-                if (_f32cb_ == null) _f32cb_ = _f32e8_(1, FTConnector._f3a9b_.BlindPlug, FTObject.SymbolType.NA, _fecf_, false);
-                if (_f32cc_ == null) _f32cc_ = _f32e8_(1, FTConnector._f3a9b_._e1cf_, FTObject.SymbolType.NA, _fecf_, false);
-                if (_f32cd_ == null) _f32cd_ = _f32e8_(1, FTConnector._f3a9b_.Silencer, FTObject.SymbolType.NA, _fecf_, false);
-                if (_f32ce_ == null) _f32ce_ = _f32e8_(1, FTConnector._f3a9b_._e1d0_, FTObject.SymbolType.NA, _fecf_, false);
-                if (_f32cf_ == null) _f32cf_ = _f32e8_(1, FTConnector._f3a9b_._e1d1_, FTObject.SymbolType.NA, _fecf_, false);
-                if (_f32d0_ == null) _f32d0_ = _f32e8_(1, FTConnector._f3a9b_.Fitting, FTObject.SymbolType.NA, _fecf_, false);
-                if (_f32d1_ == null) _f32d1_ = _f32e8_(1, FTConnector._f3a9b_._f33ae_, FTObject.SymbolType.NA, _fecf_, false);
+                if (_f32cb_ == null) _f32cb_ = CreateTerminator(1, FTConnector._f3a9b_.BlindPlug, FTObject.SymbolType.NA, _fecf_, false);
+                if (_f32cc_ == null) _f32cc_ = CreateTerminator(1, FTConnector._f3a9b_._e1cf_, FTObject.SymbolType.NA, _fecf_, false);
+                if (_f32cd_ == null) _f32cd_ = CreateTerminator(1, FTConnector._f3a9b_.Silencer, FTObject.SymbolType.NA, _fecf_, false);
+                if (_f32ce_ == null) _f32ce_ = CreateTerminator(1, FTConnector._f3a9b_._e1d0_, FTObject.SymbolType.NA, _fecf_, false);
+                if (_f32cf_ == null) _f32cf_ = CreateTerminator(1, FTConnector._f3a9b_._e1d1_, FTObject.SymbolType.NA, _fecf_, false);
+                if (_f32d0_ == null) _f32d0_ = CreateTerminator(1, FTConnector._f3a9b_.Fitting, FTObject.SymbolType.NA, _fecf_, false);
+                if (_f32d1_ == null) _f32d1_ = CreateTerminator(1, FTConnector._f3a9b_._f33ae_, FTObject.SymbolType.NA, _fecf_, false);
             }
             catch { }
             try
@@ -696,7 +696,7 @@ namespace GalriVia
         /// Adds a closure part for each open port of a component that has a closure type but no
         /// attached connector. Grouped parents are refreshed afterwards.
         /// </summary>
-        public static void _f32d3_(ComponentList<FTComponent> component_list)
+        public static void AddClosureParts(ComponentList<FTComponent> component_list)
         {
             try
             {
@@ -720,7 +720,7 @@ namespace GalriVia
                                         {
                                             // The new part goes on the owner's layer and uses the
                                             // port's medium and the list's _fecf_.
-                                            FTComponent f4 = _f32e8_(f1.GraphProps.layer, f3._f3a9c_, f3._f28db_, component_list._fecf_, false);
+                                            FTComponent f4 = CreateTerminator(f1.GraphProps.layer, f3._f3a9c_, f3._f28db_, component_list._fecf_, false);
                                             if (f4 != null)
                                             {
                                                 // The part is attached first, then placed by port
@@ -756,7 +756,7 @@ namespace GalriVia
         /// Draws a short pin mark at each qualifying port of a WV_ or PVWPV_DXF part and stores the
         /// marks as that part's "pins" graphics.
         /// </summary>
-        public static void _f32d5_(ComponentList<FTComponent> component_list)
+        public static void AddPinMarks(ComponentList<FTComponent> component_list)
         {
             try
             {

@@ -995,7 +995,7 @@ namespace GalriVia
                         // obstacle query and the final shape each see current end points.
                         con.line._f356e_();
                         long parent_id = comp._f397e_ == null ? 0 : comp._f397e_.ID;
-                        List<RectangleD> obstacles = this._f32ee_(con, false, false, parent_id);
+                        List<RectangleD> obstacles = this.CollectRoutingObstacles(con, false, false, parent_id);
                         con._f3af4_(set_status, obstacles);
                         con.line._f356e_();     // stretch it after moving the connections
 

@@ -337,7 +337,7 @@ namespace GalriVia
 		/// Claims the nearest text for each connector whose type is not in export_types, then hands
 		/// each layer the list of texts it claimed. A layer with no claims gets an empty list.
 		/// </summary>
-		public static void _f32dd_( FTComponent comp , List<FTObject.SymbolType> export_types , bool explicit_link )
+		public static void ClaimConnectorTexts( FTComponent comp , List<FTObject.SymbolType> export_types , bool explicit_link )
 		{
 
 			List<FTConnector> cons = new List<FTConnector>();
@@ -409,7 +409,7 @@ namespace GalriVia
 		/// Distances are scaled by 1000 and truncated, so values less than 0.001 apart compare
 		/// equal, e.g. 1.2345 and 1.2340 give (int)0.5 = 0.
 		/// </summary>
-		public static int _f32e4_( ConnectorDistance a , ConnectorDistance b )
+		public static int CompareConnectorDistance( ConnectorDistance a , ConnectorDistance b )
 		{
 			return ( int )( a.dist*1000 - b.dist*1000 );
 		}
@@ -488,7 +488,7 @@ namespace GalriVia
 
 
 							 // Sorts ascending, so the nearest pairs are processed first.
-							 sortings.Sort( _f32e4_ );
+							 sortings.Sort( CompareConnectorDistance );
 
 							
 
@@ -597,7 +597,7 @@ namespace GalriVia
 		/// Creates one label tag per component from a visible text and takes that text as the
 		/// component designation.
 		/// </summary>
-		public static void _f32e7_( ComponentList<FTComponent> component_list )
+		public static void CreateLabelTags( ComponentList<FTComponent> component_list )
 		{
 
 			

@@ -15,7 +15,7 @@ namespace GalriVia
 		/// template if one exists, and otherwise draws the symbol from primitives. Any exception
 		/// while cloning is swallowed, so a failing template falls back to the drawn symbol.
 		/// </summary>
-		public static FTComponent _f32e8_(int layer, FTConnector._f3a9b_ type, FTObject.SymbolType _f28db_, double _fecf_, bool create_connector_pin)
+		public static FTComponent CreateTerminator(int layer, FTConnector._f3a9b_ type, FTObject.SymbolType _f28db_, double _fecf_, bool create_connector_pin)
 		{
 			FTComponent comp = null;
 
@@ -330,29 +330,29 @@ namespace GalriVia
 
 		public static Dictionary<FTConnector._f3a9b_, FTComponent> CreatePneuTerminators( double _fecf_ )
 		{
-            FTComponent vent = _f32e8_(1, FTConnector._f3a9b_._e1d2_, FTObject.SymbolType.Pneumatic, _fecf_, false);
+            FTComponent vent = CreateTerminator(1, FTConnector._f3a9b_._e1d2_, FTObject.SymbolType.Pneumatic, _fecf_, false);
             // Both properties get the same value per symbol type: 0.30 for vents and blind plugs,
             // 0.60 for plugs and 0.70 for silencers. Filters, separators, fittings and supplies
             // keep their defaults.
             vent.GraphProps._f247_ = vent.GraphProps._f248_ = 0.30;
 
-            FTComponent blindplug = _f32e8_(1, FTConnector._f3a9b_.BlindPlug, FTObject.SymbolType.Pneumatic, _fecf_, false);
+            FTComponent blindplug = CreateTerminator(1, FTConnector._f3a9b_.BlindPlug, FTObject.SymbolType.Pneumatic, _fecf_, false);
             blindplug.GraphProps._f247_ = blindplug.GraphProps._f248_ = 0.30;
 
             // The plug is the only terminator built with the connector-pin variant.
-            FTComponent plug = _f32e8_(1, FTConnector._f3a9b_._e1cf_, FTObject.SymbolType.Pneumatic, _fecf_, true);
+            FTComponent plug = CreateTerminator(1, FTConnector._f3a9b_._e1cf_, FTObject.SymbolType.Pneumatic, _fecf_, true);
             plug.GraphProps._f247_ = plug.GraphProps._f248_ = 0.60;
 
-            FTComponent silencer = _f32e8_(1, FTConnector._f3a9b_.Silencer, FTObject.SymbolType.Pneumatic, _fecf_, false);
+            FTComponent silencer = CreateTerminator(1, FTConnector._f3a9b_.Silencer, FTObject.SymbolType.Pneumatic, _fecf_, false);
             silencer.GraphProps._f247_ = silencer.GraphProps._f248_ = 0.70;
 
-            FTComponent filter = _f32e8_(1, FTConnector._f3a9b_._e1d0_, FTObject.SymbolType.Pneumatic, _fecf_, false);
+            FTComponent filter = CreateTerminator(1, FTConnector._f3a9b_._e1d0_, FTObject.SymbolType.Pneumatic, _fecf_, false);
 
-            FTComponent separator = _f32e8_(1, FTConnector._f3a9b_._e1d1_, FTObject.SymbolType.Pneumatic, _fecf_, false);
+            FTComponent separator = CreateTerminator(1, FTConnector._f3a9b_._e1d1_, FTObject.SymbolType.Pneumatic, _fecf_, false);
 
-            FTComponent fitting = _f32e8_(1, FTConnector._f3a9b_.Fitting, FTObject.SymbolType.Pneumatic, _fecf_, false);
+            FTComponent fitting = CreateTerminator(1, FTConnector._f3a9b_.Fitting, FTObject.SymbolType.Pneumatic, _fecf_, false);
 
-			FTComponent supply = _f32e8_(1, FTConnector._f3a9b_._f33ae_, FTObject.SymbolType.Pneumatic, _fecf_, false);
+			FTComponent supply = CreateTerminator(1, FTConnector._f3a9b_._f33ae_, FTObject.SymbolType.Pneumatic, _fecf_, false);
 
 			return new Dictionary<FTConnector._f3a9b_, FTComponent>() 
 			{
@@ -373,7 +373,7 @@ namespace GalriVia
 		/// </summary>
 		public static Dictionary<FTConnector._f3a9b_, FTComponent> CreateHydTerminators(double _fecf_)
 		{
-			FTComponent blindplug = _f32e8_(1, FTConnector._f3a9b_.BlindPlug, FTObject.SymbolType.Hydraulic, _fecf_, false);
+			FTComponent blindplug = CreateTerminator(1, FTConnector._f3a9b_.BlindPlug, FTObject.SymbolType.Hydraulic, _fecf_, false);
 	        blindplug.GraphProps._f247_ = blindplug.GraphProps._f248_ = 0.30;
 
 			return new Dictionary<FTConnector._f3a9b_, FTComponent>()
@@ -386,7 +386,7 @@ namespace GalriVia
 		/// Resizes frames of type _e167_ and _e169_ so that origin and extent match the real extent
 		/// of their drawn content. A null list does nothing.
 		/// </summary>
-		public static void _f32eb_(ComponentList<FTComponent> component_list)
+		public static void FitFramesToContent(ComponentList<FTComponent> component_list)
 		{
 			if (component_list != null)
 			{
@@ -444,7 +444,7 @@ namespace GalriVia
         /// component's extent or a padded box per segment of the lines already attached to its
         /// connectors.
         /// </summary>
-        public List<RectangleD> _f32ee_(FTConnector connector, bool include_all_components, bool include_connector_rects, long _fdd4_)
+        public List<RectangleD> CollectRoutingObstacles(FTConnector connector, bool include_all_components, bool include_connector_rects, long _fdd4_)
 		{
             List<RectangleD> rect = new List<RectangleD>(Components.Count);
 
@@ -551,7 +551,7 @@ namespace GalriVia
         /// This is a shallow memberwise copy. Only _f2e50_ and Components are replaced, and every
         /// other reference field stays shared with this circuit.
         /// </summary>
-        public FTCircuit _f32f4_(bool copy_primitives, bool _f5416_, bool _f44e5_)
+        public FTCircuit ShallowCopy(bool copy_primitives, bool _f5416_, bool _f44e5_)
 		{
             FTCircuit ckt = (FTCircuit)MemberwiseClone();
 			

@@ -67,7 +67,7 @@ namespace GalriVia
                         {
                             connectors.Add(c);
                             // With max = 1, the result holds at most one item, which is how
-                            // _f3306_ uses it as a cheap "is anything selected" test.
+                            // HasSelection uses it as a cheap "is anything selected" test.
                             if (max > 0 && connectors.Count >= max)
                             {
                                 return connectors;
@@ -105,7 +105,7 @@ namespace GalriVia
         /// <summary>
         /// Returns a sorted copy of the selected connectors. It is empty if anything throws.
         /// </summary>
-        public List<FTConnector> _f330d_()
+        public List<FTConnector> GetSortedSelectedConnectors()
         {
             List<FTConnector> ret = new List<FTConnector>();
             try
@@ -126,7 +126,7 @@ namespace GalriVia
         /// <summary>
         /// True if at least one component, line or connector is selected. An exception gives false.
         /// </summary>
-        public bool _f3306_()
+        public bool HasSelection()
         {
             try
             {
@@ -203,7 +203,7 @@ namespace GalriVia
         /// Tidies loose line ends and returns true if at least one component was removed from
         /// Components.
         /// </summary>
-        public bool _f3302_()
+        public bool TidyLooseLineEnds()
         {
             List<FTConnector> list = new List<FTConnector>();
 
@@ -655,7 +655,7 @@ namespace GalriVia
             FTCircuit.ComponentList<FTComponent> found = new FTCircuit.ComponentList<FTComponent>(Components.Count, _fecf_);
             foreach (FTComponent com in Components)
             {
-                // Matches only selected components of the same type that _f3302_ hides
+                // Matches only selected components of the same type that TidyLooseLineEnds hides
                 // self-connections for.
                 if (com._f358f_ == FTObject.ObjectType._e164_ && com.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected)
                 {
@@ -916,7 +916,7 @@ namespace GalriVia
                 }
                 // This runs while the lock is still held, after all object references have been
                 // re-linked. The ID remapping below runs outside the lock.
-                _f32ca_(result);
+                RepairGroupLinks(result);
             }
             // Stored numeric IDs are remapped only when this flag is set. Otherwise text boxes,
             // terminals, cables and wires keep the IDs of the original objects.
@@ -943,8 +943,8 @@ namespace GalriVia
                                     {
                                         long id = com2.GraphProps.text_box._f3259_[i];
                                         // IDs that cannot be resolved keep their old value,
-                                        // because _f3300_ falls back to the ID it was given.
-                                        newIds[i] = _f3300_(ids, id);
+                                        // because MapCopiedId falls back to the ID it was given.
+                                        newIds[i] = MapCopiedId(ids, id);
                                     }
                                     com2.GraphProps.text_box._f3259_ = newIds;
                                 }
@@ -963,7 +963,7 @@ namespace GalriVia
                                         for (int k2 = 0; k2 < com2.GraphProps.text_box._f325a_[i].Length; k2++)
                                         {
                                             long id = com2.GraphProps.text_box._f325a_[i][k2];
-                                            newIds[i][k2] = _f3300_(ids, id);
+                                            newIds[i][k2] = MapCopiedId(ids, id);
                                         }
                                     }
                                     com2.GraphProps.text_box._f325a_ = newIds;
@@ -1162,7 +1162,7 @@ namespace GalriVia
         /// Maps an old ID to the ID of its copy, for any of the four object kinds that carry
         /// _f358d_. An ID that is unknown, has no copy, or raises an error is returned unchanged.
         /// </summary>
-        private static long _f3300_(Hashtable ids, long id)
+        private static long MapCopiedId(Hashtable ids, long id)
         {
             try
             {

@@ -935,15 +935,15 @@ namespace GalriVia
                 // null for that scope.
                 if (scope.type == ListScope._f2e6b_._ec2_)
                 {
-                    ret = FTCircuit._f306f_(definition, prj, ref_circ, dkiDb, new long[] { ref_circ.ID }, flexListAdapterFactory);
+                    ret = FTCircuit.CreateFlexListEvaluationParams(definition, prj, ref_circ, dkiDb, new long[] { ref_circ.ID }, flexListAdapterFactory);
                 }
                 else if (scope.type == ListScope._f2e6b_._ec3_)
                 {
-                    ret = FTCircuit._f306f_(definition, prj, ref_circ, dkiDb, null, flexListAdapterFactory);
+                    ret = FTCircuit.CreateFlexListEvaluationParams(definition, prj, ref_circ, dkiDb, null, flexListAdapterFactory);
                 }
                 else
                 {
-                    ret = FTCircuit._f306f_(definition, prj, ref_circ, dkiDb, scope.circuitIDs.ToArray(), flexListAdapterFactory);
+                    ret = FTCircuit.CreateFlexListEvaluationParams(definition, prj, ref_circ, dkiDb, scope.circuitIDs.ToArray(), flexListAdapterFactory);
                 }
                 return ret;
             }

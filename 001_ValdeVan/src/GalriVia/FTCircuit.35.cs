@@ -533,15 +533,15 @@ namespace GalriVia
                     try
                     {
                         // A cell that is exactly non-digits, digits, non-digits has its digit run
-                        // passed through _f3071_ before comparing. For example, "K12a" becomes "K"
-                        // + _f3071_("12") + "a". A cell that does not fit this shape is compared
+                        // passed through PadInteger before comparing. For example, "K12a" becomes "K"
+                        // + PadInteger("12") + "a". A cell that does not fit this shape is compared
                         // as it is.
                         Match match = Regex.Match(input1, "^(?<pre>[^\\d]*)(?<d>\\d+)(?<post>[^\\d]*)$");
                         // A Regex match always has four groups here (the whole match plus three
                         // named groups), even when it fails. A failed match yields empty groups
                         // and so an empty string.
                         if (match.Groups.Count == 4)
-                            input1 = match.Groups[1]?.ToString() + FTCircuit._f3071_(match.Groups[2].ToString()) + match.Groups[3]?.ToString();
+                            input1 = match.Groups[1]?.ToString() + FTCircuit.PadInteger(match.Groups[2].ToString()) + match.Groups[3]?.ToString();
                     }
                     catch
                     {
@@ -553,7 +553,7 @@ namespace GalriVia
                     {
                         Match match = Regex.Match(input2, "^(?<pre>[^\\d]*)(?<d>\\d+)(?<post>[^\\d]*)$");
                         if (match.Groups.Count == 4)
-                            input2 = match.Groups[1]?.ToString() + FTCircuit._f3071_(match.Groups[2].ToString()) + match.Groups[3]?.ToString();
+                            input2 = match.Groups[1]?.ToString() + FTCircuit.PadInteger(match.Groups[2].ToString()) + match.Groups[3]?.ToString();
                     }
                     catch
                     {

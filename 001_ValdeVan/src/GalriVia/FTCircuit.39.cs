@@ -31,7 +31,7 @@ namespace GalriVia
         /// <summary>Adds the point (x, y) of component c to the snap targets.</summary>
         private static void AddSnapPoint(FTComponent c, double x, double y, Dictionary<int, bool> snapX, Dictionary<int, bool> snapY, Dictionary<PointD, bool> static_comp_points)
         {
-            _f2fad_(snapX, snapY, static_comp_points, ToCircuitPoint(c, x, y, 0.0));
+            AddSnapTargetPoint(snapX, snapY, static_comp_points, ToCircuitPoint(c, x, y, 0.0));
         }
 
         private static void _f2f98_(FTComponent c, double x, double y, Dictionary<int, bool> snapX, Dictionary<int, bool> snapY, Dictionary<PointD, bool> static_comp_points)
@@ -61,7 +61,7 @@ namespace GalriVia
         /// found so far when it is smaller. on_good_point is set when p already lies on the grid.
         /// A grid step of 0 or less offers nothing.
         /// </summary>
-        private static void _f2f94_(PointD p, double grid_step, ref double ari, ref double ari2, ref double grid_system, ref double grid_system_y, ref bool on_good_point)
+        private static void OfferGridPoint(PointD p, double grid_step, ref double ari, ref double ari2, ref double grid_system, ref double grid_system_y, ref bool on_good_point)
         {
             if (grid_step <= 0)
                 return;
@@ -85,14 +85,14 @@ namespace GalriVia
         /// Offers the point (x, y) of a moving component c, moved by the current offset, both to the
         /// target keys garr/garry (in their shifted frame) and to the grid.
         /// </summary>
-        private static void _f2f96_(FTComponent c, double x, double y, double offset_x, double offset_y, double grid_step, ArrayList garr, ArrayList garry, ref double grid_system, ref double grid_system_y, ref double ari, ref double ari2)
+        private static void OfferMovingPoint(FTComponent c, double x, double y, double offset_x, double offset_y, double grid_step, ArrayList garr, ArrayList garry, ref double grid_system, ref double grid_system_y, ref double ari, ref double ari2)
         {
             PointD p = ToCircuitPoint(c, x, y, 0.0);
             p.Offset(offset_x, offset_y);
-            _f2faf_(ref grid_system, ref ari, garr, (int)((p.X - 5) * 10000));
-            _f2faf_(ref grid_system_y, ref ari2, garry, (int)((p.Y - 5) * 10000));
+            FindNearestPosition(ref grid_system, ref ari, garr, (int)((p.X - 5) * 10000));
+            FindNearestPosition(ref grid_system_y, ref ari2, garry, (int)((p.Y - 5) * 10000));
             bool on_grid = false;
-            _f2f94_(p, grid_step, ref ari, ref ari2, ref grid_system, ref grid_system_y, ref on_grid);
+            OfferGridPoint(p, grid_step, ref ari, ref ari2, ref grid_system, ref grid_system_y, ref on_grid);
         }
     }
 }

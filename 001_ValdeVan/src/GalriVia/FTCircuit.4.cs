@@ -19,7 +19,7 @@ public partial class FTCircuit
   /// Returns the inherited tree node only when inheriting is enabled. Without a project, a tree or
   /// a node for this circuit, the result is null.
   /// </summary>
-  public FTTreeNode _f2ef9_(FTProject prj)
+  public FTTreeNode GetInheritedTreeNode(FTProject prj)
   {
     if(!_f2dcf_) { return null; }
     if(prj == null || prj._f4377_ == null) { return null; }
@@ -604,7 +604,7 @@ public partial class FTCircuit
   /// Moves an undo level to disk. The file names and unit are stored, and the in-memory components
   /// and project are dropped so they can be reloaded on demand.
   /// </summary>
-  public void _f2f22_(int level, string circuit_file, string project_file, double basic_unit)
+  public void MoveUndoLevelToDisk(int level, string circuit_file, string project_file, double basic_unit)
   {
     if(_f2f19_ != null && _f107e_ > level)
     {
@@ -693,7 +693,7 @@ public partial class FTCircuit
   /// Detaches operand texts whose parent attribute has an empty value. Both links and the operand
   /// are cleared, and the search stops after the first match per component.
   /// </summary>
-  public static bool _f2f26_(ComponentList<FTComponent> components)
+  public static bool DetachEmptyOperandTexts(ComponentList<FTComponent> components)
   {
     bool changed = false;
     foreach(var comp in components)
@@ -728,7 +728,7 @@ public partial class FTCircuit
   /// A component is removed only when it is ungrouped, has a text box, has no visible owner, no
   /// connections and no part count, and is neither a table nor a terminal strip.
   /// </summary>
-  public void _f2f27_()
+  public void RemoveOrphanTexts()
   {
     // deleting unused labels
     try

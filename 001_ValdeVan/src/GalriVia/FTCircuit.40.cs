@@ -37,7 +37,7 @@ namespace GalriVia
         /// <summary>When set, parts-list rows also rewrite the first column with a matching id by a linear scan.</summary>
         public static bool _f2da7_;
 
-        /// <summary>Closure parts (blind plug, coupling, silencer, ...) built once by _f32d2_ to recognise port closures.</summary>
+        /// <summary>Closure parts (blind plug, coupling, silencer, ...) built once by MarkPortClosures to recognise port closures.</summary>
         private static FTComponent _f32cb_, _f32cc_, _f32cd_, _f32ce_, _f32cf_, _f32d0_, _f32d1_;
 
         // FTCircuit.9.cs declares these in this order: PushUndo, DeselectComps, ResetAllCompPositions,

@@ -27,7 +27,7 @@ namespace GalriVia
 
         public static bool IsComponentAllowedInSelectionResult(FTObject obj, _f2dca_ type, bool SelectionActiverLayerOnly, int active_layer)
         {
-            return _f2ddf_(obj, type, SelectionActiverLayerOnly, active_layer);
+            return PassesSelectionFilter(obj, type, SelectionActiverLayerOnly, active_layer);
         }
 
         /// <summary>Drops the cached drawing data of every component (FTCircuit.3.cs RefreshComponents).</summary>
@@ -43,7 +43,7 @@ namespace GalriVia
         // FTCircuit.26.cs and FTCircuit.28.cs declare these in id order (label_prefix _f3260_,
         // PreGraph _f3261_, intersects _f3263_; RemoveOuterConnectors _f32be_, SetLabelDesignations
         // _f32bf_, HidePlanningAttributes _f32c1_, ClearHiddenTraceReferences _f32c2_ (the one with
-        // the knowledge base), RemoveInvisibleObjects _f32c3_, ConvertToXmlCircuit _f32c4_ (its
+        // the knowledge base), RemoveInvisibleObjects _f32c3_, ConvertToXmlCircuit BuildExportTable (its
         // 9-argument overload is in FTCircuit.29.cs)).
         private static string _f3260_(FTCircuit ref_circ, FTProject prj, FTComponent c, FTCircuit c_circ, string label) { return label_prefix(ref_circ, prj, c, c_circ, label); }
         // 004's MainFrame.9 runs _f328b_(comps, out changed, worker) right after _f3261_ (PreGraph); FTCircuit.26's
@@ -56,7 +56,7 @@ namespace GalriVia
         public static ComponentList<FTComponent> _f32c1_(ComponentList<FTComponent> comps, System.ComponentModel.BackgroundWorker worker) { return HidePlanningAttributes(comps, worker); }
         public static ComponentList<FTComponent> _f32c2_(ComponentList<FTComponent> comps, FTKB kb, System.ComponentModel.BackgroundWorker worker) { return ClearHiddenTraceReferences(comps, kb, worker); }
         public static ComponentList<FTComponent> _f32c3_(ComponentList<FTComponent> comps, System.ComponentModel.BackgroundWorker worker) { return RemoveInvisibleObjects(comps, worker); }
-        public static ExportTableData _f32c4_(ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj, DrawingLayer[] Layers, bool layer_option, System.ComponentModel.BackgroundWorker worker) { return ConvertToXmlCircuit(comps, ref_circ, prj, Layers, layer_option, worker); }
+        public static ExportTableData BuildExportTable(ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj, DrawingLayer[] Layers, bool layer_option, System.ComponentModel.BackgroundWorker worker) { return ConvertToXmlCircuit(comps, ref_circ, prj, Layers, layer_option, worker); }
 
         // FTCircuit.2.cs and FTCircuit.33.cs, matched by argument lists and use: accessory part
         // numbers (ExtendedPartNumberMapping), extra table pages, main ids (FTTreeNode._f2e06_ is the

@@ -57,7 +57,7 @@ namespace GalriVia
         // terminal positions in their strips, terminal connections (cross references of terminals), the parent and the
         // object references of detailed designations, the resolution of linked texts, the connection test, the
         // translation of linked texts and the removal of the separators.
-        private static void UpdateTerminalPotentials(FTComponent[] terminals, FTCircuit circ, FTProject prj, BackgroundWorker worker) { _f3042_(terminals, circ, prj, worker); }
+        private static void UpdateTerminalPotentials(FTComponent[] terminals, FTCircuit circ, FTProject prj, BackgroundWorker worker) { UpdateTerminalStripPositions(terminals, circ, prj, worker); }
 
         private static void UpdateTerminalConnections(ComponentList<FTComponent> comps, FTCircuit circ, FTProject prj, Hashtable object_table, FTObject.ReferenceDictionary references, PageDivisionData divider, FTComponent[] pot_tri_cons, ref bool changed, BackgroundWorker worker)
         {

@@ -10,7 +10,7 @@ namespace GalriVia
         public ref PageSettings paper => ref _f26b1_;
 
         /// <summary>The obstacle rectangles a connector's line is routed around (as FTConnector's drop does).</summary>
-        public List<RectangleD> GetConnectorNearestConnectors(FTConnector con, bool a, bool b, long group_id) { return _f32ee_(con, a, b, group_id); }
+        public List<RectangleD> GetConnectorNearestConnectors(FTConnector con, bool a, bool b, long group_id) { return CollectRoutingObstacles(con, a, b, group_id); }
 
         /// <summary>Adds the page's attribute names, values and comments to the attribute text buffers (SharedResources).</summary>
         public void _f3326_() { ProcessUserAttributes(); }
@@ -117,8 +117,8 @@ namespace GalriVia
         public long GetCircuitID(int level) { return _f3004_(level); }
         public int IndexForCircuitID(long timestamp) { return _f3007_(timestamp); }
         public int RedoIndexForCircuitID(long timestamp) { return _f3008_(timestamp); }
-        public int UndoActionAt(int new_level, string history_path, ref FTProject project, out bool sec_selection_state, out bool undo_flag) { return _f1ced_(new_level, history_path, ref project, out sec_selection_state, out undo_flag); }
-        public int RedoActionAt(int new_level, string history_path, ref FTProject project, out bool sec_selection_state, out bool redo_flag) { return _f1cee_(new_level, history_path, ref project, out sec_selection_state, out redo_flag); }
+        public int UndoActionAt(int new_level, string history_path, ref FTProject project, out bool sec_selection_state, out bool undo_flag) { return UndoToLevel(new_level, history_path, ref project, out sec_selection_state, out undo_flag); }
+        public int RedoActionAt(int new_level, string history_path, ref FTProject project, out bool sec_selection_state, out bool redo_flag) { return RedoToLevel(new_level, history_path, ref project, out sec_selection_state, out redo_flag); }
         public int CircuitCount { get { return _f2f1d_; } }
         public long LinkedFromCircuitID { get { return _f3006_; } }
         // The page's modified flag.

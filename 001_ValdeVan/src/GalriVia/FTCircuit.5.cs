@@ -778,7 +778,7 @@ namespace GalriVia
 						}
 						Components.Add(comp);
 					}
-					_f2f26_(Components);
+					DetachEmptyOperandTexts(Components);
 				}
 				// Paper size is recalculated from the new frame only when _f34b5_ is set.
 				if(_f26b1_._f34b5_) {

@@ -237,12 +237,12 @@ namespace GalriVia
                                 {
                                     var pt = path_points[n];
                                     if ((snap_mode & _f2dc9_.EndPoint) != 0)
-                                        _f2fad_(ggx2_1, ggy_1, points_used_comp, pt);
+                                        AddSnapTargetPoint(ggx2_1, ggy_1, points_used_comp, pt);
                                     if ((snap_mode & _f2dc9_.MidPoint) != 0)
                                         if (n < path_points.Count - 1)
                                         {
                                             var pt_next = path_points[n + 1];
-                                            _f2fad_(ggx2_1, ggy_1, points_used_comp, new PointD((pt.X + pt_next.X) / 2, (pt.Y + pt_next.Y) / 2));
+                                            AddSnapTargetPoint(ggx2_1, ggy_1, points_used_comp, new PointD((pt.X + pt_next.X) / 2, (pt.Y + pt_next.Y) / 2));
                                         }
                                     if ((snap_mode & _f2dc9_.Intersection) != 0)
                                     {
@@ -262,7 +262,7 @@ namespace GalriVia
                                                 if (line_a.IntersectsWith(line2))
                                                 {
                                                     var ins = FTMath._f391d_(line_a, line2);
-                                                    _f2fad_(ggx2_1, ggy_1, points_used_comp, new PointD(ins));
+                                                    AddSnapTargetPoint(ggx2_1, ggy_1, points_used_comp, new PointD(ins));
                                                 }
                                             }
                                         }
@@ -290,7 +290,7 @@ namespace GalriVia
 
                     var min_dxg = default(double);
                     var min_dxg2 = default(double);
-                    // Keys are sorted once so that _f2faf_ can binary-search them for every moving
+                    // Keys are sorted once so that FindNearestPosition can binary-search them for every moving
                     // point.
                     var garr = new ArrayList(ggx2_1.Keys);
                     var garry = new ArrayList(ggy_1.Keys);
@@ -311,16 +311,16 @@ namespace GalriVia
                             var spojr3 = (int)(pt.Y * 10000);
                             // X and Y are searched independently, so a drag can snap on one axis
                             // only.
-                            _f2faf_(ref grid_system, ref ari, garr, spojr2);
-                            _f2faf_(ref grid_system_y, ref ari2, garry, spojr3);
+                            FindNearestPosition(ref grid_system, ref ari, garr, spojr2);
+                            FindNearestPosition(ref grid_system_y, ref ari2, garry, spojr3);
 
                             if ((snap_mode & _f2dc9_.Grid) == _f2dc9_.Grid)
                             {
                                 var pt_center = new PointD(pt.X + connector.GraphProps.extent.Width / 2, pt.Y + connector.GraphProps.extent.Height / 2);
                                 // In grid mode, the center of each connector's extent is also
-                                // offered to _f2f94_. That step may update the same best distances
+                                // offered to OfferGridPoint. That step may update the same best distances
                                 // and set on_good_point.
-                                _f2f94_(pt_center, grid_step, ref ari, ref ari2, ref grid_system, ref grid_system_y, ref on_good_point);
+                                OfferGridPoint(pt_center, grid_step, ref ari, ref ari2, ref grid_system, ref grid_system_y, ref on_good_point);
                             }
                         }
                         // Only ungrouped components contribute their own corners and end points to
@@ -333,10 +333,10 @@ namespace GalriVia
                                     var wi = component.GraphProps._f3604_.Width / 2;
                                     var he = component.GraphProps._f3604_.Height / 2;
 
-                                    _f2f96_(component, -wi, -he, offset_x, offset_y, grid_step, garr, garry, ref grid_system, ref grid_system_y, ref ari, ref ari2);
-                                    _f2f96_(component, wi, -he, offset_x, offset_y, grid_step, garr, garry, ref grid_system, ref grid_system_y, ref ari, ref ari2);
-                                    _f2f96_(component, -wi, he, offset_x, offset_y, grid_step, garr, garry, ref grid_system, ref grid_system_y, ref ari, ref ari2);
-                                    _f2f96_(component, wi, he, offset_x, offset_y, grid_step, garr, garry, ref grid_system, ref grid_system_y, ref ari, ref ari2);
+                                    OfferMovingPoint(component, -wi, -he, offset_x, offset_y, grid_step, garr, garry, ref grid_system, ref grid_system_y, ref ari, ref ari2);
+                                    OfferMovingPoint(component, wi, -he, offset_x, offset_y, grid_step, garr, garry, ref grid_system, ref grid_system_y, ref ari, ref ari2);
+                                    OfferMovingPoint(component, -wi, he, offset_x, offset_y, grid_step, garr, garry, ref grid_system, ref grid_system_y, ref ari, ref ari2);
+                                    OfferMovingPoint(component, wi, he, offset_x, offset_y, grid_step, garr, garry, ref grid_system, ref grid_system_y, ref ari, ref ari2);
                                 }
                                 else
                                 {
@@ -345,40 +345,40 @@ namespace GalriVia
                                         if (component._f3590_)
                                         {
                                             var line = component.GraphProps.Layers[0]._f37e1_[0];
-                                            _f2f96_(component, line.x1, line.y1, offset_x, offset_y, grid_step, garr, garry, ref grid_system, ref grid_system_y, ref ari, ref ari2);
-                                            _f2f96_(component, line.x2, line.y2, offset_x, offset_y, grid_step, garr, garry, ref grid_system, ref grid_system_y, ref ari, ref ari2);
+                                            OfferMovingPoint(component, line.x1, line.y1, offset_x, offset_y, grid_step, garr, garry, ref grid_system, ref grid_system_y, ref ari, ref ari2);
+                                            OfferMovingPoint(component, line.x2, line.y2, offset_x, offset_y, grid_step, garr, garry, ref grid_system, ref grid_system_y, ref ari, ref ari2);
                                         }
                                         if (component._f358f_ == FTObject.ObjectType._e16c_ && component.GraphProps.Layers[0].get_prim_count > 1)//2 point arc
                                         {
                                             var line = component.GraphProps.Layers[0]._f37e1_[0];
-                                            _f2f96_(component, line.x1, line.y1, offset_x, offset_y, grid_step, garr, garry, ref grid_system, ref grid_system_y, ref ari, ref ari2);
+                                            OfferMovingPoint(component, line.x1, line.y1, offset_x, offset_y, grid_step, garr, garry, ref grid_system, ref grid_system_y, ref ari, ref ari2);
                                             var line2 = component.GraphProps.Layers[0]._f37e1_[1];
-                                            _f2f96_(component, line2.x1, line2.y1, offset_x, offset_y, grid_step, garr, garry, ref grid_system, ref grid_system_y, ref ari, ref ari2);
+                                            OfferMovingPoint(component, line2.x1, line2.y1, offset_x, offset_y, grid_step, garr, garry, ref grid_system, ref grid_system_y, ref ari, ref ari2);
                                         }
                                         if (component._f358f_ == FTObject.ObjectType._e167_ || component._f358f_ == FTObject.ObjectType.Bitmap)//rectangle or image
                                         {
                                             var line = component.GraphProps.Layers[0]._f37e1_[0];
-                                            _f2f96_(component, line.x1, line.y1, offset_x, offset_y, grid_step, garr, garry, ref grid_system, ref grid_system_y, ref ari, ref ari2);
-                                            _f2f96_(component, line.x2, line.y2, offset_x, offset_y, grid_step, garr, garry, ref grid_system, ref grid_system_y, ref ari, ref ari2);
-                                            _f2f96_(component, line.x1, line.y2, offset_x, offset_y, grid_step, garr, garry, ref grid_system, ref grid_system_y, ref ari, ref ari2);
-                                            _f2f96_(component, line.x2, line.y1, offset_x, offset_y, grid_step, garr, garry, ref grid_system, ref grid_system_y, ref ari, ref ari2);
+                                            OfferMovingPoint(component, line.x1, line.y1, offset_x, offset_y, grid_step, garr, garry, ref grid_system, ref grid_system_y, ref ari, ref ari2);
+                                            OfferMovingPoint(component, line.x2, line.y2, offset_x, offset_y, grid_step, garr, garry, ref grid_system, ref grid_system_y, ref ari, ref ari2);
+                                            OfferMovingPoint(component, line.x1, line.y2, offset_x, offset_y, grid_step, garr, garry, ref grid_system, ref grid_system_y, ref ari, ref ari2);
+                                            OfferMovingPoint(component, line.x2, line.y1, offset_x, offset_y, grid_step, garr, garry, ref grid_system, ref grid_system_y, ref ari, ref ari2);
                                         }
 
                                         if (component._f358f_ == FTObject.ObjectType.Text || component.GraphProps.text_box != null || component._f358f_ == FTObject.ObjectType._e16e_ || component._f358f_ == FTObject.ObjectType._e16d_)
                                         {
-                                            _f2f96_(component, -component.GraphProps.extent.Width / 2, -component.GraphProps.extent.Height / 2, offset_x, offset_y, grid_step, garr, garry, ref grid_system, ref grid_system_y, ref ari, ref ari2);
-                                            _f2f96_(component, component.GraphProps.extent.Width / 2, component.GraphProps.extent.Height / 2, offset_x, offset_y, grid_step, garr, garry, ref grid_system, ref grid_system_y, ref ari, ref ari2);
-                                            _f2f96_(component, -component.GraphProps.extent.Width / 2, component.GraphProps.extent.Height / 2, offset_x, offset_y, grid_step, garr, garry, ref grid_system, ref grid_system_y, ref ari, ref ari2);
-                                            _f2f96_(component, component.GraphProps.extent.Width / 2, -component.GraphProps.extent.Height / 2, offset_x, offset_y, grid_step, garr, garry, ref grid_system, ref grid_system_y, ref ari, ref ari2);
+                                            OfferMovingPoint(component, -component.GraphProps.extent.Width / 2, -component.GraphProps.extent.Height / 2, offset_x, offset_y, grid_step, garr, garry, ref grid_system, ref grid_system_y, ref ari, ref ari2);
+                                            OfferMovingPoint(component, component.GraphProps.extent.Width / 2, component.GraphProps.extent.Height / 2, offset_x, offset_y, grid_step, garr, garry, ref grid_system, ref grid_system_y, ref ari, ref ari2);
+                                            OfferMovingPoint(component, -component.GraphProps.extent.Width / 2, component.GraphProps.extent.Height / 2, offset_x, offset_y, grid_step, garr, garry, ref grid_system, ref grid_system_y, ref ari, ref ari2);
+                                            OfferMovingPoint(component, component.GraphProps.extent.Width / 2, -component.GraphProps.extent.Height / 2, offset_x, offset_y, grid_step, garr, garry, ref grid_system, ref grid_system_y, ref ari, ref ari2);
                                         }
                                         if (component._f358f_ == FTObject.ObjectType._e169_)//text_arc
                                         {
                                             var line = component.GraphProps.Layers[0]._f37e1_[0];
-                                            _f2f96_(component, line.x1, line.y1, offset_x, offset_y, grid_step, garr, garry, ref grid_system, ref grid_system_y, ref ari, ref ari2);
-                                            _f2f96_(component, line.x1, line.y1 + line._f36d3_, offset_x, offset_y, grid_step, garr, garry, ref grid_system, ref grid_system_y, ref ari, ref ari2);
-                                            _f2f96_(component, line.x1, line.y1 - line._f36d3_, offset_x, offset_y, grid_step, garr, garry, ref grid_system, ref grid_system_y, ref ari, ref ari2);
-                                            _f2f96_(component, line.x1 + line.r1, line.y1, offset_x, offset_y, grid_step, garr, garry, ref grid_system, ref grid_system_y, ref ari, ref ari2);
-                                            _f2f96_(component, line.x1 - line.r1, line.y1, offset_x, offset_y, grid_step, garr, garry, ref grid_system, ref grid_system_y, ref ari, ref ari2);
+                                            OfferMovingPoint(component, line.x1, line.y1, offset_x, offset_y, grid_step, garr, garry, ref grid_system, ref grid_system_y, ref ari, ref ari2);
+                                            OfferMovingPoint(component, line.x1, line.y1 + line._f36d3_, offset_x, offset_y, grid_step, garr, garry, ref grid_system, ref grid_system_y, ref ari, ref ari2);
+                                            OfferMovingPoint(component, line.x1, line.y1 - line._f36d3_, offset_x, offset_y, grid_step, garr, garry, ref grid_system, ref grid_system_y, ref ari, ref ari2);
+                                            OfferMovingPoint(component, line.x1 + line.r1, line.y1, offset_x, offset_y, grid_step, garr, garry, ref grid_system, ref grid_system_y, ref ari, ref ari2);
+                                            OfferMovingPoint(component, line.x1 - line.r1, line.y1, offset_x, offset_y, grid_step, garr, garry, ref grid_system, ref grid_system_y, ref ari, ref ari2);
                                         }
 
                                     }
@@ -508,7 +508,7 @@ namespace GalriVia
         /// The point is shifted by (-5, -5) first, because the target sets are kept in that shifted
         /// frame. The guide lines later add 5 back. A duplicate point leaves every set unchanged.
         /// </summary>
-        private static void _f2fad_(Dictionary<int, bool> ggx2_1, Dictionary<int, bool> ggy_1, Dictionary<PointD, bool> static_comp_points, PointD point)
+        private static void AddSnapTargetPoint(Dictionary<int, bool> ggx2_1, Dictionary<int, bool> ggy_1, Dictionary<PointD, bool> static_comp_points, PointD point)
         {
 
             // PointD is used as a value here, so the shift changes only the local copy and not the
@@ -532,7 +532,7 @@ namespace GalriVia
         /// candidate, so subtracting best_delta moves v onto it. Ties between two neighbours go to
         /// the upper one. With an empty list nothing changes.
         /// </summary>
-        private static void _f2faf_(ref double min_abs, ref double best_delta, ArrayList pos, int v)
+        private static void FindNearestPosition(ref double min_abs, ref double best_delta, ArrayList pos, int v)
         {
             if (pos.Count > 2)
             {

@@ -109,10 +109,10 @@ namespace GalriVia {
         /// FluidDrawV6 feature every object passes. With it, All passes everything unless the
         /// active-layer restriction is on, and any exception also lets the object pass.
         /// </summary>
-        public static bool _f2ddf_(FTObject obj, FTCircuit._f2dca_ type, bool SelectionActiverLayerOnly, int active_layer) {
+        public static bool PassesSelectionFilter(FTObject obj, FTCircuit._f2dca_ type, bool SelectionActiverLayerOnly, int active_layer) {
             if (SharedResources._f3369_(SharedResources._f3363_.FluidDrawV6)) {
                 try {
-                    if (_f1a5a_(type, FTCircuit._f2dca_.All) && !SelectionActiverLayerOnly) {
+                    if (HasTypes(type, FTCircuit._f2dca_.All) && !SelectionActiverLayerOnly) {
                         return true;
                     }
                     if (obj is FTComponent) {
@@ -131,40 +131,40 @@ namespace GalriVia {
                         // Order matters: the main-component test runs before the sub-component
                         // test, so an object that meets both is classed by the first match.
                         if ((comp._f358f_ == FTObject.ObjectType.Component || comp._f358f_ == FTObject.ObjectType._e164_ || comp._f127b_) && comp._f35ab_ && comp._f39c4_ == null) {
-                            return _f1a5a_(type, FTCircuit._f2dca_.MainComponents);
+                            return HasTypes(type, FTCircuit._f2dca_.MainComponents);
                         }
                         if (comp._f358f_ == FTObject.ObjectType._e166_ && comp._f39c4_ == null && comp._f3993_) {
-                            return _f1a5a_(type, FTCircuit._f2dca_.MainComponents);
+                            return HasTypes(type, FTCircuit._f2dca_.MainComponents);
                         }
                         if (comp._f358f_ == FTObject.ObjectType.Component && !comp._f3997_ && comp._f35ad_) {
-                            return _f1a5a_(type, FTCircuit._f2dca_.SubComponents);
+                            return HasTypes(type, FTCircuit._f2dca_.SubComponents);
                         }
                         if (comp._f358f_ == FTObject.ObjectType._e165_) {
-                            return _f1a5a_(type, FTCircuit._f2dca_.Terminals);
+                            return HasTypes(type, FTCircuit._f2dca_.Terminals);
                         }
                         if (comp._f358f_ == FTObject.ObjectType._e16a_) {
-                            return _f1a5a_(type, FTCircuit._f2dca_.CADLines);
+                            return HasTypes(type, FTCircuit._f2dca_.CADLines);
                         }
                         if (comp._f358f_ == FTObject.ObjectType._e167_) {
-                            return _f1a5a_(type, FTCircuit._f2dca_.CADRectangles);
+                            return HasTypes(type, FTCircuit._f2dca_.CADRectangles);
                         }
                         if (comp._f358f_ == FTObject.ObjectType._e169_) {
-                            return _f1a5a_(type, FTCircuit._f2dca_.CADEllipses);
+                            return HasTypes(type, FTCircuit._f2dca_.CADEllipses);
                         }
                         if (comp._f358f_ == FTObject.ObjectType.Bitmap) {
-                            return _f1a5a_(type, FTCircuit._f2dca_.Bitmaps);
+                            return HasTypes(type, FTCircuit._f2dca_.Bitmaps);
                         }
                         if (comp._f358f_ == FTObject.ObjectType._e168_) {
-                            return _f1a5a_(type, FTCircuit._f2dca_.CADPolylines);
+                            return HasTypes(type, FTCircuit._f2dca_.CADPolylines);
                         }
                         if (comp._f358f_ == FTObject.ObjectType._e16c_) {
-                            return _f1a5a_(type, FTCircuit._f2dca_._e16c_);
+                            return HasTypes(type, FTCircuit._f2dca_._e16c_);
                         }
                         if (comp._f358f_ == FTObject.ObjectType.Cable) {
-                            return _f1a5a_(type, FTCircuit._f2dca_.Cables);
+                            return HasTypes(type, FTCircuit._f2dca_.Cables);
                         }
                         if (comp._f358f_ == FTObject.ObjectType.Text && comp._f39c4_ == null) {
-                            return _f1a5a_(type, FTCircuit._f2dca_.TextBoxes);
+                            return HasTypes(type, FTCircuit._f2dca_.TextBoxes);
                         }
                         // A text object attached to an owner is classed by its single text line. A
                         // line ending in the designation or other-designation suffix counts as a
@@ -176,22 +176,22 @@ namespace GalriVia {
                             bool is_cable_designation = comp._f39c4_ is FTComponent && comp.GraphProps.text_box._f3681_[0].EndsWith(FTConst._f4003_);
                             bool is_other_designation = comp._f39c4_ is FTComponent && comp.GraphProps.text_box._f3681_[0].EndsWith(FTConst._f4005_);
                             if (is_designation | is_other_designation) {
-                                return _f1a5a_(type, FTCircuit._f2dca_.ComponentDesignations);
+                                return HasTypes(type, FTCircuit._f2dca_.ComponentDesignations);
                             }
                             if (is_cable_designation) {
-                                return _f1a5a_(type, FTCircuit._f2dca_.CableDesignations);
+                                return HasTypes(type, FTCircuit._f2dca_.CableDesignations);
                             }
                             // Connector and line owners are checked only after the component
                             // suffixes; the suffix flags are always false for them because they
                             // require a component owner.
                             if (comp._f39c4_ is FTConnector) {
-                                return _f1a5a_(type, FTCircuit._f2dca_.ConnectorDesignations);
+                                return HasTypes(type, FTCircuit._f2dca_.ConnectorDesignations);
                             }
                             if (comp._f39c4_ is FTLine) {
-                                return _f1a5a_(type, FTCircuit._f2dca_.LineDesignations);
+                                return HasTypes(type, FTCircuit._f2dca_.LineDesignations);
                             }
                             if ((comp._f39c4_ is FTComponent) && !is_designation && !is_cable_designation && !is_other_designation) {
-                                return _f1a5a_(type, FTCircuit._f2dca_.AttributeLinks);
+                                return HasTypes(type, FTCircuit._f2dca_.AttributeLinks);
                             }
                         }
                     }
@@ -212,7 +212,7 @@ namespace GalriVia {
                         if (!(conn.component._f358f_ == FTObject.ObjectType.Component)) {
                             return false;
                         }
-                        if (_f1a5a_(type, FTCircuit._f2dca_.Connectors)) {
+                        if (HasTypes(type, FTCircuit._f2dca_.Connectors)) {
                             return true;
                         }
                     }
@@ -221,14 +221,14 @@ namespace GalriVia {
                         if (SelectionActiverLayerOnly && active_layer != line.GraphProps.layer) {
                             return false;
                         }
-                        if (_f1a5a_(type, FTCircuit._f2dca_.ConnectionLines)) {
+                        if (HasTypes(type, FTCircuit._f2dca_.ConnectionLines)) {
                             return true;
                         }
                     }
                     // Tables and objects of type _e16d_ fall through here whether or not they
                     // matched an earlier type branch.
                     if (obj._f358f_ == FTObject.ObjectType.Table || obj._f358f_ == FTObject.ObjectType._e16d_) {
-                        if (_f1a5a_(type, FTCircuit._f2dca_.TablesAndReports)) {
+                        if (HasTypes(type, FTCircuit._f2dca_.TablesAndReports)) {
                             return true;
                         }
                     }
@@ -243,7 +243,7 @@ namespace GalriVia {
         /// True only when every bit of types is set in flags, so a multi-bit types value needs all
         /// of its bits. For example, flags Terminals|Cables with types Cables gives true.
         /// </summary>
-        public static bool _f1a5a_(FTCircuit._f2dca_ flags, FTCircuit._f2dca_ types) {
+        public static bool HasTypes(FTCircuit._f2dca_ flags, FTCircuit._f2dca_ types) {
             return (flags & types) == types;
         }
 
@@ -292,7 +292,7 @@ namespace GalriVia {
         /// of kind term_type. Returns true only when handle_undo is set and a change was made;
         /// every exception is swallowed and leaves changed as it was.
         /// </summary>
-        public bool _f2de7_(FTConnector._f3a9b_ term_type, FTProject prj, FTConnector con, bool handle_undo) {
+        public bool SwapEndFitting(FTConnector._f3a9b_ term_type, FTProject prj, FTConnector con, bool handle_undo) {
             bool changed = false;
             try {
                 if (con.component == null || con.component._f358f_ != FTObject.ObjectType.Component) {
@@ -306,7 +306,7 @@ namespace GalriVia {
                     }
                 }
                 if (con._f28db_ == FTObject.SymbolType.Pneumatic || con._f28db_ == FTObject.SymbolType.Hydraulic) {
-                    FTComponent new_comp = _f32e8_(1, term_type, con._f28db_, _fecf_, false);
+                    FTComponent new_comp = CreateTerminator(1, term_type, con._f28db_, _fecf_, false);
                     con._f3aa7_(new_comp, Components, _f2fd5_(prj), null, null);
                     // The position and the old fitting are read before anything is deleted, so
                     // that the new fitting can go back in the same place.
@@ -378,9 +378,9 @@ namespace GalriVia {
                                 con._f3a9c_ = FTConnector._f3a9b_.None;
                                 con._f3a95_(_fecf_, false);
                             } else if (term_type != FTConnector._f3a9b_.None) {
-                                // _f32d2_ runs on the components before the position is adjusted
+                                // MarkPortClosures runs on the components before the position is adjusted
                                 // and the fitting is placed.
-                                FTCircuit._f32d2_(Components, _fecf_, null);
+                                FTCircuit.MarkPortClosures(Components, _fecf_, null);
                                 pos = con._f3a90_(pos);
                                 con._f3ab2_(Components, new_comp, pos);
                                 if (con.component.GroupParent != null) {
@@ -404,7 +404,7 @@ namespace GalriVia {
         /// designation, unless that setting has _f2dd4_ set. Returns false if no such setting
         /// exists or anything throws.
         /// </summary>
-        public bool _f2de8_(FTComponent comp, FTProject prj) {
+        public bool CreateDesignationLabel(FTComponent comp, FTProject prj) {
             try {
                 foreach (var property in FindCircuitAutoAttributeDisplay(prj)) {
                     if (property._f2e_ == FTConst._f3ff6_ && !property._f2dd4_) {
@@ -414,14 +414,14 @@ namespace GalriVia {
                         // Overload resolution picks the string-name overload here, so the null
                         // name together with own_attribute true looks up _f34ec_(null) on
                         // attrib_comp.
-                        return _f2de9_(comp, null, true, false, false, attrib_comp, false, property._f2dd3_, property.pos, null) != null;
+                        return ShowAttributeLabel(comp, null, true, false, false, attrib_comp, false, property._f2dd3_, property.pos, null) != null;
                     }
                 }
             } catch {
             }
             return false;
         }
-        public FTComponent _f2de9_(FTComponent comp, string name, bool own_attribute, bool show, bool show_only_if_not_hidden, bool remove_existing_text, bool keep_text_pos, bool suppress_questionmark, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle frame_style, DesignationPos pos, FTComponent attrib_comp) {
+        public FTComponent ShowAttributeLabel(FTComponent comp, string name, bool own_attribute, bool show, bool show_only_if_not_hidden, bool remove_existing_text, bool keep_text_pos, bool suppress_questionmark, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle frame_style, DesignationPos pos, FTComponent attrib_comp) {
             try {
                 // attrib_comp is dereferenced here even when own_attribute is false, so a null
                 // attrib_comp ends in the catch and returns null.
@@ -429,17 +429,17 @@ namespace GalriVia {
                 // A missing attribute still goes ahead when the name is the designation constant,
                 // because a null attribute stands for the designation label.
                 if (attrib != null || name == FTConst._f3ff6_) {
-                    return _f2de9_(comp, attrib, show, show_only_if_not_hidden, remove_existing_text, keep_text_pos, suppress_questionmark, frame_style, pos, attrib_comp);
+                    return ShowAttributeLabel(comp, attrib, show, show_only_if_not_hidden, remove_existing_text, keep_text_pos, suppress_questionmark, frame_style, pos, attrib_comp);
                 }
             } catch {
             }
             return null;
         }
-        public FTComponent _f2de9_(FTLine line, string name, bool own_attribute, bool show, bool show_only_if_not_hidden, bool remove_existing_text, bool keep_text_pos, bool suppress_questionmark, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle frame_style) {
+        public FTComponent ShowAttributeLabel(FTLine line, string name, bool own_attribute, bool show, bool show_only_if_not_hidden, bool remove_existing_text, bool keep_text_pos, bool suppress_questionmark, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle frame_style) {
             try {
                 FTComponent.ComponentAttribute attrib = own_attribute ? line._f34ec_(name) : line.DKI?._f3a08_(name);
                 if (attrib != null || name == FTConst._f3ff6_) {
-                    return _f2de9_(line, attrib, show, show_only_if_not_hidden, remove_existing_text, keep_text_pos, suppress_questionmark, frame_style, DesignationPos.N, null);
+                    return ShowAttributeLabel(line, attrib, show, show_only_if_not_hidden, remove_existing_text, keep_text_pos, suppress_questionmark, frame_style, DesignationPos.N, null);
                 }
             } catch {
             }
@@ -449,7 +449,7 @@ namespace GalriVia {
         /// Shows, hides or creates the text label for one attribute of obj, or for its designation
         /// when attrib is null. Returns the label, or null when there is nothing to show.
         /// </summary>
-        public FTComponent _f2de9_(FTObject obj, FTComponent.ComponentAttribute attrib, bool show, bool show_only_if_not_hidden, bool remove_existing_text, bool keep_text_pos, bool suppress_questionmark, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle frame_style, DesignationPos pos, FTComponent attrib_comp = null) {
+        public FTComponent ShowAttributeLabel(FTObject obj, FTComponent.ComponentAttribute attrib, bool show, bool show_only_if_not_hidden, bool remove_existing_text, bool keep_text_pos, bool suppress_questionmark, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle frame_style, DesignationPos pos, FTComponent attrib_comp = null) {
             try {
                 string attrib_name = attrib != null ? attrib.name : FTConst._f3ff6_;
                 string descr = "";
@@ -565,7 +565,7 @@ namespace GalriVia {
                             anchor_x = FTComponent.ComponentGraphics._f3623_.Right;
                             anchor_y = FTComponent.ComponentGraphics._f3624_.Center;
                             if (o_comp._f358f_ == FTObject.ObjectType.Cable) {
-                                _f2deb_(o_comp, text_comp);
+                                UpdateCableDesignationLabel(o_comp, text_comp);
                             } else if (attrib_name == FTConst._f3ff6_) {
                                 string designation_text = "?";
                                 text_comp.GraphProps.origin = o_comp._f353c_(_f132f_, null, out anchor_x, out anchor_y, ref designation_text, true, _fecf_);
@@ -666,7 +666,7 @@ namespace GalriVia {
         /// reset before _f39a6_ is applied, so the label is placed from the cable's unrotated
         /// center and then takes on the cable's transform.
         /// </summary>
-        public FTComponent _f2deb_(FTComponent cable_symbol, FTComponent old_text_comp = null) {
+        public FTComponent UpdateCableDesignationLabel(FTComponent cable_symbol, FTComponent old_text_comp = null) {
             try {
                 FTCircuit circuit_0 = this;
                 FTComponent.ComponentAttribute cable_attrib = cable_symbol._f34ec_(FTConst._f4003_);
@@ -711,7 +711,7 @@ namespace GalriVia {
         /// Removes from each sub-list any entry whose ID is not in comps, then prunes empty groups.
         /// A failure in the first step still lets the pruning run.
         /// </summary>
-        public static FTCircuit.ComponentList<FTComponent> _f2dec_(FTCircuit.ComponentList<FTComponent> comps) {
+        public static FTCircuit.ComponentList<FTComponent> PruneGroupLists(FTCircuit.ComponentList<FTComponent> comps) {
             try {
                 System.Collections.Generic.HashSet<long> ids = new System.Collections.Generic.HashSet<long>();
                 foreach (FTComponent comp in comps) {
@@ -749,7 +749,7 @@ namespace GalriVia {
         /// Components._f2dab_. The IDs are collected first and removed afterwards, so the connector
         /// list is not changed while it is being enumerated.
         /// </summary>
-        public void _f2dee_() {
+        public void RemoveMechanicalConnectors() {
             try {
                 List<FTConnector> all_connectors = new List<FTConnector>();
                 foreach (var comp in Components) {
@@ -772,7 +772,7 @@ namespace GalriVia {
         /// digits to the padded width; for example "007" gives number 7 and digits 3. Returns false
         /// when the value is empty or matches none of the three patterns.
         /// </summary>
-        public bool _f2df0_(FTProject prj, out int number, out string prefix, out string postfix, out int digits) {
+        public bool SplitSheetNumber(FTProject prj, out int number, out string prefix, out string postfix, out int digits) {
             var circuit_0 = this;
             number = 1;
             prefix = "";
@@ -840,7 +840,7 @@ namespace GalriVia {
         /// unless they are allowed, and then sets the extension. If descr is null, the catch
         /// returns it unchanged.
         /// </summary>
-        public static string _f2df1_(string descr, string ext, bool accept_blanks) {
+        public static string MakeFileName(string descr, string ext, bool accept_blanks) {
             try {
                 foreach (char chr in System.IO.Path.GetInvalidFileNameChars()) {
                     descr = descr.Replace(chr, '_');
@@ -855,14 +855,14 @@ namespace GalriVia {
         }
         public static string _f2df2_(string descr) {
             try {
-                descr = FTCircuit._f2df1_(descr, _c236_._f4039_, false);
+                descr = FTCircuit.MakeFileName(descr, _c236_._f4039_, false);
             } catch {
             }
             return descr;
         }
         public static string _f2df3_(string descr) {
             try {
-                descr = FTCircuit._f2df1_(descr, _c236_._f403d_, true);
+                descr = FTCircuit.MakeFileName(descr, _c236_._f403d_, true);
             } catch {
             }
             return descr;

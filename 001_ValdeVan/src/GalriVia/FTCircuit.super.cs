@@ -14,7 +14,7 @@ namespace GalriVia
         /// background worker asks to cancel; any other failure is swallowed, and comps comes back
         /// with whatever was added so far.
         /// </summary>
-        private static FTCircuit.ComponentList<FTComponent> _f307b_(FTCircuit.ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj,
+        private static FTCircuit.ComponentList<FTComponent> BuildCableLists(FTCircuit.ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj,
             Hashtable _f1ceb_, SharedResources._c19f_ translations, System.ComponentModel.BackgroundWorker _f31a3_)
         {
             // The outer catch keeps a failure in the gathering pass from aborting the caller.
@@ -79,7 +79,7 @@ namespace GalriVia
                         all_connectsCable.Add(comp.GraphProps.text_box.CableMap._f2e6a_, ref_circ);
                     }
                 }
-                // The IDs are copied into an array so that _f3081_ can order them without touching
+                // The IDs are copied into an array so that SortIdsByDesignation can order them without touching
                 // the dictionary.
                 long[] all_connects_IDs = new long[all_connects.Keys.Count];
                 all_connects.Keys.CopyTo(all_connects_IDs, 0);
@@ -198,10 +198,10 @@ namespace GalriVia
                             // sort in the order they were made. For example, 12 becomes
                             // "00000012".
                             int ln_num = 1;
-                            // _f3081_ decides the order of the connections. Each connection
+                            // SortIdsByDesignation decides the order of the connections. Each connection
                             // component is stored in _f1ceb_ under its ID, and its circuit under
                             // the negated ID.
-                            foreach (long connect_comp_id in _f3081_(all_connects_IDs, _f1ceb_))
+                            foreach (long connect_comp_id in SortIdsByDesignation(all_connects_IDs, _f1ceb_))
                             {
                                 FTComponent connect_comp = (FTComponent)_f1ceb_[connect_comp_id];
                                 FTCircuit connect_circ = (FTCircuit)_f1ceb_[-connect_comp_id];
@@ -830,7 +830,7 @@ namespace GalriVia
         /// it reaches a real connector. con and comp are updated in place, and are left where the
         /// walk stopped on any failure.
         /// </summary>
-        private static void _f3089_(Dictionary<string, List<FTComponent>> all_potentials, ref FTConnector con, ref FTComponent comp)
+        private static void FollowPotentialJunctions(Dictionary<string, List<FTComponent>> all_potentials, ref FTConnector con, ref FTComponent comp)
         {
             try
             {

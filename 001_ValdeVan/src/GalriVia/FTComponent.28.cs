@@ -40,7 +40,7 @@ namespace GalriVia
         public bool _f34ed_(string name_str, FTComponent text_comp) { return SetAttributeTextComponent(name_str, text_comp); }
         public bool _f3516_(string name_str) { return RemoveAttribute(name_str); }
         public bool _f39b8_ { get { return IsUserComponent; } }
-        public void _f32ca_() { UpdateBackStructure(); }
+        public void RepairGroupLinks() { UpdateBackStructure(); }
         public bool _f3981_ { get { return is_fluidic_muscle; } }
         public bool _f3984_ { get { return is_pneumatic_cylinder; } }
         public bool _f3985_ { get { return is_pneumatic_cylinder_or_3_4_position_cylinder; } }

@@ -703,7 +703,7 @@ namespace GalriVia
 						// display is used instead of a plain text box.
 						if (display._f2e_ == FTConst._f3ff6_ && !display._f2dd4_)
 						{
-							autoText = circ._f2de9_(insert_comp, display._f2e_, display._f2dd4_, true, true, false, true, false, frameStyle, display.pos, insert_comp);
+							autoText = circ.ShowAttributeLabel(insert_comp, display._f2e_, display._f2dd4_, true, true, false, true, false, frameStyle, display.pos, insert_comp);
 
 							if (SharedResources._f3369_(SharedResources._f3363_.DetailedDesignation) && circ._f2db1_)
 							{

@@ -1264,7 +1264,7 @@ namespace GalriVia
       }
       term.GroupParent = ftComponent;
       ftComponent._f3977_.Add(term);
-      ftComponent._f32ca_();
+      ftComponent.RepairGroupLinks();
     }
 
     /// <summary>
@@ -1348,7 +1348,7 @@ namespace GalriVia
         term.GroupParent = ftComponent1;
         FTComponent ftComponent2 = ftComponent1;
         ftComponent2._f3977_.Add(term);
-        ftComponent2._f32ca_();
+        ftComponent2.RepairGroupLinks();
         ftComponent2.GraphProps._f247_ = this.component.GraphProps._f247_;
         ftComponent2.GraphProps._f248_ = this.component.GraphProps._f248_;
       }
@@ -2367,7 +2367,7 @@ namespace GalriVia
               newLine._f356e_();
             // Obstacles are collected for this connector's group. Group 0 stands for no group.
             long groupId = this.component == null || this.component._f397e_ == null ? 0L : this.component._f397e_.ID;
-            obstacles = circ._f32ee_(this, true, true, groupId);
+            obstacles = circ.CollectRoutingObstacles(this, true, true, groupId);
             if (avoidObstacles)
               break;
             // Cost over 40000 means roughly 40 units or more of overlap with obstacles. The route

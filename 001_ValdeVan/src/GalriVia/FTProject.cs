@@ -241,7 +241,7 @@ namespace GalriVia
                 string prefix, suffix;
                 int digits;
                 if (circ != null) {
-                    if (circ._f2df0_(this, out nr_end, out prefix, out suffix, out digits)) {
+                    if (circ.SplitSheetNumber(this, out nr_end, out prefix, out suffix, out digits)) {
                         string circ_id = "";
                         // The number is increased until it is free, and the digit count is kept
                         // with leading zeros. Example: prefix "A", digits 3 and last number 9 give
@@ -451,7 +451,7 @@ namespace GalriVia
                         if (_f2591_ && _f1069_ != null && _f1ecd_ != null) {
                             try {
                                 related_ids = new System.Collections.Generic.List<long>();
-                                FTCircuit._f323e_(SharedResources.SymbolSpecification, circ.Components, circ, related_ids, this, references, ref_tree, ID_tbl, null);
+                                FTCircuit.RefreshPageLinks(SharedResources.SymbolSpecification, circ.Components, circ, related_ids, this, references, ref_tree, ID_tbl, null);
 
                                 // was there something to route
                                 if (related_ids.Count > 0) {
@@ -473,14 +473,14 @@ namespace GalriVia
                         {
                             // The lambda captures circ and lang_db_list. Both are declared inside
                             // the foreach loop, so each task gets its own page.
-                            var task = System.Threading.Tasks.Task.Run(() => FTCircuit._f3038_(circ.Components, circ, this, lang_db_list, trans, circ._f2efc_(this), null));
+                            var task = System.Threading.Tasks.Task.Run(() => FTCircuit.UpdatePartsLists(circ.Components, circ, this, lang_db_list, trans, circ._f2efc_(this), null));
 
                             lang_tasks.Add(task);
                         }
                         else
                         {
                             string file_name = circ._f2efc_(this);
-                            FTCircuit._f3038_(circ.Components, circ, this, lang_db_list, trans, file_name, null);
+                            FTCircuit.UpdatePartsLists(circ.Components, circ, this, lang_db_list, trans, file_name, null);
                         }
                     }
                     // All language tasks must finish before text links start, because text links
@@ -540,7 +540,7 @@ namespace GalriVia
                             }
                             foreach (FTCircuit circ in _f4377_) {
                                 bool resized;
-                                circ.Components = FTCircuit._f3051_(circ.Components, circ, this, parts, out resized, _f229d_, SharedResources._f3432_(circ, this), ID_tbl, GalriVia.Options._c1e9_.ContactImageFontSize.Value, null, flexListAdapterFactory);
+                                circ.Components = FTCircuit.RunGenerationSteps(circ.Components, circ, this, parts, out resized, _f229d_, SharedResources._f3432_(circ, this), ID_tbl, GalriVia.Options._c1e9_.ContactImageFontSize.Value, null, flexListAdapterFactory);
 
                                 if (set_progress_val != null) set_progress_val(System.Math.Min(100, 95 + (int)(temp_full_work_load * 5f / temp_work_load)));
                                 temp_full_work_load++;
@@ -604,13 +604,13 @@ namespace GalriVia
                         trans = SharedResources._f3432_(circ, prj);
 
                         bool lang_changed;
-                        circ.Components = FTCircuit._f302a_(circ.Components, circ, prj, circ_file_name, lang_db_list, trans, out lang_changed, null);
+                        circ.Components = FTCircuit.ApplyCatalogDataAndTranslations(circ.Components, circ, prj, circ_file_name, lang_db_list, trans, out lang_changed, null);
                         if (lang_changed) changed = true;
 
                         circ.Components = FTCircuit._f30e4_(circ.Components, circ, SharedResources._f405_, prj, ID_tbl, ref changed, trans, null);
                         circ.Components = FTCircuit._f3206_(circ.Components, circ, SharedResources._f405_, prj, ID_tbl, ref changed, trans, null);
 
-                        circ.Components = FTCircuit._f3209_(circ.Components, circ, prj, ref changed, null);
+                        circ.Components = FTCircuit.ResolveConnectionLineEnds(circ.Components, circ, prj, ref changed, null);
                         circ.Components = FTCircuit._f3216_(circ.Components, circ, ref changed, null);
                         circ.Components = FTCircuit._f3225_(circ.Components, circ, prj, ID_tbl, references, ref_tree, pot_tri_cons, ref changed, (System.ComponentModel.BackgroundWorker)null);
 
@@ -634,16 +634,16 @@ namespace GalriVia
                         if (changed_2) changed = true;
 
                         bool changed_3;
-                        circ.Components = FTCircuit._f30d3_(circ.Components, out changed_3, null);
+                        circ.Components = FTCircuit.AnalyseEquipotentialTriConnectors(circ.Components, out changed_3, null);
                         if (changed_3) changed = true;
 
                         bool changed_4;
                         circ.Components = FTCircuit._f30af_(circ.Components, circ, prj, pot_tri_cons, null, out changed_4);
                         if (changed_4) changed = true;
 
-                        circ.Components = FTCircuit._f32d2_(circ.Components, circ._fecf_, null);
+                        circ.Components = FTCircuit.MarkPortClosures(circ.Components, circ._fecf_, null);
 
-                        circ._f2ed7_ = FTCircuit._f32c4_(circ.Components, circ, prj, references, ref_tree, _f240d_, circ.DrawingLayers.Layers, circ.DrawingLayers._f1b44_, (System.ComponentModel.BackgroundWorker)null);
+                        circ._f2ed7_ = FTCircuit.BuildExportTable(circ.Components, circ, prj, references, ref_tree, _f240d_, circ.DrawingLayers.Layers, circ.DrawingLayers._f1b44_, (System.ComponentModel.BackgroundWorker)null);
                     }
                 }
 

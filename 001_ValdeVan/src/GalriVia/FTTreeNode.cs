@@ -345,7 +345,7 @@ namespace GalriVia
                 {
                     // The fields below are carried over explicitly after the page copy. Four
                     // settings objects are cloned so that the copy can change them independently.
-                    FTCircuit circuitCopy = circuit._f32f4_(true, _f5416_, true);
+                    FTCircuit circuitCopy = circuit.ShallowCopy(true, _f5416_, true);
                     circuitCopy.description = circuit.description;
                     circuitCopy._f2e30_ = circuit._f2e30_;
                     circuitCopy.file_name = circuit.file_name;

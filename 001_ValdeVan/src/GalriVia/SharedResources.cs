@@ -34,7 +34,7 @@ namespace GalriVia
             DetailedDesignation = 128,
             Tables = 256,
             Cables = 512,
-            _f1068_ = 1024,
+            AutoConnectComponents = 1024,
             CrossReferences = 2048,
             SwitchingElementsTable = 4096,
             Potentials = 8192,

@@ -1383,7 +1383,7 @@ namespace GalriVia
 			circuit1.Components = components;
 			// From here on, every pass resolves XML ids into runtime objects. These passes need
 			// all components loaded, so they must stay after the read loop.
-			FTCircuit._f32ca_(components);
+			FTCircuit.RepairGroupLinks(components);
 
 			try
 			{
@@ -2160,7 +2160,7 @@ namespace GalriVia
 				components.Remove(c);
 			}
 
-			if (FTCircuit._f2f26_(components))
+			if (FTCircuit.DetachEmptyOperandTexts(components))
 				circuit1._f2f49_ = true;
 
 			foreach (FTComponent c in components)

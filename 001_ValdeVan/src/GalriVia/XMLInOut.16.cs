@@ -47,7 +47,7 @@ namespace GalriVia
             {
                 return false;
             }
-            FTCircuit._f32ca_(circuit.Components);
+            FTCircuit.RepairGroupLinks(circuit.Components);
             if (worker != null && worker.CancellationPending)
             {
                 return false;

@@ -1336,7 +1336,7 @@ namespace GalriVia
 			try
 			{
 				unitScale = zoom / 4.0;
-				FTCircuit._f32ca_(circuit.Components);
+				FTCircuit.RepairGroupLinks(circuit.Components);
 				RectangleD realExtent = circuit.GetRealExtent();
 				x_min = realExtent.Left;
 				y_min = realExtent.Top;
@@ -2095,7 +2095,7 @@ namespace GalriVia
 		public bool _f3c1c_(string filename, FTCircuit circuit, double zoom, FTComponent.ComponentGraphics.LayerInfo.ExtentOptions options, long pageId, bool escapeUnicode)
 		{
 			unitScale = zoom / 4.0;
-			FTCircuit._f32ca_(circuit.Components);
+			FTCircuit.RepairGroupLinks(circuit.Components);
 			RectangleD realExtent = circuit.GetRealExtent();
 			x_min = realExtent.Left;
 			y_min = realExtent.Top;
@@ -3427,7 +3427,7 @@ namespace GalriVia
 					}
 				}
 			}
-			FTCircuit._f32ca_(components);
+			FTCircuit.RepairGroupLinks(components);
 			foreach (FTComponent item2 in components)
 			{
 				if (item2._f358f_ == FTObject.ObjectType._e166_)

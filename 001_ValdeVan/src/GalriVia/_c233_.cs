@@ -393,7 +393,7 @@ namespace GalriVia
                         long groupId = (connector.component._f397e_ == null) ? 0 : connector.component._f397e_.ID;
                         // Obstacles are fetched while the old line still exists. Rerouted pieces
                         // are added to this list so later candidates in the same loop avoid them.
-                        List<RectangleD> obstacles = circuit._f32ee_(connector, true, false, groupId);
+                        List<RectangleD> obstacles = circuit.CollectRoutingObstacles(connector, true, false, groupId);
                         FTLine oldLine = connector.line;
                         FTConnector target = connector.connection;
                         // Both ends are disconnected before rerouting. The old line object is kept
@@ -601,7 +601,7 @@ namespace GalriVia
                             continue;
                         }
                         long groupId = (connector.component._f397e_ == null) ? 0 : connector.component._f397e_.ID;
-                        List<RectangleD> obstacles = circuit._f32ee_(connector, true, false, groupId);
+                        List<RectangleD> obstacles = circuit.CollectRoutingObstacles(connector, true, false, groupId);
                         PointD[] points = new PointD[connector.line.GraphProps.point.Count];
                         for (int n = 0; n < connector.line.GraphProps.point.Count; n++)
                         {
@@ -1053,7 +1053,7 @@ namespace GalriVia
                         // The hand-built stub is still passed through the obstacle router before
                         // it is stored.
                         long looseGroupId = (loose.component._f397e_ == null) ? 0 : loose.component._f397e_.ID;
-                        List<RectangleD> looseObstacles = circuit._f32ee_(loose, true, false, looseGroupId);
+                        List<RectangleD> looseObstacles = circuit.CollectRoutingObstacles(loose, true, false, looseGroupId);
                         List<PointD> looseRoute = _f3fab_(loose.Center, junctionConnector.Center, looseObstacles, new List<PointD>(loosePoints), 0);
                         loosePoints = new PointD[looseRoute.Count];
                         for (int n = 0; n < looseRoute.Count; n++)
@@ -1392,7 +1392,7 @@ namespace GalriVia
                         owner._f34ed_(label.attrib, text);
                     }
                 }
-                FTCircuit._f32d3_(circuit.Components);
+                FTCircuit.AddClosureParts(circuit.Components);
                 FTCircuit.UpdateTextLinks(circuit, null, kb);
 
                 // The column sweep mirrors the row sweep along X: 30-wide bands, vertical wires,
@@ -1892,7 +1892,7 @@ namespace GalriVia
                             continue;
                         }
                         long groupId = (connector.component._f397e_ == null) ? 0 : connector.component._f397e_.ID;
-                        List<RectangleD> obstacles = circuit._f32ee_(connector, true, false, groupId);
+                        List<RectangleD> obstacles = circuit.CollectRoutingObstacles(connector, true, false, groupId);
                         PointD[] points = new PointD[connector.line.GraphProps.point.Count];
                         for (int n = 0; n < connector.line.GraphProps.point.Count; n++)
                         {

@@ -268,7 +268,7 @@ namespace PartsListCtrl
                                                         part_nr = ((FTComponent)l.obj).DKI.part_nr;
                                                         if (((FTComponent)l.obj).DKI._f1c96_ == null)
                                                         {
-                                                            db_val = FTCircuit._f301c_(type, part_nr, this.part_nr_mapping);
+                                                            db_val = FTCircuit.GetCatalogColumnValue(type, part_nr, this.part_nr_mapping);
                                                         }
 
                                                     }
@@ -277,7 +277,7 @@ namespace PartsListCtrl
                                                         part_nr = ((FTLine)l.obj).DKI.part_nr;
                                                         if (((FTLine)l.obj).DKI._f1c96_ == null)
                                                         {
-                                                            db_val = FTCircuit._f301c_(type, part_nr, this.part_nr_mapping);
+                                                            db_val = FTCircuit.GetCatalogColumnValue(type, part_nr, this.part_nr_mapping);
                                                         }
                                                     }
 
@@ -1563,7 +1563,7 @@ namespace PartsListCtrl
 
                     // The circuit's parts list is built anew before the refresh, so the grid shows
                     // the values just written.
-                    circ._f2ed7_ = FTCircuit._f32c4_(circ.Components, circ, prj, circ.DrawingLayers.Layers, circ.DrawingLayers._f1b44_, null);
+                    circ._f2ed7_ = FTCircuit.BuildExportTable(circ.Components, circ, prj, circ.DrawingLayers.Layers, circ.DrawingLayers._f1b44_, null);
                     refreshCallBack(circ, true);
                 }
 

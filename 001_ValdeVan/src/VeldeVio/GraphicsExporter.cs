@@ -370,9 +370,9 @@ namespace VeldeVio
                                         // Links, contact images and text links are refreshed per
                                         // page before measuring, because they change the drawn
                                         // extent.
-                                        GalriVia.FTCircuit._f3038_(circuit.Components, circuit, Project, dkiList, contactPoints, dbKey, null);
+                                        GalriVia.FTCircuit.UpdatePartsLists(circuit.Components, circuit, Project, dkiList, contactPoints, dbKey, null);
                                         bool changed;
-                                        GalriVia.FTCircuit._f3051_(circuit.Components, circuit, Project, null, out changed, dkiDbLists, contactPoints, null, Options._c1e9_.ContactImageFontSize.Value, null, new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory());
+                                        GalriVia.FTCircuit.RunGenerationSteps(circuit.Components, circuit, Project, null, out changed, dkiDbLists, contactPoints, null, Options._c1e9_.ContactImageFontSize.Value, null, new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory());
 
                                         GalriVia.FTCircuit.UpdateTextLinks(circuit, Project, circuit._f132f_);
 
@@ -868,7 +868,7 @@ namespace VeldeVio
                         SharedResources.global_drawing_cache.zoom = res;
                         if (exportParams.printGrid)
                             PrintGrid(circ, scl);
-                        circ._f2fe4_(g, _fdd4_, new SizeD(0, 0), SharedResources.global_drawing_cache.zoom, false, true, Project, getSimProps?.Invoke(circ), null);
+                        circ.DrawPage(g, _fdd4_, new SizeD(0, 0), SharedResources.global_drawing_cache.zoom, false, true, Project, getSimProps?.Invoke(circ), null);
                         if (SharedResources.global_drawing_cache != null)
                             SharedResources.global_drawing_cache.Clear(true);
                     }
@@ -921,7 +921,7 @@ namespace VeldeVio
                         SizeD offset = new SizeD(-pdf_offset_x / pdf_zoom, -pdf_offset_y / pdf_zoom);
                         if (exportParams.printGrid)
                             PrintGrid(circ, res);
-                        circ._f2fe4_(g, _fdd4_, offset, SharedResources.global_drawing_cache.zoom * pdf_zoom, false, true, Project, getSimProps?.Invoke(circ), null);
+                        circ.DrawPage(g, _fdd4_, offset, SharedResources.global_drawing_cache.zoom * pdf_zoom, false, true, Project, getSimProps?.Invoke(circ), null);
                         if (SharedResources.global_drawing_cache != null)
                             SharedResources.global_drawing_cache.Clear(true);
                     }
@@ -1030,7 +1030,7 @@ namespace VeldeVio
                                 _f2bae_(g, circ, zoom, _f2306_(circ._fecf_), gridStyle, gridOrigin, true, false, new Rectangle(0, 0, bmp.Width, bmp.Height));
                             }
 
-                            circ._f2fe4_(g, _fdd4_, new SizeD(xoff, yoff), zoom, false, false, null, getSimProps?.Invoke(circ), null);
+                            circ.DrawPage(g, _fdd4_, new SizeD(xoff, yoff), zoom, false, false, null, getSimProps?.Invoke(circ), null);
                             MemoryStream stream = new MemoryStream();
                             bmp.Save(stream, ImageFormat.Png);
                             pngStrems.Add(stream);
@@ -1050,7 +1050,7 @@ namespace VeldeVio
                             _f2bae_(g, circ, zoom, _f2306_(circ._fecf_), gridStyle, gridOrigin, true, false, new Rectangle(0, 0, bmp.Width, bmp.Height));
                         }
 
-                        circ._f2fe4_(g, _fdd4_, new SizeD(xoff, yoff), zoom, false, false, null, getSimProps?.Invoke(circ), null);
+                        circ.DrawPage(g, _fdd4_, new SizeD(xoff, yoff), zoom, false, false, null, getSimProps?.Invoke(circ), null);
                         g.Dispose();
                         g = null;
                         if (exportParams.format == "PNG" && exportParams.transparentBackground)

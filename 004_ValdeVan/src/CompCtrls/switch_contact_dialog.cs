@@ -354,10 +354,10 @@ namespace CompCtrls
                         fake_circ.Components.Add(small_comp);
 
                         bool break_contacts_replaced_by_connected_circuits; 
-                        fake_circ.Components = FTCircuit._f3051_(fake_circ.Components, circ, prj, null, out break_contacts_replaced_by_connected_circuits, null, null,
+                        fake_circ.Components = FTCircuit.RunGenerationSteps(fake_circ.Components, circ, prj, null, out break_contacts_replaced_by_connected_circuits, null, null,
                                                                 null, GalriVia.Options._c1e9_.ContactImageFontSize.Value, null, new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory());
 
-                        fake_circ._f2fe4_(g, -1, new SizeD(0, 0), 1, false, true, null);
+                        fake_circ.DrawPage(g, -1, new SizeD(0, 0), 1, false, true, null);
                     }
 
                     this.PreviewBox.Image = result_image;

@@ -420,7 +420,7 @@ namespace FluidTools
                         c1._f3977_ = t1;
                         c1.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
                         circ.Components.Add(c1);
-                        FTCircuit._f32ca_(circ.Components);
+                        FTCircuit.RepairGroupLinks(circ.Components);
                         c1._f39ac_();
                     }
                 }

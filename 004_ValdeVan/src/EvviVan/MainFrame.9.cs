@@ -967,7 +967,7 @@ public partial class MainFrame : Form
                                             if (group_parent != null) {
                                                 // New symbols were added to the group parent, so the
                                                 // group is updated once per page.
-                                                FTCircuit._f32ca_(distributed_circuit.Components);
+                                                FTCircuit.RepairGroupLinks(distributed_circuit.Components);
                                                 group_parent._f39ac_();
                                             }
                                         }

@@ -434,8 +434,8 @@ namespace FluidTools
 
                 this.ToolStripButtonDrawCable.Visible = GalriVia.SharedResources._f3369_(GalriVia.SharedResources._f3363_.Cables);
 
-                MenuItemConnectAutomatically.Visible = GalriVia.SharedResources._f3369_(GalriVia.SharedResources._f3363_._f1068_);
-                this.ToolStripButtonConnectAutomatically.Visible = GalriVia.SharedResources._f3369_(GalriVia.SharedResources._f3363_._f1068_);
+                MenuItemConnectAutomatically.Visible = GalriVia.SharedResources._f3369_(GalriVia.SharedResources._f3363_.AutoConnectComponents);
+                this.ToolStripButtonConnectAutomatically.Visible = GalriVia.SharedResources._f3369_(GalriVia.SharedResources._f3363_.AutoConnectComponents);
 
                 MenuItemManageCrossReferences.Visible = GalriVia.SharedResources._f3369_(GalriVia.SharedResources._f3363_.CrossReferences);
                 MenuItemDisplaySwitchingElementsTable.Visible = GalriVia.SharedResources._f3369_(GalriVia.SharedResources._f3363_.SwitchingElementsTable);

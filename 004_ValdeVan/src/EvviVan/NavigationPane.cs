@@ -224,7 +224,7 @@ namespace FluidTools
                                 offsetY = rect.Top - 2 / scale - (prec.Height - rect.Height * scale) / 2 / scale;
 
                                 g2.TextRenderingHint = TextRenderingHint.AntiAliasGridFit;
-                                d_1._fdac_._f2fe4_(g2, d_1._fdd4_, new SizeD(offsetX, offsetY), scale, true, true, null);
+                                d_1._fdac_.DrawPage(g2, d_1._fdd4_, new SizeD(offsetX, offsetY), scale, true, true, null);
                             }
                             else
                                 scale = 0;

@@ -205,7 +205,7 @@ namespace FluidTools
         {
             // This undoes the registration done in the constructor.
             mainFrame._f1aa3_.Remove(this);
-            circ._f2f27_();
+            circ.RemoveOrphanTexts();
             foreach (TabPage t in tabControl1.TabPages)
             {
                 if (removedTabPages.Contains(t))
@@ -1429,14 +1429,14 @@ namespace FluidTools
                                             line.Wire._f34ff_.target = item.designation;
                                             FTConnector conn = cb._ff5e_(item.id);
                                             // A connector that is not in the line's own circuit
-                                            // gets its reference built by _f323c_. The break skips
+                                            // gets its reference built by BuildCrossPageReference. The break skips
                                             // the local "O" form below.
                                             if (conn == null && prj != null)
                                             {
                                                 FTCircuit cb2;
                                                 conn = prj._ff5e_(item.id, out cb2);
                                                 line.Wire._f34ff_._f34fa_ =
-                                                    FTCircuit._f323c_(prj, conn, cb2);
+                                                    FTCircuit.BuildCrossPageReference(prj, conn, cb2);
                                                 break;
                                             }
                                             if (conn == null) break;
@@ -1476,7 +1476,7 @@ namespace FluidTools
                                                 FTCircuit cb2;
                                                 conn = prj._ff5e_(item2.id, out cb2);
                                                 line.Wire._f34fe_._f34fa_ =
-                                                    FTCircuit._f323c_(prj, conn, cb2);
+                                                    FTCircuit.BuildCrossPageReference(prj, conn, cb2);
                                                 break;
                                             }
                                             if (conn == null) break;
@@ -1574,7 +1574,7 @@ namespace FluidTools
                     }
                     // With the Cable option, the symbol is re-added to the chosen cable's list
                     // using the cableRef saved above. With Wiring, the symbol is unlinked through
-                    // _f3208_ with null.
+                    // MirrorCableAttributes with null.
                     if (radioButtonCable.Checked)
                     {
                         FTCircuit cb = circ;
@@ -1588,13 +1588,13 @@ namespace FluidTools
                                 loop._fd4a_ = componentId;
                                 loop._fd58_ = cableRef;
                                 cable_comp._e16b_.cables.Add(loop);
-                                FTCircuit._f3208_(comp, cable_comp);
+                                FTCircuit.MirrorCableAttributes(comp, cable_comp);
                             }
                         }
                     }
                     else
                     {
-                        FTCircuit._f3208_(comp, null);
+                        FTCircuit.MirrorCableAttributes(comp, null);
                     }
                 }
             }
@@ -1646,7 +1646,7 @@ namespace FluidTools
                     }
                     if (createText)
                     {
-                        FTComponent text = circ._f2deb_(comp, null);
+                        FTComponent text = circ.UpdateCableDesignationLabel(comp, null);
                         circ.Components.Add(text);
                     }
                 }

@@ -104,11 +104,11 @@ namespace FluidTools
                         FTLine line = conn.line;
                         if (line != null)
                         {
-                            // A line is passed to _f2fbf_ only when its designation already equals
+                            // A line is passed to MakeCopiedLineDesignationUnique only when its designation already equals
                             // the designation of source_line.
                             if (source_line.designation == line.designation)
                             {
-                                _fdac_._f2fbf_(line, source_line.designation, ParentWnd._f1456_(_fdac_), ParentWnd._f1aa9_._f22f8_, null);
+                                _fdac_.MakeCopiedLineDesignationUnique(line, source_line.designation, ParentWnd._f1456_(_fdac_), ParentWnd._f1aa9_._f22f8_, null);
                             }
 
                             if (df != null)
@@ -183,7 +183,7 @@ namespace FluidTools
                     if (!connector.line._f2fcb_ && !string.IsNullOrEmpty(connector.line.designation)
                         && !connector.line.designation.StartsWith("?"))
                     {
-                        _fdac_._f2fbf_(connector.line, connector.line.designation, ParentWnd._f1456_(_fdac_), ParentWnd._f1aa9_._f22f8_, null);
+                        _fdac_.MakeCopiedLineDesignationUnique(connector.line, connector.line.designation, ParentWnd._f1456_(_fdac_), ParentWnd._f1aa9_._f22f8_, null);
                     }
                 }
             }

@@ -98,7 +98,7 @@ namespace FluidTools
             try
             {
                 MainFrame._cfa_ wdata = ParentWnd._f1aa9_;
-                FTLine[] added_lines = _fdac_._f1068_(wdata._f2310_, wdata._f2311_, wdata._f2312_, wdata._f2313_,
+                FTLine[] added_lines = _fdac_.AutoConnectComponents(wdata._f2310_, wdata._f2311_, wdata._f2312_, wdata._f2313_,
                         wdata._f2597_, wdata._f2598_, wdata._f2599_, wdata._f259a_, wdata._f259b_, wdata._f259c_);
                 if (added_lines != null && added_lines.Length != 0)
                 {

@@ -226,7 +226,7 @@ namespace FluidTools
 
                         // T1 is created fresh on every setup and is never shown in the selector.
                         // It only stands in for T0w when applying.
-                        T1 = GalriVia.FTCircuit._f32e8_(1, GalriVia.FTConnector._f3a9b_._e1cf_, connector._f28db_, circ._fecf_, false);
+                        T1 = GalriVia.FTCircuit.CreateTerminator(1, GalriVia.FTConnector._f3a9b_._e1cf_, connector._f28db_, circ._fecf_, false);
                         // Sets T1 and T0w to 0.6 together in one chained assignment. On apply, the
                         // inserted clone is set back to 1 on line 641.
                         T1.GraphProps._f247_ = T0w.GraphProps._f248_ = 0.6;
@@ -244,7 +244,7 @@ namespace FluidTools
                         {
                             symbolSelector.items = new System.Collections.ArrayList();
                             symbolSelector.items.Add(new GalriVia.FTComponent(GalriVia.FTObject.ObjectType.NA));
-                            comp = GalriVia.FTCircuit._f32e8_(1, GalriVia.FTConnector._f3a9b_.BlindPlug, connector._f28db_, circ._fecf_, true);
+                            comp = GalriVia.FTCircuit.CreateTerminator(1, GalriVia.FTConnector._f3a9b_.BlindPlug, connector._f28db_, circ._fecf_, true);
 
                             symbolSelector.items.Add(comp);
                             connector._f3aa7_(comp, circ.Components, circuitFlag);
@@ -737,7 +737,7 @@ namespace FluidTools
                         }
                         else if (termConnect._f358f_ != GalriVia.FTObject.ObjectType.NA)
                         {
-                            GalriVia.FTCircuit._f32d2_(circ.Components, circ._fecf_, null);
+                            GalriVia.FTCircuit.MarkPortClosures(circ.Components, circ._fecf_, null);
                             if (TermType.ContainsKey(symbolSelector._f108c_))
                             {
                                 connector._f3a9c_ = TermType[symbolSelector._f108c_];

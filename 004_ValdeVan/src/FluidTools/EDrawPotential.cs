@@ -734,7 +734,7 @@ namespace FluidTools
                      comp.LinkAttributeText(FTConst.AttrIdentifier, text_comp);
                   }
 #else
-                  if (checkBoxDisplayID.Checked) circ._f2de9_(comp, att_des, true, false, true, true, false, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Default, GalriVia.DesignationPos.E, null);
+                  if (checkBoxDisplayID.Checked) circ.ShowAttributeLabel(comp, att_des, true, false, true, true, false, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Default, GalriVia.DesignationPos.E, null);
 #endif
                }
             } catch {}
@@ -769,7 +769,7 @@ namespace FluidTools
                   circ.Components.Add(text_comp);
                   comp.LinkAttributeText(FTConst.AttrTarget, text_comp);
 #else
-                  circ._f2de9_(comp, comp._f34ec_(FTConst.AttrTarget), true, false, true, true, false, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Default, GalriVia.DesignationPos.S, null);
+                  circ.ShowAttributeLabel(comp, comp._f34ec_(FTConst.AttrTarget), true, false, true, true, false, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Default, GalriVia.DesignationPos.S, null);
 #endif
                }
                if (checkBoxDisplayTarget.Checked) {

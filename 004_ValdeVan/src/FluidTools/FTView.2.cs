@@ -106,7 +106,7 @@ namespace FluidTools
 
 				if( _fdac_ != null)
 				{
-					_fdac_._f3302_();
+					_fdac_.TidyLooseLineEnds();
 				}
 
 
@@ -1014,11 +1014,11 @@ namespace FluidTools
 
 					this._f10a5_( theGroup);
 
-					// The group is added to the component list before _f32ca_ runs and before
+					// The group is added to the component list before RepairGroupLinks runs and before
 					// _f39ac_ works out its outer box from the members.
 					_fdac_.Components.Add( theGroup);
 
-					GalriVia.FTCircuit._f32ca_( _fdac_.Components);
+					GalriVia.FTCircuit.RepairGroupLinks( _fdac_.Components);
 
 					theGroup._f39ac_(); //update outter x,y and width,height of new group
 

@@ -974,7 +974,7 @@ namespace FluidTools
             graphics.Clear(System.Drawing.Color.White);
             double left = relExtent.Left;
             double top = relExtent.Top;
-            clip_circuit._f2fe4_(graphics, -1L, new SizeD(left, top), 1.0, false, false, null);
+            clip_circuit.DrawPage(graphics, -1L, new SizeD(left, top), 1.0, false, false, null);
           }
         }
         catch

@@ -184,7 +184,7 @@ namespace FluidTools
 
                 // These calls run whether the deletion succeeded, was backed out or found nothing
                 // to do.
-                circ._f3302_();
+                circ.TidyLooseLineEnds();
 
                 circ._f2de5_();
 

@@ -373,7 +373,7 @@ namespace FluidTools
 								GalriVia.RectangleD caprect = new GalriVia.RectangleD(connector.Center.X - 5, normExt.Top - 8, conn.Center.X - connector.Center.X - 10, normExt.Height + 16);
 
 								long compid = (conn.component._f397e_ == null) ? 0 : conn.component._f397e_.ID;
-								foreach (GalriVia.RectangleD r in newCirc._f32ee_(conn, true, false, compid))
+								foreach (GalriVia.RectangleD r in newCirc.CollectRoutingObstacles(conn, true, false, compid))
 								{
 									if (r.IntersectsWith(caprect))
 									{

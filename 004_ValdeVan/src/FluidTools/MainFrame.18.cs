@@ -140,7 +140,7 @@ namespace FluidTools
                                         foreach (var newComp in newSel)
                                         {
                                             circuit.Components.Add(newComp);
-                                            FTCircuit._f32ca_(circuit.Components);
+                                            FTCircuit.RepairGroupLinks(circuit.Components);
                                             newComp._f39ac_();
                                         }
                                     }
@@ -965,7 +965,7 @@ namespace FluidTools
 									success = true;
 
 									cir._ff61_();
-									FTCircuit._f32ca_(cir.Components);
+									FTCircuit.RepairGroupLinks(cir.Components);
 									mainmptsym._f39ac_();
 									
 									CheckCancel(100, ref dlg);

@@ -140,7 +140,7 @@ namespace FluidTools
                     if (!preview && circ.Changed)
                     {
                         UpdateTextLinks(circ, prj, _f132f_);
-                        circ._f2ed7_ = GalriVia.FTCircuit._f32c4_(circ.Components, circ, prj, circ.DrawingLayers.Layers, circ.DrawingLayers._f1b44_, null);
+                        circ._f2ed7_ = GalriVia.FTCircuit.BuildExportTable(circ.Components, circ, prj, circ.DrawingLayers.Layers, circ.DrawingLayers._f1b44_, null);
                     }
 
                     double dpi_abs_ref = 1, dpi_abs_ctrl = _f1e5e_, dpi_screen = e.Graphics.DpiX;
@@ -251,13 +251,13 @@ namespace FluidTools
                                 if (_f229d_.ContainsKey(zallevia_file))
                                     list = _f229d_[zallevia_file];
                                 mapper = GalriVia.SharedResources._f3432_(circ, prj);
-                                GalriVia.FTCircuit._f3038_(circ.Components, circ, prj, list, mapper, zallevia_file, null);
-                                GalriVia.FTCircuit._f3051_(circ.Components, circ, prj, null, out _, _f229d_, mapper, null, _f1aa9_._f2355_, null, new FlexListAdapterFactory());
+                                GalriVia.FTCircuit.UpdatePartsLists(circ.Components, circ, prj, list, mapper, zallevia_file, null);
+                                GalriVia.FTCircuit.RunGenerationSteps(circ.Components, circ, prj, null, out _, _f229d_, mapper, null, _f1aa9_._f2355_, null, new FlexListAdapterFactory());
 
                                 UpdateTextLinks(circ, prj, _f132f_);
                                 // Draw the circuit shifted by the current tile offset minus the
                                 // margin origin, so each page shows the next slice of the drawing.
-                                circ._f2fe4_(e.Graphics, obj_id,
+                                circ.DrawPage(e.Graphics, obj_id,
                                   _f1e5b_ - new SizeD(e.MarginBounds.Left / dpi_abs_ctrl + ext_x, e.MarginBounds.Top / dpi_abs_ctrl + ext_y),
                                   _fee7_ * dpi_abs_ctrl,
                                   false, _f1e67_ != null, prj, _f2104_(circ), null);

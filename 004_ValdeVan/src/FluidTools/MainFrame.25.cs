@@ -855,7 +855,7 @@ namespace FluidTools
 				SizeD ds_list = (SizeD)args[2];
 				FTProject prj = (FTProject)args[3];
 
-				FTCircuit._f3268_(component_list, circuit, _f401_, ds_list, prj, new FTCircuit.DesignCheckSettings(), bw);
+				FTCircuit.RunDesignChecks(component_list, circuit, _f401_, ds_list, prj, new FTCircuit.DesignCheckSettings(), bw);
 			}
 			catch { }
 		}
@@ -1107,7 +1107,7 @@ namespace FluidTools
 						    ws._f326a_ = true;
 					    }
 
-					    FTCircuit._f3268_(circ.Components, circ, _f401_, circ._f26b1_._f34bb_(), (is_project ? prj : null), ds_list, null);
+					    FTCircuit.RunDesignChecks(circ.Components, circ, _f401_, circ._f26b1_._f34bb_(), (is_project ? prj : null), ds_list, null);
 					}
 
 					InvalidateAllViews(circ, false);

@@ -471,7 +471,7 @@ namespace FluidTools
               {
                 // A single level is flipped from its current state, not from the menu check. Once
                 // every mapped item is checked, the All item is checked and the level becomes All.
-                mitem.Checked = !_f1a5a_(level);
+                mitem.Checked = !HasTypes(level);
 
                 if (mitem.Checked)
                 {

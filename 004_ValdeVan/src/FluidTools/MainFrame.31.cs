@@ -330,7 +330,7 @@ namespace FluidTools
                     if (circ != null)
                     {
                         int dec; string pre; string post; int file;
-                        if (!circ._f2df0_(prj, out dec, out pre, out post, out file))
+                        if (!circ.SplitSheetNumber(prj, out dec, out pre, out post, out file))
                         {
                             // These defaults are used when the circuit cannot supply its
                             // numbering: 1 for dec, empty prefix and postfix, 0 for file.

@@ -1966,7 +1966,7 @@ namespace FluidTools
                   Options._c1e9_.AutoDesignationEnumLinesV7.Value = false;
                 }
 
-                if (!seldlg._f1068_)
+                if (!seldlg.AutoConnectComponents)
                 {
                   _f1aa9_._f2311_ = Options._c1e9_.AutoConnectPneumaticVertical.Value = false;
                   _f1aa9_._f2598_ = Options._c1e9_.AutoConnectHydraulicVertical.Value = false;

@@ -1155,7 +1155,7 @@ namespace FluidTools
 
                     cat_no_calc = SharedResources._f3432_(circ, prj);
 
-                    circ.Components = FTCircuit._f3038_(circ.Components,
+                    circ.Components = FTCircuit.UpdatePartsLists(circ.Components,
                         circ, prj, dki_list, cat_no_calc, key, null);
 
                     circ.SetChangedFlag();

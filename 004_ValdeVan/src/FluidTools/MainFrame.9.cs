@@ -84,14 +84,14 @@ namespace FluidTools
                     // are refreshed, and the shared reference data is never built.
                     if (fin._f1b47_)
                     {
-                        fin.components = FTCircuit._f3038_(fin.components, fin.ref_circ, fin._f1b3b_, db, db_diag,
+                        fin.components = FTCircuit.UpdatePartsLists(fin.components, fin.ref_circ, fin._f1b3b_, db, db_diag,
                         db_circ_tile, worker);
                         // Each step is followed by a cancellation check. Jumping to entry skips
                         // the snapshot code, yet e.Result is still set.
                         if (worker.CancellationPending) { e.Cancel = true; goto entry; }
 
                         Hashtable cross_ref_ptor_or_actr = null;
-                        fin.components = FTCircuit._f3051_(fin.components, fin.ref_circ, fin._f1b3b_, null,
+                        fin.components = FTCircuit.RunGenerationSteps(fin.components, fin.ref_circ, fin._f1b3b_, null,
                         out bool cross_ref_table_updated, _f229d_, db_diag, cross_ref_ptor_or_actr, _f1aa9_._f2355_,
                         worker, new FlexListAdapterFactory());
 
@@ -169,7 +169,7 @@ namespace FluidTools
                         // sr_updated is passed by ref and is not reset before some calls, so a
                         // true left by an earlier step can set the flags again for the next step.
                         bool sr_updated = false;
-                        fin.components = FTCircuit._f302a_(fin.components, fin.ref_circ, fin._f1b3b_, db_circ_tile,
+                        fin.components = FTCircuit.ApplyCatalogDataAndTranslations(fin.components, fin.ref_circ, fin._f1b3b_, db_circ_tile,
                         db, db_diag, out bool db_updated, worker);
                         if (worker.CancellationPending) { e.Cancel = true; goto entry; }
                         if (db_updated)
@@ -193,7 +193,7 @@ namespace FluidTools
                             fin._f1b4b_ = true;
                         if (worker.CancellationPending) { e.Cancel = true; goto entry; }
 
-                        fin.components = FTCircuit._f3209_(fin.components, fin.ref_circ, fin._f1b3b_, ref sr_updated, worker);
+                        fin.components = FTCircuit.ResolveConnectionLineEnds(fin.components, fin.ref_circ, fin._f1b3b_, ref sr_updated, worker);
                         if (sr_updated)
                             fin._f251_ = true;
                         if (sr_updated)
@@ -220,7 +220,7 @@ namespace FluidTools
                         if (worker.CancellationPending) { e.Cancel = true; goto entry; }
 
                         sr_updated = false;
-                        fin.components = FTCircuit._f3239_(fin.components, fin.ref_circ, fin._f1b3b_,
+                        fin.components = FTCircuit.CopyMasterFunctionData(fin.components, fin.ref_circ, fin._f1b3b_,
                         ref_cross, ref sr_updated, worker);
                         // These two steps mark _f1b49_ and _f1b4c_ but do not set _f1b4b_.
                         if (sr_updated) fin._f251_ = fin._f1b49_ =
@@ -228,7 +228,7 @@ namespace FluidTools
 
                         sr_updated = false;
 
-                        fin.components = FTCircuit._f3232_(fin.components, fin.ref_circ, fin._f1b3b_,
+                        fin.components = FTCircuit.ReorientCableWires(fin.components, fin.ref_circ, fin._f1b3b_,
                         ref_cross, ref sr_updated, worker);
                         if (sr_updated) fin._f251_ = fin._f1b49_ =
                         fin._f1b4c_ = true;
@@ -264,11 +264,11 @@ namespace FluidTools
                         // The database data and cross references are refreshed a second time,
                         // after the signal rules and text links. This time ref_cross is passed
                         // instead of null.
-                        fin.components = FTCircuit._f3038_(fin.components, fin.ref_circ, fin._f1b3b_, db, db_diag,
+                        fin.components = FTCircuit.UpdatePartsLists(fin.components, fin.ref_circ, fin._f1b3b_, db, db_diag,
                         db_circ_tile, worker);
                         if (worker.CancellationPending) { e.Cancel = true; goto entry; }
 
-                        fin.components = FTCircuit._f3051_(fin.components, fin.ref_circ, fin._f1b3b_, null,
+                        fin.components = FTCircuit.RunGenerationSteps(fin.components, fin.ref_circ, fin._f1b3b_, null,
                         out sr_updated, _f229d_, db_diag, ref_cross,
                         _f1aa9_._f2355_, worker, new FlexListAdapterFactory());
 
@@ -277,7 +277,7 @@ namespace FluidTools
                         if (worker.CancellationPending) { e.Cancel = true; goto entry; }
 
                         // The second text link pass discards its out flags. The following check
-                        // reads sr_updated left over from _f3051_, not from this call.
+                        // reads sr_updated left over from RunGenerationSteps, not from this call.
                         fin.components = FTCircuit.UpdateTextLinks(fin.components, fin.ref_circ, fin._f1b3b_, ref_comps,
                         ref_tree, ref_cross, common_comp_circs, this_fin_com_ptr, _f132f_, out bool _,
                         out bool _, out bool _, ref net_name_conflict_pres, worker);
@@ -293,12 +293,12 @@ namespace FluidTools
                             fin._f1b4b_ = true;
                         if (worker.CancellationPending) { e.Cancel = true; goto entry; }
 
-                        fin.components = FTCircuit._f30d3_(fin.components, out sr_updated, worker);
+                        fin.components = FTCircuit.AnalyseEquipotentialTriConnectors(fin.components, out sr_updated, worker);
                         if (sr_updated)
                             fin._f1b4b_ = true;
                         if (worker.CancellationPending) { e.Cancel = true; goto entry; }
 
-                        fin.components = FTCircuit._f32d2_(fin.components, fin.ref_circ._fecf_, worker);
+                        fin.components = FTCircuit.MarkPortClosures(fin.components, fin.ref_circ._fecf_, worker);
                         if (worker.CancellationPending) { e.Cancel = true; goto entry; }
 
                         // New component IDs are assigned only if the option is on and the project
@@ -308,7 +308,7 @@ namespace FluidTools
                         fin._f1b3b_ != null && fin._f1b3b_._f4377_ != null)
                         {
                             fin._f1b4f_ = new List<long>();
-                            if (FTCircuit._f323e_(FTSymbolSpecs, fin.components, fin.ref_circ,
+                            if (FTCircuit.RefreshPageLinks(FTSymbolSpecs, fin.components, fin.ref_circ,
                             fin._f1b4f_, fin._f1b3b_, ref_comps,
                             ref_tree, ref_cross, worker))
                             {
@@ -316,11 +316,11 @@ namespace FluidTools
                             }
                         }
 
-                        // Depending on the option, components are either updated through _f3268_
+                        // Depending on the option, components are either updated through RunDesignChecks
                         // or handed to _f2fb3_, which does not return a new list.
                         if (_f1aa9_._f2300_)
                         {
-                            fin.components = FTCircuit._f3268_(fin.components, fin.ref_circ, _f401_,
+                            fin.components = FTCircuit.RunDesignChecks(fin.components, fin.ref_circ, _f401_,
                                 fin.ref_circ._f26b1_._f34bb_(), fin._f1b3b_, _f1aa9_._f1753_, worker);
                             if (worker.CancellationPending)
                                 { e.Cancel = true; goto entry; }
@@ -334,7 +334,7 @@ namespace FluidTools
                                 goto entry;}
                         }
 
-                        fin._f1b43_ = FTCircuit._f32c4_(fin.components, fin.ref_circ, fin._f1b3b_, ref_comps, ref_tree,
+                        fin._f1b43_ = FTCircuit.BuildExportTable(fin.components, fin.ref_circ, fin._f1b3b_, ref_comps, ref_tree,
                         common_comp_circs, fin.Layers, fin._f1b44_, worker);
                         if (worker.CancellationPending)
                             { e.Cancel = true; goto entry; }
@@ -605,7 +605,7 @@ namespace FluidTools
                                                 // The snapshot is recorded under the _f107e_ from
                                                 // the time of capture, together with both temp
                                                 // files.
-                                                ref_circ._f2f22_(fin._f1b40_._f107e_, fin._f1b41_, fin._f1b42_, fin._f1b40_._f1cde_);
+                                                ref_circ.MoveUndoLevelToDisk(fin._f1b40_._f107e_, fin._f1b41_, fin._f1b42_, fin._f1b40_._f1cde_);
                                                 try
                                                 {
                                                     RegistryKey key = Registry.CurrentUser.CreateSubKey(RegKeyRecover);
@@ -702,7 +702,7 @@ namespace FluidTools
         /// <summary>
         /// Applies an undo operation.
         /// </summary>
-        private void _f1ced_(FTCircuit circ, int level)
+        private void UndoToLevel(FTCircuit circ, int level)
         {
             _f1cef_(circ, level, _f1cec_.Undo);
         }
@@ -710,7 +710,7 @@ namespace FluidTools
         /// <summary>
         /// Applies an redo operation.
         /// </summary>
-        private void _f1cee_(FTCircuit circ, int level)
+        private void RedoToLevel(FTCircuit circ, int level)
         {
             _f1cef_(circ, level, _f1cec_.Redo);
         }

@@ -64,7 +64,7 @@ namespace FluidTools
 				FTCircuit circ = view._fdac_;
 				// As the release of the drawing checks it: a flagged drawing takes no edits.
 				bool editable = !circ._f14_ && (circ._f26b1_._f34b6_ & _f34b1_.WBT_NOEDIT) == 0;
-				bool selected = circ._f3306_();
+				bool selected = circ.HasSelection();
 				int components = circ._f330c_().Count;
 				bool paste = editable && (_f1a9e_ != null || Clipboard.ContainsText() || Clipboard.ContainsImage() || Clipboard.ContainsData(DataFormats.MetafilePict));
 				var connectors = circ._f330b_();

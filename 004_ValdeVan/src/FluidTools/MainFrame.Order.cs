@@ -17,7 +17,7 @@ namespace FluidTools
 	public partial class MainFrame
 	{
 		// MainFrame.2.cs
-		public bool _f1a5a_(FTCircuit._f2dca_ types) { return HasSpecialElements(types); }
+		public bool HasTypes(FTCircuit._f2dca_ types) { return HasSpecialElements(types); }
 		public void _f1a5b_(FTCircuit._f2dca_ types) { SetSpecialElements(types); }
 		public void _f1a5c_(FTCircuit._f2dca_ types) { AddSpecialElements(types); }
 		public void _f1a5d_(FTCircuit._f2dca_ types) { RemoveSpecialElements(types); }

@@ -36,8 +36,8 @@ namespace FluidTools
 		// MainFrame.10.cs's names for this version's members: a page's project, undo/redo of a page (MainFrame.9.cs), the
 		// window list (MainFrame.7.cs), the state update of menus and tool bars.
 		private FTProject ProjectForCircuit(FTCircuit circ) { return _f1456_(circ); }
-		private void ActionUndo(FTCircuit circ, int level) { _f1ced_(circ, level); }
-		private void ActionRedo(FTCircuit circ, int level) { _f1cee_(circ, level); }
+		private void ActionUndo(FTCircuit circ, int level) { UndoToLevel(circ, level); }
+		private void ActionRedo(FTCircuit circ, int level) { RedoToLevel(circ, level); }
 		private void UpdateWindowList() { MenuOpenedDocuments_Popup(); }
 		private void UpdateAppState() { _f1aeb_(); }
 		private void DeleteAllSelectedObjects(FTCircuit circ) { _f1d17_(circ); }

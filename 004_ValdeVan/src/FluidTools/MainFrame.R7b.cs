@@ -16,7 +16,7 @@ namespace FluidTools
 		public FTCircuit[] _f20cf_(FTCircuit circ, FTProject src_prj, FTProject dest_prj, int count, CancellationToken token, bool duplicate_global_objects = false, Dictionary<string, long> global_refs = null, Dictionary<long, long> new_glob_syms_or_attribs = null, HashSet<FTComponent> glob_comps = null, Dictionary<string, string> guid_mapping = null, _c258_.SetProgressBarValueDelegate set_progress_val = null) { return DuplicateCircuit(circ, src_prj, dest_prj, count, token, duplicate_global_objects, global_refs, new_glob_syms_or_attribs, glob_comps, guid_mapping, set_progress_val); }
 		/// <summary>A copy of the page in its own project (EvviVan/MainFrame.4.cs puts it into a new project).</summary>
 		public FTCircuit _f20cf_(FTCircuit circ) { FTProject prj = _f1456_(circ); return DuplicateCircuit(circ, prj, prj, false); }
-		/// <summary>Undo/redo of a drawing to the given step (MainFrame.9.cs _f1ced_/_f1cee_): MainFrame.10.cs ActionUndo.</summary>
+		/// <summary>Undo/redo of a drawing to the given step (MainFrame.9.cs UndoToLevel/RedoToLevel): MainFrame.10.cs ActionUndo.</summary>
 		private void _f1cef_(FTCircuit circ, int level, _f1cec_ action) { ActionUndo(circ, level, action); }
 		/// <summary>After a cut in a project page (MainFrame.11.cs): MainFrame.10.cs CleanupReferenced (the project's global page _f43b6_).</summary>
 		private void _f1d15_(FTCircuit circ, FTCircuit.ComponentList<FTComponent> cut_comps, FTProject Project) { CleanupReferenced(circ, cut_comps, Project); }

@@ -568,7 +568,7 @@ namespace FluidTools
                             if (pneu_terms == null)
                             {
                                 pneu_terms = FTCircuit.CreatePneuTerminators(circ._fecf_);
-                                term2a = FTCircuit._f32e8_(1, FTConnector._f3a9b_._e1cf_, connector._f28db_, circ._fecf_, false);
+                                term2a = FTCircuit.CreateTerminator(1, FTConnector._f3a9b_._e1cf_, connector._f28db_, circ._fecf_, false);
                                 term2a.GraphProps._f247_ = 0.6;
                             }
                             if (CommonTerms == null)
@@ -982,11 +982,11 @@ namespace FluidTools
                 bool v = state == CheckState.Checked;
                 if (ad_item != null)
                 {
-                    return circ._f2de9_(obj, attrib, v, false, true, true, false, ad_item._f2dd3_, ad_item.pos, null);
+                    return circ.ShowAttributeLabel(obj, attrib, v, false, true, true, false, ad_item._f2dd3_, ad_item.pos, null);
                 }
                 else
                 {
-                    return circ._f2de9_(obj, attrib, v, false, true, true, false, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.None, GalriVia.DesignationPos.S, null);
+                    return circ.ShowAttributeLabel(obj, attrib, v, false, true, true, false, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.None, GalriVia.DesignationPos.S, null);
                 }
             }
             catch { }
@@ -2101,7 +2101,7 @@ namespace FluidTools
                                     }
                                     if (terminator_ctrl != null && ConnectionTerminator.Value != FTConnector._f3a9b_.NA && !con._f3a80_(circ.Components))
                                     {
-                                        circ._f2de7_(ConnectionTerminator.Value, prj, con, false);
+                                        circ.SwapEndFitting(ConnectionTerminator.Value, prj, con, false);
                                         FTCircuit._f2ef2_(circ.Components, ref point2con, ref con2point);
                                         FTComponent conn_term = con._f3ab0_(circ.Components, point2con, con2point);
                                         if (conn_term != null)

@@ -206,7 +206,7 @@ namespace FluidTools
                 groupBoxTranslation.Visible = false;
             }
 
-            if (!SharedResources._f3369_(SharedResources._f3363_._f1068_))
+            if (!SharedResources._f3369_(SharedResources._f3363_.AutoConnectComponents))
             {
                 RemovePage(tabPageConnections);
             }
@@ -587,7 +587,7 @@ namespace FluidTools
                 tabControl.SelectedIndex = 0;
             }
 
-            if (SharedResources._f3369_(SharedResources._f3363_._f1068_))
+            if (SharedResources._f3369_(SharedResources._f3363_.AutoConnectComponents))
             {
                 checkBoxSameTypeOnly.Checked = options._fed2_;
                 checkBoxPneumaticHorizontal.Checked = options._f2310_;
@@ -876,7 +876,7 @@ namespace FluidTools
             {
             }
 
-            if (SharedResources._f3369_(SharedResources._f3363_._f1068_) || SharedResources._f336a_(SharedResources._f3363_._f1068_))
+            if (SharedResources._f3369_(SharedResources._f3363_.AutoConnectComponents) || SharedResources._f336a_(SharedResources._f3363_.AutoConnectComponents))
             {
                 options._fed2_ = checkBoxSameTypeOnly.Checked;
                 options._f2310_ = checkBoxPneumaticHorizontal.Checked;

@@ -677,12 +677,12 @@ namespace FluidTools
                             bool hack;
                             // The drawing call below uses the list returned here, not the one the
                             // clone was just added to.
-                            c2.Components = GalriVia.FTCircuit._f3051_(
+                            c2.Components = GalriVia.FTCircuit.RunGenerationSteps(
                                 c2.Components, circ, prj, null,
                                 out hack,
                                 null, null, null, main_window._f1aa9_._f2355_, null,
                                 new FlexListAdapterFactory());
-                            c2._f2fe4_(graphics, -1L, new GalriVia.SizeD(0, 0),
+                            c2.DrawPage(graphics, -1L, new GalriVia.SizeD(0, 0),
                                 1.0, false, true, (BackgroundWorker)null);
                         }
                     }
@@ -1093,7 +1093,7 @@ namespace FluidTools
         {
             // Counterpart of the Add in the constructor.
             main_window._f1aa3_.Remove(this);
-            circ._f2f27_();
+            circ.RemoveOrphanTexts();
 
             // Remove any unused tab pages
             foreach (System.Windows.Forms.TabPage page in tabControl1.TabPages)

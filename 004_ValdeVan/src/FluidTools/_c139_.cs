@@ -309,7 +309,7 @@ namespace FluidTools
       {
          // Removes the dialog from the main frame's list that the constructor added it to.
          this.mainFrame._f1aa3_.Remove(this);
-         this.circ._f2f27_();
+         this.circ.RemoveOrphanTexts();
       }
 
       private void ButtonCancel_Click(object sender, EventArgs e)
@@ -647,7 +647,7 @@ namespace FluidTools
          }
          if (this.checkBoxShowStripId.Checked)
          {
-            this.circ._f2de8_(component, this.prj);
+            this.circ.CreateDesignationLabel(component, this.prj);
          }
          // This circuit's undo entry is recorded first, and its ID is passed to the other
          // circuits' entries so that they link to it.

@@ -107,7 +107,7 @@ namespace FluidTools
 					group._f3977_ = new FTCircuit.ComponentList<FTComponent>(parents);
 					group.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Normal;
 					circ.Components.Add(group);
-					FTCircuit._f32ca_(circ.Components);
+					FTCircuit.RepairGroupLinks(circ.Components);
 					group._f39ac_();
 					return group;
 				}

@@ -779,7 +779,7 @@ namespace FluidTools
 		{
 			try
 			{
-				List<FTConnector> connectors = _fdac_._f330d_();
+				List<FTConnector> connectors = _fdac_.GetSortedSelectedConnectors();
 				if (connectors != null && connectors.Count > 0)
 				{
 					FTProject proj = ParentWnd._f1456_(_fdac_);
@@ -825,7 +825,7 @@ namespace FluidTools
 						// changed flag are written only if at least one connector changed.
 						if (c.component != null && c.component._f358f_ == FTObject.ObjectType.Component && !c._f3a80_(_fdac_.Components))
 						{
-							if (_fdac_._f2de7_(mode, proj, c, true))
+							if (_fdac_.SwapEndFitting(mode, proj, c, true))
 							{
 								changed = true;
 							}

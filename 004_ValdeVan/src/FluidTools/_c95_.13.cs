@@ -331,7 +331,7 @@ namespace FluidTools
                     bool[] flags = (bool[])parameters[5];
                     // flags[0] is passed by ref, so the caller reads the result back through the
                     // same array it handed in.
-                    _fdac_._f320c_(_fdd4_, ref r, ref l, ref r2, ref l2, ref flags[0]);
+                    _fdac_.FindWireCrossings(_fdd4_, ref r, ref l, ref r2, ref l2, ref flags[0]);
                 }
             }
             catch

@@ -75,7 +75,7 @@ namespace FluidTools
             }
             else
             {
-              circuit._f320c_(debugPointSettings, ref debugPoints1, ref debugPoints2, ref debugPoints3, ref debugPoints4, ref finished[0]);
+              circuit.FindWireCrossings(debugPointSettings, ref debugPoints1, ref debugPoints2, ref debugPoints3, ref debugPoints4, ref finished[0]);
             }
           }
           Graphics graphics = buffer.Graphics;
@@ -1222,7 +1222,7 @@ namespace FluidTools
                   }
                   if ((object)tmp_panel == (object)DrawPanel)
                   {
-                    this.circuit._f2fe9_(graphics, new PointD((PointF)location), zoom_);
+                    this.circuit.DrawTerminalJoinLines(graphics, new PointD((PointF)location), zoom_);
                     if (this.snapIndicatorEnabled && (object)tmp_panel == (object)DrawPanel)
                     {
                       if (this.drawStep == _c95_._fdc1_._e41_)

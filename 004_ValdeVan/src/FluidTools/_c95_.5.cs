@@ -862,7 +862,7 @@ namespace FluidTools
                     {
                         if (c.GraphProps._f3521_ == FTComponent.ComponentGraphics._f361c_.Selected)
                         {
-                            if (FTCircuit._f2ddf_(c, ParentWnd._f1a58_, ParentWnd._f1a56_,
+                            if (FTCircuit.PassesSelectionFilter(c, ParentWnd._f1a58_, ParentWnd._f1a56_,
                                 _fdac_.DrawingLayers._f2e4a_))
                                 c.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
                             else
@@ -872,7 +872,7 @@ namespace FluidTools
                         {
                             if (conn.GraphProps._f3521_ == FTConnector.ConnectorGraphics.State.Selected)
                             {
-                                if (FTCircuit._f2ddf_(conn, ParentWnd._f1a58_, ParentWnd._f1a56_,
+                                if (FTCircuit.PassesSelectionFilter(conn, ParentWnd._f1a58_, ParentWnd._f1a56_,
                                     _fdac_.DrawingLayers._f2e4a_))
                                     conn.GraphProps.state = FTConnector.ConnectorGraphics.State.Selected;
                                 else
@@ -884,7 +884,7 @@ namespace FluidTools
                             {
                                 if (line.GraphProps._f3521_ == FTLine.LineGraphics.State.Selected)
                                 {
-                                    if (FTCircuit._f2ddf_(line, ParentWnd._f1a58_, ParentWnd._f1a56_,
+                                    if (FTCircuit.PassesSelectionFilter(line, ParentWnd._f1a58_, ParentWnd._f1a56_,
                                         _fdac_.DrawingLayers._f2e4a_))
                                         line.GraphProps.state = FTLine.LineGraphics.State.Selected;
                                     else

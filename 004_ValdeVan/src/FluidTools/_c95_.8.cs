@@ -339,10 +339,10 @@ namespace FluidTools
 											newJunction.GraphProps.state = GalriVia.FTComponent.ComponentGraphics._f361c_.Selected;
 										}
 										_fdac_._f2fb2_();
-										// The second undo step is recorded only when _f1068_
+										// The second undo step is recorded only when AutoConnectComponents
 										// reports a change. Otherwise that entry is dropped while
 										// the connector definition step stays.
-										if (_f1068_())
+										if (AutoConnectComponents())
 											undoIndex = _fdac_._f3009_("~ActionDrawConnectionLine", true, false, -1, false, false);
 										else
 											_fdac_._f3012_();
@@ -800,7 +800,7 @@ namespace FluidTools
 										_f10a8_(startConnector, null);
 									}
 								}
-								_fdac_._f3302_();
+								_fdac_.TidyLooseLineEnds();
 							}
 							// Resetting the draw points to (0,0) re-arms the "unset" test used by
 							// every drawing mode.
@@ -2053,7 +2053,7 @@ namespace FluidTools
 						// stored segment _fe15_, and only when it passes the current selection
 						// filter. The stored line and segment are always cleared afterwards.
 						if (notMoved && auto_move_sel_line != null && _fe15_ > 0 &&
-						    FTCircuit._f2ddf_(auto_move_sel_line, ParentWnd._f1a58_, ParentWnd._f1a56_, _fdac_.DrawingLayers._f2e4a_))
+						    FTCircuit.PassesSelectionFilter(auto_move_sel_line, ParentWnd._f1a58_, ParentWnd._f1a56_, _fdac_.DrawingLayers._f2e4a_))
 						{
 							_ff61_();
 							auto_move_sel_line._f353b_(FTLine.LineGraphics.State.Selected);
@@ -2063,7 +2063,7 @@ namespace FluidTools
 						_fe15_ = -1;
 	#endregion
 						// After a move, connection lines are re-routed when _f259e_ is on. An undo
-						// step is recorded only if routing or _f1068_ changed something.
+						// step is recorded only if routing or AutoConnectComponents changed something.
 						if (!notMoved && ParentWnd._f1aa9_._f259e_)
 						{
 							_fdac_._f2fb2_();
@@ -2077,7 +2077,7 @@ namespace FluidTools
 									_f10a8_(modified.con2, modified.line);
 								}
 							}
-							if (_f1068_())
+							if (AutoConnectComponents())
 								xModified = true;
 							if (xModified)
 								undoIndex = _fdac_._f3009_("~ActionDrawConnectionLine", true, false, -1, false, false);
@@ -2267,7 +2267,7 @@ namespace FluidTools
 										_f10a8_(modified.con2, modified.line);
 									}
 								}
-								if (_f1068_())
+								if (AutoConnectComponents())
 									xModified = true;
 								if (xModified)
 									undoIndex = _fdac_._f3009_("~ActionDrawConnectionLine", true, false, -1, false, false);
@@ -2475,7 +2475,7 @@ namespace FluidTools
 									_fe0e_.line = _fdac_._f2ffd_(_fe0e_.line);
 							}
 							catch { }
-							_fdac_._f3302_();
+							_fdac_.TidyLooseLineEnds();
 							// When _fed2_ is on, ends of different kinds may not be connected. The
 							// end is reset through _f3ac4_ and no undo step is recorded.
 							if (ParentWnd._f1aa9_._fed2_ && _fe0e_._f28db_ != _fe0e_.connection._f28db_)	// electrical/others restriction
@@ -2537,7 +2537,7 @@ namespace FluidTools
 									if (junction != null)
 										newTarget = junction._f3a5a_();
 								}
-								_fdac_._f3302_();
+								_fdac_.TidyLooseLineEnds();
 								_fdac_.SetChangedFlag();
 							}
 						}
@@ -2664,7 +2664,7 @@ namespace FluidTools
 												}
 												catch { }
 											}
-											_fdac_._f3302_();
+											_fdac_.TidyLooseLineEnds();
 											_fdac_.SetChangedFlag();
 										}
 									}
@@ -2713,7 +2713,7 @@ namespace FluidTools
 								}
 							}
 							// Without an undo step so far, a move of any object is recorded.
-							// Re-routing is recorded only if _f1068_ changed lines.
+							// Re-routing is recorded only if AutoConnectComponents changed lines.
 							if (undoIndex < 0)
 							{
 								foreach (FTComponent component in _fdac_.Components)
@@ -2722,7 +2722,7 @@ namespace FluidTools
 									{
 										undoIndex = _fdac_._f3009_("~ActionMoveObjects", true, false, -1, false, false);
 										_fdac_._f2fb2_();
-										if (_f1068_())		// to redraw the lines
+										if (AutoConnectComponents())		// to redraw the lines
 											undoIndex = _fdac_._f3009_("~ActionDrawConnectionLine", true, false, -1, false, false);
 										else
 											_fdac_._f3012_();
@@ -2927,7 +2927,7 @@ namespace FluidTools
 								}
 							}
 							_f1072_ = new PointD((double)mx, (double)my);
-							_fdac_._f3302_();
+							_fdac_.TidyLooseLineEnds();
 							drawnLine._f356e_();
 							_fe16_ = _fe11_ = -1;
 						}

@@ -105,7 +105,7 @@ namespace FluidTools
 			Dictionary<int, List<Point>> points3 = (Dictionary<int, List<Point>>)args[3];
 			Dictionary<int, List<Point>> points4 = (Dictionary<int, List<Point>>)args[4];
 			bool[] finished = (bool[])args[5];
-			((FTCircuit)args[0])._f320c_(_fdd4_, ref points1, ref points2, ref points3, ref points4, ref finished[0]);
+			((FTCircuit)args[0]).FindWireCrossings(_fdd4_, ref points1, ref points2, ref points3, ref points4, ref finished[0]);
 		}
 
 		// The two tool tips under the designer's names.

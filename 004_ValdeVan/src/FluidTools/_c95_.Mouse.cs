@@ -128,7 +128,7 @@ namespace FluidTools
 			}
 			FTComponent comp = con != null ? con.component : FindComponent(px, py, zoom, out _fe26_, out _fe27_, out _fe28_, false, false, true, false, DrawPanel);
 			if (comp != null && (comp.GraphProps._f3630_ & FTComponent.ComponentGraphics._f3625_.Static) == 0 &&
-			    FTCircuit._f2ddf_(comp, ParentWnd._f1a58_, ParentWnd._f1a56_, _fdac_.DrawingLayers._f2e4a_))
+			    FTCircuit.PassesSelectionFilter(comp, ParentWnd._f1a58_, ParentWnd._f1a56_, _fdac_.DrawingLayers._f2e4a_))
 			{
 				bool selected = comp.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected;
 				if (toggle)
@@ -265,7 +265,7 @@ namespace FluidTools
 				if ((c._f397e_ != null && c._f397e_.ID != _fdd4_) || (c._f397e_ == null && _fdd4_ > 0L))
 					continue;
 				if ((c.GraphProps._f3630_ & FTComponent.ComponentGraphics._f3625_.Static) == 0 &&
-				    FTCircuit._f2ddf_(c, ParentWnd._f1a58_, ParentWnd._f1a56_, _fdac_.DrawingLayers._f2e4a_))
+				    FTCircuit.PassesSelectionFilter(c, ParentWnd._f1a58_, ParentWnd._f1a56_, _fdac_.DrawingLayers._f2e4a_))
 				{
 					bool inside = c.GraphProps._f364f_().IntersectsWith(area);
 					FTComponent.ComponentGraphics._f361c_ state = c.GraphProps.state;
@@ -282,7 +282,7 @@ namespace FluidTools
 				{
 					// A connector whose centre the rectangle holds (the release selects it, Delete connector takes it).
 					if ((c.GraphProps._f3630_ & FTComponent.ComponentGraphics._f3625_.Static) == 0 &&
-					    FTCircuit._f2ddf_(con, ParentWnd._f1a58_, ParentWnd._f1a56_, _fdac_.DrawingLayers._f2e4a_))
+					    FTCircuit.PassesSelectionFilter(con, ParentWnd._f1a58_, ParentWnd._f1a56_, _fdac_.DrawingLayers._f2e4a_))
 					{
 						bool holds = area.Contains(con.Center);
 						FTConnector.ConnectorGraphics.State con_state = con.GraphProps.state;
@@ -297,7 +297,7 @@ namespace FluidTools
 					}
 					FTLine line = con.line;
 					if (line == null || line.connector != con || line.GraphProps.point == null || line.GraphProps.point.Count < 2 ||
-					    !FTCircuit._f2ddf_(line, ParentWnd._f1a58_, ParentWnd._f1a56_, _fdac_.DrawingLayers._f2e4a_))
+					    !FTCircuit.PassesSelectionFilter(line, ParentWnd._f1a58_, ParentWnd._f1a56_, _fdac_.DrawingLayers._f2e4a_))
 						continue;
 					// Line points lie relative to the connector origin plus 5 (as the hover repaints them).
 					PointD low = line.Point(0), high = line.Point(0);

@@ -18,7 +18,7 @@ namespace FluidTools
 		public bool _f10f9_(bool flag1, bool flag2) { return UngroupSelectedObjects(flag1, flag2); }
 		private bool _f1062_(FTComponent.EventHandlerItem obj) { return HighlightEventObject(obj); }
 		private void _f1067_(FTConnector con) { OpenConnectorPropsDlg(con); }
-		private bool _f1068_() { return AddNewWires(); }
+		private bool AutoConnectComponents() { return AddNewWires(); }
 		private bool _f106c_(bool open_web_link) { return NavigateToLink(open_web_link); }
 		private bool _f106f_(bool check_only) { return ReverseLinkedLines(check_only); }
 

@@ -405,7 +405,7 @@ namespace FluidTools
                                                         {
                                                             FTCircuit circ3 = circ2;
                                                             ftconnector6 = prj._ff5e_(item.id, out circ3);
-                                                            ftcomponent3._e165_._f34ff_._f34fa_ = FTCircuit._f323c_(prj, ftconnector6, circ3);
+                                                            ftcomponent3._e165_._f34ff_._f34fa_ = FTCircuit.BuildCrossPageReference(prj, ftconnector6, circ3);
                                                         }
                                                         else if (ftconnector6 != null)
                                                         {
@@ -443,7 +443,7 @@ namespace FluidTools
                                                         {
                                                             FTCircuit circ3 = circ2;
                                                             ftconnector7 = prj._ff5e_(item2.id, out circ3);
-                                                            ftcomponent3._e165_._f34fe_._f34fa_ = FTCircuit._f323c_(prj, ftconnector7, circ3);
+                                                            ftcomponent3._e165_._f34fe_._f34fa_ = FTCircuit.BuildCrossPageReference(prj, ftconnector7, circ3);
                                                         }
                                                         else if (ftconnector7 != null)
                                                         {

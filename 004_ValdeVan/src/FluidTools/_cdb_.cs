@@ -2383,7 +2383,7 @@ namespace FluidTools
                 if (checkBoxEnumerate.Checked)
                 {
                     bool changed = false;
-                    FTCircuit._f3209_(circ.Components, circ, prj, ref changed, null);
+                    FTCircuit.ResolveConnectionLineEnds(circ.Components, circ, prj, ref changed, null);
                     textBoxDesignation.Text = line._f34e8_();
                 }
                 circ._f2f46_();
@@ -2424,7 +2424,7 @@ namespace FluidTools
 
                 bool changed = false;
 
-                FTCircuit._f3209_(circ.Components, circ, prj, ref changed, null);
+                FTCircuit.ResolveConnectionLineEnds(circ.Components, circ, prj, ref changed, null);
                 manualDesignation = textBoxDesignation.Text;
                 circ._f2f44_(false);
                 textBoxDesignation.Text = line._f34e8_();

@@ -1095,7 +1095,7 @@ namespace FluidTools
                     touched.Components = GalriVia.FTCircuit._f32c3_(touched.Components, null);
                     touched.Components = GalriVia.FTCircuit._f32c2_(touched.Components, touched._f132f_, null);
                     touched.Components = GalriVia.FTCircuit._f32c1_(touched.Components, null);
-                    GalriVia.FTCircuit._f32ca_(touched.Components);
+                    GalriVia.FTCircuit.RepairGroupLinks(touched.Components);
                     touched._f3009_("~ActionDeleteObjects", true, true, undoGroup, false, false);
                     touched._f2f46_();
                 }

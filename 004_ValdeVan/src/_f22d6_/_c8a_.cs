@@ -345,7 +345,7 @@ namespace _f22d6_
 							circ._fc94_ = 0;
 							bool changed;
 							// Prepares the circuit's components before any page bitmap is taken.
-							FTCircuit._f3051_(circ.Components, circ, prj, null, out changed, null, null, null, 8.0, null, new FlexListAdapterFactory());
+							FTCircuit.RunGenerationSteps(circ.Components, circ, prj, null, out changed, null, null, null, 8.0, null, new FlexListAdapterFactory());
 
 							while (circ._fc94_ <= circ._f2e03_()) // Iterate through pages of the circuit
 							{

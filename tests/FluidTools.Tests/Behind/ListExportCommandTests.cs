@@ -129,7 +129,7 @@ namespace FluidTools.Tests.Behind
         internal static string[] Generated(FTCircuit circ)
         {
             bool changed;
-            return FTCircuit._f3051_(circ.Clone(false, false, false), circ, null, null, out changed, null, null, null, 8.0, null, new FlexListAdapterFactory())
+            return FTCircuit.RunGenerationSteps(circ.Clone(false, false, false), circ, null, null, out changed, null, null, null, 8.0, null, new FlexListAdapterFactory())
                 .Cast<FTComponent>().Where(c => c._f358f_ == FTObject.ObjectType.Text).Select(c => string.Join("", c.GraphProps.text_box._f303a_)).ToArray();
         }
 

@@ -72,8 +72,8 @@ namespace ValdeVan.Tests.GalriVia
             part.GraphProps.extent = new SizeD(20, 20);
             page.Components.Add(part);
 
-            FTComponent label = page._f2de9_(part, (FTComponent.ComponentAttribute)null, true, false, false, false, false, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Default, DesignationPos.S);
-            FTComponent again = page._f2de9_(part, (FTComponent.ComponentAttribute)null, true, false, false, false, false, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Default, DesignationPos.S);
+            FTComponent label = page.ShowAttributeLabel(part, (FTComponent.ComponentAttribute)null, true, false, false, false, false, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Default, DesignationPos.S);
+            FTComponent again = page.ShowAttributeLabel(part, (FTComponent.ComponentAttribute)null, true, false, false, false, false, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Default, DesignationPos.S);
 
             Assert.NotNull(label);
             Assert.Same(label, again);
@@ -100,7 +100,7 @@ namespace ValdeVan.Tests.GalriVia
                 check._f326a_ = false;
             warnings._f3278_._f326a_ = true;
 
-            FTCircuit._f3268_(page.Components, page, null, default, null, warnings, null);
+            FTCircuit.RunDesignChecks(page.Components, page, null, default, null, warnings, null);
 
             Assert.True(lone.GraphProps._f352d_(FTConnector.ConnectorGraphics._f3522_.OpenElectric));
             Assert.False(a.GraphProps._f352d_(FTConnector.ConnectorGraphics._f3522_.OpenElectric));

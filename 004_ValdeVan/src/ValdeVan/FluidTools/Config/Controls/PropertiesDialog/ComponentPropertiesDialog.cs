@@ -974,7 +974,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
                 // The close callback runs first, while the pages still exist.
                 this.DialogContext?.CompanionDialogClosed?.Invoke( this );
 
-                this.circuit?._f2f27_( );
+                this.circuit?.RemoveOrphanTexts( );
 
                 this.ConnectorLabels?.Dispose();
 

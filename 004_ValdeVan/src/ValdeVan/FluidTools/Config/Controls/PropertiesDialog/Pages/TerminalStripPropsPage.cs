@@ -739,7 +739,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                                                     {
                                                         FTCircuit circr = circd;
                                                         confr = prj.FindConnector(cab.id, out circr);
-                                                        compd.Terminal.External.TargetPath = FTCircuit._f323c_(prj, confr, circr);
+                                                        compd.Terminal.External.TargetPath = FTCircuit.BuildCrossPageReference(prj, confr, circr);
                                                     }
                                                     else if (confr is not null)
                                                     {
@@ -776,7 +776,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                                                     {
                                                         FTCircuit circr = circd;
                                                         confr = prj.FindConnector(cab.id, out circr);
-                                                        compd.Terminal.Internal.TargetPath = FTCircuit._f323c_(prj, confr, circr);
+                                                        compd.Terminal.Internal.TargetPath = FTCircuit.BuildCrossPageReference(prj, confr, circr);
                                                     }
                                                     else if (confr is not null)
                                                     {
