@@ -441,17 +441,17 @@ namespace GalriVia
 				}
 				return false;
 			}
-			public bool Draw(Graphics g, double zoom, PointF _fe5a_, double _fecf_, bool _f37db_ = true)
+			public bool Draw(Graphics g, double zoom, PointF _fe5a_, double basic_unit, bool _f37db_ = true)
 			{
 				try
 				{
 					// These settings live on a shared static options object. They hold only for
 					// this call and are reset afterwards to 1.0, true and false.
 					if (_f361a_) LayerInfo._f37de_._f37dd_ = true;
-					LayerInfo._f37de_._fecf_ = _fecf_;
+					LayerInfo._f37de_.basic_unit = basic_unit;
 					LayerInfo._f37de_._f37db_ = _f37db_;
 					bool result = Draw(g, zoom, _fe5a_, LayerInfo._f37de_);
-					LayerInfo._f37de_._fecf_ = 1.0;
+					LayerInfo._f37de_.basic_unit = 1.0;
 					LayerInfo._f37de_._f37db_ = true;
 					LayerInfo._f37de_._f37dd_ = false;
 					return result;

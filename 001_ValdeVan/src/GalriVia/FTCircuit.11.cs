@@ -339,7 +339,7 @@ namespace GalriVia
                                                     else
                                                     {
                                                         string mark = "?";
-                                                        label.GraphProps.origin = c._f353c_(_f132f_, null, out h_align, out v_align, ref mark, true, _f54f4_._fecf_);
+                                                        label.GraphProps.origin = c._f353c_(_f132f_, null, out h_align, out v_align, ref mark, true, _f54f4_.basic_unit);
                                                     }
                                                     label.GraphProps.layer = c.GraphProps.layer;
                                                     label.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
@@ -352,7 +352,7 @@ namespace GalriVia
                                                     c._f34ef_ = label;
                                                     label._f39c4_ = c;
                                                 }
-                                                FTComponent[] extra = c._f38fc_(true, _f54f4_._fecf_, _f132f_, null);
+                                                FTComponent[] extra = c._f38fc_(true, _f54f4_.basic_unit, _f132f_, null);
                                                 if (extra != null && extra.Length > 0)
                                                     Components.AddRange(extra);
                                             }

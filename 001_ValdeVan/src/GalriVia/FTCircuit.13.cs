@@ -216,7 +216,7 @@ namespace GalriVia
                 // finally block on every exit path.
                 SharedResources._f3353_ = false;
                 FTComponent.ComponentGraphics.LayerInfo.ExtentOptions gDrawConfig = new FTComponent.ComponentGraphics.LayerInfo.ExtentOptions(true, true, true, true, true, true, true);
-                gDrawConfig._fecf_ = this._fecf_ ;
+                gDrawConfig.basic_unit = this.basic_unit ;
                 gDrawConfig._f37d7_ = false;
                 // The image cache flag is saved here and restored on every return so that turning
                 // it off for a single draw does not outlast this call.
@@ -641,7 +641,7 @@ namespace GalriVia
                                                     // Components flagged by _f35c4_ also draw their
                                                     // attribute props into the global drawing cache,
                                                     // which is painted on top after all passes.
-                                                    wp._f382b_(g, null, SharedResources.global_drawing_cache, _fee7_, this._fecf_, new Point(), false, this._f2dcc_, this._f2dbc_, this, false);
+                                                    wp._f382b_(g, null, SharedResources.global_drawing_cache, _fee7_, this.basic_unit, new Point(), false, this._f2dcc_, this._f2dbc_, this, false);
                                                 }
                                             }
                                             #endregion
@@ -754,7 +754,7 @@ namespace GalriVia
                                                         // The start and end segment interruptions come from
                                                         // the maps built by _f2fe8_; the oblique line set is
                                                         // only passed when line crossing data was loaded.
-                                                        line.Draw(g, line_pen, new SizeD(con.Origin.X + 5, con.Origin.Y + 5), 1, 1, _fee7_, this._fecf_ , new SizeD(-offset.Width * _fee7_, -offset.Height * _fee7_)._f332a_(), -1, show_selection && (line.GraphProps.state == FTLine.LineGraphics.State.Selected) ? SharedResources._fee1_ : null, interrupt_first_line_segment.ContainsKey(line.ID), interrupt_last_line_segment.ContainsKey(line.ID), false,
+                                                        line.Draw(g, line_pen, new SizeD(con.Origin.X + 5, con.Origin.Y + 5), 1, 1, _fee7_, this.basic_unit , new SizeD(-offset.Width * _fee7_, -offset.Height * _fee7_)._f332a_(), -1, show_selection && (line.GraphProps.state == FTLine.LineGraphics.State.Selected) ? SharedResources._fee1_ : null, interrupt_first_line_segment.ContainsKey(line.ID), interrupt_last_line_segment.ContainsKey(line.ID), false,
                                                             lcof, lcov, lcnf, lcnv, lc ? _oblique_lines : null);
                                                     }
                                                 }

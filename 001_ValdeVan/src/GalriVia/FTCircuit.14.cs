@@ -26,8 +26,8 @@ namespace GalriVia
 					// vertical scale flips which is which.
 					double arrow_height = correspond_to_logic_0 ? -8 : 8;
 					double arrow_spread = 2.0;
-					arrow_height *= _fecf_;
-					arrow_spread *= _fecf_;
+					arrow_height *= basic_unit;
+					arrow_spread *= basic_unit;
 					System.Drawing.Rectangle rect = comp.GraphProps._f3650_(offset_x, offset_y, scale);
 					RectangleD bounds = new RectangleD(rect);
 					bounds.Inflate(0 * scale, -5 * scale);
@@ -81,9 +81,9 @@ namespace GalriVia
 				double left = 6 * comp.GraphProps._f247_;
 				double right = 12 * amplitude * comp.GraphProps._f247_ - left;
 				double half_height = 6 * comp.GraphProps._f248_;
-				half_height *= _fecf_ * scale;
-				left *= _fecf_ * scale;
-				right *= _fecf_ * scale;
+				half_height *= basic_unit * scale;
+				left *= basic_unit * scale;
+				right *= basic_unit * scale;
 				System.Drawing.Rectangle rect = comp.GraphProps._f3650_(offset_x, offset_y, scale);
 				PointD center = new PointD(rect.Left + (rect.Width / 2), rect.Top + (rect.Height / 2));
 				PointD[] corners = new PointD[4];
@@ -91,9 +91,9 @@ namespace GalriVia
 				{
 					// Each bit shifts the marker by 18 units, centred so bit 4 is offset 9; bit 0
 					// gives -63.
-					double bit_offset = (double)(18 * bit - 72 + 9) * scale * comp.GraphProps._f247_ * _fecf_;
+					double bit_offset = (double)(18 * bit - 72 + 9) * scale * comp.GraphProps._f247_ * basic_unit;
 					{
-						double value_offset = 15.0 * value * scale * comp.GraphProps._f248_ * _fecf_;
+						double value_offset = 15.0 * value * scale * comp.GraphProps._f248_ * basic_unit;
 						corners[0].Offset(FTObject._f3597_(comp.GraphProps.rotation, new PointD(-left + bit_offset, half_height + value_offset)));
 						corners[1].Offset(FTObject._f3597_(comp.GraphProps.rotation, new PointD(-left + bit_offset, -half_height + value_offset)));
 						corners[2].Offset(FTObject._f3597_(comp.GraphProps.rotation, new PointD(right + bit_offset, -half_height + value_offset)));
@@ -599,7 +599,7 @@ namespace GalriVia
 				_f2f19_[ _f107e_ ].timestamp = SharedResources._f344f_;
 				_f2f19_[ _f107e_ ]._f2f17_ = orig_timestamp;
 				_f2f19_[ _f107e_ ].Components = pending_undo_data._f2fb1_;
-				_f2f19_[ _f107e_ ]._fecf_ = pending_undo_data._fecf_;
+				_f2f19_[ _f107e_ ].basic_unit = pending_undo_data.basic_unit;
 				_f2f19_[ _f107e_ ]._f2ee8_ = pending_undo_data._f2ee8_;
 				_f2f19_[ _f107e_ ]._f2f18_ = pending_undo_data._f2f18_;
 				_f2f19_[ _f107e_ ]._f2e4b_ = pending_undo_data._f2e4b_;
@@ -810,7 +810,7 @@ namespace GalriVia
 				try
 				{
 					_f2f19_[ _f107e_ ].Components = Components;
-					_f2f19_[ _f107e_ ]._fecf_ = _fecf_;
+					_f2f19_[ _f107e_ ].basic_unit = basic_unit;
 					_f2f19_[ _f107e_ ]._f20d4_ = _f2f49_;
 					_f2f19_[ _f107e_ ]._f2f14_ = project;
 					_f2f19_[ _f107e_ ]._f2ee8_ = _f2ee8_;
@@ -842,7 +842,7 @@ namespace GalriVia
 						Components = previous_components;
 					}
 					SharedResources._f344b_( Components );
-					_fecf_ = _f2f19_[ new_level ]._fecf_;
+					basic_unit = _f2f19_[ new_level ].basic_unit;
 					// The circuit counts as modified whenever the new level differs from the level
 					// stored in _f2f1a_.
 					_f2f49_ = !(_f107e_ == _f2f1a_);
@@ -874,7 +874,7 @@ namespace GalriVia
 			if( pending_undo_data != null)
 			{
 				Components = pending_undo_data._f2fb1_;
-				_fecf_ = pending_undo_data._fecf_;
+				basic_unit = pending_undo_data.basic_unit;
 				pending_undo_data = null;
 				return Components;
 			}
@@ -902,7 +902,7 @@ namespace GalriVia
 				try
 				{
 					_f2f19_[ _f107e_ ].Components = Components;
-					_f2f19_[ _f107e_ ]._fecf_ = _fecf_;
+					_f2f19_[ _f107e_ ].basic_unit = basic_unit;
 					_f2f19_[ _f107e_ ]._f20d4_ = _f2f49_;
 					_f2f19_[ _f107e_ ]._f2f14_ = project;
 					_f2f19_[ _f107e_ ]._f2ee8_ = _f2ee8_;
@@ -929,7 +929,7 @@ namespace GalriVia
 						Components = previous_components;
 					}
 					SharedResources._f344b_( Components );
-					_fecf_ = _f2f19_[ new_level ]._fecf_;
+					basic_unit = _f2f19_[ new_level ].basic_unit;
 					_f2f49_ = !(_f107e_ == _f2f1a_);
 					_f2ee1_ = true;
 					Components = _f1ba0_( Components, this );

@@ -574,10 +574,10 @@ namespace GalriVia	{
                                                 FTComponent group = new FTComponent(FTObject.ObjectType._e166_);
                                                 group._f3993_ = true;
                                                 FTComponent dummy = new FTComponent(FTObject.ObjectType.Component);
-                                                group._f3977_ = new FTCircuit.ComponentList<FTComponent>(1, comps._fecf_);
+                                                group._f3977_ = new FTCircuit.ComponentList<FTComponent>(1, comps.basic_unit);
                                                 group._f3977_.Add(dummy);
                                                 dummy.GroupParent = group;
-                                                tbl_circ.Components = new FTCircuit.ComponentList<FTComponent>(2, comps._fecf_);
+                                                tbl_circ.Components = new FTCircuit.ComponentList<FTComponent>(2, comps.basic_unit);
                                                 tbl_circ.Components.Add(dummy);
                                                 tbl_circ.Components.Add(group);
                                             }
@@ -636,7 +636,7 @@ namespace GalriVia	{
                                 }
                                 // changed is set only when at least one table actually produced
                                 // components. It is never cleared here.
-                                if (RenderTableRows(ref_circ, comp, comps._fecf_, circ_comps, translations, prj)) {
+                                if (RenderTableRows(ref_circ, comp, comps.basic_unit, circ_comps, translations, prj)) {
                                     changed = true;
                                 }
                             }
@@ -661,7 +661,7 @@ namespace GalriVia	{
         /// <param name="comp">Component that must have the GraphProps.text_box</param>
         /// <param name="translations">Translations for component designations.</param>
         /// <returns>true if comp updated.</returns>
-        public static bool RenderTableRows(FTCircuit ref_circ, FTComponent comp, double _fecf_, FTCircuit.ComponentList<FTComponent> _f54f4_, SharedResources._c19f_ translations, FTProject prj)	{
+        public static bool RenderTableRows(FTCircuit ref_circ, FTComponent comp, double basic_unit, FTCircuit.ComponentList<FTComponent> _f54f4_, SharedResources._c19f_ translations, FTProject prj)	{
             bool updated = false;
             try	{
                 Table2D table = comp.GraphProps.text_box._f3687_._f2e61_;
@@ -755,10 +755,10 @@ namespace GalriVia	{
                 FTComponent group = new FTComponent(FTObject.ObjectType._e166_);
                 group._f3993_ = true;
                 FTComponent dummy = new FTComponent(FTObject.ObjectType.Component);
-                group._f3977_ = new FTCircuit.ComponentList<FTComponent>(1, ref_circ._fecf_);
+                group._f3977_ = new FTCircuit.ComponentList<FTComponent>(1, ref_circ.basic_unit);
                 group._f3977_.Add(dummy);
                 dummy.GroupParent = group;
-                tbl_circ.Components = new FTCircuit.ComponentList<FTComponent>(2, ref_circ._fecf_);
+                tbl_circ.Components = new FTCircuit.ComponentList<FTComponent>(2, ref_circ.basic_unit);
                 tbl_circ.Components.Add(dummy);
                 tbl_circ.Components.Add(group);
                 return tbl_circ;
@@ -859,7 +859,7 @@ namespace GalriVia	{
                                 FlexListResult flexListResult;
                                 // Generated components are collected in circ_comps and added to
                                 // comps after the loop.
-                                EvaluateFlexList(ref_circ, prj, dki_db_data, comp, comps._fecf_, circ_comps, flexListAdapterFactory, out flexListResult);                                
+                                EvaluateFlexList(ref_circ, prj, dki_db_data, comp, comps.basic_unit, circ_comps, flexListAdapterFactory, out flexListResult);                                
                             }
                         }
                         catch {

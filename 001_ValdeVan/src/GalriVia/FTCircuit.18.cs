@@ -25,7 +25,7 @@ namespace GalriVia
         /// page's rows into _f54f4_. Returns false when evaluation fails, nothing could be placed,
         /// or an exception is raised.
         /// </summary>
-        public static bool EvaluateFlexList(FTCircuit ref_circ, FTProject prj, Dictionary<string, List<XMLInOut.DkiDbStruct>> _f15d0_, FTComponent comp, double _fecf_, ComponentList<FTComponent> _f54f4_, GalriVia.ListAndTables.IFlexListAdapterFactory flexListAdapterFactory, out ValdeVan.FluidTools.FlexList.Base.FlexListResult flr)
+        public static bool EvaluateFlexList(FTCircuit ref_circ, FTProject prj, Dictionary<string, List<XMLInOut.DkiDbStruct>> _f15d0_, FTComponent comp, double basic_unit, ComponentList<FTComponent> _f54f4_, GalriVia.ListAndTables.IFlexListAdapterFactory flexListAdapterFactory, out ValdeVan.FluidTools.FlexList.Base.FlexListResult flr)
         {
             flr = null;
             try
@@ -760,11 +760,11 @@ namespace GalriVia
                                         FTComponent grp = new FTComponent(FTObject.ObjectType._e166_);
                                         grp._f3993_ = true;
                                         FTComponent frm = new FTComponent(FTObject.ObjectType.Component); 
-                                        grp._f3977_ = new ComponentList<GalriVia.FTComponent>(1, comps._fecf_);
+                                        grp._f3977_ = new ComponentList<GalriVia.FTComponent>(1, comps.basic_unit);
                                         grp._f3977_.Add(frm);
                                         frm.GroupParent = grp;
 
-                                        cableMapCirc.Components = new ComponentList<GalriVia.FTComponent>(2, comps._fecf_);
+                                        cableMapCirc.Components = new ComponentList<GalriVia.FTComponent>(2, comps.basic_unit);
                                         cableMapCirc.Components.Add(frm);
                                         cableMapCirc.Components.Add(grp);
                                     }

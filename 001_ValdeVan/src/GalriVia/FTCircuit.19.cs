@@ -635,10 +635,10 @@ namespace GalriVia {
                   FTComponent new_group = new FTComponent(FTObject.ObjectType._e166_);
                   new_group._f3993_ = true;
                   FTComponent dummy_comp = new FTComponent(FTObject.ObjectType.Component);
-                  new_group._f3977_ = new ComponentList<FTComponent>(1, comps._fecf_);
+                  new_group._f3977_ = new ComponentList<FTComponent>(1, comps.basic_unit);
                   new_group._f3977_.Add(dummy_comp);
                   dummy_comp.GroupParent = new_group;
-                  tab_circ.Components = new ComponentList<FTComponent>(2, comps._fecf_);
+                  tab_circ.Components = new ComponentList<FTComponent>(2, comps.basic_unit);
                   tab_circ.Components.Add(dummy_comp);
                   tab_circ.Components.Add(new_group);
                 }

@@ -156,7 +156,7 @@ namespace GalriVia {
         public static void UpdateTextLinks(FTComponent comp, FTCircuit circ, FTProject prj, FTComponent[] pot_tri_cons, FTKB kb) {
             // A one-element list is built so that a single component can go through the same
             // update path as a whole circuit.
-            FTCircuit.ComponentList<FTComponent> comps = new FTCircuit.ComponentList<FTComponent>(1, circ._fecf_);
+            FTCircuit.ComponentList<FTComponent> comps = new FTCircuit.ComponentList<FTComponent>(1, circ.basic_unit);
             comps.Add(comp);
             bool needsCheck = false;
             bool textsChanged = false;

@@ -481,7 +481,7 @@ namespace GalriVia
                                                 // may overwrite through the ref parameter; only the
                                                 // returned position is used below.
                                                 string designation = "?";
-                                                PointD trace_position = comp._f353c_(kb, c, out position_x, out position_y, ref designation, false, comps._fecf_);
+                                                PointD trace_position = comp._f353c_(kb, c, out position_x, out position_y, ref designation, false, comps.basic_unit);
                                                 // The computed default position is shifted by 10 for
                                                 // right or bottom alignment and by 5 for centre
                                                 // alignment, so it can be compared with the anchor

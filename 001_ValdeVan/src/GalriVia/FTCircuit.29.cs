@@ -78,9 +78,9 @@ namespace GalriVia
             int i;
             List<ExportCell> header = new List<ExportCell>(100);
 
-            // comps takes the same _fecf_ value as objects, so added rows use the same setting as
+            // comps takes the same basic_unit value as objects, so added rows use the same setting as
             // the source list.
-            ComponentList<FTComponent> comps = new ComponentList<FTComponent>(objects.Count, objects._fecf_);
+            ComponentList<FTComponent> comps = new ComponentList<FTComponent>(objects.Count, objects.basic_unit);
             List<FTLine> templines = new List<FTLine>(objects.Count);
 
             Dictionary<string, bool> eplan_user_polderCollection = new Dictionary<string, bool>();
@@ -623,20 +623,20 @@ namespace GalriVia
         /// Marks each port that leads to another part with a closure type: plug, silencer, fitting
         /// or another kind. It returns null if cancelled, otherwise the same list.
         /// </summary>
-        public static ComponentList<FTComponent> MarkPortClosures(ComponentList<FTComponent> component_list, double _fecf_, BackgroundWorker _f31a3_)
+        public static ComponentList<FTComponent> MarkPortClosures(ComponentList<FTComponent> component_list, double basic_unit, BackgroundWorker _f31a3_)
         {
             try
             {
-                // The reference parts are stored in static fields and built once, using the _fecf_
+                // The reference parts are stored in static fields and built once, using the basic_unit
                 // from the first call. A part that fails to build stays null, and its type is then
                 // never matched.
-                if (_f32cb_ == null) _f32cb_ = CreateTerminator(1, FTConnector._f3a9b_.BlindPlug, FTObject.SymbolType.NA, _fecf_, false);
-                if (_f32cc_ == null) _f32cc_ = CreateTerminator(1, FTConnector._f3a9b_._e1cf_, FTObject.SymbolType.NA, _fecf_, false);
-                if (_f32cd_ == null) _f32cd_ = CreateTerminator(1, FTConnector._f3a9b_.Silencer, FTObject.SymbolType.NA, _fecf_, false);
-                if (_f32ce_ == null) _f32ce_ = CreateTerminator(1, FTConnector._f3a9b_._e1d0_, FTObject.SymbolType.NA, _fecf_, false);
-                if (_f32cf_ == null) _f32cf_ = CreateTerminator(1, FTConnector._f3a9b_._e1d1_, FTObject.SymbolType.NA, _fecf_, false);
-                if (_f32d0_ == null) _f32d0_ = CreateTerminator(1, FTConnector._f3a9b_.Fitting, FTObject.SymbolType.NA, _fecf_, false);
-                if (_f32d1_ == null) _f32d1_ = CreateTerminator(1, FTConnector._f3a9b_._f33ae_, FTObject.SymbolType.NA, _fecf_, false);
+                if (_f32cb_ == null) _f32cb_ = CreateTerminator(1, FTConnector._f3a9b_.BlindPlug, FTObject.SymbolType.NA, basic_unit, false);
+                if (_f32cc_ == null) _f32cc_ = CreateTerminator(1, FTConnector._f3a9b_._e1cf_, FTObject.SymbolType.NA, basic_unit, false);
+                if (_f32cd_ == null) _f32cd_ = CreateTerminator(1, FTConnector._f3a9b_.Silencer, FTObject.SymbolType.NA, basic_unit, false);
+                if (_f32ce_ == null) _f32ce_ = CreateTerminator(1, FTConnector._f3a9b_._e1d0_, FTObject.SymbolType.NA, basic_unit, false);
+                if (_f32cf_ == null) _f32cf_ = CreateTerminator(1, FTConnector._f3a9b_._e1d1_, FTObject.SymbolType.NA, basic_unit, false);
+                if (_f32d0_ == null) _f32d0_ = CreateTerminator(1, FTConnector._f3a9b_.Fitting, FTObject.SymbolType.NA, basic_unit, false);
+                if (_f32d1_ == null) _f32d1_ = CreateTerminator(1, FTConnector._f3a9b_._f33ae_, FTObject.SymbolType.NA, basic_unit, false);
             }
             catch { }
             try
@@ -719,8 +719,8 @@ namespace GalriVia
                                         if (f3._f3a9c_ != FTConnector._f3a9b_.None)
                                         {
                                             // The new part goes on the owner's layer and uses the
-                                            // port's medium and the list's _fecf_.
-                                            FTComponent f4 = CreateTerminator(f1.GraphProps.layer, f3._f3a9c_, f3._f28db_, component_list._fecf_, false);
+                                            // port's medium and the list's basic_unit.
+                                            FTComponent f4 = CreateTerminator(f1.GraphProps.layer, f3._f3a9c_, f3._f28db_, component_list.basic_unit, false);
                                             if (f4 != null)
                                             {
                                                 // The part is attached first, then placed by port

@@ -886,12 +886,12 @@ namespace GalriVia
             {
                 // With no component list the scale reads as 1 and writes are ignored.
                 if (this.Components == null) return 1;
-                return this.Components._fecf_;
+                return this.Components.basic_unit;
             }
             set
             {
                 if (this.Components != null)
-                    this.Components._fecf_ = value;
+                    this.Components.basic_unit = value;
             }
         }
 

@@ -15,7 +15,7 @@ namespace GalriVia
 		/// template if one exists, and otherwise draws the symbol from primitives. Any exception
 		/// while cloning is swallowed, so a failing template falls back to the drawn symbol.
 		/// </summary>
-		public static FTComponent CreateTerminator(int layer, FTConnector._f3a9b_ type, FTObject.SymbolType _f28db_, double _fecf_, bool create_connector_pin)
+		public static FTComponent CreateTerminator(int layer, FTConnector._f3a9b_ type, FTObject.SymbolType _f28db_, double basic_unit, bool create_connector_pin)
 		{
 			FTComponent comp = null;
 
@@ -311,8 +311,8 @@ namespace GalriVia
 
                 // Scaling is skipped when the factor compares equal to 1, which leaves unscaled
                 // symbols untouched.
-                if (!FTCompare._f3bf1_(_fecf_, 1f))
-					comp.GraphProps._f3649_(_fecf_, false, true);
+                if (!FTCompare._f3bf1_(basic_unit, 1f))
+					comp.GraphProps._f3649_(basic_unit, false, true);
 
 				comp._f127b_ = false;
 			}
@@ -328,31 +328,31 @@ namespace GalriVia
 			return comp;
 		}
 
-		public static Dictionary<FTConnector._f3a9b_, FTComponent> CreatePneuTerminators( double _fecf_ )
+		public static Dictionary<FTConnector._f3a9b_, FTComponent> CreatePneuTerminators( double basic_unit )
 		{
-            FTComponent vent = CreateTerminator(1, FTConnector._f3a9b_._e1d2_, FTObject.SymbolType.Pneumatic, _fecf_, false);
+            FTComponent vent = CreateTerminator(1, FTConnector._f3a9b_._e1d2_, FTObject.SymbolType.Pneumatic, basic_unit, false);
             // Both properties get the same value per symbol type: 0.30 for vents and blind plugs,
             // 0.60 for plugs and 0.70 for silencers. Filters, separators, fittings and supplies
             // keep their defaults.
             vent.GraphProps._f247_ = vent.GraphProps._f248_ = 0.30;
 
-            FTComponent blindplug = CreateTerminator(1, FTConnector._f3a9b_.BlindPlug, FTObject.SymbolType.Pneumatic, _fecf_, false);
+            FTComponent blindplug = CreateTerminator(1, FTConnector._f3a9b_.BlindPlug, FTObject.SymbolType.Pneumatic, basic_unit, false);
             blindplug.GraphProps._f247_ = blindplug.GraphProps._f248_ = 0.30;
 
             // The plug is the only terminator built with the connector-pin variant.
-            FTComponent plug = CreateTerminator(1, FTConnector._f3a9b_._e1cf_, FTObject.SymbolType.Pneumatic, _fecf_, true);
+            FTComponent plug = CreateTerminator(1, FTConnector._f3a9b_._e1cf_, FTObject.SymbolType.Pneumatic, basic_unit, true);
             plug.GraphProps._f247_ = plug.GraphProps._f248_ = 0.60;
 
-            FTComponent silencer = CreateTerminator(1, FTConnector._f3a9b_.Silencer, FTObject.SymbolType.Pneumatic, _fecf_, false);
+            FTComponent silencer = CreateTerminator(1, FTConnector._f3a9b_.Silencer, FTObject.SymbolType.Pneumatic, basic_unit, false);
             silencer.GraphProps._f247_ = silencer.GraphProps._f248_ = 0.70;
 
-            FTComponent filter = CreateTerminator(1, FTConnector._f3a9b_._e1d0_, FTObject.SymbolType.Pneumatic, _fecf_, false);
+            FTComponent filter = CreateTerminator(1, FTConnector._f3a9b_._e1d0_, FTObject.SymbolType.Pneumatic, basic_unit, false);
 
-            FTComponent separator = CreateTerminator(1, FTConnector._f3a9b_._e1d1_, FTObject.SymbolType.Pneumatic, _fecf_, false);
+            FTComponent separator = CreateTerminator(1, FTConnector._f3a9b_._e1d1_, FTObject.SymbolType.Pneumatic, basic_unit, false);
 
-            FTComponent fitting = CreateTerminator(1, FTConnector._f3a9b_.Fitting, FTObject.SymbolType.Pneumatic, _fecf_, false);
+            FTComponent fitting = CreateTerminator(1, FTConnector._f3a9b_.Fitting, FTObject.SymbolType.Pneumatic, basic_unit, false);
 
-			FTComponent supply = CreateTerminator(1, FTConnector._f3a9b_._f33ae_, FTObject.SymbolType.Pneumatic, _fecf_, false);
+			FTComponent supply = CreateTerminator(1, FTConnector._f3a9b_._f33ae_, FTObject.SymbolType.Pneumatic, basic_unit, false);
 
 			return new Dictionary<FTConnector._f3a9b_, FTComponent>() 
 			{
@@ -371,9 +371,9 @@ namespace GalriVia
 		/// Only a blind plug is created for hydraulic circuits, so lookups of any other type in
 		/// this dictionary will fail.
 		/// </summary>
-		public static Dictionary<FTConnector._f3a9b_, FTComponent> CreateHydTerminators(double _fecf_)
+		public static Dictionary<FTConnector._f3a9b_, FTComponent> CreateHydTerminators(double basic_unit)
 		{
-			FTComponent blindplug = CreateTerminator(1, FTConnector._f3a9b_.BlindPlug, FTObject.SymbolType.Hydraulic, _fecf_, false);
+			FTComponent blindplug = CreateTerminator(1, FTConnector._f3a9b_.BlindPlug, FTObject.SymbolType.Hydraulic, basic_unit, false);
 	        blindplug.GraphProps._f247_ = blindplug.GraphProps._f248_ = 0.30;
 
 			return new Dictionary<FTConnector._f3a9b_, FTComponent>()

@@ -51,7 +51,7 @@ namespace GalriVia
         /// a positive max stops once that many are found. The same list is passed to every
         /// GetAllConnectors call.
         /// </summary>
-        public List<FTConnector> _f330b_(int max)
+        public List<FTConnector> GetSelectedConnectors(int max)
         {
             List<FTConnector> connectors = new List<FTConnector>(Components.Count);
 
@@ -80,13 +80,13 @@ namespace GalriVia
 
             return connectors;
         }
-        public List<FTConnector> _f330b_()
+        public List<FTConnector> GetSelectedConnectors()
         {
-            return _f330b_(-1);
+            return GetSelectedConnectors(-1);
         }
-        public FTCircuit.ComponentList<FTComponent> _f330c_(int max)
+        public FTCircuit.ComponentList<FTComponent> GetSelectedComponents(int max)
         {
-            FTCircuit.ComponentList<FTComponent> found = new FTCircuit.ComponentList<FTComponent>(Components.Count, this._fecf_);
+            FTCircuit.ComponentList<FTComponent> found = new FTCircuit.ComponentList<FTComponent>(Components.Count, this.basic_unit);
 
             foreach (FTComponent com in Components)
             {
@@ -110,7 +110,7 @@ namespace GalriVia
             List<FTConnector> ret = new List<FTConnector>();
             try
             {
-                foreach (FTConnector c in _f330b_())
+                foreach (FTConnector c in GetSelectedConnectors())
                 {
                     ret.Add(c);
                 }
@@ -119,9 +119,9 @@ namespace GalriVia
             catch { }
             return ret;
         }
-        public FTCircuit.ComponentList<FTComponent> _f330c_()
+        public FTCircuit.ComponentList<FTComponent> GetSelectedComponents()
         {
-            return _f330c_(-1);
+            return GetSelectedComponents(-1);
         }
         /// <summary>
         /// True if at least one component, line or connector is selected. An exception gives false.
@@ -130,12 +130,12 @@ namespace GalriVia
         {
             try
             {
-                return _f330c_(1).Count > 0 || _f3307_(1).Count > 0 || _f330b_(1).Count > 0;
+                return GetSelectedComponents(1).Count > 0 || GetSelectedLines(1).Count > 0 || GetSelectedConnectors(1).Count > 0;
             }
             catch { }
             return false;
         }
-        public List<FTLine> _f3307_(int max)
+        public List<FTLine> GetSelectedLines(int max)
         {
             // Lines are reached through connectors, so a line is listed once for each connector
             // that reports it.
@@ -163,11 +163,11 @@ namespace GalriVia
 
             return lines;
         }
-        public FTCircuit.ComponentList<FTComponent> _f3308_(int max)
+        public FTCircuit.ComponentList<FTComponent> GetVisibleComponents(int max)
         {
             try
             {
-                FTCircuit.ComponentList<FTComponent> found = new FTCircuit.ComponentList<FTComponent>(Components.Count, _fecf_);
+                FTCircuit.ComponentList<FTComponent> found = new FTCircuit.ComponentList<FTComponent>(Components.Count, basic_unit);
                 foreach (FTComponent com in Components)
                 {
                     if (com.GraphProps.visible)
@@ -192,12 +192,12 @@ namespace GalriVia
             }
             catch { }
             // After an error, the result is an empty collection made with the default constructor
-            // rather than one bound to _fecf_.
+            // rather than one bound to basic_unit.
             return new FTCircuit.ComponentList<FTComponent>();
         }
-        public FTCircuit.ComponentList<FTComponent> _f3308_()
+        public FTCircuit.ComponentList<FTComponent> GetVisibleComponents()
         {
-            return _f3308_(-1);
+            return GetVisibleComponents(-1);
         }
         /// <summary>
         /// Tidies loose line ends and returns true if at least one component was removed from
@@ -306,11 +306,11 @@ namespace GalriVia
             }
             return ret;
         }
-        public FTCircuit.ComponentList<FTComponent> _f3313_(int max)
+        public FTCircuit.ComponentList<FTComponent> GetSelectedTopLevelComponents(int max)
         {
             try
             {
-                FTCircuit.ComponentList<FTComponent> found = new FTCircuit.ComponentList<FTComponent>(Components.Count, _fecf_);
+                FTCircuit.ComponentList<FTComponent> found = new FTCircuit.ComponentList<FTComponent>(Components.Count, basic_unit);
                 foreach (FTComponent com in Components)
                 {
                     // Only top-level components count; members of a group are skipped.
@@ -331,11 +331,11 @@ namespace GalriVia
             // for null.
             return null;
         }
-        public FTCircuit.ComponentList<FTComponent> _f3313_()
+        public FTCircuit.ComponentList<FTComponent> GetSelectedTopLevelComponents()
         {
-            return _f3313_(-1);
+            return GetSelectedTopLevelComponents(-1);
         }
-        public void _f3314_()
+        public void PropagateGroupSelection()
         {
             // Copies each group's or table's own selection state down to its members or linked
             // component, so they match.
@@ -360,9 +360,9 @@ namespace GalriVia
         /// is selected. With the flag set, a component is skipped when its parent is a connector
         /// whose component is selected.
         /// </summary>
-        public FTCircuit.ComponentList<FTComponent> _f3312_(int max, bool only_if_owner_is_not_selected)
+        public FTCircuit.ComponentList<FTComponent> GetSelectedTextBoxComponents(int max, bool only_if_owner_is_not_selected)
         {
-            FTCircuit.ComponentList<FTComponent> found = new FTCircuit.ComponentList<FTComponent>(Components.Count, _fecf_);
+            FTCircuit.ComponentList<FTComponent> found = new FTCircuit.ComponentList<FTComponent>(Components.Count, basic_unit);
             foreach (FTComponent com in Components)
             {
                 try
@@ -400,7 +400,7 @@ namespace GalriVia
         }
         public FTCircuit.ComponentList<FTComponent> _f3315_(int max)
         {
-            FTCircuit.ComponentList<FTComponent> found = new FTCircuit.ComponentList<FTComponent>(Components.Count, _fecf_);
+            FTCircuit.ComponentList<FTComponent> found = new FTCircuit.ComponentList<FTComponent>(Components.Count, basic_unit);
             foreach (FTComponent com in Components)
             {
                 // Matches only selected top-level components of this type that have at least one
@@ -422,7 +422,7 @@ namespace GalriVia
         }
         public FTCircuit.ComponentList<FTComponent> _f3316_(int max)
         {
-            FTCircuit.ComponentList<FTComponent> found = new FTCircuit.ComponentList<FTComponent>(Components.Count, _fecf_);
+            FTCircuit.ComponentList<FTComponent> found = new FTCircuit.ComponentList<FTComponent>(Components.Count, basic_unit);
             foreach (FTComponent com in Components)
             {
                 try
@@ -462,7 +462,7 @@ namespace GalriVia
         }
         public FTCircuit.ComponentList<FTComponent> _f3317_(int max)
         {
-            FTCircuit.ComponentList<FTComponent> found = new FTCircuit.ComponentList<FTComponent>(Components.Count, _fecf_);
+            FTCircuit.ComponentList<FTComponent> found = new FTCircuit.ComponentList<FTComponent>(Components.Count, basic_unit);
             foreach (FTComponent com in Components)
             {
                 try
@@ -498,7 +498,7 @@ namespace GalriVia
         }
         public FTCircuit.ComponentList<FTComponent> _f3318_(int max)
         {
-            FTCircuit.ComponentList<FTComponent> found = new FTCircuit.ComponentList<FTComponent>(Components.Count, _fecf_);
+            FTCircuit.ComponentList<FTComponent> found = new FTCircuit.ComponentList<FTComponent>(Components.Count, basic_unit);
             foreach (FTComponent com in Components)
             {
                 try
@@ -550,7 +550,7 @@ namespace GalriVia
         {
             try
             {
-                FTCircuit.ComponentList<FTComponent> found = new FTCircuit.ComponentList<FTComponent>(Components.Count, _fecf_);
+                FTCircuit.ComponentList<FTComponent> found = new FTCircuit.ComponentList<FTComponent>(Components.Count, basic_unit);
                 foreach (FTComponent com in Components)
                 {
                     // Tables are excluded here, while _f331a_ accepts them even when they have a
@@ -567,12 +567,12 @@ namespace GalriVia
                 return found;
             }
             catch { }
-            // After an error, this returns an empty collection bound to _fecf_.
-            return new FTCircuit.ComponentList<FTComponent>(1, _fecf_);
+            // After an error, this returns an empty collection bound to basic_unit.
+            return new FTCircuit.ComponentList<FTComponent>(1, basic_unit);
         }
         public FTCircuit.ComponentList<FTComponent> _f331a_(int max)
         {
-            FTCircuit.ComponentList<FTComponent> found = new FTCircuit.ComponentList<FTComponent>(Components.Count, _fecf_);
+            FTCircuit.ComponentList<FTComponent> found = new FTCircuit.ComponentList<FTComponent>(Components.Count, basic_unit);
             foreach (FTComponent com in Components)
             {
                 if (com._f39c4_ == null || com._f358f_ == FTObject.ObjectType.Table)
@@ -595,7 +595,7 @@ namespace GalriVia
         }
         public FTCircuit.ComponentList<FTComponent> _f331b_(int max)
         {
-            FTCircuit.ComponentList<FTComponent> found = new FTCircuit.ComponentList<FTComponent>(Components.Count, _fecf_);
+            FTCircuit.ComponentList<FTComponent> found = new FTCircuit.ComponentList<FTComponent>(Components.Count, basic_unit);
             foreach (FTComponent com in Components)
             {
                 if (com._f3997_ == false && com.GroupParent == null && com.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected)
@@ -629,7 +629,7 @@ namespace GalriVia
         }
         public FTCircuit.ComponentList<FTComponent> _f330e_(int max)
         {
-            FTCircuit.ComponentList<FTComponent> found = new FTCircuit.ComponentList<FTComponent>(Components.Count, _fecf_);
+            FTCircuit.ComponentList<FTComponent> found = new FTCircuit.ComponentList<FTComponent>(Components.Count, basic_unit);
             foreach (FTComponent com in Components)
             {
                 if (com.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected)
@@ -652,7 +652,7 @@ namespace GalriVia
         }
         public FTCircuit.ComponentList<FTComponent> _f330f_(int max)
         {
-            FTCircuit.ComponentList<FTComponent> found = new FTCircuit.ComponentList<FTComponent>(Components.Count, _fecf_);
+            FTCircuit.ComponentList<FTComponent> found = new FTCircuit.ComponentList<FTComponent>(Components.Count, basic_unit);
             foreach (FTComponent com in Components)
             {
                 // Matches only selected components of the same type that TidyLooseLineEnds hides
@@ -681,7 +681,7 @@ namespace GalriVia
             List<FTConnector> list2 = new List<FTConnector>();
             lock (this)
             {
-                result = new FTCircuit.ComponentList<FTComponent>(this.Components.Count, this.Components._fecf_);
+                result = new FTCircuit.ComponentList<FTComponent>(this.Components.Count, this.Components.basic_unit);
                 result._f2dab_ = new List<long>(this.Components._f2dab_);
                 // Keys are the IDs of the originals. A reference is redirected to its copy only if
                 // its ID is a key here; anything outside the copied set is set to null instead.
@@ -820,7 +820,7 @@ namespace GalriVia
                     }
                     if (com2._f3977_ != null)
                     {
-                        FTCircuit.ComponentList<FTComponent> items = new FTCircuit.ComponentList<FTComponent>(com2._f3977_.Count, this._fecf_);
+                        FTCircuit.ComponentList<FTComponent> items = new FTCircuit.ComponentList<FTComponent>(com2._f3977_.Count, this.basic_unit);
                         foreach (FTComponent com3 in com2._f3977_)
                         {
                             if (com3._f358d_ != null)
@@ -832,7 +832,7 @@ namespace GalriVia
                     }
                     if (com2._f3979_ != null)
                     {
-                        FTCircuit.ComponentList<FTComponent> items = new FTCircuit.ComponentList<FTComponent>(com2._f3979_.Count, this._fecf_);
+                        FTCircuit.ComponentList<FTComponent> items = new FTCircuit.ComponentList<FTComponent>(com2._f3979_.Count, this.basic_unit);
                         foreach (FTComponent com3 in com2._f3979_)
                         {
                             if (com3._f358d_ != null)
@@ -870,7 +870,7 @@ namespace GalriVia
                     }
                     if (com2._f397b_ != null)
                     {
-                        FTCircuit.ComponentList<FTComponent> items = new FTCircuit.ComponentList<FTComponent>(com2._f397b_.Count, this._fecf_);
+                        FTCircuit.ComponentList<FTComponent> items = new FTCircuit.ComponentList<FTComponent>(com2._f397b_.Count, this.basic_unit);
                         foreach (FTComponent com3 in com2._f397b_)
                         {
                             if (com3._f358d_ != null)

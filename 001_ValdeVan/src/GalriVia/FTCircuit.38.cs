@@ -239,7 +239,7 @@ namespace GalriVia
         private partial class PendingUndoData
         {
             public ComponentList<FTComponent> _f2fb1_ { get { return components; } set { components = value; } }
-            public double _fecf_ { get { return scale; } set { scale = value; } }
+            public double basic_unit { get { return scale; } set { scale = value; } }
             public string _f2ee8_ { get { return position_no; } set { position_no = value; } }
             public bool _f2f18_ { get { return sw; } set { sw = value; } }
             public bool _f2e4b_ { get { return preserve_layer; } set { preserve_layer = value; } }
@@ -324,7 +324,7 @@ namespace GalriVia
             public string _f1b42_;
 
             public FTProject _f2f14_ { get { return project; } set { project = value; } }
-            public double _fecf_ { get { return scale; } set { scale = value; } }
+            public double basic_unit { get { return scale; } set { scale = value; } }
             public long _f2f17_ { get { return file_timestamp; } set { file_timestamp = value; } }
         }
     }

@@ -12,7 +12,7 @@ namespace GalriVia
     public partial class FTCircuit
     {
         /// <summary>Scale applied to the drawing (1: unscaled).</summary>
-        public double _fecf_ = 1.0;
+        public double basic_unit = 1.0;
 
         /// <summary>
         /// The drawing coordinates of the point (x, y) of component c, moved by (shift, shift);

@@ -76,9 +76,9 @@ public partial class FTCircuit
 
   public double _f2efe_(FTProject prj)
   {
-    if(!_f2eeb_) { return _fecf_; }
-    if(prj == null || prj._f4377_ == null) { return _fecf_; }
-    var node = prj._f4377_._f24cf_(this); if(node == null) { return _fecf_; }
+    if(!_f2eeb_) { return basic_unit; }
+    if(prj == null || prj._f4377_ == null) { return basic_unit; }
+    var node = prj._f4377_._f24cf_(this); if(node == null) { return basic_unit; }
     return node._f434c_();
   }
 
@@ -118,11 +118,11 @@ public partial class FTCircuit
     return false;
   }
 
-  // rescale all comps with factor new_basic_unit / _fecf_
-  public static bool _f2f03_(ComponentList<FTComponent> comps, double new_basic_unit, bool scale_font_size = false)
+  // rescale all comps with factor new_basic_unit / basic_unit
+  public static bool ChangeBasicUnit(ComponentList<FTComponent> comps, double new_basic_unit, bool scale_font_size = false)
   {
     if(comps == null) { return false; }
-    var old_unit = comps._fecf_;
+    var old_unit = comps.basic_unit;
     // Equal units (per the comparer's tolerance) leave everything as it is and return false. For
     // example, going from 2.5 to 5 scales by a factor of 2.
     if(comps != null && !FTCompare._f3bf1_(new_basic_unit, old_unit))
@@ -138,21 +138,21 @@ public partial class FTCircuit
         }
       }
       // The unit is stored on the list, so a second call with the same unit does nothing.
-      comps._fecf_ = new_basic_unit;
+      comps.basic_unit = new_basic_unit;
       return true;
     }
     return false;
   }
 
-  // rescale all comps with factor new_basic_unit / _fecf_
-  public bool _f2f03_(double new_basic_unit, bool scale_font_size = false)
+  // rescale all comps with factor new_basic_unit / basic_unit
+  public bool ChangeBasicUnit(double new_basic_unit, bool scale_font_size = false)
   {
-    if(!FTCompare._f3bf1_(new_basic_unit, _fecf_))
+    if(!FTCompare._f3bf1_(new_basic_unit, basic_unit))
     {
       // The unit is updated even when there are no components, so the next call compares against
       // the new unit.
-      if(Components != null) { _f2f03_(Components, new_basic_unit, scale_font_size); }
-      _fecf_ = new_basic_unit;
+      if(Components != null) { ChangeBasicUnit(Components, new_basic_unit, scale_font_size); }
+      basic_unit = new_basic_unit;
       return true;
     }
     return false;
@@ -587,7 +587,7 @@ public partial class FTCircuit
         if(_f2f19_[i].Components != null)
         {
           var uredo = new UndoSnapshot(_f2f19_[i].Components, description, _f2f19_[i]._f2f14_, i,
-                                _f2f19_[i]._fecf_, _f2f19_[i]._f2ee8_, _f2f19_[i]._f2f18_, _f2f19_[i]._f2e4b_);
+                                _f2f19_[i].basic_unit, _f2f19_[i]._f2ee8_, _f2f19_[i]._f2f18_, _f2f19_[i]._f2e4b_);
           lst.Add(uredo);
           // Stops at the first level that still holds components in memory, so the result is the
           // earliest such level or null.
@@ -610,7 +610,7 @@ public partial class FTCircuit
     {
       if(_f2f19_[level].Components != null)
       {
-        _f2f19_[level]._f1b41_ = circuit_file; _f2f19_[level]._f1b42_ = project_file; _f2f19_[level]._fecf_ = basic_unit;
+        _f2f19_[level]._f1b41_ = circuit_file; _f2f19_[level]._f1b42_ = project_file; _f2f19_[level].basic_unit = basic_unit;
         _f2f19_[level].Components = null; _f2f19_[level]._f2f14_ = null;
       }
     }
@@ -639,7 +639,7 @@ public partial class FTCircuit
     catch { }
     // The stored unit is put back on the components because reading them back does not carry the
     // unit the level was saved with.
-    if(_f2f19_[level].Components != null) { _f2f19_[level].Components._fecf_ = _f2f19_[level]._fecf_; }
+    if(_f2f19_[level].Components != null) { _f2f19_[level].Components.basic_unit = _f2f19_[level].basic_unit; }
     return _f2f19_[level].Components;
   }
 
@@ -679,7 +679,7 @@ public partial class FTCircuit
       }
     }
     catch { }
-    if(Components != null) { _fecf_ = _f2f19_[level]._fecf_; }
+    if(Components != null) { basic_unit = _f2f19_[level].basic_unit; }
     return _f2f19_[level]._f2f14_;
   }
 

@@ -9,7 +9,7 @@ namespace GalriVia
     {
         public partial class ComponentList<T>
         {
-            public double _fecf_ { get { return Scale; } set { Scale = value; } }
+            public double basic_unit { get { return Scale; } set { Scale = value; } }
             public List<long> _f2dab_ { get { return RemovedIDs; } set { RemovedIDs = value; } }
         }
 
@@ -54,7 +54,7 @@ namespace GalriVia
         public void _f2fbb_() { ClearHighlighting(); }
         public void _f2fbc_() { DeleteLocked(); }
         public ComponentList<FTComponent> _f2fbd_(bool include_logo_box_comps, bool keep_lines) { return duplicate_selection(include_logo_box_comps, keep_lines); }
-        private FTCircuit.ComponentList<FTComponent> Components_GetSelected() { return _f330c_(); }
+        private FTCircuit.ComponentList<FTComponent> Components_GetSelected() { return GetSelectedComponents(); }
 
         public static void _f2ef2_(FTCircuit.ComponentList<FTComponent> comps, ref Dictionary<int, List<FTConnector>> con_cols, ref Dictionary<FTConnector, PointD> con_origins)
         {

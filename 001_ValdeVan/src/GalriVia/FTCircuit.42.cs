@@ -25,9 +25,9 @@ namespace GalriVia
             return _f2f9d_(moving_components, ref offset_x, ref offset_y, out guides_1, out guides_2, grid_step, snap_range, out on_good_point, snap_mode, owner_id, path_points);
         }
 
-        // 004's drawing window: all selected lines (_f3307_(-1)), an undo step that marks the page modified, and the IDs of
+        // 004's drawing window: all selected lines (GetSelectedLines(-1)), an undo step that marks the page modified, and the IDs of
         // all objects of the page (CollectIds, which the project's _f3323_ gathers page by page).
-        public List<FTLine> _f3307_() { return _f3307_(-1); }
+        public List<FTLine> GetSelectedLines() { return GetSelectedLines(-1); }
         public int _f3009_(string operation) { return _f3009_(operation, true); }
         public HashSet<long> _f3323_() { return CollectIds(); }
 

@@ -518,7 +518,7 @@ namespace GalriVia
 		public FTCircuit.ComponentList <FTComponent> _f2f58_(int max_comps = -1)
 		{
 			try {
-				FTCircuit.ComponentList <FTComponent> comps = new FTCircuit.ComponentList <FTComponent>(Components.Count, _fecf_);
+				FTCircuit.ComponentList <FTComponent> comps = new FTCircuit.ComponentList <FTComponent>(Components.Count, basic_unit);
 				int added = 0;
 				foreach(FTComponent c in Components) {
 					// Only real components with a positive _f3a50_ are taken, and among those only
@@ -616,7 +616,7 @@ namespace GalriVia
 			if(options._f37da_) {
 				return GetRealExtent(Components, filter_id, options);
 			}
-			return GetRealExtent(_f3308_(), filter_id, options);
+			return GetRealExtent(GetVisibleComponents(), filter_id, options);
 		}
 		public RectangleD GetRealExtent()
 		{
@@ -739,7 +739,7 @@ namespace GalriVia
 					_f2edb_._f347b_ = PageDivisionData._f347a_._ecf_;
 				}
 				bool no_offset = !_f2eda_._f348c_;
-				ComponentList <FTComponent> comps_no_ruler = new ComponentList <FTComponent>(frame_comps.Count, _fecf_);
+				ComponentList <FTComponent> comps_no_ruler = new ComponentList <FTComponent>(frame_comps.Count, basic_unit);
                 bool add_attr = false;
 				foreach(FTComponent comp in frame_comps) {
 					if(comp.GetAttributeValue("$DRAWINGFRAME_BORDER") != null) {

@@ -314,7 +314,7 @@ namespace GalriVia {
                 if (_f2dcc_ != _f2dcb_.File) {
                     return;
                 }
-                pending_undo_data = new PendingUndoData(Clone(deep_copy, false, true), _fecf_, _f2ee8_, _f2db2_, _f2db3_);
+                pending_undo_data = new PendingUndoData(Clone(deep_copy, false, true), basic_unit, _f2ee8_, _f2db2_, _f2db3_);
             } catch {
             }
         }

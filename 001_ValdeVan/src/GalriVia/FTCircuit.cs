@@ -306,7 +306,7 @@ namespace GalriVia {
                     }
                 }
                 if (con._f28db_ == FTObject.SymbolType.Pneumatic || con._f28db_ == FTObject.SymbolType.Hydraulic) {
-                    FTComponent new_comp = CreateTerminator(1, term_type, con._f28db_, _fecf_, false);
+                    FTComponent new_comp = CreateTerminator(1, term_type, con._f28db_, basic_unit, false);
                     con._f3aa7_(new_comp, Components, _f2fd5_(prj), null, null);
                     // The position and the old fitting are read before anything is deleted, so
                     // that the new fitting can go back in the same place.
@@ -376,11 +376,11 @@ namespace GalriVia {
                             // kind except None places the new fitting. None just clears the kind.
                             if (term_type == FTConnector._f3a9b_._e1d2_) {
                                 con._f3a9c_ = FTConnector._f3a9b_.None;
-                                con._f3a95_(_fecf_, false);
+                                con._f3a95_(basic_unit, false);
                             } else if (term_type != FTConnector._f3a9b_.None) {
                                 // MarkPortClosures runs on the components before the position is adjusted
                                 // and the fitting is placed.
-                                FTCircuit.MarkPortClosures(Components, _fecf_, null);
+                                FTCircuit.MarkPortClosures(Components, basic_unit, null);
                                 pos = con._f3a90_(pos);
                                 con._f3ab2_(Components, new_comp, pos);
                                 if (con.component.GroupParent != null) {
@@ -568,7 +568,7 @@ namespace GalriVia {
                                 UpdateCableDesignationLabel(o_comp, text_comp);
                             } else if (attrib_name == FTConst._f3ff6_) {
                                 string designation_text = "?";
-                                text_comp.GraphProps.origin = o_comp._f353c_(_f132f_, null, out anchor_x, out anchor_y, ref designation_text, true, _fecf_);
+                                text_comp.GraphProps.origin = o_comp._f353c_(_f132f_, null, out anchor_x, out anchor_y, ref designation_text, true, basic_unit);
                                 // The label's origin is shifted 10 by 5 drawing units from the
                                 // point _f353c_ returns.
                                 text_comp.GraphProps.origin.Offset(10d, 5d);
@@ -674,7 +674,7 @@ namespace GalriVia {
                 FTComponent.ComponentGraphics._f3624_ anchor_y = FTComponent.ComponentGraphics._f3624_.Center;
                 FTComponent text_comp = old_text_comp != null ? old_text_comp : new FTComponent(FTObject.ObjectType.Text, cable_symbol._f397e_, false);
                 string designation_text = "?";
-                text_comp.GraphProps.origin = cable_symbol._f353c_(circuit_0._f132f_, null, out anchor_x, out anchor_y, ref designation_text, true, circuit_0._fecf_);
+                text_comp.GraphProps.origin = cable_symbol._f353c_(circuit_0._f132f_, null, out anchor_x, out anchor_y, ref designation_text, true, circuit_0.basic_unit);
                 text_comp.GraphProps.extent.Width = 10d;
                 text_comp.GraphProps.extent.Height = 10d;
                 // The text is the cable designation plus the _f4004_ suffix.

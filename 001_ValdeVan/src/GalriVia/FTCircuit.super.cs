@@ -798,10 +798,10 @@ namespace GalriVia
                                     var cr_main = new FTComponent(FTObject.ObjectType._e166_);
                                     cr_main._f3993_ = true;
                                     var comp_main = new FTComponent(FTObject.ObjectType.Component);
-                                    cr_main._f3977_ = new ComponentList<FTComponent>(1, comps._fecf_);
+                                    cr_main._f3977_ = new ComponentList<FTComponent>(1, comps.basic_unit);
                                     cr_main._f3977_.Add(comp_main);
                                     comp_main.GroupParent = cr_main;
-                                    circ.Components = new ComponentList<FTComponent>(2, comps._fecf_);
+                                    circ.Components = new ComponentList<FTComponent>(2, comps.basic_unit);
                                     circ.Components.Add(comp_main);
                                     circ.Components.Add(cr_main);
                                 }

@@ -21,7 +21,7 @@ namespace GalriVia
 				{
 					public static void _f2050_(Graphics e, Pen ori_pen, Color color, PointD point, LineEndCap cap, 
 						double _f1519_, double _f151a_, double _f3b09_, double l_scale_y, double thickness, 
-						double zoom, double arrow_rot, double _f1518_, double l_rot, bool reverse, bool _f37d2_, double _fecf_)
+						double zoom, double arrow_rot, double _f1518_, double l_rot, bool reverse, bool _f37d2_, double basic_unit)
 					{
 						// When _f37d2_ is false, both scales are forced to the larger magnitude,
 						// each keeping its own sign. For example (2, -0.5) becomes (2, -2).
@@ -113,11 +113,11 @@ namespace GalriVia
 								arrow_half_width = _f36eb_;
 							}
 							
-							// The base sizes are multiplied by _fecf_, then widened by the stroke
+							// The base sizes are multiplied by basic_unit, then widened by the stroke
 							// thickness in unscaled units. For example, thickness 2 with
 							// abs_scale_x 1 adds 2 to the length.
-							arrow_length *= _fecf_;
-							arrow_half_width *= _fecf_;
+							arrow_length *= basic_unit;
+							arrow_half_width *= basic_unit;
 							arrow_length += thickness / abs_scale_x;
 							arrow_half_width += thickness / abs_scale_y;
 							// Thin strokes (at most 1 unit after zoom and scale, on both axes) get
@@ -332,7 +332,7 @@ namespace GalriVia
 						else if (cap == LineEndCap.CAP_BLIND_PLUG0 || cap == LineEndCap.CAP_BLIND_PLUG1 || cap == LineEndCap.CAP_BLIND_PLUG2)
 						{
 							// Bar half lengths are 2.5 for PLUG1, 1.875 for PLUG0 and 3.75 for
-							// PLUG2, before _fecf_ and zoom are applied.
+							// PLUG2, before basic_unit and zoom are applied.
 							double plug_half_length = 2.5;
 							if (cap == LineEndCap.CAP_BLIND_PLUG0)
 							{
@@ -342,7 +342,7 @@ namespace GalriVia
 							{
 								plug_half_length = 3.75;
 							}
-							plug_half_length *= _fecf_;
+							plug_half_length *= basic_unit;
 							// The bar is lengthened by half the stroke thickness only when the
 							// shared value compares equal to 1.
 							if (FTCompare._f3bf1_(SharedResources._f3398_, 1f))
@@ -718,11 +718,11 @@ namespace GalriVia
 								{
 									// The start cap is drawn with reverse = true, so it points
 									// away from the line, opposite to the end cap.
-									_f2050_(g, pen2, color, new PointD(start_x, start_y), start_cap, scale_x, scale_y, cap_scale_x, cap_scale_y, options._f37cc_ ? Math.Max(0, thickness / cap_zoom) : 0, cap_zoom, start_angle, c_rotation, line_rotation, true, options._f37d2_, options._fecf_);
+									_f2050_(g, pen2, color, new PointD(start_x, start_y), start_cap, scale_x, scale_y, cap_scale_x, cap_scale_y, options._f37cc_ ? Math.Max(0, thickness / cap_zoom) : 0, cap_zoom, start_angle, c_rotation, line_rotation, true, options._f37d2_, options.basic_unit);
 								}
 								if (end_cap != LineEndCap.CAP_NONE)
 								{
-									_f2050_(g, pen2, color, new PointD(end_x, end_y), end_cap, scale_x, scale_y, cap_scale_x, cap_scale_y, options._f37cc_ ? Math.Max(0, thickness / cap_zoom) : 0, cap_zoom, end_angle, c_rotation, line_rotation, false, options._f37d2_, options._fecf_);
+									_f2050_(g, pen2, color, new PointD(end_x, end_y), end_cap, scale_x, scale_y, cap_scale_x, cap_scale_y, options._f37cc_ ? Math.Max(0, thickness / cap_zoom) : 0, cap_zoom, end_angle, c_rotation, line_rotation, false, options._f37d2_, options.basic_unit);
 								}
 							}
 						}

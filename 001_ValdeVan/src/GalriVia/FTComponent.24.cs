@@ -582,7 +582,7 @@ namespace GalriVia {
           public bool _f37d2_ = true;
           public bool _f37d3_;
           public bool _f37d4_;
-          public double _fecf_ = 1;
+          public double basic_unit = 1;
           public double _f37d6_ = -1;
           public Color _f22ee_ = Color.Transparent;
           public LineStyle _f22ed_ = LineStyle.STY_NO_VALUE;

@@ -712,7 +712,7 @@ namespace GalriVia
                                         {
                                             tg._f3a9d_ = false;
                                             if ( tg.GraphProps.visible)
-                                                tg._f3a95_( circ_comps._fecf_, false);
+                                                tg._f3a95_( circ_comps.basic_unit, false);
                                         }
                                     }
                                 }

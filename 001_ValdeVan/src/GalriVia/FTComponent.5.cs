@@ -939,7 +939,7 @@ namespace GalriVia
 							v_pending._f3a9d_ = false;
 							if (v_pending.GraphProps.visible)
 							{
-								v_pending._f3a95_(circ_comps._fecf_, false);
+								v_pending._f3a95_(circ_comps.basic_unit, false);
 							}
 						}
 					}

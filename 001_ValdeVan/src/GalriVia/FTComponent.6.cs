@@ -531,7 +531,7 @@ namespace GalriVia
 					{
 						// Passing null as the connector places the text for the component itself
 						// rather than beside a connector.
-						text.GraphProps.origin = _f353c_(con.component, null, out x_align, out y_align, circ._fecf_, circ._f132f_);
+						text.GraphProps.origin = _f353c_(con.component, null, out x_align, out y_align, circ.basic_unit, circ._f132f_);
 
 						text.GraphProps.text_box = new ComponentGraphics.FTTextBox(lines,
 							ComponentGraphics.FTTextBox._f368d_._f661_, 0f, Color.Black, x_align, y_align, ComponentGraphics.FTTextBox.TextType._e191_);
@@ -550,7 +550,7 @@ namespace GalriVia
 					}
 					else
 					{
-						text.GraphProps.origin = _f353c_(con.component, con, out x_align, out y_align, circ._fecf_, circ._f132f_);
+						text.GraphProps.origin = _f353c_(con.component, con, out x_align, out y_align, circ.basic_unit, circ._f132f_);
 
 						text.GraphProps.text_box = new ComponentGraphics.FTTextBox(lines, 
 							ComponentGraphics.FTTextBox._f368d_._e197_, 0f, Color.Black, x_align, y_align, ComponentGraphics.FTTextBox.TextType._e191_);
@@ -719,7 +719,7 @@ namespace GalriVia
 
 				FTComponent text = new FTComponent(ObjectType.Text, insert_comp._f397c_, false);
 				string industry_standard = "?";
-				text.GraphProps.origin = insert_comp._f353c_(circ._f132f_, null, out x_align, out y_align, ref industry_standard, true, circ._fecf_);
+				text.GraphProps.origin = insert_comp._f353c_(circ._f132f_, null, out x_align, out y_align, ref industry_standard, true, circ.basic_unit);
 				text.GraphProps.extent.Width = 10;
 				text.GraphProps.extent.Height = 10;
 				text.GraphProps.layer = circ.DrawingLayers._f2e4b_ ? insert_comp.GraphProps.layer : circ.DrawingLayers._f2e4a_;

@@ -1259,7 +1259,7 @@ namespace GalriVia
         ftComponent.GraphProps.layer = gate.GraphProps.layer;
         components.Add(ftComponent);
         gate.GroupParent = ftComponent;
-        ftComponent._f3977_ = new FTCircuit.ComponentList<FTComponent>(2, components._fecf_);
+        ftComponent._f3977_ = new FTCircuit.ComponentList<FTComponent>(2, components.basic_unit);
         ftComponent._f3977_.Add(gate);
       }
       term.GroupParent = ftComponent;
@@ -1341,7 +1341,7 @@ namespace GalriVia
           ftComponent1.GraphProps.layer = gate.GraphProps.layer;
           components.Add(ftComponent1);
           gate.GroupParent = ftComponent1;
-          ftComponent1._f3977_ = new FTCircuit.ComponentList<FTComponent>(2, components._fecf_);
+          ftComponent1._f3977_ = new FTCircuit.ComponentList<FTComponent>(2, components.basic_unit);
           ftComponent1._f3977_.Add(gate);
           ftComponent1.GraphProps.rotation = this.component.GraphProps.rotation;
         }

@@ -641,7 +641,7 @@ namespace GalriVia
                         circ.Components = FTCircuit._f30af_(circ.Components, circ, prj, pot_tri_cons, null, out changed_4);
                         if (changed_4) changed = true;
 
-                        circ.Components = FTCircuit.MarkPortClosures(circ.Components, circ._fecf_, null);
+                        circ.Components = FTCircuit.MarkPortClosures(circ.Components, circ.basic_unit, null);
 
                         circ._f2ed7_ = FTCircuit.BuildExportTable(circ.Components, circ, prj, references, ref_tree, _f240d_, circ.DrawingLayers.Layers, circ.DrawingLayers._f1b44_, (System.ComponentModel.BackgroundWorker)null);
                     }

@@ -185,7 +185,7 @@ namespace GalriVia
 
         public bool _f2ee7_ = true;
 
-        public double _fecf_ = 1.0;
+        public double basic_unit = 1.0;
 
         public bool _f2eeb_ = false;
 
@@ -351,7 +351,7 @@ namespace GalriVia
                     circuitCopy.file_name = circuit.file_name;
                     circuitCopy._f2f49_ = circuit._f2f49_;
                     circuitCopy._f2eea_ = circuit._f2eea_;
-                    circuitCopy._fecf_ = circuit._fecf_;
+                    circuitCopy.basic_unit = circuit.basic_unit;
                     circuitCopy._f2dae_ = circuit._f2dae_;
                     circuitCopy._f2dad_ = circuit._f2dad_;
                     circuitCopy._f2dac_ = circuit._f2dac_;
@@ -493,7 +493,7 @@ namespace GalriVia
             if (SharedResources._f346e_)
             {
                 _f2eea_ = FTUnitLength.Unit_in;
-                _fecf_ = 1.016;
+                basic_unit = 1.016;
             }
             AllCircuits = new SubtreeCircuits(this);
         }
@@ -1795,12 +1795,12 @@ namespace GalriVia
             {
                 return Parent._f434c_();
             }
-            return _fecf_;
+            return basic_unit;
         }
 
         /// <summary>
         /// Pushes this node's factor down to child folders and pages that follow their parent. Each
-        /// such page is rescaled, and marked changed only when _f2f03_ reports a change.
+        /// such page is rescaled, and marked changed only when ChangeBasicUnit reports a change.
         /// </summary>
         public void _f434d_()
         {
@@ -1812,7 +1812,7 @@ namespace GalriVia
                     {
                         if (treeNode._f2eeb_)
                         {
-                            treeNode._fecf_ = _fecf_;
+                            treeNode.basic_unit = basic_unit;
                             treeNode._f434d_();
                         }
                     }
@@ -1826,7 +1826,7 @@ namespace GalriVia
                     if (circuit._f2eeb_)
                     {
                         circuit._f2f44_(false);
-                        if (circuit._f2f03_(_fecf_, false))
+                        if (circuit.ChangeBasicUnit(basic_unit, false))
                         {
                             circuit.SetChangedFlag();
                         }

@@ -2319,7 +2319,7 @@ namespace GalriVia
 			if (filename != null && File.Exists(filename))
 				circuit1._f1e62_ = File.GetLastWriteTimeUtc(filename).ToFileTime();
 
-			circuit1._fecf_ = plot_scale_factor;
+			circuit1.basic_unit = plot_scale_factor;
 			circuit1._f2eea_ = plot_unit_length;
 			circuit1._f2eeb_ = plot_visible;
 			circuit1._f2ee6_ = drawing_packages_visibility;
@@ -2652,8 +2652,8 @@ namespace GalriVia
 				{
 					foreach (FTComponent.ComponentGraphics.LayerInfo layer in c.GraphProps.Layers)
 					{
-						layer.reference_x *= circuit1._fecf_;
-						layer.reference_y *= circuit1._fecf_;
+						layer.reference_x *= circuit1.basic_unit;
+						layer.reference_y *= circuit1.basic_unit;
 					}
 				}
 			}
@@ -2678,7 +2678,7 @@ namespace GalriVia
 						if (con._f3a9d_)
 						{
 							con._f3a9d_ = false;
-							con._f3a95_(circuit1._fecf_, false);
+							con._f3a95_(circuit1.basic_unit, false);
 						}
 					}
 				}

@@ -571,7 +571,7 @@ namespace GalriVia
                             // the attribute is missing the raw value is the 1.5 default.
                             double raw_value = _f48dd_(_f47d5_, 1.5);
                             cir_tree_frame._f2eea_ = _f48f1_(_f47ac_, FTUnitLength.Unit_mm);
-                            cir_tree_frame._fecf_ = FTConvert._f40a9_(raw_value, cir_tree_frame._f2eea_) / 1.5;  // divided by standard
+                            cir_tree_frame.basic_unit = FTConvert._f40a9_(raw_value, cir_tree_frame._f2eea_) / 1.5;  // divided by standard
                             cir_tree_frame._f2eeb_ = _f4908_(_f474d_, cir_tree_frame._f2eeb_);
                             }
                         else

@@ -702,7 +702,7 @@ namespace GalriVia
                                 {
                                     // Every circuit is scaled at 1.0 before it is added to the
                                     // node.
-                                    circ._f2f03_(1.0, false);
+                                    circ.ChangeBasicUnit(1.0, false);
                                     ftTreeNode._f436c_(circ);
                                 }
                             }
@@ -814,7 +814,7 @@ namespace GalriVia
                                                         // the whole paste return null, not just that entry.
                                                         if (!string.IsNullOrEmpty(warnings) && warnings.ToLower().Contains("error")) // if error in file scrap it.
                                                             return null;
-                                                        circ._f2f03_(new_basic_scale, false);
+                                                        circ.ChangeBasicUnit(new_basic_scale, false);
                                                         try
                                                         {
                                                             foreach (var comp in circ.Components)
@@ -937,7 +937,7 @@ namespace GalriVia
                                             {
                                                 return null;
                                             }
-                                            circ._f2f03_(new_basic_scale, false);
+                                            circ.ChangeBasicUnit(new_basic_scale, false);
                                             // The single circuit is stored under an empty key.
                                             result.Add("", new FTCircuit.ComponentList<FTComponent>(circ.Components));
                                             circ.file_name = "";

@@ -452,16 +452,16 @@ namespace GalriVia
                             output.WriteEndElement();
                         }
                         _f48db_(_f47d3_);
-                        // The stored value is 1.5 × _fecf_ converted to the circuit's unit. The
+                        // The stored value is 1.5 × basic_unit converted to the circuit's unit. The
                         // comment below it records how one stored unit relates to mm and inches.
-                        _f48ad_(_f47d5_, FTConvert._f40aa_(1.5 * circuit._fecf_, circuit._f2eea_));
+                        _f48ad_(_f47d5_, FTConvert._f40aa_(1.5 * circuit.basic_unit, circuit._f2eea_));
                         _f48bb_(_f47ac_, circuit._f2eea_);
                         if (circuit._f2eeb_)
                         {
                             _f48ae_(_f474d_, true);
                         }
                         output.WriteEndElement();
-                        output.WriteComment(string.Format(_f138_, "Unit conversion: 1 = {0} M = {1} mm = {2} in", 0.25 / (1.5 * circuit._fecf_), 0.25, 0.0098425197));
+                        output.WriteComment(string.Format(_f138_, "Unit conversion: 1 = {0} M = {1} mm = {2} in", 0.25 / (1.5 * circuit.basic_unit), 0.25, 0.0098425197));
                         // The view settings element is written only when at least one value
                         // differs from its default, and inside it only the values that differ are
                         // written.

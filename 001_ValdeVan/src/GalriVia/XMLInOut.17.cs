@@ -376,7 +376,7 @@ namespace GalriVia
           // The stored value is 1.5 times the node's scale, converted to the node's unit. The
           // comment written after it records the matching factors: 0.25 mm per unit, and 0.25 /
           // 25.4 ≈ 0.00984 in.
-          _f48ad_(_f47d5_, FTConvert._f40aa_((1.5 * tree._fecf_), tree._f2eea_));
+          _f48ad_(_f47d5_, FTConvert._f40aa_((1.5 * tree.basic_unit), tree._f2eea_));
           _f48bb_(_f47ac_, tree._f2eea_);
           if (tree._f2eeb_)
           {
@@ -384,7 +384,7 @@ namespace GalriVia
           }
           output.WriteEndElement();
           output.WriteComment(string.Format(_f138_, "Unit conversion: 1 = {0} M = {1} mm = {2} in",
-            0.25 / (1.5 * tree._fecf_),
+            0.25 / (1.5 * tree.basic_unit),
             0.25,
             0.25 / 25.4));
           if ((!tree._f2dda_) || ((tree._f2dd9_ != null) && (tree._f2dd9_.Count > 0)))

@@ -1400,12 +1400,12 @@ namespace GalriVia
 								// Arrow sizes grow with the cap size option and the cap scale,
 								// plus the stroke thickness, so the arrowheads cover the line
 								// ends.
-								double arrow1Length = (5.0 * options._fecf_ + 0.6) * capScale * 1.4 + thickness;
-								double arrow1Width = (0.5 * options._fecf_ + 0.6) * capScale * 1.4 + thickness;
-								double arrow2Length = (6.0 * options._fecf_ + 0.6) * capScale * 1.4 + thickness;
-								double arrow2Width = (1.5 * options._fecf_ + 0.6) * capScale * 1.4 + thickness;
-								double arrow3Length = (8.0 * options._fecf_ + 0.6) * capScale * 1.4 + thickness;
-								double arrow3Width = (4.0 * options._fecf_ + 0.6) * capScale * 1.4 + thickness;
+								double arrow1Length = (5.0 * options.basic_unit + 0.6) * capScale * 1.4 + thickness;
+								double arrow1Width = (0.5 * options.basic_unit + 0.6) * capScale * 1.4 + thickness;
+								double arrow2Length = (6.0 * options.basic_unit + 0.6) * capScale * 1.4 + thickness;
+								double arrow2Width = (1.5 * options.basic_unit + 0.6) * capScale * 1.4 + thickness;
+								double arrow3Length = (8.0 * options.basic_unit + 0.6) * capScale * 1.4 + thickness;
+								double arrow3Width = (4.0 * options.basic_unit + 0.6) * capScale * 1.4 + thickness;
 								switch (prim._f36d0_)
 								{
 								case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Line:
@@ -2173,30 +2173,30 @@ namespace GalriVia
 				item = string.Format(numberFormat, "  0\nBLOCK\n  8\n0\n  2\n{0}\n 70\n0\n 10\n{1}\n 20\n{2}", "LCBP0", 0, 0);
 				output.Add(item);
 				item = "  0\nLINE\n  8\n1\n 62\n7";
-				item += string.Format(numberFormat, "\n 10\n{0}\n 20\n{1}\n 11\n{2}\n 21\n{3}", 0, (0.0 - 1.875) * unitScale * options._fecf_, 0, 1.875 * unitScale * options._fecf_);
+				item += string.Format(numberFormat, "\n 10\n{0}\n 20\n{1}\n 11\n{2}\n 21\n{3}", 0, (0.0 - 1.875) * unitScale * options.basic_unit, 0, 1.875 * unitScale * options.basic_unit);
 				output.Add(item);
 				item = "  0\nENDBLK\n  8\n0";
 				output.Add(item);
 				item = string.Format(numberFormat, "  0\nBLOCK\n  8\n0\n  2\n{0}\n 70\n0\n 10\n{1}\n 20\n{2}", "LCBP1", 0, 0);
 				output.Add(item);
 				item = "  0\nLINE\n  8\n1\n 62\n7";
-				item += string.Format(numberFormat, "\n 10\n{0}\n 20\n{1}\n 11\n{2}\n 21\n{3}", 0, (0.0 - 2.5) * unitScale * options._fecf_, 0, 2.5 * unitScale * options._fecf_);
+				item += string.Format(numberFormat, "\n 10\n{0}\n 20\n{1}\n 11\n{2}\n 21\n{3}", 0, (0.0 - 2.5) * unitScale * options.basic_unit, 0, 2.5 * unitScale * options.basic_unit);
 				output.Add(item);
 				item = "  0\nENDBLK\n  8\n0";
 				output.Add(item);
 				item = string.Format(numberFormat, "  0\nBLOCK\n  8\n0\n  2\n{0}\n 70\n0\n 10\n{1}\n 20\n{2}", "LCBP2", 0, 0);
 				output.Add(item);
 				item = "  0\nLINE\n  8\n1\n 62\n7";
-				item += string.Format(numberFormat, "\n 10\n{0}\n 20\n{1}\n 11\n{2}\n 21\n{3}", 0, (0.0 - 3.75) * unitScale * options._fecf_, 0, 3.75 * unitScale * options._fecf_);
+				item += string.Format(numberFormat, "\n 10\n{0}\n 20\n{1}\n 11\n{2}\n 21\n{3}", 0, (0.0 - 3.75) * unitScale * options.basic_unit, 0, 3.75 * unitScale * options.basic_unit);
 				output.Add(item);
 				item = "  0\nENDBLK\n  8\n0";
 				output.Add(item);
-				double arrow1Length = 5.0 * unitScale * options._fecf_ + unitScale * 0.6;
-				double arrow1Width = 0.5 * unitScale * options._fecf_ + unitScale * 0.6;
-				double arrow2Length = 6.0 * unitScale * options._fecf_ + unitScale * 0.6;
-				double arrow2Width = 1.5 * unitScale * options._fecf_ + unitScale * 0.6;
-				double arrow3Length = 8.0 * unitScale * options._fecf_ + unitScale * 0.6;
-				double arrow3Width = 4.0 * unitScale * options._fecf_ + unitScale * 0.6;
+				double arrow1Length = 5.0 * unitScale * options.basic_unit + unitScale * 0.6;
+				double arrow1Width = 0.5 * unitScale * options.basic_unit + unitScale * 0.6;
+				double arrow2Length = 6.0 * unitScale * options.basic_unit + unitScale * 0.6;
+				double arrow2Width = 1.5 * unitScale * options.basic_unit + unitScale * 0.6;
+				double arrow3Length = 8.0 * unitScale * options.basic_unit + unitScale * 0.6;
+				double arrow3Width = 4.0 * unitScale * options.basic_unit + unitScale * 0.6;
 				item = string.Format(numberFormat, "  0\nBLOCK\n  8\n0\n  2\n{0}\n 70\n0\n 10\n{1}\n 20\n{2}", "LCA1", 0, 0);
 				output.Add(item);
 				item = "  0\nSOLID\n  8\n1\n 62\n7";

@@ -1084,7 +1084,7 @@ namespace GalriVia
                 // start at 0 and rely on this.
                 if (circuitBounds.Left > -100.0 && circuitBounds.Top > -200.0)
                 {
-                    FTCircuit.ComponentList<FTComponent> allComponents = new FTCircuit.ComponentList<FTComponent>(circuit.Components.Count, circuit._fecf_);
+                    FTCircuit.ComponentList<FTComponent> allComponents = new FTCircuit.ComponentList<FTComponent>(circuit.Components.Count, circuit.basic_unit);
                     foreach (FTComponent component in circuit.Components)
                     {
                         allComponents.Add(component);

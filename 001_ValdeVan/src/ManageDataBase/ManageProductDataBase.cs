@@ -999,7 +999,7 @@ namespace ManageDataBase {
                                 FTCircuit circuit = new FTCircuit(ftkb, ssd.result.Clone(true, true, true));
                                 circuit.description = ssd.result.description;
                                 circuit.file_name = ssd.result.file_name;
-                                circuit._fecf_ = ssd.result._fecf_;
+                                circuit.basic_unit = ssd.result.basic_unit;
                                 circuit._f2eea_ = ssd.result._f2eea_;
                                 comp_lib._f436c_(circuit);
                                 comp_lib.SetChangedFlag(circuit);

@@ -188,9 +188,9 @@ namespace VeldeVio
         /// Returns the grid spacing in quarter millimetres, rounded to 4 decimals. For example, a 5
         /// mm grid gives 20 and a 1 in grid gives 101.6.
         /// </summary>
-        public double _f2306_(double _fecf_)
+        public double _f2306_(double basic_unit)
         {
-            return Math.Round(GridWidthInInches(_fecf_) * 25.4 * 4, 4);
+            return Math.Round(GridWidthInInches(basic_unit) * 25.4 * 4, 4);
         }
 
         public GraphicsExporter(ExportParams ep, GalriVia.FTProject prj, Dictionary<string, List<GalriVia.XMLInOut.DkiDbStruct>> dbl, GalriVia._f229e_ gs, double gw, FTUnitLength gu, System.Windows.Forms.Form rf,
@@ -822,7 +822,7 @@ namespace VeldeVio
             FTComponent.ComponentGraphics.LayerInfo.ExtentOptions draw_options = new FTComponent.ComponentGraphics.LayerInfo.ExtentOptions(true, true, true, true, true, true, true);
             draw_options._f37d4_ = true;
             draw_options._f37c9_ = true;
-            draw_options._fecf_ = circ._fecf_;
+            draw_options.basic_unit = circ.basic_unit;
             draw_options._f37d8_ = circ._f2db5_;
             RectangleD extent = circ.GetRealExtent(_fdd4_, draw_options);
 
@@ -1027,7 +1027,7 @@ namespace VeldeVio
                             {
                                 PointD origin = new PointD(-xoff * zoom, -yoff * zoom);
                                 Point gridOrigin = origin._f3327_();
-                                _f2bae_(g, circ, zoom, _f2306_(circ._fecf_), gridStyle, gridOrigin, true, false, new Rectangle(0, 0, bmp.Width, bmp.Height));
+                                _f2bae_(g, circ, zoom, _f2306_(circ.basic_unit), gridStyle, gridOrigin, true, false, new Rectangle(0, 0, bmp.Width, bmp.Height));
                             }
 
                             circ.DrawPage(g, _fdd4_, new SizeD(xoff, yoff), zoom, false, false, null, getSimProps?.Invoke(circ), null);
@@ -1047,7 +1047,7 @@ namespace VeldeVio
                         {
                             PointD origin = new PointD(-xoff * zoom, -yoff * zoom);
                             Point gridOrigin = origin._f3327_();
-                            _f2bae_(g, circ, zoom, _f2306_(circ._fecf_), gridStyle, gridOrigin, true, false, new Rectangle(0, 0, bmp.Width, bmp.Height));
+                            _f2bae_(g, circ, zoom, _f2306_(circ.basic_unit), gridStyle, gridOrigin, true, false, new Rectangle(0, 0, bmp.Width, bmp.Height));
                         }
 
                         circ.DrawPage(g, _fdd4_, new SizeD(xoff, yoff), zoom, false, false, null, getSimProps?.Invoke(circ), null);
@@ -1105,7 +1105,7 @@ namespace VeldeVio
 
                 RectangleD extent = circ.GetRealExtent();
 
-                double delta = _f2306_(circ._fecf_);
+                double delta = _f2306_(circ.basic_unit);
                 double zoom = SharedResources.global_drawing_cache.zoom;
                 double w = extent.Width * scale;
                 double h = extent.Height * scale;

@@ -510,7 +510,7 @@ namespace FluidTools
             // With true, _f2fda_ collects the selected objects to delete.
             GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> objects = circ._f2fda_(true);
 
-            _f1d12_(circ, objects, circ.DrawingLayers.Layers, circ._fecf_, circ._f2db5_, circ._f2db7_, circ.ID);
+            _f1d12_(circ, objects, circ.DrawingLayers.Layers, circ.basic_unit, circ._f2db5_, circ._f2db7_, circ.ID);
 
             // Every child window is refreshed, and views of this circuit also get _fe59_, so no
             // view keeps showing removed objects.

@@ -185,7 +185,7 @@ namespace FluidTools
                 string circ_comp_lib_path = circ_comp_lib != null ? circ_comp_lib._f342b_ : null;
                 mngd_prod_db = new ManageProductDataBase(_f132f_, _f1ab3_, _f1c5d_, _f1c5e_, _f14db_._f1352_, _f14db_._f1363_, _f14db_._f1351_, _f1a5f_, true, _f11f2_, circ_comp_lib_path, AppName, _f1a2e_, circ, _f1aa9_._f2320_, _f14db_.StandardSymbolTree, _f1aa9_._f147e_, _f1aa9_._f233b_, _f1aa9_._f233a_, _f1aa9_._f2338_, _f1aa9_._f2339_);
 
-                double old_scale = circ._fecf_;
+                double old_scale = circ.basic_unit;
 
                 GalriVia.PageDivisionData._f347a_ old_page_shape = circ._f2edb_._f347b_;
                 string old_pagination = circ._f2edb_.ToString();
@@ -231,7 +231,7 @@ namespace FluidTools
                     // Non-short-circuit "|" evaluates every comparison. Any change to scale,
                     // title, body, footer or designation format records an undo action; otherwise
                     // the snapshot taken before the dialog is discarded.
-                    if (!GalriVia.FTCompare._f3bf1_(old_scale, circ._fecf_) |
+                    if (!GalriVia.FTCompare._f3bf1_(old_scale, circ.basic_unit) |
                         old_title != circ._f1292_ | old_body != circ._f1294_ | old_footer != circ._f1293_ |
                         !circ._f2dce_.Equals(old_designation_format))
                     {
@@ -801,7 +801,7 @@ namespace FluidTools
                     circ._f2ed9_ = GalriVia.FTCircuit.DefaultView._ec8_;
                     circ.PartsListSettings._f2e6c_ = GalriVia.FTCircuit.PartsListConfiguration._f2e6b_._ec3_;
                     circ._f2eea_ = node._f2eea_;
-                    circ._fecf_ = node._fecf_; // keep the same scale as the parent node
+                    circ.basic_unit = node.basic_unit; // keep the same scale as the parent node
                     _f1aca_._fe85_(_c95_._fdcd_._e48_, true);
                     OpenCircuitProps(circ, _c13c_._f14ff_._e82_);
                 }

@@ -61,14 +61,14 @@ namespace FluidTools
                 _f1ea8_(language, new List<DkiDbStruct> { dkiStruct },
                         !((Control.ModifierKeys & Keys.Shift) == Keys.Shift));
 
-                FTCircuit.ComponentList<FTComponent> comps = circ._f330c_();
+                FTCircuit.ComponentList<FTComponent> comps = circ.GetSelectedComponents();
                 PartCatalog._f10e3_();
 
                 // This check comes after PartCatalog._f10e3_() so that the call runs even when
                 // insertion produced nothing.
                 if (comps == null) return false;
 
-                FTCircuit._f2f03_(comps, circ._fecf_, false);
+                FTCircuit.ChangeBasicUnit(comps, circ.basic_unit, false);
 
                 // V7.10.107 - supporting locked group comp
                 FTComponent locked_comp = null;

@@ -374,7 +374,7 @@ public partial class MainFrame : Form
 							// present.
 							double holding_x = ori_circ._f26b1_._f34b4_ ? ori_circ._f26b1_._f187f_ : ori_circ._f26b1_._f187e_;
 							holding_x -= margin_left + margin_right;
-							Dlg = new DistributePagesDialog(_f132f_, cluster_list, comp_extent, _f1aa9_._f2301_, ori_circ._fecf_, holding_x);
+							Dlg = new DistributePagesDialog(_f132f_, cluster_list, comp_extent, _f1aa9_._f2301_, ori_circ.basic_unit, holding_x);
 							Dlg._f293e_();
 							if (Dlg.ShowDialog() == DialogResult.OK)
 							{
@@ -685,7 +685,7 @@ public partial class MainFrame : Form
                                             }
 
                                             // "offset_additional_x" is used to round the holding positions to the next snapping point
-                                            double sub_sheet_snap = _f1aa9_._f2306_(newCircuit._fecf_);
+                                            double sub_sheet_snap = _f1aa9_._f2306_(newCircuit.basic_unit);
                                             // This rounds the placement up to the next snapping
                                             // step. Example: with a snap of 10 and a raw value of
                                             // 103, the ceiling gives 110, so 7 is added.

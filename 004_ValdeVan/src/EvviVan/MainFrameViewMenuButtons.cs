@@ -29,7 +29,7 @@ namespace FluidTools
       {
         LineEndCap lec = LineEndCap.CAP_NO_VALUE;
         sel_lines = new List<FTLine>();
-        sel_comps = m_FTView._fdac_._f330c_(-1);
+        sel_comps = m_FTView._fdac_.GetSelectedComponents(-1);
         if (sel_comps.Count > 0)
         {
           foreach (FTComponent fTComponent in sel_comps)
@@ -58,7 +58,7 @@ namespace FluidTools
         // stays the empty list created above.
         if (SharedResources._f3369_(SharedResources._f3363_.FluidDrawV6))
         {
-          sel_lines = m_FTView._fdac_._f3307_(-1);
+          sel_lines = m_FTView._fdac_.GetSelectedLines(-1);
           if (sel_lines.Count > 0)
           {
             foreach (FTLine line in sel_lines)

@@ -394,7 +394,7 @@ namespace FluidTools
                             FTComponent text = new FTComponent(FTObject.ObjectType.Text, cable._f397e_, false);
                             string dummy = "?";
                             text.GraphProps.origin = cable._f353c_(_fdac_._f132f_, null, out tb_alignment_h,
-                                out tb_alignment_v, ref dummy, true, _fdac_._fecf_);
+                                out tb_alignment_v, ref dummy, true, _fdac_.basic_unit);
                             text.GraphProps.extent.Width = 10;
                             text.GraphProps.extent.Height = 10;
                             text.GraphProps.layer = _fdac_.DrawingLayers._f2e4b_ ? cable.GraphProps.layer : _fdac_.DrawingLayers._f2e4a_;

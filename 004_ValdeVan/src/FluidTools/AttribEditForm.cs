@@ -367,7 +367,7 @@ namespace FluidTools
 								target_circ._f2f44_(false);
 								target_circ._f2fb2_();
 
-								FTCircuit.ComponentList<FTComponent> selection = _f14da_ != null ? _f14da_._f330c_() : null;
+								FTCircuit.ComponentList<FTComponent> selection = _f14da_ != null ? _f14da_.GetSelectedComponents() : null;
 								FTComponent anchor = null;
 								PointD insert_pos = default(PointD);
 								// With exactly one selected anchor, objects are placed at the

@@ -149,7 +149,7 @@ namespace FluidTools
                             // Index 0 is always an NA placeholder. UpdateTerminatorRotation skips
                             // it, and choosing it leaves the connector without a terminator.
                             symbolSelector.items.Add(new GalriVia.FTComponent(GalriVia.FTObject.ObjectType.NA));
-                            System.Collections.Generic.Dictionary<GalriVia.FTConnector._f3a9b_, GalriVia.FTComponent> terms = GalriVia.FTCircuit.CreatePneuTerminators(circ._fecf_);
+                            System.Collections.Generic.Dictionary<GalriVia.FTConnector._f3a9b_, GalriVia.FTComponent> terms = GalriVia.FTCircuit.CreatePneuTerminators(circ.basic_unit);
 
                             T0 = terms[GalriVia.FTConnector._f3a9b_._e1d2_];
                             comp = terms[GalriVia.FTConnector._f3a9b_.BlindPlug];
@@ -226,7 +226,7 @@ namespace FluidTools
 
                         // T1 is created fresh on every setup and is never shown in the selector.
                         // It only stands in for T0w when applying.
-                        T1 = GalriVia.FTCircuit.CreateTerminator(1, GalriVia.FTConnector._f3a9b_._e1cf_, connector._f28db_, circ._fecf_, false);
+                        T1 = GalriVia.FTCircuit.CreateTerminator(1, GalriVia.FTConnector._f3a9b_._e1cf_, connector._f28db_, circ.basic_unit, false);
                         // Sets T1 and T0w to 0.6 together in one chained assignment. On apply, the
                         // inserted clone is set back to 1 on line 641.
                         T1.GraphProps._f247_ = T0w.GraphProps._f248_ = 0.6;
@@ -234,7 +234,7 @@ namespace FluidTools
                         Term_wo_Pin.Clear();
                         Term_wo_Pin.Add(T0w, T1);
 
-                        T0.GraphProps.visible = connector._f3a95_(circ._fecf_, true);
+                        T0.GraphProps.visible = connector._f3a95_(circ.basic_unit, true);
                     }
                     else
                     {
@@ -244,7 +244,7 @@ namespace FluidTools
                         {
                             symbolSelector.items = new System.Collections.ArrayList();
                             symbolSelector.items.Add(new GalriVia.FTComponent(GalriVia.FTObject.ObjectType.NA));
-                            comp = GalriVia.FTCircuit.CreateTerminator(1, GalriVia.FTConnector._f3a9b_.BlindPlug, connector._f28db_, circ._fecf_, true);
+                            comp = GalriVia.FTCircuit.CreateTerminator(1, GalriVia.FTConnector._f3a9b_.BlindPlug, connector._f28db_, circ.basic_unit, true);
 
                             symbolSelector.items.Add(comp);
                             connector._f3aa7_(comp, circ.Components, circuitFlag);
@@ -733,11 +733,11 @@ namespace FluidTools
                         if (TermType.ContainsKey(symbolSelector._f108c_) && TermType[symbolSelector._f108c_] == GalriVia.FTConnector._f3a9b_._e1d2_)
                         {
                             connector._f3a9c_ = GalriVia.FTConnector._f3a9b_.None;
-                            connector._f3a95_(circ._fecf_, false);
+                            connector._f3a95_(circ.basic_unit, false);
                         }
                         else if (termConnect._f358f_ != GalriVia.FTObject.ObjectType.NA)
                         {
-                            GalriVia.FTCircuit.MarkPortClosures(circ.Components, circ._fecf_, null);
+                            GalriVia.FTCircuit.MarkPortClosures(circ.Components, circ.basic_unit, null);
                             if (TermType.ContainsKey(symbolSelector._f108c_))
                             {
                                 connector._f3a9c_ = TermType[symbolSelector._f108c_];

@@ -263,7 +263,7 @@ namespace FluidTools
 						}
 						else
 						{
-							// If the rotation changed nothing, the command opened by _f3314_ is
+							// If the rotation changed nothing, the command opened by PropagateGroupSelection is
 							// rolled back so that no empty undo entry is left.
 							_fdac_._f3012_();
 						}
@@ -337,9 +337,9 @@ namespace FluidTools
 										comp._f358f_ == GalriVia.FTObject.ObjectType.Text
 									)
 									{
-										// _f330c_(2) appears to stop counting at 2, so Count != 1
+										// GetSelectedComponents(2) appears to stop counting at 2, so Count != 1
 										// means that none or several symbols are selected.
-										if( (System.DateTime.Now.Subtract( _ffd9_).TotalMilliseconds < 400) || _fdac_._f330c_( 2).Count != 1 || ParentWnd._f1aa9_._f257f_)
+										if( (System.DateTime.Now.Subtract( _ffd9_).TotalMilliseconds < 400) || _fdac_.GetSelectedComponents( 2).Count != 1 || ParentWnd._f1aa9_._f257f_)
 										{
 											GalriVia.FTComponent.ComponentGraphics._f361c_ state = comp.GraphProps.state;
 
@@ -394,11 +394,11 @@ namespace FluidTools
 				int cnt = 0;
 				// With just_check, each query is limited to 2 items, enough to tell none, one or
 				// several apart. Otherwise -1 returns every item.
-				GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> objs = _fdac_._f330c_( just_check ? 2 : -1);
+				GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> objs = _fdac_.GetSelectedComponents( just_check ? 2 : -1);
 				cnt += objs.Count;
-				System.Collections.Generic.List<GalriVia.FTLine> lines = _fdac_._f3307_( just_check ? 2 : -1);
+				System.Collections.Generic.List<GalriVia.FTLine> lines = _fdac_.GetSelectedLines( just_check ? 2 : -1);
 				cnt += lines.Count;
-				System.Collections.Generic.List<GalriVia.FTConnector> connectors = _fdac_._f330b_( just_check ? 2 : -1);
+				System.Collections.Generic.List<GalriVia.FTConnector> connectors = _fdac_.GetSelectedConnectors( just_check ? 2 : -1);
 				cnt += connectors.Count;
 
 				if( cnt > 0)
@@ -811,10 +811,10 @@ namespace FluidTools
 
 				if( !testonly)
 				{
-					_fdac_._f3314_();
+					_fdac_.PropagateGroupSelection();
 				}
 
-				GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> comps = _fdac_._f3313_();
+				GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> comps = _fdac_.GetSelectedTopLevelComponents();
 				// Symbols whose owner is selected as well are removed, because they move with that
 				// owner and would otherwise be shifted twice.
 				GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> exclude = new GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent>(); //remove conns and their comps from comps
@@ -923,7 +923,7 @@ namespace FluidTools
 						}
 					}
 
-					comps = _fdac_._f330c_( );
+					comps = _fdac_.GetSelectedComponents( );
 
 					foreach( GalriVia.FTComponent c in comps)
 					{
@@ -946,7 +946,7 @@ namespace FluidTools
 		{
 			if( _fdac_ != null)
 			{
-				GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> comps = _fdac_._f3313_();
+				GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> comps = _fdac_.GetSelectedTopLevelComponents();
 
 				// For a cross reference the test-only check also accepts one symbol, unless that
 				// symbol is already a cross reference. Other groups need at least two symbols.
@@ -1197,10 +1197,10 @@ namespace FluidTools
 
 				if( !testonly)
 				{
-					_fdac_._f3314_();
+					_fdac_.PropagateGroupSelection();
 				}
 
-				GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> comps = _fdac_._f3313_();
+				GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> comps = _fdac_.GetSelectedTopLevelComponents();
 				if( comps.Count > 0)
 				{
 					if( testonly)
@@ -1241,7 +1241,7 @@ namespace FluidTools
 						//else parent rotation will handle it
 					}
 
-					comps = _fdac_._f330c_( );
+					comps = _fdac_.GetSelectedComponents( );
 
 					foreach( GalriVia.FTComponent c in comps)
 					{
@@ -1282,10 +1282,10 @@ namespace FluidTools
 
 				if( !testonly)
 				{
-					_fdac_._f3314_();
+					_fdac_.PropagateGroupSelection();
 				}
 
-				GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> c = _fdac_._f3313_();
+				GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> c = _fdac_.GetSelectedTopLevelComponents();
 				if( c.Count > 0)
 				{
 					if( testonly)
@@ -1322,7 +1322,7 @@ namespace FluidTools
 						}
 					}
 
-					c = _fdac_._f330c_();
+					c = _fdac_.GetSelectedComponents();
 
 					foreach( GalriVia.FTComponent comp in c)
 					{

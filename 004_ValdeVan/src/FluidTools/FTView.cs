@@ -662,7 +662,7 @@ namespace FluidTools
         /// </summary>
         public void DeleteSelectedConnectors()
         {
-            List<FTConnector> con_list = _fdac_._f330b_();
+            List<FTConnector> con_list = _fdac_.GetSelectedConnectors();
 
             if (con_list != null && con_list.Count > 0)
             {

@@ -882,7 +882,7 @@ namespace FluidTools
         clip_circuit._f2db5_ = linked;
         clip_circuit._f2db7_ = extended;
         clip_circuit.Components = components;
-        clip_circuit._fecf_ = factor;
+        clip_circuit.basic_unit = factor;
         if (layers != null)
           clip_circuit.DrawingLayers.Layers = layers;
 #if OTHER_VERSION // link positions of linked objects and the draw flags of another model (ComponentGraphics.link_position, FTConnector.GetConnPoint, DrawSettings.Booleans all_layers/selection/linked): no twin

@@ -106,7 +106,7 @@ namespace FluidTools
                 {
                     // Counted before any of the removal calls below, so the dialog further down
                     // reflects attributes hidden by this deletion.
-                    int hides = circ._f3312_(0, true).Count; // wieviele TF-Attribute sind ggf versteckt worden?
+                    int hides = circ.GetSelectedTextBoxComponents(0, true).Count; // wieviele TF-Attribute sind ggf versteckt worden?
 
                     if (circ._f2fff_(false))
                     {
@@ -595,7 +595,7 @@ namespace FluidTools
                         return;
                     }
                     // read Clipboard
-                    Dictionary<string, FTCircuit.ComponentList<FTComponent>> Clipbrds = new XMLInOut(_f132f_) { _f33a5_ = MainFrame.AppName }._f4b00_(_f1aca_._fdac_._fecf_, null);
+                    Dictionary<string, FTCircuit.ComponentList<FTComponent>> Clipbrds = new XMLInOut(_f132f_) { _f33a5_ = MainFrame.AppName }._f4b00_(_f1aca_._fdac_.basic_unit, null);
                     // Null means the clipboard holds no objects in the program's own format. Text
                     // is tried first, then an image, then a metafile.
                     if (Clipbrds == null)
@@ -709,7 +709,7 @@ namespace FluidTools
                                             string answerId;
                                             Dictionary<string, FTCircuit.ComponentList<FTComponent>> tmpClipBrd;
                                             bool goto_std_paste;
-                                            if (_f14db_._f13ed_(filter, dkiDbStruct.ident1, dkiDbStruct.ident2, dkiDbStruct.partno, dkiDbStruct._f1733_, _f1aca_._fdac_._fecf_, repair_uri, true, out answerId, out tmpClipBrd, out goto_std_paste)
+                                            if (_f14db_._f13ed_(filter, dkiDbStruct.ident1, dkiDbStruct.ident2, dkiDbStruct.partno, dkiDbStruct._f1733_, _f1aca_._fdac_.basic_unit, repair_uri, true, out answerId, out tmpClipBrd, out goto_std_paste)
                                               && tmpClipBrd != null && tmpClipBrd.Count > 0)
                                             {
                                                 // Objects returned by the lookup take the place of
@@ -778,7 +778,7 @@ namespace FluidTools
                                     newComp.GraphProps.layer = _f1aca_._fdac_.DrawingLayers._f2e4a_;
                                 }
 
-                                FTCircuit.ComponentList<FTComponent> pasteDataComps = new FTCircuit.ComponentList<FTComponent>(1, _f1aca_._fdac_._fecf_);
+                                FTCircuit.ComponentList<FTComponent> pasteDataComps = new FTCircuit.ComponentList<FTComponent>(1, _f1aca_._fdac_.basic_unit);
                                 pasteDataComps.Add(newComp);
                                 // The empty key is used because this dictionary was created empty
                                 // above.
@@ -819,7 +819,7 @@ namespace FluidTools
                                 // A new dictionary is made here, unlike in the bitmap branch, but
                                 // it starts just as empty.
                                 Clipbrds = new Dictionary<string, FTCircuit.ComponentList<FTComponent>>();
-                                FTCircuit.ComponentList<FTComponent> pasteDataComps = new FTCircuit.ComponentList<FTComponent>(1, _f1aca_._fdac_._fecf_);
+                                FTCircuit.ComponentList<FTComponent> pasteDataComps = new FTCircuit.ComponentList<FTComponent>(1, _f1aca_._fdac_.basic_unit);
                                 pasteDataComps.Add(newComp);
                                 Clipbrds.Add("", pasteDataComps);
                             }

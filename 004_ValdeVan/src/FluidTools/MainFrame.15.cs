@@ -123,7 +123,7 @@ namespace FluidTools
 					newCirc.description = circ.description;
 					newCirc._f2e30_ = (circuitNumber++).ToString();
 					new_circs.Add(newCirc, node);
-					GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> comps = new GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent>(newCirc.Components.Count, newCirc._fecf_);
+					GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> comps = new GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent>(newCirc.Components.Count, newCirc.basic_unit);
 					foreach (GalriVia.FTComponent comp in newCirc.Components)
 						if (comp.GraphProps.layer > 0)
 							comps.Add(comp);

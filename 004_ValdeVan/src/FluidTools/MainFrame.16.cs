@@ -644,7 +644,7 @@ namespace FluidTools
                     node.TreeNodes = new List<GalriVia.FTTreeNode>(1);
                 node.TreeNodes.Add(folderNode);
                 folderNode._f2eea_ = node._f2eea_; // inherit from parent node !
-                folderNode._fecf_ = node._fecf_; // inherit from parent node !
+                folderNode.basic_unit = node.basic_unit; // inherit from parent node !
                 folderNode._f2eeb_ = true;
                 return folderNode;
             }
@@ -671,7 +671,7 @@ namespace FluidTools
                             // otherwise the project root node is passed.
                             _f1d7b_(circuit, -1L, Project, node._f4324_ == Project._f4377_ ? node : Project._f4377_, false);
                             circuit._f2eea_ = node._f2eea_; // inherit from folder
-                            circuit._fecf_ = node._fecf_; // inherit from folder
+                            circuit.basic_unit = node.basic_unit; // inherit from folder
                             circuit._f2eeb_ = true;
                             return circuit;
                         }

@@ -43,7 +43,7 @@ namespace FluidTools
 
 				try
 				{
-					GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> sel_list  = _f1aca_._fdac_._f330c_();
+					GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> sel_list  = _f1aca_._fdac_.GetSelectedComponents();
 
 					if (sel_list != null && sel_list.Count > 0)
 					{
@@ -57,7 +57,7 @@ namespace FluidTools
 							{
 								_f1aca_._f10f9_(false, false);
 
-								sel_list = _f1aca_._fdac_._f330c_();
+								sel_list = _f1aca_._fdac_.GetSelectedComponents();
 							}
 						}
 

@@ -203,7 +203,7 @@ namespace FluidTools
                                         text_comp.GraphProps.extent.Height = 10;
                                         string[] txts = _f1ec3_(main_symbol.DkiDbStruct, text_comp);
                                         text_comp.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(txts, FTComponent.ComponentGraphics.FTTextBox._f368d_._e199_, 0d, Color.Black, h_align, v_align, FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
-                                        comps = new(1, circ._fecf_);
+                                        comps = new(1, circ.basic_unit);
                                         comps.Add(text_comp);
                                     }
                                 }
@@ -212,8 +212,8 @@ namespace FluidTools
                             {
                                 // Normalizes the comps for this circuit before the bounding origin
                                 // is measured; the shared call keeps the clone consistent with
-                                // circ._fecf_.
-                                FTCircuit._f2f03_(comps, circ._fecf_);
+                                // circ.basic_unit.
+                                FTCircuit.ChangeBasicUnit(comps, circ.basic_unit);
                                 double max_width = 10;
                                 bool data_set = false;
                                 FTCircuit.ComponentList<FTComponent> texts = new();

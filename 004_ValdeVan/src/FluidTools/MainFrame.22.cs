@@ -322,7 +322,7 @@ namespace FluidTools
 									GalriVia.FTCircuit.ComponentList<FTComponent> comp_copy = foundCircuit.Clone(true, true, true);
 
 									// Place the copy and adapt ID's, etc.
-									GalriVia.FTCircuit._f2f03_(comp_copy, _f1aca_._fdac_._fecf_, false);
+									GalriVia.FTCircuit.ChangeBasicUnit(comp_copy, _f1aca_._fdac_.basic_unit, false);
 
 									// Place the circuit with its upper left edge at the position of the mouse pointer
 									double minX = 0;

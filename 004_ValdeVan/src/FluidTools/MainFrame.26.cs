@@ -281,7 +281,7 @@ namespace FluidTools
                         }
                     }
 
-                    GalriVia.FTCircuit._f2f03_(nc, circ._fecf_, false);
+                    GalriVia.FTCircuit.ChangeBasicUnit(nc, circ.basic_unit, false);
                     circ._f2fb2_();
 
                     // A layer is applied only when it falls within the existing layers, 1 to mi-1;
@@ -420,7 +420,7 @@ namespace FluidTools
                 if (_f1aca_ != null && _f1aca_._fdac_ != null)
                 {
                     DefineConnectionDialog d;
-                    d = new DefineConnectionDialog(_f1aca_._fdc2_, false, false, false, 0, _f1aa9_._f2301_, _f1aa9_._f2306_(_f1aca_._fdac_._fecf_), GalriVia.FTComponent.ComponentGraphics.TriConStyle.Undefined, GalriVia.FTComponent.ComponentGraphics.TriConStyle.Undefined, false, false, false, false);
+                    d = new DefineConnectionDialog(_f1aca_._fdc2_, false, false, false, 0, _f1aa9_._f2301_, _f1aa9_._f2306_(_f1aca_._fdac_.basic_unit), GalriVia.FTComponent.ComponentGraphics.TriConStyle.Undefined, GalriVia.FTComponent.ComponentGraphics.TriConStyle.Undefined, false, false, false, false);
                     if (d.ShowDialog((System.Windows.Forms.IWin32Window)this) == System.Windows.Forms.DialogResult.OK)
                     {
                         _f1aca_._f10e3_();

@@ -356,9 +356,9 @@ namespace FluidTools
             try
                 {
                 double line_width = -1;
-                sel_lines = _f1aca_._fdac_._f3307_();
+                sel_lines = _f1aca_._fdac_.GetSelectedLines();
 
-                sel_comps = _f1aca_._fdac_._f330c_();
+                sel_comps = _f1aca_._fdac_.GetSelectedComponents();
                 if ( sel_comps.Count > 0)
                     {
                     foreach ( FTComponent comp in sel_comps)
@@ -380,7 +380,7 @@ namespace FluidTools
 						}
 					}
 
-					sel_lines = _f1aca_._fdac_._f3307_();
+					sel_lines = _f1aca_._fdac_.GetSelectedLines();
                 if ( sel_lines.Count > 0)
                     {
                     foreach ( FTLine line in sel_lines)
@@ -569,9 +569,9 @@ namespace FluidTools
 			try
 			{
 				LineStyle line_style = LineStyle.STY_NO_VALUE;
-				sel_lines = _f1aca_._fdac_._f3307_();
+				sel_lines = _f1aca_._fdac_.GetSelectedLines();
 
-				sel_comps = _f1aca_._fdac_._f330c_();
+				sel_comps = _f1aca_._fdac_.GetSelectedComponents();
 				if ( sel_comps.Count > 0)
 				{
 					foreach ( FTComponent comp in sel_comps) {
@@ -589,7 +589,7 @@ namespace FluidTools
 						}
 					}
 
-					sel_lines = _f1aca_._fdac_._f3307_();
+					sel_lines = _f1aca_._fdac_.GetSelectedLines();
 				if ( sel_lines.Count > 0)
 				{
 					foreach ( FTLine line in sel_lines)
@@ -763,14 +763,14 @@ namespace FluidTools
 			}
 		/// <summary>
 		/// Returns the colour shared by the selection, or Transparent when nothing is selected or
-		/// colours differ. The selection comes from _f330e_ and not from _f330c_ like the width and
+		/// colours differ. The selection comes from _f330e_ and not from GetSelectedComponents like the width and
 		/// style reads.
 		/// </summary>
 		private Color _f204a_( out FTCircuit.ComponentList<FTComponent> sel_comps, out List<FTLine> sel_lines) {
             try
                 {
                 Color line_color = Color.Transparent;
-                sel_lines = _f1aca_._fdac_._f3307_();
+                sel_lines = _f1aca_._fdac_.GetSelectedLines();
 
                 sel_comps = _f1aca_._fdac_._f330e_();
                 if ( sel_comps.Count > 0)
@@ -802,7 +802,7 @@ namespace FluidTools
                         }
 					}
 
-					sel_lines = _f1aca_._fdac_._f3307_();
+					sel_lines = _f1aca_._fdac_.GetSelectedLines();
                 if ( sel_lines.Count > 0)
                     {
                     foreach ( FTLine line in sel_lines)

@@ -361,7 +361,7 @@ namespace FluidTools
 						else if (comp.GraphProps.layer != layer) return 0; // mixed layers
 					}
 				}
-				sel_lines = _f1aca_._fdac_._f3307_(-1);
+				sel_lines = _f1aca_._fdac_.GetSelectedLines(-1);
 				if (sel_lines.Count > 0)
 				{
 					foreach (GalriVia.FTLine line in sel_lines)

@@ -528,7 +528,7 @@ namespace FluidTools
                             _f1aca_._fdac_.DrawingLayers._f2e4b_ = false;
                         }
                     }
-                    else if (_f1aca_._fdac_._f3313_(1).Count < 1)
+                    else if (_f1aca_._fdac_.GetSelectedTopLevelComponents(1).Count < 1)
                     {
                         _f1aca_._fdac_.DrawingLayers._f2e4b_ = true;
                     }

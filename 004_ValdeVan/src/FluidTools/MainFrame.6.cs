@@ -1064,11 +1064,11 @@ namespace FluidTools
                         xml._f33a5_ = AppName;
                         xml._f1d41_ = _f1a2e_;
 
-                        // A new circuit is built from the components, description and _fecf_, and
+                        // A new circuit is built from the components, description and basic_unit, and
                         // that copy is what gets serialized.
                         FTCircuit ft2 = new FTCircuit(null, ft.Components);
                         ft2.description = ft.description;
-                        ft2._fecf_ = ft._fecf_;
+                        ft2.basic_unit = ft.basic_unit;
 
                         string temp_file = SharedResources.GetTempFileName();
                         xml._f4a70_(temp_file, ft2, null, false, true, true, null, true);

@@ -298,7 +298,7 @@ namespace FluidTools
                             fin._f1b4b_ = true;
                         if (worker.CancellationPending) { e.Cancel = true; goto entry; }
 
-                        fin.components = FTCircuit.MarkPortClosures(fin.components, fin.ref_circ._fecf_, worker);
+                        fin.components = FTCircuit.MarkPortClosures(fin.components, fin.ref_circ.basic_unit, worker);
                         if (worker.CancellationPending) { e.Cancel = true; goto entry; }
 
                         // New component IDs are assigned only if the option is on and the project
@@ -354,7 +354,7 @@ namespace FluidTools
                     // data, not from the live circuit.
                     FTCircuit copy = new FTCircuit((FTKB)null, fin._f1b40_._f2f1f_);
                     copy.description = fin._f1b40_._f1d7a_;
-                    copy._fecf_ = fin._f1b40_._f1cde_;
+                    copy.basic_unit = fin._f1b40_._f1cde_;
                     copy._f2ee8_ = fin._f1b40_._f2ee8_;
                     copy._f2db2_ = fin._f1b40_._f2f18_;
                     copy.DrawingLayers._f2e4b_ = fin._f1b40_._f2e4b_;

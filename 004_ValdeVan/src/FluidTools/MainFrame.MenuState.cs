@@ -65,9 +65,9 @@ namespace FluidTools
 				// As the release of the drawing checks it: a flagged drawing takes no edits.
 				bool editable = !circ._f14_ && (circ._f26b1_._f34b6_ & _f34b1_.WBT_NOEDIT) == 0;
 				bool selected = circ.HasSelection();
-				int components = circ._f330c_().Count;
+				int components = circ.GetSelectedComponents().Count;
 				bool paste = editable && (_f1a9e_ != null || Clipboard.ContainsText() || Clipboard.ContainsImage() || Clipboard.ContainsData(DataFormats.MetafilePict));
-				var connectors = circ._f330b_();
+				var connectors = circ.GetSelectedConnectors();
 				view._fe66_(selected, selected && editable, paste,
 					editable && view._f10f7_(true, false, false), editable && view._f10f9_(true, false),
 					editable && view._f10f7_(true, true, true),

@@ -263,7 +263,7 @@ namespace FluidTools
                                     Dictionary<string, GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent>> assembled;
                                     bool cancelled;
 
-                                    _f14db_._f13ed_(symbol_type, inst.DkiDbStruct.ident1, inst.DkiDbStruct.ident2, inst.DkiDbStruct.partno, inst.DkiDbStruct._f1733_, _f1aca_._fdac_._fecf_, project_key, false, out circuit_name, out assembled, out cancelled);
+                                    _f14db_._f13ed_(symbol_type, inst.DkiDbStruct.ident1, inst.DkiDbStruct.ident2, inst.DkiDbStruct.partno, inst.DkiDbStruct._f1733_, _f1aca_._fdac_.basic_unit, project_key, false, out circuit_name, out assembled, out cancelled);
 
                                     // Cancelling the assembler stops work on this instance's
                                     // remaining symbols only; later instances are still processed.
@@ -392,7 +392,7 @@ namespace FluidTools
 
                                 // The components selected after assembly are treated as the newly
                                 // placed set and are moved as one block.
-                                moved_components = _f1aca_._fdac_._f330c_();
+                                moved_components = _f1aca_._fdac_.GetSelectedComponents();
 
                                 // The starting values only need to be larger than any real
                                 // coordinate. The loop then finds the top-left corner of the
@@ -436,7 +436,7 @@ namespace FluidTools
                         {
                             // Collects the ids of the parts placed so far, so they can be selected
                             // again once the undo step is recorded.
-                            var data = cwnd._fdac_._f330c_();
+                            var data = cwnd._fdac_.GetSelectedComponents();
                             if (moved_components != null) data.AddRange(moved_components);
                             foreach (GalriVia.FTComponent c in data)
                             {
@@ -582,7 +582,7 @@ namespace FluidTools
                                             {
                                                 if (attr.id == GalriVia.FTConst._f3fcb_)
                                                 {
-                                                    if ((inserted = _f14db_.AssembleIdentCode(attr.value, true, false, cwnd._fdac_._fecf_, null, out message, true)) != null)
+                                                    if ((inserted = _f14db_.AssembleIdentCode(attr.value, true, false, cwnd._fdac_.basic_unit, null, out message, true)) != null)
                                                     {
                                                         refresh_view_fast = true;
                                                         single_ident_found = true;
@@ -595,7 +595,7 @@ namespace FluidTools
 
                                         if (step == 0 && part.ident1 != null)
                                         {
-                                            if ((inserted = _f14db_.AssembleIdentCode(part.ident1, true, false, cwnd._fdac_._fecf_, null, out message, true)) != null)
+                                            if ((inserted = _f14db_.AssembleIdentCode(part.ident1, true, false, cwnd._fdac_.basic_unit, null, out message, true)) != null)
                                             {
                                                 single_ident_found = true;
                                                 display_mode = GalriVia.FTConst._f3fd4_;
@@ -604,7 +604,7 @@ namespace FluidTools
                                         }
                                         if (step == 1 && part.ident2 != null)
                                         {
-                                            if ((inserted = _f14db_.AssembleIdentCode(part.ident2, true, false, cwnd._fdac_._fecf_, null, out message, true)) != null)
+                                            if ((inserted = _f14db_.AssembleIdentCode(part.ident2, true, false, cwnd._fdac_.basic_unit, null, out message, true)) != null)
                                             {
                                                 refresh_view_fast = true;
                                                 single_ident_found = true;
@@ -617,7 +617,7 @@ namespace FluidTools
                                         // raised step_max.
                                         if (step == 2 && part.ident1 != null)
                                         {
-                                            if ((inserted = _f14db_.AssembleIdentCode(part.ident1, true, false, cwnd._fdac_._fecf_, "M", out message, true)) != null)
+                                            if ((inserted = _f14db_.AssembleIdentCode(part.ident1, true, false, cwnd._fdac_.basic_unit, "M", out message, true)) != null)
                                             {
                                                 refresh_view_fast = true;
                                                 single_ident_found = true;
@@ -626,7 +626,7 @@ namespace FluidTools
                                         }
                                         if (step == 3 && part.ident2 != null)
                                         {
-                                            if ((inserted = _f14db_.AssembleIdentCode(part.ident2, true, false, cwnd._fdac_._fecf_, "M", out message, true)) != null)
+                                            if ((inserted = _f14db_.AssembleIdentCode(part.ident2, true, false, cwnd._fdac_.basic_unit, "M", out message, true)) != null)
                                             {
                                                 refresh_view_fast = true;
                                                 single_ident_found = true;
@@ -636,7 +636,7 @@ namespace FluidTools
 
                                         if (step == 4 && part.ident1 != null)
                                         {
-                                            if ((inserted = _f14db_.AssembleIdentCode(part.ident1, true, false, cwnd._fdac_._fecf_, "S", out message, true)) != null)
+                                            if ((inserted = _f14db_.AssembleIdentCode(part.ident1, true, false, cwnd._fdac_.basic_unit, "S", out message, true)) != null)
                                             {
                                                 refresh_view_fast = true;
                                                 single_ident_found = true;
@@ -645,7 +645,7 @@ namespace FluidTools
                                         }
                                         if (step == 5 && part.ident2 != null)
                                         {
-                                            if ((inserted = _f14db_.AssembleIdentCode(part.ident2, true, false, cwnd._fdac_._fecf_, "S", out message, true)) != null)
+                                            if ((inserted = _f14db_.AssembleIdentCode(part.ident2, true, false, cwnd._fdac_.basic_unit, "S", out message, true)) != null)
                                             {
                                                 refresh_view_fast = true;
                                                 single_ident_found = true;
@@ -728,7 +728,7 @@ namespace FluidTools
                                                 p.GraphProps.text_box._f303a_ = new string[1] { check };
                                                 p.GraphProps._f3641_();
                                             }
-                                            inserted = new GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent>(1, cwnd._fdac_._fecf_);
+                                            inserted = new GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent>(1, cwnd._fdac_.basic_unit);
                                             inserted.Add(p);
                                         }
                                     }

@@ -53,7 +53,7 @@ namespace GalriVia
 							continue;
 						FTCircuit.ComponentList<FTComponent> comps = circ.Clone(true, true, true);
 						if (basic_unit > 0 && basic_unit != 1d)
-							FTCircuit._f2f03_(comps, basic_unit, false);
+							FTCircuit.ChangeBasicUnit(comps, basic_unit, false);
 						return comps;
 					}
 				}
@@ -83,7 +83,7 @@ namespace GalriVia
 				FTCircuit circ = new XMLInOut(kb)._f4a0d_(file_name, null, sym_lib_graphics);
 				if (circ == null || circ.Components == null || circ.Components.Count < 1)
 					return null;
-				circ._f2f03_(1d, false);
+				circ.ChangeBasicUnit(1d, false);
 				RectangleD extent = circ.GetRealExtent();
 				double dy = y - extent.Y;
 				foreach (FTComponent comp in circ.Components)

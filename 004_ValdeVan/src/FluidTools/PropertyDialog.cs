@@ -567,8 +567,8 @@ namespace FluidTools
                         {
                             if (pneu_terms == null)
                             {
-                                pneu_terms = FTCircuit.CreatePneuTerminators(circ._fecf_);
-                                term2a = FTCircuit.CreateTerminator(1, FTConnector._f3a9b_._e1cf_, connector._f28db_, circ._fecf_, false);
+                                pneu_terms = FTCircuit.CreatePneuTerminators(circ.basic_unit);
+                                term2a = FTCircuit.CreateTerminator(1, FTConnector._f3a9b_._e1cf_, connector._f28db_, circ.basic_unit, false);
                                 term2a.GraphProps._f247_ = 0.6;
                             }
                             if (CommonTerms == null)
@@ -590,7 +590,7 @@ namespace FluidTools
                         {
                             if (hyd_terms == null)
                             {
-                                hyd_terms = FTCircuit.CreateHydTerminators(circ._fecf_);
+                                hyd_terms = FTCircuit.CreateHydTerminators(circ.basic_unit);
                             }
                             CommonTerms = hyd_terms;
                         }
@@ -1476,7 +1476,7 @@ namespace FluidTools
                                                         {
                                                             comp.GraphProps.Layers[0]._f37c6_(h_val,
                                                                                               comp.GraphProps._f247_, comp.GraphProps._f248_, comp.GraphProps.rotation,
-                                                                                              circ._fecf_, !gfx[0]._f36d6_, !s0_val, !s1_val);
+                                                                                              circ.basic_unit, !gfx[0]._f36d6_, !s0_val, !s1_val);
                                                         }
                                                     }
                                                     else if (gfx != null && comp.GraphProps.Layers[0]._f37df_ == 1)
@@ -1487,7 +1487,7 @@ namespace FluidTools
                                                             comp.GraphProps.Layers[0].Hatching._f1247_ = comp.GraphProps.Layers[0].Hatching._f1248_ = !OptionScaleAndRotateHatching.Value;
                                                         }
                                                         comp.GraphProps.Layers[0]._f37c6_(comp.GraphProps._f247_, comp.GraphProps._f248_, comp.GraphProps.rotation,
-                                                                                          circ._fecf_, !gfx[0]._f36d6_);
+                                                                                          circ.basic_unit, !gfx[0]._f36d6_);
                                                     }
                                                 }
                                             }
@@ -2703,7 +2703,7 @@ namespace FluidTools
                 }
                 if (values.Count == 1 && values.ElementAt(0) != null)
                 {
-                    option.Value = values.ElementAt(0)._f36cb_(circ._fecf_);
+                    option.Value = values.ElementAt(0)._f36cb_(circ.basic_unit);
                 }
                 else
                 {

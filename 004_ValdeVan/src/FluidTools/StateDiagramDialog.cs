@@ -753,7 +753,7 @@ namespace FluidTools
 						SetCapture(false);
 
 						other1._fe6e_(dragList, dragOffset,
-							dragList._fecf_, false, false);
+							dragList.basic_unit, false, false);
 
 						other1.SetCapture(true);
 						dragList = null;
@@ -765,7 +765,7 @@ namespace FluidTools
 						SetCapture(false);
 
 						other2._fe6e_(dragList,
-							dragOffset, dragList._fecf_);
+							dragOffset, dragList.basic_unit);
 
 						other2.SetCapture(true);
 						dragList = null;
@@ -779,7 +779,7 @@ namespace FluidTools
 						SetCapture(false);
 
 						other3.ReceiveDragList(dragList,
-							dragOffset, dragList._fecf_);
+							dragOffset, dragList.basic_unit);
 
 						other3.SetCapture(true);
 						dragList = null;
@@ -809,7 +809,7 @@ namespace FluidTools
 					FTCircuit circ = mainFrame._f1a9e_._fdac_;
 					circ._f2f44_(false);
 
-					foreach (FTComponent c in circ._f330c_())
+					foreach (FTComponent c in circ.GetSelectedComponents())
 					{
 						if (c._f34d1_.Parameter != null)
 							selection.Add(c.ID, c.Clone(false, false, true /* clone params */ ));
@@ -885,7 +885,7 @@ namespace FluidTools
 			// The offset is scaled by the list's unit factor; for example an offset of (10, 4)
 			// with factor 2.0 becomes (20, 8). The old_basic_unit argument is not used.
 			dragOffset = new System.Drawing.Point(
-				(int)(offset.X * list._fecf_), (int)(offset.Y * list._fecf_));
+				(int)(offset.X * list.basic_unit), (int)(offset.Y * list.basic_unit));
 
 			dragList = list;
 		}

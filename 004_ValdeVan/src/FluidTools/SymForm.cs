@@ -339,7 +339,7 @@ namespace FluidTools
                     // cleared; this runs for every loaded project, translated or not.
                     prj._f4377_._f431d_ = false;
                     foreach (FTCircuit cir in prj._f4377_)
-                        cir._f2f03_(1, false);
+                        cir.ChangeBasicUnit(1, false);
                     prj._f4377_._f22fc_ = "";
                     prj._f4377_._f22fd_ = "";
 

@@ -943,19 +943,19 @@ public partial class _c13c_ : System.Windows.Forms.Form
                         }
                         catch
                         {
-                            scale = circ._fecf_;
+                            scale = circ.basic_unit;
                         }
                     }
                 }
-                // With _f2a89_ checked, the scale is applied through _f2f03_. Otherwise it is only
+                // With _f2a89_ checked, the scale is applied through ChangeBasicUnit. Otherwise it is only
                 // stored.
                 if (_f2a89_.Checked)
                 {
-                    circ._f2f03_(scale, false);
+                    circ.ChangeBasicUnit(scale, false);
                 }
                 else
                 {
-                    circ._fecf_ = scale;
+                    circ.basic_unit = scale;
                 }
             }
             if (GalriVia.SharedResources._f3369_(GalriVia.SharedResources._f3363_.DetailedDesignation))
@@ -1069,13 +1069,13 @@ public partial class _c13c_ : System.Windows.Forms.Form
                         }
                         catch
                         {
-                            scale2 = node._fecf_;
+                            scale2 = node.basic_unit;
                         }
                     }
                 }
                 // Nodes always store the scale directly and then call _f434d_. They have no apply
                 // option of their own.
-                node._fecf_ = scale2;
+                node.basic_unit = scale2;
                 node._f434d_();
             }
             if (GalriVia.SharedResources._f3369_(GalriVia.SharedResources._f3363_.CrossReferences))

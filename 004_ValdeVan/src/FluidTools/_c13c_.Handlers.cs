@@ -298,7 +298,7 @@ namespace FluidTools
 				if (SharedResources._f3369_(SharedResources._f3363_.BasicUnitLength))
 				{
 					_f2aa1_.Checked = circ != null ? circ._f2eeb_ : node._f2eeb_;
-					ShowBasicUnitLength(circ != null ? circ._f2eea_ : node._f2eea_, circ != null ? circ._fecf_ : node._fecf_);
+					ShowBasicUnitLength(circ != null ? circ._f2eea_ : node._f2eea_, circ != null ? circ.basic_unit : node.basic_unit);
 					_f2a3e_(this, EventArgs.Empty);
 				}
 				else

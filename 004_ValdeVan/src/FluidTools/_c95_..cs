@@ -722,7 +722,7 @@ namespace FluidTools
 																				if (component._f34d7_._f39ce_)
 																				{
 																					bool updated;
-																					FTCircuit._f2e29_(new FTCircuit.ComponentList<FTComponent>(1, owner._fecf_)
+																					FTCircuit._f2e29_(new FTCircuit.ComponentList<FTComponent>(1, owner.basic_unit)
 																				{
 																					component
 																				}, owner, project, out updated, null);

@@ -35,7 +35,7 @@ namespace FluidTools
                 // Everything below works on a deep clone, so sym_name and attribute changes do not
                 // reach the open document.
                 FTCircuit _fcd0 = new FTCircuit(ParentWnd._f132f_, _fdac_.Clone(true, true, true));  // clone, to avoid changes on document
-                _fcd0._f3314_();    // unselect all, to put parent components to sub-circuits
+                _fcd0.PropagateGroupSelection();    // unselect all, to put parent components to sub-circuits
                 FTCircuit.ComponentList<FTComponent> _l8 = _fcd0._f331a_();
                 List<FTCircuit> _lc9 = new List<FTCircuit>(_l8.Count);
 
@@ -368,11 +368,11 @@ namespace FluidTools
             {
                 // Must come before the selection queries below, which collect components through
                 // the unselected state.
-                _fdac_._f3314_();   // unselect all, to get components easily
+                _fdac_.PropagateGroupSelection();   // unselect all, to get components easily
 
-                FTCircuit.ComponentList<FTComponent> _c1 = _fdac_._f3313_();
+                FTCircuit.ComponentList<FTComponent> _c1 = _fdac_.GetSelectedTopLevelComponents();
 
-                List<FTLine> line = _fdac_._f3307_(-1); // get all selected lines, not only within visible layers
+                List<FTLine> line = _fdac_.GetSelectedLines(-1); // get all selected lines, not only within visible layers
 
                 if ((_c1.Count > 0 || line.Count > 0))
                 {
@@ -385,7 +385,7 @@ namespace FluidTools
                     }
                     _fdac_._f2fb4_();
 
-                    FTCircuit.ComponentList<FTComponent> _cu = _fdac_._f330c_();
+                    FTCircuit.ComponentList<FTComponent> _cu = _fdac_.GetSelectedComponents();
                     FTCircuit.ComponentList<FTComponent> _cu2 = _fdac_._f3317_(-1);
 
                     double _dx = dx, _dy = dy;
@@ -400,7 +400,7 @@ namespace FluidTools
                         // dx, dy may be changed by _f2f9d_, -> they would have the same changes as the second _f2f9d_ call
                         _febd_(false);
 
-                        _b = _fdac_._f2f9d_(_cu2, ref _dx, ref _dy, out _p, out _p2, ParentWnd._f1aa9_._f2306_(_fdac_._fecf_), ParentWnd._f1aa9_._f2308_(), out _fe43_, ParentWnd._f1aa9_._f2309_ & ~FTCircuit._f2dc9_.Grid, _fdd4_);
+                        _b = _fdac_._f2f9d_(_cu2, ref _dx, ref _dy, out _p, out _p2, ParentWnd._f1aa9_._f2306_(_fdac_.basic_unit), ParentWnd._f1aa9_._f2308_(), out _fe43_, ParentWnd._f1aa9_._f2309_ & ~FTCircuit._f2dc9_.Grid, _fdd4_);
 
                         // When snapping to objects fails, grid snapping is tried alone, starting
                         // again from the unsnapped offset.
@@ -409,7 +409,7 @@ namespace FluidTools
                             // try snap to grid only
                             _dx = dx; _dy = dy;
 
-                            _b = _fdac_._f2f9d_(_cu2, ref _dx, ref _dy, out _p, out _p2, ParentWnd._f1aa9_._f2306_(_fdac_._fecf_), ParentWnd._f1aa9_._f2308_(), out _fe43_, FTCircuit._f2dc9_.Grid, _fdd4_);
+                            _b = _fdac_._f2f9d_(_cu2, ref _dx, ref _dy, out _p, out _p2, ParentWnd._f1aa9_._f2306_(_fdac_.basic_unit), ParentWnd._f1aa9_._f2308_(), out _fe43_, FTCircuit._f2dc9_.Grid, _fdd4_);
                         }
 
                         if (_b)
@@ -477,14 +477,14 @@ namespace FluidTools
                             _febd_(false);
 
                             SegmentD[] _p6, _p5;
-                            bool _b2 = _fdac_._f2f9d_(new SegmentD(_p3, _p4), ref _o1, ref _o2, out _p6, out _p5, ParentWnd._f1aa9_._f2306_(_fdac_._fecf_), ParentWnd._f1aa9_._f2308_(), out _fe43_, ParentWnd._f1aa9_._f2309_ & ~FTCircuit._f2dc9_.Grid);
+                            bool _b2 = _fdac_._f2f9d_(new SegmentD(_p3, _p4), ref _o1, ref _o2, out _p6, out _p5, ParentWnd._f1aa9_._f2306_(_fdac_.basic_unit), ParentWnd._f1aa9_._f2308_(), out _fe43_, ParentWnd._f1aa9_._f2309_ & ~FTCircuit._f2dc9_.Grid);
 
                             if (!_b2 && (ParentWnd._f1aa9_._f2309_ & FTCircuit._f2dc9_.Grid) != 0)
                             {
                                 // try snap to grid only
                                 _o1 = dx; _o2 = dy;
 
-                                _b2 = _fdac_._f2f9d_(new SegmentD(_p3, _p4), ref _o1, ref _o2, out _p6, out _p5, ParentWnd._f1aa9_._f2306_(_fdac_._fecf_), ParentWnd._f1aa9_._f2308_(), out _fe43_, FTCircuit._f2dc9_.Grid);
+                                _b2 = _fdac_._f2f9d_(new SegmentD(_p3, _p4), ref _o1, ref _o2, out _p6, out _p5, ParentWnd._f1aa9_._f2306_(_fdac_.basic_unit), ParentWnd._f1aa9_._f2308_(), out _fe43_, FTCircuit._f2dc9_.Grid);
                             }
 
                             if (_b2)
@@ -577,7 +577,7 @@ namespace FluidTools
                         }
                     }
                     // Fetched again after moving, because the component positions have changed.
-                    _c1 = _fdac_._f330c_();
+                    _c1 = _fdac_.GetSelectedComponents();
                     foreach (FTComponent _c3 in _c1)
                     {
                         _fdac_._f2eec_(null, ParentWnd._f1c9f_, _c3);

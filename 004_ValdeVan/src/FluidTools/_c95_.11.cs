@@ -94,7 +94,7 @@ namespace FluidTools
 						_f116b_ = PDlg._f116b_;
 						filter = PDlg.filter;
 
-						var components = new FTCircuit.ComponentList<FTComponent>(_fdac_.Components.Count, _fdac_._fecf_);
+						var components = new FTCircuit.ComponentList<FTComponent>(_fdac_.Components.Count, _fdac_.basic_unit);
 						var drive_components = new List<_s7_>();
 						var drive_component_dictionary = new Dictionary<long, FTComponent>(_fdac_.Components.Count);
 						var lines = new List<FTLine>(_fdac_.Components.Count * 3);
@@ -165,7 +165,7 @@ namespace FluidTools
 									if (_f116b_)
 									{
 										int i = 0;
-										var storedComps = new FTCircuit.ComponentList<FTComponent>(drive_components.Count, _fdac_._fecf_);
+										var storedComps = new FTCircuit.ComponentList<FTComponent>(drive_components.Count, _fdac_.basic_unit);
 
 										foreach (_s7_ IDRel in drive_components)
 										{
@@ -273,7 +273,7 @@ namespace FluidTools
 											String Prefix = Circuit._f2eff_(prj);
 											String Suffix = Circuit._f2f00_(prj);
 											String Separator = Circuit._f2f01_(prj);
-											var comps = new FTCircuit.ComponentList<FTComponent>(Circuit.Components.Count, Circuit._fecf_);
+											var comps = new FTCircuit.ComponentList<FTComponent>(Circuit.Components.Count, Circuit.basic_unit);
 											var cur_lines = new List<FTLine>(Circuit.Components.Count * 3);
 
 											if (currentComponentSameInMultiply)

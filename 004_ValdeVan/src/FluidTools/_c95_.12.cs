@@ -223,11 +223,11 @@ namespace FluidTools
 			{
 				if (ParentWnd._f1aa9_._f230a_)
 				{
-					step = ParentWnd._f1aa9_._f2306_(_fdac_._fecf_);
+					step = ParentWnd._f1aa9_._f2306_(_fdac_.basic_unit);
 				}
 				else
 				{
-					step *= _fdac_._fecf_;
+					step *= _fdac_.basic_unit;
 				}
 				// Clamp the step into a usable range. Below 0.1 it resets to 1, below 1 it
 				// doubles, and above 1000 it halves. For example, 0.3 becomes 0.6 and then 1.2,
@@ -439,7 +439,7 @@ namespace FluidTools
 
 				// Text und Markierung
 
-				double factor = ParentWnd._f1aa9_._f2306_(_fdac_._fecf_);
+				double factor = ParentWnd._f1aa9_._f2306_(_fdac_.basic_unit);
 				double py_factor = 1;
 
 				if (RulerH.Size.Width < 1 || RulerH.Size.Height < 1) { return; }
@@ -536,7 +536,7 @@ namespace FluidTools
 
 				// Text und Markierung
 
-				double factor = ParentWnd._f1aa9_._f2306_(_fdac_._fecf_);
+				double factor = ParentWnd._f1aa9_._f2306_(_fdac_.basic_unit);
 				double py_factor = 1;
 
 				if (RulerV.Size.Width < 1 || RulerV.Size.Height < 1) { return; }

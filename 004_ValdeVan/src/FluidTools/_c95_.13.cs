@@ -400,7 +400,7 @@ namespace FluidTools
                     }
                 }
 
-                GalriVia.FTCircuit.ComponentList<FTComponent> selection = _fdac_._f330c_();
+                GalriVia.FTCircuit.ComponentList<FTComponent> selection = _fdac_.GetSelectedComponents();
                 foreach (FTComponent item2 in selection)
                 {
                     ids.Add(item2.ID);
@@ -963,7 +963,7 @@ namespace FluidTools
         {
             try
             {
-                GalriVia.FTCircuit.ComponentList<FTComponent> selection = _fdac_._f330c_(-1);
+                GalriVia.FTCircuit.ComponentList<FTComponent> selection = _fdac_.GetSelectedComponents(-1);
                 List<FTComponent> texts = new List<FTComponent>();
                 FTComponent anchor = null;
                 bool has_anchored = false;

@@ -440,8 +440,8 @@ namespace FluidTools
 
 			try 
 			{
-                FTCircuit.ComponentList<FTComponent> real_comps = new FTCircuit.ComponentList<FTComponent>(_fdac_.Components.Count, _fdac_._fecf_);
-                FTCircuit.ComponentList<FTComponent> layer_comps = new FTCircuit.ComponentList<FTComponent>(_fdac_.Components.Count, _fdac_._fecf_);
+                FTCircuit.ComponentList<FTComponent> real_comps = new FTCircuit.ComponentList<FTComponent>(_fdac_.Components.Count, _fdac_.basic_unit);
+                FTCircuit.ComponentList<FTComponent> layer_comps = new FTCircuit.ComponentList<FTComponent>(_fdac_.Components.Count, _fdac_.basic_unit);
 
                 foreach (FTComponent component in _fdac_.Components)
                 {

@@ -30,7 +30,7 @@ namespace FluidTools
         // While either of these is set, the panel paints nothing at all.
         if (SharedResources._f3379_ != null || SharedResources.SVG != null)
           return;
-        double colorFactor2 = circuit._fecf_;
+        double colorFactor2 = circuit.basic_unit;
         if (SharedResources._f339d_ && SharedResources.dpi_scale < 1.5)
           e.Graphics.SmoothingMode = SmoothingMode.HighQuality;
         Rectangle r = e.ClipRectangle;
@@ -919,7 +919,7 @@ namespace FluidTools
                               drawParams._f37d6_ = penWidth;
                               drawParams._f22ee_ = Color.Black;
                               drawParams._f22ed_ = penStyle;
-                              drawParams._fecf_ = colorFactor2;
+                              drawParams.basic_unit = colorFactor2;
                               comp.GraphProps.Draw(graphics, zoom_, (PointF)location, drawParams);
                               drawnWithParams = true;
                               comp._f2e58_();
@@ -946,7 +946,7 @@ namespace FluidTools
                                 drawParams._f37d6_ = penWidth;
                                 drawParams._f22ee_ = penColor;
                                 drawParams._f22ed_ = penStyle;
-                                drawParams._fecf_ = colorFactor2;
+                                drawParams.basic_unit = colorFactor2;
                                 drawParams._fed1_ = blackBackground;
                                 if (comp._f3978_ == null)
                                 {
@@ -1590,7 +1590,7 @@ namespace FluidTools
                           if (blackBackground)
                           {
                             ComponentGraphics.LayerInfo.ExtentOptions drawParams = new ComponentGraphics.LayerInfo.ExtentOptions(true, true, true, true, true, true, true);
-                            drawParams._fecf_ = colorFactor2;
+                            drawParams.basic_unit = colorFactor2;
                             drawParams._fed1_ = blackBackground;
                             component.GraphProps.Draw(graphics, zoom_, (PointF)location, drawParams);
                           }

@@ -451,7 +451,7 @@ namespace FluidTools
                                                         if (comp.GraphProps.text_box._f3688_ != null)
                                                         {
                                                             ValdeVan.FluidTools.FlexList.Base.FlexListResult flex_list_result;
-                                                            if (GalriVia.FTCircuit.EvaluateFlexList(_fdac_, ParentWnd._f1456_(_fdac_), ParentWnd._f229d_, comp, _fdac_.Components._fecf_, null, new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory(), out flex_list_result))
+                                                            if (GalriVia.FTCircuit.EvaluateFlexList(_fdac_, ParentWnd._f1456_(_fdac_), ParentWnd._f229d_, comp, _fdac_.Components.basic_unit, null, new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory(), out flex_list_result))
                                                             {
                                                                 // The edge tolerance is at least 3, grows as 3/zoom
                                                                 // when zoomed out, and is scaled by DPI. For

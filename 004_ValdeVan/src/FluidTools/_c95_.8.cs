@@ -272,12 +272,12 @@ namespace FluidTools
 								if (polyComponent.GraphProps.Layers[0]._f37e8_(_fe27_))
 								{
 									// The result is re-laid-out with the component's own scales,
-									// rotation and the drawing's _fecf_ value before the undo step
+									// rotation and the drawing's basic_unit value before the undo step
 									// is recorded.
 									polyComponent.GraphProps._f3655_();
 									polyComponent.GraphProps.Layers[0]._f37c6_(polyComponent.GraphProps._f247_, polyComponent.GraphProps._f248_,
 									                                     polyComponent.GraphProps.rotation,
-									                                     _fdac_._fecf_, true);
+									                                     _fdac_.basic_unit, true);
 									nextMode = EditMode.NormalMode;
 									_fdac_.SetChangedFlag();
 									undoIndex = _fdac_._f3009_("~ActionEditPolyLine", true, false, -1, false, false);
@@ -320,7 +320,7 @@ namespace FluidTools
 										SegmentD[] snapLinesX;
 										SegmentD[] snapLinesY;
 										_fdac_._f2f9d_((double)mx, (double)my, zoom, ref snapX, ref snapY,
-										               out snapLinesX, out snapLinesY, ParentWnd._f1aa9_._f2306_(_fdac_._fecf_), ParentWnd._f1aa9_._f2308_(), out _fe43_,
+										               out snapLinesX, out snapLinesY, ParentWnd._f1aa9_._f2306_(_fdac_.basic_unit), ParentWnd._f1aa9_._f2308_(), out _fe43_,
 										               ParentWnd._f1aa9_._f2309_, _fdd4_, null);
 									}
 									// _f2f9d_ returns offsets, not positions, so the model
@@ -728,7 +728,7 @@ namespace FluidTools
 								               _fdac_, createdConnector, false, null, 0, null, 0, ParentWnd._f1aa9_._f22ee_, ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ed_,
 								                                                   ParentWnd._f1aa9_._f22f1_, ParentWnd._f1aa9_._f22f2_,
 								                                                   _fdac_.DrawingLayers._f2e4b_ ? 1 : _fdac_.DrawingLayers._f2e4a_,
-								                                                   ParentWnd._f1aa9_._f2306_(_fdac_._fecf_), null);
+								                                                   ParentWnd._f1aa9_._f2306_(_fdac_.basic_unit), null);
 								_f10a8_(_fe0d_, null);
 								createdConnector = null;
 								// Coordinates are rounded to 2 decimals so the straightness test
@@ -746,7 +746,7 @@ namespace FluidTools
 									// 10, the copies sit at +10 and +20.
 									for (int i = 0; i < ParentWnd._f2003_ - 1; i++)
 									{
-										double step = FTConvert.Value2PX(ParentWnd._f2004_, ParentWnd._f2005_, _fdac_._fecf_);
+										double step = FTConvert.Value2PX(ParentWnd._f2004_, ParentWnd._f2005_, _fdac_.basic_unit);
 										if (xLine)
 										{
 											x0 += step;
@@ -796,7 +796,7 @@ namespace FluidTools
 										                _fdac_, endConnector, false, null, 0, null, 0, ParentWnd._f1aa9_._f22ee_, ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ed_,
 										                               ParentWnd._f1aa9_._f22f1_, ParentWnd._f1aa9_._f22f2_,
 										                               _fdac_.DrawingLayers._f2e4b_ ? 1 : _fdac_.DrawingLayers._f2e4a_,
-										                               ParentWnd._f1aa9_._f2306_(_fdac_._fecf_), null);
+										                               ParentWnd._f1aa9_._f2306_(_fdac_.basic_unit), null);
 										_f10a8_(startConnector, null);
 									}
 								}
@@ -1910,7 +1910,7 @@ namespace FluidTools
 							FTCircuit.StateDiagramData linkInfo = linkComponent.GraphProps._e16e_;
 							// When several selected components match the link, the last one found
 							// supplies the linked ID.
-							foreach (FTComponent selected in _fdac_._f330c_())
+							foreach (FTComponent selected in _fdac_.GetSelectedComponents())
 							{
 								// A link object without link data gets a new empty record before
 								// the match test.
@@ -1941,7 +1941,7 @@ namespace FluidTools
 							bool assignAllowed = true;
 							bool hasSourcePotential = groupComponent._fee8_;
 							bool hasTargetPotential = groupComponent._fee9_;
-							foreach (FTComponent selected in _fdac_._f330c_())
+							foreach (FTComponent selected in _fdac_.GetSelectedComponents())
 							{
 								// The selection can join the group only when no selected component
 								// that has _f39c2_ lacks the flag the group requires: _f39c0_ for
@@ -1962,7 +1962,7 @@ namespace FluidTools
 							_fdac_._f2fb5_();
 							if (assignAllowed)
 							{
-								foreach (FTComponent member in _fdac_._f330c_())
+								foreach (FTComponent member in _fdac_.GetSelectedComponents())
 								{
 									member._f397e_ = groupComponent;
 									if (groupComponent._f397b_ == null)
@@ -1977,7 +1977,7 @@ namespace FluidTools
 								}
 								if (membersAdded)
 								{
-									foreach (FTComponent member in _fdac_._f330c_())
+									foreach (FTComponent member in _fdac_.GetSelectedComponents())
 									{
 										FTConnector[] memberConnectors = member.GetAllConnectors();
 										for (int index = 0; index < memberConnectors.Length; index++)
@@ -2408,7 +2408,7 @@ namespace FluidTools
 								_fe0d_.Connect(new SetStatusTextDelegate(ParentWnd._f1c9f_), _fdac_, targetConnector, false, null, 0, null, 0, ParentWnd._f1aa9_._f22ee_, ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ed_,
 								               ParentWnd._f1aa9_._f22f1_, ParentWnd._f1aa9_._f22f2_,
 								               _fdac_.DrawingLayers._f2e4b_ ? 1 : _fdac_.DrawingLayers._f2e4a_,
-								               ParentWnd._f1aa9_._f2306_(_fdac_._fecf_), _fe10_);
+								               ParentWnd._f1aa9_._f2306_(_fdac_.basic_unit), _fe10_);
 								_f10a8_(_fe0d_, null);
 							}
 						}
@@ -2449,7 +2449,7 @@ namespace FluidTools
 								_fe0d_.Connect(new SetStatusTextDelegate(ParentWnd._f1c9f_), _fdac_, secondJunction._f3a5a_(), false, null, 0, null, 0, ParentWnd._f1aa9_._f22ee_, ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ed_,
 								               ParentWnd._f1aa9_._f22f1_, ParentWnd._f1aa9_._f22f2_,
 								               _fdac_.DrawingLayers._f2e4b_ ? 1 : _fdac_.DrawingLayers._f2e4a_,
-								               ParentWnd._f1aa9_._f2306_(_fdac_._fecf_), _fe10_);
+								               ParentWnd._f1aa9_._f2306_(_fdac_.basic_unit), _fe10_);
 								_f10a8_(_fe0d_, null);
 							}
 							else if (_fe10_._f3554_())
@@ -2638,7 +2638,7 @@ namespace FluidTools
 											_fe0d_.Connect(new SetStatusTextDelegate(ParentWnd._f1c9f_), _fdac_, target, false, null, 0, null, 0, ParentWnd._f1aa9_._f22ee_, ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ed_,
 											               ParentWnd._f1aa9_._f22f1_, ParentWnd._f1aa9_._f22f2_,
 											               _fdac_.DrawingLayers._f2e4b_ ? 1 : _fdac_.DrawingLayers._f2e4a_,
-											               ParentWnd._f1aa9_._f2306_(_fdac_._fecf_), _fe10_);
+											               ParentWnd._f1aa9_._f2306_(_fdac_.basic_unit), _fe10_);
 											try
 											{
 												if (opposites)		// exchange the cap info
@@ -2839,7 +2839,7 @@ namespace FluidTools
 										pointCount = drawnLine.GraphProps.point.Count;
 										double snapDistance = 2;
 										if (ParentWnd._f1aa9_._f230a_)
-											snapDistance = ParentWnd._f1aa9_._f2306_(_fdac_._fecf_) / 2;
+											snapDistance = ParentWnd._f1aa9_._f2306_(_fdac_.basic_unit) / 2;
 										PointD lineEnd = new PointD(_fe0d_.Origin.X + 5 + drawnLine.Point(pointCount - 1).X, _fe0d_.Origin.Y + 5 + drawnLine.Point(pointCount - 1).Y);
 										// Clicking within snapDistance of the drawn line's own end
 										// counts as hitting that line. snapDistance is 2 units, or

@@ -281,7 +281,7 @@ namespace FluidTools
                     // component. po_conn then limits the connector scan below to that connector.
                     if (comp_list == null || comp_list.Count < 1)
                     {
-                        var lst_conn = _fdac_._f330b_(2);
+                        var lst_conn = _fdac_.GetSelectedConnectors(2);
                         if (lst_conn != null && lst_conn.Count == 1)
                         {
                             po_conn = lst_conn[0];

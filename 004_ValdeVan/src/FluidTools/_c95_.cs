@@ -679,7 +679,7 @@ namespace FluidTools
 
 		private void OnContextMenuClusterContacts_Click( object sender, EventArgs e )
 		{
-			List<GalriVia.FTLine> line_list = _fdac_._f3307_();
+			List<GalriVia.FTLine> line_list = _fdac_.GetSelectedLines();
 			if(line_list != null && line_list.Count > 0)
 			{
 				// Called before any line is changed so that the property edit can be recorded as
@@ -748,7 +748,7 @@ namespace FluidTools
 				{
 					// The custom text is applied only when the call with argument 2 yields exactly
 					// one line; zero or several lines leave everything unchanged.
-					List<GalriVia.FTLine> line_list = _fdac_._f3307_( 2 );
+					List<GalriVia.FTLine> line_list = _fdac_.GetSelectedLines( 2 );
 					if(line_list != null && line_list.Count == 1)
 						FTCircuit._f2ff5_( line_list[0], dlg._f88a_);
 				}
@@ -764,7 +764,7 @@ namespace FluidTools
 		{
 			try
 			{
-				List<GalriVia.FTLine> line_list = _fdac_._f3307_();
+				List<GalriVia.FTLine> line_list = _fdac_.GetSelectedLines();
 				if(line_list != null && line_list.Count > 0)
 				{
 					bool changed = false;
@@ -808,12 +808,12 @@ namespace FluidTools
 			_fdb5_ = list;
 			// The list's unit is overwritten with the given one before the conversion to the
 			// circuit's unit, so the conversion starts from the unit the list came from.
-			if(ori_basic_unit != _fdb5_._fecf_)
+			if(ori_basic_unit != _fdb5_.basic_unit)
 			{
-				_fdb5_._fecf_ = ori_basic_unit;
+				_fdb5_.basic_unit = ori_basic_unit;
 			}
 
-			FTCircuit._f2f03_( _fdb5_, _fdac_._fecf_, false);
+			FTCircuit.ChangeBasicUnit( _fdb5_, _fdac_.basic_unit, false);
 
 			_fdbf_ = EditMode._e13_;
 			if(use_alt_mode)
@@ -823,7 +823,7 @@ namespace FluidTools
 			_fdb7_ = true;
 			// The offset is scaled by the circuit's unit into drawing coordinates; an offset of
 			// (3, 4) with a unit of 10 gives (30, 40). Width and height start at zero.
-			_fdba_ = new Rectangle((int)(offset.X * _fdac_._fecf_), (int)(offset.Y * _fdac_._fecf_), 0, 0);
+			_fdba_ = new Rectangle((int)(offset.X * _fdac_.basic_unit), (int)(offset.Y * _fdac_.basic_unit), 0, 0);
 		}
 
 //==============================================================================================================================		

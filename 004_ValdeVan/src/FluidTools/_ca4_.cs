@@ -468,7 +468,7 @@ namespace FluidTools
 								hatching = first_layer.Hatching;
 								if( first_layer.Hatching != null ) 
 								{
-									hatchingControl.HatchingSettings = first_layer.Hatching._f36cb_( circ._fecf_ ); 
+									hatchingControl.HatchingSettings = first_layer.Hatching._f36cb_( circ.basic_unit ); 
 									checkBoxHatching.Checked = true;
 								}
 								hatching_set = true;
@@ -1388,11 +1388,11 @@ namespace FluidTools
 									{
 										GalriVia.FTComponent.ComponentGraphics.LayerInfo.HatchFillOptions old_hatching = c.GraphProps.Layers[ 0 ].Hatching ?? new GalriVia.FTComponent.ComponentGraphics.LayerInfo.HatchFillOptions();
 										if( shapes != null && c.GraphProps.Layers[ 0 ]._f37df_ == 1 )
-											c.GraphProps.Layers[ 0 ]._f37c6_( hatching, c.GraphProps._f247_, c.GraphProps._f248_, c.GraphProps.rotation, circ._fecf_, !shapes[ 0 ]._f36d6_, old_hatching._f1247_, old_hatching._f1248_ );
+											c.GraphProps.Layers[ 0 ]._f37c6_( hatching, c.GraphProps._f247_, c.GraphProps._f248_, c.GraphProps.rotation, circ.basic_unit, !shapes[ 0 ]._f36d6_, old_hatching._f1247_, old_hatching._f1248_ );
 									}
 									else
 										if( shapes != null && c.GraphProps.Layers[ 0 ]._f37df_ == 1 )
-											c.GraphProps.Layers[ 0 ]._f37c6_( c.GraphProps._f247_, c.GraphProps._f248_, c.GraphProps.rotation, circ._fecf_, !shapes[ 0 ]._f36d6_ );
+											c.GraphProps.Layers[ 0 ]._f37c6_( c.GraphProps._f247_, c.GraphProps._f248_, c.GraphProps.rotation, circ.basic_unit, !shapes[ 0 ]._f36d6_ );
 								}
 								catch{}
 						}

@@ -127,7 +127,7 @@ namespace FluidTools
 				{
 					// Saving needs a unit length of exactly 1.0. Any other value warns and stops
 					// before anything is written.
-					if (prj._f4377_._fecf_ != 1.0)
+					if (prj._f4377_.basic_unit != 1.0)
 					{
 						MessageBox.Show("Symbol library has no metric unit length.\nPlease change settings and reload library.", "FluidDraw Professional", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						return;

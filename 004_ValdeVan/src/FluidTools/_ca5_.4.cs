@@ -724,7 +724,7 @@ namespace FluidTools
 					if (comps == null || comps.Count < 1)
 						continue;
 					FTCircuit circ = new FTCircuit(_f12ef_, comps);
-					circ._f2f03_(1d, false);
+					circ.ChangeBasicUnit(1d, false);
 					target._f436c_(circ);
 				}
 				_f12e9_._f2f49_ = true;
@@ -874,7 +874,7 @@ namespace FluidTools
 					FTCircuit circ = io._f4a0d_(file, null);
 					if (circ == null)
 						continue;
-					circ._f2f03_(1, false);
+					circ.ChangeBasicUnit(1, false);
 					target._f436c_(circ);
 					_f12e9_._f2f49_ = true;
 				}
@@ -1139,7 +1139,7 @@ namespace FluidTools
 			prj.file_name = path;
 			node._f431d_ = false;
 			foreach (FTCircuit circ in node)
-				circ._f2f03_(1, false);
+				circ.ChangeBasicUnit(1, false);
 			if (validate_symbols)
 				_f137a_(node);
 			return prj;
@@ -1686,7 +1686,7 @@ namespace FluidTools
 										if (circ == null)
 											continue;
 										circ.file_name = Path.GetFileName(circ.file_name ?? name + ".circ");
-										circ._f2f03_(1, false);
+										circ.ChangeBasicUnit(1, false);
 									}
 									foreach (FTProject prj in projects)
 									{
@@ -1814,7 +1814,7 @@ namespace FluidTools
 				if (comps == null || comps.Count < 1)
 					return false;
 				if (basic_unit > 0 && basic_unit != 1d && imx != null && imx.Length > 0 && imx[0] != null)
-					FTCircuit._f2f03_(comps, basic_unit, false);
+					FTCircuit.ChangeBasicUnit(comps, basic_unit, false);
 				string type = string.IsNullOrEmpty(types) ? PritaToCode._f3cd3_ : types.Split(';')[0];
 				assembled = new Dictionary<string, FTCircuit.ComponentList<FTComponent>> { { type, comps } };
 				circuit_name = string.IsNullOrEmpty(ident1) ? ident2 : ident1;

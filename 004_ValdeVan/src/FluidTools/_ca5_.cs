@@ -908,8 +908,8 @@ namespace FluidTools
             // Wraps the components in a single new circuit that becomes the drag list, rescaled
             // from old_basic_unit to 1.
             FTCircuit circ = new FTCircuit(ParentWnd._f132f_, list);
-            circ._fecf_ = old_basic_unit;
-            circ._f2f03_(1d, false);
+            circ.basic_unit = old_basic_unit;
+            circ.ChangeBasicUnit(1d, false);
             _f12ed_.Add(circ);
             _fdbf_ = EditMode._e13_;
             _fdb7_ = true;

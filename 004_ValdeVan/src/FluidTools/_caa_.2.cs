@@ -916,7 +916,7 @@ namespace FluidTools
                             component._f3a3c_ = new FTComponent.SymbolData();
                         }
                         component._f3a3c_._f52a_ = "directional-valve";
-                        FTComponent[] array = component._f38fc_(true, circ._fecf_, circ._f132f_, hashSet);
+                        FTComponent[] array = component._f38fc_(true, circ.basic_unit, circ._f132f_, hashSet);
                         if (array != null)
                         {
                             circ.Components.AddRange(array);
@@ -1091,7 +1091,7 @@ namespace FluidTools
                             {
                                 if (_f12cf_.Enabled)
                                 {
-                                    component.GraphProps.Layers[0]._f37c6_(_f12cf_.HatchingSettings, component.GraphProps._f247_, component.GraphProps._f248_, component.GraphProps.rotation, circ._fecf_, !arr5[0]._f36d6_, _f16ea_.Checked, _f16ea_.Checked);
+                                    component.GraphProps.Layers[0]._f37c6_(_f12cf_.HatchingSettings, component.GraphProps._f247_, component.GraphProps._f248_, component.GraphProps.rotation, circ.basic_unit, !arr5[0]._f36d6_, _f16ea_.Checked, _f16ea_.Checked);
                                 }
                             }
                             else
@@ -1260,7 +1260,7 @@ namespace FluidTools
                         // either _f3677_ is set or the box was empty before the edit.
                         if (!component.GraphProps.text_box._f368e_ && (component.GraphProps.text_box._f3677_ || flag6))
                         {
-                            FTCircuit.ComponentList<FTComponent> componentList = new FTCircuit.ComponentList<FTComponent>(1, circ._fecf_);
+                            FTCircuit.ComponentList<FTComponent> componentList = new FTCircuit.ComponentList<FTComponent>(1, circ.basic_unit);
                             componentList.Add(component);
                             SharedResources._c19f_ globalVariables = SharedResources._f3432_(circ, prj);
                             FTCircuit._f2f05_(componentList, circ, prj, globalVariables, null);

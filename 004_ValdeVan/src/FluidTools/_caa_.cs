@@ -146,7 +146,7 @@ namespace FluidTools
 						{
 							// A one-element list is built so the list-based localization call can
 							// be applied to the preview component alone.
-							FTCircuit.ComponentList<FTComponent> components2 = new FTCircuit.ComponentList<FTComponent>(1, this.circ._fecf_);
+							FTCircuit.ComponentList<FTComponent> components2 = new FTCircuit.ComponentList<FTComponent>(1, this.circ.basic_unit);
 							components2.Add(preview_comp);
 							preview_comp.GraphProps.text_box._f303a_ = string.Join("\n", this._f1670_.Lines).Replace("\t", " ").Split('\n');
 							preview_comp.GraphProps.text_box._f367e_ = null;

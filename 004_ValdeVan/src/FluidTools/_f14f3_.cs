@@ -1007,7 +1007,7 @@ namespace FluidTools
             return;
 
         Dictionary<long, GalriVia.FTComponent> deletedComponents = new Dictionary<long, GalriVia.FTComponent>();
-        foreach (GalriVia.FTComponent comp in circuit._f330c_())
+        foreach (GalriVia.FTComponent comp in circuit.GetSelectedComponents())
           deletedComponents[comp.ID] = comp;
 
         // For each other circuit the scan repeats until a pass adds nothing, so chains inside that

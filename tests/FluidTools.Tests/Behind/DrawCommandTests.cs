@@ -262,7 +262,7 @@ namespace FluidTools.Tests.Behind
                 Assert.Equal(2, cylinder.GetAllConnectors().Length);
                 // an area from above the cylinder (a press on it would move it) around the new connector
                 DragAt(pg, defined.Center.X - 10, 30, defined.Center.X + 10, defined.Center.Y + 10);
-                Assert.Same(defined, c._f330b_().Single());
+                Assert.Same(defined, c.GetSelectedConnectors().Single());
                 BehindLicence.Click(f, "barButtonItemDeleteConnector");
                 Assert.Single(cylinder.GetAllConnectors());
                 Assert.Contains("X1", Saved(f));
@@ -308,7 +308,7 @@ namespace FluidTools.Tests.Behind
                 FTCircuit c = pg._fdac_;
                 FTLine line = c.Components.Cast<FTComponent>().Single(k => k.designation == "0Z1").GetAllConnectors().Single().line;
                 At(pg, 110, 170);
-                Assert.Same(line, c._f3307_().Single());
+                Assert.Same(line, c.GetSelectedLines().Single());
                 Pick(f, "barEditItemLineStyle", BehindLicence.Field(f, "MenuItemPenStyleDash"));
                 Pick(f, "barEditItemLineWidth", 9);
                 Pick(f, "barEditItemLineColor", Color.Red);

@@ -176,7 +176,7 @@ namespace FluidTools.Tests.Behind
             Run((f, pg) =>
             {
                 PressOn(pg, Component(pg, "1V1"));
-                Assert.Equal(new[] { "1V1" }, pg._fdac_._f330c_().Cast<FTComponent>().Select(c => c.designation));
+                Assert.Equal(new[] { "1V1" }, pg._fdac_.GetSelectedComponents().Cast<FTComponent>().Select(c => c.designation));
                 double[] lefts = Components(pg).Select(c => c.GraphProps._f3652_().X).ToArray();
                 BehindLicence.Click(f, "barButtonItemAlignLeft");
                 Assert.Equal(lefts, Components(pg).Select(c => c.GraphProps._f3652_().X));

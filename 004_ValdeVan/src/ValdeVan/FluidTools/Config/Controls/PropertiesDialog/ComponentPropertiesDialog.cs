@@ -247,7 +247,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
             this.TextPage = TextPage.Create( styles, this.editedComponent, this.circuit, this.project, this.DialogContext, UpdatePreview, SetLock );
             this.CatalogAttributes = CatalogAttributesPage.Create( styles, this.editedComponent, this.circuit, this.project, this.DialogContext, this.attributeGridViews, SetLock, IsLocked );
             this.UserAttributes = UserAttributesPage.Create( styles, this.editedComponent, this.circuit, this.project, this.DialogContext, this.attributeGridViews, UpdateQuickAccessControls, SetLock, IsLocked );
-            this.GeomProperties = GeomPropertiesPage.Create( styles, this.editedComponent, this.circuit, UpdatePreview, _c1e9_.GridUnit.Value, this.circuit._fecf_, SetLock );
+            this.GeomProperties = GeomPropertiesPage.Create( styles, this.editedComponent, this.circuit, UpdatePreview, _c1e9_.GridUnit.Value, this.circuit.basic_unit, SetLock );
             // Each page factory may return null, and every page field is tested for null wherever
             // it is used.
             if ( this.GeomProperties != null ) {
@@ -1500,7 +1500,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
                     c._f3a3c_ = new GalriVia.FTComponent.SymbolData();
                 }
                 c._f3a3c_._f52a_ = "directional-valve";
-                GalriVia.FTComponent[] fc = c._f38fc_( true, circ._fecf_, circ._f132f_, switch_ids ); // update switches
+                GalriVia.FTComponent[] fc = c._f38fc_( true, circ.basic_unit, circ._f132f_, switch_ids ); // update switches
                 if ( fc != null ) {
                     circ.Components.AddRange( fc );
                 }

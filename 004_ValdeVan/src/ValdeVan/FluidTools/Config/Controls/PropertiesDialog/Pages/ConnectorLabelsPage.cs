@@ -923,7 +923,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                                 {
                                     FTCircuit.ComponentList<FTComponent> newComponents = new FTCircuit.ComponentList<FTComponent>();
                                     newComponents = file.Components;
-                                    _context.InsertComponents.Invoke(file, newComponents, file.DrawingLayers.Layers, file._fecf_, false, false, 0);
+                                    _context.InsertComponents.Invoke(file, newComponents, file.DrawingLayers.Layers, file.basic_unit, false, false, 0);
                                     return;
                                 }
                             }
