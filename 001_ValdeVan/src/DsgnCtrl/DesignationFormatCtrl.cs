@@ -408,7 +408,7 @@ namespace DsgnCtrl
         {
             // Installation, location, component, circuit and connector may come from SetExampleValues. The
             // number and suffix always stay at their initial values.
-            return DetailedDesignation._f39d1_(str, this.exampleInstallation, this.exampleLocation, (string) null, (DetailedDesignation) null, "\0", this.exampleComponent, "\0", this.exampleCircuit, this.exampleConnector, this.exampleNumber, this.exampleSuffix);
+            return DetailedDesignation.FillDesignationFormat(str, this.exampleInstallation, this.exampleLocation, (string) null, (DetailedDesignation) null, "\0", this.exampleComponent, "\0", this.exampleCircuit, this.exampleConnector, this.exampleNumber, this.exampleSuffix);
         }
 
         private void UpdateExample()

@@ -412,7 +412,7 @@ namespace GalriVia
                                                             else if (c._f34d7_.designating_system == FTComponent.DesignatingSystem.UserDefined)
                                                                 format = SharedResources._f22f7_;
                                                         }
-                                                        string full = FTComponent.DetailedDesignation._f39d1_(format, vapor, ss, c._f34d7_._f9f9_, c._f34d7_._f39c6_, c._f34d7_._f39c7_, part, c._f34d7_._f39ca_, place_value, null, _f2e30_, c._f2f1_);
+                                                        string full = FTComponent.DetailedDesignation.FillDesignationFormat(format, vapor, ss, c._f34d7_._f9f9_, c._f34d7_._f39c6_, c._f34d7_._f39c7_, part, c._f34d7_._f39ca_, place_value, null, _f2e30_, c._f2f1_);
 
                                                         int number = 2;
 
@@ -516,7 +516,7 @@ namespace GalriVia
                                                                                     if (delta_des.Length > 0) part = delta_des;
                                                                                 }
 
-                                                                                full = FTComponent.DetailedDesignation._f39d1_(format, c._f34d7_._f1292_, c._f34d7_._f1294_, c._f34d7_._f9f9_, c._f34d7_._f39c6_, c._f34d7_._f39c7_, part, c._f34d7_._f39ca_, c._f34d7_._f1293_, null, _f2e30_, c._f2f1_);
+                                                                                full = FTComponent.DetailedDesignation.FillDesignationFormat(format, c._f34d7_._f1292_, c._f34d7_._f1294_, c._f34d7_._f9f9_, c._f34d7_._f39c6_, c._f34d7_._f39c7_, part, c._f34d7_._f39ca_, c._f34d7_._f1293_, null, _f2e30_, c._f2f1_);
                                                                                 increment = false;
                                                                             }
                                                                         }
@@ -540,7 +540,7 @@ namespace GalriVia
                                                                     // number still 2 this gives prefix + "1", e.g. "M1".
                                                                     // The "part += 1" just above is overwritten by this
                                                                     // assignment.
-                                                                    full = FTComponent.DetailedDesignation._f39d1_(format, c._f34d7_._f1292_, c._f34d7_._f1294_, c._f34d7_._f9f9_, c._f34d7_._f39c6_, c._f34d7_._f39c7_, part = number_prefix + (number - 1), c._f34d7_._f39ca_, c._f34d7_._f1293_, null, _f2e30_, c._f2f1_);
+                                                                    full = FTComponent.DetailedDesignation.FillDesignationFormat(format, c._f34d7_._f1292_, c._f34d7_._f1294_, c._f34d7_._f9f9_, c._f34d7_._f39c6_, c._f34d7_._f39c7_, part = number_prefix + (number - 1), c._f34d7_._f39ca_, c._f34d7_._f1293_, null, _f2e30_, c._f2f1_);
                                                                 }
                                                             }
                                                             catch { }
@@ -572,9 +572,9 @@ namespace GalriVia
                                                                 do
                                                                 {
                                                                     if (ovde_is_eplan)
-                                                                        full = FTComponent.DetailedDesignation._f39d1_(format, c._f34d7_._f1292_, c._f34d7_._f1294_, c._f34d7_._f9f9_, c._f34d7_._f39c6_, c._f34d7_._f39c7_, part = (number - 1).ToString() + number_prefix, c._f34d7_._f39ca_, c._f34d7_._f1293_, null, _f2e30_, c._f2f1_);
+                                                                        full = FTComponent.DetailedDesignation.FillDesignationFormat(format, c._f34d7_._f1292_, c._f34d7_._f1294_, c._f34d7_._f9f9_, c._f34d7_._f39c6_, c._f34d7_._f39c7_, part = (number - 1).ToString() + number_prefix, c._f34d7_._f39ca_, c._f34d7_._f1293_, null, _f2e30_, c._f2f1_);
                                                                     else
-                                                                        full = FTComponent.DetailedDesignation._f39d1_(format, c._f34d7_._f1292_, c._f34d7_._f1294_, c._f34d7_._f9f9_, c._f34d7_._f39c6_, c._f34d7_._f39c7_, part = number_prefix + (number - 1), c._f34d7_._f39ca_, c._f34d7_._f1293_, null, _f2e30_, c._f2f1_);
+                                                                        full = FTComponent.DetailedDesignation.FillDesignationFormat(format, c._f34d7_._f1292_, c._f34d7_._f1294_, c._f34d7_._f9f9_, c._f34d7_._f39c6_, c._f34d7_._f39c7_, part = number_prefix + (number - 1), c._f34d7_._f39ca_, c._f34d7_._f1293_, null, _f2e30_, c._f2f1_);
                                                                     // counter keeps the value used in this pass, so the
                                                                     // limit is checked against the suffix just tried.
                                                                     counter = number++;
@@ -695,7 +695,7 @@ namespace GalriVia
                                                     // numeric "name" on the sheet. For example, steps 1,
                                                     // 2 and 5 give 6; then it skips numbers already used
                                                     // in this call.
-                                                    if (c2._f35d0_ && int.TryParse(c2._f34d1_._f3960_("name"), out num))
+                                                    if (c2._f35d0_ && int.TryParse(c2._f34d1_.GetStringParameter("name"), out num))
                                                     {
                                                         if (num >= np) np = num + 1;
                                                     }
@@ -704,7 +704,7 @@ namespace GalriVia
                                                 {
                                                     np++;
                                                 }
-                                                c._f34d1_._f3962_("name", np.ToString());
+                                                c._f34d1_.SetParameterValue("name", np.ToString());
                                                 used_place_numbers.Add(np);
                                             }
                                         }

@@ -641,7 +641,7 @@ namespace GalriVia
                                                     // Components flagged by _f35c4_ also draw their
                                                     // attribute props into the global drawing cache,
                                                     // which is painted on top after all passes.
-                                                    wp._f382b_(g, null, SharedResources.global_drawing_cache, _fee7_, this.basic_unit, new Point(), false, this._f2dcc_, this._f2dbc_, this, false);
+                                                    wp.DrawChartElement(g, null, SharedResources.global_drawing_cache, _fee7_, this.basic_unit, new Point(), false, this._f2dcc_, this._f2dbc_, this, false);
                                                 }
                                             }
                                             #endregion

@@ -756,14 +756,14 @@ namespace GalriVia
 						}
 						catch { }
 						// Both ends go through _f3325_ a second time after following potentials.
-						con.line._f34d9_(
+						con.line.StoreEndNames(
 							_f3325_(comps, line_src_target_con, potentialComps, prj, null),
 							_f3325_(comps, line_dest_target_con, potentialComps, prj, null),
 
 							ref_circ, prj, ref changed);
 						if (con.line._f2fcb_)
 						{
-							string new_designation = con.line._f34e8_();
+							string new_designation = con.line.GetEndsText();
 							// The designation is rewritten and the owning component marked changed
 							// only when the recomputed text differs.
 							if (new_designation != con.line.designation)

@@ -323,7 +323,7 @@ namespace GalriVia
         /// <summary>
         /// Copies newer data from master functions (_f9de_ positive ID) and from region functions
         /// onto components in comps. A copy happens only when the source's _f344c_ is larger than
-        /// the target's. Returns comps, and sets changed when _f35bc_ reports a change.
+        /// the target's. Returns comps, and sets changed when CopyCatalogDataFrom reports a change.
         /// </summary>
         public static FTCircuit.ComponentList<FTComponent> CopyMasterFunctionData(
             FTCircuit.ComponentList<FTComponent> comps,
@@ -378,7 +378,7 @@ namespace GalriVia
                                         // When several components share a _f9de_, the clone takes
                                         // the data of the one with the highest _f344c_ seen so
                                         // far.
-                                        region_funcs[comp._f9de_]._f35bc_(comp, true);
+                                        region_funcs[comp._f9de_].CopyCatalogDataFrom(comp, true);
                                     }
                                 }
                             }
@@ -400,17 +400,17 @@ namespace GalriVia
                         if (id_map.ContainsKey(comp._f9de_) && id_map[comp._f9de_] is FTComponent)
                         {
                             FTComponent compSub = (FTComponent)id_map[comp._f9de_];
-                            // _f35bc_ runs only when the source is newer, because &&
+                            // CopyCatalogDataFrom runs only when the source is newer, because &&
                             // short-circuits. Its return value decides whether the component is
                             // flagged as changed.
-                            if (compSub._f344c_ > comp._f344c_ && comp._f35bc_(compSub, true))
+                            if (compSub._f344c_ > comp._f344c_ && comp.CopyCatalogDataFrom(compSub, true))
                             {
                                 comp.changed = true;
                                 changed = true;
                             }
                         }
                     }
-                    else if (region_funcs.ContainsKey(comp.ID) && comp._f344c_ < region_funcs[comp.ID]._f344c_ && comp._f35bc_(region_funcs[comp.ID], true))
+                    else if (region_funcs.ContainsKey(comp.ID) && comp._f344c_ < region_funcs[comp.ID]._f344c_ && comp.CopyCatalogDataFrom(region_funcs[comp.ID], true))
                     {
                         comp.changed = true;
                         changed = true;
@@ -998,7 +998,7 @@ namespace GalriVia
                                                     // goes into the detailed designation. On failure,
                                                     // the plain "designation.name" form is used instead.
                                                     name = System.Text.RegularExpressions.Regex.Replace(name, @"[\W]", "");
-                                                    full_name = FTComponent.DetailedDesignation._f39d1_(pref, "", "", parent_comp.designation, parent_comp._f34d7_, "\0", name, "\0", "", null, "", null);
+                                                    full_name = FTComponent.DetailedDesignation.FillDesignationFormat(pref, "", "", parent_comp.designation, parent_comp._f34d7_, "\0", name, "\0", "", null, "", null);
                                                 }
                                             }
                                             catch

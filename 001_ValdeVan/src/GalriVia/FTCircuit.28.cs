@@ -78,7 +78,7 @@ namespace GalriVia
                         }
                         // Any crossings result that differs from the default value counts as an
                         // intersection.
-                        if (!l._f364d_(p1, comp.GraphProps.center, out _, out _, hline_height, require).Equals(crossings))
+                        if (!l.FindHitPrimitive(p1, comp.GraphProps.center, out _, out _, hline_height, require).Equals(crossings))
                         {
                             return true;
                         }
@@ -120,7 +120,7 @@ namespace GalriVia
                     SegmentD l3 = new SegmentD(p1, p2);
                     // As above, any non-default crossings result means the segment hits this
                     // layer.
-                    if (!l2._f364d_(l3, comp.GraphProps.center, out _, out _, true, 1, hline_height, require).Equals(crossings))
+                    if (!l2.FindHitPrimitive(l3, comp.GraphProps.center, out _, out _, true, 1, hline_height, require).Equals(crossings))
                     {
                         return true;
                     }
@@ -324,7 +324,7 @@ namespace GalriVia
 
                                         // A null result means no label object was created, and
                                         // any_changed is left as it was.
-                                        FTComponent new_comp = FTComponent._f38fa_(circuit, c, c.designation, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.None, fset_iscurc, first_option, second_option, 0.0);
+                                        FTComponent new_comp = FTComponent.CreateConnectorDesignation(circuit, c, c.designation, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.None, fset_iscurc, first_option, second_option, 0.0);
                                         if (new_comp != null)
                                         {
                                             label_comps.Add(new_comp);

@@ -459,7 +459,7 @@ namespace GalriVia
             detail._f1293_ = new_suffix;
             string strip_designation = detail._f9f9_;
             string name = detail._f39c9_;
-            return FTComponent.DetailedDesignation._f39d1_(format, new_first, new_second, strip_designation, detail._f39c6_, detail._f39c7_, name,
+            return FTComponent.DetailedDesignation.FillDesignationFormat(format, new_first, new_second, strip_designation, detail._f39c6_, detail._f39c7_, name,
                                                     detail._f39ca_, new_suffix, null, termination, component_tag);
         }
 
@@ -996,7 +996,7 @@ namespace GalriVia
                         con.line._f356e_();
                         long parent_id = comp._f397e_ == null ? 0 : comp._f397e_.ID;
                         List<RectangleD> obstacles = this.CollectRoutingObstacles(con, false, false, parent_id);
-                        con._f3af4_(set_status, obstacles);
+                        con.MoveBendsOffObstacles(set_status, obstacles);
                         con.line._f356e_();     // stretch it after moving the connections
 
                         if (rects != null && rects.Count < 200)  // avoid too large a list and memory exceptions

@@ -713,7 +713,7 @@ namespace GalriVia
 								//actually the label's been moved to this new tag. 
 								//if we don't show it, the user cannot modify it.
 								//so we removed it but keep a ref to it in this tag
-								which_layer._f380e_( which_layer._f37e1_[ ti ] );
+								which_layer.RemovePrimitive( which_layer._f37e1_[ ti ] );
 
 						     }
 

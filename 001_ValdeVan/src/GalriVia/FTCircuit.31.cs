@@ -402,7 +402,7 @@ namespace GalriVia
 							// shifted. This keeps it in place relative to the content while the
 							// frame centre moves to the content centre.
 							FTComponent.ComponentGraphics.LayerInfo._s2d_[] prim = c.GraphProps.Layers[0]._f37e1_;
-							c.GraphProps.Layers[0]._f380e_(prim[0]);
+							c.GraphProps.Layers[0].RemovePrimitive(prim[0]);
 
 							// dx and dy are the frame centre minus the content centre. For
 							// example, with origin (0,0), extent (20,10) and content at (2,1) size

@@ -656,7 +656,7 @@ namespace GalriVia
                         {
                             if (component._f35d4_)
                             {
-                                string name = component._f34d1_._f3960_("name");
+                                string name = component._f34d1_.GetStringParameter("name");
                                 if (!list.Contains(name))
                                 {
                                     list.Add(name);
@@ -694,7 +694,7 @@ namespace GalriVia
                             {
                                 if (group._f35d4_)
                                 {
-                                    string group_name = group._f34d1_._f3960_("name");
+                                    string group_name = group._f34d1_.GetStringParameter("name");
                                     if (!string.IsNullOrEmpty(group_name) && !group_bounds.ContainsKey(group_name))
                                     {
                                         group_bounds.Add(group_name, group.GraphProps._f3650_());
@@ -709,7 +709,7 @@ namespace GalriVia
                         {
                             if (component._f35d0_)
                             {
-                                string step_name = component._f34d1_._f3960_("name");
+                                string step_name = component._f34d1_.GetStringParameter("name");
                                 if (!string.IsNullOrEmpty(step_name))
                                 {
                                     // Step keys take an "X" prefix. A step inside a group's bounds
@@ -740,7 +740,7 @@ namespace GalriVia
                             }
                             else if (component._f35d1_)
                             {
-                                string variable = component._f34d1_._f3960_("var");
+                                string variable = component._f34d1_.GetStringParameter("var");
                                 if (!string.IsNullOrEmpty(variable) && !dictionary.ContainsKey(variable))
                                 {
                                     dictionary.Add(variable, variable);
@@ -748,7 +748,7 @@ namespace GalriVia
                             }
                             else if (component._f35d4_)
                             {
-                                string group_name = component._f34d1_._f3960_("name");
+                                string group_name = component._f34d1_.GetStringParameter("name");
                                 if (!string.IsNullOrEmpty(group_name))
                                 {
                                     // Group names are listed with an "XG" prefix, separate from
@@ -819,7 +819,7 @@ namespace GalriVia
                         {
                             if (component._f35d1_)
                             {
-                                string variable = component._f34d1_._f3960_("var");
+                                string variable = component._f34d1_.GetStringParameter("var");
                                 if (!string.IsNullOrEmpty(variable) && !list.Contains(variable))
                                 {
                                     list.Add(variable);
@@ -998,7 +998,7 @@ namespace GalriVia
 							{
 								if (group._f35d4_)
 								{
-									string group_name = group._f34d1_._f3960_("name");
+									string group_name = group._f34d1_.GetStringParameter("name");
 									if (!string.IsNullOrEmpty(group_name) && !dictionary.ContainsKey(group_name))
 									{
 										dictionary.Add(group_name, group.GraphProps._f3650_());
@@ -1034,7 +1034,7 @@ namespace GalriVia
 						{
 							if (step._f35d0_)
 							{
-								string step_name = step._f34d1_._f3960_("name");
+								string step_name = step._f34d1_.GetStringParameter("name");
 								if (!string.IsNullOrEmpty(step_name))
 								{
 									string step_group = null;
@@ -1084,7 +1084,7 @@ namespace GalriVia
 		            if (comp._f34d1_ != null && comp._f34d1_.MoName != null &&
 		                comp._f34d1_.MoName.StartsWith("ET.PLC.GrafcetPLC_"))
 		            {
-		                string text = comp._f34d1_._f3960_("related_grafcet_pages");
+		                string text = comp._f34d1_.GetStringParameter("related_grafcet_pages");
 		                if (!string.IsNullOrEmpty(text))
 		                {
 		                    // The related-pages list may be separated by commas, spaces or

@@ -552,11 +552,11 @@ namespace GalriVia {
                     if (o_comp != null) {
                         text_comp = old_text_comp != null ? old_text_comp : new FTComponent(FTObject.ObjectType.Text, o_comp._f397e_, false);
                         // A label that belongs to another component's attribute is given to the
-                        // group parent found by _f3917_ rather than to this component.
+                        // group parent found by GetNearestComponentAncestor rather than to this component.
                         if (attrib_comp == o_comp) {
                             text_comp._f39c4_ = o_comp;
                         } else if (o_comp._f3977_ != null) {
-                            FTComponent parent = o_comp._f3917_();
+                            FTComponent parent = o_comp.GetNearestComponentAncestor();
                             if (parent != null) {
                                 parent._f35ae_(text_comp);
                             }

@@ -25,7 +25,7 @@ namespace GalriVia
 				/// dir &lt; 0, which changes the drawing order. A prim already at that end is left
 				/// in place. It always returns true, even when prim is not found.
 				/// </summary>
-				public bool _f37e2_(_s2d_ prim, int dir)
+				public bool ShiftPrimitiveOrder(_s2d_ prim, int dir)
 				{
 					if (dir > 0)
 					{
@@ -201,7 +201,7 @@ namespace GalriVia
 				/// Inserts new_point after vertex index in the first shape. This is only done when
 				/// that shape is of kind _e19c_. Any exception is swallowed.
 				/// </summary>
-				public void _f37e7_(int index, PointD new_point)
+				public void InsertPolylinePoint(int index, PointD new_point)
 				{
 					try
 					{
@@ -336,7 +336,7 @@ namespace GalriVia
 				/// Appends cons and ties each one to this layer and to comp. comp's _f3a48_ and
 				/// _f3648_ are cleared first.
 				/// </summary>
-				public bool _f37ea_(FTConnector[] cons, FTComponent comp)
+				public bool AppendConnectors(FTConnector[] cons, FTComponent comp)
 				{
 					comp._f3a48_ = null;
 					comp._f3648_ = null;
@@ -375,7 +375,7 @@ namespace GalriVia
 				/// Replaces the connector array with cons itself, without a copy. The layer of each
 				/// connector is left unchanged.
 				/// </summary>
-				public bool _f37eb_(FTConnector[] cons, FTComponent comp)
+				public bool ReplaceConnectors(FTConnector[] cons, FTComponent comp)
 				{
 					try
 					{
@@ -780,7 +780,7 @@ namespace GalriVia
 
 					for (int i = 0; i < get_prim_count; i++)
 					{
-						_f37ba_[i]._f37a4_(scale);
+						_f37ba_[i].ScaleShape(scale);
 					}
 
 					if (_f37bc_ != null)
@@ -823,7 +823,7 @@ namespace GalriVia
 
 					for (int i = 0; i < get_prim_count; i++)
 					{
-						_f37ba_[i]._f37a4_(scale_x, scale_y);
+						_f37ba_[i].ScaleShape(scale_x, scale_y);
 					}
 
 					if (_f37bc_ != null)
@@ -855,7 +855,7 @@ namespace GalriVia
 					}
 					for (int i = 0; i < get_prim_count; i++)
 					{
-						_f37ba_[i]._f37a0_(rotation);
+						_f37ba_[i].RotateShape(rotation);
 					}
 
 					if (_f37bc_ != null)
@@ -877,11 +877,11 @@ namespace GalriVia
 					return get_prim_count > 0;
 				}
 
-				public bool _f37a6_(double offset_x, double offset_y)
+				public bool OffsetShape(double offset_x, double offset_y)
 				{
 					for (int i = 0; i < get_prim_count; i++)
 					{
-						_f37ba_[i]._f37a6_(offset_x, offset_y);
+						_f37ba_[i].OffsetShape(offset_x, offset_y);
 					}
 
 					if (_f37bc_ != null)
@@ -999,7 +999,7 @@ namespace GalriVia
 				/// Returns the first shape hit by line, in array order. On a miss, it returns a
 				/// default shape with index 0.
 				/// </summary>
-				public _s2d_ _f364d_(SegmentD line, PointD o, out PointD hit_point, out int index, bool allow_line_crossing, int max_allowed_poly_intersections, double tolerance, ExtentOptions options)
+				public _s2d_ FindHitPrimitive(SegmentD line, PointD o, out PointD hit_point, out int index, bool allow_line_crossing, int max_allowed_poly_intersections, double tolerance, ExtentOptions options)
 				{
 					if (_f37ba_ != null && this.visible)
 					{
@@ -1039,7 +1039,7 @@ namespace GalriVia
 					return new _s2d_();
 				}
 
-				public _s2d_ _f364d_(PointD point, PointD o, out PointD hit_point, out int index, double tolerance, ExtentOptions options)
+				public _s2d_ FindHitPrimitive(PointD point, PointD o, out PointD hit_point, out int index, double tolerance, ExtentOptions options)
 				{
 					if (_f37ba_ != null && this.visible)
 					{
@@ -1066,7 +1066,7 @@ namespace GalriVia
 				/// <summary>
 				/// Returns the hit shape closest to point. Hits 1e+07 or more away are ignored.
 				/// </summary>
-				public _s2d_ _f364d_(PointD point, PointD o, bool consider_bounding_box, out PointD hit_point, double tolerance, ExtentOptions options)
+				public _s2d_ FindHitPrimitive(PointD point, PointD o, bool consider_bounding_box, out PointD hit_point, double tolerance, ExtentOptions options)
 				{
 					int index = 0;
 

@@ -276,10 +276,10 @@ namespace GalriVia {
                         if(s._f377b_(point, new PointD(o.X + reference_x,o.Y + reference_y),
                             rotation,_fde8_,_fde9_,_f247_,_f248_,false,out hit_point,
                             out in_interior, out sub_prim,_f2f8c_, options)) {
-                            // _f378c_ replaces hit_point with the point it chooses on s and may
+                            // SnapToEndpoint replaces hit_point with the point it chooses on s and may
                             // add snap points to _f2fa3_ for every primitive that is hit, not only
                             // for the closest one.
-                            s._f378c_(hit_point, new PointD(o.X + reference_x, o.Y + reference_y), rotation, _fde8_, _fde9_, _f247_, _f248_, false, out hit_point, _f2fa3_, sub_prim, _f2f8c_, options);
+                            s.SnapToEndpoint(hit_point, new PointD(o.X + reference_x, o.Y + reference_y), rotation, _fde8_, _fde9_, _f247_, _f248_, false, out hit_point, _f2fa3_, sub_prim, _f2f8c_, options);
                             double dist = FTCompare._f4091_(point, hit_point);
                             // The comparison is strict and starts at the radius. Of primitives at
                             // an equal distance, the first in array order wins, and at most one
@@ -321,7 +321,7 @@ namespace GalriVia {
                         bool in_interior;
                         bool hit;
                         // A primitive that is not a polyline is always examined, even when the hit
-                        // test fails. hit_point then falls back to the cursor point, so _f378e_
+                        // test fails. hit_point then falls back to the cursor point, so SnapToMarker
                         // can still look for a point near the cursor.
                         if((hit = s._f377b_(point, new PointD(o.X + reference_x,o.Y + reference_y),
                             rotation,_fde8_,_fde9_,_f247_,_f248_,false,out hit_point,
@@ -329,9 +329,9 @@ namespace GalriVia {
                             s._f36d0_ != _s2d_._f36cc_._e19c_) { // not polyline
                             if(!hit)
                                 hit_point = point;
-                            // _f378e_ takes no snap-point list and no flag argument, unlike the
+                            // SnapToMarker takes no snap-point list and no flag argument, unlike the
                             // other snap helpers here.
-                            s._f378e_(hit_point, new PointD(o.X + reference_x,o.Y + reference_y),
+                            s.SnapToMarker(hit_point, new PointD(o.X + reference_x,o.Y + reference_y),
                                 rotation,_fde8_,_fde9_,_f247_,_f248_,out hit_point, _f2f8c_, options);
                             double dist = FTCompare._f4091_(point, hit_point);
                             if(dist < best_dist) {
@@ -387,8 +387,8 @@ namespace GalriVia {
                             if(!hit)
                                 hit_point = point;
                             // my_points is cleared for every primitive, so it holds only the snap
-                            // points that _f378f_ produced for s.
-                            s._f378f_(hit_point, new PointD(o.X + reference_x,o.Y + reference_y),rotation,_fde8_,_fde9_,_f247_,
+                            // points that SnapToMidpoint produced for s.
+                            s.SnapToMidpoint(hit_point, new PointD(o.X + reference_x,o.Y + reference_y),rotation,_fde8_,_fde9_,_f247_,
                                 _f248_,false,out hit_point, my_points, sub_prim,_f2f8c_, options);
 
                             // Until some primitive lies closer than the radius, the points of
@@ -426,7 +426,7 @@ namespace GalriVia {
                 }
                 /// <summary>
                 /// Group form of the search above. The only differences are the true flag passed to
-                /// the hit test and the use of _f3792_ to gather snap points.
+                /// the hit test and the use of SnapToQuadrant to gather snap points.
                 /// </summary>
                 public System.Collections.Generic.List<_s2d_> _f380b_(PointD point, PointD o, out PointD hit_point, System.Collections.Generic.List<PointD> _f2fa3_,
                     double _f2f8c_, ExtentOptions options) { /* find prim in group */
@@ -452,7 +452,7 @@ namespace GalriVia {
                             _f2f8c_, options)) || s._f36d0_ != _s2d_._f36cc_._e19c_) { // not polyline
                             if(!hit)
                                 hit_point = point;
-                            s._f3792_(hit_point, new PointD(o.X + reference_x,o.Y + reference_y),rotation,_fde8_,_fde9_,_f247_,
+                            s.SnapToQuadrant(hit_point, new PointD(o.X + reference_x,o.Y + reference_y),rotation,_fde8_,_fde9_,_f247_,
                                 _f248_,out hit_point, my_points, sub_prim,_f2f8c_, options);
 
                             // The points of every primitive hit are added up while no primitive is
@@ -535,7 +535,7 @@ namespace GalriVia {
                     return new System.Collections.Generic.List<_s2d_>();
                 }
                 /// <summary>
-                /// Same flow as _f380c_, with _f3798_ deriving the point from _f242c_.
+                /// Same flow as _f380c_, with FindPerpendicularPoint deriving the point from _f242c_.
                 /// </summary>
                 public System.Collections.Generic.List<_s2d_> _f380d_(PointD point, PointD _f242c_, PointD o, out PointD hit_point,
                     System.Collections.Generic.List<PointD> _f2fa3_, double _f2f8c_, ExtentOptions options) {
@@ -552,10 +552,10 @@ namespace GalriVia {
                             rotation,_fde8_,_fde9_,_f247_,_f248_,false,out hit_point,
                             out in_interior, out sub_prim,_f2f8c_, options))
                             continue;
-                        s._f3798_(hit_point, _f242c_, new PointD(o.X + reference_x,o.Y + reference_y), rotation, _fde8_, _fde9_, _f247_, _f248_,
+                        s.FindPerpendicularPoint(hit_point, _f242c_, new PointD(o.X + reference_x,o.Y + reference_y), rotation, _fde8_, _fde9_, _f247_, _f248_,
                             false, out hit_point, _f2fa3_, sub_prim, _f2f8c_, options);
                         PointD on_prim;
-                        // The point from _f3798_ must still lie on the primitive within the radius
+                        // The point from FindPerpendicularPoint must still lie on the primitive within the radius
                         // to be accepted.
                         if(!s._f377b_(hit_point, new PointD(o.X + reference_x,o.Y + reference_y),
                             rotation,_fde8_,_fde9_,_f247_,_f248_,false,out on_prim,
@@ -579,9 +579,9 @@ namespace GalriVia {
                     return new System.Collections.Generic.List<_s2d_>();
                 }
 
-                /// <summary>_f380e_ removes a primitive from a component.</summary>
+                /// <summary>RemovePrimitive removes a primitive from a component.</summary>
                 /// <param name="_f4ec8_">Primitive to delete.</param>
-                public bool _f380e_(_s2d_ _f4ec8_) {
+                public bool RemovePrimitive(_s2d_ _f4ec8_) {
                     if(_f37ba_ != null) {
                         // List.Remove deletes only the first element equal to the argument.
                         // Equality of the struct _s2d_ is value equality, so a duplicate primitive
@@ -649,7 +649,7 @@ namespace GalriVia {
                 /// transfer options from component to component.</summary>
                 public class HatchFillOptions {
                     /// <summary>
-                    /// These are distances in drawing units before scaling. _f36cb_ multiplies
+                    /// These are distances in drawing units before scaling. CreateHatchingParameters multiplies
                     /// spacing and _f36c5_ by its factor, but not the thicknesses or the angles.
                     /// </summary>
                     public double spacing = 5.0f;
@@ -670,7 +670,7 @@ namespace GalriVia {
                     /// _f1cde_ = 2 gives a Spacing of 10 and an _f3ed4_ of 10, while the angles 45
                     /// and -45 pass through unchanged.
                     /// </summary>
-                    public HatchingParameters _f36cb_(double _f1cde_) {
+                    public HatchingParameters CreateHatchingParameters(double _f1cde_) {
                         return new HatchingParameters  {
                             Angle = angle,
                             LineColor = col,

@@ -35,7 +35,7 @@ namespace GalriVia
                     /// may be null and is then skipped. Any exception is swallowed, so a failed
                     /// label leaves partial output rather than stopping the export.
                     /// </summary>
-                    private static void _f3726_(LantaLix.FTPdfDoc pdf, StringBuilder svg_line, string text, Font font, string _f3b37_, Color col, double x, double y, int _f3b2f_, int _f3b31_, string _f3b34_, string _f3b35_, StringFormat _f3b07_, double _fee7_, string _f3b33_, Matrix o_matrix, bool only_sub_super = false)
+                    private static void DrawSvgPdfLabel(LantaLix.FTPdfDoc pdf, StringBuilder svg_line, string text, Font font, string _f3b37_, Color col, double x, double y, int _f3b2f_, int _f3b31_, string _f3b34_, string _f3b35_, StringFormat _f3b07_, double _fee7_, string _f3b33_, Matrix o_matrix, bool only_sub_super = false)
                     {
                         try
                         {
@@ -100,7 +100,7 @@ namespace GalriVia
                                     // The full-text rectangle is measured once; its width, scaled
                                     // down, is the shift used for Far and Center alignment in
                                     // every per-glyph placement below.
-                                    RectangleF rc = _f371b_(svg_steps_g, text, font, xi, yi, _f3b07_, fontsize, 0, text.Length - 1, false);
+                                    RectangleF rc = GetCharRangeBox(svg_steps_g, text, font, xi, yi, _f3b07_, fontsize, 0, text.Length - 1, false);
                                     float rc_width = rc.Width;
                                     rc_width /= (float)div;
 
@@ -137,7 +137,7 @@ namespace GalriVia
                                                 {
                                                     string t = text.Substring(j, 1);
 
-                                                    RectangleF rc2 = _f371b_(svg_steps_g, text, font, xi, yi, format, fontsize, j, j, false);
+                                                    RectangleF rc2 = GetCharRangeBox(svg_steps_g, text, font, xi, yi, format, fontsize, j, j, false);
                                                     // This maps the high-resolution rectangle back to
                                                     // label units around the anchor (xi, yi). For
                                                     // example, with xi = 100 and a measured Left of 160,
@@ -192,7 +192,7 @@ namespace GalriVia
 
                                                 string t1 = text.Substring(j, len);
 
-                                                RectangleF rc3 = _f371b_(svg_steps_g, text, font, xi, yi, format, fontsize, j, j + len - 1, use_sub_super);
+                                                RectangleF rc3 = GetCharRangeBox(svg_steps_g, text, font, xi, yi, format, fontsize, j, j + len - 1, use_sub_super);
                                                 rc3 = new RectangleD(xi + (rc3.Left - xi) / div, yi + (rc3.Top - yi) / div, rc3.Width / div, rc3.Height / div)._f332e_();
 
                                                 if (_f3b07_.Alignment == StringAlignment.Far)
@@ -283,7 +283,7 @@ namespace GalriVia
                                                             // Each character is measured within its own part
                                                             // using the font chosen for that part, so reduced
                                                             // glyphs are spaced by their own widths.
-                                                            RectangleF rc5 = _f371b_(svg_steps_g, cp.Text, font2, (int)x1, (int)y1, format, fontsize, l, l, use_sub_super);
+                                                            RectangleF rc5 = GetCharRangeBox(svg_steps_g, cp.Text, font2, (int)x1, (int)y1, format, fontsize, l, l, use_sub_super);
                                                             rc5 = new RectangleD(x1 + (rc5.Left - x1) / div, y1 + (rc5.Top - y1) / div, rc5.Width / div, rc5.Height / div)._f332e_();
 
                                                             if (svg_line != null)
@@ -323,7 +323,7 @@ namespace GalriVia
 
                                             if (in1 <= in2 && text.Length > in1 && text.Length > in2)
                                             {
-                                                RectangleF rc2 = _f371b_(svg_steps_g, text, font, xi, yi, format, fontsize, in1, in2, use_sub_super);
+                                                RectangleF rc2 = GetCharRangeBox(svg_steps_g, text, font, xi, yi, format, fontsize, in1, in2, use_sub_super);
                                                 rc2 = new RectangleD(xi + (rc2.Left - xi) / div, yi + (rc2.Top - yi) / div, rc2.Width / div, rc2.Height / div)._f332e_();
 
                                                 if (_f3b07_.Alignment == StringAlignment.Far)
@@ -375,7 +375,7 @@ namespace GalriVia
 
                                             if (text.Length > in1)
                                             {
-                                                RectangleF rc2 = _f371b_(svg_steps_g, text, font, xi, yi, format, fontsize, in1, in1, use_sub_super);
+                                                RectangleF rc2 = GetCharRangeBox(svg_steps_g, text, font, xi, yi, format, fontsize, in1, in1, use_sub_super);
                                                 rc2 = new RectangleD(xi + (rc2.Left - xi) / div, yi + (rc2.Top - yi) / div, rc2.Width / div, rc2.Height / div)._f332e_();
 
                                                 if (_f3b07_.Alignment == StringAlignment.Far)
@@ -438,7 +438,7 @@ namespace GalriVia
 
                                             if (text.Length > in1)
                                             {
-                                                RectangleF rc2 = _f371b_(svg_steps_g, text, font, xi, yi, format, fontsize, in1, in1, use_sub_super);
+                                                RectangleF rc2 = GetCharRangeBox(svg_steps_g, text, font, xi, yi, format, fontsize, in1, in1, use_sub_super);
                                                 rc2 = new RectangleD(xi + (rc2.Left - xi) / div, yi + (rc2.Top - yi) / div, rc2.Width / div, rc2.Height / div)._f332e_();
 
                                                 if (_f3b07_.Alignment == StringAlignment.Far)
@@ -507,7 +507,7 @@ namespace GalriVia
                     /// empty and whitespace-only input give false; other whitespace such as a
                     /// newline counts as content.
                     /// </summary>
-                    private static bool _f372e_(string str)
+                    private static bool HasVisibleText(string str)
                     {
                         try
                         {

@@ -405,11 +405,11 @@ namespace GalriVia
 																if (textWidth > Math.Abs(columnWidth))
 																{
 																	// The cut is made at the first character past the
-																	// column width. _f372e_ decides whether the last two
+																	// column width. HasVisibleText decides whether the last two
 																	// characters are replaced with dots or the text is
 																	// simply cut. The cell is then measured again so
 																	// that the widths match the shortened text.
-																	if (i > 2 && _f372e_(cellText))
+																	if (i > 2 && HasVisibleText(cellText))
 																		cellText = cellText.Substring(0, i - 2) + "...";
 																	else
 																		cellText = cellText.Substring(0, i);

@@ -110,7 +110,7 @@ namespace GalriVia
         /// Extent of the element together with the extents of the objects attached to its
         /// connectors. Connectors with no attached object are left out.
         /// </summary>
-        public RectangleD _f381b_()
+        public RectangleD GetExtentWithAttachedObjects()
         {
             const bool include_width = true;
             const bool include_height = true;
@@ -134,7 +134,7 @@ namespace GalriVia
         /// Looks up the colour for the given state from the "color&lt;n&gt;" attribute, for example
         /// "color1". Returns fallback if the attribute is missing or the lookup fails.
         /// </summary>
-        public Color _f381c_(int enabled, Color fallback)
+        public Color GetStateColor(int enabled, Color fallback)
         {
             try
             {
@@ -450,7 +450,7 @@ namespace GalriVia
                     enabled = 0;
                     if (_f34d1_._f395f_("enabled", out enabled))
                     {
-                        text_color = _f381c_(enabled, text_color);
+                        text_color = GetStateColor(enabled, text_color);
                     }
                     brush = SharedResources._f3469_(text_color);
                 }
@@ -563,7 +563,7 @@ namespace GalriVia
                     {
                         if (rich_text)
                         {
-                            ComponentGraphics.LayerInfo._s2d_._f370d_(g, text, font, brush, (int)Math.Round(text_pos.X), (int)Math.Round(text_pos.Y), format);
+                            ComponentGraphics.LayerInfo._s2d_.DrawLabelText(g, text, font, brush, (int)Math.Round(text_pos.X), (int)Math.Round(text_pos.Y), format);
                         }
                         else
                         {
@@ -659,7 +659,7 @@ namespace GalriVia
         /// rotation, only the corner is turned about the centre; the circle itself stays the same
         /// shape.
         /// </summary>
-        public void _f382a_(System.Drawing.Graphics g, _c1d2_ painter, RectangleD rect,
+        public void DrawDot(System.Drawing.Graphics g, _c1d2_ painter, RectangleD rect,
             double rel_x1_offset, double rel_y1_offset, double r, double zoom, Point origin, bool is_screen, bool is_printing)
         {
             double rotation = GraphProps.rotation;

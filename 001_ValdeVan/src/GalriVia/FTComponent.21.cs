@@ -13,7 +13,7 @@ namespace GalriVia {
           /// corner. Arc and _e19e_ ends return true only within tolerance. Found points are
           /// appended to snap_points; the list is never cleared here.
           /// </summary>
-          public bool _f378c_(PointD point, PointD pref, double rotation, double offset_x, double offset_y,
+          public bool SnapToEndpoint(PointD point, PointD pref, double rotation, double offset_x, double offset_y,
                             double scale_x, double scale_y, bool check_outside, out PointD hit_point,
                             List<PointD> snap_points, int index, double tolerance, ExtentOptions options) {
             double px = point.X, py = point.Y, rx = pref.X, ry = pref.Y;
@@ -206,7 +206,7 @@ namespace GalriVia {
           /// Marker snap. It hits only when the cursor lies within tolerance of the marker
           /// position; there is no snap_points output.
           /// </summary>
-          public bool _f378e_(PointD point, PointD pref, double rotation, double offset_x, double offset_y,
+          public bool SnapToMarker(PointD point, PointD pref, double rotation, double offset_x, double offset_y,
                             double scale_x, double scale_y, out PointD hit_point, double tolerance, ExtentOptions options) {
             double px = point.X, py = point.Y, rx = pref.X, ry = pref.Y;
             double r = options._f37cf_ ? rotation : 0;
@@ -234,7 +234,7 @@ namespace GalriVia {
           /// their centre and four side midpoints. Round shapes give their centre and the four axis
           /// points at ±r1 and ±_f36d3_.
           /// </summary>
-          public bool _f378f_(PointD point, PointD pref, double rotation, double offset_x, double offset_y,
+          public bool SnapToMidpoint(PointD point, PointD pref, double rotation, double offset_x, double offset_y,
                             double scale_x, double scale_y, bool check_outside, out PointD hit_point,
                             List<PointD> snap_points, int index, double tolerance, ExtentOptions options) {
             double px = point.X, py = point.Y, rx = pref.X, ry = pref.Y;
@@ -252,7 +252,7 @@ namespace GalriVia {
                 py = fy;
               }
               if (type == _f36cc_._e19c_) {
-                // Unlike _f378c_, index is not range-checked here, so it has to be between 1 and
+                // Unlike SnapToEndpoint, index is not range-checked here, so it has to be between 1 and
                 // Length-1 for poly-lines.
                 x1 = _f36da_[index - 1];
                 y1 = _f36db_[index - 1];
@@ -465,7 +465,7 @@ namespace GalriVia {
           /// centre, each rotated by the element rotation. If more than one matches, the last
           /// matching corner wins.
           /// </summary>
-          public bool _f3792_(PointD point, PointD pref, double rotation, double offset_x, double offset_y,
+          public bool SnapToQuadrant(PointD point, PointD pref, double rotation, double offset_x, double offset_y,
                             double scale_x, double scale_y, out PointD hit_point, List<PointD> snap_points, int index,
                             double tolerance, ExtentOptions options) {
             double px = point.X, py = point.Y, rx = pref.X, ry = pref.Y;

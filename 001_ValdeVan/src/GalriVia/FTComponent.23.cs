@@ -27,7 +27,7 @@ namespace GalriVia
                     /// receives the one nearest the test point. Returns false with hit_point at its
                     /// default when none is found.
                     /// </summary>
-                    public bool _f3798_(PointD point, PointD sourcePoint, PointD pref, double rotation, double offsetX, double offsetY, double scaleX, double scaleY, bool check_outside, out PointD hit_point, List<PointD> intersections, int index, double tolerance, ExtentOptions options)
+                    public bool FindPerpendicularPoint(PointD point, PointD sourcePoint, PointD pref, double rotation, double offsetX, double offsetY, double scaleX, double scaleY, bool check_outside, out PointD hit_point, List<PointD> intersections, int index, double tolerance, ExtentOptions options)
                     {
                         double px = point.X, py = point.Y;
                         // Each option flag disables one transform: rotation falls back to 0, scale
@@ -581,7 +581,7 @@ namespace GalriVia
                     /// Redraws the element with its defining points turned by angle about the
                     /// origin, using the matching add call for its type. Always returns true.
                     /// </summary>
-                    public bool _f37a0_(double angle)
+                    public bool RotateShape(double angle)
                     {
                         if (type == _f36cc_.Circle || type == _f36cc_.Arc || type == _f36cc_.Ellipse || type == _f36cc_._e19e_)
                         {

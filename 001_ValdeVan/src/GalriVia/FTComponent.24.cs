@@ -137,7 +137,7 @@ namespace GalriVia {
           /// exactly 1 on both axes, or an unhandled type, returns false. Negative scales mirror
           /// the shape: radii keep their magnitude and arc angles are mirrored.
           /// </summary>
-          public bool _f37a4_(double scaleX, double scaleY) {
+          public bool ScaleShape(double scaleX, double scaleY) {
             if(FTCompare._f3bf1_(scaleX, 1) && FTCompare._f3bf1_(scaleY, 1)) {
               return false;
             }
@@ -277,8 +277,8 @@ namespace GalriVia {
           /// Change the graphics by a scale.
           /// </summary>
           /// <param name="scale"> Scale to use to do the transform. </param>
-          public bool _f37a4_(double scale) {
-            return _f37a4_(scale, scale);
+          public bool ScaleShape(double scale) {
+            return ScaleShape(scale, scale);
           }
           /// <summary>
           /// Move the graphics by a offset.
@@ -286,7 +286,7 @@ namespace GalriVia {
           /// </summary>
           /// <param name="deltaX"> Left number to offset the graphics. </param>
           /// <param name="deltaY"> Top number to offset the graphics. </param>
-          public bool _f37a6_(double deltaX, double deltaY) {
+          public bool OffsetShape(double deltaX, double deltaY) {
             if(FTCompare._f3bf1_(deltaX, 0) && FTCompare._f3bf1_(deltaY, 0)) {
               return false;
             }
@@ -726,7 +726,7 @@ namespace GalriVia {
       /// True if cls matches one whole dot-separated part of MoName exactly, case-sensitive. "a.b"
       /// matches "b" but not "a.b".
       /// </summary>
-      public bool _f3930_(string cls) {
+      public bool MatchesModelClass(string cls) {
         try {
           if(!string.IsNullOrEmpty(MoName)) {
             string[] parts = MoName.Split('.');

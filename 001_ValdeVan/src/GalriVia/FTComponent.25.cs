@@ -61,7 +61,7 @@ namespace GalriVia
 						// The pattern is escaped so its literal text matches literally, while the
 						// brackets stay as section markers. The placeholders become named lazy
 						// groups: in, ct, cm and lc.
-						t = _f39d1_(Regex.Escape(t).Replace("\\[", "[").Replace("\\]", "]"), "(?<in>.*?)", "(?<ct>.*?)", null, null, "\0", "(?<cm>.*?)", "\0", "(?<lc>.*?)", null, circ._f2e30_, null);
+						t = FillDesignationFormat(Regex.Escape(t).Replace("\\[", "[").Replace("\\]", "]"), "(?<in>.*?)", "(?<ct>.*?)", null, null, "\0", "(?<cm>.*?)", "\0", "(?<lc>.*?)", null, circ._f2e30_, null);
 						// When two groups sit directly next to each other, ct is restricted to
 						// digits. Otherwise two lazy wildcards could split the text between them
 						// in any way.

@@ -119,11 +119,11 @@ namespace GalriVia
         public partial class ComponentModelInfo
         {
             public FTKB.KBClass.FTParameter GetParameterByName(string name) { return _f1641_(name); }
-            public string GetAttributeValue(string name) { return _f3960_(name); }
-            public FTKB.KBClass.FTParameter SetAttributeValue(string name, bool val) { return _f3962_(name, val); }
-            public FTKB.KBClass.FTParameter SetAttributeValue(string name, int val) { return _f3962_(name, val); }
-            public FTKB.KBClass.FTParameter SetAttributeValue(string name, double val) { return _f3962_(name, val); }
-            public FTKB.KBClass.FTParameter SetAttributeValue(string name, string val) { return _f3962_(name, val); }
+            public string GetAttributeValue(string name) { return GetStringParameter(name); }
+            public FTKB.KBClass.FTParameter SetAttributeValue(string name, bool val) { return SetParameterValue(name, val); }
+            public FTKB.KBClass.FTParameter SetAttributeValue(string name, int val) { return SetParameterValue(name, val); }
+            public FTKB.KBClass.FTParameter SetAttributeValue(string name, double val) { return SetParameterValue(name, val); }
+            public FTKB.KBClass.FTParameter SetAttributeValue(string name, string val) { return SetParameterValue(name, val); }
         }
         public partial class SymbolData
         {

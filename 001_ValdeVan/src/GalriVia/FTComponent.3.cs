@@ -20,7 +20,7 @@ namespace GalriVia
 		/// so a bad attribute leaves the element partly drawn and never stops the rest of the
 		/// diagram from painting.
 		/// </summary>
-		public void _f382b_(System.Drawing.Graphics g, FTKB.KBClass picMap, _c1d2_ renderer, double zoom, double scale, Point offset, bool is_screen, _f2dcb_ mode, _f2dbb_ gfc_display, FTCircuit circ, bool simulating)
+		public void DrawChartElement(System.Drawing.Graphics g, FTKB.KBClass picMap, _c1d2_ renderer, double zoom, double scale, Point offset, bool is_screen, _f2dcb_ mode, _f2dbb_ gfc_display, FTCircuit circ, bool simulating)
 		{
 			try
 			{
@@ -38,7 +38,7 @@ namespace GalriVia
 						_f34d1_._f395f_("actionType", out actionType);
 						int active = 0;
 						_f34d1_._f395f_("active", out active);
-						Pen pen = SharedResources.GetPen(_f381c_(active, Color.Black), SharedResources._f33a0_ * zoom);
+						Pen pen = SharedResources.GetPen(GetStateColor(active, Color.Black), SharedResources._f33a0_ * zoom);
 						double rotation = GraphProps.rotation;
 						double scaleX = GraphProps._f247_;
 						double scaleY = GraphProps._f248_;
@@ -109,43 +109,43 @@ namespace GalriVia
 						// Only types 5 and 1 carry a condition label.
 						if (actionType == 5 || actionType == 1)
 						{
-							string condition = _f34d1_._f3960_("condition");
+							string condition = _f34d1_.GetStringParameter("condition");
 							// The description replaces the condition only in Description mode and
 							// only if it is non-empty. The "show-cond-descr" flag forces it in
 							// every mode except _e9e_, even if that leaves an empty string, which
 							// then suppresses the label.
-							if (gfc_display == FTCircuit._f2dbb_.Description && !string.IsNullOrEmpty(_f34d1_._f3960_("cond-descr")))
+							if (gfc_display == FTCircuit._f2dbb_.Description && !string.IsNullOrEmpty(_f34d1_.GetStringParameter("cond-descr")))
 							{
-								condition = _f34d1_._f3960_("cond-descr");
+								condition = _f34d1_.GetStringParameter("cond-descr");
 							}
 							if (gfc_display != FTCircuit._f2dbb_._e9e_ && _f34d1_._f395d_("show-cond-descr"))
 							{
-								condition = _f34d1_._f3960_("cond-descr");
+								condition = _f34d1_.GetStringParameter("cond-descr");
 							}
 							if (!string.IsNullOrEmpty(condition))
 							{
 								_f381d_(g, renderer, zoom, scale, offset, condition, new PointD((0.0 - GraphProps.extent.Width) / 2.0 + 10.0 / Math.Abs(scaleX), (0.0 - GraphProps.extent.Height) / 2.0 - 4.0 / Math.Abs(scaleY)), ComponentGraphics._f3623_.Left, ComponentGraphics._f3624_.Bottom, Color.Transparent, false, true);
 							}
 						}
-						string label = _f34d1_._f3960_("allocation");
-						bool useAllocDescription = gfc_display == FTCircuit._f2dbb_.Description && !string.IsNullOrEmpty(_f34d1_._f3960_("alloc-descr"));
+						string label = _f34d1_.GetStringParameter("allocation");
+						bool useAllocDescription = gfc_display == FTCircuit._f2dbb_.Description && !string.IsNullOrEmpty(_f34d1_.GetStringParameter("alloc-descr"));
 						if (gfc_display != FTCircuit._f2dbb_._e9e_ && _f34d1_._f395d_("show-alloc-descr"))
 						{
 							useAllocDescription = true;
 						}
 						if (useAllocDescription)
 						{
-							label = _f34d1_._f3960_("alloc-descr");
+							label = _f34d1_.GetStringParameter("alloc-descr");
 						}
 						else if (actionType == 6)
 						{
 							// A type 6 label without a description takes the form "G<sub-grafcet>
 							// { <steps> }".
-							label = "G" + _f34d1_._f3960_("sub-grafcet") + " { " + _f34d1_._f3960_("steps") + " }";
+							label = "G" + _f34d1_.GetStringParameter("sub-grafcet") + " { " + _f34d1_.GetStringParameter("steps") + " }";
 						}
 						else
 						{
-							string variable = _f34d1_._f3960_("VAR");
+							string variable = _f34d1_.GetStringParameter("VAR");
 							// For these types the label becomes "VAR := allocation". Every other
 							// type shows the variable name alone.
 							if (actionType == 2 || actionType == 3 || actionType == 4 || actionType == 5)
@@ -180,21 +180,21 @@ namespace GalriVia
 					{
 						int stepActive = 0;
 						_f34d1_._f395f_("active", out stepActive);
-						Pen stepPen = SharedResources.GetPen(_f381c_(stepActive, Color.Black), SharedResources._f33a0_ * zoom);
+						Pen stepPen = SharedResources.GetPen(GetStateColor(stepActive, Color.Black), SharedResources._f33a0_ * zoom);
 						double stepRotation = GraphProps.rotation;
 						double stepScaleX = GraphProps._f247_;
 						double stepScaleY = GraphProps._f248_;
 						bool stepRotated = !FTCompare._f4083_(stepRotation);
 						double stepX = bounds.Center.X;
 						double stepY = bounds.Center.Y;
-						string stepName = _f34d1_._f3960_("name");
+						string stepName = _f34d1_.GetStringParameter("name");
 						// Null name and flags are turned into empty strings so the Contains checks
 						// below cannot throw.
 						if (stepName == null)
 						{
 							stepName = "";
 						}
-						string flags = _f34d1_._f3960_("flags");
+						string flags = _f34d1_.GetStringParameter("flags");
 						if (flags == null)
 						{
 							flags = "";
@@ -224,7 +224,7 @@ namespace GalriVia
 						// The active-step marker is drawn only when "active" is exactly 1.
 						if (stepActive == 1)
 						{
-							_f382a_(g, renderer, bounds, 0.0, 0.25, 4.0, zoom, offset, is_screen, simulating);
+							DrawDot(g, renderer, bounds, 0.0, 0.25, 4.0, zoom, offset, is_screen, simulating);
 						}
 						// The double frame of an initial step uses the same 4-unit outer rectangle
 						// as the type 6 action.
@@ -265,7 +265,7 @@ namespace GalriVia
 					}
 					if (_f35d2_)
 					{
-						string name = _f34d1_._f3960_("name");
+						string name = _f34d1_.GetStringParameter("name");
 						if (!string.IsNullOrEmpty(name))
 						{
 							// Existing parentheses are trimmed before wrapping, so "(T1)" and "T1"
@@ -273,23 +273,23 @@ namespace GalriVia
 							name = name.Trim("()".ToCharArray());
 							_f381d_(g, renderer, zoom, scale, offset, "(" + name + ")", new PointD(0f - GraphProps.extent.Width / 2 - 4, 0.0), ComponentGraphics._f3623_.Right, ComponentGraphics._f3624_.Center, Color.Transparent, true, false);
 						}
-						string transitionCondition = _f34d1_._f3960_("condition");
+						string transitionCondition = _f34d1_.GetStringParameter("condition");
 						// This uses the same description rule as the action label. A forced
 						// description that is empty hides the condition.
-						bool useDescription = gfc_display == FTCircuit._f2dbb_.Description && !string.IsNullOrEmpty(_f34d1_._f3960_("cond-descr"));
+						bool useDescription = gfc_display == FTCircuit._f2dbb_.Description && !string.IsNullOrEmpty(_f34d1_.GetStringParameter("cond-descr"));
 						if (gfc_display != FTCircuit._f2dbb_._e9e_ && _f34d1_._f395d_("show-cond-descr"))
 						{
 							useDescription = true;
 						}
 						if (useDescription)
 						{
-							transitionCondition = _f34d1_._f3960_("cond-descr");
+							transitionCondition = _f34d1_.GetStringParameter("cond-descr");
 						}
 						if (!string.IsNullOrEmpty(transitionCondition))
 						{
 							_f381d_(g, renderer, zoom, scale, offset, transitionCondition, new PointD(GraphProps.extent.Width / 2 + 4, 0.0), ComponentGraphics._f3623_.Left, ComponentGraphics._f3624_.Center, Color.Transparent, true, true);
 						}
-						string targetInfo = _f34d1_._f3960_("target-info");
+						string targetInfo = _f34d1_.GetStringParameter("target-info");
 						if (!string.IsNullOrEmpty(targetInfo))
 						{
 							_f381d_(g, renderer, zoom, scale, offset, targetInfo, new PointD(0.0, GraphProps.extent.Height / 2 + 8), ComponentGraphics._f3623_.Center, ComponentGraphics._f3624_.Top, Color.Transparent);
@@ -300,7 +300,7 @@ namespace GalriVia
 					// background at the top-left and bottom-left edges.
 					if (_f35d4_)
 					{
-						string graphName = _f34d1_._f3960_("name");
+						string graphName = _f34d1_.GetStringParameter("name");
 						if (!string.IsNullOrEmpty(graphName))
 						{
 							_f381d_(g, renderer, zoom, scale, offset, " G" + graphName + " ", new PointD(-GraphProps.extent.Width / 2.0 + 10.0, GraphProps.extent.Height / 2.0), ComponentGraphics._f3623_.Left, ComponentGraphics._f3624_.Center, Color.White);
@@ -322,7 +322,7 @@ namespace GalriVia
 		/// Counts chars up to the first NUL. The pointer must point at a NUL-terminated buffer, or
 		/// the loop reads past its end.
 		/// </summary>
-		private unsafe static int _f1392_(char* p)
+		private unsafe static int CountChars(char* p)
 		{
 			int length = 0;
 			while (*(p++) != 0)
@@ -336,7 +336,7 @@ namespace GalriVia
 		/// Identifier chars are ASCII letters, digits, '@', '$', '_' and '.'. Non-ASCII letters are
 		/// rejected.
 		/// </summary>
-		private unsafe static bool _f3834_(char c)
+		private unsafe static bool IsIdentifierChar(char c)
 		{
 			if (c >= 'a' && c <= 'z')
 			{
@@ -370,7 +370,7 @@ namespace GalriVia
 				*isSubSuper = true;
 				return true;
 			}
-			return _f3834_(*p);
+			return IsIdentifierChar(*p);
 		}
 
 		private unsafe static bool is_key_word(char* p)
@@ -378,11 +378,11 @@ namespace GalriVia
 			// This matches the keywords RE and FE only when the next char is not an identifier
 			// char, so "RESET" is not a keyword. The length check ensures p[1] exists, and p[2] is
 			// at least the terminator.
-			if (_f1392_(p) > 1 && *p == 'R' && p[1] == 'E' && !_f3834_(p[2]))
+			if (CountChars(p) > 1 && *p == 'R' && p[1] == 'E' && !IsIdentifierChar(p[2]))
 			{
 				return true;
 			}
-			if (_f1392_(p) > 1 && *p == 'F' && p[1] == 'E' && !_f3834_(p[2]))
+			if (CountChars(p) > 1 && *p == 'F' && p[1] == 'E' && !IsIdentifierChar(p[2]))
 			{
 				return true;
 			}
@@ -419,7 +419,7 @@ namespace GalriVia
 		/// helper layers used for animation. When this fails or there is no kb, the display mode is
 		/// set to _e171_.
 		/// </summary>
-		public void _f38cb_(FTKB kb, double scale, bool simulating)
+		public void ApplySymbolPicture(FTKB kb, double scale, bool simulating)
 		{
 			try
 			{
@@ -428,7 +428,7 @@ namespace GalriVia
 				{
 					GraphProps._f3646_("default");
 				}
-				string picture = _f34d1_._f3960_("picture");
+				string picture = _f34d1_.GetStringParameter("picture");
 				// While simulating, work is skipped when the picture has not changed since the
 				// last call. "prev_picture" is the cache key for this.
 				if (simulating && picture != null)
@@ -557,7 +557,7 @@ namespace GalriVia
 									offsetY = symbol.GraphProps.origin.Y - symbol.GraphProps.extent.Height / 2.0 - connector.GraphProps._f3a8a_.Y;
 								}
 								ComponentGraphics.LayerInfo layer = symbol.GraphProps.Layers[0];
-								layer._f37a6_(0.0 - offsetX, 0.0 - offsetY);
+								layer.OffsetShape(0.0 - offsetX, 0.0 - offsetY);
 								GraphProps.Layers[0]._f37e4_(layer._f37e1_);
 								GraphProps._f3621_ = ComponentGraphics._f361f_.Normal;
 							}

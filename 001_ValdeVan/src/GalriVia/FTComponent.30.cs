@@ -55,7 +55,7 @@ namespace GalriVia
         public PointD GetProposedNotification() { return _f353c_(); }
         public PointD _f353c_(FTKB kb, FTConnector con, out ComponentGraphics._f3623_ h_align, out ComponentGraphics._f3624_ v_align, ref string notification_pin_name, bool consider_exceptions, double scale) { return GetNotificationPoint(kb, con, out h_align, out v_align, ref notification_pin_name, consider_exceptions, scale); }
         public FTCircuit.ComponentList<FTComponent> subComponents { get { return _f3977_; } set { _f3977_ = value; } }
-        public double FixAngle(double deg) { return _f3911_(deg); }
+        public double FixAngle(double deg) { return GetReadableTextAngle(deg); }
         /// <summary>
         /// The position of an object that is not scaled itself: the offset it is placed by already
         /// follows the group's scale and its size stays, so its corner stays where it is.
@@ -126,7 +126,7 @@ namespace GalriVia
                 public void UpdateBoundingBox() { _f3679_(); }
                 public bool RemovePrimitives(System.Collections.Generic.List<_s2d_> del_prims) { return _f3810_(del_prims); }
                 public bool Remove(System.Collections.Generic.List<_s2d_> del_prims) { return _f3810_(del_prims); }
-                public bool MovePrimitivesX(double offset_x, double offset_y) { return _f37a6_(offset_x, offset_y); }
+                public bool MovePrimitivesX(double offset_x, double offset_y) { return OffsetShape(offset_x, offset_y); }
                 public bool SetPrimitives(_s2d_[] prims) { return _f37e4_(prims); }
                 public bool SetPrimitives(System.Collections.Generic.List<_s2d_> prim_list) { return _f37e4_(prim_list); }
                 public bool ReplacePrimitives(_s2d_[] prims) { return _f37e4_(prims); }

@@ -98,7 +98,7 @@ namespace GalriVia
                         }
                         continue;
                     }
-                    if ((p == start || !_f3834_(p[-1])) && is_key_word(p))
+                    if ((p == start || !IsIdentifierChar(p[-1])) && is_key_word(p))
                     {
                         bool rising = *p == 'R';
                         p += 2;

@@ -118,7 +118,7 @@ namespace GalriVia
 
         public partial class ComponentModelInfo
         {
-            public string GetParameter(string name) { return _f3960_(name); }
+            public string GetParameter(string name) { return GetStringParameter(name); }
         }
 
         public partial class ComponentGraphics

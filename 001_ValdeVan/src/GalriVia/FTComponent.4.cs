@@ -240,15 +240,15 @@ namespace GalriVia
                                 if ( d1_g._f37bc_[0]._f28db_ == SymbolType.Pneumatic)
                                 {
                                     _f34d1_.MoName = "Pneu.Actuator.CYL_CONF";
-                                    DebugHelper.Verify( this._f34d1_._f3962_( "connector_left", found_left) != null);
-                                    DebugHelper.Verify( this._f34d1_._f3962_( "connector_right", found_right) != null);
+                                    DebugHelper.Verify( this._f34d1_.SetParameterValue( "connector_left", found_left) != null);
+                                    DebugHelper.Verify( this._f34d1_.SetParameterValue( "connector_right", found_right) != null);
                                 }
                                 else
                                     if (d1_g._f37bc_[0]._f28db_ == SymbolType.Hydraulic)
                                 {
                                     _f34d1_.MoName = "Hyd.Actuator.CYL_CONF";
-                                    DebugHelper.Verify(this._f34d1_._f3962_("connector_left", found_left) != null);
-                                    DebugHelper.Verify(this._f34d1_._f3962_("connector_right", found_right) != null);
+                                    DebugHelper.Verify(this._f34d1_.SetParameterValue("connector_left", found_left) != null);
+                                    DebugHelper.Verify(this._f34d1_.SetParameterValue("connector_right", found_right) != null);
                                 }
                             }
 
@@ -267,7 +267,7 @@ namespace GalriVia
                         }
 
                         // The model gets 2 cylinders for a tandem and 1 otherwise.
-                        DebugHelper.Verify( this._f34d1_._f3962_( "cylNumber", is_tandem ? 2 : 1) != null);
+                        DebugHelper.Verify( this._f34d1_.SetParameterValue( "cylNumber", is_tandem ? 2 : 1) != null);
 
                         // piston
                         if ( piston != null)
@@ -318,8 +318,8 @@ namespace GalriVia
                         }
 
                         // The model flags both cushioning sides from the same condition.
-                        DebugHelper.Verify( this._f34d1_._f3962_( "damping_left", oB1 != null) != null);
-                        DebugHelper.Verify( this._f34d1_._f3962_( "damping_right", oB1 != null) != null);
+                        DebugHelper.Verify( this._f34d1_.SetParameterValue( "damping_left", oB1 != null) != null);
+                        DebugHelper.Verify( this._f34d1_.SetParameterValue( "damping_right", oB1 != null) != null);
 
                         // rod
                         if ( piston_rod != null)
@@ -409,9 +409,9 @@ namespace GalriVia
                             layers.Add( dg_lc);
                         }
 
-                        DebugHelper.Verify( this._f34d1_._f3962_( "rod_right", piston_rod != null) != null);
+                        DebugHelper.Verify( this._f34d1_.SetParameterValue( "rod_right", piston_rod != null) != null);
                         // A left rod is reported only for a double-rod cylinder.
-                        DebugHelper.Verify( this._f34d1_._f3962_( "rod_left", piston_rod != null && is_double_rod) != null);
+                        DebugHelper.Verify( this._f34d1_.SetParameterValue( "rod_left", piston_rod != null && is_double_rod) != null);
 
                         // springs
                         if ( oD2_1 != null)
@@ -436,7 +436,7 @@ namespace GalriVia
                             layers.Add( d1_lsp);
                         }
 
-                        DebugHelper.Verify( this._f34d1_._f3962_( "spring_left", oD2_1 != null) != null);
+                        DebugHelper.Verify( this._f34d1_.SetParameterValue( "spring_left", oD2_1 != null) != null);
 
                         if ( oD2_2 != null)
                         {
@@ -460,7 +460,7 @@ namespace GalriVia
                             layers.Add( d1_rsp);
                         }
 
-                        DebugHelper.Verify( this._f34d1_._f3962_( "spring_right", oD2_2 != null) != null);
+                        DebugHelper.Verify( this._f34d1_.SetParameterValue( "spring_right", oD2_2 != null) != null);
 
                         //Calculate shift
                         if ( layers.Count > 0)

@@ -15,7 +15,7 @@ namespace GalriVia
 	    /// <summary>
         /// Rebuilds the valve symbol layers from the template according to the selected actuators and options.
         /// </summary>
-        public void _f922_(FTCircuit.ComponentList<FTComponent> circ_comps, int pins,
+        public void RebuildValveSymbol(FTCircuit.ComponentList<FTComponent> circ_comps, int pins,
             bool remove_lost_connector_obects, bool _f3f5e_, bool _f3f5f_, bool _f3f60_, bool _f3f61_, bool _f3f62_, bool _f3f63_, bool _f3f64_, bool _f3f65_, bool _f3f66_, bool _f3f67_, bool _f3f68_,
             bool _f38dd_, bool _f38de_, bool _f38df_, bool _f38e0_, bool _f38e1_, bool _f38e2_, bool _f38e3_, bool _f38e4_, FTComponent symLeftManualAct_selected_comp, FTComponent symRightManualAct_selected_comp, FTComponent symLeftElPneuAct_selected_comp, FTComponent symRightElPneuAct_selected_comp, FTComponent symLeftMechAct_selected_comp, FTComponent symRightMechAct_selected_comp, FTComponent symBody1_selected_comp, FTComponent symBody2_selected_comp, FTComponent symBody3_selected_comp, FTComponent symBody4_selected_comp)
 		{
@@ -318,7 +318,7 @@ namespace GalriVia
 				{
 					v_pilotL_index++;
 				}
-				DebugHelper.Verify(_f34d1_._f3962_("pilotL", v_pilotL_index) != null);
+				DebugHelper.Verify(_f34d1_.SetParameterValue("pilotL", v_pilotL_index) != null);
 
 				int v_pilotR_index = 0;
 				if (_f3f5f_)
@@ -333,17 +333,17 @@ namespace GalriVia
 				{
 					v_pilotR_index++;
 				}
-				DebugHelper.Verify(_f34d1_._f3962_("pilotR", v_pilotR_index) != null);
+				DebugHelper.Verify(_f34d1_.SetParameterValue("pilotR", v_pilotR_index) != null);
 
 				// A spring is flagged only if a spring layer was chosen and _f38db_ is false for
 				// both the left and the right manual actuator.
-				DebugHelper.Verify(_f34d1_._f3962_("springL", v_spring_l != null && !_f38db_(v_mechl_selected_comp) && !_f38db_(v_mechr_selected_comp)) != null);
-				DebugHelper.Verify(_f34d1_._f3962_("springR", v_spring_r != null && !_f38db_(v_mechl_selected_comp) && !_f38db_(v_mechr_selected_comp)) != null);
-				_f34d1_._f3962_("dirL", _f38dc_(v_springl_selected_comp));
-				_f34d1_._f3962_("dirR", _f38dc_(v_springr_selected_comp));
+				DebugHelper.Verify(_f34d1_.SetParameterValue("springL", v_spring_l != null && !_f38db_(v_mechl_selected_comp) && !_f38db_(v_mechr_selected_comp)) != null);
+				DebugHelper.Verify(_f34d1_.SetParameterValue("springR", v_spring_r != null && !_f38db_(v_mechl_selected_comp) && !_f38db_(v_mechr_selected_comp)) != null);
+				_f34d1_.SetParameterValue("dirL", _f38dc_(v_springl_selected_comp));
+				_f34d1_.SetParameterValue("dirR", _f38dc_(v_springr_selected_comp));
 				// The value is 5 when both flags are set, otherwise 10.
-				_f34d1_._f3962_("aFL", _f3f64_ && _f3f66_ ? 5 : 10);
-				_f34d1_._f3962_("aFR", _f3f64_ && _f3f65_ ? 5 : 10);
+				_f34d1_.SetParameterValue("aFL", _f3f64_ && _f3f66_ ? 5 : 10);
+				_f34d1_.SetParameterValue("aFR", _f3f64_ && _f3f65_ ? 5 : 10);
 
 				#endregion
 				List<ComponentGraphics.LayerInfo> v_layout = new List<ComponentGraphics.LayerInfo>();

@@ -454,7 +454,7 @@ namespace GalriVia
 		/// <summary>
 		/// Creates a designation for a connector.
 		/// </summary>
-		public static FTComponent _f38fa_(FTCircuit circ,
+		public static FTComponent CreateConnectorDesignation(FTCircuit circ,
 			FTConnector con, string newDesignation,
 			ComponentGraphics.FTTextBox.TextFrameStyle frameStyle, bool display_checked, bool makeVisible, bool framed, double textHeight = 0)
 		{

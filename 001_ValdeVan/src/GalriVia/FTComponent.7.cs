@@ -15,7 +15,7 @@ namespace GalriVia
         /// a primitive equal to one already seen is kept only once. The three flags are not read
         /// here: duplicates are always removed and lines are always merged.
         /// </summary>
-        public void _f3900_(bool ignore_double_prims, bool ignore_double_connectors, bool optimize_lines)
+        public void FlattenLayers(bool ignore_double_prims, bool ignore_double_connectors, bool optimize_lines)
         {
             FTComponent component = this;
             RectangleD realExtent = component.GraphProps.GetRealExtent();
@@ -39,7 +39,7 @@ namespace GalriVia
                 {
                     // Each layer's reference point is folded into its content and then zeroed.
                     // After this step all layers share one coordinate frame and can be merged.
-                    layer._f37a6_(layer.reference_x - realExtent.Left, layer.reference_y - realExtent.Top);
+                    layer.OffsetShape(layer.reference_x - realExtent.Left, layer.reference_y - realExtent.Top);
                     layer.reference_x = 0;
                     layer.reference_y = 0;
                     if (layer._f37bc_ != null)
@@ -471,7 +471,7 @@ namespace GalriVia
         /// becomes 20 and -30 becomes 330. An owning component of a different type forces 0. A
         /// connector owner supplies its component's rotation plus the connector's own angle.
         /// </summary>
-        public double _f3911_(double deg)
+        public double GetReadableTextAngle(double deg)
         {
             try
             {
@@ -531,7 +531,7 @@ namespace GalriVia
             _f3913_();
             if ((GraphProps.text_box != null) && !(rotate_owned_text || (_f39c4_ == null && (GroupParent == null || !GroupParent.is_cross_reference_object))))
             {
-                GraphProps.rotation = _f3911_(GraphProps.rotation);
+                GraphProps.rotation = GetReadableTextAngle(GraphProps.rotation);
             }
             // Only the upper bound is wrapped here. A negative rotation left by a negative deg
             // stays negative.
@@ -572,7 +572,7 @@ namespace GalriVia
         /// it, and a later entry overwrites an earlier one. After that comes a generated
         /// designation, fluidic or electric by the flag.
         /// </summary>
-        public void _f3914_(XMLInOut.DkiDbStruct dbs)
+        public void AssignReferenceDesignation(XMLInOut.DkiDbStruct dbs)
         {
             FTComponent component = this;
             try
@@ -631,7 +631,7 @@ namespace GalriVia
         /// attributes are written even when empty, to clear older values. Only non-empty part
         /// number, type and one other field are passed to _f3516_.
         /// </summary>
-        public void _f3515_(XMLInOut.DkiDbStruct dbs, string lang, bool relative_part_no_entries)
+        public void WriteCatalogAttributes(XMLInOut.DkiDbStruct dbs, string lang, bool relative_part_no_entries)
         {
             try
             {
@@ -739,7 +739,7 @@ namespace GalriVia
         /// EN 81346-2 option asks for the full designation. A matching entry with no designation
         /// leaves it unchanged.
         /// </summary>
-        public void _f3915_()
+        public void ApplyRemappedDesignation()
         {
             try
             {
@@ -839,7 +839,7 @@ namespace GalriVia
         /// <summary>
         /// Returns the nearest ancestor that is a component and whose flag is false, or null.
         /// </summary>
-        public FTComponent _f3917_()
+        public FTComponent GetNearestComponentAncestor()
         {
             try
             {
@@ -865,7 +865,7 @@ namespace GalriVia
         {
             try
             {
-                FTComponent owner = this._f3917_();
+                FTComponent owner = this.GetNearestComponentAncestor();
                 if (owner != null && owner._f3979_ != null)
                 {
                     foreach (FTComponent child in owner._f3979_)
@@ -1073,7 +1073,7 @@ namespace GalriVia
                 }
                 if (this._f3995_)
                 {
-                    FTComponent owner = this._f3917_();
+                    FTComponent owner = this.GetNearestComponentAncestor();
                     if (owner != null && owner._f3979_ != null)
                     {
                         foreach (FTComponent sibling in owner._f3979_)

@@ -135,7 +135,7 @@ namespace GalriVia
             /// Copies the selected grid rows to the clipboard, cuts them, or both. Every failure is
             /// swallowed, so nothing is reported to the caller.
             /// </summary>
-            public static void _f3975_(DataGridView dataGridAttribs, bool do_copy, bool do_cut)
+            public static void CopyGridRows(DataGridView dataGridAttribs, bool do_copy, bool do_cut)
             {
                 try
                 {
@@ -289,7 +289,7 @@ namespace GalriVia
             /// Pastes clipboard rows into the grid. Each line is "name\tvalue[\tflag[\tcomment]]".
             /// A row whose name matches is updated; otherwise a row is added.
             /// </summary>
-            public static void _f3976_(System.Windows.Forms.DataGridView _f1669_)
+            public static void PasteGridRows(System.Windows.Forms.DataGridView _f1669_)
             {
                 try
                 {

@@ -121,7 +121,7 @@ namespace GalriVia
                         src_inherited_loc_id = null;
                     }
                 }
-                return FTComponent.DetailedDesignation._f39d1_(format, _f34e6_, src_inherited_circ_id, designation, this._f39c6_, this._f39c7_, this._f39c9_, this._f39ca_, src_inherited_loc_id, null, _f2e30_, ref_loc);
+                return FTComponent.DetailedDesignation.FillDesignationFormat(format, _f34e6_, src_inherited_circ_id, designation, this._f39c6_, this._f39c7_, this._f39c9_, this._f39ca_, src_inherited_loc_id, null, _f2e30_, ref_loc);
             }
 
             /// <summary>
@@ -129,7 +129,7 @@ namespace GalriVia
             /// its value plus the surrounding text, or removed whole when the value is empty. With
             /// format "[=%IN%][-%CM%]", an empty IN and the value K1 give "-K1".
             /// </summary>
-            public static string _f39d1_(string _f2e32_, string _f9f2_, string _f9f3_, string _f2e3b_, DetailedDesignation parent_did, string cm_pre, string _f9f8_, string cm_post, string _f9f4_, string cn_id, string _fa93_, string _f2f1_)
+            public static string FillDesignationFormat(string _f2e32_, string _f9f2_, string _f9f3_, string _f2e3b_, DetailedDesignation parent_did, string cm_pre, string _f9f8_, string cm_post, string _f9f4_, string cn_id, string _fa93_, string _f2f1_)
             {
                 try
                 {
@@ -157,7 +157,7 @@ namespace GalriVia
                         }
                         else
                         {
-                            _f2e32_ = _f39d2_(_f2e32_, @"\[(?<pre>[^\[\]]*?)%IN%(?<post>[^\[\]]*?)\]", parent_did, _f9f2_, 1);
+                            _f2e32_ = ExpandBracketGroup(_f2e32_, @"\[(?<pre>[^\[\]]*?)%IN%(?<post>[^\[\]]*?)\]", parent_did, _f9f2_, 1);
                         }
                         if (_f9f3_ == null || _f9f3_.Length < 1)
                         {
@@ -165,7 +165,7 @@ namespace GalriVia
                         }
                         else
                         {
-                            _f2e32_ = _f39d2_(_f2e32_, @"\[(?<pre>[^\[\]]*?)%CT%(?<post>[^\[\]]*?)\]", parent_did, _f9f3_, 3);
+                            _f2e32_ = ExpandBracketGroup(_f2e32_, @"\[(?<pre>[^\[\]]*?)%CT%(?<post>[^\[\]]*?)\]", parent_did, _f9f3_, 3);
                         }
                         if (_f9f8_ == null || _f9f8_.Length < 1)
                         {
@@ -180,13 +180,13 @@ namespace GalriVia
                                 && _f2e32_.IndexOf("%PN%") < _f2e32_.IndexOf("%CM%") &&
                                 System.Text.RegularExpressions.Regex.IsMatch(_f2e32_, @"\[[^\[\]]*?%PN%[^\[\]]*?\]\[[^\[\]]*?%CM%[^\[\]]*?\]"))
                             {
-                                _f2e32_ = _f39d2_(_f2e32_,
+                                _f2e32_ = ExpandBracketGroup(_f2e32_,
                                         @"\[(?<ppre>[^\[\]]*?)%PN%(?<ppost>[^\[\]]*?)\]\[(?<pre>[^\[\]]*?)%CM%(?<post>[^\[\]]*?)\]",
                                         parent_did, _f9f8_, 0, cm_pre, cm_post, _fa93_, skipRepeatedMaster);
                             }
                             else
                             {
-                                _f2e32_ = _f39d2_(_f2e32_, @"\[(?<pre>[^\[\]]*?)%CM%(?<post>[^\[\]]*?)\]",
+                                _f2e32_ = ExpandBracketGroup(_f2e32_, @"\[(?<pre>[^\[\]]*?)%CM%(?<post>[^\[\]]*?)\]",
                                     parent_did, _f9f8_, 0, cm_pre, cm_post);
                             }
                         }
@@ -196,7 +196,7 @@ namespace GalriVia
                         }
                         else
                         {
-                            _f2e32_ = _f39d2_(_f2e32_, @"\[(?<pre>[^\[\]]*?)%LC%(?<post>[^\[\]]*?)\]", parent_did, _f9f4_, 2);
+                            _f2e32_ = ExpandBracketGroup(_f2e32_, @"\[(?<pre>[^\[\]]*?)%LC%(?<post>[^\[\]]*?)\]", parent_did, _f9f4_, 2);
                         }
                         if (_fa93_ == null || _fa93_.Length < 1)
                         {
@@ -265,7 +265,7 @@ namespace GalriVia
             /// means %CT%. A cm_pre or cm_post of "\0" means "use the text captured by the
             /// pattern".
             /// </summary>
-            private static string _f39d2_(string _f2e32_, string _f6004_, DetailedDesignation parent_did, string x_id, int n,
+            private static string ExpandBracketGroup(string _f2e32_, string _f6004_, DetailedDesignation parent_did, string x_id, int n,
                 string cm_pre = "\0", string cm_post = "\0", string x_pn = null, bool _f128e_ = true)
             {
                 try
@@ -383,9 +383,9 @@ namespace GalriVia
             /// <summary>
             /// A shortcut that takes every id from d, including its parent, with no connection id.
             /// </summary>
-            public static string _f39d1_(string _f2e32_, DetailedDesignation d, string _fa93_, string _f2f1_)
+            public static string FillDesignationFormat(string _f2e32_, DetailedDesignation d, string _fa93_, string _f2f1_)
             {
-                return _f39d1_(_f2e32_, d._f1292_, d._f1294_, d._f9f9_, d._f39c6_, d._f39c7_, d._f39c9_, d._f39ca_, d._f1293_, null, _fa93_, _f2f1_);
+                return FillDesignationFormat(_f2e32_, d._f1292_, d._f1294_, d._f9f9_, d._f39c6_, d._f39c7_, d._f39c9_, d._f39ca_, d._f1293_, null, _fa93_, _f2f1_);
             }
         }
     }

@@ -53,7 +53,7 @@ namespace GalriVia
             /// the parameter is of another type. Callers cannot tell "not found" from a stored
             /// null.
             /// </summary>
-            public string _f3960_(string name)
+            public string GetStringParameter(string name)
             {
                 FTKB.KBClass.FTParameter p = _f1641_(name);
                 if (p != null && p is FTKB.KBClass.FTParameterString)
@@ -116,7 +116,7 @@ namespace GalriVia
             /// parameter changed, or null if no bool parameter has that name. A non-bool parameter
             /// with the name is left untouched.
             /// </summary>
-            public FTKB.KBClass.FTParameter _f3962_(string name, bool val)
+            public FTKB.KBClass.FTParameter SetParameterValue(string name, bool val)
             {
                 if (this.Parameter != null)
                 {
@@ -150,7 +150,7 @@ namespace GalriVia
             /// Accepts both integer and real parameters, so an int can be written into a real. The
             /// empty second argument to SetValue is passed the same way for every numeric setter.
             /// </summary>
-            public FTKB.KBClass.FTParameter _f3962_(string name, int val)
+            public FTKB.KBClass.FTParameter SetParameterValue(string name, int val)
             {
                 if (this.Parameter != null)
                 {
@@ -186,7 +186,7 @@ namespace GalriVia
             /// Same lookup as the int overload. Writing a double into an integer parameter leaves
             /// any conversion to that parameter's SetValue.
             /// </summary>
-            public FTKB.KBClass.FTParameter _f3962_(string name, double val)
+            public FTKB.KBClass.FTParameter SetParameterValue(string name, double val)
             {
                 if (this.Parameter != null)
                 {
@@ -222,7 +222,7 @@ namespace GalriVia
             /// Only string parameters are written. A key that exists with another type falls
             /// through to the linear search, which also requires a string type.
             /// </summary>
-            public FTKB.KBClass.FTParameter _f3962_(string name, string val)
+            public FTKB.KBClass.FTParameter SetParameterValue(string name, string val)
             {
                 if (this.Parameter != null)
                 {

@@ -281,7 +281,7 @@ namespace GalriVia
         /// True when any connector of this component is linked directly to a connector of comp.
         /// Exceptions are swallowed and give false.
         /// </summary>
-        public bool _f35af_(FTComponent comp)
+        public bool IsDirectlyConnectedTo(FTComponent comp)
         {
             try
             {
@@ -317,7 +317,7 @@ namespace GalriVia
                         FTComponent component = fTConnector.connection.component;
                         FTComponent fTComponent = component;
                         if (component != null && fTComponent._f358f_ == FTObject.ObjectType._e165_)
-                            if (comp == null || comp._f35af_(fTComponent))
+                            if (comp == null || comp.IsDirectlyConnectedTo(fTComponent))
                             {
                                 hashSet.Add(fTComponent._e165_._f1080_);
                                 if (fTComponent._e165_._f28fd_)
@@ -428,7 +428,7 @@ namespace GalriVia
         /// this one's horizontal extent, to comps without duplicates. Always returns true, even if
         /// an exception stops the scan.
         /// </summary>
-        public bool _f35b6_(FTCircuit circ, List<FTComponent> comps)
+        public bool CollectComponentsInColumn(FTCircuit circ, List<FTComponent> comps)
         {
             comps.Add(_f399d_());
             try
@@ -666,7 +666,7 @@ namespace GalriVia
         /// same attribute value, and sets line directions on the way. Only components with _f35c2_
         /// set take part.
         /// </summary>
-        public void _f35b9_(FTComponent[] all_pots, Dictionary<FTComponent, bool> visited_pots, Dictionary<FTCircuit, bool> _f239c_, FTCircuit circ, FTProject prj)
+        public void SpreadTriConStyle(FTComponent[] all_pots, Dictionary<FTComponent, bool> visited_pots, Dictionary<FTCircuit, bool> _f239c_, FTCircuit circ, FTProject prj)
         {
             try
             {
@@ -710,7 +710,7 @@ namespace GalriVia
                                 if (flag && _f35b7_(!(fTConnector2.component.GraphProps._f22f3_ == GraphProps._f22f3_), fTConnector2.component, _f239c_, circ, prj))
                                 {
                                     fTConnector2.component.GraphProps._f22f3_ = GraphProps._f22f3_;
-                                    fTConnector2.component._f35b9_(all_pots, visited_pots, _f239c_, circ, prj);
+                                    fTConnector2.component.SpreadTriConStyle(all_pots, visited_pots, _f239c_, circ, prj);
                                     circ.SetChangedFlag();
                                 }
                             }
@@ -736,7 +736,7 @@ namespace GalriVia
                                     if (flag2 && _f35b7_(!(fTComponent.GraphProps._f22f3_ == GraphProps._f22f3_), fTComponent, _f239c_, circ, prj))
                                     {
                                         fTComponent.GraphProps._f22f3_ = GraphProps._f22f3_;
-                                        fTComponent._f35b9_(all_pots, visited_pots, _f239c_, circ, prj);
+                                        fTComponent.SpreadTriConStyle(all_pots, visited_pots, _f239c_, circ, prj);
                                     }
                                 }
                     }
@@ -750,7 +750,7 @@ namespace GalriVia
         /// connector link attributes from src_comp. Returns true when anything was changed. An
         /// exception anywhere returns false, even if some values were already copied.
         /// </summary>
-        public bool _f35bc_(FTComponent src_comp, bool copy_link_attribs = false)
+        public bool CopyCatalogDataFrom(FTComponent src_comp, bool copy_link_attribs = false)
         {
             FTComponent fTComponent = this;
             bool result = false;

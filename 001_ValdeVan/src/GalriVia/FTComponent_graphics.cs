@@ -24,7 +24,7 @@ namespace GalriVia
                     /// marks. The plain text is drawn first, then the decorations are drawn over
                     /// it. Any exception stops the drawing silently.
                     /// </summary>
-                    public static void _f370d_(Graphics e, string text, Font font, SolidBrush _ff06_, int x, int y, StringFormat _f3b07_)
+                    public static void DrawLabelText(Graphics e, string text, Font font, SolidBrush _ff06_, int x, int y, StringFormat _f3b07_)
                     {
                         try
                         {
@@ -73,12 +73,12 @@ namespace GalriVia
                                 if (!hasSubSuper)
                                 {
                                     // draw character by character
-                                    RectangleF rct_0 = _f371b_(e, text, font, x, y, _f3b07_, zoom, 0, text.Length - 1);
+                                    RectangleF rct_0 = GetCharRangeBox(e, text, font, x, y, _f3b07_, zoom, 0, text.Length - 1);
                                     float fullwidth = rct_0.Width;
                                     for (int k = 0; k < text.Length; k++)
                                     {
                                         string ch = text.Substring(k, 1);
-                                        RectangleF rect = _f371b_(e, text, font, x, y, o_format, zoom, k, k);
+                                        RectangleF rect = GetCharRangeBox(e, text, font, x, y, o_format, zoom, k, k);
                                         if (_f3b07_.Alignment == StringAlignment.Far) rect.X -= fullwidth;
                                         if (_f3b07_.Alignment == StringAlignment.Center) rect.X -= fullwidth / 2;
                                         // Shifts left by an eighth of the font height, for example
@@ -93,7 +93,7 @@ namespace GalriVia
                                     // so force LineAlignment to Near 
                                     o_format.LineAlignment = StringAlignment.Near;
                                     // for calculate maximal rectangle
-                                    RectangleF rct_0 = _f371b_(e, text, font, x, y, o_format, zoom, 0, text.Length - 1);
+                                    RectangleF rct_0 = GetCharRangeBox(e, text, font, x, y, o_format, zoom, 0, text.Length - 1);
                                     float fullwidth = rct_0.Width;
                                     float fullheight = rct_0.Height;
 
@@ -130,7 +130,7 @@ namespace GalriVia
                                             }
                                         }
                                         string segment = text.Substring(pos, m);
-                                        RectangleF segRect = _f371b_(e, text, font, x, y, o_format, zoom, pos, pos + m - 1);
+                                        RectangleF segRect = GetCharRangeBox(e, text, font, x, y, o_format, zoom, pos, pos + m - 1);
                                         // Measured rectangles have Y at the vertical middle of the
                                         // line. Drawing needs the top edge.
                                         segRect.Y -= segRect.Height / 2;
@@ -164,7 +164,7 @@ namespace GalriVia
                                 // for MeasureString
                                 StringFormat n_format = new StringFormat(_f3b07_);
                                 n_format.Alignment = StringAlignment.Near;
-                                RectangleF rct_0 = _f371b_(e, text, font, x, y, _f3b07_, zoom, 0, text.Length - 1);
+                                RectangleF rct_0 = GetCharRangeBox(e, text, font, x, y, _f3b07_, zoom, 0, text.Length - 1);
                                 float fullwidth = rct_0.Width;
 
 
@@ -178,7 +178,7 @@ namespace GalriVia
                                     if (text.Length <= ubeg) continue;
                                     if (text.Length <= uend) continue;
 
-                                    RectangleF r_seg = _f371b_(e, text, font, x, y, n_format, zoom, ubeg, uend);
+                                    RectangleF r_seg = GetCharRangeBox(e, text, font, x, y, n_format, zoom, ubeg, uend);
 
                                     if (_f3b07_.Alignment == StringAlignment.Far) r_seg.X -= fullwidth;
                                     if (_f3b07_.Alignment == StringAlignment.Center) r_seg.X -= fullwidth / 2;
@@ -199,7 +199,7 @@ namespace GalriVia
                             {
                                 StringFormat n_format = new StringFormat(_f3b07_);
                                 n_format.Alignment = StringAlignment.Near;
-                                RectangleF rct_0 = _f371b_(e, text, font, x, y, _f3b07_, zoom, 0, text.Length - 1);
+                                RectangleF rct_0 = GetCharRangeBox(e, text, font, x, y, _f3b07_, zoom, 0, text.Length - 1);
                                 float fullwidth = rct_0.Width;
 
                                 for (int j = 0; j < upArrows.Count; j++)
@@ -207,7 +207,7 @@ namespace GalriVia
                                     int idx = upArrows[j];
                                     if (text.Length <= idx) continue;
 
-                                    RectangleF r_seg = _f371b_(e, text, font, x, y, n_format, zoom, idx, idx);
+                                    RectangleF r_seg = GetCharRangeBox(e, text, font, x, y, n_format, zoom, idx, idx);
                                     if (_f3b07_.Alignment == StringAlignment.Far) r_seg.X -= fullwidth;
                                     if (_f3b07_.Alignment == StringAlignment.Center) r_seg.X -= fullwidth / 2;
                                     double ax = r_seg.X;
@@ -229,7 +229,7 @@ namespace GalriVia
                             {
                                 StringFormat n_format = new StringFormat(_f3b07_);
                                 n_format.Alignment = StringAlignment.Near;
-                                RectangleF rct_0 = _f371b_(e, text, font, x, y, _f3b07_, zoom, 0, text.Length - 1);
+                                RectangleF rct_0 = GetCharRangeBox(e, text, font, x, y, _f3b07_, zoom, 0, text.Length - 1);
                                 float fullwidth = rct_0.Width;
 
                                 for (int j = 0; j < downArrows.Count; j++)
@@ -237,7 +237,7 @@ namespace GalriVia
                                     int idx = downArrows[j];
                                     if (text.Length <= idx) continue;
 
-                                    RectangleF r_seg = _f371b_(e, text, font, x, y, n_format, zoom, idx, idx);
+                                    RectangleF r_seg = GetCharRangeBox(e, text, font, x, y, n_format, zoom, idx, idx);
                                     if (_f3b07_.Alignment == StringAlignment.Far) r_seg.X -= fullwidth;
                                     if (_f3b07_.Alignment == StringAlignment.Center) r_seg.X -= fullwidth / 2;
                                     double ax = r_seg.X;
@@ -256,7 +256,7 @@ namespace GalriVia
                             {
                                 StringFormat n_format = new StringFormat(_f3b07_);
                                 n_format.Alignment = StringAlignment.Near;
-                                RectangleF rct_0 = _f371b_(e, text, font, x, y, _f3b07_, zoom, 0, text.Length - 1);
+                                RectangleF rct_0 = GetCharRangeBox(e, text, font, x, y, _f3b07_, zoom, 0, text.Length - 1);
                                 float fullwidth = rct_0.Width;
 
                                 for (int j = 0; j < errorMarks.Count; j++)
@@ -264,7 +264,7 @@ namespace GalriVia
                                     int idx = errorMarks[j];
                                     if (text.Length <= idx) continue;
 
-                                    RectangleF r_seg = _f371b_(e, text, font, x, y, n_format, zoom, idx, idx);
+                                    RectangleF r_seg = GetCharRangeBox(e, text, font, x, y, n_format, zoom, idx, idx);
                                     if (_f3b07_.Alignment == StringAlignment.Far) r_seg.X -= fullwidth;
                                     if (_f3b07_.Alignment == StringAlignment.Center) r_seg.X -= fullwidth / 2;
                                     // The red bar sits 0.65 of the glyph height below the center.
@@ -290,7 +290,7 @@ namespace GalriVia
                     /// measurement. Other text is walked character by character, with hwy
                     /// accumulating the advance in hhgt.
                     /// </summary>
-                    private static RectangleF _f371b_(Graphics e, string text, Font font, int x, int y, StringFormat format, double zoom, int begin_pos, int end_pos, bool fore_sub_super_script = false)
+                    private static RectangleF GetCharRangeBox(Graphics e, string text, Font font, int x, int y, StringFormat format, double zoom, int begin_pos, int end_pos, bool fore_sub_super_script = false)
                     {
                         awa o;
                         o.text = text;
@@ -300,7 +300,7 @@ namespace GalriVia
 
                         if (!fore_sub_super_script && !o.text.Contains("_{") && !o.text.Contains("^{"))
                         {
-                            return _f3723_(o.e, o.text, o.font, x, y, format, zoom, begin_pos, o.end_pos);
+                            return MeasureCharRange(o.e, o.text, o.font, x, y, format, zoom, begin_pos, o.end_pos);
                         }
                         // The single-pass loop only wraps the try, so any failure ends in an empty
                         // rectangle.
@@ -388,7 +388,7 @@ namespace GalriVia
                     /// Measures one character range with GDI+. The second range, the whole text,
                     /// supplies the full height for centering vertically.
                     /// </summary>
-                    private static RectangleF _f3723_(Graphics e, string text, Font font, int x, int y, StringFormat format, double zoom, int begin_pos, int end_pos)
+                    private static RectangleF MeasureCharRange(Graphics e, string text, Font font, int x, int y, StringFormat format, double zoom, int begin_pos, int end_pos)
                     {
                         var o_state = e.Save();
                         for (int k = 0; k < 1; k++)
@@ -450,7 +450,7 @@ namespace GalriVia
                     /// <summary>
                     /// The PDF entry point passes null for all SVG-only arguments.
                     /// </summary>
-                    public static void _f3724_(FTPdfDoc pdf,
+                    public static void DrawLabelToPdf(FTPdfDoc pdf,
                         string text, Font font,
                         Color col,
                         double x, double y, int _f3b2f_,
@@ -458,7 +458,7 @@ namespace GalriVia
                         StringFormat _f3b07_,
                         double _fee7_, Matrix o_matrix, bool only_sub_super = false)
                     {
-                        _f3726_(pdf, null, text, font, null, col, x, y, _f3b2f_, _f3b31_,
+                        DrawSvgPdfLabel(pdf, null, text, font, null, col, x, y, _f3b2f_, _f3b31_,
                             null, null, _f3b07_, _fee7_, null, o_matrix, only_sub_super);
                     }
 
@@ -466,13 +466,13 @@ namespace GalriVia
                     /// The SVG entry point passes null for the PDF target and zero for the two PDF
                     /// integers.
                     /// </summary>
-                    public static void _f3725_(StringBuilder svg_line, string text, Font font, string _f3b37_,
+                    public static void DrawLabelToSvg(StringBuilder svg_line, string text, Font font, string _f3b37_,
                         Color col, double x,
                         double y, string _f3b34_, string _f3b35_,
                         StringFormat _f3b07_, double _fee7_, string _f3b33_, Matrix o_matrix,
                         bool only_sub_super = false)
                     {
-                        _f3726_(null, svg_line, text, font, _f3b37_, col, x, y, 0, 0,
+                        DrawSvgPdfLabel(null, svg_line, text, font, _f3b37_, col, x, y, 0, 0,
                             _f3b34_, _f3b35_, _f3b07_, _fee7_, _f3b33_, o_matrix, only_sub_super);
                     }
                 }

@@ -14,7 +14,7 @@ namespace GalriVia
         /// index column * 16 + row, 2500 units a cell, padded by 2; each cell's list ends with an
         /// all-zero rectangle). The best route replaces the line's points only when it is cheaper.
         /// </summary>
-        public unsafe void _f3af4_(SetStatusTextDelegate statusCallback, List<RectangleD> obstacles)
+        public unsafe void MoveBendsOffObstacles(SetStatusTextDelegate statusCallback, List<RectangleD> obstacles)
         {
             FTLine route = this.line;
             if (route == null || route.GraphProps.point == null || route.GraphProps.point.Count < 3 || obstacles == null || obstacles.Count == 0)

@@ -22,6 +22,6 @@ namespace GalriVia
             public void _f3531_(_f3522_ state) { ClearSpecialState(state); }
         }
 
-        public void Hook(SetStatusTextDelegate statusCallback, List<RectangleD> obstacles) { _f3af4_(statusCallback, obstacles); }
+        public void Hook(SetStatusTextDelegate statusCallback, List<RectangleD> obstacles) { MoveBendsOffObstacles(statusCallback, obstacles); }
     }
 }

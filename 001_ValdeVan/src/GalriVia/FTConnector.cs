@@ -2377,7 +2377,7 @@ namespace GalriVia
             avoidObstacles = true;
           }
           if (avoidObstacles)
-            this._f3af4_(statusCallback, obstacles);
+            this.MoveBendsOffObstacles(statusCallback, obstacles);
           // Removes the temporary split and restores line2's original line and connection. This
           // connector is then pointed at the connector that was really dropped onto.
           if (splitComponent != null)

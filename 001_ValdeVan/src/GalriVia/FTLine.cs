@@ -149,7 +149,7 @@ namespace GalriVia
         /// Stores the component and connector names for both ends, swapped when the line or wire is
         /// drawn reversed. _f251_ is set only if any stored text changed.
         /// </summary>
-        public bool _f34d9_(FTConnector src_con, FTConnector _f3097_, FTCircuit circ, FTProject prj, ref bool _f251_)
+        public bool StoreEndNames(FTConnector src_con, FTConnector _f3097_, FTCircuit circ, FTProject prj, ref bool _f251_)
         {
             try
             {
@@ -245,7 +245,7 @@ namespace GalriVia
         /// <summary>
         /// Joins the two ends as "comp:pin/comp:pin". An empty pin name also drops its colon.
         /// </summary>
-        public string _f34e8_()
+        public string GetEndsText()
         {
             try
             {
@@ -583,7 +583,7 @@ namespace GalriVia
             }
         }
 
-        public void _f3515_(XMLInOut.DkiDbStruct dbs, string lang, bool _f22fe_)
+        public void WriteCatalogAttributes(XMLInOut.DkiDbStruct dbs, string lang, bool _f22fe_)
         {
             FTLine line = this;
             line.DKI._f1c96_ = dbs._f3a00_;

@@ -303,7 +303,7 @@ namespace GalriVia
                                                 layers.Add(nl);
                                                 nl._f37ed_(field._f247_, field._f248_, false, true);
                                                 nl._f37ee_(field.rotation);
-                                                nl._f37a6_(field._fde8_, field._fde9_);
+                                                nl.OffsetShape(field._fde8_, field._fde9_);
                                             }
                                         }
 

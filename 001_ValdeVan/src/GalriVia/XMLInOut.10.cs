@@ -2276,8 +2276,8 @@ namespace GalriVia
 							double piston_area = piston_diameter * piston_diameter / 4.0 * Math.PI;
 							double rod_area = rod_diameter * rod_diameter / 4.0 * Math.PI;
 
-							c._f34d1_._f3962_("A_piston", piston_area);
-							c._f34d1_._f3962_("A_ring", piston_area - rod_area);
+							c._f34d1_.SetParameterValue("A_piston", piston_area);
+							c._f34d1_.SetParameterValue("A_ring", piston_area - rod_area);
 						}
 					}
 					catch

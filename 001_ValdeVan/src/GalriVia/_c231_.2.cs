@@ -540,7 +540,7 @@ namespace GalriVia
 				{
 					cylinderTemplate = templates["CT_S_0"];
 					prsTemplate = null;
-					comp._f34d1_._f3962_("cylNumber", 1);
+					comp._f34d1_.SetParameterValue("cylNumber", 1);
 				}
 				else if (cylNumber == 2)
 				{
@@ -659,11 +659,11 @@ namespace GalriVia
 						// The mass uses cylNumber as read back now, so a value that started as 0
 						// is already 1 here.
 						double mass = FTConvert._f337_(dPiston, dRod, cylCount, rod_L, rod_R, stroke);
-						comp._f34d1_._f3962_("m_cyl", mass);
+						comp._f34d1_.SetParameterValue("m_cyl", mass);
 					}
-					comp._f34d1_._f3962_("F_B", FTConvert._f334_(dPiston));
-					comp._f34d1_._f3962_("F_M", FTConvert._f335_(dPiston));
-					comp._f34d1_._f3962_("F_V", FTConvert._f336_(dPiston));
+					comp._f34d1_.SetParameterValue("F_B", FTConvert._f334_(dPiston));
+					comp._f34d1_.SetParameterValue("F_M", FTConvert._f335_(dPiston));
+					comp._f34d1_.SetParameterValue("F_V", FTConvert._f336_(dPiston));
 				}
 				if (comp._f3984_)
 				{
@@ -672,11 +672,11 @@ namespace GalriVia
 					comp._f34d1_._f395f_("cylNumber", out var cylCount2);
 					comp._f34d1_._f395e_("xMax", out var stroke2);
 					double mass2 = FTConvert._f33d_(dPiston2, dRod2, cylCount2, rod_L, rod_R, stroke2);
-					comp._f34d1_._f3962_("m_cyl", mass2);
-					comp._f34d1_._f3962_("dp_ref", FTConvert._f339_(dPiston2));
-					comp._f34d1_._f3962_("F_stat", FTConvert._f33a_(dPiston2));
-					comp._f34d1_._f3962_("v_ref", FTConvert._f33b_(dPiston2));
-					comp._f34d1_._f3962_("F_ref", FTConvert._f33c_(dPiston2));
+					comp._f34d1_.SetParameterValue("m_cyl", mass2);
+					comp._f34d1_.SetParameterValue("dp_ref", FTConvert._f339_(dPiston2));
+					comp._f34d1_.SetParameterValue("F_stat", FTConvert._f33a_(dPiston2));
+					comp._f34d1_.SetParameterValue("v_ref", FTConvert._f33b_(dPiston2));
+					comp._f34d1_.SetParameterValue("F_ref", FTConvert._f33c_(dPiston2));
 				}
 				// The areas are only written when one of these two flags is set.
 				if (!comp._f3987_ && !comp._f3984_)
@@ -692,8 +692,8 @@ namespace GalriVia
 						// diameters are stored in.
 						double pistonArea = pistonDiameter * pistonDiameter / 4.0 * Math.PI;
 						double rodArea = rodDiameter * rodDiameter / 4.0 * Math.PI;
-						comp._f34d1_._f3962_("A_piston", pistonArea);
-						comp._f34d1_._f3962_("A_ring", pistonArea - rodArea);
+						comp._f34d1_.SetParameterValue("A_piston", pistonArea);
+						comp._f34d1_.SetParameterValue("A_ring", pistonArea - rodArea);
 					}
 				}
 				catch

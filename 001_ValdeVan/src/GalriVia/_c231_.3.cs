@@ -747,7 +747,7 @@ namespace GalriVia
                 }
                 // The four false values sit between the spring flags and the reset flags, so the
                 // argument order has to match exactly.
-                comp._f922_(circ_comps, val, true, flag, flag2, flag3, flag4, flag5, flag6, flag7, flag8, flag9, flag10, flag11, false, false, false, false, flag12, flag13, flag14, flag15, manualLeft, manualRight, electricLeft, electricRight, mechanicalLeft, mechanicalRight, body1, body2, body3, body4);
+                comp.RebuildValveSymbol(circ_comps, val, true, flag, flag2, flag3, flag4, flag5, flag6, flag7, flag8, flag9, flag10, flag11, false, false, false, false, flag12, flag13, flag14, flag15, manualLeft, manualRight, electricLeft, electricRight, mechanicalLeft, mechanicalRight, body1, body2, body3, body4);
                 // The symbol name and the class data mark the result as a configurable directional
                 // valve.
                 comp.DKI.sym_name = "CONFDV";

@@ -439,14 +439,14 @@ namespace GalriVia {
       try {
         if (ak > 0) {
           // d = 2·sqrt(A/π). For example, A = 314.159 gives d = 20.
-          c._f34d1_._f3962_("d_piston", Math.Round(Math.Sqrt(ak / Math.PI) * 2, 5));
+          c._f34d1_.SetParameterValue("d_piston", Math.Round(Math.Sqrt(ak / Math.PI) * 2, 5));
           if (ar > 0) {
             // The rod diameter comes from piston area minus annulus area.
             double rod_area = ak - ar;
-            c._f34d1_._f3962_("d_rod", Math.Round(Math.Sqrt(rod_area / Math.PI) * 2, 5));
+            c._f34d1_.SetParameterValue("d_rod", Math.Round(Math.Sqrt(rod_area / Math.PI) * 2, 5));
           }
         } else if (ak_r > 0) {
-          c._f34d1_._f3962_("d_piston", Math.Round(Math.Sqrt(ak_r / Math.PI) * 2, 5));
+          c._f34d1_.SetParameterValue("d_piston", Math.Round(Math.Sqrt(ak_r / Math.PI) * 2, 5));
           if (ar_l > 0) {
             double rod_area = ak_r - ar_l;
             // Areas that are almost equal would give a near-zero rod. A fixed area is then
@@ -454,7 +454,7 @@ namespace GalriVia {
             if (Math.Abs(rod_area) < 0.001) {
               rod_area = ak_r - 1.22993;
             }
-            c._f34d1_._f3962_("d_rod", Math.Round(Math.Sqrt(rod_area / Math.PI) * 2, 5));
+            c._f34d1_.SetParameterValue("d_rod", Math.Round(Math.Sqrt(rod_area / Math.PI) * 2, 5));
           }
         }
       } catch {

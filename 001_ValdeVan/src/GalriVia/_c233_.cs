@@ -127,7 +127,7 @@ namespace GalriVia
                         {
                             label.con.designation = label.designation;
                             label.con._f3a98_._f3a7c_ = -1L;
-                            FTComponent._f38fa_(circuit, label.con, label.con.designation, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.None, true, false, false, label.height);
+                            FTComponent.CreateConnectorDesignation(circuit, label.con, label.con.designation, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.None, true, false, false, label.height);
                         }
                         designationLabels.Clear();
                         // A top-level part pushes only the first part to its right that overlaps
@@ -135,12 +135,12 @@ namespace GalriVia
                         // margin.
                         if (component.GroupParent == null)
                         {
-                            RectangleD bounds = component._f381b_();
+                            RectangleD bounds = component.GetExtentWithAttachedObjects();
                             foreach (FTComponent other in placed)
                             {
                                 if (!object.ReferenceEquals(component, other) && other.GroupParent == null && other.GraphProps.origin.X > component.GraphProps.origin.X)
                                 {
-                                    RectangleD otherBounds = other._f381b_();
+                                    RectangleD otherBounds = other.GetExtentWithAttachedObjects();
                                     otherBounds.Inflate(4.0, 0.0);
                                     if (bounds.IntersectsWith(otherBounds))
                                     {
@@ -1805,7 +1805,7 @@ namespace GalriVia
                     }
                 }
 
-                // Parts docked ADJ_RIGHT, together with what _f35b6_ collects, move right to close
+                // Parts docked ADJ_RIGHT, together with what CollectComponentsInColumn collects, move right to close
                 // the first level Right-to-Left link. When no such link exists the shift stays 0.
                 foreach (FTComponent component in components)
                 {
@@ -1814,7 +1814,7 @@ namespace GalriVia
                         continue;
                     }
                     List<FTComponent> attached = new List<FTComponent>();
-                    component._f35b6_(circuit, attached);
+                    component.CollectComponentsInColumn(circuit, attached);
                     double shift = 0.0;
                     foreach (FTConnector connector in component.GetAllConnectors())
                     {

@@ -652,8 +652,8 @@ public class CylinderConfigCtrl : UserControl
 				{
 					if (c._f3985_ || c._f3989_ || c._f3981_)
 					{
-						c._f34d1_._f3962_("x", startPosition);
-						c._f34d1_._f3962_("xStart", startPosition);
+						c._f34d1_.SetParameterValue("x", startPosition);
+						c._f34d1_.SetParameterValue("xStart", startPosition);
 					}
 				}
 				if (startPosition1 >= 0 && c._f3986_)
@@ -661,8 +661,8 @@ public class CylinderConfigCtrl : UserControl
 					// Clamped to at most startPosition and half the stroke.
 					if (startPosition1 > startPosition) startPosition1 = startPosition;
 					if (startPosition1 > strokeLength / 2) startPosition1 = strokeLength / 2;
-					c._f34d1_._f3962_("x1", startPosition1);
-					c._f34d1_._f3962_("xStart1", startPosition1);
+					c._f34d1_.SetParameterValue("x1", startPosition1);
+					c._f34d1_.SetParameterValue("xStart1", startPosition1);
 				}
 			}
 		   }

@@ -76,7 +76,7 @@ namespace CompCtrls {
                 if (onTimeCheckBox.Checked) BITMASK |= 0x1;
                 if (offTimeCheckBox.Checked) BITMASK |= 0x2;
                 if (repeatCheckBox.Checked) BITMASK |= 0x4;
-                c._f34d1_._f3962_("BITMASK", BITMASK);
+                c._f34d1_.SetParameterValue("BITMASK", BITMASK);
             }
             catch { }
         }

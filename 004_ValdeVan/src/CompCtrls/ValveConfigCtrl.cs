@@ -618,7 +618,7 @@ namespace CompCtrls
 		}
 
 		/// <summary>
-		/// Passes the full panel state to c._f922_. comps is the set of components to work on, and
+		/// Passes the full panel state to c.RebuildValveSymbol. comps is the set of components to work on, and
 		/// remove_lost_connector_obects is passed through unchanged.
 		/// </summary>
 		private void ApplyConfiguration(FTCircuit.ComponentList<FTComponent> comps, FTComponent c, int pins, bool remove_lost_connector_obects)
@@ -631,7 +631,7 @@ namespace CompCtrls
 			bool initial2 = this.radioInitial2.Checked;
 			bool initial3 = this.radioInitial3.Checked;
 			bool initial4 = this.radioInitial4.Checked;
-			c._f922_(comps, pins, remove_lost_connector_obects, this.checkBoxLeftPiloted.Checked, this.checkBoxRightPiloted.Checked, this.checkBoxLeftPneumaticSpring.Checked, this.checkBoxRightPneumaticSpring.Checked, this.checkBoxLeftExternalSupply.Checked, this.checkBoxRightExternalSupply.Checked, this.checkBoxDominantSignal.Checked, this.radioDominantLeft.Checked, this.radioDominantRight.Checked, this.checkBoxLeftSpringReturn.Checked, this.checkBoxRightSpringReturn.Checked, this.checkBoxLeftDuctedExhaust.Checked, this.checkBoxRightDuctedExhaust.Checked, this.checkBoxLeftPilotAirExhaust.Checked, this.checkBoxRightPilotAirExhaust.Checked, initial1, initial2, initial3, initial4, this.symbolLeftManual._f108c_, this.symbolRightManual._f108c_, this.symbolLeftPneumatic._f108c_, this.symbolRightPneumatic._f108c_, this.symbolLeftMechanical._f108c_, this.symbolRightMechanical._f108c_, this.body1._f108c_, this.body2._f108c_, this.body3._f108c_, this.body4._f108c_);
+			c.RebuildValveSymbol(comps, pins, remove_lost_connector_obects, this.checkBoxLeftPiloted.Checked, this.checkBoxRightPiloted.Checked, this.checkBoxLeftPneumaticSpring.Checked, this.checkBoxRightPneumaticSpring.Checked, this.checkBoxLeftExternalSupply.Checked, this.checkBoxRightExternalSupply.Checked, this.checkBoxDominantSignal.Checked, this.radioDominantLeft.Checked, this.radioDominantRight.Checked, this.checkBoxLeftSpringReturn.Checked, this.checkBoxRightSpringReturn.Checked, this.checkBoxLeftDuctedExhaust.Checked, this.checkBoxRightDuctedExhaust.Checked, this.checkBoxLeftPilotAirExhaust.Checked, this.checkBoxRightPilotAirExhaust.Checked, initial1, initial2, initial3, initial4, this.symbolLeftManual._f108c_, this.symbolRightManual._f108c_, this.symbolLeftPneumatic._f108c_, this.symbolRightPneumatic._f108c_, this.symbolLeftMechanical._f108c_, this.symbolRightMechanical._f108c_, this.body1._f108c_, this.body2._f108c_, this.body3._f108c_, this.body4._f108c_);
 		}
 
 		/// <summary>
@@ -649,7 +649,7 @@ namespace CompCtrls
 		/// Applies the current panel state to c with the whole circuit's components and removal
 		/// enabled. It uses the pinCount of the component last loaded by SetupWayValve.
 		/// </summary>
-		public void _f922_(FTComponent c, FTCircuit circ)
+		public void RebuildValveSymbol(FTComponent c, FTCircuit circ)
 		{
 			this.ApplyConfiguration(circ.Components, c, this.pinCount, true);
 		}

@@ -203,7 +203,7 @@ namespace FluidTools
 									attribute_desgination._f9de_ = global_object.ID;
 									// The link to global_object lets this designation move with it
 									// when the circuit is moved.
-									attribute_desgination._f35bc_(global_object, false); //add mapping (link) to helper-symbol for auto allignment of designations on moving circuit
+									attribute_desgination.CopyCatalogDataFrom(global_object, false); //add mapping (link) to helper-symbol for auto allignment of designations on moving circuit
 
 									//update ui
 									try
@@ -339,7 +339,7 @@ namespace FluidTools
 								{
 									break;
 								}
-								FTComponent current_group_collection = comp._f3917_(); //shouold not be null here
+								FTComponent current_group_collection = comp.GetNearestComponentAncestor(); //shouold not be null here
 								if (current_group_collection == null)
 								{
 									break;
@@ -508,7 +508,7 @@ namespace FluidTools
 									}
 
 									//fill fields ident1, ident2, further_description and files
-									comp._f3515_(dki_db_struct, this._f1aa9_._f22fb_, this._f1aa9_._f22fe_); //Einfzügen mit Ort und Dateien und ergänzen um unvollsändige u idents etc.
+									comp.WriteCatalogAttributes(dki_db_struct, this._f1aa9_._f22fb_, this._f1aa9_._f22fe_); //Einfzügen mit Ort und Dateien und ergänzen um unvollsändige u idents etc.
 
 								}
 								

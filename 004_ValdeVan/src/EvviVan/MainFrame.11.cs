@@ -618,7 +618,7 @@ namespace FluidTools
                                     prj.FindComponent(c._f9de_, out input_circ);
                                 if (input_comp != null)
                                 {
-                                    c._f35bc_(input_comp, false);
+                                    c.CopyCatalogDataFrom(input_comp, false);
                                 }
                             }
                         }

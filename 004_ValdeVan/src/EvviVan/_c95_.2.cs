@@ -151,7 +151,7 @@ namespace FluidTools
                             if (GalriVia.Options._c1e9_.AutoDesignationEnumLinesConnectedComponentsV7.Value)
                             {
                                 connector.line._f2fcb_ = true;
-                                connector.line.designation = connector.line._f34e8_();
+                                connector.line.designation = connector.line.GetEndsText();
                             }
                             else
                             {

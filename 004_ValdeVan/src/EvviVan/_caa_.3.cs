@@ -398,7 +398,7 @@ namespace FluidTools
 		}
 
 		/// <summary>
-		/// Writes every dialog choice into c through _f922_. It does nothing while SetupWayValve is
+		/// Writes every dialog choice into c through RebuildValveSymbol. It does nothing while SetupWayValve is
 		/// filling the controls, so half-set values are never applied.
 		/// </summary>
 		private void ApplyWayValve(GalriVia.FTComponent c, int pins, bool remove_lost_connector_obects)
@@ -411,7 +411,7 @@ namespace FluidTools
 			bool branch3Active = _f947_.Checked;
 			bool branch4Active = _f946_.Checked;
 
-			c._f922_(circ.Components,
+			c.RebuildValveSymbol(circ.Components,
 			pins,
 			remove_lost_connector_obects,
 			_f93a_.Checked,

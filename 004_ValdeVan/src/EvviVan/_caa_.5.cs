@@ -29,7 +29,7 @@ namespace FluidTools {
                 {
                     // Attributes are copied before the checkbox and the link are updated, so the
                     // rebuilt dialog shows the copied values.
-                    c._f35bc_(i_componentOrigin, false);
+                    c.CopyCatalogDataFrom(i_componentOrigin, false);
                     _f12ba_.Checked = i_componentOrigin._f127b_;
                     // Outside a browse, a newly chosen origin replaces the stored link in _f9de_,
                     // clears _f1d2c_ and rebuilds the controls from the updated component.
@@ -445,7 +445,7 @@ namespace FluidTools {
                         // Attributes are copied only while the component is still linked to that
                         // origin.
                         if (c._f9de_ == c3.ID)
-                            c._f35bc_(c3, false);
+                            c.CopyCatalogDataFrom(c3, false);
                         SetupDialog(false);
                     };
                 };

@@ -775,7 +775,7 @@ namespace FluidTools
                     }
                 }
 
-                GalriVia.FTComponent._f38fa_(circ, connector, textBoxDesignation.Text, circ._f2fd7_(prj), checkBoxDisplayDesignation.Checked, mainFrame._f1aa9_._f404_, mainFrame._f1aa9_._f405_, 0d);
+                GalriVia.FTComponent.CreateConnectorDesignation(circ, connector, textBoxDesignation.Text, circ._f2fd7_(prj), checkBoxDisplayDesignation.Checked, mainFrame._f1aa9_._f404_, mainFrame._f1aa9_._f405_, 0d);
             }
 
             if (prj != null && prj._f4377_ != null)

@@ -188,8 +188,8 @@ namespace FluidTools
                                                 parent_comp.designation = symbol._c19d_.SymbolName;
                                                 parent_comp._f34d7_._f39ce_ = true;
                                                 parent_comp._f34d7_._f39c9_ = symbol._c19d_.SymbolName;
-                                                parent_comp._f3515_(main_symbol.DkiDbStruct, lang, _f1aa9_._f22fe_);
-                                                parent_comp._f3915_();
+                                                parent_comp.WriteCatalogAttributes(main_symbol.DkiDbStruct, lang, _f1aa9_._f22fe_);
+                                                parent_comp.ApplyRemappedDesignation();
                                                 core_parents[object_id] = parent_comp;
                                             }
                                         }
@@ -330,9 +330,9 @@ namespace FluidTools
                                         if (comp.DKI == null || comp.DKI.build != 2)
                                         {
                                             data_set = true;
-                                            comp._f3515_(main_symbol.DkiDbStruct, lang, _f1aa9_._f22fe_);
-                                            comp._f3914_(main_symbol.DkiDbStruct);
-                                            comp._f3915_();
+                                            comp.WriteCatalogAttributes(main_symbol.DkiDbStruct, lang, _f1aa9_._f22fe_);
+                                            comp.AssignReferenceDesignation(main_symbol.DkiDbStruct);
+                                            comp.ApplyRemappedDesignation();
                                             try
                                             {
                                                 if (comp._f3916_ && symbol._c19d_ != null && comp.DKI.sym_name == symbol._c19d_.SymbolName)
@@ -522,7 +522,7 @@ namespace FluidTools
                                                     // so that later port lookups in _f1ebc_ can search
                                                     // them.
                                                     comp._f9de_ = core_parent.ID;
-                                                    comp._f35bc_(core_parent, true);
+                                                    comp.CopyCatalogDataFrom(core_parent, true);
                                                     comp._f127b_ = false;
                                                 }
                                             }
@@ -647,7 +647,7 @@ namespace FluidTools
                             // component is checked first because it is not in project_comps.
                             if (reference_comp != null && child._f9de_ == reference_comp.ID)
                             {
-                                child._f35bc_(reference_comp, false);
+                                child.CopyCatalogDataFrom(reference_comp, false);
                             }
                             else
                             {
@@ -655,7 +655,7 @@ namespace FluidTools
                                 {
                                     if (child._f9de_ == candidate.ID)
                                     {
-                                        child._f35bc_(candidate, false);
+                                        child.CopyCatalogDataFrom(candidate, false);
                                     }
                                 }
                             }
@@ -741,10 +741,10 @@ namespace FluidTools
                     // at the origin (-1,-1) are treated as unplaced and left out of both the
                     // bounds and the move.
                     List<FTComponent> over_all_comps = new(comps);
-                    RectangleD bounds = comps[0]._f381b_();
+                    RectangleD bounds = comps[0].GetExtentWithAttachedObjects();
                     foreach (FTComponent comp in comps)
                     {
-                        bounds.Combine(comp._f381b_());
+                        bounds.Combine(comp.GetExtentWithAttachedObjects());
                         foreach (FTComponent cp in comp._f3a4f_())
                         {
                             if (!over_all_comps.Contains(cp))
@@ -752,7 +752,7 @@ namespace FluidTools
                                 if (cp.GraphProps.origin.X != -1 || cp.GraphProps.origin.Y != -1)
                                 {
                                     over_all_comps.Add(cp);
-                                    bounds.Combine(cp._f381b_());
+                                    bounds.Combine(cp.GetExtentWithAttachedObjects());
                                 }
                             }
                         }
@@ -765,7 +765,7 @@ namespace FluidTools
                                     if (cp.GraphProps.origin.X != -1 || cp.GraphProps.origin.Y != -1)
                                     {
                                         over_all_comps.Add(cp);
-                                        bounds.Combine(cp._f381b_());
+                                        bounds.Combine(cp.GetExtentWithAttachedObjects());
                                     }
                                 }
                             }
@@ -825,7 +825,7 @@ namespace FluidTools
                         if (owner != null)
                         {
                             parent_comp._f9de_ = owner.ID;
-                            parent_comp._f35bc_(owner, true);
+                            parent_comp.CopyCatalogDataFrom(owner, true);
                             parent_comp._f127b_ = false;
                             found = true;
                         }

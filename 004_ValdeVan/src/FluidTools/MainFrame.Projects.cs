@@ -384,7 +384,7 @@ namespace FluidTools
                                             GalriVia.XMLInOut.DkiDbStruct dkidb;
                                             if (instance_dki.TryGetValue(c.ID, out dkidb))
                                             {
-                                                c._f3515_(dkidb, project_key, _f1aa9_._f22fe_);
+                                                c.WriteCatalogAttributes(dkidb, project_key, _f1aa9_._f22fe_);
                                             }
                                         }
                                     }
@@ -997,7 +997,7 @@ namespace FluidTools
                         {
                             foreach (GalriVia.FTComponent d in all_components)
                             {
-                                if (c._f9de_ == d.ID) c._f35bc_(d, false);
+                                if (c._f9de_ == d.ID) c.CopyCatalogDataFrom(d, false);
                             }
                         }
                     }

@@ -1412,7 +1412,7 @@ namespace FluidTools
                                                     FTComponent.ComponentGraphics.LayerInfo._s2d_ gfx0_ = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
                                                     gfx0_._f36e3_(new PointD(gfx[0].x1, gfx[0].y1), gfx[0].r1, arcStart, arcEnd,
                                                                   gfx[0].thickness, gfx[0].color, gfx[0]._f2e82_, gfx[0].style, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE, true);
-                                                    comp.GraphProps.Layers[0]._f380e_(gfx[0]);
+                                                    comp.GraphProps.Layers[0].RemovePrimitive(gfx[0]);
                                                     comp.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[] { gfx0_ }, 0);
                                                 }
                                                 if (gfx[0]._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Ellipse)
@@ -1420,7 +1420,7 @@ namespace FluidTools
                                                     FTComponent.ComponentGraphics.LayerInfo._s2d_ gfx0_ = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
                                                     gfx0_._f36e4_(new PointD(gfx[0].x1, gfx[0].y1), gfx[0].r1, gfx[0]._f36d3_, arcStart, arcEnd, gfx[0]._f36d5_,
                                                                   gfx[0].thickness, gfx[0].color, gfx[0]._f2e82_, gfx[0].style, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE, true);
-                                                    comp.GraphProps.Layers[0]._f380e_(gfx[0]);
+                                                    comp.GraphProps.Layers[0].RemovePrimitive(gfx[0]);
                                                     comp.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[] { gfx0_ }, 0);
                                                 }
                                                 gfx[0]._f2f9c_ = arcStart;
@@ -1432,14 +1432,14 @@ namespace FluidTools
                                                 {
                                                     FTComponent.ComponentGraphics.LayerInfo._s2d_ gfx0_ = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
                                                     gfx0_._f36e1_(new PointD(gfx[0].x1, gfx[0].y1), gfx[0].r1, gfx[0].thickness, gfx[0].color, gfx[0]._f2e82_, gfx[0].style, true);
-                                                    comp.GraphProps.Layers[0]._f380e_(gfx[0]);
+                                                    comp.GraphProps.Layers[0].RemovePrimitive(gfx[0]);
                                                     comp.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[] { gfx0_ }, 0);
                                                 }
                                                 if (gfx[0]._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19e_)
                                                 {
                                                     FTComponent.ComponentGraphics.LayerInfo._s2d_ gfx0_ = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
                                                     gfx0_._f36e2_(new PointD(gfx[0].x1, gfx[0].y1), gfx[0].r1, gfx[0]._f36d3_, gfx[0]._f36d5_, gfx[0].thickness, gfx[0].color, gfx[0]._f2e82_, gfx[0].style, true);
-                                                    comp.GraphProps.Layers[0]._f380e_(gfx[0]);
+                                                    comp.GraphProps.Layers[0].RemovePrimitive(gfx[0]);
                                                     comp.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[] { gfx0_ }, 0);
                                                 }
                                             }
@@ -1719,7 +1719,7 @@ namespace FluidTools
                                 if (SharedResources._f3369_(SharedResources._f3363_.FluidDrawV7) && TriconnectorDki != null)
                                 {
                                     comp._f3517_();
-                                    comp._f3515_(TriconnectorDki, method, ParentFrame._f1aa9_._f22fe_);
+                                    comp.WriteCatalogAttributes(TriconnectorDki, method, ParentFrame._f1aa9_._f22fe_);
                                 }
                             }
                             if (comp._f358f_ == FTObject.ObjectType._e16c_)
@@ -1804,14 +1804,14 @@ namespace FluidTools
                                     if (line._f3504_ && TubeDki != null)
                                     {
                                         line._f3517_();
-                                        line._f3515_(TubeDki, method, ParentFrame._f1aa9_._f22fe_);
+                                        line.WriteCatalogAttributes(TubeDki, method, ParentFrame._f1aa9_._f22fe_);
                                     }
                                     else if (line._f3500_ || line._f3501_)
                                     {
                                         if (CableDki != null)
                                         {
                                             line._f3517_();
-                                            line._f3515_(CableDki, method, ParentFrame._f1aa9_._f22fe_);
+                                            line.WriteCatalogAttributes(CableDki, method, ParentFrame._f1aa9_._f22fe_);
                                         }
                                     }
                                 }
@@ -2109,7 +2109,7 @@ namespace FluidTools
                                             if (TerminatorDki != null)
                                             {
                                                 conn_term._f3517_();
-                                                conn_term._f3515_(TerminatorDki, method, ParentFrame._f1aa9_._f22fe_);
+                                                conn_term.WriteCatalogAttributes(TerminatorDki, method, ParentFrame._f1aa9_._f22fe_);
                                             }
                                             if (!OptionDisplayTermObjectID.Indeterminate)
                                             {
@@ -2187,7 +2187,7 @@ namespace FluidTools
                 }
                 else if (OptionDisplayObjectID.Value && con.designation != null && !con.designation.StartsWith("?") && !circ._f2db1_)
                 {
-                    FTComponent._f38fa_(circ, con, con.designation, circ._f2fd7_(prj),
+                    FTComponent.CreateConnectorDesignation(circ, con, con.designation, circ._f2fd7_(prj),
                                         true, ParentFrame._f1aa9_._f404_, ParentFrame._f1aa9_._f405_, 0.0);
                 }
             }
@@ -2703,7 +2703,7 @@ namespace FluidTools
                 }
                 if (values.Count == 1 && values.ElementAt(0) != null)
                 {
-                    option.Value = values.ElementAt(0)._f36cb_(circ.basic_unit);
+                    option.Value = values.ElementAt(0).CreateHatchingParameters(circ.basic_unit);
                 }
                 else
                 {

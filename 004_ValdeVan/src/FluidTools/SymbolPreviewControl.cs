@@ -554,7 +554,7 @@ namespace FluidTools
                                                                         // Only the last component gets the DB record, and
                                                                         // only when its _f3993_ flag is set.
                                                                         if (syms[syms.Count - 1]._f3993_)
-                                                                            syms[syms.Count - 1]._f3914_(dbStruct);
+                                                                            syms[syms.Count - 1].AssignReferenceDesignation(dbStruct);
                                                                         AddPreview(flowPanel, px, new FTCircuit(kb, syms), null, ref x, ref y, w, h);
                                                                         // Stops the legacy and IMX loop below from running
                                                                         // for this part.
@@ -950,7 +950,7 @@ namespace FluidTools
                     FTComponent comp = new FTComponent(FTObject.ObjectType.Bitmap);
                     comp.GraphProps._f362f_ = FTComponent.ComponentGraphics.ZLocation.Foreground;
                     comp.GraphProps._f3646_("default");
-                    comp._f3914_(dbStruct);
+                    comp.AssignReferenceDesignation(dbStruct);
 
                     Size size = bmp_preview.Size;
                     if (size.Width > 0 && size.Height > 0)

@@ -646,7 +646,7 @@ namespace FluidTools
                                   }
                                 }
                                 else if (comp.GraphProps._f3621_ != ComponentGraphics._f361f_._e171_)
-                                  comp._f38cb_(ParentWnd._f132f_, colorFactor2, this.circuit._f2dcc_ != FTCircuit._f2dcb_.Off);
+                                  comp.ApplySymbolPicture(ParentWnd._f132f_, colorFactor2, this.circuit._f2dcc_ != FTCircuit._f2dcb_.Off);
                               }
                             }
                             // Pending state with a positive _f352a_ is handled here, before the
@@ -805,7 +805,7 @@ namespace FluidTools
                               }
                             }
                             if (comp._f35c4_)
-                              comp._f382b_(graphics, ParentWnd._f132f_._f3e2e_(comp), global_drawing_cache, zoom_, colorFactor2, location, true, circuit._f2dcc_, circuit._f2dbc_, circuit, false);
+                              comp.DrawChartElement(graphics, ParentWnd._f132f_._f3e2e_(comp), global_drawing_cache, zoom_, colorFactor2, location, true, circuit._f2dcc_, circuit._f2dbc_, circuit, false);
                             int signalMode;
                             if (comp._f34d1_.MoName != null && !comp._f34d1_.MoName.Contains("NEMA") && !comp._f34d1_.MoName.Contains("Blinking") && comp._f34d1_.Parameter != null && comp._f34d1_.Parameter.ContainsKey("sig_color") && comp._f34d1_._f395f_("mode", out signalMode))
                             {
@@ -880,7 +880,7 @@ namespace FluidTools
                                 pos2 = 2 - initialPos;
                               if (isTab)
                                 pos2 = 1 - pos2;
-                              comp._f34d1_._f3962_("posNo2", pos2);
+                              comp._f34d1_.SetParameterValue("posNo2", pos2);
                               // picIndex assigns consecutive picture slots. The final count is
                               // passed to ApplyLayerState with the group offset.
                               SetValveGroupPicture(layerCache, comp, picIndex++, "pg1_l12.pic", 0.0);

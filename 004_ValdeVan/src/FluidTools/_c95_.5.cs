@@ -134,7 +134,7 @@ namespace FluidTools
                     // The shape is cloned so the shifting below doesn't move the shared library
                     // picture.
                     FTComponent.ComponentGraphics.LayerInfo cs1 = cs.GraphProps.Layers[0].Clone(true, true);
-                    cs1._f37a6_(-ox, -oy);
+                    cs1.OffsetShape(-ox, -oy);
                     c.GraphProps._f37e4_(cs1._f37e1_, layer, drawColor, drawWidth);
                 }
             }

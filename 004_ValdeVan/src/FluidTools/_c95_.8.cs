@@ -948,7 +948,7 @@ namespace FluidTools
 									newComponent.GraphProps.extent.Width = 4;
 								if (newComponent.GraphProps.extent.Height < 4)
 									newComponent.GraphProps.extent.Height = 4;
-								newComponent.GraphProps.Layers[0]._f37a6_(-realExtent.Left - realExtent.Width / 2, -realExtent.Top - realExtent.Height / 2);
+								newComponent.GraphProps.Layers[0].OffsetShape(-realExtent.Left - realExtent.Width / 2, -realExtent.Top - realExtent.Height / 2);
 								newComponent.GraphProps.origin = new PointD(realExtent.Left + newComponent.GraphProps.extent.Width / 2 * 0, realExtent.Top + newComponent.GraphProps.extent.Height / 2 * 0);
 								if (_fdac_.DrawingLayers._f2e4b_ == false) newComponent.GraphProps.layer = _fdac_.DrawingLayers._f2e4a_;
 								_f10a5_(newComponent);

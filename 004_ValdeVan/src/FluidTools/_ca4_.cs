@@ -468,7 +468,7 @@ namespace FluidTools
 								hatching = first_layer.Hatching;
 								if( first_layer.Hatching != null ) 
 								{
-									hatchingControl.HatchingSettings = first_layer.Hatching._f36cb_( circ.basic_unit ); 
+									hatchingControl.HatchingSettings = first_layer.Hatching.CreateHatchingParameters( circ.basic_unit ); 
 									checkBoxHatching.Checked = true;
 								}
 								hatching_set = true;
@@ -1267,7 +1267,7 @@ namespace FluidTools
 												gd = new GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_();
 												gd._f36e3_( new GalriVia.PointD( shapes[ 0 ].x1, shapes[ 0 ].y1 ),
 													shapes[ 0 ].r1, st, en, shapes[ 0 ].thickness, shapes[ 0 ].color, shapes[ 0 ]._f2e82_, shapes[ 0 ].style, GalriVia.LineEndCap.CAP_NONE, GalriVia.LineEndCap.CAP_NONE, true );
-												c.GraphProps.Layers[ 0 ]._f380e_( shapes[ 0 ] );
+												c.GraphProps.Layers[ 0 ].RemovePrimitive( shapes[ 0 ] );
 												c.GraphProps._f37e5_( new GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_[] { gd }, 0 );
 											}
 											if( shapes[ 0 ]._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Ellipse )
@@ -1277,7 +1277,7 @@ namespace FluidTools
 												s2d._f36e4_( new GalriVia.PointD( shapes[ 0 ].x1, shapes[ 0 ].y1 ),
 													shapes[ 0 ].r1, shapes[ 0 ]._f36d3_, st, en, shapes[ 0 ]._f36d5_,
 													shapes[ 0 ].thickness, shapes[ 0 ].color, shapes[ 0 ]._f2e82_, shapes[ 0 ].style, GalriVia.LineEndCap.CAP_NONE, GalriVia.LineEndCap.CAP_NONE, true );
-												c.GraphProps.Layers[ 0 ]._f380e_( shapes[ 0 ] );
+												c.GraphProps.Layers[ 0 ].RemovePrimitive( shapes[ 0 ] );
 												c.GraphProps._f37e5_( new GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_[] { s2d }, 0 );
 											}
 											shapes[ 0 ]._f2f9c_ = st; shapes[ 0 ].end = en;
@@ -1290,7 +1290,7 @@ namespace FluidTools
 												circle = new GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_();
 												circle._f36e1_( new GalriVia.PointD( shapes[ 0 ].x1, shapes[ 0 ].y1 ), shapes[ 0 ].r1,
 													shapes[ 0 ].thickness, shapes[ 0 ].color, shapes[ 0 ]._f2e82_, shapes[ 0 ].style, true );
-												c.GraphProps.Layers[ 0 ]._f380e_( shapes[ 0 ] );
+												c.GraphProps.Layers[ 0 ].RemovePrimitive( shapes[ 0 ] );
 												c.GraphProps._f37e5_( new GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_[] { circle }, 0 );
 											}
 											if ( shapes[ 0 ]._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19e_ )
@@ -1298,7 +1298,7 @@ namespace FluidTools
 												GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_ ellipse;
 												ellipse = new GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_();
 												ellipse._f36e2_( new GalriVia.PointD( shapes[ 0 ].x1, shapes[ 0 ].y1 ), shapes[ 0 ].r1, shapes[ 0 ]._f36d3_, shapes[ 0 ]._f36d5_, shapes[ 0 ].thickness, shapes[ 0 ].color, shapes[ 0 ]._f2e82_, shapes[ 0 ].style, true );
-												c.GraphProps.Layers[ 0 ]._f380e_( shapes[ 0 ] );
+												c.GraphProps.Layers[ 0 ].RemovePrimitive( shapes[ 0 ] );
 												c.GraphProps._f37e5_( new GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_[] { ellipse }, 0 );
 											}
 										}

@@ -576,7 +576,7 @@ namespace FluidTools
                                 // The old element is removed from layer 0 and the rebuilt element
                                 // is inserted at index 0, so the shape stays the first element,
                                 // which later code reads.
-                                component.GraphProps.Layers[0]._f380e_(arr2[0]);
+                                component.GraphProps.Layers[0].RemovePrimitive(arr2[0]);
                                 component.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[]
                                 {
                                     s
@@ -594,7 +594,7 @@ namespace FluidTools
                                 {
                                     s._f36e2_(new PointD(arr2[0].x1, arr2[0].y1), num12, num13, arr2[0]._f36d5_, arr2[0].thickness, arr2[0].color, arr2[0]._f2e82_, arr2[0].style, closed);
                                 }
-                                component.GraphProps.Layers[0]._f380e_(arr2[0]);
+                                component.GraphProps.Layers[0].RemovePrimitive(arr2[0]);
                                 component.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[]
                                 {
                                     s
@@ -907,9 +907,9 @@ namespace FluidTools
                         // Before the valve is assembled the attribute "posNoActuated" is set to 0
                         // and the existing connector IDs are collected. _f38fc_ receives those IDs
                         // and returns components that are added to the circuit.
-                        component._f34d1_._f3962_("posNoActuated", 0);
+                        component._f34d1_.SetParameterValue("posNoActuated", 0);
                         HashSet<long> hashSet = component._f3a5e_();
-                        _f922_(component, _f909_, true);
+                        RebuildValveSymbol(component, _f909_, true);
                         component.DKI.sym_name = "CONFDV";
                         if (component._f3a3c_ == null)
                         {
@@ -1647,7 +1647,7 @@ namespace FluidTools
                         {
                             ftcircuit._f2f44_(false);
                             ftcircuit.SetChangedFlag();
-                            ftcomponent9._f35bc_(component, false);
+                            ftcomponent9.CopyCatalogDataFrom(component, false);
                             ftcircuit._f2f46_();
                         }
                     }

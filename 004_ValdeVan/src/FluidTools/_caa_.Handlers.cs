@@ -359,7 +359,7 @@ namespace FluidTools
 		private double _f1526_(string text, ComboBox unit) { return ParseLength(text, unit); }
 
 		/// <summary>Apply's name for writing the valve page into the component.</summary>
-		private void _f922_(FTComponent c, int pins, bool remove_lost_connector_obects) { ApplyWayValve(c, pins, remove_lost_connector_obects); }
+		private void RebuildValveSymbol(FTComponent c, int pins, bool remove_lost_connector_obects) { ApplyWayValve(c, pins, remove_lost_connector_obects); }
 
 		/// <summary>The symbol variant chosen on the variant page is shown: of the VARIANT layers only the chosen one stays visible.</summary>
 		private void _f15c6_(FTComponent c)

@@ -498,11 +498,11 @@ namespace FluidTools
 								this.Close();
 								return;
 							}
-							// _f35bc_ runs only while the label still refers to the source that
+							// CopyCatalogDataFrom runs only while the label still refers to the source that
 							// was found.
 							if (comp._f9de_ == source.ID)
 							{
-								comp._f35bc_(source, false);
+								comp.CopyCatalogDataFrom(source, false);
 							}
 						}
 						return;

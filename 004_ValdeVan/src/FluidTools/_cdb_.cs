@@ -1367,7 +1367,7 @@ namespace FluidTools
         {
             if ((object)tabControlProperties.SelectedTab == tabPageUserAttributes)
             {
-                FTComponent.ComponentAttribute._f3975_(_f1669_, true, false);
+                FTComponent.ComponentAttribute.CopyGridRows(_f1669_, true, false);
             }
             CheckClipBoard();
         }
@@ -1376,7 +1376,7 @@ namespace FluidTools
         {
             if ((object)tabControlProperties.SelectedTab == tabPageUserAttributes)
             {
-                FTComponent.ComponentAttribute._f3975_(_f1669_, true, true);
+                FTComponent.ComponentAttribute.CopyGridRows(_f1669_, true, true);
             }
             CheckClipBoard();
         }
@@ -1385,7 +1385,7 @@ namespace FluidTools
         {
             if ((object)tabControlProperties.SelectedTab == tabPageUserAttributes)
             {
-                FTComponent.ComponentAttribute._f3975_(_f1669_, false, true);
+                FTComponent.ComponentAttribute.CopyGridRows(_f1669_, false, true);
             }
             CheckClipBoard();
         }
@@ -1403,7 +1403,7 @@ namespace FluidTools
                 DataGridViewCellStyle style = new DataGridViewCellStyle();
                 style.BackColor = Color.FromKnownColor(KnownColor.ControlLight);
 
-                FTComponent.ComponentAttribute._f3976_(_f1669_);
+                FTComponent.ComponentAttribute.PasteGridRows(_f1669_);
 
                 try
                 {
@@ -1506,7 +1506,7 @@ namespace FluidTools
         {
             if ((object)tabControlProperties.SelectedTab == tabPageCatalogue)
             {
-                FTComponent.ComponentAttribute._f3975_(_f1667_, true, false);
+                FTComponent.ComponentAttribute.CopyGridRows(_f1667_, true, false);
             }
             CheckClipBoard();
         }
@@ -1515,7 +1515,7 @@ namespace FluidTools
         {
             if ((object)tabControlProperties.SelectedTab == tabPageCatalogue)
             {
-                FTComponent.ComponentAttribute._f3975_(_f1667_, true, true);
+                FTComponent.ComponentAttribute.CopyGridRows(_f1667_, true, true);
             }
             CheckClipBoard();
         }
@@ -1524,7 +1524,7 @@ namespace FluidTools
         {
             if ((object)tabControlProperties.SelectedTab == tabPageCatalogue)
             {
-                FTComponent.ComponentAttribute._f3975_(_f1667_, false, true);
+                FTComponent.ComponentAttribute.CopyGridRows(_f1667_, false, true);
             }
             CheckClipBoard();
         }
@@ -1646,7 +1646,7 @@ namespace FluidTools
                             {
                                 line.DKI._f3a03_.Clear();
                             }
-                            line._f3515_(dkiStruct, baseSignalName, mainFrame._f1aa9_._f22fe_);
+                            line.WriteCatalogAttributes(dkiStruct, baseSignalName, mainFrame._f1aa9_._f22fe_);
                         }
 
                         textBoxPartNumber.Text = line.DKI.part_nr;
@@ -2364,7 +2364,7 @@ namespace FluidTools
                                         // Propagates the new orientation through connected
                                         // components; every circuit changed this way gets its
                                         // closing call.
-                                        complist._f35b9_(connected, visited, changedCircuits, circ, prj);
+                                        complist.SpreadTriConStyle(connected, visited, changedCircuits, circ, prj);
 
                                         foreach (FTCircuit changedCircuit in changedCircuits.Keys)
                                         {
@@ -2384,7 +2384,7 @@ namespace FluidTools
                 {
                     bool changed = false;
                     FTCircuit.ResolveConnectionLineEnds(circ.Components, circ, prj, ref changed, null);
-                    textBoxDesignation.Text = line._f34e8_();
+                    textBoxDesignation.Text = line.GetEndsText();
                 }
                 circ._f2f46_();
                 ButtonApply_Click(sender, e);
@@ -2427,7 +2427,7 @@ namespace FluidTools
                 FTCircuit.ResolveConnectionLineEnds(circ.Components, circ, prj, ref changed, null);
                 manualDesignation = textBoxDesignation.Text;
                 circ._f2f44_(false);
-                textBoxDesignation.Text = line._f34e8_();
+                textBoxDesignation.Text = line.GetEndsText();
                 circ._f2f46_();
                 textBoxDesignation.Enabled = false;
 

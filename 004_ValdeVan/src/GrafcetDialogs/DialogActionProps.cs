@@ -200,13 +200,13 @@ namespace GrafcetDialogs
 				else if (actionType == 6)
 					grafcetUserControl1._f4b94_ = Actions.forcingControl;
 
-				grafcetUserControl1._f4b95_ = c._f34d1_._f3960_("condition");
-				grafcetUserControl1._f4b96_ = c._f34d1_._f3960_("cond-descr");
+				grafcetUserControl1._f4b95_ = c._f34d1_.GetStringParameter("condition");
+				grafcetUserControl1._f4b96_ = c._f34d1_.GetStringParameter("cond-descr");
 
-				grafcetUserControl1._f4b99_ = c._f34d1_._f3960_("allocation");
-				grafcetUserControl1._f4b98_ = c._f34d1_._f3960_("alloc-descr");
+				grafcetUserControl1._f4b99_ = c._f34d1_.GetStringParameter("allocation");
+				grafcetUserControl1._f4b98_ = c._f34d1_.GetStringParameter("alloc-descr");
 
-				grafcetUserControl1._f4b97_ = c._f34d1_._f3960_("var");
+				grafcetUserControl1._f4b97_ = c._f34d1_.GetStringParameter("var");
 
 				grafcetUserControl1._f4b91_ = new GetStringListDelegate(circ._f518_);
 				grafcetUserControl1._f4b90_ = new GetStringTreeDelegate(GetGrafcetConditionsDict);
@@ -218,13 +218,13 @@ namespace GrafcetDialogs
 				grafcetUserControl1._f4b9b_ = c._f34d1_._f395d_("show-cond-descr");
 				grafcetUserControl1._f4b9a_ = c._f34d1_._f395d_("show-alloc-descr");
 
-				grafcetUserControl1.Grafcet = c._f34d1_._f3960_("sub-grafcet");
-				grafcetUserControl1.Steps   = c._f34d1_._f3960_("steps");
+				grafcetUserControl1.Grafcet = c._f34d1_.GetStringParameter("sub-grafcet");
+				grafcetUserControl1.Steps   = c._f34d1_.GetStringParameter("steps");
 
 				grafcetUserControl1._f4b9d_ = GetActionGrafcetStringList().Count > 0;
 
 
-				textBox1.Text = c._f34d1_._f3960_("monitoringCondition");
+				textBox1.Text = c._f34d1_.GetStringParameter("monitoringCondition");
 				double ttime;
 				// If no tolerance time is stored, textBox2 keeps whatever text it already had. The
 				// same culture object is used for parsing on save, so the value round-trips.
@@ -335,42 +335,42 @@ namespace GrafcetDialogs
 				// stays.
 				if (actionType == 0 || actionType == 1 || actionType == 2 || actionType == 5)
 				{
-					comp._f34d1_._f3962_("monitoringCondition", textBox1.Text.Trim());
+					comp._f34d1_.SetParameterValue("monitoringCondition", textBox1.Text.Trim());
 
 					double ttime = 0;
 					if (double.TryParse(textBox2.Text.Trim(),
 						System.Globalization.NumberStyles.Float, GalriVia.SharedResources._f138_, out ttime))
 					{
-						comp._f34d1_._f3962_("toleranceTime", ttime);
+						comp._f34d1_.SetParameterValue("toleranceTime", ttime);
 					}
 
 					groupBox1.Visible = true;
 				}
 				else
 				{
-					comp._f34d1_._f3962_("condition", "");
+					comp._f34d1_.SetParameterValue("condition", "");
 					groupBox1.Visible = false;
 				}
 
 
 				// These Trim calls throw on a null value. The catch then skips the remaining keys,
 				// including actionType.
-				comp._f34d1_._f3962_("condition",  grafcetUserControl1._f4b95_.Trim());
-				comp._f34d1_._f3962_("allocation", grafcetUserControl1._f4b99_.Trim());
+				comp._f34d1_.SetParameterValue("condition",  grafcetUserControl1._f4b95_.Trim());
+				comp._f34d1_.SetParameterValue("allocation", grafcetUserControl1._f4b99_.Trim());
 
-				comp._f34d1_._f3962_("cond-descr", grafcetUserControl1._f4b96_.Trim());
-				comp._f34d1_._f3962_("alloc-descr", grafcetUserControl1._f4b98_.Trim());
+				comp._f34d1_.SetParameterValue("cond-descr", grafcetUserControl1._f4b96_.Trim());
+				comp._f34d1_.SetParameterValue("alloc-descr", grafcetUserControl1._f4b98_.Trim());
 
-				comp._f34d1_._f3962_("var", grafcetUserControl1._f4b97_.Trim());
+				comp._f34d1_.SetParameterValue("var", grafcetUserControl1._f4b97_.Trim());
 
 
-				comp._f34d1_._f3962_("sub-grafcet", grafcetUserControl1.Grafcet.Trim());
-				comp._f34d1_._f3962_("steps", grafcetUserControl1.Steps.Trim());
+				comp._f34d1_.SetParameterValue("sub-grafcet", grafcetUserControl1.Grafcet.Trim());
+				comp._f34d1_.SetParameterValue("steps", grafcetUserControl1.Steps.Trim());
 
-				comp._f34d1_._f3962_("show-cond-descr", grafcetUserControl1._f4b9b_);
-				comp._f34d1_._f3962_("show-alloc-descr", grafcetUserControl1._f4b9a_);
+				comp._f34d1_.SetParameterValue("show-cond-descr", grafcetUserControl1._f4b9b_);
+				comp._f34d1_.SetParameterValue("show-alloc-descr", grafcetUserControl1._f4b9a_);
 
-				comp._f34d1_._f3962_("actionType", actionType);
+				comp._f34d1_.SetParameterValue("actionType", actionType);
 			}
 			catch
 			{}

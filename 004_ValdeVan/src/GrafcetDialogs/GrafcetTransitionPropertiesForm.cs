@@ -141,10 +141,10 @@ namespace GrafcetDialogs
 				PopulateLayerList();
 
 				transitionControl.ShowDescription = comp._f34d1_._f395d_("show-cond-descr");
-				transitionControl._f4c11_ = comp._f34d1_._f3960_("name");
-				transitionControl.Description = comp._f34d1_._f3960_("cond-descr");
-				transitionControl._e9e_ = comp._f34d1_._f3960_("condition");
-				transitionControl._f4c12_ = comp._f34d1_._f3960_("target-info");
+				transitionControl._f4c11_ = comp._f34d1_.GetStringParameter("name");
+				transitionControl.Description = comp._f34d1_.GetStringParameter("cond-descr");
+				transitionControl._e9e_ = comp._f34d1_.GetStringParameter("condition");
+				transitionControl._f4c12_ = comp._f34d1_.GetStringParameter("target-info");
 				transitionControl._f4b90_ = GetVariableTree;
 				transitionControl._f4c10_ = GetConditionVariables;
 				transitionControl._f4b93_ = LockDialog;
@@ -193,10 +193,10 @@ namespace GrafcetDialogs
 			{
 				// Every text is trimmed before it is stored. An exception stops the remaining
 				// fields from being written, so the order of these calls matters.
-				comp._f34d1_._f3962_("name",  transitionControl._f4c11_.Trim());
-				comp._f34d1_._f3962_("cond-descr", transitionControl.Description.Trim());
+				comp._f34d1_.SetParameterValue("name",  transitionControl._f4c11_.Trim());
+				comp._f34d1_.SetParameterValue("cond-descr", transitionControl.Description.Trim());
 				string target_info =  transitionControl._f4c12_.Trim();
-				comp._f34d1_._f3962_("target-info", target_info);
+				comp._f34d1_.SetParameterValue("target-info", target_info);
 				var conn = comp._f3a6c_("GrafcetTransitionOut");
 				if (conn != null)
 				{
@@ -206,8 +206,8 @@ namespace GrafcetDialogs
 					if (conn.connection != null)
 						conn._f3ac4_();
 				}
-				comp._f34d1_._f3962_("condition",  transitionControl._e9e_.Trim());
-				comp._f34d1_._f3962_("show-cond-descr", transitionControl.ShowDescription);
+				comp._f34d1_.SetParameterValue("condition",  transitionControl._e9e_.Trim());
+				comp._f34d1_.SetParameterValue("show-cond-descr", transitionControl.ShowDescription);
 			}
 			catch { }
 		}
@@ -299,7 +299,7 @@ namespace GrafcetDialogs
 				var out_conn = comp._f3a6c_("GC_T_out");
 				if (out_conn != null)
 				{	// Fix Fluidsim 5.5 link target icon
-					out_conn.GraphProps.visible = String.IsNullOrEmpty(comp._f34d1_._f3960_("target-info"));
+					out_conn.GraphProps.visible = String.IsNullOrEmpty(comp._f34d1_.GetStringParameter("target-info"));
 					// A hidden connector is detached. If it has a partner but no line, the partner
 					// that holds the line is cleared instead, on both ends.
 					if (!out_conn.GraphProps.visible && out_conn.connection != null)

@@ -360,7 +360,7 @@ private LabelItem FindLabelItem(string label)
 					for(int i = 1; i <= labelComp._f3928_(); i++)
 					{
 						string	label
-									=	labelComp._f34d1_._f3960_("label" + i.ToString());
+									=	labelComp._f34d1_.GetStringParameter("label" + i.ToString());
 						if(!string.IsNullOrEmpty( label))
 							items.Add(new LabelItem(label,
 									 labelComp.designation, 0,
@@ -520,7 +520,7 @@ private LabelItem FindLabelItem(string label)
   							else
   								visible = true;
   						}
-						FTComponent._f38fa_(
+						FTComponent.CreateConnectorDesignation(
 												circ,
 												connector,
 												comboBoxLabel.Text,
@@ -705,8 +705,8 @@ private LabelItem FindLabelItem(string label)
 					if( (label_comps != null) && (label_comps.Length != 0) )
 					{
 						foreach(FTComponent comp in label_comps)
-								if( !String.IsNullOrEmpty(comp._f34d1_._f3960_("label1")) ||
-									!String.IsNullOrEmpty(comp._f34d1_._f3960_("label2"))
+								if( !String.IsNullOrEmpty(comp._f34d1_.GetStringParameter("label1")) ||
+									!String.IsNullOrEmpty(comp._f34d1_.GetStringParameter("label2"))
 								  )
 									ids.Add(comp.ID);
 					}

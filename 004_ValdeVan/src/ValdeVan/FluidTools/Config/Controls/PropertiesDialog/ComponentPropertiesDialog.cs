@@ -849,7 +849,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
                 // Attributes are not copied for _e170_ components.
                 if ( c._f358f_ != GalriVia.FTObject.ObjectType._e170_ ) {
                     // catalog page affects user attributes, so set it first
-                    c._f35bc_( this.editedComponent, false );
+                    c.CopyCatalogDataFrom( this.editedComponent, false );
                     this.CatalogAttributes?.ApplyValuesTo( c, circ, prj );
                     this.UserAttributes?.ApplyValuesTo( c, circ, prj );
                 }
@@ -1490,7 +1490,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
                 }
                 // The actuated position is reset to 0 before the page applies its values, so the
                 // page sees a known starting state.
-                c._f34d1_._f3962_( "posNoActuated", 0 );
+                c._f34d1_.SetParameterValue( "posNoActuated", 0 );
                 // The switch IDs are taken before the page changes the valve, then passed to
                 // _f38fc_ afterwards. Any components it returns are appended to the circuit.
                 HashSet<long> switch_ids = c._f3a5e_();

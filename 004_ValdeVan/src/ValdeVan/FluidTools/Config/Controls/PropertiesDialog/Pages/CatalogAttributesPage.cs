@@ -271,14 +271,14 @@ public class CatalogAttributesPage : BaseClassForAttributePages
     private void toolStripButtonDKICopy_Click(object sender, EventArgs e)
     {
         // Copy copies without removing (true, false); Cut below copies and removes (true, true).
-        FTComponent.ComponentAttribute._f3975_(_preDefinedAttributeGridControl.AttributeGrid, true, false);
+        FTComponent.ComponentAttribute.CopyGridRows(_preDefinedAttributeGridControl.AttributeGrid, true, false);
         // Refreshes the toolbar button states after the selection or clipboard has changed.
         CheckClipBoard();
     }
 
     private void toolStripButtonDKICut_Click(object sender, EventArgs e)
     {
-        FTComponent.ComponentAttribute._f3975_(_preDefinedAttributeGridControl.AttributeGrid, true, true);
+        FTComponent.ComponentAttribute.CopyGridRows(_preDefinedAttributeGridControl.AttributeGrid, true, true);
         CheckClipBoard();
     }
 
@@ -286,7 +286,7 @@ public class CatalogAttributesPage : BaseClassForAttributePages
     {
         // Delete uses the same routine as Cut but without copying to the clipboard (false, true),
         // so the selected rows are removed and the clipboard stays as it was.
-        FTComponent.ComponentAttribute._f3975_(_preDefinedAttributeGridControl.AttributeGrid, false, true);
+        FTComponent.ComponentAttribute.CopyGridRows(_preDefinedAttributeGridControl.AttributeGrid, false, true);
         CheckClipBoard();
     }
 

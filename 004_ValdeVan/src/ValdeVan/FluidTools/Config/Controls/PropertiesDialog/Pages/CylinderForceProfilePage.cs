@@ -272,7 +272,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                     return;
 
                 // The stored flag is the inverse of the profile radio button.
-                c._f34d1_._f3962_( "use_F_const", _forceProfileCtrl._f4ec_.Checked == false );
+                c._f34d1_.SetParameterValue( "use_F_const", _forceProfileCtrl._f4ec_.Checked == false );
 
                 SetForceProfile( c, "F_var_ex", _forceProfileCtrl._f4f0_ );
                 // With the "retract equals extend" box checked, the extend curve is written as the
@@ -596,7 +596,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             {
                 string unit = c._f34d1_._f1641_( "F_extern_const" ).unit.GetUnitString();
 
-                string sValues = c._f34d1_._f3960_( profileName );
+                string sValues = c._f34d1_.GetStringParameter( profileName );
                 if( !string.IsNullOrEmpty( sValues ) )
                 {
                     string[] pairs = sValues.Trim("{}".ToCharArray()).Split( new char [] {','} );
@@ -693,7 +693,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 
             // Strips the trailing comma left by the loop before closing the brace.
             sValues = sValues.TrimEnd(",".ToCharArray()) + "}";
-            c._f34d1_._f3962_( profileName, sValues );
+            c._f34d1_.SetParameterValue( profileName, sValues );
         }
 
         public static System.Globalization.NumberFormatInfo _f138_ = System.Globalization.CultureInfo.InvariantCulture.NumberFormat;

@@ -1110,7 +1110,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 
                 if (sym != null)
                 {
-                    c._f35bc_(sym, false);
+                    c.CopyCatalogDataFrom(sym, false);
                     _checkBoxDisplayInPartsLists.Checked = sym._f127b_;
                     if (!IsDialogLocked() && RelatedObjectID != c._f9de_)
                     {

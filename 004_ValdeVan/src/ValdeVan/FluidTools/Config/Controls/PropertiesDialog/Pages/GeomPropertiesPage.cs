@@ -1286,7 +1286,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                         TransformHatching.Value =
                             !c.GraphProps.Layers[0].Hatching._f1247_ ||
                             !c.GraphProps.Layers[0].Hatching._f1248_;
-                        HatchingSettings.Value = c.GraphProps.Layers[0].Hatching._f36cb_(_basicUnitScale);
+                        HatchingSettings.Value = c.GraphProps.Layers[0].Hatching.CreateHatchingParameters(_basicUnitScale);
                     }
                     else
                     {

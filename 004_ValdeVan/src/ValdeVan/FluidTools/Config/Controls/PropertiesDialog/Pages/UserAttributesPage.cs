@@ -230,19 +230,19 @@ toolStripDropDownButtonTextBuffer, toolStripSeparatorTextBuffer, toolStripButton
 
         private void toolStripButtonUserCopy_Click(System.Object sender, System.EventArgs e)
         {
-            GalriVia.FTComponent.ComponentAttribute._f3975_(gridViews.dataGridViewUserData, true, false);
+            GalriVia.FTComponent.ComponentAttribute.CopyGridRows(gridViews.dataGridViewUserData, true, false);
             CheckClipBoard();
         }
 
         private void toolStripButtonUserCut_Click(System.Object sender, System.EventArgs e)
         {
-            GalriVia.FTComponent.ComponentAttribute._f3975_(gridViews.dataGridViewUserData, true, true);
+            GalriVia.FTComponent.ComponentAttribute.CopyGridRows(gridViews.dataGridViewUserData, true, true);
             CheckClipBoard();
         }
 
         private void toolStripButtonUserDelete_Click(System.Object sender, System.EventArgs e)
         {
-            GalriVia.FTComponent.ComponentAttribute._f3975_(gridViews.dataGridViewUserData, false, true);
+            GalriVia.FTComponent.ComponentAttribute.CopyGridRows(gridViews.dataGridViewUserData, false, true);
             CheckClipBoard();
         }
 
@@ -253,7 +253,7 @@ toolStripDropDownButtonTextBuffer, toolStripSeparatorTextBuffer, toolStripButton
                 string translationIdent = _circuit?._f2efb_(_project);
                 DataGridViewCellStyle cellstyle = new DataGridViewCellStyle();
                 cellstyle.BackColor = Color.FromKnownColor(KnownColor.ControlLight);
-                FTComponent.ComponentAttribute._f3976_(gridViews.dataGridViewUserData);
+                FTComponent.ComponentAttribute.PasteGridRows(gridViews.dataGridViewUserData);
                 try
                 {
                     foreach (DataGridViewRow row in gridViews.dataGridViewUserData.Rows)

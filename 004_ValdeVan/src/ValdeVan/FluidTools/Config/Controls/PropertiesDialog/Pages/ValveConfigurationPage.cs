@@ -203,7 +203,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             // Writes the control's setup to the component and circuit; the project and
             // knowledge-base arguments are not used here.
             if (_prive_valveCtrl != null)
-                _prive_valveCtrl._f922_(c, circ);
+                _prive_valveCtrl.RebuildValveSymbol(c, circ);
         }
     }
 }

@@ -196,7 +196,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 				// ends the write silently, possibly after some values are already set.
 				if (c._f34d1_ == null) { return; }
 
-				c._f34d1_._f3962_("repeat", m_VoltageProfileControl.checkBoxRepeat.Checked);
+				c._f34d1_.SetParameterValue("repeat", m_VoltageProfileControl.checkBoxRepeat.Checked);
 				this.SetVoltageProfile(c, "profile_x", "profile_y", m_VoltageProfileControl.m_canvas);
 				FTParameter param = c._f34d1_._f1641_("tp");
 				string unit  = m_VoltageProfileControl.unitValueEditCtrlS.Parameter.unit.GetUnitString();
@@ -226,8 +226,8 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 			{
 				string unitString = c._f34d1_._f1641_("tp").unit.GetUnitString();
 				string unitString2 = c._f34d1_._f1641_("up").unit.GetUnitString();
-				string valueAsString = c._f34d1_._f3960_(param_name_x);
-				string valueAsString2 = c._f34d1_._f3960_(param_name_y);
+				string valueAsString = c._f34d1_.GetStringParameter(param_name_x);
+				string valueAsString2 = c._f34d1_.GetStringParameter(param_name_y);
 				if (!string.IsNullOrEmpty(valueAsString) && !string.IsNullOrEmpty(valueAsString2))
 				{
 					// Values are stored as "{a,b,c}": braces are trimmed, then split on commas.
@@ -350,9 +350,9 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 			}
 			// Drops the trailing comma left by the loop before the closing brace.
 			vx = vx.TrimEnd(',') + "}";
-			c._f34d1_._f3962_(param_name_x, vx);
+			c._f34d1_.SetParameterValue(param_name_x, vx);
 			vy = vy.TrimEnd(',') + "}";
-			c._f34d1_._f3962_(param_name_y, vy);
+			c._f34d1_.SetParameterValue(param_name_y, vy);
 		}
 
 		/// <summary>
