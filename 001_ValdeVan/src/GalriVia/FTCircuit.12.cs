@@ -646,7 +646,7 @@ namespace GalriVia
             return null;
         }
         //----------------------------------------
-        public FTComponent _f2fdb_(long _fd4a_)
+        public FTComponent FindStripByTerminal(long _fd4a_)
         {
             try
             {
@@ -677,7 +677,7 @@ namespace GalriVia
 
         //----------------------------------------
         // also matches the formatted designation
-        public FTComponent _f2026_(string designation, FTProject prj)
+        public FTComponent FindTerminalStrip(string designation, FTProject prj)
         {
             DesignationFormat format = _f2ef8_(prj);
             foreach (var comp in this.Components)
@@ -714,7 +714,7 @@ namespace GalriVia
             return null;
         }
         //----------------------------------------
-        public FTComponent[] _f2028_(string designation)
+        public FTComponent[] FindHarnesses(string designation)
         {
             try
             {
@@ -737,7 +737,7 @@ namespace GalriVia
             return null;
         }
         //----------------------------------------
-        public FTComponent _f2fdc_(long _fd4a_)
+        public FTComponent FindHarnessByCable(long _fd4a_)
         {
             try
             {
@@ -766,7 +766,7 @@ namespace GalriVia
             return null;
         }
         //----------------------------------------
-        public FTComponent _f2fdd_(long line_ref_id)
+        public FTComponent FindCableByWire(long line_ref_id)
         {
             try
             {
@@ -795,7 +795,7 @@ namespace GalriVia
             return null;
         }
         //----------------------------------------
-        public FTComponent[] _f2fde_(long _f19be_)
+        public FTComponent[] FindCablesByWire(long _f19be_)
         {
             try
             {
@@ -829,7 +829,7 @@ namespace GalriVia
         }
         //----------------------------------------
         // also matches the formatted designation
-        public FTComponent _f2027_(string designation, FTProject prj)
+        public FTComponent FindHarness(string designation, FTProject prj)
         {
             DesignationFormat format = _f2ef8_(prj);
             foreach (var comp in this.Components)

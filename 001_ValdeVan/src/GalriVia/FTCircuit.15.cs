@@ -1116,10 +1116,10 @@ namespace GalriVia
                     if (comp._f358f_ == FTObject.ObjectType._e165_ && comp._e165_ != null)
                     {
                         FTCircuit overcirc = circ;
-                        FTComponent strip = circ._f2026_(comp._e165_._f1080_, prj);
+                        FTComponent strip = circ.FindTerminalStrip(comp._e165_._f1080_, prj);
                         if (strip == null && prj != null && prj._f4377_ != null && prj._f2e71_(circ))
                         {
-                            strip = prj._f2026_(comp._e165_._f1080_, out overcirc);
+                            strip = prj.FindTerminalStrip(comp._e165_._f1080_, out overcirc);
                         }
                         if (strip !=null && overcirc != null)
                         {

@@ -404,9 +404,9 @@ namespace GalriVia
                     // The old strip is searched first in this circuit, then project-wide. The
                     // project search updates circ, so later code edits the circuit that owns the
                     // strip.
-                    FTComponent last_term = _f2fdb_(term.ID);
+                    FTComponent last_term = FindStripByTerminal(term.ID);
                     if (last_term == null && prj != null && prj._f4377_ != null && prj._f2e71_(this))
-                        last_term = prj._f2fdb_(term.ID, out circ);
+                        last_term = prj.FindStripByTerminal(term.ID, out circ);
                     if (last_term != null && circ != null)
                     {
                         lock (circ)
@@ -442,9 +442,9 @@ namespace GalriVia
                     }
 
                     circ = this;
-                    FTComponent _nterm = _f2026_(strip_name, prj);
+                    FTComponent _nterm = FindTerminalStrip(strip_name, prj);
                     if (_nterm == null && prj != null && prj._f4377_ != null && prj._f2e71_(this))
-                        _nterm = prj._f2026_(strip_name, out circ);
+                        _nterm = prj.FindTerminalStrip(strip_name, out circ);
                     if (_nterm != null && circ != null)
                     {
                         int idx = _nterm.TerminalStrip._f39f1_(term._e165_);

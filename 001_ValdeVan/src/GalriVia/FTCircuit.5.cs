@@ -56,7 +56,7 @@ namespace GalriVia
 				return false;
             }
         }
-		public int _f2f36_(FTKB kb)
+		public int GetRequiredKBVersion(FTKB kb)
 		{
 			// The result is never below 2, even with no components or an inactive kb.
 			int level = 2;
@@ -221,7 +221,7 @@ namespace GalriVia
 				return(false);
 			}
 		}
-		public bool _fe62_() {
+		public bool HasAnimatedHighlight() {
 			try {
 				if(Components != null) {
 					if(_f2f43_ == true) {
@@ -263,7 +263,7 @@ namespace GalriVia
         }
 		public bool _f2f43_ {
 			get {
-				// This is true while not fixed, or when fixed with animation enabled. _fe62_
+				// This is true while not fixed, or when fixed with animation enabled. HasAnimatedHighlight
 				// checks highlights only in that case.
 				return (_f2ee3_ == false) || (_f2f42_ == true);
 			}
@@ -454,7 +454,7 @@ namespace GalriVia
 				}
 			}
 		}
-		public bool _f2f4d_(int layer)
+		public bool RemoveComponentsOnLayer(int layer)
 		{
 			if(layer == 0) {
 				_f2eda_._f348a_ = null;
@@ -638,7 +638,7 @@ namespace GalriVia
 			FTComponent.ComponentGraphics.LayerInfo.ExtentOptions options = new FTComponent.ComponentGraphics.LayerInfo.ExtentOptions(true, true, true, true, true, true, true);
 			return GetRealExtent(comps, filter_id, options);
 		}
-		public RectangleD _f2f5a_()
+		public RectangleD GetExtentWithoutFrame()
 		{
 			FTCircuit.ComponentList <FTComponent> comps = new FTCircuit.ComponentList <FTComponent>();
 			foreach(FTComponent comp in Components) {
@@ -649,7 +649,7 @@ namespace GalriVia
 			FTComponent.ComponentGraphics.LayerInfo.ExtentOptions options = new FTComponent.ComponentGraphics.LayerInfo.ExtentOptions(true, true, true, true, true, true, true);
 			return GetRealExtent(comps, -1, options);
 		}
-		public List <FTComponent> _f2f5c_(int layer)
+		public List <FTComponent> GetComponentsOnLayer(int layer)
 		{
 			List <FTComponent> comps = new List <FTComponent>(Components.Count);
 			foreach(FTComponent comp in Components) {
@@ -689,7 +689,7 @@ namespace GalriVia
 				// orientation are applied and the extent of layer 0 is not measured.
 				if(_f2eda_._f348a_ != null) {
 					if(_f2eda_._f348c_ == false) {
-						if(_f2f68_(_f2eda_._f348a_, out size, out unit, out landscape)) {
+						if(ParsePageFormat(_f2eda_._f348a_, out size, out unit, out landscape)) {
 							_f26b1_.unit = unit;
 							_f26b1_._f1da9_ = size.Width;
 							_f26b1_._f34b3_ = size.Height;
@@ -698,7 +698,7 @@ namespace GalriVia
 						}
 					}
 				}
-				List <FTComponent> drawing_frame_comps = _f2f5c_(0);
+				List <FTComponent> drawing_frame_comps = GetComponentsOnLayer(0);
 				if(drawing_frame_comps != null) {
 					if(drawing_frame_comps.Count > 0) {
 						FTComponent.ComponentGraphics.LayerInfo.ExtentOptions options = new FTComponent.ComponentGraphics.LayerInfo.ExtentOptions(true, true, true, true, true, true, true);
@@ -730,7 +730,7 @@ namespace GalriVia
 			// The old frame layer is removed before the new one is inserted. Removing layer 0 also
 			// clears the stored frame data, so the new frame data is assigned only after this
 			// call.
-			bool had_Layer0 = _f2f4d_(0);
+			bool had_Layer0 = RemoveComponentsOnLayer(0);
 			_f2eda_._f348a_ = frame_data;
 			try {
 				// Only a drawing that had no frame layer before gets its page-division line
@@ -901,7 +901,7 @@ namespace GalriVia
 			}
 			return ret;
 		}
-		public static bool _f2f68_(string xml_fragment, out SizeD size, out FTUnitLength unit, out bool landscape)
+		public static bool ParsePageFormat(string xml_fragment, out SizeD size, out FTUnitLength unit, out bool landscape)
 		{
 			size = new SizeD(0, 0);
 			unit = FTUnitLength.Unit_mm;

@@ -2145,7 +2145,7 @@ namespace GalriVia
                 // This line's label is removed once the circuit holds an object under this line's
                 // ID. RelocateDisplayObjects then moves labels that sat near the split segment
                 // onto the remaining route.
-                try { if (_f34ef_ != null && _fdac_._f2fde_(ID) != null) { _fdac_.Components.Remove(_f34ef_); _f34ef_ = null; } }
+                try { if (_f34ef_ != null && _fdac_.FindCablesByWire(ID) != null) { _fdac_.Components.Remove(_f34ef_); _f34ef_ = null; } }
                 catch { }
                 // The new line copies a real designation. Placeholder designations starting with
                 // "?" are not copied, so it keeps its own.
@@ -2378,7 +2378,7 @@ namespace GalriVia
                 next_con.connection = d2;
                 d2.connection = next_con;
                 d2.line._f356e_();
-                try { if (_f34ef_ != null && _fdac_._f2fde_(ID) != null) { _fdac_.Components.Remove(_f34ef_); _f34ef_ = null; } }
+                try { if (_f34ef_ != null && _fdac_.FindCablesByWire(ID) != null) { _fdac_.Components.Remove(_f34ef_); _f34ef_ = null; } }
                 catch { }
                 if (!String.IsNullOrEmpty(designation) && !designation.StartsWith("?")) d2.line.designation = designation;
                 return triconnector;
@@ -2448,7 +2448,7 @@ namespace GalriVia
                 next_con.connection = con2;
                 con2.connection = next_con;
                 con2.line._f356e_();
-                try { if (_f34ef_ != null && _fdac_._f2fde_(ID) != null) { _fdac_.Components.Remove(_f34ef_); _f34ef_ = null; } }
+                try { if (_f34ef_ != null && _fdac_.FindCablesByWire(ID) != null) { _fdac_.Components.Remove(_f34ef_); _f34ef_ = null; } }
                 catch { }
                 con2.line._f3585_();
                 RelocateDisplayObjects(_f1083_, _ff7b_);

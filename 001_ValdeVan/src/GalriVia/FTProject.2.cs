@@ -114,9 +114,9 @@ namespace GalriVia
         /// <summary>A page with copies of the global components the given components refer to (for the clipboard), or null.</summary>
         public FTCircuit CopyComponentsAcrossCircuits(FTCircuit ref_circ, FTCircuit.ComponentList<FTComponent> components) { return _f43c0_(ref_circ, components); }
         /// <summary>The cable bundle with the designation and its page.</summary>
-        public FTComponent FindCableBundle(string designation, out FTCircuit circ) { return _f2027_(designation, out circ); }
+        public FTComponent FindCableBundle(string designation, out FTCircuit circ) { return FindHarness(designation, out circ); }
         /// <summary>The global terminal strip with the designation and its page (the callers pass a terminal's parent strip).</summary>
-        public FTComponent FindGlobalComponent(string designation, out FTCircuit circ) { return _f2026_(designation, out circ); }
+        public FTComponent FindGlobalComponent(string designation, out FTCircuit circ) { return FindTerminalStrip(designation, out circ); }
         /// <summary>The component attribute with the ID, its object and its page.</summary>
         public FTComponent.ComponentAttribute FindComponentAttribute(long id, out FTObject obj, out FTCircuit circ) { return _f15a0_(id, out obj, out circ); }
     }

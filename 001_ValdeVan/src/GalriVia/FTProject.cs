@@ -1171,14 +1171,14 @@ namespace GalriVia
         /// <summary>
         /// Highest value of all circuits, at least 2
         /// </summary>
-        public int _f2f36_(FTKB kb) {
+        public int GetRequiredKBVersion(FTKB kb) {
             // The result starts at 2, so the value returned is never below 2, even for an empty
             // project.
             int result = 2;
             try {
                 if (_f4377_ != null) {
                     foreach (FTCircuit circ in _f4377_) {
-                        int value = circ._f2f36_(kb);
+                        int value = circ.GetRequiredKBVersion(kb);
                         if (value > result)
                             result = value;
                     }
@@ -2371,10 +2371,10 @@ namespace GalriVia
         /// <param name="_fd4a_"></param>
         /// <param name="ref_circ"></param>
         /// <returns></returns>
-        public FTComponent _f2fdb_(long _fd4a_, out FTCircuit ref_circ) {
+        public FTComponent FindStripByTerminal(long _fd4a_, out FTCircuit ref_circ) {
             if (_f4377_ != null) {
                 foreach (FTCircuit circ in _f4377_) {
-                    FTComponent comp = circ._f2fdb_(_fd4a_);
+                    FTComponent comp = circ.FindStripByTerminal(_fd4a_);
                     if (comp != null) {
                         ref_circ = circ;
                         return comp;
@@ -2385,10 +2385,10 @@ namespace GalriVia
             return null;
         }
 
-        public FTComponent _f2026_(string designation, out FTCircuit ref_circ) {
+        public FTComponent FindTerminalStrip(string designation, out FTCircuit ref_circ) {
             if (_f4377_ != null) {
                 foreach (FTCircuit circ in _f4377_) {
-                    FTComponent comp = circ._f2026_(designation, this);
+                    FTComponent comp = circ.FindTerminalStrip(designation, this);
                     if (comp != null) {
                         ref_circ = circ;
                         return comp;
@@ -2445,10 +2445,10 @@ namespace GalriVia
             return designations;
         }
 
-        public FTComponent _f2fdc_(long _fd4a_, out FTCircuit ref_circ) {
+        public FTComponent FindHarnessByCable(long _fd4a_, out FTCircuit ref_circ) {
             if (_f4377_ != null) {
                 foreach (FTCircuit circ in _f4377_) {
-                    FTComponent comp = circ._f2fdc_(_fd4a_);
+                    FTComponent comp = circ.FindHarnessByCable(_fd4a_);
                     if (comp != null) {
                         ref_circ = circ;
                         return comp;
@@ -2465,14 +2465,14 @@ namespace GalriVia
         /// <param name="designation"></param>
         /// <param name="ref_circ"></param>
         /// <returns></returns>
-        public FTComponent _f2027_(string designation, out FTCircuit ref_circ) {
+        public FTComponent FindHarness(string designation, out FTCircuit ref_circ) {
             ref_circ = null;
             try {
                 if (designation == null)
                     return null;
                 if (_f4377_ != null) {
                     foreach (FTCircuit circ in _f4377_) {
-                        FTComponent comp = circ._f2027_(designation, this);
+                        FTComponent comp = circ.FindHarness(designation, this);
                         if (comp != null) {
                             ref_circ = circ;
                             return comp;
@@ -2485,14 +2485,14 @@ namespace GalriVia
         }
 
 
-        public FTComponent[] _f2028_(string designation, out FTCircuit ref_circ) {
+        public FTComponent[] FindHarnesses(string designation, out FTCircuit ref_circ) {
             ref_circ = null;
             try {
                 System.Collections.Generic.List<FTComponent> found_comps = new System.Collections.Generic.List<FTComponent>();
 
                 if (_f4377_ != null) {
                     foreach (FTCircuit circ in _f4377_) {
-                        FTComponent[] comps = circ._f2028_(designation);
+                        FTComponent[] comps = circ.FindHarnesses(designation);
                         if (comps != null && comps.Length > 0) {
                             // ref_circ is the first page that has a match, even though components
                             // from all pages are returned.
@@ -2982,7 +2982,7 @@ namespace GalriVia
             if (node.Circuits != null) {
                 foreach (FTCircuit circ in node.Circuits) {
                     if (circ._f2eda_._f348b_) {
-                        circ._f2f4d_(0);
+                        circ.RemoveComponentsOnLayer(0);
                     }
                 }
             }
@@ -3229,7 +3229,7 @@ namespace GalriVia
                                 else if (comp._f358f_ == FTObject.ObjectType.Cable) {
                                     if (comp.Cable != null && !string.IsNullOrEmpty(comp.Cable._f39fb_)) {
                                         FTCircuit comp_circ;
-                                        FTComponent glob_comp = _f2027_(comp.Cable._f39fb_, out comp_circ);
+                                        FTComponent glob_comp = FindHarness(comp.Cable._f39fb_, out comp_circ);
                                         if (glob_comp != null && comp_circ == glob_circ) {
                                             found_comps.Add(glob_comp);
                                         }
@@ -3237,7 +3237,7 @@ namespace GalriVia
                                 }
                                 else if (comp._f358f_ == FTObject.ObjectType._e165_ && comp._e165_ != null && !string.IsNullOrEmpty(comp._e165_._f1080_)) {
                                     FTCircuit comp_circ;
-                                    FTComponent glob_comp = _f2026_(comp._e165_._f1080_, out comp_circ);
+                                    FTComponent glob_comp = FindTerminalStrip(comp._e165_._f1080_, out comp_circ);
                                     if (glob_comp != null && comp_circ == glob_circ) {
                                         found_comps.Add(glob_comp);
                                     }

@@ -2660,7 +2660,7 @@ namespace GalriVia
 
 			try
 			{
-				if (_f33a5_ == "FluidSIM" && FTCompare._f4063_(_f1d41_, "5.1.0.3") < 0 && circuit1._f2f36_(_f132f_) > 6)
+				if (_f33a5_ == "FluidSIM" && FTCompare._f4063_(_f1d41_, "5.1.0.3") < 0 && circuit1.GetRequiredKBVersion(_f132f_) > 6)
 					return null;
 			}
 			catch

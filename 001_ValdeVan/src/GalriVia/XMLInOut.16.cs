@@ -191,9 +191,9 @@ namespace GalriVia
                         {
                             xmlns = 3;
                         }
-                        // The value from _f2f36_ can only raise the number. It never lowers the
+                        // The value from GetRequiredKBVersion can only raise the number. It never lowers the
                         // one chosen by the flags.
-                        int pfvs_version = circuit._f2f36_(_f132f_);
+                        int pfvs_version = circuit.GetRequiredKBVersion(_f132f_);
                         if (pfvs_version > xmlns)
                         {
                             xmlns = pfvs_version;

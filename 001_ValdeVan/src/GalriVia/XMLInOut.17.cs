@@ -729,7 +729,7 @@ namespace GalriVia
           }
           // The project may report a higher required version of its own, and the larger of the two
           // values is used.
-          int requiredVersion = prj._f2f36_(_f132f_);
+          int requiredVersion = prj.GetRequiredKBVersion(_f132f_);
           if (requiredVersion > minVersion)
           {
             minVersion = requiredVersion;

@@ -408,13 +408,13 @@ namespace FluidTools
                 return go;
             }
 
-            go = Project._f2027_(go_full_path, out circ);
+            go = Project.FindHarness(go_full_path, out circ);
             if (go != null)
             {
                 return go;
             }
 
-            go = Project._f2026_(go_full_path, out circ);
+            go = Project.FindTerminalStrip(go_full_path, out circ);
             if (go != null)
             {
                 return go;

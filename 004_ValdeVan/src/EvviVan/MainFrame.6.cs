@@ -361,9 +361,9 @@ namespace FluidTools
                             else
                             {
                                 // With neither a new source nor a stored frame reference, the
-                                // frame is reset through _f2f4d_(0).
+                                // frame is reset through RemoveComponentsOnLayer(0).
                                 if ((new_dsn_table_path == null || new_dsn_table_path.Length < 1) && String.IsNullOrEmpty(circ._f2eda_._f348a_))
-                                    circ._f2f4d_(0);
+                                    circ.RemoveComponentsOnLayer(0);
                                 else
                                 {
                                     if (circ._f26b1_._f34b5_)

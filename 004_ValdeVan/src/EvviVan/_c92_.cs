@@ -343,7 +343,7 @@ namespace FluidTools
                                     FTLine line = conn2.line != null ? conn2.line : conn2.connection.line;
                                     // If the connector has no line of its own, the line of its
                                     // connection is used instead.
-                                    FTComponent[] comps = new_circ._f2fde_(line.ID);
+                                    FTComponent[] comps = new_circ.FindCablesByWire(line.ID);
                                     if (comps != null && comps.Length > 0)
                                     {
                                         val = comps[0].Cable._f39fb_;
@@ -667,7 +667,7 @@ namespace FluidTools
                     // line ID.
                     this.PopulateWires(comp.Cable, circ, prj, selectedIds, true);
                     FTCircuit cb = circ;
-                    FTComponent comp2 = mainFrame._f2027_(comp.Cable._f39fb_, ref cb);
+                    FTComponent comp2 = mainFrame.FindHarness(comp.Cable._f39fb_, ref cb);
                     if (comp2 != null && comp2._e16b_ != null)
                     {
                         foreach (FTComponent.HarnessInfo.HarnessCable cable_list in comp2._e16b_.cables)
@@ -1177,7 +1177,7 @@ namespace FluidTools
             try
             {
                 FTCircuit cb2 = circ;
-                FTComponent cable_comp = mainFrame._f2027_(comboBoxCable.Text, ref cb2);
+                FTComponent cable_comp = mainFrame.FindHarness(comboBoxCable.Text, ref cb2);
                 if (cable_comp != null && cb2 != null)
                 {
                     mainFrame.OpenCompPropsDlg(cb2, cable_comp, this);
@@ -1255,10 +1255,10 @@ namespace FluidTools
                     string cableText = comboBoxCable.Text;
                     FTProject prj = mainFrame._f1456_(circ);
                     FTCircuit cb = circ;
-                    FTComponent cable_comp = mainFrame._f2027_(comboBoxCable.Text, ref cb);
+                    FTComponent cable_comp = mainFrame.FindHarness(comboBoxCable.Text, ref cb);
                     if (cable_comp == null && prj != null)
                     {
-                        cable_comp = prj._f2027_(comboBoxCable.Text, out cb);
+                        cable_comp = prj.FindHarness(comboBoxCable.Text, out cb);
                     }
                     if (cable_comp != null && cb != null)
                     {
@@ -1548,10 +1548,10 @@ namespace FluidTools
                     {
                         restart = true;
                         FTCircuit cb = circ;
-                        FTComponent cable_comp = circ._f2fdc_(componentId);
+                        FTComponent cable_comp = circ.FindHarnessByCable(componentId);
                         if (cable_comp == null && prj != null)
                         {
-                            cable_comp = prj._f2fdc_(componentId, out cb);
+                            cable_comp = prj.FindHarnessByCable(componentId, out cb);
                         }
                         if (cable_comp != null && cb != null)
                         {
@@ -1578,7 +1578,7 @@ namespace FluidTools
                     if (radioButtonCable.Checked)
                     {
                         FTCircuit cb = circ;
-                        FTComponent cable_comp = mainFrame._f2027_(comboBoxCable.Text, ref cb);
+                        FTComponent cable_comp = mainFrame.FindHarness(comboBoxCable.Text, ref cb);
                         if (cable_comp != null && cb != null)
                         {
                             lock (cb)
@@ -1662,7 +1662,7 @@ namespace FluidTools
             Dictionary<FTComponent, FTCircuit> cableCircuits = new Dictionary<FTComponent, FTCircuit>();
             cableCircuits[comp] = circ;
             FTCircuit cb3 = circ;
-            FTComponent comp2 = mainFrame._f2027_(comp.Cable._f39fb_, ref cb3);
+            FTComponent comp2 = mainFrame.FindHarness(comp.Cable._f39fb_, ref cb3);
             if (comp2 != null && comp2._e16b_ != null)
             {
                 foreach (FTComponent.HarnessInfo.HarnessCable cable_list in comp2._e16b_.cables)

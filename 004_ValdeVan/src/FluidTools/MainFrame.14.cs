@@ -457,7 +457,7 @@ namespace FluidTools
                                         // size; with a file that yielded no components, _f2f5e_ is
                                         // called only when _f34b5_ is set.
                                         if ((libfile == null) || (libfile.Length < 1))
-                                            c._f2f4d_(0);// Set default size
+                                            c.RemoveComponentsOnLayer(0);// Set default size
                                         else if (c._f26b1_._f34b5_)
                                             c._f2f5e_();
                                     }

@@ -24,7 +24,7 @@ namespace FluidTools
 	{
 		private void _f1da6_(GalriVia.FTProject prj, System.Collections.Generic.Dictionary<GalriVia.FTCircuit, GalriVia.FTTreeNode> new_circs, ref int circuitNumber, System.Collections.Generic.Dictionary<string, string> guids, GalriVia.FTCircuit circ, GalriVia.FTTreeNode node)
 		{
-			GalriVia.RectangleD ret = circ._f2f5a_();
+			GalriVia.RectangleD ret = circ.GetExtentWithoutFrame();
 			
 			double x = 40;
 			double y = 40;
@@ -341,7 +341,7 @@ namespace FluidTools
 						newCirc.Components.Remove(comp);
 					}
 					//center it
-					ret = newCirc._f2f5a_();
+					ret = newCirc.GetExtentWithoutFrame();
 					// The remaining content is moved so its bounding box starts at the 40,40
 					// margin.
 					GalriVia.FTCircuit.MoveObjects(comps, new PointD(-ret.X + x, -ret.Y + y), false);

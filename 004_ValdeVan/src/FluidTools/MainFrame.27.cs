@@ -201,11 +201,11 @@ namespace FluidTools
 		/// whole project only when the circuit has no match, the project has _f4377_ set and
 		/// _f2e71_ accepts the circuit.
 		/// </summary>
-		public FTComponent _f2026_( string designation, ref FTCircuit ref_circ) {
+		public FTComponent FindTerminalStrip( string designation, ref FTCircuit ref_circ) {
             try
                 {
                 FTProject prj = _f1456_(ref_circ);
-					FTComponent comp = ref_circ._f2026_( designation, prj);
+					FTComponent comp = ref_circ.FindTerminalStrip( designation, prj);
 					if ( comp == null &&
 						prj != null && prj._f4377_ != null &&
 						prj._f2e71_( ref_circ))
@@ -213,7 +213,7 @@ namespace FluidTools
 						// The project lookup overwrites ref_circ with the circuit the component
 						// came from, so the caller sees where it was found; ref_circ is left
 						// unchanged when the circuit lookup succeeds.
-						comp = prj._f2026_( designation, out ref_circ);
+						comp = prj.FindTerminalStrip( designation, out ref_circ);
 						}
 
 					return comp;
@@ -223,18 +223,18 @@ namespace FluidTools
             return null;
 			}
 		/// <summary>
-		/// Same two-stage lookup as _f2026_, using the _f2027_ search on circuit and project.
+		/// Same two-stage lookup as FindTerminalStrip, using the FindHarness search on circuit and project.
 		/// </summary>
-		public FTComponent _f2027_( string designation, ref FTCircuit ref_circ) {
+		public FTComponent FindHarness( string designation, ref FTCircuit ref_circ) {
             try
                 {
                 FTProject prj = _f1456_(ref_circ);
-					FTComponent comp = ref_circ._f2027_( designation, prj);
+					FTComponent comp = ref_circ.FindHarness( designation, prj);
 					if ( comp == null &&
 						prj != null && prj._f4377_ != null &&
 						prj._f2e71_( ref_circ))
 						{
-						comp = prj._f2027_( designation, out ref_circ);
+						comp = prj.FindHarness( designation, out ref_circ);
 						}
 
 					return comp;

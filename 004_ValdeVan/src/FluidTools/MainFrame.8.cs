@@ -236,7 +236,7 @@ namespace FluidTools
                     // whether all of its views need invalidating.
                     ctrl._febd_(true);
 
-                    if (ctrl._fe62_())
+                    if (ctrl.HasAnimatedHighlight())
                         InvalidateAllViews(ctrl._fdac_, false);
                 }
             }

@@ -59,7 +59,7 @@ namespace FluidTools
 				if (MessageBox.Show(SharedResources.TransProg("~QuestionOpenTerminalStripProperties").Replace("|", Environment.NewLine).Replace("#", term_strip_dsg), AppName, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
 				{
 					var term_strip_circ = circ;
-					FTComponent term_strip = _f2026_(term_strip_dsg, ref term_strip_circ);
+					FTComponent term_strip = FindTerminalStrip(term_strip_dsg, ref term_strip_circ);
 					if (term_strip != null && term_strip.TerminalStrip != null)
 					{
 						int num_terminals = term_strip.TerminalStrip.terminals.Length;
@@ -79,7 +79,7 @@ namespace FluidTools
 						}
 
 						// Terminal-Strip aktualisieren
-						term_strip = _f2026_(term_strip_dsg, ref term_strip_circ);
+						term_strip = FindTerminalStrip(term_strip_dsg, ref term_strip_circ);
 
 						// Wenn im Terminal-Strip zusätzlichen Klemmen angelegt wurden, dann wird der erste vorhandene Eintrag so markiert, dass beim Aktualisieren der Attribute, der Primäreintrag so gefunden wird wie vor "Properties/Settings"-Dialog
 						if (term_strip.TerminalStrip.terminals.Length > num_terminals)

@@ -714,7 +714,7 @@ namespace FluidTools
                                         Dictionary<long, string> new_names_1 = new_names[comp._e165_._f1080_];
                                         if (new_names_1.ContainsKey(circ1.ID))
                                             comp._e165_._f1080_ = new_names_1[circ1.ID];
-                                        else if (circ1._f2026_(comp._e165_._f1080_, null) == null)
+                                        else if (circ1.FindTerminalStrip(comp._e165_._f1080_, null) == null)
                                             foreach (string nn in new_names_1.Values)
                                             {
                                                 comp._e165_._f1080_ = nn;

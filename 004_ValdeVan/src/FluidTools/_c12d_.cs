@@ -277,7 +277,7 @@ namespace FluidTools
 
                 // reference_circ is passed by ref and may come back as a different circuit. The
                 // properties dialog opens only when both it and the component are non-null.
-                FTComponent comp = mainFrame._f2026_(designation, ref reference_circ);
+                FTComponent comp = mainFrame.FindTerminalStrip(designation, ref reference_circ);
 
                 if (comp != null && reference_circ != null)
                 {

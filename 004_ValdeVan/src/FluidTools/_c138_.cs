@@ -764,7 +764,7 @@ namespace FluidTools
                 {
                     p4._f1288_ = comboBox_TerminalStrip.Text;
                     var termasgcirc = circ;
-                    var termasgcomp = main_window._f2026_(p4._f1288_, ref termasgcirc);
+                    var termasgcomp = main_window.FindTerminalStrip(p4._f1288_, ref termasgcirc);
                     if (termasgcomp != null && termasgcirc != null)
                     {
                         p4._f2e68_ = termasgcomp.ID;
@@ -839,7 +839,7 @@ namespace FluidTools
                 {
                     p6._f2e69_ = comboBox_TerminalStrip.Text;
                     var termasgcirc = circ;
-                    var termasgcomp = main_window._f2027_(p6._f2e69_, ref termasgcirc);
+                    var termasgcomp = main_window.FindHarness(p6._f2e69_, ref termasgcirc);
                     if (termasgcomp != null && termasgcirc != null)
                     {
                         p6._f2e6a_ = termasgcomp.ID;
@@ -1222,7 +1222,7 @@ namespace FluidTools
 
         /// <summary>
         /// Applies first so the chosen name is stored before the target's own dialog opens. A cable
-        /// map looks the name up with _f2027_, the other kinds with _f2026_. The lookup may replace
+        /// map looks the name up with FindHarness, the other kinds with FindTerminalStrip. The lookup may replace
         /// termasgcirc with the circuit that holds the target.
         /// </summary>
         private void buttonProperties_Click(object sender, EventArgs e)
@@ -1241,11 +1241,11 @@ namespace FluidTools
                 GalriVia.FTComponent termasgcomp = null;
                 if (mycomp.GraphProps.text_box.CableMap != null)
                 {
-                    termasgcomp = main_window._f2027_(comboBox_TerminalStrip.Text, ref termasgcirc);
+                    termasgcomp = main_window.FindHarness(comboBox_TerminalStrip.Text, ref termasgcirc);
                 }
                 else
                 {
-                    termasgcomp = main_window._f2026_(comboBox_TerminalStrip.Text, ref termasgcirc);
+                    termasgcomp = main_window.FindTerminalStrip(comboBox_TerminalStrip.Text, ref termasgcirc);
                 }
                 if (termasgcomp != null && termasgcirc != null)
                 {

@@ -151,7 +151,7 @@ namespace FluidTools
          // leaves through a return.
          do
          {
-            GalriVia.FTComponent strip = this.mainFrame._f2026_(this.comboBoxStrip.Text, ref stripCircuit);
+            GalriVia.FTComponent strip = this.mainFrame.FindTerminalStrip(this.comboBoxStrip.Text, ref stripCircuit);
             // With no matching strip, both the position list and the strip properties button are
             // disabled, since neither has a strip to act on.
             if (strip == null || stripCircuit == null)
@@ -402,10 +402,10 @@ namespace FluidTools
             {
                component._e165_._f1080_ = this.comboBoxStrip.Text;
                GalriVia.FTCircuit pg_circ = this.circ;
-               GalriVia.FTComponent strip = this.circ._f2fdb_(this.componentId);
+               GalriVia.FTComponent strip = this.circ.FindStripByTerminal(this.componentId);
                if (strip == null && this.prj != null)
                {
-                  strip = this.prj._f2fdb_(this.componentId, out pg_circ);
+                  strip = this.prj.FindStripByTerminal(this.componentId, out pg_circ);
                }
                string savedTarget = null;
                if (strip != null && pg_circ != null)
@@ -437,7 +437,7 @@ namespace FluidTools
                if (stripChanged)
                {
                   pg_circ = this.circ;
-                  strip = this.mainFrame._f2026_(this.comboBoxStrip.Text, ref pg_circ);
+                  strip = this.mainFrame.FindTerminalStrip(this.comboBoxStrip.Text, ref pg_circ);
                }
                if (strip != null && pg_circ != null)
                {
@@ -745,7 +745,7 @@ namespace FluidTools
          try
          {
             GalriVia.FTCircuit circuit_with_focus = this.circ;
-            GalriVia.FTComponent strip = this.mainFrame._f2026_(this.comboBoxStrip.Text, ref circuit_with_focus);
+            GalriVia.FTComponent strip = this.mainFrame.FindTerminalStrip(this.comboBoxStrip.Text, ref circuit_with_focus);
             if (strip != null && circuit_with_focus != null)
             {
                this.mainFrame.OpenCompPropsDlg(circuit_with_focus, strip, this);

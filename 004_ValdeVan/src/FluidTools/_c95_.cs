@@ -560,9 +560,9 @@ namespace FluidTools
 
 		public Point _fe61_ { get { return DrawPanel.AutoScrollPosition; } }
 
-		public bool _fe62_()
+		public bool HasAnimatedHighlight()
 		{
-			return (_fdac_ != null && _fdac_._fe62_());
+			return (_fdac_ != null && _fdac_.HasAnimatedHighlight());
 		}
 
 //==============================================================================================================================

@@ -723,7 +723,7 @@ namespace FluidTools
 				try
 				{
 					FTCircuit found_circ = circ;
-					FTComponent ts = mainFrame._f2026_( parent.TitleTerminalStrip.Value, ref found_circ );
+					FTComponent ts = mainFrame.FindTerminalStrip( parent.TitleTerminalStrip.Value, ref found_circ );
 					if ( ts != null && found_circ != null )
 					{
 						// The properties dialog is forced to be modal. The designation can only be

@@ -1642,7 +1642,7 @@ namespace FluidTools
 			try
 			{
 				GalriVia.FTCircuit ci = circ;
-				GalriVia.FTComponent terminal = mainFrame._f2026_( comboBoxTerminalStrip.Text, ref ci );
+				GalriVia.FTComponent terminal = mainFrame.FindTerminalStrip( comboBoxTerminalStrip.Text, ref ci );
 				if( terminal != null && ci != null )
 					mainFrame.OpenCompPropsDlg( ci, terminal, this );
 			}catch{}
@@ -1665,9 +1665,9 @@ namespace FluidTools
 			buttonStripProperties.Enabled = comboBoxTerminalStrip.SelectedIndex >= 0; GalriVia.FTCircuit cir = circ;
 			if ( !string.IsNullOrEmpty( comboBoxTerminalStrip.Text ) )
 			{
-				GalriVia.FTComponent comp = circ._f2026_( comboBoxTerminalStrip.Text, prj );
+				GalriVia.FTComponent comp = circ.FindTerminalStrip( comboBoxTerminalStrip.Text, prj );
 				if ( comp == null && prj != null )
-					comp = prj._f2026_( comboBoxTerminalStrip.Text, out cir );
+					comp = prj.FindTerminalStrip( comboBoxTerminalStrip.Text, out cir );
 				if ( comp != null ) terminalStripId = comp.ID;
 				else terminalStripId = -1;
 			}
