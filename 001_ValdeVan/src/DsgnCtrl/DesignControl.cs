@@ -103,7 +103,7 @@ namespace DsgnCtrl
            
             // Every attribute name used on any component in the project is collected first,
             // because the RowsAdded handler reads this set when it fills the aspect lists.
-            foreach (FTCircuit circuit in project._f43b0_())
+            foreach (FTCircuit circuit in project.GetAllCircuits())
             {
                 foreach (FTComponent comp in circuit.Components)
                 {

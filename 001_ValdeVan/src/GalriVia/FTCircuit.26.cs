@@ -61,7 +61,7 @@ namespace GalriVia
         private static string label_prefix(FTCircuit ref_circ, FTProject prj, FTComponent c, FTCircuit c_circ, string label)
         {
             if (c_circ == null || (object)c_circ == (object)ref_circ) return label;
-            return System.Array.IndexOf(prj._f43b0_(), c_circ) + "." + label;
+            return System.Array.IndexOf(prj.GetAllCircuits(), c_circ) + "." + label;
         }
         #endregion
 

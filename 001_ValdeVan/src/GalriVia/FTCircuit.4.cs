@@ -485,7 +485,7 @@ public partial class FTCircuit
 
   public char _f2f0d_(FTProject prj)
   {
-    if(prj != null) { return prj._f4382_(); }
+    if(prj != null) { return prj.GetLinkDelimiter(); }
     // With no project the marker is '\0'. A string holding no '\0' is then returned untranslated
     // except for a whole-string match.
     return '\0';

@@ -26,10 +26,10 @@ namespace GalriVia
         }
 
         // 004's drawing window: all selected lines (GetSelectedLines(-1)), an undo step that marks the page modified, and the IDs of
-        // all objects of the page (CollectIds, which the project's _f3323_ gathers page by page).
+        // all objects of the page (CollectIds, which the project's GetAllObjectIds gathers page by page).
         public List<FTLine> GetSelectedLines() { return GetSelectedLines(-1); }
         public int _f3009_(string operation) { return _f3009_(operation, true); }
-        public HashSet<long> _f3323_() { return CollectIds(); }
+        public HashSet<long> GetAllObjectIds() { return CollectIds(); }
 
         /// <summary>The terminal of the knowledge base that connector n of a new part of the given domain is bound to
         /// (FTCircuit.9.cs convert_line_to_end; FTCircuit.33.cs binds tri connectors the same way through _f2f25_).</summary>

@@ -785,7 +785,7 @@ namespace GalriVia {
                 if (!int.TryParse(circuit_0._f2e30_, out number) || number < 0) {
                     // This fallback is kept only when no pattern matches, and even then the method
                     // returns false.
-                    number = prj._f43b8_() + 1;
+                    number = prj.GetHighestCircuitNumber() + 1;
                     // The three patterns allow a text prefix, then a number followed by text, then
                     // text, a number and text before the last digit run. For example "A12" gives
                     // prefix "A" and number 12; "2B5x" gives prefix "2B", number 5 and postfix

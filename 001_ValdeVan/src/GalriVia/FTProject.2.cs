@@ -32,8 +32,8 @@ namespace GalriVia
             return null;
         }
 
-        /// <summary>All pages of the project, at any level of its tree (_f43b0_).</summary>
-        public FTCircuit[] GetFTCircuits() { return _f43b0_(); }
+        /// <summary>All pages of the project, at any level of its tree (GetAllCircuits).</summary>
+        public FTCircuit[] GetFTCircuits() { return GetAllCircuits(); }
 
         /// <summary>Whether the page belongs to the project's tree (_f2e71_).</summary>
         public bool ContainsCircuit(FTCircuit circ) { return _f2e71_(circ); }
@@ -42,7 +42,7 @@ namespace GalriVia
         /// <summary>The page with the ID, or null.</summary>
         public FTCircuit FindCircuitByID(long id)
         {
-            foreach (FTCircuit page in _f43b0_())
+            foreach (FTCircuit page in GetAllCircuits())
             {
                 if (page.ID == id)
                     return page;
@@ -54,7 +54,7 @@ namespace GalriVia
         public FTObject FindObjectByID(long id, out FTCircuit circ)
         {
             circ = null;
-            foreach (FTCircuit page in _f43b0_())
+            foreach (FTCircuit page in GetAllCircuits())
             {
                 FTObject found = page._f2fe1_(id);
                 if (found != null)
@@ -94,11 +94,11 @@ namespace GalriVia
         /// <summary>The tool tip of the project window's root node (the file name, as _f4383_ gives it).</summary>
         public string tooltip_text { get { return _f4383_; } }
         /// <summary>The tree node (folder) with the id, searched from the root.</summary>
-        public FTTreeNode FindTreeNodeByID(long id) { return _f4377_ != null ? _f4377_._f4330_(id) : null; }
+        public FTTreeNode FindTreeNodeByID(long id) { return _f4377_ != null ? _f4377_.FindNode(id) : null; }
         /// <summary>The folder that directly holds the page, or null.</summary>
-        public FTTreeNode GetParentFolder(FTCircuit circ) { return _f4332_(circ); }
+        public FTTreeNode GetParentFolder(FTCircuit circ) { return FindNodeOfCircuit(circ); }
         /// <summary>Removes the page from the project's tree.</summary>
-        public bool RemoveCircuit(FTCircuit circ) { return _f4368_(circ); }
+        public bool RemoveCircuit(FTCircuit circ) { return RemoveCircuitFromTree(circ); }
         /// <summary>The project's modified flag (as FTCircuit._f2f49_).</summary>
         public bool Modified { get { return _f2f49_; } set { _f2f49_ = value; } }
         /// <summary>The project file's full path.</summary>
@@ -106,13 +106,13 @@ namespace GalriVia
         /// <summary>Whether the page belongs to this project.</summary>
         public bool Contains(FTCircuit circ) { return _f2e71_(circ); }
         /// <summary>All pages of the project, in tree order.</summary>
-        public System.Collections.Generic.List<FTCircuit> GetCircuitList() { return new System.Collections.Generic.List<FTCircuit>(_f43b0_()); }
+        public System.Collections.Generic.List<FTCircuit> GetCircuitList() { return new System.Collections.Generic.List<FTCircuit>(GetAllCircuits()); }
         /// <summary>The page with the ID, or null.</summary>
-        public FTCircuit get_circuit_by_id(long id) { return _f43b5_(id); }
+        public FTCircuit get_circuit_by_id(long id) { return FindCircuit(id); }
         /// <summary>The tree node with the ID, or null.</summary>
-        public FTTreeNode FindTreeNode(long id) { return _f4330_(id); }
+        public FTTreeNode FindTreeNode(long id) { return FindNode(id); }
         /// <summary>A page with copies of the global components the given components refer to (for the clipboard), or null.</summary>
-        public FTCircuit CopyComponentsAcrossCircuits(FTCircuit ref_circ, FTCircuit.ComponentList<FTComponent> components) { return _f43c0_(ref_circ, components); }
+        public FTCircuit CopyComponentsAcrossCircuits(FTCircuit ref_circ, FTCircuit.ComponentList<FTComponent> components) { return BuildGlobalComponentsCircuit(ref_circ, components); }
         /// <summary>The cable bundle with the designation and its page.</summary>
         public FTComponent FindCableBundle(string designation, out FTCircuit circ) { return FindHarness(designation, out circ); }
         /// <summary>The global terminal strip with the designation and its page (the callers pass a terminal's parent strip).</summary>

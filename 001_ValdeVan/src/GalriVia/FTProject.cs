@@ -105,7 +105,7 @@ namespace GalriVia
         /// setting "character is used as delimiter"), or '\0' when the project uses none.
         /// </summary>
         /// <returns></returns>
-        public char _f4382_() {
+        public char GetLinkDelimiter() {
             // This returns the delimiter only when _f4381_ is set. Otherwise it returns
             // '\0'.
             if (_f4381_)
@@ -178,7 +178,7 @@ namespace GalriVia
         /// </summary>
         /// <param name="circ"></param>
         /// <returns></returns>
-        public string[] _f4385_(FTCircuit circ)
+        public string[] GetCircuitPath(FTCircuit circ)
         {
         	try {
         		List<string> res = new System.Collections.Generic.List<string>();
@@ -213,7 +213,7 @@ namespace GalriVia
         /// <summary>
         /// Get the next automatic circuit number based on an existing circuit of the node
         /// </summary>
-        public string _f438c_(FTTreeNode node, string default_nr) {
+        public string GetNextCircuitNumber(FTTreeNode node, string default_nr) {
             try {
                 FTCircuit circ = null;
 
@@ -222,7 +222,7 @@ namespace GalriVia
                 if (node.Circuits == null || node.Circuits.Count < 1) {
                     FTCircuit[] all = _f43b1_(false);
                     if (all != null && all.Length > 0) {
-                        node = _f4332_(all[0]);
+                        node = FindNodeOfCircuit(all[0]);
                     }
                 }
 
@@ -260,7 +260,7 @@ namespace GalriVia
 
                 // If the number cannot be split into parts, the result is the highest plain
                 // numeric page number plus one. For example, pages 1 to 4 give "5".
-                return (_f43b8_() + 1).ToString();
+                return (GetHighestCircuitNumber() + 1).ToString();
             }
             catch { }
             return default_nr;
@@ -270,7 +270,7 @@ namespace GalriVia
         /// Generate a default filename
         /// </summary>
         /// <returns></returns>
-        public string _f1d04_() {
+        public string GenerateFileName() {
             int nr = 1;
             // The "noname" number is increased until no page in the tree ends with that file name.
             // For example, if noname1.circ is taken, the result is "noname2.circ".
@@ -287,8 +287,8 @@ namespace GalriVia
         /// </summary>
         /// <param name="_f132f_"></param>
         /// <param name="_f229d_">All language translations and values attribute values pairs for this language (can be null)</param>
-        public void _f1e6c_(FTKB _f132f_, System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<XMLInOut.DkiDbStruct>> _f229d_, GalriVia.ListAndTables.IFlexListAdapterFactory flexListAdapterFactory) {
-            _f1e6c_(_f132f_, _f229d_, false, null, null, default(System.Threading.CancellationToken), null, flexListAdapterFactory);
+        public void UpdateAutomaticData(FTKB _f132f_, System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<XMLInOut.DkiDbStruct>> _f229d_, GalriVia.ListAndTables.IFlexListAdapterFactory flexListAdapterFactory) {
+            UpdateAutomaticData(_f132f_, _f229d_, false, null, null, default(System.Threading.CancellationToken), null, flexListAdapterFactory);
         }
 
         /// <summary>
@@ -296,8 +296,8 @@ namespace GalriVia
         /// </summary>
         /// <param name="_f132f_"></param>
         /// <param name="_f229d_">All language translations and values attribute values pairs for this language (can be null)</param>
-        public void _f1e6c_(FTKB _f132f_, System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<XMLInOut.DkiDbStruct>> _f229d_, bool _f2591_, AddRelatedComponentsDelegate _f1069_, AddRelatedComponentsToUnplacedProjectDelegate _f1ecd_, System.Threading.CancellationToken token, _c258_.SetProgressBarValueDelegate set_progress_val, GalriVia.ListAndTables.IFlexListAdapterFactory flexListAdapterFactory) {
-            _f1e6c_(_c23e_._f4198_() > 2, _f132f_, _f229d_, _f2591_, _f1069_, _f1ecd_, token, set_progress_val, flexListAdapterFactory);
+        public void UpdateAutomaticData(FTKB _f132f_, System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<XMLInOut.DkiDbStruct>> _f229d_, bool _f2591_, AddRelatedComponentsDelegate _f1069_, AddRelatedComponentsToUnplacedProjectDelegate _f1ecd_, System.Threading.CancellationToken token, _c258_.SetProgressBarValueDelegate set_progress_val, GalriVia.ListAndTables.IFlexListAdapterFactory flexListAdapterFactory) {
+            UpdateAutomaticData(_c23e_._f4198_() > 2, _f132f_, _f229d_, _f2591_, _f1069_, _f1ecd_, token, set_progress_val, flexListAdapterFactory);
         }
 
         /// <summary>
@@ -305,7 +305,7 @@ namespace GalriVia
         /// </summary>
         /// <param name="_f132f_"></param>
         /// <param name="_f229d_">All language translations and values attribute values pairs for this language (can be null)</param>
-        private bool _f1e6c_(bool update_async, FTKB _f132f_, System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<XMLInOut.DkiDbStruct>> _f229d_, bool _f2591_, AddRelatedComponentsDelegate _f1069_, AddRelatedComponentsToUnplacedProjectDelegate _f1ecd_, System.Threading.CancellationToken token, _c258_.SetProgressBarValueDelegate set_progress_val, GalriVia.ListAndTables.IFlexListAdapterFactory flexListAdapterFactory) {
+        private bool UpdateAutomaticData(bool update_async, FTKB _f132f_, System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<XMLInOut.DkiDbStruct>> _f229d_, bool _f2591_, AddRelatedComponentsDelegate _f1069_, AddRelatedComponentsToUnplacedProjectDelegate _f1ecd_, System.Threading.CancellationToken token, _c258_.SetProgressBarValueDelegate set_progress_val, GalriVia.ListAndTables.IFlexListAdapterFactory flexListAdapterFactory) {
             if (_f4377_ != null) {
                 try {
                     // build a list of all components in the loaded project
@@ -315,7 +315,7 @@ namespace GalriVia
                     // updated in each pass. With 10 pages, WORK_LOAD is 60, and the update passes
                     // report at most 90 percent. The remaining text links and resize steps report
                     // from 90 up to 100.
-                    int full_work_load = this._f43b0_().Length;
+                    int full_work_load = this.GetAllCircuits().Length;
 
                     // come in loops to allow for items to have the same text and the possibility to trigger the cyclic recursive calls
                     int WORK_LOAD = full_work_load * 6;
@@ -376,7 +376,7 @@ namespace GalriVia
                                                  /* ref_tree */ ref_tree,
                                                  /* ID_tbl */ ID_tbl,
                                                  circ_pot_tri_cons,
-                                                 /* circ */ this._f43b0_(),
+                                                 /* circ */ this.GetAllCircuits(),
                                                  WORK_LOAD, this, set_progress_val, token));
                             taskThask.Wait(token);
                             changed = taskThask.Result;
@@ -387,7 +387,7 @@ namespace GalriVia
                             List<FTCircuit> c_list = new List<FTCircuit>();
                             List<FTCircuit[]> d_list = new List<FTCircuit[]>();
 
-                            int CrcsArrayLength = this._f43b0_().Length;
+                            int CrcsArrayLength = this.GetAllCircuits().Length;
 
                             foreach (FTCircuit this2 in _f4377_) {
                                 token.ThrowIfCancellationRequested();
@@ -490,7 +490,7 @@ namespace GalriVia
 
                     // Update all text links
                     try {
-                        int links_work_load = this._f43b0_().Length;
+                        int links_work_load = this.GetAllCircuits().Length;
                         int links_done = 0;
                         System.Collections.Generic.List<System.Threading.Tasks.Task> link_tasks = new System.Collections.Generic.List<System.Threading.Tasks.Task>();
                         foreach (FTCircuit circ in _f4377_) {
@@ -529,7 +529,7 @@ namespace GalriVia
                     // auto resize foils automatically
                     if (flexListAdapterFactory != null) {
                         try {
-                            int temp_work_load = this._f43b0_().Length;
+                            int temp_work_load = this.GetAllCircuits().Length;
                             int temp_full_work_load = 0;
 
                             // A null parts result is replaced by an empty array so the resize call
@@ -671,7 +671,7 @@ namespace GalriVia
             // is async void, so callers cannot wait on it and its exceptions are not observed.
             System.Collections.Generic.Dictionary<long, FTCircuit> comp_circs = GetComponentCircuits();
 
-            int full_work_load = this._f43b0_().Length;
+            int full_work_load = this.GetAllCircuits().Length;
 
             // come in loops to allow for items to have the same text and the possibility to trigger the cyclic recursive calls
             int WORK_LOAD = full_work_load * 6;
@@ -700,7 +700,7 @@ namespace GalriVia
                                                  /* ref_tree */ ref_tree,
                                                  /* ID_tbl */ ID_tbl,
                                                  circ_pot_tri_cons,
-                                                 /* circ */ this._f43b0_(),
+                                                 /* circ */ this.GetAllCircuits(),
                                                  WORK_LOAD, this, null, default(System.Threading.CancellationToken));
                 if (!changed)
                     break;
@@ -810,7 +810,7 @@ namespace GalriVia
         /// <summary>
         /// Assign a user defined position number to the object and all same products
         /// </summary>
-        public bool _f439a_(FTObject obj, string posNo, FTCircuit circ, ValdeVan.FluidTools.FlexList.Base.IFlexListObject _f36cd_) {
+        public bool AssignUserPositionNumber(FTObject obj, string posNo, FTCircuit circ, ValdeVan.FluidTools.FlexList.Base.IFlexListObject _f36cd_) {
             try {
                 // This does nothing unless the FixedPosNumbers feature is available and the
                 // provider is active.
@@ -828,15 +828,15 @@ namespace GalriVia
             return false;
         }
 
-        public bool _f439b_(System.Collections.Generic.List<FTComponent> _f881_, ValdeVan.FluidTools.FlexList.Base.IFlexListObject _f36cd_) {
-            return _f439b_(_f881_, null, _f36cd_);
+        public bool DeterminePositionNumbers(System.Collections.Generic.List<FTComponent> _f881_, ValdeVan.FluidTools.FlexList.Base.IFlexListObject _f36cd_) {
+            return DeterminePositionNumbers(_f881_, null, _f36cd_);
         }
 
-        public bool _f439b_(System.Collections.Generic.List<FTLine> Lines, ValdeVan.FluidTools.FlexList.Base.IFlexListObject _f36cd_) {
-            return _f439b_(null, Lines, _f36cd_);
+        public bool DeterminePositionNumbers(System.Collections.Generic.List<FTLine> Lines, ValdeVan.FluidTools.FlexList.Base.IFlexListObject _f36cd_) {
+            return DeterminePositionNumbers(null, Lines, _f36cd_);
         }
 
-        public bool _f439b_(FTObject[] Objects, ValdeVan.FluidTools.FlexList.Base.IFlexListObject _f36cd_) {
+        public bool DeterminePositionNumbers(FTObject[] Objects, ValdeVan.FluidTools.FlexList.Base.IFlexListObject _f36cd_) {
             try {
                 System.Collections.Generic.List<FTComponent> comps = new System.Collections.Generic.List<FTComponent>();
                 System.Collections.Generic.List<FTLine> lines = new System.Collections.Generic.List<FTLine>();
@@ -849,7 +849,7 @@ namespace GalriVia
                     }
                 }
                 if (comps.Count + lines.Count > 0) {
-                    return _f439b_(comps, lines, _f36cd_);
+                    return DeterminePositionNumbers(comps, lines, _f36cd_);
                 }
             }
             catch { }
@@ -859,7 +859,7 @@ namespace GalriVia
         /// <summary>
         /// Determine new position numbers for the given components and lines
         /// </summary>
-        public bool _f439b_(System.Collections.Generic.List<FTComponent> _f881_, System.Collections.Generic.List<FTLine> Lines, ValdeVan.FluidTools.FlexList.Base.IFlexListObject _f36cd_) {
+        public bool DeterminePositionNumbers(System.Collections.Generic.List<FTComponent> _f881_, System.Collections.Generic.List<FTLine> Lines, ValdeVan.FluidTools.FlexList.Base.IFlexListObject _f36cd_) {
             try {
                 if (!SharedResources._f3369_(SharedResources._f3363_.FixedPosNumbers)) {
                     return false;
@@ -909,7 +909,7 @@ namespace GalriVia
         /// <param name="remove_empty_pages"></param>
         /// <param name="closed_circs">The pages that were removed</param>
         /// <returns>True if anything was changed</returns>
-        public bool _f1dfc_(bool remove_empty_pages, out System.Collections.Generic.List<FTCircuit> closed_circs) {
+        public bool CleanUpProject(bool remove_empty_pages, out System.Collections.Generic.List<FTCircuit> closed_circs) {
             closed_circs = new System.Collections.Generic.List<FTCircuit>();
             try {
                 lock (_f3739_) {
@@ -1012,7 +1012,7 @@ namespace GalriVia
                                 closed_circs.Add(circ);
                                 circ._f2f49_ = false;
                                 circ.ResetChangedFlag();
-                                _f4368_(circ);
+                                RemoveCircuitFromTree(circ);
                             }
                         }
                         if (cleaned) {
@@ -1426,7 +1426,7 @@ namespace GalriVia
         /// <summary>
         /// Make all circuit file names unique
         /// </summary>
-        public void _f43a3_() {
+        public void MakeCircuitFileNamesUnique() {
             try {
                 if (_f4377_ != null) {
                     System.Collections.Hashtable names_tbl = new System.Collections.Hashtable();
@@ -1475,7 +1475,7 @@ namespace GalriVia
         /// <param name="circ"></param>
         /// <param name="file_name"></param>
         /// <returns></returns>
-        public bool _f188b_(FTCircuit circ, string file_name, FTKB _f132f_) {
+        public bool ReloadCircuit(FTCircuit circ, string file_name, FTKB _f132f_) {
             if (_f4377_ != null) {
                 int pos;
                 // The position inside the parent is stored before removing the page, so the page
@@ -1486,7 +1486,7 @@ namespace GalriVia
 
                     // This removes, from the tree, whichever page has the given file name. The
                     // same page object is then put back.
-                    _f43a7_(file_name);
+                    RemoveFileFromTree(file_name);
 
                     if (pos <= par.Circuits.Count)
                         par.Circuits.Insert(pos, circ);
@@ -1499,13 +1499,13 @@ namespace GalriVia
             }
             return false;
         }
-        public bool _f188b_(FTCircuit old_circ, FTCircuit _f4983_, FTKB _f132f_) {
+        public bool ReloadCircuit(FTCircuit old_circ, FTCircuit _f4983_, FTKB _f132f_) {
             int pos;
             FTTreeNode par = _f4377_._f24cf_(old_circ, out pos);
             if (par != null) {
                 par.Circuits.Remove(old_circ);
 
-                _f43a7_(old_circ.file_name);
+                RemoveFileFromTree(old_circ.file_name);
 
                 par.Circuits.Insert(pos, _f4983_);
 
@@ -1519,7 +1519,7 @@ namespace GalriVia
         /// method returns right after the first match, so the tree is not enumerated further after
         /// it has been changed.
         /// </summary>
-        public bool _f188b_(string _f1d3a_, string _f17b8_, FTKB _f132f_) {
+        public bool ReloadCircuit(string _f1d3a_, string _f17b8_, FTKB _f132f_) {
             foreach (FTCircuit circ in _f4377_) {
                 if (_f1d3a_.ToUpperInvariant() == circ.file_name.ToUpperInvariant()) {
                     // remove
@@ -1528,7 +1528,7 @@ namespace GalriVia
                     if (par != null) {
                         par.Circuits.Remove(circ);
 
-                        _f43a7_(_f1d3a_);
+                        RemoveFileFromTree(_f1d3a_);
 
                         // insert
                         XMLInOut xml_io = new XMLInOut(_f132f_);
@@ -1549,8 +1549,8 @@ namespace GalriVia
             }
             return false;
         }
-        public bool _f188b_(string file_name, FTKB _f132f_) {
-            return _f188b_(file_name, file_name, _f132f_);
+        public bool ReloadCircuit(string file_name, FTKB _f132f_) {
+            return ReloadCircuit(file_name, file_name, _f132f_);
         }
 
         /// <summary>
@@ -1558,11 +1558,11 @@ namespace GalriVia
         /// </summary>
         /// <param name="file_name"></param>
         /// <returns></returns>
-        public bool _f43a7_(string file_name) {
+        public bool RemoveFileFromTree(string file_name) {
             if (_f4377_ != null) {
                 foreach (FTCircuit circ in _f4377_) {
                     if (file_name.ToUpperInvariant() == circ.file_name.ToUpperInvariant()) {
-                        _f4377_._f4368_(circ);
+                        _f4377_.RemoveCircuitFromTree(circ);
                         return true;
                     }
                 }
@@ -1575,9 +1575,9 @@ namespace GalriVia
         /// </summary>
         /// <param name="circ"></param>
         /// <returns></returns>
-        public bool _f4368_(FTCircuit circ) {
+        public bool RemoveCircuitFromTree(FTCircuit circ) {
             // This removes the page only if it is already in the tree.
-            return _f4377_ != null && _f2e71_(circ) && _f4377_._f4368_(circ);
+            return _f4377_ != null && _f2e71_(circ) && _f4377_.RemoveCircuitFromTree(circ);
         }
 
         /// <summary>
@@ -1585,10 +1585,10 @@ namespace GalriVia
         /// </summary>
         /// <param name="circ"></param>
         /// <returns></returns>
-        public bool _f436c_(FTCircuit circ) {
+        public bool AddCircuitToTree(FTCircuit circ) {
             // The page is added only when it is not already in the tree, so a page can never
             // appear twice.
-            return _f4377_ != null && !_f2e71_(circ) && _f4377_._f436c_(circ);
+            return _f4377_ != null && !_f2e71_(circ) && _f4377_.AddCircuitToTree(circ);
         }
 
         /// <summary>
@@ -1596,10 +1596,10 @@ namespace GalriVia
         /// </summary>
         /// <param name="node"></param>
         /// <returns></returns>
-        public bool _f4369_(FTTreeNode node) {
+        public bool RemoveFolder(FTTreeNode node) {
             // Folders are removed only when the node is found. Folders are added only when it is
             // not found.
-            return _f4377_ != null && _f4377_._f4365_(node, true) && _f4377_._f4369_(node);
+            return _f4377_ != null && _f4377_._f4365_(node, true) && _f4377_.RemoveFolder(node);
         }
 
         /// <summary>
@@ -1724,7 +1724,7 @@ namespace GalriVia
         /// <param name="reference_undo_circ"></param>
         /// <param name="set_undo_for_ref_circ"></param>
         /// <returns></returns>
-        public bool _f43a9_(System.Collections.Generic.Dictionary<long, System.Collections.Generic.List<ValdeVan.FluidTools.FlexList.Base.StaticPosNo.StaticPosNoProvider.PosNoAttribute>> changes, bool force_pos_no_text,
+        public bool ApplyPositionNumberChanges(System.Collections.Generic.Dictionary<long, System.Collections.Generic.List<ValdeVan.FluidTools.FlexList.Base.StaticPosNo.StaticPosNoProvider.PosNoAttribute>> changes, bool force_pos_no_text,
                                 bool set_undo, FTCircuit reference_undo_circ, bool set_undo_for_ref_circ) {
             try {
 
@@ -1913,7 +1913,7 @@ namespace GalriVia
             }
             // Each value becomes a one-item list. Undo is recorded only when a reference circuit
             // is given, and it is not recorded for that circuit itself.
-            return _f43a9_(changes, false, reference_undo_circ != null, reference_undo_circ, false);
+            return ApplyPositionNumberChanges(changes, false, reference_undo_circ != null, reference_undo_circ, false);
         }
 
         #endregion
@@ -2638,7 +2638,7 @@ namespace GalriVia
         /// Return an array of all circuits (in any level)
         /// </summary>
         /// <returns></returns>
-        public FTCircuit[] _f43b0_() {
+        public FTCircuit[] GetAllCircuits() {
             if (_f4377_ != null) {
                 System.Collections.Generic.List<FTCircuit> circs = new System.Collections.Generic.List<FTCircuit> {
                 };
@@ -2655,7 +2655,7 @@ namespace GalriVia
         /// Return the IDs of all objects in this project
         /// </summary>
         /// <returns></returns>
-        public System.Collections.Generic.HashSet<long> _f3323_() {
+        public System.Collections.Generic.HashSet<long> GetAllObjectIds() {
             System.Collections.Generic.HashSet<long> result = new System.Collections.Generic.HashSet<long>();
             try {
                 if (_f4377_ != null) {
@@ -2703,9 +2703,9 @@ namespace GalriVia
         /// Return an array of all circuits inside and outside of the tree
         /// </summary>
         /// <returns></returns>
-        public FTCircuit[] _f43b2_() {
+        public FTCircuit[] GetCircuitsInAndOutsideTree() {
             try {
-                System.Collections.Generic.List<FTCircuit> circs = new System.Collections.Generic.List<FTCircuit>(this._f43b0_());
+                System.Collections.Generic.List<FTCircuit> circs = new System.Collections.Generic.List<FTCircuit>(this.GetAllCircuits());
                 circs.AddRange(this._f4374_());
                 return circs.ToArray();
             }
@@ -2716,7 +2716,7 @@ namespace GalriVia
         /// Return an array of all circuit file names
         /// </summary>
         /// <returns></returns>
-        public string[] _f43b4_() {
+        public string[] GetCircuitFileNames() {
             if (_f4377_ != null) {
                 System.Collections.Generic.List<string> files = new System.Collections.Generic.List<string> {
                 };
@@ -2736,7 +2736,7 @@ namespace GalriVia
         /// </summary>
         /// <param name="id"></param>
         /// <returns></returns>
-        public FTCircuit _f43b5_(long id) {
+        public FTCircuit FindCircuit(long id) {
             if (_f4377_ != null) {
                 foreach (FTCircuit circ in _f4377_) {
                     if (circ.ID == id)
@@ -2749,7 +2749,7 @@ namespace GalriVia
         /// Return the circuit with the given file name
         /// </summary>
         /// <param name="file_name"></param>
-        public FTCircuit _f43b5_(string file_name) {
+        public FTCircuit FindCircuit(string file_name) {
             try {
                 if (_f4377_ != null) {
                     foreach (FTCircuit circ in _f4377_) {
@@ -2798,7 +2798,7 @@ namespace GalriVia
                             glob_circ._f2e30_ = "";
                             glob_circ._f1294_ = null;
 
-                            if (_f436c_(glob_circ)) {
+                            if (AddCircuitToTree(glob_circ)) {
                                 return (glob_circ);
                             }
                         }
@@ -2824,7 +2824,7 @@ namespace GalriVia
         /// Determine the highest numeric circuit number
         /// </summary>
         /// <returns></returns>
-        public int _f43b8_() {
+        public int GetHighestCircuitNumber() {
             int result = 0;
             try {
                 if (_f4377_ != null) {
@@ -2849,9 +2849,9 @@ namespace GalriVia
         /// </summary>
         /// <param name="id"></param>
         /// <returns></returns>
-        public FTTreeNode _f4330_(long id) {
+        public FTTreeNode FindNode(long id) {
             if (_f4377_ != null) {
-                return _f4377_._f4330_(id);
+                return _f4377_.FindNode(id);
             }
             return null;
         }
@@ -2861,9 +2861,9 @@ namespace GalriVia
         /// </summary>
         /// <param name="circ"></param>
         /// <returns></returns>
-        public FTTreeNode _f4332_(FTCircuit circ) {
+        public FTTreeNode FindNodeOfCircuit(FTCircuit circ) {
             if (_f4377_ != null) {
-                return _f4377_._f4332_(circ);
+                return _f4377_.FindNodeOfCircuit(circ);
             }
             return null;
         }
@@ -2885,11 +2885,11 @@ namespace GalriVia
             // a file was changed
             if ((e.ChangeType & System.IO.WatcherChangeTypes.Changed) != 0) {
                 if (System.IO.File.Exists(e.FullPath)) {
-                    result = _f188b_(e.FullPath, ft_KB);
+                    result = ReloadCircuit(e.FullPath, ft_KB);
                 }
             }
             else if ((e.ChangeType & System.IO.WatcherChangeTypes.Deleted) != 0) {
-                result = _f43a7_(e.FullPath);
+                result = RemoveFileFromTree(e.FullPath);
                 if (!result) {
                     // If no page matches the deleted path, a folder node for that path is removed
                     // instead.
@@ -2903,7 +2903,7 @@ namespace GalriVia
                 if (System.IO.File.Exists(e.FullPath) && file_name != null) {
                     FTTreeNode node = _f4377_._f4371_(full_path2, file_name);
                     if (node != null) {
-                        result = node._f436c_(e.FullPath, ft_KB, null, null) != null;
+                        result = node.AddCircuitToTree(e.FullPath, ft_KB, null, null) != null;
                     }
                 }
                 else if (System.IO.Directory.Exists(e.FullPath) && file_name != null) {
@@ -2927,7 +2927,7 @@ namespace GalriVia
             string full_path2 = System.IO.Path.GetDirectoryName(new_full_path);
 
             if (System.IO.File.Exists(new_full_path)) {
-                result = _f188b_(old_full_path, new_full_path, ft_KB);
+                result = ReloadCircuit(old_full_path, new_full_path, ft_KB);
             }
 
             if (!result) {
@@ -2978,7 +2978,7 @@ namespace GalriVia
         /// Recursively remove all circuits of a deleted part reference
         /// </summary>
         /// <param name="node"></param>
-        private void _f43bc_(FTTreeNode node) {
+        private void RemovePartReferenceCircuits(FTTreeNode node) {
             if (node.Circuits != null) {
                 foreach (FTCircuit circ in node.Circuits) {
                     if (circ._f2eda_._f348b_) {
@@ -2989,7 +2989,7 @@ namespace GalriVia
             if (node.TreeNodes != null) {
                 foreach (FTTreeNode subnode in node.TreeNodes) {
                     if (subnode._f2eda_._f348b_) {
-                        _f43bc_(subnode);
+                        RemovePartReferenceCircuits(subnode);
                     }
                 }
             }
@@ -3008,7 +3008,7 @@ namespace GalriVia
                 string file = node._f2eda_.file_name;
 
                 // load part
-                circ = _f43bd_(file, _f132f_, System.IO.Path.GetDirectoryName(file_name));
+                circ = LoadPartReferenceCircuit(file, _f132f_, System.IO.Path.GetDirectoryName(file_name));
 
                 // If loading fails, the page is replaced by an empty circuit with the file name.
                 // The part pages are then cleared only when no file name is set at all.
@@ -3025,7 +3025,7 @@ namespace GalriVia
                 }
                 else if (file == null || file.Length < 1) {
                     // no reference - remove the part circuits
-                    _f43bc_(node);
+                    RemovePartReferenceCircuits(node);
                 }
             }
             catch {
@@ -3039,7 +3039,7 @@ namespace GalriVia
         /// <param name="_f132f_"></param>
         /// <param name="_f1cf0_"></param>
         /// <returns></returns>
-        public static FTCircuit _f43bd_(string _f105e_, FTKB _f132f_, string _f1cf0_) {
+        public static FTCircuit LoadPartReferenceCircuit(string _f105e_, FTKB _f132f_, string _f1cf0_) {
             if (string.IsNullOrEmpty(_f105e_)) {
                 return null;
             }
@@ -3094,7 +3094,7 @@ namespace GalriVia
         /// Reload the node and its direct subnodes
         /// </summary>
         /// <param name="node"></param>
-        private void _f43be_(FTTreeNode node, FTKB _f132f_) {
+        private void ReloadPartReferences(FTTreeNode node, FTKB _f132f_) {
             try {
                 if (node != null) {
                     _f43bb_(node, _f132f_);
@@ -3116,8 +3116,8 @@ namespace GalriVia
         /// Reload all parts from their references
         /// </summary>
         /// <param name="_f132f_"></param>
-        public void _f43be_(FTKB _f132f_) {
-            _f43be_(_f4377_, _f132f_);
+        public void ReloadPartReferences(FTKB _f132f_) {
+            ReloadPartReferences(_f4377_, _f132f_);
         }
 
 
@@ -3128,7 +3128,7 @@ namespace GalriVia
         /// </summary>
         /// <param name="node"></param>
         /// <param name="_f18a5_"></param>
-        public void _f43bf_(FTTreeNode node, System.Collections.Generic.List<XMLInOut.DkiDbStruct> _f18a5_, string _f263e_) {
+        public void UpdateNodeTranslations(FTTreeNode node, System.Collections.Generic.List<XMLInOut.DkiDbStruct> _f18a5_, string _f263e_) {
             try {
                 if (node != null) {
                     if (node.Circuits != null) {
@@ -3143,7 +3143,7 @@ namespace GalriVia
                     if (node.TreeNodes != null) {
                         foreach (FTTreeNode subnode in node.TreeNodes) {
                             if (subnode._f22fb_ == null) {
-                                _f43bf_(subnode, _f18a5_, _f263e_);
+                                UpdateNodeTranslations(subnode, _f18a5_, _f263e_);
                             }
                         }
                     }
@@ -3156,7 +3156,7 @@ namespace GalriVia
         /// </summary>
         /// <param name="node"></param>
         /// <param name="translations"></param>
-        public void _f43bf_(FTTreeNode node, SharedResources._c19f_ translations) {
+        public void UpdateNodeTranslations(FTTreeNode node, SharedResources._c19f_ translations) {
             try {
                 if (node != null) {
                     if (node.Circuits != null) {
@@ -3169,7 +3169,7 @@ namespace GalriVia
                     if (node.TreeNodes != null) {
                         foreach (FTTreeNode subnode in node.TreeNodes) {
                             if (subnode._f22fc_ == null) {
-                                _f43bf_(subnode, translations);
+                                UpdateNodeTranslations(subnode, translations);
                             }
                         }
                     }
@@ -3205,7 +3205,7 @@ namespace GalriVia
         /// <summary>
         /// Build a circuit with copies of the global components referenced by the given components
         /// </summary>
-        public FTCircuit _f43c0_(FTCircuit ref_circ, FTCircuit.ComponentList<FTComponent> Components) {
+        public FTCircuit BuildGlobalComponentsCircuit(FTCircuit ref_circ, FTCircuit.ComponentList<FTComponent> Components) {
             try {
                 if (_f4377_ != null) {
                     if (_f2e71_(ref_circ)) {
@@ -3295,9 +3295,9 @@ namespace GalriVia
         /// <param name="_f2e30_"></param>
         /// <param name="description"></param>
         /// <returns></returns>
-        public FTCircuit _f43b5_(string _f2e30_, string description) {
+        public FTCircuit FindCircuit(string _f2e30_, string description) {
             try {
-                foreach (FTCircuit circ in _f43b0_()) {
+                foreach (FTCircuit circ in GetAllCircuits()) {
                     if (circ._f2e30_ == _f2e30_ && circ.description == description) {
                         return circ;
                     }

@@ -741,7 +741,7 @@ namespace GalriVia
             }
         }
 
-        public FTTreeNode _f4330_(long id)
+        public FTTreeNode FindNode(long id)
         {
             try
             {
@@ -753,7 +753,7 @@ namespace GalriVia
                 {
                     foreach (FTTreeNode child in TreeNodes)
                     {
-                        FTTreeNode found = child._f4330_(id);
+                        FTTreeNode found = child.FindNode(id);
                         if (found != null)
                         {
                             return found;
@@ -859,7 +859,7 @@ namespace GalriVia
         /// <summary>
         /// Returns the folder that directly holds the page, or null.
         /// </summary>
-        public FTTreeNode _f4332_(FTCircuit circ)
+        public FTTreeNode FindNodeOfCircuit(FTCircuit circ)
         {
             try
             {
@@ -871,7 +871,7 @@ namespace GalriVia
                 {
                     foreach (FTTreeNode child in TreeNodes)
                     {
-                        FTTreeNode found = child._f4332_(circ);
+                        FTTreeNode found = child.FindNodeOfCircuit(circ);
                         if (found != null)
                         {
                             return found;
@@ -3374,7 +3374,7 @@ namespace GalriVia
             return result;
         }
 
-        public bool _f4368_(FTCircuit circ)
+        public bool RemoveCircuitFromTree(FTCircuit circ)
         {
             try
             {
@@ -3397,7 +3397,7 @@ namespace GalriVia
                 {
                     foreach (FTTreeNode treeNode in TreeNodes)
                     {
-                        if (treeNode._f4368_(circ))
+                        if (treeNode.RemoveCircuitFromTree(circ))
                         {
                             return true;
                         }
@@ -3410,7 +3410,7 @@ namespace GalriVia
             return false;
         }
 
-        public bool _f4369_(FTTreeNode _f24e0_)
+        public bool RemoveFolder(FTTreeNode _f24e0_)
         {
             try
             {
@@ -3423,7 +3423,7 @@ namespace GalriVia
                 {
                     foreach (FTTreeNode treeNode in TreeNodes)
                     {
-                        if (treeNode._f4369_(_f24e0_))
+                        if (treeNode.RemoveFolder(_f24e0_))
                         {
                             return true;
                         }
@@ -3436,7 +3436,7 @@ namespace GalriVia
             return false;
         }
 
-        public bool _f4369_(string _f4b_)
+        public bool RemoveFolder(string _f4b_)
         {
             try
             {
@@ -3451,7 +3451,7 @@ namespace GalriVia
                             TreeNodes.Remove(child);
                             return true;
                         }
-                        if (child._f4369_(_f4b_))
+                        if (child.RemoveFolder(_f4b_))
                         {
                             return true;
                         }
@@ -3517,7 +3517,7 @@ namespace GalriVia
         /// A page whose _f2da9_ is set is refused unless the root's _f2da9_ is set too. Duplicates
         /// are refused. Pages added to the unplaced-objects folder are marked _f2daf_.
         /// </summary>
-        public bool _f436c_(FTCircuit circ)
+        public bool AddCircuitToTree(FTCircuit circ)
         {
             if (circ._f2da9_ && !_f4324_._f2da9_)
             {
@@ -3558,7 +3558,7 @@ namespace GalriVia
         /// the FTCircuit file constructor is tried, and a file that yields no components falls back
         /// to an empty page with _f2ecf_ set.
         /// </summary>
-        public FTCircuit _f436c_(string file_name, FTKB _f132f_, XMLInOut.AskForPasswordDelegate ask_for_password, XMLInOut.ShowValidationMessagesDelegate _f488b_)
+        public FTCircuit AddCircuitToTree(string file_name, FTKB _f132f_, XMLInOut.AskForPasswordDelegate ask_for_password, XMLInOut.ShowValidationMessagesDelegate _f488b_)
         {
             try
             {
@@ -3593,7 +3593,7 @@ namespace GalriVia
                 }
                 if (loaded != null)
                 {
-                    _f436c_(loaded);
+                    AddCircuitToTree(loaded);
                     if (_f4321_)
                     {
                         loaded._f2daf_ = true;

@@ -657,7 +657,7 @@ namespace GalriVia
                                 // The file is loaded through the frame only when no currently
                                 // opened circuit matches the path.
                                 if (!found)
-                                    cir_tree_frame._f436c_(symbol_file_path, _f132f_, _f488a_, _f488b_);
+                                    cir_tree_frame.AddCircuitToTree(symbol_file_path, _f132f_, _f488a_, _f488b_);
                                 }
                             } // circuit referenced by file
                         else
@@ -711,7 +711,7 @@ namespace GalriVia
                                             }
                                         }
                                     catch { }
-                                    cir_tree_frame._f436c_(ct);
+                                    cir_tree_frame.AddCircuitToTree(ct);
                                     }
                                 }
                             } // circuit immediatly included

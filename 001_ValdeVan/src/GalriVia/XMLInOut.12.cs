@@ -307,14 +307,14 @@ namespace GalriVia
                             foreach (Task<FTCircuit> t in _f4397_)
                             {
                                 var node = _f4394_[t];
-                                node._f436c_(t.Result);
+                                node.AddCircuitToTree(t.Result);
                             }
                         }
                         // Finalizing and ID remapping run only after a complete load. A partial
                         // tree keeps its IDs as read.
                         if (complete)
                         {
-                            project._f43a3_();
+                            project.MakeCircuitFileNamesUnique();
                         }
                         if (complete)
                         {
@@ -665,7 +665,7 @@ namespace GalriVia
                                     FTProject ftproject = XMLReadProject(text, null);
                                     if (ftproject != null)
                                     {
-                                        array = ftproject._f43b0_();
+                                        array = ftproject.GetAllCircuits();
                                     }
                                     break;
                                 }
@@ -703,7 +703,7 @@ namespace GalriVia
                                     // Every circuit is scaled at 1.0 before it is added to the
                                     // node.
                                     circ.ChangeBasicUnit(1.0, false);
-                                    ftTreeNode._f436c_(circ);
+                                    ftTreeNode.AddCircuitToTree(circ);
                                 }
                             }
                         }

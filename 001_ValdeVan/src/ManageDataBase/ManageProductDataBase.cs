@@ -1001,7 +1001,7 @@ namespace ManageDataBase {
                                 circuit.file_name = ssd.result.file_name;
                                 circuit.basic_unit = ssd.result.basic_unit;
                                 circuit._f2eea_ = ssd.result._f2eea_;
-                                comp_lib._f436c_(circuit);
+                                comp_lib.AddCircuitToTree(circuit);
                                 comp_lib.SetChangedFlag(circuit);
                                 comp_lib._f2f49_ = true;
                             }

@@ -1398,7 +1398,7 @@ namespace PartsListCtrl
                                                         comp.SetAttribute(attrib_name, new_val_db, cur_val);
                                                     if (prj != null)
                                                     { 
-                                                        prj._f439b_(new List<FTComponent> { comp }, new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory().CreateProjectAdapter(prj));
+                                                        prj.DeterminePositionNumbers(new List<FTComponent> { comp }, new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory().CreateProjectAdapter(prj));
                                                     }
                                                 }
                                             }
@@ -1513,7 +1513,7 @@ namespace PartsListCtrl
                                                             line.SetAttribute(attrib_name, new_val_db, cur_val);
                                                         if (prj != null)
                                                         {
-                                                            prj._f439b_(new List<FTLine> { line }, new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory().CreateProjectAdapter(prj));
+                                                            prj.DeterminePositionNumbers(new List<FTLine> { line }, new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory().CreateProjectAdapter(prj));
                                                         }
                                                     }
                                                 }
@@ -1574,7 +1574,7 @@ namespace PartsListCtrl
                     // collected object; if the user says no, nothing is written.
                     if (MessageBox.Show(prj._f4399_, AppName, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation ) == DialogResult.Yes)
                     {
-                        if (prj._f439a_(objs[0], localise_val, last_circ, new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory().CreateProjectAdapter(prj)))
+                        if (prj.AssignUserPositionNumber(objs[0], localise_val, last_circ, new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory().CreateProjectAdapter(prj)))
                         {
                             in_sync = true;
                         }
@@ -1597,7 +1597,7 @@ namespace PartsListCtrl
 
                     if (!in_sync)
                     {
-                        prj._f439b_(objs.ToArray(), new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory().CreateProjectAdapter(prj));
+                        prj.DeterminePositionNumbers(objs.ToArray(), new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory().CreateProjectAdapter(prj));
                         // After a localisation that is not in sync, the grid stays locked, so the
                         // grid cannot write further edits until the next unlock.
                         locked = true;

@@ -424,7 +424,7 @@ namespace VeldeVio
                                                     sc = scale;
                                                 }
                                             }
-                                            if (!_f22d6_(circuit, timestamp, currentFile, exportParams.useProjectTree ? Project._f4385_(circuit) : new string[] { circuit._f2ed1_ }, circCount == 1, firstPage, xoffs, yoffs, sc))
+                                            if (!_f22d6_(circuit, timestamp, currentFile, exportParams.useProjectTree ? Project.GetCircuitPath(circuit) : new string[] { circuit._f2ed1_ }, circCount == 1, firstPage, xoffs, yoffs, sc))
                                             {
                                                 stopped = true;
                                                 break;
@@ -524,7 +524,7 @@ namespace VeldeVio
                                                     // creation and zoom calculation, then restored.
                                                     int oldRes = exportParams.res;
                                                     exportParams.res = res;
-                                                    CreatePdfPage(circuit, exportParams.res, exportParams.useProjectTree ? Project._f4385_(circuit) : new string[] { circuit.description });
+                                                    CreatePdfPage(circuit, exportParams.res, exportParams.useProjectTree ? Project.GetCircuitPath(circuit) : new string[] { circuit.description });
                                                     // The working directory is switched to the resource
                                                     // folder, or the install path if that folder is
                                                     // missing, for drawing. The caller's directory is
@@ -1666,7 +1666,7 @@ namespace VeldeVio
                 firstCirc = reader._f4a0d_(inFile, (string)null);
 
                 project = new FTProject(new FTTreeNode(null));
-                project._f436c_(firstCirc);
+                project.AddCircuitToTree(firstCirc);
             }
             List<FTCircuit.CircuitModuleItem> circuits = new List<FTCircuit.CircuitModuleItem>();
 
@@ -1705,7 +1705,7 @@ namespace VeldeVio
                     }
                 }
 
-                project._f1e6c_(kb, dbLists, false, null, null, default(CancellationToken), null, null);
+                project.UpdateAutomaticData(kb, dbLists, false, null, null, default(CancellationToken), null, null);
 
                 FTComponent.ComponentGraphics.LayerInfo.ExtentOptions drawOptions = new FTComponent.ComponentGraphics.LayerInfo.ExtentOptions(true, true, true, true, true, true, true);
                 drawOptions._f37d4_ = true;

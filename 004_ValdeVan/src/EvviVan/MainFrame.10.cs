@@ -883,9 +883,9 @@ namespace FluidTools
 					}
 
 					// A project with exactly one circuit and _f437b_ set is saved as that circuit.
-					if (Project._f437b_ && Project._f43b0_().Length == 1)
+					if (Project._f437b_ && Project.GetAllCircuits().Length == 1)
 					{
-						return this._f1d38_(Project._f43b0_()[0], false); //save single circuit
+						return this._f1d38_(Project.GetAllCircuits()[0], false); //save single circuit
 					}
 
                     try

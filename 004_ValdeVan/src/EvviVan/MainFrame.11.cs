@@ -934,7 +934,7 @@ namespace FluidTools
                                     // open projects get the same pass.
                                     if (this._f1a5f_ != null) /* Multi-project */
                                     {
-                                        foreach (GalriVia.FTCircuit circuit in this._f1a5f_._f43b0_())
+                                        foreach (GalriVia.FTCircuit circuit in this._f1a5f_.GetAllCircuits())
                                         {
                                             circuit._f3326_();
                                         }
@@ -951,7 +951,7 @@ namespace FluidTools
                                             {
                                                 if (prj != this._f1a5f_)
                                                 {
-                                                    foreach (GalriVia.FTCircuit circuit in prj._f43b0_())
+                                                    foreach (GalriVia.FTCircuit circuit in prj.GetAllCircuits())
                                                     {
                                                         circuit._f3326_();
                                                     }

@@ -60,7 +60,7 @@ namespace FluidTools
                             GalriVia.FTCircuit glob_circ;
                             {
                                 // A throw-away project is built around the global objects only.
-                                // Passing it through _f1e6c_ gives them fresh IDs and designations
+                                // Passing it through UpdateAutomaticData gives them fresh IDs and designations
                                 // without touching Project.
                                 GalriVia.FTProject tmp_prj = new GalriVia.FTProject("tmp");
 
@@ -69,7 +69,7 @@ namespace FluidTools
                                 GalriVia.FTCircuit tmp_circ = new GalriVia.FTCircuit(_f132f_, glob_objs);
 
                                 tmp_prj._f4377_ = new GalriVia.FTTreeNode(null);
-                                tmp_prj._f4377_._f436c_(tmp_circ);
+                                tmp_prj._f4377_.AddCircuitToTree(tmp_circ);
                                 // With true, the virtual circuit is created if it is missing. It
                                 // is then given the same collection instance, so the renumbering
                                 // below is seen through glob_objs.
@@ -98,15 +98,15 @@ namespace FluidTools
                                 glob_circ._f1293_ = prj_vcirc._f1293_;
                                 glob_circ._f1294_ = prj_vcirc._f1294_;
 
-                                // _f2e3c_ runs before _f1e6c_, so the tree is set up before the
+                                // _f2e3c_ runs before UpdateAutomaticData, so the tree is set up before the
                                 // renumbering pass reads it.
                                 tmp_prj._f2e3c_(tmp_prj._f4377_);
-                                _f1e6c_(tmp_prj);
+                                UpdateAutomaticData(tmp_prj);
 
                                 // newly created ids
                                 foreach (GalriVia.FTComponent go in glob_objs)
                                 {
-                                    // This must run after _f1e6c_. If it ran before, the keys
+                                    // This must run after UpdateAutomaticData. If it ran before, the keys
                                     // would be the old IDs and the lookup at line 98 would match
                                     // the designation to itself.
                                     new_indexes[go.ID] = go.designation;
@@ -674,7 +674,7 @@ namespace FluidTools
                         // FTProject has a few important properties
                         if (Project != null)
                         {
-                            Project._f188b_(circ, fname, _f132f_);
+                            Project.ReloadCircuit(circ, fname, _f132f_);
                             Project._f2f49_ = true;
                             _f1a93_._f1d74_(Project);
                             _f1dc2_();
@@ -832,7 +832,7 @@ namespace FluidTools
                     {
                         // For a project built only from circuit files, the first circuit's file
                         // stands in for the project file.
-                        fname = prj._f43b0_()[0].file_name;
+                        fname = prj.GetAllCircuits()[0].file_name;
                     }
                     else
                     {
@@ -876,7 +876,7 @@ namespace FluidTools
                 {
                     if (prj._f437b_)
                     {
-                        anchor_name = prj._f43b0_()[0].file_name;
+                        anchor_name = prj.GetAllCircuits()[0].file_name;
                     }
                 }
                 catch
@@ -947,7 +947,7 @@ namespace FluidTools
                     // From here on, the cleanup works on _f1a5f_ rather than the project passed
                     // in.
                     sel_prj = _f1a5f_;
-                    foreach (GalriVia.FTCircuit tcirc in sel_prj._f43b0_())
+                    foreach (GalriVia.FTCircuit tcirc in sel_prj.GetAllCircuits())
                     {
                         // Terminal strips and _e16b_ objects found in ordinary circuits are moved
                         // to the project's virtual circuit. This keeps them out of the object
@@ -1149,7 +1149,7 @@ namespace FluidTools
                 sel_prj._f1e63_ = true;
                 sel_prj._f4377_ = new GalriVia.FTTreeNode(null);
                 sel_prj._f4377_.text = ref_circ.description;
-                sel_prj._f4377_._f436c_(circ);
+                sel_prj._f4377_.AddCircuitToTree(circ);
                 sel_prj._f4377_._f2eda_ = circ._f2eda_;
                 // The root takes over the settings object, so the circuit needs a new one. Sharing
                 // a single instance would make later edits on one show up on the other.

@@ -56,12 +56,12 @@ namespace FluidTools
                 {
                     if (!_f215d_(circ.file_name, false))
                         return (false);
-                    if (node._f436c_(circ))
+                    if (node.AddCircuitToTree(circ))
                     {
-                        // An empty _f2e30_ gets one more than the value of _f43b8_; when that
+                        // An empty _f2e30_ gets one more than the value of GetHighestCircuitNumber; when that
                         // returns 4, the new value is "5".
                         if (String.IsNullOrEmpty(circ._f2e30_))
-                            circ._f2e30_ = (Project._f43b8_() + 1).ToString();
+                            circ._f2e30_ = (Project.GetHighestCircuitNumber() + 1).ToString();
 
                         //// Make sure description is unique in this project
                         if ((node != null) && node._f4362_(circ.description, circ))
@@ -185,7 +185,7 @@ namespace FluidTools
                 // _f1d56_ runs before the project entry is removed, whether or not the removal
                 // then succeeds.
                 _f1d56_(ct_file_name);
-                if (Project._f43a7_(ct_file_name))
+                if (Project.RemoveFileFromTree(ct_file_name))
                 {
                     // _f215c_ is called with the file name only when _f1ad1_ returns no entries
                     // for it.
@@ -674,11 +674,11 @@ namespace FluidTools
         {
             try
             {
-                // When no file name is asked for, _f1d04_ builds one from the given base name in
+                // When no file name is asked for, GenerateFileName builds one from the given base name in
                 // the _f403e_ folder, passing the names of all open projects. Any failure here
                 // drops through to the dialog.
                 if (!ask_for_file_name)
-                    return (_f1d04_(RegStringProject, GalriVia._c236_._f403b_, this._f1c5d_(GalriVia._c236_._f403e_), false, GetOpenProjectFileNames(null)));
+                    return (GenerateFileName(RegStringProject, GalriVia._c236_._f403b_, this._f1c5d_(GalriVia._c236_._f403e_), false, GetOpenProjectFileNames(null)));
             }
             catch
             {
@@ -910,9 +910,9 @@ namespace FluidTools
                 prj.file_name = Path.Combine(dir_name, new_file_name);
                 List<string> list = GetOpenProjectFileNames(prj);
                 // If the title-based name clashes with an open project, ignoring case, or with an
-                // existing file, _f1d04_ picks another name in the same folder.
+                // existing file, GenerateFileName picks another name in the same folder.
                 if (list.Contains(prj.file_name, StringComparer.OrdinalIgnoreCase) || File.Exists(prj.file_name))
-                    prj.file_name = _f1d04_(Path.GetFileNameWithoutExtension(new_file_name), GalriVia._c236_._f403b_, dir_name, false, list);
+                    prj.file_name = GenerateFileName(Path.GetFileNameWithoutExtension(new_file_name), GalriVia._c236_._f403b_, dir_name, false, list);
             }
             catch
             {

@@ -56,7 +56,7 @@ namespace FluidTools
                         string lang = node._f22fb_ ?? _f1aa9_._f22fb_;
 
                         if (LoadDKIDBList(lang))
-                            Project._f43bf_(node, _f229d_[lang], lang);
+                            Project.UpdateNodeTranslations(node, _f229d_[lang], lang);
                     }
 
                     if (dlg._f29e7_ != node._f22fc_ || dlg._f29e8_ != node._f22fd_)
@@ -70,12 +70,12 @@ namespace FluidTools
                         // A null node value falls back to the application default before the
                         // lookup.
                         var cm_info = SharedResources._f3432_(cl_lang, co_lang, Project != null ? Project.file_name : null);
-                        Project._f43bf_(node, cm_info);
+                        Project.UpdateNodeTranslations(node, cm_info);
                     }
 
                     Project._f2e3c_(node);
 
-                    _f1e6c_(Project);
+                    UpdateAutomaticData(Project);
 
                     try
                     {
@@ -282,7 +282,7 @@ namespace FluidTools
                         // the part before it must exist on disk.
                         if (new_dsn_table_path != null && new_dsn_table_path.Length > 0 && File.Exists(new_dsn_table_path.Split('|')[0]))
                         {
-                            new_ref_circ = FTProject._f43bd_(new_dsn_table_path, _f132f_, project?.file_name);
+                            new_ref_circ = FTProject.LoadPartReferenceCircuit(new_dsn_table_path, _f132f_, project?.file_name);
                             if (new_ref_circ == null)
                                 new_ref_circ = new FTCircuit(new_dsn_table_path, _f132f_);
 

@@ -38,7 +38,7 @@ public partial class MainFrame : Form
 				FTProject prj = _f1456_(ori_circ);
 				if (prj != null)
 				{
-					FTTreeNode node = prj._f4332_(ori_circ);
+					FTTreeNode node = prj.FindNodeOfCircuit(ori_circ);
 					if (node != null)
 					{
                         SharedResources._f3474_("SplitObjects", true);
@@ -465,7 +465,7 @@ public partial class MainFrame : Form
                                     // can then be recognised as well.
                                     foreach (FTComponent comp in ori_circ.Components) comp.SetAttribute("$tmp_add_ID$", comp.ID.ToString(), "$fd_temp$");
                                     var circuit_to_node = new Dictionary<FTCircuit, FTTreeNode>();
-                                    int circuit_numer_cnt = prj._f43b8_();
+                                    int circuit_numer_cnt = prj.GetHighestCircuitNumber();
                                     int cnt = 0;
                                     var distributed_files = new List<string>(Dlg.UserClusters.Count);
 
@@ -549,7 +549,7 @@ public partial class MainFrame : Form
                                             // The new file name must be unique among the files
                                             // already produced in this run as well as on disk, so
                                             // the names collected so far are passed in.
-                                            newCircuit.file_name = _f1d04_(Path.GetFileNameWithoutExtension(ori_circ.file_name) + "_", "circ", Path.GetDirectoryName(prj.file_name), false, distributed_files);
+                                            newCircuit.file_name = GenerateFileName(Path.GetFileNameWithoutExtension(ori_circ.file_name) + "_", "circ", Path.GetDirectoryName(prj.file_name), false, distributed_files);
                                             distributed_files.Add(newCircuit.file_name);
                                             newCircuit.description = ori_circ.description + " (" + cnt.ToString() + ")";
                                             // New pages get consecutive numbers starting from the
@@ -1246,8 +1246,8 @@ public partial class MainFrame : Form
                                         }
                                         // The page number is made relative to the tree node that
                                         // also holds the original page.
-                                        new_circuit._f2e30_ = prj._f438c_(node, new_circuit._f2e30_);
-                                        circuit_to_node[new_circuit]._f436c_(new_circuit);
+                                        new_circuit._f2e30_ = prj.GetNextCircuitNumber(node, new_circuit._f2e30_);
+                                        circuit_to_node[new_circuit].AddCircuitToTree(new_circuit);
                                     }
                                     foreach (FTComponent comp in ori_circ.Components) {
                                         // delete the temporary attributes
@@ -1268,7 +1268,7 @@ public partial class MainFrame : Form
                                         }
                                     }
                                     ori_circ.SetChangedFlag();
-                                    _f1e6c_(prj, null);
+                                    UpdateAutomaticData(prj, null);
                                     token.ThrowIfCancellationRequested();
                                     return Task.CompletedTask;
                                 };

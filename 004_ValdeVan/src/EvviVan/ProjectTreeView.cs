@@ -107,7 +107,7 @@ namespace FluidTools
 						// Only positive IDs refer to objects; negative IDs are group headers.
 						if (item.ID > 0 && Nodes[0].Tag != null && Nodes[0].Tag is GalriVia.FTProject)
 						{
-							GalriVia.FTCircuit circ = ((GalriVia.FTProject)Nodes[0].Tag)._f43b5_(item.ID);
+							GalriVia.FTCircuit circ = ((GalriVia.FTProject)Nodes[0].Tag).FindCircuit(item.ID);
 							if (circ != null)
 							{
 								return circ;

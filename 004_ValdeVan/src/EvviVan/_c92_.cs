@@ -1181,7 +1181,7 @@ namespace FluidTools
                 if (cable_comp != null && cb2 != null)
                 {
                     mainFrame.OpenCompPropsDlg(cb2, cable_comp, this);
-                    mainFrame._f1e6c_(prj, null);
+                    mainFrame.UpdateAutomaticData(prj, null);
                     UpdateControls();
                 }
             }
@@ -1207,7 +1207,7 @@ namespace FluidTools
             // skipped while updating.
             if (!updating && cable != null)
             {
-                mainFrame._f1e6c_(prj, null);
+                mainFrame.UpdateAutomaticData(prj, null);
                 SetupDialog();
                 comboBoxCable.Text = cable.designation;
             }

@@ -324,7 +324,7 @@ namespace FluidTools
                             }
                             if (prj != null)
                             {
-                                FTCircuit c = prj._f43b5_(link);
+                                FTCircuit c = prj.FindCircuit(link);
                                 if (c != null)
                                 {
                                     ParentWnd._f1d58_(c, -1, true);
@@ -432,7 +432,7 @@ namespace FluidTools
                     {
                         if (ParentWnd._f1a5f_ != null)
                         {
-                            foreach (FTCircuit c in ParentWnd._f1a5f_._f43b0_())
+                            foreach (FTCircuit c in ParentWnd._f1a5f_.GetAllCircuits())
                             {
                                 c._f2fb3_(false);
                             }
@@ -493,7 +493,7 @@ namespace FluidTools
                 {
                     if (ParentWnd._f1a5f_ != null)
                     {
-                        foreach (FTCircuit c in ParentWnd._f1a5f_._f43b0_())
+                        foreach (FTCircuit c in ParentWnd._f1a5f_.GetAllCircuits())
                         {
                             c._f2fb3_(false);
                             if (c != _fdac_)

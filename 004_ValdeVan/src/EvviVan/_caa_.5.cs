@@ -961,10 +961,10 @@ namespace FluidTools {
                                         };
                             };
                         circ._f2f46_();
-                        // After the toggles, the dialog applies its edits, calls _f1e6c_ on the
+                        // After the toggles, the dialog applies its edits, calls UpdateAutomaticData on the
                         // project and reloads its controls.
                         ButtonApply_Click(sender, e);
-                        _f23f_._f1e6c_(prj);
+                        _f23f_.UpdateAutomaticData(prj);
                         SetupDialog(false);
                     };
                 };
@@ -1004,7 +1004,7 @@ namespace FluidTools {
                         };
                     circ._f2f46_();
                     ButtonApply_Click(sender, e);
-                    _f23f_._f1e6c_(prj);
+                    _f23f_.UpdateAutomaticData(prj);
                     SetupDialog(false);
                 }
             }

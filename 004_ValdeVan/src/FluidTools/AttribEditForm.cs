@@ -22,7 +22,7 @@ namespace FluidTools
 				{
 					if (prj._f4381_)
 					{
-						linklabel_delim.Text = SharedResources.TransProg("~CharacterIsUsedAsDelimiter").Replace("#", prj._f4382_().ToString());
+						linklabel_delim.Text = SharedResources.TransProg("~CharacterIsUsedAsDelimiter").Replace("#", prj.GetLinkDelimiter().ToString());
 					}
 					else
 					{

@@ -402,7 +402,7 @@ namespace FluidTools
                                 var build = circuit.Item3;
                                 var key = domain + fd_main + build;
 
-                                tmp_circ_files[key] = new _s8_(_f12e6_._f1d04_("imx" + key, "circ", Path.GetTempPath(), true, null), circuit.Item1, circuit.Item2, circuit.Item3, circuit.Item4, null);
+                                tmp_circ_files[key] = new _s8_(_f12e6_.GenerateFileName("imx" + key, "circ", Path.GetTempPath(), true, null), circuit.Item1, circuit.Item2, circuit.Item3, circuit.Item4, null);
 
                                 circuit.Item5.Save(tmp_circ_files[key].file_name);
 
@@ -587,7 +587,7 @@ namespace FluidTools
                                             // key, and the component list goes into _s8_ in place
                                             // of domain, main and build values. The temporary
                                             // dictionary is then written to IMXFileCache.
-                                            tmp[_fc43_] = new _s8_(_f12e6_._f1d04_("imx" + _fc43_, "circ", Path.GetTempPath(), true, null), "", "", 0, 0, ret_comps[i]);
+                                            tmp[_fc43_] = new _s8_(_f12e6_.GenerateFileName("imx" + _fc43_, "circ", Path.GetTempPath(), true, null), "", "", 0, 0, ret_comps[i]);
                                             File.Copy(save_filename, tmp[_fc43_].file_name);
                                             IMXFileCache[_f13e5_ + "\t" + _f13e6_] = tmp;
                                         }
@@ -681,7 +681,7 @@ namespace FluidTools
                                                     var fd_main = circuit.Item2;
                                                     var build = circuit.Item3;
                                                     var key = domain + fd_main + build;
-                                                    tmp[key] = new _s8_(_f12e6_._f1d04_("imx" + key, "circ", Path.GetTempPath(), true, null), circuit.Item1, circuit.Item2, circuit.Item3, circuit.Item4, null);
+                                                    tmp[key] = new _s8_(_f12e6_.GenerateFileName("imx" + key, "circ", Path.GetTempPath(), true, null), circuit.Item1, circuit.Item2, circuit.Item3, circuit.Item4, null);
                                                     circuit.Item5.Save(tmp[key].file_name);
                                                     if (components_total == null)
                                                         components_total = new FTCircuit.ComponentList<FTComponent>();

@@ -183,7 +183,7 @@ namespace FluidTools
                                         // comes back from it is not handled twice; reset if the
                                         // project close fails so a later close can try again.
                                         _ff66_ = true;
-                                        if (project._f43b0_().Length == 1)
+                                        if (project.GetAllCircuits().Length == 1)
                                         {
                                             if (!ParentWnd._f1dc5_(project, true))
                                             {

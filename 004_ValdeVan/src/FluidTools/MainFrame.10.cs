@@ -762,7 +762,7 @@ namespace FluidTools
           {
           }
           if (Project != null && Project._f1e63_)
-            childFrame1.Circuit.file_name = Project._f1d04_();
+            childFrame1.Circuit.file_name = Project.GenerateFileName();
           else
             childFrame1.Circuit.file_name = UniqueFileName("noname", projectPath);
           // A drawing that belongs to a project takes its options from the project. A stand-alone

@@ -986,7 +986,7 @@ namespace FluidTools
                             }
                             if (Project != null)
                             {
-                                Project._f439b_((List<FTComponent>)pasteComponents, new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory().CreateProjectAdapter(Project));
+                                Project.DeterminePositionNumbers((List<FTComponent>)pasteComponents, new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory().CreateProjectAdapter(Project));
                             }
 
                             try

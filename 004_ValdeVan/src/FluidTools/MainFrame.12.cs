@@ -226,7 +226,7 @@ namespace FluidTools {
                             prj_all = new FTProject(new FTTreeNode(null));
                             prjs.Add(prj_all);
                         }
-                        prj_all._f436c_(win._fdac_);
+                        prj_all.AddCircuitToTree(win._fdac_);
                     }
                 }
             } catch {
@@ -508,7 +508,7 @@ namespace FluidTools {
                                             if (this._f1dc5_(prj, true)) {
                                                 FTProject prj_reloaded = this._f1d9e_(prj.file_name, act_circ_file_name == null, true);
                                                 if (prj_reloaded != null && prj_reloaded._f4377_ != null && act_circ_file_name != null) {
-                                                    FTCircuit act_circ = prj_reloaded._f43b5_(act_circ_file_name);
+                                                    FTCircuit act_circ = prj_reloaded.FindCircuit(act_circ_file_name);
                                                     if (act_circ != null) { // reopen circ of main graphic file too if it was opened
                                                         this._f1d58_(act_circ, this._f1a93_._f2450_, true);
                                                     }
@@ -589,7 +589,7 @@ namespace FluidTools {
                                                 // The project's entry is replaced with the reloaded
                                                 // circuit, and the project is reported to the caller
                                                 // through updated_projects, added only once.
-                                                prj._f188b_(circ, f_circ, this._f132f_);
+                                                prj.ReloadCircuit(circ, f_circ, this._f132f_);
                                                 if (!updated_projects.Contains(prj)) {
                                                     updated_projects.Add(prj);
                                                 }
@@ -708,7 +708,7 @@ namespace FluidTools {
 
                 List<_sc_> last_pos;
                 FTCircuit f_circ = this._fdea_(ref o_circ.file_name, out last_pos);
-                if (f_circ == null || !prj._f188b_(o_circ, f_circ, this._f132f_)) {
+                if (f_circ == null || !prj.ReloadCircuit(o_circ, f_circ, this._f132f_)) {
                     return null;
                 }
 

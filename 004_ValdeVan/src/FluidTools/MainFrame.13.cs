@@ -618,7 +618,7 @@ namespace FluidTools {
             // with the circuit's name under the project extension.
             FTProject p = new FTProject("");
             p._f4377_ = new FTTreeNode(null);
-            p._f436c_(circuit);
+            p.AddCircuitToTree(circuit);
             p._f4377_.text = circuit.description;
             p._f1e63_ = true;
 
@@ -739,7 +739,7 @@ namespace FluidTools {
                 if (!Project._f2e71_(file_name, false)) {
                     _c95_[] _forms_ = _f1ad1_(file_name);
                     if (_forms_ != null && _forms_[0]._fdac_ != null) {
-                        if (Node._f436c_(_forms_[0]._fdac_)) {
+                        if (Node.AddCircuitToTree(_forms_[0]._fdac_)) {
                             Project._f43bb_(Node, _f132f_);
                             return _forms_[0]._fdac_;
                         }
@@ -750,7 +750,7 @@ namespace FluidTools {
                         }
 
                         FTCircuit circuit;
-                        if ((circuit = Node._f436c_(file_name, _f132f_, new XMLInOut.AskForPasswordDelegate(_f1d60_), new XMLInOut.ShowValidationMessagesDelegate(_f1d61_))) != null) {
+                        if ((circuit = Node.AddCircuitToTree(file_name, _f132f_, new XMLInOut.AskForPasswordDelegate(_f1d60_), new XMLInOut.ShowValidationMessagesDelegate(_f1d61_))) != null) {
 
                             if (Project._f1e63_) {
                                 if (!circuit._f2ecf_) {
@@ -859,8 +859,8 @@ namespace FluidTools {
                         this._fd00_(GalriVia.SharedResources.TransProg("~WarningElementExists"), AppName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return;
                     }
-                    Project._f4368_(circ);
-                    _f24c6_._f436c_(circ);
+                    Project.RemoveCircuitFromTree(circ);
+                    _f24c6_.AddCircuitToTree(circ);
                 }
 
                 // A negative position is clamped to 0, so the circuit is always reordered to a
@@ -906,7 +906,7 @@ namespace FluidTools {
                             return;
                         }
 
-                        Project._f4369_(node);
+                        Project.RemoveFolder(node);
                         FTTreeNode parent = _f24c6_.Parent;
                         parent._f436e_(node, _f24c6_, insert_after);
                         node.Parent = parent;
@@ -927,7 +927,7 @@ namespace FluidTools {
                                 return;
                             }
 
-                            Project._f4369_(node);
+                            Project.RemoveFolder(node);
                             _f24c6_.AddFolder(node);
                             node.Parent = _f24c6_;
                         }
@@ -977,7 +977,7 @@ namespace FluidTools {
                             if (String.IsNullOrEmpty(circ._f2e30_)) {
                                 // A page without a number gets the next number after the project's
                                 // current count.
-                                circ._f2e30_ = (Project._f43b8_() + 1).ToString();
+                                circ._f2e30_ = (Project.GetHighestCircuitNumber() + 1).ToString();
                             }
 
                             if (Node != null && Node._f4362_(circ.description, circ)) {

@@ -199,7 +199,7 @@ namespace FluidTools
             {
                 GalriVia.FTProject new_prj = (GalriVia.FTProject)((object[])e.Argument)[0];
                 if (new_prj != null)
-                    this._f1e6c_(new_prj, this._fd01_);
+                    this.UpdateAutomaticData(new_prj, this._fd01_);
 
                 e.Result = new_prj;
             }
@@ -388,7 +388,7 @@ namespace FluidTools
                         }
 
                         // Make project relative
-                        prj._f43be_(this._f132f_);
+                        prj.ReloadPartReferences(this._f132f_);
 
                         if (prj._f437d_)
                         {
@@ -396,12 +396,12 @@ namespace FluidTools
                             Dictionary<FTCircuit, FTTreeNode> parentNodes = new Dictionary<FTCircuit, FTTreeNode>();
                             List<FTCircuit> circuitsWithTemplate = new List<FTCircuit>();
 
-                            int prjIndex = prj._f43b8_();
+                            int prjIndex = prj.GetHighestCircuitNumber();
                             try
                             {
                                 if (prj._f4377_._f2eda_.file_name != null)
                                 {
-                                    GalriVia.FTCircuit sht = GalriVia.FTProject._f43bd_(prj._f4377_._f2eda_.file_name, this._f132f_, Path.GetDirectoryName(prj.file_name));
+                                    GalriVia.FTCircuit sht = GalriVia.FTProject.LoadPartReferenceCircuit(prj._f4377_._f2eda_.file_name, this._f132f_, Path.GetDirectoryName(prj.file_name));
                                     if (sht != null)
                                         prj._f4377_._f2f63_(sht.Components);
                                 }
@@ -499,19 +499,19 @@ namespace FluidTools
                             // sheet.
                             foreach(FTCircuit key in parentNodes.Keys)
                             {
-                                parentNodes[key]._f436c_(key);
+                                parentNodes[key].AddCircuitToTree(key);
                                 if(nPrevNumber >= 0)
                                     parentNodes[key]._f436a_(key, nPrevNumber++);
                             }
-                            // The template sheets are handed to _f4368_ only after all inserted
+                            // The template sheets are handed to RemoveCircuitFromTree only after all inserted
                             // sheets have been placed.
                             foreach (FTCircuit circuit in circuitsWithTemplate)
-                                prj._f4368_(circuit);
+                                prj.RemoveCircuitFromTree(circuit);
 
                             //Hier werden alle Zeichnungsrahmen ohne Dateinamen benannt
                             foreach(FTCircuit circuit in prj._f4377_)
                                 if (string.IsNullOrEmpty(circuit.file_name))
-                                    circuit.file_name = prj._f1d04_();
+                                    circuit.file_name = prj.GenerateFileName();
                         }
 
                         Projects.Add(prj);
@@ -629,7 +629,7 @@ namespace FluidTools
                     {
                         try
                         {
-                            this._f1e6c_(prj, token, n => dlg.ProgressPosition = Math.Min(100, n));
+                            this.UpdateAutomaticData(prj, token, n => dlg.ProgressPosition = Math.Min(100, n));
                         }
                         catch { }
 

@@ -705,11 +705,11 @@ namespace FluidTools
 				{
 					// A project of this kind holding one circuit has that circuit taken out first.
 					// The save prompt is then skipped, and the circuit is handled after the close.
-					if (prj._f437b_ && prj._f43b0_().Length == 1) // FTF may only contain 1 file!
+					if (prj._f437b_ && prj.GetAllCircuits().Length == 1) // FTF may only contain 1 file!
 					{
 						// Remove it! And version check will be done a while later
-						singleCircuit = prj._f43b0_()[0];
-						prj._f4368_(singleCircuit);
+						singleCircuit = prj.GetAllCircuits()[0];
+						prj.RemoveCircuitFromTree(singleCircuit);
 					}
 				}
 				catch { }
@@ -759,8 +759,8 @@ namespace FluidTools
 							try
 							{
 								// Refresh partslist, jika dokumen yg aktif memuat circuit yang sama
-								if (_f1a5f_ != null && !_f1a5f_._f2f49_ && _f1a5f_._f43b0_().Length == 1 && _f1a5f_._f43b0_()[0].description == singleCircuit.description
-									&& !_f1a5f_._f43b0_()[0]._f2f49_)
+								if (_f1a5f_ != null && !_f1a5f_._f2f49_ && _f1a5f_.GetAllCircuits().Length == 1 && _f1a5f_.GetAllCircuits()[0].description == singleCircuit.description
+									&& !_f1a5f_.GetAllCircuits()[0]._f2f49_)
 								{
 									_f1dc5_(_f1a5f_, true);
 								}
@@ -774,7 +774,7 @@ namespace FluidTools
 							if (_f1456_(singleCircuit) == null)
 							{
 								// Compose new prj (with project ID)
-								prj._f436c_(singleCircuit);
+								prj.AddCircuitToTree(singleCircuit);
 								Projects.Add(prj);
 
 								// Adjust visuals...

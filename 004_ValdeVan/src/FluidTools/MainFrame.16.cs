@@ -666,7 +666,7 @@ namespace FluidTools
                         var circuit = _f1d0c_(Project);
                         if (circuit != null)
                         {
-                            circuit._f2e30_ = Project._f438c_(node, circuit._f2e30_);
+                            circuit._f2e30_ = Project.GetNextCircuitNumber(node, circuit._f2e30_);
                             // Passes the node itself only when its _f4324_ is the project root;
                             // otherwise the project root node is passed.
                             _f1d7b_(circuit, -1L, Project, node._f4324_ == Project._f4377_ ? node : Project._f4377_, false);
@@ -888,7 +888,7 @@ namespace FluidTools
                     var changes = dialog.GetEffectiveProjectChanges();
 
                     // apply changes to project
-                    if( Project._f43a9_( changes, true, true, _f1aca_?._fdac_, true ) )
+                    if( Project.ApplyPositionNumberChanges( changes, true, true, _f1aca_?._fdac_, true ) )
                     {
                         _f1d74_( Project );
                         UpdateStaticPosNumbers( Project );

@@ -369,7 +369,7 @@ namespace FluidTools
       }
     }
 
-    public void _f1dfc_(FTProject prj, bool remove_empty_pages)
+    public void CleanUpProject(FTProject prj, bool remove_empty_pages)
     {
       try
       {
@@ -377,7 +377,7 @@ namespace FluidTools
         if (prj != null)
         {
           // create list of components
-          _f1e6c_(prj, null);
+          UpdateAutomaticData(prj, null);
 
           // remove empty pages
           try
@@ -385,7 +385,7 @@ namespace FluidTools
             List<FTCircuit> removed_pages;
             // Removed pages are reported only when the call returns true and gives back a list.
             // Each removed page's file name is passed on.
-            if (prj._f1dfc_(remove_empty_pages, out removed_pages) && removed_pages != null)
+            if (prj.CleanUpProject(remove_empty_pages, out removed_pages) && removed_pages != null)
               foreach (FTCircuit cir in removed_pages)
                 _f1d56_(cir.file_name);
           }

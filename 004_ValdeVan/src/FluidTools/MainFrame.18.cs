@@ -41,7 +41,7 @@ namespace FluidTools
 						{
 							if (!checkOnly)
 							{
-								_f1e6c_(prj, default(System.Threading.CancellationToken), null);
+								UpdateAutomaticData(prj, default(System.Threading.CancellationToken), null);
 							}
 							try
 							{

@@ -534,7 +534,7 @@ namespace FluidTools
 					// remember the change-flag in below circuits
 					bool changed = Project._f2f49_;
 					Dictionary<GalriVia.FTCircuit, bool> circ_changed_list = new Dictionary<GalriVia.FTCircuit, bool>();
-					foreach (GalriVia.FTCircuit c in Project._f43b0_())
+					foreach (GalriVia.FTCircuit c in Project.GetAllCircuits())
 					{
 						circ_changed_list[c] = c._f2f49_;
 					}
@@ -916,9 +916,9 @@ namespace FluidTools
 			}
 		}
 
-		public void _f1e6c_(GalriVia.FTProject Project, GalriVia._c258_.SetProgressBarValueDelegate set_progress_val = null)
+		public void UpdateAutomaticData(GalriVia.FTProject Project, GalriVia._c258_.SetProgressBarValueDelegate set_progress_val = null)
 		{
-			_f1e6c_(Project, new CancellationToken(), set_progress_val);
+			UpdateAutomaticData(Project, new CancellationToken(), set_progress_val);
 		}
 
 		/// <summary>
@@ -926,7 +926,7 @@ namespace FluidTools
 		/// shared cache before loading the project. The trade panes are refreshed only when no
 		/// progress callback is given.
 		/// </summary>
-		public void _f1e6c_(GalriVia.FTProject Project, CancellationToken token, GalriVia._c258_.SetProgressBarValueDelegate set_progress_val = null)
+		public void UpdateAutomaticData(GalriVia.FTProject Project, CancellationToken token, GalriVia._c258_.SetProgressBarValueDelegate set_progress_val = null)
         {
 			try
 			{
@@ -957,7 +957,7 @@ namespace FluidTools
 						}
 					}
 
-					Project._f1e6c_(_f132f_, _f229d_, _f1aa9_._f2591_, _f1069_, _f1ecd_, token, set_progress_val,
+					Project.UpdateAutomaticData(_f132f_, _f229d_, _f1aa9_._f2591_, _f1069_, _f1ecd_, token, set_progress_val,
 						new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory());
 
 					if (set_progress_val == null)

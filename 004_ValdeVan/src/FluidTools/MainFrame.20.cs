@@ -596,7 +596,7 @@ namespace FluidTools
                 {
                     if (circ._f2ecf_)
                         if ((circ = _f1d57_(circ)) == null) return false;
-                    _c114_ ctrl = new _c114_(_f132f_, circ, _f1a5f_ != null ? _f1a5f_._f4332_(circ) : null);
+                    _c114_ ctrl = new _c114_(_f132f_, circ, _f1a5f_ != null ? _f1a5f_.FindNodeOfCircuit(circ) : null);
 
                     FTProject prj = _f1456_(circ);
                     // For circuits saved inside the project, the file-name field is left empty so
@@ -632,7 +632,7 @@ namespace FluidTools
 
                                 if (prj != null && prj._f4377_ != null && prj._f2e71_(circ))
                                 {
-                                    prj._f188b_(circ, circ.file_name, _f132f_);
+                                    prj.ReloadCircuit(circ, circ.file_name, _f132f_);
                                     XMLInOut xml_reader = new XMLInOut(_f132f_);
                                     prj._f2f49_ = true;
                                     _f1a93_._f1d74_(prj);
@@ -693,7 +693,7 @@ namespace FluidTools
 
                         if (on)
                         {
-                            if (!_f22e9_ || prj._f4332_(circ) == prj._f4332_(a))
+                            if (!_f22e9_ || prj.FindNodeOfCircuit(circ) == prj.FindNodeOfCircuit(a))
                             {
                                 string id = _f2168_.ToString();
                                 // The pad loop never truncates. A number wider than the minimum

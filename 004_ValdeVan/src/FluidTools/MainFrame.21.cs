@@ -637,7 +637,7 @@ namespace FluidTools
                     // so that parent lookups below can resolve either.
                     List<FTComponent> project_comps = new(all_inserted_comps_and_texts);
                     project_comps.AddRange(extra_components);
-                    prj._f439b_(project_comps, new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory().CreateProjectAdapter(prj));
+                    prj.DeterminePositionNumbers(project_comps, new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory().CreateProjectAdapter(prj));
 
                     foreach (FTComponent child in all_inserted_comps_and_texts)
                     {

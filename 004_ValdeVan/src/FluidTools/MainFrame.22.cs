@@ -374,7 +374,7 @@ namespace FluidTools
 
 									if (activeProject != null)
 									{
-										activeProject._f439b_(comp_copy, new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory().CreateProjectAdapter(activeProject));
+										activeProject.DeterminePositionNumbers(comp_copy, new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory().CreateProjectAdapter(activeProject));
 									}
 
 									_f1aca_._fdac_._f2fd9_(comp_copy, activeProject, true, true, false, false, null, false);
@@ -570,7 +570,7 @@ namespace FluidTools
 											// usedFileNames keeps the generated names unique
 											// within this batch. A null directory is passed when
 											// _f1e63_ is set.
-											newCircuit.file_name = _f1d04_("unplaced", "circ", Project._f1e63_ ? null : System.IO.Path.GetDirectoryName(Project.file_name), true, usedFileNames);
+											newCircuit.file_name = GenerateFileName("unplaced", "circ", Project._f1e63_ ? null : System.IO.Path.GetDirectoryName(Project.file_name), true, usedFileNames);
 											usedFileNames.Add(newCircuit.file_name);
 											newCircuit.description = requiredCircuit.description;
 											newCircuit._f2f49_ = true;

@@ -117,7 +117,7 @@ namespace FluidTools
 					// applied. A failure stops the loop and is ignored.
 					foreach (FTProject ftproject in this.Projects)
 					{
-						foreach (FTCircuit ftcircuit in ftproject._f43b0_())
+						foreach (FTCircuit ftcircuit in ftproject.GetAllCircuits())
 						{
 							ftcircuit._f2ffb_();
 						}

@@ -552,7 +552,7 @@ namespace FluidTools
 						{
 							try
 							{
-								_f1e6c_(exp_prj, token, (int percent) =>
+								UpdateAutomaticData(exp_prj, token, (int percent) =>
 								{
 									// The reported progress is capped at 100 percent.
 									dlg.ProgressPosition = Math.Min(100, percent);

@@ -54,7 +54,7 @@ namespace FluidTools
 								bool flag5 = dest_prj._f1e63_;
 								if (flag5)
 								{
-									ftcircuit2.file_name = dest_prj._f1d04_();
+									ftcircuit2.file_name = dest_prj.GenerateFileName();
 								}
 								else
 								{
@@ -63,7 +63,7 @@ namespace FluidTools
 								bool flag6 = this._f1d7b_(ftcircuit2, -1L, dest_prj, dest_node, false);
 								if (flag6)
 								{
-									ftcircuit2._f2e30_ = dest_prj._f438c_(dest_node, ftcircuit2._f2e30_);
+									ftcircuit2._f2e30_ = dest_prj.GetNextCircuitNumber(dest_node, ftcircuit2._f2e30_);
 									// The components are taken out of the circuit while _f2fc1_
 									// processes them, then put back. The circuit is therefore
 									// empty during that call, and the order clear, process, add

@@ -805,7 +805,7 @@ namespace FluidTools
                                 {
                                     if (prj._f4377_ != null)
                                     {
-                                        FTCircuit[] circlst = prj._f43b0_();
+                                        FTCircuit[] circlst = prj.GetAllCircuits();
 
                                         // The comparison subtracts two values and casts the
                                         // difference to int, so ascending order holds only while
@@ -1052,7 +1052,7 @@ namespace FluidTools
                     {
                         // Remove export deleted circuit from deleted_node
 
-                        deleted_node._f4368_(circ);
+                        deleted_node.RemoveCircuitFromTree(circ);
 
                         try
                         {
@@ -1119,7 +1119,7 @@ namespace FluidTools
             {
                 foreach( FTProject prj in Projects )
                 {
-                    if( prj._f4377_ != null && prj._f4377_._f4330_(node.ID) != null )
+                    if( prj._f4377_ != null && prj._f4377_.FindNode(node.ID) != null )
                     {
                         return prj;
                     }

@@ -237,7 +237,7 @@ namespace FluidTools
                             SharedResources._f3454_();
                             if (_f1a5f_ != null)
                             {
-                                foreach (FTCircuit tmp1 in _f1a5f_._f43b0_())
+                                foreach (FTCircuit tmp1 in _f1a5f_.GetAllCircuits())
                                     tmp1._f3326_();
                             }
                             else
@@ -249,7 +249,7 @@ namespace FluidTools
                                     {
                                         if (pj != _f1a5f_)
                                         {
-                                            foreach (FTCircuit tmp1 in pj._f43b0_())
+                                            foreach (FTCircuit tmp1 in pj.GetAllCircuits())
                                                 tmp1._f3326_();
                                         }
                                     }

@@ -63,7 +63,7 @@ namespace FluidTools
 		private bool _f1c71_(string filename, bool remove_item) { return AddRemoveLRUItem(filename, remove_item); }
 
 		// MainFrame.10.cs
-		public string _f1d04_(string prefix, string ext, string dir, bool random_filename, List<string> dont_check) { return UniqueFileName(prefix, ext, dir, random_filename, dont_check); }
+		public string GenerateFileName(string prefix, string ext, string dir, bool random_filename, List<string> dont_check) { return UniqueFileName(prefix, ext, dir, random_filename, dont_check); }
 		public string _f1d05_(string prefix, string dir) { return UniqueFileName(prefix, dir); }
 		public string _f1d06_(string path) { return ResolveUserDir(path); }
 

@@ -988,7 +988,7 @@ namespace FluidTools
                     // lockers are linked even though they live in the object circuit.
                     GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> all_components = new GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent>(new_components);
                     all_components.AddRange(new_lockers);
-                    project._f439b_(all_components, new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory().CreateProjectAdapter(project));
+                    project.DeterminePositionNumbers(all_components, new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory().CreateProjectAdapter(project));
                     foreach (GalriVia.FTComponent c in new_components)
                     {
                         // A component holding a stored reference is linked to the matching new

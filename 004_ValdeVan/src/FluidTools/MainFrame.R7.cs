@@ -313,7 +313,7 @@ namespace FluidTools
 			Dictionary<string, int> counters = null;
 			FTProject prj = _f1a5f_;
 			if (prj == null || prj._f4377_ == null) return;
-			foreach (FTCircuit circ in prj._f43b0_())
+			foreach (FTCircuit circ in prj.GetAllCircuits())
 			{
 				_c95_ view = circ._f2daf_ || circ._f2db1_ ? null : _f1d58_(circ, -1);
 				if (view != null && !view._f1172_(ref dlg, ref counters, prj, false) && view._fdac_.Components.Count > 0) break;

@@ -21,7 +21,7 @@ namespace FluidTools
 			if (!mainFrame._f1d6f_(prj, circ, true))
 				return;
 			FTTreeNode folder = prj != null && prj.RootFolder != null ? prj.RootFolder.FindFolder(circ) : null;
-			circ.Title = folder != null ? prj._f438c_(folder, title) : title;
+			circ.Title = folder != null ? prj.GetNextCircuitNumber(folder, title) : title;
 			circ.SetChangedFlag();
 			if (prj != null)
 			{

@@ -1673,7 +1673,7 @@ namespace FluidTools
                             if (mainFrame.AddCircuitToProject(new_circ, -1, other_prj, dragdestinFolder, false))
                             {
                                 // The title is made unique within the target's root folder.
-                                new_circ.Title = other_prj._f438c_(dragdestinFolder, new_circ.Title);
+                                new_circ.Title = other_prj.GetNextCircuitNumber(dragdestinFolder, new_circ.Title);
                                 GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> comp_objs = new GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent>(new_circ.Components);
                                 // The list is emptied before InsertComponents and refilled after
                                 // it, so the circuit holds none of the components during that
@@ -1899,7 +1899,7 @@ namespace FluidTools
                     }
                     if (mainFrame.AddCircuitToProject(new_circ, -1, prj, dragdestinFolder, false))
                     {
-                        new_circ.Title = prj._f438c_(dragdestinFolder, new_circ.Title);
+                        new_circ.Title = prj.GetNextCircuitNumber(dragdestinFolder, new_circ.Title);
                         GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> comp_objs = new GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent>(new_circ.Components);
                         new_circ.Components.Clear();
                         FTCircuit.UpdateTextLinks(new_circ, prj, mainFrame._f132f_);
@@ -2128,7 +2128,7 @@ namespace FluidTools
             try
             {
                  FTProject project = this.CurrentProject;
-                mainFrame._f1dfc_(project, true);
+                mainFrame.CleanUpProject(project, true);
             }
             catch
             {

@@ -2168,7 +2168,7 @@ namespace FluidTools
                 if (prj != null)
                 {
                     lay_update_list.AddRange(objs);
-                    prj._f439b_(lay_update_list.ToArray(), new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory().CreateProjectAdapter(prj));
+                    prj.DeterminePositionNumbers(lay_update_list.ToArray(), new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory().CreateProjectAdapter(prj));
                 }
             }
             catch { }

@@ -633,7 +633,7 @@ namespace FluidTools
 			{
 				// The drawing is opened relative to the project folder when there is a project; if
 				// that yields nothing it is built directly from the file.
-				GalriVia.FTCircuit circ = GalriVia.FTProject._f43bd_(filename, null, prj==null ? null : System.IO.Path.GetDirectoryName(prj.file_name));
+				GalriVia.FTCircuit circ = GalriVia.FTProject.LoadPartReferenceCircuit(filename, null, prj==null ? null : System.IO.Path.GetDirectoryName(prj.file_name));
 				if (circ==null) circ = new GalriVia.FTCircuit(filename, kb_inner);
 				// Page context used to resolve "~" placeholder names below, from the circuit when
 				// there is one, otherwise from the node.

@@ -485,7 +485,7 @@ namespace FluidTools
 																	component.DKI.SetAttribute(dkiName, SharedResources._f343d_(dkiName, circuitContext, false), value, (componentAttribute != null) ? componentAttribute.comment : "");
 																	if (project != null)
 																	{
-																		project._f439b_(new FTCircuit.ComponentList<FTComponent>
+																		project.DeterminePositionNumbers(new FTCircuit.ComponentList<FTComponent>
 																		{
 																			component
 																		}, new FlexListAdapterFactory().CreateProjectAdapter(project));
@@ -496,7 +496,7 @@ namespace FluidTools
 																	line.DKI.SetAttribute(dkiName, SharedResources._f343d_(dkiName, circuitContext, false), value, (componentAttribute != null) ? componentAttribute.comment : "");
 																	if (project != null)
 																	{
-																		project._f439b_(new List<FTLine>
+																		project.DeterminePositionNumbers(new List<FTLine>
 																		{
 																			line
 																		}, new FlexListAdapterFactory().CreateProjectAdapter(project));
@@ -533,7 +533,7 @@ namespace FluidTools
 																		component.SetAttribute(attributeName, value, realAttributeName ?? "");
 																		if (project != null)
 																		{
-																			project._f439b_(new FTCircuit.ComponentList<FTComponent>
+																			project.DeterminePositionNumbers(new FTCircuit.ComponentList<FTComponent>
 																			{
 																				component
 																			}, new FlexListAdapterFactory().CreateProjectAdapter(project));
@@ -558,7 +558,7 @@ namespace FluidTools
 																		line.SetAttribute(attributeName, value, realAttributeName ?? "");
 																		if (project != null)
 																		{
-																			project._f439b_(new List<FTLine>
+																			project.DeterminePositionNumbers(new List<FTLine>
 																			{
 																				line
 																			}, new FlexListAdapterFactory().CreateProjectAdapter(project));
@@ -828,7 +828,7 @@ namespace FluidTools
 								// If the project-level update succeeds, the per-object writes are
 								// skipped; otherwise each deferred object gets the attribute set
 								// directly.
-								if (project._f439a_(linkedObjects[0], linkedValue, firstCircuit, new FlexListAdapterFactory().CreateProjectAdapter(project)))
+								if (project.AssignUserPositionNumber(linkedObjects[0], linkedValue, firstCircuit, new FlexListAdapterFactory().CreateProjectAdapter(project)))
 								{
 									linkedUpdated = true;
 								}
@@ -856,7 +856,7 @@ namespace FluidTools
 							// or no, unless the project-level update already succeeded.
 							if (!linkedUpdated)
 							{
-								project._f439b_(linkedObjects.ToArray(), new FlexListAdapterFactory().CreateProjectAdapter(project));
+								project.DeterminePositionNumbers(linkedObjects.ToArray(), new FlexListAdapterFactory().CreateProjectAdapter(project));
 							}
 						}
 					}

@@ -89,7 +89,7 @@ namespace FluidTools
                                         "FluidDraw Professional", MessageBoxButtons.YesNo, MessageBoxIcon.Warning
                                         ) == DialogResult.Yes)
                                     {
-                                        _pd1c._f4368_(_pd1c._f4377_._f4363_(_s2));
+                                        _pd1c.RemoveCircuitFromTree(_pd1c._f4377_._f4363_(_s2));
                                     }
                                     else
                                     {

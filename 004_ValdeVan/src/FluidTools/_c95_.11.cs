@@ -30,7 +30,7 @@ namespace FluidTools
 				// The project counts as multi-page as soon as one circuit's _f2ef8_(prj)._f34cb_
 				// is false; this decides whether the page range fields of the dialog are honoured.
 				if (prj != null)
-					foreach (FTCircuit Circuit in prj._f43b0_())
+					foreach (FTCircuit Circuit in prj.GetAllCircuits())
 						if (!Circuit._f2ef8_(prj)._f34cb_) { hasMultiplePages = true; break; }
 
 				if (_fdac_ != null && _fdac_.Components.Count > 0)
@@ -55,7 +55,7 @@ namespace FluidTools
 										if (new ManageTerminalStrips(null, prj, ParentWnd, FTObject.ObjectType.Component) { 
                                             _f240b_ = true }.ShowDialog() == DialogResult.OK)
 											if (Owner2.Changed)									
-												ParentWnd._f1e6c_(prj, (GalriVia._c258_.SetProgressBarValueDelegate)null);
+												ParentWnd.UpdateAutomaticData(prj, (GalriVia._c258_.SetProgressBarValueDelegate)null);
 								}
 						}
 						catch { }

@@ -359,7 +359,7 @@ namespace FluidTools
                                   // The ID set is built lazily, at most once per paint, from the
                                   // project if one exists, otherwise from the circuit.
                                   if (oIDs == null)
-                                    oIDs = project != null ? project._f3323_() : circuit._f3323_();
+                                    oIDs = project != null ? project.GetAllObjectIds() : circuit.GetAllObjectIds();
                                   if (oIDs.Contains(id))
                                   {
                                     child.GraphProps._f352f_(ComponentGraphics._f3522_.SelectedTableLine);

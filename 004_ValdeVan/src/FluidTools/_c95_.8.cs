@@ -2245,7 +2245,7 @@ namespace FluidTools
 							_fdac_.Components.AddRange(_fdb5_);
 							_f1069_(_fdb5_, ref changedProject);
 							if (project != null)
-								project._f439b_((List<FTComponent>)_fdb5_, new FlexListAdapterFactory().CreateProjectAdapter(project));
+								project.DeterminePositionNumbers((List<FTComponent>)_fdb5_, new FlexListAdapterFactory().CreateProjectAdapter(project));
 							// Attribute texts are refreshed unless a library paste should keep its
 							// own attribute text.
 							if (!fromOutside || !ParentWnd._f1a9f_ || !GalriVia.Options._c1e9_.KeepCustomLibraryAttributeText.Value)

@@ -297,7 +297,7 @@ namespace FluidTools
                         if (our_project == null)
                         {
                             FTTreeNode TheRootNode = new FTTreeNode(null);
-                            TheRootNode._f436c_(_fdac_);
+                            TheRootNode.AddCircuitToTree(_fdac_);
                             our_project = new FTProject(TheRootNode);
                         }
                         // The selection is sorted first, so the submenu order does not depend on

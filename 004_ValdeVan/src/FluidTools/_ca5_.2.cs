@@ -374,7 +374,7 @@ namespace FluidTools
 						{
 							string[] words = null;
 							HashSet<string> word_set = new HashSet<string>();
-							foreach (GalriVia.FTCircuit circ in prj._f43b0_())
+							foreach (GalriVia.FTCircuit circ in prj.GetAllCircuits())
 							{
 								foreach (string word in circ.description.ToUpper().Split(_f147f_))
 									word_set.Add(word);
@@ -413,14 +413,14 @@ namespace FluidTools
 						{
 							HashSet<string> filter = new HashSet<string>();
 							filters.Add(filter);
-							foreach (GalriVia.FTCircuit circ in prj._f43b0_())
+							foreach (GalriVia.FTCircuit circ in prj.GetAllCircuits())
 							{
 								_f1482_(filter, token, circ.description, whole_word);
 								_f1482_(filter, token, _f1483_(prj, circ), whole_word);
 							}
 						}
 					}
-					foreach (GalriVia.FTCircuit circ in prj._f43b0_())
+					foreach (GalriVia.FTCircuit circ in prj.GetAllCircuits())
 					{
 						bool visible = true;
 						// A circuit is flagged false if the search is empty, or if its
@@ -442,7 +442,7 @@ namespace FluidTools
 				}
 				else
 				{
-					foreach (GalriVia.FTCircuit circ in prj._f43b0_())
+					foreach (GalriVia.FTCircuit circ in prj.GetAllCircuits())
 						circ._f2e50_._f2e4f_ = false;
 				}
 				_f13fd_();

@@ -342,16 +342,16 @@ namespace FluidTools
 					if (owner != null)
 						foreach (FTCircuit circ in _f12ed_)
 						{
-							FTTreeNode from = _f12e9_._f4377_._f4332_(circ);
+							FTTreeNode from = _f12e9_._f4377_.FindNodeOfCircuit(circ);
 							if (from == null && !_f12e9_._f4375_)
 							{
-								owner._f436c_(circ);
+								owner.AddCircuitToTree(circ);
 								_f12e9_._f2f49_ = true;
 							}
 							else if (from != null && !object.ReferenceEquals(from, owner))
 							{
 								from.Circuits.Remove(circ);
-								owner._f436c_(circ);
+								owner.AddCircuitToTree(circ);
 								_f12e9_._f2f49_ = true;
 							}
 						}
@@ -725,7 +725,7 @@ namespace FluidTools
 						continue;
 					FTCircuit circ = new FTCircuit(_f12ef_, comps);
 					circ.ChangeBasicUnit(1d, false);
-					target._f436c_(circ);
+					target.AddCircuitToTree(circ);
 				}
 				_f12e9_._f2f49_ = true;
 				_f13fd_();
@@ -741,7 +741,7 @@ namespace FluidTools
 				if (_f12e9_ == null || _f12e9_._f14_ || SelectedCircuits.Count < 1)
 					return;
 				foreach (FTCircuit circ in SelectedCircuits.ToArray())
-					_f12e9_._f4377_._f4368_(circ);
+					_f12e9_._f4377_.RemoveCircuitFromTree(circ);
 				SelectedCircuits.Clear();
 				_f12e9_._f2f49_ = true;
 				_f13fd_();
@@ -875,7 +875,7 @@ namespace FluidTools
 					if (circ == null)
 						continue;
 					circ.ChangeBasicUnit(1, false);
-					target._f436c_(circ);
+					target.AddCircuitToTree(circ);
 					_f12e9_._f2f49_ = true;
 				}
 				catch { }
@@ -1167,7 +1167,7 @@ namespace FluidTools
 						node.text = circ.description;
 				}
 				else
-					node._f436c_(circ);
+					node.AddCircuitToTree(circ);
 			}
 			node.TreeNodes = new List<FTTreeNode>();
 			foreach (string dir in Directory.GetDirectories(path))
@@ -1280,7 +1280,7 @@ namespace FluidTools
 				return;
 			foreach (FTCircuit circ in circuits)
 				if (!node._f2e71_(circ))
-					node._f436c_(circ);
+					node.AddCircuitToTree(circ);
 			_f13fd_();
 		}
 
@@ -1706,7 +1706,7 @@ namespace FluidTools
 												n.Circuits.Insert(index, circ);
 										}
 										if (kind == "ADD:" && node != null)
-											node._f436c_(circ);
+											node.AddCircuitToTree(circ);
 									}
 								}
 						}

@@ -390,7 +390,7 @@ _ca9_
 				_f1351_		=	_f23f_._f14db_._f1351_,
 				CompanionDialogClosed		=	(x) => _f23f_._f1aa3_.Remove(x),
 				InvalidateAllViews		=	_f23f_.InvalidateAllViews,
-				_f1e6c_				=	(prj_) => _f23f_._f1e6c_(prj_, null),
+				UpdateAutomaticData				=	(prj_) => _f23f_.UpdateAutomaticData(prj_, null),
 				_f2dc_						=	_f23f_._f2dc_,
 				_f1dd6_					=	(project_, node_, row_, tab_, parentDlg_) =>
 					_f23f_._f1dd6_(project_, node_, row_, (_c13c_._f14ff_)tab_, parentDlg_),

@@ -516,7 +516,7 @@ namespace FluidTools
                         }
                         foreach (FTCircuit circ in selected)
                         {
-                            _f12e9_._f4377_._f4368_(circ);
+                            _f12e9_._f4377_.RemoveCircuitFromTree(circ);
                             removed = true;
                             // A circuit's file on disk is deleted only after the circuit has left
                             // the tree.

@@ -1583,10 +1583,10 @@ namespace FluidTools
                                 if (dialogResult2 == DialogResult.Yes)
                                 {
                                     // If the user agrees, the value is written to the target and
-                                    // checked by _f439a_. A rejected value puts the previous value
+                                    // checked by AssignUserPositionNumber. A rejected value puts the previous value
                                     // back.
                                     ftcomponent9.SetAttribute(_f10cf_, _f153f_, component._f3519_(_f10cf_));
-                                    if (prj._f439a_(ftcomponent9, attributeValue, ftcircuit, new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory().CreateProjectAdapter(prj)))
+                                    if (prj.AssignUserPositionNumber(ftcomponent9, attributeValue, ftcircuit, new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory().CreateProjectAdapter(prj)))
                                     {
                                         flag10 = true;
                                     }
@@ -1599,7 +1599,7 @@ namespace FluidTools
                         }
                         if (!flag10)
                         {
-                            prj._f439b_(new FTCircuit.ComponentList<FTComponent>
+                            prj.DeterminePositionNumbers(new FTCircuit.ComponentList<FTComponent>
                             {
                                 ftcomponent9
                             }, null, new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory().CreateProjectAdapter(prj));

@@ -1062,7 +1062,7 @@ namespace FluidTools
                         if (dr == DialogResult.Yes)
                         {
                             line.SetAttribute(sharedAttributeKey, sharedAttributeValue, line._f3519_(sharedAttributeKey));
-                            if (prj._f439a_(line, value, circ, new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory().CreateProjectAdapter(prj)))
+                            if (prj.AssignUserPositionNumber(line, value, circ, new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory().CreateProjectAdapter(prj)))
                             {
                                 write_multiple_files = true;
                             }
@@ -1077,7 +1077,7 @@ namespace FluidTools
                 // Otherwise only this line is written back through the project.
                 if (!write_multiple_files)
                 {
-                    prj._f439b_(null, new List<FTLine>() { line }, new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory().CreateProjectAdapter(prj));
+                    prj.DeterminePositionNumbers(null, new List<FTLine>() { line }, new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory().CreateProjectAdapter(prj));
                 }
             }
 

@@ -114,7 +114,7 @@ namespace FluidTools
             {
               // An ID that does not resolve to an object in a circuit is tried as a circuit, and
               // the whole circuit is previewed.
-              GalriVia.FTCircuit obj_circuit = prj._f43b5_( item.ID );
+              GalriVia.FTCircuit obj_circuit = prj.FindCircuit( item.ID );
               if( obj_circuit!=null )
                 bitmap = obj_circuit.GetBitmap( graphics, e.Bounds.Size.Width-3, e.Bounds.Size.Height-3, zoom_factor, true );
             }

@@ -271,7 +271,7 @@ namespace FluidTools.Tests.Behind
             BehindLicence.Answer = null;
             FTProject prj = f._f1a5f_;
             FTComponent terminal = new FTComponent(FTObject.ObjectType.Component) { designation = "VT1" };
-            FTCircuit[] pages = prj._f43b0_();
+            FTCircuit[] pages = prj.GetAllCircuits();
             prj._f43b6_(true).Components.Add(terminal);
             foreach (FTCircuit page in both_pages ? pages : new[] { f._f1aca_._fdac_ })
                 foreach (FTComponent c in page.Components.Cast<FTComponent>().Where(c => c._f358f_ == FTObject.ObjectType.Component))
@@ -309,7 +309,7 @@ namespace FluidTools.Tests.Behind
             {
                 FTProject prj = Sections(f, false, 1400);
                 _c95_ pg = f._f1aca_;
-                FTCircuit[] pages = prj._f43b0_();
+                FTCircuit[] pages = prj.GetAllCircuits();
                 BehindLicence.Answer = dlg =>
                 {
                     DistributePagesDialog d = dlg as DistributePagesDialog;
@@ -318,7 +318,7 @@ namespace FluidTools.Tests.Behind
                     return d != null;
                 };
                 Assert.True(ContextMenu(pg, "ContextMenuSplitGroup"));
-                FTCircuit added = prj._f43b0_().Except(pages).Single();
+                FTCircuit added = prj.GetAllCircuits().Except(pages).Single();
                 Assert.Equal(new[] { "0Z1" }, added.Components.Cast<FTComponent>().Where(c => c._f358f_ == FTObject.ObjectType.Component).Select(c => c.designation));
                 Assert.Equal(2, Components(pg).Length);
             }, true);

@@ -96,10 +96,10 @@ namespace FluidTools.Tests.Behind
                 FTProject prj = f.Projects.Single();
                 Assert.Equal(Path.Combine(Folder, "new.fdprj"), prj.file_name);
                 Assert.True(File.Exists(prj.file_name));
-                Assert.Single(prj._f43b0_());
+                Assert.Single(prj.GetAllCircuits());
                 Assert.True(f._f1a93_.Visible, "the project window shows");
                 Click(f, "ribbonButtonFileNewPage");
-                Assert.Equal(2, prj._f43b0_().Length);
+                Assert.Equal(2, prj.GetAllCircuits().Length);
                 Assert.Contains(BehindLicence.Dialogs, d => d.EndsWith("_c13c_"));
                 Exit(f);
             });
@@ -122,13 +122,13 @@ namespace FluidTools.Tests.Behind
                 Assert.Empty(f._f1a42_);
                 Click(f, "barButtonItemOpen", "two-pages.prj");
                 FTProject prj = f.Projects.Single();
-                Assert.Equal(2, prj._f43b0_().Length);
+                Assert.Equal(2, prj.GetAllCircuits().Length);
                 TreeViewEx2 tree = AllControls(f._f1a93_).OfType<TreeViewEx2>().First();
-                TreeNode page = AllNodes(tree.Nodes).First(n => n.Tag == prj._f43b0_()[1]);
+                TreeNode page = AllNodes(tree.Nodes).First(n => n.Tag == prj.GetAllCircuits()[1]);
                 Assert.Equal(new[] { "Two-page project", "1  Valve circuit", "2  Lamp circuit" }, AllNodes(tree.Nodes).Select(n => n.Text));
                 tree.SelectedNode = page;
                 typeof(TreeView).GetMethod("OnNodeMouseDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tree, new object[] { new TreeNodeMouseClickEventArgs(page, MouseButtons.Left, 2, 0, 0) });
-                Assert.Same(prj._f43b0_()[1], f._f1aca_._fdac_);
+                Assert.Same(prj.GetAllCircuits()[1], f._f1aca_._fdac_);
                 int windows = f._f1a42_.Count;
                 Click(f, "barButtonItemOpen", "notes.circ");
                 Assert.Equal(windows, f._f1a42_.Count);
@@ -268,7 +268,7 @@ namespace FluidTools.Tests.Behind
             BehindLicence.Run(f =>
             {
                 Click(f, "barButtonItemOpen", "two-pages.prj");
-                Rename(f._f1a5f_._f43b0_()[1], "1H1");
+                Rename(f._f1a5f_.GetAllCircuits()[1], "1H1");
                 Click(f, "barButtonItemFileCloseProject", null, DialogResult.No);
                 Assert.Empty(f.Projects);
                 Assert.Equal(0, ((TabControl)BehindLicence.Field(f._f1a93_, "tabControlProjects")).TabCount);
@@ -277,7 +277,7 @@ namespace FluidTools.Tests.Behind
                 Assert.Empty(f._f1aca_._fdac_.Components);
                 Click(f, "barButtonItemFileCloseFile");
                 Click(f, "barButtonItemOpen", "two-pages.prj");
-                Rename(f._f1a5f_._f43b0_()[0], "1V1");
+                Rename(f._f1a5f_.GetAllCircuits()[0], "1V1");
                 Click(f, "barButtonItemFileCloseProject", null, DialogResult.Yes);
                 Assert.Empty(f.Projects);
                 Assert.Equal(2, BehindLicence.Dialogs.Count(d => d.EndsWith("dlgSaveChanges")));

@@ -404,7 +404,7 @@ namespace FluidTools.Tests.Behind
                 };
                 BehindLicence.Click(f, "barButtonItemSaveAsSymbolLibrary");
                 Assert.True(BehindLicence.WaitFor(() => f._f14db_._f135a_()?.file_name == lib));
-                Assert.Equal(new[] { "0Z1", "1A1", "1G1", "1H1", "1S1", "1V1" }, f._f14db_._f135a_()._f43b0_()
+                Assert.Equal(new[] { "0Z1", "1A1", "1G1", "1H1", "1S1", "1V1" }, f._f14db_._f135a_().GetAllCircuits()
                     .SelectMany(c => c.Components.Cast<FTComponent>()).Select(c => c.designation).OrderBy(d => d));
             }, false, Project());
         }

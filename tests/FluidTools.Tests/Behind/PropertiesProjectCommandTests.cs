@@ -439,7 +439,7 @@ namespace FluidTools.Tests.Behind
                 BehindLicence.Click(f, "barButtonItemProjectRenumberDesignations");
                 Assert.True(BehindLicence.WaitFor(() => !Application.OpenForms.Cast<Form>().Any(o => o.Modal)));
                 Assert.Equal(new[] { "next False", "V1 > V1", "Z1 > Z1", "A1 > A1", "1G1 > G1", "1S1 > S1", "1H1 > H1" }, steps);
-                Assert.Equal(new[] { "G1", "H1", "S1" }, f._f1a5f_._f43b0_()[1].Components.Cast<FTComponent>().Select(c => c.designation).OrderBy(d => d));
+                Assert.Equal(new[] { "G1", "H1", "S1" }, f._f1a5f_.GetAllCircuits()[1].Components.Cast<FTComponent>().Select(c => c.designation).OrderBy(d => d));
                 Assert.Equal(2, BehindLicence.Dialogs.Count(d => d.EndsWith("RenumberDesignationsForm")));
                 Assert.DoesNotContain(Application.OpenForms.OfType<_c95_>(), w => w._fdac_ == hidden);
             }, true, Project());

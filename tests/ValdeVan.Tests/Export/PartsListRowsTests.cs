@@ -17,7 +17,7 @@ namespace ValdeVan.Tests.Export
             string file = Path.Combine(Path.GetDirectoryName(here), "..", "..", "..", "001_ValdeVan", "examples", "lamp-circuit.circ");
             FTCircuit circ = new XMLInOut(null)._f4a0d_(file, null);
             var prj = new FTProject(new FTTreeNode(null));
-            prj._f436c_(circ);
+            prj.AddCircuitToTree(circ);
             // Part numbers as a catalog pick sets them, then the page's list as the control rebuilds it after an edit.
             foreach (FTComponent c in circ.Components.Where(c => c.designation != null))
                 c.DKI.SetAttribute(FTConst.DKIPartNumber, "Part number", c.designation == "1G1" ? "9000" : "8000", "");

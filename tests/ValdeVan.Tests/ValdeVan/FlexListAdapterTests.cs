@@ -23,7 +23,7 @@ namespace ValdeVan.Tests.ValdeVan
             circuit.Components.Add(Component("V1", 1));
             circuit.Components.Add(Component("note", 0));
             var project = new FTProject(new FTTreeNode(null));
-            Assert.True(project._f436c_(circuit));
+            Assert.True(project.AddCircuitToTree(circuit));
 
             var definition = new FlexListDefinition { SortResult = true };
             definition.View.AddNewPropertyColumn("Designation", FlexListAdapterBase.Properties.Designation.Name);

@@ -22,7 +22,7 @@ namespace GalriVia.ListAndTables
             char tokenDelimiter = '\0';
             if (project != null)
             {
-                tokenDelimiter = project._f4382_();
+                tokenDelimiter = project.GetLinkDelimiter();
             }
 
             return new MultiTokenContentTranslator(new ProjectContentTranslator(project), tokenDelimiter);
@@ -39,7 +39,7 @@ namespace GalriVia.ListAndTables
             char tokenDelimiter = '\0';
             if (parentProject != null)
             {
-                tokenDelimiter = parentProject._f4382_();
+                tokenDelimiter = parentProject.GetLinkDelimiter();
             }
 
             // The circuit translator is created even when parentProject is null; the delimiter
@@ -84,7 +84,7 @@ namespace GalriVia.ListAndTables
                     {
                         // The first circuit with a matching ID at any level wins; when none
                         // matches, the project translator is used.
-                        foreach (FTCircuit circ in project._f43b0_())
+                        foreach (FTCircuit circ in project.GetAllCircuits())
                         {
                             if (circ.ID == circuitID)
                             {

@@ -20,7 +20,7 @@ namespace GalriVia.ListAndTables
             char multiTokenDelimiter = '\0';
             if (project != null)
             {
-                multiTokenDelimiter = project._f4382_();
+                multiTokenDelimiter = project.GetLinkDelimiter();
             }
 
             return new ReferenceWithQuotedTextResolver(new ReferencesResolver(project, circuit), multiTokenDelimiter);

@@ -390,7 +390,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 // single parent circuit used.
                 if (ParentProject != null)
                 {
-                    circuits.AddRange(ParentProject._f43b0_());
+                    circuits.AddRange(ParentProject.GetAllCircuits());
                 }
                 else if (ParentCircuit != null)
                 {
@@ -436,7 +436,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 List<FTCircuit> circuits = new List<FTCircuit>();
                 if (ParentProject != null)
                 {
-                    circuits.AddRange(ParentProject._f43b0_());
+                    circuits.AddRange(ParentProject.GetAllCircuits());
                 }
                 else if (ParentCircuit != null)
                 {

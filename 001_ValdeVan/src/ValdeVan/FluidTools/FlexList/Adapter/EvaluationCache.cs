@@ -129,7 +129,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
                 if (project != null)
                 {
-                    ciruts.AddRange(project._f43b0_());
+                    ciruts.AddRange(project.GetAllCircuits());
                 }
                 else if (circuit != null)
                 {

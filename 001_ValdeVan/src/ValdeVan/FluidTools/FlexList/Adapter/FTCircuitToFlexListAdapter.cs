@@ -89,7 +89,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 {
                     // The parent description is the text from the parent node in the tree where we can find the circuit
                     if (ParentProject == null) return FlexListPropertyValue.Empty;
-                    GalriVia.FTTreeNode parentNode = ParentProject._f4332_(Circuit);
+                    GalriVia.FTTreeNode parentNode = ParentProject.FindNodeOfCircuit(Circuit);
                     // If no parent node is found, control falls through to PropertyNotFound.
                     if (parentNode != null)
                         return FlexListPropertyValue.Create(parentNode.text, parentNode.ID);
@@ -452,7 +452,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 // Build list with all circuits
                 List<GalriVia.FTCircuit> allCircuits = new List<GalriVia.FTCircuit>();
                 if (ParentProject != null)
-                    allCircuits.AddRange(ParentProject._f43b0_());
+                    allCircuits.AddRange(ParentProject.GetAllCircuits());
                 else if (ParentCircuit != null)
                     allCircuits.Add(ParentCircuit);
 

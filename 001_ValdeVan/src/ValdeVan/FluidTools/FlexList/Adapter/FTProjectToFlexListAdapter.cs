@@ -131,7 +131,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 			{
 				if (Project != null)
 				{
-					var circuits = Project._f43b0_();
+					var circuits = Project.GetAllCircuits();
 					for (int i = 0; i < circuits.Length; i++)
 					{
 						var circuit = circuits[i];
@@ -156,7 +156,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
 				if (Project != null)
 				{
-					var circuits = Project._f43b0_();
+					var circuits = Project.GetAllCircuits();
 					for (int i = 0; i < circuits.Length; i++)
 					{
 						var circuit = circuits[i];
@@ -214,7 +214,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
 				if (Project != null)
 				{
-					var circuits = Project._f43b0_();
+					var circuits = Project.GetAllCircuits();
 					for (int i = 0; i < circuits.Length; i++)
 					{
 						var circuit = circuits[i];
@@ -283,7 +283,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 				if (Project == null)
 					continue;
 
-				foreach (var circuit in Project._f43b0_())
+				foreach (var circuit in Project.GetAllCircuits())
 				{
 					if ((selectParam.CircuitIDs != null && selectParam.CircuitIDs.Count > 0 && !selectParam.CircuitIDs.Contains(circuit.ID)) ||
 						(selectParam.ExcludeGlobalObjects && circuit._f2daf_))
@@ -344,7 +344,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 				var allCircuits = new List<FTCircuit>();
 				if (Project != null)
 				{
-					allCircuits.AddRange(Project._f43b0_());
+					allCircuits.AddRange(Project.GetAllCircuits());
 				}
 
 				foreach (var circuit in allCircuits)
@@ -386,7 +386,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 				// Shared across all circuits and handed to GetAllLines, so that lines already
 				// walked from an earlier component are not returned again.
 				var visitedLines = new List<FTLine>();
-				foreach (var circuit in Project._f43b0_())
+				foreach (var circuit in Project.GetAllCircuits())
 				{
 					// As for the other classes, a null or empty CircuitIDs set means no page
 					// filter.

@@ -1362,7 +1362,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 // stays empty.
                 if (ParentProject != null)
                 {
-                    searchCircuits.AddRange(ParentProject._f43b0_());
+                    searchCircuits.AddRange(ParentProject.GetAllCircuits());
                 }
                 else if (ParentCircuit != null)
                 {

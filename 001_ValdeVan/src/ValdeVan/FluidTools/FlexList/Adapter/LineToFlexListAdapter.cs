@@ -222,7 +222,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                     // circuit is scanned.
                     if (ParentProject != null)
                     {
-                        sheets.AddRange(ParentProject._f43b0_());
+                        sheets.AddRange(ParentProject.GetAllCircuits());
                     }
                     else if (ParentCircuit != null)
                     {

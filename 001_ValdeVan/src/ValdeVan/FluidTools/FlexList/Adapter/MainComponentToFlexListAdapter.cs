@@ -198,7 +198,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 				List<FTCircuit> _circuits = new List<FTCircuit>();
 				if (ParentProject != null)
 				{
-					_circuits.AddRange(ParentProject._f43b0_());
+					_circuits.AddRange(ParentProject.GetAllCircuits());
 				}
 				else
 				{
@@ -239,7 +239,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 				List<FTCircuit> _circuits = new List<FTCircuit>();
 				if (ParentProject != null)
 				{
-					_circuits.AddRange(ParentProject._f43b0_());
+					_circuits.AddRange(ParentProject.GetAllCircuits());
 				}
 				else
 				{

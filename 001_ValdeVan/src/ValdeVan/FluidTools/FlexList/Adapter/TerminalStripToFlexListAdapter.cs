@@ -161,7 +161,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 // there is no project.
                 if (this.ParentProject != null)
                 {
-                    circuitsToInspect.AddRange(this.ParentProject._f43b0_());
+                    circuitsToInspect.AddRange(this.ParentProject.GetAllCircuits());
                 }
                 else if (this.ParentCircuit != null)
                 {

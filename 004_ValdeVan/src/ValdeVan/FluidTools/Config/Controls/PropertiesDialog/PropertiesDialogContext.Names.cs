@@ -45,8 +45,8 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
         public Action<Form> CompanionDialogClosed { get; set; }
 
         /// <summary>Updates the views of a project after a change.</summary>
-        public Action<FTProject> _f1e6c_ { get; set; }
-        public Action<FTProject> CallRedrawLaters { get => _f1e6c_; set => _f1e6c_ = value; }
+        public Action<FTProject> UpdateAutomaticData { get; set; }
+        public Action<FTProject> CallRedrawLaters { get => UpdateAutomaticData; set => UpdateAutomaticData = value; }
 
         /// <summary>Shows a component in its drawing (go to the cross reference): the component, its circuit and the component it is shown for.</summary>
         public Action<FTComponent, FTCircuit, FTComponent> _f2dc_ { get; set; }
