@@ -511,7 +511,7 @@ namespace GalriVia
                 line.GraphProps._f351f_ = true;
               if (conn.con1.Center.X > conn.con2.Center.X + 1.0)
                 line.GraphProps._f351f_ = true;
-              line._f356e_();
+              line.NormaliseRoute();
               // The component on the line's connector side is marked changed so the edit is saved.
               line.connector.component.changed = changed = true;
               lines.Add(line);

@@ -611,7 +611,7 @@ namespace GalriVia
                                             //  Now join those two lines by creating a short link between the free connectors of
                                             //  the horizontal line that crosses the horizontal level of the free connector...
                                             //  And put this selected component 'on top of' this link...
-                                            if (!first_hit.line._f3580_(this, comp, con1, con2, first_hit._fe11_, second_hit._fe11_, color, thickness, style))
+                                            if (!first_hit.line.SplitAtComponent(this, comp, con1, con2, first_hit._fe11_, second_hit._fe11_, color, thickness, style))
                                                 break;
                                             ret = true;
                                             //  Collect the new lines so we can select them after completion of this code...
@@ -760,10 +760,10 @@ namespace GalriVia
                                 //  Stretch the lines connected to the specified triangle...
                                 foreach (FTConnector tri_con in free_cons)
                                 {
-                                    if (tri_con.line != null) tri_con.line._f356e_();
-                                    else if (tri_con.connection != null && tri_con.connection.line != null) tri_con.connection.line._f356e_();
+                                    if (tri_con.line != null) tri_con.line.NormaliseRoute();
+                                    else if (tri_con.connection != null && tri_con.connection.line != null) tri_con.connection.line.NormaliseRoute();
                                 }
-                                return line._f3580_(this, tri, con_a, con_b, segment, segment, line.GraphProps.color,
+                                return line.SplitAtComponent(this, tri, con_a, con_b, segment, segment, line.GraphProps.color,
                                     line.GraphProps.thickness, line.GraphProps.style);
                             }
                         }
@@ -787,7 +787,7 @@ namespace GalriVia
                 if (prj != null && prj._f4381_)
                 {
                     // Decode using the profile file...
-                    _f2a58_ = FTTreeNode._f4326_(prj, _f2ecc_, translations);
+                    _f2a58_ = FTTreeNode.TranslateNodeText(prj, _f2ecc_, translations);
                 }
                 else if (!string.IsNullOrEmpty(_f2ecc_) && translations != null && translations._f24f0_.ContainsKey(_f2ecc_))
                 {
@@ -993,11 +993,11 @@ namespace GalriVia
                     {
                         // The line is stretched both before and after its connections move, so the
                         // obstacle query and the final shape each see current end points.
-                        con.line._f356e_();
+                        con.line.NormaliseRoute();
                         long parent_id = comp._f397e_ == null ? 0 : comp._f397e_.ID;
                         List<RectangleD> obstacles = this.CollectRoutingObstacles(con, false, false, parent_id);
                         con.MoveBendsOffObstacles(set_status, obstacles);
-                        con.line._f356e_();     // stretch it after moving the connections
+                        con.line.NormaliseRoute();     // stretch it after moving the connections
 
                         if (rects != null && rects.Count < 200)  // avoid too large a list and memory exceptions
                         {
@@ -1062,7 +1062,7 @@ namespace GalriVia
             // its project tree node, with shared defaults when there is no project or node.
             if (!this.DrawingLayers._f2e4c_) return this.DrawingLayers;
             if (prj == null || prj._f4377_ == null) return SharedResources._f2584_;
-            FTTreeNode page = prj._f4377_._f24cf_(this);
+            FTTreeNode page = prj._f4377_.FindFolderAndIndex(this);
             if (page == null) return SharedResources._f2584_;
             return page._f4343_;
         }
@@ -1071,7 +1071,7 @@ namespace GalriVia
         {
             if (!this._f2dcf_) return this._f22f9_;
             if (prj == null || prj._f4377_ == null) return SharedResources._f22f9_;
-            FTTreeNode page = prj._f4377_._f24cf_(this);
+            FTTreeNode page = prj._f4377_.FindFolderAndIndex(this);
             if (page == null) return SharedResources._f22f9_;
             return page._f4344_;
         }
@@ -1080,7 +1080,7 @@ namespace GalriVia
         {
             if (!this._f2dcf_) return this._f2585_;
             if (prj == null || prj._f4377_ == null) return SharedResources._f2585_;
-            FTTreeNode page = prj._f4377_._f24cf_(this);
+            FTTreeNode page = prj._f4377_.FindFolderAndIndex(this);
             if (page == null) return SharedResources._f2585_;
             return page._f4345_;
         }
@@ -1100,9 +1100,9 @@ namespace GalriVia
         {
             if (!this._f2dce_.inherit) return null;
             if (prj == null || prj._f4377_ == null) return null;
-            FTTreeNode page = prj._f4377_._f24cf_(this);
+            FTTreeNode page = prj._f4377_.FindFolderAndIndex(this);
             if (page == null) return null;
-            return page._f434e_();
+            return page.FindDesignationFormatNode();
         }
 
         public DesignationFormat GetDesignationFormat(FTProject prj)
@@ -1111,7 +1111,7 @@ namespace GalriVia
             // Without a project or page node an inheriting page gets a newly built default format
             // each call.
             if (prj == null || prj._f4377_ == null) return new DesignationFormat(true);
-            FTTreeNode page = prj._f4377_._f24cf_(this);
+            FTTreeNode page = prj._f4377_.FindFolderAndIndex(this);
             if (page == null) return new DesignationFormat(true);
             return page._f4346_;
         }

@@ -23,7 +23,7 @@ public partial class FTCircuit
   {
     if(!_f2dcf_) { return null; }
     if(prj == null || prj._f4377_ == null) { return null; }
-    var node = prj._f4377_._f24cf_(this); if(node == null) { return null; } return node._f434f_();
+    var node = prj._f4377_.FindFolderAndIndex(this); if(node == null) { return null; } return node._f434f_();
   }
 
   public string _f2efa_(FTProject prj)
@@ -34,7 +34,7 @@ public partial class FTCircuit
     // With no tree node, an inheriting circuit gets the shared default and a non-inheriting one
     // gets "".
     if(prj == null || prj._f4377_ == null) { return(_f2ee9_ ? SharedResources._f3423_ : ""); }
-    var node = prj._f4377_._f24cf_(this); if(node == null) { return(_f2ee9_ ? SharedResources._f3423_ : ""); }
+    var node = prj._f4377_.FindFolderAndIndex(this); if(node == null) { return(_f2ee9_ ? SharedResources._f3423_ : ""); }
     return node._f4348_();
   }
 
@@ -42,7 +42,7 @@ public partial class FTCircuit
   {
     if(_f22fc_ != null || !_f2ee9_) { return _f22fc_; }
     if(prj == null || prj._f4377_ == null) { return(_f2ee9_ ? SharedResources._f3422_ : ""); }
-    var node = prj._f4377_._f24cf_(this); if(node == null) { return(_f2ee9_ ? SharedResources._f3422_ : ""); }
+    var node = prj._f4377_.FindFolderAndIndex(this); if(node == null) { return(_f2ee9_ ? SharedResources._f3422_ : ""); }
     return node._f4349_();
   }
 
@@ -50,7 +50,7 @@ public partial class FTCircuit
   {
     if(_f22fb_ != null) { return _f22fb_; }
     if(prj == null || prj._f4377_ == null) { return SharedResources._f3420_; }
-    var node = prj._f4377_._f24cf_(this); if(node == null) { return SharedResources._f3420_; }
+    var node = prj._f4377_.FindFolderAndIndex(this); if(node == null) { return SharedResources._f3420_; }
     return node._f434a_();
   }
 
@@ -62,7 +62,7 @@ public partial class FTCircuit
   {
     if(!_f2dda_) { return _f2dd9_; } // do not inherit value
     if(prj == null || prj._f4377_ == null) { return _f2dd9_; }
-    var node = prj._f4377_._f24cf_(this); if(node == null) { return _f2dd9_; }
+    var node = prj._f4377_.FindFolderAndIndex(this); if(node == null) { return _f2dd9_; }
     return node.FindNodeAutoAttributeDisplay();
   }
 
@@ -70,7 +70,7 @@ public partial class FTCircuit
   {
     if(!_f2ee7_) { return _f2ee6_; } // do not inherit value
     if(prj == null || prj._f4377_ == null) { return _f2ee6_; }
-    var node = prj._f4377_._f24cf_(this); if(node == null) { return _f2ee6_; }
+    var node = prj._f4377_.FindFolderAndIndex(this); if(node == null) { return _f2ee6_; }
     return node._f434b_();
   }
 
@@ -78,7 +78,7 @@ public partial class FTCircuit
   {
     if(!_f2eeb_) { return basic_unit; }
     if(prj == null || prj._f4377_ == null) { return basic_unit; }
-    var node = prj._f4377_._f24cf_(this); if(node == null) { return basic_unit; }
+    var node = prj._f4377_.FindFolderAndIndex(this); if(node == null) { return basic_unit; }
     return node._f434c_();
   }
 
@@ -86,19 +86,19 @@ public partial class FTCircuit
   {
     if(_f1292_ != null) { return _f1292_; }
     if(prj == null || prj._f4377_ == null) { return null; }
-    var node = prj._f4377_._f24cf_(this); if(node == null) { return null; } return node._f4350_();
+    var node = prj._f4377_.FindFolderAndIndex(this); if(node == null) { return null; } return node._f4350_();
   }
   public string _f2f00_(FTProject prj)
   {
     if(_f1294_ != null) { return _f1294_; }
     if(prj == null || prj._f4377_ == null) { return null; }
-    var node = prj._f4377_._f24cf_(this); if(node == null) { return null; } return node._f4351_();
+    var node = prj._f4377_.FindFolderAndIndex(this); if(node == null) { return null; } return node._f4351_();
   }
   public string _f2f01_(FTProject prj)
   {
     if(_f1293_ != null) { return _f1293_; }
     if(prj == null || prj._f4377_ == null) { return null; }
-    var node = prj._f4377_._f24cf_(this); if(node == null) { return null; } return node._f4352_();
+    var node = prj._f4377_.FindFolderAndIndex(this); if(node == null) { return null; } return node._f4352_();
   }
   /// <summary>
   /// With overwrite_inherit set, the local flag is ignored and the node is asked. Any exception
@@ -111,7 +111,7 @@ public partial class FTCircuit
       // The node is asked with false, so it does its own lookup without forcing inheritance again.
       if(!overwrite_inherit && _f2dd0_ == false) { return _f2dd1_; }
       if(prj == null || prj._f4377_ == null) { return false; }
-      var node = prj._f4377_._f24cf_(this); if(node == null) { return false; }
+      var node = prj._f4377_.FindFolderAndIndex(this); if(node == null) { return false; }
       return node._f2f02_(false);
     }
     catch { }

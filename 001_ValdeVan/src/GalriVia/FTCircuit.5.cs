@@ -788,7 +788,7 @@ namespace GalriVia
 			}
 			return ret;
 		}
-		public void _f2f63_(ComponentList <FTComponent> frame_comps)
+		public void AddMissingFrameAttributes(ComponentList <FTComponent> frame_comps)
 		{
 			try {
 				Dictionary <string, bool> attr_hash = new Dictionary <string, bool>();

@@ -309,7 +309,7 @@ namespace GalriVia
                             {
                                 con.line.GraphProps._f3520_ = con.line.GraphProps._f19bf_;
                                 con.line.GraphProps._f3521_ = con.line.GraphProps.state;
-                                con.line._f3585_();
+                                con.line.SaveRoute();
                             }
                         }
                     }

@@ -174,7 +174,7 @@ namespace GalriVia
     {
         public bool IsPointOnLineX(double x) { return _f354d_(x); }
         public bool IsPointOnLineY(double y) { return _f354e_(y); }
-        public void _reset_linepos() { _f3585_(); }
+        public void _reset_linepos() { SaveRoute(); }
         public LineLevel LevelInfo { get { return _f353a_; } set { _f353a_ = value; } }
 
         public partial class LineGraphics

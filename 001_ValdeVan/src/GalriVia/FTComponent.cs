@@ -581,7 +581,7 @@ namespace GalriVia
                     fTConnector.connection = fTConnector2;
                     fTConnector2.connection = fTConnector;
                     // Called once the clone holds its final points and connector.
-                    fTConnector.line._f356e_();
+                    fTConnector.line.NormaliseRoute();
                     return true;
                 }
             }

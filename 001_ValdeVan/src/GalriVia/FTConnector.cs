@@ -1830,7 +1830,7 @@ namespace GalriVia
             // routing.
             splitConnector.line = line2.Clone(true, true, false);
             splitConnector.line.connector = splitConnector;
-            splitComponent = splitConnector.line._f3575_(circ, sindex2, dropCenter.X, dropCenter.Y, color, thickness, style, FTComponent.ComponentGraphics.TriConStyle.None, false);
+            splitComponent = splitConnector.line.InsertBranch(circ, sindex2, dropCenter.X, dropCenter.Y, color, thickness, style, FTComponent.ComponentGraphics.TriConStyle.None, false);
             if (splitComponent != null)
             {
               target = splitComponent;
@@ -2364,7 +2364,7 @@ namespace GalriVia
             // Runs only when both ends are of the same exempted object type. It runs on the
             // finished point list before the cost check.
             if (source._f358f_ == FTObject.ObjectType._e164_ && target._f358f_ == FTObject.ObjectType._e164_)
-              newLine._f356e_();
+              newLine.NormaliseRoute();
             // Obstacles are collected for this connector's group. Group 0 stands for no group.
             long groupId = this.component == null || this.component._f397e_ == null ? 0L : this.component._f397e_.ID;
             obstacles = circ.CollectRoutingObstacles(this, true, true, groupId);

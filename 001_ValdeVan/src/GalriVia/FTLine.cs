@@ -1383,7 +1383,7 @@ namespace GalriVia
             int flags;
 
             /// <summary>
-            /// The saved-points array is not shared. The clone has to call _f3585_ before it can be
+            /// The saved-points array is not shared. The clone has to call SaveRoute before it can be
             /// compared or restored.
             /// </summary>
             public LineGraphics Clone()
@@ -1560,7 +1560,7 @@ namespace GalriVia
         /// passes as a safeguard, and any exception reports false even if the points were already
         /// changed.
         /// </summary>
-        public bool _f356e_()
+        public bool NormaliseRoute()
         {
             bool changed = false;
             int repeats = 0;
@@ -2050,7 +2050,7 @@ namespace GalriVia
         /// The fourth connector starts a new line that takes over the rest of the route and the
         /// original far connection. Returns null for rotational lines or on any error.
         /// </summary>
-        public FTComponent _f3575_(FTCircuit _fdac_, int _fe11_, double x, double y, Color color, double thickness,
+        public FTComponent InsertBranch(FTCircuit _fdac_, int _fe11_, double x, double y, Color color, double thickness,
             LineStyle _f986_, FTComponent.ComponentGraphics.TriConStyle _f2ad9_, bool make_detailed_id)
         {
             try
@@ -2118,7 +2118,7 @@ namespace GalriVia
                 con_à.connection = @this;
                 // Tidies this line after the reconnect, because the truncated route now has to end
                 // at con_à.
-                _f356e_();
+                NormaliseRoute();
                 if (SharedResources._f3369_(SharedResources._f3363_.FluidDrawV7))
                     con_2.line = Clone(true, true, false);
                 else
@@ -2140,7 +2140,7 @@ namespace GalriVia
                     con_2.line.GraphProps.point.Add(new PointD(old_points[i].X + offset_x, old_points[i].Y + offset_y));
                 next_con.connection = con_2;
                 con_2.connection = next_con;
-                con_2.line._f356e_();
+                con_2.line.NormaliseRoute();
                 triconnector.GraphProps._f22f3_ = _f2ad9_;
                 // This line's label is removed once the circuit holds an object under this line's
                 // ID. RelocateDisplayObjects then moves labels that sat near the split segment
@@ -2238,10 +2238,10 @@ namespace GalriVia
         }
 
         /// <summary>
-        /// Like _f3575_, but the branch component comes from the circuit factory, and only two of
+        /// Like InsertBranch, but the branch component comes from the circuit factory, and only two of
         /// its connectors are used.
         /// </summary>
-        public FTComponent _f357a_(FTCircuit _fdac_, int _fe11_, double x, double y, Color color, double thickness, LineStyle style, FTComponent _f397c_)
+        public FTComponent InsertFactoryBranch(FTCircuit _fdac_, int _fe11_, double x, double y, Color color, double thickness, LineStyle style, FTComponent _f397c_)
         {
             try
             {
@@ -2342,7 +2342,7 @@ namespace GalriVia
                 }
                 @this.connection = d1;
                 d1.connection = @this;
-                _f356e_();
+                NormaliseRoute();
                 d2.line = new FTLine(false, false);
                 d2.line.connector = d2;
                 d2.line.GraphProps.point = new List<PointD>(old_points.Length - _fe11_ + 1);
@@ -2377,7 +2377,7 @@ namespace GalriVia
                 }
                 next_con.connection = d2;
                 d2.connection = next_con;
-                d2.line._f356e_();
+                d2.line.NormaliseRoute();
                 try { if (_f34ef_ != null && _fdac_.FindCablesByWire(ID) != null) { _fdac_.Components.Remove(_f34ef_); _f34ef_ = null; } }
                 catch { }
                 if (!String.IsNullOrEmpty(designation) && !designation.StartsWith("?")) d2.line.designation = designation;
@@ -2395,7 +2395,7 @@ namespace GalriVia
         /// _ff7b_ onward. Segment indices and connectors are swapped first, so con1 sits on the
         /// side the route enters from.
         /// </summary>
-        public bool _f3580_(FTCircuit _fdac_, FTComponent comp, FTConnector con1, FTConnector con2,
+        public bool SplitAtComponent(FTCircuit _fdac_, FTComponent comp, FTConnector con1, FTConnector con2,
             int _f1083_, int _ff7b_, Color color, double thickness, LineStyle style)
         {
             try
@@ -2433,11 +2433,11 @@ namespace GalriVia
                 GraphProps.point.Add(new PointD(con1.Origin.X - @this.Origin.X, con1.Origin.Y - @this.Origin.Y));
                 @this.connection = con1;
                 con1.connection = @this;
-                _f356e_();
+                NormaliseRoute();
 
                 // Saves this line's trimmed route before it is cloned, so the clone does not carry
                 // over the old saved points.
-                _f3585_();
+                SaveRoute();
                 con2.line = Clone(true, true, false);
                 con2.line.connector = con2;
                 con2.line.GraphProps.point = new List<PointD>(old_points.Length - _ff7b_ + 1);
@@ -2447,10 +2447,10 @@ namespace GalriVia
                     con2.line.GraphProps.point.Add(new PointD(old_points[i].X + off_x, old_points[i].Y + off_y));
                 next_con.connection = con2;
                 con2.connection = next_con;
-                con2.line._f356e_();
+                con2.line.NormaliseRoute();
                 try { if (_f34ef_ != null && _fdac_.FindCablesByWire(ID) != null) { _fdac_.Components.Remove(_f34ef_); _f34ef_ = null; } }
                 catch { }
-                con2.line._f3585_();
+                con2.line.SaveRoute();
                 RelocateDisplayObjects(_f1083_, _ff7b_);
                 return true;
             }
@@ -2473,7 +2473,7 @@ namespace GalriVia
         /// Copies the current route into the saved array. A single point is doubled first, so the
         /// saved route always has a segment.
         /// </summary>
-        public bool _f3585_()
+        public bool SaveRoute()
         {
             if (GraphProps.point != null)
             {

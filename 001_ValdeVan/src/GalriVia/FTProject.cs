@@ -189,7 +189,7 @@ namespace GalriVia
         		// error, for example when the page is not in the tree.
         		res.Add(circ._f2ed1_ + ":" + circ.ID.ToString());
         		
-        		for (FTTreeNode par = _f4377_._f24cf_(circ); par != null; par = par.Parent) {
+        		for (FTTreeNode par = _f4377_.FindFolderAndIndex(circ); par != null; par = par.Parent) {
         			res.Add((par.text ?? par.ID.ToString()) + ":" + par.ID.ToString());
         		}
         		
@@ -1480,7 +1480,7 @@ namespace GalriVia
                 int pos;
                 // The position inside the parent is stored before removing the page, so the page
                 // goes back to the same place.
-                FTTreeNode par = _f4377_._f24cf_(circ, out pos);
+                FTTreeNode par = _f4377_.FindFolderAndIndex(circ, out pos);
                 if (par != null) {
                     par.Circuits.Remove(circ);
 
@@ -1493,7 +1493,7 @@ namespace GalriVia
                     else
                         par.Circuits.Add(circ);
 
-                    // circ is not null here, because _f24cf_ found it in the tree.
+                    // circ is not null here, because FindFolderAndIndex found it in the tree.
                     return (circ != null);
                 }
             }
@@ -1501,7 +1501,7 @@ namespace GalriVia
         }
         public bool ReloadCircuit(FTCircuit old_circ, FTCircuit _f4983_, FTKB _f132f_) {
             int pos;
-            FTTreeNode par = _f4377_._f24cf_(old_circ, out pos);
+            FTTreeNode par = _f4377_.FindFolderAndIndex(old_circ, out pos);
             if (par != null) {
                 par.Circuits.Remove(old_circ);
 
@@ -1524,7 +1524,7 @@ namespace GalriVia
                 if (_f1d3a_.ToUpperInvariant() == circ.file_name.ToUpperInvariant()) {
                     // remove
                     int pos;
-                    FTTreeNode par = _f4377_._f24cf_(circ, out pos);
+                    FTTreeNode par = _f4377_.FindFolderAndIndex(circ, out pos);
                     if (par != null) {
                         par.Circuits.Remove(circ);
 
@@ -2764,15 +2764,15 @@ namespace GalriVia
             return null;
         }
 
-        public bool _f4372_(FTCircuit circ) {
+        public bool ParkCircuit(FTCircuit circ) {
             if (_f4377_ != null) {
-                return _f4377_._f4372_(circ);
+                return _f4377_.ParkCircuit(circ);
             }
             return false;
         }
-        public bool _f4373_(FTCircuit circ) {
+        public bool UnparkCircuit(FTCircuit circ) {
             if (_f4377_ != null) {
-                return _f4377_._f4373_(circ);
+                return _f4377_.UnparkCircuit(circ);
             }
             return false;
         }
@@ -2893,7 +2893,7 @@ namespace GalriVia
                 if (!result) {
                     // If no page matches the deleted path, a folder node for that path is removed
                     // instead.
-                    FTTreeNode node = _f4377_._f4371_(e.FullPath, file_name);
+                    FTTreeNode node = _f4377_.FindNodeByPath(e.FullPath, file_name);
                     if (node != null) {
                         result = node.Parent.TreeNodes.Remove(node);
                     }
@@ -2901,7 +2901,7 @@ namespace GalriVia
             }
             else if ((e.ChangeType & System.IO.WatcherChangeTypes.Created) != 0) {
                 if (System.IO.File.Exists(e.FullPath) && file_name != null) {
-                    FTTreeNode node = _f4377_._f4371_(full_path2, file_name);
+                    FTTreeNode node = _f4377_.FindNodeByPath(full_path2, file_name);
                     if (node != null) {
                         result = node.AddCircuitToTree(e.FullPath, ft_KB, null, null) != null;
                     }

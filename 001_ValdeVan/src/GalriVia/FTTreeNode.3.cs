@@ -4,7 +4,7 @@ namespace GalriVia
     public partial class FTTreeNode
     {
         public bool _AddCircuit(FTCircuit circ) { return AddCircuitToTree(circ); }
-        public bool _IsDescendantOf(FTTreeNode node) { return _f4366_(node); }
+        public bool _IsDescendantOf(FTTreeNode node) { return IsDescendantOf(node); }
         public bool isRoot { get { return Parent == null; } }
         /// <summary>The caption the project window shows for the node.</summary>
         public string caption { get { return _f3023_; } }

@@ -383,12 +383,12 @@ namespace GalriVia
         /// Refreshes the display text of this node and all descendants from the project's
         /// translations. With no translation, the display text falls back to the raw text.
         /// </summary>
-        public void _f4325_(FTProject prj)
+        public void RefreshDisplayTexts(FTProject prj)
         {
             SharedResources._c19f_ translations = SharedResources._f3432_(this, prj);
             if (translations != null)
             {
-                _f3023_ = _f4326_(prj, text, translations);
+                _f3023_ = TranslateNodeText(prj, text, translations);
             }
             else
             {
@@ -398,7 +398,7 @@ namespace GalriVia
             {
                 foreach (FTTreeNode treeNode in TreeNodes)
                 {
-                    treeNode._f4325_(prj);
+                    treeNode.RefreshDisplayTexts(prj);
                 }
             }
         }
@@ -408,7 +408,7 @@ namespace GalriVia
         /// then shows the raw text. In split mode, only the middle part of each triple is
         /// translated, and the outer parts are copied through unchanged.
         /// </summary>
-        public static string _f4326_(FTProject prj, string text, SharedResources._c19f_ translations)
+        public static string TranslateNodeText(FTProject prj, string text, SharedResources._c19f_ translations)
         {
             try
             {
@@ -453,7 +453,7 @@ namespace GalriVia
         /// Lists all descendant folders. Each level's direct children come before the results of
         /// the deeper recursion.
         /// </summary>
-        public List<FTTreeNode> _f4327_()
+        public List<FTTreeNode> GetAllSubfolders()
         {
             List<FTTreeNode> list = new List<FTTreeNode>();
             try
@@ -463,7 +463,7 @@ namespace GalriVia
                     list.AddRange(TreeNodes);
                     foreach (FTTreeNode treeNode in TreeNodes)
                     {
-                        list.AddRange(treeNode._f4327_());
+                        list.AddRange(treeNode.GetAllSubfolders());
                     }
                 }
             }
@@ -573,7 +573,7 @@ namespace GalriVia
         {
             get
             {
-                return _f432a_(this);
+                return HasAnyPage(this);
             }
         }
 
@@ -581,7 +581,7 @@ namespace GalriVia
         /// True when at least one page exists anywhere in the subtree. The collection methods below
         /// check this first and return null for empty trees.
         /// </summary>
-        public static bool _f432a_(FTTreeNode node)
+        public static bool HasAnyPage(FTTreeNode node)
         {
             try
             {
@@ -597,7 +597,7 @@ namespace GalriVia
                 {
                     foreach (FTTreeNode treeNode in node.TreeNodes)
                     {
-                        if (_f432a_(treeNode))
+                        if (HasAnyPage(treeNode))
                         {
                             return true;
                         }
@@ -615,7 +615,7 @@ namespace GalriVia
         /// yet defined. Names starting with "%" are left out, and components with _f39c4_ set are
         /// skipped.
         /// </summary>
-        public void _f2f63_(FTCircuit.ComponentList<FTComponent> frame_comps)
+        public void AddMissingFrameAttributes(FTCircuit.ComponentList<FTComponent> frame_comps)
         {
             try
             {
@@ -771,7 +771,7 @@ namespace GalriVia
         /// Renames attribute displays and table column references from the old name to the new one,
         /// in this node and every page and folder below it. Equal names return immediately.
         /// </summary>
-        public void _f4331_(string old_attrib_name, string _f89_)
+        public void RenameAttributeReferences(string old_attrib_name, string _f89_)
         {
             try
             {
@@ -809,7 +809,7 @@ namespace GalriVia
                 }
                 foreach (FTTreeNode treeNode in TreeNodes)
                 {
-                    treeNode._f4331_(old_attrib_name, _f89_);
+                    treeNode.RenameAttributeReferences(old_attrib_name, _f89_);
                 }
             }
             catch
@@ -1250,7 +1250,7 @@ namespace GalriVia
                         }
                         try
                         {
-                            FTTreeNode node = prj._f4377_._f24cf_(circ);
+                            FTTreeNode node = prj._f4377_.FindFolderAndIndex(circ);
                             string variable = FTConst._f4031_;
                             // The first level uses FTConst._f4031_. Each level after that adds one
                             // more "Parent", so the second folder up is "%ParentParentDescription"
@@ -1843,7 +1843,7 @@ namespace GalriVia
         /// Returns the nearest node with its own designation format, or null when every node up to
         /// the root inherits.
         /// </summary>
-        public FTTreeNode _f434e_()
+        public FTTreeNode FindDesignationFormatNode()
         {
             if (!_f2dce_.inherit)
             {
@@ -1851,7 +1851,7 @@ namespace GalriVia
             }
             if (Parent != null)
             {
-                return Parent._f434e_();
+                return Parent.FindDesignationFormatNode();
             }
             return null;
         }
@@ -2000,7 +2000,7 @@ namespace GalriVia
                     {
                         if (userAttribute.inherited && Parent != null)
                         {
-                            return Parent._f4354_(name);
+                            return Parent.GetInheritedAttributeValue(name);
                         }
                         return userAttribute.value;
                     }
@@ -2028,7 +2028,7 @@ namespace GalriVia
         /// Updates the value of an existing attribute, leaving its comment unchanged, or appends a
         /// new attribute.
         /// </summary>
-        public void _f4353_(string name, string value, string comment = "")
+        public void SetNodeAttribute(string name, string value, string comment = "")
         {
             if (UserAttributes == null)
             {
@@ -2048,7 +2048,7 @@ namespace GalriVia
         /// <summary>
         /// Like GetAttributeValue, but also climbs to the parent when the name is missing here.
         /// </summary>
-        public string _f4354_(string name)
+        public string GetInheritedAttributeValue(string name)
         {
             if (UserAttributes != null)
             {
@@ -2058,7 +2058,7 @@ namespace GalriVia
                     {
                         if (userAttribute.inherited && Parent != null)
                         {
-                            return Parent._f4354_(name);
+                            return Parent.GetInheritedAttributeValue(name);
                         }
                         return userAttribute.value;
                     }
@@ -2066,7 +2066,7 @@ namespace GalriVia
             }
             if (Parent != null)
             {
-                return Parent._f4354_(name);
+                return Parent.GetInheritedAttributeValue(name);
             }
             return null;
         }
@@ -2097,7 +2097,7 @@ namespace GalriVia
         /// <summary>
         /// Returns the node that holds the non-inherited definition of the attribute, or null.
         /// </summary>
-        public FTTreeNode _f4356_(string name)
+        public FTTreeNode FindAttributeDefinitionNode(string name)
         {
             if (UserAttributes != null)
             {
@@ -2107,7 +2107,7 @@ namespace GalriVia
                     {
                         if (userAttribute.inherited && Parent != null)
                         {
-                            return Parent._f4356_(name);
+                            return Parent.FindAttributeDefinitionNode(name);
                         }
                         return this;
                     }
@@ -2115,7 +2115,7 @@ namespace GalriVia
             }
             if (Parent != null)
             {
-                return Parent._f4356_(name);
+                return Parent.FindAttributeDefinitionNode(name);
             }
             return null;
         }
@@ -2224,7 +2224,7 @@ namespace GalriVia
         /// Builds a relative directory path from the folder texts, without the page name. Invalid
         /// path characters and both kinds of slash become "_", so "A/B" becomes "A_B".
         /// </summary>
-        public string _f435a_(FTCircuit c)
+        public string GetRelativeDirectory(FTCircuit c)
         {
             if (Circuits != null)
             {
@@ -2247,7 +2247,7 @@ namespace GalriVia
             {
                 foreach (FTTreeNode treeNode in TreeNodes)
                 {
-                    string subPath = treeNode._f435a_(c);
+                    string subPath = treeNode.GetRelativeDirectory(c);
                     if (subPath != null)
                     {
                         string name = text;
@@ -3310,7 +3310,7 @@ namespace GalriVia
         /// <summary>
         /// True when the given node is a strict ancestor of this one.
         /// </summary>
-        public bool _f4366_(FTTreeNode node)
+        public bool IsDescendantOf(FTTreeNode node)
         {
             if (Parent == null)
             {
@@ -3320,14 +3320,14 @@ namespace GalriVia
             {
                 return true;
             }
-            return Parent._f4366_(node);
+            return Parent.IsDescendantOf(node);
         }
 
         /// <summary>
         /// Removes pages that have no components anywhere in the subtree. They are collected first
         /// so the list is not changed while it is being enumerated.
         /// </summary>
-        public bool _f4367_()
+        public bool RemoveEmptyPages()
         {
             bool result = false;
             try
@@ -3361,7 +3361,7 @@ namespace GalriVia
                 {
                     foreach (FTTreeNode treeNode in TreeNodes)
                     {
-                        if (treeNode._f4367_())
+                        if (treeNode.RemoveEmptyPages())
                         {
                             result = true;
                         }
@@ -3469,7 +3469,7 @@ namespace GalriVia
         /// insert_before = 1 gives [A,C,B]. An index equal to the original count appends the page
         /// after it is removed. Lists with fewer than two pages are left unchanged.
         /// </summary>
-        public bool _f436a_(FTCircuit circ, int insert_before)
+        public bool MoveCircuit(FTCircuit circ, int insert_before)
         {
             try
             {
@@ -3690,7 +3690,7 @@ namespace GalriVia
         /// Replaces the page list of the existing unplaced-objects folder, or creates that folder
         /// under this node.
         /// </summary>
-        public bool _f4370_(List<FTCircuit> new_unplaced_circuits)
+        public bool SetUnplacedCircuits(List<FTCircuit> new_unplaced_circuits)
         {
             try
             {
@@ -3722,7 +3722,7 @@ namespace GalriVia
         /// Returns the folder holding the page and its index within that folder, or null with index
         /// -1.
         /// </summary>
-        public FTTreeNode _f24cf_(FTCircuit circ, out int index)
+        public FTTreeNode FindFolderAndIndex(FTCircuit circ, out int index)
         {
             try
             {
@@ -3743,7 +3743,7 @@ namespace GalriVia
                 {
                     foreach (FTTreeNode child in TreeNodes)
                     {
-                        FTTreeNode found = child._f24cf_(circ, out index);
+                        FTTreeNode found = child.FindFolderAndIndex(circ, out index);
                         if (found != null)
                         {
                             return found;
@@ -3758,16 +3758,16 @@ namespace GalriVia
             return null;
         }
 
-        public FTTreeNode _f24cf_(FTCircuit circ)
+        public FTTreeNode FindFolderAndIndex(FTCircuit circ)
         {
-            return _f24cf_(circ, out var _);
+            return FindFolderAndIndex(circ, out var _);
         }
 
         /// <summary>
         /// Compares full paths case-insensitively. Each child is tried first by its path field and
         /// then by its text.
         /// </summary>
-        public FTTreeNode _f4371_(string path, string start)
+        public FTTreeNode FindNodeByPath(string path, string start)
         {
             try
             {
@@ -3781,7 +3781,7 @@ namespace GalriVia
                     {
                         if (child.path != null)
                         {
-                            FTTreeNode found = child._f4371_(path, Path.Combine(start, child.path));
+                            FTTreeNode found = child.FindNodeByPath(path, Path.Combine(start, child.path));
                             if (found != null)
                             {
                                 return found;
@@ -3789,7 +3789,7 @@ namespace GalriVia
                         }
                         if (child.text != null)
                         {
-                            FTTreeNode foundByText = child._f4371_(path, Path.Combine(start, child.text));
+                            FTTreeNode foundByText = child.FindNodeByPath(path, Path.Combine(start, child.text));
                             if (foundByText != null)
                             {
                                 return foundByText;
@@ -3810,10 +3810,10 @@ namespace GalriVia
         }
 
         /// <summary>
-        /// Moves a page from Circuits into _f431c_. _f4373_ moves it back and appends it at the
+        /// Moves a page from Circuits into _f431c_. UnparkCircuit moves it back and appends it at the
         /// end.
         /// </summary>
-        internal bool _f4372_(FTCircuit circ)
+        internal bool ParkCircuit(FTCircuit circ)
         {
             try
             {
@@ -3831,7 +3831,7 @@ namespace GalriVia
                 {
                     foreach (FTTreeNode treeNode in TreeNodes)
                     {
-                        if (treeNode._f4372_(circ))
+                        if (treeNode.ParkCircuit(circ))
                         {
                             return true;
                         }
@@ -3844,7 +3844,7 @@ namespace GalriVia
             return false;
         }
 
-        internal bool _f4373_(FTCircuit circ)
+        internal bool UnparkCircuit(FTCircuit circ)
         {
             try
             {
@@ -3862,7 +3862,7 @@ namespace GalriVia
                 {
                     foreach (FTTreeNode treeNode in TreeNodes)
                     {
-                        if (treeNode._f4373_(circ))
+                        if (treeNode.UnparkCircuit(circ))
                         {
                             return true;
                         }

@@ -641,7 +641,7 @@ namespace GalriVia
 					}
 					if (lineConnector.line != null)
 					{
-						lineConnector.line._f356e_();
+						lineConnector.line.NormaliseRoute();
 					}
 				}
 				if (comp.GroupParent != null)

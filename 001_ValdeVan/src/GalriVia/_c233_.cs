@@ -614,7 +614,7 @@ namespace GalriVia
                             points[n] = new PointD(route[n].X - connector.Center.X, route[n].Y - connector.Center.Y);
                         }
                         connector.line.GraphProps.point = new List<PointD>(points);
-                        connector.line._f356e_();
+                        connector.line.NormaliseRoute();
                     }
                 }
 
@@ -976,9 +976,9 @@ namespace GalriVia
                             }
                         }
                         bool splitVertical = splitLine._f354b_(segIndex).IsVertical;
-                        // _f3575_ splits the line and returns the junction part, or null when it
+                        // InsertBranch splits the line and returns the junction part, or null when it
                         // cannot split. On null the loose connector stays unconnected.
-                        FTComponent junction = splitLine._f3575_(circuit, segIndex, junctionX, junctionY, Color.Black, SharedResources._f33a0_, LineStyle.STY_STDLINE, FTComponent.ComponentGraphics.TriConStyle.Normal, true);
+                        FTComponent junction = splitLine.InsertBranch(circuit, segIndex, junctionX, junctionY, Color.Black, SharedResources._f33a0_, LineStyle.STY_STDLINE, FTComponent.ComponentGraphics.TriConStyle.Normal, true);
                         if (junction == null)
                         {
                             continue;
@@ -1061,7 +1061,7 @@ namespace GalriVia
                             loosePoints[n] = new PointD(looseRoute[n].X - loose.Center.X, looseRoute[n].Y - loose.Center.Y);
                         }
                         loose.line.GraphProps.point = new List<PointD>(loosePoints);
-                        loose.line._f356e_();
+                        loose.line.NormaliseRoute();
                         if (!junctionBranches.ContainsKey(anchor))
                         {
                             junctionBranches[anchor] = new List<FTConnector>();
@@ -1247,7 +1247,7 @@ namespace GalriVia
                     {
                         if (connector.line != null)
                         {
-                            connector.line._f356e_();
+                            connector.line.NormaliseRoute();
                         }
                     }
                 }
@@ -1555,7 +1555,7 @@ namespace GalriVia
                     {
                         if (connector.line != null)
                         {
-                            connector.line._f356e_();
+                            connector.line.NormaliseRoute();
                         }
                     }
                 }
@@ -1760,7 +1760,7 @@ namespace GalriVia
                                     {
                                         continue;
                                     }
-                                    FTComponent newJunction = firstLine._f3575_(circuit, s, splitPoint.X, splitPoint.Y, Color.Black, SharedResources._f33a0_, LineStyle.STY_STDLINE, FTComponent.ComponentGraphics.TriConStyle.Normal, true);
+                                    FTComponent newJunction = firstLine.InsertBranch(circuit, s, splitPoint.X, splitPoint.Y, Color.Black, SharedResources._f33a0_, LineStyle.STY_STDLINE, FTComponent.ComponentGraphics.TriConStyle.Normal, true);
                                     if (newJunction == null)
                                     {
                                         continue;
@@ -1905,7 +1905,7 @@ namespace GalriVia
                             points[n] = new PointD(route[n].X - connector.Center.X, route[n].Y - connector.Center.Y);
                         }
                         connector.line.GraphProps.point = new List<PointD>(points);
-                        connector.line._f356e_();
+                        connector.line.NormaliseRoute();
                     }
                 }
                 // Free text boxes are shrunk away from any wire that crosses them. Only the

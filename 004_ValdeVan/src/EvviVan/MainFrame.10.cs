@@ -689,7 +689,7 @@ namespace FluidTools
 					{
 						// With create_folders set, each circuit goes into the subfolder the
 						// project gives for it; the folder is created if it is missing.
-						directory_for_circ = Path.Combine(base_directory_for_circuits, Project._f4377_._f435a_(circ));
+						directory_for_circ = Path.Combine(base_directory_for_circuits, Project._f4377_.GetRelativeDirectory(circ));
 						if (!Directory.Exists(directory_for_circ))
 						{
 							Directory.CreateDirectory(directory_for_circ);

@@ -646,7 +646,7 @@ namespace FluidTools
                         circ.description = desc_now;
 
                         GalriVia.FTTreeNode cnode
-                            = Project != null && Project._f4377_ != null ? Project._f4377_._f24cf_(circ) : null;
+                            = Project != null && Project._f4377_ != null ? Project._f4377_.FindFolderAndIndex(circ) : null;
                         GalriVia.FTTreeNode cnode_parent = cnode != null ? cnode._f4324_ : null;
                         string cnode_path
                             = cnode_parent != null ? cnode_parent._f4359_(cnode) : null;

@@ -190,7 +190,7 @@ namespace FluidTools
                 GalriVia.PageDivisionData._f347a_ old_page_shape = circ._f2edb_._f347b_;
                 string old_pagination = circ._f2edb_.ToString();
 
-                var node = project == null || project._f4377_ == null ? null : project._f4377_._f24cf_(circ);
+                var node = project == null || project._f4377_ == null ? null : project._f4377_.FindFolderAndIndex(circ);
 
                 _c13c_ dlg = new _c13c_(circ, node, project, _f132f_, this, activated_tab, selected_attrib, _f11f2_, _f1ab3_._f1ab0_.ToArray(), mngd_prod_db);
                 

@@ -1020,7 +1020,7 @@ namespace FluidTools
 					// only an exact table key is translated.
 					if( this.prj != null && this.prj._f4381_ )
 					{
-						original = GalriVia.FTTreeNode._f4326_( this.prj, this._f413_.Text, found_translation );
+						original = GalriVia.FTTreeNode.TranslateNodeText( this.prj, this._f413_.Text, found_translation );
 					}
 					else if( found_translation._f24f0_.ContainsKey( this._f413_.Text ) )
 					{

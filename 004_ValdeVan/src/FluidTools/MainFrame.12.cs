@@ -255,7 +255,7 @@ namespace FluidTools {
                                 // In main-circuit context, the frame file name comes from the root
                                 // tree node of the project, not from the circuit itself.
                                 if (circ._f2eda_._f348b_) { // under project main circuit context
-                                    FTTreeNode atn = prj._f4377_._f24cf_(circ);
+                                    FTTreeNode atn = prj._f4377_.FindFolderAndIndex(circ);
                                     if (atn != null) {
                                         atn = FTTreeNode._f237f_(atn);
                                         f_name = atn._f2eda_.file_name;
@@ -274,7 +274,7 @@ namespace FluidTools {
                     if (frm.ShowDialog((IWin32Window)this) == DialogResult.OK) {
                         foreach (FTCircuit circ in update_arr) {
                             RectangleD rect_old = circ.SetDrawingFrameComponents(f_circ.Components, f_circ._f2eda_._f348a_);
-                            circ._f2f63_(f_circ.Components);
+                            circ.AddMissingFrameAttributes(f_circ.Components);
 
                             // Page division is copied only when the source has non-default data
                             // and the target is in the matching mode; it is shifted by the old

@@ -819,7 +819,7 @@ namespace FluidTools {
                         // This runs even when _f1d73_ returned null, so an existing circuit may be
                         // passed on.
                         if (node._f2e71_(circuit)) {
-                            node._f436a_(circuit, insert_before);
+                            node.MoveCircuit(circuit, insert_before);
                         }
                     }
                     else if (System.IO.Directory.Exists(file_name)) {
@@ -870,7 +870,7 @@ namespace FluidTools {
                 }
 
                 if (insert_before >= 0) {
-                    _f24c6_._f436a_(circ, insert_before);
+                    _f24c6_.MoveCircuit(circ, insert_before);
                 }
 
                 Project._f2f49_ = true;

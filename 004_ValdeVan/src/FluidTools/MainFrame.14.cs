@@ -376,7 +376,7 @@ namespace FluidTools
                         GalriVia.FTTreeNode namedTopLevelFolder = prj._f4377_._f436f_();
                         if(namedTopLevelFolder != null)
                         {
-                            namedTopLevelFolder._f4367_();
+                            namedTopLevelFolder.RemoveEmptyPages();
                             try
                             {
                                 if (namedTopLevelFolder.AllCircuits.Count > 0)
@@ -403,7 +403,7 @@ namespace FluidTools
                                 {
                                     GalriVia.FTCircuit sht = GalriVia.FTProject.LoadPartReferenceCircuit(prj._f4377_._f2eda_.file_name, this._f132f_, Path.GetDirectoryName(prj.file_name));
                                     if (sht != null)
-                                        prj._f4377_._f2f63_(sht.Components);
+                                        prj._f4377_.AddMissingFrameAttributes(sht.Components);
                                 }
                             }
                             catch { }
@@ -421,7 +421,7 @@ namespace FluidTools
                                     string libfile = c._f2eda_.file_name;
                                     if (c._f2eda_._f348b_)
                                     {
-                                        GalriVia.FTTreeNode tn = prj._f4377_._f24cf_(c);
+                                        GalriVia.FTTreeNode tn = prj._f4377_.FindFolderAndIndex(c);
                                         if (tn != null)
                                         {
                                             tn = GalriVia.FTTreeNode._f237f_(tn);
@@ -449,7 +449,7 @@ namespace FluidTools
                                             c._f2f64_(c2._f2edb_, c2._f2eda_, -r.Left, -r.Top);
 
                                         // Set components
-                                        c._f2f63_(c2.Components);
+                                        c.AddMissingFrameAttributes(c2.Components);
                                     }
                                     else
                                     {
@@ -487,7 +487,7 @@ namespace FluidTools
                                 if(int.TryParse(circuit._f2e30_, out int prjNumber))
                                     if(prjNumber > 0)
                                         prjIndex = prjNumber;
-                                GalriVia.FTTreeNode tn = prj._f4377_._f24cf_(circuit);
+                                GalriVia.FTTreeNode tn = prj._f4377_.FindFolderAndIndex(circuit);
                                 circuitsWithTemplate.Add(circuit);
                                 // prjIndex is passed by reference, so each filled template sheet
                                 // can advance the index used by the next one.
@@ -501,7 +501,7 @@ namespace FluidTools
                             {
                                 parentNodes[key].AddCircuitToTree(key);
                                 if(nPrevNumber >= 0)
-                                    parentNodes[key]._f436a_(key, nPrevNumber++);
+                                    parentNodes[key].MoveCircuit(key, nPrevNumber++);
                             }
                             // The template sheets are handed to RemoveCircuitFromTree only after all inserted
                             // sheets have been placed.

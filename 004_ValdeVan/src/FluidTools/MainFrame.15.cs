@@ -222,7 +222,7 @@ namespace FluidTools
 											if( right1 - x3 < 10)
 												right1 = x3 + 10;
 											
-											newComp = line._f3575_(newCirc,index, right1, iy,	System.Drawing.Color.Red, line.GraphProps.thickness, line.GraphProps.style, GalriVia.FTComponent.ComponentGraphics.TriConStyle.INTR, false);
+											newComp = line.InsertBranch(newCirc,index, right1, iy,	System.Drawing.Color.Red, line.GraphProps.thickness, line.GraphProps.style, GalriVia.FTComponent.ComponentGraphics.TriConStyle.INTR, false);
 										}
 										// The same applies on the left cut with an INTL marker,
 										// kept at least 10 units left of the segment end. Here b
@@ -232,7 +232,7 @@ namespace FluidTools
 											if( x4 - left1 < 10)
 												left1 = x4 - 10;
 											
-											newComp = line._f3575_(newCirc,index, left1, iy, System.Drawing.Color.Red, line.GraphProps.thickness, line.GraphProps.style, GalriVia.FTComponent.ComponentGraphics.TriConStyle.INTL, false);
+											newComp = line.InsertBranch(newCirc,index, left1, iy, System.Drawing.Color.Red, line.GraphProps.thickness, line.GraphProps.style, GalriVia.FTComponent.ComponentGraphics.TriConStyle.INTL, false);
 											b = true;
 										}
 										

@@ -908,7 +908,7 @@ namespace FluidTools
 
                             if( !string.IsNullOrEmpty( dialog.Provider._f5dcb_ ) && Project.StaticPosNo._f5dcb_ != dialog.Provider._f5dcb_ )
                             {
-                                Project._f4377_._f4331_( Project.StaticPosNo._f5dcb_, dialog.Provider._f5dcb_ );
+                                Project._f4377_.RenameAttributeReferences( Project.StaticPosNo._f5dcb_, dialog.Provider._f5dcb_ );
                             }
                         }
 

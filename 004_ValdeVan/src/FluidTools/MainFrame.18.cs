@@ -950,14 +950,14 @@ namespace FluidTools
 									foreach (var org in executed)
 									{
 										// A circuit whose flag _f3309_ is false is closed with
-										// stacking and then passed to _f1d56_ and _f4372_ on the
+										// stacking and then passed to _f1d56_ and ParkCircuit on the
 										// project.
 										bool stack = org._f3309_ == false;
 										org._f3009_(menu_text, true, false, cir._f3005_, false, stack);
 										if (stack)
 										{
 											_f1d56_(org.file_name);
-											prj._f4372_(org);
+											prj.ParkCircuit(org);
 										}
                                     }
 									executed.Clear();

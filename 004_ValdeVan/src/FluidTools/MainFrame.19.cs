@@ -698,7 +698,7 @@ namespace FluidTools
 						_f229d_.Clear();
 
 						FTDataBase.DataBaseReader storage = new FTDataBase.DataBaseReader(AppName, _f1a2e_, _f1b7b_, _f1aa9_._f22fe_);
-						exp_prj._f4377_._f4325_(exp_prj);
+						exp_prj._f4377_.RefreshDisplayTexts(exp_prj);
 
 						foreach (object circ in exp_prj._f4377_)
 						{
@@ -934,7 +934,7 @@ namespace FluidTools
 				{
 					_f1ce4_(Project, !_f1aa9_._f2591_, set_progress_val == null);
 
-					Project._f4377_._f4325_(Project);
+					Project._f4377_.RefreshDisplayTexts(Project);
 					FTDataBase.DataBaseReader FTSmartDB = new FTDataBase.DataBaseReader(AppName, _f1a2e_, _f1b7b_, _f1aa9_._f22fe_);
 
 					// load the project's plastics db file into memory in order to avoid accessing it for each plastic attribute again and again

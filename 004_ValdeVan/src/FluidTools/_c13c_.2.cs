@@ -135,7 +135,7 @@ namespace FluidTools
 									{
 										buttonCell.Tag =
 											(compNode.Parent != null) ?
-												compNode._f4356_(attr.name) : compNode;
+												compNode.FindAttributeDefinitionNode(attr.name) : compNode;
 										// When the lookup on the parent chain yields null, the
 										// find button falls back to the component node itself.
 										if (buttonCell.Tag == null) buttonCell.Tag = compNode;

@@ -426,9 +426,9 @@ namespace FluidTools
 							// The displayed name may be translated, so the lookup is retried with
 							// the raw name kept in the cell's Tag when the first lookup yields
 							// null.
-							value_cell.Value = isc._f4354_(attribute_cell.Value.ToString());
+							value_cell.Value = isc.GetInheritedAttributeValue(attribute_cell.Value.ToString());
 							if (value_cell.Value==null && attribute_cell.Tag is string)
-								value_cell.Value = isc._f4354_(attribute_cell.Tag as string);
+								value_cell.Value = isc.GetInheritedAttributeValue(attribute_cell.Tag as string);
 							ic_value_cell.Value = isc._f4355_(attribute_cell.Value.ToString());
 							if (ic_value_cell.Value==null && attribute_cell.Tag is string)
 								ic_value_cell.Value = isc._f4355_(attribute_cell.Tag as string);
@@ -533,9 +533,9 @@ namespace FluidTools
 											DataGridViewTextBoxCell value_cell2 = (DataGridViewTextBoxCell)dataGridViewUserAttributes.Rows[e.RowIndex].Cells[1];
 											DataGridViewTextBoxCell ic_value_cell = (DataGridViewTextBoxCell)dataGridViewUserAttributes.Rows[e.RowIndex].Cells[4];
 
-											value_cell2.Value = isc._f4354_(attribute_cell.Value.ToString());
+											value_cell2.Value = isc.GetInheritedAttributeValue(attribute_cell.Value.ToString());
 											if (value_cell2.Value==null && attribute_cell.Tag is string)
-												value_cell2.Value = isc._f4354_(attribute_cell.Tag as string);
+												value_cell2.Value = isc.GetInheritedAttributeValue(attribute_cell.Tag as string);
 											ic_value_cell.Value = isc._f4355_(attribute_cell.Value.ToString());
 											if (ic_value_cell.Value==null && attribute_cell.Tag is string)
 												ic_value_cell.Value = isc._f4355_(attribute_cell.Tag as string);

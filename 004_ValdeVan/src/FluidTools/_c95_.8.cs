@@ -327,7 +327,7 @@ namespace FluidTools
 									// position is added afterwards.
 									snapX += mx / (double)zoom;
 									snapY += my / (double)zoom;
-									FTComponent newJunction = hitLine._f3575_(_fdac_, segmentIndex, snapX, snapY, ParentWnd._f1aa9_._f22ee_, ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ed_, ParentWnd._f1aa9_._f22f3_, true);
+									FTComponent newJunction = hitLine.InsertBranch(_fdac_, segmentIndex, snapX, snapY, ParentWnd._f1aa9_._f22ee_, ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ed_, ParentWnd._f1aa9_._f22f3_, true);
 									_f10a6_(newJunction);
 									undoIndex = _fdac_._f3009_("~ActionDefineConnector", true, false, -1, false, false);
 									sourceConnector = _ff5e_(snapX, snapY, true, true, hitLine.connector._f28db_);
@@ -439,11 +439,11 @@ namespace FluidTools
 								{
 									if (hitLine != null)
 									{
-										// When _f356e_ returns true the line has changed, so the
+										// When NormaliseRoute returns true the line has changed, so the
 										// hit test is repeated only to refresh segmentIndex.
-										if (hitLine._f356e_())
+										if (hitLine.NormaliseRoute())
 											_ff5a_(pointX, pointY, out segmentIndex, false, null, FTObject.SymbolType.NA);
-										potentialComponent = hitLine._f3575_(_fdac_, segmentIndex, pointX, pointY,
+										potentialComponent = hitLine.InsertBranch(_fdac_, segmentIndex, pointX, pointY,
 										    ParentWnd._f1aa9_._f22ee_, ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ed_, FTComponent.ComponentGraphics.TriConStyle.Small, false);
 										// A potential placed on a line is a junction marked with
 										// _f35c2_ and an empty FTConst._f4005_ attribute. Without
@@ -535,9 +535,9 @@ namespace FluidTools
 									FTComponent terminal = null;
 									if (hitLine != null)
 									{
-										if (hitLine._f356e_())
+										if (hitLine.NormaliseRoute())
 											_ff5a_(pointX, pointY, out segmentIndex, false, null, FTObject.SymbolType.NA);
-										terminal = hitLine._f357a_(_fdac_, segmentIndex, pointX, pointY,
+										terminal = hitLine.InsertFactoryBranch(_fdac_, segmentIndex, pointX, pointY,
 										    ParentWnd._f1aa9_._f22ee_, ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ed_, _fdac_.FindComponent(_fdd4_));
 										terminal._e165_._f28fd_ = reversed;
 										if (commonPotential != null)
@@ -591,9 +591,9 @@ namespace FluidTools
 									FTComponent terminal = null;
 									if (hitLine != null)
 									{
-										if (hitLine._f356e_())
+										if (hitLine.NormaliseRoute())
 											_ff5a_(pointX, pointY, out segmentIndex, false, null, FTObject.SymbolType.NA);
-										terminal = hitLine._f357a_(_fdac_, segmentIndex, pointX, pointY,
+										terminal = hitLine.InsertFactoryBranch(_fdac_, segmentIndex, pointX, pointY,
 										    ParentWnd._f1aa9_._f22ee_, ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ed_, _fdac_.FindComponent(_fdd4_));
 									}
 									else
@@ -775,7 +775,7 @@ namespace FluidTools
 											FTLine foundLine = _fe10_ != null && _fe10_.connector != null ? _ff5a_(x0, y0, out lineSegment, true, null, _fe10_.connector._f28db_) : null;
 											if (foundLine != null)
 											{
-												startComponent = foundLine._f3575_(_fdac_, lineSegment, x0, y0, ParentWnd._f1aa9_._f22ee_, ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ed_, ParentWnd._f1aa9_._f22f3_, true);
+												startComponent = foundLine.InsertBranch(_fdac_, lineSegment, x0, y0, ParentWnd._f1aa9_._f22ee_, ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ed_, ParentWnd._f1aa9_._f22f3_, true);
 												_f10a6_(startComponent);
 											}
 											else
@@ -2399,7 +2399,7 @@ namespace FluidTools
 							{
 								undoIndex = _fdac_._f3009_("~ActionDrawConnectionLine", true, false, -1, false, false);
 								_fe10_._f3584_();
-								FTComponent junction = _fe10_._f3575_(_fdac_,
+								FTComponent junction = _fe10_.InsertBranch(_fdac_,
 								                         _fe11_, _fdba_.X, _fdba_.Y,
 								                         ParentWnd._f1aa9_._f22ee_, ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ed_, ParentWnd._f1aa9_._f22f3_, true);
 								_f10a6_(junction);
@@ -2437,11 +2437,11 @@ namespace FluidTools
 									n2x = mx / (double)zoom;
 									n2y = my / (double)zoom;
 								}
-								FTComponent firstJunction = _fe10_._f3575_(_fdac_, _fe11_, n1x, n1y,
+								FTComponent firstJunction = _fe10_.InsertBranch(_fdac_, _fe11_, n1x, n1y,
 								                                      ParentWnd._f1aa9_._f22ee_, ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ed_, ParentWnd._f1aa9_._f22f3_, true);
 								_f10a6_(firstJunction);
 								_f10a8_(firstJunction, _fe10_);
-								FTComponent secondJunction = otherLine._f3575_(_fdac_, otherSegment, n2x, n2y,
+								FTComponent secondJunction = otherLine.InsertBranch(_fdac_, otherSegment, n2x, n2y,
 								                                       ParentWnd._f1aa9_._f22ee_, ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ed_, ParentWnd._f1aa9_._f22f3_, true);
 								_f10a6_(secondJunction);
 								_f10a8_(secondJunction, otherLine);
@@ -2455,7 +2455,7 @@ namespace FluidTools
 							else if (_fe10_._f3554_())
 							{
 								undoIndex = _fdac_._f3009_("~ActionMoveConnectionLine", true, false, -1, false, false);
-								if (_fe10_._f356e_())
+								if (_fe10_.NormaliseRoute())
 									_fe10_ = _ff5a_(mx / (double)zoom, my / (double)zoom, out _fe11_, true, null, FTObject.SymbolType.NA);
 							}
 						}
@@ -2521,7 +2521,7 @@ namespace FluidTools
 									FTComponent junction = null;
 									if (oldCenter1.X > 0 && oldCenter1.Y > 0)
 									{
-										junction = _fe10_._f3575_(_fdac_,
+										junction = _fe10_.InsertBranch(_fdac_,
 										                          _fe11_, oldCenter1.X, oldCenter1.Y,
 										                          ParentWnd._f1aa9_._f22ee_, ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ed_, ParentWnd._f1aa9_._f22f3_, true);
 										_f10a6_(junction);
@@ -2529,7 +2529,7 @@ namespace FluidTools
 									}
 									else
 									{
-										junction = _fe10_._f3575_(_fdac_,
+										junction = _fe10_.InsertBranch(_fdac_,
 										                          _fe11_, mx / (double)zoom, my / (double)zoom,
 										                          ParentWnd._f1aa9_._f22ee_, ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ed_, ParentWnd._f1aa9_._f22f3_, true);
 										_f10a6_(junction);
@@ -2700,7 +2700,7 @@ namespace FluidTools
 											newLine.GraphProps.point.Add(new PointD(lineEndX - _fe0d_.Origin.X - 5, 0));
 										newLine.GraphProps.point.Add(new PointD(lineEndX - _fe0d_.Origin.X - 5,
 											                         lineEndY - _fe0d_.Origin.Y - 5));
-										newLine._f3585_();
+										newLine.SaveRoute();
 										// second part of the function will be called by another mouse event
 										if (ParentWnd._f1aca_ == this)
 											nextMode = EditMode._e16_;
@@ -2867,7 +2867,7 @@ namespace FluidTools
 								}
 								else if (_fe10_ != null && _fe10_ != _fe0d_.line)
 								{
-									FTComponent junction = _fe10_._f3575_(_fdac_, _fe11_, _fdc3_.X, _fdc3_.Y,
+									FTComponent junction = _fe10_.InsertBranch(_fdac_, _fe11_, _fdc3_.X, _fdc3_.Y,
 									                   ParentWnd._f1aa9_._f22ee_, ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ed_, ParentWnd._f1aa9_._f22f3_, true);
 									if (junction != null)
 									{
@@ -2921,14 +2921,14 @@ namespace FluidTools
 										drawnLine.GraphProps.point.Add(new PointD(lastPoint.X, endPoint.Y));
 									}
 									drawnLine.GraphProps.point.Add(lastPoint);
-									drawnLine._f3585_();
+									drawnLine.SaveRoute();
 									// second part of the function will be called by another mouse event
 									nextMode = EditMode._e16_;
 								}
 							}
 							_f1072_ = new PointD((double)mx, (double)my);
 							_fdac_.TidyLooseLineEnds();
-							drawnLine._f356e_();
+							drawnLine.NormaliseRoute();
 							_fe16_ = _fe11_ = -1;
 						}
 					}

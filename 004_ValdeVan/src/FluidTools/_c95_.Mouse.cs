@@ -337,7 +337,7 @@ namespace FluidTools
 				FTComponent start;
 				if (line != null)
 				{
-					start = line._f3575_(_fdac_, segment, p.X, p.Y, ParentWnd._f1aa9_._f22ee_, ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ed_, ParentWnd._f1aa9_._f22f3_, true);
+					start = line.InsertBranch(_fdac_, segment, p.X, p.Y, ParentWnd._f1aa9_._f22ee_, ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ed_, ParentWnd._f1aa9_._f22f3_, true);
 					_f10a6_(start);
 				}
 				else

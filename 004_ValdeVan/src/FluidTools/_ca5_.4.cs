@@ -360,7 +360,7 @@ namespace FluidTools
 				{
 					// A folder dropped on another open folder becomes its last subfolder.
 					FTTreeNode owner = FindOwnerNode(e.Location, _f12e9_._f4377_);
-					if (owner != null && !object.ReferenceEquals(owner, _f1377_) && !owner._f4366_(_f1377_) && _f1377_.Parent != null
+					if (owner != null && !object.ReferenceEquals(owner, _f1377_) && !owner.IsDescendantOf(_f1377_) && _f1377_.Parent != null
 						&& !object.ReferenceEquals(owner, _f1377_.Parent))
 					{
 						_f1377_.Parent.TreeNodes.Remove(_f1377_);

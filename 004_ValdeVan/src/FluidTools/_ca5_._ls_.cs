@@ -464,12 +464,12 @@ _ca9_
 						if(connector.connection != null &&
 							connector.connection.line != null)
 						{
-							connector.connection.line._f356e_();
+							connector.connection.line.NormaliseRoute();
 						}
 
 						if(connector.line != null)
 						{
-							connector.line._f356e_();
+							connector.line.NormaliseRoute();
 						}
 					}
 				}
