@@ -7,7 +7,7 @@ namespace GalriVia
 {
 	public partial class FTCircuit
 	{
-		public static List<FTCircuit.AutoAttributeDisplay> _f2ff6_ { get; set; }
+		public static List<FTCircuit.AutoAttributeDisplay> TemplateShownAttribs { get; set; }
 		public static Dictionary<string, FTCircuit.TextStyleProperties> TemplateShownAttribsProps { get; set; }
 
 		public bool _f2feb_(FTComponent comp, double scale, double offset_x, double offset_y, double grid_size, out PointF[] arrow_head_points, out PointF[] draw_arrow_points)
@@ -112,26 +112,26 @@ namespace GalriVia
 			return points;
 		}
 
-		public static void _f2ff5_(FTLine line, FTCircuit._f2ff1_ props)
+		public static void SetLineTemplate(FTLine line, FTCircuit._f2ff1_ props)
 		{
 			if( line.connector != null)
 			{
-				_f2ff3_ = line.connector._f28db_;
-				_f2ff2_ = line.Clone( true, true, false);
-				_f2ff4_ = true;
+				TemplateLineDomain = line.connector._f28db_;
+				TemplateLine = line.Clone( true, true, false);
+				HasTemplateLine = true;
 				_f88a_ = props;
-				_f2ff6_ = line.GetShownAttributes();
+				TemplateShownAttribs = line.GetShownAttributes();
 				TemplateShownAttribsProps = line.GetShownAttribsProps();
 			}
 			else
 			{
-				_f2ff3_ = FTObject.SymbolType.NA;
-				_f2ff4_ = false;
-				_f2ff2_ = null;
+				TemplateLineDomain = FTObject.SymbolType.NA;
+				HasTemplateLine = false;
+				TemplateLine = null;
 			}
 		} 
 
-		public static FTCircuit.TextStyleProperties _f2ff9_(FTComponent.ComponentAttribute attrib)
+		public static FTCircuit.TextStyleProperties GetTemplateAttributeProps(FTComponent.ComponentAttribute attrib)
 		{
 			try
 			{
@@ -149,22 +149,22 @@ namespace GalriVia
 			return null;
 		}
 
-		public static bool _f2ffa_(FTCircuit._f2ff1_ flag)
+		public static bool HasTemplateFlag(FTCircuit._f2ff1_ flag)
 		{
 			// True only when every bit in flag is set in _f88a_.
 			return (_f88a_ & flag ) == flag;
 		}
 
-		public void _f2ffb_()
+		public void ClearDeletedLines()
 		{
 			DeletedLines.Clear();
 		}
 
-		public bool _f2ffc_(FTLine line)
+		public bool IsDeletedLine(FTLine line)
 		{
 			try
 			{
-				string ID = _f3000_(line);
+				string ID = GetDeletedLineKey(line);
 				if( ID != null && DeletedLines.ContainsKey(ID))
 				{
 					return true;
@@ -176,11 +176,11 @@ namespace GalriVia
 			return false;
 		}
 
-		public FTLine _f2ffd_(FTLine line)
+		public FTLine RestoreDeletedLine(FTLine line)
 		{
 			try
 			{
-				string ID = _f3000_(line);
+				string ID = GetDeletedLineKey(line);
 				if( ID != null && DeletedLines.ContainsKey(ID))
 				{
 					// The stored line takes over the identity, points, connector and _f34ef_ link
@@ -206,7 +206,7 @@ namespace GalriVia
 			return line;
 		}
 
-		public bool _f2ffe_(bool check_only)
+		public bool RemoveSelectedEndFittings(bool check_only)
 		{
 			bool result = false;
 			try
@@ -327,12 +327,12 @@ namespace GalriVia
 								{
 									try
 									{
-										string sig = _f3000_(o.line);
+										string sig = GetDeletedLineKey(o.line);
 										if( sig != null)
 										{
 											// The stored line is detached from its connector and
 											// its points cleared; they are restored from the
-											// replacement line in _f2ffd_.
+											// replacement line in RestoreDeletedLine.
 											o.line.connector = null;
 											if( o.line.GraphProps.point != null)
 											{
@@ -410,7 +410,7 @@ namespace GalriVia
 			return result;
 		}
 		
-		public static string _f3000_(FTLine line)
+		public static string GetDeletedLineKey(FTLine line)
 		{
 			try
 			{
@@ -440,7 +440,7 @@ namespace GalriVia
 			return null;
 		}
 
-		public bool _f3003_( FTProject prj, bool set_modified )
+		public bool AttachProjectToLastUndo( FTProject prj, bool set_modified )
 		{
 			// Attaches the project to the newest recorded entry; assumes the current level is at
 			// least 1, since level 0 would index -1.
@@ -453,7 +453,7 @@ namespace GalriVia
 			return false;
 		}
 
-		public long _f3004_( int level )
+		public long GetUndoTimestamp( int level )
 		{
 			try
 			{
@@ -502,7 +502,7 @@ namespace GalriVia
 			}
 		}
 
-		public int _f3007_( long timestamp )
+		public int FindFirstUndoLevelSince( long timestamp )
 		{
 			try
 			{
@@ -530,7 +530,7 @@ namespace GalriVia
 			return -1;
 		}
 
-		public int _f3008_( long timestamp )
+		public int CountUndoEntriesBefore( long timestamp )
 		{
 			try
 			{
@@ -649,7 +649,7 @@ namespace GalriVia
 			return _f2f1b_;
 		}
 
-		public string _f300a_( int i )
+		public string GetUndoOperation( int i )
 		{
 			try
 			{
@@ -665,11 +665,11 @@ namespace GalriVia
 			return null;
 		}
 
-		public string _f300b_( int i )
+		public string GetUndoOperationText( int i )
 		{
 			try
 			{
-				string op = _f300a_( i);
+				string op = GetUndoOperation( i);
 				if( op != null)
 				{
 					return SharedResources.TransProg( op).TrimEnd( new char[]{'.'} );
@@ -681,7 +681,7 @@ namespace GalriVia
 			return null;
 		}
 
-		public void _f300c_( Dictionary<long, FTCircuit.UndoOperation> operations, int count )
+		public void CollectUndoOperations( Dictionary<long, FTCircuit.UndoOperation> operations, int count )
 		{
 			try
 			{
@@ -699,7 +699,7 @@ namespace GalriVia
 			}
 		}
 
-		public long _f300d_
+		public long FirstUndoTimestamp
 		{
 			get
 			{
@@ -717,7 +717,7 @@ namespace GalriVia
 			}
 		}
 
-		public void _f300e_( Dictionary<long, FTCircuit.UndoOperation> operations, long min_timestamp, int count )
+		public void CollectRedoOperations( Dictionary<long, FTCircuit.UndoOperation> operations, long min_timestamp, int count )
 		{
 			try
 			{
@@ -743,7 +743,7 @@ namespace GalriVia
 			_f2f1b_ = _f107e_;
 		}
 
-		public long _f3010_
+		public long MaxUndoTimestamp
 		{
 			get
 			{

@@ -28,10 +28,10 @@ namespace GalriVia
         /// <summary>Number of undo levels that can be redone up to.</summary>
         public int _f2f1b_;
 
-        /// <summary>Line properties copied by the format brush (_f2ff5_) for the next lines.</summary>
-        public static FTLine _f2ff2_;
-        public static FTObject.SymbolType _f2ff3_;
-        public static bool _f2ff4_;
+        /// <summary>Line properties copied by the format brush (SetLineTemplate) for the next lines.</summary>
+        public static FTLine TemplateLine;
+        public static FTObject.SymbolType TemplateLineDomain;
+        public static bool HasTemplateLine;
         public static FTCircuit._f2ff1_ _f88a_;
 
         /// <summary>When set, parts-list rows also rewrite the first column with a matching id by a linear scan.</summary>

@@ -114,9 +114,9 @@ namespace GalriVia
         public long CurrentActionID { get { return _f3005_; } }
         public long ActionId { get { return _f3005_; } }
         // The undo history by timestamp (the common undo stack of a project).
-        public long GetCircuitID(int level) { return _f3004_(level); }
-        public int IndexForCircuitID(long timestamp) { return _f3007_(timestamp); }
-        public int RedoIndexForCircuitID(long timestamp) { return _f3008_(timestamp); }
+        public long GetCircuitID(int level) { return GetUndoTimestamp(level); }
+        public int IndexForCircuitID(long timestamp) { return FindFirstUndoLevelSince(timestamp); }
+        public int RedoIndexForCircuitID(long timestamp) { return CountUndoEntriesBefore(timestamp); }
         public int UndoActionAt(int new_level, string history_path, ref FTProject project, out bool sec_selection_state, out bool undo_flag) { return UndoToLevel(new_level, history_path, ref project, out sec_selection_state, out undo_flag); }
         public int RedoActionAt(int new_level, string history_path, ref FTProject project, out bool sec_selection_state, out bool redo_flag) { return RedoToLevel(new_level, history_path, ref project, out sec_selection_state, out redo_flag); }
         public int CircuitCount { get { return _f2f1d_; } }

@@ -13,7 +13,7 @@ namespace FluidTools
     {
         /// <summary>
         /// Returns true when the caller should stop. That happens when the option is on, the line
-        /// is one that _f2ffc_ accepts, and either _f2ff4_ is false or the user does not confirm
+        /// is one that IsDeletedLine accepts, and either HasTemplateLine is false or the user does not confirm
         /// the restore dialog. It returns false when the option is off, the line is null, or the
         /// user presses OK.
         /// </summary>
@@ -22,14 +22,14 @@ namespace FluidTools
             if (!GalriVia.Options._c1e9_.RestorePropertiesOfDeletedLines.Value)
                 return false;
 
-            if (line != null && _fdac_._f2ffc_(line))
+            if (line != null && _fdac_.IsDeletedLine(line))
             {
-                // When _f2ff4_ is false, nothing is restored and the method returns true without
+                // When HasTemplateLine is false, nothing is restored and the method returns true without
                 // asking the user.
-                if (!FTCircuit._f2ff4_)
+                if (!FTCircuit.HasTemplateLine)
                     return true;
 
-                _c106_ RestoreWireProps = new _c106_(FTCircuit._f2ff2_.designation);
+                _c106_ RestoreWireProps = new _c106_(FTCircuit.TemplateLine.designation);
 
                 if (RestoreWireProps.ShowDialog(this) != DialogResult.OK)
                     return true;
@@ -191,9 +191,9 @@ namespace FluidTools
         }
 
         /// <summary>
-        /// Copies the chosen property groups from the remembered deleted line (_f2ff2_) onto the
-        /// new line. This happens only while _f2ff4_ is set and the connector type of the line
-        /// matches _f2ff3_.
+        /// Copies the chosen property groups from the remembered deleted line (TemplateLine) onto the
+        /// new line. This happens only while HasTemplateLine is set and the connector type of the line
+        /// matches TemplateLineDomain.
         /// </summary>
         private void _f10a9_(FTLine line, FTProject prj)
         {
@@ -220,71 +220,71 @@ namespace FluidTools
             {
                 try
                 {
-                    if (FTCircuit._f2ff2_ != null && FTCircuit._f2ff4_
-                        && FTCircuit._f2ff3_ == line.connector._f28db_)
+                    if (FTCircuit.TemplateLine != null && FTCircuit.HasTemplateLine
+                        && FTCircuit.TemplateLineDomain == line.connector._f28db_)
                     {
                         // Designation
-                        if (FTCircuit._f2ffa_(FTCircuit._f2ff1_.Designation_props))
+                        if (FTCircuit.HasTemplateFlag(FTCircuit._f2ff1_.Designation_props))
                         {
                             // The designation data is cloned so the new line does not share it
                             // with the remembered line.
-                            line._f34d7_ = FTCircuit._f2ff2_._f34d7_.Clone();
-                            line._f2fcb_ = FTCircuit._f2ff2_._f2fcb_;
+                            line._f34d7_ = FTCircuit.TemplateLine._f34d7_.Clone();
+                            line._f2fcb_ = FTCircuit.TemplateLine._f2fcb_;
                         }
 
                         // Report flags
-                        if (FTCircuit._f2ffa_(FTCircuit._f2ff1_.Report_flags))
+                        if (FTCircuit.HasTemplateFlag(FTCircuit._f2ff1_.Report_flags))
                         {
-                            line._f127b_ = FTCircuit._f2ff2_._f127b_;
-                            line.display_in_tube_or_wiring_lists = FTCircuit._f2ff2_.display_in_tube_or_wiring_lists;
+                            line._f127b_ = FTCircuit.TemplateLine._f127b_;
+                            line.display_in_tube_or_wiring_lists = FTCircuit.TemplateLine.display_in_tube_or_wiring_lists;
                         }
 
                         // DKI attribs
-                        if (FTCircuit._f2ffa_(FTCircuit._f2ff1_.DKI_attribs)
-                            && FTCircuit._f2ff2_.DKI != null && FTCircuit._f2ff2_.DKI._f3a03_ != null
-                            && FTCircuit._f2ff2_.DKI._f3a03_.Count > 0)
+                        if (FTCircuit.HasTemplateFlag(FTCircuit._f2ff1_.DKI_attribs)
+                            && FTCircuit.TemplateLine.DKI != null && FTCircuit.TemplateLine.DKI._f3a03_ != null
+                            && FTCircuit.TemplateLine.DKI._f3a03_.Count > 0)
                         {
                             // Attributes are deep cloned into a new list. An empty or null source
                             // list leaves the line's current attributes untouched.
-                            line.DKI._f3a03_ = new List<FTComponent.ComponentAttribute>(FTCircuit._f2ff2_.DKI._f3a03_.Count);
-                            foreach (FTComponent.ComponentAttribute at in FTCircuit._f2ff2_.DKI._f3a03_)
+                            line.DKI._f3a03_ = new List<FTComponent.ComponentAttribute>(FTCircuit.TemplateLine.DKI._f3a03_.Count);
+                            foreach (FTComponent.ComponentAttribute at in FTCircuit.TemplateLine.DKI._f3a03_)
                                 line.DKI._f3a03_.Add(at.Clone(true));
                         }
 
 
                         // User attribs
-                        if (FTCircuit._f2ffa_(FTCircuit._f2ff1_.User_attribs)
-                            && FTCircuit._f2ff2_.UserAttributes != null && FTCircuit._f2ff2_.UserAttributes.Count > 0)
+                        if (FTCircuit.HasTemplateFlag(FTCircuit._f2ff1_.User_attribs)
+                            && FTCircuit.TemplateLine.UserAttributes != null && FTCircuit.TemplateLine.UserAttributes.Count > 0)
                         {
-                            line.UserAttributes = new List<FTComponent.ComponentAttribute>(FTCircuit._f2ff2_.UserAttributes.Count);
-                            foreach (FTComponent.ComponentAttribute at in FTCircuit._f2ff2_.UserAttributes)
+                            line.UserAttributes = new List<FTComponent.ComponentAttribute>(FTCircuit.TemplateLine.UserAttributes.Count);
+                            foreach (FTComponent.ComponentAttribute at in FTCircuit.TemplateLine.UserAttributes)
                                 line.UserAttributes.Add(at.Clone(true));
                         }
 
                         // wire layer props
-                        if (FTCircuit._f2ffa_(FTCircuit._f2ff1_.Geom_props))
+                        if (FTCircuit.HasTemplateFlag(FTCircuit._f2ff1_.Geom_props))
                         {
-                            line.GraphProps.color = FTCircuit._f2ff2_.GraphProps.color;
-                            line.GraphProps.thickness = FTCircuit._f2ff2_.GraphProps.thickness;
-                            line.GraphProps.style = FTCircuit._f2ff2_.GraphProps.style;
-                            line.GraphProps._f3527_ = FTCircuit._f2ff2_.GraphProps._f3527_;
-                            line.GraphProps._f3528_ = FTCircuit._f2ff2_.GraphProps._f3528_;
-                            line.GraphProps.layer = FTCircuit._f2ff2_.GraphProps.layer;
+                            line.GraphProps.color = FTCircuit.TemplateLine.GraphProps.color;
+                            line.GraphProps.thickness = FTCircuit.TemplateLine.GraphProps.thickness;
+                            line.GraphProps.style = FTCircuit.TemplateLine.GraphProps.style;
+                            line.GraphProps._f3527_ = FTCircuit.TemplateLine.GraphProps._f3527_;
+                            line.GraphProps._f3528_ = FTCircuit.TemplateLine.GraphProps._f3528_;
+                            line.GraphProps.layer = FTCircuit.TemplateLine.GraphProps.layer;
                         }
 
-                        if (FTCircuit._f2ffa_(FTCircuit._f2ff1_.Attrib_texts))
+                        if (FTCircuit.HasTemplateFlag(FTCircuit._f2ff1_.Attrib_texts))
                         {
 
                             // The attribute texts are recreated first. The default text properties
                             // can only be applied once those texts exist.
-                            _fdac_._f2fd9_(new List<GalriVia.FTLine> { line }, prj, true, false, true, null, FTCircuit._f2ff6_);
+                            _fdac_._f2fd9_(new List<GalriVia.FTLine> { line }, prj, true, false, true, null, FTCircuit.TemplateShownAttribs);
                             try
                             {
                                 foreach (FTComponent.ComponentAttribute at in line._f351c_)
                                 {
                                     if (at._f3970_ != null)
                                     {
-                                        FTCircuit.TextStyleProperties def_text_props = FTCircuit._f2ff9_(at);
+                                        FTCircuit.TextStyleProperties def_text_props = FTCircuit.GetTemplateAttributeProps(at);
                                         if (def_text_props != null)
                                             ApplyDefaultTextProps(at._f3970_.GraphProps, def_text_props);
                                     }

@@ -112,7 +112,7 @@ namespace FluidTools
                     {
                         nachfolger_changed = true;
                     }
-                    if (circ._f2ffe_(false))
+                    if (circ.RemoveSelectedEndFittings(false))
                     {
                         nachfolger_changed = true;
                     }

@@ -393,7 +393,7 @@ namespace FluidTools
 									{
 										if (targetProject != null)
 										{
-											_f1aca_._fdac_._f3003_(targetProject, true);
+											_f1aca_._fdac_.AttachProjectToLastUndo(targetProject, true);
 										}
 
 										if (activeProject != null)

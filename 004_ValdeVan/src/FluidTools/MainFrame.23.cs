@@ -119,7 +119,7 @@ namespace FluidTools
 					{
 						foreach (FTCircuit ftcircuit in ftproject.GetAllCircuits())
 						{
-							ftcircuit._f2ffb_();
+							ftcircuit.ClearDeletedLines();
 						}
 					}
 				}

@@ -22,7 +22,7 @@ namespace FluidTools
 				MenuItemEditPolyline.Checked = ToolStripButtonEditPolyLine.Checked = _f1a9a_;
 				MenuItemEditList.Checked = _f2292_.Checked = _f1a9b_;
 				MenuItemConnectAutomatically.Checked = ToolStripButtonConnectAutomatically.Checked = _f1aa9_._f259e_;
-				toolStripButtonApplyDefaultLineAttribs.Checked = FTCircuit._f2ff2_ != null && FTCircuit._f2ff4_;
+				toolStripButtonApplyDefaultLineAttribs.Checked = FTCircuit.TemplateLine != null && FTCircuit.HasTemplateLine;
 				MenuItemProtectConnectorTexts.Checked = _f1aa9_._f257f_;
 				MenuItemNewDESIGStandard.Checked = _f1a49_.Checked = GalriVia.Options._c1e9_.ReferenceDesignationEN81346_2.Value;
 				toolStripButtonSnapGrid.Checked = _f1aa9_._f230a_;
@@ -48,13 +48,13 @@ namespace FluidTools
 				var redo = new System.Collections.Generic.Dictionary<long, FTCircuit.UndoOperation>();
 				if (active != null && !active._f14_)
 				{
-					active._f300c_(undo, 25);
-					active._f300e_(redo, 0, 25);
+					active.CollectUndoOperations(undo, 25);
+					active.CollectRedoOperations(redo, 0, 25);
 				}
 				foreach (long step in undo.Keys.OrderByDescending(k => k))
-					ToolStripSplitButtonUndo.DropDownItems.Add(new ToolStripMenuItem(active._f300b_(undo[step].level)) { Name = undo[step].level.ToString() });
+					ToolStripSplitButtonUndo.DropDownItems.Add(new ToolStripMenuItem(active.GetUndoOperationText(undo[step].level)) { Name = undo[step].level.ToString() });
 				foreach (long step in redo.Keys.OrderBy(k => k))
-					ToolStripSplitButtonRedo.DropDownItems.Add(new ToolStripMenuItem(active._f300b_(redo[step].level)) { Name = redo[step].level.ToString() });
+					ToolStripSplitButtonRedo.DropDownItems.Add(new ToolStripMenuItem(active.GetUndoOperationText(redo[step].level)) { Name = redo[step].level.ToString() });
 				MenuItemUndo.Enabled = ToolStripSplitButtonUndo.Enabled = undo.Count > 0;
 				MenuItemRedo.Enabled = ToolStripSplitButtonRedo.Enabled = redo.Count > 0;
 				_f27d4_(_f1a54_);

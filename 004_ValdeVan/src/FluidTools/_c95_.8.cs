@@ -2278,7 +2278,7 @@ namespace FluidTools
 						if (ParentWnd._f14db_._f136b_(_fdac_, ref changedProject) || changedProject != null)
 						{
 							if (changedProject != null)
-								_fdac_._f3003_(changedProject, true);
+								_fdac_.AttachProjectToLastUndo(changedProject, true);
 							FTProject currentProject = ParentWnd._f1456_(_fdac_);
 							if (currentProject != null)
 							{
@@ -2472,7 +2472,7 @@ namespace FluidTools
 							try
 							{
 								if (_fe0e_.line != null && _f10a4_(_fe0e_.line))
-									_fe0e_.line = _fdac_._f2ffd_(_fe0e_.line);
+									_fe0e_.line = _fdac_.RestoreDeletedLine(_fe0e_.line);
 							}
 							catch { }
 							_fdac_.TidyLooseLineEnds();
@@ -2649,9 +2649,9 @@ namespace FluidTools
 												}
 												_f10a8_(_fe0d_, _fe10_);		// force update the cap
 												// When _f10a4_ holds, the line is replaced by the
-												// result of _f2ffd_.
+												// result of RestoreDeletedLine.
 												if (_f10a4_(_fe0d_.line))	// disable the back-link
-													_fe0d_.line = _fdac_._f2ffd_(_fe0d_.line);
+													_fe0d_.line = _fdac_.RestoreDeletedLine(_fe0d_.line);
 											}
 											catch { }
 											if (_fdbf_ == EditMode._e1d_)
@@ -2823,7 +2823,7 @@ namespace FluidTools
 									{
 										_f10a8_(_fe0d_, null);
 										if (_f10a4_(_fe0d_.line))	// disable the back-link
-											_fe0d_.line = _fdac_._f2ffd_(_fe0d_.line);
+											_fe0d_.line = _fdac_.RestoreDeletedLine(_fe0d_.line);
 									}
 								}
 								else

@@ -720,10 +720,10 @@ namespace FluidTools
                 {
 					// Toggles the global flag only when the shared object is set; otherwise the
 					// flag is forced off so it can never stay on without it.
-					if(FTCircuit._f2ff2_ != null)
-						FTCircuit._f2ff4_ = !FTCircuit._f2ff4_;
+					if(FTCircuit.TemplateLine != null)
+						FTCircuit.HasTemplateLine = !FTCircuit.HasTemplateLine;
 					else
-						FTCircuit._f2ff4_ = false;
+						FTCircuit.HasTemplateLine = false;
 				}
 				catch
 				{ }
@@ -750,7 +750,7 @@ namespace FluidTools
 					// one line; zero or several lines leave everything unchanged.
 					List<GalriVia.FTLine> line_list = _fdac_.GetSelectedLines( 2 );
 					if(line_list != null && line_list.Count == 1)
-						FTCircuit._f2ff5_( line_list[0], dlg._f88a_);
+						FTCircuit.SetLineTemplate( line_list[0], dlg._f88a_);
 				}
 			}
 			catch
