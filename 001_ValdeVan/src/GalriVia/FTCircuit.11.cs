@@ -9,7 +9,7 @@ namespace GalriVia
         //
         // aenderung der Bezeichnungen auf diesem Blatt
         //
-        public void _f2fc1_(ComponentList<FTComponent> _f54f4_, bool _f1091_, bool do_auto_designation, bool consider_project, bool set_layer, bool change_selection, FTProject prj, bool _f1092_, bool show_hidden_designation_text = false)
+        public void _f2fc1_(ComponentList<FTComponent> comp_list, bool _f1091_, bool do_auto_designation, bool consider_project, bool set_layer, bool change_selection, FTProject prj, bool _f1092_, bool show_hidden_designation_text = false)
         {
             FTCircuit v_circ = null;
             if (prj != null) v_circ=prj._f43b6_(false);
@@ -38,7 +38,7 @@ namespace GalriVia
 
             // Indexes the batch by ID so get_parent_CO can find parents that are not yet on the
             // sheet.
-            foreach (FTComponent c in _f54f4_) new_comp_designations[c.ID] = c;
+            foreach (FTComponent c in comp_list) new_comp_designations[c.ID] = c;
 
             try
             {
@@ -46,13 +46,13 @@ namespace GalriVia
                 // are added later.
                 if (GalriVia.Options._c1e9_.AddQuotationMarkForFreeInput.Value == false)
                     _f1091_ = false;
-                List<FTComponent> with_text = new List<FTComponent>(_f54f4_.Count);
-                List<FTComponent> with_text_label = new List<FTComponent>(_f54f4_.Count);
-                List<FTComponent> without_text = new List<FTComponent>(_f54f4_.Count);
+                List<FTComponent> with_text = new List<FTComponent>(comp_list.Count);
+                List<FTComponent> with_text_label = new List<FTComponent>(comp_list.Count);
+                List<FTComponent> without_text = new List<FTComponent>(comp_list.Count);
                 // Orders the batch by the three groups, and keeps the ordering in each group, so
                 // that parents are named before labels that hang under them. The list is rebuilt
                 // only when every item fell into exactly one group.
-                foreach (FTComponent c in _f54f4_)
+                foreach (FTComponent c in comp_list)
                 {
                     if (c._f3977_ != null && !c._f3993_)
                         without_text.Add(c);
@@ -61,12 +61,12 @@ namespace GalriVia
                     else
                         with_text_label.Add(c);
                 }
-                if (_f54f4_.Count == (with_text.Count + with_text_label.Count + without_text.Count))
+                if (comp_list.Count == (with_text.Count + with_text_label.Count + without_text.Count))
                 {
-                    _f54f4_.Clear();
-                    _f54f4_.AddRange(with_text);
-                    _f54f4_.AddRange(with_text_label);
-                    _f54f4_.AddRange(without_text);
+                    comp_list.Clear();
+                    comp_list.AddRange(with_text);
+                    comp_list.AddRange(with_text_label);
+                    comp_list.AddRange(without_text);
                 }
             }
             catch { }
@@ -74,7 +74,7 @@ namespace GalriVia
             bool result;
 
             // Called before any naming. result is not read afterwards.
-            _f2e29_(_f54f4_, this, prj, out result, null);
+            _f2e29_(comp_list, this, prj, out result, null);
 
             bool create_designation_text = true;
             bool ovde_is_eplan = _f2fd5_(prj);
@@ -116,7 +116,7 @@ namespace GalriVia
                                 used_designations.Add(get_parent_CO(c, c.designation), c);
                         }
                     }
-                    foreach (FTComponent c in _f54f4_)
+                    foreach (FTComponent c in comp_list)
                     {
                         if (!new_components.ContainsKey(c.ID))
                             new_components.Add(c.ID, c);
@@ -127,17 +127,17 @@ namespace GalriVia
                         Dictionary<FTConnector, PointD> temp_d1 = new Dictionary<FTConnector, PointD>();
                         {
                             Dictionary<int, List<FTConnector>> temp_d2 = new Dictionary<int, List<FTConnector>>();
-                            _f2ef2_(_f54f4_, ref temp_d2, ref temp_d1);
+                            _f2ef2_(comp_list, ref temp_d2, ref temp_d1);
                             // Each unparented connected component in the batch is parented to the
                             // component whose connector it touches. The check keeps a component
                             // from being assigned to itself as parent.
-                            foreach (FTComponent c in _f54f4_)
+                            foreach (FTComponent c in comp_list)
                             {
                                 if (FTCompare._f4090_(c, SharedResources.Fitting)) continue;
                                 foreach (FTConnector fc in c.GetAllConnectors(temp_c1))
                                 {
-                                    FTComponent c2 = fc._f3ab0_(_f54f4_, temp_d2, temp_d1);
-                                    if (c2 != null && c2._f34d7_._f14d8_ < 1 && _f54f4_.Contains(c2) && fc.component._f34d7_._f14d8_ != c2.ID)
+                                    FTComponent c2 = fc._f3ab0_(comp_list, temp_d2, temp_d1);
+                                    if (c2 != null && c2._f34d7_._f14d8_ < 1 && comp_list.Contains(c2) && fc.component._f34d7_._f14d8_ != c2.ID)
                                         c2._f34d7_._f14d8_ = fc.component.ID;
                                 }
                             }
@@ -162,7 +162,7 @@ namespace GalriVia
                             if (change_selection)
                                 _ff61_();
 
-                            Dictionary<string, string> person_designations = new Dictionary<string, string>(_f54f4_.Count);
+                            Dictionary<string, string> person_designations = new Dictionary<string, string>(comp_list.Count);
                             {
                                 string vapor = _f2eff_(prj);
                                 {
@@ -183,7 +183,7 @@ namespace GalriVia
                                                 anchor_owners.Add(fc._f3a98_._f110e_, c);
                                         }
                                     }                    
-                                    foreach (FTComponent c in _f54f4_)
+                                    foreach (FTComponent c in comp_list)
                                     {
                                         if (set_layer && !DrawingLayers._f2e4b_ && c.GraphProps.layer > 0)
                                         {
@@ -213,7 +213,7 @@ namespace GalriVia
                                             catch { }
                                             try
                                             {
-                                                if (c._f34ef_ != null && _f54f4_.Contains(c._f34ef_) && c._f34ef_ != null)
+                                                if (c._f34ef_ != null && comp_list.Contains(c._f34ef_) && c._f34ef_ != null)
                                                 {
                                                     c._f34ef_.GraphProps.text_box.font_name = GalriVia.Options._c1e9_.ComponentIDFont.Value;
                                                     c._f34ef_.GraphProps.text_box.height = GalriVia.Options._c1e9_.ComponentIDFontSize.Value;
@@ -227,7 +227,7 @@ namespace GalriVia
                                             {
                                                 try
                                                 {
-                                                    if (fc._f3a9a_ != null && _f54f4_.Contains(fc._f3a9a_) && fc._f3a9a_.GraphProps.text_box != null)
+                                                    if (fc._f3a9a_ != null && comp_list.Contains(fc._f3a9a_) && fc._f3a9a_.GraphProps.text_box != null)
                                                     {
                                                         fc._f3a9a_.GraphProps.text_box.font_name = GalriVia.Options._c1e9_.ConnectorIDFont.Value;
                                                         fc._f3a9a_.GraphProps.text_box.height = GalriVia.Options._c1e9_.ConnectorIDFontSize.Value;
@@ -243,7 +243,7 @@ namespace GalriVia
                                         
                                         if (change_selection)
                                         {
-                                            if (c._f397e_ == null || _f54f4_.Contains(c._f397e_) == false)
+                                            if (c._f397e_ == null || comp_list.Contains(c._f397e_) == false)
                                                 c.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
                                         }
                                         if (!c._f35fc_)
@@ -339,7 +339,7 @@ namespace GalriVia
                                                     else
                                                     {
                                                         string mark = "?";
-                                                        label.GraphProps.origin = c._f353c_(_f132f_, null, out h_align, out v_align, ref mark, true, _f54f4_.basic_unit);
+                                                        label.GraphProps.origin = c._f353c_(_f132f_, null, out h_align, out v_align, ref mark, true, comp_list.basic_unit);
                                                     }
                                                     label.GraphProps.layer = c.GraphProps.layer;
                                                     label.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
@@ -352,7 +352,7 @@ namespace GalriVia
                                                     c._f34ef_ = label;
                                                     label._f39c4_ = c;
                                                 }
-                                                FTComponent[] extra = c._f38fc_(true, _f54f4_.basic_unit, _f132f_, null);
+                                                FTComponent[] extra = c._f38fc_(true, comp_list.basic_unit, _f132f_, null);
                                                 if (extra != null && extra.Length > 0)
                                                     Components.AddRange(extra);
                                             }
@@ -719,7 +719,7 @@ namespace GalriVia
                                     // and only visible connectors are included. Connections inside
                                     // the batch are then updated.
                                     temp_d1.Clear();
-                                    foreach (FTComponent c in _f54f4_)
+                                    foreach (FTComponent c in comp_list)
                                     {
                                         foreach (FTConnector fc in c.GetAllConnectors(temp_c1))
                                         {
@@ -727,13 +727,13 @@ namespace GalriVia
                                                 temp_d1[fc] = fc.Origin;
                                         }
                                     }
-                                    foreach (FTComponent c in _f54f4_)
+                                    foreach (FTComponent c in comp_list)
                                     {
                                         foreach (FTConnector fc in c.GetAllConnectors(temp_c1))
                                         {
-                                            FTComponent c2 = fc._f3ab0_(_f54f4_, temp_d2, temp_d1);
-                                            if (c2 != null && _f54f4_.Contains(c2))
-                                                fc._f3aa7_(c2, _f54f4_, ovde_is_eplan, temp_d2, temp_d1);
+                                            FTComponent c2 = fc._f3ab0_(comp_list, temp_d2, temp_d1);
+                                            if (c2 != null && comp_list.Contains(c2))
+                                                fc._f3aa7_(c2, comp_list, ovde_is_eplan, temp_d2, temp_d1);
                                         }
                                     }
 
@@ -742,7 +742,7 @@ namespace GalriVia
                                     // become K1 and K2 (1K and 2K in EPLAN style). Labels with no
                                     // parent get "1".
                                     Dictionary<long, int> counters = new Dictionary<long, int>();
-                                    foreach (FTComponent c in _f54f4_)
+                                    foreach (FTComponent c in comp_list)
                                     {
                                         if (c._f35ad_ && c._f34d7_._f39ce_ && c._f34d7_._f39c9_!=null && c._f34d7_._f39c9_.StartsWith("?") == false && c._f34d7_._f39c9_.IndexOfAny("0123456789".ToCharArray()) < 0 && !c._f3916_)
                                         {
@@ -764,7 +764,7 @@ namespace GalriVia
                                                 c._f34d7_._f39c9_ += "1";
                                         }
                                     }
-                                    foreach (FTComponent c in _f54f4_)
+                                    foreach (FTComponent c in comp_list)
                                     {
                                         foreach (FTConnector fc in c.GetAllConnectors(temp_c1))
                                         {
@@ -782,7 +782,7 @@ namespace GalriVia
                                             // handled keeps each line designation to a single
                                             // MakeCopiedLineDesignationUnique call.
                                             HashSet<string> handled = new HashSet<string>();
-                                            foreach (FTComponent c in _f54f4_)
+                                            foreach (FTComponent c in comp_list)
                                             {
                                                 foreach (FTConnector fc in c.GetAllConnectors())
                                                 {

@@ -126,7 +126,7 @@ namespace GalriVia
             return null;
         }
 
-        public void _f2fd9_(FTCircuit.ComponentList<FTComponent> _f54f4_, FTProject prj, bool keep_existing_text_pos, bool add_new_text = true, bool remove_existing_text = false, bool _f1171_ = false, HashSet<string> exclude_attribs = null, bool include_valve_terminals = false)
+        public void _f2fd9_(FTCircuit.ComponentList<FTComponent> comp_list, FTProject prj, bool keep_existing_text_pos, bool add_new_text = true, bool remove_existing_text = false, bool _f1171_ = false, HashSet<string> exclude_attribs = null, bool include_valve_terminals = false)
         {
             try
             {
@@ -153,7 +153,7 @@ namespace GalriVia
                     // its position.
                     if (!keep_existing_text_pos)
                     {
-                        foreach (var comp in _f54f4_)
+                        foreach (var comp in comp_list)
                         {
                             FTComponent target = comp;
 
@@ -238,7 +238,7 @@ namespace GalriVia
                         var format = _f2ef8_(prj);
 
                         var lines = new List<FTLine>();
-                        foreach (var comp in _f54f4_)
+                        foreach (var comp in comp_list)
                         {
                             FTComponent target = comp;
                             try
@@ -469,11 +469,11 @@ namespace GalriVia
             catch { }   // from old file versions
         }
         //----------------------------------------
-        public static void MoveObjects(FTCircuit.ComponentList<FTComponent> _f54f4_, PointD offset, bool exclude_drawing_frame = false)
+        public static void MoveObjects(FTCircuit.ComponentList<FTComponent> comp_list, PointD offset, bool exclude_drawing_frame = false)
         {
             try
             {
-                foreach (var comp in _f54f4_)
+                foreach (var comp in comp_list)
                 {
                     // When exclude_drawing_frame is set, layer 0 objects stay in place and every
                     // other layer moves. An exception partway through leaves earlier objects
@@ -1043,12 +1043,12 @@ namespace GalriVia
             var rect = this.GetRealExtent().ToRectangle();
             return GetBitmap((Graphics)null, rect.Width, rect.Height, 0.0, false, pixel_format, (BackgroundWorker)null);
         }
-        public Bitmap GetBitmap(Graphics g, int w, int h, double zoom, bool force_width, int pixel_format, BackgroundWorker _f31a3_)
+        public Bitmap GetBitmap(Graphics g, int w, int h, double zoom, bool force_width, int pixel_format, BackgroundWorker background_worker)
         {
-            return GetBitmap(g, w, h, -1, zoom, force_width, pixel_format, true, null, _f31a3_);
+            return GetBitmap(g, w, h, -1, zoom, force_width, pixel_format, true, null, background_worker);
         }
         
-        public Bitmap GetBitmap(Graphics g, int w, int h, long _fc96_, double zoom, bool force_width, int pixel_format, bool update_circ, FTProject prj, BackgroundWorker _f31a3_)
+        public Bitmap GetBitmap(Graphics g, int w, int h, long _fc96_, double zoom, bool force_width, int pixel_format, bool update_circ, FTProject prj, BackgroundWorker background_worker)
         {
             if (this.Components != null)
             {
@@ -1133,7 +1133,7 @@ namespace GalriVia
                             // Drawing at 99 % of the scale leaves a little slack so edge lines are
                             // not clipped. A false return discards the partially drawn bitmap, and
                             // the caller gets null.
-                            if (!DrawPage(graphics, _fc96_, offset, scale * 0.99, false, false, prj, null, _f31a3_))
+                            if (!DrawPage(graphics, _fc96_, offset, scale * 0.99, false, false, prj, null, background_worker))
                             {
                                 image.Dispose();
                                 return null;
@@ -1156,15 +1156,15 @@ namespace GalriVia
             return comp.GraphProps.visible && !comp._f3a52_;
         }
         //----------------------------------------
-        public bool DrawPage(Graphics g, long _fdd4_, SizeD offset, double _fee7_,bool show_selection, bool use_drawing_cache, System.ComponentModel.BackgroundWorker _f31a3_)
+        public bool DrawPage(Graphics g, long _fdd4_, SizeD offset, double zoom_factor,bool show_selection, bool use_drawing_cache, System.ComponentModel.BackgroundWorker background_worker)
         {
-            return DrawPage(g, _fdd4_, offset, _fee7_, show_selection, use_drawing_cache,null,null,_f31a3_) ;
+            return DrawPage(g, _fdd4_, offset, zoom_factor, show_selection, use_drawing_cache,null,null,background_worker) ;
         }
         //----------------------------------------
-        public bool DrawPage(Graphics g, long _fdd4_, SizeD offset, double _fee7_,bool show_selection, bool use_drawing_cache, FTProject prj,bool _f2587_, System.ComponentModel.BackgroundWorker _f31a3_)
+        public bool DrawPage(Graphics g, long _fdd4_, SizeD offset, double zoom_factor,bool show_selection, bool use_drawing_cache, FTProject prj,bool _f2587_, System.ComponentModel.BackgroundWorker background_worker)
         {
             // _f2587_ is not passed on, and the call goes to the overload with the two nulls.
-            return DrawPage(g, _fdd4_, offset, _fee7_, show_selection, use_drawing_cache, prj, null, _f31a3_);
+            return DrawPage(g, _fdd4_, offset, zoom_factor, show_selection, use_drawing_cache, prj, null, background_worker);
         }
         //----------------------------------------
     }

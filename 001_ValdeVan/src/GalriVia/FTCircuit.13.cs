@@ -102,10 +102,10 @@ namespace GalriVia
 
         /// <summary>
         /// Joins terminals that carry the same normalised designation with dotted connection lines.
-        /// _fe5a_ is the screen offset and _fee7_ the zoom; a point maps to (X * _fee7_ + _fe5a_.X,
-        /// Y * _fee7_ + _fe5a_.Y), so center (10,20) at zoom 2 with offset (5,5) lands at (25,45).
+        /// _fe5a_ is the screen offset and zoom_factor the zoom; a point maps to (X * zoom_factor + _fe5a_.X,
+        /// Y * zoom_factor + _fe5a_.Y), so center (10,20) at zoom 2 with offset (5,5) lands at (25,45).
         /// </summary>
-        public void DrawTerminalJoinLines(Graphics g, PointD _fe5a_, double _fee7_) 
+        public void DrawTerminalJoinLines(Graphics g, PointD _fe5a_, double zoom_factor) 
         {
             if (this._f2db4_)
             {
@@ -150,7 +150,7 @@ namespace GalriVia
                                     termdesigs.Add(t3, td = new List<PointF>());
                                 }
                                 PointD center = t2.Center;
-                                td.Add(new PointF((float)(center.X * _fee7_ + _fe5a_.X), (float)(center.Y * _fee7_ + _fe5a_.Y)));
+                                td.Add(new PointF((float)(center.X * zoom_factor + _fe5a_.X), (float)(center.Y * zoom_factor + _fe5a_.Y)));
                             }
                         }
                     }
@@ -197,18 +197,18 @@ namespace GalriVia
                             }
                             // The pen width scales with the zoom, so the dotted line keeps its
                             // width relative to the drawing.
-                            FTComponent.ComponentGraphics.LayerInfo._s2d_.DrawLines(g, SharedResources.GetPen(Color.Black, SharedResources._f33a0_ * _fee7_, LineStyle.STY_DOT), linelist.ToArray());
+                            FTComponent.ComponentGraphics.LayerInfo._s2d_.DrawLines(g, SharedResources.GetPen(Color.Black, SharedResources._f33a0_ * zoom_factor, LineStyle.STY_DOT), linelist.ToArray());
                         }
                     }
                 }
             }
         }
         /// <summary>
-        /// Draws the whole page at zoom _fee7_, shifted by offset. Returns true only when drawing
-        /// finished; false when it was cancelled through _f31a3_ or an exception was caught. During
+        /// Draws the whole page at zoom zoom_factor, shifted by offset. Returns true only when drawing
+        /// finished; false when it was cancelled through background_worker or an exception was caught. During
         /// a PDF pass it can fill PDFObjectRefPages instead of drawing.
         /// </summary>
-        public bool DrawPage(Graphics g, long _fdd4_, SizeD offset, double _fee7_, bool show_selection, bool use_drawing_cache, FTProject prj, object dummy_sp, BackgroundWorker _f31a3_) 
+        public bool DrawPage(Graphics g, long _fdd4_, SizeD offset, double zoom_factor, bool show_selection, bool use_drawing_cache, FTProject prj, object dummy_sp, BackgroundWorker background_worker) 
         {
             try
             {
@@ -291,7 +291,7 @@ namespace GalriVia
                                         // Cancellation is only checked before each drawn
                                         // component; the cache flag and _f2e58_ cleanup run before
                                         // returning false, just like on a normal finish.
-                                        if (_f31a3_ != null && _f31a3_.CancellationPending)
+                                        if (background_worker != null && background_worker.CancellationPending)
                                         {
                                             SharedResources._f3377_ = use_pdf_imagecache_backup;
                                             this._f2e58_();
@@ -369,21 +369,21 @@ namespace GalriVia
                                                         // A layer colour overrides the default black only
                                                         // when it is not transparent.
                                                         System.Drawing.SolidBrush brush = SharedResources._f3469_(!FTCompare._f4085_(layer_color, Color.Transparent) ? layer_color : Color.Black);
-                                                        FTComponent.ComponentGraphics.LayerInfo._s2d_.FillEllipse(g, brush, (float)((wp.GraphProps.origin.X + x_crossing) * _fee7_), (float)((wp.GraphProps.origin.Y + x_crossing) * _fee7_), (float)(crossing_dia * _fee7_), (float)(crossing_dia * _fee7_));
+                                                        FTComponent.ComponentGraphics.LayerInfo._s2d_.FillEllipse(g, brush, (float)((wp.GraphProps.origin.X + x_crossing) * zoom_factor), (float)((wp.GraphProps.origin.Y + x_crossing) * zoom_factor), (float)(crossing_dia * zoom_factor), (float)(crossing_dia * zoom_factor));
                                                     }
                                                     else if (wp.GraphProps._f22f3_ == GalriVia.FTComponent.ComponentGraphics.TriConStyle.Small)
                                                     {
                                                         double crossing_dia = 3;
                                                         double x_crossing = (wp.GraphProps.extent.Width - crossing_dia) / 2;
                                                         System.Drawing.SolidBrush brush = SharedResources._f3469_(!FTCompare._f4085_(layer_color, Color.Transparent) ? layer_color : Color.Black);
-                                                        FTComponent.ComponentGraphics.LayerInfo._s2d_.FillEllipse(g, brush, (float)((wp.GraphProps.origin.X + x_crossing) * _fee7_), (float)((wp.GraphProps.origin.Y + x_crossing) * _fee7_), (float)(crossing_dia * _fee7_), (float)(crossing_dia * _fee7_));
+                                                        FTComponent.ComponentGraphics.LayerInfo._s2d_.FillEllipse(g, brush, (float)((wp.GraphProps.origin.X + x_crossing) * zoom_factor), (float)((wp.GraphProps.origin.Y + x_crossing) * zoom_factor), (float)(crossing_dia * zoom_factor), (float)(crossing_dia * zoom_factor));
                                                     }
                                                     else if (wp.GraphProps._f22f3_ == GalriVia.FTComponent.ComponentGraphics.TriConStyle.Circle)
                                                     {
                                                         System.Drawing.Pen pen = SharedResources.GetPen(!FTCompare._f4085_(layer_color, Color.Transparent) ? layer_color : Color.Black);
                                                         // The circle is inset by 3 units on each side, so
                                                         // its size is the extent minus 6.
-                                                        FTComponent.ComponentGraphics.LayerInfo._s2d_.DrawEllipse(g, pen, (float)((wp.GraphProps.origin.X + 3) * _fee7_), (float)((wp.GraphProps.origin.Y + 3) * _fee7_), (float)((wp.GraphProps.extent.Width - 6) * _fee7_), (float)((wp.GraphProps.extent.Height - 6) * _fee7_));
+                                                        FTComponent.ComponentGraphics.LayerInfo._s2d_.DrawEllipse(g, pen, (float)((wp.GraphProps.origin.X + 3) * zoom_factor), (float)((wp.GraphProps.origin.Y + 3) * zoom_factor), (float)((wp.GraphProps.extent.Width - 6) * zoom_factor), (float)((wp.GraphProps.extent.Height - 6) * zoom_factor));
                                                     }
                                                 }
                                             } else
@@ -628,12 +628,12 @@ namespace GalriVia
                                                     if (wp._f34d1_ != null && wp._f34d1_.MoName != null && wp._f34d1_.MoName.StartsWith("ET.Source."))
                                                     {
                                                         gDrawConfig._f37db_ = false;
-                                                        wp.GraphProps.Draw(g, _fee7_, new PointF(0, 0), gDrawConfig);
+                                                        wp.GraphProps.Draw(g, zoom_factor, new PointF(0, 0), gDrawConfig);
                                                         gDrawConfig._f37db_ = true;
                                                     }
                                                     else
                                                     {
-                                                        wp.GraphProps.Draw(g, _fee7_, new PointF(0, 0), gDrawConfig);
+                                                        wp.GraphProps.Draw(g, zoom_factor, new PointF(0, 0), gDrawConfig);
                                                     }
                                                 }
                                                 if (wp._f35c4_)
@@ -641,7 +641,7 @@ namespace GalriVia
                                                     // Components flagged by _f35c4_ also draw their
                                                     // attribute props into the global drawing cache,
                                                     // which is painted on top after all passes.
-                                                    wp.DrawChartElement(g, null, SharedResources.global_drawing_cache, _fee7_, this.basic_unit, new Point(), false, this._f2dcc_, this._f2dbc_, this, false);
+                                                    wp.DrawChartElement(g, null, SharedResources.global_drawing_cache, zoom_factor, this.basic_unit, new Point(), false, this._f2dcc_, this._f2dbc_, this, false);
                                                 }
                                             }
                                             #endregion
@@ -650,7 +650,7 @@ namespace GalriVia
                                             {
                                                 System.Drawing.SolidBrush dBrush = SharedResources._fee1_;
                                                 System.Drawing.Pen dPen = SharedResources._fee2_;
-                                                System.Drawing.Rectangle rect = wp.GraphProps._f3650_(0.0, 0.0, _fee7_);
+                                                System.Drawing.Rectangle rect = wp.GraphProps._f3650_(0.0, 0.0, zoom_factor);
 
                                                 // At 0 or 180 degrees the unrotated selection
                                                 // rectangle fits the component.
@@ -695,7 +695,7 @@ namespace GalriVia
                                                 PointF[] link_line;
                                                 // The link line and arrow are only drawn when
                                                 // _f2feb_ reports that it found them.
-                                                if (this._f2feb_(wp, _fee7_, 0, 0, lnk_thk, out arrow, out link_line))
+                                                if (this._f2feb_(wp, zoom_factor, 0, 0, lnk_thk, out arrow, out link_line))
                                                 {
                                                     Color lnk_color = Color.Black;
                                                     // The component colour replaces black unless _f4086_
@@ -705,7 +705,7 @@ namespace GalriVia
                                                     { 
                                                         lnk_color = wp.GraphProps.color;
                                                     }
-                                                    System.Drawing.Pen link_pen = SharedResources.GetPen(!FTCompare._f4085_(layer_color, Color.Transparent) ? layer_color : lnk_color, lnk_thk * _fee7_);
+                                                    System.Drawing.Pen link_pen = SharedResources.GetPen(!FTCompare._f4085_(layer_color, Color.Transparent) ? layer_color : lnk_color, lnk_thk * zoom_factor);
                                                     FTComponent.ComponentGraphics.LayerInfo._s2d_.DrawLine(g, link_pen, link_line[0], link_line[1]);
                                                     FTComponent.ComponentGraphics.LayerInfo._s2d_.FillPolygon(g, SharedResources._f3469_(!FTCompare._f4085_(layer_color, Color.Transparent) ? layer_color : lnk_color), arrow);
                                                 }
@@ -722,7 +722,7 @@ namespace GalriVia
                                                     // Connectors are drawn even when the component is
                                                     // drawn as a fixed junction shape; only the
                                                     // connector's own visibility is checked.
-                                                    con.Draw(g, _fee7_, new PointF(0, 0));
+                                                    con.Draw(g, zoom_factor, new PointF(0, 0));
                                                 }
                                                 FTLine line = con.line;
                                                 if (line != null && line.GraphProps.point != null )
@@ -750,11 +750,11 @@ namespace GalriVia
                                                             if (!FTCompare._f4085_(drawing_layer.color, Color.Transparent)) line_color = drawing_layer.color;
                                                             if (drawing_layer._f986_ != LineStyle.STY_NO_VALUE) line_style = drawing_layer._f986_;
                                                         }
-                                                        System.Drawing.Pen line_pen = SharedResources.GetPen(_fee7_, line_color, _fee7_ * line_width, line_style);
+                                                        System.Drawing.Pen line_pen = SharedResources.GetPen(zoom_factor, line_color, zoom_factor * line_width, line_style);
                                                         // The start and end segment interruptions come from
                                                         // the maps built by _f2fe8_; the oblique line set is
                                                         // only passed when line crossing data was loaded.
-                                                        line.Draw(g, line_pen, new SizeD(con.Origin.X + 5, con.Origin.Y + 5), 1, 1, _fee7_, this.basic_unit , new SizeD(-offset.Width * _fee7_, -offset.Height * _fee7_)._f332a_(), -1, show_selection && (line.GraphProps.state == FTLine.LineGraphics.State.Selected) ? SharedResources._fee1_ : null, interrupt_first_line_segment.ContainsKey(line.ID), interrupt_last_line_segment.ContainsKey(line.ID), false,
+                                                        line.Draw(g, line_pen, new SizeD(con.Origin.X + 5, con.Origin.Y + 5), 1, 1, zoom_factor, this.basic_unit , new SizeD(-offset.Width * zoom_factor, -offset.Height * zoom_factor)._f332a_(), -1, show_selection && (line.GraphProps.state == FTLine.LineGraphics.State.Selected) ? SharedResources._fee1_ : null, interrupt_first_line_segment.ContainsKey(line.ID), interrupt_last_line_segment.ContainsKey(line.ID), false,
                                                             lcof, lcov, lcnf, lcnv, lc ? _oblique_lines : null);
                                                     }
                                                 }
@@ -822,9 +822,9 @@ namespace GalriVia
                                                             // capped at 1.5 times the zoom; OldDPI 96 gives 1.44
                                                             // unless the zoom is below 0.96.
                                                             double dpi_faktor1 = SharedResources._f3379_.OldDPI * 1.5 / 100.0;
-                                                            if (dpi_faktor1 > (_fee7_ * 1.5))
+                                                            if (dpi_faktor1 > (zoom_factor * 1.5))
                                                             {
-                                                                dpi_faktor1 = (_fee7_ * 1.5);
+                                                                dpi_faktor1 = (zoom_factor * 1.5);
                                                             }
                                                             using (System.Drawing.Bitmap scaled = new System.Drawing.Bitmap(watermark, watermark.Width, watermark.Height))
                                                             {
@@ -864,7 +864,7 @@ namespace GalriVia
                         #region add draw terminal connector lines
                         // Terminal joining lines are drawn after all z passes, so they lie on top
                         // of every component.
-                        this.DrawTerminalJoinLines(g, new PointD(-offset.Width * _fee7_, -offset.Height * _fee7_), _fee7_);
+                        this.DrawTerminalJoinLines(g, new PointD(-offset.Width * zoom_factor, -offset.Height * zoom_factor), zoom_factor);
                         #endregion
                         //add the global cache to screen
                         if(SharedResources.global_drawing_cache != null)

@@ -705,16 +705,16 @@ namespace GalriVia
         /// </summary>
         public static ComponentList<FTComponent> ApplyCatalogDataAndTranslations(ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj,
             string _f3e_, List<DkiDbStruct> _f18a5_, SharedResources._c19f_ translations, out bool change,
-            BackgroundWorker _f31a3_)
+            BackgroundWorker background_worker)
         {
             change = false;
-            if (comps != null && !(_f31a3_ != null && _f31a3_.CancellationPending))
+            if (comps != null && !(background_worker != null && background_worker.CancellationPending))
             {
-                change = _f2f05_(comps, _f18a5_, _f3e_, _f31a3_);
+                change = _f2f05_(comps, _f18a5_, _f3e_, background_worker);
 
                 if (SharedResources._f3369_(SharedResources._f3363_.CustomLanguages))
                 {
-                    change = change | _f2f05_(comps, ref_circ, prj, translations, _f31a3_);
+                    change = change | _f2f05_(comps, ref_circ, prj, translations, background_worker);
 
                     if (ref_circ != null)
                     {
@@ -726,11 +726,11 @@ namespace GalriVia
         }
 
 
-        public static ComponentList<FTComponent> _f302b_(ComponentList<FTComponent> comps, FTCircuit circ, FTKB FtKb, BackgroundWorker _f31a3_)
+        public static ComponentList<FTComponent> _f302b_(ComponentList<FTComponent> comps, FTCircuit circ, FTKB FtKb, BackgroundWorker background_worker)
         {
             return comps;
         }
-        public static double[] _f3031_(ComponentList<FTComponent> comps, FTCircuit circ, BackgroundWorker _f31a3_)
+        public static double[] _f3031_(ComponentList<FTComponent> comps, FTCircuit circ, BackgroundWorker background_worker)
         {
             return null;
         }
@@ -745,7 +745,7 @@ namespace GalriVia
         /// </summary>
         public static ComponentList<FTComponent> UpdatePartsLists(ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj, 
             List<DkiDbStruct> _f18a5_, SharedResources._c19f_ translations,
-            string _f3e_, BackgroundWorker _f31a3_)
+            string _f3e_, BackgroundWorker background_worker)
         {
             foreach (FTComponent comp in comps)
             {
@@ -753,7 +753,7 @@ namespace GalriVia
                 {
                     if (comp.GraphProps.text_box != null && comp.GraphProps.text_box._f368f_ && comp.GraphProps.text_box.PartsListSettings != null)
                     {
-                        if (_f31a3_ != null && _f31a3_.CancellationPending)
+                        if (background_worker != null && background_worker.CancellationPending)
                         {
                             return null;
                         }
@@ -1102,13 +1102,13 @@ namespace GalriVia
         /// circ first, then across the project. The position becomes 0 when the strip is not found
         /// or the terminal is not on it. The circuit is locked for the whole pass.
         /// </summary>
-        public static void UpdateTerminalStripPositions(FTComponent[] comps, FTCircuit circ, FTProject prj, BackgroundWorker _f31a3_)
+        public static void UpdateTerminalStripPositions(FTComponent[] comps, FTCircuit circ, FTProject prj, BackgroundWorker background_worker)
         {
             lock (circ)
             {
                 foreach (FTComponent comp in comps)
                 {
-                    if (_f31a3_ != null && _f31a3_.CancellationPending)
+                    if (background_worker != null && background_worker.CancellationPending)
                     {
                         return;
                     }

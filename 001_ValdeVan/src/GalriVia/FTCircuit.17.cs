@@ -661,7 +661,7 @@ namespace GalriVia	{
         /// <param name="comp">Component that must have the GraphProps.text_box</param>
         /// <param name="translations">Translations for component designations.</param>
         /// <returns>true if comp updated.</returns>
-        public static bool RenderTableRows(FTCircuit ref_circ, FTComponent comp, double basic_unit, FTCircuit.ComponentList<FTComponent> _f54f4_, SharedResources._c19f_ translations, FTProject prj)	{
+        public static bool RenderTableRows(FTCircuit ref_circ, FTComponent comp, double basic_unit, FTCircuit.ComponentList<FTComponent> comp_list, SharedResources._c19f_ translations, FTProject prj)	{
             bool updated = false;
             try	{
                 Table2D table = comp.GraphProps.text_box._f3687_._f2e61_;
@@ -717,10 +717,10 @@ namespace GalriVia	{
                     tbl_circ = CreateTableGroup(ref_circ);
                 }
                 if (tbl_circ != null) {
-                    _f3054_(ref_circ, _f54f4_, comp, scale_x, scale_y, tbl_circ, true);
-                    foreach(FTComponent comp_link in _f54f4_) {
+                    _f3054_(ref_circ, comp_list, comp, scale_x, scale_y, tbl_circ, true);
+                    foreach(FTComponent comp_link in comp_list) {
                         if (comp_link.GraphProps.text_box != null) {
-                            // Every text box collected so far in _f54f4_ gets _f3686_, including
+                            // Every text box collected so far in comp_list gets _f3686_, including
                             // those added by earlier tables in the same pass.
                             comp_link.GraphProps.text_box._f3686_ = true;
                         }

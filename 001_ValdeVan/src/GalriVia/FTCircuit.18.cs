@@ -22,10 +22,10 @@ namespace GalriVia
 	{
         /// <summary>
         /// Evaluates the list in the component's text box, sets the page count, and places this
-        /// page's rows into _f54f4_. Returns false when evaluation fails, nothing could be placed,
+        /// page's rows into comp_list. Returns false when evaluation fails, nothing could be placed,
         /// or an exception is raised.
         /// </summary>
-        public static bool EvaluateFlexList(FTCircuit ref_circ, FTProject prj, Dictionary<string, List<XMLInOut.DkiDbStruct>> _f15d0_, FTComponent comp, double basic_unit, ComponentList<FTComponent> _f54f4_, GalriVia.ListAndTables.IFlexListAdapterFactory flexListAdapterFactory, out ValdeVan.FluidTools.FlexList.Base.FlexListResult flr)
+        public static bool EvaluateFlexList(FTCircuit ref_circ, FTProject prj, Dictionary<string, List<XMLInOut.DkiDbStruct>> _f15d0_, FTComponent comp, double basic_unit, ComponentList<FTComponent> comp_list, GalriVia.ListAndTables.IFlexListAdapterFactory flexListAdapterFactory, out ValdeVan.FluidTools.FlexList.Base.FlexListResult flr)
         {
             flr = null;
             try
@@ -69,7 +69,7 @@ namespace GalriVia
 
                     // Without a target list, only the page count is updated; no circuit is
                     // generated.
-                    if (_f54f4_ == null)
+                    if (comp_list == null)
                     {
                         return true;
                     }
@@ -97,7 +97,7 @@ namespace GalriVia
                     
                     if (list_circ != null)
                     {
-                        _f3054_(ref_circ, _f54f4_, comp, echelon, band, list_circ, true);
+                        _f3054_(ref_circ, comp_list, comp, echelon, band, list_circ, true);
                         return true;
                     }
                 }

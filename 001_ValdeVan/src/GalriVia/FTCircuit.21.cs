@@ -529,8 +529,8 @@ namespace GalriVia
     /// <summary>
     /// Analyses the circuit for "equipotential" tri-cons with bridges and sets specific flags for each tri-con component
     /// </summary>
-    public static ComponentList<FTComponent> AnalyseEquipotentialTriConnectors(ComponentList<FTComponent> comps, out bool _f251_, BackgroundWorker _f31a3_) {
-      _f251_ = false;
+    public static ComponentList<FTComponent> AnalyseEquipotentialTriConnectors(ComponentList<FTComponent> comps, out bool changed_flag, BackgroundWorker background_worker) {
+      changed_flag = false;
       try {
         List<FTConnector> all_cons = new List<FTConnector>();
 
@@ -554,7 +554,7 @@ namespace GalriVia
         foreach (FTComponent c in comps) {
           if (c._f38fe_) { // tri con
             // Cancelling returns after the clearing pass, so flags may be left cleared.
-            if (_f31a3_ != null && _f31a3_.CancellationPending) return comps;
+            if (background_worker != null && background_worker.CancellationPending) return comps;
             // we're interested in tri-cons with a bridge only
             foreach (FTConnector con in c.GetAllConnectors(all_cons)) {
               if (con.connection != null) {
@@ -578,10 +578,10 @@ namespace GalriVia
                   // Lines that lead to a cross-reference component are not marked as bridges.
                   if (con_line != null && con.connection.component._f358f_ != FTObject.ObjectType._e165_) {
                     if (con_line._f353a_ == null) {
-                      // Bridge data is created only where missing; _f251_ reports that new data
+                      // Bridge data is created only where missing; changed_flag reports that new data
                       // was added, not that a flag changed.
                       con_line._f353a_ = new FTLine.LineLevel();
-                      c.changed = _f251_ = true;
+                      c.changed = changed_flag = true;
                     }
 
                     con_line._f353a_._f3539_ = true;
@@ -617,7 +617,7 @@ namespace GalriVia
     /// <summary>
     /// defines current to which each connector belongs within a circuit area
     /// </summary>
-    public static ComponentList<FTComponent> _f30db_(ComponentList<FTComponent> comps, FTCircuit circ, FTProject prj, Hashtable _f1ceb_, FTObject.ReferenceDictionary references, PageDivisionData divider, FTComponent[] pot_tri_cons, ref bool _f251_, BackgroundWorker _f31a3_) {
+    public static ComponentList<FTComponent> _f30db_(ComponentList<FTComponent> comps, FTCircuit circ, FTProject prj, Hashtable object_table, FTObject.ReferenceDictionary references, PageDivisionData divider, FTComponent[] pot_tri_cons, ref bool changed_flag, BackgroundWorker background_worker) {
 
       try {
         Dictionary<long, List<FTConnector>> cache = new Dictionary<long, List<FTConnector>>(comps.Count * 5);
@@ -628,7 +628,7 @@ namespace GalriVia
           if (c._f358f_ == FTObject.ObjectType._e165_) {
             if (c._e165_ != null) {
               // we have a cross-ref.
-              if (_f31a3_ != null && _f31a3_.CancellationPending) return comps;
+              if (background_worker != null && background_worker.CancellationPending) return comps;
 
               cache.Clear();
               // ii counts connectors in the order GetAllConnectors returns them; 0 writes the
@@ -712,7 +712,7 @@ namespace GalriVia
                       FTConnector con2cons = null;
                       for (int i = 0; i < c._e165_._f34fe_._f34fb_.Length; i++) {
                         if (c._e165_._f34fe_._f34fb_[i] != found[i].ID) {
-                          c.changed = _f251_ = true;
+                          c.changed = changed_flag = true;
                           c._e165_._f34fe_._f34fb_[i] = found[i].ID;
                         }
                         if (c._e165_._f34fe_._f110e_ == found[i].ID)
@@ -727,17 +727,17 @@ namespace GalriVia
                       // The fallback lookup runs only when no result matched the stored target ID
                       // and a target text was stored earlier.
                       if (con2cons == null && !string.IsNullOrEmpty(c._e165_._f34fe_._f34fa_))
-                        con2cons = ResolveReferenceConnector(_f1ceb_, references, c._e165_._f34fe_._f34fa_, found);
+                        con2cons = ResolveReferenceConnector(object_table, references, c._e165_._f34fe_._f34fa_, found);
                       if (con2cons != null) { // we have a cross-reference
                         c._e165_._f34fe_._f110e_ = con2cons.ID;
                         c._e165_._f34fe_.target = con2cons.designation;
 
-                        // The page lookup uses the negated connector ID as its key in _f1ceb_, so
+                        // The page lookup uses the negated connector ID as its key in object_table, so
                         // a connector with ID 42 is found under -42; only an FTCircuit value at
                         // that key counts as a page.
                         long pid = -con2cons.ID;
-                        if (_f1ceb_.ContainsKey(pid) && _f1ceb_[pid] is FTCircuit) { // we have a cross-reference
-                          var target_circ = (FTCircuit)_f1ceb_[pid];
+                        if (object_table.ContainsKey(pid) && object_table[pid] is FTCircuit) { // we have a cross-reference
+                          var target_circ = (FTCircuit)object_table[pid];
                           // The casts to object force a reference comparison, so the same-page
                           // branch is taken only when the target is this very circuit instance.
                           if ((object)target_circ != (object)circ) {  // cross-referenc from different page
@@ -760,7 +760,7 @@ namespace GalriVia
                       FTConnector con2cons = null;
                       for (int i = 0; i < c._e165_._f34ff_._f34fb_.Length; i++) {
                         if (c._e165_._f34ff_._f34fb_[i] != found[i].ID) {
-                          c.changed = _f251_ = true;
+                          c.changed = changed_flag = true;
                           c._e165_._f34ff_._f34fb_[i] = found[i].ID;
                         }
                         if (c._e165_._f34ff_._f110e_ == found[i].ID)
@@ -770,7 +770,7 @@ namespace GalriVia
                         con2cons = found[0];
 
                       if (con2cons == null && !string.IsNullOrEmpty(c._e165_._f34ff_._f34fa_))
-                        con2cons = ResolveReferenceConnector(_f1ceb_, references, c._e165_._f34ff_._f34fa_, found);
+                        con2cons = ResolveReferenceConnector(object_table, references, c._e165_._f34ff_._f34fa_, found);
 
                       if (con2cons != null) { // we have a cross-reference
                         c._e165_._f34ff_._f110e_ = con2cons.ID;
@@ -778,8 +778,8 @@ namespace GalriVia
 
                         long pid = -con2cons.ID; // Key to find the page in the hashtable
 
-                        if (_f1ceb_.ContainsKey(pid) && _f1ceb_[pid] is FTCircuit) { // we have a cross-reference
-                          var target_circ = (FTCircuit)_f1ceb_[pid];
+                        if (object_table.ContainsKey(pid) && object_table[pid] is FTCircuit) { // we have a cross-reference
+                          var target_circ = (FTCircuit)object_table[pid];
                           if ((object)target_circ != (object)circ) {  // cross-referenc from different page
                             c._e165_._f34ff_._f34fa_ = BuildCrossPageReference(prj, con2cons, target_circ);
                           } else { // cross-reference on the same page

@@ -23,7 +23,7 @@ namespace GalriVia
         /// worker asks to cancel. Any exception in the main body is swallowed, so a failing check
         /// leaves only the flags set so far and still returns comps.
         /// </summary>
-        public static ComponentList<FTComponent> RunDesignChecks(ComponentList<FTComponent> comps, FTCircuit ref_circ, TelriBex.ConnectionRules kb, SizeD _f53ed_, FTProject prj, DesignCheckSettings warnings, BackgroundWorker _f31a3_)
+        public static ComponentList<FTComponent> RunDesignChecks(ComponentList<FTComponent> comps, FTCircuit ref_circ, TelriBex.ConnectionRules kb, SizeD _f53ed_, FTProject prj, DesignCheckSettings warnings, BackgroundWorker background_worker)
         {
             // Builds a key from both end names of a line, independent of their order.
             string _f32b7_(FTLine line)
@@ -68,7 +68,7 @@ namespace GalriVia
                 {
                     // Cancellation is polled once per component in each pass, so a large circuit
                     // stops within one component's work.
-                    if (_f31a3_ != null && _f31a3_.CancellationPending) return null;
+                    if (background_worker != null && background_worker.CancellationPending) return null;
 
                     foreach (FTConnector con in c.GetAllConnectors(temp))
                     {
@@ -115,7 +115,7 @@ namespace GalriVia
                 // so a repeated run does not keep warnings that no longer apply.
                 foreach (var c in comps)
                 {
-                    if (_f31a3_ != null && _f31a3_.CancellationPending) return null;
+                    if (background_worker != null && background_worker.CancellationPending) return null;
 
                     // Clear out any warning flags in case this routine was run before.
                     if (c.GraphProps._f352d_(FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted))
@@ -363,7 +363,7 @@ namespace GalriVia
                     {
                         try
                         {
-                            if (_f31a3_ != null && _f31a3_.CancellationPending) return null;
+                            if (background_worker != null && background_worker.CancellationPending) return null;
                             foreach (var con in c._f3a73_())
                             {
                                 // Only connectors whose _f3a98_ has both _f110e_ and _f3a7c_
@@ -439,7 +439,7 @@ namespace GalriVia
                         if (prjcomps != null)
                             foreach (var c in prjcomps)
                             {
-                                if (_f31a3_ != null && _f31a3_.CancellationPending) return null;
+                                if (background_worker != null && background_worker.CancellationPending) return null;
                                 // Project components already present in comps are skipped so they
                                 // are not counted twice as duplicates of themselves.
                                 if (!comps_by_id.ContainsKey(c.ID) && c._f39c4_ == null && !c.is_cross_reference_object && !c._f3995_ && c._f358f_ != ObjectType._e16c_ && !c._f39a2_)
@@ -453,7 +453,7 @@ namespace GalriVia
                         var ids_comp1 = new Dictionary<FTComponent, bool>(comps1.Count);
                         foreach (var c1 in comps1)
                         {
-                            if (_f31a3_ != null && _f31a3_.CancellationPending) return null;
+                            if (background_worker != null && background_worker.CancellationPending) return null;
 
                             // Check designation
                             if (!string.IsNullOrEmpty(c1.designation))
@@ -493,7 +493,7 @@ namespace GalriVia
                             try
                             {
                                 var exporter = new XMLInOut(null);
-                                var mstream = exporter._f4a51_(new List<FTComponent>(ids_comp1.Keys).ToArray(), _f31a3_);
+                                var mstream = exporter._f4a51_(new List<FTComponent>(ids_comp1.Keys).ToArray(), background_worker);
                                 // A null export stream ends the whole method at once and returns
                                 // comps, which skips every check after this point.
                                 if (mstream == null)
@@ -686,7 +686,7 @@ namespace GalriVia
                 {
                     foreach (FTComponent comp in comps)
                     {
-                        if (_f31a3_ != null && _f31a3_.CancellationPending) return null;
+                        if (background_worker != null && background_worker.CancellationPending) return null;
 
                         try
                         {
@@ -717,7 +717,7 @@ namespace GalriVia
                 {
                     foreach (FTComponent comp in comps)
                     {
-                        if (_f31a3_ != null && _f31a3_.CancellationPending) return null;
+                        if (background_worker != null && background_worker.CancellationPending) return null;
 
                         try
                         {
@@ -749,7 +749,7 @@ namespace GalriVia
                 {
                     foreach (FTComponent comp in comps)
                     {
-                        if (_f31a3_ != null && _f31a3_.CancellationPending) return null;
+                        if (background_worker != null && background_worker.CancellationPending) return null;
 
                         try
                         {
@@ -793,7 +793,7 @@ namespace GalriVia
                 {
                     foreach (FTComponent comp in comps)
                     {
-                        if (_f31a3_ != null && _f31a3_.CancellationPending) return null;
+                        if (background_worker != null && background_worker.CancellationPending) return null;
 
                         try
                         {
@@ -815,7 +815,7 @@ namespace GalriVia
                 {
                     foreach (var c in comps)
                     {
-                        if (_f31a3_ != null && _f31a3_.CancellationPending) return null;
+                        if (background_worker != null && background_worker.CancellationPending) return null;
 
                         // Check for objects that are out of range of the drawing area
                         if (((c.GraphProps._f3630_ & (FTComponent.ComponentGraphics._f3625_.Static)) == 0) && c.GraphProps.visible)
@@ -877,7 +877,7 @@ namespace GalriVia
                 {
                     foreach (FTComponent comp in comps)
                     {
-                        if (_f31a3_ != null && _f31a3_.CancellationPending) return null;
+                        if (background_worker != null && background_worker.CancellationPending) return null;
 
                         // A scope line whose position is below 1 or whose designation is empty is
                         // flagged.
@@ -969,7 +969,7 @@ namespace GalriVia
 
                     foreach (var c in comps)
                     {
-                        if (_f31a3_ != null && _f31a3_.CancellationPending) return null;
+                        if (background_worker != null && background_worker.CancellationPending) return null;
 
                         if (c._f358f_ == ObjectType.Cable && c.Cable != null && !c.Cable._f39fa_)
                         {
@@ -992,7 +992,7 @@ namespace GalriVia
                     {
                         FTComponent c = comps[j];
                         if (!c.GraphProps.visible) continue;
-                        if (_f31a3_ != null && _f31a3_.CancellationPending) return null;
+                        if (background_worker != null && background_worker.CancellationPending) return null;
 
                         if (c._f358f_ == ObjectType._e166_ && !c._f3993_) continue;
                         if (c._f39a2_ || !c._f39c2_) continue;
@@ -1019,7 +1019,7 @@ namespace GalriVia
                             FTComponent c2 = comps[k];
                             if (!c2.GraphProps.visible) continue;
 
-                            if (_f31a3_ != null && _f31a3_.CancellationPending) return null;
+                            if (background_worker != null && background_worker.CancellationPending) return null;
 
                             // Only objects in the same _f397e_ group can overlap; objects in other
                             // groups are skipped.
@@ -1105,7 +1105,7 @@ namespace GalriVia
                             {
                                 foreach(var item in prjComps)
                                 {
-                                    if (_f31a3_ != null && _f31a3_.CancellationPending) return null;
+                                    if (background_worker != null && background_worker.CancellationPending) return null;
                                     // Project lines are registered without relatedLines, so they
                                     // count as duplicates but are never flagged themselves. Only
                                     // lines found from comps are flagged.
@@ -1115,13 +1115,13 @@ namespace GalriVia
                         }
                         foreach (FTComponent c in comps)
                         {
-                            if (_f31a3_ != null && _f31a3_.CancellationPending) return null;
+                            if (background_worker != null && background_worker.CancellationPending) return null;
                             _f32b9_(c, lmids, temp_cons, relatedLines);
                         }
 
                         foreach (var im in lmids.Keys)
                         {
-                            if (_f31a3_ != null && _f31a3_.CancellationPending) return null;
+                            if (background_worker != null && background_worker.CancellationPending) return null;
                             if (lmids[im].Count > 1)
                             {
                                 
@@ -1187,7 +1187,7 @@ namespace GalriVia
                 {
                     if (c.GraphProps.visible)
                     {
-                        if (_f31a3_ != null && _f31a3_.CancellationPending) return null;
+                        if (background_worker != null && background_worker.CancellationPending) return null;
 
                         // Only visible components that are not _e166_ and have a positive _f3a50_
                         // have their line segments tested.
@@ -1195,7 +1195,7 @@ namespace GalriVia
                         {
                             foreach (var con in c.GetAllConnectors(temp_l))
                             {
-                                if (_f31a3_ != null && _f31a3_.CancellationPending) return null;
+                                if (background_worker != null && background_worker.CancellationPending) return null;
 
                                 if (con.connection != null && con.line != null && con.line.GraphProps.point != null)
                                 {
@@ -1231,7 +1231,7 @@ namespace GalriVia
                                                 Math.Abs(rpt2.Y - rpt1.Y) + 1);
                                             foreach (var c3 in comps)
                                             {
-                                                if (_f31a3_ != null && _f31a3_.CancellationPending) return null;
+                                                if (background_worker != null && background_worker.CancellationPending) return null;
 
                                                 if (c3.GraphProps.visible && c3._f358f_ != ObjectType._e166_ && c3._f3a50_ > 0 && c._f397e_ == c3._f397e_)
                                                 {

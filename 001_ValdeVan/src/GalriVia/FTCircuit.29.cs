@@ -19,7 +19,7 @@ namespace GalriVia
         /// when _f2e54_ is true on return. A cancelled run returns early with that flag still
         /// false.
         /// </summary>
-        public static ExportTableData BuildExportTable(ComponentList<FTComponent> circ_comps, FTCircuit ref_circ, FTProject prj, FTObject.ReferenceDictionary references, FTProject.ReferenceTree ref_tree, Dictionary<long, FTCircuit> _f240d_, DrawingLayer[] Layers, bool _f211a_, BackgroundWorker _f31a3_)
+        public static ExportTableData BuildExportTable(ComponentList<FTComponent> circ_comps, FTCircuit ref_circ, FTProject prj, FTObject.ReferenceDictionary references, FTProject.ReferenceTree ref_tree, Dictionary<long, FTCircuit> _f240d_, DrawingLayer[] Layers, bool _f211a_, BackgroundWorker background_worker)
         {
             ExportTableData t = new ExportTableData();
             // For either circuit flag, the empty table comes back untouched, so _f2e54_ keeps its
@@ -119,7 +119,7 @@ namespace GalriVia
                             {
                                 if (!comp._f398c_)
                                 {
-                                    if (_f31a3_ != null && _f31a3_.CancellationPending) return t;
+                                    if (background_worker != null && background_worker.CancellationPending) return t;
                                     // A component gets a row if it has a designation and no
                                     // _f39c4_. It also gets one if it carries DKI or user
                                     // attributes; the Contains checks keep that to one row.
@@ -168,7 +168,7 @@ namespace GalriVia
                             {
                                 if (!comp._f398c_)
                                 {
-                                    if (_f31a3_ != null && _f31a3_.CancellationPending) return t;
+                                    if (background_worker != null && background_worker.CancellationPending) return t;
                                     if (comp.UserAttributes != null && comp.UserAttributes.Count > 0)
                                     {
                                         if (!comps.Contains(comp)) comps.Add(comp);
@@ -197,7 +197,7 @@ namespace GalriVia
             List<FTConnector> list2 = new List<FTConnector>();
             foreach (FTComponent comp in objects)
             {
-                if (_f31a3_ != null && _f31a3_.CancellationPending) return t;
+                if (background_worker != null && background_worker.CancellationPending) return t;
                 foreach (FTConnector item in comp.GetAllConnectors(list2))
                 {
                     if (item.line != null && item.line._f127b_)
@@ -232,7 +232,7 @@ namespace GalriVia
             // layer filter was already listed by the pass above.
             foreach (FTComponent comp in objects)
             {
-                if (_f31a3_ != null && _f31a3_.CancellationPending) return t;
+                if (background_worker != null && background_worker.CancellationPending) return t;
                 foreach (FTConnector item in comp.GetAllConnectors(list2))
                 {
                     if (item.line != null && item.line._f127b_ && item.line.UserAttributes != null && item.line.UserAttributes.Count > 0)
@@ -282,7 +282,7 @@ namespace GalriVia
             }
             foreach (FTComponent comp in comps)
             {
-                if (_f31a3_ != null && _f31a3_.CancellationPending) return t;
+                if (background_worker != null && background_worker.CancellationPending) return t;
                 ObjectRow row = new ObjectRow();
                 row.columns = new string[t._f2e55_.Length];
                 row._f2e51_ = comp;
@@ -411,7 +411,7 @@ namespace GalriVia
             // Line rows come after all component rows, in the order the lines were first met.
             foreach (FTLine line in templines)
             {
-                if (_f31a3_ != null && _f31a3_.CancellationPending) return t;
+                if (background_worker != null && background_worker.CancellationPending) return t;
                 ObjectRow row = new ObjectRow();
                 row.columns = new string[t._f2e55_.Length];
                 row._f2e51_ = line;
@@ -623,7 +623,7 @@ namespace GalriVia
         /// Marks each port that leads to another part with a closure type: plug, silencer, fitting
         /// or another kind. It returns null if cancelled, otherwise the same list.
         /// </summary>
-        public static ComponentList<FTComponent> MarkPortClosures(ComponentList<FTComponent> component_list, double basic_unit, BackgroundWorker _f31a3_)
+        public static ComponentList<FTComponent> MarkPortClosures(ComponentList<FTComponent> component_list, double basic_unit, BackgroundWorker background_worker)
         {
             try
             {
@@ -649,7 +649,7 @@ namespace GalriVia
 
                 foreach (FTComponent f1 in component_list)
                 {
-                    if (_f31a3_ != null && _f31a3_.CancellationPending) return null;
+                    if (background_worker != null && background_worker.CancellationPending) return null;
                     if (f1._f358f_ == FTObject.ObjectType.Component || f1._f358f_ == FTObject.ObjectType.LineEnd)
                     {
                         foreach (FTConnector f3 in f1.GetAllConnectors(tmpConnectors))

@@ -15,7 +15,7 @@ namespace GalriVia
         /// with whatever was added so far.
         /// </summary>
         private static FTCircuit.ComponentList<FTComponent> BuildCableLists(FTCircuit.ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj,
-            Hashtable _f1ceb_, SharedResources._c19f_ translations, System.ComponentModel.BackgroundWorker _f31a3_)
+            Hashtable object_table, SharedResources._c19f_ translations, System.ComponentModel.BackgroundWorker background_worker)
         {
             // The outer catch keeps a failure in the gathering pass from aborting the caller.
             // comps is still returned unchanged in that case.
@@ -96,11 +96,11 @@ namespace GalriVia
                         {
                             continue;
                         }
-                        if (_f31a3_ != null)
+                        if (background_worker != null)
                         {
                             // Cancellation is checked once per table. Returning null tells the
                             // caller that the whole run was abandoned rather than finished.
-                            if (_f31a3_.CancellationPending)
+                            if (background_worker.CancellationPending)
                             {
                                 return null;
                             }
@@ -199,12 +199,12 @@ namespace GalriVia
                             // "00000012".
                             int ln_num = 1;
                             // SortIdsByDesignation decides the order of the connections. Each connection
-                            // component is stored in _f1ceb_ under its ID, and its circuit under
+                            // component is stored in object_table under its ID, and its circuit under
                             // the negated ID.
-                            foreach (long connect_comp_id in SortIdsByDesignation(all_connects_IDs, _f1ceb_))
+                            foreach (long connect_comp_id in SortIdsByDesignation(all_connects_IDs, object_table))
                             {
-                                FTComponent connect_comp = (FTComponent)_f1ceb_[connect_comp_id];
-                                FTCircuit connect_circ = (FTCircuit)_f1ceb_[-connect_comp_id];
+                                FTComponent connect_comp = (FTComponent)object_table[connect_comp_id];
+                                FTCircuit connect_circ = (FTCircuit)object_table[-connect_comp_id];
                                 // With the default scope, only connections on ref_circ are listed.
                                 if (CableList._f2ea2_._f2e6c_ == default(ListScope._f2e6b_) && connect_circ != ref_circ)
                                 {
@@ -262,14 +262,14 @@ namespace GalriVia
                                     int comps_connected = 0;
                                     foreach (FTComponent.HarnessInfo.HarnessCable ln_conn in connect_comp._e16b_.cables)
                                     {
-                                        if (_f1ceb_.ContainsKey(ln_conn._fd4a_) && _f1ceb_[ln_conn._fd4a_] is FTComponent)
+                                        if (object_table.ContainsKey(ln_conn._fd4a_) && object_table[ln_conn._fd4a_] is FTComponent)
                                         {
-                                            FTComponent ln_comp = (FTComponent)_f1ceb_[ln_conn._fd4a_];
+                                            FTComponent ln_comp = (FTComponent)object_table[ln_conn._fd4a_];
                                             if (ln_comp.Cable != null && ln_comp.Cable.wires != null)
                                             {
                                                 foreach (FTComponent.CableInfo.CableWireEntry ln_wire in ln_comp.Cable.wires)
                                                 {
-                                                    if (ln_wire._f19be_ > 0 && _f1ceb_.ContainsKey(ln_wire._f19be_) && _f1ceb_[ln_wire._f19be_] is FTLine)
+                                                    if (ln_wire._f19be_ > 0 && object_table.ContainsKey(ln_wire._f19be_) && object_table[ln_wire._f19be_] is FTLine)
                                                     {
                                                         comps_connected++;
                                                     }
@@ -284,9 +284,9 @@ namespace GalriVia
                                     var conductors = new Dictionary<string, List<FTComponent.CableInfo.CableWireEntry>>();
                                     foreach (FTComponent.HarnessInfo.HarnessCable ln_conn in connect_comp._e16b_.cables)
                                     {
-                                        if (_f1ceb_.ContainsKey(ln_conn._fd4a_) && _f1ceb_[ln_conn._fd4a_] is FTComponent)
+                                        if (object_table.ContainsKey(ln_conn._fd4a_) && object_table[ln_conn._fd4a_] is FTComponent)
                                         {
-                                            FTComponent ln_comp = (FTComponent)_f1ceb_[ln_conn._fd4a_];
+                                            FTComponent ln_comp = (FTComponent)object_table[ln_conn._fd4a_];
                                             string line = "";
                                             string pins2 = "";
                                             if (ln_comp.Cable != null)
@@ -309,10 +309,10 @@ namespace GalriVia
                                                     foreach (FTComponent.CableInfo.CableWireEntry ln_wire in ln_wires)
                                                     {
                                                         if (ln_wire._f19be_ > 0
-                                                            && _f1ceb_.ContainsKey(ln_wire._f19be_)
-                                                            && _f1ceb_[ln_wire._f19be_] is FTLine)
+                                                            && object_table.ContainsKey(ln_wire._f19be_)
+                                                            && object_table[ln_wire._f19be_] is FTLine)
                                                         {
-                                                            var ln_conn2 = (FTLine)_f1ceb_[ln_wire._f19be_];
+                                                            var ln_conn2 = (FTLine)object_table[ln_wire._f19be_];
                                                             if (ln_conn2.Wire != null)
                                                             {
                                                                 // _f28fd_ picks which connector is taken as the far
@@ -322,18 +322,18 @@ namespace GalriVia
                                                                 FTComponent ln_comp2 = ln_conn2.Wire._f28fd_ ? ln_conn2.connector.component : ln_conn2.connector.connection.component;
                                                                 if (ln_conn2.Wire._f28fd_)
                                                                 {
-                                                                    if (ln_wire._f39f4_ != ln_conn2.connector.ID && _f1ceb_.ContainsKey(ln_wire._f39f4_))
+                                                                    if (ln_wire._f39f4_ != ln_conn2.connector.ID && object_table.ContainsKey(ln_wire._f39f4_))
                                                                     {
-                                                                        FTConnector pcon = _f1ceb_[ln_wire._f39f4_] as FTConnector;
+                                                                        FTConnector pcon = object_table[ln_wire._f39f4_] as FTConnector;
                                                                         if (pcon != null)
                                                                         {
                                                                             ln_comp2 = pcon.component;
                                                                         }
                                                                     }
                                                                 }
-                                                                else if (ln_wire._f39f5_ != ln_conn2.connector.connection.ID && _f1ceb_.ContainsKey(ln_wire._f39f5_))
+                                                                else if (ln_wire._f39f5_ != ln_conn2.connector.connection.ID && object_table.ContainsKey(ln_wire._f39f5_))
                                                                 {
-                                                                    FTConnector pcon = _f1ceb_[ln_wire._f39f5_] as FTConnector;
+                                                                    FTConnector pcon = object_table[ln_wire._f39f5_] as FTConnector;
                                                                     if (pcon != null)
                                                                     {
                                                                         ln_comp2 = pcon.component;
@@ -360,9 +360,9 @@ namespace GalriVia
                                                                         }
                                                                     }
                                                                 }
-                                                                if (found && _f1ceb_.ContainsKey(ln_conn2.Wire._f34fe_._f110e_))
+                                                                if (found && object_table.ContainsKey(ln_conn2.Wire._f34fe_._f110e_))
                                                                 {
-                                                                    FTConnector pcon = _f1ceb_[ln_conn2.Wire._f34fe_._f110e_] as FTConnector;
+                                                                    FTConnector pcon = object_table[ln_conn2.Wire._f34fe_._f110e_] as FTConnector;
                                                                     if (pcon != null)
                                                                     {
                                                                         ln_comp2 = pcon.component;
@@ -386,18 +386,18 @@ namespace GalriVia
                                                                 FTComponent ln_comp3 = ln_conn2.Wire._f28fd_ ? ln_conn2.connector.connection.component : ln_conn2.connector.component;
                                                                 if (ln_conn2.Wire._f28fd_)
                                                                 {
-                                                                    if (ln_wire._f39f5_ != ln_conn2.connector.connection.ID && _f1ceb_.ContainsKey(ln_wire._f39f5_))
+                                                                    if (ln_wire._f39f5_ != ln_conn2.connector.connection.ID && object_table.ContainsKey(ln_wire._f39f5_))
                                                                     {
-                                                                        FTConnector pcon = _f1ceb_[ln_wire._f39f5_] as FTConnector;
+                                                                        FTConnector pcon = object_table[ln_wire._f39f5_] as FTConnector;
                                                                         if (pcon != null)
                                                                         {
                                                                             ln_comp3 = pcon.component;
                                                                         }
                                                                     }
                                                                 }
-                                                                else if (ln_wire._f39f4_ != ln_conn2.connector.ID && _f1ceb_.ContainsKey(ln_wire._f39f4_))
+                                                                else if (ln_wire._f39f4_ != ln_conn2.connector.ID && object_table.ContainsKey(ln_wire._f39f4_))
                                                                 {
-                                                                    FTConnector pcon = _f1ceb_[ln_wire._f39f4_] as FTConnector;
+                                                                    FTConnector pcon = object_table[ln_wire._f39f4_] as FTConnector;
                                                                     if (pcon != null)
                                                                     {
                                                                         ln_comp3 = pcon.component;
@@ -421,9 +421,9 @@ namespace GalriVia
                                                                         }
                                                                     }
                                                                 }
-                                                                if (found && _f1ceb_.ContainsKey(ln_conn2.Wire._f34ff_._f110e_))
+                                                                if (found && object_table.ContainsKey(ln_conn2.Wire._f34ff_._f110e_))
                                                                 {
-                                                                    FTConnector pcon = _f1ceb_[ln_conn2.Wire._f34ff_._f110e_] as FTConnector;
+                                                                    FTConnector pcon = object_table[ln_conn2.Wire._f34ff_._f110e_] as FTConnector;
                                                                     if (pcon != null)
                                                                     {
                                                                         ln_comp3 = pcon.component;

@@ -35,7 +35,7 @@ namespace GalriVia
                     /// may be null and is then skipped. Any exception is swallowed, so a failed
                     /// label leaves partial output rather than stopping the export.
                     /// </summary>
-                    private static void DrawSvgPdfLabel(LantaLix.FTPdfDoc pdf, StringBuilder svg_line, string text, Font font, string _f3b37_, Color col, double x, double y, int _f3b2f_, int _f3b31_, string _f3b34_, string _f3b35_, StringFormat _f3b07_, double _fee7_, string _f3b33_, Matrix o_matrix, bool only_sub_super = false)
+                    private static void DrawSvgPdfLabel(LantaLix.FTPdfDoc pdf, StringBuilder svg_line, string text, Font font, string _f3b37_, Color col, double x, double y, int _f3b2f_, int _f3b31_, string _f3b34_, string _f3b35_, StringFormat _f3b07_, double zoom_factor, string _f3b33_, Matrix o_matrix, bool only_sub_super = false)
                     {
                         try
                         {
@@ -70,12 +70,12 @@ namespace GalriVia
                                 pdf.SetFillColor((double)col.R / 255, (double)col.G / 255, (double)col.B / 255, (double)col.A / 255);
                                 // Stroke width follows the scale factor, so 0.6 at a factor of 1
                                 // and 1.2 at a factor of 2.
-                                pdf.SetLineWidth(0.6 * _fee7_);
+                                pdf.SetLineWidth(0.6 * zoom_factor);
                             }
                             else if (pdf != null)
                             {
                                 pdf.SetFillColor((double)col.R / 255, (double)col.G / 255, (double)col.B / 255, (double)col.A / 255);
-                                pdf.SetLineWidth(0.6 * _fee7_);
+                                pdf.SetLineWidth(0.6 * zoom_factor);
                             }
 
                             // A 1x1 bitmap exists only to supply a Graphics object for text

@@ -111,25 +111,25 @@ namespace GalriVia
             /// Registers the attribute under +ID and its owner under -ID. The scheme depends on ID
             /// being nonzero, since 0 and -0 would collide.
             /// </summary>
-            public void CollectObjectIDs(System.Collections.Hashtable _f1ceb_, FTComponent containing_comp)
+            public void CollectObjectIDs(System.Collections.Hashtable object_table, FTComponent containing_comp)
             {
-                _f1ceb_[this.ID] = this;
-                _f1ceb_[-this.ID] = containing_comp;
+                object_table[this.ID] = this;
+                object_table[-this.ID] = containing_comp;
             }
-            public void CollectObjectIDs(System.Collections.Hashtable _f1ceb_, FTLine containing_line)
+            public void CollectObjectIDs(System.Collections.Hashtable object_table, FTLine containing_line)
             {
-                _f1ceb_[this.ID] = this;
-                _f1ceb_[-this.ID] = containing_line;
+                object_table[this.ID] = this;
+                object_table[-this.ID] = containing_line;
             }
-            public void CollectObjectIDs(System.Collections.Hashtable _f1ceb_, FTTreeNode containing_node)
+            public void CollectObjectIDs(System.Collections.Hashtable object_table, FTTreeNode containing_node)
             {
-                _f1ceb_[this.ID] = this;
-                _f1ceb_[-this.ID] = containing_node;
+                object_table[this.ID] = this;
+                object_table[-this.ID] = containing_node;
             }
-            public void CollectObjectIDs(System.Collections.Hashtable _f1ceb_, GalriVia.FTCircuit containing_circ)
+            public void CollectObjectIDs(System.Collections.Hashtable object_table, GalriVia.FTCircuit containing_circ)
             {
-                _f1ceb_[this.ID] = this;
-                _f1ceb_[-this.ID] = containing_circ;
+                object_table[this.ID] = this;
+                object_table[-this.ID] = containing_circ;
             }
             /// <summary>
             /// Copies the selected grid rows to the clipboard, cuts them, or both. Every failure is

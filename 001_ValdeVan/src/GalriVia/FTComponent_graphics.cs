@@ -456,10 +456,10 @@ namespace GalriVia
                         double x, double y, int _f3b2f_,
                         int _f3b31_,
                         StringFormat _f3b07_,
-                        double _fee7_, Matrix o_matrix, bool only_sub_super = false)
+                        double zoom_factor, Matrix o_matrix, bool only_sub_super = false)
                     {
                         DrawSvgPdfLabel(pdf, null, text, font, null, col, x, y, _f3b2f_, _f3b31_,
-                            null, null, _f3b07_, _fee7_, null, o_matrix, only_sub_super);
+                            null, null, _f3b07_, zoom_factor, null, o_matrix, only_sub_super);
                     }
 
                     /// <summary>
@@ -469,11 +469,11 @@ namespace GalriVia
                     public static void DrawLabelToSvg(StringBuilder svg_line, string text, Font font, string _f3b37_,
                         Color col, double x,
                         double y, string _f3b34_, string _f3b35_,
-                        StringFormat _f3b07_, double _fee7_, string _f3b33_, Matrix o_matrix,
+                        StringFormat _f3b07_, double zoom_factor, string _f3b33_, Matrix o_matrix,
                         bool only_sub_super = false)
                     {
                         DrawSvgPdfLabel(null, svg_line, text, font, _f3b37_, col, x, y, 0, 0,
-                            _f3b34_, _f3b35_, _f3b07_, _fee7_, _f3b33_, o_matrix, only_sub_super);
+                            _f3b34_, _f3b35_, _f3b07_, zoom_factor, _f3b33_, o_matrix, only_sub_super);
                     }
                 }
             }

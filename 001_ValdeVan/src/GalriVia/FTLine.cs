@@ -147,9 +147,9 @@ namespace GalriVia
 
         /// <summary>
         /// Stores the component and connector names for both ends, swapped when the line or wire is
-        /// drawn reversed. _f251_ is set only if any stored text changed.
+        /// drawn reversed. changed_flag is set only if any stored text changed.
         /// </summary>
-        public bool StoreEndNames(FTConnector src_con, FTConnector _f3097_, FTCircuit circ, FTProject prj, ref bool _f251_)
+        public bool StoreEndNames(FTConnector src_con, FTConnector _f3097_, FTCircuit circ, FTProject prj, ref bool changed_flag)
         {
             try
             {
@@ -190,7 +190,7 @@ namespace GalriVia
                         _f34d6_ = str_connection ?? "";
                     }
 
-                    if (str0 != _f34d3_ || str1 != _f34d4_ || str2 != _f34d5_ || str3 != _f34d6_) _f251_ = true;
+                    if (str0 != _f34d3_ || str1 != _f34d4_ || str2 != _f34d5_ || str3 != _f34d6_) changed_flag = true;
                     return true;
                 }
             }
@@ -769,27 +769,27 @@ namespace GalriVia
             }
         }
 
-        public void CollectObjectIDs(Hashtable _f1ceb_, FTCircuit containing_circ)
+        public void CollectObjectIDs(Hashtable object_table, FTCircuit containing_circ)
         {
-            _f1ceb_[ID] = this;
-            _f1ceb_[-ID] = containing_circ;
+            object_table[ID] = this;
+            object_table[-ID] = containing_circ;
 
             if (DKI != null && DKI._f3a03_ != null)
                 foreach (FTComponent.ComponentAttribute attr in DKI._f3a03_)
-                    attr.CollectObjectIDs(_f1ceb_, this);
+                    attr.CollectObjectIDs(object_table, this);
 
             if (UserAttributes != null)
                 foreach (FTComponent.ComponentAttribute attr in UserAttributes)
-                    attr.CollectObjectIDs(_f1ceb_, this);
+                    attr.CollectObjectIDs(object_table, this);
         }
 
-        public void _f34ee_(Hashtable _f1ceb_, FTCircuit containing_circ)
+        public void _f34ee_(Hashtable object_table, FTCircuit containing_circ)
         {
-            _f1ceb_[ID] = this;
-            _f1ceb_[-ID] = containing_circ;
+            object_table[ID] = this;
+            object_table[-ID] = containing_circ;
 
             foreach (FTComponent.ComponentAttribute attr in _f351c_)
-                attr.CollectObjectIDs(_f1ceb_, this);
+                attr.CollectObjectIDs(object_table, this);
         }
 
         public FTComponent _f34f1_(FTCircuit circ, bool _f10b9_, FTProject prj, bool create_text = true)

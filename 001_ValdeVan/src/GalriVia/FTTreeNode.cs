@@ -660,21 +660,21 @@ namespace GalriVia
         /// Registers this node and everything below it by ID. A later object with the same ID
         /// overwrites an earlier one.
         /// </summary>
-        public void CollectObjectIDs(Hashtable _f1ceb_)
+        public void CollectObjectIDs(Hashtable object_table)
         {
-            _f1ceb_[ID] = this;
+            object_table[ID] = this;
             if (UserAttributes != null)
             {
                 foreach (FTComponent.ComponentAttribute userAttribute in UserAttributes)
                 {
-                    userAttribute.CollectObjectIDs(_f1ceb_, this);
+                    userAttribute.CollectObjectIDs(object_table, this);
                 }
             }
             if (Circuits != null)
             {
                 foreach (FTCircuit circuit in Circuits)
                 {
-                    circuit.CollectObjectIDs(_f1ceb_);
+                    circuit.CollectObjectIDs(object_table);
                 }
             }
             if (TreeNodes == null)
@@ -683,7 +683,7 @@ namespace GalriVia
             }
             foreach (FTTreeNode treeNode in TreeNodes)
             {
-                treeNode.CollectObjectIDs(_f1ceb_);
+                treeNode.CollectObjectIDs(object_table);
             }
         }
 

@@ -112,7 +112,7 @@ namespace FluidTools
         int _f1db9_ = 192;
 
         GalriVia.SizeD _f1e5b_ = new GalriVia.SizeD(0, 0);
-        double _fee7_ = 1d;
+        double zoom_factor = 1d;
         public double _f1e5e_ = 1d;
         public bool _f1e5f_ = true;
 

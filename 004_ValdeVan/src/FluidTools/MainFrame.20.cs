@@ -149,7 +149,7 @@ namespace FluidTools
                     System.Globalization.NumberFormatInfo nfi = new CultureInfo("en-US", false).NumberFormat;
                     // When parsing fails, TryParse leaves the page scale at 0, which collapses the
                     // clip rectangle and the drawing scale.
-                    double.TryParse(GalriVia._c273_.GetTeldevelInfo(string.Format(nfi, "{0:G}/{1:G}", dpi_abs_ref, dpi_screen), 4), NumberStyles.Float, nfi, out _fee7_);
+                    double.TryParse(GalriVia._c273_.GetTeldevelInfo(string.Format(nfi, "{0:G}/{1:G}", dpi_abs_ref, dpi_screen), 4), NumberStyles.Float, nfi, out zoom_factor);
 
                     e.Graphics.PageUnit = GraphicsUnit.Pixel;
                     if (!preview)
@@ -158,10 +158,10 @@ namespace FluidTools
                         // pixels on each side so edge strokes are not cut off. The 1.016 factor
                         // matches the one used for the tile step below.
                         e.Graphics.SetClip(new RectangleF(
-                            (float)(((double)e.MarginBounds.Left * _fee7_) - 0.5 - 1.5),
-                            (float)(((double)e.MarginBounds.Top * _fee7_) - 0.5 - 1.5),
-                            (float)(((pt_prnt_area.X - width_paper + (double)e.MarginBounds.Width) * _fee7_ * 1.016) + 1 + 1.5 + 1.5),
-                            (float)(((pt_prnt_area.Y - height_paper + (double)e.MarginBounds.Height) * _fee7_ * 1.016) + 1 + 1.5 + 1.5)));
+                            (float)(((double)e.MarginBounds.Left * zoom_factor) - 0.5 - 1.5),
+                            (float)(((double)e.MarginBounds.Top * zoom_factor) - 0.5 - 1.5),
+                            (float)(((pt_prnt_area.X - width_paper + (double)e.MarginBounds.Width) * zoom_factor * 1.016) + 1 + 1.5 + 1.5),
+                            (float)(((pt_prnt_area.Y - height_paper + (double)e.MarginBounds.Height) * zoom_factor * 1.016) + 1 + 1.5 + 1.5)));
                     }
 
 
@@ -259,7 +259,7 @@ namespace FluidTools
                                 // margin origin, so each page shows the next slice of the drawing.
                                 circ.DrawPage(e.Graphics, obj_id,
                                   _f1e5b_ - new SizeD(e.MarginBounds.Left / dpi_abs_ctrl + ext_x, e.MarginBounds.Top / dpi_abs_ctrl + ext_y),
-                                  _fee7_ * dpi_abs_ctrl,
+                                  zoom_factor * dpi_abs_ctrl,
                                   false, _f1e67_ != null, prj, _f2104_(circ), null);
                             }
                             catch
@@ -334,7 +334,7 @@ namespace FluidTools
                         // A false return means the parts list is finished. The two row and column
                         // cursors carry state between pages and are reset before the next queued
                         // circuit.
-                        if (!parts_list._f2ebf_(circ.PartsListSettings, circ._f2ed1_, e.Graphics, ref _f1e5c_, ref _f1e5d_, rect, _fee7_ * dpi_abs_ctrl, preview))
+                        if (!parts_list._f2ebf_(circ.PartsListSettings, circ._f2ed1_, e.Graphics, ref _f1e5c_, ref _f1e5d_, rect, zoom_factor * dpi_abs_ctrl, preview))
                         {
                             _f2383_.Remove(pc);
                             if (_f2383_.Count < 1)
@@ -439,7 +439,7 @@ namespace FluidTools
             catch
             {
             }
-            return _fee7_;
+            return zoom_factor;
         }
 
         public void _f1e80_(object sender, EventArgs e)

@@ -176,10 +176,10 @@ namespace FluidTools
                             fin._f1b4b_ = true;
                         fin.components = FTCircuit._f30e4_(fin.components, fin.ref_circ,
                         fin._f405_, fin._f1b3b_, ref_cross, ref sr_updated, db_diag, worker);
-                        // _f251_ and _f1b4b_ are only ever set to true here, never cleared, so one
+                        // changed_flag and _f1b4b_ are only ever set to true here, never cleared, so one
                         // step that changes something is enough to mark the whole run as changed.
                         if (sr_updated)
-                            fin._f251_ = true;
+                            fin.changed_flag = true;
                         if (sr_updated)
                             fin._f1b4b_ = true;
                         if (worker.CancellationPending) { e.Cancel = true; goto entry; }
@@ -188,33 +188,33 @@ namespace FluidTools
                         fin.components = FTCircuit._f3206_(fin.components, fin.ref_circ, fin._f405_,
                         fin._f1b3b_, ref_cross, ref sr_updated, db_diag, worker);
                         if (sr_updated)
-                            fin._f251_ = true;
+                            fin.changed_flag = true;
                         if (sr_updated)
                             fin._f1b4b_ = true;
                         if (worker.CancellationPending) { e.Cancel = true; goto entry; }
 
                         fin.components = FTCircuit.ResolveConnectionLineEnds(fin.components, fin.ref_circ, fin._f1b3b_, ref sr_updated, worker);
                         if (sr_updated)
-                            fin._f251_ = true;
+                            fin.changed_flag = true;
                         if (sr_updated)
                             fin._f1b4b_ = true;
                         if (worker.CancellationPending) { e.Cancel = true; goto entry; }
 
                         fin.components = FTCircuit._f32bf_(fin.components, fin.ref_circ, ref sr_updated, worker, _f1aa9_._f404_, _f1aa9_._f405_);
                         if (sr_updated)
-                            fin._f251_ = true;
+                            fin.changed_flag = true;
 
                         if (worker.CancellationPending) { e.Cancel = true; goto entry; }
 
                         fin.components = FTCircuit._f3216_(fin.components, fin.ref_circ, ref sr_updated, worker);
-                        if (sr_updated) fin._f251_ = fin._f1b4c_ = true;
+                        if (sr_updated) fin.changed_flag = fin._f1b4c_ = true;
                         if (sr_updated)
                             fin._f1b4b_ = true;
                         if (worker.CancellationPending) { e.Cancel = true; goto entry; }
 
                         fin.components = FTCircuit._f3225_(fin.components, fin.ref_circ,
                             fin._f1b3b_, ref_cross, ref_comps, ref_tree, this_fin_com_ptr, ref sr_updated, worker);
-                        if (sr_updated) fin._f251_ = fin._f1b4c_ = true;
+                        if (sr_updated) fin.changed_flag = fin._f1b4c_ = true;
                         if (sr_updated)
                             fin._f1b4b_ = true;
                         if (worker.CancellationPending) { e.Cancel = true; goto entry; }
@@ -223,19 +223,19 @@ namespace FluidTools
                         fin.components = FTCircuit.CopyMasterFunctionData(fin.components, fin.ref_circ, fin._f1b3b_,
                         ref_cross, ref sr_updated, worker);
                         // These two steps mark _f1b49_ and _f1b4c_ but do not set _f1b4b_.
-                        if (sr_updated) fin._f251_ = fin._f1b49_ =
+                        if (sr_updated) fin.changed_flag = fin._f1b49_ =
                         fin._f1b4c_ = true;
 
                         sr_updated = false;
 
                         fin.components = FTCircuit.ReorientCableWires(fin.components, fin.ref_circ, fin._f1b3b_,
                         ref_cross, ref sr_updated, worker);
-                        if (sr_updated) fin._f251_ = fin._f1b49_ =
+                        if (sr_updated) fin.changed_flag = fin._f1b49_ =
                         fin._f1b4c_ = true;
 
                         fin.components = FTCircuit._f2e29_(fin.components, fin.ref_circ, fin._f1b3b_,
                         out sr_updated, worker);
-                        if (sr_updated) fin._f251_ = true;
+                        if (sr_updated) fin.changed_flag = true;
                         if (sr_updated)
                             fin._f1b4b_ = true;
                         if (worker.CancellationPending) { e.Cancel = true; goto entry; }
@@ -247,7 +247,7 @@ namespace FluidTools
                         ref_tree, ref_cross, common_comp_circs, this_fin_com_ptr, _f132f_, out sr_updated,
                         out net_name_conflict_chg, out bool net_name_conflict_link, ref net_name_conflict_pres, worker);
 
-                        if (sr_updated) fin._f251_ = true;
+                        if (sr_updated) fin.changed_flag = true;
                         if (net_name_conflict_chg) fin._f1b49_ = true;
                         if (sr_updated)
                             fin._f1b4b_ = true;
@@ -256,7 +256,7 @@ namespace FluidTools
 
                         sr_updated = false;
                         fin.components = FTCircuit._f30af_(fin.components, fin.ref_circ, fin._f1b3b_, this_fin_com_ptr, worker, out sr_updated);
-                        if (sr_updated) fin._f251_ = true;
+                        if (sr_updated) fin.changed_flag = true;
                         if (net_name_conflict_chg) fin._f1b49_ = true;
                         if (sr_updated) fin._f1b4b_ = fin._f1b4c_ = true;
                         if (worker.CancellationPending) { e.Cancel = true; goto entry; }

@@ -43,7 +43,7 @@ namespace FluidTools
             public double[] _f1b4d_;
             public bool _f1b4e_;
             public List<long> _f1b4f_;
-            public bool _f251_;
+            public bool changed_flag;
             public bool _f404_;
             public bool _f405_;
             /// <summary>The copies of the components the job works on.</summary>
@@ -71,7 +71,7 @@ namespace FluidTools
                 _f1b40_ = null;
                 _f1b41_ = _f1b42_ = null;
                 _f1b43_ = default(FTCircuit.ExportTableData);
-                _f1b44_ = _f1b45_ = _f1b46_ = _f1b47_ = _f1b49_ = _f1b4b_ = _f1b4c_ = _f1b4e_ = _f251_ = _f404_ = _f405_ = false;
+                _f1b44_ = _f1b45_ = _f1b46_ = _f1b47_ = _f1b49_ = _f1b4b_ = _f1b4c_ = _f1b4e_ = changed_flag = _f404_ = _f405_ = false;
                 _f1b4d_ = null;
                 _f1b4f_ = null;
                 components = null;
