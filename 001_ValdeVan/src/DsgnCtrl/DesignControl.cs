@@ -107,7 +107,7 @@ namespace DsgnCtrl
             {
                 foreach (FTComponent comp in circuit.Components)
                 {
-                    foreach (FTComponent.ComponentAttribute attr in comp._f351c_)
+                    foreach (FTComponent.ComponentAttribute attr in comp.AllAttributes)
                     {
                         attribs.Add(attr.name);
                     }

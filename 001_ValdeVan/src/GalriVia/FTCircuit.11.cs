@@ -54,7 +54,7 @@ namespace GalriVia
                 // only when every item fell into exactly one group.
                 foreach (FTComponent c in comp_list)
                 {
-                    if (c._f3977_ != null && !c._f3993_)
+                    if (c.group_members != null && !c._f3993_)
                         without_text.Add(c);
                     else if (!c._f34d7_._f39ce_ || c._f34d7_._f14d8_ < 1 || c._f39a2_)
                         with_text.Add(c);
@@ -317,7 +317,7 @@ namespace GalriVia
                                         // items get no text label below.
                                         bool isaustausch = c.designation.StartsWith("?") || (c._f34d7_ != null && c._f34d7_._f39ce_ && string.IsNullOrEmpty(c._f34d7_._f39c9_) == false && c._f34d7_._f39c9_.StartsWith("?"));
 
-                                        if (_f1091_ && !string.IsNullOrEmpty(c.designation) && !isaustausch && c._f34ef_ == null && !c._f39a2_ && c._f358f_ != FTObject.ObjectType._e16d_)
+                                        if (_f1091_ && !string.IsNullOrEmpty(c.designation) && !isaustausch && c._f34ef_ == null && !c._f39a2_ && c.ClassType != FTObject.ObjectType._e16d_)
                                         {
                                             // Only top-level components, or those flagged _f39ba_,
                                             // get a label text and extra objects.
@@ -330,9 +330,9 @@ namespace GalriVia
                                                     FTComponent label = new FTComponent(FTObject.ObjectType.Text, c._f397e_, false);
                                                     label.GraphProps.extent.Width = 10;
                                                     label.GraphProps.extent.Height = 10;
-                                                    if (c._f358f_ == FTObject.ObjectType.Cable)
+                                                    if (c.ClassType == FTObject.ObjectType.Cable)
                                                     {
-                                                        label.GraphProps.origin = c._f353c_(c._f3a44_);
+                                                        label.GraphProps.origin = c._f353c_(c.designation_pos);
                                                         label.GraphProps.origin.Y -= 5;
                                                         if (label.GraphProps.origin.X > c.GraphProps.center.X) h_align = FTComponent.ComponentGraphics._f3623_.Left;
                                                     }
@@ -350,7 +350,7 @@ namespace GalriVia
                                                     label.GraphProps.text_box._f2dd3_ = c._f3586_(df) ? FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle._f36b7_ : FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle._f6e0_;
                                                     Components.Add(label);
                                                     c._f34ef_ = label;
-                                                    label._f39c4_ = c;
+                                                    label.attached_object = c;
                                                 }
                                                 FTComponent[] extra = c._f38fc_(true, comp_list.basic_unit, _f132f_, null);
                                                 if (extra != null && extra.Length > 0)
@@ -377,7 +377,7 @@ namespace GalriVia
                                             {
                                                 string old_designation = c.designation;
                                                 string designation;
-                                                if (c._f34d7_._f39ce_ && (c._f358f_ != FTObject.ObjectType.Text || !c._f34d7_._f39c9_.StartsWith("?")))
+                                                if (c._f34d7_._f39ce_ && (c.ClassType != FTObject.ObjectType.Text || !c._f34d7_._f39c9_.StartsWith("?")))
                                                 {
                                                     bool auto_designation = do_auto_designation;
                                                     {

@@ -88,9 +88,9 @@ namespace GalriVia
                 {
                     foreach (FTComponent comp in group_comp._f39a1_)
                     {
-                        // Members that already have _f39c4_ set are skipped and do not take part
+                        // Members that already have attached_object set are skipped and do not take part
                         // in the target check.
-                        if (comp._f39c4_ == null)
+                        if (comp.attached_object == null)
                         {
                             // Make sure that the component has a reference to a cross-reference object
                             if (comp._f34d7_._f39ce_ && comp._f34d7_._f14d8_ > 0)
@@ -180,7 +180,7 @@ namespace GalriVia
                                             // A non-component object that is not flagged _f3993_
                                             // takes its designation attribute from _f3a4d_ instead
                                             // of from the target.
-                                            if (comp._f358f_ != FTObject.ObjectType.Component && !comp._f3993_ && (disp._f2e_ == FTConst._f3ff6_))
+                                            if (comp.ClassType != FTObject.ObjectType.Component && !comp._f3993_ && (disp._f2e_ == FTConst._f3ff6_))
                                             {
                                                 dki_attrib = comp._f3a4d_();
                                             }
@@ -244,7 +244,7 @@ namespace GalriVia
                             try
                             {
                                 // handle existing custom designation text
-                                if (comp._f358f_ == FTObject.ObjectType.Text && comp._f368e_ && comp._f397a_ > 0)
+                                if (comp.ClassType == FTObject.ObjectType.Text && comp._f368e_ && comp._f397a_ > 0)
                                 {
                                     foreach (var disp2 in auto_disp_list)
                                     {
@@ -508,7 +508,7 @@ namespace GalriVia
                         // Items are collected first and removed afterwards, because removing them
                         // from copy.Components while enumerating it would invalidate the
                         // enumerator.
-                        if (comp._f39c4_ != null && comp.is_cross_reference_object)
+                        if (comp.attached_object != null && comp.is_cross_reference_object)
                         {
                             removed.Add(comp);
                         }
@@ -516,9 +516,9 @@ namespace GalriVia
                     }
                     foreach (var item in removed)
                     {
-                        if (item.GroupParent != null && item.GroupParent._f3977_ != null)
+                        if (item.GroupParent != null && item.GroupParent.group_members != null)
                         {
-                            item.GroupParent._f3977_.Remove(item);
+                            item.GroupParent.group_members.Remove(item);
                         }
                         if (item._f397a_ > 0)
                         {
@@ -655,7 +655,7 @@ namespace GalriVia
                     foreach (var comp in this.Components)
                     {
                         if (
-                            comp._f358f_ == FTObject.ObjectType.TerminalStrip &&
+                            comp.ClassType == FTObject.ObjectType.TerminalStrip &&
                             comp.TerminalStrip != null &&
                             comp.TerminalStrip.terminals != null
                            )
@@ -682,7 +682,7 @@ namespace GalriVia
             DesignationFormat format = _f2ef8_(prj);
             foreach (var comp in this.Components)
             {
-                if (comp._f358f_ == FTObject.ObjectType.TerminalStrip)
+                if (comp.ClassType == FTObject.ObjectType.TerminalStrip)
                 {
                     if (comp._f34d7_._f39ce_)
                     {
@@ -721,7 +721,7 @@ namespace GalriVia
                 List<FTComponent> result = new List<FTComponent>();
                 foreach (var comp in this.Components)
                 {
-                    if (comp._f358f_ == FTObject.ObjectType._e16b_)
+                    if (comp.ClassType == FTObject.ObjectType._e16b_)
                     {
                         if (comp.designation == designation)
                         {
@@ -746,7 +746,7 @@ namespace GalriVia
                     foreach (var comp in this.Components)
                     {
                         if (
-                            comp._f358f_ == FTObject.ObjectType._e16b_ &&
+                            comp.ClassType == FTObject.ObjectType._e16b_ &&
                             comp._e16b_ != null &&
                             comp._e16b_.cables != null
                            )
@@ -775,7 +775,7 @@ namespace GalriVia
                     foreach (var comp in this.Components)
                     {
                         if (
-                            comp._f358f_ == FTObject.ObjectType.Cable &&
+                            comp.ClassType == FTObject.ObjectType.Cable &&
                             comp.Cable != null &&
                             comp.Cable.wires != null
                            )
@@ -803,7 +803,7 @@ namespace GalriVia
                 foreach (var comp in this.Components)
                 {
                     if (
-                        comp._f358f_ == FTObject.ObjectType.Cable &&
+                        comp.ClassType == FTObject.ObjectType.Cable &&
                         comp.Cable != null &&
                         comp.Cable.wires != null
                        )
@@ -834,7 +834,7 @@ namespace GalriVia
             DesignationFormat format = _f2ef8_(prj);
             foreach (var comp in this.Components)
             {
-                if (comp._f358f_ == FTObject.ObjectType._e16b_)
+                if (comp.ClassType == FTObject.ObjectType._e16b_)
                 {
                     if (comp._f34d7_._f39ce_)
                     {
@@ -947,7 +947,7 @@ namespace GalriVia
             {
                 // Component attributes are searched before line attributes. ref_obj is set to
                 // whichever object owns the match, or to null when there is none.
-                foreach (var attrib in comp._f351c_)
+                foreach (var attrib in comp.AllAttributes)
                 {
                     if (attrib.ID == id)
                     {
@@ -959,7 +959,7 @@ namespace GalriVia
                 {
                     if (conn.line != null)
                     {
-                        foreach (var attrib in conn.line._f351c_)
+                        foreach (var attrib in conn.line.AllAttributes)
                         {
                             if (attrib.ID == id)
                             {
@@ -991,7 +991,7 @@ namespace GalriVia
                     // Text objects that belong to a cross-reference owner are hidden for this
                     // render. Only those that were visible are recorded, so only they are made
                     // visible again.
-                    if (item._f368e_ && item._f39c4_ != null)
+                    if (item._f368e_ && item.attached_object != null)
                     {
                         if (item.GraphProps.visible)
                         {

@@ -68,7 +68,7 @@ namespace GalriVia
                             FTConnector t1 = all_connectors.ContainsKey(component._e16f_._f3a2d_[0]) ? all_connectors[component._e16f_._f3a2d_[0]] : null;
                             // Connectors that belong to a component of type _e164_ are not marked,
                             // so those lines are never interrupted by this step.
-                            if (t1 != null && t1.component != null && t1.component._f358f_ != FTObject.ObjectType._e164_)
+                            if (t1 != null && t1.component != null && t1.component.ClassType != FTObject.ObjectType._e164_)
                             {
                                 if (component._e16f_._f3a36_ && t1 != null)
                                 {
@@ -286,7 +286,7 @@ namespace GalriVia
                                     // Snapped components and Blockly objects are not drawn on
                                     // their own here, and _feca_ decides whether the component
                                     // belongs to the given _fdd4_.
-                                    if (wp.GraphProps.snap_top == 0 && wp.GraphProps.snap_bottom == 0 && wp._f358f_ != GalriVia.FTObject.ObjectType.Blockly && _feca_(wp, _fdd4_))
+                                    if (wp.GraphProps.snap_top == 0 && wp.GraphProps.snap_bottom == 0 && wp.ClassType != GalriVia.FTObject.ObjectType.Blockly && _feca_(wp, _fdd4_))
                                     {
                                         // Cancellation is only checked before each drawn
                                         // component; the cache flag and _f2e58_ cleanup run before
@@ -312,13 +312,13 @@ namespace GalriVia
                                                     if (con.line != null)
                                                     {
                                                         SharedResources.PDFObjectRefPages[con.line.ID] = SharedResources._f337f_;
-                                                        foreach (FTComponent.ComponentAttribute attrib in con.line._f351c_)
+                                                        foreach (FTComponent.ComponentAttribute attrib in con.line.AllAttributes)
                                                         {
                                                             SharedResources.PDFObjectRefPages[attrib.ID] = SharedResources._f337f_;
                                                         }
                                                     }
                                                 }
-                                                foreach (FTComponent.ComponentAttribute attrib in wp._f351c_)
+                                                foreach (FTComponent.ComponentAttribute attrib in wp.AllAttributes)
                                                 {
                                                     SharedResources.PDFObjectRefPages[attrib.ID] = SharedResources._f337f_;
                                                 }
@@ -351,12 +351,12 @@ namespace GalriVia
                                             // Bitmap; such components are drawn here only as
                                             // junction shapes.
                                             bool fixed_element = (wp.GraphProps.Layers.Length < 1 || wp.GraphProps.Layers.Length < 2 && wp.GraphProps.Layers[0]._f37e1_ == null)
-                                                && wp.GraphProps.text_box == null && wp._f358f_ != GalriVia.FTObject.ObjectType._e166_ && wp._f358f_ != GalriVia.FTObject.ObjectType._ec8_ && wp._f358f_ != GalriVia.FTObject.ObjectType.Bitmap;
+                                                && wp.GraphProps.text_box == null && wp.ClassType != GalriVia.FTObject.ObjectType._e166_ && wp.ClassType != GalriVia.FTObject.ObjectType._ec8_ && wp.ClassType != GalriVia.FTObject.ObjectType.Bitmap;
 
                                             #region draw fixed elements
                                             if (fixed_element)
                                             {
-                                                if (wp._f358f_ == GalriVia.FTObject.ObjectType._e164_)
+                                                if (wp.ClassType == GalriVia.FTObject.ObjectType._e164_)
                                                 {
                                                     if (wp.GraphProps._f22f3_ == GalriVia.FTComponent.ComponentGraphics.TriConStyle.Normal)
                                                     {
@@ -416,7 +416,7 @@ namespace GalriVia
                                                         // The link rules below run in a fixed order and each
                                                         // match overwrites _f368b_, so the last matching
                                                         // rule decides the target page.
-                                                        if (SharedResources.PDFObjectRefPages != null && wp._f358f_ == FTObject.ObjectType.Text && wp.GraphProps.text_box != null && wp.GraphProps.text_box._f303a_ != null)
+                                                        if (SharedResources.PDFObjectRefPages != null && wp.ClassType == FTObject.ObjectType.Text && wp.GraphProps.text_box != null && wp.GraphProps.text_box._f303a_ != null)
                                                         {
                                                             // A single referenced ID that already has a page
                                                             // gives the first candidate link.
@@ -459,13 +459,13 @@ namespace GalriVia
                                                                 }
                                                             }
                                                             catch { }
-                                                            if (wp._f39c4_ != null && wp._f39c4_ is FTComponent)
+                                                            if (wp.attached_object != null && wp.attached_object is FTComponent)
                                                             {
-                                                                FTComponent rhs = (FTComponent)wp._f39c4_;
+                                                                FTComponent rhs = (FTComponent)wp.attached_object;
                                                                 // Terminal: the link goes to a terminal assignment
                                                                 // diagram, in any circuit, whose index matches the
                                                                 // terminal and that already has a page.
-                                                                if (rhs._f358f_ == FTObject.ObjectType._e165_ && rhs._e165_ != null )//is terminal
+                                                                if (rhs.ClassType == FTObject.ObjectType._e165_ && rhs._e165_ != null )//is terminal
                                                                 {
                                                                     //iterate all circuits
                                                                     foreach(object circuit in prj._f4377_)
@@ -488,7 +488,7 @@ namespace GalriVia
                                                                 }
                                                                 // Cable: the link goes to a cable map whose index
                                                                 // matches the cable's _f39fb_.
-                                                                if (rhs._f358f_ == FTObject.ObjectType.Cable && rhs.Cable != null)
+                                                                if (rhs.ClassType == FTObject.ObjectType.Cable && rhs.Cable != null)
                                                                 {
                                                                     //iterate all circuits
                                                                     foreach(object circuit in prj._f4377_)
@@ -509,7 +509,7 @@ namespace GalriVia
                                                                 // Net with a custom name: the link goes to any net
                                                                 // with the same name that has a page; the last one
                                                                 // found wins.
-                                                                if(rhs._f358f_ == FTObject.ObjectType._e164_  && rhs._f35c2_) //Check if it is a custom net name
+                                                                if(rhs.ClassType == FTObject.ObjectType._e164_  && rhs._f35c2_) //Check if it is a custom net name
                                                                 {
                                                                     //Search for all nets
                                                                     string custom_net_name = rhs._f3519_(FTConst._f4007_);
@@ -582,9 +582,9 @@ namespace GalriVia
                                                                     }
                                                                 }
                                                             }
-                                                            if (wp._f39c4_ != null && wp._f39c4_ is FTConnector)
+                                                            if (wp.attached_object != null && wp.attached_object is FTConnector)
                                                             {
-                                                                FTConnector rhs = (FTConnector)wp._f39c4_;
+                                                                FTConnector rhs = (FTConnector)wp.attached_object;
                                                                 // For a text box linked to a connector, a positive
                                                                 // _f3a7c_ that has a page sets the link.
                                                                 if (rhs._f3a98_ != null && rhs._f3a98_._f3a7c_ > 0 && SharedResources.PDFObjectRefPages.ContainsKey(rhs._f3a98_._f3a7c_))
@@ -680,7 +680,7 @@ namespace GalriVia
                                                 }
                                             }
 
-                                            if (wp._f358f_ == FTObject.ObjectType._e165_ && wp._e165_ != null)
+                                            if (wp.ClassType == FTObject.ObjectType._e165_ && wp._e165_ != null)
                                             {// draw telemechanical context link
                                                 double lnk_thk = SharedResources._f33a0_;
                                                 try

@@ -193,7 +193,7 @@ namespace GalriVia
 					restored._f34ef_ = line._f34ef_;
 					if( restored._f34ef_ != null)
 					{
-						restored._f34ef_._f39c4_ = restored;
+						restored._f34ef_.attached_object = restored;
 					}
 					line._f34ef_ = null;
 					line.connector.line = restored;
@@ -247,10 +247,10 @@ namespace GalriVia
 						}
 						// Removing the attached component from its group dissolves the group once
 						// fewer than two members remain, and the group itself is deleted.
-						if( connector.component.GroupParent != null && connector.component.GroupParent._f3977_.Contains( attached ))
+						if( connector.component.GroupParent != null && connector.component.GroupParent.group_members.Contains( attached ))
 						{
-							connector.component.GroupParent._f3977_.Remove( attached );
-							if( connector.component.GroupParent._f3977_.Count < 2)
+							connector.component.GroupParent.group_members.Remove( attached );
+							if( connector.component.GroupParent.group_members.Count < 2)
 							{
 								to_delete.Add( connector.component.GroupParent );
 								connector.component.GroupParent = null;
@@ -295,7 +295,7 @@ namespace GalriVia
 						FTConnector conn = connector;
 						if( conn != null)
 						{
-							if( conn.component._f358f_ == FTObject.ObjectType.LineEnd && conn.GraphProps.state == FTConnector.ConnectorGraphics.State.Selected)
+							if( conn.component.ClassType == FTObject.ObjectType.LineEnd && conn.GraphProps.state == FTConnector.ConnectorGraphics.State.Selected)
 							{
 								if( check_only == true)
 								{
@@ -370,7 +370,7 @@ namespace GalriVia
 									try
 									{
 										Components._f2dab_.Add(o.line.ID);
-										foreach(FTComponent.ComponentAttribute att in o.line._f351c_)
+										foreach(FTComponent.ComponentAttribute att in o.line.AllAttributes)
 										{
 											Components._f2dab_.Add(att.ID);
 										}
@@ -382,11 +382,11 @@ namespace GalriVia
 									// A component of type _e164_ left with no connections, not
 									// flagged _f39a2_ and not grouped is removed once the loop
 									// ends, so the collection being iterated is not changed.
-									if( comp1 != null && comp1._f358f_ == FTObject.ObjectType._e164_ && comp1._f3a60_().Count < 1 && !comp1._f39a2_ && comp1.GroupParent == null )
+									if( comp1 != null && comp1.ClassType == FTObject.ObjectType._e164_ && comp1._f3a60_().Count < 1 && !comp1._f39a2_ && comp1.GroupParent == null )
 									{
 										to_remove.Add(comp1);
 									}
-									if( comp2 != null && comp2._f358f_ == FTObject.ObjectType._e164_ && comp2._f3a60_().Count < 1 && !comp2._f39a2_ && comp2.GroupParent == null )
+									if( comp2 != null && comp2.ClassType == FTObject.ObjectType._e164_ && comp2._f3a60_().Count < 1 && !comp2._f39a2_ && comp2.GroupParent == null )
 									{
 										to_remove.Add(comp2);
 									}
@@ -418,8 +418,8 @@ namespace GalriVia
 				{
 					// A connection end on a component of type _e164_ is keyed by the component's
 					// ID, any other by the connector's ID.
-					long from = line.connector.component._f358f_ == FTObject.ObjectType._e164_ ? line.connector.component.ID : line.connector.ID;
-					long to = line.connector.connection.component._f358f_ == FTObject.ObjectType._e164_ ? line.connector.connection.component.ID : line.connector.connection.ID;
+					long from = line.connector.component.ClassType == FTObject.ObjectType._e164_ ? line.connector.component.ID : line.connector.ID;
+					long to = line.connector.connection.component.ClassType == FTObject.ObjectType._e164_ ? line.connector.connection.component.ID : line.connector.connection.ID;
 					string key;
 					// The smaller ID always comes first, so both directions of a connection give
 					// the same key; IDs 7 and 3 give "3_7".

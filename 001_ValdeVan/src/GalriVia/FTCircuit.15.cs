@@ -73,11 +73,11 @@ namespace GalriVia
                         {
                             string key = text[index];
                             bool found = false;
-                            if (comp._f39c4_ != null)
+                            if (comp.attached_object != null)
                             {
-                                if (comp._f39c4_ is FTComponent)
+                                if (comp.attached_object is FTComponent)
                                 {
-                                    FTComponent parent = (FTComponent)comp._f39c4_;
+                                    FTComponent parent = (FTComponent)comp.attached_object;
                                     if (key.EndsWith(FTConst._f3ff7_))
                                     {
                                         FTCircuit owner;
@@ -98,7 +98,7 @@ namespace GalriVia
                                     }
                                     else
                                     {
-                                        foreach (FTComponent.ComponentAttribute atr in parent._f351c_)
+                                        foreach (FTComponent.ComponentAttribute atr in parent.AllAttributes)
                                         {
                                             if (key.EndsWith("." + atr.name) || !string.IsNullOrWhiteSpace(atr.id) && key.EndsWith("." + atr.id))
                                             {
@@ -118,9 +118,9 @@ namespace GalriVia
                                         }
                                     }
                                 }
-                                else if (comp._f39c4_ is FTConnector)
+                                else if (comp.attached_object is FTConnector)
                                 {
-                                    FTConnector connector = (FTConnector)comp._f39c4_;
+                                    FTConnector connector = (FTConnector)comp.attached_object;
                                     if (connector.component != null && key.EndsWith(FTConst._f3ff7_))
                                     {
                                         result[index] = connector._f3aa3_;
@@ -128,9 +128,9 @@ namespace GalriVia
                                         found = true;
                                     }
                                 }
-                                else if (comp._f39c4_ is FTLine)
+                                else if (comp.attached_object is FTLine)
                                 {
-                                    FTLine line = (FTLine)comp._f39c4_;
+                                    FTLine line = (FTLine)comp.attached_object;
                                     if (key.EndsWith(FTConst._f3ff7_))
                                     {
                                         if (line._f34d7_ != null && line._f34d7_._f39ce_)
@@ -146,7 +146,7 @@ namespace GalriVia
                                     }
                                     else
                                     {
-                                        foreach (FTComponent.ComponentAttribute atr in line._f351c_)
+                                        foreach (FTComponent.ComponentAttribute atr in line.AllAttributes)
                                         {
                                             if (key.EndsWith("." + atr.name) || !string.IsNullOrWhiteSpace(atr.id) && key.EndsWith("." + atr.id))
                                             {
@@ -230,7 +230,7 @@ namespace GalriVia
 
                                     if (!found)
                                     {
-                                        foreach (FTComponent.ComponentAttribute atr in comp._f351c_)
+                                        foreach (FTComponent.ComponentAttribute atr in comp.AllAttributes)
                                         {
                                             if (atr.name == key || (key.StartsWith("~") && atr.id == key || key.StartsWith(".~") && atr.id == key.Substring(1)))
                                             {
@@ -1113,7 +1113,7 @@ namespace GalriVia
                         return;
                     }
 
-                    if (comp._f358f_ == FTObject.ObjectType._e165_ && comp._e165_ != null)
+                    if (comp.ClassType == FTObject.ObjectType._e165_ && comp._e165_ != null)
                     {
                         FTCircuit overcirc = circ;
                         FTComponent strip = circ.FindTerminalStrip(comp._e165_._f1080_, prj);

@@ -89,11 +89,11 @@ namespace GalriVia
                     foreach (FTComponent comp in _l_real_tables)
                     {
 
-                        if (comp._f3977_ is not null)
+                        if (comp.group_members is not null)
                         {
                             // The table's child parts are removed before the table itself, so no
                             // part stays in the list without its table.
-                            foreach (FTComponent to in comp._f3977_)
+                            foreach (FTComponent to in comp.group_members)
                             {
 
                                 comps.Remove(to);
@@ -106,7 +106,7 @@ namespace GalriVia
                         // removed component.
                         if (comp.GroupParent is not null)
                         {
-                            comp.GroupParent._f3977_.Remove(comp);
+                            comp.GroupParent.group_members.Remove(comp);
                         }
                     }
                 }
@@ -199,7 +199,7 @@ namespace GalriVia
 
                     _l_s_f = c;
                 }
-                else if (c._f358f_ == FTObject.ObjectType.Text
+                else if (c.ClassType == FTObject.ObjectType.Text
                     && c.GraphProps.text_box is not null)
                 {
 
@@ -297,7 +297,7 @@ namespace GalriVia
 
                 foreach (FTComponent c in table_circ.Components)
                 {
-                    if (c._f358f_ == FTObject.ObjectType.Text
+                    if (c.ClassType == FTObject.ObjectType.Text
                         && c.GraphProps.text_box is not null)
                     {
 
@@ -378,7 +378,7 @@ namespace GalriVia
                 if (comp.GroupParent is not null)
                 {
                     _l_s_f.GroupParent = comp.GroupParent;
-                    comp.GroupParent._f3977_.Add(_l_s_f);
+                    comp.GroupParent.group_members.Add(_l_s_f);
                 }
             }
         }
@@ -456,7 +456,7 @@ namespace GalriVia
                                         // so the next run finds this table instead of creating
                                         // another one.
                                         label_conn._f3a9a_ = _l_s_f_sw_t_comp;
-                                        _l_s_f_sw_t_comp._f39c4_ = label_conn;
+                                        _l_s_f_sw_t_comp.attached_object = label_conn;
                                     }
                                 }
                             }
@@ -494,7 +494,7 @@ namespace GalriVia
                             SwitchingTableSettings switching_elements_table = switching_elements_table_comp.GraphProps.text_box.SwitchingElementsTable;
 
                             List<string> contact_lines = new List<string>();
-                            object para = switching_elements_table_comp._f39c4_;
+                            object para = switching_elements_table_comp.attached_object;
 
                             if (para is FTConnector)
                             {

@@ -46,7 +46,7 @@ namespace GalriVia	{
                                         // Only targets of type _e165_ produce a full row. Any
                                         // other result, including no target at all, falls through
                                         // to the two-field fallback row below.
-                                        if (target_comp != null && target_comp._f358f_ == FTObject.ObjectType._e165_) {
+                                        if (target_comp != null && target_comp.ClassType == FTObject.ObjectType._e165_) {
                                             String page_name = ext_circ._f2e30_;
                                             if (string.IsNullOrEmpty(page_name)) {
                                                 page_name = ext_circ.description;
@@ -102,7 +102,7 @@ namespace GalriVia	{
                                                         if (string.IsNullOrEmpty(target_comp._e165_._f34fe_._f34f9_)) {
                                                             int_path_prefix = "";
                                                         }
-                                                        if (linked_comp._f358f_ == FTObject.ObjectType._e165_ && linked_comp._e165_ != null) {
+                                                        if (linked_comp.ClassType == FTObject.ObjectType._e165_ && linked_comp._e165_ != null) {
                                                             // For a linked component of type _e165_, its
                                                             // designation replaces the target text taken from
                                                             // the link.
@@ -162,7 +162,7 @@ namespace GalriVia	{
                                                         if (string.IsNullOrEmpty(target_comp._e165_._f34ff_._f34f9_)) {
                                                             ext_path_prefix = "";
                                                         }
-                                                        if (linked_comp._f358f_ == FTObject.ObjectType._e165_ && linked_comp._e165_ != null) {
+                                                        if (linked_comp.ClassType == FTObject.ObjectType._e165_ && linked_comp._e165_ != null) {
                                                             ext_con_ident = linked_comp._e165_.designation;
                                                             ext_comp_ident = linked_comp._e165_._f39ea_;
                                                             if (!string.IsNullOrEmpty(linked_comp._e165_._f39eb_)) {
@@ -574,8 +574,8 @@ namespace GalriVia	{
                                                 FTComponent group = new FTComponent(FTObject.ObjectType._e166_);
                                                 group._f3993_ = true;
                                                 FTComponent dummy = new FTComponent(FTObject.ObjectType.Component);
-                                                group._f3977_ = new FTCircuit.ComponentList<FTComponent>(1, comps.basic_unit);
-                                                group._f3977_.Add(dummy);
+                                                group.group_members = new FTCircuit.ComponentList<FTComponent>(1, comps.basic_unit);
+                                                group.group_members.Add(dummy);
                                                 dummy.GroupParent = group;
                                                 tbl_circ.Components = new FTCircuit.ComponentList<FTComponent>(2, comps.basic_unit);
                                                 tbl_circ.Components.Add(dummy);
@@ -755,8 +755,8 @@ namespace GalriVia	{
                 FTComponent group = new FTComponent(FTObject.ObjectType._e166_);
                 group._f3993_ = true;
                 FTComponent dummy = new FTComponent(FTObject.ObjectType.Component);
-                group._f3977_ = new FTCircuit.ComponentList<FTComponent>(1, ref_circ.basic_unit);
-                group._f3977_.Add(dummy);
+                group.group_members = new FTCircuit.ComponentList<FTComponent>(1, ref_circ.basic_unit);
+                group.group_members.Add(dummy);
                 dummy.GroupParent = group;
                 tbl_circ.Components = new FTCircuit.ComponentList<FTComponent>(2, ref_circ.basic_unit);
                 tbl_circ.Components.Add(dummy);

@@ -760,8 +760,8 @@ namespace GalriVia
                                         FTComponent grp = new FTComponent(FTObject.ObjectType._e166_);
                                         grp._f3993_ = true;
                                         FTComponent frm = new FTComponent(FTObject.ObjectType.Component); 
-                                        grp._f3977_ = new ComponentList<GalriVia.FTComponent>(1, comps.basic_unit);
-                                        grp._f3977_.Add(frm);
+                                        grp.group_members = new ComponentList<GalriVia.FTComponent>(1, comps.basic_unit);
+                                        grp.group_members.Add(frm);
                                         frm.GroupParent = grp;
 
                                         cableMapCirc.Components = new ComponentList<GalriVia.FTComponent>(2, comps.basic_unit);

@@ -144,7 +144,7 @@ namespace GalriVia {
                     ) {
                     Dictionary<string, string> tx_attributes = new Dictionary<string, string>();
                     if (line.designation != null) {
-                      foreach (FTComponent.ComponentAttribute attr in line._f351c_) {
+                      foreach (FTComponent.ComponentAttribute attr in line.AllAttributes) {
                         if (attr.id != null) {
                           if (!tx_attributes.ContainsKey(attr.id))
                             tx_attributes.Add(attr.id, attr.value);
@@ -635,8 +635,8 @@ namespace GalriVia {
                   FTComponent new_group = new FTComponent(FTObject.ObjectType._e166_);
                   new_group._f3993_ = true;
                   FTComponent dummy_comp = new FTComponent(FTObject.ObjectType.Component);
-                  new_group._f3977_ = new ComponentList<FTComponent>(1, comps.basic_unit);
-                  new_group._f3977_.Add(dummy_comp);
+                  new_group.group_members = new ComponentList<FTComponent>(1, comps.basic_unit);
+                  new_group.group_members.Add(dummy_comp);
                   dummy_comp.GroupParent = new_group;
                   tab_circ.Components = new ComponentList<FTComponent>(2, comps.basic_unit);
                   tab_circ.Components.Add(dummy_comp);

@@ -113,13 +113,13 @@ namespace GalriVia
                         comps.Add(comp);
                     else if ((types & _f34cc_.SubComponents) == (_f34cc_.SubComponents) && comp._f35ad_)
                         comps.Add(comp);
-                    else if ((types & _f34cc_._f122c_) == (_f34cc_._f122c_) && comp._f358f_ == FTObject.ObjectType.TerminalStrip)
+                    else if ((types & _f34cc_._f122c_) == (_f34cc_._f122c_) && comp.ClassType == FTObject.ObjectType.TerminalStrip)
                         comps.Add(comp);
-                    else if ((types & _f34cc_.Terminals) == (_f34cc_.Terminals) && comp._f358f_ == FTObject.ObjectType._e165_)
+                    else if ((types & _f34cc_.Terminals) == (_f34cc_.Terminals) && comp.ClassType == FTObject.ObjectType._e165_)
                         comps.Add(comp);
-                    else if ((types & _f34cc_.CableBundles) == (_f34cc_.CableBundles) && comp._f358f_ == FTObject.ObjectType._e16b_)
+                    else if ((types & _f34cc_.CableBundles) == (_f34cc_.CableBundles) && comp.ClassType == FTObject.ObjectType._e16b_)
                         comps.Add(comp);
-                    else if ((types & _f34cc_.CableSymbols) == (_f34cc_.CableSymbols) && comp._f358f_ == FTObject.ObjectType.Cable)
+                    else if ((types & _f34cc_.CableSymbols) == (_f34cc_.CableSymbols) && comp.ClassType == FTObject.ObjectType.Cable)
                         comps.Add(comp);
                     else if ((types & _f34cc_.CrossReferences) == (_f34cc_.CrossReferences) && (comp.is_cross_reference_object || !String.IsNullOrEmpty(comp._f35c0_)))
                         comps.Add(comp);
@@ -144,7 +144,7 @@ namespace GalriVia
                     // Only the first matching branch runs per component, so a table whose text box
                     // holds several list settings is counted by the earliest one in this chain.
                     // The result is the maximum over all tables, not a sum.
-                    if (comp._f358f_ == FTObject.ObjectType._ec8_ &&
+                    if (comp.ClassType == FTObject.ObjectType._ec8_ &&
                         comp.GraphProps.text_box != null &&
                         comp.GraphProps.text_box.PartsListSettings != null)
                     {
@@ -160,7 +160,7 @@ namespace GalriVia
                                 extra_table_pages = pages;
                         }
                     }
-                    else if (comp._f358f_ == FTObject.ObjectType.Table &&
+                    else if (comp.ClassType == FTObject.ObjectType.Table &&
                         comp.GraphProps.text_box != null &&
                         comp.GraphProps.text_box.ConnectionList != null)
                     {
@@ -173,7 +173,7 @@ namespace GalriVia
                                 extra_table_pages = pages;
                         }
                     }
-                    else if (comp._f358f_ == FTObject.ObjectType.Table &&
+                    else if (comp.ClassType == FTObject.ObjectType.Table &&
                         comp.GraphProps.text_box != null &&
                         comp.GraphProps.text_box.CableList != null)
                     {
@@ -186,7 +186,7 @@ namespace GalriVia
                                 extra_table_pages = pages;
                         }
                     }
-                    else if (comp._f358f_ == FTObject.ObjectType.Table &&
+                    else if (comp.ClassType == FTObject.ObjectType.Table &&
                         comp.GraphProps.text_box != null &&
                         comp.GraphProps.text_box.CableMap != null)
                     {
@@ -199,7 +199,7 @@ namespace GalriVia
                                 extra_table_pages = pages;
                         }
                     }
-                    else if (comp._f358f_ == FTObject.ObjectType.Table &&
+                    else if (comp.ClassType == FTObject.ObjectType.Table &&
                         comp.GraphProps.text_box != null &&
                         comp.GraphProps.text_box.TerminalAssignmentDiagram != null)
                     {
@@ -212,7 +212,7 @@ namespace GalriVia
                                 extra_table_pages = pages;
                         }
                     }
-                    else if (comp._f358f_ == FTObject.ObjectType.Table &&
+                    else if (comp.ClassType == FTObject.ObjectType.Table &&
                         comp.GraphProps.text_box != null &&
                         comp.GraphProps.text_box._f3688_ != null)
                     {
@@ -231,7 +231,7 @@ namespace GalriVia
                         if (pages > extra_table_pages)
                             extra_table_pages = pages;
                     }
-                    else if (comp._f358f_ == FTObject.ObjectType.Table &&
+                    else if (comp.ClassType == FTObject.ObjectType.Table &&
                         comp.GraphProps.text_box != null &&
                         comp.GraphProps.text_box._f3687_ != null &&
                         comp.GraphProps.text_box._f3687_._f1227_ > 0 && comp.GraphProps.text_box._f3687_._f2e63_ > 0)
@@ -284,7 +284,7 @@ namespace GalriVia
                         if (cross_refs == null)
                             cross_refs = new List<FTComponent>();
 
-                        if (comp._f3977_ != null && comp._f3977_.Count >= 2)
+                        if (comp.group_members != null && comp.group_members.Count >= 2)
                             cross_refs.Add(comp);
                         else if (comp.GraphProps.text_box != null)
                             cross_refs.Add(comp);
@@ -310,7 +310,7 @@ namespace GalriVia
                         if (cross_refs == null)
                             cross_refs = new List<FTComponent>();
 
-                        if (comp._f3977_ != null && comp._f3977_.Count >= 2)
+                        if (comp.group_members != null && comp.group_members.Count >= 2)
                             cross_refs.Add(comp);
                         else if (comp.GraphProps.text_box != null)
                             cross_refs.Add(comp);
@@ -336,7 +336,7 @@ namespace GalriVia
                         // Groups these components by the value of the attribute looked up here.
                         // Those with an empty value are skipped, and null is returned when no
                         // group forms.
-                        if (comp._f358f_ == FTObject.ObjectType._e164_ && comp._f35c2_)
+                        if (comp.ClassType == FTObject.ObjectType._e164_ && comp._f35c2_)
                         {
                             string group = comp._f3519_(FTConst._f4007_);
                             if (!String.IsNullOrEmpty(group))
@@ -937,7 +937,7 @@ namespace GalriVia
                 FTComponent pin = new FTComponent(FTObject.ObjectType._e165_, parent, true);
                 pin._e165_ = new FTComponent.TerminalInfo();
 
-                pin._f34d1_.MoName = FTObject._f3593_(pin._f358f_, connector_type);
+                pin._f34d1_.MoName = FTObject._f3593_(pin.ClassType, connector_type);
                 pin._f127b_ = false;
 
                 FTComponent.ComponentGraphics.LayerInfo._s2d_[] symb = new FTComponent.ComponentGraphics.LayerInfo._s2d_[3];

@@ -36,7 +36,7 @@ namespace GalriVia
         List<FTConnector> selected_connectors = null;
         bool consider_component = false;
 
-        if (con.connection.component._f358f_ == FTObject.ObjectType._e164_) {
+        if (con.connection.component.ClassType == FTObject.ObjectType._e164_) {
           // terminal or connector component
           if (!con.connection.component._f35c2_ || !string.IsNullOrEmpty(con.connection.component._f3519_(FTConst._f4007_)))
             consider_component = true;
@@ -49,7 +49,7 @@ namespace GalriVia
           // The visit key is built from the component and its connector list; a key already seen
           // means this component was entered before and is skipped, which breaks cycles through
           // parts.
-          string source_key = con_comp._f358f_ == FTObject.ObjectType._e164_ ? _f30c2_(con_comp, con_comp._f3a60_()) : _f30c2_(con_comp, selected_connectors);
+          string source_key = con_comp.ClassType == FTObject.ObjectType._e164_ ? _f30c2_(con_comp, con_comp._f3a60_()) : _f30c2_(con_comp, selected_connectors);
 
           if (!_f30b3_.ContainsKey(source_key)) {
             _f30b3_.Add(source_key, true);
@@ -148,7 +148,7 @@ namespace GalriVia
         bool consider_component = false;
         List<FTConnector> selected_connectors = null;
 
-        if (con.connection.component._f358f_ == FTObject.ObjectType._e164_) {
+        if (con.connection.component.ClassType == FTObject.ObjectType._e164_) {
           if (!con.connection.component._f35c2_ || !string.IsNullOrEmpty(con.connection.component._f3519_(FTConst._f4007_))) {
             // 1. component is terminal, or
             // 2. component is tri-con and is not in galvanic cluster
@@ -247,7 +247,7 @@ namespace GalriVia
         // Only components flagged _f39c2_ contribute obstacle bounds; connector-type components
         // count only when _f3993_ is set.
         foreach (FTComponent c in this.Components)
-          if (c._f358f_ != FTObject.ObjectType._e166_ || c._f3993_) {
+          if (c.ClassType != FTObject.ObjectType._e166_ || c._f3993_) {
             // ignoring terminal connectors
             if (c._f39c2_) {
               var bounds = c.GraphProps._f3652_();
@@ -318,7 +318,7 @@ namespace GalriVia
                       if (con1.connection == null && con2.connection == null) {
                         if (con1.component != con2.component && !_f30cb_(con1.component, con2.component)) { // does not connect the two tri-cons.
                           // no auto conns for terminals - there might be 2 terminal - 2 jumpers - 4 windows - messy!
-                          if (con1.component._f358f_ != FTObject.ObjectType._e164_ || con2.component._f358f_ != FTObject.ObjectType._e164_) {
+                          if (con1.component.ClassType != FTObject.ObjectType._e164_ || con2.component.ClassType != FTObject.ObjectType._e164_) {
                             // must not be connectors for terminal components
                             var pos1 = con1._f3abc_();
                             var pos2 = con2._f3abc_();
@@ -438,7 +438,7 @@ namespace GalriVia
                         // Unlike the vertical pass, there is no _f30cb_ check here.
                         if (con1.component != con2.component) {
                           // must not be connectors for terminal components
-                          if (con1.component._f358f_ != FTObject.ObjectType._e164_ || con2.component._f358f_ != FTObject.ObjectType._e164_) {
+                          if (con1.component.ClassType != FTObject.ObjectType._e164_ || con2.component.ClassType != FTObject.ObjectType._e164_) {
                             var pos1 = con1._f3abc_();
                             var pos2 = con2._f3abc_();
 
@@ -535,7 +535,7 @@ namespace GalriVia
         List<FTConnector> all_cons = new List<FTConnector>();
 
         foreach (FTComponent c in comps) {
-          if (c._f358f_ == FTObject.ObjectType._e164_) {
+          if (c.ClassType == FTObject.ObjectType._e164_) {
             foreach (FTConnector con in c.GetAllConnectors(all_cons)) {
               if (con.connection != null) {
                 var p_lin = con.line;
@@ -576,7 +576,7 @@ namespace GalriVia
                   if (con_line == null) con_line = con.connection.line;
 
                   // Lines that lead to a cross-reference component are not marked as bridges.
-                  if (con_line != null && con.connection.component._f358f_ != FTObject.ObjectType._e165_) {
+                  if (con_line != null && con.connection.component.ClassType != FTObject.ObjectType._e165_) {
                     if (con_line._f353a_ == null) {
                       // Bridge data is created only where missing; changed_flag reports that new data
                       // was added, not that a flag changed.
@@ -625,7 +625,7 @@ namespace GalriVia
 
         // reseting tri-con connectors
         foreach (FTComponent c in comps)
-          if (c._f358f_ == FTObject.ObjectType._e165_) {
+          if (c.ClassType == FTObject.ObjectType._e165_) {
             if (c._e165_ != null) {
               // we have a cross-ref.
               if (background_worker != null && background_worker.CancellationPending) return comps;
@@ -691,7 +691,7 @@ namespace GalriVia
                         // A found connector is dropped only when it belongs to another
                         // cross-reference component and either the starting line or its own line
                         // carries bridge data; connectors with no component are always kept.
-                        if (found_con.component == null || found_con.component._f358f_ != FTObject.ObjectType._e165_ || ((con.line == null || con.line._f353a_ == null) && (found_con.line == null || found_con.line._f353a_ == null)))
+                        if (found_con.component == null || found_con.component.ClassType != FTObject.ObjectType._e165_ || ((con.line == null || con.line._f353a_ == null) && (found_con.line == null || found_con.line._f353a_ == null)))
                           temp.Add(found_con);
                       }
 

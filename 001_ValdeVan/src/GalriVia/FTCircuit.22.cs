@@ -182,7 +182,7 @@ namespace GalriVia
 					object[] pageInfo = null;
 					foreach (FTComponent cmpnnt in circ.Components)
 					{
-						if (cmpnnt._f358f_ != FTObject.ObjectType.TerminalStrip)
+						if (cmpnnt.ClassType != FTObject.ObjectType.TerminalStrip)
 							continue;
 
 						if (pageInfo == null)
@@ -207,7 +207,7 @@ namespace GalriVia
 						ref_circuit_function_group, ref_circuit_location };
 				foreach (FTComponent cmpnnt in comps)
 				{
-					if (cmpnnt._f358f_ != FTObject.ObjectType.TerminalStrip)
+					if (cmpnnt.ClassType != FTObject.ObjectType.TerminalStrip)
 						continue;
 					stripInfo.Add(cmpnnt, defaultInfo);
 				}
@@ -247,7 +247,7 @@ namespace GalriVia
 			Dictionary<long, FTComponent> bad_comps_parents = new Dictionary<long, FTComponent>();
 			foreach (FTComponent cmpnnt in comps)
 			{
-				if (cmpnnt._f358f_ != FTObject.ObjectType.TerminalStrip)
+				if (cmpnnt.ClassType != FTObject.ObjectType.TerminalStrip)
 					continue;
 				if (cmpnnt.TerminalStrip == null || cmpnnt.TerminalStrip.terminals == null)
 					continue;
@@ -274,7 +274,7 @@ namespace GalriVia
 
 			foreach (FTComponent cmpnnt in comps)
 			{
-				if (cmpnnt._f358f_ != FTObject.ObjectType._e165_)
+				if (cmpnnt.ClassType != FTObject.ObjectType._e165_)
 					continue;
 				foreach (FTComponent parentComp in stripInfo.Keys)
 				{
@@ -335,7 +335,7 @@ namespace GalriVia
 				// trazi u redu po ID-ju pa po designaciji
 				try
 				{
-					if (cmpnnt._f358f_ == FTObject.ObjectType.Table && cmpnnt.GraphProps.text_box != null)
+					if (cmpnnt.ClassType == FTObject.ObjectType.Table && cmpnnt.GraphProps.text_box != null)
 					{
 						if (cmpnnt.GraphProps.text_box.TerminalAssignmentDiagram != null)
 						{
@@ -405,7 +405,7 @@ namespace GalriVia
 					object[] pageInfo = null;
 					foreach (FTComponent cmpnnt in circ.Components)
 					{
-						if (cmpnnt._f358f_ != FTObject.ObjectType._e16b_)
+						if (cmpnnt.ClassType != FTObject.ObjectType._e16b_)
 							continue;
 
 						if (pageInfo == null)
@@ -427,7 +427,7 @@ namespace GalriVia
 						ref_circuit_function_group, ref_circuit_location };
 				foreach (FTComponent cmpnnt in comps)
 				{
-					if (cmpnnt._f358f_ != FTObject.ObjectType._e16b_)
+					if (cmpnnt.ClassType != FTObject.ObjectType._e16b_)
 						continue;
 					stripInfo.Add(cmpnnt, defaultInfo);
 				}
@@ -490,7 +490,7 @@ namespace GalriVia
 			Dictionary<long, FTComponent> bad_comps_parents = new Dictionary<long, FTComponent>();
 			foreach (FTComponent cmpnnt in comps)
 			{
-				if (cmpnnt._f358f_ != FTObject.ObjectType._e16b_)
+				if (cmpnnt.ClassType != FTObject.ObjectType._e16b_)
 					continue;
 				if (cmpnnt._e16b_ == null || cmpnnt._e16b_.cables == null)
 					continue;
@@ -515,7 +515,7 @@ namespace GalriVia
 			foreach (FTComponent cmprnt in comps)
 			{
 				// cable
-				if (cmprnt._f358f_ == FTObject.ObjectType.Cable)
+				if (cmprnt.ClassType == FTObject.ObjectType.Cable)
 				{
 					// Cables with _f39fa_ set are skipped entirely, with no attribute sync.
 					if (cmprnt.Cable != null && !cmprnt.Cable._f39fa_)
@@ -588,7 +588,7 @@ namespace GalriVia
 				// trazi u redu po ID-ju pa po designaciji
 				try
 				{
-					if (cmpnnt._f358f_ == FTObject.ObjectType.Table && cmpnnt.GraphProps.text_box != null)
+					if (cmpnnt.ClassType == FTObject.ObjectType.Table && cmpnnt.GraphProps.text_box != null)
 					{
 						if (cmpnnt.GraphProps.text_box.CableMap != null)
 						{
@@ -634,7 +634,7 @@ namespace GalriVia
 			used_attributes.Add(FTConst._f4003_, true);
 			if (sourceComp != null)
 			{
-				foreach (FTComponent.ComponentAttribute attr in sourceComp._f351c_)
+				foreach (FTComponent.ComponentAttribute attr in sourceComp.AllAttributes)
 				{
 					FTComponent.ComponentAttribute existing = cable._f34ec_(attr.name);
 					if (existing == null)

@@ -347,7 +347,7 @@ namespace GalriVia
                                 Object[] props = null;
                                 foreach (FTComponent comp in circ.Components)
                                 {
-                                    if (comp._f358f_ == FTObject.ObjectType._e16b_)
+                                    if (comp.ClassType == FTObject.ObjectType._e16b_)
                                     {
                                         if (props == null)
                                         {
@@ -376,7 +376,7 @@ namespace GalriVia
 
                     foreach (FTComponent comp in comps)
                     {
-                        if (comp._f358f_ == FTObject.ObjectType._e16b_)
+                        if (comp.ClassType == FTObject.ObjectType._e16b_)
                         {
                             htCables.Add(comp, props);
                         }
@@ -394,7 +394,7 @@ namespace GalriVia
                         // Brings cable map tables in sync with their cable. A known ID refreshes
                         // the designation. Otherwise a designation finds the first cable with that
                         // name and stores its ID.
-                        if (comp._f358f_ == FTObject.ObjectType.Table &&
+                        if (comp.ClassType == FTObject.ObjectType.Table &&
                             comp.GraphProps.text_box != null &&
                             comp.GraphProps.text_box.CableMap != null)
                         {
@@ -454,7 +454,7 @@ namespace GalriVia
                     if (worker != null && worker.CancellationPending)
                         return comps;
 
-                    if (cab._f358f_ == FTObject.ObjectType.Cable &&
+                    if (cab.ClassType == FTObject.ObjectType.Cable &&
                         cab.Cable != null)
                     {
                         try
@@ -681,7 +681,7 @@ namespace GalriVia
                                                 ct.GraphProps.text_box._f3259_ = new long[] { ln.ID };
                                                 cons.Add(ct);
                                                 ln._f34ef_ = ct;
-                                                ct._f39c4_ = ln;
+                                                ct.attached_object = ln;
                                             }
                                         }
                                         catch { }

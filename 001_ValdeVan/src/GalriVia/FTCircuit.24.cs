@@ -85,7 +85,7 @@ namespace GalriVia
                                 return comps;
                             }
 
-                            if (comp._f358f_ == FTObject.ObjectType.Cable)
+                            if (comp.ClassType == FTObject.ObjectType.Cable)
                             {
                                 if (comp.Cable != null)
                                 {
@@ -462,7 +462,7 @@ namespace GalriVia
                     {
                         List<FTConnector> con_comp;
 
-                        if (con.component._f358f_ != FTObject.ObjectType._e164_)
+                        if (con.component.ClassType != FTObject.ObjectType._e164_)
                         {
                             // direct connection
                             con_comp = new List<FTConnector>(1);
@@ -581,7 +581,7 @@ namespace GalriVia
                                     // For _e165_ components, the target shows that object's
                                     // designation instead of the connector designation, when that
                                     // designation is present.
-                                    if (detCon.component._f358f_ == FTObject.ObjectType._e165_ && detCon.component._e165_ != null &&
+                                    if (detCon.component.ClassType == FTObject.ObjectType._e165_ && detCon.component._e165_ != null &&
                                         !string.IsNullOrEmpty(detCon.component._e165_.designation))
                                     {
                                         line.Wire._f34ff_.target = detCon.component._e165_.designation;
@@ -650,7 +650,7 @@ namespace GalriVia
                                     line.Wire._f34fe_._f110e_ = detCon.ID;
                                     line.Wire._f34fe_.target = detCon.designation;
 
-                                    if (detCon.component._f358f_ == FTObject.ObjectType._e165_ && detCon.component._e165_ != null &&
+                                    if (detCon.component.ClassType == FTObject.ObjectType._e165_ && detCon.component._e165_ != null &&
                                         !string.IsNullOrEmpty(detCon.component._e165_.designation))
                                     {
                                         line.Wire._f34fe_.target = detCon.component._e165_.designation;

@@ -80,7 +80,7 @@ namespace GalriVia
                         // _e164_ are grouped by rounded position; these groups treat connectors
                         // lying on the same point as joined.
                         if (con.GraphProps.visible && con.connection == null &&
-                          c._f358f_ != ObjectType._e164_)
+                          c.ClassType != ObjectType._e164_)
                         {
                             if (con._f28db_ == SymbolType.Pneumatic || con._f28db_ == SymbolType.Hydraulic)
                             {
@@ -163,7 +163,7 @@ namespace GalriVia
                             // connector on the same rounded point has the same type and is also
                             // unconnected. A lone connector on its point always gets the warning.
                             if (con.GraphProps.visible && con.connection == null &&
-                              c._f358f_ != ObjectType._e164_)
+                              c.ClassType != ObjectType._e164_)
                             {
                                 if (con._f28db_ == SymbolType.Pneumatic || con._f28db_ == SymbolType.Hydraulic)
                                 {
@@ -207,7 +207,7 @@ namespace GalriVia
                         if (warnings._f3278_._f326a_ || warnings._f3279_._f326a_ )
                         {
                             if (con.GraphProps.visible && con.connection == null &&
-                              c._f358f_ != ObjectType._e164_)
+                              c.ClassType != ObjectType._e164_)
                             {
                                 // Electric leads are looked up in cons_elec, which groups the
                                 // unconnected electric, single pole and digital connectors by
@@ -330,7 +330,7 @@ namespace GalriVia
                                                             {
                                                                 // Connectors of _e164_ objects are never flagged
                                                                 // themselves; only the object that owns them is.
-                                                                if (c2.component._f358f_ != ObjectType._e164_)
+                                                                if (c2.component.ClassType != ObjectType._e164_)
                                                                     c2.GraphProps._f352f_(warnings._f3273_._f326e_);
                                                                 c2.component.GraphProps._f352f_(warnings._f3273_._f326d_);
                                                                 OK2 = false;
@@ -345,7 +345,7 @@ namespace GalriVia
                             }
                             if (!OK2)
                             {
-                                if (c._f358f_ != ObjectType._e164_)
+                                if (c.ClassType != ObjectType._e164_)
                                     con.GraphProps._f352f_(warnings._f3273_._f326e_);
                                 c.GraphProps._f352f_(warnings._f3273_._f326d_);
                             }
@@ -425,8 +425,8 @@ namespace GalriVia
                         comps_by_id.Add(c.ID, c);
                         // Objects in any of the excluded kinds are not registered in ids, so they
                         // can never be reported as duplicate designations.
-                        if (c._f39c4_ == null && !c.is_cross_reference_object &&
-                          !c._f3995_ && c._f358f_ != ObjectType._e16c_ &&
+                        if (c.attached_object == null && !c.is_cross_reference_object &&
+                          !c._f3995_ && c.ClassType != ObjectType._e16c_ &&
                           !c._f39a2_)
                         {
                             comps1.Add(c);
@@ -442,7 +442,7 @@ namespace GalriVia
                                 if (background_worker != null && background_worker.CancellationPending) return null;
                                 // Project components already present in comps are skipped so they
                                 // are not counted twice as duplicates of themselves.
-                                if (!comps_by_id.ContainsKey(c.ID) && c._f39c4_ == null && !c.is_cross_reference_object && !c._f3995_ && c._f358f_ != ObjectType._e16c_ && !c._f39a2_)
+                                if (!comps_by_id.ContainsKey(c.ID) && c.attached_object == null && !c.is_cross_reference_object && !c._f3995_ && c.ClassType != ObjectType._e16c_ && !c._f39a2_)
                                     _f32bc_(ids, comps_by_grp_id, c);
                             }
                     }
@@ -766,7 +766,7 @@ namespace GalriVia
                                                 }
                                     }
                             }
-                            else if (comp._f358f_ == ObjectType.Bitmap &&
+                            else if (comp.ClassType == ObjectType.Bitmap &&
                               comp.GraphProps.Layers[0].get_prim_count > 0 &&
                               comp.GraphProps.Layers[0]._f37e1_[0]._f106d_ &&
                               comp.GraphProps.Layers[0]._f37e1_[0].image_link != null)
@@ -881,7 +881,7 @@ namespace GalriVia
 
                         // A scope line whose position is below 1 or whose designation is empty is
                         // flagged.
-                        if (comp._f358f_ == ObjectType._e165_ && comp._e165_ != null)
+                        if (comp.ClassType == ObjectType._e165_ && comp._e165_ != null)
                         {
                             if (comp._e165_.position < 1 ||
                               string.IsNullOrEmpty(comp._e165_.designation))
@@ -971,7 +971,7 @@ namespace GalriVia
                     {
                         if (background_worker != null && background_worker.CancellationPending) return null;
 
-                        if (c._f358f_ == ObjectType.Cable && c.Cable != null && !c.Cable._f39fa_)
+                        if (c.ClassType == ObjectType.Cable && c.Cable != null && !c.Cable._f39fa_)
                         {
                             // A cable is flagged when _f39fb_ is empty or when no passing
                             // connector links to it. Cables with _f39fa_ set are skipped.
@@ -994,7 +994,7 @@ namespace GalriVia
                         if (!c.GraphProps.visible) continue;
                         if (background_worker != null && background_worker.CancellationPending) return null;
 
-                        if (c._f358f_ == ObjectType._e166_ && !c._f3993_) continue;
+                        if (c.ClassType == ObjectType._e166_ && !c._f3993_) continue;
                         if (c._f39a2_ || !c._f39c2_) continue;
 
                         RectangleD bbox1;
@@ -1004,7 +1004,7 @@ namespace GalriVia
                             bbox_holder.Add(c.ID, bbox1 = c.GraphProps._f364f_());
                         // _e164_ objects are shrunk by 6 and everything else by 1, so objects that
                         // only touch or barely overlap at the edge are not reported.
-                        if (c._f358f_ == ObjectType._e164_)
+                        if (c.ClassType == ObjectType._e164_)
                             bbox1.Inflate(-6, -6);
                         else
                             bbox1.Inflate(-1, -1);
@@ -1024,14 +1024,14 @@ namespace GalriVia
                             // Only objects in the same _f397e_ group can overlap; objects in other
                             // groups are skipped.
                             if (c._f397e_ != c2._f397e_) continue;
-                            if (c2._f358f_ == ObjectType._e166_ && !c2._f3993_) continue;
+                            if (c2.ClassType == ObjectType._e166_ && !c2._f3993_) continue;
                             if (c2._f39a2_ || !c2._f39c2_) continue;
                             RectangleD bbox2;
                             if (bbox_holder.ContainsKey(c2.ID))
                                 bbox2 = bbox_holder[c2.ID];
                             else
                                 bbox_holder.Add(c2.ID, bbox2 = c2.GraphProps._f364f_());
-                            if (c2._f358f_ == ObjectType._e164_)
+                            if (c2.ClassType == ObjectType._e164_)
                                 bbox2.Inflate(-6, -6);
                             else
                                 bbox2.Inflate(-1, -1);
@@ -1064,12 +1064,12 @@ namespace GalriVia
                             // do not cause a false alarm.
                             if (int_c && !c._f39b6_(c2, temp_sd))
                             {
-                                if (c._f358f_ == ObjectType._e164_ && c2._f358f_ == ObjectType.Component &&
+                                if (c.ClassType == ObjectType._e164_ && c2.ClassType == ObjectType.Component &&
                                   c2.GraphProps.Layers != null)
                                 {
                                     int_c = _f32ba_(c, c2);
                                 }
-                                else if (c2._f358f_ == ObjectType._e164_ && c._f358f_ == ObjectType.Component &&
+                                else if (c2.ClassType == ObjectType._e164_ && c.ClassType == ObjectType.Component &&
                                   c.GraphProps.Layers != null)
                                 {
                                     int_c = _f32ba_(c2, c);
@@ -1191,7 +1191,7 @@ namespace GalriVia
 
                         // Only visible components that are not _e166_ and have a positive _f3a50_
                         // have their line segments tested.
-                        if (c._f358f_ != ObjectType._e166_ && c._f3a50_ > 0)
+                        if (c.ClassType != ObjectType._e166_ && c._f3a50_ > 0)
                         {
                             foreach (var con in c.GetAllConnectors(temp_l))
                             {
@@ -1233,7 +1233,7 @@ namespace GalriVia
                                             {
                                                 if (background_worker != null && background_worker.CancellationPending) return null;
 
-                                                if (c3.GraphProps.visible && c3._f358f_ != ObjectType._e166_ && c3._f3a50_ > 0 && c._f397e_ == c3._f397e_)
+                                                if (c3.GraphProps.visible && c3.ClassType != ObjectType._e166_ && c3._f3a50_ > 0 && c._f397e_ == c3._f397e_)
                                                 {
                                                     // The component the line starts from and the one it
                                                     // ends at are not tested for the line running
@@ -1281,7 +1281,7 @@ namespace GalriVia
                                                             }
                                                             if (intersects)
                                                             {
-                                                                if (c3._f358f_ == ObjectType.Component &&
+                                                                if (c3.ClassType == ObjectType.Component &&
                                                                   c3.GraphProps.Layers != null)
                                                                 {
                                                                     intersects = _f32ba_(con.line._f354b_(k), c3);
@@ -1299,7 +1299,7 @@ namespace GalriVia
                                                         foreach (var con2 in c3.GetAllConnectors(temp_l1))
                                                         {
                                                             if (con != con2 && con2.GraphProps.visible && con.connection != con2 &&
-                                                              c3._f358f_ != ObjectType._e164_ && c3._f358f_ != ObjectType.LineEnd)
+                                                              c3.ClassType != ObjectType._e164_ && c3.ClassType != ObjectType.LineEnd)
                                                             {
                                                                 // Connectors already on the same point as this one,
                                                                 // or the one the line ends at, are joins, not lines

@@ -22,7 +22,7 @@ namespace GalriVia
         {
             // Only visible components with a positive count contribute, and never those of the
             // excluded type.
-            if (comp.GraphProps.visible && comp._f358f_ != FTObject.ObjectType._e166_ && comp._f3a50_ > 0)
+            if (comp.GraphProps.visible && comp.ClassType != FTObject.ObjectType._e166_ && comp._f3a50_ > 0)
             {
                 foreach (FTConnector c in comp.GetAllConnectors(connector_buffer))
                 {
@@ -62,7 +62,7 @@ namespace GalriVia
             {
                 // Only the one object type is tested. Any other type, or any exception, yields
                 // false.
-                if (tri._f358f_ == FTObject.ObjectType._e164_)
+                if (tri.ClassType == FTObject.ObjectType._e164_)
                 {
                     FTComponent.ComponentGraphics.LayerInfo._s2d_ crossings = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
                     FTComponent.ComponentGraphics.LayerInfo.ExtentOptions require = new FTComponent.ComponentGraphics.LayerInfo.ExtentOptions(false, false, false, false, false, false, false);
@@ -142,7 +142,7 @@ namespace GalriVia
         {
             // Terminal strips feed the terminal reference map whether or not they have a
             // designation.
-            if (comp._f358f_ == FTObject.ObjectType.TerminalStrip)
+            if (comp.ClassType == FTObject.ObjectType.TerminalStrip)
             {
                 CollectTerminalReferences(comp, terminal_references);
             }
@@ -201,7 +201,7 @@ namespace GalriVia
         {
             try
             {
-                if (comp._f358f_ == FTObject.ObjectType.TerminalStrip && comp.TerminalStrip != null && comp.TerminalStrip.terminals != null)
+                if (comp.ClassType == FTObject.ObjectType.TerminalStrip && comp.TerminalStrip != null && comp.TerminalStrip.terminals != null)
                 {
                     foreach (FTComponent.TerminalStripInfo.TerminalEntry ts_terminal in comp.TerminalStrip.terminals)
                     {
@@ -419,7 +419,7 @@ namespace GalriVia
                 {
                     try
                     {
-                        if (comp._f358f_ == FTObject.ObjectType.Component)
+                        if (comp.ClassType == FTObject.ObjectType.Component)
                         {
                             // Cancellation returns comps with the connectors processed so far
                             // already changed.
@@ -583,27 +583,27 @@ namespace GalriVia
                         bool check_trace = false;
                         // A reference is cleared when its target, or the owning component of a
                         // connector target, is not part of this set.
-                        if (comp._f39c4_ != null)
+                        if (comp.attached_object != null)
                         {
-                            if (comp._f39c4_ is FTComponent && !comp_check.ContainsKey((FTComponent)comp._f39c4_))
+                            if (comp.attached_object is FTComponent && !comp_check.ContainsKey((FTComponent)comp.attached_object))
                             {
-                                comp._f39c4_ = null;
+                                comp.attached_object = null;
                             }
-                            else if (comp._f39c4_ is FTConnector && ((FTConnector)comp._f39c4_).component == null)
+                            else if (comp.attached_object is FTConnector && ((FTConnector)comp.attached_object).component == null)
                             {
-                                comp._f39c4_ = null;
+                                comp.attached_object = null;
                             }
-                            else if (comp._f39c4_ is FTConnector && !comp_check.ContainsKey(((FTConnector)comp._f39c4_).component))
+                            else if (comp.attached_object is FTConnector && !comp_check.ContainsKey(((FTConnector)comp.attached_object).component))
                             {
-                                comp._f39c4_ = null;
+                                comp.attached_object = null;
                             }
-                            else if (comp._f39c4_ is FTLine && !line_check.ContainsKey((FTLine)comp._f39c4_))
+                            else if (comp.attached_object is FTLine && !line_check.ContainsKey((FTLine)comp.attached_object))
                             {
-                                comp._f39c4_ = null;
+                                comp.attached_object = null;
                             }
                             // check_trace is set only when the reference existed before and was
                             // cleared just now. Such a component is removed even if it is visible.
-                            if (comp._f39c4_ == null)
+                            if (comp.attached_object == null)
                             {
                                 check_trace = true;
                             }
@@ -622,7 +622,7 @@ namespace GalriVia
                         }
                         // Attribute references pointing outside the set are cleared, both on the
                         // component and on lines attached to its connectors.
-                        foreach (FTComponent.ComponentAttribute att in comp._f351c_)
+                        foreach (FTComponent.ComponentAttribute att in comp.AllAttributes)
                         {
                             if (att._f3970_ != null && !comp_check.ContainsKey(att._f3970_))
                             {
@@ -638,7 +638,7 @@ namespace GalriVia
                             }
                             if (c.line != null)
                             {
-                                foreach (FTComponent.ComponentAttribute att in c.line._f351c_)
+                                foreach (FTComponent.ComponentAttribute att in c.line.AllAttributes)
                                 {
                                     if (att._f3970_ != null && !comp_check.ContainsKey(att._f3970_))
                                     {
@@ -650,7 +650,7 @@ namespace GalriVia
 
                         // An invisible object is kept if it still has a reference, is a terminal
                         // strip or the other excluded type, or has the second link.
-                        if (!comp.GraphProps.visible && comp._f39c4_ == null && comp._f358f_ != FTObject.ObjectType.TerminalStrip && comp._f358f_ != FTObject.ObjectType._e16b_ && comp._f397e_ == null)
+                        if (!comp.GraphProps.visible && comp.attached_object == null && comp.ClassType != FTObject.ObjectType.TerminalStrip && comp.ClassType != FTObject.ObjectType._e16b_ && comp._f397e_ == null)
                         {
                             remove_comps.Add(comp);
                         }
@@ -666,7 +666,7 @@ namespace GalriVia
                 {
                     if (comp.GroupParent != null)
                     {
-                        comp.GroupParent._f3977_.Remove(comp);
+                        comp.GroupParent.group_members.Remove(comp);
                     }
                     if (comp._f397a_ > 0L && create_id_as_key.ContainsKey(comp._f397a_))
                     {

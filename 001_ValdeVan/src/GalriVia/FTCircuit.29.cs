@@ -111,19 +111,19 @@ namespace GalriVia
                     // through.
                     if (Layers == null || (layer > 0 && layer <= 255 && layer >= 1 && (_f211a_ || Layers[layer] == null || Layers[layer].visible)))
                     {
-                        if (!comp.is_cross_reference_object && comp._f358f_ != FTObject.ObjectType._e16d_ && comp._f358f_ != FTObject.ObjectType.LineEnd)
+                        if (!comp.is_cross_reference_object && comp.ClassType != FTObject.ObjectType._e16d_ && comp.ClassType != FTObject.ObjectType.LineEnd)
                         {
                             // Terminal strips and _e16b_ objects are exported even when they are
                             // drawn hidden.
-                            if (comp.GraphProps.visible || comp._f358f_ == FTObject.ObjectType.TerminalStrip || comp._f358f_ == FTObject.ObjectType._e16b_)
+                            if (comp.GraphProps.visible || comp.ClassType == FTObject.ObjectType.TerminalStrip || comp.ClassType == FTObject.ObjectType._e16b_)
                             {
                                 if (!comp._f398c_)
                                 {
                                     if (background_worker != null && background_worker.CancellationPending) return t;
                                     // A component gets a row if it has a designation and no
-                                    // _f39c4_. It also gets one if it carries DKI or user
+                                    // attached_object. It also gets one if it carries DKI or user
                                     // attributes; the Contains checks keep that to one row.
-                                    if (comp._f39c4_ == null && comp.designation != null && !comp._f3995_)
+                                    if (comp.attached_object == null && comp.designation != null && !comp._f3995_)
                                     {
                                         comps.Add(comp);
                                     }
@@ -162,9 +162,9 @@ namespace GalriVia
                     layer = comp.GraphProps.layer;
                     if (Layers == null || (layer > 0 && layer <= 255 && layer >= 1 && (_f211a_ || Layers[layer] == null || Layers[layer].visible)))
                     {
-                        if (!comp.is_cross_reference_object && comp._f358f_ != FTObject.ObjectType._e16d_ && comp._f358f_ != FTObject.ObjectType.LineEnd)
+                        if (!comp.is_cross_reference_object && comp.ClassType != FTObject.ObjectType._e16d_ && comp.ClassType != FTObject.ObjectType.LineEnd)
                         {
-                            if (comp.GraphProps.visible || comp._f358f_ == FTObject.ObjectType.TerminalStrip || comp._f358f_ == FTObject.ObjectType._e16b_)
+                            if (comp.GraphProps.visible || comp.ClassType == FTObject.ObjectType.TerminalStrip || comp.ClassType == FTObject.ObjectType._e16b_)
                             {
                                 if (!comp._f398c_)
                                 {
@@ -545,7 +545,7 @@ namespace GalriVia
             {
                 // If IDs repeat, the last component with that ID is the one used for lookups.
                 comp_col[f1.ID] = f1;
-                if (f1._f358f_ == FTObject.ObjectType._e166_)
+                if (f1.ClassType == FTObject.ObjectType._e166_)
                 {
                     f1.RepairGroupLinks();
                 }
@@ -553,7 +553,7 @@ namespace GalriVia
 
             foreach (FTComponent f1 in new ComponentList<FTComponent>())
             {
-                if (f1._f358f_ == FTObject.ObjectType._e166_)
+                if (f1.ClassType == FTObject.ObjectType._e166_)
                 {
                     f1.RepairGroupLinks();
                 }
@@ -561,7 +561,7 @@ namespace GalriVia
 
             foreach (FTComponent f1 in component_list)
             {
-                if (f1._f3977_ != null)
+                if (f1.group_members != null)
                 {
                     bool restart = true;
                     // A fix changes the lists being enumerated, so the loop stops after each fix
@@ -570,7 +570,7 @@ namespace GalriVia
                     while (restart)
                     {
                         restart = false;
-                        foreach (FTComponent f2 in f1._f3977_)
+                        foreach (FTComponent f2 in f1.group_members)
                         {
                             if (f2.GroupParent != f1)
                             {
@@ -579,7 +579,7 @@ namespace GalriVia
                                     // The child is removed from the old parent's child list and
                                     // from its graphics list before it is moved, so it never
                                     // belongs to two parents.
-                                    f2.GroupParent._f3977_.Remove(f2);
+                                    f2.GroupParent.group_members.Remove(f2);
                                     if (f2.GroupParent.GraphProps._f3601_ != null) f2.GroupParent.GraphProps._f3601_.Remove(f2.GraphProps);
                                 }
                                 f2.GraphProps._f3602_ = f1.GraphProps;
@@ -650,7 +650,7 @@ namespace GalriVia
                 foreach (FTComponent f1 in component_list)
                 {
                     if (background_worker != null && background_worker.CancellationPending) return null;
-                    if (f1._f358f_ == FTObject.ObjectType.Component || f1._f358f_ == FTObject.ObjectType.LineEnd)
+                    if (f1.ClassType == FTObject.ObjectType.Component || f1.ClassType == FTObject.ObjectType.LineEnd)
                     {
                         foreach (FTConnector f3 in f1.GetAllConnectors(tmpConnectors))
                         {
@@ -704,7 +704,7 @@ namespace GalriVia
                 List<FTConnector> tmpConnectors = new List<FTConnector>();
                 foreach (FTComponent f1 in component_list)
                 {
-                    if (f1._f358f_ == FTObject.ObjectType.Component)
+                    if (f1.ClassType == FTObject.ObjectType.Component)
                     {
                         foreach (FTConnector f3 in f1.GetAllConnectors(tmpConnectors))
                         {

@@ -29,7 +29,7 @@ namespace GalriVia
             foreach (FTComponent comp in comps)
             {
                 // Tables and layer 0 objects are not treated as obstacles.
-                if (comp._f358f_ == FTObject.ObjectType.Table)
+                if (comp.ClassType == FTObject.ObjectType.Table)
                     continue;
                 if (comp.GraphProps.layer == 0)
                     continue;
@@ -96,7 +96,7 @@ namespace GalriVia
                 {
                     foreach (FTComponent comp in circ.Components)
                     {
-                        if (comp._f358f_ == FTObject.ObjectType.TerminalStrip)
+                        if (comp.ClassType == FTObject.ObjectType.TerminalStrip)
                             terms.Add(comp);
                     }
                 }
@@ -144,7 +144,7 @@ namespace GalriVia
                 {
                     foreach (FTComponent comp in circ.Components)
                     {
-                        if (comp._f358f_ == FTObject.ObjectType._e16b_)
+                        if (comp.ClassType == FTObject.ObjectType._e16b_)
                             terms.Add(comp);
                     }
                 }
@@ -657,7 +657,7 @@ namespace GalriVia
                                 if (cons1 != null && cons1.Count == 2)
                                 {
                                     FTConnector con2 = cons1[0];
-                                    if (con1._f28db_ == con2._f28db_ && (con2.component._f358f_ == FTObject.ObjectType.LineEnd))
+                                    if (con1._f28db_ == con2._f28db_ && (con2.component.ClassType == FTObject.ObjectType.LineEnd))
                                     {
                                         //  Found an open line end that is inline with a connector...
                                         //  Delete the open line end and its line, and use its other connector...
@@ -1006,9 +1006,9 @@ namespace GalriVia
                     }
                 }
                 //  Then do it for any child components...
-                if (comp._f3977_ != null && comp._f3977_.Count > 0)
+                if (comp.group_members != null && comp.group_members.Count > 0)
                 {
-                    foreach (FTComponent comp1 in comp._f3977_)
+                    foreach (FTComponent comp1 in comp.group_members)
                     {
                         StretchConnectionLines(rects, set_status, comp1);
                     }

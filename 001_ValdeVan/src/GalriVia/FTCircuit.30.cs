@@ -342,7 +342,7 @@ namespace GalriVia
 
 			List<FTConnector> cons = new List<FTConnector>();
 
-			if( comp._f358f_ == FTObject.ObjectType.Component )
+			if( comp.ClassType == FTObject.ObjectType.Component )
 			{
 				if( comp.GraphProps.Layers != null && comp.GraphProps.Layers.Length > 0 ) // this may be a dynamic link
 				{
@@ -433,7 +433,7 @@ namespace GalriVia
 
 			foreach( FTComponent comp in component_list )
 			{
-				if( comp._f358f_ == FTObject.ObjectType.Component )
+				if( comp.ClassType == FTObject.ObjectType.Component )
 				{
 					//skip components with special designation
 					if( string.IsNullOrEmpty( comp._f358e_ ) || !comp._f358e_.StartsWith("DDE") ) {
@@ -552,7 +552,7 @@ namespace GalriVia
 
 											 //associate connector with tag
 											 con._f3a9a_ = tag;
-											 tag._f39c4_ = con;
+											 tag.attached_object = con;
 										  }
 		
 
@@ -608,7 +608,7 @@ namespace GalriVia
 
 			foreach( FTComponent comp in component_list )
 			{
-				if( comp._f358f_ == FTObject.ObjectType.Component )
+				if( comp.ClassType == FTObject.ObjectType.Component )
 				{
 					//skip components with special designation
 					if( string.IsNullOrEmpty( comp._f358e_ ) || !comp._f358e_.StartsWith("DDE") ) {
@@ -707,7 +707,7 @@ namespace GalriVia
 
 								//associate component with tag
 								comp._f34ef_ = tag;
-								tag._f39c4_ = comp;
+								tag.attached_object = comp;
 
 								//after we attatched tag to this component, we delete the text from the component
 								//actually the label's been moved to this new tag. 

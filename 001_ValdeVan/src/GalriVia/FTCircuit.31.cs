@@ -392,11 +392,11 @@ namespace GalriVia
 			{
 				foreach (FTComponent c in component_list)
 				{
-					if (c._f358f_ == FTObject.ObjectType._e167_ || c._f358f_ == FTObject.ObjectType._e169_)
+					if (c.ClassType == FTObject.ObjectType._e167_ || c.ClassType == FTObject.ObjectType._e169_)
 					{
 						RectangleD rc = c.GraphProps.GetRealExtent();
 
-						if (c._f358f_ == FTObject.ObjectType._e169_)
+						if (c.ClassType == FTObject.ObjectType._e169_)
 						{
 							// For _e169_, the first primitive is removed and re-added after being
 							// shifted. This keeps it in place relative to the content while the
@@ -468,7 +468,7 @@ namespace GalriVia
                         continue;
                 }
 
-                if (comp._f358f_ == FTObject.ObjectType.Unspecified || comp._f358f_ == FTObject.ObjectType._e166_)
+                if (comp.ClassType == FTObject.ObjectType.Unspecified || comp.ClassType == FTObject.ObjectType._e166_)
                     continue;
 
                 // Without include_all_components, only the connector's own component and the

@@ -212,7 +212,7 @@ namespace GalriVia
             {
                 // For components of this type, a connector whose connection leads back to the same
                 // component is hidden.
-                if (com._f358f_ == FTObject.ObjectType._e164_)
+                if (com.ClassType == FTObject.ObjectType._e164_)
                 {
                     foreach (FTConnector f in com.GetAllConnectors(list))
                     {
@@ -232,7 +232,7 @@ namespace GalriVia
                 bool removed = false;
                 foreach (FTComponent com in Components)
                 {
-                    if (com._f358f_ == FTObject.ObjectType.LineEnd)
+                    if (com.ClassType == FTObject.ObjectType.LineEnd)
                     {
                         try
                         {
@@ -342,14 +342,14 @@ namespace GalriVia
             foreach (FTComponent c in Components)
             {
                 FTComponent.ComponentGraphics._f361c_ st = c.GraphProps.state;
-                if (c._f358f_ == FTObject.ObjectType._e166_ && c._f3977_ != null)
+                if (c.ClassType == FTObject.ObjectType._e166_ && c.group_members != null)
                 {
-                    foreach (FTComponent c2 in c._f3977_)
+                    foreach (FTComponent c2 in c.group_members)
                     {
                         c2._f39af_(st);
                     }
                 }
-                else if (c._f358f_ == FTObject.ObjectType.Table && c._f3978_ != null)
+                else if (c.ClassType == FTObject.ObjectType.Table && c._f3978_ != null)
                 {
                     c._f3978_._f39af_(st);
                 }
@@ -375,9 +375,9 @@ namespace GalriVia
                             bool ok = true;
 
                             // We want it only if the component is not selected, but the connector (the parent) is
-                            if (only_if_owner_is_not_selected && com._f39c4_ != null && com._f39c4_ is FTConnector)
+                            if (only_if_owner_is_not_selected && com.attached_object != null && com.attached_object is FTConnector)
                             {
-                                FTConnector c = (FTConnector)com._f39c4_;
+                                FTConnector c = (FTConnector)com.attached_object;
                                 if (c.component != null && c.component.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected)
                                 {
                                     ok = false;
@@ -405,7 +405,7 @@ namespace GalriVia
             {
                 // Matches only selected top-level components of this type that have at least one
                 // member and where both flags are false.
-                if (com._f3997_ == false && com.GroupParent == null && com._f3977_ != null && com._f3977_.Count > 0 && com.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected && com._f358f_ == FTObject.ObjectType._e166_ && !com._f399b_)
+                if (com._f3997_ == false && com.GroupParent == null && com.group_members != null && com.group_members.Count > 0 && com.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected && com.ClassType == FTObject.ObjectType._e166_ && !com._f399b_)
                 {
                     found.Add(com);
                     if (max > 0 && found.Count >= max)
@@ -434,15 +434,15 @@ namespace GalriVia
                         // not selected, or when its parent connector and that connector's
                         // component are both unselected. A connector parent with a null component
                         // throws, and the catch skips the item.
-                        if (com._f39c4_ == null)
+                        if (com.attached_object == null)
                         {
                             ok = true;
                         }
-                        else if (com._f39c4_ is FTComponent && ((FTComponent)com._f39c4_).GraphProps.state != FTComponent.ComponentGraphics._f361c_.Selected)
+                        else if (com.attached_object is FTComponent && ((FTComponent)com.attached_object).GraphProps.state != FTComponent.ComponentGraphics._f361c_.Selected)
                         {
                             ok = true;
                         }
-                        else if (com._f39c4_ is FTConnector && ((FTConnector)com._f39c4_).GraphProps.state != FTConnector.ConnectorGraphics.State.Selected && ((FTConnector)com._f39c4_).component.GraphProps.state != FTComponent.ComponentGraphics._f361c_.Selected)
+                        else if (com.attached_object is FTConnector && ((FTConnector)com.attached_object).GraphProps.state != FTConnector.ConnectorGraphics.State.Selected && ((FTConnector)com.attached_object).component.GraphProps.state != FTComponent.ComponentGraphics._f361c_.Selected)
                         {
                             ok = true;
                         }
@@ -470,15 +470,15 @@ namespace GalriVia
                     if (com.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected)
                     {
                         bool ok = false;
-                        if (com._f39c4_ == null)
+                        if (com.attached_object == null)
                         {
                             ok = true;
                         }
-                        else if (com._f39c4_ is FTComponent && ((FTComponent)com._f39c4_).GraphProps.state != FTComponent.ComponentGraphics._f361c_.Selected)
+                        else if (com.attached_object is FTComponent && ((FTComponent)com.attached_object).GraphProps.state != FTComponent.ComponentGraphics._f361c_.Selected)
                         {
                             ok = true;
                         }
-                        else if (com._f39c4_ is FTConnector && ((FTConnector)com._f39c4_).GraphProps.state != FTConnector.ConnectorGraphics.State.Selected && ((FTConnector)com._f39c4_).component.GraphProps.state != FTComponent.ComponentGraphics._f361c_.Selected)
+                        else if (com.attached_object is FTConnector && ((FTConnector)com.attached_object).GraphProps.state != FTConnector.ConnectorGraphics.State.Selected && ((FTConnector)com.attached_object).component.GraphProps.state != FTComponent.ComponentGraphics._f361c_.Selected)
                         {
                             ok = true;
                         }
@@ -508,15 +508,15 @@ namespace GalriVia
                     if (com._f399d_().GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected)
                     {
                         bool ok = false;
-                        if (com._f39c4_ == null)
+                        if (com.attached_object == null)
                         {
                             ok = true;
                         }
-                        else if (com._f39c4_ is FTComponent && ((FTComponent)com._f39c4_).GraphProps.state != FTComponent.ComponentGraphics._f361c_.Selected)
+                        else if (com.attached_object is FTComponent && ((FTComponent)com.attached_object).GraphProps.state != FTComponent.ComponentGraphics._f361c_.Selected)
                         {
                             ok = true;
                         }
-                        else if (com._f39c4_ is FTConnector && ((FTConnector)com._f39c4_).GraphProps.state != FTConnector.ConnectorGraphics.State.Selected && ((FTConnector)com._f39c4_).component.GraphProps.state != FTComponent.ComponentGraphics._f361c_.Selected)
+                        else if (com.attached_object is FTConnector && ((FTConnector)com.attached_object).GraphProps.state != FTConnector.ConnectorGraphics.State.Selected && ((FTConnector)com.attached_object).component.GraphProps.state != FTComponent.ComponentGraphics._f361c_.Selected)
                         {
                             ok = true;
                         }
@@ -555,7 +555,7 @@ namespace GalriVia
                 {
                     // Tables are excluded here, while _f331a_ accepts them even when they have a
                     // parent.
-                    if (com._f39c4_ == null && com._f358f_ != FTObject.ObjectType.Table && com.GroupParent == null && !com._f3997_ && com.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected)
+                    if (com.attached_object == null && com.ClassType != FTObject.ObjectType.Table && com.GroupParent == null && !com._f3997_ && com.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected)
                     {
                         found.Add(com);
                         if (max > 0 && found.Count >= max)
@@ -575,7 +575,7 @@ namespace GalriVia
             FTCircuit.ComponentList<FTComponent> found = new FTCircuit.ComponentList<FTComponent>(Components.Count, basic_unit);
             foreach (FTComponent com in Components)
             {
-                if (com._f39c4_ == null || com._f358f_ == FTObject.ObjectType.Table)
+                if (com.attached_object == null || com.ClassType == FTObject.ObjectType.Table)
                 {
                     if (com.GroupParent == null && !com._f3997_ && com.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected)
                     {
@@ -657,7 +657,7 @@ namespace GalriVia
             {
                 // Matches only selected components of the same type that TidyLooseLineEnds hides
                 // self-connections for.
-                if (com._f358f_ == FTObject.ObjectType._e164_ && com.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected)
+                if (com.ClassType == FTObject.ObjectType._e164_ && com.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected)
                 {
                     found.Add(com);
                     if (max > 0 && found.Count >= max)
@@ -746,13 +746,13 @@ namespace GalriVia
                             if (dictionary.ContainsKey(c._f3a9a_.ID))
                             {
                                 // Besides redirecting the reference, _f32f3_ is called with the
-                                // owner's ID and the owner is set as the parent (_f39c4_). The
+                                // owner's ID and the owner is set as the parent (attached_object). The
                                 // same three steps repeat for lines, attributes and _f34ef_ below,
                                 // and the order must stay the same: redirect first, then call with
                                 // the new target.
                                 c._f3a9a_ = (FTComponent)c._f3a9a_._f358d_;
                                 _f32f3_(c._f3a9a_, c.ID);
-                                c._f3a9a_._f39c4_ = c;
+                                c._f3a9a_.attached_object = c;
                             }
                             else
                             {
@@ -768,7 +768,7 @@ namespace GalriVia
                                 {
                                     line._f34ef_ = (FTComponent)line._f34ef_._f358d_;
                                     _f32f3_(line._f34ef_, line.ID);
-                                    line._f34ef_._f39c4_ = line;
+                                    line._f34ef_.attached_object = line;
                                 }
                                 else
                                 {
@@ -777,7 +777,7 @@ namespace GalriVia
                             }
                             if (_f44e5_)
                             {
-                                foreach (FTComponent.ComponentAttribute attr in line._f351c_)
+                                foreach (FTComponent.ComponentAttribute attr in line.AllAttributes)
                                 {
                                     if (attr._f3970_ != null)
                                     {
@@ -790,7 +790,7 @@ namespace GalriVia
                                                 // targets outside the copied set are cleared.
                                                 attr._f3970_ = (FTComponent)attr._f3970_._f358d_;
                                                 _f32f3_(attr._f3970_, attr.ID);
-                                                attr._f3970_._f39c4_ = line;
+                                                attr._f3970_.attached_object = line;
                                             }
                                         }
                                         else
@@ -813,22 +813,22 @@ namespace GalriVia
                                 // than kept as originals. For this list only, each copied member
                                 // is also re-parented to com2.
                                 items.Add((FTComponent)com3._f358d_);
-                                ((FTComponent)com3._f358d_)._f39c4_ = com2;
+                                ((FTComponent)com3._f358d_).attached_object = com2;
                             }
                         }
                         com2._f3a4a_ = items;
                     }
-                    if (com2._f3977_ != null)
+                    if (com2.group_members != null)
                     {
-                        FTCircuit.ComponentList<FTComponent> items = new FTCircuit.ComponentList<FTComponent>(com2._f3977_.Count, this.basic_unit);
-                        foreach (FTComponent com3 in com2._f3977_)
+                        FTCircuit.ComponentList<FTComponent> items = new FTCircuit.ComponentList<FTComponent>(com2.group_members.Count, this.basic_unit);
+                        foreach (FTComponent com3 in com2.group_members)
                         {
                             if (com3._f358d_ != null)
                             {
                                 items.Add((FTComponent)com3._f358d_);
                             }
                         }
-                        com2._f3977_ = items;
+                        com2.group_members = items;
                     }
                     if (com2._f3979_ != null)
                     {
@@ -848,7 +848,7 @@ namespace GalriVia
                         {
                             com2._f34ef_ = (FTComponent)com2._f34ef_._f358d_;
                             _f32f3_(com2._f34ef_, com2.ID);
-                            com2._f34ef_._f39c4_ = com2;
+                            com2._f34ef_.attached_object = com2;
                         }
                         else
                         {
@@ -893,7 +893,7 @@ namespace GalriVia
                     }
                     if (_f44e5_)
                     {
-                        foreach (FTComponent.ComponentAttribute attr in com2._f351c_)
+                        foreach (FTComponent.ComponentAttribute attr in com2.AllAttributes)
                         {
                             if (attr._f3970_ != null)
                             {
@@ -903,7 +903,7 @@ namespace GalriVia
                                     {
                                         attr._f3970_ = (FTComponent)attr._f3970_._f358d_;
                                         _f32f3_(attr._f3970_, attr.ID);
-                                        attr._f3970_._f39c4_ = com2;
+                                        attr._f3970_.attached_object = com2;
                                     }
                                 }
                                 else
@@ -999,7 +999,7 @@ namespace GalriVia
                                 }
                             }
                         }
-                        if (com2._f358f_ == FTObject.ObjectType.TerminalStrip && com2.TerminalStrip != null && com2.TerminalStrip.terminals != null)
+                        if (com2.ClassType == FTObject.ObjectType.TerminalStrip && com2.TerminalStrip != null && com2.TerminalStrip.terminals != null)
                         {
                             foreach (FTComponent.TerminalStripInfo.TerminalEntry terminal in com2.TerminalStrip.terminals)
                             {
@@ -1014,7 +1014,7 @@ namespace GalriVia
                                 }
                             }
                         }
-                        if (com2._f358f_ == FTObject.ObjectType._e16b_ && com2._e16b_ != null && com2._e16b_.cables != null)
+                        if (com2.ClassType == FTObject.ObjectType._e16b_ && com2._e16b_ != null && com2._e16b_.cables != null)
                         {
                             foreach (FTComponent.HarnessInfo.HarnessCable cable in com2._e16b_.cables)
                             {
@@ -1029,7 +1029,7 @@ namespace GalriVia
                                 }
                             }
                         }
-                        if (com2._f358f_ == FTObject.ObjectType.Cable && com2.Cable != null && com2.Cable.wires != null)
+                        if (com2.ClassType == FTObject.ObjectType.Cable && com2.Cable != null && com2.Cable.wires != null)
                         {
                             foreach (FTComponent.CableInfo.CableWireEntry wire in com2.Cable.wires)
                             {
@@ -1137,7 +1137,7 @@ namespace GalriVia
             foreach (FTComponent c in result)
             {
                 c._f358d_ = null;
-                foreach (FTComponent.ComponentAttribute attr in c._f351c_)
+                foreach (FTComponent.ComponentAttribute attr in c.AllAttributes)
                 {
                     attr._f358d_ = null;
                 }
@@ -1147,7 +1147,7 @@ namespace GalriVia
                     if (connector.line != null)
                     {
                         connector.line._f358d_ = null;
-                        foreach (FTComponent.ComponentAttribute attr in connector.line._f351c_)
+                        foreach (FTComponent.ComponentAttribute attr in connector.line.AllAttributes)
                         {
                             attr._f358d_ = null;
                         }

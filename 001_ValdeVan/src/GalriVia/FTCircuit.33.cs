@@ -24,7 +24,7 @@ namespace GalriVia
 		        tricomp.SetAttribute(FTConst._f4005_, "", "");
 		        tricomp._f35c2_ = true;
 		    }
-		    tricomp._f34d1_.MoName = FTObject._f3593_(tricomp._f358f_, objectKind);
+		    tricomp._f34d1_.MoName = FTObject._f3593_(tricomp.ClassType, objectKind);
 		    tricomp._f127b_ = false;
 		    this.Components.Add(tricomp);
 		    tricomp.GraphProps.origin = new PointD(cx - 6, cy - 6);
@@ -347,7 +347,7 @@ namespace GalriVia
 							}
 							circuit.Components.Add(label);
 							new_attr._f3970_ = label;
-							label._f39c4_ = obj;
+							label.attached_object = obj;
 							label.GraphProps._f3641_();
 						}
 						attrs.Add(new_attr);
@@ -599,7 +599,7 @@ namespace GalriVia
 								}
 								circuit.Components.Add(label);
 								attribute._f3970_ = label;
-								label._f39c4_ = obj;
+								label.attached_object = obj;
 								label.GraphProps._f3641_();
 							}
 						}
@@ -1117,7 +1117,7 @@ namespace GalriVia
 				{
 					foreach (FTComponent group in list)
 					{
-						if (group._f3977_ != null && group._f3977_.Count > 0 && !group._f3997_)
+						if (group.group_members != null && group.group_members.Count > 0 && !group._f3997_)
 						{
 							if (group.is_cross_reference_object)
 							{
@@ -1160,7 +1160,7 @@ namespace GalriVia
 							// Members are detached from the group before it is deleted. Empty
 							// Reference or Target values on cross-reference members get translated
 							// default text.
-							foreach (FTComponent member in group._f3977_)
+							foreach (FTComponent member in group.group_members)
 							{
 								member.GroupParent = null;
 								member.GraphProps._f3602_ = null;
@@ -1204,7 +1204,7 @@ namespace GalriVia
 													// owner's designation.
 													fTComponent.GraphProps.text_box._f3681_[0] = fTComponent.designation + FTConst._f3ff7_;
 												}
-												fTComponent._f39c4_ = null;
+												fTComponent.attached_object = null;
 												try
 												{
 													foreach (FTComponent fTComponent2 in group._f39a1_)

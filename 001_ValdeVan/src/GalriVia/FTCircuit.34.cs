@@ -103,7 +103,7 @@ namespace GalriVia
                     FTComponent fTComponent = item;
                     this.ComponentDic.Remove(fTComponent.ID);
                     RemovedIDs.Add(fTComponent.ID);
-                    foreach (FTComponent.ComponentAttribute fTComponent_ComponentAttribute in fTComponent._f351c_)
+                    foreach (FTComponent.ComponentAttribute fTComponent_ComponentAttribute in fTComponent.AllAttributes)
                     {
                         RemovedIDs.Add(fTComponent_ComponentAttribute.ID);
                     }
@@ -329,7 +329,7 @@ namespace GalriVia
                     }
                     // Objects that are not plain components are processed only when _f3993_ or
                     // _f35aa_ is set.
-                    if (c._f358f_ != FTObject.ObjectType.Component && !c._f3993_ && !c._f35aa_)
+                    if (c.ClassType != FTObject.ObjectType.Component && !c._f3993_ && !c._f35aa_)
                     {
                         continue;
                     }

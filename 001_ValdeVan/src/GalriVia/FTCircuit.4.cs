@@ -701,9 +701,9 @@ public partial class FTCircuit
       try
       {
         if(comp.GraphProps.layer == 0 && comp.GraphProps.text_box != null && comp.GraphProps.text_box._f368e_ &&
-           comp._f39c4_ != null && comp._f39c4_ is FTComponent)
+           comp.attached_object != null && comp.attached_object is FTComponent)
         {
-          var label_parent = (FTComponent) comp._f39c4_;
+          var label_parent = (FTComponent) comp.attached_object;
           if(label_parent.GraphProps.layer == 0 && label_parent.UserAttributes != null)
           {
             foreach(var attr in label_parent.UserAttributes)
@@ -711,7 +711,7 @@ public partial class FTCircuit
               if(attr._f3970_ == comp && string.IsNullOrEmpty(attr.value))
               {
                 attr._f3970_ = null; // PLC: keep ignore, comp.parent not meaningful
-                comp._f39c4_ = null;
+                comp.attached_object = null;
                 comp.GraphProps.text_box._f3259_ = null; // PLC: keep operand, comp.parent not meaningful
                 changed = true; break;
               }
@@ -740,7 +740,7 @@ public partial class FTCircuit
         {
           if(c._f34ef_ == null || !c._f34ef_.GraphProps.visible)
           {
-            if(c._f3a47_ < 1 && c.DKI._f3a02_ < 1 && c._f358f_ != FTObject.ObjectType.Table && c._f358f_ != FTObject.ObjectType.TerminalStrip)
+            if(c._f3a47_ < 1 && c.DKI._f3a02_ < 1 && c.ClassType != FTObject.ObjectType.Table && c.ClassType != FTObject.ObjectType.TerminalStrip)
             {
               if(!c.GraphProps.text_box._f368e_) // label
               {
@@ -994,7 +994,7 @@ public partial class FTCircuit
         {
           foreach(var comp in Components)
           {
-            if(comp._f358f_ == FTObject.ObjectType._e169_) // label
+            if(comp.ClassType == FTObject.ObjectType._e169_) // label
             {
               // True only for a label whose first layer has exactly one element that is flagged.
               var list = comp.GraphProps.Layers[0]._f37e1_; if(list != null && comp.GraphProps.Layers[0]._f37df_ == 1 && list[0]._f36d6_)

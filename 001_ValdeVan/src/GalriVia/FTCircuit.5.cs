@@ -41,7 +41,7 @@ namespace GalriVia
 				try {
 					if (Components != null) {
 						foreach (FTComponent com in Components) {
-							if(com._f358f_ == FTObject.ObjectType._e16f_) {
+							if(com.ClassType == FTObject.ObjectType._e16f_) {
 								return true;
 							}
 						}
@@ -182,7 +182,7 @@ namespace GalriVia
 									}
 								}
 							}
-							foreach(FTComponent.ComponentAttribute attr in comp._f351c_) {
+							foreach(FTComponent.ComponentAttribute attr in comp.AllAttributes) {
 								if(!string.IsNullOrEmpty(attr.value)) {
 									if(attr.value.Contains(ch)) {
 										return true;
@@ -207,7 +207,7 @@ namespace GalriVia
 				try {
 					if(Components != null) {
 						foreach(FTComponent com in Components) {
-							if(com._f358f_ == FTObject.ObjectType._e165_) {
+							if(com.ClassType == FTObject.ObjectType._e165_) {
 								if(com._e165_ != null) {
 									if(com._e165_._f39ec_ == true) {
 										return(true);
@@ -487,7 +487,7 @@ namespace GalriVia
 			// The component is detached from its group parent before it leaves the collection.
 			FTComponent parent = comp.GroupParent;
 			if(parent != null) {
-				parent._f3977_.Remove(comp);
+				parent.group_members.Remove(comp);
 			}
 			foreach(FTConnector conn in comp.GetAllConnectors()) {
 				// Only one side of a connection holds the line, so it is cleared on whichever side
@@ -523,7 +523,7 @@ namespace GalriVia
 				foreach(FTComponent c in Components) {
 					// Only real components with a positive _f3a50_ are taken, and among those only
 					// ones whose _f34d7_ flag is off or whose _f14d8_ is below 1.
-					if(c._f358f_ == FTObject.ObjectType.Component && c._f3a50_ > 0) {
+					if(c.ClassType == FTObject.ObjectType.Component && c._f3a50_ > 0) {
 						if(!c._f34d7_._f39ce_ || c._f34d7_._f14d8_ < 1) {
 							comps.Add(c);
 							if(max_comps > 0) {
@@ -800,7 +800,7 @@ namespace GalriVia
 					}
 				}
 				foreach(FTComponent comp in frame_comps) {
-					if(comp.GraphProps.text_box != null && true == comp.GraphProps.text_box._f368e_ && comp._f39c4_ == null) {
+					if(comp.GraphProps.text_box != null && true == comp.GraphProps.text_box._f368e_ && comp.attached_object == null) {
 						foreach(string attr_name in comp.GraphProps.text_box._f3681_) {
 							if(!attr_hash.ContainsKey(attr_name)) {
 								if(!attr_name.StartsWith("%")) {

@@ -69,7 +69,7 @@ namespace GalriVia
 
                     foreach (FTComponent c in comps)
                     {
-                        if ((c.GraphProps.layer == 0) && (c._f358f_ == FTObject.ObjectType._e167_))
+                        if ((c.GraphProps.layer == 0) && (c.ClassType == FTObject.ObjectType._e167_))
                         {
                             string outer_inner_border = c.GetAttributeValue("$DRAWINGFRAME_BORDER");
                             if (!string.IsNullOrEmpty(outer_inner_border))
@@ -237,7 +237,7 @@ namespace GalriVia
                                     // bottom edge means the bottom band is already in use, so no
                                     // bottom ruler is added.
                                     if ((c.GraphProps._f3652_().Bottom - 20) > inner_frame_bottom
-                                        && c._f358f_ == FTObject.ObjectType.Text
+                                        && c.ClassType == FTObject.ObjectType.Text
                                         && c.GraphProps.text_box != null
                                         && c.GraphProps.text_box._f368e_)
                                     {

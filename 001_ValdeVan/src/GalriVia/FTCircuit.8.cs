@@ -83,7 +83,7 @@ namespace GalriVia
                     if (component._f397e_ == null && owner_id > 0)
                         continue;
                     // Moving components are skipped, so a shape can never snap to itself.
-                    if (component._f358f_ == 0 || moving_components.Contains(component))
+                    if (component.ClassType == 0 || moving_components.Contains(component))
                         continue;
                     if ((snap_mode & _f2dc9_.Connector) != 0)
                     {
@@ -143,7 +143,7 @@ namespace GalriVia
                             }
                         }
 
-                        if (component._f358f_ == FTObject.ObjectType._e165_)
+                        if (component.ClassType == FTObject.ObjectType._e165_)
                         {
                             // The center is stored shifted by -5 to match the frame of the other
                             // target points.
@@ -176,12 +176,12 @@ namespace GalriVia
                             var line = component.GraphProps.Layers[0]._f37e1_[0];
                             _f2f9b_(snap_mode, ggx2_1, ggy_1, points_used_comp, lines3, component, component.GraphProps.Layers[0], line);
                         }
-                        if (component._f358f_ == FTObject.ObjectType._e168_)//circle
+                        if (component.ClassType == FTObject.ObjectType._e168_)//circle
                         {
                             var line = component.GraphProps.Layers[0]._f37e1_[0];
                             _f2f9b_(snap_mode, ggx2_1, ggy_1, points_used_comp, lines3, component, component.GraphProps.Layers[0], line);
                         }
-                        if (component._f358f_ == FTObject.ObjectType._e16c_ && component.GraphProps.Layers[0].get_prim_count > 1)//2 point arc
+                        if (component.ClassType == FTObject.ObjectType._e16c_ && component.GraphProps.Layers[0].get_prim_count > 1)//2 point arc
                         {
                             if ((snap_mode & _f2dc9_.EndPoint) != 0)
                             {
@@ -193,7 +193,7 @@ namespace GalriVia
 
 
                         }
-                        if (component._f358f_ == FTObject.ObjectType.Component && !component._f3995_)
+                        if (component.ClassType == FTObject.ObjectType.Component && !component._f3995_)
                         {
 
                             foreach (var e_layer in component.GraphProps.Layers)
@@ -204,18 +204,18 @@ namespace GalriVia
                                             _f2f9b_(snap_mode, ggx2_1, ggy_1, points_used_comp, lines3, component, e_layer, line);
                                 }
                         }
-                        if (component._f358f_ == FTObject.ObjectType._e167_ || component._f358f_ == FTObject.ObjectType.Bitmap)//rectangle or image
+                        if (component.ClassType == FTObject.ObjectType._e167_ || component.ClassType == FTObject.ObjectType.Bitmap)//rectangle or image
                         {
                             var line = component.GraphProps.Layers[0]._f37e1_[0];
                             _f2f9b_(snap_mode, ggx2_1, ggy_1, points_used_comp, lines3, component, component.GraphProps.Layers[0], line);
 
                         }
 
-                        if (component._f358f_ == FTObject.ObjectType.Text || component.GraphProps.text_box != null)
+                        if (component.ClassType == FTObject.ObjectType.Text || component.GraphProps.text_box != null)
                         {
                             _f2f9b_(snap_mode, ggx2_1, ggy_1, points_used_comp, lines3, component, null, default(FTComponent.ComponentGraphics.LayerInfo._s2d_));
                         }
-                        if (component._f358f_ == FTObject.ObjectType._e169_)
+                        if (component.ClassType == FTObject.ObjectType._e169_)
                         {
                             var line = component.GraphProps.Layers[0]._f37e1_[0];
                             _f2f9b_(snap_mode, ggx2_1, ggy_1, points_used_comp, lines3, component, component.GraphProps.Layers[0], line);
@@ -328,7 +328,7 @@ namespace GalriVia
                         if ((snap_mode & _f2dc9_.Grid) == _f2dc9_.Grid)
                             if (component.GroupParent == null) // not part of group
                             {
-                                if (component._f358f_ == FTObject.ObjectType._e166_)//pin
+                                if (component.ClassType == FTObject.ObjectType._e166_)//pin
                                 {
                                     var wi = component.GraphProps._f3604_.Width / 2;
                                     var he = component.GraphProps._f3604_.Height / 2;
@@ -348,14 +348,14 @@ namespace GalriVia
                                             OfferMovingPoint(component, line.x1, line.y1, offset_x, offset_y, grid_step, garr, garry, ref grid_system, ref grid_system_y, ref ari, ref ari2);
                                             OfferMovingPoint(component, line.x2, line.y2, offset_x, offset_y, grid_step, garr, garry, ref grid_system, ref grid_system_y, ref ari, ref ari2);
                                         }
-                                        if (component._f358f_ == FTObject.ObjectType._e16c_ && component.GraphProps.Layers[0].get_prim_count > 1)//2 point arc
+                                        if (component.ClassType == FTObject.ObjectType._e16c_ && component.GraphProps.Layers[0].get_prim_count > 1)//2 point arc
                                         {
                                             var line = component.GraphProps.Layers[0]._f37e1_[0];
                                             OfferMovingPoint(component, line.x1, line.y1, offset_x, offset_y, grid_step, garr, garry, ref grid_system, ref grid_system_y, ref ari, ref ari2);
                                             var line2 = component.GraphProps.Layers[0]._f37e1_[1];
                                             OfferMovingPoint(component, line2.x1, line2.y1, offset_x, offset_y, grid_step, garr, garry, ref grid_system, ref grid_system_y, ref ari, ref ari2);
                                         }
-                                        if (component._f358f_ == FTObject.ObjectType._e167_ || component._f358f_ == FTObject.ObjectType.Bitmap)//rectangle or image
+                                        if (component.ClassType == FTObject.ObjectType._e167_ || component.ClassType == FTObject.ObjectType.Bitmap)//rectangle or image
                                         {
                                             var line = component.GraphProps.Layers[0]._f37e1_[0];
                                             OfferMovingPoint(component, line.x1, line.y1, offset_x, offset_y, grid_step, garr, garry, ref grid_system, ref grid_system_y, ref ari, ref ari2);
@@ -364,14 +364,14 @@ namespace GalriVia
                                             OfferMovingPoint(component, line.x2, line.y1, offset_x, offset_y, grid_step, garr, garry, ref grid_system, ref grid_system_y, ref ari, ref ari2);
                                         }
 
-                                        if (component._f358f_ == FTObject.ObjectType.Text || component.GraphProps.text_box != null || component._f358f_ == FTObject.ObjectType._e16e_ || component._f358f_ == FTObject.ObjectType._e16d_)
+                                        if (component.ClassType == FTObject.ObjectType.Text || component.GraphProps.text_box != null || component.ClassType == FTObject.ObjectType._e16e_ || component.ClassType == FTObject.ObjectType._e16d_)
                                         {
                                             OfferMovingPoint(component, -component.GraphProps.extent.Width / 2, -component.GraphProps.extent.Height / 2, offset_x, offset_y, grid_step, garr, garry, ref grid_system, ref grid_system_y, ref ari, ref ari2);
                                             OfferMovingPoint(component, component.GraphProps.extent.Width / 2, component.GraphProps.extent.Height / 2, offset_x, offset_y, grid_step, garr, garry, ref grid_system, ref grid_system_y, ref ari, ref ari2);
                                             OfferMovingPoint(component, -component.GraphProps.extent.Width / 2, component.GraphProps.extent.Height / 2, offset_x, offset_y, grid_step, garr, garry, ref grid_system, ref grid_system_y, ref ari, ref ari2);
                                             OfferMovingPoint(component, component.GraphProps.extent.Width / 2, -component.GraphProps.extent.Height / 2, offset_x, offset_y, grid_step, garr, garry, ref grid_system, ref grid_system_y, ref ari, ref ari2);
                                         }
-                                        if (component._f358f_ == FTObject.ObjectType._e169_)//text_arc
+                                        if (component.ClassType == FTObject.ObjectType._e169_)//text_arc
                                         {
                                             var line = component.GraphProps.Layers[0]._f37e1_[0];
                                             OfferMovingPoint(component, line.x1, line.y1, offset_x, offset_y, grid_step, garr, garry, ref grid_system, ref grid_system_y, ref ari, ref ari2);

@@ -659,7 +659,7 @@ namespace GalriVia {
                 if (layer < 0 || layer > 0xff || (DrawingLayers.Layers[layer] != null && !DrawingLayers.Layers[layer].editable)) {
                     remove = true;
                 }
-                if (thisComp._f3977_ != null && thisComp._f3977_.Count > 0 && !thisComp.IsSelectable(DrawingLayers.Layers)) {
+                if (thisComp.group_members != null && thisComp.group_members.Count > 0 && !thisComp.IsSelectable(DrawingLayers.Layers)) {
                     remove = true;
                 }
                 if (remove) {
@@ -712,8 +712,8 @@ namespace GalriVia {
                                 // stay complete.
                                 Components.Remove(comp);
                                 try {
-                                    if (comp.GroupParent != null && comp.GroupParent._f3977_ != null && !Ids.Contains(comp.GroupParent.ID) && comp.GroupParent._f3977_.Contains(comp)) {
-                                        comp.GroupParent._f3977_.Remove(comp);
+                                    if (comp.GroupParent != null && comp.GroupParent.group_members != null && !Ids.Contains(comp.GroupParent.ID) && comp.GroupParent.group_members.Contains(comp)) {
+                                        comp.GroupParent.group_members.Remove(comp);
                                     }
                                 } catch { }
                             }

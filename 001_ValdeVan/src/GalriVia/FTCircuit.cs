@@ -119,7 +119,7 @@ namespace GalriVia {
                         FTComponent comp = (FTComponent)obj;
                         // For an object of type _e166_ the checks below run on the result of
                         // _f399d_ rather than on the object itself.
-                        if (comp._f358f_ == FTObject.ObjectType._e166_) {
+                        if (comp.ClassType == FTObject.ObjectType._e166_) {
                             comp = comp._f399d_();
                         }
                         if (SelectionActiverLayerOnly && active_layer != comp.GraphProps.layer) {
@@ -130,40 +130,40 @@ namespace GalriVia {
                         }
                         // Order matters: the main-component test runs before the sub-component
                         // test, so an object that meets both is classed by the first match.
-                        if ((comp._f358f_ == FTObject.ObjectType.Component || comp._f358f_ == FTObject.ObjectType._e164_ || comp._f127b_) && comp._f35ab_ && comp._f39c4_ == null) {
+                        if ((comp.ClassType == FTObject.ObjectType.Component || comp.ClassType == FTObject.ObjectType._e164_ || comp._f127b_) && comp._f35ab_ && comp.attached_object == null) {
                             return HasTypes(type, FTCircuit._f2dca_.MainComponents);
                         }
-                        if (comp._f358f_ == FTObject.ObjectType._e166_ && comp._f39c4_ == null && comp._f3993_) {
+                        if (comp.ClassType == FTObject.ObjectType._e166_ && comp.attached_object == null && comp._f3993_) {
                             return HasTypes(type, FTCircuit._f2dca_.MainComponents);
                         }
-                        if (comp._f358f_ == FTObject.ObjectType.Component && !comp._f3997_ && comp._f35ad_) {
+                        if (comp.ClassType == FTObject.ObjectType.Component && !comp._f3997_ && comp._f35ad_) {
                             return HasTypes(type, FTCircuit._f2dca_.SubComponents);
                         }
-                        if (comp._f358f_ == FTObject.ObjectType._e165_) {
+                        if (comp.ClassType == FTObject.ObjectType._e165_) {
                             return HasTypes(type, FTCircuit._f2dca_.Terminals);
                         }
-                        if (comp._f358f_ == FTObject.ObjectType._e16a_) {
+                        if (comp.ClassType == FTObject.ObjectType._e16a_) {
                             return HasTypes(type, FTCircuit._f2dca_.CADLines);
                         }
-                        if (comp._f358f_ == FTObject.ObjectType._e167_) {
+                        if (comp.ClassType == FTObject.ObjectType._e167_) {
                             return HasTypes(type, FTCircuit._f2dca_.CADRectangles);
                         }
-                        if (comp._f358f_ == FTObject.ObjectType._e169_) {
+                        if (comp.ClassType == FTObject.ObjectType._e169_) {
                             return HasTypes(type, FTCircuit._f2dca_.CADEllipses);
                         }
-                        if (comp._f358f_ == FTObject.ObjectType.Bitmap) {
+                        if (comp.ClassType == FTObject.ObjectType.Bitmap) {
                             return HasTypes(type, FTCircuit._f2dca_.Bitmaps);
                         }
-                        if (comp._f358f_ == FTObject.ObjectType._e168_) {
+                        if (comp.ClassType == FTObject.ObjectType._e168_) {
                             return HasTypes(type, FTCircuit._f2dca_.CADPolylines);
                         }
-                        if (comp._f358f_ == FTObject.ObjectType._e16c_) {
+                        if (comp.ClassType == FTObject.ObjectType._e16c_) {
                             return HasTypes(type, FTCircuit._f2dca_._e16c_);
                         }
-                        if (comp._f358f_ == FTObject.ObjectType.Cable) {
+                        if (comp.ClassType == FTObject.ObjectType.Cable) {
                             return HasTypes(type, FTCircuit._f2dca_.Cables);
                         }
-                        if (comp._f358f_ == FTObject.ObjectType.Text && comp._f39c4_ == null) {
+                        if (comp.ClassType == FTObject.ObjectType.Text && comp.attached_object == null) {
                             return HasTypes(type, FTCircuit._f2dca_.TextBoxes);
                         }
                         // A text object attached to an owner is classed by its single text line. A
@@ -171,10 +171,10 @@ namespace GalriVia {
                         // component designation, the cable suffix as a cable designation, and any
                         // other text on a component as an attribute link. Texts with more than one
                         // line fall through and are not matched here.
-                        if (comp._f358f_ == FTObject.ObjectType.Text && !comp._f3997_ && comp._f39c4_ != null && comp.GraphProps.text_box != null && comp.GraphProps.text_box._f368e_ && comp.GraphProps.text_box._f3681_ != null && comp.GraphProps.text_box._f3681_.Length == 1 && !string.IsNullOrEmpty(comp.GraphProps.text_box._f3681_[0])) {
-                            bool is_designation = comp._f39c4_ is FTComponent && comp.GraphProps.text_box._f3681_[0].EndsWith(FTConst._f3ff6_);
-                            bool is_cable_designation = comp._f39c4_ is FTComponent && comp.GraphProps.text_box._f3681_[0].EndsWith(FTConst._f4003_);
-                            bool is_other_designation = comp._f39c4_ is FTComponent && comp.GraphProps.text_box._f3681_[0].EndsWith(FTConst._f4005_);
+                        if (comp.ClassType == FTObject.ObjectType.Text && !comp._f3997_ && comp.attached_object != null && comp.GraphProps.text_box != null && comp.GraphProps.text_box._f368e_ && comp.GraphProps.text_box._f3681_ != null && comp.GraphProps.text_box._f3681_.Length == 1 && !string.IsNullOrEmpty(comp.GraphProps.text_box._f3681_[0])) {
+                            bool is_designation = comp.attached_object is FTComponent && comp.GraphProps.text_box._f3681_[0].EndsWith(FTConst._f3ff6_);
+                            bool is_cable_designation = comp.attached_object is FTComponent && comp.GraphProps.text_box._f3681_[0].EndsWith(FTConst._f4003_);
+                            bool is_other_designation = comp.attached_object is FTComponent && comp.GraphProps.text_box._f3681_[0].EndsWith(FTConst._f4005_);
                             if (is_designation | is_other_designation) {
                                 return HasTypes(type, FTCircuit._f2dca_.ComponentDesignations);
                             }
@@ -184,13 +184,13 @@ namespace GalriVia {
                             // Connector and line owners are checked only after the component
                             // suffixes; the suffix flags are always false for them because they
                             // require a component owner.
-                            if (comp._f39c4_ is FTConnector) {
+                            if (comp.attached_object is FTConnector) {
                                 return HasTypes(type, FTCircuit._f2dca_.ConnectorDesignations);
                             }
-                            if (comp._f39c4_ is FTLine) {
+                            if (comp.attached_object is FTLine) {
                                 return HasTypes(type, FTCircuit._f2dca_.LineDesignations);
                             }
-                            if ((comp._f39c4_ is FTComponent) && !is_designation && !is_cable_designation && !is_other_designation) {
+                            if ((comp.attached_object is FTComponent) && !is_designation && !is_cable_designation && !is_other_designation) {
                                 return HasTypes(type, FTCircuit._f2dca_.AttributeLinks);
                             }
                         }
@@ -209,7 +209,7 @@ namespace GalriVia {
                         }
                         // Only connectors whose owner is a plain Component can pass; the owner's
                         // type is checked after the layer test.
-                        if (!(conn.component._f358f_ == FTObject.ObjectType.Component)) {
+                        if (!(conn.component.ClassType == FTObject.ObjectType.Component)) {
                             return false;
                         }
                         if (HasTypes(type, FTCircuit._f2dca_.Connectors)) {
@@ -227,7 +227,7 @@ namespace GalriVia {
                     }
                     // Tables and objects of type _e16d_ fall through here whether or not they
                     // matched an earlier type branch.
-                    if (obj._f358f_ == FTObject.ObjectType.Table || obj._f358f_ == FTObject.ObjectType._e16d_) {
+                    if (obj.ClassType == FTObject.ObjectType.Table || obj.ClassType == FTObject.ObjectType._e16d_) {
                         if (HasTypes(type, FTCircuit._f2dca_.TablesAndReports)) {
                             return true;
                         }
@@ -258,13 +258,13 @@ namespace GalriVia {
                     foreach (var comp in comps) {
                         // Only groups are pruned, and only those whose _f3993_ flag is false; a
                         // group with no sub-list or an empty one counts as empty.
-                        if (comp._f358f_ == FTObject.ObjectType._e166_ && !comp._f3993_) {
-                            if (comp._f3977_ == null || comp._f3977_.Count < 1) {
+                        if (comp.ClassType == FTObject.ObjectType._e166_ && !comp._f3993_) {
+                            if (comp.group_members == null || comp.group_members.Count < 1) {
                                 comps.Remove(comp);
                                 // The emptied group is also unhooked from its parent's sub-list,
                                 // so the parent can be found empty on the next pass.
-                                if (comp.GroupParent != null && comp.GroupParent._f3977_ != null && comp.GroupParent._f3977_.Contains(comp)) {
-                                    comp.GroupParent._f3977_.Remove(comp);
+                                if (comp.GroupParent != null && comp.GroupParent.group_members != null && comp.GroupParent.group_members.Contains(comp)) {
+                                    comp.GroupParent.group_members.Remove(comp);
                                 }
                                 removed = true;
                                 break;
@@ -295,7 +295,7 @@ namespace GalriVia {
         public bool SwapEndFitting(FTConnector._f3a9b_ term_type, FTProject prj, FTConnector con, bool handle_undo) {
             bool changed = false;
             try {
-                if (con.component == null || con.component._f358f_ != FTObject.ObjectType.Component) {
+                if (con.component == null || con.component.ClassType != FTObject.ObjectType.Component) {
                     return false;
                 }
                 // A connector that has no fitting yet is left alone unless _f3aa6_ is set and
@@ -342,9 +342,9 @@ namespace GalriVia {
                                 // The old fitting leaves its group. A group left with fewer than
                                 // two members is deleted and the component's link to it is
                                 // cleared.
-                                if (con.component.GroupParent != null && con.component.GroupParent._f3977_.Contains(old_cmp)) {
-                                    con.component.GroupParent._f3977_.Remove(old_cmp);
-                                    if (con.component.GroupParent._f3977_.Count < 2) {
+                                if (con.component.GroupParent != null && con.component.GroupParent.group_members.Contains(old_cmp)) {
+                                    con.component.GroupParent.group_members.Remove(old_cmp);
+                                    if (con.component.GroupParent.group_members.Count < 2) {
                                         Delete(con.component.GroupParent);
                                         con.component.GroupParent = null;
                                         con.component.GraphProps._f3602_ = null;
@@ -367,7 +367,7 @@ namespace GalriVia {
                                 new_comp._f127b_ = old_cmp._f127b_;
                                 new_comp._f34ef_ = old_cmp._f34ef_;
                                 if (new_comp._f34ef_ != null) {
-                                    new_comp._f34ef_._f39c4_ = new_comp;
+                                    new_comp._f34ef_.attached_object = new_comp;
                                 }
                                 new_comp._f34d7_ = old_cmp._f34d7_;
                                 new_comp.designation = old_cmp.designation;
@@ -410,7 +410,7 @@ namespace GalriVia {
                     if (property._f2e_ == FTConst._f3ff6_ && !property._f2dd4_) {
                         // The remove-existing-text argument is true for anything that is not a
                         // plain Component, or when _f3a4d_ returns an attribute.
-                        bool attrib_comp = comp._f358f_ != FTObject.ObjectType.Component || comp._f3a4d_() != null;
+                        bool attrib_comp = comp.ClassType != FTObject.ObjectType.Component || comp._f3a4d_() != null;
                         // Overload resolution picks the string-name overload here, so the null
                         // name together with own_attribute true looks up _f34ec_(null) on
                         // attrib_comp.
@@ -459,9 +459,9 @@ namespace GalriVia {
                     // For objects that are neither plain components, text nor groups, a null
                     // attribute is replaced by the one from _f3a4d_. If there is none, no label is
                     // made.
-                    if (auto_comp != null && !auto_comp._f35aa_ && auto_comp._f358f_ != FTObject.ObjectType.Component) {
-                        if (auto_comp._f358f_ != FTObject.ObjectType._e164_ || auto_comp._f35c2_) {
-                            if (auto_comp._f358f_ != FTObject.ObjectType.Text && auto_comp._f358f_ != FTObject.ObjectType._e166_) {
+                    if (auto_comp != null && !auto_comp._f35aa_ && auto_comp.ClassType != FTObject.ObjectType.Component) {
+                        if (auto_comp.ClassType != FTObject.ObjectType._e164_ || auto_comp._f35c2_) {
+                            if (auto_comp.ClassType != FTObject.ObjectType.Text && auto_comp.ClassType != FTObject.ObjectType._e166_) {
                                 attrib = auto_comp._f3a4d_();
                                 if (attrib == null) {
                                     return null;
@@ -474,7 +474,7 @@ namespace GalriVia {
                     FTComponent o_comp = obj as FTComponent;
                     // A text object that already shows this attribute's id as a reference would
                     // otherwise get a label of its own.
-                    if (o_comp != null && o_comp._f358f_ == FTObject.ObjectType.Text && !string.IsNullOrEmpty(attrib.id) && o_comp.GraphProps.text_box != null && o_comp.GraphProps.text_box._f368e_ && o_comp.GraphProps.text_box._f3681_.Length == 1 && o_comp.GraphProps.text_box._f3681_[0].EndsWith("." + attrib.id)) {
+                    if (o_comp != null && o_comp.ClassType == FTObject.ObjectType.Text && !string.IsNullOrEmpty(attrib.id) && o_comp.GraphProps.text_box != null && o_comp.GraphProps.text_box._f368e_ && o_comp.GraphProps.text_box._f3681_.Length == 1 && o_comp.GraphProps.text_box._f3681_[0].EndsWith("." + attrib.id)) {
                         return null;
                     }
                     descr = attrib.value;
@@ -554,8 +554,8 @@ namespace GalriVia {
                         // A label that belongs to another component's attribute is given to the
                         // group parent found by GetNearestComponentAncestor rather than to this component.
                         if (attrib_comp == o_comp) {
-                            text_comp._f39c4_ = o_comp;
-                        } else if (o_comp._f3977_ != null) {
+                            text_comp.attached_object = o_comp;
+                        } else if (o_comp.group_members != null) {
                             FTComponent parent = o_comp.GetNearestComponentAncestor();
                             if (parent != null) {
                                 parent._f35ae_(text_comp);
@@ -564,7 +564,7 @@ namespace GalriVia {
                         if (pos == DesignationPos.N) {
                             anchor_x = FTComponent.ComponentGraphics._f3623_.Right;
                             anchor_y = FTComponent.ComponentGraphics._f3624_.Center;
-                            if (o_comp._f358f_ == FTObject.ObjectType.Cable) {
+                            if (o_comp.ClassType == FTObject.ObjectType.Cable) {
                                 UpdateCableDesignationLabel(o_comp, text_comp);
                             } else if (attrib_name == FTConst._f3ff6_) {
                                 string designation_text = "?";
@@ -599,7 +599,7 @@ namespace GalriVia {
                         if (o_line != null) {
                             txt_type = FTComponent.ComponentGraphics.FTTextBox._f368d_._e196_;
                             text_comp = old_text_comp != null ? old_text_comp : new FTComponent(FTObject.ObjectType.Text, o_line.connector.component._f397e_, false);
-                            text_comp._f39c4_ = o_line;
+                            text_comp.attached_object = o_line;
                             FTComponent.ComponentGraphics._f3623_ line_anchor = FTComponent.ComponentGraphics._f3623_.Center;
                             double rotation;
                             text_comp.GraphProps.origin = o_line._f353c_(out line_anchor, out rotation, o_line.GraphProps._f19bf_, 1d);
@@ -720,18 +720,18 @@ namespace GalriVia {
                 {
                     System.Collections.Generic.List<FTComponent> orphans = new System.Collections.Generic.List<FTComponent>();
                     foreach (FTComponent comp in comps) {
-                        if (comp._f3977_ != null) {
+                        if (comp.group_members != null) {
                             // The list is reused for each component. It is filled first and
                             // removed from afterwards, because removing while enumerating the
                             // sub-list would throw.
                             orphans.Clear();
-                            foreach (FTComponent subcomp in comp._f3977_) {
+                            foreach (FTComponent subcomp in comp.group_members) {
                                 if (!ids.Contains(subcomp.ID)) {
                                     orphans.Add(subcomp);
                                 }
                             }
                             foreach (FTComponent subcomp in orphans) {
-                                comp._f3977_.Remove(subcomp);
+                                comp.group_members.Remove(subcomp);
                             }
                         }
                     }

@@ -45,13 +45,13 @@ namespace GalriVia
                         }
                         foreach (FTComponent comp in circ_.Components)
                         {
-                            if (comp._f358f_ == FTObject.ObjectType._e16b_ && comp._e16b_ != null)
+                            if (comp.ClassType == FTObject.ObjectType._e16b_ && comp._e16b_ != null)
                             {
                                 // Add throws if the same component ID turns up in two circuits.
                                 // The outer catch then drops the whole table build.
                                 all_connects.Add(comp.ID, circ_);
                             }
-                            else if (comp._f358f_ == FTObject.ObjectType.Table
+                            else if (comp.ClassType == FTObject.ObjectType.Table
                                 && comp.GraphProps.text_box.text_type == FTComponent.ComponentGraphics.FTTextBox.TextType.CableMap
                                 && comp.GraphProps.text_box.CableMap != null && comp.GraphProps.text_box.CableMap._f2e6a_ > 0
                                 && !all_connectsCable.ContainsKey(comp.GraphProps.text_box.CableMap._f2e6a_))
@@ -65,11 +65,11 @@ namespace GalriVia
                 }
                 foreach (FTComponent comp in ref_circ.Components)
                 {
-                    if (comp._f358f_ == FTObject.ObjectType._e16b_ && comp._e16b_ != null)
+                    if (comp.ClassType == FTObject.ObjectType._e16b_ && comp._e16b_ != null)
                     {
                         all_connects.Add(comp.ID, ref_circ);
                     }
-                    else if (comp._f358f_ == FTObject.ObjectType.Table
+                    else if (comp.ClassType == FTObject.ObjectType.Table
                         && comp.GraphProps.text_box.text_type == FTComponent.ComponentGraphics.FTTextBox.TextType.CableMap
                         && comp.GraphProps.text_box.CableMap != null && comp.GraphProps.text_box.CableMap._f2e6a_ > 0
                         && !all_connectsCable.ContainsKey(comp.GraphProps.text_box.CableMap._f2e6a_))
@@ -221,7 +221,7 @@ namespace GalriVia
                                 // there is no id. The first value seen for a key wins.
                                 if (connect_comp != null && connect_comp.designation != null)
                                 {
-                                    foreach (FTComponent.ComponentAttribute attr in connect_comp._f351c_)
+                                    foreach (FTComponent.ComponentAttribute attr in connect_comp.AllAttributes)
                                     {
                                         if (attr.id != null)
                                         {
@@ -798,8 +798,8 @@ namespace GalriVia
                                     var cr_main = new FTComponent(FTObject.ObjectType._e166_);
                                     cr_main._f3993_ = true;
                                     var comp_main = new FTComponent(FTObject.ObjectType.Component);
-                                    cr_main._f3977_ = new ComponentList<FTComponent>(1, comps.basic_unit);
-                                    cr_main._f3977_.Add(comp_main);
+                                    cr_main.group_members = new ComponentList<FTComponent>(1, comps.basic_unit);
+                                    cr_main.group_members.Add(comp_main);
                                     comp_main.GroupParent = cr_main;
                                     circ.Components = new ComponentList<FTComponent>(2, comps.basic_unit);
                                     circ.Components.Add(comp_main);

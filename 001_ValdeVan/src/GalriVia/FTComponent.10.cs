@@ -27,9 +27,9 @@ namespace GalriVia
                 circuit.Components = new FTCircuit.ComponentList<FTComponent>();
                 var root_component = this.Clone(true, true, true);
                 circuit.Components.Add(root_component);
-                // Components in _f3977_ are added through the clone's _f3a0d_ so they appear in
+                // Components in group_members are added through the clone's _f3a0d_ so they appear in
                 // the preview too.
-                if (this._f3977_ != null)
+                if (this.group_members != null)
                 {
                     circuit.Components.AddRange(root_component._f3a0d_());
                 }
@@ -549,7 +549,7 @@ namespace GalriVia
                 try
                 {
                     double centerX = comp.GraphProps.origin.X + comp.GraphProps.extent.Width / 2;
-                    if (comp._f358f_ == ObjectType.Text
+                    if (comp.ClassType == ObjectType.Text
                         && comp.GraphProps.text_box != null)
                     {
                         // For text, the anchored edge is used instead of the centre, so
@@ -577,7 +577,7 @@ namespace GalriVia
                 try
                 {
                     double centerY = comp.GraphProps.origin.Y + comp.GraphProps.extent.Height / 2;
-                    if (comp._f358f_ == ObjectType.Text
+                    if (comp.ClassType == ObjectType.Text
                         && comp.GraphProps.text_box != null)
                     {
                         if (comp.GraphProps.text_box._f2ff7_ == ComponentGraphics._f3624_.Top)
@@ -894,15 +894,15 @@ namespace GalriVia
             {
                 // Only these three object types have a type attribute. _e164_ also needs _f35c2_
                 // to be set.
-                if (this._f358f_ == ObjectType.Cable)
+                if (this.ClassType == ObjectType.Cable)
                 {
                     return this.GetUserAttribute(FTConst._f4003_);
                 }
-                else if (this._f358f_ == ObjectType._e165_)
+                else if (this.ClassType == ObjectType._e165_)
                 {
                     return this.GetUserAttribute(FTConst._f3fff_);
                 }
-                else if (this._f358f_ == ObjectType._e164_
+                else if (this.ClassType == ObjectType._e164_
                     && this._f35c2_)
                 {
                     return this.GetUserAttribute(FTConst._f4005_);
@@ -934,9 +934,9 @@ namespace GalriVia
         /// <returns></returns>
         public long GetAttributeID(string name_str)
         {
-            // This searches _f351c_ rather than UserAttributes and matches either the name or the
+            // This searches AllAttributes rather than UserAttributes and matches either the name or the
             // id. It returns -1 when nothing matches.
-            foreach (var attr in _f351c_)
+            foreach (var attr in AllAttributes)
             {
                 if (attr.name == name_str
                     || (attr.id != null && attr.id == name_str))
@@ -958,7 +958,7 @@ namespace GalriVia
                         attr._f3970_ = text_comp;
                         // The back reference lets the text find its owner. The method returns
                         // false when the attribute does not exist, and nothing is linked.
-                        text_comp._f39c4_ = this;
+                        text_comp.attached_object = this;
                         return true;
                     }
                 }
@@ -1114,7 +1114,7 @@ namespace GalriVia
             // Text anchored to another object (_f397a_ above 0) takes the new state itself but
             // passes nothing on to related objects, unless select_objects_of_anchored is set.
             if (!select_objects_of_anchored
-                && this._f358f_ == FTObject.ObjectType.Text
+                && this.ClassType == FTObject.ObjectType.Text
                 && this._f397a_ > 0)
             {
                 return;
@@ -1131,7 +1131,7 @@ namespace GalriVia
                     comp.GraphProps.state = new_state;
                 }
             }
-            foreach (var attr in this._f351c_)
+            foreach (var attr in this.AllAttributes)
             {
                 if (attr._f3970_ != null)
                 {
@@ -1166,7 +1166,7 @@ namespace GalriVia
                     {
                         // Both sides of each link are cleared, so neither component keeps pointing
                         // at the other.
-                        this._f34ef_._f39c4_ = null;
+                        this._f34ef_.attached_object = null;
                         this._f34ef_ = null;
                     }
                 }
@@ -1178,7 +1178,7 @@ namespace GalriVia
                         comps.Add(comp);
                         if (remove_relation)
                         {
-                            comp._f39c4_ = null;
+                            comp.attached_object = null;
                         }
                     }
                     if (remove_relation)
@@ -1187,14 +1187,14 @@ namespace GalriVia
                     }
                 }
 
-                foreach (var attr in this._f351c_)
+                foreach (var attr in this.AllAttributes)
                 {
                     if (attr._f3970_ != null)
                     {
                         comps.Add(attr._f3970_);
                         if (remove_relation)
                         {
-                            attr._f3970_._f39c4_ = null;
+                            attr._f3970_.attached_object = null;
                             attr._f3970_ = null;
                         }
                     }
@@ -1206,7 +1206,7 @@ namespace GalriVia
                         comps.Add(conn._f3a9a_);
                         if (remove_relation)
                         {
-                            conn._f3a9a_._f39c4_ = null;
+                            conn._f3a9a_.attached_object = null;
                             conn._f3a9a_ = null;
                         }
                     }
@@ -1242,7 +1242,7 @@ namespace GalriVia
                     }
                 }
 
-                foreach (var attr in this._f351c_)
+                foreach (var attr in this.AllAttributes)
                 {
                     if (attr._f3970_ != null)
                     {
@@ -1256,11 +1256,11 @@ namespace GalriVia
                         comps.Add(conn._f3a9a_);
                     }
                 }
-                // Unlike GetRelatedComponents, this walks the components in _f3977_ recursively
+                // Unlike GetRelatedComponents, this walks the components in group_members recursively
                 // and collects their related components too.
-                if (this._f3977_ != null)
+                if (this.group_members != null)
                 {
-                    foreach (var component in this._f3977_)
+                    foreach (var component in this.group_members)
                         comps.AddRange(component.GetAllRelatedComponents());
                 }
             }

@@ -696,7 +696,7 @@ namespace GalriVia
             try
             {
                 // A text object reports no connectors, and that empty array is cached too.
-                if (this._f358f_ == FTObject.ObjectType.Text)
+                if (this.ClassType == FTObject.ObjectType.Text)
                 {
                     this._f3648_ = list.ToArray();
                     return this._f3648_;
@@ -747,7 +747,7 @@ namespace GalriVia
 
             try
             {
-                if (this._f358f_ == FTObject.ObjectType.Text)
+                if (this.ClassType == FTObject.ObjectType.Text)
                 {
                     this._f3a48_ = list.ToArray();
                     return this._f3a48_;
@@ -795,7 +795,7 @@ namespace GalriVia
 
             try
             {
-                if (this._f358f_ == FTObject.ObjectType.Text)
+                if (this.ClassType == FTObject.ObjectType.Text)
                 {
                     return list;
                 }
@@ -1144,9 +1144,9 @@ namespace GalriVia
                     }
                 }
 
-                if (this._f3977_ != null)
+                if (this.group_members != null)
                 {
-                    foreach (FTComponent comp in this._f3977_)
+                    foreach (FTComponent comp in this.group_members)
                     {
                         comp.CollectLinkedComponents(visited_comps);
                     }
@@ -1574,7 +1574,7 @@ namespace GalriVia
         {
             try
             {
-                return GetDefaultDesignation(this._f358f_);
+                return GetDefaultDesignation(this.ClassType);
             }
             catch
             {

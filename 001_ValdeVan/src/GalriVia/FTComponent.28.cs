@@ -16,7 +16,7 @@ namespace GalriVia
         public FTConnector _f3a6c_(string con_ident) { return FindConnectorByIdent(con_ident); }
         public string _f3519_(string name_str) { return GetAttributeComment(name_str); }
         public List<FTConnector> _f3a60_() { return GetConnectedConnectors(); }
-        public ComponentAttribute[] _f351c_ { get { return _aAllAttributes; } }
+        public ComponentAttribute[] AllAttributes { get { return _aAllAttributes; } }
         public bool _f3995_ { get { return is_named_root_obj; } }
         public int _f3a50_ { get { return ConnectorCount; } }
         public bool _f3965_ { get { return LayoutFlag; } set { LayoutFlag = value; } }
@@ -115,7 +115,7 @@ namespace GalriVia
         }
 
         /// <summary>A group that holds members.</summary>
-        public bool HasGroupMembers { get { return _f3977_ != null && _f3977_.Count > 0; } }
+        public bool HasGroupMembers { get { return group_members != null && group_members.Count > 0; } }
 
 
         /// <summary>

@@ -7,15 +7,15 @@ namespace GalriVia
     public partial class FTComponent
     {
         public DetailedDesignation detailed_designation { get { return _f34d7_; } set { _f34d7_ = value; } }
-        public ObjectType _ftObjType { get { return _f358f_; } set { _f358f_ = value; } }
+        public ObjectType _ftObjType { get { return ClassType; } set { ClassType = value; } }
         public long parent_id { get { return _f397a_; } set { _f397a_ = value; } }
         public long ParentID { get { return _f397a_; } set { _f397a_ = value; } }
         public FTComponent Table { get { return _f3978_; } set { _f3978_ = value; } }
         public int HasConnectors { get { return ConnectorCount; } }
         public FTCircuit.ComponentList<FTComponent> connections { get { return _f3979_; } set { _f3979_ = value; } }
-        public FTCircuit.ComponentList<FTComponent> components { get { return _f3977_; } set { _f3977_ = value; } }
-        public FTCircuit.ComponentList<FTComponent> GroupMembers { get { return _f3977_; } set { _f3977_ = value; } }
-        public FTObject GroupAnchor { get { return _f39c4_; } set { _f39c4_ = value; } }
+        public FTCircuit.ComponentList<FTComponent> components { get { return group_members; } set { group_members = value; } }
+        public FTCircuit.ComponentList<FTComponent> GroupMembers { get { return group_members; } set { group_members = value; } }
+        public FTObject GroupAnchor { get { return attached_object; } set { attached_object = value; } }
         public FTComponent _GroupParent { get { return GroupParent; } set { GroupParent = value; } }
         public string prefix_location { get { return _f2f1_; } set { _f2f1_ = value; } }
         public void UpdateGroupTransform(FTComponent comp, double fx, double fy, double r, double tx, double ty, bool scale_object, bool rotate_object) { MoveObject(comp, fx, fy, r, tx, ty, scale_object, rotate_object); }
@@ -26,17 +26,17 @@ namespace GalriVia
         /// <summary>Drops the cached rectangles so the next draw measures the graphics again.</summary>
         public void InvalidateDrawCache() { GraphProps.ResetRects(); }
         /// <summary>Texts (such as the designation label) follow the transformation of their owner.</summary>
-        public bool is_transformable { get { return _f358f_ == ObjectType.Text; } }
-        public ObjectType object_type { get { return _f358f_; } set { _f358f_ = value; } }
-        public ObjectType ObjType { get { return _f358f_; } set { _f358f_ = value; } }
-        public ObjectType component_type { get { return _f358f_; } set { _f358f_ = value; } }
-        public ObjectType cType { get { return _f358f_; } set { _f358f_ = value; } }
-        public ObjectType Type { get { return _f358f_; } set { _f358f_ = value; } }
-        public ObjectType type { get { return _f358f_; } set { _f358f_ = value; } }
-        public ObjectType _type { get { return _f358f_; } set { _f358f_ = value; } }
-        public ObjectType objecttype { get { return _f358f_; } set { _f358f_ = value; } }
-        public ObjectType ObjectKind { get { return _f358f_; } set { _f358f_ = value; } }
-        public bool isCable { get { return _f358f_ == ObjectType.Cable; } }
+        public bool is_transformable { get { return ClassType == ObjectType.Text; } }
+        public ObjectType object_type { get { return ClassType; } set { ClassType = value; } }
+        public ObjectType ObjType { get { return ClassType; } set { ClassType = value; } }
+        public ObjectType component_type { get { return ClassType; } set { ClassType = value; } }
+        public ObjectType cType { get { return ClassType; } set { ClassType = value; } }
+        public ObjectType Type { get { return ClassType; } set { ClassType = value; } }
+        public ObjectType type { get { return ClassType; } set { ClassType = value; } }
+        public ObjectType _type { get { return ClassType; } set { ClassType = value; } }
+        public ObjectType objecttype { get { return ClassType; } set { ClassType = value; } }
+        public ObjectType ObjectKind { get { return ClassType; } set { ClassType = value; } }
+        public bool isCable { get { return ClassType == ObjectType.Cable; } }
         public TerminalInfo Terminal { get { return _e165_; } set { _e165_ = value; } }
         public TerminalInfo terminal { get { return _e165_; } set { _e165_ = value; } }
         public HarnessInfo CableBundle { get { return _e16b_; } set { _e16b_ = value; } }
@@ -54,7 +54,7 @@ namespace GalriVia
         public FTConnector[] GetConnectors(System.Collections.Generic.List<FTConnector> list) { return GetAllConnectors(list); }
         public PointD GetProposedNotification() { return _f353c_(); }
         public PointD _f353c_(FTKB kb, FTConnector con, out ComponentGraphics._f3623_ h_align, out ComponentGraphics._f3624_ v_align, ref string notification_pin_name, bool consider_exceptions, double scale) { return GetNotificationPoint(kb, con, out h_align, out v_align, ref notification_pin_name, consider_exceptions, scale); }
-        public FTCircuit.ComponentList<FTComponent> subComponents { get { return _f3977_; } set { _f3977_ = value; } }
+        public FTCircuit.ComponentList<FTComponent> subComponents { get { return group_members; } set { group_members = value; } }
         public double FixAngle(double deg) { return GetReadableTextAngle(deg); }
         /// <summary>
         /// The position of an object that is not scaled itself: the offset it is placed by already

@@ -8,9 +8,9 @@ namespace GalriVia
     {
         public bool isJump { get { return _f35d2_; } }
         public bool ReplaceLinesOnBothSides(FTConnector con1, FTConnector con2) { return _f3304_(con1, con2); }
-        public FTObject linkedObject { get { return _f39c4_; } set { _f39c4_ = value; } }
-        public FTObject AttachedObject { get { return _f39c4_; } set { _f39c4_ = value; } }
-        public FTComponent linked_component { get { return _f39c4_ as FTComponent; } }
+        public FTObject linkedObject { get { return attached_object; } set { attached_object = value; } }
+        public FTObject AttachedObject { get { return attached_object; } set { attached_object = value; } }
+        public FTComponent linked_component { get { return attached_object as FTComponent; } }
         public bool IsSelectable(FTCircuit.DrawingLayer[] layers) { return HasEditableLayer(layers); }
         public bool IsPositionSensor { get { return is_position_sensor; } }
         public bool HasPotential { get { return _f35c2_; } }
@@ -30,8 +30,8 @@ namespace GalriVia
         public bool cross_reference_linked { get { return _f35c1_; } set { _f35c1_ = value; } }
         public bool cross_reference_by_designation { get { return _f3996_; } set { _f3996_ = value; } }
         public bool is_reference { get { return _f368e_; } }
-        public FTComponent GetCrossReferenceTextComponent() { return _f3977_ != null && _f3977_.Count > 0 ? _f3921_() : this; }
-        public FTComponent GetTextComponent() { return _f3977_ != null && _f3977_.Count > 0 ? _f3920_() : null; }
+        public FTComponent GetCrossReferenceTextComponent() { return group_members != null && group_members.Count > 0 ? _f3921_() : this; }
+        public FTComponent GetTextComponent() { return group_members != null && group_members.Count > 0 ? _f3920_() : null; }
         public FTConnector GetFirstConnector() { FTConnector[] c = GetAllConnectors(); return c.Length > 0 ? c[0] : null; }
         public FTComponent TableGroup { get { return GroupParent; } }
         public string plc_address { get { return _f2f1_; } set { _f2f1_ = value; } }

@@ -149,7 +149,7 @@ namespace GalriVia
 
     public partial class FTLine
     {
-        public FTComponent.ComponentAttribute[] _Attributes { get { return _f351c_; } }
+        public FTComponent.ComponentAttribute[] _Attributes { get { return AllAttributes; } }
         /// <summary>The line's designation text.</summary>
         public FTComponent _component1 { get { return _f34ef_; } set { _f34ef_ = value; } }
     }

@@ -555,7 +555,7 @@ namespace GalriVia
                                                     if ( conn0._f3a9a_ != null)
                                                     {
                                                         first_conn._f3a9a_ = conn0._f3a9a_;
-                                                        first_conn._f3a9a_._f39c4_ = first_conn;
+                                                        first_conn._f3a9a_.attached_object = first_conn;
                                                         conn0._f3a9a_ = null;
                                                     }
                                                 }
@@ -578,7 +578,7 @@ namespace GalriVia
                                                     if ( conn0._f3a9a_ != null)
                                                     {
                                                         second_conn._f3a9a_ = conn0._f3a9a_;
-                                                        second_conn._f3a9a_._f39c4_ = second_conn;
+                                                        second_conn._f3a9a_.attached_object = second_conn;
                                                         conn0._f3a9a_ = null;
                                                     }
                                                 }
@@ -588,15 +588,15 @@ namespace GalriVia
                                                         conn0._f3ac4_();
                                                     if (conn0._f3a9a_ != null)
                                                     {
-                                                        if (conn0._f3a9a_.GroupParent != null && conn0._f3a9a_.GroupParent._f3977_.Contains(conn0._f3a9a_))
-                                                            conn0._f3a9a_.GroupParent._f3977_.Remove(conn0._f3a9a_);
+                                                        if (conn0._f3a9a_.GroupParent != null && conn0._f3a9a_.GroupParent.group_members.Contains(conn0._f3a9a_))
+                                                            conn0._f3a9a_.GroupParent.group_members.Remove(conn0._f3a9a_);
                                                         FTCircuit._f2f4f_(circ_comps, conn0._f3a9a_);
                                                     }
                                                     FTComponent dt0;
                                                     if ((dt0 = conn0._f3ab0_(circ_comps)) != null)
                                                     {
-                                                        if (conn0.component.GroupParent != null && conn0.component.GroupParent._f3977_.Contains(dt0))
-                                                            conn0.component.GroupParent._f3977_.Remove(dt0);
+                                                        if (conn0.component.GroupParent != null && conn0.component.GroupParent.group_members.Contains(dt0))
+                                                            conn0.component.GroupParent.group_members.Remove(dt0);
                                                         FTCircuit._f2f4f_(circ_comps, dt0);
                                                     }
                                                 }
@@ -606,7 +606,7 @@ namespace GalriVia
 
                                     // A group left with fewer than two members is dissolved and
                                     // removed from the circuit.
-                                    if ( GroupParent != null && GroupParent._f3977_.Count < 2)
+                                    if ( GroupParent != null && GroupParent.group_members.Count < 2)
                                     {
                                         FTCircuit._f2f4f_( circ_comps, GroupParent);
 

@@ -757,7 +757,7 @@ namespace GalriVia
 										if (v_prevConn._f3a9a_ != null)
 										{
 											v_newLabel._f3a9a_ = v_prevConn._f3a9a_;
-											v_newLabel._f3a9a_._f39c4_ = v_newLabel;
+											v_newLabel._f3a9a_.attached_object = v_newLabel;
 											v_prevConn._f3a9a_ = null;
 										}
 									}
@@ -772,18 +772,18 @@ namespace GalriVia
 										}
 										if (v_prevConn._f3a9a_ != null)
 										{
-											if (v_prevConn._f3a9a_.GroupParent != null && v_prevConn._f3a9a_.GroupParent._f3977_.Contains(v_prevConn._f3a9a_))
+											if (v_prevConn._f3a9a_.GroupParent != null && v_prevConn._f3a9a_.GroupParent.group_members.Contains(v_prevConn._f3a9a_))
 											{
-												v_prevConn._f3a9a_.GroupParent._f3977_.Remove(v_prevConn._f3a9a_);
+												v_prevConn._f3a9a_.GroupParent.group_members.Remove(v_prevConn._f3a9a_);
 											}
 											FTCircuit._f2f4f_(circ_comps, v_prevConn._f3a9a_);
 										}
 										FTComponent v_mline = v_prevConn._f3ab0_(circ_comps);
 										if (v_mline != null)
 										{
-											if (v_prevConn.component.GroupParent != null && v_prevConn.component.GroupParent._f3977_.Contains(v_mline))
+											if (v_prevConn.component.GroupParent != null && v_prevConn.component.GroupParent.group_members.Contains(v_mline))
 											{
-												v_prevConn.component.GroupParent._f3977_.Remove(v_mline);
+												v_prevConn.component.GroupParent.group_members.Remove(v_mline);
 											}
 											FTCircuit._f2f4f_(circ_comps, v_mline);
 										}
@@ -803,7 +803,7 @@ namespace GalriVia
 										if (v_prevConn._f3a9a_ != null)
 										{
 											v_prevLabel._f3a9a_ = v_prevConn._f3a9a_;
-											v_prevLabel._f3a9a_._f39c4_ = v_prevLabel;
+											v_prevLabel._f3a9a_.attached_object = v_prevLabel;
 											v_prevConn._f3a9a_ = null;
 										}
 									}
@@ -816,7 +816,7 @@ namespace GalriVia
 					#region Taking care of empty groups
 					// A group left with fewer than two members is dissolved and removed from the
 					// circuit.
-					if (GroupParent != null && GroupParent._f3977_.Count < 2)
+					if (GroupParent != null && GroupParent.group_members.Count < 2)
 					{
 						FTCircuit._f2f4f_(circ_comps, GroupParent);
 						GroupParent = null;

@@ -539,7 +539,7 @@ namespace GalriVia
 							text.GraphProps.text_box.height = textHeight;
 
 						con.component._f34ef_ = text;
-						text._f39c4_ = con.component;
+						text.attached_object = con.component;
 
 						if (frameStyle == ComponentGraphics.FTTextBox.TextFrameStyle.Default)
 							frameStyle = framed ?
@@ -558,7 +558,7 @@ namespace GalriVia
 							text.GraphProps.text_box.height = textHeight;
 
 						con._f3a9a_ = text;
-						text._f39c4_ = con;
+						text.attached_object = con;
 					}
 
 					circ.Components.Add(text);
@@ -651,7 +651,7 @@ namespace GalriVia
 					ComponentGraphics.FTTextBox._f368d_._e197_, 0f, Color.Black, x_align, y_align, ComponentGraphics.FTTextBox.TextType._e191_);
 
 				con._f3a9a_ = text;
-				text._f39c4_ = con;
+				text.attached_object = con;
 				texts.Add(text);
 
 				if (!centerText)
@@ -739,7 +739,7 @@ namespace GalriVia
 				if (insert_comp == this)
 				{
 					this._f34ef_ = text;
-					text._f39c4_ = insert_comp;
+					text.attached_object = insert_comp;
 				}
 
 				circ._f2fb4_();
@@ -771,7 +771,7 @@ namespace GalriVia
 				ComponentGraphics.TriConStyle tricon = GraphProps._f22f3_;
 
 				// True only for the listed three-way junction styles.
-				return _f358f_ == ObjectType._e164_ &&
+				return ClassType == ObjectType._e164_ &&
 					(tricon == ComponentGraphics.TriConStyle.SNW ||
 					tricon == ComponentGraphics.TriConStyle.SNE ||
 					tricon == ComponentGraphics.TriConStyle.SWE ||
@@ -800,7 +800,7 @@ namespace GalriVia
 			{
 				ComponentGraphics.TriConStyle tricon = GraphProps._f22f3_;
 
-				return _f358f_ == ObjectType._e164_ &&
+				return ClassType == ObjectType._e164_ &&
 					(tricon == ComponentGraphics.TriConStyle.BRE ||
 					tricon == ComponentGraphics.TriConStyle.BRN ||
 					tricon == ComponentGraphics.TriConStyle.BRS ||

@@ -312,7 +312,7 @@ namespace GalriVia
         {
             ids[this.ID] = this;
             ids[-this.ID] = containing_circ;
-            if (this._f358f_ != FTObject.ObjectType.Text)
+            if (this.ClassType != FTObject.ObjectType.Text)
             {
                 if (this.GraphProps != null && this.GraphProps.Layers != null)
                 {
@@ -346,7 +346,7 @@ namespace GalriVia
 
         /// <summary>
         /// Like CollectObjectIDs, but the connectors come from GetAllConnectors and the attributes
-        /// from _f351c_ rather than from the layers, DKI and user attributes.
+        /// from AllAttributes rather than from the layers, DKI and user attributes.
         /// </summary>
         public void _f34ee_(Hashtable ids, FTCircuit containing_circ, List<FTConnector> connectors = null)
         {
@@ -356,7 +356,7 @@ namespace GalriVia
             {
                 connector.CollectObjectIDs(ids, containing_circ);
             }
-            foreach (ComponentAttribute attribute in this._f351c_)
+            foreach (ComponentAttribute attribute in this.AllAttributes)
             {
                 attribute.CollectObjectIDs(ids, this);
             }
@@ -443,9 +443,9 @@ namespace GalriVia
         {
             try
             {
-                if (_f39c4_ != null && _f39c4_ is FTConnector)
+                if (attached_object != null && attached_object is FTConnector)
                 {
-                    FTConnector connector = (FTConnector)_f39c4_;
+                    FTConnector connector = (FTConnector)attached_object;
                     FTComponent component = connector.component;
                     if (component != null)
                     {
@@ -475,17 +475,17 @@ namespace GalriVia
         {
             try
             {
-                if (_f39c4_ != null && _f39c4_ is FTComponent)
+                if (attached_object != null && attached_object is FTComponent)
                 {
-                    if (_f39c4_._f358f_ != ObjectType._e16c_)
+                    if (attached_object.ClassType != ObjectType._e16c_)
                     {
                         return 0;
                     }
-                    deg = ((FTComponent)_f39c4_).GraphProps.rotation;
+                    deg = ((FTComponent)attached_object).GraphProps.rotation;
                 }
-                if (this._f39c4_ != null && (this._f39c4_ is FTConnector))
+                if (this.attached_object != null && (this.attached_object is FTConnector))
                 {
-                    FTConnector connector = (FTConnector)_f39c4_;
+                    FTConnector connector = (FTConnector)attached_object;
                     FTComponent comp = connector.component;
                     if (comp != null)
                     {
@@ -529,7 +529,7 @@ namespace GalriVia
             GraphProps.origin = origin;
             GraphProps.rotation += deg;
             _f3913_();
-            if ((GraphProps.text_box != null) && !(rotate_owned_text || (_f39c4_ == null && (GroupParent == null || !GroupParent.is_cross_reference_object))))
+            if ((GraphProps.text_box != null) && !(rotate_owned_text || (attached_object == null && (GroupParent == null || !GroupParent.is_cross_reference_object))))
             {
                 GraphProps.rotation = GetReadableTextAngle(GraphProps.rotation);
             }
@@ -539,9 +539,9 @@ namespace GalriVia
             {
                 GraphProps.rotation -= 360;
             }
-            if (this._f3977_ != null)
+            if (this.group_members != null)
             {
-                foreach (FTComponent component in this._f3977_)
+                foreach (FTComponent component in this.group_members)
                 {
                     component._f3912_(deg, centerX, centerY, false);
                 }
@@ -554,9 +554,9 @@ namespace GalriVia
             {
                 // Copies a connector label's angle into the connector, but only while the
                 // component is in the normal state and the compared value passes the check.
-                if (this._f358f_ == ObjectType.Text && _f39c4_ != null && _f39c4_ is FTConnector)
+                if (this.ClassType == ObjectType.Text && attached_object != null && attached_object is FTConnector)
                 {
-                    FTConnector connector = (FTConnector)_f39c4_;
+                    FTConnector connector = (FTConnector)attached_object;
                     if (connector.component != null && connector.component.GraphProps.state == ComponentGraphics._f361c_.Normal && FTCompare._f4083_(connector.component.GraphProps._f3615_))
                     {
                         connector.GraphProps._f3a8c_ = GraphProps._f3615_;
@@ -589,7 +589,7 @@ namespace GalriVia
                             {
                                 component.designation = component._f34d7_._f39c9_ = spec.designation;
                                 component._f34d7_.designating_system = spec.designating_system;
-                                component._f3a44_ = spec._f3a44_;
+                                component.designation_pos = spec.designation_pos;
                                 component._f34d7_._f39ce_ = true;
                             }
                         }
@@ -845,7 +845,7 @@ namespace GalriVia
             {
                 foreach(FTComponent ancestor in _f39a1_)
                 {
-                    if (ancestor._f358f_ == ObjectType.Component && !ancestor._f3995_)
+                    if (ancestor.ClassType == ObjectType.Component && !ancestor._f3995_)
                     {
                         return ancestor;
                     }
@@ -918,9 +918,9 @@ namespace GalriVia
                     }
                 }
             }
-            if (_f3977_ != null)
+            if (group_members != null)
             {
-                foreach (FTComponent child in _f3977_)
+                foreach (FTComponent child in group_members)
                 {
                     balance += child.CountConnectorBalance(top, bottom);
                 }
@@ -1082,7 +1082,7 @@ namespace GalriVia
                         }
                     }
                 }
-                foreach (ComponentAttribute attribute in this._f351c_)
+                foreach (ComponentAttribute attribute in this.AllAttributes)
                 {
                     if (attribute._f3970_ != null)
                     {

@@ -407,9 +407,9 @@ namespace GalriVia
                     }
                 }
             }
-            if (_f3977_ != null && _f3977_.Count > 0)
+            if (group_members != null && group_members.Count > 0)
             {
-                foreach (FTComponent comp in _f3977_)
+                foreach (FTComponent comp in group_members)
                 {
                     FTComponent result = comp.GetComponentHavingElement(get_target);
                     if (result != null)
@@ -420,10 +420,10 @@ namespace GalriVia
                 // Fallback for a three-part cross-reference object: child 1 is the element and
                 // child 2 the target. This only applies when both have text boxes and no child
                 // matched by text.
-                if (is_cross_reference_object && _f3977_.Count == 3)
+                if (is_cross_reference_object && group_members.Count == 3)
                 {
-                    FTComponent comp1 = _f3977_[1];
-                    FTComponent comp2 = _f3977_[2];
+                    FTComponent comp1 = group_members[1];
+                    FTComponent comp2 = group_members[2];
                     if (comp1.GraphProps.text_box != null && comp2.GraphProps.text_box != null)
                     {
                         return get_target ? comp2 : comp1; // First component Element, second is Target
@@ -943,7 +943,7 @@ namespace GalriVia
             get
             {
                 // A component with a child list that is not move-packed counts as a named root.
-                return _f3977_ != null && !_f3993_;
+                return group_members != null && !_f3993_;
             }
         }
 
@@ -983,9 +983,9 @@ namespace GalriVia
         {
             get
             {
-                if (_f3977_ != null)
+                if (group_members != null)
                 {
-                    foreach (FTComponent comp in _f3977_)
+                    foreach (FTComponent comp in group_members)
                     {
                         if (comp.object_type == FTObject.ObjectType._e16c_)
                         {
@@ -1068,12 +1068,12 @@ namespace GalriVia
         {
             // Only unpacked groups with children are checked. Any other component counts as
             // editable.
-            if (_f3977_ != null && _f3977_.Count > 0 && !_f3993_)
+            if (group_members != null && group_members.Count > 0 && !_f3993_)
             {
                 bool editable = false;
-                foreach (FTComponent comp in _f3977_)
+                foreach (FTComponent comp in group_members)
                 {
-                    if (comp._f3977_ != null && comp._f3977_.Count > 0)
+                    if (comp.group_members != null && comp.group_members.Count > 0)
                     {
                         // A nested group counts only when it contains an editable layer itself.
                         // Otherwise the scan goes on with the next child.
@@ -1108,9 +1108,9 @@ namespace GalriVia
             get
             {
                 yield return this;
-                if (_f3977_!=null)
+                if (group_members!=null)
                 {
-                    foreach (FTComponent comp in _f3977_)
+                    foreach (FTComponent comp in group_members)
                     {
                         foreach (FTComponent child in comp.all_components)
                         {
@@ -1160,9 +1160,9 @@ namespace GalriVia
             c.GraphProps.rotation = c.GraphProps.rotation + angle;
             c.GraphProps.origin.X = center_x - rotated_x - c.GraphProps.extent.Width / 2;
             c.GraphProps.origin.Y = center_y - rotated_y - c.GraphProps.extent.Height / 2;
-            if (c._f3977_ != null)
+            if (c.group_members != null)
             {
-                foreach (FTComponent comp in c._f3977_)
+                foreach (FTComponent comp in c.group_members)
                 {
                     this.MoveObject(comp, angle);
                 }
@@ -1224,17 +1224,17 @@ namespace GalriVia
             }
             GraphProps.origin.X = tx - offset_x - GraphProps.extent.Width / 2;
             GraphProps.origin.Y = ty - offset_y - GraphProps.extent.Height / 2;
-            if (_f3977_ != null)
+            if (group_members != null)
             {
-                foreach (FTComponent comp1 in _f3977_)
+                foreach (FTComponent comp1 in group_members)
                 {
                     // Children are placed about the centre of comp, not this component. The
                     // current origin of comp is used, which has already been updated.
                     double parent_x = comp.GraphProps.origin.X + comp.GraphProps.extent.Width / 2;
                     double parent_y = comp.GraphProps.origin.Y + comp.GraphProps.extent.Height / 2;
-                    // Cross-reference parts and children with _f39c4_ set are moved but not scaled
+                    // Cross-reference parts and children with attached_object set are moved but not scaled
                     // or rotated.
-                    bool flag = comp1._f39c4_ == null && !is_cross_reference_object;
+                    bool flag = comp1.attached_object == null && !is_cross_reference_object;
                     comp1.MoveObject(comp, fx, fy, r, parent_x, parent_y, flag, flag);
                 }
             }

@@ -17,7 +17,7 @@ namespace GalriVia
         public string _f1d2c_;
         public string _f35fd_;
         public List<FTComponent.EventHandlerItem> event_handlers;
-        public FTCircuit.ComponentList<FTComponent> _f3977_;
+        public FTCircuit.ComponentList<FTComponent> group_members;
         public FTComponent GroupParent;
         public FTComponent _f3978_;
         public FTCircuit.ComponentList<FTComponent> _f3979_;
@@ -29,7 +29,7 @@ namespace GalriVia
         public bool is_cross_reference_object;
         public bool _f3996_;
         public bool _f3997_;
-        public FTObject _f39c4_;
+        public FTObject attached_object;
         private string _f34ce_;
         public FTComponent.MeasuringChannelInfo _e16f_;
         public FTComponent.SymbolData _f3a3c_;
@@ -53,7 +53,7 @@ namespace GalriVia
         {
             // New components get a placeholder designation of "?" followed by the ID. Merge code
             // treats names starting with "?" as unset.
-            _f358f_ = _f240a_;
+            ClassType = _f240a_;
             designation = "?" + ID.ToString();
             DKI = new FTComponent.DkiInfo();
         }
@@ -61,7 +61,7 @@ namespace GalriVia
         // Constructor 2
         public FTComponent(FTObject.ObjectType _f240a_, FTComponent _f4529_, bool display_in_lists = true)
         {
-            _f358f_ = _f240a_;
+            ClassType = _f240a_;
             // The new object sits in the same box (_f397e_) as the object it is made for.
             _f397c_ = _f4529_;
             // display_in_lists feeds _f127b_, which decides list visibility in _f35a9_.
@@ -104,7 +104,7 @@ namespace GalriVia
         public FTComponent.ComponentModelInfo _f34d1_ = new FTComponent.ComponentModelInfo();
 
         // DesignationPos
-        public DesignationPos _f3a44_ = DesignationPos.NW;
+        public DesignationPos designation_pos = DesignationPos.NW;
 
         /// <summary>
         /// Object name built from ID and designation or model name. Dots and plus signs become
@@ -179,7 +179,7 @@ namespace GalriVia
                             }
                         }
                     }
-                    if (_f35a9_ || _f3993_ || _f358f_ == FTObject.ObjectType.Cable || _f358f_ == FTObject.ObjectType._e165_ || _f358f_ == FTObject.ObjectType._e164_ || _f358f_ == FTObject.ObjectType.Text)
+                    if (_f35a9_ || _f3993_ || ClassType == FTObject.ObjectType.Cable || ClassType == FTObject.ObjectType._e165_ || ClassType == FTObject.ObjectType._e164_ || ClassType == FTObject.ObjectType.Text)
                     {
                         // With three or more group levels, the component only counts when _f39ba_
                         // is set and an ancestor flag is true.
@@ -203,9 +203,9 @@ namespace GalriVia
         {
             get
             {
-                if (_f39c4_ == null && GraphProps.visible && GraphProps.layer > 0 && !_f35c2_ && !_f3997_)
+                if (attached_object == null && GraphProps.visible && GraphProps.layer > 0 && !_f35c2_ && !_f3997_)
                 {
-                    if (_f358f_ == FTObject.ObjectType.Component || _f3993_ || _f358f_ == FTObject.ObjectType.Text || _f358f_ == FTObject.ObjectType._e164_ || _f35aa_)
+                    if (ClassType == FTObject.ObjectType.Component || _f3993_ || ClassType == FTObject.ObjectType.Text || ClassType == FTObject.ObjectType._e164_ || _f35aa_)
                     {
                         if (!_f368e_ || _f127b_)
                         {
@@ -223,11 +223,11 @@ namespace GalriVia
         {
             get
             {
-                return _f358f_ == FTObject.ObjectType._e169_ ||
-                       _f358f_ == FTObject.ObjectType._e16a_ ||
-                       _f358f_ == FTObject.ObjectType._e168_ ||
-                       _f358f_ == FTObject.ObjectType._e167_ ||
-                       _f358f_ == FTObject.ObjectType.Bitmap;
+                return ClassType == FTObject.ObjectType._e169_ ||
+                       ClassType == FTObject.ObjectType._e16a_ ||
+                       ClassType == FTObject.ObjectType._e168_ ||
+                       ClassType == FTObject.ObjectType._e167_ ||
+                       ClassType == FTObject.ObjectType.Bitmap;
             }
         }
 
@@ -316,7 +316,7 @@ namespace GalriVia
                     {
                         FTComponent component = fTConnector.connection.component;
                         FTComponent fTComponent = component;
-                        if (component != null && fTComponent._f358f_ == FTObject.ObjectType._e165_)
+                        if (component != null && fTComponent.ClassType == FTObject.ObjectType._e165_)
                             if (comp == null || comp.IsDirectlyConnectedTo(fTComponent))
                             {
                                 hashSet.Add(fTComponent._e165_._f1080_);
@@ -391,7 +391,7 @@ namespace GalriVia
                     if ((fTComponent._f3a3c_ != null && fTComponent._f3a3c_._f3966_) ||
                         ((fTComponent._f34d1_ != null && fTComponent._f34d1_.MoName != null) && fTComponent._f34d1_.MoName.StartsWith("ET.Relay.")))
                         return true;
-                    if (fTComponent._f358f_ == FTObject.ObjectType._e165_)
+                    if (fTComponent.ClassType == FTObject.ObjectType._e165_)
                         return true;
                     bool flag = false;
                     bool flag2 = false;
@@ -408,7 +408,7 @@ namespace GalriVia
                         }
                         // For _e164_, a single side is enough. Which side counts depends on the
                         // argument.
-                        if (fTComponent._f358f_ == FTObject.ObjectType._e164_)
+                        if (fTComponent.ClassType == FTObject.ObjectType._e164_)
                         {
                             if ((!_f302c_ && flag2) || (_f302c_ && flag))
                             {
@@ -435,7 +435,7 @@ namespace GalriVia
             {
                 foreach (FTComponent fTComponent in circ.Components)
                 {
-                    if (fTComponent._f39c4_ == null)
+                    if (fTComponent.attached_object == null)
                         if (fTComponent.GraphProps.center.X > GraphProps.origin.X)
                             if (fTComponent.GraphProps.center.X < GraphProps.origin.X + GraphProps.extent.Width)
                                 if (!comps.Contains(fTComponent._f399d_()))
@@ -896,15 +896,15 @@ namespace GalriVia
         public string _f35bf_()
         {
             FTComponent fTComponent = this;
-            if (fTComponent._f358f_ == FTObject.ObjectType.Table) return "compTerminalDiagram";
-            if (fTComponent._f358f_ == FTObject.ObjectType._e16e_) return "compSimDiagram";
-            if (fTComponent._f358f_ == FTObject.ObjectType._e16d_) return "compFunctionalDiagram";
-            if (fTComponent._f358f_ == FTObject.ObjectType._ec8_) return "compPartsList";
-            if (fTComponent._f358f_ == FTObject.ObjectType._e167_) return "compRectangle";
-            if (fTComponent._f358f_ == FTObject.ObjectType._e169_) return "compEllipse";
-            if (fTComponent._f358f_ == FTObject.ObjectType.Text) return "compText";
-            if (fTComponent._f358f_ == FTObject.ObjectType.Bitmap) return "compBitmap";
-            if (fTComponent._f358f_ == FTObject.ObjectType._e168_) return "dlg-polyline";
+            if (fTComponent.ClassType == FTObject.ObjectType.Table) return "compTerminalDiagram";
+            if (fTComponent.ClassType == FTObject.ObjectType._e16e_) return "compSimDiagram";
+            if (fTComponent.ClassType == FTObject.ObjectType._e16d_) return "compFunctionalDiagram";
+            if (fTComponent.ClassType == FTObject.ObjectType._ec8_) return "compPartsList";
+            if (fTComponent.ClassType == FTObject.ObjectType._e167_) return "compRectangle";
+            if (fTComponent.ClassType == FTObject.ObjectType._e169_) return "compEllipse";
+            if (fTComponent.ClassType == FTObject.ObjectType.Text) return "compText";
+            if (fTComponent.ClassType == FTObject.ObjectType.Bitmap) return "compBitmap";
+            if (fTComponent.ClassType == FTObject.ObjectType._e168_) return "dlg-polyline";
             return null;
         }
 
@@ -1180,7 +1180,7 @@ namespace GalriVia
         {
             get
             {
-                return _f358f_ != FTObject.ObjectType._e164_ && (_f34d1_.MoName != null && _f34d1_.MoName.StartsWith("Grafcet."));
+                return ClassType != FTObject.ObjectType._e164_ && (_f34d1_.MoName != null && _f34d1_.MoName.StartsWith("Grafcet."));
             }
         }
     }

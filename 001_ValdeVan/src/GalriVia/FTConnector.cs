@@ -84,7 +84,7 @@ namespace GalriVia
       id = this.ID;
       try
       {
-        if (this.component != null && this.component._f358f_ == FTObject.ObjectType._e165_ && this.component._e165_ != null)
+        if (this.component != null && this.component.ClassType == FTObject.ObjectType._e165_ && this.component._e165_ != null)
         {
           id = this.component.ID;
           return this.component._e165_.designation ?? "";
@@ -194,7 +194,7 @@ namespace GalriVia
         ftComponent1.GraphProps.text_box._f2dd3_ = (FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle) frameStyle;
         circ.Components.Add(ftComponent1);
         term._f34ef_ = ftComponent1;
-        ftComponent1._f39c4_ = term;
+        ftComponent1.attached_object = term;
         // A label narrower than 11 has its text reset to the designation alone, without the added
         // suffix.
         if (term._f34ef_ != null && term._f34ef_.GraphProps.extent.Width < 11.0)
@@ -637,7 +637,7 @@ namespace GalriVia
     {
       get
       {
-        if (this.component._f358f_ == FTObject.ObjectType._e164_ || this.component._f358f_ == FTObject.ObjectType._e165_)
+        if (this.component.ClassType == FTObject.ObjectType._e164_ || this.component.ClassType == FTObject.ObjectType._e165_)
           return "A";
         if (this.component._f3a3c_ != null && this.component._f3a3c_._f52a_ == "directional-valve")
         {
@@ -654,7 +654,7 @@ namespace GalriVia
 
     public FTConnector(FTObject.SymbolType type)
     {
-      this._f358f_ = FTObject.ObjectType.Connector;
+      this.ClassType = FTObject.ObjectType.Connector;
       this.conType = type;
       this.GraphProps.extent = new SizeD(10.0, 10.0);
     }
@@ -956,7 +956,7 @@ namespace GalriVia
         {
           foreach (FTComponent comp in comps)
           {
-            if ((comp._f358f_ == FTObject.ObjectType.Component || comp._f358f_ == FTObject.ObjectType.LineEnd) && comp != this.component && this.component._f397e_ == comp._f397e_)
+            if ((comp.ClassType == FTObject.ObjectType.Component || comp.ClassType == FTObject.ObjectType.LineEnd) && comp != this.component && this.component._f397e_ == comp._f397e_)
             {
               foreach (FTConnector connector in comp.GetAllConnectors())
               {
@@ -1029,12 +1029,12 @@ namespace GalriVia
       {
         try
         {
-          if (this.component._f358f_ != NodeObjectType)
+          if (this.component.ClassType != NodeObjectType)
           {
             PointD origin1 = this.Origin;
             foreach (FTComponent comp in comps)
             {
-              if (comp != this.component && comp._f358f_ != NodeObjectType && this.component._f397e_ == comp._f397e_)
+              if (comp != this.component && comp.ClassType != NodeObjectType && this.component._f397e_ == comp._f397e_)
               {
                 foreach (FTConnector connector in comp.GetAllConnectors())
                 {
@@ -1060,12 +1060,12 @@ namespace GalriVia
       {
         try
         {
-          if (this.component._f358f_ != NodeObjectType)
+          if (this.component.ClassType != NodeObjectType)
           {
             PointD origin1 = this.Origin;
             foreach (FTConnector connector in connectors.Keys)
             {
-              if (connector.GraphProps.visible && connector.component != this.component && connector.component._f358f_ != NodeObjectType && this.component._f397e_ == connector.component._f397e_ && FTCompare._f4091_(origin1, origins_list[connector]) < 1.0)
+              if (connector.GraphProps.visible && connector.component != this.component && connector.component.ClassType != NodeObjectType && this.component._f397e_ == connector.component._f397e_ && FTCompare._f4091_(origin1, origins_list[connector]) < 1.0)
                 return true;
             }
           }
@@ -1259,11 +1259,11 @@ namespace GalriVia
         ftComponent.GraphProps.layer = gate.GraphProps.layer;
         components.Add(ftComponent);
         gate.GroupParent = ftComponent;
-        ftComponent._f3977_ = new FTCircuit.ComponentList<FTComponent>(2, components.basic_unit);
-        ftComponent._f3977_.Add(gate);
+        ftComponent.group_members = new FTCircuit.ComponentList<FTComponent>(2, components.basic_unit);
+        ftComponent.group_members.Add(gate);
       }
       term.GroupParent = ftComponent;
-      ftComponent._f3977_.Add(term);
+      ftComponent.group_members.Add(term);
       ftComponent.RepairGroupLinks();
     }
 
@@ -1341,13 +1341,13 @@ namespace GalriVia
           ftComponent1.GraphProps.layer = gate.GraphProps.layer;
           components.Add(ftComponent1);
           gate.GroupParent = ftComponent1;
-          ftComponent1._f3977_ = new FTCircuit.ComponentList<FTComponent>(2, components.basic_unit);
-          ftComponent1._f3977_.Add(gate);
+          ftComponent1.group_members = new FTCircuit.ComponentList<FTComponent>(2, components.basic_unit);
+          ftComponent1.group_members.Add(gate);
           ftComponent1.GraphProps.rotation = this.component.GraphProps.rotation;
         }
         term.GroupParent = ftComponent1;
         FTComponent ftComponent2 = ftComponent1;
-        ftComponent2._f3977_.Add(term);
+        ftComponent2.group_members.Add(term);
         ftComponent2.RepairGroupLinks();
         ftComponent2.GraphProps._f247_ = this.component.GraphProps._f247_;
         ftComponent2.GraphProps._f248_ = this.component.GraphProps._f248_;
@@ -1605,9 +1605,9 @@ namespace GalriVia
     /// </summary>
     public FTConnector.Pos GetPosition(bool exact_edge, bool consider_macro_parent, double delta)
     {
-      if (this.component._f358f_ == NodeObjectType)
+      if (this.component.ClassType == NodeObjectType)
         return FTConnector.Pos.Center;
-      if (this.component._f358f_ == FTObject.ObjectType._e164_ || this.component._f358f_ == NodeObjectType)
+      if (this.component.ClassType == FTObject.ObjectType._e164_ || this.component.ClassType == NodeObjectType)
         return FTConnector.Pos.Center;
       FTComponent.ComponentGraphics.LayerInfo.ExtentOptions extentOptions = new FTComponent.ComponentGraphics.LayerInfo.ExtentOptions(true, true, true, true, true, true, true);
       extentOptions._f37c8_ = false;
@@ -1805,7 +1805,7 @@ namespace GalriVia
           extra_dist_grid = 24.0;
         // Only a free connector can start a line, and only onto a free connector. A drop onto an
         // occupied spot is refused unless the target type is the one exempted here.
-        if (this.connection == null && drop_con != null && this != drop_con && drop_con.is_unattached && (drop_con.component._f358f_ == FTObject.ObjectType._e164_ || !drop_con.IsConnectionWithoutSysoptThere(circ.Components)))
+        if (this.connection == null && drop_con != null && this != drop_con && drop_con.is_unattached && (drop_con.component.ClassType == FTObject.ObjectType._e164_ || !drop_con.IsConnectionWithoutSysoptThere(circ.Components)))
         {
           FTComponent source = this.component;
           FTComponent target = drop_con.component;
@@ -1820,7 +1820,7 @@ namespace GalriVia
           // Dropping onto an existing line: a temporary split component is inserted at the drop
           // point so there is a real connector to route to. The original line, its connection and
           // originalDrop are restored at the end.
-          if (target._f358f_ == NodeObjectType && line2 != null && drop_con.component == target)
+          if (target.ClassType == NodeObjectType && line2 != null && drop_con.component == target)
           {
             originalDrop = drop_con;
             PointD dropCenter = drop_con.Center;
@@ -1956,7 +1956,7 @@ namespace GalriVia
             // For components, their bounding boxes decide the sides. Later tests overwrite earlier
             // ones, so the diagonal cases at the end win over the pure left, right, above or below
             // cases.
-            if (target._f358f_ != NodeObjectType && target._f358f_ != FTObject.ObjectType._e164_)
+            if (target.ClassType != NodeObjectType && target.ClassType != FTObject.ObjectType._e164_)
             {
               if (sourceOrigin.X + source.GraphProps.extent.Width < targetOrigin.X && startRight && endLeft)
               {
@@ -2092,7 +2092,7 @@ namespace GalriVia
             List<PointD> points;
             // The end is a node and this is not a preview, so a single L-shaped bend is enough. It
             // bends first along the start side's axis.
-            if (splitComponent == null && drop_con.component._f358f_ == NodeObjectType && !drop_preview)
+            if (splitComponent == null && drop_con.component.ClassType == NodeObjectType && !drop_preview)
             {
               points = new List<PointD>(4);
               points.Add(new PointD(0.0, 0.0));
@@ -2363,7 +2363,7 @@ namespace GalriVia
             drop_con.connection = this;
             // Runs only when both ends are of the same exempted object type. It runs on the
             // finished point list before the cost check.
-            if (source._f358f_ == FTObject.ObjectType._e164_ && target._f358f_ == FTObject.ObjectType._e164_)
+            if (source.ClassType == FTObject.ObjectType._e164_ && target.ClassType == FTObject.ObjectType._e164_)
               newLine.NormaliseRoute();
             // Obstacles are collected for this connector's group. Group 0 stands for no group.
             long groupId = this.component == null || this.component._f397e_ == null ? 0L : this.component._f397e_.ID;

@@ -4,8 +4,8 @@ namespace GalriVia
     public partial class FTLine
     {
         public FTComponent.DetailedDesignation detailed_designation { get { return _f34d7_; } set { _f34d7_ = value; } }
-        public FTComponent.ComponentAttribute[] attributes { get { return _f351c_; } }
-        public FTComponent.ComponentAttribute[] ComponentAttributes { get { return _f351c_; } }
+        public FTComponent.ComponentAttribute[] attributes { get { return AllAttributes; } }
+        public FTComponent.ComponentAttribute[] ComponentAttributes { get { return AllAttributes; } }
         public int Count { get { return _f3540_; } }
         public PointD AbsPoint(int index) { return _f354c_(index); }
         /// <summary>An attribute whose comment is the default-text keyword is read from the line's own attributes.</summary>

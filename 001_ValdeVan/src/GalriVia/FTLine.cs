@@ -277,7 +277,7 @@ namespace GalriVia
             List<FTCircuit.AutoAttributeDisplay> list = new List<FTCircuit.AutoAttributeDisplay>();
             try
             {
-                foreach (FTComponent.ComponentAttribute a in _f351c_)
+                foreach (FTComponent.ComponentAttribute a in AllAttributes)
                     if (a._f3970_ != null && a._f3970_.GraphProps.visible)
                     {
                         FTComponent.ComponentGraphics._f3623_ h = a._f3970_.GraphProps.text_box._f2ff8_;
@@ -329,7 +329,7 @@ namespace GalriVia
             try
             {
                 if (_f34ef_ != null && _f34ef_.GraphProps.visible) set_attr_props(FTConst._f3ff6_, _f34ef_.GraphProps);
-                foreach (FTComponent.ComponentAttribute a in _f351c_)
+                foreach (FTComponent.ComponentAttribute a in AllAttributes)
                     if (a._f3970_ != null && a._f3970_.GraphProps.visible)
                         set_attr_props(a._f3971_.ToString() + (a.id != null ? a.id : a.name), a._f3970_.GraphProps);
             }
@@ -346,7 +346,7 @@ namespace GalriVia
             display_in_tube_or_wiring_lists = tlwl;
             designation_text = "?" + ID;
 
-            _f358f_ = ObjectType.Line;
+            ClassType = ObjectType.Line;
             DKI = new FTComponent.DkiInfo();
         }
 
@@ -489,7 +489,7 @@ namespace GalriVia
                 {
                     if (con.component._f35d0_) return true;
                     if (con.connection != null && !visited.ContainsKey(con.connection.ID) && ReachesUpwardTarget(con.connection, visited)) return true;
-                    if (con.component._f358f_ == FTObject.ObjectType._e164_)
+                    if (con.component.ClassType == FTObject.ObjectType._e164_)
                     {
                         foreach (FTConnector c in con.component.GetAllConnectors())
                         {
@@ -516,7 +516,7 @@ namespace GalriVia
                 {
                     if (con.component._f35d2_ || con.component._f35d3_) return true;
                     if (con.connection != null && !visited.ContainsKey(con.connection.ID) && ReachesDownwardTarget(con.connection, visited)) return true;
-                    if (con.component._f358f_ == FTObject.ObjectType._e164_)
+                    if (con.component.ClassType == FTObject.ObjectType._e164_)
                     {
                         foreach (FTConnector c in con.component.GetAllConnectors())
                         {
@@ -547,13 +547,13 @@ namespace GalriVia
                 {
                     if (connector == null || connector.connection == null || connector.component == null)
                         return false;
-                    if (connector.component._f358f_ == FTObject.ObjectType._e164_ && connector.component._f35c8_) return false;
-                    if (connector.connection.component._f358f_ == FTObject.ObjectType._e164_ && connector.connection.component._f35c8_) return false;
+                    if (connector.component.ClassType == FTObject.ObjectType._e164_ && connector.component._f35c8_) return false;
+                    if (connector.connection.component.ClassType == FTObject.ObjectType._e164_ && connector.connection.component._f35c8_) return false;
                     if (connector.component._f35d0_ && connector.connection.component._f35d0_) return false;
                     if (connector.component._f35d2_ && connector.connection.component._f35d2_) return false;
-                    bool a = (connector._f28db_ == SymbolType.Grafcet && (connector.component._f35c5_ || connector.component._f358f_ == FTObject.ObjectType._e164_));
-                    bool b = (connector.connection._f28db_ == SymbolType.Grafcet && (connector.connection.component._f35c6_ || connector.connection.component._f358f_ == FTObject.ObjectType._e164_));
-                    bool c = (connector._f3aaf_() != 2 || connector.component._f358f_ == FTObject.ObjectType._e164_), d = (connector.connection._f3aaf_() != 8 || connector.connection.component._f358f_ == FTObject.ObjectType._e164_);
+                    bool a = (connector._f28db_ == SymbolType.Grafcet && (connector.component._f35c5_ || connector.component.ClassType == FTObject.ObjectType._e164_));
+                    bool b = (connector.connection._f28db_ == SymbolType.Grafcet && (connector.connection.component._f35c6_ || connector.connection.component.ClassType == FTObject.ObjectType._e164_));
+                    bool c = (connector._f3aaf_() != 2 || connector.component.ClassType == FTObject.ObjectType._e164_), d = (connector.connection._f3aaf_() != 8 || connector.connection.component.ClassType == FTObject.ObjectType._e164_);
                     return a && c && b && d && connector.component.GraphProps.center.Y < connector.connection.component.GraphProps.center.Y && ReachesDownwardTarget(connector);
                 }
                 catch { }
@@ -569,13 +569,13 @@ namespace GalriVia
                 {
                     if (connector == null || connector.connection == null || connector.component == null)
                         return false;
-                    if (connector.component._f358f_ == FTObject.ObjectType._e164_ && connector.component._f35c8_) return false;
-                    if (connector.connection.component._f358f_ == FTObject.ObjectType._e164_ && connector.connection.component._f35c8_) return false;
+                    if (connector.component.ClassType == FTObject.ObjectType._e164_ && connector.component._f35c8_) return false;
+                    if (connector.connection.component.ClassType == FTObject.ObjectType._e164_ && connector.connection.component._f35c8_) return false;
                     if (connector.component._f35d0_ && connector.connection.component._f35d0_) return false;
                     if (connector.component._f35d2_ && connector.connection.component._f35d2_) return false;
-                    bool a = (connector._f28db_ == SymbolType.Grafcet && (connector.component._f35c6_ || connector.component._f358f_ == FTObject.ObjectType._e164_));
-                    bool b = (connector.connection._f28db_ == SymbolType.Grafcet && (connector.connection.component._f35c5_ || connector.connection.component._f358f_ == FTObject.ObjectType._e164_));
-                    bool c = (connector._f3aaf_() != 8 || connector.component._f358f_ == FTObject.ObjectType._e164_), d = (connector.connection._f3aaf_() != 2 || connector.connection.component._f358f_ == FTObject.ObjectType._e164_);
+                    bool a = (connector._f28db_ == SymbolType.Grafcet && (connector.component._f35c6_ || connector.component.ClassType == FTObject.ObjectType._e164_));
+                    bool b = (connector.connection._f28db_ == SymbolType.Grafcet && (connector.connection.component._f35c5_ || connector.connection.component.ClassType == FTObject.ObjectType._e164_));
+                    bool c = (connector._f3aaf_() != 8 || connector.component.ClassType == FTObject.ObjectType._e164_), d = (connector.connection._f3aaf_() != 2 || connector.connection.component.ClassType == FTObject.ObjectType._e164_);
                     return a && c && b && d && connector.component.GraphProps.center.Y > connector.connection.component.GraphProps.center.Y && ReachesUpwardTarget(connector);
                 }
                 catch { }
@@ -743,7 +743,7 @@ namespace GalriVia
                     if (attr.name == name_str)
                     {
                         attr._f3970_ = text_comp;
-                        text_comp._f39c4_ = this; //parent link for Undo
+                        text_comp.attached_object = this; //parent link for Undo
                         return true;
                     }
             return false;
@@ -751,12 +751,12 @@ namespace GalriVia
 
         public long _f351b_(string name_str)
         {
-            foreach (FTComponent.ComponentAttribute attr in _f351c_)
+            foreach (FTComponent.ComponentAttribute attr in AllAttributes)
                 if (attr.name == name_str || (attr.id != null && attr.id == name_str)) return attr.ID;
             return -1;
         }
 
-        public FTComponent.ComponentAttribute[] _f351c_
+        public FTComponent.ComponentAttribute[] AllAttributes
         {
             get
             {
@@ -788,7 +788,7 @@ namespace GalriVia
             object_table[ID] = this;
             object_table[-ID] = containing_circ;
 
-            foreach (FTComponent.ComponentAttribute attr in _f351c_)
+            foreach (FTComponent.ComponentAttribute attr in AllAttributes)
                 attr.CollectObjectIDs(object_table, this);
         }
 
@@ -816,7 +816,7 @@ namespace GalriVia
 
                     circ.Components.Add(comp);
                     _f34ef_ = comp;
-                    comp._f39c4_ = this; //parent link for Undo
+                    comp.attached_object = this; //parent link for Undo
                     comp.GraphProps.rotation = rotation;
                 }
 
@@ -904,7 +904,7 @@ namespace GalriVia
             try
             {
                 if (_f34ef_ != null) list.Add(_f34ef_);
-                foreach (FTComponent.ComponentAttribute attr in _f351c_)
+                foreach (FTComponent.ComponentAttribute attr in AllAttributes)
                     if (attr._f3970_ != null) list.Add(attr._f3970_);
             }
             catch { }
@@ -924,7 +924,7 @@ namespace GalriVia
                 SegmentD segment = _f354b_(line_segment);
                 bool phase = segment.IsHorizontal;
                 List<FTConnector> done = new List<FTConnector>(2);
-                if (connector.component._f358f_ == FTObject.ObjectType._e164_ && line_segment == 1 && !tri_done.ContainsKey(connector.component))
+                if (connector.component.ClassType == FTObject.ObjectType._e164_ && line_segment == 1 && !tri_done.ContainsKey(connector.component))
                 {
                     if (phase)
                     {
@@ -937,7 +937,7 @@ namespace GalriVia
                             done.Add(connector);
                     }
                 }
-                if (connector.connection.component._f358f_ == FTObject.ObjectType._e164_ && line_segment == GraphProps.point.Count - 1 && !tri_done.ContainsKey(connector.connection.component))
+                if (connector.connection.component.ClassType == FTObject.ObjectType._e164_ && line_segment == GraphProps.point.Count - 1 && !tri_done.ContainsKey(connector.connection.component))
                 {
                     if (phase)
                     {
@@ -960,7 +960,7 @@ namespace GalriVia
                         else tri_done.Add(cm, true);
                         foreach (FTConnector cn in cm.GetAllConnectors())
                         {
-                            if (cn.connection != null && cn.connection.component._f358f_ == FTObject.ObjectType._e164_ &&
+                            if (cn.connection != null && cn.connection.component.ClassType == FTObject.ObjectType._e164_ &&
                                 !tri_done.ContainsKey(cn.connection.component))
                             {
                                 SegmentD other_segment = default(SegmentD);
@@ -1000,7 +1000,7 @@ namespace GalriVia
             else comp_new_state = FTComponent.ComponentGraphics._f361c_.Normal;
 
             if (_f34ef_ != null) _f34ef_.GraphProps.state = comp_new_state;
-            foreach (FTComponent.ComponentAttribute attr in _f351c_)
+            foreach (FTComponent.ComponentAttribute attr in AllAttributes)
                 if (attr._f3970_ != null) attr._f3970_.GraphProps.state = comp_new_state;
         }
 
@@ -1069,7 +1069,7 @@ namespace GalriVia
                                 done = false;
                             }
                         }
-                        foreach (FTComponent.ComponentAttribute attr in _f351c_)
+                        foreach (FTComponent.ComponentAttribute attr in AllAttributes)
                         {
                             if (attr._f3970_ != null)
                             {
@@ -1099,7 +1099,7 @@ namespace GalriVia
                                 done = false;
                             }
                         }
-                        foreach (FTComponent.ComponentAttribute attr in _f351c_)
+                        foreach (FTComponent.ComponentAttribute attr in AllAttributes)
                         {
                             if (attr._f3970_ != null)
                             {
@@ -1694,10 +1694,10 @@ namespace GalriVia
             double start_inset = 0, end_inset = 0;
             try
             {
-                if (con.component != null && con.component._f358f_ == FTObject.ObjectType._e164_ &&
+                if (con.component != null && con.component.ClassType == FTObject.ObjectType._e164_ &&
                     con.component.GraphProps._f22f3_ == FTComponent.ComponentGraphics.TriConStyle.Circle)
                     start_inset = con.GraphProps.extent.Width / 4 + 0.75;
-                if (con.connection != null && con.connection.component != null && con.connection.component._f358f_ == FTObject.ObjectType._e164_ &&
+                if (con.connection != null && con.connection.component != null && con.connection.component.ClassType == FTObject.ObjectType._e164_ &&
                     con.connection.component.GraphProps._f22f3_ == FTComponent.ComponentGraphics.TriConStyle.Circle)
                     end_inset = con.GraphProps.extent.Width / 4 + 0.75;
             }
@@ -2065,7 +2065,7 @@ namespace GalriVia
                 if (line_type == SymbolType.Unknown) line_type = next_con._f28db_;
                 FTComponent triconnector = new FTComponent(FTObject.ObjectType._e164_, connector.component._f397e_, true);
                 triconnector.GraphProps.layer = _fdac_.DrawingLayers._f2e4b_ ? GraphProps.layer : _fdac_.DrawingLayers._f2e4a_;
-                triconnector._f34d1_.MoName = FTObject._f3593_(triconnector._f358f_, line_type);
+                triconnector._f34d1_.MoName = FTObject._f3593_(triconnector.ClassType, line_type);
                 triconnector._f127b_ = false;
 
                 if (make_detailed_id && GalriVia.Options._c1e9_.AutoDesignationEnumPneumaticDistributors.Value)
@@ -2199,7 +2199,7 @@ namespace GalriVia
                     }
 
                     if (_f34ef_ != null && IsNearSegment(_f34ef_)) { moved.Add(_f34ef_); propb.Add(_f34ef_, this); _f34ef_ = null; }
-                    foreach (FTComponent.ComponentAttribute attr in _f351c_)
+                    foreach (FTComponent.ComponentAttribute attr in AllAttributes)
                         if (attr._f3970_ != null && IsNearSegment(attr._f3970_))
                         {
                             moved.Add(attr._f3970_); propb.Add(attr._f3970_, attr); attr._f3970_ = null;

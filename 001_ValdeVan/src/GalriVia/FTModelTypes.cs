@@ -50,7 +50,7 @@ namespace GalriVia
         public List<ColorAssignment> baseplate_color_assignments;
         public Dictionary<string, _c227_> con_descr_pos;
 
-        public DesignationPos _f3a44_
+        public DesignationPos designation_pos
         {
             get { return designation_position; }
             set { designation_position = value; }

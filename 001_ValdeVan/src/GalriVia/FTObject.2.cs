@@ -18,7 +18,7 @@ namespace GalriVia
             set { name = value; }
         }
 
-        public ObjectType _f358f_
+        public ObjectType ClassType
         {
             get { return classtype; }
             set { classtype = value; }

@@ -949,7 +949,7 @@ namespace GalriVia
                                 // marked.
                                 bool has_duplicates = to_delete.Count > 0;
                                 foreach (FTComponent comp in circ.Components) {
-                                    if (comp._f39c4_ != null && to_delete.ContainsKey(comp._f39c4_.ID)) {
+                                    if (comp.attached_object != null && to_delete.ContainsKey(comp.attached_object.ID)) {
                                         to_delete[comp.ID] = comp;
                                     }
                                 }
@@ -1945,7 +1945,7 @@ namespace GalriVia
                                             ID_circs[components_ID_PAO[comp.ID]] = circ;
                                         }
                                         // notify all attributes as changed
-                                        foreach (FTComponent.ComponentAttribute att in comp._f351c_) {
+                                        foreach (FTComponent.ComponentAttribute att in comp.AllAttributes) {
                                             ID_circs[att.ID] = circ;
                                         }
                                         foreach (FTConnector conc in comp.GetAllConnectors(last_components)) {
@@ -1953,7 +1953,7 @@ namespace GalriVia
                                             if (conc.line != null) {
                                                 ID_circs[conc.line.ID] = circ;
                                                 // notify all attributes as changed
-                                                foreach (FTComponent.ComponentAttribute att in conc.line._f351c_) {
+                                                foreach (FTComponent.ComponentAttribute att in conc.line.AllAttributes) {
                                                     ID_circs[att.ID] = circ;
                                                 }
                                             }
@@ -2083,7 +2083,7 @@ namespace GalriVia
                                 bool found = false;
                                 foreach (FTComponent comp in circ.Components) {
                                     // Text boxes linked to a changed ID make their page dependent.
-                                    if (comp._f358f_ == FTObject.ObjectType.Text && comp.GraphProps.text_box != null && comp.GraphProps.text_box._f368e_ && comp.GraphProps.text_box._f3259_ != null) {
+                                    if (comp.ClassType == FTObject.ObjectType.Text && comp.GraphProps.text_box != null && comp.GraphProps.text_box._f368e_ && comp.GraphProps.text_box._f3259_ != null) {
                                         foreach (long linked_id in comp.GraphProps.text_box._f3259_) {
                                             if (orig_circ_from_id.ContainsKey(linked_id)) {
                                                 ID_circs[circ.ID] = true;
@@ -2107,7 +2107,7 @@ namespace GalriVia
                         System.Collections.Generic.Dictionary<long, long> cab_comp_ID_dict = new System.Collections.Generic.Dictionary<long, long>();
                         foreach (FTCircuit circ in _f4377_) {
                             foreach (FTComponent comp in circ.Components) {
-                                if (comp._f358f_ == FTObject.ObjectType._e16b_ && comp._e16b_ != null && comp._e16b_.cables != null) {
+                                if (comp.ClassType == FTObject.ObjectType._e16b_ && comp._e16b_ != null && comp._e16b_.cables != null) {
                                     if (!comp_deps.ContainsKey(comp.ID))
                                         comp_deps[comp.ID] = new System.Collections.Generic.List<long>(comp._e16b_.cables.Count);
                                     System.Collections.Generic.List<long> cond_deps = comp_deps[comp.ID];
@@ -2119,7 +2119,7 @@ namespace GalriVia
                                         }
                                     }
                                 }
-                                if (comp._f358f_ == FTObject.ObjectType.Cable && comp.Cable != null) {
+                                if (comp.ClassType == FTObject.ObjectType.Cable && comp.Cable != null) {
                                     if (!string.IsNullOrEmpty(comp.Cable._f39fb_) && cable_indicating_components.ContainsKey(comp.Cable._f39fb_)) {
                                         ID_circs[circ.ID] = true;
                                     }
@@ -2143,7 +2143,7 @@ namespace GalriVia
                                             cond_deps.Add(comp.Cable._f39f7_._f39f4_);
                                     }
                                 }
-                                if (comp._f358f_ == FTObject.ObjectType.TerminalStrip && comp.TerminalStrip != null && comp.TerminalStrip.terminals != null) {
+                                if (comp.ClassType == FTObject.ObjectType.TerminalStrip && comp.TerminalStrip != null && comp.TerminalStrip.terminals != null) {
                                     if (!comp_deps.ContainsKey(comp.ID))
                                         comp_deps[comp.ID] = new System.Collections.Generic.List<long>(comp.TerminalStrip.terminals.Length);
                                     System.Collections.Generic.List<long> terms_deps = comp_deps[comp.ID];
@@ -2153,7 +2153,7 @@ namespace GalriVia
                                         }
                                     }
                                 }
-                                if (comp._f358f_ == FTObject.ObjectType._e165_ && comp._e165_ != null) {
+                                if (comp.ClassType == FTObject.ObjectType._e165_ && comp._e165_ != null) {
                                     if (comp._e165_._f34ff_._f110e_ > 0 || comp._e165_._f34fe_._f110e_ > 0) {
                                         if (!comp_deps.ContainsKey(comp.ID))
                                             comp_deps[comp.ID] = new System.Collections.Generic.List<long>(2);
@@ -2170,7 +2170,7 @@ namespace GalriVia
                         foreach (FTCircuit circ in _f4377_) {
                             if (!ID_circs.ContainsKey(circ.ID)) {
                                 foreach (FTComponent comp in circ.Components) {
-                                    if (comp._f358f_ == FTObject.ObjectType.Table && comp.GraphProps.text_box != null) {
+                                    if (comp.ClassType == FTObject.ObjectType.Table && comp.GraphProps.text_box != null) {
                                         if (comp.GraphProps.text_box.CableMap != null) {
                                             long ID = comp.GraphProps.text_box.CableMap._f2e6a_;
                                             if (DependsOnChangedIDs(orig_circ_from_id, comp_deps, ID, 0)) {
@@ -2235,7 +2235,7 @@ namespace GalriVia
                                         }
 
                                         // ensure references to components are also an update from the component
-                                        if (comp._f358f_ == FTObject.ObjectType.TerminalStrip && comp.TerminalStrip != null && comp_deps.ContainsKey(comp.ID)) {
+                                        if (comp.ClassType == FTObject.ObjectType.TerminalStrip && comp.TerminalStrip != null && comp_deps.ContainsKey(comp.ID)) {
                                             foreach (FTComponent.TerminalStripInfo.TerminalEntry term in comp.TerminalStrip.terminals) {
                                                 if (term._fd4a_ > 0 && comp_deps[comp.ID].Contains(term._fd4a_)) {
                                                     ID_circs[circ.ID] = true;
@@ -2243,7 +2243,7 @@ namespace GalriVia
                                                 }
                                             }
                                         }
-                                        if (comp._f358f_ == FTObject.ObjectType._e16b_ && comp._e16b_ != null) {
+                                        if (comp.ClassType == FTObject.ObjectType._e16b_ && comp._e16b_ != null) {
                                             foreach (FTComponent.HarnessInfo.HarnessCable coas in comp._e16b_.cables) {
                                                 // comp_deps[comp.ID] throws if it is missing, and
                                                 // the surrounding try swallows that error.
@@ -3226,7 +3226,7 @@ namespace GalriVia
                                         found_comps.Add(glob_comp);
                                     }
                                 }
-                                else if (comp._f358f_ == FTObject.ObjectType.Cable) {
+                                else if (comp.ClassType == FTObject.ObjectType.Cable) {
                                     if (comp.Cable != null && !string.IsNullOrEmpty(comp.Cable._f39fb_)) {
                                         FTCircuit comp_circ;
                                         FTComponent glob_comp = FindHarness(comp.Cable._f39fb_, out comp_circ);
@@ -3235,7 +3235,7 @@ namespace GalriVia
                                         }
                                     }
                                 }
-                                else if (comp._f358f_ == FTObject.ObjectType._e165_ && comp._e165_ != null && !string.IsNullOrEmpty(comp._e165_._f1080_)) {
+                                else if (comp.ClassType == FTObject.ObjectType._e165_ && comp._e165_ != null && !string.IsNullOrEmpty(comp._e165_._f1080_)) {
                                     FTCircuit comp_circ;
                                     FTComponent glob_comp = FindTerminalStrip(comp._e165_._f1080_, out comp_circ);
                                     if (glob_comp != null && comp_circ == glob_circ) {

@@ -612,7 +612,7 @@ namespace GalriVia
 
         /// <summary>
         /// Adds an empty user attribute for each name referenced by a frame text box that is not
-        /// yet defined. Names starting with "%" are left out, and components with _f39c4_ set are
+        /// yet defined. Names starting with "%" are left out, and components with attached_object set are
         /// skipped.
         /// </summary>
         public void AddMissingFrameAttributes(FTCircuit.ComponentList<FTComponent> frame_comps)
@@ -632,7 +632,7 @@ namespace GalriVia
                 }
                 foreach (FTComponent frame_comp in frame_comps)
                 {
-                    if (frame_comp.GraphProps.text_box == null || !frame_comp.GraphProps.text_box._f368e_ || frame_comp._f39c4_ != null)
+                    if (frame_comp.GraphProps.text_box == null || !frame_comp.GraphProps.text_box._f368e_ || frame_comp.attached_object != null)
                     {
                         continue;
                     }
@@ -792,7 +792,7 @@ namespace GalriVia
                         {
                             try
                             {
-                                if (component._f358f_ == FTObject.ObjectType.Table && component.GraphProps.text_box != null && component.GraphProps.text_box._f3688_ != null)
+                                if (component.ClassType == FTObject.ObjectType.Table && component.GraphProps.text_box != null && component.GraphProps.text_box._f3688_ != null)
                                 {
                                     component.GraphProps.text_box._f3688_._f2e65_._f5f38_(old_attrib_name, _f89_);
                                 }
@@ -1489,9 +1489,9 @@ namespace GalriVia
                 List<FTConnector> connectorBuffer = new List<FTConnector>();
                 foreach (FTComponent component in circ.Components)
                 {
-                    // Components with _f39c4_ set, and ruler helper components whose designation
+                    // Components with attached_object set, and ruler helper components whose designation
                     // starts with "$DIV_RULER_COMP", never appear in the tree.
-                    if (component._f39c4_ != null || (!string.IsNullOrEmpty(component.designation) && component.designation.StartsWith("$DIV_RULER_COMP")))
+                    if (component.attached_object != null || (!string.IsNullOrEmpty(component.designation) && component.designation.StartsWith("$DIV_RULER_COMP")))
                     {
                         continue;
                     }
@@ -1570,7 +1570,7 @@ namespace GalriVia
                             {
                                 references.Add(positionVar, new FTObject.ReferenceItem(component.ID, location));
                             }
-                            foreach (FTComponent.ComponentAttribute attribute in component._f351c_)
+                            foreach (FTComponent.ComponentAttribute attribute in component.AllAttributes)
                             {
                                 compTree.Attributes.Add(attribute);
                                 string attributeVar;
@@ -1672,7 +1672,7 @@ namespace GalriVia
                 List<FTConnector> lineBuffer = new List<FTConnector>();
                 foreach (FTComponent lineComponent in circ.Components)
                 {
-                    if (lineComponent._f358f_ == FTObject.ObjectType.Text)
+                    if (lineComponent.ClassType == FTObject.ObjectType.Text)
                     {
                         continue;
                     }
@@ -1714,7 +1714,7 @@ namespace GalriVia
                                 {
                                     continue;
                                 }
-                                foreach (FTComponent.ComponentAttribute attribute in line._f351c_)
+                                foreach (FTComponent.ComponentAttribute attribute in line.AllAttributes)
                                 {
                                     lineTree.Attributes.Add(attribute);
                                     string attributeVar;
@@ -2440,7 +2440,7 @@ namespace GalriVia
                         {
                             foreach (FTComponent component in item.Components)
                             {
-                                if (component._f358f_ == FTObject.ObjectType._e165_ && (_f1d2e_ == null || (component._e165_ != null && component._e165_._f1080_ == _f1d2e_)))
+                                if (component.ClassType == FTObject.ObjectType._e165_ && (_f1d2e_ == null || (component._e165_ != null && component._e165_._f1080_ == _f1d2e_)))
                                 {
                                     if (comps == null)
                                     {
@@ -2489,7 +2489,7 @@ namespace GalriVia
                         {
                             foreach (FTComponent component in item.Components)
                             {
-                                if (component._f358f_ == FTObject.ObjectType.TerminalStrip)
+                                if (component.ClassType == FTObject.ObjectType.TerminalStrip)
                                 {
                                     if (comps == null)
                                     {
@@ -2525,7 +2525,7 @@ namespace GalriVia
                         {
                             foreach (FTComponent component in item.Components)
                             {
-                                if (component._f358f_ == FTObject.ObjectType._e16b_)
+                                if (component.ClassType == FTObject.ObjectType._e16b_)
                                 {
                                     if (comps == null)
                                     {
@@ -2565,7 +2565,7 @@ namespace GalriVia
                         {
                             foreach (FTComponent component in item.Components)
                             {
-                                if (component._f358f_ == FTObject.ObjectType.Cable && (_f1d2d_ == null || (component.Cable != null && component.Cable._f39fb_ == _f1d2d_)))
+                                if (component.ClassType == FTObject.ObjectType.Cable && (_f1d2d_ == null || (component.Cable != null && component.Cable._f39fb_ == _f1d2d_)))
                                 {
                                     if (comps == null)
                                     {
@@ -2654,7 +2654,7 @@ namespace GalriVia
                         {
                             foreach (FTComponent component in item.Components)
                             {
-                                if (component._f358f_ != FTObject.ObjectType._e164_ || !component._f35c2_)
+                                if (component.ClassType != FTObject.ObjectType._e164_ || !component._f35c2_)
                                 {
                                     continue;
                                 }
@@ -2710,7 +2710,7 @@ namespace GalriVia
                         {
                             foreach (FTComponent component in item.Components)
                             {
-                                if (component._f358f_ == FTObject.ObjectType._e164_ && component._f35c2_)
+                                if (component.ClassType == FTObject.ObjectType._e164_ && component._f35c2_)
                                 {
                                     list.Add(component);
                                 }
@@ -2745,7 +2745,7 @@ namespace GalriVia
                             }
                             foreach (FTComponent component in item.Components)
                             {
-                                if (component._f358f_ == FTObject.ObjectType._e164_)
+                                if (component.ClassType == FTObject.ObjectType._e164_)
                                 {
                                     if (comps == null)
                                     {

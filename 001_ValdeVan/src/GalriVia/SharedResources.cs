@@ -251,7 +251,7 @@ namespace GalriVia
 
                             MarkLeftmostConnector(tc);
 
-                            tc._f358f_ = FTObject.ObjectType.Component;
+                            tc.ClassType = FTObject.ObjectType.Component;
                             return tc;
                         }
                 }

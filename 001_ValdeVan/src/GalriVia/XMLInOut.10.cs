@@ -962,8 +962,8 @@ namespace GalriVia
 
 															// For components of type _e164_, the name is ignored
 															// and their single connector from _f3a5a_ is used.
-															source_connector = source_component._f358f_ == FTObject.ObjectType._e164_ ? source_component._f3a5a_() : source_component._f3a6c_(source_connector_name);
-															sink_connector = sink_component._f358f_ == FTObject.ObjectType._e164_ ? sink_component._f3a5a_() : sink_component._f3a6c_(sink_connector_name);
+															source_connector = source_component.ClassType == FTObject.ObjectType._e164_ ? source_component._f3a5a_() : source_component._f3a6c_(source_connector_name);
+															sink_connector = sink_component.ClassType == FTObject.ObjectType._e164_ ? sink_component._f3a5a_() : sink_component._f3a6c_(sink_connector_name);
 
 															if (source_connector != null && sink_connector != null)
 															{
@@ -1002,8 +1002,8 @@ namespace GalriVia
 															string source_connector_name = source_id.Substring(source_id.IndexOf('.') + 1);
 															string sink_connector_name = sink_id.Substring(sink_id.IndexOf('.') + 1);
 
-															source_connector = source_component._f358f_ == FTObject.ObjectType._e164_ ? source_component._f3a5a_() : source_component._f3a6c_(source_connector_name);
-															sink_connector = sink_component._f358f_ == FTObject.ObjectType._e164_ ? sink_component._f3a5a_() : sink_component._f3a6c_(sink_connector_name);
+															source_connector = source_component.ClassType == FTObject.ObjectType._e164_ ? source_component._f3a5a_() : source_component._f3a6c_(source_connector_name);
+															sink_connector = sink_component.ClassType == FTObject.ObjectType._e164_ ? sink_component._f3a5a_() : sink_component._f3a6c_(sink_connector_name);
 
 															if (source_connector != null && sink_connector != null)
 															{
@@ -1396,7 +1396,7 @@ namespace GalriVia
 
 					if(tdc != null)
 					{
-						tdc._f39c4_ = ctd.comp;
+						tdc.attached_object = ctd.comp;
 
 						if (tdc.GraphProps.text_box == null)
 							tdc.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox();
@@ -1444,7 +1444,7 @@ namespace GalriVia
 
 					if (tdc != null)
 					{
-						tdc._f39c4_ = ctd.con;
+						tdc.attached_object = ctd.con;
 						ctd.con._f3a9a_ = tdc;
 
 						try
@@ -1476,7 +1476,7 @@ namespace GalriVia
 					{
 						FTLine line = lines_by_xml_ids[ltd._f492c_];
 
-						tdc._f39c4_ = line;
+						tdc.attached_object = line;
 
 						if (ltd.attrib != null)
 						{
@@ -1520,7 +1520,7 @@ namespace GalriVia
 
 					if (member_comp != null)
 					{
-						member_comp._f39c4_ = cgrp.comp;
+						member_comp.attached_object = cgrp.comp;
 
 						if (cgrp.comp._f3a4a_ == null)
 							cgrp.comp._f3a4a_ = new List<FTComponent>();
@@ -1639,7 +1639,7 @@ namespace GalriVia
 							{
 								FTComponent txt = con._f3a9a_;
 
-								if (txt._f358f_ == FTObject.ObjectType.Text)
+								if (txt.ClassType == FTObject.ObjectType.Text)
 								{
 									con.GraphProps._f3a8c_ = txt.GraphProps._f3615_;
 								}
@@ -1660,7 +1660,7 @@ namespace GalriVia
 				// For components of type _e165_, the start and end "component.connector"
 				// references are resolved into connector IDs. An unresolved reference keeps its
 				// old ID.
-				if (c._f358f_ == FTObject.ObjectType._e165_)
+				if (c.ClassType == FTObject.ObjectType._e165_)
 				{
 					if(c._e165_ == null)
 						c._e165_ = new FTComponent.TerminalInfo();
@@ -1711,7 +1711,7 @@ namespace GalriVia
 
 			foreach (FTComponent c in components)
 			{
-				if (c._f358f_ == FTObject.ObjectType.TerminalStrip && c.TerminalStrip != null && c.TerminalStrip.terminals != null)
+				if (c.ClassType == FTObject.ObjectType.TerminalStrip && c.TerminalStrip != null && c.TerminalStrip.terminals != null)
 				{
 					foreach (FTComponent.TerminalStripInfo.TerminalEntry terminal in c.TerminalStrip.terminals)
 					{
@@ -1733,7 +1733,7 @@ namespace GalriVia
 
 			foreach (FTComponent c in components)
 			{
-				if (c._f358f_ == FTObject.ObjectType._e16e_ && c.GraphProps._e16e_ != null && c.GraphProps._e16e_.components != null)
+				if (c.ClassType == FTObject.ObjectType._e16e_ && c.GraphProps._e16e_ != null && c.GraphProps._e16e_.components != null)
 				{
 					foreach (FTCircuit.StateDiagramData.DiagramComponent entry in c.GraphProps._e16e_.components)
 					{
@@ -1822,7 +1822,7 @@ namespace GalriVia
 				{
 					// On layer 0, a page reference text such as "X.%PageN" is shortened to
 					// "%PageN", so it no longer names a component.
-					if (c.GraphProps.layer == 0 && c._f358f_ == FTObject.ObjectType.Text && c.GraphProps.text_box != null && c.GraphProps.text_box._f368e_
+					if (c.GraphProps.layer == 0 && c.ClassType == FTObject.ObjectType.Text && c.GraphProps.text_box != null && c.GraphProps.text_box._f368e_
 						&& c.GraphProps.text_box._f3681_ != null && c.GraphProps.text_box._f3681_.Length == 1
 						&& !string.IsNullOrEmpty(c.GraphProps.text_box._f3681_[0]) && c.GraphProps.text_box._f3681_[0].Contains(".%Page"))
 					{
@@ -1860,7 +1860,7 @@ namespace GalriVia
 			{
 				try
 				{
-					if (c._f358f_ == FTObject.ObjectType._e16f_)
+					if (c.ClassType == FTObject.ObjectType._e16f_)
 					{
 						FTComponent.MeasuringChannelInfo refs = c._e16f_;
 
@@ -2051,7 +2051,7 @@ namespace GalriVia
 
 			foreach (FTComponent c in components)
 			{
-				if (c._f358f_ == FTObject.ObjectType._e16b_ && c._e16b_ != null && c._e16b_.cables != null)
+				if (c.ClassType == FTObject.ObjectType._e16b_ && c._e16b_ != null && c._e16b_.cables != null)
 				{
 					// The cable count is stored as an attribute before the cable references are
 					// resolved. Unresolved references are negated, as for terminals.
@@ -2140,14 +2140,14 @@ namespace GalriVia
 			// change while it is being walked.
 			foreach (FTComponent c in components)
 			{
-				if (!c.GraphProps.visible && c._f39c4_ == null && c._f358f_ != FTObject.ObjectType.TerminalStrip && c._f358f_ != FTObject.ObjectType._e16b_)
+				if (!c.GraphProps.visible && c.attached_object == null && c.ClassType != FTObject.ObjectType.TerminalStrip && c.ClassType != FTObject.ObjectType._e16b_)
 					hidden_components.Add(c);
 			}
 
 			foreach (FTComponent c in hidden_components)
 			{
-				if (c.GroupParent != null && c.GroupParent._f3977_ != null)
-					c.GroupParent._f3977_.Remove(c);
+				if (c.GroupParent != null && c.GroupParent.group_members != null)
+					c.GroupParent.group_members.Remove(c);
 
 				if (c._f397a_ > 0)
 				{
@@ -2165,7 +2165,7 @@ namespace GalriVia
 
 			foreach (FTComponent c in components)
 			{
-				if (c._f358f_ == FTObject.ObjectType._e164_ && c._f351b_(FTConst._f4005_) > 0)
+				if (c.ClassType == FTObject.ObjectType._e164_ && c._f351b_(FTConst._f4005_) > 0)
 					c._f35c2_ = true;
 			}
 
@@ -2397,7 +2397,7 @@ namespace GalriVia
 			{
 				// Groups of kind _e166_ with zero extent, whose children have no primitives on any
 				// layer, are removed together with those children.
-				if (c._f358f_ == FTObject.ObjectType._e166_ && FTCompare._f4083_(c.GraphProps.extent))
+				if (c.ClassType == FTObject.ObjectType._e166_ && FTCompare._f4083_(c.GraphProps.extent))
 				{
 					bool is_empty = true;
 
@@ -2426,8 +2426,8 @@ namespace GalriVia
 
 			foreach (FTComponent c in empty_groups)
 			{
-				if (c.GroupParent != null && c.GroupParent._f3977_ != null)
-					c.GroupParent._f3977_.Remove(c);
+				if (c.GroupParent != null && c.GroupParent.group_members != null)
+					c.GroupParent.group_members.Remove(c);
 
 				if (c._f397a_ > 0)
 				{
@@ -2453,7 +2453,7 @@ namespace GalriVia
 
 						foreach (FTComponent c in circuit1.Components)
 						{
-							if (c.GroupParent == null && (c._f358f_ == FTObject.ObjectType.Component || c._f358f_ == FTObject.ObjectType._e16a_) && c._f39c4_ == null)
+							if (c.GroupParent == null && (c.ClassType == FTObject.ObjectType.Component || c.ClassType == FTObject.ObjectType._e16a_) && c.attached_object == null)
 							{
 								if (single_symbol != null)
 								{
@@ -2468,7 +2468,7 @@ namespace GalriVia
 						if (single_symbol != null && string.IsNullOrEmpty(single_symbol.DKI.sym_name))
 						{
 							single_symbol.DKI.sym_name = circuit1.description.Substring(1);
-							single_symbol._f358f_ = FTObject.ObjectType.Component;
+							single_symbol.ClassType = FTObject.ObjectType.Component;
 						}
 					}
 				}
@@ -2508,7 +2508,7 @@ namespace GalriVia
 				{
 					// LineEnd components take the group of the component they are connected to,
 					// using the first connector that has one.
-					if (c._f358f_ == FTObject.ObjectType.LineEnd)
+					if (c.ClassType == FTObject.ObjectType.LineEnd)
 					{
 						try
 						{
@@ -2552,7 +2552,7 @@ namespace GalriVia
 
 			foreach (FTComponent c in circuit1.Components)
 			{
-				if(c._f39c4_ != null && c._f39c4_ is FTConnector)
+				if(c.attached_object != null && c.attached_object is FTConnector)
 				{
 					c.GraphProps._f3617_ = c.GraphProps.visible;
 					// The original visibility of connector texts is kept in _f3617_. The element
@@ -2598,14 +2598,14 @@ namespace GalriVia
 			{
 				// Text bindings to components that have _f3995_ set are removed in both
 				// directions.
-				if (c._f368e_ && c._f39c4_ != null && c._f39c4_ is FTComponent && ((FTComponent)c._f39c4_)._f3995_)
+				if (c._f368e_ && c.attached_object != null && c.attached_object is FTComponent && ((FTComponent)c.attached_object)._f3995_)
 				{
 					try
 					{
-						((FTComponent)c._f39c4_)._f34ef_ = null;
+						((FTComponent)c.attached_object)._f34ef_ = null;
 						c.GraphProps.text_box._f368e_ = false;
 						c.GraphProps.text_box._f3681_ = null;
-						c._f39c4_ = null;
+						c.attached_object = null;
 					}
 					catch
 					{
@@ -2694,14 +2694,14 @@ namespace GalriVia
 					// A group with unit scale takes over the scale its non-text children share. If
 					// the children differ, it falls back to 1 by 1. If there are none, it stays at
 					// 0.
-					if (c._f3993_ && c.GraphProps._f3613_ == 1 && c.GraphProps._f3614_ == 1 && c._f3977_ != null)
+					if (c._f3993_ && c.GraphProps._f3613_ == 1 && c.GraphProps._f3614_ == 1 && c.group_members != null)
 					{
 						double scale_x = 0;
 						double scale_y = 0;
 
 						foreach (FTComponent ch in c._f39a1_)
 						{
-							if (ch._f358f_ != FTObject.ObjectType.Text)
+							if (ch.ClassType != FTObject.ObjectType.Text)
 							{
 								if (FTCompare._f4083_(scale_x))
 								{

@@ -366,7 +366,7 @@ namespace GalriVia
         /// </summary>
         private static void _f4a37_(FTComponent new_component)
             {
-            if (new_component._f358f_ != FTObject.ObjectType._e166_)
+            if (new_component.ClassType != FTObject.ObjectType._e166_)
                 {
                 // An empty single layer with exactly two ports marks the component as a line end,
                 // and none of the other checks then run.
@@ -375,11 +375,11 @@ namespace GalriVia
                     new_component.GraphProps.Layers[0].get_prim_count < 1 &&
                     new_component._f3a50_ == 2)
                     // empty components with exactly 2 ports are lineends
-                    new_component._f358f_ = FTObject.ObjectType.LineEnd;
+                    new_component.ClassType = FTObject.ObjectType.LineEnd;
                 else
                     {
                     // sync ObjectType
-                    if (new_component._f358f_ == FTObject.ObjectType.Component)
+                    if (new_component.ClassType == FTObject.ObjectType.Component)
                         {
                         // A width or height below 1 is raised to 4, each dimension on its own.
                         if (new_component.GraphProps.extent.Width < 1d ||
@@ -403,28 +403,28 @@ namespace GalriVia
                             // only one layer with exactly one primitive
                             var primlist = new_component.GraphProps.Layers[0]._f37e1_;
                             if (primlist[0]._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Circle)
-                                new_component._f358f_ = FTObject.ObjectType._e169_;
+                                new_component.ClassType = FTObject.ObjectType._e169_;
                             if (FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Arc == primlist[0]._f36d0_)
-                                new_component._f358f_ = FTObject.ObjectType._e169_;
+                                new_component.ClassType = FTObject.ObjectType._e169_;
                             if (FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Ellipse == primlist[0]._f36d0_)
-                                new_component._f358f_ = FTObject.ObjectType._e169_;
+                                new_component.ClassType = FTObject.ObjectType._e169_;
                             if (FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Pie == primlist[0]._f36d0_)
-                                new_component._f358f_ = FTObject.ObjectType._e169_;
+                                new_component.ClassType = FTObject.ObjectType._e169_;
                             else
                             if (FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Rectangle == primlist[0]._f36d0_)
-                                new_component._f358f_ = FTObject.ObjectType._e167_;
+                                new_component.ClassType = FTObject.ObjectType._e167_;
 
                             else
                             if (FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Line == primlist[0]._f36d0_)
-                                new_component._f358f_ = FTObject.ObjectType._e16a_;
+                                new_component.ClassType = FTObject.ObjectType._e16a_;
 
                             else
                             if (FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Polygon == primlist[0]._f36d0_)
-                                new_component._f358f_ = FTObject.ObjectType._e168_;
+                                new_component.ClassType = FTObject.ObjectType._e168_;
 
                             else
                             if (FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Bitmap == primlist[0]._f36d0_)
-                                new_component._f358f_ = FTObject.ObjectType.Bitmap;
+                                new_component.ClassType = FTObject.ObjectType.Bitmap;
                             }
 
                         // A second, hidden layer with the port-name layer name marks a library
@@ -436,7 +436,7 @@ namespace GalriVia
                              !new_component.GraphProps.Layers[1].visible && // hidden layer with only port names
                             new_component.GraphProps.Layers[1].name == FTConst._f3fe1_)
                             {
-                            new_component._f358f_ = FTObject.ObjectType._e170_;      // lib. cell without tb_port names
+                            new_component.ClassType = FTObject.ObjectType._e170_;      // lib. cell without tb_port names
                             new_component.GraphProps._f361a_ = true;
                             }
                         if (!new_component._f39c2_ &&
@@ -444,7 +444,7 @@ namespace GalriVia
                              new_component.GraphProps.Layers.Length == 1 &&
                             new_component.GraphProps.Layers[0].name == FTConst._f3fe2_)
                             {
-                            new_component._f358f_ = FTObject.ObjectType.Blockly;
+                            new_component.ClassType = FTObject.ObjectType.Blockly;
                             new_component.GraphProps._f361b_ = true;
                             }
                         }

@@ -231,7 +231,7 @@ namespace GalriVia
                                                 // entry are rewritten. Each one is handled in its
                                                 // own try block, so a bad box does not stop the
                                                 // others.
-                                                if (comp.GraphProps.layer == 0 && comp._f358f_ == FTObject.ObjectType.Text)
+                                                if (comp.GraphProps.layer == 0 && comp.ClassType == FTObject.ObjectType.Text)
                                                 {
                                                     var tb = comp.GraphProps.text_box;
                                                     if (tb != null && tb._f368e_ && tb._f3681_ != null && tb._f3681_.Length == 1 && !string.IsNullOrEmpty(tb._f3681_[0]))
@@ -398,7 +398,7 @@ namespace GalriVia
                     {
                         // Text boxes are rewritten only if they are linked, have a non-empty ID
                         // array, and have an entry in link_mapping.
-                        if (comp._f358f_ == FTObject.ObjectType.Text && comp.GraphProps.text_box != null && comp.GraphProps.text_box._f368e_ && comp.GraphProps.text_box._f3259_ != null && comp.GraphProps.text_box._f3259_.Length != 0
+                        if (comp.ClassType == FTObject.ObjectType.Text && comp.GraphProps.text_box != null && comp.GraphProps.text_box._f368e_ && comp.GraphProps.text_box._f3259_ != null && comp.GraphProps.text_box._f3259_.Length != 0
                             && link_mapping.ContainsKey(comp))
                         {
                             comp.GraphProps.text_box._f3259_ = link_mapping[comp];
@@ -466,7 +466,7 @@ namespace GalriVia
                         else
                         {
                             // Change also circuit list attributes
-                            if (comp._f358f_ == FTObject.ObjectType._ec8_ && comp.GraphProps.text_box != null && comp.GraphProps.text_box.PartsListSettings != null)
+                            if (comp.ClassType == FTObject.ObjectType._ec8_ && comp.GraphProps.text_box != null && comp.GraphProps.text_box.PartsListSettings != null)
                             {
                                 try
                                 {
@@ -501,7 +501,7 @@ namespace GalriVia
                                     comp.GraphProps.text_box.PartsListSettings._f2e6d_ = null;
                                 }
                             }
-                            else if (comp._f358f_ == FTObject.ObjectType.Table && comp.GraphProps.text_box != null)
+                            else if (comp.ClassType == FTObject.ObjectType.Table && comp.GraphProps.text_box != null)
                             {
                                 if (comp.GraphProps.text_box.CableList != null)
                                 {
@@ -516,27 +516,27 @@ namespace GalriVia
                                     RemapDisplayFileList(comp.GraphProps.text_box._f3688_._f2e64_);
                                 }
                             }
-                            else if (comp._f358f_ == FTObject.ObjectType._e16b_ && comp._e16b_ != null && comp._e16b_.cables != null)
+                            else if (comp.ClassType == FTObject.ObjectType._e16b_ && comp._e16b_ != null && comp._e16b_.cables != null)
                             {
                                 foreach (var item in comp._e16b_.cables)
                                 {
                                     // A negative value holds the old ID of the target, negated. It
                                     // is replaced only when that old ID maps to a Cable. Example:
                                     // -42 looks up 42 and takes that object's new ID.
-                                    if (item._fd4a_ < 0 && comp_id_mapping.ContainsKey(-item._fd4a_) && comp_id_mapping[-item._fd4a_]._f358f_ == FTObject.ObjectType.Cable)
+                                    if (item._fd4a_ < 0 && comp_id_mapping.ContainsKey(-item._fd4a_) && comp_id_mapping[-item._fd4a_].ClassType == FTObject.ObjectType.Cable)
                                     {
                                         item._fd4a_ = comp_id_mapping[-item._fd4a_].ID;
                                     }
                                 }
 
                             }
-                            else if (comp._f358f_ == FTObject.ObjectType.TerminalStrip && comp.TerminalStrip != null && comp.TerminalStrip.terminals != null)
+                            else if (comp.ClassType == FTObject.ObjectType.TerminalStrip && comp.TerminalStrip != null && comp.TerminalStrip.terminals != null)
                             {
                                 foreach (var item in comp.TerminalStrip.terminals)
                                 {
                                     // This follows the same negated-ID rule as the cables above,
                                     // but the target must be of type _e165_.
-                                    if (item._fd4a_ < 0 && comp_id_mapping.ContainsKey(-item._fd4a_) && comp_id_mapping[-item._fd4a_]._f358f_ == FTObject.ObjectType._e165_)
+                                    if (item._fd4a_ < 0 && comp_id_mapping.ContainsKey(-item._fd4a_) && comp_id_mapping[-item._fd4a_].ClassType == FTObject.ObjectType._e165_)
                                     {
                                         item._fd4a_ = comp_id_mapping[-item._fd4a_].ID;
                                     }

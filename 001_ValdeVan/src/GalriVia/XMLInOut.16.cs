@@ -682,7 +682,7 @@ namespace GalriVia
                             // Only components with a symbol get an id, "sym1", "sym2" and so on in
                             // list order. link2sym_dictionary passes these ids on to the placement
                             // section.
-                            if (cmp._f358f_ != FTObject.ObjectType._e166_ || cmp._f3a50_ > 0)
+                            if (cmp.ClassType != FTObject.ObjectType._e166_ || cmp._f3a50_ > 0)
                             {
                                 count++;
                                 _f48db_(_f46c2_);

@@ -323,9 +323,9 @@ namespace GalriVia
                                 if (child != null)
                                 {
                                     child.GroupParent = comp;
-                                    if (comp._f3977_ == null)
-                                        comp._f3977_ = new FTCircuit.ComponentList<FTComponent>();
-                                    comp._f3977_.Add(child);
+                                    if (comp.group_members == null)
+                                        comp.group_members = new FTCircuit.ComponentList<FTComponent>();
+                                    comp.group_members.Add(child);
                                 }
                                 else
                                 {

@@ -364,7 +364,7 @@ namespace GalriVia
                                 string connectorName = con_name.Substring(con_name.IndexOf('.') + 1);
                                 // For components of type _e164_, the connector name is ignored and
                                 // the first connector of the first layer is used.
-                                connector = component._f358f_ == FTObject.ObjectType._e164_ ? component.GraphProps.Layers[0]._f37bc_[0] : component._f3a6c_(connectorName);
+                                connector = component.ClassType == FTObject.ObjectType._e164_ ? component.GraphProps.Layers[0]._f37bc_[0] : component._f3a6c_(connectorName);
                                 if (connector != null)
                                 {
                                     return connector;
@@ -781,7 +781,7 @@ namespace GalriVia
                     {
                         // For _e165_ components the description text sets the designation of the
                         // linked part instead.
-                        if (component._f358f_ == FTObject.ObjectType._e165_ &&
+                        if (component.ClassType == FTObject.ObjectType._e165_ &&
                             component._e165_ != null)
                         {
                             component._e165_.designation = this._f48e3_(_f4707_, "");
@@ -799,7 +799,7 @@ namespace GalriVia
                     {
                         // The elements below apply only to _e165_ components with their part
                         // present. For any other component they are ignored.
-                        if (component._f358f_ == FTObject.ObjectType._e165_ &&
+                        if (component.ClassType == FTObject.ObjectType._e165_ &&
                             component._e165_ != null)
                         {
                             component._e165_._f1080_ = this._f48e3_(_f4707_, "");
@@ -807,7 +807,7 @@ namespace GalriVia
                     }
                     else if (this.input.Name == _f47f0_)
                     {
-                        if (component._f358f_ == FTObject.ObjectType._e165_ &&
+                        if (component.ClassType == FTObject.ObjectType._e165_ &&
                             component._e165_ != null)
                         {
                             component._e165_._f34fe_._f34fa_ = this._f48e3_(_f46fb_, "");
@@ -815,7 +815,7 @@ namespace GalriVia
                     }
                     else if (this.input.Name == _f47f1_)
                     {
-                        if (component._f358f_ == FTObject.ObjectType._e165_ &&
+                        if (component.ClassType == FTObject.ObjectType._e165_ &&
                             component._e165_ != null)
                         {
                             component._e165_._f34ff_._f34fa_ = this._f48e3_(_f46fb_, "");
@@ -823,7 +823,7 @@ namespace GalriVia
                     }
                     else if (this.input.Name == _f47f4_)
                     {
-                        if (component._f358f_ == FTObject.ObjectType._e165_ &&
+                        if (component.ClassType == FTObject.ObjectType._e165_ &&
                             component._e165_ != null)
                         {
                             component._e165_._f28fd_ = this._f4908_(_f4707_, false);
@@ -831,7 +831,7 @@ namespace GalriVia
                     }
                     else if (this.input.Name == _f47f6_)
                     {
-                        if (component._f358f_ == FTObject.ObjectType._e165_ &&
+                        if (component.ClassType == FTObject.ObjectType._e165_ &&
                             component._e165_ != null)
                         {
                             component._e165_._f1285_ = this._f4908_(_f4707_, true);
@@ -839,7 +839,7 @@ namespace GalriVia
                     }
                     else if (this.input.Name == _f484d_)
                     {
-                        if (component._f358f_ == FTObject.ObjectType._e165_ &&
+                        if (component.ClassType == FTObject.ObjectType._e165_ &&
                             component._e165_ != null)
                         {
                             component._e165_._f39ec_ = this._f4908_(_f4707_, false);
@@ -847,7 +847,7 @@ namespace GalriVia
                     }
                     else if (this.input.Name == _f46a8_)
                     {
-                        if (component._f358f_ == FTObject.ObjectType._e165_ &&
+                        if (component.ClassType == FTObject.ObjectType._e165_ &&
                             component._e165_ != null)
                         {
                             // A missing level gives 1.

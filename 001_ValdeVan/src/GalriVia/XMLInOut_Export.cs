@@ -69,27 +69,27 @@ namespace GalriVia
 
             // The element name depends on the object type. The first matching branch wins, and any
             // type not listed falls through to the generic component element.
-            if (component._f358f_ == FTObject.ObjectType._ec8_)
+            if (component.ClassType == FTObject.ObjectType._ec8_)
             {
                 _f48db_(_f476c_);
             }
-            else if (component._f358f_ == FTObject.ObjectType.Table)
+            else if (component.ClassType == FTObject.ObjectType.Table)
             {
                 _f48db_(_f476d_);
             }
-            else if (component._f358f_ == FTObject.ObjectType._e165_)
+            else if (component.ClassType == FTObject.ObjectType._e165_)
             {
                 _f48db_(_f4773_);
             }
-            else if (component._f358f_ == FTObject.ObjectType.TerminalStrip)
+            else if (component.ClassType == FTObject.ObjectType.TerminalStrip)
             {
                 _f48db_(_f4777_);
             }
-            else if (component._f358f_ == FTObject.ObjectType._e16b_)
+            else if (component.ClassType == FTObject.ObjectType._e16b_)
             {
                 _f48db_(_f4779_);
             }
-            else if (component._f358f_ == FTObject.ObjectType.Cable)
+            else if (component.ClassType == FTObject.ObjectType.Cable)
             {
                 _f48db_(_f46d1_);
             }
@@ -97,7 +97,7 @@ namespace GalriVia
             {
                 _f48db_(_f469a_);
             }
-            else if (component._f358f_ == FTObject.ObjectType._e166_)
+            else if (component.ClassType == FTObject.ObjectType._e166_)
             {
                 if (component._f3993_)
                 {
@@ -113,19 +113,19 @@ namespace GalriVia
                     _f48ae_(_f476e_, true);
                 }
             }
-            else if (component._f358f_ == FTObject.ObjectType._e16c_)
+            else if (component.ClassType == FTObject.ObjectType._e16c_)
             {
                 _f48db_(_f4772_);
             }
-            else if (component._f358f_ == FTObject.ObjectType._e16d_)
+            else if (component.ClassType == FTObject.ObjectType._e16d_)
             {
                 _f48db_(_f4770_);
             }
-            else if (component._f358f_ == FTObject.ObjectType._e16e_)
+            else if (component.ClassType == FTObject.ObjectType._e16e_)
             {
                 _f48db_(_f4771_);
             }
-            else if (component._f358f_ == FTObject.ObjectType._e16f_)
+            else if (component.ClassType == FTObject.ObjectType._e16f_)
             {
                 _f48db_(_f481c_);
             }
@@ -145,7 +145,7 @@ namespace GalriVia
                 // When the parent is a connector, visibility comes from _f3617_ instead of the
                 // general visible flag. Visible is the default, so an attribute appears only when
                 // the element is hidden.
-                if (component._f39c4_ != null && component._f39c4_ is FTConnector)
+                if (component.attached_object != null && component.attached_object is FTConnector)
                 {
                     if (!component.GraphProps._f3617_)
                     {
@@ -286,7 +286,7 @@ namespace GalriVia
 
                 // Components of type _e166_ carry text only when _f3993_ is set. For that type
                 // without the flag, all text, text box and cross-type name output is skipped.
-                if (component._f358f_ != FTObject.ObjectType._e166_ || component._f3993_)
+                if (component.ClassType != FTObject.ObjectType._e166_ || component._f3993_)
                 {
                     if (text_map != null && text_map.ContainsKey(component))
                     {
@@ -365,17 +365,17 @@ namespace GalriVia
                         _f48ae_(_f476c_, component._f127b_);
                     }
 
-                    if (component._f358f_ == FTObject.ObjectType._e164_ && component.GraphProps._f22f3_ != FTComponent.ComponentGraphics.TriConStyle.Undefined)
+                    if (component.ClassType == FTObject.ObjectType._e164_ && component.GraphProps._f22f3_ != FTComponent.ComponentGraphics.TriConStyle.Undefined)
                     {
                         _f48b6_(_f4677_, component.GraphProps._f22f3_);
                     }
 
-                    if (component._f358f_ == FTObject.ObjectType._ec8_ && component.GraphProps.text_box != null && component.GraphProps.text_box.PartsListSettings != null)
+                    if (component.ClassType == FTObject.ObjectType._ec8_ && component.GraphProps.text_box != null && component.GraphProps.text_box.PartsListSettings != null)
                     {
                         _f4a5f_(component.GraphProps.text_box.PartsListSettings, _f4768_);
                     }
 
-                    if (component._f358f_ == FTObject.ObjectType.Table)
+                    if (component.ClassType == FTObject.ObjectType.Table)
                     {
                         if (component.GraphProps.text_box != null && component.GraphProps.text_box.text_type == FTComponent.ComponentGraphics.FTTextBox.TextType.TerminalAssignmentDiagram && component.GraphProps.text_box.TerminalAssignmentDiagram != null)
                         {
@@ -471,8 +471,8 @@ namespace GalriVia
                     if (component.designation != null || component.DKI.sym_name != null || component.DKI.domain != null ||
                             component.DKI.part_nr != null || component.DKI.description != null ||
                             component.DKI._f3a02_ > 0 ||
-                            component._f358f_ == FTObject.ObjectType._e16c_ || component._f358f_ == FTObject.ObjectType._e165_ || component._f358f_ == FTObject.ObjectType.TerminalStrip ||
-                            component._f358f_ == FTObject.ObjectType.Cable || component._f358f_ == FTObject.ObjectType._e16b_)
+                            component.ClassType == FTObject.ObjectType._e16c_ || component.ClassType == FTObject.ObjectType._e165_ || component.ClassType == FTObject.ObjectType.TerminalStrip ||
+                            component.ClassType == FTObject.ObjectType.Cable || component.ClassType == FTObject.ObjectType._e16b_)
                     {
                         _f48db_(_f4721_);
                         if (component.DKI.sym_name != null && component.DKI.sym_name.Length > 0)
@@ -759,7 +759,7 @@ namespace GalriVia
                         output.WriteEndElement();
                     }
 
-                    if (component._f358f_ == FTObject.ObjectType._e165_ && component._e165_ != null)
+                    if (component.ClassType == FTObject.ObjectType._e165_ && component._e165_ != null)
                     {
                         _f48db_(_f4776_);
                         if (component._e165_._f28fd_)
@@ -822,7 +822,7 @@ namespace GalriVia
                         output.WriteEndElement();
                     }
 
-                    if (component._f358f_ == FTObject.ObjectType.TerminalStrip && component.TerminalStrip != null)
+                    if (component.ClassType == FTObject.ObjectType.TerminalStrip && component.TerminalStrip != null)
                     {
                         _f48db_(_f4778_);
                         if (component.TerminalStrip.terminals != null)
@@ -851,7 +851,7 @@ namespace GalriVia
                         output.WriteEndElement();
                     }
 
-                    if (component._f358f_ == FTObject.ObjectType._e16b_ && component._e16b_ != null)
+                    if (component.ClassType == FTObject.ObjectType._e16b_ && component._e16b_ != null)
                     {
                         _f48db_(_f477a_);
                         // A count of 1 or less is the default and is not written.
@@ -887,7 +887,7 @@ namespace GalriVia
                         output.WriteEndElement();
                     }
 
-                    if (component._f358f_ == FTObject.ObjectType.Cable && component.Cable != null)
+                    if (component.ClassType == FTObject.ObjectType.Cable && component.Cable != null)
                     {
                         _f48db_(_f477c_);
                         if (!component.Cable._f39fa_)
@@ -919,7 +919,7 @@ namespace GalriVia
                         output.WriteEndElement();
                     }
 
-                    if (component._f358f_ == FTObject.ObjectType._e16e_ && component.GraphProps._e16e_ != null)
+                    if (component.ClassType == FTObject.ObjectType._e16e_ && component.GraphProps._e16e_ != null)
                     {
                         _f48db_(_f477d_);
                         _f48b3_(_f466f_, component.GraphProps._e16e_.color);
@@ -1075,9 +1075,9 @@ namespace GalriVia
                             }
                         }
 
-                        if (component._f3977_ != null && component._f3977_.Count > 0)
+                        if (component.group_members != null && component.group_members.Count > 0)
                         {
-                            foreach (FTComponent child in component._f3977_)
+                            foreach (FTComponent child in component.group_members)
                             {
                                 // Children are written recursively inside this element, after the
                                 // connectors, with the same maps and flag. Each child therefore

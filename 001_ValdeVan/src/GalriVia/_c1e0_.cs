@@ -2600,7 +2600,7 @@ namespace GalriVia
 						// avoid scaling them twice.
 						scaleY = (scaleX = 1.0);
 					}
-					if (key._f358f_ == FTObject.ObjectType._e164_ && (key.GraphProps.Layers.Length < 1 || key.GraphProps.Layers[0]._f37e1_ == null))
+					if (key.ClassType == FTObject.ObjectType._e164_ && (key.GraphProps.Layers.Length < 1 || key.GraphProps.Layers[0]._f37e1_ == null))
 					{
 						if (key.GraphProps._f22f3_ == FTComponent.ComponentGraphics.TriConStyle.Normal)
 						{
@@ -2641,7 +2641,7 @@ namespace GalriVia
 						}
 					}
 					output.Add(item);
-					if (key._f358f_ == FTObject.ObjectType._e165_ && key._e165_ != null && circuit._f2feb_(key, 1.0, 0.0, 0.0, 1.0, out var headPoints, out var stemPoints))
+					if (key.ClassType == FTObject.ObjectType._e165_ && key._e165_ != null && circuit._f2feb_(key, 1.0, 0.0, 0.0, 1.0, out var headPoints, out var stemPoints))
 					{
 						double x1 = stemPoints[0].X * unitScale;
 						double y1 = (y_max - stemPoints[0].Y) * unitScale;
@@ -3421,8 +3421,8 @@ namespace GalriVia
 					if (components.Count > 1)
 					{
 						FTComponent group = new FTComponent(FTObject.ObjectType._e166_);
-						group._f3977_ = new FTCircuit.ComponentList<FTComponent>();
-						group._f3977_.AddRange(topLevel);
+						group.group_members = new FTCircuit.ComponentList<FTComponent>();
+						group.group_members.AddRange(topLevel);
 						components.Add(group);
 					}
 				}
@@ -3430,7 +3430,7 @@ namespace GalriVia
 			FTCircuit.RepairGroupLinks(components);
 			foreach (FTComponent item2 in components)
 			{
-				if (item2._f358f_ == FTObject.ObjectType._e166_)
+				if (item2.ClassType == FTObject.ObjectType._e166_)
 				{
 					item2._f39ac_();
 				}
@@ -3440,7 +3440,7 @@ namespace GalriVia
 			double bottom = realExtent.Top + realExtent.Height;
 			foreach (FTComponent item3 in components)
 			{
-				if (item3._f358f_ == FTObject.ObjectType._e166_)
+				if (item3.ClassType == FTObject.ObjectType._e166_)
 				{
 					continue;
 				}
@@ -3527,14 +3527,14 @@ namespace GalriVia
 			double top = realExtent.Top;
 			foreach (FTComponent item4 in components)
 			{
-				if (item4._f358f_ != FTObject.ObjectType._e166_)
+				if (item4.ClassType != FTObject.ObjectType._e166_)
 				{
 					item4.GraphProps.origin.Offset(0.0 - left2, 0.0 - top);
 				}
 			}
 			foreach (FTComponent item5 in components)
 			{
-				if (item5._f358f_ == FTObject.ObjectType._e166_)
+				if (item5.ClassType == FTObject.ObjectType._e166_)
 				{
 					item5._f39ac_();
 				}
@@ -3690,8 +3690,8 @@ namespace GalriVia
 					}
 					// A nested insert with several parts is wrapped in its own group.
 					FTComponent group = new FTComponent(FTObject.ObjectType._e166_);
-					group._f3977_ = new FTCircuit.ComponentList<FTComponent>();
-					group._f3977_.AddRange(inserted);
+					group.group_members = new FTCircuit.ComponentList<FTComponent>();
+					group.group_members.AddRange(inserted);
 					foreach (FTComponent member in inserted)
 					{
 						member.GroupParent = group;
@@ -3929,7 +3929,7 @@ namespace GalriVia
 			else
 			{
 				component.GraphProps.Layers = new FTComponent.ComponentGraphics.LayerInfo[0];
-				component._f358f_ = FTObject.ObjectType.Text;
+				component.ClassType = FTObject.ObjectType.Text;
 			}
 			return components;
 		}

@@ -29,7 +29,7 @@ namespace GalriVia
                     // Only top-level parts with an origin far to the left (below -10000) count as
                     // unplaced. They are lined up in one row just above the current extent,
                     // starting at X 100.
-                    if (component.GroupParent == null && component._f39c4_ == null && component.GraphProps.origin.X < -10000.0)
+                    if (component.GroupParent == null && component.attached_object == null && component.GraphProps.origin.X < -10000.0)
                     {
                         component._f39b4_(0.0 - component.GraphProps.origin.X + nextX, 0.0 - circuitExtent.Top + 10.0);
                         // Each placed part moves the next start point by its width plus 200. For
@@ -38,7 +38,7 @@ namespace GalriVia
                         placed.Add(component);
                         // Children are added to 'placed' so that the alignment and overlap passes
                         // below also see them.
-                        if (component._f3977_ != null)
+                        if (component.group_members != null)
                         {
                             foreach (FTComponent child in component._f39a1_)
                             {
@@ -338,9 +338,9 @@ namespace GalriVia
                     // renamed to "designation.attribute" and linked by ID, either to the owner
                     // itself (the FTConst._f3ff6_ suffix) or to the first user attribute whose
                     // name matches the text's suffix.
-                    if (component._f39c4_ != null && component._f39c4_ is FTComponent && component._f358f_ == FTObject.ObjectType.Text && placed.Contains((FTComponent)component._f39c4_))
+                    if (component.attached_object != null && component.attached_object is FTComponent && component.ClassType == FTObject.ObjectType.Text && placed.Contains((FTComponent)component.attached_object))
                     {
-                        FTComponent owner = (FTComponent)component._f39c4_;
+                        FTComponent owner = (FTComponent)component.attached_object;
                         if (component.GraphProps.text_box._f3681_ == null)
                         {
                             continue;
@@ -1384,7 +1384,7 @@ namespace GalriVia
                     // designation text; others are attached under the attribute name.
                     if (label.attrib.EndsWith(FTConst._f3ff6_))
                     {
-                        text._f39c4_ = owner;
+                        text.attached_object = owner;
                         owner._f34ef_ = text;
                     }
                     else
@@ -1667,7 +1667,7 @@ namespace GalriVia
                         circuit.Components.Add(text);
                         if (label.attrib.EndsWith(FTConst._f3ff6_))
                         {
-                            text._f39c4_ = owner;
+                            text.attached_object = owner;
                             line._f34ef_ = text;
                         }
                         else
@@ -1700,7 +1700,7 @@ namespace GalriVia
                     bool restart = false;
                     foreach (FTComponent component in components)
                     {
-                        if (component._f358f_ != FTObject.ObjectType._e164_)
+                        if (component.ClassType != FTObject.ObjectType._e164_)
                         {
                             continue;
                         }
@@ -1722,11 +1722,11 @@ namespace GalriVia
                                 // If the third end leads into another part of the same type, the
                                 // search follows it to that part's first end that feeds a Left
                                 // connector.
-                                if (thirdTarget.component._f358f_ == FTObject.ObjectType._e164_)
+                                if (thirdTarget.component.ClassType == FTObject.ObjectType._e164_)
                                 {
                                     foreach (FTConnector end in thirdTarget.component._f3a60_())
                                     {
-                                        if (end.connection.component._f358f_ != FTObject.ObjectType._e164_ && end.connection._f3abc_() == FTConnector.Pos.Left)
+                                        if (end.connection.component.ClassType != FTObject.ObjectType._e164_ && end.connection._f3abc_() == FTConnector.Pos.Left)
                                         {
                                             thirdTarget = end.connection;
                                             break;
@@ -1777,7 +1777,7 @@ namespace GalriVia
                                     thirdTarget.Connect(newJunction._f3a5a_(), path, true, false);
                                     // An old part of the same type left with two ends is passed to
                                     // _f3304_ with those two ends.
-                                    if (oldOwner._f358f_ == FTObject.ObjectType._e164_)
+                                    if (oldOwner.ClassType == FTObject.ObjectType._e164_)
                                     {
                                         List<FTConnector> remaining = oldOwner._f3a60_();
                                         if (remaining.Count == 2)
@@ -1876,7 +1876,7 @@ namespace GalriVia
                     component._f39b4_(0.0 - own.Center.X + target.Center.X, 0.0 - own.Center.Y + target.Center.Y);
                     if (target.component.GroupParent != null)
                     {
-                        target.component.GroupParent._f3977_.Add(component);
+                        target.component.GroupParent.group_members.Add(component);
                         component.GroupParent = target.component.GroupParent;
                     }
                     target.connection = null;
@@ -1915,7 +1915,7 @@ namespace GalriVia
                 {
                     try
                     {
-                        if (component._f358f_ == FTObject.ObjectType.Text && component.GroupParent == null)
+                        if (component.ClassType == FTObject.ObjectType.Text && component.GroupParent == null)
                         {
                             RectangleD box = component.GraphProps.GetRealExtent();
                             PointD corner = new PointD(box.Left, box.Top);
@@ -1985,7 +1985,7 @@ namespace GalriVia
                         }
                         foreach (FTComponent component in circuit.Components)
                         {
-                            if (component._f358f_ == FTObject.ObjectType.Text)
+                            if (component.ClassType == FTObject.ObjectType.Text)
                             {
                                 continue;
                             }
@@ -2028,7 +2028,7 @@ namespace GalriVia
                 // they touch.
                 foreach (FTComponent component in circuit.Components)
                 {
-                    if (component._f358f_ != FTObject.ObjectType.Text || component._f39c4_ == null || !(component._f39c4_ is FTLine) || !FTCompare._f4083_(component.GraphProps.rotation))
+                    if (component.ClassType != FTObject.ObjectType.Text || component.attached_object == null || !(component.attached_object is FTLine) || !FTCompare._f4083_(component.GraphProps.rotation))
                     {
                         continue;
                     }

@@ -1283,7 +1283,7 @@ namespace ManageDataBase {
                         foreach (FTComponent comp in circuit.Components) {
                             // For table objects only the fixed texts are taken, and the object is
                             // then skipped.
-                            if (comp._f358f_ == FTObject.ObjectType.Table
+                            if (comp.ClassType == FTObject.ObjectType.Table
                                     && comp.GraphProps.text_box != null
                                     && comp.GraphProps.text_box._f3687_ != null
                                     && comp.GraphProps.text_box._f3687_._f2e61_ != null) {
@@ -1303,17 +1303,17 @@ namespace ManageDataBase {
                                 continue;
                             }
 
-                            if (comp._f358f_ == FTObject.ObjectType.Component
-                                || (comp._f358f_ == FTObject.ObjectType.Text && comp._f39c4_ == null && comp._f3a47_ > 0)
-                                || comp._f358f_ == FTObject.ObjectType.Cable
-                                || comp._f358f_ == FTObject.ObjectType._e16a_
-                                || comp._f358f_ == FTObject.ObjectType._e167_
-                                || comp._f358f_ == FTObject.ObjectType._e169_
-                                || comp._f358f_ == FTObject.ObjectType._e168_
-                                || comp._f358f_ == FTObject.ObjectType._e16b_
-                                || comp._f358f_ == FTObject.ObjectType._e165_
-                                || comp._f358f_ == FTObject.ObjectType.TerminalStrip
-                                || comp._f358f_ == FTObject.ObjectType.Bitmap
+                            if (comp.ClassType == FTObject.ObjectType.Component
+                                || (comp.ClassType == FTObject.ObjectType.Text && comp.attached_object == null && comp._f3a47_ > 0)
+                                || comp.ClassType == FTObject.ObjectType.Cable
+                                || comp.ClassType == FTObject.ObjectType._e16a_
+                                || comp.ClassType == FTObject.ObjectType._e167_
+                                || comp.ClassType == FTObject.ObjectType._e169_
+                                || comp.ClassType == FTObject.ObjectType._e168_
+                                || comp.ClassType == FTObject.ObjectType._e16b_
+                                || comp.ClassType == FTObject.ObjectType._e165_
+                                || comp.ClassType == FTObject.ObjectType.TerminalStrip
+                                || comp.ClassType == FTObject.ObjectType.Bitmap
                                 || comp._f3993_) {
                                 // Objects flagged by _f399d_()._f3997_, drawing-frame parts and
                                 // the ruler component are skipped entirely.

@@ -171,7 +171,7 @@ namespace CompCtrls
                 // sub-components. Otherwise an element with its own text box is its own text
                 // component. It always displays the referenced text, and the controls for the
                 // second text line are hidden.
-                if (c._f3977_ != null && c._f3977_.Count >= 2)
+                if (c.group_members != null && c.group_members.Count >= 2)
                 {
                     ref_cp = c.GetTextComponent();
                     txt_cp = c.GetCrossReferenceTextComponent();
@@ -436,7 +436,7 @@ namespace CompCtrls
                         // If the element is left-justified and its first connector lies left of
                         // its centre, the text moves right by a fifth of the width (by 20 in that
                         // example). Otherwise it starts at the vertex centre plus the extent's X.
-                        GalriVia.RectangleD ee = cp._f3977_[0].GraphProps.GetRealExtent();
+                        GalriVia.RectangleD ee = cp.group_members[0].GraphProps.GetRealExtent();
                         if (ee.Width > 60)
                         {
                             ref_cp.GraphProps.origin.X = cp.GraphProps.origin.X;
@@ -448,7 +448,7 @@ namespace CompCtrls
                             bool left_of_center = false;
                             if (cp.GraphProps.text_box != null && cp.GraphProps.text_box.alignmentHorz == GalriVia.FTComponent.ComponentGraphics._f3623_.Left)
                             {
-                                GalriVia.PointD pt = cp._f3977_[0].GetAllConnectors()[0].Center;
+                                GalriVia.PointD pt = cp.group_members[0].GetAllConnectors()[0].Center;
                                 left_of_center = pt.X < cp.GraphProps.center.X;
                             }
 
@@ -458,7 +458,7 @@ namespace CompCtrls
                             }
                             else
                             {
-                                ref_cp.GraphProps.origin.X = cp._f3977_[0].GraphProps.center.X + ee.X;
+                                ref_cp.GraphProps.origin.X = cp.group_members[0].GraphProps.center.X + ee.X;
                             }
                         }
                         else
@@ -473,7 +473,7 @@ namespace CompCtrls
 
                             if (ee.X < 0)
                             {
-                                ref_cp.GraphProps.origin.X = cp._f3977_[0].GraphProps.center.X + ee.X + ee.Width;
+                                ref_cp.GraphProps.origin.X = cp.group_members[0].GraphProps.center.X + ee.X + ee.Width;
                             }
                             else
                             {
@@ -526,7 +526,7 @@ namespace CompCtrls
                     // here, so the text keeps its position when the extent is 60 or less. Any
                     // exception, such as a missing vertex or connector, leaves the position
                     // unchanged.
-                    GalriVia.RectangleD ee = cp._f3977_[0].GraphProps.GetRealExtent();
+                    GalriVia.RectangleD ee = cp.group_members[0].GraphProps.GetRealExtent();
                     if (ee.Width > 60)
                     {
                         txt_cp.GraphProps.origin.X = cp.GraphProps.origin.X;
@@ -538,7 +538,7 @@ namespace CompCtrls
                         bool left_of_center = false;
                         if (cp.GraphProps.text_box != null && cp.GraphProps.text_box.alignmentHorz == GalriVia.FTComponent.ComponentGraphics._f3623_.Left)
                         {
-                            GalriVia.PointD pt = cp._f3977_[0].GetAllConnectors()[0].Center;
+                            GalriVia.PointD pt = cp.group_members[0].GetAllConnectors()[0].Center;
                             left_of_center = pt.X < cp.GraphProps.center.X;
                         }
 
@@ -548,7 +548,7 @@ namespace CompCtrls
                         }
                         else
                         {
-                            txt_cp.GraphProps.origin.X = cp._f3977_[0].GraphProps.center.X + ee.X;
+                            txt_cp.GraphProps.origin.X = cp.group_members[0].GraphProps.center.X + ee.X;
                         }
                     }
                 }
@@ -594,7 +594,7 @@ namespace CompCtrls
                 // Pin positions of the element and every sub-component are recomputed after the
                 // geometry changes above.
                 cp.InvalidateDrawCache();
-                foreach (GalriVia.FTComponent c in (IEnumerable<GalriVia.FTComponent>)cp._f3977_ ?? new GalriVia.FTComponent[0])
+                foreach (GalriVia.FTComponent c in (IEnumerable<GalriVia.FTComponent>)cp.group_members ?? new GalriVia.FTComponent[0])
                 {
                     c.InvalidateDrawCache();
                 }

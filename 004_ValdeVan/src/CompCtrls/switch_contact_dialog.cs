@@ -152,7 +152,7 @@ namespace CompCtrls
 
                 try
                 {
-                    object obj = c._f39c4_;
+                    object obj = c.attached_object;
                     if (obj is FTConnector)
                     {
                         FTComponent ref_small_comp = ((FTConnector)obj).component;

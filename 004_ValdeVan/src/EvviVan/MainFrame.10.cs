@@ -49,11 +49,11 @@ namespace FluidTools
 		/// </summary>
 		private void CreateAutoSymbols(FTProject Project, FTCircuit.ComponentList<FTComponent> all_inserted_comps_and_texts, FTComponent comp)
 		{
-			if (comp._f3977_ != null) //comp is a group
+			if (comp.group_members != null) //comp is a group
 			{
 				foreach (FTComponent child_comp in comp._f39a1_)
 				{
-					if (child_comp._f358f_ == FTObject.ObjectType.Component && child_comp._f3a50_ > 0) //comp is a comp and not a helper_graph
+					if (child_comp.ClassType == FTObject.ObjectType.Component && child_comp._f3a50_ > 0) //comp is a comp and not a helper_graph
 					{
 						// Parentless detailed designations are skipped so that the group does not
 						// copy another component's reference.
@@ -99,7 +99,7 @@ namespace FluidTools
 					// small starting size.
 					desgin_text.GraphProps.extent.Width = 10;  //reasonable small (not 0)
 					desgin_text.GraphProps.extent.Height = 10; //reasonable small (not 0)
-					desgin_text.GraphProps.origin = comp._f353c_(comp._f3a44_);
+					desgin_text.GraphProps.origin = comp._f353c_(comp.designation_pos);
 					desgin_text.GraphProps.layer = comp.GraphProps.layer;
 					desgin_text.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
 					string[] texts = new string[] { comp.designation + FTConst._f3ff7_ };
@@ -110,7 +110,7 @@ namespace FluidTools
 					desgin_text.GraphProps.text_box._f369b_ = true;
 					desgin_text.GraphProps.text_box._f2dd3_ = (comp._f3586_(_f1aca_._fdac_._f2ef8_(Project)) ? FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle._e19b_ : FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle._e198_);
 					comp._f34ef_ = desgin_text;
-					desgin_text._f39c4_ = comp;
+					desgin_text.attached_object = comp;
 					all_inserted_comps_and_texts.Add(desgin_text);
 				}
 			}
@@ -130,7 +130,7 @@ namespace FluidTools
             }
 			foreach (FTComponent comp in comp_copy)
 			{
-				if (comp._f358f_ == FTObject.ObjectType.Component && comp._f3a50_ > 0) //comp is a comp and not a helper_graph
+				if (comp.ClassType == FTObject.ObjectType.Component && comp._f3a50_ > 0) //comp is a comp and not a helper_graph
 				{
 					if (!comp._f34d7_._f39ce_ || comp._f34d7_._f14d8_ < 1) //it's NOT a detailed-designation that has no parent
 					{
@@ -189,7 +189,7 @@ namespace FluidTools
 									global_attribute_detailed_desgination_parent._f34d7_.designating_system = FTComponent.DesignatingSystem._e1a9_; //set chosen designating_system
 								}
 
-								attribute_desgination._f39c4_ = null; //inverse mapping
+								attribute_desgination.attached_object = null; //inverse mapping
 								attribute_desgination._f127b_ = false; //do NOT mark a designation from specical format as auto created, it is a single designation with lead tube
 
 								if (global_object != null) //do not set own (duplicated) detailed-designation for cross-reference links
@@ -228,7 +228,7 @@ namespace FluidTools
 									desgin_text = new FTComponent(FTObject.ObjectType.Text, comp._f397e_, true);
 									desgin_text.GraphProps.extent.Width = 10;  //reasonable small (not 0)
 									desgin_text.GraphProps.extent.Height = 10; //reasonable small (not 0)
-									desgin_text.GraphProps.origin = comp._f353c_(comp._f3a44_);
+									desgin_text.GraphProps.origin = comp._f353c_(comp.designation_pos);
 									desgin_text.GraphProps.layer = comp.GraphProps.layer;
 									desgin_text.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
 									string[] texts = new string[] { global_attribute_detailed_desgination_parent.designation + FTConst._f3ff7_ };
@@ -244,7 +244,7 @@ namespace FluidTools
 									if (global_attribute_detailed_desgination_parent == attribute_desgination) //do it only if it is own detailed designation
 									{
 										attribute_desgination._f34ef_ = desgin_text; //forward mapping
-										desgin_text._f39c4_ = attribute_desgination; //inverse mapping
+										desgin_text.attached_object = attribute_desgination; //inverse mapping
 									}
                                     else
                                     {
@@ -253,7 +253,7 @@ namespace FluidTools
 								}
 
 								//auto-increment detailed-designation numbers
-								if (comp._f3977_ != null && comp._f3977_.Count > 0) //auto increment detailed-designations numbers in case of a group only 
+								if (comp.group_members != null && comp.group_members.Count > 0) //auto increment detailed-designations numbers in case of a group only 
 								{
 									try
 									{
@@ -335,7 +335,7 @@ namespace FluidTools
 								// Only the first attribute that has a text box is processed. Every
 								// path after this point ends with a break, for groups and
 								// non-groups alike.
-								if (comp._f3977_ == null)
+								if (comp.group_members == null)
 								{
 									break;
 								}
@@ -445,7 +445,7 @@ namespace FluidTools
 
 						all_inserted_comps_and_texts.Add(aad);
 						attribute._f3970_ = aad;
-						aad._f39c4_ = comp; //mark special handling in case of rotation or mirroring
+						aad.attached_object = comp; //mark special handling in case of rotation or mirroring
 						// Height plus 40 plus the extra distance; for example, a 60 high symbol
 						// with the 20 shift needs 120.
 						if (comp.GraphProps.extent.Height + 40 + extra_vertical_distance > max_dimension_y)

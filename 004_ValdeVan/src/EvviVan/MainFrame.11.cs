@@ -516,7 +516,7 @@ namespace FluidTools
         {
             if (con == null) return;
             // No dialog opens for a connector on a _e165_ component or for a GRAFCET connector.
-            if ((con.component._f358f_ == GalriVia.FTObject.ObjectType._e165_)
+            if ((con.component.ClassType == GalriVia.FTObject.ObjectType._e165_)
                 ||
                 con._f28db_ == GalriVia.FTObject.SymbolType.Grafcet)
                 return;
@@ -667,28 +667,28 @@ namespace FluidTools
 
                     // If any child component is of type _e16d_, its dialog opens in place of the
                     // parent's.
-                    if (c._f3993_ && c._f3977_ != null)
+                    if (c._f3993_ && c.group_members != null)
                     {
-                        foreach (GalriVia.FTComponent h in c._f3977_)
+                        foreach (GalriVia.FTComponent h in c.group_members)
                         {
-                            if (h._f358f_ == GalriVia.FTObject.ObjectType._e16d_)
+                            if (h.ClassType == GalriVia.FTObject.ObjectType._e16d_)
                             {
                                 _f1fd7_(circ, h);
                                 return;
                             }
                         }
                     }
-                    if (c._f358f_ == GalriVia.FTObject.ObjectType._e16d_)
+                    if (c.ClassType == GalriVia.FTObject.ObjectType._e16d_)
                     {
                         _f1fd7_(circ, c);
                         return;
                     }
-                    else if (c._f358f_ == GalriVia.FTObject.ObjectType._ec8_)
+                    else if (c.ClassType == GalriVia.FTObject.ObjectType._ec8_)
                     {
                         _f10f0_(circ, c);
                         return;
                     }
-                    else if (c._f358f_ == GalriVia.FTObject.ObjectType.Table)
+                    else if (c.ClassType == GalriVia.FTObject.ObjectType.Table)
                     {
                         // A table with none of these flags set opens no dialog, because the code
                         // returns anyway.
@@ -803,11 +803,11 @@ namespace FluidTools
                         }
                         if (!pseudo_cab_comp)
                         {
-                            // Per-type dialogs open only when _f39c4_ is null or the object is a
+                            // Per-type dialogs open only when attached_object is null or the object is a
                             // cross reference. Every other case ends in _cb3_.
-                            if (c._f39c4_ == null || c.is_cross_reference_object)
+                            if (c.attached_object == null || c.is_cross_reference_object)
                             {
-                                if (c._f358f_ == GalriVia.FTObject.ObjectType._e166_
+                                if (c.ClassType == GalriVia.FTObject.ObjectType._e166_
                                     && c.is_cross_reference_object /* Project-wide cross reference */)
                                 {
                                     CompCtrls._c1f_ dlg = new CompCtrls._c1f_(circ, _f1456_(circ),
@@ -823,7 +823,7 @@ namespace FluidTools
                                         dlg.ShowDialog();
                                     }
                                 }
-                                else if (c._f358f_ == FTObject.ObjectType.Text && c.is_cross_reference_object /* Project-wide cross reference */)
+                                else if (c.ClassType == FTObject.ObjectType.Text && c.is_cross_reference_object /* Project-wide cross reference */)
                                 {
                                     CompCtrls._c1f_ dlg = new CompCtrls._c1f_(circ, _f1456_(circ),
                                         c.ID, this, InvalidateAllViews, _f2db_, _f2dc_, _f24a_);
@@ -838,7 +838,7 @@ namespace FluidTools
                                         dlg.ShowDialog();
                                     }
                                 }
-                                else if (c._f358f_ == GalriVia.FTObject.ObjectType._e16c_)
+                                else if (c.ClassType == GalriVia.FTObject.ObjectType._e16c_)
                                 {
                                     CompCtrls._c25_ dlg = new CompCtrls._c25_(circ, _f1456_(circ),
                                         c.ID, this, c.GetAttributeValue("~DimensionUnit"), InvalidateAllViews, _f24a_);
@@ -853,7 +853,7 @@ namespace FluidTools
                                         dlg.ShowDialog();
                                     }
                                 }
-                                else if (c._f358f_ == GalriVia.FTObject.ObjectType._e165_)
+                                else if (c.ClassType == GalriVia.FTObject.ObjectType._e165_)
                                 {
                                     // Connector doesn't need props ID
                                     _c139_ dlg = new _c139_(circ, c.ID, this);
@@ -867,7 +867,7 @@ namespace FluidTools
                                         dlg.ShowDialog();
                                     }
                                 }
-                                else if (c._f358f_ == GalriVia.FTObject.ObjectType.Cable)
+                                else if (c.ClassType == GalriVia.FTObject.ObjectType.Cable)
                                 {
                                     // Cable doesn't need props ID
                                     _c92_ dlg = new _c92_(_f1456_(circ), circ,
@@ -882,7 +882,7 @@ namespace FluidTools
                                         dlg.ShowDialog();
                                     }
                                 }
-                                else if (c._f358f_ == GalriVia.FTObject.ObjectType._e164_ && c._f35c2_)
+                                else if (c.ClassType == GalriVia.FTObject.ObjectType._e164_ && c._f35c2_)
                                 {
                                     EDrawPotential dlg = new EDrawPotential(circ, c.ID, this);
                                     dlg.SetupDialog();
@@ -895,7 +895,7 @@ namespace FluidTools
                                         dlg.ShowDialog();
                                     }
                                 }
-                                else if (c._f358f_ == GalriVia.FTObject.ObjectType._e16e_)
+                                else if (c.ClassType == GalriVia.FTObject.ObjectType._e16e_)
                                 {
                                     StateDiagramDialog dlg = new StateDiagramDialog(circ, c.ID, this);
                                     dlg.SetupDialog();

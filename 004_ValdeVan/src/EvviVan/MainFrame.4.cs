@@ -150,7 +150,7 @@ namespace FluidTools
                                                 }
 
                                                 // should never happen (PLC belongs to only one terminal)
-                                                if (movo._f358f_ == GalriVia.FTObject.ObjectType.Cable
+                                                if (movo.ClassType == GalriVia.FTObject.ObjectType.Cable
                                                     && movo.Cable != null
                                                     && !string.IsNullOrEmpty(movo.Cable._f39fb_)
                                                     && movo.Cable._f39fb_.EndsWith(go_sep + "." + od))
@@ -161,7 +161,7 @@ namespace FluidTools
                                                 }
 
                                                 // should never happen (connection terminal is of that other movo)
-                                                if (movo._f358f_ == GalriVia.FTObject.ObjectType._e165_
+                                                if (movo.ClassType == GalriVia.FTObject.ObjectType._e165_
                                                     && movo._e165_ != null
                                                     && !string.IsNullOrEmpty(movo._e165_._f1080_)
                                                     && movo._e165_._f1080_.EndsWith(go_sep + "." + od))
@@ -177,7 +177,7 @@ namespace FluidTools
 
                                                 // Only single-line text boxes are handled.
                                                 // Multi-line text keeps its old designations.
-                                                if (movo._f358f_ == GalriVia.FTObject.ObjectType.Text
+                                                if (movo.ClassType == GalriVia.FTObject.ObjectType.Text
                                                     && movo._f368e_ && movo.GraphProps.text_box._f3681_ != null
                                                     && movo.GraphProps.text_box._f3681_.Length == 1)
                                                 {
@@ -272,7 +272,7 @@ namespace FluidTools
                                     movo._f9de_ = -1;
                                 }
                             }
-                            else if (movo._f358f_ == GalriVia.FTObject.ObjectType.Cable)
+                            else if (movo.ClassType == GalriVia.FTObject.ObjectType.Cable)
                             {
                                 if (movo.Cable != null && !string.IsNullOrEmpty(movo.Cable._f39fb_))
                                 {
@@ -299,7 +299,7 @@ namespace FluidTools
                                     }
                                 }
                             }
-                            else if (movo._f358f_ == GalriVia.FTObject.ObjectType._e165_ && movo._e165_ != null
+                            else if (movo.ClassType == GalriVia.FTObject.ObjectType._e165_ && movo._e165_ != null
                                 && !string.IsNullOrEmpty(movo._e165_._f1080_))
                             {
                                 string go_full_path = movo._e165_._f1080_;
@@ -315,10 +315,10 @@ namespace FluidTools
                         {
                             // Text boxes that display a global object's value are bound here to
                             // the ID of that object, or of its attribute, in the destination.
-                            if (movo._f358f_ == GalriVia.FTObject.ObjectType.Text
+                            if (movo.ClassType == GalriVia.FTObject.ObjectType.Text
                                 && movo._f368e_ && movo.GraphProps.text_box._f3681_ != null
                                 && movo.GraphProps.text_box._f3681_.Length == 1
-                                && movo._f358f_ == GalriVia.FTObject.ObjectType.Text)
+                                && movo.ClassType == GalriVia.FTObject.ObjectType.Text)
                             {
                                 string text = movo.GraphProps.text_box._f3681_[0];
                                 if (text.Contains(GalriVia.FTConst._f3ff8_))
@@ -956,8 +956,8 @@ namespace FluidTools
                         {
                             foreach (GalriVia.FTComponent top in tcirc.Components)
                             {
-                                if (top._f358f_ == GalriVia.FTObject.ObjectType.TerminalStrip
-                                    || top._f358f_ == GalriVia.FTObject.ObjectType._e16b_)
+                                if (top.ClassType == GalriVia.FTObject.ObjectType.TerminalStrip
+                                    || top.ClassType == GalriVia.FTObject.ObjectType._e16b_)
                                 {
                                     to_remove.Add(top);
                                     if (vcirc == null)
@@ -1170,8 +1170,8 @@ namespace FluidTools
                     GalriVia.FTCircuit vcirc = null;
                     foreach (GalriVia.FTComponent top in circ.Components)
                     {
-                        if (top._f358f_ == GalriVia.FTObject.ObjectType.TerminalStrip
-                            || top._f358f_ == GalriVia.FTObject.ObjectType._e16b_)
+                        if (top.ClassType == GalriVia.FTObject.ObjectType.TerminalStrip
+                            || top.ClassType == GalriVia.FTObject.ObjectType._e16b_)
                         {
                             if (vcirc == null)
                             {
@@ -1208,7 +1208,7 @@ namespace FluidTools
                     {
                         // These are text components that carry a _f3fd4_ value and point to a
                         // grouped component.
-                        if (top._f358f_ == GalriVia.FTObject.ObjectType.Text && top.DKI != null
+                        if (top.ClassType == GalriVia.FTObject.ObjectType.Text && top.DKI != null
                           && !string.IsNullOrEmpty(top.DKI.GetAttributeValue(GalriVia.FTConst._f3fd4_))
                           && top._f397a_ > 0)
                         {
@@ -1246,11 +1246,11 @@ namespace FluidTools
                                     top._f127b_ = false;
                                     top._f34ef_ = null;
 
-                                    foreach (GalriVia.FTComponent.ComponentAttribute dki_attr in ncmp._f351c_)
+                                    foreach (GalriVia.FTComponent.ComponentAttribute dki_attr in ncmp.AllAttributes)
                                     {
                                         if (dki_attr._f3970_ != null)
                                         {
-                                            dki_attr._f3970_._f39c4_ = null;
+                                            dki_attr._f3970_.attached_object = null;
                                         }
                                     }
 

@@ -488,7 +488,7 @@ namespace FluidTools
         FTComponent res = null;
         foreach (GalriVia.FTComponent obj in circ.Components)
         {
-            if (obj.GraphProps.layer != 0 || obj._f358f_ != FTObject.ObjectType.Bitmap)
+            if (obj.GraphProps.layer != 0 || obj.ClassType != FTObject.ObjectType.Bitmap)
                 continue;
             if (res != null)
                 return null;
@@ -682,7 +682,7 @@ namespace FluidTools
                             pl_clone.GraphProps._f247_ *= width_ratio;
                             pl_clone.GraphProps._f248_ *= height_ratio;
 
-                            if (pl_clone._f3977_ != null && pl_clone._f3977_.Count > 0)
+                            if (pl_clone.group_members != null && pl_clone.group_members.Count > 0)
                                 pl_clone._f39a3_(width_ratio, height_ratio, rot_diff, ref_circ.Components);
                             else
                             {

@@ -74,20 +74,20 @@ namespace FluidTools
                 FTComponent locked_comp = null;
                 foreach (FTComponent c in comps)
                 {
-                    if (c._f3977_ != null && c.GroupParent == null)
+                    if (c.group_members != null && c.GroupParent == null)
                     {
                         locked_comp = c;
                         break;
                     }
                 }
-                // Falls back to the only top-level component with no _f39c4_ and with _f39c2_ set.
+                // Falls back to the only top-level component with no attached_object and with _f39c2_ set.
                 // If two such components qualify, neither is chosen and the method returns true
                 // without replacing.
                 if (locked_comp == null)
                 {
                     foreach (FTComponent c in comps)
                     {
-                        if (c._f358f_ == FTObject.ObjectType.Component && c._f39c4_ == null && c._f39c2_ &&
+                        if (c.ClassType == FTObject.ObjectType.Component && c.attached_object == null && c._f39c2_ &&
                             c.GroupParent == null)
                         {
                             if (locked_comp != null)
@@ -217,7 +217,7 @@ namespace FluidTools
                             foreach (FTComponent c2 in cl)
                             {
                                 if (c2 == c._f34ef_) c_to._f34ef_ = c2;
-                                foreach (FTComponent.ComponentAttribute ca in c._f351c_)
+                                foreach (FTComponent.ComponentAttribute ca in c.AllAttributes)
                                     if (ca._f3970_ == c2)
                                     {
                                         FTComponent.ComponentAttribute ca_to =
@@ -225,7 +225,7 @@ namespace FluidTools
                                         if (ca_to != null) ca_to._f3970_ = c2;
                                     }
 
-                                c2._f39c4_ = c_to;
+                                c2.attached_object = c_to;
                                 sel_comp.Remove(c2);
                             }
                         }
@@ -369,7 +369,7 @@ namespace FluidTools
                                         if (comp1.GroupParent != null)
                                         {
                                             bp.GroupParent = comp1.GroupParent;
-                                            comp1.GroupParent._f3977_.Add(bp);
+                                            comp1.GroupParent.group_members.Add(bp);
                                         }
                                         bpc.Remove(c);
                                         added.Add(bp);
@@ -410,14 +410,14 @@ namespace FluidTools
                     v_circ.Components.Remove(v_comp);
                 // Added break-points are grouped with locked_comp in a new group, but only when
                 // locked_comp is not already a group.
-                if (added.Count > 0 && locked_comp._f3977_ == null)
+                if (added.Count > 0 && locked_comp.group_members == null)
                 {
                     FTCircuit.ComponentList<FTComponent> t1 = new FTCircuit.ComponentList<FTComponent>() { locked_comp };
                     t1.AddRange(added);
                     if (t1.Count > 1)
                     {
                         FTComponent c1 = new FTComponent(FTObject.ObjectType._e166_);
-                        c1._f3977_ = t1;
+                        c1.group_members = t1;
                         c1.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
                         circ.Components.Add(c1);
                         FTCircuit.RepairGroupLinks(circ.Components);
@@ -577,11 +577,11 @@ namespace FluidTools
         {
             double min_x = double.MaxValue;
             double min_y = double.MaxValue;
-            if (group_comp._f3977_ == null)
+            if (group_comp.group_members == null)
                 return new PointD(group_comp.GraphProps.origin.X, group_comp.GraphProps.origin.Y);
-            foreach (FTComponent c in group_comp._f3977_)
+            foreach (FTComponent c in group_comp.group_members)
             {
-                if (c._f358f_ == FTObject.ObjectType.Component && c.GraphProps._f3650_().Width > 30)
+                if (c.ClassType == FTObject.ObjectType.Component && c.GraphProps._f3650_().Width > 30)
                 {
                     if (c.GraphProps.origin.Y < min_y) min_y = c.GraphProps.origin.Y;
                     if (c.GraphProps.origin.X < min_x)
@@ -589,7 +589,7 @@ namespace FluidTools
                         min_x = c.GraphProps.origin.X;
                     }
                 }
-                else if (c._f3977_ != null)
+                else if (c.group_members != null)
                 {
                     PointD p = GetGroupOrigin(c);
                     if (p.Y < min_y) min_y = p.Y;
@@ -602,7 +602,7 @@ namespace FluidTools
 
         /// <summary>
         /// Maps each component of a group to a grid-position key relative to the given origin.
-        /// Components with a non-null _f39c4_ are skipped, and nested groups recurse into the same
+        /// Components with a non-null attached_object are skipped, and nested groups recurse into the same
         /// dictionary. Any exception leaves a partially filled map, which is returned as it stands.
         /// </summary>
         private static Dictionary<long, FTComponent> SetupCompPositions(FTComponent group_comp, double ori_x,
@@ -628,18 +628,18 @@ namespace FluidTools
             if (comp_pos == null) comp_pos = new Dictionary<long, FTComponent>();
             try
             {
-                if (group_comp._f3977_ == null)
+                if (group_comp.group_members == null)
                 {
                     SetupCompPosition(group_comp);
                     return comp_pos;
                 }
-                foreach (FTComponent c in group_comp._f3977_)
+                foreach (FTComponent c in group_comp.group_members)
                 {
-                    if (c._f358f_ == FTObject.ObjectType.Component && c._f39c4_ == null)
+                    if (c.ClassType == FTObject.ObjectType.Component && c.attached_object == null)
                     {
                         SetupCompPosition(c);
                     }
-                    else if (c._f3977_ != null)
+                    else if (c.group_members != null)
                     {
                         SetupCompPositions(c, ori_x, ori_y, comp_pos);
                     }

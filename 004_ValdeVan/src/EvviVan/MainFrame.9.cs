@@ -70,9 +70,9 @@ public partial class MainFrame : Form
 								{
 									foreach (FTComponent comp in sel_comps)
 									{
-										// A component that is not in a group, has no _f3977_ and
+										// A component that is not in a group, has no group_members and
 										// has _f39c2_ set stops the whole split.
-										if (comp._f3977_ == null && comp._f39c2_ && comp.GroupParent == null)
+										if (comp.group_members == null && comp._f39c2_ && comp.GroupParent == null)
 										{
 											return false;
 										}
@@ -182,7 +182,7 @@ public partial class MainFrame : Form
 							}
 							foreach (FTComponent comp3 in sel_comps)
 							{
-								if (comp3._f358f_ != FTObject.ObjectType.Component || !comp3._f39c2_ || comp3._f34d7_._f14d8_ < 1)
+								if (comp3.ClassType != FTObject.ObjectType.Component || !comp3._f39c2_ || comp3._f34d7_._f14d8_ < 1)
 								{
 									continue;
 								}
@@ -399,7 +399,7 @@ public partial class MainFrame : Form
                                         try {
                                             if (global_object != null) {
                                                 foreach (FTComponent comp in sel_comps) {
-                                                    if (comp._f358f_ == FTObject.ObjectType.Text && comp._f368e_) {
+                                                    if (comp.ClassType == FTObject.ObjectType.Text && comp._f368e_) {
                                                         if (comp.GraphProps.text_box._f3681_[0].EndsWith(FTConst._f3fd4_) || comp.GraphProps.text_box._f3681_[0].EndsWith(FTConst._f3fd5_) || comp.GraphProps.text_box._f3681_[0].EndsWith(FTConst._f3fcb_)) {
                                                             global_objects_to_transport.Add(comp);
                                                         }
@@ -579,7 +579,7 @@ public partial class MainFrame : Form
                                                     if (parent_comp_center.X <= cluster._f5403_.Left || parent_comp_center.X >= cluster._f5403_.Right)
                                                         continue;
                                                     List<FTComponent> parent_comp_list = new List<FTComponent>() { comp_parent };
-                                                    if (comp_parent._f3977_ != null) {
+                                                    if (comp_parent.group_members != null) {
                                                         foreach (FTComponent pc in comp_parent._f39a1_)
                                                             parent_comp_list.Add(pc);
                                                     }
@@ -588,7 +588,7 @@ public partial class MainFrame : Form
                                                         // Parents that still wait for a counterpart on
                                                         // another page are not moved yet. They are handled
                                                         // by the dependent pass after all pages exist.
-                                                        if (CompCorresponding.ContainsKey(pc.ID) || pc._f39c4_ != null && CompCorresponding.ContainsKey(pc._f39c4_.ID)) {
+                                                        if (CompCorresponding.ContainsKey(pc.ID) || pc.attached_object != null && CompCorresponding.ContainsKey(pc.attached_object.ID)) {
                                                             is_undelayed_comp = false;
                                                         }
                                                     }
@@ -613,7 +613,7 @@ public partial class MainFrame : Form
                                                     bool decline = true;
                                                     try {
                                                         List<FTComponent> safe_comp_list = new List<FTComponent>() { comp_part_of_current_cluster };
-                                                        if (comp_part_of_current_cluster._f3977_ != null) {
+                                                        if (comp_part_of_current_cluster.group_members != null) {
                                                             foreach (FTComponent pc in comp_part_of_current_cluster._f39a1_)
                                                                 safe_comp_list.Add(pc);
                                                         }
@@ -868,7 +868,7 @@ public partial class MainFrame : Form
                                                             comp_cable._f127b_ = false;
                                                             distributed_circuit.Components.Add(comp_cable);
                                                             if (group_parent != null) {
-                                                                group_parent._f3977_.Add(comp_cable);
+                                                                group_parent.group_members.Add(comp_cable);
                                                                 comp_cable.GroupParent = group_parent;
                                                             }
 
@@ -1076,7 +1076,7 @@ public partial class MainFrame : Form
                                                                     foreach (var comp_line in comps_line) {
                                                                         comp_line.GroupParent = null;
                                                                         comp_line._f39b4_(distance, 0);
-                                                                        comp_line._f39c4_ = usedLine;
+                                                                        comp_line.attached_object = usedLine;
                                                                         if (ProcessedLines.Contains(comp_line.ID)) {
                                                                             usedLine._f34ef_ = comp_line;
                                                                         }

@@ -36,7 +36,7 @@ namespace FluidTools
           {
             // Only components of these four object types carry a line cap. Other selected
             // components are still returned in sel_comps but add nothing to the common value.
-            if (fTComponent._f358f_ == FTObject.ObjectType._e16a_ || fTComponent._f358f_ == FTObject.ObjectType._e167_ || fTComponent._f358f_ == FTObject.ObjectType._e169_ || fTComponent._f358f_ == FTObject.ObjectType._e168_)
+            if (fTComponent.ClassType == FTObject.ObjectType._e16a_ || fTComponent.ClassType == FTObject.ObjectType._e167_ || fTComponent.ClassType == FTObject.ObjectType._e169_ || fTComponent.ClassType == FTObject.ObjectType._e168_)
             {
               var layer = fTComponent.GraphProps.Layers[0];
               var gps = layer._f37e1_;
@@ -290,7 +290,7 @@ namespace FluidTools
             m_FTView._fdac_._f2fb2_(true);
             foreach (FTComponent component in sel_comps)
             {
-              if (component._f358f_ == FTObject.ObjectType._e16a_ || component._f358f_ == FTObject.ObjectType._e167_ || component._f358f_ == FTObject.ObjectType._e169_ || component._f358f_ == FTObject.ObjectType._e168_)
+              if (component.ClassType == FTObject.ObjectType._e16a_ || component.ClassType == FTObject.ObjectType._e167_ || component.ClassType == FTObject.ObjectType._e169_ || component.ClassType == FTObject.ObjectType._e168_)
               {
                 var layer = component.GraphProps.Layers[0];
                 var gps = layer._f37e1_;
@@ -503,7 +503,7 @@ namespace FluidTools
             m_FTView._fdac_._f2fb2_(true);
             foreach (FTComponent component in sel_comps)
             {
-              if (component._f358f_ == FTObject.ObjectType._e16a_ || component._f358f_ == FTObject.ObjectType._e167_ || component._f358f_ == FTObject.ObjectType._e169_ || component._f358f_ == FTObject.ObjectType._e168_)
+              if (component.ClassType == FTObject.ObjectType._e16a_ || component.ClassType == FTObject.ObjectType._e167_ || component.ClassType == FTObject.ObjectType._e169_ || component.ClassType == FTObject.ObjectType._e168_)
               {
                 var layer = component.GraphProps.Layers[0];
                 var gps = layer._f37e1_;

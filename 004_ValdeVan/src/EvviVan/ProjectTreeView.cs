@@ -514,7 +514,7 @@ namespace FluidTools
 							{
 								// Connectors of components of this type are not recorded, so wires
 								// ending on them show an empty label side.
-								if (comp._f358f_ != GalriVia.FTObject.ObjectType._e164_)
+								if (comp.ClassType != GalriVia.FTObject.ObjectType._e164_)
 								{
 									connectors[con.ID] = con;
 								}
@@ -551,7 +551,7 @@ namespace FluidTools
 								sub_comp_refs[comp._f34d7_._f14d8_].Add(comp.ID);
 							}
 						}
-						else if (comp._f358f_ == GalriVia.FTObject.ObjectType.TerminalStrip)
+						else if (comp.ClassType == GalriVia.FTObject.ObjectType.TerminalStrip)
 						{
 							terminal_strips[comp.ID] = comp;
 							foreach (GalriVia.FTComponent.TerminalStripInfo.TerminalEntry terminal in comp.TerminalStrip.terminals)
@@ -564,12 +564,12 @@ namespace FluidTools
 								}
 							}
 						}
-						else if (comp._f358f_ == GalriVia.FTObject.ObjectType._e165_)
+						else if (comp.ClassType == GalriVia.FTObject.ObjectType._e165_)
 						{
 							// 20250709 - A-357
 							terminals[comp.ID] = comp;
 						}
-						else if (comp._f358f_ == GalriVia.FTObject.ObjectType._e16b_)
+						else if (comp.ClassType == GalriVia.FTObject.ObjectType._e16b_)
 						{
 							cable_bundles[comp.ID] = comp;
 							foreach (GalriVia.FTComponent.HarnessInfo.HarnessCable cable in comp._e16b_.cables)
@@ -580,11 +580,11 @@ namespace FluidTools
 								}
 							}
 						}
-						else if (comp._f358f_ == GalriVia.FTObject.ObjectType.Cable)
+						else if (comp.ClassType == GalriVia.FTObject.ObjectType.Cable)
 						{
 							cables[comp.ID] = comp;
 						}
-						else if (comp._f358f_ == GalriVia.FTObject.ObjectType.Text && comp._f368e_)
+						else if (comp.ClassType == GalriVia.FTObject.ObjectType.Text && comp._f368e_)
 						{
 							attribute_labels[comp.ID] = comp;
 						}
@@ -1010,7 +1010,7 @@ namespace FluidTools
 							// With two or more entries the display text comes from another
 							// component returned by the call, which may be null; then reference
 							// and label stay empty.
-							if (temp_strip_comp._f3977_ != null && temp_strip_comp._f3977_.Count >= 2)
+							if (temp_strip_comp.group_members != null && temp_strip_comp.group_members.Count >= 2)
 							{
 								ref_comp = temp_strip_comp._f3920_(); // use up to 3rd text (if present)
 							}

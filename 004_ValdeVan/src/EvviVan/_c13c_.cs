@@ -1374,7 +1374,7 @@ namespace FluidTools
 						// Only placed components on layer 1 or higher, not cables, count.
 						if( c._f35a6_  // im Schaltplan platziert
 							&& c.GraphProps.layer >= 1
-							&& c._f358f_ != FTObject.ObjectType.Cable )
+							&& c.ClassType != FTObject.ObjectType.Cable )
 						{
 							_f1233_( c, AllUserAttribs, AllDKIAttribs );
 						}
@@ -1425,7 +1425,7 @@ namespace FluidTools
 							{
 								if( c._f35a6_  // im Schaltplan platziert
 									&& c.GraphProps.layer >= 1
-									&& c._f358f_ != FTObject.ObjectType.Cable )
+									&& c.ClassType != FTObject.ObjectType.Cable )
 								{
 									_f1233_( c, AllUserAttribs, AllDKIAttribs );
 								}

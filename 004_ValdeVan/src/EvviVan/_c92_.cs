@@ -1262,7 +1262,7 @@ namespace FluidTools
                     }
                     if (cable_comp != null && cb != null)
                     {
-                        SetupUserAttributes(cable_comp._f351c_, comp.UserAttributes);
+                        SetupUserAttributes(cable_comp.AllAttributes, comp.UserAttributes);
                         // The suggested start is one above the highest numeric wire label on the
                         // other symbols of the same cable. Labels that are not numbers are
                         // ignored. For example, "1", "2" and "x" give 3. With no other symbols,

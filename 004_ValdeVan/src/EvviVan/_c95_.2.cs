@@ -280,7 +280,7 @@ namespace FluidTools
                             _fdac_._f2fd9_(new List<GalriVia.FTLine> { line }, prj, true, false, true, null, FTCircuit.TemplateShownAttribs);
                             try
                             {
-                                foreach (FTComponent.ComponentAttribute at in line._f351c_)
+                                foreach (FTComponent.ComponentAttribute at in line.AllAttributes)
                                 {
                                     if (at._f3970_ != null)
                                     {
@@ -458,21 +458,21 @@ namespace FluidTools
                         // If the nearer end is a tricon that is not allowed, the other end is
                         // taken instead, as long as that end qualifies.
                         if (distance1 < distance2
-                            && (conn1.component._f358f_ != FTObject.ObjectType._e164_ ||
+                            && (conn1.component.ClassType != FTObject.ObjectType._e164_ ||
                                 FTComponent.MeasuringChannelInfo._f3a2a_(demo_type)))
                         {
                             conn = conn1;
                         }
                         else
                         {
-                            if (conn2.component._f358f_ != FTObject.ObjectType._e164_ ||
+                            if (conn2.component.ClassType != FTObject.ObjectType._e164_ ||
                                 FTComponent.MeasuringChannelInfo._f3a2a_(demo_type))
                                 conn = conn2;
                         }
                     }
                     else
                     {
-                        if (conn1.component._f358f_ != FTObject.ObjectType._e164_ ||
+                        if (conn1.component.ClassType != FTObject.ObjectType._e164_ ||
                             FTComponent.MeasuringChannelInfo._f3a2a_(demo_type))
                             conn = conn1;
                     }
@@ -597,11 +597,11 @@ namespace FluidTools
                 {
                     // Tricons whose _f35c2_ flag is not set are skipped and get no identification
                     // texts.
-                    if (cmp._f358f_ == FTObject.ObjectType._e164_
+                    if (cmp.ClassType == FTObject.ObjectType._e164_
                         && (!cmp._f35c2_))   // tricon with predefined types
                         continue;
 
-                    if (cmp._f358f_ == FTObject.ObjectType._e164_)   // tricon
+                    if (cmp.ClassType == FTObject.ObjectType._e164_)   // tricon
                     {
                         horizontal = true;
                         double delta_x = 0;

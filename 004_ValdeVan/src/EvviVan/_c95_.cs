@@ -71,7 +71,7 @@ namespace FluidTools
             {
                 _f1066_ = true;
                 SharedResources._f3474_("UpdateTextLinks start", false);
-                if (_fdac_.Changed && !c._f35c2_ && c._f39c4_ == null)
+                if (_fdac_.Changed && !c._f35c2_ && c.attached_object == null)
                 {
                     GalriVia.FTCircuit.UpdateTextLinks(_fdac_, ParentWnd._f1456_(_fdac_), ParentWnd._f132f_);
                 }

@@ -260,7 +260,7 @@ namespace FluidTools
 						// Only connected components of object type _e165_ get a working Find
 						// button and a row Tag. Rows without a Tag are never reselected after a
 						// refresh.
-						if (T_Connected != null && T_Connected._f358f_ == FTObject.ObjectType._e165_ && T_Connected._e165_ != null) {
+						if (T_Connected != null && T_Connected.ClassType == FTObject.ObjectType._e165_ && T_Connected._e165_ != null) {
 
 							// 64. Add find terminal strip text
 							T_Find.Value = SharedResources.TransProg("~ButtonFind");

@@ -807,7 +807,7 @@ namespace FluidTools
                     }
                     if (c1 != null)
                     {
-                        if (c1._f358f_ == FTObject.ObjectType._e165_)
+                        if (c1.ClassType == FTObject.ObjectType._e165_)
                         {
                             circ_found._f2f44_(false);
                             foreach (FTComponent fc in circ_found.Components)
@@ -876,7 +876,7 @@ namespace FluidTools
                     }
                     if (c1 != null)
                     {
-                        if (c1._f358f_ == FTObject.ObjectType.Cable)
+                        if (c1.ClassType == FTObject.ObjectType.Cable)
                         {
                             circ_found._f2f44_(false);
                             foreach (FTComponent fc in circ_found.Components)

@@ -632,7 +632,7 @@ namespace FluidTools {
                             // circuit's components are used instead, excluding this component
                             // itself.
                             foreach (GalriVia.FTConnector conn in c.GetAllConnectors())
-                                if (conn.connection != null && conn.connection.component._f358f_ == FTObject.ObjectType.Component)
+                                if (conn.connection != null && conn.connection.component.ClassType == FTObject.ObjectType.Component)
                                     s.Add(conn.connection.component);
                                 else
                                 {
@@ -640,7 +640,7 @@ namespace FluidTools {
                                     if (x != null)
                                         foreach (var item in x)
                                         {
-                                            if (item.component != c && item.component._f358f_ == FTObject.ObjectType.Component)
+                                            if (item.component != c && item.component.ClassType == FTObject.ObjectType.Component)
                                                 s.Add(item.component);
                                         };
                                 };
@@ -859,19 +859,19 @@ namespace FluidTools {
             {
                 // On the drawing tab, the help topic depends on the object type. Types not listed
                 // fall back to the generic drawing-properties topic.
-                if (c._f358f_ == FTObject.ObjectType._e16a_)
+                if (c.ClassType == FTObject.ObjectType._e16a_)
                     GalriVia.SharedResources.OpenHelp(this, "dlg-line");
                 else
-                        if (c._f358f_ == FTObject.ObjectType._e167_)
+                        if (c.ClassType == FTObject.ObjectType._e167_)
                     GalriVia.SharedResources.OpenHelp(this, "dlg-rect");
                 else
-                            if (c._f358f_ == FTObject.ObjectType._e169_)
+                            if (c.ClassType == FTObject.ObjectType._e169_)
                     GalriVia.SharedResources.OpenHelp(this, "dlg-ellipse");
                 else
-                                if (c._f358f_ == FTObject.ObjectType.Bitmap)
+                                if (c.ClassType == FTObject.ObjectType.Bitmap)
                     GalriVia.SharedResources.OpenHelp(this, "dlg-img");
                 else
-                                    if (c._f358f_ == FTObject.ObjectType._e168_)
+                                    if (c.ClassType == FTObject.ObjectType._e168_)
                     GalriVia.SharedResources.OpenHelp(this, "dlg-polyline");
                 else
                     GalriVia.SharedResources.OpenHelp(this, "dialog-comp-props-tab-drawing-props");
@@ -951,7 +951,7 @@ namespace FluidTools {
                                 if ((c3 == null) && (prj != null))
                                     c3 = prj.FindComponent(terminalId, out c2);
                                 if (c3 != null)
-                                    if (c3._f358f_ == FTObject.ObjectType._e165_)
+                                    if (c3.ClassType == FTObject.ObjectType._e165_)
                                         if (c3._e165_ != null)
                                         {
                                             SaveChangedAndUndo(_f662_, _f663_, _f14fd_, c2, null);
@@ -995,7 +995,7 @@ namespace FluidTools {
                             if ((c3 == null) && (prj != null))                            
                                     c3 = prj.FindComponent(terminal._fd4a_, out c2);                            
                             if (c3 != null)
-                                if (c3._f358f_ == FTObject.ObjectType._e165_)
+                                if (c3.ClassType == FTObject.ObjectType._e165_)
                                     if (c3._e165_ != null)
                                     {
                                         SaveChangedAndUndo(_f662_, _f663_, _f14fd_, c2, null);

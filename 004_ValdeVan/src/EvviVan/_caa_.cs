@@ -558,7 +558,7 @@ namespace FluidTools
                 // For this object type and for terminal strips, the dialog switches to a reduced
                 // mode. The display column of the attribute grid is dropped in SetupDKIAttributes,
                 // and these two checkboxes are hidden.
-                if (main_component != null && (main_component._f358f_ == FTObject.ObjectType._e16b_ || main_component._f358f_ == FTObject.ObjectType.TerminalStrip))
+                if (main_component != null && (main_component.ClassType == FTObject.ObjectType._e16b_ || main_component.ClassType == FTObject.ObjectType.TerminalStrip))
                 {
                     _f14de_ = true;
 

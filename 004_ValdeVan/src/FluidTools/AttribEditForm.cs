@@ -46,14 +46,14 @@ namespace FluidTools
 
 		private void SetupCoordinateLabels(FTComponent c)
 		{
-			if (c._f358f_ == FTObject.ObjectType._e169_)
+			if (c.ClassType == FTObject.ObjectType._e169_)
             {
 				_f16a5_.Text = SharedResources.TransProg("~LabelCircleCenter") + " cx";
 				_f16a4_.Text = SharedResources.TransProg("~LabelCircleCenter") + " cy";
 				_f169b_.Text = SharedResources.TransProg("~LabelRadius") + " rx";
 				_f169a_.Text = SharedResources.TransProg("~LabelRadius") + " ry";
             }
-			else if (c._f358f_ == FTObject.ObjectType._e16a_)
+			else if (c.ClassType == FTObject.ObjectType._e16a_)
 			{
 				_f16a3_.Text = SharedResources.TransProg("~LineStartPoint");
 				_f1699_.Text = SharedResources.TransProg("~LineEndPoint");

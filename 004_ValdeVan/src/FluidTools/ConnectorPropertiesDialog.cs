@@ -688,10 +688,10 @@ namespace FluidTools
                             // Removes the old terminator from the connector's group. A group left
                             // with fewer than 2 members is deleted and the connector is unlinked
                             // from it.
-                            if (connector.component.GroupParent != null && connector.component.GroupParent._f3977_.Contains(cexist))
+                            if (connector.component.GroupParent != null && connector.component.GroupParent.group_members.Contains(cexist))
                             {
-                                connector.component.GroupParent._f3977_.Remove(cexist);
-                                if (connector.component.GroupParent._f3977_.Count < 2)
+                                connector.component.GroupParent.group_members.Remove(cexist);
+                                if (connector.component.GroupParent.group_members.Count < 2)
                                 {
                                     circ.Delete(connector.component.GroupParent);
                                     connector.component.GroupParent = null;
@@ -723,7 +723,7 @@ namespace FluidTools
                             {
                                 // Points the carried-over object back to the new terminator
                                 // instead of the deleted one.
-                                termConnect._f34ef_._f39c4_ = termConnect;
+                                termConnect._f34ef_.attached_object = termConnect;
                             }
 
                             termConnect._f34d7_ = cexist._f34d7_;
@@ -735,7 +735,7 @@ namespace FluidTools
                             connector._f3a9c_ = GalriVia.FTConnector._f3a9b_.None;
                             connector._f3a95_(circ.basic_unit, false);
                         }
-                        else if (termConnect._f358f_ != GalriVia.FTObject.ObjectType.NA)
+                        else if (termConnect.ClassType != GalriVia.FTObject.ObjectType.NA)
                         {
                             GalriVia.FTCircuit.MarkPortClosures(circ.Components, circ.basic_unit, null);
                             if (TermType.ContainsKey(symbolSelector._f108c_))
@@ -948,7 +948,7 @@ namespace FluidTools
             {
                 comp = (GalriVia.FTComponent)symbolSelector.items[i];
 
-                if (comp._f358f_ != GalriVia.FTObject.ObjectType.NA)
+                if (comp.ClassType != GalriVia.FTObject.ObjectType.NA)
                 {
                     if (radioButtonTop.Checked)
                     {

@@ -292,7 +292,7 @@ namespace FluidTools
 				GalriVia.FTConnector c = this._ff5e_( x / zoom, y / zoom, false, true, GalriVia.FTObject.SymbolType.NA);
 				if( c != null)
 				{
-					if( c.component != null && c.component._f358f_ == GalriVia.FTObject.ObjectType._e164_)
+					if( c.component != null && c.component.ClassType == GalriVia.FTObject.ObjectType._e164_)
 					{
 						this.OpenCompPropsDlg( c.component);
 					}
@@ -334,7 +334,7 @@ namespace FluidTools
 									if(
 										_fe17_ != null &&
 										comp.ID == _fe17_.ID &&
-										comp._f358f_ == GalriVia.FTObject.ObjectType.Text
+										comp.ClassType == GalriVia.FTObject.ObjectType.Text
 									)
 									{
 										// GetSelectedComponents(2) appears to stop counting at 2, so Count != 1
@@ -343,9 +343,9 @@ namespace FluidTools
 										{
 											GalriVia.FTComponent.ComponentGraphics._f361c_ state = comp.GraphProps.state;
 
-											if( comp._f39c4_ is GalriVia.FTConnector) //selected object maybe child of connector
+											if( comp.attached_object is GalriVia.FTConnector) //selected object maybe child of connector
 											{	
-												GalriVia.FTConnector ch = (GalriVia.FTConnector)comp._f39c4_;
+												GalriVia.FTConnector ch = (GalriVia.FTConnector)comp.attached_object;
 												if( ch.component._f399d_()._f3993_)
 												{
 													comp = ch.component._f399d_();
@@ -417,13 +417,13 @@ namespace FluidTools
 						// to something is treated as that one member, so its own dialog opens.
 						if( t.Count == 1 && t[ 0]._f3995_) //is a group
 						{
-							GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> m = new GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent>( t[ 0]._f3977_);
+							GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> m = new GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent>( t[ 0].group_members);
 
 
 							//remove all objects which are supported by boiler or other, to find out if the component is the only one on top level without a support
-							foreach( GalriVia.FTComponent c in t[ 0]._f3977_)
+							foreach( GalriVia.FTComponent c in t[ 0].group_members)
 							{
-								if( c._f39c4_ != null)
+								if( c.attached_object != null)
 								{
 									m.Remove( c);
 								}
@@ -499,7 +499,7 @@ namespace FluidTools
 					if( t.Count == 1 && lines.Count < 1 && connectors.Count < 1)
 					{
 						// A plain group that is not a macro (_f3993_) gets no dialog of its own.
-						if( t[ 0]._f358f_ != GalriVia.FTObject.ObjectType._e166_ || t[ 0]._f3993_)
+						if( t[ 0].ClassType != GalriVia.FTObject.ObjectType._e166_ || t[ 0]._f3993_)
 						{
 							objs = t;
 							cnt = 1;
@@ -545,7 +545,7 @@ namespace FluidTools
 
 						foreach( GalriVia.FTComponent c in objs)
 						{
-							if( c._f358f_ != GalriVia.FTObject.ObjectType._e166_ || c._f3993_)
+							if( c.ClassType != GalriVia.FTObject.ObjectType._e166_ || c._f3993_)
 							{
 								items.Add( c);
 							}
@@ -821,18 +821,18 @@ namespace FluidTools
 
 				foreach( GalriVia.FTComponent com in comps)
 				{
-					if( com._f39c4_ != null)
+					if( com.attached_object != null)
 					{
 						try
 						{
-							if( com._f39c4_ is GalriVia.FTComponent &&
-								((GalriVia.FTComponent)com._f39c4_).GraphProps.state == GalriVia.FTComponent.ComponentGraphics._f361c_.Selected)
+							if( com.attached_object is GalriVia.FTComponent &&
+								((GalriVia.FTComponent)com.attached_object).GraphProps.state == GalriVia.FTComponent.ComponentGraphics._f361c_.Selected)
 							{
 								exclude.Add( com);
 							}
 							else
-								if( com._f39c4_ is GalriVia.FTConnector &&
-									((GalriVia.FTConnector)com._f39c4_).component.GraphProps.state == GalriVia.FTComponent.ComponentGraphics._f361c_.Selected)
+								if( com.attached_object is GalriVia.FTConnector &&
+									((GalriVia.FTConnector)com.attached_object).component.GraphProps.state == GalriVia.FTComponent.ComponentGraphics._f361c_.Selected)
 							{
 								exclude.Add( com);
 							}
@@ -991,7 +991,7 @@ namespace FluidTools
 					// The undo entry is written before the group is built, unlike rotate or
 					// mirror, so the group is created after the command has been recorded.
 					GalriVia.FTComponent theGroup = new GalriVia.FTComponent( GalriVia.FTObject.ObjectType._e166_, _fdac_.FindComponent( _fdd4_), true);
-					theGroup._f3977_ = comps;
+					theGroup.group_members = comps;
 					theGroup.GraphProps.state = GalriVia.FTComponent.ComponentGraphics._f361c_.Selected;
 
 					if( create_macro | cross_reference)
@@ -1046,7 +1046,7 @@ namespace FluidTools
 					{
 						// Groups marked _f3997_ or with no members are left in place and not
 						// deleted.
-						if( group._f3977_ != null && group._f3977_.Count > 0 && !group._f3997_)
+						if( group.group_members != null && group.group_members.Count > 0 && !group._f3997_)
 						{
 							if( group.is_cross_reference_object) //convert links to attribs
 							{
@@ -1093,7 +1093,7 @@ namespace FluidTools
 								}
 							}
 
-							foreach( GalriVia.FTComponent c in group._f3977_)
+							foreach( GalriVia.FTComponent c in group.group_members)
 							{
 								c.GroupParent = null;
 								c.GraphProps._f3602_ = null;
@@ -1143,7 +1143,7 @@ namespace FluidTools
 													text_comp.GraphProps.text_box._f3681_[ 0] = text_comp.designation + GalriVia.FTConst._f3ff7_;
 												}
 
-												text_comp._f39c4_ = null;
+												text_comp.attached_object = null;
 
 												try
 												{
@@ -1216,10 +1216,10 @@ namespace FluidTools
 						// child of a selected owner is turned by that owner, and turning it again
 						// would apply the angle twice. Children of lines are always turned on
 						// their own.
-						if( c._f39c4_ == null ||
-							( c._f39c4_ is GalriVia.FTComponent && !comps.Contains(((GalriVia.FTComponent)c._f39c4_)._f399d_())) ||
-							( c._f39c4_ is GalriVia.FTConnector && !comps.Contains(((GalriVia.FTConnector)c._f39c4_).component._f399d_())) ||
-							(c._f39c4_ is GalriVia.FTLine))
+						if( c.attached_object == null ||
+							( c.attached_object is GalriVia.FTComponent && !comps.Contains(((GalriVia.FTComponent)c.attached_object)._f399d_())) ||
+							( c.attached_object is GalriVia.FTConnector && !comps.Contains(((GalriVia.FTConnector)c.attached_object).component._f399d_())) ||
+							(c.attached_object is GalriVia.FTLine))
 						{
 							// The pivot is the centre of the symbol's own extent, e.g. origin (40,
 							// 20) with extent 30 by 10 gives a pivot of (55, 25), so each
@@ -1229,7 +1229,7 @@ namespace FluidTools
 
 							c._f3912_( deg, cx, cy, true);
 
-							if( c._f3977_ != null && c._f3977_.Count > 0)
+							if( c.group_members != null && c.group_members.Count > 0)
 							{
 								c._f39a3_( 1, 1, deg, _fdac_.Components); //zur Berechnung der Gruppenbox
 							}
@@ -1300,16 +1300,16 @@ namespace FluidTools
 						// As with rotation, a child whose owner is also selected is skipped so
 						// that it is mirrored once, by its owner. Children of lines are not
 						// included here.
-						if( com._f39c4_ == null ||
-							( com._f39c4_ is GalriVia.FTComponent && !c.Contains(((GalriVia.FTComponent)com._f39c4_)._f399d_())) ||
-							( com._f39c4_ is GalriVia.FTConnector && !c.Contains(((GalriVia.FTConnector)com._f39c4_).component._f399d_())))
+						if( com.attached_object == null ||
+							( com.attached_object is GalriVia.FTComponent && !c.Contains(((GalriVia.FTComponent)com.attached_object)._f399d_())) ||
+							( com.attached_object is GalriVia.FTConnector && !c.Contains(((GalriVia.FTConnector)com.attached_object).component._f399d_())))
 						{
 							double cx = com.GraphProps.origin.X + com.GraphProps.extent.Width / 2;
 							double cy = com.GraphProps.origin.Y + com.GraphProps.extent.Height / 2;
 
 							com._f390d_( scale_x, scale_y, cx, cy, true);
 
-							if( com._f3977_ != null && com._f3977_.Count > 0)
+							if( com.group_members != null && com.group_members.Count > 0)
 							{
 								// Groups are passed an angle of 0, so only the scale factors take
 								// effect.

@@ -496,7 +496,7 @@ namespace FluidTools
                 {
                     foreach (FTComponent comp in _fdac_.Components)
                     {
-                        if (comp._f358f_ == FTObject.ObjectType._e16f_ && comp._e16f_ != null && comp._e16f_._f3a2d_ != null)
+                        if (comp.ClassType == FTObject.ObjectType._e16f_ && comp._e16f_ != null && comp._e16f_._f3a2d_ != null)
                         {
                             foreach (long cid in comp._e16f_._f3a2d_)
                             {
@@ -564,16 +564,16 @@ namespace FluidTools
                     {
                         if (comp._e16f_.SymbolType == FTObject.SymbolType._e1a9_ && con._f28db_ == FTObject.SymbolType.Pneumatic && !comp._e16f_._f3a30_(_fdac_, FTObject.SymbolType.Hydraulic))
                         {
-                            return con.component._f358f_ != FTObject.ObjectType._e164_ ? true : FTComponent.MeasuringChannelInfo._f3a2a_(comp._e16f_._f3a34_);
+                            return con.component.ClassType != FTObject.ObjectType._e164_ ? true : FTComponent.MeasuringChannelInfo._f3a2a_(comp._e16f_._f3a34_);
                         }
                         else if (comp._e16f_.SymbolType == FTObject.SymbolType._e1a9_ && con._f28db_ == FTObject.SymbolType.Hydraulic && !comp._e16f_._f3a30_(_fdac_, FTObject.SymbolType.Pneumatic))
                         {
-                            return con.component._f358f_ != FTObject.ObjectType._e164_ ? true : FTComponent.MeasuringChannelInfo._f3a2a_(comp._e16f_._f3a34_);
+                            return con.component.ClassType != FTObject.ObjectType._e164_ ? true : FTComponent.MeasuringChannelInfo._f3a2a_(comp._e16f_._f3a34_);
                         }
                         return false;
                     }
                     // When the lookup finds no component, the result is true.
-                    return comp == null || (con.component._f358f_ != FTObject.ObjectType._e164_ ? true : FTComponent.MeasuringChannelInfo._f3a2a_(comp._e16f_._f3a34_));
+                    return comp == null || (con.component.ClassType != FTObject.ObjectType._e164_ ? true : FTComponent.MeasuringChannelInfo._f3a2a_(comp._e16f_._f3a34_));
                 }
                 else if (_fdcb_ != FTComponent.MeasuringChannelInfo.MeasuringChannel._e14b_)
                 {

@@ -131,9 +131,9 @@ namespace FluidTools
                 return comp_g;
 
             FTComponent comp = null;
-            if (comp_g._f3977_ != null)
+            if (comp_g.group_members != null)
             {
-                foreach (var subcomp in comp_g._f3977_)
+                foreach (var subcomp in comp_g.group_members)
                 {
                     if (subcomp._f3a50_ > 0)
                     {
@@ -143,7 +143,7 @@ namespace FluidTools
                 }
                 if (comp == null)
                 {
-                    foreach (var subcomp in comp_g._f3977_)
+                    foreach (var subcomp in comp_g.group_members)
                     {
                         comp = _f13d2_(subcomp);
                         if (comp != null)

@@ -28,9 +28,9 @@ namespace FluidTools
                         // non-editable layer blocks the part.
                         if (_fdac_.DrawingLayers.Layers[nLayer] == null || _fdac_.DrawingLayers.Layers[nLayer].editable)
                         {
-                            if (c._f3977_ == null || c._f3977_.Count <= 0 || c._f399f_(_fdac_.DrawingLayers.Layers))
+                            if (c.group_members == null || c.group_members.Count <= 0 || c._f399f_(_fdac_.DrawingLayers.Layers))
                             {
-                                if (c._f358f_ != GalriVia.FTObject.ObjectType.TerminalStrip)
+                                if (c.ClassType != GalriVia.FTObject.ObjectType.TerminalStrip)
                                 {
                                     // A part whose _f397e_ ID differs from _fdd4_, or which has no
                                     // _f397e_ while _fdd4_ is above zero, is reset to Normal and

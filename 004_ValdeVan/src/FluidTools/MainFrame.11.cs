@@ -56,19 +56,19 @@ namespace FluidTools
                 try
                 {
                     // This pass runs before anything is removed. A selected component is kept, by
-                    // being put back to Normal, when its _f39c4_ points at a line or connector
+                    // being put back to Normal, when its attached_object points at a line or connector
                     // that is itself left standing. The removal below then skips it.
                     foreach (GalriVia.FTComponent comp in circ.Components)
                     {
-                        if (comp.GraphProps.state == GalriVia.FTComponent.ComponentGraphics._f361c_.Selected && comp._f39c4_ != null)
+                        if (comp.GraphProps.state == GalriVia.FTComponent.ComponentGraphics._f361c_.Selected && comp.attached_object != null)
                         {
                             // The component is kept only when the connector's owner is not
                             // selected and the connector's _f3a98_ is set. If the owner is
                             // selected too, both go.
-                            if (comp._f39c4_ is GalriVia.FTConnector)
+                            if (comp.attached_object is GalriVia.FTConnector)
                             {
-                                if (((FTConnector)comp._f39c4_).component.GraphProps.state != FTComponent.ComponentGraphics._f361c_.Selected
-                                  && ((FTConnector)comp._f39c4_)._f3a98_ != null)
+                                if (((FTConnector)comp.attached_object).component.GraphProps.state != FTComponent.ComponentGraphics._f361c_.Selected
+                                  && ((FTConnector)comp.attached_object)._f3a98_ != null)
                                 {
                                     comp.GraphProps.state = GalriVia.FTComponent.ComponentGraphics._f361c_.Normal;
                                     // In Individual mode the kept component is also hidden, so it
@@ -81,11 +81,11 @@ namespace FluidTools
                                     nachfolger_changed = true;
                                 }
                             }
-                            else if (comp._f39c4_ is GalriVia.FTLine && ((GalriVia.FTLine)comp._f39c4_).GraphProps.state != GalriVia.FTLine.LineGraphics.State.Selected)
+                            else if (comp.attached_object is GalriVia.FTLine && ((GalriVia.FTLine)comp.attached_object).GraphProps.state != GalriVia.FTLine.LineGraphics.State.Selected)
                             {
                                 // An unselected line keeps the component only when its _f3500_ or
                                 // _f3501_ flag is set.
-                                if (((GalriVia.FTLine)comp._f39c4_)._f3500_ || ((GalriVia.FTLine)comp._f39c4_)._f3501_)
+                                if (((GalriVia.FTLine)comp.attached_object)._f3500_ || ((GalriVia.FTLine)comp.attached_object)._f3501_)
                                 {
                                     comp.GraphProps.state = GalriVia.FTComponent.ComponentGraphics._f361c_.Normal;
                                     if (circ._f2db9_ == GalriVia.FTCircuit._f2db8_.Individual)
@@ -481,7 +481,7 @@ namespace FluidTools
                     foreach (GalriVia.FTComponent comp in cut_comps)
                     {
                         cut_comp_ids.Add(comp.ID);
-                        foreach (GalriVia.FTComponent.ComponentAttribute attr in comp._f351c_)
+                        foreach (GalriVia.FTComponent.ComponentAttribute attr in comp.AllAttributes)
                         {
                             // Attribute IDs are collected too, so text boxes that point at an
                             // attribute of a removed component are caught.

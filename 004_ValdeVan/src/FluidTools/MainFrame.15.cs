@@ -147,7 +147,7 @@ namespace FluidTools
 						// objects and their connections go too, so no fragments are left.
 						compMap[comp._f399d_()] = true;
 						foreach (GalriVia.FTComponent conn in comp._f3a4f_()) compMap[conn] = true;
-						if (comp._f399d_()._f3977_ != null)
+						if (comp._f399d_().group_members != null)
 						{
 							foreach (GalriVia.FTComponent baux in comp._f399d_()._f39a1_)
 							{
@@ -162,13 +162,13 @@ namespace FluidTools
 
 					foreach (GalriVia.FTComponent comp in comps)
 					{
-						if (comp._f39c4_ == null) continue;
+						if (comp.attached_object == null) continue;
 						if (compMap.ContainsKey(comp) == false) continue;
-						if (comp._f39c4_ is GalriVia.FTComponent && compMap.ContainsKey((GalriVia.FTComponent)comp._f39c4_) == false)
+						if (comp.attached_object is GalriVia.FTComponent && compMap.ContainsKey((GalriVia.FTComponent)comp.attached_object) == false)
 						{
 							compMap.Remove(comp);
 						}
-						if (comp._f39c4_ is GalriVia.FTConnector && compMap.ContainsKey(((GalriVia.FTConnector)comp._f39c4_).component) == false)
+						if (comp.attached_object is GalriVia.FTConnector && compMap.ContainsKey(((GalriVia.FTConnector)comp.attached_object).component) == false)
 						{
 							compMap.Remove(comp);
 						}

@@ -210,21 +210,21 @@ namespace FluidTools
                                                         needsUpdate = true;
                                                         break;
                                                     }
-                                                    if (component._f39c4_ == null)
+                                                    if (component.attached_object == null)
                                                     {
                                                         needsUpdate = true;
                                                         break;
                                                     }
                                                     if
                                                     (
-                                                        component._f39c4_ is GalriVia.FTComponent &&
-                                                        !circ.Components.Contains((GalriVia.FTComponent)component._f39c4_)
+                                                        component.attached_object is GalriVia.FTComponent &&
+                                                        !circ.Components.Contains((GalriVia.FTComponent)component.attached_object)
                                                     )
                                                     { needsUpdate = true; break; }
                                                     if
                                                     (
-                                                        component._f39c4_ is GalriVia.FTConnector &&
-                                                        !circ.Components.Contains(((GalriVia.FTConnector)component._f39c4_).component)
+                                                        component.attached_object is GalriVia.FTConnector &&
+                                                        !circ.Components.Contains(((GalriVia.FTConnector)component.attached_object).component)
                                                     )
                                                     { needsUpdate = true; break; }
                                                 }

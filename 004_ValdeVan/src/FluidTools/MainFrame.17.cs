@@ -448,7 +448,7 @@ namespace FluidTools
         {
           foreach (FTComponent element in list)
             if (element.GroupParent != null && element.GroupParent.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected &&
-             element._f3977_ == null && element._f34d7_._f14d8_ > 0)
+             element.group_members == null && element._f34d7_._f14d8_ > 0)
             {
               FTCircuit cir;
               FTComponent vc = prj.FindComponent(element._f34d7_._f14d8_, out cir);
@@ -469,7 +469,7 @@ namespace FluidTools
         {
           vt_container = null;
           foreach (FTComponent element in list)
-            if (element._f39c4_ == null && element._f358f_ == FTObject.ObjectType.Component && element._f34d7_._f14d8_ < 1)
+            if (element.attached_object == null && element.ClassType == FTObject.ObjectType.Component && element._f34d7_._f14d8_ < 1)
             {
               // A second candidate symbol also makes the choice ambiguous, so the method stops.
               if (cmp != null && element != cmp) return false;

@@ -117,16 +117,16 @@ namespace FluidTools
                                                 if (comp.GroupParent == null && parent == comp && comp._f34d7_._f39ce_ && comp._f34d7_._f14d8_ == mptsym.ID)
                                                 {
                                                     parent = new FTComponent(FTObject.ObjectType._e166_);
-                                                    parent._f3977_ = new FTCircuit.ComponentList<FTComponent>() { comp };
+                                                    parent.group_members = new FTCircuit.ComponentList<FTComponent>() { comp };
                                                     var subele = comp._f3a4f_();
                                                     if (subele != null && subele.Count > 0)
                                                     {
-                                                        parent._f3977_.AddRange(subele);
+                                                        parent.group_members.AddRange(subele);
                                                     }
                                                     comp.GroupParent = parent;
                                                     newSel.Add(parent);
                                                 }
-                                                if (parent != null && parent._f3995_ && parent._f3977_ != null && !masterCircuits.ContainsKey(parent))
+                                                if (parent != null && parent._f3995_ && parent.group_members != null && !masterCircuits.ContainsKey(parent))
                                                 {
                                                     masterCircuits.Add(parent, circuit);
 
@@ -731,7 +731,7 @@ namespace FluidTools
 											currCir2.Remove(comp);
 											if (comp.GroupParent != null)
 											{
-												comp.GroupParent._f3977_.Remove(comp);
+												comp.GroupParent.group_members.Remove(comp);
 												comp.GroupParent = null;
 											}
 											currCir.Components.Remove(comp);
@@ -746,7 +746,7 @@ namespace FluidTools
 											{
 												if (con.Center.X < minx) minx = con.Center.X;
 											}
-											if (comp._f358f_ == FTObject.ObjectType.Component && comp._f399d_() == key)
+											if (comp.ClassType == FTObject.ObjectType.Component && comp._f399d_() == key)
 											{
 												foreach (var cons in comp.GetAllConnectors())
 												{
@@ -769,7 +769,7 @@ namespace FluidTools
 											{
 												if (con.Center.X > maxx) maxx = con.Center.X;
                                             }
-											if (comp._f358f_ == FTObject.ObjectType.Component && comp._f399d_() == key)
+											if (comp.ClassType == FTObject.ObjectType.Component && comp._f399d_() == key)
 											{
 												foreach (var cons in comp.GetAllConnectors())
 												{
@@ -784,7 +784,7 @@ namespace FluidTools
 										double maxy_y_max = double.MinValue;
 										foreach (var comp in currCir2)
 										{
-											if (comp._f358f_ == FTObject.ObjectType.Component && comp._f399d_() == key)
+											if (comp.ClassType == FTObject.ObjectType.Component && comp._f399d_() == key)
 											{
 												foreach (var cons in comp.GetAllConnectors())
 												{
@@ -828,7 +828,7 @@ namespace FluidTools
 											// Title texts are kept only from the active circuit,
 											// where they are repositioned later. Copies from other
 											// sections are dropped so they do not appear twice.
-											if (current._f358f_ == FTObject.ObjectType.Text && current.GraphProps.text_box != null && current.GraphProps.text_box._f368e_ && current.GraphProps.text_box._f3681_ != null && current.GraphProps.text_box._f3681_.Length > 0 && current.GraphProps.text_box._f3681_[0].Contains(FTConst._f3ff8_))
+											if (current.ClassType == FTObject.ObjectType.Text && current.GraphProps.text_box != null && current.GraphProps.text_box._f368e_ && current.GraphProps.text_box._f3681_ != null && current.GraphProps.text_box._f3681_.Length > 0 && current.GraphProps.text_box._f3681_[0].Contains(FTConst._f3ff8_))
                                             {
 												if (currCir == cir)
 												{
@@ -843,9 +843,9 @@ namespace FluidTools
 										foreach(var rm in remove)
                                         {
 											currCir2.Remove(rm);
-											if (rm.GroupParent != null && rm.GroupParent._f3977_ != null && rm.GroupParent._f3977_.Contains(rm))
+											if (rm.GroupParent != null && rm.GroupParent.group_members != null && rm.GroupParent.group_members.Contains(rm))
 											{
-												rm.GroupParent._f3977_.Remove(rm);
+												rm.GroupParent.group_members.Remove(rm);
 												rm.GroupParent = null;
 											}
 										}
@@ -855,10 +855,10 @@ namespace FluidTools
 										if (key != mainmptsym)
 										{
 											// Join with valve terminal
-											if (key._f3977_ != null)
+											if (key.group_members != null)
 											{
-												mainmptsym._f3977_.AddRange(key._f3977_);
-												foreach (var element in key._f3977_)
+												mainmptsym.group_members.AddRange(key.group_members);
+												foreach (var element in key.group_members)
                                                 {
 													element.GroupParent = mainmptsym;
                                                 }

@@ -862,7 +862,7 @@ namespace FluidTools
                                 // Components of circuits flagged this way, and terminal strips,
                                 // are shown in their properties dialog instead of being located in
                                 // a drawing.
-                                if (fc._f2db1_ || comp._f358f_ == FTObject.ObjectType.TerminalStrip)
+                                if (fc._f2db1_ || comp.ClassType == FTObject.ObjectType.TerminalStrip)
                                 {
                                     OpenCompPropsDlg(fc, comp, _caa_._f14ff_._e5b_, target_circuit, insert_comp);
                                     return;
@@ -909,7 +909,7 @@ namespace FluidTools
                 // own circuit is checked.
                 if (!found && _f1aca_ != null && _f1aca_._fdac_ != null && _f1aca_._fdac_.Components.Contains(comp))
                 {
-                    if (comp._f358f_ == FTObject.ObjectType.TerminalStrip)
+                    if (comp.ClassType == FTObject.ObjectType.TerminalStrip)
                     {
                         OpenCompPropsDlg(_f1aca_._fdac_, comp, _caa_._f14ff_._e5b_, target_circuit, insert_comp);
                         return;

@@ -323,9 +323,9 @@ namespace FluidTools
                                     if (!circ.DrawingLayers._f2e4b_) { comp.GraphProps.layer = circ.DrawingLayers._f2e4a_; }
 
                                     // data_set limits the part data to the first eligible
-                                    // component of each clone. Texts (_f39c4_ set), components
+                                    // component of each clone. Texts (attached_object set), components
                                     // flagged _f39a2_ and build-2 components are skipped.
-                                    if (comp._f39c4_ == null && !comp._f39a2_ && !data_set)
+                                    if (comp.attached_object == null && !comp._f39a2_ && !data_set)
                                     {
                                         if (comp.DKI == null || comp.DKI.build != 2)
                                         {
@@ -428,7 +428,7 @@ namespace FluidTools
                                                 catch { }
                                                 foreach (FTComponent local_comp in all_new_comps)
                                                 {
-                                                    if (local_comp._f39c4_ == null && !local_comp._f39a2_)
+                                                    if (local_comp.attached_object == null && !local_comp._f39a2_)
                                                     {
                                                         if (local_comp.DKI == null || local_comp.DKI.build != 2)
                                                         {
@@ -542,7 +542,7 @@ namespace FluidTools
                                 {
                                     foreach (FTComponent new_text in texts)
                                     {
-                                        if (new_text._f39c4_ == null)
+                                        if (new_text.attached_object == null)
                                         {
                                             all_inserted_comps_and_texts.Add(new_text);
                                         }
@@ -554,9 +554,9 @@ namespace FluidTools
                                     {
                                         try
                                         {
-                                            if (text._f39c4_ != null)
+                                            if (text.attached_object != null)
                                             {
-                                                if (text._f39c4_ is FTComponent owner)
+                                                if (text.attached_object is FTComponent owner)
                                                 {
                                                     // The `&` does not short-circuit, so a null _f3259_
                                                     // throws here, and the catch skips that text.
@@ -616,7 +616,7 @@ namespace FluidTools
                             // here.
                             foreach (FTComponent efs_comp in all_inserted_comps_and_texts)
                             {
-                                if (parent_comp != null && efs_comp._f358f_ == FTObject.ObjectType.Component &&
+                                if (parent_comp != null && efs_comp.ClassType == FTObject.ObjectType.Component &&
                                     efs_comp.DKI != null && efs_comp.DKI.build == 2 && efs_comp.DKI.domain == "EFS" &&
                                     efs_comp._f34d7_._f14d8_ < 1)
                                 {
@@ -809,7 +809,7 @@ namespace FluidTools
         {
             try
             {
-                if (comp._f39c4_ == null && !comp._f39a2_)
+                if (comp.attached_object == null && !comp._f39a2_)
                 {
                     bool found = false;
                     // With define_secondary_if_parent_exists, a child that already has an owner
@@ -951,7 +951,7 @@ namespace FluidTools
                                                 {
                                                     row_height = c.GraphProps.extent.Height;
                                                 }
-                                                if (c._f39c4_ == null && !c._f39a2_)
+                                                if (c.attached_object == null && !c._f39a2_)
                                                 {
                                                     c._f34d7_._f14d8_ = comp.ID;
                                                     if (parent_parts.Length > 1)

@@ -31,8 +31,8 @@ namespace FluidTools
 				List<FTComponent> namedComponents = new List<FTComponent>();
 				foreach (FTComponent comp in comp_copy)
 				{
-					if (comp._f358f_ == FTComponent.ObjectType.Component
-						&& comp._f39c4_ == null
+					if (comp.ClassType == FTComponent.ObjectType.Component
+						&& comp.attached_object == null
 						&& !string.IsNullOrEmpty(comp.designation))
 					{
 						namedComponents.Add(comp);
@@ -61,7 +61,7 @@ namespace FluidTools
 
 							if (id_text.GroupParent != null)
 							{
-								id_text.GroupParent._f3977_.Remove(id_text);
+								id_text.GroupParent.group_members.Remove(id_text);
 							}
 
 							if (global_object != null)
@@ -216,7 +216,7 @@ namespace FluidTools
 
 				foreach (GalriVia.FTComponent comp in comps)
 				{
-					if (comp._f39c4_ == null && !comp._f39a2_ && !comp._f3995_)
+					if (comp.attached_object == null && !comp._f39a2_ && !comp._f3995_)
 					{
 						// fill in missing symbol name
 						if (comp.DKI != null 

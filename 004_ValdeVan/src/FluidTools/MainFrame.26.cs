@@ -312,9 +312,9 @@ namespace FluidTools
                             // The old component and its member components are removed before the
                             // new ones are added, so no copies remain.
                             circ.Components.Remove(c);
-                            if (c._f3977_ != null)
+                            if (c.group_members != null)
                             {
-                                foreach (var mc in c._f3977_)
+                                foreach (var mc in c.group_members)
                                     circ.Components.Remove(mc);
                             }
                             circ.Components.AddRange(nc);

@@ -365,10 +365,10 @@ namespace FluidTools
 						{
 						// For these four component types only the first shape of layer 0 is read;
 						// other component types do not affect the result.
-						if ( comp._f358f_ == FTObject.ObjectType._e16a_ ||
-							 comp._f358f_ == FTObject.ObjectType._e167_ ||
-							 comp._f358f_ == FTObject.ObjectType._e169_ ||
-							 comp._f358f_ == FTObject.ObjectType._e168_)
+						if ( comp.ClassType == FTObject.ObjectType._e16a_ ||
+							 comp.ClassType == FTObject.ObjectType._e167_ ||
+							 comp.ClassType == FTObject.ObjectType._e169_ ||
+							 comp.ClassType == FTObject.ObjectType._e168_)
 							{
 							FTComponent.ComponentGraphics.LayerInfo._s2d_[] shapes =
 								comp.GraphProps.Layers[ 0]._f37e1_;
@@ -520,19 +520,19 @@ namespace FluidTools
 					_f1aca_._fdac_._f2fb2_( true);
 					foreach ( FTComponent comp in sel_comps)
 						{
-						if ( comp._f358f_ == FTObject.ObjectType._e16a_ ||
-							 comp._f358f_ == FTObject.ObjectType._e167_ ||
-							 comp._f358f_ == FTObject.ObjectType._e169_ ||
-							 comp._f358f_ == FTObject.ObjectType._e168_)
+						if ( comp.ClassType == FTObject.ObjectType._e16a_ ||
+							 comp.ClassType == FTObject.ObjectType._e167_ ||
+							 comp.ClassType == FTObject.ObjectType._e169_ ||
+							 comp.ClassType == FTObject.ObjectType._e168_)
 							{
 							// These four types take the width only on their first shape, matching
 							// how _f203b_ reads them.
 							comp.GraphProps.Layers[ 0]._f37e1_[ 0].thickness = line_width;
 							}
 
-						else if ( comp._f358f_ == FTObject.ObjectType._e16c_ ||
-								  comp._f358f_ == FTObject.ObjectType._e165_ ||
-								  comp._f358f_ == FTObject.ObjectType.Cable)
+						else if ( comp.ClassType == FTObject.ObjectType._e16c_ ||
+								  comp.ClassType == FTObject.ObjectType._e165_ ||
+								  comp.ClassType == FTObject.ObjectType.Cable)
 							{
 							FTComponent.ComponentGraphics.LayerInfo._s2d_[] shapes =
 								comp.GraphProps.Layers[ 0]._f37e1_;
@@ -575,10 +575,10 @@ namespace FluidTools
 				if ( sel_comps.Count > 0)
 				{
 					foreach ( FTComponent comp in sel_comps) {
-                        if ( comp._f358f_ == FTObject.ObjectType._e16a_ ||
-                             comp._f358f_ == FTObject.ObjectType._e167_ ||
-                             comp._f358f_ == FTObject.ObjectType._e169_ ||
-                             comp._f358f_ == FTObject.ObjectType._e168_) {
+                        if ( comp.ClassType == FTObject.ObjectType._e16a_ ||
+                             comp.ClassType == FTObject.ObjectType._e167_ ||
+                             comp.ClassType == FTObject.ObjectType._e169_ ||
+                             comp.ClassType == FTObject.ObjectType._e168_) {
 							FTComponent.ComponentGraphics.LayerInfo._s2d_[] shapes =
 								comp.GraphProps.Layers[ 0]._f37e1_;
 							if ( line_style == LineStyle.STY_NO_VALUE)
@@ -722,17 +722,17 @@ namespace FluidTools
 						{
 						_f1aca_._fdac_._f2fb2_( true);
                         foreach ( FTComponent comp in sel_comps) {
-						if ( comp._f358f_ == FTObject.ObjectType._e16a_ ||
-                             comp._f358f_ == FTObject.ObjectType._e167_ ||
-                             comp._f358f_ == FTObject.ObjectType._e169_ ||
-                             comp._f358f_ == FTObject.ObjectType._e168_)
+						if ( comp.ClassType == FTObject.ObjectType._e16a_ ||
+                             comp.ClassType == FTObject.ObjectType._e167_ ||
+                             comp.ClassType == FTObject.ObjectType._e169_ ||
+                             comp.ClassType == FTObject.ObjectType._e168_)
 							{
                             // These four types have their component colour reset to Transparent
                             // while their first shape takes the style.
                             comp.GraphProps.color = Color.Transparent;
                             comp.GraphProps.Layers[ 0]._f37e1_[ 0].style = line_style;
 							}
-						else if ( comp._f358f_ == FTObject.ObjectType._e16c_)
+						else if ( comp.ClassType == FTObject.ObjectType._e16c_)
 							{
 							FTComponent.ComponentGraphics.LayerInfo._s2d_[] shapes =
 								comp.GraphProps.Layers[ 0]._f37e1_;
@@ -778,10 +778,10 @@ namespace FluidTools
                     foreach ( FTComponent comp in sel_comps)
                         {
                         Color c = comp.GraphProps.color;
-							if ( comp._f358f_ == FTObject.ObjectType._e16a_ ||
-								 comp._f358f_ == FTObject.ObjectType._e167_ ||
-								 comp._f358f_ == FTObject.ObjectType._e169_ ||
-								 comp._f358f_ == FTObject.ObjectType._e168_)
+							if ( comp.ClassType == FTObject.ObjectType._e16a_ ||
+								 comp.ClassType == FTObject.ObjectType._e167_ ||
+								 comp.ClassType == FTObject.ObjectType._e169_ ||
+								 comp.ClassType == FTObject.ObjectType._e168_)
 							{
 								// The colour is read from the first shape for these four types,
 								// from the text box when there is one, and from the component
@@ -920,10 +920,10 @@ namespace FluidTools
 					_f1aca_._fdac_._f2fb2_( true);
 					foreach ( FTComponent comp in sel_comps)
 						{
-						if ( comp._f358f_ == FTObject.ObjectType._e16a_ ||
-							 comp._f358f_ == FTObject.ObjectType._e167_ ||
-							 comp._f358f_ == FTObject.ObjectType._e169_ ||
-							 comp._f358f_ == FTObject.ObjectType._e168_)
+						if ( comp.ClassType == FTObject.ObjectType._e16a_ ||
+							 comp.ClassType == FTObject.ObjectType._e167_ ||
+							 comp.ClassType == FTObject.ObjectType._e169_ ||
+							 comp.ClassType == FTObject.ObjectType._e168_)
 							{
 								// When the colour moves into the first shape or the text box, the
 								// component colour is reset to Transparent, and only components

@@ -741,8 +741,8 @@ namespace FluidTools
         }
         foreach (FTComponent comp in _f1aca_.circ.Components)
         {
-          // A connector's text is a component the connector owns (_f39c4_), as the reader sets it up.
-          if (comp._f39c4_ is FTConnector)
+          // A connector's text is a component the connector owns (attached_object), as the reader sets it up.
+          if (comp.attached_object is FTConnector)
           {
               // Visible in mode All; in mode Individual only when the text's own flag is set;
               // hidden in mode None.

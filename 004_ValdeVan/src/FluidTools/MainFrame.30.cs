@@ -703,7 +703,7 @@ namespace FluidTools
 							bool flag7 = layers != null && (layer <= 0 || layer > 255 || layer < 1 || (!flag4 && layers[layer] != null && !layers[layer].visible));
 							if (!flag7)
 							{
-								bool flag8 = ftcomponent.is_cross_reference_object || ftcomponent._f358f_ == FTObject.ObjectType._e16d_ || ftcomponent._f358f_ == FTObject.ObjectType.LineEnd || (!ftcomponent.GraphProps.visible && ftcomponent._f358f_ != FTObject.ObjectType.TerminalStrip && ftcomponent._f358f_ != FTObject.ObjectType._e16b_);
+								bool flag8 = ftcomponent.is_cross_reference_object || ftcomponent.ClassType == FTObject.ObjectType._e16d_ || ftcomponent.ClassType == FTObject.ObjectType.LineEnd || (!ftcomponent.GraphProps.visible && ftcomponent.ClassType != FTObject.ObjectType.TerminalStrip && ftcomponent.ClassType != FTObject.ObjectType._e16b_);
 								if (!flag8)
 								{
 									foreach (FTConnector ftconnector in ftcomponent.GetAllConnectors())
@@ -804,13 +804,13 @@ namespace FluidTools
 							bool flag8 = layers != null && (layer <= 0 || layer > 255 || layer < 1 || (!flag4 && layers[layer] != null && !layers[layer].visible));
 							if (!flag8)
 							{
-								bool flag9 = ftcomponent.is_cross_reference_object || ftcomponent._f358f_ == FTObject.ObjectType._e16d_ || ftcomponent._f358f_ == FTObject.ObjectType.LineEnd || ftcomponent._f39c4_ != null || (!ftcomponent.GraphProps.visible && ftcomponent._f358f_ != FTObject.ObjectType.TerminalStrip && ftcomponent._f358f_ != FTObject.ObjectType._e16b_);
+								bool flag9 = ftcomponent.is_cross_reference_object || ftcomponent.ClassType == FTObject.ObjectType._e16d_ || ftcomponent.ClassType == FTObject.ObjectType.LineEnd || ftcomponent.attached_object != null || (!ftcomponent.GraphProps.visible && ftcomponent.ClassType != FTObject.ObjectType.TerminalStrip && ftcomponent.ClassType != FTObject.ObjectType._e16b_);
 								if (!flag9)
 								{
-									flag6 = (ftcomponent._f358f_ != FTObject.ObjectType._e166_ || ftcomponent._f3993_);
+									flag6 = (ftcomponent.ClassType != FTObject.ObjectType._e166_ || ftcomponent._f3993_);
 									if (flag6)
 									{
-										flag6 = !(ftcomponent._f358f_ == FTObject.ObjectType._ec8_ || ftcomponent._f358f_ == FTObject.ObjectType._e16e_ || ftcomponent._f358f_ == FTObject.ObjectType.Table || ftcomponent._f3997_);
+										flag6 = !(ftcomponent.ClassType == FTObject.ObjectType._ec8_ || ftcomponent.ClassType == FTObject.ObjectType._e16e_ || ftcomponent.ClassType == FTObject.ObjectType.Table || ftcomponent._f3997_);
 										if (flag6)
 										{
 											bool flag10;

@@ -280,7 +280,7 @@ namespace FluidTools
                                         {
                                             foreach (GalriVia.FTComponent c in GalriVia.PritaToCode._f3d1c_(assembled).ToArray())
                                             {
-                                                if (c._f358f_ == GalriVia.FTObject.ObjectType.Component && c._f39c4_ == null && !c._f39a2_ && c.GroupParent == null)
+                                                if (c.ClassType == GalriVia.FTObject.ObjectType.Component && c.attached_object == null && !c._f39a2_ && c.GroupParent == null)
                                                     if (c.DKI == null || c.DKI.build != 2)
                                                         instance_dki[c.ID] = inst.DkiDbStruct;
                                             }
@@ -296,9 +296,9 @@ namespace FluidTools
                                         foreach (GalriVia.FTComponent comp in components.ToArray())
                                         {
                                             GalriVia.FTComponent rc = comp;
-                                            if (comp._f39c4_ != null)
+                                            if (comp.attached_object != null)
                                             {
-                                                var parent = comp._f39c4_ as GalriVia.FTComponent;
+                                                var parent = comp.attached_object as GalriVia.FTComponent;
                                                 if (parent != null) rc = parent;
                                             }
                                             if (!string.IsNullOrEmpty(rc.DKI.domain) && !symbol._c19d_.Domain.Contains(rc.DKI.domain))
@@ -775,7 +775,7 @@ namespace FluidTools
                                             // Only the first top-level component of a group
                                             // receives the part data, designation and attributes;
                                             // the rest of the group keeps its own data.
-                                            if (comp._f39c4_ == null && !comp._f39a2_ && !dki_assigned)
+                                            if (comp.attached_object == null && !comp._f39a2_ && !dki_assigned)
                                             {
                                                 if (comp.DKI != null && comp.DKI.build != 2)
                                                 {

@@ -143,7 +143,7 @@ namespace FluidTools
                                 lock (c)
                                 {
                                     foreach (FTComponent cp in c.Components)
-                                        if (cp._f358f_ == _f240a_)
+                                        if (cp.ClassType == _f240a_)
                                             if (!t_circ.ContainsKey(cp))
                                                 t_circ.Add(cp, c);
                                 }
@@ -155,7 +155,7 @@ namespace FluidTools
 
                     lock (circ)
                         foreach (FTComponent cp in circ.Components)
-                            if (cp._f358f_ == _f240a_)
+                            if (cp.ClassType == _f240a_)
                                 if (!t_circ.ContainsKey(cp))
                                     t_circ.Add(cp, circ);
                 }
@@ -697,7 +697,7 @@ namespace FluidTools
                         {
                             foreach (FTComponent comp in circ1.Components)
                             {
-                                if (comp._f358f_ == FTObject.ObjectType._e165_ && comp._e165_ != null && comp._e165_._f1080_ != null)
+                                if (comp.ClassType == FTObject.ObjectType._e165_ && comp._e165_ != null && comp._e165_._f1080_ != null)
                                 {
                                     if (new_names.ContainsKey(comp._e165_._f1080_))
                                     {
@@ -722,7 +722,7 @@ namespace FluidTools
                                             }
                                     }
                                 }
-                                else if (comp._f358f_ == FTObject.ObjectType.Table && comp.GraphProps.text_box != null &&
+                                else if (comp.ClassType == FTObject.ObjectType.Table && comp.GraphProps.text_box != null &&
                                          comp.GraphProps.text_box._f3690_)
                                     if (new_names.ContainsKey(comp.GraphProps.text_box.TerminalAssignmentDiagram._f1288_))
                                     {
@@ -747,7 +747,7 @@ namespace FluidTools
 
                         foreach (FTCircuit circ1 in circuits)
                             foreach (FTComponent comp in circ1.Components)
-                                if (comp._f358f_ == FTObject.ObjectType.TerminalStrip && comp.TerminalStrip != null &&
+                                if (comp.ClassType == FTObject.ObjectType.TerminalStrip && comp.TerminalStrip != null &&
                                     comp.TerminalStrip.terminals != null)
                                 {
                                     int index2 = 0;

@@ -79,7 +79,7 @@ namespace FluidTools
 		/// <summary>The designation of the object a reference object stands for.</summary>
 		private static string AssociatedDesignation(FTComponent comp)
 		{
-			FTComponent owner = comp._f39c4_ as FTComponent;
+			FTComponent owner = comp.attached_object as FTComponent;
 			return owner != null ? owner.designation : null;
 		}
 	}

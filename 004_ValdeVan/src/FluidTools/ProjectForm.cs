@@ -2016,7 +2016,7 @@ namespace FluidTools
                                                     string excpcted_designator = tail.Replace(ccomp.designation, old_designation);
                                                     if (dict_new_designation_to_new_comp_id_mapping.TryGetValue(excpcted_designator, out long new_comp_id) && comp.ID != new_comp_id)
                                                     {
-                                                        comp._f39c4_ = prj.FindComponent(new_comp_id, out FTCircuit _);
+                                                        comp.attached_object = prj.FindComponent(new_comp_id, out FTCircuit _);
                                                         break;
                                                     }
                                                 }

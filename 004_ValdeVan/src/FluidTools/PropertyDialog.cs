@@ -127,7 +127,7 @@ namespace FluidTools
                     if (!comp._f39a2_ && !comp._f3995_ && !comp._f3997_)
                     {
                         numberOfSelectedComponents++;
-                        if (comp._f39c4_ == null)
+                        if (comp.attached_object == null)
                             numberOfTopLevelComponents++;
                         if (comp._f35a9_)
                         {
@@ -141,19 +141,19 @@ namespace FluidTools
                         LabelLayer_values.Add(comp.GraphProps.layer.ToString());
 
                         if (
-                            (comp._f358f_ != FTObject.ObjectType._e166_ || comp._f3993_) &&
-                            !comp._f39a2_ && comp._f358f_ != FTObject.ObjectType._ec8_ && comp._f358f_ != FTObject.ObjectType._e16d_ &&
-                            comp._f358f_ != FTObject.ObjectType._e165_ && !comp._f35c2_)
+                            (comp.ClassType != FTObject.ObjectType._e166_ || comp._f3993_) &&
+                            !comp._f39a2_ && comp.ClassType != FTObject.ObjectType._ec8_ && comp.ClassType != FTObject.ObjectType._e16d_ &&
+                            comp.ClassType != FTObject.ObjectType._e165_ && !comp._f35c2_)
                         {
                             FTComponent conn_comp = comp;
-                            if (comp._f39c4_ != null)
+                            if (comp.attached_object != null)
                             {
-                                FTComponent super_comp = comp._f39c4_ as FTComponent;
+                                FTComponent super_comp = comp.attached_object as FTComponent;
                                 if (super_comp != null) conn_comp = super_comp;
                             }
-                            if (comp._f39c4_ != null)
+                            if (comp.attached_object != null)
                             {
-                                FTConnector super_conn = comp._f39c4_ as FTConnector;
+                                FTConnector super_conn = comp.attached_object as FTConnector;
                                 if (super_conn != null)
                                 {
                                     FTComponent pid_comp = super_conn._f3a9a_;
@@ -165,7 +165,7 @@ namespace FluidTools
                             {
                                 FTComponent pid_comp = conn_comp._f34ef_;
                                 bool rs = pid_comp != null && pid_comp.GraphProps.visible && circ.FindComponent(pid_comp.ID) != null;
-                                if (!rs && conn_comp._f39c4_ == null && conn_comp.GraphProps.text_box != null && conn_comp.GraphProps.text_box._f368e_ &&
+                                if (!rs && conn_comp.attached_object == null && conn_comp.GraphProps.text_box != null && conn_comp.GraphProps.text_box._f368e_ &&
                                     conn_comp.GraphProps.text_box._f3681_ != null && conn_comp.GraphProps.text_box._f3681_.Length == 1 &&
                                     conn_comp.GraphProps.text_box._f3681_[0].Equals(conn_comp.designation + FTConst._f3ff7_))
                                 {
@@ -175,10 +175,10 @@ namespace FluidTools
                             }
                         }
                         if (
-                            (comp._f358f_ != FTObject.ObjectType._e166_ || comp._f3993_) &&
-                            !comp._f39a2_ && comp._f358f_ != FTObject.ObjectType._ec8_ && comp._f358f_ != FTObject.ObjectType._e16d_ &&
-                            comp._f358f_ != FTObject.ObjectType._e165_ && comp._f358f_ != FTObject.ObjectType.Table &&
-                            comp._f358f_ != FTObject.ObjectType._e16c_ && !comp._f35c2_)
+                            (comp.ClassType != FTObject.ObjectType._e166_ || comp._f3993_) &&
+                            !comp._f39a2_ && comp.ClassType != FTObject.ObjectType._ec8_ && comp.ClassType != FTObject.ObjectType._e16d_ &&
+                            comp.ClassType != FTObject.ObjectType._e165_ && comp.ClassType != FTObject.ObjectType.Table &&
+                            comp.ClassType != FTObject.ObjectType._e16c_ && !comp._f35c2_)
                         {
                             FTCircuit parent_circ;
                             FTComponent comp2 = ResolveReferencedComponent(comp, out parent_circ);
@@ -187,7 +187,7 @@ namespace FluidTools
 
                         if (SharedResources._f3369_(SharedResources._f3363_.DetailedDesignation))
                         {
-                            if (comp._f39c4_ == null && !comp._f3995_ && !comp._f39a2_ && comp.GraphProps.visible)
+                            if (comp.attached_object == null && !comp._f3995_ && !comp._f39a2_ && comp.GraphProps.visible)
                             {
                                 FTComponent.DesignatingSystem design_value = comp._f34d7_._f39ce_ ? comp._f34d7_.designating_system : FTComponent.DesignatingSystem.IEC81346_2009;
                                 DesignatingSystem_values.Add(design_value);
@@ -229,13 +229,13 @@ namespace FluidTools
                         if (comp.GraphProps._f362f_ == FTComponent.ComponentGraphics.ZLocation.Undefined || comp.GraphProps._f362f_ == FTComponent.ComponentGraphics.ZLocation.Foreground)
                             ZLocation_values.Add(comp.GraphProps._f362f_);
 
-                        if (comp._f39c4_ == null && comp._f397a_ < 1)
+                        if (comp.attached_object == null && comp._f397a_ < 1)
                         {
                             ScaleX_values.Add(Math.Round(comp.GraphProps._f247_, 8));
                             ScaleY_values.Add(Math.Round(comp.GraphProps._f248_, 8));
                         }
                         Rotation_values.Add(Math.Round(comp.GraphProps.rotation, 8));
-                        if (comp._f358f_ == FTObject.ObjectType.Text)
+                        if (comp.ClassType == FTObject.ObjectType.Text)
                         {
                             if (comp.GroupParent != null && comp.GroupParent._f3997_) continue;
                             if (comp.GraphProps.text_box != null)
@@ -257,7 +257,7 @@ namespace FluidTools
                                 InheritLanguage_values.Add(comp.GraphProps.text_box._f22fc_ == null);
                             }
                         }
-                        if (comp._f358f_ == FTObject.ObjectType._ec8_)
+                        if (comp.ClassType == FTObject.ObjectType._ec8_)
                         {
                             TextColor_values.Add(comp.GraphProps.text_box.PartsListSettings._f243_.ToArgb());
                             color = comp.GraphProps.text_box.PartsListSettings._f263a_;
@@ -268,7 +268,7 @@ namespace FluidTools
                             FixedTextWidth_values.Add(comp.GraphProps.text_box.PartsListSettings._f2eab_);
                             OverrideColor_values.Add(!FTCompare._f4087_(color));
                         }
-                        if (comp._f358f_ == FTObject.ObjectType.Table && comp.GraphProps.text_box != null)
+                        if (comp.ClassType == FTObject.ObjectType.Table && comp.GraphProps.text_box != null)
                         {
                             if (comp.GraphProps.text_box._f3687_ != null)
                             {
@@ -287,8 +287,8 @@ namespace FluidTools
                                 }
                             }
                         }
-                        if (comp._f358f_ == FTObject.ObjectType._e167_ || comp._f358f_ == FTObject.ObjectType._e169_ ||
-                            comp._f358f_ == FTObject.ObjectType._e168_)
+                        if (comp.ClassType == FTObject.ObjectType._e167_ || comp.ClassType == FTObject.ObjectType._e169_ ||
+                            comp.ClassType == FTObject.ObjectType._e168_)
                         {
                             FTComponent.ComponentGraphics.LayerInfo._s2d_[] gfx = comp.GraphProps.Layers[0]._f37e1_;
                             if (gfx != null && comp.GraphProps.Layers[0]._f37df_ == 1)
@@ -297,18 +297,18 @@ namespace FluidTools
                                 ObjectColor_values.Add(color.ToArgb());
                             }
                         }
-                        else if (comp._f358f_ != FTObject.ObjectType.Table && comp._f358f_ != FTObject.ObjectType._ec8_)
+                        else if (comp.ClassType != FTObject.ObjectType.Table && comp.ClassType != FTObject.ObjectType._ec8_)
                         {
                             color = comp.GraphProps.color;
                             if (FTCompare._f4086_(color)) color = Color.Black;
                             ObjectColor_values.Add(color.ToArgb());
                         }
-                        if (comp._f358f_ == FTObject.ObjectType._e16a_ || comp._f358f_ == FTObject.ObjectType._e167_ ||
-                            comp._f358f_ == FTObject.ObjectType._e169_ || comp._f358f_ == FTObject.ObjectType._e168_ || comp._f358f_ == FTObject.ObjectType._e16c_)
+                        if (comp.ClassType == FTObject.ObjectType._e16a_ || comp.ClassType == FTObject.ObjectType._e167_ ||
+                            comp.ClassType == FTObject.ObjectType._e169_ || comp.ClassType == FTObject.ObjectType._e168_ || comp.ClassType == FTObject.ObjectType._e16c_)
                         {
                             FTComponent.ComponentGraphics.LayerInfo._s2d_[] gfx = comp.GraphProps.Layers[0]._f37e1_;
                             FTComponent.ComponentGraphics.LayerInfo._s2d_ gfx0 = gfx[0];
-                            if (comp._f358f_ == FTObject.ObjectType._e169_)
+                            if (comp.ClassType == FTObject.ObjectType._e169_)
                             {
                                 if (gfx0._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Arc ||
                                     gfx0._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19e_ ||
@@ -319,7 +319,7 @@ namespace FluidTools
                                     ArcEndingAngle_values.Add(gfx0.end);
                                 }
                             }
-                            if (comp._f358f_ == FTObject.ObjectType._e16a_ || comp._f358f_ == FTObject.ObjectType._e169_ || comp._f358f_ == FTObject.ObjectType._e168_)
+                            if (comp.ClassType == FTObject.ObjectType._e16a_ || comp.ClassType == FTObject.ObjectType._e169_ || comp.ClassType == FTObject.ObjectType._e168_)
                             {
                                 if (gfx0._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Arc ||
                                     gfx0._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19e_ ||
@@ -330,7 +330,7 @@ namespace FluidTools
                                     LineEndCap_values.Add(gfx0._f3528_);
                                 }
                             }
-                            if (comp._f358f_ == FTObject.ObjectType._e167_ || comp._f358f_ == FTObject.ObjectType._e169_ || comp._f358f_ == FTObject.ObjectType._e168_)
+                            if (comp.ClassType == FTObject.ObjectType._e167_ || comp.ClassType == FTObject.ObjectType._e169_ || comp.ClassType == FTObject.ObjectType._e168_)
                             {
                                 FTComponent.ComponentGraphics.LayerInfo lay_0 = comp.GraphProps.Layers[0];
                                 if (lay_0 != null)
@@ -343,19 +343,19 @@ namespace FluidTools
                                     hatching_scale_values.Add(lay_0.Hatching == null || (!lay_0.Hatching._f1248_ && !lay_0.Hatching._f1247_));
                                 }
                             }
-                            if (comp._f358f_ == FTObject.ObjectType._e169_)
+                            if (comp.ClassType == FTObject.ObjectType._e169_)
                             {
                                 FillMode_values.Add(gfx[0]._f36d6_ ? FillModeValue.True : FillModeValue.False);
                             }
                             LineStyle_values.Add(gfx0.style);
                             LineWidth_values.Add(Math.Round(gfx0.thickness, 4));
-                            if (comp._f358f_ == FTObject.ObjectType._e167_ || comp._f358f_ == FTObject.ObjectType._e169_ || comp._f358f_ == FTObject.ObjectType._e168_)
+                            if (comp.ClassType == FTObject.ObjectType._e167_ || comp.ClassType == FTObject.ObjectType._e169_ || comp.ClassType == FTObject.ObjectType._e168_)
                             {
                                 BackgroundColor_values.Add(gfx0._f2e82_.ToArgb());
                                 FillArea_values.Add(!FTCompare._f4085_(gfx0._f2e82_, Color.Transparent));
                             }
                         }
-                        if (comp._f358f_ == FTObject.ObjectType._e165_ && comp._e165_ != null)
+                        if (comp.ClassType == FTObject.ObjectType._e165_ && comp._e165_ != null)
                         {
                             Direction_values.Add((comp._e165_._f28fd_ ? "BR" : "TL"));
                             DirectionArrow_values.Add(comp._e165_._f1285_);
@@ -379,7 +379,7 @@ namespace FluidTools
                             }
                             TerminalStrip_values.Add((comp._e165_._f1080_ != null ? comp._e165_._f1080_ : ""));
                         }
-                        if (comp._f358f_ == FTObject.ObjectType._e164_)
+                        if (comp.ClassType == FTObject.ObjectType._e164_)
                         {
                             TriConStyle_values.Add(comp.GraphProps._f22f3_);
                             numberOfTriConnectors++;
@@ -398,7 +398,7 @@ namespace FluidTools
                                 tricon_part_nrs_used.Add(comp.DKI.part_nr);
                             }
                         }
-                        if (comp._f358f_ == FTObject.ObjectType._e16c_)
+                        if (comp.ClassType == FTObject.ObjectType._e16c_)
                         {
                             numberOfDimensions++;
                             string decimals_str = comp.GetAttributeValue("~DimensionDecimals");
@@ -426,7 +426,7 @@ namespace FluidTools
                                 AngularUnit_values.Add(unit_str);
                             }
                         }
-                        if (comp._f358f_ != FTObject.ObjectType.Table)
+                        if (comp.ClassType != FTObject.ObjectType.Table)
                         {
                             OverrideColor_values.Add(!FTCompare._f4087_(color));
                         }
@@ -553,7 +553,7 @@ namespace FluidTools
                 else if (obj is FTConnector)
                 {
                     FTConnector connector = (FTConnector)obj;
-                    if (connector.component != null && connector.component._f358f_ == FTObject.ObjectType.Component)
+                    if (connector.component != null && connector.component.ClassType == FTObject.ObjectType.Component)
                     {
                         numberOfConnectors++;
                         if (!String.IsNullOrEmpty(connector.designation))
@@ -1080,22 +1080,22 @@ namespace FluidTools
                             if (!OptionDisplayObjectID.Indeterminate)
                             {
                                 FTComponent owner = comp;
-                                if (comp._f39c4_ != null)
+                                if (comp.attached_object != null)
                                 {
-                                    FTComponent super_comp = comp._f39c4_ as FTComponent;
+                                    FTComponent super_comp = comp.attached_object as FTComponent;
                                     if (super_comp != null) owner = super_comp;
                                 }
-                                FTConnector super_conn = (comp._f39c4_ != null) ? comp._f39c4_ as FTConnector : null;
+                                FTConnector super_conn = (comp.attached_object != null) ? comp.attached_object as FTConnector : null;
                                 if (super_conn != null)
                                 {
                                     UpdateConnectorObjectID(super_conn);
                                     attached_to_connector = true;
                                 }
-                                else if (owner._f358f_ != FTObject.ObjectType._e166_ || owner._f3993_)
+                                else if (owner.ClassType != FTObject.ObjectType._e166_ || owner._f3993_)
                                 {
-                                    if (!owner._f39a2_ && owner._f358f_ != FTObject.ObjectType._ec8_ && owner._f358f_ != FTObject.ObjectType._e16d_ &&
-                                        owner._f358f_ != FTObject.ObjectType._e165_ && owner._f358f_ != FTObject.ObjectType.Table &&
-                                        owner._f358f_ != FTObject.ObjectType._e16c_ && !owner._f35c2_)
+                                    if (!owner._f39a2_ && owner.ClassType != FTObject.ObjectType._ec8_ && owner.ClassType != FTObject.ObjectType._e16d_ &&
+                                        owner.ClassType != FTObject.ObjectType._e165_ && owner.ClassType != FTObject.ObjectType.Table &&
+                                        owner.ClassType != FTObject.ObjectType._e16c_ && !owner._f35c2_)
                                     {
                                         try
                                         {
@@ -1144,7 +1144,7 @@ namespace FluidTools
                                     }
                                 }
 
-                                if (comp._f39c4_ == null && !comp._f3995_ && !comp._f39a2_ && comp.GraphProps.visible && designation_ctrl != null)
+                                if (comp.attached_object == null && !comp._f3995_ && !comp._f39a2_ && comp.GraphProps.visible && designation_ctrl != null)
                                 {
                                     if (comp._f9de_ < 1 && !designation_ctrl.Indeterminate)
                                     {
@@ -1211,11 +1211,11 @@ namespace FluidTools
 
                                 if (!OptionDoDisplayInPartsLists.Indeterminate)
                                 {
-                                    if (comp._f358f_ != FTObject.ObjectType._e166_ || comp._f3993_)
+                                    if (comp.ClassType != FTObject.ObjectType._e166_ || comp._f3993_)
                                     {
-                                        if (!comp._f39a2_ && comp._f358f_ != FTObject.ObjectType._ec8_ && comp._f358f_ != FTObject.ObjectType._e16d_ &&
-                                            comp._f358f_ != FTObject.ObjectType._e165_ && comp._f358f_ != FTObject.ObjectType.Table &&
-                                            comp._f358f_ != FTObject.ObjectType._e16c_ && !comp._f35c2_)
+                                        if (!comp._f39a2_ && comp.ClassType != FTObject.ObjectType._ec8_ && comp.ClassType != FTObject.ObjectType._e16d_ &&
+                                            comp.ClassType != FTObject.ObjectType._e165_ && comp.ClassType != FTObject.ObjectType.Table &&
+                                            comp.ClassType != FTObject.ObjectType._e16c_ && !comp._f35c2_)
                                         {
                                             if (!comp._f3556_ || comp._f127b_)
                                             {
@@ -1256,7 +1256,7 @@ namespace FluidTools
 
                                 if (OptionTransformObjectsIndividually.Value)
                                 {
-                                    if (comp._f39c4_ == null && comp._f397a_ < 1)
+                                    if (comp.attached_object == null && comp._f397a_ < 1)
                                     {
                                         if (!ScaleX.Indeterminate)
                                         {
@@ -1288,13 +1288,13 @@ namespace FluidTools
                                         if (!hatching_cnstr_list.Contains(parent_comp))
                                         {
                                             hatching_cnstr_list.Add(parent_comp);
-                                            if (parent_comp._f39c4_ == null && parent_comp._f397a_ < 1)
+                                            if (parent_comp.attached_object == null && parent_comp._f397a_ < 1)
                                             {
                                                 parent_comp.GraphProps.rotation += r;
                                                 parent_comp.GraphProps._f247_ *= f_x;
                                                 parent_comp.GraphProps._f248_ *= f_y;
                                             }
-                                            if (parent_comp._f3977_ != null && parent_comp._f3977_.Count > 0)
+                                            if (parent_comp.group_members != null && parent_comp.group_members.Count > 0)
                                             {
                                                 parent_comp._f39a3_(f_x, f_y, r, circ.Components);
                                             }
@@ -1315,8 +1315,8 @@ namespace FluidTools
                                     if (add_update_list) to_refresh.Add(comp);
                                 }
 
-                                if (comp._f358f_ == FTObject.ObjectType._e167_ || comp._f358f_ == FTObject.ObjectType._e169_ ||
-                                    comp._f358f_ == FTObject.ObjectType._e168_)
+                                if (comp.ClassType == FTObject.ObjectType._e167_ || comp.ClassType == FTObject.ObjectType._e169_ ||
+                                    comp.ClassType == FTObject.ObjectType._e168_)
                                 {
                                     FTComponent.ComponentGraphics.LayerInfo._s2d_[] gfx = comp.GraphProps.Layers[0]._f37e1_;
                                     if (gfx != null && comp.GraphProps.Layers[0]._f37df_ == 1)
@@ -1342,7 +1342,7 @@ namespace FluidTools
                                         }
                                     }
                                 }
-                                else if (comp._f358f_ == FTObject.ObjectType._ec8_)
+                                else if (comp.ClassType == FTObject.ObjectType._ec8_)
                                 {
                                     if (!DoOverrideColor.Indeterminate && comp.GraphProps.text_box != null && comp.GraphProps.text_box.PartsListSettings != null)
                                     {
@@ -1369,8 +1369,8 @@ namespace FluidTools
                                 }
 
                                 // Line style, line width, line caps, arc angles, fill mode and hatching
-                                if (comp._f358f_ == FTObject.ObjectType._e16a_ || comp._f358f_ == FTObject.ObjectType._e167_ ||
-                                    comp._f358f_ == FTObject.ObjectType._e169_ || comp._f358f_ == FTObject.ObjectType._e168_ || comp._f358f_ == FTObject.ObjectType._e16c_)
+                                if (comp.ClassType == FTObject.ObjectType._e16a_ || comp.ClassType == FTObject.ObjectType._e167_ ||
+                                    comp.ClassType == FTObject.ObjectType._e169_ || comp.ClassType == FTObject.ObjectType._e168_ || comp.ClassType == FTObject.ObjectType._e16c_)
                                 {
                                     FTComponent.ComponentGraphics.LayerInfo._s2d_[] gfx = comp.GraphProps.Layers[0]._f37e1_;
                                     if (gfx != null && gfx.Length > 0)
@@ -1445,12 +1445,12 @@ namespace FluidTools
                                             }
                                             gfx = comp.GraphProps.Layers[0]._f37e1_;
                                         }
-                                        if (comp._f358f_ == FTObject.ObjectType._e169_ && !TitleFillMode.Indeterminate && comp.GraphProps.Layers[0]._f37df_ == 1)
+                                        if (comp.ClassType == FTObject.ObjectType._e169_ && !TitleFillMode.Indeterminate && comp.GraphProps.Layers[0]._f37df_ == 1)
                                         {
                                             gfx[0]._f36d6_ = TitleFillMode.Value == FillModeValue.True;
                                         }
-                                        if (comp._f358f_ == FTObject.ObjectType._e167_ || comp._f358f_ == FTObject.ObjectType._e169_ ||
-                                            comp._f358f_ == FTObject.ObjectType._e168_)
+                                        if (comp.ClassType == FTObject.ObjectType._e167_ || comp.ClassType == FTObject.ObjectType._e169_ ||
+                                            comp.ClassType == FTObject.ObjectType._e168_)
                                         {
                                             try
                                             {
@@ -1493,7 +1493,7 @@ namespace FluidTools
                                             }
                                             catch { }
                                         }
-                                        if (comp._f358f_ == FTObject.ObjectType._e169_)
+                                        if (comp.ClassType == FTObject.ObjectType._e169_)
                                         {
                                             double saved_rotation = comp.GraphProps.rotation;
                                             double saved_scale_x = comp.GraphProps._f247_;
@@ -1523,7 +1523,7 @@ namespace FluidTools
                                 }
                             }
 
-                            if (comp._f358f_ == FTObject.ObjectType.Text)
+                            if (comp.ClassType == FTObject.ObjectType.Text)
                             {
                                 if (comp.GroupParent != null && comp.GroupParent._f3997_) continue;
 
@@ -1558,23 +1558,23 @@ namespace FluidTools
                                     if (!Rotation.Indeterminate)
                                     {
                                         bool apply_rot = true;
-                                        if (comp._f39c4_ != null)
+                                        if (comp.attached_object != null)
                                         {
-                                            FTComponent super_comp = comp._f39c4_ as FTComponent;
+                                            FTComponent super_comp = comp.attached_object as FTComponent;
                                             if (super_comp != null && objs.Contains(super_comp))
                                             {
                                                 apply_rot = false;
                                             }
                                             else
                                             {
-                                                FTLine super_line = comp._f39c4_ as FTLine;
+                                                FTLine super_line = comp.attached_object as FTLine;
                                                 if (super_line != null && objs.Contains(super_line))
                                                 {
                                                     apply_rot = false;
                                                 }
                                                 else
                                                 {
-                                                    FTConnector super_conn = comp._f39c4_ as FTConnector;
+                                                    FTConnector super_conn = comp.attached_object as FTConnector;
                                                     if (super_conn != null && super_conn.component != null && objs.Contains(super_conn.component))
                                                     {
                                                         apply_rot = false;
@@ -1622,7 +1622,7 @@ namespace FluidTools
                                     comp.GraphProps.text_box._f22fc_ = LabelLanguage.Value;
                                 }
                             }
-                            if (comp._f358f_ == FTObject.ObjectType._ec8_ && comp.GraphProps.text_box != null && comp.GraphProps.text_box.PartsListSettings != null)
+                            if (comp.ClassType == FTObject.ObjectType._ec8_ && comp.GraphProps.text_box != null && comp.GraphProps.text_box.PartsListSettings != null)
                             {
                                 if (!TextColor.Indeterminate)
                                 {
@@ -1639,7 +1639,7 @@ namespace FluidTools
                                     comp.GraphProps.text_box.PartsListSettings._f2eab_ = OptionFixedTextWidth.Value;
                                 }
                             }
-                            if (comp._f358f_ == FTObject.ObjectType.Table && comp.GraphProps.text_box != null)
+                            if (comp.ClassType == FTObject.ObjectType.Table && comp.GraphProps.text_box != null)
                             {
                                 ValdeVan.FluidTools.Table.Base.TableStyleChangeParams used_styles = new ValdeVan.FluidTools.Table.Base.TableStyleChangeParams();
                                 if (font != null)
@@ -1672,7 +1672,7 @@ namespace FluidTools
                                     comp.GraphProps.text_box._f3688_._f2e65_.ApplyUniformStyle(used_styles);
                                 }
                             }
-                            if (comp._f358f_ == FTObject.ObjectType._e165_ && comp._e165_ != null)
+                            if (comp.ClassType == FTObject.ObjectType._e165_ && comp._e165_ != null)
                             {
                                 string label_str = comp._e165_._f1080_;
                                 if (!LabelDirection.Indeterminate)
@@ -1709,7 +1709,7 @@ namespace FluidTools
                                                  CheckState2Int(DisplayTermDesignation), CheckState2Int(DisplayTermStripDesignation), term_level, changed_parents);
                                 }
                             }
-                            if (comp._f358f_ == FTObject.ObjectType._e164_)
+                            if (comp.ClassType == FTObject.ObjectType._e164_)
                             {
                                 if (tricon_ctrl != null && tricon_ctrl.style != FTComponent.ComponentGraphics.TriConStyle.Undefined)
                                 {
@@ -1722,7 +1722,7 @@ namespace FluidTools
                                     comp.WriteCatalogAttributes(TriconnectorDki, method, ParentFrame._f1aa9_._f22fe_);
                                 }
                             }
-                            if (comp._f358f_ == FTObject.ObjectType._e16c_)
+                            if (comp.ClassType == FTObject.ObjectType._e16c_)
                             {
                                 double outFactor = 1.0d;
                                 string dimScale = comp.GetAttributeValue("~DimensionScale");
@@ -2093,7 +2093,7 @@ namespace FluidTools
                             else if (org is FTConnector)
                             {
                                 FTConnector con = (FTConnector)org;
-                                if (con.component != null && con.component._f358f_ == FTObject.ObjectType.Component)
+                                if (con.component != null && con.component.ClassType == FTObject.ObjectType.Component)
                                 {
                                     if (!OptionDisplayObjectID.Indeterminate)
                                     {

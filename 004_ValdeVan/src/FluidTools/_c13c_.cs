@@ -661,7 +661,7 @@ namespace FluidTools
 				{
 					// Only text boxes of components with the flag set and no linked object supply
 					// attribute names.
-					if (cmp.GraphProps.text_box!=null && cmp.GraphProps.text_box._f368e_ && cmp._f39c4_==null)
+					if (cmp.GraphProps.text_box!=null && cmp.GraphProps.text_box._f368e_ && cmp.attached_object==null)
 					{
 						foreach(string attrib in cmp.GraphProps.text_box._f3681_)
 						{

@@ -27,7 +27,7 @@ namespace FluidTools
 		{
 			try
 			{
-				if (comp._f358f_ == FTObject.ObjectType.Text && comp.parent != null)
+				if (comp.ClassType == FTObject.ObjectType.Text && comp.parent != null)
 				{
 					if (comp.parent is FTComponent && _f22c8_((FTComponent)comp.parent, cluster_comps))
 						return true;
@@ -36,8 +36,8 @@ namespace FluidTools
 				}
 				else
 				{
-					if (comp._f3977_ != null)
-						foreach (FTComponent member in comp._f3977_)
+					if (comp.group_members != null)
+						foreach (FTComponent member in comp.group_members)
 							if (_f22c8_(member, cluster_comps))
 								return true;
 					long id;
@@ -59,7 +59,7 @@ namespace FluidTools
 			bool first = true;
 			foreach (FTComponent comp in comps)
 			{
-				if (comp._f358f_ != FTObject.ObjectType.Component) continue;
+				if (comp.ClassType != FTObject.ObjectType.Component) continue;
 				RectangleD b = comp.GraphProps.GetRealExtent();
 				if (first) { r = b; first = false; }
 				else r.Combine(b);
@@ -104,7 +104,7 @@ namespace FluidTools
 				if (parents.Count > 1)
 				{
 					FTComponent group = new FTComponent(FTObject.ObjectType._e166_, circ.FindComponent(project_id), true);
-					group._f3977_ = new FTCircuit.ComponentList<FTComponent>(parents);
+					group.group_members = new FTCircuit.ComponentList<FTComponent>(parents);
 					group.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Normal;
 					circ.Components.Add(group);
 					FTCircuit.RepairGroupLinks(circ.Components);
@@ -123,7 +123,7 @@ namespace FluidTools
 		{
 			FTCircuit.ComponentList<FTComponent> list = new FTCircuit.ComponentList<FTComponent>();
 			foreach (FTComponent comp in move_comps.Values)
-				if (!(comp._f358f_ == FTObject.ObjectType.Text && comp.parent != null && !(comp.parent is FTConnector) && comp.GroupParent == null))
+				if (!(comp.ClassType == FTObject.ObjectType.Text && comp.parent != null && !(comp.parent is FTConnector) && comp.GroupParent == null))
 					list.Add(comp);
 			return _f22d1_(list, circ, project_id);
 		}
@@ -148,9 +148,9 @@ namespace FluidTools
 						{
 							move_comps[parent.ID] = parent;
 							comp_offset[parent.ID] = cluster_offset;
-							if (parent._f3977_ != null)
+							if (parent.group_members != null)
 							{
-								foreach (FTComponent child in parent._f3977_)
+								foreach (FTComponent child in parent.group_members)
 								{
 									move_comps[child.ID] = child;
 									comp_offset[child.ID] = cluster_offset;
@@ -217,7 +217,7 @@ namespace FluidTools
 				// "O" and the id keep the copy's designation unique and mark it as not required.
 				copy.designation = "O" + copy.ID;
 				_f22cb_(copy, move_comps_lst, is_ident_code);
-				copy._f39c4_ = move_comps_lst[0];
+				copy.attached_object = move_comps_lst[0];
 				circ.Components.Add(copy);
 			}
 			catch

@@ -50,11 +50,11 @@ namespace FluidTools
                         {
                             foreach (FTComponent _ce in _c._f39a1_)
                             {
-                                if (_ce._f39c4_ == null && !_ce._f3995_ && !_ce._f39a2_)
+                                if (_ce.attached_object == null && !_ce._f3995_ && !_ce._f39a2_)
                                 {
                                     // A second qualifying sub-component resets _c0 to the parent
                                     // and stops the search. A nested component stands in for the
-                                    // parent only when it is the single one that has no _f39c4_
+                                    // parent only when it is the single one that has no attached_object
                                     // and neither flag set.
                                     if ((object)_c0 != (object)_c)
                                     {
@@ -206,16 +206,16 @@ namespace FluidTools
 
                         _c0.SetAttribute(FTConst._f3fc6_, _s, "");
 
-                        if ((_c0._f358f_ == FTObject.ObjectType.Bitmap ||
-                            _c0._f358f_ == FTObject.ObjectType._e169_ ||
-                            _c0._f358f_ == FTObject.ObjectType._e16a_ ||
-                            _c0._f358f_ == FTObject.ObjectType._e168_ ||
-                            _c0._f358f_ == FTObject.ObjectType._e167_ ||
-                            _c0._f358f_ == FTObject.ObjectType.Component ||
-                            _c0._f358f_ == FTObject.ObjectType._e166_ ||
-                            _c0._f358f_ == FTObject.ObjectType.Text))
+                        if ((_c0.ClassType == FTObject.ObjectType.Bitmap ||
+                            _c0.ClassType == FTObject.ObjectType._e169_ ||
+                            _c0.ClassType == FTObject.ObjectType._e16a_ ||
+                            _c0.ClassType == FTObject.ObjectType._e168_ ||
+                            _c0.ClassType == FTObject.ObjectType._e167_ ||
+                            _c0.ClassType == FTObject.ObjectType.Component ||
+                            _c0.ClassType == FTObject.ObjectType._e166_ ||
+                            _c0.ClassType == FTObject.ObjectType.Text))
                         {
-                            foreach (FTComponent.ComponentAttribute _c2 in _c0._f351c_)
+                            foreach (FTComponent.ComponentAttribute _c2 in _c0.AllAttributes)
                             {
                                 if (_c2.id != null)
                                 {
@@ -272,7 +272,7 @@ namespace FluidTools
                                 {
                                     string _sv = "";
 
-                                    foreach (FTComponent.ComponentAttribute _c3 in _c0._f351c_)
+                                    foreach (FTComponent.ComponentAttribute _c3 in _c0.AllAttributes)
                                     {
                                         if (_c3.value != null)
                                         {

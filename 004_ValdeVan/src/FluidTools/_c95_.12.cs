@@ -48,7 +48,7 @@ namespace FluidTools
 				foreach (FTComponent c in _fdac_.Components)
 				{
 					bool include = _f1170_ && matchesSystem(c._f34d7_);
-					if (c._f358f_ == FTObject.ObjectType._e165_)
+					if (c.ClassType == FTObject.ObjectType._e165_)
 					{
 						include = false;
 					}
@@ -96,7 +96,7 @@ namespace FluidTools
 							include = false;
 						}
 					}
-					if (!_feca_(c) || c._f39a2_ || c._f39c4_ != null || c._f3995_ || c._f3997_ || c.is_cross_reference_object || c._f35fc_ || c._f35c4_)
+					if (!_feca_(c) || c._f39a2_ || c.attached_object != null || c._f3995_ || c._f3997_ || c.is_cross_reference_object || c._f35fc_ || c._f35c4_)
 					{
 						include = false;
 					}
@@ -823,7 +823,7 @@ namespace FluidTools
 						// End fittings are only applied to connectors of real components that are
 						// not connected within the circuit's components. The undo entry and
 						// changed flag are written only if at least one connector changed.
-						if (c.component != null && c.component._f358f_ == FTObject.ObjectType.Component && !c._f3a80_(_fdac_.Components))
+						if (c.component != null && c.component.ClassType == FTObject.ObjectType.Component && !c._f3a80_(_fdac_.Components))
 						{
 							if (_fdac_.SwapEndFitting(mode, proj, c, true))
 							{
@@ -907,7 +907,7 @@ namespace FluidTools
 					// Export and Edit need a table with either text-box source set. Web basket and
 					// reverse direction need the second source, and reverse direction also needs
 					// the dry-run check _f106f_(true) to pass.
-					if (_fe17_ != null && _fe17_._f358f_ == GalriVia.FTObject.ObjectType.Table)
+					if (_fe17_ != null && _fe17_.ClassType == GalriVia.FTObject.ObjectType.Table)
 					{
 						if (_fe17_.GraphProps.text_box._f3687_ != null || _fe17_.GraphProps.text_box._f3688_ != null)
 						{
@@ -933,7 +933,7 @@ namespace FluidTools
 				}
 				try
 				{
-					if (_fe17_ != null && _fe17_._f358f_ == GalriVia.FTObject.ObjectType.Table &&
+					if (_fe17_ != null && _fe17_.ClassType == GalriVia.FTObject.ObjectType.Table &&
 						_fe17_.GraphProps.text_box._f3688_ != null)
 					{
 						toolStripMenuItemSendToWebBasket.Enabled = true;
@@ -949,7 +949,7 @@ namespace FluidTools
 				}
 				try
 				{
-					if (_fe17_ != null && _fe17_._f358f_ == GalriVia.FTObject.ObjectType.Table &&
+					if (_fe17_ != null && _fe17_.ClassType == GalriVia.FTObject.ObjectType.Table &&
 						_fe17_.GraphProps.text_box._f3688_ != null &&
 						_f106f_(true))
 					{

@@ -519,7 +519,7 @@ namespace FluidTools
                                 comp._f34d7_._f14d8_ = parent_id;
                             }
                         }
-                        else if (comp._f358f_ == FTObject.ObjectType.Text && comp.GraphProps.text_box != null
+                        else if (comp.ClassType == FTObject.ObjectType.Text && comp.GraphProps.text_box != null
                                  && comp.GraphProps.text_box._f368e_ &&
                                  comp.GraphProps.text_box._f3681_ != null
                                  && !string.IsNullOrEmpty(old_parent_name) &&
@@ -754,7 +754,7 @@ namespace FluidTools
                         // remaining candidate makes the whole call return false.
                         if (target._f3995_)
                         {
-                            foreach (FTComponent item in target._f3977_)
+                            foreach (FTComponent item in target.group_members)
                             {
                                 if (string.IsNullOrEmpty(item.DKI.part_nr))
                                 {
@@ -969,7 +969,7 @@ namespace FluidTools
                 bool has_anchored = false;
                 foreach (FTComponent item in selection)
                 {
-                    if (item._f358f_ == FTObject.ObjectType.Text && item._f39c4_ == null)
+                    if (item.ClassType == FTObject.ObjectType.Text && item.attached_object == null)
                     {
                         if (item.GroupParent == null || !item.GroupParent._f3997_)
                         {
@@ -983,12 +983,12 @@ namespace FluidTools
                         }
                     }
 
-                    // Only the first qualifying item becomes the anchor, and items with _f3977_
+                    // Only the first qualifying item becomes the anchor, and items with group_members
                     // set are never chosen.
                     if (do_anchor && anchor == null &&
-                        (item._f358f_ == FTObject.ObjectType.Component ||
-                         item._f358f_ == FTObject.ObjectType.Table || item._f35aa_) &&
-                        item._f3977_ == null)
+                        (item.ClassType == FTObject.ObjectType.Component ||
+                         item.ClassType == FTObject.ObjectType.Table || item._f35aa_) &&
+                        item.group_members == null)
                     {
                         anchor = item;
                     }

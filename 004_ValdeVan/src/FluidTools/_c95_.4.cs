@@ -175,7 +175,7 @@ namespace FluidTools
                     // connection is empty or generic.
                     bool connectedToComponents = connector._f39b6_(circuit.Components);
                     bool hasSpecialType = connector._f3a9c_ != FTConnector._f3a9b_.None;
-                    bool freeTarget = connector.connection == null || connector.connection.component._f358f_ == FTObject.ObjectType.Unknown || connector.connection.component._f358f_ == FTObject.ObjectType._e164_;
+                    bool freeTarget = connector.connection == null || connector.connection.component.ClassType == FTObject.ObjectType.Unknown || connector.connection.component.ClassType == FTObject.ObjectType._e164_;
                     if (connectedToComponents)
                       freeTarget = false;
                     if (hasSpecialType)
@@ -204,7 +204,7 @@ namespace FluidTools
                       else
                         SetPanelCursor(this.cursorForbidden);
                     }
-                    else if ((connector.connection != null && connector.connection.component._f358f_ != FTObject.ObjectType.Unknown) | connectedToComponents)
+                    else if ((connector.connection != null && connector.connection.component.ClassType != FTObject.ObjectType.Unknown) | connectedToComponents)
                     {
                       if (this.highlighted_con_end != connector)
                         SetPanelCursor(this.cursorForbidden);
@@ -240,7 +240,7 @@ namespace FluidTools
                       SetPanelCursor(this.cursorForbidden);
                     else if (IsComponentConnectMode() && this.connectionKind != FTComponent.MeasuringChannelInfo.MeasuringChannel._e14b_ && !FTComponent.MeasuringChannelInfo._f3a2b_(this.connectionKind, this.connector1ID, this.connector2ID, this.connector3ID))
                       SetPanelCursor(this.cursorForbidden);
-                    else if ((IsLineConnectMode() || IsComponentConnectMode()) && (this.highlighted_con_end.component != null && this.highlighted_con_end.component._f358f_ == FTObject.ObjectType._e164_ && !FTComponent.MeasuringChannelInfo._f3a2a_(this.connectionKind)))
+                    else if ((IsLineConnectMode() || IsComponentConnectMode()) && (this.highlighted_con_end.component != null && this.highlighted_con_end.component.ClassType == FTObject.ObjectType._e164_ && !FTComponent.MeasuringChannelInfo._f3a2a_(this.connectionKind)))
                     {
                       // A positive componentID refers to the component being connected; its kind
                       // then decides whether the generic endpoint is accepted.
@@ -335,7 +335,7 @@ namespace FluidTools
                   HashSet<long> oIDs = null;
                   foreach (FTComponent comp in circuit.Components)
                   {
-                    if (comp._f3977_ != null && comp._f3997_)
+                    if (comp.group_members != null && comp._f3997_)
                     {
                       foreach (FTComponent child in comp._f39a1_)
                       {
@@ -428,7 +428,7 @@ namespace FluidTools
                           // but is hidden. A missing layer entry counts as visible.
                           if (layerIndex < 0 || layerIndex > 255 || this.circuit.DrawingLayers.Layers[layerIndex] != null && !this.circuit.DrawingLayers.Layers[layerIndex].visible)
                             continue;
-                          if (comp._f358f_ == FTObject.ObjectType.Unknown)
+                          if (comp.ClassType == FTObject.ObjectType.Unknown)
                           {
                             // Unknown-type components are drawn only when their first connector is
                             // connected.
@@ -511,13 +511,13 @@ namespace FluidTools
                             }
                             if (editMode == _c95_.EditMode._e17_ && comp.GraphProps.state == ComponentGraphics._f361c_.Selected)
                             {
-                              if (comp._f358f_ == FTObject.ObjectType._e16c_)
+                              if (comp.ClassType == FTObject.ObjectType._e16c_)
                                 comp._f3a14_(true);
-                              if (comp._f3977_ != null)
+                              if (comp.group_members != null)
                               {
                                 foreach (FTComponent child in comp._f39a1_)
                                 {
-                                  if (child._f358f_ == FTObject.ObjectType._e16c_)
+                                  if (child.ClassType == FTObject.ObjectType._e16c_)
                                     child._f3a14_(true);
                                 }
                               }
@@ -526,7 +526,7 @@ namespace FluidTools
                               // _f3614_ before display.
                               if (comp._f3993_)
                                 msg = string.Format((IFormatProvider)numberFormat, "{0:F2}:{1:F2}", (object)(comp.GraphProps._f247_ * comp.GraphProps._f3613_), (object)(comp.GraphProps._f248_ * comp.GraphProps._f3614_));
-                              if (comp._f358f_ == FTObject.ObjectType._e167_)
+                              if (comp.ClassType == FTObject.ObjectType._e167_)
                               {
                                 ComponentGraphics.LayerInfo._s2d_[] drawing = comp.GraphProps.Layers[0]._f37e1_;
                                 FTUnitLength unit = ParentWnd._f1aa9_._f2301_;
@@ -537,7 +537,7 @@ namespace FluidTools
                                   unit = SharedResources._f346e_ ? FTUnitLength.Unit_wlength : FTUnitLength.Unit_Module;
                                 msg = msg + Environment.NewLine + string.Format((IFormatProvider)numberFormat, "{0:F2} {2}:{1:F2} {2}", (object)FTConvert._f40ac_(drawing[0].w * comp.GraphProps._f247_, unit), (object)FTConvert._f40ac_(drawing[0].h * comp.GraphProps._f248_, unit), (object)FTConvert.GetUnitLengthStr(unit));
                               }
-                              else if (comp._f358f_ == FTObject.ObjectType._e169_)
+                              else if (comp.ClassType == FTObject.ObjectType._e169_)
                               {
                                 ComponentGraphics.LayerInfo._s2d_[] drawing = comp.GraphProps.Layers[0]._f37e1_;
                                 FTUnitLength unit = ParentWnd._f1aa9_._f2301_;
@@ -608,9 +608,9 @@ namespace FluidTools
 
                             if (comp.GraphProps.Layers.Length < 1 || comp.GraphProps.Layers[0]._f37e1_ == null || comp.GraphProps._f3621_ == ComponentGraphics._f361f_._e172_)
                             {
-                              if (comp.GraphProps.text_box == null && comp._f358f_ != FTObject.ObjectType._e166_ && comp._f358f_ != FTObject.ObjectType._ec8_ && (comp._f358f_ != FTObject.ObjectType.Bitmap && comp._f358f_ != FTObject.ObjectType.Unknown))
+                              if (comp.GraphProps.text_box == null && comp.ClassType != FTObject.ObjectType._e166_ && comp.ClassType != FTObject.ObjectType._ec8_ && (comp.ClassType != FTObject.ObjectType.Bitmap && comp.ClassType != FTObject.ObjectType.Unknown))
                               {
-                                if (comp._f358f_ == FTObject.ObjectType._e164_)
+                                if (comp.ClassType == FTObject.ObjectType._e164_)
                                 {
                                   Color defaultColor = Color.Black;
                                   if (blackBackground)
@@ -966,7 +966,7 @@ namespace FluidTools
                                 }
                               }
                             }
-                            if (comp._f358f_ == FTObject.ObjectType._e165_ && comp._e165_ != null)
+                            if (comp.ClassType == FTObject.ObjectType._e165_ && comp._e165_ != null)
                             {
                               double lineWidth = SharedResources._f33a0_;
                               try
@@ -1010,7 +1010,7 @@ namespace FluidTools
                               int outerRy = (int)Math.Round(con.GraphProps.extent.Height * zoom_) / 2;
                               if ((object)highlighted_con_end == (object)con)
                               {
-                                if (this.circuit._f2dcc_ == FTCircuit._f2dcb_.Off && (con._f3aa6_ || con.component._f358f_ != FTObject.ObjectType._e164_ || FTCompare._f3bf1_(con.GraphProps._f3a8a_, new PointD(0.0, 0.0))))
+                                if (this.circuit._f2dcc_ == FTCircuit._f2dcb_.Off && (con._f3aa6_ || con.component.ClassType != FTObject.ObjectType._e164_ || FTCompare._f3bf1_(con.GraphProps._f3a8a_, new PointD(0.0, 0.0))))
                                 {
                                   SolidBrush conBrush = brush_con_selected;
                                   if (highlighted_con != null && (object)con.connection == (object)highlighted_con || (highlighted_con_target != null && (object)con.connection == (object)highlighted_con_target || con._f3aa6_ && !con._f39b6_(circuit.Components)))
@@ -1024,7 +1024,7 @@ namespace FluidTools
                                 global_drawing_cache._f3b1a_(brush_selected, cx - innerRx + location.X, cy - innerRy + location.Y, 2 * innerRx, 2 * innerRy);
                               if (flag2)
                               {
-                                if (con.connection == null || con.component._f358f_ != FTObject.ObjectType._e164_)
+                                if (con.connection == null || con.component.ClassType != FTObject.ObjectType._e164_)
                                 {
                                   if (con.connection != null || con.MoGateMapping == null || con.MoGateMapping != "GC_T_A")
                                   {

@@ -172,9 +172,9 @@ namespace FluidTools
         {
             foreach (FTComponent c in _fdac_.Components)
             {
-                if (c._f358f_ == FTObject.ObjectType.Connector)
+                if (c.ClassType == FTObject.ObjectType.Connector)
                     continue;
-                if (textBoxesFirst && c._f358f_ == FTObject.ObjectType._e16f_) // Text-box
+                if (textBoxesFirst && c.ClassType == FTObject.ObjectType._e16f_) // Text-box
                     c.GraphProps._f3622_ = 0;
                 else
                 {
@@ -223,7 +223,7 @@ namespace FluidTools
                     x = pointX;
                     y = pointY;
 
-                    if (c._f358f_ != ObjectType.Connector && !c._f3997_ && _feca_(c))
+                    if (c.ClassType != ObjectType.Connector && !c._f3997_ && _feca_(c))
                     {
                         // For a member of a macro, the parent's layer decides visibility.
                         int layer = c._f39a2_ ? c._f399e_().GraphProps.layer : c.GraphProps.layer;
@@ -238,11 +238,11 @@ namespace FluidTools
                                 {
                                     if (showMembers || c.GroupParent == null || c.GroupParent._f3993_)
                                     {
-                                        if (!(c._f358f_ == ObjectType._e166_ && showMembers) || c._f3993_)
+                                        if (!(c.ClassType == ObjectType._e166_ && showMembers) || c._f3993_)
                                         {
-                                            if (c._f358f_ != ObjectType.Text && c.GraphProps.text_box == null || find_text_boxes)
+                                            if (c.ClassType != ObjectType.Text && c.GraphProps.text_box == null || find_text_boxes)
                                             {
-                                                if (c._f358f_ != ObjectType.Connector)
+                                                if (c.ClassType != ObjectType.Connector)
                                                 {
                                                     double rot = c.GraphProps.rotation;
 
@@ -256,7 +256,7 @@ namespace FluidTools
                                                         (y1 <= (rect.Y + rect.Height + pick_tolerance)))
                                                     {
                                                         // Selecting component if hidden in macro with invisible parent
-                                                        if (c._f3977_ == null || c._f3977_.Count <= 0 ||
+                                                        if (c.group_members == null || c.group_members.Count <= 0 ||
                                                             c._f399f_(_fdac_.DrawingLayers.Layers))
                                                         {
                                                             // If the objects overlap, select the component with the highest z-order
@@ -311,7 +311,7 @@ namespace FluidTools
                     }
                     return c_min;
                 }
-                else if (ParentWnd._f1a9a_ && c_min._f358f_ == FTObject.ObjectType._e168_) // IsPolygon
+                else if (ParentWnd._f1a9a_ && c_min.ClassType == FTObject.ObjectType._e168_) // IsPolygon
                 {
                     var shape = c_min.GraphProps.Layers[0]._f37e1_[0];
                     if (shape._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19c_ && shape._f36da_ != null && shape._f36db_ != null)
@@ -354,9 +354,9 @@ namespace FluidTools
                 }
 
                 if (ParentWnd._f1a98_ || ParentWnd._f1a99_ ||
-                    (ParentWnd._f1a9a_ && c_min._f358f_ == FTObject.ObjectType._e168_)) // IsPolygon
+                    (ParentWnd._f1a9a_ && c_min.ClassType == FTObject.ObjectType._e168_)) // IsPolygon
                 {
-                    if (c_min._f358f_ != FTObject.ObjectType._e164_) // Snap
+                    if (c_min.ClassType != FTObject.ObjectType._e164_) // Snap
                     {
                         double rot = c_min.GraphProps.rotation;
 
@@ -515,7 +515,7 @@ namespace FluidTools
                 {
                     x = pointX;
                     y = pointY;
-                    if (c._f358f_ != ObjectType.Connector && !c._f3997_ && _feca_(c))
+                    if (c.ClassType != ObjectType.Connector && !c._f3997_ && _feca_(c))
                     {
                         int layer = c._f39a2_ ? c._f399e_().GraphProps.layer : c.GraphProps.layer;
                         if (layer != 0 && layer >= 0 && layer <= 255)
@@ -524,7 +524,7 @@ namespace FluidTools
                             {
                                 if (c.GroupParent == null || !c._f39a2_)
                                 {
-                                    if (c._f358f_ == type)
+                                    if (c.ClassType == type)
                                     {
                                         if (mo_class == null || c._f34d1_.MoName == mo_class)
                                         {
@@ -539,7 +539,7 @@ namespace FluidTools
                                                 ((rect.Y - pick_tolerance) <= y1) &&
                                                 (y1 <= (rect.Y + rect.Height + pick_tolerance)))
                                             {
-                                                if (c._f3977_ == null || c._f3977_.Count <= 0 ||
+                                                if (c.group_members == null || c.group_members.Count <= 0 ||
                                                     c._f399f_(_fdac_.DrawingLayers.Layers))
                                                 {
                                                     if (c_min == null || c.GraphProps._f3622_ >= c_min.GraphProps._f3622_)
@@ -632,7 +632,7 @@ namespace FluidTools
                         connector.connection != null &&
                         (connector.connection.component.GraphProps.state ==
                          FTComponent.ComponentGraphics._f361c_.Selected ||
-                         connector.connection.component._f358f_ == FTObject.ObjectType.Connector))
+                         connector.connection.component.ClassType == FTObject.ObjectType.Connector))
                         continue;
 
                     FTLine line = connector.line;
@@ -723,7 +723,7 @@ namespace FluidTools
 
             foreach (FTComponent c in _fdac_.Components)
             {
-                if (!_feca_(c) || c._f358f_ == FTObject.ObjectType.Connector)
+                if (!_feca_(c) || c.ClassType == FTObject.ObjectType.Connector)
                     continue;
 
                 if (exclude_selected && _fdbf_ == EditMode._e14_ &&
@@ -731,7 +731,7 @@ namespace FluidTools
                     continue;
 
                 if (!find_triconnector &&
-                    c._f358f_ == FTObject.ObjectType._e164_)
+                    c.ClassType == FTObject.ObjectType._e164_)
                     continue;
 
                 int layer = c.GraphProps.layer;
@@ -799,7 +799,7 @@ namespace FluidTools
             double tolerance = 4 /*SEARCH_TOLERANCE*/;
             foreach (FTComponent c in _fdac_.Components)
             {
-                // Only layer-0 components with an active text box and no _f39c4_ are hit. The
+                // Only layer-0 components with an active text box and no attached_object are hit. The
                 // first match in list order wins, not the topmost one.
                 if (c.GraphProps.layer != 0)
                     continue;
@@ -807,11 +807,11 @@ namespace FluidTools
                     continue;
                 if (!c.GraphProps.text_box._f368e_)
                     continue;
-                if (c._f39c4_ != null)
+                if (c.attached_object != null)
                     continue;
 
                 RectangleD rect = c.GraphProps._f364f_();
-                if (c._f358f_ != ObjectType.Connector &&
+                if (c.ClassType != ObjectType.Connector &&
                     (rect.X - tolerance) <= x && x <= (rect.Left + rect.Width + tolerance) &&
                     (rect.Y - tolerance) <= y && y <= (rect.Y + rect.Height + tolerance))
                     return c;
@@ -827,7 +827,7 @@ namespace FluidTools
             {
                 if (c.GraphProps.layer != 0)
                     continue;
-                if (c._f358f_ != ObjectType.Bitmap)
+                if (c.ClassType != ObjectType.Bitmap)
                     continue;
                 // Bitmaps inside macros are ignored.
                 if (c._f39a2_)
@@ -835,7 +835,7 @@ namespace FluidTools
 
 
                 RectangleD rect = c.GraphProps._f364f_();
-                if (c._f358f_ != ObjectType.Connector &&
+                if (c.ClassType != ObjectType.Connector &&
                     (rect.X - tolerance) <= x && x <= (rect.Left + rect.Width + tolerance) &&
                     (rect.Y - tolerance) <= y && y <= (rect.Y + rect.Height + tolerance))
                     return c;

@@ -416,7 +416,7 @@ namespace FluidTools
                         // Tables are always re-evaluated, because rows and edges change inside the
                         // same table. Components with _f3999_ are re-evaluated when the _fecc_
                         // result at the pointer changes.
-                        if (comp != _fe17_ || (comp != null && comp._f358f_ == GalriVia.FTObject.ObjectType.Table) || found_comp1 != _fe26_ || _fe27_ != found_table_connector1 || _fe28_ != found_text_box1 ||
+                        if (comp != _fe17_ || (comp != null && comp.ClassType == GalriVia.FTObject.ObjectType.Table) || found_comp1 != _fe26_ || _fe27_ != found_table_connector1 || _fe28_ != found_text_box1 ||
                                 (comp != null && comp._f3999_ && _fecc_(x, y) != _ffd8_))
                         {
                             _fe17_ = comp;
@@ -430,7 +430,7 @@ namespace FluidTools
                             {
                                 try
                                 {
-                                    if (comp._f358f_ == GalriVia.FTObject.ObjectType.Table)
+                                    if (comp.ClassType == GalriVia.FTObject.ObjectType.Table)
                                     {
                                         try
                                         {
@@ -523,7 +523,7 @@ namespace FluidTools
                                                             {
                                                                 _ff56_(comp1.GraphProps.center.X, comp1.GraphProps.center.Y, comp1, rot, node_extent, out _, out tableref_y);
                                                             }
-                                                            foreach (var gc in comp1.GroupParent._f3977_)
+                                                            foreach (var gc in comp1.GroupParent.group_members)
                                                             {
                                                                 double test_tableref_y = gc.GraphProps.center.Y;
                                                                 if (!GalriVia.FTCompare._f4083_(rot))
@@ -553,9 +553,9 @@ namespace FluidTools
                                     // circuit, when the option is on, and for these object kinds
                                     // or flags.
                                     if (_fdac_._f2dcc_ == GalriVia.FTCircuit._f2dcb_.Normal && ParentWnd._f1aa9_._f257c_ && !comp._f398c_ &&
-                                        (comp._f358f_ == GalriVia.FTObject.ObjectType._e16e_ || comp._f358f_ == GalriVia.FTObject.ObjectType.Table || comp._f358f_ == GalriVia.FTObject.ObjectType._e16d_
-                                         || comp._f358f_ == GalriVia.FTObject.ObjectType._e16a_ || comp._f358f_ == GalriVia.FTObject.ObjectType._e167_ || comp._f358f_ == GalriVia.FTObject.ObjectType._e169_
-                                         || comp._f358f_ == GalriVia.FTObject.ObjectType._ec8_ || comp._f358f_ == GalriVia.FTObject.ObjectType.Blockly || comp._f35d4_ || comp._f35d3_))
+                                        (comp.ClassType == GalriVia.FTObject.ObjectType._e16e_ || comp.ClassType == GalriVia.FTObject.ObjectType.Table || comp.ClassType == GalriVia.FTObject.ObjectType._e16d_
+                                         || comp.ClassType == GalriVia.FTObject.ObjectType._e16a_ || comp.ClassType == GalriVia.FTObject.ObjectType._e167_ || comp.ClassType == GalriVia.FTObject.ObjectType._e169_
+                                         || comp.ClassType == GalriVia.FTObject.ObjectType._ec8_ || comp.ClassType == GalriVia.FTObject.ObjectType.Blockly || comp._f35d4_ || comp._f35d3_))
                                     {
                                         // This applies only when neither view mode flag is already
                                         // set and editing is disabled.
@@ -641,7 +641,7 @@ namespace FluidTools
                                                 }
                                             }
 
-                                            if (!comp2._f3995_ || comp2._f3993_ || comp2._f3977_ == null)
+                                            if (!comp2._f3995_ || comp2._f3993_ || comp2.group_members == null)
                                                 break;
                                             var comp3 = FindComponent(x / zoom, y / zoom, zoom, out _fe26_, out _fe27_, out _fe28_, true, false, _fdbf_ != EditMode._e1a_ && _fdbf_ != EditMode._e1b_ && _fdbf_ != EditMode._e1c_ && !(_fdbf_ == EditMode._e1e_), true, panel);
                                             if (comp3 == comp2)
@@ -694,18 +694,18 @@ namespace FluidTools
                                     // When the component refers to another object, the status
                                     // names that object, or the owning component of a connector,
                                     // with its description.
-                                    if (comp._f39c4_ != null)
+                                    if (comp.attached_object != null)
                                     {
-                                        if (comp._f39c4_ is GalriVia.FTComponent)
+                                        if (comp.attached_object is GalriVia.FTComponent)
                                         {
-                                            var comp1 = (GalriVia.FTComponent)comp._f39c4_;
+                                            var comp1 = (GalriVia.FTComponent)comp.attached_object;
                                             status_string = comp1.designation;
                                             if (comp1.DKI.description != null)
                                                 status_string = status_string + ": " + comp1.DKI.description;
                                         }
-                                        else if (comp._f39c4_ is GalriVia.FTConnector)
+                                        else if (comp.attached_object is GalriVia.FTConnector)
                                         {
-                                            var conn = (GalriVia.FTConnector)comp._f39c4_;
+                                            var conn = (GalriVia.FTConnector)comp.attached_object;
                                             var comp1 = conn.component;
                                             status_string = comp1.designation;
                                             if (comp1.DKI.description != null)
@@ -716,15 +716,15 @@ namespace FluidTools
                                     {
                                         status_string = comp._f35c0_;   // foreign doc object name
                                     }
-                                    else if (comp._f358f_ == GalriVia.FTObject.ObjectType.Cable && comp.Cable != null && comp.Cable._f39fb_ != null)  // electric cable
+                                    else if (comp.ClassType == GalriVia.FTObject.ObjectType.Cable && comp.Cable != null && comp.Cable._f39fb_ != null)  // electric cable
                                     {
                                         status_string = comp.Cable._f39fb_;
                                     }
-                                    else if (comp._f358f_ == GalriVia.FTObject.ObjectType._ec8_) // parts list
+                                    else if (comp.ClassType == GalriVia.FTObject.ObjectType._ec8_) // parts list
                                     {
                                         status_string = GalriVia.SharedResources.TransProg("~TitlePartsList");
                                     }
-                                    else if (comp._f358f_ == GalriVia.FTObject.ObjectType.Table && comp.GraphProps.text_box != null)  // text box
+                                    else if (comp.ClassType == GalriVia.FTObject.ObjectType.Table && comp.GraphProps.text_box != null)  // text box
                                     {
                                         try
                                         {
@@ -761,7 +761,7 @@ namespace FluidTools
                                         {
                                         }
                                     }
-                                    else if (comp._f358f_ == GalriVia.FTObject.ObjectType._e16e_) // state diag
+                                    else if (comp.ClassType == GalriVia.FTObject.ObjectType._e16e_) // state diag
                                     {
                                         status_string = GalriVia.SharedResources.TransProg("~TitleStateDiagram");
                                         if (comp.GraphProps._e16e_ != null && !string.IsNullOrEmpty(comp.GraphProps._e16e_._f2e86_))
@@ -792,7 +792,7 @@ namespace FluidTools
                                         {
                                             // Any failure reading the layer or image is ignored,
                                             // so the status still shows the text built so far.
-                                            if (comp._f358f_ == GalriVia.FTObject.ObjectType.Bitmap && !string.IsNullOrEmpty(comp.GraphProps.Layers[0]._f37e1_[0].image_link) && comp.GraphProps.Layers[0]._f37e1_[0]._f106d_)
+                                            if (comp.ClassType == GalriVia.FTObject.ObjectType.Bitmap && !string.IsNullOrEmpty(comp.GraphProps.Layers[0]._f37e1_[0].image_link) && comp.GraphProps.Layers[0]._f37e1_[0]._f106d_)
                                                 status_string += " (" + comp.GraphProps.Layers[0]._f37e1_[0].image_link + ")";
                                         }
                                         catch

@@ -265,7 +265,7 @@ namespace FluidTools
 						{
 							FTComponent polyComponent = FindComponent(mx / (double)zoom, my / (double)zoom,
 							                                    zoom, out _fe26_, out _fe27_, out _fe28_, false, false, false, false, (Panel)sender);
-							if (polyComponent != null && polyComponent._f358f_ == GalriVia.FTObject.ObjectType._e168_ && _fe27_ >= 0)
+							if (polyComponent != null && polyComponent.ClassType == GalriVia.FTObject.ObjectType._e168_ && _fe27_ >= 0)
 							{
 								// The vertex edit is committed only when layer 0 accepts index
 								// _fe27_. Otherwise the open undo entry is dropped.
@@ -811,7 +811,7 @@ namespace FluidTools
 								nextMode = EditMode.NormalMode;
 							}
 							//---- source component must be deselected if it is a line-end object
-							if (_fe0d_ != null && _fe0d_.component._f358f_ == FTObject.ObjectType._e164_)	// line-end
+							if (_fe0d_ != null && _fe0d_.component.ClassType == FTObject.ObjectType._e164_)	// line-end
 							{
 								_fe0d_.GraphProps.state = FTConnector.ConnectorGraphics.State.Normal;	// but the line-end symbol will show the start of the connection
 								_fe0d_.component.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
@@ -1902,7 +1902,7 @@ namespace FluidTools
 					{
 						FTComponent linkComponent = _ff52_(mx / (double)zoom, my / (double)zoom, zoom);
 	#region text/attribute edit 
-						if (linkComponent != null && linkComponent._f358f_ == GalriVia.FTObject.ObjectType._e16e_ &&
+						if (linkComponent != null && linkComponent.ClassType == GalriVia.FTObject.ObjectType._e16e_ &&
 						    linkComponent.GraphProps.state == GalriVia.FTComponent.ComponentGraphics._f361c_.Normal)
 						{
 							long linkedId = -1;
@@ -2026,7 +2026,7 @@ namespace FluidTools
 	#region table header edit - editing may add lines, columns or additional pages
 						if (notMoved && _fdbf_ == EditMode._e12_ &&
 							e.Button == MouseButtons.Left &&
-							_fe17_ != null && _fe17_._f358f_ == GalriVia.FTObject.ObjectType.Table)
+							_fe17_ != null && _fe17_.ClassType == GalriVia.FTObject.ObjectType.Table)
 						{
 							// The table buttons are placed 5 scaled pixels right of the pointer
 							// and vertically centred on it. This happens only for a left click
@@ -2304,7 +2304,7 @@ namespace FluidTools
 						{
 							// Selected groups are handled with _f39ae_ and _f39ac_ before the
 							// scale test.
-							if (component.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected && component._f358f_ == FTObject.ObjectType._e166_)	// Group
+							if (component.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected && component.ClassType == FTObject.ObjectType._e166_)	// Group
 							{
 								component._f39ae_(FTComponent.ComponentGraphics._f361c_.Selected, FTCircuit._f2dca_.All, false, 0, false);
 								component._f39ac_();
@@ -2316,13 +2316,13 @@ namespace FluidTools
 							    component.GraphProps._f3612_ != component.GraphProps._f248_ ||
 							    !FTCompare._f3bf1_(component.GraphProps.extent, component.GraphProps._f3604_))
 							{
-								if (component._f358f_ == FTObject.ObjectType._e16c_)
+								if (component.ClassType == FTObject.ObjectType._e16c_)
 									try
 									{
 										component._f3a17_();
 									}
 									catch { }
-								if (component._f358f_ == FTObject.ObjectType.Table)
+								if (component.ClassType == FTObject.ObjectType.Table)
 									try
 									{
 										if (component.GraphProps.text_box._f3688_ != null && component.GraphProps.text_box._f3688_._f2e65_ != null)
@@ -2369,7 +2369,7 @@ namespace FluidTools
 						bool rotated = false;
 						foreach (FTComponent component in _fdac_.Components)
 						{
-							if (component.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected && component._f358f_ == FTObject.ObjectType._e166_)	// Group
+							if (component.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected && component.ClassType == FTObject.ObjectType._e166_)	// Group
 							{
 								component._f39ae_(FTComponent.ComponentGraphics._f361c_.Selected, FTCircuit._f2dca_.All, false, 0, false);
 								component._f39ac_();
@@ -2509,7 +2509,7 @@ namespace FluidTools
 								// A joint dragged from its own centre is first offered to _f2e5f_
 								// to merge into the line. A junction is created only when that
 								// fails.
-								if (_fdbf_ == EditMode._e10_ && sourceComponent._f358f_ == FTObject.ObjectType._e164_)	// joint
+								if (_fdbf_ == EditMode._e10_ && sourceComponent.ClassType == FTObject.ObjectType._e164_)	// joint
 								{
 									if (FTCompare._f3bf1_(oldCenter1.X, sourceComponent.GraphProps.center.X))
 									{
@@ -2602,7 +2602,7 @@ namespace FluidTools
 										// The target must differ from the source, be free, and not
 										// be a second connector on the same joint component.
 										if (_fe0d_ != target && target._f3aa6_ && !targetConnected
-										    && (_fe0d_.component != target.component || _fe0d_.component._f358f_ != FTObject.ObjectType._e164_))	// joint
+										    && (_fe0d_.component != target.component || _fe0d_.component.ClassType != FTObject.ObjectType._e164_))	// joint
 										{
 											if (_fdbf_ != EditMode._e1d_)
 												undoIndex = _fdac_._f3009_("~ActionDrawConnectionLine", true, false, -1, false, false);
@@ -2774,7 +2774,7 @@ namespace FluidTools
 								bool targetConnected = target._f39b6_(_fdac_.Components);
 								if (_fe0d_ != target && target._f3aa6_ && !targetConnected)
 								{
-									if (target.component != _fe0d_.component || _fe0d_.component._f358f_ != FTObject.ObjectType.LineEnd)	// reply sign
+									if (target.component != _fe0d_.component || _fe0d_.component.ClassType != FTObject.ObjectType.LineEnd)	// reply sign
 									{
 										undoIndex = _fdac_._f3009_("~ActionDrawConnectionLine", true, false, -1, false, false);
 										FTConnector.Pos targetPosition = target._f3abc_();
@@ -2935,7 +2935,7 @@ namespace FluidTools
 				#endregion
 					// Any click on a non-text object resets the hint counter used at 1851.
 					if (_fe17_ != null || _fe10_ != null || _fe0f_ != null)
-						if (_fe17_ == null || _fe17_._f358f_ != FTObject.ObjectType.Text)	// interaction with text objects is ignored
+						if (_fe17_ == null || _fe17_.ClassType != FTObject.ObjectType.Text)	// interaction with text objects is ignored
 							_fdb2_ = 0;
 					// Without an undo step, pending selection states (_f12df_ and _f12e0_) become
 					// Selected or Normal. Static components keep their state. A change against the

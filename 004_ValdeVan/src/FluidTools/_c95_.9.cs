@@ -316,7 +316,7 @@ namespace FluidTools
                         {
                             foreach (var timp in circuit.Components)
                             {
-                                if (timp._f358f_ == FTObject.ObjectType.Cable && timp.Cable != null && !string.IsNullOrEmpty(timp.Cable._f39fb_))
+                                if (timp.ClassType == FTObject.ObjectType.Cable && timp.Cable != null && !string.IsNullOrEmpty(timp.Cable._f39fb_))
                                 {
                                     if (!our_cable_dict.ContainsKey(timp.Cable._f39fb_))
                                         our_cable_dict.Add(timp.Cable._f39fb_, new List<FTComponent>() { timp });
@@ -414,7 +414,7 @@ namespace FluidTools
                             // which can still match by cable name.
                             if (string.IsNullOrEmpty(selected.designation) || selected._f3556_)
                             {
-                                if (selected._f358f_ != FTObject.ObjectType.Cable)
+                                if (selected.ClassType != FTObject.ObjectType.Cable)
                                 {
                                     if (menu_indx++ >= 64) break;
                                     continue;
@@ -431,7 +431,7 @@ namespace FluidTools
                             }
                             try
                             {
-                                if (selected._f358f_ == FTObject.ObjectType.Cable && selected.Cable != null && !string.IsNullOrEmpty(selected.Cable._f39fb_) && our_cable_dict.ContainsKey(selected.Cable._f39fb_))
+                                if (selected.ClassType == FTObject.ObjectType.Cable && selected.Cable != null && !string.IsNullOrEmpty(selected.Cable._f39fb_) && our_cable_dict.ContainsKey(selected.Cable._f39fb_))
                                 {
                                     var matches = our_cable_dict[selected.Cable._f39fb_];
                                     if (matches != null) component_list.AddRange(matches);
@@ -602,7 +602,7 @@ namespace FluidTools
                                     // The "--> " prefix marks entries for which _f35fc_ is false.
                                     if (!timp._f35fc_)
                                         str_goto_objects += "--> ";
-                                    if (timp._f358f_ == FTObject.ObjectType.Cable && timp.Cable != null && !string.IsNullOrEmpty(timp.Cable._f39fb_))
+                                    if (timp.ClassType == FTObject.ObjectType.Cable && timp.Cable != null && !string.IsNullOrEmpty(timp.Cable._f39fb_))
                                         str_goto_objects += timp.Cable._f39fb_ + " ";
                                     else str_goto_objects += timp.designation + " ";
 
@@ -626,7 +626,7 @@ namespace FluidTools
                                     if (timp._f35ab_) str_goto_objects_descr = SharedResources.TransProg("~PrimarySymbol");
                                     else if (timp._f35ac_) str_goto_objects_descr = SharedResources.TransProg("~SecondarySymbol");
                                     else if (timp._f35ad_) str_goto_objects_descr = SharedResources.TransProg("~SubSymbol");
-                                    else if (timp._f358f_ == FTObject.ObjectType.Cable) str_goto_objects_descr = SharedResources.TransProg("~Cable");
+                                    else if (timp.ClassType == FTObject.ObjectType.Cable) str_goto_objects_descr = SharedResources.TransProg("~Cable");
                                     if (timp.DKI != null && timp.DKI.description != null) str_goto_objects_descr += ": " + timp.DKI.description;
                                     ToolStripMenuItem tsi = new ToolStripMenuItem();
                                     tsi.Text = str_goto_objects;
@@ -673,7 +673,7 @@ namespace FluidTools
                                     #region GOTO OBJECT LIST GENERATION
                                     ToolStripMenuItem tsi = new ToolStripMenuItem();
                                     tsi.Tag = selected.ID;
-                                    if (selected._f358f_ == FTObject.ObjectType.Cable && selected.Cable != null && !string.IsNullOrEmpty(selected.Cable._f39fb_))
+                                    if (selected.ClassType == FTObject.ObjectType.Cable && selected.Cable != null && !string.IsNullOrEmpty(selected.Cable._f39fb_))
                                         tsi.Text = selected.Cable._f39fb_;
                                     else
                                         tsi.Text = selected.designation;
@@ -761,7 +761,7 @@ namespace FluidTools
                     {
                         if (_fdac_._f2dcc_ != FTCircuit._f2dcb_.Off)
                         {
-                            if (_fe17_ != null && _fe17_._f358f_ == FTObject.ObjectType._e16f_)
+                            if (_fe17_ != null && _fe17_.ClassType == FTObject.ObjectType._e16f_)
                             {
                                 ContextMenuDelete.Enabled = true;
                                 _fe21_ = _fe17_;

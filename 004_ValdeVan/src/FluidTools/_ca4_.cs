@@ -365,8 +365,8 @@ namespace FluidTools
 					else if( !GalriVia.FTCompare._f3bf1_( rotation, c.GraphProps.rotation ) )
 						textBoxRotation.Text = "";
 
-					if( c._f358f_ != GalriVia.FTObject.ObjectType._e166_ || c._f3993_ )
-						if( !c._f39a2_ && c._f358f_ != GalriVia.FTObject.ObjectType._ec8_ && c._f358f_ != GalriVia.FTObject.ObjectType._e16d_ && c._f358f_ != GalriVia.FTObject.ObjectType._e165_ && !c._f35c2_ )
+					if( c.ClassType != GalriVia.FTObject.ObjectType._e166_ || c._f3993_ )
+						if( !c._f39a2_ && c.ClassType != GalriVia.FTObject.ObjectType._ec8_ && c.ClassType != GalriVia.FTObject.ObjectType._e16d_ && c.ClassType != GalriVia.FTObject.ObjectType._e165_ && !c._f35c2_ )
 						{
 							if ( !visible_set )
 							{
@@ -376,7 +376,7 @@ namespace FluidTools
 							else if ( visible != c._f127b_ )
 								checkBoxPartsLists.CheckState = CheckState.Indeterminate;
 						}
-					if( c._f358f_ != GalriVia.FTObject.ObjectType._e166_ && c._f358f_ != GalriVia.FTObject.ObjectType._ec8_ && c._f358f_ != GalriVia.FTObject.ObjectType._e16d_ && c._f358f_ != GalriVia.FTObject.ObjectType._e165_ && !c._f35c2_ )
+					if( c.ClassType != GalriVia.FTObject.ObjectType._e166_ && c.ClassType != GalriVia.FTObject.ObjectType._ec8_ && c.ClassType != GalriVia.FTObject.ObjectType._e16d_ && c.ClassType != GalriVia.FTObject.ObjectType._e165_ && !c._f35c2_ )
 					{
 						// Objects whose designation starts with "?" count only if their label is
 						// already visible.
@@ -387,7 +387,7 @@ namespace FluidTools
 							// A single-line text box that holds exactly the designation plus the
 							// suffix constant also counts as a shown label when no separate label
 							// is visible.
-							if( !label_set && c._f39c4_ == null && ( c.GraphProps.text_box != null ) && ( c.GraphProps.text_box._f368e_ ) && ( c.GraphProps.text_box._f3681_ != null ) && ( c.GraphProps.text_box._f3681_.Length == 1 ) && ( c.GraphProps.text_box._f3681_[ 0 ].Equals( c.designation + GalriVia.FTConst._f3ff7_ ) ) )
+							if( !label_set && c.attached_object == null && ( c.GraphProps.text_box != null ) && ( c.GraphProps.text_box._f368e_ ) && ( c.GraphProps.text_box._f3681_ != null ) && ( c.GraphProps.text_box._f3681_.Length == 1 ) && ( c.GraphProps.text_box._f3681_[ 0 ].Equals( c.designation + GalriVia.FTConst._f3ff7_ ) ) )
 								label_set = true;
 							if ( !add_names_set )
 							{
@@ -400,7 +400,7 @@ namespace FluidTools
 					}
                     if ( !objclr_flag )
 					{
-						if( c._f358f_ == GalriVia.FTObject.ObjectType._e167_ || c._f358f_ == GalriVia.FTObject.ObjectType._e169_ || c._f358f_ == GalriVia.FTObject.ObjectType._e168_ )
+						if( c.ClassType == GalriVia.FTObject.ObjectType._e167_ || c.ClassType == GalriVia.FTObject.ObjectType._e169_ || c.ClassType == GalriVia.FTObject.ObjectType._e168_ )
 						{
 							GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_[] shapes = c.GraphProps.Layers[0]._f37e1_;
 							if( shapes != null && c.GraphProps.Layers[0]._f37df_ == 1 )																
@@ -411,7 +411,7 @@ namespace FluidTools
 						checkBoxLineColor.Checked = !GalriVia.FTCompare._f4085_( obj_color, Color.Transparent );
 						objclr_flag = true;
 					}
-					else if ( c._f358f_ == GalriVia.FTObject.ObjectType._e167_ || c._f358f_ == GalriVia.FTObject.ObjectType._e169_ || c._f358f_ == GalriVia.FTObject.ObjectType._e168_ )
+					else if ( c.ClassType == GalriVia.FTObject.ObjectType._e167_ || c.ClassType == GalriVia.FTObject.ObjectType._e169_ || c.ClassType == GalriVia.FTObject.ObjectType._e168_ )
 					{
 						GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_[] shapes = c.GraphProps.Layers[0]._f37e1_;
 						if ( shapes != null && c.GraphProps.Layers[0]._f37df_ == 1 && !GalriVia.FTCompare._f4085_( shapes[ 0 ]._f334b_, obj_color ) )
@@ -425,7 +425,7 @@ namespace FluidTools
 						colorControlLine.color = Color.Black;
 						checkBoxLineColor.CheckState = CheckState.Indeterminate;
 					}
-					if( c._f358f_ == GalriVia.FTObject.ObjectType._e167_ || c._f358f_ == GalriVia.FTObject.ObjectType._e169_ || c._f358f_ == GalriVia.FTObject.ObjectType._e168_ )
+					if( c.ClassType == GalriVia.FTObject.ObjectType._e167_ || c.ClassType == GalriVia.FTObject.ObjectType._e169_ || c.ClassType == GalriVia.FTObject.ObjectType._e168_ )
 					{
 						GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_[] shapes = c.GraphProps.Layers[0]._f37e1_;
 						if( shapes != null && c.GraphProps.Layers[0]._f37df_ == 1 )
@@ -443,7 +443,7 @@ namespace FluidTools
 							}
 						}
 					}
-					if( c._f358f_ == GalriVia.FTObject.ObjectType._e169_ )
+					if( c.ClassType == GalriVia.FTObject.ObjectType._e169_ )
 					{
 						GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_[] shapes = c.GraphProps.Layers[0]._f37e1_;
 						if( shapes != null && c.GraphProps.Layers[0]._f37df_ == 1 )
@@ -458,7 +458,7 @@ namespace FluidTools
 								radioButtonSector.Checked = radioButtonPie.Checked = false;
 						}
 					}
-					if( c._f358f_ == GalriVia.FTObject.ObjectType._e167_ || c._f358f_ == GalriVia.FTObject.ObjectType._e169_ || c._f358f_ == GalriVia.FTObject.ObjectType._e168_ )
+					if( c.ClassType == GalriVia.FTObject.ObjectType._e167_ || c.ClassType == GalriVia.FTObject.ObjectType._e169_ || c.ClassType == GalriVia.FTObject.ObjectType._e168_ )
 					{
 						GalriVia.FTComponent.ComponentGraphics.LayerInfo first_layer = c.GraphProps.Layers[0];
 						if ( first_layer != null )
@@ -481,7 +481,7 @@ namespace FluidTools
 						}
 					}
 					if ( GalriVia.SharedResources._f3369_( GalriVia.SharedResources._f3363_.DetailedDesignation ) )
-						if( c._f39c4_ == null && ( !c._f3995_ ) && ( !c._f39a2_ ) && c.GraphProps.visible )
+						if( c.attached_object == null && ( !c._f3995_ ) && ( !c._f39a2_ ) && c.GraphProps.visible )
 						{
 							objs_setup_count++;
 
@@ -577,10 +577,10 @@ namespace FluidTools
 							else if( c._f34d7_._f1294_ != loc ) 
 								designationControl._fa02_.Text = "";
 						}
-					if( c._f358f_ == GalriVia.FTObject.ObjectType.Bitmap || c._f358f_ == GalriVia.FTObject.ObjectType._e16a_ || c._f358f_ == GalriVia.FTObject.ObjectType._e167_ || c._f358f_ == GalriVia.FTObject.ObjectType._e169_ || c._f358f_ == GalriVia.FTObject.ObjectType._e168_ || c._f358f_ == GalriVia.FTObject.ObjectType._e16c_ )
+					if( c.ClassType == GalriVia.FTObject.ObjectType.Bitmap || c.ClassType == GalriVia.FTObject.ObjectType._e16a_ || c.ClassType == GalriVia.FTObject.ObjectType._e167_ || c.ClassType == GalriVia.FTObject.ObjectType._e169_ || c.ClassType == GalriVia.FTObject.ObjectType._e168_ || c.ClassType == GalriVia.FTObject.ObjectType._e16c_ )
 					{
 						readers++;
-						if( c._f358f_ != GalriVia.FTObject.ObjectType._e16c_ )
+						if( c.ClassType != GalriVia.FTObject.ObjectType._e16c_ )
 						{
 							if ( !img_loc_set )
 							{
@@ -593,10 +593,10 @@ namespace FluidTools
 							else if ( c.GraphProps._f362f_ != img_location )
 								radioButtonBackground.Checked = radioButtonForeground.Checked = false;
 						}
-						if( c._f358f_ == GalriVia.FTObject.ObjectType._e16a_ || c._f358f_ == GalriVia.FTObject.ObjectType._e167_ || c._f358f_ == GalriVia.FTObject.ObjectType._e169_ || c._f358f_ == GalriVia.FTObject.ObjectType._e168_ || c._f358f_ == GalriVia.FTObject.ObjectType._e16c_ )
+						if( c.ClassType == GalriVia.FTObject.ObjectType._e16a_ || c.ClassType == GalriVia.FTObject.ObjectType._e167_ || c.ClassType == GalriVia.FTObject.ObjectType._e169_ || c.ClassType == GalriVia.FTObject.ObjectType._e168_ || c.ClassType == GalriVia.FTObject.ObjectType._e16c_ )
 						{
 							GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_ shape = c.GraphProps.Layers[0]._f37e1_[0];
-							if( c._f358f_ == GalriVia.FTObject.ObjectType._e169_ )
+							if( c.ClassType == GalriVia.FTObject.ObjectType._e169_ )
 							{
 								if ( shape._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Arc || shape._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19e_ || shape._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Circle || shape._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Ellipse )
 								{
@@ -616,7 +616,7 @@ namespace FluidTools
 										textBoxArcEnd.Text = "";
 								}
 							}
-							if( c._f358f_ == GalriVia.FTObject.ObjectType._e16a_ || c._f358f_ == GalriVia.FTObject.ObjectType._e169_ || c._f358f_ == GalriVia.FTObject.ObjectType._e168_ )
+							if( c.ClassType == GalriVia.FTObject.ObjectType._e16a_ || c.ClassType == GalriVia.FTObject.ObjectType._e169_ || c.ClassType == GalriVia.FTObject.ObjectType._e168_ )
 							{
 								if ( shape._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Arc || shape._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19e_ || shape._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Line || shape._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19c_ )
 								{
@@ -651,7 +651,7 @@ namespace FluidTools
 							}
 							else if ( shape.thickness != line_thickness )
 								lineWidthControl.thickness = -1;
-							if( c._f358f_ == GalriVia.FTObject.ObjectType._e167_ || c._f358f_ == GalriVia.FTObject.ObjectType._e169_ || c._f358f_ == GalriVia.FTObject.ObjectType._e168_ )
+							if( c.ClassType == GalriVia.FTObject.ObjectType._e167_ || c.ClassType == GalriVia.FTObject.ObjectType._e169_ || c.ClassType == GalriVia.FTObject.ObjectType._e168_ )
 							{
 								if( !use_fill_set )
 								{
@@ -665,7 +665,7 @@ namespace FluidTools
 					}
 					else //neither static bitmap nor VPP
 					{
-						if( c._f358f_ == GalriVia.FTObject.ObjectType._e164_ )
+						if( c.ClassType == GalriVia.FTObject.ObjectType._e164_ )
 						{
 							connector_areas++;
 							if( c._f35c2_ ) precon_areas++;
@@ -687,7 +687,7 @@ namespace FluidTools
 							else if( tricon_style != c.GraphProps._f22f3_ )
 								representationControl.style = GalriVia.FTComponent.ComponentGraphics.TriConStyle.Undefined;
 						}
-						if( c._f358f_ == GalriVia.FTObject.ObjectType._e165_ && c._e165_ != null )
+						if( c.ClassType == GalriVia.FTObject.ObjectType._e165_ && c._e165_ != null )
 						{
 							terminals++;
 							if( !angle_direction_switch_set )
@@ -1045,10 +1045,10 @@ namespace FluidTools
 							double drot = delta_rotation_set ? delta_rotation - c.GraphProps._f3616_ : 0;
 							double sx = x_scale_factor_set ? x_scale_factor / c.GraphProps._f3611_ : 1;
 							double sy = y_scale_factor_set ? y_scale_factor / c.GraphProps._f3612_ : 1;
-							if( c._f358f_ == GalriVia.FTObject.ObjectType._e167_ || c._f358f_ == GalriVia.FTObject.ObjectType._e169_ || c._f358f_ == GalriVia.FTObject.ObjectType._e168_ )
+							if( c.ClassType == GalriVia.FTObject.ObjectType._e167_ || c.ClassType == GalriVia.FTObject.ObjectType._e169_ || c.ClassType == GalriVia.FTObject.ObjectType._e168_ )
 								try{ c.GraphProps.Layers[ 0 ].RemoveHatchLines(); }catch{}
 							if( objclr_flag )
-								if( c._f358f_ == GalriVia.FTObject.ObjectType._e167_ || c._f358f_ == GalriVia.FTObject.ObjectType._e169_ || c._f358f_ == GalriVia.FTObject.ObjectType._e168_ )
+								if( c.ClassType == GalriVia.FTObject.ObjectType._e167_ || c.ClassType == GalriVia.FTObject.ObjectType._e169_ || c.ClassType == GalriVia.FTObject.ObjectType._e168_ )
 								{
 									GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_[] shapes = c.GraphProps.Layers[ 0 ]._f37e1_;
 									if( shapes != null && c.GraphProps.Layers[ 0 ]._f37df_ == 1 ) 										
@@ -1058,14 +1058,14 @@ namespace FluidTools
 									c.GraphProps.color = line_color;
 							if( fillclr_flag )
 							{
-								if( c._f358f_ == GalriVia.FTObject.ObjectType._e167_ || c._f358f_ == GalriVia.FTObject.ObjectType._e169_ || c._f358f_ == GalriVia.FTObject.ObjectType._e168_ )
+								if( c.ClassType == GalriVia.FTObject.ObjectType._e167_ || c.ClassType == GalriVia.FTObject.ObjectType._e169_ || c.ClassType == GalriVia.FTObject.ObjectType._e168_ )
 								{
 									GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_[] shapes = c.GraphProps.Layers[ 0 ]._f37e1_;
 									if( shapes != null && c.GraphProps.Layers[ 0 ]._f37df_ == 1 ) shapes[ 0 ]._f2e82_ = fill_color;
 								}
 							}
 							if( sector_fill_set )
-								if( c._f358f_ == GalriVia.FTObject.ObjectType._e167_ || c._f358f_ == GalriVia.FTObject.ObjectType._e169_ || c._f358f_ == GalriVia.FTObject.ObjectType._e168_ )
+								if( c.ClassType == GalriVia.FTObject.ObjectType._e167_ || c.ClassType == GalriVia.FTObject.ObjectType._e169_ || c.ClassType == GalriVia.FTObject.ObjectType._e168_ )
 								{
 									GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_[] pf = c.GraphProps.Layers[ 0 ]._f37e1_;
 									if( pf != null && c.GraphProps.Layers[ 0 ]._f37df_ == 1 ) 
@@ -1073,11 +1073,11 @@ namespace FluidTools
 								}
 							if( new_visible_set )
 							{
-								if( ( c._f358f_ != GalriVia.FTObject.ObjectType._e166_ || c._f3993_ ) )
-									if( !c._f39a2_ && c._f358f_ != GalriVia.FTObject.ObjectType._ec8_ && c._f358f_ != GalriVia.FTObject.ObjectType._e16d_ && c._f358f_ != GalriVia.FTObject.ObjectType._e165_ && c._f358f_ != GalriVia.FTObject.ObjectType.Table && !c._f35c2_ )
+								if( ( c.ClassType != GalriVia.FTObject.ObjectType._e166_ || c._f3993_ ) )
+									if( !c._f39a2_ && c.ClassType != GalriVia.FTObject.ObjectType._ec8_ && c.ClassType != GalriVia.FTObject.ObjectType._e16d_ && c.ClassType != GalriVia.FTObject.ObjectType._e165_ && c.ClassType != GalriVia.FTObject.ObjectType.Table && !c._f35c2_ )
 										c._f127b_ = new_visible;
 							}
-							if( new_add_names_set && ( c._f358f_ != GalriVia.FTObject.ObjectType._e166_ && c._f358f_ != GalriVia.FTObject.ObjectType._ec8_ && c._f358f_ != GalriVia.FTObject.ObjectType._e16d_ && c._f358f_ != GalriVia.FTObject.ObjectType._e165_ && c._f358f_ != GalriVia.FTObject.ObjectType.Table && !c._f35c2_ ) )
+							if( new_add_names_set && ( c.ClassType != GalriVia.FTObject.ObjectType._e166_ && c.ClassType != GalriVia.FTObject.ObjectType._ec8_ && c.ClassType != GalriVia.FTObject.ObjectType._e16d_ && c.ClassType != GalriVia.FTObject.ObjectType._e165_ && c.ClassType != GalriVia.FTObject.ObjectType.Table && !c._f35c2_ ) )
 								try
 								{
 									GalriVia.FTComponent lbl = c._f34ef_;		
@@ -1097,7 +1097,7 @@ namespace FluidTools
 								}
 								catch{}
 							#region FTConnectorArea
-							if( c._f358f_ == GalriVia.FTObject.ObjectType._e164_ )
+							if( c.ClassType == GalriVia.FTObject.ObjectType._e164_ )
 								if( tricon_style_set )
 								{
 									c.GraphProps._f22f3_ = strip_style;
@@ -1105,7 +1105,7 @@ namespace FluidTools
 								}
 							#endregion
 							#region FTTerminalTarget
-							if(c._f358f_ == GalriVia.FTObject.ObjectType._e165_ )
+							if(c.ClassType == GalriVia.FTObject.ObjectType._e165_ )
 							{
 								try
 								{
@@ -1158,14 +1158,14 @@ namespace FluidTools
 								{
 									optimierung_2.Add( p, true ); //Optimierung 2
 									#region setting of rotation prop
-									if( p._f39c4_ == null )
+									if( p.attached_object == null )
 										p.GraphProps.rotation += drot;
 									#endregion
 									#region setting of scale props
 									p.GraphProps._f247_ *= sx;
 									p.GraphProps._f248_ *= sy;
 									#endregion
-									if( p._f3977_ != null && p._f3977_.Count > 0 )
+									if( p.group_members != null && p.group_members.Count > 0 )
 										p._f39a3_( sx, sy, drot, circ.Components );
 									else
 									{
@@ -1225,13 +1225,13 @@ namespace FluidTools
 							// means the selection had mixed layers.
 							if( comboBoxLayer.SelectedIndex >= 0 )
 								c.GraphProps.layer = comboBoxLayer.SelectedIndex + 1;
-							if( c._f358f_ == GalriVia.FTObject.ObjectType.Bitmap || c._f358f_ == GalriVia.FTObject.ObjectType._e16a_ || c._f358f_ == GalriVia.FTObject.ObjectType._e167_ || c._f358f_ == GalriVia.FTObject.ObjectType._e169_ || c._f358f_ == GalriVia.FTObject.ObjectType._e168_ || c._f358f_ == GalriVia.FTObject.ObjectType._e16c_ )
+							if( c.ClassType == GalriVia.FTObject.ObjectType.Bitmap || c.ClassType == GalriVia.FTObject.ObjectType._e16a_ || c.ClassType == GalriVia.FTObject.ObjectType._e167_ || c.ClassType == GalriVia.FTObject.ObjectType._e169_ || c.ClassType == GalriVia.FTObject.ObjectType._e168_ || c.ClassType == GalriVia.FTObject.ObjectType._e16c_ )
 							{
 								if( radioButtonBackground.Checked ) 
 									c.GraphProps._f362f_ = GalriVia.FTComponent.ComponentGraphics.ZLocation.Background;
 								if( radioButtonForeground.Checked ) 
 									c.GraphProps._f362f_ = GalriVia.FTComponent.ComponentGraphics.ZLocation.Foreground;
-								if( c._f358f_ == GalriVia.FTObject.ObjectType._e16a_ || c._f358f_ == GalriVia.FTObject.ObjectType._e167_ || c._f358f_ == GalriVia.FTObject.ObjectType._e169_ || c._f358f_ == GalriVia.FTObject.ObjectType._e168_ || c._f358f_ == GalriVia.FTObject.ObjectType._e16c_ )
+								if( c.ClassType == GalriVia.FTObject.ObjectType._e16a_ || c.ClassType == GalriVia.FTObject.ObjectType._e167_ || c.ClassType == GalriVia.FTObject.ObjectType._e169_ || c.ClassType == GalriVia.FTObject.ObjectType._e168_ || c.ClassType == GalriVia.FTObject.ObjectType._e16c_ )
 								{
 									GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_[] shapes = c.GraphProps.Layers[ 0 ]._f37e1_;
 									for( int idx = 0; idx < shapes.Length; idx++ )
@@ -1307,7 +1307,7 @@ namespace FluidTools
 										// it.
 										shapes = c.GraphProps.Layers[ 0 ]._f37e1_;
 									}
-									if( c._f358f_ == GalriVia.FTObject.ObjectType._e169_ ) //set hatch line length
+									if( c.ClassType == GalriVia.FTObject.ObjectType._e169_ ) //set hatch line length
 									{
 										// Rotation and scale are reset to identity while the
 										// extent is rebuilt from the radii, so the real extent is
@@ -1380,7 +1380,7 @@ namespace FluidTools
 								}
 								catch{}
 							}
-							if( c._f358f_ == GalriVia.FTObject.ObjectType._e167_ || c._f358f_ == GalriVia.FTObject.ObjectType._e169_ || c._f358f_ == GalriVia.FTObject.ObjectType._e168_ )
+							if( c.ClassType == GalriVia.FTObject.ObjectType._e167_ || c.ClassType == GalriVia.FTObject.ObjectType._e169_ || c.ClassType == GalriVia.FTObject.ObjectType._e168_ )
 								try
 								{
 									GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_[] shapes = c.GraphProps.Layers[ 0 ]._f37e1_;
@@ -1396,7 +1396,7 @@ namespace FluidTools
 								}
 								catch{}
 						}
-						if( c._f39c4_ == null && ( !c._f3995_ ) && ( !c._f39a2_ ) && c.GraphProps.visible )
+						if( c.attached_object == null && ( !c._f3995_ ) && ( !c._f39a2_ ) && c.GraphProps.visible )
 						{
 							if( designation_system_changed )
 							{

@@ -263,8 +263,8 @@ Form
 			// argument throws and the method returns false.
 			if
 			(
-				c._f39c4_ != null &&
-				c._f39c4_.GetType() == (Type)obj
+				c.attached_object != null &&
+				c.attached_object.GetType() == (Type)obj
 			)
 			{
 				return true;

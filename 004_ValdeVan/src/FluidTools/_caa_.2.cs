@@ -55,7 +55,7 @@ namespace FluidTools
                                 {
                                     if (!ftcomponent._f39a2_)
                                     {
-                                        if (ftcomponent._f358f_ != FTObject.ObjectType.Cable)
+                                        if (ftcomponent.ClassType != FTObject.ObjectType.Cable)
                                         {
                                             // Two components where one carries _f398d_ and the
                                             // other has _f3984_ or _f3987_ may share a label. Both
@@ -128,7 +128,7 @@ namespace FluidTools
                     // Passed true when the label changes or the component is one of the four
                     // drawing types handled further down. Those paths change geometry or
                     // references that other objects depend on.
-                    circ._f2fb2_(component.designation != _f1675_.Text || component._f358f_ == FTObject.ObjectType._e16a_ || component._f358f_ == FTObject.ObjectType._e167_ || component._f358f_ == FTObject.ObjectType._e169_ || component._f358f_ == FTObject.ObjectType._e168_);
+                    circ._f2fb2_(component.designation != _f1675_.Text || component.ClassType == FTObject.ObjectType._e16a_ || component.ClassType == FTObject.ObjectType._e167_ || component.ClassType == FTObject.ObjectType._e169_ || component.ClassType == FTObject.ObjectType._e168_);
                     component._f127b_ = _f12ba_.Checked;
                     component.DKI.part_nr = _f166b_.Text;
                     component.designation = _f1675_.Text;
@@ -342,7 +342,7 @@ namespace FluidTools
                                     {
                                         ftcomponent3 = prj.FindComponent(terminal._fd4a_, out circ2);
                                     }
-                                    if (ftcomponent3 != null && ftcomponent3._f358f_ == FTObject.ObjectType._e165_)
+                                    if (ftcomponent3 != null && ftcomponent3.ClassType == FTObject.ObjectType._e165_)
                                     {
                                         if (dataGridViewTextBoxCell.Value != null && dataGridViewTextBoxCell.Value.ToString() != ftcomponent3._e165_.designation)
                                         {
@@ -488,7 +488,7 @@ namespace FluidTools
                                 {
                                     ftcomponent4 = prj.FindComponent(oldTerminal._fd4a_, out circ4);
                                 }
-                                if (ftcomponent4 != null && ftcomponent4._f358f_ == FTObject.ObjectType._e165_)
+                                if (ftcomponent4 != null && ftcomponent4.ClassType == FTObject.ObjectType._e165_)
                                 {
                                     // The undo label is set twice. Registering passes it in, and
                                     // the explicit assignment also overwrites the label of a
@@ -504,7 +504,7 @@ namespace FluidTools
                     {
                         component._e16b_._f24d7_ = (int)_f16cc_.Value;
                     }
-                    if (component._f358f_ == FTObject.ObjectType._e164_)
+                    if (component.ClassType == FTObject.ObjectType._e164_)
                     {
                         component.GraphProps._f22f3_ = _f11f8_.style;
                     }
@@ -528,7 +528,7 @@ namespace FluidTools
                     double num7 = ComponentRectValue(_f16a7_.Text, _f16af_);
                     double num8 = ComponentRectValue(_f169c_.Text, _f16b2_);
                     double num9 = ComponentRectValue(_f169d_.Text, _f16b1_);
-                    if (component._f358f_ == FTObject.ObjectType._e167_ || component._f358f_ == FTObject.ObjectType._e169_ || component._f358f_ == FTObject.ObjectType._e168_)
+                    if (component.ClassType == FTObject.ObjectType._e167_ || component.ClassType == FTObject.ObjectType._e169_ || component.ClassType == FTObject.ObjectType._e168_)
                     {
                         try
                         {
@@ -538,7 +538,7 @@ namespace FluidTools
                         {
                         }
                     }
-                    if (component._f358f_ == FTObject.ObjectType._e169_)
+                    if (component.ClassType == FTObject.ObjectType._e169_)
                     {
                         try
                         {
@@ -633,7 +633,7 @@ namespace FluidTools
                     {
                         flag3 = true;
                     }
-                    if (component._f358f_ == FTObject.ObjectType._e16a_ && (!FTCompare._f4084_(_f14dc_, num6, 1E-08) || !FTCompare._f4084_(old_top_cy, num7, 1E-08) || !FTCompare._f4084_(value, 1.0, 1E-08)))
+                    if (component.ClassType == FTObject.ObjectType._e16a_ && (!FTCompare._f4084_(_f14dc_, num6, 1E-08) || !FTCompare._f4084_(old_top_cy, num7, 1E-08) || !FTCompare._f4084_(value, 1.0, 1E-08)))
                     {
                         flag3 = true;
                     }
@@ -644,7 +644,7 @@ namespace FluidTools
                             circ._f2fb4_();
                             flag2 = true;
                         }
-                        if (component._f358f_ == FTObject.ObjectType._e167_)
+                        if (component.ClassType == FTObject.ObjectType._e167_)
                         {
                             try
                             {
@@ -664,7 +664,7 @@ namespace FluidTools
                             {
                             }
                         }
-                        else if (component._f358f_ != FTObject.ObjectType._e169_ && component._f358f_ == FTObject.ObjectType._e16a_)
+                        else if (component.ClassType != FTObject.ObjectType._e169_ && component.ClassType == FTObject.ObjectType._e16a_)
                         {
                             // For type _e16a_ the four boxes are read as two end points. For end
                             // points (0,0) and (4,3) the midpoint is (2,1.5), the length is 5 and
@@ -693,7 +693,7 @@ namespace FluidTools
                             component.GraphProps.extent = new SizeD(num19 + num21, component.GraphProps.extent.Height);
                         }
                     }
-                    if (component._f358f_ == FTObject.ObjectType._e16a_)
+                    if (component.ClassType == FTObject.ObjectType._e16a_)
                     {
                         if (!FTCompare._f4084_(_f14dc_, num6, 1E-08) || !FTCompare._f4084_(old_top_cy, num7, 1E-08) || !FTCompare._f4084_(value, 1.0, 1E-08))
                         {
@@ -724,7 +724,7 @@ namespace FluidTools
                             double num25 = num7 - component.GraphProps.origin.Y;
                             // A type _e169_ shape with exactly one element is positioned by its
                             // element centre, not by its extent corner.
-                            if (component._f358f_ == FTObject.ObjectType._e169_)
+                            if (component.ClassType == FTObject.ObjectType._e169_)
                             {
                                 FTComponent.ComponentGraphics.LayerInfo._s2d_[] graphData = component.GraphProps.Layers[0]._f37e1_;
                                 if (graphData != null && component.GraphProps.Layers[0]._f37df_ == 1)
@@ -749,7 +749,7 @@ namespace FluidTools
                             ftcomponent5.GraphProps.rotation += num14;
                             ftcomponent5.GraphProps._f247_ *= value;
                             ftcomponent5.GraphProps._f248_ *= value2;
-                            if (ftcomponent5._f3977_ != null && ftcomponent5._f3977_.Count > 0)
+                            if (ftcomponent5.group_members != null && ftcomponent5.group_members.Count > 0)
                             {
                                 ftcomponent5._f39a3_(value, value2, num14, circ.Components);
                             }
@@ -761,7 +761,7 @@ namespace FluidTools
                             }
                         }
                     }
-                    if (component._f358f_ == FTObject.ObjectType.Bitmap || component._f358f_ == FTObject.ObjectType._e167_ || component._f358f_ == FTObject.ObjectType._e169_ || component._f358f_ == FTObject.ObjectType._e16a_ || component._f358f_ == FTObject.ObjectType._e168_ || component._f358f_ == FTObject.ObjectType.Text)
+                    if (component.ClassType == FTObject.ObjectType.Bitmap || component.ClassType == FTObject.ObjectType._e167_ || component.ClassType == FTObject.ObjectType._e169_ || component.ClassType == FTObject.ObjectType._e16a_ || component.ClassType == FTObject.ObjectType._e168_ || component.ClassType == FTObject.ObjectType.Text)
                     {
                         if (_f12b3_.Checked)
                         {
@@ -778,7 +778,7 @@ namespace FluidTools
                     }
                     // This runs for every component type, whatever the branches above did.
                     component.GraphProps._f3621_ = FTComponent.ComponentGraphics._f361f_._e172_;
-                    if (component._f358f_ == FTObject.ObjectType.Bitmap)
+                    if (component.ClassType == FTObject.ObjectType.Bitmap)
                     {
                         string text4 = _f16a2_.Text;
                         if (text4.Length > 0)
@@ -989,12 +989,12 @@ namespace FluidTools
                     {
                         component.GraphProps.color = Color.Transparent;
                     }
-                    if (component._f358f_ == FTObject.ObjectType._e16a_ || component._f358f_ == FTObject.ObjectType._e167_ || component._f358f_ == FTObject.ObjectType._e169_ || component._f358f_ == FTObject.ObjectType._e168_)
+                    if (component.ClassType == FTObject.ObjectType._e16a_ || component.ClassType == FTObject.ObjectType._e167_ || component.ClassType == FTObject.ObjectType._e169_ || component.ClassType == FTObject.ObjectType._e168_)
                     {
                         FTComponent.ComponentGraphics.LayerInfo._s2d_[] arr5 = component.GraphProps.Layers[0]._f37e1_;
                         arr5[0].style = _f3a7_.style;
                         arr5[0].thickness = _f3a8_.thickness;
-                        if (component._f358f_ == FTObject.ObjectType._e16a_ || component._f358f_ == FTObject.ObjectType._e169_ || component._f358f_ == FTObject.ObjectType._e168_)
+                        if (component.ClassType == FTObject.ObjectType._e16a_ || component.ClassType == FTObject.ObjectType._e169_ || component.ClassType == FTObject.ObjectType._e168_)
                         {
                             if (_f12ac_.Visible)
                             {
@@ -1005,12 +1005,12 @@ namespace FluidTools
                                 arr5[0]._f3528_ = _f12af_.cap;
                             }
                         }
-                        if (component._f358f_ == FTObject.ObjectType._e16a_)
+                        if (component.ClassType == FTObject.ObjectType._e16a_)
                         {
                             component.GraphProps.color = Color.Transparent;
                             arr5[0].color = _f3a6_.color;
                         }
-                        if (component._f358f_ == FTObject.ObjectType._e167_ || component._f358f_ == FTObject.ObjectType._e169_ || component._f358f_ == FTObject.ObjectType._e168_)
+                        if (component.ClassType == FTObject.ObjectType._e167_ || component.ClassType == FTObject.ObjectType._e169_ || component.ClassType == FTObject.ObjectType._e168_)
                         {
                             component.GraphProps.color = Color.Transparent;
                             arr5[0].color = _f3a6_.color;
@@ -1032,13 +1032,13 @@ namespace FluidTools
                             else
                             {
                                 arr5[0]._f2e82_ = Color.Transparent;
-                                if (component._f358f_ == FTObject.ObjectType._e169_ && _f12cb_.Checked)
+                                if (component.ClassType == FTObject.ObjectType._e169_ && _f12cb_.Checked)
                                 {
                                     arr5[0]._f2e82_ = Color.Black;
                                     flag5 = true;
                                 }
                             }
-                            if (component._f358f_ == FTObject.ObjectType._e169_)
+                            if (component.ClassType == FTObject.ObjectType._e169_)
                             {
                                 // The extent is measured with rotation 0 and zoom 1 and the
                                 // element at the origin, and the stored values are put back
@@ -1552,7 +1552,7 @@ namespace FluidTools
                     circ._f2fbb_();
                     try
                     {
-                        if (component._f358f_ == FTObject.ObjectType.Bitmap && component.GraphProps.layer < 1)
+                        if (component.ClassType == FTObject.ObjectType.Bitmap && component.GraphProps.layer < 1)
                         {
                             circ._f2eda_._f348b_ = false;
                         }

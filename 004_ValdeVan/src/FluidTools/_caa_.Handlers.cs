@@ -57,7 +57,7 @@ namespace FluidTools
 					_f16cc_.Value = Math.Max(_f16cc_.Minimum, Math.Min(_f16cc_.Maximum, c._e16b_._f24d7_));
 					SetupCableBundle(c._e16b_);
 				}
-				if (c._f358f_ == FTObject.ObjectType._e164_ && _f11f8_ != null)
+				if (c.ClassType == FTObject.ObjectType._e164_ && _f11f8_ != null)
 				{
 					_f11f8_.style = c.GraphProps._f22f3_;
 					_f11f8_._f8d0_ = TriConStyleChanged;
@@ -119,7 +119,7 @@ namespace FluidTools
 		/// <summary>Takes out the pages that do not apply to the component and opens the requested one.</summary>
 		private void SetupPages(FTComponent c)
 		{
-			FTObject.ObjectType type = c._f358f_;
+			FTObject.ObjectType type = c.ClassType;
 			bool shape = type == FTObject.ObjectType._e167_ || type == FTObject.ObjectType._e169_ || type == FTObject.ObjectType._e168_ || type == FTObject.ObjectType._e16a_;
 			if (c.GraphProps.text_box == null) RemoveTabPage(_f166d_);
 			if (type != FTObject.ObjectType.Bitmap) RemoveTabPage(_f1698_);
@@ -247,14 +247,14 @@ namespace FluidTools
 			double x = g.origin.X, y = g.origin.Y, w = g.extent.Width, h = g.extent.Height;
 			FTComponent.ComponentGraphics.LayerInfo._s2d_[] prims = g.Layers != null && g.Layers.Length > 0 ? g.Layers[0]._f37e1_ : null;
 			bool has_prim = prims != null && prims.Length > 0;
-			if (c._f358f_ == FTObject.ObjectType._e169_ && has_prim)
+			if (c.ClassType == FTObject.ObjectType._e169_ && has_prim)
 			{
 				w = prims[0].r1;
 				h = prims[0]._f36d3_;
 				_f12ab_.Text = prims[0].end.ToString(_f138_);
 				_f12ad_.Text = prims[0]._f2f9c_.ToString(_f138_);
 			}
-			else if (c._f358f_ == FTObject.ObjectType._e16a_ && has_prim)
+			else if (c.ClassType == FTObject.ObjectType._e16a_ && has_prim)
 			{
 				// The line is kept by its centre, length and rotation; the page shows its two end points.
 				double length = prims[0].x2 - prims[0].x1;
@@ -278,7 +278,7 @@ namespace FluidTools
 			_f279_.Text = g.rotation.ToString(_f138_);
 
 			_f3a9_.Checked = g.color != Color.Transparent && g.color.A != 0;
-			if (has_prim && (c._f358f_ == FTObject.ObjectType._e16a_ || c._f358f_ == FTObject.ObjectType._e167_ || c._f358f_ == FTObject.ObjectType._e169_ || c._f358f_ == FTObject.ObjectType._e168_))
+			if (has_prim && (c.ClassType == FTObject.ObjectType._e16a_ || c.ClassType == FTObject.ObjectType._e167_ || c.ClassType == FTObject.ObjectType._e169_ || c.ClassType == FTObject.ObjectType._e168_))
 			{
 				_f3a6_.color = prims[0].color;
 				_f3a7_.style = prims[0].style;
@@ -299,7 +299,7 @@ namespace FluidTools
 			_f12b3_.Checked = g._f362f_ == FTComponent.ComponentGraphics.ZLocation.Foreground;
 			_f12b4_.Checked = g._f362f_ == FTComponent.ComponentGraphics.ZLocation.Background;
 
-			if (c._f358f_ == FTObject.ObjectType.Bitmap && has_prim)
+			if (c.ClassType == FTObject.ObjectType.Bitmap && has_prim)
 			{
 				_f16a2_.Text = prims[0].image_link ?? "";
 				_f16a1_.Checked = prims[0]._f106d_;

@@ -169,7 +169,7 @@ namespace FluidTools
 							}
 						}
 					}
-					if (preview_comp._f358f_ == FTObject.ObjectType.Bitmap)
+					if (preview_comp.ClassType == FTObject.ObjectType.Bitmap)
 					{
 						try
 						{
@@ -227,7 +227,7 @@ namespace FluidTools
 					catch
 					{
 					}
-					if (preview_comp._f358f_ == FTObject.ObjectType._e167_)
+					if (preview_comp.ClassType == FTObject.ObjectType._e167_)
 					{
 						FTComponent.ComponentGraphics.LayerInfo._s2d_[] drawings2 = preview_comp.GraphProps.Layers[0]._f37e1_;
 						try
@@ -253,7 +253,7 @@ namespace FluidTools
 						{
 						}
 					}
-					if (preview_comp._f358f_ == FTObject.ObjectType._e169_)
+					if (preview_comp.ClassType == FTObject.ObjectType._e169_)
 					{
 						FTComponent.ComponentGraphics.LayerInfo._s2d_[] drawings = preview_comp.GraphProps.Layers[0]._f37e1_;
 						try
@@ -311,9 +311,9 @@ namespace FluidTools
 					}
 					// These flags come from the original c, not the clone. Each one gates which
 					// editor settings are copied into layer 0 below.
-					bool start_or_end_updated = c._f358f_ == FTObject.ObjectType._e167_ || c._f358f_ == FTObject.ObjectType._e169_ || c._f358f_ == FTObject.ObjectType._e168_;
-					bool thickness_style_caps_updated = start_or_end_updated || c._f358f_ == FTObject.ObjectType._e16a_;
-					bool params_updated = c._f358f_ == FTObject.ObjectType._e169_;
+					bool start_or_end_updated = c.ClassType == FTObject.ObjectType._e167_ || c.ClassType == FTObject.ObjectType._e169_ || c.ClassType == FTObject.ObjectType._e168_;
+					bool thickness_style_caps_updated = start_or_end_updated || c.ClassType == FTObject.ObjectType._e16a_;
+					bool params_updated = c.ClassType == FTObject.ObjectType._e169_;
 					try
 					{
 						// Per-drawing colour is applied only to a layer holding exactly one
@@ -450,7 +450,7 @@ namespace FluidTools
 					{
 						this._f15c6_(preview_comp);
 					}
-					if (preview_comp._f358f_ == FTObject.ObjectType._e164_)
+					if (preview_comp.ClassType == FTObject.ObjectType._e164_)
 					{
 						try
 						{

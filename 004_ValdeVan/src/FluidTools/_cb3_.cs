@@ -94,7 +94,7 @@ namespace FluidTools
 				FTComponent comp = circ.FindComponent(componentId);
 				if (comp.GraphProps.text_box != null && comp.GraphProps.text_box._f3681_ != null && comp.GraphProps.text_box._f3681_.Length != 0)
 				{
-					FTComponent owner = comp._f39c4_ as FTComponent;
+					FTComponent owner = comp.attached_object as FTComponent;
 					if (owner != null && owner._f35c2_)
 					{
 						if (!string.IsNullOrEmpty(owner.GetAttributeValue(FTConst._f4005_)))
@@ -477,7 +477,7 @@ namespace FluidTools
 			try
 			{
 				FTComponent comp = circ.FindComponent(componentId);
-				if (comp == null || comp._f39c4_ == null)
+				if (comp == null || comp.attached_object == null)
 				{
 					if (comp != null && comp._f9de_ > 0)
 					{
@@ -512,9 +512,9 @@ namespace FluidTools
 				}
 				// Opens the editor that matches the owner's type. Any other owner type does
 				// nothing.
-				if (comp._f39c4_ is FTComponent)
+				if (comp.attached_object is FTComponent)
 				{
-					FTComponent targetComponent = this.circ.FindComponent(comp._f39c4_.ID);
+					FTComponent targetComponent = this.circ.FindComponent(comp.attached_object.ID);
 					if (targetComponent == null)
 					{
 						this.Close();
@@ -522,9 +522,9 @@ namespace FluidTools
 					}
 					this.mainFrame.OpenCompPropsDlg(circ, targetComponent, this);
 				}
-				else if (comp._f39c4_ is FTConnector)
+				else if (comp.attached_object is FTConnector)
 				{
-					FTConnector connector = this.circ._ff5e_(comp._f39c4_.ID);
+					FTConnector connector = this.circ._ff5e_(comp.attached_object.ID);
 					if (connector == null)
 					{
 						this.Close();
@@ -532,9 +532,9 @@ namespace FluidTools
 					}
 					this.mainFrame._f1067_(circ, connector);
 				}
-				else if (comp._f39c4_ is FTLine)
+				else if (comp.attached_object is FTLine)
 				{
-					FTLine line = circ._ff5a_(comp._f39c4_.ID);
+					FTLine line = circ._ff5a_(comp.attached_object.ID);
 					if (line == null)
 					{
 						this.Close();

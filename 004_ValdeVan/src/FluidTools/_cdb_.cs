@@ -489,7 +489,7 @@ namespace FluidTools
 
             // This key is always treated as changed, whatever its value.
             changedAttributeIds.Add(FTConst._f3ff6_);
-            foreach (FTComponent.ComponentAttribute attribute in line._f351c_)
+            foreach (FTComponent.ComponentAttribute attribute in line.AllAttributes)
             {
                 if (!string.IsNullOrEmpty(attribute.value))
                 {

@@ -586,7 +586,7 @@ namespace FluidTools
           GalriVia.FTCircuit circ;
           prj._f2fe1_( obj.ID, out circ );
           // Open is disabled for terminal strips, _e16b_ objects, and circuits flagged _f2db1_.
-          if( obj._f358f_==GalriVia.FTObject.ObjectType.TerminalStrip || obj._f358f_==GalriVia.FTObject.ObjectType._e16b_ || circ._f2db1_ )
+          if( obj.ClassType==GalriVia.FTObject.ObjectType.TerminalStrip || obj.ClassType==GalriVia.FTObject.ObjectType._e16b_ || circ._f2db1_ )
             openToolStripMenuItem.Enabled = false;
           else
             openToolStripMenuItem.Enabled = true;
@@ -595,7 +595,7 @@ namespace FluidTools
           if( obj is GalriVia.FTComponent )
           {
             GalriVia.FTComponent comp = (GalriVia.FTComponent)obj;
-            if( comp._f358f_==GalriVia.FTObject.ObjectType.TerminalStrip || comp._f358f_==GalriVia.FTObject.ObjectType._e16b_ )
+            if( comp.ClassType==GalriVia.FTObject.ObjectType.TerminalStrip || comp.ClassType==GalriVia.FTObject.ObjectType._e16b_ )
             {
               cutToolStripMenuItem.Enabled = false;
               copyToolStripMenuItem.Enabled = false;
@@ -918,7 +918,7 @@ namespace FluidTools
               // Terminal strips and _e16b_ components are removed right here with their own
               // "~ActionDeleteObjects" step. Null is returned so Cut, Copy and Delete do nothing
               // more.
-              if( comp._f358f_==GalriVia.FTObject.ObjectType.TerminalStrip || comp._f358f_==GalriVia.FTObject.ObjectType._e16b_ )
+              if( comp.ClassType==GalriVia.FTObject.ObjectType.TerminalStrip || comp.ClassType==GalriVia.FTObject.ObjectType._e16b_ )
               {
                 // The same order as for touched circuits in Delete_Click: _f2f44_ and _f2fb2_
                 // before the change, _f2f46_ after it.
@@ -1037,7 +1037,7 @@ namespace FluidTools
                                 related = true;
                             if (otherComp._f35fc_ && deletedComponents.ContainsKey(otherComp._f9de_))               // linked
                                 related = true;
-                            else if ((otherComp._f39c4_ != null) && deletedComponents.ContainsKey(otherComp._f39c4_.ID))           // linked
+                            else if ((otherComp.attached_object != null) && deletedComponents.ContainsKey(otherComp.attached_object.ID))           // linked
                                 related = true;
                             else if( otherComp._f368e_ && otherComp.GraphProps.text_box._f3259_!=null && otherComp.GraphProps.text_box._f3681_.Length>0 && deletedComponents.ContainsKey(otherComp.GraphProps.text_box._f3259_[0]) )         // text box : assume main part only
                                 related = true;

@@ -84,8 +84,8 @@ namespace FluidTools.Tests.Behind
                     DrawCommandTests.At(pg, c.GraphProps.origin.X + c.GraphProps.extent.Width / 2, c.GraphProps.origin.Y + c.GraphProps.extent.Height / 2);
                     BehindLicence.Click(f, "barButtonItemCreateCrossReference");
                     FTComponent xref = Components(pg).Single(k => k.is_cross_reference_object);
-                    Assert.Equal(new[] { page[1], "Reference", "Target" }, xref._f3977_.Cast<FTComponent>()
-                        .Select(k => k._f358f_ == FTObject.ObjectType.Text ? k.GraphProps.text_box._f3681_[0] : k.designation).OrderBy(s => s));
+                    Assert.Equal(new[] { page[1], "Reference", "Target" }, xref.group_members.Cast<FTComponent>()
+                        .Select(k => k.ClassType == FTObject.ObjectType.Text ? k.GraphProps.text_box._f3681_[0] : k.designation).OrderBy(s => s));
                     Assert.True(BehindLicence.WaitFor(() => edited == xref.ID));
                     Assert.Equal("X1", xref.cross_reference_uri);
                     Assert.Equal(page[2], xref.GetTextComponent().GetAttributeValue("Reference"));
@@ -122,7 +122,7 @@ namespace FluidTools.Tests.Behind
                 _c95_ pg = Open(f, "step.circ");
                 BehindLicence.Click(f, "barButtonItemInsertTable");
                 DrawCommandTests.At(pg, 300, 100);
-                FTComponent table = Components(pg).Single(k => k._f358f_ == FTObject.ObjectType.Table);
+                FTComponent table = Components(pg).Single(k => k.ClassType == FTObject.ObjectType.Table);
                 Assert.True(BehindLicence.WaitFor(() => opened.Count == 2));
                 Assert.Equal(new[] { "InsertTableDialog", "EditTableDialog" }, opened);
                 DoubleClick(pg, table);

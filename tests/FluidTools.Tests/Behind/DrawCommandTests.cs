@@ -216,10 +216,10 @@ namespace FluidTools.Tests.Behind
                     BehindLicence.Click(f, job.item);
                     At(pg, job.pts);
                     FTComponent made = Added(c, before).First();
-                    Assert.True(made._f358f_ == job.type, job.item + ": " + made._f358f_);
+                    Assert.True(made.ClassType == job.type, job.item + ": " + made.ClassType);
                     Assert.InRange(made.GraphProps.origin.X, job.pts.Where((v, i) => i % 2 == 0).Min() - 80, job.pts.Where((v, i) => i % 2 == 0).Max());
                 }
-                FTComponent circle = c.Components.Cast<FTComponent>().Last(k => k._f358f_ == FTObject.ObjectType.Ellipse);
+                FTComponent circle = c.Components.Cast<FTComponent>().Last(k => k.ClassType == FTObject.ObjectType.Ellipse);
                 Assert.Equal(new[] { 620.0, 70, 60, 60 }, new[] { circle.GraphProps.origin.X, circle.GraphProps.origin.Y, circle.GraphProps.extent.Width, circle.GraphProps.extent.Height });
                 string saved = Saved(f);
                 Assert.Contains("logo.png", saved);
@@ -240,21 +240,21 @@ namespace FluidTools.Tests.Behind
                 int before = c.Components.Count;
                 BehindLicence.Click(f, "barButtonItemInsertTerminal");
                 At(pg, 400, 100);
-                Assert.Equal(FTObject.ObjectType.Terminal, Added(c, before).Single()._f358f_);
+                Assert.Equal(FTObject.ObjectType.Terminal, Added(c, before).Single().ClassType);
                 before = c.Components.Count;
                 BehindLicence.Click(f, "ribbonButtonInsertMulitpleTerminals");
                 At(pg, 450, 100, 500, 100);
-                FTComponent[] strip = Added(c, before).Where(k => k._f358f_ == FTObject.ObjectType.Terminal).ToArray();
+                FTComponent[] strip = Added(c, before).Where(k => k.ClassType == FTObject.ObjectType.Terminal).ToArray();
                 Assert.Equal(2, strip.Length);
                 Assert.All(strip, t => Assert.Equal("X1", t._e165_._f1080_));
                 before = c.Components.Count;
                 BehindLicence.Click(f, "barButtonItemInsertCable");
                 At(pg, 300, 300, 400, 300);
-                Assert.Contains(Added(c, before), k => k._f358f_ == FTObject.ObjectType.Cable);
+                Assert.Contains(Added(c, before), k => k.ClassType == FTObject.ObjectType.Cable);
                 before = c.Components.Count;
                 BehindLicence.Click(f, "barButtonItemInsertPotential");
                 At(pg, 300, 400);
-                Assert.Contains(Added(c, before), k => k._f358f_ == FTObject.ObjectType.TriConnector);
+                Assert.Contains(Added(c, before), k => k.ClassType == FTObject.ObjectType.TriConnector);
                 FTComponent cylinder = c.Components.Cast<FTComponent>().Single(k => k.designation == "1A1");
                 BehindLicence.Click(f, "barButtonItemDefineConnector");
                 At(pg, 160, 55);

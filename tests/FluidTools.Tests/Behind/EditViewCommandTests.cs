@@ -86,7 +86,7 @@ namespace FluidTools.Tests.Behind
 
         static FTComponent[] Components(_c95_ pg)
         {
-            return pg._fdac_.Components.Cast<FTComponent>().Where(c => c._f358f_ == FTObject.ObjectType.Component).ToArray();
+            return pg._fdac_.Components.Cast<FTComponent>().Where(c => c.ClassType == FTObject.ObjectType.Component).ToArray();
         }
 
         static string[] Designations(_c95_ pg)
@@ -239,12 +239,12 @@ namespace FluidTools.Tests.Behind
                 {
                     BehindLicence.Click(f, "barButtonItemSelectAll");
                     BehindLicence.Click(f, create);
-                    FTComponent group = pg._fdac_.Components.Cast<FTComponent>().Single(c => c._f358f_ == FTObject.ObjectType.StructElement);
+                    FTComponent group = pg._fdac_.Components.Cast<FTComponent>().Single(c => c.ClassType == FTObject.ObjectType.StructElement);
                     Assert.All(Components(pg), c => Assert.Same(group, c.GroupParent));
                     Assert.Contains(create.EndsWith("Group") ? "<group " : "<macro ", Saved(f));
                     BehindLicence.Click(f, "barButtonItemSelectAll");
                     BehindLicence.Click(f, "barButtonItemDeleteGroupMacro");
-                    Assert.DoesNotContain(pg._fdac_.Components.Cast<FTComponent>(), c => c._f358f_ == FTObject.ObjectType.StructElement);
+                    Assert.DoesNotContain(pg._fdac_.Components.Cast<FTComponent>(), c => c.ClassType == FTObject.ObjectType.StructElement);
                     Assert.All(Components(pg), c => Assert.Null(c.GroupParent));
                 }
                 Assert.Empty(Questions());
@@ -274,7 +274,7 @@ namespace FluidTools.Tests.Behind
             FTCircuit[] pages = prj.GetAllCircuits();
             prj._f43b6_(true).Components.Add(terminal);
             foreach (FTCircuit page in both_pages ? pages : new[] { f._f1aca_._fdac_ })
-                foreach (FTComponent c in page.Components.Cast<FTComponent>().Where(c => c._f358f_ == FTObject.ObjectType.Component))
+                foreach (FTComponent c in page.Components.Cast<FTComponent>().Where(c => c.ClassType == FTObject.ObjectType.Component))
                 {
                     c._f34d7_._f39ce_ = true;
                     c._f34d7_._f14d8_ = terminal.ID;
@@ -319,7 +319,7 @@ namespace FluidTools.Tests.Behind
                 };
                 Assert.True(ContextMenu(pg, "ContextMenuSplitGroup"));
                 FTCircuit added = prj.GetAllCircuits().Except(pages).Single();
-                Assert.Equal(new[] { "0Z1" }, added.Components.Cast<FTComponent>().Where(c => c._f358f_ == FTObject.ObjectType.Component).Select(c => c.designation));
+                Assert.Equal(new[] { "0Z1" }, added.Components.Cast<FTComponent>().Where(c => c.ClassType == FTObject.ObjectType.Component).Select(c => c.designation));
                 Assert.Equal(2, Components(pg).Length);
             }, true);
         }

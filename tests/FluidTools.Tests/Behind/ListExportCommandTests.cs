@@ -130,7 +130,7 @@ namespace FluidTools.Tests.Behind
         {
             bool changed;
             return FTCircuit.RunGenerationSteps(circ.Clone(false, false, false), circ, null, null, out changed, null, null, null, 8.0, null, new FlexListAdapterFactory())
-                .Cast<FTComponent>().Where(c => c._f358f_ == FTObject.ObjectType.Text).Select(c => string.Join("", c.GraphProps.text_box._f303a_)).ToArray();
+                .Cast<FTComponent>().Where(c => c.ClassType == FTObject.ObjectType.Text).Select(c => string.Join("", c.GraphProps.text_box._f303a_)).ToArray();
         }
 
         // Insert > parts list: the standard template the template dialog offers (shipped beside the program), a press in
@@ -146,7 +146,7 @@ namespace FluidTools.Tests.Behind
                     .OfType<TemplateSubFile>().Select(t => t.FileName).FirstOrDefault()) != null));
                 BehindLicence.Click(f, "barButtonItemInsertPartsList");
                 Press(pg, 20, 20);
-                FTComponent list = pg._fdac_.Components.Cast<FTComponent>().Single(c => c._f358f_ == FTObject.ObjectType.Table);
+                FTComponent list = pg._fdac_.Components.Cast<FTComponent>().Single(c => c.ClassType == FTObject.ObjectType.Table);
                 Assert.NotNull(list.GraphProps.text_box._f3688_);
                 Assert.Contains("~TitleListProperties: FlexListPropertiesDialog", BehindLicence.Dialogs);
                 Assert.Subset(Generated(pg._fdac_).ToHashSet(), new[] { "1A1", "1V1", "0Z1" }.ToHashSet());
@@ -235,7 +235,7 @@ namespace FluidTools.Tests.Behind
                 _c95_ pg = Open(f);
                 BehindLicence.Click(f, "barButtonItemInsertTable");
                 Press(pg, 60, 20);
-                FTComponent table = pg._fdac_.Components.Cast<FTComponent>().Single(c => c._f358f_ == FTObject.ObjectType.Table);
+                FTComponent table = pg._fdac_.Components.Cast<FTComponent>().Single(c => c.ClassType == FTObject.ObjectType.Table);
                 Assert.Equal(3, table.GraphProps.text_box._f3687_._f2e61_.Columns.Count);
                 Assert.Equal(2, table.GraphProps.text_box._f3687_._f2e61_.Rows.Count);
                 Assert.Equal(6, Generated(pg._fdac_).Length);

@@ -539,7 +539,7 @@ namespace FluidTools.Tests.Behind
                 BehindLicence.Click(f, "barButtonItemPageManageTerminalLists");
                 Assert.True(BehindLicence.WaitFor(() => !Application.OpenForms.OfType<ManageTerminalStrips>().Any()));
                 Assert.Contains(BehindLicence.Dialogs, d => d.EndsWith("~QuestionAcceptDuplicatedIdentificationLabel"));
-                Assert.Equal(new[] { "X5", "X6" }, circ.Components.Cast<FTComponent>().Where(c => c._f358f_ == FTObject.ObjectType.TerminalStrip)
+                Assert.Equal(new[] { "X5", "X6" }, circ.Components.Cast<FTComponent>().Where(c => c.ClassType == FTObject.ObjectType.TerminalStrip)
                     .Select(c => c.designation.TrimStart('-')).OrderBy(d => d));
             }, true, Project());
         }

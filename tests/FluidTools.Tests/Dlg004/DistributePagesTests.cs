@@ -43,7 +43,7 @@ namespace FluidTools.Tests.Dlg004
             Assert.False(FluidTools._c2f6_._f22c8_(other, cluster));
 
             var group = new FTComponent(FTObject.ObjectType.Component);
-            group._f3977_ = new FTCircuit.ComponentList<FTComponent> { other, comp };
+            group.group_members = new FTCircuit.ComponentList<FTComponent> { other, comp };
             Assert.True(FluidTools._c2f6_._f22c8_(group, cluster));
         }
 

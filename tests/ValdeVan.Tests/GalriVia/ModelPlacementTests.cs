@@ -31,7 +31,7 @@ namespace ValdeVan.Tests.GalriVia
             FTComponent junction = Junction(page, 100, 50);
 
             Assert.Contains(junction, page.Components);
-            Assert.Equal(FTObject.ObjectType._e164_, junction._f358f_);
+            Assert.Equal(FTObject.ObjectType._e164_, junction.ClassType);
             Assert.Equal(94, junction.GraphProps.origin.X, 6);
             Assert.Equal(44, junction.GraphProps.origin.Y, 6);
             Assert.Equal(4, junction.GetAllConnectors().Length);

@@ -451,7 +451,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
                         // The "as" cast gives null for a non-component, and the member access then
                         // throws into the catch, which stops the scan.
-                        if (component._f358f_ == GalriVia.FTObject.ObjectType.Table)
+                        if (component.ClassType == GalriVia.FTObject.ObjectType.Table)
                         {
                             if (HasGraphPropsTextBoxCode(component))
                             {

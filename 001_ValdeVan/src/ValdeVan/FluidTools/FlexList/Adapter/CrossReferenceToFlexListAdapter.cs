@@ -118,9 +118,9 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
             // The attribute loop runs only when the symbol's own label is blank; it returns the
             // first non-blank label and otherwise falls through with the last value read.
-            if (String.IsNullOrWhiteSpace(value) && crossReferenceComponent._f3977_ != null)
+            if (String.IsNullOrWhiteSpace(value) && crossReferenceComponent.group_members != null)
             {
-                foreach (FTComponent attribute in crossReferenceComponent._f3977_)
+                foreach (FTComponent attribute in crossReferenceComponent.group_members)
                 {
                     value = attribute.GetAttributeValue("Label");
                     if (!String.IsNullOrWhiteSpace(value))
@@ -179,7 +179,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
                 // Two or more child objects mark a cross-reference symbol with its own origin and
                 // target; otherwise an object with a text box is treated as its own jump object.
-                if (c._f3977_ != null && c._f3977_.Count >= 2)
+                if (c.group_members != null && c.group_members.Count >= 2)
                 {
                     Cross_Reference_original_component = c.GetFirstComponentHavingElement();
                     Cross_Reference_Jump_object = c.GetComponentHavingTarget();

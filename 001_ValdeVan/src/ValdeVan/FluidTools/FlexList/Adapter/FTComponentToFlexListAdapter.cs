@@ -216,7 +216,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                     // with ", "; with none the value is an empty string, not PropertyNotFound.
                     foreach (var connector in Component.GetAllConnectors())
                     {
-                        if (connector.connection != null && connector.connection.component?._f358f_ != FTObject.ObjectType._e164_)
+                        if (connector.connection != null && connector.connection.component?.ClassType != FTObject.ObjectType._e164_)
                         {
                             designationList.Add(connector.designation);
                         }
@@ -376,7 +376,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 yield break;
             }
 
-            if (Component._f358f_ == FTObject.ObjectType.ComponentGroup)
+            if (Component.ClassType == FTObject.ObjectType.ComponentGroup)
             {
                 yield break; // Let's go with this for now; maybe not even required.
             }

@@ -686,7 +686,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
                 // designation plus the suffix.
                 bool showDesignation = ftco != null && ftco.GraphProps.visible &&
                     this.circuit?.FindComponent( ftco.ID ) != null;
-                if ( !showDesignation && this.editedComponent._f39c4_ == null &&
+                if ( !showDesignation && this.editedComponent.attached_object == null &&
                         this.editedComponent.GraphProps.text_box != null &&
                         this.editedComponent.GraphProps.text_box._f368e_ &&
                         this.editedComponent.GraphProps.text_box._f3681_ != null &&
@@ -696,8 +696,8 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
                 }
                 checkBoxShowDesignation.Checked = showDesignation;
                 // for now, always show designation for connectors
-                if ( this.editedComponent._f358f_ == FTObject.ObjectType._e16b_ ||
-                    this.editedComponent._f358f_ == FTObject.ObjectType.TerminalStrip ) {
+                if ( this.editedComponent.ClassType == FTObject.ObjectType._e16b_ ||
+                    this.editedComponent.ClassType == FTObject.ObjectType.TerminalStrip ) {
                     checkBoxShowDescription.Visible = false;
                     checkBoxShowDesignation.Visible = false;
                 }
@@ -811,7 +811,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
                 }
 
                 // create defined state
-                circ._f2fb2_( c.designation != this.editedComponent.designation || c._f358f_ == FTObject.ObjectType._e16a_ || c._f358f_ == FTObject.ObjectType._e167_ || c._f358f_ == FTObject.ObjectType._e169_ || c._f358f_ == FTObject.ObjectType._e168_ );
+                circ._f2fb2_( c.designation != this.editedComponent.designation || c.ClassType == FTObject.ObjectType._e16a_ || c.ClassType == FTObject.ObjectType._e167_ || c.ClassType == FTObject.ObjectType._e169_ || c.ClassType == FTObject.ObjectType._e168_ );
 
                 // commit all general changes
                 c.GraphProps.layer = this.editedComponent.GraphProps.layer;
@@ -847,7 +847,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
                 bool rebuildDialog = this.CylinderActuatingLabels?.ApplyValuesTo( c, circ, this.attributeGridViews, this.DialogContext ) ?? false;
                 this.ConnectorLabels?.ApplyValuesTo( c, this.DetailedDesignation != null && this.DetailedDesignation._f1205_ );
                 // Attributes are not copied for _e170_ components.
-                if ( c._f358f_ != GalriVia.FTObject.ObjectType._e170_ ) {
+                if ( c.ClassType != GalriVia.FTObject.ObjectType._e170_ ) {
                     // catalog page affects user attributes, so set it first
                     c.CopyCatalogDataFrom( this.editedComponent, false );
                     this.CatalogAttributes?.ApplyValuesTo( c, circ, prj );
@@ -1158,7 +1158,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
                     Close();
                     return;
                 }
-                if ( this.editedComponent._f39c4_ == null &&
+                if ( this.editedComponent.attached_object == null &&
                         this.editedComponent.GraphProps.text_box != null &&
                         this.editedComponent.GraphProps.text_box._f368e_ &&
                         this.editedComponent.GraphProps.text_box._f3681_ != null &&
@@ -1284,7 +1284,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
                         foreach ( FTComponent ftc in components ) {
                             if ( ftc._f3965_ || ftc._f35fc_ || ftc._f39a2_ )
                                 continue;
-                            if ( ftc._f358f_ == FTObject.ObjectType.Cable )
+                            if ( ftc.ClassType == FTObject.ObjectType.Cable )
                                 continue;
                             if ( ( ftc._f3984_ || ftc._f3987_ ) && c._f398d_ )
                                 continue;
@@ -1710,7 +1710,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
                 }
                 // Only cables are highlighted. For any other object type, or for an ID that cannot
                 // be found, nothing happens.
-                if ( ftCompTemp != null && ftCompTemp._f358f_ == FTObject.ObjectType.Cable ) {
+                if ( ftCompTemp != null && ftCompTemp.ClassType == FTObject.ObjectType.Cable ) {
                     // This call is paired with _f2f46_ at the end of this block.
                     ftcTemp._f2f44_( false );
                     //Set Highlight mode of all components to Normal, so that only one component is highlighted at a time

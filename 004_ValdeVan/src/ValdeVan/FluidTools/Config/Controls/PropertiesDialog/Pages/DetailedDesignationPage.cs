@@ -244,11 +244,11 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                     // contact-actuator option; if reading the properties throws, the box stays
                     // hidden.
                     if (c.GraphProps.text_box == null &&
-                        c._f358f_ != FTObject.ObjectType._e165_ &&
-                        c._f358f_ != FTObject.ObjectType.TerminalStrip &&
-                        c._f358f_ != FTObject.ObjectType.LineEnd &&
-                        c._f358f_ != FTObject.ObjectType.Cable &&
-                        c._f358f_ != FTObject.ObjectType._e164_)
+                        c.ClassType != FTObject.ObjectType._e165_ &&
+                        c.ClassType != FTObject.ObjectType.TerminalStrip &&
+                        c.ClassType != FTObject.ObjectType.LineEnd &&
+                        c.ClassType != FTObject.ObjectType.Cable &&
+                        c.ClassType != FTObject.ObjectType._e164_)
                     {
                         _checkBoxIsSolenoidCoil.Visible = true;
                         _checkBoxIsSolenoidCoil.Checked = c._f3a3c_ != null && c._f3a3c_._f3967_;

@@ -1050,7 +1050,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                             headComponent.GraphProps.ext_scale_y *= scaleFactorY;
                             // Components with parts transform their parts. Otherwise the whole
                             // group is rotated and scaled around the head's centre.
-                            if (headComponent._f3977_ != null && headComponent._f3977_.Count > 0)
+                            if (headComponent.group_members != null && headComponent.group_members.Count > 0)
                             {
                                 headComponent._f39a3_(scaleFactorX, scaleFactorY, rotationDiff, circ.Components);
                             }

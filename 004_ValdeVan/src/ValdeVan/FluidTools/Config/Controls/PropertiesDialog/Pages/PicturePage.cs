@@ -26,7 +26,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         {
             try
             {
-                if (component != null && component._f358f_ == FTObject.ObjectType.Bitmap && component.GraphProps?.Layers != null &&
+                if (component != null && component.ClassType == FTObject.ObjectType.Bitmap && component.GraphProps?.Layers != null &&
                     component.GraphProps.Layers.Length > 0 && component.GraphProps.Layers[0].get_prim_count > 0)
                     return new PicturePage(pageStyles, component, updatePreview);
             }
