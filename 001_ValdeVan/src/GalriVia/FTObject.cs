@@ -30,19 +30,19 @@ namespace GalriVia
             // a component whose text box carries parts-list settings); it stands after the others.
             _ec8_,
             Terminal = _e165_, StructElement = _e166_, CableBundle = _e16b_, Unspecified = NA,
-            // FTComponent.8.cs tests "Parameter && _e165_ != null" and FTCircuit.20.cs "Harness && Harness != null":
-            // the same pairing of type and field that FTCircuit.27.cs and XMLInOut.10.cs write as _e165_ / _e16b_.
+            // FTComponent.SlotsAndGroups.cs tests "Parameter && _e165_ != null" and FTCircuit.TerminalsAndCables.cs "Harness && Harness != null":
+            // the same pairing of type and field that FTCircuit.DesignChecks.cs and XMLInOut.10.cs write as _e165_ / _e16b_.
             Parameter = _e165_, Harness = _e16b_,
-            // FTCircuit.33.cs CreateTriConComp makes its tri connectors as _e164_.
+            // FTCircuit.AttributesAndGrafcet.cs CreateTriConComp makes its tri connectors as _e164_.
             TriConnector = _e164_, COMP_TRICON = _e164_,
             // _c1e0_/FTConnector/FTCircuit.17 make groups as _e166_.
             ComponentGroup = _e166_,
-            // FTCircuit.9.cs skips "Drawing" objects where its twin FTCircuit.8.cs skips type 0; FTCircuit.26.cs Graph
-            // handles "BINARY_SIGNAL" by the junction styles that FTComponent.6.cs gives the _e164_ tri connectors.
+            // FTCircuit.SnapLineAndEditing.cs skips "Drawing" objects where its twin FTCircuit.SnapComponents.cs skips type 0; FTCircuit.Graph.cs Graph
+            // handles "BINARY_SIGNAL" by the junction styles that FTComponent.ValveActuators.cs gives the _e164_ tri connectors.
             Drawing = NA, BINARY_SIGNAL = _e164_,
             // 004 _c95_.8.cs makes its dimensions as _e16c_ (FTCircuits.cs updates their values).
             Dimension = _e16c_,
-            // 004 _c95_.4.cs treats a partner of this kind as no real object, as FTCircuit.8.cs skips type 0 in its snap.
+            // 004 _c95_.4.cs treats a partner of this kind as no real object, as FTCircuit.SnapComponents.cs skips type 0 in its snap.
             Unknown = NA,
             // The CAD shapes FTCircuit.cs sorts into CADRectangles/CADEllipses/CADPolylines; a junction is a tri connector.
             Rectangle = _e167_, Polyline = _e168_, Ellipse = _e169_, Junction = _e164_
@@ -67,7 +67,7 @@ namespace GalriVia
             ContactConnection,
             Mechanical1d,
             Unknown,
-            // the fluidic domain (pneumatic or hydraulic), FTComponent.25.cs
+            // the fluidic domain (pneumatic or hydraulic), FTComponent.DesignationAndTerminals.cs
             _e1a9_,
             Unspecified = NA,
             // 004's "any domain" tests (_c95_.5.cs, FTView.cs).

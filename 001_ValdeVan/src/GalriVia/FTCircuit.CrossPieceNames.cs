@@ -8,8 +8,8 @@ namespace GalriVia
     // (checked against the twin code and the callers).
     public partial class FTCircuit
     {
-        // FTCircuit.9.cs's fit_drawn_extent overloads are the snap calls 004 makes as _f2f9d_ (a drawn segment; a screen
-        // point with zoom and owner id); the component-list overload they end in is FTCircuit.8.cs's _f2f9d_.
+        // FTCircuit.SnapLineAndEditing.cs's fit_drawn_extent overloads are the snap calls 004 makes as _f2f9d_ (a drawn segment; a screen
+        // point with zoom and owner id); the component-list overload they end in is FTCircuit.SnapComponents.cs's _f2f9d_.
         public bool _f2f9d_(LineD line, ref double offset_x, ref double offset_y, out LineD[] guides_1, out LineD[] guides_2, double grid_step, double snap_range, out bool on_good_point, GuidesMode snap_mode)
         {
             return fit_drawn_extent(line, ref offset_x, ref offset_y, out guides_1, out guides_2, grid_step, snap_range, out on_good_point, snap_mode);
@@ -32,12 +32,12 @@ namespace GalriVia
         public HashSet<long> GetAllObjectIds() { return CollectIds(); }
 
         /// <summary>The terminal of the knowledge base that connector n of a new part of the given domain is bound to
-        /// (FTCircuit.9.cs convert_line_to_end; FTCircuit.33.cs binds tri connectors the same way through _f2f25_).</summary>
+        /// (FTCircuit.SnapLineAndEditing.cs convert_line_to_end; FTCircuit.AttributesAndGrafcet.cs binds tri connectors the same way through _f2f25_).</summary>
         public string FindConnectorIndex(FTObject.SymbolType domain, int n) { return _f2f25_(domain, n); }
 
         // FTCircuits.cs (UpdateTextLinks, written against another version) calls its steps under other names. Each is
         // joined to the member of this model that takes the same arguments and does that step:
-        // the cable, terminal and switching-table collectors of FTCircuit.20.cs ...
+        // the cable, terminal and switching-table collectors of FTCircuit.TerminalsAndCables.cs ...
         private static void CollectCables(FTComponent[] cables, FTComponent[] bundles, Hashtable object_table, Hashtable cableref, DesignationFormat format, string separator, string prefix, string suffix, BackgroundWorker worker)
         {
             AssignCablesToHarnesses(cables, bundles, object_table, cableref, format, separator, prefix, suffix, worker);
@@ -53,7 +53,7 @@ namespace GalriVia
             UpdateSwitchingTables(prj, ref_circ, comps, switch_comps, component_circs, ref changed, worker);
         }
 
-        // ... and the uncalled steps of this model's own update (FTCircuit.15/21/22/24.cs, FTCircuit.4.cs):
+        // ... and the uncalled steps of this model's own update (FTCircuit.15/21/22/24.cs, FTCircuit.PageSettings.cs):
         // terminal positions in their strips, terminal connections (cross references of terminals), the parent and the
         // object references of detailed designations, the resolution of linked texts, the connection test, the
         // translation of linked texts and the removal of the separators.
@@ -83,14 +83,14 @@ namespace GalriVia
 
         private static string ApplyPLCDesignation(SharedResources._c19f_ translations, string text, char separator) { return _f2f0f_(translations, text, separator); }
 
-        // A value holding several lines becomes the text box's lines (FTCircuit.26.cs's split_if_multi_lines, otherwise uncalled).
+        // A value holding several lines becomes the text box's lines (FTCircuit.Graph.cs's split_if_multi_lines, otherwise uncalled).
         private static bool SetMultiContents(FTComponent comp, ref string[] contents, string value) { return split_if_multi_lines(comp, ref contents, value); }
 
         private static string RemoveSeparators(string text, char separator) { return _f2f13_(text, separator); }
 
         private static string GetRelativeDesignation(FTCircuit ref_circ, FTProject prj, FTComponent comp, FTCircuit comp_circ, string designation) { return _f3260_(ref_circ, prj, comp, comp_circ, designation); }
 
-        // The designation of a component as its reference text shows it from ref_circ (FTCircuit.25.cs), and the same text
+        // The designation of a component as its reference text shows it from ref_circ (FTCircuit.ReferenceText.cs), and the same text
         // built from its parts (format, page suppression, id, page description, page, column, row and the two terminal texts).
         private static string FormatDesignation(FTProject prj, FTCircuit display_circ, FTComponent comp, bool check_page_suppression, Dictionary<long, FTCircuit> component_circs)
         {
@@ -103,8 +103,8 @@ namespace GalriVia
         }
 
         // The page values UpdateTextLinks formats with: the three designation parts this model passes wherever a
-        // detailed designation is formatted (FTCircuit.22.cs: _f2eff_, _f2f00_, _f2f01_, then the page source _f2e30_),
-        // the reference text format and its page suppression (FTCircuit.25.cs), the separator of linked texts, and the
+        // detailed designation is formatted (FTCircuit.TerminalReflection.cs: _f2eff_, _f2f00_, _f2f01_, then the page source _f2e30_),
+        // the reference text format and its page suppression (FTCircuit.ReferenceText.cs), the separator of linked texts, and the
         // page division data.
         public string GetReferencePrefix(FTProject prj) { return _f2eff_(prj); }
         public string GetPagePrefix(FTProject prj) { return _f2f00_(prj); }

@@ -5,7 +5,7 @@ using System.Drawing;
 
 namespace GalriVia
 {
-    // Snap helpers of FTCircuit that the snapping code (FTCircuit.7.cs, FTCircuit.8.cs) calls and
+    // Snap helpers of FTCircuit that the snapping code (FTCircuit.SnapPoints.cs, FTCircuit.SnapComponents.cs) calls and
     // no piece declared. Points given to them are relative to the centre of a component, as its
     // primitives are; they are scaled by the component's scales, turned by its rotation and moved
     // to its centre, the same transform FTConnector.ComputeOrigin applies to connectors.

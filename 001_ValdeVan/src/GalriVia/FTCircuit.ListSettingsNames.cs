@@ -6,7 +6,7 @@ using System.Xml.Serialization;
 namespace GalriVia
 {
     // The names under which callers use the members of FTCircuit's list and label settings
-    // (FTCircuit.34.cs, FTCircuit.35.cs); each property forwards to the member declared there at
+    // (FTCircuit.ComponentList.cs, FTCircuit.ListSettingsAndComparers.cs); each property forwards to the member declared there at
     // the same place, and the fields hold what callers keep that no piece declared.
     public partial class FTCircuit
     {

@@ -127,7 +127,7 @@ namespace GalriVia
 
 namespace GalriVia
 {
-    // Further names under which the pieces FTCircuit.6/7/9/26.cs, FTShapes.cs and FTCircuit.20.cs
+    // Further names under which the pieces FTCircuit.6/7/9/26.cs, FTShapes.cs and FTCircuit.TerminalsAndCables.cs
     // call the same helpers.
     public static partial class FTCompare
     {

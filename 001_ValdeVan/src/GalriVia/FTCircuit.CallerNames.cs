@@ -40,7 +40,7 @@ namespace GalriVia
         /// <summary>Closure parts (blind plug, coupling, silencer, ...) built once by MarkPortClosures to recognise port closures.</summary>
         private static FTComponent _f32cb_, _f32cc_, _f32cd_, _f32ce_, _f32cf_, _f32d0_, _f32d1_;
 
-        // FTCircuit.9.cs declares these in this order: PushUndo, DeselectComps, ResetAllCompPositions,
+        // FTCircuit.SnapLineAndEditing.cs declares these in this order: PushUndo, DeselectComps, ResetAllCompPositions,
         // AlignAllCompsToGrid, convert_line_to_end, duplicate_selection (checked against the callers:
         // _f2fb3_(comps, true) is static, _f2fb6_(line, con, syncid) returns the new end component,
         // _f2fb7_ may return null (nothing selected), _f2fbd_(true, true) returns the cut components).

@@ -9,7 +9,7 @@ namespace GalriVia
     // the member that holds the value.
     public partial class FTCircuit
     {
-        // Page designation parts: FTCircuit.4.cs reads _f1292_ (function), _f1294_ (order id)
+        // Page designation parts: FTCircuit.PageSettings.cs reads _f1292_ (function), _f1294_ (order id)
         // and _f1293_ (location) through _f2eff_, _f2f00_ and _f2f01_, in the same order as
         // FTComponent.DetailedDesignation's c_function, order_id and location.
         public string c_function { get { return _f1292_; } set { _f1292_ = value; } }
@@ -18,7 +18,7 @@ namespace GalriVia
         public string GetComponentFunction(FTProject prj) { return _f2eff_(prj); }
         public string GetComponentArticleID(FTProject prj) { return _f2f00_(prj); }
         public string GetComponentLocation(FTProject prj) { return _f2f01_(prj); }
-        /// <summary>The reference text of comp as seen from display_circ (FTCircuit.20.cs names FormatReferenceText so).</summary>
+        /// <summary>The reference text of comp as seen from display_circ (FTCircuit.TerminalsAndCables.cs names FormatReferenceText so).</summary>
         public static string GetComponentLocation(FTProject prj, FTCircuit display_circ, FTComponent comp, bool checkPageSuppression, Dictionary<long, FTCircuit> componentCircuits) { return FormatReferenceText(prj, display_circ, comp, checkPageSuppression, componentCircuits); }
         /// <summary>The page's own sheet name, which FTLine.cs passes as the source sheet.</summary>
         public string source_id { get { return _f2e30_; } set { _f2e30_ = value; } }
@@ -30,7 +30,7 @@ namespace GalriVia
             return PassesSelectionFilter(obj, type, SelectionActiverLayerOnly, active_layer);
         }
 
-        /// <summary>Drops the cached drawing data of every component (FTCircuit.3.cs RefreshComponents).</summary>
+        /// <summary>Drops the cached drawing data of every component (FTCircuit.Designations.cs RefreshComponents).</summary>
         public void _f2e58_() { RefreshComponents(); }
 
         // Steps of the page update that 004's MainFrame.9.cs runs under these names; argument lists
@@ -40,11 +40,11 @@ namespace GalriVia
         public static bool _f3244_(FTCircuit circ, FTProject prj, out FTProject.ReferenceTree ref_tree, out FTObject.ReferenceDictionary references, out System.Collections.Hashtable objectIds, out Dictionary<long, FTCircuit> componentCircuits, bool add_local_references = true) { return CollectReferenceData(circ, prj, out ref_tree, out references, out objectIds, out componentCircuits, add_local_references); }
         public static string _f3241_(FTProject prj, FTCircuit display_circ, FTComponent comp, bool checkPageSuppression, Dictionary<long, FTCircuit> componentCircuits) { return FormatReferenceText(prj, display_circ, comp, checkPageSuppression, componentCircuits); }
 
-        // FTCircuit.26.cs and FTCircuit.28.cs declare these in id order (label_prefix _f3260_,
+        // FTCircuit.Graph.cs and FTCircuit.ExportPreparation.cs declare these in id order (label_prefix _f3260_,
         // PreGraph _f3261_, intersects _f3263_; RemoveOuterConnectors _f32be_, SetLabelDesignations
         // _f32bf_, HidePlanningAttributes _f32c1_, ClearHiddenTraceReferences _f32c2_ (the one with
         // the knowledge base), RemoveInvisibleObjects _f32c3_, ConvertToXmlCircuit BuildExportTable (its
-        // 9-argument overload is in FTCircuit.29.cs)).
+        // 9-argument overload is in FTCircuit.ExportTable.cs)).
         private static string _f3260_(FTCircuit ref_circ, FTProject prj, FTComponent c, FTCircuit c_circ, string label) { return label_prefix(ref_circ, prj, c, c_circ, label); }
         // 004's MainFrame.9 runs _f328b_(comps, out changed, worker) right after _f3261_ (PreGraph); FTCircuit.26's
         // Graph is the step with that argument list that follows PreGraph.
@@ -58,7 +58,7 @@ namespace GalriVia
         public static ComponentList<FTComponent> _f32c3_(ComponentList<FTComponent> comps, System.ComponentModel.BackgroundWorker worker) { return RemoveInvisibleObjects(comps, worker); }
         public static ExportTableData BuildExportTable(ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj, DrawingLayer[] Layers, bool layer_option, System.ComponentModel.BackgroundWorker worker) { return ConvertToXmlCircuit(comps, ref_circ, prj, Layers, layer_option, worker); }
 
-        // FTCircuit.2.cs and FTCircuit.33.cs, matched by argument lists and use: accessory part
+        // FTCircuit.ComponentLinks.cs and FTCircuit.AttributesAndGrafcet.cs, matched by argument lists and use: accessory part
         // numbers (ExtendedPartNumberMapping), extra table pages, main ids (FTTreeNode._f2e06_ is the
         // same name), cross-reference components (FTTreeNode._f2db_), terminal strip assignment and
         // designation lists, tri connectors and the attribute grids.
@@ -97,7 +97,7 @@ namespace GalriVia
         private static string _f32c5_(FTComponent c) { return JoinConnectorDesignations(c); }
         private static System.Xml.XmlElement _f2f65_(System.Xml.XmlDocument xml, string elem_name, string height_text, string[] descriptions, bool IsDescendingOrder, double[] tabs) { return CreateNumberingElement(xml, elem_name, height_text, descriptions, IsDescendingOrder, tabs); }
 
-        /// <summary>Updates the drawing frame borders of the page (FTCircuit.6.cs UpdatePageBorder) and returns the list.</summary>
+        /// <summary>Updates the drawing frame borders of the page (FTCircuit.PageBorder.cs UpdatePageBorder) and returns the list.</summary>
         public static ComponentList<FTComponent> _f1ba0_(ComponentList<FTComponent> comps, FTCircuit ref_circ) { return (UpdatePageBorder(comps, ref_circ) as ComponentList<FTComponent>) ?? comps; }
 
         /// <summary>Adds the ids of every object of the page (the keys CollectObjectIDs collects) to ids.</summary>
@@ -112,7 +112,7 @@ namespace GalriVia
 
         public FTComponent[] getCables() { return GetCables(); }
 
-        /// <summary>The page language (FTCircuit.19.cs resolves header variables with it).</summary>
+        /// <summary>The page language (FTCircuit.ConnectionList.cs resolves header variables with it).</summary>
         public string refKey(FTProject prj) { return _f2efc_(prj); }
 
         /// <summary>A cell of the tab-separated connection list: null becomes empty, tabs and line breaks become blanks.</summary>
@@ -122,7 +122,7 @@ namespace GalriVia
             return text.Replace('\t', ' ').Replace('\r', ' ').Replace('\n', ' ');
         }
 
-        // FTCircuit.3.cs / FTCircuit.6.cs members 004 calls by id (argument lists match; order in FTCircuit.3:
+        // FTCircuit.Designations.cs / FTCircuit.PageBorder.cs members 004 calls by id (argument lists match; order in FTCircuit.3:
         // RefreshComponents _f2e58_, JoinSelectedComponents _f2e5a_, JoinTerminalStrip _f2e5d_, MoveTriangle _f2e5f_).
         public bool _f2e3c_(FTProject prj) { return UpdateDesignations(prj); }
         public bool _f2e5a_(Color color, double thickness, LineStyle style, out List<JoinedConnection> cons) { return JoinSelectedComponents(color, thickness, style, out cons); }
@@ -138,7 +138,7 @@ namespace GalriVia
         }
 
         // Page setup (XMLInOut.10 reads, XMLInOut.16 writes these with exactly the initializers of
-        // FTCircuit.34.cs, in declaration order).
+        // FTCircuit.ComponentList.cs, in declaration order).
         public partial class PageSetup
         {
             public string _f2e3d_ { get { return paperName; } set { paperName = value; } }
@@ -222,7 +222,7 @@ namespace GalriVia
         }
 
         // The tables' text is never drawn flipped: no setting of these tables holds a flip, and
-        // nothing sets these flags (FTComponent.12.cs reads them).
+        // nothing sets these flags (FTComponent.GraphicsLayers.cs reads them).
         public partial class TableLinkInfo { [XmlIgnore] public bool _FlipUpDown, _FlipLeftRight; }
         public partial class TerminalDiagramSettings { [XmlIgnore] public bool _FlipUpDown, _FlipLeftRight; }
         public partial class CableMapSettings { [XmlIgnore] public bool _FlipUpDown, _FlipLeftRight; }
