@@ -1667,7 +1667,7 @@ namespace FluidTools
         {
             try
             {
-                _cb4_ dlg = new _cb4_(dbs.DkiDbStruct, list);
+                EditPartDialog dlg = new EditPartDialog(dbs.DkiDbStruct, list);
 
                 if (!show_amount)
                 {
@@ -1853,7 +1853,7 @@ namespace FluidTools
                         // new symbols found
                         if (dbs.Symbols.Count > 1 && dbs.Symbols.Count > count2)
                         {
-                            _c12b_ symbol_dlg = new _c12b_(dbs, main_frame._f1c90_(lang).ToArray(), main_frame._f14db_, lang, main_frame, count2);
+                            SelectPartDialog symbol_dlg = new SelectPartDialog(dbs, main_frame._f1c90_(lang).ToArray(), main_frame._f14db_, lang, main_frame, count2);
 
                             if (center_point.X > 0 && center_point.Y > 0)
                             {
@@ -2004,7 +2004,7 @@ namespace FluidTools
             {
                 var protocolls = main_frame._f14db_._f13eb_();
 
-                SelectPlanTypeDlg._c288_ dlg = new SelectPlanTypeDlg._c288_(main_frame._f132f_, protocolls, Options._c1e9_.SymbolTypeFirstAvailable.Value, symbols);
+                SelectPlanTypeDlg.SelectSymbolTypeDlg dlg = new SelectPlanTypeDlg.SelectSymbolTypeDlg(main_frame._f132f_, protocolls, Options._c1e9_.SymbolTypeFirstAvailable.Value, symbols);
 
                 if (dlg.Options < 2)
                 {

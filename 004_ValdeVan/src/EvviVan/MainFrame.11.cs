@@ -743,9 +743,9 @@ namespace FluidTools
                                 continue;
                             }
                         }
-                        else if (form is _c139_)
+                        else if (form is ElectricalTerminalDialog)
                         {
-                            if (((_c139_)form)._f23e_ != c.ID)
+                            if (((ElectricalTerminalDialog)form)._f23e_ != c.ID)
                             {
                                 continue;
                             }
@@ -757,9 +757,9 @@ namespace FluidTools
                                 continue;
                             }
                         }
-                        else if (form is _cb3_)
+                        else if (form is DisplayAttributeTextDialog)
                         {
-                            if (((_cb3_)form)._f23e_ != c.ID)
+                            if (((DisplayAttributeTextDialog)form)._f23e_ != c.ID)
                             {
                                 continue;
                             }
@@ -796,7 +796,7 @@ namespace FluidTools
                     {
                         bool pseudo_cab_comp = false;
                         // A component with both _f368e_ and _f35fc_ set skips the per-type dialogs
-                        // below and falls through to _cb3_.
+                        // below and falls through to DisplayAttributeTextDialog.
                         if (c._f368e_ && c._f35fc_)
                         {
                             pseudo_cab_comp = true;
@@ -804,7 +804,7 @@ namespace FluidTools
                         if (!pseudo_cab_comp)
                         {
                             // Per-type dialogs open only when attached_object is null or the object is a
-                            // cross reference. Every other case ends in _cb3_.
+                            // cross reference. Every other case ends in DisplayAttributeTextDialog.
                             if (c.attached_object == null || c.is_cross_reference_object)
                             {
                                 if (c.ClassType == GalriVia.FTObject.ObjectType._e166_
@@ -856,7 +856,7 @@ namespace FluidTools
                                 else if (c.ClassType == GalriVia.FTObject.ObjectType._e165_)
                                 {
                                     // Connector doesn't need props ID
-                                    _c139_ dlg = new _c139_(circ, c.ID, this);
+                                    ElectricalTerminalDialog dlg = new ElectricalTerminalDialog(circ, c.ID, this);
                                     dlg.SetupDialog();
                                     if (GalriVia.SharedResources.ModelessDialogs)
                                     {
@@ -986,7 +986,7 @@ namespace FluidTools
                                 return;
                             }
                         }
-                        _cb3_ dlg2 = new _cb3_(circ, _f1456_(circ), c.ID, this);
+                        DisplayAttributeTextDialog dlg2 = new DisplayAttributeTextDialog(circ, _f1456_(circ), c.ID, this);
                         dlg2.SetupDialog();
                         if (GalriVia.SharedResources.ModelessDialogs)
                         {
@@ -1006,7 +1006,7 @@ namespace FluidTools
 
         public void OpenLinePropsDlg(GalriVia.FTCircuit circ, GalriVia.FTLine l)
         {
-            _f10ef_(circ, l, _cdb_._f14ff_._e5b_);
+            _f10ef_(circ, l, LinePropertiesDialog._f14ff_._e5b_);
         }
     }
 }

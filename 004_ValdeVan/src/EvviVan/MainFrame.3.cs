@@ -18,7 +18,7 @@ using Softing.OPCToolbox;
 // this piece names the docked tool windows and the drawing window by their other names
 using ChildForm = FluidTools._ca5_;
 using ChildSensorSet = FluidTools.ProjectForm;
-using ChildFSearchProp = FluidTools._c100_;
+using ChildFSearchProp = FluidTools.ObjectBrowserForm;
 using ChildSet = FluidTools._c95_;
 using ChildFormParent = FluidTools.MainFrame._cf2_;
 using ReloginAgent = FluidTools._c11b_;

@@ -847,7 +847,7 @@ namespace FluidTools
                             , Path.GetDirectoryName(prj.file_name));
                     }
 
-                    _cb0_ backup_form = new _cb0_(Path.GetFileName(old_file_name));
+                    ConvertFormatDialog backup_form = new ConvertFormatDialog(Path.GetFileName(old_file_name));
                     DialogResult rt = backup_form.ShowDialog(this);
                     // The hide choice is read before the cancel check, but it only matters when
                     // the dialog is not cancelled.
@@ -1045,7 +1045,7 @@ namespace FluidTools
                                 , Path.GetDirectoryName(circ.file_name));
                         }
 
-                        _cb0_ backup_form = new _cb0_(Path.GetFileName(old_file_name));
+                        ConvertFormatDialog backup_form = new ConvertFormatDialog(Path.GetFileName(old_file_name));
                         DialogResult rt = backup_form.ShowDialog(this);
                         hide_files = backup_form._f1710_;
                         if (rt == DialogResult.Cancel)

@@ -341,7 +341,7 @@ namespace FluidTools
                                         tmp_circ._f2f64_(new_ref_circ._f2edb_, new_ref_circ._f2eda_, -frmsize.Left, -frmsize.Top);
                                         if (tmp_circ._f2edb_.ToString() != circ._f2edb_.ToString())
                                         {
-                                            _c8e_ clear_diag = new _c8e_(AppName);
+                                            PageDivisionDialog clear_diag = new PageDivisionDialog(AppName);
                                             if (clear_diag.ShowDialog() == DialogResult.OK && clear_diag._fd0d_)
                                                 circ._f2edb_._f347b_ = PageDivisionData._f347a_._ecf_;
                                             else
@@ -732,7 +732,7 @@ namespace FluidTools
 
             if (res == DialogResult.OK)
             {
-                FluidTools._c10b_ diag_ = new FluidTools._c10b_(_f1aa9_);
+                FluidTools.CsvExportOptionsDialog diag_ = new FluidTools.CsvExportOptionsDialog(_f1aa9_);
                 if (diag_.ShowDialog(parts_list_ctrl) == DialogResult.OK)
                 {
                     parts_list_ctrl._f4ddb_(file_name, _f1aa9_._f235c_, _f1aa9_._f235d_, _f1aa9_._f235e_, false, diag_.encoding);
@@ -857,7 +857,7 @@ namespace FluidTools
                 {
                     try
                     {
-                        _cd9_ graph_props_dlg = new _cd9_(circ, _f1d49_());
+                        PagePropertiesDialog graph_props_dlg = new PagePropertiesDialog(circ, _f1d49_());
                         if (graph_props_dlg.ShowDialog(this) == DialogResult.OK)
                         {
                             circ._f2e58_();

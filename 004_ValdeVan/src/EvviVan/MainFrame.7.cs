@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using GalriVia;
 using static GalriVia.XMLInOut;
 using System.Windows.Forms;
-using PFDCanvas = FluidTools._c2f6_;
+using PFDCanvas = FluidTools.DistributePagesHelpers;
 
 namespace FluidTools
 {

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 namespace FluidTools
 {
 	/// <summary>
-	/// The object browser (_c100_, FluidTools/_f14f3_.cs) calls this tree by the obfuscated names of its members.
+	/// The object browser (ObjectBrowserForm, FluidTools/_f14f3_.cs) calls this tree by the obfuscated names of its members.
 	/// </summary>
 	public partial class ProjectTreeView
 	{
@@ -14,7 +14,7 @@ namespace FluidTools
 		public long _f2450_ { get { return SelectedObjectID; } }
 		public void _c11d_(GalriVia.FTCircuit circ) { SelectCircuit(circ); }
 		public void _f24c2_(long id) { SelectObject(id); }
-		public bool _f1d74_(GalriVia.FTProject project, GalriVia._f34cc_ types, string filter, _c100_._f2446_ search_options) { return Refill(project, types, filter, search_options); }
+		public bool _f1d74_(GalriVia.FTProject project, GalriVia._f34cc_ types, string filter, ObjectBrowserForm._f2446_ search_options) { return Refill(project, types, filter, search_options); }
 
 		public partial class TreeItem
 		{

@@ -592,7 +592,7 @@ namespace FluidTools
                         continue;
                     }
                     FTComponent cad_attr_text = comp._f351a_(attrib.name);
-                    checkedListBoxAttributes.Items.Add(new _c94_(attrib),
+                    checkedListBoxAttributes.Items.Add(new AttributeListItem(attrib),
                         cad_attr_text != null && cad_attr_text.GraphProps.visible);
                 }
                 catch
@@ -602,7 +602,7 @@ namespace FluidTools
             circ._f2f46_();
         }
 
-        public class _c94_
+        public class AttributeListItem
         {
             public string _f2e_;
             public long _fd3e_;
@@ -612,7 +612,7 @@ namespace FluidTools
             /// The shown text is _f396d_, falling back to the name, plus the current value in
             /// brackets when one is set. The name itself is kept in _f2e_ for Apply.
             /// </summary>
-            public _c94_(FTComponent.ComponentAttribute attrib)
+            public AttributeListItem(FTComponent.ComponentAttribute attrib)
             {
                 _f2e_ = attrib.name;
                 string name = attrib._f396d_;
@@ -1695,7 +1695,7 @@ namespace FluidTools
             {
                 for (int i = 0; i < checkedListBoxAttributes.Items.Count; i++)
                 {
-                    string attrName = ((_c94_)checkedListBoxAttributes.Items[i])._f2e_;
+                    string attrName = ((AttributeListItem)checkedListBoxAttributes.Items[i])._f2e_;
                     foreach (FTComponent comp1 in cables)
                     {
                         FTCircuit cb5 = cableCircuits[comp1];

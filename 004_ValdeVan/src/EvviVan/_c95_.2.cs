@@ -29,7 +29,7 @@ namespace FluidTools
                 if (!FTCircuit.HasTemplateLine)
                     return true;
 
-                _c106_ RestoreWireProps = new _c106_(FTCircuit.TemplateLine.designation);
+                RestoreLinePropertiesDialog RestoreWireProps = new RestoreLinePropertiesDialog(FTCircuit.TemplateLine.designation);
 
                 if (RestoreWireProps.ShowDialog(this) != DialogResult.OK)
                     return true;

@@ -151,7 +151,7 @@ namespace FluidTools
                 string[] links = _fe18_.Split(";".ToCharArray());
                 if (links.Length > 1)
                 {
-                    List<_c11e_._c11f_> items = new List<_c11e_._c11f_>();
+                    List<SelectLinkTargetDialog.LinkTarget> items = new List<SelectLinkTargetDialog.LinkTarget>();
                     foreach (string str in links)
                     {
                         long id;
@@ -171,14 +171,14 @@ namespace FluidTools
                                 if (obj is FTComponent)
                                 {
                                     FTComponent c = (FTComponent)obj;
-                                    items.Add(new _c11e_._c11f_(c.GetBitmap(null, 64, 64, 1.0), c.designation, c.DKI.description));
+                                    items.Add(new SelectLinkTargetDialog.LinkTarget(c.GetBitmap(null, 64, 64, 1.0), c.designation, c.DKI.description));
                                 }
                                 if (obj is FTConnector)
                                 {
                                     FTConnector connector = (FTConnector)obj;
                                     if (connector.component != null)
                                     {
-                                        items.Add(new _c11e_._c11f_(connector.component.GetBitmap(null, 64, 64, 1.0), connector.designation, connector.component.DKI.description));
+                                        items.Add(new SelectLinkTargetDialog.LinkTarget(connector.component.GetBitmap(null, 64, 64, 1.0), connector.designation, connector.component.DKI.description));
                                     }
                                 }
                             }
@@ -187,11 +187,11 @@ namespace FluidTools
 
                     if (items.Count > 0)
                     {
-                        _c11e_ dlg = new _c11e_(items);
+                        SelectLinkTargetDialog dlg = new SelectLinkTargetDialog(items);
                         DialogResult res = dlg.ShowDialog();
                         try
                         {
-                            foreach (_c11e_._c11f_ item in items)
+                            foreach (SelectLinkTargetDialog.LinkTarget item in items)
                             {
                                 item.bmp.Dispose();
                             }

@@ -171,7 +171,7 @@ namespace FluidTools
                                     if (obj is FTLine)
                                     {
                                         FTLine l1 = (FTLine)obj;
-                                        _f23f_._f10ef_(circ1, l1, _cdb_._f14ff_._e5b_);
+                                        _f23f_._f10ef_(circ1, l1, LinePropertiesDialog._f14ff_._e5b_);
                                     }
                                     else if (obj is FTConnector)
                                     {
@@ -1121,7 +1121,7 @@ namespace FluidTools
             _f240_ = true;
             int pos = _f1670_.SelectionStart;
 
-            _cd8_ dlg = new _cd8_();
+            PredefinedVariableDialog dlg = new PredefinedVariableDialog();
 
             if (dlg.ShowDialog() == DialogResult.OK && !string.IsNullOrEmpty(dlg.str))
             {

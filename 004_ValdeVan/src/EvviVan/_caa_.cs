@@ -72,7 +72,7 @@ namespace FluidTools
         private _c35_ _f14eb_;
         private _c54_ _f14ec_;
         private _c57_ _f14ed_;
-        private _c134_ _f14ee_;
+        private SymbolVariantControl _f14ee_;
         private FTKB.KBClass.FTParameterReal _f5bf7_;
         private FTKB.KBClass.FTParameterReal _f5bf8_;
         private _c3b_ _f14f0_;

@@ -460,7 +460,7 @@ namespace FluidTools
 				if (node != null)
 					_f23f_._f1dd6_(_f23f_._f1456_(circ), node, null, _c13c_._f14ff_.TabDesignationFormat, ParentDlg);
 				else
-					_f23f_._f1f0c_(ParentDlg, _c104_._f24e9_._e80_, Options._c1e9_.DesignationFormatStringUserDefined);
+					_f23f_._f1f0c_(ParentDlg, ProgramOptionsDialog._f24e9_._e80_, Options._c1e9_.DesignationFormatStringUserDefined);
 			}
 
 			_f240_ = false;

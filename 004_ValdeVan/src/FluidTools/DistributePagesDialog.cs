@@ -24,7 +24,7 @@ namespace FluidTools {
 		private double[] clusterOffsets;
 		public bool DrawConnectionLines = true;
 		public bool InsertSingleInterruptions = true;
-		public List<_c2f6_._c2f7_> UserClusters = new List<_c2f6_._c2f7_>();
+		public List<DistributePagesHelpers.PageClusters> UserClusters = new List<DistributePagesHelpers.PageClusters>();
 		private double viewOffset;
 		private RectangleD totalRect;
 		/// <summary>
@@ -220,7 +220,7 @@ namespace FluidTools {
 					for (int i = 0; i < breaks.Count; i++) {
 						var breakpoint = breaks[i];
 						var ur = new RectangleD();
-						var cr = new _c2f6_._c2f7_();
+						var cr = new DistributePagesHelpers.PageClusters();
 						foreach (var cluster in uncons) {
 							var r = cluster_rects[cluster];
 							// A cluster joins the page of the first break it ends before, with 5
@@ -244,7 +244,7 @@ namespace FluidTools {
 						}
 					}
 				} else if ((int)numericPages.Value < 2) {
-					var cr = new _c2f6_._c2f7_();
+					var cr = new DistributePagesHelpers.PageClusters();
 
 					foreach (var cluster in clusters) {
 						if (cr._f5403_.Width < 1) {
@@ -257,7 +257,7 @@ namespace FluidTools {
 					UserClusters.Add(cr);
 				} else {
 					foreach (var cluster in clusters) {
-						var cr = new _c2f6_._c2f7_();
+						var cr = new DistributePagesHelpers.PageClusters();
 							cr._f5403_ = cluster_rects[cluster];
 						cr.Clusters.Add(cluster);
 						UserClusters.Add(cr);

@@ -51,7 +51,7 @@ namespace FluidTools {
 
     public System.Globalization.NumberFormatInfo NumberFormat = new CultureInfo("en-US", false).NumberFormat;
 
-    public List<_c2f6_._c2f7_> UserClusters = new List<_c2f6_._c2f7_>();
+    public List<DistributePagesHelpers.PageClusters> UserClusters = new List<DistributePagesHelpers.PageClusters>();
     private List<double> userBreaks = new List<double>();
     private List<double> initialBreaks = new List<double>();
 
@@ -228,7 +228,7 @@ namespace FluidTools {
               
               RectangleD AllClusterArea = new RectangleD();
 
-              _c2f6_._c2f7_ aUserCluster = new _c2f6_._c2f7_();
+              DistributePagesHelpers.PageClusters aUserCluster = new DistributePagesHelpers.PageClusters();
               foreach (var   _cluster in remainingClusters) {
                 RectangleD clusterArea = cluster_rects[_cluster];
                 // The 5-unit tolerance lets a group whose right edge sits on or just past the
@@ -253,7 +253,7 @@ namespace FluidTools {
             }
           }
           else if (sheetCount < 2) { // one sheet fits them all!
-            _c2f6_._c2f7_ onlyOne = new _c2f6_._c2f7_();
+            DistributePagesHelpers.PageClusters onlyOne = new DistributePagesHelpers.PageClusters();
            foreach (var _cluster in clusters) {
              if (onlyOne._f5403_.Width < 1)
                onlyOne._f5403_ = this.cluster_rects[_cluster];
@@ -267,7 +267,7 @@ namespace FluidTools {
             else    // one user cluster per cluster
             {
             foreach (var _cluster in clusters) {
-              _c2f6_._c2f7_ aUserCluster = new _c2f6_._c2f7_();
+              DistributePagesHelpers.PageClusters aUserCluster = new DistributePagesHelpers.PageClusters();
               aUserCluster._f5403_ = this.cluster_rects[_cluster];
               aUserCluster.Clusters.Add(_cluster);
               UserClusters.Add(aUserCluster);

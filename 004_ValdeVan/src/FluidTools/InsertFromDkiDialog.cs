@@ -2430,7 +2430,7 @@ namespace FluidTools
 		{
 			try
 			{
-				_cb4_ dialog = new _cb4_(dbs, null);
+				EditPartDialog dialog = new EditPartDialog(dbs, null);
 				if (!show_amount)
 				{
 					dialog._f1740_.Visible = dialog._f1747_.Visible = false;

@@ -37,7 +37,7 @@ namespace FluidTools {
 
             try {
                 if (xml._f4896_(file_name)) {
-                    var dlg_pwd = new _c11a_("~TitleEnterPassword", file_name, null);
+                    var dlg_pwd = new PasswordDialog("~TitleEnterPassword", file_name, null);
                     // The dialog repeats until the password matches or the user cancels; cancel
                     // yields null.
                     while (dlg_pwd.ShowDialog(this) == DialogResult.OK) {

@@ -765,7 +765,7 @@ namespace FluidTools
                         "#", affectedCount.ToString());
                 }
 
-                var dialog = new _c8f_(message);
+                var dialog = new TextPositionsDialog(message);
                 {
                     GalriVia.FTCircuit firstCircuit = null;
                     // If the active editor's circuit belongs to this project it becomes the first

@@ -510,7 +510,7 @@ namespace FluidTools
             // shows beside the codes stored on the symbol for review.
             for (; ; )
             {
-              _cc3_ dlg = new _cc3_();
+              ValveTerminalCodesDialog dlg = new ValveTerminalCodesDialog();
               dlg._f17cc_ = cmp.DKI.GetAttributeValue(FTConst._f3fd4_);
               dlg._f17cd_ = cmp.DKI.GetAttributeValue(FTConst._f3fd5_);
               dlg._f17ce_ = cmp.DKI.part_nr;

@@ -16,9 +16,9 @@ namespace FluidTools
         /// origin to its right edge, or null when none does. List order decides between overlapping
         /// clusters.
         /// </summary>
-        private static _c2f6_._c2f7_ _f1e43_(List<_c2f6_._c2f7_> UserClusters, GalriVia.FTComponent comp)
+        private static DistributePagesHelpers.PageClusters _f1e43_(List<DistributePagesHelpers.PageClusters> UserClusters, GalriVia.FTComponent comp)
 		{
-			foreach (_c2f6_._c2f7_ cluster in UserClusters)
+			foreach (DistributePagesHelpers.PageClusters cluster in UserClusters)
 			{
 				if (cluster._f5403_.Left <= comp.GraphProps.origin.X &&
 					cluster._f5403_.Right >= comp.GraphProps.right)
@@ -358,7 +358,7 @@ namespace FluidTools
 			// pneumatic option, is set; the value returned is the final state.
 			if (_f1aa9_._f259e_ && !_f1aa9_._f2312_ && !_f1aa9_._f2313_ && !_f1aa9_._f2310_ && !_f1aa9_._f2311_ &&
 				!_f1aa9_._f2597_ && !_f1aa9_._f2598_ && !_f1aa9_._f259b_ && !_f1aa9_._f259c_ &&
-				!_f1f0c_(this, _c104_._f24e9_._e76_, Options._c1e9_.AutoConnectPneumaticVertical))
+				!_f1f0c_(this, ProgramOptionsDialog._f24e9_._e76_, Options._c1e9_.AutoConnectPneumaticVertical))
 			{
 				_f1aa9_._f259e_ = false;
 			}

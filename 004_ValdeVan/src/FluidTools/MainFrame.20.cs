@@ -596,7 +596,7 @@ namespace FluidTools
                 {
                     if (circ._f2ecf_)
                         if ((circ = _f1d57_(circ)) == null) return false;
-                    _c114_ ctrl = new _c114_(_f132f_, circ, _f1a5f_ != null ? _f1a5f_.FindNodeOfCircuit(circ) : null);
+                    PageDescriptionDialog ctrl = new PageDescriptionDialog(_f132f_, circ, _f1a5f_ != null ? _f1a5f_.FindNodeOfCircuit(circ) : null);
 
                     FTProject prj = _f1456_(circ);
                     // For circuits saved inside the project, the file-name field is left empty so
@@ -900,7 +900,7 @@ namespace FluidTools
                             if (comp_for_if_names != null && comp_for_if_names.DKI != null && !string.IsNullOrEmpty(comp_for_if_names.DKI.part_nr))
                                 part_nr = comp_for_if_names.DKI.part_nr;
 
-                            _c12b_ req_part_no = new _c12b_(_f1f49_, _f1f4a_, comp.designation, reslist.ToArray(), act_idx_, sym_name, pneumatic_id, part_nr, comp != null ? comp._f34d1_?.MoName : null, _f14db_, zallevia_file, this, if_names, circ, comp == null && string.IsNullOrEmpty(sym_name));
+                            SelectPartDialog req_part_no = new SelectPartDialog(_f1f49_, _f1f4a_, comp.designation, reslist.ToArray(), act_idx_, sym_name, pneumatic_id, part_nr, comp != null ? comp._f34d1_?.MoName : null, _f14db_, zallevia_file, this, if_names, circ, comp == null && string.IsNullOrEmpty(sym_name));
                             ret = req_part_no.ShowDialog();
                             chosen_list = req_part_no.res_list;
                             map_data = req_part_no.mapping;

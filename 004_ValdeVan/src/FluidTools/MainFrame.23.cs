@@ -20,7 +20,7 @@ namespace FluidTools
 {
 	public partial class MainFrame : Form
 	{
-		public bool EditOptions(Form ParentDlg, _c104_._f24e9_ startPage, IOption option)
+		public bool EditOptions(Form ParentDlg, ProgramOptionsDialog._f24e9_ startPage, IOption option)
 		{
 			// Runs before any old values are captured, so the snapshot below reflects whatever
 			// state this call leaves behind.
@@ -68,7 +68,7 @@ namespace FluidTools
 				Options._c1e9_.FrameFluidicDesignationText.Visible = true;
 				Options._c1e9_.FrameElectricDesignationText.Visible = true;
 			}
-			_c104_ legacyOptions = new _c104_(this._f1aa9_, new MainFrame.CheckForUpdateDelegate(this._f1a79_), new MainFrame.CheckForSymbolUpdateDelegate(this._f1848_), this._f1b7c_, this._f11f2_, this._f1ab3_._f1ab0_.ToArray(), startPage);
+			ProgramOptionsDialog legacyOptions = new ProgramOptionsDialog(this._f1aa9_, new MainFrame.CheckForUpdateDelegate(this._f1a79_), new MainFrame.CheckForSymbolUpdateDelegate(this._f1848_), this._f1b7c_, this._f11f2_, this._f1ab3_._f1ab0_.ToArray(), startPage);
 			legacyOptions._f24e7_ = this._f1ed1_;
 			legacyOptions._f1aa2_ = this._f1aa2_;
 			DialogResult dialogResult = DialogResult.OK;

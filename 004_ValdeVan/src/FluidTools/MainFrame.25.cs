@@ -592,7 +592,7 @@ namespace FluidTools
 		/// <summary>
 		/// A form whose left edge lies more than 5 pixels left of its panel, or whose right edge
 		/// extends past the panel, is undocked. A floating form is docked to whichever side panel's
-		/// screen range it overlaps. The saved location and size for the _ca5_, _c113_ and _c100_
+		/// screen range it overlaps. The saved location and size for the _ca5_, _c113_ and ObjectBrowserForm
 		/// forms are updated only on the floating path, because the docked branches return early.
 		/// </summary>
 		public void DockToolForm(Form form)
@@ -655,7 +655,7 @@ namespace FluidTools
 				_f1aa9_._f2344_ = form.Size;
 			}
 
-			if (form is _c100_)
+			if (form is ObjectBrowserForm)
 			{
 				_f1aa9_._f25bc_ = form.Location;
 				_f1aa9_._f25bd_ = form.Size;
@@ -1168,7 +1168,7 @@ namespace FluidTools
 						{
 							_f24b_(circ);
 						}
-						_cb8_ efrm = new _cb8_(_f1aa9_._f1753_);
+						DrawingCheckDialog efrm = new DrawingCheckDialog(_f1aa9_._f1753_);
 
 						if (efrm.ShowDialog() == DialogResult.OK)
 						{

@@ -469,10 +469,10 @@ namespace FluidTools
                 {
                     ac = _f1aca_._fdac_;
                     component_id = _f1aca_._fdd4_;
-                    // In this mode the export goes to _c10b_ instead of the image export.
+                    // In this mode the export goes to CsvExportOptionsDialog instead of the image export.
                     if (_f1aca_._fdce_ == _c95_._fdcd_._e48_)
                     {
-                        _c10b_(_f1aca_._fe54_, ac);
+                        CsvExportOptionsDialog(_f1aca_._fe54_, ac);
                         return;
                     }
                     // An unsaved circuit is first offered for saving; if it still has no file name

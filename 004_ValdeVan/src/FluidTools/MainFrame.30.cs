@@ -453,7 +453,7 @@ namespace FluidTools
 				{
 					this._f1a5f_._f20e4_.TryGetValue(this._f1aca_._fdac_.ID, out ftcircuits);
 				}
-				_c127_ dialog = new _c127_(this._f1a5f_, ftcircuits, this._f20e1_);
+				SelectPageGroupDialog dialog = new SelectPageGroupDialog(this._f1a5f_, ftcircuits, this._f20e1_);
 				bool flag2 = dialog.ShowDialog() == DialogResult.OK;
 				if (flag2)
 				{
@@ -1155,7 +1155,7 @@ namespace FluidTools
 				bool flag = SharedResources._f3369_(SharedResources._f3363_.Grafcet) && this._f1aca_ != null && this._f1aca_._fdac_ != null;
 				if (flag)
 				{
-					_c140_ dialog = new _c140_();
+					GrafcetLabelsDialog dialog = new GrafcetLabelsDialog();
 					FTCircuit._f2dbb_ oldMode = this._f1aca_._fdac_._f2dbc_;
 					dialog.radioButton1.Checked = (oldMode == FTCircuit._f2dbb_.Individual);
 					dialog._f89a_.Checked = (oldMode == FTCircuit._f2dbb_.Description);

@@ -337,7 +337,7 @@ namespace FluidTools
                             dec = 1; pre = ""; post = ""; file = 0;
                         }
                         if (prj._f4377_ != null && (prj._f4377_.Circuits.Contains(circ) || node == prj._f4377_)) { allowChanges = false; } //Do not allow changes for the main circuit
-                        _c118_ dialog = new _c118_(pre, post, dec, file, allowChanges);
+                        PageNumberingDialog dialog = new PageNumberingDialog(pre, post, dec, file, allowChanges);
                         if (dialog.ShowDialog() == DialogResult.OK)
                         {
                              // Changes are applied only when the dialog is confirmed.

@@ -446,7 +446,7 @@ namespace FluidTools
             {
                 // A dictionary is used so each parts-list form is set up only once, even when
                 // several views or components match it. The last matching circuit wins.
-                Dictionary<_c10a_, FTCircuit> plbFormsToUpdate = new Dictionary<_c10a_, FTCircuit>();
+                Dictionary<PartsListWindow, FTCircuit> plbFormsToUpdate = new Dictionary<PartsListWindow, FTCircuit>();
 
                 foreach (_c95_ view in _f1a42_)
                 {
@@ -473,9 +473,9 @@ namespace FluidTools
 
                                 foreach (Form form in _f1aa3_)
                                 {
-                                    if (form is _c10a_ && ((_c10a_)form)._f23e_ == component.ID)
+                                    if (form is PartsListWindow && ((PartsListWindow)form)._f23e_ == component.ID)
                                     {
-                                        plbFormsToUpdate[(_c10a_)form] = view._fdac_;
+                                        plbFormsToUpdate[(PartsListWindow)form] = view._fdac_;
                                     }
                                 }
                             }
@@ -483,7 +483,7 @@ namespace FluidTools
                     }
                 }
 
-                foreach (_c10a_ form in plbFormsToUpdate.Keys)
+                foreach (PartsListWindow form in plbFormsToUpdate.Keys)
                 {
                     FTCircuit circuit = plbFormsToUpdate[form];
 

@@ -234,7 +234,7 @@ namespace FluidTools
       transString = SharedResources.TransProg("Searching for license servers...");
       AboutBoxFluidDraw2 aboutBoxWait = null;
 
-      _c132_ searchDlg = null;
+      SearchInfoWindow searchDlg = null;
       // The wait box is shown only when no splash (Program._f2702_) already exists. Which form is
       // used depends on the V6 feature flag. Both are hidden and disposed near the end of startup.
       if (Program._f2702_ == null)
@@ -248,7 +248,7 @@ namespace FluidTools
         }
         else
         {
-          searchDlg = new _c132_(transString);
+          searchDlg = new SearchInfoWindow(transString);
           searchDlg.StartPosition = FormStartPosition.CenterScreen;
           searchDlg.Show();
           searchDlg.Refresh();
@@ -1650,7 +1650,7 @@ namespace FluidTools
           }
           if (SharedResources._f3369_(SharedResources._f3363_.ObjectBrowser))
           {
-            _f1a94_ = new _c100_(this);
+            _f1a94_ = new ObjectBrowserForm(this);
             foreach (FTProject sketch in Projects)
             {
               _f1a94_._f2455_(sketch);
@@ -1990,7 +1990,7 @@ namespace FluidTools
     private uint _f1a3c_;
     private bool _f1a43_;
     public ProjectForm _f1a93_;
-    public _c100_ _f1a94_;
+    public ObjectBrowserForm _f1a94_;
     public bool _f1aa2_;
     public TabSettings _f1aae_;
     public MainFrame.WindowLayout _f1aba_;

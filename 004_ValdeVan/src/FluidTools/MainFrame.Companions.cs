@@ -99,10 +99,10 @@ namespace FluidTools
 
 		/// <summary>
 		/// Opens the properties of a line. Cable lines open or create a cable symbol, lines of the
-		/// three flagged kinds open a _cdc_ dialog, all others a _cdb_ dialog. An existing dialog
+		/// three flagged kinds open a SignalLinePropertiesDialog dialog, all others a LinePropertiesDialog dialog. An existing dialog
 		/// for the same line ID is activated instead of opening a second one.
 		/// </summary>
-		public void _f10ef_(FTCircuit circ, FTLine l, _cdb_._f14ff_ tab = _cdb_._f14ff_._e5b_)
+		public void _f10ef_(FTCircuit circ, FTLine l, LinePropertiesDialog._f14ff_ tab = LinePropertiesDialog._f14ff_._e5b_)
 		{
 			try
 			{
@@ -195,7 +195,7 @@ namespace FluidTools
 					if (l._f3505_ || l._f3506_ || l._f350a_)
 					{
 						foreach (Form frm in _f1aa3_)
-							if (frm is _cdc_ && ((_cdc_)frm)._f23e_ == l.ID)
+							if (frm is SignalLinePropertiesDialog && ((SignalLinePropertiesDialog)frm)._f23e_ == l.ID)
 							{
 								frm.Activate();
 								return;
@@ -203,7 +203,7 @@ namespace FluidTools
                         {
                             var mo_name = l._f34d1_ != null ? l._f34d1_.MoName : null;
                             var mo = mo_name != null ? circ._f132f_._f3e2e_(mo_name) : null;
-                            var dlg = new _cdc_(circ, l.ID, mo, this);
+                            var dlg = new SignalLinePropertiesDialog(circ, l.ID, mo, this);
                             dlg.SetupDialog();
                             if (SharedResources.ModelessDialogs)
                                 dlg.Show();
@@ -214,7 +214,7 @@ namespace FluidTools
 					else
 					{
 						foreach (Form frm in _f1aa3_)
-							if (frm is _cdb_ && ((_cdb_)frm)._f23e_ == l.ID)
+							if (frm is LinePropertiesDialog && ((LinePropertiesDialog)frm)._f23e_ == l.ID)
 							{
 								frm.Activate();
 								return;
@@ -254,7 +254,7 @@ namespace FluidTools
                                         }
                                     }
                                 }
-                            var dlg = new _cdb_(circ, l.ID, mo, this, tab, edbform);
+                            var dlg = new LinePropertiesDialog(circ, l.ID, mo, this, tab, edbform);
                             dlg.SetupDialog();
                             if (SharedResources.ModelessDialogs)
                                 dlg.Show();
@@ -332,24 +332,24 @@ namespace FluidTools
 							id = ((CompCtrls._c29_)frm)._f23e_;
 						else if (frm is ConnectorPropertiesDialog)
 							id = ((ConnectorPropertiesDialog)frm)._f23e_;
-						else if (frm is _cb3_)
-							id = ((_cb3_)frm)._f23e_;
+						else if (frm is DisplayAttributeTextDialog)
+							id = ((DisplayAttributeTextDialog)frm)._f23e_;
 						else if (frm is CompCtrls._c1f_)
 							id = ((CompCtrls._c1f_)frm)._f23e_;
 						else if (frm is CompCtrls._c25_)
 							id = ((CompCtrls._c25_)frm)._f23e_;
-						else if (frm is _c10a_)
-							id = ((_c10a_)frm)._f23e_;
-						else if (frm is _cdb_)
-							id = ((_cdb_)frm)._f23e_;
-						else if (frm is _cdc_)
-							id = ((_cdc_)frm)._f23e_;
-						else if (frm is _c139_)
-							id = ((_c139_)frm)._f23e_;
+						else if (frm is PartsListWindow)
+							id = ((PartsListWindow)frm)._f23e_;
+						else if (frm is LinePropertiesDialog)
+							id = ((LinePropertiesDialog)frm)._f23e_;
+						else if (frm is SignalLinePropertiesDialog)
+							id = ((SignalLinePropertiesDialog)frm)._f23e_;
+						else if (frm is ElectricalTerminalDialog)
+							id = ((ElectricalTerminalDialog)frm)._f23e_;
 						else if (frm is _c92_)
 							id = ((_c92_)frm)._f23e_;
-						else if (frm is _c138_)
-							id = ((_c138_)frm)._f23e_;
+						else if (frm is TablePropertiesDialog)
+							id = ((TablePropertiesDialog)frm)._f23e_;
 						else if (frm is ManageTerminalStrips)
 							id = ((ManageTerminalStrips)frm)._f23e_;
 						else if (frm is CompCtrls._c1c_)
@@ -385,8 +385,8 @@ namespace FluidTools
 										((ValdeVan.FluidTools.Config.Controls.PropertiesDialog.ComponentPropertiesDialog)frm)._f3c0_ = true;
 									if (frm is _caa_)
 										((_caa_)frm)._f3c0_ = true;
-									if (frm is _cdb_)
-										 ((_cdb_)frm)._f3c0_ = true;
+									if (frm is LinePropertiesDialog)
+										 ((LinePropertiesDialog)frm)._f3c0_ = true;
 									if (frm is ConnectorPropertiesDialog)
 										((ConnectorPropertiesDialog)frm)._f3c0_ = true;
 									if (frm is CompCtrls._c27_)
@@ -416,7 +416,7 @@ namespace FluidTools
 		public void _f10f0_(FTCircuit circ, FTComponent c)
 		{
 			foreach (Form frm in _f1aa3_)
-				if (frm is _c10a_ && ((_c10a_)frm)._f23e_ == c.ID)
+				if (frm is PartsListWindow && ((PartsListWindow)frm)._f23e_ == c.ID)
 				{
 					frm.Activate();
 					return;
@@ -432,10 +432,10 @@ namespace FluidTools
                     edbform = new ManageDataBase.ManageProductDataBase(_f132f_, _f1ab3_, new ManageDataBase.ManageProductDataBase.GetLastPathDelegate(_f1c5d_), new ManageDataBase.ManageProductDataBase.SetLastPathDelegate(_f1c5e_), new ManageDataBase.ManageProductDataBase.AddCompLibDelegate(_f14db_._f1352_), new ManageDataBase.ManageProductDataBase.GetCompLibByFileNameDelegate(_f14db_._f1363_), new ManageDataBase.ManageProductDataBase.GetLibsDelegate(_f14db_._f1351_), _f1a5f_, true, _f11f2_, tbnCircuitPath, MainFrame.AppName, _f1a2e_, circ, _f1aa9_._f2320_, _f14db_.StandardSymbolTree, _f1aa9_._f147e_, _f1aa9_._f233b_, _f1aa9_._f233a_, _f1aa9_._f2338_, _f1aa9_._f2339_);
                 }
                 var dlg_ctrl = new PartsListCtrl.PartsListControl(new PartsListCtrl.GotoCrossReferenceCompDelegate(_f2dc_), new PartsListCtrl.UpdateMenuCallBackDelegate(_f1aeb_), new PartsListCtrl.RefreshCallBackDelegate(InvalidateAllViews),
-					new PartsListCtrl.PartsListPropsCallBackDelegate(this._c10c_), new PartsListCtrl.PartsListExportCallBackDelegate(this._c10b_), new PartsListCtrl.SetCircuitViewCallBackDelegate(_f24b_),
+					new PartsListCtrl.PartsListPropsCallBackDelegate(this._c10c_), new PartsListCtrl.PartsListExportCallBackDelegate(this.CsvExportOptionsDialog), new PartsListCtrl.SetCircuitViewCallBackDelegate(_f24b_),
                     new PartsListCtrl.ResetAllPartsListsDelegate((c, f) => _fe71_(c, f)), new PartsListCtrl.AddRequiredShoppingBasketAttribsCallBackDelegate(_f1de5_), new PartsListCtrl.SetChangedFlagCallBackDelegate(SetChangedFlag), AppName, c.ID, _f401_, edbform);
 
-				var dlg = new _c10a_(this, circ, c.ID, dlg_ctrl);
+				var dlg = new PartsListWindow(this, circ, c.ID, dlg_ctrl);
 				List<XMLInOut.DkiDbStruct> dli_list = null;
 				SharedResources._c19f_ product = null;
 				var circ_project = _f1456_(circ);
@@ -453,14 +453,14 @@ namespace FluidTools
 		public void _f1fcc_(FTCircuit circ, FTComponent c)
 		{
 			foreach (Form frm in _f1aa3_)
-				if (frm is _c138_ && ((_c138_)frm)._f23e_ == c.ID)
+				if (frm is TablePropertiesDialog && ((TablePropertiesDialog)frm)._f23e_ == c.ID)
 				{
 					frm.Activate();
 					return;
 				}
 			if (c.GraphProps.text_box != null && c.GraphProps.text_box.TerminalAssignmentDiagram != null)
 			{
-				var dlg = new _c138_(this, circ, c.ID, _caa_._f14ff_._e5a_);
+				var dlg = new TablePropertiesDialog(this, circ, c.ID, _caa_._f14ff_._e5a_);
 				if (SharedResources.ModelessDialogs)
 					dlg.Show();
 				else
@@ -471,14 +471,14 @@ namespace FluidTools
 		public void _f1fcd_(FTCircuit circ, FTComponent c, _caa_._f14ff_ selected_tab)
 		{
 			foreach (Form frm in _f1aa3_)
-				if (frm is _c138_ && ((_c138_)frm)._f23e_ == c.ID)
+				if (frm is TablePropertiesDialog && ((TablePropertiesDialog)frm)._f23e_ == c.ID)
 				{
 					frm.Activate();
 					return;
 				}
 			if (c.GraphProps.text_box != null && c.GraphProps.text_box.CableMap != null)
 			{
-				var dlg = new _c138_(this, circ, c.ID, selected_tab);
+				var dlg = new TablePropertiesDialog(this, circ, c.ID, selected_tab);
 				if (SharedResources.ModelessDialogs)
 					dlg.Show();
 				else
@@ -489,14 +489,14 @@ namespace FluidTools
 		public void _f1fce_(FTCircuit circ, FTComponent c, _caa_._f14ff_ selected_tab)
 		{
 			foreach (Form frm in _f1aa3_)
-				if (frm is _c138_ && ((_c138_)frm)._f23e_ == c.ID)
+				if (frm is TablePropertiesDialog && ((TablePropertiesDialog)frm)._f23e_ == c.ID)
 				{
 					frm.Activate();
 					return;
 				}
 			if (c.GraphProps.text_box != null && c.GraphProps.text_box.CableList != null)
 			{
-				var dlg = new _c138_(this, circ, c.ID, selected_tab);
+				var dlg = new TablePropertiesDialog(this, circ, c.ID, selected_tab);
 				if (SharedResources.ModelessDialogs)
 					dlg.Show();
 				else
@@ -507,14 +507,14 @@ namespace FluidTools
 		public void _f1fcf_(FTCircuit circ, FTComponent c, _caa_._f14ff_ selected_tab)
 		{
 			foreach (Form frm in _f1aa3_)
-				if (frm is _c138_ && ((_c138_)frm)._f23e_ == c.ID)
+				if (frm is TablePropertiesDialog && ((TablePropertiesDialog)frm)._f23e_ == c.ID)
 				{
 					frm.Activate();
 					return;
 				}
 			if (c.GraphProps.text_box != null && c.GraphProps.text_box.ConnectionList != null)
 			{
-				var dlg = new _c138_(this, circ, c.ID, selected_tab);
+				var dlg = new TablePropertiesDialog(this, circ, c.ID, selected_tab);
 				if (SharedResources.ModelessDialogs)
 					dlg.Show();
 				else

@@ -83,7 +83,7 @@ namespace FluidTools
 		private void _f1fab_(bool online, bool offline) { ImportShoppingCart(online, offline); }
 
 		// MainFrame.23.cs, .24.cs
-		public bool _f1f0c_(Form ParentDlg, _c104_._f24e9_ startPage, ValdeVan.FluidTools.Config.Base.Options.IOption option) { return EditOptions(ParentDlg, startPage, option); }
+		public bool _f1f0c_(Form ParentDlg, ProgramOptionsDialog._f24e9_ startPage, ValdeVan.FluidTools.Config.Base.Options.IOption option) { return EditOptions(ParentDlg, startPage, option); }
 		private List<_sc_> _f1f35_(string file_name) { return ReadPartList(file_name); }
 		private List<_sc_> _f1f35_(string file_name, out string list_name) { return ReadPartList(file_name, out list_name); }
 
@@ -221,7 +221,7 @@ namespace FluidTools
 		private void RefreshStatusBar() { if (_f21bc_.Owner != null) _f21bc_.Owner.Update(); }
 
 		/// <summary>The parts list's commands (PartsListCtrl calls them back): export the list, edit its settings.</summary>
-		public void _c10b_(PartsListCtrl.PartsListControl parts_list_ctrl, FTCircuit ref_circ) { ExportPartsList(parts_list_ctrl, ref_circ); }
+		public void CsvExportOptionsDialog(PartsListCtrl.PartsListControl parts_list_ctrl, FTCircuit ref_circ) { ExportPartsList(parts_list_ctrl, ref_circ); }
 		public void _c10c_(FTCircuit.PartsListConfiguration settings, PartsListCtrl.PartsListControl parts_list_ctrl, FTCircuit ref_circ, FTComponent pl_obj) { EditPartsListSettings(settings, parts_list_ctrl, ref_circ, pl_obj); }
 		public bool _c10c_(FTCircuit.PartsListConfiguration settings, PartsListCtrl.PartsListControl parts_list_ctrl, FTCircuit ref_circ, FTComponent pl_obj, PartsListDialog.PartsListTab selected_tab) { return EditPartsListSettings(settings, parts_list_ctrl, ref_circ, pl_obj, selected_tab); }
 	}
@@ -484,7 +484,7 @@ namespace FluidTools
 		private bool firstExport { get { return _fc81_; } set { _fc81_ = value; } }
 		// MainFrame.26.cs: the two project panes and the library window, refreshed after a project was loaded (as MainFrame.19.cs does).
 		private ProjectForm display_delegate { get { return _f1a93_; } }
-		private _c100_ display_delegate_tabbed { get { return _f1a94_; } }
+		private ObjectBrowserForm display_delegate_tabbed { get { return _f1a94_; } }
 		private _ca5_ connector_layout { get { return _f14db_; } }
 		/// <summary>The numbers UniqueFileName starts from when it picks a random name.</summary>
 		private readonly Random _f1d03_ = new Random();

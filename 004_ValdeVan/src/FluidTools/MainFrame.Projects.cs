@@ -53,7 +53,7 @@ namespace FluidTools
                         {
                             // The newer dialog also returns the symbols picked for each part; only
                             // those parts take the ordering-code path further down.
-                            _cd7_ frm = new _cd7_(parts.ToArray(), project_key, this, _f14db_);
+                            ProductListPartSelectDialog frm = new ProductListPartSelectDialog(parts.ToArray(), project_key, this, _f14db_);
                             if (frm.ShowDialog() == DialogResult.OK)
                             {
                                 parts = frm.SelectedItems;

@@ -4,7 +4,7 @@ using ValdeVan.FluidTools.Config.Base.Options;
 namespace FluidTools
 {
 	/// <summary>
-	/// The property dialog's controls under the names its controller (_ca3_) uses for them.
+	/// The property dialog's controls under the names its controller (PropertyDialogController) uses for them.
 	/// </summary>
 	public partial class PropertyDialog
 	{

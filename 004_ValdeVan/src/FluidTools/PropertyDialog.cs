@@ -9,7 +9,7 @@ using System.Text;
 using System.Windows.Forms;
 using GalriVia;
 using ValdeVan.FluidTools.Config.Base.Options;
-using PropertyDialogController = FluidTools._ca3_;
+using PropertyDialogController = FluidTools.PropertyDialogController;
 
 namespace FluidTools
 {
@@ -1033,7 +1033,7 @@ namespace FluidTools
                                 if (display_attrib_list != null)
                                 {
                                     List<FTCircuit.AutoAttributeDisplay> defaults = circ.FindCircuitAutoAttributeDisplay(prj);
-                                    foreach (PropertyDialogController._c94_ attrib_item in display_attrib_list)
+                                    foreach (PropertyDialogController.AttributeListItem attrib_item in display_attrib_list)
                                     {
                                         FTCircuit.AutoAttributeDisplay ad_item_found = null;
                                         FTComponent.ComponentAttribute display_attrib = comp.DKI != null ? comp.DKI._f3a08_(attrib_item._f2d_) : null;
@@ -1886,7 +1886,7 @@ namespace FluidTools
                                     if (display_attrib_list != null)
                                     {
                                         List<FTCircuit.AutoAttributeDisplay> defaults = circ.FindCircuitAutoAttributeDisplay(prj);
-                                        foreach (PropertyDialogController._c94_ attrib_item in display_attrib_list)
+                                        foreach (PropertyDialogController.AttributeListItem attrib_item in display_attrib_list)
                                         {
                                             FTCircuit.AutoAttributeDisplay ad_item_found = null;
                                             FTComponent.ComponentAttribute display_attrib = line.DKI != null ? line.DKI._f3a08_(attrib_item._f2d_) : null;

@@ -5,7 +5,7 @@ using System.Globalization;
 using System.Windows.Forms;
 using GalriVia;
 using ValdeVan.FluidTools.Config.Base.Options;
-using PropertyDialogController = FluidTools._ca3_;
+using PropertyDialogController = FluidTools.PropertyDialogController;
 
 namespace FluidTools
 {
@@ -24,7 +24,7 @@ namespace FluidTools
         public DsgnCtrl.DetailedDesignationControl designation_ctrl;
         public SymCtrl._c2bb_ terminator_ctrl;
         public CheckedListBox option_list;
-        internal List<PropertyDialogController._c94_> display_attrib_list;
+        internal List<PropertyDialogController.AttributeListItem> display_attrib_list;
         public FTComponent.DesignatingSystem DesignatingSystemValue;
         public bool DesignatingSystemDefined;
         public string FreeArea_x;

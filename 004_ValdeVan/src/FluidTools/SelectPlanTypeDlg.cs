@@ -11,7 +11,7 @@ namespace SelectPlanTypeDlg
 	/// is how many there are to choose from (below 2 the caller takes <see cref="_f4b04_"/> without asking); with
 	/// "first available" only the first is preset.
 	/// </summary>
-	public class _c288_ : Form
+	public class SelectSymbolTypeDlg : Form
 	{
 		private readonly CheckedListBox types = new CheckedListBox { CheckOnClick = true };
 
@@ -21,7 +21,7 @@ namespace SelectPlanTypeDlg
 		/// <summary>Number of plan types to choose from.</summary>
 		public int Options { get { return types.Items.Count; } }
 
-		public _c288_(FTKB kb, IEnumerable<string> allowed_types, bool first_available, FTCircuit.ComponentList<FTComponent> symbols)
+		public SelectSymbolTypeDlg(FTKB kb, IEnumerable<string> allowed_types, bool first_available, FTCircuit.ComponentList<FTComponent> symbols)
 		{
 			Text = "~TitleSelectSymbolType";
 			FormBorderStyle = FormBorderStyle.FixedDialog;

@@ -149,7 +149,7 @@ public partial class _c13c_ : System.Windows.Forms.Form
                     {
                         if (circ.password == null || _f422_.Text != circ.password)
                         {
-                            _c11a_ retypeDialog = new _c11a_("~TitleRetypePassword", _f277d_.Text, _f413_.Text);
+                            PasswordDialog retypeDialog = new PasswordDialog("~TitleRetypePassword", _f277d_.Text, _f413_.Text);
                             _f2a77_.SelectedTab = _f2a79_;
                             while (retypeDialog.ShowDialog() == DialogResult.OK)
                             {
@@ -681,7 +681,7 @@ public partial class _c13c_ : System.Windows.Forms.Form
                     {
                         if (node.password == null || _f422_.Text != node.password)
                         {
-                            _c11a_ retypeDialog2 = new _c11a_("~TitleRetypePassword", _f277d_.Text, _f413_.Text);
+                            PasswordDialog retypeDialog2 = new PasswordDialog("~TitleRetypePassword", _f277d_.Text, _f413_.Text);
                             _f2a77_.SelectedTab = _f2a79_;
                             while (retypeDialog2.ShowDialog() == DialogResult.OK)
                             {

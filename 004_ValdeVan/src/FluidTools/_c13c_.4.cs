@@ -145,7 +145,7 @@ namespace FluidTools {
             _f2aaf_ = new Button();
             _f2aa8_ = new Button();
             _f2a99_ = new CheckBox();
-            _f2564_ = new _cce_();
+            _f2564_ = new GrafcetOptionsControl();
             _f2a9a_ = new TabPage();
             _f2ab1_ = new Button();
             _f2aaa_ = new Button();
@@ -1955,7 +1955,7 @@ namespace FluidTools {
         private TabPage _f253f_;
         private TabPage _f2559_;
         private TabPage _f2563_;
-        private _cce_ _f2564_;
+        private GrafcetOptionsControl _f2564_;
         private SimulationOptionsControl _f2565_;
         private AmbientConditionsControl _f2567_;
         private TabPage _f2568_;

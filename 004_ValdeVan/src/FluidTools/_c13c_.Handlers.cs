@@ -469,7 +469,7 @@ namespace FluidTools
 		{
 			try
 			{
-				_f23f_._f1f0c_(this, _c104_._f24e9_._e5a_, null);
+				_f23f_._f1f0c_(this, ProgramOptionsDialog._f24e9_._e5a_, null);
 			}
 			catch
 			{
@@ -782,7 +782,7 @@ namespace FluidTools
 		{
 			try
 			{
-				_f23f_._f1f0c_(this, _c104_._f24e9_._e70_, Options._c1e9_.AutoAttribDisplay);
+				_f23f_._f1f0c_(this, ProgramOptionsDialog._f24e9_._e70_, Options._c1e9_.AutoAttribDisplay);
 			}
 			catch
 			{
@@ -808,7 +808,7 @@ namespace FluidTools
 		{
 			try
 			{
-				_f23f_._f1f0c_(this, _c104_._f24e9_._e7b_, null);
+				_f23f_._f1f0c_(this, ProgramOptionsDialog._f24e9_._e7b_, null);
 			}
 			catch
 			{

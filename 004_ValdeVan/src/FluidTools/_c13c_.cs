@@ -165,7 +165,7 @@ namespace FluidTools
 		private System.Windows.Forms.TabPage tabPage10;
 		private System.Windows.Forms.CheckBox checkBox12;
 		private System.Windows.Forms.TabPage tabPage11;
-		private _cce_ userControl1;
+		private GrafcetOptionsControl userControl1;
 		private System.Windows.Forms.CheckBox checkBox13;
 		private SimulationOptionsControl userControl2;
 		private System.Windows.Forms.TabPage tabPage12;

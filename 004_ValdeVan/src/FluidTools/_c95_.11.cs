@@ -95,10 +95,10 @@ namespace FluidTools
 						filter = PDlg.filter;
 
 						var components = new FTCircuit.ComponentList<FTComponent>(_fdac_.Components.Count, _fdac_.basic_unit);
-						var drive_components = new List<_s7_>();
+						var drive_components = new List<RenumberItem>();
 						var drive_component_dictionary = new Dictionary<long, FTComponent>(_fdac_.Components.Count);
 						var lines = new List<FTLine>(_fdac_.Components.Count * 3);
-						var line_components = new List<_s7_>();
+						var line_components = new List<RenumberItem>();
 						var line_dictionary = new Dictionary<long, FTLine>(_fdac_.Components.Count * 3);
 						_f118a_(_f116c_, _f116e_, _f116f_, _f116d_, _f1169_, _f116a_, filter,
 							components, drive_components, drive_component_dictionary, lines, line_components, line_dictionary);
@@ -107,7 +107,7 @@ namespace FluidTools
 						{
 							FTComponent comp = null;
 							FTLine line = null;
-							_c115_ cwc = new _c115_(this.Text);
+							RenumberStepDialog cwc = new RenumberStepDialog(this.Text);
 							Boolean apply = true;
 
 							cwc.StartPosition = FormStartPosition.Manual;
@@ -121,36 +121,36 @@ namespace FluidTools
 								switch (PDlg._f115a_)
 								{
 									case RenumberDesignationsForm.SortDirection.BottomTopLeftRight:
-										drive_components = new List<_s7_>(_s7_._f115e_(drive_components.ToArray(), _s7_._f115b_._e57_));
-										line_components = new List<_s7_>(_s7_._f115e_(line_components.ToArray(), _s7_._f115b_._e57_));
+										drive_components = new List<RenumberItem>(RenumberItem.SortItems(drive_components.ToArray(), RenumberItem.RenumberDirection._e57_));
+										line_components = new List<RenumberItem>(RenumberItem.SortItems(line_components.ToArray(), RenumberItem.RenumberDirection._e57_));
 										break;
 									case RenumberDesignationsForm.SortDirection.BottomTopRightLeft:
-										drive_components = new List<_s7_>(_s7_._f115e_(drive_components.ToArray(), _s7_._f115b_._e58_));
-										line_components = new List<_s7_>(_s7_._f115e_(line_components.ToArray(), _s7_._f115b_._e58_));
+										drive_components = new List<RenumberItem>(RenumberItem.SortItems(drive_components.ToArray(), RenumberItem.RenumberDirection._e58_));
+										line_components = new List<RenumberItem>(RenumberItem.SortItems(line_components.ToArray(), RenumberItem.RenumberDirection._e58_));
 										break;
 									case RenumberDesignationsForm.SortDirection.LeftRightBottomTop:
-										drive_components = new List<_s7_>(_s7_._f115e_(drive_components.ToArray(), _s7_._f115b_._e52_));
-										line_components = new List<_s7_>(_s7_._f115e_(line_components.ToArray(), _s7_._f115b_._e52_));
+										drive_components = new List<RenumberItem>(RenumberItem.SortItems(drive_components.ToArray(), RenumberItem.RenumberDirection._e52_));
+										line_components = new List<RenumberItem>(RenumberItem.SortItems(line_components.ToArray(), RenumberItem.RenumberDirection._e52_));
 										break;
 									case RenumberDesignationsForm.SortDirection.LeftRightTopBottom:
-										drive_components = new List<_s7_>(_s7_._f115e_(drive_components.ToArray(), _s7_._f115b_._e51_));
-										line_components = new List<_s7_>(_s7_._f115e_(line_components.ToArray(), _s7_._f115b_._e51_));
+										drive_components = new List<RenumberItem>(RenumberItem.SortItems(drive_components.ToArray(), RenumberItem.RenumberDirection._e51_));
+										line_components = new List<RenumberItem>(RenumberItem.SortItems(line_components.ToArray(), RenumberItem.RenumberDirection._e51_));
 										break;
 									case RenumberDesignationsForm.SortDirection.RightLeftBottomTop:
-										drive_components = new List<_s7_>(_s7_._f115e_(drive_components.ToArray(), _s7_._f115b_._e54_));
-										line_components = new List<_s7_>(_s7_._f115e_(line_components.ToArray(), _s7_._f115b_._e54_));
+										drive_components = new List<RenumberItem>(RenumberItem.SortItems(drive_components.ToArray(), RenumberItem.RenumberDirection._e54_));
+										line_components = new List<RenumberItem>(RenumberItem.SortItems(line_components.ToArray(), RenumberItem.RenumberDirection._e54_));
 										break;
 									case RenumberDesignationsForm.SortDirection.RightLeftTopBottom:
-										drive_components = new List<_s7_>(_s7_._f115e_(drive_components.ToArray(), _s7_._f115b_._e53_));
-										line_components = new List<_s7_>(_s7_._f115e_(line_components.ToArray(), _s7_._f115b_._e53_));
+										drive_components = new List<RenumberItem>(RenumberItem.SortItems(drive_components.ToArray(), RenumberItem.RenumberDirection._e53_));
+										line_components = new List<RenumberItem>(RenumberItem.SortItems(line_components.ToArray(), RenumberItem.RenumberDirection._e53_));
 										break;
 									case RenumberDesignationsForm.SortDirection.TopBottomLeftRight:
-										drive_components = new List<_s7_>(_s7_._f115e_(drive_components.ToArray(), _s7_._f115b_._e55_));
-										line_components = new List<_s7_>(_s7_._f115e_(line_components.ToArray(), _s7_._f115b_._e55_));
+										drive_components = new List<RenumberItem>(RenumberItem.SortItems(drive_components.ToArray(), RenumberItem.RenumberDirection._e55_));
+										line_components = new List<RenumberItem>(RenumberItem.SortItems(line_components.ToArray(), RenumberItem.RenumberDirection._e55_));
 										break;
 									case RenumberDesignationsForm.SortDirection.TopBottomRightLeft:
-										drive_components = new List<_s7_>(_s7_._f115e_(drive_components.ToArray(), _s7_._f115b_._e56_));
-										line_components = new List<_s7_>(_s7_._f115e_(line_components.ToArray(), _s7_._f115b_._e56_));
+										drive_components = new List<RenumberItem>(RenumberItem.SortItems(drive_components.ToArray(), RenumberItem.RenumberDirection._e56_));
+										line_components = new List<RenumberItem>(RenumberItem.SortItems(line_components.ToArray(), RenumberItem.RenumberDirection._e56_));
 										break;
 								}
 
@@ -167,7 +167,7 @@ namespace FluidTools
 										int i = 0;
 										var storedComps = new FTCircuit.ComponentList<FTComponent>(drive_components.Count, _fdac_.basic_unit);
 
-										foreach (_s7_ IDRel in drive_components)
+										foreach (RenumberItem IDRel in drive_components)
 										{
 											FTComponent Comp = drive_component_dictionary[IDRel.ID];
 
@@ -187,7 +187,7 @@ namespace FluidTools
 									else
 									{
 										int i = 0;
-										foreach (_s7_ IDRel in drive_components)
+										foreach (RenumberItem IDRel in drive_components)
 											stored_components[i++] = drive_component_dictionary[IDRel.ID];
 									}
 								}
@@ -197,7 +197,7 @@ namespace FluidTools
 								if (SharedResources._f3369_(SharedResources._f3363_.FluidDrawV7))
 								{
 									int i = 0;
-									foreach (_s7_ IDRel in line_components)
+									foreach (RenumberItem IDRel in line_components)
 										stored_lines[i++] = line_dictionary[IDRel.ID];
 								}
 							}
@@ -278,9 +278,9 @@ namespace FluidTools
 
 											if (currentComponentSameInMultiply)
 											{
-												List<_s7_> drive_comps = new List<_s7_>();
+												List<RenumberItem> drive_comps = new List<RenumberItem>();
 												var drive_comp_dictionary = new Dictionary<long, FTComponent>(Circuit.Components.Count);
-												List<_s7_> line_comps = new List<_s7_>();
+												List<RenumberItem> line_comps = new List<RenumberItem>();
 												var line_dict = new Dictionary<long, FTLine>(Circuit.Components.Count * 3);
 
 												_f118a_(_f116c_, _f116e_, _f116f_, _f116d_, _f1169_, _f116a_, filter,

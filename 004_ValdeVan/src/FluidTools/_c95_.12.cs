@@ -21,8 +21,8 @@ namespace FluidTools
 	{
 		void CollectSelectableObjects(bool showUndesignated, bool showFluid, bool showElectric, bool showUserDefined, bool onlyMarked, bool onlyListed, string filter,
 					 FTCircuit.ComponentList<FTComponent> done_comps,
-					 List<_s7_> Components, Dictionary<long, FTComponent> comps_list,
-					 List<FTLine> skippedLines, List<_s7_> Lines, Dictionary<long, FTLine> linesList)
+					 List<RenumberItem> Components, Dictionary<long, FTComponent> comps_list,
+					 List<FTLine> skippedLines, List<RenumberItem> Lines, Dictionary<long, FTLine> linesList)
 		{
 			Func<FTComponent.DetailedDesignation, bool> matchesSystem = (dd =>
 			{
@@ -114,7 +114,7 @@ namespace FluidTools
 						// method is called again with the same collections.
 						if (!comps_list.ContainsKey(c.ID))
 						{
-							Components.Add(new _s7_(c.ID, c.GraphProps.origin.X, c.GraphProps.origin.Y, c.GraphProps.extent.Width, c.GraphProps.extent.Height));
+							Components.Add(new RenumberItem(c.ID, c.GraphProps.origin.X, c.GraphProps.origin.Y, c.GraphProps.extent.Width, c.GraphProps.extent.Height));
 							comps_list.Add(c.ID, c);
 						}
 					}
@@ -189,7 +189,7 @@ namespace FluidTools
 										// ends (10,40) and (4,8) give the box 4,8 with size 6 by
 										// 32.
 										RectangleD rect = new RectangleD(Math.Min(p1.X, p2.X), Math.Min(p1.Y, p2.Y), Math.Abs(p1.X - p2.X), Math.Abs(p1.Y - p2.Y));
-										Lines.Add(new _s7_(l.ID, rect.Left, rect.Top, rect.Width, rect.Height));
+										Lines.Add(new RenumberItem(l.ID, rect.Left, rect.Top, rect.Width, rect.Height));
 										linesList.Add(l.ID, l);
 									}
 								}

@@ -627,7 +627,7 @@ namespace FluidTools
                         new PartsListCtrl.UpdateMenuCallBackDelegate(ParentWnd._f1aeb_),
                         new PartsListCtrl.RefreshCallBackDelegate(ParentWnd.InvalidateAllViews),
                         new PartsListCtrl.PartsListPropsCallBackDelegate(ParentWnd._c10c_),
-                        new PartsListCtrl.PartsListExportCallBackDelegate(ParentWnd._c10b_),
+                        new PartsListCtrl.PartsListExportCallBackDelegate(ParentWnd.CsvExportOptionsDialog),
                         new PartsListCtrl.SetCircuitViewCallBackDelegate(_f24b_),
                         new PartsListCtrl.ResetAllPartsListsDelegate((c, f) => ParentWnd._fe71_(c, f)),
                         new PartsListCtrl.AddRequiredShoppingBasketAttribsCallBackDelegate(ParentWnd._f1de5_),

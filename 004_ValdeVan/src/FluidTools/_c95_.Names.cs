@@ -101,7 +101,7 @@ namespace FluidTools
 		// The table buttons: properties as the pop-up menu's properties item.
 		private void _f112b_(object sender, System.EventArgs e) { EditReplacementProperties_Click(sender, e); }
 		private void _f118a_(bool b1, bool b2, bool b3, bool b4, bool b5, bool b6, string filter, FTCircuit.ComponentList<FTComponent> components,
-			List<_s7_> drive_components, Dictionary<long, FTComponent> component_dictionary, List<FTLine> skipped_lines, List<_s7_> line_components,
+			List<RenumberItem> drive_components, Dictionary<long, FTComponent> component_dictionary, List<FTLine> skipped_lines, List<RenumberItem> line_components,
 			Dictionary<long, FTLine> line_dictionary)
 		{
 			CollectSelectableObjects(b1, b2, b3, b4, b5, b6, filter, components, drive_components, component_dictionary, skipped_lines, line_components, line_dictionary);

@@ -400,7 +400,7 @@ _ca9_
 					_f23f_._f1f0c_
 					(
 						parentDlg_,
-						(_c104_._f24e9_)tab_,
+						(ProgramOptionsDialog._f24e9_)tab_,
 						option_
 					),
 				_f1fc2_						=	_f23f_._f1fc2_,

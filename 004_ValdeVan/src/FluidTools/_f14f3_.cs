@@ -8,7 +8,7 @@ namespace FluidTools
 {
 	/////////////////////////////////////////////////////////////////////////
 
-	public partial class _c100_ : Form
+	public partial class ObjectBrowserForm : Form
 	{
 
     [Flags]
@@ -52,7 +52,7 @@ namespace FluidTools
     GalriVia._f34cc_ object_types = GalriVia._f34cc_.MainComponents | GalriVia._f34cc_._f122c_ | GalriVia._f34cc_.SubComponents | GalriVia._f34cc_.SecondarySymbols | GalriVia._f34cc_.CableBundles;
     const GalriVia._f34cc_ DefaultObjectTypes = GalriVia._f34cc_.MainComponents | GalriVia._f34cc_._f122c_ | GalriVia._f34cc_.SubComponents | GalriVia._f34cc_.SecondarySymbols | GalriVia._f34cc_.CableBundles;
 
-	  public _c100_( MainFrame parentFrame )
+	  public ObjectBrowserForm( MainFrame parentFrame )
     {
       InitializeComponent();
 
@@ -546,7 +546,7 @@ namespace FluidTools
             if( obj is GalriVia.FTConnector )
               mainFrame._f1067_( circ, (GalriVia.FTConnector)obj );
             if( obj is GalriVia.FTLine )
-              mainFrame._f10ef_( circ, (GalriVia.FTLine)obj, _cdb_._f14ff_._e5b_ );
+              mainFrame._f10ef_( circ, (GalriVia.FTLine)obj, LinePropertiesDialog._f14ff_._e5b_ );
           }
         }
       }

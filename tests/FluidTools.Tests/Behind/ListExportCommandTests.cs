@@ -76,7 +76,7 @@ namespace FluidTools.Tests.Behind
                     dlg.Controls.OfType<ComboBox>().First().Text = "X1";
                     dlg.DialogResult = DialogResult.OK;
                     return true;
-                case "_c139_":
+                case "ElectricalTerminalDialog":
                     dlg.BeginInvoke(new Action(() =>
                     {
                         ((Button)dlg.Controls.Find("_f12c6_", true)[0]).PerformClick();
@@ -101,7 +101,7 @@ namespace FluidTools.Tests.Behind
                 case "ImportDXFDlg":
                     dlg.DialogResult = DialogResult.OK;
                     return true;
-                case "_c138_":
+                case "TablePropertiesDialog":
                     // its settings are read when the window is activated (no window manager activates it here)
                     dlg.BeginInvoke(new Action(() => typeof(Form).GetMethod("OnActivated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dlg, new object[] { EventArgs.Empty })));
                     Click(dlg, "ButtonOK");
@@ -172,7 +172,7 @@ namespace FluidTools.Tests.Behind
                 }
                 BehindLicence.Click(f, "barButtonItemInsertTubeList");
                 Press(pg, 20, 20);
-                Assert.Contains("~MenuItemDrawPneumaticTubeList: _c138_", BehindLicence.Dialogs);
+                Assert.Contains("~MenuItemDrawPneumaticTubeList: TablePropertiesDialog", BehindLicence.Dialogs);
                 string rows = string.Join("|", Generated(pg._fdac_));
                 Assert.Contains("|1|T2|.1|0Z1|.1|1V1|2|T1|.1|1V1|.1|1A1", rows);
             });
@@ -194,7 +194,7 @@ namespace FluidTools.Tests.Behind
                 At(pg, 120, 140);
                 BehindLicence.Click(f, "barButtonItemInsertTerminalDiagram");
                 At(pg, 300, 20);
-                Assert.Contains("~TitleTerminalAssignmentDiagramProperties: _c138_", BehindLicence.Dialogs);
+                Assert.Contains("~TitleTerminalAssignmentDiagramProperties: TablePropertiesDialog", BehindLicence.Dialogs);
                 string[] rows = Generated(pg._fdac_);
                 Assert.Subset(rows.ToHashSet(), new[] { "X1", "1G1", "1S1", "1H1" }.ToHashSet());
                 Assert.DoesNotContain("#", rows);

@@ -262,7 +262,7 @@ namespace FluidTools.Tests.Behind
                 Ready(f);
                 BehindLicence.Answer = dlg =>
                 {
-                    if (dlg.GetType().Name != "_c118_")
+                    if (dlg.GetType().Name != "PageNumberingDialog")
                         return false;
                     dlg.Controls.OfType<TextBox>().First().Text = "P";
                     dlg.Controls.OfType<NumericUpDown>().First().Value = 5;
@@ -406,7 +406,7 @@ namespace FluidTools.Tests.Behind
                 Find<CheckBox>(dlg, "checkBoxComponents").Checked = true;
                 return Press(dlg, "ButtonNext");
             }
-            if (!(dlg is _c115_))
+            if (!(dlg is RenumberStepDialog))
                 return false;
             // the same window shows each step: each showing is answered
             Func<bool> step = () =>

@@ -240,7 +240,7 @@ namespace FluidTools.Tests.Behind
                 File.WriteAllText(basket, "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<parts name=\"basket\">\n  <part part-no=\"152887\" type=\"HE-3-1/4-QS-8\" designation=\"V1\" description=\"Shut-off valve\" quantity=\"2\"/>\n</parts>\n");
                 bool created;
                 FTCircuit circuit = f._f1d68_(Valve(), out created)._fdac_;
-                BehindLicence.Answer = dlg => BehindLicence.FileDialog(dlg, basket) || (dlg is _cd7_ && Press(dlg, "ButtonOK"));
+                BehindLicence.Answer = dlg => BehindLicence.FileDialog(dlg, basket) || (dlg is ProductListPartSelectDialog && Press(dlg, "ButtonOK"));
                 BehindLicence.Click(f, "barButtonItemInsertFromFile");
                 Assert.True(BehindLicence.WaitFor(() => circuit.Components.Count == 5), "two parts inserted");
                 Assert.Equal(2, circuit.Components.Cast<FTComponent>().Count(c => c.ToString().Contains("HE-3-1/4-QS-8")));

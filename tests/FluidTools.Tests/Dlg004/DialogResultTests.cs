@@ -23,7 +23,7 @@ namespace FluidTools.Tests.Dlg004
             results.superimposed_objects.count = 0;
             results.superimposed_objects.enabled = true;
 
-            using (var dlg = new FluidTools._cb8_(results))
+            using (var dlg = new FluidTools.DrawingCheckDialog(results))
             {
                 // The user unchecks the first kind found and checks the second.
                 var kinds = System.Linq.Enumerable.Single(System.Linq.Enumerable.OfType<CheckedListBox>(dlg.Controls));
@@ -43,7 +43,7 @@ namespace FluidTools.Tests.Dlg004
             foreach (var result in new[] { DialogResult.Ignore, DialogResult.OK })
             {
                 var comp = new FTComponent(FTObject.ObjectType.Component) { designation = "1A2" };
-                using (var dlg = new FluidTools._c115_("x"))
+                using (var dlg = new FluidTools.RenumberStepDialog("x"))
                 {
                     dlg.Setup("1A1", comp, null, null, null, false, false);
                     comp.designation = "1A1";

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace FluidTools.Tests.Dlg004
 {
-    // Distributing a drawing over pages (FluidTools._c2f6_, the helpers MainFrame's "distribute" command uses).
+    // Distributing a drawing over pages (FluidTools.DistributePagesHelpers, the helpers MainFrame's "distribute" command uses).
     public class DistributePagesTests
     {
         [Fact]
@@ -14,14 +14,14 @@ namespace FluidTools.Tests.Dlg004
             var b = new FTComponent(FTObject.ObjectType.Component);
             var group = new FTComponent(FTObject.ObjectType.Component);
             b.GroupParent = group;
-            var page = new FluidTools._c2f6_._c2f7_();
+            var page = new FluidTools.DistributePagesHelpers.PageClusters();
             page.Clusters.Add(new List<FTComponent> { a });
             page.Clusters.Add(new List<FTComponent> { b });
             var all = new Dictionary<long, FTComponent> { { a.ID, a }, { b.ID, b }, { group.ID, group } };
             var move = new Dictionary<long, FTComponent>();
             var offset = new Dictionary<long, double>();
 
-            FluidTools._c2f6_._f22d2_(all, page, move, offset, 200);
+            FluidTools.DistributePagesHelpers._f22d2_(all, page, move, offset, 200);
 
             Assert.Equal(0, offset[a.ID]);
             Assert.Equal(200, offset[b.ID]);
@@ -36,15 +36,15 @@ namespace FluidTools.Tests.Dlg004
             var comp = new FTComponent(FTObject.ObjectType.Component);
             comp.SetAttribute("$tmp_ID$", "42", "$fd_temp$");
             var cluster = new Dictionary<long, FTComponent> { { 42, comp } };
-            Assert.True(FluidTools._c2f6_._f22c8_(comp, cluster));
+            Assert.True(FluidTools.DistributePagesHelpers._f22c8_(comp, cluster));
 
             var other = new FTComponent(FTObject.ObjectType.Component);
             other.SetAttribute("$tmp_ID$", "7", "$fd_temp$");
-            Assert.False(FluidTools._c2f6_._f22c8_(other, cluster));
+            Assert.False(FluidTools.DistributePagesHelpers._f22c8_(other, cluster));
 
             var group = new FTComponent(FTObject.ObjectType.Component);
             group.group_members = new FTCircuit.ComponentList<FTComponent> { other, comp };
-            Assert.True(FluidTools._c2f6_._f22c8_(group, cluster));
+            Assert.True(FluidTools.DistributePagesHelpers._f22c8_(group, cluster));
         }
 
         // The dialog as MainFrame prepares it (_f293e_): the default gap of 96 stays and counts in the automatic breaks,

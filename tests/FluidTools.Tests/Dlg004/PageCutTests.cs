@@ -4,7 +4,7 @@ using Xunit;
 
 namespace FluidTools.Tests.Dlg004
 {
-    // Cutting connections at a page border and mending the lines afterwards (FluidTools._c2f6_, MainFrame's "distribute" command).
+    // Cutting connections at a page border and mending the lines afterwards (FluidTools.DistributePagesHelpers, MainFrame's "distribute" command).
     public class PageCutTests
     {
         private static FTLine Connect(FTCircuit circ, out FTConnector c1, out FTConnector c2)
@@ -25,7 +25,7 @@ namespace FluidTools.Tests.Dlg004
             double old_end = line.GraphProps.point[2].X;
             c2.component.GraphProps.origin = new PointD(c2.component.GraphProps.origin.X + 20, c2.component.GraphProps.origin.Y);
 
-            FluidTools._c2f6_._f5404_(line);
+            FluidTools.DistributePagesHelpers._f5404_(line);
 
             var pt = line.GraphProps.point;
             Assert.Equal(old_end + 20, pt[2].X, 6);
@@ -48,7 +48,7 @@ namespace FluidTools.Tests.Dlg004
             var partners = new Dictionary<long, FTConnector>();
 
             // The partner end (c2) cuts: the line is kept under the end that holds it.
-            FluidTools._c2f6_._f5407_(lines, texts, new HashSet<long>(), partners, to_ext, of_ext, cut, c2, c1);
+            FluidTools.DistributePagesHelpers._f5407_(lines, texts, new HashSet<long>(), partners, to_ext, of_ext, cut, c2, c1);
 
             Assert.Null(c1.connection);
             Assert.Null(c2.connection);
