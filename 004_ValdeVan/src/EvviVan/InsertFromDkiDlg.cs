@@ -1671,48 +1671,48 @@ namespace FluidTools
 
                 if (!show_amount)
                 {
-                    dlg._f1740_.Visible = dlg._f1747_.Visible = false;
+                    dlg.textBoxAmount.Visible = dlg.labelAmount.Visible = false;
                 }
                 else
                 {
-                    dlg._f1740_.Text = amount.ToString();
+                    dlg.textBoxAmount.Text = amount.ToString();
                 }
 
                 if (dbs.DkiDbStruct._f49b3_ > 0)
                 {
-                    dlg._f3aa_ = dbs.DkiDbStruct._f49b2_;
-                    dlg._f3ab_ = dbs.DkiDbStruct._f49b3_;
-                    dlg._f1745_.Text = dbs.DkiDbStruct._f49b2_.ToString();
-                    dlg._f1741_.Text = string.Format("{0}..{1} {2}", dbs.DkiDbStruct._f49b2_, dbs.DkiDbStruct._f49b3_, dbs.DkiDbStruct._f49b5_);
-                    dlg._f1742_.Text = SharedResources._f343d_(dbs.DkiDbStruct._f49b1_, lang, false);
+                    dlg.minimum = dbs.DkiDbStruct._f49b2_;
+                    dlg.maximum = dbs.DkiDbStruct._f49b3_;
+                    dlg.textBoxLength.Text = dbs.DkiDbStruct._f49b2_.ToString();
+                    dlg.labelLengthRange.Text = string.Format("{0}..{1} {2}", dbs.DkiDbStruct._f49b2_, dbs.DkiDbStruct._f49b3_, dbs.DkiDbStruct._f49b5_);
+                    dlg.labelLength.Text = SharedResources._f343d_(dbs.DkiDbStruct._f49b1_, lang, false);
 
-                    dlg._f1746_.ReadOnly = true;
-                    dlg._f1749_.Visible = dlg._f1748_.Visible = false;
+                    dlg.textBoxIdentCode1.ReadOnly = true;
+                    dlg.labelIdentCode2.Visible = dlg.textBoxIdentCode2.Visible = false;
                 }
                 else
                 {
-                    dlg._f1745_.Visible = false;
-                    dlg._f1741_.Visible = false;
-                    dlg._f1742_.Visible = false;
+                    dlg.textBoxLength.Visible = false;
+                    dlg.labelLengthRange.Visible = false;
+                    dlg.labelLength.Visible = false;
 
                     if (!dbs.DkiDbStruct._f49c7_)
                     {
-                        dlg._f1746_.ReadOnly = true;
+                        dlg.textBoxIdentCode1.ReadOnly = true;
 
                         if (string.IsNullOrEmpty(dbs.DkiDbStruct.ident2))
                         {
-                            dlg._f1749_.Visible = dlg._f1748_.Visible = false;
+                            dlg.labelIdentCode2.Visible = dlg.textBoxIdentCode2.Visible = false;
                         }
                     }
                 }
 
-                dlg._f173f_.Text = dbs.DkiDbStruct.partno;
-                dlg._f173e_.Text = dbs.DkiDbStruct.type;
+                dlg.labelPartNumber.Text = dbs.DkiDbStruct.partno;
+                dlg.labelType.Text = dbs.DkiDbStruct.type;
 
                 if (dbs.DkiDbStruct.ident1 != null)
-                    dlg._f1746_.Text = dbs.DkiDbStruct.ident1;
+                    dlg.textBoxIdentCode1.Text = dbs.DkiDbStruct.ident1;
                 if (dbs.DkiDbStruct.ident2 != null)
-                    dlg._f1748_.Text = dbs.DkiDbStruct.ident2;
+                    dlg.textBoxIdentCode2.Text = dbs.DkiDbStruct.ident2;
                 if (center_point.X > 0 && center_point.Y > 0)
                 {
                     dlg.StartPosition = FormStartPosition.Manual;
@@ -1759,7 +1759,7 @@ namespace FluidTools
                             XMLInOut.DkiDbStruct s1 = dbs.DkiDbStruct.Clone();
                             dbs.DkiDbStruct = s1;
 
-                            dbs.DkiDbStruct.ident1 = dlg._f1746_.Text.Trim(" \t".ToCharArray());
+                            dbs.DkiDbStruct.ident1 = dlg.textBoxIdentCode1.Text.Trim(" \t".ToCharArray());
                             dbs.DkiDbStruct.ident2 = dlg.identcode2.Trim(" \t".ToCharArray());
 
                             if (dlg._f1733_ != null)
@@ -1774,13 +1774,13 @@ namespace FluidTools
                                 // variable length tube
                                 if (dbs.DkiDbStruct._f49b3_ > 0)
                                 {
-                                    string s = dbs.DkiDbStruct.type.Replace("- ", "-" + dlg._f1745_.Text);
+                                    string s = dbs.DkiDbStruct.type.Replace("- ", "-" + dlg.textBoxLength.Text);
                                     s = s.Replace(" -", "-");
                                     s = s.Replace(" -", "-");
                                     s = s.Replace(" -", "-");
                                     s = s.Replace(" -", "-");
                                     dbs.DkiDbStruct.ident1 = s;
-                                    dlg._f1746_.Text = s;
+                                    dlg.textBoxIdentCode1.Text = s;
                                 }
                             }
 
@@ -1789,7 +1789,7 @@ namespace FluidTools
                                 double len = dbs.DkiDbStruct._f49b2_;
                                 try
                                 {
-                                    len = double.Parse(dlg._f1745_.Text.Replace(',', '.'), number_format);
+                                    len = double.Parse(dlg.textBoxLength.Text.Replace(',', '.'), number_format);
                                 }
                                 catch { len = dbs.DkiDbStruct._f49b2_; }
 
@@ -1803,7 +1803,7 @@ namespace FluidTools
                             #region set count 
 
                             dbs.count = dbs.DkiDbStruct._f49c8_;
-                            dlg._f1740_.Text = dbs.count.ToString();
+                            dlg.textBoxAmount.Text = dbs.count.ToString();
 
                             #endregion
 
@@ -1826,19 +1826,19 @@ namespace FluidTools
                         XMLInOut.DkiDbStruct var = dbs.DkiDbStruct.Clone();
                         dbs.DkiDbStruct = var;
 
-                        dbs.DkiDbStruct.ident1 = dlg._f1746_.Text.Trim(" \t".ToCharArray());
+                        dbs.DkiDbStruct.ident1 = dlg.textBoxIdentCode1.Text.Trim(" \t".ToCharArray());
                         dbs.DkiDbStruct.ident2 = dlg.identcode2.Trim(" \t".ToCharArray());
 
                         dbs.count = dbs.DkiDbStruct._f49c8_;
 
                         dbs.DkiDbStruct._f1733_ = null;
                     }
-                    else if (!string.IsNullOrEmpty(dlg._f1746_.Text) || !string.IsNullOrEmpty(dlg.identcode2))
+                    else if (!string.IsNullOrEmpty(dlg.textBoxIdentCode1.Text) || !string.IsNullOrEmpty(dlg.identcode2))
                     {
                         XMLInOut.DkiDbStruct var = dbs.DkiDbStruct.Clone();
                         dbs.DkiDbStruct = var;
 
-                        dbs.DkiDbStruct.ident1 = dlg._f1746_.Text.Trim(" \t".ToCharArray());
+                        dbs.DkiDbStruct.ident1 = dlg.textBoxIdentCode1.Text.Trim(" \t".ToCharArray());
                         dbs.DkiDbStruct.ident2 = dlg.identcode2.Trim(" \t".ToCharArray());
 
                         try
@@ -1863,7 +1863,7 @@ namespace FluidTools
 
                             if (symbol_dlg.ShowDialog() == DialogResult.OK)
                             {
-                                dbs.Symbols = symbol_dlg._f28b0_();
+                                dbs.Symbols = symbol_dlg.GetCheckedSymbolSets();
                             }
                             else
                             {
@@ -1874,7 +1874,7 @@ namespace FluidTools
                             }
                         }
 
-                        amount = uint.Parse(dlg._f1740_.Text);
+                        amount = uint.Parse(dlg.textBoxAmount.Text);
                     }
                     catch
                     {
@@ -2008,7 +2008,7 @@ namespace FluidTools
 
                 if (dlg.Options < 2)
                 {
-                    return string.Join(";", dlg._f4b04_);
+                    return string.Join(";", dlg.selectedTypes);
                 }
 
                 if (dlg.ShowDialog() == DialogResult.OK)
@@ -2016,11 +2016,11 @@ namespace FluidTools
                     // remove comps
                     foreach (var comp in symbols.ToArray())
                     {
-                        if (!dlg._f4b04_.Contains(comp.DKI.domain))
+                        if (!dlg.selectedTypes.Contains(comp.DKI.domain))
                             symbols.Remove(comp);
                     }
 
-                    return string.Join(";", dlg._f4b04_);
+                    return string.Join(";", dlg.selectedTypes);
                 }
             }
             catch { }

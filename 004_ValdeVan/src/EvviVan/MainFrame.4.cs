@@ -467,7 +467,7 @@ namespace FluidTools
                     return;
                 }
                 // The delete action depends on the child window's mode. One mode deletes the
-                // circuit's selection, and the other mode goes through _fe54_ with tab as
+                // circuit's selection, and the other mode goes through partsListCtrl with tab as
                 // separator and Encoding.Default.
                 if (_f1aca_._fdce_ == _c95_._fdcd_._f23d5_)
                 {
@@ -475,7 +475,7 @@ namespace FluidTools
                 }
                 else if (_f1aca_._fdce_ == _c95_._fdcd_._e48_)
                 {
-                    _f1aca_._fe54_._f4ddb_(null, false, false, '\t', true, Encoding.Default);
+                    _f1aca_.partsListCtrl._f4ddb_(null, false, false, '\t', true, Encoding.Default);
                 }
                 _f1aeb_();
             }
@@ -851,7 +851,7 @@ namespace FluidTools
                     DialogResult rt = backup_form.ShowDialog(this);
                     // The hide choice is read before the cancel check, but it only matters when
                     // the dialog is not cancelled.
-                    hide_files = backup_form._f1710_;
+                    hide_files = backup_form.HideBackupFile;
                     if (rt == DialogResult.Cancel)
                     {
                         return false;
@@ -1047,7 +1047,7 @@ namespace FluidTools
 
                         ConvertFormatDialog backup_form = new ConvertFormatDialog(Path.GetFileName(old_file_name));
                         DialogResult rt = backup_form.ShowDialog(this);
-                        hide_files = backup_form._f1710_;
+                        hide_files = backup_form.HideBackupFile;
                         if (rt == DialogResult.Cancel)
                         {
                             return false;

@@ -342,7 +342,7 @@ namespace FluidTools
                                         if (tmp_circ._f2edb_.ToString() != circ._f2edb_.ToString())
                                         {
                                             PageDivisionDialog clear_diag = new PageDivisionDialog(AppName);
-                                            if (clear_diag.ShowDialog() == DialogResult.OK && clear_diag._fd0d_)
+                                            if (clear_diag.ShowDialog() == DialogResult.OK && clear_diag.TakeFrameDivision)
                                                 circ._f2edb_._f347b_ = PageDivisionData._f347a_._ecf_;
                                             else
                                             {

@@ -201,7 +201,7 @@ namespace FluidTools
                         }
                         if (res == DialogResult.OK)
                         {
-                            links[0] = links[dlg._f27fa_];
+                            links[0] = links[dlg.SelectedTargetIndex];
                         }
                         else
                         {

@@ -5,14 +5,14 @@ namespace FluidTools
 {
 	/// <summary>
 	/// The question before a drawing or project of the old format is saved in the new one (MainFrame): the original
-	/// is kept under the name shown. OK converts, Cancel leaves the file as it is; <see cref="_f1710_"/> tells
+	/// is kept under the name shown. OK converts, Cancel leaves the file as it is; <see cref="HideBackupFile"/> tells
 	/// whether the kept original is hidden (the caller's default when it does not ask).
 	/// </summary>
 	public class ConvertFormatDialog : Form
 	{
 		private readonly CheckBox hide = new CheckBox { Text = "~OptionHideBackupFile", Checked = true, Location = new Point(12, 78), Size = new Size(396, 20) };
 
-		public bool _f1710_ { get { return hide.Checked; } }
+		public bool HideBackupFile { get { return hide.Checked; } }
 
 		public ConvertFormatDialog(string backup_name)
 		{

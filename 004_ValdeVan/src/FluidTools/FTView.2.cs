@@ -33,10 +33,10 @@ namespace FluidTools
 				GalriVia.FTProject project = this.ParentWnd._f1456_( _fdac_);
 
 
-				// The _e48_ mode with _fe54_ present shows the parts list: _fe54_ is rebuilt from
+				// The _e48_ mode with partsListCtrl present shows the parts list: partsListCtrl is rebuilt from
 				// the current project each time the view becomes active.
 				if( _fdce_ == _fdcd_._e48_ &&
-					this._fe54_ != null)
+					this.partsListCtrl != null)
 				{
 					_fdac_._f2efc_( project);
 
@@ -44,7 +44,7 @@ namespace FluidTools
 
 					resources = GalriVia.SharedResources._f3432_( _fdac_, project);
 
-					this._fe54_.Setup( _fdac_.PartsListSettings, _fdac_, project, this.ParentWnd.ProfessionalGetCircuitDKIDBList( _fdac_), resources);
+					this.partsListCtrl.Setup( _fdac_.PartsListSettings, _fdac_, project, this.ParentWnd.ProfessionalGetCircuitDKIDBList( _fdac_), resources);
 					_fdac_._f2ed9_ = GalriVia.FTCircuit.DefaultView._ec8_;
 				}
 				else

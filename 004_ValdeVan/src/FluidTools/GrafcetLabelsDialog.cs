@@ -5,14 +5,14 @@ namespace FluidTools
 {
 	/// <summary>
 	/// What the labels of the Grafcet elements of a page show (MainFrame, Grafcet feature): each element its own
-	/// setting (<see cref="radioButton1"/>), the description (<see cref="_f89a_"/>) or the designation
-	/// (<see cref="_f899_"/>). The caller checks the current mode and reads the choice after OK.
+	/// setting (<see cref="radioButton1"/>), the description (<see cref="radioButtonDescription"/>) or the designation
+	/// (<see cref="radioButtonDesignation"/>). The caller checks the current mode and reads the choice after OK.
 	/// </summary>
 	public class GrafcetLabelsDialog : Form
 	{
 		public RadioButton radioButton1 = new RadioButton { Text = "~OptionIndividual", Location = new Point(12, 12), Size = new Size(256, 20) };
-		public RadioButton _f89a_ = new RadioButton { Text = "~OptionDescription", Location = new Point(12, 36), Size = new Size(256, 20) };
-		public RadioButton _f899_ = new RadioButton { Text = "~OptionDesignation", Location = new Point(12, 60), Size = new Size(256, 20) };
+		public RadioButton radioButtonDescription = new RadioButton { Text = "~OptionDescription", Location = new Point(12, 36), Size = new Size(256, 20) };
+		public RadioButton radioButtonDesignation = new RadioButton { Text = "~OptionDesignation", Location = new Point(12, 60), Size = new Size(256, 20) };
 
 		public GrafcetLabelsDialog()
 		{
@@ -24,7 +24,7 @@ namespace FluidTools
 			ClientSize = new Size(280, 124);
 			Button ok = new Button { Text = "~ButtonOK", DialogResult = DialogResult.OK, Location = new Point(112, 92), Size = new Size(75, 23) };
 			Button cancel = new Button { Text = "~ButtonCancel", DialogResult = DialogResult.Cancel, Location = new Point(193, 92), Size = new Size(75, 23) };
-			Controls.AddRange(new Control[] { radioButton1, _f89a_, _f899_, ok, cancel });
+			Controls.AddRange(new Control[] { radioButton1, radioButtonDescription, radioButtonDesignation, ok, cancel });
 			AcceptButton = ok;
 			CancelButton = cancel;
 			GalriVia.SharedResources.TranslateControls(this);

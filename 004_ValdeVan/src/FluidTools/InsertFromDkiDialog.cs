@@ -2433,49 +2433,49 @@ namespace FluidTools
 				EditPartDialog dialog = new EditPartDialog(dbs, null);
 				if (!show_amount)
 				{
-					dialog._f1740_.Visible = dialog._f1747_.Visible = false;
+					dialog.textBoxAmount.Visible = dialog.labelAmount.Visible = false;
 				}
 				else
 				{
-					dialog._f1740_.Text = amount.ToString();
+					dialog.textBoxAmount.Text = amount.ToString();
 				}
 				if (dbs._f49b3_ > 0)
 				{
-					dialog._f3aa_ = dbs._f49b2_;
-					dialog._f3ab_ = dbs._f49b3_;
-					dialog._f1745_.Text = dbs._f49b2_.ToString();
-					dialog._f1741_.Text = dbs._f49b2_ + ".." + dbs._f49b3_ + " " + dbs._f49b5_;
-					dialog._f1742_.Text = SharedResources._f343d_(dbs._f49b1_, lang, false);
-					dialog._f1746_.ReadOnly = true;
-					dialog._f1749_.Visible = dialog._f1748_.Visible = false;
+					dialog.minimum = dbs._f49b2_;
+					dialog.maximum = dbs._f49b3_;
+					dialog.textBoxLength.Text = dbs._f49b2_.ToString();
+					dialog.labelLengthRange.Text = dbs._f49b2_ + ".." + dbs._f49b3_ + " " + dbs._f49b5_;
+					dialog.labelLength.Text = SharedResources._f343d_(dbs._f49b1_, lang, false);
+					dialog.textBoxIdentCode1.ReadOnly = true;
+					dialog.labelIdentCode2.Visible = dialog.textBoxIdentCode2.Visible = false;
 				}
 				else
 				{
-					dialog._f1745_.Visible = false;
-					dialog._f1741_.Visible = false;
-					dialog._f1742_.Visible = false;
+					dialog.textBoxLength.Visible = false;
+					dialog.labelLengthRange.Visible = false;
+					dialog.labelLength.Visible = false;
 					if (!dbs._f49c7_)
 					{
-						dialog._f1746_.ReadOnly = true;
-						dialog._f1749_.Visible = dialog._f1748_.Visible = false;
+						dialog.textBoxIdentCode1.ReadOnly = true;
+						dialog.labelIdentCode2.Visible = dialog.textBoxIdentCode2.Visible = false;
 					}
 				}
-				dialog._f173f_.Text = dbs.partno;
-				dialog._f173e_.Text = dbs.type;
+				dialog.labelPartNumber.Text = dbs.partno;
+				dialog.labelType.Text = dbs.type;
 				if (dbs.ident1 != null)
 				{
-					dialog._f1746_.Text = dbs.ident1;
+					dialog.textBoxIdentCode1.Text = dbs.ident1;
 				}
 				if (dbs.ident2 != null)
 				{
-					dialog._f1748_.Text = dbs.ident2;
+					dialog.textBoxIdentCode2.Text = dbs.ident2;
 				}
 				if (dialog.ShowDialog() == DialogResult.OK)
 				{
 					if (dbs._f49b3_ > 0 || dialog._f1733_ != null)
 					{
 						dbs = dbs.Clone();
-						dbs.ident1 = dialog._f1746_.Text;
+						dbs.ident1 = dialog.textBoxIdentCode1.Text;
 						dbs.ident2 = dialog.identcode2;
 						if (dialog._f1733_ != null)
 						{
@@ -2491,13 +2491,13 @@ namespace FluidTools
 								// before a hyphen are removed, one per call. Example: "AB- -C"
 								// with 100 becomes "AB-100-C". The four calls remove up to four
 								// spaces before a hyphen.
-								string type = dbs.type.Replace("- ", "-" + dialog._f1745_.Text);
+								string type = dbs.type.Replace("- ", "-" + dialog.textBoxLength.Text);
 								type = type.Replace(" -", "-");
 								type = type.Replace(" -", "-");
 								type = type.Replace(" -", "-");
 								type = type.Replace(" -", "-");
 								dbs.ident1 = type;
-								dialog._f1746_.Text = type;
+								dialog.textBoxIdentCode1.Text = type;
 							}
 						}
 						if (dbs._f49b3_ > 0)
@@ -2508,7 +2508,7 @@ namespace FluidTools
 								// Commas are turned into dots so both decimal separators parse
 								// with the en-US format. Unparsable text falls back to the range
 								// minimum _f49b2_.
-								len = double.Parse(dialog._f1745_.Text.Replace(',', '.'), numberFormat);
+								len = double.Parse(dialog.textBoxLength.Text.Replace(',', '.'), numberFormat);
 							}
 							catch
 							{
@@ -2529,20 +2529,20 @@ namespace FluidTools
 					else if (dbs._f1733_ != null)
 					{
 						dbs = dbs.Clone();
-						dbs.ident1 = dialog._f1746_.Text;
+						dbs.ident1 = dialog.textBoxIdentCode1.Text;
 						dbs.ident2 = dialog.identcode2;
 						dbs.count = dbs._f49c8_;
 						dbs._f1733_ = null;
 					}
-					else if ((!string.IsNullOrEmpty(dialog._f1746_.Text) && dialog._f1746_.Text != dbs.ident1) || !string.IsNullOrEmpty(dialog.identcode2))
+					else if ((!string.IsNullOrEmpty(dialog.textBoxIdentCode1.Text) && dialog.textBoxIdentCode1.Text != dbs.ident1) || !string.IsNullOrEmpty(dialog.identcode2))
 					{
 						dbs = dbs.Clone();
-						dbs.ident1 = dialog._f1746_.Text;
+						dbs.ident1 = dialog.textBoxIdentCode1.Text;
 						dbs.ident2 = dialog.identcode2;
 					}
 					try
 					{
-						amount = uint.Parse(dialog._f1740_.Text);
+						amount = uint.Parse(dialog.textBoxAmount.Text);
 					}
 					catch
 					{

@@ -788,7 +788,7 @@ namespace FluidTools
                             circ._f2fb2_(); // refresh display
                         }
                         circ._f2fd9_(new GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent>(circ.Components),
-                            prj, dialog._fd20_, dialog.AddText, dialog._fd1f_, true);
+                            prj, dialog.KeepTextPositions, dialog.AddText, dialog.RemoveExistingTexts, true);
                         if (firstCircuit == null)
                         {// update first circuit
                             circ._f3009_("~ActionEditComponentProperties", true, false, -1, false, false);

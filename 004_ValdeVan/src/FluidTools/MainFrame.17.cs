@@ -171,8 +171,8 @@ namespace FluidTools
         try
         {
           FTCircuit cir = _f1aca_._fdac_;
-          if (cir != null && _f1aca_._fe54_ != null)
-            this._c10c_(cir.PartsListSettings, _f1aca_._fe54_, cir, null, PartsListDialog.PartsListTab.DrawingProperties);
+          if (cir != null && _f1aca_.partsListCtrl != null)
+            this._c10c_(cir.PartsListSettings, _f1aca_.partsListCtrl, cir, null, PartsListDialog.PartsListTab.DrawingProperties);
         }
         catch { }
     }
@@ -511,20 +511,20 @@ namespace FluidTools
             for (; ; )
             {
               ValveTerminalCodesDialog dlg = new ValveTerminalCodesDialog();
-              dlg._f17cc_ = cmp.DKI.GetAttributeValue(FTConst._f3fd4_);
-              dlg._f17cd_ = cmp.DKI.GetAttributeValue(FTConst._f3fd5_);
-              dlg._f17ce_ = cmp.DKI.part_nr;
-              dlg._f17cf_ = ident_code1;
-              dlg._f17d0_ = ident_code2;
-              dlg._f17d1_ = part_nr;
+              dlg.StoredIdentCode1 = cmp.DKI.GetAttributeValue(FTConst._f3fd4_);
+              dlg.StoredIdentCode2 = cmp.DKI.GetAttributeValue(FTConst._f3fd5_);
+              dlg.StoredPartNumber = cmp.DKI.part_nr;
+              dlg.UsedIdentCode1 = ident_code1;
+              dlg.UsedIdentCode2 = ident_code2;
+              dlg.UsedPartNumber = part_nr;
               // Cancelling the dialog returns true without applying anything. The finally block
               // still restores the working directory and the container selection.
               if (dlg.ShowDialog() != DialogResult.OK) return true;
-              if (!dlg._f17cb_)
+              if (!dlg.configureChosen)
               {
-                ident_code1 = dlg._f17cf_;
-                ident_code2 = dlg._f17d0_;
-                part_nr = dlg._f17d1_;
+                ident_code1 = dlg.UsedIdentCode1;
+                ident_code2 = dlg.UsedIdentCode2;
+                part_nr = dlg.UsedPartNumber;
                 break;
               }
               else
@@ -534,9 +534,9 @@ namespace FluidTools
 
                 // retrieve DKI by call to the Web-Service
                 ValdeVan.FluidTools.Network.CamosRequest request = new ValdeVan.FluidTools.Network.CamosRequest();
-                request.PartNumber = dlg._f17d1_;
-                request.IdentCode1 = dlg._f17cf_;
-                request.IdentCode2 = dlg._f17d0_;
+                request.PartNumber = dlg.UsedPartNumber;
+                request.IdentCode1 = dlg.UsedIdentCode1;
+                request.IdentCode2 = dlg.UsedIdentCode2;
                 // Only the first two characters of the program language are sent, so
                 // language_program must be at least two characters long or Substring throws.
                 request.InterfaceLanguage = SharedResources.language_program.Substring(0, 2);

@@ -277,7 +277,7 @@ namespace FluidTools
                                             // which can leave nearly equal edges unordered.
                                             modules.Sort(delegate (Module a, Module b)
                                             {
-                                                return (int)(a._f3aa_ - b._f3aa_);
+                                                return (int)(a.minimum - b.minimum);
                                             });
                                             Module prev = modules[0];
                                             for (int m = 1; m < modules.Count; m++)
@@ -317,7 +317,7 @@ namespace FluidTools
                                                         // components wired directly to it, left by the gap
                                                         // width. The right edge is then adjusted so the next
                                                         // comparison uses the new position.
-                                                        double dist = current._f3aa_ - prev._f3ab_;
+                                                        double dist = current.minimum - prev.maximum;
                                                         if (dist > 0)
                                                         {
                                                             foreach (var ccon in current._f1e04_)
@@ -359,7 +359,7 @@ namespace FluidTools
                                                                 vIsited.GraphProps.origin.X -= dist;
                                                             }
                                                         }
-                                                        current._f3ab_ -= dist;
+                                                        current.maximum -= dist;
                                                     }
                                                 }
                                                 prev = current;

@@ -472,7 +472,7 @@ namespace FluidTools
                     // In this mode the export goes to CsvExportOptionsDialog instead of the image export.
                     if (_f1aca_._fdce_ == _c95_._fdcd_._e48_)
                     {
-                        CsvExportOptionsDialog(_f1aca_._fe54_, ac);
+                        CsvExportOptionsDialog(_f1aca_.partsListCtrl, ac);
                         return;
                     }
                     // An unsaved circuit is first offered for saving; if it still has no file name

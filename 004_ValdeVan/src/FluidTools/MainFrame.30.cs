@@ -457,28 +457,28 @@ namespace FluidTools
 				bool flag2 = dialog.ShowDialog() == DialogResult.OK;
 				if (flag2)
 				{
-					this._f20e1_ = dialog._f2894_;
+					this._f20e1_ = dialog.AskEachTime;
 					bool flag3 = this._f1a5f_._f20e4_ == null;
 					if (flag3)
 					{
 						this._f1a5f_._f20e4_ = new Dictionary<long, List<FTCircuit>>();
 					}
-					foreach (FTCircuit ftcircuit in dialog._f2895_)
+					foreach (FTCircuit ftcircuit in dialog.selectedPages)
 					{
-						this._f1a5f_._f20e4_[ftcircuit.ID] = dialog._f2895_;
+						this._f1a5f_._f20e4_[ftcircuit.ID] = dialog.selectedPages;
 					}
-					bool flag4 = dialog._f2895_.Count > 0;
+					bool flag4 = dialog.selectedPages.Count > 0;
 					if (flag4)
 					{
-						bool flag5 = this._f1aca_ != null && this._f1aca_._fdac_ != null && !dialog._f2895_.Contains(this._f1aca_._fdac_);
+						bool flag5 = this._f1aca_ != null && this._f1aca_._fdac_ != null && !dialog.selectedPages.Contains(this._f1aca_._fdac_);
 						if (flag5)
 						{
 							// When the active circuit is not in the chosen group, the first chosen
 							// circuit's window is brought to the front before the group is
 							// applied.
-							this._f1ad4_(dialog._f2895_[0])[0].BringToFront();
+							this._f1ad4_(dialog.selectedPages[0])[0].BringToFront();
 						}
-						this._f20e6_(dialog._f2895_);
+						this._f20e6_(dialog.selectedPages);
 					}
 				}
 			}
@@ -1158,19 +1158,19 @@ namespace FluidTools
 					GrafcetLabelsDialog dialog = new GrafcetLabelsDialog();
 					FTCircuit._f2dbb_ oldMode = this._f1aca_._fdac_._f2dbc_;
 					dialog.radioButton1.Checked = (oldMode == FTCircuit._f2dbb_.Individual);
-					dialog._f89a_.Checked = (oldMode == FTCircuit._f2dbb_.Description);
-					dialog._f899_.Checked = (oldMode == FTCircuit._f2dbb_._e9e_);
+					dialog.radioButtonDescription.Checked = (oldMode == FTCircuit._f2dbb_.Description);
+					dialog.radioButtonDesignation.Checked = (oldMode == FTCircuit._f2dbb_._e9e_);
 					bool flag2 = dialog.ShowDialog() == DialogResult.OK;
 					if (flag2)
 					{
-						bool flag3 = dialog._f89a_.Checked;
+						bool flag3 = dialog.radioButtonDescription.Checked;
 						if (flag3)
 						{
 							this._f1aca_._fdac_._f2dbc_ = FTCircuit._f2dbb_.Description;
 						}
 						else
 						{
-							bool flag4 = dialog._f899_.Checked;
+							bool flag4 = dialog.radioButtonDesignation.Checked;
 							if (flag4)
 							{
 								this._f1aca_._fdac_._f2dbc_ = FTCircuit._f2dbb_._e9e_;

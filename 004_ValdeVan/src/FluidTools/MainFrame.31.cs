@@ -341,7 +341,7 @@ namespace FluidTools
                         if (dialog.ShowDialog() == DialogResult.OK)
                         {
                              // Changes are applied only when the dialog is confirmed.
-                             _f1e88_(prj, circ, dialog.Prefix, dialog.Postfix, dialog._f26a2_, dialog._f27aa_, dialog._f27ab_);
+                             _f1e88_(prj, circ, dialog.Prefix, dialog.Postfix, dialog.StartNumber, dialog.Digits, dialog.OnlyPagesOfFolder);
                         }
                     }
                 }

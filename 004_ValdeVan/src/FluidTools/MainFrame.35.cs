@@ -702,16 +702,16 @@ namespace FluidTools
         private class Module
         {
             public System.Collections.Generic.HashSet<GalriVia.FTComponent> comps;
-            public double _f3aa_;
-            public double _f3ab_;
+            public double minimum;
+            public double maximum;
 
             public System.Collections.Generic.List<GalriVia.FTConnector> _f1e04_ = null;
             public System.Collections.Generic.List<GalriVia.FTConnector> _f1e05_ = null;
             public Module(System.Collections.Generic.HashSet<GalriVia.FTComponent> _comps, double _x_min, double _x_max, System.Collections.Generic.List<GalriVia.FTConnector> _left_cons, System.Collections.Generic.List<GalriVia.FTConnector> _right_cons)
             {
                 comps = _comps;
-                _f3aa_ = _x_min;
-                _f3ab_ = _x_max;
+                minimum = _x_min;
+                maximum = _x_max;
                 _f1e04_ = _left_cons;
                 _f1e05_ = _right_cons;
             }

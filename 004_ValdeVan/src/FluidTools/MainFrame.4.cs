@@ -498,7 +498,7 @@ namespace FluidTools
                     // A form whose component has since been deleted is skipped.
                     if (component != null)
                     {
-                        form._fe54_.Setup(component.GraphProps.text_box.PartsListSettings, circuit, prj, allDkiDbStructList, sharedInfo);
+                        form.partsListCtrl.Setup(component.GraphProps.text_box.PartsListSettings, circuit, prj, allDkiDbStructList, sharedInfo);
                     }
                 }
 

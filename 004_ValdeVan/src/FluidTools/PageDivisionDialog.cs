@@ -5,14 +5,14 @@ namespace FluidTools
 {
 	/// <summary>
 	/// The choice when a new drawing frame brings a page division other than the page's own (MainFrame, changing the
-	/// frame): <see cref="_fd0d_"/> = take the frame's division; otherwise the page keeps its own.
+	/// frame): <see cref="TakeFrameDivision"/> = take the frame's division; otherwise the page keeps its own.
 	/// </summary>
 	public class PageDivisionDialog : Form
 	{
 		private readonly RadioButton take = new RadioButton { Text = "~OptionTakePageDivisionOfDrawingFrame", Checked = true, Location = new Point(12, 44), Size = new Size(336, 20) };
 		private readonly RadioButton keep = new RadioButton { Text = "~OptionKeepPageDivision", Location = new Point(12, 68), Size = new Size(336, 20) };
 
-		public bool _fd0d_ { get { return take.Checked; } }
+		public bool TakeFrameDivision { get { return take.Checked; } }
 
 		public PageDivisionDialog(string app_name)
 		{

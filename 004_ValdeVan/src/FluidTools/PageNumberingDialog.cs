@@ -18,9 +18,9 @@ namespace FluidTools
 
 		public string Prefix { get { return prefix.Text; } }
 		public string Postfix { get { return postfix.Text; } }
-		public int _f26a2_ { get { return (int)start.Value; } }
-		public int _f27aa_ { get { return (int)digits.Value; } }
-		public bool _f27ab_ { get { return same_folder.Enabled && same_folder.Checked; } }
+		public int StartNumber { get { return (int)start.Value; } }
+		public int Digits { get { return (int)digits.Value; } }
+		public bool OnlyPagesOfFolder { get { return same_folder.Enabled && same_folder.Checked; } }
 
 		public PageNumberingDialog(string pre, string post, int first, int min_digits, bool allowChanges)
 		{
@@ -61,7 +61,7 @@ namespace FluidTools
 		/// <summary>The first page's number as _f1e88_ writes it.</summary>
 		private void UpdatePreview()
 		{
-			preview.Text = Prefix + _f26a2_.ToString().PadLeft(_f27aa_, '0') + Postfix;
+			preview.Text = Prefix + StartNumber.ToString().PadLeft(Digits, '0') + Postfix;
 		}
 	}
 }

@@ -7,7 +7,7 @@ namespace FluidTools
 {
 	/// <summary>
 	/// The window of a parts list object (_f10f0_ opens it for a component whose text box carries parts list
-	/// settings): it shows the parts list control _fe54_ filled in, and like the other object windows it stands
+	/// settings): it shows the parts list control partsListCtrl filled in, and like the other object windows it stands
 	/// in the main window's list of open object windows (_f1aa3_) while it is open, under the object's ID _f23e_.
 	/// </summary>
 	public class PartsListWindow : Form
@@ -15,14 +15,14 @@ namespace FluidTools
 		private readonly MainFrame mainFrame;
 		private readonly FTCircuit circ;
 		public readonly long _f23e_;
-		public readonly PartsListCtrl.PartsListControl _fe54_;
+		public readonly PartsListCtrl.PartsListControl partsListCtrl;
 
 		public PartsListWindow(MainFrame parent, FTCircuit ref_circ, long id, PartsListCtrl.PartsListControl parts_list_ctrl)
 		{
 			mainFrame = parent;
 			circ = ref_circ;
 			_f23e_ = id;
-			_fe54_ = parts_list_ctrl;
+			partsListCtrl = parts_list_ctrl;
 			Text = SharedResources.TransProg("~MenuItemDrawPartsList");
 			ClientSize = new Size(800, 500);
 			StartPosition = FormStartPosition.CenterParent;

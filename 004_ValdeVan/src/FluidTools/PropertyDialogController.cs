@@ -337,7 +337,7 @@ namespace FluidTools
 						parent._f11f9_._f9ef_();
 
 						// The ints below hold a three-way state: a negative value means
-						// indeterminate, 1 means checked and 0 means unchecked. _f5a35_ writes
+						// indeterminate, 1 means checked and 0 means unchecked. OnBeforeOptionValueChanged writes
 						// them back with the same encoding.
 						if ( parent._f1203_ )
 							parent._f11f9_.DesignatingSystem = parent._f1202_;
@@ -505,11 +505,11 @@ namespace FluidTools
 			}
 		}
 
-		public override void _f5a35_( object sender, OptionsPage.EventDataTypes.OptionsDataGridCellEventArgs eventArgs )
+		public override void OnBeforeOptionValueChanged( object sender, OptionsPage.EventDataTypes.OptionsDataGridCellEventArgs eventArgs )
 		{
 			try
 			{
-				base._f5a35_( sender, eventArgs );
+				base.OnBeforeOptionValueChanged( sender, eventArgs );
 
 				BrineVio.CustomCell customArgs = sender as BrineVio.CustomCell;
 				if ( customArgs != null )

@@ -12,7 +12,7 @@ namespace FluidTools
 		/// <summary>
 		/// Before an option value changes.
 		/// </summary>
-		public virtual void _f5a35_(object sender, OptionsDataGridCellEventArgs eventArgs) { }
-		public override void BeforeOptionValueChanged(object sender, OptionsDataGridCellEventArgs eventArgs) { _f5a35_(sender, eventArgs); }
+		public virtual void OnBeforeOptionValueChanged(object sender, OptionsDataGridCellEventArgs eventArgs) { }
+		public override void BeforeOptionValueChanged(object sender, OptionsDataGridCellEventArgs eventArgs) { OnBeforeOptionValueChanged(sender, eventArgs); }
 	}
 }

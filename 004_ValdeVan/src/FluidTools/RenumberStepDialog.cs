@@ -8,14 +8,14 @@ namespace FluidTools
 	/// <summary>
 	/// One step of renumbering the designations (drawing window, "renumber designations"): shows the element's old
 	/// designation and the proposed new one, which the user may edit. The result tells the caller how to go on:
-	/// OK = take it and go to the next element (or back one, when <see cref="_f24de_"/> is set by "back"),
+	/// OK = take it and go to the next element (or back one, when <see cref="goBack"/> is set by "back"),
 	/// Ignore = keep the old designation of this element, Abort = take it and stop (keeping what was done),
 	/// Cancel = stop and undo the whole run.
 	/// </summary>
 	public class RenumberStepDialog : Form
 	{
 		/// <summary>"Back" was chosen: the caller steps back to the element before.</summary>
-		public bool _f24de_;
+		public bool goBack;
 
 		private readonly Label oldLabel = new Label { Location = new Point(130, 15), Size = new Size(218, 20), AutoEllipsis = true };
 		private readonly TextBox newBox = new TextBox { Location = new Point(130, 42), Size = new Size(218, 20) };
@@ -32,9 +32,9 @@ namespace FluidTools
 			Controls.Add(new Label { Text = "~LabelOldDesignation", Location = new Point(12, 15), AutoSize = true });
 			Controls.Add(new Label { Text = "~LabelNewDesignation", Location = new Point(12, 45), AutoSize = true });
 			Button back = new Button { Text = "~ButtonBack", DialogResult = DialogResult.OK, Location = new Point(12, 78), Size = new Size(62, 23) };
-			back.Click += (s, e) => _f24de_ = true;
+			back.Click += (s, e) => goBack = true;
 			Button next = new Button { Text = "~ButtonNext", DialogResult = DialogResult.OK, Location = new Point(80, 78), Size = new Size(62, 23) };
-			next.Click += (s, e) => _f24de_ = false;
+			next.Click += (s, e) => goBack = false;
 			Button skip = new Button { Text = "~ButtonSkip", DialogResult = DialogResult.Ignore, Location = new Point(148, 78), Size = new Size(62, 23) };
 			Button finish = new Button { Text = "~ButtonFinish", DialogResult = DialogResult.Abort, Location = new Point(216, 78), Size = new Size(62, 23) };
 			Button cancel = new Button { Text = "~ButtonCancel", DialogResult = DialogResult.Cancel, Location = new Point(284, 78), Size = new Size(64, 23) };

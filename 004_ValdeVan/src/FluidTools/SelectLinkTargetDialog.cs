@@ -7,7 +7,7 @@ namespace FluidTools
 {
 	/// <summary>
 	/// Lets the user pick one of several link targets (the drawing window's NavigateToLink opens it when a link leads
-	/// to more than one object): each target is shown with its picture, designation and description; _f27fa_ is the
+	/// to more than one object): each target is shown with its picture, designation and description; SelectedTargetIndex is the
 	/// index of the chosen one.
 	/// </summary>
 	public class SelectLinkTargetDialog : Form
@@ -32,7 +32,7 @@ namespace FluidTools
 		private Button buttonOK;
 		private Button buttonCancel;
 
-		public int _f27fa_ { get; private set; }
+		public int SelectedTargetIndex { get; private set; }
 
 		public SelectLinkTargetDialog(List<LinkTarget> items)
 		{
@@ -65,7 +65,7 @@ namespace FluidTools
 			Controls.Add(buttons);
 			AcceptButton = buttonOK;
 			CancelButton = buttonCancel;
-			FormClosing += (sender, e) => { _f27fa_ = listView.SelectedIndices.Count > 0 ? listView.SelectedIndices[0] : 0; };
+			FormClosing += (sender, e) => { SelectedTargetIndex = listView.SelectedIndices.Count > 0 ? listView.SelectedIndices[0] : 0; };
 		}
 
 		protected override void Dispose(bool disposing)

@@ -8,8 +8,8 @@ namespace FluidTools
 {
 	/// <summary>
 	/// Chooses the group of pages of a project that are handled together (MainFrame._f20e3_): the project's pages
-	/// (no templates or mountings) with the current group checked; <see cref="_f2895_"/> is the checked pages after
-	/// OK, <see cref="_f2894_"/> whether the dialog is asked again next time.
+	/// (no templates or mountings) with the current group checked; <see cref="selectedPages"/> is the checked pages after
+	/// OK, <see cref="AskEachTime"/> whether the dialog is asked again next time.
 	/// </summary>
 	public class SelectPageGroupDialog : Form
 	{
@@ -17,8 +17,8 @@ namespace FluidTools
 		private readonly CheckBox ask = new CheckBox { Text = "~OptionAskEachTime" };
 		private readonly List<FTCircuit> circuits = new List<FTCircuit>();
 
-		public bool _f2894_ { get { return ask.Checked; } }
-		public List<FTCircuit> _f2895_ = new List<FTCircuit>();
+		public bool AskEachTime { get { return ask.Checked; } }
+		public List<FTCircuit> selectedPages = new List<FTCircuit>();
 
 		public SelectPageGroupDialog(FTProject prj, List<FTCircuit> group, bool ask_again)
 		{
@@ -53,9 +53,9 @@ namespace FluidTools
 		{
 			if (DialogResult == DialogResult.OK)
 			{
-				_f2895_.Clear();
+				selectedPages.Clear();
 				foreach (int i in pages.CheckedIndices)
-					_f2895_.Add(circuits[i]);
+					selectedPages.Add(circuits[i]);
 			}
 			base.OnFormClosing(e);
 		}

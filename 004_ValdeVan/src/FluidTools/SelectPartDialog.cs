@@ -11,7 +11,7 @@ namespace FluidTools
 	///   filtered by the typed part number (preset with the component's); the selected parts are <see cref="res_list"/>
 	///   after OK; <see cref="mapping"/> is the part number mapping chosen with them (none here);
 	/// - the symbols of a part (insert dialog, when assembling found more symbols than before): the symbol sets of the
-	///   part, all checked; <see cref="_f28b0_"/> gives the checked ones.
+	///   part, all checked; <see cref="GetCheckedSymbolSets"/> gives the checked ones.
 	/// </summary>
 	public class SelectPartDialog : Form
 	{
@@ -92,7 +92,7 @@ namespace FluidTools
 		}
 
 		/// <summary>The checked symbol sets of the part.</summary>
-		public List<XMLInOut._c284_._c285_> _f28b0_()
+		public List<XMLInOut._c284_._c285_> GetCheckedSymbolSets()
 		{
 			List<XMLInOut._c284_._c285_> chosen = new List<XMLInOut._c284_._c285_>();
 			foreach (int i in symbols.CheckedIndices)

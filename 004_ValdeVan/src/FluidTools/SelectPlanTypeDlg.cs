@@ -8,7 +8,7 @@ namespace SelectPlanTypeDlg
 	/// <summary>
 	/// Chooses the plan types (symbol domains, e.g. "MFS") of the symbols assembled for a part (the insert dialog's
 	/// SelectPlanTypes): the domains the symbols have, in the order of the allowed types given. <see cref="Options"/>
-	/// is how many there are to choose from (below 2 the caller takes <see cref="_f4b04_"/> without asking); with
+	/// is how many there are to choose from (below 2 the caller takes <see cref="selectedTypes"/> without asking); with
 	/// "first available" only the first is preset.
 	/// </summary>
 	public class SelectSymbolTypeDlg : Form
@@ -16,7 +16,7 @@ namespace SelectPlanTypeDlg
 		private readonly CheckedListBox types = new CheckedListBox { CheckOnClick = true };
 
 		/// <summary>The chosen plan types.</summary>
-		public List<string> _f4b04_ = new List<string>();
+		public List<string> selectedTypes = new List<string>();
 
 		/// <summary>Number of plan types to choose from.</summary>
 		public int Options { get { return types.Items.Count; } }
@@ -41,7 +41,7 @@ namespace SelectPlanTypeDlg
 			for (int i = 0; i < ordered.Count; i++)
 				types.Items.Add(ordered[i], !first_available || i == 0);
 			if (types.Items.Count < 2)
-				_f4b04_.AddRange(ordered);
+				selectedTypes.AddRange(ordered);
 			types.SetBounds(12, 12, 236, 144);
 			Button ok = new Button { Text = "~ButtonOK", DialogResult = DialogResult.OK, Location = new Point(92, 166), Size = new Size(75, 23) };
 			Button cancel = new Button { Text = "~ButtonCancel", DialogResult = DialogResult.Cancel, Location = new Point(173, 166), Size = new Size(75, 23) };
@@ -55,11 +55,11 @@ namespace SelectPlanTypeDlg
 		{
 			if (DialogResult == DialogResult.OK)
 			{
-				_f4b04_.Clear();
+				selectedTypes.Clear();
 				foreach (object t in types.CheckedItems)
-					_f4b04_.Add((string)t);
+					selectedTypes.Add((string)t);
 				// At least one type stays chosen.
-				if (_f4b04_.Count == 0 && types.Items.Count > 0) e.Cancel = true;
+				if (selectedTypes.Count == 0 && types.Items.Count > 0) e.Cancel = true;
 			}
 			base.OnFormClosing(e);
 		}

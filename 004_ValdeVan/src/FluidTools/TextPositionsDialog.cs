@@ -5,8 +5,8 @@ namespace FluidTools
 {
 	/// <summary>
 	/// How the attribute texts are treated when the fixed position numbers are applied again (MainFrame): keep the
-	/// existing texts where they are (<see cref="_fd20_"/>), add texts not shown yet (<see cref="AddText"/>), remove
-	/// the existing ones first (<see cref="_fd1f_"/>). The message names how many pages it affects.
+	/// existing texts where they are (<see cref="KeepTextPositions"/>), add texts not shown yet (<see cref="AddText"/>), remove
+	/// the existing ones first (<see cref="RemoveExistingTexts"/>). The message names how many pages it affects.
 	/// </summary>
 	public class TextPositionsDialog : Form
 	{
@@ -14,9 +14,9 @@ namespace FluidTools
 		private readonly CheckBox add = new CheckBox { Text = "~OptionAddNewTexts", Checked = true, Location = new Point(12, 68), Size = new Size(336, 20) };
 		private readonly CheckBox remove = new CheckBox { Text = "~OptionRemoveExistingTexts", Location = new Point(12, 92), Size = new Size(336, 20) };
 
-		public bool _fd20_ { get { return keep.Checked; } }
+		public bool KeepTextPositions { get { return keep.Checked; } }
 		public bool AddText { get { return add.Checked; } }
-		public bool _fd1f_ { get { return remove.Checked; } }
+		public bool RemoveExistingTexts { get { return remove.Checked; } }
 
 		public TextPositionsDialog(string message)
 		{

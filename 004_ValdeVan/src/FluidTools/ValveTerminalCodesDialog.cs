@@ -5,21 +5,21 @@ namespace FluidTools
 {
 	/// <summary>
 	/// Review of the codes of a configured valve terminal (MainFrame, configure valve terminal): the codes stored on
-	/// the symbol (<see cref="_f17cc_"/>, <see cref="_f17cd_"/>, part number <see cref="_f17ce_"/>, read only) beside
-	/// the ones to use (<see cref="_f17cf_"/>, <see cref="_f17d0_"/>, <see cref="_f17d1_"/>, editable). OK takes
-	/// them; "configure" (<see cref="_f17cb_"/>) opens the configurator with them and comes back here.
+	/// the symbol (<see cref="StoredIdentCode1"/>, <see cref="StoredIdentCode2"/>, part number <see cref="StoredPartNumber"/>, read only) beside
+	/// the ones to use (<see cref="UsedIdentCode1"/>, <see cref="UsedIdentCode2"/>, <see cref="UsedPartNumber"/>, editable). OK takes
+	/// them; "configure" (<see cref="configureChosen"/>) opens the configurator with them and comes back here.
 	/// </summary>
 	public class ValveTerminalCodesDialog : Form
 	{
 		private readonly TextBox[] stored = new TextBox[3], used = new TextBox[3];
 
-		public bool _f17cb_;
-		public string _f17cc_ { get { return stored[0].Text; } set { stored[0].Text = value ?? ""; } }
-		public string _f17cd_ { get { return stored[1].Text; } set { stored[1].Text = value ?? ""; } }
-		public string _f17ce_ { get { return stored[2].Text; } set { stored[2].Text = value ?? ""; } }
-		public string _f17cf_ { get { return used[0].Text; } set { used[0].Text = value ?? ""; } }
-		public string _f17d0_ { get { return used[1].Text; } set { used[1].Text = value ?? ""; } }
-		public string _f17d1_ { get { return used[2].Text; } set { used[2].Text = value ?? ""; } }
+		public bool configureChosen;
+		public string StoredIdentCode1 { get { return stored[0].Text; } set { stored[0].Text = value ?? ""; } }
+		public string StoredIdentCode2 { get { return stored[1].Text; } set { stored[1].Text = value ?? ""; } }
+		public string StoredPartNumber { get { return stored[2].Text; } set { stored[2].Text = value ?? ""; } }
+		public string UsedIdentCode1 { get { return used[0].Text; } set { used[0].Text = value ?? ""; } }
+		public string UsedIdentCode2 { get { return used[1].Text; } set { used[1].Text = value ?? ""; } }
+		public string UsedPartNumber { get { return used[2].Text; } set { used[2].Text = value ?? ""; } }
 
 		public ValveTerminalCodesDialog()
 		{
@@ -39,9 +39,9 @@ namespace FluidTools
 				Controls.Add(used[i]);
 			}
 			Button configure = new Button { Text = "~ButtonConfigure", DialogResult = DialogResult.OK, Location = new Point(12, 116), Size = new Size(110, 23) };
-			configure.Click += (s, e) => _f17cb_ = true;
+			configure.Click += (s, e) => configureChosen = true;
 			Button ok = new Button { Text = "~ButtonOK", DialogResult = DialogResult.OK, Location = new Point(392, 116), Size = new Size(75, 23) };
-			ok.Click += (s, e) => _f17cb_ = false;
+			ok.Click += (s, e) => configureChosen = false;
 			Button cancel = new Button { Text = "~ButtonCancel", DialogResult = DialogResult.Cancel, Location = new Point(473, 116), Size = new Size(75, 23) };
 			Controls.AddRange(new Control[] { configure, ok, cancel });
 			AcceptButton = ok;

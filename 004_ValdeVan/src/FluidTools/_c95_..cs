@@ -261,7 +261,7 @@ namespace FluidTools
 					{
 						return true;
 					}
-					if (this._fdce_ == _fdcd_._e48_ && this._fe54_ != null && this._fe54_.IsEditingText)
+					if (this._fdce_ == _fdcd_._e48_ && this.partsListCtrl != null && this.partsListCtrl.IsEditingText)
 					{
 						return true;
 					}

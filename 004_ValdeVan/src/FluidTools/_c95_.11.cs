@@ -495,13 +495,13 @@ namespace FluidTools
 												string existingComponentKindString = _f115f_(LocationPrefix, LocationSuffix, LocationSeparator, actComp._f34d7_, actComp.designation, bPositiveNumberingIncrement, out existingInstanceNumber);
 												if (!String.IsNullOrEmpty(existingComponentKindString))
 												{
-													// _f24de_ means the user stepped back: the number is
+													// goBack means the user stepped back: the number is
 													// not marked as used and the counter is set one
 													// below it, so the same number is proposed again.
-													if (cwc._f24de_)
+													if (cwc.goBack)
 														existingInstanceNumber--;
 
-													if (!cwc._f24de_ && existingInstanceNumber >= 0)
+													if (!cwc.goBack && existingInstanceNumber >= 0)
 													{
 														if (!existing_designations.ContainsKey(existingComponentKindString))
 															existing_designations[existingComponentKindString] = new Dictionary<Int32, Boolean>();
@@ -517,7 +517,7 @@ namespace FluidTools
 											}
 											catch { }
 
-											if (cwc._f24de_)
+											if (cwc.goBack)
 											{
 												index_stored_components--;
 												components.Remove(actComp);
@@ -543,7 +543,7 @@ namespace FluidTools
 													break;
 												}
 												else
-													cwc._f24de_ = false;
+													cwc.goBack = false;
 
 												restart_selection = true;
 												break; // start again
@@ -721,10 +721,10 @@ namespace FluidTools
 													string existingComponentKindString = _f115f_(LocationPrefix, LocationSuffix, LocationSeparator, actLine._f34d7_, actLine.designation, bPositiveNumberingIncrement, out existingInstanceNumber);
 													if (!String.IsNullOrEmpty(existingComponentKindString))
 													{
-														if (cwc._f24de_)
+														if (cwc.goBack)
 															existingInstanceNumber--;
 
-														if (!cwc._f24de_ && existingInstanceNumber >= 0)
+														if (!cwc.goBack && existingInstanceNumber >= 0)
 														{
 															if (!existing_designations.ContainsKey(existingComponentKindString))
 																existing_designations[existingComponentKindString] = new Dictionary<Int32, Boolean>();
@@ -737,7 +737,7 @@ namespace FluidTools
 												}
 												catch { }
 
-												if (cwc._f24de_)
+												if (cwc.goBack)
 												{
 													index_stored_lines--;
 													lines.Remove(actLine);
@@ -759,7 +759,7 @@ namespace FluidTools
 														break;
 													}
 													else
-														cwc._f24de_ = false;
+														cwc.goBack = false;
 
 													restart_selection = true;
 													break; // start again

@@ -556,9 +556,9 @@ namespace FluidTools
 		//------------------------------------------------------------------- 
 		public void _fe84_() 
 		{ 
-			if (_fe54_ != null)
+			if (partsListCtrl != null)
 			{ 
-				SharedResources.TranslateControls(_fe54_); 
+				SharedResources.TranslateControls(partsListCtrl); 
 			} 
 
             if(toolStripDividerCorner != null && toolStripButtonDividerProps != null)
@@ -590,7 +590,7 @@ namespace FluidTools
 				}
 
 				AutoScrollMinSize = new System.Drawing.Size(50, 50);
-                if (_fe54_ == null)
+                if (partsListCtrl == null)
                 {
 
                     ManageDataBase.ManageProductDataBase MngProductDB = null;
@@ -622,7 +622,7 @@ namespace FluidTools
                         ParentWnd._f1aa9_._f2338_,
                         ParentWnd._f1aa9_._f2339_);
 
-                    _fe54_ = new PartsListCtrl.PartsListControl(
+                    partsListCtrl = new PartsListCtrl.PartsListControl(
                         new PartsListCtrl.GotoCrossReferenceCompDelegate(ParentWnd._f2dc_),
                         new PartsListCtrl.UpdateMenuCallBackDelegate(ParentWnd._f1aeb_),
                         new PartsListCtrl.RefreshCallBackDelegate(ParentWnd.InvalidateAllViews),
@@ -637,15 +637,15 @@ namespace FluidTools
                         ParentWnd._f401_,
                         MngProductDB);
 
-                    _fe54_.Parent = this;
-                    _fe54_.Dock = DockStyle.Fill;
+                    partsListCtrl.Parent = this;
+                    partsListCtrl.Dock = DockStyle.Fill;
 
                     SharedResources._c19f_ page_cfg = SharedResources._f3432_(this._fdac_, ParentWnd._f1456_(this._fdac_));
-                    _fe54_.Setup(_fdac_.PartsListSettings, _fdac_, ParentWnd._f1456_(this._fdac_), ParentWnd.ProfessionalGetCircuitDKIDBList(this._fdac_), page_cfg);
+                    partsListCtrl.Setup(_fdac_.PartsListSettings, _fdac_, ParentWnd._f1456_(this._fdac_), ParentWnd.ProfessionalGetCircuitDKIDBList(this._fdac_), page_cfg);
                 }
                 else
                 {
-				    _fe54_.Visible = true;
+				    partsListCtrl.Visible = true;
                 }
 
 				DrawPanel.Visible = false;
@@ -667,10 +667,10 @@ namespace FluidTools
 
 				// Switching back to the circuit view disposes the parts-list control, so the next
 				// switch builds a fresh one.
-				if (_fe54_ != null)
+				if (partsListCtrl != null)
 				{ 
-					_fe54_.Dispose();
-					_fe54_ = null;
+					partsListCtrl.Dispose();
+					partsListCtrl = null;
 				}
 
                 _fe5c_();
@@ -687,13 +687,13 @@ namespace FluidTools
 		//------------------------------------------------------------------- 
         public bool _fe8b_(bool force_update)
 		{
-            if (_fdce_ == _c95_._fdcd_._e48_ && _fe54_ != null)
+            if (_fdce_ == _c95_._fdcd_._e48_ && partsListCtrl != null)
             {
                 _fdac_._f2efc_(ParentWnd._f1456_(this._fdac_));
 
                 SharedResources._c19f_ page_config = SharedResources._f3432_(this._fdac_, ParentWnd._f1456_(this._fdac_));
 
-                _fe54_.Setup(_fdac_.PartsListSettings, _fdac_, ParentWnd._f1456_(this._fdac_), ParentWnd.ProfessionalGetCircuitDKIDBList(this._fdac_), page_config);
+                partsListCtrl.Setup(_fdac_.PartsListSettings, _fdac_, ParentWnd._f1456_(this._fdac_), ParentWnd.ProfessionalGetCircuitDKIDBList(this._fdac_), page_config);
 
                 return true;
             }
@@ -703,9 +703,9 @@ namespace FluidTools
 		//------------------------------------------------------------------- 
 		public void _fe90_(bool force_setup) 
 		{ 
-			if (_fdce_ == _c95_._fdcd_._e48_ && _fe54_ != null)
+			if (_fdce_ == _c95_._fdcd_._e48_ && partsListCtrl != null)
 			{
-				_fe54_._ff62_();
+				partsListCtrl._ff62_();
 			}
 		} 
 		//------------------------------------------------------------------- 

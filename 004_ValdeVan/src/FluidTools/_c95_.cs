@@ -201,7 +201,7 @@ namespace FluidTools
 		Cursor _fe48_;
 		public int _fe52_ = 1;
 		bool _fe53_ = false;
-		public PartsListCtrl.PartsListControl _fe54_;
+		public PartsListCtrl.PartsListControl partsListCtrl;
 		PointD _fe55_ = new GalriVia.PointD(0, 0);
 		bool _fe56_ = false;
 

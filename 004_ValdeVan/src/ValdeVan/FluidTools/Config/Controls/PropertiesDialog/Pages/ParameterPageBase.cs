@@ -35,7 +35,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         public virtual void AfterOptionValueChanged( object sender, OptionsDataGridCellEventArgs eventArgs )
         { }
         //! Event handler that is called before an option value was changed.
-        public virtual void _f5a35_( object sender, OptionsDataGridCellEventArgs eventArgs )
+        public virtual void OnBeforeOptionValueChanged( object sender, OptionsDataGridCellEventArgs eventArgs )
         { }
         //! Event handler that is called after an option cell was created.
         public virtual void OptionCellCreated( object sender, OptionsDataGridCellEventArgs eventArgs )
