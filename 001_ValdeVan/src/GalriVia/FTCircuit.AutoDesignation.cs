@@ -264,7 +264,7 @@ namespace GalriVia
                                                 {
                                                     if (fc._f3a98_ != null && fc._f3a98_._f3a79_ == false)
                                                     {
-                                                        if (fc._f28db_ == FTObject.SymbolType.ElectricLabel && fc._f3a98_._f13f0_ == "electric-plug")
+                                                        if (fc.ConnectionType == FTObject.SymbolType.ElectricLabel && fc._f3a98_._f13f0_ == "electric-plug")
                                                             fc.designation = "X" + ++n;
                                                         else if (string.IsNullOrEmpty(fc.designation) || (fc._f3a98_._f13f0_ != "controller-interface-target" && fc._f3a98_._f13f0_ != "motor-interface-target"))
                                                         {
@@ -292,14 +292,14 @@ namespace GalriVia
                                                                 }
                                                             }
                                                             catch { }
-                                                            if (fc._f28db_ == FTObject.SymbolType.ElectricLabel)
+                                                            if (fc.ConnectionType == FTObject.SymbolType.ElectricLabel)
                                                             {
                                                                 if (ovde_is_eplan)
                                                                     fc.designation = ++n + label_prefix;
                                                                 else
                                                                     fc.designation = label_prefix + ++n;
                                                             }
-                                                            else if (fc._f28db_ == FTObject.SymbolType.PropElectricLabel)
+                                                            else if (fc.ConnectionType == FTObject.SymbolType.PropElectricLabel)
                                                             {
                                                                 if (ovde_is_eplan)
                                                                     fc.designation = ++n + label_prefix;
@@ -647,7 +647,7 @@ namespace GalriVia
                                                         {
                                                             fc.designation = c.designation;
 
-                                                            if (fc._f28db_ == FTObject.SymbolType.ElectricLabel)
+                                                            if (fc.ConnectionType == FTObject.SymbolType.ElectricLabel)
                                                             {
                                                                 // Electric label connectors lose their link (-1
                                                                 // values) because their designation changed.

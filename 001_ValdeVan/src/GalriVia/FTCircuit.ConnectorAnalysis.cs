@@ -59,7 +59,7 @@ namespace GalriVia
               comp_connectors = new List<FTConnector>();
               if (selected_connectors != null)
                 foreach (var selected_con in selected_connectors) {
-                  if (selected_con._f28db_ == FTObject.SymbolType.Electric) comp_connectors.Add(selected_con);
+                  if (selected_con.ConnectionType == FTObject.SymbolType.Electric) comp_connectors.Add(selected_con);
               }
             }
 
@@ -273,7 +273,7 @@ namespace GalriVia
           // vertical connecting of components connectors
           foreach (FTComponent c in this.Components)
             foreach (FTConnector c2 in c._f3a5f_())
-              if ((pneu_ver && c2._f28db_ == FTObject.SymbolType.Pneumatic) || (el_ver && c2._f28db_ == FTObject.SymbolType.Electric) || (el_ver && c2._f28db_ == FTObject.SymbolType.ElectricSinglePole) || (hyd_ver && c2._f28db_ == FTObject.SymbolType.Hydraulic) || (digi_ver && c2._f28db_ == FTObject.SymbolType.Digital) || (gr_ver && c2._f28db_ == FTObject.SymbolType.Grafcet)) {
+              if ((pneu_ver && c2.ConnectionType == FTObject.SymbolType.Pneumatic) || (el_ver && c2.ConnectionType == FTObject.SymbolType.Electric) || (el_ver && c2.ConnectionType == FTObject.SymbolType.ElectricSinglePole) || (hyd_ver && c2.ConnectionType == FTObject.SymbolType.Hydraulic) || (digi_ver && c2.ConnectionType == FTObject.SymbolType.Digital) || (gr_ver && c2.ConnectionType == FTObject.SymbolType.Grafcet)) {
                 // we need more accuratly distiguish connectors in different groups - in fact the definition of a group is
                 // not accurate enough - connectors from different components may appear in the same group by e.g. 0.2 pixels
                 int x = (int)Math.Round(c2.Center.X);
@@ -306,7 +306,7 @@ namespace GalriVia
               FTConnector con2 = cons[i];
 
               // With strict connections off, connectors of different kinds may be paired.
-              if (con1._f28db_ == con2._f28db_ || !GalriVia.Options._c1e9_.StrictConnections.Value) {
+              if (con1.ConnectionType == con2.ConnectionType || !GalriVia.Options._c1e9_.StrictConnections.Value) {
                 // only enabled when strict  connections are NOT required
                 // compatible connector types (enabled when strict connections are required - disabled when they are not required)
                 if (con1.component._f397e_ == con2.component._f397e_) {
@@ -396,7 +396,7 @@ namespace GalriVia
           // horizontal connecting of components connectors
           foreach (FTComponent c in this.Components)
             foreach (FTConnector c2 in c._f3a5f_())
-              if ((pneu_hor && c2._f28db_ == FTObject.SymbolType.Pneumatic) || (el_hor && c2._f28db_ == FTObject.SymbolType.Electric) || (el_hor && c2._f28db_ == FTObject.SymbolType.ElectricSinglePole) || (hyd_hor && c2._f28db_ == FTObject.SymbolType.Hydraulic) || (digi_hor && c2._f28db_ == FTObject.SymbolType.Digital) || (gr_hor && c2._f28db_ == FTObject.SymbolType.Grafcet)) {
+              if ((pneu_hor && c2.ConnectionType == FTObject.SymbolType.Pneumatic) || (el_hor && c2.ConnectionType == FTObject.SymbolType.Electric) || (el_hor && c2.ConnectionType == FTObject.SymbolType.ElectricSinglePole) || (hyd_hor && c2.ConnectionType == FTObject.SymbolType.Hydraulic) || (digi_hor && c2.ConnectionType == FTObject.SymbolType.Digital) || (gr_hor && c2.ConnectionType == FTObject.SymbolType.Grafcet)) {
                 // we need more accuratly distiguish connectors in different groups - in fact the definition of a group is
                 // not accurate enough - connectors from different components may appear in the same group by e.g. 0.2 pixels
                 int y = (int)Math.Round(c2.Center.Y);
@@ -425,7 +425,7 @@ namespace GalriVia
               FTConnector con1 = cons[i - 1];
               FTConnector con2 = cons[i];
 
-              if (con1._f28db_ == con2._f28db_ || !GalriVia.Options._c1e9_.StrictConnections.Value) {
+              if (con1.ConnectionType == con2.ConnectionType || !GalriVia.Options._c1e9_.StrictConnections.Value) {
                 // only enabled when strict  connections are NOT required
                 // compatible connector types (enabled when strict connections are required - disabled when they are not required)
                 if (con1.component._f397e_ == con2.component._f397e_) {

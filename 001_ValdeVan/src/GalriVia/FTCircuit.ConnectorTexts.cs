@@ -368,7 +368,7 @@ namespace GalriVia
 				
 				 foreach( FTConnector con in comp.GetAllConnectors( cons ) )
 				 {
-                     if( !export_types.Contains( con._f28db_ ) )
+                     if( !export_types.Contains( con.ConnectionType ) )
 					 {
                             
 

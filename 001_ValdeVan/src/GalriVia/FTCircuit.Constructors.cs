@@ -88,7 +88,7 @@ namespace GalriVia
 					if(Components != null) {
 						foreach(FTComponent com in Components) {
 							foreach(FTConnector conn in com.GetAllConnectors()) {
-								if(conn._f28db_ == FTObject.SymbolType.ElectricSinglePole) {
+								if(conn.ConnectionType == FTObject.SymbolType.ElectricSinglePole) {
 									return(true);
 								}
 							}
@@ -105,7 +105,7 @@ namespace GalriVia
 					if(Components != null) {
 						foreach(FTComponent com in Components) {
 							foreach(FTConnector conn in com.GetAllConnectors()) {
-								if(conn._f28db_ == FTObject.SymbolType.ContactConnection) {
+								if(conn.ConnectionType == FTObject.SymbolType.ContactConnection) {
 									return(true);
 								}
 							}

@@ -21,15 +21,15 @@ namespace GalriVia
         {
             try
             {
-                if (con1._f28db_ == con2._f28db_)
+                if (con1.ConnectionType == con2.ConnectionType)
                 {
                     return true;
                 }
-                if(con1._f28db_ == FTObject.SymbolType.ElectricLabel && con2._f28db_ == FTObject.SymbolType.ElectricSinglePole)
+                if(con1.ConnectionType == FTObject.SymbolType.ElectricLabel && con2.ConnectionType == FTObject.SymbolType.ElectricSinglePole)
                 {
                     return true;
                 }
-                if(con1._f28db_ == FTObject.SymbolType.ElectricSinglePole && con2._f28db_ == FTObject.SymbolType.ElectricLabel)
+                if(con1.ConnectionType == FTObject.SymbolType.ElectricSinglePole && con2.ConnectionType == FTObject.SymbolType.ElectricLabel)
                 {
                     return true;
                 }

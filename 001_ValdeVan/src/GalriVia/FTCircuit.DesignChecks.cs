@@ -82,7 +82,7 @@ namespace GalriVia
                         if (con.GraphProps.visible && con.connection == null &&
                           c.ClassType != ObjectType._e164_)
                         {
-                            if (con._f28db_ == SymbolType.Pneumatic || con._f28db_ == SymbolType.Hydraulic)
+                            if (con.ConnectionType == SymbolType.Pneumatic || con.ConnectionType == SymbolType.Hydraulic)
                             {
                                 List<FTConnector> conlist;
                                 if (cons_org.ContainsKey(csp))
@@ -94,7 +94,7 @@ namespace GalriVia
                                 }
                                 conlist.Add(con);
                             }
-                            else if (con._f28db_ == SymbolType.Electric || con._f28db_ == SymbolType.ElectricSinglePole || con._f28db_ == SymbolType.Digital)
+                            else if (con.ConnectionType == SymbolType.Electric || con.ConnectionType == SymbolType.ElectricSinglePole || con.ConnectionType == SymbolType.Digital)
                             {
                                 if (!cons_elec.ContainsKey(csp))
                                     cons_elec.Add(csp, new List<FTConnector>());
@@ -165,7 +165,7 @@ namespace GalriVia
                             if (con.GraphProps.visible && con.connection == null &&
                               c.ClassType != ObjectType._e164_)
                             {
-                                if (con._f28db_ == SymbolType.Pneumatic || con._f28db_ == SymbolType.Hydraulic)
+                                if (con.ConnectionType == SymbolType.Pneumatic || con.ConnectionType == SymbolType.Hydraulic)
                                 {
                                     // Active, but not connected, pneumatic check.
                                     if (con._f3a9d_ || (con._f3a98_ != null && !con._f3a98_._f3a7f_))
@@ -182,7 +182,7 @@ namespace GalriVia
                                                 // One mismatch at the point is enough: the loop
                                                 // breaks, so a later matching connector cannot set
                                                 // OK back to true.
-                                                if (c2 != null && con._f28db_ == c2._f28db_ && c2.connection == null)
+                                                if (c2 != null && con.ConnectionType == c2.ConnectionType && c2.connection == null)
                                                     OK = true;
                                                 else
                                                 {
@@ -194,9 +194,9 @@ namespace GalriVia
                                     }
                                     if (!OK)
                                     {
-                                        if (warnings._f3276_._f326a_ && con._f28db_ == SymbolType.Pneumatic)
+                                        if (warnings._f3276_._f326a_ && con.ConnectionType == SymbolType.Pneumatic)
                                             con.GraphProps._f352f_(warnings._f3276_._f326e_);
-                                        if (warnings._f3277_._f326a_ && con._f28db_ == SymbolType.Hydraulic)
+                                        if (warnings._f3277_._f326a_ && con.ConnectionType == SymbolType.Hydraulic)
                                             con.GraphProps._f352f_(warnings._f3277_._f326e_);
                                     }
                                 }
@@ -212,7 +212,7 @@ namespace GalriVia
                                 // Electric leads are looked up in cons_elec, which groups the
                                 // unconnected electric, single pole and digital connectors by
                                 // their rounded point.
-                                if (con._f28db_ == SymbolType.Electric || con._f28db_ == SymbolType.ElectricSinglePole || con._f28db_ == SymbolType.Digital)
+                                if (con.ConnectionType == SymbolType.Electric || con.ConnectionType == SymbolType.ElectricSinglePole || con.ConnectionType == SymbolType.Digital)
                                 {
                                     Point csp = gid_org[con.ID];
                                     bool OK = false;
@@ -222,7 +222,7 @@ namespace GalriVia
                                         {
                                             if (c2 != con)
                                             {
-                                                if (c2 != null && con._f28db_ == c2._f28db_ && c2.connection == null)
+                                                if (c2 != null && con.ConnectionType == c2.ConnectionType && c2.connection == null)
                                                     OK = true;
                                                 else
                                                 {
@@ -234,13 +234,13 @@ namespace GalriVia
                                     }
                                     if (!OK)
                                     {
-                                        if (warnings._f3278_._f326a_ && con._f28db_ == SymbolType.Electric)
+                                        if (warnings._f3278_._f326a_ && con.ConnectionType == SymbolType.Electric)
                                             con.GraphProps._f352f_(warnings._f3278_._f326e_);
                                         // Single pole connectors use the same warning setting and
                                         // flag as normal electric ones.
-                                        if (warnings._f3278_._f326a_ && con._f28db_ == SymbolType.ElectricSinglePole)
+                                        if (warnings._f3278_._f326a_ && con.ConnectionType == SymbolType.ElectricSinglePole)
                                             con.GraphProps._f352f_(warnings._f3278_._f326e_);
-                                        if (warnings._f3279_._f326a_ && con._f28db_ == SymbolType.Digital)
+                                        if (warnings._f3279_._f326a_ && con.ConnectionType == SymbolType.Digital)
                                             con.GraphProps._f352f_(warnings._f3279_._f326e_);
                                     }
                                 }
@@ -255,7 +255,7 @@ namespace GalriVia
                             // type, or an unconnected connector sharing its point with one of
                             // another type.
                             if (con.GraphProps.visible && con.connection != null &&
-                              con._f28db_ != con.connection._f28db_)
+                              con.ConnectionType != con.connection.ConnectionType)
                             {
                                 OK1 = false;
                             }
@@ -266,7 +266,7 @@ namespace GalriVia
                                 {
                                     foreach (FTConnector c2 in cons_org[csp])
                                     {
-                                        if (c2 != con && c2 != null && con._f28db_ != c2._f28db_)
+                                        if (c2 != con && c2 != null && con.ConnectionType != c2.ConnectionType)
                                         {
                                             OK1 = false;
                                             break;

@@ -564,7 +564,7 @@ namespace GalriVia
                             {
                                 FTConnector con1 = conlist[0];
                                 FTConnector con2 = conlist[1];
-                                if (con1._f28db_ == con2._f28db_)    // All else equal, link group the same connectors...
+                                if (con1.ConnectionType == con2.ConnectionType)    // All else equal, link group the same connectors...
                                 {
                                     PointD center1 = con1.Center;
                                     PointD center2 = con2.Center;
@@ -606,7 +606,7 @@ namespace GalriVia
                                         if (first_hit.line != null && second_hit.line != null && first_hit.line == second_hit.line &&
                                             first_hit.line.connector.component != comp &&
                                             first_hit.line.connector.connection.component != comp &&
-                                            con1._f28db_ == first_hit.line.connector._f28db_)       // Don't connect to the same type
+                                            con1.ConnectionType == first_hit.line.connector.ConnectionType)       // Don't connect to the same type
                                         {
                                             //  Now join those two lines by creating a short link between the free connectors of
                                             //  the horizontal line that crosses the horizontal level of the free connector...
@@ -657,7 +657,7 @@ namespace GalriVia
                                 if (cons1 != null && cons1.Count == 2)
                                 {
                                     FTConnector con2 = cons1[0];
-                                    if (con1._f28db_ == con2._f28db_ && (con2.component.ClassType == FTObject.ObjectType.LineEnd))
+                                    if (con1.ConnectionType == con2.ConnectionType && (con2.component.ClassType == FTObject.ObjectType.LineEnd))
                                     {
                                         //  Found an open line end that is inline with a connector...
                                         //  Delete the open line end and its line, and use its other connector...

@@ -250,7 +250,7 @@ namespace GalriVia
                         foreach (FTConnector c in comp.GetAllConnectors(connector_buffer))
                         {
                             // Connected and mechanical connectors are always kept.
-                            if (c.connection == null && c._f28db_ != FTObject.SymbolType.Mechanical)
+                            if (c.connection == null && c.ConnectionType != FTObject.SymbolType.Mechanical)
                             {
                                 // A connector is outside the symbol when its layer reference plus
                                 // its own offset exceeds the extent on either axis, measured from
@@ -305,7 +305,7 @@ namespace GalriVia
                         {
                             if (c.connection == null)
                             {
-                                if (c._f28db_ == FTObject.SymbolType.ElectricLabel || c._f28db_ == FTObject.SymbolType.PropElectricLabel)
+                                if (c.ConnectionType == FTObject.SymbolType.ElectricLabel || c.ConnectionType == FTObject.SymbolType.PropElectricLabel)
                                 {
                                     // A label connector qualifies only if it has a designation, no
                                     // trace yet, and a link object whose flag is not set.
@@ -436,7 +436,7 @@ namespace GalriVia
                                 {
                                     c.GraphProps.visible = false;   // remove visble inner connectors for unconnected optimised connectors
                                 }
-                                if (c._f28db_ != FTObject.SymbolType.ElectricLabel && c._f28db_ != FTObject.SymbolType.PropElectricLabel)
+                                if (c.ConnectionType != FTObject.SymbolType.ElectricLabel && c.ConnectionType != FTObject.SymbolType.PropElectricLabel)
                                 {
                                     {
                                         // Only non-label connectors are checked, and only when the

@@ -720,7 +720,7 @@ namespace GalriVia
                                         {
                                             // The new part goes on the owner's layer and uses the
                                             // port's medium and the list's basic_unit.
-                                            FTComponent f4 = CreateTerminator(f1.GraphProps.layer, f3._f3a9c_, f3._f28db_, component_list.basic_unit, false);
+                                            FTComponent f4 = CreateTerminator(f1.GraphProps.layer, f3._f3a9c_, f3.ConnectionType, component_list.basic_unit, false);
                                             if (f4 != null)
                                             {
                                                 // The part is attached first, then placed by port
@@ -773,7 +773,7 @@ namespace GalriVia
                         {
                             // As written, this takes visible pneumatic ports and every hydraulic
                             // port, whether visible or not.
-                            if ((f3.GraphProps.visible && f3._f28db_ == FTObject.SymbolType.Pneumatic || f3._f28db_ == FTObject.SymbolType.Hydraulic))
+                            if ((f3.GraphProps.visible && f3.ConnectionType == FTObject.SymbolType.Pneumatic || f3.ConnectionType == FTObject.SymbolType.Hydraulic))
                             {
                                 FTComponent.ComponentGraphics.LayerInfo._s2d_ graphic = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
 

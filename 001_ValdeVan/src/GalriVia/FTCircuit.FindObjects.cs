@@ -126,7 +126,7 @@ namespace GalriVia
             return null;
         }
 
-        public void _f2fd9_(FTCircuit.ComponentList<FTComponent> comp_list, FTProject prj, bool keep_existing_text_pos, bool add_new_text = true, bool remove_existing_text = false, bool _f1171_ = false, HashSet<string> exclude_attribs = null, bool include_valve_terminals = false)
+        public void _f2fd9_(FTCircuit.ComponentList<FTComponent> comp_list, FTProject prj, bool keep_existing_text_pos, bool add_new_text = true, bool remove_existing_text = false, bool RenumberLines = false, HashSet<string> exclude_attribs = null, bool include_valve_terminals = false)
         {
             try
             {
@@ -330,9 +330,9 @@ namespace GalriVia
                                     this.ShowAttributeLabel(comp, disp2._f2e_, disp2._f2dd4_, disp2.show, false, remove_existing_text, keep_existing_text_pos, true, style2, disp2.pos, target);
                                 }
 
-                                // When _f1171_ is set, lines on this component's connectors are
+                                // When RenumberLines is set, lines on this component's connectors are
                                 // gathered so their labels are placed in one pass afterwards.
-                                if (_f1171_)
+                                if (RenumberLines)
                                 {
                                     foreach (var conn in comp.GetAllConnectors())
                                     {

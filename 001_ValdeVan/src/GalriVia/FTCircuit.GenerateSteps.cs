@@ -404,7 +404,7 @@ namespace GalriVia
 
                             FTConnector label_conn = comp._f3a6d_();
 
-                            if (label_conn is not null && label_conn._f28db_ == FTObject.SymbolType.ElectricLabel)
+                            if (label_conn is not null && label_conn.ConnectionType == FTObject.SymbolType.ElectricLabel)
                             {
 
                                 FTComponent _l_s_f_sw_t_comp = label_conn._f3a9a_;

@@ -808,7 +808,7 @@ public partial class FTCircuit
           {
             foreach(var con in comp.GetAllConnectors(cons))
             {
-              if(con._f28db_ == FTObject.SymbolType.Rotational) { return true; }
+              if(con.ConnectionType == FTObject.SymbolType.Rotational) { return true; }
             }
           }
         }
@@ -831,7 +831,7 @@ public partial class FTCircuit
           {
             foreach(var con in comp.GetAllConnectors(cons))
             {
-              if(con._f28db_ == FTObject.SymbolType.Electric) { return true; }
+              if(con.ConnectionType == FTObject.SymbolType.Electric) { return true; }
             }
           }
         }

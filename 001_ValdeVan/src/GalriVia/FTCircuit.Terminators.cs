@@ -15,7 +15,7 @@ namespace GalriVia
 		/// template if one exists, and otherwise draws the symbol from primitives. Any exception
 		/// while cloning is swallowed, so a failing template falls back to the drawn symbol.
 		/// </summary>
-		public static FTComponent CreateTerminator(int layer, FTConnector._f3a9b_ type, FTObject.SymbolType _f28db_, double basic_unit, bool create_connector_pin)
+		public static FTComponent CreateTerminator(int layer, FTConnector._f3a9b_ type, FTObject.SymbolType ConnectionType, double basic_unit, bool create_connector_pin)
 		{
 			FTComponent comp = null;
 
@@ -260,9 +260,9 @@ namespace GalriVia
 					comp.GraphProps.layer = layer;
 
 					// With an unspecified medium, the symbol is created without any connector.
-					if (_f28db_ != FTObject.SymbolType.Unspecified)
+					if (ConnectionType != FTObject.SymbolType.Unspecified)
 					{
-						FTConnector c = new FTConnector(_f28db_);
+						FTConnector c = new FTConnector(ConnectionType);
 						{
 							// The connector sits on the vertical axis at half the extent height.
 							// For an extent height of 8 it sits at y=-4, which is the top edge
@@ -294,9 +294,9 @@ namespace GalriVia
 						break;
 
 					default:
-						if (_f28db_ == FTObject.SymbolType.Pneumatic)
+						if (ConnectionType == FTObject.SymbolType.Pneumatic)
 							comp._f34d1_.MoName = "Pneu.Supply.Silencer";
-						if (_f28db_ == FTObject.SymbolType.Hydraulic)
+						if (ConnectionType == FTObject.SymbolType.Hydraulic)
 							comp._f34d1_.MoName = "Hyd.Supply.Silencer";
 						break;
 				}
@@ -305,7 +305,7 @@ namespace GalriVia
 				// whatever name the template or constructor gave it.
 				if (type == FTConnector._f3a9b_._f33ae_)
                 {
-                    if (_f28db_ == FTObject.SymbolType.Pneumatic)
+                    if (ConnectionType == FTObject.SymbolType.Pneumatic)
                         comp._f34d1_.MoName = "Pneu.Supply.AirSupply";
                 }
 
@@ -322,7 +322,7 @@ namespace GalriVia
 			try
 			{
 				foreach (FTConnector c in comp.GetAllConnectors())
-					c._f28db_ = _f28db_;
+					c.ConnectionType = ConnectionType;
 			}
 			catch {}
 			return comp;

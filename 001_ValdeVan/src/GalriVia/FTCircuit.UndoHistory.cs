@@ -116,7 +116,7 @@ namespace GalriVia
 		{
 			if( line.connector != null)
 			{
-				TemplateLineDomain = line.connector._f28db_;
+				TemplateLineDomain = line.connector.ConnectionType;
 				TemplateLine = line.Clone( true, true, false);
 				HasTemplateLine = true;
 				_f88a_ = props;

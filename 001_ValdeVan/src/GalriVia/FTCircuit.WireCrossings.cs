@@ -441,9 +441,9 @@ namespace GalriVia
                         {
                             // Only electric and single-pole electric wires take part. Other
                             // connector kinds are ignored.
-                            if (conn._f28db_ == FTObject.SymbolType.Electric)
+                            if (conn.ConnectionType == FTObject.SymbolType.Electric)
                                 ls.Add(conn.line);
-                            else if (conn._f28db_ == FTObject.SymbolType.ElectricSinglePole)
+                            else if (conn.ConnectionType == FTObject.SymbolType.ElectricSinglePole)
                                 ls_single.Add(conn.line);
                         }
                     }

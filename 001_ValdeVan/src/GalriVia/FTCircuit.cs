@@ -201,7 +201,7 @@ namespace GalriVia {
                             return false;
                         }
                         // Mechanical connectors never pass, whatever the filter.
-                        if (conn._f28db_ == FTObject.SymbolType.Mechanical) {
+                        if (conn.ConnectionType == FTObject.SymbolType.Mechanical) {
                             return false;
                         }
                         if (SelectionActiverLayerOnly && active_layer != conn.component.GraphProps.layer) {
@@ -305,8 +305,8 @@ namespace GalriVia {
                         return false;
                     }
                 }
-                if (con._f28db_ == FTObject.SymbolType.Pneumatic || con._f28db_ == FTObject.SymbolType.Hydraulic) {
-                    FTComponent new_comp = CreateTerminator(1, term_type, con._f28db_, basic_unit, false);
+                if (con.ConnectionType == FTObject.SymbolType.Pneumatic || con.ConnectionType == FTObject.SymbolType.Hydraulic) {
+                    FTComponent new_comp = CreateTerminator(1, term_type, con.ConnectionType, basic_unit, false);
                     con._f3aa7_(new_comp, Components, _f2fd5_(prj), null, null);
                     // The position and the old fitting are read before anything is deleted, so
                     // that the new fitting can go back in the same place.
@@ -755,7 +755,7 @@ namespace GalriVia {
                 foreach (var comp in Components) {
                     System.Collections.Generic.List<FTConnector> mechanical = new System.Collections.Generic.List<FTConnector>();
                     foreach (FTConnector conn in comp.GetAllConnectors(all_connectors)) {
-                        if (conn._f28db_ == FTObject.SymbolType.Mechanical) {
+                        if (conn.ConnectionType == FTObject.SymbolType.Mechanical) {
                             mechanical.Add(conn);
                         }
                     }

@@ -237,14 +237,14 @@ namespace GalriVia
 
                                 // The medium of the first connector picks the model name. Both
                                 // media report which sides carry a port.
-                                if ( d1_g._f37bc_[0]._f28db_ == SymbolType.Pneumatic)
+                                if ( d1_g._f37bc_[0].ConnectionType == SymbolType.Pneumatic)
                                 {
                                     _f34d1_.MoName = "Pneu.Actuator.CYL_CONF";
                                     DebugHelper.Verify( this._f34d1_.SetParameterValue( "connector_left", found_left) != null);
                                     DebugHelper.Verify( this._f34d1_.SetParameterValue( "connector_right", found_right) != null);
                                 }
                                 else
-                                    if (d1_g._f37bc_[0]._f28db_ == SymbolType.Hydraulic)
+                                    if (d1_g._f37bc_[0].ConnectionType == SymbolType.Hydraulic)
                                 {
                                     _f34d1_.MoName = "Hyd.Actuator.CYL_CONF";
                                     DebugHelper.Verify(this._f34d1_.SetParameterValue("connector_left", found_left) != null);

@@ -1172,15 +1172,15 @@ namespace GalriVia
 					if(ConnectorIDs[0] > 0)
 					{
 						FTConnector firstConnector = circ._ff5e_(ConnectorIDs[0]);
-						if(firstConnector._f28db_ == type)
+						if(firstConnector.ConnectionType == type)
 						{
 							return true;
 						}
-						if(type == FTObject.SymbolType._e1a9_ && firstConnector._f28db_ == FTObject.SymbolType.Pneumatic)
+						if(type == FTObject.SymbolType._e1a9_ && firstConnector.ConnectionType == FTObject.SymbolType.Pneumatic)
 						{
 							return true;
 						}
-						if(type == FTObject.SymbolType._e1a9_ && firstConnector._f28db_ == FTObject.SymbolType.Hydraulic)
+						if(type == FTObject.SymbolType._e1a9_ && firstConnector.ConnectionType == FTObject.SymbolType.Hydraulic)
 						{
 							return true;
 						}
@@ -1188,15 +1188,15 @@ namespace GalriVia
 					if(ConnectorIDs[1] > 0)
 					{
 						FTConnector secondConnector = circ._ff5e_(ConnectorIDs[1]);
-						if(secondConnector._f28db_ == type)
+						if(secondConnector.ConnectionType == type)
 						{
 							return true;
 						}
-						if(type == FTObject.SymbolType._e1a9_ && secondConnector._f28db_ == FTObject.SymbolType.Pneumatic)
+						if(type == FTObject.SymbolType._e1a9_ && secondConnector.ConnectionType == FTObject.SymbolType.Pneumatic)
 						{
 							return true;
 						}
-						if(type == FTObject.SymbolType._e1a9_ && secondConnector._f28db_ == FTObject.SymbolType.Hydraulic)
+						if(type == FTObject.SymbolType._e1a9_ && secondConnector.ConnectionType == FTObject.SymbolType.Hydraulic)
 						{
 							return true;
 						}
@@ -1204,15 +1204,15 @@ namespace GalriVia
 					if(ConnectorIDs[2] > 0)
 					{
 						FTConnector thirdConnector = circ._ff5e_(ConnectorIDs[2]);
-						if(thirdConnector._f28db_ == type)
+						if(thirdConnector.ConnectionType == type)
 						{
 							return true;
 						}
-						if(type == FTObject.SymbolType._e1a9_ && thirdConnector._f28db_ == FTObject.SymbolType.Pneumatic)
+						if(type == FTObject.SymbolType._e1a9_ && thirdConnector.ConnectionType == FTObject.SymbolType.Pneumatic)
 						{
 							return true;
 						}
-						if(type == FTObject.SymbolType._e1a9_ && thirdConnector._f28db_ == FTObject.SymbolType.Hydraulic)
+						if(type == FTObject.SymbolType._e1a9_ && thirdConnector.ConnectionType == FTObject.SymbolType.Hydraulic)
 						{
 							return true;
 						}

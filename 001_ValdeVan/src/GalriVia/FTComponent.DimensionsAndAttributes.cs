@@ -1417,7 +1417,7 @@ namespace GalriVia
             int count = 0;
             foreach (var conn in this.GetAllConnectors())
             {
-                if (conn._f28db_ == connector_type)
+                if (conn.ConnectionType == connector_type)
                     count++;
             }
             return count;

@@ -1008,7 +1008,7 @@ namespace GalriVia
             FTConnector[] cons = this.GetAllConnectors();
             for (int i = 0; i < cons.Length; i++)
             {
-                return (cons[i]._f28db_);
+                return (cons[i].ConnectionType);
             }
 
             return FTComponent.SymbolType.NA;
@@ -1242,7 +1242,7 @@ namespace GalriVia
         {
             foreach (FTConnector con in this.GetAllConnectors())
             {
-                if (con._f3a98_ == null && con.GraphProps.visible == false && con._f28db_ == FTComponent.SymbolType.ElectricLabel)
+                if (con._f3a98_ == null && con.GraphProps.visible == false && con.ConnectionType == FTComponent.SymbolType.ElectricLabel)
                 {
                     return con;
                 }
@@ -1304,7 +1304,7 @@ namespace GalriVia
 
                 foreach (FTConnector con in this.GetAllConnectors())
                 {
-                    if (con._f28db_ == FTComponent.SymbolType.ContactConnection && con.GraphProps.visible == false)
+                    if (con.ConnectionType == FTComponent.SymbolType.ContactConnection && con.GraphProps.visible == false)
                     {
                         if (con.connection == null)
                         {
@@ -1413,7 +1413,7 @@ namespace GalriVia
 
             foreach (FTConnector con in this.GetAllConnectors())
             {
-                if (con._f28db_ == FTComponent.SymbolType.ContactConnection && con.connection != null && con.GraphProps.visible == false)
+                if (con.ConnectionType == FTComponent.SymbolType.ContactConnection && con.connection != null && con.GraphProps.visible == false)
                 {
                     con._f3ac4_();
                 }

@@ -905,7 +905,7 @@ namespace GalriVia
 						{
 							foreach (FTConnector con in _f37bc_)
 							{
-								if (con._f28db_ == type)
+								if (con.ConnectionType == type)
 								{
 									return con;
 								}

@@ -723,13 +723,13 @@ namespace GalriVia
 						{
 							foreach (FTConnector v_prevConn in v_prevLayer._f37bc_)
 							{
-								if (v_prevConn._f28db_ == SymbolType.Pneumatic || v_prevConn._f28db_ == SymbolType.Hydraulic)
+								if (v_prevConn.ConnectionType == SymbolType.Pneumatic || v_prevConn.ConnectionType == SymbolType.Hydraulic)
 								{
 									// The side is inferred from the layer name: a name ending in
 									// "R" is treated as right, and any other name as left.
 									FTConnector v_pneuLabel = v_prevLayer.name.ToUpper().EndsWith("R") ? v_internalPilotLabelR_pneu : v_internalPilotLabelL_pneu;
 									FTConnector v_hydLabel = v_prevLayer.name.ToUpper().EndsWith("R") ? v_internalPilotLabelR_hyd : v_internalPilotLabelL_hyd;
-									FTConnector v_newLabel = v_prevConn._f28db_ == SymbolType.Pneumatic ? v_pneuLabel : v_hydLabel;
+									FTConnector v_newLabel = v_prevConn.ConnectionType == SymbolType.Pneumatic ? v_pneuLabel : v_hydLabel;
 
 									// A fluid connection moves to the new label only when _f2e1f_
 									// is the same on both. The line end is then shifted by the
@@ -789,13 +789,13 @@ namespace GalriVia
 										}
 									}
 								}
-								else if (v_prevConn._f28db_ == SymbolType.MechanicalLabel || v_prevConn._f28db_ == SymbolType.ElectricLabel)
+								else if (v_prevConn.ConnectionType == SymbolType.MechanicalLabel || v_prevConn.ConnectionType == SymbolType.ElectricLabel)
 								{
 									// Mechanical labels pick their side by whether the name
 									// contains "MECHR", while electric labels use the ending "R".
 									FTConnector v_mechLabel = v_prevLayer.name.ToUpper().Contains("MECHR") ? v_internalPilotLabelR_mech : v_internalPilotLabelL_mech;
 									FTConnector v_electricLabel = v_prevLayer.name.ToUpper().EndsWith("R") ? v_internalPilotLabelR_elec : v_internalPilotLabelL_elec;
-									FTConnector v_prevLabel = v_prevConn._f28db_ == SymbolType.MechanicalLabel ? v_mechLabel : v_electricLabel;
+									FTConnector v_prevLabel = v_prevConn.ConnectionType == SymbolType.MechanicalLabel ? v_mechLabel : v_electricLabel;
 
 									if (v_prevLabel != null)
 									{

@@ -312,7 +312,7 @@ namespace GalriVia
                 while (i < len)
                 {
                     FTConnector fTConnector = allConnectors[i];
-                    if (fTConnector._f28db_ == FTObject.SymbolType.Electric && fTConnector.connection != null)
+                    if (fTConnector.ConnectionType == FTObject.SymbolType.Electric && fTConnector.connection != null)
                     {
                         FTComponent component = fTConnector.connection.component;
                         FTComponent fTComponent = component;
@@ -386,7 +386,7 @@ namespace GalriVia
                 FTComponent fTComponent = this;
                 bool result = false;
                 List<FTConnector> list = fTComponent._f3a60_();
-                if (list != null && list.Count > 0 && list[0]._f28db_ == FTObject.SymbolType.Electric)
+                if (list != null && list.Count > 0 && list[0].ConnectionType == FTObject.SymbolType.Electric)
                 {
                     if ((fTComponent._f3a3c_ != null && fTComponent._f3a3c_._f3966_) ||
                         ((fTComponent._f34d1_ != null && fTComponent._f34d1_.MoName != null) && fTComponent._f34d1_.MoName.StartsWith("ET.Relay.")))

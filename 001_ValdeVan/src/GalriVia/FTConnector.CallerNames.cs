@@ -12,7 +12,7 @@ namespace GalriVia
         /// <summary>The text component that shows this connector's designation.</summary>
         public FTComponent _f3a9a_;
 
-        public FTObject.SymbolType _f28db_
+        public FTObject.SymbolType ConnectionType
         {
             get { return conType; }
             set { conType = value; }

@@ -10,8 +10,8 @@ namespace GalriVia
         /// <summary>The connector's ident within its component.</summary>
         public string LocalId { get { return _f2e1f_; } set { _f2e1f_ = value; } }
         public string _id_string { get { return _f2e1f_; } set { _f2e1f_ = value; } }
-        public FTObject.SymbolType Medium { get { return _f28db_; } set { _f28db_ = value; } }
-        public FTObject.SymbolType type { get { return _f28db_; } set { _f28db_ = value; } }
+        public FTObject.SymbolType Medium { get { return ConnectionType; } set { ConnectionType = value; } }
+        public FTObject.SymbolType type { get { return ConnectionType; } set { ConnectionType = value; } }
         /// <summary>The connector's label data (ConnectorLabelInfo: kind, left/right position, description, editable, inherited designation).</summary>
         public ConnectorLabelInfo LabelInfo { get { return _f3a98_; } set { _f3a98_ = value; } }
         public partial class ConnectorGraphics

@@ -106,7 +106,7 @@ namespace GalriVia
 
         public string _f34d8_()
         {
-            return _f34d8_(connector != null ? connector._f28db_ : SymbolType.Unknown);
+            return _f34d8_(connector != null ? connector.ConnectionType : SymbolType.Unknown);
         }
 
         /// <summary>
@@ -393,7 +393,7 @@ namespace GalriVia
         {
             get
             {
-                return connector != null && connector._f28db_ == SymbolType.Electric;
+                return connector != null && connector.ConnectionType == SymbolType.Electric;
             }
         }
 
@@ -401,7 +401,7 @@ namespace GalriVia
         {
             get
             {
-                return connector != null && connector._f28db_ == SymbolType.ElectricSinglePole;
+                return connector != null && connector.ConnectionType == SymbolType.ElectricSinglePole;
             }
         }
 
@@ -409,7 +409,7 @@ namespace GalriVia
         {
             get
             {
-                return connector != null && connector._f28db_ == SymbolType.Pneumatic;
+                return connector != null && connector.ConnectionType == SymbolType.Pneumatic;
             }
         }
 
@@ -417,7 +417,7 @@ namespace GalriVia
         {
             get
             {
-                return connector != null && connector._f28db_ == SymbolType.Hydraulic;
+                return connector != null && connector.ConnectionType == SymbolType.Hydraulic;
             }
         }
 
@@ -433,7 +433,7 @@ namespace GalriVia
         {
             get
             {
-                return connector != null && connector._f28db_ == SymbolType.Digital;
+                return connector != null && connector.ConnectionType == SymbolType.Digital;
             }
         }
 
@@ -441,7 +441,7 @@ namespace GalriVia
         {
             get
             {
-                return connector != null && connector._f28db_ == SymbolType.Grafcet;
+                return connector != null && connector.ConnectionType == SymbolType.Grafcet;
             }
         }
 
@@ -449,7 +449,7 @@ namespace GalriVia
         {
             get
             {
-                return connector != null && connector._f28db_ == SymbolType.Rotational;
+                return connector != null && connector.ConnectionType == SymbolType.Rotational;
             }
         }
 
@@ -457,14 +457,14 @@ namespace GalriVia
         {
             get
             {
-                return connector != null && connector._f28db_ == SymbolType.Mechanical;
+                return connector != null && connector.ConnectionType == SymbolType.Mechanical;
             }
         }
         public bool _f3509_
         {
             get
             {
-                return connector != null && connector._f28db_ == SymbolType.Mechanical1d;
+                return connector != null && connector.ConnectionType == SymbolType.Mechanical1d;
             }
         }
 
@@ -472,7 +472,7 @@ namespace GalriVia
         {
             get
             {
-                return connector != null && connector._f28db_ == SymbolType.ContactConnection;
+                return connector != null && connector.ConnectionType == SymbolType.ContactConnection;
             }
         }
 
@@ -551,8 +551,8 @@ namespace GalriVia
                     if (connector.connection.component.ClassType == FTObject.ObjectType._e164_ && connector.connection.component._f35c8_) return false;
                     if (connector.component._f35d0_ && connector.connection.component._f35d0_) return false;
                     if (connector.component._f35d2_ && connector.connection.component._f35d2_) return false;
-                    bool a = (connector._f28db_ == SymbolType.Grafcet && (connector.component._f35c5_ || connector.component.ClassType == FTObject.ObjectType._e164_));
-                    bool b = (connector.connection._f28db_ == SymbolType.Grafcet && (connector.connection.component._f35c6_ || connector.connection.component.ClassType == FTObject.ObjectType._e164_));
+                    bool a = (connector.ConnectionType == SymbolType.Grafcet && (connector.component._f35c5_ || connector.component.ClassType == FTObject.ObjectType._e164_));
+                    bool b = (connector.connection.ConnectionType == SymbolType.Grafcet && (connector.connection.component._f35c6_ || connector.connection.component.ClassType == FTObject.ObjectType._e164_));
                     bool c = (connector._f3aaf_() != 2 || connector.component.ClassType == FTObject.ObjectType._e164_), d = (connector.connection._f3aaf_() != 8 || connector.connection.component.ClassType == FTObject.ObjectType._e164_);
                     return a && c && b && d && connector.component.GraphProps.center.Y < connector.connection.component.GraphProps.center.Y && ReachesDownwardTarget(connector);
                 }
@@ -573,8 +573,8 @@ namespace GalriVia
                     if (connector.connection.component.ClassType == FTObject.ObjectType._e164_ && connector.connection.component._f35c8_) return false;
                     if (connector.component._f35d0_ && connector.connection.component._f35d0_) return false;
                     if (connector.component._f35d2_ && connector.connection.component._f35d2_) return false;
-                    bool a = (connector._f28db_ == SymbolType.Grafcet && (connector.component._f35c6_ || connector.component.ClassType == FTObject.ObjectType._e164_));
-                    bool b = (connector.connection._f28db_ == SymbolType.Grafcet && (connector.connection.component._f35c5_ || connector.connection.component.ClassType == FTObject.ObjectType._e164_));
+                    bool a = (connector.ConnectionType == SymbolType.Grafcet && (connector.component._f35c6_ || connector.component.ClassType == FTObject.ObjectType._e164_));
+                    bool b = (connector.connection.ConnectionType == SymbolType.Grafcet && (connector.connection.component._f35c5_ || connector.connection.component.ClassType == FTObject.ObjectType._e164_));
                     bool c = (connector._f3aaf_() != 8 || connector.component.ClassType == FTObject.ObjectType._e164_), d = (connector.connection._f3aaf_() != 2 || connector.connection.component.ClassType == FTObject.ObjectType._e164_);
                     return a && c && b && d && connector.component.GraphProps.center.Y > connector.connection.component.GraphProps.center.Y && ReachesUpwardTarget(connector);
                 }
@@ -2059,10 +2059,10 @@ namespace GalriVia
                 PointD p_before = Point(_fe11_ - 1), p_after = Point(_fe11_);
                 bool vertical = Math.Abs(p_before.X - p_after.X) < Math.Abs(p_before.Y - p_after.Y);
                 FTConnector @this = connector, next_con = @this.connection;
-                SymbolType line_type = @this._f28db_;
+                SymbolType line_type = @this.ConnectionType;
                 // An end of type Unknown takes its type from the far connector, so the branch
                 // connectors match the medium.
-                if (line_type == SymbolType.Unknown) line_type = next_con._f28db_;
+                if (line_type == SymbolType.Unknown) line_type = next_con.ConnectionType;
                 FTComponent triconnector = new FTComponent(FTObject.ObjectType._e164_, connector.component._f397e_, true);
                 triconnector.GraphProps.layer = _fdac_.DrawingLayers._f2e4b_ ? GraphProps.layer : _fdac_.DrawingLayers._f2e4a_;
                 triconnector._f34d1_.MoName = FTObject._f3593_(triconnector.ClassType, line_type);
@@ -2285,8 +2285,8 @@ namespace GalriVia
                 }
 
                 FTConnector @this = connector, next_con = @this.connection;
-                SymbolType line_type = @this._f28db_;
-                if (line_type == SymbolType.Unknown) line_type = next_con._f28db_;
+                SymbolType line_type = @this.ConnectionType;
+                if (line_type == SymbolType.Unknown) line_type = next_con.ConnectionType;
                 double rotation = 0, tri_x, tri_y;
                 if (vertical)
                 {

@@ -343,7 +343,7 @@ namespace GalriVia
                 FTConnector conn = null;
                 foreach (var z in term_comp.GetAllConnectors())
                 {
-                    if (z._f28db_ == FTObject.SymbolType.Pneumatic)
+                    if (z.ConnectionType == FTObject.SymbolType.Pneumatic)
                     {
                         double x = z.GraphProps._f3a8a_.X;
                         if (x < minx)

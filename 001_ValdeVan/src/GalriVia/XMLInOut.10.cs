@@ -1797,7 +1797,7 @@ namespace GalriVia
 
 							foreach (FTConnector con in c.GetAllConnectors(connector_buffer))
 							{
-								if (con._f28db_ == FTObject.SymbolType.ElectricLabel && !con.GraphProps.visible)
+								if (con.ConnectionType == FTObject.SymbolType.ElectricLabel && !con.GraphProps.visible)
 								{
 									if (previous_label != null && previous_label._f3a98_ == null && con._f3a98_ != null)
 									{
@@ -2181,8 +2181,8 @@ namespace GalriVia
 						{
 							List<FTConnector> linked = con._f3aab_(components);
 
-							if (linked != null && linked.Count == 1 && linked[0]._f28db_ != con._f28db_)
-								con._f28db_ = linked[0]._f28db_;
+							if (linked != null && linked.Count == 1 && linked[0].ConnectionType != con.ConnectionType)
+								con.ConnectionType = linked[0].ConnectionType;
 						}
 					}
 				}

@@ -23,8 +23,8 @@ namespace GalriVia
 			double la = con.GraphProps.extent.Width / 2;
 
 			_f48db_ (_f4696_);
-			_f48d3_ (_f469d_, con._f28db_);
-			if (con._f28db_ == FTObject.SymbolType.ElectricSinglePole)
+			_f48d3_ (_f469d_, con.ConnectionType);
+			if (con.ConnectionType == FTObject.SymbolType.ElectricSinglePole)
 			{
 				output.WriteAttributeString (_f484f_, _f4850_);
 			}
@@ -69,7 +69,7 @@ namespace GalriVia
 					_f48ad_(_f485e_, con._f3a9f_.Y);               
 				}
 			}
-			if (con._f28db_ == FTObject.SymbolType.Pneumatic && con._f3a9d_)
+			if (con.ConnectionType == FTObject.SymbolType.Pneumatic && con._f3a9d_)
 			{
 				_f48ae_(_f4819_, false);
 			}

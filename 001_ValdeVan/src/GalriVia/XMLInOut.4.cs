@@ -918,7 +918,7 @@ namespace GalriVia
                                 new_cnr._f3a98_._f13f0_ = symbol_filename;
                             }
                         }
-                        if (new_cnr._f28db_ == FTObject.SymbolType.Pneumatic)
+                        if (new_cnr.ConnectionType == FTObject.SymbolType.Pneumatic)
                         {
                             // The stored flag is the inverse of the auto-connect attribute. A
                             // missing attribute means auto-connect is on, so the flag is false.

@@ -485,7 +485,7 @@ namespace GalriVia
 					{
 						foreach (FTConnector connector in layer._f37bc_)
 						{
-							if (connector._f28db_ == FTObject.SymbolType.Pneumatic || connector._f28db_ == FTObject.SymbolType.Hydraulic)
+							if (connector.ConnectionType == FTObject.SymbolType.Pneumatic || connector.ConnectionType == FTObject.SymbolType.Hydraulic)
 							{
 								gate_map = connector.MoGateMapping;
 								new_pos = connector.Center;

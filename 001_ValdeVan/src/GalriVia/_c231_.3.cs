@@ -103,7 +103,7 @@ namespace GalriVia
                         FTConnector[] templateConnectors = templateLayer._f37bc_;
                         foreach (FTConnector templateConnector in templateConnectors)
                         {
-                            if (templateConnector._f28db_ == FTObject.SymbolType.Pneumatic || templateConnector._f28db_ == FTObject.SymbolType.Hydraulic)
+                            if (templateConnector.ConnectionType == FTObject.SymbolType.Pneumatic || templateConnector.ConnectionType == FTObject.SymbolType.Hydraulic)
                             {
                                 if (templateConnector.GraphProps._f3a8a_.X < num)
                                 {
@@ -136,7 +136,7 @@ namespace GalriVia
                             {
                                 dictionary.Add(connector._f2e1f_, connector);
                             }
-                            if (connector._f28db_ == FTObject.SymbolType.Pneumatic || connector._f28db_ == FTObject.SymbolType.Hydraulic)
+                            if (connector.ConnectionType == FTObject.SymbolType.Pneumatic || connector.ConnectionType == FTObject.SymbolType.Hydraulic)
                             {
                                 dictionary2.Add(connector, connector.Center);
                                 // Only fluid connectors whose names start with "C" are kept on the
@@ -787,7 +787,7 @@ namespace GalriVia
                     }
                     // Only electric labels are renamed and given coil target data. Fluid
                     // connectors keep their original name.
-                    if (connector._f28db_ == FTObject.SymbolType.ElectricLabel)
+                    if (connector.ConnectionType == FTObject.SymbolType.ElectricLabel)
                     {
                         if (connector._f3a98_ == null)
                         {

@@ -518,7 +518,7 @@ namespace FluidTools
             // No dialog opens for a connector on a _e165_ component or for a GRAFCET connector.
             if ((con.component.ClassType == GalriVia.FTObject.ObjectType._e165_)
                 ||
-                con._f28db_ == GalriVia.FTObject.SymbolType.Grafcet)
+                con.ConnectionType == GalriVia.FTObject.SymbolType.Grafcet)
                 return;
             // Single instance: Connector connections dlg
             foreach (Form form in _f1aa3_)

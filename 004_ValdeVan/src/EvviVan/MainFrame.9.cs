@@ -749,7 +749,7 @@ public partial class MainFrame : Form
                                             Dictionary<int, List<FTConnector>> dict_StackedP = new Dictionary<int, List<FTConnector>>();
                                             foreach (FTComponent comp in circuit_comps.Values) {
                                                 foreach (FTConnector con in comp.GetAllConnectors()) {
-                                                    if (con._f28db_ == FTObject.SymbolType.Pneumatic) {
+                                                    if (con.ConnectionType == FTObject.SymbolType.Pneumatic) {
                                                         long check_con_id = con.ID;
                                                         // con_pos is keyed by original connector IDs, so a
                                                         // connector in a new page is looked up by the ID of
@@ -873,7 +873,7 @@ public partial class MainFrame : Form
                                                             }
 
                                                             foreach (var conn in dict_StackedP[point]) {
-                                                                FTConnector newNormalConn = new FTConnector(conn._f28db_);
+                                                                FTConnector newNormalConn = new FTConnector(conn.ConnectionType);
                                                                 // The connector offsets are relative to the bar's
                                                                 // centre. That is why half the bar height is
                                                                 // subtracted after YTop.
@@ -883,7 +883,7 @@ public partial class MainFrame : Form
                                                                 conn.Connect(newNormalConn, new PointD[] { default(PointD), newNormalConn.Center - conn.Center }, true, false);
                                                             }
 
-                                                            conn_reference = new FTConnector(minYConn._f28db_);
+                                                            conn_reference = new FTConnector(minYConn.ConnectionType);
                                                             conn_reference.GraphProps.extent = new SizeD(10, 10);
                                                             comp_cable.AddConnector(grp, conn_reference);
                                                             if (has_left_stand) {
@@ -902,10 +902,10 @@ public partial class MainFrame : Form
                                                             // topmost connector, on its standing side, at the
                                                             // height of the bar's centre or of the single
                                                             // connector.
-                                                            comp_ms_cusp = distributed_circuit._f331c_(minYConn._f28db_, new PointD(minYConn.Center.X - 36, connect_y), FTComponent.ComponentGraphics.TriConStyle.INTL, true, distributed_circuit.FindComponent(_f1aca_._fdd4_));
+                                                            comp_ms_cusp = distributed_circuit._f331c_(minYConn.ConnectionType, new PointD(minYConn.Center.X - 36, connect_y), FTComponent.ComponentGraphics.TriConStyle.INTL, true, distributed_circuit.FindComponent(_f1aca_._fdd4_));
                                                         }
                                                         else {
-                                                            comp_ms_cusp = distributed_circuit._f331c_(minYConn._f28db_, new PointD(minYConn.Center.X + 36, connect_y), FTComponent.ComponentGraphics.TriConStyle.INTR, true, distributed_circuit.FindComponent(_f1aca_._fdd4_));
+                                                            comp_ms_cusp = distributed_circuit._f331c_(minYConn.ConnectionType, new PointD(minYConn.Center.X + 36, connect_y), FTComponent.ComponentGraphics.TriConStyle.INTR, true, distributed_circuit.FindComponent(_f1aca_._fdd4_));
                                                         }
                                                         if (comp_ms_cusp != null) {
                                                             comp_ms_cusp._f35c2_ = true;
@@ -1213,7 +1213,7 @@ public partial class MainFrame : Form
                                                     foreach (var d_conn in cluster_comp.GetAllConnectors()) {
                                                         if (d_conn._f3a98_ != null) {
                                                             var dest_circuit_conn = c_ind_conn_dest_comp._f3a6c_(d_conn._f2e1f_);
-                                                            if (dest_circuit_conn != null && d_conn._f28db_ == dest_circuit_conn._f28db_) {
+                                                            if (dest_circuit_conn != null && d_conn.ConnectionType == dest_circuit_conn.ConnectionType) {
                                                                 // The link data moves from the copy's connector to
                                                                 // the matching connector of the redirected target.
                                                                 // It is matched by _f2e1f_ and must have the same

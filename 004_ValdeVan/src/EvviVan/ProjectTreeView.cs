@@ -648,7 +648,7 @@ namespace FluidTools
 					{
 						if (con.GraphProps.visible)
 						{
-							TreeItem n = new TreeItem(group_root, con.ID, GalriVia.SharedResources.TransProg("~ObjectTypeConnector") + ": " + con.designation, con._f28db_.ToString(), GalriVia.FTObject.ObjectType.Connector);
+							TreeItem n = new TreeItem(group_root, con.ID, GalriVia.SharedResources.TransProg("~ObjectTypeConnector") + ": " + con.designation, con.ConnectionType.ToString(), GalriVia.FTObject.ObjectType.Connector);
 						}
 					}
 				}
@@ -1117,12 +1117,12 @@ namespace FluidTools
 										if ((types & GalriVia._f34cc_.Connectors) == GalriVia._f34cc_.Connectors)
 										{
 											TreeItem connectors_node = new TreeItem(node, -8, "~MenuItemSelectionConnectors", "", GalriVia.FTObject.ObjectType.NA);
-											AddPageNode(new TreeItem(new TreeItem(connectors_node, con.ID, GalriVia.SharedResources.TransProg("~ObjectTypeConnector") + ": " + con.designation, con._f28db_.ToString(), GalriVia.FTObject.ObjectType.Connector),
+											AddPageNode(new TreeItem(new TreeItem(connectors_node, con.ID, GalriVia.SharedResources.TransProg("~ObjectTypeConnector") + ": " + con.designation, con.ConnectionType.ToString(), GalriVia.FTObject.ObjectType.Connector),
 												comp.ID, GalriVia.SharedResources.TransProg("~TitleComponent") + ": " + comp.designation, comp.DKI.description, GalriVia.FTObject.ObjectType.Component), circ);
 											GalriVia.FTConnector con_to = con.connection;
 											if (con_to != null)
 											{
-												TreeItem con_to_node = new TreeItem(connectors_node, con_to.ID, GalriVia.SharedResources.TransProg("~ObjectTypeConnector") + ": " + con_to.designation, con_to._f28db_.ToString(), GalriVia.FTObject.ObjectType.Connector);
+												TreeItem con_to_node = new TreeItem(connectors_node, con_to.ID, GalriVia.SharedResources.TransProg("~ObjectTypeConnector") + ": " + con_to.designation, con_to.ConnectionType.ToString(), GalriVia.FTObject.ObjectType.Connector);
 												GalriVia.FTComponent comp_to = con_to.component;
 												if (comp_to != null)
 												{
@@ -1164,12 +1164,12 @@ namespace FluidTools
 									{
 										GalriVia.FTLine temp_line = con.line;
 										TreeItem node = new TreeItem(null, temp_line.ID, temp_line.designation, temp_line.DKI.description, GalriVia.FTObject.ObjectType.Line);
-										AddPageNode(new TreeItem(new TreeItem(node, con.ID, GalriVia.SharedResources.TransProg("~ObjectTypeConnector") + ": " + con.designation, con._f28db_.ToString(), GalriVia.FTObject.ObjectType.Connector),
+										AddPageNode(new TreeItem(new TreeItem(node, con.ID, GalriVia.SharedResources.TransProg("~ObjectTypeConnector") + ": " + con.designation, con.ConnectionType.ToString(), GalriVia.FTObject.ObjectType.Connector),
 											comp.ID, GalriVia.SharedResources.TransProg("~TitleComponent") + ": " + comp.designation, comp.DKI.description, GalriVia.FTObject.ObjectType.Component), circ);
 										GalriVia.FTConnector con_to = con.connection;
 										if (con_to != null)
 										{
-											TreeItem con_to_node = new TreeItem(node, con_to.ID, GalriVia.SharedResources.TransProg("~ObjectTypeConnector") + ": " + con_to.designation, con_to._f28db_.ToString(), GalriVia.FTObject.ObjectType.Connector);
+											TreeItem con_to_node = new TreeItem(node, con_to.ID, GalriVia.SharedResources.TransProg("~ObjectTypeConnector") + ": " + con_to.designation, con_to.ConnectionType.ToString(), GalriVia.FTObject.ObjectType.Connector);
 											GalriVia.FTComponent comp_to = con_to.component;
 											if (comp_to != null)
 											{

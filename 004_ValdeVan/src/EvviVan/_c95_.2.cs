@@ -155,7 +155,7 @@ namespace FluidTools
                             }
                             else
                             {
-                                connector.line.designation = FTLine._f34d8_(connector._f28db_);
+                                connector.line.designation = FTLine._f34d8_(connector.ConnectionType);
                                 connector.line._f34d7_._f39ce_ = true;
                                 // In the connector-type branch, the new designation is recorded as
                                 // user defined, so it is kept later.
@@ -221,7 +221,7 @@ namespace FluidTools
                 try
                 {
                     if (FTCircuit.TemplateLine != null && FTCircuit.HasTemplateLine
-                        && FTCircuit.TemplateLineDomain == line.connector._f28db_)
+                        && FTCircuit.TemplateLineDomain == line.connector.ConnectionType)
                     {
                         // Designation
                         if (FTCircuit.HasTemplateFlag(FTCircuit._f2ff1_.Designation_props))
@@ -690,7 +690,7 @@ namespace FluidTools
                             // tricons in this call, so a used number is never handed out twice.
                             // For example, if "P1" and "P2" already exist, the first free label is
                             // "P3".
-                            ident = (cmp._f3a68_(false, false, false)[0]._f28db_ == FTObject.SymbolType.Electric ? "L" : "P") + count;        // L2, P5 format
+                            ident = (cmp._f3a68_(false, false, false)[0].ConnectionType == FTObject.SymbolType.Electric ? "L" : "P") + count;        // L2, P5 format
                         }
                         while (existing_idents.ContainsKey(ident));
 

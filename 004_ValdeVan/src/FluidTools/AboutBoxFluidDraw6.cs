@@ -15,7 +15,7 @@ namespace FluidTools
         /// <summary>Set once the box is disposed; progress is no longer reported to it then.</summary>
         public bool is_disposed;
         /// <summary>Set by the main window once its start is finished and the splash was closed.</summary>
-        public bool _fcff_;
+        public bool start_finished;
 
         private readonly bool splash;
         private readonly ProgressBar progressBar;

@@ -115,7 +115,7 @@ namespace FluidTools
             labelNote.Visible = (circ._f2db9_ != GalriVia.FTCircuit._f2db8_.Individual);
             bool connGroupVisible = true;
 
-            if (connector._f28db_ == GalriVia.FTObject.SymbolType.Pneumatic || connector._f28db_ == GalriVia.FTObject.SymbolType.Hydraulic)
+            if (connector.ConnectionType == GalriVia.FTObject.SymbolType.Pneumatic || connector.ConnectionType == GalriVia.FTObject.SymbolType.Hydraulic)
             {
                 // Centres the terminator group horizontally in the form, and the quantity group
                 // below follows its left edge. Example: a form 540 wide and a group 204 wide give
@@ -138,7 +138,7 @@ namespace FluidTools
                     GalriVia.FTComponent T5 = null;
                     GalriVia.FTComponent fitting = null;
 
-                    if (connector._f28db_ == GalriVia.FTObject.SymbolType.Pneumatic)
+                    if (connector.ConnectionType == GalriVia.FTObject.SymbolType.Pneumatic)
                     {
                         // A pneumatic list holds the NA placeholder plus eight terminators (nine
                         // if T5 exists). Fewer than 7 entries means it is missing or stale and is
@@ -226,7 +226,7 @@ namespace FluidTools
 
                         // T1 is created fresh on every setup and is never shown in the selector.
                         // It only stands in for T0w when applying.
-                        T1 = GalriVia.FTCircuit.CreateTerminator(1, GalriVia.FTConnector._f3a9b_._e1cf_, connector._f28db_, circ.basic_unit, false);
+                        T1 = GalriVia.FTCircuit.CreateTerminator(1, GalriVia.FTConnector._f3a9b_._e1cf_, connector.ConnectionType, circ.basic_unit, false);
                         // Sets T1 and T0w to 0.6 together in one chained assignment. On apply, the
                         // inserted clone is set back to 1 on line 641.
                         T1.GraphProps._f247_ = T0w.GraphProps._f248_ = 0.6;
@@ -244,7 +244,7 @@ namespace FluidTools
                         {
                             symbolSelector.items = new System.Collections.ArrayList();
                             symbolSelector.items.Add(new GalriVia.FTComponent(GalriVia.FTObject.ObjectType.NA));
-                            comp = GalriVia.FTCircuit.CreateTerminator(1, GalriVia.FTConnector._f3a9b_.BlindPlug, connector._f28db_, circ.basic_unit, true);
+                            comp = GalriVia.FTCircuit.CreateTerminator(1, GalriVia.FTConnector._f3a9b_.BlindPlug, connector.ConnectionType, circ.basic_unit, true);
 
                             symbolSelector.items.Add(comp);
                             connector._f3aa7_(comp, circ.Components, circuitFlag);
@@ -878,25 +878,25 @@ namespace FluidTools
                 return;
             }
 
-            if (connector._f28db_ == GalriVia.FTObject.SymbolType.Pneumatic)
+            if (connector.ConnectionType == GalriVia.FTObject.SymbolType.Pneumatic)
             {
                 Text = GalriVia.SharedResources.TransProg("~PneumaticConnector");
             }
-            else if (connector._f28db_ == GalriVia.FTObject.SymbolType.Hydraulic)
+            else if (connector.ConnectionType == GalriVia.FTObject.SymbolType.Hydraulic)
             {
                 Text = GalriVia.SharedResources.TransProg("~HydraulicConnector");
             }
-            else if (connector._f28db_ == GalriVia.FTObject.SymbolType.ElectricSinglePole)
+            else if (connector.ConnectionType == GalriVia.FTObject.SymbolType.ElectricSinglePole)
             {
                 Text = GalriVia.SharedResources.TransProg("~ElectricConnector, ~ElectricSinglePole", true);
             }
-            else if (connector._f28db_ == GalriVia.FTObject.SymbolType.Electric)
+            else if (connector.ConnectionType == GalriVia.FTObject.SymbolType.Electric)
             {
                 Text = GalriVia.SharedResources.TransProg("~ElectricConnector");
                 checkBoxPressure.Text = GalriVia.SharedResources.TransProg("~ElectricVoltage");
                 checkBoxFlowRate.Text = GalriVia.SharedResources.TransProg("~ElectricCurrent");
             }
-            else if (connector._f28db_ == GalriVia.FTObject.SymbolType.Digital)
+            else if (connector.ConnectionType == GalriVia.FTObject.SymbolType.Digital)
             {
                 Text = GalriVia.SharedResources.TransProg("~DigitalConnector");
                 checkBoxPressure.Text = GalriVia.SharedResources.TransProg("~DigitalState");

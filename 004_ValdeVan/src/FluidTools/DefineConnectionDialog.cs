@@ -708,15 +708,15 @@ namespace FluidTools
     }
 
     // the names the main window reads these settings by
-    public GalriVia.FTObject.SymbolType _f28db_ { get { return connectionType; } }
-    public bool _f28dc_ { get { return multiple; } }
+    public GalriVia.FTObject.SymbolType ConnectionType { get { return connectionType; } }
+    public bool Multiple { get { return multiple; } }
     public bool _f28dd_ { get { return showObjectId; } }
-    public int _f28de_ { get { return lineCount; } }
-    public GalriVia.FTComponent.ComponentGraphics.TriConStyle _f28df_ { get { return startStyle; } }
-    public GalriVia.FTComponent.ComponentGraphics.TriConStyle _f28e0_ { get { return endStyle; } }
-    public bool _f28e1_ { get { return startShowId; } }
-    public bool _f28e2_ { get { return startCrossReference; } }
-    public bool _f28e3_ { get { return endShowId; } }
-    public bool _f28e4_ { get { return endCrossReference; } }
+    public int LineCount { get { return lineCount; } }
+    public GalriVia.FTComponent.ComponentGraphics.TriConStyle StartStyle { get { return startStyle; } }
+    public GalriVia.FTComponent.ComponentGraphics.TriConStyle EndStyle { get { return endStyle; } }
+    public bool StartShowId { get { return startShowId; } }
+    public bool StartCrossReference { get { return startCrossReference; } }
+    public bool EndShowId { get { return endShowId; } }
+    public bool EndCrossReference { get { return endCrossReference; } }
   }
 }

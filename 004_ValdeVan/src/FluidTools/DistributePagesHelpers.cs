@@ -242,14 +242,14 @@ namespace FluidTools
 				if (p == FTConnector.Pos.Left)
 				{
 					is_left = true;
-					ip_comp = circ.CreateTriConComp(con._f28db_, c.X - 24.0, c.Y, FTComponent.ComponentGraphics.TriConStyle.INTL, false, parent);
+					ip_comp = circ.CreateTriConComp(con.ConnectionType, c.X - 24.0, c.Y, FTComponent.ComponentGraphics.TriConStyle.INTL, false, parent);
 				}
 				else if (p == FTConnector.Pos.Right)
-					ip_comp = circ.CreateTriConComp(con._f28db_, c.X + 24.0, c.Y, FTComponent.ComponentGraphics.TriConStyle.INTR, false, parent);
+					ip_comp = circ.CreateTriConComp(con.ConnectionType, c.X + 24.0, c.Y, FTComponent.ComponentGraphics.TriConStyle.INTR, false, parent);
 				else if (also_vertical && p == FTConnector.Pos.Bottom)
-					ip_comp = circ.CreateTriConComp(con._f28db_, c.X, c.Y + 24.0, FTComponent.ComponentGraphics.TriConStyle.INTB, false, parent);
+					ip_comp = circ.CreateTriConComp(con.ConnectionType, c.X, c.Y + 24.0, FTComponent.ComponentGraphics.TriConStyle.INTB, false, parent);
 				else if (also_vertical && p == FTConnector.Pos.Top)
-					ip_comp = circ.CreateTriConComp(con._f28db_, c.X, c.Y - 24.0, FTComponent.ComponentGraphics.TriConStyle.INTT, false, parent);
+					ip_comp = circ.CreateTriConComp(con.ConnectionType, c.X, c.Y - 24.0, FTComponent.ComponentGraphics.TriConStyle.INTT, false, parent);
 				if (ip_comp != null)
 				{
 					ip_comp.GraphProps.layer = con.component.GraphProps.layer;

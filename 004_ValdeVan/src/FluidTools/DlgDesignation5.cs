@@ -8,7 +8,7 @@ namespace FluidTools
 	/// <summary>
 	/// Asks for the designation and the size of a new cable or terminal strip (MainFrame._f20a3_ opens it with the
 	/// proposed designation, the designations already taken, the page's description and the largest size):
-	/// designation is the designation entered, _f1289_ the number of wires or terminals. OK is refused while the
+	/// designation is the designation entered, ItemCount the number of wires or terminals. OK is refused while the
 	/// designation is empty or already taken.
 	/// </summary>
 	public class DlgDesignation5 : Form
@@ -21,7 +21,7 @@ namespace FluidTools
 		private readonly Label labelInfo;
 
 		public string designation { get { return textBoxDesignation.Text.Trim(); } }
-		public int _f1289_ { get { return (int)numericCount.Value; } }
+		public int ItemCount { get { return (int)numericCount.Value; } }
 
 		public DlgDesignation5(string proposed, Hashtable existing, ModusFlag mode, string page_description, int max_count, bool cable_wires)
 		{

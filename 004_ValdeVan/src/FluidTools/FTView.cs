@@ -560,13 +560,13 @@ namespace FluidTools
                     // A component of type _e1a9_ accepts a pneumatic connector only if it is not
                     // already tied to hydraulic, and a hydraulic one only if it is not tied to
                     // pneumatic.
-                    if (comp != null && comp._e16f_.SymbolType != FTObject.SymbolType._e19d_ && comp._e16f_.SymbolType != con._f28db_)
+                    if (comp != null && comp._e16f_.SymbolType != FTObject.SymbolType._e19d_ && comp._e16f_.SymbolType != con.ConnectionType)
                     {
-                        if (comp._e16f_.SymbolType == FTObject.SymbolType._e1a9_ && con._f28db_ == FTObject.SymbolType.Pneumatic && !comp._e16f_._f3a30_(_fdac_, FTObject.SymbolType.Hydraulic))
+                        if (comp._e16f_.SymbolType == FTObject.SymbolType._e1a9_ && con.ConnectionType == FTObject.SymbolType.Pneumatic && !comp._e16f_._f3a30_(_fdac_, FTObject.SymbolType.Hydraulic))
                         {
                             return con.component.ClassType != FTObject.ObjectType._e164_ ? true : FTComponent.MeasuringChannelInfo._f3a2a_(comp._e16f_._f3a34_);
                         }
-                        else if (comp._e16f_.SymbolType == FTObject.SymbolType._e1a9_ && con._f28db_ == FTObject.SymbolType.Hydraulic && !comp._e16f_._f3a30_(_fdac_, FTObject.SymbolType.Pneumatic))
+                        else if (comp._e16f_.SymbolType == FTObject.SymbolType._e1a9_ && con.ConnectionType == FTObject.SymbolType.Hydraulic && !comp._e16f_._f3a30_(_fdac_, FTObject.SymbolType.Pneumatic))
                         {
                             return con.component.ClassType != FTObject.ObjectType._e164_ ? true : FTComponent.MeasuringChannelInfo._f3a2a_(comp._e16f_._f3a34_);
                         }
@@ -579,15 +579,15 @@ namespace FluidTools
                 {
                     // Electric connectors are checked with _f3a29_. Pneumatic and hydraulic
                     // connectors share the _f3a28_ check.
-                    if (con._f28db_ == FTObject.SymbolType.Electric && FTComponent.MeasuringChannelInfo._f3a29_(_fdcb_))
+                    if (con.ConnectionType == FTObject.SymbolType.Electric && FTComponent.MeasuringChannelInfo._f3a29_(_fdcb_))
                     {
                         return true;
                     }
-                    else if (con._f28db_ == FTObject.SymbolType.Pneumatic && FTComponent.MeasuringChannelInfo._f3a28_(_fdcb_))
+                    else if (con.ConnectionType == FTObject.SymbolType.Pneumatic && FTComponent.MeasuringChannelInfo._f3a28_(_fdcb_))
                     {
                         return true;
                     }
-                    else if (con._f28db_ == FTObject.SymbolType.Hydraulic && FTComponent.MeasuringChannelInfo._f3a28_(_fdcb_))
+                    else if (con.ConnectionType == FTObject.SymbolType.Hydraulic && FTComponent.MeasuringChannelInfo._f3a28_(_fdcb_))
                     {
                         return true;
                     }

@@ -325,16 +325,16 @@ namespace FluidTools
             catch { }
             IMXFileCache.Clear();
         }
-        bool _f13de_(FTCircuit.ComponentList<FTComponent> comps)
+        bool DropObjectsWithoutGraphics(FTCircuit.ComponentList<FTComponent> comps)
         {
-            return PritaToCode._f13de_(comps);
+            return PritaToCode.DropObjectsWithoutGraphics(comps);
         }
-        private FTCircuit.ComponentList<FTComponent> _f13df_(string _f105f_, string domain, string fd_main, int build, int _f13db_, double _f512_, out RectangleD bounding_box)
+        private FTCircuit.ComponentList<FTComponent> ReadImxCircuit(string _f105f_, string domain, string fd_main, int build, int _f13db_, double _f512_, out RectangleD bounding_box)
         {
             // Makes sure the symbol lookup map exists before circuit files are turned into
             // components.
             _f13da_();
-            return PritaToCode._f13df_(_f12ef_, sym_lib_graphics, _f105f_, domain, fd_main, build, _f13db_, _f512_, out bounding_box);
+            return PritaToCode.ReadImxCircuit(_f12ef_, sym_lib_graphics, _f105f_, domain, fd_main, build, _f13db_, _f512_, out bounding_box);
         }
         public async Task<bool> _f28ac_(string _f13e5_, string _f13e6_, string _f13e8_)
         {
@@ -411,7 +411,7 @@ namespace FluidTools
                                 // Unlike the batch path, this call always stacks at the previous
                                 // bounding box bottom plus 144, even when the previous circuit
                                 // returned no components.
-                                var components = _f13df_(tmp_circ_files[key].file_name, circuit.Item1, circuit.Item2, circuit.Item3, circuit.Item4, bounding_box.Bottom + 144, out bounding_box);
+                                var components = ReadImxCircuit(tmp_circ_files[key].file_name, circuit.Item1, circuit.Item2, circuit.Item3, circuit.Item4, bounding_box.Bottom + 144, out bounding_box);
                                 components_total.AddRange(components);
                             }
                         }
@@ -498,7 +498,7 @@ namespace FluidTools
                             {
                                 ret_comps[i] = null;
                                 // In symbol service mode, cached files are read back as clipboard
-                                // data. Otherwise they are loaded again through _f13df_.
+                                // data. Otherwise they are loaded again through ReadImxCircuit.
                                 if (SharedResources._f1f1a_)
                                 {
                                     if (IMXFileCache[k] != null)
@@ -509,7 +509,7 @@ namespace FluidTools
                                             xMLInOut._f33a5_ = "FluidDraw Professional";
                                             string clip_data = File.ReadAllText(sym.file_name);
                                             var components = xMLInOut._f4b00_(1, clip_data);
-                                            if (components != null && components.TryGetValue(PritaToCode._f3cd3_, out FTCircuit.ComponentList<FTComponent> comps))
+                                            if (components != null && components.TryGetValue(PritaToCode.AssembledSymbolType, out FTCircuit.ComponentList<FTComponent> comps))
                                             {
                                                 ret_comps[i] = comps;
                                             }
@@ -527,7 +527,7 @@ namespace FluidTools
                                             // order, each 144 below the previous bottom edge. With
                                             // the first call starting from an empty rectangle, the
                                             // first one is placed at its Bottom plus 144.
-                                            var components = _f13df_(sym.file_name, sym.domain, sym.fd_main, sym.build, sym._f13db_, bounding_box.Bottom + 144, out bounding_box);
+                                            var components = ReadImxCircuit(sym.file_name, sym.domain, sym.fd_main, sym.build, sym._f13db_, bounding_box.Bottom + 144, out bounding_box);
                                             if (components != null)
                                             {
                                                 if (components_total == null)
@@ -538,7 +538,7 @@ namespace FluidTools
                                     }
                                     if (components_total != null)
                                     {
-                                        _f13de_(components_total);
+                                        DropObjectsWithoutGraphics(components_total);
                                         ret_comps[i] = components_total;
                                     }
                                     // A part number recorded in _f13dc_ failed earlier in a way
@@ -573,14 +573,14 @@ namespace FluidTools
                                         string _f13e6_ = ident_codes2[i];
                                         string _f13e8_ = part_nos[i];
                                         dlg.OperationName = _f13e5_ + "\t" + _f13e6_ + "\t" + _f13e8_;
-                                        (bool success, string failure_reason, var comps, string save_filename, bool cancelled) = await GetSymbolsFromSymbolServiceAsync(PritaToCode._f3cd3_, _f13e5_, _f13e6_, _f13e8_, null, timeout, lang, false, cancel, true);
+                                        (bool success, string failure_reason, var comps, string save_filename, bool cancelled) = await GetSymbolsFromSymbolServiceAsync(PritaToCode.AssembledSymbolType, _f13e5_, _f13e6_, _f13e8_, null, timeout, lang, false, cancel, true);
                                         if (success)
                                         {
-                                            ret_comps[i] = PritaToCode._f3d1d_(comps);
+                                            ret_comps[i] = PritaToCode.MainTypeSymbols(comps);
                                             // The first call builds the list and the second call
                                             // appends to it, so ret_comps[i] holds both result
                                             // sets in that order.
-                                            ret_comps[i].AddRange(PritaToCode._f3d1c_(comps));
+                                            ret_comps[i].AddRange(PritaToCode.OtherTypeSymbols(comps));
                                             var _fc43_ = "SymbolService";
                                             var tmp = new Dictionary<string, _s8_>();
                                             // The symbol service result is stored under one fixed
@@ -691,7 +691,7 @@ namespace FluidTools
                                                     // empty circuit does not leave a gap. For example,
                                                     // if the first bottom edge is 300, the next circuit
                                                     // is requested at 444.
-                                                    var c = _f13df_(tmp[key].file_name, circuit.Item1, circuit.Item2, circuit.Item3, circuit.Item4,height_so_far + 144, out bounding_box);
+                                                    var c = ReadImxCircuit(tmp[key].file_name, circuit.Item1, circuit.Item2, circuit.Item3, circuit.Item4,height_so_far + 144, out bounding_box);
                                                     if (c != null && c.Count > 0)
                                                     {
                                                         components_total.AddRange(c);
@@ -730,7 +730,7 @@ namespace FluidTools
                                             if (components_total != null && components_total.Count > 0 && tmp.Count > 0)
                                             {
                                                 IMXFileCache[k] = tmp;
-                                                _f13de_(components_total);
+                                                DropObjectsWithoutGraphics(components_total);
                                             }
                                             else
                                             {

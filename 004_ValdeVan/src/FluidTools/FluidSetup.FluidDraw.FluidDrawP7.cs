@@ -52,7 +52,7 @@ namespace FluidTools
                                         {
                                             // Mechanical connectors are skipped, so neither they
                                             // nor their lines get selected.
-                                            if (tconn._f28db_ != GalriVia.FTObject.SymbolType.Mechanical)
+                                            if (tconn.ConnectionType != GalriVia.FTObject.SymbolType.Mechanical)
                                             {
                                                 if (GalriVia.FTCircuit.PassesSelectionFilter(tconn, ParentWnd._f1a58_, ParentWnd._f1a56_, _fdac_.DrawingLayers._f2e4a_))
                                                 {

@@ -700,7 +700,7 @@ namespace FluidTools
                                         {
                                             // The filter narrows to "MF0" when the symbol is not
                                             // to be moved with the mouse.
-                                            string filter = PritaToCode._f3cd3_ + ";MFS";
+                                            string filter = PritaToCode.AssembledSymbolType + ";MFS";
                                             if (!select_drag_move_symbol)
                                             {
                                                 filter = "MF0";
@@ -893,7 +893,7 @@ namespace FluidTools
                     FTProject Project = _f1456_(_f1aca_._fdac_);
                     foreach (Dictionary<string, FTCircuit.ComponentList<FTComponent>> Clipbrds in ClipbrdsList)
                     {
-                        FTCircuit.ComponentList<GalriVia.FTComponent> pasteComponents = GalriVia.PritaToCode._f3d1d_(Clipbrds);
+                        FTCircuit.ComponentList<GalriVia.FTComponent> pasteComponents = GalriVia.PritaToCode.MainTypeSymbols(Clipbrds);
 
                         try
                         {
@@ -908,10 +908,10 @@ namespace FluidTools
                                 Dictionary<string, FTComponent> prototypes = new Dictionary<string, FTComponent>();
                                 {
                                     // Prototypes are built only when the clipboard has more than
-                                    // one entry and one of them is under _f3cd2_.
-                                    if (Project != null && Clipbrds.Count > 1 && Clipbrds.ContainsKey(GalriVia.PritaToCode._f3cd2_))
+                                    // one entry and one of them is under GlobalObjectsEntry.
+                                    if (Project != null && Clipbrds.Count > 1 && Clipbrds.ContainsKey(GalriVia.PritaToCode.GlobalObjectsEntry))
                                     {
-                                        _f1d29_(pasteObjects, Clipbrds[GalriVia.PritaToCode._f3cd2_], Project, prototypes);
+                                        _f1d29_(pasteObjects, Clipbrds[GalriVia.PritaToCode.GlobalObjectsEntry], Project, prototypes);
                                     }
                                 }
                                 Dictionary<string, FTComponent> safe_new_designations = new Dictionary<string, FTComponent>();
@@ -922,9 +922,9 @@ namespace FluidTools
                                     return false;
                                 }
                                 // now designations are set and have to be mapped to the generator or local idents of Clipbrds, this is the main goal of new_global_objects!
-                                if (Project != null && new_global_objects != null && Clipbrds.Count > 1 && Clipbrds.ContainsKey(GalriVia.PritaToCode._f3cd2_))
+                                if (Project != null && new_global_objects != null && Clipbrds.Count > 1 && Clipbrds.ContainsKey(GalriVia.PritaToCode.GlobalObjectsEntry))
                                 {
-                                    foreach (FTComponent comp in Clipbrds[GalriVia.PritaToCode._f3cd2_])
+                                    foreach (FTComponent comp in Clipbrds[GalriVia.PritaToCode.GlobalObjectsEntry])
                                     {
                                         // Only clipboard objects whose designation got a new safe
                                         // designation are mapped.

@@ -729,7 +729,7 @@ namespace FluidTools
                             //focus back to main frame
                             this.Focus();
                         }
-                        _f1a8b_._fcf9_.Value = e.ProgressPercentage;
+                        _f1a8b_.progressBar.Value = e.ProgressPercentage;
                         _f1a8b_.label1.Text = infotext;
                         // The cancel request from the progress window is acted on at the next
                         // progress event.

@@ -523,7 +523,7 @@ namespace FluidTools
 																// at the origin of the first layer.
 																FTConnector existingConnector = sideComp._f3a6c_("E");
 																if (existingConnector != null
-																	&& connector._f28db_ == FTComponent.SymbolType.ElectricLabel
+																	&& connector.ConnectionType == FTComponent.SymbolType.ElectricLabel
 																	&& connector._f3a98_ == null)
 																{
 																	electricConnector = existingConnector;

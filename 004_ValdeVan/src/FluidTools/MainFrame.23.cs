@@ -69,7 +69,7 @@ namespace FluidTools
 				Options._c1e9_.FrameElectricDesignationText.Visible = true;
 			}
 			ProgramOptionsDialog legacyOptions = new ProgramOptionsDialog(this._f1aa9_, new MainFrame.CheckForUpdateDelegate(this._f1a79_), new MainFrame.CheckForSymbolUpdateDelegate(this._f1848_), this._f1b7c_, this._f11f2_, this._f1ab3_._f1ab0_.ToArray(), startPage);
-			legacyOptions._f24e7_ = this._f1ed1_;
+			legacyOptions.selectedTabIndex = this._f1ed1_;
 			legacyOptions._f1aa2_ = this._f1aa2_;
 			DialogResult dialogResult = DialogResult.OK;
 			bool oldToolbarOption = SharedResources._f1f1a_;

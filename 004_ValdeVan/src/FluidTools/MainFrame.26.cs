@@ -426,7 +426,7 @@ namespace FluidTools
                         _f1aca_._f10e3_();
                         if (!MenuItemDefineAndDeleteConnector.Checked)
                         {
-                            _f1aca_._f1047_(d._f28db_, d._f28dc_);
+                            _f1aca_._f1047_(d.ConnectionType, d.Multiple);
                             _f1aca_.InvalidateAllViews(false);
                         }
                         _f1aeb_();
@@ -1034,15 +1034,15 @@ namespace FluidTools
                             bool change_global_settings = true;
                             if (d.ShowDialog((System.Windows.Forms.IWin32Window)this) == System.Windows.Forms.DialogResult.OK)
                             {
-                                _f2003_ = d._f28de_;
+                                _f2003_ = d.LineCount;
                                 _f2004_ = d.distance;
                                 _f2005_ = d.unit;
-                                _f2006_ = d._f28df_;
-                                _f2007_ = d._f28e0_;
-                                _f2008_ = d._f28e1_;
-                                _f2009_ = d._f28e2_;
-                                _f200a_ = d._f28e3_;
-                                _f200b_ = d._f28e4_;
+                                _f2006_ = d.StartStyle;
+                                _f2007_ = d.EndStyle;
+                                _f2008_ = d.StartShowId;
+                                _f2009_ = d.StartCrossReference;
+                                _f200a_ = d.EndShowId;
+                                _f200b_ = d.EndCrossReference;
                             }
                             else
                             {
@@ -1052,7 +1052,7 @@ namespace FluidTools
                             // ends with OK.
                             if (change_global_settings)
                             {
-                                _f1aca_._f1010_(d._f28db_, d._f28dc_);
+                                _f1aca_._f1010_(d.ConnectionType, d.Multiple);
                             }
                         }
                         catch

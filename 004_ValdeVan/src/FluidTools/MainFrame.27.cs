@@ -259,23 +259,23 @@ namespace FluidTools
 				// The dialog is seeded from the document's last-used values so repeated placements
 				// keep the same settings.
 				termsel._f1285_ = _f1aca_._f100d_;
-				termsel._f28fc_ = _f1aca_._f1009_;
+				termsel.ShowLevel = _f1aca_._f1009_;
                 // OK with an empty designation reopens the dialog instead of closing it, so
                 // terminals are never placed without a designation.
                 while ( true)
                     {
                     if ( termsel.ShowDialog() == DialogResult.OK)
                         {
-                        if ( !string.IsNullOrEmpty( termsel._f124b_))
+                        if ( !string.IsNullOrEmpty( termsel.TerminalStrip))
                             {
                             // _f1004_ runs before _f100f_ receives all dialog values; the menu is
                             // refreshed and the method returns so the activation after the loop is
                             // skipped.
                             _f1aca_._f1004_();
-							    _f1aca_._f100f_( termsel._f124b_,
-								termsel._f28ff_, termsel._f28dd_, termsel._f28fb_,
-								termsel._f28fd_, termsel._f2900_, termsel._f28fe_,
-								termsel._f1285_, termsel._f28fc_, termsel._f2901_);
+							    _f1aca_._f100f_( termsel.TerminalStrip,
+								termsel.FirstNumber, termsel._f28dd_, termsel.ShowStripLabel,
+								termsel._f28fd_, termsel.Layer, termsel.AutoDesignation,
+								termsel._f1285_, termsel.ShowLevel, termsel.Level);
                         _f1aeb_();
                         return;
                         }

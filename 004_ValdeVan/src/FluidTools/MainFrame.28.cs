@@ -212,14 +212,14 @@ namespace FluidTools
             {
               comp.CableBundle.cables = new List<FTComponent.HarnessInfo.HarnessCable>();
               // dlg is non-null here, because the cable branch always builds a dialog.
-              comp.CableBundle._f24d7_ = dlg._f1289_;
+              comp.CableBundle._f24d7_ = dlg.ItemCount;
             }
             else if (objectType == FTObject.ObjectType.TerminalStrip)
             {
               // One terminal per count from the dialog, numbered as text from 1. Example: a count
               // of 3 gives terminals "1", "2" and "3".
-              comp.TerminalStrip.terminals = new FTComponent.TerminalStripInfo.TerminalEntry[dlg._f1289_];
-              for (i = 0; i < dlg._f1289_; i++)
+              comp.TerminalStrip.terminals = new FTComponent.TerminalStripInfo.TerminalEntry[dlg.ItemCount];
+              for (i = 0; i < dlg.ItemCount; i++)
               {
                 FTComponent.TerminalStripInfo.TerminalEntry term = new FTComponent.TerminalStripInfo.TerminalEntry();
                 term.Name = (i + 1).ToString();
@@ -786,7 +786,7 @@ namespace FluidTools
             // only if the item is unchecked at that point.
             if (!_f225e_.Checked)
             {
-              _f1aca_._f1049_(dlg._f28db_, dlg._f28dd_, dlg._f28dc_);
+              _f1aca_._f1049_(dlg.ConnectionType, dlg._f28dd_, dlg.Multiple);
               _f1aca_.InvalidateAllViews(false);
             }
 

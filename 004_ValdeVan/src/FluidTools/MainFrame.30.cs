@@ -864,27 +864,27 @@ namespace FluidTools
 												if (flag15)
 												{
 													string text6 = "pneumatisch";
-													bool flag16 = ftconnector._f28db_ == FTObject.SymbolType.Hydraulic;
+													bool flag16 = ftconnector.ConnectionType == FTObject.SymbolType.Hydraulic;
 													if (flag16)
 													{
 														text6 = "hydraulisch";
 													}
-													bool flag17 = ftconnector._f28db_ == FTObject.SymbolType.Electric;
+													bool flag17 = ftconnector.ConnectionType == FTObject.SymbolType.Electric;
 													if (flag17)
 													{
 														text6 = "elektrisch";
 													}
-													bool flag18 = ftconnector._f28db_ == FTObject.SymbolType.ElectricSinglePole;
+													bool flag18 = ftconnector.ConnectionType == FTObject.SymbolType.ElectricSinglePole;
 													if (flag18)
 													{
 														text6 = "elektrisch (Einpolig)";
 													}
-													bool flag19 = ftconnector._f28db_ == FTObject.SymbolType.ElectricLabel;
+													bool flag19 = ftconnector.ConnectionType == FTObject.SymbolType.ElectricLabel;
 													if (flag19)
 													{
 														text6 = "elektrisch (Marke)";
 													}
-													bool flag20 = ftconnector._f28db_ == FTObject.SymbolType.Digital;
+													bool flag20 = ftconnector.ConnectionType == FTObject.SymbolType.Digital;
 													if (flag20)
 													{
 														text6 = "digital";

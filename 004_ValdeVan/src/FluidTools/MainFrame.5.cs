@@ -1705,7 +1705,7 @@ namespace FluidTools
               // The splash belongs to another thread, so it is closed through Invoke.
               dlgbox.Invoke(new Action(() => { dlgbox.Close(); }));
               this.Activate();
-              Program._f2702_._fcff_ = _f1bba_ = true;
+              Program._f2702_.start_finished = _f1bba_ = true;
             }
           }
           catch { }
@@ -1961,7 +1961,7 @@ namespace FluidTools
               SelectNewFeatureSettingsDlg seldlg = new SelectNewFeatureSettingsDlg(AppName);
               if (seldlg.ShowDialog() == DialogResult.OK)
               {
-                if (!seldlg._f287a_)
+                if (!seldlg.EnumerateLines)
                 {
                   Options._c1e9_.AutoDesignationEnumLinesV7.Value = false;
                 }
@@ -1973,7 +1973,7 @@ namespace FluidTools
                   _f1aa9_._f259c_ = Options._c1e9_.AutoConnectGrafcetVertical.Value = false;
                 }
 
-                if (!seldlg._f287b_)
+                if (!seldlg.KeepLines)
                 {
                   Options._c1e9_.KeepLinesOnDeleteComponentV7.Value = false;
                 }

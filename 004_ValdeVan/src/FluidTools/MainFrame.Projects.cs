@@ -254,7 +254,7 @@ namespace FluidTools
                                 bool ok = false;
                                 foreach (GalriVia.XMLInOut._c284_._c285_ symbol in inst.Symbols.ToArray())
                                 {
-                                    string symbol_type = GalriVia.PritaToCode._f3cd3_;
+                                    string symbol_type = GalriVia.PritaToCode.AssembledSymbolType;
                                     // The legacy option swaps the symbol type passed to the
                                     // assembler.
                                     if (GalriVia.Options._c1e9_.InsertLegacyValveTerminalSymbols.Value) symbol_type = "MF0";
@@ -278,7 +278,7 @@ namespace FluidTools
                                         // whole assembly.
                                         if (inst.DkiDbStruct._f1733_ != null && inst.DkiDbStruct._f1733_.Count == 1)
                                         {
-                                            foreach (GalriVia.FTComponent c in GalriVia.PritaToCode._f3d1c_(assembled).ToArray())
+                                            foreach (GalriVia.FTComponent c in GalriVia.PritaToCode.OtherTypeSymbols(assembled).ToArray())
                                             {
                                                 if (c.ClassType == GalriVia.FTObject.ObjectType.Component && c.attached_object == null && !c._f39a2_ && c.GroupParent == null)
                                                     if (c.DKI == null || c.DKI.build != 2)
@@ -291,7 +291,7 @@ namespace FluidTools
                                         // A component is judged by its parent's domain when it has
                                         // one, so the parts inside a group are kept or dropped
                                         // together with the group.
-                                        GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> components = GalriVia.PritaToCode._f3d1d_(assembled);
+                                        GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> components = GalriVia.PritaToCode.MainTypeSymbols(assembled);
 
                                         foreach (GalriVia.FTComponent comp in components.ToArray())
                                         {

@@ -45,7 +45,7 @@ namespace FluidTools
         private bool suppressRefresh = false;
 
         // For "Manage Cables" function: 
-        public bool _f240b_ { set { this.ButtonApply.Visible = false; } }
+        public bool HideApply { set { this.ButtonApply.Visible = false; } }
         private Dictionary<string, FTCircuit> item_circ = new Dictionary<string, FTCircuit>();
 
         private void TranslateControls()

@@ -12,9 +12,9 @@ namespace GalriVia
 	public class PritaToCode
 	{
 		/// <summary>The symbol type (plan type) of assembled symbols; "MF0" is the legacy type.</summary>
-		public const string _f3cd3_ = "MFS";
+		public const string AssembledSymbolType = "MFS";
 		/// <summary>The entry of an assembled symbol set that holds its global objects (the prototypes the pasted symbols refer to).</summary>
-		public const string _f3cd2_ = "GLOBAL";
+		public const string GlobalObjectsEntry = "GLOBAL";
 
 		private FTKB kb;
 		private List<FTProject> libraries;
@@ -62,7 +62,7 @@ namespace GalriVia
 		}
 
 		/// <summary>Drops the assembled objects that have no graphics; whether any remain.</summary>
-		public static bool _f13de_(FTCircuit.ComponentList<FTComponent> comps)
+		public static bool DropObjectsWithoutGraphics(FTCircuit.ComponentList<FTComponent> comps)
 		{
 			if (comps == null)
 				return false;
@@ -75,7 +75,7 @@ namespace GalriVia
 		/// <summary>
 		/// Reads a circuit document of the IMX generator with the library's symbol graphics and places it with its top at y.
 		/// </summary>
-		public static FTCircuit.ComponentList<FTComponent> _f13df_(FTKB kb, Dictionary<string, FTCircuit> sym_lib_graphics, string file_name, string domain, string fd_main, int build, int variant, double y, out RectangleD bounding_box)
+		public static FTCircuit.ComponentList<FTComponent> ReadImxCircuit(FTKB kb, Dictionary<string, FTCircuit> sym_lib_graphics, string file_name, string domain, string fd_main, int build, int variant, double y, out RectangleD bounding_box)
 		{
 			bounding_box = new RectangleD();
 			try
@@ -97,13 +97,13 @@ namespace GalriVia
 		}
 
 		/// <summary>The symbols of the assembler's own type (else of the first type) of an assembled set.</summary>
-		public static FTCircuit.ComponentList<FTComponent> _f3d1d_(Dictionary<string, FTCircuit.ComponentList<FTComponent>> assembled)
+		public static FTCircuit.ComponentList<FTComponent> MainTypeSymbols(Dictionary<string, FTCircuit.ComponentList<FTComponent>> assembled)
 		{
 			FTCircuit.ComponentList<FTComponent> list = new FTCircuit.ComponentList<FTComponent>();
 			if (assembled == null || assembled.Count < 1)
 				return list;
 			FTCircuit.ComponentList<FTComponent> main;
-			if (!assembled.TryGetValue(_f3cd3_, out main))
+			if (!assembled.TryGetValue(AssembledSymbolType, out main))
 				main = assembled.Values.First();
 			if (main != null)
 				list.AddRange(main);
@@ -111,12 +111,12 @@ namespace GalriVia
 		}
 
 		/// <summary>The symbols of the other types of an assembled set.</summary>
-		public static FTCircuit.ComponentList<FTComponent> _f3d1c_(Dictionary<string, FTCircuit.ComponentList<FTComponent>> assembled)
+		public static FTCircuit.ComponentList<FTComponent> OtherTypeSymbols(Dictionary<string, FTCircuit.ComponentList<FTComponent>> assembled)
 		{
 			FTCircuit.ComponentList<FTComponent> list = new FTCircuit.ComponentList<FTComponent>();
 			if (assembled == null || assembled.Count < 1)
 				return list;
-			FTCircuit.ComponentList<FTComponent> main = _f3d1d_(assembled);
+			FTCircuit.ComponentList<FTComponent> main = MainTypeSymbols(assembled);
 			foreach (FTCircuit.ComponentList<FTComponent> comps in assembled.Values)
 				if (comps != null)
 					foreach (FTComponent comp in comps)

@@ -40,7 +40,7 @@ namespace FluidTools
             _e81_ = 18,
         }
 
-        public int _f24e7_;
+        public int selectedTabIndex;
 
         MainFrame._cfa_ options;
         GalriVia.AdoDb._s15_[] catalogLanguages, programLanguages;
@@ -488,9 +488,9 @@ namespace FluidTools
 
             try
             {
-                if (initialTab == _f24e9_._e5a_ && _f24e7_ >= 0 && _f24e7_ < tabControl.TabPages.Count)
+                if (initialTab == _f24e9_._e5a_ && selectedTabIndex >= 0 && selectedTabIndex < tabControl.TabPages.Count)
                 {
-                    tabControl.SelectedIndex = _f24e7_;
+                    tabControl.SelectedIndex = selectedTabIndex;
                 }
                 if (initialTab == _f24e9_._e76_ && tabControl.TabPages.Contains(tabPageConnections))
                 {
@@ -622,7 +622,7 @@ namespace FluidTools
 
         void ButtonOK_Click(object sender, EventArgs e)
         {
-            _f24e7_ = tabControl.SelectedIndex;
+            selectedTabIndex = tabControl.SelectedIndex;
             if (!Check(folderWarningShown==false))
             {
                 if (folderWarningShown == false)

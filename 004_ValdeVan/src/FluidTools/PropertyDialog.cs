@@ -386,7 +386,7 @@ namespace FluidTools
                             if (comp._f35c2_) numberOfTriConnectorsMarked++;
                             foreach (FTConnector tricon_con in comp.GetAllConnectors())
                             {
-                                if (tricon_con._f28db_ == FTObject.SymbolType.Electric || tricon_con._f28db_ == FTObject.SymbolType.ElectricSinglePole)
+                                if (tricon_con.ConnectionType == FTObject.SymbolType.Electric || tricon_con.ConnectionType == FTObject.SymbolType.ElectricSinglePole)
                                 {
                                     numberOfElectricTriConnectors++;
                                 }
@@ -563,12 +563,12 @@ namespace FluidTools
                             DisplayObjectID_values.Add(rs);
                         }
                         FTComponent conn_term;
-                        if (connector._f28db_ == FTObject.SymbolType.Pneumatic)
+                        if (connector.ConnectionType == FTObject.SymbolType.Pneumatic)
                         {
                             if (pneu_terms == null)
                             {
                                 pneu_terms = FTCircuit.CreatePneuTerminators(circ.basic_unit);
-                                term2a = FTCircuit.CreateTerminator(1, FTConnector._f3a9b_._e1cf_, connector._f28db_, circ.basic_unit, false);
+                                term2a = FTCircuit.CreateTerminator(1, FTConnector._f3a9b_._e1cf_, connector.ConnectionType, circ.basic_unit, false);
                                 term2a.GraphProps._f247_ = 0.6;
                             }
                             if (CommonTerms == null)
@@ -586,7 +586,7 @@ namespace FluidTools
                                 terminator_part_nrs.Add(connector.component.DKI.part_nr);
                             }
                         }
-                        else if (connector._f28db_ == FTObject.SymbolType.Hydraulic)
+                        else if (connector.ConnectionType == FTObject.SymbolType.Hydraulic)
                         {
                             if (hyd_terms == null)
                             {

@@ -621,15 +621,15 @@ namespace FluidTools
         }
 
       // the names the drawing window reads these options by
-      public bool _f1169_ { get { return onlyUndesignated; } }
-      public bool _f116a_ { get { return onlyInPartsLists; } }
-      public bool _f116b_ { get { return firstPrimary; } }
-      public bool _f116c_ { get { return freeInput; } }
-      public bool _f116d_ { get { return fluidics; } }
-      public bool _f116e_ { get { return electric; } }
-      public bool _f116f_ { get { return userDefined; } }
-      public bool _f1170_ { get { return renumberComponents; } }
-      public bool _f1171_ { get { return renumberLines; } }
-      public SortDirection _f115a_ { get { return direction; } }
+      public bool OnlyUndesignated { get { return onlyUndesignated; } }
+      public bool OnlyInPartsLists { get { return onlyInPartsLists; } }
+      public bool FirstPrimary { get { return firstPrimary; } }
+      public bool FreeInput { get { return freeInput; } }
+      public bool IncludeFluidics { get { return fluidics; } }
+      public bool IncludeElectric { get { return electric; } }
+      public bool IncludeUserDefined { get { return userDefined; } }
+      public bool RenumberComponents { get { return renumberComponents; } }
+      public bool RenumberLines { get { return renumberLines; } }
+      public SortDirection Direction { get { return direction; } }
     }
 }

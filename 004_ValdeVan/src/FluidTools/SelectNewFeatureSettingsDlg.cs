@@ -8,16 +8,16 @@ namespace FluidTools
 	/// <summary>
 	/// Shown once after the menus of the earlier version were taken over (the start's first V7 run): the user
 	/// chooses which of the new version's behaviours to keep. Unchecked ones the start switches off in the options:
-	/// _f287a_ numbering of lines in the automatic designation, AutoConnectComponents vertical automatic connection,
-	/// _f287b_ keeping the lines when a component is deleted.
+	/// EnumerateLines numbering of lines in the automatic designation, AutoConnectComponents vertical automatic connection,
+	/// KeepLines keeping the lines when a component is deleted.
 	/// </summary>
 	public class SelectNewFeatureSettingsDlg : Form
 	{
 		private readonly CheckBox checkEnumLines, checkAutoConnect, checkKeepLines;
 
-		public bool _f287a_ { get { return checkEnumLines.Checked; } }
+		public bool EnumerateLines { get { return checkEnumLines.Checked; } }
 		public bool AutoConnectComponents { get { return checkAutoConnect.Checked; } }
-		public bool _f287b_ { get { return checkKeepLines.Checked; } }
+		public bool KeepLines { get { return checkKeepLines.Checked; } }
 
 		public SelectNewFeatureSettingsDlg(string title)
 		{

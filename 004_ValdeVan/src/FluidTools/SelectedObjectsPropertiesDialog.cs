@@ -674,7 +674,7 @@ namespace FluidTools
 							while ( ii < cons.Length )
 							{
 								GalriVia.FTConnector con = cons[ ii ];
-								if( con._f28db_ != GalriVia.FTObject.SymbolType.Electric && con._f28db_ != GalriVia.FTObject.SymbolType.ElectricSinglePole ) break;
+								if( con.ConnectionType != GalriVia.FTObject.SymbolType.Electric && con.ConnectionType != GalriVia.FTObject.SymbolType.ElectricSinglePole ) break;
 								conns++;
 								break;
 							}							

@@ -5,12 +5,12 @@ using GalriVia;
 namespace FluidTools
 {
 	/// <summary>
-	/// The settings for placing terminals (MainFrame, "draw terminal"): the terminal strip (<see cref="_f124b_"/>, one of
-	/// the page's strips or a new name) and the first terminal's designation (<see cref="_f28ff_"/>), whether the
-	/// terminals are designated automatically (<see cref="_f28fe_"/>), show their designation (<see cref="_f28dd_"/>)
-	/// and the strip label (<see cref="_f28fb_"/>), label direction bottom/right (<see cref="_f28fd_"/>), direction arrow
-	/// (<see cref="_f1285_"/>), level shown (<see cref="_f28fc_"/>), layer (<see cref="_f2900_"/>) and level
-	/// (<see cref="_f2901_"/>). The drawing window takes them for each terminal placed.
+	/// The settings for placing terminals (MainFrame, "draw terminal"): the terminal strip (<see cref="TerminalStrip"/>, one of
+	/// the page's strips or a new name) and the first terminal's designation (<see cref="FirstNumber"/>), whether the
+	/// terminals are designated automatically (<see cref="AutoDesignation"/>), show their designation (<see cref="_f28dd_"/>)
+	/// and the strip label (<see cref="ShowStripLabel"/>), label direction bottom/right (<see cref="_f28fd_"/>), direction arrow
+	/// (<see cref="_f1285_"/>), level shown (<see cref="ShowLevel"/>), layer (<see cref="Layer"/>) and level
+	/// (<see cref="Level"/>). The drawing window takes them for each terminal placed.
 	/// </summary>
 	public class Terminalauswahldialog : Form
 	{
@@ -25,16 +25,16 @@ namespace FluidTools
 		private readonly NumericUpDown layer = new NumericUpDown { Minimum = 1, Maximum = 255, Value = 1, Location = new Point(150, 236), Size = new Size(60, 20) };
 		private readonly NumericUpDown level = new NumericUpDown { Minimum = 1, Maximum = 99, Value = 1, Location = new Point(288, 236), Size = new Size(60, 20) };
 
-		public string _f124b_ { get { return strip.Text.Trim(); } }
-		public string _f28ff_ { get { return first.Text.Trim(); } }
+		public string TerminalStrip { get { return strip.Text.Trim(); } }
+		public string FirstNumber { get { return first.Text.Trim(); } }
 		public bool _f28dd_ { get { return show_designation.Checked; } }
-		public bool _f28fb_ { get { return show_strip.Checked; } }
+		public bool ShowStripLabel { get { return show_strip.Checked; } }
 		public bool _f28fd_ { get { return bottom_right.Checked; } }
-		public bool _f28fe_ { get { return auto.Checked; } }
+		public bool AutoDesignation { get { return auto.Checked; } }
 		public bool _f1285_ { get { return arrow.Checked; } set { arrow.Checked = value; } }
-		public bool _f28fc_ { get { return show_level.Checked; } set { show_level.Checked = value; } }
-		public int _f2900_ { get { return (int)layer.Value; } }
-		public int _f2901_ { get { return (int)level.Value; } }
+		public bool ShowLevel { get { return show_level.Checked; } set { show_level.Checked = value; } }
+		public int Layer { get { return (int)layer.Value; } }
+		public int Level { get { return (int)level.Value; } }
 
 		public Terminalauswahldialog(FTCircuit circ, MainFrame main)
 		{

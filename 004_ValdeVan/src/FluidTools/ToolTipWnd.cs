@@ -33,10 +33,10 @@ namespace FluidTools
 		protected override bool ShowWithoutActivation { get { return true; } }
 
 		/// <summary>Whether the window has shown a text (a window for a text in the other reading direction is made anew).</summary>
-		public bool _f29e0_ { get; private set; }
+		public bool HasShownText { get; private set; }
 
 		/// <summary>Shows the text beside the mouse pointer.</summary>
-		public void _f2449_(string text)
+		public void ShowText(string text)
 		{
 			if (IsDisposed || string.IsNullOrEmpty(text))
 				return;
@@ -51,11 +51,11 @@ namespace FluidTools
 					Owner = owner.FindForm().TopLevelControl as Form;
 				Show();
 			}
-			_f29e0_ = true;
+			HasShownText = true;
 		}
 
 		/// <summary>Hides the tip.</summary>
-		public void _f2722_()
+		public void HideTip()
 		{
 			if (!IsDisposed && Visible)
 				Hide();

@@ -507,25 +507,25 @@ namespace FluidTools {
 							// on the wrong kind of connector is cleared to 0.
 							if (MeasuringChannelInfo._f3a29_(comp._e16f_._f3a34_)) {
 								//Only electric connections
-								if (c1 != null && c1._f28db_ != FTObject.SymbolType.Electric) {
+								if (c1 != null && c1.ConnectionType != FTObject.SymbolType.Electric) {
 									comp._e16f_._f3a2d_[0] = 0;
 								}
-								if (c2 != null && c2._f28db_ != FTObject.SymbolType.Electric) {
+								if (c2 != null && c2.ConnectionType != FTObject.SymbolType.Electric) {
 									comp._e16f_._f3a2d_[1] = 0;
 								}
-								if (c3 != null && c3._f28db_ != FTObject.SymbolType.Electric) {
+								if (c3 != null && c3.ConnectionType != FTObject.SymbolType.Electric) {
 									comp._e16f_._f3a2d_[2] = 0;
 								}
 							}
 							if (MeasuringChannelInfo._f3a28_(comp._e16f_._f3a34_)) {
 								//Only fluidic connections
-								if (c1 != null && c1._f28db_ != FTObject.SymbolType.Pneumatic && c1._f28db_ != FTObject.SymbolType.Hydraulic) {
+								if (c1 != null && c1.ConnectionType != FTObject.SymbolType.Pneumatic && c1.ConnectionType != FTObject.SymbolType.Hydraulic) {
 									comp._e16f_._f3a2d_[0] = 0;
 								}
-								if (c2 != null && c2._f28db_ != FTObject.SymbolType.Pneumatic && c2._f28db_ != FTObject.SymbolType.Hydraulic) {
+								if (c2 != null && c2.ConnectionType != FTObject.SymbolType.Pneumatic && c2.ConnectionType != FTObject.SymbolType.Hydraulic) {
 									comp._e16f_._f3a2d_[1] = 0;
 								}
-								if (c3 != null && c3._f28db_ != FTObject.SymbolType.Pneumatic && c3._f28db_ != FTObject.SymbolType.Hydraulic) {
+								if (c3 != null && c3.ConnectionType != FTObject.SymbolType.Pneumatic && c3.ConnectionType != FTObject.SymbolType.Hydraulic) {
 									comp._e16f_._f3a2d_[2] = 0;
 								}
 							}

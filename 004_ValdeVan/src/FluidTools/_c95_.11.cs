@@ -39,7 +39,7 @@ namespace FluidTools
 					{
 						// The settings dialog is built only on the first call; later calls reuse
 						// the instance handed back through PDlg, keeping the user's last choices.
-						PDlg = new RenumberDesignationsForm(_f1169_, _f116a_, _f116b_, filter, _f116c_, _f116d_, _f116e_, _f116f_, _f1170_, _f1171_, RenumberDesignationsForm.SortDirection.LeftRightTopBottom, hasMultiplePages);
+						PDlg = new RenumberDesignationsForm(OnlyUndesignated, OnlyInPartsLists, FirstPrimary, filter, FreeInput, IncludeFluidics, IncludeElectric, IncludeUserDefined, RenumberComponents, RenumberLines, RenumberDesignationsForm.SortDirection.LeftRightTopBottom, hasMultiplePages);
 
 						// Closing the settings dialog with anything but OK ends the call before
 						// the form is frozen, so nothing has to be discarded.
@@ -47,13 +47,13 @@ namespace FluidTools
 							return (false);
 						try
 						{
-							if (prj != null && PDlg._f1170_)
+							if (prj != null && PDlg.RenumberComponents)
 								if (_fdac_ != null)
 								{
                                     FTCircuit Owner2 = prj._f43b6_(false);
 									if (Owner2 != null && Owner2.Components.Count > 0)
 										if (new ManageTerminalStrips(null, prj, ParentWnd, FTObject.ObjectType.Component) { 
-                                            _f240b_ = true }.ShowDialog() == DialogResult.OK)
+                                            HideApply = true }.ShowDialog() == DialogResult.OK)
 											if (Owner2.Changed)									
 												ParentWnd.UpdateAutomaticData(prj, (GalriVia._c258_.SetProgressBarValueDelegate)null);
 								}
@@ -81,17 +81,17 @@ namespace FluidTools
 					// confirms the settings dialog.
 					while (true)
 					{
-						_f116c_ = PDlg._f116c_;
-						_f116d_ = PDlg._f116d_;
-						// With a single page, the page range collapses to the one value _f116d_
+						FreeInput = PDlg.FreeInput;
+						IncludeFluidics = PDlg.IncludeFluidics;
+						// With a single page, the page range collapses to the one value IncludeFluidics
 						// for both ends.
-						_f116e_ = hasMultiplePages ? PDlg._f116e_ : _f116d_;
-						_f116f_ = hasMultiplePages ? PDlg._f116f_ : _f116d_;
-						_f1169_ = PDlg._f1169_;
-						_f1170_ = PDlg._f1170_;
-						_f1171_ = PDlg._f1171_;
-						_f116a_ = PDlg._f116a_;
-						_f116b_ = PDlg._f116b_;
+						IncludeElectric = hasMultiplePages ? PDlg.IncludeElectric : IncludeFluidics;
+						IncludeUserDefined = hasMultiplePages ? PDlg.IncludeUserDefined : IncludeFluidics;
+						OnlyUndesignated = PDlg.OnlyUndesignated;
+						RenumberComponents = PDlg.RenumberComponents;
+						RenumberLines = PDlg.RenumberLines;
+						OnlyInPartsLists = PDlg.OnlyInPartsLists;
+						FirstPrimary = PDlg.FirstPrimary;
 						filter = PDlg.filter;
 
 						var components = new FTCircuit.ComponentList<FTComponent>(_fdac_.Components.Count, _fdac_.basic_unit);
@@ -100,7 +100,7 @@ namespace FluidTools
 						var lines = new List<FTLine>(_fdac_.Components.Count * 3);
 						var line_components = new List<RenumberItem>();
 						var line_dictionary = new Dictionary<long, FTLine>(_fdac_.Components.Count * 3);
-						_f118a_(_f116c_, _f116e_, _f116f_, _f116d_, _f1169_, _f116a_, filter,
+						_f118a_(FreeInput, IncludeElectric, IncludeUserDefined, IncludeFluidics, OnlyUndesignated, OnlyInPartsLists, filter,
 							components, drive_components, drive_component_dictionary, lines, line_components, line_dictionary);
 
 						try /*SELECT*/
@@ -118,7 +118,7 @@ namespace FluidTools
 
 							try /*SORTING*/
 							{
-								switch (PDlg._f115a_)
+								switch (PDlg.Direction)
 								{
 									case RenumberDesignationsForm.SortDirection.BottomTopLeftRight:
 										drive_components = new List<RenumberItem>(RenumberItem.SortItems(drive_components.ToArray(), RenumberItem.RenumberDirection._e57_));
@@ -158,11 +158,11 @@ namespace FluidTools
 								// count; otherwise it stays as allocated.
 								if (drive_components.Count == stored_components.Length)
 								{
-									// With _f116b_ set, components that are not _f3965_ and either
+									// With FirstPrimary set, components that are not _f3965_ and either
 									// lack _f39ce_ or have _f14d8_ below 1 keep their sorted order
 									// at the front; all others follow after them, also in sorted
 									// order.
-									if (_f116b_)
+									if (FirstPrimary)
 									{
 										int i = 0;
 										var storedComps = new FTCircuit.ComponentList<FTComponent>(drive_components.Count, _fdac_.basic_unit);
@@ -283,7 +283,7 @@ namespace FluidTools
 												List<RenumberItem> line_comps = new List<RenumberItem>();
 												var line_dict = new Dictionary<long, FTLine>(Circuit.Components.Count * 3);
 
-												_f118a_(_f116c_, _f116e_, _f116f_, _f116d_, _f1169_, _f116a_, filter,
+												_f118a_(FreeInput, IncludeElectric, IncludeUserDefined, IncludeFluidics, OnlyUndesignated, OnlyInPartsLists, filter,
 													comps, drive_comps, drive_comp_dictionary, cur_lines, line_comps, line_dict);
 											}
 											else

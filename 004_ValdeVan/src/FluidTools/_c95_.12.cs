@@ -47,7 +47,7 @@ namespace FluidTools
 				}
 				foreach (FTComponent c in _fdac_.Components)
 				{
-					bool include = _f1170_ && matchesSystem(c._f34d7_);
+					bool include = RenumberComponents && matchesSystem(c._f34d7_);
 					if (c.ClassType == FTObject.ObjectType._e165_)
 					{
 						include = false;
@@ -125,7 +125,7 @@ namespace FluidTools
 						done_comps.Add(c);
 					}
 
-					if (SharedResources._f3369_(SharedResources._f3363_.FluidDrawV7) && _f1171_)
+					if (SharedResources._f3369_(SharedResources._f3363_.FluidDrawV7) && RenumberLines)
 					{
 						foreach (FTConnector cl in c.GetAllConnectors())
 						{

@@ -51,16 +51,16 @@ namespace FluidTools
 
         private static int _fe8a_ = 0;
         static object _f114b_ = new object();
-        static bool _f1169_ = false;
-        static bool _f116a_ = false;
-        static bool _f116b_ = true;
+        static bool OnlyUndesignated = false;
+        static bool OnlyInPartsLists = false;
+        static bool FirstPrimary = true;
         static string filter = null;
-        static bool _f116c_ = true;
-        static bool _f116d_ = true;
-        static bool _f116e_ = true;
-        static bool _f116f_ = true;
-        static bool _f1170_ = true;
-        static bool _f1171_ = false;
+        static bool FreeInput = true;
+        static bool IncludeFluidics = true;
+        static bool IncludeElectric = true;
+        static bool IncludeUserDefined = true;
+        static bool RenumberComponents = true;
+        static bool RenumberLines = false;
 
         /// <summary>
         /// Sorts string-array rows by the column in _fe8a_. The value is a 1-based column index and

@@ -190,7 +190,7 @@ namespace FluidTools
                       // A connection is allowed only between two plain connectors that both pass
                       // _f3a83_, whose types match when strict typing is on, and where the end is
                       // not already connected elsewhere.
-                      if (this.highlighted_con_end._f3a9c_ == FTConnector._f3a9b_.None && this.highlighted_con_end._f3a83_ && connector._f3a83_ && (!strictConnectorTypes || connector._f28db_ == this.highlighted_con_end._f28db_) && (this.highlighted_con_end.connection == null || this.highlighted_con_end.connection == connector))
+                      if (this.highlighted_con_end._f3a9c_ == FTConnector._f3a9b_.None && this.highlighted_con_end._f3a83_ && connector._f3a83_ && (!strictConnectorTypes || connector.ConnectionType == this.highlighted_con_end.ConnectionType) && (this.highlighted_con_end.connection == null || this.highlighted_con_end.connection == connector))
                         SetPanelCursor(this.cursorConnectAllowed);
                       else
                         SetPanelCursor(this.cursorForbidden);
@@ -199,7 +199,7 @@ namespace FluidTools
                     {
                       if (connector.line == this.highlighted_line)
                         SetPanelCursor(this.cursorConnector);
-                      else if ((!strictConnectorTypes || connector._f28db_ == this.highlighted_line.connector._f28db_) && !this.highlighted_line._f3507_)
+                      else if ((!strictConnectorTypes || connector.ConnectionType == this.highlighted_line.connector.ConnectionType) && !this.highlighted_line._f3507_)
                         SetPanelCursor(this.cursorConnectAllowed);
                       else
                         SetPanelCursor(this.cursorForbidden);
@@ -215,7 +215,7 @@ namespace FluidTools
                       SetPanelCursor(this.cursorForbidden);
                     else if (this.highlighted_comp != null && this.highlighted_comp._f35d3_)
                     {
-                      if (!strictConnectorTypes || connector._f28db_ == FTObject.SymbolType.Grafcet)
+                      if (!strictConnectorTypes || connector.ConnectionType == FTObject.SymbolType.Grafcet)
                         SetPanelCursor(this.cursorConnectAllowed);
                       else
                         SetPanelCursor(this.cursorForbidden);
@@ -234,7 +234,7 @@ namespace FluidTools
                   {
                     if (IsLineConnectMode() && !IsConnectorAllowed(this.highlighted_con_end))
                       SetPanelCursor(this.cursorForbidden);
-                    else if (IsComponentConnectMode() && this.connector1ID > 0L && this.circuit._ff5e_(this.connector1ID) != null && this.highlighted_con_end._f28db_ != this.circuit._ff5e_(this.connector1ID)._f28db_)
+                    else if (IsComponentConnectMode() && this.connector1ID > 0L && this.circuit._ff5e_(this.connector1ID) != null && this.highlighted_con_end.ConnectionType != this.circuit._ff5e_(this.connector1ID).ConnectionType)
                       SetPanelCursor(this.cursorForbidden);
                     else if (IsComponentConnectMode() && !IsConnectorAllowed(this.highlighted_con_end))
                       SetPanelCursor(this.cursorForbidden);
@@ -1028,7 +1028,7 @@ namespace FluidTools
                                 {
                                   if (con.connection != null || con.MoGateMapping == null || con.MoGateMapping != "GC_T_A")
                                   {
-                                    if (con._f28db_ != FTObject.SymbolType.Mechanical)
+                                    if (con.ConnectionType != FTObject.SymbolType.Mechanical)
                                       global_drawing_cache._f36e2_(pen_digital, cx - innerRx + location.X, cy - innerRy + location.Y, 2 * innerRx, 2 * innerRy);
                                   }
                                 }

@@ -650,7 +650,7 @@ namespace FluidTools
                     {
                         if (type != FTObject.SymbolType._fe06_)
                         {
-                            if (connector._f28db_ != type)
+                            if (connector.ConnectionType != type)
                                 continue;
                         }
                     }
@@ -742,7 +742,7 @@ namespace FluidTools
 
                 foreach (FTConnector connector in c.GetAllConnectors())
                 {
-                    if (connector._f28db_ == FTObject.SymbolType.Mechanical || !connector.GraphProps.visible)
+                    if (connector.ConnectionType == FTObject.SymbolType.Mechanical || !connector.GraphProps.visible)
                         continue;
 
                     // Unless any type is requested, only connectors with _f3a83_ set are
@@ -752,7 +752,7 @@ namespace FluidTools
 
                     if (separateByType)
                     {
-                        if (type != FTObject.SymbolType._fe06_ && connector._f28db_ != type)
+                        if (type != FTObject.SymbolType._fe06_ && connector.ConnectionType != type)
                             continue;
                     }
 

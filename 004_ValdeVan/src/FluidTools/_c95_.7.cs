@@ -124,19 +124,19 @@ namespace FluidTools
                             {
                                 status_string = GalriVia.SharedResources.TransProg("~ObjectTypeConnector");
 
-                                if (_fe0f_._f28db_ == GalriVia.FTObject.SymbolType.Pneumatic)
+                                if (_fe0f_.ConnectionType == GalriVia.FTObject.SymbolType.Pneumatic)
                                     status_string = GalriVia.SharedResources.TransProg("~PneumaticConnector");
-                                else if (_fe0f_._f28db_ == GalriVia.FTObject.SymbolType.Hydraulic)
+                                else if (_fe0f_.ConnectionType == GalriVia.FTObject.SymbolType.Hydraulic)
                                     status_string = GalriVia.SharedResources.TransProg("~HydraulicConnector");
-                                else if (_fe0f_._f28db_ == GalriVia.FTObject.SymbolType.Electric)
+                                else if (_fe0f_.ConnectionType == GalriVia.FTObject.SymbolType.Electric)
                                     status_string = GalriVia.SharedResources.TransProg("~ElectricConnector");
-                                else if (_fe0f_._f28db_ == GalriVia.FTObject.SymbolType.ElectricSinglePole)
+                                else if (_fe0f_.ConnectionType == GalriVia.FTObject.SymbolType.ElectricSinglePole)
                                     status_string = GalriVia.SharedResources.TransProg("~ElectricConnector, ~ElectricSinglePole", true);
-                                else if (_fe0f_._f28db_ == GalriVia.FTObject.SymbolType.Digital)
+                                else if (_fe0f_.ConnectionType == GalriVia.FTObject.SymbolType.Digital)
                                     status_string = GalriVia.SharedResources.TransProg("~DigitalConnector");
-                                else if (_fe0f_._f28db_ == GalriVia.FTObject.SymbolType.Grafcet)
+                                else if (_fe0f_.ConnectionType == GalriVia.FTObject.SymbolType.Grafcet)
                                     status_string = GalriVia.SharedResources.TransProg("~GrafcetConnector");
-                                else if (_fe0f_._f28db_ == GalriVia.FTObject.SymbolType.Rotational)
+                                else if (_fe0f_.ConnectionType == GalriVia.FTObject.SymbolType.Rotational)
                                     status_string = GalriVia.SharedResources.TransProg("~RotationalConnector");
 
                                 // The optional bracketed value is appended when the _f2596_ flag

@@ -330,7 +330,7 @@ namespace FluidTools
 									FTComponent newJunction = hitLine.InsertBranch(_fdac_, segmentIndex, snapX, snapY, ParentWnd._f1aa9_._f22ee_, ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ed_, ParentWnd._f1aa9_._f22f3_, true);
 									_f10a6_(newJunction);
 									undoIndex = _fdac_._f3009_("~ActionDefineConnector", true, false, -1, false, false);
-									sourceConnector = _ff5e_(snapX, snapY, true, true, hitLine.connector._f28db_);
+									sourceConnector = _ff5e_(snapX, snapY, true, true, hitLine.connector.ConnectionType);
 									if (sourceConnector != null)
 									{
 										if (newJunction != null)
@@ -772,7 +772,7 @@ namespace FluidTools
 										else
 										{
 											int lineSegment = -1;
-											FTLine foundLine = _fe10_ != null && _fe10_.connector != null ? _ff5a_(x0, y0, out lineSegment, true, null, _fe10_.connector._f28db_) : null;
+											FTLine foundLine = _fe10_ != null && _fe10_.connector != null ? _ff5a_(x0, y0, out lineSegment, true, null, _fe10_.connector.ConnectionType) : null;
 											if (foundLine != null)
 											{
 												startComponent = foundLine.InsertBranch(_fdac_, lineSegment, x0, y0, ParentWnd._f1aa9_._f22ee_, ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ed_, ParentWnd._f1aa9_._f22f3_, true);
@@ -2392,7 +2392,7 @@ namespace FluidTools
 						// Dropping a connection line on a free connector of the same kind splits
 						// the line at the press point and connects the new junction to that
 						// connector.
-						FTConnector targetConnector = _ff5e_(mx / (double)zoom, my / (double)zoom, false, true, _fe10_.connector._f28db_);
+						FTConnector targetConnector = _ff5e_(mx / (double)zoom, my / (double)zoom, false, true, _fe10_.connector.ConnectionType);
 						if (targetConnector != null)
 						{
 							if (targetConnector._f3aa6_ && !targetConnector._f39b6_(_fdac_.Components))
@@ -2415,7 +2415,7 @@ namespace FluidTools
 						else
 						{
 							int otherSegment = 0;
-							FTLine otherLine = _ff5a_(mx / (double)zoom, my / (double)zoom, out otherSegment, true, null, _fe10_.connector._f28db_);
+							FTLine otherLine = _ff5a_(mx / (double)zoom, my / (double)zoom, out otherSegment, true, null, _fe10_.connector.ConnectionType);
 							// Dropping on another line of the same kind joins the two lines
 							// through two new junctions. Handle centres under 1 count as unset and
 							// fall back to the press point and the release point.
@@ -2478,7 +2478,7 @@ namespace FluidTools
 							_fdac_.TidyLooseLineEnds();
 							// When _fed2_ is on, ends of different kinds may not be connected. The
 							// end is reset through _f3ac4_ and no undo step is recorded.
-							if (ParentWnd._f1aa9_._fed2_ && _fe0e_._f28db_ != _fe0e_.connection._f28db_)	// electrical/others restriction
+							if (ParentWnd._f1aa9_._fed2_ && _fe0e_.ConnectionType != _fe0e_.connection.ConnectionType)	// electrical/others restriction
 								_fe0e_._f3ac4_();
 							else
 								undoIndex = _fdac_._f3009_("~ActionDrawConnectionLine", true, false, -1, false, false);
@@ -2501,7 +2501,7 @@ namespace FluidTools
 						if (_fe0d_ != null && _fe0d_._f3aa6_ && !sourceConnected &&
 						    _fe10_ != null && _fe10_.GraphProps.point != null && !_fe10_._f3507_)
 						{
-							_fe10_ = _ff5a_(mx / (double)zoom, my / (double)zoom, out _fe11_, true, null, _fe0d_._f28db_);
+							_fe10_ = _ff5a_(mx / (double)zoom, my / (double)zoom, out _fe11_, true, null, _fe0d_.ConnectionType);
 							if (_fe10_ != null && _fe11_ >= 1 && _fe11_ < _fe10_.GraphProps.point.Count)
 							{
 								FTComponent sourceComponent = _fe0d_.component;
@@ -2545,9 +2545,9 @@ namespace FluidTools
 						// kind to it. This is refused when _fed2_ is on, except for Grafcet.
 						if (_fe0d_ != null && _fe0d_._f3aa6_ && _fe17_ != null && _fe17_._f35d3_)
 						{
-							if(!ParentWnd._f1aa9_._fed2_ || _fe0d_._f28db_ == FTObject.SymbolType.Grafcet)
+							if(!ParentWnd._f1aa9_._fed2_ || _fe0d_.ConnectionType == FTObject.SymbolType.Grafcet)
 							{
-								FTConnector newConnector = new FTConnector(_fe0d_._f28db_);
+								FTConnector newConnector = new FTConnector(_fe0d_.ConnectionType);
 								if (_fe17_.GraphProps.Layers.Length < 1)	// if previously the object had no layers, we add one
 									_fe17_.GraphProps._f3646_("connectors");
 
@@ -2576,7 +2576,7 @@ namespace FluidTools
 							if (_fe0d_ != null && _fe0d_._f3aa6_ && !sourceConnected)
 							{
 								bool rejected = false;
-								FTConnector target = _ff5e_(mx / (double)zoom, my / (double)zoom, false, true, _fe0d_._f28db_);
+								FTConnector target = _ff5e_(mx / (double)zoom, my / (double)zoom, false, true, _fe0d_.ConnectionType);
 								if (target == null && newTarget != null && newTarget.connection == null)
 									target = newTarget;
 								// A connector of a different kind is never used as the target. It
@@ -2750,9 +2750,9 @@ namespace FluidTools
 							FTConnector addedConnector = null;
 							if (_fe0d_ != null && _fe0d_._f3aa6_ && _fe17_ != null && _fe17_._f35d3_)
 							{
-								if(!ParentWnd._f1aa9_._fed2_ || _fe0d_._f28db_ == FTObject.SymbolType.Grafcet)	// this code creates a target connector on the component
+								if(!ParentWnd._f1aa9_._fed2_ || _fe0d_.ConnectionType == FTObject.SymbolType.Grafcet)	// this code creates a target connector on the component
 								{
-									FTConnector newConnector = new FTConnector(_fe0d_._f28db_);
+									FTConnector newConnector = new FTConnector(_fe0d_.ConnectionType);
 									if (_fe17_.GraphProps.Layers.Length < 1)	// if previously the object had no layers, we add one
 										_fe17_.GraphProps._f3646_("connectors");
 									if (_fe17_.AddConnector(_fe17_.GraphProps.Layers[0], newConnector))
@@ -2766,7 +2766,7 @@ namespace FluidTools
 									}
 								}
 							}
-							FTConnector target = _ff5e_(mx / (double)zoom, my / (double)zoom, false, true, _fe0d_._f28db_);
+							FTConnector target = _ff5e_(mx / (double)zoom, my / (double)zoom, false, true, _fe0d_.ConnectionType);
 							if (target == null && addedConnector != null && addedConnector.connection == null)
 								target = addedConnector;
 							if (target != null)
@@ -2831,7 +2831,7 @@ namespace FluidTools
 							}
 							else
 							{
-								_fe10_ = _ff5a_(mx / (double)zoom, my / (double)zoom, out _fe11_, true, null, _fe0d_._f28db_);
+								_fe10_ = _ff5a_(mx / (double)zoom, my / (double)zoom, out _fe11_, true, null, _fe0d_.ConnectionType);
 								if (_fe10_ == null)
 								{
 									try

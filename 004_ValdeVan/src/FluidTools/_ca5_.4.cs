@@ -414,7 +414,7 @@ namespace FluidTools
 		private void _f1434_(object sender, EventArgs e)
 		{
 			if (_f12e1_ != null)
-				_f12e1_._f2722_();
+				_f12e1_.HideTip();
 			_f1370_ = null;
 			_f1371_ = null;
 			_f12e6_._f1c9f_("");
@@ -1244,7 +1244,7 @@ namespace FluidTools
 		{
 			_f12e5_ = true;
 			if (_f12e1_ != null)
-				_f12e1_._f2722_();
+				_f12e1_.HideTip();
 		}
 
 		/// <summary>Clears the selection of all open libraries (the drawing window's selection changed).</summary>
@@ -1815,7 +1815,7 @@ namespace FluidTools
 					return false;
 				if (basic_unit > 0 && basic_unit != 1d && imx != null && imx.Length > 0 && imx[0] != null)
 					FTCircuit.ChangeBasicUnit(comps, basic_unit, false);
-				string type = string.IsNullOrEmpty(types) ? PritaToCode._f3cd3_ : types.Split(';')[0];
+				string type = string.IsNullOrEmpty(types) ? PritaToCode.AssembledSymbolType : types.Split(';')[0];
 				assembled = new Dictionary<string, FTCircuit.ComponentList<FTComponent>> { { type, comps } };
 				circuit_name = string.IsNullOrEmpty(ident1) ? ident2 : ident1;
 				return true;
@@ -1849,7 +1849,7 @@ namespace FluidTools
 		/// <summary>The plan types (symbol types) that symbols of parts can be assembled for.</summary>
 		public List<string> _f13eb_()
 		{
-			List<string> types = new List<string> { PritaToCode._f3cd3_ };
+			List<string> types = new List<string> { PritaToCode.AssembledSymbolType };
 			if (!types.Contains("MF0"))
 				types.Add("MF0");
 			return types;

@@ -572,7 +572,7 @@ namespace FluidTools
         private void _f136d_(object sender, MouseEventArgs e)
         {
             if (_f12e1_ != null)
-                _f12e1_._f2722_();
+                _f12e1_.HideTip();
             ParentWnd._f1cd6_();
             ParentWnd._f1aa0_ = true;
             _fdb7_ = true;
@@ -762,16 +762,16 @@ namespace FluidTools
                             // Each comma, together with any spaces after it, becomes a line break.
                             // For example, "Valve, 3/2" shows as two lines.
                             description = Regex.Replace(description, ",\\s*", Environment.NewLine);
-                            // The tooltip window is rebuilt when _f29e0_ is set. Right-to-left
+                            // The tooltip window is rebuilt when HasShownText is set. Right-to-left
                             // layout is chosen from the text.
-                            if (_f12e1_ != null && _f12e1_._f29e0_)
+                            if (_f12e1_ != null && _f12e1_.HasShownText)
                             {
                                 _f12e1_.Dispose();
                                 _f12e1_ = new ToolTipWnd(this, SharedResources._f3369_(SharedResources._f3363_.FluidDrawV7));
                                 if (TextDirection.IsAnyCharacterRightToLeft(description))
                                     _f12e1_.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
                             }
-                            _f12e1_._f2449_(description);
+                            _f12e1_.ShowText(description);
                         }
                         catch
                         {
@@ -788,12 +788,12 @@ namespace FluidTools
                     {
                         if (!object.ReferenceEquals(_f1371_, node))
                         {
-                            if (_f12e1_ != null && _f12e1_._f29e0_)
+                            if (_f12e1_ != null && _f12e1_.HasShownText)
                             {
                                 _f12e1_.Dispose();
                                 _f12e1_ = new ToolTipWnd(this, SharedResources._f3369_(SharedResources._f3363_.FluidDrawV7));
                             }
-                            _f12e1_._f2449_(node.text);
+                            _f12e1_.ShowText(node.text);
                             _f1371_ = node;
                         }
                     }
@@ -803,7 +803,7 @@ namespace FluidTools
             }
             // The tooltip is hidden once neither a circuit nor a node is under the mouse.
             if (_f1370_ == null && _f1371_ == null && _f12e1_ != null)
-                _f12e1_._f2722_();
+                _f12e1_.HideTip();
             if (_fdbf_ == EditMode._e15_)
             {
                 _f12ee_.Width = x - _f12ee_.X;

@@ -163,7 +163,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 // Composite entries join two keys, e.g. "~Electric (~LabelReferenceLabel)". NA and
                 // any type not listed give an empty string, so no suffix is added to the class
                 // name.
-                switch (Connector._f28db_)
+                switch (Connector.ConnectionType)
                 {
                     case GalriVia.FTObject.SymbolType.Pneumatic: return ("~Pneumatic"); // KEY:PressureMedia
                     case GalriVia.FTObject.SymbolType.Hydraulic: return ("~Hydraulic"); // KEY:Hydraulic
