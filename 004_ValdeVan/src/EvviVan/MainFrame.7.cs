@@ -344,11 +344,11 @@ namespace FluidTools
                                             c.line.connector = conn1;
                                             conn1.line = c.line;
                                             c.line = null;
-                                            PFDCanvas._f5404_(conn1.line);
+                                            PFDCanvas.AdjustLine(conn1.line);
                                         }
                                         else if (conn1.connection.line != null)
                                         {
-                                            PFDCanvas._f5404_(conn1.connection.line);
+                                            PFDCanvas.AdjustLine(conn1.connection.line);
                                         }
                                     }
                                 }

@@ -424,7 +424,7 @@ public partial class MainFrame : Form
                                                                 if (!sel_comps.Contains(other_comp)) {
                                                                     // only connections between components that end up on different pages
                                                                     if ((int)Math.Floor(comp.GraphProps._f3652_().Right / holding_x) != (int)Math.Floor(other_conn.component.GraphProps._f3652_().Right / holding_x)) {
-                                                                        DistributePagesHelpers._f5407_(Dict_Connectors, comp_lines, ProcessedLines, Lines_Asscociated, dict_wireRef, dict_wirePlugRef, dict_labels, conn, other_conn);
+                                                                        DistributePagesHelpers.HandleInterruptionOfConnectedObjects(Dict_Connectors, comp_lines, ProcessedLines, Lines_Asscociated, dict_wireRef, dict_wirePlugRef, dict_labels, conn, other_conn);
                                                                     }
                                                                 }
                                                             }
@@ -450,7 +450,7 @@ public partial class MainFrame : Form
                                                                 CompCorresponding[other_comp.ID] = new HashSet<long>();
                                                             }
                                                             CompCorresponding[other_comp.ID].Add(comp.ID);
-                                                            DistributePagesHelpers._f5407_(Dict_Connectors, comp_lines, ProcessedLines, Lines_Asscociated, dict_wireRef, dict_wirePlugRef, dict_labels, sel_comp_conn, other_conn);
+                                                            DistributePagesHelpers.HandleInterruptionOfConnectedObjects(Dict_Connectors, comp_lines, ProcessedLines, Lines_Asscociated, dict_wireRef, dict_wirePlugRef, dict_labels, sel_comp_conn, other_conn);
                                                         }
                                                     }
                                                 }
@@ -500,7 +500,7 @@ public partial class MainFrame : Form
                                         cnt++;
                                         if (cnt == 1) {
                                             // the content of the first cluster stays in the original circuit
-                                            DistributePagesHelpers._f22d2_(comp_IDs, cluster, out_ClMove_Components, out_ClMove_Components_Dist, Dlg._f2933_);
+                                            DistributePagesHelpers.Calc_move_comps_lst(comp_IDs, cluster, out_ClMove_Components, out_ClMove_Components_Dist, Dlg._f2933_);
 
                                             foreach (FTComponent comp in out_ClMove_Components.Values) {
                                                 if (comp.GraphProps.layer != 0) {
@@ -529,10 +529,10 @@ public partial class MainFrame : Form
                                                 }
                                             }
 
-                                            group_parents[ori_circ.ID] = DistributePagesHelpers._f22d1_(out_ClMove_Components, ori_circ, _f1aca_._fdd4_);
+                                            group_parents[ori_circ.ID] = DistributePagesHelpers.GroupClipClusterObject(out_ClMove_Components, ori_circ, _f1aca_._fdd4_);
 
                                             foreach (FTComponent comp in global_objects_to_transport) {
-                                                DistributePagesHelpers._f22cb_(comp, new FTCircuit.ComponentList<FTComponent>(out_ClMove_Components.Values), true);
+                                                DistributePagesHelpers.InsertAttributLink(comp, new FTCircuit.ComponentList<FTComponent>(out_ClMove_Components.Values), true);
                                             }
 
                                             continue;
@@ -559,7 +559,7 @@ public partial class MainFrame : Form
                                             circuit_to_node.Add(newCircuit, node); // the new circuit is added later to the same node as the original circuit
 
                                             List<FTComponent> cl_components = new List<FTComponent>(newCircuit.Components.Count);
-                                            DistributePagesHelpers._f22d2_(comp_IDs, cluster, out_ClMove_Components, out_ClMove_Components_Dist, Dlg._f2933_);
+                                            DistributePagesHelpers.Calc_move_comps_lst(comp_IDs, cluster, out_ClMove_Components, out_ClMove_Components_Dist, Dlg._f2933_);
                                             HashSet<long> undelayed_comps = new HashSet<long>();
 
                                             // add components whose parent lies within the cluster's range
@@ -576,7 +576,7 @@ public partial class MainFrame : Form
                                                     // centre lies strictly inside the cluster's
                                                     // horizontal range. A parent centred exactly on the
                                                     // border stays where it is.
-                                                    if (parent_comp_center.X <= cluster._f5403_.Left || parent_comp_center.X >= cluster._f5403_.Right)
+                                                    if (parent_comp_center.X <= cluster.Bounding.Left || parent_comp_center.X >= cluster.Bounding.Right)
                                                         continue;
                                                     List<FTComponent> parent_comp_list = new List<FTComponent>() { comp_parent };
                                                     if (comp_parent.group_members != null) {
@@ -609,7 +609,7 @@ public partial class MainFrame : Form
                                                 // cluster nor to an undelayed dependent are
                                                 // collected and removed. The new circuit starts as a
                                                 // full copy of the original.
-                                                if (comp_part_of_current_cluster.GraphProps.layer != 0 && !DistributePagesHelpers._f22c8_(comp_part_of_current_cluster, out_ClMove_Components)) {
+                                                if (comp_part_of_current_cluster.GraphProps.layer != 0 && !DistributePagesHelpers.ParentInCluster(comp_part_of_current_cluster, out_ClMove_Components)) {
                                                     bool decline = true;
                                                     try {
                                                         List<FTComponent> safe_comp_list = new List<FTComponent>() { comp_part_of_current_cluster };
@@ -723,13 +723,13 @@ public partial class MainFrame : Form
                                                 }
                                             }
 
-                                            group_parents[newCircuit.ID] = DistributePagesHelpers._f22d1_(new_cluster_clist, newCircuit, _f1aca_._fdd4_);
+                                            group_parents[newCircuit.ID] = DistributePagesHelpers.GroupClipClusterObject(new_cluster_clist, newCircuit, _f1aca_._fdd4_);
 
                                             foreach (FTComponent comp in global_objects_to_transport) {
-                                                DistributePagesHelpers._f22cc_(comp, newCircuit, new_cluster_clist);
+                                                DistributePagesHelpers.CopyIdentTextToCluster(comp, newCircuit, new_cluster_clist);
                                             }
                                             if (src_component != null) {
-                                                DistributePagesHelpers._f22cd_(src_component, newCircuit, new_cluster_clist);
+                                                DistributePagesHelpers.CopyDesignationTextToCluster(src_component, newCircuit, new_cluster_clist);
                                             }
                                         }
                                     }
@@ -786,7 +786,7 @@ public partial class MainFrame : Form
                                                                         stack_labels.Add(con_pos[check_con_id], label_str);
                                                                     }
                                                                     bool x_set;
-                                                                    var comp_multi_stub = DistributePagesHelpers._f22ce_(distributed_circuit, con, label_str, false, _f1aca_._fdd4_, out x_set);
+                                                                    var comp_multi_stub = DistributePagesHelpers.AddInterruptionPoint(distributed_circuit, con, label_str, false, _f1aca_._fdd4_, out x_set);
                                                                     if (comp_multi_stub != null) {
                                                                         if (x_set) {
                                                                             // Per side, the topmost transition (smallest Y) is
@@ -1098,7 +1098,7 @@ public partial class MainFrame : Form
                                             }
                                         }
                                         foreach (var compLine in inValidLines) {
-                                            DistributePagesHelpers._f5404_(compLine);
+                                            DistributePagesHelpers.AdjustLine(compLine);
                                         }
                                         foreach (var distCircuit in ManipCircuits) {
                                             foreach (var comp in new List<FTComponent>(distCircuit.Components)) {
@@ -1118,10 +1118,10 @@ public partial class MainFrame : Form
                                                         // labelled transition stub on this page. Wire
                                                         // references take precedence over plug references.
                                                         if (dict_wireRef.ContainsKey(local_conn_ID)) {
-                                                            comp_wire = DistributePagesHelpers._f22ce_(distCircuit, conn, wire_label = dict_wireRef[local_conn_ID], true, _f1aca_._fdd4_, out stub_right);
+                                                            comp_wire = DistributePagesHelpers.AddInterruptionPoint(distCircuit, conn, wire_label = dict_wireRef[local_conn_ID], true, _f1aca_._fdd4_, out stub_right);
                                                         }
                                                         else if (dict_wirePlugRef.ContainsKey(local_conn_ID)) {
-                                                            comp_wire = DistributePagesHelpers._f22ce_(distCircuit, conn, wire_label = dict_wirePlugRef[local_conn_ID], true, _f1aca_._fdd4_, out stub_right);
+                                                            comp_wire = DistributePagesHelpers.AddInterruptionPoint(distCircuit, conn, wire_label = dict_wirePlugRef[local_conn_ID], true, _f1aca_._fdd4_, out stub_right);
                                                         }
                                                         if (comp_wire != null) {
                                                             if (wire_line != null) {

@@ -238,7 +238,7 @@ namespace FluidTools {
 						foreach (var cluster in cr.Clusters) {
 							uncons.Remove(cluster);
 						}
-						cr._f5403_ = ur;
+						cr.Bounding = ur;
 						if (cr.Clusters.Count > 0) {
 							UserClusters.Add(cr);
 						}
@@ -247,10 +247,10 @@ namespace FluidTools {
 					var cr = new DistributePagesHelpers.PageClusters();
 
 					foreach (var cluster in clusters) {
-						if (cr._f5403_.Width < 1) {
-							cr._f5403_ = cluster_rects[cluster];
+						if (cr.Bounding.Width < 1) {
+							cr.Bounding = cluster_rects[cluster];
 						} else {
-							cr._f5403_.Combine(cluster_rects[cluster]);
+							cr.Bounding.Combine(cluster_rects[cluster]);
 						}
 						cr.Clusters.Add(cluster);
 					}
@@ -258,7 +258,7 @@ namespace FluidTools {
 				} else {
 					foreach (var cluster in clusters) {
 						var cr = new DistributePagesHelpers.PageClusters();
-							cr._f5403_ = cluster_rects[cluster];
+							cr.Bounding = cluster_rects[cluster];
 						cr.Clusters.Add(cluster);
 						UserClusters.Add(cr);
 					}
@@ -295,7 +295,7 @@ namespace FluidTools {
 								// each page, so breaks[i] + pageOffsets[i] is the screen position
 								// of that page's right edge.
 								pageOffsets[g++] = x;
-								breaks.Add(uc._f5403_.Right);
+								breaks.Add(uc.Bounding.Right);
 							}
 						}
 						// The zoom fits the height and the width stretched by the inserted padding

@@ -15,7 +15,7 @@ namespace FluidTools
 		/// <summary>One page of the distribution: its clusters (each a list of objects) and their joint rectangle.</summary>
 		public class PageClusters
 		{
-			public RectangleD _f5403_;
+			public RectangleD Bounding;
 			public List<List<FTComponent>> Clusters = new List<List<FTComponent>>();
 		}
 
@@ -23,22 +23,22 @@ namespace FluidTools
 		/// Whether the object belongs to the cluster: a text by its owner, a group by any member, any other object by the
 		/// "$tmp_ID$" attribute set before splitting.
 		/// </summary>
-		public static bool _f22c8_(FTComponent comp, Dictionary<long, FTComponent> cluster_comps)
+		public static bool ParentInCluster(FTComponent comp, Dictionary<long, FTComponent> cluster_comps)
 		{
 			try
 			{
 				if (comp.ClassType == FTObject.ObjectType.Text && comp.parent != null)
 				{
-					if (comp.parent is FTComponent && _f22c8_((FTComponent)comp.parent, cluster_comps))
+					if (comp.parent is FTComponent && ParentInCluster((FTComponent)comp.parent, cluster_comps))
 						return true;
-					if (comp.parent is FTConnector && _f22c8_(((FTConnector)comp.parent).component, cluster_comps))
+					if (comp.parent is FTConnector && ParentInCluster(((FTConnector)comp.parent).component, cluster_comps))
 						return true;
 				}
 				else
 				{
 					if (comp.group_members != null)
 						foreach (FTComponent member in comp.group_members)
-							if (_f22c8_(member, cluster_comps))
+							if (ParentInCluster(member, cluster_comps))
 								return true;
 					long id;
 					string s = comp.GetAttributeValue("$tmp_ID$");
@@ -71,7 +71,7 @@ namespace FluidTools
 		/// Places an attribute text of a moved cluster: an ident code centred above the cluster, another text left above
 		/// it, at least 48 units from the left edge.
 		/// </summary>
-		public static void _f22cb_(FTComponent attrib_text, FTCircuit.ComponentList<FTComponent> move_comps_lst, bool is_ident_code)
+		public static void InsertAttributLink(FTComponent attrib_text, FTCircuit.ComponentList<FTComponent> move_comps_lst, bool is_ident_code)
 		{
 			try
 			{
@@ -93,7 +93,7 @@ namespace FluidTools
 		/// Groups the moved objects of a page (their top parents on layers above 0) so they stay together; returns the new
 		/// group, or null when there are fewer than two.
 		/// </summary>
-		public static FTComponent _f22d1_(FTCircuit.ComponentList<FTComponent> move_comps, FTCircuit circ, long project_id)
+		public static FTComponent GroupClipClusterObject(FTCircuit.ComponentList<FTComponent> move_comps, FTCircuit circ, long project_id)
 		{
 			try
 			{
@@ -119,20 +119,20 @@ namespace FluidTools
 		}
 
 		/// <summary>As above for the moved objects by id; texts attached to an object are left out (they move with it).</summary>
-		public static FTComponent _f22d1_(Dictionary<long, FTComponent> move_comps, FTCircuit circ, long project_id)
+		public static FTComponent GroupClipClusterObject(Dictionary<long, FTComponent> move_comps, FTCircuit circ, long project_id)
 		{
 			FTCircuit.ComponentList<FTComponent> list = new FTCircuit.ComponentList<FTComponent>();
 			foreach (FTComponent comp in move_comps.Values)
 				if (!(comp.ClassType == FTObject.ObjectType.Text && comp.parent != null && !(comp.parent is FTConnector) && comp.GroupParent == null))
 					list.Add(comp);
-			return _f22d1_(list, circ, project_id);
+			return GroupClipClusterObject(list, circ, project_id);
 		}
 
 		/// <summary>
 		/// The objects to move for a page and by how much: every object of its clusters with its group parents and their
 		/// children; the n-th cluster is shifted by n times <paramref name="cl_offset"/>.
 		/// </summary>
-		public static void _f22d2_(Dictionary<long, FTComponent> comp_IDs, PageClusters clusters, Dictionary<long, FTComponent> move_comps, Dictionary<long, double> comp_offset, double cl_offset)
+		public static void Calc_move_comps_lst(Dictionary<long, FTComponent> comp_IDs, PageClusters clusters, Dictionary<long, FTComponent> move_comps, Dictionary<long, double> comp_offset, double cl_offset)
 		{
 			try
 			{
@@ -170,7 +170,7 @@ namespace FluidTools
 		/// Makes a line end at the connector it is connected to again after one end moved: the last two points are moved
 		/// so that an orthogonal last bend stays orthogonal. Line points are relative to the start connector.
 		/// </summary>
-		public static void _f5404_(FTLine line)
+		public static void AdjustLine(FTLine line)
 		{
 			try
 			{
@@ -198,13 +198,13 @@ namespace FluidTools
 		}
 
 		/// <summary>A copy of the ident code text of a cluster, placed above the cluster and attached to its first object.</summary>
-		public static void _f22cc_(FTComponent text, FTCircuit circ, FTCircuit.ComponentList<FTComponent> move_comps_lst)
+		public static void CopyIdentTextToCluster(FTComponent text, FTCircuit circ, FTCircuit.ComponentList<FTComponent> move_comps_lst)
 		{
 			CopyTextToCluster(text, circ, move_comps_lst, true);
 		}
 
 		/// <summary>A copy of the designation text of a cluster, placed left above the cluster and attached to its first object.</summary>
-		public static void _f22cd_(FTComponent designation_text, FTCircuit circ, FTCircuit.ComponentList<FTComponent> move_comps_lst)
+		public static void CopyDesignationTextToCluster(FTComponent designation_text, FTCircuit circ, FTCircuit.ComponentList<FTComponent> move_comps_lst)
 		{
 			CopyTextToCluster(designation_text, circ, move_comps_lst, false);
 		}
@@ -216,7 +216,7 @@ namespace FluidTools
 				FTComponent copy = text.Clone(true, true, true);
 				// "O" and the id keep the copy's designation unique and mark it as not required.
 				copy.designation = "O" + copy.ID;
-				_f22cb_(copy, move_comps_lst, is_ident_code);
+				InsertAttributLink(copy, move_comps_lst, is_ident_code);
 				copy.attached_object = move_comps_lst[0];
 				circ.Components.Add(copy);
 			}
@@ -230,7 +230,7 @@ namespace FluidTools
 		/// at a free connector where a line was cut at a page border, connects it and labels it (its designation). Top and
 		/// bottom connectors get one only with also_vertical. is_left: the point lies left of the connector.
 		/// </summary>
-		public static FTComponent _f22ce_(FTCircuit circ, FTConnector con, string label, bool also_vertical, long project_id, out bool is_left)
+		public static FTComponent AddInterruptionPoint(FTCircuit circ, FTConnector con, string label, bool also_vertical, long project_id, out bool is_left)
 		{
 			FTComponent ip_comp = null;
 			is_left = false;
@@ -269,7 +269,7 @@ namespace FluidTools
 		/// and its texts by the connector holding it, the partner by con's id, and gives both ends the same new reference
 		/// (a guid) under which the cut line is kept.
 		/// </summary>
-		public static void _f5407_(Dictionary<long, FTLine> connected_lines, Dictionary<long, List<FTComponent>> line_display_objects, HashSet<long> is_line_id_display_object, Dictionary<long, FTConnector> connected_connectors, Dictionary<long, string> interruption_guids_to_external_connectors, Dictionary<long, string> interruption_guids_of_external_connectors, Dictionary<string, FTLine> guids_of_splitted_lines, FTConnector con, FTConnector c_con)
+		public static void HandleInterruptionOfConnectedObjects(Dictionary<long, FTLine> connected_lines, Dictionary<long, List<FTComponent>> line_display_objects, HashSet<long> is_line_id_display_object, Dictionary<long, FTConnector> connected_connectors, Dictionary<long, string> interruption_guids_to_external_connectors, Dictionary<long, string> interruption_guids_of_external_connectors, Dictionary<string, FTLine> guids_of_splitted_lines, FTConnector con, FTConnector c_con)
 		{
 			connected_connectors[con.ID] = c_con;
 			// The line belongs to whichever end holds it.

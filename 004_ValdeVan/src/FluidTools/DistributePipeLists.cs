@@ -247,7 +247,7 @@ namespace FluidTools {
               // though later breaks also lie to its right.
               foreach (var  rmvd in aUserCluster.Clusters)
                 remainingClusters.Remove(rmvd);
-              aUserCluster._f5403_ = AllClusterArea;
+              aUserCluster.Bounding = AllClusterArea;
               if (aUserCluster.Clusters.Count > 0)            // Ignore Markers ahead of the components, e.g. when all the clusters fit in the first sheet
                 UserClusters.Add(aUserCluster);
             }
@@ -255,10 +255,10 @@ namespace FluidTools {
           else if (sheetCount < 2) { // one sheet fits them all!
             DistributePagesHelpers.PageClusters onlyOne = new DistributePagesHelpers.PageClusters();
            foreach (var _cluster in clusters) {
-             if (onlyOne._f5403_.Width < 1)
-               onlyOne._f5403_ = this.cluster_rects[_cluster];
+             if (onlyOne.Bounding.Width < 1)
+               onlyOne.Bounding = this.cluster_rects[_cluster];
               else
-                onlyOne._f5403_.Combine(this.cluster_rects[_cluster]);
+                onlyOne.Bounding.Combine(this.cluster_rects[_cluster]);
 
               onlyOne.Clusters.Add(_cluster);
            }
@@ -268,7 +268,7 @@ namespace FluidTools {
             {
             foreach (var _cluster in clusters) {
               DistributePagesHelpers.PageClusters aUserCluster = new DistributePagesHelpers.PageClusters();
-              aUserCluster._f5403_ = this.cluster_rects[_cluster];
+              aUserCluster.Bounding = this.cluster_rects[_cluster];
               aUserCluster.Clusters.Add(_cluster);
               UserClusters.Add(aUserCluster);
             }
@@ -315,7 +315,7 @@ namespace FluidTools {
                       circuitIndex++;
                     }
                     this.userClusterOffsets[idx++] = operatingSpace;
-                    this.userBreaks.Add(_userCluster._f5403_.Right);
+                    this.userBreaks.Add(_userCluster.Bounding.Right);
                   }
                 }
                 

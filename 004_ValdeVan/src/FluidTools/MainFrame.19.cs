@@ -20,8 +20,8 @@ namespace FluidTools
 		{
 			foreach (DistributePagesHelpers.PageClusters cluster in UserClusters)
 			{
-				if (cluster._f5403_.Left <= comp.GraphProps.origin.X &&
-					cluster._f5403_.Right >= comp.GraphProps.right)
+				if (cluster.Bounding.Left <= comp.GraphProps.origin.X &&
+					cluster.Bounding.Right >= comp.GraphProps.right)
 				{
 					return cluster;
 				}

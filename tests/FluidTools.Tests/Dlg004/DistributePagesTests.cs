@@ -21,7 +21,7 @@ namespace FluidTools.Tests.Dlg004
             var move = new Dictionary<long, FTComponent>();
             var offset = new Dictionary<long, double>();
 
-            FluidTools.DistributePagesHelpers._f22d2_(all, page, move, offset, 200);
+            FluidTools.DistributePagesHelpers.Calc_move_comps_lst(all, page, move, offset, 200);
 
             Assert.Equal(0, offset[a.ID]);
             Assert.Equal(200, offset[b.ID]);
@@ -36,15 +36,15 @@ namespace FluidTools.Tests.Dlg004
             var comp = new FTComponent(FTObject.ObjectType.Component);
             comp.SetAttribute("$tmp_ID$", "42", "$fd_temp$");
             var cluster = new Dictionary<long, FTComponent> { { 42, comp } };
-            Assert.True(FluidTools.DistributePagesHelpers._f22c8_(comp, cluster));
+            Assert.True(FluidTools.DistributePagesHelpers.ParentInCluster(comp, cluster));
 
             var other = new FTComponent(FTObject.ObjectType.Component);
             other.SetAttribute("$tmp_ID$", "7", "$fd_temp$");
-            Assert.False(FluidTools.DistributePagesHelpers._f22c8_(other, cluster));
+            Assert.False(FluidTools.DistributePagesHelpers.ParentInCluster(other, cluster));
 
             var group = new FTComponent(FTObject.ObjectType.Component);
             group.group_members = new FTCircuit.ComponentList<FTComponent> { other, comp };
-            Assert.True(FluidTools.DistributePagesHelpers._f22c8_(group, cluster));
+            Assert.True(FluidTools.DistributePagesHelpers.ParentInCluster(group, cluster));
         }
 
         // The dialog as MainFrame prepares it (_f293e_): the default gap of 96 stays and counts in the automatic breaks,

@@ -25,7 +25,7 @@ namespace FluidTools.Tests.Dlg004
             double old_end = line.GraphProps.point[2].X;
             c2.component.GraphProps.origin = new PointD(c2.component.GraphProps.origin.X + 20, c2.component.GraphProps.origin.Y);
 
-            FluidTools.DistributePagesHelpers._f5404_(line);
+            FluidTools.DistributePagesHelpers.AdjustLine(line);
 
             var pt = line.GraphProps.point;
             Assert.Equal(old_end + 20, pt[2].X, 6);
@@ -48,7 +48,7 @@ namespace FluidTools.Tests.Dlg004
             var partners = new Dictionary<long, FTConnector>();
 
             // The partner end (c2) cuts: the line is kept under the end that holds it.
-            FluidTools.DistributePagesHelpers._f5407_(lines, texts, new HashSet<long>(), partners, to_ext, of_ext, cut, c2, c1);
+            FluidTools.DistributePagesHelpers.HandleInterruptionOfConnectedObjects(lines, texts, new HashSet<long>(), partners, to_ext, of_ext, cut, c2, c1);
 
             Assert.Null(c1.connection);
             Assert.Null(c2.connection);
