@@ -289,7 +289,7 @@ namespace GalriVia
             /// Pastes clipboard rows into the grid. Each line is "name\tvalue[\tflag[\tcomment]]".
             /// A row whose name matches is updated; otherwise a row is added.
             /// </summary>
-            public static void PasteGridRows(System.Windows.Forms.DataGridView _f1669_)
+            public static void PasteGridRows(System.Windows.Forms.DataGridView dataGridViewUserAttributes)
             {
                 try
                 {
@@ -311,7 +311,7 @@ namespace GalriVia
                     {
                         // Grids with fewer than four columns have no flag column. In that case
                         // field 3 goes into cell 2, and field 2 is ignored.
-                        bool fewColumns = _f1669_.ColumnCount < 4;
+                        bool fewColumns = dataGridViewUserAttributes.ColumnCount < 4;
                         if (data.Length > 0)
                         {
                             string[] lines = data.Split(new string[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
@@ -324,7 +324,7 @@ namespace GalriVia
                                 if (fields.Length > 1)
                                 {
                                     bool found = false;
-                                    foreach (System.Windows.Forms.DataGridViewRow row in _f1669_.Rows)
+                                    foreach (System.Windows.Forms.DataGridViewRow row in dataGridViewUserAttributes.Rows)
                                     {
                                         if (row.Cells[0].Value is string)
                                         {
@@ -432,7 +432,7 @@ namespace GalriVia
                                             }
                                         }
 
-                                        _f1669_.Rows.Add(newRow);
+                                        dataGridViewUserAttributes.Rows.Add(newRow);
                                     }
                                 }
                             }

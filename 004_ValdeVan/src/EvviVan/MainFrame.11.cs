@@ -558,13 +558,13 @@ namespace FluidTools
             GalriVia.FTComponent c)
         {
             OpenCompPropsDlg(circ, c,
-                _caa_._f14ff_._e5b_);
+                _caa_.DialogTab._e5b_);
         }
         public void OpenCompPropsDlg(GalriVia.FTCircuit circ,
             GalriVia.FTComponent c, Form caller_dlg)
         {
             OpenCompPropsDlg(circ, c,
-                _caa_._f14ff_._e5b_,
+                _caa_.DialogTab._e5b_,
                 null,
                 null,
                 caller_dlg);
@@ -577,7 +577,7 @@ namespace FluidTools
         /// </summary>
         public void OpenCompPropsDlg(GalriVia.FTCircuit circ,
             GalriVia.FTComponent c,
-            _caa_._f14ff_ activated_tab, GalriVia.FTCircuit insert_circ = null, GalriVia.FTComponent insert_comp = null,
+            _caa_.DialogTab activated_tab, GalriVia.FTCircuit insert_circ = null, GalriVia.FTComponent insert_comp = null,
             Form caller_dlg = null)
         {
             try
@@ -1006,7 +1006,7 @@ namespace FluidTools
 
         public void OpenLinePropsDlg(GalriVia.FTCircuit circ, GalriVia.FTLine l)
         {
-            _f10ef_(circ, l, LinePropertiesDialog._f14ff_._e5b_);
+            _f10ef_(circ, l, LinePropertiesDialog.DialogTab._e5b_);
         }
     }
 }

@@ -868,7 +868,7 @@ namespace FluidTools
                 if (_f1a94_ != null)
                     _f1a94_._f2455_(new_Project);
                 _f1da4_();
-                _f1dd6_(new_Project, new_Project._f4377_, null, _c13c_._f14ff_.TabDrawingFrame, this);
+                _f1dd6_(new_Project, new_Project._f4377_, null, _c13c_.DialogTab.TabDrawingFrame, this);
                 if (!ask_for_file_name)
                     SetProjectFileNameFromTitle(new_Project);
 

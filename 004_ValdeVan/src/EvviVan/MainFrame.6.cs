@@ -17,7 +17,7 @@ namespace FluidTools
     public partial class MainFrame : Form
     {
     #region Symbol properties
-    public void OpenNodeProps(FTProject Project, FTTreeNode node, string selected_row, _c13c_._f14ff_ selected_tab, Form ParentDlg)
+    public void OpenNodeProps(FTProject Project, FTTreeNode node, string selected_row, _c13c_.DialogTab selected_tab, Form ParentDlg)
     {
         try
         {
@@ -112,12 +112,12 @@ namespace FluidTools
 
     public void OpenNodeProps(FTProject Project, FTTreeNode node)
     {
-        OpenNodeProps(Project, node, node?._f22fd_, _c13c_._f14ff_._e82_, this);
+        OpenNodeProps(Project, node, node?._f22fd_, _c13c_.DialogTab._e82_, this);
     }
 
     public void OpenNodeProps(FTProject Project, FTTreeNode node, string selected_row)
     {
-        OpenNodeProps(Project, node, selected_row, _c13c_._f14ff_._e82_, this);
+        OpenNodeProps(Project, node, selected_row, _c13c_.DialogTab._e82_, this);
     }
 
 
@@ -151,7 +151,7 @@ namespace FluidTools
         return true;
     }
 
-    public void OpenCircuitProps(GalriVia.FTCircuit circ, _c13c_._f14ff_ activated_tab, string selected_attrib, System.Windows.Forms.Form ParentDlg)
+    public void OpenCircuitProps(GalriVia.FTCircuit circ, _c13c_.DialogTab activated_tab, string selected_attrib, System.Windows.Forms.Form ParentDlg)
     {
         try
         {
@@ -497,7 +497,7 @@ namespace FluidTools
         return res;
     }
 
-    public void OpenCircuitProps(GalriVia.FTCircuit circ, _c13c_._f14ff_ activated_tab)
+    public void OpenCircuitProps(GalriVia.FTCircuit circ, _c13c_.DialogTab activated_tab)
     {
         OpenCircuitProps(circ, activated_tab, null, this);
     }
@@ -601,10 +601,10 @@ namespace FluidTools
                 dlg._f1227_ = settings._f1227_;
 
                 if (settings._f263d_ != null)
-                    dlg._f2670_.Lines = settings._f263d_;
+                    dlg.textBoxPageHeader.Lines = settings._f263d_;
 
                 // A null _f263d_ is shown as a checked box, not as empty lines.
-                dlg._f2671_.Checked = settings._f263d_ == null;
+                dlg.checkBoxAdoptDescription.Checked = settings._f263d_ == null;
 
                 if (dlg.ShowDialog(this) == DialogResult.OK)
                 {
@@ -628,9 +628,9 @@ namespace FluidTools
 
                     settings._f2e6f_();
 
-                    if (dlg._f2660_.Checked)
+                    if (dlg.radioButtonIncludeAllFiles.Checked)
                         settings._f2e6c_ = GalriVia.FTCircuit.PartsListConfiguration._f2e6b_._ec3_;
-                    else if (dlg._f265f_.Checked)
+                    else if (dlg.radioButtonIncludeThisCircuit.Checked)
                         settings._f2e6c_ = GalriVia.FTCircuit.PartsListConfiguration._f2e6b_._ec2_;
                     else
                         settings._f2e6c_ = GalriVia.FTCircuit.PartsListConfiguration._f2e6b_._ec4_;
@@ -642,7 +642,7 @@ namespace FluidTools
 
                     settings.user_attribs_override_catalog_data = dlg.user_attribs_override_catalog_data;
 
-                    settings._f2e6d_ = dlg._f2635_;
+                    settings._f2e6d_ = dlg.checkedCircuitIds;
                     settings._f2e6e_ = dlg._f2636_;
                     settings._f2ea7_ = dlg._f2637_;
                     settings.font_name = dlg.font_name;
@@ -771,7 +771,7 @@ namespace FluidTools
                     _f1dc2_();
                     _f1aeb_();
 
-                    OpenCircuitProps(circ, _c13c_._f14ff_._e82_);
+                    OpenCircuitProps(circ, _c13c_.DialogTab._e82_);
                 }
             }
         }
@@ -803,7 +803,7 @@ namespace FluidTools
                     circ._f2eea_ = node._f2eea_;
                     circ.basic_unit = node.basic_unit; // keep the same scale as the parent node
                     _f1aca_._fe85_(_c95_._fdcd_._e48_, true);
-                    OpenCircuitProps(circ, _c13c_._f14ff_._e82_);
+                    OpenCircuitProps(circ, _c13c_.DialogTab._e82_);
                 }
             }
         }
@@ -829,7 +829,7 @@ namespace FluidTools
                         // The default view is compared before and after so the window switches
                         // view only when it changed.
                         var circdv = circ._f2ed9_;
-                        OpenCircuitProps(circ, _c13c_._f14ff_._e81_);
+                        OpenCircuitProps(circ, _c13c_.DialogTab._e81_);
                         if (circ._f2ed9_ != circdv)
                             _f1aca_._fe85_(circ._f2ed9_ == FTCircuit.DefaultView._ec8_ ? _c95_._fdcd_._e48_ : _c95_._fdcd_._e47_, false);
                     }
@@ -842,7 +842,7 @@ namespace FluidTools
                 {
                     GalriVia.FTCircuit circ = _f1a93_._f244f_;
                     if (circ != null)
-                        OpenCircuitProps(circ, _c13c_._f14ff_._e81_);
+                        OpenCircuitProps(circ, _c13c_.DialogTab._e81_);
                 }
                 catch { }
             }

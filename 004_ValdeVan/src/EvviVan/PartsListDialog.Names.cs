@@ -31,14 +31,14 @@ namespace FluidTools
 		public double _f247_ { get { return scale_x; } set { scale_x = value; } }
 		public double _f248_ { get { return scale_y; } set { scale_y = value; } }
 		/// <summary>Ids, names of the checked drawings; checked attribute keys.</summary>
-		public List<long> _f2635_ { get { return check_circ_ids; } set { check_circ_ids = value; } }
+		public List<long> checkedCircuitIds { get { return check_circ_ids; } set { check_circ_ids = value; } }
 		public List<string> _f2636_ { get { return check_circ_names; } set { check_circ_names = value; } }
 		public List<string> _f2637_ { get { return check_attribs; } set { check_attribs = value; } }
 
 		/// <summary>"This drawing's components only" / "all drawings" (the third: selected drawings).</summary>
-		public RadioButton _f265f_ { get { return radioButtonCircuitsDoShowNone; } }
-		public RadioButton _f2660_ { get { return radioButtonCircuitsAll; } }
-		public RadioButton _f2661_ { get { return radioButtonCircuitsSelected; } }
+		public RadioButton radioButtonIncludeThisCircuit { get { return radioButtonCircuitsDoShowNone; } }
+		public RadioButton radioButtonIncludeAllFiles { get { return radioButtonCircuitsAll; } }
+		public RadioButton radioButtonIncludeSelectedFiles { get { return radioButtonCircuitsSelected; } }
 		/// <summary>All attributes listed (otherwise the selected ones).</summary>
 		public RadioButton _f2665_ { get { return radioButtonAttribsAll; } }
 		/// <summary>Accumulated list / one row per position.</summary>
@@ -46,8 +46,8 @@ namespace FluidTools
 		public RadioButton _f266d_ { get { return radioButtonPartsListSinglePosition; } }
 		/// <summary>Sort numbers naturally.</summary>
 		public CheckBox _f266e_ { get { return checkBoxSortAsNumber; } }
-		public TextBox _f2670_ { get { return textBoxPartsListPageHeader; } }
+		public TextBox textBoxPageHeader { get { return textBoxPartsListPageHeader; } }
 		/// <summary>Page header taken from the description.</summary>
-		public CheckBox _f2671_ { get { return checkBoxPartsListAdoptDescription; } }
+		public CheckBox checkBoxAdoptDescription { get { return checkBoxPartsListAdoptDescription; } }
 	}
 }

@@ -14,7 +14,7 @@ namespace FluidTools
 		public long _f2450_ { get { return SelectedObjectID; } }
 		public void _c11d_(GalriVia.FTCircuit circ) { SelectCircuit(circ); }
 		public void _f24c2_(long id) { SelectObject(id); }
-		public bool _f1d74_(GalriVia.FTProject project, GalriVia._f34cc_ types, string filter, ObjectBrowserForm._f2446_ search_options) { return Refill(project, types, filter, search_options); }
+		public bool _f1d74_(GalriVia.FTProject project, GalriVia._f34cc_ types, string filter, ObjectBrowserForm.SearchFlags search_options) { return Refill(project, types, filter, search_options); }
 
 		public partial class TreeItem
 		{

@@ -625,7 +625,7 @@ namespace FluidTools
 		}
 
 		// 20250527 - core helper to add a component and all its sub and secondary components (add connectors on request also).
-		static private TreeItem AddComponent(TreeItem parent_node, GalriVia._f34cc_ types, string filter, ObjectBrowserForm._f2446_ search_options,
+		static private TreeItem AddComponent(TreeItem parent_node, GalriVia._f34cc_ types, string filter, ObjectBrowserForm.SearchFlags search_options,
 			Dictionary<object, bool> matched_nodes, Dictionary<long, List<long>> sub_comp_refs, Dictionary<long, List<long>> sec_comp_refs,
 			Dictionary<long, GalriVia.FTComponent> sec_comps, Dictionary<long, GalriVia.FTComponent> sub_comps,
 			Dictionary<long, GalriVia.FTCircuit> pages, Dictionary<long, bool> done_components, GalriVia.FTComponent comp)
@@ -701,7 +701,7 @@ namespace FluidTools
 		}
 
 		// 20250525
-		public bool Refill(GalriVia.FTProject project, GalriVia._f34cc_ types, string filter, ObjectBrowserForm._f2446_ search_options)
+		public bool Refill(GalriVia.FTProject project, GalriVia._f34cc_ types, string filter, ObjectBrowserForm.SearchFlags search_options)
 		{ // refills main graph tree
 			try
 			{
@@ -1589,13 +1589,13 @@ namespace FluidTools
 				catch { }
 				return null;
 			}
-			public bool Matches(string filter, ObjectBrowserForm._f2446_ search_options)
+			public bool Matches(string filter, ObjectBrowserForm.SearchFlags search_options)
 			{
 				try
 				{
-					bool case_sensitive = (search_options & ObjectBrowserForm._f2446_.MatchCase) == ObjectBrowserForm._f2446_.MatchCase;
-					bool whole_only = (search_options & ObjectBrowserForm._f2446_.WholeWord) == ObjectBrowserForm._f2446_.WholeWord;
-					bool use_regex = (search_options & ObjectBrowserForm._f2446_.RegEx) == ObjectBrowserForm._f2446_.RegEx;
+					bool case_sensitive = (search_options & ObjectBrowserForm.SearchFlags.MatchCase) == ObjectBrowserForm.SearchFlags.MatchCase;
+					bool whole_only = (search_options & ObjectBrowserForm.SearchFlags.WholeWord) == ObjectBrowserForm.SearchFlags.WholeWord;
+					bool use_regex = (search_options & ObjectBrowserForm.SearchFlags.RegEx) == ObjectBrowserForm.SearchFlags.RegEx;
 					// An empty filter matches every node, which keeps the whole tree when no
 					// filter is set.
 					if (string.IsNullOrEmpty(filter)) { return true; } // empty filter always matches...

@@ -932,7 +932,7 @@ namespace FluidTools
 			try
 			{
 				// These handlers store the dialog value back as the program option default.
-				this._f23f_._f1f0c_( this._f23f_, ProgramOptionsDialog._f24e9_._e75_, Options._c1e9_.ReferenceFormatString );
+				this._f23f_._f1f0c_( this._f23f_, ProgramOptionsDialog.OptionsTab._e75_, Options._c1e9_.ReferenceFormatString );
 			}
 			catch
 			{
@@ -944,7 +944,7 @@ namespace FluidTools
 		{
 			try
 			{
-				this._f23f_._f1f0c_( this._f23f_, ProgramOptionsDialog._f24e9_._e80_, Options._c1e9_.DesignationFormatStringUserDefined );
+				this._f23f_._f1f0c_( this._f23f_, ProgramOptionsDialog.OptionsTab._e80_, Options._c1e9_.DesignationFormatStringUserDefined );
 			}
 			catch
 			{
@@ -954,37 +954,37 @@ namespace FluidTools
 
 		private void _f2a50_( object sender, EventArgs e )
 		{
-			this._f23f_._f1f0c_( this._f23f_, ProgramOptionsDialog._f24e9_._e73_, Options._c1e9_.LanguageProgram );
+			this._f23f_._f1f0c_( this._f23f_, ProgramOptionsDialog.OptionsTab._e73_, Options._c1e9_.LanguageProgram );
 		}
 
 
 		private void _f2a51_( object sender, EventArgs e )
 		{
-			this._f23f_._f1f0c_( this._f23f_, ProgramOptionsDialog._f24e9_._e79_, Options._c1e9_.SimIdealLines );
+			this._f23f_._f1f0c_( this._f23f_, ProgramOptionsDialog.OptionsTab._e79_, Options._c1e9_.SimIdealLines );
 		}
 
 
 		private void _f2a52_( object sender, EventArgs e )
 		{
-			this._f23f_._f1f0c_( this._f23f_, ProgramOptionsDialog._f24e9_._e7a_, Options._c1e9_.SimGrafcetMode );
+			this._f23f_._f1f0c_( this._f23f_, ProgramOptionsDialog.OptionsTab._e7a_, Options._c1e9_.SimGrafcetMode );
 		}
 
 
 		private void _f2a53_( object sender, EventArgs e )
 		{
-			this._f23f_._f1f0c_( this._f23f_, ProgramOptionsDialog._f24e9_._e71_, Options._c1e9_.SaveNewProjectAsSingleFile );
+			this._f23f_._f1f0c_( this._f23f_, ProgramOptionsDialog.OptionsTab._e71_, Options._c1e9_.SaveNewProjectAsSingleFile );
 		}
 
 
 		private void _f2a54_( object sender, EventArgs e )
 		{
-			this._f23f_._f1f0c_( this._f23f_, ProgramOptionsDialog._f24e9_._e7c_, Options._c1e9_.PhysicalEnvironmentAmbientTemp );
+			this._f23f_._f1f0c_( this._f23f_, ProgramOptionsDialog.OptionsTab._e7c_, Options._c1e9_.PhysicalEnvironmentAmbientTemp );
 		}
 
 
 		private void _f2a55_( object sender, EventArgs e )
 		{
-			this._f23f_._f1f0c_( this._f23f_, ProgramOptionsDialog._f24e9_._e7d_, Options._c1e9_.PhysicalFluidBulkModSim );
+			this._f23f_._f1f0c_( this._f23f_, ProgramOptionsDialog.OptionsTab._e7d_, Options._c1e9_.PhysicalFluidBulkModSim );
 		}
 
 		private void _f2a56_( object sender, EventArgs e )
@@ -1157,7 +1157,7 @@ namespace FluidTools
 		{
 			try
 			{
-				this._f23f_._f1f0c_( this._f23f_, ProgramOptionsDialog._f24e9_._e81_, Options._c1e9_.DrawingLayers );
+				this._f23f_._f1f0c_( this._f23f_, ProgramOptionsDialog.OptionsTab._e81_, Options._c1e9_.DrawingLayers );
 			}
 			catch
 			{
@@ -1169,7 +1169,7 @@ namespace FluidTools
 		{
 			try
 			{
-				this._f23f_._f1f0c_( this._f23f_, ProgramOptionsDialog._f24e9_._e70_, Options._c1e9_.ShowLineJump );
+				this._f23f_._f1f0c_( this._f23f_, ProgramOptionsDialog.OptionsTab._e70_, Options._c1e9_.ShowLineJump );
 			}
 			catch
 			{

@@ -594,7 +594,7 @@ namespace FluidTools
 			unitCombo.Items.AddRange(GalriVia.FTConvert._f40b3_());
 		}
 
-		public void _f9eb_(string id)
+		public void UpdateFullComponentIDPreview(string id)
 		{
 			Text = id + "  " + GalriVia.SharedResources.TransProg("~TitleObjectProperties");
 		}

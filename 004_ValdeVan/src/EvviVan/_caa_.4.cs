@@ -171,7 +171,7 @@ namespace FluidTools
                                     if (obj is FTLine)
                                     {
                                         FTLine l1 = (FTLine)obj;
-                                        _f23f_._f10ef_(circ1, l1, LinePropertiesDialog._f14ff_._e5b_);
+                                        _f23f_._f10ef_(circ1, l1, LinePropertiesDialog.DialogTab._e5b_);
                                     }
                                     else if (obj is FTConnector)
                                     {
@@ -960,9 +960,9 @@ namespace FluidTools
         {
             try
             {
-                if (_f1669_.Rows[e.RowIndex].Cells[e.ColumnIndex].Tag != null && _f1669_.Rows[e.RowIndex].Cells[e.ColumnIndex].Tag is string)
+                if (dataGridViewUserAttributes.Rows[e.RowIndex].Cells[e.ColumnIndex].Tag != null && dataGridViewUserAttributes.Rows[e.RowIndex].Cells[e.ColumnIndex].Tag is string)
                 {
-                    _f1669_.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = (string)_f1669_.Rows[e.RowIndex].Cells[e.ColumnIndex].Tag;
+                    dataGridViewUserAttributes.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = (string)dataGridViewUserAttributes.Rows[e.RowIndex].Cells[e.ColumnIndex].Tag;
                 }
                 toolStripButtonShowTranslationTable.Enabled = _f16c4_.Enabled;
 
@@ -974,14 +974,14 @@ namespace FluidTools
                 if (e.ColumnIndex == 1)
                 {
                     d = null;
-                    if (_f1669_.Rows[e.RowIndex].Cells[0].Value != null)
+                    if (dataGridViewUserAttributes.Rows[e.RowIndex].Cells[0].Value != null)
                     {
                         if (GalriVia.Options._c1e9_.AttributeSpecificValuesTextBuffer.Value)
                         {
-                            GalriVia.SharedResources.TextBufferAttribValue.TryGetValue(_f1669_.Rows[e.RowIndex].Cells[0].Value.ToString().ToLower(), out d);
+                            GalriVia.SharedResources.TextBufferAttribValue.TryGetValue(dataGridViewUserAttributes.Rows[e.RowIndex].Cells[0].Value.ToString().ToLower(), out d);
                             if (d == null)
                             {
-                                string s = _f1669_.Rows[e.RowIndex].Cells[0].Tag as string;
+                                string s = dataGridViewUserAttributes.Rows[e.RowIndex].Cells[0].Tag as string;
                                 if (s != null && !string.IsNullOrEmpty(s))
                                 {
                                     GalriVia.SharedResources.TextBufferAttribValue.TryGetValue(s.ToLower(), out d);
@@ -997,11 +997,11 @@ namespace FluidTools
                 else if (e.ColumnIndex == 3)
                 {
                     d = null;
-                    if (_f1669_.Rows[e.RowIndex].Cells[0].Value != null)
+                    if (dataGridViewUserAttributes.Rows[e.RowIndex].Cells[0].Value != null)
                     {
                         if (GalriVia.Options._c1e9_.AttributeSpecificValuesTextBuffer.Value)
                         {
-                            GalriVia.SharedResources.TextBufferAttribComment.TryGetValue(_f1669_.Rows[e.RowIndex].Cells[0].Value.ToString().ToLower(), out d);
+                            GalriVia.SharedResources.TextBufferAttribComment.TryGetValue(dataGridViewUserAttributes.Rows[e.RowIndex].Cells[0].Value.ToString().ToLower(), out d);
                         }
                         else
                         {
@@ -1017,7 +1017,7 @@ namespace FluidTools
             }
 
             // Clipboard copy is off during editing and is turned back on in CellEndEdit.
-            _f1669_.ClipboardCopyMode = DataGridViewClipboardCopyMode.Disable;
+            dataGridViewUserAttributes.ClipboardCopyMode = DataGridViewClipboardCopyMode.Disable;
         }
 
         /// <summary>
@@ -1040,9 +1040,9 @@ namespace FluidTools
                 {
                     cell.Tag = cell.Value;
                     {
-                        if (_f1669_.Tag != null && _f1669_.Tag is GalriVia.SharedResources._c19f_)
+                        if (dataGridViewUserAttributes.Tag != null && dataGridViewUserAttributes.Tag is GalriVia.SharedResources._c19f_)
                         {
-                            GalriVia.SharedResources._c19f_ tt = (GalriVia.SharedResources._c19f_)_f1669_.Tag;
+                            GalriVia.SharedResources._c19f_ tt = (GalriVia.SharedResources._c19f_)dataGridViewUserAttributes.Tag;
 
                             if (tt != null)
                             {
@@ -1083,7 +1083,7 @@ namespace FluidTools
                 }
                 else
                 {
-                    cell.Style.BackColor = _f1669_.DefaultCellStyle.BackColor;
+                    cell.Style.BackColor = dataGridViewUserAttributes.DefaultCellStyle.BackColor;
                 }
             }
             catch
@@ -1101,7 +1101,7 @@ namespace FluidTools
             {
                 if (e.RowIndex >= 0 && e.ColumnIndex >= 0)
                 {
-                    translate_cell(_f1669_.Rows[e.RowIndex].Cells[e.ColumnIndex]);
+                    translate_cell(dataGridViewUserAttributes.Rows[e.RowIndex].Cells[e.ColumnIndex]);
                 }
                 toolStripButtonShowTranslationTable.Enabled = false;
                 _f16d5_.Enabled = false;
@@ -1109,7 +1109,7 @@ namespace FluidTools
             catch
             {
             }
-            _f1669_.ClipboardCopyMode = DataGridViewClipboardCopyMode.EnableWithAutoHeaderText;
+            dataGridViewUserAttributes.ClipboardCopyMode = DataGridViewClipboardCopyMode.EnableWithAutoHeaderText;
         }
 
         /// <summary>

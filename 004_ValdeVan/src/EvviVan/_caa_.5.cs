@@ -184,7 +184,7 @@ namespace FluidTools {
             try
             {
                 if (_f14de_) return;
-                foreach (System.Windows.Forms.DataGridViewRow row in _f1669_.Rows)
+                foreach (System.Windows.Forms.DataGridViewRow row in dataGridViewUserAttributes.Rows)
                 {
                     try
                     {
@@ -209,7 +209,7 @@ namespace FluidTools {
                     catch { }
                 }
 
-                foreach (System.Windows.Forms.DataGridViewRow row in _f1667_.Rows)
+                foreach (System.Windows.Forms.DataGridViewRow row in dataGridViewCatalogue.Rows)
                 {
                     try
                     {
@@ -272,7 +272,7 @@ namespace FluidTools {
                         row.Cells.Add(dataGridViewTextBoxCell2);
                         row.Cells.Add(dataGridViewTextBoxCell3);
                         row.Cells.Add(dataGridViewTextBoxCell4); // comments
-                        _f1669_.Rows.Add(row);
+                        dataGridViewUserAttributes.Rows.Add(row);
 
                         // The name cell is locked once the row is part of the grid. The value and
                         // comment cells stay editable.
@@ -300,17 +300,17 @@ namespace FluidTools {
                             // With an open cell editor, the chosen text replaces the editor text.
                             // Otherwise it is used only when the single selected row is the new
                             // row, and then it starts a new row.
-                            if (this._f1669_.EditingControl != null)
+                            if (this.dataGridViewUserAttributes.EditingControl != null)
                                 try
                                 {
-                                    this._f1669_.EditingControl.Text = scc.str;
+                                    this.dataGridViewUserAttributes.EditingControl.Text = scc.str;
                                 }
                                 catch { }
                             else
-                                if (_f1669_.SelectedRows != null)
-                                    if (_f1669_.SelectedRows.Count == 1)
+                                if (dataGridViewUserAttributes.SelectedRows != null)
+                                    if (dataGridViewUserAttributes.SelectedRows.Count == 1)
                                     {
-                                        if (_f1669_.SelectedRows[0].IsNewRow)
+                                        if (dataGridViewUserAttributes.SelectedRows[0].IsNewRow)
                                             _f163c_(scc.str);
                                     };
                         };
@@ -324,17 +324,17 @@ namespace FluidTools {
                         if (scc.ShowDialog() == DialogResult.OK)
                             if (!string.IsNullOrEmpty(scc.str))
                             {
-                                if (this._f1669_.EditingControl != null)
+                                if (this.dataGridViewUserAttributes.EditingControl != null)
                                     try
                                     {
-                                        this._f1669_.EditingControl.Text = scc.str;
+                                        this.dataGridViewUserAttributes.EditingControl.Text = scc.str;
                                     }
                                     catch { }
                                 else
-                                    if (_f1669_.SelectedRows != null)
-                                    if (_f1669_.SelectedRows.Count == 1)
+                                    if (dataGridViewUserAttributes.SelectedRows != null)
+                                    if (dataGridViewUserAttributes.SelectedRows.Count == 1)
                                     {
-                                        if (_f1669_.SelectedRows[0].IsNewRow)
+                                        if (dataGridViewUserAttributes.SelectedRows[0].IsNewRow)
                                             _f163c_(scc.str);
                                     };
                             };
@@ -471,32 +471,32 @@ namespace FluidTools {
                     List<string> lt = GalriVia.SharedResources._f3451_;
 
                     var tl = "~LabelAttributeName"; // default for attribute name
-                    if (_f1669_.CurrentCell != null)
+                    if (dataGridViewUserAttributes.CurrentCell != null)
                     {
-                        if (_f1669_.CurrentCell.ColumnIndex == 0) // Name column
+                        if (dataGridViewUserAttributes.CurrentCell.ColumnIndex == 0) // Name column
                         {
                             // In the name column, names already in the grid are collected so they
                             // are not offered again.
-                            foreach (System.Windows.Forms.DataGridViewRow row in _f1669_.Rows)
+                            foreach (System.Windows.Forms.DataGridViewRow row in dataGridViewUserAttributes.Rows)
                                 if (row.Cells[0].Value != null)
                                     f1a4.Add(row.Cells[0].Value.ToString());
                         }
                         else
-                            if (_f1669_.CurrentCell.ColumnIndex == 1) // Value column
+                            if (dataGridViewUserAttributes.CurrentCell.ColumnIndex == 1) // Value column
                         {
                             tl = "~LabelAttributeValue";
                             lt = null;
-                            if (_f1669_.Rows[_f1669_.CurrentCell.RowIndex].Cells[0].Value != null)
+                            if (dataGridViewUserAttributes.Rows[dataGridViewUserAttributes.CurrentCell.RowIndex].Cells[0].Value != null)
                             {
                                 if (GalriVia.Options._c1e9_.AttributeSpecificValuesTextBuffer.Value)
                                 {
                                     // The attribute-specific buffer is looked up by the
                                     // lower-cased display name first, then by the lower-cased key
                                     // kept in the cell's Tag.
-                                    GalriVia.SharedResources.TextBufferAttribValue.TryGetValue(_f1669_.Rows[_f1669_.CurrentCell.RowIndex].Cells[0].Value.ToString().ToLower(), out lt);
+                                    GalriVia.SharedResources.TextBufferAttribValue.TryGetValue(dataGridViewUserAttributes.Rows[dataGridViewUserAttributes.CurrentCell.RowIndex].Cells[0].Value.ToString().ToLower(), out lt);
                                     if (lt == null)
                                     {
-                                        string s = _f1669_.Rows[_f1669_.CurrentCell.RowIndex].Cells[0].Tag as string;
+                                        string s = dataGridViewUserAttributes.Rows[dataGridViewUserAttributes.CurrentCell.RowIndex].Cells[0].Tag as string;
                                         if ((s != null) && (!string.IsNullOrEmpty(s)))
                                             GalriVia.SharedResources.TextBufferAttribValue.TryGetValue(s.ToLower(), out lt);
                                     };
@@ -506,14 +506,14 @@ namespace FluidTools {
                             };
                         }
                         else
-                            if (_f1669_.CurrentCell.ColumnIndex == 3) // Comment column
+                            if (dataGridViewUserAttributes.CurrentCell.ColumnIndex == 3) // Comment column
                         {
                             tl = "~LabelComment";
                             lt = null;
-                            if (_f1669_.Rows[_f1669_.CurrentCell.RowIndex].Cells[0].Value != null)
+                            if (dataGridViewUserAttributes.Rows[dataGridViewUserAttributes.CurrentCell.RowIndex].Cells[0].Value != null)
                             {
                                 if (GalriVia.Options._c1e9_.AttributeSpecificValuesTextBuffer.Value)
-                                    GalriVia.SharedResources.TextBufferAttribComment.TryGetValue(_f1669_.Rows[_f1669_.CurrentCell.RowIndex].Cells[0].Value.ToString().ToLower(), out lt);
+                                    GalriVia.SharedResources.TextBufferAttribComment.TryGetValue(dataGridViewUserAttributes.Rows[dataGridViewUserAttributes.CurrentCell.RowIndex].Cells[0].Value.ToString().ToLower(), out lt);
                                 else
                                     lt = GalriVia.SharedResources._f3453_;
                             };
@@ -533,17 +533,17 @@ namespace FluidTools {
                         if (scc.ShowDialog() == DialogResult.OK)
                             if (!string.IsNullOrEmpty(scc.str))
                             {
-                                if (this._f1669_.EditingControl != null)
+                                if (this.dataGridViewUserAttributes.EditingControl != null)
                                     try
                                     {
-                                        this._f1669_.EditingControl.Text = scc.str;
+                                        this.dataGridViewUserAttributes.EditingControl.Text = scc.str;
                                     }
                                     catch { }
                                 else
-                                if (_f1669_.SelectedRows != null)
-                                    if (_f1669_.SelectedRows.Count == 1)
+                                if (dataGridViewUserAttributes.SelectedRows != null)
+                                    if (dataGridViewUserAttributes.SelectedRows.Count == 1)
                                     {
-                                            if (_f1669_.SelectedRows[0].IsNewRow)
+                                            if (dataGridViewUserAttributes.SelectedRows[0].IsNewRow)
                                                 try
                                                 {
                                                     _f163c_(scc.str);
@@ -557,23 +557,23 @@ namespace FluidTools {
                 try
                 {
                     // now go through it
-                    if (this._f1669_.EditingControl != null)
+                    if (this.dataGridViewUserAttributes.EditingControl != null)
                     {
                         try
                         {
                             // A menu item carries its text as the value and its source list in
                             // Tag. _f3456_ records the choice in that list.
                             System.Windows.Forms.ToolStripMenuItem tsmi = (System.Windows.Forms.ToolStripMenuItem)sender;
-                            this._f1669_.EditingControl.Text = tsmi.Text;
+                            this.dataGridViewUserAttributes.EditingControl.Text = tsmi.Text;
                             GalriVia.SharedResources._f3456_((List<string>)tsmi.Tag, tsmi.Text);
                         }
                         catch { }
                     }
                     else
-                        if (_f1669_.SelectedRows != null)
-                        if (_f1669_.SelectedRows.Count == 1)
+                        if (dataGridViewUserAttributes.SelectedRows != null)
+                        if (dataGridViewUserAttributes.SelectedRows.Count == 1)
                         {
-                            if (_f1669_.SelectedRows[0].IsNewRow)
+                            if (dataGridViewUserAttributes.SelectedRows[0].IsNewRow)
                                 try
                                 {
                                     System.Windows.Forms.ToolStripMenuItem tsmi = (System.Windows.Forms.ToolStripMenuItem)sender;
@@ -598,9 +598,9 @@ namespace FluidTools {
             {
                 // Rows.Add(1) returns the index of the added row. The text goes into the name
                 // column, and the row becomes the only selection.
-                DataGridViewRow row = _f1669_.Rows[_f1669_.Rows.Add(1)];
+                DataGridViewRow row = dataGridViewUserAttributes.Rows[dataGridViewUserAttributes.Rows.Add(1)];
                 row.Cells[0].Value = text;
-                _f1669_.ClearSelection();
+                dataGridViewUserAttributes.ClearSelection();
                 row.Selected = true;
             }
             catch { }

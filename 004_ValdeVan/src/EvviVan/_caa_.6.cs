@@ -86,7 +86,7 @@ namespace FluidTools
 {
     public partial class _caa_
     {
-        public enum _f14ff_
+        public enum DialogTab
         {
             _e5a_,
             _e5b_,

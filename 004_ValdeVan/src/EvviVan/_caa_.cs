@@ -94,7 +94,7 @@ namespace FluidTools
         private HashSet<string> _f14fe_ = new HashSet<string>();
         private Form _f14fa_;
         private LinkLabel linklabel_delim;
-        private _f14ff_ tab = _f14ff_._e5b_;
+        private DialogTab tab = DialogTab._e5b_;
         private List<TabPage> _f258_ = new List<TabPage>();
         /// <summary>
         /// The G15 format keeps up to 15 significant digits, so 0.1 + 0.2 is shown as 0.3 and not
@@ -146,14 +146,14 @@ namespace FluidTools
         private ComboBox combo;
         public Button ButtonCancel;
         public Button ButtonOK;
-        public DataGridView _f1663_;
+        public DataGridView dataGridViewParameters;
         public Button ButtonApply;
         private TabControl _f1664_;
         private TabPage _f1665_;
         private TabPage _f1666_;
-        public DataGridView _f1667_;
+        public DataGridView dataGridViewCatalogue;
         private TabPage _f1668_;
-        public DataGridView _f1669_;
+        public DataGridView dataGridViewUserAttributes;
         private Label label1;
         private Label label2;
         private TextBox _f166a_;
@@ -172,7 +172,7 @@ namespace FluidTools
         private RadioButton _f270_;
         private RadioButton _f271_;
         private RichTextBox _f1670_;
-        public System.Windows.Forms.FontDialog _f12bb_;
+        public System.Windows.Forms.FontDialog systemFontDialog;
         private ColorDialog _f27b_;
         private ColorDialog _f1671_;
         private Button _f267_;
@@ -464,7 +464,7 @@ namespace FluidTools
         private CheckBox _f16e4_;
         private CheckBox _f16e5_;
         private CheckBox _f16e6_;
-        public DataGridView _f16e7_;
+        public DataGridView dataGridViewErrorModel;
         private DataGridViewTextBoxColumn _fd6a_;
         private DataGridViewTextBoxColumn _fd6b_;
         private DataGridViewTextBoxColumn _fd69_;
@@ -507,7 +507,7 @@ namespace FluidTools
             }
         }
 
-        public _caa_(FTCircuit ref_circ, long id, FTKB.KBClass cls, FTKB kb, MainFrame parent_wnd, _ca5_ parent_lib_wnd, AdoDb._s15_[] dlangs, _f14ff_ activated_tab, ManageDataBase.ManageProductDataBase Dlg, FTCircuit _f1181_ = null, long is_id = 0L, Form caller_dlg = null)
+        public _caa_(FTCircuit ref_circ, long id, FTKB.KBClass cls, FTKB kb, MainFrame parent_wnd, _ca5_ parent_lib_wnd, AdoDb._s15_[] dlangs, DialogTab activated_tab, ManageDataBase.ManageProductDataBase Dlg, FTCircuit _f1181_ = null, long is_id = 0L, Form caller_dlg = null)
         {
             // The designer controls must exist before anything below touches them, so
             // InitializeComponent runs outside the try.
@@ -593,9 +593,9 @@ namespace FluidTools
                 // In reduced mode the third column is removed once, and later calls skip this
                 // because the count is no longer above 2. Rows then carry only name and value
                 // cells.
-                if (_f14de_ && _f1667_.ColumnCount > 2)
+                if (_f14de_ && dataGridViewCatalogue.ColumnCount > 2)
                 {
-                    _f1667_.Columns.RemoveAt(2);
+                    dataGridViewCatalogue.Columns.RemoveAt(2);
                 }
 
                 // The saved checkbox states are read before the rows are cleared, because clearing
@@ -603,9 +603,9 @@ namespace FluidTools
                 var display_checkbox_values = new Dictionary<string, bool>();
                 try
                 {
-                    if (restore_boxes && _f1667_.Rows.Count > 0)
+                    if (restore_boxes && dataGridViewCatalogue.Rows.Count > 0)
                     {
-                        foreach (DataGridViewRow item in _f1667_.Rows)
+                        foreach (DataGridViewRow item in dataGridViewCatalogue.Rows)
                         {
                             // When two rows share a name, only the first row's state is kept. A
                             // null checkbox value makes the bool cast throw, and the catch below
@@ -622,7 +622,7 @@ namespace FluidTools
                 }
                 // The rows are cleared only after the old states have been saved. Every call
                 // rebuilds the grid from scratch, so rows never accumulate.
-                _f1667_.Rows.Clear();
+                dataGridViewCatalogue.Rows.Clear();
 
                 // Each attribute has its own try, so a failure on one attribute leaves that row
                 // out and the loop moves on to the next.
@@ -691,7 +691,7 @@ namespace FluidTools
                             nRow.Cells.Add(cbDisplay);
                         }
 
-                        _f1667_.Rows.Add(nRow);
+                        dataGridViewCatalogue.Rows.Add(nRow);
                     }
                     catch
                     {

@@ -163,9 +163,9 @@ namespace FluidTools
 			{
 				// In this mode the third column of the grid is removed, matching rows that are
 				// built without the visibility cell.
-				if (_f14de_ && _f1669_.ColumnCount > 3)
+				if (_f14de_ && dataGridViewUserAttributes.ColumnCount > 3)
 				{
-					_f1669_.Columns.RemoveAt(2);
+					dataGridViewUserAttributes.Columns.RemoveAt(2);
 				}
 
 				DataGridViewCellStyle grayed_out_style = new DataGridViewCellStyle();
@@ -176,12 +176,12 @@ namespace FluidTools
 
 				substitutions = SharedResources._f3432_(circ, prj);
 
-				_f1669_.Tag = substitutions;
+				dataGridViewUserAttributes.Tag = substitutions;
 
                 int no_attribs = attribs != null ? attribs.Count : 0;
 				if (!setup_custom_db_attribs_only)
 				{
-					_f1669_.Rows.Clear();
+					dataGridViewUserAttributes.Rows.Clear();
 				}
 
 				// Each attribute is handled in its own try block, so one failing row is skipped
@@ -290,12 +290,12 @@ namespace FluidTools
 						// cell. The one name excluded here stays in the main grid with a comment.
 						if (a._f3971_ && (a.name == null || a.name != FTConst._f3fce_))
 						{
-							_f1667_.Rows.Add(row);
+							dataGridViewCatalogue.Rows.Add(row);
 						}
 						else
 						{
 							row.Cells.Add(comment);
-							_f1669_.Rows.Add(row);
+							dataGridViewUserAttributes.Rows.Add(row);
 
 							if (promoted_component_attrib)
 							{
@@ -452,15 +452,15 @@ namespace FluidTools
 
 			if (!circ._f2dce_.inherit)
 			{
-				_f23f_.OpenCircuitProps(circ, _c13c_._f14ff_.TabDesignationFormat, null, ParentDlg);
+				_f23f_.OpenCircuitProps(circ, _c13c_.DialogTab.TabDesignationFormat, null, ParentDlg);
 			}
 			else
 			{
 				FTTreeNode node = circ._f2ef7_(prj);
 				if (node != null)
-					_f23f_._f1dd6_(_f23f_._f1456_(circ), node, null, _c13c_._f14ff_.TabDesignationFormat, ParentDlg);
+					_f23f_._f1dd6_(_f23f_._f1456_(circ), node, null, _c13c_.DialogTab.TabDesignationFormat, ParentDlg);
 				else
-					_f23f_._f1f0c_(ParentDlg, ProgramOptionsDialog._f24e9_._e80_, Options._c1e9_.DesignationFormatStringUserDefined);
+					_f23f_._f1f0c_(ParentDlg, ProgramOptionsDialog.OptionsTab._e80_, Options._c1e9_.DesignationFormatStringUserDefined);
 			}
 
 			_f240_ = false;

@@ -53,7 +53,7 @@ namespace FluidTools
 		private Button buttonFindTarget;
 		private ColorDialog colorDialogText;
 		private ColorDialog colorDialogBackground;
-		public FontDialog _f12bb_;
+		public FontDialog systemFontDialog;
 		public Button buttonHelp;
 		private ComboBox comboBoxLayer;
 		private Label label3;
@@ -359,7 +359,7 @@ namespace FluidTools
 				catch
 				{
 				}
-				// The font comes from the FTFontDialog instance, not from _f12bb_.
+				// The font comes from the FTFontDialog instance, not from systemFontDialog.
 				System.Drawing.Font fo = this.fontDialog.Font;
 				comp.GraphProps.text_box.color = this.colorDialogText.Color;
 				if (this.checkBoxBackgroundColor.Checked)
@@ -540,7 +540,7 @@ namespace FluidTools
 						this.Close();
 						return;
 					}
-					this.mainFrame._f10ef_(circ, line, LinePropertiesDialog._f14ff_._e5b_);
+					this.mainFrame._f10ef_(circ, line, LinePropertiesDialog.DialogTab._e5b_);
 				}
 			}
 			catch
@@ -646,7 +646,7 @@ namespace FluidTools
 			this.buttonFindTarget = new System.Windows.Forms.Button();
 			this.colorDialogText = new System.Windows.Forms.ColorDialog();
 			this.colorDialogBackground = new System.Windows.Forms.ColorDialog();
-			this._f12bb_ = new System.Windows.Forms.FontDialog();
+			this.systemFontDialog = new System.Windows.Forms.FontDialog();
 			this.buttonHelp = new System.Windows.Forms.Button();
 			this.comboBoxLayer = new System.Windows.Forms.ComboBox();
 			this.label3 = new System.Windows.Forms.Label();
@@ -943,9 +943,9 @@ namespace FluidTools
 			this.buttonFindTarget.UseVisualStyleBackColor = true;
 			this.buttonFindTarget.Click += new System.EventHandler(this.buttonFindTarget_Click);
 			// 
-			// _f12bb_
+			// systemFontDialog
 			// 
-			this._f12bb_.Font = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.systemFontDialog.Font = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			// 
 			// buttonHelp
 			// 

@@ -19,7 +19,7 @@ namespace FluidTools
         /// separator, whatever the user's culture.
         /// </summary>
         public static NumberFormatInfo _f138_ = new CultureInfo("en-US", false).NumberFormat;
-        public enum _f14ff_ { 
+        public enum DialogTab { 
             _e5b_,
             _e5c_,
             _e66_
@@ -87,7 +87,7 @@ namespace FluidTools
 
         private ManageProductDataBase productDataBase;
 
-        private _f14ff_ tab;
+        private DialogTab tab;
 
         private List<TabPage> hiddenTabPages = new List<TabPage>();
 
@@ -108,7 +108,7 @@ namespace FluidTools
         /// looked up by id on every use, so a deleted line closes the dialog later rather than
         /// failing here.
         /// </summary>
-        public LinePropertiesDialog(FTCircuit ref_circ, long id, FTKB.KBClass cls, MainFrame parent_wnd, _f14ff_ activated_tab, ManageProductDataBase Dlg)
+        public LinePropertiesDialog(FTCircuit ref_circ, long id, FTKB.KBClass cls, MainFrame parent_wnd, DialogTab activated_tab, ManageProductDataBase Dlg)
         {
             InitializeComponent();
             try
@@ -187,7 +187,7 @@ namespace FluidTools
         /// </summary>
         private void SetupDKIAttributes(FTComponent.DkiInfo DKI)
         {
-            _f1667_.Rows.Clear();
+            dataGridViewCatalogue.Rows.Clear();
             foreach (FTComponent.ComponentAttribute att in DKI)
             {
                 try
@@ -223,7 +223,7 @@ namespace FluidTools
                     row.Cells.Add(cell);
                     row.Cells.Add(cell2);
                     row.Cells.Add(cell3);
-                    _f1667_.Rows.Add(row);
+                    dataGridViewCatalogue.Rows.Add(row);
                 }
                 catch
                 { }
@@ -244,11 +244,11 @@ namespace FluidTools
             Attribute_Translation = SharedResources._f3432_(circ, prj);
             // The translation table is kept on the grid's Tag so translate_cell can look up
             // display texts later.
-            _f1669_.Tag = Attribute_Translation;
+            dataGridViewUserAttributes.Tag = Attribute_Translation;
             int count = attribs != null ? attribs.Count : 0;
             if (!setup_custom_db_attribs_only)
             {
-                _f1669_.Rows.Clear();
+                dataGridViewUserAttributes.Rows.Clear();
             }
             for (int i = 0; i < count; i++)
             {
@@ -341,12 +341,12 @@ namespace FluidTools
                     // grid; only user rows get the comment cell.
                     if (attrib._f3971_)
                     {
-                        _f1667_.Rows.Add(row);
+                        dataGridViewCatalogue.Rows.Add(row);
                     }
                     else
                     {
                         row.Cells.Add(cell4);
-                        _f1669_.Rows.Add(row);
+                        dataGridViewUserAttributes.Rows.Add(row);
 
                         if (designation_is_macro)
                         {
@@ -366,23 +366,23 @@ namespace FluidTools
         /// inheriting tree node, or global options when no such node exists. The dialog is locked
         /// meanwhile so activation does not rerun setup.
         /// </summary>
-        public void _f9ea_(Form ParentDlg)
+        public void OpenDesignationOptions(Form ParentDlg)
         {
             locked = true;
             if (!circ._f2dce_.inherit)
             {
-                mainFrame.OpenCircuitProps(circ, _c13c_._f14ff_.TabDesignationFormat, null, ParentDlg);
+                mainFrame.OpenCircuitProps(circ, _c13c_.DialogTab.TabDesignationFormat, null, ParentDlg);
             }
             else
             {
                 FTTreeNode inherit_node = circ._f2ef7_(prj);
                 if (inherit_node != null)
                 {
-                    mainFrame._f1dd6_(mainFrame._f1456_(circ), inherit_node, null, _c13c_._f14ff_.TabDesignationFormat, ParentDlg);
+                    mainFrame._f1dd6_(mainFrame._f1456_(circ), inherit_node, null, _c13c_.DialogTab.TabDesignationFormat, ParentDlg);
                 }
                 else
                 {
-                    mainFrame._f1f0c_(ParentDlg, ProgramOptionsDialog._f24e9_._e80_, Options._c1e9_.DesignationFormatStringUserDefined);
+                    mainFrame._f1f0c_(ParentDlg, ProgramOptionsDialog.OptionsTab._e80_, Options._c1e9_.DesignationFormatStringUserDefined);
                 }
             }
             locked = false;
@@ -393,7 +393,7 @@ namespace FluidTools
         /// enumeration off, restores the manually typed designation and reopens the text box. Lock
         /// prevents checkBoxEnumerate_CheckedChanged from renumbering.
         /// </summary>
-        public void _f126b_(FTComponent.DesignatingSystem _f9dd_)
+        public void DesignationSystemChanged(FTComponent.DesignatingSystem _f9dd_)
         {
             if (_f9dd_ != FTComponent.DesignatingSystem.None)
             {
@@ -404,7 +404,7 @@ namespace FluidTools
                 textBoxDesignation.Enabled = true;
             }
         }
-        public void _f9eb_(string id)
+        public void UpdateFullComponentIDPreview(string id)
         {
         }
 
@@ -542,12 +542,12 @@ namespace FluidTools
                                   RefID,
                                   circ,
                                   prj,
-                                  new UpdateFullComponentIDPreviewDelegate(_f9eb_),
+                                  new UpdateFullComponentIDPreviewDelegate(UpdateFullComponentIDPreview),
                                   textBoxFullDesignation,
                                   textBoxDesignation,
                                   mainFrame._f401_,
-                                  new OpenDesgOptsCallBackDelegate(_f9ea_),
-                                  new DesignationSystemChangedCallbackDelegate(_f126b_),
+                                  new OpenDesgOptsCallBackDelegate(OpenDesignationOptions),
+                                  new DesignationSystemChangedCallbackDelegate(DesignationSystemChanged),
                                   !(System.Windows.Forms.Control.ModifierKeys == Keys.Shift),
                                   line);
                     // Mirrors the designation control's option into a field at setup time.
@@ -647,7 +647,7 @@ namespace FluidTools
             SetupDKIAttributes(line.DKI);
             // When the grid already has more than its new-entry row, only catalogue-flagged
             // attributes are appended instead of rebuilding.
-            SetupUserAttributes(line.UserAttributes, _f1669_.RowCount > 1);
+            SetupUserAttributes(line.UserAttributes, dataGridViewUserAttributes.RowCount > 1);
 
             FTComponent comp = line._f351a_(FTConst._f3fce_);
             if (comp != null && comp.GraphProps.visible)
@@ -813,7 +813,7 @@ namespace FluidTools
             // yet.
             List<string> additional_ids = new List<string>();
 
-            foreach (DataGridViewRow row in _f1669_.Rows)
+            foreach (DataGridViewRow row in dataGridViewUserAttributes.Rows)
             {
                 DataGridViewCell cell = row.Cells[0];
                 string key = (string)cell.Value;
@@ -928,7 +928,7 @@ namespace FluidTools
             // Catalogue rows whose attribute is no longer in the catalogue data are copied into
             // the user grid with four cells, so they are kept as user attributes. The old row
             // loses its Tag.
-            foreach (DataGridViewRow row in _f1667_.Rows)
+            foreach (DataGridViewRow row in dataGridViewCatalogue.Rows)
             {
                 string attributeId = ((FTComponent.ComponentAttribute)row.Tag).id;
                 if (line.DKI._f3a08_(attributeId) == null)
@@ -956,11 +956,11 @@ namespace FluidTools
                     row2.Tag = row.Tag;
                     row.Tag = null;
 
-                    _f1669_.Rows.Add(row2);
+                    dataGridViewUserAttributes.Rows.Add(row2);
                 }
             }
-            circ._f331d_(line, _f1669_, lineGraphId, prj);
-            circ._f331f_(line, _f1667_, lineGraphId, prj);
+            circ._f331d_(line, dataGridViewUserAttributes, lineGraphId, prj);
+            circ._f331f_(line, dataGridViewCatalogue, lineGraphId, prj);
 
             // A non-empty part number is written as a catalogue attribute if the catalogue defines
             // one, otherwise as a line attribute. The description below follows the same rule.
@@ -1089,7 +1089,7 @@ namespace FluidTools
             // cleared first so setup rebuilds it fully.
             if (!locked)
             {
-                _f1669_.Rows.Clear();
+                dataGridViewUserAttributes.Rows.Clear();
                 SetupDialog();
             }
         }
@@ -1202,12 +1202,12 @@ namespace FluidTools
 
                         // Display and comment cells are added only when the parameter grid has
                         // more than two columns.
-                        if (_f1663_.ColumnCount > row.Cells.Count)
+                        if (dataGridViewParameters.ColumnCount > row.Cells.Count)
                         {
                             row.Cells.Add(cell3);
                             row.Cells.Add(cell4);
                         }
-                        _f1669_.Rows.Add(row);
+                        dataGridViewUserAttributes.Rows.Add(row);
                     }
                 }
             }
@@ -1240,8 +1240,8 @@ namespace FluidTools
                     Close(); return;
                 }
                 SharedResources.TranslateControls(this);
-                SharedResources.TransProg(_f1667_.Columns);
-                SharedResources.TransProg(_f1669_.Columns);
+                SharedResources.TransProg(dataGridViewCatalogue.Columns);
+                SharedResources.TransProg(dataGridViewUserAttributes.Columns);
                 SharedResources.TranslateControls(toolStripDKI.Items);
                 SharedResources.TranslateControls(toolStripUser.Items);
 
@@ -1271,7 +1271,7 @@ namespace FluidTools
         /// <summary>
         /// Lets the colour control lock the dialog while its own picker is open.
         /// </summary>
-        public void _f257_(bool do_lock)
+        public void LockView(bool do_lock)
         {
             locked = do_lock;
         }
@@ -1292,7 +1292,7 @@ namespace FluidTools
             else if (line._f3505_) { this.Text = SharedResources.TransProg("~DigitalConnectionLine"); }
             else if (line._f3506_) { this.Text = SharedResources.TransProg("~GrafcetConnectionLine"); }
 
-            colorControl._f2bd1_ = new LineCtrls.ActivateCallBackDelegate(_f257_);
+            colorControl._f2bd1_ = new LineCtrls.ActivateCallBackDelegate(LockView);
 
             if (line._f3500_)
             {
@@ -1357,17 +1357,17 @@ namespace FluidTools
             // Copy, cut and delete need a selection that is more than just the grid's new-entry
             // row.
             toolStripButtonUserCopy.Enabled = toolStripButtonUserCut.Enabled = toolStripButtonUserDelete.Enabled =
-                (_f1669_.SelectedRows.Count > 0 && (_f1669_.SelectedRows.Count > 1 || !_f1669_.SelectedRows[0].IsNewRow));
+                (dataGridViewUserAttributes.SelectedRows.Count > 0 && (dataGridViewUserAttributes.SelectedRows.Count > 1 || !dataGridViewUserAttributes.SelectedRows[0].IsNewRow));
 
             toolStripButtonDKICopy.Enabled = toolStripButtonDKICut.Enabled = toolStripButtonDKIDelete.Enabled =
-                (_f1667_.SelectedRows.Count > 0 && (_f1667_.SelectedRows.Count > 0 || !_f1667_.SelectedRows[0].IsNewRow));
+                (dataGridViewCatalogue.SelectedRows.Count > 0 && (dataGridViewCatalogue.SelectedRows.Count > 0 || !dataGridViewCatalogue.SelectedRows[0].IsNewRow));
         }
 
         private void toolStripButtonUserCopy_Click(object sender, EventArgs e)
         {
             if ((object)tabControlProperties.SelectedTab == tabPageUserAttributes)
             {
-                FTComponent.ComponentAttribute.CopyGridRows(_f1669_, true, false);
+                FTComponent.ComponentAttribute.CopyGridRows(dataGridViewUserAttributes, true, false);
             }
             CheckClipBoard();
         }
@@ -1376,7 +1376,7 @@ namespace FluidTools
         {
             if ((object)tabControlProperties.SelectedTab == tabPageUserAttributes)
             {
-                FTComponent.ComponentAttribute.CopyGridRows(_f1669_, true, true);
+                FTComponent.ComponentAttribute.CopyGridRows(dataGridViewUserAttributes, true, true);
             }
             CheckClipBoard();
         }
@@ -1385,7 +1385,7 @@ namespace FluidTools
         {
             if ((object)tabControlProperties.SelectedTab == tabPageUserAttributes)
             {
-                FTComponent.ComponentAttribute.CopyGridRows(_f1669_, false, true);
+                FTComponent.ComponentAttribute.CopyGridRows(dataGridViewUserAttributes, false, true);
             }
             CheckClipBoard();
         }
@@ -1403,11 +1403,11 @@ namespace FluidTools
                 DataGridViewCellStyle style = new DataGridViewCellStyle();
                 style.BackColor = Color.FromKnownColor(KnownColor.ControlLight);
 
-                FTComponent.ComponentAttribute.PasteGridRows(_f1669_);
+                FTComponent.ComponentAttribute.PasteGridRows(dataGridViewUserAttributes);
 
                 try
                 {
-                    foreach (DataGridViewRow row in _f1669_.Rows)
+                    foreach (DataGridViewRow row in dataGridViewUserAttributes.Rows)
                     {
                         if (row.Cells[0].Value is string)
                         {
@@ -1458,7 +1458,7 @@ namespace FluidTools
 
         private void UserAttributes_SelectionChanged(object sender, EventArgs e)
         {
-            if (_f1669_.SelectedRows != null && _f1669_.SelectedRows.Count == 1 && _f1669_.SelectedRows[0].IsNewRow)
+            if (dataGridViewUserAttributes.SelectedRows != null && dataGridViewUserAttributes.SelectedRows.Count == 1 && dataGridViewUserAttributes.SelectedRows[0].IsNewRow)
             {
                 toolStripButtonTextBuffer.Enabled = SharedResources._f3451_.Count > 0;
 
@@ -1484,16 +1484,16 @@ namespace FluidTools
             try
             {
                 if (e.RowIndex >= 0 && e.ColumnIndex == 1 &&
-                    _f1669_.Rows[e.RowIndex].Cells[0].Tag is string)
+                    dataGridViewUserAttributes.Rows[e.RowIndex].Cells[0].Tag is string)
                 {
-                    string key = (string)_f1669_.Rows[e.RowIndex].Cells[0].Tag;
+                    string key = (string)dataGridViewUserAttributes.Rows[e.RowIndex].Cells[0].Tag;
                     if (key == FTConst._f3fc9_)
                     {
-                        textBoxPartNumber.Text = (string)_f1669_.Rows[e.RowIndex].Cells[1].Value;
+                        textBoxPartNumber.Text = (string)dataGridViewUserAttributes.Rows[e.RowIndex].Cells[1].Value;
                     }
                     else if (key == FTConst._f3fce_)
                     {
-                        textBoxDescription.Text = (string)_f1669_.Rows[e.RowIndex].Cells[1].Value;
+                        textBoxDescription.Text = (string)dataGridViewUserAttributes.Rows[e.RowIndex].Cells[1].Value;
                     }
                 }
             }
@@ -1506,7 +1506,7 @@ namespace FluidTools
         {
             if ((object)tabControlProperties.SelectedTab == tabPageCatalogue)
             {
-                FTComponent.ComponentAttribute.CopyGridRows(_f1667_, true, false);
+                FTComponent.ComponentAttribute.CopyGridRows(dataGridViewCatalogue, true, false);
             }
             CheckClipBoard();
         }
@@ -1515,7 +1515,7 @@ namespace FluidTools
         {
             if ((object)tabControlProperties.SelectedTab == tabPageCatalogue)
             {
-                FTComponent.ComponentAttribute.CopyGridRows(_f1667_, true, true);
+                FTComponent.ComponentAttribute.CopyGridRows(dataGridViewCatalogue, true, true);
             }
             CheckClipBoard();
         }
@@ -1524,7 +1524,7 @@ namespace FluidTools
         {
             if ((object)tabControlProperties.SelectedTab == tabPageCatalogue)
             {
-                FTComponent.ComponentAttribute.CopyGridRows(_f1667_, false, true);
+                FTComponent.ComponentAttribute.CopyGridRows(dataGridViewCatalogue, false, true);
             }
             CheckClipBoard();
         }
@@ -1725,23 +1725,23 @@ namespace FluidTools
         {
             try
             {
-                if (_f1669_.Rows[e.RowIndex].Cells[e.ColumnIndex].Tag != null && _f1669_.Rows[e.RowIndex].Cells[e.ColumnIndex].Tag is string)
+                if (dataGridViewUserAttributes.Rows[e.RowIndex].Cells[e.ColumnIndex].Tag != null && dataGridViewUserAttributes.Rows[e.RowIndex].Cells[e.ColumnIndex].Tag is string)
                 {
-                    _f1669_.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = (string)_f1669_.Rows[e.RowIndex].Cells[e.ColumnIndex].Tag;
+                    dataGridViewUserAttributes.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = (string)dataGridViewUserAttributes.Rows[e.RowIndex].Cells[e.ColumnIndex].Tag;
                 }
 
                 if (SharedResources._f3369_(SharedResources._f3363_.FluidDrawV7))
                 {
                     int i = e.RowIndex;
                     if (e.ColumnIndex == 1 &&
-                        _f1669_.Rows[i].Cells[0].Tag != null &&
-                        string.IsNullOrEmpty((string)_f1669_.Rows[i].Cells[1].Value))
+                        dataGridViewUserAttributes.Rows[i].Cells[0].Tag != null &&
+                        string.IsNullOrEmpty((string)dataGridViewUserAttributes.Rows[i].Cells[1].Value))
                     {
-                        string key = (string)_f1669_.Rows[i].Cells[0].Tag;
+                        string key = (string)dataGridViewUserAttributes.Rows[i].Cells[0].Tag;
                         if (key == FTConst._f3ff2_ ||
                             key == FTConst._f3ff4_)
                         {
-                            _f1669_.Rows[i].Cells[1].Value = "Ø";
+                            dataGridViewUserAttributes.Rows[i].Cells[1].Value = "Ø";
                         }
                     }
                 }
@@ -1755,11 +1755,11 @@ namespace FluidTools
                 if (e.ColumnIndex == 1)
                 {
                     list = null;
-                    if (_f1669_.Rows[e.RowIndex].Cells[0].Value != null)
+                    if (dataGridViewUserAttributes.Rows[e.RowIndex].Cells[0].Value != null)
                     {
                         if (Options._c1e9_.AttributeSpecificValuesTextBuffer.Value)
                         {
-                            SharedResources.TextBufferAttribValue.TryGetValue(_f1669_.Rows[e.RowIndex].Cells[0].Value.ToString().ToLower(), out list);
+                            SharedResources.TextBufferAttribValue.TryGetValue(dataGridViewUserAttributes.Rows[e.RowIndex].Cells[0].Value.ToString().ToLower(), out list);
                         }
                         else
                         {
@@ -1770,11 +1770,11 @@ namespace FluidTools
                 else if (e.ColumnIndex == 3)
                 {
                     list = null;
-                    if (_f1669_.Rows[e.RowIndex].Cells[0].Value != null)
+                    if (dataGridViewUserAttributes.Rows[e.RowIndex].Cells[0].Value != null)
                     {
                         if (Options._c1e9_.AttributeSpecificValuesTextBuffer.Value)
                         {
-                            SharedResources.TextBufferAttribComment.TryGetValue(_f1669_.Rows[e.RowIndex].Cells[0].Value.ToString().ToLower(), out list);
+                            SharedResources.TextBufferAttribComment.TryGetValue(dataGridViewUserAttributes.Rows[e.RowIndex].Cells[0].Value.ToString().ToLower(), out list);
                         }
                         else
                         {
@@ -1784,7 +1784,7 @@ namespace FluidTools
                 }
                 toolStripButtonTextBuffer.Enabled = list != null && list.Count > 0;
                 // Grid clipboard copy is off while editing and re-enabled in CellEndEdit.
-                _f1669_.ClipboardCopyMode = DataGridViewClipboardCopyMode.Disable;
+                dataGridViewUserAttributes.ClipboardCopyMode = DataGridViewClipboardCopyMode.Disable;
             }
             catch
             { }
@@ -1809,10 +1809,10 @@ namespace FluidTools
                     cell.Tag is string)
                 {
                     cell.Tag = cell.Value;
-                    if (_f1669_.Tag != null &&
-                        _f1669_.Tag is SharedResources._c19f_)
+                    if (dataGridViewUserAttributes.Tag != null &&
+                        dataGridViewUserAttributes.Tag is SharedResources._c19f_)
                     {
-                        SharedResources._c19f_ info = (SharedResources._c19f_)_f1669_.Tag;
+                        SharedResources._c19f_ info = (SharedResources._c19f_)dataGridViewUserAttributes.Tag;
                         if (info != null)
                         {
                             string value = (string)cell.Value;
@@ -1844,7 +1844,7 @@ namespace FluidTools
                 }
                 else
                 {
-                    cell.Style.BackColor = _f1669_.DefaultCellStyle.BackColor;
+                    cell.Style.BackColor = dataGridViewUserAttributes.DefaultCellStyle.BackColor;
                 }
             }
             catch
@@ -1858,7 +1858,7 @@ namespace FluidTools
             {
                 if (e.RowIndex >= 0 && e.ColumnIndex >= 0)
                 {
-                    translate_cell(_f1669_.Rows[e.RowIndex].Cells[e.ColumnIndex]);
+                    translate_cell(dataGridViewUserAttributes.Rows[e.RowIndex].Cells[e.ColumnIndex]);
                 }
 
                 toolStripButtonShowTranslationTable.Enabled = false;
@@ -1870,19 +1870,19 @@ namespace FluidTools
                     // A lone "Ø" left in these value cells is cleared, so the placeholder is never
                     // saved.
                     if (e.ColumnIndex == 1 &&
-                        _f1669_.Rows[i].Cells[0].Tag != null &&
-                        (string)_f1669_.Rows[i].Cells[1].Value == "Ø")
+                        dataGridViewUserAttributes.Rows[i].Cells[0].Tag != null &&
+                        (string)dataGridViewUserAttributes.Rows[i].Cells[1].Value == "Ø")
                     {
-                        string key = (string)_f1669_.Rows[i].Cells[0].Tag;
+                        string key = (string)dataGridViewUserAttributes.Rows[i].Cells[0].Tag;
                         if (key == FTConst._f3ff2_ ||
                             key == FTConst._f3ff4_)
                         {
-                            _f1669_.Rows[i].Cells[1].Value = "";
+                            dataGridViewUserAttributes.Rows[i].Cells[1].Value = "";
                         }
                     }
                 }
 
-                _f1669_.ClipboardCopyMode = DataGridViewClipboardCopyMode.EnableWithAutoHeaderText;
+                dataGridViewUserAttributes.ClipboardCopyMode = DataGridViewClipboardCopyMode.EnableWithAutoHeaderText;
             }
             catch
             { }
@@ -1894,7 +1894,7 @@ namespace FluidTools
         /// </summary>
         private void checkBoxDisplayDescription_CheckedChanged(object sender, EventArgs e)
         {
-            foreach (DataGridViewRow row in _f1669_.Rows)
+            foreach (DataGridViewRow row in dataGridViewUserAttributes.Rows)
             {
                 try
                 {
@@ -1963,7 +1963,7 @@ namespace FluidTools
                     row.Cells.Add(cell3);
                     row.Cells.Add(cell4);
 
-                    _f1669_.Rows.Add(row);
+                    dataGridViewUserAttributes.Rows.Add(row);
 
                     cell.ReadOnly = true;
                 }
@@ -2027,11 +2027,11 @@ namespace FluidTools
                     List<string> Translation_Attrib = SharedResources._f3451_;
                     string LabelTranslation = "~LabelAttributeName";
 
-                    if (_f1669_.CurrentCell != null)
+                    if (dataGridViewUserAttributes.CurrentCell != null)
                     {
-                        if (_f1669_.CurrentCell.ColumnIndex == 0)
+                        if (dataGridViewUserAttributes.CurrentCell.ColumnIndex == 0)
                         {
-                            foreach (DataGridViewRow row in _f1669_.Rows)
+                            foreach (DataGridViewRow row in dataGridViewUserAttributes.Rows)
                             {
                                 if (row.Cells[0].Value != null)
                                 {
@@ -2041,15 +2041,15 @@ namespace FluidTools
                         }
                         else
                         {
-                            if (_f1669_.CurrentCell.ColumnIndex == 1)
+                            if (dataGridViewUserAttributes.CurrentCell.ColumnIndex == 1)
                             {
                                 LabelTranslation = "~LabelAttributeValue";
                                 Translation_Attrib = null;
-                                if (_f1669_.Rows[_f1669_.CurrentCell.RowIndex].Cells[0].Value != null)
+                                if (dataGridViewUserAttributes.Rows[dataGridViewUserAttributes.CurrentCell.RowIndex].Cells[0].Value != null)
                                 {
                                     if (Options._c1e9_.AttributeSpecificValuesTextBuffer.Value)
                                     {
-                                        SharedResources.TextBufferAttribValue.TryGetValue(_f1669_.Rows[_f1669_.CurrentCell.RowIndex].Cells[0].Value.ToString().ToLower(), out Translation_Attrib);
+                                        SharedResources.TextBufferAttribValue.TryGetValue(dataGridViewUserAttributes.Rows[dataGridViewUserAttributes.CurrentCell.RowIndex].Cells[0].Value.ToString().ToLower(), out Translation_Attrib);
                                     }
                                     else
                                     {
@@ -2057,15 +2057,15 @@ namespace FluidTools
                                     }
                                 }
                             }
-                            else if (_f1669_.CurrentCell.ColumnIndex == 3)
+                            else if (dataGridViewUserAttributes.CurrentCell.ColumnIndex == 3)
                             {
                                 LabelTranslation = "~LabelComment";
                                 Translation_Attrib = null;
-                                if (_f1669_.Rows[_f1669_.CurrentCell.RowIndex].Cells[0].Value != null)
+                                if (dataGridViewUserAttributes.Rows[dataGridViewUserAttributes.CurrentCell.RowIndex].Cells[0].Value != null)
                                 {
                                     if (Options._c1e9_.AttributeSpecificValuesTextBuffer.Value)
                                     {
-                                        SharedResources.TextBufferAttribComment.TryGetValue(_f1669_.Rows[_f1669_.CurrentCell.RowIndex].Cells[0].Value.ToString().ToLower(), out Translation_Attrib);
+                                        SharedResources.TextBufferAttribComment.TryGetValue(dataGridViewUserAttributes.Rows[dataGridViewUserAttributes.CurrentCell.RowIndex].Cells[0].Value.ToString().ToLower(), out Translation_Attrib);
                                     }
                                     else
                                     {
@@ -2085,17 +2085,17 @@ namespace FluidTools
                     dlg.Text = SharedResources.TransProg("~MenuItemTextBuffer");
                     if (dlg.ShowDialog() == DialogResult.OK && !string.IsNullOrEmpty(dlg.str))
                     {
-                        if (_f1669_.EditingControl != null)
+                        if (dataGridViewUserAttributes.EditingControl != null)
                         {
                             try
                             {
-                                _f1669_.EditingControl.Text = dlg.str;
+                                dataGridViewUserAttributes.EditingControl.Text = dlg.str;
                             }
                             catch
                             {
                             }
                         }
-                        else if (_f1669_.SelectedRows != null && _f1669_.SelectedRows.Count == 1 && _f1669_.SelectedRows[0].IsNewRow)
+                        else if (dataGridViewUserAttributes.SelectedRows != null && dataGridViewUserAttributes.SelectedRows.Count == 1 && dataGridViewUserAttributes.SelectedRows[0].IsNewRow)
                         {
                             try
                             {
@@ -2114,19 +2114,19 @@ namespace FluidTools
 
                 try
                 {
-                    if (_f1669_.EditingControl != null)
+                    if (dataGridViewUserAttributes.EditingControl != null)
                     {
                         try
                         {
                             ToolStripMenuItem item = (ToolStripMenuItem)sender;
-                            _f1669_.EditingControl.Text = item.Text;
+                            dataGridViewUserAttributes.EditingControl.Text = item.Text;
                             SharedResources._f3456_((List<string>)item.Tag, item.Text);
                         }
                         catch
                         {
                         }
                     }
-                    else if (_f1669_.SelectedRows != null && _f1669_.SelectedRows.Count == 1 && _f1669_.SelectedRows[0].IsNewRow)
+                    else if (dataGridViewUserAttributes.SelectedRows != null && dataGridViewUserAttributes.SelectedRows.Count == 1 && dataGridViewUserAttributes.SelectedRows[0].IsNewRow)
                     {
                         try
                         {
@@ -2156,9 +2156,9 @@ namespace FluidTools
         {
             try
             {
-                DataGridViewRow row = _f1669_.Rows[_f1669_.Rows.Add(1)];
+                DataGridViewRow row = dataGridViewUserAttributes.Rows[dataGridViewUserAttributes.Rows.Add(1)];
                 row.Cells[0].Value = name;
-                _f1669_.ClearSelection();
+                dataGridViewUserAttributes.ClearSelection();
                 row.Selected = true;
             }
             catch
@@ -2186,17 +2186,17 @@ namespace FluidTools
                 if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK &&
                     !string.IsNullOrEmpty(dlg.str))
                 {
-                    if (_f1669_.EditingControl != null)
+                    if (dataGridViewUserAttributes.EditingControl != null)
                     {
                         try
                         {
-                            _f1669_.EditingControl.Text = dlg.str;
+                            dataGridViewUserAttributes.EditingControl.Text = dlg.str;
                         }
                         catch
                         {
                         }
                     }
-                    else if (_f1669_.SelectedRows != null && _f1669_.SelectedRows.Count == 1 && _f1669_.SelectedRows[0].IsNewRow)
+                    else if (dataGridViewUserAttributes.SelectedRows != null && dataGridViewUserAttributes.SelectedRows.Count == 1 && dataGridViewUserAttributes.SelectedRows[0].IsNewRow)
                     {
                         AddUserAttributeRow(dlg.str);
                     }
@@ -2215,17 +2215,17 @@ namespace FluidTools
                     if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK &&
                         !string.IsNullOrEmpty(dlg.str))
                     {
-                        if (_f1669_.EditingControl != null)
+                        if (dataGridViewUserAttributes.EditingControl != null)
                         {
                             try
                             {
-                                _f1669_.EditingControl.Text = dlg.str;
+                                dataGridViewUserAttributes.EditingControl.Text = dlg.str;
                             }
                             catch
                             {
                             }
                         }
-                        else if (_f1669_.SelectedRows != null && _f1669_.SelectedRows.Count == 1 && _f1669_.SelectedRows[0].IsNewRow)
+                        else if (dataGridViewUserAttributes.SelectedRows != null && dataGridViewUserAttributes.SelectedRows.Count == 1 && dataGridViewUserAttributes.SelectedRows[0].IsNewRow)
                         {
                             AddUserAttributeRow(dlg.str);
                         }

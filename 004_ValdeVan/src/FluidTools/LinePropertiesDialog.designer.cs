@@ -52,7 +52,7 @@ namespace FluidTools
             this.checkBoxDisplayParameterVariable = new System.Windows.Forms.CheckBox();
             this.checkBoxDisplayUnit = new System.Windows.Forms.CheckBox();
             this.checkBoxDisplayParameterDesignation = new System.Windows.Forms.CheckBox();
-            this._f1663_ = new System.Windows.Forms.DataGridView();
+            this.dataGridViewParameters = new System.Windows.Forms.DataGridView();
             this.Parameter = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.Value = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.Range = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -66,7 +66,7 @@ namespace FluidTools
             this.toolStripButtonDKIPaste = new System.Windows.Forms.ToolStripButton();
             this.toolStripSeparator3 = new System.Windows.Forms.ToolStripSeparator();
             this.toolStripButtonDKIDelete = new System.Windows.Forms.ToolStripButton();
-            this._f1667_ = new System.Windows.Forms.DataGridView();
+            this.dataGridViewCatalogue = new System.Windows.Forms.DataGridView();
             this.DKIAttribute = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.DKIValue = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.DKIDisplay = new System.Windows.Forms.DataGridViewCheckBoxColumn();
@@ -81,7 +81,7 @@ namespace FluidTools
             this.toolStripButtonTextBuffer = new System.Windows.Forms.ToolStripButton();
             this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
             this.toolStripButtonShowTranslationTable = new System.Windows.Forms.ToolStripButton();
-            this._f1669_ = new System.Windows.Forms.DataGridView();
+            this.dataGridViewUserAttributes = new System.Windows.Forms.DataGridView();
             this.UserAttribute = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.UserValue = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.DisplayUserItem = new System.Windows.Forms.DataGridViewCheckBoxColumn();
@@ -99,7 +99,7 @@ namespace FluidTools
             this.checkBoxErrorDisplayVariable = new System.Windows.Forms.CheckBox();
             this.checkBoxErrorDisplayUnit = new System.Windows.Forms.CheckBox();
             this.checkBoxErrorDisplayDesignation = new System.Windows.Forms.CheckBox();
-            this._f16e7_ = new System.Windows.Forms.DataGridView();
+            this.dataGridViewErrorModel = new System.Windows.Forms.DataGridView();
             this.ErrorParameter = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.ErrorValue = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.ErrorRange = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -135,16 +135,16 @@ namespace FluidTools
             this.tabControlProperties.SuspendLayout();
             this.tabPageDesignationDetails.SuspendLayout();
             this.tabPageParameters.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this._f1663_)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.dataGridViewParameters)).BeginInit();
             this.tabPageCatalogue.SuspendLayout();
             this.toolStripDKI.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this._f1667_)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.dataGridViewCatalogue)).BeginInit();
             this.tabPageUserAttributes.SuspendLayout();
             this.toolStripUser.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this._f1669_)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.dataGridViewUserAttributes)).BeginInit();
             this.tabPageDrawing.SuspendLayout();
             this.tabPageErrorModel.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this._f16e7_)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.dataGridViewErrorModel)).BeginInit();
             this.groupBoxBridge.SuspendLayout();
             this.panelBridge.SuspendLayout();
             this.SuspendLayout();
@@ -284,7 +284,7 @@ namespace FluidTools
             this.tabPageParameters.Controls.Add(this.checkBoxDisplayParameterVariable);
             this.tabPageParameters.Controls.Add(this.checkBoxDisplayUnit);
             this.tabPageParameters.Controls.Add(this.checkBoxDisplayParameterDesignation);
-            this.tabPageParameters.Controls.Add(this._f1663_);
+            this.tabPageParameters.Controls.Add(this.dataGridViewParameters);
             this.tabPageParameters.Location = new System.Drawing.Point(4, 22);
             this.tabPageParameters.Name = "_f1665_";
             this.tabPageParameters.Padding = new System.Windows.Forms.Padding(3);
@@ -322,33 +322,33 @@ namespace FluidTools
             this.checkBoxDisplayParameterDesignation.Text = "~OptionDisplayParameterDesignation";
             this.checkBoxDisplayParameterDesignation.UseVisualStyleBackColor = true;
             // 
-            // _f1663_
+            // dataGridViewParameters
             // 
-            this._f1663_.AllowUserToAddRows = false;
-            this._f1663_.AllowUserToDeleteRows = false;
-            this._f1663_.AllowUserToResizeRows = false;
-            this._f1663_.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.AllCells;
-            this._f1663_.BackgroundColor = System.Drawing.SystemColors.Control;
-            this._f1663_.BorderStyle = System.Windows.Forms.BorderStyle.None;
-            this._f1663_.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
-            this._f1663_.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
+            this.dataGridViewParameters.AllowUserToAddRows = false;
+            this.dataGridViewParameters.AllowUserToDeleteRows = false;
+            this.dataGridViewParameters.AllowUserToResizeRows = false;
+            this.dataGridViewParameters.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.AllCells;
+            this.dataGridViewParameters.BackgroundColor = System.Drawing.SystemColors.Control;
+            this.dataGridViewParameters.BorderStyle = System.Windows.Forms.BorderStyle.None;
+            this.dataGridViewParameters.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+            this.dataGridViewParameters.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
             this.Parameter,
             this.Value,
             this.Range,
             this.Unit,
             this.Display,
             this.ColumnControllerLabel});
-            this._f1663_.Dock = System.Windows.Forms.DockStyle.Bottom;
-            this._f1663_.EditMode = System.Windows.Forms.DataGridViewEditMode.EditOnEnter;
-            this._f1663_.Location = new System.Drawing.Point(3, 29);
-            this._f1663_.MultiSelect = false;
-            this._f1663_.Name = "_f1663_";
-            this._f1663_.Size = new System.Drawing.Size(557, 234);
-            this._f1663_.TabIndex = 8;
-            this._f1663_.CellBeginEdit += new System.Windows.Forms.DataGridViewCellCancelEventHandler(this.Parameters_CellBeginEdit);
-            this._f1663_.CellEndEdit += new System.Windows.Forms.DataGridViewCellEventHandler(this.Parameters_CellEndEdit);
-            this._f1663_.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this.Parameters_CellValueChanged);
-            this._f1663_.EditingControlShowing += new System.Windows.Forms.DataGridViewEditingControlShowingEventHandler(this.Parameters_EditingControlShowing);
+            this.dataGridViewParameters.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.dataGridViewParameters.EditMode = System.Windows.Forms.DataGridViewEditMode.EditOnEnter;
+            this.dataGridViewParameters.Location = new System.Drawing.Point(3, 29);
+            this.dataGridViewParameters.MultiSelect = false;
+            this.dataGridViewParameters.Name = "_f1663_";
+            this.dataGridViewParameters.Size = new System.Drawing.Size(557, 234);
+            this.dataGridViewParameters.TabIndex = 8;
+            this.dataGridViewParameters.CellBeginEdit += new System.Windows.Forms.DataGridViewCellCancelEventHandler(this.Parameters_CellBeginEdit);
+            this.dataGridViewParameters.CellEndEdit += new System.Windows.Forms.DataGridViewCellEventHandler(this.Parameters_CellEndEdit);
+            this.dataGridViewParameters.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this.Parameters_CellValueChanged);
+            this.dataGridViewParameters.EditingControlShowing += new System.Windows.Forms.DataGridViewEditingControlShowingEventHandler(this.Parameters_EditingControlShowing);
             // 
             // Parameter
             // 
@@ -402,7 +402,7 @@ namespace FluidTools
             // 
             this.tabPageCatalogue.BackColor = System.Drawing.SystemColors.Control;
             this.tabPageCatalogue.Controls.Add(this.toolStripDKI);
-            this.tabPageCatalogue.Controls.Add(this._f1667_);
+            this.tabPageCatalogue.Controls.Add(this.dataGridViewCatalogue);
             this.tabPageCatalogue.Location = new System.Drawing.Point(4, 22);
             this.tabPageCatalogue.Name = "_f1666_";
             this.tabPageCatalogue.Size = new System.Drawing.Size(563, 266);
@@ -470,27 +470,27 @@ namespace FluidTools
             this.toolStripButtonDKIDelete.Text = "~MenuItemDelete";
             this.toolStripButtonDKIDelete.Click += new System.EventHandler(this.toolStripButtonDKIDelete_Click);
             // 
-            // _f1667_
+            // dataGridViewCatalogue
             // 
-            this._f1667_.AllowUserToAddRows = false;
-            this._f1667_.AllowUserToResizeRows = false;
-            this._f1667_.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.AllCells;
-            this._f1667_.BackgroundColor = System.Drawing.SystemColors.Control;
-            this._f1667_.BorderStyle = System.Windows.Forms.BorderStyle.None;
-            this._f1667_.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
-            this._f1667_.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
+            this.dataGridViewCatalogue.AllowUserToAddRows = false;
+            this.dataGridViewCatalogue.AllowUserToResizeRows = false;
+            this.dataGridViewCatalogue.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.AllCells;
+            this.dataGridViewCatalogue.BackgroundColor = System.Drawing.SystemColors.Control;
+            this.dataGridViewCatalogue.BorderStyle = System.Windows.Forms.BorderStyle.None;
+            this.dataGridViewCatalogue.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+            this.dataGridViewCatalogue.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
             this.DKIAttribute,
             this.DKIValue,
             this.DKIDisplay});
-            this._f1667_.Dock = System.Windows.Forms.DockStyle.Bottom;
-            this._f1667_.EditMode = System.Windows.Forms.DataGridViewEditMode.EditOnEnter;
-            this._f1667_.Location = new System.Drawing.Point(0, 31);
-            this._f1667_.Name = "_f1667_";
-            this._f1667_.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
-            this._f1667_.Size = new System.Drawing.Size(563, 235);
-            this._f1667_.TabIndex = 9;
-            this._f1667_.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this.DKIAttributes_CellValueChanged);
-            this._f1667_.SelectionChanged += new System.EventHandler(this.DKIAttributes_SelectionChanged);
+            this.dataGridViewCatalogue.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.dataGridViewCatalogue.EditMode = System.Windows.Forms.DataGridViewEditMode.EditOnEnter;
+            this.dataGridViewCatalogue.Location = new System.Drawing.Point(0, 31);
+            this.dataGridViewCatalogue.Name = "_f1667_";
+            this.dataGridViewCatalogue.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+            this.dataGridViewCatalogue.Size = new System.Drawing.Size(563, 235);
+            this.dataGridViewCatalogue.TabIndex = 9;
+            this.dataGridViewCatalogue.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this.DKIAttributes_CellValueChanged);
+            this.dataGridViewCatalogue.SelectionChanged += new System.EventHandler(this.DKIAttributes_SelectionChanged);
             // 
             // DKIAttribute
             // 
@@ -526,7 +526,7 @@ namespace FluidTools
             // 
             this.tabPageUserAttributes.BackColor = System.Drawing.SystemColors.Control;
             this.tabPageUserAttributes.Controls.Add(this.toolStripUser);
-            this.tabPageUserAttributes.Controls.Add(this._f1669_);
+            this.tabPageUserAttributes.Controls.Add(this.dataGridViewUserAttributes);
             this.tabPageUserAttributes.Location = new System.Drawing.Point(4, 22);
             this.tabPageUserAttributes.Name = "_f1668_";
             this.tabPageUserAttributes.Size = new System.Drawing.Size(563, 266);
@@ -630,31 +630,31 @@ namespace FluidTools
             this.toolStripButtonShowTranslationTable.Text = "~ButtonShowTranslationTable";
             this.toolStripButtonShowTranslationTable.Click += new System.EventHandler(this.toolStripButtonShowTranslationTable_Click);
             // 
-            // _f1669_
+            // dataGridViewUserAttributes
             // 
-            this._f1669_.AllowUserToResizeRows = false;
-            this._f1669_.BackgroundColor = System.Drawing.SystemColors.Control;
-            this._f1669_.BorderStyle = System.Windows.Forms.BorderStyle.None;
-            this._f1669_.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
-            this._f1669_.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
+            this.dataGridViewUserAttributes.AllowUserToResizeRows = false;
+            this.dataGridViewUserAttributes.BackgroundColor = System.Drawing.SystemColors.Control;
+            this.dataGridViewUserAttributes.BorderStyle = System.Windows.Forms.BorderStyle.None;
+            this.dataGridViewUserAttributes.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+            this.dataGridViewUserAttributes.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
             this.UserAttribute,
             this.UserValue,
             this.DisplayUserItem,
             this.UserComment});
             // Set after the columns: Mono's grid sizes the cells of the new-row line while the columns are still being added.
-            this._f1669_.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.AllCells;
-            this._f1669_.Dock = System.Windows.Forms.DockStyle.Bottom;
-            this._f1669_.Location = new System.Drawing.Point(0, 31);
-            this._f1669_.Name = "_f1669_";
-            this._f1669_.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
-            this._f1669_.Size = new System.Drawing.Size(563, 235);
-            this._f1669_.TabIndex = 12;
-            this._f1669_.CellBeginEdit += new System.Windows.Forms.DataGridViewCellCancelEventHandler(this.UserAttributes_CellBeginEdit);
-            this._f1669_.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.UserAttributes_CellContentClick);
-            this._f1669_.CellEndEdit += new System.Windows.Forms.DataGridViewCellEventHandler(this.UserAttributes_CellEndEdit);
-            this._f1669_.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this.UserAttributes_CellValueChanged);
-            this._f1669_.EditingControlShowing += new System.Windows.Forms.DataGridViewEditingControlShowingEventHandler(this.UserAttributes_EditingControlShowing);
-            this._f1669_.SelectionChanged += new System.EventHandler(this.UserAttributes_SelectionChanged);
+            this.dataGridViewUserAttributes.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.AllCells;
+            this.dataGridViewUserAttributes.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.dataGridViewUserAttributes.Location = new System.Drawing.Point(0, 31);
+            this.dataGridViewUserAttributes.Name = "_f1669_";
+            this.dataGridViewUserAttributes.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+            this.dataGridViewUserAttributes.Size = new System.Drawing.Size(563, 235);
+            this.dataGridViewUserAttributes.TabIndex = 12;
+            this.dataGridViewUserAttributes.CellBeginEdit += new System.Windows.Forms.DataGridViewCellCancelEventHandler(this.UserAttributes_CellBeginEdit);
+            this.dataGridViewUserAttributes.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.UserAttributes_CellContentClick);
+            this.dataGridViewUserAttributes.CellEndEdit += new System.Windows.Forms.DataGridViewCellEventHandler(this.UserAttributes_CellEndEdit);
+            this.dataGridViewUserAttributes.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this.UserAttributes_CellValueChanged);
+            this.dataGridViewUserAttributes.EditingControlShowing += new System.Windows.Forms.DataGridViewEditingControlShowingEventHandler(this.UserAttributes_EditingControlShowing);
+            this.dataGridViewUserAttributes.SelectionChanged += new System.EventHandler(this.UserAttributes_SelectionChanged);
             // 
             // UserAttribute
             // 
@@ -777,7 +777,7 @@ namespace FluidTools
             this.tabPageErrorModel.Controls.Add(this.checkBoxErrorDisplayVariable);
             this.tabPageErrorModel.Controls.Add(this.checkBoxErrorDisplayUnit);
             this.tabPageErrorModel.Controls.Add(this.checkBoxErrorDisplayDesignation);
-            this.tabPageErrorModel.Controls.Add(this._f16e7_);
+            this.tabPageErrorModel.Controls.Add(this.dataGridViewErrorModel);
             this.tabPageErrorModel.Location = new System.Drawing.Point(4, 22);
             this.tabPageErrorModel.Name = "_f16e3_";
             this.tabPageErrorModel.Padding = new System.Windows.Forms.Padding(3);
@@ -815,29 +815,29 @@ namespace FluidTools
             this.checkBoxErrorDisplayDesignation.Text = "~OptionDisplayParameterDesignation";
             this.checkBoxErrorDisplayDesignation.UseVisualStyleBackColor = true;
             // 
-            // _f16e7_
+            // dataGridViewErrorModel
             // 
-            this._f16e7_.AllowUserToAddRows = false;
-            this._f16e7_.AllowUserToDeleteRows = false;
-            this._f16e7_.AllowUserToResizeRows = false;
-            this._f16e7_.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.AllCells;
-            this._f16e7_.BackgroundColor = System.Drawing.SystemColors.Control;
-            this._f16e7_.BorderStyle = System.Windows.Forms.BorderStyle.None;
-            this._f16e7_.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
-            this._f16e7_.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
+            this.dataGridViewErrorModel.AllowUserToAddRows = false;
+            this.dataGridViewErrorModel.AllowUserToDeleteRows = false;
+            this.dataGridViewErrorModel.AllowUserToResizeRows = false;
+            this.dataGridViewErrorModel.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.AllCells;
+            this.dataGridViewErrorModel.BackgroundColor = System.Drawing.SystemColors.Control;
+            this.dataGridViewErrorModel.BorderStyle = System.Windows.Forms.BorderStyle.None;
+            this.dataGridViewErrorModel.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+            this.dataGridViewErrorModel.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
             this.ErrorParameter,
             this.ErrorValue,
             this.ErrorRange,
             this.ErrorUnit,
             this.ErrorDisplay,
             this.ErrorVariable});
-            this._f16e7_.Dock = System.Windows.Forms.DockStyle.Bottom;
-            this._f16e7_.EditMode = System.Windows.Forms.DataGridViewEditMode.EditOnEnter;
-            this._f16e7_.Location = new System.Drawing.Point(3, 32);
-            this._f16e7_.MultiSelect = false;
-            this._f16e7_.Name = "_f16e7_";
-            this._f16e7_.Size = new System.Drawing.Size(557, 231);
-            this._f16e7_.TabIndex = 13;
+            this.dataGridViewErrorModel.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.dataGridViewErrorModel.EditMode = System.Windows.Forms.DataGridViewEditMode.EditOnEnter;
+            this.dataGridViewErrorModel.Location = new System.Drawing.Point(3, 32);
+            this.dataGridViewErrorModel.MultiSelect = false;
+            this.dataGridViewErrorModel.Name = "_f16e7_";
+            this.dataGridViewErrorModel.Size = new System.Drawing.Size(557, 231);
+            this.dataGridViewErrorModel.TabIndex = 13;
             // 
             // ErrorParameter
             // 
@@ -1180,22 +1180,22 @@ namespace FluidTools
             this.tabPageDesignationDetails.ResumeLayout(false);
             this.tabPageParameters.ResumeLayout(false);
             this.tabPageParameters.PerformLayout();
-            ((System.ComponentModel.ISupportInitialize)(this._f1663_)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.dataGridViewParameters)).EndInit();
             this.tabPageCatalogue.ResumeLayout(false);
             this.tabPageCatalogue.PerformLayout();
             this.toolStripDKI.ResumeLayout(false);
             this.toolStripDKI.PerformLayout();
-            ((System.ComponentModel.ISupportInitialize)(this._f1667_)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.dataGridViewCatalogue)).EndInit();
             this.tabPageUserAttributes.ResumeLayout(false);
             this.tabPageUserAttributes.PerformLayout();
             this.toolStripUser.ResumeLayout(false);
             this.toolStripUser.PerformLayout();
-            ((System.ComponentModel.ISupportInitialize)(this._f1669_)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.dataGridViewUserAttributes)).EndInit();
             this.tabPageDrawing.ResumeLayout(false);
             this.tabPageDrawing.PerformLayout();
             this.tabPageErrorModel.ResumeLayout(false);
             this.tabPageErrorModel.PerformLayout();
-            ((System.ComponentModel.ISupportInitialize)(this._f16e7_)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.dataGridViewErrorModel)).EndInit();
             this.groupBoxBridge.ResumeLayout(false);
             this.groupBoxBridge.PerformLayout();
             this.panelBridge.ResumeLayout(false);
@@ -1237,7 +1237,7 @@ namespace FluidTools
 
         private System.Windows.Forms.TabPage tabPageUserAttributes;
 
-        public System.Windows.Forms.DataGridView _f1669_;
+        public System.Windows.Forms.DataGridView dataGridViewUserAttributes;
 
         private System.Windows.Forms.DataGridViewTextBoxColumn UserAttribute;
 
@@ -1263,7 +1263,7 @@ namespace FluidTools
 
         private System.Windows.Forms.ToolStrip toolStripDKI;
 
-        public System.Windows.Forms.DataGridView _f1663_;
+        public System.Windows.Forms.DataGridView dataGridViewParameters;
 
         private System.Windows.Forms.ToolStripButton toolStripButtonDKICut;
 
@@ -1275,7 +1275,7 @@ namespace FluidTools
 
         private System.Windows.Forms.ToolStripButton toolStripButtonDKIDelete;
 
-        public System.Windows.Forms.DataGridView _f1667_;
+        public System.Windows.Forms.DataGridView dataGridViewCatalogue;
 
         private System.Windows.Forms.DataGridViewTextBoxColumn DKIAttribute;
 
@@ -1325,7 +1325,7 @@ namespace FluidTools
 
         private System.Windows.Forms.CheckBox checkBoxErrorDisplayDesignation;
 
-        public System.Windows.Forms.DataGridView _f16e7_;
+        public System.Windows.Forms.DataGridView dataGridViewErrorModel;
 
         private System.Windows.Forms.DataGridViewTextBoxColumn ErrorParameter;
 

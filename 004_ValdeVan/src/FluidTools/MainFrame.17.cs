@@ -187,7 +187,7 @@ namespace FluidTools
           if (cir != null)
           {
             FTCircuit.DefaultView old_view = cir._f2ed9_;
-            OpenCircuitProps(cir, _c13c_._f14ff_.TabDrawingFrame);
+            OpenCircuitProps(cir, _c13c_.DialogTab.TabDrawingFrame);
             // The view is switched only if the properties dialog changed the default view. Value 0
             // maps to view 0 and any other value maps to view 1.
             if (cir._f2ed9_ != old_view)
@@ -203,7 +203,7 @@ namespace FluidTools
         {
           FTCircuit cir = _f1a93_._f244f_;
           if (cir != null)
-            OpenCircuitProps(cir, _c13c_._f14ff_._e82_);
+            OpenCircuitProps(cir, _c13c_.DialogTab._e82_);
         }
         catch { }
       }

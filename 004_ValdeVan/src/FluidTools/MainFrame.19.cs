@@ -358,7 +358,7 @@ namespace FluidTools
 			// pneumatic option, is set; the value returned is the final state.
 			if (_f1aa9_._f259e_ && !_f1aa9_._f2312_ && !_f1aa9_._f2313_ && !_f1aa9_._f2310_ && !_f1aa9_._f2311_ &&
 				!_f1aa9_._f2597_ && !_f1aa9_._f2598_ && !_f1aa9_._f259b_ && !_f1aa9_._f259c_ &&
-				!_f1f0c_(this, ProgramOptionsDialog._f24e9_._e76_, Options._c1e9_.AutoConnectPneumaticVertical))
+				!_f1f0c_(this, ProgramOptionsDialog.OptionsTab._e76_, Options._c1e9_.AutoConnectPneumaticVertical))
 			{
 				_f1aa9_._f259e_ = false;
 			}

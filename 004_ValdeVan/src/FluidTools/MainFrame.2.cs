@@ -864,7 +864,7 @@ namespace FluidTools
                                 // a drawing.
                                 if (fc._f2db1_ || comp.ClassType == FTObject.ObjectType.TerminalStrip)
                                 {
-                                    OpenCompPropsDlg(fc, comp, _caa_._f14ff_._e5b_, target_circuit, insert_comp);
+                                    OpenCompPropsDlg(fc, comp, _caa_.DialogTab._e5b_, target_circuit, insert_comp);
                                     return;
                                 }
                                 bool wasOpen;
@@ -911,7 +911,7 @@ namespace FluidTools
                 {
                     if (comp.ClassType == FTObject.ObjectType.TerminalStrip)
                     {
-                        OpenCompPropsDlg(_f1aca_._fdac_, comp, _caa_._f14ff_._e5b_, target_circuit, insert_comp);
+                        OpenCompPropsDlg(_f1aca_._fdac_, comp, _caa_.DialogTab._e5b_, target_circuit, insert_comp);
                         return;
                     }
                     _f1aca_.FitToWindow();

@@ -704,14 +704,14 @@ namespace FluidTools
 		{
 			// Read before the dialog, so a change made inside it can be detected afterwards.
 			bool insertLegacySymbols = GalriVia.Options._c1e9_.InsertLegacyValveTerminalSymbols.Value;
-			_f1f0c_(this, ProgramOptionsDialog._f24e9_._e5a_, null);
+			_f1f0c_(this, ProgramOptionsDialog.OptionsTab._e5a_, null);
 			if (insertLegacySymbols != GalriVia.Options._c1e9_.InsertLegacyValveTerminalSymbols.Value)
 			{
 				if (_f1f00_())
 				{
 					// When the user confirms the warning, the options dialog reopens focused on
 					// that option.
-					_f1f0c_(this, ProgramOptionsDialog._f24e9_._e5a_, GalriVia.Options._c1e9_.InsertLegacyValveTerminalSymbols);
+					_f1f0c_(this, ProgramOptionsDialog.OptionsTab._e5a_, GalriVia.Options._c1e9_.InsertLegacyValveTerminalSymbols);
 				}
 			}
 		}
@@ -1054,7 +1054,7 @@ namespace FluidTools
 
 		public bool _f450_(Form form)
 		{
-			return _f1f0c_(form, ProgramOptionsDialog._f24e9_._e7b_, GalriVia.Options._c1e9_.DDEServerName);
+			return _f1f0c_(form, ProgramOptionsDialog.OptionsTab._e7b_, GalriVia.Options._c1e9_.DDEServerName);
 		}
 
 		public bool _f1f01_(FTKB kb, string name)

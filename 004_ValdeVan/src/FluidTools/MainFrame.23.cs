@@ -20,7 +20,7 @@ namespace FluidTools
 {
 	public partial class MainFrame : Form
 	{
-		public bool EditOptions(Form ParentDlg, ProgramOptionsDialog._f24e9_ startPage, IOption option)
+		public bool EditOptions(Form ParentDlg, ProgramOptionsDialog.OptionsTab startPage, IOption option)
 		{
 			// Runs before any old values are captured, so the snapshot below reflects whatever
 			// state this call leaves behind.

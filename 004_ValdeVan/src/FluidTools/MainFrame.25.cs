@@ -677,7 +677,7 @@ namespace FluidTools
 					{
 						FTCircuit.DefaultView dview = circ._f2ed9_;
 
-						OpenCircuitProps(circ, _c13c_._f14ff_.TabPaperSize);
+						OpenCircuitProps(circ, _c13c_.DialogTab.TabPaperSize);
 
 						// When the properties dialog changes the default view, the active view is
 						// switched to match: Standard maps to 0 and any other view maps to 1.
@@ -698,7 +698,7 @@ namespace FluidTools
 
 					if (circ != null)
 					{
-						OpenCircuitProps(circ, _c13c_._f14ff_.TabPaperSize);
+						OpenCircuitProps(circ, _c13c_.DialogTab.TabPaperSize);
 					}
 				}
 				catch{}
@@ -717,7 +717,7 @@ namespace FluidTools
 					{
 						FTCircuit.DefaultView dview = circ._f2ed9_;
 
-						OpenCircuitProps(circ, _c13c_._f14ff_.TabDrawingFrame);
+						OpenCircuitProps(circ, _c13c_.DialogTab.TabDrawingFrame);
 
 						if (circ._f2ed9_ != dview)
 						{
@@ -736,7 +736,7 @@ namespace FluidTools
 
 					if (circ != null)
 					{
-						OpenCircuitProps(circ, _c13c_._f14ff_.TabDrawingFrame);
+						OpenCircuitProps(circ, _c13c_.DialogTab.TabDrawingFrame);
 					}
 				}
 				catch{}
@@ -754,7 +754,7 @@ namespace FluidTools
 					if (circ != null)
 					{
 						FTCircuit.DefaultView dview = circ._f2ed9_;
-						OpenCircuitProps(circ, _c13c_._f14ff_.TabLanguage);
+						OpenCircuitProps(circ, _c13c_.DialogTab.TabLanguage);
 
 						if (circ._f2ed9_ != dview)
 						{
@@ -773,7 +773,7 @@ namespace FluidTools
 
 					if (circ != null)
 					{
-						OpenCircuitProps(circ, _c13c_._f14ff_.TabLanguage);
+						OpenCircuitProps(circ, _c13c_.DialogTab.TabLanguage);
 					}
 				}
 				catch{}
@@ -786,7 +786,7 @@ namespace FluidTools
 			{
 				if ((prj != null) && (prj._f4377_ != null))
 				{
-					_f1dd6_(prj, prj._f4377_, null, _c13c_._f14ff_.TabRepresentation, this);
+					_f1dd6_(prj, prj._f4377_, null, _c13c_.DialogTab.TabRepresentation, this);
 				}
 			}
 			catch{}
@@ -798,7 +798,7 @@ namespace FluidTools
 			{
 				if ((_f1a5f_ != null) && (_f1a5f_._f4377_ != null))
 				{
-					_f1dd6_(_f1a5f_, _f1a5f_._f4377_, null, _c13c_._f14ff_.TabDrawingFrame, this);
+					_f1dd6_(_f1a5f_, _f1a5f_._f4377_, null, _c13c_.DialogTab.TabDrawingFrame, this);
 				}
 			}
 			catch{}
@@ -810,7 +810,7 @@ namespace FluidTools
 			{
 				if (_f1a5f_ != null && _f1a5f_._f4377_ != null)
 				{
-					_f1dd6_(_f1a5f_, _f1a5f_._f4377_, null, _c13c_._f14ff_._e81_, this);
+					_f1dd6_(_f1a5f_, _f1a5f_._f4377_, null, _c13c_.DialogTab._e81_, this);
 				}
 			}
 			catch{}
@@ -822,7 +822,7 @@ namespace FluidTools
 			{
 				if (_f1a5f_ != null && _f1a5f_._f4377_ != null)
 				{
-					_f1dd6_(_f1a5f_, _f1a5f_._f4377_, null, _c13c_._f14ff_.TabLanguage, this);
+					_f1dd6_(_f1a5f_, _f1a5f_._f4377_, null, _c13c_.DialogTab.TabLanguage, this);
 				}
 			}
 			catch{}

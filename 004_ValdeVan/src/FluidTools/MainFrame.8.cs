@@ -49,7 +49,7 @@ namespace FluidTools
 
                 if (_f1f00_())
                 {
-                    _f1f0c_(this, ProgramOptionsDialog._f24e9_._e5a_,
+                    _f1f0c_(this, ProgramOptionsDialog.OptionsTab._e5a_,
                         GalriVia.Options._c1e9_.InsertLegacyValveTerminalSymbols);
                 }
             }

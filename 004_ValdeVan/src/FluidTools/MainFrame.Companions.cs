@@ -102,7 +102,7 @@ namespace FluidTools
 		/// three flagged kinds open a SignalLinePropertiesDialog dialog, all others a LinePropertiesDialog dialog. An existing dialog
 		/// for the same line ID is activated instead of opening a second one.
 		/// </summary>
-		public void _f10ef_(FTCircuit circ, FTLine l, LinePropertiesDialog._f14ff_ tab = LinePropertiesDialog._f14ff_._e5b_)
+		public void _f10ef_(FTCircuit circ, FTLine l, LinePropertiesDialog.DialogTab tab = LinePropertiesDialog.DialogTab._e5b_)
 		{
 			try
 			{
@@ -460,7 +460,7 @@ namespace FluidTools
 				}
 			if (c.GraphProps.text_box != null && c.GraphProps.text_box.TerminalAssignmentDiagram != null)
 			{
-				var dlg = new TablePropertiesDialog(this, circ, c.ID, _caa_._f14ff_._e5a_);
+				var dlg = new TablePropertiesDialog(this, circ, c.ID, _caa_.DialogTab._e5a_);
 				if (SharedResources.ModelessDialogs)
 					dlg.Show();
 				else
@@ -468,7 +468,7 @@ namespace FluidTools
 			}
 		}
 
-		public void _f1fcd_(FTCircuit circ, FTComponent c, _caa_._f14ff_ selected_tab)
+		public void _f1fcd_(FTCircuit circ, FTComponent c, _caa_.DialogTab selected_tab)
 		{
 			foreach (Form frm in _f1aa3_)
 				if (frm is TablePropertiesDialog && ((TablePropertiesDialog)frm)._f23e_ == c.ID)
@@ -486,7 +486,7 @@ namespace FluidTools
 			}
 		}
 
-		public void _f1fce_(FTCircuit circ, FTComponent c, _caa_._f14ff_ selected_tab)
+		public void _f1fce_(FTCircuit circ, FTComponent c, _caa_.DialogTab selected_tab)
 		{
 			foreach (Form frm in _f1aa3_)
 				if (frm is TablePropertiesDialog && ((TablePropertiesDialog)frm)._f23e_ == c.ID)
@@ -504,7 +504,7 @@ namespace FluidTools
 			}
 		}
 
-		public void _f1fcf_(FTCircuit circ, FTComponent c, _caa_._f14ff_ selected_tab)
+		public void _f1fcf_(FTCircuit circ, FTComponent c, _caa_.DialogTab selected_tab)
 		{
 			foreach (Form frm in _f1aa3_)
 				if (frm is TablePropertiesDialog && ((TablePropertiesDialog)frm)._f23e_ == c.ID)

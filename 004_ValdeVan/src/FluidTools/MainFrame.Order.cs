@@ -69,7 +69,7 @@ namespace FluidTools
 
 		// EvviVan/MainFrame.3.cs, .6.cs, .7.cs, .10.cs, .11.cs
 		public bool _f1c97_(MouseEventArgs e) { return ZoomChildFormOnMouseWheel(e); }
-		public void _f1dd6_(FTProject Project, FTTreeNode node, string selected_row, _c13c_._f14ff_ selected_tab, Form ParentDlg) { OpenNodeProps(Project, node, selected_row, selected_tab, ParentDlg); }
+		public void _f1dd6_(FTProject Project, FTTreeNode node, string selected_row, _c13c_.DialogTab selected_tab, Form ParentDlg) { OpenNodeProps(Project, node, selected_row, selected_tab, ParentDlg); }
 		public void _f1dd6_(FTProject Project, FTTreeNode node) { OpenNodeProps(Project, node); }
 		public void _f1dd6_(FTProject Project, FTTreeNode node, string selected_row) { OpenNodeProps(Project, node, selected_row); }
 		private bool _f1dff_(FTCircuit circ, FTProject Project, FTComponent main_comp, FTCircuit v_circ, FTComponent v_comp, string a, string b, string c) { return ReplaceComponentPart(circ, Project, main_comp, v_circ, v_comp, a, b, c); }
@@ -83,7 +83,7 @@ namespace FluidTools
 		private void _f1fab_(bool online, bool offline) { ImportShoppingCart(online, offline); }
 
 		// MainFrame.23.cs, .24.cs
-		public bool _f1f0c_(Form ParentDlg, ProgramOptionsDialog._f24e9_ startPage, ValdeVan.FluidTools.Config.Base.Options.IOption option) { return EditOptions(ParentDlg, startPage, option); }
+		public bool _f1f0c_(Form ParentDlg, ProgramOptionsDialog.OptionsTab startPage, ValdeVan.FluidTools.Config.Base.Options.IOption option) { return EditOptions(ParentDlg, startPage, option); }
 		private List<_sc_> _f1f35_(string file_name) { return ReadPartList(file_name); }
 		private List<_sc_> _f1f35_(string file_name, out string list_name) { return ReadPartList(file_name, out list_name); }
 

@@ -285,12 +285,12 @@ namespace FluidTools
 			try
 			{
 				FTCircuit circ = _f1aca_ != null ? _f1aca_._fdac_ : (ActiveMdiChild == _f1a93_ ? _f1a93_._f244f_ : null);
-				if (circ != null) OpenCircuitProps(circ, _c13c_._f14ff_.TabDrawingLayers);
+				if (circ != null) OpenCircuitProps(circ, _c13c_.DialogTab.TabDrawingLayers);
 			}
 			catch { }
 		}
 		/// <summary>Project > drawing levels: the project's properties on their drawing layers tab (as ProjectDrawingFrame_Click).</summary>
-		private void ProjectDrawingLevels_Click(object sender, EventArgs e) { if (_f1a5f_ != null && _f1a5f_._f4377_ != null) _f1dd6_(_f1a5f_, _f1a5f_._f4377_, null, _c13c_._f14ff_.TabDrawingLayers, this); }
+		private void ProjectDrawingLevels_Click(object sender, EventArgs e) { if (_f1a5f_ != null && _f1a5f_._f4377_ != null) _f1dd6_(_f1a5f_, _f1a5f_._f4377_, null, _c13c_.DialogTab.TabDrawingLayers, this); }
 		/// <summary>Project > manage fixed position numbers: their dialog for the active project (as the project window's command).</summary>
 		private void MenuItemManageFixedPosNo_Click(object sender, EventArgs e) { if (_f1a5f_ != null && _f1d6f_(_f1a5f_, null, true)) EditStaticPosNumbers(_f1a5f_); }
 

@@ -36,7 +36,7 @@ namespace FluidTools
 
 		public Button ButtonOK;
 
-		public DataGridView _f23a3_;
+		public DataGridView dataGridViewReferences;
 
 		private DataGridViewTextBoxColumn columnLabel;
 
@@ -70,7 +70,7 @@ namespace FluidTools
 					text = this.prj._f4377_.text;
 				}
 				this.Text = this.Text.TrimEnd(".".ToCharArray()) + ": " + text;
-				SharedResources.TransProg(this._f23a3_.Columns);
+				SharedResources.TransProg(this.dataGridViewReferences.Columns);
 			}
 			catch
 			{
@@ -183,14 +183,14 @@ namespace FluidTools
 					{
 						item._f2f46_();
 					}
-					this._f23a3_.Rows.Clear();
+					this.dataGridViewReferences.Rows.Clear();
 				}
 				else
 				{
 					this.isRefreshing = true;
-					this._f23a3_.SuspendLayout();
-					Dictionary<string, FTCircuit> dictionary = new Dictionary<string, FTCircuit>(this._f23a3_.SelectedRows.Count);
-					foreach (DataGridViewRow selectedRow in this._f23a3_.SelectedRows)
+					this.dataGridViewReferences.SuspendLayout();
+					Dictionary<string, FTCircuit> dictionary = new Dictionary<string, FTCircuit>(this.dataGridViewReferences.SelectedRows.Count);
+					foreach (DataGridViewRow selectedRow in this.dataGridViewReferences.SelectedRows)
 					{
 						FTCircuit fTCircuit = this.GetSelectedCircuit(selectedRow.Cells[1]);
 						if (fTCircuit != null)
@@ -198,7 +198,7 @@ namespace FluidTools
 							dictionary.Add((string)selectedRow.Cells[0].Tag, fTCircuit);
 						}
 					}
-					this._f23a3_.Rows.Clear();
+					this.dataGridViewReferences.Rows.Clear();
 					DataGridViewCellStyle defaultCellStyle = new DataGridViewCellStyle
 					{
 						BackColor = Color.FromKnownColor(KnownColor.ControlLight)
@@ -249,8 +249,8 @@ namespace FluidTools
 					}
 					DataGridViewRow[] array = new DataGridViewRow[dictionary2.Keys.Count];
 					dictionary2.Keys.CopyTo(array, 0);
-					this._f23a3_.Rows.AddRange(array);
-					foreach (DataGridViewRow row in this._f23a3_.Rows)
+					this.dataGridViewReferences.Rows.AddRange(array);
+					foreach (DataGridViewRow row in this.dataGridViewReferences.Rows)
 					{
 						row.Selected = dictionary2[row];
 					}
@@ -258,8 +258,8 @@ namespace FluidTools
 					{
 						item3._f2f46_();
 					}
-					this._f23a3_.Sort(this._f23a3_.Columns[0], ListSortDirection.Ascending);
-					this._f23a3_.ResumeLayout();
+					this.dataGridViewReferences.Sort(this.dataGridViewReferences.Columns[0], ListSortDirection.Ascending);
+					this.dataGridViewReferences.ResumeLayout();
 				}
 			}
 			catch
@@ -325,7 +325,7 @@ namespace FluidTools
 				try
 				{
 					bool flag = false;
-					foreach (DataGridViewRow row in this._f23a3_.Rows)
+					foreach (DataGridViewRow row in this.dataGridViewReferences.Rows)
 					{
 						if (!(row.Cells[0].Value is string) || !(row.Cells[0].Tag is string))
 						{
@@ -413,7 +413,7 @@ namespace FluidTools
 				{
 					return;
 				}
-				DataGridViewRow dataGridViewRow = this._f23a3_.Rows[rowIndex];
+				DataGridViewRow dataGridViewRow = this.dataGridViewReferences.Rows[rowIndex];
 				if (dataGridViewRow.Tag == null || dataGridViewRow.IsNewRow || !(dataGridViewRow.Cells[columnIndex] is DataGridViewButtonCell))
 				{
 					return;
@@ -467,7 +467,7 @@ namespace FluidTools
 			{
 				List<FTCircuit> list = new List<FTCircuit>();
 				FTCircuit.ComponentList<FTComponent> sortedList = new FTCircuit.ComponentList<FTComponent>();
-				foreach (DataGridViewRow selectedRow in this._f23a3_.SelectedRows)
+				foreach (DataGridViewRow selectedRow in this.dataGridViewReferences.SelectedRows)
 				{
 					if (selectedRow.Tag == null || selectedRow.IsNewRow)
 					{
@@ -575,12 +575,12 @@ namespace FluidTools
 			this.buttonHelp = new Button();
 			ButtonCancel = new Button();
 			ButtonOK = new Button();
-			this._f23a3_ = new DataGridView();
+			this.dataGridViewReferences = new DataGridView();
 			columnLabel = new DataGridViewTextBoxColumn();
 			this.Column2 = new DataGridViewComboBoxColumn();
 			columnFindTarget = new DataGridViewButtonColumn();
 			columnContainingCircuit = new DataGridViewComboBoxColumn();
-			((ISupportInitialize)this._f23a3_).BeginInit();
+			((ISupportInitialize)this.dataGridViewReferences).BeginInit();
 			SuspendLayout();
 			ButtonApply.Anchor = (AnchorStyles.Bottom | AnchorStyles.Right);
 			ButtonApply.DialogResult = DialogResult.Cancel;
@@ -617,24 +617,24 @@ namespace FluidTools
 			ButtonOK.Text = "~ButtonOK";
 			ButtonOK.UseVisualStyleBackColor = true;
 			ButtonOK.Click += ButtonOK_Click;
-			this._f23a3_.AllowUserToAddRows = false;
-			this._f23a3_.AllowUserToDeleteRows = false;
-			this._f23a3_.AllowUserToResizeRows = false;
-			this._f23a3_.Anchor = (AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right);
-			this._f23a3_.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
-			this._f23a3_.AutoSizeRowsMode = DataGridViewAutoSizeRowsMode.AllCells;
-			this._f23a3_.BackgroundColor = SystemColors.Control;
-			this._f23a3_.BorderStyle = BorderStyle.None;
-			this._f23a3_.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
-			this._f23a3_.Columns.AddRange(columnLabel, Column2, columnFindTarget);
-			this._f23a3_.Location = new Point(0, 0);
-			this._f23a3_.Name = "_f23a3_";
-			this._f23a3_.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
-			this._f23a3_.Size = new Size(520, 322);
-			this._f23a3_.TabIndex = 9;
-			this._f23a3_.CellClick += GridCrossReferences_CellClick;
-			this._f23a3_.DataError += GridCrossReferences_DataError;
-			this._f23a3_.SelectionChanged += GridCrossReferences_SelectionChanged;
+			this.dataGridViewReferences.AllowUserToAddRows = false;
+			this.dataGridViewReferences.AllowUserToDeleteRows = false;
+			this.dataGridViewReferences.AllowUserToResizeRows = false;
+			this.dataGridViewReferences.Anchor = (AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right);
+			this.dataGridViewReferences.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
+			this.dataGridViewReferences.AutoSizeRowsMode = DataGridViewAutoSizeRowsMode.AllCells;
+			this.dataGridViewReferences.BackgroundColor = SystemColors.Control;
+			this.dataGridViewReferences.BorderStyle = BorderStyle.None;
+			this.dataGridViewReferences.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+			this.dataGridViewReferences.Columns.AddRange(columnLabel, Column2, columnFindTarget);
+			this.dataGridViewReferences.Location = new Point(0, 0);
+			this.dataGridViewReferences.Name = "_f23a3_";
+			this.dataGridViewReferences.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
+			this.dataGridViewReferences.Size = new Size(520, 322);
+			this.dataGridViewReferences.TabIndex = 9;
+			this.dataGridViewReferences.CellClick += GridCrossReferences_CellClick;
+			this.dataGridViewReferences.DataError += GridCrossReferences_DataError;
+			this.dataGridViewReferences.SelectionChanged += GridCrossReferences_SelectionChanged;
 			columnLabel.HeaderText = "~LabelReferenceLabel";
 			columnLabel.Name = "columnLabel";
 			this.Column2.HeaderText = "~ColumnHeaderContainingCircuit";
@@ -650,7 +650,7 @@ namespace FluidTools
 			AutoScaleMode = AutoScaleMode.Font;
 			CancelButton = ButtonCancel;
 			ClientSize = new Size(520, 372);
-			Controls.Add(this._f23a3_);
+			Controls.Add(this.dataGridViewReferences);
 			Controls.Add(ButtonApply);
 			Controls.Add(this.buttonHelp);
 			Controls.Add(ButtonCancel);
@@ -665,7 +665,7 @@ namespace FluidTools
 			Text = "ManageCrossReferences";
 			Activated += ManageCrossReferences_Activated;
 			FormClosed += ManageCrossReferences_FormClosed;
-			((ISupportInitialize)this._f23a3_).EndInit();
+			((ISupportInitialize)this.dataGridViewReferences).EndInit();
 			ResumeLayout(false);
 		}
 	}

@@ -17,7 +17,7 @@ namespace FluidTools
     {
         public static NumberFormatInfo _f138_ = new CultureInfo("en-US", false).NumberFormat;
 
-        public enum _f24e9_
+        public enum OptionsTab
         {
             _e5a_ = 0,
             _e70_ = 1,
@@ -52,7 +52,7 @@ namespace FluidTools
         MainFrame.CheckForUpdateDelegate updateCheck;
         MainFrame.CheckForSymbolUpdateDelegate symbolUpdateCheck;
 
-        _f24e9_ initialTab;
+        OptionsTab initialTab;
 
         internal const string sep_str = ": ";
 
@@ -73,7 +73,7 @@ namespace FluidTools
         List<TabPage> removedPages = new List<TabPage>();
 
         public ProgramOptionsDialog(MainFrame._cfa_ opts, MainFrame.CheckForUpdateDelegate ftupd, MainFrame.CheckForSymbolUpdateDelegate checkForSymbolUpdate, AdoDb._s15_[] plangs, AdoDb._s15_[] dlangs, string[] trans_files,
-            _f24e9_ selected_tab)
+            OptionsTab selected_tab)
         {
             InitializeComponent();
 
@@ -488,96 +488,96 @@ namespace FluidTools
 
             try
             {
-                if (initialTab == _f24e9_._e5a_ && selectedTabIndex >= 0 && selectedTabIndex < tabControl.TabPages.Count)
+                if (initialTab == OptionsTab._e5a_ && selectedTabIndex >= 0 && selectedTabIndex < tabControl.TabPages.Count)
                 {
                     tabControl.SelectedIndex = selectedTabIndex;
                 }
-                if (initialTab == _f24e9_._e76_ && tabControl.TabPages.Contains(tabPageConnections))
+                if (initialTab == OptionsTab._e76_ && tabControl.TabPages.Contains(tabPageConnections))
                 {
                     tabControl.SelectedTab = tabPageConnections;
                 }
 
-                if (initialTab == _f24e9_._e75_ && tabControl.TabPages.Contains(tabPageReferences))
+                if (initialTab == OptionsTab._e75_ && tabControl.TabPages.Contains(tabPageReferences))
                 {
                     tabControl.SelectedTab = tabPageReferences;
                 }
 
-                if (initialTab == _f24e9_._e7b_ && tabControl.TabPages.Contains(tabPageDde))
+                if (initialTab == OptionsTab._e7b_ && tabControl.TabPages.Contains(tabPageDde))
                 {
                     tabControl.SelectedTab = tabPageDde;
                 }
 
-                if (initialTab == _f24e9_._e80_ && tabControl.TabPages.Contains(tabPageDesignation))
+                if (initialTab == OptionsTab._e80_ && tabControl.TabPages.Contains(tabPageDesignation))
                 {
                     tabControl.SelectedTab = tabPageDesignation;
                 }
 
-                if (initialTab == _f24e9_._e74_ && tabControl.TabPages.Contains(tabPageDimension))
+                if (initialTab == OptionsTab._e74_ && tabControl.TabPages.Contains(tabPageDimension))
                 {
                     tabControl.SelectedTab = tabPageDimension;
                 }
 
-                if (initialTab == _f24e9_._e7c_ && tabControl.TabPages.Contains(tabPagePhysicalEnvironment))
+                if (initialTab == OptionsTab._e7c_ && tabControl.TabPages.Contains(tabPagePhysicalEnvironment))
                 {
                     tabControl.SelectedTab = tabPagePhysicalEnvironment;
                 }
 
-                if (initialTab == _f24e9_._e7d_ && tabControl.TabPages.Contains(tabPageFluidProperties))
+                if (initialTab == OptionsTab._e7d_ && tabControl.TabPages.Contains(tabPageFluidProperties))
                 {
                     tabControl.SelectedTab = tabPageFluidProperties;
                 }
 
-                if (initialTab == _f24e9_._e7a_ && tabControl.TabPages.Contains(tabPageGrafcet))
+                if (initialTab == OptionsTab._e7a_ && tabControl.TabPages.Contains(tabPageGrafcet))
                 {
                     tabControl.SelectedTab = tabPageGrafcet;
                 }
 
-                if (initialTab == _f24e9_._e73_ && tabControl.TabPages.Contains(tabPageLanguage))
+                if (initialTab == OptionsTab._e73_ && tabControl.TabPages.Contains(tabPageLanguage))
                 {
                     tabControl.SelectedTab = tabPageLanguage;
                 }
 
-                if (initialTab == _f24e9_._e72_ && tabControl.TabPages.Contains(tabPageFolders))
+                if (initialTab == OptionsTab._e72_ && tabControl.TabPages.Contains(tabPageFolders))
                 {
                     tabControl.SelectedTab = tabPageFolders;
                 }
 
-                if (initialTab == _f24e9_._e70_ && tabControl.TabPages.Contains(tabPageGeneral))
+                if (initialTab == OptionsTab._e70_ && tabControl.TabPages.Contains(tabPageGeneral))
                 {
                     tabControl.SelectedTab = tabPageGeneral;
                 }
 
-                if (initialTab == _f24e9_._e71_ && tabControl.TabPages.Contains(tabPageSave))
+                if (initialTab == OptionsTab._e71_ && tabControl.TabPages.Contains(tabPageSave))
                 {
                     tabControl.SelectedTab = tabPageSave;
                 }
 
-                if (initialTab == _f24e9_._e79_ && tabControl.TabPages.Contains(tabPageSimulation))
+                if (initialTab == OptionsTab._e79_ && tabControl.TabPages.Contains(tabPageSimulation))
                 {
                     tabControl.SelectedTab = tabPageSimulation;
                 }
 
-                if (initialTab == _f24e9_._e7e_ && tabControl.TabPages.Contains(tabPageSound))
+                if (initialTab == OptionsTab._e7e_ && tabControl.TabPages.Contains(tabPageSound))
                 {
                     tabControl.SelectedTab = tabPageSound;
                 }
 
-                if (initialTab == _f24e9_._e7f_ && tabControl.TabPages.Contains(tabPageTextSizes))
+                if (initialTab == OptionsTab._e7f_ && tabControl.TabPages.Contains(tabPageTextSizes))
                 {
                     tabControl.SelectedTab = tabPageTextSizes;
                 }
 
-                if (initialTab == _f24e9_._e78_ && tabControl.TabPages.Contains(tabPageUpdates))
+                if (initialTab == OptionsTab._e78_ && tabControl.TabPages.Contains(tabPageUpdates))
                 {
                     tabControl.SelectedTab = tabPageUpdates;
                 }
 
-                if (initialTab == _f24e9_._e77_ && tabControl.TabPages.Contains(tabPageWarnings))
+                if (initialTab == OptionsTab._e77_ && tabControl.TabPages.Contains(tabPageWarnings))
                 {
                     tabControl.SelectedTab = tabPageWarnings;
                 }
 
-                if (initialTab == _f24e9_._e81_ && tabControl.TabPages.Contains(tabPageDrawingLayers))
+                if (initialTab == OptionsTab._e81_ && tabControl.TabPages.Contains(tabPageDrawingLayers))
                 {
                     tabControl.SelectedTab = tabPageDrawingLayers;
                 }

@@ -1201,7 +1201,7 @@ namespace FluidTools
 			try {
 				FTCircuit cirbuff = this.CurrentCircuit;
 				if (cirbuff != null) {
-					this.mainFrame.OpenCircuitProps(cirbuff, _c13c_._f14ff_._e82_);
+					this.mainFrame.OpenCircuitProps(cirbuff, _c13c_.DialogTab._e82_);
 				}
 			}
 			catch  {
@@ -1686,7 +1686,7 @@ namespace FluidTools
                                 this.mainFrame._f1f56_(other_prj, true, false);
                                 CurrentProject = other_prj;
                                 CurrentCircuit = new_circ;
-                                mainFrame.OpenCircuitProps(new_circ, _c13c_._f14ff_._e82_);
+                                mainFrame.OpenCircuitProps(new_circ, _c13c_.DialogTab._e82_);
                             }
                         }
                     }
@@ -1906,7 +1906,7 @@ namespace FluidTools
                         new_circ.Components.AddRange(comp_objs);
 
                         mainFrame._f1f56_(prj, true, false);
-                        mainFrame.OpenCircuitProps(new_circ, _c13c_._f14ff_._e82_);
+                        mainFrame.OpenCircuitProps(new_circ, _c13c_.DialogTab._e82_);
                     }
                 }
             }

@@ -155,8 +155,8 @@ namespace FluidTools
 			{
 				AttributeListItem item = parent._f11fb_.Items[ e.Index ] as AttributeListItem;
 				// Three-state items cycle Unchecked -> Indeterminate -> Checked -> Unchecked.
-				// Items without _f1269_ keep the normal two-state toggle.
-				if ( item != null && item._f1269_ )
+				// Items without allowIndeterminate keep the normal two-state toggle.
+				if ( item != null && item.allowIndeterminate )
 				{
 					switch ( e.CurrentValue )
 					{
@@ -333,7 +333,7 @@ namespace FluidTools
 						customArgs.CellControl = parent._f11f9_;
 						// Passes false for the last flag but one when Shift is held while the cell
 						// is created.
-						parent._f11f9_.Setup( new FTComponent.DetailedDesignation(), "", -1/*NA*/, circ, prj, null, new TextBox(), new TextBox(), mainFrame._f401_, null, _f126b_, ( Control.ModifierKeys != Keys.Shift ), null );
+						parent._f11f9_.Setup( new FTComponent.DetailedDesignation(), "", -1/*NA*/, circ, prj, null, new TextBox(), new TextBox(), mainFrame._f401_, null, DesignationSystemChanged, ( Control.ModifierKeys != Keys.Shift ), null );
 						parent._f11f9_._f9ef_();
 
 						// The ints below hold a three-way state: a negative value means
@@ -572,7 +572,7 @@ namespace FluidTools
 		/// <summary>
 		/// Called when the designating system of the detailed designation control changes
 		/// </summary>
-		public void _f126b_( FTComponent.DesignatingSystem designatingSystem )
+		public void DesignationSystemChanged( FTComponent.DesignatingSystem designatingSystem )
 		{
 			// Any designating system other than 0 forces _f11fe_ to false. The value is only
 			// written when it actually changes.
@@ -1040,7 +1040,7 @@ namespace FluidTools
 
 		/// <summary>
 		/// One entry of the display attribute list. _f2e_ is the displayed name, and _f2d_ is the
-		/// attribute name, which is null for user-defined attributes. _f1269_ allows the
+		/// attribute name, which is null for user-defined attributes. allowIndeterminate allows the
 		/// indeterminate state.
 		/// </summary>
 		public class AttributeListItem
@@ -1048,7 +1048,7 @@ namespace FluidTools
 			public string _f2e_;
 			public string _f2d_;
 			public string text;
-			public bool _f1269_;
+			public bool allowIndeterminate;
 			public Color color;
 			public CheckState state;
 
@@ -1056,7 +1056,7 @@ namespace FluidTools
 			{
 				_f2e_ = a_name;		// as displayed
 				_f2d_ = attrib_name;	// actual attribute name
-				_f1269_ = also_indet;
+				allowIndeterminate = also_indet;
 				state = initial_state;
 
 				if ( _f2d_ == null )

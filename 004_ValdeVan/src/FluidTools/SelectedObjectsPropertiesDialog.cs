@@ -59,7 +59,7 @@ namespace FluidTools
 		private Font font = null;
 		private Button buttonFont;
 		private CheckBox checkBoxPartsLists;
-		public FontDialog _f12bb_;
+		public FontDialog systemFontDialog;
 		private CheckBox checkBoxFrameText;
 		public Button buttonHelp;
 		private ComboBox comboBoxLayer;
@@ -860,7 +860,7 @@ namespace FluidTools
 			if( !line_layer_set ) comboBoxLayer.Visible = false;
 			if( !font_set ) 
 				buttonFont.Visible = false; 
-			else _f12bb_.Font = font;
+			else systemFontDialog.Font = font;
 			if( !text_frame_set ) checkBoxFrameText.Visible = false;
 			if( !use_fill_set ) 
 			{
@@ -1339,14 +1339,14 @@ namespace FluidTools
 								if( c.GraphProps.text_box != null && font != null )
 									try
 									{ 
-										c.GraphProps.text_box.font_name = _f12bb_.Font.Name;
-										c.GraphProps.text_box.height = _f12bb_.Font.Size;
-										c.GraphProps.text_box._f242_ = _f12bb_.Font.Style;
+										c.GraphProps.text_box.font_name = systemFontDialog.Font.Name;
+										c.GraphProps.text_box.height = systemFontDialog.Font.Size;
+										c.GraphProps.text_box._f242_ = systemFontDialog.Font.Style;
 										if( c.GraphProps.text_box._f368f_ ) //parts list
 										{
-											c.GraphProps.text_box.PartsListSettings.font_name = _f12bb_.Font.Name;
-											c.GraphProps.text_box.PartsListSettings._f241_ = _f12bb_.Font.Size;
-											c.GraphProps.text_box.PartsListSettings._f242_ = _f12bb_.Font.Style;
+											c.GraphProps.text_box.PartsListSettings.font_name = systemFontDialog.Font.Name;
+											c.GraphProps.text_box.PartsListSettings._f241_ = systemFontDialog.Font.Size;
+											c.GraphProps.text_box.PartsListSettings._f242_ = systemFontDialog.Font.Style;
 										}
 										GalriVia.PointD txtorg = c.GraphProps.origin; 
 										// The text origin is moved to the vertical anchor (bottom
@@ -1580,8 +1580,8 @@ namespace FluidTools
 		{
 			try
 			{
-				if ( _f12bb_.ShowDialog( this ) == System.Windows.Forms.DialogResult.OK )
-					font = GalriVia.SharedResources.GetFont( null, _f12bb_.Font.Name, (float)_f12bb_.Font.Size, _f12bb_.Font.Style );
+				if ( systemFontDialog.ShowDialog( this ) == System.Windows.Forms.DialogResult.OK )
+					font = GalriVia.SharedResources.GetFont( null, systemFontDialog.Font.Name, (float)systemFontDialog.Font.Size, systemFontDialog.Font.Style );
 			}
 			catch{ }
 		}
@@ -1727,7 +1727,7 @@ namespace FluidTools
 			this.labelRotation = new System.Windows.Forms.Label();
 			this.buttonFont = new System.Windows.Forms.Button();
 			this.checkBoxPartsLists = new System.Windows.Forms.CheckBox();
-			this._f12bb_ = new System.Windows.Forms.FontDialog();
+			this.systemFontDialog = new System.Windows.Forms.FontDialog();
 			this.checkBoxFrameText = new System.Windows.Forms.CheckBox();
 			this.buttonHelp = new System.Windows.Forms.Button();
 			this.comboBoxLayer = new System.Windows.Forms.ComboBox();
@@ -2048,9 +2048,9 @@ namespace FluidTools
 			this.checkBoxPartsLists.Text = "~OptionDoDisplayInPartsLists";
 			this.checkBoxPartsLists.UseVisualStyleBackColor = true;
 			// 
-			// _f12bb_
+			// systemFontDialog
 			// 
-			this._f12bb_.Font = new System.Drawing.Font( "Arial", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ( (byte)( 0 ) ) );
+			this.systemFontDialog.Font = new System.Drawing.Font( "Arial", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ( (byte)( 0 ) ) );
 			// 
 			// checkBoxFrameText
 			// 

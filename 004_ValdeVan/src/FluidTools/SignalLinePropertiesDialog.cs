@@ -10,7 +10,7 @@ namespace FluidTools
 	public class SignalLinePropertiesDialog : LinePropertiesDialog
 	{
 		public SignalLinePropertiesDialog(FTCircuit circ, long id, FTKB.KBClass mo, MainFrame parent_wnd)
-			: base(circ, id, mo, parent_wnd, _f14ff_._e5b_, null)
+			: base(circ, id, mo, parent_wnd, DialogTab._e5b_, null)
 		{
 		}
 	}

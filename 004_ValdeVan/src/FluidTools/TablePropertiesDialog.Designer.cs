@@ -33,9 +33,9 @@ namespace FluidTools
 			System.ComponentModel.ComponentResourceManager resources = new ValdeVan.Common.Controls.BlankImageComponentResourceManager(typeof(TablePropertiesDialog));
 			this.tabControl1 = new System.Windows.Forms.TabControl();
 			this.tabPage_CableList = new System.Windows.Forms.TabPage();
-			this._f265f_ = new System.Windows.Forms.RadioButton();
-			this._f2661_ = new System.Windows.Forms.RadioButton();
-			this._f2660_ = new System.Windows.Forms.RadioButton();
+			this.radioButtonIncludeThisCircuit = new System.Windows.Forms.RadioButton();
+			this.radioButtonIncludeSelectedFiles = new System.Windows.Forms.RadioButton();
+			this.radioButtonIncludeAllFiles = new System.Windows.Forms.RadioButton();
 			this.cklbIncludeFiles = new System.Windows.Forms.CheckedListBox();
 			this.tabPage_Table = new System.Windows.Forms.TabPage();
 			this.checkBox_LinesPerPage = new System.Windows.Forms.CheckBox();
@@ -44,8 +44,8 @@ namespace FluidTools
 			this.control_ColumnHeaderBg = new LineCtrls.ColorControl();
 			this.label_Background = new System.Windows.Forms.Label();
 			this.groupBox_PageHeader = new System.Windows.Forms.GroupBox();
-			this._f2671_ = new System.Windows.Forms.CheckBox();
-			this._f2670_ = new System.Windows.Forms.TextBox();
+			this.checkBoxAdoptDescription = new System.Windows.Forms.CheckBox();
+			this.textBoxPageHeader = new System.Windows.Forms.TextBox();
 			this.PreviewBox = new System.Windows.Forms.PictureBox();
 			this.button_Color = new System.Windows.Forms.Button();
 			this.checkBox_TableHeaderRepeat = new System.Windows.Forms.CheckBox();
@@ -124,9 +124,9 @@ namespace FluidTools
 			// 
 			// tabPage_CableList
 			// 
-			this.tabPage_CableList.Controls.Add(this._f265f_);
-			this.tabPage_CableList.Controls.Add(this._f2661_);
-			this.tabPage_CableList.Controls.Add(this._f2660_);
+			this.tabPage_CableList.Controls.Add(this.radioButtonIncludeThisCircuit);
+			this.tabPage_CableList.Controls.Add(this.radioButtonIncludeSelectedFiles);
+			this.tabPage_CableList.Controls.Add(this.radioButtonIncludeAllFiles);
 			this.tabPage_CableList.Controls.Add(this.cklbIncludeFiles);
 			this.tabPage_CableList.Location = new System.Drawing.Point(4, 22);
 			this.tabPage_CableList.Name = "tabPage_CableList";
@@ -138,39 +138,39 @@ namespace FluidTools
 			// 
 			// radioButton_IncludeMine
 			// 
-			this._f265f_.AutoSize = true;
-			this._f265f_.Location = new System.Drawing.Point(6, 6);
-			this._f265f_.Name = "_f265f_";
-			this._f265f_.Size = new System.Drawing.Size(246, 17);
-			this._f265f_.TabIndex = 15;
-			this._f265f_.TabStop = true;
-			this._f265f_.Text = "~OptionDoIncludeThisCircuitsComponentsOnly";
-			this._f265f_.UseVisualStyleBackColor = true;
-			this._f265f_.CheckedChanged += new System.EventHandler(this.radioButtonInclude_CheckedChanged);
+			this.radioButtonIncludeThisCircuit.AutoSize = true;
+			this.radioButtonIncludeThisCircuit.Location = new System.Drawing.Point(6, 6);
+			this.radioButtonIncludeThisCircuit.Name = "_f265f_";
+			this.radioButtonIncludeThisCircuit.Size = new System.Drawing.Size(246, 17);
+			this.radioButtonIncludeThisCircuit.TabIndex = 15;
+			this.radioButtonIncludeThisCircuit.TabStop = true;
+			this.radioButtonIncludeThisCircuit.Text = "~OptionDoIncludeThisCircuitsComponentsOnly";
+			this.radioButtonIncludeThisCircuit.UseVisualStyleBackColor = true;
+			this.radioButtonIncludeThisCircuit.CheckedChanged += new System.EventHandler(this.radioButtonInclude_CheckedChanged);
 			// 
 			// radioButton_IncludeSelected
 			// 
-			this._f2661_.AutoSize = true;
-			this._f2661_.Location = new System.Drawing.Point(6, 48);
-			this._f2661_.Name = "_f2661_";
-			this._f2661_.Size = new System.Drawing.Size(175, 17);
-			this._f2661_.TabIndex = 17;
-			this._f2661_.TabStop = true;
-			this._f2661_.Text = "~OptionDoIncludeSelectedFiles";
-			this._f2661_.UseVisualStyleBackColor = true;
-			this._f2661_.CheckedChanged += new System.EventHandler(this.radioButtonInclude_CheckedChanged);
+			this.radioButtonIncludeSelectedFiles.AutoSize = true;
+			this.radioButtonIncludeSelectedFiles.Location = new System.Drawing.Point(6, 48);
+			this.radioButtonIncludeSelectedFiles.Name = "_f2661_";
+			this.radioButtonIncludeSelectedFiles.Size = new System.Drawing.Size(175, 17);
+			this.radioButtonIncludeSelectedFiles.TabIndex = 17;
+			this.radioButtonIncludeSelectedFiles.TabStop = true;
+			this.radioButtonIncludeSelectedFiles.Text = "~OptionDoIncludeSelectedFiles";
+			this.radioButtonIncludeSelectedFiles.UseVisualStyleBackColor = true;
+			this.radioButtonIncludeSelectedFiles.CheckedChanged += new System.EventHandler(this.radioButtonInclude_CheckedChanged);
 			// 
 			// radioButton_Include
 			// 
-			this._f2660_.AutoSize = true;
-			this._f2660_.Location = new System.Drawing.Point(6, 27);
-			this._f2660_.Name = "_f2660_";
-			this._f2660_.Size = new System.Drawing.Size(177, 17);
-			this._f2660_.TabIndex = 16;
-			this._f2660_.TabStop = true;
-			this._f2660_.Text = "~OptionDoIncludeAllProjectFiles";
-			this._f2660_.UseVisualStyleBackColor = true;
-			this._f2660_.CheckedChanged += new System.EventHandler(this.radioButtonInclude_CheckedChanged);
+			this.radioButtonIncludeAllFiles.AutoSize = true;
+			this.radioButtonIncludeAllFiles.Location = new System.Drawing.Point(6, 27);
+			this.radioButtonIncludeAllFiles.Name = "_f2660_";
+			this.radioButtonIncludeAllFiles.Size = new System.Drawing.Size(177, 17);
+			this.radioButtonIncludeAllFiles.TabIndex = 16;
+			this.radioButtonIncludeAllFiles.TabStop = true;
+			this.radioButtonIncludeAllFiles.Text = "~OptionDoIncludeAllProjectFiles";
+			this.radioButtonIncludeAllFiles.UseVisualStyleBackColor = true;
+			this.radioButtonIncludeAllFiles.CheckedChanged += new System.EventHandler(this.radioButtonInclude_CheckedChanged);
 			// 
 			// cklbIncludeFiles
 			// 
@@ -258,8 +258,8 @@ namespace FluidTools
 			// 
 			// groupBox_PageHeader
 			// 
-			this.groupBox_PageHeader.Controls.Add(this._f2671_);
-			this.groupBox_PageHeader.Controls.Add(this._f2670_);
+			this.groupBox_PageHeader.Controls.Add(this.checkBoxAdoptDescription);
+			this.groupBox_PageHeader.Controls.Add(this.textBoxPageHeader);
 			this.groupBox_PageHeader.Location = new System.Drawing.Point(11, 203);
 			this.groupBox_PageHeader.Name = "groupBox_PageHeader";
 			this.groupBox_PageHeader.Size = new System.Drawing.Size(259, 104);
@@ -269,21 +269,21 @@ namespace FluidTools
 			// 
 			// checkBox_AdoptDescription
 			// 
-			this._f2671_.AutoSize = true;
-			this._f2671_.Location = new System.Drawing.Point(17, 84);
-			this._f2671_.Name = "_f2671_";
-			this._f2671_.Size = new System.Drawing.Size(145, 17);
-			this._f2671_.TabIndex = 1;
-			this._f2671_.Text = "~OptionAdoptDescription";
-			this._f2671_.UseVisualStyleBackColor = true;
+			this.checkBoxAdoptDescription.AutoSize = true;
+			this.checkBoxAdoptDescription.Location = new System.Drawing.Point(17, 84);
+			this.checkBoxAdoptDescription.Name = "_f2671_";
+			this.checkBoxAdoptDescription.Size = new System.Drawing.Size(145, 17);
+			this.checkBoxAdoptDescription.TabIndex = 1;
+			this.checkBoxAdoptDescription.Text = "~OptionAdoptDescription";
+			this.checkBoxAdoptDescription.UseVisualStyleBackColor = true;
 			// 
 			// textBox_PageHeader
 			// 
-			this._f2670_.Location = new System.Drawing.Point(6, 19);
-			this._f2670_.Multiline = true;
-			this._f2670_.Name = "_f2670_";
-			this._f2670_.Size = new System.Drawing.Size(247, 59);
-			this._f2670_.TabIndex = 0;
+			this.textBoxPageHeader.Location = new System.Drawing.Point(6, 19);
+			this.textBoxPageHeader.Multiline = true;
+			this.textBoxPageHeader.Name = "_f2670_";
+			this.textBoxPageHeader.Size = new System.Drawing.Size(247, 59);
+			this.textBoxPageHeader.TabIndex = 0;
 			// 
 			// PreviewBox
 			// 
@@ -796,8 +796,8 @@ namespace FluidTools
 		private LineCtrls.ColorControl control_ColumnHeaderBg;
 		private System.Windows.Forms.Label label_Background;
 		private System.Windows.Forms.GroupBox groupBox_PageHeader;
-		public System.Windows.Forms.CheckBox _f2671_;
-		public System.Windows.Forms.TextBox _f2670_;
+		public System.Windows.Forms.CheckBox checkBoxAdoptDescription;
+		public System.Windows.Forms.TextBox textBoxPageHeader;
 		private System.Windows.Forms.PictureBox PreviewBox;
 		private System.Windows.Forms.Button button_Color;
 		private System.Windows.Forms.CheckBox checkBox_TableHeaderRepeat;
@@ -844,9 +844,9 @@ namespace FluidTools
 		private System.Windows.Forms.Label label_Layer;
 		private System.Windows.Forms.TabPage tabPage_CableList;
 		private System.Windows.Forms.CheckedListBox cklbIncludeFiles;
-		public System.Windows.Forms.RadioButton _f265f_;
-		public System.Windows.Forms.RadioButton _f2661_;
-		public System.Windows.Forms.RadioButton _f2660_;
+		public System.Windows.Forms.RadioButton radioButtonIncludeThisCircuit;
+		public System.Windows.Forms.RadioButton radioButtonIncludeSelectedFiles;
+		public System.Windows.Forms.RadioButton radioButtonIncludeAllFiles;
 		private System.Windows.Forms.CheckBox checkBox_LinesPerPage;
 		private System.Windows.Forms.NumericUpDown numericUpDown_LinesPerPage;
 		private System.Windows.Forms.Button buttonExportTableDialog;

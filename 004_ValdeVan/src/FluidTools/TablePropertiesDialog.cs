@@ -72,13 +72,13 @@ namespace FluidTools
         /// <summary>
         /// IDs of the circuits ticked at the last Apply in selected-files mode.
         /// </summary>
-        public List<long> _f2635_;
+        public List<long> checkedCircuitIds;
 
         private string lang;
         private bool error;
 
         public bool _f263c_ = true;
-        private _caa_._f14ff_ selected_tab;
+        private _caa_.DialogTab selected_tab;
 
 
         #endregion
@@ -100,7 +100,7 @@ namespace FluidTools
             }
         }
 
-        public TablePropertiesDialog(MainFrame parent_wnd, GalriVia.FTCircuit ref_circ, long id, _caa_._f14ff_ selected_tab = _caa_._f14ff_._e5a_)
+        public TablePropertiesDialog(MainFrame parent_wnd, GalriVia.FTCircuit ref_circ, long id, _caa_.DialogTab selected_tab = _caa_.DialogTab._e5a_)
         {
             InitializeComponent();
 
@@ -179,8 +179,8 @@ namespace FluidTools
                 buttonExportTableDialog.Visible = true;
             }
 
-            control_ColumnHeaderBg._f2bd1_ = _f257_;
-            epcControl_Color._f2bd1_ = _f257_;
+            control_ColumnHeaderBg._f2bd1_ = LockView;
+            epcControl_Color._f2bd1_ = LockView;
 
             // The appearance tab is never shown.
             HideTabPage(tabPage_Appearance);
@@ -207,7 +207,7 @@ namespace FluidTools
             {
                 // The requested tab is honoured only for _e64_, and only while the table tab is
                 // present.
-                if (selected_tab == _caa_._f14ff_._e64_)
+                if (selected_tab == _caa_.DialogTab._e64_)
                 {
                     if (tabControl1.TabPages.Contains(tabPage_Table))
                     {
@@ -342,12 +342,12 @@ namespace FluidTools
             {
                 cklbIncludeFiles.SuspendLayout();
                 cklbIncludeFiles.Items.Clear();
-                // Each radio button matches one mode: _f2660_ (all project files) with _ec3_,
-                // _f2661_ (selected files) with _ec4_, and _f265f_ (this circuit's components
+                // Each radio button matches one mode: radioButtonIncludeAllFiles (all project files) with _ec3_,
+                // radioButtonIncludeSelectedFiles (selected files) with _ec4_, and radioButtonIncludeThisCircuit (this circuit's components
                 // only) with _ec2_. Apply maps them back the same way.
-                _f2660_.Checked = (CD._f2ea2_._f2e6c_ == GalriVia.FTCircuit.ListScope._f2e6b_._ec3_);
-                _f2661_.Checked = (CD._f2ea2_._f2e6c_ == GalriVia.FTCircuit.ListScope._f2e6b_._ec4_);
-                _f265f_.Checked = (CD._f2ea2_._f2e6c_ == GalriVia.FTCircuit.ListScope._f2e6b_._ec2_);
+                radioButtonIncludeAllFiles.Checked = (CD._f2ea2_._f2e6c_ == GalriVia.FTCircuit.ListScope._f2e6b_._ec3_);
+                radioButtonIncludeSelectedFiles.Checked = (CD._f2ea2_._f2e6c_ == GalriVia.FTCircuit.ListScope._f2e6b_._ec4_);
+                radioButtonIncludeThisCircuit.Checked = (CD._f2ea2_._f2e6c_ == GalriVia.FTCircuit.ListScope._f2e6b_._ec2_);
                 if (prj != null &&
                     prj._f4377_ != null)
                 {
@@ -358,7 +358,7 @@ namespace FluidTools
                             // In all-files mode every entry is ticked; otherwise each entry is
                             // ticked by what the stored selection reports for it. Circuits with
                             // _f2daf_ set are left out.
-                            cklbIncludeFiles.Items.Add(circ, (_f2660_.Checked ||
+                            cklbIncludeFiles.Items.Add(circ, (radioButtonIncludeAllFiles.Checked ||
                                 CD._f2ea2_._f2e71_(circ, prj)));
                         }
                     }
@@ -367,11 +367,11 @@ namespace FluidTools
                 {
                     // Without a project or its circuit list, the mode is forced to this circuit
                     // only and the other two options are disabled.
-                    _f265f_.Checked = true;
-                    _f2660_.Enabled = _f2661_.Enabled = false;
+                    radioButtonIncludeThisCircuit.Checked = true;
+                    radioButtonIncludeAllFiles.Enabled = radioButtonIncludeSelectedFiles.Enabled = false;
                 }
                 // The file list can be edited only in selected-files mode.
-                cklbIncludeFiles.Enabled = _f2661_.Checked;
+                cklbIncludeFiles.Enabled = radioButtonIncludeSelectedFiles.Checked;
 
                 cklbIncludeFiles.ResumeLayout();
             }
@@ -383,9 +383,9 @@ namespace FluidTools
             {
                 cklbIncludeFiles.SuspendLayout();
                 cklbIncludeFiles.Items.Clear();
-                _f2660_.Checked = (TD._f2ea3_._f2e6c_ == GalriVia.FTCircuit.ListScope._f2e6b_._ec3_);
-                _f2661_.Checked = (TD._f2ea3_._f2e6c_ == GalriVia.FTCircuit.ListScope._f2e6b_._ec4_);
-                _f265f_.Checked = (TD._f2ea3_._f2e6c_ == GalriVia.FTCircuit.ListScope._f2e6b_._ec2_);
+                radioButtonIncludeAllFiles.Checked = (TD._f2ea3_._f2e6c_ == GalriVia.FTCircuit.ListScope._f2e6b_._ec3_);
+                radioButtonIncludeSelectedFiles.Checked = (TD._f2ea3_._f2e6c_ == GalriVia.FTCircuit.ListScope._f2e6b_._ec4_);
+                radioButtonIncludeThisCircuit.Checked = (TD._f2ea3_._f2e6c_ == GalriVia.FTCircuit.ListScope._f2e6b_._ec2_);
                 if (prj != null &&
                     prj._f4377_ != null)
                 {
@@ -393,17 +393,17 @@ namespace FluidTools
                     {
                         if (!circ._f2daf_)
                         {
-                            cklbIncludeFiles.Items.Add(circ, (_f2660_.Checked ||
+                            cklbIncludeFiles.Items.Add(circ, (radioButtonIncludeAllFiles.Checked ||
                                 TD._f2ea3_._f2e71_(circ, prj)));
                         }
                     }
                 }
                 else
                 {
-                    _f265f_.Checked = true;
-                    _f2660_.Enabled = _f2661_.Enabled = false;
+                    radioButtonIncludeThisCircuit.Checked = true;
+                    radioButtonIncludeAllFiles.Enabled = radioButtonIncludeSelectedFiles.Enabled = false;
                 }
-                cklbIncludeFiles.Enabled = _f2661_.Checked;
+                cklbIncludeFiles.Enabled = radioButtonIncludeSelectedFiles.Checked;
 
                 cklbIncludeFiles.ResumeLayout();
             }
@@ -557,10 +557,10 @@ namespace FluidTools
                 epcControl_Color.color = _f263a_;
             }
             epcControl_Color.Enabled = checkBox_Lattice.Checked;
-            epcControl_Color._f4ceb_ = _f264f_;
+            epcControl_Color._f4ceb_ = SetGridLineColor;
 
             control_ColumnHeaderBg.color = header_bg_color;
-            control_ColumnHeaderBg._f4ceb_ = _f24f_;
+            control_ColumnHeaderBg._f4ceb_ = SetColumnHeaderColor;
 
             _f247_ = component.GraphProps._f247_;
             _f248_ = component.GraphProps._f248_;
@@ -903,11 +903,11 @@ namespace FluidTools
                 var p = mycomp.GraphProps.text_box.CableList;
                 p._f2ea2_._f2e6f_();
 
-                if (_f2660_.Checked)
+                if (radioButtonIncludeAllFiles.Checked)
                 {
                     p._f2ea2_._f2e6c_ = GalriVia.FTCircuit.ListScope._f2e6b_._ec3_;
                 }
-                else if (_f265f_.Checked)
+                else if (radioButtonIncludeThisCircuit.Checked)
                 {
                     p._f2ea2_._f2e6c_ = GalriVia.FTCircuit.ListScope._f2e6b_._ec2_;
                 }
@@ -918,15 +918,15 @@ namespace FluidTools
                 // The ID list is rebuilt from the ticked entries only in selected-files mode. In
                 // the other modes the field is stored as it stands, which is null unless an
                 // earlier Apply in this dialog filled it.
-                if (_f2661_.Checked)
+                if (radioButtonIncludeSelectedFiles.Checked)
                 {
-                    _f2635_ = new List<long>(cklbIncludeFiles.CheckedItems.Count);
+                    checkedCircuitIds = new List<long>(cklbIncludeFiles.CheckedItems.Count);
                     foreach (GalriVia.FTCircuit cp in cklbIncludeFiles.CheckedItems)
                     {
-                        _f2635_.Add(cp.ID);
+                        checkedCircuitIds.Add(cp.ID);
                     }
                 }
-                p._f2ea2_._f2e6d_ = _f2635_;
+                p._f2ea2_._f2e6d_ = checkedCircuitIds;
 
                 p.font_name = font_name;
                 p._f242_ = _f242_;
@@ -987,11 +987,11 @@ namespace FluidTools
 
                 p._f2ea3_._f2e6f_();
 
-                if (_f2660_.Checked)
+                if (radioButtonIncludeAllFiles.Checked)
                 {
                     p._f2ea3_._f2e6c_ = GalriVia.FTCircuit.ListScope._f2e6b_._ec3_;
                 }
-                else if (_f265f_.Checked)
+                else if (radioButtonIncludeThisCircuit.Checked)
                 {
                     p._f2ea3_._f2e6c_ = GalriVia.FTCircuit.ListScope._f2e6b_._ec2_;
                 }
@@ -999,15 +999,15 @@ namespace FluidTools
                 {
                     p._f2ea3_._f2e6c_ = GalriVia.FTCircuit.ListScope._f2e6b_._ec4_;
                 }
-                if (_f2661_.Checked)
+                if (radioButtonIncludeSelectedFiles.Checked)
                 {
-                    _f2635_ = new List<long>(cklbIncludeFiles.CheckedItems.Count);
+                    checkedCircuitIds = new List<long>(cklbIncludeFiles.CheckedItems.Count);
                     foreach (GalriVia.FTCircuit cp in cklbIncludeFiles.CheckedItems)
                     {
-                        _f2635_.Add(cp.ID);
+                        checkedCircuitIds.Add(cp.ID);
                     }
                 }
-                p._f2ea3_._f2e6d_ = _f2635_;
+                p._f2ea3_._f2e6d_ = checkedCircuitIds;
 
                 p.font_name = font_name;
                 p._f242_ = _f242_;
@@ -1162,7 +1162,7 @@ namespace FluidTools
         /// Given to both colour controls in Form_Load so they can hold the same lock while their
         /// own pickers are open.
         /// </summary>
-        public void _f257_(bool do_lock)
+        public void LockView(bool do_lock)
         {
             lock_setup = do_lock;
         }
@@ -1171,7 +1171,7 @@ namespace FluidTools
         /// Callback from the gridline colour control; keeps the field in step and redraws the
         /// preview.
         /// </summary>
-        public void _f264f_(System.Drawing.Color color)
+        public void SetGridLineColor(System.Drawing.Color color)
         {
             GalriVia.FTComponent component = circ.FindComponent(component_id);
             if (component == null)
@@ -1187,7 +1187,7 @@ namespace FluidTools
         /// Callback from the column-header colour control; keeps the field in step and redraws the
         /// preview.
         /// </summary>
-        public void _f24f_(System.Drawing.Color color)
+        public void SetColumnHeaderColor(System.Drawing.Color color)
         {
             GalriVia.FTComponent component = circ.FindComponent(component_id);
             if (component == null)
@@ -1329,10 +1329,10 @@ namespace FluidTools
         /// </summary>
         private void radioButtonInclude_CheckedChanged(object sender, EventArgs e)
         {
-            cklbIncludeFiles.Enabled = _f2661_.Checked;
-            if (!_f2661_.Checked)
+            cklbIncludeFiles.Enabled = radioButtonIncludeSelectedFiles.Checked;
+            if (!radioButtonIncludeSelectedFiles.Checked)
             {
-                bool bCheckState = _f2660_.Checked;
+                bool bCheckState = radioButtonIncludeAllFiles.Checked;
                 for (int i = 0; i < cklbIncludeFiles.Items.Count; ++i)
                 {
                     cklbIncludeFiles.SetItemChecked(i, bCheckState);

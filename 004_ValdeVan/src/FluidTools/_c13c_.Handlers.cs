@@ -389,14 +389,14 @@ namespace FluidTools
 				TabPage page = null;
 				switch (tab)
 				{
-					case _f14ff_.TabPaperSize: page = _f2a7a_; break;
-					case _f14ff_.TabDrawingFrame: page = _f2a9d_; break;
-					case _f14ff_.TabLanguage: page = _f2519_; break;
-					case _f14ff_.TabRepresentation: page = _f2ab7_; break;
-					case _f14ff_.TabPageDivider: page = _f2a96_; break;
-					case _f14ff_.TabDesignationFormat: page = _f2531_; break;
-					case _f14ff_.TabDrawingLayers: page = _f2574_; break;
-					case _f14ff_._e81_: page = _f2a78_; break;
+					case DialogTab.TabPaperSize: page = _f2a7a_; break;
+					case DialogTab.TabDrawingFrame: page = _f2a9d_; break;
+					case DialogTab.TabLanguage: page = _f2519_; break;
+					case DialogTab.TabRepresentation: page = _f2ab7_; break;
+					case DialogTab.TabPageDivider: page = _f2a96_; break;
+					case DialogTab.TabDesignationFormat: page = _f2531_; break;
+					case DialogTab.TabDrawingLayers: page = _f2574_; break;
+					case DialogTab._e81_: page = _f2a78_; break;
 				}
 				if (_f29e9_ != null) page = _f2a78_;
 				if (page != null && _f2a77_.TabPages.Contains(page))
@@ -469,7 +469,7 @@ namespace FluidTools
 		{
 			try
 			{
-				_f23f_._f1f0c_(this, ProgramOptionsDialog._f24e9_._e5a_, null);
+				_f23f_._f1f0c_(this, ProgramOptionsDialog.OptionsTab._e5a_, null);
 			}
 			catch
 			{
@@ -717,7 +717,7 @@ namespace FluidTools
 			try
 			{
 				if (prj != null && prj._f4377_ != null && !(circ == null && node == prj._f4377_))
-					_f23f_._f1dd6_(prj, prj._f4377_, null, _f14ff_.TabRepresentation, this);
+					_f23f_._f1dd6_(prj, prj._f4377_, null, DialogTab.TabRepresentation, this);
 			}
 			catch
 			{
@@ -782,7 +782,7 @@ namespace FluidTools
 		{
 			try
 			{
-				_f23f_._f1f0c_(this, ProgramOptionsDialog._f24e9_._e70_, Options._c1e9_.AutoAttribDisplay);
+				_f23f_._f1f0c_(this, ProgramOptionsDialog.OptionsTab._e70_, Options._c1e9_.AutoAttribDisplay);
 			}
 			catch
 			{
@@ -808,7 +808,7 @@ namespace FluidTools
 		{
 			try
 			{
-				_f23f_._f1f0c_(this, ProgramOptionsDialog._f24e9_._e7b_, null);
+				_f23f_._f1f0c_(this, ProgramOptionsDialog.OptionsTab._e7b_, null);
 			}
 			catch
 			{

@@ -16,7 +16,7 @@ namespace FluidTools
 		/// The tab the dialog opens on (the callers name the page-size, frame, language, representation, page divider and
 		/// drawing layers tabs; _e81_ is the project properties' general tab, _e82_ the default one).
 		/// </summary>
-		public enum _f14ff_ { _e82_, _e81_, TabPaperSize, TabDrawingFrame, TabLanguage, TabRepresentation, TabPageDivider, TabDesignationFormat, TabDrawingLayers }
+		public enum DialogTab { _e82_, _e81_, TabPaperSize, TabDrawingFrame, TabLanguage, TabRepresentation, TabPageDivider, TabDesignationFormat, TabDrawingLayers }
 
 		// The dialog's state and results under the names the obfuscated pieces (EvviVan/_c13c_.cs, MainFrame's callers)
 		// use; _c13c_.cs declares them under readable names in the same order (ReferenceFileName = _f29e7_,

@@ -249,7 +249,7 @@ namespace FluidTools
 		private System.Windows.Forms.CheckBox checkBox30;
 		private System.Windows.Forms.CheckBox checkBox31;
 
-		public _c13c_(GalriVia.FTCircuit circuit, GalriVia.FTTreeNode tree_node, GalriVia.FTProject project,GalriVia.FTKB kb,MainFrame frame,_f14ff_ activated_tab,string selected_attrib, GalriVia.AdoDb._s15_[] dlangs,string[] trans_files,ManageProductDataBase Dlg)
+		public _c13c_(GalriVia.FTCircuit circuit, GalriVia.FTTreeNode tree_node, GalriVia.FTProject project,GalriVia.FTKB kb,MainFrame frame,DialogTab activated_tab,string selected_attrib, GalriVia.AdoDb._s15_[] dlangs,string[] trans_files,ManageProductDataBase Dlg)
 		{
 			try
 			{
@@ -569,7 +569,7 @@ namespace FluidTools
 			catch{}
 		}
 
-		_f14ff_ tab = _f14ff_.TabDrawingFrame;
+		DialogTab tab = DialogTab.TabDrawingFrame;
 		List<TabPage> removed_pages = new List<TabPage>();
 		List<TabPage> extra_pages = new List<TabPage>();
 		

@@ -727,7 +727,7 @@ namespace FluidTools
 		{
 			try
 			{
-				ParentWnd.OpenCircuitProps(_fdac_, _c13c_._f14ff_.TabPageDivider);
+				ParentWnd.OpenCircuitProps(_fdac_, _c13c_.DialogTab.TabPageDivider);
 			}
 			catch
 			{

@@ -393,14 +393,14 @@ _ca9_
 				UpdateAutomaticData				=	(prj_) => _f23f_.UpdateAutomaticData(prj_, null),
 				_f2dc_						=	_f23f_._f2dc_,
 				_f1dd6_					=	(project_, node_, row_, tab_, parentDlg_) =>
-					_f23f_._f1dd6_(project_, node_, row_, (_c13c_._f14ff_)tab_, parentDlg_),
+					_f23f_._f1dd6_(project_, node_, row_, (_c13c_.DialogTab)tab_, parentDlg_),
 				OpenCircuitProps		=	(circuit_, tab_, attrib_, parentDlg) =>
-					_f23f_.OpenCircuitProps(circuit_, (_c13c_._f14ff_)tab_, attrib_, parentDlg),
+					_f23f_.OpenCircuitProps(circuit_, (_c13c_.DialogTab)tab_, attrib_, parentDlg),
 				_f1f0c_ = (parentDlg_, tab_, option_) =>
 					_f23f_._f1f0c_
 					(
 						parentDlg_,
-						(ProgramOptionsDialog._f24e9_)tab_,
+						(ProgramOptionsDialog.OptionsTab)tab_,
 						option_
 					),
 				_f1fc2_						=	_f23f_._f1fc2_,

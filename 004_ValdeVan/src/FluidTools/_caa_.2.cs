@@ -100,7 +100,7 @@ namespace FluidTools
                     // are ignored. A repeated name is reported on the attribute tab, and the user
                     // may keep it or cancel the whole apply.
                     List<string> list = new List<string>();
-                    foreach (object obj in _f1669_.Rows)
+                    foreach (object obj in dataGridViewUserAttributes.Rows)
                     {
                         string text2 = (string)((DataGridViewRow)obj).Cells[0].Value;
                         if (text2 != null && text2.Length > 0)
@@ -1335,7 +1335,7 @@ namespace FluidTools
                     catch
                     {
                     }
-                    foreach (DataGridViewRow dataGridViewRow2 in _f1667_.Rows)
+                    foreach (DataGridViewRow dataGridViewRow2 in dataGridViewCatalogue.Rows)
                     {
                         try
                         {
@@ -1367,22 +1367,22 @@ namespace FluidTools
                                 dataGridViewRow3.Cells.Add(dataGridViewTextBoxCell3);
                                 // The extra cells are added only when the target grid has more
                                 // columns than the row already has cells.
-                                if (_f1667_.ColumnCount > dataGridViewRow3.Cells.Count)
+                                if (dataGridViewCatalogue.ColumnCount > dataGridViewRow3.Cells.Count)
                                 {
                                     dataGridViewRow3.Cells.Add(dataGridViewCheckBoxCell);
                                     dataGridViewRow3.Cells.Add(dataGridViewTextBoxCell4);
                                 }
                                 dataGridViewRow3.Tag = dataGridViewRow2.Tag;
                                 dataGridViewRow2.Tag = null;
-                                _f1669_.Rows.Add(dataGridViewRow3);
+                                dataGridViewUserAttributes.Rows.Add(dataGridViewRow3);
                             }
                         }
                         catch
                         {
                         }
                     }
-                    circ._f331d_(component, _f1669_, -1, prj);
-                    circ._f331f_(component, _f1667_, -1, prj);
+                    circ._f331d_(component, dataGridViewUserAttributes, -1, prj);
+                    circ._f331f_(component, dataGridViewCatalogue, -1, prj);
                     if (!string.IsNullOrEmpty(component.DKI.part_nr))
                     {
                         // The part number and description are also stored as attributes. An
@@ -1660,7 +1660,7 @@ namespace FluidTools
                     // during the apply.
                     if (!dialog_displayed)
                     {
-                        _f1669_.Rows.Clear();
+                        dataGridViewUserAttributes.Rows.Clear();
                         SetupDialog(false);
                     }
                     _f250_(component);

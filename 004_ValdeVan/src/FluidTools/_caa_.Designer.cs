@@ -32,7 +32,7 @@ namespace FluidTools
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle10 = new System.Windows.Forms.DataGridViewCellStyle();
             this.ButtonCancel = new System.Windows.Forms.Button();
             this.ButtonOK = new System.Windows.Forms.Button();
-            this._f1663_ = new System.Windows.Forms.DataGridView();
+            this.dataGridViewParameters = new System.Windows.Forms.DataGridView();
             this.Parameter = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.Value = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.Range = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -116,7 +116,7 @@ namespace FluidTools
             this.toolStripButtonDKIDelete = new System.Windows.Forms.ToolStripButton();
             this.toolStripSeparator9 = new System.Windows.Forms.ToolStripSeparator();
             this._f16ee_ = new System.Windows.Forms.ToolStripButton();
-            this._f1667_ = new System.Windows.Forms.DataGridView();
+            this.dataGridViewCatalogue = new System.Windows.Forms.DataGridView();
             this._f1692_ = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this._f1693_ = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this._f1694_ = new System.Windows.Forms.DataGridViewCheckBoxColumn();
@@ -131,7 +131,7 @@ namespace FluidTools
             this._f16d5_ = new System.Windows.Forms.ToolStripButton();
             this._f16d6_ = new System.Windows.Forms.ToolStripSeparator();
             this.toolStripButtonShowTranslationTable = new System.Windows.Forms.ToolStripButton();
-            this._f1669_ = new System.Windows.Forms.DataGridView();
+            this.dataGridViewUserAttributes = new System.Windows.Forms.DataGridView();
             this.UserAttribute = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.UserValue = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.DisplayUserItem = new System.Windows.Forms.DataGridViewCheckBoxColumn();
@@ -326,7 +326,7 @@ namespace FluidTools
             this._f16e4_ = new System.Windows.Forms.CheckBox();
             this._f16e5_ = new System.Windows.Forms.CheckBox();
             this._f16e6_ = new System.Windows.Forms.CheckBox();
-            this._f16e7_ = new System.Windows.Forms.DataGridView();
+            this.dataGridViewErrorModel = new System.Windows.Forms.DataGridView();
             this._fd6a_ = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this._fd6b_ = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this._fd69_ = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -338,7 +338,7 @@ namespace FluidTools
             this._f166a_ = new System.Windows.Forms.TextBox();
             this._f166b_ = new System.Windows.Forms.TextBox();
             this._f166c_ = new System.Windows.Forms.Button();
-            this._f12bb_ = new System.Windows.Forms.FontDialog();
+            this.systemFontDialog = new System.Windows.Forms.FontDialog();
             this._f27b_ = new System.Windows.Forms.ColorDialog();
             this._f1671_ = new System.Windows.Forms.ColorDialog();
             this.label3 = new System.Windows.Forms.Label();
@@ -368,7 +368,7 @@ namespace FluidTools
             this.toolStripButton9 = new System.Windows.Forms.ToolStripButton();
             this._f16dd_ = new System.Windows.Forms.CheckBox();
             this._f16ef_ = new System.Windows.Forms.CheckBox();
-            ((System.ComponentModel.ISupportInitialize)(this._f1663_)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.dataGridViewParameters)).BeginInit();
             this._f1664_.SuspendLayout();
             this._f1697_.SuspendLayout();
             this._f16d3_.SuspendLayout();
@@ -384,10 +384,10 @@ namespace FluidTools
             this._f2bc_.SuspendLayout();
             this._f1666_.SuspendLayout();
             this._f1695_.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this._f1667_)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.dataGridViewCatalogue)).BeginInit();
             this._f1668_.SuspendLayout();
             this._f1696_.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this._f1669_)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.dataGridViewUserAttributes)).BeginInit();
             this._f1674_.SuspendLayout();
             this._f12d0_.SuspendLayout();
             this._f12ce_.SuspendLayout();
@@ -424,7 +424,7 @@ namespace FluidTools
             ((System.ComponentModel.ISupportInitialize)(this._f16cc_)).BeginInit();
             this._f16c2_.SuspendLayout();
             this._f16e3_.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this._f16e7_)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.dataGridViewErrorModel)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.PreviewBox)).BeginInit();
             this.SuspendLayout();
             // 
@@ -452,33 +452,33 @@ namespace FluidTools
             this.ButtonOK.UseVisualStyleBackColor = true;
             this.ButtonOK.Click += new System.EventHandler(this._f92_);
             // 
-            // _f1663_
+            // dataGridViewParameters
             // 
-            this._f1663_.AllowUserToAddRows = false;
-            this._f1663_.AllowUserToDeleteRows = false;
-            this._f1663_.AllowUserToResizeRows = false;
-            this._f1663_.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.AllCells;
-            this._f1663_.BackgroundColor = System.Drawing.SystemColors.Control;
-            this._f1663_.BorderStyle = System.Windows.Forms.BorderStyle.None;
-            this._f1663_.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
-            this._f1663_.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
+            this.dataGridViewParameters.AllowUserToAddRows = false;
+            this.dataGridViewParameters.AllowUserToDeleteRows = false;
+            this.dataGridViewParameters.AllowUserToResizeRows = false;
+            this.dataGridViewParameters.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.AllCells;
+            this.dataGridViewParameters.BackgroundColor = System.Drawing.SystemColors.Control;
+            this.dataGridViewParameters.BorderStyle = System.Windows.Forms.BorderStyle.None;
+            this.dataGridViewParameters.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+            this.dataGridViewParameters.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
             this.Parameter,
             this.Value,
             this.Range,
             this.Unit,
             this.Display,
             this.ColumnControllerLabel});
-            this._f1663_.Dock = System.Windows.Forms.DockStyle.Bottom;
-            this._f1663_.EditMode = System.Windows.Forms.DataGridViewEditMode.EditOnEnter;
-            this._f1663_.Location = new System.Drawing.Point(3, 29);
-            this._f1663_.MultiSelect = false;
-            this._f1663_.Name = "_f1663_";
-            this._f1663_.Size = new System.Drawing.Size(557, 283);
-            this._f1663_.TabIndex = 8;
-            this._f1663_.CellBeginEdit += new System.Windows.Forms.DataGridViewCellCancelEventHandler(this._f1646_);
-            this._f1663_.CellEndEdit += new System.Windows.Forms.DataGridViewCellEventHandler(this._f1645_);
-            this._f1663_.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this._f1642_);
-            this._f1663_.EditingControlShowing += new System.Windows.Forms.DataGridViewEditingControlShowingEventHandler(this._f1644_);
+            this.dataGridViewParameters.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.dataGridViewParameters.EditMode = System.Windows.Forms.DataGridViewEditMode.EditOnEnter;
+            this.dataGridViewParameters.Location = new System.Drawing.Point(3, 29);
+            this.dataGridViewParameters.MultiSelect = false;
+            this.dataGridViewParameters.Name = "_f1663_";
+            this.dataGridViewParameters.Size = new System.Drawing.Size(557, 283);
+            this.dataGridViewParameters.TabIndex = 8;
+            this.dataGridViewParameters.CellBeginEdit += new System.Windows.Forms.DataGridViewCellCancelEventHandler(this._f1646_);
+            this.dataGridViewParameters.CellEndEdit += new System.Windows.Forms.DataGridViewCellEventHandler(this._f1645_);
+            this.dataGridViewParameters.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this._f1642_);
+            this.dataGridViewParameters.EditingControlShowing += new System.Windows.Forms.DataGridViewEditingControlShowingEventHandler(this._f1644_);
             // 
             // Parameter
             // 
@@ -685,7 +685,7 @@ namespace FluidTools
             this._f1665_.Controls.Add(this._f16dc_);
             this._f1665_.Controls.Add(this._f16da_);
             this._f1665_.Controls.Add(this._f16db_);
-            this._f1665_.Controls.Add(this._f1663_);
+            this._f1665_.Controls.Add(this.dataGridViewParameters);
             this._f1665_.Location = new System.Drawing.Point(4, 22);
             this._f1665_.Name = "_f1665_";
             this._f1665_.Padding = new System.Windows.Forms.Padding(3);
@@ -1266,7 +1266,7 @@ namespace FluidTools
             // 
             this._f1666_.BackColor = System.Drawing.SystemColors.Control;
             this._f1666_.Controls.Add(this._f1695_);
-            this._f1666_.Controls.Add(this._f1667_);
+            this._f1666_.Controls.Add(this.dataGridViewCatalogue);
             this._f1666_.Location = new System.Drawing.Point(4, 22);
             this._f1666_.Name = "_f1666_";
             this._f1666_.Size = new System.Drawing.Size(563, 315);
@@ -1351,29 +1351,29 @@ namespace FluidTools
             this._f16ee_.Text = "~MenuItemEdit";
             this._f16ee_.Click += new System.EventHandler(this._f1619_);
             // 
-            // _f1667_
+            // dataGridViewCatalogue
             // 
-            this._f1667_.AllowUserToAddRows = false;
-            this._f1667_.AllowUserToResizeRows = false;
-            this._f1667_.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.Fill;
-            this._f1667_.AutoSizeRowsMode = System.Windows.Forms.DataGridViewAutoSizeRowsMode.AllCells;
-            this._f1667_.BackgroundColor = System.Drawing.SystemColors.Control;
-            this._f1667_.BorderStyle = System.Windows.Forms.BorderStyle.None;
-            this._f1667_.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
-            this._f1667_.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
+            this.dataGridViewCatalogue.AllowUserToAddRows = false;
+            this.dataGridViewCatalogue.AllowUserToResizeRows = false;
+            this.dataGridViewCatalogue.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.Fill;
+            this.dataGridViewCatalogue.AutoSizeRowsMode = System.Windows.Forms.DataGridViewAutoSizeRowsMode.AllCells;
+            this.dataGridViewCatalogue.BackgroundColor = System.Drawing.SystemColors.Control;
+            this.dataGridViewCatalogue.BorderStyle = System.Windows.Forms.BorderStyle.None;
+            this.dataGridViewCatalogue.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+            this.dataGridViewCatalogue.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
             this._f1692_,
             this._f1693_,
             this._f1694_});
-            this._f1667_.Dock = System.Windows.Forms.DockStyle.Bottom;
-            this._f1667_.EditMode = System.Windows.Forms.DataGridViewEditMode.EditOnEnter;
-            this._f1667_.Location = new System.Drawing.Point(0, 28);
-            this._f1667_.Name = "_f1667_";
-            this._f1667_.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
-            this._f1667_.Size = new System.Drawing.Size(563, 287);
-            this._f1667_.TabIndex = 9;
-            this._f1667_.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this._f161b_);
-            this._f1667_.SelectionChanged += new System.EventHandler(this._f161a_);
-            this._f1667_.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this._f165e_);
+            this.dataGridViewCatalogue.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.dataGridViewCatalogue.EditMode = System.Windows.Forms.DataGridViewEditMode.EditOnEnter;
+            this.dataGridViewCatalogue.Location = new System.Drawing.Point(0, 28);
+            this.dataGridViewCatalogue.Name = "_f1667_";
+            this.dataGridViewCatalogue.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+            this.dataGridViewCatalogue.Size = new System.Drawing.Size(563, 287);
+            this.dataGridViewCatalogue.TabIndex = 9;
+            this.dataGridViewCatalogue.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this._f161b_);
+            this.dataGridViewCatalogue.SelectionChanged += new System.EventHandler(this._f161a_);
+            this.dataGridViewCatalogue.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this._f165e_);
             // 
             // _f1692_
             // 
@@ -1406,7 +1406,7 @@ namespace FluidTools
             // 
             this._f1668_.BackColor = System.Drawing.SystemColors.Control;
             this._f1668_.Controls.Add(this._f1696_);
-            this._f1668_.Controls.Add(this._f1669_);
+            this._f1668_.Controls.Add(this.dataGridViewUserAttributes);
             this._f1668_.Location = new System.Drawing.Point(4, 22);
             this._f1668_.Name = "_f1668_";
             this._f1668_.Size = new System.Drawing.Size(563, 315);
@@ -1510,32 +1510,32 @@ namespace FluidTools
             this.toolStripButtonShowTranslationTable.Text = "~ButtonShowTranslationTable";
             this.toolStripButtonShowTranslationTable.Click += new System.EventHandler(this.toolStripButtonShowTranslationTable_Click);
             // 
-            // _f1669_
+            // dataGridViewUserAttributes
             // 
-            this._f1669_.AllowUserToResizeRows = false;
-            this._f1669_.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.Fill;
-            this._f1669_.AutoSizeRowsMode = System.Windows.Forms.DataGridViewAutoSizeRowsMode.AllCells;
-            this._f1669_.BackgroundColor = System.Drawing.SystemColors.Control;
-            this._f1669_.BorderStyle = System.Windows.Forms.BorderStyle.None;
-            this._f1669_.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
-            this._f1669_.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
+            this.dataGridViewUserAttributes.AllowUserToResizeRows = false;
+            this.dataGridViewUserAttributes.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.Fill;
+            this.dataGridViewUserAttributes.AutoSizeRowsMode = System.Windows.Forms.DataGridViewAutoSizeRowsMode.AllCells;
+            this.dataGridViewUserAttributes.BackgroundColor = System.Drawing.SystemColors.Control;
+            this.dataGridViewUserAttributes.BorderStyle = System.Windows.Forms.BorderStyle.None;
+            this.dataGridViewUserAttributes.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+            this.dataGridViewUserAttributes.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
             this.UserAttribute,
             this.UserValue,
             this.DisplayUserItem,
             this.UserComment});
-            this._f1669_.Dock = System.Windows.Forms.DockStyle.Bottom;
-            this._f1669_.Location = new System.Drawing.Point(0, 28);
-            this._f1669_.Name = "_f1669_";
-            this._f1669_.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
-            this._f1669_.Size = new System.Drawing.Size(563, 287);
-            this._f1669_.TabIndex = 10;
-            this._f1669_.CellBeginEdit += new System.Windows.Forms.DataGridViewCellCancelEventHandler(this._f162e_);
-            this._f1669_.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this._f15ea_);
-            this._f1669_.CellEndEdit += new System.Windows.Forms.DataGridViewCellEventHandler(this._f1632_);
-            this._f1669_.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this._f1614_);
-            this._f1669_.SelectionChanged += new System.EventHandler(this._f1613_);
-            this._f1669_.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this._f165f_);
-            this._f1669_.UserDeletedRow += new System.Windows.Forms.DataGridViewRowEventHandler(this._f1660_);
+            this.dataGridViewUserAttributes.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.dataGridViewUserAttributes.Location = new System.Drawing.Point(0, 28);
+            this.dataGridViewUserAttributes.Name = "_f1669_";
+            this.dataGridViewUserAttributes.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+            this.dataGridViewUserAttributes.Size = new System.Drawing.Size(563, 287);
+            this.dataGridViewUserAttributes.TabIndex = 10;
+            this.dataGridViewUserAttributes.CellBeginEdit += new System.Windows.Forms.DataGridViewCellCancelEventHandler(this._f162e_);
+            this.dataGridViewUserAttributes.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this._f15ea_);
+            this.dataGridViewUserAttributes.CellEndEdit += new System.Windows.Forms.DataGridViewCellEventHandler(this._f1632_);
+            this.dataGridViewUserAttributes.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this._f1614_);
+            this.dataGridViewUserAttributes.SelectionChanged += new System.EventHandler(this._f1613_);
+            this.dataGridViewUserAttributes.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this._f165f_);
+            this.dataGridViewUserAttributes.UserDeletedRow += new System.Windows.Forms.DataGridViewRowEventHandler(this._f1660_);
             // 
             // UserAttribute
             // 
@@ -3532,7 +3532,7 @@ namespace FluidTools
             this._f16e3_.Controls.Add(this._f16e4_);
             this._f16e3_.Controls.Add(this._f16e5_);
             this._f16e3_.Controls.Add(this._f16e6_);
-            this._f16e3_.Controls.Add(this._f16e7_);
+            this._f16e3_.Controls.Add(this.dataGridViewErrorModel);
             this._f16e3_.Location = new System.Drawing.Point(4, 22);
             this._f16e3_.Name = "_f16e3_";
             this._f16e3_.Padding = new System.Windows.Forms.Padding(3);
@@ -3570,29 +3570,29 @@ namespace FluidTools
             this._f16e6_.Text = "~OptionDisplayParameterDesignation";
             this._f16e6_.UseVisualStyleBackColor = true;
             // 
-            // _f16e7_
+            // dataGridViewErrorModel
             // 
-            this._f16e7_.AllowUserToAddRows = false;
-            this._f16e7_.AllowUserToDeleteRows = false;
-            this._f16e7_.AllowUserToResizeRows = false;
-            this._f16e7_.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.AllCells;
-            this._f16e7_.BackgroundColor = System.Drawing.SystemColors.Control;
-            this._f16e7_.BorderStyle = System.Windows.Forms.BorderStyle.None;
-            this._f16e7_.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
-            this._f16e7_.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
+            this.dataGridViewErrorModel.AllowUserToAddRows = false;
+            this.dataGridViewErrorModel.AllowUserToDeleteRows = false;
+            this.dataGridViewErrorModel.AllowUserToResizeRows = false;
+            this.dataGridViewErrorModel.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.AllCells;
+            this.dataGridViewErrorModel.BackgroundColor = System.Drawing.SystemColors.Control;
+            this.dataGridViewErrorModel.BorderStyle = System.Windows.Forms.BorderStyle.None;
+            this.dataGridViewErrorModel.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+            this.dataGridViewErrorModel.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
             this._fd6a_,
             this._fd6b_,
             this._fd69_,
             this._fd6c_,
             this._f16e8_,
             this._f16e9_});
-            this._f16e7_.Dock = System.Windows.Forms.DockStyle.Bottom;
-            this._f16e7_.EditMode = System.Windows.Forms.DataGridViewEditMode.EditOnEnter;
-            this._f16e7_.Location = new System.Drawing.Point(3, 29);
-            this._f16e7_.MultiSelect = false;
-            this._f16e7_.Name = "_f16e7_";
-            this._f16e7_.Size = new System.Drawing.Size(557, 283);
-            this._f16e7_.TabIndex = 12;
+            this.dataGridViewErrorModel.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.dataGridViewErrorModel.EditMode = System.Windows.Forms.DataGridViewEditMode.EditOnEnter;
+            this.dataGridViewErrorModel.Location = new System.Drawing.Point(3, 29);
+            this.dataGridViewErrorModel.MultiSelect = false;
+            this.dataGridViewErrorModel.Name = "_f16e7_";
+            this.dataGridViewErrorModel.Size = new System.Drawing.Size(557, 283);
+            this.dataGridViewErrorModel.TabIndex = 12;
             // 
             // _fd6a_
             // 
@@ -3686,9 +3686,9 @@ namespace FluidTools
             this._f166c_.UseVisualStyleBackColor = true;
             this._f166c_.Click += new System.EventHandler(this._f15d4_);
             // 
-            // _f12bb_
+            // systemFontDialog
             // 
-            this._f12bb_.Font = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.systemFontDialog.Font = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
             // label3
             // 
@@ -3964,7 +3964,7 @@ namespace FluidTools
             this.Activated += new System.EventHandler(this.CompProps_Activated);
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.CompProps_FormClosed);
             this.Load += new System.EventHandler(this.CompProps_Load);
-            ((System.ComponentModel.ISupportInitialize)(this._f1663_)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.dataGridViewParameters)).EndInit();
             this._f1664_.ResumeLayout(false);
             this._f1697_.ResumeLayout(false);
             this._f1697_.PerformLayout();
@@ -3989,12 +3989,12 @@ namespace FluidTools
             this._f1666_.PerformLayout();
             this._f1695_.ResumeLayout(false);
             this._f1695_.PerformLayout();
-            ((System.ComponentModel.ISupportInitialize)(this._f1667_)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.dataGridViewCatalogue)).EndInit();
             this._f1668_.ResumeLayout(false);
             this._f1668_.PerformLayout();
             this._f1696_.ResumeLayout(false);
             this._f1696_.PerformLayout();
-            ((System.ComponentModel.ISupportInitialize)(this._f1669_)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.dataGridViewUserAttributes)).EndInit();
             this._f1674_.ResumeLayout(false);
             this._f1674_.PerformLayout();
             this._f12d0_.ResumeLayout(false);
@@ -4053,7 +4053,7 @@ namespace FluidTools
             this._f16c2_.ResumeLayout(false);
             this._f16e3_.ResumeLayout(false);
             this._f16e3_.PerformLayout();
-            ((System.ComponentModel.ISupportInitialize)(this._f16e7_)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.dataGridViewErrorModel)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.PreviewBox)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();

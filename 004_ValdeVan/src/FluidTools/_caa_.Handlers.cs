@@ -33,7 +33,7 @@ namespace FluidTools
 				return false;
 			_f240_ = true;
 			// Each part is filled on its own, so a part that fails leaves the others filled.
-			Try(() => _f9eb_(c.designation ?? ""));
+			Try(() => UpdateFullComponentIDPreview(c.designation ?? ""));
 			if (first_time)
 				Try(() => SetupPages(c));
 			Try(() => SetupIdentification(c));
@@ -42,7 +42,7 @@ namespace FluidTools
 			{
 				if (c.DKI != null)
 					SetupDKIAttributes(c.DKI, !first_time);
-				_f1669_.Rows.Clear();
+				dataGridViewUserAttributes.Rows.Clear();
 				SetupUserAttributes(c.UserAttributes, false);
 			});
 			Try(() => SetupText(c));
@@ -196,7 +196,7 @@ namespace FluidTools
 			TabPage page = null;
 			switch (tab)
 			{
-				case _f14ff_._e5b_: page = null; break;
+				case DialogTab._e5b_: page = null; break;
 				default: page = null; break;
 			}
 			if (page != null && _f1664_.TabPages.Contains(page))
@@ -597,17 +597,17 @@ namespace FluidTools
 				if (!row.IsNewRow) grid.Rows.Remove(row);
 		}
 
-		private void _f1616_(object sender, EventArgs e) { CopyRows(_f1667_); }
-		private void _f1617_(object sender, EventArgs e) { CopyRows(_f1667_); DeleteRows(_f1667_); RequestPreview(); }
-		private void _f1618_(object sender, EventArgs e) { DeleteRows(_f1667_); RequestPreview(); }
+		private void _f1616_(object sender, EventArgs e) { CopyRows(dataGridViewCatalogue); }
+		private void _f1617_(object sender, EventArgs e) { CopyRows(dataGridViewCatalogue); DeleteRows(dataGridViewCatalogue); RequestPreview(); }
+		private void _f1618_(object sender, EventArgs e) { DeleteRows(dataGridViewCatalogue); RequestPreview(); }
 
 		/// <summary>"Edit" of the catalogue table: the value of the current row is opened for editing.</summary>
 		private void _f1619_(object sender, EventArgs e)
 		{
-			if (_f1667_.CurrentRow != null && !_f1667_.CurrentRow.IsNewRow)
+			if (dataGridViewCatalogue.CurrentRow != null && !dataGridViewCatalogue.CurrentRow.IsNewRow)
 			{
-				_f1667_.CurrentCell = _f1667_.CurrentRow.Cells[1];
-				_f1667_.BeginEdit(true);
+				dataGridViewCatalogue.CurrentCell = dataGridViewCatalogue.CurrentRow.Cells[1];
+				dataGridViewCatalogue.BeginEdit(true);
 			}
 		}
 
@@ -615,13 +615,13 @@ namespace FluidTools
 
 		private void _f161a_(object sender, EventArgs e)
 		{
-			bool selection = _f1667_.SelectedRows.Count > 0;
+			bool selection = dataGridViewCatalogue.SelectedRows.Count > 0;
 			toolStripButtonDKICut.Enabled = toolStripButtonDKICopy.Enabled = toolStripButtonDKIDelete.Enabled = selection;
 		}
 
-		private void _f1610_(object sender, EventArgs e) { CopyRows(_f1669_); }
-		private void _f1611_(object sender, EventArgs e) { CopyRows(_f1669_); DeleteRows(_f1669_); RequestPreview(); }
-		private void _f1612_(object sender, EventArgs e) { DeleteRows(_f1669_); RequestPreview(); }
+		private void _f1610_(object sender, EventArgs e) { CopyRows(dataGridViewUserAttributes); }
+		private void _f1611_(object sender, EventArgs e) { CopyRows(dataGridViewUserAttributes); DeleteRows(dataGridViewUserAttributes); RequestPreview(); }
+		private void _f1612_(object sender, EventArgs e) { DeleteRows(dataGridViewUserAttributes); RequestPreview(); }
 
 		/// <summary>Pasted lines "name TAB value" become user attributes; an existing name takes the new value.</summary>
 		private void toolStripButtonUserPaste_Click(object sender, EventArgs e)
@@ -634,12 +634,12 @@ namespace FluidTools
 					string[] parts = line.Split('\t');
 					if (parts[0].Trim().Length == 0) continue;
 					DataGridViewRow existing = null;
-					foreach (DataGridViewRow row in _f1669_.Rows)
+					foreach (DataGridViewRow row in dataGridViewUserAttributes.Rows)
 						if (!row.IsNewRow && (string)row.Cells[0].Value == parts[0]) { existing = row; break; }
 					if (existing == null)
 					{
-						int index = _f1669_.Rows.Add();
-						existing = _f1669_.Rows[index];
+						int index = dataGridViewUserAttributes.Rows.Add();
+						existing = dataGridViewUserAttributes.Rows[index];
 						existing.Cells[0].Value = parts[0];
 					}
 					existing.Cells[1].Value = parts.Length > 1 ? parts[1] : "";
@@ -654,15 +654,15 @@ namespace FluidTools
 		/// <summary>The "show" check boxes of the user table take effect at once.</summary>
 		private void _f15ea_(object sender, DataGridViewCellEventArgs e)
 		{
-			if (_f1669_.IsCurrentCellDirty)
-				_f1669_.CommitEdit(DataGridViewDataErrorContexts.Commit);
+			if (dataGridViewUserAttributes.IsCurrentCellDirty)
+				dataGridViewUserAttributes.CommitEdit(DataGridViewDataErrorContexts.Commit);
 		}
 
 		private void _f1614_(object sender, DataGridViewCellEventArgs e) { RequestPreview(); }
 
 		private void _f1613_(object sender, EventArgs e)
 		{
-			bool selection = _f1669_.SelectedRows.Count > 0;
+			bool selection = dataGridViewUserAttributes.SelectedRows.Count > 0;
 			toolStripButtonUserCut.Enabled = toolStripButtonUserCopy.Enabled = toolStripButtonUserDelete.Enabled = selection;
 		}
 

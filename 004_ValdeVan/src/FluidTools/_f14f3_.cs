@@ -12,7 +12,7 @@ namespace FluidTools
 	{
 
     [Flags]
-    public enum _f2446_ { None = 0, MatchCase = 1, WholeWord = 2, RegEx = 4 }
+    public enum SearchFlags { None = 0, MatchCase = 1, WholeWord = 2, RegEx = 4 }
     public bool _f12dd_ { get { return textBoxFilter.Focused; } } 
     /// <summary>The filter box is being edited (the main window then keeps key presses from the drawing; MainFrame.10.cs).</summary>
     public bool IsOpen { get { return _f12dd_; } }
@@ -294,19 +294,19 @@ namespace FluidTools
     /// <summary>
     /// The flags combine, so any mix of the three boxes is passed on.
     /// </summary>
-    _f2446_ SearchOptions { get
+    SearchFlags SearchOptions { get
     { 
-      _f2446_ so = _f2446_.None;
+      SearchFlags so = SearchFlags.None;
       if( checkBoxMatchCase.Checked )
-        so |= _f2446_.MatchCase;
+        so |= SearchFlags.MatchCase;
       if( checkBoxWholeWord.Checked )
-        so |= _f2446_.WholeWord;
+        so |= SearchFlags.WholeWord;
       if( checkBoxRegEx.Checked )
-        so |= _f2446_.RegEx;
+        so |= SearchFlags.RegEx;
       return so;
     }}
 
-    private void UpdateProjectTree( GalriVia.FTProject project, string filter, _f2446_ search_options, bool add_new )
+    private void UpdateProjectTree( GalriVia.FTProject project, string filter, SearchFlags search_options, bool add_new )
     {
       // Calls from another thread are dropped, not marshalled. A worker thread must Invoke onto
       // the UI thread itself.
@@ -546,7 +546,7 @@ namespace FluidTools
             if( obj is GalriVia.FTConnector )
               mainFrame._f1067_( circ, (GalriVia.FTConnector)obj );
             if( obj is GalriVia.FTLine )
-              mainFrame._f10ef_( circ, (GalriVia.FTLine)obj, LinePropertiesDialog._f14ff_._e5b_ );
+              mainFrame._f10ef_( circ, (GalriVia.FTLine)obj, LinePropertiesDialog.DialogTab._e5b_ );
           }
         }
       }
@@ -1115,7 +1115,7 @@ namespace FluidTools
       {
         GalriVia.FTCircuit circ = _f244f_;
         if( circ!=null )
-          mainFrame.OpenCircuitProps( circ, _c13c_._f14ff_._e82_ );
+          mainFrame.OpenCircuitProps( circ, _c13c_.DialogTab._e82_ );
       }
       catch { }
     }

@@ -32,7 +32,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
         public DataGridView CADAttributes { get; private set; }
         public DataGridView DKIAttributes { get; private set; }
         /// <summary>The grid of the user attributes (CADAttributes).</summary>
-        public DataGridView _f1669_ => CADAttributes;
+        public DataGridView dataGridViewUserAttributes => CADAttributes;
         public DataGridView dataGridViewUserData => CADAttributes;
         /// <summary>The grid of the catalogue attributes (DKIAttributes).</summary>
         public DataGridView AttributeGrid => DKIAttributes;

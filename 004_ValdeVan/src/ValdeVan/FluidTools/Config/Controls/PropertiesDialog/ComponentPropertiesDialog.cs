@@ -1327,7 +1327,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
         private bool UserWantsToCorrectDuplicateUserAttributes() {
             try {
                 List<string> attributeNames = new System.Collections.Generic.List<string>();
-                foreach ( DataGridViewRow row in this.attributeGridViews._f1669_.Rows ) {
+                foreach ( DataGridViewRow row in this.attributeGridViews.dataGridViewUserAttributes.Rows ) {
                     string s = ( string ) row.Cells[ 0 ].Value;
                     // Empty names are ignored. The comparison is exact and case-sensitive.
                     // Example: for the rows "A", "B", "A", the prompt appears at the third row.
