@@ -1937,7 +1937,7 @@ namespace FluidTools
                         #region Try mapping list
                         bool try_ident_codes;
                         bool mapped;
-                        GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> symbols = main_frame._f14db_._f13e2_(lang, dbs.DkiDbStruct.ident1, dbs.DkiDbStruct.ident2, dbs.DkiDbStruct.partno, out try_ident_codes, out mapped);
+                        GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> symbols = main_frame._f14db_.AssembleIdentCodeIMX(lang, dbs.DkiDbStruct.ident1, dbs.DkiDbStruct.ident2, dbs.DkiDbStruct.partno, out try_ident_codes, out mapped);
                         if (symbols != null)
                         {
                             dbs.Symbols.Add(new XMLInOut._c284_._c285_(new GalriVia.SharedResources._c19c_._c19d_(null, null, false, "1", "0", "99", this.SelectPlanTypes(symbols), false), symbols));
@@ -1963,7 +1963,7 @@ namespace FluidTools
                     else if (dbs.DkiDbStruct._f49c7_)
                     {
                         string symbol_file = main_frame._f1e8d_(dbs.DkiDbStruct.ident1, false);
-                        GalriVia.FTCircuit circuit = main_frame._f14db_._f138e_(symbol_file, null);
+                        GalriVia.FTCircuit circuit = main_frame._f14db_.GetSymbolBySymName(symbol_file, null);
                         if (circuit != null && circuit.Components.Count > 0)
                         {
                             symbols = circuit.Clone(true, true, true);
@@ -1985,7 +1985,7 @@ namespace FluidTools
                     else if (dbs.DkiDbStruct._f49c7_)
                     {
                         string symbol_file = main_frame._f1e8d_(dbs.DkiDbStruct.ident2, false);
-                        GalriVia.FTCircuit circuit = main_frame._f14db_._f138e_(symbol_file, null);
+                        GalriVia.FTCircuit circuit = main_frame._f14db_.GetSymbolBySymName(symbol_file, null);
                         if (circuit != null && circuit.Components.Count > 0)
                         {
                             symbols = circuit.Clone(true, true, true);
@@ -2069,7 +2069,7 @@ namespace FluidTools
 
             if (symbol_preview == null)
             {
-                symbol_preview = new SymbolPreviewControl(panelPreview, false, sym_name, null, false, false, true, image_data, GalriVia.SharedResources._f289e_, new SymbolPreviewControl.GetSymbolBySymNameDelegate(main_frame._f14db_._f138e_), new SymbolPreviewControl.AssembleIdentCodeDelegate(main_frame._f14db_.AssembleIdentCode), null, null, main_frame._f132f_, panelPreview.Height * 2 / 3 - 4, panelPreview.Height / 2 - 4);
+                symbol_preview = new SymbolPreviewControl(panelPreview, false, sym_name, null, false, false, true, image_data, GalriVia.SharedResources._f289e_, new SymbolPreviewControl.GetSymbolBySymNameDelegate(main_frame._f14db_.GetSymbolBySymName), new SymbolPreviewControl.AssembleIdentCodeDelegate(main_frame._f14db_.AssembleIdentCode), null, null, main_frame._f132f_, panelPreview.Height * 2 / 3 - 4, panelPreview.Height / 2 - 4);
             }
 
             if (parent_view != null)

@@ -543,9 +543,9 @@ namespace FluidTools
 				}
 
 				this.Update();
-				_f12f7_ = new _c258_(SharedResources.TransProg("~TitleWaitWhileSaving"), null);
-				_f12f7_.Show(this);
-				_f12f7_.SetValue(0);
+				progressDialog = new _c258_(SharedResources.TransProg("~TitleWaitWhileSaving"), null);
+				progressDialog.Show(this);
+				progressDialog.SetValue(0);
 				XMLInOut _xmlio = new XMLInOut(this._f132f_);
 				_xmlio._f33a5_ = MainFrame.AppName;
 				_xmlio._f1d41_ = this._f1a2e_;
@@ -557,7 +557,7 @@ namespace FluidTools
 					throw new Exception(Project.file_name);
 				}
 
-				if (!_xmlio._f4a87_(Project.file_name, Project, this._f1abb_, new GalriVia._c258_.SetProgressBarValueDelegate(_f12f7_.SetValue)))
+				if (!_xmlio._f4a87_(Project.file_name, Project, this._f1abb_, new GalriVia._c258_.SetProgressBarValueDelegate(progressDialog.SetValue)))
 				{
 					throw new Exception(Project.file_name);
 				}
@@ -571,13 +571,13 @@ namespace FluidTools
 				_f2160_(Project.file_name, true);
 				Project._f2f49_ = false;
 
-				_f12f7_.SetValue(100);
-				_f12f7_.Close();
+				progressDialog.SetValue(100);
+				progressDialog.Close();
 				return true;
 			}
 			catch (Exception e)
 			{
-				_f12f7_.Close();
+				progressDialog.Close();
 				// The exception message replaces the file name when there is one.
 				string message = Project.file_name;
 				if (e != null && !String.IsNullOrEmpty(message))
@@ -655,10 +655,10 @@ namespace FluidTools
 					return false;
 				}
 
-				_f12f7_ = new _c258_(SharedResources.TransProg("~TitleWaitWhileSaving"), null);
+				progressDialog = new _c258_(SharedResources.TransProg("~TitleWaitWhileSaving"), null);
 				this.Update();
-				_f12f7_.Show(this);
-				_f12f7_.SetValue(0);
+				progressDialog.Show(this);
+				progressDialog.SetValue(0);
 				XMLInOut _xmlio = new XMLInOut(this._f132f_);
 				_xmlio._f33a5_ = MainFrame.AppName;
 				_xmlio._f1d41_ = this._f1a2e_;
@@ -738,19 +738,19 @@ namespace FluidTools
 				}
 				// The project file is written last, so it is only saved after all circuit files
 				// have been written successfully.
-				if (!_xmlio._f4a87_(Project.file_name, Project, this._f1abb_, new GalriVia._c258_.SetProgressBarValueDelegate(this._f12f7_.SetValue)))
+				if (!_xmlio._f4a87_(Project.file_name, Project, this._f1abb_, new GalriVia._c258_.SetProgressBarValueDelegate(this.progressDialog.SetValue)))
 				{
 					throw new Exception(Project.file_name);
 				}
 				Project._f2f49_ = false;
 
-				this._f12f7_.SetValue(100);
-				this._f12f7_.Close();
+				this.progressDialog.SetValue(100);
+				this.progressDialog.Close();
 				retval = true;
 			}
 			catch (Exception e)
 			{
-				this._f12f7_.Close();
+				this.progressDialog.Close();
 				string message = Project.file_name;
 				if (e != null && !String.IsNullOrEmpty(message))
 				{
@@ -907,9 +907,9 @@ namespace FluidTools
 					}
 					catch { }
 
-					this._f12f7_ = new _c258_((GalriVia.SharedResources.TransProg("~TitleWaitWhileSaving")), null);
-					this._f12f7_.Show(this);
-					this._f12f7_.SetValue(0);
+					this.progressDialog = new _c258_((GalriVia.SharedResources.TransProg("~TitleWaitWhileSaving")), null);
+					this.progressDialog.Show(this);
+					this.progressDialog.SetValue(0);
 				}
 
 				string backup_file_name = null;
@@ -946,7 +946,7 @@ namespace FluidTools
 					}
 					else
 					{
-						if (!_xmlio._f4a87_(Project.file_name, Project, this._f1abb_, new GalriVia._c258_.SetProgressBarValueDelegate(this._f12f7_.SetValue)))
+						if (!_xmlio._f4a87_(Project.file_name, Project, this._f1abb_, new GalriVia._c258_.SetProgressBarValueDelegate(this.progressDialog.SetValue)))
 						{
 							throw new Exception(Project.file_name);
 						}
@@ -993,8 +993,8 @@ namespace FluidTools
 
 				if (!is_auto_save)
 				{
-					this._f12f7_.SetValue(100);
-					this._f12f7_.Close();
+					this.progressDialog.SetValue(100);
+					this.progressDialog.Close();
 					this._f1d40_(null, Project);
 					AutoSaveTiff(null, Project);
 					this._f1aeb_();

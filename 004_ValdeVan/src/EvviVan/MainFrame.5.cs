@@ -501,7 +501,7 @@ namespace FluidTools
                         // code that handles the old path no longer points at the project.
                         _f215c_(pj_file_name);
                         Project.file_name = save_file_name;
-                        if (!xmlInOut._f4a87_(save_file_name, Project, _f1aa9_._f2320_, _f12f7_.SetValue))
+                        if (!xmlInOut._f4a87_(save_file_name, Project, _f1aa9_._f2320_, progressDialog.SetValue))
                             saved = false;
                         else
                         {
@@ -571,7 +571,7 @@ namespace FluidTools
                             if (saved)
                             {
                                 Project.file_name = save_file_name;
-                                if (!xMLInOut1._f4a87_(save_file_name, Project, _f1aa9_._f2320_, _f12f7_.SetValue))
+                                if (!xMLInOut1._f4a87_(save_file_name, Project, _f1aa9_._f2320_, progressDialog.SetValue))
                                     saved = false;
                                 else
                                 {

@@ -96,12 +96,12 @@ namespace FluidTools
 
 				if( this._fe29_ != null)
 				{
-					this._ff65_( ref this._fe29_);
+					this.RemoveHelperPart( ref this._fe29_);
 				}
 
 				if( this._fe2a_ != null)
 				{
-					this._ff65_( ref this._fe2a_);
+					this.RemoveHelperPart( ref this._fe2a_);
 				}
 
 				if( _fdac_ != null)

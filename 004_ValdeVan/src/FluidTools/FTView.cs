@@ -72,23 +72,23 @@ namespace FluidTools
             _fdbf_ = EditMode._e1d_;
             _fdc7_ = SubEditMode._e41_;
             _fdc2_ = type;
-            // Each Activate method assigns the mode and sub-mode first and calls _ff6f_ last, so
+            // Each Activate method assigns the mode and sub-mode first and calls ReplayMouseMove last, so
             // that call sees the new state.
-            _ff6f_();
+            ReplayMouseMove();
         }
         public void ActivateToolA()
         {
             _fdc0_ = false;
             _fdbf_ = EditMode._e1f_;
             _fdc7_ = SubEditMode._e41_;
-            _ff6f_();
+            ReplayMouseMove();
         }
         public void ActivateToolB()
         {
             _fdc0_ = false;
             _fdbf_ = EditMode._e32_;
             _fdc7_ = SubEditMode._e41_;
-            _ff6f_();
+            ReplayMouseMove();
         }
         public void ActivatePolyLineTool()
         {
@@ -97,77 +97,77 @@ namespace FluidTools
             _fdc7_ = SubEditMode._e41_;
             // Points from an earlier polyline are discarded so the new line starts empty.
             _fdc6_.Clear();
-            _ff6f_();
+            ReplayMouseMove();
         }
         public void ActivateRectangleTool()
         {
             _fdc0_ = false;
             _fdbf_ = EditMode.DrawRectangle;
             _fdc7_ = SubEditMode._e41_;
-            _ff6f_();
+            ReplayMouseMove();
         }
         public void ActivateCircleTool()
         {
             _fdc0_ = false;
             _fdbf_ = EditMode.DrawCircle;
             _fdc7_ = SubEditMode._e41_;
-            _ff6f_();
+            ReplayMouseMove();
         }
         public void ActivateEllipseTool()
         {
             _fdc0_ = false;
             _fdbf_ = EditMode.DrawEllipse;
             _fdc7_ = SubEditMode._e41_;
-            _ff6f_();
+            ReplayMouseMove();
         }
         public void ActivateTextTool()
         {
             _fdc0_ = false;
             _fdbf_ = EditMode.DrawText;
             _fdc7_ = SubEditMode._e41_;
-            _ff6f_();
+            ReplayMouseMove();
         }
         public void ActivateToolC()
         {
             _fdc0_ = false;
             _fdbf_ = EditMode._e21_;
             _fdc7_ = SubEditMode._e41_;
-            _ff6f_();
+            ReplayMouseMove();
         }
         public void ActivateToolD()
         {
             _fdc0_ = false;
             _fdbf_ = EditMode._e22_;
             _fdc7_ = SubEditMode._e41_;
-            _ff6f_();
+            ReplayMouseMove();
         }
         public void ActivateToolE()
         {
             _fdc0_ = false;
             _fdbf_ = EditMode._e23_;
             _fdc7_ = SubEditMode._e41_;
-            _ff6f_();
+            ReplayMouseMove();
         }
         public void ActivateToolF()
         {
             _fdc0_ = false;
             _fdbf_ = EditMode._e24_;
             _fdc7_ = SubEditMode._e41_;
-            _ff6f_();
+            ReplayMouseMove();
         }
         public void ActivateToolG()
         {
             _fdc0_ = false;
             _fdbf_ = EditMode._e26_;
             _fdc7_ = SubEditMode._e41_;
-            _ff6f_();
+            ReplayMouseMove();
         }
         public void ActivateToolH()
         {
             _fdc0_ = false;
             _fdbf_ = EditMode._e25_;
             _fdc7_ = SubEditMode._e41_;
-            _ff6f_();
+            ReplayMouseMove();
         }
         /// <summary>
         /// Does nothing unless the FlexList feature check passes. The template dialog repeats while
@@ -194,7 +194,7 @@ namespace FluidTools
                             _fdc0_ = false;
                             _fdbf_ = EditMode._e38_;
                             _fdc7_ = SubEditMode._e41_;
-                            _ff6f_();
+                            ReplayMouseMove();
                             return;
                         }
                         else
@@ -245,7 +245,7 @@ namespace FluidTools
                 _fdc0_ = false;
                 _fdbf_ = EditMode._e38_;
                 _fdc7_ = SubEditMode._e41_;
-                _ff6f_();
+                ReplayMouseMove();
             }
         }
         /// <summary>
@@ -267,7 +267,7 @@ namespace FluidTools
                     _fdc0_ = false;
                     _fdbf_ = EditMode._e20_;
                     _fdc7_ = SubEditMode._e41_;
-                    _ff6f_();
+                    ReplayMouseMove();
                 }
                 else
                 {
@@ -281,7 +281,7 @@ namespace FluidTools
                 _fdc0_ = false;
                 _fdbf_ = EditMode._e20_;
                 _fdc7_ = SubEditMode._e41_;
-                _ff6f_();
+                ReplayMouseMove();
             }
         }
         
@@ -303,7 +303,7 @@ namespace FluidTools
                     _fdc0_ = false;
                     _fdbf_ = EditMode._e3d_;
                     _fdc7_ = SubEditMode._e41_;
-                    _ff6f_();
+                    ReplayMouseMove();
                 }
                 else
                 {
@@ -317,7 +317,7 @@ namespace FluidTools
                 _fdc0_ = false;
                 _fdbf_ = EditMode._e3d_;
                 _fdc7_ = SubEditMode._e41_;
-                _ff6f_();
+                ReplayMouseMove();
             }
         }
         
@@ -326,42 +326,42 @@ namespace FluidTools
             _fdc0_ = false;
             _fdbf_ = EditMode.DrawImage;
             _fdc7_ = SubEditMode._e41_;
-            _ff6f_();
+            ReplayMouseMove();
         }
         public void ActivateToolI()
         {
             _fdc0_ = false;
             _fdbf_ = EditMode._e2d_;
             _fdc7_ = SubEditMode._e41_;
-            _ff6f_();
+            ReplayMouseMove();
         }
         public void ActivateToolJ()
         {
             _fdc0_ = false;
             _fdbf_ = EditMode._e2e_;
             _fdc7_ = SubEditMode._e41_;
-            _ff6f_();
+            ReplayMouseMove();
         }
         public void ActivateToolK()
         {
             _fdc0_ = false;
             _fdbf_ = EditMode._e2f_;
             _fdc7_ = SubEditMode._e41_;
-            _ff6f_();
+            ReplayMouseMove();
         }
         public void ActivateToolL()
         {
             _fdc0_ = false;
             _fdbf_ = EditMode._e30_;
             _fdc7_ = SubEditMode._e41_;
-            _ff6f_();
+            ReplayMouseMove();
         }
         public void ActivateToolM()
         {
             _fdc0_ = false;
             _fdbf_ = EditMode._e31_;
             _fdc7_ = SubEditMode._e41_;
-            _ff6f_();
+            ReplayMouseMove();
         }
         public void ActivateComponentTool(FTComponent.MeasuringChannelInfo.MeasuringChannel type)
         {
@@ -602,7 +602,7 @@ namespace FluidTools
         }
         /// <summary>
         /// This method and the ActivateTypedToolB, TypedToolC, R and S methods below set only the
-        /// mode. They do not reset permanent mode, the sub-mode or call _ff6f_.
+        /// mode. They do not reset permanent mode, the sub-mode or call ReplayMouseMove.
         /// </summary>
         public void ActivateToolO()
         {

@@ -13,9 +13,9 @@ namespace FluidTools
 {
     public partial class _ca5_ : Form
     {
-        public FTCircuit _f138e_(string _f4a77_, string _f3a00_ = null)
+        public FTCircuit GetSymbolBySymName(string symName, string _f3a00_ = null)
         {
-            if (_f4a77_ == null || _f4a77_.Length < 1)
+            if (symName == null || symName.Length < 1)
                 return null;
 
             // Tracks projects that were already searched, so the generic pass below does not
@@ -39,7 +39,7 @@ namespace FluidTools
                                 if (file_name_without_extension == _f3a00_)
                                 {
                                     already_processesed_projects.Add(proj);
-                                    FTCircuit sym = _f138e_(_f4a77_, proj._f4377_);
+                                    FTCircuit sym = GetSymbolBySymName(symName, proj._f4377_);
                                     if (sym != null)
                                         return sym;
                                 }
@@ -55,7 +55,7 @@ namespace FluidTools
             if (FullSymbolTree != null)
             {
                 already_processesed_projects.Add(FullSymbolTree);
-                FTCircuit sym = _f138e_(_f4a77_, FullSymbolTree._f4377_);
+                FTCircuit sym = GetSymbolBySymName(symName, FullSymbolTree._f4377_);
                 if (sym != null)
                     return sym;
             }
@@ -66,7 +66,7 @@ namespace FluidTools
                 if (proj != null)
                 {
                     already_processesed_projects.Add(proj);
-                    FTCircuit sym = _f138e_(_f4a77_, proj._f4377_);
+                    FTCircuit sym = GetSymbolBySymName(symName, proj._f4377_);
                     if (sym != null)
                         return sym;
                 }
@@ -74,7 +74,7 @@ namespace FluidTools
             if (StandardSymbolTree != null)
             {
                 already_processesed_projects.Add(StandardSymbolTree);
-                FTCircuit sym = _f138e_(_f4a77_, StandardSymbolTree._f4377_);
+                FTCircuit sym = GetSymbolBySymName(symName, StandardSymbolTree._f4377_);
                 if (sym != null)
                     return sym;
             }
@@ -90,7 +90,7 @@ namespace FluidTools
                         already_processesed_projects.Add(proj);
                         if (proj._f4377_ != null)
                         {
-                            FTCircuit sym = _f138e_(_f4a77_, proj._f4377_);
+                            FTCircuit sym = GetSymbolBySymName(symName, proj._f4377_);
                             if (sym != null)
                                 return sym;
                         }
@@ -99,7 +99,7 @@ namespace FluidTools
             }
             return null;
         }
-        private void _f1390_(FTTreeNode tree)
+        private void SortTree(FTTreeNode tree)
         {
             try
             {
@@ -114,7 +114,7 @@ namespace FluidTools
                     tree.TreeNodes.Sort(new FTTreeNode.TreeNodeTextComparer());
                     foreach (var subtree in tree.TreeNodes)
                     {
-                        _f1390_(subtree);
+                        SortTree(subtree);
                     }
                 }
             }
@@ -153,14 +153,14 @@ namespace FluidTools
             }
             return comp;
         }
-        private PritaToCode _f13d7_()
+        private PritaToCode CreateIdentCodeAssembler()
         {
             try
             {
-                string symbol_lib = _f12e6_._f1aa9_._f22fb_;
+                string symbol_lib = mainFrame._f1aa9_._f22fb_;
                 // Returns null if the configured symbol library is not available, or if creating
                 // the identification object fails.
-                if (_f12e6_._f1dd7_(symbol_lib))
+                if (mainFrame._f1dd7_(symbol_lib))
                 {
                     var projects = new List<FTProject>();
                     if (FullSymbolTree != null)
@@ -183,7 +183,7 @@ namespace FluidTools
                     }
                     // The project list goes from full tree to standard tree to the V7 project to
                     // the open projects, with no duplicates.
-                    PritaToCode ident_code = new PritaToCode(_f12ef_, projects, _f12e6_._f229d_[symbol_lib]
+                    PritaToCode ident_code = new PritaToCode(knowledgeBase, projects, mainFrame._f229d_[symbol_lib]
                        , Options._c1e9_.InsertLegacyValveTerminalSymbols.Value);
 
                     return ident_code;
@@ -192,7 +192,7 @@ namespace FluidTools
             catch { }
             return null;
         }
-        private MemoryStream _f13d9_(string file)
+        private MemoryStream OpenDbFile(string file)
         {
             try
             {
@@ -208,7 +208,7 @@ namespace FluidTools
             return null;
         }
 
-        public void _f13da_()
+        public void FillSymLibGraphics()
         {
             try
             {
@@ -296,7 +296,7 @@ namespace FluidTools
             }
             catch { }
         }
-        public void _f13dd_()
+        public void ClearIdentCodeCache()
         {
             try
             {
@@ -329,30 +329,30 @@ namespace FluidTools
         {
             return PritaToCode.DropObjectsWithoutGraphics(comps);
         }
-        private FTCircuit.ComponentList<FTComponent> ReadImxCircuit(string _f105f_, string domain, string fd_main, int build, int _f13db_, double _f512_, out RectangleD bounding_box)
+        private FTCircuit.ComponentList<FTComponent> ReadImxCircuit(string fileName, string domain, string fd_main, int build, int _f13db_, double _f512_, out RectangleD bounding_box)
         {
             // Makes sure the symbol lookup map exists before circuit files are turned into
             // components.
-            _f13da_();
-            return PritaToCode.ReadImxCircuit(_f12ef_, sym_lib_graphics, _f105f_, domain, fd_main, build, _f13db_, _f512_, out bounding_box);
+            FillSymLibGraphics();
+            return PritaToCode.ReadImxCircuit(knowledgeBase, sym_lib_graphics, fileName, domain, fd_main, build, _f13db_, _f512_, out bounding_box);
         }
-        public async Task<bool> _f28ac_(string _f13e5_, string _f13e6_, string _f13e8_)
+        public async Task<bool> AssembleIdentCodeIMXBg(string ident1, string ident2, string partNo)
         {
             var tmp_circ_files = new Dictionary<string, _s8_>();
             FTCircuit.ComponentList<FTComponent> components_total = null;
 
             bool offline = false;
 
-            if (_f13e5_ == null)
-                _f13e5_ = "";
-            if (_f13e6_ == null)
-                _f13e6_ = "";
-            if (!String.IsNullOrWhiteSpace(_f13e5_) || !String.IsNullOrWhiteSpace(_f13e6_))
+            if (ident1 == null)
+                ident1 = "";
+            if (ident2 == null)
+                ident2 = "";
+            if (!String.IsNullOrWhiteSpace(ident1) || !String.IsNullOrWhiteSpace(ident2))
             {
                 // The tab-joined pair is the cache key. A null entry in IMXFileCache means an
                 // earlier attempt failed, and the method returns false without asking the service
                 // again.
-                string k = _f13e5_ + "\t" + _f13e6_;
+                string k = ident1 + "\t" + ident2;
                 // element was resolved before, just return
                 if (IMXFileCache.ContainsKey(k))
                     return (IMXFileCache[k] != null);
@@ -364,33 +364,33 @@ namespace FluidTools
                 try
                 {
                     // perload tables
-                    using (var st1 = _f13d9_("X_CIRCTYPES"))
-                    using (var st2 = _f13d9_("X_CLASS2SYM"))
-                    using (var st3 = _f13d9_("X_MATID2SYM"))
-                    using (var st4 = _f13d9_("X_OBJ2MAIN"))
-                    using (var st5 = _f13d9_("X_SYM2CONN"))
-                    using (var st6 = _f13d9_("X_DOCK"))
-                    using (var st7 = _f13d9_("X_IMXPARTS"))
-                    using (var st8 = _f13d9_("X_SYMGROUPS"))
+                    using (var st1 = OpenDbFile("X_CIRCTYPES"))
+                    using (var st2 = OpenDbFile("X_CLASS2SYM"))
+                    using (var st3 = OpenDbFile("X_MATID2SYM"))
+                    using (var st4 = OpenDbFile("X_OBJ2MAIN"))
+                    using (var st5 = OpenDbFile("X_SYM2CONN"))
+                    using (var st6 = OpenDbFile("X_DOCK"))
+                    using (var st7 = OpenDbFile("X_IMXPARTS"))
+                    using (var st8 = OpenDbFile("X_SYMGROUPS"))
                     using (var st9 = new MemoryStream(UTF8Encoding.UTF8.GetBytes(_f1382_())))
-                    using (var st10 = _f13d9_("X_PART_NUMBER_MAPPING"))
+                    using (var st10 = OpenDbFile("X_PART_NUMBER_MAPPING"))
                     {
                         PritaTo.IMX imx = PritaTo.IMX.FromMappingTables(st1, st2, st3, st4, st5, st6,st7, st8, st9, st10);
                         var options = new Dictionary<string, string>();
                         options["caller-name"] = "FluidDraw Professional";
                         options["caller-version"] = ParentWnd._f1a2e_;
                         options["db-version"] = SharedResources._f3351_;
-                        options["part-number"] = _f13e8_;
+                        options["part-number"] = partNo;
                         PritaTo.IMX.CircuitGenerationResult ret = null;
                         if (SharedResources._f3369_(SharedResources._f3363_.FluidDrawV7))
                         {
                             // FluidDrawV7 asks for every domain with "ALL". Other configurations
                             // ask only for "MFS".
-                            ret = await imx.CreateCircuitAsync(_f13e5_ ?? "", _f13e6_ ?? "", "ALL", cancel, options);
+                            ret = await imx.CreateCircuitAsync(ident1 ?? "", ident2 ?? "", "ALL", cancel, options);
                         }
                         else
                         {
-                            ret = await imx.CreateCircuitAsync(_f13e5_ ?? "", _f13e6_ ?? "", "MFS", cancel, options);
+                            ret = await imx.CreateCircuitAsync(ident1 ?? "", ident2 ?? "", "MFS", cancel, options);
                         }
                         if (ret != null && ret.Error == PritaTo.IMX.GenerationError.NoError && ret.Circuits != null)
                         {
@@ -402,7 +402,7 @@ namespace FluidTools
                                 var build = circuit.Item3;
                                 var key = domain + fd_main + build;
 
-                                tmp_circ_files[key] = new _s8_(_f12e6_.GenerateFileName("imx" + key, "circ", Path.GetTempPath(), true, null), circuit.Item1, circuit.Item2, circuit.Item3, circuit.Item4, null);
+                                tmp_circ_files[key] = new _s8_(mainFrame.GenerateFileName("imx" + key, "circ", Path.GetTempPath(), true, null), circuit.Item1, circuit.Item2, circuit.Item3, circuit.Item4, null);
 
                                 circuit.Item5.Save(tmp_circ_files[key].file_name);
 
@@ -434,7 +434,7 @@ namespace FluidTools
                 // timeout, no network available or not found
                 if (offline)
                 {
-                    _f13dc_.Add(_f13e8_);
+                    _f13dc_.Add(partNo);
                 }
                 IMXFileCache[k] = null;
                 try
@@ -449,28 +449,28 @@ namespace FluidTools
             }
             return false;
         }
-        public FTCircuit.ComponentList<FTComponent> _f13e2_(string lang, string _f13e5_, string _f13e6_, string _f13e8_, out bool _f13e0_, out bool _f13f3_)
+        public FTCircuit.ComponentList<FTComponent> AssembleIdentCodeIMX(string lang, string ident1, string ident2, string partNo, out bool retry, out bool failed)
         {
-            _f13e0_ = false;
-            _f13f3_ = false;
+            retry = false;
+            failed = false;
             try
             {
                 // The lang parameter is not used here. The program language is passed instead, and
                 // only the first result is returned.
-                var comps = _f13e3_(SharedResources.language_program, new string[] { _f13e5_ }, new string[] { _f13e6_ }, new string[] { _f13e8_ }, out _f13e0_, out _f13f3_);
+                var comps = AssembleIdentCodesIMX(SharedResources.language_program, new string[] { ident1 }, new string[] { ident2 }, new string[] { partNo }, out retry, out failed);
                 if (comps != null && comps.Length != 0)
                     return comps[0];
             }
             catch { }
             return null;
         }
-        public FTCircuit.ComponentList<FTComponent>[] _f13e3_(string lang, string[] ident_codes1, string[] ident_codes2, string[] part_nos, out bool _f13e0_, out bool _f13f3_)
+        public FTCircuit.ComponentList<FTComponent>[] AssembleIdentCodesIMX(string lang, string[] ident_codes1, string[] ident_codes2, string[] part_nos, out bool retry, out bool failed)
         {
             FTCircuit.ComponentList<FTComponent>[] ret_comps;
             HashSet<string> failed_ident_codes;
             bool retry_later;
-            _f13e0_ = false;
-            _f13f3_ = false;
+            retry = false;
+            failed = false;
             try
             {
                 retry_later = false;
@@ -481,15 +481,15 @@ namespace FluidTools
                 string working_directory = Directory.GetCurrentDirectory();
                 for (int i = 0; i < ident_codes1.Length; i++)
                 {
-                    string _f13e5_ = ident_codes1[i];
-                    string _f13e6_ = ident_codes2[i];
-                    if (_f13e5_ == null)
-                        _f13e5_ = "";
-                    if (_f13e6_ == null)
-                        _f13e6_ = "";
-                    if (!String.IsNullOrWhiteSpace(_f13e5_) || !String.IsNullOrWhiteSpace(_f13e6_))
+                    string ident1 = ident_codes1[i];
+                    string ident2 = ident_codes2[i];
+                    if (ident1 == null)
+                        ident1 = "";
+                    if (ident2 == null)
+                        ident2 = "";
+                    if (!String.IsNullOrWhiteSpace(ident1) || !String.IsNullOrWhiteSpace(ident2))
                     {
-                        string k = _f13e5_ + "\t" + _f13e6_;
+                        string k = ident1 + "\t" + ident2;
                         try
                         {
                             FTCircuit.ComponentList<FTComponent> components_total = null;
@@ -569,11 +569,11 @@ namespace FluidTools
                                     bool no_errors = true;
                                     for (int i = 0; i < ident_codes1.Length; i++)
                                     {
-                                        string _f13e5_ = ident_codes1[i];
-                                        string _f13e6_ = ident_codes2[i];
-                                        string _f13e8_ = part_nos[i];
-                                        dlg.OperationName = _f13e5_ + "\t" + _f13e6_ + "\t" + _f13e8_;
-                                        (bool success, string failure_reason, var comps, string save_filename, bool cancelled) = await GetSymbolsFromSymbolServiceAsync(PritaToCode.AssembledSymbolType, _f13e5_, _f13e6_, _f13e8_, null, timeout, lang, false, cancel, true);
+                                        string ident1 = ident_codes1[i];
+                                        string ident2 = ident_codes2[i];
+                                        string partNo = part_nos[i];
+                                        dlg.OperationName = ident1 + "\t" + ident2 + "\t" + partNo;
+                                        (bool success, string failure_reason, var comps, string save_filename, bool cancelled) = await GetSymbolsFromSymbolServiceAsync(PritaToCode.AssembledSymbolType, ident1, ident2, partNo, null, timeout, lang, false, cancel, true);
                                         if (success)
                                         {
                                             ret_comps[i] = PritaToCode.MainTypeSymbols(comps);
@@ -581,21 +581,21 @@ namespace FluidTools
                                             // appends to it, so ret_comps[i] holds both result
                                             // sets in that order.
                                             ret_comps[i].AddRange(PritaToCode.OtherTypeSymbols(comps));
-                                            var _fc43_ = "SymbolService";
+                                            var serviceName = "SymbolService";
                                             var tmp = new Dictionary<string, _s8_>();
                                             // The symbol service result is stored under one fixed
                                             // key, and the component list goes into _s8_ in place
                                             // of domain, main and build values. The temporary
                                             // dictionary is then written to IMXFileCache.
-                                            tmp[_fc43_] = new _s8_(_f12e6_.GenerateFileName("imx" + _fc43_, "circ", Path.GetTempPath(), true, null), "", "", 0, 0, ret_comps[i]);
-                                            File.Copy(save_filename, tmp[_fc43_].file_name);
-                                            IMXFileCache[_f13e5_ + "\t" + _f13e6_] = tmp;
+                                            tmp[serviceName] = new _s8_(mainFrame.GenerateFileName("imx" + serviceName, "circ", Path.GetTempPath(), true, null), "", "", 0, 0, ret_comps[i]);
+                                            File.Copy(save_filename, tmp[serviceName].file_name);
+                                            IMXFileCache[ident1 + "\t" + ident2] = tmp;
                                         }
                                         else
                                         {
                                             if (!string.IsNullOrEmpty(failure_reason))
                                             {
-                                                failed_ident_codes.Add(_f13e5_ + ":" + _f13e6_ + " : " + failure_reason);
+                                                failed_ident_codes.Add(ident1 + ":" + ident2 + " : " + failure_reason);
                                             }
                                             // A cancelled request does not count as an error and
                                             // does not request a retry.
@@ -623,16 +623,16 @@ namespace FluidTools
                                     }
                                     return;
                                 }
-                                using (var st1 = _f13d9_("X_CIRCTYPES"))
-                                using (var st2 = _f13d9_("X_CLASS2SYM"))
-                                using (var st3 = _f13d9_("X_MATID2SYM"))
-                                using (var st4 = _f13d9_("X_OBJ2MAIN"))
-                                using (var st5 = _f13d9_("X_SYM2CONN"))
-                                using (var st6 = _f13d9_("X_DOCK"))
-                                using (var st7 = _f13d9_("X_IMXPARTS"))
-                                using (var st8 = _f13d9_("X_SYMGROUPS"))
+                                using (var st1 = OpenDbFile("X_CIRCTYPES"))
+                                using (var st2 = OpenDbFile("X_CLASS2SYM"))
+                                using (var st3 = OpenDbFile("X_MATID2SYM"))
+                                using (var st4 = OpenDbFile("X_OBJ2MAIN"))
+                                using (var st5 = OpenDbFile("X_SYM2CONN"))
+                                using (var st6 = OpenDbFile("X_DOCK"))
+                                using (var st7 = OpenDbFile("X_IMXPARTS"))
+                                using (var st8 = OpenDbFile("X_SYMGROUPS"))
                                 using (var st9 = new MemoryStream(UTF8Encoding.UTF8.GetBytes(_f1382_())))
-                                using (var st10 = _f13d9_("X_PART_NUMBER_MAPPING"))
+                                using (var st10 = OpenDbFile("X_PART_NUMBER_MAPPING"))
                                 {
                                     PritaTo.IMX imx = PritaTo.IMX.FromMappingTables(st1, st2, st3, st4, st5, st6, st7, st8, st9, st10);
                                     var options = new Dictionary<string, string>();
@@ -641,33 +641,33 @@ namespace FluidTools
                                     options["db-version"] = SharedResources._f3351_;
                                     for (int i = 0; i < ident_codes1.Length; i++)
                                     {
-                                        string _f13e6_ = ident_codes1[i];
-                                        string _f13e5_ = ident_codes2[i];
-                                        string _f13e8_ = part_nos[i];
+                                        string ident2 = ident_codes1[i];
+                                        string ident1 = ident_codes2[i];
+                                        string partNo = part_nos[i];
                                         // The cache key is built from ident_codes1 first and
                                         // ident_codes2 second, which is the same order used by the
-                                        // checks before and after the dialog. The locals _f13e6_
-                                        // and _f13e5_ are swapped here, so this key still matches
+                                        // checks before and after the dialog. The locals ident2
+                                        // and ident1 are swapped here, so this key still matches
                                         // those lookups even though the variable names are
                                         // reversed.
-                                        string k = _f13e6_ + "\t" + _f13e5_;
+                                        string k = ident2 + "\t" + ident1;
                                         // already resolved IMX?
                                         if (!IMXFileCache.ContainsKey(k))
                                         {
-                                            dlg.OperationName = _f13e6_ + " " + _f13e5_;
-                                            options["part-number"] = _f13e8_;
+                                            dlg.OperationName = ident2 + " " + ident1;
+                                            options["part-number"] = partNo;
                                             FTCircuit.ComponentList<FTComponent> components_total = null;
                                             IMX.CircuitGenerationResult ret = null;
                                             if (SharedResources._f3369_(SharedResources._f3363_.FluidDrawV7))
                                             {
                                                 // The swapped locals pass ident_codes1[i] first and
                                                 // ident_codes2[i] second, which is the same argument
-                                                // order _f28ac_ uses.
-                                                ret = await imx.CreateCircuitAsync(_f13e6_ ?? "", _f13e5_ ?? "", "ALL", cancel, options);
+                                                // order AssembleIdentCodeIMXBg uses.
+                                                ret = await imx.CreateCircuitAsync(ident2 ?? "", ident1 ?? "", "ALL", cancel, options);
                                             }
                                             else
                                             {
-                                                ret = await imx.CreateCircuitAsync(_f13e6_ ?? "", _f13e5_ ?? "", "MFS", cancel, options);
+                                                ret = await imx.CreateCircuitAsync(ident2 ?? "", ident1 ?? "", "MFS", cancel, options);
                                             }
                                             var tmp = new Dictionary<string, _s8_>();
                                             bool part_not_found_nc = false;
@@ -681,7 +681,7 @@ namespace FluidTools
                                                     var fd_main = circuit.Item2;
                                                     var build = circuit.Item3;
                                                     var key = domain + fd_main + build;
-                                                    tmp[key] = new _s8_(_f12e6_.GenerateFileName("imx" + key, "circ", Path.GetTempPath(), true, null), circuit.Item1, circuit.Item2, circuit.Item3, circuit.Item4, null);
+                                                    tmp[key] = new _s8_(mainFrame.GenerateFileName("imx" + key, "circ", Path.GetTempPath(), true, null), circuit.Item1, circuit.Item2, circuit.Item3, circuit.Item4, null);
                                                     circuit.Item5.Save(tmp[key].file_name);
                                                     if (components_total == null)
                                                         components_total = new FTCircuit.ComponentList<FTComponent>();
@@ -725,7 +725,7 @@ namespace FluidTools
                                             }
                                             else
                                             {
-                                                failed_ident_codes.Add(_f13e6_ + ":" + _f13e5_ + " : " + ret.ErrorMessage);
+                                                failed_ident_codes.Add(ident2 + ":" + ident1 + " : " + ret.ErrorMessage);
                                             }
                                             if (components_total != null && components_total.Count > 0 && tmp.Count > 0)
                                             {
@@ -740,7 +740,7 @@ namespace FluidTools
                                                     // results mark the part number for a later retry.
                                                     // Other failures are only reported.
                                                     retry_later = true;
-                                                    _f13dc_.Add(_f13e8_);
+                                                    _f13dc_.Add(partNo);
                                                 }
                                                 // A null entry records that this code pair was tried
                                                 // and failed. Later calls then find the key, skip
@@ -769,11 +769,11 @@ namespace FluidTools
                         bool try_offline = false;
                         for (int i = 0; i < ident_codes1.Length; i++)
                         {
-                            string _f13e5_ = ident_codes1[i];
-                            string _f13e6_ = ident_codes2[i];
+                            string ident1 = ident_codes1[i];
+                            string ident2 = ident_codes2[i];
                             string part_no = part_nos[i];
 
-                            string k = _f13e5_ + "\t" + _f13e6_;
+                            string k = ident1 + "\t" + ident2;
                             if (!IMXFileCache.ContainsKey(k))
                             {
                                 try_offline = true;
@@ -806,12 +806,12 @@ namespace FluidTools
                                 try
                                 {
                                     // Any result other than OK counts as aborted. The caller gets
-                                    // null and _f13f3_ set to true, and the finally block still
+                                    // null and failed set to true, and the finally block still
                                     // restores the working directory and the retry flag.
                                     if (dlg.ShowDialog(this) != DialogResult.OK)
                                     // aborted
                                     {
-                                        _f13f3_ = true;
+                                        failed = true;
                                         return null;
                                     }
                                 }
@@ -841,7 +841,7 @@ namespace FluidTools
                 {
                     // The retry flag is set in the finally block, so it is passed back even when
                     // the method exits early or throws.
-                    _f13e0_ = retry_later;
+                    retry = retry_later;
                     // The working directory is changed to _fa26_ for the lookup, so it has to be
                     // restored on every exit path.
                     Directory.SetCurrentDirectory(working_directory);

@@ -422,7 +422,7 @@ namespace FluidTools
 					proj._line_token_delimiter = GalriVia.Options.Settings.LineTokenDelimiter.Value[0];
 					c._text_link_from = "";
 					c._text_link_to = "";
-					FTCircuit.UpdateTextLinks(c,proj,_f12ef_);
+					FTCircuit.UpdateTextLinks(c,proj,knowledgeBase);
 				}
 			if(tree!=null && tree.TreeNodes!=null)
 				foreach(FTTreeNode t in tree.TreeNodes)

@@ -113,7 +113,7 @@ namespace FluidTools
         /// connector is 10 by 10 inside a 12 by 12 part. The part goes into Components and is both
         /// stored in comp and returned.
         /// </summary>
-        private GalriVia.FTComponent _ff64_(ref GalriVia.FTComponent comp, double x, double y, GalriVia.FTComponent parent)
+        private GalriVia.FTComponent CreateHelperPart(ref GalriVia.FTComponent comp, double x, double y, GalriVia.FTComponent parent)
         {
             comp = new GalriVia.FTComponent(GalriVia.FTObject.ObjectType.NA, parent, true);
             comp.GraphProps._f3646_("default");
@@ -134,10 +134,10 @@ namespace FluidTools
         }
 
         /// <summary>
-        /// Reverses _ff64_: clears the link on both sides, then drops the part and nulls the
+        /// Reverses CreateHelperPart: clears the link on both sides, then drops the part and nulls the
         /// caller's reference.
         /// </summary>
-        private void _ff65_(ref GalriVia.FTComponent comp)
+        private void RemoveHelperPart(ref GalriVia.FTComponent comp)
         {
             // This expects Layers[0] to exist and, when the connector array is set, to hold at
             // least one connector.
@@ -277,7 +277,7 @@ namespace FluidTools
             }
         }
 
-        public void _ff6e_()
+        public void RemoveMarkedComponents()
         {
             // Marked parts are gathered first because Components cannot be changed while it is
             // being enumerated.
@@ -304,7 +304,7 @@ namespace FluidTools
             }
         }
 
-        public void _ff6f_()
+        public void ReplayMouseMove()
         {
             try
             {

@@ -2779,7 +2779,7 @@ namespace FluidTools
 						{
 							if (string.IsNullOrEmpty(sym_name) || sym_name == symbol)
 							{
-								FTCircuit c = symbolLibrary._f138e_(symbol, null);
+								FTCircuit c = symbolLibrary.GetSymbolBySymName(symbol, null);
 								if (c != null)
 								{
 									if (circuit == null)

@@ -483,22 +483,22 @@ namespace FluidTools {
                                             xmlInOut._f1d41_ = _f1a2e_; // store actual converter version
 
                                             try {
-                                                this._f12f7_ = new _c258_(SharedResources.TransProg("~TitleWaitWhileSaving"), null);
-                                                this._f12f7_.Show((IWin32Window)this);
-                                                this._f12f7_.SetValue(0);
+                                                this.progressDialog = new _c258_(SharedResources.TransProg("~TitleWaitWhileSaving"), null);
+                                                this.progressDialog.Show((IWin32Window)this);
+                                                this.progressDialog.SetValue(0);
                                                 // The current state is written to a .tmp file next
                                                 // to the project and deleted on success, so an error
                                                 // during writing leaves the real project file
                                                 // untouched.
                                                 string dest_file = Path.ChangeExtension(prj.file_name, ".tmp");
-                                                if (xmlInOut._f4a87_(dest_file, prj, this._f1abb_, new _c258_.SetProgressBarValueDelegate(this._f12f7_.SetValue))) {
+                                                if (xmlInOut._f4a87_(dest_file, prj, this._f1abb_, new _c258_.SetProgressBarValueDelegate(this.progressDialog.SetValue))) {
                                                     if (_c237_._f4061_(dest_file)) {
                                                         File.Delete(dest_file);
                                                     }
                                                     prj._f2f49_ = false;
                                                 }
-                                                this._f12f7_.SetValue(100);
-                                                this._f12f7_.Close();
+                                                this.progressDialog.SetValue(100);
+                                                this.progressDialog.Close();
                                             } catch {
                                             }
 
@@ -946,7 +946,7 @@ namespace FluidTools {
             return new int[] { ret, n, max };
         }
         #endregion
-        public _c258_ _f12f7_;
+        public _c258_ progressDialog;
         public bool _f240_;
     }
 

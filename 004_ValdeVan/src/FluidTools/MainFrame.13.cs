@@ -145,7 +145,7 @@ namespace FluidTools {
                     // The previous file name is passed to the reader together with the new one; it
                     // is empty when no project is current.
                     string file_name_old = _f1a5f_ != null ? _f1a5f_.file_name : String.Empty;
-                    _f14db_._f13da_();
+                    _f14db_.FillSymLibGraphics();
                     circuit = xml._f4a0d_(file_name, file_name_old, _f14db_.sym_lib_graphics, false, null);
                     if (circuit != null) {
                         _f2160_(file_name, false);

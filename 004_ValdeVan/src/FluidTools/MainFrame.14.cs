@@ -185,7 +185,7 @@ namespace FluidTools
 
             // The result is stored before the dialog closes, so the code waiting on the dialog can
             // read it once it returns.
-            _f12f6_ = (GalriVia.FTProject)e.Result;
+            loadedProject = (GalriVia.FTProject)e.Result;
             if (this._f1a74_ != null)
             {
                 this._f1a74_.DialogResult = DialogResult.OK;
@@ -303,9 +303,9 @@ namespace FluidTools
 
                 try
                 {
-                    this._f14db_._f13da_();
+                    this._f14db_.FillSymLibGraphics();
 
-                    this._f12f6_ = null;
+                    this.loadedProject = null;
 
                     Func<CancellableProgressDialog, CancellationToken, Task> task = (dlg, token) =>
                     {
@@ -320,27 +320,27 @@ namespace FluidTools
                             // The progress callback is clamped to 100 before it reaches the
                             // dialog, so a reader that reports more than 100 cannot push the bar
                             // past its end.
-                            this._f12f6_ = xml.XMLReadProject(file_name, circuits, this._f14db_.sym_lib_graphics, n => dlg.ProgressPosition = Math.Min(100, n), false);
-                            if (this._f12f6_ == null)
+                            this.loadedProject = xml.XMLReadProject(file_name, circuits, this._f14db_.sym_lib_graphics, n => dlg.ProgressPosition = Math.Min(100, n), false);
+                            if (this.loadedProject == null)
                             {
                                 // When the XML reader returns no project, a second reader is tried
                                 // on the same file; its result only counts if it holds at least
                                 // one circuit or a tree node.
-                                this._f12f6_ = GalriVia._c231_._f3f46_(file_name, this._f132f_, _f1aa9_._f231b_, n => dlg.ProgressPosition = Math.Min(100, n));
-                                if (this._f12f6_ != null)
+                                this.loadedProject = GalriVia._c231_._f3f46_(file_name, this._f132f_, _f1aa9_._f231b_, n => dlg.ProgressPosition = Math.Min(100, n));
+                                if (this.loadedProject != null)
                                 {
-                                    if ((this._f12f6_._f4377_ == null) || ((this._f12f6_._f4377_.AllCircuits.Count < 1) && (this._f12f6_._f4377_.TreeNodes == null)))
-                                        this._f12f6_ = null;
+                                    if ((this.loadedProject._f4377_ == null) || ((this.loadedProject._f4377_.AllCircuits.Count < 1) && (this.loadedProject._f4377_.TreeNodes == null)))
+                                        this.loadedProject = null;
                                 }
                             }
                         }
                         catch
                         {
-                            this._f12f6_ = null;
+                            this.loadedProject = null;
                         }
 
                         // Cancellation is checked only after reading has finished, so a cancelled
-                        // load still runs the read to the end; the result stays in _f12f6_ and is
+                        // load still runs the read to the end; the result stays in loadedProject and is
                         // discarded when the dialog does not return OK.
                         token.ThrowIfCancellationRequested();
                         return Task.CompletedTask;
@@ -355,17 +355,17 @@ namespace FluidTools
                             return null;
                     }
                 }
-                catch { _f12f6_ = null; }
+                catch { loadedProject = null; }
 
                 // Get prj
                 try
                 {
                     // The loaded project is moved out of the shared field and the field is
                     // cleared, so a later load never picks up a stale result.
-                    prj = this._f12f6_;
-                    this._f12f6_ = null;
+                    prj = this.loadedProject;
+                    this.loadedProject = null;
                 }
-                catch { _f12f6_ = null; }
+                catch { loadedProject = null; }
 
                 // Project read ?
                 try
@@ -699,6 +699,6 @@ namespace FluidTools
         }
 
         #endregion
-        public FTProject _f12f6_;
+        public FTProject loadedProject;
     }
 }

@@ -338,15 +338,15 @@ namespace FluidTools
                                 // The progress window opened here must be closed on every exit
                                 // path below; each failure branch sets it to 100 and closes it
                                 // before returning.
-                                _f12f7_ = new GalriVia._c258_(GalriVia.SharedResources.TransProg("~TitleWaitWhileLoading"), null);
-                                _f12f7_.Show(this);
-                                _f12f7_.SetValue(0);
+                                progressDialog = new GalriVia._c258_(GalriVia.SharedResources.TransProg("~TitleWaitWhileLoading"), null);
+                                progressDialog.Show(this);
+                                progressDialog.SetValue(0);
 
                                 // Stops the save when _f215d_ refuses the file name.
                                 if (!_f215d_(prj.file_name, false))
                                 {
-                                    _f12f7_.SetValue(100);
-                                    _f12f7_.Close();
+                                    progressDialog.SetValue(100);
+                                    progressDialog.Close();
                                     return false;
                                 }
 
@@ -360,19 +360,19 @@ namespace FluidTools
                                 {
                                     if (!_f1d84_(prj, null, false, false))
                                     {
-                                        _f12f7_.SetValue(100);
-                                        _f12f7_.Close();
+                                        progressDialog.SetValue(100);
+                                        progressDialog.Close();
                                         return false;
                                     }
                                 }
 
                                 // den Inhalt des FT-structure im XML speichern
-                                if (!xmlWriter._f4a87_(prj.file_name, prj, _f1abb_, _f12f7_.SetValue))
+                                if (!xmlWriter._f4a87_(prj.file_name, prj, _f1abb_, progressDialog.SetValue))
                                 {
                                     _fd00_(prj.file_name + "\n" + GalriVia.SharedResources.TransProg("~MessageFailedToSaveFile"),
                                         AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                                    _f12f7_.SetValue(100);
-                                    _f12f7_.Close();
+                                    progressDialog.SetValue(100);
+                                    progressDialog.Close();
                                     return false;
                                 }
 
@@ -400,8 +400,8 @@ namespace FluidTools
                                 // its internal circuit files were written.
                                 prj._f2f49_ = false;
 
-                                _f12f7_.SetValue(100);
-                                _f12f7_.Close();
+                                progressDialog.SetValue(100);
+                                progressDialog.Close();
                             }
                             else if (o is GalriVia.FTCircuit)
                             {

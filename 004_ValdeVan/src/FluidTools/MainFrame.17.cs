@@ -82,7 +82,7 @@ namespace FluidTools
         // close output window
         if(_f14db_ != null)
         {
-          _f14db_._f13dd_();
+          _f14db_.ClearIdentCodeCache();
           _f14db_._f143b_();
           _f14db_._f144f_();
         }

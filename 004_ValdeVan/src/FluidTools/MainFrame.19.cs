@@ -894,10 +894,10 @@ namespace FluidTools
 						_f1e70_ = new CancellationToken();
 					}
 
-					if (_f12f7_ != null)
+					if (progressDialog != null)
 					{
-						_f12f7_.SetValue(100);
-						_f12f7_.Close();
+						progressDialog.SetValue(100);
+						progressDialog.Close();
 					}
 				}
 

@@ -120,7 +120,7 @@ namespace FluidTools
                         if (_f1e72_ > 0)
                         {
                             int progress = _f1e73_++ * 100 / _f1e72_;
-                            if (_f12f7_ != null) _f12f7_.SetValue(progress);
+                            if (progressDialog != null) progressDialog.SetValue(progress);
                             if (_f1e6f_ != null)
                             {
                                 _f1e6f_.ProgressPosition = Math.Min(100, progress);

@@ -931,7 +931,7 @@ namespace FluidTools
                                     if (!string.IsNullOrEmpty(map2.SymbolName) && map2.SortOrder > 0)
                                     {
                                         string sym_name = map2.SymbolName;
-                                        FTCircuit sym_circ = _f14db_._f138e_(sym_name, null);
+                                        FTCircuit sym_circ = _f14db_.GetSymbolBySymName(sym_name, null);
                                         if (sym_circ != null)
                                         {
                                             // Advances the shared row cursor before each child

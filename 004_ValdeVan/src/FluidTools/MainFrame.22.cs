@@ -476,7 +476,7 @@ namespace FluidTools
 									}
 									else
 									{
-										requiredCircuit = _f14db_._f138e_(requirement.symbol);
+										requiredCircuit = _f14db_.GetSymbolBySymName(requirement.symbol);
 										foundCircuits[requirement.symbol] = requiredCircuit;
 									}
 

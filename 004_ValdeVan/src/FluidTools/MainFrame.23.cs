@@ -215,7 +215,7 @@ namespace FluidTools
 				SharedResources.ModelessDialogs = Options._c1e9_.ModelessDialogs.Value;
 				if (oldToolbarOption != SharedResources._f1f1a_ && this._f14db_ != null)
 				{
-					this._f14db_._f13dd_();
+					this._f14db_.ClearIdentCodeCache();
 				}
 			}
 			if (dialogResult == DialogResult.OK)

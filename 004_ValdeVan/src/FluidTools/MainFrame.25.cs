@@ -48,8 +48,8 @@ namespace FluidTools
 					df.Dispose();
 					_f1c5e_(new_library_path);
                     this.Update();
-					_f12f7_ = new _c258_(SharedResources.TransProg("~TitleWaitWhileSaving"), null);
-					_f12f7_.Show(this);
+					progressDialog = new _c258_(SharedResources.TransProg("~TitleWaitWhileSaving"), null);
+					progressDialog.Show(this);
 
 					GalriVia.XMLInOut xmlio = new GalriVia.XMLInOut(_f132f_);
 
@@ -75,7 +75,7 @@ namespace FluidTools
 							xmlio._f4888_ = true;
 						}
 
-						if (!xmlio._f4a87_(new_library_path, prj, _f1abb_, _f12f7_.SetValue))
+						if (!xmlio._f4a87_(new_library_path, prj, _f1abb_, progressDialog.SetValue))
 						{
 							this._fd00_(new_library_path + "\n" + SharedResources.TransProg("~MessageFailedToSaveFile"), AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
 						}
@@ -87,8 +87,8 @@ namespace FluidTools
 					catch{}
 
                     prj._f1e63_ = old_project_changed;
-					_f12f7_.SetValue(100);
-					_f12f7_.Close();
+					progressDialog.SetValue(100);
+					progressDialog.Close();
 					_f1aeb_();
 
 					if (saved && this._fd00_(SharedResources.TransProg("~QuestionAddNewLibraryToLibraryWindow"), AppName, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)

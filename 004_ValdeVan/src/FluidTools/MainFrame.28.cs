@@ -553,7 +553,7 @@ namespace FluidTools
     {
       try
       {
-        ManageReferenceDesignationsDlg dlg = new ManageReferenceDesignationsDlg(SharedResources.SymbolSpecification, _f1aa9_.custom_designations, _f14db_._f138e_, Options._c1e9_.ReferenceDesignationEN81346_2.Value);
+        ManageReferenceDesignationsDlg dlg = new ManageReferenceDesignationsDlg(SharedResources.SymbolSpecification, _f1aa9_.custom_designations, _f14db_.GetSymbolBySymName, Options._c1e9_.ReferenceDesignationEN81346_2.Value);
         if (dlg.ShowDialog(this) == DialogResult.OK)
         {
           _f1aa9_.custom_designations = Options._c1e9_.CustomDesignations.Value = dlg.custom_designations;

@@ -294,8 +294,8 @@ namespace FluidTools
                                 RibbonMenuMapping[menuName].PerformClick();
                                 if (_f1aca_ != null)
                                 {
-                                    // _ff6f_ runs only after a command actually fired.
-                                    _f1aca_._ff6f_();
+                                    // ReplayMouseMove runs only after a command actually fired.
+                                    _f1aca_.ReplayMouseMove();
                                 }
                                 return true;
                             }

@@ -1320,9 +1320,9 @@ namespace FluidTools
             }
           }
 
-          _f12f7_ = new _c258_(SharedResources.TransProg("~TitleWaitWhileLoading"), Program._fd01_);
-          _f12f7_.Show(this);
-          _f12f7_.SetValue(0);
+          progressDialog = new _c258_(SharedResources.TransProg("~TitleWaitWhileLoading"), Program._fd01_);
+          progressDialog.Show(this);
+          progressDialog.SetValue(0);
 
           // If no xdki_ENUS.db exists but lang.xml does, the per-language domain databases are
           // rebuilt. Old ones are renamed to .old first (any older .old is deleted). Progress is
@@ -1350,10 +1350,10 @@ namespace FluidTools
                 }
               }
 
-              _f12f7_.Close();
-              _f12f7_ = new _c258_(SharedResources.TransProg("~TitleWaitWhileLoading"), Program._fd01_);
-              _f12f7_.Show(this);
-              _f12f7_.SetValue(0);
+              progressDialog.Close();
+              progressDialog = new _c258_(SharedResources.TransProg("~TitleWaitWhileLoading"), Program._fd01_);
+              progressDialog.Show(this);
+              progressDialog.SetValue(0);
 
               string[] dkiFiles = Directory.GetFiles(SharedResources._f2d65_, "xdki_*.db");
               foreach (string domainfile in dkiFiles)
@@ -1376,7 +1376,7 @@ namespace FluidTools
                 foreach (AdoDb._s15_ item in _f11f2_)
                 {
                   dkiReader.ReadDkiDb(item.ident, SharedResources._f2d65_, true);
-                  _f12f7_.SetValue(n++ * 100 / _f11f2_.Length);
+                  progressDialog.SetValue(n++ * 100 / _f11f2_.Length);
                 }
               }
             }
@@ -1692,8 +1692,8 @@ namespace FluidTools
 
           _f1dc2_();
 
-          _f12f7_.SetValue(100);
-          _f12f7_.Close();
+          progressDialog.SetValue(100);
+          progressDialog.Close();
 
           _f1a23_();
 

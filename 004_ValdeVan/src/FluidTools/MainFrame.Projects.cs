@@ -561,7 +561,7 @@ namespace FluidTools
                                         // lookups.
                                         if (step == -2 & review_ident)
                                         {
-                                            if ((inserted = _f14db_._f13e2_(project_key, part.ident1, part.ident2, part_no, out ident_ok, out jump_project)) != null && !jump_project)
+                                            if ((inserted = _f14db_.AssembleIdentCodeIMX(project_key, part.ident1, part.ident2, part_no, out ident_ok, out jump_project)) != null && !jump_project)
                                             {
                                                 refresh_view_fast = true;
                                                 single_ident_found = true;
@@ -684,7 +684,7 @@ namespace FluidTools
                                         // the part has an ident.
                                         if (((string.IsNullOrEmpty(part.ident1) && string.IsNullOrEmpty(part.ident2)) || !dkidb_exc.ContainsKey(part_no)))
                                         {
-                                            symbol_circuit = _f14db_._f138e_(symbol_nam, null);
+                                            symbol_circuit = _f14db_.GetSymbolBySymName(symbol_nam, null);
                                         }
 
                                         if ((symbol_circuit != null) && (symbol_circuit.Components.Count > 0))

@@ -123,7 +123,7 @@ namespace FluidTools
             // In Version4 data, the pneumatic option maps to "MFS"; otherwise it maps to "PIM".
             // Because this is a set, enabling both pneumatic and catalog then yields "PIM" only
             // once.
-            bool support2019 = !_f12e6_.CurrentData.Version4;
+            bool support2019 = !mainFrame.CurrentData.Version4;
             HashSet<string> allowed_types = new HashSet<string>() { };
             if (GalriVia.Options.Current.SymbolTypePneumatic.Value)
                 allowed_types.Add(support2019 ? "PIM" : "MFS");
@@ -770,9 +770,9 @@ namespace FluidTools
                         // Offline, the user is asked for internet access. On Yes, the three online
                         // flags are set and the method calls itself once. RunOnline is now true,
                         // so it does not ask again.
-                        if (_f12e6_.MyMsgBox(GalriVia.SharedResources.TransProg("~QuestionGrantInternetAccessForOnlineServices").Replace("|", Environment.NewLine), 60000, true) == System.Windows.Forms.DialogResult.Yes)
+                        if (mainFrame.MyMsgBox(GalriVia.SharedResources.TransProg("~QuestionGrantInternetAccessForOnlineServices").Replace("|", Environment.NewLine), 60000, true) == System.Windows.Forms.DialogResult.Yes)
                         {
-                            GalriVia.SharedResources.RunOnline = _f12e6_.CurrentData.RunOnline = GalriVia.Options.Current.EnableZalleviaOnlineServices.Value = true;
+                            GalriVia.SharedResources.RunOnline = mainFrame.CurrentData.RunOnline = GalriVia.Options.Current.EnableZalleviaOnlineServices.Value = true;
                             return FillSymbolCodeDataIfNeeded(ident1, ident2, ref part_nr);
                         }
                         return false;
@@ -806,7 +806,7 @@ namespace FluidTools
         }
         private void ProjectView_Activated(object sender, EventArgs e)
         {
-            _f12e6_.SetActiveView(this);
+            mainFrame.SetActiveView(this);
         }
         private void View_Changed(object sender, EventArgs e)
         {

@@ -74,16 +74,16 @@ namespace FluidTools
             _f14cb_.Left = _f14c9_.Width - _f14cb_.Margin.Right - _f14cb_.Width - 2;
             _f14c7_.Width = _f14cb_.Left - _f14c7_.Margin.Left + 1;
 
-            _f12f4_ = new BackgroundWorker();
-            _f12f4_.DoWork += new DoWorkEventHandler(Background_Document_Loader_DoWork); 
-            _f12f4_.RunWorkerCompleted += new RunWorkerCompletedEventHandler(Background_Document_Loader_RunWorkerCompleted); 
+            documentLoader = new BackgroundWorker();
+            documentLoader.DoWork += new DoWorkEventHandler(Background_Document_Loader_DoWork); 
+            documentLoader.RunWorkerCompleted += new RunWorkerCompletedEventHandler(Background_Document_Loader_RunWorkerCompleted); 
             _f12f5_ = new BackgroundWorker();
             _f12f5_.DoWork += new DoWorkEventHandler(_f1346_); 
             _f12f5_.RunWorkerCompleted += new RunWorkerCompletedEventHandler(_f1347_);
             SymSpecs = specs;
-            _f12e6_ = main_frame;
-            _f12ef_ = _f12e6_._f132f_;
-            language_program = _f12e6_._f1aa9_.language_program;
+            mainFrame = main_frame;
+            knowledgeBase = mainFrame._f132f_;
+            language_program = mainFrame._f1aa9_.language_program;
 
             // load special components
             string wvh_file = "wvh";
@@ -102,7 +102,7 @@ namespace FluidTools
             _f1315_(wv_file);
             if (File.Exists(Path.Combine(SharedResources._f3414_, wv_file + ".sym")))
             {
-                XMLInOut prt = new XMLInOut(_f12ef_);
+                XMLInOut prt = new XMLInOut(knowledgeBase);
                 FTCircuit cir = prt._f4a0d_(Path.Combine(SharedResources._f3414_, wv_file + ".sym"), null);
 
                 // Only a file holding exactly one component is used; otherwise the shared
@@ -126,7 +126,7 @@ namespace FluidTools
             _f1315_(wvh_file);
             if (File.Exists(Path.Combine(SharedResources._f3414_, wvh_file + ".sym")))
             {
-                XMLInOut prt = new XMLInOut(_f12ef_);
+                XMLInOut prt = new XMLInOut(knowledgeBase);
                 FTCircuit cir = prt._f4a0d_(Path.Combine(SharedResources._f3414_, wvh_file + ".sym"), null);
 
                 if ((cir != null) && (cir.Components != null) && (cir.Components.Count == 1))
@@ -145,7 +145,7 @@ namespace FluidTools
             _f1315_(wvh_file_cyl2);
             if (File.Exists(Path.Combine(SharedResources._f3414_, wvh_file_cyl2 + ".sym")))
             {
-                XMLInOut prt = new XMLInOut(_f12ef_);
+                XMLInOut prt = new XMLInOut(knowledgeBase);
                 FTCircuit cir = prt._f4a0d_(Path.Combine(SharedResources._f3414_, wvh_file_cyl2 + ".sym"), null);
 
                 if ((cir != null) && (cir.Components != null) && (cir.Components.Count == 1))
@@ -164,7 +164,7 @@ namespace FluidTools
             _f1315_(wvh_file_cyl);
             if (File.Exists(Path.Combine(SharedResources._f3414_, wvh_file_cyl + ".sym")))
             {
-                XMLInOut prt = new XMLInOut(_f12ef_);
+                XMLInOut prt = new XMLInOut(knowledgeBase);
                 FTCircuit cir = prt._f4a0d_(Path.Combine(SharedResources._f3414_, wvh_file_cyl + ".sym"), null);
 
                 if ((cir != null) && (cir.Components != null) && (cir.Components.Count == 1))
@@ -182,7 +182,7 @@ namespace FluidTools
             _f1315_("sim");
             if (File.Exists(Path.Combine(SharedResources._f3414_, "sim.sym")))
             {
-                XMLInOut prt = new XMLInOut(_f12ef_);
+                XMLInOut prt = new XMLInOut(knowledgeBase);
                 FTCircuit cir = prt._f4a0d_(Path.Combine(SharedResources._f3414_, "sim.sym"), null);
 
                 if ((cir != null) && (cir.Components != null) && (cir.Components.Count == 1))
@@ -207,26 +207,26 @@ namespace FluidTools
                 _f130e_(language_program);
             }
             SharedResources._f33b0_ = StandardSymbolTree;
-            scroll_amount = _f12e6_._f1aa9_._f2340_;
+            scroll_amount = mainFrame._f1aa9_._f2340_;
  
             // Frees the temporary data left by loading the libraries before the prototypes below
             // are built.
             System.GC.Collect();
 
             // load empty page arrows
-            SharedResources._f33af_ = SharedResources._f3357_(_f138e_("900002", null));
-            SharedResources._f33ae_ = SharedResources._f3357_(_f138e_("900077", null));
-            SharedResources._f33ab_ = SharedResources._f3357_(_f138e_("900003", null));
+            SharedResources._f33af_ = SharedResources._f3357_(GetSymbolBySymName("900002", null));
+            SharedResources._f33ae_ = SharedResources._f3357_(GetSymbolBySymName("900077", null));
+            SharedResources._f33ab_ = SharedResources._f3357_(GetSymbolBySymName("900003", null));
             // Loaded from the same symbol as the previous prototype, then scaled to half size with
             // its extent halved to match.
-            SharedResources._f33ac_ = SharedResources._f3357_(_f138e_("900003", null));
+            SharedResources._f33ac_ = SharedResources._f3357_(GetSymbolBySymName("900003", null));
             if (SharedResources._f33ac_ != null)
             {
                 SharedResources._f33ac_.GraphProps.Layers[0]._f37ed_(0.5, false);
                 SharedResources._f33ac_.GraphProps.extent = new SizeD(SharedResources._f33ac_.GraphProps.extent.Width / 2, SharedResources._f33ac_.GraphProps.extent.Height / 2);
             }
-            SharedResources._f33ad_ = SharedResources._f3357_(_f138e_("900004", null));
-            SharedResources.Fitting = SharedResources._f3357_(_f138e_("900001", null));
+            SharedResources._f33ad_ = SharedResources._f3357_(GetSymbolBySymName("900004", null));
+            SharedResources.Fitting = SharedResources._f3357_(GetSymbolBySymName("900001", null));
             // the source and target connectors are reversed for some reason, so reverse them back to correct orientation when graphics are loaded
             if (SharedResources.Fitting != null)
             {
@@ -242,7 +242,7 @@ namespace FluidTools
         {
             // Required for Designer support
             InitializeComponent();
-            _f12ef_ = kb;
+            knowledgeBase = kb;
             language_program = lang;
             // Page mode loads without the wait box, so the libraries are still loading in the
             // background when the constructor returns.
@@ -276,14 +276,14 @@ namespace FluidTools
                     StandardSymbolTree = sym_prj;
                     ApplySymbolUpdates(StandardSymbolTree, specs);
                     _f1340_(StandardSymbolTree, specs);
-                    _f130e_(_f12e6_._f1aa9_.language_program);
+                    _f130e_(mainFrame._f1aa9_.language_program);
                     if (using_settings_lib)
                     {
                         // Only done for a library taken from the settings, not for the installed
                         // default.
                         _f1426_(sym_prj._f4377_, true);
                     }
-                    _f1390_(sym_prj._f4377_);
+                    SortTree(sym_prj._f4377_);
                 }
                 catch
                 {
@@ -302,7 +302,7 @@ namespace FluidTools
         {
             try
             {
-                GalriVia.XMLInOut prt = new GalriVia.XMLInOut(_f12ef_);
+                GalriVia.XMLInOut prt = new GalriVia.XMLInOut(knowledgeBase);
                 prt._f2b95_ = token;
                 prt._f4887_ = true;
 
@@ -311,10 +311,10 @@ namespace FluidTools
                 bool created_status_box = false;
                 // A progress box is only created here when none exists and the caller supplied no
                 // progress callback; it is closed again only if created here.
-                if ((_f12f7_ == null) && (set_progress_val == null))
+                if ((progressDialog == null) && (set_progress_val == null))
                 {
-                    _f12f7_ = new GalriVia._c258_(GalriVia.SharedResources.TransProg("~TitleWaitWhileLoading"), new GalriVia._c258_.SetProgressBarValueDelegate(Program._fd01_));
-                    _f12f7_.Show(this);
+                    progressDialog = new GalriVia._c258_(GalriVia.SharedResources.TransProg("~TitleWaitWhileLoading"), new GalriVia._c258_.SetProgressBarValueDelegate(Program._fd01_));
+                    progressDialog.Show(this);
                     created_status_box = true;
                 }
 
@@ -354,8 +354,8 @@ namespace FluidTools
                 {
                     if (advance_progress_box)
                         _fd01_(100);
-                    _f12f7_.Close();
-                    _f12f7_ = null;
+                    progressDialog.Close();
+                    progressDialog = null;
                 }
 
                 return prj;
@@ -373,26 +373,26 @@ namespace FluidTools
             try
             {
                 // Cleared first so a stale result from an earlier load is never returned.
-                _f12f6_ = null;
-                _f12f7_ = new GalriVia._c258_(GalriVia.SharedResources.TransProg("~TitleWaitWhileLoading"), new GalriVia._c258_.SetProgressBarValueDelegate(Program._fd01_));
+                loadedProject = null;
+                progressDialog = new GalriVia._c258_(GalriVia.SharedResources.TransProg("~TitleWaitWhileLoading"), new GalriVia._c258_.SetProgressBarValueDelegate(Program._fd01_));
 
                 byte[] ms = GalriVia.XMLInOut._f48a3_(filename, null);
 
                 // run background worker thread
-                _f12f4_.RunWorkerAsync(new object[] { filename, ms });
+                documentLoader.RunWorkerAsync(new object[] { filename, ms });
          
                 // wait until either cancel is pressed or the background worker sets the dialog result to OK
-                DialogResult DResult = (_f12f7_.DialogResult == DialogResult.None) ? _f12f7_.ShowDialog(this) : _f12f7_.DialogResult;
-                _f12f7_ = null;
+                DialogResult DResult = (progressDialog.DialogResult == DialogResult.None) ? progressDialog.ShowDialog(this) : progressDialog.DialogResult;
+                progressDialog = null;
                 // A cancelled or failed load returns null; on OK the result stored by the
                 // completion handler is returned.
                 if (DResult != DialogResult.OK) return null;
             }
             catch
             {
-                _f12f6_ = null;
+                loadedProject = null;
             }
-            return _f12f6_;
+            return loadedProject;
         }
         
         private FTProject LoadDoc(string filename, bool allow_cancellation)
@@ -453,23 +453,23 @@ namespace FluidTools
             if (e.Cancelled)
             {
                 // cancelled button
-                if (_f12f7_ != null)
+                if (progressDialog != null)
                 {
-                    _f12f7_.DialogResult = DialogResult.Cancel;
-                    _f12f7_.Close();
+                    progressDialog.DialogResult = DialogResult.Cancel;
+                    progressDialog.Close();
                 }
                 return;
             }
 
             // Stored before closing the dialog so that the waiting caller sees it once ShowDialog
             // returns.
-            _f12f6_ = (FTProject)e.Result;
+            loadedProject = (FTProject)e.Result;
 
-            if (_f12f7_ != null)
+            if (progressDialog != null)
             {
                 _fd01_(100);
-                _f12f7_.DialogResult = DialogResult.OK;
-                _f12f7_.Close();
+                progressDialog.DialogResult = DialogResult.OK;
+                progressDialog.Close();
             }
 
         }// Done
@@ -500,7 +500,7 @@ namespace FluidTools
                 standard_lib = System.IO.Path.Combine(SharedResources.inst_path, "sym\\sym.lib");
                 hydraulic_lib = System.IO.Path.Combine(SharedResources.inst_path, "sym\\hyd.lib");
             }
-            _f12f7_ = new GalriVia._c258_(GalriVia.SharedResources.TransProg("~TitleWaitWhileLoading"), new GalriVia._c258_.SetProgressBarValueDelegate(Program._fd01_));
+            progressDialog = new GalriVia._c258_(GalriVia.SharedResources.TransProg("~TitleWaitWhileLoading"), new GalriVia._c258_.SetProgressBarValueDelegate(Program._fd01_));
             _f12f3_ = new BackgroundWorker();
             _f12f3_.DoWork += new DoWorkEventHandler(bw_DoWork_Standard_Library); 
             // Without the wait box no completion handler is attached, so the local tree fields are
@@ -516,9 +516,9 @@ namespace FluidTools
             if (show_wait_box)
             {
                 // The dialog is only shown if the worker has not already closed it with a result.
-                if (_f12f7_.DialogResult == DialogResult.None)
-                    _f12f7_.ShowDialog(this);
-                _f12f7_ = null;
+                if (progressDialog.DialogResult == DialogResult.None)
+                    progressDialog.ShowDialog(this);
+                progressDialog = null;
             }
         }// Standard_Library
 
@@ -547,7 +547,7 @@ namespace FluidTools
                         _f1340_(sym_prj, SharedResources.SymbolSpecification);
 
                         _f130e_(language_program, sym_prj, true);
-                        _f1390_(sym_prj._f4377_);
+                        SortTree(sym_prj._f4377_);
 
                         // Index 0 is the full library; the first non-null later entry becomes the
                         // standard tree, and under FluidDrawV7 any further one (the hydraulic
@@ -589,10 +589,10 @@ namespace FluidTools
         private void bw_RunWorkerCompleted_Standard_Library(object sender, RunWorkerCompletedEventArgs e)
         {
             // close status window
-            if (_f12f7_ != null)
+            if (progressDialog != null)
             {
-                _f12f7_.DialogResult = DialogResult.OK;
-                _f12f7_.Close();
+                progressDialog.DialogResult = DialogResult.OK;
+                progressDialog.Close();
             }
             StandardSymbolTree = SharedResources.StandardSymbolTree;
             FullSymbolTree = SharedResources.FullSymbolTree;
@@ -611,7 +611,7 @@ namespace FluidTools
                 {
                     string fn = files[k];
                     byte[] sm = GalriVia.XMLInOut._f48a3_(fn, null);
-                    GalriVia.XMLInOut prt = new GalriVia.XMLInOut(_f12ef_);
+                    GalriVia.XMLInOut prt = new GalriVia.XMLInOut(knowledgeBase);
                     if (sm != null)
                     {
                         prt._f48a7_(sm);
@@ -720,13 +720,13 @@ namespace FluidTools
         public FTProject FullSymbolTree;
         public FTProject StandardSymbolTree;
         private Dictionary<string, SymbolSpec> SymSpecs;
-        private MainFrame _f12e6_;
-        private FTKB _f12ef_;
+        private MainFrame mainFrame;
+        private FTKB knowledgeBase;
         private BackgroundWorker _f12f3_;
-        private BackgroundWorker _f12f4_;
+        private BackgroundWorker documentLoader;
         private BackgroundWorker _f12f5_;
-        private FTProject _f12f6_;
-        private GalriVia._c258_ _f12f7_;
+        private FTProject loadedProject;
+        private GalriVia._c258_ progressDialog;
         private string language_program;
     }// SymForm
 }// namespace FluidTools

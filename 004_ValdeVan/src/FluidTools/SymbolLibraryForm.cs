@@ -421,21 +421,21 @@ namespace FluidTools
 		/// <summary>
 		/// The worker starts before the dialog is shown. If it already finished, the completed
 		/// handler has set DialogResult and the dialog is not shown. The result arrives through
-		/// _f12f6_.
+		/// loadedProject.
 		/// </summary>
 		GalriVia.FTProject LoadProjectEx(string filename)
 		{
 			try
 			{
-				this._f12f6_ = null;
-				this._f12f7_ = new GalriVia.ProgressBarDialog(GalriVia.SharedResources.TransProg("~TitleWaitWhileLoading"), Program.SetProgressBar);
+				this.loadedProject = null;
+				this.progressDialog = new GalriVia.ProgressBarDialog(GalriVia.SharedResources.TransProg("~TitleWaitWhileLoading"), Program.SetProgressBar);
                 this._f12f5_.RunWorkerAsync(filename);
-				DialogResult dlg_result = this._f12f7_.DialogResult;
+				DialogResult dlg_result = this.progressDialog.DialogResult;
 				if (dlg_result == DialogResult.None)
 				{
-					dlg_result = this._f12f7_.ShowDialog(this);
+					dlg_result = this.progressDialog.ShowDialog(this);
 				}
-				this._f12f7_ = null;
+				this.progressDialog = null;
 				if (dlg_result != DialogResult.OK)
 				{
 					return null;
@@ -443,9 +443,9 @@ namespace FluidTools
 			}
 			catch
 			{
-				this._f12f6_ = null;
+				this.loadedProject = null;
 			}
-			return this._f12f6_;
+			return this.loadedProject;
 		}
 
 	    GalriVia.FTProject LoadProject(string filename)
@@ -505,25 +505,25 @@ namespace FluidTools
 		{
 			if (e.Cancelled)
 			{
-				if (this._f12f7_ != null)
+				if (this.progressDialog != null)
 				{
-					this._f12f7_.DialogResult = DialogResult.Cancel;
-					this._f12f7_.Close();
+					this.progressDialog.DialogResult = DialogResult.Cancel;
+					this.progressDialog.Close();
 				}
 				return;
 			}
-			this._f12f6_ = (GalriVia.FTProject)e.Result;
-			if (this._f12f7_ != null)
+			this.loadedProject = (GalriVia.FTProject)e.Result;
+			if (this.progressDialog != null)
 			{
-				this._f12f7_.DialogResult = DialogResult.OK;
-				this._f12f7_.Close();
+				this.progressDialog.DialogResult = DialogResult.OK;
+				this.progressDialog.Close();
 			}
 		}
 
         GalriVia.FTProject ReadFolder(string path, bool gen_uuid, BackgroundWorker worker, System.Threading.CancellationToken token, GalriVia.ProgressBarDialog.SetProgressBarValueDelegate set_progress_val = null)
         {
             GalriVia.FTProject tree = null;
-            if (_f12f7_ == null || set_progress_val != null)
+            if (progressDialog == null || set_progress_val != null)
             {
                 gen_uuid = false;
             }
@@ -542,12 +542,12 @@ namespace FluidTools
             else
             {
                 int iterCounter = 0;
-                GalriVia.XMLInOut inout = new GalriVia.XMLInOut(this._f12ef_);
+                GalriVia.XMLInOut inout = new GalriVia.XMLInOut(this.knowledgeBase);
                 inout.cancellationToken = token;
                 GalriVia.FTTreeNode prj_node = null;
                 // A caller-supplied progress delegate takes precedence over the form's own
                 // progress bar.
-                if (_f12f7_ != null || set_progress_val != null)
+                if (progressDialog != null || set_progress_val != null)
                 {
                     prj_node = inout.ReadFilesFromDirectory(path, set_progress_val ?? new GalriVia.ProgressBarDialog.SetProgressBarValueDelegate(SetProgressBar), num_files, ref iterCounter, worker);
                 }
@@ -561,7 +561,7 @@ namespace FluidTools
                 // UUIDs are assigned after the whole tree is read.
                 SetUuids(tree.node);
             }
-            if (this._f12f7_ != null)
+            if (this.progressDialog != null)
             {
                 SetProgressBar(100);
             }
@@ -622,7 +622,7 @@ namespace FluidTools
                                                 this._f12f8_.CancelAsync();
                                                 prj.ForceReload = true;
                                             }
-                                            if (prj.ChangedFile(e, this._f12ef_))
+                                            if (prj.ChangedFile(e, this.knowledgeBase))
                                             {
                                                 updates = true;
                                             }
@@ -670,7 +670,7 @@ namespace FluidTools
                                     this._f12f8_.CancelAsync();
                                     prj.ForceReload = true;
                                 }
-                                if (prj.ChangedFile(e.OldFullPath, e.FullPath, this._f12ef_))
+                                if (prj.ChangedFile(e.OldFullPath, e.FullPath, this.knowledgeBase))
                                 {
                                     updates = true;
                                 }
@@ -772,7 +772,7 @@ namespace FluidTools
 			
 				try
 				{
-					List<string> list_circs = this._f12e6_.QueryLookupCircuits(null);
+					List<string> list_circs = this.mainFrame.QueryLookupCircuits(null);
 					SetAddedIcon(list_circs, this.StandardSymbolTree.node);
 				}
 				catch
@@ -781,7 +781,7 @@ namespace FluidTools
 				{
 					if (GalriVia.SharedResources.IsSrvVersion(GalriVia.SharedResources.Edition.FluidDrawV7))
 					{
-						List<string> list_circs = this._f12e6_.QueryLookupDesignStandards(null);
+						List<string> list_circs = this.mainFrame.QueryLookupDesignStandards(null);
 						SetRemovedIcon(list_circs, this.StandardSymbolTree.node);
 					}
 				}
@@ -822,7 +822,7 @@ namespace FluidTools
 										}
 										try
 										{
-											List<string> list_circs = this._f12e6_.QueryLookupCircuits(null);
+											List<string> list_circs = this.mainFrame.QueryLookupCircuits(null);
 											SetAddedIcon(list_circs, prj.node);
 										}
 										catch
@@ -830,7 +830,7 @@ namespace FluidTools
 
 										try
 										{
-											List<string> list_circs = this._f12e6_.QueryLookupDesignStandards(null);
+											List<string> list_circs = this.mainFrame.QueryLookupDesignStandards(null);
 											SetRemovedIcon(list_circs, prj.node);
 										}
 										catch
@@ -947,7 +947,7 @@ namespace FluidTools
                     {
                         // The library project whose node is this tree's parent is marked, and only
                         // the first match is marked.
-                        foreach (GalriVia.FTProject p in _f12e6_.Projects)
+                        foreach (GalriVia.FTProject p in mainFrame.Projects)
                         {
                             if (sym_node.Parent == p.node)
                             {
@@ -995,7 +995,7 @@ namespace FluidTools
 				else
 				{
 					// When the warning option is on, the user can decline and nothing is opened.
-					if (GalriVia.Options.General.OpenCommonLibraryWarning.Value && !this._f12e6_.EnsureReadOnly(file_name, false))
+					if (GalriVia.Options.General.OpenCommonLibraryWarning.Value && !this.mainFrame.EnsureReadOnly(file_name, false))
 					{
 						return null;
 					}
@@ -1015,7 +1015,7 @@ namespace FluidTools
 						{
 							UpdateSpecIDs(prj, GalriVia.SharedResources.SymbolSpecification);
 						}
-						if (GalriVia.Options.General.OpenCommonLibraryWarning.Value && !this._f12e6_.EnsureWritable(file_name, false))
+						if (GalriVia.Options.General.OpenCommonLibraryWarning.Value && !this.mainFrame.EnsureWritable(file_name, false))
 						{
 							prj.force_read_only = true;
 						}
@@ -1070,7 +1070,7 @@ namespace FluidTools
 					{
 						prj.force_read_only = true;
 					}
-					this.UpdateIDs(this._f12e6_.DocumentBrowser_Control.language_program, prj, false);
+					this.UpdateIDs(this.mainFrame.DocumentBrowser_Control.language_program, prj, false);
 					// add it to the list here
 					TabPage tab = new TabPage();
 					if (fileSystemWatcher != null)
@@ -1092,19 +1092,19 @@ namespace FluidTools
 					this._f14a5_.SelectedTab = tab;
 					this._f3cd_.AutoScrollMinSize = new Size(this._f3cd_.AutoScrollMinSize.Width, 1000);
 					{
-						List<string> list_circs = this._f12e6_.QueryLookupCircuits(file_name);
+						List<string> list_circs = this.mainFrame.QueryLookupCircuits(file_name);
 						prj.node.expanded = false;
 						SetAddedIcon(list_circs, prj.node);
 						if (GalriVia.SharedResources.IsSrvVersion(GalriVia.SharedResources.Edition.FluidDrawV7))
 						{
-							List<string> list_removed = this._f12e6_.QueryLookupDesignStandards(file_name);
+							List<string> list_removed = this.mainFrame.QueryLookupDesignStandards(file_name);
 							prj.node.visible = true;
 							SetRemovedIcon(list_removed, prj.node);
 						}
 					}
 				}
 				this.UpdateOnlyLibCircs(false);
-				this._f12e6_.needs_full_reload = false;
+				this.mainFrame.needs_full_reload = false;
 				return prj;
 			}
 			catch
@@ -1114,8 +1114,8 @@ namespace FluidTools
 		}
 		public ToolTipWnd _f12e1_;
 		public TabPage _f12ea_;
-		public GalriVia.FTProject _f12f6_;
-		public GalriVia.ProgressBarDialog _f12f7_;
+		public GalriVia.FTProject loadedProject;
+		public GalriVia.ProgressBarDialog progressDialog;
 		public BackgroundWorker _f12f8_;
 		private Cursor _fe2f_;
 		private Cursor _fe30_;

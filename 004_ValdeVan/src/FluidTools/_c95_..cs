@@ -999,7 +999,7 @@ namespace FluidTools
 					this.ParentWnd._f1b2d_();
 					if (this.ParentWnd._f14db_ != null)
 					{
-						this.ParentWnd._f14db_._f13dd_();
+						this.ParentWnd._f14db_.ClearIdentCodeCache();
 					}
 					this._fdac_._ff61_();
 					this._fe97_(Cursors.Default);

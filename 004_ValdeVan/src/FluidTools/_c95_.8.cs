@@ -229,7 +229,7 @@ namespace FluidTools
 						return;
 					}
 				#region drag handles
-					// Handle centres are captured before _ff65_ releases the handle references.
+					// Handle centres are captured before RemoveHelperPart releases the handle references.
 					// The default (0,0) acts as "not set": later tests require X > 0 and Y > 0, so
 					// a handle lying on an axis counts as unset.
 					PointD oldCenter1 = default(PointD);
@@ -250,13 +250,13 @@ namespace FluidTools
 								oldCenter1 = _fe29_.GraphProps.center;
 						}
 						catch { }
-						_ff65_(ref _fe29_);
+						RemoveHelperPart(ref _fe29_);
 					}
 					if (_fe2a_ != null)
 					{
 						if (_fe10_ != null)
 							oldCenter2 = _fe2a_.GraphProps.center;
-						_ff65_(ref _fe2a_);
+						RemoveHelperPart(ref _fe2a_);
 					}
 				#endregion
 				#region edit polygons

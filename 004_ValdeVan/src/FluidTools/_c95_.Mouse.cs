@@ -353,12 +353,12 @@ namespace FluidTools
 		}
 
 		/// <summary>
-		/// While a line is drawn from _fe0d_, it ends at a helper part under the pointer (_fe29_, made by _ff64_); the
-		/// release takes the helper's centre as the end point and removes it (_ff65_).
+		/// While a line is drawn from _fe0d_, it ends at a helper part under the pointer (_fe29_, made by CreateHelperPart); the
+		/// release takes the helper's centre as the end point and removes it (RemoveHelperPart).
 		/// </summary>
 		private void StartRubberBand(PointD p)
 		{
-			_ff64_(ref _fe29_, p.X - 6, p.Y - 6, null);
+			CreateHelperPart(ref _fe29_, p.X - 6, p.Y - 6, null);
 			ConnectRubberBand();
 		}
 

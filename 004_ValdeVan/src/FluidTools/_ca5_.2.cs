@@ -23,7 +23,7 @@ namespace FluidTools
 				if (_f12eb_ != null)
 					_f146f_(_f12eb_);
 				_f13fd_();
-				_f12e6_._f1aeb_();
+				mainFrame._f1aeb_();
 			}
 			catch { }
 		}
@@ -67,7 +67,7 @@ namespace FluidTools
 			_f14be_.Checked = !_f14be_.Checked;
 			ParentWnd._f1aa9_._f259d_ = _f14be_.Checked;
 			_f13fd_();
-			_f12e6_._f1aeb_();
+			mainFrame._f1aeb_();
 		}
 
 		void _f1471_(object sender, EventArgs e)
@@ -99,7 +99,7 @@ namespace FluidTools
 						// language only when the new state is on.
 						if (_f12f2_)
 						{
-							_f130e_(_f12e6_._f1aa9_.language_program, prj, false);
+							_f130e_(mainFrame._f1aa9_.language_program, prj, false);
 						}
 					}
 					else if (System.IO.File.Exists(prj.file_name))
@@ -109,7 +109,7 @@ namespace FluidTools
 							// A single-file library is re-processed only when its flag is set. It
 							// gets the program language when the toggle is on, or null when it is
 							// off.
-							_f130e_(_f12f2_ ? _f12e6_._f1aa9_.language_program : null, prj, false);
+							_f130e_(_f12f2_ ? mainFrame._f1aa9_.language_program : null, prj, false);
 						}
 					}
 				}
@@ -162,7 +162,7 @@ namespace FluidTools
 						{
 							if (_f12f2_)
 								_f1471_(sender, e);
-							if (_f12e6_._f1f56_(prj, true, true))
+							if (mainFrame._f1f56_(prj, true, true))
 							{
 								MessageBox.Show("Library saved at" + Environment.NewLine + prj.file_name, "FluidDraw Professional", MessageBoxButtons.OK, MessageBoxIcon.Information);
 								return;
@@ -493,14 +493,14 @@ namespace FluidTools
 					Location = new Point(32, 32);
 				else
 					Location = new Point(-32, 32);
-				_f12e6_._f1f70_(this);
+				mainFrame._f1f70_(this);
 			}
 			catch { }
 		}
 
 		void _f1493_(object sender, EventArgs e)
 		{
-			_f12e6_._f1e85_();
+			mainFrame._f1e85_();
 		}
 
 		void _f1496_(object sender, MouseEventArgs e)

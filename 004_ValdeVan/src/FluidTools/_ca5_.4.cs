@@ -417,7 +417,7 @@ namespace FluidTools
 				_f12e1_.HideTip();
 			_f1370_ = null;
 			_f1371_ = null;
-			_f12e6_._f1c9f_("");
+			mainFrame._f1c9f_("");
 		}
 
 		private void _f1433_(object sender, EventArgs e)
@@ -449,7 +449,7 @@ namespace FluidTools
 		{
 			try
 			{
-				_f12e6_._f1aeb_();
+				mainFrame._f1aeb_();
 			}
 			catch { }
 		}
@@ -501,7 +501,7 @@ namespace FluidTools
 			{
 				e.Cancel = true;
 				Hide();
-				_f12e6_._f1aeb_();
+				mainFrame._f1aeb_();
 			}
 		}
 
@@ -573,7 +573,7 @@ namespace FluidTools
 			{
 				_f14a5_.SelectedIndex = e.Index;
 				_f1358_(false);
-				_f12e6_._f1aeb_();
+				mainFrame._f1aeb_();
 			}
 		}
 
@@ -601,7 +601,7 @@ namespace FluidTools
 		private void _f1460_(object sender, EventArgs e)
 		{
 			_f1358_(false);
-			_f12e6_._f1aeb_();
+			mainFrame._f1aeb_();
 		}
 
 		/// <summary>Renames the library of the tab: its file and its title.</summary>
@@ -713,7 +713,7 @@ namespace FluidTools
 			{
 				if (_f12e9_ == null || _f12e9_._f14_ || !Clipboard.ContainsText())
 					return;
-				XMLInOut io = new XMLInOut(_f12ef_);
+				XMLInOut io = new XMLInOut(knowledgeBase);
 				io._f33a5_ = "FluidDraw Professional";
 				var data = io._f4b00_(1, Clipboard.GetText());
 				if (data == null)
@@ -723,7 +723,7 @@ namespace FluidTools
 				{
 					if (comps == null || comps.Count < 1)
 						continue;
-					FTCircuit circ = new FTCircuit(_f12ef_, comps);
+					FTCircuit circ = new FTCircuit(knowledgeBase, comps);
 					circ.ChangeBasicUnit(1d, false);
 					target.AddCircuitToTree(circ);
 				}
@@ -796,7 +796,7 @@ namespace FluidTools
 					FTComponent comp = circ.FindComponent(SelectedCircuits[0]._f2dac_);
 					if (comp != null)
 					{
-						_f12e6_._f2dc_(comp, circ, null);
+						mainFrame._f2dc_(comp, circ, null);
 						return;
 					}
 				}
@@ -866,7 +866,7 @@ namespace FluidTools
 
 		void AddSymbolFiles(IEnumerable<string> files, FTTreeNode target)
 		{
-			XMLInOut io = new XMLInOut(_f12ef_);
+			XMLInOut io = new XMLInOut(knowledgeBase);
 			foreach (string file in files)
 			{
 				try
@@ -1032,7 +1032,7 @@ namespace FluidTools
 				}
 				sym_node._f431d_ = false;
 				if (_f4375_)
-					foreach (FTProject p in _f12e6_.Projects)
+					foreach (FTProject p in mainFrame.Projects)
 						if (object.ReferenceEquals(sym_node.Parent, p._f4377_))
 						{
 							p._f1ecc_ = true;
@@ -1080,7 +1080,7 @@ namespace FluidTools
 					}
 					catch { prj._f14_ = true; }
 					if (GalriVia.Options._c1e9_.OpenCommonLibraryWarning.Value && !prj._f14_)
-						prj._f14_ = !_f12e6_._f2160_(file_name, false);
+						prj._f14_ = !mainFrame._f2160_(file_name, false);
 					watcher = new FileSystemWatcher(Path.GetDirectoryName(Path.GetFullPath(file_name)), Path.GetFileName(file_name));
 				}
 				foreach (TabPage old in _f14a5_.TabPages.Cast<TabPage>().ToArray())
@@ -1098,8 +1098,8 @@ namespace FluidTools
 					}
 				}
 				_f130e_(_f12f2_ ? language_program : null, prj, false);
-				_f1436_(_f12e6_.GetStoredEntries(file_name), prj._f4377_);
-				_f1438_(_f12e6_.GetStoredAltEntries(file_name), prj._f4377_);
+				_f1436_(mainFrame.GetStoredEntries(file_name), prj._f4377_);
+				_f1438_(mainFrame.GetStoredAltEntries(file_name), prj._f4377_);
 				TabPage tab = new TabPage();
 				_f14a5_._f29b5_(tab, prj._f4377_.text ?? Path.GetFileNameWithoutExtension(file_name), true);
 				tab.Tag = prj;
@@ -1132,7 +1132,7 @@ namespace FluidTools
 		/// <summary>Reads a folder of symbol files (.ct, .circ, .sym; dirinfo.ct names the folder) into a library.</summary>
 		private FTProject _f1348_(string path, bool validate_symbols, System.ComponentModel.BackgroundWorker worker, CancellationToken token, _c258_.SetProgressBarValueDelegate set_progress_val)
 		{
-			FTTreeNode node = ReadFolderNode(path, new XMLInOut(_f12ef_), token);
+			FTTreeNode node = ReadFolderNode(path, new XMLInOut(knowledgeBase), token);
 			if (node == null)
 				return null;
 			FTProject prj = new FTProject(node);
@@ -1205,7 +1205,7 @@ namespace FluidTools
 				if (!auto_save && MessageBox.Show(SharedResources.TransProg("~QuestionSaveChanges") + Environment.NewLine + prj.file_name,
 					"FluidDraw Professional", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
 					return false;
-				XMLInOut io = new XMLInOut(_f12ef_);
+				XMLInOut io = new XMLInOut(knowledgeBase);
 				if (!io._f4a87_(prj.file_name, prj, ParentWnd._f1aa9_._f2320_))
 					return false;
 				prj._f2f49_ = false;
@@ -1433,7 +1433,7 @@ namespace FluidTools
 		// ---------------------------------------------------------------- symbols of the libraries
 
 		/// <summary>The symbol of the tree whose file is named so (exact case first).</summary>
-		public FTCircuit _f138e_(string name, FTTreeNode tree, bool exact_case_first = true)
+		public FTCircuit GetSymbolBySymName(string name, FTTreeNode tree, bool exact_case_first = true)
 		{
 			if (string.IsNullOrEmpty(name) || tree == null)
 				return null;
@@ -1474,12 +1474,12 @@ namespace FluidTools
 		{
 			try
 			{
-				if (_f12f7_ != null)
+				if (progressDialog != null)
 				{
-					if (_f12f7_.InvokeRequired)
-						_f12f7_.BeginInvoke(new Action(() => _f12f7_.SetValue(val)));
+					if (progressDialog.InvokeRequired)
+						progressDialog.BeginInvoke(new Action(() => progressDialog.SetValue(val)));
 					else
-						_f12f7_.SetValue(val);
+						progressDialog.SetValue(val);
 				}
 				else
 					Program._fd01_(val);
@@ -1511,7 +1511,7 @@ namespace FluidTools
 			{
 				try
 				{
-					FTCircuit.UpdateTextLinks(circ, new FTProject(""), _f12ef_);
+					FTCircuit.UpdateTextLinks(circ, new FTProject(""), knowledgeBase);
 				}
 				catch { }
 			}
@@ -1783,10 +1783,10 @@ namespace FluidTools
 			message = null;
 			try
 			{
-				PritaToCode assembler = _f13d7_() ?? new PritaToCode(_f12ef_, new List<FTProject>(_f1351_()), null, false);
+				PritaToCode assembler = CreateIdentCodeAssembler() ?? new PritaToCode(knowledgeBase, new List<FTProject>(_f1351_()), null, false);
 				FTCircuit.ComponentList<FTComponent> comps = assembler.Assemble(ident_code, basic_unit, out message);
 				if (comps == null && show_errors && !string.IsNullOrEmpty(message))
-					_f12e6_._f1bbe_(message);
+					mainFrame._f1bbe_(message);
 				return comps;
 			}
 			catch { }
@@ -1804,7 +1804,7 @@ namespace FluidTools
 			try
 			{
 				bool retry;
-				FTCircuit.ComponentList<FTComponent>[] imx = _f13e3_(SharedResources.language_program, new string[] { ident1 }, new string[] { ident2 }, new string[] { part_no }, out retry, out cancelled);
+				FTCircuit.ComponentList<FTComponent>[] imx = AssembleIdentCodesIMX(SharedResources.language_program, new string[] { ident1 }, new string[] { ident2 }, new string[] { part_no }, out retry, out cancelled);
 				FTCircuit.ComponentList<FTComponent> comps = imx != null && imx.Length > 0 ? imx[0] : null;
 				if (cancelled)
 					return false;
@@ -1833,7 +1833,7 @@ namespace FluidTools
 				return false;
 			try
 			{
-				foreach (List<XMLInOut.DkiDbStruct> list in _f12e6_._f229d_.Values)
+				foreach (List<XMLInOut.DkiDbStruct> list in mainFrame._f229d_.Values)
 					foreach (XMLInOut.DkiDbStruct part in list)
 						if (!string.IsNullOrEmpty(part.ident1) && string.Compare(part.ident1, ident1, true) == 0 && (string.IsNullOrEmpty(ident2) || string.Compare(part.ident2 ?? "", ident2, true) == 0)
 							|| !string.IsNullOrEmpty(ident2) && string.Compare(part.ident2 ?? "", ident2, true) == 0 && string.IsNullOrEmpty(ident1))

@@ -10,9 +10,9 @@ namespace FluidTools
 	public partial class _ca5_
 	{
 		/// <summary>
-		/// The main window (the constructor keeps it in _f12e6_), under the name the drawing window also gives it.
+		/// The main window (the constructor keeps it in mainFrame), under the name the drawing window also gives it.
 		/// </summary>
-		public MainFrame ParentWnd { get { return _f12e6_; } }
+		public MainFrame ParentWnd { get { return mainFrame; } }
 		/// <summary>
 		/// The library of the selected tab; the tab's Tag holds it.
 		/// </summary>

@@ -63,7 +63,7 @@ Form
 					{
 						if
 						(
-							f._f12e6_.
+							f.mainFrame.
 							_f1c97_(e)
 						)
 						{

@@ -35,7 +35,7 @@ namespace FluidTools
                         FTProject project = (FTProject)page.Tag;
                         try
                         {
-                            foreach (string data_base in _f12e6_._f1ab3_._f1aaf_)
+                            foreach (string data_base in mainFrame._f1ab3_._f1aaf_)
                             {
                                 // A database path matches this library when it names the same file
                                 // with a .lib extension. The comparison ignores case through
@@ -50,8 +50,8 @@ namespace FluidTools
                                     // The loop breaks right after removing the entry, because
                                     // continuing to enumerate a list that has just been modified
                                     // would throw.
-                                    _f12e6_._f1ab3_._f1aaf_.Remove(data_base);
-                                    _f12e6_._f1c56_();
+                                    mainFrame._f1ab3_._f1aaf_.Remove(data_base);
+                                    mainFrame._f1c56_();
                                     break;
                                 }
                             }
@@ -68,7 +68,7 @@ namespace FluidTools
                             // _f1ecc_ flag cleared.
                             if (project._f4377_._f4321_)
                             {
-                                foreach (FTProject other in _f12e6_.Projects)
+                                foreach (FTProject other in mainFrame.Projects)
                                 {
                                     if (object.ReferenceEquals(project._f4377_.Parent, other._f4377_))
                                     {
@@ -78,7 +78,7 @@ namespace FluidTools
                                 }
                             }
                             else if (!string.IsNullOrEmpty(project.file_name) && GalriVia.Options._c1e9_.OpenCommonLibraryWarning.Value)
-                                _f12e6_._f215c_(project.file_name);
+                                mainFrame._f215c_(project.file_name);
                         }
                         catch
                         {
@@ -357,18 +357,18 @@ namespace FluidTools
                 {
                     if (just_check)
                         return GalriVia.Options._c1e9_.OpenCommonLibraryWarning.Value;
-                    if (_f12e6_._f215c_(_f12e9_.file_name))
+                    if (mainFrame._f215c_(_f12e9_.file_name))
                     {
-                        if (GalriVia.Options._c1e9_.OpenCommonLibraryWarning.Value && _f12e6_._f2160_(_f12e9_.file_name, false))
+                        if (GalriVia.Options._c1e9_.OpenCommonLibraryWarning.Value && mainFrame._f2160_(_f12e9_.file_name, false))
                         {
                             _f12e9_._f14_ = false;
                             _f14a5_.SelectedTab.ImageIndex = -1;
-                            _f12e6_._f1aeb_();
+                            mainFrame._f1aeb_();
                             return true;
                         }
                     }
                     else
-                        _f12e6_._f215d_(_f12e9_.file_name, true);
+                        mainFrame._f215d_(_f12e9_.file_name, true);
                 }
             }
             catch
@@ -388,14 +388,14 @@ namespace FluidTools
                         return GalriVia.Options._c1e9_.OpenCommonLibraryWarning.Value;
                     // Locking happens only if _f215c_ succeeds. Otherwise _f215d_ is called and
                     // the result is false. Tab image index 0 marks the locked state.
-                    if (_f12e6_._f215c_(_f12e9_.file_name))
+                    if (mainFrame._f215c_(_f12e9_.file_name))
                     {
                         _f12e9_._f14_ = true;
                         _f14a5_.SelectedTab.ImageIndex = 0;
-                        _f12e6_._f1aeb_();
+                        mainFrame._f1aeb_();
                         return true;
                     }
-                    _f12e6_._f215d_(_f12e9_.file_name, true);
+                    mainFrame._f215d_(_f12e9_.file_name, true);
                 }
             }
             catch
@@ -416,7 +416,7 @@ namespace FluidTools
                         return false;
                     if (!just_check)
                     {
-                        _f1390_(_f12e9_._f4377_);
+                        SortTree(_f12e9_._f4377_);
                         _f3cd_.Invalidate();
                     }
                 }
@@ -738,15 +738,15 @@ namespace FluidTools
                             {
                                 // If the path cannot be parsed, the raw file name is shown
                                 // instead.
-                                _f12e6_._f1c9f_(Path.GetFileNameWithoutExtension(hit.file_name));
+                                mainFrame._f1c9f_(Path.GetFileNameWithoutExtension(hit.file_name));
                             }
                             catch
                             {
-                                _f12e6_._f1c9f_(hit.file_name);
+                                mainFrame._f1c9f_(hit.file_name);
                             }
                         }
                         else
-                            _f12e6_._f1c9f_("");
+                            mainFrame._f1c9f_("");
                     }
                     catch
                     {
@@ -781,7 +781,7 @@ namespace FluidTools
                 }
                 else
                 {
-                    _f12e6_._f1c9f_("");
+                    mainFrame._f1c9f_("");
                     _f1370_ = null;
                     FTTreeNode node = FindHitNode(new Point(e.X, e.Y), _f12e9_._f4377_);
                     if (node != null)

@@ -147,7 +147,7 @@ namespace FluidTools
 			{
 				if (_f14db_ != null && c.DKI != null && !string.IsNullOrEmpty(c.DKI.sym_name))
 				{
-					FTCircuit lib = _f14db_._f138e_(c.DKI.sym_name);
+					FTCircuit lib = _f14db_.GetSymbolBySymName(c.DKI.sym_name);
 					if (lib != null && lib.Components.Count > 0) template = lib.Components[0];
 				}
 			}
