@@ -3,7 +3,7 @@ using System.Windows.Forms;
 namespace FluidTools
 {
 	/// <summary>
-	/// The object browser (ObjectBrowserForm, FluidTools/_f14f3_.cs) calls this tree by the obfuscated names of its members.
+	/// The object browser (ObjectBrowserForm, FluidTools/ObjectBrowserForm.cs) calls this tree by the obfuscated names of its members.
 	/// </summary>
 	public partial class ProjectTreeView
 	{
