@@ -64,7 +64,7 @@ namespace GalriVia
         public static bool IsUnitLength(string unit) { return UnitLengthCheck(unit); }
         public static string[] GetAngleUnitList() { return GetUnitAngleList(); }
         // Length conversions under the other version's names its callers in 004 use: a drawing
-        // position (4 px per mm) shown in a unit (the status bar's coordinates, _c95_.6.cs), and
+        // position (4 px per mm) shown in a unit (the status bar's coordinates, DrawingView.6.cs), and
         // millimetres from and to a unit (the pipe list spacing, DistributePipeLists.cs, which
         // itself multiplies and divides by the 4 px per mm).
         public static double PixelTo(double value, FTUnitLength unit) { return UnitLengthFromPX(value, unit); }

@@ -7,7 +7,7 @@ namespace GalriVia
     //    millimetres (value / 25.4 inch), and FTConvert reads every unit it does not know as mm;
     //  - in "imperial ? X : Y" where the module unit "M" cannot be shown as a text unit, the
     //    imperial choice Unit_Inch / Unit_wlength / Unit_nmm is inch, the metric choice
-    //    Unit_Millimeters / Unit_Module is millimetres (_c95_.4/.12.cs, _caa_.3.cs).
+    //    Unit_Millimeters / Unit_Module is millimetres (DrawingView.4/.12.cs, ObjectPropertiesDialog.3.cs).
     public enum FTUnitLength
     {
         Unit_mm, Unit_cm, Unit_dm, Unit_m, Unit_in, Unit_ft, Unit_Modul,

@@ -166,7 +166,7 @@ namespace GalriVia
         public static void DebugOutput(string text, bool delete_file) { _f3474_(text, delete_file); }
         /// <summary>
         /// The imperial (English) region: the status bar shows a module length in inches then,
-        /// as the tooltips choose by _f346e_ for the same case (004 _c95_.4/.6.cs).
+        /// as the tooltips choose by _f346e_ for the same case (004 DrawingView.4/.6.cs).
         /// </summary>
         public static bool IsEnglishVersion { get { return _f346e_; } }
 

@@ -7,7 +7,7 @@ namespace AutoDisplayAttributesCtrl
 {
     /// <summary>
     /// The table of the attributes shown automatically (AutoDisplayAttributesControl) under the name the page and
-    /// project properties (_c13c_) use.
+    /// project properties (ProjectNodePropertiesDialog) use.
     /// </summary>
     public class _c3_ : AutoDisplayAttributesControl
     {

@@ -2,7 +2,7 @@ using System.Windows.Forms;
 
 namespace CompCtrls
 {
-    // The page controls the component properties window (_caa_) keeps fields of. No code of this version creates
+    // The page controls the component properties window (ObjectPropertiesDialog) keeps fields of. No code of this version creates
     // or reads those fields, so these types have no members of their own.
 
     /// <summary>DigitalConnectionControl under its other name (its designer file is _fCf_._c24_.Designer.cs).</summary>

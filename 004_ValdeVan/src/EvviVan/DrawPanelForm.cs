@@ -14,7 +14,7 @@ using CefSharp;
 
 namespace FluidTools
 {
-    public partial class _c95_ : System.Windows.Forms.Form
+    public partial class DrawingView : System.Windows.Forms.Form
     {
         /// <summary>
         /// Layout stays suspended until every control and menu is built and added, so the form lays
@@ -23,7 +23,7 @@ namespace FluidTools
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(_c95_));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(DrawingView));
             this.toolTip1 = new System.Windows.Forms.ToolTip(this.components);
             this.EditTablePopupButton = new System.Windows.Forms.Button();
             this.contextMenuComponent = new System.Windows.Forms.ContextMenuStrip(this.components);
@@ -83,7 +83,7 @@ namespace FluidTools
             this.toolStripSeparatorVirtualObject = new System.Windows.Forms.ToolStripSeparator();
             this.ContextMenuProperties = new System.Windows.Forms.ToolStripMenuItem();
             this.RulerH = new System.Windows.Forms.Panel();
-            this.DrawPanel = new _c95_._c9a_();
+            this.DrawPanel = new DrawingView.DrawingPanel();
             this.TablePropsButton = new System.Windows.Forms.Button();
             this.RulerV = new System.Windows.Forms.Panel();
             this.SplitterPanelH = new System.Windows.Forms.Panel();

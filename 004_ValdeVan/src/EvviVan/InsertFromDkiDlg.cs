@@ -24,7 +24,7 @@ namespace FluidTools
         private Size cart_size_diff;
         private SharedResources._c19f_ translations;
         private WebLinksControl web_links;
-        private _ca5_ parent_view;
+        private LibraryWindow parent_view;
         private BackgroundWorker search_worker;
         private BackgroundWorker spell_worker;
         private BackgroundWorker db_load_worker;
@@ -36,7 +36,7 @@ namespace FluidTools
         private string[] spell_files;
         private byte[] image_data;
         private bool[] spell_file_is_temp;
-        private MainFrame._cfa_ options;
+        private MainFrame.UserOptions options;
         private MainFrame main_frame;
         private GalriVia._c258_ progress;
         private List<XMLInOut._c284_> cart_list = new List<XMLInOut._c284_>();
@@ -105,7 +105,7 @@ namespace FluidTools
             return symbol_name;
         }
 
-        public InsertFromDkiDlg(DataGridViewRow[] nr, XMLInOut._c282_[] lists, int list_index, string symbol_name, int ports, string p_nr, string symbol_type, _ca5_ parent, string language, MainFrame main, string[] accessory_part_nos, GalriVia.FTCircuit circ, bool show_cart_lst)
+        public InsertFromDkiDlg(DataGridViewRow[] nr, XMLInOut._c282_[] lists, int list_index, string symbol_name, int ports, string p_nr, string symbol_type, LibraryWindow parent, string language, MainFrame main, string[] accessory_part_nos, GalriVia.FTCircuit circ, bool show_cart_lst)
         {
             InitializeComponent();
 

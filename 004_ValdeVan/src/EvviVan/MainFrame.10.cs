@@ -769,7 +769,7 @@ namespace FluidTools
 			{
 				// Unsaved circuits are saved first, then every project. Choosing Cancel after a
 				// failure stops the remaining saves.
-				foreach (_c95_ Pane in this._f1a42_)
+				foreach (DrawingView Pane in this._f1a42_)
 				{
 					if (Pane._fdac_ != null && Pane._fdac_._f2f49_) //circuit is unsaved
 					{

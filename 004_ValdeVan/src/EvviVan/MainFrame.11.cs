@@ -558,13 +558,13 @@ namespace FluidTools
             GalriVia.FTComponent c)
         {
             OpenCompPropsDlg(circ, c,
-                _caa_.DialogTab._e5b_);
+                ObjectPropertiesDialog.DialogTab._e5b_);
         }
         public void OpenCompPropsDlg(GalriVia.FTCircuit circ,
             GalriVia.FTComponent c, Form caller_dlg)
         {
             OpenCompPropsDlg(circ, c,
-                _caa_.DialogTab._e5b_,
+                ObjectPropertiesDialog.DialogTab._e5b_,
                 null,
                 null,
                 caller_dlg);
@@ -577,7 +577,7 @@ namespace FluidTools
         /// </summary>
         public void OpenCompPropsDlg(GalriVia.FTCircuit circ,
             GalriVia.FTComponent c,
-            _caa_.DialogTab activated_tab, GalriVia.FTCircuit insert_circ = null, GalriVia.FTComponent insert_comp = null,
+            ObjectPropertiesDialog.DialogTab activated_tab, GalriVia.FTCircuit insert_circ = null, GalriVia.FTComponent insert_comp = null,
             Form caller_dlg = null)
         {
             try
@@ -736,9 +736,9 @@ namespace FluidTools
                     // Single instance: Component dialogs
                     foreach (Form form in _f1aa3_)
                     {
-                        if (form is _caa_)
+                        if (form is ObjectPropertiesDialog)
                         {
-                            if (((_caa_)form)._f23e_ != c.ID)
+                            if (((ObjectPropertiesDialog)form)._f23e_ != c.ID)
                             {
                                 continue;
                             }
@@ -961,7 +961,7 @@ namespace FluidTools
                                     }
                                     GalriVia.SharedResources._f3474_("SetupDialog start", false);
                                     // insert_comp is passed by ID, and 0 stands for no component.
-                                    _caa_ dlg = new _caa_(circ, c.ID,
+                                    ObjectPropertiesDialog dlg = new ObjectPropertiesDialog(circ, c.ID,
                                         prod_rec, this._f132f_,
                                         this, this._f14db_,
                                         this._f11f2_, activated_tab,

@@ -16,10 +16,10 @@ using Softing.OPCToolbox.Server;
 using Softing.OPCToolbox;
 
 // this piece names the docked tool windows and the drawing window by their other names
-using ChildForm = FluidTools._ca5_;
+using ChildForm = FluidTools.LibraryWindow;
 using ChildSensorSet = FluidTools.ProjectForm;
 using ChildFSearchProp = FluidTools.ObjectBrowserForm;
-using ChildSet = FluidTools._c95_;
+using ChildSet = FluidTools.DrawingView;
 using ChildFormParent = FluidTools.MainFrame._cf2_;
 using ReloginAgent = FluidTools._c11b_;
 
@@ -950,9 +950,9 @@ namespace FluidTools
                                     {
                                         new_cs.suppress_activation = false;
                                     }
-                                    if (last_cs._fdce_ == ChildSet._fdcd_._e48_)
+                                    if (last_cs._fdce_ == ChildSet.ViewKind._e48_)
                                     {
-                                        new_cs._fe85_(ChildSet._fdcd_._e48_, false);
+                                        new_cs._fe85_(ChildSet.ViewKind._e48_, false);
                                     }
                                     break;
                                 }

@@ -469,11 +469,11 @@ namespace FluidTools
                 // The delete action depends on the child window's mode. One mode deletes the
                 // circuit's selection, and the other mode goes through partsListCtrl with tab as
                 // separator and Encoding.Default.
-                if (_f1aca_._fdce_ == _c95_._fdcd_._f23d5_)
+                if (_f1aca_._fdce_ == DrawingView.ViewKind._f23d5_)
                 {
                     _f1d32_(_f1aca_._fdac_);
                 }
-                else if (_f1aca_._fdce_ == _c95_._fdcd_._e48_)
+                else if (_f1aca_._fdce_ == DrawingView.ViewKind._e48_)
                 {
                     _f1aca_.partsListCtrl._f4ddb_(null, false, false, '\t', true, Encoding.Default);
                 }
@@ -514,7 +514,7 @@ namespace FluidTools
 
             // Every child window is refreshed, and views of this circuit also get _fe59_, so no
             // view keeps showing removed objects.
-            foreach (_c95_ cw in _f1a42_)
+            foreach (DrawingView cw in _f1a42_)
             {
                 cw._fe58_();
                 if (cw._fdac_ == circ)
@@ -533,7 +533,7 @@ namespace FluidTools
         /// stop. Unchanged or read-only circuits, circuits shown in another view, and circuits that
         /// belong to a project close without a prompt.
         /// </summary>
-        public bool _f1d33_(_c95_ child_wnd)
+        public bool _f1d33_(DrawingView child_wnd)
         {
             try
             {
@@ -541,7 +541,7 @@ namespace FluidTools
                 {
                     return true;
                 }
-                _c95_[] views = _f1ad4_(child_wnd._fdac_);
+                DrawingView[] views = _f1ad4_(child_wnd._fdac_);
                 // When more than one view shows the circuit, the prompt is left for the last view
                 // being closed.
                 if (views != null && views.Length > 1)

@@ -125,7 +125,7 @@ namespace FluidTools
                 return;
             try
             {
-                _c95_ c95 = _f1aca_;
+                DrawingView c95 = _f1aca_;
                 if ((c95 != null) && (c95._fdac_ != null))
                 {
                     // The active circuit is added only while _f1456_ returns null for it, and
@@ -189,7 +189,7 @@ namespace FluidTools
                 {
                     // _f215c_ is called with the file name only when _f1ad1_ returns no entries
                     // for it.
-                    _c95_[] c95_s = _f1ad1_(ct_file_name);
+                    DrawingView[] c95_s = _f1ad1_(ct_file_name);
                     if ((c95_s == null) || (c95_s.Length < 1))
                         _f215c_(ct_file_name);
                     Project._f2f49_ = true;
@@ -209,7 +209,7 @@ namespace FluidTools
                 return;
             try
             {
-                _c95_ c95 = this._f1aca_;
+                DrawingView c95 = this._f1aca_;
                 // An active drawing with no file name is given "noname.circ", so the project
                 // lookup has a key to search for.
                 if (String.IsNullOrEmpty(c95._fdac_.file_name))
@@ -868,7 +868,7 @@ namespace FluidTools
                 if (_f1a94_ != null)
                     _f1a94_._f2455_(new_Project);
                 _f1da4_();
-                _f1dd6_(new_Project, new_Project._f4377_, null, _c13c_.DialogTab.TabDrawingFrame, this);
+                _f1dd6_(new_Project, new_Project._f4377_, null, ProjectNodePropertiesDialog.DialogTab.TabDrawingFrame, this);
                 if (!ask_for_file_name)
                     SetProjectFileNameFromTitle(new_Project);
 

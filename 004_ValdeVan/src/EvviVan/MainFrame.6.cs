@@ -17,7 +17,7 @@ namespace FluidTools
     public partial class MainFrame : Form
     {
     #region Symbol properties
-    public void OpenNodeProps(FTProject Project, FTTreeNode node, string selected_row, _c13c_.DialogTab selected_tab, Form ParentDlg)
+    public void OpenNodeProps(FTProject Project, FTTreeNode node, string selected_row, ProjectNodePropertiesDialog.DialogTab selected_tab, Form ParentDlg)
     {
         try
         {
@@ -38,7 +38,7 @@ namespace FluidTools
                 FTCircuit lib_ref_circuit = _f1aca_ != null ? _f1aca_._fdac_ : null;
 
                 mngd_prod_db = new ManageProductDataBase(_f132f_, _f1ab3_, _f1c5d_, _f1c5e_, _f14db_._f1352_, _f14db_._f1363_, _f14db_._f1351_, _f1a5f_, true, _f11f2_, prj_comp_lib_path, AppName, _f1a2e_, lib_ref_circuit, _f1aa9_._f2320_, _f14db_.StandardSymbolTree, _f1aa9_._f147e_, _f1aa9_._f233b_, _f1aa9_._f233a_, _f1aa9_._f2338_, _f1aa9_._f2339_);
-                _c13c_ dlg = new _c13c_(null, node, Project, _f132f_, this, selected_tab, selected_row, _f11f2_, _f1ab3_._f1ab0_.ToArray(), mngd_prod_db);
+                ProjectNodePropertiesDialog dlg = new ProjectNodePropertiesDialog(null, node, Project, _f132f_, this, selected_tab, selected_row, _f11f2_, _f1ab3_._f1ab0_.ToArray(), mngd_prod_db);
 
                 if (dlg.ShowDialog(ParentDlg) == DialogResult.OK)
                 {
@@ -95,7 +95,7 @@ namespace FluidTools
                         }
                         else
                         {
-                            if (_f1d68_(file_name, out bool _, true, true) is _c95_ tb)
+                            if (_f1d68_(file_name, out bool _, true, true) is DrawingView tb)
                                 tb._fdac_?._f2f5d_();
                         }
 
@@ -112,12 +112,12 @@ namespace FluidTools
 
     public void OpenNodeProps(FTProject Project, FTTreeNode node)
     {
-        OpenNodeProps(Project, node, node?._f22fd_, _c13c_.DialogTab._e82_, this);
+        OpenNodeProps(Project, node, node?._f22fd_, ProjectNodePropertiesDialog.DialogTab._e82_, this);
     }
 
     public void OpenNodeProps(FTProject Project, FTTreeNode node, string selected_row)
     {
-        OpenNodeProps(Project, node, selected_row, _c13c_.DialogTab._e82_, this);
+        OpenNodeProps(Project, node, selected_row, ProjectNodePropertiesDialog.DialogTab._e82_, this);
     }
 
 
@@ -151,7 +151,7 @@ namespace FluidTools
         return true;
     }
 
-    public void OpenCircuitProps(GalriVia.FTCircuit circ, _c13c_.DialogTab activated_tab, string selected_attrib, System.Windows.Forms.Form ParentDlg)
+    public void OpenCircuitProps(GalriVia.FTCircuit circ, ProjectNodePropertiesDialog.DialogTab activated_tab, string selected_attrib, System.Windows.Forms.Form ParentDlg)
     {
         try
         {
@@ -192,7 +192,7 @@ namespace FluidTools
 
                 var node = project == null || project._f4377_ == null ? null : project._f4377_.FindFolderAndIndex(circ);
 
-                _c13c_ dlg = new _c13c_(circ, node, project, _f132f_, this, activated_tab, selected_attrib, _f11f2_, _f1ab3_._f1ab0_.ToArray(), mngd_prod_db);
+                ProjectNodePropertiesDialog dlg = new ProjectNodePropertiesDialog(circ, node, project, _f132f_, this, activated_tab, selected_attrib, _f11f2_, _f1ab3_._f1ab0_.ToArray(), mngd_prod_db);
                 
                 if (dlg.ShowDialog(ParentDlg) == DialogResult.OK)
                 {
@@ -447,7 +447,7 @@ namespace FluidTools
                         }
                         else
                         {
-                            if (_f1d68_(new_dsn_table_path, out bool _, true, true) is _c95_ tb)
+                            if (_f1d68_(new_dsn_table_path, out bool _, true, true) is DrawingView tb)
                                 tb._fdac_?._f2f5d_();
                         }
                 }
@@ -497,7 +497,7 @@ namespace FluidTools
         return res;
     }
 
-    public void OpenCircuitProps(GalriVia.FTCircuit circ, _c13c_.DialogTab activated_tab)
+    public void OpenCircuitProps(GalriVia.FTCircuit circ, ProjectNodePropertiesDialog.DialogTab activated_tab)
     {
         OpenCircuitProps(circ, activated_tab, null, this);
     }
@@ -771,7 +771,7 @@ namespace FluidTools
                     _f1dc2_();
                     _f1aeb_();
 
-                    OpenCircuitProps(circ, _c13c_.DialogTab._e82_);
+                    OpenCircuitProps(circ, ProjectNodePropertiesDialog.DialogTab._e82_);
                 }
             }
         }
@@ -802,8 +802,8 @@ namespace FluidTools
                     circ.PartsListSettings._f2e6c_ = GalriVia.FTCircuit.PartsListConfiguration._f2e6b_._ec3_;
                     circ._f2eea_ = node._f2eea_;
                     circ.basic_unit = node.basic_unit; // keep the same scale as the parent node
-                    _f1aca_._fe85_(_c95_._fdcd_._e48_, true);
-                    OpenCircuitProps(circ, _c13c_.DialogTab._e82_);
+                    _f1aca_._fe85_(DrawingView.ViewKind._e48_, true);
+                    OpenCircuitProps(circ, ProjectNodePropertiesDialog.DialogTab._e82_);
                 }
             }
         }
@@ -829,9 +829,9 @@ namespace FluidTools
                         // The default view is compared before and after so the window switches
                         // view only when it changed.
                         var circdv = circ._f2ed9_;
-                        OpenCircuitProps(circ, _c13c_.DialogTab._e81_);
+                        OpenCircuitProps(circ, ProjectNodePropertiesDialog.DialogTab._e81_);
                         if (circ._f2ed9_ != circdv)
-                            _f1aca_._fe85_(circ._f2ed9_ == FTCircuit.DefaultView._ec8_ ? _c95_._fdcd_._e48_ : _c95_._fdcd_._e47_, false);
+                            _f1aca_._fe85_(circ._f2ed9_ == FTCircuit.DefaultView._ec8_ ? DrawingView.ViewKind._e48_ : DrawingView.ViewKind._e47_, false);
                     }
                 }
                 catch { }
@@ -842,14 +842,14 @@ namespace FluidTools
                 {
                     GalriVia.FTCircuit circ = _f1a93_._f244f_;
                     if (circ != null)
-                        OpenCircuitProps(circ, _c13c_.DialogTab._e81_);
+                        OpenCircuitProps(circ, ProjectNodePropertiesDialog.DialogTab._e81_);
                 }
                 catch { }
             }
         }
         else
         {
-            _c95_ frm = _f1aca_;
+            DrawingView frm = _f1aca_;
             if (frm != null)
             {
                 GalriVia.FTCircuit circ = frm._fdac_;

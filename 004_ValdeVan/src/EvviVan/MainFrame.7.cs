@@ -10,7 +10,7 @@ namespace FluidTools
     public partial class MainFrame : Form
     {
         public FTKB KnowledgeBase;
-        public _c95_ PartCatalog { get; }
+        public DrawingView PartCatalog { get; }
 
         /// <summary>
         /// Swaps the selected parts for the part chosen in the catalogue. The new part is inserted

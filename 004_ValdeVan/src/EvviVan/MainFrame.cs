@@ -48,7 +48,7 @@ namespace FluidTools
         ToolStripMenuItem toolStripButtonApplyDefaultLineAttribs = new ToolStripMenuItem();
         ToolStripMenuItem toolStripButtonSetThisLineAttributesAsDefault = new ToolStripMenuItem();
 
-        public List<_c95_> _f1a42_ = new List<_c95_>();
+        public List<DrawingView> _f1a42_ = new List<DrawingView>();
         public Dictionary<string, GalriVia.FTComponent> _f22ea_ = new Dictionary<string, GalriVia.FTComponent>();
 
         ToolStripMenuItem _f1a48_ = new ToolStripMenuItem();
@@ -68,7 +68,7 @@ namespace FluidTools
 
         public List<GalriVia.FTProject> Projects = new List<GalriVia.FTProject>();   //List of all FTProjects which are currently open
 
-        private Dictionary<GalriVia.FTProject, _c95_> last_active_project_window = new Dictionary<GalriVia.FTProject, _c95_>();
+        private Dictionary<GalriVia.FTProject, DrawingView> last_active_project_window = new Dictionary<GalriVia.FTProject, DrawingView>();
 
         Object mainframe_lock = new Object();
 
@@ -532,12 +532,12 @@ namespace FluidTools
         /// Returns the active MDI child only if it is a registered drawing window in _f1a42_, and
         /// null otherwise.
         /// </summary>
-        public _c95_ _f1aca_
+        public DrawingView _f1aca_
         {
             get
             {
-                if (this.ActiveMdiChild is _c95_ && _f1a42_.Contains((_c95_)this.ActiveMdiChild))
-                    return (_c95_)this.ActiveMdiChild;
+                if (this.ActiveMdiChild is DrawingView && _f1a42_.Contains((DrawingView)this.ActiveMdiChild))
+                    return (DrawingView)this.ActiveMdiChild;
 
                 return null;
             }
@@ -548,7 +548,7 @@ namespace FluidTools
         /// the panel inside it. A registered drawing window is returned directly when it is the top
         /// hit.
         /// </summary>
-        public _c95_ _f1acb_(System.Drawing.Point p)
+        public DrawingView _f1acb_(System.Drawing.Point p)
         {
             Point locmouse = this.PointToClient(p);
             try
@@ -557,8 +557,8 @@ namespace FluidTools
                 Control control = null;
                 if (mdi_child != null)
                 {
-                    if (mdi_child is _c95_ && _f1a42_.Contains((_c95_)mdi_child))
-                        return (_c95_)mdi_child;
+                    if (mdi_child is DrawingView && _f1a42_.Contains((DrawingView)mdi_child))
+                        return (DrawingView)mdi_child;
                     locmouse = mdi_child.PointToClient(p);
                     control = mdi_child.GetChildAtPoint(locmouse, GetChildAtPointSkip.Invisible);
                 }
@@ -568,10 +568,10 @@ namespace FluidTools
                     Control panel = control.GetChildAtPoint(locmouse, GetChildAtPointSkip.Invisible);
                     // At the second level a window counts only if the point lies on one of these
                     // two panel types. Anything else under the cursor gives null.
-                    if (!(panel is _c95_._c9a_) && !(panel is _ca5_._c19_)) 
+                    if (!(panel is DrawingView.DrawingPanel) && !(panel is LibraryWindow._c19_)) 
                         return null;
-                    if (control is _c95_ && _f1a42_.Contains((_c95_)control))
-                        return (_c95_)control;
+                    if (control is DrawingView && _f1a42_.Contains((DrawingView)control))
+                        return (DrawingView)control;
                 }
                 return null;
             }

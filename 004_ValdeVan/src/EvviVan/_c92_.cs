@@ -25,7 +25,7 @@ namespace FluidTools
         bool error;
         bool modified;
         bool updating, applySucceeded = true;
-        _caa_.DialogTab initialTab;
+        ObjectPropertiesDialog.DialogTab initialTab;
 
         GalriVia.FTProject prj;
         GalriVia.FTCircuit circ;
@@ -81,7 +81,7 @@ namespace FluidTools
         Button buttonReverseConnection;
         
         public _c92_(GalriVia.FTProject project, GalriVia.FTCircuit ref_circ,
-            long id, MainFrame parent_wnd, _caa_.DialogTab selected_tab)
+            long id, MainFrame parent_wnd, ObjectPropertiesDialog.DialogTab selected_tab)
         {
             InitializeComponent();
             GalriVia.SharedResources.TranslateControls(this);
@@ -154,7 +154,7 @@ namespace FluidTools
             toolStrip4.Visible = false;
             try
             {
-                if (initialTab == _caa_.DialogTab._e62_)
+                if (initialTab == ObjectPropertiesDialog.DialogTab._e62_)
                 {
                     if (tabControl1.TabPages.Contains(tabPage2))
                     {

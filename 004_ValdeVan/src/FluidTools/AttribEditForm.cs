@@ -12,7 +12,7 @@ using Options = GalriVia.Options;
 
 namespace FluidTools
 {
-	public partial class _caa_ : System.Windows.Forms.Form
+	public partial class ObjectPropertiesDialog : System.Windows.Forms.Form
 	{
 		private void UpdateDelimiterLinkLabel()
 		{
@@ -345,7 +345,7 @@ namespace FluidTools
 				{
 					if (_f23f_._f1aca_ != null)
 					{
-						_c95_ view = _f23f_._f1aca_;
+						DrawingView view = _f23f_._f1aca_;
 						// The move runs only when both the source circuit and the target view's
 						// circuit belong to the project.
 						if (prj != null && circ._f2db1_ && prj._f2e71_(circ) && view._fdac_ != null && prj._f2e71_(view._fdac_))
@@ -452,13 +452,13 @@ namespace FluidTools
 
 			if (!circ._f2dce_.inherit)
 			{
-				_f23f_.OpenCircuitProps(circ, _c13c_.DialogTab.TabDesignationFormat, null, ParentDlg);
+				_f23f_.OpenCircuitProps(circ, ProjectNodePropertiesDialog.DialogTab.TabDesignationFormat, null, ParentDlg);
 			}
 			else
 			{
 				FTTreeNode node = circ._f2ef7_(prj);
 				if (node != null)
-					_f23f_._f1dd6_(_f23f_._f1456_(circ), node, null, _c13c_.DialogTab.TabDesignationFormat, ParentDlg);
+					_f23f_._f1dd6_(_f23f_._f1456_(circ), node, null, ProjectNodePropertiesDialog.DialogTab.TabDesignationFormat, ParentDlg);
 				else
 					_f23f_._f1f0c_(ParentDlg, ProgramOptionsDialog.OptionsTab._e80_, Options._c1e9_.DesignationFormatStringUserDefined);
 			}

@@ -13,7 +13,7 @@ namespace FluidTools
 	/// </summary>
 	public class CsvExportOptionsDialog : Form
 	{
-		private readonly MainFrame._cfa_ options;
+		private readonly MainFrame.UserOptions options;
 		private readonly TextBox textDelimiter;
 		private readonly CheckBox checkHeader, checkQuotation;
 		private readonly ComboBox comboEncoding;
@@ -22,7 +22,7 @@ namespace FluidTools
 		/// <summary>The encoding the file is written in.</summary>
 		public Encoding encoding = Encoding.UTF8;
 
-		public CsvExportOptionsDialog(MainFrame._cfa_ opts)
+		public CsvExportOptionsDialog(MainFrame.UserOptions opts)
 		{
 			options = opts;
 			Text = SharedResources.TransProg("~MenuItemExport");

@@ -17,7 +17,7 @@ namespace FluidTools {
 		private System.Windows.Forms.CheckBox checkConnectionLines;
 		private List<List<GalriVia.FTComponent>> clusters;
 		private Dictionary<long, RectangleD> componentRects;
-		private _ca5_._c19_ previewPanel;
+		private LibraryWindow._c19_ previewPanel;
 		private Bitmap previewBitmap;
 		private double[] pageOffsets;
 		private double[] clusterRights;
@@ -545,7 +545,7 @@ namespace FluidTools {
 			this.label1 = new System.Windows.Forms.Label();
 			this.numericPages = new System.Windows.Forms.NumericUpDown();
 			this.checkConnectionLines = new System.Windows.Forms.CheckBox();
-			this.previewPanel = new FluidTools._ca5_._c19_();
+			this.previewPanel = new FluidTools.LibraryWindow._c19_();
 			this.label2 = new System.Windows.Forms.Label();
 			this.comboUnits = new System.Windows.Forms.ComboBox();
 			this.textDistance = new System.Windows.Forms.TextBox();

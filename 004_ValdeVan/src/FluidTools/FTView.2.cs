@@ -4,7 +4,7 @@ namespace FluidTools
 	/// <summary>
 	/// Zusammenfassung für FTView.
 	/// </summary>
-	public partial class _c95_ : System.Windows.Forms.Form
+	public partial class DrawingView : System.Windows.Forms.Form
 	{
 
 		#region P7
@@ -35,7 +35,7 @@ namespace FluidTools
 
 				// The _e48_ mode with partsListCtrl present shows the parts list: partsListCtrl is rebuilt from
 				// the current project each time the view becomes active.
-				if( _fdce_ == _fdcd_._e48_ &&
+				if( _fdce_ == ViewKind._e48_ &&
 					this.partsListCtrl != null)
 				{
 					_fdac_._f2efc_( project);
@@ -650,11 +650,11 @@ namespace FluidTools
 		//</summary>
 		public void ActivateCircuitView( GalriVia.FTCircuit circ)
 		{
-			foreach( _c95_ fw in ParentWnd._f1a42_)
+			foreach( DrawingView fw in ParentWnd._f1a42_)
 			{
 				// An existing plain view of the circuit is preferred. Failing that, this view or a
 				// newly opened one is switched to mode _e47_.
-				if( fw != null && fw._fdac_ == circ && fw._fdce_ == default( _fdcd_))
+				if( fw != null && fw._fdac_ == circ && fw._fdce_ == default( ViewKind))
 				{
 					fw.FitToWindow();
 					fw.Activate();
@@ -663,7 +663,7 @@ namespace FluidTools
 			}
 
 			{
-				_c95_ fw = this;
+				DrawingView fw = this;
 
 				if( circ != _fdac_)
 				{
@@ -672,7 +672,7 @@ namespace FluidTools
 
 				if( fw != null && fw._fdac_ == circ)
 				{
-					fw._fe85_( _fdcd_._e47_, true);
+					fw._fe85_( ViewKind._e47_, true);
 					fw.FitToWindow();
 				}
 			}

@@ -1,12 +1,12 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 using GalriVia;
-using SubEditMode = FluidTools._c95_._fdc1_;
+using SubEditMode = FluidTools.DrawingView._fdc1_;
 
 
 namespace FluidTools
 {
-    public partial class _c95_ : Form
+    public partial class DrawingView : Form
     {
         /// <summary>
         /// Forwards a click to the internal handler with the point in panel coordinates;

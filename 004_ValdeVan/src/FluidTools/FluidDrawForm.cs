@@ -11,7 +11,7 @@ using Options = GalriVia.Options;
 
 namespace FluidTools
 {
-    public partial class _ca5_ : Form
+    public partial class LibraryWindow : Form
     {
         public FTCircuit GetSymbolBySymName(string symName, string _f3a00_ = null)
         {

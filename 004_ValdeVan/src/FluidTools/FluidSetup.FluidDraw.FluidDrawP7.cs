@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 namespace FluidTools
 {
-    public partial class _c95_ : Form
+    public partial class DrawingView : Form
     {
         public void _ff63_()
         {

@@ -10,7 +10,7 @@ using static GalriVia.FTComponent;
 using GalriVia.UserControls;
 using GalriVia.FluidLib;
 using ScanData = FluidTools.MainFrame._sc_;
-using FormOptions = FluidTools.MainFrame._cfa_;
+using FormOptions = FluidTools.MainFrame.UserOptions;
 
 namespace FluidTools
 {

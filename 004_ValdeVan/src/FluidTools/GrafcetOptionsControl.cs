@@ -3,7 +3,7 @@ using System.Windows.Forms;
 namespace FluidTools
 {
 	/// <summary>
-	/// The Grafcet (sequence chart) options page of the options dialog (ProgramOptionsDialog) and of the project/page properties (_c13c_).
+	/// The Grafcet (sequence chart) options page of the options dialog (ProgramOptionsDialog) and of the project/page properties (ProjectNodePropertiesDialog).
 	/// Both only create it, place it and size it; no caller reads or writes a setting through it, so it holds no
 	/// controls of its own.
 	/// </summary>

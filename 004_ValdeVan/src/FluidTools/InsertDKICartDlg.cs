@@ -23,11 +23,11 @@ namespace FluidTools
 
     public class InsertDKICartDlg : Form
     {
-        private _ca5_ mainWindow;
+        private LibraryWindow mainWindow;
         private bool fillingGrid;
         private bool loadingCart;
         private bool reloadPending;
-        private _cfa_ options;
+        private UserOptions options;
         private string lang;
         private bool online;
         private bool offline;
@@ -103,7 +103,7 @@ namespace FluidTools
         /// online and offline are independent flags. SetupCarts queries each source whose flag is
         /// set.
         /// </summary>
-        public InsertDKICartDlg(bool _online, bool _offline, _ca5_ frame, string language, _cfa_ opts, string RegKeyOptionsProf)
+        public InsertDKICartDlg(bool _online, bool _offline, LibraryWindow frame, string language, UserOptions opts, string RegKeyOptionsProf)
         {
             this.InitializeComponent();
             SharedResources.TranslateControls(this);

@@ -32,7 +32,7 @@ namespace FluidTools
 		private Size cartGridMargin;
 		private SharedResources._c19f_ translations;
 		private WebLinksControl webLinks;
-		private _ca5_ symbolLibrary;
+		private LibraryWindow symbolLibrary;
 		private BackgroundWorker searchWorker;
 		private BackgroundWorker spellWorker;
 		private BackgroundWorker dbLoadWorker;
@@ -44,7 +44,7 @@ namespace FluidTools
 		private string[] spellFiles;
 		private byte[] imageDb;
 		private bool[] spellFileIsTemp;
-		private MainFrame._cfa_ options;
+		private MainFrame.UserOptions options;
 		private MainFrame mainFrame;
 		private _c258_ progress;
 
@@ -735,7 +735,7 @@ namespace FluidTools
 			int connections,
 			string p_nr,
 			string sym_type,
-			_ca5_ sym_lib,
+			LibraryWindow sym_lib,
 			string language,
 			MainFrame main_frame,
 			string[] accessory_part_nos,

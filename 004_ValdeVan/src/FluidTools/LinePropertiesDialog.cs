@@ -371,14 +371,14 @@ namespace FluidTools
             locked = true;
             if (!circ._f2dce_.inherit)
             {
-                mainFrame.OpenCircuitProps(circ, _c13c_.DialogTab.TabDesignationFormat, null, ParentDlg);
+                mainFrame.OpenCircuitProps(circ, ProjectNodePropertiesDialog.DialogTab.TabDesignationFormat, null, ParentDlg);
             }
             else
             {
                 FTTreeNode inherit_node = circ._f2ef7_(prj);
                 if (inherit_node != null)
                 {
-                    mainFrame._f1dd6_(mainFrame._f1456_(circ), inherit_node, null, _c13c_.DialogTab.TabDesignationFormat, ParentDlg);
+                    mainFrame._f1dd6_(mainFrame._f1456_(circ), inherit_node, null, ProjectNodePropertiesDialog.DialogTab.TabDesignationFormat, ParentDlg);
                 }
                 else
                 {

@@ -10,7 +10,7 @@ using System.Linq;
 using System.Web;
 using System.Windows.Forms;
 using Options = GalriVia.Options;
-using ChildFrame = FluidTools._c95_;
+using ChildFrame = FluidTools.DrawingView;
 
 namespace FluidTools
 {
@@ -21,7 +21,7 @@ namespace FluidTools
     /// drawing of the project that holds the same step ID is moved along with it. Without that
     /// option, only circ changes.
     /// </summary>
-    private void ActionUndo(FTCircuit circ, int level, MainFrame._f1cec_ action)
+    private void ActionUndo(FTCircuit circ, int level, MainFrame.UndoRedoAction action)
     {
       try
       {
@@ -51,7 +51,7 @@ namespace FluidTools
               {
                 FTProject prj2 = null;
                 FTTreeNode folder = null;
-                if (action == MainFrame._f1cec_.Undo)
+                if (action == MainFrame.UndoRedoAction.Undo)
                 {
                   // A negative index means this drawing took no part in the step, so it is left
                   // untouched.
@@ -139,7 +139,7 @@ namespace FluidTools
         }
         // Undo needs a level of 0 or more. Redo needs a level below CircuitCount, because it
         // replays level + 1.
-        if (action == MainFrame._f1cec_.Undo && level >= 0 || action == MainFrame._f1cec_.Redo && level < circ.CircuitCount)
+        if (action == MainFrame.UndoRedoAction.Undo && level >= 0 || action == MainFrame.UndoRedoAction.Redo && level < circ.CircuitCount)
         {
           // (the undo step keeps the page's changed flag, _f2f47_ restores it)
           FTProject prj2 = null;
@@ -152,7 +152,7 @@ namespace FluidTools
           {
             prj2 = new FTProject(folder.Clone(false));
           }
-          if (action == MainFrame._f1cec_.Undo)
+          if (action == MainFrame.UndoRedoAction.Undo)
           {
             bool map_changed;
             bool do_it_now;
@@ -767,7 +767,7 @@ namespace FluidTools
             childFrame1.Circuit.file_name = UniqueFileName("noname", projectPath);
           // A drawing that belongs to a project takes its options from the project. A stand-alone
           // drawing copies the global defaults, unless the program runs in printing-only mode.
-#if OTHER_VERSION // a page's options taken over from its project, the printing-only mode and the default grid/designation/signal formats of another model (FTCircuit.CircuitOptions/grid_width/DesignationFormats/SignalNameFormat/ConnectingLines*, _cfa_.PrintingOnly): no twin
+#if OTHER_VERSION // a page's options taken over from its project, the printing-only mode and the default grid/designation/signal formats of another model (FTCircuit.CircuitOptions/grid_width/DesignationFormats/SignalNameFormat/ConnectingLines*, UserOptions.PrintingOnly): no twin
           if (Project != null)
             childFrame1.Circuit.CircuitOptions.CircuitOptionsOverwrittenByProject = true;
           else if (!this._f1aa9_.PrintingOnly)

@@ -191,7 +191,7 @@ namespace FluidTools {
         public List<FTCircuit> _f1d48_() {
             List<FTCircuit> circs = new List<FTCircuit>();
             try {
-                foreach (_c95_ win in this._f1a42_) {
+                foreach (DrawingView win in this._f1a42_) {
                     if (win._fdac_ != null && !circs.Contains(win._fdac_)) {
                         circs.Add(win._fdac_);
                     }
@@ -220,7 +220,7 @@ namespace FluidTools {
             }
             try {
                 FTProject prj_all = null;
-                foreach (_c95_ win in this._f1a42_) {
+                foreach (DrawingView win in this._f1a42_) {
                     if (win._fdac_ != null && this._f1456_(win._fdac_) == null) {
                         if (prj_all == null) {
                             prj_all = new FTProject(new FTTreeNode(null));
@@ -242,7 +242,7 @@ namespace FluidTools {
             bool updated_any = false;
             try {
                 ArrayList update_arr = new ArrayList(this._f1a42_.Count);
-                foreach (_c95_ win in this._f1a42_) {
+                foreach (DrawingView win in this._f1a42_) {
                     if (win._fdac_ != null && !update_arr.Contains(win._fdac_) && win._fdac_._f2eda_ != null && win._fdac_._f2eda_.file_name != null && string.Compare(f_circ.file_name, win._fdac_._f2eda_.file_name, true) == 0 && win._fdac_.ID != skip_circ_id) {
                         update_arr.Add(win._fdac_);
                     }
@@ -379,12 +379,12 @@ namespace FluidTools {
             if (!this._f240_) {
                 this._f240_ = true;
                 try {
-                    Dictionary<FTCircuit, List<_c95_>> circ_array = new Dictionary<FTCircuit, List<_c95_>>();
+                    Dictionary<FTCircuit, List<DrawingView>> circ_array = new Dictionary<FTCircuit, List<DrawingView>>();
                     HashSet<FTProject> prj_array = new HashSet<FTProject>();
 
                     #region collecting circuits and projects array to reload
 
-                    foreach (_c95_ view in this._f1a42_) {
+                    foreach (DrawingView view in this._f1a42_) {
                         // Without reload_all only views of the active window's circuit are
                         // collected; this dereferences the active window, so the call expects one
                         // to exist in that case.
@@ -398,7 +398,7 @@ namespace FluidTools {
                                     if (circ_array.ContainsKey(view._fdac_)) {
                                         circ_array[view._fdac_].Add(view);
                                     } else {
-                                        circ_array.Add(view._fdac_, new List<_c95_>(new _c95_[] { view }));
+                                        circ_array.Add(view._fdac_, new List<DrawingView>(new DrawingView[] { view }));
                                     }
                                 }
                             }
@@ -422,7 +422,7 @@ namespace FluidTools {
                                             if (circ_array.ContainsKey(circ)) {
                                                 circ_array[circ].Add(null);
                                             } else {
-                                                circ_array.Add(circ, new List<_c95_>(new _c95_[] { null }));
+                                                circ_array.Add(circ, new List<DrawingView>(new DrawingView[] { null }));
                                             }
                                         }
                                     }
@@ -576,7 +576,7 @@ namespace FluidTools {
                                             f_circ._f2f49_ = false;
 
 
-                                            foreach (_c95_ win in circ_array[circ]) {
+                                            foreach (DrawingView win in circ_array[circ]) {
                                                 if (win != null) {
                                                     win._fdac_ = f_circ;
                                                 }
@@ -602,7 +602,7 @@ namespace FluidTools {
                                             // first entry; if that entry is the null placeholder
                                             // of a project circuit, nothing is restored.
                                             if (last_pos != null && last_pos.Count > 0 && circ_array[circ].Count > 0) {
-                                                _c95_ first_view = circ_array[circ][0];
+                                                DrawingView first_view = circ_array[circ][0];
                                                 if (first_view != null && this._f1f47_(last_pos, first_view, false, true, true)) {
                                                     this._f1fac_();
                                                 }
@@ -641,9 +641,9 @@ namespace FluidTools {
         /// <summary>close all editor windows on specific file name, returns true when all editor windows for given file name were successfully closed, returns true even when they are not open, returns false when any window remains open, you must remove file from \ref Projects array yourself</summary>
         public bool _f1d56_(string file_name) {
             try {
-                _c95_[] fr = this._f1ad1_(file_name);
+                DrawingView[] fr = this._f1ad1_(file_name);
                 if (fr != null && fr.Length > 0) {
-                    foreach (_c95_ view in fr) {
+                    foreach (DrawingView view in fr) {
                         // File names are compared upper-cased, so case differences on the file
                         // system do not keep a window open.
                         if (view._fdac_.file_name.ToUpperInvariant() == file_name.ToUpperInvariant()) {
@@ -668,9 +668,9 @@ namespace FluidTools {
         /// <summary>close all editor windows on specific file name, returns true when all editor windows for given file name were successfully closed, returns true even when they are not open, returns false when any window remains open, you must remove file from \ref Projects array yourself</summary>
         public bool _f1d56_(FTCircuit circ) {
             try {
-                _c95_[] fr = this._f1ad4_(circ);
+                DrawingView[] fr = this._f1ad4_(circ);
                 if (fr != null && fr.Length > 0) {
-                    foreach (_c95_ view in fr) {
+                    foreach (DrawingView view in fr) {
                         view.Close();
                     }
                 }
@@ -683,9 +683,9 @@ namespace FluidTools {
         /// <summary>close all editor windows on specific file name except given one, returns true when all editor windows for given file name were successfully closed, returns true even when they are not open, returns false when any window remains open, you must remove file from \ref Projects array yourself</summary>
         public bool _f1d56_(string file_name, FTCircuit except) {
             try {
-                _c95_[] fr = this._f1ad1_(file_name);
+                DrawingView[] fr = this._f1ad1_(file_name);
                 if (fr != null && fr.Length > 0) {
-                    foreach (_c95_ view in fr) {
+                    foreach (DrawingView view in fr) {
                         if ((object)view._fdac_ != (object)except && view._fdac_.file_name.ToUpperInvariant() == file_name.ToUpperInvariant()) {
                             view.Close();
                         }
@@ -721,7 +721,7 @@ namespace FluidTools {
         }
 
         /// <summary>show new circuit editor window, for evaluation mode use provided last edited position as a base for adding position offset (pass 0 for use of the current setup only), returns created drawing frame reference for further use in clients code (usable for function _f1d84_())</summary>
-        public _c95_ _f1d58_(FTCircuit o_circ, long last_edit_pos, bool show_messages) {
+        public DrawingView _f1d58_(FTCircuit o_circ, long last_edit_pos, bool show_messages) {
             try {
                 string name = o_circ.file_name;
                 // For a remote circuit, o_circ is replaced by the downloaded copy, while name
@@ -753,10 +753,10 @@ namespace FluidTools {
                 }
 
                 bool found = false;
-                _c95_ found_view = null;
+                DrawingView found_view = null;
                 try {
                     // first find already existing view and set correct lateral position
-                    foreach (_c95_ view in this._f1a42_) {
+                    foreach (DrawingView view in this._f1a42_) {
                         // An existing window counts as a match only with the same circuit object
                         // and the same last edit position; the last match found is returned.
                         if ((object)view._fdac_ == (object)o_circ && view._fdd4_ == last_edit_pos) {
@@ -777,7 +777,7 @@ namespace FluidTools {
                         if (prj._f4377_ != null) {
                             foreach (FTCircuit circ in prj._f4377_) {
                                 if ((object)circ == (object)o_circ) {
-                                    _c95_ view = new _c95_(this, circ);
+                                    DrawingView view = new DrawingView(this, circ);
                                     if (view._fdac_ != null) {
                                         this._f1a42_.Add(view);
                                         view.SetCaption();
@@ -813,7 +813,7 @@ namespace FluidTools {
                                             view._fe73_();
                                         }
                                         if (default_view == FTCircuit.DefaultView._ec8_) {
-                                            view._fe85_(_c95_._fdcd_._e48_, false);
+                                            view._fe85_(DrawingView.ViewKind._e48_, false);
                                         }
                                         this._f1aeb_();
 

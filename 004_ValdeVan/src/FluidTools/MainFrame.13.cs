@@ -284,14 +284,14 @@ namespace FluidTools {
         /// <param name="show_read_only_warning">True, to show message boxes with information about unsupported features.</param>
         /// <param name="check_changed_file">True, to check if the associated project files have changed on disk.</param>
         /// <returns>Returns a reference to the opened or activated document window, or null, if the operation failed.</returns>
-        public _c95_ _f1d68_(string file_name, out bool _f10c4_, bool show_read_only_warning, bool check_changed_file, FTProject project = null) {
+        public DrawingView _f1d68_(string file_name, out bool _f10c4_, bool show_read_only_warning, bool check_changed_file, FTProject project = null) {
             return _f1d68_(file_name, 0, out _f10c4_, show_read_only_warning, check_changed_file, project);
         }
 
-        public _c95_ _f1d68_(string file_name, int _f229f_, out bool _f10c4_, bool show_read_only_warning, bool check_changed_file, FTProject project = null) {
+        public DrawingView _f1d68_(string file_name, int _f229f_, out bool _f10c4_, bool show_read_only_warning, bool check_changed_file, FTProject project = null) {
 
             _f10c4_ = false;
-            _c95_ result_form = null;
+            DrawingView result_form = null;
 
             List<_sc_> items = null;
 
@@ -306,7 +306,7 @@ namespace FluidTools {
                 }
 
                 // Check, if document is already open
-                foreach (_c95_ form in _f1a42_) {
+                foreach (DrawingView form in _f1a42_) {
                     // File names are compared case-insensitively, matching Windows file system
                     // behaviour.
                     if (form._fdac_.file_name.ToUpperInvariant() == file_name.ToUpperInvariant()) {
@@ -357,7 +357,7 @@ namespace FluidTools {
                                         return null;
                                     }
 
-                                    _c95_ g1 = new _c95_(this, c);
+                                    DrawingView g1 = new DrawingView(this, c);
                                     if (g1 != null && g1._fdac_ != null) {
 
                                         _f1a42_.Add(g1);
@@ -393,7 +393,7 @@ namespace FluidTools {
                                         // The schematic setting is read before the window is shown
                                         // and applied afterwards.
                                         if (view_x == FTCircuit.DefaultView.Schematic) {
-                                            g1._fe85_(_c95_._fdcd_._e48_, false);
+                                            g1._fe85_(DrawingView.ViewKind._e48_, false);
                                         }
 
                                         // Only the first applicable notice is shown. The last
@@ -514,7 +514,7 @@ namespace FluidTools {
                         }
                     }
 
-                    _c95_ g1 = new _c95_(this, cx);
+                    DrawingView g1 = new DrawingView(this, cx);
                     if (g1._fdac_ != null) {
 
                         _f1a42_.Add(g1);
@@ -525,7 +525,7 @@ namespace FluidTools {
                         try {
                             g1._fdcf_ = true;
                             if (g1._fdac_._f2ed9_ == FTCircuit.DefaultView.Schematic) {
-                                g1._fe85_(_c95_._fdcd_._e48_, false);
+                                g1._fe85_(DrawingView.ViewKind._e48_, false);
                             }
                             if (_f1aca_ != null && _f1aca_.WindowState == FormWindowState.Maximized) {
                                 g1.Show();
@@ -549,7 +549,7 @@ namespace FluidTools {
                         }
 
                         if (g1._fdac_._f2ed9_ == FTCircuit.DefaultView.Schematic) {
-                            g1._fe85_(_c95_._fdcd_._e48_, false);
+                            g1._fe85_(DrawingView.ViewKind._e48_, false);
                         }
                         _f1aeb_();
 
@@ -737,7 +737,7 @@ namespace FluidTools {
                 // Files the project already contains are skipped. A file open in a window is added
                 // as that window's circuit, not read again.
                 if (!Project._f2e71_(file_name, false)) {
-                    _c95_[] _forms_ = _f1ad1_(file_name);
+                    DrawingView[] _forms_ = _f1ad1_(file_name);
                     if (_forms_ != null && _forms_[0]._fdac_ != null) {
                         if (Node.AddCircuitToTree(_forms_[0]._fdac_)) {
                             Project._f43bb_(Node, _f132f_);

@@ -506,7 +506,7 @@ namespace FluidTools
 						
 						// The tab Tag holds the window ID. If no window has that ID, the window is
 						// looked up by the file name kept in ToolTipText.
-						_c95_ circuitWindow = this._f1ad0_((long)tp.Tag);
+						DrawingView circuitWindow = this._f1ad0_((long)tp.Tag);
 						if (circuitWindow == null)
 							circuitWindow = this._f1acf_(fileName);
 						if (circuitWindow == null)
@@ -563,7 +563,7 @@ namespace FluidTools
 						TabPage tp = this._f21ca_.TabPages[num];
 						string fileName = tp.ToolTipText;
 
-						_c95_ circuitWindow = this._f1ad0_((long)tp.Tag);
+						DrawingView circuitWindow = this._f1ad0_((long)tp.Tag);
 						if (circuitWindow == null)
 							circuitWindow = this._f1acf_(fileName);
 						if (circuitWindow == null)
@@ -595,7 +595,7 @@ namespace FluidTools
 				
 				if (_f1a5f_ != null && _f1a5f_._f4377_ != null)
 				{
-					foreach (_c95_ cinf in this._f1a42_)
+					foreach (DrawingView cinf in this._f1a42_)
 					{
 						// Only windows whose circuit belongs to the current project get a tab.
 						if (_f1a5f_._f2e71_(cinf._fdac_)) // Hanya circuit yang ada di document, yang ditampilkan
@@ -821,7 +821,7 @@ namespace FluidTools
 				{
 					// A copy of the list is iterated because closing a window changes the original
 					// list.
-					foreach (_c95_ cg in new List<_c95_>(_f1a42_))
+					foreach (DrawingView cg in new List<DrawingView>(_f1a42_))
 					{
 						if (Project._f2e71_(cg._fdac_))
 						{

@@ -54,7 +54,7 @@ namespace FluidTools
                     var visibleCircuits = new List<GalriVia.FTCircuit>(_f1a42_.Count);
                     if (project._f4377_ != null)
                     {
-                        foreach (_c95_ editor in _f1a42_)
+                        foreach (DrawingView editor in _f1a42_)
                         {
                             if (!visibleCircuits.Contains(editor._fdac_)) // avoid multiple entries
                             {

@@ -56,7 +56,7 @@ namespace FluidTools
         // A circuit shown in several windows is listed once. A circuit is listed on its own only
         // if it has no project, or its project does not report itself through _f1e63_; the
         // project-level check below covers the rest.
-        foreach(_c95_ wnd in _f1a42_)
+        foreach(DrawingView wnd in _f1a42_)
           if(wnd._fdac_._f2f49_ && !wnd._fdac_._f14_ && !circuits_to_save.Contains(wnd._fdac_))
           {
             FTProject prj = _f1456_(wnd._fdac_);
@@ -107,7 +107,7 @@ namespace FluidTools
 
           // write position of each window
           _f1aba_._f22a0_ = new List<XMLInOut._se_>(_f1a42_.Count);
-          foreach(_c95_ wnd in _f1a42_)
+          foreach(DrawingView wnd in _f1a42_)
           {
             // register the window position in the LRU list
             if(wnd._fdac_ != null)
@@ -132,7 +132,7 @@ namespace FluidTools
         }
 
         // save window positions of tool strips
-        System.Collections.IComparer comp = new _cf5_();
+        System.Collections.IComparer comp = new ToolStripLocationComparer();
         // The strips are sorted first because the row/line numbering depends on visiting them in
         // order. Indexing [0] means _f1aa8_ must not be empty.
         Array.Sort(_f1aa8_, comp);
@@ -187,11 +187,11 @@ namespace FluidTools
           if (cir != null)
           {
             FTCircuit.DefaultView old_view = cir._f2ed9_;
-            OpenCircuitProps(cir, _c13c_.DialogTab.TabDrawingFrame);
+            OpenCircuitProps(cir, ProjectNodePropertiesDialog.DialogTab.TabDrawingFrame);
             // The view is switched only if the properties dialog changed the default view. Value 0
             // maps to view 0 and any other value maps to view 1.
             if (cir._f2ed9_ != old_view)
-              _f1aca_._fe85_((_c95_._fdcd_)((int)cir._f2ed9_ == 0 ? 0 : 1), true);
+              _f1aca_._fe85_((DrawingView.ViewKind)((int)cir._f2ed9_ == 0 ? 0 : 1), true);
           }
         }
         catch { }
@@ -203,7 +203,7 @@ namespace FluidTools
         {
           FTCircuit cir = _f1a93_._f244f_;
           if (cir != null)
-            OpenCircuitProps(cir, _c13c_.DialogTab._e82_);
+            OpenCircuitProps(cir, ProjectNodePropertiesDialog.DialogTab._e82_);
         }
         catch { }
       }
@@ -271,8 +271,8 @@ namespace FluidTools
           if(cir != null)
           {
             // sheet must be closed for all windows showing the same circuit
-            _c95_[] list = _f1a42_.ToArray();
-            foreach(_c95_ wnd in list)
+            DrawingView[] list = _f1a42_.ToArray();
+            foreach(DrawingView wnd in list)
             if(wnd._fdac_ == cir) wnd.Close();
           }
         }
@@ -284,13 +284,13 @@ namespace FluidTools
     {
       try
       {
-        foreach(_c95_ wnd in _f1a42_.ToArray())
+        foreach(DrawingView wnd in _f1a42_.ToArray())
           wnd.Close();
       }
       catch{}
     }
 
-    private void _f10f5_(_c95_._f10f4_ type)
+    private void _f10f5_(DrawingView._f10f4_ type)
     {
       if (_f1aca_ != null)
       {
@@ -308,12 +308,12 @@ namespace FluidTools
       }
     }
 
-    public void  _f1df3_(object sender, System.EventArgs e) { _f10f5_(_c95_._f10f4_.Left); }
-    public void  _f1df4_(object sender, System.EventArgs e) { _f10f5_(_c95_._f10f4_._e50_); }
-    public void  _f1df5_(object sender, System.EventArgs e) { _f10f5_(_c95_._f10f4_.Right); }
-    public void  _f1df6_(object sender, System.EventArgs e) { _f10f5_(_c95_._f10f4_.Top); }
-    public void  _f1df7_(object sender, System.EventArgs e) { _f10f5_(_c95_._f10f4_._e4f_); }
-    public void  _f1df8_(object sender, System.EventArgs e) { _f10f5_(_c95_._f10f4_.Bottom); }
+    public void  _f1df3_(object sender, System.EventArgs e) { _f10f5_(DrawingView._f10f4_.Left); }
+    public void  _f1df4_(object sender, System.EventArgs e) { _f10f5_(DrawingView._f10f4_._e50_); }
+    public void  _f1df5_(object sender, System.EventArgs e) { _f10f5_(DrawingView._f10f4_.Right); }
+    public void  _f1df6_(object sender, System.EventArgs e) { _f10f5_(DrawingView._f10f4_.Top); }
+    public void  _f1df7_(object sender, System.EventArgs e) { _f10f5_(DrawingView._f10f4_._e4f_); }
+    public void  _f1df8_(object sender, System.EventArgs e) { _f10f5_(DrawingView._f10f4_.Bottom); }
 
     public void _f1df9_(object sender, System.EventArgs e)
     {

@@ -178,7 +178,7 @@ namespace FluidTools
                                             // window showing a circuit of the project is used. The
                                             // loop stops at the first match even when that window
                                             // is flagged and not raised.
-                                            foreach (_c95_ wnd in _f1a42_)
+                                            foreach (DrawingView wnd in _f1a42_)
                                                 if (_cur_prj._f2e71_(wnd._fdac_))
                                                 {
                                                     if (wnd._fdb6_)
@@ -242,7 +242,7 @@ namespace FluidTools
             catch { }
         }
 
-        public void SetActiveProjectWindow(_c95_ wnd)
+        public void SetActiveProjectWindow(DrawingView wnd)
         {
             try
             {
@@ -864,7 +864,7 @@ namespace FluidTools
                                 // a drawing.
                                 if (fc._f2db1_ || comp.ClassType == FTObject.ObjectType.TerminalStrip)
                                 {
-                                    OpenCompPropsDlg(fc, comp, _caa_.DialogTab._e5b_, target_circuit, insert_comp);
+                                    OpenCompPropsDlg(fc, comp, ObjectPropertiesDialog.DialogTab._e5b_, target_circuit, insert_comp);
                                     return;
                                 }
                                 bool wasOpen;
@@ -911,7 +911,7 @@ namespace FluidTools
                 {
                     if (comp.ClassType == FTObject.ObjectType.TerminalStrip)
                     {
-                        OpenCompPropsDlg(_f1aca_._fdac_, comp, _caa_.DialogTab._e5b_, target_circuit, insert_comp);
+                        OpenCompPropsDlg(_f1aca_._fdac_, comp, ObjectPropertiesDialog.DialogTab._e5b_, target_circuit, insert_comp);
                         return;
                     }
                     _f1aca_.FitToWindow();

@@ -849,7 +849,7 @@ namespace FluidTools
         /// Opens the part picker for a component, or for a symbol name when no component is given.
         /// Returns true only when parts were chosen and placed at the mouse position.
         /// </summary>
-        public bool _f1e9c_(bool open_zallevia_db, bool _f1f49_, bool _f1f4a_, string sym_name, _c95_ _f1acc_, string _f2d6f_, GalriVia.FTComponent comp, GalriVia.FTComponent link_comp = null, string _f195d_ = null)
+        public bool _f1e9c_(bool open_zallevia_db, bool _f1f49_, bool _f1f4a_, string sym_name, DrawingView _f1acc_, string _f2d6f_, GalriVia.FTComponent comp, GalriVia.FTComponent link_comp = null, string _f195d_ = null)
         {
             try
             {

@@ -169,9 +169,9 @@ namespace FluidTools
 				double lineWidth = this._f1aa9_._f22ec_;
 				Color lineColor = this._f1aa9_._f22ee_;
 				FTComponent.ComponentGraphics.TriConStyle triConStyle = this._f1aa9_._f22f3_;
-				MainFrame._cfa_._c105_ firstStyle = this._f1aa9_._f25b4_;
-				MainFrame._cfa_._c105_ secondStyle = this._f1aa9_._f25b5_;
-				MainFrame._cfa_._c105_ thirdStyle = this._f1aa9_._f25b6_;
+				MainFrame.UserOptions._c105_ firstStyle = this._f1aa9_._f25b4_;
+				MainFrame.UserOptions._c105_ secondStyle = this._f1aa9_._f25b5_;
+				MainFrame.UserOptions._c105_ thirdStyle = this._f1aa9_._f25b6_;
 				bool foldersChanged = false;
 				// Only whether some folder changed matters, so the checks stop at the first
 				// difference.
@@ -201,7 +201,7 @@ namespace FluidTools
 				}
 				// Reassigning _f1aa9_ means any value read from the old instance before this line
 				// must be copied across explicitly.
-				this._f1aa9_ = new MainFrame._cfa_(this, MainFrame.RegKeyOptions, foldersChanged);
+				this._f1aa9_ = new MainFrame.UserOptions(this, MainFrame.RegKeyOptions, foldersChanged);
 				this._f1ab3_ = new ManageDataBase.DataBaseOptions(Options._c1e9_.TranslationTables.Value, Options._c1e9_.DataBases.Value);
 				this._f1aa9_._f22ed_ = lineStyle;
 				this._f1aa9_._f22f1_ = startCap;
@@ -276,7 +276,7 @@ namespace FluidTools
 					// Several documents can share one circuit. The Contains check makes each
 					// circuit update only once, and only circuits that inherit and have components
 					// are updated.
-					foreach (_c95_ document in this._f1a42_)
+					foreach (DrawingView document in this._f1a42_)
 					{
 						if (!list.Contains(document._fdac_) && document._fdac_._f2dce_.inherit && document._fdac_.Components.Count > 0)
 						{
@@ -307,7 +307,7 @@ namespace FluidTools
 					SharedResources._f2585_ = this._f1aa9_._f2585_;
 				}
 				this._f1aa9_.SaveOptions(MainFrame.RegKeyOptions, this._f1a2e_);
-				foreach (_c95_ document2 in this._f1a42_)
+				foreach (DrawingView document2 in this._f1a42_)
 				{
 					// Every open circuit is marked changed after OK, whether or not any of its
 					// settings were affected.
@@ -336,7 +336,7 @@ namespace FluidTools
 				{
 					SharedResources._f3420_ = this._f1aa9_._f22fb_;
 					List<FTCircuit> list2 = new List<FTCircuit>();
-					foreach (_c95_ document3 in this._f1a42_)
+					foreach (DrawingView document3 in this._f1a42_)
 					{
 						if (!list2.Contains(document3._fdac_) && document3._fdac_._f22fb_ == null && document3._fdac_._f2efc_(this._f1456_(document3._fdac_)) == this._f1aa9_._f22fb_ && document3._fdac_.Components.Count > 0)
 						{
@@ -359,7 +359,7 @@ namespace FluidTools
 						SharedResources._f3422_ = this._f1aa9_._f22fc_;
 						SharedResources._f3423_ = this._f1aa9_._f22fd_;
 						List<FTCircuit> list3 = new List<FTCircuit>();
-						foreach (_c95_ document4 in this._f1a42_)
+						foreach (DrawingView document4 in this._f1a42_)
 						{
 							if (!list3.Contains(document4._fdac_) && document4._fdac_._f22fc_ == null && document4._fdac_._f2efb_(this._f1456_(document4._fdac_)) == this._f1aa9_._f22fc_ && document4._fdac_.Components.Count > 0)
 							{
@@ -378,7 +378,7 @@ namespace FluidTools
 					SharedResources._f2584_ = this._f1aa9_._f2584_;
 					try
 					{
-						foreach (_c95_ document5 in this._f1a42_)
+						foreach (DrawingView document5 in this._f1a42_)
 						{
 							document5._fdac_._f2fbb_();
 							this.InvalidateAllViews(document5._fdac_, false);
@@ -443,7 +443,7 @@ namespace FluidTools
 		{
 			Options._c1e9_.All.Reset();
 			GlobalOptionsHandling.SaveFTGlobalOptionsToXml(MainFrame.AppName, this._f1a2e_);
-			this._f1aa9_ = new MainFrame._cfa_(this, MainFrame.RegKeyOptions, false);
+			this._f1aa9_ = new MainFrame.UserOptions(this, MainFrame.RegKeyOptions, false);
 			this._f1aeb_();
 		}
 
@@ -745,7 +745,7 @@ namespace FluidTools
 
 		/// <summary>The left side bar's third tab button (the closing above stores its mode 2): _f2279_.</summary>
 		public ToolStripButton displayModeAltButton { get { return _f2279_; } }
-		public MainFrame._cfa_ _f1aa9_;
+		public MainFrame.UserOptions _f1aa9_;
 		public ManageDataBase.DataBaseOptions _f1ab3_;
 	}
 }

@@ -592,7 +592,7 @@ namespace FluidTools
 		/// <summary>
 		/// A form whose left edge lies more than 5 pixels left of its panel, or whose right edge
 		/// extends past the panel, is undocked. A floating form is docked to whichever side panel's
-		/// screen range it overlaps. The saved location and size for the _ca5_, _c113_ and ObjectBrowserForm
+		/// screen range it overlaps. The saved location and size for the LibraryWindow, _c113_ and ObjectBrowserForm
 		/// forms are updated only on the floating path, because the docked branches return early.
 		/// </summary>
 		public void DockToolForm(Form form)
@@ -643,7 +643,7 @@ namespace FluidTools
 				}
 			}
 
-			if (form is _ca5_)
+			if (form is LibraryWindow)
 			{
 				_f1aa9_._f233e_ = form.Location;
 				_f1aa9_._f233f_ = form.Size;
@@ -677,13 +677,13 @@ namespace FluidTools
 					{
 						FTCircuit.DefaultView dview = circ._f2ed9_;
 
-						OpenCircuitProps(circ, _c13c_.DialogTab.TabPaperSize);
+						OpenCircuitProps(circ, ProjectNodePropertiesDialog.DialogTab.TabPaperSize);
 
 						// When the properties dialog changes the default view, the active view is
 						// switched to match: Standard maps to 0 and any other view maps to 1.
 						if (circ._f2ed9_ != dview)
 						{
-							_f1aca_._fe85_((_c95_._fdcd_)((circ._f2ed9_ == FTCircuit.DefaultView.Standard) ? 0 : 1), false);
+							_f1aca_._fe85_((DrawingView.ViewKind)((circ._f2ed9_ == FTCircuit.DefaultView.Standard) ? 0 : 1), false);
 						}
 					}
 				}
@@ -698,7 +698,7 @@ namespace FluidTools
 
 					if (circ != null)
 					{
-						OpenCircuitProps(circ, _c13c_.DialogTab.TabPaperSize);
+						OpenCircuitProps(circ, ProjectNodePropertiesDialog.DialogTab.TabPaperSize);
 					}
 				}
 				catch{}
@@ -717,11 +717,11 @@ namespace FluidTools
 					{
 						FTCircuit.DefaultView dview = circ._f2ed9_;
 
-						OpenCircuitProps(circ, _c13c_.DialogTab.TabDrawingFrame);
+						OpenCircuitProps(circ, ProjectNodePropertiesDialog.DialogTab.TabDrawingFrame);
 
 						if (circ._f2ed9_ != dview)
 						{
-							_f1aca_._fe85_((_c95_._fdcd_)((circ._f2ed9_ == FTCircuit.DefaultView.Standard) ? 0 : 1), true);
+							_f1aca_._fe85_((DrawingView.ViewKind)((circ._f2ed9_ == FTCircuit.DefaultView.Standard) ? 0 : 1), true);
 						}
 					}
 				}
@@ -736,7 +736,7 @@ namespace FluidTools
 
 					if (circ != null)
 					{
-						OpenCircuitProps(circ, _c13c_.DialogTab.TabDrawingFrame);
+						OpenCircuitProps(circ, ProjectNodePropertiesDialog.DialogTab.TabDrawingFrame);
 					}
 				}
 				catch{}
@@ -754,11 +754,11 @@ namespace FluidTools
 					if (circ != null)
 					{
 						FTCircuit.DefaultView dview = circ._f2ed9_;
-						OpenCircuitProps(circ, _c13c_.DialogTab.TabLanguage);
+						OpenCircuitProps(circ, ProjectNodePropertiesDialog.DialogTab.TabLanguage);
 
 						if (circ._f2ed9_ != dview)
 						{
-							_f1aca_._fe85_((_c95_._fdcd_)((circ._f2ed9_ == FTCircuit.DefaultView.Standard) ? 0 : 1), true);
+							_f1aca_._fe85_((DrawingView.ViewKind)((circ._f2ed9_ == FTCircuit.DefaultView.Standard) ? 0 : 1), true);
 						}
 					}
 				}
@@ -773,7 +773,7 @@ namespace FluidTools
 
 					if (circ != null)
 					{
-						OpenCircuitProps(circ, _c13c_.DialogTab.TabLanguage);
+						OpenCircuitProps(circ, ProjectNodePropertiesDialog.DialogTab.TabLanguage);
 					}
 				}
 				catch{}
@@ -786,7 +786,7 @@ namespace FluidTools
 			{
 				if ((prj != null) && (prj._f4377_ != null))
 				{
-					_f1dd6_(prj, prj._f4377_, null, _c13c_.DialogTab.TabRepresentation, this);
+					_f1dd6_(prj, prj._f4377_, null, ProjectNodePropertiesDialog.DialogTab.TabRepresentation, this);
 				}
 			}
 			catch{}
@@ -798,7 +798,7 @@ namespace FluidTools
 			{
 				if ((_f1a5f_ != null) && (_f1a5f_._f4377_ != null))
 				{
-					_f1dd6_(_f1a5f_, _f1a5f_._f4377_, null, _c13c_.DialogTab.TabDrawingFrame, this);
+					_f1dd6_(_f1a5f_, _f1a5f_._f4377_, null, ProjectNodePropertiesDialog.DialogTab.TabDrawingFrame, this);
 				}
 			}
 			catch{}
@@ -810,7 +810,7 @@ namespace FluidTools
 			{
 				if (_f1a5f_ != null && _f1a5f_._f4377_ != null)
 				{
-					_f1dd6_(_f1a5f_, _f1a5f_._f4377_, null, _c13c_.DialogTab._e81_, this);
+					_f1dd6_(_f1a5f_, _f1a5f_._f4377_, null, ProjectNodePropertiesDialog.DialogTab._e81_, this);
 				}
 			}
 			catch{}
@@ -822,7 +822,7 @@ namespace FluidTools
 			{
 				if (_f1a5f_ != null && _f1a5f_._f4377_ != null)
 				{
-					_f1dd6_(_f1a5f_, _f1a5f_._f4377_, null, _c13c_.DialogTab.TabLanguage, this);
+					_f1dd6_(_f1a5f_, _f1a5f_._f4377_, null, ProjectNodePropertiesDialog.DialogTab.TabLanguage, this);
 				}
 			}
 			catch{}

@@ -470,7 +470,7 @@ namespace FluidTools
                     ac = _f1aca_._fdac_;
                     component_id = _f1aca_._fdd4_;
                     // In this mode the export goes to CsvExportOptionsDialog instead of the image export.
-                    if (_f1aca_._fdce_ == _c95_._fdcd_._e48_)
+                    if (_f1aca_._fdce_ == DrawingView.ViewKind._e48_)
                     {
                         CsvExportOptionsDialog(_f1aca_.partsListCtrl, ac);
                         return;

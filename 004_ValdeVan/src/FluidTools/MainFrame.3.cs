@@ -19,12 +19,12 @@ namespace FluidTools
 	public partial class MainFrame : System.Windows.Forms.Form
 	{
 		// find single window (by window title) 
-		public FluidTools._c95_ _f1acf_(string window_title)
+		public FluidTools.DrawingView _f1acf_(string window_title)
 		{
 			// Any error, such as a null title, yields null rather than an exception.
 			try
 			{
-				foreach (FluidTools._c95_ cwnd in _f1a42_)
+				foreach (FluidTools.DrawingView cwnd in _f1a42_)
 				{
 					if (cwnd.Text.ToUpperInvariant() == window_title.ToUpperInvariant()) return cwnd;
 				}
@@ -33,13 +33,13 @@ namespace FluidTools
 			return null;
 		}
 		// find single window (by unique ID) 
-		public FluidTools._c95_ _f1ad0_(long unique_id)
+		public FluidTools.DrawingView _f1ad0_(long unique_id)
 		{
 			try
 			{
 				// A negative ID never matches, since it marks windows without one.
 				if (unique_id < 0) return null;
-				foreach (FluidTools._c95_ cwnd in _f1a42_)
+				foreach (FluidTools.DrawingView cwnd in _f1a42_)
 				{
 					if (cwnd._fdd4_ == unique_id) return cwnd;
 				}
@@ -48,12 +48,12 @@ namespace FluidTools
 			return null;
 		}
 		// find window/s viewing specific circuit (file)
-		public FluidTools._c95_[] _f1ad1_(string file_name)
+		public FluidTools.DrawingView[] _f1ad1_(string file_name)
 		{
 			try
 			{
-				List<FluidTools._c95_> matches = new List<FluidTools._c95_>();
-				foreach (FluidTools._c95_ cwnd in _f1a42_)
+				List<FluidTools.DrawingView> matches = new List<FluidTools.DrawingView>();
+				foreach (FluidTools.DrawingView cwnd in _f1a42_)
 				{
 					if (cwnd._fdac_ != null && cwnd._fdac_.file_name != null && cwnd._fdac_.file_name.ToUpperInvariant() == file_name.ToUpperInvariant()) 
 						matches.Add(cwnd);
@@ -65,11 +65,11 @@ namespace FluidTools
 			return null;
 		}
 		// find single window (by window title and optionally by unique ID, and optionally unique circuit ID exclusive of circuit file name) 
-		public FluidTools._c95_ _f1ad3_(string title, long ID, long unique_id)
+		public FluidTools.DrawingView _f1ad3_(string title, long ID, long unique_id)
 		{
 			try
 			{
-				foreach (FluidTools._c95_ cwnd in _f1a42_)
+				foreach (FluidTools.DrawingView cwnd in _f1a42_)
 				{
 					if (cwnd.Text == title)
 					{
@@ -87,12 +87,12 @@ namespace FluidTools
 			return null;
 		}
 		// find window/s viewing a specific circuit (exact reference)
-		public FluidTools._c95_[] _f1ad4_(GalriVia.FTCircuit circ)
+		public FluidTools.DrawingView[] _f1ad4_(GalriVia.FTCircuit circ)
 		{
 			try
 			{
-				List<FluidTools._c95_> matches = new List<FluidTools._c95_>();
-				foreach (FluidTools._c95_ cwnd in _f1a42_)
+				List<FluidTools.DrawingView> matches = new List<FluidTools.DrawingView>();
+				foreach (FluidTools.DrawingView cwnd in _f1a42_)
 				{
 					// Reference comparison: only windows holding this exact circuit object match,
 					// not equal copies.
@@ -106,7 +106,7 @@ namespace FluidTools
 		}
 
 		// find schematic (active drawing) window at point (if any)
-		public _ca5_ _f1ad5_(System.Drawing.Point p)
+		public LibraryWindow _f1ad5_(System.Drawing.Point p)
 		{
 			System.Drawing.Point pp = PointToClient(p);
 			try
@@ -116,12 +116,12 @@ namespace FluidTools
 				if (child != null)
 				{
 					// get top level children at point
-					if (child == _f14db_) return (_ca5_)child;
+					if (child == _f14db_) return (LibraryWindow)child;
 					pp = child.PointToClient(p);
 					child = child.GetChildAtPoint(pp, GetChildAtPointSkip.Invisible);
 				}
 				// check for schematic (window)
-				if (child != null && child == _f14db_) return (_ca5_)child;
+				if (child != null && child == _f14db_) return (LibraryWindow)child;
 				return null;
 			}
 			catch { return null; }
@@ -167,7 +167,7 @@ namespace FluidTools
 			_f1a92_ = true;
 			try
 			{
-				_c95_ cwnd = _f1aca_;
+				DrawingView cwnd = _f1aca_;
 				if (cwnd != null)
 				{
 					// check for unique ID first
@@ -211,7 +211,7 @@ namespace FluidTools
 		}
 
 		// explicitely defocus control
-		public void _f1add_(FluidTools._c95_ cwnd)
+		public void _f1add_(FluidTools.DrawingView cwnd)
 		{
 			try
 			{
@@ -250,7 +250,7 @@ namespace FluidTools
 
 		// update drawing layer control from current schematic
 		public void _f1ae1_() { _f1ae1_(_f1aca_, true); }
-		private void _f1ae1_(_c95_ cwnd, bool update_layer_descriptions)
+		private void _f1ae1_(DrawingView cwnd, bool update_layer_descriptions)
 		{
 			try
 			{

@@ -296,7 +296,7 @@ namespace FluidTools
 				Directory.SetCurrentDirectory(SharedResources._fa26_);
 				webMessageBoxParameter = new WebMessageBoxParameter
 				{
-					WebBrowserControl = new _ca0_()
+					WebBrowserControl = new ChromiumWebControl()
 				};
 			}
 			finally
@@ -335,7 +335,7 @@ namespace FluidTools
 				{
 					MainFrame._f20da_ = new WebMessageBoxParameter
 					{
-						WebBrowserControl = new _ca0_()
+						WebBrowserControl = new ChromiumWebControl()
 					};
 				}
 				bool flag2 = MainFrame._f20da_ != null;

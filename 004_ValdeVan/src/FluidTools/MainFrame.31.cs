@@ -222,7 +222,7 @@ namespace FluidTools
                         return false;
                     }
                 }
-                _c95_[] viewers = _f1ad1_(file_name);
+                DrawingView[] viewers = _f1ad1_(file_name);
                 // The file is released only while at most one viewer shows it; null counts as no
                 // viewer.
                 if (viewers == null || viewers.Length < 2)
@@ -548,7 +548,7 @@ namespace FluidTools
         {
             try
             {
-                _c95_ viewer = _f1ad3_(file_name, ID, viewerId);
+                DrawingView viewer = _f1ad3_(file_name, ID, viewerId);
                 // Only viewers still listed in _f1a42_ are brought forward.
                 if (viewer != null && this._f1a42_.Contains(viewer))
                 {

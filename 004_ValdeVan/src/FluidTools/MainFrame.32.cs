@@ -356,9 +356,9 @@ namespace FluidTools
                             // separators and other commands in the Window menu are skipped.
                             foreach (System.Windows.Forms.ToolStripItem m in MenuItemWindow.DropDownItems)
                             {
-                                if ((m is System.Windows.Forms.ToolStripMenuItem) && (m.Tag is _c95_))
+                                if ((m is System.Windows.Forms.ToolStripMenuItem) && (m.Tag is DrawingView))
                                 {
-                                    _c95_ x = (_c95_)m.Tag;
+                                    DrawingView x = (DrawingView)m.Tag;
                                     // Windows without a frame have no bitmap to show and are left
                                     // out of the gallery.
                                     if (x._fdac_ != null)

@@ -43,7 +43,7 @@ namespace FluidTools
     public partial class MainFrame : System.Windows.Forms.Form
     {
         #region _c1e8_
-        public partial class _cfa_
+        public partial class UserOptions
         {
             private MainFrame _f23f_;
             public bool _f257a_
@@ -716,7 +716,7 @@ namespace FluidTools
                 _f1e05_ = _right_cons;
             }
         }
-        private class _c9f_ : System.Collections.Generic.IComparer<GalriVia.FTComponent>
+        private class OriginXComparer : System.Collections.Generic.IComparer<GalriVia.FTComponent>
         {
             public int Compare(GalriVia.FTComponent a, GalriVia.FTComponent b)
             {
@@ -745,7 +745,7 @@ namespace FluidTools
                 return file;
             }
         }
-        public class _cf5_ : System.Collections.IComparer
+        public class ToolStripLocationComparer : System.Collections.IComparer
         {
             int System.Collections.IComparer.Compare(object x, object y)
             {

@@ -16,7 +16,7 @@ namespace FluidTools {
   public partial class MainFrame : Form {
 
     // Form user settings - class for controlling Windows registry entries
-    public partial class _cfa_ {
+    public partial class UserOptions {
 
       #region private methods
 
@@ -914,7 +914,7 @@ namespace FluidTools {
       /// The constructor does nothing itself. Every default comes from the field initializers
       /// above, which run before this body.
       /// </summary>
-      public _cfa_ () {
+      public UserOptions () {
         }
 
       #endregion construct

@@ -11,7 +11,7 @@ namespace FluidTools
 {
     public partial class MainFrame : System.Windows.Forms.Form
     {
-        public partial class _cfa_
+        public partial class UserOptions
         {
             /// <summary>
             /// Builds the options object from stored global options and the registry. Reading order
@@ -21,7 +21,7 @@ namespace FluidTools
             /// options are not loaded and the background work is not started; a null reg_path skips
             /// every registry read that depends on it.
             /// </summary>
-            public _cfa_(MainFrame parent, string reg_path, bool generateUserSettings = true)
+            public UserOptions(MainFrame parent, string reg_path, bool generateUserSettings = true)
             {
                 this.parent = parent;
 

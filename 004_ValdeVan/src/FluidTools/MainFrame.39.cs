@@ -67,7 +67,7 @@ namespace FluidTools {
 
 			public List<_sc_> _f1f27_;
 		}
-		private enum _f1cec_ {
+		private enum UndoRedoAction {
 			Undo,
 			Redo
 		}
@@ -94,7 +94,7 @@ namespace FluidTools {
 		private delegate int[] WaitForGetLicenseInfoDelegate(GalriVia._c273_._f45f8_ lic, GalriVia._c273_._f45f9_ lic6, BackgroundWorker worker);
 		private delegate string WaitForTeldevelDelegate(int timeout_seconds, string server, BackgroundWorker worker);
 		private delegate int[] WaitForGetTeldevelInfoDelegate(GalriVia._c273_._f45f9_ lic, BackgroundWorker worker);
-		public partial class _cfa_ {
+		public partial class UserOptions {
 			/// <summary>
 			/// Writes the current preferences under reg_path and into the global options store.
 			/// Always returns true; registry and column-layout failures are swallowed, so callers

@@ -324,7 +324,7 @@ namespace FluidTools
             {
                 circ._fc94_ = maxProposedMaximalWorkingAreaId;
             }
-            foreach (_c95_ view in _f1a42_)
+            foreach (DrawingView view in _f1a42_)
             {
                 if (view._fdac_ == circ)
                 {
@@ -350,7 +350,7 @@ namespace FluidTools
 
         public void InvalidateAllViews(FTCircuit circ, bool force_refresh)
         {
-            foreach (_c95_ view in _f1a42_)
+            foreach (DrawingView view in _f1a42_)
             {
                 if (view._fdac_ == circ)
                 {
@@ -374,19 +374,19 @@ namespace FluidTools
                     }
                 }
                 // Views of this kind are refreshed whatever circuit they show.
-                if (view._fdce_ == _c95_._fdcd_._e48_)
+                if (view._fdce_ == DrawingView.ViewKind._e48_)
                 {
                     view._fe90_(force_refresh);
                 }
             }
         }
 
-        public List<_c95_> GetViews(FTCircuit circ)
+        public List<DrawingView> GetViews(FTCircuit circ)
         {
             try
             {
-                List<_c95_> views = new List<_c95_>();
-                foreach (_c95_ view in _f1a42_)
+                List<DrawingView> views = new List<DrawingView>();
+                foreach (DrawingView view in _f1a42_)
                 {
                     if (view._fdac_ == circ)
                     {
@@ -402,7 +402,7 @@ namespace FluidTools
 
         public void RefreshAllViews()
         {
-            foreach (_c95_ view in _f1a42_)
+            foreach (DrawingView view in _f1a42_)
             {
                 view._f10e3_();
                 view.Invalidate();
@@ -412,7 +412,7 @@ namespace FluidTools
 
         public void InvalidateAllViews(FTCircuit circ, RectangleD rect, bool force_refresh)
         {
-            foreach (_c95_ view in _f1a42_)
+            foreach (DrawingView view in _f1a42_)
             {
                 if (view._fdac_ == circ)
                 {
@@ -427,7 +427,7 @@ namespace FluidTools
 
         public void UpdateAllViews(FTCircuit circ)
         {
-            foreach (_c95_ view in _f1a42_)
+            foreach (DrawingView view in _f1a42_)
             {
                 if (view._fdac_ == circ)
                 {
@@ -448,7 +448,7 @@ namespace FluidTools
                 // several views or components match it. The last matching circuit wins.
                 Dictionary<PartsListWindow, FTCircuit> plbFormsToUpdate = new Dictionary<PartsListWindow, FTCircuit>();
 
-                foreach (_c95_ view in _f1a42_)
+                foreach (DrawingView view in _f1a42_)
                 {
                     if (view._fdac_ == circ || view._fdac_.PartsListSettings._f2e6c_ == FTCircuit.PartsListConfiguration._f2e6b_._ec3_ || view._fdac_.PartsListSettings._f2e71_(circ, prj))
                     {
@@ -827,7 +827,7 @@ namespace FluidTools
             {
                 _f1a8a_.Text = SharedResources.TransProg("~TitleNavigationPane");
             }
-            foreach (_c95_ view in _f1a42_)
+            foreach (DrawingView view in _f1a42_)
             {
                 view._fe84_();
             }

@@ -261,7 +261,7 @@ namespace FluidTools
         SharedResources.dpi_scale = (double)graphics.DpiX / 96.0;
       }
 
-      _f1aa9_ = new _cfa_(this, RegKeyOptions, true);
+      _f1aa9_ = new UserOptions(this, RegKeyOptions, true);
       // The side panels' widths as saved: a start that ends at the licence check saves them again at its closing.
       _f1b6a_ = Options._c1e9_.LeftDockWidth.Value;
       _f1b6b_ = Options._c1e9_.RightDockWidth.Value;
@@ -676,7 +676,7 @@ namespace FluidTools
 
           SharedResources.reference_device = this;
 
-          new _ca5_(inout_file._f4af1_(Path.Combine(SharedResources._fa26_, "compat.kb")), _f1aa9_.language_program, SharedResources.SymbolSpecification);
+          new LibraryWindow(inout_file._f4af1_(Path.Combine(SharedResources._fa26_, "compat.kb")), _f1aa9_.language_program, SharedResources.SymbolSpecification);
 
           SharedResources._f346e_ = Options._c1e9_.RegionAndUnits.Value == 1;
 
@@ -708,11 +708,11 @@ namespace FluidTools
             xml_in._f49d9_(Path.Combine(SharedResources._f2d65_, "X_PART_NUMBER_MAPPING.db"), true);
           }
 
-          var symStringUpdates = _ca5_.LoadSymStringUpdates();
+          var symStringUpdates = LibraryWindow.LoadSymStringUpdates();
 
           try
           {
-            // Per-language updates from _ca5_ overwrite existing strings or add new ones. A
+            // Per-language updates from LibraryWindow overwrite existing strings or add new ones. A
             // language with no entry for an ident keeps its current text.
             if ((symStringUpdates != null) && (symStringUpdates.Count > 0))
             {
@@ -1788,7 +1788,7 @@ namespace FluidTools
             {
               try
               {
-                _c95_ pg = null;
+                DrawingView pg = null;
                 bool created;
                 // Saved drawings are reopened with their window state. Position and size are
                 // applied only for normal windows. Zoom is stored as a percentage, for example 150
@@ -1832,7 +1832,7 @@ namespace FluidTools
                 try
                 {
                   bool mdiserver;
-                  _c95_ pg = _f1d68_(a, out mdiserver, false, false, null);
+                  DrawingView pg = _f1d68_(a, out mdiserver, false, false, null);
                   if (mdiserver)
                   {
                     if (_f1aca_ != null && _f1aca_.WindowState == FormWindowState.Maximized)

@@ -1014,7 +1014,7 @@ namespace FluidTools
                                     }
                                     else if (result != DialogResult.No)
                                     {
-                                        _c95_ recovered = _f1d68_(s, out bool ignored, true, false, null);
+                                        DrawingView recovered = _f1d68_(s, out bool ignored, true, false, null);
                                         if (recovered != null)
                                         {
                                             // The recovered drawing gets a .rec name so that
@@ -1101,7 +1101,7 @@ namespace FluidTools
             _f14db_ = null;
             GC.Collect();
 
-            _f14db_ = new _ca5_(this, SharedResources.SymbolSpecification);
+            _f14db_ = new LibraryWindow(this, SharedResources.SymbolSpecification);
 
             if (!Options._c1e9_.ReferenceDesignationEN81346_2.Value || SharedResources._f346e_)
             {
@@ -1281,7 +1281,7 @@ namespace FluidTools
                 _f1aeb_();
             }
         }
-        public _ca5_ _f14db_;
+        public LibraryWindow _f14db_;
         private BackgroundWorker _f1c35_;
     }
 }

@@ -35,7 +35,7 @@ using NDesk.Options;
 using OPCDAItemSearchControl;
 using PreviewFileDialog = GalriVia._c1e4_;
 using ClassRegistry = GalriVia.RegistryHelper;
-using DocumentTabs = FluidTools._c95_;
+using DocumentTabs = FluidTools.DrawingView;
 using CustomDataBaseForm = FluidTools.InsertFromDkiDialog;
 
 

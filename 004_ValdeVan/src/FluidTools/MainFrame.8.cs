@@ -230,7 +230,7 @@ namespace FluidTools
 
             try
             {
-                foreach (_c95_ ctrl in _f1a42_)
+                foreach (DrawingView ctrl in _f1a42_)
                 {
                     // The true argument is passed to each control's method before the check for
                     // whether all of its views need invalidating.
@@ -262,7 +262,7 @@ namespace FluidTools
             _f1cd4_ = DateTime.Now;
         }
 
-        public void OnLayerEyeSelectionChanged(_c95_ control)
+        public void OnLayerEyeSelectionChanged(DrawingView control)
         {
             // Called by eyes selection within FTPatternTabControl
 
@@ -459,7 +459,7 @@ namespace FluidTools
 
                 if (_f1aca_ != null)
                 {
-                    foreach (_c95_ view in _f1a42_)
+                    foreach (DrawingView view in _f1a42_)
                     {
                         UpdateGeneratedDrawingLayers(view._fdac_);
                     }
@@ -680,7 +680,7 @@ namespace FluidTools
 
                 if (!activeHandled && !_f21c1_.IsBusy)
                 {
-                    foreach (_c95_ view in _f1a42_)
+                    foreach (DrawingView view in _f1a42_)
                     {
                         if (view != _f1aca_)
                         {
@@ -791,7 +791,7 @@ namespace FluidTools
 
                             {
                                 HashSet<long> ActiveCircuitIds = new HashSet<long>();
-                                foreach (_c95_ view in _f1a42_)
+                                foreach (DrawingView view in _f1a42_)
                                 {
                                     if (view._fdac_ != null)
                                     {
@@ -911,7 +911,7 @@ namespace FluidTools
                 {
                     // Go through the views and process symbols of the first one that requires it
 
-                    foreach (_c95_ view in _f1a42_)
+                    foreach (DrawingView view in _f1a42_)
                     {
                         if (view._fe64_())
                         {

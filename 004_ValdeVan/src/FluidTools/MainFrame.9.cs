@@ -444,7 +444,7 @@ namespace FluidTools
                     lock (FTProject._f3739_)
                     {
                         _cea_ fin = (_cea_)e.Result;
-                        _c95_ aview = fin._f1b3a_; // may be null for output
+                        DrawingView aview = fin._f1b3a_; // may be null for output
                         FTCircuit ref_circ = fin.ref_circ;
                         FTProject ref_project = fin._f1b3b_;
 
@@ -704,7 +704,7 @@ namespace FluidTools
         /// </summary>
         private void UndoToLevel(FTCircuit circ, int level)
         {
-            _f1cef_(circ, level, _f1cec_.Undo);
+            _f1cef_(circ, level, UndoRedoAction.Undo);
         }
 
         /// <summary>
@@ -712,7 +712,7 @@ namespace FluidTools
         /// </summary>
         private void RedoToLevel(FTCircuit circ, int level)
         {
-            _f1cef_(circ, level, _f1cec_.Redo);
+            _f1cef_(circ, level, UndoRedoAction.Redo);
         }
 
         private FTCircuit _f1cd9_;

@@ -31,9 +31,9 @@ namespace FluidTools
 		/// </summary>
 		public void _f24b_(FTCircuit circ)
 		{
-			foreach (_c95_ frm in _f1a42_)
+			foreach (DrawingView frm in _f1a42_)
 			{
-				if (frm != null && frm._fdac_ == circ && frm._fdce_ == _c95_._fdcd_._cb6_)
+				if (frm != null && frm._fdac_ == circ && frm._fdce_ == DrawingView.ViewKind._cb6_)
 				{
 					if (frm.WindowState == FormWindowState.Minimized)
 						frm.WindowState = FormWindowState.Normal;
@@ -44,10 +44,10 @@ namespace FluidTools
 			}
 
 			bool success;
-			_c95_ frame = _f1d68_(circ.file_name, out success, true, false, null);
+			DrawingView frame = _f1d68_(circ.file_name, out success, true, false, null);
 			if (frame != null && frame._fdac_ == circ)
 			{
-				frame._fe85_(_c95_._fdcd_._e47_, true);
+				frame._fe85_(DrawingView.ViewKind._e47_, true);
 				frame.FitToWindow();
 			}
 		}
@@ -283,7 +283,7 @@ namespace FluidTools
 				if (_f1aa3_.Count > 0)
 				{
 					Dictionary<FTCircuit, bool> circs = new Dictionary<FTCircuit, bool>(_f1a42_.Count);
-					foreach (_c95_ frm in _f1a42_)
+					foreach (DrawingView frm in _f1a42_)
 						if (frm._fdac_ != null)
 							if (!circs.ContainsKey(frm._fdac_))
 								circs.Add(frm._fdac_, true);
@@ -326,8 +326,8 @@ namespace FluidTools
 					foreach (Form frm in _f1aa3_)
 					{
 						long id = 0;
-						if (frm is _caa_)
-							id = ((_caa_)frm)._f23e_;
+						if (frm is ObjectPropertiesDialog)
+							id = ((ObjectPropertiesDialog)frm)._f23e_;
 						else if (frm is CompCtrls._c29_)
 							id = ((CompCtrls._c29_)frm)._f23e_;
 						else if (frm is ConnectorPropertiesDialog)
@@ -383,8 +383,8 @@ namespace FluidTools
 								{
 									if (frm is ValdeVan.FluidTools.Config.Controls.PropertiesDialog.ComponentPropertiesDialog)
 										((ValdeVan.FluidTools.Config.Controls.PropertiesDialog.ComponentPropertiesDialog)frm)._f3c0_ = true;
-									if (frm is _caa_)
-										((_caa_)frm)._f3c0_ = true;
+									if (frm is ObjectPropertiesDialog)
+										((ObjectPropertiesDialog)frm)._f3c0_ = true;
 									if (frm is LinePropertiesDialog)
 										 ((LinePropertiesDialog)frm)._f3c0_ = true;
 									if (frm is ConnectorPropertiesDialog)
@@ -460,7 +460,7 @@ namespace FluidTools
 				}
 			if (c.GraphProps.text_box != null && c.GraphProps.text_box.TerminalAssignmentDiagram != null)
 			{
-				var dlg = new TablePropertiesDialog(this, circ, c.ID, _caa_.DialogTab._e5a_);
+				var dlg = new TablePropertiesDialog(this, circ, c.ID, ObjectPropertiesDialog.DialogTab._e5a_);
 				if (SharedResources.ModelessDialogs)
 					dlg.Show();
 				else
@@ -468,7 +468,7 @@ namespace FluidTools
 			}
 		}
 
-		public void _f1fcd_(FTCircuit circ, FTComponent c, _caa_.DialogTab selected_tab)
+		public void _f1fcd_(FTCircuit circ, FTComponent c, ObjectPropertiesDialog.DialogTab selected_tab)
 		{
 			foreach (Form frm in _f1aa3_)
 				if (frm is TablePropertiesDialog && ((TablePropertiesDialog)frm)._f23e_ == c.ID)
@@ -486,7 +486,7 @@ namespace FluidTools
 			}
 		}
 
-		public void _f1fce_(FTCircuit circ, FTComponent c, _caa_.DialogTab selected_tab)
+		public void _f1fce_(FTCircuit circ, FTComponent c, ObjectPropertiesDialog.DialogTab selected_tab)
 		{
 			foreach (Form frm in _f1aa3_)
 				if (frm is TablePropertiesDialog && ((TablePropertiesDialog)frm)._f23e_ == c.ID)
@@ -504,7 +504,7 @@ namespace FluidTools
 			}
 		}
 
-		public void _f1fcf_(FTCircuit circ, FTComponent c, _caa_.DialogTab selected_tab)
+		public void _f1fcf_(FTCircuit circ, FTComponent c, ObjectPropertiesDialog.DialogTab selected_tab)
 		{
 			foreach (Form frm in _f1aa3_)
 				if (frm is TablePropertiesDialog && ((TablePropertiesDialog)frm)._f23e_ == c.ID)

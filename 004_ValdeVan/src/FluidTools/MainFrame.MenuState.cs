@@ -60,7 +60,7 @@ namespace FluidTools
 				_f27d4_(_f1a54_);
 				if (!update_context_menu || _f1aca_ == null || _f1aca_._fdac_ == null)
 					return;
-				_c95_ view = _f1aca_;
+				DrawingView view = _f1aca_;
 				FTCircuit circ = view._fdac_;
 				// As the release of the drawing checks it: a flagged drawing takes no edits.
 				bool editable = !circ._f14_ && (circ._f26b1_._f34b6_ & _f34b1_.WBT_NOEDIT) == 0;

@@ -79,7 +79,7 @@ namespace FluidTools
 		/// </summary>
 		private bool saveDefaults;
 
-		private _c95_ m_FTView { get { return _f1aca_; } }
+		private DrawingView m_FTView { get { return _f1aca_; } }
 		private void _PaintPenStyleMenuIcon(object sender, PaintEventArgs e) { _f2046_(sender, e); }
 		private void _PaintLineStartMenuIcon(object sender, PaintEventArgs e) { toolStripLineStart_ItemMenu_Paint(sender, e); }
 		private void _PaintLineEndMenuIcon(object sender, PaintEventArgs e) { toolStripLineEnd_ItemMenu_Paint(sender, e); }
@@ -136,14 +136,14 @@ namespace FluidTools
 		public GalriVia.FTTreeNode NewFolder(GalriVia.FTProject prj, GalriVia.FTTreeNode node, string name, bool update_treeview) { return AddFolder(prj, node, name, update_treeview); }
 		private bool EqualRibbonMenuItems(ToolStripMenuItem menu, ref ToolStripMenuItem item) { return FindMenuItem(menu, ref item); }
 		public GalriVia.FTCircuit _f1dd2_(GalriVia.FTProject prj, GalriVia.FTTreeNode node) { return AddCircuit(prj, node); }
-		public void _f1a63_(_c95_ wnd) { SetActiveProjectWindow(wnd); }
+		public void _f1a63_(DrawingView wnd) { SetActiveProjectWindow(wnd); }
 		public bool _fe71_(GalriVia.FTCircuit circ, bool force_refresh = false) { return UpdatePartsLists(circ, force_refresh); }
 
 		private double _f1f52_(ref double x, ref double y, GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> texts, GalriVia.FTComponent comp, int layer, string format, string lang, System.Collections.Generic.List<GalriVia.FTCircuit.AutoAttributeDisplay> display) { return InsertAllAutoAttributes(ref x, ref y, texts, comp, layer, format, lang, display); }
 
 		public GalriVia.FTProject _f1456_(GalriVia.FTCircuit circ) { return FindProject(circ); }
 
-		public partial class _cfa_
+		public partial class UserOptions
 		{
 			// the docking piece's names for the dock sides of the tool windows and for the classic menu switch
 			public bool left_to_toolbar { get { return _f233c_; } set { _f233c_ = value; } }
@@ -172,7 +172,7 @@ namespace FluidTools
 		// tool tip handlers, MainFrame_Activated and Document_MouseEnter).
 		public void _f1c87_() { MenuOpenedDocuments_Popup(); }
 		// The drawing window under a screen point.
-		public _c95_ GetDrawFromPoint(System.Drawing.Point screen_point) { return _f1acb_(screen_point); }
+		public DrawingView GetDrawFromPoint(System.Drawing.Point screen_point) { return _f1acb_(screen_point); }
 
 		// State the drawing windows share: _f1a98_ scale handles (with _f1a99_ rotate, _f1a9a_ polyline points, _f1a9b_
 		// table cells), _f1a9e_ the drawing a copy or drag comes from, _f1a9f_ set when it comes from a library,
@@ -180,7 +180,7 @@ namespace FluidTools
 		// _f1a3d_ bring the window to the front on the next release; the connection line settings of the line dialog
 		// (_f200d_): _f2005_ the unit of the distance _f2004_, _f2008_.._f200b_ the designation options of its start and end.
 		public bool _f1a98_;
-		public _c95_ _f1a9e_;
+		public DrawingView _f1a9e_;
 		public bool _f1a9f_;
 		public bool _f1aa0_;
 		public bool _f1aa1_;

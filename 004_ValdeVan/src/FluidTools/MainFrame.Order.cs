@@ -36,7 +36,7 @@ namespace FluidTools
 		public bool _f1b28_(Keys key) { return ProcessKey(key); }
 		public void _f1b29_(FTCircuit circ) { UpdateWorkingArea(circ); }
 		public void _f1b2a_(FTProject prj) { UpdateProjectView(prj); }
-		public List<_c95_> _f1b2b_(FTCircuit circ) { return GetViews(circ); }
+		public List<DrawingView> _f1b2b_(FTCircuit circ) { return GetViews(circ); }
 		public void _f1b2d_() { RefreshAllViews(); }
 
 		// MainFrame.6.cs
@@ -69,7 +69,7 @@ namespace FluidTools
 
 		// EvviVan/MainFrame.3.cs, .6.cs, .7.cs, .10.cs, .11.cs
 		public bool _f1c97_(MouseEventArgs e) { return ZoomChildFormOnMouseWheel(e); }
-		public void _f1dd6_(FTProject Project, FTTreeNode node, string selected_row, _c13c_.DialogTab selected_tab, Form ParentDlg) { OpenNodeProps(Project, node, selected_row, selected_tab, ParentDlg); }
+		public void _f1dd6_(FTProject Project, FTTreeNode node, string selected_row, ProjectNodePropertiesDialog.DialogTab selected_tab, Form ParentDlg) { OpenNodeProps(Project, node, selected_row, selected_tab, ParentDlg); }
 		public void _f1dd6_(FTProject Project, FTTreeNode node) { OpenNodeProps(Project, node); }
 		public void _f1dd6_(FTProject Project, FTTreeNode node, string selected_row) { OpenNodeProps(Project, node, selected_row); }
 		private bool _f1dff_(FTCircuit circ, FTProject Project, FTComponent main_comp, FTCircuit v_circ, FTComponent v_comp, string a, string b, string c) { return ReplaceComponentPart(circ, Project, main_comp, v_circ, v_comp, a, b, c); }
@@ -180,7 +180,7 @@ namespace FluidTools
 				try
 				{
 					bool mdiserver;
-					_c95_ pg = _f1d68_(file, out mdiserver, false, false, null);
+					DrawingView pg = _f1d68_(file, out mdiserver, false, false, null);
 					if (pg != null)
 						pg.BringToFront();
 				}
@@ -202,12 +202,12 @@ namespace FluidTools
 		// EvviVan/MainFrame.3.cs: the names it calls for the window lookups of MainFrame.3.cs/EvviVan/MainFrame.cs (the tabs
 		// of the drawings carry the window's unique id in Tag and its title in ToolTipText, MainFrame.15.cs), the file load
 		// (_f1d68_, same parameters), the recent files list (_f1c71_) and the browse folder (_f1c5d_/_f1c5e_).
-		private _ca5_ FormOverControl(System.Drawing.Point p) { return _f1ad5_(p); }
-		private _c95_ ChildSetOverControl(System.Drawing.Point p) { return _f1acb_(p); }
-		private _c95_ GetChildSetById(long unique_id) { return _f1ad0_(unique_id); }
-		private _c95_ GetChildSetBySelectedTab(string title) { return _f1acf_(title); }
-		private _c95_[] GetChildSetsOfDocument(FTCircuit circ) { return _f1ad4_(circ); }
-		private _c95_ ProcessFileLoad(string file_name, out bool is_dki_db, bool show_read_only_warning, bool check_changed_file, FTProject project) { return _f1d68_(file_name, out is_dki_db, show_read_only_warning, check_changed_file, project); }
+		private LibraryWindow FormOverControl(System.Drawing.Point p) { return _f1ad5_(p); }
+		private DrawingView ChildSetOverControl(System.Drawing.Point p) { return _f1acb_(p); }
+		private DrawingView GetChildSetById(long unique_id) { return _f1ad0_(unique_id); }
+		private DrawingView GetChildSetBySelectedTab(string title) { return _f1acf_(title); }
+		private DrawingView[] GetChildSetsOfDocument(FTCircuit circ) { return _f1ad4_(circ); }
+		private DrawingView ProcessFileLoad(string file_name, out bool is_dki_db, bool show_read_only_warning, bool check_changed_file, FTProject project) { return _f1d68_(file_name, out is_dki_db, show_read_only_warning, check_changed_file, project); }
 		private bool UpdateRecentFileList(string filename, bool remove_item) { return _f1c71_(filename, remove_item); }
 		public string GetBrowseDirectory(string ext) { return _f1c5d_(ext); }
 		public void SetBrowseDirectory(string file_name) { _f1c5e_(file_name); }
@@ -310,7 +310,7 @@ namespace FluidTools
 		/// </summary>
 		public void _f1ce6_(FTCircuit circ)
 		{
-			foreach (_c95_ view in _f1a42_)
+			foreach (DrawingView view in _f1a42_)
 				if (view._fdac_ == circ)
 					view.SetCaption();
 		}
@@ -485,7 +485,7 @@ namespace FluidTools
 		// MainFrame.26.cs: the two project panes and the library window, refreshed after a project was loaded (as MainFrame.19.cs does).
 		private ProjectForm display_delegate { get { return _f1a93_; } }
 		private ObjectBrowserForm display_delegate_tabbed { get { return _f1a94_; } }
-		private _ca5_ connector_layout { get { return _f14db_; } }
+		private LibraryWindow connector_layout { get { return _f14db_; } }
 		/// <summary>The numbers UniqueFileName starts from when it picks a random name.</summary>
 		private readonly Random _f1d03_ = new Random();
 		/// <summary>The wait box lock (one wait box at a time).</summary>
@@ -511,7 +511,7 @@ namespace FluidTools
 		private void AutoSaveTiff(FTCircuit circ) { AutoSaveTiff(circ, _f1456_(circ)); }
 		private void _f1d40_(FTCircuit circ) { _f1d40_(circ, _f1456_(circ)); }
 		public void InvalidateAllViews(FTCircuit circ) { InvalidateAllViews(circ, false); }
-		public _c95_ _f1d58_(FTCircuit o_circ, long last_edit_pos) { return _f1d58_(o_circ, last_edit_pos, true); }
+		public DrawingView _f1d58_(FTCircuit o_circ, long last_edit_pos) { return _f1d58_(o_circ, last_edit_pos, true); }
 	}
 }
 namespace FluidTools
@@ -524,9 +524,9 @@ namespace FluidTools
 	{
 		private string UserPath(string ext) { return _f1c5d_(ext); }
 		private void SetUserPath(string file_name) { _f1c5e_(file_name); }
-		private _c95_ OpenLibraryOrProject(string file_name, out bool is_dki_db, bool show_read_only_warning, bool check_changed_file, FTProject project) { return _f1d68_(file_name, out is_dki_db, show_read_only_warning, check_changed_file, project); }
+		private DrawingView OpenLibraryOrProject(string file_name, out bool is_dki_db, bool show_read_only_warning, bool check_changed_file, FTProject project) { return _f1d68_(file_name, out is_dki_db, show_read_only_warning, check_changed_file, project); }
 		private FTProject GetProjectFromModel(FTCircuit circ) { return _f1456_(circ); }
-		private bool ShowPartSelection(bool open_zallevia_db, bool b1, bool b2, string sym_name, _c95_ view, string db_name, FTComponent comp, FTComponent link_comp, string key) { return _f1e9c_(open_zallevia_db, b1, b2, sym_name, view, db_name, comp, link_comp, key); }
+		private bool ShowPartSelection(bool open_zallevia_db, bool b1, bool b2, string sym_name, DrawingView view, string db_name, FTComponent comp, FTComponent link_comp, string key) { return _f1e9c_(open_zallevia_db, b1, b2, sym_name, view, db_name, comp, link_comp, key); }
 		private void InsertPartsFromList(string lang, List<XMLInOut.DkiDbStruct> parts, bool select_drag_move_symbol) { _f1ea8_(lang, parts, select_drag_move_symbol); }
 
 		/// <summary>The data of a window's entry in the ribbon's window lists (MainFrame.7.cs, MainFrame.32.cs): its caption, its drawing's id and the window's id.</summary>

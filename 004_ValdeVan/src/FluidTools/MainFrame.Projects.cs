@@ -20,7 +20,7 @@ namespace FluidTools
         //import project parts
         private bool _f1f47_(
             List<_sc_> parts,
-            _c95_ cwnd,
+            DrawingView cwnd,
             bool enter_mouse_move,
             bool show_selection_dialog,
             bool review_ident)

@@ -31,7 +31,7 @@ namespace FluidTools
 		private bool _f1dc8_(FTProject Project) { return _f1dc8_(Project, null); }
 		private bool _f1dc8_(FTProject[] Projects, System.Collections.ArrayList additionalItems) { return SaveModifiedItems(Projects, additionalItems); }
 		/// <summary>A file opened from the template chooser (MainFrame.31.cs) with the usual read-only warning and changed-file check.</summary>
-		public _c95_ _f1d68_(string file_name, out bool is_dki_db) { return _f1d68_(file_name, out is_dki_db, true, false); }
+		public DrawingView _f1d68_(string file_name, out bool is_dki_db) { return _f1d68_(file_name, out is_dki_db, true, false); }
 
 		// MainFrame.10.cs's names for this version's members: a page's project, undo/redo of a page (MainFrame.9.cs), the
 		// window list (MainFrame.7.cs), the state update of menus and tool bars.
@@ -42,9 +42,9 @@ namespace FluidTools
 		private void UpdateAppState() { _f1aeb_(); }
 		private void DeleteAllSelectedObjects(FTCircuit circ) { _f1d17_(circ); }
 		/// <summary>The open window that shows the drawing file (UniqueFileName skips names in use), or null.</summary>
-		private _c95_ FindFormForCircuit(string file_name)
+		private DrawingView FindFormForCircuit(string file_name)
 		{
-			foreach (_c95_ wnd in _f1a42_)
+			foreach (DrawingView wnd in _f1a42_)
 			{
 				if (wnd != null && wnd._fdac_ != null && string.Equals(wnd._fdac_.file_name, file_name, StringComparison.OrdinalIgnoreCase)) return wnd;
 			}
@@ -91,7 +91,7 @@ namespace FluidTools
 
 		// The ribbon's click handler (MainFrame.34.cs) under its names: the active view and project, the zoom bar's units
 		// (_f1ae6_/_f1ae7_ convert between bar steps and zoom factors), and the commands of the File and View menus.
-		private _c95_ activeView { get { return _f1aca_; } }
+		private DrawingView activeView { get { return _f1aca_; } }
 		private void SelectLayer(int layer) { ApplyDrawingLayer(layer); }
 		private FTProject activeProject { get { return _f1a5f_; } }
 		private double ConvertZoomFactor(int bar_value) { return _f1ae6_(bar_value); }
@@ -105,7 +105,7 @@ namespace FluidTools
 		private void MenuItemViewZoomIn_Click(object sender, EventArgs e) { if (_f1aca_ != null) _f1aca_.ZoomIn(false); }
 		private void MenuItemViewZoomOut_Click(object sender, EventArgs e) { if (_f1aca_ != null) _f1aca_.ZoomOut(false); }
 		private void MenuItemViewZoomAll_Click(object sender, EventArgs e) { if (_f1aca_ != null) _f1aca_.FitToWindow(); }
-		// Zoom to an area: the view's mode in which a dragged rectangle is zoomed to (_c95_.8.cs); the last view: the view's
+		// Zoom to an area: the view's mode in which a dragged rectangle is zoomed to (DrawingView.8.cs); the last view: the view's
 		// saved zoom and position (_fe5b_, saved before each zoom) restored.
 		private void MenuItemViewZoomRect_Click(object sender, EventArgs e) { if (_f1aca_ != null) _f1aca_.ActivateToolO(); }
 		private void MenuItemViewPreviousView_Click(object sender, EventArgs e) { if (_f1aca_ != null && _f1aca_._fe5d_) _f1aca_._fe5c_(); }
@@ -159,7 +159,7 @@ namespace FluidTools
 		{
 			try
 			{
-				_c95_ view = _f1aca_;
+				DrawingView view = _f1aca_;
 				if (view == null || view._fdac_ == null || parts == null || parts.Count == 0) return;
 				List<XMLInOut._c284_> list = new List<XMLInOut._c284_>(parts.Count);
 				foreach (XMLInOut.DkiDbStruct dbs in parts)
@@ -265,7 +265,7 @@ namespace FluidTools
 		{
 			string[] parts = file_and_page.Split('|');
 			bool is_dki_db;
-			_c95_ view = _f1d68_(parts[0], out is_dki_db, true, false);
+			DrawingView view = _f1d68_(parts[0], out is_dki_db, true, false);
 			if (parts.Length < 2 || view == null) return;
 			FTProject prj = _f1456_(view._fdac_);
 			if (prj == null) return;
@@ -285,16 +285,16 @@ namespace FluidTools
 			try
 			{
 				FTCircuit circ = _f1aca_ != null ? _f1aca_._fdac_ : (ActiveMdiChild == _f1a93_ ? _f1a93_._f244f_ : null);
-				if (circ != null) OpenCircuitProps(circ, _c13c_.DialogTab.TabDrawingLayers);
+				if (circ != null) OpenCircuitProps(circ, ProjectNodePropertiesDialog.DialogTab.TabDrawingLayers);
 			}
 			catch { }
 		}
 		/// <summary>Project > drawing levels: the project's properties on their drawing layers tab (as ProjectDrawingFrame_Click).</summary>
-		private void ProjectDrawingLevels_Click(object sender, EventArgs e) { if (_f1a5f_ != null && _f1a5f_._f4377_ != null) _f1dd6_(_f1a5f_, _f1a5f_._f4377_, null, _c13c_.DialogTab.TabDrawingLayers, this); }
+		private void ProjectDrawingLevels_Click(object sender, EventArgs e) { if (_f1a5f_ != null && _f1a5f_._f4377_ != null) _f1dd6_(_f1a5f_, _f1a5f_._f4377_, null, ProjectNodePropertiesDialog.DialogTab.TabDrawingLayers, this); }
 		/// <summary>Project > manage fixed position numbers: their dialog for the active project (as the project window's command).</summary>
 		private void MenuItemManageFixedPosNo_Click(object sender, EventArgs e) { if (_f1a5f_ != null && _f1d6f_(_f1a5f_, null, true)) EditStaticPosNumbers(_f1a5f_); }
 
-		/// <summary>Renumber designations: the active page's (_c95_._f1172_ with a settings dialog and counters of its own).</summary>
+		/// <summary>Renumber designations: the active page's (DrawingView._f1172_ with a settings dialog and counters of its own).</summary>
 		private void MenuItemRenumberDesignations_Click(object sender, EventArgs e)
 		{
 			RenumberDesignationsForm dlg = null;
@@ -315,7 +315,7 @@ namespace FluidTools
 			if (prj == null || prj._f4377_ == null) return;
 			foreach (FTCircuit circ in prj.GetAllCircuits())
 			{
-				_c95_ view = circ._f2daf_ || circ._f2db1_ ? null : _f1d58_(circ, -1);
+				DrawingView view = circ._f2daf_ || circ._f2db1_ ? null : _f1d58_(circ, -1);
 				if (view != null && !view._f1172_(ref dlg, ref counters, prj, false) && view._fdac_.Components.Count > 0) break;
 			}
 		}
@@ -346,7 +346,7 @@ namespace FluidTools
 		// DuplicateCircuit (forwarders in MainFrame.R7b.cs).
 
 		/// <summary>
-		/// Objects pasted into a page of a project (MainFrame.11.cs, _c95_.8.cs): MainFrame.29.cs's synchronisation of the
+		/// Objects pasted into a page of a project (MainFrame.11.cs, DrawingView.8.cs): MainFrame.29.cs's synchronisation of the
 		/// pasted objects with the project's other pages needs another model's parent objects (object id, old designation,
 		/// fixed flag), its children lists per parent, cable bundle and terminal strip, its synchronisation circuit and its
 		/// interfaces on terminals (no twin). In this model a symbol names its global object by id and path (_f34d7_), and
@@ -374,7 +374,7 @@ namespace FluidTools
 		/// <summary>The drawing frame editor for a frame file (MainFrame.31.cs): a new frame, or the given one to edit.</summary>
 		private static class _c121_
 		{
-			public static ValdeVan.FluidTools.DrawingFrame.Controls.DrawingFrameEditor _f2824_(_cfa_ options, string file_name, bool create_new)
+			public static ValdeVan.FluidTools.DrawingFrame.Controls.DrawingFrameEditor _f2824_(UserOptions options, string file_name, bool create_new)
 			{
 				var editor = new ValdeVan.FluidTools.DrawingFrame.Controls.DrawingFrameEditor(new Point(int.MinValue, int.MinValue), create_new);
 				if (!create_new) editor.FileName = file_name;
@@ -392,7 +392,7 @@ namespace FluidTools
 		}
 	}
 
-	/// <summary>The drawing window's test whether a connector shows any of several states (_c95_.4.cs).</summary>
+	/// <summary>The drawing window's test whether a connector shows any of several states (DrawingView.4.cs).</summary>
 	internal static class ConnectorStateExtensions
 	{
 		public static bool _f352d_(this FTConnector.ConnectorGraphics graphics, FTConnector.ConnectorGraphics._f3522_[] states)

@@ -17,11 +17,11 @@ namespace FluidTools
 		/// <summary>A copy of the page in its own project (EvviVan/MainFrame.4.cs puts it into a new project).</summary>
 		public FTCircuit _f20cf_(FTCircuit circ) { FTProject prj = _f1456_(circ); return DuplicateCircuit(circ, prj, prj, false); }
 		/// <summary>Undo/redo of a drawing to the given step (MainFrame.9.cs UndoToLevel/RedoToLevel): MainFrame.10.cs ActionUndo.</summary>
-		private void _f1cef_(FTCircuit circ, int level, _f1cec_ action) { ActionUndo(circ, level, action); }
+		private void _f1cef_(FTCircuit circ, int level, UndoRedoAction action) { ActionUndo(circ, level, action); }
 		/// <summary>After a cut in a project page (MainFrame.11.cs): MainFrame.10.cs CleanupReferenced (the project's global page _f43b6_).</summary>
 		private void _f1d15_(FTCircuit circ, FTCircuit.ComponentList<FTComponent> cut_comps, FTProject Project) { CleanupReferenced(circ, cut_comps, Project); }
 
-		/// <summary>The objects to the clipboard (_ca5_.4.cs, EvviVan/MainFrame.4.cs): MainFrame.10.cs SetToClipboard.</summary>
+		/// <summary>The objects to the clipboard (LibraryWindow.4.cs, EvviVan/MainFrame.4.cs): MainFrame.10.cs SetToClipboard.</summary>
 		public void _f1d12_(FTCircuit ref_circ, FTCircuit.ComponentList<FTComponent> components, FTCircuit.DrawingLayer[] layers, double factor, bool linked, bool extended, long source_id) { SetToClipboard(ref_circ, components, layers, factor, linked, extended, source_id); }
 
 		/// <summary>
@@ -30,7 +30,7 @@ namespace FluidTools
 		/// </summary>
 		private void DocumentSetChanged(string file_name)
 		{
-			foreach (_c95_ view in _f1a42_)
+			foreach (DrawingView view in _f1a42_)
 			{
 				if (view == null || view._fdac_ == null || !string.Equals(view._fdac_.file_name, file_name, System.StringComparison.OrdinalIgnoreCase)) continue;
 				view._fdac_._f2f49_ = true;

@@ -18,7 +18,7 @@ namespace FluidTools
             /// <summary>The worker that runs the job.</summary>
             public BackgroundWorker _f1b39_;
             /// <summary>The view whose circuit is updated.</summary>
-            public _c95_ _f1b3a_;
+            public DrawingView _f1b3a_;
             /// <summary>The circuit's project, or null.</summary>
             public FTProject _f1b3b_;
             public bool _f1b3c_;

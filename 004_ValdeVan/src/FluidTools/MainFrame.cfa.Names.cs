@@ -12,7 +12,7 @@ namespace FluidTools
 		/// </summary>
 		private static string ResolveFolderLocation(string path) { return ResolveUserDir(path); }
 
-		public partial class _cfa_
+		public partial class UserOptions
 		{
 			// The options reader (the constructor, MainFrame.37.cs) sets the settings under these names; SaveOptions
 			// (MainFrame.39.cs) writes the same settings back from the fields named on the right.
@@ -176,7 +176,7 @@ namespace FluidTools
 		/// The part selection dialog (FormDkiSelect, opened with the main window's options) reads and writes its window
 		/// geometry under these names: the insert box settings.
 		/// </summary>
-		public partial class _cfa_
+		public partial class UserOptions
 		{
 			public bool WindowMaximized { get { return _f232b_; } set { _f232b_ = value; } }
 			public bool WindowMinimized { get { return _f232c_; } set { _f232c_ = value; } }

@@ -17,7 +17,7 @@ namespace FluidTools
 {
 public partial class MainFrame : Form
 {
-	public partial class _cfa_
+	public partial class UserOptions
 	{
 		/// <summary>
 		/// Reads an on/off setting. For the V6 tool, names that are known to the central options

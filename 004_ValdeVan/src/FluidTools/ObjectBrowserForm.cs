@@ -1115,7 +1115,7 @@ namespace FluidTools
       {
         GalriVia.FTCircuit circ = _f244f_;
         if( circ!=null )
-          mainFrame.OpenCircuitProps( circ, _c13c_.DialogTab._e82_ );
+          mainFrame.OpenCircuitProps( circ, ProjectNodePropertiesDialog.DialogTab._e82_ );
       }
       catch { }
     }

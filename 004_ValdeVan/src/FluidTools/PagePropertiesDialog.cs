@@ -8,7 +8,7 @@ namespace FluidTools
 {
 	/// <summary>
 	/// The page properties of the edition without the project properties dialog (MainFrame opens it for the drawing
-	/// window when FluidDrawV6 is not licensed; _c13c_ has it for a page, too): the page's description and its paper
+	/// window when FluidDrawV6 is not licensed; ProjectNodePropertiesDialog has it for a page, too): the page's description and its paper
 	/// (standard size or width / height with unit, orientation). On OK the values are in the page; the caller then
 	/// refreshes the components and marks the page changed.
 	/// </summary>
@@ -22,7 +22,7 @@ namespace FluidTools
 		private readonly RadioButton portrait = new RadioButton { Text = "~OptionPaperOrientationPortrait" };
 		private readonly RadioButton landscape = new RadioButton { Text = "~OptionPaperOrientationLandscape" };
 
-		/// <summary>The sizes offered, as in the page properties (_c13c_): A5..A0 in mm, then the US sizes in inches.</summary>
+		/// <summary>The sizes offered, as in the page properties (ProjectNodePropertiesDialog): A5..A0 in mm, then the US sizes in inches.</summary>
 		private static readonly string[] SizeNames = { "A5", "A4", "A3", "A2", "A1", "A0", "Letter", "Legal", "Tabloid", "C", "D", "E" };
 		private static readonly double[,] Sizes = {
 			{ 148, 210 }, { 210, 297 }, { 297, 420 }, { 420, 594 }, { 594, 841 }, { 841, 1189 },

@@ -141,7 +141,7 @@ namespace FluidTools
 		}
 		public struct PrintItem
 		{
-			public _c95_ item;
+			public DrawingView item;
 			public GalriVia.FTCircuit ref_circ;
 			public System.Collections.ArrayList components;
 		}

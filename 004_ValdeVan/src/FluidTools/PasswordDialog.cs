@@ -6,7 +6,7 @@ namespace FluidTools
 {
 	/// <summary>
 	/// The password box: asked when an encrypted drawing or project is opened (MainFrame, "~TitleEnterPassword", the
-	/// file) and when a new password is set in the properties dialog (_c13c_, "~TitleRetypePassword", the file and the
+	/// file) and when a new password is set in the properties dialog (ProjectNodePropertiesDialog, "~TitleRetypePassword", the file and the
 	/// description). The callers loop while it returns OK and compare <see cref="password"/> with the one they expect.
 	/// </summary>
 	public class PasswordDialog : Form

@@ -11,9 +11,9 @@ namespace FluidTools
 	/// </summary>
 	public class ProductListPartSelectDialog : FormDkiSelect
 	{
-		private _ca5_ library;
+		private LibraryWindow library;
 
-		public ProductListPartSelectDialog(MainFrame._sc_[] parts, string project_key, MainFrame main_frame, _ca5_ library)
+		public ProductListPartSelectDialog(MainFrame._sc_[] parts, string project_key, MainFrame main_frame, LibraryWindow library)
 			: base(parts, project_key, main_frame._f1aa9_)
 		{
 			this.library = library;

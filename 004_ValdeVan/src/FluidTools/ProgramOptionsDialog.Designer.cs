@@ -42,7 +42,7 @@ namespace FluidTools
 
         public int selectedTabIndex;
 
-        MainFrame._cfa_ options;
+        MainFrame.UserOptions options;
         GalriVia.AdoDb._s15_[] catalogLanguages, programLanguages;
         string[] translationFiles;
 
@@ -72,7 +72,7 @@ namespace FluidTools
 
         List<TabPage> removedPages = new List<TabPage>();
 
-        public ProgramOptionsDialog(MainFrame._cfa_ opts, MainFrame.CheckForUpdateDelegate ftupd, MainFrame.CheckForSymbolUpdateDelegate checkForSymbolUpdate, AdoDb._s15_[] plangs, AdoDb._s15_[] dlangs, string[] trans_files,
+        public ProgramOptionsDialog(MainFrame.UserOptions opts, MainFrame.CheckForUpdateDelegate ftupd, MainFrame.CheckForSymbolUpdateDelegate checkForSymbolUpdate, AdoDb._s15_[] plangs, AdoDb._s15_[] dlangs, string[] trans_files,
             OptionsTab selected_tab)
         {
             InitializeComponent();
@@ -1284,7 +1284,7 @@ namespace FluidTools
 
         private void ButtonResetTextSizes_Click(object sender, EventArgs e)
         {
-            MainFrame._cfa_ options1 = new MainFrame._cfa_();
+            MainFrame.UserOptions options1 = new MainFrame.UserOptions();
 
             try { numericPartsList.Value = (int)Math.Round(options1._f2351_); } catch { }
             try { numericTerminalDiagram.Value = (int)Math.Round(options1._f2352_); } catch { }

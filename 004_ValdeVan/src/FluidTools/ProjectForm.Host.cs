@@ -14,7 +14,7 @@ namespace FluidTools
 		/// <summary>Asks for a new title of the page and renames it.</summary>
 		private void RenameCircuit(FTCircuit circ)
 		{
-			string title = _ca5_.AskName(this, SharedResources.TransProg("~MenuItemRenameFile"), circ.Title ?? "");
+			string title = LibraryWindow.AskName(this, SharedResources.TransProg("~MenuItemRenameFile"), circ.Title ?? "");
 			if (string.IsNullOrEmpty(title) || title == circ.Title)
 				return;
 			FTProject prj = this.CurrentProject;

@@ -676,7 +676,7 @@ namespace FluidTools
 			try {
 				// Captured before OpenSelectedItem so it refers to the window that was active
 				// before the new page opened.
-				_c95_ circuitForm = this.mainFrame._f1aca_;
+				DrawingView circuitForm = this.mainFrame._f1aca_;
                 OpenSelectedItem();
                 // Shift + double-click replaces that window. It is closed only when it shows
                 // another circuit of this same project.
@@ -791,7 +791,7 @@ namespace FluidTools
 						}
 					}
 					if ((e.KeyCode == Keys.Return)) {
-						_c95_ circuitForm = this.mainFrame._f1aca_;
+						DrawingView circuitForm = this.mainFrame._f1aca_;
                         this.OpenSelectedItem();
                         if ((Control.ModifierKeys & Keys.Shift) == Keys.Shift && circuitForm != null && CurrentTreeView.SelectedCircuit != null && CurrentTreeView.SelectedCircuit != circuitForm.Circuit)
                         {
@@ -830,7 +830,7 @@ namespace FluidTools
 				// closes the previous window from this project.
 				if (this.CurrentProject != null && (Control.ModifierKeys & Keys.Shift) == Keys.Shift) {
 					if (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down ||  e.KeyCode == Keys.Right) {
-						_c95_ circuitForm = this.mainFrame._f1aca_;
+						DrawingView circuitForm = this.mainFrame._f1aca_;
                         if(CurrentTreeView.SelectedCircuit == null) {
                             System.Windows.Forms.TreeNode child = e.KeyCode == Keys.Down ? GetNextCircuitNode(this.CurrentTreeView.SelectedNode) : GetPreviousCircuitNode(this.CurrentTreeView.SelectedNode);
                             if (child != null) {
@@ -1201,7 +1201,7 @@ namespace FluidTools
 			try {
 				FTCircuit cirbuff = this.CurrentCircuit;
 				if (cirbuff != null) {
-					this.mainFrame.OpenCircuitProps(cirbuff, _c13c_.DialogTab._e82_);
+					this.mainFrame.OpenCircuitProps(cirbuff, ProjectNodePropertiesDialog.DialogTab._e82_);
 				}
 			}
 			catch  {
@@ -1664,7 +1664,7 @@ namespace FluidTools
                         {
                             FTTreeNode dragdestinFolder = other_prj.RootFolder;
                             new_circ.file_name = mainFrame._f1d05_("noname", System.IO.Path.GetDirectoryName(other_prj.file_name));
-                            _c95_ parent_form = mainFrame._f1aca_;
+                            DrawingView parent_form = mainFrame._f1aca_;
                             if (parent_form != null)
                             {
                                 mainFrame._f1d58_(new_circ, -1, true);
@@ -1686,7 +1686,7 @@ namespace FluidTools
                                 this.mainFrame._f1f56_(other_prj, true, false);
                                 CurrentProject = other_prj;
                                 CurrentCircuit = new_circ;
-                                mainFrame.OpenCircuitProps(new_circ, _c13c_.DialogTab._e82_);
+                                mainFrame.OpenCircuitProps(new_circ, ProjectNodePropertiesDialog.DialogTab._e82_);
                             }
                         }
                     }
@@ -1889,7 +1889,7 @@ namespace FluidTools
                 {
                     FTTreeNode dragdestinFolder = prj.RootFolder.FindFolder(circ);
                     new_circ.file_name = mainFrame._f1d05_("noname", System.IO.Path.GetDirectoryName(prj.file_name));
-                    _c95_ parent_form = mainFrame._f1aca_;
+                    DrawingView parent_form = mainFrame._f1aca_;
                     if (parent_form != null)
                     {
                         mainFrame._f1d58_(new_circ, -1, true);
@@ -1906,7 +1906,7 @@ namespace FluidTools
                         new_circ.Components.AddRange(comp_objs);
 
                         mainFrame._f1f56_(prj, true, false);
-                        mainFrame.OpenCircuitProps(new_circ, _c13c_.DialogTab._e82_);
+                        mainFrame.OpenCircuitProps(new_circ, ProjectNodePropertiesDialog.DialogTab._e82_);
                     }
                 }
             }

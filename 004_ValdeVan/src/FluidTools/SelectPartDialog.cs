@@ -24,7 +24,7 @@ namespace FluidTools
 		private readonly List<XMLInOut.DkiDbStruct> catalogue = new List<XMLInOut.DkiDbStruct>();
 		private readonly List<XMLInOut._c284_._c285_> symbol_sets = new List<XMLInOut._c284_._c285_>();
 
-		public SelectPartDialog(bool _f1f49_, bool _f1f4a_, string designation, XMLInOut._c282_[] lists, int list_index, string symbol_name, int ports, string part_nr, string symbol_type, _ca5_ parent, string language, MainFrame main, string[] accessory_part_nos, FTCircuit circ, bool show_cart_lst)
+		public SelectPartDialog(bool _f1f49_, bool _f1f4a_, string designation, XMLInOut._c282_[] lists, int list_index, string symbol_name, int ports, string part_nr, string symbol_type, LibraryWindow parent, string language, MainFrame main, string[] accessory_part_nos, FTCircuit circ, bool show_cart_lst)
 		{
 			Setup("~TitleSelectPart", string.IsNullOrEmpty(designation) ? null : designation);
 			if (lists != null && list_index >= 0 && list_index < lists.Length && lists[list_index].list != null)
@@ -42,7 +42,7 @@ namespace FluidTools
 			SharedResources.TranslateControls(this);
 		}
 
-		public SelectPartDialog(XMLInOut._c284_ part, XMLInOut._c282_[] lists, _ca5_ parent, string language, MainFrame main, int previous_count)
+		public SelectPartDialog(XMLInOut._c284_ part, XMLInOut._c282_[] lists, LibraryWindow parent, string language, MainFrame main, int previous_count)
 		{
 			Setup("~TitleSelectSymbols", part != null && part.DkiDbStruct != null ? part.DkiDbStruct.partno : null);
 			symbols.SetBounds(12, 12, 496, 278);

@@ -744,8 +744,8 @@ namespace FluidTools
 					// While a drag list is held, the mouse is tested against other windows; the
 					// first one found that is not already capturing takes over the list and mouse
 					// capture, and this dialog drops its list.
-					_c95_ other1 = mainFrame._f1acb_((PointToScreen(e.Location)));
-					_ca5_ other2 = mainFrame._f1ad5_((PointToScreen(e.Location)));
+					DrawingView other1 = mainFrame._f1acb_((PointToScreen(e.Location)));
+					LibraryWindow other2 = mainFrame._f1ad5_((PointToScreen(e.Location)));
 					StateDiagramDialog other3 = mainFrame._f1ad7_((PointToScreen(e.Location)));
 
 					if (other1 != null && !other1._fe6d_())

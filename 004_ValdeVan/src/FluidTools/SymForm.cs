@@ -17,7 +17,7 @@ using GalriVia;
 
 namespace FluidTools
 {
-    public partial class _ca5_ : Form
+    public partial class LibraryWindow : Form
     {
         /// <summary>
         /// Icon size scales with the display; at a DPI scale of 1.5 this is 24 pixels.
@@ -47,7 +47,7 @@ namespace FluidTools
         private _c26b_ SymbolIndex = new _c26b_();
 
 
-        public _ca5_(MainFrame main_frame, Dictionary<string, SymbolSpec> specs)
+        public LibraryWindow(MainFrame main_frame, Dictionary<string, SymbolSpec> specs)
         {
             // Required for Designer support
             InitializeComponent();
@@ -238,7 +238,7 @@ namespace FluidTools
         }// SymForm
 
         // ctr for page mode
-        public _ca5_(FTKB kb, string lang, Dictionary<string, SymbolSpec> specs)
+        public LibraryWindow(FTKB kb, string lang, Dictionary<string, SymbolSpec> specs)
         {
             // Required for Designer support
             InitializeComponent();

@@ -3,9 +3,9 @@ using System.Windows.Forms;
 namespace FluidTools
 {
 	/// <summary>
-	/// The symbol variant page of the component properties window (_caa_ keeps it in _f14ee_ beside
+	/// The symbol variant page of the component properties window (ObjectPropertiesDialog keeps it in _f14ee_ beside
 	/// TabPageSymbolVariants): a list of the symbol's variants; <see cref="SelectedVariant"/> is the chosen one, which
-	/// _caa_._f15c6_ shows on the component.
+	/// ObjectPropertiesDialog._f15c6_ shows on the component.
 	/// </summary>
 	public class SymbolVariantControl : UserControl
 	{

@@ -78,7 +78,7 @@ namespace FluidTools
         private bool error;
 
         public bool _f263c_ = true;
-        private _caa_.DialogTab selected_tab;
+        private ObjectPropertiesDialog.DialogTab selected_tab;
 
 
         #endregion
@@ -100,7 +100,7 @@ namespace FluidTools
             }
         }
 
-        public TablePropertiesDialog(MainFrame parent_wnd, GalriVia.FTCircuit ref_circ, long id, _caa_.DialogTab selected_tab = _caa_.DialogTab._e5a_)
+        public TablePropertiesDialog(MainFrame parent_wnd, GalriVia.FTCircuit ref_circ, long id, ObjectPropertiesDialog.DialogTab selected_tab = ObjectPropertiesDialog.DialogTab._e5a_)
         {
             InitializeComponent();
 
@@ -207,7 +207,7 @@ namespace FluidTools
             {
                 // The requested tab is honoured only for _e64_, and only while the table tab is
                 // present.
-                if (selected_tab == _caa_.DialogTab._e64_)
+                if (selected_tab == ObjectPropertiesDialog.DialogTab._e64_)
                 {
                     if (tabControl1.TabPages.Contains(tabPage_Table))
                     {

@@ -23,11 +23,11 @@ namespace FluidTools.Tests.Behind
             + "  <section type=\"circuit-objects\">\n    <component ident=\"O1\" x1=\"100\" y1=\"100\" width=\"30\" height=\"30\" object-ref=\"Grafcet.Step\" symbol-ref=\"s\">\n"
             + "      <dki-data>\n        <designation value=\"S1\"/>\n      </dki-data>\n    </component>\n  </section>\n</fluidtools2>\n";
 
-        static _c95_ Open(MainFrame f, string file)
+        static DrawingView Open(MainFrame f, string file)
         {
             BehindLicence.WaitFor(() => !Application.OpenForms.OfType<ValdeVan.Common.Controls.CancellableProgressDialog>().Any(), 20000);
             bool created;
-            _c95_ pg = f._f1d68_(Path.Combine(Folder, file), out created);
+            DrawingView pg = f._f1d68_(Path.Combine(Folder, file), out created);
             f.Bounds = Screen.PrimaryScreen.WorkingArea;
             pg.WindowState = FormWindowState.Normal;
             pg.Bounds = pg.Parent.ClientRectangle;
@@ -37,7 +37,7 @@ namespace FluidTools.Tests.Behind
         }
 
         // a user's double-click in the drawing window on the middle of an object: a click, then the second press
-        static void DoubleClick(_c95_ pg, FTComponent c)
+        static void DoubleClick(DrawingView pg, FTComponent c)
         {
             double x = c.GraphProps.origin.X + c.GraphProps.extent.Width / 2, y = c.GraphProps.origin.Y + c.GraphProps.extent.Height / 2;
             DrawCommandTests.At(pg, x, y);
@@ -46,7 +46,7 @@ namespace FluidTools.Tests.Behind
             BehindLicence.WaitFor(() => false, 300);
         }
 
-        static FTComponent[] Components(_c95_ pg) { return pg._fdac_.Components.Cast<FTComponent>().ToArray(); }
+        static FTComponent[] Components(DrawingView pg) { return pg._fdac_.Components.Cast<FTComponent>().ToArray(); }
 
         // A component selected on each page of the project, Create cross reference makes a cross reference of it with
         // its Reference and Target texts and opens its editor, where the identifier X1 and the page's reference are
@@ -78,7 +78,7 @@ namespace FluidTools.Tests.Behind
                 };
                 foreach (string[] page in new[] { new[] { "valve-circuit.circ", "1V1", "valve" }, new[] { "lamp-circuit.circ", "1H1", "lamp" } })
                 {
-                    _c95_ pg = Open(f, page[0]);
+                    DrawingView pg = Open(f, page[0]);
                     reference = page[2];
                     FTComponent c = Components(pg).Single(k => k.designation == page[1]);
                     DrawCommandTests.At(pg, c.GraphProps.origin.X + c.GraphProps.extent.Width / 2, c.GraphProps.origin.Y + c.GraphProps.extent.Height / 2);
@@ -90,7 +90,7 @@ namespace FluidTools.Tests.Behind
                     Assert.Equal("X1", xref.cross_reference_uri);
                     Assert.Equal(page[2], xref.GetTextComponent().GetAttributeValue("Reference"));
                 }
-                _c95_ valve = Open(f, "valve-circuit.circ");
+                DrawingView valve = Open(f, "valve-circuit.circ");
                 reference = "valve";
                 edited = 0;
                 FTComponent xref1 = Components(valve).Single(k => k.is_cross_reference_object);
@@ -119,7 +119,7 @@ namespace FluidTools.Tests.Behind
                     dlg.DialogResult = dlg is ValdeVan.FluidTools.Table.Controls.InsertTableDialog ? DialogResult.OK : DialogResult.Cancel;
                     return true;
                 };
-                _c95_ pg = Open(f, "step.circ");
+                DrawingView pg = Open(f, "step.circ");
                 BehindLicence.Click(f, "barButtonItemInsertTable");
                 DrawCommandTests.At(pg, 300, 100);
                 FTComponent table = Components(pg).Single(k => k.ClassType == FTObject.ObjectType.Table);

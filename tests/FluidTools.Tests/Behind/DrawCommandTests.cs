@@ -11,7 +11,7 @@ namespace FluidTools.Tests.Behind
 {
     /// <summary>
     /// The Insert page's drawing commands behind the licence check, on a copy of the example valve circuit: each by its
-    /// ribbon click and then presses, moves and releases in the drawing window (_c95_), as a user draws; what lands in
+    /// ribbon click and then presses, moves and releases in the drawing window (DrawingView), as a user draws; what lands in
     /// the drawing is checked in the model and in the saved file.
     /// </summary>
     public class DrawCommandTests
@@ -27,7 +27,7 @@ namespace FluidTools.Tests.Behind
             + "  <section type=\"circuit-objects\">\n    <component ident=\"O1\" x1=\"0\" y1=\"0\" width=\"30\" height=\"30\" object-ref=\"Pneu.Supply.AirSupply\" symbol-ref=\"s\">\n"
             + "      <dki-data>\n        <designation value=\"0Z5\"/>\n      </dki-data>\n    </component>\n  </section>\n</fluidtools2>\n";
 
-        static _c95_ Open(MainFrame f)
+        static DrawingView Open(MainFrame f)
         {
             if (Directory.Exists(Folder))
                 Directory.Delete(Folder, true);
@@ -35,7 +35,7 @@ namespace FluidTools.Tests.Behind
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../001_ValdeVan/examples/valve-circuit.circ"), Drawing);
             File.WriteAllText(Path.Combine(Folder, "lib", "Supply", "supply.circ"), Supply);
             bool created;
-            _c95_ pg = f._f1d68_(Drawing, out created);
+            DrawingView pg = f._f1d68_(Drawing, out created);
             f.Bounds = Screen.PrimaryScreen.WorkingArea;
             pg.WindowState = FormWindowState.Normal;
             pg.Bounds = pg.Parent.ClientRectangle;
@@ -69,7 +69,7 @@ namespace FluidTools.Tests.Behind
             return true;
         }
 
-        internal static void Mouse(_c95_ pg, string name, double x, double y, MouseButtons b = MouseButtons.Left)
+        internal static void Mouse(DrawingView pg, string name, double x, double y, MouseButtons b = MouseButtons.Left)
         {
             On(pg._fe0c_, name, new Point((int)(x * pg.GetZoom()) + pg._fe61_.X, (int)(y * pg.GetZoom()) + pg._fe61_.Y), b);
         }
@@ -80,7 +80,7 @@ namespace FluidTools.Tests.Behind
         }
 
         /// <summary>Presses and releases at each point in turn (drawing units), the pointer moved there first.</summary>
-        internal static void At(_c95_ pg, params double[] xy)
+        internal static void At(DrawingView pg, params double[] xy)
         {
             for (int i = 0; i < xy.Length; i += 2)
             {
@@ -92,7 +92,7 @@ namespace FluidTools.Tests.Behind
         }
 
         /// <summary>A press at one point, the pointer moved with the button held, the release at the other.</summary>
-        static void DragAt(_c95_ pg, double x1, double y1, double x2, double y2)
+        static void DragAt(DrawingView pg, double x1, double y1, double x2, double y2)
         {
             Mouse(pg, "OnMouseMove", x1, y1, MouseButtons.None);
             Mouse(pg, "OnMouseDown", x1, y1);
@@ -116,11 +116,11 @@ namespace FluidTools.Tests.Behind
         }
 
         /// <summary>Drags the library's symbol from its tile into the drawing, dropped at the point (drawing units).</summary>
-        static FTComponent DragSymbol(MainFrame f, _c95_ pg, double x, double y)
+        static FTComponent DragSymbol(MainFrame f, DrawingView pg, double x, double y)
         {
             FTCircuit tile = Library(f);
             Control view = (Control)BehindLicence.Field(f._f14db_, "_f3cd_");
-            Rectangle r = (Rectangle)typeof(_ca5_).GetMethod("ToScreen", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f._f14db_, new object[] { tile._f2e50_.draw_rect });
+            Rectangle r = (Rectangle)typeof(LibraryWindow).GetMethod("ToScreen", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f._f14db_, new object[] { tile._f2e50_.draw_rect });
             Point p = new Point((int)(x * pg.GetZoom()) + pg._fe61_.X, (int)(y * pg.GetZoom()) + pg._fe61_.Y);
             On(view, "OnMouseDown", new Point(r.X + r.Width / 2, r.Y + r.Height / 2));
             On(view, "OnMouseMove", view.PointToClient(pg._fe0c_.PointToScreen(p)));
@@ -150,7 +150,7 @@ namespace FluidTools.Tests.Behind
         {
             BehindLicence.Run(f =>
             {
-                _c95_ pg = Open(f);
+                DrawingView pg = Open(f);
                 FTCircuit c = pg._fdac_;
                 FTComponent[] s = { DragSymbol(f, pg, 300, 200), DragSymbol(f, pg, 400, 200), DragSymbol(f, pg, 300, 300), DragSymbol(f, pg, 400, 300) };
                 Assert.Equal(7, c.Components.Count);
@@ -191,7 +191,7 @@ namespace FluidTools.Tests.Behind
         {
             BehindLicence.Run(f =>
             {
-                _c95_ pg = Open(f);
+                DrawingView pg = Open(f);
                 FTCircuit c = pg._fdac_;
                 file = Path.Combine(Folder, "logo.png");
                 using (Bitmap b = new Bitmap(40, 20))
@@ -235,7 +235,7 @@ namespace FluidTools.Tests.Behind
         {
             BehindLicence.Run(f =>
             {
-                _c95_ pg = Open(f);
+                DrawingView pg = Open(f);
                 FTCircuit c = pg._fdac_;
                 int before = c.Components.Count;
                 BehindLicence.Click(f, "barButtonItemInsertTerminal");
@@ -277,7 +277,7 @@ namespace FluidTools.Tests.Behind
         {
             BehindLicence.Run(f =>
             {
-                _c95_ pg = Open(f);
+                DrawingView pg = Open(f);
                 FTComponent cylinder = pg._fdac_.Components.Cast<FTComponent>().Single(k => k.designation == "1A1");
                 BehindLicence.Click(f, "barButtonItemDefineConnector");
                 At(pg, 160, 55);
@@ -304,7 +304,7 @@ namespace FluidTools.Tests.Behind
         {
             BehindLicence.Run(f =>
             {
-                _c95_ pg = Open(f);
+                DrawingView pg = Open(f);
                 FTCircuit c = pg._fdac_;
                 FTLine line = c.Components.Cast<FTComponent>().Single(k => k.designation == "0Z1").GetAllConnectors().Single().line;
                 At(pg, 110, 170);
@@ -330,7 +330,7 @@ namespace FluidTools.Tests.Behind
         {
             BehindLicence.Run(f =>
             {
-                _c95_ pg = Open(f);
+                DrawingView pg = Open(f);
                 FTCircuit c = pg._fdac_;
                 FTLine line = c.Components.Cast<FTComponent>().Single(k => k.designation == "0Z1").GetAllConnectors().Single().line;
                 At(pg, 110, 170);
@@ -378,7 +378,7 @@ namespace FluidTools.Tests.Behind
         {
             BehindLicence.Run(f =>
             {
-                _c95_ pg = Open(f);
+                DrawingView pg = Open(f);
                 FTCircuit c = pg._fdac_;
                 int connectors = c.Components.Cast<FTComponent>().Sum(k => k.GetAllConnectors().Length);
                 BehindLicence.Click(f, "barButtonItemDeleteConnector");

@@ -19,7 +19,7 @@ namespace FluidTools.Tests.Behind
 
         /// <summary>Runs the job on the opened example drawing; whatever the job ends in, the drawing is closed unsaved
         /// afterwards, so that closing the main window asks nothing.</summary>
-        static void Run(Action<MainFrame, _c95_> job, string settings = null)
+        static void Run(Action<MainFrame, DrawingView> job, string settings = null)
         {
             BehindLicence.RunIn(settings, new Job { Steps = job }.Go);
         }
@@ -28,11 +28,11 @@ namespace FluidTools.Tests.Behind
         [Serializable]
         class Job
         {
-            public Action<MainFrame, _c95_> Steps;
+            public Action<MainFrame, DrawingView> Steps;
 
             public void Go(MainFrame f)
             {
-                _c95_ pg = Open(f);
+                DrawingView pg = Open(f);
                 try
                 {
                     Steps(f, pg);
@@ -46,14 +46,14 @@ namespace FluidTools.Tests.Behind
             }
         }
 
-        static _c95_ Open(MainFrame f)
+        static DrawingView Open(MainFrame f)
         {
             if (Directory.Exists(Folder))
                 Directory.Delete(Folder, true);
             Directory.CreateDirectory(Folder);
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../001_ValdeVan/examples/valve-circuit.circ"), Drawing);
             bool created;
-            _c95_ pg = f._f1d68_(Drawing, out created);
+            DrawingView pg = f._f1d68_(Drawing, out created);
             // room for the page's drawing area on the screen, so that a press lands in it
             f.Bounds = Screen.PrimaryScreen.WorkingArea;
             pg.WindowState = FormWindowState.Normal;
@@ -64,13 +64,13 @@ namespace FluidTools.Tests.Behind
         }
 
         // a user's press, drag or release in the page's drawing area
-        static void Mouse(_c95_ pg, string name, double x, double y)
+        static void Mouse(DrawingView pg, string name, double x, double y)
         {
             typeof(Control).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(pg._fe0c_,
                 new object[] { new MouseEventArgs(MouseButtons.Left, 1, (int)x, (int)y, 0) });
         }
 
-        static void Press(_c95_ pg, double x, double y)
+        static void Press(DrawingView pg, double x, double y)
         {
             Mouse(pg, "OnMouseDown", x, y);
             Mouse(pg, "OnMouseUp", x, y);
@@ -78,23 +78,23 @@ namespace FluidTools.Tests.Behind
         }
 
         // a press on the middle of a component, from the drawing's units to the drawing area's pixels
-        static void PressOn(_c95_ pg, FTComponent c)
+        static void PressOn(DrawingView pg, FTComponent c)
         {
             double z = pg._fdb4_();
             Press(pg, (c.GraphProps.origin.X + c.GraphProps.extent.Width / 2) * z + pg._fe61_.X, (c.GraphProps.origin.Y + c.GraphProps.extent.Height / 2) * z + pg._fe61_.Y);
         }
 
-        static FTComponent[] Components(_c95_ pg)
+        static FTComponent[] Components(DrawingView pg)
         {
             return pg._fdac_.Components.Cast<FTComponent>().Where(c => c.ClassType == FTObject.ObjectType.Component).ToArray();
         }
 
-        static string[] Designations(_c95_ pg)
+        static string[] Designations(DrawingView pg)
         {
             return Components(pg).Select(c => c.designation).OrderBy(d => d).ToArray();
         }
 
-        static FTComponent Component(_c95_ pg, string designation)
+        static FTComponent Component(DrawingView pg, string designation)
         {
             return Components(pg).Single(c => c.designation == designation);
         }
@@ -287,7 +287,7 @@ namespace FluidTools.Tests.Behind
         }
 
         /// <summary>Chooses the item of the drawing's context menu as a right click opens it; false where it is disabled.</summary>
-        static bool ContextMenu(_c95_ pg, string item)
+        static bool ContextMenu(DrawingView pg, string item)
         {
             ContextMenuStrip menu = pg.ContextMenuStrip;
             menu.Show(pg._fe0c_, new System.Drawing.Point(10, 10));
@@ -308,7 +308,7 @@ namespace FluidTools.Tests.Behind
             BehindLicence.Run(f =>
             {
                 FTProject prj = Sections(f, false, 1400);
-                _c95_ pg = f._f1aca_;
+                DrawingView pg = f._f1aca_;
                 FTCircuit[] pages = prj.GetAllCircuits();
                 BehindLicence.Answer = dlg =>
                 {
@@ -391,7 +391,7 @@ namespace FluidTools.Tests.Behind
         }
 
         /// <summary>The valve dragged by (dx, dy) drawing units as a user drags it: how far it moved (the move is undone).</summary>
-        static PointD DragValve(MainFrame f, _c95_ pg, double dx, double dy)
+        static PointD DragValve(MainFrame f, DrawingView pg, double dx, double dy)
         {
             FTComponent v = Component(pg, "1V1");
             PointD from = v.GraphProps.origin;

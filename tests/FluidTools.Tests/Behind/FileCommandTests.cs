@@ -43,8 +43,8 @@ namespace FluidTools.Tests.Behind
                 dlg.BeginInvoke(new Action(() => b.PerformClick()));
                 return true;
             }
-            if (dlg.GetType().Name == "_c13c_" || BehindLicence.Field(dlg, "msgbox_text") != null && (BehindLicence.Field(dlg, "msgbox_text") as string).Contains("~QuestionSaveChanges"))
-                dlg.DialogResult = dlg.GetType().Name == "_c13c_" ? DialogResult.Cancel : reply;
+            if (dlg.GetType().Name == "ProjectNodePropertiesDialog" || BehindLicence.Field(dlg, "msgbox_text") != null && (BehindLicence.Field(dlg, "msgbox_text") as string).Contains("~QuestionSaveChanges"))
+                dlg.DialogResult = dlg.GetType().Name == "ProjectNodePropertiesDialog" ? DialogResult.Cancel : reply;
             return dlg.DialogResult != DialogResult.None;
         }
 
@@ -100,7 +100,7 @@ namespace FluidTools.Tests.Behind
                 Assert.True(f._f1a93_.Visible, "the project window shows");
                 Click(f, "ribbonButtonFileNewPage");
                 Assert.Equal(2, prj.GetAllCircuits().Length);
-                Assert.Contains(BehindLicence.Dialogs, d => d.EndsWith("_c13c_"));
+                Assert.Contains(BehindLicence.Dialogs, d => d.EndsWith("ProjectNodePropertiesDialog"));
                 Exit(f);
             });
         }

@@ -18,7 +18,7 @@ namespace FluidTools.Tests.Behind
         static string template, format, openFile;
         static bool project;    // the export dialog exports the project's pages (all checked, TIFF as one multi-page file)
 
-        static _c95_ Open(MainFrame f, string name = "valve-circuit.circ")
+        static DrawingView Open(MainFrame f, string name = "valve-circuit.circ")
         {
             if (Directory.Exists(Folder))
                 Directory.Delete(Folder, true);
@@ -26,7 +26,7 @@ namespace FluidTools.Tests.Behind
             string file = Path.Combine(Folder, name);
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../001_ValdeVan/examples", name), file);
             bool created;
-            _c95_ pg = f._f1d68_(file, out created);
+            DrawingView pg = f._f1d68_(file, out created);
             // room for the page's drawing area on the screen, so that a press lands in it
             f.Bounds = Screen.PrimaryScreen.WorkingArea;
             pg.WindowState = FormWindowState.Normal;
@@ -37,7 +37,7 @@ namespace FluidTools.Tests.Behind
         }
 
         // a user's press and release in the page's drawing area
-        internal static void Press(_c95_ pg, int x, int y)
+        internal static void Press(DrawingView pg, int x, int y)
         {
             foreach (string name in new[] { "OnMouseDown", "OnMouseUp" })
                 typeof(Control).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(pg._fe0c_, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
@@ -45,7 +45,7 @@ namespace FluidTools.Tests.Behind
         }
 
         // presses and releases at each point in turn (drawing units), the pointer moved there first
-        static void At(_c95_ pg, params double[] xy)
+        static void At(DrawingView pg, params double[] xy)
         {
             for (int i = 0; i < xy.Length; i += 2)
                 foreach (string name in new[] { "OnMouseMove", "OnMouseDown", "OnMouseUp" })
@@ -141,7 +141,7 @@ namespace FluidTools.Tests.Behind
         {
             BehindLicence.Run(f =>
             {
-                _c95_ pg = Open(f);
+                DrawingView pg = Open(f);
                 Assert.True(BehindLicence.WaitFor(() => (template = GalriVia.Options._c1eb_.ListTemplates.Value.AllNodes.Select(n => n.Data)
                     .OfType<TemplateSubFile>().Select(t => t.FileName).FirstOrDefault()) != null));
                 BehindLicence.Click(f, "barButtonItemInsertPartsList");
@@ -163,7 +163,7 @@ namespace FluidTools.Tests.Behind
         {
             BehindLicence.Run(f =>
             {
-                _c95_ pg = Open(f);
+                DrawingView pg = Open(f);
                 int n = 0;
                 foreach (FTConnector con in pg._fdac_.Components.Cast<FTComponent>().SelectMany(c => c.GetAllConnectors()).Where(c => c.line != null))
                 {
@@ -186,7 +186,7 @@ namespace FluidTools.Tests.Behind
         {
             BehindLicence.Run(f =>
             {
-                _c95_ pg = Open(f, "lamp-circuit.circ");
+                DrawingView pg = Open(f, "lamp-circuit.circ");
                 pg.Zoom(1.0, false);
                 BehindLicence.Click(f, "barButtonItemInsertTerminal");
                 At(pg, 90, 60);
@@ -209,7 +209,7 @@ namespace FluidTools.Tests.Behind
         {
             BehindLicence.Run(f =>
             {
-                _c95_ pg = Open(f, "lamp-circuit.circ");
+                DrawingView pg = Open(f, "lamp-circuit.circ");
                 pg.Zoom(1.0, false);
                 BehindLicence.Click(f, "barButtonItemInsertCable");
                 At(pg, 200, 40, 200, 160);
@@ -232,7 +232,7 @@ namespace FluidTools.Tests.Behind
         {
             BehindLicence.Run(f =>
             {
-                _c95_ pg = Open(f);
+                DrawingView pg = Open(f);
                 BehindLicence.Click(f, "barButtonItemInsertTable");
                 Press(pg, 60, 20);
                 FTComponent table = pg._fdac_.Components.Cast<FTComponent>().Single(c => c.ClassType == FTObject.ObjectType.Table);
@@ -422,7 +422,7 @@ namespace FluidTools.Tests.Behind
         {
             BehindLicence.Run(f =>
             {
-                _c95_ pg = Open(f);
+                DrawingView pg = Open(f);
                 format = "dxf";
                 BehindLicence.Click(f, "barButtonItemFileExport");
                 openFile = Path.Combine(Folder, "valve-circuit.dxf");

@@ -69,7 +69,7 @@ namespace FluidTools.Tests.Behind
             BehindLicence.Run(f =>
             {
                 Assert.True(BehindLicence.WaitFor(() => f._f1aca_ != null, 20000), "the drawing window opens");
-                _c95_ pg = f._f1aca_;
+                DrawingView pg = f._f1aca_;
                 Assert.Equal(Valve, pg._fdac_.file_name);
                 Panel area = (Panel)pg._fe0c_;
                 Assert.InRange(area.Left, 1, 100);

@@ -69,7 +69,7 @@ namespace FluidTools.Tests.Behind
                     dlg.DialogResult = question;
                     return true;
                 }
-                if (dlg.GetType().Name != "_caa_")
+                if (dlg.GetType().Name != "ObjectPropertiesDialog")
                     return false;
                 Find<TextBox>(dlg, "_f9e1_").Text = designation;
                 return Press(dlg, button);
@@ -95,7 +95,7 @@ namespace FluidTools.Tests.Behind
                 Properties(f, valve, "1A1", "ButtonOK");
                 Assert.Contains(BehindLicence.Dialogs, d => d.Contains("~QuestionAcceptDuplicatedIdentificationLabel"));
                 Assert.Equal("1V7", valve.designation);
-                Assert.Equal(3, BehindLicence.Dialogs.Count(d => d.EndsWith("_caa_") && d.Contains("~TitleObjectProperties")));
+                Assert.Equal(3, BehindLicence.Dialogs.Count(d => d.EndsWith("ObjectPropertiesDialog") && d.Contains("~TitleObjectProperties")));
                 BehindLicence.Answer = null;
                 BehindLicence.Click(f, "barButtonItemSave");
                 Assert.True(BehindLicence.WaitFor(() => Saved("valve-circuit.circ").Contains("1V7")), "the saved page has the new designation");
@@ -441,7 +441,7 @@ namespace FluidTools.Tests.Behind
                 Assert.Equal(new[] { "next False", "V1 > V1", "Z1 > Z1", "A1 > A1", "1G1 > G1", "1S1 > S1", "1H1 > H1" }, steps);
                 Assert.Equal(new[] { "G1", "H1", "S1" }, f._f1a5f_.GetAllCircuits()[1].Components.Cast<FTComponent>().Select(c => c.designation).OrderBy(d => d));
                 Assert.Equal(2, BehindLicence.Dialogs.Count(d => d.EndsWith("RenumberDesignationsForm")));
-                Assert.DoesNotContain(Application.OpenForms.OfType<_c95_>(), w => w._fdac_ == hidden);
+                Assert.DoesNotContain(Application.OpenForms.OfType<DrawingView>(), w => w._fdac_ == hidden);
             }, true, Project());
         }
 

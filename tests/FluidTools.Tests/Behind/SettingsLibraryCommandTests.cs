@@ -131,9 +131,9 @@ namespace FluidTools.Tests.Behind
             {
                 Ready(f);
                 bool created;
-                _c95_ first = f._f1d68_(Valve(), out created);
+                DrawingView first = f._f1d68_(Valve(), out created);
                 BehindLicence.Click(f, "barButtonItemNewWindow");
-                _c95_ second = f.MdiChildren.OfType<_c95_>().Single(w => w != first && w._fdac_ == first._fdac_);
+                DrawingView second = f.MdiChildren.OfType<DrawingView>().Single(w => w != first && w._fdac_ == first._fdac_);
                 BehindLicence.Click(f, "barButtonItemWindowsVertical");
                 Assert.True(first.Top == second.Top && first.Left != second.Left && first.Width < f.ClientSize.Width / 2 + 10, "side by side");
                 BehindLicence.Click(f, "barButtonItemWindowsHorizontal");
@@ -333,7 +333,7 @@ namespace FluidTools.Tests.Behind
                 foreach (string ext in new[] { ".xmldb", ".lib", ".db" })
                     File.Delete(Path.ChangeExtension(db, ext));
                 bool created;
-                _c95_ pg = f._f1d68_(Valve(), out created);
+                DrawingView pg = f._f1d68_(Valve(), out created);
                 f.Bounds = Screen.PrimaryScreen.WorkingArea;
                 pg.WindowState = FormWindowState.Normal;
                 pg.Bounds = pg.Parent.ClientRectangle;

@@ -30,17 +30,17 @@ namespace FluidTools.Tests.Win004
             }
         }
 
-        static void InWindow(Action<MainFrame, _ca5_> job)
+        static void InWindow(Action<MainFrame, LibraryWindow> job)
         {
             try { WithWindow(job); }
             catch (Exception e) { AppDomain.CurrentDomain.SetData("error", e.ToString()); }
         }
 
-        static void WithWindow(Action<MainFrame, _ca5_> job)
+        static void WithWindow(Action<MainFrame, LibraryWindow> job)
         {
             SharedResources.inst_path = Path.GetDirectoryName(typeof(MainFrame).Assembly.Location);
             if (SharedResources.FullSymbolTree == null || SharedResources.StandardSymbolTree == null)
-                using (new _ca5_(new XMLInOut(null)._f4af1_(Path.Combine(SharedResources._fa26_, "compat.kb")), "ENUS", null))
+                using (new LibraryWindow(new XMLInOut(null)._f4af1_(Path.Combine(SharedResources._fa26_, "compat.kb")), "ENUS", null))
                 {
                     Stopwatch w = Stopwatch.StartNew();
                     while ((SharedResources.FullSymbolTree == null || SharedResources.StandardSymbolTree == null) && w.ElapsedMilliseconds < 20000)
@@ -52,9 +52,9 @@ namespace FluidTools.Tests.Win004
             using (MainFrame main = new MainFrame(new string[0]))
             {
                 // the settings and the knowledge base the load handler gives the main window before it creates the window
-                main._f1aa9_ = new MainFrame._cfa_(main, (string)typeof(MainFrame).GetProperty("RegKeyOptions", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null), true);
+                main._f1aa9_ = new MainFrame.UserOptions(main, (string)typeof(MainFrame).GetProperty("RegKeyOptions", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null), true);
                 main._f132f_ = new XMLInOut(null)._f4af1_(Path.Combine(SharedResources._fa26_, "compat.kb"));
-                using (_ca5_ lib = new _ca5_(main, SharedResources.SymbolSpecification))
+                using (LibraryWindow lib = new LibraryWindow(main, SharedResources.SymbolSpecification))
                     try { job(main, lib); }
                     finally { lib._f143b_(); } // the main window stops the library's file watchers at its end
             }

@@ -1,0 +1,660 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Windows.Forms;
+
+namespace FluidTools
+{
+	/// <summary>
+	/// Summary description for ObjectPropertiesDialog.
+	/// </summary>
+	public partial class ObjectPropertiesDialog : System.Windows.Forms.Form
+	{
+		/// <summary>
+		/// Rebuilds every body and actuator choice list from the template's layers, then reads the
+		/// valve's own layers to preselect bodies, actuators and option boxes. _f240_ stays true
+		/// throughout so that the ApplyWayValve calls raised while controls are set do nothing.
+		/// </summary>
+		private void SetupWayValve(GalriVia.FTComponent c, GalriVia.FTComponent template_comp, int pins)
+		{
+			_f240_ = true;
+			try
+			{
+
+				_f945_.items = new System.Collections.ArrayList();
+				_f944_.items = new System.Collections.ArrayList();
+				// Slot 0 is null so bodies 2 to 4 and every actuator can be left empty. Body 1
+				// gets no null entry, so it always holds a real body when the template has one.
+				_f944_.items.Add(null);
+
+				_f943_.items = new System.Collections.ArrayList();
+				_f943_.items.Add(null);
+
+				_f942_.items = new System.Collections.ArrayList();
+				_f942_.items.Add(null);
+
+				_f945_._f108c_ = _f944_._f108c_ = _f943_._f108c_ = _f942_._f108c_ = null;
+				_f945_._f8d0_ = _f944_._f8d0_ = _f943_._f8d0_ = _f942_._f8d0_ = new SymCtrl.CallBackDelegate(OnBodyChanged);
+
+				_f93e_._f8d0_ = _f932_._f8d0_ = _f93d_._f8d0_ = _f930_._f8d0_ = _f93c_._f8d0_ = _f92e_._f8d0_ = new SymCtrl.CallBackDelegate(OnActuatorChanged);
+
+				_f93e_.items = new System.Collections.ArrayList();
+				_f93e_.items.Add(null);
+
+				_f932_.items = new System.Collections.ArrayList();
+				_f932_.items.Add(null);
+
+				_f93d_.items = new System.Collections.ArrayList();
+				_f93d_.items.Add(null);
+
+				_f930_.items = new System.Collections.ArrayList();
+				_f930_.items.Add(null);
+
+				_f93c_.items = new System.Collections.ArrayList();
+				_f93c_.items.Add(null);
+
+				_f92e_.items = new System.Collections.ArrayList();
+				_f92e_.items.Add(null);
+
+				_f93e_._f108c_ = _f93d_._f108c_ = _f93c_._f108c_ = null;
+				_f932_._f108c_ = _f930_._f108c_ = _f92e_._f108c_ = null;
+
+				_f93b_.Checked = _f939_.Checked = _f93a_.Checked = _f938_.Checked = false;
+				_f934_.Checked = _f92c_.Checked = _f931_.Checked = _f92d_.Checked = false;
+				_f936_.Checked = _f92b_.Checked = false;
+				_f935_.Checked = _f92a_.Checked = false;
+				_f941_.Checked = false;
+
+				// Keyed by layer name; a template with two layers of the same name makes Add
+				// throw, and the outer catch then ends setup early.
+				Dictionary<string, GalriVia.FTComponent> dict = new Dictionary<string, GalriVia.FTComponent>();
+				foreach (GalriVia.FTComponent.ComponentGraphics.LayerInfo layer in template_comp.GraphProps.Layers)
+				{
+					GalriVia.FTComponent temp = new GalriVia.FTComponent(GalriVia.FTObject.ObjectType.Component);
+					temp.DKI.description = _f363_(layer.name);
+					temp.GraphProps.Layers = new GalriVia.FTComponent.ComponentGraphics.LayerInfo[1];
+					GalriVia.FTComponent.ComponentGraphics.LayerInfo layer2 = layer.Clone(true, true);
+					temp.GraphProps.Layers[0] = layer2;
+					// Zeroing the reference point makes each choice preview start at the origin,
+					// whatever its place in the template.
+					layer2.reference_x = layer2.reference_y = 0;
+					GalriVia.RectangleD extent = layer2.GetRealExtent();
+					temp.GraphProps.extent = new GalriVia.SizeD(extent.Width, extent.Height);
+					dict.Add(layer.name, temp);
+
+					// Body layers are matched by pin count, so with 4 pins only names starting
+					// with "B4_" become body choices, and each is offered to all four body
+					// selectors.
+					if (layer.name.StartsWith("B" + pins.ToString() + "_"))
+					{
+						_f945_.items.Add(temp);
+						_f944_.items.Add(temp); _f943_.items.Add(temp); _f942_.items.Add(temp);
+						continue;
+					}
+
+					if (layer.name.StartsWith("AMANL"))
+					{
+						_f93e_.items.Add(temp);
+						continue;
+					}
+					if (layer.name.StartsWith("AMANR"))
+					{
+						_f932_.items.Add(temp);
+						continue;
+					}
+
+					// The "AEML" test comes before "APNEUEML" and "AHYDEML" here, but each prefix
+					// is distinct, so a layer lands in the same list whichever test matches it.
+					if (layer.name.StartsWith("APNEUL") || layer.name.StartsWith("AEML") || layer.name.StartsWith("APNEUEML") || layer.name.StartsWith("AHYDL") || layer.name.StartsWith("AHYDEML"))
+					{
+						_f93d_.items.Add(temp);
+						continue;
+					}
+					if (layer.name.StartsWith("APNEUR") || layer.name.StartsWith("AEMR") || layer.name.StartsWith("APNEUEMR") || layer.name.StartsWith("AHYDR") || layer.name.StartsWith("AHYDEMR"))
+					{
+						_f930_.items.Add(temp);
+						continue;
+					}
+
+					if (layer.name.StartsWith("AMECHL"))
+					{
+						_f93c_.items.Add(temp);
+						continue;
+					}
+					if (layer.name.StartsWith("AMECHR"))
+					{
+						_f92e_.items.Add(temp);
+						continue;
+					}
+				}
+
+				try
+				{
+					// Each actuator list keeps its leading null in slot 0 and reverses only the
+					// entries after it, so template order is flipped while the empty choice stays
+					// first. An empty list makes the count zero and Reverse a no-op; the catch
+					// swallows any range error.
+					_f93e_.items.Reverse(1, _f93e_.items.Count - 1);
+					_f932_.items.Reverse(1, _f932_.items.Count - 1);
+
+					_f93d_.items.Reverse(1, _f93d_.items.Count - 1);
+					_f930_.items.Reverse(1, _f930_.items.Count - 1);
+
+					_f93c_.items.Reverse(1, _f93c_.items.Count - 1);
+					_f92e_.items.Reverse(1, _f92e_.items.Count - 1);
+				}
+				catch { }
+
+				double CON_x_offset = 0;
+				// The x position of the "CON" layer for this pin count is the reference for the
+				// branch check below. If the valve has no such layer the offset stays 0.
+				foreach (GalriVia.FTComponent.ComponentGraphics.LayerInfo layer in c.GraphProps.Layers)
+				{
+					if (dict.ContainsKey(layer.name) && layer.name.Equals("CON" + pins.ToString()))
+					{
+						CON_x_offset = layer.reference_x;
+						break;
+					}
+				}
+
+				// Body layers are taken in the valve's layer order: the first "B<pins>_" layer
+				// goes to body 1, the second to body 2, and so on. A fifth or later one is counted
+				// but not shown.
+				int nth_branch = 1;
+				foreach (GalriVia.FTComponent.ComponentGraphics.LayerInfo layer in c.GraphProps.Layers)
+				{
+					if (dict.ContainsKey(layer.name))
+					{
+						if (layer.name.StartsWith("B" + pins.ToString() + "_"))
+						{
+							if (nth_branch == 1)
+							{
+								_f945_._f108c_ = dict[layer.name];
+								// A body counts as the active branch when its x lies within 2
+								// units of the CON layer, e.g. a CON offset of 40 and a body at
+								// 41.5 gives true.
+								_f949_.Checked = Math.Abs(layer.reference_x - CON_x_offset) < 2;
+							}
+							else if (nth_branch == 2)
+							{
+								_f944_._f108c_ = dict[layer.name];
+								_f948_.Checked = Math.Abs(layer.reference_x - CON_x_offset) < 2;
+							}
+							else if (nth_branch == 3)
+							{
+								_f943_._f108c_ = dict[layer.name];
+								_f947_.Checked = Math.Abs(layer.reference_x - CON_x_offset) < 2;
+							}
+							else if (nth_branch == 4)
+							{
+								_f942_._f108c_ = dict[layer.name];
+								_f946_.Checked = Math.Abs(layer.reference_x - CON_x_offset) < 2;
+							}
+							nth_branch++;
+							continue;
+						}
+						if (layer.name.StartsWith("AMANL"))
+						{
+							_f93e_._f108c_ = dict[layer.name];
+							continue;
+						}
+						if (layer.name.StartsWith("APNEUL") || layer.name.StartsWith("AEML") || layer.name.StartsWith("APNEUEML") || layer.name.StartsWith("AHYDL") || layer.name.StartsWith("AHYDEML"))
+						{
+							_f93d_._f108c_ = dict[layer.name];
+							continue;
+						}
+						if (layer.name.StartsWith("AMECHL"))
+						{
+							_f93c_._f108c_ = dict[layer.name];
+							continue;
+						}
+						if (layer.name.StartsWith("SPL"))		//seat
+						{
+							_f93b_.Checked = true;
+							continue;
+						}
+						if (layer.name.StartsWith("PLTL"))		//plate
+						{
+							_f93a_.Checked = true;
+							continue;
+						}
+						if (layer.name.StartsWith("PPLTL"))		//pilot plate
+						{
+							_f939_.Checked = true;
+							continue;
+						}
+						if (layer.name.StartsWith("EXTSUPL"))	//ext support
+						{
+							_f938_.Checked = true;
+							continue;
+						}
+						if (layer.name.StartsWith("DOML"))
+						{
+							_f941_.Checked = true;
+							// Any dome layer on either side turns the dome option on; only the
+							// exact names "DOML1" and "DOMR1" also set their side's sub-option.
+							if (layer.name.Equals("DOML1"))
+								_f940_.Checked = true;
+							continue;
+						}
+
+						if (layer.name == "PLAIREXL")
+						{
+							_f936_.Checked = true;
+							continue;
+						}
+						if (layer.name == "PLAIREX2L")
+						{
+							_f935_.Checked = true;
+							continue;
+						}
+
+						if (layer.name.StartsWith("AMANR"))
+						{
+							_f932_._f108c_ = dict[layer.name];
+							continue;
+						}
+						if (layer.name.StartsWith("APNEUR") || layer.name.StartsWith("AEMR") || layer.name.StartsWith("APNEUEMR") || layer.name.StartsWith("AHYDR") || layer.name.StartsWith("AHYDEMR"))
+						{
+							_f930_._f108c_ = dict[layer.name];
+							continue;
+						}
+						if (layer.name.StartsWith("AMECHR"))
+						{
+							_f92e_._f108c_ = dict[layer.name];
+							continue;
+						}
+						if (layer.name.StartsWith("SPR"))		//seat
+						{
+							_f934_.Checked = true;
+							continue;
+						}
+						if (layer.name.StartsWith("PLTR"))		//plate
+						{
+							_f931_.Checked = true;
+							continue;
+						}
+						if (layer.name.StartsWith("PPLTR"))		//pilot plate
+						{
+							_f92c_.Checked = true;
+							continue;
+						}
+						if (layer.name.StartsWith("EXTSUPR"))	//ext support
+						{
+							_f92d_.Checked = true;
+							continue;
+						}
+						if (layer.name.StartsWith("DOMR"))
+						{
+							_f941_.Checked = true;
+							if (layer.name.Equals("DOMR1"))
+								_f93f_.Checked = true;
+							continue;
+						}
+						if (layer.name == "PLAIREXR")
+						{
+							_f92b_.Checked = true;
+							continue;
+						}
+						if (layer.name == "PLAIREX2R")
+						{
+							_f92a_.Checked = true;
+							continue;
+						}
+
+					}
+				}
+
+				int pos, init;
+				// A stored initial position overrides the CON-based guess: when posNoActuated is
+				// nonzero and posNoInit is 1 to 4, that branch is checked if its body is set.
+				// Other values leave the guess as it is.
+				if (c._f34d1_._f395f_("posNoActuated", out pos) && pos != 0 && c._f34d1_._f395f_("posNoInit", out init) && init > 0)
+				{
+					switch (init)
+					{
+						case 1:
+							_f949_.Checked = _f945_._f108c_ != null;
+							break;
+						case 2:
+							_f948_.Checked = _f944_._f108c_ != null;
+							break;
+						case 3:
+							_f947_.Checked = _f943_._f108c_ != null;
+							break;
+						case 4:
+							_f946_.Checked = _f942_._f108c_ != null;
+							break;
+					}
+				}
+
+				if (_f945_._f108c_ == null)
+				{
+					_f945_._f108c_ = (GalriVia.FTComponent)_f945_.items[0];
+				}
+
+				// External support and both exhaust options apply only when a plate or pilot plate
+				// is chosen on the same side.
+				_f938_.Enabled = _f93a_.Checked || _f939_.Checked;
+				_f92d_.Enabled = _f931_.Checked || _f92c_.Checked;
+
+				_f936_.Enabled = _f93a_.Checked || _f939_.Checked;
+				_f92b_.Enabled = _f931_.Checked || _f92c_.Checked;
+
+				_f935_.Enabled = _f93a_.Checked || _f939_.Checked;
+				_f92a_.Enabled = _f931_.Checked || _f92c_.Checked;
+
+				// Without a dome the two dome sub-options are cleared and locked so they cannot
+				// reach ApplyWayValve.
+				if (!_f941_.Checked)
+				{
+					_f940_.Checked = _f93f_.Checked = false;
+					_f940_.Enabled = _f93f_.Enabled = false;
+				}
+				_f941_.Enabled = IsDomeAllowed();
+
+
+				_f948_.Enabled = _f944_._f108c_ != null;
+				_f947_.Enabled = _f943_._f108c_ != null;
+				_f946_.Enabled = _f942_._f108c_ != null;
+
+
+				if (_f945_._f108c_ == null)
+					_f945_._f108c_ = (GalriVia.FTComponent)_f945_.items[0];
+
+				_f945_.Setup();
+				_f944_.Setup();
+				_f943_.Setup();
+				_f942_.Setup();
+				_f93c_.Setup();
+				_f93e_.Setup();
+				_f93d_.Setup();
+				_f92e_.Setup();
+				_f932_.Setup();
+				_f930_.Setup();
+
+			}
+			catch { }
+			// Runs after the catch too, so a failed setup never leaves later changes blocked.
+			_f240_ = false;
+		}
+
+		/// <summary>
+		/// A dome is offered only with a plate on either side or an actuator whose component has
+		/// _f39be_ set. Any exception gives false.
+		/// </summary>
+		private bool IsDomeAllowed()
+		{
+			try
+			{
+				return _f93a_.Checked || _f931_.Checked ||
+					(_f93d_._f108c_ != null && _f93d_._f108c_._f39be_) ||
+					(_f930_._f108c_ != null && _f930_._f108c_._f39be_);
+			}
+			catch { }
+
+			return false;
+		}
+
+		/// <summary>
+		/// Writes every dialog choice into c through RebuildValveSymbol. It does nothing while SetupWayValve is
+		/// filling the controls, so half-set values are never applied.
+		/// </summary>
+		private void ApplyWayValve(GalriVia.FTComponent c, int pins, bool remove_lost_connector_obects)
+		{
+			if (_f240_)
+				return;
+
+			bool branch1Active = _f949_.Checked;
+			bool branch2Active = _f948_.Checked;
+			bool branch3Active = _f947_.Checked;
+			bool branch4Active = _f946_.Checked;
+
+			c.RebuildValveSymbol(circ.Components,
+			pins,
+			remove_lost_connector_obects,
+			_f93a_.Checked,
+			_f931_.Checked,
+			_f939_.Checked,
+			_f92c_.Checked,
+			_f938_.Checked,
+			_f92d_.Checked,
+			_f941_.Checked,
+			_f940_.Checked,
+			_f93f_.Checked,
+			_f93b_.Checked,
+			_f934_.Checked,
+
+			_f936_.Checked,
+			_f92b_.Checked,
+			_f935_.Checked,
+			_f92a_.Checked,
+
+			branch1Active,
+			branch2Active,
+			branch3Active,
+			branch4Active,
+			_f93e_._f108c_,
+			_f932_._f108c_,
+			_f93d_._f108c_,
+			_f930_._f108c_,
+			_f93c_._f108c_,
+			_f92e_._f108c_,
+			_f945_._f108c_,
+			_f944_._f108c_,
+			_f943_._f108c_,
+			_f942_._f108c_
+			);
+		}
+
+		private GalriVia.FTComponent.ComponentGraphics.LayerInfo AddLayer(ArrayList layers, GalriVia.FTComponent lc, double x)
+		{
+			GalriVia.FTComponent.ComponentGraphics.LayerInfo layer = lc.GraphProps.Layers[0].Clone(true, true);
+			layer.reference_x += x;
+			layers.Add(layer);
+			return layer;
+		}
+
+		private static void AddBodyLayer(GalriVia.FTComponent body, ArrayList layers, ref double x, ref int count)
+		{
+			// Each body is placed right after the previous one: x grows by this layer's width, so
+			// bodies 30 and 25 wide start at 0, 30, and the next at 55.
+			GalriVia.FTComponent.ComponentGraphics.LayerInfo layer = body.GraphProps.Layers[0].Clone(true, true);
+			layer.reference_x += x;
+			GalriVia.RectangleD r = layer.GetRealExtent();
+			layers.Add(layer);
+			count++;
+			x += r.Width;
+		}
+
+		private void RefreshPreview()
+		{
+			// If the edited component has left the circuit the dialog closes instead of
+			// previewing.
+			GalriVia.FTComponent c = circ.FindComponent(_f23d_);
+			if (c == null)
+			{
+				Close();
+				return;
+			}
+
+			// The preview works on a detached, unrotated, unit-scale copy with private symbol
+			// definitions, so the drawing itself is never changed.
+			GalriVia.FTComponent c_clone = c.Clone(true, true, /*symb defs should be private*/true);
+			c_clone.GroupParent = null;
+			c_clone.GraphProps.rotation = 0;
+			c_clone.GraphProps._f247_ = c_clone.GraphProps._f248_ = 1;
+			ApplyWayValve(c_clone, _f909_, false);
+
+			_f941_.Enabled = IsDomeAllowed();
+
+			_f250_(c_clone);
+		}
+
+		private void OnOptionChanged(object sender, System.EventArgs e)
+		{
+			RefreshPreview();
+		}
+
+		private void OnBodyChanged(SymCtrl._c2bb_ body)
+		{
+			if (body == _f944_)
+			{
+				if (_f944_._f108c_ == null)
+					_f948_.Checked = false;
+				_f948_.Enabled = _f944_._f108c_ != null;
+			}
+			else if (body == _f943_)
+			{
+				if (_f943_._f108c_ == null)
+					_f947_.Checked = false;
+				_f947_.Enabled = _f943_._f108c_ != null;
+			}
+			else if (body == _f942_)
+			{
+				if (_f942_._f108c_ == null)
+					_f946_.Checked = false;
+				_f946_.Enabled = _f942_._f108c_ != null;
+			}
+
+			// At least one branch is always marked active; when the others are off, branch 1 is
+			// checked.
+			if (!_f948_.Checked && !_f947_.Checked && !_f946_.Checked)
+				_f949_.Checked = true;
+
+			RefreshPreview();
+		}
+
+		private void OnActuatorChanged(SymCtrl._c2bb_ body)
+		{
+			RefreshPreview();
+		}
+
+		private string FormatLength(double v, ComboBox unitCombo)
+		{
+			try
+			{
+				double x = GalriVia.FTConvert._f40ac_(v, GalriVia.FTConvert.GetFTUnitLength(unitCombo.Text));
+				// Values within 1e-12 of a 3-decimal number are rounded to 10 places, so
+				// 12.4999999999999 shows as 12.5 rather than a long tail.
+				if (Math.Abs(x - Math.Round(x, 3)) < 0.000000000001)
+				{
+					// really close to 3 decimal point exact value
+					x = Math.Round(x, 10);
+				}
+				return string.Format(_f138_, _f1525_, x);
+			}
+			catch { }
+			return "";
+		}
+
+		private double ParseLength(string str, ComboBox unitCombo)
+		{
+			try
+			{
+				// An empty or null string parses as 0, and a comma is read as a decimal point, so
+				// "1,5" and "1.5" give the same length. Bad input returns 0.
+				return GalriVia.FTConvert.Value2PX((str == null || str.Length == 0 ? 0 : double.Parse(str.Replace(',', '.'), _f138_)),
+					GalriVia.FTConvert.GetFTUnitLength(unitCombo.Text));
+			}
+			catch { }
+			return 0;
+		}
+
+		private void FillLengthUnits(ComboBox unitCombo)
+		{
+			try
+			{
+				unitCombo.Items.Clear();
+				unitCombo.Items.AddRange(GalriVia.FTConvert.GetUnitLengthList());
+				// The module unit is not offered as a text unit, so nmm or mm is shown in its
+				// place, chosen by _f346e_.
+				if (_f23f_._f1aa9_._f2301_ == GalriVia.FTUnitLength.Unit_Modul)
+				{
+					unitCombo.Text = GalriVia.FTConvert.GetUnitLengthStr(GalriVia.SharedResources._f346e_ ? GalriVia.FTUnitLength.Unit_nmm : GalriVia.FTUnitLength.Unit_mm);
+				}
+				else
+				{
+					unitCombo.Text = GalriVia.FTConvert.GetUnitLengthStr(_f23f_._f1aa9_._f2301_);
+				}
+			}
+			catch { }
+		}
+
+		private void FillAlternateUnits(ComboBox unitCombo)
+		{
+			unitCombo.Items.Clear();
+			unitCombo.Items.AddRange(GalriVia.FTConvert._f40a6_());
+		}
+
+		private void FillExtraUnits(ComboBox unitCombo)
+		{
+			unitCombo.Items.Clear();
+			unitCombo.Items.AddRange(GalriVia.FTConvert._f40b3_());
+		}
+
+		public void UpdateFullComponentIDPreview(string id)
+		{
+			Text = id + "  " + GalriVia.SharedResources.TransProg("~TitleObjectProperties");
+		}
+
+		private void SetupTextLanguage(GalriVia.FTComponent comp)
+		{
+			if (GalriVia.SharedResources._f3369_(GalriVia.SharedResources._f3363_.CustomLanguages))
+			{
+				if (comp.GraphProps.text_box == null)
+				{
+					_f16d7_.Visible = false;
+					return;
+				}
+
+				string default_text = circ._f2efb_(prj);
+				try
+				{
+					if (comp.GraphProps.text_box._f22fc_ != null)
+						default_text = comp.GraphProps.text_box._f22fc_;
+				}
+				catch { }
+				_f16d9_.Items.Clear();
+				string str = circ._f2efa_(prj);
+				try
+				{
+					GalriVia.AdoDb._s15_[] languages = GalriVia.SharedResources._f3430_(str, _f11f2_);
+					if (languages != null)
+					{
+						foreach (GalriVia.AdoDb._s15_ language in languages)
+						{
+							_f16d9_.Items.Add(language);
+							// The language matching the text box's stored value is selected; if
+							// none matches, the first entry is used.
+							if (default_text == language._f2d67_)
+								_f16d9_.SelectedItem = language;
+						}
+						if (_f16d9_.SelectedIndex < 0)
+							_f16d9_.SelectedIndex = 0;
+					}
+				}
+				catch { }
+				// A null stored language means the default is used; the language list is enabled
+				// only when the default box is off and there are entries.
+				_f16d8_.Checked = comp.GraphProps.text_box._f22fc_ == null;
+				_f16d9_.Enabled = !_f16d8_.Checked && _f16d9_.Items.Count > 0;
+			}
+		}
+
+		private static void AddAttribute(GalriVia.FTComponent comp, string attributeName)
+		{
+			try
+			{
+				// The attribute is added empty only when neither the component nor its DKI already
+				// has it, so an existing value is never overwritten.
+				if (comp.GetAttributeValue(attributeName) == null && comp.DKI.GetAttribute(attributeName) == null)
+				{//add attribute to DKI
+					comp.SetAttribute(attributeName, "", "");
+				}
+			}
+			catch { }
+		}
+	}
+}

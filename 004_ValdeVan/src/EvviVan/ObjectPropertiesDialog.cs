@@ -1,0 +1,708 @@
+namespace FluidTools
+{
+    using CompCtrls;
+    using DsgnCtrl;
+    using DevExpress.XtraGrid.Columns;
+    using FS5PropertyControlManual;
+    using FTFontDialog;
+    using FTHatchingControl;
+    using GalriVia;
+    using GrafcetDialogs;
+    using LabelCtrl;
+    using LineCtrls;
+    using Softing.OPCToolbox;
+    using Softing.OPCToolbox.Client;
+    using SymCtrl;
+    using System;
+    using System.Collections;
+    using System.Collections.Generic;
+    using System.ComponentModel;
+    using System.Linq;
+    using System.Runtime.Serialization.Formatters.Binary;
+    using System.Windows.Forms;
+    using DpiAwareToolStrip;
+
+    public partial class ObjectPropertiesDialog : Form
+    {
+        private bool error;
+        private bool _f14d5_;
+        private long _f23d_ = 0L;
+        private long _f14d6_ = 0L;
+        private bool _fd32_;
+        private long _f14d7_ = 0L;
+        private bool _f240_ = true;
+        private Timer _f249_ = new Timer();
+        private global::FTFontDialog.FontDialog _f1266_ = new global::FTFontDialog.FontDialog();
+        private const bool _f14d9_ = true;
+        public bool _f3c0_ = true;
+        private bool _f38d_ = true;
+        private double _f357_ = -1.0;
+        private double _f358_ = -1.0;
+        private double _f359_ = -1.0;
+        private FTKB.KBClass _f13ad_;
+        private FTCircuit circ;
+        private FTCircuit _f14da_;
+        private FTProject prj;
+        private MainFrame _f23f_;
+        private LibraryWindow _f14db_;
+        private double _f14dc_;
+        private double old_top_cy;
+        private bool _f14f6_ = true;
+        private double _f14dd_;
+        private double _f5c0a_;
+        private FTKB _f132f_;
+        private GalriVia.XMLInOut xml;
+        private Dictionary<string, FTKB.KBClass.FTParameter._c21e_> controller_props = new Dictionary<string, FTKB.KBClass.FTParameter._c21e_>();
+        private int _f909_;
+        private bool _f14de_;
+        private int _f14df_;
+        private AdoDb._s15_[] _f11f2_;
+        private List<TabPage> _f14f7_ = new List<TabPage>();
+        private _c2b_ _f14e0_;
+        private _c43_ _f14e1_;
+        private _c55_ _f14e2_;
+        private _c1b_ _f14e3_;
+        private _c24_ _f14e4_;
+        private _c22_ _f14e5_;
+        private _c52_ _f14e6_;
+        private _c2d_ _f14e7_;
+        private _c2e_ _f14e8_;
+        private ExternalLoadCtrl _f14e9_;
+        private _c5b_ _f14ea_;
+        private _c35_ _f14eb_;
+        private _c54_ _f14ec_;
+        private _c57_ _f14ed_;
+        private SymbolVariantControl _f14ee_;
+        private FTKB.KBClass.FTParameterReal _f5bf7_;
+        private FTKB.KBClass.FTParameterReal _f5bf8_;
+        private _c3b_ _f14f0_;
+        private TabPage TabPageDistanceRule;
+        private TabPage TabPageForceProfile;
+        private TabPage TabPageExternalLoad;
+        private TabPage TabPageSymbolVariants;
+        private TabPage _f14f1_;
+        private _c3c_ _f14f2_;
+        private _c3c_ _f4dd_;
+        private int _f14f3_;
+        private int _f14f4_;
+        private int _f14f5_;
+        private bool _f14f8_;
+        private ManageDataBase.ManageProductDataBase _f14f9_;
+        private List<FTCircuit> _f662_ = new List<FTCircuit>();
+        private List<FTCircuit> _f663_ = new List<FTCircuit>();
+        private Hashtable _f14fd_ = new Hashtable();
+        private HashSet<string> _f14fe_ = new HashSet<string>();
+        private Form _f14fa_;
+        private LinkLabel linklabel_delim;
+        private DialogTab tab = DialogTab._e5b_;
+        private List<TabPage> _f258_ = new List<TabPage>();
+        /// <summary>
+        /// The G15 format keeps up to 15 significant digits, so 0.1 + 0.2 is shown as 0.3 and not
+        /// with trailing rounding noise.
+        /// </summary>
+        private const string _f1525_ = "{0:G15}";
+        private string _f10cf_;
+        private string _f153f_;
+
+        /// <summary>
+        /// Looks up the configured display name for a layer reference. The exact key is tried
+        /// first. If it is not found, every 'R' in the reference becomes 'L' and the lookup is
+        /// tried again, so "R1" falls back to "L1". The method returns null when neither key
+        /// matches or when the lookup throws, so callers must handle null.
+        /// </summary>
+        private string _f363_(string layerRef)
+        {
+            try
+            {
+                if (FTConst.confLayerMapping.ContainsKey(layerRef))
+                {
+                    return(FTConst.confLayerMapping[layerRef]);
+                }
+
+                // Replace changes every 'R' in the string, not only a leading one, so a reference
+                // with several R's is rewritten at each position.
+                layerRef = layerRef.Replace('R', 'L');
+                if (FTConst.confLayerMapping.ContainsKey(layerRef))
+                {
+                    return(FTConst.confLayerMapping[layerRef]);
+                }
+            }
+            catch
+            {
+            }
+
+            return(null);
+        }
+
+        private int _f161e_ = 10;
+        private FTCircuit _f161d_;
+        private Dictionary<string, long> AttribLinkIDs = new Dictionary<string, long>();
+        private Dictionary<string, string> cur_values = new Dictionary<string, string>();
+        private Dictionary<string, string> cur_units = new Dictionary<string, string>();
+        private Dictionary<string, string> cur_range = new Dictionary<string, string>();
+        private Dictionary<string, bool> cur_show = new Dictionary<string, bool>();
+        private long _f161f_;
+        private int _fd45_;
+        private ComboBox combo;
+        public Button ButtonCancel;
+        public Button ButtonOK;
+        public DataGridView dataGridViewParameters;
+        public Button ButtonApply;
+        private TabControl _f1664_;
+        private TabPage _f1665_;
+        private TabPage _f1666_;
+        public DataGridView dataGridViewCatalogue;
+        private TabPage _f1668_;
+        public DataGridView dataGridViewUserAttributes;
+        private Label label1;
+        private Label label2;
+        private TextBox _f166a_;
+        private TextBox _f166b_;
+        private PictureBox PreviewBox;
+        private Button _f166c_;
+        private TabPage _f166d_;
+        private Button _f12b9_;
+        private GroupBox _f264_;
+        private GroupBox _f26c_;
+        private RadioButton _f26d_;
+        private RadioButton _f26e_;
+        private RadioButton _f166e_;
+        private GroupBox _f2bc_;
+        private RadioButton _f166f_;
+        private RadioButton _f270_;
+        private RadioButton _f271_;
+        private RichTextBox _f1670_;
+        public System.Windows.Forms.FontDialog systemFontDialog;
+        private ColorDialog _f27b_;
+        private ColorDialog _f1671_;
+        private Button _f267_;
+        private Button _f1672_;
+        private Button _f323_;
+        private GroupBox groupBox1;
+        private CheckBox _f1673_;
+        private Label label3;
+        private ComboBox _f316_;
+        private TabPage _f1674_;
+        private TextBox _f1675_;
+        private CheckBox _f1676_;
+        private DataGridViewComboBoxColumn _fa18_;
+        private DataGridViewCheckBoxColumn _f98b_;
+        private DataGridViewCheckBoxColumn _f98c_;
+        private TabPage _f1677_;
+        private Button _f1678_;
+        private TextBox _f1679_;
+        private Label _f4c3_;
+        private Label _f2cf_;
+        private Label _f4c1_;
+        private Label _f2ca_;
+        private Label _f2c8_;
+        private Label _f266_;
+        private Label _f278_;
+        private Button _f167a_;
+        private TextBox _f167b_;
+        private Button _f167c_;
+        private TextBox _f167d_;
+        private Button _f167e_;
+        private TextBox _f167f_;
+        private Button _f1680_;
+        private TextBox _f1681_;
+        private ComboBox _f1682_;
+        private ComboBox _f1683_;
+        private ComboBox _f1684_;
+        private ComboBox _f1685_;
+        private ComboBox _f1686_;
+        private Label _f2c5_;
+        private TextBox _f413_;
+        private Label _f2cc_;
+        private CheckBox _f12ba_;
+        private TabPage _f1687_;
+        private GroupBox _f26f_;
+        private _c2bb_ _f945_;
+        private _c2bb_ _f944_;
+        private _c2bb_ _f93e_;
+        private _c2bb_ _f932_;
+        private GroupBox _f31d_;
+        private GroupBox _f319_;
+        private _c2bb_ _f930_;
+        private _c2bb_ _f93d_;
+        private _c2bb_ _f942_;
+        private _c2bb_ _f943_;
+        private CheckBox _f934_;
+        private CheckBox _f93b_;
+        private _c2bb_ _f92e_;
+        private _c2bb_ _f93c_;
+        private CheckBox _f931_;
+        private CheckBox _f93a_;
+        private GroupBox _f7e5_;
+        private RadioButton _f946_;
+        private RadioButton _f947_;
+        private RadioButton _f948_;
+        private RadioButton _f949_;
+        private GroupBox _f7e8_;
+        private CheckBox _f92c_;
+        private CheckBox _f939_;
+        private CheckBox _f92d_;
+        private CheckBox _f938_;
+        private RadioButton _f93f_;
+        private RadioButton _f940_;
+        private CheckBox _f941_;
+        private Label _f4ae_;
+        private Label _f92f_;
+        private Label _f4b3_;
+        private Label _f933_;
+        private Label _f8ac_;
+        private Label _f937_;
+        private Label _f4a9_;
+        private Label _f4a4_;
+        private TabPage _f1688_;
+        private GroupBox _f370_;
+        private GroupBox _f1689_;
+        private GroupBox _f372_;
+        private _c2bb_ _f376_;
+        private _c2bb_ _f371_;
+        private GroupBox _f36d_;
+        private CheckBox _f36e_;
+        private CheckBox _f36f_;
+        private GroupBox _f368_;
+        private _c2bb_ _f36c_;
+        private RadioButton _f36a_;
+        private RadioButton _f36b_;
+        private CheckBox _f374_;
+        private CheckBox _f375_;
+        private TrackBar _f37d_;
+        private Label _f378_;
+        private Label _f379_;
+        private Label _f37a_;
+        private Label _f37b_;
+        private Label _f37c_;
+        private CheckBox _f12bc_;
+        public Button buttonHelp;
+        private ContextMenuStrip _f14a6_;
+        private ToolStripMenuItem MenuItemCopy;
+        private ToolStripMenuItem MenuItemCut;
+        private ToolStripMenuItem MenuItemPaste;
+        private ToolStripMenuItem MenuItemDelete;
+        private ToolStripMenuItem MenuItemSelectAll;
+        private ToolStripSeparator toolStripSeparator1;
+        private ToolStripMenuItem MenuItemUndo;
+        private ToolStripSeparator toolStripSeparator2;
+        private ToolStripMenuItem MenuItemRedo;
+        private Button _f168a_;
+        private Button _f168b_;
+        private Button _f168c_;
+        private Button _f168d_;
+        private Button _f168e_;
+        private Button _f168f_;
+        private Button _f1690_;
+        private Button _f1691_;
+        private DataGridViewTextBoxColumn _f1692_;
+        private DataGridViewTextBoxColumn _f1693_;
+        private DataGridViewCheckBoxColumn _f1694_;
+        private _ccb_ _f1695_;
+        private ToolStripButton toolStripButtonDKICut;
+        private ToolStripButton toolStripButtonDKICopy;
+        private ToolStripButton toolStripButtonDKIPaste;
+        private _ccb_ _f1696_;
+        private ToolStripButton toolStripButtonUserCut;
+        private ToolStripButton toolStripButtonUserCopy;
+        private ToolStripButton toolStripButtonUserPaste;
+        private ToolStripButton toolStripButtonDKIDelete;
+        private ToolStripSeparator toolStripSeparator3;
+        private ToolStripSeparator toolStripSeparator4;
+        private ToolStripButton toolStripButtonUserDelete;
+        private TabPage _f1697_;
+        private DetailedDesignationControl _f12d4_;
+        private TabPage _f1698_;
+        private GroupBox _f1699_;
+        private Label _f169a_;
+        private Label _f169b_;
+        private TextBox _f169c_;
+        private TextBox _f169d_;
+        private GroupBox _f169e_;
+        private Button _f169f_;
+        private Label _f16a0_;
+        private CheckBox _f16a1_;
+        private TextBox _f16a2_;
+        private GroupBox _f12b2_;
+        private RadioButton _f12b3_;
+        private RadioButton _f12b4_;
+        private GroupBox _f16a3_;
+        private Label _f16a4_;
+        private Label _f16a5_;
+        private TextBox _f16a6_;
+        private TextBox _f16a7_;
+        private Label _f12b0_;
+        private Label _f12b1_;
+        private Label _f16a8_;
+        private Label _f12b6_;
+        private CheckBox _f12b5_;
+        private Button _f26a_;
+        private CheckBox _f3a9_;
+        private _c2a7_ _f12af_;
+        private _c2a7_ _f12ac_;
+        private _c2a9_ _f3a8_;
+        private LineStyleControl _f3a7_;
+        private ColorControl _f3a6_;
+        private GroupBox _f16a9_;
+        private TextBox _f279_;
+        private Label _f16aa_;
+        private GroupBox _f12b7_;
+        private Label _f16ab_;
+        private Label _f16ac_;
+        private TextBox _f275_;
+        private TextBox _f276_;
+        private GroupBox _f12ae_;
+        private TextBox _f12ab_;
+        private TextBox _f12ad_;
+        private Label _f16ad_;
+        private Label _f16ae_;
+        private ComboBox _f16af_;
+        private ComboBox _f16b0_;
+        private ComboBox _f16b1_;
+        private ComboBox _f16b2_;
+        private TabPage _f16b3_;
+        private _ccb_ toolStrip3;
+        private ToolStripButton toolStripButton1;
+        private ToolStripButton toolStripButton2;
+        private ToolStripButton toolStripButton3;
+        private ToolStripSeparator toolStripSeparator5;
+        private ToolStripButton toolStripButtonTerminalDelete;
+        public DataGridView _f16b4_;
+        private ToolStripSeparator toolStripSeparator6;
+        private ToolStripButton toolStripButtonTerminalRowsUp;
+        private ToolStripButton toolStripButtonTerminalRowsDown;
+        private Label _f2b3_;
+        private NumericUpDown _f16b5_;
+        private Label _f3a5_;
+        private TabPage _f16b6_;
+        private DataGridViewComboBoxColumn _fa19_;
+        private DataGridViewComboBoxColumn _f16b7_;
+        private _c2a6_ _f16b8_;
+        private _c2a6_ _f16b9_;
+        private _c2a6_ _f16ba_;
+        private _c2a6_ _f16bb_;
+        private _c2a6_ _f16bc_;
+        private _c2a6_ _f16bd_;
+        private Panel _f16be_;
+        private Label _f273_;
+        private Button _f16bf_;
+        private Button _f16c0_;
+        private TextBox _f9e1_;
+        private CheckBox _f16c1_;
+        private ToolStripButton toolStripButton4;
+        private ToolStripButton toolStripButton5;
+        private ToolStripButton toolStripButton6;
+        private ToolStripSeparator toolStripSeparator7;
+        private ToolStripButton toolStripButton7;
+        private ToolStripSeparator toolStripSeparator8;
+        private ToolStripButton toolStripButton8;
+        private ToolStripButton toolStripButton9;
+        private ColorControl _f12ca_;
+        private Label _f23c_;
+        private TabPage _f16c2_;
+        private _c59_ _f11f8_;
+        private Button _f16c3_;
+        private Button _f16c4_;
+        private CheckBox _f16c5_;
+        private CheckBox _f16c6_;
+        private Button _f16c7_;
+        private ComboBox _f16c8_;
+        private CheckBox _f16c9_;
+        private TabPage _f16ca_;
+        public DataGridView _f16cb_;
+        private NumericUpDown _f16cc_;
+        private Label _f274_;
+        private Label _f89d_;
+        private DataGridViewTextBoxColumn _f16cd_;
+        private DataGridViewTextBoxColumn _f16ce_;
+        private DataGridViewTextBoxColumn _f16cf_;
+        private DataGridViewButtonColumn _f16d0_;
+        private DataGridViewTextBoxColumn Page;
+        private DataGridViewTextBoxColumn UserAttribute;
+        private DataGridViewTextBoxColumn UserValue;
+        private DataGridViewCheckBoxColumn DisplayUserItem;
+        private DataGridViewTextBoxColumn UserComment;
+        private ToolStripButton toolStripButtonShowTranslationTable;
+        private ToolStripSeparator _f16d1_;
+        private ComboBox _f16d2_;
+        private GroupBox _f16d3_;
+        private Button _f16d4_;
+        private ToolStripButton _f16d5_;
+        private ToolStripSeparator _f16d6_;
+        private GroupBox _f16d7_;
+        private CheckBox _f16d8_;
+        private ComboBox _f16d9_;
+        private CheckBox _f16da_;
+        private CheckBox _f16db_;
+        private RadioButton _f369_;
+        private CheckBox _f373_;
+        private DataGridViewTextBoxColumn Parameter;
+        private DataGridViewTextBoxColumn Value;
+        private DataGridViewTextBoxColumn Range;
+        private DataGridViewComboBoxColumn Unit;
+        private DataGridViewCheckBoxColumn Display;
+        private DataGridViewTextBoxColumn ColumnControllerLabel;
+        private CheckBox _f16dc_;
+        private CheckBox _f16dd_;
+        private DataGridViewTextBoxColumn _f16de_;
+        private DataGridViewTextBoxColumn _f16df_;
+        private DataGridViewComboBoxColumn _f16e0_;
+        private DataGridViewComboBoxColumn Column2;
+        private DataGridViewComboBoxColumn Column1;
+        private DataGridViewButtonColumn _f16e1_;
+        private GroupBox _f12cc_;
+        private GroupBox _f16e2_;
+        private CheckBox _f12cb_;
+        private GroupBox _f12ce_;
+        private HatchingControl _f12cf_;
+        private GroupBox _f12d0_;
+        private RadioButton _f12d1_;
+        private RadioButton _f12d2_;
+        private Label _f89f_;
+        private Label _f277_;
+        private TabPage _f16e3_;
+        private CheckBox _f16e4_;
+        private CheckBox _f16e5_;
+        private CheckBox _f16e6_;
+        public DataGridView dataGridViewErrorModel;
+        private DataGridViewTextBoxColumn _fd6a_;
+        private DataGridViewTextBoxColumn _fd6b_;
+        private DataGridViewTextBoxColumn _fd69_;
+        private DataGridViewComboBoxColumn _fd6c_;
+        private DataGridViewCheckBoxColumn _f16e8_;
+        private DataGridViewTextBoxColumn _f16e9_;
+        private CheckBox _f16ea_;
+        private CheckBox _f936_;
+        private CheckBox _f92b_;
+        private CheckBox _f935_;
+        private CheckBox _f92a_;
+        private Button _f16eb_;
+        private Button _f16ec_;
+        private ComboBox _f16ed_;
+        private ToolStripSeparator toolStripSeparator9;
+        private ToolStripButton _f16ee_;
+        private CheckBox _f16ef_;
+
+        public long _f23e_
+        {
+            get
+            {
+                return(_f23d_);
+            }
+        }
+
+        private long _f14d8_
+        {
+            get
+            {
+                return(_f14d7_);
+            }
+
+            // The setter keeps _f16d4_ enabled only while the stored id is positive. Zero or a
+            // negative value disables it, so assign through the property rather than the field.
+            set
+            {
+                _f14d7_ = value;
+                _f16d4_.Enabled = _f14d7_ > 0L;
+            }
+        }
+
+        public ObjectPropertiesDialog(FTCircuit ref_circ, long id, FTKB.KBClass cls, FTKB kb, MainFrame parent_wnd, LibraryWindow parent_lib_wnd, AdoDb._s15_[] dlangs, DialogTab activated_tab, ManageDataBase.ManageProductDataBase Dlg, FTCircuit _f1181_ = null, long is_id = 0L, Form caller_dlg = null)
+        {
+            // The designer controls must exist before anything below touches them, so
+            // InitializeComponent runs outside the try.
+            InitializeComponent();
+
+            try
+            {
+                GalriVia.SharedResources._f3474_("InitializeComponent start");
+                GalriVia.SharedResources.ReplaceHelpButton(this, buttonHelp, _f1661_);
+
+                _f3a8_._f4d04_ = GalriVia.SharedResources.thickness_list();
+
+                _f23f_ = parent_wnd;
+                circ = ref_circ;
+                _f14da_ = _f1181_;
+                prj = _f23f_._f1456_(circ);
+                _f14db_ = parent_lib_wnd;
+                // The dialog registers itself with the main frame's collection, so the frame can
+                // reach every open properties dialog.
+                _f23f_._f1aa3_.Add(this);
+                _f14fa_ = caller_dlg;
+                _f23d_ = id;
+                _f14d6_ = is_id;
+                _f13ad_ = cls;
+                _f132f_ = kb;
+                _f11f2_ = dlangs;
+                xml = new GalriVia.XMLInOut(_f132f_);
+                // The handler is attached here, but the 100 ms timer only fires once something
+                // calls Start on it.
+                _f249_.Tick += this._f25f_;
+                _f249_.Interval = 100;
+
+                // FindComponent may return null for an unknown id. Code that uses main_component
+                // checks it for null first.
+                FTComponent main_component = circ.FindComponent(_f23d_);
+
+                _f14f9_ = Dlg;
+
+                // The shape entries are added in a fixed order, so each shape's position in the
+                // combo is its selected index. Inserting or reordering entries shifts those
+                // indices.
+                _f16ed_.Items.Clear();
+                _f16ed_.Items.Add(GalriVia.SharedResources.TransProg("~MenuItemDrawRectangle"));
+                _f16ed_.Items.Add(GalriVia.SharedResources.TransProg("~RoundedRectangle"));
+                _f16ed_.Items.Add(GalriVia.SharedResources.TransProg("~StadiumShape"));
+                _f16ed_.Items.Add(GalriVia.SharedResources.TransProg("~MenuItemDrawEllipse"));
+
+                // For this object type and for terminal strips, the dialog switches to a reduced
+                // mode. The display column of the attribute grid is dropped in SetupDKIAttributes,
+                // and these two checkboxes are hidden.
+                if (main_component != null && (main_component.ClassType == FTObject.ObjectType._e16b_ || main_component.ClassType == FTObject.ObjectType.TerminalStrip))
+                {
+                    _f14de_ = true;
+
+                    _f16c9_.Visible = false;
+                    _f1676_.Visible = false;
+                }
+
+                // If anything above throws, this assignment is skipped and tab keeps its default
+                // value.
+                tab = activated_tab;
+            }
+            catch
+            {
+            }
+
+            // This runs even when setup in the try block failed, so the flag is always cleared
+            // once the constructor returns.
+            _f240_ = false;
+            GalriVia.SharedResources._f3474_("InitializeComponent end");
+        }
+
+        // DKI
+        private void SetupDKIAttributes(FTComponent.DkiInfo DKI, bool restore_boxes)
+        {
+            // Rebuilds the attribute grid from DKI, one row per attribute. When restore_boxes is
+            // true, the display checkboxes the user has already set are carried over by attribute
+            // name, and the computed defaults are ignored for those names.
+            GalriVia.SharedResources._f3474_("SetupDKIAttributes start");
+
+            try
+            {
+                // In reduced mode the third column is removed once, and later calls skip this
+                // because the count is no longer above 2. Rows then carry only name and value
+                // cells.
+                if (_f14de_ && dataGridViewCatalogue.ColumnCount > 2)
+                {
+                    dataGridViewCatalogue.Columns.RemoveAt(2);
+                }
+
+                // The saved checkbox states are read before the rows are cleared, because clearing
+                // the rows discards them.
+                var display_checkbox_values = new Dictionary<string, bool>();
+                try
+                {
+                    if (restore_boxes && dataGridViewCatalogue.Rows.Count > 0)
+                    {
+                        foreach (DataGridViewRow item in dataGridViewCatalogue.Rows)
+                        {
+                            // When two rows share a name, only the first row's state is kept. A
+                            // null checkbox value makes the bool cast throw, and the catch below
+                            // then abandons the restore of any rows not yet read.
+                            if (item.Cells[2] is DataGridViewCheckBoxCell && item.Cells[0].Value != null && !display_checkbox_values.ContainsKey(item.Cells[0].Value.ToString()))
+                            {
+                                display_checkbox_values.Add(item.Cells[0].Value.ToString(), (bool)item.Cells[2].Value);
+                            }
+                        }
+                    }
+                }
+                catch
+                {
+                }
+                // The rows are cleared only after the old states have been saved. Every call
+                // rebuilds the grid from scratch, so rows never accumulate.
+                dataGridViewCatalogue.Rows.Clear();
+
+                // Each attribute has its own try, so a failure on one attribute leaves that row
+                // out and the loop moves on to the next.
+                foreach (FTComponent.ComponentAttribute c_attr in DKI)
+                {
+                    try
+                    {
+                        int iiHeight = 1;
+
+                        // Display existing attributes
+                        DataGridViewTextBoxCell cbName = new DataGridViewTextBoxCell();
+                        cbName.Value = c_attr.name.ToString();
+                        cbName.ToolTipText = c_attr.name;
+
+                        DataGridViewTextBoxCell cbValue = new DataGridViewTextBoxCell();
+                        // A null value shows as an empty cell, and the length test below then
+                        // works on an empty string.
+                        String str2 = c_attr.value != null ? c_attr.value : "";
+                        cbValue.Value = str2;
+
+                        cbValue.ToolTipText = str2;
+
+                        // Row height grows with each 100 characters of value. A length of exactly
+                        // 100 keeps the factor at 1, 250 characters gives 250/100+1 = 3, and the
+                        // height is tripled.
+                        if (str2.Length > 100)
+                        {
+                            iiHeight = Math.Max(iiHeight, str2.Length / 100 + 1);
+                        }
+
+                        DataGridViewCheckBoxCell cbDisplay = new DataGridViewCheckBoxCell();
+
+                        // A restored state is used only when a row with the same name was saved.
+                        // Otherwise the default below applies.
+                        if (restore_boxes && cbName.Value != null && display_checkbox_values.ContainsKey(cbName.Value.ToString()))
+                        {
+                            cbDisplay.Value = display_checkbox_values[cbName.Value.ToString()];
+                        }
+                        else
+                        {
+                            // By default the box is ticked only when the attribute has a linked
+                            // graphic object that is visible and that object still exists in the
+                            // circuit. A link whose object has been removed shows unticked.
+                            cbDisplay.Value = c_attr._f3970_ != null && (c_attr._f3970_.GraphProps.visible && circ.FindComponent(c_attr._f3970_.ID) != null);
+                        }
+
+                        DataGridViewRow nRow = new DataGridViewRow();
+                        // The attribute object is stored on the row, so code that reads the grid
+                        // back can get to it without matching names.
+                        nRow.Tag = c_attr;
+                        // Wrapping is needed so that long values spread over the taller row
+                        // instead of being cut off.
+                        nRow.DefaultCellStyle.WrapMode = DataGridViewTriState.True;
+                        if (iiHeight > 1)
+                        {
+                            nRow.Height *= iiHeight;
+                        }
+
+                        nRow.Cells.Add(cbName);
+                        nRow.Cells.Add(cbValue);
+
+                        // In reduced mode the grid has only two columns, so the display cell is
+                        // left out to match.
+                        if (!_f14de_)
+                        {
+                            nRow.Cells.Add(cbDisplay);
+                        }
+
+                        dataGridViewCatalogue.Rows.Add(nRow);
+                    }
+                    catch
+                    {
+                    }
+                }
+            }
+            catch
+            {
+            }
+
+            GalriVia.SharedResources._f3474_("SetupDKIAttributes end");
+        }
+    }
+}

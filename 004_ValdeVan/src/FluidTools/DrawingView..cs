@@ -1,0 +1,1130 @@
+using ValdeVan.FluidTools;
+using ValdeVan.FluidTools.FlexList.Adapter;
+using FTControls;
+using GalriVia;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Drawing;
+using System.Runtime;
+using System.Windows.Forms;
+
+
+namespace FluidTools
+{
+    public partial class DrawingView : Form
+    {
+		/// <summary>
+		/// Opens the in-place editor over a table cell; returns true only when a link-refs
+		/// attribute is present and the editor is shown. The pending target point is reset to (-1,
+		/// -1) on every exit.
+		/// </summary>
+		private bool _f10c0_(FTComponent cell_text_box, Point offset)
+		{
+			try
+			{
+				this._f10c7_();
+				this._fdac_._f2f44_(false);
+				this._f10c3_();
+				bool result;
+				// Nothing opens while _fe19_ is set or when the cell has no text box.
+				if (cell_text_box != null && cell_text_box.GraphProps.text_box != null && !this._fe19_)
+				{
+					this._fe18_ = cell_text_box.GetAttributeValue("link-refs");
+					this._fe1a_ = cell_text_box.GetAttributeValue("content-info");
+					this._ff61_();
+					this.InvalidateAllViews(true);
+					if (this._fe18_ != null)
+					{
+						string[] linkRefs = this._fe18_.Split(";".ToCharArray());
+						if (linkRefs != null && linkRefs.Length != 0)
+						{
+							this.ParentWnd._f1a9b_ = true;
+							this.ParentWnd._f1aeb_();
+							bool panelCreated = false;
+							if (this._f10bd_ == null)
+							{
+								this._f10bd_ = new Panel();
+								this._f10bd_.ForeColor = Color.Black;
+								this._f10bd_.BorderStyle = BorderStyle.FixedSingle;
+								panelCreated = true;
+							}
+							if (this._f10bc_ == null)
+							{
+								this._f10bc_ = new TextBox();
+								this._f10bc_.KeyPress += new KeyPressEventHandler(this._f10c8_);
+								this._f10bc_.KeyDown += new KeyEventHandler(this._f10ca_);
+								this._f10bc_.PreviewKeyDown += new PreviewKeyDownEventHandler(this._f10cb_);
+								this._f10bc_.AutoSize = false;
+							}
+							this._f10bc_.Tag = new _c9b_(cell_text_box.GroupParent.ID, cell_text_box.GraphProps.center._f3327_());
+							Rectangle bounds = cell_text_box.GraphProps._f3650_(0.0, 0.0, 1.0);
+							// Cell bounds are unscaled, so they are multiplied by zoom and shifted
+							// by the offset; the extra 1 and the minus 1 in size keep the panel
+							// inside the cell border.
+							this._f10bd_.Location = new PointD((double)bounds.Location.X * this.zoom + (double)offset.X + 1.0, (double)bounds.Location.Y * this.zoom + (double)offset.Y + 1.0)._f3327_();
+							this._f10bd_.Size = new SizeD((double)bounds.Size.Width * this.zoom - 1.0, (double)bounds.Height * this.zoom - 1.0)._f3327_();
+							this._f10bc_.BackColor = Color.FromArgb(199, 214, 240);
+							// A non-empty _f367e_ takes precedence; otherwise the cell text is
+							// shown and may be replaced by the linked value below.
+							if (cell_text_box.GraphProps?.text_box?._f367e_?.Length > 0)
+							{
+								this._f10bc_.Text = string.Join(Environment.NewLine, cell_text_box.GraphProps.text_box._f367e_);
+							}
+							else
+							{
+								this._f10bc_.Text = string.Join(Environment.NewLine, cell_text_box.GraphProps.text_box._f303a_);
+								try
+								{
+									FTProject project = this.ParentWnd._f1456_(this._fdac_);
+									SharedResources._c19f_ sharedContext = SharedResources._f3432_(this._fdac_, project);
+									if (sharedContext != null)
+									{
+										string contentInfo = cell_text_box.GetAttributeValue("content-info");
+										if (!string.IsNullOrEmpty(contentInfo))
+										{
+											string[] contentParts = contentInfo.Split(".".ToCharArray());
+											if (contentParts != null && contentParts.Length > 1)
+											{
+												string[] objectIds;
+												// A bracketed first part holds several ids separated
+												// by ';'; only the first is used for display.
+												if (contentParts[0].StartsWith("[O"))
+												{
+													objectIds = contentParts[0].Trim("[]".ToCharArray()).Split(new char[]
+													{
+														';'
+													});
+												}
+												else
+												{
+													objectIds = new string[]
+													{
+														contentParts[0]
+													};
+												}
+												long objectId;
+												if (objectIds != null && long.TryParse(objectIds[0].Substring(1), out objectId))
+												{
+													FTComponent component = this._fdac_.FindComponent(objectId);
+													FTLine line = this._fdac_._ff5a_(objectId);
+													if (component == null && line == null && project != null)
+													{
+														FTCircuit owner;
+														component = project.FindComponent(objectId, out owner);
+														line = project._ff5a_(objectId, out owner);
+													}
+													if (component != null || line != null)
+													{
+														string linkedText = null;
+														if (contentParts[1].StartsWith("user-attribute[") && contentParts[1].EndsWith("]"))
+														{
+															string attributeName = contentParts[1].Substring("user-attribute[".Length);
+															attributeName = attributeName.Substring(0, attributeName.Length - 1);
+															linkedText = ((component != null) ? component.GetAttributeValue(attributeName) : line.GetAttributeValue(attributeName));
+														}
+														else if (contentParts[1] == "description")
+														{
+															linkedText = ((component != null) ? component.DKI.description : line.DKI.description);
+														}
+														else if (contentParts[1] == "text")
+														{
+															// The "text" branch reads component without a null
+															// check; a line-only match throws and is swallowed
+															// by the catch below.
+															if (component.GraphProps.text_box._f368e_)
+															{
+																linkedText = string.Join(Environment.NewLine, component.GraphProps.text_box._f3681_);
+															}
+															else
+															{
+																linkedText = string.Join(Environment.NewLine, component.GraphProps.text_box._f303a_);
+															}
+														}
+														// When the converted value differs from the raw
+														// linked text, the raw text is shown on the info
+														// background color so it is edited instead of the
+														// resolved value.
+														if (FTCircuit._f2f0f_(sharedContext, linkedText, this._fdac_._f2f0d_(project)) != linkedText)
+														{
+															this._f10bc_.BackColor = Color.FromKnownColor(KnownColor.Info);
+															this._f10bc_.Text = linkedText;
+														}
+													}
+												}
+											}
+										}
+									}
+								}
+								catch
+								{
+								}
+							}
+							// Multiline is turned on only when the text already contains a line
+							// break.
+							this._f10bc_.Multiline = this._f10bc_.Text.Contains(Environment.NewLine);
+							// Font height is scaled by zoom and divided by the DPI scale so the
+							// text matches the drawn cell size.
+							this._f10bc_.Font = SharedResources.GetFont(null, cell_text_box.GraphProps.text_box.font_name, cell_text_box.GraphProps.text_box.height * this.zoom / SharedResources.dpi_scale, cell_text_box.GraphProps.text_box._f242_);
+							this._f10bc_.BorderStyle = BorderStyle.None;
+							this._f10bd_.Controls.Add(this._f10bc_);
+							this._f10bc_.Dock = DockStyle.Fill;
+							// The panel is added to DrawPanel only when just created; afterwards
+							// it is reused and only shown.
+							if (panelCreated)
+							{
+								this.DrawPanel.Controls.Add(this._f10bd_);
+							}
+							else
+							{
+								this._f10bd_.Show();
+							}
+							this._f10bc_.Show();
+							this._f10bc_.Focus();
+							result = true;
+							return result;
+						}
+					}
+				}
+			}
+			catch
+			{
+			}
+			finally
+			{
+				this._fe1c_ = new Point(-1, -1);
+			}
+			return false;
+		}
+
+		/// <summary>
+		/// Hides the table buttons and closes the popup menu; returns true if anything was hidden
+		/// or closed.
+		/// </summary>
+		private bool _f10c3_()
+		{
+			try
+			{
+				bool result = false;
+				if (this.EditTablePopupButton.Visible)
+				{
+					this.EditTablePopupButton.Hide();
+					result = true;
+				}
+				if (this.TablePropsButton.Visible)
+				{
+					this.TablePropsButton.Hide();
+					result = true;
+				}
+				if (this._fdbf_ != EditMode._e19_ && this.contextMenuStripPopup.Visible)
+				{
+					this.contextMenuStripPopup.Close();
+					result = true;
+				}
+				return result;
+			}
+			catch
+			{
+			}
+			return false;
+		}
+
+		private void _f10c5_()
+		{
+			this._f11f0_.SetToolTip(this.EditTablePopupButton, SharedResources.TransProg(this.toolStripMenuItemEdit.Text));
+			this._f11f0_.SetToolTip(this.TablePropsButton, SharedResources.TransProg(this.ContextMenuProperties.Text));
+			if (!this.EditTablePopupButton.Visible)
+			{
+				this.EditTablePopupButton.Show();
+			}
+			if (!this.TablePropsButton.Visible)
+			{
+				this.TablePropsButton.Show();
+			}
+		}
+
+		/// <summary>
+		/// True while any in-place editor is active, so global key shortcuts stay off during text
+		/// entry.
+		/// </summary>
+		public bool IsEditingText
+		{
+			get
+			{
+				try
+				{
+					if (this._f10bc_ != null && this._f10bc_.Visible)
+					{
+						return true;
+					}
+					if (this.booksTreeView.Visible && this.booksTreeView.IsEditingText)
+					{
+						return true;
+					}
+					if (this._fdce_ == ViewKind._e48_ && this.partsListCtrl != null && this.partsListCtrl.IsEditingText)
+					{
+						return true;
+					}
+				}
+				catch
+				{
+				}
+				return false;
+			}
+		}
+
+		public void _f10c7_()
+		{
+			try
+			{
+				if (this._f10bd_ != null && this.DrawPanel.Controls.Contains(this._f10bd_))
+				{
+					this._f10bc_.Hide();
+					this._f10bd_.Controls.Remove(this._f10bc_);
+					this._f10bd_.Hide();
+				}
+			}
+			catch
+			{
+			}
+		}
+
+		public void _f10c8_(object sender, KeyPressEventArgs e)
+		{
+			this._fdcc_ = false;
+		}
+
+		/// <summary>
+		/// Return, Escape and Tab are swallowed here; their action runs in the PreviewKeyDown
+		/// handler, which sees them before KeyDown.
+		/// </summary>
+		public void _f10ca_(object sender, KeyEventArgs e)
+		{
+			this._fdcc_ = false;
+			if (e.KeyCode == Keys.Return)
+			{
+				e.Handled = true;
+				e.SuppressKeyPress = true;
+				return;
+			}
+			if (e.KeyCode == Keys.Escape)
+			{
+				e.Handled = true;
+				e.SuppressKeyPress = true;
+				return;
+			}
+			if (e.KeyCode == Keys.Tab)
+			{
+				e.Handled = true;
+				e.SuppressKeyPress = true;
+			}
+		}
+
+		public void _f10cb_(object sender, PreviewKeyDownEventArgs e)
+		{
+			try
+			{
+				if (e.KeyCode == Keys.Return)
+				{
+					this._f10ce_();
+				}
+				if (e.KeyCode == Keys.Escape)
+				{
+					this._f10c7_();
+				}
+				if (this._f10bc_ != null && this._f10bc_.Visible && this._f10bc_.Tag is _c9b_)
+				{
+					_c9b_ cellProps = (_c9b_)this._f10bc_.Tag;
+					// Tab and arrows commit first and then move to the neighbouring cell;
+					// Shift+Tab moves left.
+					if (e.KeyCode == Keys.Tab)
+					{
+						this._f10ce_();
+						this._f10d8_(cellProps, e.Shift ? -1 : 1, 0);
+					}
+					if (e.KeyCode == Keys.Down)
+					{
+						this._f10ce_();
+						this._f10d8_(cellProps, 0, 1);
+					}
+					if (e.KeyCode == Keys.Up)
+					{
+						this._f10ce_();
+						this._f10d8_(cellProps, 0, -1);
+					}
+				}
+			}
+			catch
+			{
+			}
+		}
+
+		/// <summary>
+		/// Adds the circuit once and marks it on first add only, so repeated edits in one circuit
+		/// do not repeat the call.
+		/// </summary>
+		private void _f10cc_(FTCircuit circ, HashSet<FTCircuit> changedCircuits)
+		{
+			if (!changedCircuits.Contains(circ))
+			{
+				changedCircuits.Add(circ);
+				circ._f2fb2_(true);
+			}
+		}
+
+		/// <summary>
+		/// Calls _f2f44_(false) once per circuit; _f10ce_ pairs each entry with a later _f2f46_
+		/// call.
+		/// </summary>
+		private void _f10cd_(FTCircuit circ, HashSet<FTCircuit> lockedCircuits)
+		{
+			if (!lockedCircuits.Contains(circ))
+			{
+				lockedCircuits.Add(circ);
+				circ._f2f44_(false);
+			}
+		}
+
+		/// <summary>
+		/// Writes the text box contents back to every object listed in the cell's content-info,
+		/// then hides the editor whether or not writing succeeded.
+		/// </summary>
+		private void _f10ce_()
+		{
+			try
+			{
+				if (this._fe1a_ != null)
+				{
+					HashSet<FTCircuit> changedCircuits = new HashSet<FTCircuit>();
+					HashSet<FTCircuit> lockedCircuits = new HashSet<FTCircuit>();
+					string[] contentRefs = this._fe1a_.Split(",".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+					// The split uses comma as separator and trims spaces around each value, so
+					// "a, b" yields two values; if the value count differs from the reference count,
+					// every reference gets the whole unsplit text instead.
+					string[] values = this._f10bc_.Text.Split(",".ToCharArray(), StringSplitOptions.RemoveEmptyEntries).Select(s => s.Trim()).Where(s => s.Length > 0).ToArray();
+					string linkAttribute = null;
+					List<FTObject> linkedObjects = new List<FTObject>();
+					string linkedValue = null;
+					if (contentRefs.Length != values.Length)
+					{
+						values = new string[contentRefs.Length];
+						for (int n = 0; n < values.Length; n++)
+						{
+							values[n] = this._f10bc_.Text;
+						}
+					}
+					FTProject project = this.ParentWnd._f1456_(this._fdac_);
+					if (project != null && project.StaticPosNo != null && project.StaticPosNo._f6054_)
+					{
+						linkAttribute = project.StaticPosNo._f5dcb_;
+					}
+					if (contentRefs != null && contentRefs.Length != 0)
+					{
+						for (int i = 0; i < contentRefs.Length; i++)
+						{
+							try
+							{
+								string contentRef = contentRefs[i];
+								string value = values[i];
+								string[] refParts = contentRef.Split(".".ToCharArray());
+								if (refParts != null && refParts.Length > 1)
+								{
+									string[] objectIds = null;
+									if (refParts[0].StartsWith("[O"))
+									{
+										objectIds = refParts[0].Trim("[]".ToCharArray()).Split(new char[]
+										{
+											';'
+										});
+									}
+									else if (refParts[0].StartsWith("O"))
+									{
+										objectIds = new string[]
+										{
+											refParts[0]
+										};
+									}
+									if (objectIds != null && objectIds.Length != 0)
+									{
+										foreach (string objectRef in objectIds)
+										{
+											try
+											{
+												long objectId;
+												// Ids are written as a letter followed by digits,
+												// for example "O123" gives 123; entries that do not
+												// parse are skipped.
+												if (long.TryParse(objectRef.Substring(1), out objectId))
+												{
+													// owner starts as the current circuit and is
+													// replaced when the object is found only elsewhere
+													// in the project, so lock, change and undo apply to
+													// the circuit that holds the object.
+													FTCircuit owner = this._fdac_;
+													FTObject ftobject = this._fdac_._f2fe1_(objectId);
+													if (ftobject == null && project != null)
+													{
+														ftobject = project._f2fe1_(objectId, out owner);
+													}
+													if (ftobject is FTComponent || ftobject is FTLine)
+													{
+														string circuitContext = owner._f2efc_(null);
+														FTComponent component = ftobject as FTComponent;
+														FTLine line = ftobject as FTLine;
+														if (refParts[1].StartsWith("dki-attribute[") && refParts[1].EndsWith("]"))
+														{
+															string dkiName = refParts[1].Substring("dki-attribute[".Length);
+															dkiName = dkiName.Substring(0, dkiName.Length - 1);
+															FTComponent.ComponentAttribute componentAttribute = (component != null) ? component.DKI._f3a08_(dkiName) : line.DKI._f3a08_(dkiName);
+															if (componentAttribute != null && componentAttribute.value != value)
+															{
+																this._f10cd_(owner, lockedCircuits);
+																this._f10cc_(owner, changedCircuits);
+																if (component != null)
+																{
+																	component.DKI.SetAttribute(dkiName, SharedResources._f343d_(dkiName, circuitContext, false), value, (componentAttribute != null) ? componentAttribute.comment : "");
+																	if (project != null)
+																	{
+																		project.DeterminePositionNumbers(new FTCircuit.ComponentList<FTComponent>
+																		{
+																			component
+																		}, new FlexListAdapterFactory().CreateProjectAdapter(project));
+																	}
+																}
+																else
+																{
+																	line.DKI.SetAttribute(dkiName, SharedResources._f343d_(dkiName, circuitContext, false), value, (componentAttribute != null) ? componentAttribute.comment : "");
+																	if (project != null)
+																	{
+																		project.DeterminePositionNumbers(new List<FTLine>
+																		{
+																			line
+																		}, new FlexListAdapterFactory().CreateProjectAdapter(project));
+																	}
+																}
+															}
+														}
+														else if (refParts[1].StartsWith("user-attribute[") && refParts[1].EndsWith("]"))
+														{
+															string attributeName = refParts[1].Substring("user-attribute[".Length);
+															attributeName = attributeName.Substring(0, attributeName.Length - 1);
+															string realAttributeName = (component != null) ? component._f3519_(attributeName) : line._f3519_(attributeName);
+															string attributeValue = (component != null) ? component.GetAttributeValue(attributeName) : line.GetAttributeValue(attributeName);
+															if (attributeValue != value)
+															{
+																this._f10cd_(owner, lockedCircuits);
+																this._f10cc_(owner, changedCircuits);
+																if (component != null)
+																{
+																	bool applyNow = true;
+																	// When the edited attribute is the project's link
+																	// attribute and it already had a non-empty value,
+																	// the change is deferred and collected in
+																	// linkedObjects so the user can be asked once, after
+																	// all references are processed.
+																	if (!string.IsNullOrEmpty(linkAttribute) && linkAttribute == attributeName && !string.IsNullOrEmpty(attributeValue) && attributeValue != value)
+																	{
+																		linkedObjects.Add(component);
+																		applyNow = false;
+																		linkedValue = value;
+																	}
+																	if (applyNow)
+																	{
+																		component.SetAttribute(attributeName, value, realAttributeName ?? "");
+																		if (project != null)
+																		{
+																			project.DeterminePositionNumbers(new FTCircuit.ComponentList<FTComponent>
+																			{
+																				component
+																			}, new FlexListAdapterFactory().CreateProjectAdapter(project));
+																		}
+																	}
+																	if (attributeName == FTConst._f3fce_ && component.DKI != null)
+																	{
+																		component.DKI.description = value;
+																	}
+																}
+																else
+																{
+																	bool applyNow = true;
+																	if (!string.IsNullOrEmpty(linkAttribute) && linkAttribute == attributeName && !string.IsNullOrEmpty(attributeValue) && attributeValue != value)
+																	{
+																		linkedObjects.Add(line);
+																		applyNow = false;
+																		linkedValue = value;
+																	}
+																	if (applyNow)
+																	{
+																		line.SetAttribute(attributeName, value, realAttributeName ?? "");
+																		if (project != null)
+																		{
+																			project.DeterminePositionNumbers(new List<FTLine>
+																			{
+																				line
+																			}, new FlexListAdapterFactory().CreateProjectAdapter(project));
+																		}
+																	}
+																	if (attributeName == FTConst._f3fce_ && line.DKI != null)
+																	{
+																		line.DKI.description = value;
+																	}
+																}
+															}
+														}
+														else if (refParts[1] == "description")
+														{
+															// The description branch adds the circuit to
+															// lockedCircuits even if the value turns out
+															// unchanged; the change mark is taken only when it
+															// differs.
+															this._f10cd_(owner, lockedCircuits);
+															if (component != null)
+															{
+																string description = component.DKI.description;
+																if (value != description)
+																{
+																	this._f10cc_(owner, changedCircuits);
+																	component.DKI.description = value;
+																	// The description is mirrored into the description
+																	// attribute, preferring the DKI attribute when one
+																	// exists and otherwise the component's own
+																	// attribute.
+																	if (component.DKI._f3a08_(FTConst._f3fce_) != null)
+																	{
+																		component.DKI.SetAttribute(FTConst._f3fce_, SharedResources._f343d_(FTConst._f3fce_, circuitContext, false), component.DKI.description, "");
+																	}
+																	else
+																	{
+																		component.SetAttribute(FTConst._f3fce_, component.DKI.description, component._f3519_(FTConst._f3fce_));
+																	}
+																}
+															}
+															else if (line != null)
+															{
+																string lineDescription = line.DKI.description;
+																if (value != lineDescription)
+																{
+																	this._f10cc_(owner, changedCircuits);
+																	line.DKI.description = value;
+																	if (line.DKI._f3a08_(FTConst._f3fce_) != null)
+																	{
+																		line.DKI.SetAttribute(FTConst._f3fce_, SharedResources._f343d_(FTConst._f3fce_, circuitContext, false), line.DKI.description, "");
+																	}
+																	else
+																	{
+																		line.SetAttribute(FTConst._f3fce_, line.DKI.description, line._f3519_(FTConst._f3fce_));
+																	}
+																}
+															}
+														}
+														else if (refParts[1] == "text")
+														{
+															this._f10cd_(owner, lockedCircuits);
+															if (component != null && component.GraphProps.text_box != null)
+															{
+																string currentText = null;
+																if (component.GraphProps.text_box._f367e_ != null && component.GraphProps.text_box._f367e_.Length > 0)
+																{
+																	currentText = string.Join(Environment.NewLine, component.GraphProps.text_box._f367e_);
+																}
+																else if (component.GraphProps.text_box._f3681_ != null && component.GraphProps.text_box._f3681_.Length > 0)
+																{
+																	currentText = string.Join(Environment.NewLine, component.GraphProps.text_box._f3681_);
+																}
+																else if (component.GraphProps.text_box._f303a_ != null && component.GraphProps.text_box._f303a_.Length > 0)
+																{
+																	currentText = string.Join(Environment.NewLine, component.GraphProps.text_box._f303a_);
+																}
+																if (value != currentText)
+																{
+																	this._f10cc_(owner, changedCircuits);
+																	component.GraphProps.text_box._f325a_ = null;
+																	// Lines are rejoined with a NUL separator and split
+																	// on new char[1], whose single element is '\0', so
+																	// each edited line becomes one array entry.
+																	value = value.Replace(Environment.NewLine, "\0");
+																	if (component.GraphProps.text_box._f368e_)
+																	{
+																		component.GraphProps.text_box._f3681_ = value.Split(new char[1]);
+																		// The per-line array is reallocated to match the new
+																		// line count, keeping both arrays the same length.
+																		component.GraphProps.text_box._f3259_ = new long[component.GraphProps.text_box._f3681_.Length];
+																	}
+																	else
+																	{
+																		component.GraphProps.text_box._f303a_ = value.Split(new char[1]);
+																	}
+																	component.GraphProps._f3641_();
+																}
+															}
+														}
+														else if (refParts[1] == "designation" && !string.IsNullOrEmpty(value))
+														{
+															if (component != null)
+															{
+																string designation = component.designation;
+																if (value != designation)
+																{
+																	this._f10cd_(owner, lockedCircuits);
+																	// Only the first duplicate triggers the prompt;
+																	// declining restores the old designation, accepting
+																	// keeps the duplicate.
+																	foreach (FTComponent otherComponent in owner.Components)
+																	{
+																		if (otherComponent.designation == value)
+																		{
+																			if (MessageBox.Show(value + Environment.NewLine + SharedResources.TransProg("~QuestionAcceptDuplicatedIdentificationLabel"), "FluidDraw Professional", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) != DialogResult.Yes)
+																			{
+																				value = designation;
+																			}
+																			break;
+																		}
+																	}
+																	if (value != designation)
+																	{
+																		if (component._f34d7_._f39ce_)
+																		{
+																			// Records whether this edit is the one that first
+																			// marked the circuit, so cancelling the dialog below
+																			// can unmark it without affecting other edits.
+																			bool newlyChanged = !changedCircuits.Contains(owner);
+																			this._f10cc_(owner, changedCircuits);
+																			component.designation = value;
+																			try
+																			{
+																				// The flag is cleared before parsing so that it
+																				// stays false when parsing yields nothing, which
+																				// opens the designation dialog.
+																				component._f34d7_._f39ce_ = false;
+																				FTComponent.DetailedDesignation detailedDesignation = FTComponent.DetailedDesignation._f39db_(value, project, owner, component._f34d7_, false);
+																				if (detailedDesignation != null)
+																				{
+																					component._f34d7_ = detailedDesignation;
+																					component._f34d7_._f39ce_ = true;
+																				}
+																				if (!component._f34d7_._f39ce_)
+																				{
+																					PartsListCtrl.DetailedDesignationForm designationDialog = new PartsListCtrl.DetailedDesignationForm(component, owner, project, this.ParentWnd._f401_);
+																					// Cancelling the dialog restores the old designation
+																					// and flag; the circuit is dropped from
+																					// changedCircuits only if this edit added it.
+																					if (designationDialog.ShowDialog() != DialogResult.OK)
+																					{
+																						component._f34d7_._f39ce_ = true;
+																						component.designation = designation;
+																						if (newlyChanged)
+																						{
+																							changedCircuits.Remove(owner);
+																							owner._f3012_();
+																						}
+																					}
+																				}
+																				if (component._f34d7_._f39ce_)
+																				{
+																					bool updated;
+																					FTCircuit._f2e29_(new FTCircuit.ComponentList<FTComponent>(1, owner.basic_unit)
+																				{
+																					component
+																				}, owner, project, out updated, null);
+																				}
+																			}
+																			catch
+																			{
+																			}
+																		}
+																		else
+																		{
+																			this._f10cc_(owner, changedCircuits);
+																			component.designation = value;
+																		}
+																	}
+																}
+															}
+															else if (line != null)
+															{
+																string lineDesignation = line.designation;
+																if (value != lineDesignation)
+																{
+																	this._f10cd_(owner, lockedCircuits);
+																	// Line duplicates are found through the connectors
+																	// of the circuit's components, so a line not
+																	// attached to any component is not checked; the flag
+																	// exits both loops after the first match.
+																	bool duplicateFound = false;
+																	foreach (FTComponent otherComponent in owner.Components)
+																	{
+																		foreach (FTConnector connector in otherComponent.GetAllConnectors())
+																		{
+																			if (connector.line != null && connector.line.designation == value)
+																			{
+																				if (MessageBox.Show(value + Environment.NewLine + SharedResources.TransProg("~QuestionAcceptDuplicatedIdentificationLabel"), "FluidDraw Professional", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) != DialogResult.Yes)
+																				{
+																					value = lineDesignation;
+																				}
+																				duplicateFound = true;
+																				break;
+																			}
+																		}
+																		if (duplicateFound)
+																		{
+																			break;
+																		}
+																	}
+																	if (value != lineDesignation)
+																	{
+																		this._f10cc_(owner, changedCircuits);
+																		line.designation = value;
+																		// Set to false after a line is renamed.
+																		line._f2fcb_ = false;
+																	}
+																}
+															}
+														}
+													}
+												}
+											}
+											catch
+											{
+											}
+										}
+									}
+								}
+							}
+							catch
+							{
+							}
+						}
+					}
+					if (changedCircuits.Count > 0)
+					{
+						FTCircuit firstCircuit = null;
+						this._fdac_.SetChangedFlag();
+						// The first changed circuit opens an undo step with -1 as its group; every
+						// later circuit passes the first circuit's value so all changes from one
+						// cell edit undo together.
+						foreach (FTCircuit changedCircuit in changedCircuits)
+						{
+							if (firstCircuit == null)
+							{
+								changedCircuit._f3009_("~ActionEditComponentProperties", true, false, -1L, false, false);
+								firstCircuit = changedCircuit;
+							}
+							else
+							{
+								changedCircuit._f3009_("~ActionEditComponentProperties", true, false, firstCircuit._f3011_, false, false);
+							}
+							changedCircuit.SetChangedFlag();
+							this.ParentWnd.InvalidateAllViews(changedCircuit, false);
+						}
+						if (project != null && project.StaticPosNo != null && linkedObjects.Count > 0)
+						{
+							bool linkedUpdated = false;
+							linkAttribute = project.StaticPosNo._f5dcb_;
+							// The confirmation for linked objects is shown once for the whole
+							// edit; a single linked value is used, taken from the last deferred
+							// reference.
+							if (MessageBox.Show(project._f4399_, "FluidDraw Professional", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
+							{
+								// If the project-level update succeeds, the per-object writes are
+								// skipped; otherwise each deferred object gets the attribute set
+								// directly.
+								if (project.AssignUserPositionNumber(linkedObjects[0], linkedValue, firstCircuit, new FlexListAdapterFactory().CreateProjectAdapter(project)))
+								{
+									linkedUpdated = true;
+								}
+								else
+								{
+									foreach (FTObject linkedObject in linkedObjects)
+									{
+										FTComponent linkedComponent = linkedObject as FTComponent;
+										if (linkedComponent != null)
+										{
+											linkedComponent.SetAttribute(linkAttribute, linkedValue, linkedComponent._f3519_(linkAttribute));
+										}
+										else
+										{
+											FTLine linkedLine = linkedObject as FTLine;
+											if (linkedLine != null)
+											{
+												linkedLine.SetAttribute(linkAttribute, linkedValue, linkedLine._f3519_(linkAttribute));
+											}
+										}
+									}
+								}
+							}
+							// Refresh of the deferred objects runs whether the user answered yes
+							// or no, unless the project-level update already succeeded.
+							if (!linkedUpdated)
+							{
+								project.DeterminePositionNumbers(linkedObjects.ToArray(), new FlexListAdapterFactory().CreateProjectAdapter(project));
+							}
+						}
+					}
+					// Every circuit put into lockedCircuits by _f10cd_ gets _f2f46_ called here,
+					// including circuits that ended up unchanged.
+					foreach (FTCircuit lockedCircuit in lockedCircuits)
+					{
+						lockedCircuit._f2f46_();
+					}
+				}
+			}
+			catch
+			{
+			}
+			this._f10c7_();
+		}
+
+		/// <summary>
+		/// Computes a point just outside the current cell in the given direction and stores it as
+		/// the next cell to edit; (-1, -1) means no move.
+		/// </summary>
+		private bool _f10d8_(_c9b_ cell_props, int dx, int dy)
+		{
+			try
+			{
+				if (cell_props._f10be_ > 0L)
+				{
+					FTComponent ftcomponent = this.FindComponent((double)cell_props._f10bf_.X, (double)cell_props._f10bf_.Y, 1.0, out this._fe26_, out this._fe27_, out this._fe28_, true, true, true, true, this.DrawPanel);
+					if (ftcomponent != null)
+					{
+						Rectangle bounds = ftcomponent.GraphProps._f3650_(0.0, 0.0, 1.0);
+						// The 6-unit step lands inside the neighbouring cell; with dx and dy both
+						// zero it stays 6 units inside the top-left corner.
+						int x = bounds.Left + 6;
+						if (dx < 0)
+						{
+							x = bounds.Left - 6;
+						}
+						if (dx > 0)
+						{
+							x = bounds.Right + 6;
+						}
+						int y = bounds.Top + 6;
+						if (dy < 0)
+						{
+							y = bounds.Top - 6;
+						}
+						if (dy > 0)
+						{
+							y = bounds.Bottom + 6;
+						}
+						double targetX;
+						double targetY;
+						// The point is transformed with the negated rotation so neighbours are
+						// found in the table's own frame when it is rotated.
+						_ff56_(x, y, ftcomponent, -ftcomponent.GraphProps.rotation, ftcomponent.GraphProps._f364f_(), out targetX, out targetY);
+						this._fdac_.SetChangedFlag();
+						this._fe1c_ = new PointD(targetX, targetY)._f3327_();
+						return true;
+					}
+				}
+			}
+			catch
+			{
+			}
+			this._fe1c_ = new Point(-1, -1);
+			return false;
+		}
+
+		public void _f10db_(object sender, KeyPressEventArgs e)
+		{
+			try
+			{
+				try
+				{
+					// Shortcuts are ignored while an editor or one of the listed panels reports
+					// _f12dd_.
+					if (this.IsEditingText)
+					{
+						return;
+					}
+					if (this.ParentWnd._f1a94_ != null && this.ParentWnd._f1a94_._f12dd_)
+					{
+						return;
+					}
+					if (this.ParentWnd._f14db_ != null && this.ParentWnd._f14db_._f12dd_)
+					{
+						return;
+					}
+					if (this.ParentWnd._f1a94_ != null && this.ParentWnd._f1a94_._f12dd_)
+					{
+						return;
+					}
+					if (this.booksTreeView != null && this.booksTreeView._f12dd_)
+					{
+						return;
+					}
+				}
+				catch
+				{
+				}
+				// Upper-casing makes the letter shortcuts case-insensitive.
+				char key = char.ToUpper(e.KeyChar);
+				// Escape cancels the current action only if the main window did not consume the
+				// key itself.
+				if (key == '\u001b' && !this.ParentWnd._f1b27_(Keys.Escape))
+				{
+					e.Handled = true;
+					if (this.ParentWnd._f14db_ != null)
+					{
+						this.ParentWnd._f14db_._f1490_(false);
+					}
+					if (this.pageSplitterH._fdb8_)
+					{
+						this.pageSplitterH.OnKeyPress_(e);
+						return;
+					}
+					if (this.pageSplitterV._fdb8_)
+					{
+						this.pageSplitterV.OnKeyPress_(e);
+						return;
+					}
+					if (this._fdac_ != null && this._fdac_.Components != null)
+					{
+						foreach (FTComponent component in this._fdac_.Components)
+						{
+							component.GraphProps._f3532_();
+						}
+					}
+					this._fdc6_.Clear();
+					this.ParentWnd._f200e_(false);
+					this._fe56_ = false;
+					this._febd_(false);
+					if (this._fdbf_ != EditMode._e19_)
+					{
+						this._fdac_.SetChangedFlag();
+						this._fdac_._f2f46_();
+						this._fdac_._f3012_();
+					}
+					this.ParentWnd._f1b2d_();
+					if (this.ParentWnd._f14db_ != null)
+					{
+						this.ParentWnd._f14db_.ClearIdentCodeCache();
+					}
+					this._fdac_._ff61_();
+					this._fe97_(Cursors.Default);
+					SharedResources._f18e7_ = null;
+					this.ParentWnd._f1e92_();
+					// Requests a one-time compaction of the large object heap on the next
+					// collection, which the following GC.Collect performs.
+					GCSettings.LargeObjectHeapCompactionMode = GCLargeObjectHeapCompactionMode.CompactOnce;
+					GC.Collect();
+					this.ParentWnd._f1cea_();
+					this.ParentWnd._f1c58_();
+					this.InvalidateAllViews(true);
+				}
+				// Every key reaching this point is marked handled, including keys with no
+				// shortcut.
+				e.Handled = true;
+				if (key == 'C')
+				{
+					this.ParentWnd._f20c6_(sender, e);
+				}
+				else if (key == '>')
+				{
+					this.ParentWnd._f1ca4_(sender, e);
+				}
+				else if (key == '<')
+				{
+					this.ParentWnd._f1ca5_(sender, e);
+				}
+				else if (key == 'T')
+				{
+					this.ParentWnd._f20c5_(sender, e);
+				}
+				else if (key == 'N')
+				{
+					this.ParentWnd._f2069_(sender, e);
+				}
+				else if (key == 'B')
+				{
+					this.ParentWnd._f1e55_(sender, e);
+				}
+				else if (key == 'G')
+				{
+					this.ParentWnd._f2067_(sender, e);
+				}
+				else if (key == 'D')
+				{
+					this.ParentWnd._f206c_(sender, e);
+				}
+				else if (key == 'U')
+				{
+					this.ParentWnd._f206b_(sender, e);
+				}
+				else if (key == 'I')
+				{
+					this.ParentWnd._f2068_(sender, e);
+				}
+				else if (key == 'P')
+				{
+					// P acts only on circuits of the Heat kind.
+#if OTHER_VERSION // left out: the Heat kind of page of another model (FTCircuit._fdde_: no twin; _f2dcc_ holds the simulation state here)
+					if (this._fdac_._f2dcc_ == FTCircuit._fdde_.Heat)
+					{
+						this.ParentWnd._f1e52_(sender, e);
+					}
+#endif
+				}
+				else if (key == 'A')
+				{
+					this.ParentWnd._f1e50_(sender, e);
+				}
+				else if (key == 'S')
+				{
+					this.ParentWnd._f1e4a_(sender, e);
+				}
+				else if (key == 'R')
+				{
+					this.ParentWnd._f1e4b_(sender, e);
+				}
+				this.ParentWnd._f1aeb_();
+			}
+			catch
+			{
+			}
+		}
+
+		private void _f10dc_(ref FTCircuit._f2db8_ val, string name)
+		{
+		}
+
+		private void _f10dd_(object sender, EventArgs e)
+		{
+			ListView listView = (ListView)sender;
+			try
+			{
+				for (int i = 0; i < listView.Items.Count; i++)
+				{
+					// Assumes _fe89_ is ordered like the list items, one component per item.
+					FTComponent ftcomponent = this._fe89_[i];
+					if (listView.Items[i].Selected)
+					{
+						ftcomponent.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
+					}
+					else
+					{
+						ftcomponent.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Normal;
+					}
+				}
+			}
+			finally
+			{
+				this.InvalidateAllViews(false);
+			}
+		}
+
+		private void _f10de_(object sender, EventArgs e)
+		{
+			ListView listView = (ListView)sender;
+			try
+			{
+				int index = listView.FocusedItem.Index;
+				this._fe89_[index].GraphProps._f352f_(FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted);
+			}
+			catch
+			{
+			}
+		}
+	}
+}

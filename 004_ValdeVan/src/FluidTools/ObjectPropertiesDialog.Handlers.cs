@@ -1,0 +1,829 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using GalriVia;
+
+namespace FluidTools
+{
+	/// <summary>
+	/// The component properties window: the setup the main window calls before showing it (SetupDialog, the inverse of
+	/// what Apply (ButtonApply_Click) writes back) and the handlers its designer (ObjectPropertiesDialog.Designer.cs) attaches that no
+	/// piece holds; handlers the pieces hold under another name are handed on to them.
+	/// </summary>
+	public partial class ObjectPropertiesDialog
+	{
+		/// <summary>The drawing of the tube whose designation a text shows (set when such a tube is picked), and its id.</summary>
+		private FTCircuit wiring_circuit;
+		private long tube_id;
+
+		private static readonly string[] EventHandlerSeparator = { "\n" };
+
+		/// <summary>
+		/// Fills every page from the edited component. With <paramref name="first_time"/> the pages that do not apply
+		/// to the component are taken out and the lists are filled; Apply calls it again (false) to show the result.
+		/// Returns false when the component is gone.
+		/// </summary>
+		public bool SetupDialog(bool first_time)
+		{
+			SharedResources._f3474_("SetupDialog(" + first_time + ") start", false);
+			FTComponent c = circ.FindComponent(_f23d_);
+			if (c == null)
+				return false;
+			_f240_ = true;
+			// Each part is filled on its own, so a part that fails leaves the others filled.
+			Try(() => UpdateFullComponentIDPreview(c.designation ?? ""));
+			if (first_time)
+				Try(() => SetupPages(c));
+			Try(() => SetupIdentification(c));
+			Try(() => SetupLayerList(c));
+			Try(() =>
+			{
+				if (c.DKI != null)
+					SetupDKIAttributes(c.DKI, !first_time);
+				dataGridViewUserAttributes.Rows.Clear();
+				SetupUserAttributes(c.UserAttributes, false);
+			});
+			Try(() => SetupText(c));
+			Try(() => SetupDrawing(c));
+			Try(() => SetupEventHandlers(c));
+			Try(() =>
+			{
+				if (c.TerminalStrip != null && _f1664_.TabPages.Contains(_f16b3_))
+					SetupTerminalStrip(c.TerminalStrip);
+				if (c._e16b_ != null && _f1664_.TabPages.Contains(_f16ca_))
+				{
+					_f16cc_.Value = Math.Max(_f16cc_.Minimum, Math.Min(_f16cc_.Maximum, c._e16b_._f24d7_));
+					SetupCableBundle(c._e16b_);
+				}
+				if (c.ClassType == FTObject.ObjectType._e164_ && _f11f8_ != null)
+				{
+					_f11f8_.style = c.GraphProps._f22f3_;
+					_f11f8_._f8d0_ = TriConStyleChanged;
+					_f11f8_.Setup();
+				}
+				SetupCoordinateLabels(c);
+			});
+			_f240_ = false;
+			_f250_(c);
+			SharedResources._f3474_("SetupDialog end", false);
+			return true;
+		}
+
+		private static void Try(Action part)
+		{
+			try
+			{
+				part();
+			}
+			catch
+			{
+			}
+		}
+
+		private void SetupIdentification(FTComponent c)
+		{
+			_f1675_.Text = c.designation ?? "";
+			_f166b_.Text = c.DKI != null ? (c.DKI.part_nr ?? "") : "";
+			_f413_.Text = c.DKI != null ? (c.DKI.description ?? "") : "";
+			_f12ba_.Checked = c._f127b_;
+			_f14d8_ = c._f34d7_._f14d8_ > 0 ? c._f34d7_._f14d8_ : c._f9de_;
+			_f16d2_.SelectedIndex = c._f34d7_._f14d8_ > 0 ? 2 : (c._f9de_ > 0 ? 1 : 0);
+			_f16c8_.Text = c._f34d7_._f14d8_ > 0 ? (c._f34d7_._f1d2b_ ?? "") : (c._f1d2c_ ?? "");
+			_f16c5_.Checked = c._f3a3c_ != null && c._f3a3c_._f3963_;
+			_f16c6_.Checked = c._f3a3c_ != null && c._f3a3c_._f3964_;
+			FTComponent tube_parent = c._f34ef_;
+			_f1676_.Checked = tube_parent != null && tube_parent.GraphProps.visible;
+			if (_f1664_.TabPages.Contains(_f1697_))
+			{
+				_f12d4_.Setup(c._f34d7_, c.designation, c.ID, circ, prj, null, _f1675_, _f9e1_, _f23f_._f401_, OpenDesignationFormat, SetDesignatingSystem, Control.ModifierKeys != Keys.Shift);
+				_f12d4_._f9ef_();
+			}
+		}
+
+		private void SetupLayerList(FTComponent c)
+		{
+			_f316_.Items.Clear();
+			FTCircuit.DrawingLayer[] layers = circ.DrawingLayers.Layers;
+			for (int i = 1; i < layers.Length; i++)
+			{
+				string description = layers[i] == null || layers[i].description == null ? "" : layers[i].description;
+				if (description.StartsWith("~")) description = SharedResources.TransProg(description);
+				_f316_.Items.Add(i.ToString() + ": " + description);
+			}
+			if (c.GraphProps.layer >= 1 && c.GraphProps.layer - 1 < _f316_.Items.Count)
+				_f316_.SelectedIndex = c.GraphProps.layer - 1;
+		}
+
+		/// <summary>Takes out the pages that do not apply to the component and opens the requested one.</summary>
+		private void SetupPages(FTComponent c)
+		{
+			FTObject.ObjectType type = c.ClassType;
+			bool shape = type == FTObject.ObjectType._e167_ || type == FTObject.ObjectType._e169_ || type == FTObject.ObjectType._e168_ || type == FTObject.ObjectType._e16a_;
+			if (c.GraphProps.text_box == null) RemoveTabPage(_f166d_);
+			if (type != FTObject.ObjectType.Bitmap) RemoveTabPage(_f1698_);
+			if (!shape && type != FTObject.ObjectType.Bitmap && type != FTObject.ObjectType.Text) RemoveTabPage(_f1674_);
+			if (c.TerminalStrip == null) RemoveTabPage(_f16b3_);
+			if (c._e16b_ == null) RemoveTabPage(_f16ca_);
+			if (type != FTObject.ObjectType._e164_) RemoveTabPage(_f16c2_);
+			if (!SharedResources._f3369_(SharedResources._f3363_.DetailedDesignation)) RemoveTabPage(_f1697_);
+			// Connection labels are offered only for components with visible connectors.
+			bool connectors = false;
+			foreach (FTConnector con in c.GetAllConnectors())
+				if (con.GraphProps.visible) { connectors = true; break; }
+			if (!connectors) RemoveTabPage(_f16b6_);
+			// The simulation pages (parameters, error model) belong to the simulation program.
+			if (!SharedResources._f3369_(SharedResources._f3363_.Simulation))
+			{
+				RemoveTabPage(_f1665_);
+				RemoveTabPage(_f16e3_);
+				RemoveTabPage(_f1677_);
+			}
+
+			// The configurable valve and cylinder: the library's template of the symbol lists the selectable parts.
+			FTComponent template = null;
+			try
+			{
+				if (_f14db_ != null && c.DKI != null && !string.IsNullOrEmpty(c.DKI.sym_name))
+				{
+					FTCircuit lib = _f14db_.GetSymbolBySymName(c.DKI.sym_name);
+					if (lib != null && lib.Components.Count > 0) template = lib.Components[0];
+				}
+			}
+			catch
+			{
+			}
+			if (template != null && c.DKI.sym_name == "CONFDV")
+			{
+				_f909_ = c.GetAllConnectors().Length;
+				SetupWayValve(c, template, _f909_);
+			}
+			else
+			{
+				_f909_ = 0;
+				RemoveTabPage(_f1687_);
+			}
+			bool cylinder = false;
+			if (template != null && template.GraphProps.Layers != null)
+				foreach (FTComponent.ComponentGraphics.LayerInfo layer in template.GraphProps.Layers)
+					if (layer.name != null && layer.name.StartsWith("CT_")) { cylinder = true; break; }
+			if (cylinder && c.DKI.sym_name != "CONFDV")
+				_f35a_(c, template);
+			else
+				RemoveTabPage(_f1688_);
+
+			foreach (Control ctrl in _f16be_.Controls)
+			{
+				LabelCtrl._c2a6_ label = ctrl as LabelCtrl._c2a6_;
+				if (label != null)
+				{
+					label.Visible = false;
+					label._f4cd0_ = _f23f_._f24b_;
+				}
+			}
+			int index = 0;
+			foreach (FTConnector con in c.GetAllConnectors())
+			{
+				if (!con.GraphProps.visible) continue;
+				LabelCtrl._c2a6_ label = index < _f16be_.Controls.Count ? _f16be_.Controls[index] as LabelCtrl._c2a6_ : null;
+				if (label == null) break;
+				label.Visible = true;
+				label._f4cd6_(con, con.designation);
+				index++;
+			}
+
+			TabPage page = null;
+			switch (tab)
+			{
+				case DialogTab._e5b_: page = null; break;
+				default: page = null; break;
+			}
+			if (page != null && _f1664_.TabPages.Contains(page))
+				_f1664_.SelectedTab = page;
+		}
+
+		private void SetupText(FTComponent c)
+		{
+			FTComponent.ComponentGraphics.FTTextBox box = c.GraphProps.text_box;
+			if (box == null) return;
+			_f1673_.Checked = box._f368e_;
+			string[] lines = box._f368e_ ? box._f3681_ : box._f303a_;
+			_f1670_.Lines = lines ?? new string[0];
+			_f27b_.Color = box.color;
+			_f16ef_.Checked = box._f2e82_ != Color.Transparent && box._f2e82_.A != 0;
+			if (_f16ef_.Checked) _f1671_.Color = box._f2e82_;
+			_f1672_.Enabled = _f16ef_.Checked;
+			try
+			{
+				_f1266_.Font = SharedResources.GetFont(null, box.font_name, box.height, box._f242_);
+			}
+			catch
+			{
+			}
+			_f271_.Checked = box._f2ff8_ == FTComponent.ComponentGraphics._f3623_.Left;
+			_f166f_.Checked = box._f2ff8_ == FTComponent.ComponentGraphics._f3623_.Center;
+			_f270_.Checked = box._f2ff8_ == FTComponent.ComponentGraphics._f3623_.Right;
+			_f26d_.Checked = box._f2ff7_ == FTComponent.ComponentGraphics._f3624_.Top;
+			_f166e_.Checked = box._f2ff7_ == FTComponent.ComponentGraphics._f3624_.Center;
+			_f26e_.Checked = box._f2ff7_ == FTComponent.ComponentGraphics._f3624_.Bottom;
+			FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle frame = box._f2dd3_;
+			_f12bc_.Checked = frame != FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.None;
+			_f16ed_.SelectedIndex = frame == FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle._e195_ ? 1
+				: frame == FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.StadiumShape ? 2
+				: frame == FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Ellipse ? 3
+				: (_f12bc_.Checked ? 0 : Math.Max(0, Math.Min(3, _f14d4_)));
+			_f16ed_.Enabled = _f12bc_.Checked;
+			_f16c1_.Checked = !box._f3677_;
+			SetupTextLanguage(c);
+			UpdateCommentLayout();
+			UpdateDelimiterLinkLabel();
+		}
+
+		private void SetupDrawing(FTComponent c)
+		{
+			FillLengthUnits(_f16b0_); FillLengthUnits(_f16af_); FillLengthUnits(_f16b2_); FillLengthUnits(_f16b1_);
+			FTComponent.ComponentGraphics g = c.GraphProps;
+			double x = g.origin.X, y = g.origin.Y, w = g.extent.Width, h = g.extent.Height;
+			FTComponent.ComponentGraphics.LayerInfo._s2d_[] prims = g.Layers != null && g.Layers.Length > 0 ? g.Layers[0]._f37e1_ : null;
+			bool has_prim = prims != null && prims.Length > 0;
+			if (c.ClassType == FTObject.ObjectType._e169_ && has_prim)
+			{
+				w = prims[0].r1;
+				h = prims[0]._f36d3_;
+				_f12ab_.Text = prims[0].end.ToString(_f138_);
+				_f12ad_.Text = prims[0]._f2f9c_.ToString(_f138_);
+			}
+			else if (c.ClassType == FTObject.ObjectType._e16a_ && has_prim)
+			{
+				// The line is kept by its centre, length and rotation; the page shows its two end points.
+				double length = prims[0].x2 - prims[0].x1;
+				double cx = g.origin.X + g.extent.Width / 2.0, cy = g.origin.Y + g.extent.Height / 2.0;
+				double a = g.rotation * Math.PI / 180.0;
+				x = cx - length / 2.0 * Math.Cos(a); y = cy + length / 2.0 * Math.Sin(a);
+				w = cx + length / 2.0 * Math.Cos(a); h = cy - length / 2.0 * Math.Sin(a);
+			}
+			_f16a6_.Text = FormatLength(x, _f16b0_);
+			_f16a7_.Text = FormatLength(y, _f16af_);
+			_f169c_.Text = FormatLength(w, _f16b2_);
+			_f169d_.Text = FormatLength(h, _f16b1_);
+			// Apply compares against these to see whether the geometry was changed here.
+			_f14dc_ = ParseLength(_f16a6_.Text, _f16b0_);
+			old_top_cy = ParseLength(_f16a7_.Text, _f16af_);
+			_f14dd_ = ParseLength(_f169c_.Text, _f16b2_);
+			_f5c0a_ = ParseLength(_f169d_.Text, _f16b1_);
+
+			_f275_.Text = (c._f3993_ ? g._f3613_ : g._f247_).ToString(_f138_);
+			_f276_.Text = (c._f3993_ ? g._f3614_ : g._f248_).ToString(_f138_);
+			_f279_.Text = g.rotation.ToString(_f138_);
+
+			_f3a9_.Checked = g.color != Color.Transparent && g.color.A != 0;
+			if (has_prim && (c.ClassType == FTObject.ObjectType._e16a_ || c.ClassType == FTObject.ObjectType._e167_ || c.ClassType == FTObject.ObjectType._e169_ || c.ClassType == FTObject.ObjectType._e168_))
+			{
+				_f3a6_.color = prims[0].color;
+				_f3a7_.style = prims[0].style;
+				_f3a8_.thickness = prims[0].thickness;
+				_f12ac_.cap = prims[0]._f3527_;
+				_f12af_.cap = prims[0]._f3528_;
+				bool filled = prims[0]._f2e82_ != Color.Transparent && prims[0]._f2e82_.A != 0;
+				_f12b5_.Checked = filled;
+				_f12ca_.color = filled ? prims[0]._f2e82_ : prims[0].color;
+				_f12ca_.Enabled = filled;
+				_f3a9_.Checked = true;
+			}
+			else
+			{
+				_f3a6_.color = g.color;
+			}
+			_f3a6_.Enabled = _f3a9_.Checked;
+			_f12b3_.Checked = g._f362f_ == FTComponent.ComponentGraphics.ZLocation.Foreground;
+			_f12b4_.Checked = g._f362f_ == FTComponent.ComponentGraphics.ZLocation.Background;
+
+			if (c.ClassType == FTObject.ObjectType.Bitmap && has_prim)
+			{
+				_f16a2_.Text = prims[0].image_link ?? "";
+				_f16a1_.Checked = prims[0]._f106d_;
+			}
+		}
+
+		private void SetupEventHandlers(FTComponent c)
+		{
+			ComboBox[] combos = { _f1686_, _f1685_, _f1684_, _f1683_, _f1682_ };
+			TextBox[] boxes = { _f1679_, _f1681_, _f167f_, _f167d_, _f167b_ };
+			FTComponent.EventHandlerItem._f3969_[] kinds = { FTComponent.EventHandlerItem._f3969_._e19f_, FTComponent.EventHandlerItem._f3969_._e1a0_, FTComponent.EventHandlerItem._f3969_._e1a1_, FTComponent.EventHandlerItem._f3969_._e1a2_, FTComponent.EventHandlerItem._f3969_._e1a3_ };
+			for (int i = 0; i < combos.Length; i++)
+			{
+				combos[i].Items.Clear();
+				// Entry 0 is "no action"; Apply stores only the others.
+				foreach (FTComponent.EventHandlerItem._f396a_ action in Enum.GetValues(typeof(FTComponent.EventHandlerItem._f396a_)))
+					combos[i].Items.Add(new FTComponent.EventHandlerItem(kinds[i], "", action));
+				combos[i].SelectedIndex = 0;
+				boxes[i].Text = "";
+				if (c.event_handlers == null) continue;
+				foreach (FTComponent.EventHandlerItem handler in c.event_handlers)
+				{
+					if (handler._f396b_ != kinds[i]) continue;
+					boxes[i].Text = handler.obj ?? "";
+					combos[i].SelectedIndex = (int)handler._f520_;
+				}
+			}
+		}
+
+		/// <summary>The preview follows the page with a short delay (the 100 ms timer), so typing is not slowed down.</summary>
+		private void RequestPreview()
+		{
+			if (_f240_) return;
+			_f249_.Stop();
+			_f249_.Start();
+		}
+
+		/// <summary>Timer tick: the preview of the component with the page's current settings is drawn.</summary>
+		private void _f25f_(object sender, EventArgs e)
+		{
+			_f249_.Stop();
+			FTComponent c = circ.FindComponent(_f23d_);
+			if (c == null) { Close(); return; }
+			_f250_(c);
+		}
+
+		private void UpdateExamplePreview(FTComponent c) { _f250_(c); }
+
+		/// <summary>A user attribute row was deleted: the preview follows (texts may show the attribute).</summary>
+		private void _f160c_() { RequestPreview(); }
+
+		/// <summary>The attribute delimiter link names the delimiter again after the project's representation settings were opened.</summary>
+		private void _f158b_() { UpdateDelimiterLinkLabel(); }
+
+		/// <summary>The typed value of a position / size box in drawing units (same reader as everywhere on the page).</summary>
+		private double ComponentRectValue(string text, ComboBox unit) { return ParseLength(text, unit); }
+		private double _f1526_(string text, ComboBox unit) { return ParseLength(text, unit); }
+
+		/// <summary>Apply's name for writing the valve page into the component.</summary>
+		private void RebuildValveSymbol(FTComponent c, int pins, bool remove_lost_connector_obects) { ApplyWayValve(c, pins, remove_lost_connector_obects); }
+
+		/// <summary>The symbol variant chosen on the variant page is shown: of the VARIANT layers only the chosen one stays visible.</summary>
+		private void _f15c6_(FTComponent c)
+		{
+			try
+			{
+				int chosen = _f14ee_.SelectedVariant, n = 0;
+				foreach (FTComponent.ComponentGraphics.LayerInfo layer in c.GraphProps.Layers)
+				{
+					if (layer.name == null || !layer.name.StartsWith("VARIANT")) continue;
+					layer.visible = n++ == chosen;
+				}
+			}
+			catch
+			{
+			}
+		}
+
+		// ---- form ----
+
+		private void CompProps_Load(object sender, EventArgs e)
+		{
+			try
+			{
+				_f3a6_.Click += LineColorChanged;
+				AdjustHeightToSelectedTab();
+				UpdateDelimiterLinkLabel();
+				ButtonCancel.Focus();
+			}
+			catch
+			{
+			}
+		}
+
+		/// <summary>Coming back to the window: a component deleted meanwhile closes it.</summary>
+		private void CompProps_Activated(object sender, EventArgs e)
+		{
+			if (circ.FindComponent(_f23d_) == null)
+				Close();
+		}
+
+		private void CompProps_FormClosed(object sender, FormClosedEventArgs e)
+		{
+			try
+			{
+				_f249_.Stop();
+				_f23f_._f1aa3_.Remove(this);
+				if (_f14fa_ != null)
+				{
+					_f14fa_.Activate();
+					_f14fa_.BringToFront();
+				}
+			}
+			catch
+			{
+			}
+		}
+
+		private void _f15e3_(object sender, EventArgs e)
+		{
+			UpdateDelimiterLinkLabel();
+			AdjustHeightToSelectedTab();
+		}
+
+		/// <summary>On the text page Enter starts a new line; elsewhere it confirms the dialog.</summary>
+		private void _f15fc_(object sender, EventArgs e) { AcceptButton = null; }
+		private void _f15fd_(object sender, EventArgs e) { AcceptButton = ButtonOK; }
+
+		// ---- text editing (the text box and its context menu) ----
+
+		private void _f15ff_(object sender, EventArgs e) { _f1670_.Cut(); }
+		private void _f143d_(object sender, EventArgs e) { _f1670_.Copy(); }
+		private void _f143e_(object sender, EventArgs e) { _f1670_.Paste(DataFormats.GetFormat(DataFormats.UnicodeText)); }
+		private void MenuItemDelete_Click(object sender, EventArgs e) { _f1670_.SelectedText = ""; }
+		private void _f1600_(object sender, EventArgs e) { _f1670_.SelectAll(); }
+		private void _f1601_(object sender, EventArgs e) { _f1670_.Undo(); }
+		private void _f1602_(object sender, EventArgs e) { _f1670_.Redo(); }
+
+		private void _f1441_(object sender, System.ComponentModel.CancelEventArgs e)
+		{
+			bool selection = _f1670_.SelectionLength > 0;
+			MenuItemUndo.Enabled = _f1670_.CanUndo;
+			MenuItemRedo.Enabled = _f1670_.CanRedo;
+			MenuItemCut.Enabled = MenuItemCopy.Enabled = MenuItemDelete.Enabled = selection;
+			MenuItemPaste.Enabled = Clipboard.ContainsText();
+		}
+
+		private void InsertCharacter(string str)
+		{
+			_f1670_.SelectedText = str;
+			_f1670_.Focus();
+		}
+
+		private void _f160a_(object sender, EventArgs e) { InsertCharacter("\u00d7"); }
+		private void _f1609_(object sender, EventArgs e) { InsertCharacter("\u2022"); }
+		private void _f1608_(object sender, EventArgs e) { InsertCharacter("\u00be"); }
+		private void _f1607_(object sender, EventArgs e) { InsertCharacter("\u00bd"); }
+		private void _f1606_(object sender, EventArgs e) { InsertCharacter("\u00bc"); }
+		private void _f1605_(object sender, EventArgs e) { InsertCharacter("\u00b1"); }
+		private void _f1604_(object sender, EventArgs e) { InsertCharacter("\u00d8"); }
+
+		/// <summary>The system's character map, for characters not offered by the buttons.</summary>
+		private void _f1603_(object sender, EventArgs e)
+		{
+			try
+			{
+				System.Diagnostics.Process.Start("charmap.exe");
+			}
+			catch
+			{
+			}
+		}
+
+		private void _f15de_(object sender, EventArgs e) { RequestPreview(); }
+
+		private void _f15dd_(object sender, KeyEventArgs e)
+		{
+			if (e.Control && e.KeyCode == Keys.A)
+			{
+				_f1670_.SelectAll();
+				e.SuppressKeyPress = true;
+			}
+		}
+
+		/// <summary>Font of the text.</summary>
+		private void _f126e_(object sender, EventArgs e)
+		{
+			if (_f1266_.ShowDialog(this) == DialogResult.OK)
+				RequestPreview();
+		}
+
+		/// <summary>Colour of the text.</summary>
+		private void _f255_(object sender, EventArgs e)
+		{
+			if (_f27b_.ShowDialog(this) == DialogResult.OK)
+				RequestPreview();
+		}
+
+		/// <summary>Background colour of the text ("..." beside the background switch).</summary>
+		private void _f15d6_(object sender, EventArgs e)
+		{
+			if (_f1671_.ShowDialog(this) == DialogResult.OK)
+			{
+				_f16ef_.Checked = true;
+				RequestPreview();
+			}
+		}
+
+		private void _f15d7_(object sender, EventArgs e)
+		{
+			_f1672_.Enabled = _f16ef_.Checked;
+			RequestPreview();
+		}
+
+		private void checkBoxFrameText_CheckedChanged(object sender, EventArgs e)
+		{
+			_f16ed_.Enabled = _f12bc_.Checked;
+			RequestPreview();
+		}
+
+		private void _f15df_(object sender, EventArgs e) { RequestPreview(); }
+		private void _f15dc_(object sender, EventArgs e) { RequestPreview(); }
+
+		/// <summary>Text shows attributes: the find / variable buttons appear and the text is shown linked.</summary>
+		private void _f15e0_(object sender, EventArgs e)
+		{
+			UpdateCommentLayout();
+			RequestPreview();
+		}
+
+		private void _f2ff_(object sender, EventArgs e) { buttonAppendAttribute_Click(sender, e); }
+		private void _f1633_(object sender, EventArgs e) { buttonAppendSymbol_Click(sender, e); }
+		private void _f1635_(object sender, EventArgs e) { toolStripButtonShowTranslationTable_Click(sender, e); }
+		private void _f1622_(object sender, EventArgs e) { buttonSourceRefComp_Click(sender, e); }
+		private void _f1621_(object sender, EventArgs e) { buttonSourceConnector_Click(sender, e); }
+		private void _f1623_(object sender, EventArgs e) { buttonSourceName_Click(sender, e); }
+
+		/// <summary>Entering a label / name box selects its text.</summary>
+		private void _f161c_(object sender, EventArgs e)
+		{
+			TextBox box = sender as TextBox;
+			if (box != null) box.SelectAll();
+		}
+
+		private void _f15e4_(object sender, EventArgs e) { RequestPreview(); }
+		private void _f15e6_(object sender, EventArgs e) { RequestPreview(); }
+
+		/// <summary>Part number typed: it can be looked up only when there is one.</summary>
+		private void _f15e5_(object sender, EventArgs e)
+		{
+			_f166c_.Enabled = _f166b_.Text.Trim().Length > 0;
+		}
+
+		/// <summary>"Find" the part number in the catalogue: the description and the catalogue attributes come from the found entry.</summary>
+		private void _f15d4_(object sender, EventArgs e)
+		{
+			try
+			{
+				string lang = circ._f2efb_(prj);
+				List<XMLInOut.DkiDbStruct> db = _f23f_.GetDKIDBList(lang);
+				if (db == null) return;
+				string part_nr = _f166b_.Text.Trim();
+				foreach (XMLInOut.DkiDbStruct entry in db)
+				{
+					if (entry.partno != null && string.Equals(entry.partno.Trim(), part_nr, StringComparison.OrdinalIgnoreCase))
+					{
+						if (!string.IsNullOrEmpty(entry.descrip))
+							_f413_.Text = entry.descrip;
+						return;
+					}
+				}
+				MessageBox.Show(this, SharedResources.TransProg("~MessageNoMatchingDataFound"), "FluidDraw Professional", MessageBoxButtons.OK, MessageBoxIcon.Information);
+			}
+			catch
+			{
+			}
+		}
+
+		// ---- catalogue and user attribute tables ----
+
+		private static void CopyRows(DataGridView grid)
+		{
+			System.Text.StringBuilder sb = new System.Text.StringBuilder();
+			foreach (DataGridViewRow row in grid.SelectedRows)
+			{
+				if (row.IsNewRow) continue;
+				sb.Append(row.Cells[0].Value).Append('\t').Append(row.Cells[1].Value).Append(Environment.NewLine);
+			}
+			if (sb.Length > 0) Clipboard.SetText(sb.ToString());
+		}
+
+		private static void DeleteRows(DataGridView grid)
+		{
+			foreach (DataGridViewRow row in grid.SelectedRows)
+				if (!row.IsNewRow) grid.Rows.Remove(row);
+		}
+
+		private void _f1616_(object sender, EventArgs e) { CopyRows(dataGridViewCatalogue); }
+		private void _f1617_(object sender, EventArgs e) { CopyRows(dataGridViewCatalogue); DeleteRows(dataGridViewCatalogue); RequestPreview(); }
+		private void _f1618_(object sender, EventArgs e) { DeleteRows(dataGridViewCatalogue); RequestPreview(); }
+
+		/// <summary>"Edit" of the catalogue table: the value of the current row is opened for editing.</summary>
+		private void _f1619_(object sender, EventArgs e)
+		{
+			if (dataGridViewCatalogue.CurrentRow != null && !dataGridViewCatalogue.CurrentRow.IsNewRow)
+			{
+				dataGridViewCatalogue.CurrentCell = dataGridViewCatalogue.CurrentRow.Cells[1];
+				dataGridViewCatalogue.BeginEdit(true);
+			}
+		}
+
+		private void _f161b_(object sender, DataGridViewCellEventArgs e) { RequestPreview(); }
+
+		private void _f161a_(object sender, EventArgs e)
+		{
+			bool selection = dataGridViewCatalogue.SelectedRows.Count > 0;
+			toolStripButtonDKICut.Enabled = toolStripButtonDKICopy.Enabled = toolStripButtonDKIDelete.Enabled = selection;
+		}
+
+		private void _f1610_(object sender, EventArgs e) { CopyRows(dataGridViewUserAttributes); }
+		private void _f1611_(object sender, EventArgs e) { CopyRows(dataGridViewUserAttributes); DeleteRows(dataGridViewUserAttributes); RequestPreview(); }
+		private void _f1612_(object sender, EventArgs e) { DeleteRows(dataGridViewUserAttributes); RequestPreview(); }
+
+		/// <summary>Pasted lines "name TAB value" become user attributes; an existing name takes the new value.</summary>
+		private void toolStripButtonUserPaste_Click(object sender, EventArgs e)
+		{
+			try
+			{
+				if (!Clipboard.ContainsText()) return;
+				foreach (string line in Clipboard.GetText().Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries))
+				{
+					string[] parts = line.Split('\t');
+					if (parts[0].Trim().Length == 0) continue;
+					DataGridViewRow existing = null;
+					foreach (DataGridViewRow row in dataGridViewUserAttributes.Rows)
+						if (!row.IsNewRow && (string)row.Cells[0].Value == parts[0]) { existing = row; break; }
+					if (existing == null)
+					{
+						int index = dataGridViewUserAttributes.Rows.Add();
+						existing = dataGridViewUserAttributes.Rows[index];
+						existing.Cells[0].Value = parts[0];
+					}
+					existing.Cells[1].Value = parts.Length > 1 ? parts[1] : "";
+				}
+				RequestPreview();
+			}
+			catch
+			{
+			}
+		}
+
+		/// <summary>The "show" check boxes of the user table take effect at once.</summary>
+		private void _f15ea_(object sender, DataGridViewCellEventArgs e)
+		{
+			if (dataGridViewUserAttributes.IsCurrentCellDirty)
+				dataGridViewUserAttributes.CommitEdit(DataGridViewDataErrorContexts.Commit);
+		}
+
+		private void _f1614_(object sender, DataGridViewCellEventArgs e) { RequestPreview(); }
+
+		private void _f1613_(object sender, EventArgs e)
+		{
+			bool selection = dataGridViewUserAttributes.SelectedRows.Count > 0;
+			toolStripButtonUserCut.Enabled = toolStripButtonUserCopy.Enabled = toolStripButtonUserDelete.Enabled = selection;
+		}
+
+		private void _f162e_(object sender, DataGridViewCellCancelEventArgs e) { dataGridViewTable_CellBeginEdit(sender, e); }
+		private void _f1632_(object sender, DataGridViewCellEventArgs e) { dataGridViewTable_CellEndEdit(sender, e); }
+
+		// ---- drawing properties ----
+
+		private void _f39c_(object sender, EventArgs e) { RequestPreview(); }
+
+		private void _f39e_(object sender, EventArgs e)
+		{
+			_f3a6_.Enabled = _f3a9_.Checked;
+			RequestPreview();
+		}
+
+		private void _f12a3_(object sender, EventArgs e) { LineColorChanged(sender, e); }
+
+		private void _f12a4_(object sender, EventArgs e)
+		{
+			_f12ce_.Enabled = _f12cb_.Checked;
+			RequestPreview();
+		}
+
+		/// <summary>"Reset" of the drawing page: unscaled, unrotated.</summary>
+		private void buttonReset_Click(object sender, EventArgs e)
+		{
+			_f275_.Text = (1.0).ToString(_f138_);
+			_f276_.Text = (1.0).ToString(_f138_);
+			_f279_.Text = (0.0).ToString(_f138_);
+			RequestPreview();
+		}
+
+		/// <summary>Picture file of an image object.</summary>
+		private void _f15fa_(object sender, EventArgs e)
+		{
+			try
+			{
+				using (OpenFileDialog dlg = new OpenFileDialog())
+				{
+					dlg.Filter = SharedResources.TransProg("~FilterImages") + " (*.bmp;*.png;*.jpg;*.jpeg;*.gif;*.tif;*.tiff)|*.bmp;*.png;*.jpg;*.jpeg;*.gif;*.tif;*.tiff|" + SharedResources.TransProg("~FilterAllFiles") + " (*.*)|*.*";
+					if (!string.IsNullOrEmpty(_f16a2_.Text) && File.Exists(_f16a2_.Text))
+						dlg.InitialDirectory = Path.GetDirectoryName(_f16a2_.Text);
+					if (dlg.ShowDialog(this) == DialogResult.OK)
+						_f16a2_.Text = dlg.FileName;
+				}
+			}
+			catch
+			{
+			}
+		}
+
+		private void _f15f9_(object sender, EventArgs e) { RequestPreview(); }
+		private void _f15fb_(object sender, EventArgs e) { RequestPreview(); }
+
+		// ---- event handlers page: "Browse..." offers the pages and the objects of the drawing as targets ----
+
+		private void BrowseTarget(TextBox box, Control button)
+		{
+			ContextMenuStrip menu = new ContextMenuStrip();
+			try
+			{
+				IEnumerable<FTCircuit> pages = prj != null && prj._f4377_ != null ? (IEnumerable<FTCircuit>)prj.GetAllCircuits() : new[] { circ };
+				foreach (FTCircuit page in pages)
+				{
+					string name = string.IsNullOrEmpty(page.description) ? Path.GetFileNameWithoutExtension(page.file_name) : page.description;
+					if (!string.IsNullOrEmpty(name)) menu.Items.Add(name, null, (s, a) => box.Text = name);
+				}
+				menu.Items.Add(new ToolStripSeparator());
+				foreach (FTComponent comp in circ.Components)
+				{
+					string name = comp.designation;
+					if (!string.IsNullOrEmpty(name) && comp.GraphProps.layer >= 1) menu.Items.Add(name, null, (s, a) => box.Text = name);
+				}
+				menu.Show(button, new Point(0, button.Height));
+			}
+			catch
+			{
+			}
+		}
+
+		private void _f15f4_(object sender, EventArgs e) { BrowseTarget(_f1679_, _f1678_); }
+		private void _f15f5_(object sender, EventArgs e) { BrowseTarget(_f1681_, _f1680_); }
+		private void _f15f6_(object sender, EventArgs e) { BrowseTarget(_f167f_, _f167e_); }
+		private void _f15f7_(object sender, EventArgs e) { BrowseTarget(_f167d_, _f167c_); }
+		private void _f15f8_(object sender, EventArgs e) { BrowseTarget(_f167b_, _f167a_); }
+
+		// ---- configurable valve: exclusive choices, enabled only with a plate / pilot on the same side ----
+
+		private void UpdateValveEnables()
+		{
+			_f938_.Enabled = _f936_.Enabled = _f935_.Enabled = _f93a_.Checked || _f939_.Checked;
+			_f92d_.Enabled = _f92b_.Enabled = _f92a_.Enabled = _f931_.Checked || _f92c_.Checked;
+			_f941_.Enabled = IsDomeAllowed();
+		}
+
+		private static void UncheckWhenDisabled(object sender)
+		{
+			CheckBox box = sender as CheckBox;
+			if (box != null && !box.Enabled) box.Checked = false;
+		}
+
+		private void _f90d_(object sender, EventArgs e) { if (_f92a_.Checked) _f92b_.Checked = false; RefreshPreview(); }
+		private void _f90f_(object sender, EventArgs e) { if (_f92b_.Checked) _f92a_.Checked = false; RefreshPreview(); }
+		private void _f915_(object sender, EventArgs e) { if (_f935_.Checked) _f936_.Checked = false; RefreshPreview(); }
+		private void _f917_(object sender, EventArgs e) { if (_f936_.Checked) _f935_.Checked = false; RefreshPreview(); }
+		private void _f911_(object sender, EventArgs e) { UpdateValveEnables(); RefreshPreview(); }
+		private void _f914_(object sender, EventArgs e) { UpdateValveEnables(); RefreshPreview(); }
+		private void _f91a_(object sender, EventArgs e) { UpdateValveEnables(); RefreshPreview(); }
+		private void _f91b_(object sender, EventArgs e) { UpdateValveEnables(); RefreshPreview(); }
+		private void _f912_(object sender, EventArgs e) { RefreshPreview(); }
+		private void _f90e_(object sender, EventArgs e) { UncheckWhenDisabled(sender); }
+		private void _f910_(object sender, EventArgs e) { UncheckWhenDisabled(sender); }
+		private void _f913_(object sender, EventArgs e) { UncheckWhenDisabled(sender); }
+		private void _f916_(object sender, EventArgs e) { UncheckWhenDisabled(sender); }
+		private void _f918_(object sender, EventArgs e) { UncheckWhenDisabled(sender); }
+		private void _f919_(object sender, EventArgs e) { UncheckWhenDisabled(sender); }
+
+		/// <summary>Dominant signal: the side is chosen only with it.</summary>
+		private void _f91c_(object sender, EventArgs e)
+		{
+			_f940_.Enabled = _f93f_.Enabled = _f941_.Checked;
+			if (!_f941_.Checked) _f940_.Checked = _f93f_.Checked = false;
+			RefreshPreview();
+		}
+
+		private void _f91d_(object sender, EventArgs e) { UncheckWhenDisabled(sender); }
+
+		// ---- configurable cylinder ----
+
+		/// <summary>The cylinder as chosen on the page, assembled on a copy and previewed.</summary>
+		private void CylinderPreview()
+		{
+			if (_f240_) return;
+			FTComponent c = circ.FindComponent(_f23d_);
+			if (c == null) { Close(); return; }
+			FTComponent clone = c.Clone(true, true, true);
+			clone.GroupParent = null;
+			clone.GraphProps.rotation = 0;
+			clone.GraphProps._f247_ = clone.GraphProps._f248_ = 1;
+			AssembleCylinder(clone, false);
+			_f250_(clone);
+		}
+
+		/// <summary>Cushioning: its two kinds are chosen only with it.</summary>
+		private void _f364_(object sender, EventArgs e)
+		{
+			if (!_f375_.Checked) _f373_.Checked = _f374_.Checked = false;
+			_f373_.Enabled = _f374_.Enabled = _f375_.Checked;
+			CylinderPreview();
+		}
+
+		// ---- terminals (handled by the terminal strip code under its readable names) ----
+
+		private void _f1628_(object sender, DataGridViewCellEventArgs e) { dataGridViewTerminals_CellClick(sender, e); }
+		private void _f1626_(object sender, DataGridViewDataErrorEventArgs e) { dataGridViewCables_DataError(sender, e); }
+		private void _f162c_(object sender, DataGridViewSortCompareEventArgs e) { dataGridViewTerminals_SortCompare(sender, e); }
+		private void _f1629_(object sender, DataGridViewRowEventArgs e) { dataGridViewTerminals_UserAddedRow(sender, e); }
+		private void _f162b_(object sender, DataGridViewRowEventArgs e) { dataGridViewTerminals_UserDeletedRow(sender, e); }
+		private void _f162a_(object sender, DataGridViewRowCancelEventArgs e) { dataGridViewTerminals_UserDeletingRow(sender, e); }
+		private void _f1624_(object sender, EventArgs e) { toolStripButtonTerminalUp_Click(sender, e); }
+		private void _f1625_(object sender, EventArgs e) { toolStripButtonTerminalDown_Click(sender, e); }
+	}
+}

@@ -1,0 +1,910 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using GalriVia;
+using Options = GalriVia.Options;
+
+namespace FluidTools
+{
+	/// <summary>
+	/// The handlers of the page / folder / project properties dialog that its designer (ProjectNodePropertiesDialog.4.cs) attaches and no
+	/// piece holds: the load (the controls filled from the circuit or tree node, the inverse of what OK (_f92_) writes
+	/// back), the inherit switches, browse / pick / copy-from-options buttons of the pages, and the names the pieces use
+	/// for members ProjectNodePropertiesDialog.cs declares under readable names.
+	/// </summary>
+	public partial class ProjectNodePropertiesDialog
+	{
+		/// <summary>The attribute the dialog was opened for (the attribute page selects its row).</summary>
+		private string _f29e9_ { get { return selected_attrib_inner; } }
+
+		/// <summary>The attribute name of a row of the attribute table (the untranslated one when the cell keeps it).</summary>
+		private string _f29f6_(DataGridViewRow row) { return GetAttributeName(row); }
+
+		/// <summary>The paper sizes of the standard-size list in its order (width x height; mm for A5..A0, inch for the rest).</summary>
+		private static readonly double[,] StandardPaperSizes = {
+			{ 148, 210 }, { 210, 297 }, { 297, 420 }, { 420, 594 }, { 594, 841 }, { 841, 1189 },
+			{ 8.5, 11 }, { 8.5, 14 }, { 11, 17 }, { 17, 22 }, { 22, 34 }, { 34, 44 } };
+
+		/// <summary>
+		/// Writes the layer page into the given layer settings (OK calls it for the circuit's or node's layers): the layer
+		/// table, the layer new objects are placed on, whether objects keep their layer and whether the layers are inherited.
+		/// </summary>
+		private void _f24f1_(FTCircuit.DrawingLayerSet layers)
+		{
+			try
+			{
+				if (layers == null) return;
+				FTCircuit.DrawingLayer[] table = _f19ba_.Layers;
+				if (table != null)
+				{
+					for (int i = 0; i < table.Length && i < layers.Layers.Length; i++)
+						layers.Layers[i] = table[i];
+				}
+				// Combo index k stands for layer k+1 (FillLayerComboBox leaves layer 0 out).
+				if (_f19b3_.SelectedIndex >= 0)
+					layers._f2e4a_ = _f19b3_.SelectedIndex + 1;
+				layers._f2e4b_ = _f19b6_.Checked;
+				layers._f2e4c_ = _f2ab4_.Checked;
+				layers.modified = true;
+				_f29e5_ = true;
+			}
+			catch
+			{
+			}
+		}
+
+		/// <summary>Form load: fills every page from the edited circuit or tree node and opens the requested tab.</summary>
+		private void _f2a0e_(object sender, EventArgs e)
+		{
+			_f29ed_ = false;
+			if (circ == null && node == null) return;
+			bool is_project_root = circ == null && node != null && node.Parent == null;
+			_c1a2_ pdata = circ != null ? circ._f2eda_ : node._f2eda_;
+			// Each page is filled on its own, so a page that fails leaves the others filled.
+			try
+			{
+
+				// general: description, page number, file
+				if (circ != null)
+				{
+					_f413_.Text = circ.description ?? "";
+					_f2a94_.Text = circ._f2e30_ ?? "";
+					_f277d_.Text = circ.file_name ?? "";
+				}
+				else
+				{
+					_f413_.Text = node.text ?? "";
+					_f2a94_.Visible = _f2a95_.Visible = false;
+					_f277d_.Text = prj != null && is_project_root ? (prj.file_name ?? "") : "";
+					_f277d_.Enabled = _f323_.Enabled = false;
+				}
+				_f29ea_ = _f413_.BackColor;
+
+			}
+			catch
+			{
+			}
+			try
+			{
+				// attributes: the element's own, then those of the tree nodes above it
+				_f2a72_.Rows.Clear();
+				_f126a_(circ, node, null, new Dictionary<string, bool>());
+
+			}
+			catch
+			{
+			}
+			try
+			{
+				// drawing frame
+				_f2833_.Text = pdata != null ? (pdata.file_name ?? "") : "";
+				_f2a75_.Checked = pdata != null && pdata._f348b_;
+				_f2a13_(this, EventArgs.Empty);
+
+			}
+			catch
+			{
+			}
+			try
+			{
+				// language, translation table, custom language
+				_f2673_.Items.Clear();
+				if (_f11f2_ != null)
+				{
+					foreach (AdoDb._s15_ lang in _f11f2_)
+					{
+						_f2673_.Items.Add(lang);
+						if (lang.ident == (circ != null ? circ._f22fb_ : node._f22fb_))
+							_f2673_.SelectedItem = lang;
+					}
+				}
+				_f2537_.Items.Clear();
+				if (trans_files_inner != null)
+				{
+					string table = circ != null ? circ._f22fd_ : node._f22fd_;
+					foreach (string file in trans_files_inner)
+					{
+						_f2537_.Items.Add(file);
+						if (table != null && string.Equals(file, table, StringComparison.OrdinalIgnoreCase))
+							_f2537_.SelectedItem = file;
+					}
+				}
+				string custom = circ != null ? circ._f22fc_ : node._f22fc_;
+				foreach (object item in _f16d9_.Items)
+				{
+					if (item is AdoDb._s15_ && ((AdoDb._s15_)item)._f2d67_ == custom)
+					{
+						_f16d9_.SelectedItem = item;
+						break;
+					}
+				}
+				// No own language settings means they come from above.
+				_f16d8_.Checked = (circ != null ? circ._f22fb_ : node._f22fb_) == null && custom == null && (circ != null ? circ._f22fd_ : node._f22fd_) == null && !is_project_root;
+				_f163e_(this, EventArgs.Empty);
+
+			}
+			catch
+			{
+			}
+			try
+			{
+				// designation format
+				if (SharedResources._f3369_(SharedResources._f3363_.DetailedDesignation))
+				{
+					DesignationFormat format = circ != null ? circ._f2dce_ : node._f2dce_;
+					// An inherited format shows the nearest node's own, else the user's defaults (as the model resolves it).
+					if (format != null && format.inherit)
+					{
+						FTTreeNode owner = FindReferenceOwnerNode(circ != null ? node : node.Parent);
+						format = owner != null ? owner._f2dce_ : new DesignationFormat(true);
+					}
+					if (format != null)
+						DesignationFormatControl.SetFormat(format, false);
+					_f2a8a_.Checked = (circ != null ? circ._f2dce_ : node._f2dce_).inherit && !is_project_root;
+					_f2a8d_.Checked = (circ != null ? circ._f1292_ : node._f1292_) == null;
+					_f2a8c_.Checked = (circ != null ? circ._f1294_ : node._f1294_) == null;
+					_f2a8b_.Checked = (circ != null ? circ._f1293_ : node._f1293_) == null;
+					_fa04_.Text = (circ != null ? circ._f1292_ : node._f1292_) ?? "";
+					_fa02_.Text = (circ != null ? circ._f1294_ : node._f1294_) ?? "";
+					_fa03_.Text = (circ != null ? circ._f1293_ : node._f1293_) ?? "";
+					_f2ad8_.Checked = circ != null ? circ._f2dd0_ : node._f2dd0_;
+					_f2ad7_.Checked = circ != null ? circ._f2dd1_ : node._f2dd1_;
+					_f2a14_(this, EventArgs.Empty);
+					_f2a2c_(this, EventArgs.Empty);
+					_f2a2e_(this, EventArgs.Empty);
+					_f2a2f_(this, EventArgs.Empty);
+					_f2a71_(this, EventArgs.Empty);
+				}
+				else
+				{
+					RemoveTabPage(_f2531_);
+				}
+
+			}
+			catch
+			{
+			}
+			try
+			{
+				// cross references
+				if (SharedResources._f3369_(SharedResources._f3363_.CrossReferences))
+				{
+					_f2a93_._f998_(circ != null ? circ._f22f9_ : node._f22f9_, circ != null ? circ._f2585_ : node._f2585_);
+					_f2a92_.Checked = (circ != null ? circ._f2dcf_ : node._f2dcf_) && !is_project_root;
+					InheritReferenceCheckBox_CheckedChanged(this, EventArgs.Empty);
+				}
+				else
+				{
+					RemoveTabPage(_f253f_);
+				}
+
+			}
+			catch
+			{
+			}
+			try
+			{
+				// drawing layers
+				FTCircuit.DrawingLayerSet layers = circ != null ? circ.DrawingLayers : node.DrawingLayers;
+				if (layers != null)
+				{
+					FillLayerComboBox(_f19ba_.Layers);
+					if (layers._f2e4a_ >= 1 && layers._f2e4a_ - 1 < _f19b3_.Items.Count)
+						_f19b3_.SelectedIndex = layers._f2e4a_ - 1;
+					_f19b6_.Checked = layers._f2e4b_;
+					_f19b7_.Checked = !layers._f2e4b_;
+					_f2ab4_.Checked = layers._f2e4c_;
+					_f19b1_(this, EventArgs.Empty);
+				}
+
+			}
+			catch
+			{
+			}
+			try
+			{
+				// representation: line jumps, several attributes in one text line
+				_f2abb_.Checked = circ != null ? circ._f2ee7_ : node._f2ee7_;
+				_f2ab8_.Checked = (int)(circ != null ? circ._f2ee6_ : node._f2ee6_) != 0;
+				_f2a60_(this, EventArgs.Empty);
+				if (is_project_root && prj != null)
+				{
+					_f2ac9_.Checked = prj._f4381_;
+					_f2aca_.Text = prj._f4380_.ToString();
+				}
+				else
+				{
+					_f2ac9_.Enabled = _f2aca_.Enabled = false;
+				}
+				_f2a6a_(this, EventArgs.Empty);
+
+			}
+			catch
+			{
+			}
+			try
+			{
+				// attributes shown automatically
+				_f2abd_.Checked = circ != null ? circ._f2dda_ : node._f2dda_;
+				_f2a64_(this, EventArgs.Empty);
+
+			}
+			catch
+			{
+			}
+			try
+			{
+				// project archive, only for the project itself
+				if (is_project_root && prj != null)
+				{
+					_f251f_.Checked = prj._f1e63_;
+					_f2a30_(this, EventArgs.Empty);
+				}
+				else
+				{
+					RemoveTabPage(_f2a7e_);
+				}
+
+			}
+			catch
+			{
+			}
+			try
+			{
+				// encryption
+				if (SharedResources._f3369_(SharedResources._f3363_.Encryption))
+				{
+					string password = circ != null ? circ.password : node.password;
+					_f2a90_.Checked = password != null;
+					_f422_.Text = password ?? "";
+					_f2a32_(this, EventArgs.Empty);
+				}
+				else
+				{
+					RemoveTabPage(_f2a79_);
+				}
+
+			}
+			catch
+			{
+			}
+			try
+			{
+				// basic unit length
+				if (SharedResources._f3369_(SharedResources._f3363_.BasicUnitLength))
+				{
+					_f2aa1_.Checked = circ != null ? circ._f2eeb_ : node._f2eeb_;
+					ShowBasicUnitLength(circ != null ? circ._f2eea_ : node._f2eea_, circ != null ? circ.basic_unit : node.basic_unit);
+					_f2a3e_(this, EventArgs.Empty);
+				}
+				else
+				{
+					RemoveTabPage(_f2a82_);
+				}
+
+			}
+			catch
+			{
+			}
+			try
+			{
+				if (circ != null)
+				{
+					// paper size and orientation
+					PageSettings paper = circ._f26b1_;
+					_f1895_.Checked = paper._f34b4_;
+					_f1894_.Checked = !paper._f34b4_;
+					_f2a81_.Checked = paper._f34b5_;
+					int standard = -1;
+					for (int i = 0; i < StandardPaperSizes.GetLength(0); i++)
+					{
+						FTUnitLength unit = i < 6 ? FTUnitLength.Unit_mm : FTUnitLength.Unit_in;
+						if (paper.unit == unit && Math.Abs(paper._f1da9_ - StandardPaperSizes[i, 0]) < 1e-6 && Math.Abs(paper._f34b3_ - StandardPaperSizes[i, 1]) < 1e-6)
+							standard = i;
+					}
+					_f3a1_.SelectedIndex = paper.unit == FTUnitLength.Unit_cm ? 1 : (paper.unit == FTUnitLength.Unit_in ? 2 : 0);
+					_f1890_.Text = paper._f1da9_.ToString(_f138_);
+					_f188f_.Text = paper._f34b3_.ToString(_f138_);
+					_f1892_.SelectedIndex = standard >= 0 ? standard : 1;
+					_f2a7c_.Checked = standard >= 0;
+					_f2a7b_.Checked = standard < 0;
+					_f2a17_(this, EventArgs.Empty);
+
+					// page dividers
+					if (SharedResources._f3369_(SharedResources._f3363_.PageDivider))
+					{
+						PageDivisionData division = circ._f2edb_;
+						_f2a35_ = division._f347b_ == PageDivisionData._f347a_._ecf_;
+						_f2a36_ = division._f347b_ == PageDivisionData._f347a_._ed0_;
+						_f25ff_ = division._f3477_ != null ? division._f3477_.Length : 0;
+						_f2600_ = division._f3477_ != null && division._f3477_.Length > 0 ? PageDivisionData._f2606_(division._f3477_) : PageDivisionData.DividerCountMode.Number;
+						_f2601_ = division._f3477_ != null && division._f3477_.Length > 0 ? division._f3477_[0] : "1";
+						_f11bb_ = division._f3481_;
+						_f2602_ = division._f3479_ != null ? division._f3479_.Length : 0;
+						_f2603_ = division._f3479_ != null && division._f3479_.Length > 0 ? PageDivisionData._f2606_(division._f3479_) : PageDivisionData.DividerCountMode.Number;
+						_f2604_ = division._f3479_ != null && division._f3479_.Length > 0 ? division._f3479_[0] : "A";
+						_f11b8_ = division._f3480_;
+						_f2a37_ = division._f2a37_;
+						_f2a38_();
+					}
+					else
+					{
+						RemoveTabPage(_f2a96_);
+					}
+				}
+				else
+				{
+					RemoveTabPage(_f2a7a_);
+					RemoveTabPage(_f2a96_);
+				}
+
+			}
+			catch
+			{
+			}
+			try
+			{
+				// the simulation pages belong to the simulation program
+				if (!SharedResources._f3369_(SharedResources._f3363_.Simulation))
+				{
+					RemoveTabPage(_f2559_);
+					RemoveTabPage(_f2563_);
+					RemoveTabPage(_f2a9a_);
+					RemoveTabPage(_f2568_);
+				}
+
+				_f17f2_(this, EventArgs.Empty);
+
+			}
+			catch
+			{
+			}
+			try
+			{
+				// the requested page
+				TabPage page = null;
+				switch (tab)
+				{
+					case DialogTab.TabPaperSize: page = _f2a7a_; break;
+					case DialogTab.TabDrawingFrame: page = _f2a9d_; break;
+					case DialogTab.TabLanguage: page = _f2519_; break;
+					case DialogTab.TabRepresentation: page = _f2ab7_; break;
+					case DialogTab.TabPageDivider: page = _f2a96_; break;
+					case DialogTab.TabDesignationFormat: page = _f2531_; break;
+					case DialogTab.TabDrawingLayers: page = _f2574_; break;
+					case DialogTab._e81_: page = _f2a78_; break;
+				}
+				if (_f29e9_ != null) page = _f2a78_;
+				if (page != null && _f2a77_.TabPages.Contains(page))
+					_f2a77_.SelectedTab = page;
+			}
+			catch
+			{
+			}
+			// From here on the page handlers react to the user (messages, questions).
+			_f29ed_ = true;
+		}
+
+		/// <summary>Shows the stored basic unit length on the unit page (one of the three module sizes, else user defined).</summary>
+		private void ShowBasicUnitLength(FTUnitLength unit, double scale)
+		{
+			bool inch = SharedResources._f346e_;
+			double factor = inch ? 1.016 : 1.0;
+			if (Math.Abs(scale - 1.0 * factor) < 1e-6) _f2a85_.Checked = true;
+			else if (Math.Abs(scale - 4.0 / 3.0 * factor) < 1e-6) _f2a87_.Checked = true;
+			else if (Math.Abs(scale - 5.0 / 3.0 * factor) < 1e-6) _f2a88_.Checked = true;
+			else _f2a86_.Checked = true;
+			_f2a83_.SelectedIndex = unit == FTUnitLength.Unit_cm ? 1 : (unit == FTUnitLength.Unit_in ? 2 : 0);
+			// The module is 1.5 times the basic unit (OK divides the entered length by 1.5).
+			_f2a84_.Text = FTConvert._f40ac_(scale * 1.5, unit).ToString(_f138_);
+			_f2a2b_(this, EventArgs.Empty);
+		}
+
+		/// <summary>Closing without OK gives the element back its list of automatically shown attributes.</summary>
+		private void _f2a21_(object sender, FormClosedEventArgs e)
+		{
+			try
+			{
+				if (DialogResult != DialogResult.OK)
+				{
+					if (circ != null) circ._f2dd9_ = ori_auto_attrib_display;
+					else if (node != null) node._f2dd9_ = ori_auto_attrib_display;
+				}
+			}
+			catch
+			{
+			}
+		}
+
+		/// <summary>Help key of the form: shows the help of the open page instead of the default help.</summary>
+		private void _f58_(object sender, CancelEventArgs e)
+		{
+			e.Cancel = true;
+			buttonHelp_Click(sender, EventArgs.Empty);
+		}
+
+		private void buttonHelp_Click(object sender, EventArgs e)
+		{
+			try
+			{
+				TabPage page = _f2a77_.SelectedTab;
+				string topic = circ != null ? "dialog-page-props" : "dialog-project-props";
+				if (page == _f2a96_) topic = "dialog-page-dividers";
+				else if (page == _f2a9d_) topic = "dialog-drawing-frame";
+				else if (page == _f2531_) topic = "dialog-designation-format";
+				else if (page == _f2574_) topic = "dialog-drawing-layers";
+				SharedResources.OpenHelp(this, topic);
+			}
+			catch
+			{
+			}
+		}
+
+		/// <summary>The "customize" button: the options dialog on its first page.</summary>
+		private void buttonCustomize_Click(object sender, EventArgs e)
+		{
+			try
+			{
+				_f23f_._f1f0c_(this, ProgramOptionsDialog.OptionsTab._e5a_, null);
+			}
+			catch
+			{
+			}
+		}
+
+		/// <summary>"Show all settings": without it only the pages of the element's own settings are offered.</summary>
+		private void _f17f2_(object sender, EventArgs e)
+		{
+			try
+			{
+				TabPage[] extra = { _f2559_, _f2563_, _f2a9a_, _f2568_, _f2acd_, _f49e_ };
+				foreach (TabPage page in extra)
+				{
+					if (_f17fd_.Checked)
+					{
+						if (extra_pages.Contains(page) && !_f2a77_.TabPages.Contains(page))
+						{
+							_f2a77_.TabPages.Add(page);
+							extra_pages.Remove(page);
+						}
+					}
+					else if (_f2a77_.TabPages.Contains(page))
+					{
+						_f2a77_.TabPages.Remove(page);
+						if (!extra_pages.Contains(page)) extra_pages.Add(page);
+					}
+				}
+			}
+			catch
+			{
+			}
+		}
+
+		/// <summary>Attribute table selection: a cell left in edit mode is committed before another row is taken.</summary>
+		private void _f2a20_(object sender, EventArgs e)
+		{
+			try
+			{
+				if (_f2a72_.IsCurrentCellDirty)
+					_f2a72_.CommitEdit(DataGridViewDataErrorContexts.Commit);
+			}
+			catch
+			{
+			}
+		}
+
+		/// <summary>Leaving the attribute page commits an open edit (OK reads the cell values).</summary>
+		private void _f2a23_(object sender, EventArgs e)
+		{
+			try
+			{
+				_f2a72_.EndEdit();
+			}
+			catch
+			{
+			}
+		}
+
+		/// <summary>File name typed: the red mark of an invalid path (set by OK) goes away.</summary>
+		private void _f2a22_(object sender, EventArgs e)
+		{
+			_f277d_.ForeColor = SystemColors.WindowText;
+		}
+
+		/// <summary>"Browse" of the page's file name: a save dialog in the folder of the current file.</summary>
+		private void _f2a1f_(object sender, EventArgs e)
+		{
+			try
+			{
+				_fcc2_.OverwritePrompt = false;
+				if (!string.IsNullOrEmpty(_f277d_.Text))
+				{
+					_fcc2_.InitialDirectory = Path.GetDirectoryName(_f277d_.Text);
+					_fcc2_.FileName = Path.GetFileName(_f277d_.Text);
+				}
+				if (_fcc2_.ShowDialog(this) == DialogResult.OK)
+					_f277d_.Text = _fcc2_.FileName;
+			}
+			catch
+			{
+			}
+		}
+
+		/// <summary>Paper orientation changed: the preview of the page shape is drawn again.</summary>
+		private void _f2a16_(object sender, EventArgs e)
+		{
+			OnSymbolSizeChanged();
+		}
+
+		/// <summary>Paint of the page shape preview.</summary>
+		private void _f29fd_(object sender, PaintEventArgs e)
+		{
+			OnSymbolPaint(sender, e);
+		}
+
+		/// <summary>
+		/// Paper size source changed: taken from the drawing frame, a standard size or entered by hand; only the controls
+		/// of the chosen way are enabled.
+		/// </summary>
+		private void _f2a17_(object sender, EventArgs e)
+		{
+			try
+			{
+				bool own = !_f2a81_.Checked;
+				_f2a7b_.Enabled = _f2a7c_.Enabled = own;
+				_f1892_.Enabled = own && _f2a7c_.Checked;
+				_f1890_.Enabled = _f188f_.Enabled = _f3a1_.Enabled = own && _f2a7b_.Checked;
+				_f26f_.Enabled = own;
+				OnSymbolSizeChanged();
+			}
+			catch
+			{
+			}
+		}
+
+		/// <summary>Paper width / height / length typed: a text that is no number is shown red.</summary>
+		private void _f2a19_(object sender, EventArgs e)
+		{
+			TextBox box = sender as TextBox;
+			if (box == null) return;
+			double value;
+			box.ForeColor = double.TryParse(box.Text.Replace(",", "."), System.Globalization.NumberStyles.Float, _f138_, out value) && value > 0 ? SystemColors.WindowText : Color.Red;
+		}
+
+		/// <summary>Leaving such a box with no valid number keeps the focus there.</summary>
+		private void _f2a18_(object sender, CancelEventArgs e)
+		{
+			TextBox box = sender as TextBox;
+			if (box == null || !box.Enabled) return;
+			double value;
+			if (!double.TryParse(box.Text.Replace(",", "."), System.Globalization.NumberStyles.Float, _f138_, out value) || value <= 0)
+			{
+				box.ForeColor = Color.Red;
+				e.Cancel = true;
+			}
+		}
+
+		/// <summary>Module size chosen: the length and unit of a user defined module are only editable for that choice.</summary>
+		private void _f2a2b_(object sender, EventArgs e)
+		{
+			_f2a83_.Enabled = _f2a84_.Enabled = _f2a86_.Checked && !_f2aa1_.Checked;
+		}
+
+		/// <summary>Layer choice: the default layer is only used when objects are placed on it.</summary>
+		private void _f19b0_(object sender, EventArgs e)
+		{
+			_f19b3_.Enabled = _f19b7_.Checked && !_f2ab4_.Checked;
+		}
+
+		private void _f19b1_(object sender, EventArgs e)
+		{
+			_f19b0_(sender, e);
+		}
+
+		/// <summary>Language settings inherited: the three lists are taken from above and locked.</summary>
+		private void _f163e_(object sender, EventArgs e)
+		{
+			try
+			{
+				bool own = !_f16d8_.Checked;
+				_f2673_.Enabled = _f2537_.Enabled = own;
+				_f16d9_.Enabled = own && _f16d9_.Items.Count > 0;
+			}
+			catch
+			{
+			}
+		}
+
+		/// <summary>"Copy settings to sub nodes": the language settings of this node replace those of all nodes below it.</summary>
+		private void _f2a6c_(object sender, EventArgs e)
+		{
+			try
+			{
+				if (node == null || circ != null) return;
+				string lang = _f2673_.SelectedItem is AdoDb._s15_ ? ((AdoDb._s15_)_f2673_.SelectedItem).ident : null;
+				string custom = _f16d9_.SelectedItem is AdoDb._s15_ ? ((AdoDb._s15_)_f16d9_.SelectedItem)._f2d67_ : null;
+				string table = _f2537_.SelectedItem as string;
+				CopyLanguageSettings(node, lang, custom, table);
+				_f29e4_ = true;
+			}
+			catch
+			{
+			}
+		}
+
+		private static void CopyLanguageSettings(FTTreeNode parent, string lang, string custom, string table)
+		{
+			if (parent.TreeNodes == null) return;
+			foreach (FTTreeNode child in parent.TreeNodes)
+			{
+				child._f22fb_ = lang;
+				child._f22fc_ = custom;
+				child._f22fd_ = table;
+				foreach (FTCircuit circuit in child)
+				{
+					circuit._f22fb_ = lang;
+					circuit._f22fc_ = custom;
+					circuit._f22fd_ = table;
+				}
+				CopyLanguageSettings(child, lang, custom, table);
+			}
+		}
+
+		/// <summary>Designation format inherited: the format editor is locked (it shows the format from above).</summary>
+		private void _f2a14_(object sender, EventArgs e)
+		{
+			DesignationFormatControl.Enabled = !_f2a8a_.Checked;
+		}
+
+		/// <summary>The three text formats of the designation (_fa04_, _fa02_ and _fa03_ with their "inherit" boxes).</summary>
+		private void _f2a2c_(object sender, EventArgs e)
+		{
+			_fa04_.Enabled = !_f2a8d_.Checked;
+			_f9f6_(sender, e);
+		}
+
+		private void _f2a2e_(object sender, EventArgs e)
+		{
+			_fa02_.Enabled = !_f2a8c_.Checked;
+			_f9f6_(sender, e);
+		}
+
+		/// <summary>Verbose variable names inherited: the switch itself is locked.</summary>
+		private void _f2a71_(object sender, EventArgs e)
+		{
+			_f2ad7_.Enabled = !_f2ad8_.Checked;
+		}
+
+		/// <summary>Reference format inherited (the same job as InheritReferenceCheckBox_CheckedChanged).</summary>
+		private void _f29fa_(object sender, EventArgs e)
+		{
+			InheritReferenceCheckBox_CheckedChanged(sender, e);
+		}
+
+		/// <summary>Several attributes in one text line: the separator is only chosen when it is allowed.</summary>
+		private void _f2a6a_(object sender, EventArgs e)
+		{
+			_f2aca_.Enabled = _f2ac9_.Enabled && _f2ac9_.Checked;
+		}
+
+		/// <summary>The representation page's "project properties": the properties of the project the element belongs to.</summary>
+		private void _f2a6b_(object sender, EventArgs e)
+		{
+			try
+			{
+				if (prj != null && prj._f4377_ != null && !(circ == null && node == prj._f4377_))
+					_f23f_._f1dd6_(prj, prj._f4377_, null, DialogTab.TabRepresentation, this);
+			}
+			catch
+			{
+			}
+		}
+
+		/// <summary>Display attributes: "apply now" shows the chosen attributes in the drawing at once.</summary>
+		private void _f2a65_(object sender, EventArgs e)
+		{
+			try
+			{
+				List<FTCircuit.AutoAttributeDisplay> list = _f2ac0_.GetAutoAttribList();
+				if (circ != null)
+				{
+					circ._f2dd9_ = list;
+					circ._f2f44_(false);
+					circ._f3326_();
+					circ._f2f46_();
+					_f23f_.InvalidateAllViews(circ, false);
+				}
+				else if (node != null)
+				{
+					node._f2dd9_ = list;
+				}
+			}
+			catch
+			{
+			}
+		}
+
+		/// <summary>Display attributes: "reset" builds the list again from the element.</summary>
+		private void _f2a67_(object sender, EventArgs e)
+		{
+			try
+			{
+				if (circ != null) circ._f2dd9_ = null;
+				else if (node != null) node._f2dd9_ = null;
+				_f19_(_f2abd_.Checked);
+			}
+			catch
+			{
+			}
+		}
+
+		/// <summary>Display attributes: copied from the program options.</summary>
+		private void _f2a68_(object sender, EventArgs e)
+		{
+			try
+			{
+				_f2abd_.Checked = false;
+				FTCircuit.AutoAttributeDisplay[] global = Options._c1e9_.AutoAttribDisplay.Value;
+				if (global != null)
+					_f2ac0_._f16_ = (FTCircuit.AutoAttributeDisplay[])global.Clone();
+			}
+			catch
+			{
+			}
+		}
+
+		/// <summary>Display attributes: "..." opens the program options on the general page.</summary>
+		private void _f2a69_(object sender, EventArgs e)
+		{
+			try
+			{
+				_f23f_._f1f0c_(this, ProgramOptionsDialog.OptionsTab._e70_, Options._c1e9_.AutoAttribDisplay);
+			}
+			catch
+			{
+			}
+		}
+
+		/// <summary>OPC/DDE connection inherited: its settings are locked.</summary>
+		private void _f2a6e_(object sender, EventArgs e)
+		{
+			bool own = !_f2ad2_.Checked;
+			_f2ad3_.Enabled = _f2acf_.Enabled = _f2ace_.Enabled = own;
+		}
+
+		/// <summary>OPC/DDE connection: copied from the program options (only the inherit switch is taken back).</summary>
+		private void _f2a6f_(object sender, EventArgs e)
+		{
+			_f2ad2_.Checked = false;
+			_f2a6e_(sender, e);
+		}
+
+		/// <summary>OPC/DDE connection: "..." opens the program options on the DDE page.</summary>
+		private void _f2a70_(object sender, EventArgs e)
+		{
+			try
+			{
+				_f23f_._f1f0c_(this, ProgramOptionsDialog.OptionsTab._e7b_, null);
+			}
+			catch
+			{
+			}
+		}
+
+		/// <summary>Drawing frame inherited: the own frame file and its buttons are locked.</summary>
+		private void _f2a13_(object sender, EventArgs e)
+		{
+			bool own = !_f2a75_.Checked;
+			_f2833_.Enabled = _f2832_.Enabled = _f2a76_.Enabled = _f283a_.Enabled = _f2835_.Enabled = own;
+			_f2a0f_(sender, e);
+		}
+
+		/// <summary>Drawing frame file typed: the buttons that need a file follow, the preview is drawn again.</summary>
+		private void _f2a0f_(object sender, EventArgs e)
+		{
+			try
+			{
+				bool has_file = !string.IsNullOrEmpty(_f2833_.Text);
+				_f283a_.Enabled = _f2835_.Enabled = _f2833_.Enabled && has_file;
+				_f2a74_.Enabled = has_file;
+				_f2830_.Image = null;
+				if (has_file && File.Exists(_f2833_.Text) && _f2830_.Width > 0 && _f2830_.Height > 0)
+					_f2830_.Image = xml._f3c82_(_f2833_.Text, _f2830_.Width, _f2830_.Height);
+			}
+			catch
+			{
+			}
+		}
+
+		/// <summary>"Browse" of the drawing frame file.</summary>
+		private void _f281b_(object sender, EventArgs e)
+		{
+			try
+			{
+				using (OpenFileDialog dlg = new OpenFileDialog())
+				{
+					dlg.Filter = SharedResources.TransProg("~FilterDrawingFrames") + " (*.ct;*.prj)|*.ct;*.prj|" + SharedResources.TransProg("~FilterAllFiles") + " (*.*)|*.*";
+					if (!string.IsNullOrEmpty(_f2833_.Text))
+						dlg.InitialDirectory = Path.GetDirectoryName(_f2833_.Text);
+					if (dlg.ShowDialog(this) == DialogResult.OK)
+						_f2833_.Text = dlg.FileName;
+				}
+			}
+			catch
+			{
+			}
+		}
+
+		/// <summary>"Pick" a drawing frame from the frame templates.</summary>
+		private void _f2a15_(object sender, EventArgs e)
+		{
+			try
+			{
+				var result = GlobalTemplateOptionsHandling._f1865_(Options._c1eb_.DrawingFrames, this, _f23f_._f229d_, prj, circ, circ != null ? circ.ID : 0, "FluidDraw Professional", _f23f_._f1a2e_, null, _f2833_.Text);
+				if (result != null && result.DialogResult == DialogResult.OK && !string.IsNullOrEmpty(result.FileName))
+					_f2833_.Text = result.FileName;
+			}
+			catch
+			{
+			}
+		}
+
+		/// <summary>"Edit" the drawing frame in the frame editor; a frame saved under another name becomes the element's.</summary>
+		private void _f2823_(object sender, EventArgs e)
+		{
+			try
+			{
+				if (!File.Exists(_f2833_.Text)) return;
+				var editor = new ValdeVan.FluidTools.DrawingFrame.Controls.DrawingFrameEditor(new Point(int.MinValue, int.MinValue), false);
+				if (editor.LoadDrawingFrame(_f2833_.Text, true) && editor.ShowDialog(this) == DialogResult.OK)
+				{
+					if (!string.IsNullOrEmpty(editor.FileName))
+						_f2833_.Text = editor.FileName;
+					_f29e4_ = true;
+					_f2a0f_(sender, e);
+				}
+			}
+			catch
+			{
+			}
+		}
+
+		/// <summary>"Remove local drawing frame": the element uses the frame from above again.</summary>
+		private void _f2827_(object sender, EventArgs e)
+		{
+			_f2833_.Text = "";
+			_f2a75_.Checked = node != null && !(circ == null && node.Parent == null);
+		}
+
+		/// <summary>"Reload the drawing frame attributes": the frame's texts are read again on OK.</summary>
+		private void _f2a11_(object sender, EventArgs e)
+		{
+			_f29e4_ = true;
+			_f2a0f_(sender, e);
+		}
+	}
+}
