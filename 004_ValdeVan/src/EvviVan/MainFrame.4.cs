@@ -456,7 +456,7 @@ namespace FluidTools
 
         // Events handlers
 
-        public void _f143d_(object sender, EventArgs e)
+        public void MenuItemCopy_Click(object sender, EventArgs e)
         {
             if (_f1aca_ != null && _f1aca_._fdac_ != null)
             {

@@ -800,13 +800,13 @@ namespace FluidTools
     }
     #endregion
 
-    private void _f2065_(object sender, EventArgs e)
+    private void MenuItemViewNoZoom_Click(object sender, EventArgs e)
     {
       _f1e80_(sender, e);
     }
 
     //Bool Operators
-    public void _f2066_(object sender, EventArgs e)
+    public void MenuItemShowPageBorders_Click(object sender, EventArgs e)
     {
       if (m_FTView != null && m_FTView._fdac_ != null)
       {
@@ -818,7 +818,7 @@ namespace FluidTools
       }
     }
 
-    public void _f2067_(object sender, EventArgs e)
+    public void MenuItemShowGrid_Click(object sender, EventArgs e)
     {
       if (m_FTView != null && m_FTView._fdac_ != null)
       {
@@ -829,7 +829,7 @@ namespace FluidTools
       }
     }
 
-    public void _f2068_(object sender, EventArgs e)
+    public void MenuItemDisplaySwitchingElementsTable_Click(object sender, EventArgs e)
     {
       if (m_FTView != null && m_FTView._fdac_ != null)
       {
@@ -878,7 +878,7 @@ namespace FluidTools
       catch
       { }
     }
-    public void _f206b_(object sender, EventArgs e)
+    public void MenuItemShowRulers_Click(object sender, EventArgs e)
     {
       if (m_FTView != null && m_FTView._fdac_ != null)
       {
@@ -892,7 +892,7 @@ namespace FluidTools
       }
     }
     // The page dividers, as the rulers above (key D in a drawing comes here too).
-    public void _f206c_(object sender, EventArgs e)
+    public void MenuItemShowPageDividers_Click(object sender, EventArgs e)
     {
       if (m_FTView != null && m_FTView._fdac_ != null)
       {

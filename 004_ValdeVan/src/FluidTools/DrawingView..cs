@@ -1038,23 +1038,23 @@ namespace FluidTools
 				}
 				else if (key == 'B')
 				{
-					this.ParentWnd._f1e55_(sender, e);
+					this.ParentWnd.MenuItemEditList_Click(sender, e);
 				}
 				else if (key == 'G')
 				{
-					this.ParentWnd._f2067_(sender, e);
+					this.ParentWnd.MenuItemShowGrid_Click(sender, e);
 				}
 				else if (key == 'D')
 				{
-					this.ParentWnd._f206c_(sender, e);
+					this.ParentWnd.MenuItemShowPageDividers_Click(sender, e);
 				}
 				else if (key == 'U')
 				{
-					this.ParentWnd._f206b_(sender, e);
+					this.ParentWnd.MenuItemShowRulers_Click(sender, e);
 				}
 				else if (key == 'I')
 				{
-					this.ParentWnd._f2068_(sender, e);
+					this.ParentWnd.MenuItemDisplaySwitchingElementsTable_Click(sender, e);
 				}
 				else if (key == 'P')
 				{
@@ -1062,21 +1062,21 @@ namespace FluidTools
 #if OTHER_VERSION // left out: the Heat kind of page of another model (FTCircuit._fdde_: no twin; _f2dcc_ holds the simulation state here)
 					if (this._fdac_._f2dcc_ == FTCircuit._fdde_.Heat)
 					{
-						this.ParentWnd._f1e52_(sender, e);
+						this.ParentWnd.MenuItemEditPolyline_Click(sender, e);
 					}
 #endif
 				}
 				else if (key == 'A')
 				{
-					this.ParentWnd._f1e50_(sender, e);
+					this.ParentWnd.MenuItemConnectAutomatically_Click(sender, e);
 				}
 				else if (key == 'S')
 				{
-					this.ParentWnd._f1e4a_(sender, e);
+					this.ParentWnd.MenuItemEnableScale_Click(sender, e);
 				}
 				else if (key == 'R')
 				{
-					this.ParentWnd._f1e4b_(sender, e);
+					this.ParentWnd.MenuItemEnableRotate_Click(sender, e);
 				}
 				this.ParentWnd._f1aeb_();
 			}

@@ -851,13 +851,13 @@ namespace FluidTools
 		// ==============================================================================
 		private void PopupItem_Click(object sender, EventArgs e)
 		{
-			_fea3_(sender, e);
+			EditTablePopupButton_Click(sender, e);
 		}
 		// ==============================================================================
 		private void EditReplacementMacro_Click(object sender, EventArgs e)
 		{
 			ParentWnd._f200e_(true);
-			ParentWnd._f1e4a_(sender, e);
+			ParentWnd.MenuItemEnableScale_Click(sender, e);
 			ParentWnd._f1a9d_ = true;
 			ParentWnd._f1aeb_();
 		}
@@ -865,7 +865,7 @@ namespace FluidTools
 		private void EditReplacementMacroAlternative_Click(object sender, EventArgs e)
 		{
 			ParentWnd._f200e_(true);
-			ParentWnd._f1e4b_(sender, e);
+			ParentWnd.MenuItemEnableRotate_Click(sender, e);
 			ParentWnd._f1a9d_ = true;
 			ParentWnd._f1aeb_();
 		}

@@ -775,8 +775,8 @@ namespace FluidTools
                 _fe44_ = ParentWnd._f1aa9_._fe44_;
             }
 
-            EditTablePopupButton.Click += new EventHandler(_fea3_);
-            TablePropsButton.Click += new EventHandler(_f112b_);
+            EditTablePopupButton.Click += new EventHandler(EditTablePopupButton_Click);
+            TablePropsButton.Click += new EventHandler(TablePropsButton_Click);
 
             if(SharedResources.dpi_scale > 1.05)
             {

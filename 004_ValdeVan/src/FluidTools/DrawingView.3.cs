@@ -75,7 +75,7 @@ namespace FluidTools
             InvalidateAllViews(true);
         }
 
-        private void _fea3_(object sender, EventArgs e)
+        private void EditTablePopupButton_Click(object sender, EventArgs e)
         {
             // Every exception in this handler is swallowed, so a failure at any step silently
             // skips the rest.

@@ -157,21 +157,21 @@ namespace FluidTools
 		private void ContextMenuPaste_Click(object sender, EventArgs e) { ParentWnd._f143e_(sender, e); }
 		private void ContextMenuDelete_Click(object sender, EventArgs e) { ParentWnd._f1d17_(_fdac_); }
 		private void ContextMenuProperties_Click(object sender, EventArgs e) { ParentWnd.MenuItemProperties_Click(sender, e); }
-		private void ContextMenuGroup_Click(object sender, EventArgs e) { ParentWnd._f1df9_(sender, e); }
-		private void ContextMenuUngroup_Click(object sender, EventArgs e) { ParentWnd._f1dfa_(sender, e); }
-		private void ContextMenuMacro_Click(object sender, EventArgs e) { ParentWnd._f1dfb_(sender, e); }
-		private void ContextMenuAlignL_Click(object sender, EventArgs e) { ParentWnd._f1df3_(sender, e); }
-		private void ContextMenuAlignHC_Click(object sender, EventArgs e) { ParentWnd._f1df4_(sender, e); }
-		private void ContextMenuAlignR_Click(object sender, EventArgs e) { ParentWnd._f1df5_(sender, e); }
-		private void ContextMenuAlignT_Click(object sender, EventArgs e) { ParentWnd._f1df6_(sender, e); }
-		private void ContextMenuAlignVC_Click(object sender, EventArgs e) { ParentWnd._f1df7_(sender, e); }
-		private void ContextMenuAlignB_Click(object sender, EventArgs e) { ParentWnd._f1df8_(sender, e); }
+		private void ContextMenuGroup_Click(object sender, EventArgs e) { ParentWnd.MenuItemGroup_Click(sender, e); }
+		private void ContextMenuUngroup_Click(object sender, EventArgs e) { ParentWnd.MenuItemUngroup_Click(sender, e); }
+		private void ContextMenuMacro_Click(object sender, EventArgs e) { ParentWnd.MenuItemCreateMacro_Click(sender, e); }
+		private void ContextMenuAlignL_Click(object sender, EventArgs e) { ParentWnd.MenuItemAlignLeft_Click(sender, e); }
+		private void ContextMenuAlignHC_Click(object sender, EventArgs e) { ParentWnd.MenuItemAlignHCenter_Click(sender, e); }
+		private void ContextMenuAlignR_Click(object sender, EventArgs e) { ParentWnd.MenuItemAlignRight_Click(sender, e); }
+		private void ContextMenuAlignT_Click(object sender, EventArgs e) { ParentWnd.MenuItemAlignTop_Click(sender, e); }
+		private void ContextMenuAlignVC_Click(object sender, EventArgs e) { ParentWnd.MenuItemAlignVCenter_Click(sender, e); }
+		private void ContextMenuAlignB_Click(object sender, EventArgs e) { ParentWnd.MenuItemAlignBottom_Click(sender, e); }
 		private void ContextMenuRotate90_Click(object sender, EventArgs e) { ParentWnd._f1e81_(sender, e); }
-		private void ContextMenuRotate180_Click(object sender, EventArgs e) { ParentWnd._f1e82_(sender, e); }
+		private void ContextMenuRotate180_Click(object sender, EventArgs e) { ParentWnd.MenuItemRotate180_Click(sender, e); }
 		private void ContextMenuRotate270_Click(object sender, EventArgs e) { ParentWnd._f1e83_(sender, e); }
-		private void ContextMenuMirrorH_Click(object sender, EventArgs e) { ParentWnd._f1e46_(sender, e); }
-		private void ContextMenuMirrorV_Click(object sender, EventArgs e) { ParentWnd._f1e47_(sender, e); }
-		private void ContextMenuCrossReference_Click(object sender, EventArgs e) { ParentWnd._f1e44_(sender, e); }
+		private void ContextMenuMirrorH_Click(object sender, EventArgs e) { ParentWnd.MenuItemMirrorHorizontally_Click(sender, e); }
+		private void ContextMenuMirrorV_Click(object sender, EventArgs e) { ParentWnd.MenuItemMirrorVertically_Click(sender, e); }
+		private void ContextMenuCrossReference_Click(object sender, EventArgs e) { ParentWnd.MenuItemCreateCrossReference_Click(sender, e); }
 		private void ContextMenuConfigure_Click(object sender, EventArgs e) { ParentWnd._f1dfd_(sender, e); }
 		private void ContextMenuCombineGroup_Click(object sender, EventArgs e) { ParentWnd.OnGenerateInterfaceListsClick(sender, e); }
 		private void ContextMenuSetParentObject_Click(object sender, EventArgs e) { _f11d8_(false); }

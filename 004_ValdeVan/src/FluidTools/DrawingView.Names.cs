@@ -99,7 +99,7 @@ namespace FluidTools
 		private void _fece_(object sender, System.Windows.Forms.PaintEventArgs e) { DrawPanel_Paint(sender, e); }
 		private void _f24b_(FTCircuit circ) { ParentWnd._f24b_(circ); }
 		// The table buttons: properties as the pop-up menu's properties item.
-		private void _f112b_(object sender, System.EventArgs e) { EditReplacementProperties_Click(sender, e); }
+		private void TablePropsButton_Click(object sender, System.EventArgs e) { EditReplacementProperties_Click(sender, e); }
 		private void _f118a_(bool b1, bool b2, bool b3, bool b4, bool b5, bool b6, string filter, FTCircuit.ComponentList<FTComponent> components,
 			List<RenumberItem> drive_components, Dictionary<long, FTComponent> component_dictionary, List<FTLine> skipped_lines, List<RenumberItem> line_components,
 			Dictionary<long, FTLine> line_dictionary)

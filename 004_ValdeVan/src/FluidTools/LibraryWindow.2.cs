@@ -588,12 +588,12 @@ namespace FluidTools
 			catch { }
 		}
 
-		void _f149b_(object sender, EventArgs e)
+		void MenuItemEdit_Click(object sender, EventArgs e)
 		{
 			_f1366_(false);
 		}
 
-		void _f149c_(object sender, EventArgs e)
+		void MenuItemUnlockFile_Click(object sender, EventArgs e)
 		{
 			_f1367_(false);
 		}

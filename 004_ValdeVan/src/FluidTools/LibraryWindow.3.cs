@@ -138,14 +138,14 @@ namespace FluidTools
 			MenuItemEdit.Name = "MenuItemEdit";
 			MenuItemEdit.Size = new Size(220, 22);
 			MenuItemEdit.Text = "~MenuItemEdit";
-			MenuItemEdit.Click += _f149b_;
+			MenuItemEdit.Click += MenuItemEdit_Click;
 			//
 			// MenuItemUnlockFile
 			//
 			MenuItemUnlockFile.Name = "MenuItemUnlockFile";
 			MenuItemUnlockFile.Size = new Size(220, 22);
 			MenuItemUnlockFile.Text = "~MenuItemUnlockFile";
-			MenuItemUnlockFile.Click += _f149c_;
+			MenuItemUnlockFile.Click += MenuItemUnlockFile_Click;
 			//
 			// _f14d1_
 			//
@@ -220,7 +220,7 @@ namespace FluidTools
 			MenuItemCopy.Name = "MenuItemCopy";
 			MenuItemCopy.Size = new System.Drawing.Size(276, 22);
 			MenuItemCopy.Text = "~MenuItemCopy";
-			MenuItemCopy.Click += _f143d_;
+			MenuItemCopy.Click += MenuItemCopy_Click;
 			//
 			// MenuItemPaste
 			//
@@ -328,14 +328,14 @@ namespace FluidTools
 			MenuItemAssignReferenceID.Name = "MenuItemAssignReferenceID";
 			MenuItemAssignReferenceID.Size = new System.Drawing.Size(276, 22);
 			MenuItemAssignReferenceID.Text = "~MenuItemAssignReferenceID";
-			MenuItemAssignReferenceID.Click += _f146b_;
+			MenuItemAssignReferenceID.Click += MenuItemAssignReferenceID_Click;
 			//
 			// MenuItemAddExistingSymbolFiles
 			//
 			MenuItemAddExistingSymbolFiles.Name = "MenuItemAddExistingSymbolFiles";
 			MenuItemAddExistingSymbolFiles.Size = new System.Drawing.Size(276, 22);
 			MenuItemAddExistingSymbolFiles.Text = "~MenuItemAddExistingSymbolFiles";
-			MenuItemAddExistingSymbolFiles.Click += _f145a_;
+			MenuItemAddExistingSymbolFiles.Click += MenuItemAddExistingSymbolFiles_Click;
 			//
 			// _f14aa_
 			//

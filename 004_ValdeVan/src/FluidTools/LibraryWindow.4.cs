@@ -528,7 +528,7 @@ namespace FluidTools
 			if (e.KeyCode == Keys.Delete)
 				MenuItemDelete_Click(sender, e);
 			else if (e.Control && e.KeyCode == Keys.C)
-				_f143d_(sender, e);
+				MenuItemCopy_Click(sender, e);
 			else if (e.Control && e.KeyCode == Keys.V)
 				_f143e_(sender, e);
 			else if (e.Control && e.KeyCode == Keys.A && _f12e9_ != null)
@@ -695,7 +695,7 @@ namespace FluidTools
 		}
 
 		/// <summary>Copies the selected symbols (as the drawing window's clipboard text).</summary>
-		private void _f143d_(object sender, EventArgs e)
+		private void MenuItemCopy_Click(object sender, EventArgs e)
 		{
 			try
 			{
@@ -837,7 +837,7 @@ namespace FluidTools
 		}
 
 		/// <summary>Gives the selected symbol of an unlocked library a new reference id (its circuit id).</summary>
-		private void _f146b_(object sender, EventArgs e)
+		private void MenuItemAssignReferenceID_Click(object sender, EventArgs e)
 		{
 			if (SelectedCircuits.Count != 1 || _f12e9_ == null || _f12e9_._f14_)
 				return;
@@ -851,7 +851,7 @@ namespace FluidTools
 		}
 
 		/// <summary>Adds symbol files (.ct, .circ, .sym) to the folder under the mouse.</summary>
-		private void _f145a_(object sender, EventArgs e)
+		private void MenuItemAddExistingSymbolFiles_Click(object sender, EventArgs e)
 		{
 			if (_f12e9_ == null || _f12e9_._f14_)
 				return;

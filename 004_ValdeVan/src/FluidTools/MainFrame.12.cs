@@ -320,7 +320,7 @@ namespace FluidTools {
         }
 
         /// <summary>save the currently active circuit or project under a new name</summary>
-        private void _f1d4d_(object sender, EventArgs e) {
+        private void MenuItemSaveFileAs_Click(object sender, EventArgs e) {
             try {
                 if (this._f1aca_ != null && this._f1aca_._fdac_ != null) {
                     FTProject prj = this._f1456_(this._f1aca_._fdac_);
@@ -336,7 +336,7 @@ namespace FluidTools {
             }
         }
 
-        private void _f1600_(object sender, EventArgs e) {
+        private void MenuItemSelectAll_Click(object sender, EventArgs e) {
             if (this._f1aca_ != null && this._f1aca_._fdac_ != null) {
                 try {
                     this._f1aca_._ff63_();

@@ -700,7 +700,7 @@ namespace FluidTools {
             return false;
         }
 
-        private void _f1d72_(object sender, EventArgs e) {
+        private void MenuItemAddFile_Click(object sender, EventArgs e) {
 
             try {
                 FTProject Project = _f1a5f_;

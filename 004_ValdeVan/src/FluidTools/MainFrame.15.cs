@@ -477,7 +477,7 @@ namespace FluidTools
 			catch { }
 		}
 		
-		private void _f1dbd_(object sender, EventArgs e)
+		private void tabControl1_MouseLeave(object sender, EventArgs e)
 		{
 			if (!Options._c1e9_.ShowProjectTreePreviewWindow.Value)
 				return;
@@ -489,7 +489,7 @@ namespace FluidTools
 			catch { }
 		}
 		
-		private void _f1dbe_(object sender, MouseEventArgs e)
+		private void tabControl1_MouseMove(object sender, MouseEventArgs e)
 		{
 			if (!Options._c1e9_.ShowProjectTreePreviewWindow.Value)
 				return;
@@ -547,7 +547,7 @@ namespace FluidTools
 			catch { }
 		}
 		
-		private void _f1dc0_(object sender, EventArgs e)
+		private void tabControl1_MouseHover(object sender, EventArgs e)
 		{
 			if (!Options._c1e9_.ShowProjectTreePreviewWindow.Value)
 				return;

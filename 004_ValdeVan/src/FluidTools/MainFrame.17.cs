@@ -17,7 +17,7 @@ namespace FluidTools
     {
     #region FORM EVENT HANDLERS
 
-    private void _f1deb_(object sender, System.Windows.Forms.FormClosingEventArgs e)
+    private void MainFrame_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
     {
       try
       {
@@ -165,7 +165,7 @@ namespace FluidTools
       }
     }
 
-    private void _f1dec_(object sender, System.EventArgs e)
+    private void MenuItemPartsListProps_Click(object sender, System.EventArgs e)
     {
       if (_f1aca_ != null)
         try
@@ -234,7 +234,7 @@ namespace FluidTools
     }
     public void _f1def_() { _f1def_(false); }
 
-    private void  _f1df0_(object sender, System.EventArgs e)
+    private void  MenuItemOverviewWindow_Click(object sender, System.EventArgs e)
     {
       // create the overview window if required
       try
@@ -262,7 +262,7 @@ namespace FluidTools
       _f1aeb_();
     }
 
-    private void  _f1df2_(object sender, System.EventArgs e)
+    private void  MenuItemCloseFile_Click(object sender, System.EventArgs e)
     {
       if(_f1aca_ != null)
         try
@@ -308,14 +308,14 @@ namespace FluidTools
       }
     }
 
-    public void  _f1df3_(object sender, System.EventArgs e) { _f10f5_(DrawingView._f10f4_.Left); }
-    public void  _f1df4_(object sender, System.EventArgs e) { _f10f5_(DrawingView._f10f4_._e50_); }
-    public void  _f1df5_(object sender, System.EventArgs e) { _f10f5_(DrawingView._f10f4_.Right); }
-    public void  _f1df6_(object sender, System.EventArgs e) { _f10f5_(DrawingView._f10f4_.Top); }
-    public void  _f1df7_(object sender, System.EventArgs e) { _f10f5_(DrawingView._f10f4_._e4f_); }
-    public void  _f1df8_(object sender, System.EventArgs e) { _f10f5_(DrawingView._f10f4_.Bottom); }
+    public void  MenuItemAlignLeft_Click(object sender, System.EventArgs e) { _f10f5_(DrawingView._f10f4_.Left); }
+    public void  MenuItemAlignHCenter_Click(object sender, System.EventArgs e) { _f10f5_(DrawingView._f10f4_._e50_); }
+    public void  MenuItemAlignRight_Click(object sender, System.EventArgs e) { _f10f5_(DrawingView._f10f4_.Right); }
+    public void  MenuItemAlignTop_Click(object sender, System.EventArgs e) { _f10f5_(DrawingView._f10f4_.Top); }
+    public void  MenuItemAlignVCenter_Click(object sender, System.EventArgs e) { _f10f5_(DrawingView._f10f4_._e4f_); }
+    public void  MenuItemAlignBottom_Click(object sender, System.EventArgs e) { _f10f5_(DrawingView._f10f4_.Bottom); }
 
-    public void _f1df9_(object sender, System.EventArgs e)
+    public void MenuItemGroup_Click(object sender, System.EventArgs e)
     {
       if (_f1aca_ != null)
       {
@@ -333,7 +333,7 @@ namespace FluidTools
       }
     }
 
-    public void _f1dfa_(object sender, System.EventArgs e)
+    public void MenuItemUngroup_Click(object sender, System.EventArgs e)
     {
       if (_f1aca_ != null)
       {
@@ -351,7 +351,7 @@ namespace FluidTools
       }
     }
 
-    public void _f1dfb_(object sender, System.EventArgs e)
+    public void MenuItemCreateMacro_Click(object sender, System.EventArgs e)
     {
       if (_f1aca_ != null)
       {

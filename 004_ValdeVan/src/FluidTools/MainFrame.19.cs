@@ -34,7 +34,7 @@ namespace FluidTools
 		/// texts are created first and placed centred 8 units below the selection's extent. On
 		/// failure or an empty selection the pending action is rolled back with _f3012_.
 		/// </summary>
-		public void _f1e44_(object sender, EventArgs e)
+		public void MenuItemCreateCrossReference_Click(object sender, EventArgs e)
 		{
 			if (_f1aca_ != null)
 			{
@@ -199,7 +199,7 @@ namespace FluidTools
 			}
 		}
 
-		private void _f1e45_(object sender, EventArgs e)
+		private void ToolStripButtonRotate_Click(object sender, EventArgs e)
 		{
 			if (_f1aca_ != null)
 			{
@@ -229,7 +229,7 @@ namespace FluidTools
 			}
 		}
 		
-		public void _f1e46_(object sender, EventArgs e)
+		public void MenuItemMirrorHorizontally_Click(object sender, EventArgs e)
 		{
 			if (_f1aca_ != null)
 			{
@@ -252,7 +252,7 @@ namespace FluidTools
 			}
 		}
 		
-		public void _f1e47_(object sender, EventArgs e)
+		public void MenuItemMirrorVertically_Click(object sender, EventArgs e)
 		{
 			if (_f1aca_ != null)
 			{
@@ -274,17 +274,17 @@ namespace FluidTools
 			}
 		}
 		
-		private void _f1e48_(object sender, EventArgs e)
+		private void ToolStripButtonHMirror_Click(object sender, EventArgs e)
 		{
-			_f1e46_(sender, e);
+			MenuItemMirrorHorizontally_Click(sender, e);
 		}
 		
-		private void _f1e49_(object sender, EventArgs e)
+		private void ToolStripButtonVMirror_Click(object sender, EventArgs e)
 		{
-			_f1e47_(sender, e);
+			MenuItemMirrorVertically_Click(sender, e);
 		}
 		
-		public void _f1e4a_(object sender, EventArgs e)
+		public void MenuItemEnableScale_Click(object sender, EventArgs e)
 		{
 			// The menu handlers read Checked before it toggles, hence the negation, while the
 			// toolbar handlers read the new state. Scaling and rotating exclude each other.
@@ -298,7 +298,7 @@ namespace FluidTools
 			_f1aeb_();
 		}
 		
-		public void _f1e4b_(object sender, EventArgs e)
+		public void MenuItemEnableRotate_Click(object sender, EventArgs e)
 		{
 			_f1a99_ = !MenuItemEnableRotate.Checked;
 
@@ -310,7 +310,7 @@ namespace FluidTools
 			_f1aeb_();
 		}
 		
-		private void _f1e4c_(object sender, EventArgs e)
+		private void ToolStripButtonEnableScale_Click(object sender, EventArgs e)
 		{
 			_f1a98_ = _f1a9c_ = ToolStripButtonEnableScale.Checked;
 
@@ -322,7 +322,7 @@ namespace FluidTools
 			_f1aeb_();
 		}
 		
-		private void _f1e4d_(object sender, EventArgs e)
+		private void ToolStripButtonEnableRotate_Click(object sender, EventArgs e)
 		{
 			_f1a99_ = ToolStripButtonEnableRotate.Checked;
 
@@ -334,7 +334,7 @@ namespace FluidTools
 			_f1aeb_();
 		}
 
-		public void _f1e4e_(object sender, EventArgs e)
+		public void MenuItemProtectConnectorTexts_Click(object sender, EventArgs e)
 		{
 			_f1aa9_._f257f_ = !_f1aa9_._f257f_;
 			_f1aeb_();
@@ -366,27 +366,27 @@ namespace FluidTools
 			return _f1aa9_._f259e_;
 		}
 
-		public void _f1e50_(object sender, EventArgs e)
+		public void MenuItemConnectAutomatically_Click(object sender, EventArgs e)
 		{
 			_f1aa9_._f259e_ = !MenuItemConnectAutomatically.Checked;
 			_f1aa9_._f259e_ = _f1e4f_();
 			_f1aeb_();
 		}
 
-		private void _f1e51_(object sender, EventArgs e)
+		private void ToolStripButtonConnectAutomatically_Click(object sender, EventArgs e)
 		{
 			_f1aa9_._f259e_ = ToolStripButtonConnectAutomatically.Checked;
 			_f1aa9_._f259e_ = _f1e4f_();
 			_f1aeb_();
 		}
 
-		public void _f1e52_(object sender, EventArgs e)
+		public void MenuItemEditPolyline_Click(object sender, EventArgs e)
 		{
 			_f1a9a_ = !MenuItemEditPolyline.Checked;
 			_f1aeb_();
 		}
 
-		private void _f1e53_(object sender, EventArgs e)
+		private void ToolStripButtonEditPolyLine_Click(object sender, EventArgs e)
 		{
 			_f1a9a_ = ToolStripButtonEditPolyLine.Checked;
 			_f1aeb_();
@@ -407,7 +407,7 @@ namespace FluidTools
 			}
 		}
 
-		public void _f1e55_(object sender, EventArgs e)
+		public void MenuItemEditList_Click(object sender, EventArgs e)
 		{
 			try { _f1e54_(!MenuItemEditList.Checked); }
 			catch { }
@@ -421,7 +421,7 @@ namespace FluidTools
 			_f1aeb_();
 		}
 
-		private void _f1e57_(object sender, EventArgs e)
+		private void MenuItemViewPartsList_Click(object sender, EventArgs e)
 		{
 			if (_f1aca_ != null)
 			{
@@ -430,7 +430,7 @@ namespace FluidTools
 			}
 		}
 
-		private void _f1e58_(object sender, EventArgs e)
+		private void MenuItemViewCircuitDiagram_Click(object sender, EventArgs e)
 		{
 			if (_f1aca_ != null)
 			{
@@ -977,7 +977,7 @@ namespace FluidTools
 			catch { }
 		}
 
-		private void _f1e6d_(object sender, EventArgs e)
+		private void MenuItemPrintFile_Click(object sender, EventArgs e)
 		{
 			_f1e68_(sender, e);
 		}

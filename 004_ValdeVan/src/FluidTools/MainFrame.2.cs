@@ -971,7 +971,7 @@ namespace FluidTools
                             if (dat[8] == 3)
                             {
                                 if (dat[7] == 1)
-                                    _f1df0_(null, new EventArgs());
+                                    MenuItemOverviewWindow_Click(null, new EventArgs());
                                 else if (dat[7] == 2)
                                     _f1aca_._fe7d_(1.0, new PointD(0.0, 0.0), true);
                                 else if (dat[7] == 31)

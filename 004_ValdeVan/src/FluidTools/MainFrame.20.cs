@@ -27,7 +27,7 @@ namespace FluidTools
         /// page of its parts list, then advances the tile offset and the queue. Returning without
         /// setting HasMorePages ends the job, which is how a cancel request stops printing.
         /// </summary>
-        public void _f1e74_(object sender, PrintPageEventArgs e)
+        public void printDocument_PrintPage(object sender, PrintPageEventArgs e)
         {
             if (_f1e70_.IsCancellationRequested)
                 return;
@@ -361,7 +361,7 @@ namespace FluidTools
         /// Begin-print handler. It rebuilds the queue and resets all page cursors, so every job,
         /// including a preview, starts from page one.
         /// </summary>
-        public void _f1e7d_(object sender, System.Drawing.Printing.PrintEventArgs e)
+        public void printDocument_BeginPrint(object sender, System.Drawing.Printing.PrintEventArgs e)
         {
             _f2383_ = new List<CircuitModuleItem>();
 
@@ -390,7 +390,7 @@ namespace FluidTools
             _f1e5d_ = 0;
         }
 
-        private void _f1e7f_(object sender, EventArgs e)
+        private void MenuItemPageSetup_Click(object sender, EventArgs e)
         {
             try
             {
@@ -521,7 +521,7 @@ namespace FluidTools
         {
             _f10fd_(90d);
         }
-        public void _f1e82_(object sender, EventArgs e)
+        public void MenuItemRotate180_Click(object sender, EventArgs e)
         {
             _f10fd_(180d);
         }
@@ -530,7 +530,7 @@ namespace FluidTools
             _f10fd_(270d);
         }
 
-        private void _f1e84_(object sender, EventArgs e)
+        private void MenuItemViewCompLib_Click(object sender, EventArgs e)
         {
             _f1e85_();
         }
@@ -579,7 +579,7 @@ namespace FluidTools
             _f1aeb_();
         }
 
-        private void _f1e86_(object sender, EventArgs e)
+        private void MenuItemQuit_Click(object sender, EventArgs e)
         {
             Close();
         }

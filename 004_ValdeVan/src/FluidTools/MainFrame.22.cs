@@ -262,7 +262,7 @@ namespace FluidTools
 		}
 
 		//METHOD: search objects and place the result at the mouse position
-		private void _f1ec8_(object sender, System.EventArgs e)
+		private void MenuItemDrawSymbol_Click(object sender, System.EventArgs e)
 		{
 			try
 			{
@@ -679,7 +679,7 @@ namespace FluidTools
 		#region insert tabular objects from ToolBox
 
 		//METHOD: open the product catalog for all objects
-		private void _f1ecf_(object sender, EventArgs e)
+		private void MenuItemFindProduct_Click(object sender, EventArgs e)
 		{
 			if (SharedResources._f3369_(SharedResources._f3363_.ProductCatalog))
 			{
@@ -688,7 +688,7 @@ namespace FluidTools
 		}
 
         //METHOD: open the product catalog
-        private void _f1ed0_(object sender, EventArgs e)
+        private void MenuItemInsertFromCatalogue_Click(object sender, EventArgs e)
 		{
 			if (SharedResources._f3369_(SharedResources._f3363_.ProductCatalog))
 			{

@@ -331,7 +331,7 @@ namespace FluidTools
             circ._f2f46_();
         }
 
-        private void _f1fe9_(object sender, System.EventArgs e)
+        private void MenuItemAbout_Click(object sender, System.EventArgs e)
         {
             // The serial number is shown only in the plain about box; the V7 and V6 variants get
             // none.
@@ -358,7 +358,7 @@ namespace FluidTools
             about_box.ShowDialog();
         }
 
-        private void _f1fec_(object sender, System.EventArgs e)
+        private void MenuItemEditDiagramComponent_Click(object sender, System.EventArgs e)
         {
             try
             {
@@ -384,7 +384,7 @@ namespace FluidTools
             }
         }
 
-        private void _f1fed_(object sender, System.EventArgs e)
+        private void MenuItemDeleteConnector_Click(object sender, System.EventArgs e)
         {
             // Without the DefineAndDeleteConnector feature the command does nothing.
             if (!GalriVia.SharedResources._f3369_(GalriVia.SharedResources._f3363_.DefineAndDeleteConnector))
@@ -438,7 +438,7 @@ namespace FluidTools
             }
         }
         
-        void _f1fef_(object sender, System.EventArgs e)
+        void MenuItemImportDXF_Click(object sender, System.EventArgs e)
         {
             GalriVia._c1e4_ d =new GalriVia._c1e4_(new GalriVia.XMLInOut(_f132f_)._f3c82_, false, "")
                 {_f3c7f_ = GalriVia.Controls._f41e8_.Bottom, _f3c7d_ = { InitialDirectory = _f1c5d_(".DXF"), AddExtension = true, Filter = GalriVia.SharedResources.TransProg("~FileTypeDXFFiles") + " (*.dxf)|*.dxf|" + GalriVia.SharedResources.TransProg("~FileTypeAllFiles") + "|*.*" }}
@@ -454,7 +454,7 @@ namespace FluidTools
             }
         }
 
-        private void _f1ff0_(object sender, System.EventArgs e)
+        private void MenuItemExportCircuit_Click(object sender, System.EventArgs e)
         {
             try
             {
@@ -478,7 +478,7 @@ namespace FluidTools
                     // An unsaved circuit is first offered for saving; if it still has no file name
                     // the export is abandoned.
                     if (ac.file_name == null || ac.file_name.Length < 1)
-                        _f1d4d_(sender, e);
+                        MenuItemSaveFileAs_Click(sender, e);
                     if (ac.file_name == null || ac.file_name.Length < 1)
                         return;
                 }

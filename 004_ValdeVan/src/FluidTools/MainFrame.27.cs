@@ -29,7 +29,7 @@ namespace FluidTools
 		/// Leaves any drawing tool, then lets the active document run _f10e3_ and repaint all its
 		/// views without erasing them before the menu state is refreshed.
 		/// </summary>
-		private void _f200f_(object sender, EventArgs e)
+		private void ToolStripButtonSelect_Click(object sender, EventArgs e)
 		{
 			_f200e_( false);
 			if ( _f1aca_ != null)
@@ -39,47 +39,47 @@ namespace FluidTools
 				_f1aeb_();
 			}
 		}
-		private void _f2010_(object sender, EventArgs e)
+		private void MenuItemDrawLine_Click(object sender, EventArgs e)
 		{
 			_f200e_(false);
 			_f200d_((ToolStripMenuItem)sender);
 		}
-		private void _f2011_(object sender, EventArgs e)
+		private void MenuItemDrawCable_Click(object sender, EventArgs e)
 		{
 			_f200e_( false);
 			_f200d_((ToolStripMenuItem)sender);
 		}
-		private void _f2012_(object sender, EventArgs e)
+		private void MenuItemDrawConductionLine_Click(object sender, EventArgs e)
 		{
 			_f200e_( false);
 			_f200d_((ToolStripMenuItem)sender);
 		}
-		private void _f2013_(object sender, EventArgs e)
+		private void MenuItemDrawRectangle_Click(object sender, EventArgs e)
 		{
 			_f200e_( false);
 			_f200d_((ToolStripMenuItem)sender);
 		}
-		private void _f2014_(object sender, EventArgs e)
+		private void MenuItemDrawCircle_Click(object sender, EventArgs e)
 		{
 			_f200e_( false);
 			_f200d_((ToolStripMenuItem)sender);
 		}
-		private void _f2015_(object sender, EventArgs e)
+		private void MenuItemDrawEllipse_Click(object sender, EventArgs e)
 		{
 			_f200e_( false);
 			_f200d_((ToolStripMenuItem)sender);
 		}
-		private void _f2016_(object sender, EventArgs e)
+		private void MenuItemDrawText_Click(object sender, EventArgs e)
 		{
 			_f200e_( false);
 			_f200d_((ToolStripMenuItem)sender);
 		}
-		private void _f2017_(object sender, EventArgs e)
+		private void MenuItemDrawImage_Click(object sender, EventArgs e)
 		{
 			 _f200e_( false);
 			_f200d_((ToolStripMenuItem)sender);
 		}
-		private void _f2018_(object sender, EventArgs e)
+		private void MenuItemDrawFlexList_Click(object sender, EventArgs e)
 		{
 			// When _f3369_ reports FlexList for the shared resources, the command goes to _f20c0_
 			// and the normal tool activation below is skipped.
@@ -92,27 +92,27 @@ namespace FluidTools
 			_f200e_( false);
 			_f200d_((ToolStripMenuItem)sender);
 		}
-		private void _f2019_(object sender, EventArgs e)
+		private void MenuItemDimH_Click(object sender, EventArgs e)
 		{
 			 _f200e_( false);
 			_f200d_((ToolStripMenuItem)sender);
 		}
-		private void _f201a_(object sender, EventArgs e)
+		private void MenuItemDimV_Click(object sender, EventArgs e)
 		{
 			 _f200e_( false);
 			_f200d_((ToolStripMenuItem)sender);
 		}
-		private void _f201b_(object sender, EventArgs e)
+		private void MenuItemDimD_Click(object sender, EventArgs e)
 		{
 			_f200e_( false);
 			_f200d_((ToolStripMenuItem)sender);
 		}
-		private void _f201c_(object sender, EventArgs e)
+		private void MenuItemDimA_Click(object sender, EventArgs e)
 		{
 			 _f200e_( false);
 			_f200d_((ToolStripMenuItem)sender);
 		}
-		private void _f201d_(object sender, EventArgs e)
+		private void MenuItemDimF_Click(object sender, EventArgs e)
 		{
 			_f200e_( false);
 			_f200d_((ToolStripMenuItem)sender);
@@ -121,23 +121,23 @@ namespace FluidTools
 		{
 			// Forwards to the handler of the menu item, not the sender, so _f200d_ always gets the
 			// ToolStripMenuItem cast it expects even when this is raised by a toolbar button.
-			_f2012_( MenuItemDrawConductionLine, e);
+			MenuItemDrawConductionLine_Click( MenuItemDrawConductionLine, e);
 		}
-		private void _f201f_(object sender, EventArgs e)
+		private void ToolStripButtonDrawLine_Click(object sender, EventArgs e)
 		{
-			_f2010_( MenuItemDrawLine, e);
+			MenuItemDrawLine_Click( MenuItemDrawLine, e);
 		}
-		private void _f2020_(object sender, EventArgs e)
+		private void MenuItemDrawPolyLine_Click(object sender, EventArgs e)
 		{
 			_f200e_( false);
 			_f200d_((ToolStripMenuItem)sender);
 		}
-		private void _f2021_(object sender, EventArgs e)
+		private void MenuItemDrawTerminalAssignmentDiagram_Click(object sender, EventArgs e)
 		{
 			 _f200e_( false);
 			_f200d_((ToolStripMenuItem)sender);
 		}
-		private void _f2022_(object sender, EventArgs e)
+		private void ToolStripButtonDrawListOrTable_Click(object sender, EventArgs e)
 		{
 			// Same FlexList redirect as the list menu command; the insert dialog is not shown at
 			// all in that case.
@@ -155,46 +155,46 @@ namespace FluidTools
 				// checked before _e25_, so if both were set only the tube-list command would run.
 				if ( dialog._e21_)
 					{
-					_f2018_( MenuItemDrawFlexList, e);
+					MenuItemDrawFlexList_Click( MenuItemDrawFlexList, e);
 					}
 				else if ( dialog._e22_)
 					{
-					_f2021_( MenuItemDrawTerminalAssignmentDiagram, e);
+					MenuItemDrawTerminalAssignmentDiagram_Click( MenuItemDrawTerminalAssignmentDiagram, e);
 					}
 
 				else if ( dialog._e23_)
 					{
-					_f20c1_( MenuItemDrawCableMap, e);
+					MenuItemDrawCableMap_Click( MenuItemDrawCableMap, e);
 					}
 
 				else if ( dialog._e24_)
 					{
-					_f20c2_( MenuItemDrawCableList, e);
+					MenuItemDrawCableList_Click( MenuItemDrawCableList, e);
 					}
 
 				else if ( dialog._e26_)
 					{
-					_f20c3_( MenuItemDrawTubeList, e);
+					MenuItemDrawTubeList_Click( MenuItemDrawTubeList, e);
 					}
 
 				else if ( dialog._e25_)
 					{
-					_f20c4_( MenuItemDrawWiringList, e);
+					MenuItemDrawWiringList_Click( MenuItemDrawWiringList, e);
 					}
 				}
 		}
-		private void _f2023_(object sender, EventArgs e)
+		private void ToolStripButtonDrawCable_Click(object sender, EventArgs e)
 		{
-			_f2011_( MenuItemDrawCable, e);
+			MenuItemDrawCable_Click( MenuItemDrawCable, e);
 		}
-		private void _f2024_(object sender, EventArgs e)
+		private void MenuItemDrawTerm_Click(object sender, EventArgs e)
 		{
 			_f200e_( false);
 			_f200d_((ToolStripMenuItem)sender);
 		}
-		private void _f2025_(object sender, EventArgs e)
+		private void ToolStripButtonDrawSingleTerminal_Click(object sender, EventArgs e)
 		{
-			_f2024_( MenuItemDrawTerm, e);
+			MenuItemDrawTerm_Click( MenuItemDrawTerm, e);
 		}
 		/// <summary>
 		/// Looks up a component by designation in the given circuit first and falls back to the
@@ -244,7 +244,7 @@ namespace FluidTools
             return null;
 			}
 
-		private void _f202c_(object sender, EventArgs e)
+		private void MenuItemDrawTerms_Click(object sender, EventArgs e)
 		{
 			_f200e_( false);
 			_f200d_((ToolStripMenuItem)sender);
@@ -293,60 +293,60 @@ namespace FluidTools
 		}
 
 
-		private void _f202d_(object sender, EventArgs e)
+		private void ToolStripButtonDrawMultipleTerminals_Click(object sender, EventArgs e)
 		{
-			_f202c_( MenuItemDrawTerms, e);
+			MenuItemDrawTerms_Click( MenuItemDrawTerms, e);
 		}
 
-		private void _f202e_(object sender, EventArgs e)
+		private void ToolStripButtonDrawPolyLine_Click(object sender, EventArgs e)
 		{
-			_f2020_( MenuItemDrawPolyLine, e);
+			MenuItemDrawPolyLine_Click( MenuItemDrawPolyLine, e);
 		}
 
-		private void _f202f_(object sender, EventArgs e)
+		private void ToolStripButtonDrawRectangle_Click(object sender, EventArgs e)
 		{
-			_f2013_( MenuItemDrawRectangle, e);
+			MenuItemDrawRectangle_Click( MenuItemDrawRectangle, e);
 		}
 
-		private void _f2030_(object sender, EventArgs e)
+		private void ToolStripButtonDrawCircle_Click(object sender, EventArgs e)
 		{
-			_f2014_( MenuItemDrawCircle, e);
+			MenuItemDrawCircle_Click( MenuItemDrawCircle, e);
 		}
-		private void _f2031_(object sender, EventArgs e)
+		private void ToolStripButtonDrawEllipse_Click(object sender, EventArgs e)
 		{
-			_f2015_( MenuItemDrawEllipse, e);
+			MenuItemDrawEllipse_Click( MenuItemDrawEllipse, e);
 		}
-		private void _f2032_(object sender, EventArgs e)
+		private void ToolStripButtonDrawText_Click(object sender, EventArgs e)
 		{
-			_f2016_( MenuItemDrawText, e);
+			MenuItemDrawText_Click( MenuItemDrawText, e);
 		}
-		private void _f2033_(object sender, EventArgs e)
+		private void ToolStripButtonDrawImage_Click(object sender, EventArgs e)
 		{
-			_f2017_( MenuItemDrawImage, e);
+			MenuItemDrawImage_Click( MenuItemDrawImage, e);
 		}
-		private void _f2034_(object sender, EventArgs e)
+		private void ToolStripButtonDrawPartsList_Click(object sender, EventArgs e)
 		{
-			_f2018_( MenuItemDrawFlexList, e);
+			MenuItemDrawFlexList_Click( MenuItemDrawFlexList, e);
 		}
-		private void _f2035_(object sender, EventArgs e)
+		private void ToolStripButtonDimH_Click(object sender, EventArgs e)
 		{
-			_f2019_( MenuItemDimH, e);
+			MenuItemDimH_Click( MenuItemDimH, e);
 		}
-		private void _f2036_(object sender, EventArgs e)
+		private void ToolStripButtonDimV_Click(object sender, EventArgs e)
 		{
-			_f201a_( MenuItemDimV, e);
+			MenuItemDimV_Click( MenuItemDimV, e);
 		}
-		private void _f2037_(object sender, EventArgs e)
+		private void ToolStripButtonDimD_Click(object sender, EventArgs e)
 		{
-			_f201b_( MenuItemDimD, e);
+			MenuItemDimD_Click( MenuItemDimD, e);
 		}
-		private void _f2038_(object sender, EventArgs e)
+		private void ToolStripButtonDimA_Click(object sender, EventArgs e)
 		{
-			_f201c_( MenuItemDimA, e);
+			MenuItemDimA_Click( MenuItemDimA, e);
 		}
-		private void _f2039_(object sender, EventArgs e)
+		private void ToolStripButtonDimF_Click(object sender, EventArgs e)
 		{
-			_f201d_( MenuItemDimF, e);
+			MenuItemDimF_Click( MenuItemDimF, e);
 		}
 		/// <summary>
 		/// Returns the thickness shared by the selection, or -1 when the selection is empty or
@@ -402,7 +402,7 @@ namespace FluidTools
             sel_lines = new List<FTLine>();
             return -1;
 			}
-		private void _f203c_(object sender, PaintEventArgs e)
+		private void toolStripPenWidth_Paint(object sender, PaintEventArgs e)
 		{
 		// Both coordinates are recalculated from ContentRectangle just below, so the preview
 		// follows the button's content area and dpi scaling.
@@ -461,7 +461,7 @@ namespace FluidTools
 
 			catch {}
 		}
-		private void _f203f_(object sender, ToolStripItemClickedEventArgs e)
+		private void toolStripPenWidth_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
 		{
 			try
 			{
@@ -482,7 +482,7 @@ namespace FluidTools
 
 			catch {}
 		}
-		private void _f2041_(object sender, EventArgs e)
+		private void toolStripPenWidth_DropDownClosed(object sender, EventArgs e)
 		{
 			if ( !_f203a_)
 				return;
@@ -610,7 +610,7 @@ namespace FluidTools
 			sel_lines = new List<FTLine>();
 			return LineStyle.STY_NO_VALUE;
 		}
-		private void _f2045_(object sender, PaintEventArgs e)
+		private void toolStripPenStyle_Paint(object sender, PaintEventArgs e)
 		{
 		int x1 = 4;
 		int y = ((ToolStripDropDownButton)sender).Height / 2;
@@ -665,7 +665,7 @@ namespace FluidTools
 
 			catch {}
 		}
-		private void _f2047_(object sender, ToolStripItemClickedEventArgs e)
+		private void toolStripPenStyle_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
 		{
 			try
 			{
@@ -687,7 +687,7 @@ namespace FluidTools
 
 			catch {}
 		}
-		private void _f2048_(object sender, EventArgs e)
+		private void toolStripPenStyle_DropDownClosed(object sender, EventArgs e)
 		{
 			if ( !_f203a_)
 				return;
@@ -823,7 +823,7 @@ namespace FluidTools
             sel_lines = new List<FTLine>();
             return Color.Transparent;
 			}
-		private void _f204b_(object sender, PaintEventArgs e)
+		private void toolStripPenColor_Paint(object sender, PaintEventArgs e)
 		{
 			try
 			{
@@ -872,7 +872,7 @@ namespace FluidTools
 
 			catch {}
 		}
-		private void _f204d_(object sender, ToolStripItemClickedEventArgs e)
+		private void toolStripPenColor_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
 		{
 			try
 			{
@@ -887,7 +887,7 @@ namespace FluidTools
 
 			catch {}
 		}
-		private void _f204e_(object sender, EventArgs e)
+		private void toolStripPenColor_DropDownClosed(object sender, EventArgs e)
 		{
 			if ( !_f203a_)
 				return;

@@ -266,7 +266,7 @@ namespace FluidTools
     /// Opens cross-reference management. An existing window for the same project ID is brought to
     /// the front instead of opening a second one.
     /// </summary>
-    private void _f20a6_(object sender, EventArgs e)
+    private void MenuItemManageCrossReferences_Click(object sender, EventArgs e)
     {
       if (_f1a5f_ != null && _f1a5f_.Project != null)
       {
@@ -326,7 +326,7 @@ namespace FluidTools
       dlg.ShowDialog();
     }
 
-    private void _f20a7_(object sender, KeyEventArgs e)
+    private void MainFrame_KeyDown(object sender, KeyEventArgs e)
     {
       // Keys taken by this check are marked handled and suppressed, and never reach the active
       // view.
@@ -350,7 +350,7 @@ namespace FluidTools
       }
     }
 
-    private void _f20a8_(object sender, KeyEventArgs e)
+    private void MainFrame_KeyUp(object sender, KeyEventArgs e)
     {
       if (_f1aca_ != null)
       {
@@ -628,22 +628,22 @@ namespace FluidTools
       _f200e_(false);
       _f200d_((ToolStripMenuItem)sender);
     }
-    private void _f20c1_(object sender, EventArgs e)
+    private void MenuItemDrawCableMap_Click(object sender, EventArgs e)
     {
       _f200e_(false);
       _f200d_((ToolStripMenuItem)sender);
     }
-    private void _f20c2_(object sender, EventArgs e)
+    private void MenuItemDrawCableList_Click(object sender, EventArgs e)
     {
       _f200e_(false);
       _f200d_((ToolStripMenuItem)sender);
     }
-    private void _f20c3_(object sender, EventArgs e)
+    private void MenuItemDrawTubeList_Click(object sender, EventArgs e)
     {
       _f200e_(false);
       _f200d_((ToolStripMenuItem)sender);
     }
-    private void _f20c4_(object sender, EventArgs e)
+    private void MenuItemDrawWiringList_Click(object sender, EventArgs e)
     {
       _f200e_(false);
       _f200d_((ToolStripMenuItem)sender);

@@ -202,7 +202,7 @@ namespace FluidTools
 			return lock_text;
 		}
 
-		private void _f20d7_(object sender, EventArgs e)
+		private void MenuItemViewObjectBrowser_Click(object sender, EventArgs e)
 		{
 			this._f20d8_();
 		}
@@ -423,7 +423,7 @@ namespace FluidTools
 		{
 		}
 
-		private void _f20e0_(object sender, EventArgs e)
+		private void MenuItemOPCEnableServer_Click(object sender, EventArgs e)
 		{
 			try
 			{

@@ -686,8 +686,8 @@ namespace FluidTools
           // Symbol trees are built in the background. Further down, the startup thread polls until
           // FullSymbolTree and StandardSymbolTree are both set.
           BackgroundWorker symLoadWorker = new BackgroundWorker();
-          symLoadWorker.DoWork += _f1c1b_;
-          symLoadWorker.RunWorkerCompleted += _f1c1a_;
+          symLoadWorker.DoWork += symLoadWorker_DoWork;
+          symLoadWorker.RunWorkerCompleted += symLoadWorker_RunWorkerCompleted;
           symLoadWorker.RunWorkerAsync();
 
           if (!FTPdfDoc.ValidateFontHelper(Path.Combine(SharedResources._fa26_, "FontHelper.exe")))

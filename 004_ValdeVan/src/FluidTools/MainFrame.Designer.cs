@@ -963,7 +963,7 @@ namespace FluidTools
 			// 
 			this.MenuItemCloseFile.Name = "MenuItemCloseFile";
 			this.MenuItemCloseFile.Text = "~MenuItemCloseFile";
-			this.MenuItemCloseFile.Click += new System.EventHandler(this._f1df2_);
+			this.MenuItemCloseFile.Click += new System.EventHandler(this.MenuItemCloseFile_Click);
 			// 
 			// MenuItemCloseProject
 			// 
@@ -985,7 +985,7 @@ namespace FluidTools
 			// 
 			this.MenuItemSaveFileAs.Name = "MenuItemSaveFileAs";
 			this.MenuItemSaveFileAs.Text = "~MenuItemSaveFileAs";
-			this.MenuItemSaveFileAs.Click += new System.EventHandler(this._f1d4d_);
+			this.MenuItemSaveFileAs.Click += new System.EventHandler(this.MenuItemSaveFileAs_Click);
 			// 
 			// MenuItemSaveAll
 			// 
@@ -1012,13 +1012,13 @@ namespace FluidTools
 			// 
 			this.MenuItemImportDXF.Name = "MenuItemImportDXF";
 			this.MenuItemImportDXF.Text = "~MenuItemImportDXF";
-			this.MenuItemImportDXF.Click += new System.EventHandler(this._f1fef_);
+			this.MenuItemImportDXF.Click += new System.EventHandler(this.MenuItemImportDXF_Click);
 			// 
 			// MenuItemExportCircuit
 			// 
 			this.MenuItemExportCircuit.Name = "MenuItemExportCircuit";
 			this.MenuItemExportCircuit.Text = "~MenuItemExportCircuit";
-			this.MenuItemExportCircuit.Click += new System.EventHandler(this._f1ff0_);
+			this.MenuItemExportCircuit.Click += new System.EventHandler(this.MenuItemExportCircuit_Click);
 			// 
 			// toolStripSeparator1
 			// 
@@ -1028,13 +1028,13 @@ namespace FluidTools
 			// 
 			this.MenuItemPageSetup.Name = "MenuItemPageSetup";
 			this.MenuItemPageSetup.Text = "~MenuItemPageSetup";
-			this.MenuItemPageSetup.Click += new System.EventHandler(this._f1e7f_);
+			this.MenuItemPageSetup.Click += new System.EventHandler(this.MenuItemPageSetup_Click);
 			// 
 			// MenuItemPrintFile
 			// 
 			this.MenuItemPrintFile.Name = "MenuItemPrintFile";
 			this.MenuItemPrintFile.Text = "~MenuItemPrintFile";
-			this.MenuItemPrintFile.Click += new System.EventHandler(this._f1e6d_);
+			this.MenuItemPrintFile.Click += new System.EventHandler(this.MenuItemPrintFile_Click);
 			// 
 			// MenuItemPagePreview
 			// 
@@ -1068,7 +1068,7 @@ namespace FluidTools
 			// 
 			this.MenuItemQuit.Name = "MenuItemQuit";
 			this.MenuItemQuit.Text = "~MenuItemQuit";
-			this.MenuItemQuit.Click += new System.EventHandler(this._f1e86_);
+			this.MenuItemQuit.Click += new System.EventHandler(this.MenuItemQuit_Click);
 			// 
 			// MenuItemProjectNew
 			// 
@@ -1131,13 +1131,13 @@ namespace FluidTools
 			// 
 			this.MenuItemCut.Name = "MenuItemCut";
 			this.MenuItemCut.Text = "~MenuItemCut";
-			this.MenuItemCut.Click += new System.EventHandler(this._f15ff_);
+			this.MenuItemCut.Click += new System.EventHandler(this.MenuItemCut_Click);
 			// 
 			// MenuItemCopy
 			// 
 			this.MenuItemCopy.Name = "MenuItemCopy";
 			this.MenuItemCopy.Text = "~MenuItemCopy";
-			this.MenuItemCopy.Click += new System.EventHandler(this._f143d_);
+			this.MenuItemCopy.Click += new System.EventHandler(this.MenuItemCopy_Click);
 			// 
 			// MenuItemPaste
 			// 
@@ -1159,7 +1159,7 @@ namespace FluidTools
 			// 
 			this.MenuItemSelectAll.Name = "MenuItemSelectAll";
 			this.MenuItemSelectAll.Text = "~MenuItemSelectAll";
-			this.MenuItemSelectAll.Click += new System.EventHandler(this._f1600_);
+			this.MenuItemSelectAll.Click += new System.EventHandler(this.MenuItemSelectAll_Click);
 			// 
 			// toolStripSeparatorGroup
 			// 
@@ -1169,25 +1169,25 @@ namespace FluidTools
 			// 
 			this.MenuItemGroup.Name = "MenuItemGroup";
 			this.MenuItemGroup.Text = "~MenuItemGroup";
-			this.MenuItemGroup.Click += new System.EventHandler(this._f1df9_);
+			this.MenuItemGroup.Click += new System.EventHandler(this.MenuItemGroup_Click);
 			// 
 			// MenuItemUngroup
 			// 
 			this.MenuItemUngroup.Name = "MenuItemUngroup";
 			this.MenuItemUngroup.Text = "~MenuItemUngroup";
-			this.MenuItemUngroup.Click += new System.EventHandler(this._f1dfa_);
+			this.MenuItemUngroup.Click += new System.EventHandler(this.MenuItemUngroup_Click);
 			// 
 			// MenuItemCreateMacro
 			// 
 			this.MenuItemCreateMacro.Name = "MenuItemCreateMacro";
 			this.MenuItemCreateMacro.Text = "~MenuItemCreateMacro";
-			this.MenuItemCreateMacro.Click += new System.EventHandler(this._f1dfb_);
+			this.MenuItemCreateMacro.Click += new System.EventHandler(this.MenuItemCreateMacro_Click);
 			// 
 			// MenuItemEditList
 			// 
 			this.MenuItemEditList.Name = "MenuItemEditList";
 			this.MenuItemEditList.Text = "~MenuItemEditList";
-			this.MenuItemEditList.Click += new System.EventHandler(this._f1e55_);
+			this.MenuItemEditList.Click += new System.EventHandler(this.MenuItemEditList_Click);
 			// 
 			// toolStripSeparatorAlign
 			// 
@@ -1240,13 +1240,13 @@ namespace FluidTools
 			// 
 			this.MenuItemEditPolyline.Name = "MenuItemEditPolyline";
 			this.MenuItemEditPolyline.Text = "~MenuItemEditPolyline";
-			this.MenuItemEditPolyline.Click += new System.EventHandler(this._f1e52_);
+			this.MenuItemEditPolyline.Click += new System.EventHandler(this.MenuItemEditPolyline_Click);
 			// 
 			// MenuItemConnectAutomatically
 			// 
 			this.MenuItemConnectAutomatically.Name = "MenuItemConnectAutomatically";
 			this.MenuItemConnectAutomatically.Text = "~MenuItemConnectAutomatically";
-			this.MenuItemConnectAutomatically.Click += new System.EventHandler(this._f1e50_);
+			this.MenuItemConnectAutomatically.Click += new System.EventHandler(this.MenuItemConnectAutomatically_Click);
 			// 
 			// MenuItemConnectContacts
 			// 
@@ -1262,7 +1262,7 @@ namespace FluidTools
 			// 
 			this.MenuItemCreateCrossReference.Name = "MenuItemCreateCrossReference";
 			this.MenuItemCreateCrossReference.Text = "~MenuItemCreateCrossReference";
-			this.MenuItemCreateCrossReference.Click += new System.EventHandler(this._f1e44_);
+			this.MenuItemCreateCrossReference.Click += new System.EventHandler(this.MenuItemCreateCrossReference_Click);
 			// 
 			// MenuItemDefineAndDeleteConnector
 			// 
@@ -1280,13 +1280,13 @@ namespace FluidTools
 			// 
 			this.MenuItemDeleteConnector.Name = "MenuItemDeleteConnector";
 			this.MenuItemDeleteConnector.Text = "~MenuItemDeleteConnector";
-			this.MenuItemDeleteConnector.Click += new System.EventHandler(this._f1fed_);
+			this.MenuItemDeleteConnector.Click += new System.EventHandler(this.MenuItemDeleteConnector_Click);
 			// 
 			// MenuItemEditDiagramComponent
 			// 
 			this.MenuItemEditDiagramComponent.Name = "MenuItemEditDiagramComponent";
 			this.MenuItemEditDiagramComponent.Text = "~MenuItemEditDiagramComponent";
-			this.MenuItemEditDiagramComponent.Click += new System.EventHandler(this._f1fec_);
+			this.MenuItemEditDiagramComponent.Click += new System.EventHandler(this.MenuItemEditDiagramComponent_Click);
 			// 
 			// toolStripSeparatorTransform2
 			// 
@@ -1302,19 +1302,19 @@ namespace FluidTools
 			// 
 			this.MenuItemAlignLeft.Name = "MenuItemAlignLeft";
 			this.MenuItemAlignLeft.Text = "~MenuItemAlignLeft";
-			this.MenuItemAlignLeft.Click += new System.EventHandler(this._f1df3_);
+			this.MenuItemAlignLeft.Click += new System.EventHandler(this.MenuItemAlignLeft_Click);
 			// 
 			// MenuItemAlignHCenter
 			// 
 			this.MenuItemAlignHCenter.Name = "MenuItemAlignHCenter";
 			this.MenuItemAlignHCenter.Text = "~MenuItemAlignHCenter";
-			this.MenuItemAlignHCenter.Click += new System.EventHandler(this._f1df4_);
+			this.MenuItemAlignHCenter.Click += new System.EventHandler(this.MenuItemAlignHCenter_Click);
 			// 
 			// MenuItemAlignRight
 			// 
 			this.MenuItemAlignRight.Name = "MenuItemAlignRight";
 			this.MenuItemAlignRight.Text = "~MenuItemAlignRight";
-			this.MenuItemAlignRight.Click += new System.EventHandler(this._f1df5_);
+			this.MenuItemAlignRight.Click += new System.EventHandler(this.MenuItemAlignRight_Click);
 			// 
 			// toolStripSeparatorAlignV
 			// 
@@ -1324,19 +1324,19 @@ namespace FluidTools
 			// 
 			this.MenuItemAlignTop.Name = "MenuItemAlignTop";
 			this.MenuItemAlignTop.Text = "~MenuItemAlignTop";
-			this.MenuItemAlignTop.Click += new System.EventHandler(this._f1df6_);
+			this.MenuItemAlignTop.Click += new System.EventHandler(this.MenuItemAlignTop_Click);
 			// 
 			// MenuItemAlignVCenter
 			// 
 			this.MenuItemAlignVCenter.Name = "MenuItemAlignVCenter";
 			this.MenuItemAlignVCenter.Text = "~MenuItemAlignVCenter";
-			this.MenuItemAlignVCenter.Click += new System.EventHandler(this._f1df7_);
+			this.MenuItemAlignVCenter.Click += new System.EventHandler(this.MenuItemAlignVCenter_Click);
 			// 
 			// MenuItemAlignBottom
 			// 
 			this.MenuItemAlignBottom.Name = "MenuItemAlignBottom";
 			this.MenuItemAlignBottom.Text = "~MenuItemAlignBottom";
-			this.MenuItemAlignBottom.Click += new System.EventHandler(this._f1df8_);
+			this.MenuItemAlignBottom.Click += new System.EventHandler(this.MenuItemAlignBottom_Click);
 			// 
 			// MenuItemRotate90
 			// 
@@ -1348,7 +1348,7 @@ namespace FluidTools
 			// 
 			this.MenuItemRotate180.Name = "MenuItemRotate180";
 			this.MenuItemRotate180.Text = "~MenuItemRotate180";
-			this.MenuItemRotate180.Click += new System.EventHandler(this._f1e82_);
+			this.MenuItemRotate180.Click += new System.EventHandler(this.MenuItemRotate180_Click);
 			// 
 			// MenuItemRotate270
 			// 
@@ -1366,13 +1366,13 @@ namespace FluidTools
 			// 
 			this.MenuItemMirrorHorizontally.Name = "MenuItemMirrorHorizontally";
 			this.MenuItemMirrorHorizontally.Text = "~MenuItemMirrorHorizontally";
-			this.MenuItemMirrorHorizontally.Click += new System.EventHandler(this._f1e46_);
+			this.MenuItemMirrorHorizontally.Click += new System.EventHandler(this.MenuItemMirrorHorizontally_Click);
 			// 
 			// MenuItemMirrorVertically
 			// 
 			this.MenuItemMirrorVertically.Name = "MenuItemMirrorVertically";
 			this.MenuItemMirrorVertically.Text = "~MenuItemMirrorVertically";
-			this.MenuItemMirrorVertically.Click += new System.EventHandler(this._f1e47_);
+			this.MenuItemMirrorVertically.Click += new System.EventHandler(this.MenuItemMirrorVertically_Click);
 			// 
 			// MenuItemTransformOptions
 			// 
@@ -1386,19 +1386,19 @@ namespace FluidTools
 			// 
 			this.MenuItemEnableScale.Name = "MenuItemEnableScale";
 			this.MenuItemEnableScale.Text = "~MenuItemEnableScale";
-			this.MenuItemEnableScale.Click += new System.EventHandler(this._f1e4a_);
+			this.MenuItemEnableScale.Click += new System.EventHandler(this.MenuItemEnableScale_Click);
 			// 
 			// MenuItemEnableRotate
 			// 
 			this.MenuItemEnableRotate.Name = "MenuItemEnableRotate";
 			this.MenuItemEnableRotate.Text = "~MenuItemEnableRotate";
-			this.MenuItemEnableRotate.Click += new System.EventHandler(this._f1e4b_);
+			this.MenuItemEnableRotate.Click += new System.EventHandler(this.MenuItemEnableRotate_Click);
 			// 
 			// MenuItemViewNoZoom
 			// 
 			this.MenuItemViewNoZoom.Name = "MenuItemViewNoZoom";
 			this.MenuItemViewNoZoom.Text = "~MenuItemViewNoZoom";
-			this.MenuItemViewNoZoom.Click += new System.EventHandler(this._f2065_);
+			this.MenuItemViewNoZoom.Click += new System.EventHandler(this.MenuItemViewNoZoom_Click);
 			// 
 			// MenuItemViewZoomIn
 			// 
@@ -1438,13 +1438,13 @@ namespace FluidTools
 			// 
 			this.MenuItemViewCircuitDiagram.Name = "MenuItemViewCircuitDiagram";
 			this.MenuItemViewCircuitDiagram.Text = "~MenuItemViewCircuitDiagram";
-			this.MenuItemViewCircuitDiagram.Click += new System.EventHandler(this._f1e58_);
+			this.MenuItemViewCircuitDiagram.Click += new System.EventHandler(this.MenuItemViewCircuitDiagram_Click);
 			// 
 			// MenuItemViewPartsList
 			// 
 			this.MenuItemViewPartsList.Name = "MenuItemViewPartsList";
 			this.MenuItemViewPartsList.Text = "~MenuItemViewPartsList";
-			this.MenuItemViewPartsList.Click += new System.EventHandler(this._f1e57_);
+			this.MenuItemViewPartsList.Click += new System.EventHandler(this.MenuItemViewPartsList_Click);
 			// 
 			// MenuItemViewGrafcet
 			// 
@@ -1463,25 +1463,25 @@ namespace FluidTools
 			// 
 			this.MenuItemShowGrid.Name = "MenuItemShowGrid";
 			this.MenuItemShowGrid.Text = "~MenuItemShowGrid";
-			this.MenuItemShowGrid.Click += new System.EventHandler(this._f2067_);
+			this.MenuItemShowGrid.Click += new System.EventHandler(this.MenuItemShowGrid_Click);
 			// 
 			// MenuItemShowPageBorders
 			// 
 			this.MenuItemShowPageBorders.Name = "MenuItemShowPageBorders";
 			this.MenuItemShowPageBorders.Text = "~MenuItemShowPageBorders";
-			this.MenuItemShowPageBorders.Click += new System.EventHandler(this._f2066_);
+			this.MenuItemShowPageBorders.Click += new System.EventHandler(this.MenuItemShowPageBorders_Click);
 			// 
 			// MenuItemShowRulers
 			// 
 			this.MenuItemShowRulers.Name = "MenuItemShowRulers";
 			this.MenuItemShowRulers.Text = "~MenuItemShowRulers";
-			this.MenuItemShowRulers.Click += new System.EventHandler(this._f206b_);
+			this.MenuItemShowRulers.Click += new System.EventHandler(this.MenuItemShowRulers_Click);
 			// 
 			// MenuItemShowPageDividers
 			// 
 			this.MenuItemShowPageDividers.Name = "MenuItemShowPageDividers";
 			this.MenuItemShowPageDividers.Text = "~MenuItemShowPageDividers";
-			this.MenuItemShowPageDividers.Click += new System.EventHandler(this._f206c_);
+			this.MenuItemShowPageDividers.Click += new System.EventHandler(this.MenuItemShowPageDividers_Click);
 			// 
 			// MenuItemShowConnectorSnap
 			// 
@@ -1497,7 +1497,7 @@ namespace FluidTools
 			// 
 			this.MenuItemProtectConnectorTexts.Name = "MenuItemProtectConnectorTexts";
 			this.MenuItemProtectConnectorTexts.Text = "~MenuItemProtectConnectorTexts";
-			this.MenuItemProtectConnectorTexts.Click += new System.EventHandler(this._f1e4e_);
+			this.MenuItemProtectConnectorTexts.Click += new System.EventHandler(this.MenuItemProtectConnectorTexts_Click);
 			// 
 			// MenuItemDisplayConnectorDescriptions
 			// 
@@ -1521,7 +1521,7 @@ namespace FluidTools
 			// 
 			this.MenuItemDisplaySwitchingElementsTable.Name = "MenuItemDisplaySwitchingElementsTable";
 			this.MenuItemDisplaySwitchingElementsTable.Text = "~MenuItemDisplaySwitchingElementsTable";
-			this.MenuItemDisplaySwitchingElementsTable.Click += new System.EventHandler(this._f2068_);
+			this.MenuItemDisplaySwitchingElementsTable.Click += new System.EventHandler(this.MenuItemDisplaySwitchingElementsTable_Click);
 			// 
 			// _f21ce_
 			// 
@@ -1631,25 +1631,25 @@ namespace FluidTools
 			// 
 			this.MenuItemViewCompLib.Name = "MenuItemViewCompLib";
 			this.MenuItemViewCompLib.Text = "~MenuItemViewCompLib";
-			this.MenuItemViewCompLib.Click += new System.EventHandler(this._f1e84_);
+			this.MenuItemViewCompLib.Click += new System.EventHandler(this.MenuItemViewCompLib_Click);
 			// 
 			// MenuItemViewObjectBrowser
 			// 
 			this.MenuItemViewObjectBrowser.Name = "MenuItemViewObjectBrowser";
 			this.MenuItemViewObjectBrowser.Text = "~MenuItemViewObjectBrowser";
-			this.MenuItemViewObjectBrowser.Click += new System.EventHandler(this._f20d7_);
+			this.MenuItemViewObjectBrowser.Click += new System.EventHandler(this.MenuItemViewObjectBrowser_Click);
 			// 
 			// MenuItemOverviewWindow
 			// 
 			this.MenuItemOverviewWindow.Name = "MenuItemOverviewWindow";
 			this.MenuItemOverviewWindow.Text = "~MenuItemOverviewWindow";
-			this.MenuItemOverviewWindow.Click += new System.EventHandler(this._f1df0_);
+			this.MenuItemOverviewWindow.Click += new System.EventHandler(this.MenuItemOverviewWindow_Click);
 			// 
 			// MenuItemInsertFromCatalogue
 			// 
 			this.MenuItemInsertFromCatalogue.Name = "MenuItemInsertFromCatalogue";
 			this.MenuItemInsertFromCatalogue.Text = "~MenuItemInsertFromCatalogue";
-			this.MenuItemInsertFromCatalogue.Click += new System.EventHandler(this._f1ed0_);
+			this.MenuItemInsertFromCatalogue.Click += new System.EventHandler(this.MenuItemInsertFromCatalogue_Click);
 			// 
 			// MenuItemInsertFromFile
 			// 
@@ -1670,7 +1670,7 @@ namespace FluidTools
 			// 
 			this.MenuItemFindProduct.Name = "MenuItemFindProduct";
 			this.MenuItemFindProduct.Text = "~MenuItemFindProduct";
-			this.MenuItemFindProduct.Click += new System.EventHandler(this._f1ecf_);
+			this.MenuItemFindProduct.Click += new System.EventHandler(this.MenuItemFindProduct_Click);
 			// 
 			// MenuItemInsertFromZalleviaCartOnline
 			// 
@@ -1688,25 +1688,25 @@ namespace FluidTools
 			// 
 			this.MenuItemDrawSymbol.Name = "MenuItemDrawSymbol";
 			this.MenuItemDrawSymbol.Text = "~MenuItemDrawSymbol";
-			this.MenuItemDrawSymbol.Click += new System.EventHandler(this._f1ec8_);
+			this.MenuItemDrawSymbol.Click += new System.EventHandler(this.MenuItemDrawSymbol_Click);
 			// 
 			// MenuItemDrawLine
 			// 
 			this.MenuItemDrawLine.Name = "MenuItemDrawLine";
 			this.MenuItemDrawLine.Text = "~MenuItemDrawLine";
-			this.MenuItemDrawLine.Click += new System.EventHandler(this._f2010_);
+			this.MenuItemDrawLine.Click += new System.EventHandler(this.MenuItemDrawLine_Click);
 			// 
 			// MenuItemDrawConductionLine
 			// 
 			this.MenuItemDrawConductionLine.Name = "MenuItemDrawConductionLine";
 			this.MenuItemDrawConductionLine.Text = "~MenuItemDrawConductionLine";
-			this.MenuItemDrawConductionLine.Click += new System.EventHandler(this._f2012_);
+			this.MenuItemDrawConductionLine.Click += new System.EventHandler(this.MenuItemDrawConductionLine_Click);
 			// 
 			// MenuItemDrawPolyLine
 			// 
 			this.MenuItemDrawPolyLine.Name = "MenuItemDrawPolyLine";
 			this.MenuItemDrawPolyLine.Text = "~MenuItemDrawPolyLine";
-			this.MenuItemDrawPolyLine.Click += new System.EventHandler(this._f2020_);
+			this.MenuItemDrawPolyLine.Click += new System.EventHandler(this.MenuItemDrawPolyLine_Click);
 			// 
 			// toolStripSeparatorDraw
 			// 
@@ -1716,19 +1716,19 @@ namespace FluidTools
 			// 
 			this.MenuItemDrawRectangle.Name = "MenuItemDrawRectangle";
 			this.MenuItemDrawRectangle.Text = "~MenuItemDrawRectangle";
-			this.MenuItemDrawRectangle.Click += new System.EventHandler(this._f2013_);
+			this.MenuItemDrawRectangle.Click += new System.EventHandler(this.MenuItemDrawRectangle_Click);
 			// 
 			// MenuItemDrawCircle
 			// 
 			this.MenuItemDrawCircle.Name = "MenuItemDrawCircle";
 			this.MenuItemDrawCircle.Text = "~MenuItemDrawCircle";
-			this.MenuItemDrawCircle.Click += new System.EventHandler(this._f2014_);
+			this.MenuItemDrawCircle.Click += new System.EventHandler(this.MenuItemDrawCircle_Click);
 			// 
 			// MenuItemDrawEllipse
 			// 
 			this.MenuItemDrawEllipse.Name = "MenuItemDrawEllipse";
 			this.MenuItemDrawEllipse.Text = "~MenuItemDrawEllipse";
-			this.MenuItemDrawEllipse.Click += new System.EventHandler(this._f2015_);
+			this.MenuItemDrawEllipse.Click += new System.EventHandler(this.MenuItemDrawEllipse_Click);
 			// 
 			// toolStripSeparatorDrawText
 			// 
@@ -1738,13 +1738,13 @@ namespace FluidTools
 			// 
 			this.MenuItemDrawText.Name = "MenuItemDrawText";
 			this.MenuItemDrawText.Text = "~MenuItemDrawText";
-			this.MenuItemDrawText.Click += new System.EventHandler(this._f2016_);
+			this.MenuItemDrawText.Click += new System.EventHandler(this.MenuItemDrawText_Click);
 			// 
 			// MenuItemDrawImage
 			// 
 			this.MenuItemDrawImage.Name = "MenuItemDrawImage";
 			this.MenuItemDrawImage.Text = "~MenuItemDrawImage";
-			this.MenuItemDrawImage.Click += new System.EventHandler(this._f2017_);
+			this.MenuItemDrawImage.Click += new System.EventHandler(this.MenuItemDrawImage_Click);
 			// 
 			// toolStripSeparatorTerminals
 			// 
@@ -1754,13 +1754,13 @@ namespace FluidTools
 			// 
 			this.MenuItemDrawTerm.Name = "MenuItemDrawTerm";
 			this.MenuItemDrawTerm.Text = "~MenuItemDrawTerm";
-			this.MenuItemDrawTerm.Click += new System.EventHandler(this._f2024_);
+			this.MenuItemDrawTerm.Click += new System.EventHandler(this.MenuItemDrawTerm_Click);
 			// 
 			// MenuItemDrawTerms
 			// 
 			this.MenuItemDrawTerms.Name = "MenuItemDrawTerms";
 			this.MenuItemDrawTerms.Text = "~MenuItemDrawTerms";
-			this.MenuItemDrawTerms.Click += new System.EventHandler(this._f202c_);
+			this.MenuItemDrawTerms.Click += new System.EventHandler(this.MenuItemDrawTerms_Click);
 			// 
 			// toolStripSeparatorCable
 			// 
@@ -1770,7 +1770,7 @@ namespace FluidTools
 			// 
 			this.MenuItemDrawCable.Name = "MenuItemDrawCable";
 			this.MenuItemDrawCable.Text = "~MenuItemDrawCable";
-			this.MenuItemDrawCable.Click += new System.EventHandler(this._f2011_);
+			this.MenuItemDrawCable.Click += new System.EventHandler(this.MenuItemDrawCable_Click);
 			// 
 			// _f225e_
 			// 
@@ -1790,7 +1790,7 @@ namespace FluidTools
 			// 
 			this.MenuItemDrawFlexList.Name = "MenuItemDrawFlexList";
 			this.MenuItemDrawFlexList.Text = "~MenuItemDrawFlexList";
-			this.MenuItemDrawFlexList.Click += new System.EventHandler(this._f2018_);
+			this.MenuItemDrawFlexList.Click += new System.EventHandler(this.MenuItemDrawFlexList_Click);
 			// 
 			// MenuItemDrawStaticTable
 			// 
@@ -1811,25 +1811,25 @@ namespace FluidTools
 			// 
 			this.MenuItemDrawTerminalAssignmentDiagram.Name = "MenuItemDrawTerminalAssignmentDiagram";
 			this.MenuItemDrawTerminalAssignmentDiagram.Text = "~MenuItemDrawTerminalAssignmentDiagram";
-			this.MenuItemDrawTerminalAssignmentDiagram.Click += new System.EventHandler(this._f2021_);
+			this.MenuItemDrawTerminalAssignmentDiagram.Click += new System.EventHandler(this.MenuItemDrawTerminalAssignmentDiagram_Click);
 			// 
 			// MenuItemDrawCableList
 			// 
 			this.MenuItemDrawCableList.Name = "MenuItemDrawCableList";
 			this.MenuItemDrawCableList.Text = "~MenuItemDrawCableList";
-			this.MenuItemDrawCableList.Click += new System.EventHandler(this._f20c2_);
+			this.MenuItemDrawCableList.Click += new System.EventHandler(this.MenuItemDrawCableList_Click);
 			// 
 			// MenuItemDrawTubeList
 			// 
 			this.MenuItemDrawTubeList.Name = "MenuItemDrawTubeList";
 			this.MenuItemDrawTubeList.Text = "~MenuItemDrawTubeList";
-			this.MenuItemDrawTubeList.Click += new System.EventHandler(this._f20c3_);
+			this.MenuItemDrawTubeList.Click += new System.EventHandler(this.MenuItemDrawTubeList_Click);
 			// 
 			// MenuItemDrawWiringList
 			// 
 			this.MenuItemDrawWiringList.Name = "MenuItemDrawWiringList";
 			this.MenuItemDrawWiringList.Text = "~MenuItemDrawWiringList";
-			this.MenuItemDrawWiringList.Click += new System.EventHandler(this._f20c4_);
+			this.MenuItemDrawWiringList.Click += new System.EventHandler(this.MenuItemDrawWiringList_Click);
 			// 
 			// toolStripSeparatorCableMap
 			// 
@@ -1839,7 +1839,7 @@ namespace FluidTools
 			// 
 			this.MenuItemDrawCableMap.Name = "MenuItemDrawCableMap";
 			this.MenuItemDrawCableMap.Text = "~MenuItemDrawCableMap";
-			this.MenuItemDrawCableMap.Click += new System.EventHandler(this._f20c1_);
+			this.MenuItemDrawCableMap.Click += new System.EventHandler(this.MenuItemDrawCableMap_Click);
 			// 
 			// toolStripSeparatorDimension
 			// 
@@ -1860,31 +1860,31 @@ namespace FluidTools
 			// 
 			this.MenuItemDimH.Name = "MenuItemDimH";
 			this.MenuItemDimH.Text = "~MenuItemDimH";
-			this.MenuItemDimH.Click += new System.EventHandler(this._f2019_);
+			this.MenuItemDimH.Click += new System.EventHandler(this.MenuItemDimH_Click);
 			// 
 			// MenuItemDimV
 			// 
 			this.MenuItemDimV.Name = "MenuItemDimV";
 			this.MenuItemDimV.Text = "~MenuItemDimV";
-			this.MenuItemDimV.Click += new System.EventHandler(this._f201a_);
+			this.MenuItemDimV.Click += new System.EventHandler(this.MenuItemDimV_Click);
 			// 
 			// MenuItemDimD
 			// 
 			this.MenuItemDimD.Name = "MenuItemDimD";
 			this.MenuItemDimD.Text = "~MenuItemDimD";
-			this.MenuItemDimD.Click += new System.EventHandler(this._f201b_);
+			this.MenuItemDimD.Click += new System.EventHandler(this.MenuItemDimD_Click);
 			// 
 			// MenuItemDimA
 			// 
 			this.MenuItemDimA.Name = "MenuItemDimA";
 			this.MenuItemDimA.Text = "~MenuItemDimA";
-			this.MenuItemDimA.Click += new System.EventHandler(this._f201c_);
+			this.MenuItemDimA.Click += new System.EventHandler(this.MenuItemDimA_Click);
 			// 
 			// MenuItemDimF
 			// 
 			this.MenuItemDimF.Name = "MenuItemDimF";
 			this.MenuItemDimF.Text = "~MenuItemDimF";
-			this.MenuItemDimF.Click += new System.EventHandler(this._f201d_);
+			this.MenuItemDimF.Click += new System.EventHandler(this.MenuItemDimF_Click);
 			// 
 			// MenuItemCircuitProps
 			// 
@@ -1947,7 +1947,7 @@ namespace FluidTools
 			// 
 			this.MenuItemPartsListProps.Name = "MenuItemPartsListProps";
 			this.MenuItemPartsListProps.Text = "~MenuItemPartsListProps";
-			this.MenuItemPartsListProps.Click += new System.EventHandler(this._f1dec_);
+			this.MenuItemPartsListProps.Click += new System.EventHandler(this.MenuItemPartsListProps_Click);
 			// 
 			// MenuItemExportPartsList
 			// 
@@ -2021,7 +2021,7 @@ namespace FluidTools
 			// 
 			this.MenuItemAddFile.Name = "MenuItemAddFile";
 			this.MenuItemAddFile.Text = "~MenuItemAddFile";
-			this.MenuItemAddFile.Click += new System.EventHandler(this._f1d72_);
+			this.MenuItemAddFile.Click += new System.EventHandler(this.MenuItemAddFile_Click);
 			// 
 			// MenuItemRemoveFile
 			// 
@@ -2064,7 +2064,7 @@ namespace FluidTools
 			// 
 			this.MenuItemManageCrossReferences.Name = "MenuItemManageCrossReferences";
 			this.MenuItemManageCrossReferences.Text = "~MenuItemManageCrossReferences";
-			this.MenuItemManageCrossReferences.Click += new System.EventHandler(this._f20a6_);
+			this.MenuItemManageCrossReferences.Click += new System.EventHandler(this.MenuItemManageCrossReferences_Click);
 			// 
 			// MenuItemManageVirtualObjects
 			// 
@@ -2237,7 +2237,7 @@ namespace FluidTools
 			// 
 			this.MenuItemOPCEnableServer.Name = "MenuItemOPCEnableServer";
 			this.MenuItemOPCEnableServer.Text = "~MenuItemOPCEnableServer";
-			this.MenuItemOPCEnableServer.Click += new System.EventHandler(this._f20e0_);
+			this.MenuItemOPCEnableServer.Click += new System.EventHandler(this.MenuItemOPCEnableServer_Click);
 			// 
 			// MenuItemOPCSettings
 			// 
@@ -2591,7 +2591,7 @@ namespace FluidTools
 			// 
 			this.MenuItemAbout.Name = "MenuItemAbout";
 			this.MenuItemAbout.Text = "~MenuItemAbout";
-			this.MenuItemAbout.Click += new System.EventHandler(this._f1fe9_);
+			this.MenuItemAbout.Click += new System.EventHandler(this.MenuItemAbout_Click);
 			// 
 			// MenuItemManageLicenses
 			// 
@@ -2643,7 +2643,7 @@ namespace FluidTools
 			// ToolStripButtonPrint
 			// 
 			this.ToolStripButtonPrint.Name = "ToolStripButtonPrint";
-			this.ToolStripButtonPrint.Click += new System.EventHandler(this._f1e6d_);
+			this.ToolStripButtonPrint.Click += new System.EventHandler(this.MenuItemPrintFile_Click);
 			// 
 			// toolStripSeparator6
 			// 
@@ -2764,18 +2764,18 @@ namespace FluidTools
 			// ToolStripButtonHMirror
 			// 
 			this.ToolStripButtonHMirror.Name = "ToolStripButtonHMirror";
-			this.ToolStripButtonHMirror.Click += new System.EventHandler(this._f1e48_);
+			this.ToolStripButtonHMirror.Click += new System.EventHandler(this.ToolStripButtonHMirror_Click);
 			// 
 			// ToolStripButtonVMirror
 			// 
 			this.ToolStripButtonVMirror.Name = "ToolStripButtonVMirror";
-			this.ToolStripButtonVMirror.Click += new System.EventHandler(this._f1e49_);
+			this.ToolStripButtonVMirror.Click += new System.EventHandler(this.ToolStripButtonVMirror_Click);
 			// 
 			// ToolStripButtonRotate
 			// 
 			this.ToolStripButtonRotate.Name = "ToolStripButtonRotate";
 			this.ToolStripButtonRotate.Text = "~MenuItemRotate";
-			this.ToolStripButtonRotate.Click += new System.EventHandler(this._f1e45_);
+			this.ToolStripButtonRotate.Click += new System.EventHandler(this.ToolStripButtonRotate_Click);
 			// 
 			// toolStripSeparatorTransform3
 			// 
@@ -2786,14 +2786,14 @@ namespace FluidTools
 			this.ToolStripButtonEnableRotate.CheckOnClick = true;
 			this.ToolStripButtonEnableRotate.Name = "ToolStripButtonEnableRotate";
 			this.ToolStripButtonEnableRotate.Text = "~MenuItemEnableRotate";
-			this.ToolStripButtonEnableRotate.Click += new System.EventHandler(this._f1e4d_);
+			this.ToolStripButtonEnableRotate.Click += new System.EventHandler(this.ToolStripButtonEnableRotate_Click);
 			// 
 			// ToolStripButtonEnableScale
 			// 
 			this.ToolStripButtonEnableScale.CheckOnClick = true;
 			this.ToolStripButtonEnableScale.Name = "ToolStripButtonEnableScale";
 			this.ToolStripButtonEnableScale.Text = "~MenuItemEnableScale";
-			this.ToolStripButtonEnableScale.Click += new System.EventHandler(this._f1e4c_);
+			this.ToolStripButtonEnableScale.Click += new System.EventHandler(this.ToolStripButtonEnableScale_Click);
 			// 
 			// toolStripView
 			// 
@@ -2884,12 +2884,12 @@ namespace FluidTools
 			// ToolStripButtonShowCompLibWindow
 			// 
 			this.ToolStripButtonShowCompLibWindow.Name = "ToolStripButtonShowCompLibWindow";
-			this.ToolStripButtonShowCompLibWindow.Click += new System.EventHandler(this._f1e84_);
+			this.ToolStripButtonShowCompLibWindow.Click += new System.EventHandler(this.MenuItemViewCompLib_Click);
 			// 
 			// ToolStripButtonShowObjectBrowser
 			// 
 			this.ToolStripButtonShowObjectBrowser.Name = "ToolStripButtonShowObjectBrowser";
-			this.ToolStripButtonShowObjectBrowser.Click += new System.EventHandler(this._f20d7_);
+			this.ToolStripButtonShowObjectBrowser.Click += new System.EventHandler(this.MenuItemViewObjectBrowser_Click);
 			// 
 			// ToolStripButtonShowOverview
 			// 
@@ -2945,7 +2945,7 @@ namespace FluidTools
 			// ToolStripButtonSelect
 			// 
 			this.ToolStripButtonSelect.Name = "ToolStripButtonSelect";
-			this.ToolStripButtonSelect.Click += new System.EventHandler(this._f200f_);
+			this.ToolStripButtonSelect.Click += new System.EventHandler(this.ToolStripButtonSelect_Click);
 			// 
 			// toolStripSeparatorEditMode1
 			// 
@@ -2963,19 +2963,19 @@ namespace FluidTools
 			// 
 			this.ToolStripButtonDrawLine.Name = "ToolStripButtonDrawLine";
 			this.ToolStripButtonDrawLine.Text = "~MenuItemDrawLine";
-			this.ToolStripButtonDrawLine.Click += new System.EventHandler(this._f201f_);
+			this.ToolStripButtonDrawLine.Click += new System.EventHandler(this.ToolStripButtonDrawLine_Click);
 			// 
 			// ToolStripButtonDrawPolyLine
 			// 
 			this.ToolStripButtonDrawPolyLine.Name = "ToolStripButtonDrawPolyLine";
 			this.ToolStripButtonDrawPolyLine.Text = "~MenuItemDrawPolyLine";
-			this.ToolStripButtonDrawPolyLine.Click += new System.EventHandler(this._f202e_);
+			this.ToolStripButtonDrawPolyLine.Click += new System.EventHandler(this.ToolStripButtonDrawPolyLine_Click);
 			// 
 			// ToolStripButtonEditPolyLine
 			// 
 			this.ToolStripButtonEditPolyLine.CheckOnClick = true;
 			this.ToolStripButtonEditPolyLine.Name = "ToolStripButtonEditPolyLine";
-			this.ToolStripButtonEditPolyLine.Click += new System.EventHandler(this._f1e53_);
+			this.ToolStripButtonEditPolyLine.Click += new System.EventHandler(this.ToolStripButtonEditPolyLine_Click);
 			// 
 			// toolStripSeparatorPolyLine
 			// 
@@ -2985,58 +2985,58 @@ namespace FluidTools
 			// 
 			this.ToolStripButtonDrawRectangle.Name = "ToolStripButtonDrawRectangle";
 			this.ToolStripButtonDrawRectangle.Text = "~MenuItemDrawRectangle";
-			this.ToolStripButtonDrawRectangle.Click += new System.EventHandler(this._f202f_);
+			this.ToolStripButtonDrawRectangle.Click += new System.EventHandler(this.ToolStripButtonDrawRectangle_Click);
 			// 
 			// ToolStripButtonDrawCircle
 			// 
 			this.ToolStripButtonDrawCircle.Name = "ToolStripButtonDrawCircle";
 			this.ToolStripButtonDrawCircle.Text = "~MenuItemDrawCircle";
-			this.ToolStripButtonDrawCircle.Click += new System.EventHandler(this._f2030_);
+			this.ToolStripButtonDrawCircle.Click += new System.EventHandler(this.ToolStripButtonDrawCircle_Click);
 			// 
 			// ToolStripButtonDrawEllipse
 			// 
 			this.ToolStripButtonDrawEllipse.Name = "ToolStripButtonDrawEllipse";
 			this.ToolStripButtonDrawEllipse.Text = "~MenuItemDrawEllipse";
-			this.ToolStripButtonDrawEllipse.Click += new System.EventHandler(this._f2031_);
+			this.ToolStripButtonDrawEllipse.Click += new System.EventHandler(this.ToolStripButtonDrawEllipse_Click);
 			// 
 			// ToolStripButtonDrawText
 			// 
 			this.ToolStripButtonDrawText.Name = "ToolStripButtonDrawText";
 			this.ToolStripButtonDrawText.Text = "~MenuItemDrawText";
-			this.ToolStripButtonDrawText.Click += new System.EventHandler(this._f2032_);
+			this.ToolStripButtonDrawText.Click += new System.EventHandler(this.ToolStripButtonDrawText_Click);
 			// 
 			// ToolStripButtonDrawImage
 			// 
 			this.ToolStripButtonDrawImage.Name = "ToolStripButtonDrawImage";
 			this.ToolStripButtonDrawImage.Text = "~MenuItemDrawImage";
-			this.ToolStripButtonDrawImage.Click += new System.EventHandler(this._f2033_);
+			this.ToolStripButtonDrawImage.Click += new System.EventHandler(this.ToolStripButtonDrawImage_Click);
 			// 
 			// ToolStripButtonDrawSingleTerminal
 			// 
 			this.ToolStripButtonDrawSingleTerminal.Name = "ToolStripButtonDrawSingleTerminal";
-			this.ToolStripButtonDrawSingleTerminal.Click += new System.EventHandler(this._f2025_);
+			this.ToolStripButtonDrawSingleTerminal.Click += new System.EventHandler(this.ToolStripButtonDrawSingleTerminal_Click);
 			// 
 			// ToolStripButtonDrawMultipleTerminals
 			// 
 			this.ToolStripButtonDrawMultipleTerminals.Name = "ToolStripButtonDrawMultipleTerminals";
-			this.ToolStripButtonDrawMultipleTerminals.Click += new System.EventHandler(this._f202d_);
+			this.ToolStripButtonDrawMultipleTerminals.Click += new System.EventHandler(this.ToolStripButtonDrawMultipleTerminals_Click);
 			// 
 			// ToolStripButtonDrawCable
 			// 
 			this.ToolStripButtonDrawCable.Name = "ToolStripButtonDrawCable";
 			this.ToolStripButtonDrawCable.Text = "~MenuItemDrawCable";
-			this.ToolStripButtonDrawCable.Click += new System.EventHandler(this._f2023_);
+			this.ToolStripButtonDrawCable.Click += new System.EventHandler(this.ToolStripButtonDrawCable_Click);
 			// 
 			// ToolStripButtonDrawPartsList
 			// 
 			this.ToolStripButtonDrawPartsList.Name = "ToolStripButtonDrawPartsList";
 			this.ToolStripButtonDrawPartsList.Text = "~MenuItemDrawPartsList";
-			this.ToolStripButtonDrawPartsList.Click += new System.EventHandler(this._f2034_);
+			this.ToolStripButtonDrawPartsList.Click += new System.EventHandler(this.ToolStripButtonDrawPartsList_Click);
 			// 
 			// ToolStripButtonDrawListOrTable
 			// 
 			this.ToolStripButtonDrawListOrTable.Name = "ToolStripButtonDrawListOrTable";
-			this.ToolStripButtonDrawListOrTable.Click += new System.EventHandler(this._f2022_);
+			this.ToolStripButtonDrawListOrTable.Click += new System.EventHandler(this.ToolStripButtonDrawListOrTable_Click);
 			// 
 			// ToolStripButtonDrawStaticTable
 			// 
@@ -3049,7 +3049,7 @@ namespace FluidTools
 			this.ToolStripButtonConnectAutomatically.CheckOnClick = true;
 			this.ToolStripButtonConnectAutomatically.Name = "ToolStripButtonConnectAutomatically";
 			this.ToolStripButtonConnectAutomatically.Text = "~MenuItemConnectAutomatically";
-			this.ToolStripButtonConnectAutomatically.Click += new System.EventHandler(this._f1e51_);
+			this.ToolStripButtonConnectAutomatically.Click += new System.EventHandler(this.ToolStripButtonConnectAutomatically_Click);
 			// 
 			// toolStripSimulate
 			// 
@@ -3123,9 +3123,9 @@ namespace FluidTools
 			this.toolStripPenColor.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
 			this.toolStripMenuItem3});
 			this.toolStripPenColor.Name = "toolStripPenColor";
-			this.toolStripPenColor.Paint += new System.Windows.Forms.PaintEventHandler(this._f204b_);
-			this.toolStripPenColor.DropDownItemClicked += new System.Windows.Forms.ToolStripItemClickedEventHandler(this._f204d_);
-			this.toolStripPenColor.DropDownClosed += new System.EventHandler(this._f204e_);
+			this.toolStripPenColor.Paint += new System.Windows.Forms.PaintEventHandler(this.toolStripPenColor_Paint);
+			this.toolStripPenColor.DropDownItemClicked += new System.Windows.Forms.ToolStripItemClickedEventHandler(this.toolStripPenColor_DropDownItemClicked);
+			this.toolStripPenColor.DropDownClosed += new System.EventHandler(this.toolStripPenColor_DropDownClosed);
 			// 
 			// toolStripSeparatorPen1
 			// 
@@ -3139,18 +3139,18 @@ namespace FluidTools
 			this.MenuItemPenStyleDot,
 			this.MenuItemPenStyleDashDot});
 			this.toolStripPenStyle.Name = "toolStripPenStyle";
-			this.toolStripPenStyle.Paint += new System.Windows.Forms.PaintEventHandler(this._f2045_);
-			this.toolStripPenStyle.DropDownItemClicked += new System.Windows.Forms.ToolStripItemClickedEventHandler(this._f2047_);
-			this.toolStripPenStyle.DropDownClosed += new System.EventHandler(this._f2048_);
+			this.toolStripPenStyle.Paint += new System.Windows.Forms.PaintEventHandler(this.toolStripPenStyle_Paint);
+			this.toolStripPenStyle.DropDownItemClicked += new System.Windows.Forms.ToolStripItemClickedEventHandler(this.toolStripPenStyle_DropDownItemClicked);
+			this.toolStripPenStyle.DropDownClosed += new System.EventHandler(this.toolStripPenStyle_DropDownClosed);
 			// 
 			// toolStripPenWidth
 			// 
 			this.toolStripPenWidth.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
 			this.MenuItemPenWidthDefault});
 			this.toolStripPenWidth.Name = "toolStripPenWidth";
-			this.toolStripPenWidth.Paint += new System.Windows.Forms.PaintEventHandler(this._f203c_);
-			this.toolStripPenWidth.DropDownItemClicked += new System.Windows.Forms.ToolStripItemClickedEventHandler(this._f203f_);
-			this.toolStripPenWidth.DropDownClosed += new System.EventHandler(this._f2041_);
+			this.toolStripPenWidth.Paint += new System.Windows.Forms.PaintEventHandler(this.toolStripPenWidth_Paint);
+			this.toolStripPenWidth.DropDownItemClicked += new System.Windows.Forms.ToolStripItemClickedEventHandler(this.toolStripPenWidth_DropDownItemClicked);
+			this.toolStripPenWidth.DropDownClosed += new System.EventHandler(this.toolStripPenWidth_DropDownClosed);
 			// 
 			// toolStripSeparatorPen2
 			// 
@@ -3222,31 +3222,31 @@ namespace FluidTools
 			// 
 			this.ToolStripButtonDimH.Name = "ToolStripButtonDimH";
 			this.ToolStripButtonDimH.Text = "~MenuItemDimH";
-			this.ToolStripButtonDimH.Click += new System.EventHandler(this._f2035_);
+			this.ToolStripButtonDimH.Click += new System.EventHandler(this.ToolStripButtonDimH_Click);
 			// 
 			// ToolStripButtonDimV
 			// 
 			this.ToolStripButtonDimV.Name = "ToolStripButtonDimV";
 			this.ToolStripButtonDimV.Text = "~MenuItemDimV";
-			this.ToolStripButtonDimV.Click += new System.EventHandler(this._f2036_);
+			this.ToolStripButtonDimV.Click += new System.EventHandler(this.ToolStripButtonDimV_Click);
 			// 
 			// ToolStripButtonDimD
 			// 
 			this.ToolStripButtonDimD.Name = "ToolStripButtonDimD";
 			this.ToolStripButtonDimD.Text = "~MenuItemDimD";
-			this.ToolStripButtonDimD.Click += new System.EventHandler(this._f2037_);
+			this.ToolStripButtonDimD.Click += new System.EventHandler(this.ToolStripButtonDimD_Click);
 			// 
 			// ToolStripButtonDimA
 			// 
 			this.ToolStripButtonDimA.Name = "ToolStripButtonDimA";
 			this.ToolStripButtonDimA.Text = "~MenuItemDimA";
-			this.ToolStripButtonDimA.Click += new System.EventHandler(this._f2038_);
+			this.ToolStripButtonDimA.Click += new System.EventHandler(this.ToolStripButtonDimA_Click);
 			// 
 			// ToolStripButtonDimF
 			// 
 			this.ToolStripButtonDimF.Name = "ToolStripButtonDimF";
 			this.ToolStripButtonDimF.Text = "~MenuItemDimF";
-			this.ToolStripButtonDimF.Click += new System.EventHandler(this._f2039_);
+			this.ToolStripButtonDimF.Click += new System.EventHandler(this.ToolStripButtonDimF_Click);
 			// 
 			// toolStripSnap
 			// 
@@ -3780,9 +3780,9 @@ namespace FluidTools
 			this.tabControl1.ShowToolTips = true;
 			this.tabControl1.Name = "tabControl1";
 			this.tabControl1.SelectedIndexChanged += new System.EventHandler(this.tabControl_SelectedIndexChanged);
-			this.tabControl1.MouseMove += new System.Windows.Forms.MouseEventHandler(this._f1dbe_);
-			this.tabControl1.MouseHover += new System.EventHandler(this._f1dc0_);
-			this.tabControl1.MouseLeave += new System.EventHandler(this._f1dbd_);
+			this.tabControl1.MouseMove += new System.Windows.Forms.MouseEventHandler(this.tabControl1_MouseMove);
+			this.tabControl1.MouseHover += new System.EventHandler(this.tabControl1_MouseHover);
+			this.tabControl1.MouseLeave += new System.EventHandler(this.tabControl1_MouseLeave);
 			// 
 			// panelDocuments
 			// 
@@ -3817,8 +3817,8 @@ namespace FluidTools
 			// 
 			// printDocument
 			// 
-			this.printDocument.BeginPrint += new System.Drawing.Printing.PrintEventHandler(this._f1e7d_);
-			this.printDocument.PrintPage += new System.Drawing.Printing.PrintPageEventHandler(this._f1e74_);
+			this.printDocument.BeginPrint += new System.Drawing.Printing.PrintEventHandler(this.printDocument_BeginPrint);
+			this.printDocument.PrintPage += new System.Drawing.Printing.PrintPageEventHandler(this.printDocument_PrintPage);
 			// 
 			// printDialog
 			// 
@@ -4090,12 +4090,12 @@ namespace FluidTools
 			this.Name = "MainFrame";
 			this.Text = "FluidDraw Professional";
 			this.Load += new System.EventHandler(this._f1bcc_);
-			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this._f1deb_);
+			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.MainFrame_FormClosing);
 			this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.MainFrame_FormClosed);
 			this.Activated += new System.EventHandler(this.MainFrame_Activated);
 			this.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.MainFrame_KeyPress);
-			this.KeyDown += new System.Windows.Forms.KeyEventHandler(this._f20a7_);
-			this.KeyUp += new System.Windows.Forms.KeyEventHandler(this._f20a8_);
+			this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.MainFrame_KeyDown);
+			this.KeyUp += new System.Windows.Forms.KeyEventHandler(this.MainFrame_KeyUp);
 			this.panelPageDivider.ResumeLayout(false);
 			this.panelPageDivider.PerformLayout();
 			this.panelDocuments.ResumeLayout(false);

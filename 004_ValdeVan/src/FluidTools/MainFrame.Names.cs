@@ -36,7 +36,7 @@ namespace FluidTools
 		/// <summary>
 		/// Edit menu Cut: cuts the active drawing's selection.
 		/// </summary>
-		private void _f15ff_(object sender, EventArgs e)
+		private void MenuItemCut_Click(object sender, EventArgs e)
 		{
 			if (_f1aca_ != null && _f1aca_._fdac_ != null)
 			{

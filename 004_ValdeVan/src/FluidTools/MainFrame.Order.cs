@@ -40,8 +40,8 @@ namespace FluidTools
 		public void _f1b2d_() { RefreshAllViews(); }
 
 		// MainFrame.6.cs
-		private void _f1c1a_(object sender, RunWorkerCompletedEventArgs e) { IntegrityCheckCompleted(sender, e); }
-		private void _f1c1b_(object sender, DoWorkEventArgs e) { IntegrityCheckDoWork(sender, e); }
+		private void symLoadWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e) { IntegrityCheckCompleted(sender, e); }
+		private void symLoadWorker_DoWork(object sender, DoWorkEventArgs e) { IntegrityCheckDoWork(sender, e); }
 		private static string _f1c1e_(int minutes) { return FormatSessionExpiryMessage(minutes); }
 		private static void _f1c1f_(string file) { TrackOldestHeaderDate(file); }
 		private static void _f1c22_(string path) { TryDeleteFile(path); }

@@ -1101,14 +1101,14 @@ namespace FluidTools
             this.MenuItemUndo.Name = "MenuItemUndo";
             this.MenuItemUndo.Size = new System.Drawing.Size(182, 22);
             this.MenuItemUndo.Text = "~MenuItemUndo";
-            this.MenuItemUndo.Click += new System.EventHandler(this._f1601_);
+            this.MenuItemUndo.Click += new System.EventHandler(this.MenuItemUndo_Click);
             // 
             // MenuItemRedo
             // 
             this.MenuItemRedo.Name = "MenuItemRedo";
             this.MenuItemRedo.Size = new System.Drawing.Size(182, 22);
             this.MenuItemRedo.Text = "~MenuItemRedo";
-            this.MenuItemRedo.Click += new System.EventHandler(this._f1602_);
+            this.MenuItemRedo.Click += new System.EventHandler(this.MenuItemRedo_Click);
             // 
             // toolStripSeparator2
             // 
@@ -1120,14 +1120,14 @@ namespace FluidTools
             this.MenuItemCut.Name = "MenuItemCut";
             this.MenuItemCut.Size = new System.Drawing.Size(182, 22);
             this.MenuItemCut.Text = "~MenuItemCut";
-            this.MenuItemCut.Click += new System.EventHandler(this._f15ff_);
+            this.MenuItemCut.Click += new System.EventHandler(this.MenuItemCut_Click);
             // 
             // MenuItemCopy
             // 
             this.MenuItemCopy.Name = "MenuItemCopy";
             this.MenuItemCopy.Size = new System.Drawing.Size(182, 22);
             this.MenuItemCopy.Text = "~MenuItemCopy";
-            this.MenuItemCopy.Click += new System.EventHandler(this._f143d_);
+            this.MenuItemCopy.Click += new System.EventHandler(this.MenuItemCopy_Click);
             // 
             // MenuItemPaste
             // 
@@ -1153,7 +1153,7 @@ namespace FluidTools
             this.MenuItemSelectAll.Name = "MenuItemSelectAll";
             this.MenuItemSelectAll.Size = new System.Drawing.Size(182, 22);
             this.MenuItemSelectAll.Text = "~MenuItemSelectAll";
-            this.MenuItemSelectAll.Click += new System.EventHandler(this._f1600_);
+            this.MenuItemSelectAll.Click += new System.EventHandler(this.MenuItemSelectAll_Click);
             // 
             // _f264_
             // 

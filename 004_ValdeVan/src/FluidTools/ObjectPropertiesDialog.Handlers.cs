@@ -430,13 +430,13 @@ namespace FluidTools
 
 		// ---- text editing (the text box and its context menu) ----
 
-		private void _f15ff_(object sender, EventArgs e) { _f1670_.Cut(); }
-		private void _f143d_(object sender, EventArgs e) { _f1670_.Copy(); }
+		private void MenuItemCut_Click(object sender, EventArgs e) { _f1670_.Cut(); }
+		private void MenuItemCopy_Click(object sender, EventArgs e) { _f1670_.Copy(); }
 		private void _f143e_(object sender, EventArgs e) { _f1670_.Paste(DataFormats.GetFormat(DataFormats.UnicodeText)); }
 		private void MenuItemDelete_Click(object sender, EventArgs e) { _f1670_.SelectedText = ""; }
-		private void _f1600_(object sender, EventArgs e) { _f1670_.SelectAll(); }
-		private void _f1601_(object sender, EventArgs e) { _f1670_.Undo(); }
-		private void _f1602_(object sender, EventArgs e) { _f1670_.Redo(); }
+		private void MenuItemSelectAll_Click(object sender, EventArgs e) { _f1670_.SelectAll(); }
+		private void MenuItemUndo_Click(object sender, EventArgs e) { _f1670_.Undo(); }
+		private void MenuItemRedo_Click(object sender, EventArgs e) { _f1670_.Redo(); }
 
 		private void _f1441_(object sender, System.ComponentModel.CancelEventArgs e)
 		{

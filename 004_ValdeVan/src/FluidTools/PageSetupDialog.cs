@@ -641,7 +641,7 @@ namespace FluidTools
 					while (true)
 					{
 						all_print_pages = 0;
-						MF._f1e7d_(this, pea);
+						MF.printDocument_BeginPrint(this, pea);
 						prgraph.Clear(Color.White);
 						comboBoxPages.SuspendLayout();
 						comboBoxPages.Items.Clear();
@@ -654,12 +654,12 @@ namespace FluidTools
 							if (bw1 != null && bw1.CancellationPending) break;
 							if (current_page == preview_page_no)
 							{
-								MF._f1e74_(this, prpaea);
+								MF.printDocument_PrintPage(this, prpaea);
 								zoom = MF._f1e5e_;
 							}
 							else
 							{
-								MF._f1e74_(null, prpaea);
+								MF.printDocument_PrintPage(null, prpaea);
 							}
 							all_print_pages++;
 							if (MF._f1e71_ != null)
